@@ -1,0 +1,7 @@
+using System.Web;
+using System.Web.SessionState;
+
+namespace Galbenia.Web.Ajax {
+	internal class AjaxAsyncHandlerWithSession : AjaxAsyncHandler, IRequiresSessionState {
+	}
+}

@@ -1,0 +1,6 @@
+using System.Web;
+
+namespace Galbenia.Web.Ajax {
+	[WebService(EnableSession = true)]
+	public class WebService : WebServiceBase {}
+}

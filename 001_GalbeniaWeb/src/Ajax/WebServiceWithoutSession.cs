@@ -1,0 +1,6 @@
+namespace Galbenia.Web.Ajax {
+	[WebService(EnableSession = false)]
+	public class WebServiceWithoutSession : WebServiceBase {
+
+	}
+}

@@ -1,0 +1,12 @@
+namespace Galbenia.Web.Script.UI {
+    using System.Collections.Generic;
+    using System.Web.UI;
+
+    /// <summary>
+    /// Holds grid columns in list order.
+    /// </summary>
+    public sealed class ColumnCollection : List<Column> {
+        public ColumnCollection() {
+        }
+    }
+}

@@ -1,0 +1,8 @@
+namespace Galbenia.Web.Script.UI {
+	/// <summary>
+	/// Items has only a getter, so callers fill the returned collection.
+	/// </summary>
+	public interface ITagWithNavItems {
+		NavItemCollection Items { get; }
+	}
+}

@@ -1,0 +1,6 @@
+namespace Galbenia.Web.Script.UI {
+	/// <summary>
+	/// Float is zero and so the default number type.
+	/// </summary>
+	public enum NumberType { Float, PositiveFloat, Int, PositiveInt}
+}

@@ -1,0 +1,12 @@
+namespace Galbenia.Web.Script
+{
+	/// <summary>
+	/// Top is zero and so the default alignment.
+	/// </summary>
+	public enum VAlign
+	{
+		Top,
+		Middle,
+		Bottom
+	}
+}

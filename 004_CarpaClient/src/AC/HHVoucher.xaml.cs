@@ -1,0 +1,35 @@
+namespace CarpaClient.AC
+{
+    using System.Windows;
+    using System.Windows.Controls;
+    using System.Windows.Ink;
+    using System.Windows.Media.Animation;
+    using Carpa;
+    using Carpa.BaseOcx;
+    using Carpa.Net;
+    using Galbenia.Windows;
+    using Galbenia.Windows.Controls;
+    using Galbenia.Windows.Gaml;
+    using Galbenia.Windows.Location;
+    using CarpaClient.Data;
+    using CarpaClient.Other;
+    using CarpaServer.AC;
+    using CarpaClient.Controls;
+    using CarpaClientCommon;
+    using CarpaServer.AC.Proxy;
+    using HH = Horizon.CarpaClient.FilterHeadHandler<CarpaServerScheme.AC.BmVoucher>;
+    using CarpaClientScheme.AC;
+    using CarpaClient.AC.Other;
+
+
+
+    public partial class HHVoucher : Form
+    {
+        /// <summary>
+        /// Callback for a tag change; doIndex is optional and defaults to 0 when the caller passes
+        /// only the tag.
+        /// </summary>
+        public delegate void ChangeTag(int tag, int doIndex = 0);
+
+    }
+}

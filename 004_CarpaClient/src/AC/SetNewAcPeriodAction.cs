@@ -1,0 +1,66 @@
+namespace CarpaClient.AC
+{
+    using Carpa;
+    using Carpa.Modules;
+    using Carpa.Collections;
+    using Carpa.Controls;
+    using Carpa.Data;
+    using Carpa.Gaml;
+    using Galbenia.Windows;
+    using Galbenia.Windows.Controls;
+    using Galbenia.Windows.Controls.Charts;
+    using Galbenia.Windows.Controls.Data;
+    using Galbenia.Windows.Controls.Input;
+    using Galbenia.Windows.Controls.Extensions;
+    using Galbenia.Windows.Controls.Primitives;
+    using Galbenia.Windows.Gaml;
+    using CarpaServer.AC.Proxy;
+    using CarpaServer.DataAccess;
+    using CarpaServer.Gam;
+    public class SetNewAcPeriodAction : PageAction<SetNewAcPeriodForm, SetNewAcPeriodServiceProxy>
+    {
+        #region method
+
+        public override void Initialize()
+        {
+            base.Initialize();
+
+            var data = ServerContext["data"] as IHashObject;
+            // isnature must be present and numeric, or int.Parse throws. It is tested first, so it
+            // wins over isdynamic.
+            if (int.Parse(data["isnature"].ToString()) == 1)
+            {
+                Form.isnaturecheckbox.IsChecked = true;
+
+                // SE is checked together with the checkbox.
+                Form.SE.IsChecked = true;
+            }
+            else if (data["isdynamic"] != null && data["isdynamic"].ToString() == "1")
+            {
+                Form.ZD.IsChecked = true;
+            }
+            else
+            {
+                // Fallback whenever isnature is not 1 and isdynamic is missing or anything other
+                // than "1".
+                Form.SS.IsChecked = true;
+            }
+        }
+        #endregion
+
+        #region constructor
+        public SetNewAcPeriodAction(SetNewAcPeriodForm form)
+            : base(form)
+        {
+         
+        }
+        public SetNewAcPeriodAction()
+            : base()
+        { }
+        #endregion
+        protected override SetNewAcPeriodForm CreateForm()
+        {
+            return GamlReader.LoadForm<SetNewAcPeriodForm>("AC/SetNewAcPeriod.gaml");
+        }
+    }
+}

@@ -1,0 +1,6 @@
+namespace CarpaClient.Account {
+    
+    
+    public partial class CheckeSkAtypeSelectorForm : Galbenia.Windows.Controls.Form {
+    }
+}

@@ -1,0 +1,44 @@
+using System.Windows;
+using System.Windows.Controls;
+using Carpa.Collections;
+using Carpa.Runtime;
+using Carpa.Silverlight.Framework;
+using Galbenia.Windows.Common;
+using Galbenia.Windows.Controls;
+using Galbenia.Windows.Gaml;
+using CarpaClient.Utils;
+using CarpaClient.Plug;
+using CarpaClient.Window;
+using CarpaServer.Base.Help;
+using CarpaServer.Account.Proxy;
+using CarpaClient.Account;
+
+
+namespace CarpaClient.Account
+{
+    public class CheckeSkLineAction : PageAction<CheckeSkLineForm, CheckeSkLineServiceProxy>
+	{
+
+        public override void Initialize()
+        {
+            base.Initialize();
+        }
+
+		#region Initialize
+
+		public CheckeSkLineAction(CheckeSkLineForm form)
+			: base(form)
+		{
+		}
+
+		public CheckeSkLineAction()
+		{
+		}
+
+		protected override CheckeSkLineForm CreateForm()
+		{
+            return GamlReader.LoadForm<CheckeSkLineForm>("Account/CheckeSkLine.gaml");
+		}
+		#endregion
+	}
+}

@@ -1,0 +1,6 @@
+namespace CarpaClient.Account {
+    
+    
+    public partial class DepYfCxDwDetailForm : Galbenia.Windows.Controls.Form {
+    }
+}

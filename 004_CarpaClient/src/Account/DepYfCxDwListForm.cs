@@ -1,0 +1,6 @@
+namespace CarpaClient.Account {
+    
+    
+    public partial class DepYfCxDwListForm : Galbenia.Windows.Controls.Form {
+    }
+}

@@ -1,0 +1,6 @@
+namespace CarpaClient.Account {
+    
+    
+    public partial class DepartCGBillConfigForm : Galbenia.Windows.Controls.Form {
+    }
+}

@@ -1,0 +1,90 @@
+using System;
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Ink;
+using System.Windows.Media.Animation;
+using Carpa.CarBase.Model.Exp;
+using Carpa.Service.Common;
+using Galbenia.Windows.Controls; 
+using Carpa.CarBase;
+using Carpa.CarBase.Model.CarRepair;
+using Carpa.CarBase.Model.Cashier;
+using Carpa.CarBase.Model.Service;
+using Carpa.CarBase.Model.Purchase;
+using Carpa.CarBase.Model.Stock;
+using Carpa.CarBase.Model.Mobile;
+using Carpa.CarBase.Model.Auth;
+using Carpa.CarBase.Model.OP;
+using Carpa.CarBase.Model;
+using Carpa.CarBase.Model.Comp;
+using Carpa.CarBase.Model.Task;
+using Carpa.CarBase.Model.Insurance;
+using Carpa.CarBase.Model.Crm;
+using Carpa.CarBase.Model.BaseInfo;
+using Carpa.CarBase.Model.Finance;
+using Carpa.CarBase.Model.AfterSales;
+using Carpa.CarBase.Model.ML;
+using Carpa.CarBase.Model.ReportForm;
+using Carpa.CarBase.Model.Sprsp;
+using Carpa.CarBase.Model.Ny;
+using Carpa.CarBase.Model.ReportView;
+using Carpa.CarBase.Model.HRMgr;
+using Carpa.CarBase.Model.C_oa;
+using Carpa.CarBase.Model.Demo;
+using Carpa.CarBase.Model.H_oa;
+using Carpa.CarBase.Model.ParameterSet;
+using Galbenia.Windows.Controls.Extensions;
+using Carpa.CarBase.Model.PowerConsumptionAccount;
+using Carpa.CarBase.Model.PetrolAccount;
+using Carpa.CarBase.Model.Bill;
+using Carpa.CarBase.Model.Sms;
+using Carpa.CarBase.Model.PosMode;
+using Carpa.CarBase.Model.CloudStock;
+using Carpa.CarBase.Model.Intranet;
+using Carpa.CarBase.Model.System;
+using Carpa.CarBase.Model.Mail;
+using Carpa.CarBase.Model.Data;
+using Carpa.CarBase.Model.Share;
+using Carpa.CarBase.Model.Use;
+using Carpa.CarBase.Model.Serv.Ser;
+using Carpa.CarBase.Model.Ic;
+using Carpa.CarBase.Model.XICX;
+using Carpa.CarBase.Model.Auth;
+using CarpaClient.Controls;
+
+namespace CarpaClient.Account 
+{
+    /// <summary>
+    /// 到期回款明细列表
+    /// </summary>
+    public class DwHkFxDetailForm : Form
+    {
+        #region SubControl reference
+        internal Galbenia.Windows.Controls.Label startdate;
+        internal Galbenia.Windows.Controls.Label enddate;
+        internal RFGrid grid;
+
+        /// <summary>
+        /// Binds the due receivable detail list. The date labels are kept as fields so the action
+        /// can set the period shown.
+        /// </summary>
+        [System.Diagnostics.DebuggerNonUserCode()]
+        protected override void InitializeAction()
+        {
+            this.startdate = this.GetControl<Galbenia.Windows.Controls.Label>("startdate");
+            this.enddate = this.GetControl<Galbenia.Windows.Controls.Label>("enddate");
+            this.grid = this.GetControl<RFGrid>("grid");
+            Galbenia.Windows.Controls.Button @__button1 = this.GetControl<Galbenia.Windows.Controls.Button>("__button1");
+            // The cast assumes a DwHkFxDetailAction; a mismatched action throws here.
+            DwHkFxDetailAction action = ((DwHkFxDetailAction)(this.Action));
+            // Both the grid double-click and the only button open the bill, so they behave the
+            // same.
+            this.grid.RowDoubleClick+=action.doShowBill;
+            // Runs for each row the pointer enters.
+            this.grid.RowMouseEnter+=action.doRowMouseEnter;
+            @__button1.Click+=action.doShowBill;
+        }
+        #endregion
+
+    }
+}

@@ -1,0 +1,6 @@
+namespace CarpaClient.Account {
+    
+    
+    public partial class LicenceQueryForm : Galbenia.Windows.Controls.Form {
+    }
+}

@@ -1,0 +1,6 @@
+namespace CarpaClient.Account {
+    
+    
+    public partial class OrderByForm : Galbenia.Windows.Controls.Form {
+    }
+}

@@ -1,0 +1,55 @@
+using System;
+using Galbenia.Windows.Controls;
+using Galbenia.Windows.Data;
+using Galbenia.Windows.Base;
+using Carpa.Silverlight.Base;
+using Carpa.MetaData;
+using System.Windows;
+using System.ComponentModel;
+
+namespace CarpaClient.Account
+{
+	public class PerformanceDistributionBillInputForm : Galbenia.Windows.Controls.Form
+	{
+		#region Windows Form Designer generated code
+
+		#region InitializeComponent
+		internal Galbenia.Windows.Controls.VPanel schemePanel;
+		internal Galbenia.Windows.Controls.DataGrid SchemeGrid;
+		internal Galbenia.Windows.Controls.Button saveAsScheme;
+		internal Galbenia.Windows.Controls.Button delectScheme;
+		internal Galbenia.Windows.Controls.SpeedButton showScheme;
+		internal Galbenia.Windows.Controls.DropDownEdit DropBillType;
+		internal Galbenia.Windows.Controls.DateEdit startdate;
+		internal Galbenia.Windows.Controls.DateEdit enddate;
+		internal Galbenia.Windows.Controls.HPanel stypePanel;
+		internal Galbenia.Windows.Controls.XWSelectorEdit stypeFullName;
+		internal Galbenia.Windows.Controls.NumberEdit mintotal;
+		internal Galbenia.Windows.Controls.NumberEdit maxtotal;
+		internal Galbenia.Windows.Controls.Button defaultScheme;
+        [System.Diagnostics.DebuggerNonUserCode()]
+		protected override void InitializeAction()
+		{
+			schemePanel = GetControl<Galbenia.Windows.Controls.VPanel>("schemePanel");
+			SchemeGrid = GetControl<Galbenia.Windows.Controls.DataGrid>("SchemeGrid");
+			saveAsScheme = GetControl<Galbenia.Windows.Controls.Button>("saveAsScheme");
+			delectScheme = GetControl<Galbenia.Windows.Controls.Button>("delectScheme");
+			showScheme = GetControl<Galbenia.Windows.Controls.SpeedButton>("showScheme");
+			DropBillType = GetControl<Galbenia.Windows.Controls.DropDownEdit>("DropBillType");
+			startdate = GetControl<Galbenia.Windows.Controls.DateEdit>("startdate");
+			enddate = GetControl<Galbenia.Windows.Controls.DateEdit>("enddate");
+			stypePanel = GetControl<Galbenia.Windows.Controls.HPanel>("stypePanel");
+			stypeFullName = GetControl<Galbenia.Windows.Controls.XWSelectorEdit>("stypeFullName");
+			mintotal = GetControl<Galbenia.Windows.Controls.NumberEdit>("mintotal");
+			maxtotal = GetControl<Galbenia.Windows.Controls.NumberEdit>("maxtotal");
+			defaultScheme = GetControl<Galbenia.Windows.Controls.Button>("defaultScheme");
+			Button __button1 = GetControl<Galbenia.Windows.Controls.Button>("__button1");
+
+			PerformanceDistributionBillInputAction action = (PerformanceDistributionBillInputAction)Action;
+			
+			__button1.Click += action.doConfirm;
+		}
+		#endregion
+		#endregion
+	}
+}

@@ -1,0 +1,6 @@
+namespace CarpaClient.Account {
+    
+    
+    public partial class QueryTypeInputForm : Galbenia.Windows.Controls.Form {
+    }
+}

@@ -1,0 +1,44 @@
+using CarpaClient.Plug;
+using System.Net.NetworkInformation;
+using Carpa;
+using Carpa.Net;
+using Carpa.Collections;
+using Carpa.Data.Common;
+using Galbenia.Windows.Common;
+using Galbenia.Windows.Controls;
+using Galbenia.Windows.Gaml;
+using Carpa.XmlDom;
+using System.Windows.Controls;
+using System.Windows.Media.Animation;
+using System.Windows;
+using System.ComponentModel.DataAnnotations;
+using Carpa.Charting.Dynamic;
+using Carpa.Charting;
+using Carpa.Charting.Dynamic.Pie;
+using System.Windows.Browser;
+using Carpa.Data.Model;
+using Carpa.Printing;
+using CarpaServer.Common;
+namespace CarpaClient
+{
+    public class AlarmForm : Galbenia.Windows.Controls.Form
+    {
+         protected override void OnInitialized(System.Windows.RoutedEventArgs e)
+        {
+            base.OnInitialized(e);
+        }
+         public override void Initialize()
+         {
+             base.Initialize();
+             // Runs the alert check when the form is set up, with no sender.
+             Service.Page.doLoaded(this, null);
+         }
+         protected override void OnDisposed()
+         {
+             base.OnDisposed();
+         }
+
+
+        
+    }
+}

@@ -1,0 +1,235 @@
+using System;
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Ink;
+using System.Windows.Media.Animation;
+using Carpa.Collections;
+using Carpa.Logger;
+using Carpa.Silverlight;
+using Galbenia.Windows.BaseOcx;
+using Galbenia.Windows.Gaml;
+using CarpaServer.Common.Proxy;
+using CarpaServer.Dispatch.Proxy;
+using CarpaServer.Scheduling.Proxy;
+using Galbenia.Windows.Controls.Extensions;
+using Galbenia.Windows.Controls;
+using CarpaServer.Base.Proxy;
+using CarpaServer.Customer.Proxy;
+using CarpaServer.Attendance.Proxy;
+using Galbenia.Windows.Controls.JavaScript;
+using System.Windows.Controls.Sigle;
+using CarpaServer.System.Proxy;
+using System.Reflection;
+
+using System.Windows.Browser;
+using System.IO ;
+using CarpaServer.OA.Proxy ;
+using System.ServiceModel.DomainServices.Client;
+using System.IO.Compression;
+using CarpaClient.Plug;
+
+namespace CarpaClient {   
+    public static class AppUtilsClient{
+        /// <summary>
+        /// 产品 A8 ,V3 , Qp
+        /// </summary>
+        public static string produceName {
+            get { return MainAction.productName; }
+        }
+        public static string productType {
+            get { return "A8"; }
+        }
+        public static bool IsA8Version() {
+            return produceName == "A8";
+        }
+        public static bool IsV3Version() {
+            return produceName == "V3";
+        }
+        public static bool IsV1Version() {
+            return produceName == "V1";
+        }
+        public static string QPVer {
+            get { return MainAction.QpVer; }
+        }
+        #region 是否是微企版本
+        public static string CruVer {
+            get { return MainAction.CruVer;}      }
+        #endregion
+        public static string V3VersionList {
+            // Comma-separated product_edition codes, to be tested with ListContains.
+            get { return "V3_Tx,V3_Dn,V3_Jc,V3_Sp,V3_Net"; }
+        }
+        public static string A8VersionList {
+            get { return "A8_Tx,A8_Dn,A8_Jc,A8_Dc,A8_Sp"; }
+        }
+        //专业版:3S精益版:3S,4S管理版:4S互联网:NET,管理版A8:基础版:TX,网络版:DN,进阶版:JC,微企版C
+        //CrmPlus专业版:5S,4S管理版:4S,2S互联网:2S
+        public static string QpVersionList {
+            get { return "Qp_Pj,Qp_2s,Qp_Mr,Qp_3s,Qp_4s"; }
+        }
+        
+        /// <summary>
+        /// 是否包含某版本
+        /// </summary>
+        /// <param name="list">产品及版本,格式:产品一版本一,产品一版本二</param>
+        /// <param name="str"></param>
+        /// <returns></returns>
+        public static bool ListContains(string list, string str) {
+            // A null or empty list never contains anything; matching is exact and case-sensitive
+            // per item, so "A8_Tx" is found but "A8" is not.
+            if (string.IsNullOrEmpty(list)) return false;
+            string[] arr = list.Split(',');
+            return System.Array.IndexOf(arr, str) >= 0;
+        }
+
+
+        public static bool CheckCanSerial(){
+            if(AppUtilsClient.produceName=="V3"){
+                // Whether serial numbers may be used depends on edition and OffLine pair; V3 pairs
+                // edition "5" with OffLine "4"/"5", other products with "6"/"7".
+                return (SysData.Edition == "2" && (SysData1.OffLine == "4" || SysData1.OffLine == "5")) ||
+                        (SysData.Edition == "5" && (SysData1.OffLine == "4" || SysData1.OffLine == "5")) ||
+                        (SysData.Edition == "8" && (SysData1.OffLine == "10" || SysData1.OffLine == "11"));
+            }
+            else{
+                return (SysData.Edition == "2" && (SysData1.OffLine == "4" || SysData1.OffLine == "5")) ||
+                    (SysData.Edition == "5" && (SysData1.OffLine == "6" || SysData1.OffLine == "7")) ||
+                    (SysData.Edition == "8" && (SysData1.OffLine == "10" || SysData1.OffLine == "11"));
+            }
+        }
+        #region 客户端登录检测MAC地址
+        static private string mClientMAC;
+        static private string mClientOSInfo;
+        static public string ClientMAC {
+            set { mClientMAC = value; }
+            get { return mClientMAC; }
+        }
+        static public string ClientOSInfo {
+            set { mClientOSInfo = value; }
+            get { return mClientOSInfo; }
+        }
+        #endregion
+
+        #region 密码简单过滤
+
+        /// <summary>
+        /// Returns the alert text when the password is empty, all consecutive characters, made of
+        /// at most two distinct characters, or shorter than 6; otherwise an empty string. Throws on
+        /// null.
+        /// </summary>
+        public static string PasswordAlert(string pwd) {
+            bool flag1 = true;
+            bool flag2 = true;
+            bool flag3 = true;
+            bool flag4 = true;
+            string s3 = string.Empty; string ss1 = string.Empty; string ss2 = string.Empty;
+            string Alert = "提醒，您的密码有下列情况之一：\n\n1、密码为空；\n2、密码为连续字符；\n3、密码总共只用了不超过2个符号；\n4、密码位数不到6位；\n\n为了密码安全，请修改您的密码。";
+            flag4 = pwd.Length == 0;
+            // For length 0 or 1 the flags are still at their true defaults, so the alert is always
+            // returned.
+            if (pwd.Length <= 1) return flag4 || flag1 || flag2 || flag3 ? Alert : string.Empty;
+            //计算有没有连续字符
+            for (int i = 0; i < pwd.Length - 1; i++) {
+                // Consecutive means each neighbour differs by exactly one code unit either way, so
+                // "1234" and "cba" both count; "1235" does not.
+                if (pwd[i] + 1 != pwd[i + 1] && pwd[i] - 1 != pwd[i + 1]) {
+                    flag1 = false;
+                    break;
+                }
+            }
+            //计算只用了几个符号
+            for (int i = 0; i < pwd.Length; i++) {
+                s3 = pwd.Substring(i, 1);
+                if (string.IsNullOrEmpty(ss1)) ss1 = s3;
+                if (!string.IsNullOrEmpty(ss1) && string.IsNullOrEmpty(ss2) && ss1 != s3) ss2 = s3;
+                // Only a third distinct character clears this flag, so "ababab" or "aaaa" still
+                // alerts.
+                if (s3 != ss1 && s3 != ss2 && ss1 != string.Empty && ss2 != string.Empty) {
+                    flag2 = false;
+                    break;
+                }
+            }
+            //判断密码大小是否正确
+            flag3 = pwd.Length < 6;
+            // One true condition is enough; for example "abc123" passes the first two checks but
+            // is shorter than 6? No, it has length 6, so it gives an empty string.
+            return flag4 || flag1 || flag2 || flag3 ? Alert : string.Empty;
+        }
+        #endregion
+
+        #region 注册界面主题
+        static private IPlugTheme registerTheme;
+
+        static public IPlugTheme RegisterTheme {
+            set { registerTheme = value; }
+            get { return registerTheme; }
+        }
+
+        #endregion
+
+        #region 初始化注册界面主题
+        /// <summary>
+        /// Loads a theme assembly from raw bytes and keeps the first type implementing IPlugTheme;
+        /// empty input, no such type or failed creation leave the current theme unchanged.
+        /// </summary>
+        static public void InitRegisterTheme(byte[] buffer) {
+            if (buffer == null || buffer.Length == 0)
+                return;
+
+            MemoryStream ms = new MemoryStream(buffer);
+            AssemblyPart ap = new AssemblyPart();
+            Assembly ass = ap.Load(ms);
+            Type[] types = ass.GetTypes();
+            Type type1 = null;
+            string str1 = ""; 
+            foreach (Type tp in types) {
+                // The interface is matched by full name, ignoring case, so the plugin must
+                // implement this exact interface.
+                type1 = tp.GetInterface("CarpaClient.Plug.IPlugTheme", true);
+                if (type1 != null) {
+                    str1 = tp.FullName;
+                    break;
+                }
+            }
+            if (string.IsNullOrEmpty(str1))
+                return;
+
+
+            // CreateInstance needs a public parameterless constructor; without one the result is
+            // null and nothing is registered.
+            IPlugTheme planTheme = ass.CreateInstance(str1) as IPlugTheme;
+            if (planTheme == null)
+                return;
+
+            AppUtilsClient.RegisterTheme = planTheme;
+        }
+        #endregion
+
+		#region 返回bil对应的业务类型
+		/// <summary>
+		/// Maps a bill type to the index of its approval group as a string; any type not listed
+		/// falls into group "2".
+		/// </summary>
+		public static string getAuditingBillIndexType(BillType BillType) {
+			String auditingBillTypeFlag = "2";
+			if (BillType == (BillType)301 || BillType == (BillType)300 || BillType == (BillType)313)
+				auditingBillTypeFlag = "0";
+			else if (BillType == (BillType)71 || BillType == (BillType)72 || BillType == (BillType)87 || BillType == (BillType)88)
+				auditingBillTypeFlag = "1";
+			else if (BillType == (BillType)204)
+				auditingBillTypeFlag = "3";
+			else if (BillType == (BillType)311)
+				auditingBillTypeFlag = "4";
+			else if (BillType == (BillType)404 || BillType == (BillType)405)//费用申请单及加签
+				auditingBillTypeFlag = "5";
+            else if (BillType == (BillType)412 || BillType == (BillType)413)//出差申请单及加签
+                auditingBillTypeFlag = "6";
+			else if (BillType == (BillType)418 || BillType == (BillType)419 || BillType == (BillType)420 || BillType == (BillType)421 || BillType == (BillType)422)//加签
+				auditingBillTypeFlag = "7";
+			else if (BillType == (BillType)423 || BillType == (BillType)424 || BillType == (BillType)425 || BillType == (BillType)426)//业务费用报销
+				auditingBillTypeFlag = "8";
+			return auditingBillTypeFlag;
+		} 
+		#endregion
+    }
+}

@@ -1,0 +1,40 @@
+using System.ServiceModel.DomainServices.Client;
+using System.ServiceModel.DomainServices.Client.ApplicationServices;
+using System.Windows.Controls;
+
+using Carpa.Collections;
+using Carpa.Logger;
+using Carpa.Silverlight;
+using Galbenia.Windows.BaseOcx;
+using Galbenia.Windows.Controls;
+using Galbenia.Windows.Gaml;
+using CarpaServer.Attendance.Proxy;
+using CarpaServer.Base.Proxy;
+using CarpaServer.Common.Proxy;
+using CarpaServer.Scheduling.Proxy;
+using CarpaServer.System.Proxy;
+using Galbenia.Windows.Controls.Extensions;
+
+namespace CarpaClient.Attendance {
+    /// <summary>
+    /// Page action for the attendance limit setup screen; all behaviour comes from the base page
+    /// action and the loaded form.
+    /// </summary>
+    public class AttendanceLimitSetupAction : Galbenia.Windows.Controls.PageAction<AttendanceLimitSetupForm, AttendanceLimitSetupServiceProxy> { 
+        public override void Initialize() {
+            base.Initialize();
+        }   
+
+        public AttendanceLimitSetupAction(AttendanceLimitSetupForm form) : base(form) {
+        }
+
+        public AttendanceLimitSetupAction() {
+        }
+
+        protected override AttendanceLimitSetupForm CreateForm() {
+            // The form layout is read from this path at run time, so renaming the file breaks the
+            // screen.
+            return GamlReader.LoadForm<AttendanceLimitSetupForm>("Attendance/AttendanceLimitSetup.gaml");
+        }
+   }
+}

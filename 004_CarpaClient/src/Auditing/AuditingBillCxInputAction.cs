@@ -1,0 +1,31 @@
+using Galbenia.Windows.Controls;
+using Galbenia.Windows.Gaml;
+using Carpa.Text;
+using Galbenia.Windows.Common;
+using CarpaClient.Resources;
+using CarpaServer.Auditing.Proxy;
+using CarpaClient.Plug;
+using Carpa.Collections;
+
+namespace CarpaClient.Auditing
+{
+    public class AuditingBillCxInputAction : PageAction<AuditingBillCxInputForm, AuditingBillCxInputServiceProxy>
+    {
+        public override void Initialize()
+        {
+            base.Initialize();
+            // The branch filter is shown only when the system runs with branches.
+            Form.stypePanel.IsVisible = SysData.IfSType;
+        }
+
+        public AuditingBillCxInputAction(AuditingBillCxInputForm form) : base(form) { }
+
+        public AuditingBillCxInputAction() : base() { }
+
+        protected override AuditingBillCxInputForm CreateForm()
+        {
+            return GamlReader.LoadForm<AuditingBillCxInputForm>(@"Auditing/AuditingBillCxInput.gaml");
+        }
+
+    }
+}

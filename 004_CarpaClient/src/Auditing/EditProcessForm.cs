@@ -1,0 +1,6 @@
+namespace CarpaClient.Auditing {
+    
+    
+    public partial class EditProcessForm : Galbenia.Windows.Controls.Form {
+    }
+}

@@ -1,0 +1,56 @@
+using System;
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Ink;
+using System.Windows.Media.Animation;
+using System.Windows.Browser;
+using Galbenia.Windows.Controls;
+using Galbenia.Windows.Controls.Interfaces;
+using Galbenia.Windows.Controls.Extensions;
+using Galbenia.Windows.Controls.Primitives;
+using Galbenia.Windows.Controls.Primitives.Charts;
+using AppForms = Galbenia.Windows.Controls;
+using AppCtrls = Galbenia.Windows.Controls;
+using AppBaseCtrls = Galbenia.Windows.Controls.Primitives;
+using AppBase = Galbenia.Windows.Controls.Primitives;
+
+namespace CarpaClient.Base
+{
+	/// <summary>
+	/// Fixed-asset line screen, offering view and edit only; behaviour lives in the action.
+	/// </summary>
+	public class Ac_FixedAssetsLineForm : AppForms.Form
+	{
+		#region Auto generated code
+		//此段由代码生成器自动生成，请勿手工调整//
+		internal AppCtrls.HiddenField parid;
+		internal AppCtrls.XWGrid grid;
+		internal AppCtrls.Button btnView;
+		internal AppCtrls.Button btnEdit;
+		[System.Diagnostics.DebuggerNonUserCode]
+		protected override void InitializeAction()
+		{
+			this.parid = this.GetControl<AppCtrls.HiddenField>("parid");
+			this.grid = this.GetControl<AppCtrls.XWGrid>("grid");
+			this.btnView = this.GetControl<AppCtrls.Button>("btnView");
+			this.btnEdit = this.GetControl<AppCtrls.Button>("btnEdit");
+			// The cast requires an Ac_FixedAssetsLineAction; with any other action type it throws
+			// before any handler is attached.
+			Ac_FixedAssetsLineAction act = (Ac_FixedAssetsLineAction)this.Action;
+			this.grid.RowMouseEnter += new EventHandler<AppCtrls.DataGridRowMouseEnterEventArgs>(act.doRowMouseEnter);
+			// RowRendering is hooked here, so doRending takes the row-rendering event arguments,
+			// unlike the list screens, which render per cell.
+			this.grid.RowRendering += new EventHandler<AppCtrls.DataGridRowRenderingEventArgs>(act.doRending);
+			this.grid.RowDoubleClick += new EventHandler(act.RowDoubleClick);
+			this.btnView.Click += new EventHandler(act.doView);
+			this.btnEdit.Click += new EventHandler(act.doEdit);
+		}
+		#endregion Auto generated code
+		#region Livecycle
+		public Ac_FixedAssetsLineForm()
+		{
+
+		}
+		#endregion Livecycle
+	}
+}

@@ -1,0 +1,58 @@
+using System;
+using System.Data.Common;
+using Carpa.Collections;
+using Carpa.DataValidation;
+using Carpa.Net;
+using Carpa.Op.Basis;
+using Carpa.Op.Basis.Base;
+using Carpa.Utils;
+using Galbenia.Windows.Common;
+using Galbenia.Windows.Controls;
+using Galbenia.Windows.Controls.Command;
+using Galbenia.Windows.Controls.DataCollections;
+using Galbenia.Windows.Controls.EditSetting;
+using Galbenia.Windows.Controls.EditSetting.Selectors;
+using Galbenia.Windows.Controls.Input;
+using Galbenia.Windows.Gaml;
+using CarpaClient.Plug;
+using CarpaServer.Base.Proxy;
+using Galbenia.Windows.Controls.Printing;
+using Carpa.Op.Basis.Search;
+
+namespace CarpaClient.Base
+{
+    /// <summary>
+    /// Query-condition dialog for inventory types; it only confirms the form, and the caller reads
+    /// the entered values.
+    /// </summary>
+    public class Ac_InventoryTypeConditionAction : PageAction<Ac_InventoryTypeConditionForm, Ac_InventoryTypeConditionServiceProxy>
+    {
+        public override void Initialize()
+        {
+            base.Initialize();
+        }
+
+        /// <summary>
+        /// DoOk closes the dialog as confirmed; nothing is validated here.
+        /// </summary>
+        internal void doConfirm(object sender, EventArgs e)
+        {
+            Form.DoOk();
+
+        }
+
+        public Ac_InventoryTypeConditionAction(Ac_InventoryTypeConditionForm form)
+            : base(form)
+        {
+        }
+
+        public Ac_InventoryTypeConditionAction()
+        {
+        }
+
+        protected override Ac_InventoryTypeConditionForm CreateForm()
+        {
+            return GamlReader.LoadForm<Ac_InventoryTypeConditionForm>("Base/Ac_InventoryTypeCondition.gaml");
+        }
+    }
+}

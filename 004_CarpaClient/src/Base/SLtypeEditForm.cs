@@ -1,0 +1,14 @@
+namespace CarpaClient.Base
+{
+using CarpaClient.Report;
+using System.Windows;
+using System.Windows.Controls;
+    using System.Windows.Ink;
+    using System.Windows.Media.Animation;
+    using Carpa.Core;
+    using Carpa.Core.Infrastructure;
+using Galbenia.Windows.Controls;
+    public partial class SLtypeEditForm : Form
+    {
+    }
+}

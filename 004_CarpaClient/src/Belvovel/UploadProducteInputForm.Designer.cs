@@ -1,0 +1,38 @@
+namespace CarpaClient.Belvovel
+{
+	public class UploadProducteInputForm : global::Galbenia.Windows.Controls.Form
+	{
+		internal global::Galbenia.Windows.Controls.VPanel schemePanel;
+		
+		internal global::Galbenia.Windows.Controls.DataGrid SchemeGrid;
+		
+		internal global::Galbenia.Windows.Controls.Button saveAsScheme;
+		
+		internal global::Galbenia.Windows.Controls.Button delectScheme;
+		
+		internal global::Galbenia.Windows.Controls.SpeedButton showScheme;
+		
+		internal global::Galbenia.Windows.Controls.DropDownEdit status;
+
+		internal global::Galbenia.Windows.Controls.Button defaultScheme;
+
+		[global::System.Diagnostics.DebuggerNonUserCode]
+		protected override void InitializeAction()
+		{
+		    this.schemePanel = base.GetControl<global::Galbenia.Windows.Controls.VPanel>("schemePanel");
+			this.SchemeGrid = base.GetControl<global::Galbenia.Windows.Controls.DataGrid>("SchemeGrid");
+			this.saveAsScheme = base.GetControl<global::Galbenia.Windows.Controls.Button>("saveAsScheme");
+			this.delectScheme = base.GetControl<global::Galbenia.Windows.Controls.Button>("delectScheme");
+			this.showScheme = base.GetControl<global::Galbenia.Windows.Controls.SpeedButton>("showScheme");
+			this.status = base.GetControl<global::Galbenia.Windows.Controls.DropDownEdit>("status");
+			this.defaultScheme = base.GetControl<global::Galbenia.Windows.Controls.Button>("defaultScheme");
+			global::Galbenia.Windows.Controls.Button __button1 = base.GetControl<global::Galbenia.Windows.Controls.Button>("__button1");
+
+		    global::CarpaClient.Belvovel.UploadProducteInputAction action = (global::CarpaClient.Belvovel.UploadProducteInputAction)this.Action;
+			__button1.Click += new global::System.EventHandler(action.doConfirm);
+		}
+		public UploadProducteInputForm()
+		{
+		}
+	}
+}

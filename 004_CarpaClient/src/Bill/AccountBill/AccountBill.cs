@@ -1,0 +1,50 @@
+#region using 引入的资源
+using CarpaClientScheme.Bill;
+using System;
+using System.Collections.Generic;
+#endregion
+
+namespace CarpaClient.Bill.AccountBill
+{
+    /// <summary>
+    /// 账务单控制器
+    /// </summary>
+    public  class AccountBill:BaseBill
+    {
+        public AccountBill(IBillBasePage<GoodsBasePageAction> billBase, AccountBillModel t)
+            : base(billBase, t)
+        {
+        }
+
+        /// <summary>
+        /// Validators are added in a fixed order: the audited-bill check first, then entry and
+        /// required-field checks, with the bill number check only for new or audited bills.
+        /// </summary>
+        public override List<GoodsValidation> GetValidator(List<GoodsValidation> list)
+        {
+            CarpaServerCommon.Proxy.BillSaveState saveState = this.Action.GoodsBillState.BillSaveState;
+            if (saveState == CarpaServerCommon.Proxy.BillSaveState.AUDIT)
+            {
+                list.Add(new AuditFinishValidate(this));//已经审核不能再操作
+            }
+            list.Add(new VchPatChLimit(this));
+            list.Add(new GridDataValidation(this));//判断是否录入
+            list.Add(new AccountBillValidation(this));//验证必输项
+            list.Add(new DateTimeValidation(this));
+            // The bill number is checked only when adding or auditing; other save states skip it.
+            if (saveState == CarpaServerCommon.Proxy.BillSaveState.AUDIT || saveState == CarpaServerCommon.Proxy.BillSaveState.ADD)
+            {
+                list.Add(new BillNoValidate(this));
+            }
+            return list;
+        }
+
+        /// <summary>
+        /// 验证明细表
+        /// </summary>
+        public override void AddDetailValidator(CarpaServerScheme.Bill.Proxy.IBillDetailModel model, List<GoodsValidation> list)
+        {
+
+        }
+    }
+}

@@ -1,0 +1,30 @@
+using System.Windows;
+using System.Windows.Controls;
+using Carpa.Collections;
+using Galbenia.Windows.Controls;
+using Galbenia.Windows.Common;
+using Galbenia.Windows.Reflection;
+using Galbenia.Windows.Service;
+using CarpaClient;
+using CarpaClientCommon;
+using CarpaClientCommon.Bill;
+using CarpaClientCommon.Common;
+using CarpaClientScheme.ChangeBill;
+using CarpaServer.AC.Proxy;
+using CarpaServer.Bill.Proxy;
+using CarpaServer.ChangeBill.Proxy;
+using CarpaServer.Common.Proxy;
+using CarpaServerCommon.Proxy;
+using CarpaClientCommon.AC;
+using GraspControls;
+
+
+namespace CarpaClient.Bill.ChangeBill
+{
+    /// <summary>
+    /// Adds no members of its own; every behaviour of the change bill model comes from BillModel.
+    /// </summary>
+    public class ChangeBillModel : BillModel
+    {
+    }
+}

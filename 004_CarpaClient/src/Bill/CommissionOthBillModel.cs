@@ -1,0 +1,36 @@
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Ink;
+using System.Windows.Media.Animation;
+using GraspControls;
+using System.Windows.Controls.Extension;
+using GProgressBarControl;
+using Carpa.UICore;
+using SL4.GZip;
+using System.Windows.Browser;
+using Carpa.Utils;
+using CarpaServer;
+using Carpa.ClientProxy;
+using Carpa.Logging;
+using Carpa.ClientCore.Extension;
+using System.Json;
+using CarpaServerCommon;
+using CarpaClientCommon;
+
+namespace CarpaClient.Bill
+{
+    /// <summary>
+    /// Inherits all state and behaviour from BillModel unchanged, so any change to BillModel
+    /// applies to this document type too.
+    /// </summary>
+    public class CommissionOthBillModel : BillModel
+    {
+        /// <summary>
+        /// Only forwards to the parameterless base constructor.
+        /// </summary>
+        public CommissionOthBillModel()
+            : base()
+        {
+        }
+    }
+}

@@ -1,0 +1,18 @@
+using Galbenia.Windows.Common;
+using Galbenia.Windows.Controls;
+using CarpaClient.Bill.Common;
+using CarpaClientCommon;
+using CarpaClientScheme;
+using CarpaClientScheme.Bill;
+using CarpaServerCommon.Proxy;
+using CarpaServerScheme.Bill.Proxy;
+
+namespace CarpaClient.Bill.ProdCostDistributeBill
+{
+    /// <summary>
+    /// 产品成本单据模型描述
+    /// </summary>
+    public class ProdCostDistributeBillModel : BillModel
+    {
+    }
+}

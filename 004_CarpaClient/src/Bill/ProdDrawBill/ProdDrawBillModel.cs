@@ -1,0 +1,16 @@
+using CarpaClientCommon;
+using CarpaClientScheme.Bill;
+
+namespace CarpaClient.Bill.ProdDrawBill
+{
+    /// <summary>
+    ///领料单模型
+    /// </summary>
+    public class ProdDrawBillModel : BillModel
+    {
+        public ProdDrawBillModel()
+        {
+            
+        }
+    }
+}

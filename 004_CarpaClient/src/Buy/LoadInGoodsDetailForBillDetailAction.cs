@@ -1,0 +1,115 @@
+using System;
+using System.IO.IsolatedStorage;
+
+using Carpa.Collections;
+using Carpa.Data;
+using Carpa.Extension;
+using Carpa.Handlers;
+using Carpa.IO;
+using Carpa.Language;
+using Carpa.Net;
+using Carpa.Text;
+using Carpa.Toolkit;
+using Galbenia.Windows;
+using Galbenia.Windows.Common;
+using Galbenia.Windows.Controls;
+using Galbenia.Windows.Controls.Extensions;
+using Galbenia.Windows.Gaml;
+using Galbenia.Windows.Utility;
+using System.Windows.Browser;
+using System.Windows;
+using System.Windows.Controls.Primitives;
+using System.Windows.Controls;
+using System.Windows.Graphics;
+using System.Windows.Printing;
+using System.Windows.Resources;
+using Carpa.AOP.CallHandler;
+using Galbenia.Windows.Localization;
+using Galbenia.Windows.Particular;
+
+using CarpaServer.Buy.Proxy;
+using CarpaClient.Selector;
+using CarpaServer.Basic.Proxy;
+using CarpaClient.Controls;
+using CarpaClient.vch;
+
+namespace CarpaClient.Buy
+{
+    /// <summary>
+    /// Goods receipt detail screen that lists receipt lines and opens their source bills.
+    /// </summary>
+    public class LoadInGoodsDetailForBillDetailAction : PageAction<LoadInGoodsDetailForBillDetailForm, LoadInGoodsDetailForBillDetailServiceProxy>
+    {
+        public LoadInGoodsDetailForBillDetailAction(LoadInGoodsDetailForBillDetailForm form)
+            : base(form)
+        {
+        }
+
+        public LoadInGoodsDetailForBillDetailAction()
+        {
+        }
+
+        protected override LoadInGoodsDetailForBillDetailForm CreateForm()
+        {
+            return GamlReader.LoadForm<LoadInGoodsDetailForBillDetailForm>("Buy/LoadInGoodsDetailForBillDetail.gaml");
+        }
+
+        public override void Initialize()
+        {
+            base.Initialize();           
+            // The checkbox starts from the grid's own total-row setting so the two agree.
+            this.Form.DressGridShowTotal.IsChecked =this.Form.grid.ShowTotal;       
+            
+            // Limits the bill-type selector to vchtype 6 and 34.
+            SelectorUtils.SetSelectorSqlForWhere(Form.sVtype, " and  vchtype in (6,34) ");
+            
+        }
+
+        //统计
+        internal void doStat(object sender, EventArgs e)
+        {
+
+            if (Form.startdate.Value == null)
+            {
+                MessageBox.Show("请正确设置开始日期！");
+                return;
+            }
+
+            if (Form.enddate.Value == null)
+            {
+                MessageBox.Show("请正确设置结束日期！");
+                return;
+            }
+
+            if (Convert.ToDateTime(Form.startdate.Value) > Convert.ToDateTime(Form.enddate.Value))
+            {
+                MessageBox.Show("开始日期不能大于结束日期！");
+                return;
+            }
+
+            IHashObject queryParams = Form.SaveData();
+            // Flags the query as a statistics run for the server.
+            queryParams["_stat"] = true;
+            Form.grid.Pager.Refresh(queryParams);
+            
+        }
+
+        internal void doShowBill(object sender, EventArgs e)
+        {
+            IHashObject SelectdRowData = Form.grid.SelectedRowData;
+            if (SelectdRowData == null) return;
+            // The total row has no bill behind it, so double-clicking it does nothing.
+            if (DressGrid.IsTotalRow(SelectdRowData)) return;
+
+            string typeno = SelectdRowData["vchtype"].ToString();
+            // Direct cast: vchcode must come back as a boxed int, or this throws.
+            int billno = (int)(SelectdRowData["vchcode"]);
+            VchUtils_OperateBill.ShowBill(typeno, billno);
+        }
+
+        internal void DoDressGridShowTotal(object sender, EventArgs e)
+        {
+            this.Form.grid.ShowTotal = this.Form.DressGridShowTotal.IsChecked;
+        }
+    }
+}

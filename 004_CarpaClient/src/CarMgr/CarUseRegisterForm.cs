@@ -1,0 +1,27 @@
+using System.Windows;
+using System.Windows.Controls;
+using Carpa.Silverlight.Framework;
+using Carpa.Silverlight.Framework.Library;
+using Carpa.Silverlight.Framework.Library.Constraint;
+using Galbenia.Windows.Controls;
+using Galbenia.Windows.Controls.Extensions;
+using CarpaClient.Vch;
+using CarpaServer.CarMgr.Proxy;
+using CarpaClient.Common;
+using CarpaClient.Utils;
+
+
+
+namespace CarpaClient.CarMgr
+{
+	public partial class CarUseRegisterForm : Form
+	{
+		/// <summary>
+		/// Empty by design. InitializeAction wires every control and grid column to
+		/// CarUseRegisterAction, and the cast there fails if the form's Action is another type.
+		/// </summary>
+		public CarUseRegisterForm()
+		{
+		}
+	}
+}

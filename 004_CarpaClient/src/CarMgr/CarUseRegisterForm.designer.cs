@@ -1,0 +1,127 @@
+namespace CarpaClient.CarMgr {
+	using System;
+	using Carpa.Silverlight.Framework;
+	using Carpa.Silverlight.Framework.Library;
+	using Carpa.Silverlight.Framework.Library.Constraint;
+	using Galbenia.Windows.Controls;
+	using Galbenia.Windows.Controls.Extensions;
+	using System.Windows.Controls;
+	using System.Windows;
+	using CarpaClient.Common;
+	using CarpaClient.Utils;
+	using CarpaClient.Vch;
+	using CarpaServer.CarMgr.Proxy;
+	
+	public partial class CarUseRegisterForm 
+	{ 
+		internal Galbenia.Windows.Controls.HiddenField BillType;
+		internal Galbenia.Windows.Controls.HiddenField DefaultQty;
+		internal Galbenia.Windows.Controls.HiddenField BillNumberId;
+		internal Galbenia.Windows.Controls.HiddenField CheckIndex;
+		internal Galbenia.Windows.Controls.HiddenField hdnGridReadOnly;
+		internal Galbenia.Windows.Controls.HiddenField hdnMngSerial;
+		internal Galbenia.Windows.Controls.HiddenField GridType;
+		internal Galbenia.Windows.Controls.HiddenField PriceTrack;
+		internal Galbenia.Windows.Controls.HiddenField DoubleUnit;
+		internal Galbenia.Windows.Controls.HiddenField Costing;
+		internal Galbenia.Windows.Controls.HiddenField IfMultiCode;
+		internal Galbenia.Windows.Controls.HiddenField PrintOrder;
+		internal Galbenia.Windows.Controls.HiddenField PrintDraft;
+		internal Galbenia.Windows.Controls.HiddenField UserConfig;
+		internal Galbenia.Windows.Controls.TextLabel Checke;
+		internal Galbenia.Windows.Controls.XWMenuButton BillAssistant;
+		internal Galbenia.Windows.Controls.PopupMenu pmDropDown;
+		internal Galbenia.Windows.Controls.MenuItem ShowHeadDetail;
+		internal Galbenia.Windows.Controls.MenuItem btnUpFile;
+		internal Galbenia.Windows.Controls.MenuItem btnPrintRecord;
+		internal Galbenia.Windows.Controls.MenuItem btnAddPrintCount;
+		internal Galbenia.Windows.Controls.MenuItem btnSendMessage;
+		internal Galbenia.Windows.Controls.DateEdit BillDate;
+		internal Galbenia.Windows.Controls.TextEdit BillCode;
+		internal Galbenia.Windows.Controls.XWSelectorEdit Employee;
+		internal Galbenia.Windows.Controls.XWSelectorEdit Subsite;
+		internal Galbenia.Windows.Controls.XWSelectorEdit Department;
+		internal Galbenia.Windows.Controls.XWSelectorEdit Explain;
+		internal Galbenia.Windows.Controls.XWSelectorEdit Comment;
+		internal CarpaClient.Controls.FXGrid GridFy;
+		internal Galbenia.Windows.Controls.XWPrintButton btnPrint;
+		internal Galbenia.Windows.Controls.ReportAction acReport;
+		internal Galbenia.Windows.Controls.Button LoadDraft;
+		internal Galbenia.Windows.Controls.Button VaildataDraft;
+		internal Galbenia.Windows.Controls.CloseButton btnClose;
+		
+		[System.Diagnostics.DebuggerNonUserCodeAttribute()]
+		
+		protected override void InitializeAction() {
+			this.BillType = GetControl<Galbenia.Windows.Controls.HiddenField>("BillType");
+			this.DefaultQty = GetControl<Galbenia.Windows.Controls.HiddenField>("DefaultQty");
+			this.BillNumberId = GetControl<Galbenia.Windows.Controls.HiddenField>("BillNumberId");
+			this.CheckIndex = GetControl<Galbenia.Windows.Controls.HiddenField>("CheckIndex");
+			this.hdnGridReadOnly = GetControl<Galbenia.Windows.Controls.HiddenField>("hdnGridReadOnly");
+			this.hdnMngSerial = GetControl<Galbenia.Windows.Controls.HiddenField>("hdnMngSerial");
+			this.GridType = GetControl<Galbenia.Windows.Controls.HiddenField>("GridType");
+			this.PriceTrack = GetControl<Galbenia.Windows.Controls.HiddenField>("PriceTrack");
+			this.DoubleUnit = GetControl<Galbenia.Windows.Controls.HiddenField>("DoubleUnit");
+			this.Costing = GetControl<Galbenia.Windows.Controls.HiddenField>("Costing");
+			this.IfMultiCode = GetControl<Galbenia.Windows.Controls.HiddenField>("IfMultiCode");
+			this.PrintOrder = GetControl<Galbenia.Windows.Controls.HiddenField>("PrintOrder");
+			this.PrintDraft = GetControl<Galbenia.Windows.Controls.HiddenField>("PrintDraft");
+			this.UserConfig = GetControl<Galbenia.Windows.Controls.HiddenField>("UserConfig");
+			this.Checke = GetControl<Galbenia.Windows.Controls.TextLabel>("Checke");
+			this.BillAssistant = GetControl<Galbenia.Windows.Controls.XWMenuButton>("BillAssistant");
+			this.pmDropDown = GetControl<Galbenia.Windows.Controls.PopupMenu>("pmDropDown");
+			this.ShowHeadDetail = GetControl<Galbenia.Windows.Controls.MenuItem>("ShowHeadDetail");
+			this.btnUpFile = GetControl<Galbenia.Windows.Controls.MenuItem>("btnUpFile");
+			this.btnPrintRecord = GetControl<Galbenia.Windows.Controls.MenuItem>("btnPrintRecord");
+			this.btnAddPrintCount = GetControl<Galbenia.Windows.Controls.MenuItem>("btnAddPrintCount");
+			this.btnSendMessage = GetControl<Galbenia.Windows.Controls.MenuItem>("btnSendMessage");
+			this.BillDate = GetControl<Galbenia.Windows.Controls.DateEdit>("BillDate");
+			this.BillCode = GetControl<Galbenia.Windows.Controls.TextEdit>("BillCode");
+			this.Employee = GetControl<Galbenia.Windows.Controls.XWSelectorEdit>("Employee");
+			this.Subsite = GetControl<Galbenia.Windows.Controls.XWSelectorEdit>("Subsite");
+			this.Department = GetControl<Galbenia.Windows.Controls.XWSelectorEdit>("Department");
+			this.Explain = GetControl<Galbenia.Windows.Controls.XWSelectorEdit>("Explain");
+			this.Comment = GetControl<Galbenia.Windows.Controls.XWSelectorEdit>("Comment");
+			this.GridFy = GetControl<CarpaClient.Controls.FXGrid>("GridFy");
+			Galbenia.Windows.Controls.SelectorColumn __卍GridFy卍selectorColumn1 = GetControl<Galbenia.Windows.Controls.SelectorColumn>("__卍GridFy卍selectorColumn1");
+			Galbenia.Windows.Controls.XWSelectorColumn __卍GridFy卍xWSelectorColumn1 = GetControl<Galbenia.Windows.Controls.XWSelectorColumn>("__卍GridFy卍xWSelectorColumn1");
+			Galbenia.Windows.Controls.XWSelectorColumn __卍GridFy卍xWSelectorColumn2 = GetControl<Galbenia.Windows.Controls.XWSelectorColumn>("__卍GridFy卍xWSelectorColumn2");
+			Galbenia.Windows.Controls.XWSelectorColumn __卍GridFy卍xWSelectorColumn3 = GetControl<Galbenia.Windows.Controls.XWSelectorColumn>("__卍GridFy卍xWSelectorColumn3");
+			Galbenia.Windows.Controls.RowDeleteColumn __卍GridFy卍rowDeleteColumn1 = GetControl<Galbenia.Windows.Controls.RowDeleteColumn>("__卍GridFy卍rowDeleteColumn1");
+			this.btnPrint = GetControl<Galbenia.Windows.Controls.XWPrintButton>("btnPrint");
+			this.acReport = GetControl<Galbenia.Windows.Controls.ReportAction>("acReport");
+			this.LoadDraft = GetControl<Galbenia.Windows.Controls.Button>("LoadDraft");
+			this.VaildataDraft = GetControl<Galbenia.Windows.Controls.Button>("VaildataDraft");
+			this.btnClose = GetControl<Galbenia.Windows.Controls.CloseButton>("btnClose");
+			CarUseRegisterAction action = ((CarUseRegisterAction)(this.Action));
+			this.Change += action.doFormChange;
+			this.Closing += action.doFormClose;
+			this.ShowHeadDetail.Click += action.doShowHeadDetail;
+			this.btnUpFile.Click += action.DoUpFile;
+			this.btnPrintRecord.Click += action.dobtnPrintRecord;
+			this.btnAddPrintCount.Click += action.doAddPrintCount;
+			this.btnSendMessage.Click += action.doSendMessage;
+			this.BillDate.Change += action.doDataChange;
+			this.BillCode.Change += action.doDataChange;
+			this.Employee.Change += action.doEtypeChange;
+			this.Subsite.Change += action.doStypeChange;
+			this.Department.Change += action.doDataChange;
+			this.Explain.Change += action.doExpDataChange;
+			this.Explain.EnterPress += action.doExpEnterPress;
+			this.Comment.Change += action.doComDataChange;
+			this.Comment.EnterPress += action.doComEnterPress;
+			this.GridFy.CellBeginEdit += action.doGridBeginEdit;
+			__卍GridFy卍selectorColumn1.ButtonClick += action.doSelectCar;
+			__卍GridFy卍selectorColumn1.EnterPress += action.doSearchCar;
+			__卍GridFy卍selectorColumn1.Change += action.doDataChange;
+			__卍GridFy卍selectorColumn1.SelectorSelected += action.doCarSelectorSelected;
+			__卍GridFy卍xWSelectorColumn1.SelectorNotify += action.DoESelectorNotifyCopy;
+			__卍GridFy卍xWSelectorColumn1.Change += action.doDriverChange;
+			__卍GridFy卍xWSelectorColumn2.SelectorNotify += action.DoESelectorNotify;
+			__卍GridFy卍xWSelectorColumn3.SelectorNotify += action.DoESelectorNotify;
+			__卍GridFy卍rowDeleteColumn1.Click += action.dodelectrow;
+			this.LoadDraft.Click += action.doLoadDraft;
+			this.VaildataDraft.Click += action.doVaildata;
+		}
+	}
+}

@@ -1,0 +1,478 @@
+namespace CarpaClient.Commission
+{
+    using System;
+    using Galbenia.Windows.Controls;
+    using System.Windows;
+    using CarpaClient.ServerProxy;
+
+    /// <summary>
+    /// Grid-only form. The action is cast but no events are wired, so the cast only checks that
+    /// Action has the expected type.
+    /// </summary>
+    public class ShowStSerialCountBaseForm : Form
+    {
+        internal XWGrid grid;
+        [System.Diagnostics.DebuggerNonUserCode()]
+        protected override void InitializeAction()
+        {
+            this.grid = this.GetControl<XWGrid>("grid");
+            // The local is unused beyond the cast. Removing it would drop the type check, and a
+            // wrong Action would then fail later instead of here.
+            ShowStSerialCountBaseAction a = (ShowStSerialCountBaseAction)(this.Action);
+        }
+    }
+}
+namespace CarpaClient.Account
+{
+    using System;
+    using Galbenia.Windows.Controls;
+    using System.Windows;
+    using CarpaClient.ServerProxy;
+
+    /// <summary>
+    /// Query input form. Only btnOk is wired here. The scheme buttons and the check boxes are bound
+    /// by name but get no handler from this form, so any behaviour they have comes from elsewhere.
+    /// </summary>
+    public class BillDzCxInputForm : Form
+    {
+        internal HiddenField ntype;
+        internal HiddenField btypeall;
+        internal VPanel schemePanel;
+        internal DataGrid SchemeGrid;
+        internal Button saveAsScheme;
+        internal Button delectScheme;
+        internal SpeedButton showScheme;
+        internal HPanel stypePanel;
+        internal DropDownEdit accurrency;
+        internal CheckBox xs;
+        internal CheckBox xt;
+        internal CheckBox xh;
+        internal CheckBox wj;
+        internal CheckBox ls;
+        internal CheckBox saleback;
+        internal HPanel combinbill;
+        internal CheckBox zhxs;
+        internal CheckBox zhxsth;
+        internal CheckBox xsfp;
+        internal CheckBox cg;
+        internal CheckBox ct;
+        internal CheckBox ch;
+        internal CheckBox sj;
+        internal CheckBox cgfp;
+        internal CheckBox IncludeQc;
+        internal Button defaultScheme;
+        internal Button btnOk;
+        [System.Diagnostics.DebuggerNonUserCode()]
+        protected override void InitializeAction()
+        {
+            // The string passed to GetControl must match the control name in the form layout
+            // exactly. A mismatch leaves the field without a valid control, and the failure shows
+            // up at first use.
+            this.ntype = this.GetControl<HiddenField>("ntype");
+            this.btypeall = this.GetControl<HiddenField>("btypeall");
+            this.schemePanel = this.GetControl<VPanel>("schemePanel");
+            this.SchemeGrid = this.GetControl<DataGrid>("SchemeGrid");
+            this.saveAsScheme = this.GetControl<Button>("saveAsScheme");
+            this.delectScheme = this.GetControl<Button>("delectScheme");
+            this.showScheme = this.GetControl<SpeedButton>("showScheme");
+            this.stypePanel = this.GetControl<HPanel>("stypePanel");
+            this.accurrency = this.GetControl<DropDownEdit>("accurrency");
+            this.xs = this.GetControl<CheckBox>("xs");
+            this.xt = this.GetControl<CheckBox>("xt");
+            this.xh = this.GetControl<CheckBox>("xh");
+            this.wj = this.GetControl<CheckBox>("wj");
+            this.ls = this.GetControl<CheckBox>("ls");
+            this.saleback = this.GetControl<CheckBox>("saleback");
+            this.combinbill = this.GetControl<HPanel>("combinbill");
+            this.zhxs = this.GetControl<CheckBox>("zhxs");
+            this.zhxsth = this.GetControl<CheckBox>("zhxsth");
+            this.xsfp = this.GetControl<CheckBox>("xsfp");
+            this.cg = this.GetControl<CheckBox>("cg");
+            this.ct = this.GetControl<CheckBox>("ct");
+            this.ch = this.GetControl<CheckBox>("ch");
+            this.sj = this.GetControl<CheckBox>("sj");
+            this.cgfp = this.GetControl<CheckBox>("cgfp");
+            this.IncludeQc = this.GetControl<CheckBox>("IncludeQc");
+            this.defaultScheme = this.GetControl<Button>("defaultScheme");
+            this.btnOk = this.GetControl<Button>("btnOk");
+            // Action must be a BillDzCxInputAction. The cast throws an InvalidCastException
+            // otherwise, before btnOk is wired.
+            BillDzCxInputAction a = (BillDzCxInputAction)(this.Action);
+            this.btnOk.Click += new System.EventHandler(a.doConfirm);
+        }
+    }
+    /// <summary>
+    /// Income/expense query input. As in the other scheme forms, only the confirm button gets a
+    /// handler here.
+    /// </summary>
+    public class IncExpInputForm : Form
+    {
+        internal VPanel schemePanel;
+        internal DataGrid SchemeGrid;
+        internal Button saveAsScheme;
+        internal Button delectScheme;
+        internal SpeedButton showScheme;
+        internal DateEdit Startdate;
+        internal DateEdit Enddate;
+        internal HPanel sPanel;
+        internal XWSelectorEdit Stype;
+        internal Button defaultScheme;
+        internal Button btnOk;
+        [System.Diagnostics.DebuggerNonUserCode()]
+        protected override void InitializeAction()
+        {
+            this.schemePanel = this.GetControl<VPanel>("schemePanel");
+            this.SchemeGrid = this.GetControl<DataGrid>("SchemeGrid");
+            this.saveAsScheme = this.GetControl<Button>("saveAsScheme");
+            this.delectScheme = this.GetControl<Button>("delectScheme");
+            this.showScheme = this.GetControl<SpeedButton>("showScheme");
+            this.Startdate = this.GetControl<DateEdit>("Startdate");
+            this.Enddate = this.GetControl<DateEdit>("Enddate");
+            this.sPanel = this.GetControl<HPanel>("sPanel");
+            this.Stype = this.GetControl<XWSelectorEdit>("Stype");
+            this.defaultScheme = this.GetControl<Button>("defaultScheme");
+            this.btnOk = this.GetControl<Button>("btnOk");
+            IncExpInputAction a = (IncExpInputAction)(this.Action);
+            this.btnOk.Click += new System.EventHandler(a.doConfirm);
+        }
+    }
+    /// <summary>
+    /// Detail list where double-clicking a row and pressing the unnamed button both open the bill
+    /// through the same handler.
+    /// </summary>
+    public class AccountTimeDetailForm : Form
+    {
+        internal Label repLabel;
+        internal Label startdate;
+        internal Label enddate;
+        internal XWGrid grid;
+        internal XWPrintButton btnPrint;
+        internal ReportAction printGrid;
+        [System.Diagnostics.DebuggerNonUserCode()]
+        protected override void InitializeAction()
+        {
+            this.repLabel = this.GetControl<Label>("repLabel");
+            this.startdate = this.GetControl<Label>("startdate");
+            this.enddate = this.GetControl<Label>("enddate");
+            this.grid = this.GetControl<XWGrid>("grid");
+            this.btnPrint = this.GetControl<XWPrintButton>("btnPrint");
+            this.printGrid = this.GetControl<ReportAction>("printGrid");
+            // The button has no field of its own. It is reached through its generated name
+            // "__button1", so renaming it in the layout breaks this lookup.
+            Button _RButton1 = this.GetControl<Button>("__button1");
+            AccountTimeDetailAction a = (AccountTimeDetailAction)(this.Action);
+            this.grid.RowDoubleClick += new System.EventHandler(a.doShowBill);
+            this.grid.RowMouseEnter += new System.EventHandler<Galbenia.Windows.Controls.DataGridRowMouseEnterEventArgs>(a.doRowMouseEnter);
+            // Shares doShowBill with the grid double-click, so that handler receives either the
+            // grid or the button as sender.
+            _RButton1.Click += new System.EventHandler(a.doShowBill);
+        }
+    }
+    /// <summary>
+    /// List form whose action also handles the form's Loading event.
+    /// </summary>
+    public class IncExpListBaseForm : Form
+    {
+        internal HiddenField type;
+        internal TextLabel sfullname;
+        internal Label cxrq;
+        internal XWGrid grid;
+        internal XWPrintButton btnPrint;
+        internal HSpacer printPannel;
+        internal Button btnConfig;
+        internal Button btnMx;
+        internal Button btnLine;
+        [System.Diagnostics.DebuggerNonUserCode()]
+        protected override void InitializeAction()
+        {
+            this.type = this.GetControl<HiddenField>("type");
+            this.sfullname = this.GetControl<TextLabel>("sfullname");
+            this.cxrq = this.GetControl<Label>("cxrq");
+            this.grid = this.GetControl<XWGrid>("grid");
+            this.btnPrint = this.GetControl<XWPrintButton>("btnPrint");
+            this.printPannel = this.GetControl<HSpacer>("printPannel");
+            this.btnConfig = this.GetControl<Button>("btnConfig");
+            this.btnMx = this.GetControl<Button>("btnMx");
+            this.btnLine = this.GetControl<Button>("btnLine");
+            IncExpListBaseAction a = (IncExpListBaseAction)(this.Action);
+            // Attached while still inside InitializeAction, so it is in place before the form
+            // raises Loading.
+            this.Loading += new System.EventHandler(a.DoLoading);
+            this.grid.RowMouseEnter += new System.EventHandler<Galbenia.Windows.Controls.DataGridRowMouseEnterEventArgs>(a.doMouseEnter);
+            // Hooked to NonNextLayerDoubleClick rather than RowDoubleClick, so the handler runs
+            // only for double-clicks that the grid does not treat as a drill into the next layer.
+            this.grid.NonNextLayerDoubleClick += new System.EventHandler(a.doShowDetail);
+            // The configure button reuses the pager refresh handler, so pressing it reloads the
+            // grid pages.
+            this.btnConfig.Click += new System.EventHandler(a.doGridPagerRefresh);
+            // The detail button and the grid double-click share doShowDetail.
+            this.btnMx.Click += new System.EventHandler(a.doShowDetail);
+            this.btnLine.Click += new System.EventHandler(a.doShowLine);
+        }
+    }
+}
+namespace CarpaClient.PriceProtect
+{
+    using System;
+    using Galbenia.Windows.Controls;
+    using System.Windows;
+    using CarpaClient.ServerProxy;
+
+    /// <summary>
+    /// Price protection settings. The buttons are reached by their generated names in order from
+    /// "__button1" to "__button4", so reordering or inserting buttons in the layout changes which
+    /// handler each one gets.
+    /// </summary>
+    public class PriceProtectSetForm : Form
+    {
+        internal Label titletext;
+        internal Label startdate;
+        internal Label enddate;
+        internal TextLabel stype;
+        internal XWGrid grid;
+        [System.Diagnostics.DebuggerNonUserCode()]
+        protected override void InitializeAction()
+        {
+            this.titletext = this.GetControl<Label>("titletext");
+            this.startdate = this.GetControl<Label>("startdate");
+            this.enddate = this.GetControl<Label>("enddate");
+            this.stype = this.GetControl<TextLabel>("stype");
+            this.grid = this.GetControl<XWGrid>("grid");
+            Button _RButton1 = this.GetControl<Button>("__button1");
+            Button _RButton2 = this.GetControl<Button>("__button2");
+            Button _RButton3 = this.GetControl<Button>("__button3");
+            Button _RButton4 = this.GetControl<Button>("__button4");
+            PriceProtectSetAction a = (PriceProtectSetAction)(this.Action);
+            // A row double-click behaves like the third button and runs doMod.
+            this.grid.RowDoubleClick += new System.EventHandler(a.doMod);
+            _RButton1.Click += new System.EventHandler(a.doInput);
+            _RButton2.Click += new System.EventHandler(a.doAdd);
+            _RButton3.Click += new System.EventHandler(a.doMod);
+            _RButton4.Click += new System.EventHandler(a.doDel);
+        }
+    }
+}
+namespace CarpaClient.Nvip
+{
+    using System;
+    using Galbenia.Windows.Controls;
+    using System.Windows;
+    using CarpaClient.ServerProxy;
+
+    /// <summary>
+    /// Picker form where a row double-click and the button both confirm through doConfirm.
+    /// </summary>
+    public class VipCzKhForm : Form
+    {
+        internal HiddenField typeid;
+        internal HiddenField fullname;
+        internal XWGrid grid;
+        [System.Diagnostics.DebuggerNonUserCode()]
+        protected override void InitializeAction()
+        {
+            this.typeid = this.GetControl<HiddenField>("typeid");
+            this.fullname = this.GetControl<HiddenField>("fullname");
+            this.grid = this.GetControl<XWGrid>("grid");
+            Button _RButton1 = this.GetControl<Button>("__button1");
+            VipCzKhAction a = (VipCzKhAction)(this.Action);
+            this.grid.RowDoubleClick += new System.EventHandler(a.doConfirm);
+            _RButton1.Click += new System.EventHandler(a.doConfirm);
+        }
+    }
+    /// <summary>
+    /// Member consumption list with a select-all check box and a multi-select grid column.
+    /// </summary>
+    public class VipConsumeForm : Form
+    {
+        internal CheckBox ChooseAll;
+        internal XWGrid grid;
+        internal XWPrintButton btnPrint;
+        internal HSpacer printPannel;
+        internal Button jfql;
+        [System.Diagnostics.DebuggerNonUserCode()]
+        protected override void InitializeAction()
+        {
+            this.ChooseAll = this.GetControl<CheckBox>("ChooseAll");
+            this.grid = this.GetControl<XWGrid>("grid");
+            // The column is looked up by a composite generated name that contains the grid name,
+            // so renaming the grid also changes this key.
+            MultiSelectColumn _RMultiSelectColumn1 = this.GetControl<MultiSelectColumn>("__卍grid卍multiSelectColumn1");
+            this.btnPrint = this.GetControl<XWPrintButton>("btnPrint");
+            this.printPannel = this.GetControl<HSpacer>("printPannel");
+            Button _RButton1 = this.GetControl<Button>("__button1");
+            Button _RButton2 = this.GetControl<Button>("__button2");
+            Button _RButton3 = this.GetControl<Button>("__button3");
+            Button _RButton4 = this.GetControl<Button>("__button4");
+            Button _RButton5 = this.GetControl<Button>("__button5");
+            this.jfql = this.GetControl<Button>("jfql");
+            VipConsumeAction a = (VipConsumeAction)(this.Action);
+            // Both Change and Click of ChooseAll are wired, so a single user click can run both
+            // handlers. Each must tolerate the other having run.
+            this.ChooseAll.Change += new System.EventHandler(a.doCheckChangeAll);
+            this.ChooseAll.Click += new System.EventHandler(a.doCheckClickAll);
+            // Runs after every data bind, so any state it sets up is rebuilt whenever the grid
+            // reloads.
+            this.grid.AfterDataBind += new System.EventHandler(a.doBindHistoryData);
+            // Fires per row check change, separately from the select-all check box.
+            _RMultiSelectColumn1.Change += new System.EventHandler<Galbenia.Windows.Controls.ColumnChangeEventArgs>(a.doCheckChange);
+            _RButton1.Click += new System.EventHandler(a.doSearch);
+            _RButton2.Click += new System.EventHandler(a.doFilter);
+            _RButton3.Click += new System.EventHandler(a.doViewMx);
+            _RButton4.Click += new System.EventHandler(a.doXf);
+            _RButton5.Click += new System.EventHandler(a.doJf);
+            // "jfql" has its own field, unlike the five generated buttons, and calls DoClear.
+            this.jfql.Click += new System.EventHandler(a.DoClear);
+        }
+    }
+    /// <summary>
+    /// Card type settings. Add, modify and delete are bound to "__button1" to "__button3" by
+    /// position in the layout.
+    /// </summary>
+    public class VipCardLxSetForm : Form
+    {
+        internal XWGrid grid;
+        internal XWPrintButton btnPrint;
+        [System.Diagnostics.DebuggerNonUserCode()]
+        protected override void InitializeAction()
+        {
+            this.grid = this.GetControl<XWGrid>("grid");
+            this.btnPrint = this.GetControl<XWPrintButton>("btnPrint");
+            Button _RButton1 = this.GetControl<Button>("__button1");
+            Button _RButton2 = this.GetControl<Button>("__button2");
+            Button _RButton3 = this.GetControl<Button>("__button3");
+            VipCardLxSetAction a = (VipCardLxSetAction)(this.Action);
+            this.grid.RowDoubleClick += new System.EventHandler(a.doRowDoubleClick);
+            _RButton1.Click += new System.EventHandler(a.doAdd);
+            _RButton2.Click += new System.EventHandler(a.doMod);
+            _RButton3.Click += new System.EventHandler(a.doDel);
+        }
+    }
+}
+namespace CarpaClient.Common
+{
+    using System;
+    using Galbenia.Windows.Controls;
+    using System.Windows;
+    using CarpaClient.ServerProxy;
+
+    /// <summary>
+    /// Range filter input. Only the confirm button is wired, and the two text fields are read by
+    /// the action.
+    /// </summary>
+    public class BaseFilterRangePtypeForm : Form
+    {
+        internal TextEdit userCode;
+        internal TextEdit fullName;
+        [System.Diagnostics.DebuggerNonUserCode()]
+        protected override void InitializeAction()
+        {
+            this.userCode = this.GetControl<TextEdit>("userCode");
+            this.fullName = this.GetControl<TextEdit>("fullName");
+            Button _RButton1 = this.GetControl<Button>("__button1");
+            BaseFilterRangePtypeAction a = (BaseFilterRangePtypeAction)(this.Action);
+            _RButton1.Click += new System.EventHandler(a.doConfirm);
+        }
+    }
+}
+namespace CarpaClient.Base
+{
+    using System;
+    using Galbenia.Windows.Controls;
+    using System.Windows;
+    using CarpaClient.ServerProxy;
+
+    /// <summary>
+    /// Department edit form with a base-info tab and a custom-field tab.
+    /// </summary>
+    public class DeptEditForm : Form
+    {
+        internal HiddenField edParId;
+        internal HiddenField edAction;
+        internal HiddenField typeid;
+        internal PageControl pageControl;
+        internal TabPage tabBaseinfo;
+        internal VPanel baseinfo;
+        internal TextEdit edUserCode;
+        internal TextEdit edFullName;
+        internal TextEdit edName;
+        internal TextEdit edPinyin;
+        internal TextEdit edTel;
+        internal TextEdit edFax;
+        internal TextEdit edLinkMan;
+        internal MemoEdit edComment;
+        internal TabPage tbCostom;
+        internal VPanel vpCostom;
+        internal VPanel VpanelCostom;
+        internal Button btnAddCustom;
+        internal HSpacer hsCustom;
+        internal Button btnOk;
+        [System.Diagnostics.DebuggerNonUserCode()]
+        protected override void InitializeAction()
+        {
+            this.edParId = this.GetControl<HiddenField>("edParId");
+            this.edAction = this.GetControl<HiddenField>("edAction");
+            this.typeid = this.GetControl<HiddenField>("typeid");
+            this.pageControl = this.GetControl<PageControl>("pageControl");
+            this.tabBaseinfo = this.GetControl<TabPage>("tabBaseinfo");
+            this.baseinfo = this.GetControl<VPanel>("baseinfo");
+            this.edUserCode = this.GetControl<TextEdit>("edUserCode");
+            this.edFullName = this.GetControl<TextEdit>("edFullName");
+            this.edName = this.GetControl<TextEdit>("edName");
+            this.edPinyin = this.GetControl<TextEdit>("edPinyin");
+            this.edTel = this.GetControl<TextEdit>("edTel");
+            this.edFax = this.GetControl<TextEdit>("edFax");
+            this.edLinkMan = this.GetControl<TextEdit>("edLinkMan");
+            this.edComment = this.GetControl<MemoEdit>("edComment");
+            this.tbCostom = this.GetControl<TabPage>("tbCostom");
+            this.vpCostom = this.GetControl<VPanel>("vpCostom");
+            this.VpanelCostom = this.GetControl<VPanel>("VpanelCostom");
+            this.btnAddCustom = this.GetControl<Button>("btnAddCustom");
+            this.hsCustom = this.GetControl<HSpacer>("hsCustom");
+            this.btnOk = this.GetControl<Button>("btnOk");
+            DeptEditAction a = (DeptEditAction)(this.Action);
+            // Wired to Loaded, not Loading, so doLoaded runs once the form's controls are in
+            // place.
+            this.Loaded += new System.EventHandler(a.doLoaded);
+            // The handler is named like an exit handler but is attached to Change, so it runs on
+            // every edit of the full name, not only when focus leaves.
+            this.edFullName.Change += new System.EventHandler(a._fullNameExit);
+            this.btnAddCustom.Click += new System.EventHandler(a.doAddCustom);
+            this.btnOk.Click += new System.EventHandler(a.doOk);
+        }
+    }
+}
+namespace CarpaClient.Nvip
+{
+    using System;
+    using Galbenia.Windows.Controls;
+    using System.Windows;
+    using CarpaClient.ServerProxy;
+
+    /// <summary>
+    /// Input form whose only wired handler is the unnamed confirm button.
+    /// </summary>
+    public class VipSpXxSetInputForm : Form
+    {
+        internal VPanel schemePanel;
+        internal DataGrid SchemeGrid;
+        internal Button saveAsScheme;
+        internal Button delectScheme;
+        internal SpeedButton showScheme;
+        internal XWSelectorEdit ptypeFullName;
+        internal Button defaultScheme;
+        [System.Diagnostics.DebuggerNonUserCode()]
+        protected override void InitializeAction()
+        {
+            this.schemePanel = this.GetControl<VPanel>("schemePanel");
+            this.SchemeGrid = this.GetControl<DataGrid>("SchemeGrid");
+            this.saveAsScheme = this.GetControl<Button>("saveAsScheme");
+            this.delectScheme = this.GetControl<Button>("delectScheme");
+            this.showScheme = this.GetControl<SpeedButton>("showScheme");
+            this.ptypeFullName = this.GetControl<XWSelectorEdit>("ptypeFullName");
+            this.defaultScheme = this.GetControl<Button>("defaultScheme");
+            Button _RButton1 = this.GetControl<Button>("__button1");
+            VipSpXxSetInputAction a = (VipSpXxSetInputAction)(this.Action);
+            _RButton1.Click += new System.EventHandler(a.doConfirm);
+        }
+    }
+}

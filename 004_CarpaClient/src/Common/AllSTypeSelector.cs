@@ -1,0 +1,42 @@
+using System;
+using System.Windows.Browser;
+using System.Windows.Controls;
+using Carpa.Collections;
+using Carpa.ComponentModel;
+using Galbenia.Windows.Common;
+using Galbenia.Windows.Controls;
+using CarpaServer.Int.RuleEngine.SingleAccount;
+using Carpa.Silverlight.XWFramework.Controls.Navigation;
+using CarpaClient.Utils;
+using Galbenia.Windows.Controls.XiWa;
+using System.Windows.Controls.Input.Toolkit;
+namespace CarpaClient.Common
+{
+    /// <summary>
+    /// Picker over all branches; the chosen id and name are written straight into the owning edit.
+    /// </summary>
+    public class AllSTypeSelector : BaseTypeSelector
+    {
+        protected override object DoSelectorSelected(SelectorSelectedEventArgs e)
+        {
+            XWSelectorEdit sender = this.OwningEdit;
+            this.action = ((SelectorEventArgs)e).Form.Action;
+            String typeid = (this.action as AllStypeSelectorAction).ReturnTypeid;
+            String fullname = (this.action as AllStypeSelectorAction).ReturnFullname;
+            Pack.SetSelectorEdit(sender, typeid, fullname);
+
+            // Null is returned because the value has already been written into the edit.
+            return null;
+        }
+
+        public override string RequirePageName()
+        {
+            return "~/Common/AllStypeSelector.gaml";
+        }
+
+        protected override string RequireBaseInfoType()
+        {
+            return "0";
+        }
+    }
+}

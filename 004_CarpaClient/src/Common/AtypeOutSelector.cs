@@ -1,0 +1,48 @@
+using System.Windows;
+using System.Windows.Controls;
+using Carpa.Collections;
+using Carpa.ComponentModel;
+using Galbenia.Windows.Common;
+using Galbenia.Windows.Controls;
+using CarpaServer.Int.RuleEngine.SingleAccount;
+using System.Windows.Controls.Input.Toolkit;
+using Galbenia.Windows.Controls.XiWa;
+
+namespace CarpaClient.Common
+{
+    /// <summary>
+    /// Picker for money accounts of type "AtypeOut"; it shares its page with AtypeInSelector.
+    /// </summary>
+    public class AtypeOutSelector : BaseTypeSelector
+    {
+
+        public override IHashObject RequireData()
+        {
+            return (action as AtypeSelectorAction).ReturnRowData;
+        }
+
+        protected override void DoButtonClick()
+        {
+            XWSelectorEdit edit = OwningEdit;
+            string text;
+            // The typed text filters the list only after Enter on changed text; otherwise the full
+            // list is shown.
+            if (!edit.IsEnterPressed || !edit.IsTextChanged)
+                text = "";
+            else
+                text = edit.Text;
+            edit.SelectorPageParams["billtype"] = BillType;
+            edit.SelectorPageParams["type"] = "AtypeOut";
+            edit.SelectorPageParams["parid"] = "";
+            edit.SelectorPageParams["filter"] = text;
+            edit.SelectorPage = RequirePageName();
+        }
+
+
+        public virtual string RequirePageName()
+        {
+            return "~/Common/AtypeSelector.gaml";
+        }
+
+    }
+}

@@ -1,0 +1,49 @@
+using System.Windows;
+using System.Windows.Controls;
+using Carpa.Collections;
+using Carpa.ComponentModel;
+using Galbenia.Windows.Common;
+using Galbenia.Windows.Controls;
+using CarpaServer.Int.RuleEngine.SingleAccount;
+using CarpaClient.Utils;
+using System.Windows.Controls.Input.Toolkit;
+using Galbenia.Windows.Controls.XiWa;
+
+namespace CarpaClient.Common
+{
+    /// <summary>
+    /// Customer picker: it opens the Btype page with BTypeLx set to "2" and adds the form's branch
+    /// to each search request.
+    /// </summary>
+    public class BGTypeSelector : BaseTypeSelector
+    {
+
+        public override IHashObject RequireData()
+        {
+            return (action as BtypeSelectorAction).ReturnRowData;
+        }
+
+        public override string RequirePageName()
+        {
+            ((SelectorEdit)this.dhi).SelectorPageParams["BTypeLx"] = "2";
+            return "~/Common/BtypeSelector.gaml";
+        }
+
+        protected override string RequireBaseInfoType()
+        {
+            return "3";
+        }
+
+        protected override void SetOtherRequestParams(IHashObject Params)
+        {
+            if (OwningEdit == null) return;
+            SelectorAppUtils selectorUtils = new SelectorAppUtils(OwningEdit.Form);
+            selectorUtils.StypeAddParams(Params);
+        }
+
+        protected override bool BeforSearch()
+        {
+            return true;
+        }
+    }
+}

@@ -1,0 +1,43 @@
+using System.Windows;
+using Carpa.Collections;
+using Carpa.Controls;
+using Galbenia.Windows.Common;
+using Galbenia.Windows.Controls;
+using Galbenia.Windows.Controls.Extensions;
+using Galbenia.Windows.Extensions;
+using CarpaClient.Utils;
+namespace CarpaClient.Common
+{
+    /// <summary>
+    /// Business partner picker; searches are never blocked, and the form's branch is added through
+    /// SelectorAppUtils.
+    /// </summary>
+    public class BTypeSelector : BaseTypeSelector
+    {
+        public override IHashObject RequireData()
+        {
+            return (action as BtypeSelectorAction).ReturnRowData;
+        }
+        public override string RequirePageName()
+        {
+            return "~/Common/BtypeSelector.gaml";
+        }
+
+        protected override string RequireBaseInfoType()
+        {
+            return "7";
+        }
+
+        protected override bool BeforSearch()
+        {
+            return true;
+        }
+
+        protected override void SetOtherRequestParams(IHashObject Params)
+        {
+            // Without an owning edit there is no form to take branch parameters from.
+            if (OwningEdit == null) return;
+            new SelectorAppUtils(OwningEdit.Form).StypeAddParams(Params);
+        }
+    }
+}

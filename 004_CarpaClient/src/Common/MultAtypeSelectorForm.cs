@@ -1,0 +1,6 @@
+namespace CarpaClient.Common {
+    
+    
+    public partial class MultAtypeSelectorForm : Galbenia.Windows.Controls.Form {
+    }
+}

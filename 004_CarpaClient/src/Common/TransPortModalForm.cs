@@ -1,0 +1,21 @@
+using System.Windows;
+using System.Windows.Controls;
+using Carpa.Silverlight.Framework;
+using Carpa.Silverlight.Framework.Library;
+using Carpa.Silverlight.Framework.Library.Constraint;
+using Galbenia.Windows.Controls;
+
+
+namespace CarpaClient.Common
+{
+	public partial class TransPortModalForm : Form
+	{
+		/// <summary>
+		/// Nothing to set up here. InitializeAction binds the controls and casts Action to
+		/// TransPortModalAction, so that type is required.
+		/// </summary>
+		public TransPortModalForm()
+		{
+		}
+	}
+}

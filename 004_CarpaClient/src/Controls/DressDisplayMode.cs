@@ -1,0 +1,12 @@
+namespace CarpaClient.Controls
+{
+    /// <summary>
+    /// The values run 0 to 2 from Master to Detail.
+    /// </summary>
+    public enum DressDisplayMode
+    {
+        Master = 0,
+        Standard = 1,
+        Detail = 2
+    }
+}

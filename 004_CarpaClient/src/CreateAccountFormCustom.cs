@@ -1,0 +1,7 @@
+namespace CarpaClient
+{
+    public partial class CreateAccountForm
+    {
+
+    }
+}

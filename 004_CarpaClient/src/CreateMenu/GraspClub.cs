@@ -1,0 +1,18 @@
+using Galbenia.Common;
+
+namespace CarpaClient.CreateMenu
+{
+    /// <summary>
+    /// Opens the vendor forum in the browser.
+    /// </summary>
+    class GraspClub : BaseMenu
+    {
+        /// <summary>
+        /// 创建页面
+        /// </summary>
+        internal override void ExecuteCreatPage()
+        {
+            BrowserUtils.Navigate("http://club.vendor.example/");
+        }
+    }
+}

@@ -1,0 +1,18 @@
+using Galbenia.Common;
+
+namespace CarpaClient.CreateMenu
+{
+    /// <summary>
+    /// Opens the vendor website in the browser.
+    /// </summary>
+    class GraspNetAddress : BaseMenu
+    {
+        /// <summary>
+        /// 创建页面
+        /// </summary>
+        internal override void ExecuteCreatPage()
+        {
+            BrowserUtils.Navigate("http://www.vendor.example/");
+        }
+    }
+}

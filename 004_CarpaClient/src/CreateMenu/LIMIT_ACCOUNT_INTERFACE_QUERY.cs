@@ -1,0 +1,24 @@
+using System.Windows;
+using System.Windows.Controls;
+using CarpaClient.Plug;
+using Carpa.Client;
+using Carpa.Collections;
+using CarpaClient.Common;
+using Galbenia.Windows.Controls;
+using CarpaClient.Account;
+using Carpa.Plug;
+
+
+namespace CarpaClient.CreateMenu
+{
+    /// <summary>
+    /// Opens the licence query page as a document window.
+    /// </summary>
+    public class LIMIT_ACCOUNT_INTERFACE_QUERY : BaseMenu
+    {
+        public override void ExecuteCreatPage()
+        {
+            ObjectFactory.Create<PageAction>(typeof(LicenceQueryAction)).ExecuteMDI();
+        }
+    }
+}

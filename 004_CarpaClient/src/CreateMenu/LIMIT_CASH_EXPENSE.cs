@@ -1,0 +1,17 @@
+namespace CarpaClient.CreateMenu
+{
+    using Galbenia.Windows.Controls;
+    using CarpaClient.Plug;
+    using CarpaClient.Vch;
+
+    /// <summary>
+    /// Menu handler that opens the cash expense voucher as an MDI page.
+    /// </summary>
+    public class LIMIT_CASH_EXPENSE : BaseMenu
+    {
+        public override void ExecuteCreatPage()
+        {
+            ObjectFactory.Create<PageAction>(typeof(CashExpenseBillAction), new object[0]).ExecuteMDI();
+        }
+    }
+}

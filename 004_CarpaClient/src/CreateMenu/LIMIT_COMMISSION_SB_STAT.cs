@@ -1,0 +1,22 @@
+using CarpaClient.Plug;
+using Galbenia.Windows.Controls;
+using CarpaClient.Commission;
+using Carpa.Collections;
+namespace CarpaClient.CreateMenu
+{
+    public class LIMIT_COMMISSION_SB_STAT : CarpaParent.BaseMenu
+    {
+        public override void ExecuteCreatPage()
+        {
+            IHashObject temp = new HashObject();
+            PageAction oAction = CarpaClient.Plug.ObjectFactory.Create<PageAction>(typeof(Js_CommissionConditionInputAction));
+            // Only type differs from LIMIT_COMMISSION_SK_STAT; ifLine and bflag carry the same
+            // strings in both entries.
+            temp.Add("type", "SB");
+            temp.Add("ifLine", "0");
+            temp.Add("bflag", "1");
+            oAction.PageParams = temp;
+            oAction.ExecuteModal();
+        }
+    }
+}

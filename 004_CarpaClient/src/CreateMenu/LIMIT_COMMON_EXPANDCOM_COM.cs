@@ -1,0 +1,47 @@
+#pragma warning disable 1591
+
+namespace CarpaClient.CreateMenu {
+    using CarpaClient.Plug;
+    using Beetle.Sl.Controls;
+    using CarpaClient;
+    using CarpaClient.AppCallBack;
+    using System.ComponentModel.Design;
+    using System.Windows;
+    using System.Windows.Controls;
+    using System.Windows.Media.Animation;
+    using System.ServiceModel;
+    using System.Windows.Printing;
+    using System.Windows.Graphics;
+    using Proxy.CarpaServer;
+    using CarpaClient.Utils;
+    using Galbenia.Windows.Controls;
+    using Galbenia.Windows.Controls.XiWa;
+    using Galbenia.Windows.Controls.Eventer;
+    using Galbenia.Windows.Controls.EventArgs;
+    using Carpa.Data;
+    using Carpa;
+    using Carpa.Collections;
+    
+    
+    /// <summary>
+    /// LIMIT_COMMON_EXPANDCOM_COM
+    /// </summary>
+    public class LIMIT_COMMON_EXPANDCOM_COM : BaseMenu {
+        
+        /// <summary>
+        /// ExecuteCreatPage
+        /// </summary>
+        public override void ExecuteCreatPage() {
+            // The shared ExpAndComment page is switched by "ntype". The value "com" selects the
+            // comment variant.
+            Carpa.Collections.IHashObject parms;
+            parms = new Carpa.Collections.HashObject();
+            // It must match the value the page expects. The sibling menu passes "exp" to the same
+            // page.
+            parms["ntype"] = "com";
+            new ActionFormEvent().doExecuteMDI(ObjectFactory.Create<PageAction>(typeof(CarpaClient.QP.Base.ExpAndCommentAction)), parms, _Form);
+        }
+    }
+}
+
+#pragma warning restore 1591

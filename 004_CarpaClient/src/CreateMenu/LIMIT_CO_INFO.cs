@@ -1,0 +1,51 @@
+#pragma warning disable 1591
+
+namespace CarpaClient.CreateMenu {
+    using CarpaClient.Plug;
+    using Beetle.Sl.Controls;
+    using CarpaClient;
+    using CarpaClient.Common;
+    using CarpaClient.Common.Eventer;
+    using CarpaClient.Common.EventArgs;
+    using CarpaClient.Common.Event;
+    using CarpaClient.AppCallBack;
+    using System.ComponentModel.Design;
+    using System.Windows;
+    using System.Windows.Controls;
+    using System.Windows.Media.Animation;
+    using System.ServiceModel;
+    using System.Windows.Printing;
+    using System.Windows.Graphics;
+    using Proxy.CarpaServer;
+    using CarpaClient.Utils;
+    using Galbenia.Windows.Controls;
+    using Galbenia.Windows.Controls.XiWa;
+    using Galbenia.Windows.Controls.Eventer;
+    using Galbenia.Windows.Controls.EventArgs;
+    using Carpa.Data;
+    using Carpa;
+    using Carpa.Collections;
+    
+    
+    /// <summary>
+    /// LIMIT_CO_INFO
+    /// </summary>
+    public class LIMIT_CO_INFO : BaseMenu {
+        
+        /// <summary>
+        /// ExecuteCreatPage
+        /// </summary>
+        public override void ExecuteCreatPage() {
+            // Company info is edited for the current default branch, not a fixed id. It opens
+            // modally, so the user must close it before going on.
+            Carpa.Collections.IHashObject parms;
+            parms = new Carpa.Collections.HashObject();
+            // The value is read each time the menu runs, so a change of default branch is picked
+            // up.
+            parms["stypeid"] = MainAction.DefaultStypeId;
+            new ActionFormEvent().doExecuteModal(ObjectFactory.Create<PageAction>(typeof(CarpaClient.Common.CorpEditAction)), parms, _Form);
+        }
+    }
+}
+
+#pragma warning restore 1591

@@ -1,0 +1,45 @@
+#pragma warning disable 1591
+
+namespace CarpaClient.CreateMenu {
+    using CarpaClient.Plug;
+    using Beetle.Sl.Controls;
+    using CarpaClient;
+    using CarpaClient.AppCallBack;
+    using System.ComponentModel.Design;
+    using System.Windows;
+    using System.Windows.Controls;
+    using System.Windows.Media.Animation;
+    using System.ServiceModel;
+    using System.Windows.Printing;
+    using System.Windows.Graphics;
+    using Proxy.CarpaServer;
+    using CarpaClient.Utils;
+    using Galbenia.Windows.Controls;
+    using Galbenia.Windows.Controls.XiWa;
+    using Galbenia.Windows.Controls.Eventer;
+    using Galbenia.Windows.Controls.EventArgs;
+    using Carpa.Data;
+    using Carpa;
+    using Carpa.Collections;
+    
+    
+    /// <summary>
+    /// LIMIT_CREDIT_MANAGE
+    /// </summary>
+    public class LIMIT_CREDIT_MANAGE : BaseMenu {
+        
+        /// <summary>
+        /// ExecuteCreatPage
+        /// </summary>
+        public override void ExecuteCreatPage() {
+            // The credit page is given ntype "exp", the same value the explanation menu sends.
+            Carpa.Collections.IHashObject parms;
+            parms = new Carpa.Collections.HashObject();
+            // Any change here must match what BTypeCreditAction reads.
+            parms["ntype"] = "exp";
+            new ActionFormEvent().doExecuteMDI(ObjectFactory.Create<PageAction>(typeof(CarpaClient.Base.BTypeCreditAction)), parms, _Form);
+        }
+    }
+}
+
+#pragma warning restore 1591

@@ -1,0 +1,41 @@
+#pragma warning disable 1591
+
+namespace CarpaClient.CreateMenu {
+    using CarpaClient.Plug;
+    using Beetle.Sl.Controls;
+    using CarpaClient;
+    using CarpaClient.AppCallBack;
+    using System.ComponentModel.Design;
+    using System.Windows;
+    using System.Windows.Controls;
+    using System.Windows.Media.Animation;
+    using System.ServiceModel;
+    using System.Windows.Printing;
+    using System.Windows.Graphics;
+    using Proxy.CarpaServer;
+    using CarpaClient.Utils;
+    using Galbenia.Windows.Controls;
+    using Galbenia.Windows.Controls.XiWa;
+    using Galbenia.Windows.Controls.Eventer;
+    using Galbenia.Windows.Controls.EventArgs;
+    using Carpa.Data;
+    using Carpa;
+    using Carpa.Collections;
+    
+    
+    /// <summary>
+    /// LIMIT_CURRENCY_BASE
+    /// </summary>
+    public class LIMIT_CURRENCY_BASE : BaseMenu {
+        
+        /// <summary>
+        /// ExecuteCreatPage
+        /// </summary>
+        public override void ExecuteCreatPage() {
+            // The currency page opens with no parameters, as an MDI child of _Form.
+            new ActionFormEvent().doExecuteMDI(ObjectFactory.Create<PageAction>(typeof(CarpaClient.Base.Ac_CurrencyMannerAction)), _Form);
+        }
+    }
+}
+
+#pragma warning restore 1591

@@ -1,0 +1,33 @@
+using CarpaClient.Plug;
+
+
+using Carpa.Collections;
+
+using Galbenia.Windows.Controls;
+
+using CarpaClient.ShopExchange;
+
+
+
+namespace CarpaClient.CreateMenu
+
+{
+    public class LIMIT_ESHOP_REGISTER:BaseMenu 
+
+    {
+
+        public override void ExecuteCreatPage()
+
+        {
+
+            // Shop registration and binding is a modal step that must be closed before other work
+            // continues.
+            PageAction action = ObjectFactory.Create<PageAction>(typeof(EshopRegisterBindAction));
+
+            action.ExecuteModal();
+
+        }
+
+    }
+
+}

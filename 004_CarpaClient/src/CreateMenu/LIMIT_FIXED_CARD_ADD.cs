@@ -1,0 +1,47 @@
+#pragma warning disable 1591
+
+namespace CarpaClient.CreateMenu {
+    using CarpaClient.Plug;
+    using Beetle.Sl.Controls;
+    using CarpaClient;
+    using CarpaClient.AppCallBack;
+    using System.ComponentModel.Design;
+    using System.Windows;
+    using System.Windows.Controls;
+    using System.Windows.Media.Animation;
+    using System.ServiceModel;
+    using System.Windows.Printing;
+    using System.Windows.Graphics;
+    using Proxy.CarpaServer;
+    using CarpaClient.Utils;
+    using Galbenia.Windows.Controls;
+    using Galbenia.Windows.Controls.XiWa;
+    using Galbenia.Windows.Controls.Eventer;
+    using Galbenia.Windows.Controls.EventArgs;
+    using Carpa.Data;
+    using Carpa;
+    using Carpa.Collections;
+    
+    
+    /// <summary>
+    /// LIMIT_FIXED_CARD_ADD
+    /// </summary>
+    public class LIMIT_FIXED_CARD_ADD : BaseMenu {
+        
+        /// <summary>
+        /// ExecuteCreatPage
+        /// </summary>
+        public override void ExecuteCreatPage() {
+            // "type" = "add" opens the card editor blank for a new card.
+            Carpa.Collections.IHashObject parms;
+            parms = new Carpa.Collections.HashObject();
+            // "ini" = false marks this as a normal card. The opening-balance menu sends true to
+            // the same editor.
+            parms["type"] = "add";
+            parms["ini"] = false;
+            new ActionFormEvent().doExecuteModal(ObjectFactory.Create<PageAction>(typeof(CarpaClient.Base.FixedassetscardEditAction)), parms, _Form);
+        }
+    }
+}
+
+#pragma warning restore 1591

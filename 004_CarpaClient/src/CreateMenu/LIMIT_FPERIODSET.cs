@@ -1,0 +1,34 @@
+using Carpa.Collections;
+using System.Windows;
+using Galbenia.Windows.Controls;
+using System.Windows.Controls;
+using CarpaClient.App.Plug;
+using CarpaClient.MenuMag;
+using Carpa.Silverlight;
+using CarpaClient.Utils;
+using Carpa.Proxy;
+using CarpaClient.Index;
+using CarpaClient.ServiceCenter;
+using Carpa.Silverlight.Plug;
+using System.Windows.Controls.Primitives;
+using Galbenia.Windows.Controls.Extensions;
+using Carpa.Sys;
+using CarpaClient.Tray;
+using CarpaClient.Plug;
+
+namespace CarpaClient.CreateMenu
+{
+    public class LIMIT_FPERIODSET : BaseMenu
+    {
+        /// <summary>
+        /// No parameters are passed; the page reads its own state.
+        /// </summary>
+        public override void ExecuteCreatPage()
+        {
+            // The accounting period page opens modally, so the rest of the client waits until it
+            // is closed.
+            PageAction action = ObjectFactory.Create<PageAction>(typeof(SetAcPeriodAction));
+            action.ExecuteModal();
+        }
+    }
+}

@@ -1,0 +1,25 @@
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Ink;
+using System.Windows.Media.Animation;
+using Galbenia.Windows.Controls;
+using CarpaClient.Plug;
+using CarpaClient.Stock;
+
+namespace CarpaClient.CreateMenu
+{
+    /// <summary>
+    /// Menu entry for batch tracking; it opens the tracking condition input modally with no preset
+    /// parameters.
+    /// </summary>
+    public class LIMIT_GOODSNUMBER_TRACK : BaseMenu
+    {
+        /*--- 所有子类的菜单创建都必须做这个事情 ---*/
+        public override void ExecuteCreatPage()
+        {
+            PageAction act = ObjectFactory.Create<PageAction>(typeof(PTypePcGzInputAction));
+            act.ExecuteModal();
+        }
+
+    }
+}

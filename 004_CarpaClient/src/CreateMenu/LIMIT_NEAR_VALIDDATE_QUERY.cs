@@ -1,0 +1,24 @@
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Ink;
+using System.Windows.Media.Animation;
+using Galbenia.Windows.Controls;
+using CarpaClient.Plug;
+using CarpaClient.Stock;
+
+namespace CarpaClient.CreateMenu
+{
+    /// <summary>
+    /// Menu entry for the near-expiry query; it opens the condition input modally with no preset
+    /// parameters.
+    /// </summary>
+    public class LIMIT_NEAR_VALIDDATE_QUERY:BaseMenu
+    {
+        /*--- 所有子类的菜单创建都必须做这个事情 ---*/
+        public override void ExecuteCreatPage()
+        {
+            PageAction act = ObjectFactory.Create<PageAction>(typeof(PTypeJxqInputAction));
+            act.ExecuteModal();
+        }
+    }
+}

@@ -1,0 +1,18 @@
+namespace CarpaClient.CreateMenu
+{
+    using CarpaClient.CommonEvent;
+    using CarpaClient.OtherInOutBill;
+    using Galbenia.Windows.Controls;
+
+    /// <summary>
+    /// Opens the other-in bill through ActionFormEvent, which gets this menu's _Form as its
+    /// context.
+    /// </summary>
+    public class LIMIT_OTHERINBILLL_VCHTYPE_BILL : BaseMenu
+    {
+        public override void ExecuteCreatPage()
+        {
+            new ActionFormEvent().doExecuteMDI(CarpaClient.Plug.ObjectFactory.Create<PageAction>(typeof(CarpaClient.OtherInOutBill.OtherInBillAction), new object[0]), this._Form);
+        }
+    }
+}

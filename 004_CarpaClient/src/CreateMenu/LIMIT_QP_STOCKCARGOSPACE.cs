@@ -1,0 +1,16 @@
+namespace CarpaClient.CreateMenu
+{
+    using CarpaClient.CommonEvent;
+    using CarpaClient.QP.Stat;
+    using Galbenia.Windows.Controls;
+
+    /// <summary>
+    /// This entry does nothing when chosen.
+    /// </summary>
+    public class LIMIT_QP_STOCKCARGOSPACE : BaseMenu
+    {
+        public override void ExecuteCreatPage()
+        {
+        }
+    }
+}

@@ -1,0 +1,19 @@
+using CarpaClient.Plug;
+using CarpaClient.Stock;
+using Galbenia.Windows.Controls;
+
+namespace CarpaClient.CreateMenu
+{
+    /// <summary>
+    /// Menu entry for distribution drafts; it opens the draft condition input modally with no
+    /// parameters.
+    /// </summary>
+    public class LIMIT_STOCK_DISTRIBUTIONDRAFT_QUERY:BaseMenu
+    {
+        public override void ExecuteCreatPage()
+        {
+            PageAction act = ObjectFactory.Create<PageAction>(typeof(StockTransportCaoGaoInputAction));
+            act.ExecuteModal();
+        }
+    }
+}

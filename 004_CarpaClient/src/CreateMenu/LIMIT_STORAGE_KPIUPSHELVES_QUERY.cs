@@ -1,0 +1,18 @@
+using CarpaClient.Plug;
+using CarpaClient.Logistics;
+using Galbenia.Windows.Controls;
+
+
+namespace CarpaClient.CreateMenu
+{
+    /// <summary>
+    /// Menu entry for the shelving staff performance query; it opens its input modally.
+    /// </summary>
+    public class LIMIT_STORAGE_KPIUPSHELVES_QUERY:BaseMenu
+    {
+        public override void ExecuteCreatPage()
+        {
+            new ActionFormEvent().doExecuteModal(ObjectFactory.Create<PageAction>(typeof(UpShelvesKPI_inputAction)), _Form);
+        }
+    }
+}

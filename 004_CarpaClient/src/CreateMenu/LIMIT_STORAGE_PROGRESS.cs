@@ -1,0 +1,20 @@
+using CarpaClient.Plug;
+using CarpaClient.Stock;
+using Galbenia.Windows.Controls;
+
+namespace CarpaClient.CreateMenu
+{
+    /// <summary>
+    /// Menu entry for stock audit progress; it passes an empty parameter object to the input.
+    /// </summary>
+    public class LIMIT_STORAGE_PROGRESS : BaseMenu
+    {
+        public override void ExecuteCreatPage()
+        {
+            Carpa.Collections.IHashObject obj = new Carpa.Collections.HashObject();
+
+            new ActionFormEvent().doExecuteModal(ObjectFactory.Create<PageAction>(typeof(FactStockAuditInputAction)), obj, _Form);
+            
+        }
+    }
+}

@@ -1,0 +1,23 @@
+using System.Windows;
+using Carpa.Silverlight.Action;
+using Carpa.Silverlight.Common.Basic;
+using CarpaClient.Plug;
+using CarpaClient.Utils;
+using Galbenia.Windows.Controls;
+using CarpaClient.Teller;
+using CarpaClient.Reports;
+using CarpaClient;
+
+namespace CarpaClient.CreateMenu
+{
+	public class LIMIT_TELLER_BANKJOURNAL_VIEW : BaseMenu {
+		public override void ExecuteCreatPage()
+		{
+			PageAction _act =CarpaClient.Plug.ObjectFactory.Create<PageAction>(typeof(CarpaClient.Teller.TEJournalDetailInputAction));
+			// An iscash of 0 selects the bank journal; the cash journal menu opens this same page
+			// with 1.
+			_act.PageParams["iscash"] = 0;
+			_act.ExecuteModal();
+		}
+	}
+}

@@ -1,0 +1,31 @@
+using System.Windows;
+using System.Windows.Browser;
+using System.Windows.Controls;
+using System.Windows.Ink;
+using System.Windows.Media.Animation;
+
+using Galbenia.Windows.Controls;
+using Galbenia.Windows.Controls.Extensions;
+using Galbenia.Windows.Controls.FormViewUI;
+using CarpaClient.Plug;
+using Galbenia.Windows.Common;
+using CarpaClient.Teller;
+using CarpaClient.AC;
+
+
+namespace CarpaClient.CreateMenu
+{
+    public class LIMIT_TELLER_FINALCHECKOUT : BaseMenu
+    {
+        /// <summary>
+        /// Runs when this menu entry is chosen and shows Te_MonthProcAction as a modal dialog
+        /// rather than an MDI window.
+        /// </summary>
+        public override void ExecuteCreatPage()
+        {
+            var view = ObjectFactory.Create<PageAction>(typeof(Te_MonthProcAction));
+
+            view.ExecuteModal();
+        }
+    }
+}

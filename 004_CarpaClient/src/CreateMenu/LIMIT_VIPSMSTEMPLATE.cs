@@ -1,0 +1,33 @@
+using Carpa.Collections;
+using System.Windows;
+using Galbenia.Windows.Controls;
+using System.Windows.Controls;
+using CarpaClient.App.Plug;
+using CarpaClient.MenuMag;
+using Carpa.Silverlight;
+using CarpaClient.Utils;
+using Carpa.Proxy;
+using CarpaClient.Index;
+using CarpaClient.ServiceCenter;
+using Carpa.Silverlight.Plug;
+using System.Windows.Controls.Primitives;
+using Galbenia.Windows.Controls.Extensions;
+using Carpa.Sys;
+using CarpaClient.Plug;
+using CarpaClient.Service;
+namespace CarpaClient.CreateMenu
+{
+    public class LIMIT_VIPSMSTEMPLATE : BaseMenu
+    {
+        /// <summary>
+        /// No parameters are passed; the list loads itself.
+        /// </summary>
+        public override void ExecuteCreatPage()
+        {
+            // The member SMS template list opens as a document window, not a modal dialog, so
+            // other pages stay usable.
+            PageAction action = ObjectFactory.Create<PageAction>(typeof(VipSMSTemplateListAction));
+            action.ExecuteMDI();
+        }
+    }
+}

@@ -1,0 +1,35 @@
+using CarpaClient.Plug;
+
+using Carpa.Collections;
+
+using Galbenia.Windows.Controls;
+
+using CarpaClient.WdShop;
+
+namespace CarpaClient.CreateMenu
+
+{
+    /// <summary>
+
+    /// 企E购商品资料同步（公测）
+
+    /// </summary>
+
+    public class LIMIT_WDSHOP_PTYPE_SYSC:BaseMenu 
+
+    {
+
+        public override void ExecuteCreatPage()
+
+        {
+
+            // Goods information sync opens as an MDI page rather than a modal dialog.
+            PageAction action = ObjectFactory.Create<PageAction>(typeof(PMessSyncAction));
+
+            action.ExecuteMDI();
+
+        }
+
+    }
+
+}

@@ -1,0 +1,34 @@
+using Carpa.Collections;
+using System.Windows;
+using Galbenia.Windows.Controls;
+using System.Windows.Controls;
+using CarpaClient.App.Plug;
+using CarpaClient.MenuMag;
+using Carpa.Silverlight;
+using CarpaClient.Utils;
+using Carpa.Proxy;
+using CarpaClient.Index;
+using CarpaClient.ServiceCenter;
+using Carpa.Silverlight.Plug;
+using System.Windows.Controls.Primitives;
+using Galbenia.Windows.Controls.Extensions;
+using Carpa.Sys;
+using CarpaClient.Plug;
+using CarpaClient.Service;
+
+namespace CarpaClient.CreateMenu
+{
+    public class LIMIT_WECHATPAYMENTSETUP : BaseMenu
+    {
+        /// <summary>
+        /// No parameters are passed; the page loads its own state.
+        /// </summary>
+        public override void ExecuteCreatPage()
+        {
+            // The payment setup page opens as a document window, not modally, so other pages stay
+            // usable while it is open.
+            PageAction action = ObjectFactory.Create<PageAction>(typeof(WxPayAction));
+            action.ExecuteMDI();
+        }
+    }
+}

@@ -1,0 +1,37 @@
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Browser;
+using CarpaClient.CreateMenu;
+using CarpaClient.Forms;
+using Carpa.Plug;
+using CarpaClient.Plug;
+using CarpaClient.Utils;
+using Carpa.Silverlight;
+using Galbenia.Windows.Common;
+using Galbenia.Windows.Controls;
+using Galbenia.Windows.Controls.Extensions;
+using Carpa.Plug.Extension.ObjAttribute;
+using Galbenia.Windows;
+using Galbenia.Windows.Gaml;
+using Carpa.Plug.Extension;
+using CarpaClient.AppCode;
+using CarpaClient.Coupon;
+using CarpaServer.Common;
+using Carpa.Forms;
+using CarpaClient.Vch;
+
+namespace CarpaClient.CreateMenu
+{
+    /// <summary>
+    /// Menu entry that opens the coupon management input screen as a modal over the current form.
+    /// </summary>
+    public class LINIT_COUPON_MANAGE : BaseMenu
+    {
+        public override void ExecuteCreatPage()
+        {
+            // Created through ObjectFactory by type, so the action class is resolved at run time
+            // rather than bound here.
+            new ActionFormEvent().doExecuteModal(ObjectFactory.Create<PageAction>(typeof(CarpaClient.Vch.CouponManageInputAction)), _Form);
+        }
+    }
+}

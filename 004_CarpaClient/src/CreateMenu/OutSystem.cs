@@ -1,0 +1,13 @@
+using CarpaClient.Common;
+
+namespace CarpaClient.CreateMenu
+{
+    public class OutSystem : BaseMenu
+    {
+        internal override void ExecuteCreatPage()
+        {
+            // Logs the user out of the system.
+            SystemCommon.OutSystem();
+        }
+    }
+}

@@ -1,0 +1,43 @@
+using Galbenia.Windows.Controls;
+using CarpaClient.Wx;
+using CarpaClientCommon;
+using CarpaClientScheme.Alipay;
+using CarpaClientScheme.Wx;
+
+namespace CarpaClient.CreateMenu
+{
+    class TfrmAliPaySeting : BaseMenu
+    {
+        internal override void ExecuteCreatPage()
+        {
+            AppUtilsClient.CheckActiveThrowMessage();
+            AlipaySetingAction action = new AlipaySetingAction();
+            action.ExecuteModal();
+        }
+    }
+
+    class TfrmWxSeting : BaseMenu
+    {
+        internal override void ExecuteCreatPage()
+        {
+            AppUtilsClient.CheckActiveThrowMessage();
+            WxSetingAction action = new WxSetingAction();
+            action.ExecuteModal();
+        }
+    }
+
+    class TDownloadWxBill : BaseMenu
+    {
+        internal override void ExecuteCreatPage()
+        {
+            AppUtilsClient.CheckActiveThrowMessage();
+            WxAccountStatementQueryAction parmsaction = new WxAccountStatementQueryAction();
+            parmsaction.ExecuteModal();
+            parmsaction.Form.Ok += (sender, e) =>
+            {
+                WxAccountStatement statement = new WxAccountStatement() { PageParams = parmsaction.Parms };
+                statement.ExecuteMDI();
+            };
+        }
+    }
+}

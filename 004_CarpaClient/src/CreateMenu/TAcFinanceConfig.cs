@@ -1,0 +1,14 @@
+namespace CarpaClient.CreateMenu
+{
+    /// <summary>
+    /// Opens the accounting finance settings as a modal dialog.
+    /// </summary>
+    class TAcFinanceConfig:BaseMenu
+    {
+        internal override void ExecuteCreatPage()
+        {
+            CarpaClient.Other.AcFinanceConfigAction action = new CarpaClient.Other.AcFinanceConfigAction();
+            action.ExecuteModal(); 
+        }
+    }
+}

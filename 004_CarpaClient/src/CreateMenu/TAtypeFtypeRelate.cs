@@ -1,0 +1,23 @@
+using Galbenia.Windows.Controls;
+using Carpa.Linq;
+
+namespace CarpaClient.CreateMenu
+{
+    internal class TAtypeFtypeRelate : BaseMenu
+    {
+        /// <summary>
+        /// Opens the relation page with only the operator id and no right check.
+        /// </summary>
+        internal override void ExecuteCreatPage()
+        {
+            CarpaClient.Report.AtypeFtypeRelate rptAtypeFtypeRelate = new CarpaClient.Report.AtypeFtypeRelate();
+
+
+
+            rptAtypeFtypeRelate.PageParams["operatorid"] = CarpaClientCommon.UserInfo.UserID;
+
+            rptAtypeFtypeRelate.ExecuteMDI();
+        }
+       
+    }
+}

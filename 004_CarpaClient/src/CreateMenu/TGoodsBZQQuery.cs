@@ -1,0 +1,28 @@
+using CarpaClient.Report.ReportPage;
+
+namespace CarpaClient.CreateMenu
+{
+    /// <summary>
+    /// 保质期设置
+    /// </summary>
+    class TGoodsBZQQuery : BaseMenu 
+    {
+        internal override void ExecuteCreatPage()
+        {
+            // The chooser's own PageParams, not a separate result, carry the conditions into the
+            // report.
+            var action = new ChooseConditionAction();
+            action.Form.Ok += (sender1, e1) =>
+            {
+                var param = action.PageParams;
+                param["operator"] = CarpaClientCommon.UserInfo.UserID;
+                var page = new CarpaClient.Report.GoodsBZQQuery();
+                page.PageParams = param;
+                page.ExecuteMDI();
+            };
+
+            action.ExecuteModal();
+        }
+
+    }
+}

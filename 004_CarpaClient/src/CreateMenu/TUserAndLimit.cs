@@ -1,0 +1,16 @@
+using CarpaClient.Base;
+using CarpaClientCommon;
+using CarpaClient.Common;
+
+namespace CarpaClient.CreateMenu
+{
+    public class TUserAndLimit : BaseMenu
+    {
+        internal override void ExecuteCreatPage()
+        {
+            // Throws and stops when the account check fails.
+            AppUtilsClient.CheckActiveThrowMessage();
+            new UserLimitAction().ExecuteModal();
+        }
+    }
+}

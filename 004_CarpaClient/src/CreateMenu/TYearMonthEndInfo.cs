@@ -1,0 +1,23 @@
+using System;
+using Carpa;
+using Carpa.Collections;
+using Galbenia.Windows.Common;
+using CarpaClient.Report;
+using CarpaClientCommon;
+
+namespace CarpaClient.CreateMenu
+{
+    public class TYearMonthEndInfo : BaseMenu
+    {
+        internal override void ExecuteCreatPage()
+        {
+            YearMonthEndInfo action = new YearMonthEndInfo();
+
+            // The menu's parameters are copied to the page before it opens, so it starts with
+            // them.
+            this.ExecuteParam.CopyTo(action.PageParams);
+
+            action.ExecuteMDI();
+        }
+    }
+}

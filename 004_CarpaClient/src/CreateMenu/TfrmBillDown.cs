@@ -1,0 +1,38 @@
+using CarpaClientCommon;
+using Galbenia.Windows.Controls;
+using CarpaClient.Other.SelveLio;
+using CarpaClient.BillRunner;
+using CarpaServerCommon.Proxy;
+using Carpa.Collections;
+using Galbenia.Windows.Common;
+using CarpaClient.Report;
+using CarpaClient.Bill.RetailBill;
+using CarpaClient.Other;
+using CarpaClient.Other.VipCard;
+using CarpaClient.Tc;
+using GraspControls;
+using CarpaClient.CreateMenu;
+using CarpaClient.Bill.SampleBill;
+using CarpaClient.Bill.OtherBill;
+using CarpaClient.Bill.StockBill;
+using Galbenia.Windows.Controls.Extensions;
+using CarpaClient.Report.BillViews;
+using Galbenia.Windows.Controls.XiWa;
+
+namespace CarpaClient.CreateMenu
+{
+    /// <summary>
+    /// Menu entry that only opens the order post screen; that screen handles everything after it
+    /// opens.
+    /// </summary>
+    class TfrmBillDown : CarpaClient.CreateMenu.BaseMenu
+    {
+        internal override void ExecuteCreatPage()
+        {
+            // Stops with a message before any screen is built when the client is not active.
+            CarpaClientCommon.AppUtilsClient.CheckActiveThrowMessage();
+            OrderPostAction a = new OrderPostAction();
+            a.ExecuteModal();
+        }
+    }
+}

@@ -1,0 +1,15 @@
+using System.Windows.Controls;
+using Galbenia.Windows.Controls;
+
+namespace CarpaClient.CreateMenu
+{
+    class TfrmCrmNote : BaseMenu
+    {
+        internal override void ExecuteCreatPage()
+        {
+            // Opens the CRM schedule page by its path.
+            PageManager.ShowPage("~/Crm/FrmCrmSchedule.xaml");
+
+        }
+    }
+}

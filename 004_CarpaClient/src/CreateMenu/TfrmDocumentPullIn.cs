@@ -1,0 +1,23 @@
+namespace CarpaClient.CreateMenu
+{
+    using CarpaClient.Report.finance;
+    using CarpaClientCommon;
+    using CarpaClientScheme.Input;
+
+    /// <summary>
+    /// Menu entry for pulling in documents through a condition dialog.
+    /// </summary>
+    internal class TfrmDocumentPullIn : BaseMenu
+    {
+        internal override void ExecuteCreatPage()
+        {
+            DocumentPullInCondAction InputAction = new DocumentPullInCondAction();
+            InputAction.ExecuteModal();
+            // The Ok handler is attached only after ExecuteModal has been called.
+            InputAction.Form.Ok += (sender1, e1) => 
+            {
+                new DocumentPullIn { PageParams = InputAction.result }.ExecuteMDI();
+            };
+        }
+    }
+}

@@ -1,0 +1,30 @@
+using Carpa.Collections;
+using Galbenia.Windows.Controls;
+using CarpaClient.Other;
+using CarpaClientCommon.Common;
+using CarpaClientCommon;
+
+namespace CarpaClient.CreateMenu
+{
+    /// <summary>
+    /// Runs the import chosen by the "documents" parameter. Any other value, including an empty
+    /// one, does nothing.
+    /// </summary>
+    class TfrmEduceExcel1 : BaseMenu
+    {
+        internal override void ExecuteCreatPage()
+        {
+            AppUtilsClient.CheckActiveThrowMessage();
+            string documents = ExecuteParam.GetValue<string>("documents", string.Empty);
+            switch (documents)
+            {
+                case "vip":
+                    ImportOcx.RunImport(string.Empty, "会员卡信息.xml");
+                    break; 
+                case "bill":
+                    ExpBillOcx.RunImpExpBill("Imp");
+                    break; 
+            }
+        }
+    }
+}

@@ -1,0 +1,19 @@
+using CarpaClientCommon.Common;
+using CarpaClientCommon;
+using Galbenia.Windows.Controls;
+
+namespace CarpaClient.CreateMenu
+{
+    /// <summary>
+    /// Starts the stocktake import tool.
+    /// </summary>
+    class TfrmImportPandian : BaseMenu
+    {
+        internal override void ExecuteCreatPage()
+        {
+            AppUtilsClient.CheckActiveThrowMessage();
+            InventoryOcx ocx = new InventoryOcx();
+            ocx.GetInventory();
+        }
+    }
+}

@@ -1,0 +1,83 @@
+using System.Collections.Generic;
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Documents;
+using System.Windows.Ink;
+using System.Windows.Media.Animation;
+using CarpaClient.SysTask.CreateMenu;
+using CarpaServerCommon.Proxy;
+using Galbenia.Windows.Controls;
+using Carpa.Collections;
+using Galbenia.Windows.Common;
+using Galbenia.Windows.Controls.XiWa;
+using Galbenia.Windows.Screen;
+using System.Json;
+using System.Windows.Browser;
+using Carpa.Types;
+using Carpa.Data;
+using Carpa.Grasp;
+using CarpaServer.Finance.Proxy;
+using Carpa.Globalization;
+using Galbenia.Web;
+using Galbenia.Web.Service;
+using Carpa;
+using Carpa.DataSources;
+using Carpa.Linq;
+using Carpa.Linq.Core;
+using Carpa.Server.DataSources;
+using Carpa.Resources;
+using Carpa.BaseServerCommon;
+using GraspControls;
+using CarpaServerScheme.Input;
+using CarpaServerScheme.Common;
+using System.Windows.Threading;
+using Galbenia.Windows.Controls.Extensions;
+using DataTransfer;
+using GProgressBar;
+using Carpa.Types.Input;
+using CarpaServerScheme.Limit;
+using ZXing;
+using Newtonsoft.Json;
+using Carpa.Json;
+using CarpaClientScheme.Input;
+
+namespace CarpaClient.CreateMenu
+{
+    public class TfrmIniGoodsStock : BaseMenu
+    {
+        /// <summary>
+        /// Returns without opening the page when the user lacks the opening-stock right.
+        /// </summary>
+        internal override void ExecuteCreatPage()
+        {
+            #region 添加权限检查
+            if (!CarpaClientCommon.Common.LimitUtils.Limit((int)LimitType.srtyconst.UNITREKIINIGOODSSTOCK, OperatorLimit.LimitPlat))
+                return;
+            #endregion
+            
+            CarpaClient.Base.InitGoodsStock rptInitGoodsStock = new CarpaClient.Base.InitGoodsStock();
+            HashObject param = new HashObject();
+            param["operatorid"] = CarpaClientCommon.UserInfo.UserID;
+            param["isstop"] = 0;
+            // Asks the server for the user's default warehouse, using only warehouses with isstop
+            // 0.
+            CarpaServer.Report.Proxy.PkuCunListPtypeServiceProxy pkuCunListPtypeService = new CarpaServer.Report.Proxy.PkuCunListPtypeServiceProxy();
+            string ktype = pkuCunListPtypeService.GetVchDefaultBillKtype(param);
+            rptInitGoodsStock.PageParams["parid"] = "";
+            // An empty result leaves ktypeid empty, meaning no warehouse is preselected.
+            rptInitGoodsStock.PageParams["ktypeid"] = ktype != string.Empty ? ktype : string.Empty;
+            // With no default warehouse the caption reads all warehouses; otherwise the warehouse
+            // full name is looked up from the cached ktype base data by its id.
+            rptInitGoodsStock.PageParams["kfullname3"] = ktype == string.Empty ? "全部仓库" : CarpaClientCommon.AppUtilsClient.GetBaseInfoCacheKeyValue("ktype", rptInitGoodsStock.PageParams["ktypeid"].ToString(), "kfullname");
+            rptInitGoodsStock.PageParams["operator"] = CarpaClientCommon.UserInfo.UserID;
+            rptInitGoodsStock.PageParams["BrMode"] = "N";
+            // The page gets a single input unit, Stock.
+            List<InputUnit> arr = new List<InputUnit>();
+            arr.Add(InputUnit.Stock);
+            rptInitGoodsStock.PageParams["lable"] = arr;
+
+            rptInitGoodsStock.ExecuteMDI();
+        }
+
+    }
+}

@@ -1,0 +1,87 @@
+using System;
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Ink;
+using System.Windows.Media.Animation;
+using CarpaClient.SysTask.CreateMenu;
+using CarpaServerCommon.Proxy;
+using Galbenia.Windows.Controls;
+using Carpa.Collections;
+using Galbenia.Windows.Common;
+using Galbenia.Windows.Controls.XiWa;
+using Galbenia.Windows.Screen;
+using System.Json;
+using System.Windows.Browser;
+using System.Data;
+using Carpa.Types;
+using Carpa.Data;
+using Carpa.Grasp;
+using CarpaServer.Finance.Proxy;
+using Carpa.Globalization;
+using Galbenia.Web;
+using Galbenia.Web.Service;
+using Carpa;
+using Carpa.DataSources;
+using Carpa.Linq;
+using Carpa.Linq.Core;
+using Carpa.Server.DataSources;
+using Carpa.Resources;
+using Carpa.BaseServerCommon;
+using GraspControls;
+using CarpaServerScheme.Input;
+using CarpaServerScheme.Common;
+using System.Windows.Threading;
+using Galbenia.Windows.Controls.Extensions;
+using DataTransfer;
+using GProgressBar;
+using Carpa.Types.Input;
+using CarpaServerScheme.Limit;
+using ZXing;
+using Newtonsoft.Json;
+using Carpa.Json;
+using CarpaClientScheme.Input;
+using CarpaClientCommon;
+
+namespace CarpaClient.CreateMenu
+{
+    public class TfrmIniLendBorrow : BaseMenu
+    {
+        /// <summary>
+        /// islend 0 and 1 each check their own right and pick a fixed warehouse id.
+        /// </summary>
+        internal override void ExecuteCreatPage()
+        {
+            // Any other islend skips the right check and keeps the default warehouse id 00000.
+            string ktypeid = "00000";
+            // A missing islend throws on ToUpper.
+            string lend = ExecuteParam.GetValue<string>("islend").ToUpper();
+            switch (lend)
+            {
+                case "0":
+                    #region 添加权限检查
+                    if (!CarpaClientCommon.Common.LimitUtils.Limit((int)LimitType.srtyconst.UNITREKIINITBORINI, OperatorLimit.LimitPlat))
+                        return;
+                    #endregion
+                    ktypeid = "9999999999";
+                    break;
+                case "1":
+                    #region 添加权限检查
+                    if (!CarpaClientCommon.Common.LimitUtils.Limit((int)LimitType.srtyconst.UNITREKIINITLENDINI, OperatorLimit.LimitPlat))
+                        return;
+                    #endregion
+                    ktypeid = "9999999998";
+                    break;
+            }
+            CarpaClient.Init.IniLendBorrow rptIniLendBorrow = new CarpaClient.Init.IniLendBorrow();
+            rptIniLendBorrow.PageParams["btypeid"] = "00000";
+            rptIniLendBorrow.PageParams["islend"] = lend;
+            rptIniLendBorrow.PageParams["ktypeid"] = ktypeid;
+            rptIniLendBorrow.PageParams["operatorid"] = CarpaClientCommon.UserInfo.UserID;
+            // cstarttag B and an empty ptypeid are passed to the page unchanged.
+            rptIniLendBorrow.PageParams["cstarttag"] = "B";
+            rptIniLendBorrow.PageParams["ptypeid"] = string.Empty;
+            rptIniLendBorrow.ExecuteMDI();
+            
+        }
+    }
+}

@@ -1,0 +1,21 @@
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Ink;
+using System.Windows.Media.Animation;
+using Galbenia.Windows.Controls;
+using CarpaClient.Other.SelveLio;
+using CarpaClientCommon;
+
+namespace CarpaClient.CreateMenu
+{
+    class TfrmOnRBind : BaseMenu
+    {
+        internal override void ExecuteCreatPage()
+        {
+            AppUtilsClient.CheckActiveThrowMessage();
+            OnRBindAction action = new OnRBindAction();
+            action.ExecuteModal();
+        }      
+    
+    }
+}

@@ -1,0 +1,19 @@
+using Galbenia.Windows.Controls;
+using CarpaClient.Other;
+using CarpaClientCommon.Common;
+using CarpaClientCommon;
+
+namespace CarpaClient.CreateMenu
+{
+    /// <summary>
+    /// Starts the bill export tool.
+    /// </summary>
+    class TfrmOutportBill : BaseMenu
+    {
+        internal override void ExecuteCreatPage()
+        {
+            AppUtilsClient.CheckActiveThrowMessage();
+            ExpBillOcx.RunImpExpBill("Exp");
+        }
+    }
+}

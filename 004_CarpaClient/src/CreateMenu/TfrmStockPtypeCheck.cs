@@ -1,0 +1,30 @@
+using Galbenia.Windows.Common;
+using Galbenia.Windows.Controls;
+using Galbenia.Windows.Controls.Extensions;
+using CarpaClient.Common;
+using CarpaClient.Report;
+using CarpaClientCommon;
+using CarpaClientScheme.Input;
+
+namespace CarpaClient.CreateMenu
+{
+    /// <summary>
+    /// Menu entry for a stock check. It runs CheckActiveThrowMessage before showing the
+    /// CheckTypeAction dialog, so an exception there stops the dialog.
+    /// </summary>
+    class TfrmStockPtypeCheck : BaseMenu
+    {
+        #region ICreateMenu 成员
+
+        internal override void ExecuteCreatPage()
+        {
+            AppUtilsClient.CheckActiveThrowMessage();
+            var action = new CheckTypeAction();
+            action.ExecuteModal();
+        }
+
+       
+
+        #endregion
+    }
+}

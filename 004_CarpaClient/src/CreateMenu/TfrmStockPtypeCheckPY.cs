@@ -1,0 +1,28 @@
+using Galbenia.Windows.Common;
+using Galbenia.Windows.Controls;
+using Galbenia.Windows.Controls.Extensions;
+using CarpaClient.Common;
+using CarpaClient.Report;
+using CarpaClientCommon;
+using CarpaClientScheme.Input;
+
+namespace CarpaClient.CreateMenu
+{
+    /// <summary>
+    /// Same as the plain stock check entry, but pdmode "PY" is set before the dialog is shown.
+    /// </summary>
+    class TfrmStockPtypeCheckPY : BaseMenu
+    {
+        #region ICreateMenu 成员
+
+        internal override void ExecuteCreatPage()
+        {
+            AppUtilsClient.CheckActiveThrowMessage();
+            var action = new CheckTypeAction();
+            
+            action.PageParams["pdmode"] ="PY";
+            action.ExecuteModal();
+        }
+        #endregion
+    }
+}

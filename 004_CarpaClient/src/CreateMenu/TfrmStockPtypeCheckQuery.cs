@@ -1,0 +1,25 @@
+using Galbenia.Windows.Common;
+using Galbenia.Windows.Controls;
+using Galbenia.Windows.Controls.Extensions;
+using CarpaClient.Common;
+using CarpaClient.Report;
+using CarpaClientCommon;
+using CarpaClientScheme.Input;
+
+namespace CarpaClient.CreateMenu
+{
+    /// <summary>
+    /// Menu entry that opens StockCheckQuery directly, with no filter dialog and no pdmode.
+    /// </summary>
+    class TfrmStockPtypeCheckQuery : BaseMenu
+    {
+        #region ICreateMenu 成员
+
+        internal override void ExecuteCreatPage()
+        {
+            var action = new StockCheckQuery();
+            action.ExecuteMDI();
+        }
+        #endregion
+    }
+}

@@ -1,0 +1,23 @@
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Ink;
+using System.Windows.Media.Animation;
+using Galbenia.Windows.Controls;
+using CarpaClient.Report;
+using CarpaClientCommon;
+
+namespace CarpaClient.CreateMenu
+{
+    class TfrmUpInfo : BaseMenu
+    {
+        internal override void ExecuteCreatPage()
+        {
+            AppUtilsClient.CheckActiveThrowMessage();
+            string mode = ExecuteParam.GetValue<string>("mode");
+            UpdateOnelyInfo action = new UpdateOnelyInfo();
+            action.PageParams["mode"] = mode;
+            action.ExecuteMDI();
+        }
+    
+    }
+}

@@ -1,0 +1,18 @@
+using CarpaClient.Other;
+using CarpaClientCommon;
+using CarpaClient.Common;
+
+namespace CarpaClient.CreateMenu
+{
+    public class TfrmUserPriceLimit : BaseMenu
+    {
+        internal override void ExecuteCreatPage()
+        {
+            // Throws and stops when the account check fails.
+            AppUtilsClient.CheckActiveThrowMessage();
+
+            UserPriceLimitAction action = new UserPriceLimitAction();
+            action.ExecuteModal();
+        }
+    }
+}

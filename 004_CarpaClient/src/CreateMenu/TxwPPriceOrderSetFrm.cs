@@ -1,0 +1,19 @@
+using CarpaClient.Other;
+using CarpaClientCommon;
+using CarpaClient.Common;
+
+namespace CarpaClient.CreateMenu
+{
+    public class TxwPPriceOrderSetFrm : BaseMenu
+    {
+        
+        internal override void ExecuteCreatPage()
+        {
+            // Throws and stops when the account check fails.
+            AppUtilsClient.CheckActiveThrowMessage();
+
+            XwPPriceOrderSetFrmAction action = new XwPPriceOrderSetFrmAction();
+            action.ExecuteModal();
+        }
+    }
+}

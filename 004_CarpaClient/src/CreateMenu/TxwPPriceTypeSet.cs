@@ -1,0 +1,19 @@
+using CarpaClient.Other;
+using CarpaClientCommon;
+using CarpaClient.Common;
+
+namespace CarpaClient.CreateMenu
+{
+    public class TxwPPriceTypeSet : BaseMenu
+    {
+        
+        internal override void ExecuteCreatPage()
+        {
+            // Throws and stops when the account check fails.
+            AppUtilsClient.CheckActiveThrowMessage();
+
+            XwPPriceTypeSetAction action = new XwPPriceTypeSetAction();
+            action.ExecuteModal();
+        }
+    }
+}

@@ -1,0 +1,36 @@
+using Galbenia.Windows.Controls;
+using CarpaClient.WeiXinPublic;
+using CarpaClientCommon;
+
+namespace CarpaClient.CreateMenu
+{
+    class TfrmWxPublicBinding : BaseMenu
+    {
+        internal override void ExecuteCreatPage()
+        {
+            AppUtilsClient.CheckActiveThrowMessage();
+            WxPublicBindingAction action = new WxPublicBindingAction();
+            action.ExecuteModal();
+        }
+    }
+
+    class TfrmWxPublicCardList : BaseMenu
+    {
+        internal override void ExecuteCreatPage()
+        {
+            AppUtilsClient.CheckActiveThrowMessage();
+            WxPublicCardList action = new WxPublicCardList();
+            action.ExecuteMDI();
+        }
+    }
+
+    class TfrmWxPublicSetting : BaseMenu
+    {
+        internal override void ExecuteCreatPage()
+        {
+            AppUtilsClient.CheckActiveThrowMessage();
+            WxPublicSettingAction action = new WxPublicSettingAction();
+            action.ExecuteModal();
+        }
+    }
+}

@@ -1,0 +1,20 @@
+using System;
+using System.Collections;
+using Carpa.Client.SubPage;
+using Carpa.Collections;
+using Carpa.Data;
+using Carpa.Data.Query;
+using Carpa.Data.Query.Conditions;
+using Galbenia.Windows.Controls;
+
+namespace CarpaClient.Demo
+{
+    /// <summary>
+    /// Count is a Decimal, so quantities need not be whole numbers.
+    /// </summary>
+    public interface IQtySelectorPageAction
+    {
+        IList ReturnData { get; }
+        Decimal Count { get; }
+    }
+}

@@ -1,0 +1,6 @@
+namespace CarpaClient.Invoice {
+    
+    
+    public partial class InVoiceHkLineBaseForm : Galbenia.Windows.Controls.Form {
+    }
+}

@@ -1,0 +1,6 @@
+namespace CarpaClient.Invoice {
+    
+    
+    public partial class InVoiceXsConditionInputForm : Galbenia.Windows.Controls.Form {
+    }
+}

@@ -1,0 +1,89 @@
+using System.Security.Cryptography;
+using System.IO.IsolatedStorage;
+
+using System.Runtime.Serialization.Json;
+
+using Carpa.Net;
+using Carpa.Net.Http;
+using Carpa.Collections;
+using Galbenia.Windows.Gaml;
+using Carpa.Client.Plugins;
+using Carpa.Silverlight.Framework;
+using Carpa.Utility;
+using Galbenia.Windows.Common;
+using Galbenia.Windows.Controls;
+using Carpa.IO;
+using Carpa.Net.Storage;
+using Embed.Drawing.Image;
+using Embed.Components.Encoder.ImageEncoder;
+using Embed.Components.Common;
+#if WinLib
+using Visifire.Charts;
+using Visifire.Gauges;
+using Proxy.CarpaServer;
+using Beetle.Sl.EditorControl;
+
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Media.Animation;
+#endif
+
+using Galbenia.Windows.Controls;
+using Galbenia.Windows.Controls.Extensions;
+using Carpa.Window;
+using Galbenia.Windows.Forms;
+
+
+using Galbenia.Windows.Gaml;
+
+
+using Carpa.IO.RAR;
+using CarpaServer.NewOA.Proxy;
+
+using GProgressBar;
+
+using Scheduler.Content.CtrlInput;
+using Scheduler.Content.CtrlOutput;
+using Carpa.Controls.Data;
+
+using Carpa.Locale;
+using Carpa.Template;
+using CarpaClient.Controls;
+
+
+using Carpa.Controls;
+using Carpa.Data;
+using Carpa.Utils;
+
+namespace CarpaClient.NewOA
+{
+    public class BBS_ArticleDetailAction : PageAction<BBS_ArticleDetailForm, BBS_ArticleDetailServiceProxy>
+    {
+        public override void Initialize()
+        {
+            base.Initialize();
+            string aid = "";
+            aid = ((IHashObject)Form.DataSource)["id"].ToString();
+
+            Form.wb.Width = UIUtils.ApplicationHostSize.Width - 20;
+            Form.wb.Height = UIUtils.ApplicationHostSize.Height - 50;
+            bool isLogin = MainAction.IsLogin;
+            Form.wb.Url = "~/NewOA/BBS_ArticleDetail.gspx?aid=" + aid + "&login=" + isLogin;
+            this.Form.wb.IsCloseInEsc = true;
+        }
+
+        public BBS_ArticleDetailAction(BBS_ArticleDetailForm form)
+            : base(form)
+        {
+        }
+
+        public BBS_ArticleDetailAction()
+        {
+        }
+
+        protected override BBS_ArticleDetailForm CreateForm()
+        {
+            return GamlReader.LoadForm<BBS_ArticleDetailForm>("NewOA/BBS_ArticleDetail.gaml");
+        }
+    }
+}

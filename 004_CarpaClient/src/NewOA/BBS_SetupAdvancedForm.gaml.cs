@@ -1,0 +1,22 @@
+using Carpa.Silverlight;
+using CarpaClient.Framework.Plug;
+using Galbenia.Windows.Controls;
+using Galbenia.Windows.Gaml;
+using Carpa.Security;
+using Galbenia.Windows.Common;
+using Carpa.Collections;
+
+namespace CarpaClient.NewOA
+{
+	public partial class BBS_SetupAdvancedForm : Form
+	{
+		/// <summary>
+        /// 初始化界面
+		/// </summary>
+		public BBS_SetupAdvancedForm()
+		{
+			// Builds the controls declared in the form's markup.
+			InitializeComponent();
+		}
+	}
+}

@@ -1,0 +1,12 @@
+namespace CarpaClient.NewOA {
+	using System;
+	using System.Windows.Controls;
+	using Galbenia.Windows.Controls;
+	using Galbenia.Windows.Controls.Scheduling;
+	
+	public class ListTemplateForm : Form {
+		protected override void InitializeAction() {
+			var _action = ((ListTemplateAction)(this.Action));
+		}
+	}
+}

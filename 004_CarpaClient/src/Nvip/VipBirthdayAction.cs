@@ -1,0 +1,171 @@
+using System;
+using System.Collections.Generic;
+
+using System.Collections;
+using System.Security.Cryptography;
+
+using System.IO.IsolatedStorage;
+
+using System.Windows.Browser;
+using System.Runtime.Serialization.Json;
+
+using Carpa.Silverlight.Framework;
+using Carpa.Net;
+using Carpa.Net.Http;
+using Carpa.Collections;
+using Galbenia.Windows.Gaml;
+using Galbenia.Windows.Common;
+using Carpa.Net.Storage;
+using Carpa.IO;
+using Carpa.Utility;
+using Embed.Drawing.Image;
+using Embed.Components.Encoder.ImageEncoder;
+using Embed.Components.Common;
+
+#if WinLib
+using Visifire.Charts;
+using Visifire.Gauges;
+using Proxy.CarpaServer;
+
+
+using Beetle.Sl.EditorControl;
+
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Media.Animation;
+#endif
+
+using Galbenia.Windows.Controls;
+using Galbenia.Windows.Controls.Extensions;
+using Carpa.Window;
+using Galbenia.Windows.Forms;
+
+
+using Galbenia.Windows.Gaml;
+
+
+using Carpa.IO.RAR;
+
+using CarpaServer.Nvip.Proxy;
+
+using GProgressBar;
+
+using Carpa.Client.Plugins;
+
+using Scheduler.Content.CtrlInput;
+using Scheduler.Content.CtrlOutput;
+using Carpa.Controls.Data;
+
+using Carpa.Locale;
+using CarpaClient.Controls;
+using Galbenia.Windows.Controls.Extensions.Behaviors;
+
+
+
+namespace CarpaClient.Nvip
+{
+	public class VipBirthdayAction : ReportBasePager<VipBirthdayForm, VipBirthdayServiceProxy>
+	{
+		public override void Initialize()
+		{
+			base.Initialize();
+			 Form.grid.Height=UIUtils.ApplicationHostSize.Height - 255;
+			
+		}
+
+		public void doRowMouseEnter(object sender, DataGridRowMouseEnterEventArgs e)
+        {
+            new SetTipLineTraveler().Set(sender, e);
+        }
+
+		public override bool ExportLimit()
+		{
+			return Limit.LIMIT_NVIP_BIRTHDAY_EXPORT;
+		}
+
+		public override bool PrintLimit()
+		{
+			return Limit.LIMIT_NVIP_BIRTHDAY_PRINT;
+		}
+
+		public void dook(object sender, EventArgs e)
+		{
+			FilterEvent.action.Form.Ok+=delegate(object s1, System.ComponentModel.CancelEventArgs e1)
+			    {
+			      	string str="";
+					IList list=FilterEvent.action.hash;
+					for(int i=0;i<list.Count;i++)
+					{
+						HashObject obj=(HashObject)list[i];
+						string comment=Convert.ToString(obj["comment"]).Replace("'","''");
+						if(obj["serachlist"].Equals("相似"))
+						{
+							str+=" and "+getvalue(obj["namelist"].ToString())+" LIKE '%"+comment+"%'";
+						}
+						else if((obj["serachlist"]).ToString().Equals("等于"))   
+						{
+							obj["serachlist"]="=";
+						   	str+=" and "+getvalue(obj["namelist"].ToString())+obj["serachlist"]+"'"+comment+"'";
+						}
+					   else
+					   	{
+					   		
+						  	str+=" and "+getvalue(obj["namelist"].ToString())+obj["serachlist"]+"'"+comment+"'";
+
+					   	}
+						
+						
+						
+					}
+
+					IHashObject data=new HashObject();
+					data["wherestring"]=str;
+					Form.grid.Pager.Refresh(data); 
+			    };
+			
+		}
+
+		  private string getvalue(string name)
+	    {
+	    	string str="";
+	    	  for (int i = 0; i < Form.grid.Columns.Count - 1; i++)
+                {
+                    if (Form.grid.Columns[i + 1].Caption.ToString().Equals(name))
+                    {
+						str=Form.grid.Columns[i + 1].DataField;
+						break;
+                    }
+                }
+
+		    return str;
+		   
+	    }
+		
+
+		public void doSendMessage(object sender, EventArgs e)
+		{
+		
+		    AppUtils.sendMultiMessage(this.Form.grid.SequenceSelectedItems, "btel","bname");
+		  
+		}
+
+
+
+
+
+		
+		public VipBirthdayAction(VipBirthdayForm form)
+            : base(form)
+        {
+        }
+
+        public VipBirthdayAction()
+        {
+        }
+
+        protected override VipBirthdayForm CreateForm()
+        {
+            return GamlReader.LoadForm<VipBirthdayForm>("Nvip/VipBirthday.gaml");
+        }
+    }
+}

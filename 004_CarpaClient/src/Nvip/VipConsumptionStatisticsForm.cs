@@ -1,0 +1,15 @@
+using System.Windows;
+using Galbenia.Windows.Controls;
+using Carpa.Silverlight.Framework;
+using Galbenia.Windows.Controls.XiWa;
+using Galbenia.Windows.Controls.Toolkit;
+using Carpa.Utility;
+using Galbenia.Windows.Controls.Utils;
+using Proxy.CarpaServer;
+
+namespace CarpaClient.Nvip
+{
+    public partial class VipConsumptionStatisticsForm : Form
+    {
+    }
+}

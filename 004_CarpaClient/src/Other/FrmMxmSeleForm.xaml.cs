@@ -1,0 +1,42 @@
+using System;
+using System.Windows;
+using System.Windows.Browser;
+using System.Windows.Controls;
+using System.Windows.Ink;
+using System.Windows.Media.Animation;
+using Carpa.Silverlight;
+using Galbenia.Windows.Controls;
+using Galbenia.Windows.Controls.Extensions;
+using Galbenia.Windows.Controls.Primitives;
+using CarpaClient.Framework;
+using Carpa.Printing;
+using Proxy.CarpaServerScheme;
+using CarpaClientScheme;
+using CarpaClient;
+using System.Json;
+using GraspControls;
+
+namespace CarpaClient.Other
+{
+	/// <summary>
+	/// Small dialog that takes one quantity in a number field and closes on OK.
+	/// </summary>
+	public class frmMxmSeleForm : Form
+	{
+		#region Control Reference Declaration
+		internal Label PageTitle;
+		internal NumberEdit Qty;
+		internal GraspButton BtnOK;
+		#endregion
+		
+		protected override void InitializeAction()
+		{
+			frmMxmSeleAction action = (frmMxmSeleAction) Action;
+			PageTitle = GetControl<Label>( "PageTitle" );
+			Qty = GetControl<NumberEdit>( "Qty" );
+			BtnOK = GetControl<GraspButton>( "BtnOK" );
+			
+			BtnOK.Click += action.DoOK;
+		}
+	}
+}

@@ -1,0 +1,7 @@
+namespace CarpaClient.Other
+{
+    public partial class SNDefForm
+    {
+
+    }
+}

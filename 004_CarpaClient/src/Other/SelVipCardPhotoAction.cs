@@ -1,0 +1,39 @@
+namespace CarpaClient.Other
+{
+using System.Json;
+using System.Windows;
+using Galbenia.Windows.Controls;
+using Galbenia.Windows.Gaml;
+using Galbenia.Windows.Controls.Utils;
+using Carpa.Collections;
+using CarpaClientScheme.Base;
+using CarpaServer.Other.Proxy;
+using CarpaServerCommon.Proxy;
+using CarpaClientScheme.Model;
+
+/// <summary>
+/// Dialog action that loads the card photo selection form from its layout file.
+/// </summary>
+public class SelVipCardPhotoAction : PageAction<SelVipCardPhotoForm, SelVipCardPhotoServiceProxy>
+{		
+	public override void Initialize()
+	{
+		base.Initialize();
+	}
+
+	/// <summary>
+	/// Lets a caller supply an already built form instead of loading one from the layout file.
+	/// </summary>
+	public SelVipCardPhotoAction(SelVipCardPhotoForm form) : base(form)
+	{
+	}
+	
+	public SelVipCardPhotoAction() : base() {}
+	
+	protected override SelVipCardPhotoForm CreateForm()
+	{
+		// The layout path is relative to the client's form resources.
+		return GamlReader.LoadForm<SelVipCardPhotoForm>("Other/SelVipCardPhoto.gaml");
+	}
+}
+}

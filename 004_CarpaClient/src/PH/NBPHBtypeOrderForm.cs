@@ -1,0 +1,8 @@
+using System.Windows;
+
+namespace CarpaClient.PH
+{
+    public partial class NBPHBtypeOrderForm : Galbenia.Windows.Controls.Form
+    {
+    }
+}

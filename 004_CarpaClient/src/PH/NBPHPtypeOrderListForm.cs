@@ -1,0 +1,8 @@
+using Galbenia.Windows.Controls;
+
+namespace CarpaClient.PH
+{
+    public partial class NBPHPtypeOrderListForm : Form
+    {
+    }
+}

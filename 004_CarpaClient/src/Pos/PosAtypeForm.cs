@@ -1,0 +1,8 @@
+using Galbenia.Windows.Controls;
+
+namespace CarpaClient.Pos
+{
+    public partial class PosAtypeForm : Form
+    {
+    }
+}

@@ -1,0 +1,12 @@
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Ink;
+using System.Windows.Media.Animation;
+using Carpa.Base.XWInterface;
+
+namespace CarpaClient.PriceInfo
+{
+    public partial class Stype_PmPriceInfoForm : Galbenia.Windows.Controls.Form
+    {
+    }
+}

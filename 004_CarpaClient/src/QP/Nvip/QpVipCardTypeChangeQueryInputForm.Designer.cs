@@ -1,0 +1,45 @@
+namespace CarpaClient.QP.Nvip {
+    
+    
+    public class QpVipCardTypeChangeQueryInputForm : Galbenia.Windows.Controls.Form {
+        
+        internal Galbenia.Windows.Controls.VPanel schemePanel;
+        
+        internal Galbenia.Windows.Controls.DataGrid SchemeGrid;
+        
+        internal Galbenia.Windows.Controls.Button saveAsScheme;
+        
+        internal Galbenia.Windows.Controls.Button delectScheme;
+        
+        internal Galbenia.Windows.Controls.SpeedButton showScheme;
+        
+        internal Galbenia.Windows.Controls.DateEdit startdate;
+        
+        internal Galbenia.Windows.Controls.DateEdit enddate;
+        
+        internal Galbenia.Windows.Controls.XWSelectorEdit vktypeFullName;
+        
+        internal Galbenia.Windows.Controls.XWSelectorEdit btype;
+        
+        internal Galbenia.Windows.Controls.Button defaultScheme;
+        
+        [global::System.Diagnostics.DebuggerNonUserCode()]
+        protected override void InitializeAction() {
+            this.schemePanel = this.GetControl<Galbenia.Windows.Controls.VPanel>("schemePanel");
+            this.SchemeGrid = this.GetControl<Galbenia.Windows.Controls.DataGrid>("SchemeGrid");
+            this.saveAsScheme = this.GetControl<Galbenia.Windows.Controls.Button>("saveAsScheme");
+            this.delectScheme = this.GetControl<Galbenia.Windows.Controls.Button>("delectScheme");
+            this.showScheme = this.GetControl<Galbenia.Windows.Controls.SpeedButton>("showScheme");
+            this.startdate = this.GetControl<Galbenia.Windows.Controls.DateEdit>("startdate");
+            this.enddate = this.GetControl<Galbenia.Windows.Controls.DateEdit>("enddate");
+            this.vktypeFullName = this.GetControl<Galbenia.Windows.Controls.XWSelectorEdit>("vktypeFullName");
+            this.btype = this.GetControl<Galbenia.Windows.Controls.XWSelectorEdit>("btype");
+            this.defaultScheme = this.GetControl<Galbenia.Windows.Controls.Button>("defaultScheme");
+            Galbenia.Windows.Controls.Button __button1 = this.GetControl<Galbenia.Windows.Controls.Button>("__button1");
+            CarpaClient.QP.Nvip.QpVipCardTypeChangeQueryInputAction __action_temp = ((CarpaClient.QP.Nvip.QpVipCardTypeChangeQueryInputAction)(this.Action));
+            this.vktypeFullName.ButtonClick += new System.EventHandler(__action_temp.doBillDataSelectorInitV);
+            this.vktypeFullName.SelectorSelected += new System.EventHandler<Galbenia.Windows.Controls.SelectorSelectedEventArgs>(__action_temp.doBillDataSelectorSelectedV);
+            __button1.Click += new System.EventHandler(__action_temp.doConfirm);
+        }
+    }
+}

@@ -1,0 +1,106 @@
+using System;
+using System.IO;
+using System.Runtime.CompilerServices;
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Ink;
+using System.Windows.Media.Animation;
+using Carpa.Collections;
+using Carpa.Runtime;
+using Galbenia.Windows.Commands;
+using Galbenia.Windows.Common;
+using Galbenia.Windows.Controls;
+using Galbenia.Windows.EventArg;
+using Galbenia.Windows.Gaml;
+using Galbenia.Windows.Gaml.Animations;
+using Galbenia.Windows.Gaml.Bindings;
+using Galbenia.Windows.Intl;
+using Galbenia.Windows.IOC;
+using Galbenia.Windows.Persistence;
+using Galbenia.Windows.Persistence.Query;
+using Galbenia.Windows.Plugin;
+using Galbenia.Windows.Resources;
+using Galbenia.Windows.Themes;
+using Galbenia.Windows.Xml;
+using CarpaClient.Plug;
+using CarpaServer.QP.Nvip.Proxy;
+using CarpaClient.Sys;
+using CarpaClient.Utils;
+using CarpaClient.Common;
+using CarpaClient.DataProcess.Traveler;
+using CarpaClient.QP.Inventory;
+using CarpaClient.DataProcess.Propositus;
+using CarpaClient.QP.QPSelector;
+using CarpaClient.QP.Struc;
+using CarpaClient.QP.Base;
+
+namespace CarpaClient.QP.Nvip
+{
+    /// <summary>
+    /// Input form that gathers the membership card query conditions before the result page opens.
+    /// </summary>
+    public class VipCardNumInputAction : ReportBasePager<VipCardNumInputForm, Proxy.VipCardNumInputServiceProxy>
+    {
+        #region Event
+
+
+
+        public VipCardNumInputAction(VipCardNumInputForm form) : base(form)
+        {
+        }
+
+        public VipCardNumInputAction()
+        {
+        }
+
+        #endregion
+
+        #region override function
+        public override void Initialize()
+        {
+            base.Initialize();
+            // The default range runs from the first day of the current month to today.
+            Form.startdate.Text = SysData.MothFirstDay;
+            Form.enddate.Text = SysData.CruDate;
+
+
+        }
+
+
+
+
+
+        #endregion
+
+        #region doEvent
+
+        public void doConfirm(object sender, EventArgs e)
+        {
+            var param = Form.SaveData();
+
+            // When the user config asks to keep input, the entered conditions are saved as the
+            // default scheme before the form closes.
+            if (UserConfig.saveinput)
+            {
+                schemeEvent.DefaultSchemeRegClick();
+            }
+            // When opened with notre = 1, the form just closes with OK and hands its data back to
+            // the caller; otherwise it closes and opens VipCardNumAction with the saved
+            // parameters.
+            if (PageParams.GetValue<int>("notre") == 1)
+            {
+                Form.DoOk();
+            }
+            else
+                new ActionFormEvent().doExecuteMdiClose(ObjectFactory.Create<PageAction>(typeof(VipCardNumAction)), param, Form);
+
+        }
+
+        #endregion
+
+        protected override VipCardNumInputForm CreateForm()
+        {
+            return GamlReader.LoadForm<VipCardNumInputForm>("QP/Nvip/VipCardNumInput.gaml");
+        }
+    }
+}

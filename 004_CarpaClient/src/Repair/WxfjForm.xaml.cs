@@ -1,0 +1,21 @@
+using System;
+using System.Windows;
+using System.Windows.Controls;
+using CarpaClient.Controls;
+using CarpaClient.Proxy;
+using Galbenia.Windows.Controls;
+using CarpaClient.Utils;
+using Carpa.Silverlight.Utils.Authorization;
+
+namespace CarpaClient.Repair
+{
+    public class WxfjForm : Form
+    {		
+		protected override void InitializeAction()
+		{		
+			// The action is cast but no handlers are attached; the cast still fails if the action
+			// type does not match.
+			WxfjAction action = (WxfjAction)this.Action;						
+		}				
+	}
+}

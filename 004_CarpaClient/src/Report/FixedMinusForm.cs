@@ -1,0 +1,10 @@
+namespace CarpaClient.Report
+{
+using CarpaClient.Sample;
+using System.Windows;
+using System.Windows.Controls;
+using Galbenia.Windows.Controls;
+    public partial class FixedMinusForm : Form
+    {
+    }
+}

@@ -1,0 +1,11 @@
+namespace CarpaClient.Report
+{
+using CarpaClient.Report;
+using Carpa.Core;
+using System.Windows;
+using System.Windows.Controls;
+using Galbenia.Windows.Controls;
+    public partial class QtyDataSaleGoodsStatOptionForm : Form
+    {
+    }
+}

@@ -1,0 +1,13 @@
+using Proxy.CarpaServerScheme;
+using System.Windows.Browser;
+using CarpaProvider;
+using CarpaClient.Common;
+using Galbenia.Windows.Controls;
+
+namespace CarpaClient.Report.ReportPage
+{
+    public partial class JMDAllAcceptForm
+    {
+
+    }
+}

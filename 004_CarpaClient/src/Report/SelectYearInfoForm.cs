@@ -1,0 +1,10 @@
+namespace CarpaClient.Report
+{
+using System.Windows;
+using System.Windows.Browser;
+using System.Windows.Controls;
+using Galbenia.Windows.Controls;
+    public partial class SelectYearInfoForm : Form
+    {
+    }
+}

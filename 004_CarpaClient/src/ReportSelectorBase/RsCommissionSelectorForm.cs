@@ -1,0 +1,43 @@
+using System;
+using System.Windows;
+using System.Windows.Ink;
+using System.Windows.Media.Animation;
+using Galbenia.Windows.Controls;
+using Galbenia.Windows.Controls.Extensions;
+using Carpa.Silverlight;
+using Carpa.Silverlight.Framework;
+using System.Windows.Controls.Primitives;
+using CarpaClient.Server;
+using CarpaClient.Controls;
+
+using CarpaClient.Proxy;
+using CarpaClient.Utils;
+using CarpaClient.Common;
+using CarpaClient.Framework;
+
+namespace CarpaClient.ReportSelectorBase
+{
+    /// <summary>
+    /// 实体选择
+    /// </summary>
+    public class RsCommissionSelectorForm : Form
+    {
+        internal TextEdit filter;
+        internal Button search;
+        internal XWGrid grid;
+        internal Button btn;
+
+        #region Initialize Code
+        [System.Diagnostics.DebuggerNonUserCode]
+        protected override void InitializeAction()
+        {
+            this.filter = this.GetControl<TextEdit>("filter");
+            this.search = this.GetControl<Button>("search");
+            this.grid = this.GetControl<XWGrid>("grid");
+            this.btn = this.GetControl<Button>("btn");
+            // This cast demands that the Action be a RsCommissionSelectorAction.
+            RsCommissionSelectorAction action_ = (RsCommissionSelectorAction)this.Action;
+		}
+        #endregion
+    }
+}

@@ -1,0 +1,34 @@
+using Galbenia.Serialization;
+using Galbenia.Windows.Controls;
+using GraspControls;
+using Carpa.Collections;
+using Carpa.Data;
+using Galbenia.Windows.Common;
+using CarpaClient.Tc;
+using CarpaClientCommon;
+using CarpaServerCommon.Proxy;
+using GraspControls.XiWa;
+using Galbenia.Windows.Controls.Extensions;
+using Galbenia.Windows.Controls.XiWa;
+
+namespace CarpaClient.Selector
+{
+    /// <summary>
+    /// Selector for user-defined categories, stored by selftypeid and shown by selffullname.
+    /// </summary>
+    public class SelftypeBaseSelector : GraspSelector
+    {
+        protected override void Initialize()
+        {
+            base.Initialize();
+            this.DefaultDataField = "selftypeid";
+            this.DefaultDisplayField = "selffullname";
+        }
+
+        protected override string GetTypeName()
+        {
+            // The type key "self" chooses which base data this selector loads.
+            return "self";
+        }
+    }
+}

@@ -1,0 +1,73 @@
+using System;
+using System.Windows;
+using System.Windows.Browser;
+using System.Windows.Controls.Primitives;
+using System.Windows.Ink;
+using System.Windows.Media.Animation;
+using Carpa.Cascades;
+using Carpa.CaseUI;
+using Carpa.Data;
+using Carpa.Data.Query;
+using Carpa.Resolvers;
+using Carpa.Resolvers.Binders;
+using Carpa.StandardActions;
+using Carpa.Utility;
+using Carpa.Widgets;
+using Carpa.Widgets.ActiveQuery;
+using Carpa.Widgets.Data;
+using Galbenia.Windows.Extensions;
+using Galbenia.Windows.Controls;
+using Galbenia.Windows.Controls.Sugar;
+using CarpaClient.Common;
+using CarpaClient.Controls;
+using CarpaClient.Controls.HupXml;
+using FzDrp.Client;
+using Carpa;
+using Carpa.Data.Xml;
+using Carpa.Xml;
+    using Carpa.StandardActions;
+    using Carpa.Widgets.ActiveQuery;
+    using Carpa.Widgets.Data;
+    using Carpa.Data;
+    using FzDrp.Client;
+
+namespace CarpaClient.Selector
+{
+    /// <summary>
+    /// Binds the voucher picker: a search box, a grid with a multi-select column and a confirm
+    /// button, all wired to VchPCSelectorVAction.
+    /// </summary>
+    public class VchPCSelectorVForm : Form
+    {
+
+        internal TextEdit txtSearch;
+        internal Button btnSearch;
+        internal XWGrid grid;
+        internal Button btnOk;
+
+
+        [System.Diagnostics.DebuggerNonUserCode()]
+        protected override void InitializeAction()
+        {
+            this.txtSearch  = this.GetControl<TextEdit>("txtSearch");
+            this.btnSearch  = this.GetControl<Button>("btnSearch");
+            this.grid  = this.GetControl<XWGrid>("grid");
+            // The multi-select column is looked up by its grid-qualified name and kept local,
+            // because only its Change event is needed.
+            Galbenia.Windows.Controls.MultiSelectColumn multiSelectColumn1 = this.GetControl<MultiSelectColumn>("__卍grid卍multiSelectColumn1");
+            this.btnOk  = this.GetControl<Button>("btnOk");
+            VchPCSelectorVAction action = (VchPCSelectorVAction) this.Action;
+// Pressing Enter in the search box goes to OnEnterPress, which is a different handler from the one
+// behind the search button.
+this.txtSearch.EnterPress += new System.EventHandler<Galbenia.Windows.Controls.EnterPressEventArgs>(action.OnEnterPress);
+this.btnSearch.Click += new System.EventHandler(action.doSearch);
+this.grid.RowEnterPress += new System.EventHandler<System.ComponentModel.CancelEventArgs>(action.doRowEnterPress);
+// Enter on a row and a double-click on a row use separate handlers, so a change in one does not
+// reach the other.
+this.grid.RowDoubleClick += new System.EventHandler(action.doRowDBClick);
+multiSelectColumn1.Change += new System.EventHandler<Galbenia.Windows.Controls.ColumnChangeEventArgs>(action.doCheckSelect);
+this.btnOk.Click += new System.EventHandler(action.doOk);
+        }
+
+    }
+}

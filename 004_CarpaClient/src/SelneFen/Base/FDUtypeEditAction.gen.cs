@@ -1,0 +1,57 @@
+#pragma warning disable 0169
+#pragma warning disable 1591
+namespace SelneFen.Base
+{
+    using Galbenia;
+    using Galbenia.Collections;
+    using System.Windows;
+    using Galbenia.Windows;
+    using Galbenia.Windows.Controls;
+    using Galbenia.Windows.Events;
+    using Galbenia.Windows.Gaml;
+    using System.Windows.Browser;
+
+    using SelneFenScheme;
+    using SelneFenCommon;
+using SelneFen.Common;
+
+using SelneFen.Base;
+using Galbenia.Windows.Common;
+
+using GalbeniaServerScheme.Service;
+using GalbeniaServerCommon;
+using GalbeniaServer.Base.Proxy;
+
+    partial class FDUtypeEditAction : Galbenia.Windows.Controls.PageAction<FDUtypeEditForm, FDUtypeEditServiceProxy>
+    {
+
+        /// <summary>
+        /// Deep copy of the record being edited, taken at initialisation; stays null for new
+        /// records.
+        /// </summary>
+        private Galbenia.Collections.IHashObject fdutypeCopyInfo; 
+
+        /// <summary>
+        /// Custom field data applied to the form when it is reset after a save.
+        /// </summary>
+        private Galbenia.Collections.IHashObject fdutypeCustomInfo;
+
+        public FDUtypeEditAction(FDUtypeEditForm form)
+            : base(form)
+        {
+        }
+
+        public FDUtypeEditAction()
+        {
+        }
+
+        protected override FDUtypeEditForm CreateForm()
+        {
+            return GamlReader.LoadForm<FDUtypeEditForm>("Base/FDUtypeEdit.gaml");
+        }
+        
+    }
+
+}
+#pragma warning restore 1591
+#pragma warning restore 0169

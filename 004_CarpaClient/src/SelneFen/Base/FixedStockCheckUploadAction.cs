@@ -1,0 +1,76 @@
+#region Using Directives
+
+using System;
+
+using Galbenia.Actions;
+using SelneFen;
+using Galbenia.Common;
+using Galbenia.Data;
+using Galbenia.Net;
+using Galbenia.WebServiceProxy;
+using Galbenia.Windows.Common;
+using Galbenia.Windows.Controls;
+using Galbenia.Windows.Gaml;
+using GalbeniaServer.Server;
+using Galbenia.Windows.Common.Validation;
+using Galbenia.Business.Vch;
+using Galbenia.Business.Base;
+using GalbeniaServer.Services;
+using SelneFen.Services;
+using SelneFen.Plug;
+using SelneFen.Vch;
+using SelneFen.Vch.Sbill;
+using SelneFen.Custom;
+using SelneFen.Utils;
+using System.Collections;
+using System.Collections.Generic;
+
+#endregion Using Directives
+
+namespace SelneFen.Base
+{
+	/// <summary>
+	/// Page action for uploading a stock-count file; the rows the server returns are handed back
+	/// through the form's data field.
+	/// </summary>
+	public class FixedStockCheckUploadAction : PageAction<FixedStockCheckUploadForm, GalbeniaServer.Base.Proxy.FixedStockCheckUploadServiceProxy>
+	{
+		public override void Initialize()
+		{
+			// !!!重要，必须首先调用基类函数
+			base.Initialize();
+			// Defaults to an empty string when the page was opened without a "stypeid" parameter.
+			Form.hfStypeid.Value = PageParams.GetValue("stypeid","");
+		}
+
+         internal void doFileUpload(object sender, EventArgs e)
+        {
+             Form.fileUpload.Submit<IList>(result=>
+                 {
+                     // An upload that yields no rows leaves the form open, so the caller never
+                     // receives an empty list.
+                     if (result.Count>0)
+                     {
+                        // The rows are stored before DoOk so the caller can read them once the
+                        // form closes.
+                        Form.data.Value =result;
+                        Form.DoOk();
+                     }
+                 });
+        }
+
+        public FixedStockCheckUploadAction(FixedStockCheckUploadForm form)
+            : base(form)
+        {
+        }
+
+        public FixedStockCheckUploadAction()
+        {
+        }
+
+        protected override FixedStockCheckUploadForm CreateForm()
+        {
+            return GamlReader.LoadForm<FixedStockCheckUploadForm>("Base/FixedStockCheckUpload.gaml");
+        }
+	}
+}

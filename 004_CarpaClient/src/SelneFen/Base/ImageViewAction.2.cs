@@ -1,0 +1,37 @@
+namespace SelneFen.Base
+{
+    using Galbenia.Collections;
+    using System.Windows.Input;
+    using Galbenia.Windows;
+    using Galbenia.Windows.Controls;
+    using Galbenia.Windows.Common;
+    using SelneFenScheme;
+    using SelneFenCommon;
+    using Galbenia.Windows.Gaml;
+    using Galbenia.Collections.HashFilters;
+    using GalbeniaServer.Base.Proxy;
+    using GalbeniaServerScheme.Base;
+    using System.Windows;
+    using System.Windows.Browser;
+    using SelneFen;
+    using SelneFenCommon.Common;
+    using GalbeniaServerCommon.Proxy;
+    using SelneFen.Common;
+    using FluxJpeg.Core;
+    using System.Windows.Controls;
+    using System.Windows.Threading;
+    using SelneFen.XWGsms2008.PageAction;
+using Galbenia.Windows.Controls.Primitives;
+using SelneFen.Coupon;
+partial class ImageViewAction
+{
+    /// <summary>
+    /// Handler is wired from the form but deliberately does nothing; wheel events on the form have
+    /// no effect.
+    /// </summary>
+    internal void OnForm_MouseWheel(object sender, MouseWheelEventArgs e)
+    {
+    }
+
+}
+}

@@ -1,0 +1,24 @@
+using SelneFen.Bill;
+using SelneFen.SysSetting;
+using GalbeniaServer.Bill;
+using GalbeniaServerCommon.Proxy;
+using SelneFenScheme.Bill;
+using GalbeniaServerCommon;
+using SelneFenScheme.BillImport;
+using System.Windows.Controls;
+
+namespace SelneFen.Bill
+{
+    /// <summary>
+    /// 调拨申请Model
+    /// </summary>
+    public class ApplyBillModel : BillModel
+    {
+        /// <summary>
+        /// 构造函数
+        /// </summary>
+        public ApplyBillModel()
+        {
+        }
+    }
+}

@@ -1,0 +1,42 @@
+using SelneFenScheme;
+using SelneFenScheme.Bill;
+using SelneFenScheme.Bill.Uilts;
+using GalbeniaServerScheme.Bill.BExpress;
+using GalbeniaServerScheme.Bill.Proxy;
+using System.Json;
+using Galbenia.Collections;
+using Galbenia.Net;
+
+namespace SelneFen.Bill
+{
+    /// <summary>
+    /// Blocks saving a draft whose approval the server reports as already done.
+    /// </summary>
+    public class CanSaveDraftAudingBillValidate : GoodsValidation, IExecuteInvoker
+    {
+        public CanSaveDraftAudingBillValidate(GoodsBill bill)
+            : base(bill)
+        {
+        }
+
+        public ExecuteInvoker BeginInvoke()
+        {
+            var model = GoodsBill.BillModel;
+            return new ExecuteInvoker(e =>
+            {
+                // A true result means the draft has been approved, so the save is stopped with a
+                // message.
+                GoodsBill.BillWebService.CheckAuditCanSaveDraft((int)model.VchType, model.VchCode, (bol) =>
+                {
+                    if (bol)
+                    {
+                        e.NetworkFaildInvoke("单据已审核，不能修改保存！");
+                        return;
+                    }
+                    e.Invoke();
+                });
+
+            });
+        }
+    }
+}

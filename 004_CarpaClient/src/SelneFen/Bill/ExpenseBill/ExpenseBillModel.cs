@@ -1,0 +1,31 @@
+using GalbeniaServer.Bill.Proxy;
+using Galbenia.Collections;
+using SelneFen.Bill;
+using SelneFen.SysSetting;
+using GalbeniaServer.Bill;
+using GalbeniaServerCommon.Proxy;
+using SelneFenScheme.Bill;
+using GalbeniaServerCommon;
+using SelneFenScheme.BillImport;
+using System.Windows.Controls;
+using SelneFenCommon;
+using GalbeniaServerScheme.Bill.Proxy;
+using Galbenia.Windows.Controls;
+using SelneFenScheme;
+using SelneFen.Report;
+namespace SelneFen.Bill.ExpenseBill
+{
+    /// <summary>
+    /// 费用处理单Model
+    /// </summary>
+    public class ExpenseBillModel : BillModel
+    {
+        /// <summary>
+        /// 构造函数
+        /// </summary>
+        public ExpenseBillModel()
+        {
+            
+        }
+    }
+}

@@ -1,0 +1,18 @@
+using System.Json;
+using Galbenia.Windows.Controls;
+using SelneFen.Component;
+using Grasp.Controls;
+
+namespace SelneFen.Bill.FranchiserBill
+{
+    /// <summary>
+    /// Adds no members; all state and behaviour come from BillModel.
+    /// </summary>
+    public class FranchiserBillModel : BillModel
+    {
+        public FranchiserBillModel()
+        {
+
+        }
+    }
+}

@@ -1,0 +1,28 @@
+using Galbenia.Windows.Common;
+using Galbenia.Net;
+using GalbeniaServer.Proxy;
+using SelneFen.Base;
+using SelneFenCommon;
+using Galbenia.Windows.Controls;
+
+namespace SelneFen.CreateMenu
+{
+    public class HHUpdateBase : BaseMenu
+    {
+        private static WebServiceSucceedEventHandler<bool> dsf;
+        internal override void ExecuteCreatPage()
+        {
+            AppUtilsClient.CheckActiveThrowMessage();
+            HHUpBaseServiceProxy proxy = new HHUpBaseServiceProxy();
+            // The check answers asynchronously; import opens only when it reports no base data and
+            // the books are not yet open.
+            proxy.Check((bResult) =>
+            {
+                // A true result means data already exists, which blocks the import.
+                UIUtils.CheckError(!bResult, "数据库中已存在基本信息或已开账!");
+                HHUpBaseAction action = new HHUpBaseAction();
+                action.ExecuteModal();
+            });
+        }
+    }
+}

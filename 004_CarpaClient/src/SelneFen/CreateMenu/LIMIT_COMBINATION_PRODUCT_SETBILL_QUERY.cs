@@ -1,0 +1,24 @@
+using Galbenia.Windows.Controls.Extensions;
+using Galbenia.Windows.Controls.XiWa;
+using SelneFen.Plug;
+using SelneFen.Sale;
+
+namespace SelneFen.CreateMenu
+{
+    /// <summary>
+    /// 可组合商品套装
+    /// </summary>
+    public class LIMIT_COMBINATION_PRODUCT_SETBILL_QUERY : BaseMenu
+    {
+        /// <summary>
+        /// 创建菜单
+        /// </summary>
+        public override void ExecuteCreatPage()
+        {
+            // The action opens itself as a tabbed document; no owner form or query values are
+            // handed to it from this menu.
+            Galbenia.Windows.Controls.PageAction pageAction = ObjectFactory.Create<Galbenia.Windows.Controls.PageAction>(typeof(CombinationProductSetAction));
+            pageAction.ExecuteMDI();
+        }
+    }
+}

@@ -1,0 +1,25 @@
+using Galbenia.Windows.Controls.Extensions;
+using Galbenia.Windows.Controls.XiWa;
+using SelneFen.Plug;
+using SelneFen.Vch;
+
+namespace SelneFen.CreateMenu
+{
+    /// <summary>
+    /// 组合拆卸单
+    /// </summary>
+    public class LIMIT_COMBSET_OUTORDERBILL_INPUT : BaseMenu
+    {
+        /// <summary>
+        /// 创建菜单
+        /// </summary>
+        public override void ExecuteCreatPage()
+        {
+            // The action opens itself as a tabbed document; no owner form or query values are
+            // handed to it from this menu.
+            Galbenia.Windows.Controls.PageAction pageAction = ObjectFactory.Create<Galbenia.Windows.Controls.PageAction>(typeof(CombinationSaleBillAction));
+            pageAction.ExecuteMDI();
+        }
+
+    }
+}

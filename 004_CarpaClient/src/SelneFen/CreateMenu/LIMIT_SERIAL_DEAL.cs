@@ -1,0 +1,23 @@
+using Galbenia.Windows.Controls.Extensions;
+using Galbenia.Windows.Controls.XiWa;
+using SelneFen.Plug;
+using SelneFen.Serial;
+
+namespace SelneFen.CreateMenu
+{
+    /// <summary>
+    /// 序列号处理表
+    /// </summary>
+    public class LIMIT_SERIAL_DEAL:BaseMenu
+    {
+        /// <summary>
+        /// 创建菜单
+        /// </summary>
+        public override void ExecuteCreatPage()
+        {
+           // Opens the serial-number handling input as a modal dialog owned by this menu's form,
+           // with no preset values.
+           new ActionFormEvent().doExecuteModal(ObjectFactory.Create<Galbenia.Windows.Controls.PageAction>(typeof(SerialDealInputAction)),this._Form);
+        }
+    }
+}

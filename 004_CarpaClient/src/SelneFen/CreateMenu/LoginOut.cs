@@ -1,0 +1,13 @@
+using SelneFen.Common;
+
+namespace SelneFen.CreateMenu
+{
+    public class LoginOut : BaseMenu
+    {
+        internal override void ExecuteCreatPage()
+        {
+            // Logout needs no activation or open-window check.
+            SystemCommon.DoLoginOut();
+        }
+    }
+}

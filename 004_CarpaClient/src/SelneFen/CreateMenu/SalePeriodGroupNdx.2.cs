@@ -1,0 +1,20 @@
+using Galbenia.Windows.Common;
+using Galbenia.Windows.Controls;
+using Galbenia.Collections;
+using SelneFen.Report.SalePeriod;
+using Galbenia.Windows.Controls.Extensions;
+
+namespace SelneFen.CreateMenu
+{
+    /// <summary>
+    /// Opens the sale period group report and passes the menu parameters through unchanged.
+    /// </summary>
+    internal class SalePeriodGroupNdx : BaseMenu
+    {
+
+        internal override void ExecuteCreatPage()
+        {
+            new SalePeriodGroup() { PageParams = ExecuteParam }.ExecuteMDI();
+        }
+    }
+}

@@ -1,0 +1,55 @@
+using System;
+using Galbenia.Windows.Common;
+using Galbenia.Windows.Controls;
+using Galbenia.Collections;
+using SelneFen.Report.SalePeriod;
+using Galbenia.Windows.Controls.Extensions;
+using SelneFenCommon.Common;
+using SelneFenCommon;
+
+namespace SelneFen.CreateMenu
+{
+    /// <summary>
+    /// Menu entry for sale plan completion. Each mode letter is checked against its own query
+    /// permission, then the condition dialog opens.
+    /// </summary>
+    internal class SalePlanFinish : BaseMenu
+    {
+        internal override void ExecuteCreatPage()
+        {
+            // "mode" must be present. Lowercase letters are normalised first.
+            string mode = ExecuteParam.GetValue<string>("mode").ToUpper();
+            switch (mode)
+            {
+                case "P":
+                    UIUtils.CheckError(!LimitUtils.Limit(801, GalbeniaServerCommon.Proxy.OperatorLimit.Query, 1));
+                    break;
+                case "B":
+                    UIUtils.CheckError(!LimitUtils.Limit(802, GalbeniaServerCommon.Proxy.OperatorLimit.Query, 1));
+                    break;
+                case "R":
+                    UIUtils.CheckError(!LimitUtils.Limit(803, GalbeniaServerCommon.Proxy.OperatorLimit.Query, 1));
+                    break;
+                case "D":
+                    UIUtils.CheckError(!LimitUtils.Limit(804, GalbeniaServerCommon.Proxy.OperatorLimit.Query, 1));
+                    break;
+                case "E":
+                    UIUtils.CheckError(!LimitUtils.Limit(805, GalbeniaServerCommon.Proxy.OperatorLimit.Query, 1));
+                    break;
+                // Unknown letters open without a permission check.
+                default:
+                    break;
+            }
+            SalePlanFinishConditionAction action = new SalePlanFinishConditionAction();
+            action.PageParams["mode"] = mode;
+            action.Form.Ok += new EventHandler<System.ComponentModel.CancelEventArgs>((sender1, e1) =>
+            {
+                // The dialog's PageParams, which hold the mode plus the chosen conditions, are
+                // handed to the query report, not the dialog result.
+                IHashObject result = action.PageParams;
+                new SalePlanFinishQuery() { PageParams = result }.ExecuteMDI();
+            });
+            action.ExecuteModal();
+        }
+    }
+}

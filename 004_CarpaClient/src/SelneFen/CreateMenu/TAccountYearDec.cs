@@ -1,0 +1,29 @@
+using System;
+using Galbenia.Windows.Controls;
+using Galbenia.Collections;
+using SelneFen.Report.finance;
+using SelneFenCommon;
+
+namespace SelneFen.CreateMenu
+{
+    /// <summary>
+    /// Menu entry for the yearly account report. The condition dialog's result gets the current
+    /// user id added.
+    /// </summary>
+    internal class TAccountYearDec : BaseMenu
+    {
+        internal override void ExecuteCreatPage()
+        {
+            AccountYearDecCondAction inputAction = new AccountYearDecCondAction();
+            inputAction.Form.Ok += new EventHandler<System.ComponentModel.CancelEventArgs>((sender1, e1) =>
+            {
+                IHashObject result = inputAction.result;
+                result["operatorid"] = UserInfo.UserID;
+                AccountYearDec refReport = new AccountYearDec();
+                refReport.PageParams = result;
+                refReport.ExecuteMDI();
+            });
+            inputAction.ExecuteModal();
+        }
+    }
+}

@@ -1,0 +1,45 @@
+using System;
+using Galbenia.Windows.Common;
+using Galbenia.Windows.Controls;
+using Galbenia.Collections;
+using SelneFen.Report;
+using Galbenia.Windows.Controls.Extensions;
+using SelneFenScheme.Input;
+using SelneFenCommon.Common;
+using SelneFenCommon;
+
+namespace SelneFen.CreateMenu
+{
+    /// <summary>
+    /// Menu entry for the stock detail report. It asks for one product and one warehouse and passes
+    /// the current user as both operator keys.
+    /// </summary>
+    internal class TPhysicalDetail : BaseMenu
+    {
+        internal override void ExecuteCreatPage()
+        {
+            InputBasePageAction action = new InputBasePageAction();
+            InputMode model = new InputMode();
+            model.DataMode = InputDataMode.Single;
+            model.Units.Add(InputUnit.Unit_Ptype);
+            model.Units.Add(InputUnit.Unit_Ktype);
+            model.Lable.Add(InputUnit.Unit_Cptype);
+            model.Lable.Add(InputUnit.Unit_Ptype);
+            model.Lable.Add(InputUnit.Unit_Ktype);
+            // The "pnoserver" mode name switches the product selector used in the condition
+            // dialog.
+            model.ModeName["Ptype"] = "pnoserver";
+            action.PageParams["mode"] = model;
+            action.Form.Ok += new EventHandler<System.ComponentModel.CancelEventArgs>((sender1, e1) =>
+            {
+                IHashObject result = action.result;
+                result["operator"] = UserInfo.UserID;
+                // Both "operator" and "operatorid" are set because this report receives the user
+                // under both names.
+                result["operatorid"] = UserInfo.UserID;
+                new PhysicalDetail() { PageParams = result }.ExecuteMDI();
+            }); 
+            action.ExecuteModal();
+        }
+    }
+}

@@ -1,0 +1,44 @@
+using System;
+using Galbenia.Windows.Common;
+using Galbenia.Windows.Controls;
+using Galbenia.Collections;
+using SelneFen.Report;
+using Galbenia.Windows.Controls.Extensions;
+using SelneFenScheme.Input;
+using SelneFenCommon.Common;
+using SelneFenCommon;
+
+namespace SelneFen.CreateMenu
+{
+    /// <summary>
+    /// Menu entry for sales allocation. It asks for date, handler, warehouse and Astype, and passes
+    /// the user's permission as lpower.
+    /// </summary>
+    internal class TResultAllocation : BaseMenu
+    {
+        internal override void ExecuteCreatPage()
+        {
+            InputBasePageAction inputAction = new InputBasePageAction();
+            InputMode mode = new InputMode();
+            mode.Units.Add(InputUnit.Unit_Date);
+            mode.Units.Add(InputUnit.Unit_Etype);
+            mode.Units.Add(InputUnit.Unit_Ktype);
+            mode.Units.Add(InputUnit.Unit_Astype);
+            mode.DataMode = InputDataMode.Single;
+            mode.BillMode = InputBillMode.NoBill;
+            inputAction.PageParams["mode"] = mode;
+            inputAction.Form.Ok += new EventHandler<System.ComponentModel.CancelEventArgs>((sender1, e1) =>
+            {
+                IHashObject result = inputAction.result;
+                result["operator"] = UserInfo.UserID;
+                ResultAllocationAction refReport = new ResultAllocationAction();
+                refReport.PageParams = result;
+                // lpower is 1 when the user holds query permission 428 and 0 otherwise. The report
+                // receives the number, not a bool.
+                refReport.PageParams["lpower"] = LimitUtils.Limit(428, GalbeniaServerCommon.Proxy.OperatorLimit.Query, 0) ? 1 : 0;
+                refReport.ExecuteMDI();
+            });
+            inputAction.ExecuteModal();
+        }
+    }
+}

@@ -1,0 +1,16 @@
+using SelneFenCommon;
+
+namespace SelneFen.CreateMenu
+{
+    public class TUpdate7X : BaseMenu
+    {
+        internal override void ExecuteCreatPage()
+        {
+            AppUtilsClient.CheckActiveThrowMessage();
+            UpdateOldDataAction action = new UpdateOldDataAction();
+            // "7X" selects which old-data format the shared upgrade dialog handles.
+            action.PageParams["cmode"] = "7X";
+            action.ExecuteModal();
+        }
+    }
+}

@@ -1,0 +1,17 @@
+using SelneFenCommon;
+using Galbenia.Windows.Controls;
+
+namespace SelneFen.CreateMenu
+{
+    public class TUpdatePJ : BaseMenu
+    {
+        internal override void ExecuteCreatPage()
+        {
+            AppUtilsClient.CheckActiveThrowMessage();
+            UpdateOldDataAction action = new UpdateOldDataAction();
+            // Same upgrade dialog as the "7X" command, switched by the "PJ" mode value.
+            action.PageParams["cmode"] = "PJ";
+            action.ExecuteModal();
+        }
+    }
+}

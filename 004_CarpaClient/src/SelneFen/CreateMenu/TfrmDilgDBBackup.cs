@@ -1,0 +1,22 @@
+using SelneFen.Base;
+using SelneFenCommon;
+
+namespace SelneFen.CreateMenu
+{
+    public class TfrmDilgDBBackup : BaseMenu
+    {
+        internal override void ExecuteCreatPage()
+        {
+            AppUtilsClient.CheckActiveThrowMessage();
+
+            BackUpDataAction action = new BackUpDataAction();
+            // Backs up the database the current user is logged into.
+            action.PageParams["database"] = UserInfo.DataBase;
+            // Opens only if this backup dialog is not already shown.
+            if (Galbenia.Windows.Controls.PageManager.FindPopupForm(action.Form.Url) == null)
+            {
+                action.ExecuteModal();
+            }
+        }
+    }
+}

@@ -1,0 +1,15 @@
+using Galbenia.Windows.Controls;
+
+namespace SelneFen.CreateMenu
+{
+    public class TfrmExportSiData : BaseMenu
+    {
+        internal override void ExecuteCreatPage()
+        {
+            // Export runs with no activation or open-window check.
+            frmExportSiData action = new frmExportSiData();
+            
+            action.ExecuteModal();
+        }
+    }
+}

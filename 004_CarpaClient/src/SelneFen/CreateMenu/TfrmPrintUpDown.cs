@@ -1,0 +1,17 @@
+using Galbenia.Windows.Common;
+using SelneFenCommon;
+
+namespace SelneFen.CreateMenu
+{
+    public class TfrmPrintUpDown : BaseMenu
+    {
+        internal override void ExecuteCreatPage()
+        {
+            // Template transfer requires activation but allows open windows.
+            AppUtilsClient.CheckActiveThrowMessage();
+
+            PrintUpDownOcx printSi = new PrintUpDownOcx();
+            printSi.PrintUpDown();
+        }
+    }
+}

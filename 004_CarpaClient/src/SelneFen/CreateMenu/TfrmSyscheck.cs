@@ -1,0 +1,23 @@
+using Galbenia.Windows.Common;
+using SelneFen.Other;
+using SelneFenCommon;
+using Galbenia.Windows.Controls;
+
+namespace SelneFen.CreateMenu
+{
+    public class TfrmSyscheck : BaseMenu
+    {
+        internal override void ExecuteCreatPage()
+        {
+            // Operator change skips the activation check but still requires all windows closed.
+            UIUtils.CheckError(AppUtilsClient.IsCloseAllForm(), "更换操作员前，请先关闭所有打开的窗口！");
+
+            SysCheckAction action = new SysCheckAction();
+            // Opens only if the operator dialog is not already shown.
+            if (PageManager.FindPopupForm(action.Form.Url) == null)
+            {
+                action.ExecuteModal();
+            }
+        }
+    }
+}

@@ -1,0 +1,33 @@
+using SelneFenCommon.Info;
+using SelneFenCommon.Common;
+using Galbenia.Net;
+using SelneFenCommon;
+using Galbenia.Windows.Controls;
+using Galbenia.Windows.Gaml;
+using GalbeniaServer.Other.EShop.Proxy;
+using Galbenia.Windows.Common;
+using Galbenia.Collections;
+namespace SelneFen.Other.EShop
+{
+    public class EshopVersionAction : PageAction<EshopVersionForm, EshopVersionServiceProxy>
+    {
+        public EshopVersionAction(EshopVersionForm form)
+            : base(form)
+        {
+        }
+
+        public EshopVersionAction()
+        {
+        }
+
+        protected override EshopVersionForm CreateForm()
+        {
+            return GamlReader.LoadForm<EshopVersionForm>("Other/EShop/EshopVersion.gaml");
+        }
+
+        public override void Initialize()
+        {
+            base.Initialize();
+        }
+    }
+}

@@ -1,0 +1,38 @@
+using System.Windows.Controls;
+using SelneFenCommon;
+using Galbenia.Windows.Controls;
+using Galbenia.Windows.Gaml;
+using GalbeniaServer.Other.EShop.Proxy;
+using SelneFenCommon.Common;
+using Galbenia.Windows.Common;
+using GalbeniaServerCommon.Proxy;
+using Galbenia.Collections;
+using Galbenia.Net;
+
+namespace SelneFen.Other.EShop
+{
+    public class GoodsBaseInfoErrorListAction : PageAction<GoodsBaseInfoErrorListForm, GoodsBaseInfoErrorListServiceProxy>
+    {
+        public GoodsBaseInfoErrorListAction(GoodsBaseInfoErrorListForm form)
+            : base(form)
+        {
+        }
+
+        public GoodsBaseInfoErrorListAction()
+        {
+        }
+
+        protected override GoodsBaseInfoErrorListForm CreateForm()
+        {
+            return GamlReader.LoadForm<GoodsBaseInfoErrorListForm>("Other/EShop/GoodsBaseInfoErrorList.gaml");
+        }
+
+        public override void Initialize()
+        {
+            base.Initialize();
+
+            string type = this.PageParams.GetValue<string>("type", string.Empty);
+            Form.FormTitle.Text = type == "b" ? "商品编码更新失败的商品" : "商品数量更新失败的商品";
+        }
+    }
+}

@@ -1,0 +1,1 @@
+namespace SelneFen.Other{public class MxmColumnField{public const string PGQTY="pgqty";public const string PGDETAIL="pgdetail";public const string ISCUT="iscut";public const string OUTPGQTY="outpgqty";public const string ACCEPTQTY="acceptqty";public const string ACCEPTPGQTY="acceptpgqty";public const string OUTQTY="outqty";public const string QTY="qty";}}

@@ -1,0 +1,35 @@
+using Galbenia.Collections;
+using Galbenia.Net;
+using Galbenia.Thirdparty.JSON;
+using Galbenia.Utils;
+using Galbenia.Windows.Controls;
+using SelneFen.Base;
+using SelneFen.Tc;
+using SelneFenCommon.Common;
+using SelneFenCommon.Tc;
+using GalbeniaServer.Common.Tc.Proxy;
+using System.Windows.Controls;
+using System.Windows.Browser;
+using Galbenia.Windows.Controls.Extensions;
+using Galbenia.Utils.Json;
+using System.Windows.Controls.Primitives;
+
+namespace SelneFen.Selector
+{
+    public class FdutypeBaseSelector : GraspSelector
+    {        
+        protected override void Initialize()
+        {
+            base.Initialize();
+            // The selector binds fdutypeid as its value and shows fdufullname, paired with type
+            // name "fdu".
+            this.DefaultDataField = "fdutypeid";
+            this.DefaultDisplayField = "fdufullname";
+        }
+
+        protected override string GetTypeName()
+        {
+            return "fdu";
+        }
+    }
+}

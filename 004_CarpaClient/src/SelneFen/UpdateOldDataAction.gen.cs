@@ -1,0 +1,42 @@
+#pragma warning disable 0169
+#pragma warning disable 1591
+namespace SelneFen
+{
+    using Galbenia.Collections;
+    using Galbenia.Windows.Gaml;
+    using SelneFenScheme.Service;
+    using SelneFenCommon;
+    using SelneFen;
+    using Galbenia.Windows.Controls;
+    using Galbenia.Windows.Extensions;
+    using Galbenia.Windows;
+    using SelneFenScheme.Input;
+    using SelneFenCommon.Common;
+    using GalbeniaServerCommon.Proxy;
+    using SelneFen.Common;
+    using GalbeniaServer.Proxy;
+
+    /// <summary>
+    /// 帐套升级Action
+    /// </summary>
+    public partial class UpdateOldDataAction : Galbenia.Windows.Controls.PageAction<UpdateOldDataForm, GalbeniaServer.Proxy.UpdateOldDataServiceProxy>
+    {
+        public UpdateOldDataAction(UpdateOldDataForm form)
+            : base(form)
+        {
+        }
+
+        public UpdateOldDataAction()
+        {
+        }
+
+        protected override UpdateOldDataForm CreateForm()
+        {
+            // This layout sits at the resource root, not in a subfolder like the other pages.
+            return GamlReader.LoadForm<UpdateOldDataForm>("UpdateOldData.gaml");
+        }
+    }
+
+}
+#pragma warning restore 1591
+#pragma warning restore 0169

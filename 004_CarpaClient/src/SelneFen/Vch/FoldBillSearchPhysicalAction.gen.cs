@@ -1,0 +1,51 @@
+#pragma warning disable 0169
+#pragma warning disable 1591
+namespace SelneFen.Vch
+{
+    using Galbenia;
+    using SelneFen;
+    using Galbenia.Collections;
+    using Galbenia.Windows.Events;
+    using Galbenia.Windows.Gaml;
+    using System.Windows;
+    using SelneFenScheme;
+    using SelneFenCommon;
+    using Galbenia.Windows;
+    using Galbenia.Windows.Common;
+    using SelneFenScheme.Input;
+    using Galbenia.Windows.Controls;
+    using SelneFenScheme.Report;
+    using SelneFen.Tc;
+    using SelneFenCommon.Common;
+    using SelneFenCommon.Logs;
+    using Galbenia.Windows.Controls.Primitives;
+    using System.Windows.Browser;
+    using GalbeniaServerCommon.Proxy;
+    using SelneFen.Report;
+    using SelneFen.Common;
+    using SelneFenScheme.Service;
+    using GalbeniaServer.Proxy;
+    using GalbeniaServer.Vch.Proxy;
+
+    public partial class FoldBillSearchPhysicalAction : Galbenia.Windows.Controls.PageAction<FoldBillSearchPhysicalForm, GalbeniaServer.Vch.Proxy.FoldBillSearchPhysicalServiceProxy>
+    {
+        public FoldBillSearchPhysicalAction(FoldBillSearchPhysicalForm form)
+            : base(form)
+        {
+        }
+
+        public FoldBillSearchPhysicalAction()
+        {
+        }
+
+        protected override FoldBillSearchPhysicalForm CreateForm()
+        {
+            // The layout path is relative to the page resources; a wrong path fails when the form
+            // is first created.
+            return GamlReader.LoadForm<FoldBillSearchPhysicalForm>("Vch/FoldBillSearchPhysical.gaml");
+        }
+    }
+
+}
+#pragma warning restore 1591
+#pragma warning restore 0169

@@ -1,0 +1,13 @@
+using System.Windows;
+using Carpa.Utility;
+using Galbenia.Windows.Controls;
+using Carpa.Silverlight.Framework;
+using Proxy.CarpaServer;
+using Galbenia.Windows.Controls.XiWa;
+
+namespace CarpaClient.Service
+{
+    public partial class SysGnUseCountInputForm : Form
+    {
+    }
+}

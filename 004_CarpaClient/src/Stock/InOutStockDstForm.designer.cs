@@ -1,0 +1,50 @@
+namespace CarpaClient.Stock
+{
+    using System;
+    using System.Diagnostics;
+    using System.Windows;
+    using System.Windows.Browser;
+    using System.Windows.Controls;
+    using System.Windows.Ink;
+    using System.Windows.Markup;
+    using System.Windows.Media.Animation;
+    using Carpa;
+    using Carpa.Action;
+    using Carpa.Data;
+    using Carpa.Resource;
+    using Galbenia.Windows.Controls;
+    
+    /// <summary>
+    /// 类CarpaClient.Stock.InOutStockDstForm 的摘要说明。
+    /// </summary>
+    public class InOutStockDstForm : Form {
+        
+        internal DateEdit startdate;
+
+        internal DateEdit enddate;
+
+        internal XWSelectorEdit Branch;
+
+        internal XWSelectorEdit mKtype;
+
+        internal XWSelectorEdit sPtype;
+
+        internal XWGrid grid;
+        [System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        protected override void InitializeAction() {
+            this.startdate = this.GetControl<Galbenia.Windows.Controls.DateEdit>("startdate");
+            this.enddate = this.GetControl<Galbenia.Windows.Controls.DateEdit>("enddate");
+            this.Branch = this.GetControl<Galbenia.Windows.Controls.XWSelectorEdit>("Branch");
+            this.mKtype = this.GetControl<Galbenia.Windows.Controls.XWSelectorEdit>("mKtype");
+            this.sPtype = this.GetControl<Galbenia.Windows.Controls.XWSelectorEdit>("sPtype");
+            Galbenia.Windows.Controls.Button __button1 = this.GetControl<Galbenia.Windows.Controls.Button>("__button1");
+            this.grid = this.GetControl<Galbenia.Windows.Controls.XWGrid>("grid");
+            Galbenia.Windows.Controls.Button __button2 = this.GetControl<Galbenia.Windows.Controls.Button>("__button2");
+            Galbenia.Windows.Controls.Button __button3 = this.GetControl<Galbenia.Windows.Controls.Button>("__button3");
+            InOutStockDstAction action = ((InOutStockDstAction)(this.Action));
+            __button1.Click += new System.EventHandler(action.ShowData);
+            __button2.Click += new System.EventHandler(action.ShowList);
+            __button3.Click += new System.EventHandler(action.ShowDetail);
+        }
+    }
+}

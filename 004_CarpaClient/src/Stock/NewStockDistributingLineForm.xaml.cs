@@ -1,0 +1,32 @@
+using System.Resources;
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Ink;
+using System.Windows.Media.Animation;
+using Carpa.Silverlight.Framework.Components;
+using CarpaClient.Stock;
+using Galbenia.Windows.Controls;
+using Galbenia.Windows.Controls.Download.Core;
+using Galbenia.Windows.Controls.Utilities;
+using System.Net.NetworkInformation;
+using Beetle.Sl.EditorControl;
+using Carpa.Silverlight.Framework;
+using InputValidator;
+using Galbenia.Windows.Controls.Extensions;
+using Galbenia.Windows.Controls.Themes;
+using Galbenia.Windows.Controls.Material;
+using CarpaClient.Utils;
+using XWChart = Galbenia.Windows.Controls.Material.XWChart;
+
+namespace CarpaClient.Stock
+{
+    /// <summary>
+    /// The attribute registers this form under its display title and binds it to the XAML markup
+    /// path; the class body stays empty because layout and behaviour come from that markup, so the
+    /// path must match the file's location.
+    /// </summary>
+    [FormAction("新终端配送路线图", "./Codes/NewStockDistributingLineForm.xaml", typeof(NewStockDistributingLineForm))]
+    public class NewStockDistributingLineForm : Form
+    {
+    }
+}

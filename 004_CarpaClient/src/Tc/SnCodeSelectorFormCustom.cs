@@ -1,0 +1,13 @@
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Ink;
+using System.Windows.Media.Animation;
+using Galbenia.Windows.Controls;
+
+namespace CarpaClient.Tc
+{
+    public partial class SnCodeSelectorForm
+    {
+
+    }
+}

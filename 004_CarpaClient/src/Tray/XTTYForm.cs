@@ -1,0 +1,9 @@
+using Galbenia.Windows.Gaml;
+using Galbenia.Windows.Controls;
+using System.ServiceModel;
+using Carpa.Collections;
+
+namespace CarpaClient.Tray
+{
+    
+}

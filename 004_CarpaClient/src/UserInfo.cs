@@ -1,0 +1,172 @@
+using System;
+using Galbenia.Windows.Common;
+using Carpa.Collections;
+using Galbenia.Windows.Controls;
+using Galbenia.Windows.Common.Internal;
+using Carpa.Net;
+using System.Windows.Threading;
+using System.Windows.Controls;
+
+namespace CarpaClient
+{
+    /// <summary>
+    /// Cache consumer for the signed-in user's details. The static members read userList, so
+    /// SetData must have run before they are used.
+    /// </summary>
+    public class UserInfo : IClientCacheConsumer
+    {
+        #region 声明常量
+
+        public const string CacheName = "userinfo"; //客户端缓存中键名：用户信息
+
+        #endregion 声明常量
+        #region 声明变量
+
+        private static IHashObject userList;
+
+        #endregion 声明变量
+        #region 接口实现
+
+        /// <summary>
+        /// Accepts only an IHashObject. Any other cached value throws instead of replacing the user
+        /// data.
+        /// </summary>
+        public void SetData(object value)
+        {
+            if (!(value is IHashObject))
+            {
+                throw new Exception(string.Format("不可预期的缓存值", ""));
+            }
+            userList = (IHashObject)value;
+        }
+
+        #endregion 接口实现
+
+        #region 当前用户权限 类型
+
+        /// <summary>销售类型</summary>
+        public static string StypeID
+        {
+            get
+            {
+                return userList.GetValue<string>("stypeid", string.Empty);
+            }
+        }
+
+        /// <summary>锁屏时间</summary> 
+        public static string LockScreenTime
+        {
+            get
+            {
+                return userList.GetValue<string>("lockscreentime", string.Empty);
+            }
+            set
+            {
+                userList["lockscreentime"] = value;
+            }
+        }
+        /// <summary>
+        /// Kept in this process only; it is not stored in the cached user data.
+        /// </summary>
+        static bool isLocking = false;
+        /// <summary>是否锁屏中</summary> 
+        public static bool IsLocking
+        {
+            get
+            {
+                return isLocking;
+            }
+            set
+            {
+                isLocking = value;
+            }
+        }
+        /// <summary>门市名称</summary>
+        public static string SFullName
+        {
+            get
+            {
+                return userList.GetValue<string>("sfullname", string.Empty);
+            }
+        }
+
+        /// <summary>销售最低折扣</summary>
+        public static decimal LowlimtSaleDiscount
+        {
+            get
+            {
+                // Returns 0 when the cache has no value.
+                return userList.GetValue<decimal>("lowlimtSaleDiscount", 0);
+            }
+        }
+
+        /// <summary>采购最低折扣</summary>
+        public static decimal LowlimtBuyDiscount
+        {
+            get
+            {
+                return userList.GetValue<decimal>("lowlimtBuyDiscount", 0);
+            }
+        }
+
+        #endregion 当前用户权限类型
+
+        #region 当前用户基本类型
+
+        /// <summary>现用户编号</summary>
+        public static string UserID
+        {
+            get
+            {
+                return userList.GetValue<string>("userID", string.Empty);
+            }
+        }
+
+        /// <summary>现用户账号</summary>
+        public static string UserCode
+        {
+            get
+            {
+                return userList.GetValue<string>("usercode", string.Empty);
+            }
+        }
+
+        /// <summary>现用户姓名</summary>
+        public static string UserName
+        {
+            get
+            {
+                return userList.GetValue<string>("fullname", string.Empty);
+            }
+        }
+
+        /// <summary>现用户部门编号</summary>
+        public static string DepartmentID
+        {
+            get
+            {
+                return userList.GetValue<string>("dtypeid", string.Empty);
+            }
+        }
+
+        /// <summary>现用户部门名称</summary>
+        public static string DepartmentName
+        {
+            get
+            {
+                return userList.GetValue<string>("departmentname", string.Empty);
+            }
+        }
+
+        /// <summary>是否超级管理员</summary>
+        public static bool IsSuperAdmin
+        {
+            get
+            {
+                // The super administrator is the user with ID "00001".
+                return UserID == "00001";
+            }
+        }
+        #endregion 当前用户基本类型
+    }
+}

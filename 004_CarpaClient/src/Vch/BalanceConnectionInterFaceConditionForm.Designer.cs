@@ -1,0 +1,55 @@
+namespace CarpaClient.Vch {
+    using Galbenia.Windows.Controls;
+    using System;
+
+    public partial class BalanceConnectionInterFaceConditionForm: Galbenia.Windows.Controls.Form {
+        
+        internal Galbenia.Windows.Controls.VPanel schemePanel;
+        
+        internal Galbenia.Windows.Controls.DataGrid SchemeGrid;
+        
+        internal Galbenia.Windows.Controls.Button saveAsScheme;
+        
+        internal Galbenia.Windows.Controls.Button delectScheme;
+        
+        internal Galbenia.Windows.Controls.SpeedButton showScheme;
+        
+        internal Galbenia.Windows.Controls.DateEdit startdate;
+        
+        internal Galbenia.Windows.Controls.DateEdit enddate;
+        
+        internal Galbenia.Windows.Controls.TextEdit InterFaceCode;
+        
+        internal Galbenia.Windows.Controls.DropDownEdit ScaleType;
+        
+        internal Galbenia.Windows.Controls.DropDownEdit EntryCodeFormat;
+        
+        internal Galbenia.Windows.Controls.DropDownEdit SendPrice;
+        
+        internal Galbenia.Windows.Controls.XWSelectorEdit Comment;
+        
+        internal Galbenia.Windows.Controls.Button defaultScheme;
+
+        [System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        protected override void InitializeAction() {
+            this.schemePanel = this.GetControl<Galbenia.Windows.Controls.VPanel>("schemePanel");
+            this.SchemeGrid = this.GetControl<Galbenia.Windows.Controls.DataGrid>("SchemeGrid");
+            this.saveAsScheme = this.GetControl<Galbenia.Windows.Controls.Button>("saveAsScheme");
+            this.delectScheme = this.GetControl<Galbenia.Windows.Controls.Button>("delectScheme");
+            this.showScheme = this.GetControl<Galbenia.Windows.Controls.SpeedButton>("showScheme");
+            this.startdate = this.GetControl<Galbenia.Windows.Controls.DateEdit>("startdate");
+            this.enddate = this.GetControl<Galbenia.Windows.Controls.DateEdit>("enddate");
+            this.InterFaceCode = this.GetControl<Galbenia.Windows.Controls.TextEdit>("InterFaceCode");
+            this.ScaleType = this.GetControl<Galbenia.Windows.Controls.DropDownEdit>("ScaleType");
+            this.EntryCodeFormat = this.GetControl<Galbenia.Windows.Controls.DropDownEdit>("EntryCodeFormat");
+            this.SendPrice = this.GetControl<Galbenia.Windows.Controls.DropDownEdit>("SendPrice");
+            this.Comment = this.GetControl<Galbenia.Windows.Controls.XWSelectorEdit>("Comment");
+            this.defaultScheme = this.GetControl<Galbenia.Windows.Controls.Button>("defaultScheme");
+            Galbenia.Windows.Controls.Button __button1 = this.GetControl<Galbenia.Windows.Controls.Button>("__button1");
+            BalanceConnectionInterFaceConditionAction action = ((BalanceConnectionInterFaceConditionAction)(this.Action));
+            this.ScaleType.Change += new System.EventHandler(action.doScaleTypeChange);
+            this.EntryCodeFormat.Change += new System.EventHandler(action.doEntryCodeChange);
+            __button1.Click += new System.EventHandler(action.doConfirm);
+        }
+    }
+}

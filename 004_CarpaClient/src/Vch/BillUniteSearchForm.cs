@@ -1,0 +1,27 @@
+using Galbenia.Windows.Controls.XiWa;
+using Proxy;
+using Galbenia.Windows.Controls;
+using CarpaClient;
+using CarpaClient.Utils;
+using com.y2t.visifire.core.fx;
+using VfcSL.gauges;
+using VfcSL.core;
+using System.Windows;
+using System.Windows.Controls;
+using Carpa.BaseOcx;
+
+namespace CarpaClient.Vch
+{
+	/// <summary>
+	/// 单据联查的界面
+	/// </summary>
+	public partial class BillUniteSearchForm : Form
+	{
+		/// <summary>
+		/// The body is empty because controls and handlers are connected in InitializeAction.
+		/// </summary>
+		public BillUniteSearchForm()
+		{
+		}
+	}
+}

@@ -1,0 +1,25 @@
+using System.Windows.Controls;
+using Galbenia.Windows.Common;
+using Galbenia.Windows.Controls;
+using Galbenia.Windows.Gaml;
+using System.Windows;
+using Galbenia.Windows.Common.Command;
+namespace CarpaClient.Vch
+{
+    public partial class BuyInvoiceBillAction
+    {
+        public BuyInvoiceBillAction(BuyInvoiceBillForm form)
+            : base(form)
+        {
+        }
+
+        public BuyInvoiceBillAction()
+        {
+        }
+
+        protected override BuyInvoiceBillForm CreateForm()
+        {
+            return GamlReader.LoadForm<BuyInvoiceBillForm>("Vch/BuyInvoiceBill.gaml");
+        }
+    }
+}

@@ -1,0 +1,15 @@
+using CarpaServer.Common;
+using CarpaClient.QP.Vch;
+namespace CarpaClient.Vch
+{
+    /// <summary>
+    /// One error line with item and warehouse ids; serial defaults to empty.
+    /// </summary>
+    public class ErrorDetail:ObjectHashMapper
+    {
+        public string ptypeid;
+        public string ktypeid;
+
+        public string serial = "";
+    }
+}

@@ -1,0 +1,472 @@
+using System;
+using System.Linq;
+using System.Collections;
+using System.Collections.Generic;
+using System.Data;
+using System.Windows;
+using System.Windows.Controls;
+using System.ComponentModel;
+
+using Carpa.Net;
+using Galbenia.Serialization;
+using Carpa.Exceptions;
+using Carpa.Logging;
+using Carpa.Collections;
+using Galbenia.Windows.Controls;
+using Galbenia.Windows.Controls.Outlook;
+using Galbenia.Windows.Common;
+using Galbenia.Windows.Controls.Printing;
+using Galbenia.Windows.Controls.Data;
+using Galbenia.Windows.Controls.Layout;
+using Proxy.CarpaServer;
+//原"CarpaClient.Common"
+using CarpaClient;
+using CarpaClient.Common;
+using CarpaClient.Plug;
+//机构
+using CarpaClient.Plug.BI.Branch;
+using CarpaClient.Vch;
+using CarpaClient.SCM.BaseInfo.Goods;
+using CarpaClient.SCM.BaseInfo.Store;
+using CarpaClient.Handlers;
+using CarpaClient.Utils;
+using CarpaClient.PromoForBill;
+using CarpaClient.QP.Stat;
+
+using ChannelServices = CarpaClient.Handlers.ChannelServices;
+using CarpaClient.Handlers.SCM.QP.RptForm;
+using Galbenia.Windows.Controls.DataDictTree;
+using CarpaClient.QP.PublicSrv;
+using CarpaClient.Base;
+using CarpaClient.Handlers.VchStand;
+
+namespace CarpaClient.Vch
+{
+    /// <summary>
+    ///  商品单据
+    /// </summary>
+    public partial class SaleBillAction : GoodsBillAction<SaleBillForm, CarpaServer.Vch.Proxy.SaleBillServiceProxy>, IPromoBill
+    {
+        public void doLoadOrder(object sender, EventArgs e)
+        {
+
+            doClearLoadOrderData();
+            GoodsBillUI ui = Pack;
+            var grid = ui.Grid;
+            var bill = Pack.Form.SaveData(true).Clone();
+
+            LoadOrderBillAction dlg = ObjectFactory.Create<LoadOrderBillAction>(typeof(LoadOrderBillAction), new object[] { });
+            //传递的参数信息
+            HashObject param = new HashObject();
+            UIUtils.CheckError(string.IsNullOrEmpty(bill.GetValue<string>("stypeid")) && SysData.IfSType, "请先选择分支机构！");
+            param.Add("billType", (Pack.BillType == CarpaServer.Common.Proxy.BillType.sale11 ? "300" : "301"));
+            param.Add("dealbtypeid", bill.GetValue<string>("dealbtypeid", ""));//真实往来单位
+            param.Add("dealbname", bill.GetValue<string>("dealbname", ""));//真实往来单位名称
+
+            //2011-5-26 把分支机构传过去
+            param.Add("sfullname", bill.GetValue<string>("sfullname"));
+            param.Add("stypeid", bill.GetValue<string>("stypeid"));
+            //2011-10-17,55523
+            param.Add("ktypeid", bill.GetValue<string>("ktypeid"));
+            param.Add("kfullname", bill.GetValue<string>("kfullname"));
+            //2011-12-13 base:62056 将原始单据类型带入订单录单据选择窗口
+            param.Add("oldbilltype", 11);
+
+            if (Pack.Currency != null)
+            {
+                bool cidisreadonly = !(Pack.hdnGridReadOnly == null || Pack.hdnGridReadOnly.Value == null) ? Pack.hdnGridReadOnly.Value.ToString() != "1" : true;//币别是否可编辑
+                param.Add("cid", Pack.Currency.Value);
+                param.Add("fullname", Pack.Currency.Text);
+                param.Add("cidisreadonly", (Pack.Currency.IsReadOnly && cidisreadonly) || !SysData.IsForeignCurrency ? "1" : "0");
+            }
+            else
+            {
+
+                param.Add("cidnotexist", "1");
+            }
+            param.CopyTo(dlg.PageParams);
+            dlg.ExecuteModal();
+            dlg.Form.Ok += new EventHandler<CancelEventArgs>(this.mod);
+        }
+
+        private void doClearLoadOrderData()
+        {
+            if (!UserConfig.ClearOldBill)
+                return;
+            var details = ((DataGrid)Form.Grid).SaveData();
+            IList values = new HashObjectList();
+            if (details != null && details.Count > 0)
+            {
+                for (int i = 0; i < details.Count; i++)
+                {
+                    IHashObject d = details[i] as IHashObject;
+                    if (d != null && d.Count > 0)
+                    {
+                        if (d.ContainsKey("sourcedata") && d.GetValue<string>("sourcedata", "").Equals("order"))
+                        {
+                            continue;
+                        }
+                        if (d.ContainsKey("orderid") && d.GetValue<int>("orderid", -1) > 0)
+                        {
+                            continue;
+                        }
+                        values.Add(d);
+                    }
+                }
+            }
+            ((DataGrid)Form.Grid).DataSource = values;
+
+        }
+
+        /// <summary>
+        /// 调入订单的处理
+        /// </summary>
+        /// <param name="loadBill"></param>
+        private void _doLoadOrderBillData(DataGrid grid, IHashObject loadBill, CarpaServer.Vch.Proxy.SaleBillServiceProxy saleBillService)
+        {
+            UIUtils.CheckError(loadBill == null, "没有找到订单!");
+            var form = Pack.Form;
+            IHashObject bill = form.SaveData().Clone();//当前编辑中的单据
+
+            //bill：HashObject类型，加载订单前已输入的数据
+            decimal? tax = (decimal?)bill.GetValue<decimal?>("tax");
+
+            bool reGetBillcode = false;
+            if (string.IsNullOrEmpty(bill.GetValue<string>("stypeid")) && !string.IsNullOrEmpty(loadBill.GetValue<string>("stypeid")))
+            {
+                reGetBillcode = true;
+            }
+            if (!reGetBillcode && string.IsNullOrEmpty(bill.GetValue<string>("ktypeid")) && !string.IsNullOrEmpty(loadBill.GetValue<string>("ktypeid")))
+            {
+                //来自不同公司的业务员，可能业务员代码不同，导致不能选业务员，所以要重新获取单据单号
+                reGetBillcode = new CarpaServer.Vch.Proxy.BillPublicServiceProxy().BillIfReGetBillCode(Convert.ToInt32(Pack.BillTypeEdit.Value), "仓库编号");
+            }
+            if (!reGetBillcode && string.IsNullOrEmpty(bill.GetValue<string>("etypeid")) && !string.IsNullOrEmpty(loadBill.GetValue<string>("etypeid")))
+            {
+                //来自不同公司的业务员，可能业务员代码不同，导致不能选业务员，所以要重新获取单据单号
+                reGetBillcode = new CarpaServer.Vch.Proxy.BillPublicServiceProxy().BillIfReGetBillCode(Convert.ToInt32(Pack.BillTypeEdit.Value), "经手人编号");
+            }
+            if (!string.IsNullOrEmpty(loadBill.GetValue<string>("btypeid")))
+            {
+                bill["alertday"] = string.IsNullOrEmpty(loadBill.GetValue<string>("arlimittime")) ? null : (loadBill.GetValue<decimal>("arlimittime") == 0 ? null : loadBill["arlimittime"]);
+            }
+            //会员卡号、会员折扣、会员备注
+            bill["vipcardno"] = null;
+            bill["vipcardkl"] = null;
+            bill["vipcardnote"] = null;
+
+            //2012-3-1 base:60237 保留单据原有的业务员
+            string file = bill.GetValue<string>("etypeid");
+            AppUtils._copyTo(loadBill, ref bill);
+            bill["etypeid"] = file;
+            if (UserConfig.CarryJsr)
+            {
+                string employID = loadBill.GetValue<string>("etypeid");
+                if (!Service.ValidEtypeIsDelete(employID))  //加载订单前判断销售单据经手人是否已经删除
+                {
+                    bill["etypeid"] = loadBill.GetValue<string>("etypeid");
+                    bill["efullname"] = loadBill.GetValue<string>("efullname");
+                }
+            }
+            bill["tax"] = loadBill["tax"];//回车税率
+            bill["discount"] = loadBill["discount"];//回车扣率
+            bill["rate"] = loadBill["rate"];//回车汇率
+            bill["sysrow"] = loadBill["sysrow"];//回车单据的显示顺序
+
+            IList loadDetails = (IList)bill["details"];//详细货品信息
+            int max = grid.MaxRowCount;
+            //订单明细记录的行数超出单据最大行数时，只取单据最大行数的明细记录
+            string alertContext = "调入的订单总行数" + loadDetails.Count + "大于单据设置的总行数" + max + "\n系统将截取" + max + "行后面的数据！\n若实际应用需要超过行数限制，请分成两张或多张单据进行处理！";
+            UIUtils.CheckAlert(loadDetails.Count > max, alertContext);
+
+            HashObjectList details = new HashObjectList();
+
+            int i;
+            IHashObject detail;
+
+            //2012-2-22 订单享赠市场导致赠出数量大于实有数量
+            //供出来订单如果是赠品 提示信息种类要剔除出去 begin
+
+            IList Einfo;    //从服务器那里带回的经手人信息
+            Einfo = Service.GetEmployeeInfo(loadBill.GetValue<string>("etypeid"));
+            for (i = 0; i < max && i < loadDetails.Count; i++)
+            {
+                detail = loadDetails[i] as IHashObject;
+                DataCalc(detail);
+                if (detail.GetValue<int>("isgift", 0).Equals(1))
+                    detail["pricesource"] = "";  //订单所载入的赠品，取不到价格，用户选择传上去的赠品会按赠品取折后价显示
+
+                //计算账面数量的时候没有计算订单存量
+                if (!this.isMulKtype)
+                {
+                    GetAccountQty(detail);  //根据商品、仓库、批次、序列号、生产批号取得对应的现存量
+                }
+
+                //设置经手人，取订单上的数据
+                if (Einfo.Count > 0)
+                {
+                    detail["etypeid"] = loadBill.GetValue<string>("etypeid");
+                    detail["eusercode"] = (Einfo[0] as IHashObject).GetValue<string>("usercode", "");
+                    detail["efullname"] = (Einfo[0] as IHashObject).GetValue<string>("fullname", "");
+                }
+                details.Add(detail); //2012-1-10 订单享赠市场导致赠出数量大于实有数量
+            }
+            //订单享赠市场导致赠出数量大于实有数量 end
+
+            //服务器端计算现存量的处理
+            IList details1;
+            if (this.isMulKtype)
+            {
+                details1 = this.Service.GridPtypeChangeQueryAccountQtyIfUseMulKtype(loadDetails);
+                if (details1 != null)
+                {
+                    if (details1.Count == details.Count)
+                    {
+                        if (loadDetails.Count > 0)
+                        {
+                            for (i = 0; i < details.Count; i++)
+                            {
+                                details[i]["accountqty"] = (details1[i] as HashObject)["qty"];
+                            }
+                        }
+                    }
+                }
+            }
+
+            IHashObject mulBill = bill;
+            if (reGetBillcode)
+            {
+                bill["details"] = null;
+
+                mulBill = saleBillService.SaleLoadOrderReGetBillCode(bill);
+                mulBill["details"] = details;
+            }
+            else
+            {
+                mulBill["details"] = details; //2012-1-10 订单享赠市场导致赠出数量大于实有数量
+            }
+
+            //客户单号根据往来单位重取
+            //bug60848:单据保存时“客户号”仍旧沿用引入时候得客户号
+            if (Pack.UserConfigHash.GetValue<string>("ifmulticode") == "1")
+            {
+                //此处先取业务对象的值，业务对象为空时，才取订单的往来单位
+                var dealbtypeid = ((EditControl)base.Form.Btype).Value.ToString();
+                if (string.IsNullOrEmpty(dealbtypeid))
+                {
+                    dealbtypeid = loadBill["dealbtypeid"].ToString();
+                }
+                var customerCode = this.Service.GetCustomerCode(dealbtypeid, (IList)((IHashObject)mulBill)["details"]);
+
+                ((IHashObject)mulBill)["details"] = customerCode;
+            }
+
+            var multatype = mulBill.GetValue<IList>("multatype");
+
+            if ((multatype != null) && (multatype.Count > 0))
+            {
+                var multatypeHelphash = from item in multatype.Cast<IHashObject>()
+                                        where item.GetValue<string>("nid") != "34"//账户类型是预收和应收特殊账户的时候不载入
+                                        select item;
+                if ((multatypeHelphash == null) || (multatypeHelphash.Count() == 0))
+                {
+                    mulBill["multatype"] = null;
+                    mulBill["ntotalinmoney"] = null;
+                    mulBill["nid"] = null;
+                    mulBill["afullname"] = null;
+                }
+                else
+                {
+                    mulBill["multatype"] = multatypeHelphash.ToList();
+                    mulBill["ntotalinmoney"] = multatypeHelphash.Sum(item => item.GetValue<decimal>("ntotalmoney"));
+                    if (multatypeHelphash.Count() == 1)
+                    {
+                        mulBill["nid"] = multatypeHelphash.ToList()[0].GetValue<int>("nid");
+                        mulBill["afullname"] = multatypeHelphash.ToList()[0].GetValue<string>("afullname");
+                    }
+                    else
+                    {
+                        mulBill["nid"] = -99999;
+                        mulBill["afullname"] = "【多账户】";
+                    }
+                }
+            }
+            else
+            {
+                //多账户===》单账户 置空
+                mulBill["nid"] = null;
+                mulBill["afullname"] = null;
+                mulBill["ntotalinmoney"] = null;
+            }
+            doRefreshStockCargoData(mulBill);  //按照单据表头仓库载入明细里面的货位
+
+            doAccountQty(mulBill);  // 2012-3-9 base:61166销售订单载入明细，账面数量算多一次
+
+            //计算订单金额
+            IHashObject bhash = new HashObject();
+            bhash = getNCustomerTotal_S(mulBill);
+
+            mulBill["ncustomertotal"] = bhash.GetValue<decimal>("ncustomertotal", 0).ToTotal();
+
+            form.DataSource = mulBill;
+            base.Form.ncustomertotal.Label = bhash.GetValue<int>("isrmb", 0) == 1 ? "订金总额（本币）:" : "订金总额（原币）:";
+
+            doSetRelaceText(mulBill);
+        }
+        /// <summary>
+        /// 按照单据表头仓库载入明细里面的货位
+        /// </summary>
+        /// <param name="bill"></param>
+        private void doRefreshStockCargoData(IHashObject bill)
+        {
+            IHashObject sbill = bill;
+            string ktypeid = sbill.GetValue<string>("ktypeid");
+
+            if (!isMulKtype && !UserConfig.mngcargospace)
+            {
+                //2010-5-11 判断单据头上的仓库如果为空
+                if (!string.IsNullOrEmpty(ktypeid))
+                {
+                    var dtCargo = Service.GetKtypeCargo(ktypeid);
+                    var dtCargodetails = (IList)sbill["details"];
+                    for (var i = 0; i < dtCargodetails.Count; i++)
+                    {
+                        var d = (IHashObject)dtCargodetails[i];
+                        d["ktypeid"] = ktypeid;
+                        d["kfullname"] = sbill.GetValue<string>("kfullname");//2012-4-5 赋值 订单的仓库名称，为了显示名称
+                        d["cargoid"] = (dtCargo[0] as IHashObject).GetValue<int>("cargoid", 0);//表头仓库的默认货位外，放到明细
+                        d["cargofullname"] = (dtCargo[0] as IHashObject).GetValue<string>("fullname", "");
+                    }
+                }
+            }
+            else if (!isMulKtype && UserConfig.mngcargospace)
+            {
+                if (!string.IsNullOrEmpty(ktypeid))
+                {
+                    var dtCargo = Service.GetKtypeCargo(ktypeid);
+                    var dtCargodetails = (IList)sbill["details"];
+                    for (var i = 0; i < dtCargodetails.Count; i++)
+                    {
+                        var d = (IHashObject)dtCargodetails[i];
+                        var allowKtypeid = d.GetValue<string>("ktypeid");
+                        if (allowKtypeid != ktypeid)
+                        {
+                            d["ktypeid"] = ktypeid;
+                            d["kfullname"] = sbill.GetValue<string>("kfullname");
+                            d["cargoid"] = (dtCargo[0] as IHashObject).GetValue<int>("cargoid", 0);//表头仓库的默认货位外，放到明细
+                            d["cargofullname"] = (dtCargo[0] as IHashObject).GetValue<string>("fullname", "");
+                        }
+                    }
+                }
+            }
+        }
+
+        //取得订单金额
+        private IHashObject getNCustomerTotal_S(IHashObject bill)
+        {
+            IHashObject sbill = bill;
+            IList dtDetailSource = (IList)sbill["details"];
+            string orderIdlist = string.Empty;
+            for (var i = 0; i < dtDetailSource.Count; i++)
+            {
+                var d = (IHashObject)dtDetailSource[i];
+                string orderid = d.GetValue<string>("orderid");
+                if (!string.IsNullOrEmpty(orderid))
+                    orderIdlist += orderid + ",";
+            }
+
+            if (!string.IsNullOrEmpty(orderIdlist))
+                orderIdlist = orderIdlist.Substring(0, orderIdlist.LastIndexOf(","));
+
+            IHashObject ncustmerMap = new HashObject();
+            ncustmerMap = Service.GetNCustomerTotal_S(orderIdlist);
+            return ncustmerMap;
+        }
+
+        private void GetAccountQty(IHashObject billDetail)
+        {
+            string ktypeid = billDetail.GetValue<string>("ktypeid");
+            if (string.IsNullOrEmpty(billDetail.GetValue<string>("ktypeid")) || !this.isMulKtype) ktypeid = ((EditControl)base.Form.Stock).Value == null ? "" : ((EditControl)base.Form.Stock).Value.ToString(); //单据表体不是多仓库或者档案不是多仓库则就用表头的仓库
+            if (!string.IsNullOrEmpty(billDetail.GetValue<string>("typeid")) && !string.IsNullOrEmpty(ktypeid))
+            {
+                if (!this.isMulKtype) return;
+                billDetail["accountqty"] = Service.GridPtypeChangeQueryAccountQty(billDetail.GetValue<string>("typeid"), ktypeid);
+            }
+        }
+
+        /// <summary>
+        /// 获取行内仓库
+        /// </summary>
+        /// <param name="billDetail"></param>
+        private void GetKtypeidPtypid(IHashObject billDetail)
+        {
+            String ktypeid = billDetail.GetValue<string>("ktypeid");
+            if (string.IsNullOrEmpty(billDetail.GetValue<string>("ktypeid")) || !this.isMulKtype) ktypeid = ((EditControl)base.Form.Stock).Value == null ? "" : ((EditControl)base.Form.Stock).Value.ToString(); //单据表体不是多仓库或者档案不是多仓库则就用表头的仓库
+        }
+
+        private void GetAccountQty()
+        {
+            IList data = ((DataGrid)Form.Grid).DataSource;
+            string ktypeid = ((EditControl)Form.Stock).Value == null ? "" : ((EditControl)Form.Stock).Value.ToString(); //仓库
+            IList details = Service.KtypeChangeQueryAccountQty(data, ktypeid);
+
+            ((DataGrid)Form.Grid).DataSource = details;
+        }
+
+        #region 促销单相关
+
+        public override void QueryPtypeVipDiscountPrice(IList bill, string vipCountType, decimal CardTypeDiscount, WebServiceSucceedEventHandler<IList> onSuccess)
+        {
+            Service.QueryPtypeVipDiscountPrice(bill, vipCountType, CardTypeDiscount, onSuccess);
+        }
+
+        #endregion
+
+        public void doShowHisSaleInfo(object sender, EventArgs e)
+        {
+            new CarpaClient.QP.Stat.StatUtils().doShowHisSaleInfo(((DataGrid)Form.Grid).SelectedRowData, ((EditControl)Form.Btype).Value.ToString(), Form, ((EditControl)Form.Subsite).Value.ToString(), ((EditControl)Form.BillType).Value.ToString());
+        }
+
+        public void doShowVkInfo(object sender, EventArgs e)
+        {
+            new CarpaClient.QP.Stat.StatUtils().doShowVkInfo(((DataGrid)Form.Grid).SelectedRowData, Form, "", ((EditControl)Form.BillType).Value.ToString(), ((EditControl)Form.Subsite).Value.ToString());
+        }
+
+        #region 销售页面保存检查
+
+        /// <summary>
+        /// 销售页面检查
+        /// </summary>
+        /// <param name="row"></param>
+        /// <returns> bool</returns>
+        public bool checkGridDetail(BillDetail row)
+        {
+            string strValue = "第{0}行明细没有填写";
+            string filed = "";
+
+            filed = string.Format(strValue, (row.__rowIndex + 1));
+            var d = new Dictionary<string, bool>();
+            d.Add(filed + "商品！", string.IsNullOrEmpty(row.fullname));
+            d.Add(filed + "数量！", AppUtils.IsNullOrZero(row.qty));
+            d.Add(filed + "单价！", (AppUtils.IsNullOrZero(row.price) && (row.price != 0 || row.price == null)) ? ((EditControl)base.Form.costSaleCheck).Value.ToString().ToLower() == "False".ToLower() : false);
+            d.Add(filed + "税后单价！", (AppUtils.IsNullOrZero(row.taxprice) && (row.taxprice != 0 || row.taxprice == null)) ? ((EditControl)base.Form.costSaleCheck).Value.ToString().ToLower() == "False".ToLower() : false);
+            d.Add(filed + "折后单价！", (AppUtils.IsNullOrZero(row.discountprice) && (row.discountprice != 0 || row.discountprice == null)) ? ((EditControl)base.Form.costSaleCheck).Value.ToString().ToLower() == "False".ToLower() : false);
+            d.Add(filed + "扣率！", AppUtils.IsNullOrZero(row.discount));
+            d.Add(filed + "扣率，且系统要求大于0小于10！", row.discount >= Convert.ToDecimal(10) || row.discount <= Convert.ToDecimal(0));
+            d.Add(filed + "税率！", AppUtils.IsNullOrZero(row.tax) && row.tax != Convert.ToDecimal(0));
+            d.Add(filed + "金额！", (AppUtils.IsNullOrZero(row.nsaletotal) && (row.nsaletotal != 0 || row.nsaletotal == null)) ? ((EditControl)base.Form.costSaleCheck).Value.ToString() == "0" : false);
+            d.Add(filed + "折后金额！", (AppUtils.IsNullOrZero(row.discounttotal) && (row.discounttotal != 0 || row.discounttotal == null)) ? ((EditControl)base.Form.costSaleCheck).Value.ToString() == "0" : false);
+            d.Add(filed + "含税金额！", (AppUtils.IsNullOrZero(row.taxtotal) && (row.taxtotal != 0 || row.taxtotal == null)) ? ((EditControl)base.Form.costSaleCheck).Value.ToString() == "0" : false);
+            ClientBillUtils.CheckGridNunitRate(row, d, 0);
+
+            // 如果验证出错
+            if (AppUtils.CheckErrorTip(d))
+            {
+                return false;
+            }
+            return true;
+        }
+
+        #endregion
+    }
+}

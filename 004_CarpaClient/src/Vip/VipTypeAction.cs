@@ -1,0 +1,52 @@
+using System;
+using System.Windows;
+using System.Windows.Controls;
+
+using Carpa.Client;
+using Carpa.Client.Proxy;
+using Galbenia.Windows.Gaml;
+using Galbenia.Windows.Controls;
+using Galbenia.Windows.Global;
+using Galbenia.Windows.Resource;
+using Galbenia.Windows.Common;
+
+using Carpa.Collections;
+
+using DictOptions = Galbenia.Windows.Controls.ControlOption;
+
+
+namespace CarpaClient.Vip
+{
+	/// <summary>
+	/// Page for membership card types; its behaviour is set up when the gaml form loads.
+	/// </summary>
+	public class VipTypeAction : PageAction<VipTypeForm, CarpaServer.Vip.Proxy.VipTypeServiceProxy>
+	{
+		#region Action
+		public override void Initialize()
+		{
+
+			base.Initialize();
+
+			
+			
+		}			
+		#endregion
+		#region Event
+		
+		#endregion
+		#region Gaml
+		public VipTypeAction(VipTypeForm form)
+			: base(form)
+		{
+		}
+		public VipTypeAction()
+		{
+		}
+		protected override VipTypeForm CreateForm()
+		{
+			return GamlReader.LoadForm<VipTypeForm>("Vip/VipType.gaml");
+		}
+		#endregion
+	}
+}

@@ -1,0 +1,18 @@
+using System.Web;
+using Galbenia.XiWa.Script;
+using Galbenia.Web.Ajax;
+using Galbenia.Web.Script;
+using Carpa.Security;
+
+namespace CarpaServer.Account
+{
+    [NeedLogin]
+    public class OutDateGetInputService : PageService
+    {
+        public override void Initialize()
+        {
+            base.Initialize();
+
+        }
+    }
+}

@@ -1,0 +1,24 @@
+using System.Web;
+
+using Galbenia.Web.Common;
+using Galbenia.Web.Script;
+using Galbenia.Web.Ajax;
+using Galbenia.Web.Server.Ajax;
+using Galbenia.Web.Server;
+using CarpaServer;
+
+namespace CarpaServer.Attendance
+{
+    /// <summary>
+    /// 考勤策略设置
+    /// </summary>
+    [NeedLogin]
+    public class AttendanceLimitSetupService : PageService
+    {
+        public override void Initialize()
+        {
+            base.Initialize();
+
+        }
+    }
+}

@@ -1,0 +1,19 @@
+using System.Web;
+using CarpaServer.AC;
+using CarpaServer.Common;
+using Galbenia.Web.Script;
+using Galbenia.Web.Ajax.Permissions;
+using Audit = JaltaVio.PR.CheckRGMAC.Common;
+using Galbenia.Web.Security;
+
+namespace CarpaServer.Auditing
+{
+    [NoNeedLogin]
+    public class AuditingBillInputService : Galbenia.Web.Ajax.PageService
+    {
+        public override void Initialize()
+        {
+            base.Initialize();
+        }
+    }
+}

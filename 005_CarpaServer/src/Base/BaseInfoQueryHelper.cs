@@ -1,0 +1,17 @@
+using Galbenia.Web.Utils;
+using Galbenia.XiWa.Script;
+using Galbenia.Web.Script;
+
+namespace CarpaServer.Base
+{
+    public class BaseInfoQueryHelper
+    {
+        /// <summary>
+        /// 构造函数
+        /// </summary>
+        public BaseInfoQueryHelper()
+        {
+        }
+
+    }
+}

@@ -1,0 +1,43 @@
+using System;
+using System.Data;
+using Galbenia.Web;
+using Galbenia.Web.Ajax;
+using Galbenia.Web.Script;
+using Galbenia.XiWa.Script;
+
+namespace CarpaServer.GiveBill
+{
+    [NeedLogin]
+    public class PTypeGiveMeListService : PageService
+    {
+        public override void Initialize()
+        {
+            base.Initialize();
+            base.Context["PTypeGiveMeListDataSource"] = new PTypeGiveMeListDataSource(base.PageParams);
+        }
+    }
+
+    /// <summary>
+    /// PTypeGiveMeLis 的摘要说明
+    /// </summary>
+    [Serializable]
+    public class PTypeGiveMeListDataSource : XWDbPagerDataSource
+    {
+        public PTypeGiveMeListDataSource(IHashObject pageParams)
+            : base(UserInfo.ConnectionString)
+        {
+            queryParams = pageParams;
+            queryParams["OperatorId"] = UserInfo.UserID;
+        }
+        protected override DataTable DoQuery(DbHelper dbHelper)
+        {
+            return AppUtilsFunction.ExecuteProcedure("Web_QueryPTypeGiveMeList", queryParams);
+        }
+
+        public override void AddSummaryItems(SummaryItemCollection items)
+        {
+            items.Add("qty");
+            items.Add("costtotal");
+        }
+    }
+}

@@ -1,0 +1,17 @@
+namespace CarpaServer.Help
+{
+    using Galbenia.Web.Ajax;
+    using Galbenia.Web.Script;
+
+    /// <summary>
+    /// Page without login and without server logic beyond base setup.
+    /// </summary>
+    [NoNeedLogin]
+    public class MediaMainService : PageService
+    {
+        public override void Initialize()
+        {
+            base.Initialize();
+        }
+    }
+}

@@ -1,0 +1,13 @@
+using Galbenia.Web.Ajax;
+using Galbenia.Web.Script;
+
+namespace CarpaServer
+{
+    public class MyDefault
+	{
+		public MyDefault()
+		{
+
+		}
+	}
+}

@@ -1,0 +1,16 @@
+using Galbenia.Web.Ajax;
+
+namespace CarpaServer.PtypeBuyAnalysis
+{
+    /// <summary>
+    /// Input page with no server data beyond base initialization.
+    /// </summary>
+    [NeedLogin]
+    public class PtypeBuyAnalysisInputService : PageService
+    {
+        public override void Initialize()
+        {
+            base.Initialize();
+        }
+    }
+}

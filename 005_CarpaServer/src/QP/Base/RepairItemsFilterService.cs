@@ -1,0 +1,18 @@
+using Galbenia.Web.Ajax;
+using Galbenia.Web.AjaxPro.Contexts;
+
+using Galbenia.Web.Script;
+using Galbenia.XiWa.Script;
+
+namespace CarpaServer.QP.Base
+{
+    [NoNeedLogin]
+    public class RepairItemsFilterService : PageService
+    {
+        public override void Initialize()
+        {
+            base.Initialize();
+        }
+
+    }
+}

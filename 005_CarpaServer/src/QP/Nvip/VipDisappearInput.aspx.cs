@@ -1,0 +1,30 @@
+using System.Web;
+using System.Web.Security;
+using System.Web.UI;
+using System.Web.UI.WebControls;
+using System.Web.UI.WebControls.WebParts;
+
+using Odac;
+using Odac.Common;
+using Odac.Exception;
+using Odac.Data;
+
+using Galbenia.Web.Ajax;
+using Galbenia.Web.Data;
+using Galbenia.Web.Script;
+
+namespace CarpaServer.QP.Nvip
+{
+    // vip会员卡失效性录入
+    [NeedLogin]
+    public class VipDisappearInputService : PageService
+    {
+        /// <summary>
+        /// Only the base setup runs. This page adds no Context values or web methods.
+        /// </summary>
+        public override void Initialize()
+        {
+            base.Initialize();
+        }
+    }
+}

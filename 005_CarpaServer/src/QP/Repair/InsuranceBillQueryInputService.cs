@@ -1,0 +1,19 @@
+using Galbenia.Web.Ajax;
+using Galbenia.Web.AjaxPro.Contexts;
+using Galbenia.Web.Script;
+using Galbenia.XiWa.Script;
+using CarpaServer.Vch;
+
+namespace CarpaServer.QP.Repair
+{
+    [NeedLogin]
+    public class InsuranceBillQueryInputService : PageService
+    {
+        public override void Initialize()
+        {
+            base.Initialize();
+
+            this.Context["btypename"] = UserConfig.BtypeAll ? "rmbtype" : "rmjtype";
+        }
+    }
+}

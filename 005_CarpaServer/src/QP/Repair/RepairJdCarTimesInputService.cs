@@ -1,0 +1,14 @@
+using Galbenia.Web.Ajax;
+using CarpaServer.Common;
+
+namespace CarpaServer.QP.Repair
+{
+    [NeedLogin]
+    public class RepairJdCarTimesInputService :PageService
+    {
+        public override void Initialize()
+        {
+ 	         base.Initialize();
+        }
+    }
+}

@@ -1,0 +1,16 @@
+using Galbenia.Web.Ajax;
+using CarpaServer.Common;
+
+namespace CarpaServer.QP.Repair
+{
+    [NeedLogin]
+    public class ThreePacketsQueryInputService :PageService
+    {
+        public override void Initialize()
+        {
+ 	         base.Initialize()  ;
+             Context["typename"] = UserConfig.BtypeAll ? "rmbtype" : "rmjtype";
+        }
+        
+    }
+}

@@ -1,0 +1,15 @@
+using Galbenia.Web.Script;
+using Galbenia.XiWa.UI;
+
+namespace CarpaServer.QP.Repair
+{
+    [NeedLogin()]
+    public class ToolsQueryInputService:PageService
+    {
+        public override void Initialize()
+        {
+            base.Initialize();
+            
+        }
+    }
+}

@@ -1,0 +1,19 @@
+using Galbenia.Web;
+using Galbenia.Web.Ajax;
+using Galbenia.Web.Script;
+using Galbenia.Web.Script.ValidateRule;
+using Galbenia.XiWa.Script;
+using Carpa.Data;
+using Galbenia.Web.Data.UI.CodeSnippet;
+
+namespace CarpaServer.Repair
+{
+    [NeedLogin]//除登陆外的操作均需要登陆
+    public class WxDzInputService : PageService
+    {
+        public override void Initialize()
+        {
+            base.Initialize();
+        }
+    }
+}

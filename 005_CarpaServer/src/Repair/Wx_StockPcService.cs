@@ -1,0 +1,17 @@
+using Galbenia.Web.Ajax;
+using Galbenia.XiWa.Script;
+using Galbenia.Web.Script;
+using System.Drawing.Imaging;
+using Carpa.Utility;
+
+namespace CarpaServer.Repair
+{
+    [NeedLogin]
+    public class Wx_StockPcService : PageService
+    {
+        public override void Initialize()
+        {
+            base.Initialize();
+        }
+    }
+}

@@ -1,0 +1,17 @@
+using ChoicesEditor;
+using Galbenia.Web.Ajax;
+using Galbenia.XiWa.Script;
+using Carpa.Data;
+using Galbenia.Web.Script;
+
+namespace CarpaServer.Selector
+{
+    [NoNeedLogin]
+    public class OperatorSelectorService : PageService
+    {
+        public override void Initialize()
+        {
+            base.Initialize();
+        }
+    }
+}

@@ -1,0 +1,18 @@
+using Galbenia.Web.Ajax;
+using Galbenia.Web.Script;
+using Galbenia.Web.Service;
+
+namespace CarpaServer.Service
+{
+    /// <summary>
+    /// Page for operator types. It adds nothing beyond the login requirement.
+    /// </summary>
+    [NeedLogin]
+    public class OpeartorTypeService : PageService
+    {
+        public override void Initialize()
+        {
+            base.Initialize();
+        }
+    }
+}

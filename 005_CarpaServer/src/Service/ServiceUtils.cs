@@ -1,0 +1,177 @@
+using System.Web;
+using Galbenia.Common;
+using Galbenia.Web.Script;
+using CarpaServer.Common;
+
+namespace CarpaServer.Service
+{
+    public static class ServiceUtils
+    {
+        /// <summary>
+        /// 取得产品版本类型（请使用GetProductName）
+        /// </summary>
+        /// <returns></returns>
+        public static string GetEditionName()
+        {
+            return "";
+        }
+
+        /// <summary>
+        /// 取得产品名称，与CarpaServer.Common.SystemDefine.FULL_VERSION构成产品和版本
+        /// </summary>
+        /// <returns></returns>
+        public static string GetProductName()
+        {
+            // Appends "TOP" for the top edition, e.g. FULL_VERSION + "TOP".
+            string productName = SystemDefine.FULL_VERSION + (AppUtils.IsTopEdition() ? "TOP" : "");
+
+            return productName;
+        }
+
+        /// <summary>
+        /// Builds the title from the product name, or a configured name, plus the edition mark,
+        /// issue version and user count.
+        /// </summary>
+        public static string GetTitle()
+        {
+            string title = SystemDefine.FULL_VERSION + (AppUtils.IsTopEdition() ? "TOP" : "");
+
+            string CPName = AppUtils.CheckUserConfig("sysdata", "CPName", "");//软件农户名称
+            if (CPName != "")
+            {
+                title = CPName;
+            }
+
+            // Only the codes listed below count as formal or offline; any other value, including
+            // empty, is a trial.
+            string offline = AppUtils.CheckUserConfig("sysdata1", "offline", "");//软件发行版本
+            string IssueVersion = AppUtils.CheckUserConfig("sysdata", "IssueVersion", "");//软件发行时间
+            // Keeps the last 15 characters of the issue version.
+            IssueVersion = AppUtils.Right(IssueVersion, 15);
+            string UserNume = AppUtils.CheckUserConfig("sysdata", "UserNumber", "0");//总部登记的软件用户数
+            int tempUser = 0;
+            int.TryParse(UserNume, out tempUser);
+            string Num = "";
+            using (DbHelper dbHelper = AppUtils.CreateDbHelper())
+            {
+                dbHelper.AddParameter("subNo", 3);
+                dbHelper.AddOutputParameter("flag", 0);
+                // Gp_Validate with subNo 3 returns the account count in its flag output parameter.
+                IHashObject data = dbHelper.ExecuteOutputParameterProcedure("Gp_Validate");
+                Num = data["flag"].ToString();
+            }
+            string mark = "";
+            switch (offline)
+            {
+                case "1":
+                    mark = "离线版";
+                    break;
+                case "0":
+                    mark = "正式版";
+                    break;
+                case "4":
+                    mark = "正式版";
+                    break;
+                case "6":
+                    mark = "正式版";
+                    break;
+                case "8":
+                    mark = "正式版";
+                    break;
+                case "50":
+                    mark = "正式版";
+                    break;
+                default:
+                    mark = "试用版";
+                    // A trial always shows 5 users, whatever Gp_Validate returned.
+                    Num = "5";
+                    break;
+            }
+
+            // A registered user count other than "0" overrides both the validated and the trial
+            // count, even for a trial.
+            if (UserNume != "0")
+            {
+                Num = UserNume;
+            }
+
+            if (CPName == "")
+            {
+                // A registered count that is not a whole number parses to 0 and still shows the
+                // count. Only a negative number hides it.
+                if (tempUser>=0)
+                {
+                    mark = title + mark + " (Ver" + IssueVersion + ") " + Num + "用户";
+                }
+                else
+                {
+                    mark = title + mark + " (Ver" + IssueVersion + ") ";
+                }
+            }
+            else 
+            {
+                // With a configured name, the edition mark and version are dropped and only the
+                // name and user count remain.
+                if (tempUser >= 0)
+                {
+                    mark = title + " " + Num + "用户";
+                }
+                else
+                {
+                    mark = title;
+                }
+            }
+
+            return mark;
+        }
+
+        /// <summary>
+        /// 取得用户数
+        /// </summary>
+        /// <returns></returns>
+        public static string GetUserNum()
+        {
+            using (DbHelper dbHelper = AppUtils.CreateDbHelper())
+            {
+                string offline = AppUtils.CheckUserConfig("sysdata1", "offline", "");//软件发行版本
+                string IssueVersion = AppUtils.CheckUserConfig("sysdata", "IssueVersion", "");//软件发行时间
+                IssueVersion = AppUtils.Right(IssueVersion, 15);
+
+                dbHelper.AddParameter("subNo", 3);
+                dbHelper.AddOutputParameter("flag", 0);
+                IHashObject data = dbHelper.ExecuteOutputParameterProcedure("Gp_Validate");//ERP账户数量
+                string Num = data["flag"].ToString();
+
+                string mark = "";
+                switch (offline)
+                {
+                    case "1":
+                        mark = "离线版";
+                        break;
+                    case "0":
+                        mark = "正式版";
+                        break;
+                    case "4":
+                        mark = "正式版";
+                        break;
+                    case "6":
+                        mark = "正式版";
+                        break;
+                    case "8":
+                        mark = "正式版";
+                        break;
+                    case "50":
+                        mark = "正式版";
+                        break;
+                    default:
+                        mark = "试用版";
+                        Num = "5";
+                        break;
+                }
+
+                return mark + " (Ver" + IssueVersion + ") " + Num + "用户";
+            }
+        }
+
+    }
+}

@@ -1,0 +1,20 @@
+using System.Web;
+using System.Web.UI;
+using System.Web.UI.WebControls;
+using Galbenia.Web.Ajax;
+using Galbenia.Web.Script;
+using Galbenia.XiWa.Script;
+
+namespace CarpaServer.Stock {
+	/// <summary>
+	/// Needs a login. It adds nothing to the base initialization.
+	/// </summary>
+	[NeedLogin]
+    public class StockFlowInputService : PageService {
+        public override void Initialize() {
+            base.Initialize();
+        
+        }
+        
+    }
+}

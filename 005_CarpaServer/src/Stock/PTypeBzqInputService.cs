@@ -1,0 +1,18 @@
+using System.Web;
+using Galbenia.Web.Script;
+using Galbenia.Web.Ajax;
+using Carpa.Data;
+using Galbenia.Web;
+using System.Web.SessionState;
+
+namespace CarpaServer.Stock
+{
+    [NeedLogin]
+    public class PTypeBzqInputService : PageService
+    {
+        public override void Initialize()
+        {
+            base.Initialize();
+        }
+    }
+}

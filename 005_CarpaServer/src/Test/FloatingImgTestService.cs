@@ -1,0 +1,16 @@
+using Galbenia.Web;
+using Galbenia.Web.Ajax;
+using Galbenia.Web.Script;
+
+
+namespace CarpaServer.Test
+{
+    [NoNeedLogin]
+    public class FloatingImgTestService:PageService
+    {
+        public override void Initialize()
+        {
+            base.Initialize();
+        }
+    }
+}

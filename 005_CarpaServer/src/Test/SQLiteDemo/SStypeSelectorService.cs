@@ -1,0 +1,16 @@
+using Carpa;
+using Galbenia.Web.Ajax;
+using Galbenia.Web.Script;
+using Galbenia.XiWa.Script;
+
+namespace CarpaServer.Test.SQLiteDemo
+{
+	[NeedLogin]
+	public class SStypeSelectorService : PageService
+	{
+		public override void Initialize()
+		{
+			base.Initialize();
+		}
+	}
+}

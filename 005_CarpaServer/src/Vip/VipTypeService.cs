@@ -1,0 +1,19 @@
+using Galbenia.Web.Ajax;
+using Galbenia.Web.Script;
+using Galbenia.XiWa;
+using CarpaChina.Models;
+
+namespace CarpaServer.Vip
+{
+    /// <summary>
+    /// Page with no setup beyond the base page.
+    /// </summary>
+    public class VipTypeService : PageService
+    {
+        public override void Initialize()
+        {
+            base.Initialize();
+
+        }
+    }
+}

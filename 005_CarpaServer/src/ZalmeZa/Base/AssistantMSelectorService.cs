@@ -1,0 +1,28 @@
+using System.Web;
+
+using Galbenia.Web.Script;
+using Galbenia.Web.Ajax;
+using Galbenia.Common;
+using ZalmeZa.Service;
+using ZalmeZa.Service.DataSource;
+
+namespace ZalmeZa.Base
+{
+    [NeedLogin]
+    public class AssistantMSelectorService : PageService
+    {
+        public override void Initialize()
+        {
+            base.Initialize();
+            using (DbHelper dbHelper = AppUtils.CreateDbHelper())
+            {
+                IHashObject p = new HashObject();
+                // Empty field and filter values are passed, so every account category is
+                // requested.
+                p["field"] = string.Empty;
+                p["filter"] = string.Empty;
+                this.Context["AssistCategroy"] = dbHelper.ProcedureSelect("GP_GetAccountCategroy", p);
+            }
+        }
+    }
+}

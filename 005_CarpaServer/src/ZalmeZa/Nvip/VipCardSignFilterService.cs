@@ -1,0 +1,26 @@
+using System.Web;
+
+using System.Data.SqlClient;
+using Carpa.Data;
+using Galbenia.Web.Ajax;
+using ZalmeZa;
+using Galbenia.Web.Script;
+using ZalmeZa.ConfigUtils;
+
+namespace ZalmeZa.Nvip
+{
+	///<summary>
+	///VipCardSignFilter.aspx对应的ScriptService。
+	///</summary>
+	[NeedLogin]
+	public class VipCardSignFilterService : PageService
+	{
+		/// <summary>
+		/// No page context is set here beyond the base initialization.
+		/// </summary>
+		public override void Initialize()
+		{
+			base.Initialize();
+		}
+	}
+}

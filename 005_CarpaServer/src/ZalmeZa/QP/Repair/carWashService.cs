@@ -1,0 +1,18 @@
+using Galbenia.Web.Ajax;
+using Galbenia.Web.Script;
+
+namespace ZalmeZa.QP.Repair
+{
+    /// <summary>
+    /// 洗车工位
+    /// </summary>
+    [NeedLogin]
+    public class carWashService : PageService
+    {
+        public override void Initialize()
+        {
+            base.Initialize();
+            Context["carWashBaseSource"] = new carWashBaseSource(PageParams);
+        }
+    }
+}

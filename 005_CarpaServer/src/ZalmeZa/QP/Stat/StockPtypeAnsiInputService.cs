@@ -1,0 +1,20 @@
+using Galbenia.Web.Script;
+using Galbenia.Web.Ajax;
+using ZalmeZa.Common;
+using ZalmeZa.Vch;
+using Galbenia.XiWa.Script;
+using ZalmeZa.Reporting.Stat;
+
+namespace ZalmeZa.QP.Stat
+{
+    [NeedLogin]
+    public class StockPtypeAnsiInputService : PageService
+    {
+        public override void Initialize()
+        {
+            base.Initialize();
+            Context["startdate"] = SysData.MothFirstDay;
+            Context["enddate"] = AppUtils.GetCruDate();
+        }
+    }
+}

@@ -1,0 +1,16 @@
+using Galbenia.Web.Ajax;
+using CarpaServer.DbPage;
+using Galbenia.Web.Script;
+using ExcelBase;
+
+namespace CarpaServer.vch
+{
+    public class ImportSelectService : PageService
+    {
+        public override void Initialize()
+        {
+            base.Initialize();
+
+        }
+    }
+}

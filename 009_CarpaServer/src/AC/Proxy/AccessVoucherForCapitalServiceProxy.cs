@@ -1,0 +1,23 @@
+using Carpa;
+using Carpa.Collections;
+using Carpa.Data;
+using Carpa.Extend;
+using Carpa.Net;
+using Galbenia.Web;
+using Galbenia.Web.Security;
+
+namespace CarpaServer.AC.Proxy
+{
+	/// <summary>
+	/// AccessVoucherForCapitalServiceProxy
+	/// </summary>
+	public class AccessVoucherForCapitalServiceProxy : PageServiceProxy
+	{
+		/// <summary>
+		/// This proxy has no service methods of its own, so only this address separates it from the
+		/// base proxy.
+		/// </summary>
+		public AccessVoucherForCapitalServiceProxy() : base("CarpaServer/CarpaServer.AC.AccessVoucherForCapitalService.ajax") { }
+		
+	}
+}

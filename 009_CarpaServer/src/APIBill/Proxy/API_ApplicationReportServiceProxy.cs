@@ -1,0 +1,22 @@
+using Carpa;
+using Carpa.Collections;
+using Carpa.Data;
+using Carpa.Extend;
+using Carpa.Net;
+using Galbenia.Web;
+using Galbenia.Web.Security;
+
+namespace CarpaServer.APIBill.Proxy
+{
+	/// <summary>
+	/// API_ApplicationReportServiceProxy
+	/// </summary>
+	public class API_ApplicationReportServiceProxy : PageServiceProxy
+	{
+		/// <summary>
+		/// This page has no methods of its own, so the address is all it adds to the base proxy.
+		/// </summary>
+		public API_ApplicationReportServiceProxy() : base("CarpaServer/CarpaServer.APIBill.API_ApplicationReportService.ajax") { }
+		
+	}
+}

@@ -1,0 +1,23 @@
+using Carpa;
+using Carpa.Collections;
+using Carpa.Data;
+using Carpa.Extend;
+using Carpa.Net;
+using Galbenia.Web;
+using Galbenia.Web.Security;
+
+namespace CarpaServer.Account.Proxy
+{
+	/// <summary>
+	/// ArApAuditAccountTreeServiceProxy
+	/// </summary>
+	public class ArApAuditAccountTreeServiceProxy : PageServiceProxy
+	{
+		/// <summary>
+		/// There are no methods here; the address fixes which server service any call through this
+		/// proxy reaches.
+		/// </summary>
+		public ArApAuditAccountTreeServiceProxy() : base("CarpaServer/CarpaServer.Account.ArApAuditAccountTreeService.ajax") { }
+		
+	}
+}

@@ -1,0 +1,23 @@
+using Carpa;
+using Carpa.Collections;
+using Carpa.Data;
+using Carpa.Extend;
+using Carpa.Net;
+using Galbenia.Web;
+using Galbenia.Web.Security;
+
+namespace CarpaServer.Account.Proxy
+{
+	/// <summary>
+	/// BrandAnalyseDetailBaseServiceProxy
+	/// </summary>
+	public class BrandAnalyseDetailBaseServiceProxy : PageServiceProxy
+	{
+		/// <summary>
+		/// Every call made through this proxy goes to this address; a mismatch with the server
+		/// class breaks them all.
+		/// </summary>
+		public BrandAnalyseDetailBaseServiceProxy() : base("CarpaServer/CarpaServer.Account.BrandAnalyseDetailBaseService.ajax") { }
+		
+	}
+}

@@ -1,0 +1,22 @@
+using Carpa;
+using Carpa.Collections;
+using Carpa.Data;
+using Carpa.Extend;
+using Carpa.Net;
+using Galbenia.Web;
+using Galbenia.Web.Security;
+
+namespace CarpaServer.Account.Proxy
+{
+	/// <summary>
+	/// BrandCompanyExpenseInputServiceProxy
+	/// </summary>
+	public class BrandCompanyExpenseInputServiceProxy : PageServiceProxy
+	{
+		/// <summary>
+		/// The address must name the server service exactly; this proxy declares no methods.
+		/// </summary>
+		public BrandCompanyExpenseInputServiceProxy() : base("CarpaServer/CarpaServer.Account.BrandCompanyExpenseInputService.ajax") { }
+		
+	}
+}

@@ -1,0 +1,18 @@
+using Carpa.Collections;
+using Carpa.Json;
+using Carpa.Net;
+using Carpa.Log;
+namespace CarpaServer.Account.Proxy {
+    /// <summary>
+    /// Description of ArApListServiceDelegate.
+    /// </summary>
+    public class ArApAuditAccountLineServiceProxy : PageServiceProxy {
+
+        /// <summary>
+        /// Description of ArApListServiceDelegate.
+        /// </summary>
+        public ArApAuditAccountLineServiceProxy(): base("CarpaServer/CarpaServer.Account.ArApAuditAccountLineService.ajax") {
+        }
+    }
+}
+//END OF FILE

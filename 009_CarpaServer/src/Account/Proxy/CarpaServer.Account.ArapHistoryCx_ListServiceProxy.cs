@@ -1,0 +1,23 @@
+using Carpa.Data;
+using Carpa.Net;
+using Carpa.Composition;
+using System.Xml.Serialization;
+using System.ComponentModel.Composition;
+using Carpa.Library;
+using Carpa.ServiceMessages;
+using CarpaServer.Account;
+
+namespace CarpaServer.Account.Proxy
+{
+    public class ArapHistoryCx_ListServiceProxy : Carpa.Net.PageServiceProxy
+    {
+        /// <summary>
+        /// All calls from this proxy go to this fixed service path, so it must match the
+        /// server-side service.
+        /// </summary>
+        public ArapHistoryCx_ListServiceProxy()
+            : base( "CarpaServer/CarpaServer.Account.ArapHistoryCx_ListService.ajax" )
+        {
+        }
+    }
+}

@@ -1,0 +1,17 @@
+using Carpa.Collections;
+using Carpa.Net;
+using Carpa.UI;
+
+namespace CarpaServer.Account.Proxy
+{
+    /// <summary>
+    /// Carries only the service path. The base class supplies all call behaviour.
+    /// </summary>
+    public class DepartCGBillConfigServiceProxy : PageServiceProxy
+    {
+        public DepartCGBillConfigServiceProxy()
+            : base("CarpaServer/CarpaServer.Account.DepartCGBillConfigService.ajax")
+        {
+        }
+    }
+}

@@ -1,0 +1,18 @@
+using Carpa.Collections;
+using Carpa.Json;
+using Carpa.Net;
+using Carpa.Log;
+namespace CarpaServer.Account.Proxy {
+    /// <summary>
+    /// 外币明细查询服务
+    /// </summary>
+    public class ForeignCurrencyDetailServiceProxy : PageServiceProxy {
+
+        /// <summary>
+        /// 外币明细查询服务
+        /// </summary>
+        public ForeignCurrencyDetailServiceProxy(): base("CarpaServer/CarpaServer.Account.ForeignCurrencyDetailService.ajax") {
+        }
+    }
+}
+//END OF FILE

@@ -1,0 +1,18 @@
+using Carpa.Collections;
+using Carpa.Json;
+using Carpa.Net;
+using Carpa.Log;
+namespace CarpaServer.Account.Proxy {
+    /// <summary>
+    /// 欠款查询页面查询处理服务
+    /// </summary>
+    public class InnerArHistoryQueryLineServiceProxy : PageServiceProxy {
+
+        /// <summary>
+        /// 欠款查询页面查询处理服务
+        /// </summary>
+        public InnerArHistoryQueryLineServiceProxy(): base("CarpaServer/CarpaServer.Account.InnerArHistoryQueryLineService.ajax") {
+        }
+    }
+}
+//END OF FILE

@@ -1,0 +1,24 @@
+using Galbenia.Common;
+using Carpa.Net;
+using Galbenia.Web.Attr;
+using Carpa.Collections;
+using System.Data.Common;
+using Carpa;
+using Carpa.Thinking;
+using Carpa.Thinking.Query;
+using Carpa.Thinking.Update;
+using record;
+
+namespace CarpaServer.Account.Proxy
+{
+    /// <summary>
+    /// Client proxy bound to the brand company expense details page service; the service path
+    /// passed to the base constructor must match the server class name exactly.
+    /// </summary>
+    public class BrandCompanyExpenseDetailsServiceProxy : PageServiceProxy
+    {
+        public BrandCompanyExpenseDetailsServiceProxy( ) : base("CarpaServer/CarpaServer.Account.BrandCompanyExpenseDetailsService.ajax")
+        {
+        }
+    }
+}

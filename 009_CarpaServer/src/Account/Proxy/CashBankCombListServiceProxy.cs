@@ -1,0 +1,17 @@
+namespace CarpaServer.Account.Proxy{
+    using System.Windows;
+    using System.Windows.Controls;
+    using System.Windows.Ink;
+    using System.Windows.Media.Animation;
+    using Carpa.Collections;
+    using Carpa.Data;
+    using Carpa.Net;
+    using Carpa.Reflection;
+
+    public class CashBankCombListServiceProxy : PageServiceProxy {
+        
+        public CashBankCombListServiceProxy() : 
+                base("CarpaServer/CarpaServer.Account.CashBankCombListService.ajax") {
+        }
+    }
+}

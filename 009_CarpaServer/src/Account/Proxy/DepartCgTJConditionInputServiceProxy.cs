@@ -1,0 +1,17 @@
+using Carpa;
+using Carpa.Net;
+using Carpa.Collections;
+
+namespace CarpaServer.Account.Proxy
+{
+    /// <summary>
+    /// Adds no methods; only the endpoint path is set here.
+    /// </summary>
+    public class DepartCgTJConditionInputServiceProxy : PageServiceProxy { 
+        public DepartCgTJConditionInputServiceProxy()
+            : base("CarpaServer/CarpaServer.Account.DepartCgTJConditionInputService.ajax")
+        {
+        }
+
+    }
+}

@@ -1,0 +1,21 @@
+#pragma warning disable 1591
+
+namespace CarpaServer.Account.Proxy {
+    using Carpa;
+    using Carpa.Collections;
+    using Carpa.Data;
+    using Carpa.Collections.Specialized;
+    using Carpa.ComponentModel;
+    using Carpa.Net;
+
+    /// <summary>
+    /// Declares no calls; it only binds PageServiceProxy to the DepreciationScheduleOfYear
+    /// endpoint.
+    /// </summary>
+    public class DepreciationScheduleOfYearServiceProxy : PageServiceProxy {
+        
+        public DepreciationScheduleOfYearServiceProxy() : 
+                base("CarpaServer/CarpaServer.Account.DepreciationScheduleOfYearService.ajax") {
+            }
+    }
+}

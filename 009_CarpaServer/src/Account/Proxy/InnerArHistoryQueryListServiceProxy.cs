@@ -1,0 +1,16 @@
+using Carpa.Net;
+
+namespace CarpaServer.Account.Proxy
+{
+    /// <summary>
+    /// Proxy bound only to its service endpoint. It adds no methods beyond PageServiceProxy, so the
+    /// endpoint path is its sole setting.
+    /// </summary>
+    public class InnerArHistoryQueryListServiceProxy : PageServiceProxy
+    {
+        public InnerArHistoryQueryListServiceProxy()
+        :base ("CarpaServer/CarpaServer.Account.InnerArHistoryQueryListService.ajax") 
+        {
+        }
+    }
+}

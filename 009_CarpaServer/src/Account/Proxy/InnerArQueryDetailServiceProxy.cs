@@ -1,0 +1,12 @@
+namespace CarpaServer.Account.Proxy {
+    using Carpa.Net;
+    using System.Runtime.CompilerServices;
+
+    /// <summary>
+    /// Carries only the service address and declares no calls of its own.
+    /// </summary>
+    public class InnerArQueryDetailServiceProxy : PageServiceProxy {
+        public InnerArQueryDetailServiceProxy() : base("CarpaServer/CarpaServer.Account.InnerArQueryDetailService.ajax") {
+        }
+    }
+}

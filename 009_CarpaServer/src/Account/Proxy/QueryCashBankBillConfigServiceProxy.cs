@@ -1,0 +1,18 @@
+using Carpa;
+using Carpa.Net;
+using Carpa.Collections;
+
+namespace CarpaServer.Account.Proxy
+{
+    /// <summary>
+    /// Adds no methods; only the endpoint path is set here.
+    /// </summary>
+    public class QueryCashBankBillConfigServiceProxy : PageServiceProxy
+    {
+        public QueryCashBankBillConfigServiceProxy()
+            : base("CarpaServer/CarpaServer.Account.QueryCashBankBillConfigService.ajax")
+        {
+        }
+
+    }
+}

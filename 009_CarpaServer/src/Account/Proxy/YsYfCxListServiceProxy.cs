@@ -1,0 +1,22 @@
+using Carpa;
+using Carpa.Collections;
+using Carpa.Data;
+using Carpa.Extend;
+using Carpa.Net;
+using Galbenia.Web;
+using Galbenia.Web.Security;
+
+namespace CarpaServer.Account.Proxy
+{
+	/// <summary>
+	/// YsYfCxListServiceProxy
+	/// </summary>
+	public class YsYfCxListServiceProxy : PageServiceProxy
+	{
+		/// <summary>
+		/// This proxy declares no methods, so the base proxy handles any call made through it.
+		/// </summary>
+		public YsYfCxListServiceProxy() : base("CarpaServer/CarpaServer.Account.YsYfCxListService.ajax") { }
+		
+	}
+}

@@ -1,0 +1,23 @@
+using Carpa;
+using Carpa.Collections;
+using Carpa.Data;
+using Carpa.Extend;
+using Carpa.Net;
+using Galbenia.Web;
+using Galbenia.Web.Security;
+
+namespace CarpaServer.Account.Proxy
+{
+	/// <summary>
+	/// queryPerformanceDistributiondetailServiceProxy
+	/// </summary>
+	public class queryPerformanceDistributiondetailServiceProxy : PageServiceProxy
+	{
+		/// <summary>
+		/// The lowercase service name is part of the address and must be kept exactly as the server
+		/// spells it.
+		/// </summary>
+		public queryPerformanceDistributiondetailServiceProxy() : base("CarpaServer/CarpaServer.Account.queryPerformanceDistributiondetailService.ajax") { }
+		
+	}
+}

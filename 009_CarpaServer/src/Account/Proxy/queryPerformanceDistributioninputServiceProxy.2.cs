@@ -1,0 +1,20 @@
+namespace CarpaServer.Account.Proxy{
+    using System.Windows;
+    using System.Windows.Controls;
+    using System.Windows.Ink;
+    using System.Windows.Media.Animation;
+    using Carpa.Collections;
+    using Carpa.Data;
+    using Carpa.Net;
+    using Carpa.Reflection;
+
+    /// <summary>
+    /// Proxy with no methods of its own; it only fixes the endpoint path for this input service.
+    /// </summary>
+    public class queryPerformanceDistributioninputServiceProxy : PageServiceProxy {
+        
+        public queryPerformanceDistributioninputServiceProxy() : 
+                base("CarpaServer/CarpaServer.Account.queryPerformanceDistributioninputService.ajax") {
+        }
+    }
+}

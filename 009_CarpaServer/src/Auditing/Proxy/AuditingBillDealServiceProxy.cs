@@ -1,0 +1,33 @@
+using System;
+using Carpa.Net;
+using Carpa.Collections;
+namespace CarpaServer.Auditing.Proxy
+{
+	/// <summary>
+	/// Proxy for bill auditing; both calls return their result map through a callback.
+	/// </summary>
+	public class AuditingBillDealServiceProxy: Carpa.Net.PageServiceProxy
+	{
+		public AuditingBillDealServiceProxy():base("CarpaServer/CarpaServer.Auditing.AuditingBillDealService.ajax"){}
+
+		/// <summary>
+		/// 提交单据审核处理结果
+		/// </summary>
+		public void BillAuditingDeal(IHashObject paramObject,WebServiceSucceedEventHandler<IHashObject> onSuccess)
+		{
+			this.Invoke<IHashObject>("BillAuditingDeal",new HashObject(new String []{"paramObject"},new Object []{paramObject}),onSuccess,null);
+
+		}
+
+		/// <summary>
+		/// 单据审核处理
+		/// </summary>
+		public void AuditingPass(Boolean audit,int billnumberId,int billtype,WebServiceSucceedEventHandler<IHashObject> onSuccess)
+		{
+			// audit carries the decision, and billnumberId together with billtype identifies the
+			// bill on the server.
+			this.Invoke<IHashObject>("AuditingPass",new HashObject(new String []{"audit","billnumberId","billtype"},new Object []{audit,billnumberId,billtype}),onSuccess,null);
+
+		}
+	}
+}

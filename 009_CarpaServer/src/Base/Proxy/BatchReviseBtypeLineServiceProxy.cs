@@ -1,0 +1,17 @@
+#pragma warning disable 1591
+
+namespace CarpaServer.Base.Proxy {
+    using Carpa;
+    using Carpa.Collections;
+    using Carpa.Data;
+    using Carpa.Collections.Specialized;
+    using Carpa.ComponentModel;
+    using Carpa.Net;
+
+    public class BatchReviseBtypeLineServiceProxy : PageServiceProxy {
+        
+        public BatchReviseBtypeLineServiceProxy() : 
+                base("CarpaServer/CarpaServer.Base.BatchReviseBtypeLineService.ajax") {
+            }
+    }
+}

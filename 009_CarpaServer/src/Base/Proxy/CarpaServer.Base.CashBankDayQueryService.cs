@@ -1,0 +1,18 @@
+using Carpa.Collections;
+using Carpa.Json;
+using Carpa.Net;
+using Carpa.Log;
+namespace CarpaServer.Base.Proxy {
+    /// <summary>
+    /// [现金银行日报表]
+    /// </summary>
+    public class CashBankDayQueryServiceProxy : PageServiceProxy {
+
+        /// <summary>
+        /// [现金银行日报表]
+        /// </summary>
+        public CashBankDayQueryServiceProxy(): base("CarpaServer/CarpaServer.Base.CashBankDayQueryService.ajax") {
+        }
+    }
+}
+//END OF FILE

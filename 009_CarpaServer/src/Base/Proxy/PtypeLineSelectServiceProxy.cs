@@ -1,0 +1,18 @@
+using Carpa.Collections;
+using Carpa.Net;
+using Carpa.ComponentModel.Opertion;
+
+namespace CarpaServer.Base.Proxy
+{
+    public class PtypeLineSelectServiceProxy : Carpa.Net.PageServiceProxy
+    {
+        /// <summary>
+        /// Only the endpoint binding is defined here.
+        /// </summary>
+        public PtypeLineSelectServiceProxy() : base("CarpaServer/CarpaServer.Base.PtypeLineSelectService.ajax") { }
+
+
+ 
+
+    }
+}

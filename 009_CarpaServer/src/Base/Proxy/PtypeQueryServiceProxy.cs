@@ -1,0 +1,20 @@
+using Carpa;
+using Carpa.Data;
+using Carpa.Net;
+using Carpa.Collections;
+using Carpa.Validations;
+
+namespace CarpaServer.Base.Proxy
+{
+	///<summary>
+	///class PtypeQueryServiceProxy
+	///</summary>
+	public class PtypeQueryServiceProxy : PageServiceProxy
+	{
+		///<summary>
+		///构造函数
+		///</summary>
+		public PtypeQueryServiceProxy(): base("CarpaServer/CarpaServer.Base.PtypeQueryService.ajax"){}
+	
+	}
+}

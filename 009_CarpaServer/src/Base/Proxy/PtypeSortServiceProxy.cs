@@ -1,0 +1,22 @@
+using Carpa;
+using Carpa.Collections;
+using Carpa.Net;
+using Carpa.Runtime.Jdo;
+
+namespace CarpaServer.Base.Proxy
+{
+	public class PtypeSortServiceProxy : Carpa.Net.PageServiceProxy
+	{
+		public PtypeSortServiceProxy() : base("CarpaServer/CarpaServer.Base.PtypeSortService.ajax")
+		{
+		}
+
+		/// <summary>
+		/// sortlist is one string; no typed result is returned.
+		/// </summary>
+		public void UpdateSortID(string sortlist, WebServiceSucceedEventHandler onSuccess)
+		{
+			Invoke("UpdateSortID", new HashObject(new string[]{"sortlist"}, new object[]{sortlist}), onSuccess);
+		}
+	}
+}

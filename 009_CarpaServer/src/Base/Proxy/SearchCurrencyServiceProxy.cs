@@ -1,0 +1,23 @@
+using Carpa.Collections;
+using Carpa.Data;
+using Carpa.DataBase;
+using Carpa.Drawing;
+using Carpa.Net;
+using Carpa.Resources;
+using Carpa.UI;
+using Carpa.Utility;
+
+namespace CarpaServer.Base.Proxy
+{
+    /// <summary>
+    /// Page proxy with no extra methods; calls go through the base PageServiceProxy at this
+    /// endpoint.
+    /// </summary>
+    public class SearchCurrencyServiceProxy : Carpa.Net.PageServiceProxy
+    {
+        public SearchCurrencyServiceProxy() : 
+                base("CarpaServer/CarpaServer.Base.SearchCurrencyService.ajax")
+        {
+        }
+    }
+}

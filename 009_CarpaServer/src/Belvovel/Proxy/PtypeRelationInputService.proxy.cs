@@ -1,0 +1,15 @@
+using System.Windows;
+using Carpa.Net;
+using Carpa.Collections;
+
+namespace CarpaServer.Belvovel.Proxy
+{
+	/// <summary>
+	/// Proxy with no operations of its own; it only binds the base proxy to this endpoint.
+	/// </summary>
+	public class PtypeRelationInputServiceProxy : PageServiceProxy
+	{
+		public PtypeRelationInputServiceProxy() : base("CarpaServer/CarpaServer.Belvovel.PtypeRelationInputService.ajax") { }
+    
+    }
+}

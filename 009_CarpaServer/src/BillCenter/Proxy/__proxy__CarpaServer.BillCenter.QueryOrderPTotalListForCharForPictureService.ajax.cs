@@ -1,0 +1,17 @@
+namespace CarpaServer.BillCenter.Proxy {
+    using Carpa.DataAccess;
+    using Carpa.Net;
+    using Carpa.Runtime;
+    using Carpa.Collections;
+    
+    
+    /// <summary>
+    /// Proxy that only binds the service path.
+    /// </summary>
+    public class QueryOrderPTotalListForCharForPictureServiceProxy : Carpa.Net.PageServiceProxy {
+        
+        public QueryOrderPTotalListForCharForPictureServiceProxy() : 
+                base("CarpaServer/CarpaServer.BillCenter.QueryOrderPTotalListForCharForPictureService.ajax") {
+        }
+    }
+}

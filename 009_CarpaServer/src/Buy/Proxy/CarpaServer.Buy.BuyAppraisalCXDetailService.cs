@@ -1,0 +1,18 @@
+using Carpa.Collections;
+using Carpa.Json;
+using Carpa.Net;
+using Carpa.Log;
+namespace CarpaServer.Buy.Proxy {
+    /// <summary>
+    /// 采购考察详细界面查询服务
+    /// </summary>
+    public class BuyAppraisalCXDetailServiceProxy : PageServiceProxy {
+
+        /// <summary>
+        /// 采购考察详细界面查询服务
+        /// </summary>
+        public BuyAppraisalCXDetailServiceProxy(): base("CarpaServer/CarpaServer.Buy.BuyAppraisalCXDetailService.ajax") {
+        }
+    }
+}
+//END OF FILE

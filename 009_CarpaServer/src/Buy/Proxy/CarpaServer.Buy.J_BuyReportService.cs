@@ -1,0 +1,25 @@
+namespace CarpaServer.Buy.Proxy
+{
+	using System.Web.Services;
+	using Carpa;
+	using Carpa.Collections;
+	using Carpa.Enum.Collections;
+	using Carpa.Net;
+	using Carpa.Util;
+	using Galbenia.Web;
+	
+	using CarpaServer.Buy;
+
+	/// <summary>
+	/// 采购报表
+	/// </summary>
+	public class J_BuyReportServiceProxy : PageServiceProxy
+	{
+		/// <summary>
+		/// 采购报表
+		/// </summary>
+		public J_BuyReportServiceProxy() : base("CarpaServer/CarpaServer.Buy.J_BuyReportService.ajax") {		
+		}
+				
+	}
+}

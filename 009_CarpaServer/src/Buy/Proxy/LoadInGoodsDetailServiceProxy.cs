@@ -1,0 +1,19 @@
+using Carpa;
+using Carpa.Basic;
+using Carpa.Collections;
+using Carpa.Data;
+using Carpa.Extensions.Json;
+using Carpa.Net;
+
+namespace CarpaServer.Buy.Proxy
+{
+	/// <summary>
+	/// Declares only the service path; calls rely on PageServiceProxy.
+	/// </summary>
+	public class LoadInGoodsDetailServiceProxy : PageServiceProxy
+	{
+		public LoadInGoodsDetailServiceProxy() : base( "CarpaServer/CarpaServer.Buy.LoadInGoodsDetailService.ajax")
+        {}
+	
+	}
+}

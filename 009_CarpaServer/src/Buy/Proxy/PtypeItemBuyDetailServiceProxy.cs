@@ -1,0 +1,20 @@
+#pragma warning disable 1591
+
+namespace CarpaServer.Buy.Proxy {
+    using Carpa;
+    using Carpa.Collections;
+    using Carpa.Data;
+    using Carpa.Collections.Specialized;
+    using Carpa.ComponentModel;
+    using Carpa.Net;
+
+    /// <summary>
+    /// Declares no calls; it only binds PageServiceProxy to the PtypeItemBuyDetail endpoint.
+    /// </summary>
+    public class PtypeItemBuyDetailServiceProxy : PageServiceProxy {
+        
+        public PtypeItemBuyDetailServiceProxy() : 
+                base("CarpaServer/CarpaServer.Buy.PtypeItemBuyDetailService.ajax") {
+            }
+    }
+}

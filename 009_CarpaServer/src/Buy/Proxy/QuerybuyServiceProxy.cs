@@ -1,0 +1,16 @@
+namespace CarpaServer.Buy.Proxy { 
+	using global::System;
+	using global::System.Collections;
+	using global::System.Collections.Generic;
+	using global::Carpa.Collections;
+	using global::Carpa.Net;
+
+	/// <summary>
+	/// Binds only the service address; no extra calls are declared.
+	/// </summary>
+	public class QuerybuyServiceProxy : PageServiceProxy { 
+		public QuerybuyServiceProxy():
+				base("CarpaServer/CarpaServer.Buy.QuerybuyService.ajax") {
+		}
+	}
+}

@@ -1,0 +1,17 @@
+namespace CarpaServer.Buy.Proxy {
+    using Carpa.DataAccess;
+    using Carpa.Net;
+    using Carpa.Runtime;
+    using Carpa.Collections;
+    
+    
+    /// <summary>
+    /// Proxy that only binds the service path.
+    /// </summary>
+    public class LoadInGoodsDetailForListServiceProxy : Carpa.Net.PageServiceProxy {
+        
+        public LoadInGoodsDetailForListServiceProxy() : 
+                base("CarpaServer/CarpaServer.Buy.LoadInGoodsDetailForListService.ajax") {
+        }
+    }
+}

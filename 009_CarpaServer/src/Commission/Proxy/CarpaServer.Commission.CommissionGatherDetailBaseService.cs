@@ -1,0 +1,25 @@
+namespace CarpaServer.Commission.Proxy
+{
+	using System.Web.Services;
+	using Carpa;
+	using Carpa.Collections;
+	using Carpa.Enum.Collections;
+	using Carpa.Net;
+	using Carpa.Util;
+	using Galbenia.Web;
+	
+	using CarpaServer.Commission;
+
+	/// <summary>
+	/// 提成汇总分析
+	/// </summary>
+	public class CommissionGatherDetailBaseServiceProxy : PageServiceProxy
+	{
+		/// <summary>
+		/// 提成汇总分析
+		/// </summary>
+		public CommissionGatherDetailBaseServiceProxy() : base("CarpaServer/CarpaServer.Commission.CommissionGatherDetailBaseService.ajax") {		
+		}
+				
+	}
+}

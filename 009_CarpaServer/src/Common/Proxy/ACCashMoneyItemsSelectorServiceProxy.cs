@@ -1,0 +1,10 @@
+using Carpa.Net;
+using System.Json;
+namespace CarpaServer.Common.Proxy{
+public class  ACCashMoneyItemsSelectorServiceProxy : PageServiceProxy{
+    /// <summary>
+    /// Calls reach the server only through this fixed ajax path.
+    /// </summary>
+    public ACCashMoneyItemsSelectorServiceProxy(): base("CarpaServer/CarpaServer.Common.ACCashMoneyItemsSelectorService.ajax") {
+    }
+}}

@@ -1,0 +1,14 @@
+namespace CarpaServer.Common.Proxy
+{
+    using Carpa.Net;
+
+    /// <summary>
+    /// Stub with no methods of its own; all calls go through the PageServiceProxy base.
+    /// </summary>
+    public class MultAtypeSelectorServiceProxy : PageServiceProxy
+    {
+        public MultAtypeSelectorServiceProxy() : base("CarpaServer/CarpaServer.Common.MultAtypeSelectorService.ajax")
+        {
+        }
+    }
+}

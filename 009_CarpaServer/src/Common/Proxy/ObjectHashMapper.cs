@@ -1,0 +1,12 @@
+namespace CarpaServer.Common.Proxy
+{
+    /// <summary>
+    /// Has no members beyond a public empty constructor.
+    /// </summary>
+    public class ObjectHashMapper
+    {
+        public ObjectHashMapper()
+        { 
+        }
+    }
+}

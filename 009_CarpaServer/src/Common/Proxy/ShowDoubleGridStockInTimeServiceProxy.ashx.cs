@@ -1,0 +1,15 @@
+using Carpa.Net;
+
+namespace CarpaServer.Common.Proxy
+{
+    /// <summary>
+    /// Adds no methods and only fixes the service path handed to the base class.
+    /// </summary>
+    public class ShowDoubleGridStockInTimeServiceProxy : PageServiceProxy
+    {
+        public ShowDoubleGridStockInTimeServiceProxy()
+            : base("CarpaServer/CarpaServer.Common.ShowDoubleGridStockInTimeService.ajax")
+        {
+        }
+    }
+}

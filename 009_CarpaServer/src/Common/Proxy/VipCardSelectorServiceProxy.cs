@@ -1,0 +1,22 @@
+using Carpa.Collections;
+using Carpa.Data;
+using Carpa.Drawing;
+using Carpa.Net;
+using Carpa.Resources;
+using Carpa.UI;
+using Carpa.Utility;
+
+namespace CarpaServer.Common.Proxy
+{
+    /// <summary>
+    /// Page proxy with no extra methods; calls go through the base PageServiceProxy at this
+    /// endpoint.
+    /// </summary>
+    public class VipCardSelectorServiceProxy : Carpa.Net.PageServiceProxy
+    {
+        public VipCardSelectorServiceProxy() : 
+                base("CarpaServer/CarpaServer.Common.VipCardSelectorService.ajax")
+        {
+        }
+    }
+}

@@ -1,0 +1,21 @@
+using Carpa;
+using Carpa.Data;
+using Carpa.Net;
+using Carpa.Collections;
+using Carpa.Validations;
+
+namespace CarpaServer.Common.Proxy
+{
+	///<summary>
+	///class WLCancelChageOffTypeSelectorServiceProxy
+	///作废冲销类型选择服务代理
+	///</summary>
+	public class WLCancelChageOffTypeSelectorServiceProxy : PageServiceProxy
+	{
+		///<summary>
+		///构造函数
+		///</summary>
+		public WLCancelChageOffTypeSelectorServiceProxy(): base("CarpaServer/CarpaServer.Common.WLCancelChageOffTypeSelectorService.ajax"){}
+	
+	}
+}

@@ -1,0 +1,14 @@
+using Carpa.Net;
+using Carpa.Session;
+using Carpa.Collections;
+namespace CarpaServer.Crm.Proxy
+{
+	/// <summary>
+	/// Binds only its service path and adds no further calls.
+	/// </summary>
+	public class ContactQueryServiceProxy : PageServiceProxy
+	{
+		public ContactQueryServiceProxy():base("CarpaServer/CarpaServer.Crm.ContactQueryService.ajax")
+		{}
+	}
+}

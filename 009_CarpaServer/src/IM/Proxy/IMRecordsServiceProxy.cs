@@ -1,0 +1,21 @@
+using Carpa.Collections;
+using Carpa.Data;
+using Carpa.Data.Mapping;
+using Carpa.Net.ClientService;
+using Carpa.Service.Security;
+using Carpa.Utils;
+
+
+namespace CarpaServer.IM.Proxy
+{
+    /// <summary>
+    /// Page proxy that only binds the records service path and declares no calls.
+    /// </summary>
+    public class IMRecordsServiceProxy : Carpa.Net.PageServiceProxy
+    {
+        public IMRecordsServiceProxy()
+            : base("CarpaServer/CarpaServer.IM.IMRecordsService.ajax")
+        {
+        }
+    }
+}

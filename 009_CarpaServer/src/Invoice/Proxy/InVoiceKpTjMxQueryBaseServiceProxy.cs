@@ -1,0 +1,17 @@
+using Carpa.Collections;
+using Carpa.Net;
+
+namespace CarpaServer.Invoice.Proxy 
+{
+    /// <summary>
+    /// Only binds the service address, so queries go through the inherited base members.
+    /// </summary>
+    public class InVoiceKpTjMxQueryBaseServiceProxy : PageServiceProxy 
+    {
+
+        public InVoiceKpTjMxQueryBaseServiceProxy() : 
+            base("CarpaServer/CarpaServer.Invoice.InVoiceKpTjMxQueryBaseService.ajax") 
+        {
+        }
+    }
+}

@@ -1,0 +1,20 @@
+#pragma warning disable 1591
+
+namespace CarpaServer.LendBorrow.Proxy {
+    using Carpa;
+    using Carpa.Collections;
+    using Carpa.Data;
+    using Carpa.Collections.Specialized;
+    using Carpa.ComponentModel;
+    using Carpa.Net;
+
+    /// <summary>
+    /// Declares no calls; it only binds PageServiceProxy to the BorrowLendQtyList endpoint.
+    /// </summary>
+    public class BorrowLendQtyListServiceProxy : PageServiceProxy {
+        
+        public BorrowLendQtyListServiceProxy() : 
+                base("CarpaServer/CarpaServer.LendBorrow.BorrowLendQtyListService.ajax") {
+            }
+    }
+}

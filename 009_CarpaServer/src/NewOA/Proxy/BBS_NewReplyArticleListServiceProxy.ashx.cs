@@ -1,0 +1,15 @@
+using Carpa.Net;
+
+namespace CarpaServer.NewOA.Proxy
+{
+    /// <summary>
+    /// Adds no methods and only fixes the service path handed to the base class.
+    /// </summary>
+    public class BBS_NewReplyArticleListServiceProxy : PageServiceProxy
+    {
+        public BBS_NewReplyArticleListServiceProxy()
+            : base("CarpaServer/CarpaServer.NewOA.BBS_NewReplyArticleListService.ajax")
+        {
+        }
+    }
+}

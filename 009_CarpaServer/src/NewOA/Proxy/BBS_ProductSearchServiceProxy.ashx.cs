@@ -1,0 +1,15 @@
+using Carpa.Net;
+
+namespace CarpaServer.NewOA.Proxy
+{
+    /// <summary>
+    /// Adds no methods and only fixes the service path handed to the base class.
+    /// </summary>
+    public class BBS_ProductSearchServiceProxy : PageServiceProxy
+    {
+        public BBS_ProductSearchServiceProxy()
+            : base("CarpaServer/CarpaServer.NewOA.BBS_ProductSearchService.ajax")
+        {
+        }
+    }
+}

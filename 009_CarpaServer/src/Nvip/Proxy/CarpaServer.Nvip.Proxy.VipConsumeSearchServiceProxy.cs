@@ -1,0 +1,24 @@
+using Galbenia.Common;
+using Carpa.Net;
+using Galbenia.Web.Attr;
+using Carpa.Collections;
+using System.Data.Common;
+using Carpa;
+using Carpa.Thinking;
+using Carpa.Thinking.Query;
+using Carpa.Thinking.Update;
+using record;
+
+namespace CarpaServer.Nvip.Proxy
+{
+    /// <summary>
+    /// Client proxy bound to the member consumption search page service; no extra methods are
+    /// declared.
+    /// </summary>
+    public class VipConsumeSearchServiceProxy : PageServiceProxy
+    {
+        public VipConsumeSearchServiceProxy( ) : base("CarpaServer/CarpaServer.Nvip.VipConsumeSearchService.ajax")
+        {
+        }
+    }
+}

@@ -1,0 +1,17 @@
+using Carpa.Net;
+using Galbenia.Windows.Forms;
+using Carpa.Collections;
+
+namespace CarpaServer.Nvip.Proxy
+{
+    /// <summary>
+    /// Bound to VipJfDetailService; adds no operations of its own.
+    /// </summary>
+    public class VipJfDetailServiceProxy : PageServiceProxy
+    {
+        public VipJfDetailServiceProxy():
+            base("CarpaServer/CarpaServer.Nvip.VipJfDetailService.ajax")
+		{
+		}
+    }
+}

@@ -1,0 +1,16 @@
+using Carpa.Collections;
+using Carpa.Net;
+using Carpa.ComponentModel.Opertion;
+
+namespace CarpaServer.Nvip.Proxy
+{
+    public class VipStoredMoneyStatisticsServiceProxy : Carpa.Net.PageServiceProxy
+    {
+        /// <summary>
+        /// The class adds no calls beyond the endpoint binding.
+        /// </summary>
+        public VipStoredMoneyStatisticsServiceProxy() : base("CarpaServer/CarpaServer.Nvip.VipStoredMoneyStatisticsService.ajax") { }
+
+
+	}
+}

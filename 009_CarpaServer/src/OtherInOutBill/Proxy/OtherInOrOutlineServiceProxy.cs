@@ -1,0 +1,21 @@
+using Carpa.Collections;
+using Carpa.Data;
+using Carpa.Data.Mapping;
+using Carpa.Net.ClientService;
+using Carpa.Service.Security;
+using Carpa.Utils;
+
+
+namespace CarpaServer.OtherInOutBill.Proxy
+{
+    /// <summary>
+    /// Page proxy that only binds the service path. This class declares no callable methods.
+    /// </summary>
+    public class OtherInOrOutlineServiceProxy : Carpa.Net.PageServiceProxy
+    {
+        public OtherInOrOutlineServiceProxy()
+            : base("CarpaServer/CarpaServer.OtherInOutBill.OtherInOrOutlineService.ajax")
+        {
+        }
+    }
+}

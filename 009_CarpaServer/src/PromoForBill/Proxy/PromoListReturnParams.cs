@@ -1,0 +1,58 @@
+using Carpa.Utility;
+using Carpa.Collections;
+using Carpa.DataBase;
+using Carpa.Collections.Specialized;
+using Carpa.Data;
+using Carpa.Net;
+using Carpa.UI;
+using Carpa.UI.Options;
+using Carpa.Xml;
+using CarpaServer.Common;
+using CarpaServer.Common.BillAPI;
+using CarpaServer.Common.Proxy;
+using Carpa.DataBase.SQLprovider;
+using CarpaServer.Common.BillAPI.DataSetTran;
+using CarpaServer.Common.PromotionAPI;
+using CarpaServer.Common.PriceProtectAPI;
+using CarpaServer.Common.BaseDataAPI;
+using CarpaServer.Common.PriceProtectAPI.SubClass;
+using Carpa.Utility.IDPool;
+
+namespace CarpaServer.PromoForBill.Proxy
+{
+    /// <summary>
+    /// Return values from the promotion list: the chosen promotion's type and index ID.
+    /// </summary>
+    public class PromoListReturnParams
+    {
+        private PromoType _SelectorPromoType;
+        public PromoType SelectorPromoType
+        {
+            get
+            {
+                return this._SelectorPromoType;
+            }
+            set
+            {
+                this._SelectorPromoType = value;
+            }
+        }
+
+        /// <summary>
+        /// The index ID is held as a decimal, not an int, so callers must keep decimal precision
+        /// when they pass it on.
+        /// </summary>
+        private decimal _SelectorPromoIndexID;
+        public decimal SelectorPromoIndexID
+        {
+            get
+            {
+                return this._SelectorPromoIndexID;
+            }
+            set
+            {
+                this._SelectorPromoIndexID = value;
+            }
+        }
+    }
+}

@@ -1,0 +1,18 @@
+using Carpa.Collections;
+using Carpa.Json;
+using Carpa.Net;
+using Carpa.Log;
+namespace CarpaServer.Proxy {
+    /// <summary>
+    /// BCP解压处理服务
+    /// </summary>
+    public class BCPCompressDataServiceProxy : PageServiceProxy {
+
+        /// <summary>
+        /// BCP解压处理服务
+        /// </summary>
+        public BCPCompressDataServiceProxy(): base("CarpaServer/CarpaServer.BCPCompressDataService.ajax") {
+        }
+    }
+}
+//END OF FILE

@@ -1,0 +1,17 @@
+using Carpa;
+using Carpa.Collections;
+using Carpa.Net;
+using Carpa.Runtime.Jdo;
+
+namespace CarpaServer.Proxy
+{
+	public class SysGonggaoServiceProxy : Carpa.Net.PageServiceProxy
+	{
+		/// <summary>
+		/// Only the service address is set here; no methods are declared.
+		/// </summary>
+		public SysGonggaoServiceProxy() : base("CarpaServer/CarpaServer.SysGonggaoService.ajax")
+		{
+		}
+	}
+}

@@ -1,0 +1,16 @@
+using System.Data.OleDb;
+using Carpa;
+using Carpa.Collections;
+using Carpa.Data;
+using Carpa.Data.Binding;
+using Carpa.Data.Schema;
+using Carpa.IO;
+using Carpa.Net;
+namespace CarpaServer.QP.Repair.Proxy {
+	/// <summary>
+	/// Adds no methods, so only base class calls reach this service path.
+	/// </summary>
+	public class OutServiceCarQueryServiceProxy : PageServiceProxy {
+		public OutServiceCarQueryServiceProxy() : base("CarpaServer/CarpaServer.QP.Repair.OutServiceCarQueryService.ajax") { }
+	}
+}

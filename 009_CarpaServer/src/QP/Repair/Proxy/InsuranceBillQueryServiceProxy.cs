@@ -1,0 +1,10 @@
+namespace CarpaServer.QP.Repair.Proxy{
+  /// <summary>
+  /// Adds no calls of its own. Only the service address given to the base is specific to this
+  /// class.
+  /// </summary>
+  public class InsuranceBillQueryServiceProxy : Carpa.Net.PageServiceProxy {
+  public InsuranceBillQueryServiceProxy() : base("CarpaServer/CarpaServer.QP.Repair.InsuranceBillQueryService.ajax") {}
+
+  }
+}

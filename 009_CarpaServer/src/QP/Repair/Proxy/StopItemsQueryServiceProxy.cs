@@ -1,0 +1,11 @@
+using Carpa.Collections;
+using Carpa.Net;
+
+namespace CarpaServer.QP.Repair.Proxy {
+    /// <summary>
+    /// Declares no calls of its own and only gives the base this service path.
+    /// </summary>
+    public class StopItemsQueryServiceProxy : PageServiceProxy {
+        public StopItemsQueryServiceProxy():base("CarpaServer/CarpaServer.QP.Repair.StopItemsQueryService.ajax"){}
+    }
+}

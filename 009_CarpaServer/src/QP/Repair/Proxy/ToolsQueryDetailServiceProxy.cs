@@ -1,0 +1,21 @@
+using Carpa.Collections;
+using Carpa.Drawing;
+using Carpa.Net;
+using Carpa.Styles;
+using System.Windows.Controls;
+
+namespace CarpaServer.QP.Repair.Proxy
+{
+	using Carpa.Net;
+
+
+	/// <summary>
+	/// Endpoint-only stub; it declares no calls of its own beyond those inherited from the base.
+	/// </summary>
+	public class ToolsQueryDetailServiceProxy : PageServiceProxy
+	{
+		public ToolsQueryDetailServiceProxy() : base("CarpaServer/CarpaServer.QP.Repair.ToolsQueryDetailService.ajax")
+		{
+		}
+	}
+}

@@ -1,0 +1,13 @@
+using System.Windows;
+using Carpa.Net;
+using Carpa.Collections;
+namespace CarpaServer.QP.Stat.Proxy
+{
+	/// <summary>
+	/// Binds only the service path, so calls use the base page proxy.
+	/// </summary>
+	public class StatBtypeSaleAnsiServiceProxy : Carpa.Net.PageServiceProxy
+	{
+		public StatBtypeSaleAnsiServiceProxy() : base("CarpaServer/CarpaServer.QP.Stat.StatBtypeSaleAnsiService.ajax"){}
+	}
+}

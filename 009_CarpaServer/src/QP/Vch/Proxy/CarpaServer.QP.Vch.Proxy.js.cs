@@ -1,0 +1,1 @@
+namespace CarpaServer.QP.Vch.Proxy {}

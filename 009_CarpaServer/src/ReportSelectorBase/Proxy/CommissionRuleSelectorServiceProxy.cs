@@ -1,0 +1,17 @@
+using Carpa;
+using Carpa.Collections;
+using Carpa.Net;
+using Carpa.Runtime.Jdo;
+
+namespace CarpaServer.ReportSelectorBase.Proxy
+{
+	public class CommissionRuleSelectorServiceProxy : Carpa.Net.PageServiceProxy
+	{
+		/// <summary>
+		/// Only the address is fixed; calls rely on what the base proxy provides.
+		/// </summary>
+		public CommissionRuleSelectorServiceProxy() : base("CarpaServer/CarpaServer.ReportSelectorBase.CommissionRuleSelectorService.ajax")
+		{
+		}
+	}
+}

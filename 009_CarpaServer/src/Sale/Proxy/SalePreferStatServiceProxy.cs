@@ -1,0 +1,21 @@
+using Carpa.Collections;
+using Carpa.Drawing;
+using Carpa.Net;
+using Carpa.Styles;
+using System.Windows.Controls;
+
+namespace CarpaServer.Sale.Proxy
+{
+	using Carpa.Net;
+
+
+	/// <summary>
+	/// Endpoint-only stub; it declares no calls beyond those inherited from the base.
+	/// </summary>
+	public class SalePreferStatServiceProxy : PageServiceProxy
+	{
+		public SalePreferStatServiceProxy() : base("CarpaServer/CarpaServer.Sale.SalePreferStatService.ajax")
+		{
+		}
+	}
+}

@@ -1,0 +1,1 @@
+namespace CarpaServer.SalePlan.Proxy {}

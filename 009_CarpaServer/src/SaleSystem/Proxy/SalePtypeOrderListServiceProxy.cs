@@ -1,0 +1,26 @@
+using System.Collections;
+using Carpa;
+using Carpa.Basic;
+using Carpa.Collections;
+using Carpa.Data;
+using Carpa.Extensions.Json;
+using Carpa.Net;
+
+namespace CarpaServer.SaleSystem.Proxy
+{
+	/// <summary>
+	/// Same method name as the sale status proxy, but this one targets its own service path with an
+	/// int opType.
+	/// </summary>
+	public class SalePtypeOrderListServiceProxy : PageServiceProxy
+	{
+		public SalePtypeOrderListServiceProxy() : base( "CarpaServer/CarpaServer.SaleSystem.SalePtypeOrderListService.ajax")
+        {}
+	    public void GetOperationList(int opType,string branchId, WebServiceSucceedEventHandler<IList> onSuccess)
+	    {
+	        base.Invoke( "GetOperationList", new HashObject( "opType" ,  opType ,  "branchId" ,  branchId ) , onSuccess, null);
+	    }
+	
+	
+	}
+}

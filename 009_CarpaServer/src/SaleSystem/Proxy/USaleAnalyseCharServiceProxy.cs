@@ -1,0 +1,19 @@
+using Carpa;
+using Carpa.Basic;
+using Carpa.Collections;
+using Carpa.Data;
+using Carpa.Extensions.Json;
+using Carpa.Net;
+
+namespace CarpaServer.SaleSystem.Proxy
+{
+	/// <summary>
+	/// Declares only the service path; calls rely on PageServiceProxy.
+	/// </summary>
+	public class USaleAnalyseCharServiceProxy : PageServiceProxy
+	{
+		public USaleAnalyseCharServiceProxy() : base( "CarpaServer/CarpaServer.SaleSystem.USaleAnalyseCharService.ajax")
+        {}
+	
+	}
+}

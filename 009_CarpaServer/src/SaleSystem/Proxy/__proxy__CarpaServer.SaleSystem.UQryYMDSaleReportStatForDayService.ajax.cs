@@ -1,0 +1,17 @@
+namespace CarpaServer.SaleSystem.Proxy {
+    using Carpa.DataAccess;
+    using Carpa.Net;
+    using Carpa.Runtime;
+    using Carpa.Collections;
+    
+    
+    /// <summary>
+    /// Proxy that only binds the service path.
+    /// </summary>
+    public class UQryYMDSaleReportStatForDayServiceProxy : Carpa.Net.PageServiceProxy {
+        
+        public UQryYMDSaleReportStatForDayServiceProxy() : 
+                base("CarpaServer/CarpaServer.SaleSystem.UQryYMDSaleReportStatForDayService.ajax") {
+        }
+    }
+}

@@ -1,0 +1,30 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using Carpa.Collections;
+using Carpa.Data;
+using Carpa.Data.Query;
+using Carpa.Enums;
+using Carpa.Formula;
+using Carpa.Messages;
+using Carpa.Net;
+
+namespace CarpaServer.Service.Proxy {
+    /// <summary>
+    /// Proxy for the list of allowed addresses.
+    /// </summary>
+    public class AddIpAllAddrBaseServiceProxy : Carpa.Net.PageServiceProxy {
+        public AddIpAllAddrBaseServiceProxy()
+            : base("CarpaServer/CarpaServer.Service.AddIpAllAddrBaseService.ajax") {
+        }
+        /// <summary>
+        /// 每次保存，都要从内存中重新读取数据，不能用之前传过去的data数据
+        /// </summary>
+        /// <param name="data">IList</param>
+        public void Save(IList data, WebServiceSucceedEventHandler onSuccess) {
+            // The list is sent whole under the key "data"; pass the current list each time, not
+            // one sent earlier.
+            base.Invoke("Save", new HashObject(new String[] { "data" }, new Object[] { data }), onSuccess, null);
+        }
+    }
+}

@@ -1,0 +1,27 @@
+using Galbenia.Common;
+using Carpa.Net;
+using Galbenia.Web.Attr;
+using Carpa.Collections;
+using System.Data.Common;
+using Carpa;
+using Carpa.Thinking;
+using Carpa.Thinking.Query;
+using Carpa.Thinking.Update;
+using record;
+
+namespace CarpaServer.Service.Proxy
+{
+    /// <summary>
+    /// Proxy for the AtypeStartEdit service; its save call returns no typed result.
+    /// </summary>
+    public class AtypeStartEditServiceProxy : PageServiceProxy
+    {
+        public AtypeStartEditServiceProxy( ) : base("CarpaServer/CarpaServer.Service.AtypeStartEditService.ajax")
+        {
+        }
+        public void AtypeStartSave( IHashObject obj,WebServiceSucceedEventHandler onSuccess )
+        {
+            Invoke("AtypeStartSave",new HashObject(new string[] { "obj" },new object[] { obj}),onSuccess);
+        }
+    }
+}

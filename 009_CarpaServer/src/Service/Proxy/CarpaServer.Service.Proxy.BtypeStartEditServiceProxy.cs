@@ -1,0 +1,23 @@
+using Galbenia.Common;
+using Carpa.Net;
+using Galbenia.Web.Attr;
+using Carpa.Collections;
+using System.Data.Common;
+using Carpa;
+using Carpa.Thinking;
+using Carpa.Thinking.Query;
+using Carpa.Thinking.Update;
+using record;
+
+namespace CarpaServer.Service.Proxy
+{
+    /// <summary>
+    /// Client proxy bound to the BtypeStartEdit page service; no extra methods are declared.
+    /// </summary>
+    public class BtypeStartEditServiceProxy : PageServiceProxy
+    {
+        public BtypeStartEditServiceProxy( ) : base("CarpaServer/CarpaServer.Service.BtypeStartEditService.ajax")
+        {
+        }
+    }
+}

@@ -1,0 +1,30 @@
+using Galbenia.Common;
+using Carpa.Net;
+using Galbenia.Web.Attr;
+using Carpa.Collections;
+using System.Data.Common;
+using Carpa;
+using Carpa.Thinking;
+using Carpa.Thinking.Query;
+using Carpa.Thinking.Update;
+using record;
+
+namespace CarpaServer.Service.Proxy
+{
+    /// <summary>
+    /// Proxy for the UserDeRowCount service, which exposes a single save call.
+    /// </summary>
+    public class UserDeRowCountServiceProxy : PageServiceProxy
+    {
+        public UserDeRowCountServiceProxy( ) : base("CarpaServer/CarpaServer.Service.UserDeRowCountService.ajax")
+        {
+        }
+        /// <summary>
+        /// Uses the non-generic success handler, so the callback receives no typed result.
+        /// </summary>
+        public void Save( IHashObject data,WebServiceSucceedEventHandler onSuccess )
+        {
+            Invoke("Save",new HashObject(new string[] { "data" },new object[] { data}),onSuccess);
+        }
+    }
+}

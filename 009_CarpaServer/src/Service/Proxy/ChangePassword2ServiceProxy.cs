@@ -1,0 +1,27 @@
+using Carpa;
+using Carpa.Basic;
+using Carpa.Collections;
+using Carpa.Data;
+using Carpa.Extensions.Json;
+using Carpa.Net;
+
+namespace CarpaServer.Service.Proxy
+{
+	/// <summary>
+	/// Only an asynchronous overload exists; the bool result is delivered to onSuccess.
+	/// </summary>
+	public class ChangePassword2ServiceProxy : PageServiceProxy
+	{
+		public ChangePassword2ServiceProxy() : base( "CarpaServer/CarpaServer.Service.ChangePassword2Service.ajax")
+        {}
+	    /// <summary>
+	    /// The password is placed in the HashObject as given.
+	    /// </summary>
+	    public void UpdatePassword(string typeid,string password, WebServiceSucceedEventHandler<bool> onSuccess)
+	    {
+	        base.Invoke( "UpdatePassword", new HashObject( "typeid" ,  typeid ,  "password" ,  password ) , onSuccess, null);
+	    }
+	
+	
+	}
+}

@@ -1,0 +1,21 @@
+#pragma warning disable 1591
+
+namespace CarpaServer.Service.Proxy {
+    using Carpa;
+    using Carpa.Collections;
+    using Carpa.Data;
+    using Carpa.Collections.Specialized;
+    using Carpa.ComponentModel;
+    using Carpa.Net;
+
+    /// <summary>
+    /// Declares no calls; it only binds PageServiceProxy to the FixedAssetsInitVerifyNonAc
+    /// endpoint.
+    /// </summary>
+    public class FixedAssetsInitVerifyNonAcServiceProxy : PageServiceProxy {
+        
+        public FixedAssetsInitVerifyNonAcServiceProxy() : 
+                base("CarpaServer/CarpaServer.Service.FixedAssetsInitVerifyNonAcService.ajax") {
+            }
+    }
+}

@@ -1,0 +1,17 @@
+namespace CarpaServer.Service.Proxy {
+    using Carpa.DataAccess;
+    using Carpa.Net;
+    using Carpa.Runtime;
+    using Carpa.Collections;
+    
+    
+    /// <summary>
+    /// Proxy that only binds the service path.
+    /// </summary>
+    public class DelayWarnSetServiceProxy : Carpa.Net.PageServiceProxy {
+        
+        public DelayWarnSetServiceProxy() : 
+                base("CarpaServer/CarpaServer.Service.DelayWarnSetService.ajax") {
+        }
+    }
+}

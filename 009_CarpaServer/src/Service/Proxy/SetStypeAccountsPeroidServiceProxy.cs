@@ -1,0 +1,17 @@
+namespace CarpaServer.Service.Proxy {
+	using System.Data.Common;
+	using System.Web;
+
+	using Carpa.Collections;
+	using Carpa.Data;	
+	using Carpa.Net;
+	using Galbenia.Web.Script.Serialization;
+
+	/// <summary>
+	/// Stub with no methods of its own; it only binds the account period settings service address.
+	/// </summary>
+	public class SetStypeAccountsPeroidServiceProxy : PageServiceProxy {
+		public SetStypeAccountsPeroidServiceProxy() : base("CarpaServer/CarpaServer.Service.SetStypeAccountsPeroidService.ajax") {
+		}
+	}
+}

@@ -1,0 +1,33 @@
+using Carpa.Net;
+using Carpa.Collections;
+
+namespace CarpaServer.ShopExchange.Proxy {
+    /// <summary>
+    /// VerifyStock takes the ids as one string, not a list. Any joining format must match what the
+    /// server parses.
+    /// </summary>
+    public class EshopOrderDownloadServiceProxy : PageServiceProxy
+    {
+        public EshopOrderDownloadServiceProxy () : base ("CarpaServer/CarpaServer.ShopExchange.EshopOrderDownloadService.ajax") {}
+        public void VerifyStock (string ktypeids, Carpa.Net.WebServiceSucceedEventHandler<int> onSuccess) {
+            this.Invoke<int>("VerifyStock", new Carpa.Collections.HashObject(new string[] {"ktypeids"}, new object[] {ktypeids}), onSuccess, null);
+        }
+    }
+    /// <summary>
+    /// Has its own VerifyStock on a different endpoint, so the two proxies' results come from
+    /// separate server services.
+    /// </summary>
+    public class EshopGoodsBaseInfoServiceProxy : PageServiceProxy
+    {
+        public EshopGoodsBaseInfoServiceProxy () : base ("CarpaServer/CarpaServer.ShopExchange.EshopGoodsBaseInfoService.ajax") {}
+        /// <summary>
+        /// eshopid is passed as a hash object, not a plain id string.
+        /// </summary>
+        public void GetSaleType (Carpa.Collections.IHashObject eshopid, Carpa.Net.WebServiceSucceedEventHandler<System.Collections.IList> onSuccess) {
+            this.Invoke<System.Collections.IList>("GetSaleType", new Carpa.Collections.HashObject(new string[] {"eshopid"}, new object[] {eshopid}), onSuccess, null);
+        }
+        public void VerifyStock (string ktypeids, Carpa.Net.WebServiceSucceedEventHandler<int> onSuccess) {
+            this.Invoke<int>("VerifyStock", new Carpa.Collections.HashObject(new string[] {"ktypeids"}, new object[] {ktypeids}), onSuccess, null);
+        }
+    }
+}

@@ -1,0 +1,36 @@
+/* 该文件定义服务代理类
+ * 保存代理类时系统将自动复制到客户端工程基础类库目录保证URL的正确性
+ * 此为框架生成的 Proxy 文件，请在功能系统中使用该文件。
+ * 该文件为框架生成，请不要更改这里的类名和方法名称；方法中的参数是可以删除的，是不建议添加或更改的。
+ */
+
+using Carpa.Collections;
+using Carpa.Properties;
+using Carpa.Net;
+namespace CarpaServer.ShopExchange.Proxy
+{
+    /// <summary>
+    /// Proxy for the shop stock configuration service.
+    /// </summary>
+    public class EshopConfigStockOperatorServiceProxy : PageServiceProxy
+    {
+
+        public EshopConfigStockOperatorServiceProxy()
+            : base("CarpaServer/CarpaServer.ShopExchange.EshopConfigStockOperatorService.ajax")
+        {
+
+        }
+        /// <summary>
+        /// Uses the same call name as the goods-upload proxy but a different address and key
+        /// ("ktypeids"), and its callback gets no result.
+        /// </summary>
+        public void DoUpdateService(string ktypeids, WebServiceSucceedEventHandler onSuccess)
+        {
+            string initCode = "DoUpdateService";
+            string[] initKey = new string[]{"ktypeids"};
+            object[] initValue = new object[]{ktypeids};
+            this.Invoke(initCode, new HashObject(initKey, initValue), onSuccess, null);
+        }
+    }
+
+}

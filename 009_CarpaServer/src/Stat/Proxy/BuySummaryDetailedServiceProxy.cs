@@ -1,0 +1,11 @@
+using Carpa.Collections;
+using Carpa.Net;
+
+namespace CarpaServer.Stat.Proxy {
+    /// <summary>
+    /// Declares no calls of its own and only gives the base this service path.
+    /// </summary>
+    public class BuySummaryDetailedServiceProxy : PageServiceProxy {
+        public BuySummaryDetailedServiceProxy():base("CarpaServer/CarpaServer.Stat.BuySummaryDetailedService.ajax"){}
+    }
+}

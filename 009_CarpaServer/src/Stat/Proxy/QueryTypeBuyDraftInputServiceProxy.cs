@@ -1,0 +1,21 @@
+using Carpa.Data;
+using Carpa.Collections;
+using Carpa.Net;
+
+namespace CarpaServer.Stat.Proxy
+{
+    /// <summary>
+    /// Has no methods of its own; every call goes through the base class against this service path.
+    /// </summary>
+    public class QueryTypeBuyDraftInputServiceProxy : PageServiceProxy
+    {
+
+
+        public QueryTypeBuyDraftInputServiceProxy()
+            : base("CarpaServer/CarpaServer.Stat.QueryTypeBuyDraftInputService.ajax")
+        {
+
+        }
+
+    }
+}

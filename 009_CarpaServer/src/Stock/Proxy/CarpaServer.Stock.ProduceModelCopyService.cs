@@ -1,0 +1,13 @@
+using Carpa.Collections;
+using Carpa.Net;
+using Carpa.Components;
+
+namespace CarpaServer.Stock.Proxy{
+/// <summary>
+/// Proxy with no methods of its own; it only binds this endpoint.
+/// </summary>
+public class ProduceModelCopyServiceProxy : PageServiceProxy{
+public ProduceModelCopyServiceProxy() : base("CarpaServer/CarpaServer.Stock.ProduceModelCopyService.ajax"){
+}
+}
+}

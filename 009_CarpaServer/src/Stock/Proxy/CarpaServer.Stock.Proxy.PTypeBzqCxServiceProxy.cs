@@ -1,0 +1,23 @@
+using Galbenia.Common;
+using Carpa.Net;
+using Galbenia.Web.Attr;
+using Carpa.Collections;
+using System.Data.Common;
+using Carpa;
+using Carpa.Thinking;
+using Carpa.Thinking.Query;
+using Carpa.Thinking.Update;
+using record;
+
+namespace CarpaServer.Stock.Proxy
+{
+    /// <summary>
+    /// Client proxy bound to the PTypeBzqCx page service; no extra methods are declared.
+    /// </summary>
+    public class PTypeBzqCxServiceProxy : PageServiceProxy
+    {
+        public PTypeBzqCxServiceProxy( ) : base("CarpaServer/CarpaServer.Stock.PTypeBzqCxService.ajax")
+        {
+        }
+    }
+}

@@ -1,0 +1,24 @@
+using Galbenia.Common;
+using Carpa.Net;
+using Galbenia.Web.Attr;
+using Carpa.Collections;
+using System.Data.Common;
+using Carpa;
+using Carpa.Thinking;
+using Carpa.Thinking.Query;
+using Carpa.Thinking.Update;
+using record;
+
+namespace CarpaServer.Stock.Proxy
+{
+    /// <summary>
+    /// Client proxy bound to the StockAlermInput page service, whose name is spelled this way in
+    /// the service path too.
+    /// </summary>
+    public class StockAlermInputServiceProxy : PageServiceProxy
+    {
+        public StockAlermInputServiceProxy( ) : base("CarpaServer/CarpaServer.Stock.StockAlermInputService.ajax")
+        {
+        }
+    }
+}

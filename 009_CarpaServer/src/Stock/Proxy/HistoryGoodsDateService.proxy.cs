@@ -1,0 +1,23 @@
+using Carpa.Collections;
+using Carpa.Reflection;
+using Carpa.Net;
+
+namespace CarpaServer.Stock.Proxy
+{
+    /// <summary>
+    ///HistoryGoodsDateService页面服务代理类<br />
+    ///HistoryGoodsDateService页面服务代理类
+    /// </summary>
+    public class HistoryGoodsDateServiceProxy : PageServiceProxy
+    {
+        /// <summary>
+        /// HistoryGoodsDateService页面服务代理类
+        /// </summary>
+        public HistoryGoodsDateServiceProxy(): base(
+
+        "CarpaServer/CarpaServer.Stock.HistoryGoodsDateService.ajax")
+        {
+            
+        }
+    }
+}

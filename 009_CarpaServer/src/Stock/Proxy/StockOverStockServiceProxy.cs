@@ -1,0 +1,19 @@
+using Carpa;
+using Carpa.Basic;
+using Carpa.Collections;
+using Carpa.Data;
+using Carpa.Extensions.Json;
+using Carpa.Net;
+
+namespace CarpaServer.Stock.Proxy
+{
+	/// <summary>
+	/// Declares only the service path; all calls use the inherited PageServiceProxy members.
+	/// </summary>
+	public class StockOverStockServiceProxy : PageServiceProxy
+	{
+		public StockOverStockServiceProxy() : base( "CarpaServer/CarpaServer.Stock.StockOverStockService.ajax")
+        {}
+	
+	}
+}

@@ -1,0 +1,18 @@
+namespace CarpaServer.Stock.Proxy
+{
+    using Carpa.Collections;
+    using Carpa.Json;
+    using Carpa.Net;
+    using Galbenia.Web;
+    
+    /// <summary>
+    /// Client proxy for the stock tree service; only its address is fixed here.
+    /// </summary>
+    public class StockTreeSingleAllServiceProxy: PageServiceProxy
+    {
+        public StockTreeSingleAllServiceProxy() : 
+                base("CarpaServer/CarpaServer.Stock.StockTreeSingleAllService.ajax")
+        {
+        }
+    }
+}

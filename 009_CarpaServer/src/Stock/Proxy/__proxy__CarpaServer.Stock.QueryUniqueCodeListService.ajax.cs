@@ -1,0 +1,14 @@
+namespace CarpaServer.Stock.Proxy {
+    using Carpa.DataAccess;
+    using Carpa.Net;
+    using Carpa.Runtime;
+    using Carpa.Collections;
+    
+    
+    public class QueryUniqueCodeListServiceProxy : Carpa.Net.PageServiceProxy {
+        
+        public QueryUniqueCodeListServiceProxy() : 
+                base("CarpaServer/CarpaServer.Stock.QueryUniqueCodeListService.ajax") {
+        }
+    }
+}

@@ -1,0 +1,1 @@
+namespace CarpaServer.Test.Proxy {}

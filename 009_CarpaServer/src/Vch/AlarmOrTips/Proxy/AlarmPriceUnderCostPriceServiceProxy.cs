@@ -1,0 +1,22 @@
+namespace CarpaServer.Vch.AlarmOrTips.Proxy
+{
+    using Carpa.Net.Security;
+    using Carpa.Net;
+    using Carpa.Silverlight.Remoting.Convert;
+    using Carpa.Silverlight.Remoting;
+	using Carpa;
+	using Carpa.Collections;
+
+    public class AlarmPriceUnderCostPriceServiceProxy:PageServiceProxy
+    {
+        /// <summary>
+        /// This proxy only binds the alarm service path, nested under the AlarmOrTips namespace
+        /// segment.
+        /// </summary>
+        public AlarmPriceUnderCostPriceServiceProxy(): base("CarpaServer/CarpaServer.Vch.AlarmOrTips.AlarmPriceUnderCostPriceService.ajax")
+        {
+                
+        }
+    
+    }
+} 

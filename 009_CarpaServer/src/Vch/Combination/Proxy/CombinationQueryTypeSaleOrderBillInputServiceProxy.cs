@@ -1,0 +1,26 @@
+using Carpa.Collections;
+using Carpa.Collections.Specialized;
+using Carpa.Data;
+using Carpa.DataBase;
+using Carpa.Net;
+using Carpa.UI;
+using Carpa.Utility;
+using CarpaServer.Common;
+using CarpaServer.Common.BillAPI;
+using CarpaServer.Common.BaseDataAPI;
+using CarpaServer.Common.VipAPI;
+
+namespace CarpaServer.Vch.Combination.Proxy
+{
+    /// <summary>
+    /// Page proxy for combined sales order bill input by query type; it adds nothing beyond the
+    /// base PageServiceProxy.
+    /// </summary>
+    public class CombinationQueryTypeSaleOrderBillInputServiceProxy : Carpa.Net.PageServiceProxy
+    {
+        public CombinationQueryTypeSaleOrderBillInputServiceProxy() : 
+                base("CarpaServer/CarpaServer.Vch.Combination.CombinationQueryTypeSaleOrderBillInputService.ajax")
+        {
+        }
+    }
+}

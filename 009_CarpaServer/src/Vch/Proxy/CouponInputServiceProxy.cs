@@ -1,0 +1,21 @@
+namespace CarpaServer.Vch.Proxy
+{
+    using Carpa.Net.Security;
+    using Carpa.Net;
+    using Carpa.Silverlight.Remoting.Convert;
+    using Carpa.Silverlight.Remoting;
+	using Carpa;
+	using Carpa.Collections;
+
+    public class CouponInputServiceProxy:PageServiceProxy
+    {
+        /// <summary>
+        /// This proxy only binds the coupon input service path.
+        /// </summary>
+        public CouponInputServiceProxy(): base("CarpaServer/CarpaServer.Vch.CouponInputService.ajax")
+        {
+                
+        }
+    
+    }
+} 

@@ -1,0 +1,16 @@
+using Carpa.Net;
+using Carpa.Archives;
+using Carpa.Collections;
+using Carpa.Expressions;
+namespace CarpaServer.Vch.Proxy
+{
+	/// <summary>
+	/// Exposes only the endpoint path and declares no service methods.
+	/// </summary>
+	public class FixedAssetSplitAddServiceProxy : PageServiceProxy
+	{
+		public FixedAssetSplitAddServiceProxy() : base("CarpaServer/CarpaServer.Vch.FixedAssetSplitAddService.ajax")
+		{
+		}
+	}
+}

@@ -1,0 +1,52 @@
+using System.ServiceModel;
+using Carpa.Data;
+using Carpa.Data.Linq;
+using Carpa.Data.Acl;
+using Carpa.Data.DbProvider;
+using Carpa.Soa.Client;
+using Galbenia.Web;
+using Galbenia.Web.Mvc;
+using Carpa.Utility;
+using Carpa.Utility.Excel;
+using Carpa.IO;
+using Carpa.Mail;
+using Galbenia.Web.Acl;
+using Carpa.Context;
+using Carpa.Collections;
+using Carpa.Net;
+using Carpa.Logging;
+using Carpa.Json;
+using System.Runtime.Serialization.Json;
+using System.Web;
+using System.Web.UI;
+using System.Net.Mail;
+using System.Data.SqlClient;
+using System.Data.Linq;
+using System.Linq.Expressions;
+
+
+
+namespace CarpaServer.WMS.Proxy
+{
+	/// <summary>
+	/// Client proxy for the remote warehouse binding service.
+	/// </summary>
+	public class WMSBindServiceProxy : PageServiceProxy
+	{
+		public WMSBindServiceProxy() : base("CarpaServer/CarpaServer.WMS.WMSBindService.ajax")
+		{
+		}
+
+		/// <summary>
+		/// Sends the binding hash as "data"; the server's hash reply is delivered to onSuccess.
+		/// </summary>
+		public void WMSBind(IHashObject data, WebServiceSucceedEventHandler<IHashObject> onSuccess)
+		{
+			string methodNameJUUVQLYJUZ = "WMSBind";
+			string[] parameterNamesJUUVQLYJUZ = new string[] { "data" };
+			object[] parameterValuesJUUVQLYJUZ = new object[] { data };
+			base.Invoke(methodNameJUUVQLYJUZ, new HashObject(parameterNamesJUUVQLYJUZ, parameterValuesJUUVQLYJUZ), onSuccess,null);
+		}
+	}
+
+}

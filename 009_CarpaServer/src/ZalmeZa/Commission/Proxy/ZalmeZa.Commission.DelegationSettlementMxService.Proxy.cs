@@ -1,0 +1,18 @@
+using Carpa.Collections;
+using Carpa.Net;
+using Galbenia.Web.Json;
+
+namespace ZalmeZa.Commission.Proxy
+{
+	
+     /// <summary>
+     /// Only the service address is bound here.
+     /// </summary>
+     public class DelegationSettlementMxServiceProxy : PageServiceProxy
+	 {    
+          public DelegationSettlementMxServiceProxy():base("ZalmeZa/ZalmeZa.Commission.DelegationSettlementMxService.ajax")
+          { }
+
+     }
+     
+}

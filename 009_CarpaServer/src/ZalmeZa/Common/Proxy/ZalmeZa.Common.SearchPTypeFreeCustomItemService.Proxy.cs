@@ -1,0 +1,18 @@
+using Carpa.Collections;
+using Carpa.Net;
+using Galbenia.Web.Json;
+
+namespace ZalmeZa.Common.Proxy
+{
+	
+     /// <summary>
+     /// No calls are declared here, only the route to the service.
+     /// </summary>
+     public class SearchPTypeFreeCustomItemServiceProxy : PageServiceProxy
+	 {    
+          public SearchPTypeFreeCustomItemServiceProxy():base("ZalmeZa/ZalmeZa.Common.SearchPTypeFreeCustomItemService.ajax")
+          { }
+
+     }
+     
+}

@@ -1,0 +1,18 @@
+using Carpa.Collections;
+using Carpa.Net;
+using Galbenia.Web.Json;
+
+namespace ZalmeZa.Lanvato.Proxy
+{
+	
+     /// <summary>
+     /// The base path selects the balance service, and there are no calls.
+     /// </summary>
+     public class LanvatoBalanceServiceProxy : PageServiceProxy
+	 {    
+          public LanvatoBalanceServiceProxy():base("ZalmeZa/ZalmeZa.Lanvato.LanvatoBalanceService.ajax")
+          { }
+
+     }
+     
+}

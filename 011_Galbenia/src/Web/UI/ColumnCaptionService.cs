@@ -1,0 +1,17 @@
+using Galbenia.Zebe;
+using Galbenia.Web.Script.UI;
+using Galbenia.Web.Script;
+using Galbenia.Utility;
+using Galbenia.Web.Ajax;
+using Galbenia.Common;
+
+namespace Galbenia.Web.UI
+{
+    public class ColumnCaptionService : PageService
+    {
+        public override void Initialize()
+        {
+            base.Initialize();
+        }
+    }
+}

@@ -1,0 +1,109 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Web;
+using System.Web.UI;
+using System.Web.UI.WebControls;
+using Galbenia.Web;
+using Galbenia.Web.Script;
+using Galbenia.Web.Ajax;
+
+namespace Galbenia.XiWa.Script
+{
+    /// <summary>
+    /// IComparer for MySortType nodes that compares DataField after converting it to dataType.
+    /// Strings are compared without regard to case.
+    /// </summary>
+    internal class Reverser : IComparer
+    {
+        //升降序  
+        private Type dataType;
+        private bool ascending = true;
+
+        public Reverser(bool ascending,Type dataType)
+        {
+            this.ascending = ascending;
+            this.dataType = dataType;
+        }
+
+        int IComparer.Compare(object x, object y)
+        {
+            MySortType t1 = (MySortType)x;
+            MySortType t2 = (MySortType)y;
+            
+            // If either value is empty, the pair counts as equal, so those rows keep no defined
+            // order against the others. A null DataField throws here.
+            if (String.IsNullOrEmpty(t1.DataField.ToString()) || String.IsNullOrEmpty(t2.DataField.ToString()))
+            {
+                return 0;
+            }
+
+            if (ascending)
+            {
+                return new CaseInsensitiveComparer().Compare(Convert.ChangeType(t1.DataField, dataType), Convert.ChangeType(t2.DataField, dataType));
+            }
+
+            // For descending order the arguments are swapped rather than the result negated.
+            return new CaseInsensitiveComparer().Compare(Convert.ChangeType(t2.DataField, dataType), Convert.ChangeType(t1.DataField, dataType));
+
+        }
+    }
+
+    /// <summary>
+    /// 主外键字段属性
+    /// </summary>
+    internal class MySortType
+    {
+        public MySortType()
+        {
+        }
+
+        public Int32 SortNo;
+        public object DataField;
+        public IHashObject Row = new HashObject();
+        public IList<MySortType> ChildRow = new List<MySortType>();
+
+        public Boolean Ascending; //父节点排序 
+        public Type dataType;
+
+        public void ChildSort(IComparer myComparer)
+        {
+            // The children are copied into an ArrayList so they can be sorted with a non-generic
+            // IComparer, then written back into the same ChildRow list.
+            ArrayList list = new ArrayList();
+            foreach (MySortType val in ChildRow)
+            {
+                list.Add(val);
+ 
+            }
+            list.Sort(myComparer);
+            ChildRow.Clear();
+            foreach (MySortType val in list)
+            {
+                  ChildRow.Add(val);
+            } 
+
+        }
+        /// <summary>
+        /// 子节点排序
+        /// </summary>
+        public void ChildSort()
+        {  
+            ArrayList list = new ArrayList();
+            foreach (MySortType val in ChildRow)
+            {
+                list.Add(val);
+ 
+            }
+            // Sorts using this node's own Ascending and dataType settings.
+            IComparer myComparer = new Reverser(Ascending, dataType);
+            list.Sort(myComparer);
+            ChildRow.Clear();
+            foreach (MySortType val in list)
+            {
+                  ChildRow.Add(val);
+            } 
+
+        }
+    }
+}

@@ -1,0 +1,26 @@
+using System;
+using System.Collections.Generic;
+using Galbenia.XiWa.Originals;
+using Galbenia.XiWa.Base;
+using Galbenia.XiWa.Scripts;
+using Galbenia.Common;
+using Galbenia.XiWa.Interpreting;
+using Galbenia.XiWa.PageElement;
+
+
+namespace Galbenia.XiWa.Script
+{
+    /// <summary>
+    ///  数字类型管理
+    /// </summary>
+    public class XWNumberTypes : Dictionary<String, XWNumberTypeInfo>
+    {
+        /// <summary>
+        /// Keyed by type name; the dictionary uses the default, case-sensitive comparer.
+        /// </summary>
+        public XWNumberTypes()
+        {
+
+        }     
+    }
+}

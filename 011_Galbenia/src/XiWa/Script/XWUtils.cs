@@ -1,0 +1,38 @@
+using System.Collections;
+using System.Data.SqlClient;
+
+namespace Galbenia.XiWa.Script
+{
+    /// <summary>
+    /// Summary description for XWUtils.
+    /// </summary>
+    public class XWUtils
+    {
+        #region 变量
+
+            /// <summary>
+            /// The synchronized wrapper serializes single Hashtable operations. The
+            /// check-then-create in SendMessage spans two such operations, and the Queue itself is
+            /// not synchronized.
+            /// </summary>
+            public static Hashtable usersMessageQueue = Hashtable.Synchronized(new Hashtable());
+        
+        #endregion
+
+        #region 方法
+            /// <summary>
+            /// Queues a message per user. A user's queue is created on the first message sent to
+            /// that user.
+            /// </summary>
+            public static void SendMessage(object toUserId, object message)
+            {
+                Queue queue = (Queue)usersMessageQueue[toUserId];
+                if (queue == null)
+                {
+                    usersMessageQueue[toUserId] = queue = new Queue();
+                }
+                queue.Enqueue(message);
+            }
+        #endregion
+    }
+}

@@ -1,0 +1,13 @@
+using Galbenia.Web.Ajax;
+
+namespace Galbenia.XiWa.UI
+{
+    public class ColorPaletteService: PageService 
+    {
+        public override void Initialize()
+        {
+            base.Initialize();
+            
+        }
+    }
+}

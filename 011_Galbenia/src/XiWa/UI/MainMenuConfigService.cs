@@ -1,0 +1,15 @@
+using Galbenia.Web.Ajax;
+using Galbenia.Web.Script;
+using Galbenia.Web.Script.UI;
+using Galbenia.XiWa.Provider.Business;
+
+namespace Galbenia.XiWa.UI
+{
+    public class MainMenuConfigService : PageService
+    {
+        public override void Initialize()
+        {
+            base.Initialize();
+        }
+    }
+}

@@ -1,0 +1,16 @@
+using Galbenia.Web.Script;
+using Galbenia.XiWa.Script;
+using Galbenia.XiWa.Script.Internal;
+using Carpa.Logging;
+using Galbenia.Web.Ajax;
+
+namespace Galbenia.XiWa.UI
+{
+    public class ReportLimitPasswordService : PageService
+    {
+        public override void Initialize()
+        {
+            base.Initialize ();
+        }
+    }
+}

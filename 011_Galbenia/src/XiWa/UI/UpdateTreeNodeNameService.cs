@@ -1,0 +1,13 @@
+using Galbenia.Web.Ajax;
+using Galbenia.Web.Script;
+
+namespace Galbenia.XiWa.UI
+{
+   public class UpdateTreeNodeNameService:PageService
+    {
+        public override void Initialize()
+        {
+            base.Initialize();
+        }
+    }
+}
