@@ -1,6 +1,5 @@
 using Galbenia.XiWa.Script;
 using Galbenia.XiWa.Checkers;
-using Galbenia.XiWa.Base;
 using Galbenia.XiWa.PageElement;
 
 namespace Galbenia.XiWa.Script

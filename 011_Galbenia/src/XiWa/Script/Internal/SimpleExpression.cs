@@ -3,7 +3,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Text;
 using Galbenia.Common;
-using Galbenia.Expressions;
+using Carpa.Expressions;
 
 
 namespace Galbenia.XiWa.Script.Internal

@@ -1,5 +1,5 @@
 using System;
-using Galbenia.Expressions;
+using Carpa.Expressions;
 
 
 namespace Galbenia.XiWa.Script.Internal.Expression.AST

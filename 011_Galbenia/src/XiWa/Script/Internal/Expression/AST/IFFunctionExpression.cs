@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using Galbenia.XiWa.Base;
 
 
 

@@ -1,4 +1,3 @@
-using Galbenia.XiWa.Script.Internal.Expression.Lexical;
 using Galbenia.Web.Script;
 
 namespace Galbenia.XiWa.Script.Internal.Expression.AST {

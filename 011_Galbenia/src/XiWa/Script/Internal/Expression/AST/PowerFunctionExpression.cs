@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using Galbenia.XiWa.Script.Internal.Expression.Lexical;
 using System;
 using Galbenia.XiWa.Script.Internal.Expression.AST;
 using Galbenia.Web.Script;

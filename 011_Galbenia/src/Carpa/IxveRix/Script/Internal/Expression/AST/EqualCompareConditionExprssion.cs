@@ -1,13 +1,13 @@
 using Galbenia.Web.Script;
 
-namespace Carpa.IxveRix.Script.Internal.Expression.AST
+namespace Galbenia.XiWa.Script.Internal.Expression.AST
 {
     /// <summary>
     /// 等于比较条件
     /// </summary>
     public class EqualCompareConditionExprssion : CompareConditionExprssion, ICondition
     {
-        public EqualCompareConditionExprssion(Carpa.Dynamic.Services.Expression left, Carpa.Dynamic.Services.Expression right)
+        public EqualCompareConditionExprssion(Expression left, Expression right)
             : base(left,right)
         {
         }

@@ -1,16 +1,15 @@
 using System;
 using System.Collections.Generic;
 using Galbenia.Web.Script;
-using Carpa.Dynamic.Services;
 
-namespace Carpa.IxveRix.Script.Internal.Expression.AST
+namespace Galbenia.XiWa.Script.Internal.Expression.AST
 {
     /// <summary>
     /// 表示对数据进行小数部分生成计算函数,特殊之处在于,有特殊的计算方式,亦支持非数值运算数
     /// </summary>
-    public class FracFunctionExpression : MonocularNumberFunctionExpression
+    public class FracFunctionExpression : MonocularNumberFunctionExpression, INumber
     {
-        public FracFunctionExpression(Token token, IList<Carpa.Dynamic.Services.Expression> parameters)
+        public FracFunctionExpression(Token token, IList<Expression> parameters)
             : base(token, parameters)
         {
         }

@@ -1,12 +1,12 @@
 using Galbenia.Web.Script;
 
-namespace Carpa.IxveRix.Script.Internal.Expression.AST
+namespace Galbenia.XiWa.Script.Internal.Expression.AST
 {
-    public class NotExpression : Carpa.Dynamic.Services.Expression, ICondition
+    public class NotExpression : Expression, ICondition
     {
         private ICondition conditionExpression;
 
-        public NotExpression(Token token,Carpa.Dynamic.Services.Expression expression)
+        public NotExpression(Token token,Expression expression)
             : base(token)
         {
 
