@@ -1,7 +1,5 @@
-using Galbenia.Zebe;
 using Galbenia.Web.Script.UI;
 using Galbenia.Web.Script;
-using Galbenia.Utility;
 using Galbenia.Web.Ajax;
 using Galbenia.Common;
 

@@ -7,9 +7,8 @@ using Galbenia.Web.Script;
 using Galbenia.Web.UI;
 using Galbenia.Web;
 
-using Carpa.IxveRix;
-using Carpa.IxveRix.Script;
-using Carpa.Collections;
+using Galbenia.XiWa;
+using Galbenia.XiWa.Script;
 
 namespace Galbenia.Web.UI
 {

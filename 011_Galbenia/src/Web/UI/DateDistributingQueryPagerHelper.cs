@@ -4,11 +4,8 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Data;
 
-using Carpa.IxveRix;
-using Carpa.IxveRix.Script;
-using Carpa.Dynamic;
-using Carpa.Data;
-using Carpa.Collections;
+using Galbenia.XiWa;
+using Galbenia.XiWa.Script;
 using Galbenia.Web.Script;
 
 namespace Galbenia.Web.UI

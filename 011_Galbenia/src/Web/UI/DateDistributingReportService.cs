@@ -7,7 +7,7 @@ using System.Data;
 using Galbenia.Web;
 using Galbenia.Web.Ajax;
 using Galbenia.Web.Script;
-using Carpa.IxveRix.Script;
+using Galbenia.XiWa.Script;
 
 namespace Galbenia.Web.UI
 {

@@ -2,14 +2,12 @@ using System;
 using Galbenia.Common;
 using Galbenia.Web.Ajax;
 using Galbenia.Web.Script;
-using Galbenia.XiWa.Base;
 using System.Data;
 using System.Collections;
 using System.Collections.Generic;
 using Galbenia.Web.Chart;
 using Galbenia.Data;
 using System.Security.Principal;
-using XiWa.ScriptRunners;
 
 namespace Galbenia.Web.UI
 {

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Web;
 using Galbenia.Web.Script;
-using Galbenia.Zebe;
 
 namespace Galbenia.XiWa.Script
 {

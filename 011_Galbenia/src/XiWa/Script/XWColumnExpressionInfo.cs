@@ -1,6 +1,4 @@
 using System;
-using Galbenia.Collections;
-using Galbenia.Data;
 
 namespace Galbenia.XiWa.Script
 {

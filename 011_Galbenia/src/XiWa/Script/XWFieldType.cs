@@ -1,10 +1,7 @@
 using System;
 using System.Collections.Generic;
 using Galbenia.Web.Script;
-using Galbenia.Utility;
 using Galbenia.Web.Script.UI;
-using Galbenia.Data;
-using Galbenia.Collections;
 
 namespace Galbenia.XiWa.Script
 {

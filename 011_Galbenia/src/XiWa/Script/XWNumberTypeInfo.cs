@@ -1,6 +1,4 @@
 using Galbenia.XiWa.Script;
-using Galbenia.XiWa.Checkers;
-using Galbenia.XiWa.PageElement;
 
 namespace Galbenia.XiWa.Script
 {

@@ -1,11 +1,6 @@
 using System;
 using System.Collections.Generic;
-using Galbenia.XiWa.Originals;
-using Galbenia.XiWa.Base;
-using Galbenia.XiWa.Scripts;
 using Galbenia.Common;
-using Galbenia.XiWa.Interpreting;
-using Galbenia.XiWa.PageElement;
 
 
 namespace Galbenia.XiWa.Script

@@ -5,7 +5,6 @@ using Galbenia.Web.Script;
 using Galbenia.XiWa.Script;
 using Galbenia.Web.Script.Entity;
 using Galbenia.XiWa.Script.Internal;
-using Galbenia.XiWa.Script.Internal.Security;
 
 namespace Galbenia.XiWa.UI
 {

@@ -1,7 +1,6 @@
 using Galbenia.Web.Ajax;
 using Galbenia.Web.Script;
 using Galbenia.Web.Script.UI;
-using Galbenia.XiWa.Provider.Business;
 
 namespace Galbenia.XiWa.UI
 {

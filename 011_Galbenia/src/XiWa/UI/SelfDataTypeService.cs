@@ -1,7 +1,6 @@
 using Galbenia.Web.Script;
 using Galbenia.XiWa.Script;
 using Galbenia.XiWa.Script.Internal;
-using Galbenia.XiWa.Script.Internal.Workflow;
 using System.Data.Common;
 using Galbenia.Web.Ajax;
 
