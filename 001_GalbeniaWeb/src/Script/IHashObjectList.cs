@@ -1,0 +1,11 @@
+using System.Collections.Generic;
+
+namespace Galbenia.Web.Script
+{
+    /// <summary>
+    /// A list of hash objects: the rows of a query, a JSON array of objects.
+    /// </summary>
+    public interface IHashObjectList : IList<IHashObject>
+    {
+    }
+}
