@@ -1,4 +1,5 @@
 using System;
+using Galbenia.Web.Ajax;
 using Galbenia.Web.Script;
 using Xunit;
 

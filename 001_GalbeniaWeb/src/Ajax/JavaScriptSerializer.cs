@@ -7,9 +7,10 @@ using System.IO;
 using System.Reflection;
 using System.Text.RegularExpressions;
 using Galbenia.Web.Ajax.Serialization;
+using Galbenia.Web.Script;
 using Newtonsoft.Json;
 
-namespace Galbenia.Web.Script
+namespace Galbenia.Web.Ajax
 {
     /// <summary>
     /// The framework's JSON serializer: what page services return and what the client posts.
