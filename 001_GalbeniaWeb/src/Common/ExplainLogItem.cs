@@ -1,9 +1,5 @@
 using System;
 using System.Web;
-using Galbenia.Corn;
-using Galbenia.Data;
-using Galbenia.Web.SchemaUI;
-using Galbenia.Web.Security;
 
 namespace Galbenia.Web.Common {
 	/// <summary>

@@ -21,5 +21,6 @@ namespace Galbenia.Web.Common
         /// Identifies the request this entry was logged for.
         /// </summary>
         public UInt64 RequestId;
+        public string UserId;
     }
 }

@@ -2,7 +2,6 @@
 
 using System;
 
-using Galbenia.Expressions;
 
 #endregion
 

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Text.RegularExpressions;
-using Galbenia.Data.QueryAnalyze;
 using Galbenia.Common;
 using System.Data;
 

@@ -11,7 +11,6 @@ using Galbenia.Web;
 using Galbenia.Web.Script;
 using Galbenia.Web.Configuration;
 using Galbenia.Web.Ajax;
-using Galbenia.Ajax;
 using System.Runtime.CompilerServices;
 using Galbenia.Web.Script.Internal;
 using Galbenia.Web.Common;

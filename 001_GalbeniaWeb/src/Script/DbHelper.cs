@@ -38,7 +38,6 @@ namespace Galbenia.Web.Script
         private bool isLoggingSql = true;
         private bool isSelecting;
         private int commandTimeout = 30;
-        private DbType? dbType;
         private DbHelperCommandKind commandKind;
         private bool disposed;
 
@@ -134,17 +133,12 @@ namespace Galbenia.Web.Script
             }
         }
 
+        /// <summary>
+        /// SqlClient talks to SQL Server only.
+        /// </summary>
         public DbType DbType
         {
-            get
-            {
-                if (dbType == null)
-                {
-                    EnsureOpen();
-                    dbType = connection.ServerVersion != null && connection.ServerVersion.StartsWith("08.") ? DbType.Sql2000 : DbType.MsSql;
-                }
-                return dbType.Value;
-            }
+            get { return DbType.Sql2000; }
         }
 
         public bool FieldNameToLower

@@ -1,13 +1,14 @@
 namespace Galbenia.Web.Script
 {
     /// <summary>
-    /// The kind of database a DbHelper talks to.
+    /// The kind of database a DbHelper talks to. SQL Server goes by two names in the framework
+    /// (Sql2000, MsSql); its paging and DDL are those of SQL Server 2000 and later.
     /// </summary>
     public enum DbType
     {
-        MsSql,
         Sql2000,
         MySql,
+        MsSql = Sql2000,
     }
 
     public enum DbHelperCommandKind

@@ -1,7 +1,6 @@
 using System;
 using System.Web;
 using System.Web.UI;
-using Galbenia.Web.Data;
 using Galbenia.Web.Common;
 
 namespace Galbenia.Web.Script

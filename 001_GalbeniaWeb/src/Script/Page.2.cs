@@ -10,13 +10,9 @@ using Galbenia.Web;
 using Galbenia.Web.Configuration;
 using Galbenia.Web.Script;
 using Galbenia.Web.Ajax;
-using Galbenia.Ajax;
-using Galbenia.Ajax.Serialization;
 using Galbenia.Web.Script.UI;
 using Galbenia.Web.Validation;
 using Galbenia.Web.Common;
-using Galbenia.Web.Script.Hosting;
-using Galbenia.Database;
 
 namespace Galbenia.Web.Script
 {

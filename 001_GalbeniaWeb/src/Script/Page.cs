@@ -6,12 +6,7 @@ using System.Data.Common;
 using System.Collections.Generic;
 using System.Reflection;
 using Galbenia;
-using Galbenia.Web.Handlers.Ajax;
-using Galbenia.Xml;
-using Galbenia.Text;
 using Galbenia.Web.Ajax;
-using Galbenia.IO;
-using Galbenia.Xml.Xsl;
 using Galbenia.Web.Handlers;
 using Galbenia.Logging;
 

@@ -4,8 +4,6 @@ using System.Collections.Generic;
 using System.Data;
 using System.Data.Common;
 
-using Galbenia.Ajax.Serialization;
-using Galbenia.Database;
 using Galbenia.Web.Ajax;
 using Galbenia.Web.Common;
 using Galbenia.Web.Validation;

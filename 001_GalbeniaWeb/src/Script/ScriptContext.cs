@@ -7,14 +7,12 @@ using System.Web;
 using System.Web.SessionState;
 using System.Data.Common;
 
-using Galbenia.Expressions;
 using Galbenia.Web.Common;
 using Galbenia.Web.Validation;
 using Galbenia.Web.Validation.Validators;
 using System.Collections.Generic;
 using Galbenia.Web.Script.Internal;
 using Galbenia.Web.UI;
-using Galbenia.Web.UI.Calendar;
 
 #endregion
 

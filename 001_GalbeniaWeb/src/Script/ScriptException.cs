@@ -86,6 +86,17 @@ namespace Galbenia.Web.Script
     /// <summary>
     /// Thrown to leave the enclosing script loop, not to report an error.
     /// </summary>
+    /// <summary>
+    /// A tag or data source lacks an attribute it needs.
+    /// </summary>
+    public class MissingAttributeException : ScriptTagException
+    {
+        public MissingAttributeException(string attributeName)
+            : base("缺少属性 " + attributeName)
+        {
+        }
+    }
+
     public class BreakException : ScriptTagException
     {
         public BreakException()

@@ -3,9 +3,7 @@ namespace Galbenia.Web.Script {
     using System.Collections;
     using System.Collections.Generic;
     using System.Text;
-    using Carpa.Configuration;
     using Galbenia.Web.Script.UI;
-    using Galbenia.Web.Script.Reports;
 
     /// <summary>
     /// Process-wide defaults for the UI framework, held in static members. Setters that also write

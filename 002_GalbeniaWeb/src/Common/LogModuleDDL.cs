@@ -1,7 +1,6 @@
 using System;
 using System.Web;
 using System.Web.UI;
-using Galbenia.Configuration;
 using Galbenia.Logging;
 using Galbenia.Web;
 using Galbenia.Web.Script;

@@ -1,5 +1,4 @@
 using System;
-using Galbenia.Data;
 using Galbenia.Web.Script;
 using Data = System.Data;
 

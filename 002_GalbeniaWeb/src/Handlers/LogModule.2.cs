@@ -5,7 +5,6 @@ using Galbenia.Logging;
 using System.Threading;
 using Galbenia.Web.Ajax;
 using System.Web.SessionState;
-using Galbenia.Configuration;
 using Encoding = System.Text.Encoding;
 using Thread = System.Threading.Thread;
 using Galbenia.Web.Common;

@@ -2,7 +2,6 @@ using System;
 using System.Web;
 using System.Web.UI;
 using System.Diagnostics;
-using Galbenia.Configuration;
 using Galbenia.Logging;
 using Galbenia.Web;
 using Galbenia.Web.Script;

@@ -9,11 +9,10 @@ using System.Threading;
 using System.Web;
 using System.IO;
 using Galbenia.Common;
-using Galbenia.Configuration;
 using Galbenia.Logging;
 using Galbenia.Web.Common;
 using Galbenia.Web.Script;
-using AppSettings = Galbenia.Configuration.AppSettings;
+using AppSettings = Galbenia.Web.Script.AppSettings;
 using DbType = Galbenia.Web.Script.DbType;
 
 namespace Galbenia.Web.Handlers

@@ -10,7 +10,6 @@ using System.Web;
 using System.Text;
 
 using Galbenia.Common;
-using Galbenia.Configuration;
 using Galbenia.Logging;
 using Galbenia.Web.Common;
 using Galbenia.Web.Script;

@@ -3,7 +3,6 @@ using System.IO;
 using System.Security.Cryptography;
 using System.Text;
 using System.Web;
-using Galbenia.IO;
 using Galbenia.Logging;
 using Galbenia.Serialization.Xml;
 

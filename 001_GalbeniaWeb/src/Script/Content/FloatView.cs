@@ -1,5 +1,4 @@
 using System;
-using Galbenia.Web.Data;
 
 namespace Galbenia.Web.Script.Content
 {

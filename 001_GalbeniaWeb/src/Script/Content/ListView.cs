@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using Galbenia.Web.Ajax;
-using Galbenia.Web.ScriptModel;
 using Galbenia.Web.Script.UI;
 
 namespace Galbenia.Web.Script.Content {

@@ -2,8 +2,6 @@ using System.Data;
 using System.Security;
 
 using Galbenia;
-using Galbenia.Database;
-using Galbenia.Ajax.Serialization;
 using Galbenia.Web.Script;
 using Galbenia.Web.Configuration;
 using Galbenia.Web.Ajax;

@@ -1,5 +1,4 @@
 using Galbenia.Web.Common;
-using Galbenia.Database;
 
 namespace Galbenia.Web.Script.Internal
 {

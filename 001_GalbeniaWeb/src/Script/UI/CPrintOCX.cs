@@ -1,5 +1,4 @@
 using System.Web.UI;
-using Galbenia.Script;
 
 namespace Galbenia.Web.Script.UI
 {

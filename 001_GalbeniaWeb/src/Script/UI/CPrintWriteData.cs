@@ -1,6 +1,4 @@
 using System.Web.UI;
-using Galbenia.Script;
-using Galbenia.Script.UI;
 
 namespace Galbenia.Web.Script.UI
 {

@@ -1,6 +1,5 @@
 using System.Web.UI;
 using Galbenia.Web.Script;
-using Galbenia.Data;
 
 namespace Galbenia.Web.Script.UI
 {

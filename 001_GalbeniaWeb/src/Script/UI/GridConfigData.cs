@@ -1,4 +1,3 @@
-using Galbenia.Web.Data;
 using Galbenia.Web.Script;
 
 namespace Galbenia.Web.Script.UI

@@ -1,5 +1,4 @@
 using System.Web.UI;
-using Galbenia.Script.UI;
 using System.Collections.Generic;
 
 namespace Galbenia.Web.Script.UI

@@ -1,5 +1,4 @@
 using Galbenia.Web.Script;
-using Galbenia.Web.Data;
 
 namespace Galbenia.Web.Script.UI {
 	/// <summary>

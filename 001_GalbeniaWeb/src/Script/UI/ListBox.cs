@@ -1,6 +1,5 @@
 using System;
 using System.Web.UI;
-using Galbenia.Script;
 
 namespace Galbenia.Web.Script.UI {
 	/// <summary>

@@ -1,8 +1,6 @@
 using System.Web.UI;
 using Galbenia.Web.Common;
-using Galbenia.Web.Host;
 using Galbenia.Common;
-using Galbenia.Web.Plugin.FlvPlayer;
 
 namespace Galbenia.Web.Script.UI
 {

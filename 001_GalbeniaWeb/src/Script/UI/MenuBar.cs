@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Web.UI;
 using Galbenia.Common;
 using Galbenia.Web.Common;
-using Galbenia.Web.Host;
 using System.Collections;
 
 namespace Galbenia.Web.Script.UI

@@ -1,7 +1,6 @@
 using System;
 using Galbenia.Common;
 using Galbenia.Web.Common;
-using Galbenia.Web.Host;
 using System.Web.UI;
 
 namespace Galbenia.Web.Script.UI

@@ -1,9 +1,6 @@
 using System.Web.UI;
 using Galbenia.Web.Common;
 using Galbenia.Common;
-using Galbenia.Web.Host;
-using Galbenia.Context;
-using Galbenia.Log;
 
 namespace Galbenia.Web.Script.UI
 {

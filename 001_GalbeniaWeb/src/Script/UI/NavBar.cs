@@ -3,10 +3,6 @@ using System.Collections.Generic;
 using System.Web.UI;
 using Galbenia.Web.Common;
 using Galbenia.Common;
-using Galbenia.Web.Host;
-using Galbenia.Context;
-using Galbenia.Log;
-using Galbenia.IoC;
 
 namespace Galbenia.Web.Script.UI
 {

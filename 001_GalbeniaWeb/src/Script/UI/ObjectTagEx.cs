@@ -1,5 +1,4 @@
 using System.Web.UI;
-using Galbenia.Script;
 using Galbenia.Web.UI;
 
 namespace Galbenia.Web.Script.UI

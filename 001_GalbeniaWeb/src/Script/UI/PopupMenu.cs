@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Web.UI;
 using Galbenia.Web.Common;
-using Galbenia.Web.Host;
 using Galbenia.Common;
 
 namespace Galbenia.Web.Script.UI

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Web.SessionState;
 using System.Collections;
-using Galbenia.Data;
 
 
 namespace Galbenia.Web.Script.UI

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Galbenia.Data;
 using System.Web.SessionState;
 using Galbenia.Web.Ajax;
 

@@ -1,7 +1,6 @@
 using System.ComponentModel;
 using System.Drawing;
 using System.Web.UI;
-    using Galbenia.Web.Script.UI.AspNet;
 
 namespace Galbenia.Web.Script.UI {
     /// <summary>

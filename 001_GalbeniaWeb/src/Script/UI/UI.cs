@@ -2,7 +2,6 @@ using System;
 using Galbenia.Web.Ajax;
 using Galbenia.Web.Html;
 using Galbenia.Web.Script.UI;
-using Galbenia.Web.ScriptModel;
 
 namespace Galbenia.Web.Script.UI {
 	/// <summary>

@@ -1,4 +1,3 @@
-using Galbenia.Web.Expressions;
 using Galbenia.Serialization.Xml;
 
 namespace Galbenia.Web.Framework.Models.Server {
