@@ -1,7 +1,6 @@
 using System.Data;
 using Galbenia.Web;
 using Galbenia.Web.Ajax;
-using Galbenia.Data;
 using Galbenia.XiWa.Script;
 
 namespace Galbenia.Web.UI

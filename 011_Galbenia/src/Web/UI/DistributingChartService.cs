@@ -5,8 +5,6 @@ using Galbenia.Web.Script;
 using System.Data;
 using System.Collections;
 using System.Collections.Generic;
-using Galbenia.Web.Chart;
-using Galbenia.Data;
 using System.Security.Principal;
 
 namespace Galbenia.Web.UI

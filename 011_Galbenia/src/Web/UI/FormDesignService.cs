@@ -1,13 +1,10 @@
 using System;
 using System.Collections.Generic;
-using Galbenia.Script;
 using Galbenia.Web.Script;
 using Galbenia.Web.Ajax;
 using Galbenia.Web.Script.UI;
 using Galbenia.XiWa.Script;
 using Galbenia.XiWa.Script.Internal;
-using Galbenia.Web.Script.Data;
-using Galbenia.Web.Script.UI.Controls;
 using System.Data;
 using System.Collections;
 

@@ -3,7 +3,6 @@ using Galbenia.Web.Script;
 using Galbenia.Web.Ajax;
 using Galbenia.Web.Script.UI;
 using Galbenia.XiWa.Script;
-using Galbenia.Web.Script.UI.Controls;
 
 namespace Galbenia.Web.UI
 {

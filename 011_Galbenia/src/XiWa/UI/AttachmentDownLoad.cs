@@ -3,7 +3,6 @@ using System.Linq;
 using System.Text;
 using Galbenia.Web.Script;
 using Galbenia.XiWa.Script;
-using Galbenia.Web.Script.Entity;
 using Galbenia.XiWa.Script.Internal;
 
 namespace Galbenia.XiWa.UI

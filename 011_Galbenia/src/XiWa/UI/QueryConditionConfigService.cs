@@ -2,7 +2,6 @@ using System.Web;
 using Galbenia.Web.Ajax;
 using Galbenia.Web.Script;
 using Galbenia.Web.Script.UI;
-using Galbenia.Web.Script.UI.Grid;
 using Galbenia.XiWa.Script;
 
 namespace Galbenia.XiWa.UI

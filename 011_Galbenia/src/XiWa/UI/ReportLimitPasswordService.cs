@@ -1,7 +1,7 @@
 using Galbenia.Web.Script;
 using Galbenia.XiWa.Script;
 using Galbenia.XiWa.Script.Internal;
-using Carpa.Logging;
+using Galbenia.Logging;
 using Galbenia.Web.Ajax;
 
 namespace Galbenia.XiWa.UI

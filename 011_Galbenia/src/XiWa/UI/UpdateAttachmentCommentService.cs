@@ -2,7 +2,6 @@ using Galbenia.Web.Script;
 using Galbenia.Web.Ajax;
 using Galbenia.Web.Script.UI;
 using Galbenia.XiWa.Script;
-using Galbenia.Web.Script.UI.Controls;
 
 namespace Galbenia.XiWa.UI
 {

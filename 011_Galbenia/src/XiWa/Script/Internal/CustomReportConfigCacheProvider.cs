@@ -1,7 +1,7 @@
 using System;
 using System.Data;
 using Galbenia.Web.Script;
-using Carpa.Logging;
+using Galbenia.Logging;
 
 namespace Galbenia.XiWa.Script.Internal
 {

@@ -1,6 +1,6 @@
 using System;
 using Galbenia.Web.Script;
-using Carpa.Logging;
+using Galbenia.Logging;
 
 namespace Galbenia.XiWa.Script.Internal
 {

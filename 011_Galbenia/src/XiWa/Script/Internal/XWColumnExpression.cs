@@ -2,7 +2,7 @@ using System.Data;
 using System;
 using System.Collections.Generic;
 using Galbenia.Common;
-using Carpa.Logging;
+using Galbenia.Logging;
 using Galbenia.Web.Script;
 using Galbenia.XiWa.Script.Internal.Expression;
 

@@ -3,12 +3,9 @@ using System.Collections.Generic;
 using System.Collections;
 using System.Data;
 using Galbenia.Common;
-using Galbenia.Configuration;
-using Galbenia.Data;
 using Galbenia.Web;
 using Galbenia.Web.Script;
 using Galbenia.Web.Script.UI;
-using Galbenia.Data.SqlTools.Script;
 using Galbenia.XiWa.Script.Internal.Expression;
 
 namespace Galbenia.XiWa.Script.Internal
