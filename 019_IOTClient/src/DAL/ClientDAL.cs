@@ -2,7 +2,6 @@ using System;
 using System.Data;
 using IOTClient.Bean;
 using GJP_DD_Service.DD_Channel.Util;
-using ServerConsole.DD_Channel.Util;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 
@@ -168,7 +167,7 @@ namespace IOTClient.DAL
                     DataTable dt = dbhelper.ExecuteSQL(string.Format(@"SELECT st.FullName,st.typeid FROM [{0}].dbo.F_GetAllManagerBaseTypeId('',11,(SELECT typeid FROM [{0}].dbo.employee WHERE UserCode='{1}' or FullName='{1}')) s INNER JOIN  [{0}].dbo.stype st ON st.TypeId = s.TypeId", SqlName(dbname), SqlText(erp_userid)));
                     if (dt != null)
                     {
-                        markettime = JsonHelper.SerializeObject(dt);
+                        markettime = JsonConvert.SerializeObject(dt);
                     }
                 }
             }
@@ -190,7 +189,7 @@ namespace IOTClient.DAL
                     DataTable dt = dbhelper.ExecuteSQL(string.Format(@"SELECT st.FullName,st.typeid FROM [{0}].dbo.F_GetAllManagerBaseTypeId('',11,(SELECT typeid FROM [{0}].dbo.employee WHERE UserCode='{1}' or FullName='{1}')) s INNER JOIN  [{0}].dbo.stype st ON st.TypeId = s.TypeId", SqlName(j["dbname"].ToString()), SqlText(j["userid"].ToString())));
                     if (dt != null)
                     {
-                        markettime = JsonHelper.SerializeObject(dt);
+                        markettime = JsonConvert.SerializeObject(dt);
                     }
                 }
             }
@@ -211,7 +210,7 @@ namespace IOTClient.DAL
                     DataTable dt = dbhelper.ExecuteSQL(string.Format(@"SELECT st.FullName,st.typeid FROM [{0}].dbo.F_GetAllManagerBaseTypeId('',4,(SELECT typeid FROM [{0}].dbo.employee WHERE UserCode='{1}' or FullName='{1}')) s INNER JOIN  [{0}].dbo.stock st ON st.TypeId = s.TypeId", SqlName(dbname), SqlText(erp_userid)));
                     if (dt != null)
                     {
-                        markettime = JsonHelper.SerializeObject(dt);
+                        markettime = JsonConvert.SerializeObject(dt);
                     }
                 }
             }
@@ -233,7 +232,7 @@ namespace IOTClient.DAL
                     DataTable dt = dbhelper.ExecuteSQL(string.Format(@"SELECT st.FullName,st.typeid FROM [{0}].dbo.F_GetAllManagerBaseTypeId('',4,(SELECT typeid FROM [{0}].dbo.employee WHERE UserCode='{1}' or FullName='{1}')) s INNER JOIN  [{0}].dbo.stock st ON st.TypeId = s.TypeId", SqlName(j["dbname"].ToString()), SqlText(j["userid"].ToString())));
                     if (dt != null)
                     {
-                        markettime = JsonHelper.SerializeObject(dt);
+                        markettime = JsonConvert.SerializeObject(dt);
                     }
                 }
             }
@@ -260,7 +259,7 @@ namespace IOTClient.DAL
                     DataTable dt = dbhelper.ExecuteProcedure(string.Format("[{0}].dbo.Web_ContactsQuery", SqlName(param.Dbname)));
                     if (dt != null)
                     {
-                        markettime = JsonHelper.SerializeObject(dt);
+                        markettime = JsonConvert.SerializeObject(dt);
                     }
                 }
             }
@@ -284,7 +283,7 @@ namespace IOTClient.DAL
                     DataTable dt = dbhelper.ExecuteProcedure(string.Format("[{0}].dbo.Web_IncomeStatement", SqlName(param.Dbname)));
                     if (dt != null)
                     {
-                        markettime = JsonHelper.SerializeObject(dt);
+                        markettime = JsonConvert.SerializeObject(dt);
                     }
                 }
             }
@@ -309,7 +308,7 @@ namespace IOTClient.DAL
                     DataTable dt = dbhelper.ExecuteProcedure(string.Format("[{0}].dbo.Web_IncomeStatementDetail", SqlName(param.Dbname)));
                     if (dt != null)
                     {
-                        markettime = JsonHelper.SerializeObject(dt);
+                        markettime = JsonConvert.SerializeObject(dt);
                     }
                 }
             }
@@ -337,7 +336,7 @@ namespace IOTClient.DAL
                     DataTable dt = dbhelper.ExecuteProcedure(string.Format("[{0}].dbo.Web_QuerySaleRanking", SqlName(param.Dbname)));
                     if (dt != null)
                     {
-                        markettime = JsonHelper.SerializeObject(dt);
+                        markettime = JsonConvert.SerializeObject(dt);
                     }
                 }
             }
@@ -364,7 +363,7 @@ namespace IOTClient.DAL
                     DataTable dt = dbhelper.ExecuteProcedure(string.Format("[{0}].dbo.Web_Query_Goods_Stock_Rank", SqlName(param.Dbname)));
                     if (dt != null)
                     {
-                        markettime = JsonHelper.SerializeObject(dt);
+                        markettime = JsonConvert.SerializeObject(dt);
                     }
                 }
             }
@@ -386,7 +385,7 @@ namespace IOTClient.DAL
                     DataTable dt = dbhelper.ExecuteSQL(string.Format(@"SELECT  *  FROM [{0}].dbo.OA_PublicDB ", SqlName(par.Dbname)));
                     if (dt != null)
                     {
-                        markettime = JsonHelper.SerializeObject(dt);
+                        markettime = JsonConvert.SerializeObject(dt);
                     }
                 }
             }
