@@ -15,6 +15,7 @@ using ImportAX.BLL;
 using ImportAX.UnitClass;
 using System.Threading;
 using NPOI.SS.UserModel;
+using Table = ImportAX.Model.Table;
 
 namespace ImportAX
 {
@@ -294,11 +295,11 @@ namespace ImportAX
         private string GetConfigPath(string fileName)
         {
             string location = System.Reflection.Assembly.GetExecutingAssembly().Location;
-            string[] parts = location.Split('\\');
+            string[] parts = location.Split(Path.DirectorySeparatorChar);
             string path = "";
             for (int i = 0; i < parts.Length - 1; i++)
             {
-                path = path + parts[i] + "\\";
+                path = path + parts[i] + Path.DirectorySeparatorChar;
             }
             string basePath = Path.GetFullPath(path);
             string fullPath = Path.GetFullPath(path + fileName);
@@ -327,7 +328,7 @@ namespace ImportAX
             {
                 dataOper = new DataOper();
                 dataOper.uri = postPath;
-                Browser b = JavaScriptConvert.DeserializeObject<Browser>(config);
+                Browser b = Newtonsoft.Json.JsonConvert.DeserializeObject<Browser>(config);
                 configString += config;
                 if (!string.IsNullOrEmpty(operPara))
                     operParaString += operPara;
@@ -439,7 +440,7 @@ namespace ImportAX
         /// <returns></returns>
         private List<ResultData> GetResultData(string result)
         {
-            List<ResultData> rd = JavaScriptConvert.DeserializeObject<List<ResultData>>(result);
+            List<ResultData> rd = Newtonsoft.Json.JsonConvert.DeserializeObject<List<ResultData>>(result);
             rd.Sort(new ResultDataComparer());
             return rd;
         }
@@ -449,7 +450,7 @@ namespace ImportAX
         private void LoadExcel()
         {
             ds = new DataSet();
-            tables = dalOper.GetXmlTabel(_currentExclePath);
+            tables = dalOper.GetXmlTabel(_xmlName);
            
             if (dataGridView1.DataSource != null)
                 dataGridView1.DataSource = null;
