@@ -7,11 +7,10 @@ using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
 using System.Windows.Threading;
 using Galbenia.Common;
-using Galbenia.Net;
+using Carpa.Net;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Controls.Primitives;
-using Galbenia.Collections;
-using Galbenia.Serialization.Json;
+using Carpa.Collections;
 
 namespace Galbenia.Windows.Common {
     sealed class AsyncJobServiceProxy : WebServiceProxy {

@@ -6,8 +6,6 @@ using System.Windows.Media.Animation;
 using Carpa;
 using Carpa.Collections;
 using Galbenia.Serialization;
-using Carpa.Cryptography;
-using Carpa.Runtime;
 using Carpa.Net;
 
 namespace DalreMex.BaseInfo

@@ -16,7 +16,7 @@ namespace DalreMex.SysUtils
         /// </summary>
         /// <param name="lstData"></param>
         /// <returns></returns>
-        public static object[] ListToArray(IList lstData)
+        public static object[] ListToArray(this IList lstData)
         {
             // A null list returns null, not an empty array.
             if (lstData == null) return null;

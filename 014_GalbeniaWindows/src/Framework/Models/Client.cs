@@ -1,4 +1,3 @@
-using Galbenia.Collections;
 using Galbenia.Serialization.Xml;
 using System.Collections.Generic;
 

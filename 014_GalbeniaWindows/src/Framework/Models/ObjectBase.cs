@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using Galbenia.Serialization.Xml;
 using System.Collections.Generic;
-using Galbenia.Collections;
 
 namespace Galbenia.Windows.Framework.Models
 {

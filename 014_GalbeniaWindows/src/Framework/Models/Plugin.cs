@@ -7,7 +7,6 @@ using System.IO;
 using Galbenia.Windows.Framework.Common;
 using System.Windows;
 using System.Reflection;
-using Galbenia.Collections;
 using Galbenia.Windows.Controls;
 
 namespace Galbenia.Windows.Framework.Models

@@ -1,0 +1,78 @@
+using System;
+using System.Collections.Generic;
+
+namespace Carpa.Collections
+{
+    /// <summary>
+    /// The client's name for the framework's named bag of values (Galbenia.Web.Script.IHashObject),
+    /// with what the client adds to it.
+    /// </summary>
+    public interface IHashObject : Galbenia.Web.Script.IHashObject
+    {
+        /// <summary>
+        /// A new object holding the same entries; the values themselves are shared.
+        /// </summary>
+        IHashObject Clone();
+
+        /// <summary>
+        /// The value under key; null when the key is missing.
+        /// </summary>
+        object GetValue(string key);
+    }
+
+    public class HashObject : Galbenia.Web.Script.HashObject, IHashObject
+    {
+        public HashObject()
+        {
+        }
+
+        public HashObject(IDictionary<string, object> dictionary)
+            : base(dictionary)
+        {
+        }
+
+        public HashObject(string[] keys, params object[] values)
+            : base(keys, values)
+        {
+        }
+
+        /// <summary>
+        /// Entries given as key, value, key, value, ...
+        /// </summary>
+        public HashObject(string key, object value, params object[] moreKeysAndValues)
+        {
+            if (moreKeysAndValues.Length % 2 != 0) throw new ArgumentException("键与值的个数不一致", "moreKeysAndValues");
+            this[key] = value;
+            for (int i = 0; i < moreKeysAndValues.Length; i += 2)
+            {
+                this[(string)moreKeysAndValues[i]] = moreKeysAndValues[i + 1];
+            }
+        }
+
+        public IHashObject Clone()
+        {
+            return new HashObject(this);
+        }
+
+        public object GetValue(string key)
+        {
+            return this[key];
+        }
+    }
+
+    public interface IHashObjectList : Galbenia.Web.Script.IHashObjectList
+    {
+    }
+
+    public class HashObjectList : Galbenia.Web.Script.HashObjectList, IHashObjectList
+    {
+        public HashObjectList()
+        {
+        }
+
+        public HashObjectList(IEnumerable<Galbenia.Web.Script.IHashObject> items)
+            : base(items)
+        {
+        }
+    }
+}

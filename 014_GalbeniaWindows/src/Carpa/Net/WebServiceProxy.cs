@@ -1,0 +1,227 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.IO;
+using System.Net;
+using System.Text;
+using Galbenia.Web.Ajax;
+using Galbenia.Windows.Common;
+using Galbenia.Windows.Controls;
+using IHashObject = Carpa.Collections.IHashObject;
+using HashObject = Carpa.Collections.HashObject;
+using HashObjectList = Carpa.Collections.HashObjectList;
+
+namespace Carpa.Net
+{
+    public delegate void WebServiceSucceedEventHandler();
+
+    public delegate void WebServiceSucceedEventHandler<T>(T result);
+
+    public delegate void WebServiceFailedEventHandler(Exception ex);
+
+    /// <summary>
+    /// An error that the server's page service raised; Message is the server's message.
+    /// </summary>
+    public class ServiceException : Exception
+    {
+        public ServiceException(string message, string exceptionType, string serverStackTrace)
+            : base(message)
+        {
+            ExceptionType = exceptionType;
+            ServerStackTrace = serverStackTrace;
+        }
+
+        public string ExceptionType { get; private set; }
+
+        public string ServerStackTrace { get; private set; }
+    }
+
+    /// <summary>
+    /// Calls the methods of a server page service ("Path/Namespace.Service.ajax"): each call POSTs
+    /// its named parameters as a JSON object to &lt;server root&gt;/&lt;path&gt;/&lt;Method&gt;, and the
+    /// reply is the JSON of the method's result. The async form reports to onSuccess or onFailure
+    /// on the caller's synchronization context; the blocking form returns the result.
+    /// </summary>
+    public class WebServiceProxy
+    {
+        const string JsonContentType = "application/json; charset=utf-8";
+        static readonly JavaScriptSerializer serializer = new JavaScriptSerializer();
+        readonly string servicePath;
+
+        public WebServiceProxy(string servicePath)
+        {
+            if (string.IsNullOrEmpty(servicePath)) throw new ArgumentNullException("servicePath");
+            this.servicePath = servicePath;
+        }
+
+        public string ServicePath
+        {
+            get { return servicePath; }
+        }
+
+        protected void Invoke(string methodName, IHashObject parameters, WebServiceSucceedEventHandler onSuccess)
+        {
+            Invoke(methodName, parameters, onSuccess, null);
+        }
+
+        protected void Invoke(string methodName, IHashObject parameters, WebServiceSucceedEventHandler onSuccess, WebServiceFailedEventHandler onFailure)
+        {
+            Invoke<object>(methodName, parameters, delegate(object result)
+            {
+                if (onSuccess != null) onSuccess();
+            }, onFailure);
+        }
+
+        protected void Invoke<T>(string methodName, IHashObject parameters, WebServiceSucceedEventHandler<T> onSuccess)
+        {
+            Invoke(methodName, parameters, onSuccess, null);
+        }
+
+        /// <summary>
+        /// Without onFailure, a failure goes to HandleError.
+        /// </summary>
+        protected void Invoke<T>(string methodName, IHashObject parameters, WebServiceSucceedEventHandler<T> onSuccess, WebServiceFailedEventHandler onFailure)
+        {
+            WebClient client = CreateClient();
+            client.UploadStringCompleted += delegate(object sender, UploadStringCompletedEventArgs e)
+            {
+                T result;
+                try
+                {
+                    if (e.Error != null) throw ReadError(e.Error);
+                    result = ReadResult<T>(e.Result);
+                }
+                catch (Exception ex)
+                {
+                    if (onFailure != null) onFailure(ex);
+                    else HandleError(ex);
+                    return;
+                }
+                if (onSuccess != null) onSuccess(result);
+            };
+            client.UploadStringAsync(GetMethodUri(methodName), "POST", serializer.Serialize(parameters));
+        }
+
+        /// <summary>
+        /// The forms that take the parameters' names and values paired by position.
+        /// </summary>
+        protected void Invoke(string methodName, string[] names, object[] values, WebServiceSucceedEventHandler onSuccess)
+        {
+            Invoke(methodName, new HashObject(names, values), onSuccess, null);
+        }
+
+        protected void Invoke<T>(string methodName, string[] names, object[] values, WebServiceSucceedEventHandler<T> onSuccess)
+        {
+            Invoke(methodName, new HashObject(names, values), onSuccess, null);
+        }
+
+        protected T Invoke<T>(string methodName, string[] names, object[] values)
+        {
+            return Invoke<T>(methodName, new HashObject(names, values));
+        }
+
+        protected void Invoke(string methodName, IHashObject parameters)
+        {
+            Invoke<object>(methodName, parameters);
+        }
+
+        protected T Invoke<T>(string methodName, IHashObject parameters)
+        {
+            string reply;
+            try
+            {
+                reply = CreateClient().UploadString(GetMethodUri(methodName), "POST", serializer.Serialize(parameters));
+            }
+            catch (WebException ex)
+            {
+                throw ReadError(ex);
+            }
+            return ReadResult<T>(reply);
+        }
+
+        /// <summary>
+        /// The default report of a failed call: an AbortException's message, or the error, to the
+        /// user.
+        /// </summary>
+        public static void HandleError(Exception ex)
+        {
+            UIUtils.ShowException(ex.Message);
+            if (!(ex is AbortException)) UIUtils.LogException(ex);
+        }
+
+        Uri GetMethodUri(string methodName)
+        {
+            return new Uri(BrowserUtils.ConvertUrl(servicePath + "/" + methodName));
+        }
+
+        static WebClient CreateClient()
+        {
+            WebClient client = new WebClient();
+            client.Encoding = Encoding.UTF8;
+            client.Headers[HttpRequestHeader.ContentType] = JsonContentType;
+            return client;
+        }
+
+        /// <summary>
+        /// The server answers a failed call with status 500, the header "jsonerror" and the error
+        /// as JSON (Message, StackTrace, ExceptionType).
+        /// </summary>
+        static Exception ReadError(Exception error)
+        {
+            WebException webError = error as WebException;
+            HttpWebResponse response = webError == null ? null : webError.Response as HttpWebResponse;
+            if (response == null || response.Headers["jsonerror"] != "true") return error;
+            using (StreamReader reader = new StreamReader(response.GetResponseStream(), Encoding.UTF8))
+            {
+                IHashObject data = ToClient(serializer.DeserializeObject(reader.ReadToEnd())) as IHashObject;
+                if (data == null) return error;
+                return new ServiceException(data.GetValue<string>("Message"), data.GetValue<string>("ExceptionType"), data.GetValue<string>("StackTrace"));
+            }
+        }
+
+        static T ReadResult<T>(string reply)
+        {
+            object value = string.IsNullOrEmpty(reply) ? null : ToClient(serializer.DeserializeObject(reply));
+            if (value is T) return (T)value;
+            if (value is IList && typeof(T).IsAssignableFrom(typeof(HashObjectList)))
+            {
+                HashObjectList list = new HashObjectList();
+                foreach (object item in (IList)value) list.Add((IHashObject)item);
+                return (T)(object)list;
+            }
+            return serializer.ConvertToType<T>(value);
+        }
+
+        /// <summary>
+        /// JSON objects read back as the client's HashObject, arrays as lists, at every depth.
+        /// </summary>
+        internal static object ToClient(object value)
+        {
+            IDictionary<string, object> dictionary = value as IDictionary<string, object>;
+            if (dictionary != null)
+            {
+                HashObject result = new HashObject();
+                foreach (KeyValuePair<string, object> pair in dictionary) result[pair.Key] = ToClient(pair.Value);
+                return result;
+            }
+            if (value is IList && !(value is string))
+            {
+                List<object> result = new List<object>();
+                foreach (object item in (IList)value) result.Add(ToClient(item));
+                return result;
+            }
+            return value;
+        }
+    }
+
+    /// <summary>
+    /// The proxy of one server page service.
+    /// </summary>
+    public class PageServiceProxy : WebServiceProxy
+    {
+        public PageServiceProxy(string servicePath)
+            : base(servicePath)
+        {
+        }
+    }
+}

@@ -1,0 +1,140 @@
+using System;
+using System.Diagnostics;
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Controls.Primitives;
+using System.Windows.Media;
+using System.Windows.Shapes;
+
+namespace Galbenia.Windows.Common
+{
+    /// <summary>
+    /// Screen-wide helpers: the host's size, the overlay that blocks input, progress displays and
+    /// error reports.
+    /// </summary>
+    public static class UIUtils
+    {
+        static Popup overlay;
+        static int overlayCount;
+
+        public static Size ApplicationHostSize
+        {
+            get
+            {
+                Content content = System.Windows.Application.Current.Host.Content;
+                return new Size(content.ActualWidth, content.ActualHeight);
+            }
+        }
+
+        /// <summary>
+        /// Gives the application a root visual when it has none yet, so that popups can show.
+        /// </summary>
+        public static void CheckInitRootVisual()
+        {
+            System.Windows.Application application = System.Windows.Application.Current;
+            if (application.RootVisual == null)
+            {
+                application.RootVisual = new Grid();
+            }
+        }
+
+        /// <summary>
+        /// Covers the host with a translucent layer that takes the input; calls nest, and the layer
+        /// goes with the last HideOverlay.
+        /// </summary>
+        public static void ShowOverlay()
+        {
+            if (overlay == null)
+            {
+                overlay = new Popup();
+                overlay.Child = new Rectangle { Fill = new SolidColorBrush(Color.FromArgb(0x33, 0, 0, 0)) };
+            }
+            Size size = ApplicationHostSize;
+            Rectangle layer = (Rectangle)overlay.Child;
+            layer.Width = size.Width;
+            layer.Height = size.Height;
+            overlayCount++;
+            overlay.IsOpen = true;
+        }
+
+        public static void HideOverlay()
+        {
+            if (overlayCount == 0) return;
+            overlayCount--;
+            if (overlayCount == 0)
+            {
+                overlay.IsOpen = false;
+            }
+        }
+
+        /// <summary>
+        /// Shows a centred status line with a bar; the caller updates it and hides it.
+        /// </summary>
+        public static IWaitingProgressor ShowWaitingProgressor(string status)
+        {
+            WaitingProgressor progressor = new WaitingProgressor();
+            progressor.UpdateStatus(status);
+            progressor.Show();
+            return progressor;
+        }
+
+        public static void ShowException(string message)
+        {
+            MessageBox.Show(message, "错误", MessageBoxButton.OK);
+        }
+
+        public static void LogException(Exception ex)
+        {
+            Trace.WriteLine(ex.ToString());
+        }
+
+        sealed class WaitingProgressor : IWaitingProgressor
+        {
+            readonly Popup popup = new Popup();
+            readonly TextBlock status = new TextBlock();
+            readonly System.Windows.Controls.ProgressBar bar = new System.Windows.Controls.ProgressBar { Width = 300, Height = 14 };
+
+            public WaitingProgressor()
+            {
+                StackPanel panel = new StackPanel { Background = Brushes.White };
+                panel.Children.Add(status);
+                panel.Children.Add(bar);
+                popup.Child = new Border { Child = panel, BorderBrush = Brushes.Gray, BorderThickness = new Thickness(1), Padding = new Thickness(10) };
+            }
+
+            public double Maximum
+            {
+                get { return bar.Maximum; }
+                set { bar.Maximum = value; }
+            }
+
+            public double Value
+            {
+                get { return bar.Value; }
+                set { bar.Value = value; }
+            }
+
+            public void UpdateStatus(string text)
+            {
+                status.Text = text + "...";
+            }
+
+            public void Show()
+            {
+                Size size = ApplicationHostSize;
+                popup.Child.Measure(new Size(double.PositiveInfinity, double.PositiveInfinity));
+                popup.HorizontalOffset = Math.Max((size.Width - popup.Child.DesiredSize.Width) / 2.0, 0);
+                popup.VerticalOffset = Math.Max((size.Height - popup.Child.DesiredSize.Height) / 2.0, 0);
+                ShowOverlay();
+                popup.IsOpen = true;
+            }
+
+            public void Hide()
+            {
+                if (!popup.IsOpen) return;
+                popup.IsOpen = false;
+                HideOverlay();
+            }
+        }
+    }
+}

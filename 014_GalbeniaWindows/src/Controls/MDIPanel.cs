@@ -1,0 +1,25 @@
+using System.Windows;
+using System.Windows.Controls;
+
+namespace Galbenia.Windows.Controls
+{
+    /// <summary>
+    /// The panel that holds the open forms; each form carries the name of the action that opened
+    /// it.
+    /// </summary>
+    public class MDIPanel : Grid
+    {
+        public static readonly DependencyProperty FormActionNameProperty =
+            DependencyProperty.RegisterAttached("FormActionName", typeof(string), typeof(MDIPanel), null);
+
+        public static string GetFormActionName(Form form)
+        {
+            return (string)form.GetValue(FormActionNameProperty);
+        }
+
+        public static void SetFormActionName(Form form, string actionName)
+        {
+            form.SetValue(FormActionNameProperty, actionName);
+        }
+    }
+}
