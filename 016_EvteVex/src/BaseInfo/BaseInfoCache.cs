@@ -870,9 +870,8 @@ namespace EvteVex.BaseInfo
 
         public static DataTable GetDataTableFromDb(string strSql, string ConnectString, IHashObject DbParams = null)
         {
-            // The query runs inside the helper's transaction mode, with one helper per call, and
-            // the helper is disposed on return.
-            using (DbHelper db = new DbHelper(ConnectString, isTransaction: true))
+            // One helper per call, disposed on return.
+            using (DbHelper db = new DbHelper(ConnectString, true))
             {
                 if (DbParams != null && DbParams.Count > 0)
                 {
@@ -1335,7 +1334,7 @@ namespace EvteVex.BaseInfo
                 db.AddParameter("@PageSize", 0);
                 db.AddOutputParameter("@Count", 0L);
                 IHashObject o = new HashObject();
-                dsRelG = db.ExecuteProcedureAndOutputParameter("pTCGetGoods", ref o);
+                dsRelG = db.ExecuteProcedureAndOutputParameter("pTCGetGoods", out o);
             }
             dsRelG.TableName = _GoodsTableName;
             return dsRelG;
@@ -1917,7 +1916,7 @@ namespace EvteVex.BaseInfo
                 db.AddParameter("@PageSize", 0);
                 db.AddOutputParameter("@Count", 0L);
                 IHashObject objRtn = new HashObject();
-                dsRelCtm = db.ExecuteProcedureAndOutputParameter("pTCGetSupplier", ref objRtn);
+                dsRelCtm = db.ExecuteProcedureAndOutputParameter("pTCGetSupplier", out objRtn);
                 var iCount = objRtn.GetValue<long>("@Count");
             }
             return dsRelCtm;
@@ -2133,7 +2132,7 @@ namespace EvteVex.BaseInfo
                 db.AddParameter("@PageSize", 0);
                 db.AddOutputParameter("@Count", 0L);
                 IHashObject objRtn = new HashObject();
-                dsRelCtm = db.ExecuteProcedureAndOutputParameter("pTCGetCustomer", ref objRtn);
+                dsRelCtm = db.ExecuteProcedureAndOutputParameter("pTCGetCustomer", out objRtn);
                 var iCount = objRtn.GetValue<long>("@Count");
             }
             return dsRelCtm;
@@ -2267,7 +2266,7 @@ namespace EvteVex.BaseInfo
                 db.AddParameter("@PageSize", 0);
                 db.AddOutputParameter("@Count", 0L);
                 IHashObject objRtn = new HashObject();
-                dsRelCtm = db.ExecuteProcedureAndOutputParameter("pTCGetWarehouse", ref objRtn);
+                dsRelCtm = db.ExecuteProcedureAndOutputParameter("pTCGetWarehouse", out objRtn);
                 var iCount = objRtn.GetValue<long>("@Count");
             }
             return dsRelCtm;

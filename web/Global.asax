@@ -1,0 +1,1 @@
+<%@ Application Inherits="CarpaServer.Global" Language="C#" %>
