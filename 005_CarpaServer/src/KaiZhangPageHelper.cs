@@ -1,7 +1,6 @@
 using System;
 using System.Web.Services;
 using Galbenia.Web.Ajax;
-using CarpaServer.AppUtils;
 using Galbenia.Web.Script;
 
 [Serializable]

@@ -11,13 +11,9 @@ using System.Configuration;
 using System.IO;
 using System.Web;
 using Microsoft.Win32;
-using CarpaServer.Model;
 using CarpaServer.Dog;
 using CarpaServer.Common;
-using CarpaServer.BLL;
-using CarpaServer.BLL.SecondEdition;
 using QuanoLia;
-using CarpaServer.BLL.OA;
 
 namespace CarpaServer
 {

@@ -1,6 +1,5 @@
 using System;
 using Galbenia.Web.Script;
-using Carpa.Utility;
 using CarpaServer;
 using CarpaServer.Base;
 

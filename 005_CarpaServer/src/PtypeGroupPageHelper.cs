@@ -1,12 +1,9 @@
 using System;
 using System.Data;
-using Aspose.Excel;
 using Galbenia.Web.Ajax;
 using Galbenia.Web.Script;
 using Galbenia.Web.UI;
 using ZalmeZa;
-using Carpa.Data;
-using Carpa.Header;
 using System.Xml.XPath;
 using Galbenia.Web;
 using Galbenia.XiWa.Script;

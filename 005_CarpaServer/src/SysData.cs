@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Collections;
-using Loock;
 using System.Web.SessionState;
 
 namespace CarpaServer

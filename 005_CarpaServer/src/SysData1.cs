@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Collections;
-using Loock;
 using System.Web.SessionState;
 
 namespace CarpaServer

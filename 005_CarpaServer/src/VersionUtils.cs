@@ -1,6 +1,4 @@
 using System.Collections.Generic;
-using Carpa.Configuration;
-using Carpa.SignatureAPI;
 using CarpaServer.Service;
 using System.Web;
 using Galbenia.Web.Script;

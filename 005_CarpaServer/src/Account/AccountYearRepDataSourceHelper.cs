@@ -2,8 +2,6 @@ using Galbenia.Web.Ajax;
 using Galbenia.Web.Script;
 using CarpaServer.Vip;
 using Galbenia.XiWa;
-using CarpaChina.Models;
-using CarpaServer.rep;
 using System.Data;
 using CarpaServer.vch;
 

@@ -1,6 +1,5 @@
 using System.Data;
 using Galbenia.Web.Script;
-using CommonService;
 
 namespace CarpaServer.Account
 {

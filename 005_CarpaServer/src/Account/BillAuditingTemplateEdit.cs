@@ -3,7 +3,6 @@ using System.Text;
 using System.Data;
 using CarpaServer.Account;
 using CarpaServer.AC;
-using CarpaServer.CommonData;
 using CarpaServer.QP;
 using Galbenia.Web.Ajax;
 using Galbenia.Web.Script;

@@ -1,7 +1,6 @@
 using System;
 using Galbenia.Web.Script;
 using System.Data;
-using Carpa.Utility;
 
 namespace CarpaServer.Account
 {

@@ -1,4 +1,3 @@
-using Carpa.Data.Linq;
 using Galbenia.Web.Script;
 using System.Collections.Generic;
 using System.Data;

@@ -1,7 +1,6 @@
 using Galbenia.XiWa;
 using Galbenia.Web;
 using Galbenia.Web.Script;
-using Carpa.Data;
 
 namespace CarpaServer.Auditing
 {

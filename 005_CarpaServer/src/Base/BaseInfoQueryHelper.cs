@@ -1,4 +1,3 @@
-using Galbenia.Web.Utils;
 using Galbenia.XiWa.Script;
 using Galbenia.Web.Script;
 

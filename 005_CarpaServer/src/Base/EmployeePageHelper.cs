@@ -8,7 +8,6 @@ using Galbenia.Web.Ajax;
 using Galbenia.Web.Script;
 using Galbenia.XiWa.Script;
 using Galbenia.XiWa;
-using Aladdin;
 
 namespace CarpaServer.Base
 {

@@ -1,9 +1,6 @@
 using System.Data;
 
-using Carpa.Utils;
-using Galbenia.Web.Util;
 using Galbenia.Web.Script;
-using Carpa.SysUtils;
 
 namespace CarpaServer.Buy
 {

@@ -4,7 +4,6 @@ using Galbenia.XiWa.Script;
 using System;
 using CarpaServer;
 using CarpaServer.Common;
-using CarpaServer.BillModel;
 using CarpaServer.Service;
 namespace CarpaServer.Buy
 {

@@ -2,7 +2,6 @@ using System.Data;
 using Galbenia.Web.Script;
 using Galbenia.XiWa.Script;
 using Galbenia.Web;
-using Galbenia.Web.Script.UI.Cell;
 
 namespace CarpaServer.Buy
 {

@@ -4,7 +4,6 @@ using Galbenia.Web.Ajax;
 using Galbenia.Web.Script;
 using Galbenia.XiWa.Script;
 using Galbenia.Common;
-using Carpa.Controls;
 using System.Data;
 using Galbenia.Web;
 using CarpaServer.vch;

@@ -1,4 +1,3 @@
-using Galbenia.Web.Configuration;
 using Galbenia.Web.Script;
 
 namespace CarpaServer.Common

@@ -4,12 +4,9 @@ using Galbenia.Web.Ajax;
 using Galbenia.XiWa.Script;
 using System.Data.SqlClient;
 using System.Web;
-using AppUtils;
 using CarpaServer.Common;
-using CarpaServer.Authority;
 using CarpaServer;
 using CarpaServer.Base;
-using AppUtils;
 using CarpaServer.Buy;
 
 namespace CarpaServer.Common

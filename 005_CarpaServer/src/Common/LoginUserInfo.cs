@@ -7,12 +7,8 @@ namespace CarpaServer.Common
 	using Galbenia.Web.Ajax;
 	using CarpaServer.Service;
 	using Galbenia.XiWa;
-	using Carpa.BeanWeaver.Serializer;
-	using CarpaServiceUtils.StkBill;
-	using Aspose.Excel;
 	using System.Data.OleDb;
 	using CarpaServer;
-	using Carpa.Server;
 	using CarpaServer.Sale;
 
     /// <summary>

@@ -1,7 +1,6 @@
 using System;
 using System.Data.SqlClient;
 using Carpa;
-using Carpa.Reporting;
 using System.Web;
 using System.Xml.Serialization;
 using System.Windows;
@@ -10,7 +9,6 @@ using System.Web.Services.Protocols;
 
 using System.Web.Services.Description;
 using System.Net.Mail;
-using Carpa.SQLData;
 
 using System.Runtime.Serialization;//序列化
 using Microsoft.Win32;

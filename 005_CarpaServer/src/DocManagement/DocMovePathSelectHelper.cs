@@ -6,7 +6,6 @@ using System.Xml.Serialization;
 using Galbenia.Web.Script;
 using CarpaServer.Base;
 using Galbenia.Web.Ajax;
-using Galbenia.Web.Configuration;
 
 namespace CarpaServer.DocManagement
 {

@@ -1,10 +1,8 @@
 using System;
 using System.Text;
 using System.Data;
-using Galbenia.Web.Data;
 using CarpaServer.GiveBill;
 
-using Aladdin.HASP;
 
 namespace CarpaServer.Dog
 {

@@ -1,6 +1,4 @@
 using System;
-using Carpa.Manage.Dog;
-using FzDrp.Server;
 
 namespace CarpaServer.Dog
 {

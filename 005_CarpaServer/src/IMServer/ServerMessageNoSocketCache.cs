@@ -4,10 +4,7 @@ using Galbenia.Web;
 using Galbenia.Web.Script;
 using Galbenia.Web.Ajax;
 using System.Collections;
-using Carpa.Data.SqlClient;
-using Carpa.IO;
 using System.Web;
-using Carpa.Data;
 using System.Net.Sockets;
 
 

@@ -1,4 +1,3 @@
-using Carpa.Data.Settings;
 using Galbenia.Web.Script;
 using System;
 using System.Collections.Generic;

@@ -1,8 +1,5 @@
-using Carpa.Data.SqlClient;
 using Galbenia.Web;
 using Galbenia.Web.Script;
-using Carpa.Security;
-using Carpa.Net;
 using System.Web;
 
 namespace CarpaServer.ImportService

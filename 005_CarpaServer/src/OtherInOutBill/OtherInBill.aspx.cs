@@ -1,11 +1,9 @@
 using Galbenia.Web.Ajax;
 using Galbenia.Web.Script;
 using System;
-using Galbenia.Web.Datas;
 using Galbenia.XiWa.Script;
 using System.Collections.Generic;
 using CarpaServer.Vch;
-using Carpa.IO;
 
 namespace CarpaServer.OtherInOutBill
 {

@@ -2,10 +2,7 @@ using System;
 using System.Collections.Generic;
 using CarpaServer.Vch;
 using Galbenia.Web.Script;
-using Carpa.Vch;
-using CarpaServer.BaseInfo;
 using CarpaServer.AC;
-using CarpaServer.Com;
 
 namespace CarpaServer.OtherInOutBill
 {

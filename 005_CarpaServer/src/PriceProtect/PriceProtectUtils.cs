@@ -1,7 +1,5 @@
 using System;
 using Galbenia.Web.Script;
-using Galbenia.Web.Datas.UI;
-using Galbenia.Web.Datas;
 using System.Data;
 
 namespace CarpaServer.PriceProtect

@@ -1,5 +1,4 @@
 using Galbenia.Web.Script;
-using CarpaServer.dict;
 using System;
 using System.Data;
 

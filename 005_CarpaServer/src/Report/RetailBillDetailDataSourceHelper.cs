@@ -1,6 +1,5 @@
 using System;
 using System.Data;
-using CarpaServer.SqlTool;
 using Galbenia.Web.Script;
 using CarpaServer.SysUtils;
 

@@ -1,7 +1,6 @@
 using System;
 using System.Linq;
 using System.Data;
-using CarpaServer.SqlTool;
 using CarpaServer.SysUtils;
 using Galbenia.Web.Script;
 using Galbenia.XiWa.Script;

@@ -1,7 +1,6 @@
 using Galbenia.Web.Script;
 using Galbenia.Web.Ajax;
 using System.Data.SqlClient;
-using Carpa.Core;
 using Carpa;
 
 namespace CarpaServer.Report

@@ -2,7 +2,6 @@ using System;
 using System.Data;
 using Galbenia.Web.Script;
 using Galbenia.XiWa.Script;
-using Carpa.Expression;
 using Galbenia.Common;
 using Galbenia.XiWa;
 

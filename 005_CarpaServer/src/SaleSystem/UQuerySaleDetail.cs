@@ -1,12 +1,8 @@
 namespace CarpaServer.SaleSystem
 {
-    using Carpa.Data;
-    using Carpa.Utility;
     using Galbenia.Web.Ajax;
     using Galbenia.Web.Script;
     using Galbenia.XiWa.Script;
-    using Aspose.Excel;
-    using FzDrp.Endpoints;
     using System.Data;
     using System.Web;
     using System.IO.Compression;

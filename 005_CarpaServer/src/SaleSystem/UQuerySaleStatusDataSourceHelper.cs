@@ -1,5 +1,4 @@
 using System;
-using Carpa.Data;
 using System.Data;
 using Galbenia.Web.Script;
 using Galbenia.Common;

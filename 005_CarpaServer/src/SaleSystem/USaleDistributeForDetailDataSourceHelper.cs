@@ -1,7 +1,5 @@
 using Galbenia.Web.Script;
 using System.Data;
-using Carpa.Data;
-using Aspose.Excel;
 
 namespace CarpaServer.SaleSystem
 {

@@ -6,7 +6,6 @@ using System.Reflection;
 using Galbenia.Web.Script;
 using System.Collections;
 using Galbenia.Web.Ajax;
-using Galbenia.Web.AjaxPro.Contexts;
 
 namespace CarpaServer.Service
 {

@@ -1,7 +1,6 @@
 using System;
 using Galbenia.Web.Script;
 using Galbenia.XiWa.Script;
-using ClassLibrary;
 
 namespace CarpaServer.Service
 {

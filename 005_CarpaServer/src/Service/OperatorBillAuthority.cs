@@ -2,7 +2,6 @@ using System;
 using System.Data;
 using System.Collections;
 using System.Collections.Generic;
-using Carpa.Data;
 using Galbenia.Web.Script;
 
 namespace CarpaServer.Service

@@ -2,7 +2,6 @@ using System;
 using Galbenia.Web.Script;
 using System.Data.SqlClient;
 using System.Data;
-using Carpa.Utility;
 using Galbenia.Web.UI;
 using Galbenia.XiWa.Script;
 using System.Web;

@@ -1,6 +1,5 @@
 using System;
 using System.Data.SqlClient;
-using Galbenia.Common.Idl;
 using Galbenia.Web.Script;
 using Galbenia.Common;
 

@@ -2,7 +2,6 @@ using System;
 using System.Data;
 using System.Text;
 using System.IO;
-using Carpa.Data;
 using Galbenia.Web.Script;
 
 namespace CarpaServer.Service

@@ -4,7 +4,6 @@ using System.Data.SqlClient;
 using Galbenia.Web.Script;
 using Galbenia.Common;
 using Galbenia.XiWa.Script;
-using Galbenia.Common.Idl;
 
 namespace CarpaServer.Stock
 {

@@ -1,8 +1,6 @@
 using System;
 using Galbenia.Web.Script;
 using System.Data;
-using Carpa.Data;
-using Aspose.Excel;
 
 namespace CarpaServer.Stock
 {

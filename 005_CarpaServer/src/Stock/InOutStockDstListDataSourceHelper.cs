@@ -1,7 +1,5 @@
 using Galbenia.Web.Script;
 using System.Data;
-using Carpa.Utility;
-using Carpa.App;
 
 namespace CarpaServer.Stock
 {

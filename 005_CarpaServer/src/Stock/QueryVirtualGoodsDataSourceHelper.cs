@@ -1,9 +1,5 @@
 using Galbenia.Web.Script;
 using System.Data;
-using CarpaServer.Utilities;
-using Carpa.Utility;
-using Carpa.App;
-using CarpaServer.Bill;
 
 namespace CarpaServer.Stock
 {

@@ -1,6 +1,5 @@
 using System;
 using Galbenia.Web;
-using Galbenia.Web.DataSource;
 using Galbenia.Web.Ajax;
 using Galbenia.Web.Script;
 using System.Web;

@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 using Galbenia.Web.Script;
 using System.Data;
-using FzDrp.Framework.Server;
 
 namespace CarpaServer.Vip {
     /// <summary>

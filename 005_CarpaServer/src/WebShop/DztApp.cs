@@ -7,7 +7,6 @@ using Galbenia.Web.Script;
 using System.Data.Common;
 using Carpa.Logging;
 using CarpaServer;
-using DztSystem.Config;
 
 
 namespace CarpaServer.WebShop

@@ -1,7 +1,4 @@
 using Galbenia.Web.Script;
-using Galbenia.Web.Service;
-using CarpaServer.WMS;
-using CarpaServer.Web;
 using System.Data.SqlClient;
 
 

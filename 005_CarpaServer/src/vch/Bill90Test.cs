@@ -1,7 +1,4 @@
 using System.Collections.Generic;
-using Carpa.Data.Binding;
-using Carpa.Data.Model;
-using Border.Vch;
 
 namespace CarpaServer.Vch
 {

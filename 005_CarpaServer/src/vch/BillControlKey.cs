@@ -1,7 +1,4 @@
-using Carpa.Data.Model;
 using Galbenia.Web.Script;
-using Carpa.WebService;
-using CarpaServer.Data;
 
 namespace CarpaServer.Vch
 {

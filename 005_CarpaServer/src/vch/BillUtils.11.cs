@@ -7,7 +7,6 @@ using System.Collections;
 using System.Text;
 using System.Collections.Generic;
 using Galbenia.Web.Script;
-using Carpa.Data.Script;
 
 namespace CarpaServer.Vch
 {

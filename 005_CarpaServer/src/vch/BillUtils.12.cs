@@ -7,12 +7,7 @@ using System.Data;
 using Galbenia.Web.Script;
 using Galbenia.Web.Ajax;
 using System.Data.SqlClient;
-using Carpa.Lib;
-using Carpa.Lib.Common;
 using CarpaServer.Common;
-using CarpaServer.ObjExc;
-using Carpa.Lib.Database;
-using CarpaServer.System;
 
 namespace CarpaServer.Vch
 {

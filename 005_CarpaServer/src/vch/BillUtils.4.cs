@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using System.Data;
 using System.Text.RegularExpressions;
 using Galbenia.Web.Script;
-using NordaRio.Vch.BaseData;
 
 namespace CarpaServer.Vch
 {

@@ -1,13 +1,10 @@
 using Galbenia.Web.Script;
 using System;
 using System.Linq;
-using AjaxPro;
 using System.Data;
 using System.Windows.Forms;
 using System.Web.Security;
 using Galbenia.Web;
-using Galbenia.Web.Extensions;
-using CarpaServer.Util;
 
 namespace CarpaServer.Vch
 {  

@@ -1,5 +1,4 @@
 using System;
-using Carpa.Utility;
 using Galbenia.Web.Script;
 
 namespace CarpaServer.Vch

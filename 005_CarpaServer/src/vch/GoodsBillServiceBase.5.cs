@@ -7,7 +7,6 @@ using System.Collections.Generic;
 using System.Data;
 using System.Linq;
 using Galbenia.Web.Common;
-using Galbenia.Web.Common.Exceptions;
 using Galbenia.Web.Script;
 using Galbenia.Web.Ajax;
 using System.Web;

@@ -1,13 +1,6 @@
 using System;
 using System.Data;
-using System_Kernel;
-using System_Kernel.Utility;
-using System_Kernel.Enum;
 using CarpaServer;
-using XiWa_Base.Config;
-using XiWa_Base.PageBase;
-using XiWa_Base.Config.ChineseEnglish;
-using XiWa_Base.PageBase.Control;
 
 namespace CarpaServer.vch
 {

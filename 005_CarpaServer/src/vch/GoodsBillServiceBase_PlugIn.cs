@@ -1,7 +1,6 @@
 using System;
 using System.Linq;
 using Carpa;
-using Carpa.Utility;
 using System.Transactions;
 using System.Data;
 using Galbenia.Web.Script;

@@ -1,6 +1,4 @@
-using Carpa.Data.Model;
 using Galbenia.Web.Script;
-using CarpaServer.Data;
 
 namespace CarpaServer.Vch
 {

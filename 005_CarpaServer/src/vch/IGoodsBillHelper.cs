@@ -1,5 +1,4 @@
 using Galbenia.Web.Script;
-using Carpa.WebService;
 
 namespace CarpaServer.Vch
 {

@@ -2,16 +2,9 @@
 
 using System;
 using System.Collections.Generic;
-using Carpa.Data;
-using Carpa.Data.SqlClient;
-using Carpa.Data.SqlClient.Json;
-using Carpa.Data.Abstract;
-using Carpa.Runtime.Caching;
 using Galbenia.Web.Ajax;
-using Galbenia.Web.Security;
 using Galbenia.Web.Script;
 
-using AjaxMethodAttribute = Galbenia.Web.Ajax.AjaxMethodAttribute;
 
 using System.Collections;
 

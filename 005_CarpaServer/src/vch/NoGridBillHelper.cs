@@ -2,7 +2,6 @@ using System;
 using System.Text;
 using System.Data;
 using Galbenia.Web.Script;
-using CarpaServer.Billu;
 using CarpaServer.AC;
 using CarpaServer.Common;
 using CarpaServer.Vch;

@@ -8,8 +8,6 @@ using CarpaServer.Vch.NewVch.Utils;
 using CarpaServer.Vch;
 using CarpaServer.Ptypes.Ajax.Bills;
 using CarpaServer.Vch.NewVch;
-using CarpaServer.Vch.Subs.SValid;
-using CarpaServer.Vch.NewVch.Config;
 
 namespace CarpaServer.Vch
 {

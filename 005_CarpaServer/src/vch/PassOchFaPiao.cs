@@ -5,8 +5,6 @@ using CarpaServer.Common;
 using Galbenia.Web.Script;
 using Galbenia.Web;
 using Galbenia.Web.Ajax;
-using CarpaServer.InventoryUI;
-using CarpaServer.Specification;
 using System.Data;
 
 //-----------------------------------------------------------

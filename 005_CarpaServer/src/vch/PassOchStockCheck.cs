@@ -2,7 +2,6 @@
 using System;
 using System.Data;
 using System.Text;
-using Galbenia.Web.Utils;
 using Galbenia.Web.Script;
 
 namespace CarpaServer.Vch

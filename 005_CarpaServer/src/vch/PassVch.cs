@@ -2,13 +2,11 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Data;
-using AjaxPro;
 using Galbenia.Web.Script;
 using Galbenia.Web.Common;
 using CarpaServer.Vch.NewVch.Utils;
 using CarpaServer.IMServer;
 using CarpaServer.Common;
-using CarpaServer.BD;
 using CarpaServer.AC;
 
 namespace CarpaServer.Vch

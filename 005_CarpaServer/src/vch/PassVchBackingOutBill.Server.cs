@@ -1,7 +1,5 @@
 using System;
-using CarpaServer.Mac;
 using ICSharpCode.SharpZipLib.Zip;
-using CarpaServer.UserManage;
 using System.Data;
 using Galbenia.Web.Script;
 using CarpaServer.Invoice;

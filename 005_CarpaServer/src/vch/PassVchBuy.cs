@@ -6,11 +6,9 @@ using System.Data;
 using System.Web.Services.Protocols;
 using System.Web.Security;
 using Galbenia.XiWa;
-using CarpaServer.Vch.NewVch.Logic.Goods;
 using CarpaServer.Vch.NewVch;
 using Galbenia.Web;
 using CarpaServer.Vch.NewVch.Utils;
-using Galbenia.Web.DbModel;
 
 namespace CarpaServer.Vch
 {

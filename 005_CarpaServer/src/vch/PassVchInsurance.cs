@@ -1,6 +1,5 @@
 using System;
 using Galbenia.Web.Script;
-using Carpa.Suite;
 
 namespace CarpaServer.Vch
 {

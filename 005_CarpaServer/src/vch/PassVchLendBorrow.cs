@@ -2,7 +2,6 @@ using System;
 using System.Data;
 
 using CarpaServer.Common;
-using CarpaServer.Security;
 using CarpaServer.Stat;
 using Galbenia.Web.Script;
 

@@ -1,15 +1,8 @@
 using System;
 using System.Data;
 using System.Data.SqlClient;
-using Galbenia.Web.Data.Bll;
-using Galbenia.Web.Security;
 using Galbenia.Web.Script;
-using PDAServer.Service;
-using Galbenia.Web.MetaData.Bll;
-using Galbenia.Web.MetaData;
 using Galbenia.Web;
-using Galbenia.Web.Tools;
-using Carpa.Utility;
 
 namespace CarpaServer.Vch
 {

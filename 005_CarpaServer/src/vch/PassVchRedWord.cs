@@ -1,6 +1,5 @@
 using Galbenia.Web.Common;
 using Galbenia.Web.Script;
-using CarpaServer.Api.Sales;
 using CarpaServer.Common;
 using CarpaServer.Vch;
 using System;

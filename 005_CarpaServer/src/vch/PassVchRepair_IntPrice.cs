@@ -1,5 +1,4 @@
 using System;
-using Galbenia.Web.Utils;
 using Galbenia.Web.Script;
 
 namespace CarpaServer.Vch

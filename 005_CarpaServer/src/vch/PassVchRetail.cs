@@ -3,11 +3,7 @@ using System.Web;
 using System.Data;
 using System.Data.Common;
 using CarpaServer;
-using CarpaServer.Data;
 using Galbenia.Web;
-using Galbenia.Web.Logger;
-using Carpa.Utility;
-using Galbenia.XiWa.Search;
 using CarpaServer.Stat;
 
 namespace CarpaServer.Vch

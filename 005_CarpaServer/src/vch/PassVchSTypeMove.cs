@@ -4,7 +4,6 @@ using System.Data;
 using Galbenia.Web.Script;
 using Galbenia.XiWa.Script;
 using CarpaServer.Common;
-using CarpaServer.Chvch;
 
 namespace CarpaServer.Vch
 {

@@ -5,9 +5,7 @@ using System.Linq;
 using System.Web;
 using Galbenia.Web;
 using Galbenia.Web.Script;
-using CarpaServer.CommonForm;
 using CarpaServer.Vch.NewVch.Utils;
-using CarpaServer.WeiXinOMS;
 using Script = Galbenia.Web.Script;
 
 namespace CarpaServer.Vch

@@ -1,7 +1,6 @@
 using System.Data;
 using Galbenia.Web.Ajax;
 using Galbenia.Web.Script;
-using Custom;
 
 namespace CarpaServer.Vch
 {

@@ -14,9 +14,7 @@ using CarpaServer.Service;
 
 using System.Collections;
 using CarpaServer.Vch.NewVch.Utils;
-using CarpaServer.Vch.NewVch.Utils.SerialNumUtils;
 using CarpaServer.Sale;
-using CarpaServer.PrePay;
 
 namespace CarpaServer.Vch
 {

@@ -1,8 +1,6 @@
 using System;
 using Galbenia.Web.Script;
 using CarpaServer.AC;
-using CarpaServer.VoucherHelpers;
-using CarpaServer.Base.Setting;
 
 namespace CarpaServer.Vch
 {    

@@ -1,7 +1,6 @@
 using System;
 using Galbenia.Web.Script;
 using CarpaServer.AC;
-using Galbenia.Common.BillInfo;
 
 namespace CarpaServer.Vch
 {

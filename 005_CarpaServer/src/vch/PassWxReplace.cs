@@ -1,7 +1,6 @@
 #region 整机更换
 using System;
 using System.Data;
-using Galbenia.Web.Utils;
 using Galbenia.Web.Script;
 
 

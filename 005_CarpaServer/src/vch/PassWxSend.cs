@@ -1,8 +1,6 @@
 using System;
 using CarpaServer.AC;
 using CarpaServer.Base;
-using CarpaServer.VoucherHelpers;
-using CarpaServer.Base.Setting;
 
 using Galbenia.Web.Script;
 

@@ -2,7 +2,6 @@ using System;
 using CarpaServer.Common;
 using System.Data;
 using Galbenia.Web.Script;
-using CarpaServer.Hr;
 
 namespace CarpaServer.Vch
 {

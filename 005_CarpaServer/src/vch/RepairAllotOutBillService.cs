@@ -4,7 +4,6 @@ using Galbenia.Web.Ajax;
 using CarpaServer.Service;
 using CarpaServer.AC;
 using Galbenia.Common;
-using Galbenia.Common.BillInfo;
 
 namespace CarpaServer.Vch
 {

@@ -5,8 +5,6 @@ using CarpaServer.AC;
 using CarpaServer.Service;
 using Galbenia.Web.Ajax;
 using Galbenia.Web.Script;
-using Galbenia.XiWa.WebForm;
-using Carpa.Utility;
 
 namespace CarpaServer.Vch
 {

@@ -6,7 +6,6 @@ using CarpaServer.AC;
 using Galbenia.Web.Ajax;
 using CarpaServer.Common;
 using CarpaServer.Service;
-using CarpaServer.SM;
 using System.Data;
 using System.Data.SqlClient;
 

@@ -3,8 +3,6 @@ using System.Web;
 using System.Web.Services;
 using System.Web.Services.Protocols;
 using Galbenia.Web.Ajax;
-using Platform;
-using Platform.Model;
 using CarpaServer.AC;
 using Galbenia.Web.Script;
 using Galbenia.Web;

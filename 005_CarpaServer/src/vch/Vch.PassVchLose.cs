@@ -2,12 +2,8 @@ using System;
 using Galbenia.Web.Script;
 using System.Data;
 using CarpaServer.Service;
-using CarpaServer.Priv;
 using CarpaServer.Stat;
 using CarpaServer.AC;
-using CarpaServer.BaseInfo;
-using CarpaServer.Exceptions;
-using CarpaServer.Dal;
 
 namespace CarpaServer.Vch
 {

@@ -1,7 +1,6 @@
 using System;
 using Galbenia.Web.Script;
 
-using Operation;
 namespace CarpaServer.vch
 {
     /// <summary>

@@ -4,7 +4,6 @@ using System.Collections;
 using System.Linq;
 using CarpaServer;
 using Galbenia.Web.Script;
-using Carpa.Data;
 using System.Data;
 
 namespace CarpaServer.vch

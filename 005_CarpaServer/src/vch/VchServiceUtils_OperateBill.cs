@@ -2,14 +2,8 @@
 
 
 using Galbenia.Web.Ajax;
-using Galbenia.Web.Security;
 using Galbenia.Web.Script;
-using Carpa.Data.SqlClient.Json;
-using Carpa.Data;
-using Carpa.Data.SqlClient;
-using Carpa.Data.Abstract;
 
-using AjaxMethodAttribute = Galbenia.Web.Ajax.AjaxMethodAttribute;
 #endregion
 
 namespace CarpaServer.vch

@@ -1,6 +1,5 @@
 using Carpa;
 using Galbenia.Web;
-using Galbenia.Web.DataSource;
 using Galbenia.Web.Ajax;
 using Galbenia.Web.Script;
 

@@ -1,7 +1,6 @@
 using System;
 using System.Data;
 using Galbenia.Web;
-using Galbenia.Web.SysUtils;
 using Galbenia.Web.Script;
 
 namespace CarpaClient.SysUtils

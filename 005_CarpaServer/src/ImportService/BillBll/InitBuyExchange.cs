@@ -3,7 +3,6 @@ using CarpaServer.ImportService.BillModel;
 using CarpaServer.ImportService.BillBll;
 using System.Data.SqlClient;
 using Galbenia.Web.Script;
-using CarpaServer.UploadServices;
 
 namespace CarpaServer.ImportService.BillBll
 {

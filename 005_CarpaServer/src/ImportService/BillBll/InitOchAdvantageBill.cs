@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using UpgradeTool.Service.Proto.Model;
 using Galbenia.Web.Script;
 
 namespace CarpaServer.ImportService.BillBll

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using CarpaServer.CommonDB;
 using Galbenia.Web.Script;
 using CarpaServer.Common;
 using System.Data;

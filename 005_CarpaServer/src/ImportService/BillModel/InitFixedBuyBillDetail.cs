@@ -1,7 +1,6 @@
 using Galbenia.Web.Script;
 
 using CarpaServer.ImportService.BillProcessActions;
-using CarpaServer.CommonDB;
 
 namespace CarpaServer.ImportService.BillModel
 {

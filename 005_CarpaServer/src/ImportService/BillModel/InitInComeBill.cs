@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using CarpaServer.ImportService.BillProcessActions;
 using Galbenia.Web.Script;
-using Carpa.Vch;
 
 namespace CarpaServer.ImportService.BillModel
 {

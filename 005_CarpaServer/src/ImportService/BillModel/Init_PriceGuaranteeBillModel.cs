@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System;
 using System.Data;
 using Galbenia.Web.Script;
-using Carpa.Utility;
 using CarpaServer.ImportService.BillProcessActions;
 using CarpaServer;
 

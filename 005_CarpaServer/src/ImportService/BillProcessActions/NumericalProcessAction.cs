@@ -1,6 +1,5 @@
 using System;
 using System.Text;
-using UpgradeTool.Service.Proto.Model;
 using CarpaServer.ImportService.BillModel;
 
 namespace CarpaServer.ImportService.BillProcessActions

@@ -1,6 +1,5 @@
 using System.Data;
 using System.Web.Services;
-using Galbenia.XiWa.Datasources;
 using Galbenia.Web.Script;
 using System.Web;
 using Galbenia.Web.Ajax;

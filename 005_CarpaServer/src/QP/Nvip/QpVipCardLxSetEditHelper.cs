@@ -1,7 +1,5 @@
 using Galbenia.Web.Ajax;
 using Galbenia.Web.Script;
-using ElreRia.Nvip;
-using ElreRia.QP.Nvip;
 
 
 namespace CarpaServer.QP.Nvip

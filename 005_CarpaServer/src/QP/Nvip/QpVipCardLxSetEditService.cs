@@ -4,9 +4,6 @@ using Galbenia.Web.Script;
 using Galbenia.XiWa.Script;
 using Galbenia.Web.Ajax;
 using ElreRia;
-using ElreRia.VIP;
-using ElreRia.Nvip;
-using ElreRia.QP.Nvip;
 
 namespace CarpaServer.QP.Nvip
 {

@@ -1,7 +1,5 @@
 using System;
 using System.Data.SqlClient;
-using Carpa.Soa.Dal;
-using Carpa.Soa.Dal.Attributes;
 using Galbenia.Web.Script;
 using Galbenia.XiWa.Script;
 using ZalmeZa.Base;

@@ -5,14 +5,8 @@ using CarpaServer.Common;
 using CarpaServer.Vch;
 using CarpaServer.Service;
 using CarpaServer.AC;
-using CarpaServer.AC.ACBase;
 using CarpaServer.Vch.NewVch.Models;
 using CarpaServer.Vch.NewVch.Utils;
-using CarpaServer.Vch.NewVch.Utils.Security;
-using CarpaServer.Vch.NewVch.Attributes;
-using CarpaServer.Vch.NewVch.Utils.BillBase;
-using CarpaServer.Security.Limit;
-using CarpaServer.Security;
 using CarpaServer.Vch.NewVch;
 
 namespace CarpaServer.Vch.NewVch.Models
