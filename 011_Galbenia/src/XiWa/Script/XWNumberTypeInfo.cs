@@ -1,7 +1,4 @@
 using Galbenia.XiWa.Script;
-using Galbenia.XiWa.Checkers;
-using Galbenia.XiWa.Base;
-using Galbenia.XiWa.PageElement;
 
 namespace Galbenia.XiWa.Script
 {
