@@ -12,8 +12,9 @@ namespace Tests.Tools
 {
     /// <summary>
     /// The import control's reading of the chosen Excel file (what its Browse button does once the
-    /// file dialog returns), the checks before the import and the server's results. The members
-    /// are private to the control, so the tests reach them as its buttons do, by name.
+    /// file dialog returns), the checks before the import and the server's results. Those members
+    /// are private to the control and its file dialog can't be driven here, so the tests call them
+    /// by reflection.
     /// </summary>
     public class ImportActiveXTests : IDisposable
     {
