@@ -114,8 +114,8 @@ namespace Galbenia.XiWa.Script
             Galbenia.Web.Script.Settings.DbPagerDataSourceDefaultUseMemorySort = true;
             Galbenia.Web.Ajax.PageService.RegisterGridInfoProcessor(new XWGridInfoProcessor());
             Galbenia.Web.Script.Settings.RegisterClientCacheProvider("__SkinConfig", new SkinConfigClientCacheProvider());
-            CarpaWebSection.ApplicationSettings.PathMap["_XW"] = "Carpa.XiWa";
-            CarpaWebSection.ApplicationSettings.PathMap["_CXW"] = "Carpa.Windows.Controls.XiWa";
+            GalbeniaWebSection.ApplicationSettings.PathMap["_XW"] = "Carpa.XiWa";
+            GalbeniaWebSection.ApplicationSettings.PathMap["_CXW"] = "Carpa.Windows.Controls.XiWa";
             Galbenia.Web.Script.Settings.RegisterClientCacheProvider("__ReportLimitData", new Galbenia.XiWa.UI.ReportLimitDataProvider());
             Galbenia.Web.Script.Settings.RegisterClientCacheProvider("__CustomReportConfig", new CustomReportConfigCacheProvider());
             Galbenia.Web.Script.Settings.RegisterClientCacheProvider("__BusinessData", new BusinessDataListClientCacheProvider());
