@@ -61,6 +61,14 @@ namespace Galbenia.Web.Ajax
             return sw.ToString();
         }
 
+        /// <summary>
+        /// Appends the JSON of obj to output.
+        /// </summary>
+        public void Serialize(object obj, System.Text.StringBuilder output)
+        {
+            output.Append(Serialize(obj));
+        }
+
         public T Deserialize<T>(string input)
         {
             return (T)ConvertToType(DeserializeObject(input), typeof(T));
@@ -156,6 +164,12 @@ namespace Galbenia.Web.Ajax
             if (value == null || value is DBNull)
             {
                 writer.WriteNull();
+                return;
+            }
+            RawText raw = value as RawText;
+            if (raw != null)
+            {
+                writer.WriteRawValue(raw.Text);
                 return;
             }
             if (value is string || value is char || value is Guid)
@@ -274,6 +288,27 @@ namespace Galbenia.Web.Ajax
                 }
             }
             writer.WriteEndObject();
+        }
+    }
+
+    /// <summary>
+    /// Script text that the serializer writes as it is, not as a string (a function, a type
+    /// name).
+    /// </summary>
+    public sealed class RawText
+    {
+        private readonly string text;
+
+        public RawText(string text)
+        {
+            this.text = text;
+        }
+
+        public string Text { get { return text; } }
+
+        public override string ToString()
+        {
+            return text;
         }
     }
 }

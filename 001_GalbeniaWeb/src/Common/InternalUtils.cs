@@ -87,11 +87,12 @@ namespace Galbenia.Web.Common
         }
 
         /// <summary>
-        /// A tag that changes whenever the time does, for cache-busting URLs.
+        /// A number that changes whenever the time does (its seconds since 2000), for
+        /// cache-busting URLs.
         /// </summary>
-        internal static string GetVersionTag(DateTime time)
+        internal static int GetVersionTag(DateTime time)
         {
-            return time.ToString("yyyyMMddHHmmss", CultureInfo.InvariantCulture);
+            return (int)(time - new DateTime(2000, 1, 1)).TotalSeconds;
         }
 
         /// <summary>

@@ -50,6 +50,22 @@ namespace Galbenia.Web.Common
         /// Chars above 127 become "%u" plus hex with no zero padding; for example, 'é' (233)
         /// becomes "%uE9". Null yields an empty string.
         /// </summary>
+        /// <summary>
+        /// The client's address: the first address of X-Forwarded-For when a proxy (nginx) set
+        /// it, else the address of the connection.
+        /// </summary>
+        public static string GetIP()
+        {
+            HttpContext context = HttpContext.Current;
+            if (context == null) return null;
+            string forwarded = context.Request.Headers["X-Forwarded-For"];
+            if (!String.IsNullOrEmpty(forwarded))
+            {
+                return forwarded.Split(',')[0].Trim();
+            }
+            return context.Request.UserHostAddress;
+        }
+
         public static string Escape(string str)
         {
             if (str == null) return String.Empty;

@@ -22,6 +22,7 @@ namespace Galbenia.Logging
         public static void Debug(string message) { Write("DEBUG", message, null); }
         public static void Info(string message) { Write("INFO", message, null); }
         public static void Warn(string message) { Write("WARN", message, null); }
+        public static void WarnFormat(string format, params object[] args) { Write("WARN", String.Format(format, args), null); }
         public static void Error(string message) { Write("ERROR", message, null); }
         public static void Error(string message, Exception ex) { Write("ERROR", message, ex); }
         public static void Fatal(string message) { Write("FATAL", message, null); }

@@ -54,6 +54,13 @@ namespace Galbenia.Web.Script
     public interface ISchedulerDatasource
     {
         object GetScheduleList(DateTime beginDate, DateTime endDate);
+
+        /// <summary>True when the schedule was added.</summary>
+        bool AddSchedule(IDictionary<string, object> schedule);
+
+        bool UpdateSchedule(IDictionary<string, object> schedule);
+
+        bool DeleteSchedule(IHashObject schedule);
     }
 
     /// <summary>

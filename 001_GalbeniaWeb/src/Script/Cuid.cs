@@ -29,6 +29,14 @@ namespace Galbenia.Web.Script
             }
         }
 
+        /// <summary>
+        /// Logs where the ids stand when the application ends.
+        /// </summary>
+        public static void LogEnd()
+        {
+            Galbenia.Logging.Log.Info(Info);
+        }
+
         public static string Info
         {
             get

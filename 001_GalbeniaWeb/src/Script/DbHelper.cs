@@ -266,9 +266,13 @@ namespace Galbenia.Web.Script
             return ToHashObjectList(ExecuteSQL(sql));
         }
 
+        /// <summary>
+        /// The rows of the query in the compact form that pagers send to the client.
+        /// </summary>
         public object ExecuteItemList(string sql)
         {
-            return Select(sql);
+            DataTable table = ExecuteSQL(sql);
+            return DataTableToItemList(table, 0, -1);
         }
 
         /// <summary>
@@ -541,12 +545,40 @@ namespace Galbenia.Web.Script
         #region Data conversion
 
         /// <summary>
+        /// Rows of a query as the client binds them: the field names once, then each row's
+        /// values in that order.
+        /// </summary>
+        public sealed class _ScriptDbItemList
+        {
+            public string[] fields;
+            public object[][] rows;
+
+            public _ScriptDbItemList(string[] fields, object[][] rows)
+            {
+                this.fields = fields;
+                this.rows = rows;
+            }
+        }
+
+        /// <summary>
         /// Rows first .. first + count - 1 of the table's default view (all rows from first when
-        /// count is negative) as a list of hash objects keyed by column name.
+        /// count is negative), in the compact form of _ScriptDbItemList.
         /// </summary>
         public static object DataTableToItemList(DataTable table, int first, int count)
         {
-            return DataTableToObjectList(table, first, count);
+            string[] fields = new string[table.Columns.Count];
+            for (int i = 0; i < fields.Length; i++) fields[i] = table.Columns[i].ColumnName;
+            DataView view = table.DefaultView;
+            int start = Math.Max(first, 0);
+            int last = count < 0 ? view.Count : Math.Min(view.Count, start + count);
+            List<object[]> rows = new List<object[]>();
+            for (int r = start; r < last; r++)
+            {
+                object[] values = view[r].Row.ItemArray;
+                for (int i = 0; i < values.Length; i++) if (values[i] is DBNull) values[i] = null;
+                rows.Add(values);
+            }
+            return new _ScriptDbItemList(fields, rows.ToArray());
         }
 
         public static IHashObjectList DataTableToObjectList(DataTable table)

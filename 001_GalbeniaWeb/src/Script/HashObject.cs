@@ -25,6 +25,11 @@ namespace Galbenia.Web.Script
         {
         }
 
+        public HashObject(IDictionary<string, object> dictionary, IEqualityComparer<string> comparer)
+            : base(dictionary, comparer)
+        {
+        }
+
         /// <summary>
         /// Pairs keys and values by position.
         /// </summary>
@@ -57,6 +62,11 @@ namespace Galbenia.Web.Script
                 return TryGetValue(key, out value) ? value : null;
             }
             set { base[key] = value; }
+        }
+
+        public IHashObject Clone()
+        {
+            return new HashObject(this, Comparer);
         }
 
         public T GetValue<T>(string key)

@@ -36,6 +36,14 @@ namespace Galbenia.Web.Script
             return align.ToString().ToLowerInvariant();
         }
 
+        /// <summary>
+        /// With leftAsNull, Left (the default alignment) gives null, so no attribute is needed.
+        /// </summary>
+        public static string HAlignToString(HAlign align, bool leftAsNull)
+        {
+            return leftAsNull && align == HAlign.Left ? null : HAlignToString(align);
+        }
+
         public static string VAlignToString(VAlign align)
         {
             return align.ToString().ToLowerInvariant();
@@ -110,6 +118,7 @@ namespace Galbenia.Web.Script
         public void WriteBeginHtml() { WriteBeginTag("html"); }
         public void WriteEndHtml() { WriteEndTag(); }
         public void WriteBeginHead() { WriteBeginTag("head"); }
+        public void WriteBeginBody() { WriteBeginTag("body"); }
         public void WriteBeginDiv() { WriteBeginTag("div"); }
         public void WriteBeginSpan() { WriteBeginInlineTag("span"); }
         public void WriteBeginA() { WriteBeginInlineTag("a"); }
@@ -193,11 +202,11 @@ namespace Galbenia.Web.Script
             WriteEndInlineTag(false);
         }
 
-        public void WriteLabel(string text, string forId, string accessKey, bool visible, string color)
+        public void WriteLabel(string text, string forId, char accessKey, bool visible, string color)
         {
             WriteBeginInlineTag("label");
             if (!String.IsNullOrEmpty(forId)) WriteAttribute("for", forId);
-            if (!String.IsNullOrEmpty(accessKey)) WriteAttribute("accesskey", accessKey);
+            if (accessKey != '\0') WriteAttribute("accesskey", accessKey.ToString());
             WriteVisibleAttribute(visible);
             if (!String.IsNullOrEmpty(color)) WriteStyleAttribute("color:" + color);
             WriteText(text);
@@ -235,6 +244,12 @@ namespace Galbenia.Web.Script
         public void WriteValueAttribute(string value) { WriteAttribute("value", value ?? String.Empty); }
         public void WriteWidthAttribute(string width) { WriteOptionalAttribute("width", width); }
         public void WriteHeightAttribute(string height) { WriteOptionalAttribute("height", height); }
+
+        /// <summary>A width in pixels; 0 or less writes none.</summary>
+        public void WriteWidthAttribute(int width) { if (width > 0) WriteAttribute("width", width); }
+
+        /// <summary>A height in pixels; 0 or less writes none.</summary>
+        public void WriteHeightAttribute(int height) { if (height > 0) WriteAttribute("height", height); }
         public void WriteAlignAttribute(string align) { WriteOptionalAttribute("align", align); }
         public void WriteAlignAttribute(HAlign align) { WriteAttribute("align", HAlignToString(align)); }
         public void WriteVAlignAttribute(string vAlign) { WriteOptionalAttribute("valign", vAlign); }

@@ -10,5 +10,10 @@ namespace Galbenia.Web.Script
         T GetValue<T>(string key);
 
         T GetValue<T>(string key, T defaultValue);
+
+        /// <summary>
+        /// A copy with the same keys and values (the values themselves are not copied).
+        /// </summary>
+        IHashObject Clone();
     }
 }

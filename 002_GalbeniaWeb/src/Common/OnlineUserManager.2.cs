@@ -161,7 +161,7 @@ namespace Galbenia.Web.Common{
             catch (Exception exp)
             {
                 // Errors never reach the caller. A failed login only leaves an error log entry.
-                Logging.Error("登记在线用户出错", exp);
+                Logging.Log.Error("登记在线用户出错", exp);
             }
         }
 
@@ -181,7 +181,7 @@ namespace Galbenia.Web.Common{
             }
             catch (Exception exp)
             {
-                Logging.Error("登记退出用户出错", exp);
+                Logging.Log.Error("登记退出用户出错", exp);
             }
         }
 
@@ -200,7 +200,7 @@ namespace Galbenia.Web.Common{
             }
             catch (Exception exp)
             {
-                Logging.Error("更新用户操作出错", exp);
+                Logging.Log.Error("更新用户操作出错", exp);
             }
         }
 
@@ -220,7 +220,7 @@ namespace Galbenia.Web.Common{
             }
             catch (Exception exp)
             {
-                Logging.Error("清除超时用户出错", exp);
+                Logging.Log.Error("清除超时用户出错", exp);
             }
         }
 

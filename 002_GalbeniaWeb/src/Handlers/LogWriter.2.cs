@@ -12,6 +12,7 @@ using Galbenia.Common;
 using Galbenia.Logging;
 using Galbenia.Web.Common;
 using Galbenia.Web.Script;
+using Galbenia.Web.Script.Internal;
 using AppSettings = Galbenia.Web.Script.AppSettings;
 using DbType = Galbenia.Web.Script.DbType;
 

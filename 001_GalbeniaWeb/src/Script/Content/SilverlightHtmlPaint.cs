@@ -11,7 +11,7 @@ namespace Galbenia.Web.Script.Content
 	{
 		public override void DoTag(HtmlTextWriter writer)
 		{
-			writer.WriteScriptInclude(context.PageInfo.GetCarpaWebResourceUrl("UI/Silverlight/Paint.js"));
+			writer.WriteScriptInclude(context.PageInfo.GetGalbeniaWebResourceUrl("UI/Silverlight/Paint.js"));
 		}
 	}
 }

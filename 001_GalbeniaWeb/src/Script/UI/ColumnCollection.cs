@@ -1,6 +1,5 @@
 namespace Galbenia.Web.Script.UI {
     using System.Collections.Generic;
-    using System.Web.UI;
 
     /// <summary>
     /// Holds grid columns in list order.

@@ -1,6 +1,5 @@
 namespace Galbenia.Web.Script.UI
 {
-    using System.Web.UI;
 
     /// <summary>
     /// Summary description for DropDownEditBase.

@@ -15,6 +15,15 @@ namespace Galbenia.Web.Script.UI
         private string onSelected;
         private bool tabHeaderHidden = false;
         private List<TabPage> tabs = new List<TabPage>();
+        private TabContainer tabContainer;
+
+        /// <summary>
+        /// The strip that a &lt;TabContainer&gt; puts at the right of the tab captions.
+        /// </summary>
+        internal void SetTabContainer(TabContainer container)
+        {
+            tabContainer = container;
+        }
 
         protected override string GetScriptTypeName()
         {
@@ -123,6 +132,10 @@ namespace Galbenia.Web.Script.UI
             writer.WriteVAlignAttribute("bottom");
             writer.WriteBeginDiv();
             writer.WriteClassAttribute("TabTopRightSpace");
+            if (tabContainer != null)
+            {
+                tabContainer.RenderTag(writer);
+            }
             writer.WriteEndTag(); //div
             writer.WriteEndTag(); //td
             writer.WriteEndTag(); //tr

@@ -197,11 +197,11 @@ namespace Galbenia.Web.Script.UI
 			}
             // Only "5" counts as version 5 here. "5.1" changes the script file alone, so the
             // installer link and prompt text take the version 4 branch.
-            bool isSilverlight5 = Carpa.Configuration.AppSettings.GetString("Silverlight.RequiredVersion") == "5";
+            bool isSilverlight5 = AppSettings.GetString("Silverlight.RequiredVersion") == "5";
 
 			string scriptUrl = isSilverlight5 ? "UI/Silverlight/Silverlight5.js" : "UI/Silverlight/Silverlight.js";
 
-            if (Carpa.Configuration.AppSettings.GetString("Silverlight.RequiredVersion") == "5.1")
+            if (AppSettings.GetString("Silverlight.RequiredVersion") == "5.1")
             {
                 scriptUrl = "UI/Silverlight/Silverlight5_1.js";
             }
@@ -210,13 +210,13 @@ namespace Galbenia.Web.Script.UI
             // with the page instead.
             if (!this.Page.IsAsyncRequest)
 			{
-				writer.WriteScriptInclude(context.PageInfo.GetCarpaWebResourceUrl(scriptUrl));
+				writer.WriteScriptInclude(context.PageInfo.GetGalbeniaWebResourceUrl(scriptUrl));
                 //silverlight给出的解决方案不能把加载页面的启动动画自动消失
                 this.Page.AddStyleBlock("body { background-color: #FFFFFF; }\n");
 			}
 			else
 			{
-				this.Page.RegisterCarpaScriptResourceInclude(scriptUrl);
+				this.Page.RegisterGalbeniaScriptResourceInclude(scriptUrl);
 			}
 			IHashObject hashParameters = new HashObject();
 			hashParameters["width"] = width;
@@ -239,7 +239,7 @@ namespace Galbenia.Web.Script.UI
                 hashParameters["enableCacheVisualization"] = "true";
             }
             string silverlitNet = WebUtils.AppRootPath + (isSilverlight5 ? "setup/Silverlight5.exe" : "setup/Silverlight4.exe");
-			string silverlightImgUrl = context.PageInfo.GetCarpaWebResourceUrl("UI/Silverlight/InstallSilverlight.gif");
+			string silverlightImgUrl = context.PageInfo.GetGalbeniaWebResourceUrl("UI/Silverlight/InstallSilverlight.gif");
 			string html = string.Format("<div style=\"text-align:center;margin-top:10px;\"><a href=\"{0}\" style=\"text-decoration: none;\"><img src=\"{1}\" alt=\"获取 Microsoft Silverlight\" style=\"border-style: none\" /><br />您需要安装微软 Silverlight" + (isSilverlight5 ? "5" : "4")+" 新版本插件后才能使用本系统。<br />点击本链接开始下载安装！</a></div>", silverlitNet, silverlightImgUrl);
             if (!string.IsNullOrEmpty(AdditionalInfo))
             {
@@ -249,7 +249,7 @@ namespace Galbenia.Web.Script.UI
             IHashObject hashInitParameters = new HashObject();
             hashInitParameters["rootURI"] = WebUtils.AppRootPath;
 			hashInitParameters["resourceBaseURI"] = Page.GetWebResourceUrl(null);
-            System.Collections.Hashtable ar = CarpaWebSection.ApplicationSettings.AssemblyResourcePaths;
+            System.Collections.Hashtable ar = GalbeniaWebSection.ApplicationSettings.AssemblyResourcePaths;
             if (ar != null)
             {
                 System.Collections.ICollection keyCol = ar.Keys;

@@ -40,7 +40,7 @@ namespace Galbenia.Web.Script.UI
 			AddScriptEvent("click", OnClick);
 
 			// The Shortcut.None argument is the default value passed for this property.
-			AddScriptProperty("shortcut", shortcut, Script.Shortcut.None);
+			AddScriptProperty("shortcut", shortcut, Shortcut.None);
 		}
 
 		public override void RegisterInitScript(HtmlTextWriter writer)

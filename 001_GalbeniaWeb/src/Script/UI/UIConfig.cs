@@ -241,6 +241,12 @@ namespace Galbenia.Web.Script.UI
             this.configName = configName;
         }
 
+        internal static IHashObject ToHashObject(object data)
+        {
+            IDictionary<string, object> dictionary = data as IDictionary<string, object>;
+            return dictionary == null ? null : dictionary as IHashObject ?? new HashObject(dictionary);
+        }
+
         internal IUIConfigStoreProvider StoreProvider
         {
             get
@@ -263,7 +269,7 @@ namespace Galbenia.Web.Script.UI
 
         public static void RegisterStoreProvider(IUIConfigStoreProvider provider) { instance.StoreProvider = provider; }
 
-        public static object LoadData(string formId) { return instance.StoreProvider.LoadData(formId); }
+        public static IHashObject LoadData(string formId) { return ToHashObject(instance.StoreProvider.LoadData(formId)); }
 
         public static void SaveData(string formId, HashObject data) { instance.StoreProvider.SaveData(formId, data); }
     }
@@ -276,7 +282,7 @@ namespace Galbenia.Web.Script.UI
 
         public static void RegisterStoreProvider(IUIConfigStoreProvider provider) { instance.StoreProvider = provider; }
 
-        public static object LoadData(string menuId) { return instance.StoreProvider.LoadData(menuId); }
+        public static IHashObject LoadData(string menuId) { return ToHashObject(instance.StoreProvider.LoadData(menuId)); }
 
         public static void SaveData(string menuId, HashObject data) { instance.StoreProvider.SaveData(menuId, data); }
     }
@@ -295,8 +301,7 @@ namespace Galbenia.Web.Script.UI
 
         public static IHashObject LoadData(string elementId)
         {
-            IDictionary<string, object> data = instance.StoreProvider.LoadData(elementId) as IDictionary<string, object>;
-            return data == null ? null : new HashObject(data);
+            return ToHashObject(instance.StoreProvider.LoadData(elementId));
         }
 
         public static void SaveData(HashObject data)

@@ -853,10 +853,10 @@ namespace Galbenia.Web.UI.Report
                         // Booleans are written as check and cross marks, not as TRUE or FALSE.
                         cell.SetCellValue((Boolean)value ? "√" : "×");
                     }
-                    else if (type == typeof(Decimal))
+                    else if (type == typeof(decimal))
                     {
                         // Decimal becomes Double, so values beyond double precision are rounded.
-                        cell.SetCellValue(Decimal.ToDouble((Decimal)value));
+                        cell.SetCellValue(decimal.ToDouble((decimal)value));
                     }
                     else if (type == typeof(Double))
                     {
@@ -937,9 +937,9 @@ namespace Galbenia.Web.UI.Report
                     {
                         cell.PutValue((Boolean)value ? "√" : "×");
                     }
-                    else if (type == typeof(Decimal))
+                    else if (type == typeof(decimal))
                     {
-                        cell.PutValue(Decimal.ToDouble((Decimal)value));
+                        cell.PutValue(decimal.ToDouble((decimal)value));
                     }
                     else if (type == typeof(Double))
                     {

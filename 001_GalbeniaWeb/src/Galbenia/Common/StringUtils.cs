@@ -1,0 +1,98 @@
+using System;
+using System.Collections.Generic;
+using System.Text;
+
+namespace Galbenia.Common
+{
+    public static class StringUtils
+    {
+        public static bool EqualsIgnoreCase(string a, string b)
+        {
+            return String.Equals(a, b, StringComparison.OrdinalIgnoreCase);
+        }
+
+        /// <summary>
+        /// A hash of the text that stays the same across processes and runtimes (unlike
+        /// String.GetHashCode): FNV-1a over the UTF-16 units, as 8 hex digits.
+        /// </summary>
+        public static string GetHashCode(string text)
+        {
+            uint hash = 2166136261;
+            foreach (char c in text ?? String.Empty)
+            {
+                hash = (hash ^ c) * 16777619;
+            }
+            return hash.ToString("x8");
+        }
+
+        /// <summary>
+        /// Cuts text into pieces of at most maxBytes bytes (UTF-8), never inside a character.
+        /// </summary>
+        public static string[] SplitByByte(string text, int maxBytes)
+        {
+            List<string> pieces = new List<string>();
+            if (String.IsNullOrEmpty(text)) return new[] { text ?? String.Empty };
+            int start = 0, bytes = 0;
+            for (int i = 0; i < text.Length; i++)
+            {
+                int size = Encoding.UTF8.GetByteCount(text.Substring(i, Char.IsHighSurrogate(text[i]) && i + 1 < text.Length ? 2 : 1));
+                if (bytes + size > maxBytes && i > start)
+                {
+                    pieces.Add(text.Substring(start, i - start));
+                    start = i;
+                    bytes = 0;
+                }
+                bytes += size;
+                if (Char.IsHighSurrogate(text[i]) && i + 1 < text.Length) i++;
+            }
+            pieces.Add(text.Substring(start));
+            return pieces.ToArray();
+        }
+
+        /// <summary>
+        /// The client hides some values (product keys, file names) with a scheme whose key this
+        /// code does not hold; such values are refused, not decoded.
+        /// </summary>
+        public static string SimpleDecrypt(string text, string key)
+        {
+            throw new InvalidOperationException("无法解密：服务器没有这个值的解密方法");
+        }
+    }
+
+    public static class DateUtils
+    {
+        public static string DateTimeToStr(DateTime value)
+        {
+            return value.ToString("yyyy-MM-dd HH:mm:ss", System.Globalization.CultureInfo.InvariantCulture);
+        }
+
+        /// <summary>
+        /// A date value as text; other values as they are, null as empty.
+        /// </summary>
+        public static string DateTimeToStr(object value)
+        {
+            if (value is DateTime) return DateTimeToStr((DateTime)value);
+            return value == null ? String.Empty : Convert.ToString(value, System.Globalization.CultureInfo.InvariantCulture);
+        }
+
+        public static string TimeToStr(DateTime value)
+        {
+            return value.ToString("HH:mm:ss", System.Globalization.CultureInfo.InvariantCulture);
+        }
+    }
+
+    public static class SystemInfo
+    {
+        /// <summary>
+        /// The application's folder, with a trailing separator.
+        /// </summary>
+        public static string AppBasePath
+        {
+            get
+            {
+                string path = AppDomain.CurrentDomain.BaseDirectory;
+                return path.EndsWith(System.IO.Path.DirectorySeparatorChar.ToString()) ? path : path + System.IO.Path.DirectorySeparatorChar;
+            }
+        }
+    }
+}
