@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Web;
+using System.Web.SessionState;
 using Galbenia.Web.Ajax;
 using Galbenia.Web.Script;
 using Xunit;
@@ -38,20 +39,9 @@ namespace Tests.ServerFramework
 
         private static FakeRequest Call(string method, string json, bool loggedIn)
         {
-            FakeRequest request = new FakeRequest(ServicePath, "/" + method, "POST", "application/json; charset=utf-8", json);
-            HttpContext context = request.CreateContext(loggedIn ? new Dictionary<string, object> { { "userID", "00001" } } : new Dictionary<string, object>());
-            HttpContext.Current = context;
-            try
-            {
-                IHttpHandler handler = new AjaxHandlerFactory().GetHandler(context, "POST", ServicePath + "/" + method, null);
-                handler.ProcessRequest(context);
-                context.Response.Flush();
-            }
-            finally
-            {
-                HttpContext.Current = null;
-            }
-            return request;
+            SessionStateItemCollection session = new SessionStateItemCollection();
+            if (loggedIn) session["userID"] = "00001";
+            return FakeRequest.PostAjax(ServicePath, method, json, session);
         }
 
         [Fact]

@@ -48,6 +48,28 @@ namespace Tests.ServerFramework
             headers["User-Agent"] = "Tests";
         }
 
+        /// <summary>
+        /// POSTs json to "&lt;servicePath&gt;/&lt;method&gt;" through the .ajax handler factory, as
+        /// the client proxy does; session is the session's items (null for no session).
+        /// </summary>
+        internal static FakeRequest PostAjax(string servicePath, string method, string json, SessionStateItemCollection session)
+        {
+            FakeRequest request = new FakeRequest(servicePath, "/" + method, "POST", "application/json; charset=utf-8", json);
+            HttpContext context = request.CreateContext(session);
+            HttpContext.Current = context;
+            try
+            {
+                IHttpHandler handler = new Galbenia.Web.Ajax.AjaxHandlerFactory().GetHandler(context, "POST", servicePath + "/" + method, null);
+                handler.ProcessRequest(context);
+                context.Response.Flush();
+            }
+            finally
+            {
+                HttpContext.Current = null;
+            }
+            return request;
+        }
+
         internal int Status { get; private set; }
         internal Dictionary<string, string> ResponseHeaders = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
 
@@ -61,11 +83,23 @@ namespace Tests.ServerFramework
         /// </summary>
         internal HttpContext CreateContext(IDictionary<string, object> sessionValues)
         {
-            HttpContext context = new HttpContext(this);
+            SessionStateItemCollection items = null;
             if (sessionValues != null)
             {
-                SessionStateItemCollection items = new SessionStateItemCollection();
+                items = new SessionStateItemCollection();
                 foreach (KeyValuePair<string, object> pair in sessionValues) items[pair.Key] = pair.Value;
+            }
+            return CreateContext(items);
+        }
+
+        /// <summary>
+        /// A context whose session holds items (kept across requests when the caller keeps them).
+        /// </summary>
+        internal HttpContext CreateContext(SessionStateItemCollection items)
+        {
+            HttpContext context = new HttpContext(this);
+            if (items != null)
+            {
                 HttpSessionStateContainer session = new HttpSessionStateContainer("test-session", items,
                     new HttpStaticObjectsCollection(), 20, true, HttpCookieMode.UseCookies, SessionStateMode.InProc, false);
                 SessionStateUtility.AddHttpSessionStateToContext(context, session);

@@ -47,7 +47,7 @@ namespace Galbenia.Web.Handlers{
                 HttpRequest httpRequest = app.Context.Request;
                 string ip = WebUtils.GetIP();
                 guarderItem = new GuarderItem();
-                if (GuarderManager.CheckIP(ip, guarderItem))
+                if (!GuarderManager.CheckIP(ip, guarderItem))
                 {
                     HttpContext ctx = app.Context;
                     ctx.Response.StatusCode = 404;

@@ -312,6 +312,14 @@ namespace Galbenia.Web.Script.Internal
     /// </summary>
     internal sealed class Parser
     {
+        /// <summary>
+        /// The platform's tag libraries are registered before the first script is read.
+        /// </summary>
+        static Parser()
+        {
+            Platform.Init();
+        }
+
         private ScriptContext context;
         private string filename;
 
