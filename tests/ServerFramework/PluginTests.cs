@@ -1,0 +1,44 @@
+using System;
+using System.IO;
+using Galbenia.Web.Framework;
+using Xunit;
+
+namespace Tests.ServerFramework
+{
+    public interface IGreeter
+    {
+        string Greet(string name);
+    }
+
+    public class Greeter : IGreeter
+    {
+        public string Prefix { get; set; }
+
+        public string Greet(string name)
+        {
+            return Prefix + name;
+        }
+    }
+
+    public class PluginTests
+    {
+        [Fact]
+        public void AFacadeComesFromThePluginFileInBinWithItsProperties()
+        {
+            string folder = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "TestPlugin");
+            Directory.CreateDirectory(folder);
+            // A plug-in folder holds its assembly beside its .plugin file.
+            File.Copy(typeof(Greeter).Assembly.Location, Path.Combine(folder, "Tests.dll"), true);
+            File.WriteAllText(Path.Combine(folder, "test.plugin"),
+                "<Plugin Assembly=\"Tests\">\n" +
+                "  <Facade Interface=\"Tests.ServerFramework.IGreeter\" Type=\"Tests.ServerFramework.Greeter\">\n" +
+                "    <Property Name=\"Prefix\" Value=\"Hello, \" />\n" +
+                "  </Facade>\n" +
+                "</Plugin>\n");
+
+            IGreeter greeter = ObjectFactory.GetFacade<IGreeter>();
+
+            Assert.Equal("Hello, Ann", greeter.Greet("Ann"));
+        }
+    }
+}
