@@ -173,5 +173,31 @@ namespace CarpaServer.Proxy {
             Invoke("refreshUserOnlineData", new HashObject(), onSuccess, null);
         }
 
+        /// <summary>
+        /// Sends an empty parameter set; the result arrives only through onSuccess.
+        /// </summary>
+        public void LoginDogCheck(WebServiceSucceedEventHandler<IHashObject> onSuccess)
+        {
+            this.Invoke<IHashObject>("LoginDogCheck", new HashObject()
+                , onSuccess, null);
+        }
+        /// <summary>
+        /// Synchronous form of the call above: same method name and empty parameters, with the
+        /// result returned directly instead of through a callback.
+        /// </summary>
+        public IHashObject LoginDogCheck()
+        {
+            return this.Invoke<IHashObject>("LoginDogCheck", new HashObject());
+        }
+
+        public void LoginCheck(WebServiceSucceedEventHandler<IHashObject> onSuccess)
+        {
+            this.Invoke<IHashObject>("LoginCheck", new HashObject()
+                , onSuccess, null);
+        }
+        public IHashObject LoginCheck()
+        {
+            return this.Invoke<IHashObject>("LoginCheck", new HashObject());
+        }
     }
 }

@@ -107,5 +107,19 @@ namespace CarpaServer.Base.Proxy
             object[] parameterValues = new object[]{};
             base.Invoke(methodName, new HashObject(parameterNames, parameterValues));
         }
+		/// <summary>
+		/// This is the blocking twin of GetPath(typeId, onSuccess). It sends the same operation name and
+		/// key, but returns the result directly instead of through a callback.
+		/// </summary>
+		public string GetPath(string typeId)
+		{
+			return base.Invoke<string>("GetPath", new HashObject(new string[]
+			{
+				"typeId"
+			}, new object[]
+			{
+				typeId
+			}));
+		}
 	}
 }

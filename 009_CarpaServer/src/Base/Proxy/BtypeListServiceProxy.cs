@@ -90,5 +90,17 @@ namespace CarpaServer.Base.Proxy
 		{
 			base.Invoke("UpdateCache",new HashObject());
 		}
+        /// <summary>
+        /// filepath and usercode are passed through unchanged; the string result comes back through
+        /// onSuccess.
+        /// </summary>
+        public void Export(string filepath, IHashObject queryParam, string usercode, Carpa.Net.WebServiceSucceedEventHandler<string> onSuccess)
+        {
+			
+			string methodName = "Export";
+			string[] parameterNames = new string[]{"filepath","queryParam","usercode"};
+			object[] parameterValues = new object[]{filepath,queryParam,usercode};
+			base.Invoke<string>(methodName,new HashObject(parameterNames,parameterValues) , onSuccess, null);
+		}
 	}
 }

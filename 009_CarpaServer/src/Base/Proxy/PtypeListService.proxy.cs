@@ -158,5 +158,12 @@ namespace CarpaServer.Base.Proxy
 		{
 			Invoke<string>("Export", new HashObject(new String[]{"filepath", "parms", "usercode"}, new Object[]{filepath, parms, usercode}), onSuccess, null);
 		}
+		public string GetPath(string typeId)
+		{
+			var p = new HashObject(new string[] { "typeId",
+}, new object[] { typeId,
+});
+			return Invoke<System.String>("GetPath",p);
+		}
     }
 }

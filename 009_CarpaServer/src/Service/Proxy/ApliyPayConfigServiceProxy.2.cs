@@ -127,5 +127,12 @@ namespace CarpaServer.Service.Proxy
 			return this.Invoke<String>("GetPrivateKey", new HashObject());
         }
 
+        public void DeleteAlipay(WebServiceSucceedEventHandler<bool> onSuccess) {
+            this.Invoke("DeleteAlipay", new HashObject(), onSuccess);
+        }
+        
+        public bool DeleteAlipay() {
+            return this.Invoke<bool>("DeleteAlipay", new HashObject());
+        }
     }
 }
