@@ -1,7 +1,6 @@
 using Carpa.Collections;
 using Carpa.Net;
 using CarpaServer;
-using Carpa.ComponentModel.Opertion;
 using System.Collections;
 
 namespace CarpaServer.Proxy

@@ -6,7 +6,6 @@ namespace CarpaServer.AC.Proxy{
     using Carpa.Collections;
     using Carpa.Data;
     using Carpa.Net;
-    using Carpa.Reflection;
 
     /// <summary>
     /// Client proxy for the voucher cash-flow condition service; each call is routed to the

@@ -1,5 +1,4 @@
 using Carpa.Net;
-using Carpa.Runtime;
 using Carpa.Collections;
 
 namespace CarpaServer.AC.Proxy

@@ -1,10 +1,7 @@
 using Carpa;
 using Carpa.Collections;
 using Carpa.Data;
-using Carpa.Extend;
 using Carpa.Net;
-using Galbenia.Web;
-using Galbenia.Web.Security;
 
 namespace CarpaServer.APIBill.Proxy
 {

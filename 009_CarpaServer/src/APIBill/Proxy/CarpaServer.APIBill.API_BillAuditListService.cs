@@ -1,7 +1,6 @@
 using Carpa.Collections;
 using Carpa.Json;
 using Carpa.Net;
-using Carpa.Log;
 namespace CarpaServer.APIBill.Proxy {
     /// <summary>
     /// 业务单据审核列表

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using Carpa.Net;
 using Carpa.Data;
 using Galbenia.Serialization;
-using Carpa.Reflection;
 using Carpa.Collections;
 
 namespace CarpaServer.Account.Proxy

@@ -2,7 +2,6 @@ using System;
 using Carpa.Net;
 using Carpa.Data;
 using Galbenia.Serialization;
-using Carpa.Reflection;
 using Carpa.Collections;
 
 namespace CarpaServer.Account.Proxy

@@ -1,5 +1,4 @@
 using Carpa.Net;
-using Carpa.Session;
 using Carpa.Collections;
 namespace CarpaServer.Account.Proxy
 {

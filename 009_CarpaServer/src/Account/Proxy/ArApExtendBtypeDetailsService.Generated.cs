@@ -1,7 +1,6 @@
 using Carpa.Net;
 using Carpa.Data;
 using Galbenia.Serialization;
-using Carpa.Reflection;
 using Carpa.Collections;
 
 namespace CarpaServer.Account.Proxy

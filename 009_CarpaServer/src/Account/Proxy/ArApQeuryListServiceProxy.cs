@@ -6,7 +6,6 @@ namespace CarpaServer.Account.Proxy{
     using Carpa.Collections;
     using Carpa.Data;
     using Carpa.Net;
-    using Carpa.Reflection;
 
     public class ArApQeuryListServiceProxy : PageServiceProxy {
         

@@ -2,7 +2,6 @@ using System;
 using Carpa.Collections;
 using Carpa.Json;
 using Carpa.Net;
-using Carpa.Log;
 namespace CarpaServer.Account.Proxy {
 
     /// <summary>

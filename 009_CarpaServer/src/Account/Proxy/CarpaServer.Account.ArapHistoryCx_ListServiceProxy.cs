@@ -1,10 +1,6 @@
 using Carpa.Data;
 using Carpa.Net;
-using Carpa.Composition;
 using System.Xml.Serialization;
-using System.ComponentModel.Composition;
-using Carpa.Library;
-using Carpa.ServiceMessages;
 using CarpaServer.Account;
 
 namespace CarpaServer.Account.Proxy

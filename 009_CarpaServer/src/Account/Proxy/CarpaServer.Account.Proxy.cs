@@ -1,7 +1,5 @@
 namespace CarpaServer.Account.Proxy
 {
-	using System.ServiceModel;
-	using System.ServiceModel.Web;
 	using System.Xml.Serialization;
 
 

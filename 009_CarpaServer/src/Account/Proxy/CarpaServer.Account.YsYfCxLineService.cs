@@ -1,6 +1,5 @@
 using Carpa.Collections;
 using Carpa.Net;
-using Carpa.Components;
 
 namespace CarpaServer.Account.Proxy{
 /// <summary>

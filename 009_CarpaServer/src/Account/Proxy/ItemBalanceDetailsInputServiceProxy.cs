@@ -2,10 +2,7 @@ using System.Collections;
 using Carpa;
 using Carpa.Collections;
 using Carpa.Data;
-using Carpa.Extend;
 using Carpa.Net;
-using Galbenia.Web;
-using Galbenia.Web.Security;
 
 namespace CarpaServer.Account.Proxy
 {

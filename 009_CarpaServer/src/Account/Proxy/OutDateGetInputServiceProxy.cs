@@ -1,15 +1,5 @@
 using Carpa.Collections;
-using Carpa.Solution;
-using Carpa.Solution.DataExchange;
-using Carpa.Solution.DataStore;
-using Carpa.Solution.VirtualFileSystem;
-using Carpa.Interactive;
-using Carpa.Interactive.Dialog;
-using CarpaServer.Others;
-using Carpa.Solution.Work;
-using Carpa.Transactions;
 using CarpaServer.Vch;
-using Carpa.Configuration;
 
 namespace CarpaServer.Account.Proxy
 {

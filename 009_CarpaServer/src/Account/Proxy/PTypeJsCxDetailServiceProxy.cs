@@ -1,14 +1,4 @@
 using Carpa.Collections;
-using Carpa.Solution;
-using Carpa.Solution.Reporting;
-using Carpa.Solution.DataExchange;
-using Carpa.Solution.DataStore;
-using Carpa.Solution.VirtualFileSystem;
-using Carpa.Interactive;
-using Carpa.Interactive.Dialog;
-using Carpa.Transactions;
-using Carpa.Configuration;
-using CarpaServer.Others;
 
 namespace CarpaServer.Account.Proxy
 {

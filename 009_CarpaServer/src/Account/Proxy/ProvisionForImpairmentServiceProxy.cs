@@ -7,7 +7,6 @@ namespace CarpaServer.Account.Proxy{
     using Carpa.Collections;
     using Carpa.Data;
     using Carpa.Net;
-    using Carpa.Reflection;
 
     /// <summary>
     /// Client proxy for the impairment provision service. Most operations come in two forms: an

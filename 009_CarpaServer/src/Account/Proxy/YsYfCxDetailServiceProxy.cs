@@ -6,7 +6,6 @@ namespace CarpaServer.Account.Proxy{
     using Carpa.Collections;
     using Carpa.Data;
     using Carpa.Net;
-    using Carpa.Reflection;
 
     /// <summary>
     /// Proxy with no methods of its own; it only fixes the endpoint path for the YsYfCxDetail

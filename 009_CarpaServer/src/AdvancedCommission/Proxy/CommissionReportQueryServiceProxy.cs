@@ -2,7 +2,6 @@ namespace CarpaServer.AdvancedCommission.Proxy {
     using Carpa;
     using Carpa.Collections;
     using Carpa.Net;
-    using Carpa.Text;
     
     /// <summary>
     /// Generated from service class

@@ -5,20 +5,8 @@ using System.Windows.Ink;
 using System.Windows.Media.Animation;
 using Carpa;
 using Carpa.Collections;
-using Carpa.Dao;
-using Carpa.DevSyncdev;
-using Carpa.Format;
-using Carpa.Formula;
-using Carpa.IO;
 using Carpa.Net;
-using Carpa.Printing;
-using Carpa.Resources;
-using Carpa.Runtime;
 using Carpa.Security;
-using Carpa.Threading;
-using Carpa.Validation;
-using Galbenia.Web.Services;
-using Galbenia.Web.UIElements;
 
 namespace CarpaServer.AdvancedCommission.Proxy
 {

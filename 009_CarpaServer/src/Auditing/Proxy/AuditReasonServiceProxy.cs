@@ -1,13 +1,4 @@
 using Carpa.Collections;
-using Carpa.Solution;
-using Carpa.Solution.Reporting;
-using Carpa.Solution.DataExchange;
-using Carpa.Solution.DataStore;
-using Carpa.Solution.VirtualFileSystem;
-using Carpa.Interactive;
-using Carpa.Transactions;
-using Carpa.Interactive.Dialog;
-using CarpaServer.Others;
 
 namespace CarpaServer.Auditing.Proxy
 {

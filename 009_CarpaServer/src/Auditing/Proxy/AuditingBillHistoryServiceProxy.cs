@@ -1,4 +1,3 @@
-using Carpa.Data.Common;
 using Carpa.Data;
 using Carpa.Net;
 

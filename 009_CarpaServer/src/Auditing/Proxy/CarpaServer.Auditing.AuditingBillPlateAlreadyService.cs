@@ -1,7 +1,6 @@
 using System;
 using Carpa.Collections;
 using Carpa.Net;
-using Carpa.Components;
 
 namespace CarpaServer.Auditing.Proxy{
 /// <summary>

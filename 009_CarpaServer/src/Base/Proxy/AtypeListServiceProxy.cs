@@ -1,6 +1,5 @@
 using System;
 using Carpa.Net;
-using Carpa.Session;
 using Carpa.Collections;
 namespace CarpaServer.Base.Proxy
 {

@@ -2,7 +2,6 @@ using Carpa;
 using Carpa.Data;
 using Carpa.Net;
 using Carpa.Collections;
-using Carpa.Validations;
 
 namespace CarpaServer.Base.Proxy
 {

@@ -1,6 +1,5 @@
 using System.Collections;
 using Carpa.Net;
-using Carpa.Runtime;
 using Carpa.Collections;
 
 namespace CarpaServer.Base.Proxy

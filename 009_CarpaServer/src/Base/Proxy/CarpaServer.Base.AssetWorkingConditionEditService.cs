@@ -1,7 +1,6 @@
 using Carpa.Collections;
 using Carpa.Json;
 using Carpa.Net;
-using Carpa.Log;
 namespace CarpaServer.Base.Proxy {
     /// <summary>
     /// Description of DepAssetWorkingConditionEditServiceDelegate.

@@ -1,7 +1,6 @@
 using Carpa.Collections;
 using Carpa.Json;
 using Carpa.Net;
-using Carpa.Log;
 namespace CarpaServer.Base.Proxy {
     /// <summary>
     /// 在信息库 《商品信息设置》 启用多单位情况下单据中商品单位换算服务！

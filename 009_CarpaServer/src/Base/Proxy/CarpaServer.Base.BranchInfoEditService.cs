@@ -1,7 +1,6 @@
 using Carpa.Collections;
 using Carpa.Json;
 using Carpa.Net;
-using Carpa.Log;
 namespace CarpaServer.Base.Proxy {
     /// <summary>
     /// 机构信息录入界面后台服务

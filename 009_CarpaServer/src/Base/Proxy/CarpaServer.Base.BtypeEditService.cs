@@ -2,13 +2,9 @@ namespace CarpaServer.Base.Proxy
 {
 	using System.Collections;
 	using System.Collections.Generic;
-	using System.Web.Services;
 	using Carpa;
 	using Carpa.Collections;
-	using Carpa.Enum.Collections;
 	using Carpa.Net;
-	using Carpa.Util;
-	using Galbenia.Web;
 	
 	using CarpaServer.Base;
 

@@ -1,7 +1,6 @@
 using Carpa.Collections;
 using Carpa.Json;
 using Carpa.Net;
-using Carpa.Log;
 namespace CarpaServer.Base.Proxy {
     /// <summary>
     /// [固定资产卡片录入】】

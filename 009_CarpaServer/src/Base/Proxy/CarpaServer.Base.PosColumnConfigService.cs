@@ -1,7 +1,6 @@
 using Carpa.Collections;
 using Carpa.Json;
 using Carpa.Net;
-using Carpa.Log;
 namespace CarpaServer.Base.Proxy {
     /// <summary>
     /// POS收银界面的列表显示设置服务

@@ -4,7 +4,6 @@ namespace CarpaServer.Base.Proxy {
     using Carpa;
     using Carpa.Collections;
     using Carpa.Net;
-    using Carpa.Text;
     
     /// <summary>
     /// Generated from service class "CarpaServer.Base.OM_PtypeClassManageEditService".

@@ -1,13 +1,7 @@
 using System;
 using System.Net.Sockets;
 using Carpa.Collections;
-using Carpa.IO;
-using Carpa.Logging;
-using Carpa.Messaging;
 using Carpa.Net;
-using Carpa.Reflection;
-using Carpa.Runtime;
-using Carpa.Serializer;
 
 namespace CarpaServer.Base.Proxy
 {

@@ -1,11 +1,7 @@
 using System.Collections.Generic;
 using Carpa.Collections;
-using Carpa.Utility;
 using Carpa.Net;
 using Carpa;
-using Carpa.UI.Controls;
-using Carpa.SLN.Entity;
-using Carpa.Data.Entity;
 
 namespace CarpaServer.Base.Proxy
 {

@@ -1,12 +1,7 @@
 using System;
 using Carpa.Collections;
 using Carpa.Data;
-using Carpa.Data.Service;
-using Carpa.Data.Structure;
-using Carpa.IO;
 using Carpa.Security;
-using Carpa.Utils;
-using Galbenia.Web.Script.Serialization;
 namespace CarpaServer.Base.Proxy
 {
 	/// <summary>

@@ -1,8 +1,6 @@
 using Carpa;
-using Carpa.Basic;
 using Carpa.Collections;
 using Carpa.Data;
-using Carpa.Extensions.Json;
 using Carpa.Net;
 
 namespace CarpaServer.BillCodeSet.Proxy

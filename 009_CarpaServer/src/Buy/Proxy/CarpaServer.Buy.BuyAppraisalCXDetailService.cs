@@ -1,7 +1,6 @@
 using Carpa.Collections;
 using Carpa.Json;
 using Carpa.Net;
-using Carpa.Log;
 namespace CarpaServer.Buy.Proxy {
     /// <summary>
     /// 采购考察详细界面查询服务

@@ -1,7 +1,5 @@
 using Carpa.Net;
-using Carpa.Archives;
 using Carpa.Collections;
-using Carpa.Expressions;
 namespace CarpaServer.CarMgr.Proxy
 {
 	/// <summary>

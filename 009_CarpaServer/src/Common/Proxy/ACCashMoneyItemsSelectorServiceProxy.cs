@@ -1,5 +1,4 @@
 using Carpa.Net;
-using System.Json;
 namespace CarpaServer.Common.Proxy{
 public class  ACCashMoneyItemsSelectorServiceProxy : PageServiceProxy{
     /// <summary>

@@ -2,11 +2,7 @@ using System;
 using System.Collections;
 using Carpa.Collections;
 using Carpa.Data;
-using Carpa.Drawing;
 using Carpa.Net;
-using Carpa.Resources;
-using Carpa.UI;
-using Carpa.Utility;
 
 namespace CarpaServer.Common.Proxy
 {

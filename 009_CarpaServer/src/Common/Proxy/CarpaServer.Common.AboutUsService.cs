@@ -1,12 +1,8 @@
 namespace CarpaServer.Common.Proxy
 {
-	using System.Web.Services;
 	using Carpa;
 	using Carpa.Collections;
-	using Carpa.Enum.Collections;
 	using Carpa.Net;
-	using Carpa.Util;
-	using Galbenia.Web;
 	
 	using CarpaServer.Common;
 

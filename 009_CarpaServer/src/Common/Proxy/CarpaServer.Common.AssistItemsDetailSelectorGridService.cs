@@ -1,7 +1,6 @@
 using Carpa.Collections;
 using Carpa.Json;
 using Carpa.Net;
-using Carpa.Log;
 namespace CarpaServer.Common.Proxy {
     /// <summary>
     /// 核算明细数据选择表格页面服务代理类

@@ -1,7 +1,5 @@
 using Carpa.Collections;
 using Carpa.Data;
-using Galbenia.Web;
-using Carpa.Utility;
 using Carpa.Net;
 using CarpaServer.SalePlan;
 using CarpaServer.QP.Pose;
@@ -9,11 +7,9 @@ using CarpaServer.Common;
 using CarpaServer.Service;
 using CarpaServer.Buy;
 using CarpaServer.Base;
-using CarpaServer.Bx;
 using CarpaServer.Buy;
 using CarpaServer.CarMgr;
 using CarpaServer.QP.Base;
-using CarpaServer.Basic;
 
 namespace CarpaServer.Common.Proxy
 {

@@ -2,7 +2,6 @@ using System;
 using Carpa.Collections;
 using Carpa.Net;
 using CarpaServer.Common;
-using Carpa.ComponentModel.Opertion;
 using System.Collections;
 using System.Collections.Generic;
 

@@ -1,11 +1,6 @@
 using Carpa.Collections;
 using Carpa.Data;
-using Carpa.Data.Service;
-using Carpa.Data.Structure;
-using Carpa.IO;
 using Carpa.Security;
-using Carpa.Utils;
-using Galbenia.Web.Script.Serialization;
 namespace CarpaServer.Common.Proxy
 {
 	/// <summary>

@@ -1,7 +1,6 @@
 using Carpa.Collections;
 using Carpa.Net;
 using CarpaServer.Common;
-using Carpa.ComponentModel.Opertion;
 
 namespace CarpaServer.Common.Proxy
 {

@@ -1,7 +1,6 @@
 using Carpa;
 using Carpa.Collections;
 using Carpa.Net;
-using Carpa.Runtime.Jdo;
 
 namespace CarpaServer.Common.Proxy
 {

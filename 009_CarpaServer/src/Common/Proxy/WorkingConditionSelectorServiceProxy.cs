@@ -5,7 +5,6 @@ namespace CarpaServer.Common.Proxy {
     using Carpa.Collections;
     using Carpa.Data;
     using Carpa.Collections.Specialized;
-    using Carpa.ComponentModel;
     using Carpa.Net;
 
     /// <summary>

@@ -2,7 +2,6 @@ using System;
 using Carpa.Collections;
 using Carpa.Net;
 using CarpaServer.Coupon;
-using Carpa.ComponentModel.Opertion;
 
 namespace CarpaServer.Coupon.Proxy
 {

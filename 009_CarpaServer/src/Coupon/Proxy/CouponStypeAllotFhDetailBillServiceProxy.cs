@@ -1,7 +1,6 @@
 using Carpa.Collections;
 using Carpa.Net;
 using CarpaServer.Coupon;
-using Carpa.ComponentModel.Opertion;
 
 namespace CarpaServer.Coupon.Proxy
 {

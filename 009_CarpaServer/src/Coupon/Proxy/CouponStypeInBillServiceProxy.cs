@@ -1,7 +1,6 @@
 using System.Collections;
 using System.Collections.Generic;
 using System.Windows;
-using Carpa.Server;
 using Carpa.Collections;
 using Carpa.Net;
 

@@ -1,13 +1,9 @@
 namespace CarpaServer.Crm.Proxy
 {
 	using System;
-	using System.Web.Services;
 	using Carpa;
 	using Carpa.Collections;
-	using Carpa.Enum.Collections;
 	using Carpa.Net;
-	using Carpa.Util;
-	using Galbenia.Web;
 	
 	using CarpaServer.Crm;
 

@@ -1,9 +1,6 @@
 using Carpa.Collections;
 using Carpa.Data;
-using Carpa.Data.Mapping;
 using Carpa.Net.ClientService;
-using Carpa.Service.Security;
-using Carpa.Utils;
 
 
 namespace CarpaServer.IM.Proxy

@@ -2,9 +2,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using Carpa.Net;
-using Carpa.Archives;
 using Carpa.Collections;
-using Carpa.Expressions;
 namespace CarpaServer.IMServer.Proxy
 {
 	/// <summary>

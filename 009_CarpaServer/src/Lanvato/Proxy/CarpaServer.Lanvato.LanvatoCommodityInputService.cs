@@ -1,7 +1,6 @@
 using Carpa.Collections;
 using Carpa.Json;
 using Carpa.Net;
-using Carpa.Log;
 namespace CarpaServer.Lanvato.Proxy {
     /// <summary>
     /// 品牌商品录入服务

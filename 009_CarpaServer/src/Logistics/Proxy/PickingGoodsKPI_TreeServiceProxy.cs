@@ -1,7 +1,6 @@
 using System.Windows;
 using System.Windows.Browser;
 using Carpa.Net;
-using Carpa.Extensions;
 
 namespace CarpaServer.Logistics.Proxy
 {

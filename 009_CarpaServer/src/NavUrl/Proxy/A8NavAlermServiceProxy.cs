@@ -2,12 +2,7 @@ using System.Collections;
 using System.Collections.Generic;
 using Carpa.Collections;
 using Carpa.Data;
-using Carpa.Data.Service;
-using Carpa.Data.Structure;
-using Carpa.IO;
 using Carpa.Security;
-using Carpa.Utils;
-using Galbenia.Web.Script.Serialization;
 namespace CarpaServer.NavUrl.Proxy
 {
 	/// <summary>

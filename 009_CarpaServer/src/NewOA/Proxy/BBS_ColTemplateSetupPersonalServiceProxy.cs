@@ -2,7 +2,6 @@ namespace CarpaServer.NewOA.Proxy{
     using Carpa.Collections;
     using Carpa.Net;
     using System.Collections;
-    using System.ServiceModel;
 
 
     public class BBS_ColTemplateSetupPersonalServiceProxy : OAUtilsClientServiceProxy

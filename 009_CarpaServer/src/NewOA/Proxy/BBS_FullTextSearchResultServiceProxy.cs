@@ -1,7 +1,6 @@
 namespace CarpaServer.NewOA.Proxy{
     using Carpa.Collections;
     using Carpa.Net;
-    using System.ServiceModel;
 
 
     public class BBS_FullTextSearchResultServiceProxy : PageServiceProxy

@@ -2,7 +2,6 @@ namespace CarpaServer.Nvip.Proxy
 {
 	using Carpa;
 	using Carpa.Collections;
-	using Carpa.Communication;
 	using Carpa.Net;
 
 

@@ -1,7 +1,6 @@
 using System.Collections;
 using System.Windows;
 using Carpa.Collections;
-using Carpa.IO;
 using Carpa.Net;
 
 namespace CarpaServer.Nvip.Proxy {

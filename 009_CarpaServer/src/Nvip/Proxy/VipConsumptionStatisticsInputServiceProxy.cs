@@ -1,6 +1,5 @@
 using Carpa.Collections;
 using Carpa.Net;
-using Carpa.JSON;
 
 namespace CarpaServer.Nvip.Proxy {
 	[IgnoreServiceProxy]

@@ -3,7 +3,6 @@ namespace CarpaServer.PersonalHomePage.Proxy
 	using System.Collections;
 	using Carpa;
 	using Carpa.Collections;
-	using Carpa.Communication;
 	using Carpa.Net;
 
 

@@ -1,4 +1,3 @@
-using System.ServiceModel;
 using Carpa.Collections;
 using Carpa.Net;
 

@@ -1,9 +1,7 @@
 using System.Collections.Generic;
 using Carpa.Collections;
 using Carpa.Data;
-using Galbenia.Web;
 using System.Collections;
-using Carpa.Utility;
 using Carpa.Net;
 using CarpaServer.SalePlan;
 using CarpaServer.QP.Pose;
@@ -11,11 +9,9 @@ using CarpaServer.Common;
 using CarpaServer.Service;
 using CarpaServer.Buy;
 using CarpaServer.Base;
-using CarpaServer.Bx;
 using CarpaServer.Buy;
 using CarpaServer.CarMgr;
 using CarpaServer.QP.Base;
-using CarpaServer.Basic;
 
 namespace CarpaServer.PriceProtect.Proxy
 {

@@ -1,22 +1,9 @@
-using Carpa.Utility;
 using Carpa.Collections;
-using Carpa.DataBase;
 using Carpa.Collections.Specialized;
 using Carpa.Data;
 using Carpa.Net;
-using Carpa.UI;
-using Carpa.UI.Options;
-using Carpa.Xml;
 using CarpaServer.Common;
-using CarpaServer.Common.BillAPI;
 using CarpaServer.Common.Proxy;
-using Carpa.DataBase.SQLprovider;
-using CarpaServer.Common.BillAPI.DataSetTran;
-using CarpaServer.Common.PromotionAPI;
-using CarpaServer.Common.PriceProtectAPI;
-using CarpaServer.Common.BaseDataAPI;
-using CarpaServer.Common.PriceProtectAPI.SubClass;
-using Carpa.Utility.IDPool;
 
 namespace CarpaServer.PromoForBill.Proxy
 {

@@ -1,12 +1,6 @@
-using Carpa.Messages;
-using Carpa.Data.Query;
 using Carpa.Data;
 using Carpa.Collections;
 using Carpa.Net;
-using Carpa.Formula;
-using Carpa.Data.SCUtilities;
-using Carpa.Enums.SCValueConstants;
-using Carpa.Enums;
 /* 进销存汇总录入
  * 交易系统(Trade)->进销存库存(Stock)->进销存汇总录入[InOutStockTotalInput]服务端
  */

@@ -3,13 +3,9 @@
  * 交易系统(Trade)->维修(Repair)->维修_仓位配货查询 分布查询[WxStockDistributingList]服务端
  */
 
-using Carpa.Messages;
 using Carpa.Collections;
-using Carpa.Data.Query;
 using Carpa.Data;
 using Carpa.Net;
-using Carpa.Enums;
-using Carpa.Formula;
 
 namespace CarpaServer.Repair.Proxy {
     /// <summary>

@@ -1,7 +1,5 @@
 using Carpa.Collections;
-using Carpa.Drawing;
 using Carpa.Net;
-using Carpa.Styles;
 using System.Windows.Controls;
 
 namespace CarpaServer.Sale.Proxy

@@ -1,9 +1,7 @@
 using System.Collections;
 using Carpa;
-using Carpa.Basic;
 using Carpa.Collections;
 using Carpa.Data;
-using Carpa.Extensions.Json;
 using Carpa.Net;
 
 namespace CarpaServer.SaleSystem.Proxy

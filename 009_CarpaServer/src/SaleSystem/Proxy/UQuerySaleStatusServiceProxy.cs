@@ -1,5 +1,4 @@
 using System.Collections;
-using System.ServiceModel;
 using Carpa.Collections;
 using Carpa.Net;
 

@@ -1,7 +1,5 @@
 namespace CarpaServer.SaleSystem.Proxy {
-    using Carpa.DataAccess;
     using Carpa.Net;
-    using Carpa.Runtime;
     using Carpa.Collections;
     
     

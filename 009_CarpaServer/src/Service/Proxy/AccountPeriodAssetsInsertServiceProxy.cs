@@ -1,9 +1,7 @@
 using System.Collections;
 using System.Collections.Generic;
 using Carpa.Net;
-using Carpa.Archives;
 using Carpa.Collections;
-using Carpa.Expressions;
 namespace CarpaServer.Service.Proxy
 {
 	/// <summary>

@@ -3,10 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 using Carpa.Collections;
 using Carpa.Data;
-using Carpa.Data.Query;
-using Carpa.Enums;
-using Carpa.Formula;
-using Carpa.Messages;
 using Carpa.Net;
 
 namespace CarpaServer.Service.Proxy {

@@ -6,7 +6,6 @@
 using System;
 
 using Carpa.Collections;
-using Carpa.Properties;
 using Carpa.Net;
 namespace CarpaServer.Service.Proxy
 {

@@ -1,9 +1,7 @@
 using System;
 using Carpa.Collections;
-using Carpa.BLL;
 using Carpa.Net;
 using CarpaServer.Service;
-using Carpa.ComponentModel.Opertion;
 using Carpa.Data;
 using System.Collections;
 

@@ -1,11 +1,6 @@
 using Carpa.Collections;
 using Carpa.Data;
-using Carpa.DataBase;
-using Carpa.Drawing;
 using Carpa.Net;
-using Carpa.Resources;
-using Carpa.UI;
-using Carpa.Utility;
 
 namespace CarpaServer.Service.Proxy
 {

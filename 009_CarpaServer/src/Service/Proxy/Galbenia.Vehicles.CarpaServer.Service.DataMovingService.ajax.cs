@@ -1,8 +1,6 @@
 namespace CarpaServer.Service.Proxy {
     using System.Collections.Generic;
-    using Carpa.DataAccess;
     using Carpa.Net;
-    using Carpa.Runtime;
     using Carpa.Collections;
     
     

@@ -6,7 +6,6 @@ namespace CarpaServer.Service.Proxy {
 	using Carpa.Collections;
 	using Carpa.Data;	
 	using Carpa.Net;
-	using Galbenia.Web.Script.Serialization;
 
 	/// <summary>
 	/// Stub for the SMS template group service; the later methods have only a callback overload.

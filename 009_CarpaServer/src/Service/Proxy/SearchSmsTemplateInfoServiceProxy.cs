@@ -5,7 +5,6 @@ namespace CarpaServer.Service.Proxy {
 	using Carpa.Collections;
 	using Carpa.Data;	
 	using Carpa.Net;
-	using Galbenia.Web.Script.Serialization;
 
 	/// <summary>
 	/// Stub with no methods of its own; it only binds the SMS template search service address.

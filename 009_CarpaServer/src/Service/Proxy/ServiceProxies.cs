@@ -1,6 +1,5 @@
 using System;
 using System.Collections;
-using Carpa.Referencing;
 using Carpa.Collections;
 using Carpa.Net;
 using Carpa;

@@ -1,9 +1,7 @@
 using System;
 using System.Collections;
 using Carpa.Collections;
-using Carpa.Drawing;
 using Carpa.Net;
-using Carpa.Styles;
 using System.Windows.Controls;
 
 namespace CarpaServer.ShopExchange.Proxy

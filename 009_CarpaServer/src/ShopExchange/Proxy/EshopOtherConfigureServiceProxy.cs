@@ -5,7 +5,6 @@ namespace CarpaServer.ShopExchange.Proxy {
 	using Carpa.Collections;
 	using Carpa.Data;	
 	using Carpa.Net;
-	using Galbenia.Web.Script.Serialization;
 
 	/// <summary>
 	/// Stub for the online shop settings service; only a save call is given.

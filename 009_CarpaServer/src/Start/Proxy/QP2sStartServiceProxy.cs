@@ -1,8 +1,6 @@
 using System;
 using Carpa.Collections;
-using Carpa.Drawing;
 using Carpa.Net;
-using Carpa.Styles;
 using System.Windows.Controls;
 
 namespace CarpaServer.Start.Proxy

@@ -1,7 +1,6 @@
 using System;
 using Carpa.Net;
 using Carpa.Collections;
-using Carpa.CoreFX;
 namespace CarpaServer.Stat.Proxy
 {
 

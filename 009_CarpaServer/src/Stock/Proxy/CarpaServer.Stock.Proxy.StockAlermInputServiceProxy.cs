@@ -1,13 +1,8 @@
 using Galbenia.Common;
 using Carpa.Net;
-using Galbenia.Web.Attr;
 using Carpa.Collections;
 using System.Data.Common;
 using Carpa;
-using Carpa.Thinking;
-using Carpa.Thinking.Query;
-using Carpa.Thinking.Update;
-using record;
 
 namespace CarpaServer.Stock.Proxy
 {

@@ -3,13 +3,9 @@
  * 交易系统(Trade)->进销存库存(Stock)->汇总查询[InOutStockTotalList]服务端
  */
 
-using Carpa.Messages;
 using Carpa.Collections;
-using Carpa.Data.Query;
 using Carpa.Data;
 using Carpa.Net;
-using Carpa.Enums;
-using Carpa.Formula;
 
 namespace CarpaServer.Stock.Proxy {
     /// <summary>

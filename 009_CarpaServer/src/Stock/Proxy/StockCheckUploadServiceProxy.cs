@@ -5,7 +5,6 @@ namespace CarpaServer.Stock.Proxy
     using Carpa.Collections;
     using Carpa.Json;
     using Carpa.Net;
-    using Galbenia.Web;
     
     public class StockCheckUploadServiceProxy: PageServiceProxy
     {

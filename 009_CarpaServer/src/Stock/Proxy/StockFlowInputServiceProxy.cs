@@ -2,16 +2,9 @@
 * 交易系统->进销存库存插件->进销存库存流水帐录入服务端
 */
 
-using Carpa.Data.Query;
 using Carpa.Data;
 using Carpa.Collections;
-using Carpa.Messages;
-using Carpa.Formula;
 using Carpa.Net;
-using Carpa.Enums;
-using Carpa.Data.SCUtilities;
-using Carpa.Enums.SCValueConstants;
-using Carpa.Log;
 
 namespace CarpaServer.Stock.Proxy {
     /// <summary>

@@ -6,7 +6,6 @@ namespace CarpaServer.Stock.Proxy {
 	using Carpa.Collections;
 	using Carpa.Data;	
 	using Carpa.Net;
-	using Galbenia.Web.Script.Serialization;
 
 	/// <summary>
 	/// Derives from GoodsBillServiceProxy and passes its own address up to it, so the inherited

@@ -3,7 +3,6 @@ namespace CarpaServer.Stock.Proxy
     using Carpa.Collections;
     using Carpa.Json;
     using Carpa.Net;
-    using Galbenia.Web;
     
     /// <summary>
     /// Client proxy for the stock tree service; only its address is fixed here.

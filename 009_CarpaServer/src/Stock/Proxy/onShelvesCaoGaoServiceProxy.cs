@@ -6,7 +6,6 @@ namespace CarpaServer.Stock.Proxy {
 	using Carpa.Collections;
 	using Carpa.Data;	
 	using Carpa.Net;
-	using Galbenia.Web.Script.Serialization;
 
 	/// <summary>
 	/// Stub for the shelving draft bill service; only callback overloads are given, so these calls

@@ -1,5 +1,4 @@
 using System.Windows;
-using Carpa.Server;
 using Carpa.Collections;
 using Carpa.Net;
 

@@ -1,12 +1,4 @@
 using Carpa.Collections;
-using Carpa.Data.Entity;
-using Carpa.Interactive;
-using Carpa.Interactive.Dialog;
-using Carpa.Solution;
-using Carpa.Solution.VirtualFileSystem;
-using Carpa.Solution.Work;
-using Carpa.Transactions;
-using CarpaServer.Others;
 namespace CarpaServer.Tray.Proxy
 {
     /// <summary>

@@ -1,6 +1,3 @@
-using Carpa.Solution.Reporting;
-using Carpa.Solution.VirtualFileSystem;
-using CarpaServer.Others;
 
 namespace CarpaServer.UFO.Proxy
 {

@@ -2,7 +2,6 @@ using System;
 using CarpaServer.Common.Proxy;
 using Carpa.Collections;
 using System.Collections.Generic;
-using CarpaServer.Common.Exceptions;
 using System.Collections;
 
 

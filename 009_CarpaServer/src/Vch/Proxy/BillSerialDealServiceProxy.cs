@@ -1,6 +1,4 @@
-using Carpa.Messages;
 using Carpa.Collections;
-using Carpa.Data.Query;
 using Carpa.Data;
 using Carpa.Net;
 /* 单据序列号汇总处理流程

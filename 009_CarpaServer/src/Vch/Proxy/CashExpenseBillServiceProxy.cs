@@ -4,11 +4,7 @@
 
 using Carpa.Collections;
 using Carpa.Data;
-using Carpa.Data.Query;
 using Carpa.Net;
-using Carpa.Enums;
-using Carpa.Formula;
-using Carpa.Messages;
 using Carpa.Net.CommonQuery;
 
 namespace CarpaServer.Vch.Proxy {

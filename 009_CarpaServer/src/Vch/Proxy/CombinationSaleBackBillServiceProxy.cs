@@ -5,7 +5,6 @@
  */
 
 using Carpa.Collections;
-using Carpa.Properties;
 using Carpa.Net;
 using CarpaServer.Vch.Proxy;
 namespace CarpaServer.Vch.Proxy

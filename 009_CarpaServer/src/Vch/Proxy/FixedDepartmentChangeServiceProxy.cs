@@ -1,16 +1,4 @@
-using Carpa.Solution;
-using Carpa.Solution.Reporting;
-using Carpa.Solution.DataExchange;
-using Carpa.Solution.DataStore;
-using Carpa.Solution.VirtualFileSystem;
-using Carpa.Interactive;
-using Carpa.Transactions;
-using Carpa.Interactive.Dialog;
-using Carpa.Configuration;
-using CarpaServer.Others;
 using Carpa.Collections;
-using Carpa.Data.Entity;
-using Carpa.Resources;
 
 namespace CarpaServer.Vch.Proxy
 {

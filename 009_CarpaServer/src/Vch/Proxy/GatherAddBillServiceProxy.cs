@@ -4,10 +4,6 @@
 using System;
 using Carpa.Collections;
 using Carpa.Data;
-using Carpa.Data.Query;
-using Carpa.Enums;
-using Carpa.Formula;
-using Carpa.Messages;
 using Carpa.Net;
 using Carpa.Net.CommonQuery;
 

@@ -5,7 +5,6 @@ namespace CarpaServer.Vch.Proxy {
 	using Carpa.Collections;
 	using Carpa.Data;	
 	using Carpa.Net;
-	using Galbenia.Web.Script.Serialization;
 
 	/// <summary>
 	/// Client stub for the payment gathering service: mobile payments, order queries and saving

@@ -5,7 +5,6 @@ using System.Windows.Media.Animation;
 using Carpa.Collections;
 using Carpa.Data;
 using Carpa.Net;
-using Carpa.Reflection;
 namespace CarpaServer.Vch.Proxy
 {
 	/// <summary>

@@ -2,10 +2,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Xml.Serialization;
-using Carpa.IO;
 using Carpa.Collections;
-using Carpa.Entities;
-using Carpa.Entities.Serializers;
 
 namespace CarpaServer.Vch.Proxy
 {

@@ -3,7 +3,6 @@ namespace CarpaServer.Vch.Proxy
     using Carpa.Collections;
     using Carpa.Json;
     using Carpa.Net;
-    using Galbenia.Web;
     
     public class J_GatherOrderBillBaseServiceProxy: PageServiceProxy
     {

@@ -3,7 +3,6 @@ namespace CarpaServer.Vch.Proxy
     using Carpa.Collections;
     using Carpa.Json;
     using Carpa.Net;
-    using Galbenia.Web;
     
     /// <summary>
     /// Client proxy for the order alert condition input page; only the service address is set here.

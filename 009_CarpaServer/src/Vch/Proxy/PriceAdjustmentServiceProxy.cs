@@ -1,19 +1,6 @@
 using System.Collections.Generic;
 using Carpa.Collections;
-using Carpa.Configuration;
-using Carpa.Data.Entity;
-using Carpa.Interactive;
-using Carpa.Interactive.Dialog;
-using Carpa.Solution;
-using Carpa.Solution.VirtualFileSystem;
-using Carpa.Solution.DataExchange;
-using Carpa.Transactions;
-using Carpa.Solution.DataStore.Sql;
 using System.Collections;
-using Carpa.Solution.DataStore;
-using Carpa.Solution.Data;
-using Carpa.Solution.Work;
-using CarpaServer.Others;
 
 namespace CarpaServer.Vch.Proxy
 {

@@ -1,9 +1,6 @@
 using System.Diagnostics.CodeAnalysis;
 using Carpa.Net;
-using Carpa.XmlConvert;
-using Carpa.Xml;
 using Carpa.Collections;
-using Carpa.Linq;
 using Carpa.Data;
 namespace CarpaServer.Vch.Proxy
 {

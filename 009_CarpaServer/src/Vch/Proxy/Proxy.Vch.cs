@@ -3,7 +3,6 @@ namespace CarpaServer.Vch.Proxy
 	using System.Windows; 
 	using System.Windows.Browser;
 	using Carpa.Collections; 
-	using Carpa.Extensions; 
  
 	public class ktypeForPriceSelectorServiceProxy : Carpa.Net.PageServiceProxy
 	{ 

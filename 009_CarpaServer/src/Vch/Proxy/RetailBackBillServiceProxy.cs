@@ -1,15 +1,4 @@
-using Carpa.Solution;
-using Carpa.Solution.Work;
-using CarpaServer.Others;
 using Carpa.Collections;
-using Carpa.Transactions;
-using Carpa.Interactive.Dialog;
-using Carpa.Configuration;
-using Carpa.Data.Entity;
-using Carpa.Interactive;
-using Carpa.Solution.VirtualFileSystem;
-using Carpa.Solution.DataStore;
-using Carpa.Solution.Data;
 
 namespace CarpaServer.Vch.Proxy
 {

@@ -1,9 +1,4 @@
 using Carpa.Collections;
-using Carpa.Interactive.Dialog;
-using Carpa.Solution;
-using Carpa.Solution.Work;
-using Carpa.Transactions;
-using CarpaServer.Others;
 
 namespace CarpaServer.Vch.Proxy
 {

@@ -1,7 +1,6 @@
 using System;
 using System.Collections;
 using Carpa.Net;
-using Carpa.Session;
 using Carpa.Collections;
 namespace CarpaServer.Vch.Proxy
 {

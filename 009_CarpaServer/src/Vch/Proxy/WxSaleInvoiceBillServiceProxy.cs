@@ -1,10 +1,7 @@
 using System;
 using System.Diagnostics.CodeAnalysis;
 using Carpa.Net;
-using Carpa.XmlConvert;
-using Carpa.Xml;
 using Carpa.Collections;
-using Carpa.Linq;
 using Carpa.Data;
 namespace CarpaServer.Vch.Proxy
 {

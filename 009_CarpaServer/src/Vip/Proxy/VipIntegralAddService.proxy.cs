@@ -1,7 +1,6 @@
 using System;
 using System.Diagnostics;
 using Carpa.Collections;
-using Carpa.Reflection;
 using Carpa.Net;
 
 namespace CarpaServer.Vip.Proxy

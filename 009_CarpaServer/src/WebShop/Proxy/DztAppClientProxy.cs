@@ -1,6 +1,5 @@
 using System;
 using Carpa.Collections;
-using Carpa.Reflection;
 using Carpa.Net;
 
 namespace CarpaServer.WebShop.Proxy

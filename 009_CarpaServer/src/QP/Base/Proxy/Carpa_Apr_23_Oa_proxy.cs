@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using Carpa.Data;
-using Carpa.Simple;
 using Carpa.Collections;
 using Carpa.Net;
 

@@ -1,5 +1,4 @@
 using System;
-using System.Html;
 using Carpa.Collections;
 using Carpa.Net;
 

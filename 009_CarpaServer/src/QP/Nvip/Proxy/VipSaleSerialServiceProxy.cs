@@ -1,6 +1,5 @@
 using Carpa.Collections;
 using Carpa.Net;
-using Carpa.Objects;
 
 namespace CarpaServer.QP.Nvip.Proxy
 {

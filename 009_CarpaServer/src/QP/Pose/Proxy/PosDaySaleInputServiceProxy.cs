@@ -1,7 +1,6 @@
 using Carpa.Collections;
 using Carpa.Net;
 using CarpaServer.QP;
-using Carpa.ComponentModel.Opertion;
 
 namespace CarpaServer.QP.Pose.Proxy
 {

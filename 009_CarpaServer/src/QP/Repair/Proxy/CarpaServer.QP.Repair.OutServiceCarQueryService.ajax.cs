@@ -2,9 +2,6 @@ using System.Data.OleDb;
 using Carpa;
 using Carpa.Collections;
 using Carpa.Data;
-using Carpa.Data.Binding;
-using Carpa.Data.Schema;
-using Carpa.IO;
 using Carpa.Net;
 namespace CarpaServer.QP.Repair.Proxy {
 	/// <summary>

@@ -3,7 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 using Carpa.Collections;
 using Carpa.Net;
-using Carpa.UI;
 
 namespace CarpaServer.QP.Stat.Proxy
 {

@@ -1,4 +1,3 @@
-using System.Html;
 using Carpa.Collections;
 using Carpa.Net;
 

@@ -1,6 +1,5 @@
 using Carpa.Collections;
 using Carpa.Net;
-using Carpa.Objects;
 using System.Collections.Generic;
 
 namespace CarpaServer.QP.Vch.Proxy

@@ -1,4 +1,3 @@
-using Carpa.DBA;
 using Carpa.Net;
 
 

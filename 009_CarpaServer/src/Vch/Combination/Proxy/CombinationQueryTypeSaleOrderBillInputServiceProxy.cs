@@ -1,14 +1,8 @@
 using Carpa.Collections;
 using Carpa.Collections.Specialized;
 using Carpa.Data;
-using Carpa.DataBase;
 using Carpa.Net;
-using Carpa.UI;
-using Carpa.Utility;
 using CarpaServer.Common;
-using CarpaServer.Common.BillAPI;
-using CarpaServer.Common.BaseDataAPI;
-using CarpaServer.Common.VipAPI;
 
 namespace CarpaServer.Vch.Combination.Proxy
 {

@@ -1,6 +1,5 @@
 using Carpa.Collections;
 using Carpa.Net;
-using Galbenia.Web.Json;
 
 namespace ZalmeZa.Buy.Proxy
 {

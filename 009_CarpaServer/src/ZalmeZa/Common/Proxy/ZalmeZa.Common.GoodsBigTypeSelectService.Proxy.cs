@@ -1,6 +1,5 @@
 using Carpa.Collections;
 using Carpa.Net;
-using Galbenia.Web.Json;
 using System.Collections;
 
 namespace ZalmeZa.Common.Proxy
