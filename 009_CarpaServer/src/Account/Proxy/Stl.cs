@@ -834,17 +834,18 @@ namespace CarpaServer.QP.Nvip.Proxy
 
 
 		/// <summary>
-		/// The IList is sent as one value under "nids".
+		/// The card id is sent under "nid", the server's parameter name; the int that comes back is
+		/// the delete procedure's return value.
 		/// </summary>
-		public void DelVipCard(System.Collections.IList nids, WebServiceSucceedEventHandler<IHashObject> onSuccess)
+		public void DelVipCard(string nid, WebServiceSucceedEventHandler<int> onSuccess)
 		{
 			string methodName = "DelVipCard";
 			string[] parNames = new string[1];
-			parNames[0] = "nids";
+			parNames[0] = "nid";
 			string[] parNames_0 = parNames;
 			object[] parValues = new object[1];
-			parValues[0] = nids;
-			base.Invoke<IHashObject>(methodName, new HashObject(parNames_0, parValues), onSuccess, null);
+			parValues[0] = nid;
+			base.Invoke<int>(methodName, new HashObject(parNames_0, parValues), onSuccess, null);
 		}
 
 		/// <summary>

@@ -18,17 +18,17 @@ namespace CarpaServer.QP.Pose.Proxy
 		}
 
 		/// <summary>
-		/// DelInfo here takes the key "branchid", while the register service's DelInfo takes
-		/// "posid"; the two do not share parameters.
+		/// DelInfo sends the branch id under the key "stypeid", the server's parameter name, while
+		/// the register service's DelInfo takes "posid"; the two do not share parameters.
 		/// </summary>
 		public void DelInfo(String branchid, WebServiceSucceedEventHandler<bool> onSuccess)
 		{
-			Invoke<bool>("DelInfo", new HashObject(new String[]{"branchid"}, new Object[]{branchid}), onSuccess, null);
+			Invoke<bool>("DelInfo", new HashObject(new String[]{"stypeid"}, new Object[]{branchid}), onSuccess, null);
 		}
 
 		public bool DelInfo(String branchid)
 		{
-			return Invoke<bool>("DelInfo", new HashObject(new String[]{"branchid"}, new Object[]{branchid}));
+			return Invoke<bool>("DelInfo", new HashObject(new String[]{"stypeid"}, new Object[]{branchid}));
 		}
 
 		/// <summary>
@@ -36,12 +36,12 @@ namespace CarpaServer.QP.Pose.Proxy
 		/// </summary>
 		public void CheckPosSaleSet(String branchid, WebServiceSucceedEventHandler<bool> onSuccess)
 		{
-			Invoke<bool>("CheckPosSaleSet", new HashObject(new String[]{"branchid"}, new Object[]{branchid}), onSuccess, null);
+			Invoke<bool>("CheckPosSaleSet", new HashObject(new String[]{"stypeid"}, new Object[]{branchid}), onSuccess, null);
 		}
 
 		public bool CheckPosSaleSet(String branchid)
 		{
-			return Invoke<bool>("CheckPosSaleSet", new HashObject(new String[]{"branchid"}, new Object[]{branchid}));
+			return Invoke<bool>("CheckPosSaleSet", new HashObject(new String[]{"stypeid"}, new Object[]{branchid}));
 		}
 	}
 }
