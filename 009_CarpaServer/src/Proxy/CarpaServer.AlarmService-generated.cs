@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Collections;
-using Carpa.Data;
 using Carpa.Collections;
 using Carpa.Net;
 using Carpa.Json;

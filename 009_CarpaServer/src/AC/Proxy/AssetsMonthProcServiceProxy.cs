@@ -1,7 +1,6 @@
 using System.Collections;
 using Carpa;
 using Carpa.Collections;
-using Carpa.Data;
 using Carpa.Net;
 
 namespace CarpaServer.AC.Proxy

@@ -4,7 +4,6 @@ using System.Web;
 
 using Carpa;
 using Carpa.Collections;
-using Carpa.Data;
 using Carpa.Net;
 
 namespace CarpaServer.AC.Proxy

@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
 using Carpa.Net;
-using Carpa.Data;
-using Galbenia.Serialization;
 using Carpa.Collections;
 
 namespace CarpaServer.Account.Proxy

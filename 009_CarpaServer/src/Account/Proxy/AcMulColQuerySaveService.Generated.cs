@@ -1,7 +1,5 @@
 using System;
 using Carpa.Net;
-using Carpa.Data;
-using Galbenia.Serialization;
 using Carpa.Collections;
 
 namespace CarpaServer.Account.Proxy

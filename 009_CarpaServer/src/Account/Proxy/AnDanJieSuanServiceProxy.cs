@@ -1,5 +1,4 @@
 using Carpa.Collections;
-using Carpa.Data;
 using Carpa.Net;
 namespace CarpaServer.Account.Proxy
 {

@@ -1,6 +1,5 @@
 using Carpa;
 using Carpa.Collections;
-using Carpa.Data;
 using Carpa.Net;
 
 namespace CarpaServer.Account.Proxy

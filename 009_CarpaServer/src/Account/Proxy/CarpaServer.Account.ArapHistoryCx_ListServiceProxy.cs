@@ -1,4 +1,3 @@
-using Carpa.Data;
 using Carpa.Net;
 using System.Xml.Serialization;
 using CarpaServer.Account;

@@ -1,4 +1,3 @@
-using Galbenia.Common;
 using Carpa.Net;
 using Carpa.Collections;
 using System.Data.Common;

@@ -1,6 +1,5 @@
 using Carpa.Collections;
 using Carpa.Net;
-using Carpa.Data;
 
 namespace CarpaServer.Account.Proxy
 {

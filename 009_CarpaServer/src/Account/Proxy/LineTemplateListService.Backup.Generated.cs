@@ -1,6 +1,4 @@
 using Carpa.Net;
-using Carpa.Data;
-using Galbenia.Serialization;
 using Carpa.Collections;
 
 namespace CarpaServer.Account.Proxy

@@ -5,7 +5,6 @@ namespace CarpaServer.Account.Proxy{
     using System.Windows.Ink;
     using System.Windows.Media.Animation;
     using Carpa.Collections;
-    using Carpa.Data;
     using Carpa.Net;
 
     /// <summary>

@@ -6,7 +6,6 @@ using System.Windows.Media.Animation;
 using Carpa;
 using Carpa.Collections;
 using Carpa.Net;
-using Carpa.Security;
 
 namespace CarpaServer.AdvancedCommission.Proxy
 {

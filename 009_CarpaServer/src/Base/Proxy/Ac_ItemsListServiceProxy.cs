@@ -4,8 +4,6 @@ namespace CarpaServer.Base.Proxy {
     using System.Collections;
     using Carpa;
     using Carpa.Collections;
-    using Carpa.Data;
-    using Carpa.Collections.Specialized;
     using Carpa.Net;
 
     /// <summary>

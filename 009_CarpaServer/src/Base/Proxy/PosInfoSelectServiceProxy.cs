@@ -10,8 +10,6 @@ using global::Carpa;
 
 using global::Carpa.Net;
 
-using global::Carpa.Data;
-
 using global::Carpa.Collections;
 
 

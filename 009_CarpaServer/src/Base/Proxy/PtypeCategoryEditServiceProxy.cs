@@ -1,5 +1,4 @@
 using Carpa;
-using Carpa.Data;
 using Carpa.Net;
 using Carpa.Collections;
 

@@ -1,5 +1,4 @@
 using System;
-using Carpa.Data;
 using Carpa.Collections;
 using Carpa.Net;
  namespace CarpaServer.Base.Proxy

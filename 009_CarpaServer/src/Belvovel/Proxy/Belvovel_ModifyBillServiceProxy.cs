@@ -1,5 +1,4 @@
 using Carpa.Collections;
-using Carpa.Data;
 
 namespace CarpaServer.Belvovel.Proxy
 {

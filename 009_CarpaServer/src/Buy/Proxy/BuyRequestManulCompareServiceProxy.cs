@@ -1,7 +1,6 @@
 using System;
 using Carpa.Collections;
 using Carpa.Net;
-using Carpa.Data;
  namespace CarpaServer.Buy.Proxy
 {
 public class BuyRequestManulCompareServiceProxy: PageServiceProxy

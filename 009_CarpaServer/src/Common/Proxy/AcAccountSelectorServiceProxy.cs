@@ -1,9 +1,6 @@
 namespace CarpaServer.Common.Proxy
 {
-    using Carpa.Net.Security;
     using Carpa.Net;
-    using Carpa.Silverlight.Remoting.Convert;
-    using Carpa.Silverlight.Remoting;
 	using Carpa;
 	using Carpa.Collections;
     using System.Collections.Generic;

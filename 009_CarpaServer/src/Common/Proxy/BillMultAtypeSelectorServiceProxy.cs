@@ -1,7 +1,6 @@
 using System;
 using System.Collections;
 using Carpa.Collections;
-using Carpa.Data;
 using Carpa.Net;
 
 namespace CarpaServer.Common.Proxy

@@ -1,6 +1,4 @@
 using Carpa.Collections;
-using Carpa.Data;
-using Carpa.Security;
 namespace CarpaServer.Common.Proxy
 {
 	/// <summary>

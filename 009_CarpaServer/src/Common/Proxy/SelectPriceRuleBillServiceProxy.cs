@@ -1,8 +1,6 @@
 using System.Collections;
 using System.Collections.Generic;
 using Carpa.Collections;
-using Carpa.Data;
-using Carpa.Security;
 namespace CarpaServer.Common.Proxy
 {
 	/// <summary>

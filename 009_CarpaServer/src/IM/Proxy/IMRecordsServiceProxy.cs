@@ -1,6 +1,4 @@
 using Carpa.Collections;
-using Carpa.Data;
-using Carpa.Net.ClientService;
 
 
 namespace CarpaServer.IM.Proxy

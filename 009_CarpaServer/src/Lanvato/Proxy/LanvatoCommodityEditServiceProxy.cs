@@ -1,7 +1,5 @@
 using System;
 using Carpa.Collections;
-using Carpa.Data;
-using Carpa.Security;
 namespace CarpaServer.Lanvato.Proxy
 {
 	/// <summary>

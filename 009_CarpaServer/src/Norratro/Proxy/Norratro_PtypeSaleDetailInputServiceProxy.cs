@@ -1,5 +1,4 @@
 using Carpa.Collections;
-using Carpa.Core;
 using Carpa.Net;
 
 namespace CarpaServer.Norratro.Proxy

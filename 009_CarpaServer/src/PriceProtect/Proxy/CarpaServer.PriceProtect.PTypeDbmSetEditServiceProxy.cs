@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using Carpa.Collections;
-using Carpa.Data;
 using System.Collections;
 using Carpa.Net;
 using CarpaServer.SalePlan;

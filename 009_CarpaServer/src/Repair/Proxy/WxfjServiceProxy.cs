@@ -2,7 +2,6 @@
  * 交易系统->维修插件->维修附件服务端
  */
 
-using Carpa.Data;
 using Carpa.Collections;
 using Carpa.Net;
 

@@ -2,7 +2,6 @@ using System.Web;
 
 using Carpa;
 using Carpa.Collections;
-using Carpa.Data;
 using Carpa.Net;
 
 namespace CarpaServer.Sale.Proxy

@@ -1,5 +1,4 @@
 using System.Collections;
-using Galbenia.Common;
 using Carpa.Net;
 using Carpa.Collections;
 using System.Data.Common;

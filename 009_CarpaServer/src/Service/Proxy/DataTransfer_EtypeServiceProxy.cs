@@ -2,7 +2,6 @@ using System;
 using Carpa.Collections;
 using Carpa.Net;
 using CarpaServer.Service;
-using Carpa.Data;
 using System.Collections;
 
 namespace CarpaServer.Service.Proxy

@@ -8,7 +8,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using Carpa.Collections;
-using Carpa.Data;
 using Carpa.Net;
 
 namespace CarpaServer.Service.Proxy {

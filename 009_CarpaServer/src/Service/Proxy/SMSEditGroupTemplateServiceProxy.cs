@@ -4,7 +4,6 @@ namespace CarpaServer.Service.Proxy {
 	using System.Web;
 
 	using Carpa.Collections;
-	using Carpa.Data;	
 	using Carpa.Net;
 
 	/// <summary>

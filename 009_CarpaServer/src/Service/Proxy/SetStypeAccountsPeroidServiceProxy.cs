@@ -3,7 +3,6 @@ namespace CarpaServer.Service.Proxy {
 	using System.Web;
 
 	using Carpa.Collections;
-	using Carpa.Data;	
 	using Carpa.Net;
 
 	/// <summary>

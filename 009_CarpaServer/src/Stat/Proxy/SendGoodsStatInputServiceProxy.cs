@@ -3,8 +3,6 @@
 namespace CarpaServer.Stat.Proxy {
     using Carpa;
     using Carpa.Collections;
-    using Carpa.Data;
-    using Carpa.Collections.Specialized;
     using Carpa.Net;
 
     /// <summary>

@@ -1,7 +1,6 @@
 namespace CarpaServer.Stock.Proxy {
 	using Carpa;
 	using Carpa.Collections;
-	using Carpa.Data;
 	using Carpa.Net;
 	
 	/// <summary>

@@ -1,4 +1,3 @@
-using Carpa.Data;
 using Carpa.Collections;
 using Carpa.Net;
 

@@ -1,7 +1,6 @@
 namespace CarpaServer.Stock.Proxy {
 	using Carpa.Net;
 	using Carpa.Collections;
-	using CarpaServer.Services;
 	
 	
 	/// <summary>

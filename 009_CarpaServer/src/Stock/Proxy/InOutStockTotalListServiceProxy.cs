@@ -4,7 +4,6 @@
  */
 
 using Carpa.Collections;
-using Carpa.Data;
 using Carpa.Net;
 
 namespace CarpaServer.Stock.Proxy {

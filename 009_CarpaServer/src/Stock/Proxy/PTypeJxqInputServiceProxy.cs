@@ -2,7 +2,6 @@
  * 交易系统->进销存库存插件->进销存商品月结录入服务端
  */
 
-using Carpa.Data;
 using Carpa.Collections;
 using Carpa.Net;
 

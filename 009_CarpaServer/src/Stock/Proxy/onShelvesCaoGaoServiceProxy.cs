@@ -4,7 +4,6 @@ namespace CarpaServer.Stock.Proxy {
 	using System.Web;
 
 	using Carpa.Collections;
-	using Carpa.Data;	
 	using Carpa.Net;
 
 	/// <summary>

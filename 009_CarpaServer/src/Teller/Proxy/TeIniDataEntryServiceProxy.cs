@@ -1,6 +1,5 @@
 using System.Collections;
 using System.Collections.Generic;
-using Carpa.Data;
 using Carpa.Collections;
 using Carpa.Net;
 

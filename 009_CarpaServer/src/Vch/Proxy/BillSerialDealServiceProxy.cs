@@ -1,5 +1,4 @@
 using Carpa.Collections;
-using Carpa.Data;
 using Carpa.Net;
 /* 单据序列号汇总处理流程
  * 单据序列号汇总处理流程

@@ -2,7 +2,6 @@ namespace CarpaServer.Vch.Proxy {
 	using System.Collections;
 	using Carpa;
 	using Carpa.Collections;
-	using Carpa.Data;
 	using Carpa.Net;
 	
 	/// <summary>

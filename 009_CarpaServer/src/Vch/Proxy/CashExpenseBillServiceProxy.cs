@@ -3,9 +3,7 @@
 */
 
 using Carpa.Collections;
-using Carpa.Data;
 using Carpa.Net;
-using Carpa.Net.CommonQuery;
 
 namespace CarpaServer.Vch.Proxy {
     /// <summary>

@@ -1,7 +1,6 @@
 using System.Diagnostics.CodeAnalysis;
 using Carpa.Net;
 using Carpa.Collections;
-using Carpa.Data;
 namespace CarpaServer.Vch.Proxy
 {
     /// <summary>

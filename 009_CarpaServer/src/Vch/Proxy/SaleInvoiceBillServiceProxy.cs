@@ -3,7 +3,6 @@ using System.Windows.Controls;
 using System.Windows.Ink;
 using System.Windows.Media.Animation;
 using Carpa.Collections;
-using Carpa.Data;
 using Carpa.Net;
 namespace CarpaServer.Vch.Proxy
 {

@@ -1,4 +1,3 @@
-using Carpa.Data;
 using Carpa.Net;
 
 namespace CarpaServer.Vch.Proxy

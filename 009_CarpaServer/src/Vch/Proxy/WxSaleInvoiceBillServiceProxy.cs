@@ -2,7 +2,6 @@ using System;
 using System.Diagnostics.CodeAnalysis;
 using Carpa.Net;
 using Carpa.Collections;
-using Carpa.Data;
 namespace CarpaServer.Vch.Proxy
 {
     /// <summary>

@@ -1,7 +1,6 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using Carpa.Data;
 using Carpa.Collections;
 using Carpa.Net;
 

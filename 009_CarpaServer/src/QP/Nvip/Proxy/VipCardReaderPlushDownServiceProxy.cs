@@ -1,5 +1,4 @@
 using Carpa.Net;
-using Galbenia.Windows.Forms;
 using Carpa.Collections;
 
 namespace CarpaServer.QP.Nvip.Proxy

@@ -1,7 +1,6 @@
 using System.Data.OleDb;
 using Carpa;
 using Carpa.Collections;
-using Carpa.Data;
 using Carpa.Net;
 namespace CarpaServer.QP.Repair.Proxy {
 	/// <summary>

@@ -3,7 +3,6 @@ using System.Collections;
 using System.Data.OleDb;
 using Carpa;
 using Carpa.Collections;
-using Carpa.Data;
 using Carpa.Net;
 namespace CarpaServer.QP.Stat.Proxy
 {

@@ -1,6 +1,4 @@
 using Carpa.Collections;
-using Carpa.Collections.Specialized;
-using Carpa.Data;
 using Carpa.Net;
 using CarpaServer.Common;
 
