@@ -269,13 +269,13 @@ namespace CarpaServer.AC.Proxy
         /// <summary>
         /// 原始现金流量
         /// </summary>
-        Carpa.Collections.ArrayList oldCashMoneyAtypeIdList = new Carpa.Collections.ArrayList();
+        System.Collections.ArrayList oldCashMoneyAtypeIdList = new System.Collections.ArrayList();
         /// <summary>
         /// 现金流量
         /// </summary>
         public System.Collections.IList OldCashMoneyAtypeIdList
         {
-            // Declared as the non-generic IList over a Carpa ArrayList, so items come back as
+            // Declared as the non-generic IList over an ArrayList, so items come back as
             // object and must be cast by the reader.
             get
             {

@@ -1,6 +1,5 @@
 using System;
 using Carpa.Collections;
-using Carpa.Json;
 using Carpa.Net;
 namespace CarpaServer.Account.Proxy {
 

@@ -1,5 +1,4 @@
 using Carpa.Collections;
-using Carpa.Json;
 using Carpa.Net;
 namespace CarpaServer.Account.Proxy {
     /// <summary>

@@ -1,6 +1,5 @@
 using Carpa.Collections;
 using Carpa.Net;
-using Carpa.Json;
 using System.Runtime.Serialization.Json;
 using System.Web;
 using System.Net.Mail;

@@ -3,7 +3,6 @@ namespace CarpaServer.Stock.Proxy
     using System.Collections;
     using System.Collections.Generic;
     using Carpa.Collections;
-    using Carpa.Json;
     using Carpa.Net;
     
     public class StockCheckUploadServiceProxy: PageServiceProxy

@@ -1,7 +1,6 @@
 namespace CarpaServer.Vch.Proxy
 {
     using Carpa.Collections;
-    using Carpa.Json;
     using Carpa.Net;
     
     /// <summary>

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.Collections;
 using Carpa.Collections;
 using Carpa.Net;
-using Carpa.Json;
 using System.Runtime.Serialization.Json;
 using System.Web;
 using System.Net.Mail;
