@@ -1,10 +1,11 @@
 namespace Carpa.Collections
 {
     /// <summary>
-    /// An entity of the server's data model, as a proxy declares it: the client sends it whole
-    /// inside a call's parameters, and the server builds the entity from it.
+    /// The client's name for an entity of the server's data model (Galbenia.Web.ORM.IEntity), as a
+    /// proxy declares it: the client sends it whole inside a call's parameters, and the server
+    /// builds the entity from it.
     /// </summary>
-    public interface IEntity
+    public interface IEntity : Galbenia.Web.ORM.IEntity
     {
     }
 }
