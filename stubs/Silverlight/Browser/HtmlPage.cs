@@ -5,11 +5,6 @@ namespace System.Windows.Browser
 {
     public static class HtmlPage
     {
-        public static bool IsEnabled
-        {
-            get { return false; }
-        }
-
         public static HtmlWindow Window
         {
             get { throw new InvalidOperationException("没有承载本程序的网页，HTML 桥不可用"); }
