@@ -12,7 +12,7 @@ class KaiZhangPageHelper
         IHashObject param=new HashObject();
         string msg="";
         string backsql="";
-        using (DbHelper dbHelper = CarpaServer.AppUtils.AppUtils.CreateDbHelper())
+        using (DbHelper dbHelper = CarpaServer.AppUtils.CreateDbHelper())
         {
             // The procedure can leave the output table null, so an empty one is made before "re"
             // is added and the caller always gets an object.
@@ -32,7 +32,7 @@ class KaiZhangPageHelper
       
         string msg = "";
         string backsql = "";
-        using (DbHelper dbHelper = CarpaServer.AppUtils.AppUtils.CreateDbHelper())
+        using (DbHelper dbHelper = CarpaServer.AppUtils.CreateDbHelper())
         {
             // This is the branch variant of the open-books check; its result is handled the same
             // way as CanStart's.
@@ -50,9 +50,9 @@ class KaiZhangPageHelper
     public static int Start(string startdate)
     {
         int re = 0;
-        using (DbHelper dbHelper = CarpaServer.AppUtils.AppUtils.CreateDbHelper()) 
+        using (DbHelper dbHelper = CarpaServer.AppUtils.CreateDbHelper()) 
         {
-            string branchid = CarpaServer.AppUtils.AppUtils.UserInfo.BranchID;
+            string branchid = CarpaServer.AppUtils.UserInfo.BranchID;
             // Flag 1 opens the books and 0 closes them; with no branch argument the head-office
             // books are meant.
             re = dbHelper.ExecuteReturnValueProcedure("FZsetinitover_BS", 1, startdate);
@@ -62,9 +62,9 @@ class KaiZhangPageHelper
     public static int StartBranch(string branchID)
     {
          int re = 0;
-         using (DbHelper dbHelper = CarpaServer.AppUtils.AppUtils.CreateDbHelper()) 
+         using (DbHelper dbHelper = CarpaServer.AppUtils.CreateDbHelper()) 
         {
-            string LoginbranchID = CarpaServer.AppUtils.AppUtils.UserInfo.BranchID;
+            string LoginbranchID = CarpaServer.AppUtils.UserInfo.BranchID;
             // Branch opening is stamped with today's server date formatted as yyyy-MM-dd, not a
             // date chosen by the user.
             re = dbHelper.ExecuteReturnValueProcedure("FZsetinitover_BS", 1, DateTime.Now.ToString("yyyy-MM-dd"), branchID);
@@ -75,7 +75,7 @@ class KaiZhangPageHelper
     public static int EndStart(string startdate)
     {
         int re = 0;
-        using (DbHelper dbHelper = CarpaServer.AppUtils.AppUtils.CreateDbHelper()) 
+        using (DbHelper dbHelper = CarpaServer.AppUtils.CreateDbHelper()) 
         {
             re = dbHelper.ExecuteReturnValueProcedure("FZsetinitover_BS", 0, startdate);
         }
@@ -85,7 +85,7 @@ class KaiZhangPageHelper
     public static int EndBranchStart(string branchID)
     {
         int re = 0;
-        using (DbHelper dbHelper = CarpaServer.AppUtils.AppUtils.CreateDbHelper())
+        using (DbHelper dbHelper = CarpaServer.AppUtils.CreateDbHelper())
         {
             re = dbHelper.ExecuteReturnValueProcedure("FZsetinitover_BS", 0, DateTime.Now.ToString("yyyy-MM-dd"), branchID);
         }
@@ -95,7 +95,7 @@ class KaiZhangPageHelper
     public static bool IsStart(string branchid)
     {
         int re = 0;
-        using (DbHelper dbHelper = CarpaServer.AppUtils.AppUtils.CreateDbHelper()) 
+        using (DbHelper dbHelper = CarpaServer.AppUtils.CreateDbHelper()) 
         {
             // An empty string selects the head-office flag, and null falls to the branch query as
             // an empty id.
@@ -116,7 +116,7 @@ class KaiZhangPageHelper
     public static bool ZbIsStart()
     {
         int re = 0;
-        using (DbHelper dbHelper = CarpaServer.AppUtils.AppUtils.CreateDbHelper()) 
+        using (DbHelper dbHelper = CarpaServer.AppUtils.CreateDbHelper()) 
         {
             re = dbHelper.ExecuteIntSQL("select 1 from branch where iniover =1 and branchid='0000100001'");
         }
@@ -126,7 +126,7 @@ class KaiZhangPageHelper
     public static bool JmIsSelfiniyear(string branchid)
     {
         int re = 0;
-        using (DbHelper dbHelper = CarpaServer.AppUtils.AppUtils.CreateDbHelper())
+        using (DbHelper dbHelper = CarpaServer.AppUtils.CreateDbHelper())
         {
             // Only a stored value of 1 counts as true; null or any other value gives false.
             re = dbHelper.ExecuteIntSQL("select SelfIniYear from branch where  branchid='" + (branchid ?? "").Replace("'", "''") + "'");

@@ -12,8 +12,6 @@ using System.Data;
 using System.Collections.Concurrent;
 using CarpaServer.Common;
 using CarpaServer.Authority;
-using AppUtils;
-using AppUtils;
 using CarpaServer.Base;
 using CarpaServer;
 
@@ -83,9 +81,9 @@ namespace CarpaServer.Buy
         [WebMethod]
         public IHashObject Select()
         {
-            using (DbHelper dbHelper = AppUtils.AppUtils.CreateDbHelper())
+            using (DbHelper dbHelper = AppUtils.CreateDbHelper())
             {
-                dbHelper.AddParameter("@EtypeId", AppUtils.AppUtils.UserInfo.UserID);
+                dbHelper.AddParameter("@EtypeId", AppUtils.UserInfo.UserID);
                 string strSql = "SELECT * FROM SuggestExpression WHERE EtypeId = @EtypeId ";
                 return dbHelper.SelectFirstRow(strSql);
             }
@@ -98,9 +96,9 @@ namespace CarpaServer.Buy
         [WebMethod]
         public bool UpdateExpression(HashObject obj)
         {
-            using (DbHelper dbHelper = AppUtils.AppUtils.CreateDbHelper())
+            using (DbHelper dbHelper = AppUtils.CreateDbHelper())
             {
-                dbHelper.AddParameter("@ETypeId", AppUtils.AppUtils.UserInfo.UserID);
+                dbHelper.AddParameter("@ETypeId", AppUtils.UserInfo.UserID);
                 dbHelper.AddParameter("@ExpressionContent", obj["expressioncontent"]);
                 // It returns true only when the procedure reports at least one affected row.
                 return dbHelper.ExecuteNonQueryProcedure("FN_BuySuggestUpdateExpression") > 0 ? true : false;

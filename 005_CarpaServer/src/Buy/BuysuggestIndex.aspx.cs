@@ -14,8 +14,6 @@ using Galbenia.XiWa.Script;
 using System.Collections.Concurrent;
 using CarpaServer.Authority;
 using CarpaServer.Common;
-using AppUtils;
-using AppUtils;
 using CarpaServer.Base;
 
 namespace CarpaServer.Buy
@@ -37,8 +35,8 @@ namespace CarpaServer.Buy
             // values.
             Context["ReplaceText"] = UserLimit.SPCGDHTJ_CBCK ? "" : "****";
             Context["enableLinkPage"] = UserLimit.GYSCGDHTJ;
-            AppUtils.AppUtils.GetDigits(Context);
-            Context["Opid2"] = CarpaServer.vch.VchServiceUtils_Config.GetOperationInfos(34, AppUtils.AppUtils.UserInfo.BranchID);//采购订货统计查询   顶部菜单按钮
+            AppUtils.GetDigits(Context);
+            Context["Opid2"] = CarpaServer.vch.VchServiceUtils_Config.GetOperationInfos(34, AppUtils.UserInfo.BranchID);//采购订货统计查询   顶部菜单按钮
         }
     }
 
@@ -51,7 +49,7 @@ namespace CarpaServer.Buy
     public class BuyPtypeOrderListDataSource : XWDbPagerDataSource
     {
         public BuyPtypeOrderListDataSource(IHashObject pageParams)
-            : base(AppUtils.AppUtils.UserInfo.ConnectionString)
+            : base(AppUtils.UserInfo.ConnectionString)
         {
             queryParams = pageParams;
         }
@@ -113,7 +111,7 @@ namespace CarpaServer.Buy
             // "AuditStatus" must be present; a missing or null value fails when ToString is
             // called.
             dbHelper.AddParameter("@AuditStatus", queryParams["AuditStatus"].ToString());
-            dbHelper.AddParameter("@OperatorId", AppUtils.AppUtils.UserInfo.UserID.ToString());
+            dbHelper.AddParameter("@OperatorId", AppUtils.UserInfo.UserID.ToString());
             dbHelper.AddParameter("@flag", 0);
             DataTable dt = new DataTable();
             // This parameter name has no "@" prefix, unlike the others around it.

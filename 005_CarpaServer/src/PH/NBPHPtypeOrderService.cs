@@ -2,7 +2,6 @@ using System.Web;
 using Galbenia.Web.Script;
 using Galbenia.Web.Ajax;
 using System.Data;
-using CarpaServer.AppUtils;
 using Galbenia.XiWa.Script;
 
 namespace CarpaServer.PH
@@ -17,14 +16,14 @@ namespace CarpaServer.PH
             base.Initialize();
             IHashObject info = new HashObject();
 
-            info["startdate"] = AppUtils.AppUtils.CheckMonthProcDate();
-            info["enddate"] = AppUtils.AppUtils.GetCruDate();
-            info["jhstartdate"] = AppUtils.AppUtils.CheckMonthProcDate();
-            info["jhenddate"] = AppUtils.AppUtils.GetCruDate();
+            info["startdate"] = AppUtils.CheckMonthProcDate();
+            info["enddate"] = AppUtils.GetCruDate();
+            info["jhstartdate"] = AppUtils.CheckMonthProcDate();
+            info["jhenddate"] = AppUtils.GetCruDate();
             // A branch passed in from the page wins; otherwise franchise operators get their own
             // branch and everyone else gets none.
-            info["ctypeid"] = this.PageParams.ContainsKey("branchid") ? this.PageParams.GetValue<string>("branchid").ToString() : AppUtils.AppUtils.UserInfo.IsJmOperator ? AppUtils.AppUtils.UserInfo.BranchID : "";
-            info["cfullname"] = this.PageParams.ContainsKey("branchid_bcfullname") ? this.PageParams.GetValue<string>("branchid_bcfullname").ToString() : AppUtils.AppUtils.UserInfo.IsJmOperator ? AppUtils.AppUtils.UserInfo.BranchName : "";
+            info["ctypeid"] = this.PageParams.ContainsKey("branchid") ? this.PageParams.GetValue<string>("branchid").ToString() : AppUtils.UserInfo.IsJmOperator ? AppUtils.UserInfo.BranchID : "";
+            info["cfullname"] = this.PageParams.ContainsKey("branchid_bcfullname") ? this.PageParams.GetValue<string>("branchid_bcfullname").ToString() : AppUtils.UserInfo.IsJmOperator ? AppUtils.UserInfo.BranchName : "";
             Context["info"] = info;
             Context["NBPHPtypeOrderDataSource"] = new NBPHPtypeOrderDataSource(this.PageParams);
             Context["enablePrint"] = UserLimit.NBSPSQTJ_DY;
@@ -34,7 +33,7 @@ namespace CarpaServer.PH
 
 
             // GetDigits writes precision settings into Context for print formatting.
-            AppUtils.AppUtils.GetDigits(Context);//以下打印格式化配置
+            AppUtils.GetDigits(Context);//以下打印格式化配置
             // These load the settings for operations 222 (distribution) and 224 (replenishment)
             // under code "00001".
             Context["Opid1"] = CarpaServer.vch.VchServiceUtils_Config.GetOperationInfos(222, "00001");//铺货

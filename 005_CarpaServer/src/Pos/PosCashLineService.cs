@@ -3,7 +3,6 @@ using System.Web;
 using Galbenia.Web.Script;
 using Galbenia.Web.Ajax;
 using System.Data;
-using CarpaServer.AppUtils;
 using Galbenia.XiWa.Script;
 namespace CarpaServer.Pos
 {
@@ -17,16 +16,16 @@ namespace CarpaServer.Pos
 
             // Franchise operators have their own branch filled in and locked; others start with no
             // branch selected and can choose one.
-            bool flag = AppUtils.AppUtils.UserInfo.IsJmOperator;
+            bool flag = AppUtils.UserInfo.IsJmOperator;
             
             IHashObject info=new HashObject();
-            info["startdate"] = AppUtils.AppUtils.CheckMonthProcDate();
-            info["enddate"] = AppUtils.AppUtils.GetCruDate();
+            info["startdate"] = AppUtils.CheckMonthProcDate();
+            info["enddate"] = AppUtils.GetCruDate();
             // The default time window covers the whole day, from 00:00:00 to 23:59:59.
             info["starttime"] = "00:00:00";
             info["endtime"] = "23:59:59";
-            info["ctypeid"] = flag ? AppUtils.AppUtils.UserInfo.BranchID : "";
-            info["cfullname"] = flag ? AppUtils.AppUtils.UserInfo.BranchName : "";
+            info["ctypeid"] = flag ? AppUtils.UserInfo.BranchID : "";
+            info["cfullname"] = flag ? AppUtils.UserInfo.BranchName : "";
 
             Context["BranchIsEnabled"] = !flag;
 
@@ -42,7 +41,7 @@ namespace CarpaServer.Pos
     public class PosCashLineDataSource : XWDbPagerDataSource
     {
         public PosCashLineDataSource(IHashObject pageParams)
-            : base(AppUtils.AppUtils.UserInfo.ConnectionString) { queryParams = pageParams; }
+            : base(AppUtils.UserInfo.ConnectionString) { queryParams = pageParams; }
         protected override DataTable DoQuery(DbHelper dbHelper)
         {
             dbHelper.AddParameter("@SaleDateBegin", queryParams.GetValue<string>("startdate"));//--销售单据范围(开始日期)
@@ -58,7 +57,7 @@ namespace CarpaServer.Pos
             // The default of -1 means all bills; 1 means sent, 0 unsent and 2 completed.
             dbHelper.AddParameter("@Draft", queryParams.GetValue<string>("billstatus", "-1"));//--草稿标识-、-1--所有单据-、1--已传送-、0--未传送-、2完成
             dbHelper.AddParameter("@BranchID", queryParams.GetValue<string>("ctypeid", ""));//--POS店(门店)ID
-            dbHelper.AddParameter("@OperatorID", AppUtils.AppUtils.UserInfo.UserID);
+            dbHelper.AddParameter("@OperatorID", AppUtils.UserInfo.UserID);
             DataTable dt = dbHelper.ExecuteProcedure("GP_PosCashStat_NEW");
             return dt;
         }

@@ -3,7 +3,6 @@ using System.Web;
 using Galbenia.Web.Script;
 using Galbenia.Web.Ajax;
 using Galbenia.XiWa.Script;
-using CarpaServer.AppUtils;
 using System.Data;
 
 namespace CarpaServer.SaleSystem
@@ -22,7 +21,7 @@ namespace CarpaServer.SaleSystem
     public class UDayRetailReceiverReportDataSource : XWDbPagerDataSource
     {
         public UDayRetailReceiverReportDataSource(IHashObject pageParams)
-            : base(AppUtils.AppUtils.UserInfo.ConnectionString) { queryParams = pageParams; }
+            : base(AppUtils.UserInfo.ConnectionString) { queryParams = pageParams; }
         protected override DataTable DoQuery(DbHelper dbHelper)
         {
             UDayRetailReceiverReportDataSourceHelper sqlHelper = new UDayRetailReceiverReportDataSourceHelper(dbHelper);
@@ -73,7 +72,7 @@ namespace CarpaServer.SaleSystem
             // Both flags are fixed at 2 for this report and cannot be changed from the page.
             dbHelper.AddParameter("@Flag", 2);
             dbHelper.AddParameter("@LSPFFlag", 2);
-            dbHelper.AddParameter("@OperatorId", AppUtils.AppUtils.UserInfo.UserID.ToString());
+            dbHelper.AddParameter("@OperatorId", AppUtils.UserInfo.UserID.ToString());
             dbHelper.AddParameter("@BranchId", queryParams["ctypeid"]);
             DataTable dt = dbHelper.ExecuteProcedure("FZGetRetailReceiverReport");
             // The computed columns are added after the query, so the procedure must return every

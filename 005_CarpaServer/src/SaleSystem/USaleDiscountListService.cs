@@ -2,7 +2,6 @@ using System;
 using System.Web;
 using Galbenia.Web.Script;
 using Galbenia.Web.Ajax;
-using CarpaServer.AppUtils;
 using System.Data;
 using Galbenia.XiWa.Script;
 
@@ -18,12 +17,12 @@ namespace CarpaServer.SaleSystem
             string startdate =
                 PageParams.ContainsKey("startdate") && PageParams["startdate"] != null
                 ? PageParams["startdate"].ToString()
-                : AppUtils.AppUtils.CheckMonthProcDate();
+                : AppUtils.CheckMonthProcDate();
 
             string enddate =
                 PageParams.ContainsKey("enddate") && PageParams["enddate"] != null
                 ? PageParams["enddate"].ToString()
-                : AppUtils.AppUtils.GetCruDate();
+                : AppUtils.GetCruDate();
 
             IHashObject info = new HashObject();
             info["startdate"] = startdate;
@@ -43,7 +42,7 @@ namespace CarpaServer.SaleSystem
     public class USaleDiscountListDataSource : XWDbPagerDataSource
     {
         public USaleDiscountListDataSource(IHashObject pageParams)
-            : base(AppUtils.AppUtils.UserInfo.ConnectionString) { queryParams = pageParams; }
+            : base(AppUtils.UserInfo.ConnectionString) { queryParams = pageParams; }
         protected override System.Data.DataTable DoQuery(DbHelper dbHelper)
         {
             USaleDiscountListDataSourceHelper helper = new USaleDiscountListDataSourceHelper(dbHelper);
@@ -103,7 +102,7 @@ namespace CarpaServer.SaleSystem
             this.dbHelper.AddParameter("SaleTraitName", queryParams["ochildfullname"]);
 
             this.dbHelper.AddParameter("Branchid", queryParams["ctypeid"]);
-            this.dbHelper.AddParameter("OperatorId", AppUtils.AppUtils.UserInfo.UserID.ToString());
+            this.dbHelper.AddParameter("OperatorId", AppUtils.UserInfo.UserID.ToString());
             // A missing "vchtype" is sent as an empty string, not null.
             this.dbHelper.AddParameter("vchtype", queryParams.ContainsKey("vchtype") ? queryParams["vchtype"] : "");
             // A null or empty opid is sent as "0".

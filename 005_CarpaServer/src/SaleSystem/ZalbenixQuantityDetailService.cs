@@ -2,7 +2,6 @@ using System;
 using System.Web;
 using Galbenia.Web.Script;
 using Galbenia.Web.Ajax;
-using CarpaServer.AppUtils;
 using Galbenia.XiWa.Script;
 using System.Data;
 using CarpaServer.DbPage;
@@ -21,7 +20,7 @@ namespace CarpaServer.SaleSystem
     public class ZalbenixQuantityDetailDataSource : DistributingDbPagerDataSource
     {
         public ZalbenixQuantityDetailDataSource(IHashObject pageParams)
-            : base(AppUtils.AppUtils.UserInfo.ConnectionString) { this.queryParams = pageParams; this.KeyField = "pctypeid"; this.DistributingField = "pstypeid"; this.ShowFields.Add("qty"); this.AllowSort = false; this.DistributingExpandColumnName = "DistributingExpand"; this.DistributingBaseTypeName = "pstype"; }
+            : base(AppUtils.UserInfo.ConnectionString) { this.queryParams = pageParams; this.KeyField = "pctypeid"; this.DistributingField = "pstypeid"; this.ShowFields.Add("qty"); this.AllowSort = false; this.DistributingExpandColumnName = "DistributingExpand"; this.DistributingBaseTypeName = "pstype"; }
         protected override System.Data.DataTable DoQuery(DbHelper dbHelper)
         {
             ZalbenixQuantityDetailDataSourceHelper helper = new ZalbenixQuantityDetailDataSourceHelper(dbHelper);
@@ -59,7 +58,7 @@ namespace CarpaServer.SaleSystem
                 // The two branches use different procedures with different parameter names, so
                 // each set must match its own procedure.
                 this.dbHelper.AddParameter("@ifjs", 0);
-                dbHelper.AddParameter("@OperatorId", AppUtils.AppUtils.UserInfo.UserID.ToString());
+                dbHelper.AddParameter("@OperatorId", AppUtils.UserInfo.UserID.ToString());
                 return this.dbHelper.ExecuteProcedure("FN_FZGoodsQtyCSdetail");
             }
             else 
@@ -91,7 +90,7 @@ namespace CarpaServer.SaleSystem
                 this.dbHelper.AddParameter("@szDtypeId", queryParams["dtypeid"]);
                 this.dbHelper.AddParameter("@qtytype", queryParams["qtytype"]);
                 this.dbHelper.AddParameter("@branchid", queryParams["ctypeid"]);
-                dbHelper.AddParameter("@OperatorId", AppUtils.AppUtils.UserInfo.UserID.ToString());
+                dbHelper.AddParameter("@OperatorId", AppUtils.UserInfo.UserID.ToString());
                 // A null or empty opid is sent as "0".
                 this.dbHelper.AddParameter("@OpID", string.IsNullOrEmpty(queryParams.GetValue<string>("opid")) ? "0" : queryParams.GetValue<string>("opid", "0"));
                 return this.dbHelper.ExecuteProcedure("FN_QtyColorSize_SaleStatus");

@@ -3,7 +3,6 @@ using System.Web;
 using Galbenia.Web.Script;
 using Galbenia.Web.Ajax;
 using Galbenia.XiWa.Script;
-using CarpaServer.AppUtils;
 
 namespace CarpaServer.Service
 {
@@ -14,7 +13,7 @@ namespace CarpaServer.Service
         {
             base.Initialize();
 
-            Context["startdate"] = CarpaServer.AppUtils.AppUtils.CheckSysStartDate();
+            Context["startdate"] = CarpaServer.AppUtils.CheckSysStartDate();
 
             // An empty branch id makes IsStart check the head-office flag in sysdata, not a branch
             // row.

@@ -116,8 +116,8 @@ namespace CarpaServer.Service
             dbHelper.AddParameter( "szETypeID" , etypeID );
             dbHelper.AddParameter( "Pass" , newPassword );
 
-            int result;
-            dbHelper.ExecuteProcedureAndReturnValue( "Gp_UpdatePass" , out result );
+            int result = 0;
+            dbHelper.ExecuteProcedureAndReturnValue( "Gp_UpdatePass" , ref result );
 
             return result == 0;
         }

@@ -2,7 +2,7 @@ using System;
 using System.Data;
 using System.Linq;
 using Galbenia.Web.Ajax;
-using AppUtils = CarpaServer.Retail.AppUtils;
+using AppUtils = CarpaServer.AppUtils;
 using Galbenia.Web.Script;
 using FZCommon = CarpaServer.Retail.FZCommon;
 using VchServiceUtils_Data = CarpaServer.vch.Retail.VchServiceUtils_Data;

@@ -1,0 +1,442 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Configuration;
+using System.Data;
+using System.Text;
+using System.Web;
+using CarpaServer.Common;
+using Galbenia.Web.Script;
+
+namespace CarpaServer
+{
+    /// <summary>
+    /// 应用服务的公用函数：当前用户与帐套连接、系统配置、日期与数字格式、列表判断
+    /// </summary>
+    public static partial class AppUtils
+    {
+        #region 用户与数据库连接
+
+        /// <summary>
+        /// 当前登录用户信息
+        /// </summary>
+        public static LoginUserInfo UserInfo
+        {
+            get { return LoginUserInfo.GetInstance(); }
+        }
+
+        /// <summary>
+        /// 当前帐套数据库连接串
+        /// </summary>
+        public static string ConnectionString
+        {
+            get { return UserInfo.ConnectionString; }
+        }
+
+        /// <summary>
+        /// 访问当前帐套数据库的助手
+        /// </summary>
+        public static DbHelper CreateDbHelper()
+        {
+            return new DbHelper(ConnectionString, true);
+        }
+
+        public static DbHelper CreateDbHelper(string connectionString)
+        {
+            return new DbHelper(connectionString, true);
+        }
+
+        /// <summary>
+        /// 主数据库连接串：Web.config 中名为 ConnectionString 的连接
+        /// </summary>
+        public static string LoadMasterConnectionString()
+        {
+            ConnectionStringSettings settings = ConfigurationManager.ConnectionStrings[DbHelper.ConnectionStringName];
+            if (settings == null || string.IsNullOrEmpty(settings.ConnectionString))
+                throw new ConfigurationErrorsException("Web.config 未配置数据库连接 " + DbHelper.ConnectionStringName);
+            return settings.ConnectionString;
+        }
+
+        public static string MasterConnectionString
+        {
+            get { return LoadMasterConnectionString(); }
+        }
+
+        public static DbHelper CreateMasterDbHelper()
+        {
+            return new DbHelper(MasterConnectionString, true);
+        }
+
+        /// <summary>
+        /// 主数据库连接串所连的数据库名，登录时按所选帐套替换
+        /// </summary>
+        public static string DefaultDatabase { get; set; }
+
+        /// <summary>
+        /// 连接配置
+        /// </summary>
+        public static readonly ConnectConfig connectConfigNum = new ConnectConfig();
+
+        public sealed class ConnectConfig
+        {
+            public string MasterConnectionString
+            {
+                get { return AppUtils.MasterConnectionString; }
+            }
+        }
+
+        /// <summary>
+        /// 数据搬移状态：搬移期间，除搬移人外的用户不能使用被搬移的帐套
+        /// </summary>
+        public static readonly DataMoving DataMovingInfo = new DataMoving();
+
+        public sealed class DataMoving
+        {
+            private readonly object sync = new object();
+
+            /// <summary>
+            /// 是否正在搬移
+            /// </summary>
+            public bool State { get; private set; }
+
+            /// <summary>
+            /// 搬移人（小写的操作员ID）
+            /// </summary>
+            public string Operator { get; private set; } = "";
+
+            /// <summary>
+            /// 被搬移的帐套（小写的数据库名）
+            /// </summary>
+            public string DB { get; private set; } = "";
+
+            /// <summary>
+            /// 当前用户在当前帐套开始搬移
+            /// </summary>
+            public void DataMovingStart()
+            {
+                lock (sync)
+                {
+                    Operator = (UserInfo.UserID ?? "").ToLower();
+                    DB = (UserInfo.Database ?? "").ToLower();
+                    State = true;
+                }
+            }
+
+            /// <summary>
+            /// 搬移人结束搬移
+            /// </summary>
+            public void DataMovingEnd(string userId)
+            {
+                lock (sync)
+                {
+                    if (State && Operator == (userId ?? "").ToLower())
+                    {
+                        State = false;
+                        Operator = "";
+                        DB = "";
+                    }
+                }
+            }
+
+            /// <summary>
+            /// 用户能否登录帐套：帐套正在搬移时只有搬移人能登录
+            /// </summary>
+            public bool CanLogin(string database, string userId)
+            {
+                return !(State && DB == (database ?? "").ToLower() && Operator != (userId ?? "").ToLower());
+            }
+        }
+
+        #endregion
+
+        #region 产品与版本
+
+        /// <summary>
+        /// 产品线（QP、V3、A8 ...），由 Web.config 的 productName 设置
+        /// </summary>
+        public static string productName
+        {
+            get { return ConfigurationManager.AppSettings["productName"]; }
+        }
+
+        /// <summary>
+        /// 系统版本（sysdata 的 Edition）
+        /// </summary>
+        public static string GetEdition()
+        {
+            return CheckUserConfig("sysdata", "Edition", "");
+        }
+
+        #endregion
+
+        #region 系统配置
+
+        /// <summary>
+        /// 读配置表中 SubName 为 name 的 SubValue，无此项时返回默认值
+        /// </summary>
+        public static string CheckUserConfig(string table, string name, string defaultValue)
+        {
+            using (DbHelper db = CreateDbHelper())
+            {
+                db.AddParameter("@SubName", name);
+                IHashObject row = db.SelectFirstRow("SELECT SubValue FROM " + DbHelper.CheckParameter(table) + " WHERE SubName = @SubName");
+                if (row == null || row["subvalue"] == null || row["subvalue"] == DBNull.Value)
+                    return defaultValue;
+                return row["subvalue"].ToString();
+            }
+        }
+
+        /// <summary>
+        /// 配置值是否等于 value，无此项时返回默认值
+        /// </summary>
+        public static bool CheckUserConfigBool(string table, string name, string value, bool defaultValue)
+        {
+            string config = CheckUserConfig(table, name, null);
+            return config == null ? defaultValue : config == value;
+        }
+
+        /// <summary>
+        /// 系统选项（SysCon 中 [Order] 为 order 的 Stats），无此项时返回默认值
+        /// </summary>
+        public static int CheckSysCon(int order, int defaultValue = 0)
+        {
+            using (DbHelper db = CreateDbHelper())
+            {
+                db.AddParameter("@Order", order);
+                IHashObject row = db.SelectFirstRow("SELECT Stats FROM SysCon WHERE [Order] = @Order");
+                if (row == null || row["stats"] == null || row["stats"] == DBNull.Value)
+                    return defaultValue;
+                return Convert.ToInt32(row["stats"]);
+            }
+        }
+
+        #endregion
+
+        #region 错误
+
+        /// <summary>
+        /// 条件成立时以 msg 报错
+        /// </summary>
+        public static void CheckError(bool cond, string msg, params object[] args)
+        {
+            if (cond)
+                throw new Exception(args.Length > 0 ? string.Format(msg, args) : msg);
+        }
+
+        #endregion
+
+        #region 日期
+
+        /// <summary>
+        /// 当前日期，yyyy-MM-dd
+        /// </summary>
+        public static string GetCruDate()
+        {
+            return DateTime.Today.ToString("yyyy-MM-dd");
+        }
+
+        /// <summary>
+        /// 查询的默认起始日期：本月第一天，yyyy-MM-dd
+        /// </summary>
+        public static string CheckMonthProcDate()
+        {
+            return new DateTime(DateTime.Today.Year, DateTime.Today.Month, 1).ToString("yyyy-MM-dd");
+        }
+
+        /// <summary>
+        /// 日期转为 yyyy-MM-dd；空值为空串
+        /// </summary>
+        public static string DateToStr(object date)
+        {
+            if (date == null || date == DBNull.Value || date.ToString().Trim() == "")
+                return "";
+            return Convert.ToDateTime(date).ToString("yyyy-MM-dd");
+        }
+
+        #endregion
+
+        #region 数字
+
+        /// <summary>
+        /// 按 2 或 4 位小数带千分位格式化，值为零时为 "0"
+        /// </summary>
+        public static string FormatNumberZero(object number, int zero)
+        {
+            if (zero != 2 && zero != 4) zero = 4;
+            if (number == null || number == DBNull.Value) return "0";
+            decimal value = Convert.ToDecimal(number);
+            string format = zero == 2 ? "N" : "N4";
+            if (Math.Round(value, zero) == 0) return "0";
+            return value.ToString(format);
+        }
+
+        /// <summary>
+        /// 按数字类型（qty、price、total ...）配置的小数位格式化，未配置的类型用 zero 位
+        /// </summary>
+        public static string FormatNumberZero(object number, string numberType, int zero)
+        {
+            if (number == null || number == DBNull.Value || number.ToString().Trim() == "") return "0";
+            decimal value = Convert.ToDecimal(number);
+            int digits = ConfigNum.GetDigits(numberType, zero);
+            if (Math.Round(value, digits) == 0) return "0";
+            return value.ToString("N" + digits);
+        }
+
+        /// <summary>
+        /// 按数字类型配置的小数位舍入，不带千分位、不带末尾的零
+        /// </summary>
+        public static string FormatNumberZeroString(object number, string numberType, int zero)
+        {
+            if (number == null || number == DBNull.Value || number.ToString().Trim() == "") return "0";
+            int digits = ConfigNum.GetDigits(numberType, zero);
+            return Math.Round(Convert.ToDecimal(number), digits, MidpointRounding.AwayFromZero).ToString("0." + new string('#', Math.Max(digits, 1)));
+        }
+
+        /// <summary>
+        /// 数量按 2 或 4 位小数格式化，不带末尾的零
+        /// </summary>
+        public static string FormatNumberZeroQty(object number, int zero)
+        {
+            if (zero != 2 && zero != 4) zero = 4;
+            if (number == null || number == DBNull.Value) return "0";
+            return Convert.ToDecimal(number).ToString(zero == 2 ? "##############0.##" : "##############0.####");
+        }
+
+        /// <summary>
+        /// 四舍五入到 digits 位小数
+        /// </summary>
+        public static decimal Round(decimal value, int digits)
+        {
+            return Math.Round(value, digits, MidpointRounding.AwayFromZero);
+        }
+
+        /// <summary>
+        /// 各数字类型的小数位（numberconfig），登录或修改小数位配置时载入
+        /// </summary>
+        public static readonly NumberDigits ConfigNum = new NumberDigits();
+
+        public sealed class NumberDigits
+        {
+            public int Pub_Qty = 2, Pub_Price = 2, Pub_Total = 2, Pub_Tax = 2, Pub_Discount = 2, Pub_Rate = 2, Pub_UnitRate = 6;
+            public int Pub_Fqty, Pub_Fprice, Pub_Ftotal, Pub_Ftax, Pub_Fdiscount, Pub_Frate, Pub_FUnitRate;
+
+            internal int GetDigits(string numberType, int defaultDigits)
+            {
+                switch ((numberType ?? "").ToLower())
+                {
+                    case "qty": return Pub_Qty;
+                    case "price": return Pub_Price;
+                    case "total": return Pub_Total;
+                    case "tax": return Pub_Tax;
+                    case "discount": return Pub_Discount;
+                    case "rate": return Pub_Rate;
+                    case "unitrate": return Pub_UnitRate;
+                    default: return defaultDigits;
+                }
+            }
+        }
+
+        #endregion
+
+        #region 字符串与列表
+
+        /// <summary>
+        /// 逗号分隔的列表中是否有 str（区分大小写，不去空格）
+        /// </summary>
+        public static bool ListContains(string list, string str)
+        {
+            if (string.IsNullOrEmpty(list)) return false;
+            return Array.IndexOf(list.Split(','), str) >= 0;
+        }
+
+        public static bool ListContains(string list, int value)
+        {
+            return ListContains(list, value.ToString());
+        }
+
+        /// <summary>
+        /// chkStr 是否在逗号分隔的 arrStr 中
+        /// </summary>
+        public static bool CheckExists(string chkStr, string arrStr)
+        {
+            foreach (string str in arrStr.Split(','))
+            {
+                if (str == chkStr)
+                    return true;
+            }
+            return false;
+        }
+
+        public static bool CheckExists(int chkValue, string arrStr)
+        {
+            return CheckExists(chkValue.ToString(), arrStr);
+        }
+
+        public static string Left(string str, int len)
+        {
+            if (str.Length > len)
+                return str.Substring(0, len);
+            return str;
+        }
+
+        public static string Right(string str, int len)
+        {
+            if (str.Length > len)
+                return str.Substring(str.Length - len, len);
+            return str;
+        }
+
+        /// <summary>
+        /// 两端加 % 的模糊查询串
+        /// </summary>
+        public static string GetDoubleLikeStr(object value)
+        {
+            return "%" + Convert.ToString(value) + "%";
+        }
+
+        /// <summary>
+        /// 右端加 % 的模糊查询串
+        /// </summary>
+        public static string GetRightLikeStr(object value)
+        {
+            return Convert.ToString(value) + "%";
+        }
+
+        /// <summary>
+        /// 参数中没有 key 或其值为空时设为 value
+        /// </summary>
+        public static void setDefaultValue(IHashObject param, string key, object value)
+        {
+            if (!param.ContainsKey(key) || param[key] == null || param[key].ToString() == "")
+                param[key] = value;
+        }
+
+        #endregion
+
+        #region 数据转换
+
+        public static IList ConvertDataTableToList(DataTable table)
+        {
+            ArrayList list = new ArrayList(table.Rows.Count);
+            foreach (DataRow row in table.Rows)
+                list.Add(DbHelper.DataRowToObject(row));
+            return list;
+        }
+
+        public static IHashObject ConvertDataRowToHashObject(DataRow row)
+        {
+            return DbHelper.DataRowToObject(row);
+        }
+
+        #endregion
+
+        #region Web.config
+
+        public static string GetWebConfigKeyValue(string key)
+        {
+            return ConfigurationManager.AppSettings[key];
+        }
+
+        #endregion
+    }
+}
