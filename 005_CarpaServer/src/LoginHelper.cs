@@ -5,7 +5,6 @@ using System.Text;
 using System.Security.Cryptography;
 using System.Management;
 using Galbenia.Web.Script;
-using Carpa.Logging;
 using System.Threading;
 using System.Configuration;
 using System.IO;

@@ -4,8 +4,6 @@ using System.Data;
 using System.Collections.Generic;
 
 using Galbenia.Web.Script;
-using Carpa.DataAccess;
-using Galbenia.Web.Server.WebProxy;
 using CarpaServer.Vch;
 
 namespace CarpaServer.AC

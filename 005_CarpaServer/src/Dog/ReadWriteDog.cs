@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Web;
 using System.Data.SqlClient;
 using CarpaServer.Common;
-using Carpa.Logging;
 
 namespace CarpaServer.Dog
 {

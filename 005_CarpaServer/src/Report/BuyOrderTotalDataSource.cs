@@ -8,7 +8,6 @@ using CarpaServer;
 using System.Data.SqlClient;
 using CarpaServer.DbPage;
 using CarpaClient.SysUtils;
-using CarpaClient.BusinessModel;
 using System.Linq;
 
 namespace CarpaServer.Report

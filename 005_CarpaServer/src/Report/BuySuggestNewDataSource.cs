@@ -4,12 +4,9 @@ using CarpaServer.DbPage;
 using System.Web.Security;
 using System.Security.Permissions;
 using CarpaServer.SysUtils;
-using CarpaServer.UserMask;
 using Galbenia.Web.Script;
 using Galbenia.Web;
 using Galbenia.Web.Ajax;
-using FzDrp.Server.DrpApp.Business.Report.ReportQuery;
-using Aspose.Excel;
 
 namespace CarpaServer.Report
 {

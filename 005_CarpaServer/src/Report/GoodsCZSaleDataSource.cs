@@ -5,7 +5,6 @@ using Galbenia.Common;
 using CarpaClient.SysUtils;
 using CarpaServer.DbPage;
 using CarpaServer.SysUtils;
-using CarpaServer.FzDbPage;
 using Galbenia.Web;
 
 namespace CarpaServer.Report

@@ -5,10 +5,8 @@ using CarpaServer.DbPage;
 using System.Web.Security;
 using System.Security.Permissions;
 using CarpaServer.SysUtils;
-using CarpaServer.UserMask;
 using Galbenia.Web.Script;
 using Galbenia.Web;
-using Aspose.Excel;
 
 namespace CarpaServer.Report
 {

@@ -1,24 +1,12 @@
 using System;
 using System.Linq;
 using System.Data;
-using Carpa.Json;
-using Carpa.Data;
-using Carpa.Data.Transactions;
-using Carpa.Data.Management;
 using System.Data.SqlClient;
-using Carpa.Provider;
-using Carpa.Provider.Json;
-using CarpaServer.FormAttribute;
-using CarpaServer.OperateLog;
 
 using CarpaServer.DbPage;
 using CarpaClient.SysUtils;
-using CarpaClient.MainApp.FormsCode;
-using DataTableFilter;
-using CarpaServer.CommonQuery;
 
 using CarpaServer.SysUtils;
-using CarpaServer.SqlTool;
 using Galbenia.Web.Script;
 
 namespace CarpaServer.Report

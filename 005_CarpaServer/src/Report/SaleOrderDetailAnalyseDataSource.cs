@@ -3,7 +3,6 @@ using Galbenia.Web.Script;
 using Galbenia.XiWa.Script;
 using Galbenia.Common;
 using CarpaClient.SysUtils;
-using CarpaClient.Class;
 
 namespace CarpaServer.Report
 {

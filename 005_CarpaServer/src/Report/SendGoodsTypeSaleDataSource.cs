@@ -1,7 +1,6 @@
 using System;
 using System.Linq;
 using Galbenia.Web;
-using Galbenia.Web.Data;
 using Galbenia.Web.Script;
 using System.Data;
 using CarpaServer.DbPage;

@@ -1,6 +1,5 @@
 using System;
 using Galbenia.Common;
-using Carpa.Data;
 using Galbenia.Web.Script;
 using System.Data;
 using CarpaServer.DbPage;

@@ -9,12 +9,7 @@ using System.Web.UI.HtmlControls;
 using Galbenia.Common;
 using Galbenia.Web.Ajax;
 using Galbenia.Web.Script;
-using Galbenia.Web.Caching;
-using Galbenia.Common.Idl;
-using Galbenia.XiWa.Security;
 using Galbenia.XiWa.Script;
-using Carpa.Xml;
-using Galbenia.Common.Cryptography;
 
 namespace CarpaServer.Service
 {

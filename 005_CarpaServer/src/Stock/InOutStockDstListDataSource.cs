@@ -1,8 +1,6 @@
 using System;
 using Galbenia.Web.Script;
 using System.Data;
-using Carpa.Utility;
-using Carpa.App;
 using CarpaServer.DbPage;
 
 namespace CarpaServer.Stock

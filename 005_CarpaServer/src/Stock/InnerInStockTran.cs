@@ -1,5 +1,4 @@
 using System;
-using Galbenia.Web.Service;
 using CarpaServer.Vch;
 using Galbenia.Web.Ajax;
 using Galbenia.Web.Script;

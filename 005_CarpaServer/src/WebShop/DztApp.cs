@@ -5,7 +5,6 @@ using System.Web.SessionState;
 using System.Data;
 using Galbenia.Web.Script;
 using System.Data.Common;
-using Carpa.Logging;
 using CarpaServer;
 
 

@@ -7,7 +7,6 @@ using System.Web.UI.HtmlControls;
 using Galbenia.Web.Ajax;
 using Galbenia.Web.Script;
 using System.Data;
-using Carpa.ApplicationBlocks.Data;
 using System.Data.SqlClient;
 using System.Net.Sockets;
 

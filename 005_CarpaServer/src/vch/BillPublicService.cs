@@ -6,10 +6,8 @@ using Galbenia.XiWa.Script;
 using Galbenia.Common;
 using System.Data;
 using CarpaServer.Service;
-using CarpaServer.Web.Controls;
 using Galbenia.XiWa.Script.Internal;
 using Galbenia.Web.Script.UI;
-using CarpaServer.Web.Script;
 using CarpaServer.Common;
 namespace CarpaServer.Vch
 {

@@ -9,7 +9,6 @@ using Galbenia.Web.Ajax;
 using System.Net.Sockets;
 using System.Data;
 using CarpaServer.Service;
-using Carpa.ApplicationBlocks.Data;
 
 namespace CarpaServer.Vch
 {

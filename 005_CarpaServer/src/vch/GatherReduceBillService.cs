@@ -5,9 +5,7 @@ namespace CarpaServer.Vch
     using Galbenia.XiWa;
     using CarpaServer.AC;
     using CarpaServer.Service;
-    using CarpaServer.Service.SalesService;
     using CarpaServer;
-    using Resources;
     using System;
 
     /// <summary>

@@ -4,7 +4,6 @@ using Carpa;
 using System.Transactions;
 using System.Data;
 using Galbenia.Web.Script;
-using Carpa.Logging;
 using System.Data.Common;
 
 namespace CarpaServer.vch

@@ -1,6 +1,5 @@
 using System;
 using System.Data;
-using AjaxPro;
 using System.Collections;
 using CarpaServer.Common;
 using CarpaServer.Service;

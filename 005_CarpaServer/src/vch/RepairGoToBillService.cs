@@ -3,7 +3,6 @@ using Galbenia.Web.Ajax;
 using Galbenia.Web.Script;
 using CarpaServer.Service;
 using CarpaServer.AC;
-using Galbenia.Common.BillInfo;
 
 namespace CarpaServer.Vch
 {

@@ -4,7 +4,6 @@ using Galbenia.Web.Script;
 using Galbenia.Web.Ajax;
 using CarpaServer.AC;
 using CarpaServer.Service;
-using CarpaServer.FILESERVER;
 
 namespace CarpaServer.Vch
 {

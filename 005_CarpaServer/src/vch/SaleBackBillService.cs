@@ -6,8 +6,6 @@ using System.Web.UI;
 using CarpaServer.AC;
 using CarpaServer.Service;
 using CarpaServer.Report;
-using Carpa.Utils;
-using CarpaServer.FILESERVER;
 namespace CarpaServer.Vch
 {
 	[NeedLogin]

@@ -4,10 +4,7 @@ using System.Collections;
 using Galbenia.Web.Script;
 using Galbenia.Web.Ajax;
 using CarpaServer.Service;
-using CarpaServer.Base.InitData;
 using CarpaServer.Base;
-using CarpaServer.Base.Config.ConfigDataDealEx;
-using CarpaServer.Service.PubService;
 using System.Data;
 namespace CarpaServer.Vch
 {

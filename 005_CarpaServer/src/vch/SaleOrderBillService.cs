@@ -3,7 +3,6 @@ using Galbenia.Web.Ajax;
 using Galbenia.Web.Script;
 
 using CarpaServer.Base;
-using CarpaServer.PA;
 using CarpaServer.Service;
 
 //注意其中有关于GOODSBILL的都是共用的

@@ -1,11 +1,8 @@
 using System;
 using System.Collections.Generic;
-using Carpa.Utility;
 using Galbenia.Web.Ajax;
 using Galbenia.Web.Script;
-using Carpa.Data;
 using CarpaServer.AC;
-using Carpa.Data.SqlExt;
 using CarpaServer.Common;
 using CarpaServer.Service;
 

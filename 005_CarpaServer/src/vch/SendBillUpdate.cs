@@ -1,10 +1,8 @@
 using System;
 using System.Data;
 using System.Collections.Generic;
-using Carpa.Utility;
 using Galbenia.Web.Ajax;
 using Galbenia.Web.Script;
-using Carpa.Data;
 using CarpaServer.AC;
 using CarpaServer.Common;
 using CarpaServer.Service;

@@ -3,11 +3,9 @@ using System.Collections.Generic;
 using Galbenia.Web.Script;
 using Galbenia.Web.Ajax;
 using ICSharpCode.SharpZipLib.Zip;
-using Carpa.Utils;
 using CarpaServer.AC;
 using CarpaServer.Service;
 using CarpaServer.Report;
-using CarpaServer.FILESERVER;
 
 namespace CarpaServer.Vch
 {

@@ -4,7 +4,6 @@ using Galbenia.Web;
 using Galbenia.Web.Ajax;
 using Galbenia.Web.Script;
 using CarpaServer.AC;
-using Carpa.FileUtility;
 using System.Web;
 
 namespace CarpaServer.Vch

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using Galbenia.Web.Ajax;
-using Galbenia.Web.Mvc;
 using Galbenia.Web.Script;
 using Galbenia.XiWa.Script;
 using CarpaServer.AC;

@@ -6,7 +6,6 @@ using Galbenia.XiWa.Script;
 using Galbenia.Web.Script;
 using System.Data.Common;
 using CarpaServer.Service;
-using CarpaServer.Vch.Base;
 using CarpaServer.AC;
 namespace CarpaServer.Vch
 {

@@ -1,6 +1,5 @@
 using System;
 using System.Text;
-using AjaxPro;
 using Galbenia.Web;
 using Galbenia.Web.Ajax;
 using Galbenia.Web.Script;

@@ -2,10 +2,8 @@ using System;
 using System.Data;
 using System.Collections.Generic;
 using Galbenia.Web.Ajax;
-using Carpa.Data.Schema;
 using Galbenia.Web.Script;
 using CarpaServer.Common;
-using CarpaServer.Billu;
 using CarpaServer.Service;
 using CarpaServer.Vch;
 
