@@ -3,9 +3,7 @@ namespace CarpaServer.ShopExchange.Proxy {
 	using System.Web;
 
 	using Carpa.Collections;
-	using Carpa.Data;	
 	using Carpa.Net;
-	using Galbenia.Web.Script.Serialization;
 
 	/// <summary>
 	/// Stub for the online shop settings service; only a save call is given.

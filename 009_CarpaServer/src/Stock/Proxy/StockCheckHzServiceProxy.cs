@@ -4,9 +4,7 @@ using System.Windows.Controls;
 using System.Windows.Ink;
 using System.Windows.Media.Animation;
 using Carpa.Collections;
-using Carpa.Data;
 using Carpa.Net;
-using Carpa.Reflection;
 namespace CarpaServer.Stock.Proxy
 {
 	/// <summary>

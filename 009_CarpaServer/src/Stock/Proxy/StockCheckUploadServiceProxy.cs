@@ -3,9 +3,7 @@ namespace CarpaServer.Stock.Proxy
     using System.Collections;
     using System.Collections.Generic;
     using Carpa.Collections;
-    using Carpa.Json;
     using Carpa.Net;
-    using Galbenia.Web;
     
     public class StockCheckUploadServiceProxy: PageServiceProxy
     {

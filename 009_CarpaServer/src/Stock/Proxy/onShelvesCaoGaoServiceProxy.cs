@@ -4,9 +4,7 @@ namespace CarpaServer.Stock.Proxy {
 	using System.Web;
 
 	using Carpa.Collections;
-	using Carpa.Data;	
 	using Carpa.Net;
-	using Galbenia.Web.Script.Serialization;
 
 	/// <summary>
 	/// Stub for the shelving draft bill service; only callback overloads are given, so these calls
