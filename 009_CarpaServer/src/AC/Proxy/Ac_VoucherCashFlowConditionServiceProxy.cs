@@ -4,9 +4,7 @@ namespace CarpaServer.AC.Proxy{
     using System.Windows.Ink;
     using System.Windows.Media.Animation;
     using Carpa.Collections;
-    using Carpa.Data;
     using Carpa.Net;
-    using Carpa.Reflection;
 
     /// <summary>
     /// Client proxy for the voucher cash-flow condition service; each call is routed to the

@@ -4,9 +4,7 @@ namespace CarpaServer.Account.Proxy{
     using System.Windows.Ink;
     using System.Windows.Media.Animation;
     using Carpa.Collections;
-    using Carpa.Data;
     using Carpa.Net;
-    using Carpa.Reflection;
 
     public class CashBankCombListServiceProxy : PageServiceProxy {
         

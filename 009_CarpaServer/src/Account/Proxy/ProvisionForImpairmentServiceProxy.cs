@@ -5,9 +5,7 @@ namespace CarpaServer.Account.Proxy{
     using System.Windows.Ink;
     using System.Windows.Media.Animation;
     using Carpa.Collections;
-    using Carpa.Data;
     using Carpa.Net;
-    using Carpa.Reflection;
 
     /// <summary>
     /// Client proxy for the impairment provision service. Most operations come in two forms: an

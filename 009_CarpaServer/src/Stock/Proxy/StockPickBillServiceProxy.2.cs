@@ -4,9 +4,7 @@ namespace CarpaServer.Stock.Proxy {
 	using System.Web;
 
 	using Carpa.Collections;
-	using Carpa.Data;	
 	using Carpa.Net;
-	using Galbenia.Web.Script.Serialization;
 
 	/// <summary>
 	/// Derives from GoodsBillServiceProxy and passes its own address up to it, so the inherited

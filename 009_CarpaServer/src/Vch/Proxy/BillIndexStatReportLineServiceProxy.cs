@@ -4,9 +4,7 @@ namespace CarpaServer.Vch.Proxy{
     using System.Windows.Ink;
     using System.Windows.Media.Animation;
     using Carpa.Collections;
-    using Carpa.Data;
     using Carpa.Net;
-    using Carpa.Reflection;
 
     /// <summary>
     /// Proxy with no methods of its own; it only fixes the endpoint path for the bill index report

@@ -3,9 +3,7 @@ namespace CarpaServer.Vch.Proxy {
 	using System.Web;
 
 	using Carpa.Collections;
-	using Carpa.Data;	
 	using Carpa.Net;
-	using Galbenia.Web.Script.Serialization;
 
 	/// <summary>
 	/// Client stub for the payment gathering service: mobile payments, order queries and saving

@@ -3,9 +3,7 @@ namespace CarpaServer.Vch.Proxy {
 	using System.Web;
 
 	using Carpa.Collections;
-	using Carpa.Data;	
 	using Carpa.Net;
-	using Galbenia.Web.Script.Serialization;
 
 	/// <summary>
 	/// Client stub for the menu utility service; each call comes as an asynchronous overload taking
