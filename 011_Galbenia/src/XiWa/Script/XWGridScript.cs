@@ -13,7 +13,7 @@ namespace Galbenia.XiWa.Script
         /// <summary>
         /// 基础信息
         /// </summary>
-        BaseInfo = 0,
+        XWBaseInfo = 0,
         /// <summary>
         /// 日期
         /// </summary>
