@@ -1,0 +1,50 @@
+using System;
+using System.Collections;
+using System.Web.SessionState;
+using Galbenia.Web.Ajax;
+using Galbenia.Web.Script;
+using Tests.ServerFramework;
+using Xunit;
+
+namespace Tests.XiWa
+{
+    /// <summary>
+    /// The report that spreads a XiWa list's amounts over date periods, opened as the client
+    /// opens it: the list's form first, then the report's form with the list's pager id.
+    /// </summary>
+    [Collection("XWSettings")]
+    public class DistributingReportTests
+    {
+        private const string GridInfo = "\"__GridInfos\":{\"g\":{\"NumberTypeNames\":{\"numberFields\":{}},\"BaseInfoColumns\":[{\"TypeName\":\"xwtestgoods\",\"DataField\":\"ptypeid\",\"DisplayFields\":\"pfullname\"}]}}";
+        private const string Periods = "[{\"name\":\"1月\",\"startdate\":\"2024-01-01\",\"enddate\":\"2024-01-31\"},{\"name\":\"2月\",\"startdate\":\"2024-02-01\",\"enddate\":\"2024-02-29\"}]";
+
+        [Fact]
+        public void TheDateReportSumsEachGoodsAmountsIntoItsPeriodColumns()
+        {
+            SalesData.Register();
+            SessionStateItemCollection session = new SessionStateItemCollection();
+            session[SalesData.ProfileKey] = "book1";
+            FakeRequest list = FakeRequest.PostAjax("/Tests/Tests.XiWa.SalesListService.ajax", "_GetServerContextData",
+                "{\"formId\":\"F1\",\"clientInfo\":{\"sales\":{\"PageSize\":10,\"ShowAll\":false,\"ConfigGUID\":\"g\"}," + GridInfo + "}}", session);
+            Assert.Equal(200, list.Status);
+
+            FakeRequest report = FakeRequest.PostAjax("/Galbenia.Web/Galbenia.Web.UI.DateDistributingReportService.ajax", "_GetServerContextData",
+                "{\"formId\":\"F2\",\"clientInfo\":{\"list\":{\"PageSize\":10,\"ShowAll\":false,\"ConfigGUID\":\"g\"}," + GridInfo +
+                ",\"__Params\":{\"pagerID\":\"\\u0024F1\\u0024sales\",\"dateField\":\"billdate\",\"dateList\":" + Periods +
+                ",\"gridInfo\":{\"numberFields\":{\"amount\":\"金额\"},\"summaryFields\":[\"amount\"],\"baseInfoFields\":{\"xw$xwtestgoods$ptypeid\":{\"pfullname\":\"商品\"}}," +
+                "\"baseInfoKeyFields\":{\"xw$xwtestgoods$ptypeid\":\"ptypeid\"},\"otherColumnFields\":[],\"dateColumnsFields\":[]}}}}", session);
+
+            IHashObject data = JavaScriptSerializer.CreateInstance().Deserialize<HashObject>(report.ResponseText);
+            Assert.True(data.GetValue<bool>("ExistsOther"), report.ResponseText);
+            IHashObject page = data.GetValue<IHashObject>("list").GetValue<IHashObject>("FirstPageData");
+            IList fields = (IList)page["fields"];
+            IList rows = (IList)page["rows"];
+            Func<int, string, object> cell = (row, field) => ((IList)rows[row])[fields.IndexOf(field)];
+            Assert.Equal(3, rows.Count);
+            Assert.Equal("钢笔", cell(0, "ptypeid_pfullname"));
+            Assert.Equal(new object[] { 10, 5, null, 15 }, new[] { cell(0, "amount_1月"), cell(0, "amount_2月"), cell(0, "amount_其他"), cell(0, "amount_合计") });
+            Assert.Equal(7, cell(1, "amount_1月"));
+            Assert.Equal(1, cell(2, "amount_其他"));
+        }
+    }
+}
