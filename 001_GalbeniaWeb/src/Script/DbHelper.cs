@@ -58,6 +58,7 @@ namespace Galbenia.Web.Script
             this.fieldNameToLower = fieldNameToLower;
             this.isLoggingSql = isLoggingSql;
             this.ownsConnection = true;
+            TrackUsage(true);
         }
 
         /// <summary>
@@ -70,13 +71,15 @@ namespace Galbenia.Web.Script
             this.connectionString = connection.ConnectionString;
             this.fieldNameToLower = fieldNameToLower;
             this.ownsConnection = false;
+            TrackUsage(true);
         }
 
         #region Context helper
 
         /// <summary>
         /// The helper of the current request (or thread, outside a request), created on first use
-        /// on the connection string named ConnectionStringName in Web.config.
+        /// by Settings.DbHelperCreator, or else on the connection string named
+        /// ConnectionStringName in Web.config.
         /// </summary>
         public static DbHelper GetContextDbHelper()
         {
@@ -96,6 +99,11 @@ namespace Galbenia.Web.Script
 
         private static DbHelper CreateDefaultDbHelper()
         {
+            IDbHelperCreator creator = Settings.DbHelperCreator;
+            if (creator != null)
+            {
+                return creator.CreateDbHelper();
+            }
             ConnectionStringSettings settings = ConfigurationManager.ConnectionStrings[ConnectionStringName];
             if (settings == null || String.IsNullOrEmpty(settings.ConnectionString))
             {
@@ -779,14 +787,62 @@ namespace Galbenia.Web.Script
 
         private delegate T CommandRunner<T>(SqlCommand cmd);
 
+        /// <summary>
+        /// Runs the command and logs it: to the SQL monitor of a session that debugs SQL, and to
+        /// the log module's SQL log when this helper logs SQL and the log module runs.
+        /// </summary>
         private T Run<T>(SqlCommand cmd, string text, CommandRunner<T> runner, int rowCount)
         {
             Stopwatch watch = Stopwatch.StartNew();
             DateTime start = DateTime.Now;
-            T result = runner(cmd);
-            CollectOutputParameters(cmd);
-            watch.Stop();
-            return result;
+            string error = null;
+            T result = default(T);
+            try
+            {
+                result = runner(cmd);
+                CollectOutputParameters(cmd);
+                if (result is int && rowCount == 0) rowCount = Convert.ToInt32(result);
+                return result;
+            }
+            catch (Exception ex)
+            {
+                error = ex.Message;
+                throw;
+            }
+            finally
+            {
+                watch.Stop();
+                LogCommand(cmd, text, start, watch.ElapsedMilliseconds, rowCount, error);
+            }
+        }
+
+        private void LogCommand(SqlCommand cmd, string text, DateTime start, long elapsed, int rowCount, string error)
+        {
+            HttpContext context = HttpContext.Current;
+            if (Galbenia.Web.Common.InternalUtils.IsDebuggingSql(context))
+            {
+                Galbenia.Web.Admin.SqlLog.Log(error == null ? text : text + " -- " + error, start, elapsed, rowCount, 0, elapsed);
+            }
+            if (isLoggingSql && Galbenia.Web.Common.LogQueue.LogModuleStarted && Galbenia.Web.Common.LogQueue.LogDbEnabled)
+            {
+                Internal.SqlLogItem item = new Internal.SqlLogItem();
+                item.DateTime = start;
+                item.Sql = text;
+                item.ProcedureName = cmd.CommandType == CommandType.StoredProcedure ? text : null;
+                item.ElapsedMilliseconds = elapsed;
+                item.ExecuteElapsedMilliseconds = elapsed;
+                item.RowCount = rowCount;
+                item.Error = error;
+                item.ConnectionString = connectionString;
+                Galbenia.Web.Common.LogItem requestItem = Galbenia.Web.Common.LogQueue.GetLogItem(context);
+                if (requestItem != null)
+                {
+                    item.RequestId = requestItem.RequestId;
+                    item.Url = requestItem.Url;
+                    item.UserId = requestItem.UserId;
+                }
+                Galbenia.Web.Common.LogQueue.Add(item);
+            }
         }
 
         private void CollectOutputParameters(SqlCommand cmd)
@@ -819,7 +875,16 @@ namespace Galbenia.Web.Script
                 disposed = true;
                 if (command != null) command.Dispose();
                 if (ownsConnection && connection != null) connection.Dispose();
+                TrackUsage(false);
             }
+        }
+
+        private void TrackUsage(bool begin)
+        {
+            IDbHelperThreadUsageTracker tracker = Settings.DbHelperThreadUsageTracker;
+            if (tracker == null) return;
+            if (begin) tracker.BeginUsage(this);
+            else tracker.EndUsage(this);
         }
 
         #endregion
