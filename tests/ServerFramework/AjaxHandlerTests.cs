@@ -16,6 +16,12 @@ namespace Tests.ServerFramework
             return order.GetValue<decimal>("price") * count;
         }
 
+        [WebMethod]
+        public string Rename([Galbenia.Web.Validation.Validators.NotEmpty] string name)
+        {
+            return name.ToUpperInvariant();
+        }
+
         [WebMethod(NeedLogin = false)]
         public string Ping()
         {
@@ -70,6 +76,13 @@ namespace Tests.ServerFramework
             Assert.Contains("NotAWebMethod", ErrorMessage(Call("NotAWebMethod", "{}", true)));
             Assert.Contains("missing value for parameter: 'count'", ErrorMessage(Call("Total", "{\"order\":{}}", true)));
             Assert.Equal(500, Call("Total", "{\"count\":", true).Status);
+        }
+
+        [Fact]
+        public void AParameterValidatorRefusesAnEmptyValue()
+        {
+            Assert.Equal("ANN", JavaScriptSerializer.CreateInstance().Deserialize<string>(Call("Rename", "{\"name\":\"ann\"}", true).ResponseText));
+            Assert.Contains("参数“name”验证失败", ErrorMessage(Call("Rename", "{\"name\":\"\"}", true)));
         }
 
         private static string ErrorMessage(FakeRequest request)
