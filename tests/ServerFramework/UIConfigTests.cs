@@ -6,6 +6,10 @@ using Xunit;
 
 namespace Tests.ServerFramework
 {
+    public class PlainPageService : PageService
+    {
+    }
+
     public class UIConfigTests
     {
         [Fact]
@@ -18,7 +22,7 @@ namespace Tests.ServerFramework
 
             FakeRequest save = FakeRequest.PostAjax("/Galbenia.Web/Galbenia.Web.Script.DataService.ajax", "SaveGridConfig",
                 "{\"gridId\":\"g1\",\"data\":{\"ColumnsVisible\":{\"price\":false}}}", session);
-            FakeRequest load = FakeRequest.PostAjax("/Tests/Tests.ServerFramework.NumberPageService.ajax", "_GetServerContextData",
+            FakeRequest load = FakeRequest.PostAjax("/Tests/Tests.ServerFramework.PlainPageService.ajax", "_GetServerContextData",
                 "{\"formId\":\"F2\",\"clientInfo\":{\"__Grids\":[\"g1\",\"g2\"]}}", session);
 
             Assert.Equal("null", save.ResponseText);
