@@ -33,9 +33,11 @@ namespace Tests.ClientFramework
                     catch (Exception) { return; }
                     string body = new StreamReader(context.Request.InputStream, Encoding.UTF8).ReadToEnd();
                     LastContentType = context.Request.ContentType;
+                    LastCookie = context.Request.Headers["Cookie"];
                     Reply reply = answer(context.Request.Url.AbsolutePath, body);
                     context.Response.StatusCode = reply.Status;
                     if (reply.Status == 500) context.Response.AddHeader("jsonerror", "true");
+                    if (reply.SetCookie != null) context.Response.AddHeader("Set-Cookie", reply.SetCookie);
                     byte[] bytes = Encoding.UTF8.GetBytes(reply.Json);
                     context.Response.ContentType = "application/json";
                     context.Response.OutputStream.Write(bytes, 0, bytes.Length);
@@ -48,6 +50,8 @@ namespace Tests.ClientFramework
 
         public string LastContentType { get; private set; }
 
+        public string LastCookie { get; private set; }
+
         public void Dispose()
         {
             listener.Close();
@@ -57,6 +61,7 @@ namespace Tests.ClientFramework
         {
             public int Status;
             public string Json;
+            public string SetCookie;
 
             public static Reply Ok(string json)
             {

@@ -107,6 +107,22 @@ namespace Tests.ClientFramework
         }
 
         [Fact]
+        public void LaterCallsCarryTheSessionCookieTheServerSet()
+        {
+            using (LocalServer server = new LocalServer((p, body) =>
+                new LocalServer.Reply { Status = 200, Json = "\"x.xps\"", SetCookie = "ASP.NET_SessionId=s42; path=/" }))
+            {
+                BrowserUtils.RootUri = server.Root;
+                DocShowServiceProxy proxy = new DocShowServiceProxy();
+
+                proxy.GetXpsFileName1(7);
+                proxy.GetXpsFileName1(8);
+
+                Assert.Equal("ASP.NET_SessionId=s42", server.LastCookie);
+            }
+        }
+
+        [Fact]
         public void ServerErrorBecomesAServiceExceptionWithTheServersMessage()
         {
             string error = serializer.Serialize(new _ScriptWebServiceError("会话已失效，请重新登录！", "at X", "System.Exception"));

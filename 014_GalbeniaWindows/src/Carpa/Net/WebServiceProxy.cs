@@ -156,7 +156,7 @@ namespace Carpa.Net
 
         static WebClient CreateClient()
         {
-            WebClient client = new WebClient();
+            WebClient client = new SessionWebClient();
             client.Encoding = Encoding.UTF8;
             client.Headers[HttpRequestHeader.ContentType] = JsonContentType;
             return client;
@@ -211,6 +211,23 @@ namespace Carpa.Net
                 return result;
             }
             return value;
+        }
+    }
+
+    /// <summary>
+    /// Every call carries the cookies the server set (its session), as the browser that hosted
+    /// the client did.
+    /// </summary>
+    sealed class SessionWebClient : WebClient
+    {
+        static readonly CookieContainer cookies = new CookieContainer();
+
+        protected override WebRequest GetWebRequest(Uri address)
+        {
+            WebRequest request = base.GetWebRequest(address);
+            HttpWebRequest httpRequest = request as HttpWebRequest;
+            if (httpRequest != null) httpRequest.CookieContainer = cookies;
+            return request;
         }
     }
 
