@@ -10,7 +10,7 @@ namespace Tests.XiWa
 {
     /// <summary>
     /// The report that spreads a XiWa list's amounts over date periods, opened as the client
-    /// opens it: the list's form first, then the report's form with the list's pager id.
+    /// opens it: the list's form first, then the report's form with the list's pager id; and its chart.
     /// </summary>
     [Collection("XWSettings")]
     public class DistributingReportTests
@@ -18,21 +18,26 @@ namespace Tests.XiWa
         private const string GridInfo = "\"__GridInfos\":{\"g\":{\"NumberTypeNames\":{\"numberFields\":{}},\"BaseInfoColumns\":[{\"TypeName\":\"xwtestgoods\",\"DataField\":\"ptypeid\",\"DisplayFields\":\"pfullname\"}]}}";
         private const string Periods = "[{\"name\":\"1月\",\"startdate\":\"2024-01-01\",\"enddate\":\"2024-01-31\"},{\"name\":\"2月\",\"startdate\":\"2024-02-01\",\"enddate\":\"2024-02-29\"}]";
 
+        /// <summary>Opens the list's form, then the report's form over the list's pager.</summary>
+        private static FakeRequest OpenReport(string list, string report, SessionStateItemCollection session)
+        {
+            SalesData.Register();
+            session[SalesData.ProfileKey] = "book1";
+            FakeRequest listForm = FakeRequest.PostAjax("/Tests/Tests.XiWa.SalesListService.ajax", "_GetServerContextData",
+                "{\"formId\":\"" + list + "\",\"clientInfo\":{\"sales\":{\"PageSize\":10,\"ShowAll\":false,\"ConfigGUID\":\"g\"}," + GridInfo + "}}", session);
+            Assert.Equal(200, listForm.Status);
+
+            return FakeRequest.PostAjax("/Galbenia.Web/Galbenia.Web.UI.DateDistributingReportService.ajax", "_GetServerContextData",
+                "{\"formId\":\"" + report + "\",\"clientInfo\":{\"list\":{\"PageSize\":10,\"ShowAll\":false,\"ConfigGUID\":\"g\"}," + GridInfo +
+                ",\"__Params\":{\"pagerID\":\"\\u0024" + list + "\\u0024sales\",\"dateField\":\"billdate\",\"dateList\":" + Periods +
+                ",\"gridInfo\":{\"numberFields\":{\"amount\":\"金额\"},\"summaryFields\":[\"amount\"],\"baseInfoFields\":{\"xw$xwtestgoods$ptypeid\":{\"pfullname\":\"商品\"}}," +
+                "\"baseInfoKeyFields\":{\"xw$xwtestgoods$ptypeid\":\"ptypeid\"},\"otherColumnFields\":[],\"dateColumnsFields\":[]}}}}", session);
+        }
+
         [Fact]
         public void TheDateReportSumsEachGoodsAmountsIntoItsPeriodColumns()
         {
-            SalesData.Register();
-            SessionStateItemCollection session = new SessionStateItemCollection();
-            session[SalesData.ProfileKey] = "book1";
-            FakeRequest list = FakeRequest.PostAjax("/Tests/Tests.XiWa.SalesListService.ajax", "_GetServerContextData",
-                "{\"formId\":\"F1\",\"clientInfo\":{\"sales\":{\"PageSize\":10,\"ShowAll\":false,\"ConfigGUID\":\"g\"}," + GridInfo + "}}", session);
-            Assert.Equal(200, list.Status);
-
-            FakeRequest report = FakeRequest.PostAjax("/Galbenia.Web/Galbenia.Web.UI.DateDistributingReportService.ajax", "_GetServerContextData",
-                "{\"formId\":\"F2\",\"clientInfo\":{\"list\":{\"PageSize\":10,\"ShowAll\":false,\"ConfigGUID\":\"g\"}," + GridInfo +
-                ",\"__Params\":{\"pagerID\":\"\\u0024F1\\u0024sales\",\"dateField\":\"billdate\",\"dateList\":" + Periods +
-                ",\"gridInfo\":{\"numberFields\":{\"amount\":\"金额\"},\"summaryFields\":[\"amount\"],\"baseInfoFields\":{\"xw$xwtestgoods$ptypeid\":{\"pfullname\":\"商品\"}}," +
-                "\"baseInfoKeyFields\":{\"xw$xwtestgoods$ptypeid\":\"ptypeid\"},\"otherColumnFields\":[],\"dateColumnsFields\":[]}}}}", session);
+            FakeRequest report = OpenReport("F1", "F2", new SessionStateItemCollection());
 
             IHashObject data = JavaScriptSerializer.CreateInstance().Deserialize<HashObject>(report.ResponseText);
             Assert.True(data.GetValue<bool>("ExistsOther"), report.ResponseText);
@@ -45,6 +50,19 @@ namespace Tests.XiWa
             Assert.Equal(new object[] { 10, 5, null, 15 }, new[] { cell(0, "amount_1月"), cell(0, "amount_2月"), cell(0, "amount_其他"), cell(0, "amount_合计") });
             Assert.Equal(7, cell(1, "amount_1月"));
             Assert.Equal(1, cell(2, "amount_其他"));
+        }
+
+        [Fact]
+        public void TheDateChartPlotsEachPeriodsTotalOfTheReport()
+        {
+            SessionStateItemCollection session = new SessionStateItemCollection();
+            OpenReport("C1", "C2", session);
+
+            FakeRequest chart = FakeRequest.PostAjax("/Galbenia.Web/Galbenia.Web.UI.DistributingChartService.ajax", "_GetServerContextData",
+                "{\"formId\":\"C3\",\"clientInfo\":{\"chart\":{},\"__Params\":{\"pagerID\":\"\\u0024C2\\u0024list\",\"chartType\":1,\"distList\":" + Periods +
+                ",\"hidedFields\":[],\"numberDecimalScale\":{},\"gridInfo\":{\"numberFields\":{\"amount\":\"金额\"},\"summaryFields\":[\"amount\"]}}}}", session);
+
+            Assert.Contains("\"items\":[{\"title\":\"金额\",\"xLabels\":[\"1月\",\"2月\"],\"yValues\":[17,5]}]", chart.ResponseText);
         }
     }
 }

@@ -31,6 +31,11 @@ namespace Galbenia.Web.Script
             axisXLabels.Add(label);
             data[axisXLabels.Count] = value;
         }
+
+        public void AddCoordinate(string label, decimal value)
+        {
+            AddCoordinate(label, (double)value);
+        }
     }
 
     public enum ChartMode

@@ -250,6 +250,18 @@ namespace Galbenia.Web.Script
             return Fill(PrepareSql(sql), sql)[0];
         }
 
+        /// <summary>
+        /// Runs sql with each entry of parameters as the parameter of its name.
+        /// </summary>
+        public DataTable ExecuteSQL(string sql, IHashObject parameters)
+        {
+            if (parameters != null)
+            {
+                foreach (KeyValuePair<string, object> pair in parameters) AddParameter(pair.Key, pair.Value);
+            }
+            return ExecuteSQL(sql);
+        }
+
         public int ExecuteNonQuerySQL(string sql)
         {
             return Run(PrepareSql(sql), sql, delegate(SqlCommand cmd) { return cmd.ExecuteNonQuery(); }, 0);

@@ -38,7 +38,8 @@ namespace Galbenia.Web.Script.UI
     /// <summary>
     /// Keeps UI settings per user in JSON files: one file per user (and per profile, when a
     /// profile key session variable is named) under data/UIConfig/&lt;config name&gt;, holding one
-    /// entry per element id. Files are read once and cached until ClearCache.
+    /// entry per element id; with no user id session variable, one file &lt;config name&gt;.json
+    /// shared by all users. Files are read once and cached until ClearCache.
     /// </summary>
     public abstract class UIConfigJsonFileStoreBase
     {
@@ -49,7 +50,6 @@ namespace Galbenia.Web.Script.UI
 
         protected UIConfigJsonFileStoreBase(string configName, string profileKeySessionVarName, string userIdSessionVarName)
         {
-            if (String.IsNullOrEmpty(userIdSessionVarName)) throw new ArgumentNullException("userIdSessionVarName");
             this.configName = configName;
             this.profileKeySessionVarName = profileKeySessionVarName;
             this.userIdSessionVarName = userIdSessionVarName;
@@ -112,10 +112,12 @@ namespace Galbenia.Web.Script.UI
         }
 
         /// <summary>
-        /// Null when the session holds no user id (no one logged in).
+        /// Null when the session holds no user id (no one logged in); the shared file when the
+        /// store is not per user.
         /// </summary>
         private string GetFileName()
         {
+            if (String.IsNullOrEmpty(userIdSessionVarName)) return Path.Combine(RootPath, configName + ".json");
             HttpContext context = HttpContext.Current;
             if (context == null || context.Session == null) return null;
             object userId = context.Session[userIdSessionVarName];
@@ -169,10 +171,26 @@ namespace Galbenia.Web.Script.UI
     }
 
     /// <summary>
-    /// Keeps any UI element's settings (forms, menus, selectors) per user.
+    /// Keeps any UI element's settings (forms, menus, selectors) per user, or shared by all users.
     /// </summary>
     public class UIConfigJsonFileStore : UIConfigJsonFileStoreBase, IUIConfigStoreProvider
     {
+        /// <summary>
+        /// Per user, the user id in the login session variable.
+        /// </summary>
+        public UIConfigJsonFileStore(string configName)
+            : this(configName, true)
+        {
+        }
+
+        /// <summary>
+        /// Per user when byUser, else one store shared by all users.
+        /// </summary>
+        public UIConfigJsonFileStore(string configName, bool byUser)
+            : base(configName, null, byUser ? LoginPageInfo.SessionVarName : null)
+        {
+        }
+
         public UIConfigJsonFileStore(string configName, string userIdSessionVarName)
             : base(configName, null, userIdSessionVarName)
         {
