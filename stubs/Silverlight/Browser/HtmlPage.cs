@@ -3,7 +3,7 @@
 // application out of the browser: reaching the page throws.
 namespace System.Windows.Browser
 {
-    public static class HtmlPage
+    public static partial class HtmlPage
     {
         public static HtmlWindow Window
         {
