@@ -1,0 +1,6 @@
+namespace Galbenia.Windows.Controls
+{
+    public class XWNextLayerButton : Button
+    {
+    }
+}

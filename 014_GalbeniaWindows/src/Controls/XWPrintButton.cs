@@ -1,0 +1,6 @@
+namespace Galbenia.Windows.Controls
+{
+    public class XWPrintButton : Button
+    {
+    }
+}

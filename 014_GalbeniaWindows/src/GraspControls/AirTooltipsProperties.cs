@@ -1,0 +1,6 @@
+namespace GraspControls
+{
+    public class AirTooltipsProperties
+    {
+    }
+}

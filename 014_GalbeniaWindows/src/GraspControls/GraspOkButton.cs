@@ -1,0 +1,8 @@
+using Galbenia.Windows.Controls;
+
+namespace GraspControls
+{
+    public class GraspOkButton : OkButton
+    {
+    }
+}
