@@ -1,16 +1,327 @@
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Windows;
 using System.Windows.Controls;
 using Carpa.Collections;
 
 namespace Galbenia.Windows.Controls
 {
     /// <summary>
-    /// A page of the client: a view with its controls, opened with page parameters.
+    /// A page of the client: a view with its controls, opened with page parameters by its action.
+    /// The view is loaded from a .gaml file (GamlReader) or a .xaml file (InitializeComponent);
+    /// InitializeAction, the designer part of each form, then binds the controls and their events
+    /// to the action. The action loads the form's server context, runs Initialize and shows it.
     /// </summary>
-    public class Form : UserControl
+    public partial class Form : UserControl
     {
+        static int lastFormId;
+        readonly List<IControl> controls = new List<IControl>();
+        readonly Dictionary<string, object> namedElements = new Dictionary<string, object>();
+        readonly string formId = "F" + (++lastFormId);
+        IHashObject pageParams;
+        IHashObject serverContext = new HashObject();
+        Action closeHost;
+        bool closed;
+
+        public Form()
+        {
+            ShowCloseButton = true;
+            base.Loaded += delegate(object sender, RoutedEventArgs e)
+            {
+                if (!IsInitialized) return;
+                OnInitialized(e);
+            };
+        }
+
         /// <summary>
-        /// The parameters the page was opened with.
+        /// The parameters the page was opened with; they are its action's.
         /// </summary>
-        public IHashObject PageParams { get; set; }
+        public IHashObject PageParams
+        {
+            get { return Action != null ? Action.PageParams : pageParams; }
+            set
+            {
+                if (Action != null) Action.PageParams = value;
+                else pageParams = value;
+            }
+        }
+
+        /// <summary>
+        /// The action that opened the form and handles its events.
+        /// </summary>
+        public PageAction Action { get; internal set; }
+
+        /// <summary>
+        /// The values that the page service gave the form when it loaded (and on each Refresh).
+        /// </summary>
+        public IHashObject ServerContext
+        {
+            get { return serverContext; }
+        }
+
+        /// <summary>
+        /// The form's id towards its page service, which keeps the form's data sources under it.
+        /// </summary>
+        public string FormId
+        {
+            get { return formId; }
+        }
+
+        public string Title { get; set; }
+
+        public bool ShowCloseButton { get; set; }
+
+        /// <summary>
+        /// Whether the form is shown as a modal dialog (ExecuteModal) rather than in the main
+        /// window's page area.
+        /// </summary>
+        public bool IsModal { get; internal set; }
+
+        /// <summary>
+        /// The form's controls, as its view declares them; controls created later by code are added.
+        /// </summary>
+        public List<IControl> Controls
+        {
+            get { return controls; }
+        }
+
+        /// <summary>
+        /// Moves the focus to the control of this name.
+        /// </summary>
+        public string ActiveControl
+        {
+            get
+            {
+                foreach (IControl control in controls)
+                {
+                    UIElement element = control as UIElement;
+                    if (element != null && element.IsKeyboardFocusWithin) return control.Name;
+                }
+                return null;
+            }
+            set
+            {
+                IControl control = FindControl(value) as IControl;
+                if (control != null) control.Focus();
+                else
+                {
+                    UIElement element = FindControl(value) as UIElement;
+                    if (element != null) element.Focus();
+                }
+            }
+        }
+
+        /// <summary>
+        /// Raised when the form's view is built and before its server context loads.
+        /// </summary>
+        public event EventHandler Loading;
+
+        /// <summary>
+        /// Raised once the form has its server context and its action is initialized.
+        /// </summary>
+        public new event EventHandler Loaded;
+
+        /// <summary>
+        /// Raised before the form closes; a handler that sets Cancel keeps it open.
+        /// </summary>
+        public event EventHandler<CancelEventArgs> Closing;
+
+        public event EventHandler Closed;
+
+        /// <summary>
+        /// Raised by DoOk; a handler that sets Cancel keeps the form open.
+        /// </summary>
+        public event EventHandler<CancelEventArgs> Ok;
+
+        /// <summary>
+        /// The designer part of a form: takes its controls from the view and binds their events to
+        /// the action. Runs when the form is given to its action.
+        /// </summary>
+        protected internal virtual void InitializeAction()
+        {
+        }
+
+        /// <summary>
+        /// Runs after the action's Initialize, with the server context loaded.
+        /// </summary>
+        public virtual void Initialize()
+        {
+        }
+
+        /// <summary>
+        /// Runs when the form is first shown.
+        /// </summary>
+        protected virtual void OnInitialized(RoutedEventArgs e)
+        {
+        }
+
+        /// <summary>
+        /// Runs once the form has closed and its controls have let go of their resources.
+        /// </summary>
+        protected virtual void OnDisposed()
+        {
+        }
+
+        /// <summary>
+        /// The control of this name; a view without it is an error.
+        /// </summary>
+        public T GetControl<T>(string name) where T : class
+        {
+            object element = FindControl(name);
+            if (element == null) throw new InvalidOperationException(string.Format("窗体“{0}”中找不到控件“{1}”", GetType().FullName, name));
+            T control = element as T;
+            if (control == null) throw new InvalidCastException(string.Format("窗体“{0}”的控件“{1}”是 {2}，不是 {3}", GetType().FullName, name, element.GetType().FullName, typeof(T).FullName));
+            return control;
+        }
+
+        /// <summary>
+        /// The control of this name, or null.
+        /// </summary>
+        public T FindControl<T>(string name) where T : class
+        {
+            return FindControl(name) as T;
+        }
+
+        /// <summary>
+        /// The element of this name: one the view named, one added to Controls, or one in the form's
+        /// element tree.
+        /// </summary>
+        public object FindControl(string name)
+        {
+            if (string.IsNullOrEmpty(name)) return null;
+            object element;
+            if (namedElements.TryGetValue(name, out element)) return element;
+            foreach (IControl control in controls)
+            {
+                if (control.Name == name) return control;
+            }
+            return FindName(name) ?? FindInTree(this, name);
+        }
+
+        static object FindInTree(DependencyObject parent, string name)
+        {
+            foreach (object child in LogicalTreeHelper.GetChildren(parent))
+            {
+                FrameworkElement element = child as FrameworkElement;
+                if (element != null && element.Name == name) return element;
+                DependencyObject node = child as DependencyObject;
+                object found = node == null ? null : FindInTree(node, name);
+                if (found != null) return found;
+            }
+            return null;
+        }
+
+        /// <summary>
+        /// Registers an element that the view names (the view loader calls this for each one).
+        /// </summary>
+        internal void RegisterElement(string name, object element)
+        {
+            if (!string.IsNullOrEmpty(name)) namedElements[name] = element;
+            IControl control = element as IControl;
+            if (control != null && !controls.Contains(control)) controls.Add(control);
+            IFormInject inject = element as IFormInject;
+            if (inject != null) inject.SetForm(this);
+            IServerContextControl serverContextControl = element as IServerContextControl;
+            if (serverContextControl != null && !string.IsNullOrEmpty(name)) ServerContextControls[name] = serverContextControl;
+        }
+
+        /// <summary>
+        /// A new control of the form, not yet placed in its layout.
+        /// </summary>
+        public T CreateControl<T>() where T : new()
+        {
+            T control = new T();
+            IFormInject inject = control as IFormInject;
+            if (inject != null) inject.SetForm(this);
+            return control;
+        }
+
+        /// <summary>
+        /// Loads the form's server context again and runs the action's refresh.
+        /// </summary>
+        public void Refresh()
+        {
+            DoRefresh();
+        }
+
+        protected virtual void DoRefresh()
+        {
+            if (Action != null) Action.Refresh();
+        }
+
+        /// <summary>
+        /// The form's OK: raises Ok, and closes the form unless a handler cancelled it.
+        /// </summary>
+        public void DoOk()
+        {
+            CancelEventArgs e = new CancelEventArgs();
+            EventHandler<CancelEventArgs> handler = Ok;
+            if (handler != null) handler(this, e);
+            if (!e.Cancel) Close(true);
+        }
+
+        public void Close()
+        {
+            Close(false);
+        }
+
+        /// <summary>
+        /// Closes the form; Closing may keep it open, unless force is set.
+        /// </summary>
+        public void Close(bool force)
+        {
+            if (closed) return;
+            if (!force)
+            {
+                CancelEventArgs e = new CancelEventArgs();
+                EventHandler<CancelEventArgs> closing = Closing;
+                if (closing != null) closing(this, e);
+                if (e.Cancel) return;
+            }
+            closed = true;
+            Action host = closeHost;
+            closeHost = null;
+            if (host != null) host();
+            EventHandler handler = Closed;
+            if (handler != null) handler(this, EventArgs.Empty);
+            foreach (IControl control in controls)
+            {
+                IDisposable disposable = control as IDisposable;
+                if (disposable != null) disposable.Dispose();
+            }
+            OnDisposed();
+        }
+
+        /// <summary>
+        /// Shows the form where its action puts it; close takes it away again.
+        /// </summary>
+        internal void SetHost(Action close)
+        {
+            closed = false;
+            closeHost = close;
+        }
+
+        internal void SetServerContext(IHashObject data)
+        {
+            serverContext = data ?? new HashObject();
+        }
+
+        internal void RaiseLoading()
+        {
+            EventHandler handler = Loading;
+            if (handler != null) handler(this, EventArgs.Empty);
+        }
+
+        internal void RaiseLoaded()
+        {
+            EventHandler handler = Loaded;
+            if (handler != null) handler(this, EventArgs.Empty);
+        }
+
+        /// <summary>
+        /// The controls whose data the page service gives under their name when the form loads.
+        /// </summary>
+        internal readonly Dictionary<string, IServerContextControl> ServerContextControls = new Dictionary<string, IServerContextControl>();
     }
 }

@@ -12,6 +12,19 @@ namespace Galbenia.Windows.Controls
         public static readonly DependencyProperty FormActionNameProperty =
             DependencyProperty.RegisterAttached("FormActionName", typeof(string), typeof(MDIPanel), null);
 
+        /// <summary>
+        /// The page area among the elements of the main form.
+        /// </summary>
+        internal static MDIPanel Find(DependencyObject parent)
+        {
+            foreach (object child in LogicalTreeHelper.GetChildren(parent))
+            {
+                MDIPanel panel = child as MDIPanel ?? (child is DependencyObject ? Find((DependencyObject)child) : null);
+                if (panel != null) return panel;
+            }
+            return null;
+        }
+
         public static string GetFormActionName(Form form)
         {
             return (string)form.GetValue(FormActionNameProperty);

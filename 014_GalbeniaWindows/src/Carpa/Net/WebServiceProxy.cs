@@ -223,5 +223,13 @@ namespace Carpa.Net
             : base(servicePath)
         {
         }
+
+        /// <summary>
+        /// The page service's _GetServerContextData: the values a form receives when it loads.
+        /// </summary>
+        internal void GetServerContextData(string formId, IHashObject clientInfo, WebServiceSucceedEventHandler<IHashObject> onSuccess)
+        {
+            Invoke("_GetServerContextData", new HashObject(new[] { "formId", "clientInfo" }, formId, clientInfo), onSuccess);
+        }
     }
 }

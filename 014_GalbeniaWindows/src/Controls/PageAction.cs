@@ -1,0 +1,267 @@
+using System;
+using System.Windows;
+using System.Windows.Controls.Primitives;
+using Carpa.Collections;
+using Carpa.Net;
+using Galbenia.Windows.Common;
+
+namespace Galbenia.Windows.Controls
+{
+    /// <summary>
+    /// The action of a page: creates its form (CreateForm), gives the form to it (SetForm, where the
+    /// form's InitializeAction binds the controls' events), loads the form's server context from the
+    /// page service, runs Initialize and shows the form: in the main window's page area
+    /// (ExecuteMDI) or as a modal dialog (ExecuteModal).
+    /// </summary>
+    public abstract class PageAction : IPageAction
+    {
+        Form form;
+        IHashObject pageParams;
+
+        protected PageAction()
+        {
+        }
+
+        protected PageAction(Form form)
+        {
+            SetForm(form);
+        }
+
+        public string ActionName { get; set; }
+
+        public ActionExecuteParam ExecuteParam { get; set; }
+
+        /// <summary>
+        /// The parameters the page is opened with; the form shares them.
+        /// </summary>
+        public IHashObject PageParams
+        {
+            get { return pageParams ?? (pageParams = new HashObject()); }
+            set { pageParams = value; }
+        }
+
+        /// <summary>
+        /// The action's form, created on first use.
+        /// </summary>
+        public Form Form
+        {
+            get
+            {
+                if (form == null) SetForm(DoCreateForm());
+                return form;
+            }
+        }
+
+        /// <summary>
+        /// The values that the page service gave the form.
+        /// </summary>
+        public IHashObject ServerContext
+        {
+            get { return Form.ServerContext; }
+        }
+
+        /// <summary>
+        /// The page service proxy whose _GetServerContextData loads the form; null for a page with
+        /// no service.
+        /// </summary>
+        internal abstract PageServiceProxy PageService { get; }
+
+        internal abstract Form DoCreateForm();
+
+        /// <summary>
+        /// Gives the form to the action: the form's designer part binds its events to it.
+        /// </summary>
+        protected virtual void SetForm(Form form)
+        {
+            if (form == null) throw new ArgumentNullException("form");
+            this.form = form;
+            if (pageParams == null) pageParams = form.PageParams;
+            form.Action = this;
+            form.InitializeAction();
+        }
+
+        /// <summary>
+        /// Runs once the form has its server context, before it shows.
+        /// </summary>
+        public virtual void Initialize()
+        {
+        }
+
+        /// <summary>
+        /// Shows the form in the page area of the main window.
+        /// </summary>
+        public void Execute()
+        {
+            ExecuteMDI();
+        }
+
+        public void ExecuteMDI()
+        {
+            Load(ShowInPageArea);
+        }
+
+        public void ExecuteModal()
+        {
+            ExecuteModal(null);
+        }
+
+        /// <summary>
+        /// Shows the form as a modal dialog over the application; owner is the form it is opened
+        /// from.
+        /// </summary>
+        public void ExecuteModal(Form owner)
+        {
+            Form.IsModal = true;
+            Load(ShowModal);
+        }
+
+        /// <summary>
+        /// Loads the form's server context again and rebinds its data.
+        /// </summary>
+        public virtual void Refresh()
+        {
+            LoadServerContext(delegate { });
+        }
+
+        void Load(Action show)
+        {
+            Form form = Form;
+            form.RaiseLoading();
+            LoadServerContext(delegate
+            {
+                Initialize();
+                form.Initialize();
+                show();
+                form.RaiseLoaded();
+            });
+        }
+
+        /// <summary>
+        /// Calls the page service's _GetServerContextData with the page parameters and what each
+        /// control that takes server data asks for, and hands each control its value.
+        /// </summary>
+        void LoadServerContext(Action loaded)
+        {
+            PageServiceProxy service = PageService;
+            if (service == null)
+            {
+                loaded();
+                return;
+            }
+            Form form = Form;
+            IHashObject clientInfo = new HashObject();
+            clientInfo["__Params"] = PageParams;
+            foreach (var pair in form.ServerContextControls)
+            {
+                clientInfo[pair.Key] = pair.Value.RequireClientInfo() ?? new HashObject();
+            }
+            service.GetServerContextData(form.FormId, clientInfo, delegate(IHashObject data)
+            {
+                form.SetServerContext(data);
+                foreach (var pair in form.ServerContextControls)
+                {
+                    if (form.ServerContext.ContainsKey(pair.Key)) pair.Value.SetServerContextValue(form.ServerContext[pair.Key]);
+                }
+                loaded();
+            });
+        }
+
+        void ShowInPageArea()
+        {
+            Form form = Form;
+            MDIPanel panel = PageManager.MainForm == null ? null : MDIPanel.Find(PageManager.MainForm);
+            if (panel == null)
+            {
+                PageManager.Navigate(form);
+                return;
+            }
+            panel.Children.Add(form);
+            form.SetHost(delegate { panel.Children.Remove(form); });
+        }
+
+        void ShowModal()
+        {
+            Form form = Form;
+            Popup popup = new Popup { Child = form, Placement = PlacementMode.Center, StaysOpen = true };
+            UIUtils.ShowOverlay();
+            popup.IsOpen = true;
+            form.SetHost(delegate
+            {
+                popup.IsOpen = false;
+                popup.Child = null;
+                UIUtils.HideOverlay();
+            });
+        }
+    }
+
+    /// <summary>
+    /// The action of a page whose form is TForm.
+    /// </summary>
+    public abstract class PageAction<TForm> : PageAction where TForm : Form
+    {
+        protected PageAction()
+        {
+        }
+
+        protected PageAction(TForm form)
+            : base(form)
+        {
+        }
+
+        public new TForm Form
+        {
+            get { return (TForm)base.Form; }
+        }
+
+        /// <summary>
+        /// Creates the form, mostly from its view: GamlReader.LoadForm&lt;TForm&gt;("Folder/Page.gaml").
+        /// Without an override the form's own constructor builds it.
+        /// </summary>
+        protected virtual TForm CreateForm()
+        {
+            return Activator.CreateInstance<TForm>();
+        }
+
+        internal override Form DoCreateForm()
+        {
+            return CreateForm();
+        }
+
+        internal override PageServiceProxy PageService
+        {
+            get { return null; }
+        }
+    }
+
+    /// <summary>
+    /// The action of a page whose form is TForm and whose page service is called through TProxy.
+    /// </summary>
+    public abstract class PageAction<TForm, TProxy> : PageAction<TForm>
+        where TForm : Form
+        where TProxy : PageServiceProxy, new()
+    {
+        TProxy service;
+
+        protected PageAction()
+        {
+        }
+
+        protected PageAction(TForm form)
+            : base(form)
+        {
+        }
+
+        /// <summary>
+        /// The page service of the page.
+        /// </summary>
+        public TProxy Service
+        {
+            get { return service ?? (service = new TProxy()); }
+        }
+
+        internal override PageServiceProxy PageService
+        {
+            get { return Service; }
+        }
+    }
+}
