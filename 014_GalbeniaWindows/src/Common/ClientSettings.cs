@@ -9,5 +9,20 @@ namespace Galbenia.Windows.Common
         /// Downloads of configuration and plugins show no progress display.
         /// </summary>
         public static bool NoTipsForDownload { get; set; }
+
+        /// <summary>
+        /// Decides whether a control that names editions (VersionTag) or a module (ModuleTag) shows.
+        /// </summary>
+        internal static IVersionPermitProvider VersionPermitProvider { get; private set; }
+
+        public static void RegisterVersionPermitProvider(IVersionPermitProvider provider)
+        {
+            VersionPermitProvider = provider;
+        }
+    }
+
+    public interface IVersionPermitProvider
+    {
+        bool GetVisible(object sender, string versionTag, string moduleTag);
     }
 }

@@ -8,6 +8,7 @@ using System.Windows.Controls;
 using System.Xml.Linq;
 using Carpa.Collections;
 using Galbenia.Web.Script.Proxy;
+using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 
 namespace Galbenia.Windows.Gaml
@@ -32,7 +33,15 @@ namespace Galbenia.Windows.Gaml
         /// </summary>
         public static T LoadForm<T>(string url) where T : Form
         {
-            Assembly assembly = PageManager.DefaultAssembly ?? typeof(T).Assembly;
+            T form = Activator.CreateInstance<T>();
+            // A form whose constructor built its view (PageForm, .xaml) keeps it.
+            if (form.Content == null) LoadFormView(form, url);
+            return form;
+        }
+
+        internal static void LoadFormView(Form form, string url)
+        {
+            Assembly assembly = PageManager.DefaultAssembly ?? form.GetType().Assembly;
             string key = assembly.GetName().Name + "|" + url;
             string text;
             if (!views.TryGetValue(key, out text))
@@ -41,9 +50,7 @@ namespace Galbenia.Windows.Gaml
                 text = service.GetResourceText(assembly.GetName().Name, url);
                 views[key] = text;
             }
-            T form = Activator.CreateInstance<T>();
             Load(form, text, url);
-            return form;
         }
 
         /// <summary>
@@ -99,7 +106,14 @@ namespace Galbenia.Windows.Gaml
                 if (!tag.IsUIObjectContainer) throw new InvalidOperationException(string.Format("视图“{0}”中的标签“{1}”不能包含控件", viewName, Describe(element)));
                 AddChild(control, TagLibrary.GetContentProperty(tag.Type), Create(form, child, viewName));
             }
-            if (name != null || control is IControl) form.RegisterElement(name, control);
+            IControl iControl = control as IControl;
+            IVersionPermitProvider permit = ClientSettings.VersionPermitProvider;
+            string versionTag = (string)element.Attribute("VersionTag"), moduleTag = (string)element.Attribute("ModuleTag");
+            if (iControl != null && permit != null && (versionTag != null || moduleTag != null) && !permit.GetVisible(control, versionTag, moduleTag))
+            {
+                iControl.IsVisible = false;
+            }
+            if (name != null || iControl != null) form.RegisterElement(name, control);
             if (name != null && tag.ServerContextPropName != null && !(control is IServerContextControl))
             {
                 form.ServerContextControls[name] = new PropertyBinding(control, tag.Type.GetProperty(tag.ServerContextPropName));
@@ -126,6 +140,8 @@ namespace Galbenia.Windows.Gaml
                 if (attribute.IsNamespaceDeclaration) continue;
                 string propName = attribute.Name.LocalName;
                 PropertyInfo prop = control.GetType().GetProperty(propName);
+                // The edition and module tags are the reader's (ClientSettings.RegisterVersionPermitProvider).
+                if (prop == null && (propName == "VersionTag" || propName == "ModuleTag")) continue;
                 if (prop == null) throw new InvalidOperationException(string.Format("视图“{0}”中“{1}”没有属性“{2}”", viewName, Describe(element), propName));
                 object value = GamlUtils.ConvertPropValue(attribute.Value, propName, prop.PropertyType);
                 GamlUtils.SetControlProp(control, prop, propName, value);
