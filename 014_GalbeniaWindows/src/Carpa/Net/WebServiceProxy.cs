@@ -156,7 +156,7 @@ namespace Carpa.Net
 
         static WebClient CreateClient()
         {
-            WebClient client = new WebClient();
+            WebClient client = new SessionWebClient();
             client.Encoding = Encoding.UTF8;
             client.Headers[HttpRequestHeader.ContentType] = JsonContentType;
             return client;
@@ -215,6 +215,23 @@ namespace Carpa.Net
     }
 
     /// <summary>
+    /// Every call carries the cookies the server set (its session), as the browser that hosted
+    /// the client did.
+    /// </summary>
+    sealed class SessionWebClient : WebClient
+    {
+        static readonly CookieContainer cookies = new CookieContainer();
+
+        protected override WebRequest GetWebRequest(Uri address)
+        {
+            WebRequest request = base.GetWebRequest(address);
+            HttpWebRequest httpRequest = request as HttpWebRequest;
+            if (httpRequest != null) httpRequest.CookieContainer = cookies;
+            return request;
+        }
+    }
+
+    /// <summary>
     /// The proxy of one server page service.
     /// </summary>
     public class PageServiceProxy : WebServiceProxy
@@ -222,6 +239,14 @@ namespace Carpa.Net
         public PageServiceProxy(string servicePath)
             : base(servicePath)
         {
+        }
+
+        /// <summary>
+        /// The page service's _GetServerContextData: the values a form receives when it loads.
+        /// </summary>
+        internal void GetServerContextData(string formId, IHashObject clientInfo, WebServiceSucceedEventHandler<IHashObject> onSuccess)
+        {
+            Invoke("_GetServerContextData", new HashObject(new[] { "formId", "clientInfo" }, formId, clientInfo), onSuccess);
         }
     }
 }
