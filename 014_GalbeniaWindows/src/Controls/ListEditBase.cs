@@ -1,0 +1,116 @@
+using System;
+using System.Collections;
+using System.Collections.Specialized;
+using Carpa.Collections;
+
+namespace Galbenia.Windows.Controls
+{
+    /// <summary>
+    /// An editor that picks from Items: given directly, as ListItems text ("1:text;2:text") or bound
+    /// from DataSource rows by DataTextField and DataValueField. ListItemRendering lets a handler
+    /// change each item's text as it is made.
+    /// </summary>
+    public abstract class ListEditBase : EditBase
+    {
+        readonly ListItemCollection items = new ListItemCollection();
+        IEnumerable dataSource;
+        string listItems;
+
+        protected ListEditBase()
+        {
+            items.CollectionChanged += delegate(object sender, NotifyCollectionChangedEventArgs e) { OnItemsChanged(); };
+        }
+
+        public ListItemCollection Items
+        {
+            get { return items; }
+        }
+
+        public int ItemCount
+        {
+            get { return items.Count; }
+        }
+
+        public string DataTextField { get; set; }
+
+        public string DataValueField { get; set; }
+
+        /// <summary>
+        /// The choices as text: "value:text" pairs separated by semicolons (or commas); an entry
+        /// without a colon is both value and text.
+        /// </summary>
+        public string ListItems
+        {
+            get { return listItems; }
+            set
+            {
+                listItems = value;
+                items.Clear();
+                if (string.IsNullOrEmpty(value)) return;
+                foreach (string entry in value.Split(new[] { ';', ',' }, StringSplitOptions.RemoveEmptyEntries))
+                {
+                    int colon = entry.IndexOf(':');
+                    string itemValue = colon < 0 ? entry : entry.Substring(0, colon);
+                    string text = colon < 0 ? entry : entry.Substring(colon + 1);
+                    items.Add(RenderItem(new ListItem { Value = itemValue.Trim(), Text = text.Trim() }));
+                }
+            }
+        }
+
+        /// <summary>
+        /// The rows the items are made from (IHashObject rows, read by DataTextField and
+        /// DataValueField).
+        /// </summary>
+        public IEnumerable DataSource
+        {
+            get { return dataSource; }
+            set
+            {
+                dataSource = value;
+                items.Clear();
+                if (value == null) return;
+                foreach (object row in value)
+                {
+                    items.Add(RenderItem(new ListItem { Text = Convert.ToString(Field(row, DataTextField ?? "text")), Value = Field(row, DataValueField ?? "value"), Data = row }));
+                }
+            }
+        }
+
+        public bool ShowBorder { get; set; }
+
+        public event EventHandler<ListItemRenderingEventArgs> ListItemRendering;
+
+        static object Field(object row, string field)
+        {
+            IHashObject data = row as IHashObject;
+            if (data != null) return data.ContainsKey(field) ? data[field] : null;
+            IDictionary dictionary = row as IDictionary;
+            if (dictionary != null) return dictionary[field];
+            return row;
+        }
+
+        ListItem RenderItem(ListItem item)
+        {
+            EventHandler<ListItemRenderingEventArgs> handler = ListItemRendering;
+            if (handler == null) return item;
+            ListItemRenderingEventArgs e = new ListItemRenderingEventArgs(item.Data, item.Value, item.Text);
+            handler(this, e);
+            item.Text = e.Text;
+            return item;
+        }
+
+        protected virtual void OnItemsChanged()
+        {
+        }
+
+        /// <summary>
+        /// Whether two item values are the same; values from data ("1") and code (1) compare by text.
+        /// </summary>
+        public static bool SameValue(object a, object b)
+        {
+            if (Equals(a, b)) return true;
+            if (a == null || b == null) return false;
+            return string.Equals(Convert.ToString(a), Convert.ToString(b), StringComparison.OrdinalIgnoreCase);
+        }
+    }
+}

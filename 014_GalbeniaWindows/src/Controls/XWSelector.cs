@@ -1,0 +1,125 @@
+using System;
+
+namespace Galbenia.Windows.Controls
+{
+    /// <summary>
+    /// The behaviour of a selector editor's base-data type, registered in XWSelectorManager under
+    /// the type's name: each XWSelectorEdit of that type (or the edit of an XWSelectorColumn's
+    /// cells) gets its own instance, which it calls when the button is clicked (DoButtonClick:
+    /// the page and its parameters), on Enter (DoEnterPress: a typed value may be found without
+    /// the page), when the page is confirmed (DoSelectorSelected: takes the picked data) and after
+    /// the edit binds its data.
+    /// </summary>
+    public class XWSelector
+    {
+        bool initialized;
+
+        /// <summary>
+        /// The edit the selector serves.
+        /// </summary>
+        public XWSelectorEdit OwningEdit { get; private set; }
+
+        /// <summary>
+        /// The grid column whose cell the edit serves, or null on a form.
+        /// </summary>
+        public XWSelectorColumn OwningColumn { get; private set; }
+
+        /// <summary>
+        /// The page opened when the edit names none.
+        /// </summary>
+        protected string DefaultSelectorPage { get; set; }
+
+        /// <summary>
+        /// The edit moves the focus on once a value is picked.
+        /// </summary>
+        protected bool DefaultAutoFocusNext { get; set; }
+
+        internal bool DefaultAutoFocusNextValue
+        {
+            get { return DefaultAutoFocusNext; }
+        }
+
+        internal void Attach(XWSelectorEdit edit, XWSelectorColumn column)
+        {
+            OwningEdit = edit;
+            OwningColumn = column;
+            if (initialized) return;
+            initialized = true;
+            Initialize();
+        }
+
+        /// <summary>
+        /// Runs once, when the selector is given its edit.
+        /// </summary>
+        protected virtual void Initialize()
+        {
+        }
+
+        /// <summary>
+        /// Before the selector page opens: the edit opens DefaultSelectorPage unless it names one.
+        /// </summary>
+        protected virtual void DoButtonClick()
+        {
+            if (string.IsNullOrEmpty(OwningEdit.SelectorPage)) OwningEdit.SelectorPage = DefaultSelectorPage;
+        }
+
+        /// <summary>
+        /// On Enter in the edit; setting e.Cancel keeps the selector page closed.
+        /// </summary>
+        protected virtual void DoEnterPress(EnterPressEventArgs e)
+        {
+        }
+
+        /// <summary>
+        /// The selector page was confirmed; returns the data taken from it.
+        /// </summary>
+        protected virtual object DoSelectorSelected(SelectorSelectedEventArgs e)
+        {
+            return null;
+        }
+
+        /// <summary>
+        /// The edit has taken its value from the form's data.
+        /// </summary>
+        protected virtual void DoAfterDataBind()
+        {
+        }
+
+        /// <summary>
+        /// Shows a picked value in the edit: its key and its name.
+        /// </summary>
+        protected void SetSelectorEdit(XWSelectorEdit edit, object value, string text)
+        {
+            edit.Text = text ?? string.Empty;
+            edit.Value = value;
+        }
+
+        /// <summary>
+        /// Raises the edit's SelectorNotify.
+        /// </summary>
+        protected void RaiseSelectorNotify(EventArgs e)
+        {
+            if (OwningEdit != null) OwningEdit.RaiseSelectorNotify(e);
+        }
+
+        internal void ButtonClick()
+        {
+            DoButtonClick();
+        }
+
+        internal void EnterPress(EnterPressEventArgs e)
+        {
+            DoEnterPress(e);
+        }
+
+        internal object SelectorSelected(SelectorSelectedEventArgs e)
+        {
+            return DoSelectorSelected(e);
+        }
+
+        internal void AfterDataBind()
+        {
+            DoAfterDataBind();
+        }
+    }
+}

@@ -1,0 +1,97 @@
+using Carpa.Collections;
+using Galbenia.Windows.Controls;
+using GraspControls.Tc;
+
+namespace GraspControls
+{
+    /// <summary>
+    /// The kind of editor a dynamic field shows.
+    /// </summary>
+    public enum GraspEditKind
+    {
+        NormalEdit,
+        SelectorEdit,
+        NumberEdit,
+        DateEdit,
+    }
+
+    /// <summary>
+    /// The selector editor of the bill screens: its selector mode (Mode, or ModeName looked up by
+    /// the selector) says what the page lists; in a grid (IsGrid) the column's settings are copied
+    /// onto it before each use.
+    /// </summary>
+    public class GraspXWSelectorEdit : XWSelectorEdit
+    {
+        public SelectorMode Mode { get; set; }
+
+        public string ModeName { get; set; }
+
+        /// <summary>
+        /// The edit serves a grid cell.
+        /// </summary>
+        public bool IsGrid { get; set; }
+
+        public int Subjecttype { get; set; }
+
+        public string SelfBtID { get; set; }
+
+        public string ListType { get; set; }
+
+        public int SearchType { get; set; }
+
+        public string BaseUnit { get; set; }
+
+        public string ProcName { get; set; }
+
+        public object EnterPressData { get; set; }
+
+        public string removeType { get; set; }
+
+        public string sztypeid { get; set; }
+
+        /// <summary>
+        /// Only picking sets the value; typed text only filters.
+        /// </summary>
+        public bool IsSelectOnly { get; set; }
+    }
+
+    public class GraspTextEdit : TextEdit
+    {
+    }
+
+    public class GraspDateEdit : DateEdit
+    {
+    }
+
+    public class GraspMemoEdit : MemoEdit
+    {
+    }
+
+    public class GraspDropDownEdit : DropDownEdit
+    {
+    }
+
+    public class GraspNumberEdit : NumberEdit
+    {
+    }
+
+    public class GraspLabel : Label
+    {
+    }
+
+    public class GraspTimeEdit : TimeEdit
+    {
+    }
+
+    public class GraspSpinEdit : SpinEdit
+    {
+    }
+
+    public class GraspRadioButtonList : RadioButtonList
+    {
+    }
+
+    public class CalmebexXWSelectorEdit : XWSelectorEdit
+    {
+    }
+}
