@@ -47,6 +47,16 @@ namespace Galbenia.Windows.Controls
         /// </summary>
         public string GlyphUrl { get; set; }
 
+        /// <summary>
+        /// The text shown instead of the value, where one is given.
+        /// </summary>
+        public string ReplaceText { get; set; }
+
+        protected override string FormatValue(object value)
+        {
+            return string.IsNullOrEmpty(ReplaceText) ? base.FormatValue(value) : ReplaceText;
+        }
+
         public override bool CanFocus
         {
             get { return false; }

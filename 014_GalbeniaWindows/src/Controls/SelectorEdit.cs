@@ -38,6 +38,15 @@ namespace Galbenia.Windows.Controls
         public bool AutoFocusNext { get; set; }
 
         /// <summary>
+        /// The value can only be picked: the user cannot type into the editor.
+        /// </summary>
+        public bool IsSelectOnly
+        {
+            get { return TextBox.IsReadOnly && !IsReadOnly; }
+            set { TextBox.IsReadOnly = value || IsReadOnly; }
+        }
+
+        /// <summary>
         /// Raised before the selector page opens; a handler may change its parameters or cancel it.
         /// </summary>
         public event EventHandler<SelectorInitEventArgs> SelectorInit;

@@ -85,6 +85,11 @@ namespace Galbenia.Windows.Controls
         }
 
         public SelectorEdit Edit { get; private set; }
+
+        /// <summary>
+        /// Keeps the selector page closed.
+        /// </summary>
+        public bool Cancel { get; set; }
     }
 
     /// <summary>

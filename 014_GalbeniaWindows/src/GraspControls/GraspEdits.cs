@@ -48,11 +48,6 @@ namespace GraspControls
         public string removeType { get; set; }
 
         public string sztypeid { get; set; }
-
-        /// <summary>
-        /// Only picking sets the value; typed text only filters.
-        /// </summary>
-        public bool IsSelectOnly { get; set; }
     }
 
     public class GraspTextEdit : TextEdit
