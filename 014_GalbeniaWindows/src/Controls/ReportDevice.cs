@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Windows.Browser;
-using Galbenia.Web.Ajax;
 using Galbenia.Web.Script;
 
 namespace Galbenia.Windows.Controls
@@ -30,9 +28,7 @@ namespace Galbenia.Windows.Controls
         public void PosPrint(string reportName, bool isDesign, int copies)
         {
             var data = tables.Select(t => new HashObject(new[] { "index", "names", "rows" }, t.Key, t.Value.Key, Rows(t.Value.Key.Length, t.Value.Value))).ToList();
-            string json = JavaScriptSerializer.CreateInstance().Serialize(data);
-            HtmlPage.Window.Eval(string.Format("document.getElementById('PosPrint').{0}({1}, {2}, {3})",
-                isDesign ? "Design" : "Print", JavaScriptSerializer.CreateInstance().Serialize(reportName), json, copies));
+            PageObject.Call(Controls.PosPrint.ElementId, isDesign ? "Design" : "Print", reportName, data, copies);
         }
 
         static List<string[]> Rows(int width, string[] values)
