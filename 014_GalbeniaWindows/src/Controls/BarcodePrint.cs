@@ -8,7 +8,7 @@ namespace Galbenia.Windows.Controls
     /// The barcode label printer of the hosting page: WriteData gives the label fields, their
     /// widths and the values (label after label); Print prints them with the printer control.
     /// </summary>
-    public class BarcodePrint : FrameworkElement
+    public class BarcodePrint : Control
     {
         const string ElementId = "BarcodePrint";
         string[] columns = new string[0];

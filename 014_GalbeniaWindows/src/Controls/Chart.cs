@@ -17,7 +17,7 @@ namespace Galbenia.Windows.Controls
     /// chosen. Refresh builds the series again (with new query parameters); clicking a point
     /// raises DataPointsSelected with the Visifire DataPoint as the sender.
     /// </summary>
-    public class Chart : ContentControl
+    public class Chart : Control
     {
         readonly Visifire.Charts.Chart chart = new Visifire.Charts.Chart();
         readonly List<double> totalYValue = new List<double>();

@@ -7,14 +7,14 @@ namespace Galbenia.Windows.Controls
     /// <summary>
     /// A key of a form: once the control is on a form, pressing its Shortcut there raises Execute.
     /// </summary>
-    public class Hotkey : FrameworkElement
+    public class Hotkey : Control
     {
-        Form form;
+        Form attachedTo;
 
         public Hotkey()
         {
             Visibility = Visibility.Collapsed;
-            Loaded += delegate { Attach(ShortcutKeys.FindForm(this)); };
+            Loaded += delegate { Attach(Form); };
             Unloaded += delegate { Attach(null); };
         }
 
@@ -24,9 +24,9 @@ namespace Galbenia.Windows.Controls
 
         void Attach(Form newForm)
         {
-            if (form != null) form.PreviewKeyDown -= FormKeyDown;
-            form = newForm;
-            if (form != null) form.PreviewKeyDown += FormKeyDown;
+            if (attachedTo != null) attachedTo.PreviewKeyDown -= FormKeyDown;
+            attachedTo = newForm;
+            if (attachedTo != null) attachedTo.PreviewKeyDown += FormKeyDown;
         }
 
         void FormKeyDown(object sender, KeyEventArgs e)

@@ -6,7 +6,7 @@ namespace Galbenia.Windows.Controls
     /// <summary>
     /// Plays the sound or video at Url (a bill's error sound, a notice) when Play is called.
     /// </summary>
-    public class MediaPlayer : ContentControl
+    public class MediaPlayer : Control
     {
         readonly MediaElement media = new MediaElement { LoadedBehavior = MediaState.Manual, UnloadedBehavior = MediaState.Stop };
 

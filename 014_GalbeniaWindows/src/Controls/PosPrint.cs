@@ -6,7 +6,7 @@ namespace Galbenia.Windows.Controls
     /// The POS devices of the hosting page (receipt printer, cash box, customer display), reached
     /// through the page's POS control.
     /// </summary>
-    public class PosPrint : FrameworkElement
+    public class PosPrint : Control
     {
         internal const string ElementId = "PosPrint";
 

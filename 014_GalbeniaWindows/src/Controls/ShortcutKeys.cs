@@ -1,7 +1,5 @@
 using System;
-using System.Windows;
 using System.Windows.Input;
-using System.Windows.Media;
 
 namespace Galbenia.Windows.Controls
 {
@@ -37,18 +35,6 @@ namespace Galbenia.Windows.Controls
             if (name.Length == 1 && char.IsDigit(name[0])) name = "D" + name;
             Key key;
             return Enum.TryParse(name, out key) ? key : Key.None;
-        }
-
-        /// <summary>The form that holds element; null when it is on none.</summary>
-        public static Form FindForm(DependencyObject element)
-        {
-            while (element != null && !(element is Form))
-            {
-                DependencyObject parent = LogicalTreeHelper.GetParent(element);
-                if (parent == null && (element is Visual || element is System.Windows.Media.Media3D.Visual3D)) parent = VisualTreeHelper.GetParent(element);
-                element = parent;
-            }
-            return (Form)element;
         }
     }
 }

@@ -9,7 +9,7 @@ namespace Galbenia.Windows.Controls
     /// Shows the web page at Url inside a form, with or without a frame border; with
     /// IsCloseInEsc, Esc closes the form's window.
     /// </summary>
-    public class WebBrowser : ContentControl
+    public class WebBrowser : Control
     {
         readonly System.Windows.Controls.WebBrowser browser = new System.Windows.Controls.WebBrowser();
         readonly Border border;
