@@ -18,6 +18,14 @@ namespace Galbenia.Windows
         public Application()
         {
             App = this;
+            // An operation ended by AbortException (UIUtils.CheckError, ...) tells the user why and
+            // leaves the application running.
+            DispatcherUnhandledException += delegate(object sender, System.Windows.Threading.DispatcherUnhandledExceptionEventArgs e)
+            {
+                if (!(e.Exception is AbortException)) return;
+                e.Handled = true;
+                if (!string.IsNullOrEmpty(e.Exception.Message)) Galbenia.Windows.Common.MessageBox.Show(e.Exception.Message);
+            };
             Startup += delegate(object sender, StartupEventArgs e)
             {
                 if (e.Args.Length > 0) LoadInitParams(e.Args[0]);

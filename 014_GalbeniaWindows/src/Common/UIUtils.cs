@@ -5,6 +5,7 @@ using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
 using System.Windows.Media;
 using System.Windows.Shapes;
+using Galbenia.Windows.Controls;
 
 namespace Galbenia.Windows.Common
 {
@@ -78,9 +79,51 @@ namespace Galbenia.Windows.Common
             return progressor;
         }
 
+        /// <summary>
+        /// Ends the operation with the message (String.Format of message and args) when condition
+        /// holds: the user sees it and nothing after the check runs.
+        /// </summary>
+        public static void CheckError(bool condition, string message, params object[] args)
+        {
+            if (condition) throw new AbortException(args.Length == 0 ? message : string.Format(message, args));
+        }
+
+        /// <summary>
+        /// As CheckError, for a warning rather than an error.
+        /// </summary>
+        public static void CheckAlert(bool condition, string message, params object[] args)
+        {
+            CheckError(condition, message, args);
+        }
+
+        /// <summary>
+        /// Asks OK or Cancel and waits for the answer; true for OK.
+        /// </summary>
+        public static bool Confirm(string message)
+        {
+            return System.Windows.MessageBox.Show(message, "确认", MessageBoxButton.OKCancel) == MessageBoxResult.OK;
+        }
+
+        public static void ShowMessage(string message)
+        {
+            MessageBox.Show(message);
+        }
+
+        /// <summary>
+        /// The form that element is placed on, kept in form once found.
+        /// </summary>
+        public static Galbenia.Windows.Controls.Form GetForm(DependencyObject element, ref Galbenia.Windows.Controls.Form form)
+        {
+            for (DependencyObject node = element; form == null && node != null; node = LogicalTreeHelper.GetParent(node) ?? (node is Visual ? VisualTreeHelper.GetParent(node) : null))
+            {
+                form = node as Galbenia.Windows.Controls.Form;
+            }
+            return form;
+        }
+
         public static void ShowException(string message)
         {
-            MessageBox.Show(message, "错误", MessageBoxButton.OK);
+            System.Windows.MessageBox.Show(message, "错误", MessageBoxButton.OK);
         }
 
         public static void LogException(Exception ex)

@@ -7,7 +7,11 @@ namespace Galbenia.Windows.Controls
     /// </summary>
     public class AbortException : Exception
     {
+        /// <summary>
+        /// Ends the operation quietly: the message is empty.
+        /// </summary>
         public AbortException()
+            : base(string.Empty)
         {
         }
 

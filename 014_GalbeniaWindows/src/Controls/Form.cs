@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.ComponentModel;
 using System.Windows;
 using System.Windows.Controls;
@@ -217,6 +218,7 @@ namespace Galbenia.Windows.Controls
         /// </summary>
         internal void RegisterElement(string name, object element)
         {
+            if (!Elements.Contains(element)) HookChange(element);
             if (!string.IsNullOrEmpty(name)) namedElements[name] = element;
             IControl control = element as IControl;
             if (control != null && !controls.Contains(control)) controls.Add(control);
@@ -258,7 +260,9 @@ namespace Galbenia.Windows.Controls
             CancelEventArgs e = new CancelEventArgs();
             EventHandler<CancelEventArgs> handler = Ok;
             if (handler != null) handler(this, e);
-            if (!e.Cancel) Close(true);
+            if (e.Cancel) return;
+            Close(true);
+            if (Action != null) Action.RaiseAfterResult();
         }
 
         public void Close()

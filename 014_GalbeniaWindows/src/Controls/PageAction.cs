@@ -1,9 +1,6 @@
 using System;
-using System.Windows;
-using System.Windows.Controls.Primitives;
 using Carpa.Collections;
 using Carpa.Net;
-using Galbenia.Windows.Common;
 
 namespace Galbenia.Windows.Controls
 {
@@ -97,7 +94,7 @@ namespace Galbenia.Windows.Controls
 
         public void ExecuteMDI()
         {
-            Load(ShowInPageArea);
+            Load(delegate { PageManager.ShowMDIForm(Form); });
         }
 
         public void ExecuteModal()
@@ -112,7 +109,43 @@ namespace Galbenia.Windows.Controls
         public void ExecuteModal(Form owner)
         {
             Form.IsModal = true;
-            Load(ShowModal);
+            Load(delegate { PageManager.ShowModal(Form); });
+        }
+
+        /// <summary>
+        /// Shows the form over the application, leaving the rest usable.
+        /// </summary>
+        public void ExecuteModaless()
+        {
+            Load(delegate { PageManager.ShowModeless(Form); });
+        }
+
+        /// <summary>
+        /// The action as T (null when it is no T).
+        /// </summary>
+        public T As<T>() where T : class
+        {
+            return this as T;
+        }
+
+        /// <summary>
+        /// The form's FormParams.
+        /// </summary>
+        public IHashObject FormParams
+        {
+            get { return Form.FormParams; }
+            set { Form.FormParams = value; }
+        }
+
+        /// <summary>
+        /// Raised when the form has given its result: its OK went through and it closed.
+        /// </summary>
+        public event EventHandler AfterResult;
+
+        internal void RaiseAfterResult()
+        {
+            EventHandler handler = AfterResult;
+            if (handler != null) handler(this, EventArgs.Empty);
         }
 
         /// <summary>
@@ -123,7 +156,7 @@ namespace Galbenia.Windows.Controls
             LoadServerContext(delegate { });
         }
 
-        void Load(Action show)
+        internal void Load(Action show)
         {
             Form form = Form;
             form.RaiseLoading();
@@ -163,33 +196,6 @@ namespace Galbenia.Windows.Controls
                     if (form.ServerContext.ContainsKey(pair.Key)) pair.Value.SetServerContextValue(form.ServerContext[pair.Key]);
                 }
                 loaded();
-            });
-        }
-
-        void ShowInPageArea()
-        {
-            Form form = Form;
-            MDIPanel panel = PageManager.MainForm == null ? null : MDIPanel.Find(PageManager.MainForm);
-            if (panel == null)
-            {
-                PageManager.Navigate(form);
-                return;
-            }
-            panel.Children.Add(form);
-            form.SetHost(delegate { panel.Children.Remove(form); });
-        }
-
-        void ShowModal()
-        {
-            Form form = Form;
-            Popup popup = new Popup { Child = form, Placement = PlacementMode.Center, StaysOpen = true };
-            UIUtils.ShowOverlay();
-            popup.IsOpen = true;
-            form.SetHost(delegate
-            {
-                popup.IsOpen = false;
-                popup.Child = null;
-                UIUtils.HideOverlay();
             });
         }
     }

@@ -50,6 +50,7 @@ namespace Galbenia.Windows.Gaml
                 text = service.GetResourceText(assembly.GetName().Name, url);
                 views[key] = text;
             }
+            form.Url = url;
             Load(form, text, url);
         }
 

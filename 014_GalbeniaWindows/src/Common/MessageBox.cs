@@ -1,0 +1,102 @@
+using System;
+using System.Windows;
+using System.Windows.Controls;
+using Galbenia.Windows.Controls;
+
+namespace Galbenia.Windows.Common
+{
+    public delegate void MessageBoxShowClosedHandler();
+
+    public delegate void MessageBoxConfirmClosedHandler(bool result);
+
+    public delegate void MessageBoxAskClosedHandler(int result);
+
+    /// <summary>
+    /// Messages to the user in a modal dialog over the application. The call returns at once; the
+    /// handler runs when the user has closed the dialog, with the answer.
+    /// </summary>
+    public static class MessageBox
+    {
+        public static void Show(string text)
+        {
+            Show(text, null);
+        }
+
+        public static void Show(string text, MessageBoxShowClosedHandler onClosed)
+        {
+            MessageDialog.Open(text, new[] { "确定" }, delegate(int result)
+            {
+                if (onClosed != null) onClosed();
+            });
+        }
+
+        /// <summary>
+        /// Asks OK or Cancel; the handler gets true for OK.
+        /// </summary>
+        public static void Confirm(string text, MessageBoxConfirmClosedHandler onClosed)
+        {
+            MessageDialog.Open(text, new[] { "确定", "取消" }, delegate(int result)
+            {
+                if (onClosed != null) onClosed(result == 0);
+            });
+        }
+
+        /// <summary>
+        /// Asks OK or Cancel; the handler runs only on OK.
+        /// </summary>
+        public static void ConfirmOk(string text, MessageBoxShowClosedHandler onOk)
+        {
+            Confirm(text, delegate(bool ok)
+            {
+                if (ok && onOk != null) onOk();
+            });
+        }
+
+        /// <summary>
+        /// Offers the buttons; the handler gets the index of the one chosen, -1 when the dialog
+        /// was closed without one.
+        /// </summary>
+        public static void Ask(string text, string[] buttons, MessageBoxAskClosedHandler onClosed)
+        {
+            MessageDialog.Open(text, buttons, delegate(int result)
+            {
+                if (onClosed != null) onClosed(result);
+            });
+        }
+
+        /// <summary>
+        /// The dialog: the text and a row of buttons; Escape closes it without an answer.
+        /// </summary>
+        sealed class MessageDialog : Form
+        {
+            int result = -1;
+
+            public static void Open(string text, string[] buttons, Action<int> closed)
+            {
+                MessageDialog dialog = new MessageDialog();
+                StackPanel row = new StackPanel { Orientation = Orientation.Horizontal, HorizontalAlignment = HorizontalAlignment.Right, Margin = new Thickness(0, 12, 0, 0) };
+                for (int i = 0; i < buttons.Length; i++)
+                {
+                    int index = i;
+                    System.Windows.Controls.Button button = new System.Windows.Controls.Button { Content = buttons[i], MinWidth = 72, Margin = new Thickness(6, 0, 0, 0), IsDefault = i == 0 };
+                    button.Click += delegate
+                    {
+                        dialog.result = index;
+                        dialog.Close(true);
+                    };
+                    row.Children.Add(button);
+                }
+                StackPanel panel = new StackPanel { Margin = new Thickness(16) };
+                panel.Children.Add(new TextBlock { Text = text, TextWrapping = TextWrapping.Wrap, MaxWidth = 480 });
+                panel.Children.Add(row);
+                dialog.Content = new Border { Child = panel, Background = System.Windows.Media.Brushes.White, BorderBrush = System.Windows.Media.Brushes.Gray, BorderThickness = new Thickness(1) };
+                dialog.KeyDown += delegate(object sender, System.Windows.Input.KeyEventArgs e)
+                {
+                    if (e.Key == System.Windows.Input.Key.Escape) dialog.Close(true);
+                };
+                dialog.Closed += delegate { closed(dialog.result); };
+                dialog.ShowModal();
+            }
+        }
+    }
+}
