@@ -96,7 +96,7 @@ namespace Galbenia.Windows.Controls
             });
         }
 
-        static Form Open(string url, IHashObject pageParams, IHashObject formParams, Action<Form> show)
+        internal static Form Open(string url, IHashObject pageParams, IHashObject formParams, Action<Form> show)
         {
             string path = url.StartsWith("~/", StringComparison.Ordinal) ? url.Substring(2) : url.TrimStart('/');
             Assembly assembly = DefaultAssembly ?? Assembly.GetEntryAssembly();
