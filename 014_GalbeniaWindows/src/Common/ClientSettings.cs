@@ -11,6 +11,16 @@ namespace Galbenia.Windows.Common
         public static bool NoTipsForDownload { get; set; }
 
         /// <summary>
+        /// The control that shows that the client waits, in place of the framework's own.
+        /// </summary>
+        public static IWaitingControl CustomWaitingControl { get; set; }
+
+        /// <summary>
+        /// Reports print at once when executed, rather than showing a preview first.
+        /// </summary>
+        public static bool PrintOnExecuteForReport { get; set; }
+
+        /// <summary>
         /// Decides whether a control that names editions (VersionTag) or a module (ModuleTag) shows.
         /// </summary>
         internal static IVersionPermitProvider VersionPermitProvider { get; private set; }

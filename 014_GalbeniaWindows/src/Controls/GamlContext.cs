@@ -7,6 +7,14 @@ namespace Galbenia.Windows.Controls
     /// </summary>
     public class GamlContext : HashObject
     {
+        /// <summary>
+        /// The variables of the server page that started the client.
+        /// </summary>
+        public static GamlContext ServerContext
+        {
+            get { return (GamlContext)Galbenia.Windows.Application.ServerContext; }
+        }
+
         public bool VariableExists(string name)
         {
             return ContainsKey(name);

@@ -1,0 +1,76 @@
+using System;
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Data;
+using Galbenia.Windows.Common;
+
+namespace Galbenia.Windows.Controls
+{
+    /// <summary>
+    /// Tabs over pages: each TabPage in Items shows under a tab with its Caption, the tab hidden
+    /// with its page; Selected is raised when another page comes to the front.
+    /// </summary>
+    public class PageControl : TabControl, IControl
+    {
+        Form form;
+
+        public PageControl()
+        {
+            SelectionChanged += delegate(object sender, SelectionChangedEventArgs e)
+            {
+                if (e.OriginalSource != this) return;
+                EventHandler handler = Selected;
+                if (handler != null) handler(this, EventArgs.Empty);
+            };
+        }
+
+        public event EventHandler Selected;
+
+        public int SelectedTabIndex
+        {
+            get { return SelectedIndex; }
+            set { SelectedIndex = value; }
+        }
+
+        public void SetSelectedTabIndex(int index)
+        {
+            SelectedIndex = index;
+        }
+
+        public TabPage SelectedTab
+        {
+            get { return SelectedItem as TabPage; }
+            set { SelectedItem = value; }
+        }
+
+        public TabPage GetTab(int index)
+        {
+            return (TabPage)Items[index];
+        }
+
+        protected override void PrepareContainerForItemOverride(DependencyObject element, object item)
+        {
+            base.PrepareContainerForItemOverride(element, item);
+            TabItem tab = element as TabItem;
+            if (tab == null || !(item is TabPage)) return;
+            tab.SetBinding(HeaderedContentControl.HeaderProperty, new Binding("Caption") { Source = item });
+            tab.SetBinding(VisibilityProperty, new Binding("Visibility") { Source = item });
+        }
+
+        public new bool IsVisible
+        {
+            get { return Visibility == Visibility.Visible; }
+            set { Visibility = value ? Visibility.Visible : Visibility.Collapsed; }
+        }
+
+        public bool CanFocus
+        {
+            get { return true; }
+        }
+
+        public Form Form
+        {
+            get { return UIUtils.GetForm(this, ref form); }
+        }
+    }
+}
