@@ -1,7 +1,12 @@
+using System;
 using System.Collections.Generic;
+using System.Collections.ObjectModel;
+using System.ComponentModel;
+using System.Globalization;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Data;
+using Carpa.Collections;
 
 namespace Galbenia.Windows.Controls
 {
@@ -37,22 +42,59 @@ namespace Galbenia.Windows.Controls
     }
 
     /// <summary>
-    /// A grid column bound to one field of the rows (each row a HashObject); a column with
-    /// Children is a band whose header spans them.
+    /// The order a column's rows are sorted by.
     /// </summary>
-    public class Column : DataGridTextColumn
+    public enum ColumnSortOrder
     {
-        readonly List<Column> children = new List<Column>();
+        None,
+        Ascending,
+        Descending,
+    }
+
+    /// <summary>
+    /// A column of the framework's grid, shown or hidden by IsVisible.
+    /// </summary>
+    public abstract class DataGridColumn : DataGridTextColumn
+    {
+        public bool IsVisible
+        {
+            get { return Visibility == Visibility.Visible; }
+            set { Visibility = value ? Visibility.Visible : Visibility.Collapsed; }
+        }
+    }
+
+    /// <summary>
+    /// A grid column bound to one field of the rows (each row a HashObject); a column with
+    /// Children is a band whose header spans them. A cell shows the field's value as the column
+    /// formats it, ReplaceText in its place, or what GetDisplayText handlers make of it; an edit
+    /// of the cell raises Change.
+    /// </summary>
+    public class Column : DataGridColumn
+    {
+        readonly ColumnChildren children;
         string dataField;
 
         public Column()
         {
+            children = new ColumnChildren(this);
             IsEnabled = true;
             DesignVisible = true;
             AllowHide = true;
+            AllowSummary = true;
+            IsTabStop = true;
+            Binding = new Binding { Mode = BindingMode.OneWay, Converter = new CellTextConverter(this) };
         }
 
         public string ColumnName { get; set; }
+
+        /// <summary>
+        /// The column's name (its ColumnName).
+        /// </summary>
+        public string Name
+        {
+            get { return ColumnName; }
+            set { ColumnName = value; }
+        }
 
         /// <summary>
         /// The row field the column shows and sorts by.
@@ -63,9 +105,13 @@ namespace Galbenia.Windows.Controls
             set
             {
                 dataField = value;
-                Binding = string.IsNullOrEmpty(value) ? null : new Binding("[" + value + "]");
                 SortMemberPath = value;
             }
+        }
+
+        public string FieldName
+        {
+            get { return DataField; }
         }
 
         public string Caption
@@ -74,20 +120,61 @@ namespace Galbenia.Windows.Controls
             set { Header = value; }
         }
 
-        public HorizontalAlignment HeaderAlign { get; set; }
+        /// <summary>
+        /// The caption the column was designed with, kept when the user renames it.
+        /// </summary>
+        public string DesignCaption { get; set; }
 
-        public bool IsVisible
+        /// <summary>
+        /// Another name of the column's field in reports.
+        /// </summary>
+        public string Alias { get; set; }
+
+        /// <summary>
+        /// The tip of the column's header.
+        /// </summary>
+        public string HeaderHint
         {
-            get { return Visibility == Visibility.Visible; }
-            set { Visibility = value ? Visibility.Visible : Visibility.Collapsed; }
+            get { return headerHint; }
+            set
+            {
+                headerHint = value;
+                Style style = new Style(typeof(System.Windows.Controls.Primitives.DataGridColumnHeader));
+                style.Setters.Add(new Setter(FrameworkElement.ToolTipProperty, value));
+                HeaderStyle = style;
+            }
         }
 
+        string headerHint;
+
+        public HorizontalAlignment HeaderAlign { get; set; }
+
+        /// <summary>
+        /// How the cells' text is aligned.
+        /// </summary>
+        public HorizontalAlignment TextAlign { get; set; }
+
         public bool IsEnabled { get; set; }
+
+        /// <summary>
+        /// The focus stops at the column when it moves on with Enter.
+        /// </summary>
+        public bool IsTabStop { get; set; }
 
         /// <summary>
         /// The column is offered when the user lays out the grid.
         /// </summary>
         public bool DesignVisible { get; set; }
+
+        /// <summary>
+        /// The visibility the user's saved layout gave the column; null when it has none.
+        /// </summary>
+        public bool? ConfigVisible { get; set; }
+
+        /// <summary>
+        /// The column shows in the grid's printed report.
+        /// </summary>
+        public bool ReportVisible { get; set; }
 
         /// <summary>
         /// Neighbouring cells of equal value show as one.
@@ -108,6 +195,30 @@ namespace Galbenia.Windows.Controls
             set { CanUserReorder = value; }
         }
 
+        public bool AllowFilter { get; set; }
+
+        /// <summary>
+        /// The user may add columns after this one.
+        /// </summary>
+        public bool AllowAddColumn { get; set; }
+
+        /// <summary>
+        /// The column's initial layout (visibility, width) is kept when the user resets the grid.
+        /// </summary>
+        public bool SaveInitConfig { get; set; }
+
+        public bool SaveInitVisible { get; set; }
+
+        /// <summary>
+        /// A column of the user's own fields.
+        /// </summary>
+        public bool IsDiyCol { get; set; }
+
+        /// <summary>
+        /// The module or edition the column belongs to.
+        /// </summary>
+        public string ModuleTag { get; set; }
+
         /// <summary>
         /// The text shown instead of the field: "{field1} text {field2}".
         /// </summary>
@@ -117,73 +228,275 @@ namespace Galbenia.Windows.Controls
         {
             get { return children; }
         }
-    }
 
-    public class TextColumn : Column
-    {
-    }
+        /// <summary>
+        /// The band the column is a child of.
+        /// </summary>
+        public Column Parent { get; internal set; }
 
-    public class CheckBoxColumn : Column
-    {
-    }
+        /// <summary>
+        /// The grid that holds the column.
+        /// </summary>
+        public DataGrid OwningGrid { get; internal set; }
 
-    public class DateColumn : Column
-    {
-    }
+        /// <summary>
+        /// The action of the form of the column's grid.
+        /// </summary>
+        public PageAction Action
+        {
+            get { return OwningGrid == null ? null : OwningGrid.Action; }
+        }
 
-    public class DateTimeColumn : Column
-    {
-    }
+        public ColumnSortOrder SortOrder
+        {
+            get
+            {
+                if (SortDirection == null) return ColumnSortOrder.None;
+                return SortDirection == ListSortDirection.Ascending ? ColumnSortOrder.Ascending : ColumnSortOrder.Descending;
+            }
+            set
+            {
+                if (value == ColumnSortOrder.None) SortDirection = null;
+                else SortDirection = value == ColumnSortOrder.Ascending ? ListSortDirection.Ascending : ListSortDirection.Descending;
+            }
+        }
 
-    public class DropDownColumn : Column
-    {
-    }
+        /// <summary>
+        /// Whether the grid's cell of this column is being edited.
+        /// </summary>
+        public bool IsEditing
+        {
+            get
+            {
+                DataGrid grid = OwningGrid;
+                return grid != null && grid.View.CurrentColumn == this && grid.SelectedRowIndex >= 0 && DataGrid.FindAncestor<DataGridCell>(System.Windows.Input.Keyboard.FocusedElement as DependencyObject) != null;
+            }
+        }
 
-    public class NumberColumn : Column
-    {
-        public NumberType NumberType { get; set; }
-
-        public int DecimalScale { get; set; }
-
-        public NumberRoundMode RoundMode { get; set; }
+        #region Summary
 
         public ColumnSummaryKind SummaryKind { get; set; }
-    }
 
-    /// <summary>
-    /// A number column whose scale and rounding follow a configured number type.
-    /// </summary>
-    public class XWNumberColumn : NumberColumn
-    {
-        public string TypeName { get; set; }
-    }
+        /// <summary>
+        /// The column takes part in the grid's summaries.
+        /// </summary>
+        public bool AllowSummary { get; set; }
 
-    /// <summary>
-    /// A column whose cells pick a record of a base-data type through its selector.
-    /// </summary>
-    public class XWSelectorColumn : Column
-    {
-        public string TypeName { get; set; }
+        /// <summary>
+        /// The column's summary: the footer shows it.
+        /// </summary>
+        public decimal? SummaryValue { get; set; }
 
-        public object Params { get; set; }
+        /// <summary>
+        /// The footer's text in place of the summary value.
+        /// </summary>
+        public string SummaryText { get; set; }
 
-        public string DisplayField { get; set; }
-    }
+        public string Footer
+        {
+            get { return SummaryText; }
+            set { SummaryText = value; }
+        }
 
-    /// <summary>
-    /// A column showing a base-data record: DisplayFields with DisplayCaptions, expandable into
-    /// one column each; a pick returns ReturnFields.
-    /// </summary>
-    public class XWBaseInfoColumn : Column
-    {
-        public string TypeName { get; set; }
+        /// <summary>
+        /// The footer shows this text instead of the summary (such as "***" for a hidden total).
+        /// </summary>
+        public string FooterReplaceText { get; set; }
 
-        public string DisplayFields { get; set; }
+        #endregion
 
-        public string DisplayCaptions { get; set; }
+        #region Events
 
-        public string ReturnFields { get; set; }
+        /// <summary>
+        /// A cell of the column was changed by the user.
+        /// </summary>
+        public event EventHandler<ColumnChangeEventArgs> Change;
 
-        public bool AllowExpand { get; set; }
+        public event EventHandler<ColumnGetDisplayTextEventArgs> GetDisplayText;
+
+        public event EventHandler DoubleClick;
+
+        public event EventHandler LostFocus;
+
+        /// <summary>
+        /// A cell's editor is about to open.
+        /// </summary>
+        public event EventHandler<ColumnInitEditEventArgs> InitEdit;
+
+        public event EventHandler<ColumnKeyPressEventArgs> KeyPress;
+
+        internal void RaiseChange(ColumnChangeEventArgs e)
+        {
+            OnChange(e);
+        }
+
+        protected virtual void OnChange(ColumnChangeEventArgs e)
+        {
+            EventHandler<ColumnChangeEventArgs> handler = Change;
+            if (handler != null) handler(this, e);
+        }
+
+        internal void RaiseDoubleClick()
+        {
+            EventHandler handler = DoubleClick;
+            if (handler != null) handler(this, EventArgs.Empty);
+        }
+
+        /// <summary>
+        /// Asks the InitEdit handlers; true when they keep the cell read-only.
+        /// </summary>
+        internal bool RaiseInitEdit(int rowIndex, IHashObject row)
+        {
+            EventHandler<ColumnInitEditEventArgs> handler = InitEdit;
+            if (handler == null) return false;
+            ColumnInitEditEventArgs e = new ColumnInitEditEventArgs(rowIndex, row, this, IsReadOnly);
+            handler(this, e);
+            return e.IsReadOnly;
+        }
+
+        /// <summary>
+        /// A cell of the column was clicked with the left button.
+        /// </summary>
+        internal virtual void OnCellClick(int rowIndex, IHashObject row)
+        {
+        }
+
+        protected override FrameworkElement GenerateEditingElement(DataGridCell cell, object dataItem)
+        {
+            FrameworkElement element = base.GenerateEditingElement(cell, dataItem);
+            System.Windows.Controls.TextBox box = element as System.Windows.Controls.TextBox;
+            if (box != null)
+            {
+                IHashObject row = dataItem as IHashObject;
+                box.Text = row == null ? null : FormatEditValue(row.GetValue(DataField));
+                box.PreviewTextInput += OnEditorTextInput;
+                box.LostFocus += delegate
+                {
+                    EventHandler handler = LostFocus;
+                    if (handler != null) handler(this, EventArgs.Empty);
+                };
+            }
+            return element;
+        }
+
+        void OnEditorTextInput(object sender, System.Windows.Input.TextCompositionEventArgs e)
+        {
+            EventHandler<ColumnKeyPressEventArgs> handler = KeyPress;
+            DataGrid grid = OwningGrid;
+            if (handler == null || grid == null || string.IsNullOrEmpty(e.Text)) return;
+            ColumnKeyPressEventArgs args = new ColumnKeyPressEventArgs(grid.SelectedRowIndex, grid.SelectedRowData, this, e.Text[0], ((System.Windows.Controls.TextBox)sender).Text);
+            handler(this, args);
+            if (args.Handled) e.Handled = true;
+        }
+
+        /// <summary>
+        /// Moves the focus to the column's cell in the row that holds the focus.
+        /// </summary>
+        public void Focus()
+        {
+            if (OwningGrid != null) OwningGrid.FocusCell(Math.Max(0, OwningGrid.SelectedRowIndex), this);
+        }
+
+        #endregion
+
+        #region Text
+
+        /// <summary>
+        /// The text of a row's cell: the formatted value or ReplaceText, then what the
+        /// GetDisplayText handlers make of it.
+        /// </summary>
+        internal string GetCellText(IHashObject row)
+        {
+            if (row == null) return null;
+            object value = string.IsNullOrEmpty(DataField) ? null : row.GetValue(DataField);
+            string text = ReplaceText != null ? GridRows.ReplaceFields(ReplaceText, row) : FormatValue(value);
+            EventHandler<ColumnGetDisplayTextEventArgs> handler = GetDisplayText;
+            if (handler == null) return text;
+            ColumnGetDisplayTextEventArgs e = new ColumnGetDisplayTextEventArgs(OwningGrid == null ? -1 : OwningGrid.DataSource.IndexOf(row), row, this, value, text);
+            handler(this, e);
+            return e.Text;
+        }
+
+
+        /// <summary>
+        /// The text a cell shows for a value.
+        /// </summary>
+        protected virtual string FormatValue(object value)
+        {
+            return Convert.ToString(value, CultureInfo.CurrentCulture);
+        }
+
+        /// <summary>
+        /// The text an editor of the cell starts with.
+        /// </summary>
+        protected virtual string FormatEditValue(object value)
+        {
+            return FormatValue(value);
+        }
+
+        /// <summary>
+        /// The value of what was typed into a cell.
+        /// </summary>
+        protected internal virtual object ParseValue(string text)
+        {
+            return text;
+        }
+
+        sealed class CellTextConverter : IValueConverter
+        {
+            readonly Column column;
+
+            public CellTextConverter(Column column)
+            {
+                this.column = column;
+            }
+
+            public object Convert(object value, Type targetType, object parameter, CultureInfo culture)
+            {
+                return column.GetCellText(value as IHashObject);
+            }
+
+            public object ConvertBack(object value, Type targetType, object parameter, CultureInfo culture)
+            {
+                return System.Windows.Data.Binding.DoNothing;
+            }
+        }
+
+        sealed class ColumnChildren : Collection<Column>
+        {
+            readonly Column owner;
+
+            public ColumnChildren(Column owner)
+            {
+                this.owner = owner;
+            }
+
+            protected override void InsertItem(int index, Column item)
+            {
+                base.InsertItem(index, item);
+                item.Parent = owner;
+            }
+
+            protected override void SetItem(int index, Column item)
+            {
+                this[index].Parent = null;
+                base.SetItem(index, item);
+                item.Parent = owner;
+            }
+
+            protected override void RemoveItem(int index)
+            {
+                this[index].Parent = null;
+                base.RemoveItem(index);
+            }
+
+            protected override void ClearItems()
+            {
+                foreach (Column column in this) column.Parent = null;
+                base.ClearItems();
+            }
+        }
+
+        #endregion
     }
 }
