@@ -11,6 +11,8 @@ namespace Galbenia.Windows.Common
 
     public delegate void MessageBoxAskClosedHandler(int result);
 
+    public delegate void MessageBoxPromptClosedHandler<T>(T value);
+
     /// <summary>
     /// Messages to the user in a modal dialog over the application. The call returns at once; the
     /// handler runs when the user has closed the dialog, with the answer.
@@ -58,14 +60,52 @@ namespace Galbenia.Windows.Common
         /// </summary>
         public static void Ask(string text, string[] buttons, MessageBoxAskClosedHandler onClosed)
         {
-            MessageDialog.Open(text, buttons, delegate(int result)
+            Ask(text, buttons, true, onClosed);
+        }
+
+        /// <summary>
+        /// As Ask; with defaultButtonResult, Enter chooses the first button.
+        /// </summary>
+        public static void Ask(string text, string[] buttons, bool defaultButtonResult, MessageBoxAskClosedHandler onClosed)
+        {
+            MessageDialog.Open(text, buttons, defaultButtonResult, delegate(int result)
             {
                 if (onClosed != null) onClosed(result);
             });
         }
 
         /// <summary>
-        /// The dialog: the text and a row of buttons; Escape closes it without an answer.
+        /// Asks for a text; the handler gets it on OK.
+        /// </summary>
+        public static void Prompt(string text, string value, MessageBoxPromptClosedHandler<string> onOk)
+        {
+            TextBox input = new TextBox { Text = value ?? string.Empty };
+            MessageDialog.Open(text, new[] { "确定", "取消" }, true, delegate(int result)
+            {
+                if (result == 0 && onOk != null) onOk(input.Text);
+            }, input);
+        }
+
+        /// <summary>
+        /// Asks for a number, rounded to digits decimals; the handler gets it on OK, null when
+        /// nothing or no number was entered. With isFocus the value shown is selected for
+        /// overtyping.
+        /// </summary>
+        public static void Prompt(string text, decimal? value, int digits, bool isFocus, MessageBoxPromptClosedHandler<decimal?> onOk)
+        {
+            TextBox input = new TextBox { Text = value.HasValue ? value.Value.ToString() : string.Empty };
+            if (isFocus) input.Loaded += delegate { input.SelectAll(); };
+            MessageDialog.Open(text, new[] { "确定", "取消" }, true, delegate(int result)
+            {
+                if (result != 0 || onOk == null) return;
+                decimal number;
+                onOk(decimal.TryParse(input.Text.Trim(), out number) ? decimal.Round(number, digits, MidpointRounding.AwayFromZero) : (decimal?)null);
+            }, input);
+        }
+
+        /// <summary>
+        /// The dialog: the text, an input when given, and a row of buttons; Escape closes it
+        /// without an answer.
         /// </summary>
         sealed class MessageDialog : Form
         {
@@ -73,12 +113,17 @@ namespace Galbenia.Windows.Common
 
             public static void Open(string text, string[] buttons, Action<int> closed)
             {
+                Open(text, buttons, true, closed);
+            }
+
+            public static void Open(string text, string[] buttons, bool firstIsDefault, Action<int> closed, UIElement input = null)
+            {
                 MessageDialog dialog = new MessageDialog();
                 StackPanel row = new StackPanel { Orientation = Orientation.Horizontal, HorizontalAlignment = HorizontalAlignment.Right, Margin = new Thickness(0, 12, 0, 0) };
                 for (int i = 0; i < buttons.Length; i++)
                 {
                     int index = i;
-                    System.Windows.Controls.Button button = new System.Windows.Controls.Button { Content = buttons[i], MinWidth = 72, Margin = new Thickness(6, 0, 0, 0), IsDefault = i == 0 };
+                    System.Windows.Controls.Button button = new System.Windows.Controls.Button { Content = buttons[i], MinWidth = 72, Margin = new Thickness(6, 0, 0, 0), IsDefault = firstIsDefault && i == 0 };
                     button.Click += delegate
                     {
                         dialog.result = index;
@@ -88,6 +133,11 @@ namespace Galbenia.Windows.Common
                 }
                 StackPanel panel = new StackPanel { Margin = new Thickness(16) };
                 panel.Children.Add(new TextBlock { Text = text, TextWrapping = TextWrapping.Wrap, MaxWidth = 480 });
+                if (input != null)
+                {
+                    panel.Children.Add(input);
+                    input.Focus();
+                }
                 panel.Children.Add(row);
                 dialog.Content = new Border { Child = panel, Background = System.Windows.Media.Brushes.White, BorderBrush = System.Windows.Media.Brushes.Gray, BorderThickness = new Thickness(1) };
                 dialog.KeyDown += delegate(object sender, System.Windows.Input.KeyEventArgs e)

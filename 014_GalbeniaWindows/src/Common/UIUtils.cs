@@ -83,6 +83,11 @@ namespace Galbenia.Windows.Common
         /// Ends the operation with the message (String.Format of message and args) when condition
         /// holds: the user sees it and nothing after the check runs.
         /// </summary>
+        public static void CheckError(bool condition)
+        {
+            if (condition) throw new AbortException();
+        }
+
         public static void CheckError(bool condition, string message, params object[] args)
         {
             if (condition) throw new AbortException(args.Length == 0 ? message : string.Format(message, args));
@@ -94,6 +99,60 @@ namespace Galbenia.Windows.Common
         public static void CheckAlert(bool condition, string message, params object[] args)
         {
             CheckError(condition, message, args);
+        }
+
+        /// <summary>
+        /// Whether the element shows (is not collapsed or hidden).
+        /// </summary>
+        public static bool GetElementVisible(UIElement element)
+        {
+            return element.Visibility == Visibility.Visible;
+        }
+
+        /// <summary>
+        /// Shows the element, or collapses it so that the layout closes up around it.
+        /// </summary>
+        public static void SetElementVisible(UIElement element, bool visible)
+        {
+            element.Visibility = visible ? Visibility.Visible : Visibility.Collapsed;
+        }
+
+        /// <summary>
+        /// The element's top left corner in the coordinates of the outermost element it is in.
+        /// </summary>
+        public static Point GetPosition(UIElement element)
+        {
+            Visual root = element;
+            for (DependencyObject parent = VisualTreeHelper.GetParent(element); parent is Visual; parent = VisualTreeHelper.GetParent(parent))
+            {
+                root = (Visual)parent;
+            }
+            return root == element ? new Point() : element.TransformToAncestor(root).Transform(new Point());
+        }
+
+        /// <summary>
+        /// Enables or disables each of the controls.
+        /// </summary>
+        public static void BatchEnabled(IControl[] controls, bool enabled)
+        {
+            foreach (IControl control in controls)
+            {
+                if (control != null) control.IsEnabled = enabled;
+            }
+        }
+
+        /// <summary>
+        /// Runs action on the UI thread once milliseconds have passed.
+        /// </summary>
+        public static void DelayCall(int milliseconds, Action action)
+        {
+            System.Windows.Threading.DispatcherTimer timer = new System.Windows.Threading.DispatcherTimer { Interval = TimeSpan.FromMilliseconds(milliseconds) };
+            timer.Tick += delegate
+            {
+                timer.Stop();
+                action();
+            };
+            timer.Start();
         }
 
         /// <summary>

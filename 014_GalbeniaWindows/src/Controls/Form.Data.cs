@@ -131,7 +131,7 @@ namespace Galbenia.Windows.Controls
         /// <summary>
         /// How Tab moves the focus among the form's controls.
         /// </summary>
-        public new KeyboardNavigationMode TabNavigation
+        public KeyboardNavigationMode TabNavigation
         {
             get { return KeyboardNavigation.GetTabNavigation(this); }
             set { KeyboardNavigation.SetTabNavigation(this, value); }

@@ -177,6 +177,14 @@ namespace Galbenia.Windows.Controls
         }
 
         /// <summary>
+        /// The element of this name; a view without it is an error.
+        /// </summary>
+        public object GetControl(string name)
+        {
+            return GetControl<object>(name);
+        }
+
+        /// <summary>
         /// The control of this name, or null.
         /// </summary>
         public T FindControl<T>(string name) where T : class

@@ -13,6 +13,7 @@ namespace Galbenia.Windows.Controls
     public class PageControl : TabControl, IControl
     {
         Form form;
+        bool showTabHeader = true;
 
         public PageControl()
         {
@@ -43,6 +44,23 @@ namespace Galbenia.Windows.Controls
             set { SelectedItem = value; }
         }
 
+        /// <summary>
+        /// Whether the row of tabs shows; without it the pages change only by code.
+        /// </summary>
+        public bool ShowTabHeader
+        {
+            get { return showTabHeader; }
+            set
+            {
+                showTabHeader = value;
+                foreach (object item in Items)
+                {
+                    TabItem tab = ItemContainerGenerator.ContainerFromItem(item) as TabItem;
+                    if (tab != null) ApplyHeader(tab, item);
+                }
+            }
+        }
+
         public TabPage GetTab(int index)
         {
             return (TabPage)Items[index];
@@ -54,7 +72,13 @@ namespace Galbenia.Windows.Controls
             TabItem tab = element as TabItem;
             if (tab == null || !(item is TabPage)) return;
             tab.SetBinding(HeaderedContentControl.HeaderProperty, new Binding("Caption") { Source = item });
-            tab.SetBinding(VisibilityProperty, new Binding("Visibility") { Source = item });
+            ApplyHeader(tab, item);
+        }
+
+        void ApplyHeader(TabItem tab, object page)
+        {
+            if (showTabHeader) tab.SetBinding(VisibilityProperty, new Binding("Visibility") { Source = page });
+            else tab.Visibility = Visibility.Collapsed;
         }
 
         public new bool IsVisible
