@@ -1,6 +1,9 @@
 namespace Galbenia.Windows.Controls
 {
-    public class CancelButton : Button
+    /// <summary>
+    /// The cancel of a form: without a handler of its own it closes the form unconfirmed.
+    /// </summary>
+    public class CancelButton : CloseButton
     {
     }
 }

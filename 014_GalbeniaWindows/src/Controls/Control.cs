@@ -1,15 +1,96 @@
 using System;
+using System.Globalization;
 using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Data;
 using System.Windows.Media;
+using Galbenia.Windows.Common;
 
 namespace Galbenia.Windows.Controls
 {
     /// <summary>
-    /// The base of the framework's controls: a content control that is shown or hidden by
-    /// IsVisible and knows the form it is placed on.
+    /// The base of the framework's controls: a content control that shows its Label before its
+    /// content, is shown or hidden by IsVisible, and knows the form it is placed on.
     /// </summary>
-    public class Control : System.Windows.Controls.ContentControl
+    public class Control : ContentControl, IControl
     {
+        public static readonly DependencyProperty LabelProperty =
+            DependencyProperty.Register("Label", typeof(string), typeof(Control), null);
+
+        public static readonly DependencyProperty LabelForegroundProperty =
+            DependencyProperty.Register("LabelForeground", typeof(Brush), typeof(Control), new PropertyMetadata(Brushes.Black));
+
+        static readonly ControlTemplate labeledTemplate = CreateLabeledTemplate();
+        string textColor;
+        string labelTextColor;
+
+        public Control()
+        {
+            Template = labeledTemplate;
+        }
+
+        /// <summary>
+        /// The caption shown before the control; none when empty.
+        /// </summary>
+        public string Label
+        {
+            get { return (string)GetValue(LabelProperty); }
+            set { SetValue(LabelProperty, value); }
+        }
+
+        public Brush LabelForeground
+        {
+            get { return (Brush)GetValue(LabelForegroundProperty); }
+            set { SetValue(LabelForegroundProperty, value); }
+        }
+
+        /// <summary>
+        /// The colour of the label, by name ("blue") or "#RRGGBB"; empty gives the default back.
+        /// </summary>
+        public string LabelTextColor
+        {
+            get { return labelTextColor; }
+            set
+            {
+                labelTextColor = value;
+                if (string.IsNullOrEmpty(value)) ClearValue(LabelForegroundProperty);
+                else LabelForeground = ColorUtils.CreateSolidColorBrush(value);
+            }
+        }
+
+        /// <summary>
+        /// The colour of the control's text, by name ("red") or "#RRGGBB"; empty gives the
+        /// default back.
+        /// </summary>
+        public string TextColor
+        {
+            get { return textColor; }
+            set
+            {
+                textColor = value;
+                if (string.IsNullOrEmpty(value)) ClearValue(ForegroundProperty);
+                else Foreground = ColorUtils.CreateSolidColorBrush(value);
+            }
+        }
+
+        /// <summary>
+        /// The module the control belongs to, as the view tags it; pages read it to tell their
+        /// controls apart.
+        /// </summary>
+        public string ModuleTag { get; set; }
+
+        public HorizontalAlignment HAlign
+        {
+            get { return HorizontalAlignment; }
+            set { HorizontalAlignment = value; }
+        }
+
+        public VerticalAlignment VAlign
+        {
+            get { return VerticalAlignment; }
+            set { VerticalAlignment = value; }
+        }
+
         /// <summary>
         /// Hiding a control collapses it, so the layout closes up around it.
         /// </summary>
@@ -17,6 +98,15 @@ namespace Galbenia.Windows.Controls
         {
             get { return Visibility == Visibility.Visible; }
             set { Visibility = value ? Visibility.Visible : Visibility.Collapsed; }
+        }
+
+        /// <summary>
+        /// Whether the form's focus can move into the control: it takes focus, is enabled and
+        /// shown.
+        /// </summary>
+        public virtual bool CanFocus
+        {
+            get { return Focusable && IsEnabled && IsVisible; }
         }
 
         /// <summary>
@@ -42,13 +132,22 @@ namespace Galbenia.Windows.Controls
         {
             get
             {
-                Visual root = this;
-                for (DependencyObject parent = VisualTreeHelper.GetParent(this); parent is Visual; parent = VisualTreeHelper.GetParent(parent))
-                {
-                    root = (Visual)parent;
-                }
+                Visual root = RootOf(this);
                 return root == this ? new Point() : TransformToAncestor(root).Transform(new Point());
             }
+        }
+
+        /// <summary>
+        /// The outermost visual that element is in (itself when it is in none).
+        /// </summary>
+        internal static Visual RootOf(Visual element)
+        {
+            Visual root = element;
+            for (DependencyObject parent = VisualTreeHelper.GetParent(element); parent is Visual; parent = VisualTreeHelper.GetParent(parent))
+            {
+                root = (Visual)parent;
+            }
+            return root;
         }
 
         public new event EventHandler LostFocus;
@@ -58,6 +157,38 @@ namespace Galbenia.Windows.Controls
             base.OnLostFocus(e);
             EventHandler handler = LostFocus;
             if (handler != null) handler(this, EventArgs.Empty);
+        }
+
+        /// <summary>
+        /// The label docked left of the content; the label takes no room while it is empty.
+        /// </summary>
+        static ControlTemplate CreateLabeledTemplate()
+        {
+            RelativeSource owner = new RelativeSource(RelativeSourceMode.TemplatedParent);
+            FrameworkElementFactory label = new FrameworkElementFactory(typeof(TextBlock));
+            label.SetValue(DockPanel.DockProperty, Dock.Left);
+            label.SetValue(VerticalAlignmentProperty, VerticalAlignment.Center);
+            label.SetValue(MarginProperty, new Thickness(0, 0, 4, 0));
+            label.SetBinding(TextBlock.TextProperty, new Binding("Label") { RelativeSource = owner });
+            label.SetBinding(TextBlock.ForegroundProperty, new Binding("LabelForeground") { RelativeSource = owner });
+            label.SetBinding(VisibilityProperty, new Binding("Label") { RelativeSource = owner, Converter = new LabelVisibilityConverter() });
+            FrameworkElementFactory panel = new FrameworkElementFactory(typeof(DockPanel));
+            panel.AppendChild(label);
+            panel.AppendChild(new FrameworkElementFactory(typeof(ContentPresenter)));
+            return new ControlTemplate(typeof(Control)) { VisualTree = panel };
+        }
+
+        sealed class LabelVisibilityConverter : IValueConverter
+        {
+            public object Convert(object value, Type targetType, object parameter, CultureInfo culture)
+            {
+                return string.IsNullOrEmpty(value as string) ? Visibility.Collapsed : Visibility.Visible;
+            }
+
+            public object ConvertBack(object value, Type targetType, object parameter, CultureInfo culture)
+            {
+                throw new NotSupportedException();
+            }
         }
     }
 }

@@ -1,6 +1,13 @@
 namespace Galbenia.Windows.Controls
 {
-    public class GroupPanel : PanelBase
+    /// <summary>
+    /// A bordered group of controls under its caption, laid out as a column.
+    /// </summary>
+    public class GroupPanel : VPanel
     {
+        public GroupPanel()
+        {
+            ShowBorder = true;
+        }
     }
 }

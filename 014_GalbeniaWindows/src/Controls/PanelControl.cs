@@ -1,6 +1,9 @@
 namespace Galbenia.Windows.Controls
 {
-    public class PanelControl : PanelBase
+    /// <summary>
+    /// A panel of a form laid out as a column, as VPanel.
+    /// </summary>
+    public class PanelControl : VPanel
     {
     }
 }

@@ -1,6 +1,9 @@
 namespace Galbenia.Windows.Controls
 {
-    public class SimpleLayoutControl : PanelBase
+    /// <summary>
+    /// A panel of a form laid out as a column, as VPanel.
+    /// </summary>
+    public class SimpleLayoutControl : VPanel
     {
     }
 }

@@ -1,5 +1,8 @@
 namespace Galbenia.Windows.Controls
 {
+    /// <summary>
+    /// A button of a tool bar.
+    /// </summary>
     public class SpeedButton : Button
     {
     }

@@ -1,5 +1,8 @@
 namespace Galbenia.Windows.Controls
 {
+    /// <summary>
+    /// A list of tab pages shown one at a time, as PageControl.
+    /// </summary>
     public class TabList : Control
     {
     }
