@@ -1,9 +1,52 @@
+using System.Collections;
 using System.Collections.Generic;
+using Carpa.Collections;
 
 namespace Galbenia.Windows.Controls
 {
     public class TreeNodeCollection : List<TreeNode>
     {
+        /// <summary>
+        /// Nodes of a data source: TreeNodes as they are; the server's tree data ({Text, Data,
+        /// ChildNodes} objects, or a root object holding ChildNodes) as new nodes.
+        /// </summary>
+        internal static TreeNodeCollection FromDataSource(object source)
+        {
+            TreeNodeCollection nodes = new TreeNodeCollection();
+            IHashObject root = source as IHashObject;
+            IEnumerable list = root != null ? root["ChildNodes"] as IEnumerable : source as IEnumerable;
+            if (list == null) return nodes;
+            foreach (object item in list)
+            {
+                TreeNode node = item as TreeNode;
+                IHashObject data = item as IHashObject;
+                if (node == null && data != null)
+                {
+                    node = new TreeNode { Text = data["Text"] as string, Data = data["Data"] };
+                    node.UpdateChildNodes(FromDataSource(data));
+                }
+                if (node != null) nodes.Add(node);
+            }
+            return nodes;
+        }
+    }
+
+    /// <summary>
+    /// What shows a tree's nodes, told of each change to them (TreeView).
+    /// </summary>
+    internal interface ITreeNodeOwner
+    {
+        TreeNodeCollection ChildNodes { get; }
+
+        void UpdateChildNodes(TreeNodeCollection nodes);
+
+        void OnNodeChanged(TreeNode node);
+
+        void OnNodeCheckedChanged(TreeNode node, bool oldValue);
+
+        void OnNodeExpandedChanged(TreeNode node);
+
+        void OnChildNodesChanged(TreeNode node);
     }
 
     /// <summary>
@@ -22,7 +65,7 @@ namespace Galbenia.Windows.Controls
         /// <summary>
         /// The tree that shows the node; null while it shows on none.
         /// </summary>
-        internal TreeView TreeView { get; set; }
+        internal ITreeNodeOwner TreeView { get; set; }
 
         public string Text
         {
@@ -131,7 +174,7 @@ namespace Galbenia.Windows.Controls
             }
             else if (TreeView != null)
             {
-                TreeView tree = TreeView;
+                ITreeNodeOwner tree = TreeView;
                 tree.ChildNodes.Remove(this);
                 tree.UpdateChildNodes(tree.ChildNodes);
             }

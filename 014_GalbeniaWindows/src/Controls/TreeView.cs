@@ -17,7 +17,7 @@ namespace Galbenia.Windows.Controls
     /// check boxes and keep their checks in that field of their data. Nodes can be dragged onto
     /// others where the tree allows drops and a TreeNodeBeginDrag handler lets the drag start.
     /// </summary>
-    public class TreeView : Control
+    public class TreeView : Control, ITreeNodeOwner
     {
         readonly System.Windows.Controls.TreeView tree = new System.Windows.Controls.TreeView();
         readonly Dictionary<TreeNode, TreeViewItem> items = new Dictionary<TreeNode, TreeViewItem>();
@@ -63,7 +63,7 @@ namespace Galbenia.Windows.Controls
             set
             {
                 dataSource = value;
-                UpdateChildNodes(NodesOf(value));
+                UpdateChildNodes(TreeNodeCollection.FromDataSource(value));
             }
         }
 
@@ -167,29 +167,29 @@ namespace Galbenia.Windows.Controls
             return rows;
         }
 
-        internal void OnNodeChanged(TreeNode node)
+        void ITreeNodeOwner.OnNodeChanged(TreeNode node)
         {
             TreeViewItem item;
             if (items.TryGetValue(node, out item)) item.Header = CreateHeader(node);
         }
 
-        internal void OnNodeCheckedChanged(TreeNode node, bool oldValue)
+        void ITreeNodeOwner.OnNodeCheckedChanged(TreeNode node, bool oldValue)
         {
             IHashObject data = node.Data as IHashObject;
             if (data != null && !string.IsNullOrEmpty(IsCheckedField)) data[IsCheckedField] = node.IsChecked;
-            OnNodeChanged(node);
+            ((ITreeNodeOwner)this).OnNodeChanged(node);
             EventHandler<TreeNodeIsCheckedChangedEventArgs> handler = TreeNodeIsCheckedChanged;
             if (handler != null) handler(this, new TreeNodeIsCheckedChangedEventArgs(node, oldValue));
         }
 
-        internal void OnNodeExpandedChanged(TreeNode node)
+        void ITreeNodeOwner.OnNodeExpandedChanged(TreeNode node)
         {
             TreeViewItem item;
             if (items.TryGetValue(node, out item)) item.IsExpanded = node.IsExpanded;
             else OnToggleExpanded(node);
         }
 
-        internal void OnChildNodesChanged(TreeNode node)
+        void ITreeNodeOwner.OnChildNodesChanged(TreeNode node)
         {
             TreeViewItem item;
             if (!items.TryGetValue(node, out item)) return;
@@ -330,30 +330,6 @@ namespace Galbenia.Windows.Controls
                 yield return node;
                 foreach (TreeNode child in AllNodes(node.ChildNodes)) yield return child;
             }
-        }
-
-        /// <summary>
-        /// Nodes of a data source: TreeNodes as they are; the server's tree data ({Text, Data,
-        /// ChildNodes} objects, or a root object holding ChildNodes) as new nodes.
-        /// </summary>
-        static TreeNodeCollection NodesOf(object source)
-        {
-            TreeNodeCollection nodes = new TreeNodeCollection();
-            IHashObject root = source as IHashObject;
-            IEnumerable list = root != null ? root["ChildNodes"] as IEnumerable : source as IEnumerable;
-            if (list == null) return nodes;
-            foreach (object item in list)
-            {
-                TreeNode node = item as TreeNode;
-                IHashObject data = item as IHashObject;
-                if (node == null && data != null)
-                {
-                    node = new TreeNode { Text = data["Text"] as string, Data = data["Data"] };
-                    node.UpdateChildNodes(NodesOf(data));
-                }
-                if (node != null) nodes.Add(node);
-            }
-            return nodes;
         }
 
         /// <summary>
