@@ -96,9 +96,11 @@ namespace Galbenia.Windows.Controls
             });
         }
 
-        static Form Open(string url, IHashObject pageParams, IHashObject formParams, Action<Form> show)
+        internal static Form Open(string url, IHashObject pageParams, IHashObject formParams, Action<Form> show)
         {
             string path = url.StartsWith("~/", StringComparison.Ordinal) ? url.Substring(2) : url.TrimStart('/');
+            int query = path.IndexOf('?');
+            if (query >= 0) path = path.Substring(0, query);
             Assembly assembly = DefaultAssembly ?? Assembly.GetEntryAssembly();
             int slash = path.IndexOf('/');
             Assembly mapped;
@@ -109,8 +111,8 @@ namespace Galbenia.Windows.Controls
             }
             int dot = path.LastIndexOf('.');
             string typeName = assembly.GetName().Name + "." + (dot < 0 ? path : path.Substring(0, dot)).Replace('/', '.');
-            Type actionType = assembly.GetType(typeName + "Action");
-            Type formType = assembly.GetType(typeName) ?? assembly.GetType(typeName + "Form");
+            Type actionType = assembly.GetType(typeName + "Action", false, true);
+            Type formType = assembly.GetType(typeName, false, true) ?? assembly.GetType(typeName + "Form", false, true);
             if (actionType != null && typeof(PageAction).IsAssignableFrom(actionType))
             {
                 PageAction action = (PageAction)Activator.CreateInstance(actionType);
