@@ -92,6 +92,12 @@ namespace Galbenia.Windows.Controls
             }
         }
 
+        /// <summary>
+        /// Raised before the selection moves, while SelectedNode is still the node selected
+        /// before; a handler that sets Cancel keeps that node selected.
+        /// </summary>
+        public event EventHandler<SelectionBeforeChangeEventArgs> BeforeSelectionChange;
+
         public event EventHandler SelectionChanged;
 
         public event EventHandler TreeNodeClick;
@@ -256,6 +262,18 @@ namespace Galbenia.Windows.Controls
         void ChangeSelection(TreeNode node)
         {
             if (node == selectedNode) return;
+            EventHandler<SelectionBeforeChangeEventArgs> before = BeforeSelectionChange;
+            if (before != null)
+            {
+                SelectionBeforeChangeEventArgs e = new SelectionBeforeChangeEventArgs();
+                before(this, e);
+                if (e.Cancel)
+                {
+                    TreeViewItem item;
+                    if (selectedNode != null && items.TryGetValue(selectedNode, out item)) item.IsSelected = true;
+                    return;
+                }
+            }
             selectedNode = node;
             EventHandler handler = SelectionChanged;
             if (handler != null) handler(this, EventArgs.Empty);
