@@ -4,9 +4,9 @@ using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
 using CarpaServer.Proxy;
 using Carpa.Collections;
-using CarpaClientCommon;
+using CarpaClient;
 using Galbenia.Windows.Common;
-using Proxy.CarpaServer;
+using CarpaServer.Proxy;
 
 namespace CarpaClient
 {
@@ -63,15 +63,15 @@ namespace CarpaClient
             UIUtils.CheckError(string.IsNullOrEmpty(pdata.GetValue<string>("dbname", string.Empty)), "数据库名不能为空");
             // CheckInputName returns true when the name is rejected, so a true result raises the
             // error.
-            UIUtils.CheckError(CarpaClientCommon.AppUtilsClient.CheckInputName(pdata.GetValue<string>("dbname", "")), "数据库名含有非法字符，请仔细检查！");
+            UIUtils.CheckError(CarpaClient.AppUtilsClient.CheckInputName(pdata.GetValue<string>("dbname", "")), "数据库名含有非法字符，请仔细检查！");
             UIUtils.CheckError(pdata.GetValue<string>("AccountName", "") == "", "账套名称不能为空");
-            UIUtils.CheckError(CarpaClientCommon.AppUtilsClient.CheckInputName(pdata.GetValue<string>("AccountName", "")), "账套名称含有非法字符，请仔细检查！");
-            UIUtils.CheckError(CarpaClientCommon.AppUtilsClient.IsSpace(pdata.GetValue<string>("dbname")), "数据库名称不能包含空格！");
-            UIUtils.CheckError(CarpaClientCommon.AppUtilsClient.IsSpace(pdata.GetValue<string>("AccountName")), "账套名称不能包含空格！");
+            UIUtils.CheckError(CarpaClient.AppUtilsClient.CheckInputName(pdata.GetValue<string>("AccountName", "")), "账套名称含有非法字符，请仔细检查！");
+            UIUtils.CheckError(CarpaClient.AppUtilsClient.IsSpace(pdata.GetValue<string>("dbname")), "数据库名称不能包含空格！");
+            UIUtils.CheckError(CarpaClient.AppUtilsClient.IsSpace(pdata.GetValue<string>("AccountName")), "账套名称不能包含空格！");
             // This existence check runs before the first-character check below, so a name that
             // starts with a digit can still be reported as already existing.
             UIUtils.CheckError(this.Service.DataExists( Form.dbName.Text), "已存在此数据库，请修改数据库名称！");
-            UIUtils.CheckError(CarpaClientCommon.AppUtilsClient.IsNumber(pdata.GetValue<string>("dbname")), "数据库名为非法，数据库首位不能为数字！");
+            UIUtils.CheckError(CarpaClient.AppUtilsClient.IsNumber(pdata.GetValue<string>("dbname")), "数据库名为非法，数据库首位不能为数字！");
             // The form is disabled until the service answers, so a second click cannot send a
             // second create request; only the failure branch enables it again.
             Form.IsEnabled = false;

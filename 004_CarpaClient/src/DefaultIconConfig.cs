@@ -9,7 +9,7 @@ using Carpa.Silverlight.Entity;
 using Carpa.Data;
 using Carpa.Silverlight.Communication;
 using System.Json;
-using CarpaClientCommon;
+using CarpaClient;
 using JsonExDataCollection = Carpa.Collections.JsonExDataCollection;
 
 namespace CarpaClient

@@ -9,7 +9,7 @@ using System.IO.IsolatedStorage;
 using Carpa.Collections;
 using Galbenia.Windows.Controls;
 using Carpa.Silverlight;
-using Proxy.CarpaServer;
+using CarpaServer.Proxy;
 using CarpaClient;
 using CarpaClient.Common;
 using Carpa.Silverlight.Framework;

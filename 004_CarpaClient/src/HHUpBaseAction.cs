@@ -27,7 +27,7 @@ namespace CarpaClient
         public override void Initialize()
         {
             base.Initialize();
-            CarpaClientCommon.Common.BusinessComm.WriteLog(base.Form.Title, "执行", "", 0);
+            CarpaClient.Common.BusinessComm.WriteLog(base.Form.Title, "执行", "", 0);
         }
         
         internal void DoUpData(object sender, EventArgs e)
@@ -45,7 +45,7 @@ namespace CarpaClient
 
                     if (result >= 0)
                     {
-                        CarpaClientCommon.GraspMessageBox.Show("基本信息升级成功!", delegate()
+                        CarpaClient.GraspMessageBox.Show("基本信息升级成功!", delegate()
                         {
                             Form.Close();
                         });

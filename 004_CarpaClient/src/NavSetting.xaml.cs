@@ -8,8 +8,8 @@ using System.Windows.Media.Animation;
 using Galbenia.Windows.Controls;
 using CarpaServer.Proxy;
 using Carpa.Net;
-using CarpaClientCommon;
-using CarpaClientCommon.Common;
+using CarpaClient;
+using CarpaClient.Common;
 using Carpa.Collections;
 using Galbenia.Windows.Common;
 using CarpaClient.CreateMenu;
@@ -173,8 +173,8 @@ namespace CarpaClient
         {
             // The layout is saved under the current user and the TraDevVersion value, then the
             // window closes.
-            Service.SaveIconConfig(this.navName, CarpaClientCommon.UserInfo.UserID,
-                                (string)CarpaClientCommon.SysData.TraDevVersion, this.GetButtonsConfig());
+            Service.SaveIconConfig(this.navName, CarpaClient.UserInfo.UserID,
+                                (string)CarpaClient.SysData.TraDevVersion, this.GetButtonsConfig());
             this.Close();
         }
 
@@ -323,7 +323,7 @@ namespace CarpaClient
                         isSelected = true;
                         
                         Service.SaveIconConfig(navName, obj.GetValue<string>("etypeid", String.Empty),
-                                (string)CarpaClientCommon.SysData.TraDevVersion, this.GetButtonsConfig());
+                                (string)CarpaClient.SysData.TraDevVersion, this.GetButtonsConfig());
                     }
                 }
                 // The dialog stays open when nothing is ticked, so the user can make a selection
@@ -360,8 +360,8 @@ namespace CarpaClient
 
         private void OK_Click(object sender, EventArgs e)
         {
-            Service.SaveIconConfig(this.navName, CarpaClientCommon.UserInfo.UserID,
-                                (string)CarpaClientCommon.SysData.TraDevVersion, this.GetButtonsConfig());
+            Service.SaveIconConfig(this.navName, CarpaClient.UserInfo.UserID,
+                                (string)CarpaClient.SysData.TraDevVersion, this.GetButtonsConfig());
         }
 
         private void btnRestoreDefault_Click(object sender, EventArgs e)

@@ -18,10 +18,10 @@ using Carpa.Net;
 using Newtonsoft.Json;
 using Carpa.Silverlight;
 using CarpaClient.CreateMenu;
-using CarpaClientCommon;
-using CarpaClientCommon.Common;
+using CarpaClient;
+using CarpaClient.Common;
 using CarpaServer.Proxy;
-using CarpaServerCommon.Proxy;
+using CarpaServer.Common.Proxy;
 using GraspControls;
 using System.Collections;
 using System.Collections.Generic;
@@ -170,10 +170,10 @@ namespace CarpaClient
             foreach (IHashObject row in list)
             {
                 CarpaClientCommon.ClientBillUtils.SetAtypeValue(row, row.GetValue<string>("atypeid"));
-                ttl1 = CarpaClientCommon.FormatData.FormatTotal(row.GetValue<decimal>("ttl"));
-                ttl2 = CarpaClientCommon.FormatData.FormatTotal(row.GetValue<decimal>("ttl00"));
+                ttl1 = CarpaClient.FormatData.FormatTotal(row.GetValue<decimal>("ttl"));
+                ttl2 = CarpaClient.FormatData.FormatTotal(row.GetValue<decimal>("ttl00"));
                 total = ttl1 + ttl2;
-                row["ltotal"] = CarpaClientCommon.FormatData.FormatTotal(total);
+                row["ltotal"] = CarpaClient.FormatData.FormatTotal(total);
             }
         }
         
@@ -1369,7 +1369,7 @@ namespace CarpaClient
                     decimal num = this.myDeskCaptionData.GetValue<decimal>("saletotal", new decimal(0));
                     if (num > 0) {
                         foreach(IHashObject obj in data) {
-                            obj["rate"] = CarpaClientCommon.FormatData.FormatCentRate(obj.GetValue<decimal>("total", new decimal(0)) / num * new decimal(100));
+                            obj["rate"] = CarpaClient.FormatData.FormatCentRate(obj.GetValue<decimal>("total", new decimal(0)) / num * new decimal(100));
                         }
                     }
                 }
@@ -1398,7 +1398,7 @@ namespace CarpaClient
                     decimal num = this.myDeskCaptionData.GetValue<decimal>("buytotal", new decimal(0));
                     if (num > 0) {
                         foreach(IHashObject obj in data) {
-                            obj["rate"] = CarpaClientCommon.FormatData.FormatCentRate(obj.GetValue<decimal>("total", new decimal(0)) / num * new decimal(100));
+                            obj["rate"] = CarpaClient.FormatData.FormatCentRate(obj.GetValue<decimal>("total", new decimal(0)) / num * new decimal(100));
                         }
                     }
                 }
@@ -1429,7 +1429,7 @@ namespace CarpaClient
                     decimal num = this.myDeskCaptionData.GetValue<decimal>("stocktotal", new decimal(0));
                     if (num > 0) {
                         foreach(IHashObject obj in data) {
-                            obj["rate"] = CarpaClientCommon.FormatData.FormatCentRate(obj.GetValue<decimal>("total", new decimal(0)) / num * new decimal(100));
+                            obj["rate"] = CarpaClient.FormatData.FormatCentRate(obj.GetValue<decimal>("total", new decimal(0)) / num * new decimal(100));
                         }
                     }
                 }
@@ -1443,7 +1443,7 @@ namespace CarpaClient
                     decimal num = this.myDeskCaptionData.GetValue<decimal>("stocktotal", new decimal(0));
                     if (num > 0) {
                         foreach(IHashObject obj in data) {
-                            obj["rate"] = CarpaClientCommon.FormatData.FormatCentRate(obj.GetValue<decimal>("total", new decimal(0)) / num * new decimal(100));
+                            obj["rate"] = CarpaClient.FormatData.FormatCentRate(obj.GetValue<decimal>("total", new decimal(0)) / num * new decimal(100));
                         }
                     }
                 }

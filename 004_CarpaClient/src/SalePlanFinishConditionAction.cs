@@ -58,20 +58,20 @@ namespace CarpaClient
                 }
                 // For Product_Trade values 1, 2 and 3 the suite sale voucher is hidden and
                 // unchecked. That way DoOK always passes -1 for it.
-                if(CarpaClientCommon.SysData.Product_Trade == 1 || CarpaClientCommon.SysData.Product_Trade ==2 || CarpaClientCommon.SysData.Product_Trade ==3 )
+                if(CarpaClient.SysData.Product_Trade == 1 || CarpaClient.SysData.Product_Trade ==2 || CarpaClient.SysData.Product_Trade ==3 )
                 {
                     Form.BillSuiteSale.IsVisible = false;
                     Form.BillSuiteSale.IsChecked = false;
                 }
                 // With FINANCE set, the borrow sale voucher is hidden and unchecked, so
                 // fourthVchType is always -1.
-                if (CarpaClientCommon.SysData.FINANCE == true)
+                if (CarpaClient.SysData.FINANCE == true)
                 {
                     Form.BillBorrowSale.IsVisible = false;
                     Form.BillBorrowSale.IsChecked = false;
                 }
                 // When MenType is 2, both JMD voucher types are shown and checked by default.
-                if (CarpaClientCommon.SysData.MenType == 2)
+                if (CarpaClient.SysData.MenType == 2)
                 {
                     Form.BillJMDSale.IsVisible = true;
                     Form.BillJMDSale.IsChecked = true;
@@ -126,7 +126,7 @@ namespace CarpaClient
                 UIUtils.CheckError(!Form.EndDate.Date.HasValue && Form.EndDate.IsVisible, "请输入结束时间！");
                 UIUtils.CheckError(Form.BeginDate.Date.HasValue && Form.EndDate.Date.HasValue && Form.BeginDate.Date.Value > Form.EndDate.Date.Value && Form.BeginDate.IsVisible && Form.EndDate.IsVisible, "开始时间不能大于结束时间！");
                 //保存数据
-                Service.SavaData(Form.SaveData.IsChecked, CarpaClientCommon.UserInfo.UserID, Form.BeginDate.Text,Form.EndDate.Text,0,
+                Service.SavaData(Form.SaveData.IsChecked, CarpaClient.UserInfo.UserID, Form.BeginDate.Text,Form.EndDate.Text,0,
                     () =>
                     {
 
@@ -153,7 +153,7 @@ namespace CarpaClient
                 PageParams["saletype"] = Mode;
                 PageParams["planperiodgroup"] = PlanPeriodGroup;//用于仓库参照过滤
                 PageParams["SPICount"] = SPICount;
-                PageParams["operator"] = CarpaClientCommon.UserInfo.UserID;
+                PageParams["operator"] = CarpaClient.UserInfo.UserID;
 
 			}
 
@@ -165,23 +165,23 @@ namespace CarpaClient
                 switch (this.Mode)
                 {
                     case "P":
-                        if (!CarpaClientCommon.Common.LimitUtils.Limit(772, CarpaServerCommon.Proxy.OperatorLimit.PrintLimit, 1))
+                        if (!CarpaClient.Common.LimitUtils.Limit(772, CarpaServer.Common.Proxy.OperatorLimit.PrintLimit, 1))
                             return;
                         break;
                     case "B":
-                        if (!CarpaClientCommon.Common.LimitUtils.Limit(773, CarpaServerCommon.Proxy.OperatorLimit.PrintLimit, 1))
+                        if (!CarpaClient.Common.LimitUtils.Limit(773, CarpaServer.Common.Proxy.OperatorLimit.PrintLimit, 1))
                             return;
                         break;
                     case "E":
-                        if (!CarpaClientCommon.Common.LimitUtils.Limit(776, CarpaServerCommon.Proxy.OperatorLimit.PrintLimit, 1))
+                        if (!CarpaClient.Common.LimitUtils.Limit(776, CarpaServer.Common.Proxy.OperatorLimit.PrintLimit, 1))
                             return;
                         break;
                     case "D":
-                        if (!CarpaClientCommon.Common.LimitUtils.Limit(775, CarpaServerCommon.Proxy.OperatorLimit.PrintLimit, 1))
+                        if (!CarpaClient.Common.LimitUtils.Limit(775, CarpaServer.Common.Proxy.OperatorLimit.PrintLimit, 1))
                             return;
                         break;
                     case "R":
-                        if (!CarpaClientCommon.Common.LimitUtils.Limit(774, CarpaServerCommon.Proxy.OperatorLimit.PrintLimit, 1))
+                        if (!CarpaClient.Common.LimitUtils.Limit(774, CarpaServer.Common.Proxy.OperatorLimit.PrintLimit, 1))
                             return;
                         break;
                     default:

@@ -7,7 +7,7 @@ namespace CarpaClient
     using Carpa.Net;
     using System.Windows;
     using CarpaServer.Proxy;
-    using CarpaClientCommon;
+    using CarpaClient;
     
     
     /// <summary>
@@ -45,7 +45,7 @@ namespace CarpaClient
             // closes.
             if ((string.IsNullOrEmpty(dogno) == true))
             {
-                CarpaClientCommon.GraspMessageBox.Show("狗号不能为空！", delegate
+                CarpaClient.GraspMessageBox.Show("狗号不能为空！", delegate
                 {
                     Form.DogNo.Focus();
                 });
@@ -54,7 +54,7 @@ namespace CarpaClient
 
             if ((string.IsNullOrEmpty(cardno) == true))
             {
-                CarpaClientCommon.GraspMessageBox.Show("正版卡号不能为空！", delegate
+                CarpaClient.GraspMessageBox.Show("正版卡号不能为空！", delegate
                 {
                     Form.CardNo.Focus();
                 });
@@ -73,11 +73,11 @@ namespace CarpaClient
                 // stays open.
                 if ((i < 0))
                 {
-                    CarpaClientCommon.GraspMessageBox.Show(result.GetValue<string>("msg", string.Empty));
+                    CarpaClient.GraspMessageBox.Show(result.GetValue<string>("msg", string.Empty));
                     return;
                 }
 
-                CarpaClientCommon.GraspMessageBox.Show("软件激活成功！", delegate
+                CarpaClient.GraspMessageBox.Show("软件激活成功！", delegate
                 {
                     this.Form.DoOk();
                 });

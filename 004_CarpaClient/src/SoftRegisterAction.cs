@@ -8,10 +8,10 @@ using Carpa.Collections;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Print;
 using Galbenia.Windows.Print.PrintObject;
-using CarpaClientCommon;
+using CarpaClient;
 using CarpaServer.Proxy;
 using CarpaClientScheme;
-using CarpaClientCommon.Common;
+using CarpaClient.Common;
 using Carpa.Net;
 using Galbenia.Windows.Gaml;
 

@@ -3,7 +3,7 @@ using System.Windows;
 using Carpa.Collections;
 using Galbenia.Windows.Controls;
 using Carpa.Silverlight;
-using Proxy.CarpaServer;
+using CarpaServer.Proxy;
 using CarpaClient;
 using CarpaClient.Common;
 using Carpa.Silverlight.Framework;

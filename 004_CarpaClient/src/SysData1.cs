@@ -1,7 +1,7 @@
 using System;
 using Carpa.Communication;
 using Carpa.Collections;
-using Proxy.CarpaServer;
+using CarpaServer.Proxy;
 using Galbenia.Windows.Common;
 
 namespace CarpaClient

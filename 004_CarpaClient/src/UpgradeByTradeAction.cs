@@ -4,7 +4,7 @@ using Carpa;
 using Galbenia.Windows;
 using Galbenia.Windows.Gaml;
 using System.Windows.Controls;
-using CarpaClientCommon;
+using CarpaClient;
 using CarpaClient.Base;
 using Galbenia.Windows.Controls;
 using CarpaServer.Proxy;
@@ -36,7 +36,7 @@ namespace CarpaClient
             }
             // Account sets with POS data cannot move to trade 1 or 2.
             UIUtils.CheckError(hadpos && (Convert.ToInt32(Form.Trade.Value) == 1 || Convert.ToInt32(Form.Trade.Value) == 2), "该账套已使用POS，不能升级行业版！");
-            CarpaClientCommon.GraspMessageBox.ConfirmOk(string.Format("升级后将不能还原，请确定是否升级到{0}？", this.Form.Trade.Text), () =>
+            CarpaClient.GraspMessageBox.ConfirmOk(string.Format("升级后将不能还原，请确定是否升级到{0}？", this.Form.Trade.Text), () =>
             {
                 // Server-side check; a non-empty message stops the upgrade.
                 string message = Service.CheckUpgradeByTrade(Convert.ToInt32(Form.Trade.Value), database);

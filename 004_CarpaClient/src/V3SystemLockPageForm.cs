@@ -3,7 +3,7 @@ using Carpa.Utility;
 using Carpa.Utility.WebDom;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Controls.Toolkit;
-using Proxy.CarpaServer;
+using CarpaServer.Proxy;
 
 namespace CarpaClient
 {

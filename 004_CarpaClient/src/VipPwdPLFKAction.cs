@@ -1,13 +1,13 @@
 using System;
 using System.Windows;
 using System.Windows.Controls;
-using CarpaServerCommon.Proxy;
+using CarpaServer.Common.Proxy;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Common;
 using CarpaServer.Proxy;
 using CarpaServer.Base.Proxy;
 using CarpaClient.Report;
-using CarpaClientCommon.Common;
+using CarpaClient.Common;
 using CarpaClient.Base;
 using Carpa.Utility;
 

@@ -13,9 +13,9 @@ using CarpaClientScheme.Report;
 using CarpaClientScheme.FormModel;
 using System.Collections;
 using System.Collections.Generic;
-using CarpaClientCommon;
-using CarpaClientCommon.Common;
-using CarpaServerCommon.Proxy;
+using CarpaClient;
+using CarpaClient.Common;
+using CarpaServer.Common.Proxy;
 
 namespace CarpaClient
 {
@@ -34,15 +34,15 @@ namespace CarpaClient
 		protected override IList<Column> AppendGridColumns()
 		{
             IList<Column> columns = new List<Column>();
-            columns.Add(CarpaClientCommon.Common.HHColumn.TextColumn("门店编号", "mencode", true, true, System.Windows.HorizontalAlignment.Left));
-            columns.Add(CarpaClientCommon.Common.HHColumn.TextColumn("门店名称", "menname", true, true, System.Windows.HorizontalAlignment.Left));
-            columns.Add(CarpaClientCommon.Common.HHColumn.TextColumn("门店类别", "mentypename", true, true, System.Windows.HorizontalAlignment.Left));
-            if (CarpaClientCommon.SysData.MenType == 2)
+            columns.Add(CarpaClient.Common.HHColumn.TextColumn("门店编号", "mencode", true, true, System.Windows.HorizontalAlignment.Left));
+            columns.Add(CarpaClient.Common.HHColumn.TextColumn("门店名称", "menname", true, true, System.Windows.HorizontalAlignment.Left));
+            columns.Add(CarpaClient.Common.HHColumn.TextColumn("门店类别", "mentypename", true, true, System.Windows.HorizontalAlignment.Left));
+            if (CarpaClient.SysData.MenType == 2)
             {
-                columns.Add(CarpaClientCommon.Common.HHColumn.TextColumn("所属地区", "rfullname", true, true, System.Windows.HorizontalAlignment.Left));
-                columns.Add(CarpaClientCommon.Common.HHColumn.TextColumn("配货价格", "prname", true, true, System.Windows.HorizontalAlignment.Left));
-                columns.Add(CarpaClientCommon.Common.HHColumn.DiscountColumn("配货折扣", "discount", true, true));
-                columns.Add(CarpaClientCommon.Common.HHColumn.TextColumn("退货仓库", "outkfullname", true, true, System.Windows.HorizontalAlignment.Left));
+                columns.Add(CarpaClient.Common.HHColumn.TextColumn("所属地区", "rfullname", true, true, System.Windows.HorizontalAlignment.Left));
+                columns.Add(CarpaClient.Common.HHColumn.TextColumn("配货价格", "prname", true, true, System.Windows.HorizontalAlignment.Left));
+                columns.Add(CarpaClient.Common.HHColumn.DiscountColumn("配货折扣", "discount", true, true));
+                columns.Add(CarpaClient.Common.HHColumn.TextColumn("退货仓库", "outkfullname", true, true, System.Windows.HorizontalAlignment.Left));
             }
             else
             {
@@ -50,9 +50,9 @@ namespace CarpaClient
                 // when AppendGridColumns is called.
                 this.MainForm.Grid.AllowExpression = false;
             }
-            columns.Add(CarpaClientCommon.Common.HHColumn.TextColumn("门店单位", "bfullname", true, true, System.Windows.HorizontalAlignment.Left));
-            columns.Add(CarpaClientCommon.Common.HHColumn.TextColumn("联系电话", "tel", true, true, System.Windows.HorizontalAlignment.Left));
-            columns.Add(CarpaClientCommon.Common.HHColumn.TextColumn("备注", "demo", true, true, System.Windows.HorizontalAlignment.Left));
+            columns.Add(CarpaClient.Common.HHColumn.TextColumn("门店单位", "bfullname", true, true, System.Windows.HorizontalAlignment.Left));
+            columns.Add(CarpaClient.Common.HHColumn.TextColumn("联系电话", "tel", true, true, System.Windows.HorizontalAlignment.Left));
+            columns.Add(CarpaClient.Common.HHColumn.TextColumn("备注", "demo", true, true, System.Windows.HorizontalAlignment.Left));
 			return columns;
 		}
 		#endregion

@@ -8,9 +8,9 @@ using Galbenia.Windows;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Controls.Extensions;
-using CarpaClientCommon.Common;
+using CarpaClient.Common;
 using Galbenia.Windows.Gaml;
-using CarpaServerCommon.Proxy;
+using CarpaServer.Common.Proxy;
 using Carpa.Utils;
 namespace CarpaClient
 {
@@ -25,15 +25,15 @@ namespace CarpaClient
             
             // The discount precision comes from the shared decimal settings before the base
             // initialization runs.
-            Form.teDiscount.DecimalScale = CarpaClientCommon.DitDefInfo.DitDiscount;
+            Form.teDiscount.DecimalScale = CarpaClient.DitDefInfo.DitDiscount;
 
             // The transfer password accepts digits only.
             Form.MenTranPwd.CharsKind = CharsKind.Numeric;
             
             base.Initialize();
 
-            F_UserPriceData = Service.GetUserPriceLimitData(CarpaClientCommon.UserInfo.UserID);
-            F_SysConUserPrice = CarpaClientCommon.SysCon.SysConUserPrice;
+            F_UserPriceData = Service.GetUserPriceLimitData(CarpaClient.UserInfo.UserID);
+            F_SysConUserPrice = CarpaClient.SysCon.SysConUserPrice;
 
             InitPrice();
             
@@ -112,7 +112,7 @@ namespace CarpaClient
 
             // Users without modify right 893 get a read-only dialog with the confirm button
             // disabled.
-            if (!CarpaClientCommon.Common.LimitUtils.Limit(893, OperatorLimit.MODIFY, 0))
+            if (!CarpaClient.Common.LimitUtils.Limit(893, OperatorLimit.MODIFY, 0))
             {
                 SetReadonly(true);
             }
@@ -260,7 +260,7 @@ namespace CarpaClient
             entity["ktypeid"] = Form.Ktype.Value;
             entity["tel"] = Form.teTel.Value;
             entity["comment"] = Form.teComment.Text;
-            entity["operatorid"] = CarpaClientCommon.UserInfo.UserID;
+            entity["operatorid"] = CarpaClient.UserInfo.UserID;
             entity["mentype"] = mentype;
             entity["rtypeid"] = Form.RType.Value;
             entity["pricetype"] = Form.tePriceType.Value;

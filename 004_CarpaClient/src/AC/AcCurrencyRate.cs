@@ -1,17 +1,17 @@
 using System.Collections.Generic;
 using Carpa.Collections;
-using CarpaClientCommon;
-using CarpaClientCommon.AC;
+using CarpaClient;
+using CarpaClient.AC;
 using CarpaClientCommon.AC.Business;
 using CarpaClientScheme.AC.Resource;
 using CarpaServer.AC.Proxy;
-using CarpaServerCommon.Proxy;
+using CarpaServer.Common.Proxy;
 using GraspControls;
 using Galbenia.Windows.Gaml;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Common;
 using System.Windows;
-using CarpaClientCommon.Common;
+using CarpaClient.Common;
 
 namespace CarpaClient.AC
 {

@@ -3,7 +3,7 @@ using System.Windows;
 using System.Windows.Ink;
 using System.Windows.Media.Animation;
 using Galbenia.Windows.Controls;
-using Proxy.CarpaServer;
+using CarpaServer.Proxy;
 using CarpaClient.Common;
 using CarpaClient.Controls;
 

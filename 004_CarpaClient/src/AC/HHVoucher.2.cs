@@ -23,7 +23,7 @@ using CarpaServer.AC.Proxy;
 using CarpaClient.Tc;
 using CarpaClient.Controls;
 using CarpaClient.Utils;
-using CarpaClientCommon;
+using CarpaClient;
 using GraspControls;
 
 
@@ -438,7 +438,7 @@ namespace CarpaClient.AC
                     bt2.isFirstFocus = true;
                     bt2.Focus();
                 }
-                CarpaClientCommon.MessageBoxShowClosedHandler action = null;
+                CarpaClient.MessageBoxShowClosedHandler action = null;
                 if (e != null)
                 {
                     // Digit keys on the main row (49 to 57) and the numeric pad (97 to 105) are
@@ -460,7 +460,7 @@ namespace CarpaClient.AC
                                     bt1.isFirstFocus = true;
                                     bt1.Focus();
                                 };
-                            CarpaClientCommon.GraspMessageBox.Show(errMsg, action);
+                            CarpaClient.GraspMessageBox.Show(errMsg, action);
                         }
                     }
                 }
@@ -516,7 +516,7 @@ namespace CarpaClient.AC
                         GetLendOrLoanPriceTotal(bt1, bt2);
                     }
                 }
-                CarpaClientCommon.MessageBoxShowClosedHandler action = null;
+                CarpaClient.MessageBoxShowClosedHandler action = null;
                 if (e != null)
                 {
                     if ((49 <= e.PlatformKeyCode && e.PlatformKeyCode <= 57) || (97 <= e.PlatformKeyCode && e.PlatformKeyCode <= 105))
@@ -535,7 +535,7 @@ namespace CarpaClient.AC
                                     bt2.isFirstFocus = true;
                                     bt2.Focus();
                                 };
-                            CarpaClientCommon.GraspMessageBox.Show(errMsg, action);
+                            CarpaClient.GraspMessageBox.Show(errMsg, action);
                         }
                     }
                 }

@@ -14,11 +14,11 @@ using CarpaServer.AC.Proxy;
 using Carpa.Data;
 using CarpaClient.Common;
 using CarpaClient.Grid;
-using CarpaClientCommon;
-using CarpaServerCommon.Proxy;
+using CarpaClient;
+using CarpaServer.Common.Proxy;
 using CarpaClient.Controls.Dialog;
-using CarpaServerCommon;
-using CarpaClientCommon.Common;
+using CarpaServer.Common;
+using CarpaClient.Common;
 using System.Windows.Threading;
 
 namespace CarpaClient.AC
@@ -29,14 +29,14 @@ namespace CarpaClient.AC
         //初始化
         public void Create()
         {
-            string vouchergroup = CarpaClientCommon.SysData.GetSysData("AcVoucherTypeGroup").ToString();
+            string vouchergroup = CarpaClient.SysData.GetSysData("AcVoucherTypeGroup").ToString();
             // An empty setting falls back to voucher type group 1. Any other value must parse as
             // an integer, or int.Parse throws.
-            acVoucherTypeGroup = vouchergroup == "" ? 1 : int.Parse(CarpaClientCommon.SysData.GetSysData("AcVoucherTypeGroup").ToString());
-            string period = CarpaClientCommon.SysData.GetSysData("AcPeriodSystem").ToString();
+            acVoucherTypeGroup = vouchergroup == "" ? 1 : int.Parse(CarpaClient.SysData.GetSysData("AcVoucherTypeGroup").ToString());
+            string period = CarpaClient.SysData.GetSysData("AcPeriodSystem").ToString();
             // An empty period setting falls back to 0.
-            AcPeriodSystem = period == "" ? 0 : int.Parse(CarpaClientCommon.SysData.GetSysData("AcPeriodSystem").ToString());
-            billSaveState = CarpaServerCommon.Proxy.BillSaveState.bssNone;
+            AcPeriodSystem = period == "" ? 0 : int.Parse(CarpaClient.SysData.GetSysData("AcPeriodSystem").ToString());
+            billSaveState = CarpaServer.Common.Proxy.BillSaveState.bssNone;
             InitForm(true);
             SetReport();
         }
@@ -125,9 +125,9 @@ namespace CarpaClient.AC
             // A new voucher logs an entry with no comment and code 0. An existing one logs a view
             // together with its vchcode and log comment.
             if(vchcode==0)
-                CarpaClientCommon.Common.BusinessComm.WriteLog(this.Title, "进入", "", 0);
+                CarpaClient.Common.BusinessComm.WriteLog(this.Title, "进入", "", 0);
             else
-                CarpaClientCommon.Common.BusinessComm.WriteLog(this.Title, "查看", this.GetLogComment(), vchcode);
+                CarpaClient.Common.BusinessComm.WriteLog(this.Title, "查看", this.GetLogComment(), vchcode);
         }
 
         
@@ -206,7 +206,7 @@ namespace CarpaClient.AC
             if (ndxRec.isError == 1)
             {
                 btnMarkError.Text = "取消标错";
-                FlagName = "标错：" + CarpaClientCommon.AppUtilsClient.GetBaseInfoCacheKeyValue("etype", ndxRec.errManID, "efullname").ToString();
+                FlagName = "标错：" + CarpaClient.AppUtilsClient.GetBaseInfoCacheKeyValue("etype", ndxRec.errManID, "efullname").ToString();
             }
             else
             {
@@ -283,11 +283,11 @@ namespace CarpaClient.AC
             if (ndxRec.isCharged == 1)
                 isBillReadOnly = true;
             // Without permission 1409 the whole voucher is read-only, whatever its state.
-            if (!CarpaClientCommon.Common.LimitUtils.Limit(1409, OperatorLimit.olNone))
+            if (!CarpaClient.Common.LimitUtils.Limit(1409, OperatorLimit.olNone))
                 isBillReadOnly = true;
             // Existing vouchers made by another user are read-only unless the operator holds
             // permission 1441. New vouchers (vchcode 0) are exempt from this check.
-            if (vchcode != 0 && ndxRec.etypeID != UserInfo.UserID && !CarpaClientCommon.Common.LimitUtils.Limit(1441,OperatorLimit.olNone))
+            if (vchcode != 0 && ndxRec.etypeID != UserInfo.UserID && !CarpaClient.Common.LimitUtils.Limit(1441,OperatorLimit.olNone))
                 isBillReadOnly = true;
             FSaveButton = false;
             // A nonzero fromVchcode marks a voucher produced from another document. The branch
@@ -295,7 +295,7 @@ namespace CarpaClient.AC
             // read-only, never the reverse.
             if (ndxRec.fromVchcode != 0.0 && !isBillReadOnly)
             {
-                isBillReadOnly = !CarpaClientCommon.SysCon.GetSysCon(71);
+                isBillReadOnly = !CarpaClient.SysCon.GetSysCon(71);
                 if (isBillReadOnly)
                 {
                     // FSaveButton is true only when the from-document rule alone made the voucher
@@ -369,10 +369,10 @@ namespace CarpaClient.AC
             // list.
             cbxVoucherChr.SelectedIndex = FindVoucherChrItemIndex(GetVoucherTypeName(ndxRec.voucherType));
             thTitle.Text = GetVoucherTypeFullName(cbxVoucherChr.Text);
-            this.Accounting.Text = string.IsNullOrEmpty(ndxRec.chargeID) ? "" : CarpaClientCommon.AppUtilsClient.GetBaseInfoCacheKeyValue("etype", ndxRec.chargeID, "efullname").ToString();
-            this.Checker.Text = string.IsNullOrEmpty(ndxRec.auditID) ? "" : CarpaClientCommon.AppUtilsClient.GetBaseInfoCacheKeyValue("etype", ndxRec.auditID, "efullname").ToString();
-            this.Teller.Text = string.IsNullOrEmpty(ndxRec.cashID) ? "" : CarpaClientCommon.AppUtilsClient.GetBaseInfoCacheKeyValue("etype", ndxRec.cashID, "efullname").ToString();
-            this.Maker.Text = string.IsNullOrEmpty(ndxRec.etypeID) ? "" : CarpaClientCommon.AppUtilsClient.GetBaseInfoCacheKeyValue("etype", ndxRec.etypeID, "efullname").ToString();
+            this.Accounting.Text = string.IsNullOrEmpty(ndxRec.chargeID) ? "" : CarpaClient.AppUtilsClient.GetBaseInfoCacheKeyValue("etype", ndxRec.chargeID, "efullname").ToString();
+            this.Checker.Text = string.IsNullOrEmpty(ndxRec.auditID) ? "" : CarpaClient.AppUtilsClient.GetBaseInfoCacheKeyValue("etype", ndxRec.auditID, "efullname").ToString();
+            this.Teller.Text = string.IsNullOrEmpty(ndxRec.cashID) ? "" : CarpaClient.AppUtilsClient.GetBaseInfoCacheKeyValue("etype", ndxRec.cashID, "efullname").ToString();
+            this.Maker.Text = string.IsNullOrEmpty(ndxRec.etypeID) ? "" : CarpaClient.AppUtilsClient.GetBaseInfoCacheKeyValue("etype", ndxRec.etypeID, "efullname").ToString();
             // The stored voucher word is applied after the index is set, so the text shown is the
             // saved one even if it differs from the list item.
             cbxVoucherChr.Text = FormData.GetValue<string>("voucherchr", "");
@@ -404,7 +404,7 @@ namespace CarpaClient.AC
                 data["data"] = rec.GetValue<DateTime>("data", DateTime.Now);
                 string ftypeid = rec.GetValue<string>("ftypeid", "");
                 data["ftypeid"] = ftypeid;
-                data["ffullname"] = CarpaClientCommon.AppUtilsClient.GetBaseInfoCacheKeyValue("ftype", ftypeid, "ffullname").ToString();
+                data["ffullname"] = CarpaClient.AppUtilsClient.GetBaseInfoCacheKeyValue("ftype", ftypeid, "ffullname").ToString();
                 data["fmfullname"] = rec.GetValue<string>("summary", "");
                 data["fadc"] = rec.GetValue<int>("fdc", 1);
                 data["lendprice"] = rec.GetValue<double>("debit", 0.0);
@@ -571,7 +571,7 @@ namespace CarpaClient.AC
                 string ftypeid = data.GetValue<string>("ftypeid", "");
                 // The account label shows the user code followed by the account's name path from
                 // VoucherHelp.
-                label2.Text = (CarpaClientCommon.AppUtilsClient.GetBaseInfoCacheKeyValue("ftype", ftypeid, "fusercode")).ToString() + " " + VoucherHelp.GetFFullNameArrow(ftypeid);
+                label2.Text = (CarpaClient.AppUtilsClient.GetBaseInfoCacheKeyValue("ftype", ftypeid, "fusercode")).ToString() + " " + VoucherHelp.GetFFullNameArrow(ftypeid);
                 label2.Hint = label2.Text;
 
                 Common.ReportCommon.SetSelectorEditName(edit2, ftypeid, "f");

@@ -5,10 +5,10 @@ using System.Windows.Browser;
 using System.Windows.Controls;
 using CarpaClient.Report.finance;
 using CarpaClient.Utils;
-using CarpaClientCommon;
-using CarpaClientCommon.Common;
+using CarpaClient;
+using CarpaClient.Common;
 using CarpaServer.AC.Proxy;
-using CarpaServerCommon.Proxy;
+using CarpaServer.Common.Proxy;
 using CarpaZXingCh;
 using Carpa.Collections;
 using Carpa.Net;
@@ -504,7 +504,7 @@ namespace CarpaClient.AC
                     string sMsg = "标错将删除凭证流量分配数据，是否继续？";
                     // The confirmation is asynchronous. The work happens inside the callback, and
                     // the method returns right away so the code below does not run a second time.
-                    CarpaClientCommon.GraspMessageBox.Confirm(sMsg, ok =>
+                    CarpaClient.GraspMessageBox.Confirm(sMsg, ok =>
                     {
                         if (!ok)
                             return;
@@ -732,7 +732,7 @@ namespace CarpaClient.AC
                     // The prompt is asynchronous, so false is returned at once. The answer
                     // re-enters this method with Save or NotModify. These re-entries do not pass
                     // e, so a pending report is dropped.
-                    GraspMessageBox.Ask("当前凭证已修改，是否保存？", "提示", new string[] { "是(Y)", "否(N)" }, CarpaClientCommon.MsgBoxTypeEnum.MbQustion, 0, true, results =>
+                    GraspMessageBox.Ask("当前凭证已修改，是否保存？", "提示", new string[] { "是(Y)", "否(N)" }, CarpaClient.MsgBoxTypeEnum.MbQustion, 0, true, results =>
                     {
                         if (results == 0)
                         {
@@ -749,7 +749,7 @@ namespace CarpaClient.AC
                 }
                 else
                 {
-                    GraspMessageBox.Ask("请选择对本凭证的处理，按《ESC》键放弃本次处理！", "提示", new string[] { "保存单据(S)", "废弃退出(C)" }, CarpaClientCommon.MsgBoxTypeEnum.MbQustion, 0, true, resul =>
+                    GraspMessageBox.Ask("请选择对本凭证的处理，按《ESC》键放弃本次处理！", "提示", new string[] { "保存单据(S)", "废弃退出(C)" }, CarpaClient.MsgBoxTypeEnum.MbQustion, 0, true, resul =>
                     {
                         if (resul == 0)
                         {

@@ -13,12 +13,12 @@ using Galbenia.Windows.Common;
 using GraspControls;
 using CarpaClient.Utils;
 using CarpaServer.AC.Proxy;
-using CarpaServerCommon.Proxy;
-using CarpaClientCommon.Common;
+using CarpaServer.Common.Proxy;
+using CarpaClient.Common;
 using CarpaClient.Controls;
-using CarpaClientCommon;
+using CarpaClient;
 using CarpaClient.BillRunner;
-using CarpaClientCommon.Controls;
+using CarpaClient.Controls;
 using CarpaClient.Report;
 
 namespace CarpaClient.AC

@@ -17,8 +17,8 @@ using Carpa.Collections;
 using Carpa.Security;
 using CarpaClient.CarpaService;
 using CarpaClient.BillRunner;
-using CarpaClientCommon;
-using CarpaServerCommon.Proxy;
+using CarpaClient;
+using CarpaServer.Common.Proxy;
 using CarpaServer.AC.Proxy;
 using Galbenia.Windows.Controls.Extensions;
 

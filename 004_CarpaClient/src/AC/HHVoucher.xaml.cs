@@ -15,7 +15,7 @@ namespace CarpaClient.AC
     using CarpaClient.Other;
     using CarpaServer.AC;
     using CarpaClient.Controls;
-    using CarpaClientCommon;
+    using CarpaClient;
     using CarpaServer.AC.Proxy;
     using HH = Horizon.CarpaClient.FilterHeadHandler<CarpaServerScheme.AC.BmVoucher>;
     using CarpaClientScheme.AC;

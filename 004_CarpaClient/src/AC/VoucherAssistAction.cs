@@ -14,7 +14,7 @@ using Galbenia.Windows.Gaml;
 using CarpaClient.Common;
 using CarpaClient.Tc;
 using CarpaClient.Utils;
-using CarpaClientCommon;
+using CarpaClient;
 using CarpaServer.AC.Proxy;
 using GraspControls;
 using GraspControls.Tc;

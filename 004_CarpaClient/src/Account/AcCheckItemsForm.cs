@@ -1,7 +1,7 @@
 using System;
 using Galbenia.Windows.Controls;
 using CarpaClient.Controls;
-using Proxy.CarpaServer;
+using CarpaServer.Proxy;
 using Galbenia.Windows.Data;
 
 namespace CarpaClient.Account

@@ -9,7 +9,7 @@ using Carpa.Net;
 using System.ComponentModel;
 using CarpaClient.Traveler;
 using System.Windows.Controls;
-using Carpa.Server;
+using CarpaServer;
 using System.IO;
 using System.Windows.Browser;
 using System.Windows.Controls.Primitives;

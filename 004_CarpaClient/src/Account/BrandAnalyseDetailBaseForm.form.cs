@@ -8,7 +8,7 @@ using Carpa.Silverlight;
 using Carpa.Silverlight.Forms;
 using Galbenia.Windows.Controls;
 using ModelObject;
-using Proxy.CarpaServer;
+using CarpaServer.Proxy;
 using Carpa.Service.AppData;
 using Carpa.Utility;
 

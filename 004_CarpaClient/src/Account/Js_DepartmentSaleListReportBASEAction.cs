@@ -3,7 +3,7 @@ using System.Windows.Controls;
 using CarpaClient;
 using CarpaClient.Plug;
 using CarpaClient.Utils;
-using Proxy.CarpaServer;
+using CarpaServer.Proxy;
 using CarpaServer.Account.Proxy;
 using Carpa.Collections;
 using Carpa.Data;

@@ -4,7 +4,7 @@ using CarpaClient;
 using CarpaClient.Plug;
 using CarpaClient.Utils;
 using CarpaClient.Common;
-using Proxy.CarpaServer;
+using CarpaServer.Proxy;
 using CarpaServer.Account.Proxy;
 using Carpa.Collections;
 using Carpa.Data;

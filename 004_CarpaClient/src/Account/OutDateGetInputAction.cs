@@ -2,7 +2,7 @@ using System;
 using CarpaClient;
 using CarpaClient.Plug;
 using CarpaClient.Utils;
-using Proxy.CarpaServer;
+using CarpaServer.Proxy;
 using CarpaClient.Account;
 using CarpaServer.Account.Proxy;
 using Carpa.Collections;

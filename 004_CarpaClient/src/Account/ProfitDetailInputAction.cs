@@ -4,7 +4,7 @@ using CarpaClient.Plug;
 using CarpaClient.Utils;
 using CarpaClient.Account;
 using CarpaClient.SelectScheme;
-using Proxy.CarpaServer;  
+using CarpaServer.Proxy;  
 using Carpa.Collections;
 using Carpa.Data;
 using Carpa.Json;

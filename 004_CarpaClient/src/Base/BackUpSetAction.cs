@@ -11,7 +11,7 @@ using Galbenia.Windows.Controls.XWForm;
 using Galbenia.Windows.Gaml;
 
 using CarpaServer.Proxy;
-using CarpaClientCommon;
+using CarpaClient;
 using CarpaServer.Base.Proxy;
 
 namespace CarpaClient.Base

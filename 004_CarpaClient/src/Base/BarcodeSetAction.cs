@@ -10,7 +10,7 @@ using Galbenia.Windows.Gaml;
 
 using Carpa.Net;
 using Carpa.Collections;
-using CarpaClientCommon;
+using CarpaClient;
 
 using Controls = Galbenia.Windows.Controls;
 

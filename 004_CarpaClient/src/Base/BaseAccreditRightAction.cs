@@ -12,10 +12,10 @@ using Galbenia.Windows;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
 using Galbenia.Windows.Common;
-using CarpaClientCommon.Common;
+using CarpaClient.Common;
 using CarpaServer.Base.Proxy;
 using CarpaServer.Base.Scheme;
-using CarpaClientCommon;
+using CarpaClient;
 namespace CarpaClient.Base
 {
     /// <summary>

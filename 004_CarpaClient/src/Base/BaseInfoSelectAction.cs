@@ -4,9 +4,9 @@ using Galbenia.Windows.Controls.XiWa.Xmla;
 using Galbenia.Windows.Gaml;
 using CarpaClient.Report;
 using CarpaClient.VouchSelectForm;
-using CarpaClientCommon;
+using CarpaClient;
 using CarpaServer.Sales.Proxy;
-using CarpaServerCommon.Proxy;
+using CarpaServer.Common.Proxy;
 
 namespace CarpaClient.Base
 {

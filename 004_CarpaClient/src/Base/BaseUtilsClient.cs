@@ -6,7 +6,7 @@ using CarpaClient.Plug;
 using Carpa.Collections.Extensions;
 using Galbenia.Windows.Common;
 using CarpaClientDw.Common;
-using Proxy.CarpaServer;
+using CarpaServer.Proxy;
 using Galbenia.Windows.Controls.Extensions;
 using System.Text.RegularExpressions;
 using CarpaClient.Utils;

@@ -11,12 +11,12 @@ using Galbenia.Windows;
 using Carpa.Collections;
 using Carpa.Data;
 using CarpaClient.Common.UserControl;
-using CarpaClientCommon.Common;
+using CarpaClient.Common;
 using System.Collections.Generic;
 using Carpa.Net;
 using CarpaServer.Base.Proxy;
 using System.Linq;
-using CarpaClientCommon;
+using CarpaClient;
 using System.Text;
 
 namespace CarpaClient.Base
@@ -153,7 +153,7 @@ namespace CarpaClient.Base
 					string tell = tels.ToString().Substring(0, tels.ToString().Length - 1);
 					string Ids = ids.ToString().Substring(0, ids.ToString().Length - 1);
 					this.Form.Messages.Text = "";
-					DDCommon.SendMessage(tell, message, Ids,CarpaClientCommon.UserInfo.DataBase);
+					DDCommon.SendMessage(tell, message, Ids,CarpaClient.UserInfo.DataBase);
 					UIUtils.CheckAlert(true,ShowMsg==0?"发送消息完成！":"发送消息完成，手机号不存在的未发送！");
 				}
 			}

@@ -1,11 +1,11 @@
 using Carpa.Data;
 using CarpaServer.Base.Proxy;
-using CarpaClientCommon.Common;
+using CarpaClient.Common;
 using Galbenia.Windows.Gaml;
 using CarpaClient.Common;
 using Galbenia.Windows.Common;
 using Carpa.Collections;
-using CarpaClientCommon;
+using CarpaClient;
 using Carpa.Net;
 
 namespace CarpaClient.Base
@@ -84,7 +84,7 @@ namespace CarpaClient.Base
 					recordParam["fullname"] = carNo;
 					proxy.SaveDDMessageRecord(recordParam);
 					//发送钉钉消息
-					SendMessage(tel, message, id.ToString(), CarpaClientCommon.UserInfo.DataBase);
+					SendMessage(tel, message, id.ToString(), CarpaClient.UserInfo.DataBase);
 				}
 
 			});

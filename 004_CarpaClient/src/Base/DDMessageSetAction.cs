@@ -7,12 +7,12 @@ using Carpa.Net;
 using Galbenia.Windows;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Forms;
-using CarpaClientCommon.Common;
+using CarpaClient.Common;
 using CarpaServer.Base.Proxy;
 using Column = Galbenia.Windows.Controls.Column;
 using Galbenia.Windows.Gaml;
 using Galbenia.Windows.Common;
-using CarpaClientCommon;
+using CarpaClient;
 using GraspControls;
 namespace CarpaClient.Base
 {

@@ -14,10 +14,10 @@ using Galbenia.Windows.Gaml;
 using GraspControls.Tc;
 
 using CarpaServer.Base.Proxy;
-using CarpaServerCommon.Proxy;
+using CarpaServer.Common.Proxy;
 
-using CarpaClientCommon;
-using CarpaClientCommon.Common;
+using CarpaClient;
+using CarpaClient.Common;
 using CarpaClientScheme;
 using CarpaClient.Common;
 using CarpaClient.Custom;

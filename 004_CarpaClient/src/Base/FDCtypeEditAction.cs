@@ -13,7 +13,7 @@ using CarpaClient.Common;
 using CarpaClient.Report;
 using GraspControls;
 using CarpaClient.Tc;
-using CarpaClientCommon;
+using CarpaClient;
 using CarpaClientScheme;
 using CarpaClient.Other;
 using CarpaClient.Custom;
@@ -34,7 +34,7 @@ namespace CarpaClient.Base
         /// Defaults to ReadOnly until the caller sets Status. This must happen before Initialize,
         /// because Initialize branches on it.
         /// </summary>
-        private CarpaServerCommon.Proxy.BaseTypePageStatus status = CarpaServerCommon.Proxy.BaseTypePageStatus.ReadOnly;
+        private CarpaServer.Common.Proxy.BaseTypePageStatus status = CarpaServer.Common.Proxy.BaseTypePageStatus.ReadOnly;
         private string typeIDR = string.Empty;
         private string currMode = string.Empty;
         public bool newAddSucceed = false;
@@ -49,7 +49,7 @@ namespace CarpaClient.Base
         private IHashObject fdctypeCustomInfo = null;
         #endregion
         #region Public Property
-        public CarpaServerCommon.Proxy.BaseTypePageStatus Status
+        public CarpaServer.Common.Proxy.BaseTypePageStatus Status
         {
             get { return status; }
             set { status = value; } 
@@ -75,7 +75,7 @@ namespace CarpaClient.Base
 
             // Only non-New pages need the loaded record. If "fdctypeinfo" is missing, Initialize
             // returns before building the form. DoFormLoaded then alerts and closes.
-            if (status != CarpaServerCommon.Proxy.BaseTypePageStatus.New)
+            if (status != CarpaServer.Common.Proxy.BaseTypePageStatus.New)
             {
                 if (!(ServerContext["fdctypeinfo"] is IHashObject))
                     return;
@@ -212,7 +212,7 @@ namespace CarpaClient.Base
         ///<summary>窗体显示后操作</summary>
         internal void DoFormLoaded(object sender, EventArgs e)
         {
-            if (status == CarpaServerCommon.Proxy.BaseTypePageStatus.New)
+            if (status == CarpaServer.Common.Proxy.BaseTypePageStatus.New)
                 return;
 
             // The alert is followed by Close, but the method does not return. If fdctypeCopyInfo
@@ -222,22 +222,22 @@ namespace CarpaClient.Base
                 UIUtils.CheckAlert(true, "该记录已经被删除或数据不完整，请检查！");
                 Form.Close();
             }
-            if (status != CarpaServerCommon.Proxy.BaseTypePageStatus.New && fdctypeCopyInfo != null)
+            if (status != CarpaServer.Common.Proxy.BaseTypePageStatus.New && fdctypeCopyInfo != null)
             {
                 string ftypeid = fdctypeCopyInfo.GetValue<string>("ftypeid");
                 ReportCommon.SetSelectorEditName(Form.Ftype, ftypeid, "f");
                 string atypeid = fdctypeCopyInfo.GetValue<string>("atypeid");
                 ReportCommon.SetSelectorEditName(Form.Atype, atypeid, "a");
             }
-            Form.ActiveControl = status == CarpaServerCommon.Proxy.BaseTypePageStatus.Set ||
-                                 status == CarpaServerCommon.Proxy.BaseTypePageStatus.ReadOnly ? "UserCode" : "FullName";
+            Form.ActiveControl = status == CarpaServer.Common.Proxy.BaseTypePageStatus.Set ||
+                                 status == CarpaServer.Common.Proxy.BaseTypePageStatus.ReadOnly ? "UserCode" : "FullName";
         }
 
         ///<summary>初始窗体</summary>
         private void InitForm()
         {
             // 显示种类
-            if (status == CarpaServerCommon.Proxy.BaseTypePageStatus.Set || status == CarpaServerCommon.Proxy.BaseTypePageStatus.ReadOnly)
+            if (status == CarpaServer.Common.Proxy.BaseTypePageStatus.Set || status == CarpaServer.Common.Proxy.BaseTypePageStatus.ReadOnly)
             {
                 Form.UserCode.Focus();
             }
@@ -245,7 +245,7 @@ namespace CarpaClient.Base
             {
                 Form.FullName.Focus();
             }
-            if (status == CarpaServerCommon.Proxy.BaseTypePageStatus.New)
+            if (status == CarpaServer.Common.Proxy.BaseTypePageStatus.New)
                 Form.ChangeMode.SelectedIndex = 0;
 
             // Throws if the "finance" setting is not an integer. Only the value 1 switches to
@@ -324,9 +324,9 @@ namespace CarpaClient.Base
             data["rowIndex"] = PageParams.GetValue<int>("rowIndex", 0);
             switch (status)
             {
-                case CarpaServerCommon.Proxy.BaseTypePageStatus.New:
-                case CarpaServerCommon.Proxy.BaseTypePageStatus.S:
-                case CarpaServerCommon.Proxy.BaseTypePageStatus.Copy:
+                case CarpaServer.Common.Proxy.BaseTypePageStatus.New:
+                case CarpaServer.Common.Proxy.BaseTypePageStatus.S:
+                case CarpaServer.Common.Proxy.BaseTypePageStatus.Copy:
                     data["parid"] = PageParams.GetValue<string>("parid");
                     // New, S and Copy all create a new record under "parid". Only Set modifies the
                     // existing "typeid".
@@ -348,7 +348,7 @@ namespace CarpaClient.Base
                     }
                     );
                     break;
-                case CarpaServerCommon.Proxy.BaseTypePageStatus.Set:
+                case CarpaServer.Common.Proxy.BaseTypePageStatus.Set:
                     data["typeid"] = PageParams.GetValue<string>("typeid");
                     Service.SaveFDCtypeDataModify(data,
                         delegate()
@@ -363,7 +363,7 @@ namespace CarpaClient.Base
                         }
                     );
                     break;
-                case CarpaServerCommon.Proxy.BaseTypePageStatus.ReadOnly:
+                case CarpaServer.Common.Proxy.BaseTypePageStatus.ReadOnly:
                     Form.DoOk();
                     break;
             }
@@ -372,7 +372,7 @@ namespace CarpaClient.Base
         ///<summary>设置数据</summary>
         private void SetFormData(IHashObject data)
         {
-            if (status == CarpaServerCommon.Proxy.BaseTypePageStatus.New)
+            if (status == CarpaServer.Common.Proxy.BaseTypePageStatus.New)
             {
                 Form.DataSource = null;
                 Form.ChangeMode.SelectedIndex = 0;
@@ -384,7 +384,7 @@ namespace CarpaClient.Base
                 // Outside New, the form is refilled from the deep copy. Cloning again keeps the
                 // saved copy untouched by later edits.
                 Form.DataSource = fdctypeCopyInfo.Clone(true);
-                if (status != CarpaServerCommon.Proxy.BaseTypePageStatus.New)
+                if (status != CarpaServer.Common.Proxy.BaseTypePageStatus.New)
                 {
                     string ftypeid = fdctypeCopyInfo.GetValue<string>("ftypeid");
                     ReportCommon.SetSelectorEditName(Form.Ftype, ftypeid, "f");
@@ -500,7 +500,7 @@ namespace CarpaClient.Base
         internal void DoFullNameChange(object sender, EventArgs e)
         {
             // 只读时，'全称'不被系统改变
-            if (status == CarpaServerCommon.Proxy.BaseTypePageStatus.ReadOnly)
+            if (status == CarpaServer.Common.Proxy.BaseTypePageStatus.ReadOnly)
                 return;
             // Trimming happens before the short name and pinyin code are derived, so neither keeps
             // stray spaces.

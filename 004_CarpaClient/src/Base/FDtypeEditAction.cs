@@ -17,9 +17,9 @@ using CarpaClientScheme.CompScheme;
 using CarpaClientScheme.PubBaseTypeScheme;
 using CarpaClientScheme.Site;
 using CarpaServer.Base.Proxy;
-using CarpaServerCommon.Proxy;
+using CarpaServer.Common.Proxy;
 using CarpaServerScheme.Pub.Proxy;
-using CarpaClientCommon;
+using CarpaClient;
 
 namespace CarpaClient.Base
 {

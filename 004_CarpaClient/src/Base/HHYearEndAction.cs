@@ -4,9 +4,9 @@ using Carpa.Collections;
 using Galbenia.Windows.Controls;
 using Carpa.Net;
 using CarpaServer.Base.Proxy;
-using CarpaClientCommon;
-using CarpaClientCommon.Common;
-using CarpaServerCommon.Proxy;
+using CarpaClient;
+using CarpaClient.Common;
+using CarpaServer.Common.Proxy;
 using CarpaClient.Other;
 using CarpaServerCommon.Proxy.Base;
 using CarpaServer.AC.Proxy;
@@ -109,7 +109,7 @@ namespace CarpaClient.Base
 
 		internal void FormLoad(object sender, EventArgs e)
 		{
-			CarpaClientCommon.Common.BusinessComm.WriteLog("年结存", "执行", string.Empty, 0);
+			CarpaClient.Common.BusinessComm.WriteLog("年结存", "执行", string.Empty, 0);
 		}
 
 		internal void OnYearEndOk(object sender, EventArgs e)
@@ -406,7 +406,7 @@ namespace CarpaClient.Base
                         }
                         // Transferring profit and loss needs right 1412; without it the flow stops
                         // before any voucher is created.
-                        if (!CarpaClientCommon.Common.LimitUtils.Limit(1412, OperatorLimit.GeneralUse, 1))
+                        if (!CarpaClient.Common.LimitUtils.Limit(1412, OperatorLimit.GeneralUse, 1))
                         {
                             UIUtils.CheckError(true, "无结转损益权限，不能结转损益！");
                         }
@@ -428,7 +428,7 @@ namespace CarpaClient.Base
                         if (SysCon.GetSysCon(74))
                         {
                             string power = string.Empty;
-                            if (!CarpaClientCommon.Common.LimitUtils.GetPower(1411, OperatorLimit.GeneralUse, ref power))
+                            if (!CarpaClient.Common.LimitUtils.GetPower(1411, OperatorLimit.GeneralUse, ref power))
                             {
                                 UIUtils.CheckError(true, "您没有凭证审核权限，请手工审核并记账！");
                             }

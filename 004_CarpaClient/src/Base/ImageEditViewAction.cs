@@ -13,7 +13,7 @@ using Galbenia.Windows;
 using Carpa.Collections;
 using Carpa.Data;
 using CarpaClient.Common.UserControl;
-using CarpaClientCommon.Common;
+using CarpaClient.Common;
 using System.Windows.Media.Imaging;
 using Carpa.Net;
 using CarpaServer.Base.Proxy;

@@ -1,6 +1,6 @@
-using CarpaClientCommon;
-using CarpaClientCommon.Common;
-using CarpaServerCommon.Proxy;
+using CarpaClient;
+using CarpaClient.Common;
+using CarpaServer.Common.Proxy;
 using System.Collections.Generic;
 using Galbenia.Windows.Controls;
 using System;
@@ -271,7 +271,7 @@ namespace CarpaClient.Base
             UIUtils.CheckError(data.GetValue<int>("sonnum", 0) > 0, "不可修改某一类商品!");
             Service.CheckDate(tempPtypeID, result =>
             {
-                CarpaClientCommon.Common.BusinessComm.WriteLog((MainForm as ReportForm).Title, "修改", "");
+                CarpaClient.Common.BusinessComm.WriteLog((MainForm as ReportForm).Title, "修改", "");
                 //获得商品成本算法
                 var ptypeService = new PtypeEditServiceProxy();
                 int lmode = ptypeService.GetPtypeInfo(tempPtypeID).GetValue<int>("costmode");
@@ -776,7 +776,7 @@ namespace CarpaClient.Base
             }
             var data = (MainForm.Grid as DataGrid).SelectedRowData;
             var action = new Report.GetListStyleAction();
-            action.PageParams["fullname"] = ((CarpaClientCommon.AppUtilsClient.GetBaseInfoCacheKeyValue("ptype", data.GetValue<string>("ptypeid", string.Empty), "pfullname")).ToString());
+            action.PageParams["fullname"] = ((CarpaClient.AppUtilsClient.GetBaseInfoCacheKeyValue("ptype", data.GetValue<string>("ptypeid", string.Empty), "pfullname")).ToString());
             action.Form.Ok += (sender1, e1) =>
             {
                 var ktypeid = string.Empty;
@@ -802,7 +802,7 @@ namespace CarpaClient.Base
                 initialAction.PageParams["operator"] = UserInfo.UserID;
                 if (!string.IsNullOrEmpty(PageParams.GetValue<string>("ktypeid", string.Empty)))
                 {
-                    initialAction.PageParams["kfullname3"] = ((CarpaClientCommon.AppUtilsClient.GetBaseInfoCacheKeyValue("ktype", PageParams.GetValue<string>("ktypeid", string.Empty), "kfullname")).ToString());
+                    initialAction.PageParams["kfullname3"] = ((CarpaClient.AppUtilsClient.GetBaseInfoCacheKeyValue("ktype", PageParams.GetValue<string>("ktypeid", string.Empty), "kfullname")).ToString());
                 }
                 initialAction.PageParams["BrMode"] = "L";
                 List<InputUnit> inputUnits = new List<InputUnit>();
@@ -832,7 +832,7 @@ namespace CarpaClient.Base
                 UIUtils.CheckError(data.GetValue<int>("sonnum", 0) > 0, "不可修改某一类商品！");
 
                 //日志
-                CarpaClientCommon.Common.BusinessComm.WriteLog(Form.Title, "修改", "");
+                CarpaClient.Common.BusinessComm.WriteLog(Form.Title, "修改", "");
                 if (SysData.IniOver == 0)
                 {
                     decimal Qty = data.GetValue<decimal>("sideqty");

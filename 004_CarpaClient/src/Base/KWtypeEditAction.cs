@@ -6,10 +6,10 @@ using System.Windows.Media.Animation;
 using CarpaClientScheme;
 using CarpaClientScheme.ToolbarMethod;
 using CarpaClientScheme.Report;
-using CarpaClientCommon.Base;
-using CarpaClientCommon;
+using CarpaClient.Base;
+using CarpaClient;
 using CarpaServer.Base.Proxy;
-using CarpaServerCommon.Proxy;
+using CarpaServer.Common.Proxy;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Common.BaseInfoCache;
 using Galbenia.Windows.Common.ActionParams;
@@ -126,11 +126,11 @@ namespace CarpaClient.Base
             PageParams["custommode"] = "KW";
             // Labels use the configured display name for this type, so renaming it changes every
             // caption.
-            Form.Title = Form.PageTitle.Text = string.Format("{0}信息", CarpaClientCommon.SysData.KwTypeName);
-            Form.Fullname.Label = string.Format("{0}全名", CarpaClientCommon.SysData.KwTypeName);
-            Form.UserCode.Label = string.Format("{0}编号", CarpaClientCommon.SysData.KwTypeName);
-            Form.NamePY.Label = string.Format("{0}拼音码", CarpaClientCommon.SysData.KwTypeName);
-            Form.Name.Label = string.Format("{0}简名", CarpaClientCommon.SysData.KwTypeName);
+            Form.Title = Form.PageTitle.Text = string.Format("{0}信息", CarpaClient.SysData.KwTypeName);
+            Form.Fullname.Label = string.Format("{0}全名", CarpaClient.SysData.KwTypeName);
+            Form.UserCode.Label = string.Format("{0}编号", CarpaClient.SysData.KwTypeName);
+            Form.NamePY.Label = string.Format("{0}拼音码", CarpaClient.SysData.KwTypeName);
+            Form.Name.Label = string.Format("{0}简名", CarpaClient.SysData.KwTypeName);
             //初始化界面数据
             this.InitForm();
             //初始化界面按钮状态

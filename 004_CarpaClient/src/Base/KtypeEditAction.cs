@@ -21,7 +21,7 @@ using Carpa.Net;
 using Galbenia.Windows.Common;
 using CarpaClient.Other;
 using CarpaClientScheme;
-using CarpaServerCommon.Proxy;
+using CarpaServer.Common.Proxy;
 
 
 namespace CarpaClient.Base
@@ -91,7 +91,7 @@ namespace CarpaClient.Base
             // The storage-location option is shown and wired only when the system uses storage
             // locations and TraDevVersion is not 2; in every other case its change handler is
             // never attached.
-            if (CarpaClientCommon.SysCon.UseStockLocation && CarpaClientCommon.SysData.TraDevVersion != 2)
+            if (CarpaClient.SysCon.UseStockLocation && CarpaClient.SysData.TraDevVersion != 2)
             {
                 Form.UseStockLocation.IsVisible = true;
                 Form.UseStockLocation.Change += new EventHandler(UseStockLocation_Change);
@@ -136,7 +136,7 @@ namespace CarpaClient.Base
             {
                 Form.Fullname.Focus();
             }
-            Form.ByYourself.IsVisible = CarpaClientCommon.Common.LimitUtils.Limit(441, OperatorLimit.AddLimit, 0);
+            Form.ByYourself.IsVisible = CarpaClient.Common.LimitUtils.Limit(441, OperatorLimit.AddLimit, 0);
             // A warehouse already referenced by a store cannot have its store assignment changed.
             if (status == BaseTypePageStatus.ModifyDataView && KTypeIdIsUsed(PageParams.GetValue<string>("typeid")))
             {
@@ -270,7 +270,7 @@ namespace CarpaClient.Base
         {
             IHashObject data = Form.SaveData();
             Form.UserCode.Focus();
-            CarpaClientCommon.AppUtilsClient.CheckMessageAndForcus(data.GetValue<string>("kusercode", string.Empty) == string.Empty, Form.UserCode.Label + "不能为空！", Form.UserCode);
+            CarpaClient.AppUtilsClient.CheckMessageAndForcus(data.GetValue<string>("kusercode", string.Empty) == string.Empty, Form.UserCode.Label + "不能为空！", Form.UserCode);
             UIUtils.CheckError(data.GetValue<string>("kusercode").Length > Form.UserCode.MaxLength, Form.UserCode.Label + "长度超出限制！");
 
             CustomHelper.CheckBsfInput(Form);

@@ -11,11 +11,11 @@ namespace CarpaClient.Base {
     using Galbenia.Windows.Controls;
     using Galbenia.Windows.Gaml;
 
-    using CarpaClientCommon;
+    using CarpaClient;
     using CarpaClient.Systems;
-    using CarpaClientCommon.Common;
+    using CarpaClient.Common;
     using CarpaServer.Base.Proxy;
-    using CarpaServerCommon.Proxy;
+    using CarpaServer.Common.Proxy;
     using CarpaClient.Common;
 
     #endregion

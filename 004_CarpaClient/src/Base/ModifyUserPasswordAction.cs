@@ -16,7 +16,7 @@ using Carpa.Effects.Zoomer;
 using Carpa.Net;
 using Carpa.Effects;
 using CarpaServer.Base.Proxy;
-using CarpaClientCommon;
+using CarpaClient;
 namespace CarpaClient.Base
 {
     public class ModifyUserPasswordAction : PageAction<ModifyUserPasswordForm, ModifyUserPasswordServiceProxy>

@@ -21,7 +21,7 @@ using CarpaServer.Base.Proxy;
 using CarpaServer.Common.Proxy;
 using CarpaClient.Report;
 using CarpaClient.Inventory;
-using CarpaClientCommon;
+using CarpaClient;
 namespace CarpaClient.Base
 {
     public class MonthEndAction : PageAction<MonthEndForm, MonthEndServiceProxy>
@@ -82,7 +82,7 @@ namespace CarpaClient.Base
             }
             Form.FormLabel.Text = Form.Title;
             Form.dateChange.Text = DateTime.Now.ToString();
-            Form.monthName.Text = System.DateTime.Parse(CarpaClientCommon.UserInfo.LoginDate).Month.ToString() + "月";
+            Form.monthName.Text = System.DateTime.Parse(CarpaClient.UserInfo.LoginDate).Month.ToString() + "月";
             Service.GetPeriodMonthInfo(delegate(IHashObject obj)
             {
                 if (obj.GetValue<int>("result") >= 1)
@@ -123,7 +123,7 @@ namespace CarpaClient.Base
         private void MonthCloseAllFile()
         {
             String startDateStr = String.Empty, endDateStr = String.Empty;
-            CarpaClientCommon.Common.BusinessComm.WriteLog("月结存", "执行", "", 0);
+            CarpaClient.Common.BusinessComm.WriteLog("月结存", "执行", "", 0);
             UIUtils.CheckError(string.IsNullOrEmpty(Form.dateChange.Text.Trim()), "月结存时结束时间错误或为空，不能进行月结存操作！");
             DateTime startDate = DateTime.Parse(Form.thisStartMonth.Text);
             DateTime endDate = DateTime.Parse(Form.dateChange.Text);
@@ -145,7 +145,7 @@ namespace CarpaClient.Base
             }
             //处理会员项目的失效异动
             IHashObject arg = new HashObject();
-            arg["dealoperid"] = CarpaClientCommon.UserInfo.UserID;
+            arg["dealoperid"] = CarpaClient.UserInfo.UserID;
             arg["balancetype"] = "Month";
             arg["balanceparam1"] = string.Empty;
             arg["balanceparam2"] = string.Empty;
@@ -160,7 +160,7 @@ namespace CarpaClient.Base
             int retvchcode125 = retargs.GetValue<int>("retvchcode125", 0);
             if (retvchcode125 > 0)
             {
-                Service.UpdateVchCountNumber(retvchcode125, CarpaClientCommon.AppUtilsClient.MacAddress, true);
+                Service.UpdateVchCountNumber(retvchcode125, CarpaClient.AppUtilsClient.MacAddress, true);
                 if (SysData.FINANCE)
                 {
                     UIUtils.CheckError(true, "会员项目失效处理新产生了凭证，处理完账务后再结存！");
@@ -197,9 +197,9 @@ namespace CarpaClient.Base
             DateTime.Parse(Form.thisStartMonth.Text);
             DateTime endDate = DateTime.Parse(Form.dateChange.Text);
             //插凭证
-            if (!CarpaClientCommon.SysData.FINANCE)
+            if (!CarpaClient.SysData.FINANCE)
             {
-                CarpaClientCommon.GraspMessageBox.Confirm("月结存后，为适应您的查询效率和习惯，本系统将所有查询的起始日期自动设置为新的月份的起始日。\r\n当然，如果您将时间段放宽，您依然可以查询到以前所有的账本。请确认！", delegate(bool onOk)
+                CarpaClient.GraspMessageBox.Confirm("月结存后，为适应您的查询效率和习惯，本系统将所有查询的起始日期自动设置为新的月份的起始日。\r\n当然，如果您将时间段放宽，您依然可以查询到以前所有的账本。请确认！", delegate(bool onOk)
                 {
                     if (!onOk)
                     {
@@ -245,7 +245,7 @@ namespace CarpaClient.Base
                         Galbenia.Windows.Common.UIUtils.CheckError(msg != string.Empty, "月结存时发现错误，不能继续进行。\r\n原因：" + msg);
                         if (result == 0)
                         {
-                            CarpaClientCommon.GraspMessageBox.Show("月结存已正确完成，请确认退出！", "提示", true, delegate
+                            CarpaClient.GraspMessageBox.Show("月结存已正确完成，请确认退出！", "提示", true, delegate
                             {
                                 Service.SetInitOver();
                                 Form.Close();
@@ -295,7 +295,7 @@ namespace CarpaClient.Base
                     Galbenia.Windows.Common.UIUtils.CheckError(msg != string.Empty, "月结存时发现错误，不能继续进行。\r\n原因：" + msg);
                     if (result == 0)
                     {
-                        CarpaClientCommon.GraspMessageBox.Show("月结存已正确完成，请确认退出！", "提示", true, delegate
+                        CarpaClient.GraspMessageBox.Show("月结存已正确完成，请确认退出！", "提示", true, delegate
                         {
                             Service.SetInitOver();
                             Form.Close();
@@ -316,7 +316,7 @@ namespace CarpaClient.Base
         private void UnMonthEnd()
         {
             // 记录反月结存操作
-            CarpaClientCommon.Common.BusinessComm.WriteLog("反月结存", "执行", "", 0);
+            CarpaClient.Common.BusinessComm.WriteLog("反月结存", "执行", "", 0);
 
             IHashObject hash = new HashObject();
             int result = Service.ClosePeriodMonth(hash).GetValue<int>("result");
@@ -335,7 +335,7 @@ namespace CarpaClient.Base
                 Galbenia.Windows.Common.UIUtils.CheckError(true, "反月结存时发现错误，不能继续进行。\r\n原因：" + msg);
                 return;
             }
-            CarpaClientCommon.GraspMessageBox.Show("反月结存操作顺利完成!", "提示", true, () =>
+            CarpaClient.GraspMessageBox.Show("反月结存操作顺利完成!", "提示", true, () =>
                 {
                     Service.SetInitOver();
                     Form.Close();

@@ -7,11 +7,11 @@ using Galbenia.Windows.Controls;
 using Carpa.Collections;
 using Galbenia.Windows.Common;
 using CarpaServer.Base.Proxy;
-using CarpaServerCommon.Proxy;
+using CarpaServer.Common.Proxy;
 using CarpaClient.Other;
 using CarpaClient.Common;
 using CarpaClient.Report;
-using CarpaClientCommon;
+using CarpaClient;
 using Galbenia.Windows;
 namespace CarpaClient.Base
 {

@@ -17,12 +17,12 @@ namespace CarpaClient.Base
 	using CarpaClient.Other;
 	using CarpaClient.Report;
 
-	using CarpaClientCommon;
+	using CarpaClient;
 	using CarpaClientScheme;
 
 	using CarpaServer.Base.Proxy;
 
-	using CarpaServerCommon.Proxy;
+	using CarpaServer.Common.Proxy;
 	#endregion 引用
 
 	public class PPtypeEditAction : PageAction<PPtypeEditForm, PPtypeEditServiceProxy>

@@ -8,8 +8,8 @@ using Carpa.Collections;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
-using CarpaClientCommon;
-using CarpaClientCommon.Common;
+using CarpaClient;
+using CarpaClient.Common;
 #endregion
 
 namespace CarpaClient.Base
@@ -451,7 +451,7 @@ namespace CarpaClient.Base
         /// </summary>
         internal void DoHelp(object sender, EventArgs e)
         {
-            CarpaClientCommon.HelpOcx help = new CarpaClientCommon.HelpOcx();
+            CarpaClient.HelpOcx help = new CarpaClient.HelpOcx();
             help.UseHelpChm(this.Form.Title);
         }
         #endregion

@@ -9,7 +9,7 @@ using CarpaClientScheme;
 using CarpaServer.Base.Proxy;
 using Carpa.Collections;
 using Grasp.Framework.Windows;
-using CarpaClientCommon;
+using CarpaClient;
 
 namespace CarpaClient.Base
 {
@@ -23,7 +23,7 @@ namespace CarpaClient.Base
         public override void Initialize()
         {
             base.Initialize();
-            CarpaClientCommon.Common.ReportCommons.SetReportField(Form);
+            CarpaClient.Common.ReportCommons.SetReportField(Form);
             // Precision allows ten integer digits on top of the configured quantity decimals; for
             // example, with 4 decimals the precision is 14 and the scale is 4.
             Form.Qty.DecimalPrecision = 10 + DitDefInfo.DitQty;

@@ -20,8 +20,8 @@ namespace CarpaClient.Base {
 
     using CarpaServer.Base.Proxy;
     using CarpaServer.Proxy;
-    using CarpaClientCommon;
-    using CarpaClientCommon.Common;
+    using CarpaClient;
+    using CarpaClient.Common;
     using CarpaClient.Systems;
     #endregion
 
@@ -135,9 +135,9 @@ namespace CarpaClient.Base {
         #region Event handlers
 
         internal void DoFormLoading(object sender, EventArgs e) {
-            Form.Grid.Columns.Add(CarpaClientCommon.Common.HHColumn.TextColumn("文件名", "name", true, true, HorizontalAlignment.Left));
-            Form.Grid.Columns.Add(CarpaClientCommon.Common.HHColumn.DateTimeColumn("备份时间", "lastWriteTime", true, true));
-            var sizeColumn = (NumberColumn)CarpaClientCommon.Common.HHColumn.NumberColumn("大小", "size", true, true);
+            Form.Grid.Columns.Add(CarpaClient.Common.HHColumn.TextColumn("文件名", "name", true, true, HorizontalAlignment.Left));
+            Form.Grid.Columns.Add(CarpaClient.Common.HHColumn.DateTimeColumn("备份时间", "lastWriteTime", true, true));
+            var sizeColumn = (NumberColumn)CarpaClient.Common.HHColumn.NumberColumn("大小", "size", true, true);
             sizeColumn.GetDisplayText += this.SizeGetDisplayText;
             Form.Grid.Columns.Add(sizeColumn);
         }

@@ -10,11 +10,11 @@ using Galbenia.Windows.Gaml;
 using CarpaClient.Custom;
 using CarpaClient.Other;
 using CarpaClient.Report;
-using CarpaClientCommon;
-using CarpaClientCommon.Common;
+using CarpaClient;
+using CarpaClient.Common;
 using CarpaClientScheme;
 using CarpaServer.Base.Proxy;
-using CarpaServerCommon.Proxy;
+using CarpaServer.Common.Proxy;
 namespace CarpaClient.Base
 {
 	public class RtypeEditAction : PageAction<RtypeEditForm, RtypeEditServiceProxy>

@@ -13,10 +13,10 @@ using CarpaServer.Base.Proxy;
 using Carpa.Collections;
 using Grasp.Resources;
 using CarpaClient.Report;
-using CarpaClientCommon;
+using CarpaClient;
 using Grasp.SearchControls;
 using Grasp.Framework.Windows;
-using CarpaServerCommon.Proxy;
+using CarpaServer.Common.Proxy;
 namespace CarpaClient.Base
 {
     /// <summary>

@@ -2,7 +2,7 @@ using System;
 using System.Collections;
 using Carpa.Collections;
 using Carpa.Net;
-using Carpa.Server.Proxy;
+using CarpaServer.Proxy;
 using Carpa.Transform;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;

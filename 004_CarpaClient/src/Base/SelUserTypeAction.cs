@@ -7,7 +7,7 @@ using Galbenia.Windows.Gaml;
 using Galbenia.Windows.Windows;
 using System.Windows;
 using System;
-using CarpaClientCommon;
+using CarpaClient;
 
 namespace CarpaClient.Base
 {

@@ -12,7 +12,7 @@ namespace CarpaClient.Base
 		/// Defaults to the login date as yyyy-MM-dd, so a caller that reads it without OK still
 		/// gets a valid date.
 		/// </summary>
-		public string date = DateTime.Parse(CarpaClientCommon.UserInfo.LoginDate).ToString("yyyy-MM-dd");
+		public string date = DateTime.Parse(CarpaClient.UserInfo.LoginDate).ToString("yyyy-MM-dd");
 		public SendHistoryDateAction(SendHistoryDateForm form) : base(form){}
 		public SendHistoryDateAction(){}
 		protected override SendHistoryDateForm CreateForm()
@@ -22,7 +22,7 @@ namespace CarpaClient.Base
 		public override void Initialize()
 		{
 			base.Initialize();	
-			Form.StartDate.Value=CarpaClientCommon.UserInfo.LoginDate;
+			Form.StartDate.Value=CarpaClient.UserInfo.LoginDate;
 		}
 		//点击确定的时候处理	
 		internal void DoOK(object sender, EventArgs e)

@@ -4,8 +4,8 @@ using System.Windows.Controls;
 using System.Windows.Ink;
 using System.Windows.Media.Animation;
 using Galbenia.Windows.Controls;
-using Proxy.CarpaServer;
-using Proxy.CarpaServer.Stock;
+using CarpaServer.Proxy;
+using CarpaServer.Stock.Proxy;
 using Proxy.CarpaServer.PriceCalculateType;
 namespace CarpaClient.Base
 {

@@ -4,7 +4,7 @@ using System.Windows.Controls;
 using Carpa.Collections;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
-using Proxy.CarpaServer;
+using CarpaServer.Proxy;
 using System.Collections;
 using CarpaClient.Selector;
 using Galbenia.Windows.Common;

@@ -1,12 +1,12 @@
 using System;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
-using CarpaClientCommon.Common;
+using CarpaClient.Common;
 using CarpaServer.Base.Proxy;
 using Carpa.Collections;
 using Galbenia.Windows.Common;
 using CarpaClient.Other;
-using CarpaClientCommon;
+using CarpaClient;
 
 namespace CarpaClient.Base
 {

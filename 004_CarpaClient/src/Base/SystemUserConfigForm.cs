@@ -6,7 +6,7 @@ using System.Windows.Media.Animation;
 using CarpaClient.Common;
 using Galbenia.Windows.Controls.XiWa;
 using Galbenia.Windows.Controls;
-using Proxy.CarpaServer;
+using CarpaServer.Proxy;
 using Galbenia.Windows.Controls.Dialogs;
 using Proxy.CarpaServerScheme;
 using GraspControls;

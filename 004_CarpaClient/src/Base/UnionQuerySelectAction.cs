@@ -9,8 +9,8 @@ using CarpaClientScheme;
 using CarpaServerScheme.Bill;
 using CarpaClient.BillRunner;
 using CarpaServerScheme.Bill.Proxy;
-using CarpaServerCommon.Proxy;
-using CarpaClientCommon;
+using CarpaServer.Common.Proxy;
+using CarpaClient;
 using CarpaServer.Base.Proxy;
 using CarpaClientScheme.Bill;
 
@@ -100,7 +100,7 @@ namespace CarpaClient.Base
                     if (list == null || list.Count == 0)
                     {
                         if (queryflag == 0)
-                            CarpaClientCommon.GraspMessageBox.Show(
+                            CarpaClient.GraspMessageBox.Show(
                                 "无上游单据！",
                                 delegate()
                                 {
@@ -111,7 +111,7 @@ namespace CarpaClient.Base
                                 }
                                 );
                         else
-                            CarpaClientCommon.GraspMessageBox.Show(
+                            CarpaClient.GraspMessageBox.Show(
                                 "无下游单据！",
                                 delegate()
                                 {
@@ -157,9 +157,9 @@ namespace CarpaClient.Base
             int vchtype = data.GetValue<int>("vchtype", 0);
             // Retail and odd-out documents open read-only from the row data itself; all others are
             // loaded by document code and type.
-            if (vchtype == (int)CarpaServerCommon.Proxy.VchType.VchRetail || vchtype == (int)CarpaServerCommon.Proxy.VchType.VchOddOut)
+            if (vchtype == (int)CarpaServer.Common.Proxy.VchType.VchRetail || vchtype == (int)CarpaServer.Common.Proxy.VchType.VchOddOut)
             {
-                ShowBillHelper.ShowBill(data, CarpaServerCommon.Proxy.BillOpenState.Query, null);
+                ShowBillHelper.ShowBill(data, CarpaServer.Common.Proxy.BillOpenState.Query, null);
                 return;
             }
             ShowBillHelper.OpenBillByVchcode(data.GetValue<int>("vchcode", 0), data.GetValue<int>("vchtype", 0));

@@ -9,12 +9,12 @@ namespace CarpaClient.Base
     using System.Collections;
     using System.Collections.Generic;
     using System.Linq;
-    using CarpaClientCommon;
+    using CarpaClient;
     using GraspControls;
     using GraspControls.ControlsEventArgs;
     using System.ComponentModel;
     using System.Windows.Threading;
-    using CarpaClientCommon.Common;
+    using CarpaClient.Common;
     using CarpaServer.Report.Proxy;
     using System.Windows;
     using CarpaClient.Tc;
@@ -689,13 +689,13 @@ namespace CarpaClient.Base
             AddBillData("库存状况", "1100", 3, 2, 246, billList);
             AddBillData("虚拟库存查询", "1100", 3, 2, 247, billList);
             AddBillData("单品单位查询", "1100", 3, 2, 248, billList);
-            if (CarpaClientCommon.SysCon.UseStockLocation)
+            if (CarpaClient.SysCon.UseStockLocation)
             {
                 AddBillData("货位查询", "1100", 3, 2, 549, billList);
                 AddBillData("单品货位查询", "1100", 3, 2, 550, billList);
             }
             AddBillData("库存状况分布", "1100", 3, 2, 249, billList);
-            if (CarpaClientCommon.SysCon.UseStockLocation)
+            if (CarpaClient.SysCon.UseStockLocation)
             {
                 AddBillData("货位状况分布", "1100", 3, 2, 551, billList);
             }
@@ -857,11 +857,11 @@ namespace CarpaClient.Base
             AddBillData(SysData.FINANCE ? "固定资产(业务)" : "固定资产", "1111", 1, 3, 359, otherList);
             AddBillData("银行账户", "1111", 1, 3, 360, otherList);
             AddBillData(SysData.FINANCE ? "会计科目(业务)" : "会计科目", "1111", 1, 3, 361, otherList);
-            if (CarpaClientCommon.SysCon.UseStockLocation)
+            if (CarpaClient.SysCon.UseStockLocation)
             {
                 AddBillData("货位信息", "1111", 1, 3, 852, otherList);
             }
-            if (SysData.TraDevVersion != 2 && CarpaClientCommon.SysCon.UseStockLocation)
+            if (SysData.TraDevVersion != 2 && CarpaClient.SysCon.UseStockLocation)
             {
                 AddBillData("货位调整", "1000", 1, 3, 892, otherList);
             }

@@ -7,7 +7,7 @@ using Carpa.Collections.Generic;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Gaml;
 using Carpa.Net;
-using CarpaClientCommon;
+using CarpaClient;
 
 namespace CarpaClient.Base
 {

@@ -9,7 +9,7 @@ using Carpa.Collections;
 using Galbenia.Windows;
 using Galbenia.Windows.Controls.XiWa;
 using Carpa.Net;
-using CarpaClientCommon;
+using CarpaClient;
 using Galbenia.Windows.Controls.Extensions;
 using CarpaData;
 using CarpaClientScheme.Business;

@@ -3,7 +3,7 @@ using Galbenia.Windows.Gaml;
 using Galbenia.Windows.Controls;
 using Carpa.Client;
 using Carpa.Collections;
-using Proxy.CarpaServer.Base;
+using CarpaServer.Base.Proxy;
 using CarpaServer.Base.Proxy;
 using CarpaClient.ImportOCX;
 using CarpaClient.Plug;

@@ -9,12 +9,12 @@ using Galbenia.Windows.Gaml;
 using CarpaClient.Common;
 using CarpaClient.Other;
 using CarpaClientScheme;
-using CarpaClientCommon;
+using CarpaClient;
 using CarpaServer.Base.Proxy;
 using Carpa.Collections;
 using Grasp.Resources;
 using CarpaClient.Report;
-using CarpaServerCommon.Proxy;
+using CarpaServer.Common.Proxy;
 using Grasp.Framework.Windows;
 namespace CarpaClient.Base
 {

@@ -3,14 +3,14 @@ using System.Collections;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Windows.Controls;
-using CarpaClientCommon;
+using CarpaClient;
 using Carpa.Collections;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls.Bufe;
-using CarpaServerCommon.Proxy;
+using CarpaServer.Common.Proxy;
 using CarpaClientCommon.Validator;
-using CarpaClientCommon.Common;
+using CarpaClient.Common;
 using Galbenia.Windows.Controls.Extensions;
 using Galbenia.Windows.Controls.Primitives;
 using Galbenia.Windows.Controls.Extensions.XWindow;
@@ -150,7 +150,7 @@ namespace CarpaClient.Bill
         {
             base.Initialize();
 
-            Form.Grid.AllowExpression = CarpaClientCommon.Common.LimitUtils.Limit(441) ? true : false;
+            Form.Grid.AllowExpression = CarpaClient.Common.LimitUtils.Limit(441) ? true : false;
             if (GoodsBillState.BillOpenState == BillOpenState.boReturnVch || GoodsBillState.BillOpenState == BillOpenState.boManZhu)
                 base.GoodsBill.isTcChangeCell = true;
 
@@ -545,8 +545,8 @@ namespace CarpaClient.Bill
                 UIUtils.CheckError(erroNum == -152, "对不起，这张单据已经验收！");
                 // Codes -301 and -302 name the goods by looking up the ptypeid the server returned
                 // in the cached goods list.
-                UIUtils.CheckError(erroNum == -301, CarpaClientCommon.AppUtilsClient.GetbaseInfoCach("ptype", baseData.GetValue<string>("ptypeid", "")).GetValue<string>("pfullname", string.Empty) + "商品序列号数量与数量不等，不能验收！");
-                UIUtils.CheckError(erroNum == -302, CarpaClientCommon.AppUtilsClient.GetbaseInfoCach("ptype", baseData.GetValue<string>("ptypeid", "")).GetValue<string>("pfullname", string.Empty) + "商品序列号在库存中已存在，不能验收！");
+                UIUtils.CheckError(erroNum == -301, CarpaClient.AppUtilsClient.GetbaseInfoCach("ptype", baseData.GetValue<string>("ptypeid", "")).GetValue<string>("pfullname", string.Empty) + "商品序列号数量与数量不等，不能验收！");
+                UIUtils.CheckError(erroNum == -302, CarpaClient.AppUtilsClient.GetbaseInfoCach("ptype", baseData.GetValue<string>("ptypeid", "")).GetValue<string>("pfullname", string.Empty) + "商品序列号在库存中已存在，不能验收！");
                 UIUtils.CheckError(erroNum != 0, "验收失败！");
                 return;
             }
@@ -926,7 +926,7 @@ namespace CarpaClient.Bill
                 this.SetGridCostPRtype(prtypeid);
             }
             // Expressions in cells stay off without the permission, even after the base setup.
-            if (!CarpaClientCommon.Common.LimitUtils.Limit(441))
+            if (!CarpaClient.Common.LimitUtils.Limit(441))
             {
                 Form.Grid.AllowExpression = false;
             }
@@ -1285,9 +1285,9 @@ namespace CarpaClient.Bill
         {
             base.AddGridPopopMenu(menus, isEnabled1, isEnabled, grid);
             var selectedRowEmpty = grid.SelectedRowData == null || string.IsNullOrEmpty(grid.SelectedRowData.GetValue<string>("ptypeid", string.Empty));
-            if (CarpaClientCommon.VchTypeHelper.CheckExists(VchModel.VchType, VchType.vcApplyBillLine))
+            if (CarpaClient.VchTypeHelper.CheckExists(VchModel.VchType, VchType.vcApplyBillLine))
             {
-                if ((VchModel.VchType != VchType.vcSaleBillLine) || CarpaClientCommon.Common.LimitUtils.Limit(405))
+                if ((VchModel.VchType != VchType.vcSaleBillLine) || CarpaClient.Common.LimitUtils.Limit(405))
                 {
                     menus.Add(GridMenu.CreateMenu("选择单价", Galbenia.Windows.Controls.Shortcut.None, true, (grid.FocusedColumn.DataField == "price" && GoodsBillState.BillCurrentState != BillCurrentState.Reject && isEnabled1 != false && !(VchModel.IsRetail && GoodsBillState.BillOpenState == BillOpenState.boManZhu)) ? true : false));
                 }
@@ -1307,7 +1307,7 @@ namespace CarpaClient.Bill
             {
                 menus.Add(GridMenu.CreateMenu("航天金穗接口", Galbenia.Windows.Controls.Shortcut.None, false, true));
             }
-            if (CarpaClientCommon.VchTypeHelper.CheckExists(VchModel.VchType, new VchType[] { VchType.vcSaleBillLine, VchType.vcSaleReturnBillLine, VchType.vcPurchaseBillLine, VchType.vcPurchaseReturnBillLine, VchType.vcDistributionLine, VchType.vcApplyBillLine, VchType.vcApplyBillReturnLine }))
+            if (CarpaClient.VchTypeHelper.CheckExists(VchModel.VchType, new VchType[] { VchType.vcSaleBillLine, VchType.vcSaleReturnBillLine, VchType.vcPurchaseBillLine, VchType.vcPurchaseReturnBillLine, VchType.vcDistributionLine, VchType.vcApplyBillLine, VchType.vcApplyBillReturnLine }))
             {
                 if (VchModel.IsRetail)
                 {
@@ -1320,7 +1320,7 @@ namespace CarpaClient.Bill
                 }
             }
             menus.Add(GridMenu.CreateMenu("商品信息", Galbenia.Windows.Controls.Shortcut.None, true, isEnabled1));
-            if (!CarpaClientCommon.VchTypeHelper.CheckExists(VchModel.VchType, new VchType[] { VchType.vcSalesOrderLine, VchType.vcSaleOrderLine, VchType.vcRefreshPriceBillLine, VchType.vcPurchaseAdviceLine }))
+            if (!CarpaClient.VchTypeHelper.CheckExists(VchModel.VchType, new VchType[] { VchType.vcSalesOrderLine, VchType.vcSaleOrderLine, VchType.vcRefreshPriceBillLine, VchType.vcPurchaseAdviceLine }))
             {
                 menus.Add(GridMenu.CreateMenu("商品分布", Galbenia.Windows.Controls.Shortcut.F6, false, isEnabled1));
             }
@@ -1328,7 +1328,7 @@ namespace CarpaClient.Bill
             {
                 menus.Add(GridMenu.CreateMenu("历史进价", Galbenia.Windows.Controls.Shortcut.None, false, isEnabled1));
             }
-            if (CarpaClientCommon.VchTypeHelper.CheckExists(VchModel.VchType, new VchType[] { VchType.vcSaleBillLine, VchType.vcSaleReturnBillLine }))
+            if (CarpaClient.VchTypeHelper.CheckExists(VchModel.VchType, new VchType[] { VchType.vcSaleBillLine, VchType.vcSaleReturnBillLine }))
             {
                 menus.Add(GridMenu.CreateMenu("历史售价", Galbenia.Windows.Controls.Shortcut.None, false, isEnabled1));
             }
@@ -1425,7 +1425,7 @@ namespace CarpaClient.Bill
         /// </summary>
         public void SetGridCostPRtype(string aprtypeid)
         {
-            if (!CarpaClientCommon.Common.LimitUtils.Limit(403))
+            if (!CarpaClient.Common.LimitUtils.Limit(403))
             {
                 if (aprtypeid == "0101" || aprtypeid == "0014")
                 {

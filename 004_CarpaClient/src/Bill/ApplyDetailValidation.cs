@@ -5,12 +5,12 @@ using Carpa.Collections;
 using Galbenia.Windows.Controls;
 using CarpaClientScheme;
 using CarpaClientScheme.Bill;
-using CarpaServerCommon.Proxy;
+using CarpaServer.Common.Proxy;
 using CarpaServer.Other.Proxy;
 using System.Windows.Controls;
 using System.Windows;
 using CarpaServerScheme.Tra.Proxy;
-using CarpaClientCommon;
+using CarpaClient;
 using CarpaServerScheme.Bill.Proxy;
 using CarpaClientCommon.CarpaView;
 using CarpaServerScheme.Bill;
@@ -60,7 +60,7 @@ namespace CarpaClient.Bill
                     }
                     // A positive quantity can still convert to zero base units, for example with a
                     // small unit rate, so that result is rejected too.
-                    if (CarpaClientCommon.Common.CalcRunner.CalcBaseQty(BillDetailModel.Qty, BillDetailModel.URate) <= 0)
+                    if (CarpaClient.Common.CalcRunner.CalcBaseQty(BillDetailModel.Qty, BillDetailModel.URate) <= 0)
                     {
                         e.NetworkFaildInvoke(string.Format("第{0}行录入错误,换算出来的基本单位数量为0！", BillDetailModel.RowIndex));
                         return;
@@ -160,7 +160,7 @@ namespace CarpaClient.Bill
                     // -9999 in GoodsNo marks a row with no batch chosen, which batch-costed
                     // products cannot save with.
                     if (VchTypeHelper.SelectJobVchtypes(bmodel.VchType)
-                        && (CostModel)AppUtilsClient.GetCostModel(BillDetailModel.PtypeID) == CarpaServerCommon.Proxy.CostModel.BatchCost
+                        && (CostModel)AppUtilsClient.GetCostModel(BillDetailModel.PtypeID) == CarpaServer.Common.Proxy.CostModel.BatchCost
                         && !string.IsNullOrEmpty(BillDetailModel.PtypeID) && BillDetailModel.GoodsNo == -9999)
                     {
                         this.Form.Grid.Focus();

@@ -8,9 +8,9 @@ using Galbenia.Windows.Controls;
 
 using CarpaServerScheme.Bill.Proxy;
 using CarpaClientScheme.Bill;
-using CarpaClientCommon;
-using CarpaClientCommon.Common;
-using CarpaServerCommon.Proxy;
+using CarpaClient;
+using CarpaClient.Common;
+using CarpaServer.Common.Proxy;
 using GraspControls;
 
 #endregion
@@ -130,8 +130,8 @@ namespace CarpaClient.Bill
                             _data["RecalDetail"] = true;
                         GetOneTrackPrice(_data);
                     }
-                    decimal qty = CarpaClientCommon.FormatData.FormatQty(_data.GetValue<decimal>("qty", 0));
-                    decimal price = CarpaClientCommon.FormatData.FormatPrice(_data.GetValue<decimal>("price", 0));
+                    decimal qty = CarpaClient.FormatData.FormatQty(_data.GetValue<decimal>("qty", 0));
+                    decimal price = CarpaClient.FormatData.FormatPrice(_data.GetValue<decimal>("price", 0));
                     decimal total = qty * price;
                     // The limit is 1,000,000,000, so amounts of ten digits and more are refused.
                     // For example, qty 20000 × price 60000 = 1,200,000,000 is rejected. Only price

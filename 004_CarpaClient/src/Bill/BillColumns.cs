@@ -2,8 +2,8 @@ using System;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Common;
 using Carpa.Collections;
-using CarpaClientCommon;
-using CarpaServerCommon.Proxy;
+using CarpaClient;
+using CarpaServer.Common.Proxy;
 using GraspControls;
 
 namespace CarpaClient.Bill

@@ -1,7 +1,7 @@
 #region
 
 using System.Collections;
-using CarpaClientCommon;
+using CarpaClient;
 using CarpaClientScheme.Bill;
 using Carpa.Collections;
 using CarpaServerScheme.Bill.Proxy;

@@ -1,11 +1,11 @@
 using Carpa.Collections;
 using Carpa.Net;
 using Galbenia.Windows.Controls;
-using CarpaClientCommon;
+using CarpaClient;
 using CarpaClientScheme;
 using CarpaClientScheme.Bill;
 using CarpaServerScheme.Bill.Proxy;
-using CarpaServerCommon.Proxy;
+using CarpaServer.Common.Proxy;
 
 namespace CarpaClient.Bill
 {

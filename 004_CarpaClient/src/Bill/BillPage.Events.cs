@@ -3,10 +3,10 @@ using System;
 using System.Windows;
 using Carpa.Net;
 using Galbenia.Windows.Controls;
-using CarpaClientCommon;
-using CarpaClientCommon.Common;
+using CarpaClient;
+using CarpaClient.Common;
 using CarpaClientScheme.Bill;
-using CarpaServerCommon.Proxy;
+using CarpaServer.Common.Proxy;
 using CarpaServerScheme.Bill.Proxy;
 using Galbenia.Windows.Controls.Primitives;
 using GraspControls;
@@ -85,7 +85,7 @@ namespace CarpaClient.Bill {
                     // A card ID above zero gives category 19, otherwise 15. ObjToDecimal is
                     // applied to the raw value, so the branch depends on what it returns for an
                     // empty field.
-                    if (CarpaClientCommon.FormatData.ObjToDecimal(Form.lblVipCardID.Value) > 0) {
+                    if (CarpaClient.FormatData.ObjToDecimal(Form.lblVipCardID.Value) > 0) {
                         Form.Atype.Subjecttype = 19;
                     }
                     else {
@@ -360,12 +360,12 @@ namespace CarpaClient.Bill {
                 // The tab-stop flags are refreshed on every Enter because the system setting may
                 // change while the form is open. When SysSecQtyNotFocus is set, Enter skips the
                 // secondary quantity columns.
-                secQtyColumn1.IsTabStop = !CarpaClientCommon.SysCon.SysSecQtyNotFocus;
+                secQtyColumn1.IsTabStop = !CarpaClient.SysCon.SysSecQtyNotFocus;
             }
 
             Column secQtyColumn2 = xwgrid.FindColumn("secqty2");
             if (secQtyColumn2 != null) {
-                secQtyColumn2.IsTabStop = !CarpaClientCommon.SysCon.SysSecQtyNotFocus;
+                secQtyColumn2.IsTabStop = !CarpaClient.SysCon.SysSecQtyNotFocus;
             }
 
         }
@@ -404,7 +404,7 @@ namespace CarpaClient.Bill {
         void DoGridRefrice(object sender, EventArgs e) {
             // With stock locations on, the location columns stay available in the column designer
             // but start hidden. Without it they are left as configured.
-            if (CarpaClientCommon.SysCon.UseStockLocation) {
+            if (CarpaClient.SysCon.UseStockLocation) {
                 GraspGrid grid = (GraspGrid)sender;
 
                 Column slusercode = grid.FindColumn("slusercode");
@@ -446,7 +446,7 @@ namespace CarpaClient.Bill {
             // The list includes TC data when the document is an order type, or when the user has
             // view permission 428. In every other case IsTC stays 0.
             if (VchTypeHelper.OrderVchtypes(VchModel.VchType)
-                || CarpaClientCommon.Common.LimitUtils.Limit(428, OperatorLimit.View)) {
+                || CarpaClient.Common.LimitUtils.Limit(428, OperatorLimit.View)) {
                 IsTC = 1;
             }
             else {

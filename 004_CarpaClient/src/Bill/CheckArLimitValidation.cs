@@ -1,13 +1,13 @@
 #region
 
-using CarpaClientCommon;
+using CarpaClient;
 using CarpaClientScheme;
 using CarpaClientScheme.Bill;
 using Carpa.Collections;
 using Carpa.Net;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
-using CarpaServerCommon.Proxy;
+using CarpaServer.Common.Proxy;
 
 #endregion
 

@@ -14,8 +14,8 @@ using Carpa.ClientProxy;
 using Carpa.Logging;
 using Carpa.ClientCore.Extension;
 using System.Json;
-using CarpaServerCommon;
-using CarpaClientCommon;
+using CarpaServer.Common;
+using CarpaClient;
 
 namespace CarpaClient.Bill
 {

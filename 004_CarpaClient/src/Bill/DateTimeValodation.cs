@@ -7,9 +7,9 @@ using CarpaClientScheme.Bill;
 using Carpa.Net;
 
 using CarpaServerScheme.Bill.Proxy;
-using CarpaServerCommon.Proxy;
+using CarpaServer.Common.Proxy;
 
-using CarpaClientCommon;
+using CarpaClient;
 
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Common;

@@ -1,11 +1,11 @@
 #region
 
-using CarpaClientCommon;
+using CarpaClient;
 using CarpaClientScheme;
 using CarpaClientScheme.Bill;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
-using CarpaServerCommon.Proxy;
+using CarpaServer.Common.Proxy;
 
 #endregion
 

@@ -13,12 +13,12 @@ using Galbenia.Windows.Controls;
 using Carpa.Data;
 
 using CarpaServerScheme.Bill.Proxy;
-using Common = CarpaClientCommon.Common;
-using CarpaServerCommon;
+using Common = CarpaClient.Common;
+using CarpaServer.Common;
 using CarpaClient.Custom;
 using CarpaClientScheme.Bill;
-using CarpaClientCommon;
-using CarpaServerCommon.Proxy;
+using CarpaClient;
+using CarpaServer.Common.Proxy;
 using CarpaServer.Custom.Proxy;
 using GraspControls;
 
@@ -125,12 +125,12 @@ namespace CarpaClient.Bill
                 }
             }
             param["ptypeid"] = rowData.GetValue<string>("ptypeid");
-            param["btypeid"] = CarpaClientCommon.FormatData.ObjToString(Form.Btype.Value);
+            param["btypeid"] = CarpaClient.FormatData.ObjToString(Form.Btype.Value);
             // Per-row stock is used only when multi-stock is on and the row has its own ktypeid;
             // otherwise the header stock applies.
             param["ktypeid"] = CheckMutiKtype() && !rowData.GetValue<string>("ktypeid", string.Empty).Empty()
                 ? rowData.GetValue<string>("ktypeid")
-                : CarpaClientCommon.FormatData.ObjToString(Form.Ktype.Value);
+                : CarpaClient.FormatData.ObjToString(Form.Ktype.Value);
             param["unit"] = rowData.GetValue<int>("unit");
             param["expandparam"] = expandparam;
             param["vchtype"] = vchtype;
@@ -164,9 +164,9 @@ namespace CarpaClient.Bill
                     rowData["promovchcode"] = data["expandvalue"].ToString().Split(',')[2];
                 }
                 //如果促销则带入促销价
-                if (CarpaClientCommon.FormatData.StringToInt32(rowData.GetValue("promovchcode", string.Empty), 0) != 0)
+                if (CarpaClient.FormatData.StringToInt32(rowData.GetValue("promovchcode", string.Empty), 0) != 0)
                 {
-                    rowData[this.VchColConGetFeild("price")] = CarpaClientCommon.FormatData.FormatPrice(data.GetValue<decimal>("traceprice", 0));
+                    rowData[this.VchColConGetFeild("price")] = CarpaClient.FormatData.FormatPrice(data.GetValue<decimal>("traceprice", 0));
                     rowData["discount"] = 1;
                     rowData["pstutas"] = "促销价";
                     return;
@@ -180,7 +180,7 @@ namespace CarpaClient.Bill
             // tracked price.
             if (!VchTypeHelper.CheckExists(VchModel.VchType, VchType.库存商品调价单, VchType.其他入库))
             {
-                rowData[this.VchColConGetFeild("price")] = CarpaClientCommon.FormatData.FormatPrice(data.GetValue<decimal>("traceprice", 0));
+                rowData[this.VchColConGetFeild("price")] = CarpaClient.FormatData.FormatPrice(data.GetValue<decimal>("traceprice", 0));
             }
             // Money bills take the default discount only when a header default exists or the
             // system discount-pursue switch is on; other bill types always get the default applied
@@ -190,12 +190,12 @@ namespace CarpaClient.Bill
                 //带入默认折扣
                 if (VchModel.DefDiscount != 0 || this.CheckSysDisCountPursue())
                 {
-                    rowData["discount"] = CarpaClientCommon.AppUtilsClient.CheckDefDiscount(VchModel.VchType, VchModel.DefDiscount, data.GetValue<decimal>("tracediscount", 0));
+                    rowData["discount"] = CarpaClient.AppUtilsClient.CheckDefDiscount(VchModel.VchType, VchModel.DefDiscount, data.GetValue<decimal>("tracediscount", 0));
                 }
             }
             else
             {
-                rowData["discount"] = CarpaClientCommon.AppUtilsClient.CheckDefDiscount(VchModel.VchType, VchModel.DefDiscount, 1);
+                rowData["discount"] = CarpaClient.AppUtilsClient.CheckDefDiscount(VchModel.VchType, VchModel.DefDiscount, 1);
             }
             if (VchTypeHelper.BillSales(VchModel.VchType) && !data.GetValue<string>("expandvalue", string.Empty).Empty())
             {
@@ -282,7 +282,7 @@ namespace CarpaClient.Bill
             // Returns the formatted default of 1 when the grid is empty or line discounts are
             // disabled.
             if (Form.Grid.SaveData().Count == 0 || !IsDisDiscount())
-                return CarpaClientCommon.FormatData.FormatDiscount(discount);
+                return CarpaClient.FormatData.FormatDiscount(discount);
 
             // Any exception reading the previous row is swallowed and the default discount of 1 is
             // returned.
@@ -305,7 +305,7 @@ namespace CarpaClient.Bill
             catch
             {
             }
-            return CarpaClientCommon.FormatData.FormatDiscount(discount);
+            return CarpaClient.FormatData.FormatDiscount(discount);
         }
 
         /// <summary>
@@ -318,7 +318,7 @@ namespace CarpaClient.Bill
             if (!VchTypeHelper.DisCountVchtypes(VchModel.VchType)
                 || this.GoodsBill.BillType == BillType.Token)
             {
-                return CarpaClientCommon.FormatData.FormatTax(taxrate);
+                return CarpaClient.FormatData.FormatTax(taxrate);
             }
 
             if (isEntryBarcode)
@@ -351,7 +351,7 @@ namespace CarpaClient.Bill
                     taxrate = rowData.GetValue<decimal>("taxrate");
                 }
             }
-            return CarpaClientCommon.FormatData.FormatTax(taxrate);
+            return CarpaClient.FormatData.FormatTax(taxrate);
 
         }
 
@@ -420,7 +420,7 @@ namespace CarpaClient.Bill
                         }
                         rowData["ptypeid"] = ptypeid;
                         ClientBillUtils.SetPtypeValue(rowData);
-                        rowData["vfullname"] = CarpaClientCommon.AppUtilsClient.GetbaseInfoCach("vtype", rowData.GetValue<string>("vchtype",string.Empty)).GetValue<string>("vfullname");//单据类型名称
+                        rowData["vfullname"] = CarpaClient.AppUtilsClient.GetbaseInfoCach("vtype", rowData.GetValue<string>("vchtype",string.Empty)).GetValue<string>("vfullname");//单据类型名称
                         if (rowData.ContainsKey("unit"))
                         {
                             string uname = string.Empty;
@@ -441,11 +441,11 @@ namespace CarpaClient.Bill
                                     uname = "";
                                     break;
                             }
-                            IHashObject ptype = CarpaClientCommon.AppUtilsClient.GetbaseInfoCach("ptype", ptypeid);
+                            IHashObject ptype = CarpaClient.AppUtilsClient.GetbaseInfoCach("ptype", ptypeid);
                             rowData["uname"] = ptype == null ? "" : ptype.GetValue<string>(uname, string.Empty);    //计量单位名称
                         }
 
-                        decimal tmpProcessingFeeInvoiceTotal = CarpaClientCommon.FormatData.FormatTotal(CarpaClientCommon.FormatData.FormatQty(rowData.GetValue<decimal>("curqty")) * CarpaClientCommon.FormatData.FormatTotal(rowData.GetValue<decimal>("price")));
+                        decimal tmpProcessingFeeInvoiceTotal = CarpaClient.FormatData.FormatTotal(CarpaClient.FormatData.FormatQty(rowData.GetValue<decimal>("curqty")) * CarpaClient.FormatData.FormatTotal(rowData.GetValue<decimal>("price")));
 
                         // Summary rows (ptypetype "1") outside edit mode are settled in full:
                         // current quantity becomes the remaining finnoqty and the outstanding
@@ -454,7 +454,7 @@ namespace CarpaClient.Bill
                         {
                             //最后一次结算汇总即使入库单据被锁定，依然可以修改工序委外结算单的setbillstate
                             rowData["curqty"] = rowData["finnoqty"];
-                            tmpProcessingFeeInvoiceTotal = CarpaClientCommon.FormatData.FormatTotal(CarpaClientCommon.FormatData.FormatQty(rowData.GetValue<decimal>("curqty")) * CarpaClientCommon.FormatData.FormatTotal(rowData.GetValue<decimal>("price")));//数量为最后需结算数类,汇总行最后的总价也管理数量
+                            tmpProcessingFeeInvoiceTotal = CarpaClient.FormatData.FormatTotal(CarpaClient.FormatData.FormatQty(rowData.GetValue<decimal>("curqty")) * CarpaClient.FormatData.FormatTotal(rowData.GetValue<decimal>("price")));//数量为最后需结算数类,汇总行最后的总价也管理数量
                             rowData["curtotal"] = tmpProcessingFeeInvoiceTotal;
                             rowData["nototal"] = "0";
                             rowData["noqty"] = "0";
@@ -465,7 +465,7 @@ namespace CarpaClient.Bill
                         processingFeeInvoiceTotal += tmpProcessingFeeInvoiceTotal;
                         if (this.GoodsBillState.BillOpenState == BillOpenState.浏览)
                         {
-                            (this.Form.ProcessingFeeInvoiceTotal).Value = CarpaClientCommon.FormatData.FormatTotal(processingFeeInvoiceTotal);
+                            (this.Form.ProcessingFeeInvoiceTotal).Value = CarpaClient.FormatData.FormatTotal(processingFeeInvoiceTotal);
                         }
                     }
                     else
@@ -485,7 +485,7 @@ namespace CarpaClient.Bill
                         {
                             //判断是否显示批次栏位
                             if (VchModel.VchCode != 0 && rowData.ContainsKey("ptypeid")
-                                && ((CostModel)CarpaClientCommon.AppUtilsClient.GetCostModel(rowData.GetValue<string>("ptypeid", string.Empty)) != CostModel.广州模式))
+                                && ((CostModel)CarpaClient.AppUtilsClient.GetCostModel(rowData.GetValue<string>("ptypeid", string.Empty)) != CostModel.广州模式))
                             {
                                 rowData["goodsbatchid"] = string.Empty;
                             }
@@ -493,7 +493,7 @@ namespace CarpaClient.Bill
                     }
                 }
 
-                if (CarpaClientCommon.VchTypeHelper.MutilStocksVchtypes(VchModel.VchType))
+                if (CarpaClient.VchTypeHelper.MutilStocksVchtypes(VchModel.VchType))
                 {
                     CarpaClientCommon.ClientBillUtils.SetKtypeValue(rowData, rowData.GetValue<string>("ktypeid", string.Empty));
                     CarpaClientCommon.ClientBillUtils.SetKtype2Value(rowData, rowData.GetValue<string>("ktypeid2", string.Empty));
@@ -557,13 +557,13 @@ namespace CarpaClient.Bill
         internal void DoDiscountChange(object sender, EventArgs e)
         {
             //客户来源为会员默认折扣率为100直接保存带成了默认折扣为1,修改表格不带入折扣
-            if (VchTypeHelper.BillSales(VchModel.VchType) && CarpaClientCommon.FormatData.ObjToDecimal(Form.DefDiscount.Value) == 0)
+            if (VchTypeHelper.BillSales(VchModel.VchType) && CarpaClient.FormatData.ObjToDecimal(Form.DefDiscount.Value) == 0)
             {
-                if (CarpaClientCommon.FormatData.ObjToDecimal(Form.vipdiscount.Value) != 0)
+                if (CarpaClient.FormatData.ObjToDecimal(Form.vipdiscount.Value) != 0)
                 {
                     // A member discount percentage is turned into a rate, e.g. 85 becomes 0.85; it
                     // is used only when the header default is 0 on sales bills.
-                    this.Form.DefDiscount.Value = CarpaClientCommon.FormatData.FormatDiscount(CarpaClientCommon.FormatData.ObjToDecimal(Form.vipdiscount.Value) / 100);
+                    this.Form.DefDiscount.Value = CarpaClient.FormatData.FormatDiscount(CarpaClient.FormatData.ObjToDecimal(Form.vipdiscount.Value) / 100);
                     this.Form.DefDiscount.Value = this.Form.DefDiscount.Value;   
                 }
                 else
@@ -584,11 +584,11 @@ namespace CarpaClient.Bill
             }
 
             //销售开单手工折扣权限
-            if (VchModel.VchType == VchType.销售单 && !CarpaClientCommon.Common.LimitUtils.Limit(894, OperatorLimit.审核, 0)) 
+            if (VchModel.VchType == VchType.销售单 && !CarpaClient.Common.LimitUtils.Limit(894, OperatorLimit.审核, 0)) 
                 return;
 
             //销售订货开单手工折扣权限
-            if (VchModel.VchType == VchType.销售订货单 && !CarpaClientCommon.Common.LimitUtils.Limit(796, OperatorLimit.审核, 0))
+            if (VchModel.VchType == VchType.销售订货单 && !CarpaClient.Common.LimitUtils.Limit(796, OperatorLimit.审核, 0))
                 return;
 
             if (!this.Form.DefDiscount.IsVisible)
@@ -598,7 +598,7 @@ namespace CarpaClient.Bill
 
             // The header value is normalised and written back; 0 means no default and leaves rows
             // untouched.
-            decimal discount = CarpaClientCommon.FormatData.FormatDiscount(CarpaClientCommon.FormatData.StringToDecimal(CarpaClientCommon.FormatData.ObjToString(this.Form.DefDiscount.Value), 0));
+            decimal discount = CarpaClient.FormatData.FormatDiscount(CarpaClient.FormatData.StringToDecimal(CarpaClient.FormatData.ObjToString(this.Form.DefDiscount.Value), 0));
             this.Form.DefDiscount.Value = discount;
             if (discount == 0)
             {
@@ -619,12 +619,12 @@ namespace CarpaClient.Bill
                 {
                     continue;
                 }
-                if (CarpaClientCommon.FormatData.GetHashObject<int>(rowData, "promovchcode", 0) != 0)//禁止批量折扣
+                if (CarpaClient.FormatData.GetHashObject<int>(rowData, "promovchcode", 0) != 0)//禁止批量折扣
                 {
                     continue;
                 }
 
-                if (CarpaClientCommon.AppUtilsClient.BillStateToInt(rowData.GetValue<string>("pstutas")) != 0)//有状态的商品都不修改
+                if (CarpaClient.AppUtilsClient.BillStateToInt(rowData.GetValue<string>("pstutas")) != 0)//有状态的商品都不修改
                 {
                     continue;
                 }
@@ -638,12 +638,12 @@ namespace CarpaClient.Bill
                 // 1,350,000,000.
                 if (Math.Abs(rowData.GetValue<decimal>("price", 0) * rowData.GetValue<decimal>("qty", 0) * Convert.ToDecimal ( this.Form.DefDiscount.Value)) > 1000000000)
                 {
-                    CarpaClientCommon.GraspMessageBox.Show("运算结果折后金额列超过允许的值，系统将自动还原为修改前的值。");
+                    CarpaClient.GraspMessageBox.Show("运算结果折后金额列超过允许的值，系统将自动还原为修改前的值。");
                     continue;
                 }
                 rowData["discount"] = Convert.ToDecimal(this.Form.DefDiscount.Value);
                 //设置相关联的列数据
-                CarpaClientCommon.ClientBillUtils.SetRowComput(rowData, "discount", CarpaClientCommon.FormatData.FormatDiscount(Convert.ToDecimal(this.Form.DefDiscount.Value)));//发生变化的是折扣列
+                CarpaClientCommon.ClientBillUtils.SetRowComput(rowData, "discount", CarpaClient.FormatData.FormatDiscount(Convert.ToDecimal(this.Form.DefDiscount.Value)));//发生变化的是折扣列
                 grid.ModifyRowData(rowData.GetValue<int>("__rowIndex"), rowData, true);
             }
         }

@@ -5,9 +5,9 @@ using Galbenia.Windows.Controls;
 using CarpaClient.BillRunner;
 using CarpaClient.Common;
 using CarpaClient.Other;
-using CarpaClientCommon;
+using CarpaClient;
 using CarpaClientScheme.Bill;
-using CarpaServerCommon.Proxy;
+using CarpaServer.Common.Proxy;
 using CarpaServerScheme.Bill.Proxy;
 using System;
 using System.Collections;
@@ -180,7 +180,7 @@ namespace CarpaClient.Bill
             // callback.
             GetVipCondition(out hasGridData, out hasGridIdInGrid, out bConfigDiscount);
 
-            if (!CustomString.Empty(CarpaClientCommon.FormatData.ObjToString(Form.lblVipCardID.Value)))
+            if (!CustomString.Empty(CarpaClient.FormatData.ObjToString(Form.lblVipCardID.Value)))
             {
                 //如果会员储值账户已设置非零结算金额，则会员卡号不能进行修改
                 decimal iValue = 0;
@@ -193,14 +193,14 @@ namespace CarpaClient.Bill
                     {
                         if (item.GetValue<string>("atypeid", String.Empty) == "0000200006")
                         {
-                            iValue = CarpaClientCommon.FormatData.GetHashObject<decimal>(item, "total", 0);
+                            iValue = CarpaClient.FormatData.GetHashObject<decimal>(item, "total", 0);
                             break;
                         }
                     }
                 }
                 else if (Convert.ToString(Form.Atype.Value) == "0000200006")
                 {
-                    iValue = CarpaClientCommon.FormatData.ObjToDecimal(Form.GatherTotal.Value);
+                    iValue = CarpaClient.FormatData.ObjToDecimal(Form.GatherTotal.Value);
                 }
 
                 if (iValue != 0)
@@ -298,8 +298,8 @@ namespace CarpaClient.Bill
             }
 
             //判断有订单执行首先,不让录入条码.
-            if (CarpaClientCommon.SysCon.SysBuyDDOrder && VchTypeHelper.BuyDDOrderVchtypes(this.VchModel.VchType)
-                || CarpaClientCommon.SysCon.SysSaleDDOrder && VchTypeHelper.SaleDDOrderVchtypes(this.VchModel.VchType))
+            if (CarpaClient.SysCon.SysBuyDDOrder && VchTypeHelper.BuyDDOrderVchtypes(this.VchModel.VchType)
+                || CarpaClient.SysCon.SysSaleDDOrder && VchTypeHelper.SaleDDOrderVchtypes(this.VchModel.VchType))
             {
                 GraspMessageBox.Show("只能调订单执行");
                 return;
@@ -582,8 +582,8 @@ namespace CarpaClient.Bill
             }
 
             //判断有订单执行首先,不让合并.
-            if (CarpaClientCommon.SysCon.SysBuyDDOrder && VchTypeHelper.BuyDDOrderVchtypes(this.VchModel.VchType)
-             || CarpaClientCommon.SysCon.SysSaleDDOrder && VchTypeHelper.SaleDDOrderVchtypes(this.VchModel.VchType))
+            if (CarpaClient.SysCon.SysBuyDDOrder && VchTypeHelper.BuyDDOrderVchtypes(this.VchModel.VchType)
+             || CarpaClient.SysCon.SysSaleDDOrder && VchTypeHelper.SaleDDOrderVchtypes(this.VchModel.VchType))
             {
                 UIUtils.CheckError(true, "配置了【单据调取订单执行】，不能合并！");
 

@@ -6,8 +6,8 @@ using System.Windows;
 using System.Windows.Controls;
 using Carpa.Collections;
 using Galbenia.Windows.Common;
-using CarpaClientCommon;
-using CarpaClientCommon.Common;
+using CarpaClient;
+using CarpaClient.Common;
 using CarpaClientScheme.Bill;
 using CarpaServerScheme.Bill.Proxy;
 using Galbenia.Windows.Controls;
@@ -17,7 +17,7 @@ using Carpa.Net;
 using CarpaClient.Common;
 using System.ComponentModel;
 using CarpaClient.BillRunner;
-using CarpaServerCommon.Proxy;
+using CarpaServer.Common.Proxy;
 using CarpaClientScheme.Common;
 using CarpaClient.Custom;
 using CarpaServer.Report.Proxy;
@@ -38,7 +38,7 @@ namespace CarpaClient.Bill
         {
             CalmebexNumberEdit atypeBase;
             //全额值
-            if (!VchTypeHelper.CheckExists(VchModel.VchType, CarpaServerCommon.Proxy.VchType.采购单, CarpaServerCommon.Proxy.VchType.退货单, CarpaServerCommon.Proxy.VchType.委托代销))
+            if (!VchTypeHelper.CheckExists(VchModel.VchType, CarpaServer.Common.Proxy.VchType.采购单, CarpaServer.Common.Proxy.VchType.退货单, CarpaServer.Common.Proxy.VchType.委托代销))
                 atypeBase = Form.GatherTotal;
             else
                 atypeBase = Form.Money;
@@ -311,7 +311,7 @@ namespace CarpaClient.Bill
             IHashObject reItems = new HashObject();
             reItems["details"] = ClientBillUtils.GetDlyName(_billOpenState, VchModel.VchType, BillBlock.单据明细);
             //重载指定账户的FixedList
-            if (VchModel.VchType == CarpaServerCommon.Proxy.VchType.采购订单)
+            if (VchModel.VchType == CarpaServer.Common.Proxy.VchType.采购订单)
             {
                 reItems["account"] = ClientBillUtils.GetDlyName(_billOpenState, VchModel.VchType, BillBlock.往来账户);
             }
@@ -505,7 +505,7 @@ namespace CarpaClient.Bill
                 string hhUID = param.GetValue<string>("guid", "");
                 if (param.GetValue<int>("lsretail") == 10)
                 {
-                    if (vchtype == (int)CarpaServerCommon.Proxy.VchType.发货单 || vchtype == (int)CarpaServerCommon.Proxy.VchType.调拨单 || vchtype == (int)CarpaServerCommon.Proxy.VchType.送货单)
+                    if (vchtype == (int)CarpaServer.Common.Proxy.VchType.发货单 || vchtype == (int)CarpaServer.Common.Proxy.VchType.调拨单 || vchtype == (int)CarpaServer.Common.Proxy.VchType.送货单)
                     {
                         if (!string.IsNullOrEmpty(hhUID))
                         {

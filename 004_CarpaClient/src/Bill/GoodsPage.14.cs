@@ -11,12 +11,12 @@ using CarpaClient.BillRunner;
 using CarpaClient.Pos;
 using CarpaClient.Report;
 using CarpaClient.Utils;
-using CarpaClientCommon;
-using CarpaClientCommon.Common;
+using CarpaClient;
+using CarpaClient.Common;
 using CarpaClientScheme;
 using CarpaClientScheme.Bill;
 using CarpaClientScheme.SocketClient;
-using CarpaServerCommon.Proxy;
+using CarpaServer.Common.Proxy;
 using CarpaServerScheme.Bill.Proxy;
 using BelnoRel.ReportView;
 using CarpaSchemeCommon;
@@ -48,7 +48,7 @@ namespace CarpaClient.Bill
             {
                 // Without right 403 the amount is masked and the method stops, so no figure is
                 // written.
-                if (CarpaClientCommon.Common.LimitUtils.Limit(403) == false)
+                if (CarpaClient.Common.LimitUtils.Limit(403) == false)
                 {
                     Form.PreferenedTotal.ReplaceText = "***";
                     return;
@@ -68,7 +68,7 @@ namespace CarpaClient.Bill
                 // always show it.
                 if (VchTypeHelper.CheckExists(VchModel.VchType, VchType.BuyClearChange, VchType.SalePrgRat))
                 {
-                    if (CarpaClientCommon.Common.LimitUtils.Limit(403) == false)
+                    if (CarpaClient.Common.LimitUtils.Limit(403) == false)
                     {
                         Form.PreferenedTotal.ReplaceText = "***";
                         return;
@@ -92,7 +92,7 @@ namespace CarpaClient.Bill
             {
                 // For this exchange type without right 403, all four amounts are masked and
                 // nothing is computed.
-                if (VchModel.VchType == VchType.EBillExchange && CarpaClientCommon.Common.LimitUtils.Limit(403) == false)
+                if (VchModel.VchType == VchType.EBillExchange && CarpaClient.Common.LimitUtils.Limit(403) == false)
                 {
                     Form.ChangeTotal1.ReplaceText = "***";
                     Form.ChangeTotal2.ReplaceText = "***";
@@ -116,7 +116,7 @@ namespace CarpaClient.Bill
 
                     // The values are written first and then masked when right 846 is missing, so
                     // the masking must stay after the assignments.
-                    if (CarpaClientCommon.Common.LimitUtils.Limit(846) == false)
+                    if (CarpaClient.Common.LimitUtils.Limit(846) == false)
                     {
                         Form.ChangeTotal1.ReplaceText = "***";
                         Form.ChangeTotal2.ReplaceText = "***";
@@ -130,7 +130,7 @@ namespace CarpaClient.Bill
             }
             if (VchTypeHelper.FranchiserVchtypes(VchModel.VchType))
             {
-                if (CarpaClientCommon.Common.LimitUtils.Limit(403) == false)
+                if (CarpaClient.Common.LimitUtils.Limit(403) == false)
                 {
                     Form.PreferenedTotal.ReplaceText = "***";
                     return;
@@ -144,7 +144,7 @@ namespace CarpaClient.Bill
             // only if no earlier block returned.
             if (VchTypeHelper.SaleTotalDisplayVchtypes(VchModel.VchType))
             {
-                if (CarpaClientCommon.Common.LimitUtils.Limit(846) == false)
+                if (CarpaClient.Common.LimitUtils.Limit(846) == false)
                     Form.PreferenedTotal.ReplaceText = "***";
             }
         }
@@ -169,12 +169,12 @@ namespace CarpaClient.Bill
                 UIUtils.CheckError((this.GoodsBillState.BillOpenState == BillOpenState.Saved) == false, "数据保存后才能查看！");
             }
             if (VchTypeHelper.CostVchtypes(VchModel.VchType))
-                CarpaClientCommon.Common.LimitUtils.Limit(403, OperatorLimit.cash, true);
+                CarpaClient.Common.LimitUtils.Limit(403, OperatorLimit.cash, true);
 
             // For these types, missing right 846 stops here without opening the view.
             if (VchTypeHelper.SaleTotalDisplayVchtypes(VchModel.VchType))
             {
-                if (CarpaClientCommon.Common.LimitUtils.Limit(846, OperatorLimit.cash, true) == false)
+                if (CarpaClient.Common.LimitUtils.Limit(846, OperatorLimit.cash, true) == false)
                     return;
             }
             CollectionProcessAction action = new Other.CollectionProcessAction();
@@ -256,7 +256,7 @@ namespace CarpaClient.Bill
                 {
                     // When the system option is on and this type is restricted to orders,
                     // quotations are refused and the method returns without folding anything.
-                    if (CarpaClientCommon.SysCon.SysBuyDDOrder && VchTypeHelper.BuyDDOrderVchtypes(VchModel.VchType))
+                    if (CarpaClient.SysCon.SysBuyDDOrder && VchTypeHelper.BuyDDOrderVchtypes(VchModel.VchType))
                     {
                         GraspMessageBox.Show("只能调订单执行");
                         return;
@@ -310,7 +310,7 @@ namespace CarpaClient.Bill
             {
                 if ((sender as Button).Name == "Quotation")
                 {
-                    if (CarpaClientCommon.SysCon.SysSaleDDOrder && VchTypeHelper.SaleDDOrderVchtypes(VchModel.VchType))
+                    if (CarpaClient.SysCon.SysSaleDDOrder && VchTypeHelper.SaleDDOrderVchtypes(VchModel.VchType))
                     {
                         GraspMessageBox.Show("只能调订单执行");
                         return;
@@ -438,7 +438,7 @@ namespace CarpaClient.Bill
         internal void DoChoosePY(object sender, EventArgs e)
         {
             //选择批验调出单据
-            if ((CarpaClientCommon.SysCon.SysBuyDDOrder && VchTypeHelper.BuyDDOrderVchtypes(VchModel.VchType) || CarpaClientCommon.SysCon.SysSaleDDOrder && VchTypeHelper.SaleDDOrderVchtypes(VchModel.VchType)))
+            if ((CarpaClient.SysCon.SysBuyDDOrder && VchTypeHelper.BuyDDOrderVchtypes(VchModel.VchType) || CarpaClient.SysCon.SysSaleDDOrder && VchTypeHelper.SaleDDOrderVchtypes(VchModel.VchType)))
             {
                 GraspMessageBox.Show("只能调订单执行");
                 return;
@@ -523,26 +523,26 @@ namespace CarpaClient.Bill
             // types use right 249. Missing either right returns without opening a view.
             if (VchTypeHelper.PhysicalStocksVchtypes(VchModel.VchType))
             {
-                if (CarpaClientCommon.Common.LimitUtils.Limit(752, OperatorLimit.cash, true) == false)
+                if (CarpaClient.Common.LimitUtils.Limit(752, OperatorLimit.cash, true) == false)
                     return;
                 action = new Report.PhysicalProdFBListAction();
             }
             else
             {
-                if (CarpaClientCommon.Common.LimitUtils.Limit(249, OperatorLimit.cash, true) == false)
+                if (CarpaClient.Common.LimitUtils.Limit(249, OperatorLimit.cash, true) == false)
                     return;
                 action = new Report.ProdFBListAction();
             }
             action.PageParams["ptypeid"] = currentGridHash["ptypeid"];
             // The report receives 1 or 0 for whether the user may print it, based on print right
             // 248.
-            action.PageParams["arightprint"] = CarpaClientCommon.Common.LimitUtils.Limit(248, OperatorLimit.print) ? 1 : 0;
+            action.PageParams["arightprint"] = CarpaClient.Common.LimitUtils.Limit(248, OperatorLimit.print) ? 1 : 0;
             action.PageParams["period"] = string.Empty;
             // The report opens without a period filter and with warehouse "00000".
             action.PageParams["ktypeid"] = "00000"; 
             action.PageParams["operator"] = UserInfo.UserID;
             // norighy is 1 when right 727 is missing and 0 when it is held.
-            if (CarpaClientCommon.Common.LimitUtils.Limit(727) == false)
+            if (CarpaClient.Common.LimitUtils.Limit(727) == false)
             {
                 action.PageParams["norighy"] = 1;
             }

@@ -19,9 +19,9 @@ using Carpa.BaseOcx;
 using Galbenia.Windows.Common;
 
 using CarpaServerScheme.Bill.Proxy;
-using CarpaServerCommon.Proxy;
+using CarpaServer.Common.Proxy;
 using CarpaClientScheme.Bill;
-using CarpaClientCommon;
+using CarpaClient;
 
 using Grasp.CarpaServer.GraspWindows;
 
@@ -122,7 +122,7 @@ namespace CarpaClient.Bill
         {
             // Non-gathering voucher types fill employee and department directly. Only gathering
             // types may check for overdue receivables and ask the user to confirm.
-            if (!CarpaClientCommon.VchTypeHelper.GatheringVchtypes(this.VchModel.VchType))
+            if (!CarpaClient.VchTypeHelper.GatheringVchtypes(this.VchModel.VchType))
             {
                 if (this.VchModel.VchType == VchType.PayBill || this.VchModel.VchType == VchType.BackBill)
                 {
@@ -158,7 +158,7 @@ namespace CarpaClient.Bill
                 if (!bcheck)
                 {
                     this.SetBtypEtypeDtype(edit, list, false);
-                    if (CarpaClientCommon.VchTypeHelper.BillBuys(this.VchModel.VchType) || CarpaClientCommon.VchTypeHelper.BillSales(this.VchModel.VchType))
+                    if (CarpaClient.VchTypeHelper.BillBuys(this.VchModel.VchType) || CarpaClient.VchTypeHelper.BillSales(this.VchModel.VchType))
                     {
                         if (this.VchModel.VchType == VchType.Order || this.VchModel.VchType == VchType.RefOrder)
                         {
@@ -190,7 +190,7 @@ namespace CarpaClient.Bill
                                         this.Form.Btype.Value = "";
                                     }
                                     //选择的单位复原
-                                    if (CarpaClientCommon.VchTypeHelper.BillBuys(this.VchModel.VchType) || CarpaClientCommon.VchTypeHelper.BillSales(this.VchModel.VchType))
+                                    if (CarpaClient.VchTypeHelper.BillBuys(this.VchModel.VchType) || CarpaClient.VchTypeHelper.BillSales(this.VchModel.VchType))
                                     {
                                         if (this.VchModel.VchType == VchType.Order || this.VchModel.VchType == VchType.RefOrder)
                                         {
@@ -335,13 +335,13 @@ namespace CarpaClient.Bill
 
             // The checks run in order, and the first match wins. AdjustValue and RAdjustValue get
             // no focus move at all.
-            if (this.VchModel.VchType == VchType.BuyTake || CarpaClientCommon.VchTypeHelper.BillRations(this.VchModel.VchType))
+            if (this.VchModel.VchType == VchType.BuyTake || CarpaClient.VchTypeHelper.BillRations(this.VchModel.VchType))
             { this.Form.Ktype2.Focus(true); }
             else if (this.VchModel.VchType == VchType.SalesBack2)
             { this.Form.Summary.Focus(true); }
             else if (SysCon.SysBillDist)
             { this.Form.Zctype.Focus(true); }
-            else if (!CarpaClientCommon.VchTypeHelper.CheckExists(this.VchModel.VchType, VchType.AdjustValue, VchType.RAdjustValue))
+            else if (!CarpaClient.VchTypeHelper.CheckExists(this.VchModel.VchType, VchType.AdjustValue, VchType.RAdjustValue))
             { this.Form.Ktype.Focus(true); }
         }
 
@@ -377,7 +377,7 @@ namespace CarpaClient.Bill
             string ktypeN = edit.Name.Contains("2") ? "ktypeid2" : "ktypeid";
             string ktypeV = edit.Value.ToString();
             if (string.IsNullOrEmpty(ktypeV)) return;
-            if (SysCon.UseStockLocation && CarpaClientCommon.VchTypeHelper.StockLocationVchtypes(VchModel.VchType))
+            if (SysCon.UseStockLocation && CarpaClient.VchTypeHelper.StockLocationVchtypes(VchModel.VchType))
             {
                 if (!CheckMutiKtype() || ((VchModel.VchType == VchType.WOShipment || VchModel.VchType == VchType.OtherSl2) && ktypeN == "ktypeid2"))
                 {
@@ -432,7 +432,7 @@ namespace CarpaClient.Bill
                                 row["sl2usercode"] = "";
                                 row["sltypeid2"] = "";
                             }
-                            if (CarpaClientCommon.VchTypeHelper.PhysicalStocksVchtypes(VchModel.VchType) && VchModel.VchType == VchType.InventoryOrder)
+                            if (CarpaClient.VchTypeHelper.PhysicalStocksVchtypes(VchModel.VchType) && VchModel.VchType == VchType.InventoryOrder)
                             {
                                 if (ktypeiskj && KisAutoSl(row, "sltypeid2", ktypeV))
                                 {
@@ -541,11 +541,11 @@ namespace CarpaClient.Bill
                         // BuyTake here. Both orders reach the same fields for these types.
                         if (this.VchModel.VchType == VchType.SalesBack2)
                         { this.Form.Summary.Focus(true); }
-                        else if (this.VchModel.VchType == VchType.BuyTake || CarpaClientCommon.VchTypeHelper.BillRations(this.VchModel.VchType))
+                        else if (this.VchModel.VchType == VchType.BuyTake || CarpaClient.VchTypeHelper.BillRations(this.VchModel.VchType))
                         { this.Form.Ktype2.Focus(true); }
                         else if (SysCon.SysBillDist)
                         { this.Form.Zctype.Focus(true); }
-                        else if (!CarpaClientCommon.VchTypeHelper.CheckExists(this.VchModel.VchType, VchType.AdjustValue, VchType.RAdjustValue))
+                        else if (!CarpaClient.VchTypeHelper.CheckExists(this.VchModel.VchType, VchType.AdjustValue, VchType.RAdjustValue))
                         { this.Form.Ktype.Focus(true); }
                     });
         }
@@ -554,7 +554,7 @@ namespace CarpaClient.Bill
         {
             CustomHelper.BindEventsForDepencyObject(Form, sender);
             // Quote-request voucher types keep focus where it is after a department pick.
-            if (CarpaClientCommon.VchTypeHelper.AskQuoteVchtypes(this.VchModel.VchType)) return;
+            if (CarpaClient.VchTypeHelper.AskQuoteVchtypes(this.VchModel.VchType)) return;
             GraspXWSelectorEdit edit = sender as GraspXWSelectorEdit;
             if (edit.IsEnterPressed)
             {
@@ -582,7 +582,7 @@ namespace CarpaClient.Bill
         internal void DtypeEnterPress(object sender, EnterPressEventArgs e)
         {
             CustomHelper.BindEventsForDepencyObject(Form, sender);
-            if (CarpaClientCommon.VchTypeHelper.AskQuoteVchtypes(this.VchModel.VchType)) return;
+            if (CarpaClient.VchTypeHelper.AskQuoteVchtypes(this.VchModel.VchType)) return;
             this.Form.Grid.Dispatcher.BeginInvoke(() =>
                         {
                             this.Form.Grid.Focus();

@@ -10,13 +10,13 @@ using CarpaClient.BillRunner;
 using CarpaClient.Common;
 using CarpaClient.Custom;
 using CarpaClient.Utils;
-using CarpaClientCommon;
-using CarpaClientCommon.Common;
+using CarpaClient;
+using CarpaClient.Common;
 using CarpaClientScheme.Bill;
 using CarpaServer.Bill.Proxy;
 using CarpaServer.Custom.Proxy;
 using CarpaServer.Proxy;
-using CarpaServerCommon.Proxy;
+using CarpaServer.Common.Proxy;
 using CarpaServerScheme.Bill.Proxy;
 using GraspControls;
 

@@ -28,13 +28,13 @@ using Galbenia.Windows.Controls.XiWa;
 using Galbenia.Windows.Controls.Extensions;
 
 using CarpaClientScheme.Bill;
-using CarpaClientCommon;
+using CarpaClient;
 
 using CarpaServerScheme.Bill.Proxy;
 
 using CarpaClient.Template;
 
-using CarpaServerCommon.Proxy;
+using CarpaServer.Common.Proxy;
 using CarpaClient.Bill.Pack;
 using CarpaServer.Custom.Proxy;
 

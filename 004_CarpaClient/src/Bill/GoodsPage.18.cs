@@ -11,19 +11,19 @@ using CarpaClient.BillRunner;
 using CarpaClient.Custom;
 using CarpaClient.Other;
 using CarpaClient.Window;
-using CarpaClientCommon;
+using CarpaClient;
 using CarpaClientCommon.LottingDate;
 using CarpaClientScheme.Bill;
 using CarpaClientScheme.Bill.Columns;
 using CarpaServer.Custom.Proxy;
 using CarpaServerCommon.Common;
-using CarpaServerCommon.Proxy;
+using CarpaServer.Common.Proxy;
 using CarpaServerScheme.Bill.Proxy;
 using CarpaServerScheme.Common.Proxy;
 using GraspControls;
 using BillState = CarpaClientCommon.BillState;
-using CurrentCompany = CarpaClientCommon.CurrentCompany;
-using NumberCalculate = CarpaClientCommon.NumberCalculate;
+using CurrentCompany = CarpaClient.CurrentCompany;
+using NumberCalculate = CarpaClient.NumberCalculate;
 
 namespace CarpaClient.Bill
 {
@@ -369,14 +369,14 @@ namespace CarpaClient.Bill
                 case "历史进价":
                     // Historical purchase prices need the 403 query right; historical sale prices
                     // need the 846 right only on bill types that show sale totals.
-                    if (!CarpaClientCommon.Common.LimitUtils.Limit(403, OperatorLimit.QuerySum))
+                    if (!CarpaClient.Common.LimitUtils.Limit(403, OperatorLimit.QuerySum))
                         return;
                     GetHistoryPrice(sender, "B");
                     break;
 
                 case "历史售价":
                     if (VchTypeHelper.SaleTotalDisplayVchtypes(VchModel.VchType) &&
-                        !CarpaClientCommon.Common.LimitUtils.Limit(846, OperatorLimit.QuerySum))
+                        !CarpaClient.Common.LimitUtils.Limit(846, OperatorLimit.QuerySum))
                         return;
                     GetHistoryPrice(sender, "S");
                     break;
@@ -567,11 +567,11 @@ namespace CarpaClient.Bill
                     // use Ktype, other grids use Ktype2. When that warehouse is empty, the
                     // warehouse code column is removed from the tab order.
                     bool apply = grid.Name == "Grid"
-                                     ? !CustomString.Empty(CarpaClientCommon.FormatData.ObjToString(Form.Ktype.Value))
+                                     ? !CustomString.Empty(CarpaClient.FormatData.ObjToString(Form.Ktype.Value))
                                      : VchModel.VchType == VchType.COSTBILL
-                                           ? !CustomString.Empty(CarpaClientCommon.FormatData.ObjToString(Form.Ktype.Value))
+                                           ? !CustomString.Empty(CarpaClient.FormatData.ObjToString(Form.Ktype.Value))
                                            : !CustomString.Empty(
-                                                 CarpaClientCommon.FormatData.ObjToString(Form.Ktype2.Value));
+                                                 CarpaClient.FormatData.ObjToString(Form.Ktype2.Value));
                     var kusercodeColumn = grid.FindColumn("kusercode");
                     if (kusercodeColumn != null && kusercodeColumn.IsVisible)
                     {
@@ -727,7 +727,7 @@ namespace CarpaClient.Bill
                     string msg = "运算结果金额列超出允许的值，系统将自动还原为修改前的值!";
                     // Once the message closes, the barcode entry window opens again so the user
                     // can keep scanning.
-                    CarpaClientCommon.MessageBoxShowClosedHandler handler = () => { DoBarCodeEntry(Form.BarCodeEntry, new EventArgs()); };
+                    CarpaClient.MessageBoxShowClosedHandler handler = () => { DoBarCodeEntry(Form.BarCodeEntry, new EventArgs()); };
                     GraspMessageBox.Show(msg, handler);
                     row["price"] = 0;
                     //并重算表格中该商品行的金额

@@ -15,14 +15,14 @@ using Carpa.Net;
 using Carpa.Bill.Source;
 using Carpa.Model;
 using CarpaClientScheme.Bill;
-using CarpaClientCommon;
+using CarpaClient;
 using Carpa.Bill.PrintTemplate;
 using CarpaServerScheme.Bill.Proxy;
 using System.Windows;
 using System.Windows.Controls;
 using Galbenia.Windows;
 using CarpaClient.Warehouse;
-using Proxy.CarpaServer.Common;
+using CarpaServer.Common.Proxy;
 using RFIDReaderComLib.Models;
 namespace CarpaClient.Bill
 {

@@ -2,7 +2,7 @@ using System;
 using Galbenia.Windows.Controls;
 using GraspControls;
 using CarpaServerScheme.Bill.Proxy;
-using CarpaClientCommon;
+using CarpaClient;
 using CarpaClientScheme.Bill.ParamModel;
 using CarpaServerScheme.Param.Proxy;
 using System.Windows;
@@ -11,7 +11,7 @@ using Carpa.Collections;
 using CarpaClientCommon.BillColumn;
 using CarpaClient.Tc.Print;
 using CarpaClient.Tc;
-using CarpaServerCommon.Proxy;
+using CarpaServer.Common.Proxy;
 
 
 namespace CarpaClient.Bill

@@ -3,7 +3,7 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Browser;
 using Galbenia.Windows.Controls;
-using CarpaClientCommon;
+using CarpaClient;
 using GraspControls;
 using System.Collections.Generic;
 using CarpaClient.Bill;

@@ -42,7 +42,7 @@ namespace CarpaClient.Bill
                 {
                     Caption = caption,
                     DataField = datafield,
-                    DecimalScale = CarpaClientCommon.DitDefInfo.DitTotal,
+                    DecimalScale = CarpaClient.DitDefInfo.DitTotal,
                     TextAlign = System.Windows.HorizontalAlignment.Right,
                     SummaryKind = ColumnSummaryKind.Sum,
                     DisplayEmptyForZero = true,
@@ -91,7 +91,7 @@ namespace CarpaClient.Bill
                 {
                     Caption = caption,
                     DataField = datafield,
-                    DecimalScale = CarpaClientCommon.DitDefInfo.DitTotal,
+                    DecimalScale = CarpaClient.DitDefInfo.DitTotal,
                     TextAlign = System.Windows.HorizontalAlignment.Right,
                     SummaryKind = ColumnSummaryKind.Sum,
                     TypeName = "total",
@@ -139,7 +139,7 @@ namespace CarpaClient.Bill
                 {
                     Caption = caption,
                     DataField = datafield,
-                    DecimalScale = CarpaClientCommon.DitDefInfo.DitQty,
+                    DecimalScale = CarpaClient.DitDefInfo.DitQty,
                     TextAlign = System.Windows.HorizontalAlignment.Right,
 
                     Width = new DataGridLength(100),
@@ -172,7 +172,7 @@ namespace CarpaClient.Bill
                 {
                     Caption = caption,
                     DataField = datafield,
-                    DecimalScale = CarpaClientCommon.DitDefInfo.DitTotal,
+                    DecimalScale = CarpaClient.DitDefInfo.DitTotal,
                     TextAlign = System.Windows.HorizontalAlignment.Right,
                     SummaryKind = ColumnSummaryKind.Sum,
                     Width = new DataGridLength(100),
@@ -204,7 +204,7 @@ namespace CarpaClient.Bill
                 {
                     Caption = caption,
                     DataField = datafield,
-                    DecimalScale = CarpaClientCommon.DitDefInfo.DitPrice,
+                    DecimalScale = CarpaClient.DitDefInfo.DitPrice,
                     TextAlign = System.Windows.HorizontalAlignment.Left,
                     Width = new DataGridLength(100),
                     TypeName = "price",
@@ -248,7 +248,7 @@ namespace CarpaClient.Bill
                 // The arrival quantity uses the quantity decimals with a footer sum and may be
                 // negative down to minus one billion.
                 Column column = new XWNumberColumn()
-                {Caption = caption,DataField = datafield,DecimalScale = CarpaClientCommon.DitDefInfo.DitQty,TextAlign = System.Windows.HorizontalAlignment.Left,
+                {Caption = caption,DataField = datafield,DecimalScale = CarpaClient.DitDefInfo.DitQty,TextAlign = System.Windows.HorizontalAlignment.Left,
                     Width = new DataGridLength(100), TypeName = "qty", SummaryKind = ColumnSummaryKind.Sum,MaxValue = 1000000000,MinValue = -1000000000,IsReadOnly = isReadOnly,IsVisible = isVisible, DisplayEmptyForZero=true
                 };
                 return column;
@@ -270,7 +270,7 @@ namespace CarpaClient.Bill
                 // Unlike the arrival quantity column, this one sets MinValue to 0, so a negative
                 // value is refused.
                 Column column = new XWNumberColumn()
-                {Caption = caption,DataField = datafield,DecimalScale = CarpaClientCommon.DitDefInfo.DitQty,TextAlign = System.Windows.HorizontalAlignment.Left,
+                {Caption = caption,DataField = datafield,DecimalScale = CarpaClient.DitDefInfo.DitQty,TextAlign = System.Windows.HorizontalAlignment.Left,
                     Width = new DataGridLength(100), TypeName = "qty", SummaryKind = ColumnSummaryKind.Sum,MaxValue = 1000000000,MinValue = 0,IsReadOnly = isReadOnly,IsVisible = isVisible, DisplayEmptyForZero=true
                 };
                 return column;
@@ -295,7 +295,7 @@ namespace CarpaClient.Bill
                 {
                     Caption = caption,
                     DataField = datafield,
-                    DecimalScale = CarpaClientCommon.DitDefInfo.DitDiscount,
+                    DecimalScale = CarpaClient.DitDefInfo.DitDiscount,
                     TextAlign = System.Windows.HorizontalAlignment.Left,
                     TypeName = "discount",
                     Width = new DataGridLength(80),
@@ -337,7 +337,7 @@ namespace CarpaClient.Bill
                 {
                     Caption = caption,
                     DataField = datafield,
-                    DecimalScale = CarpaClientCommon.DitDefInfo.DitUnitRate,
+                    DecimalScale = CarpaClient.DitDefInfo.DitUnitRate,
                     TextAlign = System.Windows.HorizontalAlignment.Left,
                     Width = new DataGridLength(50),
                     MaxValue = 100,
@@ -589,7 +589,7 @@ namespace CarpaClient.Bill
                 {
                     Caption = caption,
                     DataField = datafield,
-                    DecimalScale = CarpaClientCommon.DitDefInfo.DitQty,
+                    DecimalScale = CarpaClient.DitDefInfo.DitQty,
                     TextAlign = System.Windows.HorizontalAlignment.Left,
                     SummaryKind = ColumnSummaryKind.Sum,
                     Width = new DataGridLength(100),
@@ -729,7 +729,7 @@ namespace CarpaClient.Bill
                 {
                     Caption = caption,
                     DataField = datafield,
-                    DecimalScale = CarpaClientCommon.DitDefInfo.DitQty,
+                    DecimalScale = CarpaClient.DitDefInfo.DitQty,
                     TextAlign = System.Windows.HorizontalAlignment.Left,
                     SummaryKind = ColumnSummaryKind.Sum,
                     Width = new DataGridLength(100),
@@ -795,7 +795,7 @@ namespace CarpaClient.Bill
                 {
                     Caption = caption,
                     DataField = datafield,
-                    DecimalScale = CarpaClientCommon.DitDefInfo.DitTotal,
+                    DecimalScale = CarpaClient.DitDefInfo.DitTotal,
                     TextAlign = System.Windows.HorizontalAlignment.Right,
                     SummaryKind = ColumnSummaryKind.Sum,
                     TypeName = "total",

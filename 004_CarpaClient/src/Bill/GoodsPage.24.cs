@@ -8,14 +8,14 @@ using Carpa.Collections;
 using Galbenia.Windows.Common;
 using System.Linq;
 using Galbenia.XiWa.Lib;
-using CarpaServerCommon.Proxy;
+using CarpaServer.Common.Proxy;
 using CarpaClient.Bill.SubPopup;
 using CarpaClient.BillPrint;
 using Carpa.Net;
 using CarpaClient.Other;
 using CarpaServerScheme.Bill.Proxy;
 using CarpaClientScheme.Bill;
-using CarpaClientCommon;
+using CarpaClient;
 using Carpa.Silverlight;
 using Galbenia.Common;
 

@@ -7,8 +7,8 @@ using CarpaClientScheme.Param;
 using Carpa.Silverlight.Controls;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Common;
-using CarpaClientCommon;
-using CarpaServerCommon.Proxy;
+using CarpaClient;
+using CarpaServer.Common.Proxy;
 using CarpaServerScheme.Bill.Proxy;
 using Galbenia.Common;
 using CarpaClientScheme;
@@ -654,7 +654,7 @@ namespace CarpaClient.Bill
         {
 
             //判断当前单据录入时需要商品自动带出日期列中的生产日期或有效期限的值            
-            if (CarpaClientCommon.SysData.GetSysCfgData(CarcdeSysCfg.BarCodeApplyMode).ToInt32(0) == 3
+            if (CarpaClient.SysData.GetSysCfgData(CarcdeSysCfg.BarCodeApplyMode).ToInt32(0) == 3
                  )
             {
                 int inout = 0;
@@ -689,7 +689,7 @@ namespace CarpaClient.Bill
                 DateTime dt = DateTime.MinValue;
                 // The lookup writes the date through the callback. The page value is set only when
                 // the lookup reports success.
-                bool boo = CarpaClientCommon.AppUtilsClient.AutoInsQty(ltype, gtype, ptypeid, barcode, e => dt = e, inout);
+                bool boo = CarpaClient.AppUtilsClient.AutoInsQty(ltype, gtype, ptypeid, barcode, e => dt = e, inout);
                 if (boo)
                     PageParams[PageParamKeys.DateListClick] = dt; 
             }

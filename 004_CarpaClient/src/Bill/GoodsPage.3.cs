@@ -1,12 +1,12 @@
 #region Using Directives
 
 using System;
-using CarpaClientCommon;
+using CarpaClient;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Controls.Expression;
 using CarpaClientScheme.Bill;
 using Carpa.Json;
-using CarpaServerCommon.Proxy;
+using CarpaServer.Common.Proxy;
 using Carpa.Collections;
 using Carpa.Net;
 using CarpaClient.Bill;

@@ -6,10 +6,10 @@ using Carpa.Collections;
 using Carpa.Net;
 using GraspControls;
 using GraspControls.Tc;
-using CarpaClientCommon;
+using CarpaClient;
 using CarpaClientScheme.Bill;
 using CarpaServerScheme.Bill.Proxy;
-using CarpaServerCommon.Proxy;
+using CarpaServer.Common.Proxy;
 
 namespace CarpaClient.Bill
 {

@@ -19,14 +19,14 @@ using Galbenia.Windows.Controls.Primitives;
 using Galbenia.Windows.Controls.Utility;
 using Galbenia.Windows.Common;
 
-using CarpaServerCommon.Proxy;
+using CarpaServer.Common.Proxy;
 using CarpaServerScheme.Bill.Proxy;
 using GraspControls;
 
-using CarpaClientCommon;
+using CarpaClient;
 using DataGrid = Galbenia.Windows.Controls.DataGrid;
 using CarpaClientScheme.Bill;
-using CarpaClientCommon.Common;
+using CarpaClient.Common;
 
 
 namespace CarpaClient.Bill

@@ -16,11 +16,11 @@ using Galbenia.Windows.Extensions;
 using Galbenia.Windows.Media;
 using Galbenia.Windows.Media.Animation;
 using GraspControls;
-using CarpaClientCommon;
-using CarpaClientCommon.Common;
+using CarpaClient;
+using CarpaClient.Common;
 using CarpaClientScheme;
 using CarpaClientScheme.Bill;
-using CarpaServerCommon.Proxy;
+using CarpaServer.Common.Proxy;
 using CarpaServerScheme.Bill.Proxy;
 using CarpaServerScheme.WorkBench.Proxy;
 

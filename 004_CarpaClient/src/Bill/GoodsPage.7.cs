@@ -5,8 +5,8 @@ namespace CarpaClient.Bill
     using System;
     using System.Windows;
 	using CarpaClient.Common;
-    using CarpaClientCommon;
-    using CarpaClientCommon.Common;
+    using CarpaClient;
+    using CarpaClient.Common;
     using CarpaClientCommon.CSS;
     using CarpaServerCommon.Utils;
     using Carpa.Net;
@@ -18,7 +18,7 @@ namespace CarpaClient.Bill
     using CarpaServerCommon.Common;
     using System.Json;
     using Carpa.Collections;
-    using CarpaServerCommon.Proxy;
+    using CarpaServer.Common.Proxy;
     using CarpaServerCommon.Proxy.Bill;
     using Carpa.Utils.Validator;
     using CarpaClientScheme.Bill.Message.Local;
@@ -160,7 +160,7 @@ namespace CarpaClient.Bill
                     {
                         int costmode = row.GetValue<int>("costmode", 0);
                         // 如果为子商品组合商品则不允许修改
-                        if (pgmancode != 0 && costmode == (int)CarpaServerCommon.Proxy.CostMode.SubGoodsCombination)
+                        if (pgmancode != 0 && costmode == (int)CarpaServer.Common.Proxy.CostMode.SubGoodsCombination)
                         {
                             e.Cancel = true;
                             return;
@@ -471,7 +471,7 @@ namespace CarpaClient.Bill
             switch (GoodsBillState.BillOpenState)
             {
                 case BillOpenState.New:
-                    CarpaClientCommon.Common.BusinessComm.WriteLog(GoodsBill.FormTitle, "进入");
+                    CarpaClient.Common.BusinessComm.WriteLog(GoodsBill.FormTitle, "进入");
                     break;
                 case BillOpenState.View:
                 case BillOpenState.Edit:
@@ -481,7 +481,7 @@ namespace CarpaClient.Bill
                     {
                         number = "单据号：" + PageParams.GetValue<string>("number", string.Empty);
                     }
-                    CarpaClientCommon.Common.BusinessComm.WriteLog(GoodsBill.FormTitle, "查看", number, PageParams.GetValue<int>(@"vchcode", 0));
+                    CarpaClient.Common.BusinessComm.WriteLog(GoodsBill.FormTitle, "查看", number, PageParams.GetValue<int>(@"vchcode", 0));
                     break;
             }
 
@@ -492,7 +492,7 @@ namespace CarpaClient.Bill
                 // skipping the interface log.
                 if (!string.IsNullOrEmpty(SysData.HHMSG))
                 {
-                    CarpaClientCommon.GraspMessageBox.Show(SysData.HHMSG, () =>
+                    CarpaClient.GraspMessageBox.Show(SysData.HHMSG, () =>
                     {
                         CarpaClient.Common.SystemCommon.CloseBrowse(new MainServiceProxy());
                     });

@@ -8,8 +8,8 @@ using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Controls.XiWa;
 using CarpaClient.Custom;
-using CarpaClientCommon;
-using CarpaClientCommon.Common;
+using CarpaClient;
+using CarpaClient.Common;
 using CarpaClientScheme.Bill;
 using GraspControls;
 using Galbenia.XiWa.Script.Proxy;
@@ -30,7 +30,7 @@ using CarpaServerScheme.Bill.Model;
 using Galbenia.Windows.Controls.Extensions;
 using Galbenia.Windows.MessageBox;
 using CarpaClientCommon.Config;
-using CarpaServerCommon.Proxy;
+using CarpaServer.Common.Proxy;
 
 namespace CarpaClient.Bill
 {

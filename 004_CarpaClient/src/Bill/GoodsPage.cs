@@ -4,10 +4,10 @@ using CarpaClientScheme.Bill;
 using Carpa.Collections;
 using Galbenia.Windows;
 using Galbenia.Windows.Controls;
-using CarpaClientCommon;
-using CarpaClientCommon.Common;
+using CarpaClient;
+using CarpaClient.Common;
 using CarpaClientCommon.Common.Utils;
-using CarpaServerCommon.Proxy;
+using CarpaServer.Common.Proxy;
 using CarpaServerScheme.Bill.Proxy;
 
 // ReSharper disable RedundantUsingDirective

@@ -1,7 +1,7 @@
 using Carpa.Collections;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Common;
-using CarpaClientCommon;
+using CarpaClient;
 using System.Windows;
 
 

@@ -20,15 +20,15 @@ using Carpa.Net;
 using CarpaClient.Common;
 using CarpaClient.Common.OCX;
 
-using CarpaClientCommon;
-using CarpaServerCommon.Proxy;
+using CarpaClient;
+using CarpaServer.Common.Proxy;
 using CarpaServer;
 using GraspControls;
 using System.Windows.Browser;
 using CarpaServer.Data;
 using CarpaServer.Data.DataAccess;
 using CarpaClientCommon.BarCode.BillEntry;
-using CarpaClientCommon.Common;
+using CarpaClient.Common;
 using CarpaClient.Common.Control;
 
 using CarpaServerCommon.Proxy.Data;
@@ -72,7 +72,7 @@ namespace CarpaClient.Bill
         /// </summary>
         protected override void InitTitle()
         {
-            if (VchModel.VchType == CarpaServerCommon.Proxy.VchType.BuyInvoice)
+            if (VchModel.VchType == CarpaServer.Common.Proxy.VchType.BuyInvoice)
             {
                 GoodsBill.FormTitle = GoodsBill.HelpItem = "进货发票";
             }
@@ -87,7 +87,7 @@ namespace CarpaClient.Bill
 
             // The gather date label follows direction: payment date for purchase invoices, receipt
             // date for sales invoices.
-            Form.GatherDate.Label = VchModel.VchType == CarpaServerCommon.Proxy.VchType.BuyInvoice ? "付款日期" : "收款日期";
+            Form.GatherDate.Label = VchModel.VchType == CarpaServer.Common.Proxy.VchType.BuyInvoice ? "付款日期" : "收款日期";
             Form.BillDate.Label = "开票日期";
 
             Form.InvoiceMode.IsVisible = true;
@@ -147,7 +147,7 @@ namespace CarpaClient.Bill
                 invoiceType = "1";
             }
             Form.Grid.Columns.Add(BillColumn.TextColumn("发票内部号", "invoicecode", false));
-            Form.Grid.Columns.Add(CarpaClientCommon.Common.HHColumn.VchTypeColumn("vfullname", "", "vchtype"));
+            Form.Grid.Columns.Add(CarpaClient.Common.HHColumn.VchTypeColumn("vfullname", "", "vchtype"));
             Form.Grid.Columns.Add(BillColumn.TextColumn("单据编号", "number"));
             Form.Grid.Columns.Add(BillColumn.TextColumn("单据日期", "date"));
             Form.Grid.Columns.Add(BillColumn.TextColumn("摘要", "summary"));
@@ -852,7 +852,7 @@ namespace CarpaClient.Bill
                 {
                     string tip = "开票总金额与未开票金额符号值不一致，分配结果可能不准确，要继续分配吗？";//不能开票提示
                     // 弹出确认对话框
-                    CarpaClientCommon.GraspMessageBox.Confirm(tip, delegate (bool ok)
+                    CarpaClient.GraspMessageBox.Confirm(tip, delegate (bool ok)
                     {
                         if (!ok) return;
                         // Overwriting feeTotal with the balance means the amount the user typed is
@@ -1222,7 +1222,7 @@ namespace CarpaClient.Bill
                         }
                     }
                     //本次修改为空后，更改单位出现提示错误的问题
-                    CarpaClientCommon.GraspMessageBox.Show(errInfo);
+                    CarpaClient.GraspMessageBox.Show(errInfo);
                     // gridChangeStatus records whether the last quantity edit was accepted. A
                     // rejected edit returns before IsKeyPressed is reset.
                     GoodsBill.gridChangeStatus = false;

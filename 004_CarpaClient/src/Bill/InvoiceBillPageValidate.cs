@@ -2,7 +2,7 @@ using System;
 using CarpaClientScheme;
 using CarpaClientScheme.Bill;
 using CarpaServerScheme.Bill.Proxy;
-using CarpaClientCommon;
+using CarpaClient;
 
 namespace CarpaClient.Bill
 {

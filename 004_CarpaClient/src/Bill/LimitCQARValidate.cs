@@ -1,7 +1,7 @@
-using CarpaClientCommon.Common;
+using CarpaClient.Common;
 using CarpaClientScheme;
 using CarpaClientScheme.Bill;
-using CarpaServerCommon.Proxy;
+using CarpaServer.Common.Proxy;
 using CarpaServerScheme.Bill.Proxy;
 
 namespace CarpaClient.Bill

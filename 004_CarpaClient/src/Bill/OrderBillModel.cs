@@ -7,7 +7,7 @@ using Carpa.Net;
 using Carpa.Silverlight.Base;
 using CarpaClient.Bill;
 using CarpaClientScheme.Bill;
-using CarpaServerCommon.Proxy;
+using CarpaServer.Common.Proxy;
 using Galbenia.Windows.Controls;
 using CarpaServerScheme.Product.Proxy;
 using CarpaClient.Util;

@@ -5,12 +5,12 @@ using System.Collections.Generic;
 
 using CarpaClient.BillRunner;
 
-using CarpaClientCommon;
-using CarpaClientCommon.Common;
+using CarpaClient;
+using CarpaClient.Common;
 
 using CarpaClientScheme.Bill;
 
-using CarpaServerCommon.Proxy;
+using CarpaServer.Common.Proxy;
 
 using GraspControls;
 using GraspControls.Tc;
@@ -423,13 +423,13 @@ namespace CarpaClient.Bill
         {
             // Set before the base call, so the base read-only pass runs with this value already
             // applied.
-            this.Form.DefDiscount.IsReadOnly = (VchModel.VchType == VchType.SaleBill && !CarpaClientCommon.Common.LimitUtils.Limit(894, CarpaServerCommon.Proxy.OperatorLimit.Disable, 0));
+            this.Form.DefDiscount.IsReadOnly = (VchModel.VchType == VchType.SaleBill && !CarpaClient.Common.LimitUtils.Limit(894, CarpaServer.Common.Proxy.OperatorLimit.Disable, 0));
 
             base.SetControlsReadOnly(readOnlyFlag);
 
             // A retail bill not opened from row data may still have its date edited when
             // read-only, if the date limit allows it.
-            if (VchModel.IsRetail && GoodsBillState.BillOpenState != BillOpenState.OpenFromRowData && GoodsBillState.BillReadOnlyFlag && CarpaClientCommon.Common.LimitUtils.Limit(460, CarpaServerCommon.Proxy.OperatorLimit.Disable, 0))
+            if (VchModel.IsRetail && GoodsBillState.BillOpenState != BillOpenState.OpenFromRowData && GoodsBillState.BillReadOnlyFlag && CarpaClient.Common.LimitUtils.Limit(460, CarpaServer.Common.Proxy.OperatorLimit.Disable, 0))
             {
                 this.Form.BillDate.IsReadOnly = false;
             }
@@ -635,11 +635,11 @@ namespace CarpaClient.Bill
 
             if (VchModel.VchType == VchType.SaleBill)
             {
-                if (!CarpaClientCommon.Common.LimitUtils.Limit(894, CarpaServerCommon.Proxy.OperatorLimit.Disable, 0))
+                if (!CarpaClient.Common.LimitUtils.Limit(894, CarpaServer.Common.Proxy.OperatorLimit.Disable, 0))
                 {
                     this.Form.Grid.SetBillFieldLimitReadOnly(new[] { "discount", "discountprice", "discounttotal" });
                 }
-                if (!CarpaClientCommon.Common.LimitUtils.Limit(405, CarpaServerCommon.Proxy.OperatorLimit.Disable, 0))
+                if (!CarpaClient.Common.LimitUtils.Limit(405, CarpaServer.Common.Proxy.OperatorLimit.Disable, 0))
                 {
                     this.Form.Grid.SetBillFieldLimitReadOnly(new[] { "price", "total", "hantaxprice", "hantaxtotal" });
                 }
@@ -810,7 +810,7 @@ namespace CarpaClient.Bill
             // If the stored lsretail is the string "10", the bill keeps that value as an int.
             // Otherwise isretail is 1 or 0 from the model's retail flag.
             billData["isretail"] = olddata.GetValue<string>("lsretail", "") == "10" ? olddata.GetValue<int>("lsretail", 10) : this.VchModel.IsRetail ? 1 : 0;
-            billData["date"] = CarpaClientCommon.FormatData.DateTimeToDate(Convert.ToDateTime(this.VchModel.BillDate));
+            billData["date"] = CarpaClient.FormatData.DateTimeToDate(Convert.ToDateTime(this.VchModel.BillDate));
             billData["number"] = this.VchModel.BillNumber;
             billData["vchtype"] = this.VchModel.VchType;
             billData["comment"] = this.Form.Mtype.Text;
@@ -953,7 +953,7 @@ namespace CarpaClient.Bill
             }
             else
             {
-                baseQty = CarpaClientCommon.Common.CalcRunner.CalcBaseQty(olddata.GetValue<decimal>("qty", 0), olddata.GetValue<decimal>("urate", 0));
+                baseQty = CarpaClient.Common.CalcRunner.CalcBaseQty(olddata.GetValue<decimal>("qty", 0), olddata.GetValue<decimal>("urate", 0));
             }
 
             detail["modivchcode"] = this.VchModel.VchCode;
@@ -980,7 +980,7 @@ namespace CarpaClient.Bill
             {
                 // A discount of 1 means no discount. It is forced when discount display is off.
                 detail["discount"] = IsDisDiscount() ? olddata.GetValue<decimal>("discount", 1) : 1;
-                detail["discountprice"] = CarpaClientCommon.Common.CalcRunner.CalcBasePrice(olddata.GetValue<decimal>(this.VchColConGetFeild("discountprice"), 0), olddata.GetValue<decimal>("urate", 0));
+                detail["discountprice"] = CarpaClient.Common.CalcRunner.CalcBasePrice(olddata.GetValue<decimal>(this.VchColConGetFeild("discountprice"), 0), olddata.GetValue<decimal>("urate", 0));
                 detail["assdiscountprice"] = olddata.GetValue<decimal>(this.VchColConGetFeild("discountprice"), 0);
                 detail["discounttotal"] = olddata.GetValue<decimal>(this.VchColConGetFeild("discounttotal"), 0);
 
@@ -988,12 +988,12 @@ namespace CarpaClient.Bill
                 // The row's tax rate is a percentage, so it is divided by 100. For example, 13
                 // becomes 0.13.
                 detail["tax"] = FormatData.FormatTax(olddata.GetValue<decimal>("taxrate", 0)) / 100;
-                detail["taxprice"] = CarpaClientCommon.Common.CalcRunner.CalcBasePrice(olddata.GetValue<decimal>(this.VchColConGetFeild("hantaxprice"), 0), olddata.GetValue<decimal>("urate", 0));
+                detail["taxprice"] = CarpaClient.Common.CalcRunner.CalcBasePrice(olddata.GetValue<decimal>(this.VchColConGetFeild("hantaxprice"), 0), olddata.GetValue<decimal>("urate", 0));
                 detail["asstaxprice"] = olddata.GetValue<decimal>(this.VchColConGetFeild("hantaxprice"), 0);
                 detail["taxtotal"] = olddata.GetValue<decimal>("taxtotal", 0);
                 detail["tax_total"] = olddata.GetValue<decimal>(this.VchColConGetFeild("hantaxtotal"), 0);
 
-                if (CarpaClientCommon.VchTypeHelper.FeeVchtypes(this.VchModel.VchType))
+                if (CarpaClient.VchTypeHelper.FeeVchtypes(this.VchModel.VchType))
                 {
                     // A blank freight cell counts as 0 instead of being read as a decimal.
                     detail["feetotal"] = FormatData.FormatTotal(string.IsNullOrEmpty(olddata.GetValue<string>("feetotal", string.Empty)) ? 0 : olddata.GetValue<decimal>("feetotal", 0));
@@ -1019,13 +1019,13 @@ namespace CarpaClient.Bill
             else
             {
                 detail["discount"] = 1;
-                detail["discountprice"] = CarpaClientCommon.Common.CalcRunner.CalcBasePrice(olddata.GetValue<decimal>(this.VchColConGetFeild("discountprice"), 0), olddata.GetValue<decimal>("urate", 0));
+                detail["discountprice"] = CarpaClient.Common.CalcRunner.CalcBasePrice(olddata.GetValue<decimal>(this.VchColConGetFeild("discountprice"), 0), olddata.GetValue<decimal>("urate", 0));
                 detail["assdiscountprice"] = olddata.GetValue<decimal>(this.VchColConGetFeild("discountprice"), 0);
                 detail["discounttotal"] = olddata.GetValue<decimal>(this.VchColConGetFeild("discounttotal"), 0);
                 if (this.GoodsBill.BillType == BillType.Purchase)
                 {
                     detail["tax"] = FormatData.FormatTax(olddata.GetValue<decimal>("taxrate", 0)) / 100;
-                    detail["taxprice"] = CarpaClientCommon.Common.CalcRunner.CalcBasePrice(olddata.GetValue<decimal>(this.VchColConGetFeild("hantaxprice"), 0), olddata.GetValue<decimal>("urate", 0));
+                    detail["taxprice"] = CarpaClient.Common.CalcRunner.CalcBasePrice(olddata.GetValue<decimal>(this.VchColConGetFeild("hantaxprice"), 0), olddata.GetValue<decimal>("urate", 0));
                     detail["asstaxprice"] = olddata.GetValue<decimal>(this.VchColConGetFeild("hantaxprice"), 0);
                     detail["taxtotal"] = olddata.GetValue<decimal>("taxtotal", 0);
                     detail["tax_total"] = olddata.GetValue<decimal>(this.VchColConGetFeild("hantaxtotal"), 0);
@@ -1034,14 +1034,14 @@ namespace CarpaClient.Bill
                 {
 
                     detail["tax"] = 0;
-                    detail["taxprice"] = CarpaClientCommon.Common.CalcRunner.CalcBasePrice(olddata.GetValue<decimal>(this.VchColConGetFeild("hantaxprice"), 0), olddata.GetValue<decimal>("urate", 0));
+                    detail["taxprice"] = CarpaClient.Common.CalcRunner.CalcBasePrice(olddata.GetValue<decimal>(this.VchColConGetFeild("hantaxprice"), 0), olddata.GetValue<decimal>("urate", 0));
                     detail["asstaxprice"] = olddata.GetValue<decimal>(this.VchColConGetFeild("hantaxprice"), 0);
                     detail["taxtotal"] = 0;
                     detail["tax_total"] = olddata.GetValue<decimal>(this.VchColConGetFeild("hantaxtotal"), 0);
                 }
 
                 //收取运费处理
-                if (CarpaClientCommon.VchTypeHelper.FeeVchtypes(this.VchModel.VchType))
+                if (CarpaClient.VchTypeHelper.FeeVchtypes(this.VchModel.VchType))
                 {
                     // Outside the sale discount branch, freight is always 0. Purchase inbound
                     // values then fall back to the plain price and total.
@@ -1072,14 +1072,14 @@ namespace CarpaClient.Bill
 
             // The price is stored per base unit. The entered-unit price is kept in "assprice" for
             // the large and small unit distinction.
-            detail["price"] = CarpaClientCommon.Common.CalcRunner.CalcBasePrice(olddata.GetValue<decimal>(this.VchColConGetFeild("price"), 0), olddata.GetValue<decimal>("urate", 0));
+            detail["price"] = CarpaClient.Common.CalcRunner.CalcBasePrice(olddata.GetValue<decimal>(this.VchColConGetFeild("price"), 0), olddata.GetValue<decimal>("urate", 0));
             detail["total"] = olddata.GetValue<decimal>(this.VchColConGetFeild("total"), 0);
 
             //生产日期处理
-            detail["prodate"] = CarpaClientCommon.FormatData.StringToDate(olddata.GetValue<string>("prodate", string.Empty), "");
+            detail["prodate"] = CarpaClient.FormatData.StringToDate(olddata.GetValue<string>("prodate", string.Empty), "");
             detail["usefulenddate"] = olddata.GetValue<string>("usefulenddate", string.Empty);
             detail["comment"] = olddata.GetValue<string>("vchmemo", string.Empty);//备注
-            detail["date"] = CarpaClientCommon.FormatData.DateTimeToDate(Convert.ToDateTime(this.VchModel.BillDate));//单据日期
+            detail["date"] = CarpaClient.FormatData.DateTimeToDate(Convert.ToDateTime(this.VchModel.BillDate));//单据日期
 
             //以下几个字段是区分大小单位用的
             detail["assqty"] = olddata.GetValue<decimal>("qty", 0);
@@ -1124,7 +1124,7 @@ namespace CarpaClient.Bill
             //应用于销售向导
             detail["sideqty"] = FormatData.FormatQty(FormatData.GetHashObject<decimal>(olddata, "sideqty", 0));
 
-            if (CarpaClientCommon.SysData.TraDevVersion == 2)
+            if (CarpaClient.SysData.TraDevVersion == 2)
             {
                 detail["pgdetail"] = FormatData.GetHashObject<string>(olddata, "pgdetail", string.Empty);
                 detail["pgholinqty"] = FormatData.FormatQty(FormatData.GetHashObject<decimal>(olddata, "pgholinqty", 0));
@@ -1144,7 +1144,7 @@ namespace CarpaClient.Bill
                 }
             }
 
-            if (CarpaClientCommon.SysData.TraDevVersion == 3)
+            if (CarpaClient.SysData.TraDevVersion == 3)
             {
                 detail["snmancode"] = FormatData.GetHashObject<int>(olddata, "snmancode", 0);
                 if (olddata.ContainsKey("sndetails"))                
@@ -1330,7 +1330,7 @@ namespace CarpaClient.Bill
         {
             base.GridSummaryChange();
 
-            if (CarpaClientCommon.VchTypeHelper.FeeVchtypes(this.VchModel.VchType) && this.GoodsBill.BillType == BillType.Sale)
+            if (CarpaClient.VchTypeHelper.FeeVchtypes(this.VchModel.VchType) && this.GoodsBill.BillType == BillType.Sale)
             {
                 if (!IsDisFeeTotal()) return;
                 var feetotal = FormatData.FormatTotal(this.Form.Grid.Columns[this.VchColConGetFeild("feetotal")].SummaryValue);
@@ -1354,7 +1354,7 @@ namespace CarpaClient.Bill
             {
                 if (this.VchModel.VchType == VchType.SaleBill)
                 {
-                    if (CarpaClientCommon.Common.LimitUtils.Limit(405, CarpaServerCommon.Proxy.OperatorLimit.Disable, 0))
+                    if (CarpaClient.Common.LimitUtils.Limit(405, CarpaServer.Common.Proxy.OperatorLimit.Disable, 0))
                     {
                         // Without the price limit, price picking is offered on sale bills only
                         // when the user-price option is on and a row is selected.
@@ -1378,9 +1378,9 @@ namespace CarpaClient.Bill
                 }
             }
 
-            if (CarpaClientCommon.SysData.TraDevVersion == 3 && !CarpaClientCommon.VchTypeHelper.NoSNVchtypes(this.VchModel.VchType))
+            if (CarpaClient.SysData.TraDevVersion == 3 && !CarpaClient.VchTypeHelper.NoSNVchtypes(this.VchModel.VchType))
             {
-                menus.Add(GridMenu.CreateMenu("序列号", Shortcut.None, true, CarpaClientCommon.AppUtilsClient.IsEnableSnMenu(grid.SelectedRowData) && isEnabled1));
+                menus.Add(GridMenu.CreateMenu("序列号", Shortcut.None, true, CarpaClient.AppUtilsClient.IsEnableSnMenu(grid.SelectedRowData) && isEnabled1));
             }
 
 
@@ -1568,7 +1568,7 @@ namespace CarpaClient.Bill
                 total = FormatData.FormatTotal(this.Form.Grid.Columns[this.VchColConGetFeild("hantaxtotal")].SummaryValue);
             }
             this.Form.DisArApAndGoods.Text = "本次应收：";
-            if (CarpaClientCommon.Common.LimitUtils.Limit(846, CarpaServerCommon.Proxy.OperatorLimit.Disable, 0))
+            if (CarpaClient.Common.LimitUtils.Limit(846, CarpaServer.Common.Proxy.OperatorLimit.Disable, 0))
             {
                 // This bill's open receivable is total − received − discount. For example, 300 −
                 // 100 − 20 = 80. Without the limit the amount is masked as "***".
@@ -1613,7 +1613,7 @@ namespace CarpaClient.Bill
                 total = FormatData.FormatTotal(this.Form.Grid.Columns[this.VchColConGetFeild("hantaxtotal")].SummaryValue);
             }
             this.Form.DisArApAndGoods.Text = "本次应付：";
-            if (CarpaClientCommon.Common.LimitUtils.Limit(403, CarpaServerCommon.Proxy.OperatorLimit.Disable, 0))
+            if (CarpaClient.Common.LimitUtils.Limit(403, CarpaServer.Common.Proxy.OperatorLimit.Disable, 0))
             {
                 this.Form.DisArApAndGoods.Text += FormatData.FormatTotal(total
                                             - this.Form.GatherTotal.Text.StringToTotal(0)

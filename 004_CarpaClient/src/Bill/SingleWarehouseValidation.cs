@@ -2,8 +2,8 @@ using Galbenia.Windows.Controls;
 using CarpaClientScheme;
 using CarpaClientScheme.Bill;
 using CarpaServerScheme.Bill.Proxy;
-using CarpaClientCommon;
-using CarpaServerCommon.Proxy;
+using CarpaClient;
+using CarpaServer.Common.Proxy;
 
 namespace CarpaClient.Bill
 {

@@ -1,10 +1,10 @@
 using Galbenia.Windows.Controls;
 using CarpaClient.BillRunner;
-using CarpaClientCommon;
+using CarpaClient;
 using CarpaClientScheme;
 using CarpaClientScheme.Bill;
 using CarpaServerCommon.Common.Proxy;
-using CarpaServerCommon.Proxy;
+using CarpaServer.Common.Proxy;
 using CarpaServerScheme.Bill.Proxy;
 using System.Collections;
 
@@ -36,14 +36,14 @@ namespace CarpaClient.Bill
                     BusinessCommServiceProxy businessCommService = new BusinessCommServiceProxy();
                     // SH, FN and YS skip the storage location check even with location management
                     // enabled.
-                    if (billModel.VchType == CarpaServerCommon.Proxy.VchType.SH || billModel.VchType == CarpaServerCommon.Proxy.VchType.FN || billModel.VchType == CarpaServerCommon.Proxy.VchType.YS)
+                    if (billModel.VchType == CarpaServer.Common.Proxy.VchType.SH || billModel.VchType == CarpaServer.Common.Proxy.VchType.FN || billModel.VchType == CarpaServer.Common.Proxy.VchType.YS)
                     {
                         e.Invoke();
                         return;
                     }
                     // QK and QL skip the main grid and are checked only in the second grid further
                     // down.
-                    if (billModel.VchType != CarpaServerCommon.Proxy.VchType.QK && billModel.VchType != CarpaServerCommon.Proxy.VchType.QL)
+                    if (billModel.VchType != CarpaServer.Common.Proxy.VchType.QK && billModel.VchType != CarpaServer.Common.Proxy.VchType.QL)
                     {
                         IList gridData = this.Form.Grid.SaveData();
                         string cKName = ShowBillHelper.GetKtypeName(billModel.VchType, "ktype");
@@ -61,15 +61,15 @@ namespace CarpaClient.Bill
                             // for this bill, the header warehouse is used.
                             if (string.IsNullOrEmpty(ktypeID) || !ClientBillUtils.CheckMutiKtype((int)billModel.BillType, billModel.VchType, 0))
                             {
-                                if (billModel.VchType == CarpaServerCommon.Proxy.VchType.QE ||
-                                    billModel.VchType == CarpaServerCommon.Proxy.VchType.FH ||
-                                    billModel.VchType == CarpaServerCommon.Proxy.VchType.QH ||
-                                    billModel.VchType == CarpaServerCommon.Proxy.VchType.PE ||
-                                    billModel.VchType == CarpaServerCommon.Proxy.VchType.PG)
+                                if (billModel.VchType == CarpaServer.Common.Proxy.VchType.QE ||
+                                    billModel.VchType == CarpaServer.Common.Proxy.VchType.FH ||
+                                    billModel.VchType == CarpaServer.Common.Proxy.VchType.QH ||
+                                    billModel.VchType == CarpaServer.Common.Proxy.VchType.PE ||
+                                    billModel.VchType == CarpaServer.Common.Proxy.VchType.PG)
                                 {
                                     // PK is not in the enclosing list, so this branch always takes
                                     // Ktype2 for QE, FH, QH, PE and PG.
-                                    if (billModel.VchType == CarpaServerCommon.Proxy.VchType.PK)
+                                    if (billModel.VchType == CarpaServer.Common.Proxy.VchType.PK)
                                         ktypeID = this.Form.Ktype.Value.ToString();
                                     else
                                         ktypeID = this.Form.Ktype2.Value.ToString();
@@ -114,14 +114,14 @@ namespace CarpaClient.Bill
 
                             // These types also carry a second warehouse per row whose location is
                             // checked the same way against sltypeid2.
-                            if (billModel.VchType == CarpaServerCommon.Proxy.VchType.QA || billModel.VchType == CarpaServerCommon.Proxy.VchType.QB
-                                || billModel.VchType == CarpaServerCommon.Proxy.VchType.HP || billModel.VchType == CarpaServerCommon.Proxy.VchType.QD
-                                || billModel.VchType == CarpaServerCommon.Proxy.VchType.PK)
+                            if (billModel.VchType == CarpaServer.Common.Proxy.VchType.QA || billModel.VchType == CarpaServer.Common.Proxy.VchType.QB
+                                || billModel.VchType == CarpaServer.Common.Proxy.VchType.HP || billModel.VchType == CarpaServer.Common.Proxy.VchType.QD
+                                || billModel.VchType == CarpaServer.Common.Proxy.VchType.PK)
                             {
                                 string ktypeID2 = hash.GetValue<string>("ktypeid2", string.Empty);
                                 // HP always uses the header's second warehouse, ignoring the row
                                 // value.
-                                if (string.IsNullOrEmpty(ktypeID2) || !ClientBillUtils.CheckMutiKtype((int)billModel.BillType, billModel.VchType, 0) || billModel.VchType == CarpaServerCommon.Proxy.VchType.HP || billModel.VchType == CarpaServerCommon.Proxy.VchType.HP)
+                                if (string.IsNullOrEmpty(ktypeID2) || !ClientBillUtils.CheckMutiKtype((int)billModel.BillType, billModel.VchType, 0) || billModel.VchType == CarpaServer.Common.Proxy.VchType.HP || billModel.VchType == CarpaServer.Common.Proxy.VchType.HP)
                                 {
                                     ktypeID2 = this.Form.Ktype2.Value.ToString();
                                 }
@@ -157,9 +157,9 @@ namespace CarpaClient.Bill
                     }
                     // For these types the second grid is checked as well, both for missing
                     // locations and for locations that do not belong to the row's warehouse.
-                    if (billModel.VchType == CarpaServerCommon.Proxy.VchType.SB || billModel.VchType == CarpaServerCommon.Proxy.VchType.SA
-                        || billModel.VchType == CarpaServerCommon.Proxy.VchType.WP || billModel.VchType == CarpaServerCommon.Proxy.VchType.QL
-                        || billModel.VchType == CarpaServerCommon.Proxy.VchType.QK)
+                    if (billModel.VchType == CarpaServer.Common.Proxy.VchType.SB || billModel.VchType == CarpaServer.Common.Proxy.VchType.SA
+                        || billModel.VchType == CarpaServer.Common.Proxy.VchType.WP || billModel.VchType == CarpaServer.Common.Proxy.VchType.QL
+                        || billModel.VchType == CarpaServer.Common.Proxy.VchType.QK)
                     {
                         IList gridData2 = this.Form.Grid2.SaveData();
 
@@ -173,7 +173,7 @@ namespace CarpaClient.Bill
                             {
                                 // Without a row warehouse, SB, SA and WP fall back to the header's
                                 // second warehouse, QL and QK to the first.
-                                if (billModel.VchType == CarpaServerCommon.Proxy.VchType.SB || billModel.VchType == CarpaServerCommon.Proxy.VchType.SA || billModel.VchType == CarpaServerCommon.Proxy.VchType.WP)
+                                if (billModel.VchType == CarpaServer.Common.Proxy.VchType.SB || billModel.VchType == CarpaServer.Common.Proxy.VchType.SA || billModel.VchType == CarpaServer.Common.Proxy.VchType.WP)
                                 {
                                     ktypeID = this.Form.Ktype2.Value.ToString();
                                 }

@@ -1,8 +1,8 @@
 using Carpa.Collections;
 using System.Windows.Controls.Primitives;
 using Galbenia.Windows.Controls;
-using CarpaServerCommon.Proxy;
-using CarpaClientCommon;
+using CarpaServer.Common.Proxy;
+using CarpaClient;
 using CarpaServerScheme.Bill.Proxy;
 using CarpaServerScheme.DataDictionary.Proxy;
 

@@ -1,9 +1,9 @@
 using System;
 using CarpaClientScheme.Bill;
-using CarpaServerCommon.Proxy;
-using CarpaClientCommon;
+using CarpaServer.Common.Proxy;
+using CarpaClient;
 using CarpaClientCommon.Common.Service;
-using CarpaClientCommon.Common;
+using CarpaClient.Common;
 using CarpaClientScheme;
 using CarpaServerScheme.Bill.Proxy;
 using Carpa.Net;

@@ -16,7 +16,7 @@ using Galbenia.Windows.Controls.Dialogs;
 using Galbenia.Windows.Controls.XiWa;
 using Carpa.WebCall.Client.Controls.XiWa;
 using CarpaClient.Extensions;
-using Proxy.CarpaServer;
+using CarpaServer.Proxy;
 using Galbenia.Windows.Controls.Extensions;
 
 namespace CarpaClient.BillCenter

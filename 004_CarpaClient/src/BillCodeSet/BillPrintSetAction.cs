@@ -4,7 +4,7 @@ using Carpa.Collections;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Gaml;
-using Proxy.CarpaServer;
+using CarpaServer.Proxy;
 using CarpaServer.BillCodeSet.Proxy;
 using CarpaServer.Base.Proxy;
 using Carpa.Net;

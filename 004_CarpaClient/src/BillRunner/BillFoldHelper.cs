@@ -6,12 +6,12 @@ using Carpa.Bill.Scheme;
 using Carpa.Collections;
 using Galbenia.Windows.Controls;
 using Carpa.Net;
-using CarpaServerCommon.Proxy;
+using CarpaServer.Common.Proxy;
 using Galbenia.Windows.Common;
 using CarpaClientScheme.Bill;
 using CarpaClientScheme.Vch;
 using CarpaClient.Vch;
-using CarpaClientCommon;
+using CarpaClient;
 using CarpaClient.Common;
 using CarpaClient.Custom;
 using Carpa.BasicInformation;
@@ -354,7 +354,7 @@ namespace CarpaClient.BillRunner
                     // This lookup depends on the JMDYH override above having already run.
                     gatherBtypeid = (form.Action as GoodsBasePageAction).TargetPageAction.GoodsBill.BillWebService.GetGatherBtypeid(billData.GetValue<string>("btypeid", string.Empty));
                 }
-                var bill = CarpaClientCommon.AppUtilsClient.GetbaseInfoCach("btype", gatherBtypeid);
+                var bill = CarpaClient.AppUtilsClient.GetbaseInfoCach("btype", gatherBtypeid);
                 billData["gatherbtypeid"] = gatherBtypeid;
                 billData["gatherbfullname"] = bill.GetValue<string>("bfullname", string.Empty);
             }
@@ -419,12 +419,12 @@ namespace CarpaClient.BillRunner
             {
                 if (CustomString.Empty(System.Convert.ToString(form.Zctype.Value)))
                 {
-                    var newZctype = CarpaClientCommon.AppUtilsClient.GetbaseInfoCach("zctype", billData.GetValue<string>("zctypeid", string.Empty));
+                    var newZctype = CarpaClient.AppUtilsClient.GetbaseInfoCach("zctype", billData.GetValue<string>("zctypeid", string.Empty));
                     if (newZctype != null)
                     {
                         newZctype.CopyTo(billData);
                         var phrid = newZctype.GetValue<string>("phr", string.Empty);
-                        var zzreceiver = CarpaClientCommon.AppUtilsClient.GetbaseInfoCach("etype", phrid);
+                        var zzreceiver = CarpaClient.AppUtilsClient.GetbaseInfoCach("etype", phrid);
                         var Isstop = zzreceiver == null ? 0 : zzreceiver.GetValue<int>("isstop", 0);
                         // The handler's record is merged only if it exists and is not stopped,
                         // meaning isstop is not 1.
@@ -539,7 +539,7 @@ namespace CarpaClient.BillRunner
 
             IList val = new List<IHashObject>();
             IHashObject hashResult = new HashObject();
-            CarpaClientCommon.AppUtilsClient.GetbaseInfoCach("atype", atypeid).CopyTo(hashResult);
+            CarpaClient.AppUtilsClient.GetbaseInfoCach("atype", atypeid).CopyTo(hashResult);
             // The new amount is added to what is already on the form. For example, an old total of
             // 200 plus 350 from orders gives 550.
             hashResult["total"] = total + oldTotal;
@@ -686,7 +686,7 @@ namespace CarpaClient.BillRunner
                     if ((VchType)form.VchType.Value == VchType.委托加工领料)
                     {//委托加工领料的价格是基本信息最近一次采购价，要更新单据对应物料的价格，不让它重算单价
                         (form.PageParams as IHashObject)["noCalcFlag"] = true;
-                        rowData["price"] = CarpaClientCommon.CalculateData.GetProduceInPutPrice(rowData);
+                        rowData["price"] = CarpaClient.CalculateData.GetProduceInPutPrice(rowData);
                         ClientBillUtils.RowComput(rowData, "price");
                     }
                     else
@@ -700,7 +700,7 @@ namespace CarpaClient.BillRunner
                 if (rowData["maxerrorvalue"].ToString().Equals("金额数据超大！") || rowData.GetValue<Decimal>("qty") * rowData.GetValue<decimal>("price") > 1000000000)
                 {
                     string contentMessage = "运算结果金额列超过允许的值，系统将自动还原为修改前的值！";                
-                    CarpaClientCommon.GraspMessageBox.Show(contentMessage, () =>
+                    CarpaClient.GraspMessageBox.Show(contentMessage, () =>
                 {
                     rowData["price"] = 0;
                     rowData["total"] = 0;
@@ -759,7 +759,7 @@ namespace CarpaClient.BillRunner
                 var gatherBtypeid = form.GatherBtype.IsVisible ? billData.GetValue<string>("gatherbtypeid", string.Empty) : billData.GetValue<string>("btypeid", string.Empty);
                 // The payment due date is the login date plus the unit's skqx days. For example,
                 // skqx 30 gives the login date + 30. An order with a todate overrides this below.
-                var indaydate = System.Convert.ToDouble(CarpaClientCommon.AppUtilsClient.GetBaseInfoCacheKeyValue("btype", gatherBtypeid, "skqx"));
+                var indaydate = System.Convert.ToDouble(CarpaClient.AppUtilsClient.GetBaseInfoCacheKeyValue("btype", gatherBtypeid, "skqx"));
 
                 form.GatherDate.Value = System.Convert.ToDateTime(UserInfo.LoginDate).AddDays(indaydate).ToString();
             }

@@ -8,9 +8,9 @@ using GraspControls;
 using CarpaClient;
 using CarpaClient.Other;
 using CarpaClient.Tc;
-using CarpaClientCommon;
+using CarpaClient;
 using CarpaClientScheme.Bill;
-using CarpaServerCommon.Proxy;
+using CarpaServer.Common.Proxy;
 
 namespace CarpaClient.BillRunner
 {
@@ -216,7 +216,7 @@ namespace CarpaClient.BillRunner
             //sn 编号序列号  判断是否是销售 之类的单据
             else if (rowData.GetValue<int>("snmancode", 0) != 0 && SysData.TraDevVersion == 3 && VchTypeHelper.SNInPutVchtypes(vchType)
                 && !(((FrameworkElement)grid).Name == "Grid" && vchType == VchType.pookrk)
-                && !(vchType == VchType.xsckd && (CostModel)CarpaClientCommon.AppUtilsClient.GetCostModel(rowData.GetValue<string>("ptypeid")) != CostModel.CostBatch))
+                && !(vchType == VchType.xsckd && (CostModel)CarpaClient.AppUtilsClient.GetCostModel(rowData.GetValue<string>("ptypeid")) != CostModel.CostBatch))
             {
                 IList snDetails = rowData.GetValue<IList>("sndetails", null);
                 // Serial numbers that were already entered are not asked for again. In that case
@@ -399,7 +399,7 @@ namespace CarpaClient.BillRunner
             {
                 // On version 3, xsckd still opens the serial dialog even when it is a no-detail
                 // type.
-                if (!(CarpaClientCommon.SysData.TraDevVersion == 3 && vchType == VchType.xsckd))
+                if (!(CarpaClient.SysData.TraDevVersion == 3 && vchType == VchType.xsckd))
                 {
                     AgainLoop(grid);
                     return;
@@ -561,7 +561,7 @@ namespace CarpaClient.BillRunner
             bool volume = SysCon.SysGetWeight;
             // Weighing happens only when system weighing is on, the goods are flagged as weighed
             // and the voucher is collect or pograte. Otherwise the loop just continues.
-            if ((!CarpaClientCommon.SysCon.SysGetWeight) ||
+            if ((!CarpaClient.SysCon.SysGetWeight) ||
                 !isWeight ||
                 !VchTypeHelper.CheckExists(vchtype, VchType.collect, VchType.pograte))
             {
@@ -1080,7 +1080,7 @@ namespace CarpaClient.BillRunner
             {
                 return;
             }
-            var costModel = (CostModel)(CarpaClientCommon.AppUtilsClient.GetCostModel(afterRow.GetValue<string>("ptypeid", string.Empty)));
+            var costModel = (CostModel)(CarpaClient.AppUtilsClient.GetCostModel(afterRow.GetValue<string>("ptypeid", string.Empty)));
 
             IHashObject hoKwType = selectKwtypeList[index];
             afterRow["kwusercode"] = hoKwType.GetValue<string>("kwusercode", string.Empty);
@@ -1166,7 +1166,7 @@ namespace CarpaClient.BillRunner
             }
             //商品核算方式为批次的需选择批次核算框
             if ((TradeversionManager.GetPgCMode(vchType, ((FrameworkElement)grid).Name, ((GoodsBasePageAction)grid.Form.Action).cmode) == "S"
-                && (CostModel)(CarpaClientCommon.AppUtilsClient.GetCostModel(afterRow.GetValue<string>("ptypeid", string.Empty)))
+                && (CostModel)(CarpaClient.AppUtilsClient.GetCostModel(afterRow.GetValue<string>("ptypeid", string.Empty)))
                 == CostModel.CostBatch))
             {
                 ShowBathPtype(grid, afterRow, vchType, selectKwtypeList, index, inserRow);

@@ -8,12 +8,12 @@ using Carpa.Services;
 using Galbenia.Windows.Common;
 using GraspControls;
 using Galbenia.Windows.Farseer;
-using CarpaClientCommon;
-using CarpaClientCommon.Common;
+using CarpaClient;
+using CarpaClient.Common;
 using CarpaServerScheme.Common.Bill;
 using CarpaServerScheme.Common.Bill.Proxy; 
 using CarpaClient.Common;
-using CarpaServerCommon.Proxy;
+using CarpaServer.Common.Proxy;
 using CarpaClientScheme.Bill;
 using CarpaServer;
 
@@ -47,14 +47,14 @@ namespace CarpaClient.BillRunner
                 return;
             }
 
-            CarpaClientCommon.GraspMessageBox.Ask("是否打印条码？",
+            CarpaClient.GraspMessageBox.Ask("是否打印条码？",
                 new string[]
                 {
                     "是(Y)",
                     "否(N)"
                 },
                 true,
-                 new CarpaClientCommon.MessageBoxAskClosedHandler(
+                 new CarpaClient.MessageBoxAskClosedHandler(
                     (result) =>
                     {
                         // 1 is the "No" button and -1 is the box being dismissed; only 0 (Yes)
@@ -98,7 +98,7 @@ namespace CarpaClient.BillRunner
                                 msg = "单据上的商品没有条码，无法打印条码！";
                             }
 
-                            CarpaClientCommon.GraspMessageBox.Show(msg);
+                            CarpaClient.GraspMessageBox.Show(msg);
 
                             // Closes only the selection form that started the print; without the
                             // null check the bill form itself would be closed.
@@ -111,12 +111,12 @@ namespace CarpaClient.BillRunner
                         // The trailing 1 makes each row carry its rounded-up quantity as a copy
                         // count.
                         string value = this.GetBarcodePrintInfo(ilist, grid, 1);
-                        IHashObject printObj = CarpaClientCommon.AppUtilsClient.GetBarcodePrintTitles(grid,1);
+                        IHashObject printObj = CarpaClient.AppUtilsClient.GetBarcodePrintTitles(grid,1);
                         // Fields are '$'-separated; RemoveEmptyEntries drops the trailing empty
                         // piece after the last '$'.
                         this.Form.XWBarcodePrint.WriteData(printObj.GetValue<string[]>("colTitles"), printObj.GetValue<string[]>("colWidths"), value.Split(new char[] { '$' }, StringSplitOptions.RemoveEmptyEntries));
                         this.Form.XWBarcodePrint.Print(1);//按照表格顺序，打印表格容量
-                        CarpaClientCommon.GraspMessageBox.Show("商品条码打印完毕！");
+                        CarpaClient.GraspMessageBox.Show("商品条码打印完毕！");
                     }
                 )
             );
@@ -138,7 +138,7 @@ namespace CarpaClient.BillRunner
             // message, not the print message.
             if (grid.FindColumn("ubarcode") == null)
             {
-                CarpaClientCommon.GraspMessageBox.Show("单据没有配置条码，无法预览！");
+                CarpaClient.GraspMessageBox.Show("单据没有配置条码，无法预览！");
                 if (gridSelectAction != null)//这里的判断很重要，不然条码打印会导致单据关闭
                 {
                     gridSelectAction.Form.Close();
@@ -151,9 +151,9 @@ namespace CarpaClient.BillRunner
             }
             IHashObject carrentObj = grid.SelectedRowData;
 
-            string value = CarpaClientCommon.AppUtilsClient.GetBarcodePrintStr(grid, carrentObj, 0);
+            string value = CarpaClient.AppUtilsClient.GetBarcodePrintStr(grid, carrentObj, 0);
        
-           IHashObject printObj = CarpaClientCommon.AppUtilsClient.GetBarcodePrintTitles(grid, 0);
+           IHashObject printObj = CarpaClient.AppUtilsClient.GetBarcodePrintTitles(grid, 0);
            this.Form.XWBarcodePrint.WriteData(printObj.GetValue<string[]>("colTitles"), printObj.GetValue<string[]>("colWidths"), value.Split(new char[] { '$' }, StringSplitOptions.RemoveEmptyEntries));
             this.Form.XWBarcodePrint.Config();
         }
@@ -184,7 +184,7 @@ namespace CarpaClient.BillRunner
                     msg = grid.Name == "Grid2" ? "出库" : "入库";
                 }
 
-                CarpaClientCommon.GraspMessageBox.Show(msg + "单据没有配置条码，无法打印条码！");
+                CarpaClient.GraspMessageBox.Show(msg + "单据没有配置条码，无法打印条码！");
 
                 if (selectAction != null)//这里的判断很重要，不然条码打印会导致单据关闭
                 {
@@ -197,7 +197,7 @@ namespace CarpaClient.BillRunner
             // CheckError(true).
             if (grid.FindColumn("ubarcode").IsVisible == false)
             {
-                CarpaClientCommon.GraspMessageBox.Show("单据没有条码列，无法打印条码！");
+                CarpaClient.GraspMessageBox.Show("单据没有条码列，无法打印条码！");
 
                 if (selectAction != null)//这里的判断很重要，不然条码打印会导致单据关闭
                 {
@@ -226,7 +226,7 @@ namespace CarpaClient.BillRunner
             // Some rows have barcodes, but none of them has a printable quantity.
             if (isHasBarcode)
             {
-                CarpaClientCommon.GraspMessageBox.Show("单据上有条码的商品无数量，无法打印条码！");
+                CarpaClient.GraspMessageBox.Show("单据上有条码的商品无数量，无法打印条码！");
 
                 if (selectAction != null)//这里的判断很重要，不然条码打印会导致单据关闭
                 {
@@ -265,7 +265,7 @@ namespace CarpaClient.BillRunner
                     msg = "单据上的商品没有条码，无法打印条码！";
                 }
 
-                CarpaClientCommon.GraspMessageBox.Show(msg);//没有条码
+                CarpaClient.GraspMessageBox.Show(msg);//没有条码
 
                 if (selectAction != null)//这里的判断很重要，不然条码打印会导致单据关闭
                 {
@@ -315,12 +315,12 @@ namespace CarpaClient.BillRunner
                                 // place.
                                 if (col.DataField.Contains("ptypeid_"))
                                 {
-                                    IHashObject o = CarpaClientCommon.AppUtilsClient.GetbaseInfoCach("ptype", value.GetValue<string>("ptypeid"));
+                                    IHashObject o = CarpaClient.AppUtilsClient.GetbaseInfoCach("ptype", value.GetValue<string>("ptypeid"));
                                     value[col.DataField] = o.GetValue<string>(col.DataField.Replace("ptypeid_", ""), " ");
                                 }
                                 if (col.DataField.Contains("ktypeid_"))
                                 {
-                                    IHashObject o = CarpaClientCommon.AppUtilsClient.GetbaseInfoCach("ktype", value.GetValue<string>("ktypeid"));
+                                    IHashObject o = CarpaClient.AppUtilsClient.GetbaseInfoCach("ktype", value.GetValue<string>("ktypeid"));
                                     value[col.DataField] = o.GetValue<string>(col.DataField.Replace("ktypeid_", ""), " ");
                                  }
                             }
@@ -339,7 +339,7 @@ namespace CarpaClient.BillRunner
                 // Quantity is rounded up to a whole copy count, for example 2.3 prints 3 labels.
                 if (nPrintBarCount > 0)
                 {
-                    printTemplate += CarpaClientCommon.FormatData.ToInt32(Math.Ceiling(value.GetValue<double>("qty", 0)), 0).ToString() + "$";
+                    printTemplate += CarpaClient.FormatData.ToInt32(Math.Ceiling(value.GetValue<double>("qty", 0)), 0).ToString() + "$";
                 }
                 // This copies the whole accumulated string, earlier rows included, so the template
                 // grows with every row.
@@ -362,7 +362,7 @@ namespace CarpaClient.BillRunner
             }
 
             //结算金额
-            GraspNumberEdit gatherText = (!VchTypeHelper.CheckExists((CarpaServerCommon.Proxy.VchType)(this.Form.VchType.Value), VchType.采购退仓, VchType.销售退仓, VchType.报损单))
+            GraspNumberEdit gatherText = (!VchTypeHelper.CheckExists((CarpaServer.Common.Proxy.VchType)(this.Form.VchType.Value), VchType.采购退仓, VchType.销售退仓, VchType.报损单))
                 ? this.Form.GatherTotal : this.Form.Money;
             IHashObjectList validMultiDatas = new HashObjectList();
             foreach (IHashObject od in list)

@@ -2,13 +2,13 @@ using System;
 using System.Collections;
 using Carpa.Collections;
 using Galbenia.Windows.Controls;
-using CarpaServerCommon.Proxy;
+using CarpaServer.Common.Proxy;
 using CarpaClient.Other;
 using Galbenia.Windows.Common;
 using CarpaClientScheme.Bill;
 using GraspControls;
 
-using CarpaClientCommon;
+using CarpaClient;
 
 using hc = Galbenia.Windows.Controls.HiddenField;
 

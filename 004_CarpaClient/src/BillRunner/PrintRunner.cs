@@ -21,15 +21,15 @@ using CarpaClient.Other.VipGift;
 using CarpaClient.Report;
 using CarpaClient.Utils;
 
-using CarpaClientCommon;
-using CarpaClientCommon.Common;
+using CarpaClient;
+using CarpaClient.Common;
 
 using CarpaClientScheme;
 using CarpaClientScheme.Bill;
 using CarpaClientScheme.Report;
 
 using CarpaServer.BillRunner.Proxy;
-using CarpaServerCommon.Proxy;
+using CarpaServer.Common.Proxy;
 using CarpaServerScheme.Bill.Proxy;
 
 namespace CarpaClient.BillRunner

@@ -23,11 +23,11 @@ using CarpaClient.Bill.SwitchBill;
 using CarpaClient.Common;
 using CarpaClient.Report;
 using CarpaClientScheme.Bill;
-using CarpaClientCommon;
-using CarpaClientCommon.Common;
+using CarpaClient;
+using CarpaClient.Common;
 using CarpaServerCommon.Bill;
 using CarpaServerCommon.Common.Proxy;
-using CarpaServerCommon.Proxy;
+using CarpaServer.Common.Proxy;
 using CarpaServerScheme.Bill.Proxy;
 
 namespace CarpaClient.BillRunner

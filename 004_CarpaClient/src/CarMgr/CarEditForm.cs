@@ -5,7 +5,7 @@ using System.Windows.Ink;
 using System.Windows.Media.Animation;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Controls.DataSource;
-using Proxy.CarpaServer;
+using CarpaServer.Proxy;
 namespace CarpaClient.CarMgr
 {
     /// <summary>

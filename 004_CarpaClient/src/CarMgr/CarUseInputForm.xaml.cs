@@ -8,7 +8,7 @@ using System.Windows.Browser;
 using Galbenia.Windows;
 using CarpaClient.Vch;
 using Galbenia.Windows.Controls;
-using Proxy.CarpaServer;
+using CarpaServer.Proxy;
 using CarpaClient.Command;
 using Carpa.Silverlight.Command;
 using CarpaClient.Utils;

@@ -8,7 +8,7 @@ using Carpa.Collections;
 using Carpa.Net;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
-using CarpaClientCommon;
+using CarpaClient;
 using CarpaServer.Cloud.Proxy;
 using Control = System.Windows.Controls.Control;
 using MessageBox = Galbenia.Windows.Common.MessageBox;

@@ -3,7 +3,7 @@ using Carpa.Collections;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
-using CarpaClientCommon;
+using CarpaClient;
 using CarpaClientScheme.Cloud;
 using CarpaServer.Cloud.Proxy;
 using Carpa;

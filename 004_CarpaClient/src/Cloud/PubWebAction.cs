@@ -5,7 +5,7 @@ using CarpaClient.Cloud;
 using System;
 using CarpaServer.Cloud.Proxy;
 using CarpaClientScheme.Bill;
-using CarpaClientCommon;
+using CarpaClient;
 using Galbenia.Windows.Controls.Grid;
 using System.Windows.Controls;
 using CarpaServer.Crm.Proxy;

@@ -10,7 +10,7 @@ using Carpa.Data;
 using Carpa.Chains;
 using Galbenia.Windows.Common;
 using Carpa.Collections;
-using Proxy.CarpaServer;
+using CarpaServer.Proxy;
 using System.Windows.Controls.GraphicsAdditions;
 using System.Windows.Markup;
 using CarpaClient.ViewModel.ChainsX;

@@ -4,7 +4,7 @@ using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
 using Carpa.Collections;
 using Galbenia.Windows.Common;
-using CarpaClientCommon;
+using CarpaClient;
 using GraspControls;
 using GraspControls.Tc;
 using CarpaClient.Tc;

@@ -324,7 +324,7 @@ namespace CarpaClient.Common
 
             // The completion callback is empty, so the dialog does not wait for the save. The
             // result below is filled whether or not the server call succeeds.
-            base.Service.SavaData(this.Form.SaveData.IsChecked, CarpaClientCommon.UserInfo.UserID, this.Form.BeginDate.Text, this.Form.EndDate.Text, 
+            base.Service.SavaData(this.Form.SaveData.IsChecked, CarpaClient.UserInfo.UserID, this.Form.BeginDate.Text, this.Form.EndDate.Text, 
                 delegate {
                 });
             // Keys written here are the contract with the report reading result. Renaming one

@@ -13,7 +13,7 @@ using CarpaClientService = CarpaClient.Common.CarpaClientService;
 
 using CarpaClientScheme.Input;
 
-using CarpaClientCommon;
+using CarpaClient;
 
 using CarpaServer.Common.Proxy;
 using CarpaServerScheme.Data;

@@ -4,7 +4,7 @@ using Carpa.Collections;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Extensions;
-using Proxy.CarpaServer;
+using CarpaServer.Proxy;
 using System.Windows.Controls;
 using Galbenia.Windows.Controls.Xiwa;
 

@@ -7,9 +7,9 @@ using Galbenia.Windows.Gaml;
 using GraspControls;
 using CarpaClient.Common;
 using CarpaClient.Other.VipCard;
-using CarpaClientCommon;
+using CarpaClient;
 using CarpaServer.Common.Proxy;
-using CarpaServerCommon.Proxy;
+using CarpaServer.Common.Proxy;
 
 namespace CarpaClient.Common
 {

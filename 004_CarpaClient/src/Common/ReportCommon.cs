@@ -10,13 +10,13 @@ namespace CarpaClient.Common
     using CarpaClient;
     using CarpaClient.Other;
     using CarpaClient.Custom;
-    using CarpaClientCommon;
-    using CarpaClientCommon.Common;
+    using CarpaClient;
+    using CarpaClient.Common;
     using CarpaClientScheme.Report;
     using CarpaServer.Base.Proxy;
     using CarpaServer.Custom.Proxy;
     using CarpaServer.Report.Proxy;
-    using CarpaServerCommon.Proxy;
+    using CarpaServer.Common.Proxy;
     using GraspControls;
     using CarpaServerCommon.Common.Proxy;
     using CarpaServer.Common.Proxy;

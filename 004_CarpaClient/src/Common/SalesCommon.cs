@@ -22,14 +22,14 @@ using CarpaClient.CarpaServer.Faces.WebService;
 using CarpaClient.CarpaServer.Faces.WebService.Proxy;
 using CarpaClient.CarpaServer.Faces.Classes;
 using CarpaClient.CarpaServer.Bill.Proxy;
-using CarpaClientCommon;
+using CarpaClient;
 using Galbenia.Windows.Controls.Xi;
 using CarpaClient.BillRunner;
 using CarpaClient.Common.Collator;
 using CarpaClient.Common.CarpaFrame;
 using GraspControls;
 using GraspControls.Tc;
-using CarpaClientCommon.Common;
+using CarpaClient.Common;
 using CarpaClientCommon.Assist;
 using CarpaClientCommon.Sys.Print;
 
@@ -163,7 +163,7 @@ namespace CarpaClient.Common
                     return;
                 }
             }
-            IHashObject paytype = CarpaClientCommon.AppUtilsClient.GetbaseInfoCach("atype", "0000200006");
+            IHashObject paytype = CarpaClient.AppUtilsClient.GetbaseInfoCach("atype", "0000200006");
             IHashObject row = new HashObject();
             row["atypeid"] = paytype.GetValue<string>("atypeid", string.Empty);
             row["ausercode"] = paytype.GetValue<string>("ausercode", string.Empty);

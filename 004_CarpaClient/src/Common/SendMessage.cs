@@ -8,7 +8,7 @@ using Galbenia.Windows.Common;
 using CarpaServer.Common.Contracts;
 using CarpaServer.Common.Contracts.UserContract;
 using CarpaServer.Common;
-using Proxy.CarpaServer;
+using CarpaServer.Proxy;
 using Carpa.Framework;
 using CarpaServer.Common.Proxy;
 using CarpaServer.Common.Contracts.SendMessageContract;

@@ -11,8 +11,8 @@ using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
 using Galbenia.Windows.Controls.Primitives;
 using XceedDataGrid=Galbenia.Windows.Controls.XiWa;
-using CarpaClientCommon;
-using CarpaClientCommon.Common;
+using CarpaClient;
+using CarpaClient.Common;
 using GraspControls;
 using CarpaServer.Proxy;
 

@@ -50,7 +50,7 @@ namespace CarpaClient.Common {
             var vchmode = this.PageParams.GetValue<string>("vchmode", string.Empty); //用来表示是要货分析窗口
             // The mentype parameter is set only for the "ask" window when the system MenType is 1.
             // The changed selector mode is then assigned back to the Ptype control.
-            if (vchmode == "ask" && CarpaClientCommon.SysData.MenType == 1) {
+            if (vchmode == "ask" && CarpaClient.SysData.MenType == 1) {
                 var etypeSelector = this.Form.FindControl<GraspXWSelectorEdit>("Ptype");
                 // This looks up the selector mode by the control's current TypeName and ModeName.
                 // It therefore sees any ModeName override that CheckModeName applied earlier in

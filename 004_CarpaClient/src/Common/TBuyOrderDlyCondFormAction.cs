@@ -17,7 +17,7 @@ using CarpaClient.Helpers;
 using CarpaClient.Main;
 using FileInfo = CarpaClient.Common.FileInfo;
 using Galbenia.Windows.Common.StandardLanguage;
-using CarpaClientCommon;
+using CarpaClient;
 using CarpaClientScheme.Types;
 using CarpaServer.Common.Helpers;
 using CarpaServer.Common.Proxy;

@@ -3,7 +3,7 @@ using Carpa.Collections;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Extensions;
-using Proxy.CarpaServer;
+using CarpaServer.Proxy;
 
 using CarpaClient.Utils;
 using System;

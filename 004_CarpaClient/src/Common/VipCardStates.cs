@@ -7,7 +7,7 @@ using System.Net.Browser;
 using Proxy.CarpaServerScheme;
 using System.Windows.Browser;
 using System.Json;
-using CarpaClient.VIP;
+using CarpaClient.Vip;
 using CarpaClient.ST;
 using CarpaClient.Bill;
 using CarpaClient;

@@ -27,13 +27,13 @@ using Galbenia.Windows.Common;
 
 using Galbenia.Windows.Gaml;
 
-using CarpaServerCommon.Proxy;
+using CarpaServer.Common.Proxy;
 
 using Carpa.Collections;
 
 using CarpaServer.Common.Proxy;
 
-using CarpaClientCommon;
+using CarpaClient;
 
 namespace CarpaClient.Common
 {
@@ -185,11 +185,11 @@ namespace CarpaClient.Common
             {
                 IHashObject rowData = rowList[i] as HashObject;
 
-                rowData["balance_before"] = CarpaClientCommon.FormatData.FormatTotal(rowData.GetValue<decimal>("cursave", 0));
+                rowData["balance_before"] = CarpaClient.FormatData.FormatTotal(rowData.GetValue<decimal>("cursave", 0));
                 // Red-voucher types subtract the entered amount from the prior balance, and all
                 // others add it. For example, a balance of 100 with a total of 30 gives 70 on a
                 // red voucher and 130 otherwise.
-                rowData["balance_after"] = vchType == VchType.StoreSaveRed || vchType == VchType.VipStoreRed ? CarpaClientCommon.FormatData.FormatTotal(rowData.GetValue<decimal>("balance_before", 0)) - CarpaClientCommon.FormatData.FormatTotal(rowData.GetValue<decimal>("total", 0)) : CarpaClientCommon.FormatData.FormatTotal(rowData.GetValue<decimal>("balance_before", 0)) + CarpaClientCommon.FormatData.FormatTotal(rowData.GetValue<decimal>("total", 0));
+                rowData["balance_after"] = vchType == VchType.StoreSaveRed || vchType == VchType.VipStoreRed ? CarpaClient.FormatData.FormatTotal(rowData.GetValue<decimal>("balance_before", 0)) - CarpaClient.FormatData.FormatTotal(rowData.GetValue<decimal>("total", 0)) : CarpaClient.FormatData.FormatTotal(rowData.GetValue<decimal>("balance_before", 0)) + CarpaClient.FormatData.FormatTotal(rowData.GetValue<decimal>("total", 0));
                 this.Form.Grid.ModifyRowData(i, rowData, true);
             }
         }
@@ -197,25 +197,25 @@ namespace CarpaClient.Common
         internal void DoFormLoading(object sender, EventArgs e)
         {
             this.Form.Grid.Columns.Clear();
-            this.Form.Grid.Columns.Add(CarpaClientCommon.Common.HHColumn.TextColumn("储值卡号", "vipcardno", true, true, HorizontalAlignment.Left));
-            XWNumberColumn column = CarpaClientCommon.Common.HHColumn.TotalColumn("消费金额", "total", true, false) as XWNumberColumn;
+            this.Form.Grid.Columns.Add(CarpaClient.Common.HHColumn.TextColumn("储值卡号", "vipcardno", true, true, HorizontalAlignment.Left));
+            XWNumberColumn column = CarpaClient.Common.HHColumn.TotalColumn("消费金额", "total", true, false) as XWNumberColumn;
             column.NumberType = NumberType.Number;
             // Amounts are limited to the range 0 through 1,000,000,000, so a negative spend cannot
             // be entered here.
             column.MinValue = 0;
             column.MaxValue = 1000000000;
-            column.DecimalScale = CarpaClientCommon.DitDefInfo.DitTotal;
+            column.DecimalScale = CarpaClient.DitDefInfo.DitTotal;
             column.SummaryKind = ColumnSummaryKind.Sum;
             column.Change += DoTotalChange;
             this.Form.Grid.Columns.Add(column);
-            this.Form.Grid.Columns.Add(CarpaClientCommon.Common.HHColumn.TotalColumn("此前余额", "balance_before", true, true));
-            this.Form.Grid.Columns.Add(CarpaClientCommon.Common.HHColumn.TotalColumn("此后余额", "balance_after", true, true));
+            this.Form.Grid.Columns.Add(CarpaClient.Common.HHColumn.TotalColumn("此前余额", "balance_before", true, true));
+            this.Form.Grid.Columns.Add(CarpaClient.Common.HHColumn.TotalColumn("此后余额", "balance_after", true, true));
 
-            this.Form.Grid.Columns.Add(CarpaClientCommon.Common.HHColumn.TextColumnVis("comment", false, true));
-            this.Form.Grid.Columns.Add(CarpaClientCommon.Common.HHColumn.TextColumnVis("fguid", false, true));
-            this.Form.Grid.Columns.Add(CarpaClientCommon.Common.HHColumn.TextColumnVis("ndx_uniqueid", false, true));
-            this.Form.Grid.Columns.Add(CarpaClientCommon.Common.HHColumn.TextColumnVis("vchtype", false, true));
-            this.Form.Grid.Columns.Add(CarpaClientCommon.Common.HHColumn.TextColumnVis("vipcardid", false, true));
+            this.Form.Grid.Columns.Add(CarpaClient.Common.HHColumn.TextColumnVis("comment", false, true));
+            this.Form.Grid.Columns.Add(CarpaClient.Common.HHColumn.TextColumnVis("fguid", false, true));
+            this.Form.Grid.Columns.Add(CarpaClient.Common.HHColumn.TextColumnVis("ndx_uniqueid", false, true));
+            this.Form.Grid.Columns.Add(CarpaClient.Common.HHColumn.TextColumnVis("vchtype", false, true));
+            this.Form.Grid.Columns.Add(CarpaClient.Common.HHColumn.TextColumnVis("vipcardid", false, true));
         }
         internal void DoTotalChange(object sender, ColumnChangeEventArgs e)
         {
@@ -230,7 +230,7 @@ namespace CarpaClient.Common
 
             // This must match the formula in DoGridBeforeBind, so that an edited row shows the
             // same after-balance that a fresh bind would compute.
-            rowData["balance_after"] = vchType == VchType.StoreSaveRed || vchType == VchType.VipStoreRed ? CarpaClientCommon.FormatData.FormatTotal(rowData.GetValue<decimal>("balance_before", 0)) - CarpaClientCommon.FormatData.FormatTotal(rowData.GetValue<decimal>("total", 0)) : CarpaClientCommon.FormatData.FormatTotal(rowData.GetValue<decimal>("balance_before", 0)) + CarpaClientCommon.FormatData.FormatTotal(rowData.GetValue<decimal>("total", 0));
+            rowData["balance_after"] = vchType == VchType.StoreSaveRed || vchType == VchType.VipStoreRed ? CarpaClient.FormatData.FormatTotal(rowData.GetValue<decimal>("balance_before", 0)) - CarpaClient.FormatData.FormatTotal(rowData.GetValue<decimal>("total", 0)) : CarpaClient.FormatData.FormatTotal(rowData.GetValue<decimal>("balance_before", 0)) + CarpaClient.FormatData.FormatTotal(rowData.GetValue<decimal>("total", 0));
             this.Form.Grid.ModifySelectedRowData(rowData);
         }
 
@@ -243,7 +243,7 @@ namespace CarpaClient.Common
             decimal returnTotal = 0;
             foreach (IHashObject row in data)
             {
-                decimal total = CarpaClientCommon.FormatData.FormatTotal(row.GetValue<decimal>("total", 0));
+                decimal total = CarpaClient.FormatData.FormatTotal(row.GetValue<decimal>("total", 0));
                 // Zero-amount rows are dropped from the result and excluded from the returned
                 // total.
                 if (total == 0)
@@ -254,7 +254,7 @@ namespace CarpaClient.Common
                 // focused before the error is raised, so the cashier lands on the amount to fix.
                 if (row.GetValue<decimal>("balance_after", 0) < 0)
                 {
-                    this.Form.Grid.SetSelectedRowIndex(CarpaClientCommon.FormatData.GetHashObject<int>(row, "__rowIndex", 0), false);
+                    this.Form.Grid.SetSelectedRowIndex(CarpaClient.FormatData.GetHashObject<int>(row, "__rowIndex", 0), false);
                     this.Form.Grid.FocusSelectedRowColumn("total");
                     UIUtils.CheckError(true, "会员储值余额不足。");
                 }

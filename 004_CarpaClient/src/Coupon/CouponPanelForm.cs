@@ -8,7 +8,7 @@
 using Galbenia.Windows.Controls;
 using Carpa.Silverlight.Framework;
 using System;
-using Proxy.CarpaServer;
+using CarpaServer.Proxy;
 
 namespace CarpaClient.Coupon
 {

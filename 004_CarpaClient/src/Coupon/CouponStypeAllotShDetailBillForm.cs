@@ -3,7 +3,7 @@ using Galbenia.Windows.Controls;
 using CarpaClient.Common;
 using CarpaClient.Controls;
 using CarpaClient.Utils;
-using Proxy.CarpaServer;
+using CarpaServer.Proxy;
 using System;
 using System.ServiceModel;
 using System.Windows.Controls;

@@ -2,9 +2,9 @@ using Galbenia.Windows.Controls;
 using Galbenia.Windows.Common;
 using CarpaClient.Other;
 using CarpaClient.Report.ReportPage;
-using CarpaClientCommon;
-using CarpaClientCommon.Common;
-using CarpaServerCommon.Proxy;
+using CarpaClient;
+using CarpaClient.Common;
+using CarpaServer.Common.Proxy;
 
 namespace CarpaClient.CreateMenu
 {

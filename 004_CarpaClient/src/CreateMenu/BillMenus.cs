@@ -2,7 +2,7 @@ using Galbenia.Windows.Controls;
 using Carpa.Collections;
 using CarpaClient.BillRunner;
 using CarpaClient.Report;
-using CarpaServerCommon.Proxy;
+using CarpaServer.Common.Proxy;
 
 namespace CarpaClient.CreateMenu
 {

@@ -32,7 +32,7 @@ namespace CarpaClient.CreateMenu
 				// the tree; the employee entry uses 1 with etypeid.
 				inputResults["stattype"] = 0;
 				inputResults["ptypeid"] = "00000";
-				inputResults["operatorid"] = CarpaClientCommon.UserInfo.UserID;
+				inputResults["operatorid"] = CarpaClient.UserInfo.UserID;
 				new SaleTypeConstruePtype() { PageParams = inputResults }.ExecuteMDI();
 			};
 			
@@ -61,7 +61,7 @@ namespace CarpaClient.CreateMenu
 				var inputResults = action.result;
 				inputResults["stattype"] = 1;
 				inputResults["etypeid"] = "00000";
-				inputResults["operatorid"] = CarpaClientCommon.UserInfo.UserID;
+				inputResults["operatorid"] = CarpaClient.UserInfo.UserID;
 				new SaleTypeConstrueEtype() { PageParams = inputResults }.ExecuteMDI();
 			};
 			
@@ -93,7 +93,7 @@ namespace CarpaClient.CreateMenu
 				inputResults["btcmode"] = cmode.ToUpper(); 
 				// Chooses between the "U" name and the full-sale name after upper-casing, so a
 				// lower-case "u" in the menu parameter also selects the "U" settings.
-				inputResults["configmode"] = inputResults.GetValue<string>("btcmode") == "U" ? CarpaClientCommon.SysData.UnSaleName : CarpaClientCommon.SysData.FullSaleName;
+				inputResults["configmode"] = inputResults.GetValue<string>("btcmode") == "U" ? CarpaClient.SysData.UnSaleName : CarpaClient.SysData.FullSaleName;
 				// Falls back to "E" when the chosen name is null or empty, so the report always
 				// receives a config mode.
 				if(string.IsNullOrEmpty(inputResults.GetValue<string>("configmode")))
@@ -102,8 +102,8 @@ namespace CarpaClient.CreateMenu
 				}
 				// Picks the discount percent with the same "U" test used for configmode, keeping
 				// name and discount from the same branch.
-				inputResults["discountpercent"] = inputResults.GetValue<string>("btcmode") == "U" ? CarpaClientCommon.SysData.UnSaleDiscountPercent : CarpaClientCommon.SysData.FullSaleDiscountPercent;
-				inputResults["operator"] = CarpaClientCommon.UserInfo.UserID;
+				inputResults["discountpercent"] = inputResults.GetValue<string>("btcmode") == "U" ? CarpaClient.SysData.UnSaleDiscountPercent : CarpaClient.SysData.FullSaleDiscountPercent;
+				inputResults["operator"] = CarpaClient.UserInfo.UserID;
 				new SaleZxPtype() { PageParams = inputResults }.ExecuteMDI();
 			};
 			
@@ -117,7 +117,7 @@ namespace CarpaClient.CreateMenu
 		{
 			Carpa.Collections.IHashObject ParamDict = new Carpa.Collections.HashObject();
             Carpa.Collections.HashObject userparams = new Carpa.Collections.HashObject();
-            userparams["operatorid"] = CarpaClientCommon.UserInfo.UserID;
+            userparams["operatorid"] = CarpaClient.UserInfo.UserID;
             userparams["isstop"] = 0;
             CarpaServer.Report.Proxy.PkuCunListPtypeServiceProxy rep = new CarpaServer.Report.Proxy.PkuCunListPtypeServiceProxy();
             // Asks the server for the user's default warehouse for bills; an empty result means no
@@ -127,15 +127,15 @@ namespace CarpaClient.CreateMenu
             ParamDict["ktypeid"] = os != string.Empty ? os : string.Empty;
             // Looks up the warehouse full name from the client cache only when a default warehouse
             // id came back; otherwise the fixed all-warehouses label is shown.
-            ParamDict["kfullname"] = os == string.Empty ? "全部仓库" : (object)CarpaClientCommon.AppUtilsClient.GetBaseInfoCacheKeyValue("ktype", ParamDict["ktypeid"].ToString(), "kfullname");
+            ParamDict["kfullname"] = os == string.Empty ? "全部仓库" : (object)CarpaClient.AppUtilsClient.GetBaseInfoCacheKeyValue("ktype", ParamDict["ktypeid"].ToString(), "kfullname");
             ParamDict["period"] = string.Empty;
             ParamDict["pricemode"] = 1;
             ParamDict["ucode"] = 0;
-            ParamDict["operator"] = CarpaClientCommon.UserInfo.UserID;
+            ParamDict["operator"] = CarpaClient.UserInfo.UserID;
 			PkuCunListPtype ret = new PkuCunListPtype();
 			// When user-specific pricing is on, the price column comes from the user's limits;
 			// otherwise it is fixed to 1.
-			if (CarpaClientCommon.SysCon.SysConUserPrice)
+			if (CarpaClient.SysCon.SysConUserPrice)
 			{
                 ret.nPubPrice = ret.GetPubPriceByLimit();
 			}
@@ -160,7 +160,7 @@ namespace CarpaClient.CreateMenu
 		{
 			// Stops without opening anything when the current user lacks query rights for this
 			// entry; the same check guards the single-ware analysis.
-			if (!CarpaClientCommon.Common.LimitUtils.Limit(237, CarpaServerCommon.Proxy.OperatorLimit.查询, 1))
+			if (!CarpaClient.Common.LimitUtils.Limit(237, CarpaServer.Common.Proxy.OperatorLimit.查询, 1))
             {
                 return;
             }
@@ -192,7 +192,7 @@ namespace CarpaClient.CreateMenu
 				_frmgoodsanalysis.PageParams["ptypeid"] = pro[0].GetValue<string>("ptypeid").ToString(); 
 				_frmgoodsanalysis.PageParams["pfullname"] = pro[0].GetValue<string>("pfullname").ToString();
 				_frmgoodsanalysis.PageParams["period"] = "13";
-                _frmgoodsanalysis.PageParams["operator"] = CarpaClientCommon.UserInfo.UserID;
+                _frmgoodsanalysis.PageParams["operator"] = CarpaClient.UserInfo.UserID;
                 _frmgoodsanalysis.ExecuteMDI();
              };
 		}
@@ -203,7 +203,7 @@ namespace CarpaClient.CreateMenu
 		
 		internal override void ExecuteCreatPage()
 		{
-			if (!CarpaClientCommon.Common.LimitUtils.Limit(237, CarpaServerCommon.Proxy.OperatorLimit.查询, 1))
+			if (!CarpaClient.Common.LimitUtils.Limit(237, CarpaServer.Common.Proxy.OperatorLimit.查询, 1))
             {
                 return;
             }
@@ -226,7 +226,7 @@ namespace CarpaClient.CreateMenu
 				_frmgoodsanalysis.PageParams["ptypeid"] = pro[0].GetValue<string>("ptypeid").ToString(); 
 				_frmgoodsanalysis.PageParams["pfullname"] = pro[0].GetValue<string>("pfullname").ToString();
 				_frmgoodsanalysis.PageParams["period"] = "13";
-                _frmgoodsanalysis.PageParams["operator"] = CarpaClientCommon.UserInfo.UserID;
+                _frmgoodsanalysis.PageParams["operator"] = CarpaClient.UserInfo.UserID;
                 _frmgoodsanalysis.ExecuteMDI();
              };
 		}
@@ -280,7 +280,7 @@ namespace CarpaClient.CreateMenu
 			// still being entered ("iniover" equal to "0"); other modes open at once.
 			if (accountCashBank.PageParams.GetValue<string>("cmode") == "t")
 			{
-				Galbenia.Windows.Common.UIUtils.CheckError(CarpaClientCommon.SysData.GetSysData("iniover").ToString() == "0", "尚在期初，开账前不能查看。");
+				Galbenia.Windows.Common.UIUtils.CheckError(CarpaClient.SysData.GetSysData("iniover").ToString() == "0", "尚在期初，开账前不能查看。");
 			}
 			
 			accountCashBank.ExecuteMDI();
@@ -299,7 +299,7 @@ namespace CarpaClient.CreateMenu
 			// "iniover" check applies.
 			if (balanceSheet.PageParams.GetValue<string>("cmode") == "a")
 			{
-				Galbenia.Windows.Common.UIUtils.CheckError(CarpaClientCommon.SysData.GetSysData("iniover").ToString() == "0", "尚在期初，开账前不能查看。");
+				Galbenia.Windows.Common.UIUtils.CheckError(CarpaClient.SysData.GetSysData("iniover").ToString() == "0", "尚在期初，开账前不能查看。");
 			}
 			
 			balanceSheet.ExecuteMDI();
@@ -321,7 +321,7 @@ namespace CarpaClient.CreateMenu
 				// are written into that same object.
 				vipConsumeQuery.PageParams = pams;
 				vipConsumeQuery.PageParams["mode"] = "S";
-                vipConsumeQuery.PageParams["userid"] = CarpaClientCommon.UserInfo.UserID;
+                vipConsumeQuery.PageParams["userid"] = CarpaClient.UserInfo.UserID;
 				vipConsumeQuery.ExecuteMDI();
 			};
 		}
@@ -346,7 +346,7 @@ namespace CarpaClient.CreateMenu
 				// dialog.
 				vipValueManagement.PageParams["begindate"] = "";
 				vipValueManagement.PageParams["enddate"] = "";
-                vipValueManagement.PageParams["userid"] = CarpaClientCommon.UserInfo.UserID;
+                vipValueManagement.PageParams["userid"] = CarpaClient.UserInfo.UserID;
 				
 				vipValueManagement.ExecuteMDI();
 				
@@ -364,7 +364,7 @@ namespace CarpaClient.CreateMenu
 			actionCond.ExecuteModal();
 			actionCond.Form.Ok += (sender1, e1) => {
 				Carpa.Collections.IHashObject pams = actionCond.result;
-                pams["userid"] = CarpaClientCommon.UserInfo.UserID;
+                pams["userid"] = CarpaClient.UserInfo.UserID;
                 
 				CarpaClient.Other.VipCard.VipConsumeAnalyse vipConsumeAnalyse = new CarpaClient.Other.VipCard.VipConsumeAnalyse();
 				vipConsumeAnalyse.PageParams = pams;
@@ -425,7 +425,7 @@ namespace CarpaClient.CreateMenu
 				// This dialog exposes its output as resultObj, not result as in the other
 				// member-card dialogs.
 				Carpa.Collections.IHashObject pams = actionCond.resultObj;
-                pams["userid"] = CarpaClientCommon.UserInfo.UserID;
+                pams["userid"] = CarpaClient.UserInfo.UserID;
                 
 				CarpaClient.Other.VipCard.VipQryBirthday vipQryBirthday = new CarpaClient.Other.VipCard.VipQryBirthday();
 				vipQryBirthday.PageParams = pams;
@@ -485,7 +485,7 @@ namespace CarpaClient.CreateMenu
 				string goodstype = (ptypeid.Length > 5 ? ptypeid.Substring(0, ptypeid.Length - 5) : "00000");
 				inputResult.PageParams["fptypeid"] = ptypeid;
 				inputResult.PageParams["ptypeid"] = goodstype;
-				inputResult.PageParams["operator"] = CarpaClientCommon.UserInfo.UserID; 
+				inputResult.PageParams["operator"] = CarpaClient.UserInfo.UserID; 
 
 				inputResult.ExecuteMDI();
 				

@@ -3,7 +3,7 @@ using Galbenia.Windows.Controls;
 using Galbenia.Windows.Common;
 using Carpa.Collections;
 using CarpaClient.Other.EShop;
-using CarpaClientCommon;
+using CarpaClient;
 using CarpaServer.Other.EShop.Proxy;
 
 namespace CarpaClient.CreateMenu

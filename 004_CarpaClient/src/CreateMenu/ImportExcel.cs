@@ -1,7 +1,7 @@
-using CarpaClientCommon;
-using CarpaClientCommon.Common;
+using CarpaClient;
+using CarpaClient.Common;
 using Galbenia.Windows.Controls;
-using CarpaServerCommon;
+using CarpaServer.Common;
 
 namespace CarpaClient.CreateMenu
 {
@@ -14,21 +14,21 @@ namespace CarpaClient.CreateMenu
         {
             AppUtilsClient.CheckActiveThrowMessage();
             string filename = string.Empty;
-            switch ((CarpaServerCommon.Proxy.TraDevVersion) SysData.TraDevVersion)
+            switch ((CarpaServer.Common.Proxy.TraDevVersion) SysData.TraDevVersion)
             {
-                case CarpaServerCommon.Proxy.TraDevVersion.HardwareAndTools:
+                case CarpaServer.Common.Proxy.TraDevVersion.HardwareAndTools:
                     filename = "五金建材.xml";
                     break;
-                case CarpaServerCommon.Proxy.TraDevVersion.ClothArmour:
+                case CarpaServer.Common.Proxy.TraDevVersion.ClothArmour:
                     filename = "布匹皮革.xml";
                     break;
-                case CarpaServerCommon.Proxy.TraDevVersion.PcCommunication:
+                case CarpaServer.Common.Proxy.TraDevVersion.PcCommunication:
                     filename = "电脑通讯.xml";
                     break;
-                case CarpaServerCommon.Proxy.TraDevVersion.Hh2:
+                case CarpaServer.Common.Proxy.TraDevVersion.Hh2:
                    filename = "辉煌2.xml";
                     break;
-                case CarpaServerCommon.Proxy.TraDevVersion.Daily:
+                case CarpaServer.Common.Proxy.TraDevVersion.Daily:
                     filename = "快消品.xml";
                     break;
                 // Editions not listed here use the same template as Hh2.

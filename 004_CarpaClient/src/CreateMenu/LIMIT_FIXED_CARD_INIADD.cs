@@ -12,7 +12,7 @@ namespace CarpaClient.CreateMenu {
     using System.ServiceModel;
     using System.Windows.Printing;
     using System.Windows.Graphics;
-    using Proxy.CarpaServer;
+    using CarpaServer.Proxy;
     using CarpaClient.Utils;
     using Galbenia.Windows.Controls;
     using Galbenia.Windows.Controls.XiWa;

@@ -2,7 +2,7 @@ using Galbenia.Windows.Controls;
 using CarpaClient.Base;
 using CarpaClient.SMS;
 using CarpaClient.WeiXinPublic;
-using CarpaClientCommon;
+using CarpaClient;
 
 namespace CarpaClient.CreateMenu
 {

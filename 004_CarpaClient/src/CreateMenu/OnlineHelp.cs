@@ -1,4 +1,4 @@
-using CarpaClientCommon;
+using CarpaClient;
 
 namespace CarpaClient.CreateMenu
 {

@@ -1,6 +1,6 @@
 using Galbenia.Windows.Controls;
 using CarpaClient.Wx;
-using CarpaClientCommon;
+using CarpaClient;
 using CarpaClientScheme.Alipay;
 using CarpaClientScheme.Wx;
 

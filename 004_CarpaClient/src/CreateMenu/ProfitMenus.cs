@@ -1,7 +1,7 @@
 using Galbenia.Windows.Controls;
 using Carpa.Collections;
 using CarpaClient.Other;
-using CarpaClientCommon;
+using CarpaClient;
 using CarpaClientScheme.Input;
 
 namespace CarpaClient.CreateMenu

@@ -2,7 +2,7 @@ using System;
 using CarpaClient.Reportp;
 using CarpaClientScheme.Input;
 using Galbenia.Windows.Controls;
-using CarpaClientCommon;
+using CarpaClient;
 using CarpaClient.Report;
 using Carpa.Net;
 

@@ -25,7 +25,7 @@ namespace CarpaClient.CreateMenu
                 // Set after CopyTo so a "filter" value from the dialog result never overrides this
                 // fixed 0.
                 action.PageParams["filter"] = 0;
-                action.PageParams["operator"] = CarpaClientCommon.UserInfo.UserID;
+                action.PageParams["operator"] = CarpaClient.UserInfo.UserID;
                 action.ExecuteMDI();
             };
             actionInput.ExecuteModal();

@@ -20,7 +20,7 @@ namespace CarpaClient.CreateMenu
             // Mode 0 gives cmode "S"; every other mode value gives "C".
             param["cmode"] = mode == 0 ? "S" : "C";
             param["btypeid"] = "";
-            param["operator"] = CarpaClientCommon.UserInfo.UserID;
+            param["operator"] = CarpaClient.UserInfo.UserID;
 
             var action = new CarpaClient.Report.AdditionReCommGoodsPtype();
             action.PageParams = param;

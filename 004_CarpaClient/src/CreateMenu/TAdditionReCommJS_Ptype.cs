@@ -33,7 +33,7 @@ namespace CarpaClient.CreateMenu
                 // The warehouse id is fixed by mode, one constant for mode 0 and another for every
                 // other mode.
                 param["ktypeid"] = mode == 0 ? "9999900003" : "9999900002";
-                param["operator"] = CarpaClientCommon.UserInfo.UserID;
+                param["operator"] = CarpaClient.UserInfo.UserID;
                 var page = new CarpaClient.Report.AdditionReCommJSPtype();
                 page.PageParams = param;
                 page.ExecuteMDI();

@@ -17,7 +17,7 @@ namespace CarpaClient.CreateMenu
             param["flag"] = flag;
             param["mode"] = mode;
             param["cmode"] = mode == 0 ? "S" : "C";
-            param["operator"] = CarpaClientCommon.UserInfo.UserID;
+            param["operator"] = CarpaClient.UserInfo.UserID;
 
             var action = new CarpaClient.Report.AdditionReCommBtype();
             action.PageParams = param;

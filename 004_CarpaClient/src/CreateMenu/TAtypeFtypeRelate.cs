@@ -14,7 +14,7 @@ namespace CarpaClient.CreateMenu
 
 
 
-            rptAtypeFtypeRelate.PageParams["operatorid"] = CarpaClientCommon.UserInfo.UserID;
+            rptAtypeFtypeRelate.PageParams["operatorid"] = CarpaClient.UserInfo.UserID;
 
             rptAtypeFtypeRelate.ExecuteMDI();
         }

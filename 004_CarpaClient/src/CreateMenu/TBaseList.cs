@@ -6,7 +6,7 @@ using System.Windows.Media.Animation;
 using Galbenia.Windows.Controls;
 using System.Data;
 using Carpa.Collections;
-using CarpaServerCommon.Proxy;
+using CarpaServer.Common.Proxy;
 using Galbenia.Windows.Common;
 using CarpaClient.SysTask.CreateMenu;
 
@@ -23,7 +23,7 @@ namespace CarpaClient.CreateMenu
         {
             IHashObject param = ExecuteParam;
             string mode = param.GetValue<string>("mode", string.Empty).ToUpper();
-            UIUtils.CheckError((mode == "FD" || mode == "FDC" || mode == "FDU") && int.Parse(CarpaClientCommon.SysData.GetSysData("FixedMode").ToString()) == 0, "在非卡片式固定资产方式下不能使用此功能！");
+            UIUtils.CheckError((mode == "FD" || mode == "FDC" || mode == "FDU") && int.Parse(CarpaClient.SysData.GetSysData("FixedMode").ToString()) == 0, "在非卡片式固定资产方式下不能使用此功能！");
             CarpaClient.Report.GetBasicInformation.CheckBaseLimit(param.GetValue<string>("mode").ToUpper());
             CarpaClient.Report.GetGoodsBaseGroup rpt = new CarpaClient.Report.GetGoodsBaseGroup();
             
@@ -35,7 +35,7 @@ namespace CarpaClient.CreateMenu
             rpt.PageParams["oldmode"] = rpt.PageParams["cmode"];
             #endregion
             rpt.PageParams["sztypeid"] = CarpaClient.Report.GetBasicInformation.GetTypeID(param.GetValue<string>("mode").ToUpper());
-            rpt.PageParams["operatorid"] = CarpaClientCommon.UserInfo.UserID;
+            rpt.PageParams["operatorid"] = CarpaClient.UserInfo.UserID;
             rpt.ExecuteMDI();
         }
         

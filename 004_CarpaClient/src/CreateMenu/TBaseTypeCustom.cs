@@ -13,7 +13,7 @@ using System.Windows.Browser;
 
 using Carpa.Types;
 using Carpa.Data;
-using CarpaServerCommon.Proxy;
+using CarpaServer.Common.Proxy;
 using Carpa.Grasp;
 using Carpa.Globalization;
 using Carpa.DataSources;

@@ -1,8 +1,8 @@
-using CarpaClientCommon;
+using CarpaClient;
 using Galbenia.Windows.Controls;
 using CarpaClient.Other.SelveLio;
 using CarpaClient.BillRunner;
-using CarpaServerCommon.Proxy;
+using CarpaServer.Common.Proxy;
 using Carpa.Collections;
 using Galbenia.Windows.Common;
 using CarpaClient.Report;
@@ -187,7 +187,7 @@ namespace CarpaClient.CreateMenu
 
             // When POS data exists, retail billing here is always refused and the user is sent to
             // the POS client.
-            if (CarpaClientCommon.SysData.HadPosData())
+            if (CarpaClient.SysData.HadPosData())
             {
                 UIUtils.CheckError(true, "请使用管家婆辉煌POS版进行零售开票！");
             }
@@ -195,7 +195,7 @@ namespace CarpaClient.CreateMenu
             {
                 // Setting 106 marks a POS binding. Unbinding resets the retail settings, so the
                 // user must confirm first.
-                if (CarpaClientCommon.SysCon.GetSysCon(106))
+                if (CarpaClient.SysCon.GetSysCon(106))
                 {
                     confirming = true;
                     GraspMessageBox.Confirm("与辉煌POS版解除绑定后再使用零售开票会重置零售设置，是否继续？", (ok) =>
@@ -204,7 +204,7 @@ namespace CarpaClient.CreateMenu
                         {
                             // The binding flag is cleared before the bill opens. The flag is reset
                             // in both branches, so a cancel also lets the user click again.
-                            CarpaClientCommon.SysCon.SetSysCon(106, false);
+                            CarpaClient.SysCon.SetSysCon(106, false);
                             Show();
                         }
                         confirming = false;

@@ -2,7 +2,7 @@ namespace CarpaClient.CreateMenu
 {
     using CarpaClient.Report;
     using CarpaClient.Tc;
-    using CarpaClientCommon;
+    using CarpaClient;
     using CarpaClientScheme.Input;
     using GraspControls.Tc;
     using System.Runtime.CompilerServices;

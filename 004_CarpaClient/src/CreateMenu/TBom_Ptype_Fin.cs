@@ -2,7 +2,7 @@ namespace CarpaClient.CreateMenu
 {
     using CarpaClient.Report;
     using CarpaClient.Tc;
-    using CarpaClientCommon;
+    using CarpaClient;
     using CarpaClientScheme.Input;
 
     /// <summary>

@@ -28,7 +28,7 @@ namespace CarpaClient.CreateMenu
                 var queryParam = action.result;
                 CarpaClient.Report.BorrowAndOwePtypeCollet page = new Report.BorrowAndOwePtypeCollet();
                 queryParam["cmode"] = "A";
-                queryParam["operator"] = CarpaClientCommon.UserInfo.UserID;
+                queryParam["operator"] = CarpaClient.UserInfo.UserID;
                 // The report receives the dialog's result object itself, so the keys added above
                 // travel with it.
                 page.PageParams = queryParam;

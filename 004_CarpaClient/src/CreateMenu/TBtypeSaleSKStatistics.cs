@@ -22,7 +22,7 @@ namespace CarpaClient.CreateMenu
             {
                 var queryParam = action.result;
                 Report.BtypeSaleSKStatistics page = new Report.BtypeSaleSKStatistics();
-                queryParam["operator"] = CarpaClientCommon.UserInfo.UserID;
+                queryParam["operator"] = CarpaClient.UserInfo.UserID;
                 queryParam["cmode"] = "N";
                 // The dialog result is handed over as-is. "operator" and "cmode" must be set first
                 // so the report sees them.

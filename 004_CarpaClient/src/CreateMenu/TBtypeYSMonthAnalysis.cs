@@ -4,7 +4,7 @@ using GraspControls.Tc;
 using CarpaClient.Common;
 using Galbenia.Windows.Controls;
 using CarpaClient.Tc;
-using CarpaClientCommon;
+using CarpaClient;
 
 namespace CarpaClient.CreateMenu
 {
@@ -53,7 +53,7 @@ namespace CarpaClient.CreateMenu
                 }
 
                 page.PageParams["parid"] = parid;      
-                page.PageParams["operator"] = CarpaClientCommon.UserInfo.UserID;
+                page.PageParams["operator"] = CarpaClient.UserInfo.UserID;
                 page.ExecuteMDI();
 
             };

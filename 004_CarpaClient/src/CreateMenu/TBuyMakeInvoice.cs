@@ -1,7 +1,7 @@
 namespace CarpaClient.CreateMenu
 {
     using CarpaClient.Report;
-    using CarpaClientCommon;
+    using CarpaClient;
     using CarpaClientScheme.Input;
     using System;
 

@@ -29,7 +29,7 @@ namespace CarpaClient.CreateMenu {
 
             // The mentype param is only added when MenType is 1. Otherwise the selector keeps
             // whatever Param it already had.
-            if (CarpaClientCommon.SysData.MenType == 1) {
+            if (CarpaClient.SysData.MenType == 1) {
                 queryPageAction.Form.Ptype.Mode.Param["mentype"] = "1";
             }
             queryMode.Units.Add(InputUnit.Business);
@@ -52,7 +52,7 @@ namespace CarpaClient.CreateMenu {
                 action.PageParams["vchtype"] = mode == "b" ? 7 : 8;
                 // Every report gets the current user's id as operator. It is set last, so it wins
                 // over any "operator" value from the dialog.
-                action.PageParams["operator"] = CarpaClientCommon.UserInfo.UserID;
+                action.PageParams["operator"] = CarpaClient.UserInfo.UserID;
                 action.ExecuteMDI(); 
             };
             queryPageAction.ExecuteModal();
@@ -66,7 +66,7 @@ namespace CarpaClient.CreateMenu {
             queryMode.Units.Add(InputUnit.Owner);
             queryPageAction.Form.Ptype.Mode = GraspSelectorManager.FindSelector(queryPageAction.Form.Ptype.TypeName, queryPageAction.Form.Ptype.ModeName);
 
-            if (CarpaClientCommon.SysData.MenType == 1) {
+            if (CarpaClient.SysData.MenType == 1) {
                 queryPageAction.Form.Ptype.Mode.Param["mentype"] = "1";
             }
             queryMode.Units.Add(InputUnit.Business);
@@ -84,7 +84,7 @@ namespace CarpaClient.CreateMenu {
                 // These fixed values replace any sztypeid or finished that came from the dialog.
                 action.PageParams["sztypeid"] = "";
                 action.PageParams["finished"] = 0;
-                action.PageParams["operator"] = CarpaClientCommon.UserInfo.UserID;
+                action.PageParams["operator"] = CarpaClient.UserInfo.UserID;
                 action.ExecuteMDI();
             };
             queryPageAction.ExecuteModal();
@@ -109,7 +109,7 @@ namespace CarpaClient.CreateMenu {
             action.PageParams["etypeid"] = "00000";
             action.PageParams["ktypeid"] = "00000";
             action.PageParams["finished"] = 0;
-            action.PageParams["operator"] = CarpaClientCommon.UserInfo.UserID;
+            action.PageParams["operator"] = CarpaClient.UserInfo.UserID;
             // The raw flag is passed on as well, so the report can tell the two vchtype branches
             // apart.
             action.PageParams["flag"] = mode;
@@ -138,7 +138,7 @@ namespace CarpaClient.CreateMenu {
                 // This menu always uses vchtype 8. It does not look at any execute parameter.
                 action.PageParams["vchtype"] = 8;
                 action.PageParams["finished"] = 0;
-                action.PageParams["operator"] = CarpaClientCommon.UserInfo.UserID;
+                action.PageParams["operator"] = CarpaClient.UserInfo.UserID;
                 action.ExecuteMDI();
             };
             queryPageAction.ExecuteModal();
@@ -177,7 +177,7 @@ namespace CarpaClient.CreateMenu {
                             action.PageParams["ptypeid"] = "00000";
                             action.PageParams["vchtype"] = vchtype;
                             action.PageParams["btypeid"] = "00000";
-                            action.PageParams["operator"] = CarpaClientCommon.UserInfo.UserID;
+                            action.PageParams["operator"] = CarpaClient.UserInfo.UserID;
                             action.ExecuteMDI();
                         };
                         queryPageAction.ExecuteModal();; 
@@ -202,7 +202,7 @@ namespace CarpaClient.CreateMenu {
                             action.PageParams["btypeid"] = "00000";
                             // Unlike cases 16, 17 and 21, these also fix ktypeid2 to "00000".
                             action.PageParams["ktypeid2"] = "00000";
-                            action.PageParams["operator"] = CarpaClientCommon.UserInfo.UserID;
+                            action.PageParams["operator"] = CarpaClient.UserInfo.UserID;
                             action.ExecuteMDI();
                         };
                         queryPageAction.ExecuteModal();
@@ -227,7 +227,7 @@ namespace CarpaClient.CreateMenu {
                             action.PageParams["vchtype"] = vchtype;
                             action.PageParams["btypeid"] = "00000";
                             action.PageParams["ktypeid2"] = "00000";
-                            action.PageParams["operator"] = CarpaClientCommon.UserInfo.UserID;
+                            action.PageParams["operator"] = CarpaClient.UserInfo.UserID;
                             action.ExecuteMDI();
                         };
                         queryPageAction.ExecuteModal(); 
@@ -263,7 +263,7 @@ namespace CarpaClient.CreateMenu {
                             action.PageParams["ptypeid"] = "00000";
                             action.PageParams["vchtype"] = vchtype;
                             action.PageParams["ktypeid2"] = "00000";
-                            action.PageParams["operator"] = CarpaClientCommon.UserInfo.UserID;
+                            action.PageParams["operator"] = CarpaClient.UserInfo.UserID;
                             action.ExecuteMDI();
                         };
                         queryPageAction.ExecuteModal();
@@ -286,7 +286,7 @@ namespace CarpaClient.CreateMenu {
                 // dtypeid is always sent empty after the copy, so any department picked in the
                 // dialog is replaced.
                 action.PageParams["dtypeid"] = "";
-                action.PageParams["operator"] = CarpaClientCommon.UserInfo.UserID;
+                action.PageParams["operator"] = CarpaClient.UserInfo.UserID;
                 action.ExecuteMDI();
             };
             queryPageAction.ExecuteModal();
@@ -306,7 +306,7 @@ namespace CarpaClient.CreateMenu {
                 // This sets dtypeid, not an rtypeid key. The region report gets an empty dtypeid,
                 // and any region value copied from the dialog stays.
                 action.PageParams["dtypeid"] = "";
-                action.PageParams["operator"] = CarpaClientCommon.UserInfo.UserID;
+                action.PageParams["operator"] = CarpaClient.UserInfo.UserID;
                 action.ExecuteMDI();
             };
             queryPageAction.ExecuteModal();
@@ -325,7 +325,7 @@ namespace CarpaClient.CreateMenu {
                 values.CopyTo(action.PageParams);
                 // etypeid is always sent empty after the copy.
                 action.PageParams["etypeid"] = "";
-                action.PageParams["operator"] = CarpaClientCommon.UserInfo.UserID;
+                action.PageParams["operator"] = CarpaClient.UserInfo.UserID;
                 action.ExecuteMDI();
             };
             queryPageAction.ExecuteModal();
@@ -359,7 +359,7 @@ namespace CarpaClient.CreateMenu {
 
                 // int.Parse throws FormatException if the cached sonnum text is not an integer,
                 // and the report then never opens.
-                int sonnum = int.Parse(CarpaClientCommon.AppUtilsClient.GetBaseInfoCacheKeyValue("btype", btypeid, "sonnum").ToString());
+                int sonnum = int.Parse(CarpaClient.AppUtilsClient.GetBaseInfoCacheKeyValue("btype", btypeid, "sonnum").ToString());
                 if (sonnum == 0) {
                     // A leaf partner (sonnum 0) is reported under its parent. The parent id is the
                     // id with its last five characters removed, e.g. "0000100002" gives "00001".
@@ -367,7 +367,7 @@ namespace CarpaClient.CreateMenu {
                     parid = btypeid.Length > 5 ? btypeid.Substring(0, btypeid.Length - 5) : "00000";
                 }
                 action.PageParams["parid"] = parid;
-                action.PageParams["operator"] = CarpaClientCommon.UserInfo.UserID;
+                action.PageParams["operator"] = CarpaClient.UserInfo.UserID;
                 action.ExecuteMDI();
             };
             queryPageAction.ExecuteModal();

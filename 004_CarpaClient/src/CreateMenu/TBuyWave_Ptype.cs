@@ -2,10 +2,10 @@ using System;
 using CarpaClient.Old.Report;
 using CarpaClientScheme.Input;
 using Galbenia.Windows.Controls;
-using CarpaClientCommon;
+using CarpaClient;
 using CarpaClient.Report;
 using Carpa.Collections;
-using CarpaServerCommon.Proxy;
+using CarpaServer.Common.Proxy;
 
 namespace CarpaClient.CreateMenu
 {

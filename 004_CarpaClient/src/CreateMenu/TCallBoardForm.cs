@@ -1,6 +1,6 @@
 using System.Windows.Controls;
 using CarpaClient.Crm;
-using CarpaClientCommon;
+using CarpaClient;
 
 namespace CarpaClient.CreateMenu
 {

@@ -1,7 +1,7 @@
 namespace CarpaClient.CreateMenu
 {
     using CarpaClient.Report.finance;
-    using CarpaClientCommon;
+    using CarpaClient;
 
     /// <summary>
     /// Menu entry for the cash plan; it always opens a new plan.

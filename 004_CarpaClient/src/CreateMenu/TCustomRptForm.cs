@@ -1,7 +1,7 @@
 namespace CarpaClient.CreateMenu
 {
     using CarpaClient.UFO;
-    using CarpaClientCommon;
+    using CarpaClient;
     using Galbenia.Windows.Common;
 
     /// <summary>
@@ -12,7 +12,7 @@ namespace CarpaClient.CreateMenu
         internal override void ExecuteCreatPage()
         {
             // Stops here before the books are opened, when "iniover" is "0".
-            UIUtils.CheckError(((CarpaClientCommon.SysData.GetSysData("iniover")).ToString() == "0"), "尚未开账，不能查询！");
+            UIUtils.CheckError(((CarpaClient.SysData.GetSysData("iniover")).ToString() == "0"), "尚未开账，不能查询！");
             if (CellWebOcx.CheckCellWeb())
             {
                 CustomRptPageAction action = new CustomRptPageAction();

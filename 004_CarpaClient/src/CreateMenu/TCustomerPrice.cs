@@ -31,7 +31,7 @@ namespace CarpaClient.CreateMenu
                 param1["saledate"] = "";
                 param1["print"] = 0;
                 param1["code"] = -1;
-                param1["operator"] = CarpaClientCommon.UserInfo.UserID;
+                param1["operator"] = CarpaClient.UserInfo.UserID;
 
                 CarpaClient.Report.PriceDiscountTracking action1 = new CarpaClient.Report.PriceDiscountTracking();
                 action1.PageParams = param1;

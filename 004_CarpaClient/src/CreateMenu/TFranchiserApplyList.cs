@@ -5,7 +5,7 @@ using System.Windows.Controls;
 using System.Windows.Automation.Peers;
 using System.Windows;
 using GraspControls.Tc;
-using CarpaClientCommon;
+using CarpaClient;
 
 namespace CarpaClient.CreateMenu
 {
@@ -49,7 +49,7 @@ namespace CarpaClient.CreateMenu
                 // "mode" is "0" here, while the distribution report uses "1". These values are set
                 // on the shared dialog result and replace any earlier ones.
                 jMDApplyGoodsAction.PageParams["mode"] = "0";
-                jMDApplyGoodsAction.PageParams["operator"] = CarpaClientCommon.UserInfo.UserID;
+                jMDApplyGoodsAction.PageParams["operator"] = CarpaClient.UserInfo.UserID;
                 jMDApplyGoodsAction.ExecuteMDI();
                 
             };

@@ -5,7 +5,7 @@ using System.Windows.Controls;
 using System.Windows.Automation.Peers;
 using System.Windows;
 using GraspControls.Tc;
-using CarpaClientCommon;
+using CarpaClient;
 
 namespace CarpaClient.CreateMenu
 {
@@ -53,7 +53,7 @@ namespace CarpaClient.CreateMenu
                 // any keys of the same name in it.
                 FranchiserManageAction.PageParams = queryParam;
                 FranchiserManageAction.PageParams["mode"] = "1";
-                FranchiserManageAction.PageParams["operator"] = CarpaClientCommon.UserInfo.UserID;
+                FranchiserManageAction.PageParams["operator"] = CarpaClient.UserInfo.UserID;
                 FranchiserManageAction.ExecuteMDI();
             };
             action.ExecuteModal();

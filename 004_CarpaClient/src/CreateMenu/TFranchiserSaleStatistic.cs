@@ -6,7 +6,7 @@ using CarpaClient.Tc;
 using CarpaClientScheme.Input;
 using Carpa.Collections;
 using GraspControls.Tc;
-using CarpaServerCommon.Proxy;
+using CarpaServer.Common.Proxy;
 
 namespace CarpaClient.CreateMenu
 {
@@ -42,7 +42,7 @@ namespace CarpaClient.CreateMenu
                 queryParam["menname"] = (queryParam.GetValue<string>("mdtypeid") == "" || queryParam.GetValue<string>("mdtypeid") == "00000") ? "" : queryParam.GetValue<string>("mdfullname");
                 queryParam["menid"] = (queryParam.GetValue<string>("mdtypeid") == "" || queryParam.GetValue<string>("mdtypeid") == "00000") ? "" : queryParam.GetValue<string>("mdtypeid");
                 queryParam["cmode"] = "N";
-                queryParam["operator"] = CarpaClientCommon.UserInfo.UserID;
+                queryParam["operator"] = CarpaClient.UserInfo.UserID;
                 // These keys must be set before the copy. The page gets a copy, so later edits to
                 // queryParam would not reach it.
                 queryParam.CopyTo(page.PageParams);

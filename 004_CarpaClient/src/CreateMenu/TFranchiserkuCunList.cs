@@ -4,7 +4,7 @@ using CarpaClient.Tc;
 using GraspControls.Tc;
 using Carpa.Collections;
 using CarpaClientScheme.Input;
-using CarpaServerCommon.Proxy;
+using CarpaServer.Common.Proxy;
 
 namespace CarpaClient.CreateMenu
 {
@@ -38,12 +38,12 @@ namespace CarpaClient.CreateMenu
                 queryParam["pricemode"] = 1;
                 queryParam["ucode"] = 0;
                 queryParam["cmode"] = "N";
-                queryParam["operator"] = CarpaClientCommon.UserInfo.UserID;
+                queryParam["operator"] = CarpaClient.UserInfo.UserID;
                 
                 Report.FranchiserkuCun page = new Report.FranchiserkuCun();
 
                 //控制加盟店进销存报表的单价，如果系统参数启用用户价格即用户价，未启用则用公价。
-                if (CarpaClientCommon.SysCon.SysConUserPrice)
+                if (CarpaClient.SysCon.SysConUserPrice)
                 {
                     // nPubPrice is set before ExecuteMDI, so the report opens with the price rule
                     // already chosen.

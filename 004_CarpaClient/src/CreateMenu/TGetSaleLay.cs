@@ -73,7 +73,7 @@ namespace CarpaClient.CreateMenu
                         actionLay.PageParams["parenttype"] = "";
                         actionLay.PageParams["pricemode"] = 1;
                         actionLay.PageParams["group"] = actionLay.NewGroupID;
-                        actionLay.PageParams["operator"] = CarpaClientCommon.UserInfo.UserID;
+                        actionLay.PageParams["operator"] = CarpaClient.UserInfo.UserID;
                         actionLay.ExecuteMDI();
                     };
 

@@ -15,7 +15,7 @@ namespace CarpaClient.CreateMenu
             action.Form.Ok += (sender1, e1) =>
             {
                 var param = action.PageParams;
-                param["operator"] = CarpaClientCommon.UserInfo.UserID;
+                param["operator"] = CarpaClient.UserInfo.UserID;
                 var page = new CarpaClient.Report.GoodsBZQQuery();
                 page.PageParams = param;
                 page.ExecuteMDI();

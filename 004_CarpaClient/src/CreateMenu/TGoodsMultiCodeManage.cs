@@ -1,5 +1,5 @@
-using CarpaClientCommon;
-using CarpaClientCommon.Common;
+using CarpaClient;
+using CarpaClient.Common;
 
 namespace CarpaClient.CreateMenu
 {
@@ -20,7 +20,7 @@ namespace CarpaClient.CreateMenu
             param["gptypeid"] = string.Empty;
             param["btypeid"] = string.Empty;
             param["newcode"] = string.Empty;
-            param["operatorid"] = CarpaClientCommon.UserInfo.UserID;
+            param["operatorid"] = CarpaClient.UserInfo.UserID;
             goodsmulticodemanage.PageParams = param;
             goodsmulticodemanage.ExecuteMDI();
         }

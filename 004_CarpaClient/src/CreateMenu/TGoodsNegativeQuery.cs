@@ -18,7 +18,7 @@ namespace CarpaClient.CreateMenu
             // The default warehouse is looked up on the server for the current user, counting only
             // entries where "isstop" is 0.
             Carpa.Collections.HashObject m_Param = new Carpa.Collections.HashObject();
-            m_Param["operatorid"] = CarpaClientCommon.UserInfo.UserID;
+            m_Param["operatorid"] = CarpaClient.UserInfo.UserID;
             m_Param["isstop"] = 0;
             CarpaServer.Report.Proxy.GoodsNegativeQueryServiceProxy proxy = new CarpaServer.Report.Proxy.GoodsNegativeQueryServiceProxy();
             string ktypeId = proxy.GetVchDefaultBillKtype(m_Param);
@@ -33,7 +33,7 @@ namespace CarpaClient.CreateMenu
             action.Form.Ok += (sender1, e1) =>
                 {
                     var param = action.result;
-                    param["operator"] = CarpaClientCommon.UserInfo.UserID;
+                    param["operator"] = CarpaClient.UserInfo.UserID;
                     var page = new CarpaClient.Report.GoodsNegativeQuery();
                     page.PageParams = param;
                     page.ExecuteMDI();

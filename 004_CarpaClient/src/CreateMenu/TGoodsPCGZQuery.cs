@@ -20,7 +20,7 @@ namespace CarpaClient.CreateMenu
             action.Form.Ok += (sender1, e1) =>
                 {
                     var param = action.result;
-                    param["operator"] = CarpaClientCommon.UserInfo.UserID;
+                    param["operator"] = CarpaClient.UserInfo.UserID;
                     CarpaServer.Common.Proxy.FrmGetBatchPtypeServiceProxy proxy = new CarpaServer.Common.Proxy.FrmGetBatchPtypeServiceProxy();
                     Carpa.Collections.IHashObject checkResult = proxy.CheckRepeatPtype(action.result);
                     // When the server reports no repeated goods, a batch chooser comes first and

@@ -12,7 +12,7 @@ using CarpaClient.Common;
 using CarpaClient.Tc;
 using GraspControls.Tc.DataModel;
 using CarpaClient.Report.ReportPage;
-using CarpaClientCommon;
+using CarpaClient;
 using CarpaServer.Report.Proxy;
 using CarpaClientScheme.Input;
 

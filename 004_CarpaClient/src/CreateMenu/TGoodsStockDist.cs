@@ -3,7 +3,7 @@ using System.Windows.Controls;
 using Carpa.Collections;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
-using CarpaClientCommon;
+using CarpaClient;
 using CarpaClient.Report;
 using CarpaClient.Report.ReportPage;
 using CarpaClient.Common;
@@ -35,7 +35,7 @@ namespace CarpaClient.CreateMenu
                     formAction.NunitType = "0";
                     // When the user price option is on, the price level comes from the user's
                     // limits. Otherwise it is fixed at 1.
-                    if (CarpaClientCommon.SysCon.SysConUserPrice == true)
+                    if (CarpaClient.SysCon.SysConUserPrice == true)
                     {
                         formAction.nPubPrice = formAction.GetPubPriceByLimit();
                     }

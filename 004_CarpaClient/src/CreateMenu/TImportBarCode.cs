@@ -1,7 +1,7 @@
-using CarpaClientCommon.Common;
-using CarpaServerCommon;
+using CarpaClient.Common;
+using CarpaServer.Common;
 using Galbenia.Windows;
-using CarpaClientCommon;
+using CarpaClient;
 using Galbenia.Windows.Controls;
 
 namespace CarpaClient.CreateMenu
@@ -16,7 +16,7 @@ namespace CarpaClient.CreateMenu
         {
             AppUtilsClient.CheckActiveThrowMessage();
             string[] btn = { "确定(Y)", "取消(N)" };
-            GraspMessageBox.Ask("该过程可能会持续几分钟，请确认是否导入商品信息基本条码库？", "商品信息标准条码库导入", btn, CarpaClientCommon.MsgBoxTypeEnum.Ask, 0, true,
+            GraspMessageBox.Ask("该过程可能会持续几分钟，请确认是否导入商品信息基本条码库？", "商品信息标准条码库导入", btn, CarpaClient.MsgBoxTypeEnum.Ask, 0, true,
                 delegate(int result)
                 {
                     // Index 0 is the first button, "确定(Y)". Any other choice cancels.

@@ -6,9 +6,9 @@ using Galbenia.Windows.Controls.XiWa;
 using CarpaClient.SysTask.CreateMenu;
 using CarpaServer.Finance.Proxy;
 using Galbenia.Windows.Controls;
-using CarpaClientCommon;
+using CarpaClient;
 using CarpaClientScheme;
-using CarpaServerCommon.Proxy;
+using CarpaServer.Common.Proxy;
 using Carpa.Collections;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Screen;
@@ -54,7 +54,7 @@ namespace CarpaClient.CreateMenu
         internal override void ExecuteCreatPage()
         {
             #region 添加权限检查
-            if (!CarpaClientCommon.Common.LimitUtils.Limit((int)LimitType.srtyconst.UNITREKIINITBS, OperatorLimit.LimitPlat))
+            if (!CarpaClient.Common.LimitUtils.Limit((int)LimitType.srtyconst.UNITREKIINITBS, OperatorLimit.LimitPlat))
                 return;
             #endregion
             
@@ -63,7 +63,7 @@ namespace CarpaClient.CreateMenu
             // selected.
             rptInitARAP.PageParams["parid"] = "";
             rptInitARAP.PageParams["btypeid"] = "";
-            rptInitARAP.PageParams["operator"] = CarpaClientCommon.UserInfo.UserID;
+            rptInitARAP.PageParams["operator"] = CarpaClient.UserInfo.UserID;
             // BrMode is N here, matching the two stock opening pages.
             rptInitARAP.PageParams["BrMode"] = "N";
 

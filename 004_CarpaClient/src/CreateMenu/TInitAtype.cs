@@ -18,21 +18,21 @@ namespace CarpaClient.CreateMenu
                 case "G":
                     // Mode G is refused when FixedMode is 1. This is the opposite of the check in
                     // TBaseList.
-                    UIUtils.CheckError(int.Parse(CarpaClientCommon.SysData.GetSysData("FixedMode").ToString()) == 1, "在卡片式固定资产方式下不能使用此功能！");
+                    UIUtils.CheckError(int.Parse(CarpaClient.SysData.GetSysData("FixedMode").ToString()) == 1, "在卡片式固定资产方式下不能使用此功能！");
                     #region 添加权限检查
-                    if (!CarpaClientCommon.Common.LimitUtils.Limit((int)CarpaServerCommon.Proxy.LimitType.srtyconst.UNITREKIINITFDI, CarpaServerCommon.Proxy.OperatorLimit.LimitPlat))
+                    if (!CarpaClient.Common.LimitUtils.Limit((int)CarpaServer.Common.Proxy.LimitType.srtyconst.UNITREKIINITFDI, CarpaServer.Common.Proxy.OperatorLimit.LimitPlat))
                         return;
                     #endregion
                     break;
                 case "Z":
                     #region 添加权限检查
-                    if (!CarpaClientCommon.Common.LimitUtils.Limit((int)CarpaServerCommon.Proxy.LimitType.srtyconst.UNITREKIINITZI, CarpaServerCommon.Proxy.OperatorLimit.LimitPlat))
+                    if (!CarpaClient.Common.LimitUtils.Limit((int)CarpaServer.Common.Proxy.LimitType.srtyconst.UNITREKIINITZI, CarpaServer.Common.Proxy.OperatorLimit.LimitPlat))
                         return;
                     #endregion
                     break;
                 case "C":
                     #region 添加权限检查
-                    if (!CarpaClientCommon.Common.LimitUtils.Limit((int)CarpaServerCommon.Proxy.LimitType.srtyconst.UNITREKIINITYEI, CarpaServerCommon.Proxy.OperatorLimit.LimitPlat))
+                    if (!CarpaClient.Common.LimitUtils.Limit((int)CarpaServer.Common.Proxy.LimitType.srtyconst.UNITREKIINITYEI, CarpaServer.Common.Proxy.OperatorLimit.LimitPlat))
                         return;
                     #endregion
                     break;
@@ -45,7 +45,7 @@ namespace CarpaClient.CreateMenu
             rptInitAtype.PageParams["oldmode"] = rptInitAtype.PageParams["cmode"];
             #endregion
             rptInitAtype.PageParams["sztypeid"] = CarpaClient.Report.GetBasicInformation.GetTypeID(ExecuteParam.GetValue<string>("mode").ToUpper());
-            rptInitAtype.PageParams["operatorid"] = CarpaClientCommon.UserInfo.UserID;
+            rptInitAtype.PageParams["operatorid"] = CarpaClient.UserInfo.UserID;
             rptInitAtype.ExecuteMDI();
         }
 

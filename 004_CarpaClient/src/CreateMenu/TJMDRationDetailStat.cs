@@ -7,7 +7,7 @@ namespace CarpaClient.CreateMenu
     using Carpa.Utility;
     using Galbenia.Windows.Controls;
     using Galbenia.Windows.Common;
-    using CarpaClientCommon;
+    using CarpaClient;
     using CarpaClientScheme.Input;
     using System.ComponentModel;
     using System.Windows;

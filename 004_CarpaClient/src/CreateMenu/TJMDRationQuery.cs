@@ -5,7 +5,7 @@ using System.Windows.Controls;
 using System.Windows.Automation.Peers;
 using System.Windows;
 using GraspControls.Tc;
-using CarpaClientCommon;
+using CarpaClient;
 
 namespace CarpaClient.CreateMenu
 {
@@ -51,7 +51,7 @@ namespace CarpaClient.CreateMenu
                 // dialog's values.
                 jMDRationQuery.PageParams = queryParam;
                 jMDRationQuery.PageParams["mode"] = "query";
-                jMDRationQuery.PageParams["operator"] = CarpaClientCommon.UserInfo.UserID;
+                jMDRationQuery.PageParams["operator"] = CarpaClient.UserInfo.UserID;
                 jMDRationQuery.PageParams["flag"] = 0;
                 jMDRationQuery.ExecuteMDI();
                 

@@ -3,7 +3,7 @@ namespace CarpaClient.CreateMenu
     using CarpaClient.Report;
     using Carpa.Collections;
     using CarpaClient.Tc;
-    using CarpaClientCommon;
+    using CarpaClient;
     using CarpaClientScheme.Input;
     using System;
     using System.Collections.Generic;

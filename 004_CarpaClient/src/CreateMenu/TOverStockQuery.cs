@@ -13,7 +13,7 @@ namespace CarpaClient.CreateMenu
                 {
                     var action = new CarpaClient.Report.OverStockQuery();
                     action.PageParams = chooseAction.PageParams;
-                    action.PageParams["operator"] = CarpaClientCommon.UserInfo.UserID;
+                    action.PageParams["operator"] = CarpaClient.UserInfo.UserID;
                     action.ExecuteMDI();
                 };
             chooseAction.ExecuteModal();

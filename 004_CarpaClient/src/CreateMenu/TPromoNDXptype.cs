@@ -19,7 +19,7 @@ using CarpaClientScheme.Proc;
 using CarpaClientScheme.Query;
 using CarpaClientScheme.Report;
 using CarpaClientScheme.WfProc;
-using CarpaClientCommon;
+using CarpaClient;
 using CarpaClient;
 using CarpaClient.Report;
 using GraspControls;

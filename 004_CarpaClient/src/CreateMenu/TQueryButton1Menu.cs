@@ -3,7 +3,7 @@ namespace CarpaClient.CreateMenu
     using Carpa.Collections;
     using Galbenia.Windows.Common;
     using Galbenia.Windows.Controls;
-    using CarpaClientCommon;
+    using CarpaClient;
 
     /// <summary>
     /// Opens the condition dialog for the quote price report. The "vchmode" execute parameter is

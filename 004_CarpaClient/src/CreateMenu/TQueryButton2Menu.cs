@@ -3,7 +3,7 @@ namespace CarpaClient.CreateMenu
     using Carpa.Collections;
     using Galbenia.Windows.Common;
     using Galbenia.Windows.Controls;
-    using CarpaClientCommon;
+    using CarpaClient;
     using System;
 
     /// <summary>

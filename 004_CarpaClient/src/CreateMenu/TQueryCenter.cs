@@ -1,5 +1,5 @@
 using Proxy.CarpaClient.Code;
-using CarpaClientCommon;
+using CarpaClient;
 using Carpa.Net;
 using Carpa.Collections;
 using Galbenia.Windows.Controls;
@@ -8,7 +8,7 @@ using CarpaClientScheme.Controls;
 using CarpaClient.Report;
 using CarpaClientScheme.Input;
 using Galbenia.Windows.BelnoRel.Flash.Chart;
-using CarpaServerCommon.Proxy;
+using CarpaServer.Common.Proxy;
 using CarpaClient.Reportp;
 namespace CarpaClient.CreateMenu
 {

@@ -23,7 +23,7 @@ namespace CarpaClient.CreateMenu
                 // Mode 0 replaces the cloned selector with the form's own registered one. That
                 // object comes straight from FindSelector, so the "mentype" set below stays on it.
                 action.Form.Ptype.Mode = CarpaClient.Tc.GraspSelectorManager.FindSelector(action.Form.Ptype.TypeName, action.Form.Ptype.ModeName);
-                if (CarpaClientCommon.SysData.MenType == 1)
+                if (CarpaClient.SysData.MenType == 1)
                 {
                     action.Form.Ptype.Mode.Param["mentype"] = "1";
                 }
@@ -41,7 +41,7 @@ namespace CarpaClient.CreateMenu
                     // The cmode letters differ from the other entries here: mode 0 is "B" and
                     // other modes are "S".
                     param["cmode"] = mode == 0 ? "B" : "S";
-                    param["operator"] = CarpaClientCommon.UserInfo.UserID;
+                    param["operator"] = CarpaClient.UserInfo.UserID;
                     var page = new CarpaClient.Report.QueryReCommBtype();
                     page.PageParams = param;
                     page.ExecuteMDI();

@@ -5,7 +5,7 @@ using Galbenia.Windows.Controls;
 using CarpaClient.Common;
 using CarpaClient.Report;
 using CarpaClient.Tc;
-using CarpaClientCommon;
+using CarpaClient;
 using CarpaClientScheme.Input;
 using CarpaServer.Report.Proxy;
 using GraspControls;

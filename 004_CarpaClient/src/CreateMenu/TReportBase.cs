@@ -8,7 +8,7 @@ using GraspControls.Tc;
 using CarpaClient.Report;
 using CarpaClientScheme.Input;
 using CarpaClient.Common;
-using CarpaClientCommon;
+using CarpaClient;
 using CarpaClient.Tc;
 using CarpaClient.Report.ReportPage;
 using CarpaServer.Report.Proxy;

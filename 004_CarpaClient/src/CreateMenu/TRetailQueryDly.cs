@@ -5,7 +5,7 @@ using CarpaClient.Common;
 using System.ComponentModel;
 using CarpaClient.Report;
 using CarpaClientScheme.Input;
-using CarpaClientCommon;
+using CarpaClient;
 using Carpa.Collections;
 using CarpaServer.Report;
 using CarpaServer.Report.Proxy;

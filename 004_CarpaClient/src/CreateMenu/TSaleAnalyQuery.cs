@@ -3,7 +3,7 @@ using CarpaClient.Code.Reportp;
 using CarpaClient.Common;
 using CarpaClientScheme.Input;
 using Galbenia.Windows.Controls;
-using CarpaClientCommon;
+using CarpaClient;
 using Carpa.Collections;
 using CarpaClientScheme.Common;
 using CarpaClient.Report;

@@ -1,7 +1,7 @@
 using CarpaClient.Common;
 using CarpaClientScheme.Input;
 using Galbenia.Windows.Controls;
-using CarpaClientCommon;
+using CarpaClient;
 using CarpaClient.Report;
 using Carpa.Collections;
 

@@ -1,11 +1,11 @@
 using System.Windows;
 using Galbenia.Windows.Controls;
-using CarpaClientCommon;
+using CarpaClient;
 using CarpaClientScheme;
 using Carpa.Controls;
 using CarpaClientScheme.Input;
 using Carpa.Collections;
-using CarpaServerCommon.Proxy;
+using CarpaServer.Common.Proxy;
 using CarpaClient.Report;
 
 namespace CarpaClient.CreateMenu

@@ -1,6 +1,6 @@
 using Galbenia.Windows.Controls;
 using CarpaClient.Other;
-using CarpaClientCommon;
+using CarpaClient;
 using Galbenia.Windows.Controls.Extensions;
 using CarpaClient.Other.SelveLio;
 

@@ -3,9 +3,9 @@ namespace CarpaClient.CreateMenu
     using Galbenia.Windows.Common;
     using Galbenia.Windows.Controls;
     using CarpaClient.Report.finance;
-    using CarpaClientCommon;
-    using CarpaClientCommon.Common;
-    using CarpaServerCommon.Proxy;
+    using CarpaClient;
+    using CarpaClient.Common;
+    using CarpaServer.Common.Proxy;
     using System;
     using System.ComponentModel;
     using System.Runtime.CompilerServices;

@@ -1,5 +1,5 @@
-using CarpaClientCommon.Common;
-using CarpaClientCommon; 
+using CarpaClient.Common;
+using CarpaClient; 
 using CarpaClient.Other;
 
 namespace CarpaClient.CreateMenu

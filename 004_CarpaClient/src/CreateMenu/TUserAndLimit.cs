@@ -1,5 +1,5 @@
 using CarpaClient.Base;
-using CarpaClientCommon;
+using CarpaClient;
 using CarpaClient.Common;
 
 namespace CarpaClient.CreateMenu

@@ -2,10 +2,10 @@ using System.Collections.Generic;
 using CarpaClient.Other;
 using CarpaServer.Other.Proxy ;
 using Carpa.Collections;
-using CarpaClientCommon.Common;
-using CarpaServerCommon;
+using CarpaClient.Common;
+using CarpaServer.Common;
 using Galbenia.Common;
-using CarpaClientCommon;
+using CarpaClient;
 
 namespace CarpaClient.CreateMenu
 {
@@ -44,7 +44,7 @@ namespace CarpaClient.CreateMenu
             int mode = -1;
             foreach (IHashObject item in list)
             {
-                if (LimitUtils.Limit(253, CarpaServerCommon.Proxy.OperatorLimit.Delete))
+                if (LimitUtils.Limit(253, CarpaServer.Common.Proxy.OperatorLimit.Delete))
                 {
                     if (item.GetValue<int>("warnup", 0) > 0)
                     {
@@ -57,17 +57,17 @@ namespace CarpaClient.CreateMenu
                         break;
                     }
                 }
-                if (LimitUtils.Limit(251, CarpaServerCommon.Proxy.OperatorLimit.Delete) && item.GetValue<int>("baozhiqi", 0) > 0)
+                if (LimitUtils.Limit(251, CarpaServer.Common.Proxy.OperatorLimit.Delete) && item.GetValue<int>("baozhiqi", 0) > 0)
                 {
                     mode = 3; //保质期商品预警
                     break;
                 }
-                if (LimitUtils.Limit(275, CarpaServerCommon.Proxy.OperatorLimit.Delete) && item.GetValue<int>("vchartotal", 0) > 0)
+                if (LimitUtils.Limit(275, CarpaServer.Common.Proxy.OperatorLimit.Delete) && item.GetValue<int>("vchartotal", 0) > 0)
                 {
                     mode = 4; //应收款预警
                     break;
                 }
-                if (LimitUtils.Limit(334, CarpaServerCommon.Proxy.OperatorLimit.Delete))
+                if (LimitUtils.Limit(334, CarpaServer.Common.Proxy.OperatorLimit.Delete))
                 {
                     // Account balance warnings apply only when the balance mode is 0 or 2.
                     if (SysData.BalanceMode == 0 || SysData.BalanceMode == 2)
@@ -79,7 +79,7 @@ namespace CarpaClient.CreateMenu
                         }
                     }
                 }
-                if (LimitUtils.Limit(267, CarpaServerCommon.Proxy.OperatorLimit.Delete))
+                if (LimitUtils.Limit(267, CarpaServer.Common.Proxy.OperatorLimit.Delete))
                 {
                     if (item.GetValue<int>("ar", 0) > 0)
                     {
@@ -92,29 +92,29 @@ namespace CarpaClient.CreateMenu
                         break;
                     }
                 }
-                if (LimitUtils.Limit(212, CarpaServerCommon.Proxy.OperatorLimit.Delete) && item.GetValue<int>("orderalarm0", 0) > 0)
+                if (LimitUtils.Limit(212, CarpaServer.Common.Proxy.OperatorLimit.Delete) && item.GetValue<int>("orderalarm0", 0) > 0)
                 {
                     mode = 8; //购货订单
                     break;
                 }
 
-                if (LimitUtils.Limit(241, CarpaServerCommon.Proxy.OperatorLimit.Delete) && item.GetValue<int>("orderalarm1", 0) > 0)
+                if (LimitUtils.Limit(241, CarpaServer.Common.Proxy.OperatorLimit.Delete) && item.GetValue<int>("orderalarm1", 0) > 0)
                 {
                     mode = 9; //销货订单
                     break;
                 }
 
-                if (LimitUtils.Limit(256, CarpaServerCommon.Proxy.OperatorLimit.Delete) && item.GetValue<int>("minusstock", 0) > 0)
+                if (LimitUtils.Limit(256, CarpaServer.Common.Proxy.OperatorLimit.Delete) && item.GetValue<int>("minusstock", 0) > 0)
                 {
                     mode = 10; //负库存
                     break;
                 }
-                if (LimitUtils.Limit(443, CarpaServerCommon.Proxy.OperatorLimit.Delete) && item.GetValue<int>("vipbirthday", 0) > 0)
+                if (LimitUtils.Limit(443, CarpaServer.Common.Proxy.OperatorLimit.Delete) && item.GetValue<int>("vipbirthday", 0) > 0)
                 {
                     mode = 11;//阳历生日
                     break;
                 }
-                if (LimitUtils.Limit(890, CarpaServerCommon.Proxy.OperatorLimit.Delete) && item.GetValue<int>("validdate", 0) > 0)
+                if (LimitUtils.Limit(890, CarpaServer.Common.Proxy.OperatorLimit.Delete) && item.GetValue<int>("validdate", 0) > 0)
                 {
                     mode = 12; //会员卡有效期
                     break;

@@ -43,7 +43,7 @@ namespace CarpaClient.CreateMenu
                 // one cmode.
                 param["flag"] = flag;
                 param.CopyTo(action.PageParams);
-                action.PageParams["operator"] = CarpaClientCommon.UserInfo.UserID;
+                action.PageParams["operator"] = CarpaClient.UserInfo.UserID;
                 action.ExecuteMDI();
 
             };

@@ -3,7 +3,7 @@ using Carpa;
 using Carpa.Collections;
 using Galbenia.Windows.Common;
 using CarpaClient.Report;
-using CarpaClientCommon;
+using CarpaClient;
 
 namespace CarpaClient.CreateMenu
 {

@@ -3,7 +3,7 @@ using System.Windows.Controls;
 using Carpa.Collections;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
-using CarpaClientCommon;
+using CarpaClient;
 using CarpaClient.Report;
 using CarpaClient.Report.ReportPage;
 using CarpaClient.Common;
@@ -19,7 +19,7 @@ namespace CarpaClient.CreateMenu
     {
         internal override void ExecuteCreatPage()
         {
-            UIUtils.CheckError(CarpaClientCommon.SysData.GetSysData("BalanceMode").ToString() == "1", "系统采用的结算方式不是“按单结算”，不能使用本功能！");
+            UIUtils.CheckError(CarpaClient.SysData.GetSysData("BalanceMode").ToString() == "1", "系统采用的结算方式不是“按单结算”，不能使用本功能！");
 
             ZLfenzConAction formAction = new ZLfenzConAction();
             formAction.Form.Ok += (sender1, e1) =>

@@ -1,7 +1,7 @@
 namespace CarpaClient.CreateMenu
 {
     using CarpaClient.Report.finance;
-    using CarpaClientCommon;
+    using CarpaClient;
 
     /// <summary>
     /// Menu entry for document queries; the dialog result becomes the report parameters.

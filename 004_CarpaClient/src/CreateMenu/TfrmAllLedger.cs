@@ -10,7 +10,7 @@ namespace CarpaClient.CreateMenu
     {
         internal override void ExecuteCreatPage()
         {
-            UIUtils.CheckError(CarpaClientCommon.SysData.GetSysData("iniover").ToString() == "0", "系统未开账不能查询数据！");
+            UIUtils.CheckError(CarpaClient.SysData.GetSysData("iniover").ToString() == "0", "系统未开账不能查询数据！");
             FinanceInputBasePageAction action = new FinanceInputBasePageAction();
             // cmode "B" sets the shared finance dialog up for the ledger.
             action.PageParams["cmode"] = "B";

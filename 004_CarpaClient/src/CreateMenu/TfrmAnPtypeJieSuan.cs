@@ -5,7 +5,7 @@ using Galbenia.Windows.Controls;
 using Galbenia.Windows.Controls.Extensions;
 using CarpaClient.Common;
 using CarpaClient.Report;
-using CarpaClientCommon;
+using CarpaClient;
 using CarpaClientScheme.Input;
 
 namespace CarpaClient.CreateMenu
@@ -39,7 +39,7 @@ namespace CarpaClient.CreateMenu
             // Uses palltypeitemmode when Product_Trade is 0 or TraDevVersion is 4. Otherwise it
             // uses palltypemode.
             modeName["Ptype"] =
-                CarpaClientCommon.SysData.Product_Trade == 0 || CarpaClientCommon.SysData.TraDevVersion == 4  
+                CarpaClient.SysData.Product_Trade == 0 || CarpaClient.SysData.TraDevVersion == 4  
                     ? "palltypeitemmode" : "palltypemode";
             // This replaces the mode's ModeName object as a whole.
             mode.ModeName = modeName;

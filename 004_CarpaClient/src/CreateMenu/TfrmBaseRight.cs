@@ -1,6 +1,6 @@
 using CarpaClient.Base;
 using CarpaClient.Common;
-using CarpaClientCommon;
+using CarpaClient;
 using Carpa.Action;
 using Galbenia.Windows.Common;
 

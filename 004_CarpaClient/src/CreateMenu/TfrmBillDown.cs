@@ -1,8 +1,8 @@
-using CarpaClientCommon;
+using CarpaClient;
 using Galbenia.Windows.Controls;
 using CarpaClient.Other.SelveLio;
 using CarpaClient.BillRunner;
-using CarpaServerCommon.Proxy;
+using CarpaServer.Common.Proxy;
 using Carpa.Collections;
 using Galbenia.Windows.Common;
 using CarpaClient.Report;
@@ -30,7 +30,7 @@ namespace CarpaClient.CreateMenu
         internal override void ExecuteCreatPage()
         {
             // Stops with a message before any screen is built when the client is not active.
-            CarpaClientCommon.AppUtilsClient.CheckActiveThrowMessage();
+            CarpaClient.AppUtilsClient.CheckActiveThrowMessage();
             OrderPostAction a = new OrderPostAction();
             a.ExecuteModal();
         }

@@ -8,7 +8,7 @@ using Galbenia.Windows.Common;
 using CarpaServer.Report.Proxy;
 using CarpaServer.Other.SelveLio.Proxy;
 using Galbenia.Common;
-using CarpaClientCommon;
+using CarpaClient;
 
 namespace CarpaClient.CreateMenu
 {

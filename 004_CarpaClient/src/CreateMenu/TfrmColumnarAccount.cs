@@ -3,7 +3,7 @@ namespace CarpaClient.CreateMenu
     using Galbenia.Windows.Common;
     using Galbenia.Windows.Controls;
     using CarpaClient.Report.finance;
-    using CarpaClientCommon;
+    using CarpaClient;
     using System.ComponentModel;
     using System.Runtime.CompilerServices;
 

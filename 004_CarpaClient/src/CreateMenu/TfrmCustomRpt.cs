@@ -1,7 +1,7 @@
 namespace CarpaClient.CreateMenu
 {
     using CarpaClient.UFO;
-    using CarpaClientCommon;
+    using CarpaClient;
 
     /// <summary>
     /// Menu entry for custom reports; nothing opens unless the CellWeb check passes.

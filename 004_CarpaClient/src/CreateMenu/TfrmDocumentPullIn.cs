@@ -1,7 +1,7 @@
 namespace CarpaClient.CreateMenu
 {
     using CarpaClient.Report.finance;
-    using CarpaClientCommon;
+    using CarpaClient;
     using CarpaClientScheme.Input;
 
     /// <summary>

@@ -1,8 +1,8 @@
 using Carpa.Collections;
 using Galbenia.Windows.Controls;
 using CarpaClient.Other;
-using CarpaClientCommon.Common;
-using CarpaClientCommon;
+using CarpaClient.Common;
+using CarpaClient;
 
 namespace CarpaClient.CreateMenu
 {

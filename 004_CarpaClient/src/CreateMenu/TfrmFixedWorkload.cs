@@ -5,7 +5,7 @@ namespace CarpaClient.CreateMenu
     using Galbenia.Windows.Controls;
     using CarpaClient.Report;
     using CarpaClient.Report.ReportPage;
-    using CarpaClientCommon;
+    using CarpaClient;
     using System;
     using System.ComponentModel;
     using System.Runtime.CompilerServices;

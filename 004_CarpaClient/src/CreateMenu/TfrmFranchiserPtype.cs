@@ -1,8 +1,8 @@
-using CarpaClientCommon;
+using CarpaClient;
 using Galbenia.Windows.Controls;
 using CarpaClient.Other.SelveLio;
 using CarpaClient.BillRunner;
-using CarpaServerCommon.Proxy;
+using CarpaServer.Common.Proxy;
 using Carpa.Collections;
 using Galbenia.Windows.Common;
 using CarpaClient.Report;
@@ -31,7 +31,7 @@ namespace CarpaClient.CreateMenu
         {
             // Same activity check as the other menu entries, so an inactive client never reaches
             // the screen.
-            CarpaClientCommon.AppUtilsClient.CheckActiveThrowMessage();
+            CarpaClient.AppUtilsClient.CheckActiveThrowMessage();
             FranchiserPtypeAction pageAction = new FranchiserPtypeAction();
             pageAction.ExecuteMDI();
         }

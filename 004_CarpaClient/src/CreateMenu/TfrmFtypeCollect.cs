@@ -1,7 +1,7 @@
 namespace CarpaClient.CreateMenu
 {
     using CarpaClient.Report.finance;
-    using CarpaClientCommon;
+    using CarpaClient;
     using Galbenia.Windows.Common;
 
     /// <summary>
@@ -12,7 +12,7 @@ namespace CarpaClient.CreateMenu
         internal override void ExecuteCreatPage()
         {
             // When "iniover" is "0", the error is raised and the dialog never opens.
-            UIUtils.CheckError(CarpaClientCommon.SysData.GetSysData("iniover").ToString() == "0", "系统未开账不能查询数据！");
+            UIUtils.CheckError(CarpaClient.SysData.GetSysData("iniover").ToString() == "0", "系统未开账不能查询数据！");
             FtypeCollectInputAction InputAction = new FtypeCollectInputAction();
             InputAction.Form.Ok += (sender1, e1) => 
             {

@@ -2,8 +2,8 @@ namespace CarpaClient.CreateMenu
 {
     using Galbenia.Windows.Controls;
     using CarpaClient.Report;
-    using CarpaClientCommon;
-    using CarpaClientCommon.Common;
+    using CarpaClient;
+    using CarpaClient.Common;
 
     internal class TfrmISOrderSelect : BaseMenu
     {

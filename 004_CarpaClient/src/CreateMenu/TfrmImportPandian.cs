@@ -1,5 +1,5 @@
-using CarpaClientCommon.Common;
-using CarpaClientCommon;
+using CarpaClient.Common;
+using CarpaClient;
 using Galbenia.Windows.Controls;
 
 namespace CarpaClient.CreateMenu

@@ -5,7 +5,7 @@ using System.Windows.Documents;
 using System.Windows.Ink;
 using System.Windows.Media.Animation;
 using CarpaClient.SysTask.CreateMenu;
-using CarpaServerCommon.Proxy;
+using CarpaServer.Common.Proxy;
 using Galbenia.Windows.Controls;
 using Carpa.Collections;
 using Galbenia.Windows.Common;
@@ -51,13 +51,13 @@ namespace CarpaClient.CreateMenu
         internal override void ExecuteCreatPage()
         {
             #region 添加权限检查
-            if (!CarpaClientCommon.Common.LimitUtils.Limit((int)LimitType.srtyconst.UNITREKIINIGOODSSTOCK, OperatorLimit.LimitPlat))
+            if (!CarpaClient.Common.LimitUtils.Limit((int)LimitType.srtyconst.UNITREKIINIGOODSSTOCK, OperatorLimit.LimitPlat))
                 return;
             #endregion
             
             CarpaClient.Base.InitGoodsStock rptInitGoodsStock = new CarpaClient.Base.InitGoodsStock();
             HashObject param = new HashObject();
-            param["operatorid"] = CarpaClientCommon.UserInfo.UserID;
+            param["operatorid"] = CarpaClient.UserInfo.UserID;
             param["isstop"] = 0;
             // Asks the server for the user's default warehouse, using only warehouses with isstop
             // 0.
@@ -68,8 +68,8 @@ namespace CarpaClient.CreateMenu
             rptInitGoodsStock.PageParams["ktypeid"] = ktype != string.Empty ? ktype : string.Empty;
             // With no default warehouse the caption reads all warehouses; otherwise the warehouse
             // full name is looked up from the cached ktype base data by its id.
-            rptInitGoodsStock.PageParams["kfullname3"] = ktype == string.Empty ? "全部仓库" : CarpaClientCommon.AppUtilsClient.GetBaseInfoCacheKeyValue("ktype", rptInitGoodsStock.PageParams["ktypeid"].ToString(), "kfullname");
-            rptInitGoodsStock.PageParams["operator"] = CarpaClientCommon.UserInfo.UserID;
+            rptInitGoodsStock.PageParams["kfullname3"] = ktype == string.Empty ? "全部仓库" : CarpaClient.AppUtilsClient.GetBaseInfoCacheKeyValue("ktype", rptInitGoodsStock.PageParams["ktypeid"].ToString(), "kfullname");
+            rptInitGoodsStock.PageParams["operator"] = CarpaClient.UserInfo.UserID;
             rptInitGoodsStock.PageParams["BrMode"] = "N";
             // The page gets a single input unit, Stock.
             List<InputUnit> arr = new List<InputUnit>();

@@ -4,7 +4,7 @@ using System.Windows.Controls;
 using System.Windows.Ink;
 using System.Windows.Media.Animation;
 using CarpaClient.SysTask.CreateMenu;
-using CarpaServerCommon.Proxy;
+using CarpaServer.Common.Proxy;
 using Galbenia.Windows.Controls;
 using Carpa.Collections;
 using Galbenia.Windows.Common;
@@ -40,7 +40,7 @@ using ZXing;
 using Newtonsoft.Json;
 using Carpa.Json;
 using CarpaClientScheme.Input;
-using CarpaClientCommon;
+using CarpaClient;
 
 namespace CarpaClient.CreateMenu
 {
@@ -59,14 +59,14 @@ namespace CarpaClient.CreateMenu
             {
                 case "0":
                     #region 添加权限检查
-                    if (!CarpaClientCommon.Common.LimitUtils.Limit((int)LimitType.srtyconst.UNITREKIINITBORINI, OperatorLimit.LimitPlat))
+                    if (!CarpaClient.Common.LimitUtils.Limit((int)LimitType.srtyconst.UNITREKIINITBORINI, OperatorLimit.LimitPlat))
                         return;
                     #endregion
                     ktypeid = "9999999999";
                     break;
                 case "1":
                     #region 添加权限检查
-                    if (!CarpaClientCommon.Common.LimitUtils.Limit((int)LimitType.srtyconst.UNITREKIINITLENDINI, OperatorLimit.LimitPlat))
+                    if (!CarpaClient.Common.LimitUtils.Limit((int)LimitType.srtyconst.UNITREKIINITLENDINI, OperatorLimit.LimitPlat))
                         return;
                     #endregion
                     ktypeid = "9999999998";
@@ -76,7 +76,7 @@ namespace CarpaClient.CreateMenu
             rptIniLendBorrow.PageParams["btypeid"] = "00000";
             rptIniLendBorrow.PageParams["islend"] = lend;
             rptIniLendBorrow.PageParams["ktypeid"] = ktypeid;
-            rptIniLendBorrow.PageParams["operatorid"] = CarpaClientCommon.UserInfo.UserID;
+            rptIniLendBorrow.PageParams["operatorid"] = CarpaClient.UserInfo.UserID;
             // cstarttag B and an empty ptypeid are passed to the page unchanged.
             rptIniLendBorrow.PageParams["cstarttag"] = "B";
             rptIniLendBorrow.PageParams["ptypeid"] = string.Empty;

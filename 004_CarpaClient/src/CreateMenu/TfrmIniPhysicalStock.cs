@@ -5,7 +5,7 @@ using System.Windows.Documents;
 using System.Windows.Ink;
 using System.Windows.Media.Animation;
 using CarpaClient.SysTask.CreateMenu;
-using CarpaServerCommon.Proxy;
+using CarpaServer.Common.Proxy;
 using Galbenia.Windows.Controls;
 using Carpa.Collections;
 using Galbenia.Windows.Common;
@@ -52,7 +52,7 @@ namespace CarpaClient.CreateMenu
         internal override void ExecuteCreatPage()
         {
             #region 添加权限检查
-            if (!CarpaClientCommon.Common.LimitUtils.Limit((int)LimitType.srtyconst.UNITREKIINIRECSTOCK, OperatorLimit.LimitPlat))
+            if (!CarpaClient.Common.LimitUtils.Limit((int)LimitType.srtyconst.UNITREKIINIRECSTOCK, OperatorLimit.LimitPlat))
                 return;
             #endregion
             
@@ -61,7 +61,7 @@ namespace CarpaClient.CreateMenu
             // both start empty, so no warehouse is preselected.
             rptIniPhysicalStock.PageParams["parid"] = "";
             rptIniPhysicalStock.PageParams["ktypeid"] = "";
-            rptIniPhysicalStock.PageParams["operator"] = CarpaClientCommon.UserInfo.UserID;
+            rptIniPhysicalStock.PageParams["operator"] = CarpaClient.UserInfo.UserID;
             rptIniPhysicalStock.PageParams["BrMode"] = "N";
             // The page gets a single input unit, Stock.
             List<InputUnit> arr = new List<InputUnit>();

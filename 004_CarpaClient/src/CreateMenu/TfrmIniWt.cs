@@ -4,7 +4,7 @@ using System.Windows.Controls;
 using System.Windows.Ink;
 using System.Windows.Media.Animation;
 using CarpaClient.SysTask.CreateMenu;
-using CarpaServerCommon.Proxy;
+using CarpaServer.Common.Proxy;
 using Galbenia.Windows.Controls;
 using Carpa.Collections;
 using Galbenia.Windows.Common;
@@ -40,7 +40,7 @@ using ZXing;
 using Newtonsoft.Json;
 using Carpa.Json;
 using CarpaClientScheme.Input;
-using CarpaClientCommon;
+using CarpaClient;
 
 namespace CarpaClient.CreateMenu
 {
@@ -58,19 +58,19 @@ namespace CarpaClient.CreateMenu
             {
                 case "1":
                     #region 添加权限检查
-                    if (!CarpaClientCommon.Common.LimitUtils.Limit((int)LimitType.srtyconst.UNITREKIINITWTYPE1, OperatorLimit.LimitPlat))
+                    if (!CarpaClient.Common.LimitUtils.Limit((int)LimitType.srtyconst.UNITREKIINITWTYPE1, OperatorLimit.LimitPlat))
                         return;
                     #endregion
                     break;
                 case "5":
                     #region 添加权限检查
-                    if (!CarpaClientCommon.Common.LimitUtils.Limit((int)LimitType.srtyconst.UNITREKIINITWTYPE5, OperatorLimit.LimitPlat))
+                    if (!CarpaClient.Common.LimitUtils.Limit((int)LimitType.srtyconst.UNITREKIINITWTYPE5, OperatorLimit.LimitPlat))
                         return;
                     #endregion
                     break;
                 case "9":
                     #region 添加权限检查
-                    if (!CarpaClientCommon.Common.LimitUtils.Limit((int)LimitType.srtyconst.UNITREKIINITWTYPE9, OperatorLimit.LimitPlat))
+                    if (!CarpaClient.Common.LimitUtils.Limit((int)LimitType.srtyconst.UNITREKIINITWTYPE9, OperatorLimit.LimitPlat))
                         return;
                     #endregion
                     break;
@@ -81,7 +81,7 @@ namespace CarpaClient.CreateMenu
             rptIniWt.PageParams["parid"] = "";
             rptIniWt.PageParams["btypeid"] = "00000";
             rptIniWt.PageParams["cmode"] = cmode;
-            rptIniWt.PageParams["operatorid"] = CarpaClientCommon.UserInfo.UserID;
+            rptIniWt.PageParams["operatorid"] = CarpaClient.UserInfo.UserID;
 
             rptIniWt.ExecuteMDI();
         }

@@ -11,7 +11,7 @@ using System.Windows.Browser;
 
 using Carpa.Types;
 using Carpa.Data;
-using CarpaServerCommon.Proxy;
+using CarpaServer.Common.Proxy;
 using Carpa.Grasp;
 using Carpa.Globalization;
 using Carpa.DataSources;
@@ -25,7 +25,7 @@ using GraspControls;
 using Carpa.Resources;
 using Carpa.BaseServerCommon;
 using Galbenia.Windows.Controls;
-using CarpaClientCommon;
+using CarpaClient;
 using CarpaClientScheme;
 
 

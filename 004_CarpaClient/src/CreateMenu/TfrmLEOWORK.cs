@@ -3,7 +3,7 @@ using System.Windows.Controls;
 using Carpa.Collections;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
-using CarpaClientCommon;
+using CarpaClient;
 using CarpaClient.Report;
 using CarpaClient.Common;
 using CarpaServer.Report.Proxy;
@@ -50,8 +50,8 @@ namespace CarpaClient.CreateMenu
                 if (list.Count > 200)
                 { 
                     string nMsgStr = "会计科目超过了200,数据将只显示前200科目的数据!";
-                    CarpaClientCommon.MessageBoxShowClosedHandler nshow = null;
-                    nshow = new CarpaClientCommon.MessageBoxShowClosedHandler(() =>
+                    CarpaClient.MessageBoxShowClosedHandler nshow = null;
+                    nshow = new CarpaClient.MessageBoxShowClosedHandler(() =>
                     {
                         IHashObject result = formAction.result;
                         FrmLEOWORK action = new FrmLEOWORK();
@@ -65,7 +65,7 @@ namespace CarpaClient.CreateMenu
                         #endregion
                         action.ExecuteMDI();
                     });
-                    CarpaClientCommon.GraspMessageBox.Show(nMsgStr, nshow);
+                    CarpaClient.GraspMessageBox.Show(nMsgStr, nshow);
                     return;
                 }
                 IHashObject result1 = formAction.result;

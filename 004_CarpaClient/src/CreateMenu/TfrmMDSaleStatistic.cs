@@ -5,7 +5,7 @@ using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls.Extensions;
 using CarpaClient.Common;
 using CarpaClient.Report;
-using CarpaClientCommon;
+using CarpaClient;
 using CarpaClientScheme.Input;
 
 namespace CarpaClient.CreateMenu

@@ -4,7 +4,7 @@ using Galbenia.Windows.Controls;
 using Galbenia.Windows.Controls.Extensions;
 using CarpaClient.Common;
 using CarpaClient.Report;
-using CarpaClientCommon;
+using CarpaClient;
 using CarpaClientScheme.Input;
 using System.Collections;
 using System.Collections.Generic;

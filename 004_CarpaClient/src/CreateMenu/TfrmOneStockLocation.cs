@@ -9,7 +9,7 @@ using Carpa.Collections;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using Carpa.XmlData;
-using CarpaClientCommon;
+using CarpaClient;
 using CarpaClientScheme.Input;
 
 namespace CarpaClient.CreateMenu

@@ -1,8 +1,8 @@
-using CarpaClientCommon;
+using CarpaClient;
 using Galbenia.Windows.Controls;
 using CarpaClient.Other.SelveLio;
 using CarpaClient.BillRunner;
-using CarpaServerCommon.Proxy;
+using CarpaServer.Common.Proxy;
 using Carpa.Collections;
 using Galbenia.Windows.Common;
 using CarpaClient.Report;

@@ -1,7 +1,7 @@
 using Galbenia.Windows.Controls;
 using CarpaClient.Other;
-using CarpaClientCommon.Common;
-using CarpaClientCommon;
+using CarpaClient.Common;
+using CarpaClient;
 
 namespace CarpaClient.CreateMenu
 {

@@ -3,7 +3,7 @@ namespace CarpaClient.CreateMenu
     using Galbenia.Windows.Controls;
     using CarpaClient.Report;
     using CarpaClient.Tc;
-    using CarpaClientCommon;
+    using CarpaClient;
     using CarpaClientScheme.Input;
     using GraspControls.Tc;
     using System.ComponentModel;

@@ -3,7 +3,7 @@ using System.Windows.Controls;
 using Carpa.Collections;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
-using CarpaClientCommon;
+using CarpaClient;
 using CarpaClient.Report;
 using CarpaClient.Report.ReportPage;
 using CarpaClient.Common;

@@ -5,7 +5,7 @@ using Galbenia.Windows.Controls;
 using Galbenia.Windows.Controls.Extensions;
 using CarpaClient.Common;
 using CarpaClient.Other.RoyaltyManager;
-using CarpaClientCommon;
+using CarpaClient;
 using CarpaClientCommon.Security;
 using CarpaClientScheme.Input;
 using System.ComponentModel;

@@ -5,7 +5,7 @@ using CarpaClient.Common;
 using CarpaClientScheme.Input;
 using Galbenia.Windows.Controls;
 using Grasp.Controls;
-using CarpaClientCommon;
+using CarpaClient;
 using CarpaClient.Tc;
 using System.ComponentModel;
 using System;
@@ -42,7 +42,7 @@ namespace CarpaClient.CreateMenu
                 result.CopyTo(frm.PageParams);
                 // operator is set after CopyTo, so the current user's ID always replaces any
                 // operator value in the result.
-                frm.PageParams["operator"] = CarpaClientCommon.UserInfo.UserID;
+                frm.PageParams["operator"] = CarpaClient.UserInfo.UserID;
                 frm.ExecuteMDI();
             };
             action.ExecuteModal();

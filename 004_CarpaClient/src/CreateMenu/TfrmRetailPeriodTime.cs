@@ -5,7 +5,7 @@ using Galbenia.Windows.Controls;
 using Galbenia.Windows.Controls.Extensions;
 using CarpaClient.Common;
 using CarpaClient.Report;
-using CarpaClientCommon;
+using CarpaClient;
 using CarpaClientScheme.Input;
 using System.ComponentModel;
 
@@ -46,7 +46,7 @@ namespace CarpaClient.CreateMenu
                 frm.PageParams["split"] =",";
                 // groupmode is fixed at 0 for this entry.
                 frm.PageParams["groupmode"] = 0;
-                frm.PageParams["operator"] = CarpaClientCommon.UserInfo.UserID;
+                frm.PageParams["operator"] = CarpaClient.UserInfo.UserID;
                 // Grid distribution, collapse, grouping and footer expressions are turned off
                 // before the page opens.
                 frm.MainForm.Grid.AllowDistributing = false;

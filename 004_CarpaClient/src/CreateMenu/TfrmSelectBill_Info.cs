@@ -5,8 +5,8 @@ using Carpa.Collections;
 using Galbenia.Windows.Controls;
 using CarpaClientScheme.Input;
 using CarpaClient.Report;
-using CarpaClientCommon;
-using CarpaClientCommon.Common;
+using CarpaClient;
+using CarpaClient.Common;
 
 namespace CarpaClient.CreateMenu
 {

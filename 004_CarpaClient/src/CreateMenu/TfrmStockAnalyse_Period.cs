@@ -23,7 +23,7 @@ namespace CarpaClient.CreateMenu
             actionInput.Form.Ok += (sender1, e1) =>
             {
                 var param = actionInput.result;
-                param["operator"] = CarpaClientCommon.UserInfo.UserID;
+                param["operator"] = CarpaClient.UserInfo.UserID;
                 var action = new CarpaClient.Report.frmStockAnalysePeriod();
                 action.PageParams = param;
 

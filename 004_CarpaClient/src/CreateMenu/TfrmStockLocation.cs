@@ -5,7 +5,7 @@ namespace CarpaClient.CreateMenu
     using CarpaClient.Report;
     using System.Windows;
     using System.Windows.Controls;
-    using CarpaClientCommon;
+    using CarpaClient;
 
     /// <summary>
     /// Opens the stock-location overview straight away, with fixed defaults and no query dialog.

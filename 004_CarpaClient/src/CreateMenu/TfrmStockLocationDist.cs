@@ -8,7 +8,7 @@ namespace CarpaClient.CreateMenu
     using CarpaClient.Report;
     using CarpaClient.Report.ReportPage;
     using CarpaClient.Tc;
-    using CarpaClientCommon;
+    using CarpaClient;
     using CarpaClientScheme.Input;
     using System;
     using System.ComponentModel;

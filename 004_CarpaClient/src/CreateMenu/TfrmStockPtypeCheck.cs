@@ -3,7 +3,7 @@ using Galbenia.Windows.Controls;
 using Galbenia.Windows.Controls.Extensions;
 using CarpaClient.Common;
 using CarpaClient.Report;
-using CarpaClientCommon;
+using CarpaClient;
 using CarpaClientScheme.Input;
 
 namespace CarpaClient.CreateMenu

@@ -4,7 +4,7 @@ using System.Windows.Ink;
 using System.Windows.Media.Animation;
 using CarpaClient.Other.SelveLio;
 using Galbenia.Windows.Controls;
-using CarpaClientCommon;
+using CarpaClient;
 
 namespace CarpaClient.CreateMenu
 {

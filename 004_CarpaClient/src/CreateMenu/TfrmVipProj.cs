@@ -1,12 +1,12 @@
 using Galbenia.Windows.Controls;
 using CarpaClient.Other;
-using CarpaClientCommon;
+using CarpaClient;
 using Carpa.Collections;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls.Extensions;
 using CarpaClient.Other.SelveLio;
 using CarpaClient.BillRunner;
-using CarpaServerCommon.Proxy;
+using CarpaServer.Common.Proxy;
 using CarpaClient.Report;
 using CarpaClient.Bill.RetailBill;
 using CarpaClient.Bill.SampleBill;

@@ -1,6 +1,6 @@
 using System.Windows.Controls;
 using Galbenia.Windows.Controls;
-using CarpaClientCommon;
+using CarpaClient;
 
 namespace CarpaClient.CreateMenu
 {

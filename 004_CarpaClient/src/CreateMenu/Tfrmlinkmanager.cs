@@ -1,8 +1,8 @@
 using System.Windows.Controls;
 using CarpaClient.Crm;
-using CarpaClientCommon;
-using CarpaClientCommon.Common;
-using CarpaServerCommon.Proxy;
+using CarpaClient;
+using CarpaClient.Common;
+using CarpaServer.Common.Proxy;
 
 namespace CarpaClient.CreateMenu
 {

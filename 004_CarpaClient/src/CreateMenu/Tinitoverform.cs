@@ -4,7 +4,7 @@ using System.Windows.Controls;
 using System.Windows.Ink;
 using System.Windows.Media.Animation;
 using CarpaClient.SysTask.CreateMenu;
-using CarpaServerCommon.Proxy;
+using CarpaServer.Common.Proxy;
 using Galbenia.Windows.Controls;
 using Carpa.Collections;
 using Galbenia.Windows.Common;
@@ -42,7 +42,7 @@ using CarpaClientScheme.Input;
 using CarpaClient.Report;
 using CarpaClientScheme;
 
-using CarpaClientCommon;
+using CarpaClient;
 namespace CarpaClient.CreateMenu
 {
     public class Tinitoverform : BaseMenu

@@ -1,5 +1,5 @@
 using CarpaClient.Other;
-using CarpaClientCommon;
+using CarpaClient;
 using CarpaClient.Common;
 
 namespace CarpaClient.CreateMenu

@@ -2,10 +2,10 @@ using Galbenia.Windows.Controls;
 using Carpa.Collections;
 using CarpaClient.Other.VipGift;
 using CarpaClient.Tc;
-using CarpaClientCommon;
-using CarpaClientCommon.Common;
+using CarpaClient;
+using CarpaClient.Common;
 using CarpaClientScheme.Input;
-using CarpaServerCommon.Proxy;
+using CarpaServer.Common.Proxy;
 using GraspControls.Tc;
 
 namespace CarpaClient.CreateMenu

@@ -1,6 +1,6 @@
 using Galbenia.Windows.Controls;
 using CarpaClient.WeiXinPublic;
-using CarpaClientCommon;
+using CarpaClient;
 
 namespace CarpaClient.CreateMenu
 {

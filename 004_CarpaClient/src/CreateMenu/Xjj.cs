@@ -6,7 +6,7 @@ namespace CarpaClient.CreateMenu
     using System.Windows;
     using System.Windows.Controls;
     using System.Json;
-    using CarpaClientCommon;
+    using CarpaClient;
     using CarpaClientScheme.Input;
     using CarpaClient.Common;
     using CarpaClient.Tc;

@@ -5,13 +5,13 @@ using System.ComponentModel;
 using Galbenia.Windows.Controls;
 using CarpaServer.Crm.Proxy;
 using Carpa.Collections;
-using CarpaServerCommon.Proxy;
+using CarpaServer.Common.Proxy;
 using Galbenia.Windows.Charts.Services;
 using CarpaClient.Common;
-using CarpaClientCommon;
+using CarpaClient;
 using CarpaClientScheme.Report;
 using Galbenia.Windows.Data;
-using CarpaClientCommon.Common;
+using CarpaClient.Common;
 
 namespace CarpaClient.Crm
 {

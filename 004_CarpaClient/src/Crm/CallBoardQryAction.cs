@@ -5,7 +5,7 @@ using System.Windows.Ink;
 using System.Windows.Media.Animation;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Controls.Extensions;
-using CarpaClientCommon;
+using CarpaClient;
 using CarpaClientScheme;
 using CarpaServer.Crm.Proxy;
 using Carpa.Collections;

@@ -54,7 +54,7 @@ namespace CarpaClient.Crm
                 // The release time is taken from the client clock and later saved as "createdate"
                 // exactly as shown.
                 Form.RelTime.Text = System.DateTime.Now.ToString();
-                Form.Writer.Text = CarpaClientCommon.UserInfo.UserName;
+                Form.Writer.Text = CarpaClient.UserInfo.UserName;
                 Form.lbAffid.Text = "";
                 Form.Theme.Text = "";
                 Form.memAfftext.Text ="";
@@ -121,13 +121,13 @@ namespace CarpaClient.Crm
         {
             if (Form.Theme.Text.Trim() == "")
             {
-                CarpaClientCommon.GraspMessageBox.Show("主题不能为空！");
+                CarpaClient.GraspMessageBox.Show("主题不能为空！");
                 Form.Theme.Focus();
                 return false;
             }
             if (Form.memAfftext.Text.Trim() == "")
             {
-                CarpaClientCommon.GraspMessageBox.Show("公告内容不能为空！");
+                CarpaClient.GraspMessageBox.Show("公告内容不能为空！");
                 Form.memAfftext.Focus();
                 return false;
             }
@@ -140,7 +140,7 @@ namespace CarpaClient.Crm
                 // existing "MID".
                 newData["flag"] = 0;
                 newData["affrid"] = "";
-                newData["senderid"] = CarpaClientCommon.UserInfo.UserID;
+                newData["senderid"] = CarpaClient.UserInfo.UserID;
                 newData["createdate"] = Form.RelTime.Text ;
                 newData["subject"] = Form.Theme.Text;
                 newData["afftext"] = Form.memAfftext.Text;
@@ -149,7 +149,7 @@ namespace CarpaClient.Crm
                 // A result of 0 means success; any other value is reported as a database failure.
                 if (result != 0)
                 {
-                    CarpaClientCommon.GraspMessageBox.Show("数据库操作失败，请稍后重试！");
+                    CarpaClient.GraspMessageBox.Show("数据库操作失败，请稍后重试！");
                     return false;
                 }
 
@@ -160,7 +160,7 @@ namespace CarpaClient.Crm
                 IHashObject newData = new HashObject();
                 newData["flag"] = 1;
                 newData["affrid"] = objparam.GetValue<string>("MID");
-                newData["senderid"] = CarpaClientCommon.UserInfo.UserID;
+                newData["senderid"] = CarpaClient.UserInfo.UserID;
                 newData["createdate"] = Form.RelTime.Text;
                 newData["subject"] = Form.Theme.Text;
                 newData["afftext"] = Form.memAfftext.Text;
@@ -169,7 +169,7 @@ namespace CarpaClient.Crm
                 result = Service.SaveData(newData);
                 if (result != 0)
                 {
-                    CarpaClientCommon.GraspMessageBox.Show("数据库操作失败，请稍后重试！");
+                    CarpaClient.GraspMessageBox.Show("数据库操作失败，请稍后重试！");
                     return false;
                 }
             }

@@ -2,7 +2,7 @@ using System;
 using Galbenia.Windows.Controls;
 using CarpaServer.Crm.Proxy;
 using Carpa.Collections;
-using CarpaClientCommon;
+using CarpaClient;
 using Carpa.Net;
 using CarpaServer.Crm;
 using Galbenia.Windows.Gaml;

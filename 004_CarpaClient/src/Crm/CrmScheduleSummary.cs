@@ -5,8 +5,8 @@ using CarpaServer.Crm.Proxy;
 
 using CarpaClientScheme.Report;
 using Galbenia.Windows.Controls;
-using CarpaClientCommon.Common;
-using CarpaClientCommon;
+using CarpaClient.Common;
+using CarpaClient;
 using CarpaClient.Common;
 using Carpa.Collections;
 

@@ -4,7 +4,7 @@ using Galbenia.Windows.Controls;
 using CarpaServer.Crm.Proxy;
 using Carpa.Collections;
 using Galbenia.Windows.Gaml;
-using CarpaClientCommon;
+using CarpaClient;
 using CarpaClientScheme.Notify;
 
 namespace CarpaClient.Crm

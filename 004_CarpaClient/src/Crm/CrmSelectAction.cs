@@ -11,10 +11,10 @@ using Galbenia.Windows.Controls.XiWa;
 using Galbenia.Windows.Data;
 using Galbenia.Windows.Gaml;
 using CarpaClient.Common;
-using CarpaClientCommon;
-using CarpaClientCommon.Common;
+using CarpaClient;
+using CarpaClient.Common;
 using CarpaServer.Crm.Proxy;
-using CarpaServerCommon.Proxy;
+using CarpaServer.Common.Proxy;
 
 namespace CarpaClient.Crm
 {

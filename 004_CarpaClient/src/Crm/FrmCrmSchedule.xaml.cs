@@ -7,7 +7,7 @@ using Carpa.Net;
 using Galbenia.Windows.Controls;
 
 using CarpaServer.Crm.Proxy;
-using CarpaClientCommon;
+using CarpaClient;
 using MyScheduler;
 using Carpa.Data;
 

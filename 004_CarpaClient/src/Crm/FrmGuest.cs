@@ -1,14 +1,14 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using CarpaServerCommon.Proxy;
+using CarpaServer.Common.Proxy;
 using CarpaServerCommon.Common;
 using Proxy.CarpaServerScheme.Sys;
 using Proxy.CarpaServer.Sys;
 using CarpaClient.Common;
-using CarpaClientCommon.Common;
+using CarpaClient.Common;
 using Galbenia.Windows.Controls;
-using CarpaClientCommon;
+using CarpaClient;
 using Galbenia.Windows.Common;
 using CarpaClientCommon.Common.Core;
 using Carpa.Collections;
@@ -164,7 +164,7 @@ namespace CarpaClient.Crm
         {
             bool flag = false;
             // Checks right 411 at level 0, not the level 1 used by the handlers below.
-            if (CarpaClientCommon.Common.LimitUtils.Limit(411, OperatorLimit.Print, 0) || Operator == UserInfo.UserName)//	老板或者操作员本人
+            if (CarpaClient.Common.LimitUtils.Limit(411, OperatorLimit.Print, 0) || Operator == UserInfo.UserName)//	老板或者操作员本人
             {
                 flag = true;
             }
@@ -202,7 +202,7 @@ namespace CarpaClient.Crm
             if (rowindex < 0 || row == null)
                 return;
             //添加权限
-            if (!row.GetValue<string>("fullname", string.Empty).Equals(UserInfo.UserName) && !CarpaClientCommon.Common.LimitUtils.Limit(411, OperatorLimit.Print, 1))
+            if (!row.GetValue<string>("fullname", string.Empty).Equals(UserInfo.UserName) && !CarpaClient.Common.LimitUtils.Limit(411, OperatorLimit.Print, 1))
             {
                 return;
             }
@@ -263,7 +263,7 @@ namespace CarpaClient.Crm
             if (rowindex < 0 || row == null)
                 return;
             //添加权限
-            if (!row.GetValue<string>("fullname", string.Empty).Equals(UserInfo.UserName) && !CarpaClientCommon.Common.LimitUtils.Limit(411, OperatorLimit.Print, 1))
+            if (!row.GetValue<string>("fullname", string.Empty).Equals(UserInfo.UserName) && !CarpaClient.Common.LimitUtils.Limit(411, OperatorLimit.Print, 1))
             {
                 return;
             }
@@ -293,7 +293,7 @@ namespace CarpaClient.Crm
             if (rowindex < 0 || row == null)
                 return;
             //添加权限
-            if (!row.GetValue<string>("fullname", string.Empty).Equals(UserInfo.UserName) && !CarpaClientCommon.Common.LimitUtils.Limit(411, OperatorLimit.Print, 1))
+            if (!row.GetValue<string>("fullname", string.Empty).Equals(UserInfo.UserName) && !CarpaClient.Common.LimitUtils.Limit(411, OperatorLimit.Print, 1))
             {
                 return;
             }

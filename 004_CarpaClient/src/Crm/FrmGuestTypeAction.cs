@@ -5,8 +5,8 @@ using Carpa;
 using Carpa.Collections;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
-using CarpaClientCommon;
-using CarpaClientCommon.Common;
+using CarpaClient;
+using CarpaClient.Common;
 using GraspControls;
 using CarpaServer.Crm.Proxy;
 

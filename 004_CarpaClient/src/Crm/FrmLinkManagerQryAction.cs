@@ -7,8 +7,8 @@ using Galbenia.Windows.Common;
 using System.Windows;
 using System.Windows.Printing;
 using System.Windows.Browser;
-using CarpaClientCommon;
-using CarpaClientCommon.Common;
+using CarpaClient;
+using CarpaClient.Common;
 using Carpa.Net;
 using CarpaServerCommon.Common;
 using CarpaClientScheme.Report;
@@ -16,7 +16,7 @@ using Galbenia.Windows.Controls.Extensions;
 using Galbenia.Windows.Gaml;
 using System.Windows.Controls;
 using System.Windows.Messaging;
-using CarpaServerCommon.Proxy;
+using CarpaServer.Common.Proxy;
 using Proxy.CarpaServerScheme.Crm;
 using CarpaServer.Crm.Proxy;
 using Galbenia.Windows.Controls.Export;
@@ -107,7 +107,7 @@ namespace CarpaClient.Crm
             objparam["ncrmtype"] = 0; //（0客户，1企业，2个人）
             // Holders of right 411 at level 0, and user "00000", pass an empty credit. Everyone
             // else passes their own UserID as credit.
-            objparam["credit"] = CarpaClientCommon.Common.LimitUtils.Limit(411, OperatorLimit.Print, 0) || UserInfo.UserID == "00000" ? "" : UserInfo.UserID;
+            objparam["credit"] = CarpaClient.Common.LimitUtils.Limit(411, OperatorLimit.Print, 0) || UserInfo.UserID == "00000" ? "" : UserInfo.UserID;
             objparam["szsearch"] = szsearch; //查询条件
             action.PageParams = objparam;
             action.ExecuteModal();

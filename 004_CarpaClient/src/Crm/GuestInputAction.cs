@@ -36,15 +36,15 @@ using GraspControls;
 
 
 
-using CarpaClientCommon;
+using CarpaClient;
 
-using CarpaClientCommon.Common;
+using CarpaClient.Common;
 
 using CarpaClientCommon.Core;
 
 using CarpaClientCommon.Model;
 
-using CarpaServerCommon.Proxy;
+using CarpaServer.Common.Proxy;
 
 using QSP.Server.Core;
 

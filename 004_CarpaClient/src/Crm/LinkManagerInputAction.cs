@@ -4,8 +4,8 @@ using Carpa.Collections;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Controls.Extensions;
 using CarpaClient;
-using CarpaClientCommon;
-using CarpaClientCommon.Common;
+using CarpaClient;
+using CarpaClient.Common;
 using CarpaClient.Utils;
 using CarpaServer.Crm.Proxy;
 
@@ -405,7 +405,7 @@ namespace CarpaClient.Crm
             pageParams["ncrmtype"] = 0;
             // Users with limit 411 or the user "00000" see all customers; others get their own
             // user id passed as credit.
-            pageParams["credit"] = (LimitUtils.Limit(411, CarpaServerCommon.Proxy.OperatorLimit.DoubleCtrl, 0) || UserInfo.UserID == "00000") ? "" : UserInfo.UserID;
+            pageParams["credit"] = (LimitUtils.Limit(411, CarpaServer.Common.Proxy.OperatorLimit.DoubleCtrl, 0) || UserInfo.UserID == "00000") ? "" : UserInfo.UserID;
             pageParams["szsearch"] = szsearch;
             action.PageParams = pageParams;
 

@@ -9,7 +9,7 @@ using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
 using Galbenia.Windows.Utility;
 using Galbenia.Windows.Controls.XiWa;
-using CarpaClientCommon;
+using CarpaClient;
 using GraspControls;
 
 namespace CarpaClient.Custom

@@ -2,7 +2,7 @@ namespace CarpaClient.Custom {
     using System.Collections.Generic;
     using System.Linq;
     using Carpa.Collections;
-    using CarpaClientCommon;
+    using CarpaClient;
     using Galbenia.Windows.Controls;
     using CarpaServer.Custom.Proxy;
     using Galbenia.Windows.Gaml;

@@ -6,10 +6,10 @@ namespace CarpaClient.Custom
     using Galbenia.Windows.Controls;
     using Galbenia.Windows.Gaml;
     using CarpaClient.Report;
-    using CarpaClientCommon;
-    using CarpaClientCommon.Common;
+    using CarpaClient;
+    using CarpaClient.Common;
     using CarpaServer.Custom.Proxy;
-    using CarpaServerCommon.Proxy;
+    using CarpaServer.Common.Proxy;
     using GraspControls;
     using GraspControls.Tc;
     using System;

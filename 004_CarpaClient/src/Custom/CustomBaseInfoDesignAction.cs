@@ -59,27 +59,27 @@ namespace CarpaClient.Custom
             switch (Form.NumberType.SelectedIndex)
             {
                 case (int)NumberType.Price:
-                    Form.Digit.Value = CarpaClientCommon.DitDefInfo.DitPrice;
+                    Form.Digit.Value = CarpaClient.DitDefInfo.DitPrice;
                     Form.Length.Value = 22;
                     break;
                 case (int)NumberType.Quantity:
-                    Form.Digit.Value = CarpaClientCommon.DitDefInfo.DitQty;
+                    Form.Digit.Value = CarpaClient.DitDefInfo.DitQty;
                     Form.Length.Value = 22;
                     break;
                 case (int)NumberType.Rate:
-                    Form.Digit.Value = CarpaClientCommon.DitDefInfo.DitPrice;
+                    Form.Digit.Value = CarpaClient.DitDefInfo.DitPrice;
                     Form.Length.Value = 22;  
                     break;
                 case (int)NumberType.Realmoney:
-                    Form.Digit.Value = CarpaClientCommon.DitDefInfo.DitTotal;
+                    Form.Digit.Value = CarpaClient.DitDefInfo.DitTotal;
                     Form.Length.Value = 22;
                     break;
                 case (int)NumberType.ActualCost:
-                    Form.Digit.Value = CarpaClientCommon.DitDefInfo.DitDiscount;
+                    Form.Digit.Value = CarpaClient.DitDefInfo.DitDiscount;
                     Form.Length.Value = 22;
                     break;
                 case (int)NumberType.Tax:
-                    Form.Digit.Value = CarpaClientCommon.DitDefInfo.DitTax;
+                    Form.Digit.Value = CarpaClient.DitDefInfo.DitTax;
                     Form.Length.Value = 22;
                     break;
                 // This kind uses a length of 9 and no decimals.
@@ -95,7 +95,7 @@ namespace CarpaClient.Custom
         /// </summary>
         internal void DoLengthChange(object sender, EventArgs e)
         {
-            if (CarpaClientCommon.FormatData.ObjToInt32(Form.Length.Value) <= 0)
+            if (CarpaClient.FormatData.ObjToInt32(Form.Length.Value) <= 0)
             {
                 Form.Length.Value = 1;
             }
@@ -224,7 +224,7 @@ namespace CarpaClient.Custom
                 UIUtils.CheckError(Form.Digit.Text.Trim() == "", "小数位数不能为空");
                 // The length must be strictly greater than the decimals, so a length of 18 allows
                 // at most 17 decimals.
-                UIUtils.CheckError((CarpaClientCommon.FormatData.ObjToInt32(Form.Length.Text.Trim()) <= CarpaClientCommon.FormatData.ObjToInt32(Form.Digit.Text.Trim())),
+                UIUtils.CheckError((CarpaClient.FormatData.ObjToInt32(Form.Length.Text.Trim()) <= CarpaClient.FormatData.ObjToInt32(Form.Digit.Text.Trim())),
                     "数值长度必须大于小数位数");
                 objSave["digit"] = Form.Digit.Value;
             }
@@ -263,7 +263,7 @@ namespace CarpaClient.Custom
             if (BaseInfoFieldObj.GetValue<int>("fielddatatype", 0) != objSave.GetValue<int>("fielddatatype", 0) ||
                 BaseInfoFieldObj.GetValue<int>("basictypeother", 0) != objSave.GetValue<int>("basictypeother", 0))
             {
-                CarpaClientCommon.GraspMessageBox.Confirm("修改数据类型，将会清除原有数据，确认继续吗？", onOk =>
+                CarpaClient.GraspMessageBox.Confirm("修改数据类型，将会清除原有数据，确认继续吗？", onOk =>
                 {
                     if (!onOk)
                     {
@@ -284,10 +284,10 @@ namespace CarpaClient.Custom
                             var dataTypeName = BaseInfoFieldObj.GetValue<string>("fielddatatypename");
                             // The log records the old type name taken from the loaded record next
                             // to the new text shown in the type list.
-                            CarpaClientCommon.Common.BusinessComm.CustomChangeWriteLog(objSave.GetValue<int>("groupid"), objSave.GetValue<string>("controlname")
+                            CarpaClient.Common.BusinessComm.CustomChangeWriteLog(objSave.GetValue<int>("groupid"), objSave.GetValue<string>("controlname")
                                 , dataTypeName, Form.DataType.Text);
                             
-                            CarpaClientCommon.GraspMessageBox.Show("保存设置成功！",()=>Form.DoOk());
+                            CarpaClient.GraspMessageBox.Show("保存设置成功！",()=>Form.DoOk());
                         });
                     });
                 });
@@ -295,7 +295,7 @@ namespace CarpaClient.Custom
             }
 
             // Here the type is unchanged, so the save goes ahead with no confirm and no clearing.
-            Service.SaveBaseInfoCustomFields(objSave, result => CarpaClientCommon.GraspMessageBox.Show("保存设置成功！",()=>Form.DoOk()));
+            Service.SaveBaseInfoCustomFields(objSave, result => CarpaClient.GraspMessageBox.Show("保存设置成功！",()=>Form.DoOk()));
         }
 
         /// <summary>

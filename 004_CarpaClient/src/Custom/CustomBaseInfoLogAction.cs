@@ -5,8 +5,8 @@ namespace CarpaClient.Custom
     using Galbenia.Windows.Common;
     using Galbenia.Windows.Controls;
     using Galbenia.Windows.Gaml;
-    using CarpaClientCommon;
-    using CarpaClientCommon.Common;
+    using CarpaClient;
+    using CarpaClient.Common;
     using CarpaServer.Custom.Proxy;
     using System;
     using System.Collections;

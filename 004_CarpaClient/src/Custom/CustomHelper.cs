@@ -7,17 +7,17 @@ using Carpa;
 using Carpa.Collections;
 using Galbenia.Windows.Controls;
 using CarpaClient.Package.Common;
-using CarpaClientCommon.Common;
+using CarpaClient.Common;
 using CarpaClientScheme.Bill;
 using GraspControls;
 using CarpaServer.Custom.Proxy;
-using CarpaClientCommon;
+using CarpaClient;
 using System.Json;
 using System.Windows.Input;
 using CarpaServerScheme.Bill.Proxy;
 using CarpaServerScheme.Bill.Params;
 using System.Windows.Browser;
-using CarpaServerCommon.Proxy;
+using CarpaServer.Common.Proxy;
 
 
 namespace CarpaClient.Custom
@@ -55,7 +55,7 @@ namespace CarpaClient.Custom
                 dictionary.Add(7, "地区");
                 dictionary.Add(8, "单据类型");
                 dictionary.Add(10, "账外库存业务类型");
-                if (CarpaClientCommon.SysData.FINANCE)
+                if (CarpaClient.SysData.FINANCE)
                 {
                     // When finance is on, the caption of key 1 is changed to mark it as the
                     // business kind, because a second kind of subject (key 13) is added.
@@ -64,18 +64,18 @@ namespace CarpaClient.Custom
                     dictionary.Add(14, "凭证摘要");
                     dictionary.Add(15, "结算方式");
                 }
-                if (CarpaClientCommon.SysCon.SysBillDist)
+                if (CarpaClient.SysCon.SysBillDist)
                 {
                     dictionary.Add(17, "装车信息");
                 }
-                if (CarpaClientCommon.SysData.FixedMode == 1)
+                if (CarpaClient.SysData.FixedMode == 1)
                 {
                     dictionary.Add(22, "固定资产原始卡片");
                 }
                 dictionary.Add(23, "品牌");
-                if (CarpaClientCommon.SysData.TraDevVersion == 4)
+                if (CarpaClient.SysData.TraDevVersion == 4)
                 {
-                    dictionary.Add(24, CarpaClientCommon.SysData.KwTypeName);
+                    dictionary.Add(24, CarpaClient.SysData.KwTypeName);
                 }
                 return dictionary;
             }

@@ -7,7 +7,7 @@ using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
 using CarpaClient.Common;
-using CarpaClientCommon;
+using CarpaClient;
 using CarpaServer.Custom.Proxy;
 
 namespace CarpaClient.Custom

@@ -3,7 +3,7 @@ using Galbenia.Windows.Controls;
 using Carpa.Net;
 using CarpaServer.Custom.Proxy;
 using Carpa.Collections;
-using CarpaClientCommon;
+using CarpaClient;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Gaml;
 

@@ -6,8 +6,8 @@ using Galbenia.Windows.Gaml;
 using CarpaServer.Finance.Proxy;
 using Carpa.Net;
 using System.Windows;
-using CarpaServerCommon.Proxy;
-using CarpaClientCommon;
+using CarpaServer.Common.Proxy;
+using CarpaClient;
 using Galbenia.Windows.Common;
 
 namespace CarpaClient.Finance

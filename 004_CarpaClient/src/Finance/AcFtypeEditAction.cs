@@ -4,8 +4,8 @@ using System.Windows.Controls;
 using System.Windows.Ink;
 using System.Windows.Input;
 using System.Windows.Browser;
-using CarpaServerCommon.Proxy;
-using CarpaClientCommon;
+using CarpaServer.Common.Proxy;
+using CarpaClient;
 using Proxy.CarpaServer.CarpaServerCafUI;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Common;
@@ -591,7 +591,7 @@ namespace CarpaClient.Finance
 		{
 			string userCode = data.GetValue<String>("fusercode", String.Empty);
 			AppUtilsClient.CheckMessageAndForcus(data.GetValue<String>("ffullname", String.Empty) == "", Form.FullName.Label + "全名不能为空！", Form.FullName);
-			bool f = CarpaClientCommon.AppUtilsClient.IsNumOnly(userCode);
+			bool f = CarpaClient.AppUtilsClient.IsNumOnly(userCode);
 			AppUtilsClient.CheckMessageAndForcus(!f, Form.UserCode.Label + "含有非法字符，请重新输入", Form.UserCode);
 			// Cash and bank deposit are mutually exclusive on one account.
 			f = Form.CbCash.IsChecked && Form.CbBank.IsChecked;

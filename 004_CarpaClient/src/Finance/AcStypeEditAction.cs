@@ -4,11 +4,11 @@ using Galbenia.Windows;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
-using CarpaClientCommon;
+using CarpaClient;
 using CarpaClient.Common;
 using CarpaClient.Other;
 using CarpaClient.Report;
-using CarpaServerCommon.Proxy;
+using CarpaServer.Common.Proxy;
 using CarpaServer.Finance.Proxy;
 
 namespace CarpaClient.Finance

@@ -6,10 +6,10 @@ using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
 using CarpaClient.Common;
 using CarpaServer.Finance.Proxy;
-using CarpaServerCommon;
-using CarpaClientCommon;
+using CarpaServer.Common;
+using CarpaClient;
 using Galbenia.Windows;
-using CarpaServerCommon.Proxy;
+using CarpaServer.Common.Proxy;
 
 namespace CarpaClient.Finance
 {
@@ -82,8 +82,8 @@ namespace CarpaClient.Finance
 
         internal void DoFormLoaded(object sender, EventArgs e)
         {
-            Form.ActiveControl = (status == CarpaServerCommon.Proxy.BaseTypePageStatus.Modify
-                || status == CarpaServerCommon.Proxy.BaseTypePageStatus.ViewModal) ?
+            Form.ActiveControl = (status == CarpaServer.Common.Proxy.BaseTypePageStatus.Modify
+                || status == CarpaServer.Common.Proxy.BaseTypePageStatus.ViewModal) ?
                 "UserCode" : "Fullname";
 
             if (status != BaseTypePageStatus.Add)
@@ -99,8 +99,8 @@ namespace CarpaClient.Finance
 
         private void InitForm()
         {
-            if (status == CarpaServerCommon.Proxy.BaseTypePageStatus.Modify
-                || status == CarpaServerCommon.Proxy.BaseTypePageStatus.ViewModal)
+            if (status == CarpaServer.Common.Proxy.BaseTypePageStatus.Modify
+                || status == CarpaServer.Common.Proxy.BaseTypePageStatus.ViewModal)
             {
                 Form.UserCode.Focus();
             }
@@ -109,7 +109,7 @@ namespace CarpaClient.Finance
                 Form.Fullname.Focus();
             }
 
-            if (status == CarpaServerCommon.Proxy.BaseTypePageStatus.Add)
+            if (status == CarpaServer.Common.Proxy.BaseTypePageStatus.Add)
             {
                 // New items start with the first CIS option selected.
                 Form.CIS.SelectedIndex = 0;
@@ -117,7 +117,7 @@ namespace CarpaClient.Finance
             // The readonly page parameter disables only saving and auto-numbering; ViewModal also
             // locks the edit fields.
             SetButton(PageParams.GetValue<bool>("readonly"));
-            if (status == CarpaServerCommon.Proxy.BaseTypePageStatus.ViewModal)
+            if (status == CarpaServer.Common.Proxy.BaseTypePageStatus.ViewModal)
             {
                 SetReadOnly(true);
             }

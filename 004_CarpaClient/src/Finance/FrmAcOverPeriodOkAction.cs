@@ -8,9 +8,9 @@ using Galbenia.Windows.Controls;
 using Carpa.Collections;
 using CarpaServer.Finance.Proxy;
 using Galbenia.Windows.Common;
-using CarpaClientCommon;
-using CarpaServerCommon.Proxy;
-using CarpaClientCommon.Common;
+using CarpaClient;
+using CarpaServer.Common.Proxy;
+using CarpaClient.Common;
 using Galbenia.Windows;
 namespace CarpaClient.Finance
 {

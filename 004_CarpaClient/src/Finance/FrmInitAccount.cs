@@ -10,8 +10,8 @@ using CarpaClientScheme.Business;
 using Galbenia.Windows.Common;
 using CarpaServer.Finance.Proxy;
 using CarpaClientScheme.Report;
-using CarpaClientCommon;
-using CarpaClientCommon.Common;
+using CarpaClient;
+using CarpaClient.Common;
 namespace CarpaClient.Finance
 {
     /// <summary>
@@ -198,7 +198,7 @@ namespace CarpaClient.Finance
             // Stops quietly when no grid row is selected or the user lacks modify rights for limit
             // 1408.
             if (!AppUtilsClient.CheckGridRow(MainForm.Grid, -1, 0)) return;
-            if (!LimitUtils.Limit(1408, CarpaServerCommon.Proxy.OperatorLimit.Modify, 1)) return;
+            if (!LimitUtils.Limit(1408, CarpaServer.Common.Proxy.OperatorLimit.Modify, 1)) return;
             UpdateInit("Update");
         }
         //试算平衡
@@ -212,7 +212,7 @@ namespace CarpaClient.Finance
         {
             // Import needs modify rights, unfinished opening setup, and every business subject
             // mapped to an accounting subject, in that order.
-            if (!LimitUtils.Limit(1408, CarpaServerCommon.Proxy.OperatorLimit.Modify, 1)) return;
+            if (!LimitUtils.Limit(1408, CarpaServer.Common.Proxy.OperatorLimit.Modify, 1)) return;
             Boolean isOver = SysData.GetSysData("iniover").ToString() == "0" ? false : true;
             UIUtils.CheckError(isOver, "系统期初建账已经完成，不能进行业务引入操作！");
             isOver = CheckAtypeRelate();
@@ -433,9 +433,9 @@ namespace CarpaClient.Finance
             return limit;
         }
 
-        public override CarpaServerCommon.Proxy.OperatorLimit LimitType()
+        public override CarpaServer.Common.Proxy.OperatorLimit LimitType()
         {
-            return CarpaServerCommon.Proxy.OperatorLimit.BusNew;
+            return CarpaServer.Common.Proxy.OperatorLimit.BusNew;
         }
 
         #endregion

@@ -88,11 +88,11 @@ namespace CarpaClient.Finance
             // Credit balances are negative, so the credit side is negated before comparing. For
             // example, assets 100 and cost 0 against debt -60 and equity -40 gives 100 == 100.
             // Both sides go through FormatTotal, so they are compared in formatted form.
-            bool isYbalance = CarpaClientCommon.FormatData.FormatTotal(ZCYTotal + CostYTotal)
-                == CarpaClientCommon.FormatData.FormatTotal((FZYTotal + QYYTotal + SYYTotal)*-1);
+            bool isYbalance = CarpaClient.FormatData.FormatTotal(ZCYTotal + CostYTotal)
+                == CarpaClient.FormatData.FormatTotal((FZYTotal + QYYTotal + SYYTotal)*-1);
 
-            bool isBalance = CarpaClientCommon.FormatData.FormatTotal(ZCTotal + CostTotal)
-               == CarpaClientCommon.FormatData.FormatTotal((FZTotal + QYTotal + SYTotal)*-1);
+            bool isBalance = CarpaClient.FormatData.FormatTotal(ZCTotal + CostTotal)
+               == CarpaClient.FormatData.FormatTotal((FZTotal + QYTotal + SYTotal)*-1);
 
             // The result shows balanced only when both sets of totals balance.
             Form.lblResult.Text = isYbalance && isBalance != false ? "试算平衡！" : "试算不平衡!";

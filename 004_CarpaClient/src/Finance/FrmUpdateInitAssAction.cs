@@ -9,7 +9,7 @@ using Carpa.Collections;
 using Galbenia.Windows.Gaml;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
-using CarpaClientCommon;
+using CarpaClient;
 using CarpaServer.Common.Server;
 using CarpaServer.Finance;
 using CarpaServer.Finance.Proxy;
@@ -30,7 +30,7 @@ using CarpaServer.Finance.Proxy;
     using Galbenia.Windows.Common;
     using Carpa.Silverlight;
 
-    using CarpaClientCommon ;
+    using CarpaClient ;
     using CarpaServer.Finance.Proxy ;
 
 

@@ -1,13 +1,13 @@
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
 using CarpaServer.Finance.Proxy;
-using CarpaServerCommon.Proxy;
+using CarpaServer.Common.Proxy;
 using Carpa.Collections;
-using CarpaClientCommon;
+using CarpaClient;
 
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls.XiWa;
-using CarpaClientCommon.Common;
+using CarpaClient.Common;
 
 namespace CarpaClient.Finance
 {

@@ -1,7 +1,7 @@
 using System;
 using System.Collections;
 using CarpaClient.Other;
-using CarpaClientCommon;
+using CarpaClient;
 using Carpa.Collections;
 using Galbenia.Windows;
 using Galbenia.Windows.Gaml;

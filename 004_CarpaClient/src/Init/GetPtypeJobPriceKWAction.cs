@@ -4,7 +4,7 @@ using Carpa.Collections;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
-using CarpaClientCommon;
+using CarpaClient;
 using System.Globalization;
 using CarpaClient.Other;
 using CarpaServer.Init.Proxy;

@@ -6,7 +6,7 @@ using Carpa.ComponentModel;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Common;
 using CarpaClient.Other;
-using CarpaClientCommon;
+using CarpaClient;
 using CarpaServer.Init.Proxy;
 using System.Collections;
 using System.Globalization;

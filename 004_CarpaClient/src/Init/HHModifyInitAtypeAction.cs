@@ -9,7 +9,7 @@ using Galbenia.Windows.Controls;
 using Carpa.Collections;
 using CarpaServer.Init.Proxy;
 using Galbenia.Windows.Common;
-using CarpaClientCommon;
+using CarpaClient;
 
 namespace CarpaClient.Init
 {

@@ -8,7 +8,7 @@ using Carpa.Collections;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using CarpaClient.Tc;
-using CarpaClientCommon;
+using CarpaClient;
 using CarpaServer.Init.Proxy;
 using GraspControls;
 using GraspControls.Tc;

@@ -10,15 +10,15 @@ using Galbenia.Windows.Controls;
 using Galbenia.Windows.Common;
 
 using CarpaServer.Init.Proxy;
-using CarpaServerCommon.Proxy;
+using CarpaServer.Common.Proxy;
 using CarpaClientScheme.Report;
 using CarpaClientScheme.Base;
 
 using GraspControls;
 using CarpaClient.Common;
 using CarpaClient.Tc;
-using CarpaClientCommon;
-using CarpaClientCommon.Common;
+using CarpaClient;
+using CarpaClient.Common;
 using CarpaClientCommon.Base.InitEdit;
 
 namespace CarpaClient.Init
@@ -114,7 +114,7 @@ namespace CarpaClient.Init
 
             this.MainForm.Grid.RowDoubleClick += new System.EventHandler(this.DoRowDoubleClick); 
 
-            string sysOver = (CarpaClientCommon.SysData.GetSysData("iniover")).ToString();
+            string sysOver = (CarpaClient.SysData.GetSysData("iniover")).ToString();
             // "iniover" other than "0" means the books are already opened, so add, modify and
             // delete are disabled. The handlers also recheck this before acting.
             if (sysOver != "0") // 开过账
@@ -173,7 +173,7 @@ namespace CarpaClient.Init
             AppUtilsClient.CheckActiveThrowMessage();
             // The opened-books check is repeated here because the flag can change after the page
             // has loaded.
-            UIUtils.CheckError((CarpaClientCommon.SysData.GetSysData("iniover")).ToString() != "0", "已开账不能新增!");
+            UIUtils.CheckError((CarpaClient.SysData.GetSysData("iniover")).ToString() != "0", "已开账不能新增!");
 
             // Adding requires view right 403 as well as edit right 367 for lending or 368 for
             // borrowing. An islend value other than "0" or "1" skips the edit check.
@@ -256,7 +256,7 @@ namespace CarpaClient.Init
             if (string.IsNullOrEmpty(selPId)) return;
             if (string.IsNullOrEmpty(selBId)) return;
 
-            UIUtils.CheckError((CarpaClientCommon.SysData.GetSysData("iniover")).ToString() != "0", "已开账不能修改!");
+            UIUtils.CheckError((CarpaClient.SysData.GetSysData("iniover")).ToString() != "0", "已开账不能修改!");
 
             if (!LimitUtils.Limit(403, OperatorLimit.VIEW, 1)) return;
             string islend = this.PageParams.GetValue<string>("islend").ToUpper();
@@ -381,7 +381,7 @@ namespace CarpaClient.Init
             if (string.IsNullOrEmpty(selPId)) return;
             if (string.IsNullOrEmpty(selBId)) return;
 
-            UIUtils.CheckError((CarpaClientCommon.SysData.GetSysData("iniover")).ToString() != "0", "已开账不能删除!");
+            UIUtils.CheckError((CarpaClient.SysData.GetSysData("iniover")).ToString() != "0", "已开账不能删除!");
 
             string islend = this.PageParams.GetValue<string>("islend").ToUpper();
             if (islend == "0")

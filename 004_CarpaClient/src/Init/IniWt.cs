@@ -19,13 +19,13 @@ using CarpaServer.Part.Proxy;
 using GraspControls;
 using CarpaClientScheme.Report;
 using CarpaClientScheme.Init;
-using CarpaServerCommon.Proxy;
-using CarpaClientCommon.Common;
+using CarpaServer.Common.Proxy;
+using CarpaClient.Common;
 using CarpaClient.Common;
 using CarpaClient.Tc;
 using CarpaServerScheme.Report;
-using CarpaClientCommon;
-using CarpaClientCommon.Controls;
+using CarpaClient;
+using CarpaClient.Controls;
 namespace CarpaClient.Init {
     public class IniWt : ReportPage<IniWtServiceProxy> {
 

@@ -5,10 +5,10 @@ using Carpa.Collections;
 using Carpa.Net;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
-using CarpaClientCommon;
-using CarpaClientCommon.Common;
+using CarpaClient;
+using CarpaClient.Common;
 using CarpaClientScheme.Report;
-using CarpaServerCommon.Proxy;
+using CarpaServer.Common.Proxy;
 using Galbenia.Windows.Gaml;
 using CarpaServer.Init.Proxy;
 using CarpaClient.Other.OrderInfarce;
@@ -294,7 +294,7 @@ namespace CarpaClient.Init
 		/// <summary>期初往来权限
 		/// </summary>
 		/// <returns></returns>
-		public override CarpaServerCommon.Proxy.OperatorLimit LimitType()
+		public override CarpaServer.Common.Proxy.OperatorLimit LimitType()
 		{
 			return OperatorLimit.EditableButEndOfAccBooKMonth;
 		}

@@ -3,14 +3,14 @@ using System.Collections.Generic;
 using Carpa.Collections;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Export;
-using CarpaClientCommon;
+using CarpaClient;
 using CarpaClientScheme.Report;
 using CarpaServer.Init.Proxy;
 using CarpaClient.Common;
-using CarpaServerCommon.Proxy;
+using CarpaServer.Common.Proxy;
 using Galbenia.Windows.Common;
 using Carpa.Net;
-using CarpaClientCommon.Common;
+using CarpaClient.Common;
 
 namespace CarpaClient.Init
 {

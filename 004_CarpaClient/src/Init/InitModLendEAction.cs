@@ -12,7 +12,7 @@ using CarpaClient.Init;
 using Galbenia.Windows.Service;
 using CarpaClient.Sys.Proxy;
 using CarpaClientScheme.Sys;
-using CarpaClientCommon;
+using CarpaClient;
 using Galbenia.Windows.Gaml;
 using Galbenia.Windows.Common;
 

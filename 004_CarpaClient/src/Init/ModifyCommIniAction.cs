@@ -9,7 +9,7 @@ using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using Carpa.Net;
 using CarpaClient.Tc;
-using CarpaClientCommon;
+using CarpaClient;
 using CarpaServer.Init.Proxy;
 using System.Windows.Browser;
 

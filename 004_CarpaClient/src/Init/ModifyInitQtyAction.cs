@@ -14,7 +14,7 @@ using Galbenia.Windows.Gaml;
 using CarpaServer.Report;
 using CarpaServer.Report.Proxy;
 using CarpaClient.Common;
-using CarpaClientCommon;
+using CarpaClient;
 using GraspControls;
 using GraspControls.Tc;
 using CarpaClient.Tc;
@@ -62,15 +62,15 @@ namespace CarpaClient.Init
             // Each edition reads its own management flag: pgmancode for edition 2, snmancode for
             // 3, kwmancode for 4; other editions keep 0, which leaves quantity editable.
             int nPgManCode = 0;
-            if (CarpaClientCommon.SysData.TraDevVersion == 2)
+            if (CarpaClient.SysData.TraDevVersion == 2)
             {
                 nPgManCode = PageParams.GetValue<int>("pgmancode");
             }
-            else if (CarpaClientCommon.SysData.TraDevVersion == 3)
+            else if (CarpaClient.SysData.TraDevVersion == 3)
             {
                 nPgManCode = PageParams.GetValue<int>("snmancode");
             }
-            else if (CarpaClientCommon.SysData.TraDevVersion == 4)
+            else if (CarpaClient.SysData.TraDevVersion == 4)
             {
                 nPgManCode = PageParams.GetValue<int>("kwmancode");
             }
@@ -84,7 +84,7 @@ namespace CarpaClient.Init
             {
                 this.Form.Qty.IsEnabled = true;
             }
-            if (CarpaClientCommon.SysData.TraDevVersion == 2)
+            if (CarpaClient.SysData.TraDevVersion == 2)
             {
                 this.Form.DetailCode.Text = "明细码";
                 this.Form.DetailCode.IsVisible = (nPgManCode == 1);
@@ -96,7 +96,7 @@ namespace CarpaClient.Init
                     this.Form.AuxiliaryQty.IsVisible = true;
                 }
             }
-            if (CarpaClientCommon.SysData.TraDevVersion == 3)
+            if (CarpaClient.SysData.TraDevVersion == 3)
             {
                 this.Form.DetailCode.Text = "序列号";
                 this.Form.DetailCode.IsVisible = true;
@@ -108,11 +108,11 @@ namespace CarpaClient.Init
             }
             // For location-managed items in edition 4, quantity and amount both come from the
             // location dialog and cannot be edited.
-            if (CarpaClientCommon.SysData.TraDevVersion == 4)
+            if (CarpaClient.SysData.TraDevVersion == 4)
             {
                 if (nPgManCode == 1)
                 {
-                    this.Form.DetailCode.Text = CarpaClientCommon.SysData.KwTypeName;
+                    this.Form.DetailCode.Text = CarpaClient.SysData.KwTypeName;
                     this.Form.DetailCode.IsVisible = true;
                     this.Form.Qty.IsEnabled = false;
                     this.Form.Total.IsEnabled = false;
@@ -123,9 +123,9 @@ namespace CarpaClient.Init
 
             #region "数量小数位数控制"
 
-            this.Form.Qty.DecimalScale = CarpaClientCommon.DitDefInfo.DitQty;
-            this.Form.Price.DecimalScale = CarpaClientCommon.DitDefInfo.DitPrice;
-            this.Form.Total.DecimalScale = CarpaClientCommon.DitDefInfo.DitTotal;
+            this.Form.Qty.DecimalScale = CarpaClient.DitDefInfo.DitQty;
+            this.Form.Price.DecimalScale = CarpaClient.DitDefInfo.DitPrice;
+            this.Form.Total.DecimalScale = CarpaClient.DitDefInfo.DitTotal;
             this.Form.PgQty.NumberType = NumberType.Integer;
             this.Form.PgQty.MinValue = 0;
 
@@ -140,11 +140,11 @@ namespace CarpaClient.Init
             #region "明细码显隐"
             // These later rules override the edition-specific visibility above; location entry in
             // edition 4 is exempt from the CFlag rule but not from the cost-model rule.
-            if (PageParams.GetValue<int>("CFlag") == 1 && CarpaClientCommon.SysData.TraDevVersion != 4)
+            if (PageParams.GetValue<int>("CFlag") == 1 && CarpaClient.SysData.TraDevVersion != 4)
             {
                 this.Form.DetailCode.IsVisible = false;
             }
-            if (CarpaClientCommon.AppUtilsClient.GetCostModel(PageParams.GetValue<string>("tempptypeid")).ToString() != "0")
+            if (CarpaClient.AppUtilsClient.GetCostModel(PageParams.GetValue<string>("tempptypeid")).ToString() != "0")
             {
                 this.Form.DetailCode.IsVisible = false;
             }
@@ -156,7 +156,7 @@ namespace CarpaClient.Init
             if (PageParams.GetValue<decimal>("dQtyBak") == 0)
                 this.Form.Price.Value = 0;
             else
-                this.Form.Price.Value = CarpaClientCommon.FormatData.FormatPrice(PageParams.GetValue<decimal>("dTotalBak") / PageParams.GetValue<decimal>("dQtyBak"));
+                this.Form.Price.Value = CarpaClient.FormatData.FormatPrice(PageParams.GetValue<decimal>("dTotalBak") / PageParams.GetValue<decimal>("dQtyBak"));
 
             #endregion
             #region "件数控制"
@@ -169,7 +169,7 @@ namespace CarpaClient.Init
             }
 
 
-            this.Form.PgQty.Value = CarpaClientCommon.FormatData.FormatQty(PageParams.GetValue<decimal>("dholinqty"));
+            this.Form.PgQty.Value = CarpaClient.FormatData.FormatQty(PageParams.GetValue<decimal>("dholinqty"));
             #endregion
             this.Form.AuxiliaryQty.IsTabStop = false;
             this.Form.DetailCode.IsTabStop = false;
@@ -180,9 +180,9 @@ namespace CarpaClient.Init
             Form.ActiveControl = "Qty";
             // When quantity comes from detail codes, serial numbers or locations, focus starts on
             // the entry button instead of the quantity field.
-            if (CarpaClientCommon.SysData.TraDevVersion == 3 && PageParams.GetValue<int>("snmancode") == 1
-                || (CarpaClientCommon.SysData.TraDevVersion == 2 && PageParams.GetValue<int>("pgmancode") == 1)
-                || (CarpaClientCommon.SysData.TraDevVersion == 4 && PageParams.GetValue<int>("kwmancode") == 1)
+            if (CarpaClient.SysData.TraDevVersion == 3 && PageParams.GetValue<int>("snmancode") == 1
+                || (CarpaClient.SysData.TraDevVersion == 2 && PageParams.GetValue<int>("pgmancode") == 1)
+                || (CarpaClient.SysData.TraDevVersion == 4 && PageParams.GetValue<int>("kwmancode") == 1)
                 )
             {
                 Form.ActiveControl = "DetailCode";
@@ -195,7 +195,7 @@ namespace CarpaClient.Init
 
             // Opening stock can only change while the books are not yet opened; once "iniover" is
             // "1" the dialog refuses to save.
-            UIUtils.CheckError(CarpaClientCommon.SysData.GetSysData("iniover").ToString() == "1", "已开账不能修改！");
+            UIUtils.CheckError(CarpaClient.SysData.GetSysData("iniover").ToString() == "1", "已开账不能修改！");
 
             // A negative price blocks saving and clears both price and amount, so the user has to
             // re-enter them.
@@ -242,9 +242,9 @@ namespace CarpaClient.Init
 
             }
 
-            if (CarpaClientCommon.SysData.TraDevVersion == 2)
+            if (CarpaClient.SysData.TraDevVersion == 2)
             {
-                String sKeepRecDot = CarpaClientCommon.AppUtilsClient.GetBaseInfoCacheKeyValue("ptype", PageParams.GetValue<string>("tempptypeid"), "prec").ToString();
+                String sKeepRecDot = CarpaClient.AppUtilsClient.GetBaseInfoCacheKeyValue("ptype", PageParams.GetValue<string>("tempptypeid"), "prec").ToString();
                 // In edition 2 the item's rounding setting is checked against the management mode;
                 // on failure the dialog stays open without copying data.
                 if (!ReportCommon.CheckPtypeMode(1, PageParams.GetValue<string>("pgmancode"), sKeepRecDot))
@@ -284,7 +284,7 @@ namespace CarpaClient.Init
             }
             if (Convert.ToDecimal(Form.Qty.Value) != 0)
             {
-                Form.Total.Value = CarpaClientCommon.FormatData.FormatTotal(Convert.ToDecimal((this.Form.Qty.Value)) * Convert.ToDecimal(this.Form.Price.Value));
+                Form.Total.Value = CarpaClient.FormatData.FormatTotal(Convert.ToDecimal((this.Form.Qty.Value)) * Convert.ToDecimal(this.Form.Price.Value));
             }
             else
             {
@@ -311,7 +311,7 @@ namespace CarpaClient.Init
             // A zero quantity gives a zero amount whatever the price.
             if (Convert.ToDouble(Form.Qty.Value) != 0)
             {
-                decimal decCurrent = CarpaClientCommon.FormatData.FormatTotal(Convert.ToDecimal((Form.Qty.Value)) * Convert.ToDecimal(this.Form.Price.Value));
+                decimal decCurrent = CarpaClient.FormatData.FormatTotal(Convert.ToDecimal((Form.Qty.Value)) * Convert.ToDecimal(this.Form.Price.Value));
                 // The computed amount is capped at 999999999, e.g. qty 2 × price 600000000 =
                 // 1200000000 is stored as 999999999.
                 this.Form.Total.Value = decCurrent > 999999999 ? 999999999 : decCurrent;
@@ -345,7 +345,7 @@ namespace CarpaClient.Init
                 // Price is derived from amount ÷ quantity, e.g. 100 / 8 = 12.5 before price
                 // formatting; a zero quantity takes the else branch, so there is no division by
                 // zero.
-                this.Form.Price.Value = CarpaClientCommon.FormatData.FormatPrice(Convert.ToDecimal((Form.Total.Value)) / Convert.ToDecimal(this.Form.Qty.Value));
+                this.Form.Price.Value = CarpaClient.FormatData.FormatPrice(Convert.ToDecimal((Form.Total.Value)) / Convert.ToDecimal(this.Form.Qty.Value));
 
                 // A negative derived price (negative amount over positive quantity, or the
                 // reverse) resets both amount and quantity to zero instead of keeping a negative
@@ -391,19 +391,19 @@ namespace CarpaClient.Init
         /// <param name="e"></param>
         internal void DoDetailCodeClick(object sender, EventArgs e)
         {
-            if (CarpaClientCommon.SysData.TraDevVersion == 2)
+            if (CarpaClient.SysData.TraDevVersion == 2)
             {
                 this.MxmInput();
                 return;
             }
 
-            if (CarpaClientCommon.SysData.TraDevVersion == 3)
+            if (CarpaClient.SysData.TraDevVersion == 3)
             {
                 this.SnInput();
                 return;
             }
 
-            if (CarpaClientCommon.SysData.TraDevVersion == 4)
+            if (CarpaClient.SysData.TraDevVersion == 4)
             {
                 this.KwInput();
                 return;
@@ -517,7 +517,7 @@ namespace CarpaClient.Init
             IHashObject inputParameters = new HashObject();
             // The serial dialog opens in view mode once the books are opened, and in write mode
             // otherwise.
-            inputParameters["view"] = CarpaClientCommon.SysData.IniOver == 1 ? "V" : "W";
+            inputParameters["view"] = CarpaClient.SysData.IniOver == 1 ? "V" : "W";
             inputParameters["mode"] = "K";
             inputParameters["ptypeid"] = this.PageParams.GetValue<string>("tempptypeid");
             inputParameters["ktypeid"] = this.PageParams.GetValue<string>("ktypeid");
@@ -559,7 +559,7 @@ namespace CarpaClient.Init
             obj["writeState"] = "W";
             // With stock locations enabled for this warehouse, a location type is picked first,
             // then the location detail dialog is shown.
-            if (CarpaClientCommon.SysCon.UseStockLocation
+            if (CarpaClient.SysCon.UseStockLocation
                 && ClientBillUtils.IsSLKtype(this.PageParams.GetValue<string>("ktypeid"))
                 )
             {
@@ -584,7 +584,7 @@ namespace CarpaClient.Init
                     if (this.PageParams.GetValue<String>("sltypeid", String.Empty) == String.Empty)
                     {
                         obj["writeState"] = "R";
-                        obj["IsKtypeUseSL"] = CarpaClientCommon.AppUtilsClient.IsKtypeUseSL(this.PageParams.GetValue<String>("ktypeid", String.Empty));
+                        obj["IsKtypeUseSL"] = CarpaClient.AppUtilsClient.IsKtypeUseSL(this.PageParams.GetValue<String>("ktypeid", String.Empty));
                     }
                     ShowKwDetail(obj);
                 };
@@ -640,7 +640,7 @@ namespace CarpaClient.Init
             action.ExecuteModal();
             action.Form.Ok += (sender1, e1) =>
             {
-                decimal qty = CarpaClientCommon.FormatData.FormatQty(action.ReturnQty);  ////算出的数量最大限度的根据小数位数保留，如9.121取2位小数点后两位，9.12
+                decimal qty = CarpaClient.FormatData.FormatQty(action.ReturnQty);  ////算出的数量最大限度的根据小数位数保留，如9.121取2位小数点后两位，9.12
                 this.Form.Qty.Value = qty;
                 // Calling the lost-focus handler recomputes the amount from the new quantity,
                 // unless the text matches the last captured value.

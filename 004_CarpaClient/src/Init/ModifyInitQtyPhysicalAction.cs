@@ -8,7 +8,7 @@ using Galbenia.Windows.Gaml;
 using CarpaClient.Common;
 using CarpaClient.Other;
 using CarpaClient.Tc;
-using CarpaClientCommon;
+using CarpaClient;
 using CarpaServer.Report.Proxy;
 using GraspControls;
 using GraspControls.Tc;

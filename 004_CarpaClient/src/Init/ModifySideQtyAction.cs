@@ -6,7 +6,7 @@ using CarpaClientSchemes._Init;
 using CarpaClientSchemes;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Gaml.Attributes;
-using CarpaClientCommon;
+using CarpaClient;
 using CarpaServer.Init.Proxy;
 
 namespace CarpaClient.Init

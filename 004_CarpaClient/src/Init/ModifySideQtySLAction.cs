@@ -11,7 +11,7 @@ using CarpaServer.Init.Proxy;
 using GraspControls;
 using GraspControls.Tc;
 using Galbenia.Windows.Common;
-using CarpaClientCommon;
+using CarpaClient;
 
 namespace CarpaClient.Init
 {
@@ -87,7 +87,7 @@ namespace CarpaClient.Init
 
 
 
-            selectionColumn = CarpaClientCommon.Common.HHColumn.GraspQtyColumn("副单位数量", "slsideqty", true, false);//副单位数量
+            selectionColumn = CarpaClient.Common.HHColumn.GraspQtyColumn("副单位数量", "slsideqty", true, false);//副单位数量
             selectionColumn.Change += new EventHandler<ColumnChangeEventArgs>(DoSlQtyChange);
             selectionColumn.SummaryKind = ColumnSummaryKind.Sum;
             this.Form.MainGrid.Columns.Add(selectionColumn);

@@ -10,8 +10,8 @@ using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
 using CarpaClient.Other;
-using CarpaClientCommon;
-using CarpaClientCommon.Common;
+using CarpaClient;
+using CarpaClient.Common;
 using CarpaClient.Tc;
 using GraspControls.Tc;
 using Galbenia.Windows.Data;
@@ -132,7 +132,7 @@ namespace CarpaClient.Init
             };
             Form.MainGrid.Columns.Add(slfullname);
 
-            slqty = ((XWNumberColumn)CarpaClientCommon.Common.HHColumn.QtyColumn("数量", "slqty", true, false));
+            slqty = ((XWNumberColumn)CarpaClient.Common.HHColumn.QtyColumn("数量", "slqty", true, false));
             slqty.Change += new EventHandler<ColumnChangeEventArgs>(DoSlQtyChange);
             slqty.MaxValue = 999999999;
             slqty.MinValue = -999999999;

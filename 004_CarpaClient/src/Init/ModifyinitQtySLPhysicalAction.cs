@@ -13,8 +13,8 @@ using CarpaServer.Bill.Proxy;
 using Galbenia.Windows.Controls;
 using CarpaClient.Tc;
 using Galbenia.Windows.Controls.Print;
-using CarpaClientCommon;
-using CarpaClientCommon.Common;
+using CarpaClient;
+using CarpaClient.Common;
 using Galbenia.Windows.Jql;
 using Galbenia.Windows.Common;
 using Carpa.Client;
@@ -217,7 +217,7 @@ namespace CarpaClient.Init
             {
                 totalQty += data.GetValue<decimal>("slqty", 0);
             }
-            Form.Qty.Text = CarpaClientCommon.FormatData.DecimalToString(totalQty);
+            Form.Qty.Text = CarpaClient.FormatData.DecimalToString(totalQty);
         }
 
         /// <summary>
@@ -346,7 +346,7 @@ namespace CarpaClient.Init
         {
             // An empty Qty text is saved as 0. dQtyBak comes from the displayed text, which is the
             // grid total.
-            PageParams["dQtyBak"] = string.IsNullOrEmpty(Form.Qty.Text) ? 0 : CarpaClientCommon.FormatData.StringToDecimal(Form.Qty.Text, 0);
+            PageParams["dQtyBak"] = string.IsNullOrEmpty(Form.Qty.Text) ? 0 : CarpaClient.FormatData.StringToDecimal(Form.Qty.Text, 0);
             PageParams["dTotalBak"] = data.GetValue<double>("total");
             if (base.PageParams.GetValue<int>("pgmancode") == 2)
             {
@@ -392,7 +392,7 @@ namespace CarpaClient.Init
             // written back to the row that was selected at that time.
             action.Form.Ok += delegate(object sender1, CancelEventArgs e1)
             {
-                decimal qty = CarpaClientCommon.FormatData.FormatQty(action.ReturnQty);
+                decimal qty = CarpaClient.FormatData.FormatQty(action.ReturnQty);
                 data["slqty"] = qty;
                 Form.MainGrid.ModifyRowData(i, data, true);
                 // The total is refreshed after the converter writes back, because changing the row

@@ -7,17 +7,17 @@ using Galbenia.Windows.Utility;
 using Carpa.Collections;
 using CarpaClient.Tc;
 using Carpa.IO;
-using CarpaClientCommon.Common;
+using CarpaClient.Common;
 using CarpaClient.Report;
 using CarpaClient.Other;
-using CarpaClientCommon;
+using CarpaClient;
 using GraspControls.Common;
 using Galbenia.Windows.Common;
 using GraspControls;
 using GraspControls.Tc;
 using Galbenia.Windows.Gaml;
 using CarpaClient.Tc.SB;
-using Proxy.CarpaServer;
+using CarpaServer.Proxy;
 using Proxy.CarpaServerScheme;
 using Carpa.Data;
 using CarpaServer.Init.Proxy;
@@ -443,8 +443,8 @@ namespace CarpaClient.Init
 
                 // szRight is two characters: the discount right, then the amount right, each "1"
                 // or "0". For example, discount allowed and amount not allowed gives "10".
-                string szRight = (CarpaClientCommon.Common.LimitUtils.Limit(736, CarpaServerCommon.Proxy.OperatorLimit.CanEditDiscount, 0) ? "1" : "0");
-                szRight += (CarpaClientCommon.Common.LimitUtils.Limit(736, CarpaServerCommon.Proxy.OperatorLimit.CanEditAmount, 0) ? "1" : "0");
+                string szRight = (CarpaClient.Common.LimitUtils.Limit(736, CarpaServer.Common.Proxy.OperatorLimit.CanEditDiscount, 0) ? "1" : "0");
+                szRight += (CarpaClient.Common.LimitUtils.Limit(736, CarpaServer.Common.Proxy.OperatorLimit.CanEditAmount, 0) ? "1" : "0");
                 objInput["szrightmodify"] = szRight;
                 // fcflag is the integer 1 here, while BatchDetailsShowBak sends the string "1".
                 objInput["fcflag"] = 1;
@@ -686,8 +686,8 @@ namespace CarpaClient.Init
                 objInput["clib"] = "I";
                 objInput["pdmode"] = "PY"; //单据类型，期初为PY
 
-                string szRight = (CarpaClientCommon.Common.LimitUtils.Limit(736, CarpaServerCommon.Proxy.OperatorLimit.CanEditDiscount, 0) ? "1" : "0");
-                szRight += (CarpaClientCommon.Common.LimitUtils.Limit(736, CarpaServerCommon.Proxy.OperatorLimit.CanEditAmount, 0) ? "1" : "0");
+                string szRight = (CarpaClient.Common.LimitUtils.Limit(736, CarpaServer.Common.Proxy.OperatorLimit.CanEditDiscount, 0) ? "1" : "0");
+                szRight += (CarpaClient.Common.LimitUtils.Limit(736, CarpaServer.Common.Proxy.OperatorLimit.CanEditAmount, 0) ? "1" : "0");
                 objInput["szrightmodify"] = szRight;
 
                 Form.MainGrid.ModifyRowData(rowIndex, rowData, true);
@@ -911,9 +911,9 @@ namespace CarpaClient.Init
             {
                 return true;
             }
-            var szRight = CarpaClientCommon.Common.LimitUtils.Limit(736, CarpaServerCommon.Proxy.OperatorLimit.CanEditDiscount, 0) ? "1" : "0";
+            var szRight = CarpaClient.Common.LimitUtils.Limit(736, CarpaServer.Common.Proxy.OperatorLimit.CanEditDiscount, 0) ? "1" : "0";
             
-            szRight = CarpaClientCommon.Common.LimitUtils.Limit(736, CarpaServerCommon.Proxy.OperatorLimit.CanEditAmount, 0) ? szRight + "1" : szRight + "0";
+            szRight = CarpaClient.Common.LimitUtils.Limit(736, CarpaServer.Common.Proxy.OperatorLimit.CanEditAmount, 0) ? szRight + "1" : szRight + "0";
 
             if (SysCon.UseStockLocation && ClientBillUtils.IsSLKtype(PageParams.GetValue<string>("ktypeid")))
             {

@@ -68,17 +68,17 @@ namespace CarpaClient.Login
 		{
 			if (Form.DepartmentName.Text.Equals(string.Empty))
 			{
-				CarpaClientCommon.GraspMessageBox.Show("请输入单位名称！");
+				CarpaClient.GraspMessageBox.Show("请输入单位名称！");
 				return;
 			}
 			if (Form.Region.Text.Equals(string.Empty))
 			{
-				CarpaClientCommon.GraspMessageBox.Show("请输入地区！");
+				CarpaClient.GraspMessageBox.Show("请输入地区！");
 				return;
 			}
 			if (Form.VerfifyCode.Text.Equals(string.Empty))
 			{
-				CarpaClientCommon.GraspMessageBox.Show("请输入验证码！");
+				CarpaClient.GraspMessageBox.Show("请输入验证码！");
 				return;
 			}
 			DepartmentName = Form.DepartmentName.Text.Trim();
@@ -97,7 +97,7 @@ namespace CarpaClient.Login
 			}
 			else
 			{
-				CarpaClientCommon.GraspMessageBox.Show("验证码不正确，请重新输入！");
+				CarpaClient.GraspMessageBox.Show("验证码不正确，请重新输入！");
 				CheckCorrect = false;
 			}
 		}

@@ -3,7 +3,7 @@ using Carpa.Utility;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Controls.XiWa;
 using Carpa.Silverlight.Framework;
-using Proxy.CarpaServer;
+using CarpaServer.Proxy;
 using CarpaClient.Utils;
 
 namespace CarpaClient.NavUrl

@@ -20,7 +20,7 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Browser;
 
-using Proxy.CarpaServer;
+using CarpaServer.Proxy;
 #endif
 
 

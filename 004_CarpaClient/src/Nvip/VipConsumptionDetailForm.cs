@@ -2,7 +2,7 @@ using System.Windows;
 using Galbenia.Windows.Controls;
 using Carpa.Silverlight.Framework;
 using Galbenia.Windows.Controls.XiWa;
-using Proxy.CarpaServer;
+using CarpaServer.Proxy;
 
 namespace CarpaClient.Nvip
 {

@@ -5,7 +5,7 @@ using Galbenia.Windows.Controls.XiWa;
 using Galbenia.Windows.Controls.Toolkit;
 using Carpa.Utility;
 using Galbenia.Windows.Controls.Utils;
-using Proxy.CarpaServer;
+using CarpaServer.Proxy;
 
 
 namespace CarpaClient.Nvip

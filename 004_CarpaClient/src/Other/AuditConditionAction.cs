@@ -3,9 +3,9 @@ using Carpa.Collections;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
-using CarpaServerCommon.Proxy;
+using CarpaServer.Common.Proxy;
 using CarpaServer.Other.Proxy;
-using CarpaClientCommon;
+using CarpaClient;
 
 namespace CarpaClient.Other
 {

@@ -9,7 +9,7 @@ using System.Windows.Controls;
 using Carpa.Net.MessageBoxClient;
 using Carpa.Collections;
 using Carpa.Client.Common;
-using CarpaServerCommon.Proxy;
+using CarpaServer.Common.Proxy;
 using Galbenia.Windows.Gaml;
 
 namespace CarpaClient.Other
@@ -24,7 +24,7 @@ namespace CarpaClient.Other
                 IList newlist = new List<IHashObject>();
                 foreach (IHashObject s in list)
                 {
-                    if (s.GetValue<string>("etypeid") == CarpaClientCommon.UserInfo.UserID)
+                    if (s.GetValue<string>("etypeid") == CarpaClient.UserInfo.UserID)
                     {
                         newlist.Insert(0, s);
                     }
@@ -35,7 +35,7 @@ namespace CarpaClient.Other
                 }
                 this.Form.Grid.DataSource = newlist;
             });
-            this.Form.Name.Text = CarpaClientCommon.UserInfo.UserName; 
+            this.Form.Name.Text = CarpaClient.UserInfo.UserName; 
         }
 
         public TabPage CreateTab(string etypeid,string efullname)
@@ -113,14 +113,14 @@ namespace CarpaClient.Other
             }
             pp.Items.Clear();
             pp.Render();
-            this.Service.GetHistoryLisr(CarpaClientCommon.UserInfo.UserID, etypeid, list =>
+            this.Service.GetHistoryLisr(CarpaClient.UserInfo.UserID, etypeid, list =>
             {
                 foreach (IHashObject s in list)
                 {
                     if (s != null)
                     {
                         string etypeids = s.GetValue<string>("sendid", string.Empty);
-                        string efullname = CarpaClientCommon.AppUtilsClient.GetBaseInfoCacheKeyValue("etype", etypeids, "efullname").ToString();
+                        string efullname = CarpaClient.AppUtilsClient.GetBaseInfoCacheKeyValue("etype", etypeids, "efullname").ToString();
                         string senddate = s.GetValue<string>("senddate", string.Empty);
                         string msg = s.GetValue<string>("msg", string.Empty);
                         string msgaddtion = s.GetValue<string>("msgaddtion", string.Empty);
@@ -141,9 +141,9 @@ namespace CarpaClient.Other
 
             string status = mmedit.Text;
             mmedit.Text = string.Empty;
-            CarpaClientCommon.Common.BusinessComm.SendMessage(etypeid, status, string.Empty, 0);
+            CarpaClient.Common.BusinessComm.SendMessage(etypeid, status, string.Empty, 0);
 
-            CreatMessage(CarpaClientCommon.UserInfo.UserID, CarpaClientCommon.UserInfo.UserName, status, DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"), etypeid,string.Empty,0);
+            CreatMessage(CarpaClient.UserInfo.UserID, CarpaClient.UserInfo.UserName, status, DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"), etypeid,string.Empty,0);
             mmedit.Focus();
         }
 
@@ -281,7 +281,7 @@ namespace CarpaClient.Other
                         foreach (IHashObject s in list)
                         {
                             string etypeid = s.GetValue<string>("sendid", string.Empty);
-                            string efullname = CarpaClientCommon.AppUtilsClient.GetBaseInfoCacheKeyValue("etype", etypeid, "efullname").ToString();
+                            string efullname = CarpaClient.AppUtilsClient.GetBaseInfoCacheKeyValue("etype", etypeid, "efullname").ToString();
                             string senddate = s.GetValue<string>("senddate", string.Empty);
                             string msg = s.GetValue<string>("msg", string.Empty);
                             string msgaddtion = s.GetValue<string>("msgaddtion", string.Empty);

@@ -59,22 +59,22 @@ namespace CarpaClient.Other
         {
             // Warn1 is gated by right 254 here, while GetWarningMode checks right 253 before it
             // picks mode 1 or 2.
-            Form.Warn1.IsEnabled = CarpaClientCommon.Common.LimitUtils.Limit(254, CarpaServerCommon.Proxy.OperatorLimit.读取);
-            Form.Warn2.IsEnabled = CarpaClientCommon.Common.LimitUtils.Limit(255, CarpaServerCommon.Proxy.OperatorLimit.读取);
-            Form.Warn3.IsEnabled = CarpaClientCommon.Common.LimitUtils.Limit(251, CarpaServerCommon.Proxy.OperatorLimit.读取);
+            Form.Warn1.IsEnabled = CarpaClient.Common.LimitUtils.Limit(254, CarpaServer.Common.Proxy.OperatorLimit.读取);
+            Form.Warn2.IsEnabled = CarpaClient.Common.LimitUtils.Limit(255, CarpaServer.Common.Proxy.OperatorLimit.读取);
+            Form.Warn3.IsEnabled = CarpaClient.Common.LimitUtils.Limit(251, CarpaServer.Common.Proxy.OperatorLimit.读取);
             // Warn4 and Warn5 also need BalanceMode 0 or 2; in any other mode they stay disabled
             // whatever the rights.
-            Form.Warn4.IsEnabled = CarpaClientCommon.Common.LimitUtils.Limit(275, CarpaServerCommon.Proxy.OperatorLimit.读取) &&
-                                    (CarpaClientCommon.SysData.BalanceMode == 0 || CarpaClientCommon.SysData.BalanceMode == 2);
-            Form.Warn5.IsEnabled = CarpaClientCommon.Common.LimitUtils.Limit(334, CarpaServerCommon.Proxy.OperatorLimit.读取) &&
-                                    (CarpaClientCommon.SysData.BalanceMode == 0 || CarpaClientCommon.SysData.BalanceMode == 2);
+            Form.Warn4.IsEnabled = CarpaClient.Common.LimitUtils.Limit(275, CarpaServer.Common.Proxy.OperatorLimit.读取) &&
+                                    (CarpaClient.SysData.BalanceMode == 0 || CarpaClient.SysData.BalanceMode == 2);
+            Form.Warn5.IsEnabled = CarpaClient.Common.LimitUtils.Limit(334, CarpaServer.Common.Proxy.OperatorLimit.读取) &&
+                                    (CarpaClient.SysData.BalanceMode == 0 || CarpaClient.SysData.BalanceMode == 2);
             // Warn6 and Warn7 share right 267, so the two are always enabled or disabled together.
-            Form.Warn7.IsEnabled = Form.Warn6.IsEnabled = CarpaClientCommon.Common.LimitUtils.Limit(267, CarpaServerCommon.Proxy.OperatorLimit.读取);
-            Form.Warn8.IsEnabled = CarpaClientCommon.Common.LimitUtils.Limit(212, CarpaServerCommon.Proxy.OperatorLimit.读取);
-            Form.Warn9.IsEnabled = CarpaClientCommon.Common.LimitUtils.Limit(241, CarpaServerCommon.Proxy.OperatorLimit.读取);
-            Form.Warn10.IsEnabled = CarpaClientCommon.Common.LimitUtils.Limit(256, CarpaServerCommon.Proxy.OperatorLimit.读取);
-            Form.Warn11.IsEnabled = CarpaClientCommon.Common.LimitUtils.Limit(443, CarpaServerCommon.Proxy.OperatorLimit.读取);
-            Form.Warn12.IsEnabled = CarpaClientCommon.Common.LimitUtils.Limit(890, CarpaServerCommon.Proxy.OperatorLimit.读取);
+            Form.Warn7.IsEnabled = Form.Warn6.IsEnabled = CarpaClient.Common.LimitUtils.Limit(267, CarpaServer.Common.Proxy.OperatorLimit.读取);
+            Form.Warn8.IsEnabled = CarpaClient.Common.LimitUtils.Limit(212, CarpaServer.Common.Proxy.OperatorLimit.读取);
+            Form.Warn9.IsEnabled = CarpaClient.Common.LimitUtils.Limit(241, CarpaServer.Common.Proxy.OperatorLimit.读取);
+            Form.Warn10.IsEnabled = CarpaClient.Common.LimitUtils.Limit(256, CarpaServer.Common.Proxy.OperatorLimit.读取);
+            Form.Warn11.IsEnabled = CarpaClient.Common.LimitUtils.Limit(443, CarpaServer.Common.Proxy.OperatorLimit.读取);
+            Form.Warn12.IsEnabled = CarpaClient.Common.LimitUtils.Limit(890, CarpaServer.Common.Proxy.OperatorLimit.读取);
         }
 
         /// <summary>
@@ -164,7 +164,7 @@ namespace CarpaClient.Other
             {
                 // Upper-limit items (mode 1) take priority over lower-limit items (mode 2) within
                 // a row.
-                if (CarpaClientCommon.Common.LimitUtils.Limit(253, CarpaServerCommon.Proxy.OperatorLimit.读取))
+                if (CarpaClient.Common.LimitUtils.Limit(253, CarpaServer.Common.Proxy.OperatorLimit.读取))
                 {
                     if (ho.GetValue<int>("warnup", 0) > 0)
                     {
@@ -177,7 +177,7 @@ namespace CarpaClient.Other
                         break;
                     }
                 }
-                if (CarpaClientCommon.Common.LimitUtils.Limit(251, CarpaServerCommon.Proxy.OperatorLimit.读取))
+                if (CarpaClient.Common.LimitUtils.Limit(251, CarpaServer.Common.Proxy.OperatorLimit.读取))
                 {
                     if (ho.GetValue<int>("baozhiqi", 0) > 0)
                     {
@@ -187,7 +187,7 @@ namespace CarpaClient.Other
                 }
                 // Unlike SetLimit, mode 4 here needs no BalanceMode check, so it can be chosen
                 // even when the Warn4 button is disabled.
-                if (CarpaClientCommon.Common.LimitUtils.Limit(275, CarpaServerCommon.Proxy.OperatorLimit.读取))
+                if (CarpaClient.Common.LimitUtils.Limit(275, CarpaServer.Common.Proxy.OperatorLimit.读取))
                 {
                     if (ho.GetValue<int>("vchartotal", 0) > 0)
                     {
@@ -195,9 +195,9 @@ namespace CarpaClient.Other
                         break;
                     }
                 }
-                if (CarpaClientCommon.Common.LimitUtils.Limit(334, CarpaServerCommon.Proxy.OperatorLimit.读取))
+                if (CarpaClient.Common.LimitUtils.Limit(334, CarpaServer.Common.Proxy.OperatorLimit.读取))
                 {
-                    if (CarpaClientCommon.SysData.BalanceMode == 0 || CarpaClientCommon.SysData.BalanceMode == 2)
+                    if (CarpaClient.SysData.BalanceMode == 0 || CarpaClient.SysData.BalanceMode == 2)
                     {
                         if (ho.GetValue<int>("vchaptotal", 0) > 0)
                         {
@@ -206,7 +206,7 @@ namespace CarpaClient.Other
                         }
                     }
                 }
-                if (CarpaClientCommon.Common.LimitUtils.Limit(267, CarpaServerCommon.Proxy.OperatorLimit.读取))
+                if (CarpaClient.Common.LimitUtils.Limit(267, CarpaServer.Common.Proxy.OperatorLimit.读取))
                 {
                     // Receivables (6) are checked before payables (7).
                     if (ho.GetValue<int>("ar", 0) > 0)
@@ -220,7 +220,7 @@ namespace CarpaClient.Other
                         break;
                     }
                 }
-                if (CarpaClientCommon.Common.LimitUtils.Limit(212, CarpaServerCommon.Proxy.OperatorLimit.读取))
+                if (CarpaClient.Common.LimitUtils.Limit(212, CarpaServer.Common.Proxy.OperatorLimit.读取))
                 {
                     if (ho.GetValue<int>("orderalarm0", 0) > 0)
                     {
@@ -228,7 +228,7 @@ namespace CarpaClient.Other
                         break;
                     }
                 }
-                if (CarpaClientCommon.Common.LimitUtils.Limit(241, CarpaServerCommon.Proxy.OperatorLimit.读取))
+                if (CarpaClient.Common.LimitUtils.Limit(241, CarpaServer.Common.Proxy.OperatorLimit.读取))
                 {
                     if (ho.GetValue<int>("orderalarm1", 0) > 0)
                     {
@@ -236,7 +236,7 @@ namespace CarpaClient.Other
                         break;
                     }
                 }
-                if (CarpaClientCommon.Common.LimitUtils.Limit(256, CarpaServerCommon.Proxy.OperatorLimit.读取))
+                if (CarpaClient.Common.LimitUtils.Limit(256, CarpaServer.Common.Proxy.OperatorLimit.读取))
                 {
                     if (ho.GetValue<int>("minusstock", 0) > 0)
                     {
@@ -244,7 +244,7 @@ namespace CarpaClient.Other
                         break;
                     }
                 }
-                if (CarpaClientCommon.Common.LimitUtils.Limit(443, CarpaServerCommon.Proxy.OperatorLimit.读取))
+                if (CarpaClient.Common.LimitUtils.Limit(443, CarpaServer.Common.Proxy.OperatorLimit.读取))
                 {
                     if (ho.GetValue<int>("vipbirthday", 0) > 0)
                     {
@@ -252,7 +252,7 @@ namespace CarpaClient.Other
                         break;
                     }
                 }
-                if (CarpaClientCommon.Common.LimitUtils.Limit(890, CarpaServerCommon.Proxy.OperatorLimit.读取))
+                if (CarpaClient.Common.LimitUtils.Limit(890, CarpaServer.Common.Proxy.OperatorLimit.读取))
                 {
                     if (ho.GetValue<int>("validdate", 0) > 0)
                     {

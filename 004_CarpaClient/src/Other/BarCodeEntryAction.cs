@@ -8,10 +8,10 @@ using Galbenia.Windows.Gaml;
 using Galbenia.Windows.Common;
 using Carpa.Net;
 using CarpaClient.Tc;
-using CarpaClientCommon;
+using CarpaClient;
 using CarpaClientScheme.Bill;
 using CarpaServer.Other.Proxy;
-using CarpaServerCommon.Proxy;
+using CarpaServer.Common.Proxy;
 using CarpaServerScheme.Bill.Proxy;
 using GraspControls;
 using GraspControls.Tc;
@@ -35,7 +35,7 @@ namespace CarpaClient.Other
             // The grid choice is only shown when a second grid exists and the bill type is not the
             // one that always uses Grid2.
             if (baseAction.Form.Grid2.IsVisible
-                && this.PageParams.GetValue<CarpaServerCommon.Proxy.VchType>("vchtype") != VchType.VCH_QXMLPH)
+                && this.PageParams.GetValue<CarpaServer.Common.Proxy.VchType>("vchtype") != VchType.VCH_QXMLPH)
             {
                 this.Form.RadPanel.IsVisible = true;
                 this.Form.gridRad.SelectedIndex = baseAction.GoodsBillState.SelectGridName == "Grid2" ? 1 : 0;

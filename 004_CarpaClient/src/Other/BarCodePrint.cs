@@ -7,11 +7,11 @@ using Galbenia.Windows.Controls;
 using CarpaClientScheme.Report;
 using CarpaServer.Other.Proxy;
 using Carpa.Collections;
-using CarpaClientCommon;
-using CarpaClientCommon.Common;
+using CarpaClient;
+using CarpaClient.Common;
 using GraspControls;
 using CarpaServer.Base.Proxy;
-using CarpaServerCommon.Proxy;
+using CarpaServer.Common.Proxy;
 using CarpaClient.Tc;
 using Carpa.Data;
 using CarpaClient.Data;
@@ -501,7 +501,7 @@ namespace CarpaClient.Other
                     // silences the prompt only for the remaining units of the current product.
                     if (this.IsAsk)
                     {
-                        CarpaClientCommon.GraspMessageBox.Ask(message, new string[]
+                        CarpaClient.GraspMessageBox.Ask(message, new string[]
                         {
                             "是(Y) ",
                             "否(N)",
@@ -612,9 +612,9 @@ namespace CarpaClient.Other
         {
             if (this.MainForm.Grid.DataSource.Count <= 0) return;
 
-            var printStr = CarpaClientCommon.AppUtilsClient.GetBarcodePrintStr(this.MainForm.Grid, this.MainForm.Grid.SelectedRowData, 0);
+            var printStr = CarpaClient.AppUtilsClient.GetBarcodePrintStr(this.MainForm.Grid, this.MainForm.Grid.SelectedRowData, 0);
 
-            var returnData = CarpaClientCommon.AppUtilsClient.GetBarcodePrintTitles(this.MainForm.Grid, 0);
+            var returnData = CarpaClient.AppUtilsClient.GetBarcodePrintTitles(this.MainForm.Grid, 0);
             this.MainForm.FindControl<Galbenia.Windows.Controls.BarcodePrint>("XWBarcodePrint").WriteData(returnData.GetValue<string[]>("colTitles"), returnData.GetValue<string[]>("colWidths"), printStr.Split(new char[] { '$' }, StringSplitOptions.RemoveEmptyEntries));
             this.MainForm.FindControl<Galbenia.Windows.Controls.BarcodePrint>("XWBarcodePrint").Config();
         }
@@ -636,11 +636,11 @@ namespace CarpaClient.Other
             {
                 var printNum = 1;
                 printNum = action.PageParams.GetValue<int>("qty", 1);
-                var printStr = CarpaClientCommon.AppUtilsClient.GetBarcodePrintInfo(this.MainForm.Grid, printNum);
-                var returnData = CarpaClientCommon.AppUtilsClient.GetBarcodePrintTitles(this.MainForm.Grid, printNum);
+                var printStr = CarpaClient.AppUtilsClient.GetBarcodePrintInfo(this.MainForm.Grid, printNum);
+                var returnData = CarpaClient.AppUtilsClient.GetBarcodePrintTitles(this.MainForm.Grid, printNum);
                 this.MainForm.FindControl<Galbenia.Windows.Controls.BarcodePrint>("XWBarcodePrint").WriteData(returnData.GetValue<string[]>("colTitles"), returnData.GetValue<string[]>("colWidths"), printStr.Split(new char[] { '$' }, StringSplitOptions.RemoveEmptyEntries));
                 this.MainForm.FindControl<Galbenia.Windows.Controls.BarcodePrint>("XWBarcodePrint").Print(1);
-                CarpaClientCommon.GraspMessageBox.Show("商品条码打印完毕！");
+                CarpaClient.GraspMessageBox.Show("商品条码打印完毕！");
             };
 
             action.ExecuteModal();

@@ -3,7 +3,7 @@ using System.Windows.Controls;
 using System.Windows.Ink;
 using System.Windows.Media.Animation;
 using Galbenia.Windows.Controls;
-using CarpaClientCommon;
+using CarpaClient;
 
 namespace CarpaClient.Other
 {

@@ -44,8 +44,8 @@ namespace CarpaClient.Other
 
             // Both are read once here because every price type check in InitPrice passes them to
             // FunAppc.GetUserPriceLimit; they must be set before InitPrice runs.
-            F_SysConUserPrice = CarpaClientCommon.SysCon.SysConUserPrice;
-            F_UserPriceData = Service.GetUserPriceLimitData(CarpaClientCommon.UserInfo.UserID);
+            F_SysConUserPrice = CarpaClient.SysCon.SysConUserPrice;
+            F_UserPriceData = Service.GetUserPriceLimitData(CarpaClient.UserInfo.UserID);
             InitPrice(Form.ptypeGrid);
 
             // Without a ktypeid there is no stock price grid to fill, so the tab is hidden and
@@ -60,9 +60,9 @@ namespace CarpaClient.Other
             }
 
             GraspExpressionTextColumn column = Form.ptypeGrid.Columns["price"] as GraspExpressionTextColumn;
-            column.DecimalScale = (int)CarpaClientCommon.DitDefInfo.DitPrice;
+            column.DecimalScale = (int)CarpaClient.DitDefInfo.DitPrice;
             GraspExpressionTextColumn column2 = Form.stockGrid.Columns["price"] as GraspExpressionTextColumn;
-            column2.DecimalScale = (int)CarpaClientCommon.DitDefInfo.DitPrice;
+            column2.DecimalScale = (int)CarpaClient.DitDefInfo.DitPrice;
             // Locating the preselected row waits for Loaded, after the grid has been bound to its
             // data.
             Form.Loaded += new EventHandler(LocateRow);
@@ -120,14 +120,14 @@ namespace CarpaClient.Other
             #region 单价
             // Fixed display order: 0002, 0003, 0004, 0001, then recent, average and inbound cost
             // prices; each one only if the user holds that price type limit.
-            if (FunAppc.GetUserPriceLimit(F_UserPriceData, CarpaClientCommon.UserInfo.UserID, "0002", F_SysConUserPrice))
+            if (FunAppc.GetUserPriceLimit(F_UserPriceData, CarpaClient.UserInfo.UserID, "0002", F_SysConUserPrice))
             {
                 priceList.Add(GetPrDisName(grid, rowData, "0002"));
             }
             #endregion
 
             #region 批发价
-            if (FunAppc.GetUserPriceLimit(F_UserPriceData, CarpaClientCommon.UserInfo.UserID, "0003", F_SysConUserPrice))
+            if (FunAppc.GetUserPriceLimit(F_UserPriceData, CarpaClient.UserInfo.UserID, "0003", F_SysConUserPrice))
             {
                 priceList.Add(GetPrDisName(grid, rowData, "0003"));
 
@@ -135,7 +135,7 @@ namespace CarpaClient.Other
             #endregion
 
             #region 零售价
-            if (FunAppc.GetUserPriceLimit(F_UserPriceData, CarpaClientCommon.UserInfo.UserID, "0004", F_SysConUserPrice))
+            if (FunAppc.GetUserPriceLimit(F_UserPriceData, CarpaClient.UserInfo.UserID, "0004", F_SysConUserPrice))
             {
                 priceList.Add(GetPrDisName(grid, rowData, "0004"));
 
@@ -143,7 +143,7 @@ namespace CarpaClient.Other
             #endregion
 
             #region 会员价
-            if (FunAppc.GetUserPriceLimit(F_UserPriceData, CarpaClientCommon.UserInfo.UserID, "0001", F_SysConUserPrice))
+            if (FunAppc.GetUserPriceLimit(F_UserPriceData, CarpaClient.UserInfo.UserID, "0001", F_SysConUserPrice))
             {
                 priceList.Add(GetPrDisName(grid, rowData, "0001"));
 
@@ -151,13 +151,13 @@ namespace CarpaClient.Other
             #endregion
 
             #region 配件的价格
-            if (CarpaClientCommon.Common.LimitUtils.Limit(403, CarpaServerCommon.Proxy.OperatorLimit.ReadLimit, 0) || cmode == 2)
+            if (CarpaClient.Common.LimitUtils.Limit(403, CarpaServer.Common.Proxy.OperatorLimit.ReadLimit, 0) || cmode == 2)
             {
                 if (grid.Name == "ptypeGrid")
                 {
 
                     #region 最近价
-                    if (FunAppc.GetUserPriceLimit(F_UserPriceData, CarpaClientCommon.UserInfo.UserID, "0101", F_SysConUserPrice))
+                    if (FunAppc.GetUserPriceLimit(F_UserPriceData, CarpaClient.UserInfo.UserID, "0101", F_SysConUserPrice))
                     {
                         priceList.Add(GetPrDisName(grid, rowData, "0101"));
 
@@ -168,7 +168,7 @@ namespace CarpaClient.Other
                     // A ptypetype of 1 hides the stock average price.
                     if (PageParams.GetValue<int>("ptypetype", 0) != 1)//仅原材料类型不显示
                     {
-                        if (FunAppc.GetUserPriceLimit(F_UserPriceData, CarpaClientCommon.UserInfo.UserID, "0014", F_SysConUserPrice))
+                        if (FunAppc.GetUserPriceLimit(F_UserPriceData, CarpaClient.UserInfo.UserID, "0014", F_SysConUserPrice))
                         {
                             // The average price is per base unit; for another unit it is
                             // multiplied by urate, e.g. average 2.50 with urate 12 shows 30.00.
@@ -177,7 +177,7 @@ namespace CarpaClient.Other
                                         new object[] { "库存均价", 
                     (PageParams.GetValue<int>("unit", 0) == 0 ? 
                     ServerContext["stockAveragePrice"] : 
-                    CarpaClientCommon.FormatData.FormatPrice(Convert.ToDecimal(ServerContext["stockAveragePrice"]) * PageParams.GetValue<decimal>("urate"))), "0014" }));
+                    CarpaClient.FormatData.FormatPrice(Convert.ToDecimal(ServerContext["stockAveragePrice"]) * PageParams.GetValue<decimal>("urate"))), "0014" }));
                         }
                     }
                     #endregion
@@ -190,7 +190,7 @@ namespace CarpaClient.Other
             // Inbound cost price only appears for cmode 1 or 2.
             if (cmode == 1 || cmode == 2)//进销存表中调用的方法
             {
-                if (FunAppc.GetUserPriceLimit(F_UserPriceData, CarpaClientCommon.UserInfo.UserID, "0013", F_SysConUserPrice))
+                if (FunAppc.GetUserPriceLimit(F_UserPriceData, CarpaClient.UserInfo.UserID, "0013", F_SysConUserPrice))
                 {
                     priceList.Add(GetPrDisName(grid, rowData, "0013"));
                 }
@@ -229,25 +229,25 @@ namespace CarpaClient.Other
                     {
                         #region 单价
                         case "0002":
-                            pr["price"] = CarpaClientCommon.FormatData.StringToPrice(priceData.GetValue<string>("preprice1", "0"));
+                            pr["price"] = CarpaClient.FormatData.StringToPrice(priceData.GetValue<string>("preprice1", "0"));
                             break;
                         #endregion
 
                         #region 批发价
                         case "0003":
-                            pr["price"] = CarpaClientCommon.FormatData.StringToPrice(priceData.GetValue<string>("preprice2", "0"));
+                            pr["price"] = CarpaClient.FormatData.StringToPrice(priceData.GetValue<string>("preprice2", "0"));
                             break;
                         #endregion
 
                         #region 零售价
                         case "0004":
-                            pr["price"] = CarpaClientCommon.FormatData.StringToPrice(priceData.GetValue<string>("preprice3", "0"));
+                            pr["price"] = CarpaClient.FormatData.StringToPrice(priceData.GetValue<string>("preprice3", "0"));
                             break;
                         #endregion
 
                         #region 会员价
                         case "0001":
-                            pr["price"] = CarpaClientCommon.FormatData.StringToPrice(priceData.GetValue<string>("preprice4", "0"));
+                            pr["price"] = CarpaClient.FormatData.StringToPrice(priceData.GetValue<string>("preprice4", "0"));
                             break;
                         #endregion
 
@@ -255,16 +255,16 @@ namespace CarpaClient.Other
                         case "0101":
                             // Without read right 403 the recent price is left unset, even though
                             // cmode 2 may have added the row.
-                            if (CarpaClientCommon.Common.LimitUtils.Limit(403, CarpaServerCommon.Proxy.OperatorLimit.ReadLimit, 0))
+                            if (CarpaClient.Common.LimitUtils.Limit(403, CarpaServer.Common.Proxy.OperatorLimit.ReadLimit, 0))
                             {
-                                pr["price"] = CarpaClientCommon.FormatData.StringToPrice(priceData.GetValue<string>("recprice1", "0"));
+                                pr["price"] = CarpaClient.FormatData.StringToPrice(priceData.GetValue<string>("recprice1", "0"));
                             }
                             break;
                         #endregion
 
                         #region 入库成本价
                         case "0013":
-                            pr["price"] = CarpaClientCommon.FormatData.StringToPrice(priceData.GetValue<string>("psprice", "0"));
+                            pr["price"] = CarpaClient.FormatData.StringToPrice(priceData.GetValue<string>("psprice", "0"));
                             break;
                         #endregion
                     }
@@ -302,7 +302,7 @@ namespace CarpaClient.Other
             {
                 IHashObject row = PreType[j] as IHashObject;
                 if (row.GetValue<int>("issystem") == 0
-                    && FunAppc.GetUserPriceLimit(F_UserPriceData, CarpaClientCommon.UserInfo.UserID, row.GetValue<string>("prtypeid"), F_SysConUserPrice))//若有
+                    && FunAppc.GetUserPriceLimit(F_UserPriceData, CarpaClient.UserInfo.UserID, row.GetValue<string>("prtypeid"), F_SysConUserPrice))//若有
                 {
                     row["price"] = (customRows[i] as IHashObject)["price"];
                     rowList.Add(row);
@@ -328,7 +328,7 @@ namespace CarpaClient.Other
                     return;
                 }
 
-                ReturnPrice = CarpaClientCommon.FormatData.FormatPrice(row.GetValue<decimal>("price"));
+                ReturnPrice = CarpaClient.FormatData.FormatPrice(row.GetValue<decimal>("price"));
             }
             else if (Form.tabPage.SelectedTabIndex == 1)
             {
@@ -339,7 +339,7 @@ namespace CarpaClient.Other
                     return;
                 }
 
-                ReturnPrice = CarpaClientCommon.FormatData.FormatPrice(row.GetValue<decimal>("price"));
+                ReturnPrice = CarpaClient.FormatData.FormatPrice(row.GetValue<decimal>("price"));
             }
             Form.DoOk();
         }
@@ -354,7 +354,7 @@ namespace CarpaClient.Other
             // when the double click fires.
             XWGrid grid = sender as XWGrid;
             IHashObject row = grid.SelectedRowData;
-            ReturnPrice = CarpaClientCommon.FormatData.FormatPrice(row.GetValue<decimal>("price"));
+            ReturnPrice = CarpaClient.FormatData.FormatPrice(row.GetValue<decimal>("price"));
 
             Form.DoOk();
         }

@@ -7,7 +7,7 @@ namespace CarpaClient.Other
     using Galbenia.Windows.Common;
     using Galbenia.Windows.Controls;
     using Galbenia.Windows.Gaml;
-    using CarpaClientCommon;
+    using CarpaClient;
     using CarpaServer.Other.Proxy;
     using GraspControls;
 
@@ -37,10 +37,10 @@ namespace CarpaClient.Other
             // scale by the product's uassrate1 or uassrate2.
             int num = base.PageParams.GetValue<int>("unit", 0);
             string strPtypeId = base.PageParams.GetValue<string>("ptypeid", string.Empty);
-            decimal num2 = CarpaClientCommon.FormatData.FormatQty(new decimal?(base.PageParams.GetValue<decimal>("qty", 0M)));
+            decimal num2 = CarpaClient.FormatData.FormatQty(new decimal?(base.PageParams.GetValue<decimal>("qty", 0M)));
             decimal num3 = 0M;
-            decimal num4 = System.Convert.ToDecimal(CarpaClientCommon.AppUtilsClient.GetBaseInfoCacheKeyValue("ptype", strPtypeId, "uassrate1"));
-            decimal num5 = System.Convert.ToDecimal(CarpaClientCommon.AppUtilsClient.GetBaseInfoCacheKeyValue("ptype", strPtypeId, "uassrate2"));
+            decimal num4 = System.Convert.ToDecimal(CarpaClient.AppUtilsClient.GetBaseInfoCacheKeyValue("ptype", strPtypeId, "uassrate1"));
+            decimal num5 = System.Convert.ToDecimal(CarpaClient.AppUtilsClient.GetBaseInfoCacheKeyValue("ptype", strPtypeId, "uassrate2"));
             switch (num)
             {
                 case 0:
@@ -99,25 +99,25 @@ namespace CarpaClient.Other
             // text is empty.
             decimal num2 = (dataSource[0] as IHashObject).GetValue<decimal>("urate", 0M);
             string s = (dataSource[0] as IHashObject).GetValue<string>("qty", string.Empty);
-            decimal d = CarpaClientCommon.FormatData.FormatQty(new decimal?((s == string.Empty) ? 0M : decimal.Parse(s)));
+            decimal d = CarpaClient.FormatData.FormatQty(new decimal?((s == string.Empty) ? 0M : decimal.Parse(s)));
             switch (num)
             {
                 case 0:
                     // Base total = qty0*urate0 + qty1*urate1 + qty2*urate2. For example, 1*12 +
                     // 3*1 = 15.
-                    this.ReturnQty = CarpaClientCommon.FormatData.FormatQty(new decimal?((((d * num2) + ((string.IsNullOrEmpty((dataSource[1] as IHashObject).GetValue<string>("qty", string.Empty)) ? 0M : (dataSource[1] as IHashObject).GetValue<decimal>("qty", 0M)) * (dataSource[1] as IHashObject).GetValue<decimal>("urate", 0M))) + ((string.IsNullOrEmpty((dataSource[2] as IHashObject).GetValue<string>("qty", string.Empty)) ? 0M : (dataSource[2] as IHashObject).GetValue<decimal>("qty", 0M)) * (dataSource[2] as IHashObject).GetValue<decimal>("urate", 0M)))));
+                    this.ReturnQty = CarpaClient.FormatData.FormatQty(new decimal?((((d * num2) + ((string.IsNullOrEmpty((dataSource[1] as IHashObject).GetValue<string>("qty", string.Empty)) ? 0M : (dataSource[1] as IHashObject).GetValue<decimal>("qty", 0M)) * (dataSource[1] as IHashObject).GetValue<decimal>("urate", 0M))) + ((string.IsNullOrEmpty((dataSource[2] as IHashObject).GetValue<string>("qty", string.Empty)) ? 0M : (dataSource[2] as IHashObject).GetValue<decimal>("qty", 0M)) * (dataSource[2] as IHashObject).GetValue<decimal>("urate", 0M)))));
                     break;
 
                 case 1:
                     // The base total is divided by row 1's rate, for example 24 / 12 = 2. A zero
                     // rate in that row makes the division throw.
-                    this.ReturnQty = CarpaClientCommon.FormatData.FormatQty(new decimal?((((d * num2) + ((string.IsNullOrEmpty((dataSource[1] as IHashObject).GetValue<string>("qty", string.Empty)) ? 0M : (dataSource[1] as IHashObject).GetValue<decimal>("qty", 0M)) * (dataSource[1] as IHashObject).GetValue<decimal>("urate", 0M))) + ((string.IsNullOrEmpty((dataSource[2] as IHashObject).GetValue<string>("qty", string.Empty)) ? 0M : (dataSource[2] as IHashObject).GetValue<decimal>("qty", 0M)) * (dataSource[2] as IHashObject).GetValue<decimal>("urate", 0M))) / (dataSource[1] as IHashObject).GetValue<decimal>("urate", 0M)));
+                    this.ReturnQty = CarpaClient.FormatData.FormatQty(new decimal?((((d * num2) + ((string.IsNullOrEmpty((dataSource[1] as IHashObject).GetValue<string>("qty", string.Empty)) ? 0M : (dataSource[1] as IHashObject).GetValue<decimal>("qty", 0M)) * (dataSource[1] as IHashObject).GetValue<decimal>("urate", 0M))) + ((string.IsNullOrEmpty((dataSource[2] as IHashObject).GetValue<string>("qty", string.Empty)) ? 0M : (dataSource[2] as IHashObject).GetValue<decimal>("qty", 0M)) * (dataSource[2] as IHashObject).GetValue<decimal>("urate", 0M))) / (dataSource[1] as IHashObject).GetValue<decimal>("urate", 0M)));
                     break;
 
                 case 2:
                     // The base total is divided by row 2's rate. A zero rate in that row makes the
                     // division throw.
-                    this.ReturnQty = CarpaClientCommon.FormatData.FormatQty(new decimal?((((d * num2) + ((string.IsNullOrEmpty((dataSource[1] as IHashObject).GetValue<string>("qty", string.Empty)) ? 0M : (dataSource[1] as IHashObject).GetValue<decimal>("qty", 0M)) * (dataSource[1] as IHashObject).GetValue<decimal>("urate", 0M))) + ((string.IsNullOrEmpty((dataSource[2] as IHashObject).GetValue<string>("qty", string.Empty)) ? 0M : (dataSource[2] as IHashObject).GetValue<decimal>("qty", 0M)) * (dataSource[2] as IHashObject).GetValue<decimal>("urate", 0M))) / (dataSource[2] as IHashObject).GetValue<decimal>("urate", 0M)));
+                    this.ReturnQty = CarpaClient.FormatData.FormatQty(new decimal?((((d * num2) + ((string.IsNullOrEmpty((dataSource[1] as IHashObject).GetValue<string>("qty", string.Empty)) ? 0M : (dataSource[1] as IHashObject).GetValue<decimal>("qty", 0M)) * (dataSource[1] as IHashObject).GetValue<decimal>("urate", 0M))) + ((string.IsNullOrEmpty((dataSource[2] as IHashObject).GetValue<string>("qty", string.Empty)) ? 0M : (dataSource[2] as IHashObject).GetValue<decimal>("qty", 0M)) * (dataSource[2] as IHashObject).GetValue<decimal>("urate", 0M))) / (dataSource[2] as IHashObject).GetValue<decimal>("urate", 0M)));
                     break;
             }
             // The result is clamped to the range ±1,000,000,000, the same bound that DoQtyChanged
@@ -130,7 +130,7 @@ namespace CarpaClient.Other
             {
                 this.ReturnQty = -1000000000M;
             }
-            this.ReturnQty = CarpaClientCommon.FormatData.FormatQty(new decimal?(this.ReturnQty));
+            this.ReturnQty = CarpaClient.FormatData.FormatQty(new decimal?(this.ReturnQty));
             this.Form.DoOk();
         }
 
@@ -141,7 +141,7 @@ namespace CarpaClient.Other
             {
                 // The value is parsed through a double formatted with "F", so it is rounded to 2
                 // decimals before the checks. Null or empty input counts as 0.
-                decimal result = ((e.Value != null) && !CustomString.Empty(e.Value.ToString())) ? CarpaClientCommon.FormatData.StringToDecimal((Convert.ToDouble(e.Value).ToString("F")), 0M) : 0M;
+                decimal result = ((e.Value != null) && !CustomString.Empty(e.Value.ToString())) ? CarpaClient.FormatData.StringToDecimal((Convert.ToDouble(e.Value).ToString("F")), 0M) : 0M;
                 // A negative quantity is reset to 0 only when pageMode is empty.
                 if ((base.PageParams.GetValue<string>("pageMode", "") == "") && (result < 0M))
                 {
@@ -174,7 +174,7 @@ namespace CarpaClient.Other
         public override void Initialize()
         {
             base.Initialize();
-            (this.Form.Grid.FindColumn("qty") as NumberColumn).DecimalScale = CarpaClientCommon.DitDefInfo.DitQty;
+            (this.Form.Grid.FindColumn("qty") as NumberColumn).DecimalScale = CarpaClient.DitDefInfo.DitQty;
         }
 
         public decimal ReturnQty { get; set; }

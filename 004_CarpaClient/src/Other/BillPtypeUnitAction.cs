@@ -12,7 +12,7 @@ using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
 using Galbenia.Windows.Common;
 using CarpaServer.Other.Proxy;
-using CarpaClientCommon;
+using CarpaClient;
 
 namespace CarpaClient.Other
 {

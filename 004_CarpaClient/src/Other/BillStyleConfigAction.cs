@@ -11,8 +11,8 @@ using Galbenia.Windows.Controls;
 using Galbenia.Windows.Controls.Extensions;
 using Galbenia.Windows.Controls.Toolbar;
 using Galbenia.Windows.Gaml;
-using CarpaClientCommon;
-using CarpaClientCommon.Common;
+using CarpaClient;
+using CarpaClient.Common;
 using CarpaServer.Other.Proxy;
 using CarpaClient.Custom;
 
@@ -216,7 +216,7 @@ namespace CarpaClient.Other
                 // Closing is held off until the message is dismissed; Form.Close(true) then closes
                 // for real.
                 e.Cancel = true;
-                CarpaClientCommon.Common.BusinessComm.WriteLog(@"单据格式配置", "设置", "", 0);
+                CarpaClient.Common.BusinessComm.WriteLog(@"单据格式配置", "设置", "", 0);
                 string message = @"单据格式已更改！请重新打开相关单据窗口，获得更新。";
                 Galbenia.Windows.Common.MessageBox.Show(message, new Galbenia.Windows.Common.MessageBoxShowClosedHandler(()=> { Form.Close(true); }));
             }

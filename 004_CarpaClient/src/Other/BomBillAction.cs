@@ -12,9 +12,9 @@ using Galbenia.Windows.Controls.Extensions;
 using System.Windows.Controls;
 using Carpa.Net;
 using Carpa.Graspscript;
-using CarpaClientCommon;
-using CarpaClientCommon.Common;
-using CarpaServerCommon.Proxy;
+using CarpaClient;
+using CarpaClient.Common;
+using CarpaServer.Common.Proxy;
 using System.Security.Cryptography;
 using Carpa.Collections;
 
@@ -110,7 +110,7 @@ namespace CarpaClient.Other
                     Service.UpdateLeveal(BomTypeID, childLevel);
                     (node.Data as IHashObject)["leveal"] = childLevel;
                     UpdateTreeLevel(node, childLevel + 1);
-                    CarpaClientCommon.Common.BusinessComm.WriteLog(Form.Title, "搬移清单类别", "", 0);
+                    CarpaClient.Common.BusinessComm.WriteLog(Form.Title, "搬移清单类别", "", 0);
                     // Reloads the whole tree from the server and re-selects the moved category by
                     // its id.
                     BOMTreeLoad(node, 0);
@@ -379,7 +379,7 @@ namespace CarpaClient.Other
                     Pnode.UpdateChildNodes(Pnode.ChildNodes);
                     node.IsChecked = true;
                     Form.BomTree.SelectedNode = node;
-                    CarpaClientCommon.Common.BusinessComm.WriteLog(Form.Title, "上移清单类别", "", 0);
+                    CarpaClient.Common.BusinessComm.WriteLog(Form.Title, "上移清单类别", "", 0);
                 }
                 else
                 {
@@ -390,7 +390,7 @@ namespace CarpaClient.Other
                     Pnode.UpdateChildNodes(Pnode.ChildNodes);
                     node.IsChecked = true;
                     Form.BomTree.SelectedNode = node;
-                    CarpaClientCommon.Common.BusinessComm.WriteLog(Form.Title, "下移清单类别", "", 0);
+                    CarpaClient.Common.BusinessComm.WriteLog(Form.Title, "下移清单类别", "", 0);
                 }
             });
         }
@@ -436,7 +436,7 @@ namespace CarpaClient.Other
             bomTreeAction.Form.Ok += new EventHandler<CancelEventArgs>(delegate(object sender1, CancelEventArgs e1)
                 {
                     BOMTreeLoad(node, 0);
-                    CarpaClientCommon.Common.BusinessComm.WriteLog(Form.Title, "新增清单类别", "", 0);
+                    CarpaClient.Common.BusinessComm.WriteLog(Form.Title, "新增清单类别", "", 0);
                 });
         }
 
@@ -459,7 +459,7 @@ namespace CarpaClient.Other
             bomTreeAction.Form.Ok += new EventHandler<CancelEventArgs>(delegate(object sender1, CancelEventArgs e1)
             {
                 BOMTreeLoad(node, 0);
-                CarpaClientCommon.Common.BusinessComm.WriteLog(Form.Title, "修改清单类别", "", 0);
+                CarpaClient.Common.BusinessComm.WriteLog(Form.Title, "修改清单类别", "", 0);
             });
         }
 
@@ -496,7 +496,7 @@ namespace CarpaClient.Other
                         UIUtils.CheckError(result == -5, string.Format("清单类别：【{0}】不存在或者已经被删除！", text));
                         // Focus moves to the parent, since the deleted node no longer exists.
                         BOMTreeLoad(paridNode, 0);
-                        CarpaClientCommon.Common.BusinessComm.WriteLog(Form.Title, "删除清单类别", "", 0);
+                        CarpaClient.Common.BusinessComm.WriteLog(Form.Title, "删除清单类别", "", 0);
                     });
                 }
             });
@@ -545,11 +545,11 @@ namespace CarpaClient.Other
             Column04.Width = new DataGridLength(82);
             Form.Grid.Columns.Add(Column04);
 
-            XWBaseInfoColumn Column1 = (XWBaseInfoColumn)CarpaClientCommon.Common.HHColumn.PtypeColumn("standard,type","",  "ptypeid", true, false, "父商品", true);
+            XWBaseInfoColumn Column1 = (XWBaseInfoColumn)CarpaClient.Common.HHColumn.PtypeColumn("standard,type","",  "ptypeid", true, false, "父商品", true);
             Column1.DisableFields = "pusercode,pfullname";
             Form.Grid.Columns.Add(Column1);
 
-            Column Column2 = CarpaClientCommon.Common.HHColumn.QtyColumn("数量", "qty", true, true);
+            Column Column2 = CarpaClient.Common.HHColumn.QtyColumn("数量", "qty", true, true);
             Column2.Width = new DataGridLength(63);
             Form.Grid.Columns.Add(Column2);
         }
@@ -695,7 +695,7 @@ namespace CarpaClient.Other
         internal void DoAdd(object sender, System.EventArgs e)
         {
             AppUtilsClient.CheckActiveThrowMessage();
-            CarpaClientCommon.Common.LimitUtils.Limit(705, OperatorLimit.Add);
+            CarpaClient.Common.LimitUtils.Limit(705, OperatorLimit.Add);
             FirstExpand = 0; // 初始化首次展开计数器
             TreeNode BomTreeNode = Form.BomTree.SelectedNode;
             int rowindex = Form.Grid.SelectedRowIndex;
@@ -717,7 +717,7 @@ namespace CarpaClient.Other
             // After the dialog closes, the view that is showing is refreshed: all lists when Chk
             // is set, otherwise the tree, keeping the grid row.
             act.Form.Closed += new System.EventHandler(delegate(object sender1, System.EventArgs e1) {
-                CarpaClientCommon.Common.BusinessComm.WriteLog(Form.Title, "新增清单", "", 0);
+                CarpaClient.Common.BusinessComm.WriteLog(Form.Title, "新增清单", "", 0);
                 if (Form.Chk.IsChecked == true)
                 {
                     BomListData(rowindex);
@@ -732,7 +732,7 @@ namespace CarpaClient.Other
         internal void DoCopy(object sender, System.EventArgs e)
         {
             AppUtilsClient.CheckActiveThrowMessage();
-            CarpaClientCommon.Common.LimitUtils.Limit(705, OperatorLimit.Add);
+            CarpaClient.Common.LimitUtils.Limit(705, OperatorLimit.Add);
             FirstExpand = 0; // 初始化首次展开计数器
             TreeNode BomTreeNode = Form.BomTree.SelectedNode;
             int rowindex = Form.Grid.SelectedRowIndex;
@@ -760,7 +760,7 @@ namespace CarpaClient.Other
             act.ExecuteModal();
             act.Form.Closed += new System.EventHandler(delegate(object sender1, System.EventArgs e1)
             {
-                CarpaClientCommon.Common.BusinessComm.WriteLog(Form.Title, "复制新增清单", "", 0);
+                CarpaClient.Common.BusinessComm.WriteLog(Form.Title, "复制新增清单", "", 0);
                 if (Form.Chk.IsChecked == true)
                 {
                     BomListData(rowindex);
@@ -780,7 +780,7 @@ namespace CarpaClient.Other
         internal void DoDel(object sender, System.EventArgs e)
         {
             AppUtilsClient.CheckActiveThrowMessage();
-            CarpaClientCommon.Common.LimitUtils.Limit(705, OperatorLimit.Modify);
+            CarpaClient.Common.LimitUtils.Limit(705, OperatorLimit.Modify);
             IHashObject data = Form.Grid.SelectedRowData;
             if (data == null) { return; }
             TreeNode node = Form.BomTree.SelectedNode;
@@ -805,7 +805,7 @@ namespace CarpaClient.Other
                     hq["BMfullname"] = "";
                     Service.EditBomBill(hq, delegate(int result)
                     {
-                        CarpaClientCommon.Common.BusinessComm.WriteLog(Form.Title, "删除清单", "", 0);
+                        CarpaClient.Common.BusinessComm.WriteLog(Form.Title, "删除清单", "", 0);
                         // After a delete, the row above is selected, or row 0 if it was the first.
                         rowindex = rowindex > 0 ? rowindex - 1 : 0;
                         if (Form.Chk.IsChecked == true)
@@ -830,7 +830,7 @@ namespace CarpaClient.Other
             AppUtilsClient.CheckActiveThrowMessage();
             BillOpenState state = BillOpenState.Input;
             // Users without modify rights open the list read-only.
-            state = CarpaClientCommon.Common.LimitUtils.Limit(705, OperatorLimit.Modify, false)
+            state = CarpaClient.Common.LimitUtils.Limit(705, OperatorLimit.Modify, false)
                     ? BillOpenState.Modify : BillOpenState.Browse;
             FirstExpand = 0; // 初始化首次展开计数器
             IHashObject data = Form.Grid.SelectedRowData;
@@ -848,7 +848,7 @@ namespace CarpaClient.Other
             act.PageParams = hq;
             act.ExecuteModal();
             act.Form.Closed += new System.EventHandler(delegate(object sender1, System.EventArgs e1) {
-                CarpaClientCommon.Common.BusinessComm.WriteLog(Form.Title, "修改清单", "", 0);
+                CarpaClient.Common.BusinessComm.WriteLog(Form.Title, "修改清单", "", 0);
                 if (Form.Chk.IsChecked == true)
                 {
                     BomListData(rowindex);
@@ -915,7 +915,7 @@ namespace CarpaClient.Other
 
         internal void DoHelp(object sender, System.EventArgs e)
         {
-            CarpaClientCommon.HelpOcx ocx = new CarpaClientCommon.HelpOcx();
+            CarpaClient.HelpOcx ocx = new CarpaClient.HelpOcx();
             ocx.UseHelpChm("BOM清单");
         }
 

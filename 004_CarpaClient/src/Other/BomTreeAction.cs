@@ -6,11 +6,11 @@ using CarpaClient.Hr;
 using CarpaServer.Hr;
 using CarpaServer.Other;
 using CarpaServer.Other.Proxy;
-using CarpaServerCommon.Proxy;
+using CarpaServer.Common.Proxy;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
 using Galbenia.Windows.Common;
-using CarpaClientCommon;
+using CarpaClient;
 
 namespace CarpaClient.Other
 {

@@ -1,9 +1,9 @@
 using System;
 using System.Collections.Generic;
 using Galbenia.Windows.Controls;
-using CarpaClientCommon;
-using CarpaClientCommon.Common;
-using CarpaServerCommon.Proxy;
+using CarpaClient;
+using CarpaClient.Common;
+using CarpaServer.Common.Proxy;
 using CarpaClientScheme.Report;
 using CarpaClientScheme;
 using CarpaClientScheme.Input;

@@ -11,8 +11,8 @@ using Galbenia.Windows.Gaml;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using CarpaServer.Other.Proxy;
-using CarpaClientCommon;
-using CarpaClientCommon.Common;
+using CarpaClient;
+using CarpaClient.Common;
 using CarpaClientCommon.Common.Businesses;
 using CarpaClientCommon.Privileges;
 using GraspControls;
@@ -257,7 +257,7 @@ namespace CarpaClient.Other
         /// </summary>
         internal void DoHelpClick(object sender, EventArgs e)
         {
-            HelpOcx ocx = new CarpaClientCommon.HelpOcx();
+            HelpOcx ocx = new CarpaClient.HelpOcx();
             ocx.UseHelpChm(base.Form.Title.ToString());
         }
 
@@ -267,7 +267,7 @@ namespace CarpaClient.Other
         internal void DoOkClick(object sender, System.EventArgs e)
         {
             SaveDate();
-            CarpaClientCommon.Common.BusinessComm.WriteLog(base.Form.Title, "设置", "", LogDefault.OpraLog);
+            CarpaClient.Common.BusinessComm.WriteLog(base.Form.Title, "设置", "", LogDefault.OpraLog);
             base.Form.Close();
         }
         /// <summary>
@@ -1271,7 +1271,7 @@ namespace CarpaClient.Other
                 string msgStr = "是否保存当前修改？";
                 string[] buttonCaption = new string[] { "是(Y) ", "否(N)", "取消(C)" };
                 bool highLight = true;
-                CarpaClientCommon.MessageBoxAskClosedHandler closeHandler = (result) =>
+                CarpaClient.MessageBoxAskClosedHandler closeHandler = (result) =>
                 {
                     // -1 and 2 (Cancel) keep the form open, 0 saves before closing, and any other
                     // answer closes without saving.
@@ -1282,7 +1282,7 @@ namespace CarpaClient.Other
                     }
                     base.Form.Close();
                 };
-                CarpaClientCommon.GraspMessageBox.Ask(msgStr, buttonCaption, highLight, closeHandler);
+                CarpaClient.GraspMessageBox.Ask(msgStr, buttonCaption, highLight, closeHandler);
             }
             else
             {
@@ -1542,12 +1542,12 @@ namespace CarpaClient.Other
                     if (isUpdate && auditType == 0 && newAuidType == 1)
                     {
                         string msgStr = "还存在未审核完成的" + vchtypeName + "，不能修改审核方式！";
-                        CarpaClientCommon.MessageBoxShowClosedHandler closeHandler = () =>
+                        CarpaClient.MessageBoxShowClosedHandler closeHandler = () =>
                             {
                                 auditType = 0;
                                 base.Form.RadAuditType.SelectedIndex = 0;
                             };
-                        CarpaClientCommon.GraspMessageBox.Show(msgStr, closeHandler);
+                        CarpaClient.GraspMessageBox.Show(msgStr, closeHandler);
                         return;
                     }
                 }

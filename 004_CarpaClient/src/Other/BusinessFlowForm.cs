@@ -8,7 +8,7 @@ using Galbenia.Windows.Controls;
 using Galbenia.Windows.Controls.Dialogs;
 using Galbenia.Windows.Controls.Helpers;
 using Galbenia.Windows.Controls.Resources;
-using Proxy.CarpaServer;
+using CarpaServer.Proxy;
 using Proxy.CarpaServerScheme;
 using CarpaClient.Data;
 using GraspControls;

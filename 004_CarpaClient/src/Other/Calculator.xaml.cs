@@ -8,7 +8,7 @@ using System.Windows.Media;
 using System.Windows.Media.Animation;
 using System.Collections.Generic;
 using Galbenia.Windows.Common;
-using CarpaClientCommon;
+using CarpaClient;
 using MessageBox = Galbenia.Windows.Common.MessageBox;
 
 namespace CarpaClient.Other

@@ -15,8 +15,8 @@ using Carpa.Net;
 
 using GraspControls;
 
-using CarpaClientCommon;
-using CarpaClientCommon.Common;
+using CarpaClient;
+using CarpaClient.Common;
 using CarpaClient.Common;
 using CarpaServer.Other.Proxy;
 
@@ -60,8 +60,8 @@ namespace CarpaClient.Other
             {
                 (Form.DetailVchGrid.FindColumn("kwtypeid") as XWBaseInfoColumn).IsVisible = false;
             }
-            Form.limit.Value = CarpaServerCommon.Proxy.OperatorLimit.Drt3015;       //读取收发货校验配置限权
-            Form.limittype.Value = CarpaServerCommon.Proxy.OperatorLimit.org;
+            Form.limit.Value = CarpaServer.Common.Proxy.OperatorLimit.Drt3015;       //读取收发货校验配置限权
+            Form.limittype.Value = CarpaServer.Common.Proxy.OperatorLimit.org;
         }
 
         internal void DoFormLoading(object sender, EventArgs e)
@@ -1237,7 +1237,7 @@ namespace CarpaClient.Other
             // previous value.
             if (dDiffQty > 1000000000)
             {
-                CarpaClientCommon.GraspMessageBox.Show("差异数量已超过系统最大值");
+                CarpaClient.GraspMessageBox.Show("差异数量已超过系统最大值");
                 return;
             }
             rowData["diffqty"] = dDiffQty;
@@ -1282,7 +1282,7 @@ namespace CarpaClient.Other
         }
         internal void DoHelp(object sender, EventArgs e)
         {
-            CarpaClientCommon.HelpOcx helpObj = new CarpaClientCommon.HelpOcx();
+            CarpaClient.HelpOcx helpObj = new CarpaClient.HelpOcx();
             helpObj.UseHelpChm(Form.Title);
         }
         internal void DoRowRendering(object sender, DataGridRowRenderingEventArgs e)
@@ -1320,13 +1320,13 @@ namespace CarpaClient.Other
         /// </summary>
         protected void ReportPrintLimit()
         {
-            if (CarpaClientCommon.Common.LimitUtils.Limit(248, CarpaServerCommon.Proxy.OperatorLimit.R))
+            if (CarpaClient.Common.LimitUtils.Limit(248, CarpaServer.Common.Proxy.OperatorLimit.R))
             {
                 return;
             }
             PrintAndExportLimit pined = new PrintAndExportLimit(Form);
             pined.IsExport = true;
-            pined.IsPrint = CarpaClientCommon.Common.LimitUtils.Limit(248, CarpaServerCommon.Proxy.OperatorLimit.R);
+            pined.IsPrint = CarpaClient.Common.LimitUtils.Limit(248, CarpaServer.Common.Proxy.OperatorLimit.R);
             pined.XWPrintAllow();
             pined.GridAllowExport();
             pined.VisiblePannel();

@@ -45,7 +45,7 @@ namespace CarpaClient.Other
             }
             else
             {
-                CarpaClientCommon.GraspMessageBox.Show("密码输入错误！", () => { this.Form.Password.Focus(); });
+                CarpaClient.GraspMessageBox.Show("密码输入错误！", () => { this.Form.Password.Focus(); });
             }
         }
     }

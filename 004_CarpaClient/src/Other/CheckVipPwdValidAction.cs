@@ -1,6 +1,6 @@
 using System;
 using System.Windows;
-using CarpaClientCommon;
+using CarpaClient;
 using CarpaServer.Other.Proxy;
 using Galbenia.Windows;
 using Galbenia.Windows.Controls;

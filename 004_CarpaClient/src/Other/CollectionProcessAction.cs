@@ -9,13 +9,13 @@ using Galbenia.Windows.Gaml;
 using CarpaClient.BillRunner;
 using CarpaServer.Other.Proxy;
 using CarpaServer.Other.Proxy.Entity;
-using CarpaServerCommon.Proxy;
+using CarpaServer.Common.Proxy;
 using CarpaServerScheme.Lib;
 using Carpa.Data;
 using Carpa.Collections;
 using Carpa.Net;
 using Galbenia.Windows.Common;
-using CarpaClientCommon;
+using CarpaClient;
 using CarpaClientScheme;
 
 namespace CarpaClient.Other

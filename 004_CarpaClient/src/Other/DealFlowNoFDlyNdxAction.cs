@@ -23,7 +23,7 @@ namespace CarpaClient.Other
         {
             base.Initialize();
             // AcPeriod is shown as the month, e.g. 3 shows "3月".
-            Form.Period.Text = CarpaClientCommon.SysData.AcPeriod + "月";
+            Form.Period.Text = CarpaClient.SysData.AcPeriod + "月";
         }
 
         internal void DoOK(object sender, System.EventArgs e)
@@ -33,9 +33,9 @@ namespace CarpaClient.Other
             string msg = string.Empty;
 
             inparms = new HashObject();
-            inparms["OperatorID"] = CarpaClientCommon.UserInfo.UserID;
-            inparms["Year"] = CarpaClientCommon.SysData.AcYearPeriod;
-            inparms["Period"] = CarpaClientCommon.SysData.AcPeriod;
+            inparms["OperatorID"] = CarpaClient.UserInfo.UserID;
+            inparms["Year"] = CarpaClient.SysData.AcYearPeriod;
+            inparms["Period"] = CarpaClient.SysData.AcPeriod;
             // RetMsg and RetDealCount are placeholders for values the service returns as "@retmsg"
             // and "@retdealcount".
             inparms["RetMsg"] = "";
@@ -43,7 +43,7 @@ namespace CarpaClient.Other
 
             this.Service.DealFlowNoFDlyNdx(inparms, delegate(IHashObject outparms)
             {
-                var result = CarpaClientCommon.FormatData.GetHashObject<int>(outparms, "result", -1);
+                var result = CarpaClient.FormatData.GetHashObject<int>(outparms, "result", -1);
                 // The message is read only when result is not 0; a missing result counts as -1 and
                 // so also reads it.
                 if (result != 0)
@@ -53,7 +53,7 @@ namespace CarpaClient.Other
 
                 // A missing count becomes -1, which is reported as a success rather than as "no
                 // vouchers".
-                DealCount = CarpaClientCommon.FormatData.GetHashObject<int>(outparms, "@retdealcount", -1);
+                DealCount = CarpaClient.FormatData.GetHashObject<int>(outparms, "@retdealcount", -1);
                 if (!string.IsNullOrEmpty(msg))
                 {
                     // After an error message the form is closed, but the count check below still

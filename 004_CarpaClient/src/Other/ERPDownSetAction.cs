@@ -1,8 +1,8 @@
 using System;
 using System.Collections.Generic;
 using CarpaServer.Report.Proxy;
-using CarpaClientCommon;
-using CarpaClientCommon.Common;
+using CarpaClient;
+using CarpaClient.Common;
 using Galbenia.Windows.Common;
 using CarpaClient.Tc;
 using GraspControls;
@@ -12,7 +12,7 @@ namespace CarpaClient.Other
 	using Galbenia.Windows;
 	using Galbenia.Windows.Controls.Primitives;
 	using Galbenia.Windows.Controls;
-	using CarpaClientCommon.Controls;
+	using CarpaClient.Controls;
 	using Carpa.Combination.Model;
 	using Carpa.Combination;
 	using Carpa.Collections;
@@ -121,7 +121,7 @@ namespace CarpaClient.Other
 				
 				iload = 0;
 				this.Form.Grid.ConfigID = 1196;
-				this.Form.Grid.Columns.Add(CarpaClientCommon.Common.HHColumn.TextColumn("网店名称", "shopname", true, true, HorizontalAlignment.Left, 0));
+				this.Form.Grid.Columns.Add(CarpaClient.Common.HHColumn.TextColumn("网店名称", "shopname", true, true, HorizontalAlignment.Left, 0));
 				
 				
 				//记账单位

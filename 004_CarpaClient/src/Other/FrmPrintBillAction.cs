@@ -9,11 +9,11 @@ using System.Windows.Input;
 using System.Windows.Media.Animation;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Controls.Extensions;
-using CarpaClientCommon;
-using CarpaClientCommon.Common;
+using CarpaClient;
+using CarpaClient.Common;
 using CarpaClientScheme;
 using CarpaServer.Other.Proxy;
-using CarpaServerCommon.Proxy;
+using CarpaServer.Common.Proxy;
 using Carpa.Collections;
 using Galbenia.Windows.Common;
 

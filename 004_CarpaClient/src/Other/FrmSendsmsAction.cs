@@ -9,7 +9,7 @@ namespace CarpaClient.Other
     using Galbenia.Windows.Common;
     using Galbenia.Windows.Gaml;
     using CarpaClient.Tc;
-    using CarpaClientCommon;
+    using CarpaClient;
 	using CarpaServer.Other.Proxy;
 	using GraspControls;
 	using System.Windows.Input;

@@ -5,7 +5,7 @@ namespace CarpaClient.Other
     using Galbenia.Windows.Common;
     using Galbenia.Windows.Controls;
     using Galbenia.Windows.Gaml;
-    using CarpaClientCommon;
+    using CarpaClient;
     using CarpaServer.Other.Proxy;
     using System;
     using System.Windows.Input;

@@ -9,7 +9,7 @@ using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using GraspControls;
 using Galbenia.Windows.GamlNodes;
-using CarpaClientCommon;
+using CarpaClient;
 using CarpaClientScheme.Bill;
 using Carpa.Core;
 using Carpa.Net;

@@ -1,9 +1,9 @@
 namespace CarpaClient.Other
 {
-    using CarpaClientCommon;
+    using CarpaClient;
     using System;
     using System.Collections;
-    using CarpaClientCommon.Common;
+    using CarpaClient.Common;
     using Galbenia.Windows.Controls;
     using System.Collections.Generic;
     using Carpa.Collections;
@@ -16,7 +16,7 @@ namespace CarpaClient.Other
     using CarpaClientScheme.Profits.Get_and_return_profits;
     using GraspControls;
     using CarpaClient.Common;
-    using CarpaServerCommon.Proxy;
+    using CarpaServer.Common.Proxy;
     /// <summary>
     /// 获返利方案管理
     /// </summary>
@@ -218,8 +218,8 @@ namespace CarpaClient.Other
             UIUtils.CheckError(MainForm.Grid.SelectedItems.Count < 1, string.Format("请勾选要删除的方案！"));
             // This call's return value is ignored. Only the check below, with the same id and
             // operation, decides whether deletion goes ahead.
-            CarpaClientCommon.Common.LimitUtils.Limit(Mode == 0 ? 777 : 778, OperatorLimit.Delete, 1);
-            if (!CarpaClientCommon.Common.LimitUtils.Limit(Limit(), OperatorLimit.Delete, 1))
+            CarpaClient.Common.LimitUtils.Limit(Mode == 0 ? 777 : 778, OperatorLimit.Delete, 1);
+            if (!CarpaClient.Common.LimitUtils.Limit(Limit(), OperatorLimit.Delete, 1))
                 return;
             GraspMessageBox.ConfirmOk("是否确定删除所选中的方案?", () =>
             {
@@ -302,7 +302,7 @@ namespace CarpaClient.Other
             UIUtils.CheckError(row == null || !(row.Count > 1), string.Format("请勾选要{0}的方案！", MainForm.FindControl<GraspButton>("stopButton").Text));
             // 818 and 819 are the stop/resume permission ids for the earn and give modes, checked
             // as Modify.
-            CarpaClientCommon.Common.LimitUtils.Limit(Mode == 0 ? 818 : 819, OperatorLimit.Modify, 1);
+            CarpaClient.Common.LimitUtils.Limit(Mode == 0 ? 818 : 819, OperatorLimit.Modify, 1);
             // True here means the scheme is gone, so the check below stops the operation.
             bool IsCanDoit = Service.IsProfitsDeleted(row.GetValue<string>("vchcode", "0"));
             UIUtils.CheckError(IsCanDoit, string.Format("方案不存在，可能已经被删除！"));
@@ -398,7 +398,7 @@ namespace CarpaClient.Other
             IHashObject row = (IHashObject)MainForm.Grid.SelectedItems[0];
             UIUtils.CheckError(row == null || !(row.Count > 1), string.Format("请勾选要修改的方案！"));
             // The edit permission is checked as a Delete operation, and its result is not used.
-            CarpaClientCommon.Common.LimitUtils.Limit(Mode == 0 ? 777 : 778, OperatorLimit.Delete, 1);
+            CarpaClient.Common.LimitUtils.Limit(Mode == 0 ? 777 : 778, OperatorLimit.Delete, 1);
             // Only schemes that exist and are not yet in use can be edited.
             int IsTrue = Service.IsProfitsCanDo(row.GetValue<string>("vchcode", "0"));
             UIUtils.CheckError(IsTrue == -1, string.Format("该方案不存在，可能已经被删除！"));
@@ -427,7 +427,7 @@ namespace CarpaClient.Other
         private void DoNewButtonClick(object sender, EventArgs e)
         {
             AppUtilsClient.CheckActiveThrowMessage();
-            CarpaClientCommon.Common.LimitUtils.Limit(Mode == 0 ? 777 : 778, OperatorLimit.Create, 1);
+            CarpaClient.Common.LimitUtils.Limit(Mode == 0 ? 777 : 778, OperatorLimit.Create, 1);
 
             int rowindex = MainForm.Grid.SelectedRowIndex;
             int PageIndex = MainForm.Grid.Pager.PageIndex;

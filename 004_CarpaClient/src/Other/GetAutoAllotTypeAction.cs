@@ -2,7 +2,7 @@ using System;
 using Carpa.Collections;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml.Attributes;
-using CarpaClientCommon;
+using CarpaClient;
 using CarpaClientSchemes._Init;
 using CarpaClientSchemes;
 using CarpaServer.Other.Proxy;

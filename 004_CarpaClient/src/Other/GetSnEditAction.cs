@@ -12,9 +12,9 @@ using Galbenia.Windows.Common;
 using Carpa.Services;
 using Carpa.Net;
 using CarpaServer.Other.Proxy;
-using CarpaServerCommon.Proxy;
-using CarpaClientCommon;
-using CarpaClientCommon.Common;
+using CarpaServer.Common.Proxy;
+using CarpaClient;
+using CarpaClient.Common;
 using CarpaClientScheme.Other;
 
 namespace CarpaClient.Other

@@ -1,6 +1,6 @@
 using System;
 using CarpaClient.Report;
-using CarpaClientCommon;
+using CarpaClient;
 using Carpa.Net;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;

@@ -13,9 +13,9 @@ using GraspControls;
 using CarpaClient.Report;
 using CarpaClientScheme.Report;
 using CarpaServer.Other.Proxy;
-using CarpaClientCommon.Common;
-using CarpaServerCommon.Proxy;
-using CarpaClientCommon;
+using CarpaClient.Common;
+using CarpaServer.Common.Proxy;
+using CarpaClient;
 using CarpaClient.Common;
 
 namespace CarpaClient.Other

@@ -3,16 +3,16 @@ using System.Collections;
 using System.Collections.Generic;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
-using CarpaClientCommon;
+using CarpaClient;
 using CarpaServer.Other.Proxy;
 using GraspControls;
 using Grasp;
-using CarpaClientCommon.Common;
+using CarpaClient.Common;
 using CarpaClientScheme.Report;
 using Carpa.Collections;
 using Carpa.Data;
-using CarpaServerCommon;
-using CarpaServerCommon.Proxy;
+using CarpaServer.Common;
+using CarpaServer.Common.Proxy;
 
 namespace CarpaClient.Other
 {

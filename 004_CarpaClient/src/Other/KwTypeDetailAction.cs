@@ -6,15 +6,15 @@ using Carpa.Collections;
 using CarpaClient.Tc;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
-using CarpaClientCommon;
-using CarpaClientCommon.Common;
+using CarpaClient;
+using CarpaClient.Common;
 using CarpaClient.Common;
 using CarpaServer.Billing.Proxy;
 using GraspControls.Tc;
 using GraspControls;
 using CarpaServer.Other.Proxy;
 using CarpaServer.Base.Proxy;
-using CarpaServerCommon.Proxy;
+using CarpaServer.Common.Proxy;
 using System.Windows;
 
 namespace CarpaClient.Other
@@ -766,7 +766,7 @@ namespace CarpaClient.Other
             // columns do not exist, because InitKwColumns returns before adding them.
             CarpaClient.Common.ReportCommon.AddUnitQtyColumn(sender, "mixqty", "qty", -1, 1);
             if (PageParams.GetValue<string>("pdmode", string.Empty) != "PY" &&
-                 !CarpaClientCommon.Common.LimitUtils.Limit(403, OperatorLimit.QtyOption, 0))
+                 !CarpaClient.Common.LimitUtils.Limit(403, OperatorLimit.QtyOption, 0))
             {
                 IList<string> defaultLimitColumns = new List<string>();
                 CarpaClient.Common.ReportCommon.ReplaceMack(Form.KWTypeGrid, defaultLimitColumns, "total", "price");

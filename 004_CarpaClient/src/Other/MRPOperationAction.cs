@@ -5,19 +5,19 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Windows;
 using Carpa.Collections;
-using CarpaServerCommon;
+using CarpaServer.Common;
 using GraspControls;
 using GraspControls.Tc;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
-using CarpaClientCommon;
-using CarpaClientCommon.Common;
+using CarpaClient;
+using CarpaClient.Common;
 using CarpaClient.Tc;
 using CarpaClient.BillRunner;
 using CarpaServer.Other.Proxy;
 using CarpaServer.Other.Scheme;
-using CarpaServerCommon.Proxy;
+using CarpaServer.Common.Proxy;
 
 namespace CarpaClient.Other
 {
@@ -115,7 +115,7 @@ namespace CarpaClient.Other
 		internal void Form_Loaded(object sender, EventArgs e)
 		{
 			//设置Grid列格式表达式
-			var limitFlag = (CarpaClientCommon.Common.LimitUtils.Limit(441, OperatorLimit.FormatExpress) == true);
+			var limitFlag = (CarpaClient.Common.LimitUtils.Limit(441, OperatorLimit.FormatExpress) == true);
 			Form.PreGrid.AllowExpression = limitFlag;
 			Form.BomUpGrid.AllowExpression = limitFlag;
 			Form.BomDownGrid.AllowExpression = limitFlag;

@@ -6,7 +6,7 @@ using Carpa.Business;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Controls.Primitives;
 using GraspControls;
-using Proxy.CarpaServerCommon;
+using CarpaServer.Common.Proxy;
 using System.Windows.Graphics.Control;
 
 namespace CarpaClient.Other {

@@ -13,8 +13,8 @@ using Carpa.Collections;
 using CarpaServer.Custom.Proxy;
 using Galbenia.Windows;
 using Carpa.Net;
-using CarpaClientCommon;
-using CarpaClientCommon.Common;
+using CarpaClient;
+using CarpaClient.Common;
 using CarpaClient.Common;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls.Primitives;
@@ -549,7 +549,7 @@ namespace CarpaClient.Other
             {
                 // Length must be greater than Digit, e.g. length 14 with 14 decimals is rejected;
                 // empty text counts as 0.
-                UIUtils.CheckError(CarpaClientCommon.FormatData.ObjToInt32(this.Form.Length.Text.Trim(), 0) <= CarpaClientCommon.FormatData.ObjToInt32(this.Form.Digit.Text.Trim(), 0), "数值长度必须大于小数位数!");
+                UIUtils.CheckError(CarpaClient.FormatData.ObjToInt32(this.Form.Length.Text.Trim(), 0) <= CarpaClient.FormatData.ObjToInt32(this.Form.Digit.Text.Trim(), 0), "数值长度必须大于小数位数!");
             }
             // Set when a custom header field changes data type, number type, match type or match
             // field compared with the values loaded into selectedItem. It must be computed before

@@ -8,7 +8,7 @@ using Galbenia.Windows.Controls;
 using System.ComponentModel;
 using Galbenia.Windows.Common;
 using Carpa.Core;
-using CarpaClientCommon;
+using CarpaClient;
 using CarpaClientScheme.Bill;
 using System.Windows;
 using Galbenia.Windows.GamlNodes;
@@ -223,7 +223,7 @@ namespace CarpaClient.Other
             // The ten child columns M1 to M10 match the ten cells per row that Initialize fills.
             for (int i = 1; i <= 10;i++ )
             {
-                XWNumberColumn childColumn =(XWNumberColumn)CarpaClientCommon.Common.HHColumn.BillQtyColumn(i.ToString(),"M"+(i.ToString()),true,false);
+                XWNumberColumn childColumn =(XWNumberColumn)CarpaClient.Common.HHColumn.BillQtyColumn(i.ToString(),"M"+(i.ToString()),true,false);
                 childColumn.Width = new DataGridLength(65);
 
                 childColumn.NumberType = NumberType.Integer;

@@ -13,9 +13,9 @@ using Carpa.Net;
 using Carpa.Collections;
 
 using CarpaServer.Other.Proxy;
-using CarpaServerCommon.Proxy;
-using CarpaClientCommon;
-using CarpaClientCommon.Common;
+using CarpaServer.Common.Proxy;
+using CarpaClient;
+using CarpaClient.Common;
 using CarpaClientScheme.Bill;
 
 
@@ -463,12 +463,12 @@ namespace CarpaClient.Other
                      }
                      else
                      {
-                         hashList = LoadGoodsStocks(ptypeId, ktypeId, 2, 0, 0, 0, CarpaClientCommon.UserInfo.UserID, pgdetailStr, holqty); ;
+                         hashList = LoadGoodsStocks(ptypeId, ktypeId, 2, 0, 0, 0, CarpaClient.UserInfo.UserID, pgdetailStr, holqty); ;
                      }
                  }
                  else if (mode == "F" && view!="V")
                  {
-                     hashList = LoadFranGoodsStocks(ptypeId, ktypeId, 2, 0, 0, 0, CarpaClientCommon.UserInfo.UserID, pgdetailStr, holqty);
+                     hashList = LoadFranGoodsStocks(ptypeId, ktypeId, 2, 0, 0, 0, CarpaClient.UserInfo.UserID, pgdetailStr, holqty);
                  }
                  else if (mode == "F")
                  {

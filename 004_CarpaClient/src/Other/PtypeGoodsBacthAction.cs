@@ -7,12 +7,12 @@ using System.Windows.Ink;
 using System.Windows.Media.Animation;
 using CarpaServer.Other.Proxy;
 using Galbenia.Windows.Controls;
-using CarpaClientCommon;
+using CarpaClient;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Gaml;
-using CarpaServerCommon.Proxy;
+using CarpaServer.Common.Proxy;
 using Carpa.Collections;
-using CarpaClientCommon.Common;
+using CarpaClient.Common;
 using CarpaClient.Common;
 
 

@@ -11,7 +11,7 @@ using Galbenia.Windows.Controls;
 using Galbenia.Windows.Controls.Primitives;
 using Galbenia.Windows.Controls.XiWa;
 using Galbenia.Windows.Gaml;
-using CarpaClientCommon;
+using CarpaClient;
 using CarpaServer.Other.Proxy;
 using System.Text.RegularExpressions;
 

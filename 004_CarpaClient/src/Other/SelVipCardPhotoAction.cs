@@ -8,7 +8,7 @@ using Galbenia.Windows.Controls.Utils;
 using Carpa.Collections;
 using CarpaClientScheme.Base;
 using CarpaServer.Other.Proxy;
-using CarpaServerCommon.Proxy;
+using CarpaServer.Common.Proxy;
 using CarpaClientScheme.Model;
 
 /// <summary>

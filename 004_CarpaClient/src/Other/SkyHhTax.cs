@@ -5,12 +5,12 @@ using System.Windows.Controls;
 using Carpa.Collections;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Common;
-using CarpaClientCommon;
+using CarpaClient;
 using CarpaClientScheme;
 using CarpaClientScheme.Bill;
 using System.Collections;
 using CarpaServer.Other.Proxy;
-using CarpaServerCommon;
+using CarpaServer.Common;
 using Carpa;
 using Galbenia.Windows.Gaml;
 using Galbenia.Windows;
@@ -113,10 +113,10 @@ namespace CarpaClient.Other
             {
                 if (r.GetValue<string>("ptypeid") != string.Empty)
                 {
-                    dir["name"] = CarpaClientCommon.AppUtilsClient.GetBaseInfoCacheKeyValue("ptype", r.GetValue<string>("ptypeid"), "pfullname").ToString();
+                    dir["name"] = CarpaClient.AppUtilsClient.GetBaseInfoCacheKeyValue("ptype", r.GetValue<string>("ptypeid"), "pfullname").ToString();
                     dir["gunit"] = r.GetValue<string>("uname");
                     dir["qty"] = Math.Abs(r.GetValue<decimal>("qty"));
-                    dir["guige"] = CarpaClientCommon.AppUtilsClient.GetBaseInfoCacheKeyValue("ptype", r.GetValue<string>("ptypeid"), "standard").ToString();
+                    dir["guige"] = CarpaClient.AppUtilsClient.GetBaseInfoCacheKeyValue("ptype", r.GetValue<string>("ptypeid"), "standard").ToString();
                     dir["total"] = Math.Abs(r.GetValue<decimal>("total"));
                     dir["tax"] = r.GetValue<decimal>("taxrate") / 100;
                     dir["gclass"] = "1510";

@@ -12,10 +12,10 @@ using GraspControls.Tc;
 using Carpa.Net;
 using System;
 using System.Windows;
-using CarpaClientCommon;
+using CarpaClient;
 using CarpaClient.Common;
-using CarpaClientCommon.Common;
-using CarpaServerCommon.Proxy;
+using CarpaClient.Common;
+using CarpaServer.Common.Proxy;
 namespace CarpaClient.Other
 {
     public class StockLocationChangeAction : PageAction<StockLocationChangeForm, StockLocationChangeServiceProxy>
@@ -89,25 +89,25 @@ namespace CarpaClient.Other
             // Columns are rebuilt on each load, so the grid never keeps columns from an earlier
             // layout.
             Form.MainGrid.Columns.Clear();
-            Column mulCol = CarpaClientCommon.Common.HHColumn.MultSelectColumn(true, "选择", "selected");
+            Column mulCol = CarpaClient.Common.HHColumn.MultSelectColumn(true, "选择", "selected");
             mulCol.AllowHide = false;
             Form.MainGrid.Columns.Add(mulCol);
-            Form.MainGrid.Columns.Add(CarpaClientCommon.Common.HHColumn.PtypeColumn("pusercode,pfullname", "", "ptypeid", true, true, "*@#$%8"));
-            if (CarpaClientCommon.SysData.TraDevVersion == 4)
+            Form.MainGrid.Columns.Add(CarpaClient.Common.HHColumn.PtypeColumn("pusercode,pfullname", "", "ptypeid", true, true, "*@#$%8"));
+            if (CarpaClient.SysData.TraDevVersion == 4)
             {
-                Form.MainGrid.Columns.Add(CarpaClientCommon.Common.HHColumn.KWtypeColumn("kwusercode,kwfullname", "", "kwtypeid", true, true, false, false, false));
+                Form.MainGrid.Columns.Add(CarpaClient.Common.HHColumn.KWtypeColumn("kwusercode,kwfullname", "", "kwtypeid", true, true, false, false, false));
             }
-            Column qtyCol = CarpaClientCommon.Common.HHColumn.GraspQtyColumn("库存数量", "qty", true, true);
+            Column qtyCol = CarpaClient.Common.HHColumn.GraspQtyColumn("库存数量", "qty", true, true);
             qtyCol.SummaryKind = ColumnSummaryKind.Sum;
             Form.MainGrid.Columns.Add(qtyCol);
-            Column sideqtycol = CarpaClientCommon.Common.HHColumn.QtyColumn("副单位数量", "sideqty", true, true);
-            sideqtycol.IsVisible = CarpaClientCommon.SysData.TraDevVersion == 1;
+            Column sideqtycol = CarpaClient.Common.HHColumn.QtyColumn("副单位数量", "sideqty", true, true);
+            sideqtycol.IsVisible = CarpaClient.SysData.TraDevVersion == 1;
             sideqtycol.SummaryKind = ColumnSummaryKind.Sum;
             Form.MainGrid.Columns.Add(sideqtycol);
-            Form.MainGrid.Columns.Add(CarpaClientCommon.Common.HHColumn.SLtypeColumn("slusercode,slfullname", "源货位编号,源货位全名", "sltypeid", true, true, false, false, false));
+            Form.MainGrid.Columns.Add(CarpaClient.Common.HHColumn.SLtypeColumn("slusercode,slfullname", "源货位编号,源货位全名", "sltypeid", true, true, false, false, false));
             // sltypeid2 holds the target slot id that draft creation checks; it is filled by the
             // picker or by the change button.
-            Column sltypeId = CarpaClientCommon.Common.HHColumn.TextColumn("目标货位ID", "sltypeid2", false, false);
+            Column sltypeId = CarpaClient.Common.HHColumn.TextColumn("目标货位ID", "sltypeid2", false, false);
             sltypeId.ColumnName = "sltypeid2";
             Form.MainGrid.Columns.Add(sltypeId);
             
@@ -156,15 +156,15 @@ namespace CarpaClient.Other
             };
             Form.MainGrid.Columns.Add(slfullname);
             //带批号生产日期有效期
-            Form.MainGrid.Columns.Add(CarpaClientCommon.Common.HHColumn.TextColumn("生产日期", "outfactorydate", true, true));
-            Form.MainGrid.Columns.Add(CarpaClientCommon.Common.HHColumn.TextColumn("有效期至", "usefulenddate", true, true));
+            Form.MainGrid.Columns.Add(CarpaClient.Common.HHColumn.TextColumn("生产日期", "outfactorydate", true, true));
+            Form.MainGrid.Columns.Add(CarpaClient.Common.HHColumn.TextColumn("有效期至", "usefulenddate", true, true));
 
-            Form.MainGrid.Columns.Add(CarpaClientCommon.Common.HHColumn.TextColumn("批号", "jobnumber", true, true));
+            Form.MainGrid.Columns.Add(CarpaClient.Common.HHColumn.TextColumn("批号", "jobnumber", true, true));
 
             //商品排序码，批号ID，进货日期
-            Form.MainGrid.Columns.Add(CarpaClientCommon.Common.HHColumn.TextColumnVis("goodsorder", false, true));
-            Form.MainGrid.Columns.Add(CarpaClientCommon.Common.HHColumn.TextColumnVis("goodsbatchid", false, true));
-            Form.MainGrid.Columns.Add(CarpaClientCommon.Common.HHColumn.TextColumnVis("buydate", false, true));
+            Form.MainGrid.Columns.Add(CarpaClient.Common.HHColumn.TextColumnVis("goodsorder", false, true));
+            Form.MainGrid.Columns.Add(CarpaClient.Common.HHColumn.TextColumnVis("goodsbatchid", false, true));
+            Form.MainGrid.Columns.Add(CarpaClient.Common.HHColumn.TextColumnVis("buydate", false, true));
 
             // This must follow the columns being added, because it looks them up by column name
             // and does nothing if they are missing.
@@ -390,7 +390,7 @@ namespace CarpaClient.Other
                     column.Mode.Param["ptypeid"] = pId;
                     // Only in TraDevVersion 4, and only for products IsKwManCode accepts, is the
                     // search run in "KW" mode; every other case clears smode.
-                    if (CarpaClientCommon.SysData.TraDevVersion == 4 && CarpaClientCommon.ClientBillUtils.IsKwManCode(pId))
+                    if (CarpaClient.SysData.TraDevVersion == 4 && CarpaClientCommon.ClientBillUtils.IsKwManCode(pId))
                     {
                         column.Mode.Param["smode"] = "KW";
                     }

@@ -12,7 +12,7 @@ using Carpa.Collections;
 using Galbenia.Windows.Common;
 using CarpaClient.Login;
 using CarpaServer.Proxy;
-using CarpaClientCommon;
+using CarpaClient;
 using System.Windows.Input;
 using Carpa.Utility;
 
@@ -103,8 +103,8 @@ namespace CarpaClient.Other
             // Operators with no key number skip the hardware key check completely.
             if (!string.IsNullOrEmpty(keyno))
             {
-                CarpaClientCommon.YSData ysData = new CarpaClientCommon.YSData();
-                ysData = CarpaClientCommon.BDYSOcx.GetYSMessage();
+                CarpaClient.YSData ysData = new CarpaClient.YSData();
+                ysData = CarpaClient.BDYSOcx.GetYSMessage();
                 // A null read from the key quietly ends the login attempt with no message.
                 if (ysData == null)
                 {

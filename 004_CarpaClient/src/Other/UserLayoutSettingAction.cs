@@ -7,12 +7,12 @@ using Carpa.Collections;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
 using CarpaClient.Custom;
-using CarpaClientCommon;
-using CarpaClientCommon.Common;
+using CarpaClient;
+using CarpaClient.Common;
 using CarpaServer.Other.Proxy;
 using Galbenia.Windows.Common;
 using Newtonsoft.Json.Linq;
-using CarpaServerCommon.Proxy;
+using CarpaServer.Common.Proxy;
 
 
 namespace CarpaClient.Other

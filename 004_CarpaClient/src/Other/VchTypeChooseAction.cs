@@ -1,12 +1,12 @@
 using System;
 using System.Collections;
-using CarpaClientCommon;
+using CarpaClient;
 using Carpa.Collections;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
 using CarpaServer.Other.Proxy;
 using CarpaClientCommon.WSProxy;
-using CarpaServerCommon.Proxy;
+using CarpaServer.Common.Proxy;
 using Galbenia.Windows.Dialogs;
 using Galbenia.Windows.Common;
 using Carpa.Net;

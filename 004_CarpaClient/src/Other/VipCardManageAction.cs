@@ -5,9 +5,9 @@ using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
 using CarpaServer.Other.Proxy;
 using Carpa.Collections;
-using CarpaServerCommon.Proxy;
-using CarpaClientCommon;
-using CarpaClientCommon.Common;
+using CarpaServer.Common.Proxy;
+using CarpaClient;
+using CarpaClient.Common;
 
 namespace CarpaClient.Other
 {

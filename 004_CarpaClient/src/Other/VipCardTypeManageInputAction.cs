@@ -6,9 +6,9 @@ using Galbenia.Windows.Microsoft.Silverlight.Gaml;
 using CarpaClient.Common;
 using CarpaClient.Tc;
 using CarpaClientCommon.Proxy;
-using CarpaServerCommon.Proxy;
+using CarpaServer.Common.Proxy;
 using Galbenia.Windows.Gaml;
-using CarpaClientCommon;
+using CarpaClient;
 using CarpaServer.Other.Proxy;
 using CarpaServer.Base.Proxy;
 using CarpaServer.Sale.Proxy;
@@ -379,7 +379,7 @@ namespace CarpaClient.Other
             else
             {
                 string atypeid = obj.GetValue<string>("atypeid", string.Empty);
-                string atypename = string.IsNullOrEmpty(atypeid) ? string.Empty : CarpaClientCommon.AppUtilsClient.GetBaseInfoCacheKeyValue("atype", atypeid, "afullname").ToString();
+                string atypename = string.IsNullOrEmpty(atypeid) ? string.Empty : CarpaClient.AppUtilsClient.GetBaseInfoCacheKeyValue("atype", atypeid, "afullname").ToString();
                 // An empty stored account shows the default account instead.
                 if (atypeid == string.Empty)
                 {
@@ -857,7 +857,7 @@ namespace CarpaClient.Other
                 {
                     isExist = true;
                     IHashObject obje = new HashObject();
-                    obje["pfullname"] = CarpaClientCommon.AppUtilsClient.GetBaseInfoCacheKeyValue("ptype", pTypeId, "pfullname");
+                    obje["pfullname"] = CarpaClient.AppUtilsClient.GetBaseInfoCacheKeyValue("ptype", pTypeId, "pfullname");
                     checkPtypeList.Add(obje);
                     break;
                 }
@@ -1006,7 +1006,7 @@ namespace CarpaClient.Other
             }
             if (IsWarn)
             {
-                CarpaClientCommon.GraspMessageBox.Confirm("【" + Form.VipCardTypeName.Text.Trim() + "】类型自动折扣设置存在断档数据，将会造成不可预料的错误！\n您要忽略此问题并强制保存吗？",
+                CarpaClient.GraspMessageBox.Confirm("【" + Form.VipCardTypeName.Text.Trim() + "】类型自动折扣设置存在断档数据，将会造成不可预料的错误！\n您要忽略此问题并强制保存吗？",
                     delegate(bool onOK)
                     {
                         if (onOK)
@@ -2890,7 +2890,7 @@ namespace CarpaClient.Other
         {
             if (string.IsNullOrEmpty(Form.DateBegin.Text.Trim()))
             {
-                Form.DateBegin.Text = CarpaClientCommon.UserInfo.LoginDate;
+                Form.DateBegin.Text = CarpaClient.UserInfo.LoginDate;
             }
         }
 
@@ -2901,7 +2901,7 @@ namespace CarpaClient.Other
         {
             if (string.IsNullOrEmpty(Form.DateEnd.Text.Trim()))
             {
-                Form.DateEnd.Text = CarpaClientCommon.UserInfo.LoginDate;
+                Form.DateEnd.Text = CarpaClient.UserInfo.LoginDate;
             }
         }
 

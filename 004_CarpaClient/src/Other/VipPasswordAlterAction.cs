@@ -9,11 +9,11 @@ using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
 using CarpaClient.Other;
 using CarpaClient.Common;
-using CarpaClientCommon;
+using CarpaClient;
 using CarpaServer.Other;
 using CarpaServer.Other.Proxy;
 using CarpaClient.Common;
-using CarpaClientCommon;
+using CarpaClient;
 
 namespace CarpaClient.Other
 {
@@ -94,7 +94,7 @@ namespace CarpaClient.Other
             // sent.
             if (this.Form.NewPassword.Text.ToUpper() != this.Form.ConfirmPassword.Text.ToUpper())
             {
-                CarpaClientCommon.GraspMessageBox.Show("新密码录入不一致，请重新录入", delegate() {
+                CarpaClient.GraspMessageBox.Show("新密码录入不一致，请重新录入", delegate() {
                     this.Form.ConfirmPassword.Text = "";
                     this.Form.NewPassword.Text = "";
                     this.Form.NewPassword.Focus(true);

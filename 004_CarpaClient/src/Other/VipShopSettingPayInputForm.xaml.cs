@@ -4,7 +4,7 @@ using System.Collections.Generic;
 using System.Windows;
 using System.Windows.Controls;
 using GraspXmlUtils;
-using CarpaClientCommon;
+using CarpaClient;
 using CarpaClientScheme;
 using CarpaClient.SchemeExt;
 using CarpaServer.Promotion;
@@ -372,7 +372,7 @@ namespace CarpaClient.Other
                         && item.GetValue<int>("__rowIndex", 0) != rowIndex)
                 {
                     string message = string.Format("商品【{0}】与商品【{0}】重复，选择失败，请重新选择！", data.GetValue<string>("pfullname", string.Empty));
-                    CarpaClientCommon.GraspMessageBox.Show(message, delegate() { this.Form.IntegralSelPtypeGrid.Focus(); objIndex++; if (objIndex < count) { this.AddRowData(rowIndex, count, objIndex, list); } });
+                    CarpaClient.GraspMessageBox.Show(message, delegate() { this.Form.IntegralSelPtypeGrid.Focus(); objIndex++; if (objIndex < count) { this.AddRowData(rowIndex, count, objIndex, list); } });
                     return;
                 }
 
@@ -388,7 +388,7 @@ namespace CarpaClient.Other
                     if (item.GetValue<int>("__rowIndex", 0) != rowIndex)
                     {
                         string message = string.Format("商品{0}与商品{1}之间有包含关系，选择失败，请重新选择！", data.GetValue<string>("pfullname", string.Empty), item.GetValue<string>("pfullname", string.Empty));
-                        CarpaClientCommon.GraspMessageBox.Show(message, delegate() { this.Form.IntegralSelPtypeGrid.Focus(); objIndex++; if (objIndex < count) { this.AddRowData(rowIndex, count, objIndex, list); } });
+                        CarpaClient.GraspMessageBox.Show(message, delegate() { this.Form.IntegralSelPtypeGrid.Focus(); objIndex++; if (objIndex < count) { this.AddRowData(rowIndex, count, objIndex, list); } });
                         return;
                     }
                 }

@@ -7,8 +7,8 @@ using Galbenia.Windows.Gaml.Enumerations;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Common;
 using System.Collections;
-using CarpaClientCommon;
-using Proxy.CarpaServerCommon;
+using CarpaClient;
+using CarpaServer.Common.Proxy;
 namespace CarpaClient.Other
 {
     /// <summary>

@@ -14,13 +14,13 @@ using Galbenia.Windows.Controls;
 using Galbenia.Windows.Core;
 using Galbenia.Common;
 using Carpa.Collections;
-using CarpaClientCommon.Common;
-using CarpaClientCommon;
+using CarpaClient.Common;
+using CarpaClient;
 using CarpaClientScheme.Other;
 using CarpaClient.Common;
 using CarpaClient.BillRunner;
 using CarpaServer.Other.Proxy;
-using CarpaServerCommon.Proxy;
+using CarpaServer.Common.Proxy;
 using CarpaServerCommon.Common.Proxy;
 
 namespace CarpaClient.Other
@@ -104,7 +104,7 @@ namespace CarpaClient.Other
         {
             // PrintLimitID is set per mode in IniGridData, so this check gives a meaningful answer
             // only after IniGridData has run.
-            return CarpaClientCommon.Common.LimitUtils.Limit(PrintLimitID, OperatorLimit.Print, 0);
+            return CarpaClient.Common.LimitUtils.Limit(PrintLimitID, OperatorLimit.Print, 0);
         }
 
         #endregion
@@ -1355,24 +1355,24 @@ namespace CarpaClient.Other
         {            
             // This local mode is the BalanceMode setting and hides the mode field inside this
             // method.
-            string mode = CarpaClientCommon.SysData.GetSysData("BalanceMode").ToString();
+            string mode = CarpaClient.SysData.GetSysData("BalanceMode").ToString();
             //库存商品超上限
-            if (CarpaClientCommon.Common.LimitUtils.Limit(254))
+            if (CarpaClient.Common.LimitUtils.Limit(254))
             {
                 Form.Tree.ChildNodes.Add(GetNode("库存商品上限", "warnup"));
             }
             //库存商品超下限
-            if (CarpaClientCommon.Common.LimitUtils.Limit(255))
+            if (CarpaClient.Common.LimitUtils.Limit(255))
             {
                 Form.Tree.ChildNodes.Add(GetNode("库存商品下限", "warndown"));
             }
             //库存商品保质期
-            if (CarpaClientCommon.Common.LimitUtils.Limit(251))
+            if (CarpaClient.Common.LimitUtils.Limit(251))
             {
                 Form.Tree.ChildNodes.Add(GetNode("库存商品保质期", "baozhiqi"));
             }
             //超期应收款 需要判断表结算下才显示
-            if (CarpaClientCommon.Common.LimitUtils.Limit(275))
+            if (CarpaClient.Common.LimitUtils.Limit(275))
             {
                 // The overdue receivable and payable nodes appear only when BalanceMode is "0" or
                 // "2", on top of the permission check.
@@ -1382,7 +1382,7 @@ namespace CarpaClient.Other
                 }
             }
             //超期应付款
-            if (CarpaClientCommon.Common.LimitUtils.Limit(334))
+            if (CarpaClient.Common.LimitUtils.Limit(334))
             {
                 if (mode == "0" || mode == "2")//单据                
                 {
@@ -1390,35 +1390,35 @@ namespace CarpaClient.Other
                 }                
             }
             //应收应付上限报警
-            if (CarpaClientCommon.Common.LimitUtils.Limit(267))
+            if (CarpaClient.Common.LimitUtils.Limit(267))
             {
                 Form.Tree.ChildNodes.Add(GetNode("应收款上限", "ar"));
                 Form.Tree.ChildNodes.Add(GetNode("应付款上限", "ap"));
             }
             //到期进货订单报警
-            if (CarpaClientCommon.Common.LimitUtils.Limit(212))
+            if (CarpaClient.Common.LimitUtils.Limit(212))
             {
                 Form.Tree.ChildNodes.Add(GetNode("到期进货订单", "orderalarm0"));
             }
             //到期销售订单报警
-            if (CarpaClientCommon.Common.LimitUtils.Limit(241))
+            if (CarpaClient.Common.LimitUtils.Limit(241))
             {
                 Form.Tree.ChildNodes.Add(GetNode("到期销售订单", "orderalarm1"));
             }
             //负库存报警
-            if (CarpaClientCommon.Common.LimitUtils.Limit(256))
+            if (CarpaClient.Common.LimitUtils.Limit(256))
             {
                 Form.Tree.ChildNodes.Add(GetNode("负库存报警", "minusstock"));
             }
 
             //会员生日报警
-            if (CarpaClientCommon.Common.LimitUtils.Limit(443))
+            if (CarpaClient.Common.LimitUtils.Limit(443))
             {
                 Form.Tree.ChildNodes.Add(GetNode("会员生日报警", "vipbirthday"));
             }
 
             //会员卡有效期到期报警
-            if (CarpaClientCommon.Common.LimitUtils.Limit(890))
+            if (CarpaClient.Common.LimitUtils.Limit(890))
             {
                 Form.Tree.ChildNodes.Add(GetNode("会员卡有效期到期报警", "validdate"));
             }

@@ -49,10 +49,10 @@ namespace CarpaClient.Other
             {
                 // LoadingDate is normalised to yyyy-MM-dd. The same format is used for every date
                 // compared or sent by this page.
-                string sDate = Convert.ToDateTime(CarpaClientCommon.UserInfo.LoginDate).ToString("yyyy-MM-dd");
+                string sDate = Convert.ToDateTime(CarpaClient.UserInfo.LoginDate).ToString("yyyy-MM-dd");
                 PageParams["date"] = sDate;
                 PageParams["method"] = 1;
-                PageParams["operator"] = CarpaClientCommon.UserInfo.UserID;
+                PageParams["operator"] = CarpaClient.UserInfo.UserID;
                 PageParams["warningmode"] = mode;
 
                 switch (mode)
@@ -136,37 +136,37 @@ namespace CarpaClient.Other
 
             // Columns are cleared before they are added so that reloading does not duplicate them.
             Form.Grid.Columns.Clear();
-            Form.Grid.Columns.Add(CarpaClientCommon.Common.HHColumn.MultSelectColumn(true, "选择", "selected", true, false));
+            Form.Grid.Columns.Add(CarpaClient.Common.HHColumn.MultSelectColumn(true, "选择", "selected", true, false));
 
-            Form.Grid.Columns.Add(CarpaClientCommon.Common.HHColumn.VchTypeColumn("vfullname", string.Empty, "vchtype", true, true));
-            Form.Grid.Columns.Add(CarpaClientCommon.Common.HHColumn.MemoColumn("延期报警", "delaymode", true, true));
-            Form.Grid.Columns.Add(CarpaClientCommon.Common.HHColumn.DateColumn("延迟到", "delaydate", true, true));
-            Form.Grid.Columns.Add(CarpaClientCommon.Common.HHColumn.MemoColumn("单据编号", "number", true, true));
-            Form.Grid.Columns.Add(CarpaClientCommon.Common.HHColumn.BtypeColumn("busercode,bfullname", string.Empty, "btypeid", true, true, "*@#$%8", false));
+            Form.Grid.Columns.Add(CarpaClient.Common.HHColumn.VchTypeColumn("vfullname", string.Empty, "vchtype", true, true));
+            Form.Grid.Columns.Add(CarpaClient.Common.HHColumn.MemoColumn("延期报警", "delaymode", true, true));
+            Form.Grid.Columns.Add(CarpaClient.Common.HHColumn.DateColumn("延迟到", "delaydate", true, true));
+            Form.Grid.Columns.Add(CarpaClient.Common.HHColumn.MemoColumn("单据编号", "number", true, true));
+            Form.Grid.Columns.Add(CarpaClient.Common.HHColumn.BtypeColumn("busercode,bfullname", string.Empty, "btypeid", true, true, "*@#$%8", false));
 
             switch (mode)
             {
                 case 4:
                 case 5:
-                    Form.Grid.Columns.Add(CarpaClientCommon.Common.HHColumn.TotalColumn("总金额", "total", true, true));
-                    Form.Grid.Columns.Add(CarpaClientCommon.Common.HHColumn.DateColumn("期限日期", "gatheringdate", true, true));
+                    Form.Grid.Columns.Add(CarpaClient.Common.HHColumn.TotalColumn("总金额", "total", true, true));
+                    Form.Grid.Columns.Add(CarpaClient.Common.HHColumn.DateColumn("期限日期", "gatheringdate", true, true));
 
                     if (mode == 4)
                     {
-                        Form.Grid.Columns.Add(CarpaClientCommon.Common.HHColumn.TotalColumn("欠款金额", "artotal", true, true));
+                        Form.Grid.Columns.Add(CarpaClient.Common.HHColumn.TotalColumn("欠款金额", "artotal", true, true));
                     }
 
                     if (mode == 5)
                     {
-                        Form.Grid.Columns.Add(CarpaClientCommon.Common.HHColumn.TotalColumn("未结金额", "aptotal", true, true));
+                        Form.Grid.Columns.Add(CarpaClient.Common.HHColumn.TotalColumn("未结金额", "aptotal", true, true));
                     }
 
                     break;
                 case 8:
                 case 9:
-                    Form.Grid.Columns.Add(CarpaClientCommon.Common.HHColumn.DateColumn("交货日期", "todate", true, true));
-                    Form.Grid.Columns.Add(CarpaClientCommon.Common.HHColumn.EtypeColumn("eusercode,efullname", string.Empty, "etypeid", true, true, "*@#$%8", false));
-                    Form.Grid.Columns.Add(CarpaClientCommon.Common.HHColumn.MemoColumn("摘要", "summary", true, true));
+                    Form.Grid.Columns.Add(CarpaClient.Common.HHColumn.DateColumn("交货日期", "todate", true, true));
+                    Form.Grid.Columns.Add(CarpaClient.Common.HHColumn.EtypeColumn("eusercode,efullname", string.Empty, "etypeid", true, true, "*@#$%8", false));
+                    Form.Grid.Columns.Add(CarpaClient.Common.HHColumn.MemoColumn("摘要", "summary", true, true));
                     break;
                 default:
                     break;
@@ -182,22 +182,22 @@ namespace CarpaClient.Other
 
             Form.Grid.Columns.Clear();
 
-            Form.Grid.Columns.Add(CarpaClientCommon.Common.HHColumn.MultSelectColumn(true, "选择", "selected", true, false));
-            Form.Grid.Columns.Add(CarpaClientCommon.Common.HHColumn.MemoColumn("延期报警", "delaymode", true, true));
+            Form.Grid.Columns.Add(CarpaClient.Common.HHColumn.MultSelectColumn(true, "选择", "selected", true, false));
+            Form.Grid.Columns.Add(CarpaClient.Common.HHColumn.MemoColumn("延期报警", "delaymode", true, true));
 
-            Form.Grid.Columns.Add(CarpaClientCommon.Common.HHColumn.DateColumn("延迟到", "delaydate", true, true));
+            Form.Grid.Columns.Add(CarpaClient.Common.HHColumn.DateColumn("延迟到", "delaydate", true, true));
 
-            Form.Grid.Columns.Add(CarpaClientCommon.Common.HHColumn.BtypeColumn("busercode,bfullname", string.Empty, "btypeid", true, true, "*@#$%8", false));
+            Form.Grid.Columns.Add(CarpaClient.Common.HHColumn.BtypeColumn("busercode,bfullname", string.Empty, "btypeid", true, true, "*@#$%8", false));
 
             if (mode == 6)
             {
-                Form.Grid.Columns.Add(CarpaClientCommon.Common.HHColumn.TotalColumn("应收金额", "artotal", true, true));
-                Form.Grid.Columns.Add(CarpaClientCommon.Common.HHColumn.TotalColumn("应收上限", "r_warnup", true, true));
+                Form.Grid.Columns.Add(CarpaClient.Common.HHColumn.TotalColumn("应收金额", "artotal", true, true));
+                Form.Grid.Columns.Add(CarpaClient.Common.HHColumn.TotalColumn("应收上限", "r_warnup", true, true));
             }
             else
             {
-                Form.Grid.Columns.Add(CarpaClientCommon.Common.HHColumn.TotalColumn("应付金额", "aptotal", true, true));
-                Form.Grid.Columns.Add(CarpaClientCommon.Common.HHColumn.TotalColumn("应付上限", "p_warnup", true, true));
+                Form.Grid.Columns.Add(CarpaClient.Common.HHColumn.TotalColumn("应付金额", "aptotal", true, true));
+                Form.Grid.Columns.Add(CarpaClient.Common.HHColumn.TotalColumn("应付上限", "p_warnup", true, true));
             }
 
             CarpaClient.Common.ReportCommon.SetReportMode(Form.Grid, 0);
@@ -212,7 +212,7 @@ namespace CarpaClient.Other
             // The row index is captured before the refresh, because the pager replaces the data
             // source.
             var rowIndex = Form.Grid.SelectedRowIndex;
-            PageParams["operator"] = CarpaClientCommon.UserInfo.UserID;
+            PageParams["operator"] = CarpaClient.UserInfo.UserID;
             PageParams["warningmode"] = mode;
 
             Form.Grid.Pager.Refresh(PageParams, () => { SetDataSource(rowIndex, Form.Grid.DataSource); });
@@ -368,7 +368,7 @@ namespace CarpaClient.Other
 
             UIUtils.CheckError(lists.Count < 1, "请勾选要延期报警的记录!");
 
-            var date = Convert.ToDateTime(CarpaClientCommon.UserInfo.LoginDate).ToString("yyyy-MM-dd");
+            var date = Convert.ToDateTime(CarpaClient.UserInfo.LoginDate).ToString("yyyy-MM-dd");
 
             var action = new WarningPostponedDateAction();
             // The dialog gets the login date as its default, and returns either a date or a day

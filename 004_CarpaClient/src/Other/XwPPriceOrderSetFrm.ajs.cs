@@ -6,9 +6,9 @@ using Carpa.Data;
 using Galbenia.Windows.Gaml;
 using Galbenia.Windows.Controls;
 using CarpaServer.Other.Proxy;
-using CarpaServerCommon.Proxy;
-using CarpaClientCommon.Common;
-using CarpaClientCommon;
+using CarpaServer.Common.Proxy;
+using CarpaClient.Common;
+using CarpaClient;
 
 
 namespace CarpaClient.Other

@@ -7,7 +7,7 @@ using Carpa.Net;
 using CarpaServer.Other.Proxy;
 using Galbenia.Windows.Common;
 using System.Windows.Controls;
-using CarpaClientCommon;
+using CarpaClient;
 
 namespace CarpaClient.Other
 {
@@ -19,11 +19,11 @@ namespace CarpaClient.Other
         public override void Initialize()
         {
             base.Initialize();
-            CarpaClientCommon.Common.BusinessComm.WriteLog(base.Form.Title, "查看", "");
+            CarpaClient.Common.BusinessComm.WriteLog(base.Form.Title, "查看", "");
             this.Form.grid.AllowXiWa = false;
             // Without modify rights all three edit buttons are disabled, and DoModify checks again
             // because a row double-click can still reach it.
-            if (!CarpaClientCommon.Common.LimitUtils.Limit(458, CarpaServerCommon.Proxy.OperatorLimit.Modify, false))
+            if (!CarpaClient.Common.LimitUtils.Limit(458, CarpaServer.Common.Proxy.OperatorLimit.Modify, false))
             {
                 this.Form.btnAdd.IsEnabled = false;
                 this.Form.btnModif.IsEnabled = false;
@@ -57,13 +57,13 @@ namespace CarpaClient.Other
                         }
                     );
                 };
-            CarpaClientCommon.Common.BusinessComm.WriteLog(base.Form.Title, "增加", "");
+            CarpaClient.Common.BusinessComm.WriteLog(base.Form.Title, "增加", "");
         }
 
         internal void DoModify(object sender, EventArgs e)
         {
             // Returns quietly with no selection or without modify rights.
-            if (this.Form.grid.SelectedRowData == null || !CarpaClientCommon.Common.LimitUtils.Limit(458, CarpaServerCommon.Proxy.OperatorLimit.Modify, false))
+            if (this.Form.grid.SelectedRowData == null || !CarpaClient.Common.LimitUtils.Limit(458, CarpaServer.Common.Proxy.OperatorLimit.Modify, false))
             {
                 return;
             }
@@ -88,7 +88,7 @@ namespace CarpaClient.Other
                 }
                 );
             };
-            CarpaClientCommon.Common.BusinessComm.WriteLog(base.Form.Title, "修改", "");
+            CarpaClient.Common.BusinessComm.WriteLog(base.Form.Title, "修改", "");
         }
 
         internal void DoDelete(object sender, EventArgs e)
@@ -103,7 +103,7 @@ namespace CarpaClient.Other
 
             GraspMessageBox.Confirm("是否删除该价格信息?", dgr);
             // The log is written as soon as the confirmation is shown, whatever the user answers.
-            CarpaClientCommon.Common.BusinessComm.WriteLog(base.Form.Title, "删除", "");
+            CarpaClient.Common.BusinessComm.WriteLog(base.Form.Title, "删除", "");
         }
 
         /// <summary>
@@ -154,7 +154,7 @@ namespace CarpaClient.Other
 
         internal void DoCancel(object sender, EventArgs e)
         {
-            CarpaClientCommon.Common.BusinessComm.WriteLog(base.Form.Title, "退出", "");
+            CarpaClient.Common.BusinessComm.WriteLog(base.Form.Title, "退出", "");
             this.Form.Close();
         }
 

@@ -34,7 +34,7 @@ namespace CarpaClient.Other
             this.mode = base.PageParams.GetValue<InputMode>("mode", null);
             CreatePage();
 
-            if (CarpaClientCommon.SysData.FINANCE)
+            if (CarpaClient.SysData.FINANCE)
             {
                 this.Form.BillBorrowBuy.IsVisible = false;
                 this.Form.BillBorrowBuy.IsChecked = false;
@@ -42,7 +42,7 @@ namespace CarpaClient.Other
                 this.Form.BillBorrowSale.IsChecked = false;
             }
             
-            if (CarpaClientCommon.SysData.TraDevVersion == 2)
+            if (CarpaClient.SysData.TraDevVersion == 2)
             {
                 this.Form.BillIsoSale.IsVisible = false;
                 this.Form.BillIsoSale.IsChecked = false;
@@ -55,7 +55,7 @@ namespace CarpaClient.Other
             this.Form.DJBH.IsVisible = base.PageParams.GetValue<string>("cmode").ToUpper() == "DK";
             this.Form.FpType.IsVisible = base.PageParams.GetValue<string>("cmode").ToUpper() == "DK";
 
-            if (CarpaClientCommon.SysData.TraDevVersion != 0 && CarpaClientCommon.SysData.TraDevVersion != 4
+            if (CarpaClient.SysData.TraDevVersion != 0 && CarpaClient.SysData.TraDevVersion != 4
              && this.Form.ChoseBuyBill.Items.Contains(this.Form.FindControl("BillIsoSale")))
             {
                 int i = this.Form.ChoseBuyBill.Items.IndexOf(this.Form.FindControl("BillIsoSale"));
@@ -83,7 +83,7 @@ namespace CarpaClient.Other
             UIUtils.CheckError(!this.Form.EndDate.Date.HasValue && this.Form.EndDate.IsVisible, "请输入结束时间！");
             UIUtils.CheckError(this.Form.BeginDate.Date > this.Form.EndDate.Date && this.Form.BeginDate.IsVisible && this.Form.EndDate.IsVisible, "开始时间不能大于结束时间！");
 
-            Service.SavaData(this.Form.SaveData.IsChecked, CarpaClientCommon.UserInfo.UserID, this.Form.BeginDate.Text, this.Form.EndDate.Text, delegate()
+            Service.SavaData(this.Form.SaveData.IsChecked, CarpaClient.UserInfo.UserID, this.Form.BeginDate.Text, this.Form.EndDate.Text, delegate()
             {
             });
             result["cmode"] = PageParams.GetValue<string>("cmode");
@@ -112,7 +112,7 @@ namespace CarpaClient.Other
 
             result["begindate"] = this.Form.BeginDate.Text;
             result["enddate"] = this.Form.EndDate.Text;
-            result["operator"] = CarpaClientCommon.UserInfo.UserID;
+            result["operator"] = CarpaClient.UserInfo.UserID;
             result["typesort"] = result["cmode"];
 
             if (PageParams.GetValue<string>("cmode") == "SK")

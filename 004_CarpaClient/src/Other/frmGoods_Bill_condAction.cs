@@ -39,14 +39,14 @@ namespace CarpaClient.Other
 
 			// Hidden and unchecked as well as removed in CreatePage, so a default-checked box can
 			// never add its code in DoOK.
-			if (CarpaClientCommon.SysData.FINANCE)
+			if (CarpaClient.SysData.FINANCE)
 			{
 				Form.BillBorrowBuy.IsVisible = false;
 				Form.BillBorrowBuy.IsChecked = false;
 				Form.BillBorrowSale.IsVisible = false;
 				Form.BillBorrowSale.IsChecked = false;
 			}
-			if (CarpaClientCommon.SysData.TraDevVersion == 2)
+			if (CarpaClient.SysData.TraDevVersion == 2)
 			{
 				Form.BillIsoSale.IsVisible = false;
 				Form.BillIsoSale.IsChecked = false;
@@ -76,12 +76,12 @@ namespace CarpaClient.Other
 			// ToUpper makes "jh" and "JH" equal; a missing cmode would throw here.
 			Form.ChoseBuyBill.IsVisible = PageParams.GetValue<string>("cmode").ToUpper() == "JH";
 			Form.ChoseSaleBill.IsVisible = PageParams.GetValue<string>("cmode").ToUpper() == "XS";
-			if (CarpaClientCommon.SysData.TraDevVersion != 0 && CarpaClientCommon.SysData.TraDevVersion != 4 && Form.ChoseSaleBill.Items.Contains(Form.FindControl("BillIsoSale")))
+			if (CarpaClient.SysData.TraDevVersion != 0 && CarpaClient.SysData.TraDevVersion != 4 && Form.ChoseSaleBill.Items.Contains(Form.FindControl("BillIsoSale")))
 			{
 				int index = Form.ChoseSaleBill.Items.IndexOf(Form.FindControl("BillIsoSale"));
 				Form.ChoseSaleBill.Items.RemoveAt(index);
 			}
-			if (CarpaClientCommon.SysData.FINANCE)
+			if (CarpaClient.SysData.FINANCE)
 			{
 				if (Form.ChoseBuyBill.Items.Contains(Form.FindControl("BillBorrowBuy")))
 				{
@@ -119,7 +119,7 @@ namespace CarpaClient.Other
 			UIUtils.CheckError(Form.BeginDate.Date > Form.EndDate.Date && Form.BeginDate.IsVisible && Form.EndDate.IsVisible, "开始时间不能大于结束时间！");
 			// Saves the date settings in the background with an empty callback; the result is
 			// built without waiting for it.
-			Service.SavaData(Form.SaveData.IsChecked, CarpaClientCommon.UserInfo.UserID, Form.BeginDate.Text, Form.EndDate.Text, delegate()
+			Service.SavaData(Form.SaveData.IsChecked, CarpaClient.UserInfo.UserID, Form.BeginDate.Text, Form.EndDate.Text, delegate()
 			{
 
 			});
@@ -144,7 +144,7 @@ namespace CarpaClient.Other
 			result["invoicetype"] = Form.FindControl<GraspDropDownEdit>("FpType").Value;
 			result["begindate"] = Form.BeginDate.Text;
 			result["enddate"] = Form.EndDate.Text;
-			result["operator"] = CarpaClientCommon.UserInfo.UserID;
+			result["operator"] = CarpaClient.UserInfo.UserID;
 
 			// typesort repeats cmode as given, without upper-casing.
 			result["typesort"] = result["cmode"];

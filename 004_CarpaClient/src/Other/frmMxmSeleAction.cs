@@ -1,6 +1,6 @@
 using Galbenia.Windows.Controls;
 using CarpaServer.Other.Proxy;
-using CarpaClientCommon;
+using CarpaClient;
 namespace CarpaClient.Other
 {
         public class frmMxmSeleAction : PageAction<frmMxmSeleForm,frmMxmSeleServiceProxy>

@@ -11,12 +11,12 @@ using Galbenia.Windows.Controls.Primitives;
 using Galbenia.Windows.Controls.Resources;
 using CarpaClient.BillRunner;
 using CarpaClient.Common;
-using CarpaClientCommon;
-using CarpaClientCommon.Common;
+using CarpaClient;
+using CarpaClient.Common;
 using CarpaClientScheme.Input;
 using CarpaClientScheme.Report;
 using CarpaServer.Other.Proxy;
-using CarpaServerCommon.Proxy;
+using CarpaServer.Common.Proxy;
 using GraspControls;
 
 namespace CarpaClient.Other

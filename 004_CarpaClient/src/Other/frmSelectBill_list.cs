@@ -4,11 +4,11 @@ using System.Collections.Generic;
 using Galbenia.Windows.Controls;
 using CarpaClient.BillRunner;
 using Galbenia.Windows.Common;
-using CarpaClientCommon;
+using CarpaClient;
 using CarpaClientScheme.Report;
 using Carpa.Collections;
-using CarpaServerCommon.Proxy;
-using CarpaClientCommon.Common;
+using CarpaServer.Common.Proxy;
+using CarpaClient.Common;
 using GraspControls;
 using CarpaClientCommon.Module;
 using Galbenia.Windows.UiSchema;
@@ -82,14 +82,14 @@ namespace CarpaClient.Other
                  result.Add(HHColumn.QtyColumn("数量", "qty", true, true));
                  result.Add(HHColumn.QtyColumn("开票数量", "findqty", true, true));
                  // Remaining-balance columns do not allow expressions or sorting.
-                 XWNumberColumn col = (XWNumberColumn)CarpaClientCommon.Common.HHColumn.QtyColumn("未开票余数", "qty1", true, true);
+                 XWNumberColumn col = (XWNumberColumn)CarpaClient.Common.HHColumn.QtyColumn("未开票余数", "qty1", true, true);
                  col.AllowExpression = false;
                  col.AllowSort = false;
                  result.Add(col);
              }
              result.Add(HHColumn.TotalColumn("价税合计", "tax_total", true, true));
              result.Add(HHColumn.TotalColumn("开票金额", "findtotal", true, true));
-             XWNumberColumn col1 = (XWNumberColumn)CarpaClientCommon.Common.HHColumn.TotalColumn("未开票余额", "total1", true, true);
+             XWNumberColumn col1 = (XWNumberColumn)CarpaClient.Common.HHColumn.TotalColumn("未开票余额", "total1", true, true);
              col1.AllowExpression = false;
              col1.AllowSort = false;
              result.Add(col1);
@@ -110,7 +110,7 @@ namespace CarpaClient.Other
              string imode = row.GetValue<string>("imode");
              if (!string.IsNullOrEmpty(imode))
              {
-                 CarpaClientCommon.Common.BusinessComm.WriteLog(Form.Title, "查看", "", 0);
+                 CarpaClient.Common.BusinessComm.WriteLog(Form.Title, "查看", "", 0);
                  IHashObject pageParams = new HashObject();
                  row.CopyTo(pageParams);
                  // Purchase rows open as type 996 and all others as 997, and each type is checked
@@ -118,13 +118,13 @@ namespace CarpaClient.Other
                  pageParams["vchtype"] = imode == "进货单据" ? 996 : 997;
                  if (imode == "进货单据")
                  {
-                     if (!CarpaClientCommon.Common.LimitUtils.Limit(453, OperatorLimit.Read, 1))
+                     if (!CarpaClient.Common.LimitUtils.Limit(453, OperatorLimit.Read, 1))
                          return;
                      ShowBillHelper.ShowBill(pageParams, BillOpenState.ViewOnly, MainAction);
                  }
                  else
                  {
-                     if (!CarpaClientCommon.Common.LimitUtils.Limit(454, OperatorLimit.Read, 1))
+                     if (!CarpaClient.Common.LimitUtils.Limit(454, OperatorLimit.Read, 1))
                          return;
                      ShowBillHelper.ShowBill(pageParams, BillOpenState.ViewOnly, MainAction);
                  }

@@ -23,7 +23,7 @@ using Embed.Components.Common;
 #if WinLib
 using Visifire.Charts;
 using Visifire.Gauges;
-using Proxy.CarpaServer;
+using CarpaServer.Proxy;
 
 
 using Beetle.Sl.EditorControl;

@@ -2,7 +2,7 @@ using Carpa.Silverlight.Framework;
 using Galbenia.Windows.Controls;
 using CarpaClient.Controls;
 using CarpaClient.Utils;
-using Proxy.CarpaServer;
+using CarpaServer.Proxy;
 using System;
 
 namespace CarpaClient.Pos

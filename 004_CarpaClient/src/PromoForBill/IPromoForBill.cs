@@ -3,7 +3,7 @@ using System.Collections;
 using Carpa.Net;
 using Carpa.Binding;
 using Galbenia.Windows.Controls;
-using Proxy.CarpaServer;
+using CarpaServer.Proxy;
 using Carpa.Collections;
 
 namespace CarpaClient.PromoForBill

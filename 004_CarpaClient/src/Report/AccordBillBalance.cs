@@ -5,7 +5,7 @@ using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
 using Galbenia.Windows.Action;
 using Galbenia.Windows.Common;
-using CarpaClientCommon.Common;
+using CarpaClient.Common;
 using CarpaClient.Common;
 using CarpaClientScheme.Report;
 using CarpaClient.BillRunner;
@@ -79,12 +79,12 @@ namespace CarpaClient.Report
             {
                 // With the FINANCE flag on, the two borrow-conversion types are left out of the
                 // list.
-                if(CarpaClientCommon.SysData.FINANCE && (AUDIT_BILLS[i,1] == "借转销售"
+                if(CarpaClient.SysData.FINANCE && (AUDIT_BILLS[i,1] == "借转销售"
                     ||AUDIT_BILLS[i,1] == "借转进货"))
 
                        continue;
                 // When fixedmode is "1", the fixed-asset purchase and sale types are hidden.
-                if ((CarpaClientCommon.SysData.GetSysData("fixedmode").ToString() == "1") && //限制固定资产
+                if ((CarpaClient.SysData.GetSysData("fixedmode").ToString() == "1") && //限制固定资产
                       ((AUDIT_BILLS[i, 1] == "固定资产购置")||
                       (AUDIT_BILLS[i, 1] == "固定资产变卖")))
 
@@ -92,16 +92,16 @@ namespace CarpaClient.Report
                 comboBoxBillsType.Items.Add(new ListItem() { Value = AUDIT_BILLS[i, 0], Text = AUDIT_BILLS[i, 1] });
             }
             //生产加工,导入组装型单据新增查询
-            if (CarpaClientCommon.SysData.Product_Trade==0||CarpaClientCommon.SysData.TraDevVersion == 4)
+            if (CarpaClient.SysData.Product_Trade==0||CarpaClient.SysData.TraDevVersion == 4)
                 comboBoxBillsType.Items.Add(new ListItem { Value = "161", Text = "组合套件销售单" });
 
             //上传加盟店收货入库单
-            if (CarpaClientCommon.SysData.MenType == 2)
+            if (CarpaClient.SysData.MenType == 2)
             {
                 comboBoxBillsType.Items.Add(new ListItem { Value = "185", Text = "加盟店配送单" });
                 comboBoxBillsType.Items.Add(new ListItem { Value = "188", Text = "加盟店配送退货入库单" });
             }
-            else if (CarpaClientCommon.SysData.MenType == 1)
+            else if (CarpaClient.SysData.MenType == 1)
             {
                 comboBoxBillsType.Items.Add(new ListItem { Value = "187", Text = "加盟店配送收货入库单" });
                 comboBoxBillsType.Items.Add(new ListItem { Value = "186", Text = "加盟店配送退货单" });
@@ -359,7 +359,7 @@ namespace CarpaClient.Report
             // Empty, "-1" and "-2" vchcode values are not documents that can be opened, so an
             // error is shown instead.
             UIUtils.CheckError(drView.GetValue<string>("vchcode") == string.Empty || drView.GetValue<string>("vchcode") == "-1" || drView.GetValue<string>("vchcode") == "-2", "请选择一张单据！");
-            ShowBillHelper.ShowBill(MainForm.Grid.SelectedRowData, CarpaServerCommon.Proxy.BillOpenState.FromPage, null);
+            ShowBillHelper.ShowBill(MainForm.Grid.SelectedRowData, CarpaServer.Common.Proxy.BillOpenState.FromPage, null);
         }
 
         internal void DoRowDoubleClick(object sender, EventArgs e)

@@ -5,12 +5,12 @@ namespace CarpaClient.Report {
     using System.ComponentModel;
     using CarpaClient.BillRunner;
     using CarpaClient.Common;
-    using CarpaClientCommon;
-    using CarpaClientCommon.Common;
+    using CarpaClient;
+    using CarpaClient.Common;
     using CarpaClientScheme.Input;
     using CarpaClientScheme.Report;
     using CarpaServer.Report.Proxy;
-    using CarpaServerCommon.Proxy;
+    using CarpaServer.Common.Proxy;
     using Carpa.Collections;
     using Carpa.Net;
     using Galbenia.Windows.Common;

@@ -7,11 +7,11 @@ using Galbenia.Windows.Controls;
 using CarpaClient.BillRunner;
 using CarpaClient.Common;
 using CarpaClient.Report.ReportPage;
-using CarpaClientCommon;
-using CarpaClientCommon.Common;
+using CarpaClient;
+using CarpaClient.Common;
 using CarpaClientScheme.Report;
 using CarpaServer.Report.Proxy;
-using CarpaServerCommon.Proxy;
+using CarpaServer.Common.Proxy;
 using GraspControls;
 
 namespace CarpaClient.Report
@@ -373,7 +373,7 @@ namespace CarpaClient.Report
             this.MainForm.Grid.Loaded += this.DoLoaded;
             this.MainForm.Grid.RowDoubleClick += this.DoRowDoubleClick;
             // Expression editing on the grid is allowed only for users holding right 403.
-            this.MainForm.Grid.AllowExpression = CarpaClientCommon.Common.LimitUtils.Limit(403) ? true : false;//编辑表格权限
+            this.MainForm.Grid.AllowExpression = CarpaClient.Common.LimitUtils.Limit(403) ? true : false;//编辑表格权限
         }
     }
 }

@@ -11,7 +11,7 @@ using Carpa.IO;
 using Galbenia.Windows.XWMessageBox;
 using Galbenia.Windows.Gaml;
 using Galbenia.Common;
-using CarpaServerCommon.Proxy;
+using CarpaServer.Common.Proxy;
 
 namespace CarpaClient.Report
 {
@@ -76,20 +76,20 @@ namespace CarpaClient.Report
             }
             IList<Column> columns = new List<Column>();
 
-            var atype = CarpaClientCommon.Common.HHColumn.AtypeColumn("ausercode,afullname", "", "atypeid"
+            var atype = CarpaClient.Common.HHColumn.AtypeColumn("ausercode,afullname", "", "atypeid"
                 , true, true);
             // Rows expand on the account full name, which makes this the column carrying the tree.
             atype.RowExpandField = "afullname";
             columns.Add(atype);
 
-            Column colTotal = CarpaClientCommon.Common.HHColumn.TotalColumn("本月发生额", "total", true, true);
+            Column colTotal = CarpaClient.Common.HHColumn.TotalColumn("本月发生额", "total", true, true);
             colTotal.Width = new DataGridLength(150);
             columns.Add(colTotal);
 
             // The cumulative amount is computed as ttl + ttl00, using the total display precision.
             // For example, ttl 1200.50 and ttl00 300.00 show as 1500.50.
-            var colLTotal = CarpaClientCommon.Common.HHColumn.ExpressionNumberColumn("累计金额", "ltotal"
-                , "ttl + ttl00", CarpaClientCommon.DitDefInfo.DitTotal, "total", true, true, true, HorizontalAlignment.Right);
+            var colLTotal = CarpaClient.Common.HHColumn.ExpressionNumberColumn("累计金额", "ltotal"
+                , "ttl + ttl00", CarpaClient.DitDefInfo.DitTotal, "total", true, true, true, HorizontalAlignment.Right);
             colLTotal.Width = new DataGridLength(200);
             columns.Add(colLTotal);
 
@@ -186,7 +186,7 @@ namespace CarpaClient.Report
         internal void DoDetailType(object sender, System.EventArgs e)
         {
             // The ledger drill-down needs query permission 314 before it opens.
-            UIUtils.CheckError(!CarpaClientCommon.Common.LimitUtils.Limit(314, OperatorLimit.Query, 1));
+            UIUtils.CheckError(!CarpaClient.Common.LimitUtils.Limit(314, OperatorLimit.Query, 1));
 
 
             var grid = MainForm.FindControl<XWGrid>("Grid");
@@ -203,7 +203,7 @@ namespace CarpaClient.Report
             // Nothing happens when no row is selected, and the permission check is skipped too.
             if (MainForm.FindControl<XWGrid>("Grid").SelectedRowData == null)
                 return;
-            UIUtils.CheckError(!CarpaClientCommon.Common.LimitUtils.Limit(315, OperatorLimit.Query, 1));
+            UIUtils.CheckError(!CarpaClient.Common.LimitUtils.Limit(315, OperatorLimit.Query, 1));
 
             #region AtypeID ptypeid btypeid etypeid afullname AType
 
@@ -224,7 +224,7 @@ namespace CarpaClient.Report
             param["ktypeid"] = string.Empty;
 
             param["afullname"] = afullName;
-            param["operatorid"] = CarpaClientCommon.UserInfo.UserID;
+            param["operatorid"] = CarpaClient.UserInfo.UserID;
             param["szcmode"] = PageParams.GetValue<string>("cmode");
 
             BookBaseDetaiFun.DoEveryMonth(param);

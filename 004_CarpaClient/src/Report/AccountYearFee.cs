@@ -8,11 +8,11 @@ using Carpa.Data;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using CarpaClient.Common;
-using CarpaClientCommon.Common;
+using CarpaClient.Common;
 using CarpaClientScheme.Report;
 using CarpaServer.Report.Proxy;
 using Galbenia.Windows.Gaml;
-using CarpaClientCommon;
+using CarpaClient;
 using GraspControls;
 
 
@@ -69,7 +69,7 @@ namespace CarpaClient.Report
         internal void DobtnListBook(object sender, EventArgs e)
         {
             // Stops here with an error unless the operator has right 314 for showing amounts.
-            UIUtils.CheckError(!LimitUtils.Limit(314, CarpaServerCommon.Proxy.OperatorLimit.ShowCash, 1));
+            UIUtils.CheckError(!LimitUtils.Limit(314, CarpaServer.Common.Proxy.OperatorLimit.ShowCash, 1));
             XWGrid grid = this.MainForm.FindControl<XWGrid>("Grid");
             // Throws if the server context has no "period" value.
             string strT2 = ((object)this.ServerContext["period"]).ToString();

@@ -11,16 +11,16 @@ using Galbenia.Windows.Controls.Extensions;
 using Galbenia.Windows.Controls.Primitives;
 using Galbenia.Windows.Controls.Target;
 using CarpaServer.Report.Proxy;
-using CarpaClientCommon.Common;
+using CarpaClient.Common;
 using CarpaClientScheme.Input;
 using CarpaClientScheme.Report;
 using CarpaClientScheme.Basics;
 using CarpaClient.Common;
-using CarpaClientCommon;
+using CarpaClient;
 using System.Collections.Generic;
 using System.ServiceModel;
 using System.ComponentModel;
-using CarpaServerCommon.Proxy;
+using CarpaServer.Common.Proxy;
 
 namespace CarpaClient.Report
 {

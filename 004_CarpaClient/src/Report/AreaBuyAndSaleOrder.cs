@@ -5,13 +5,13 @@ using Galbenia.Windows.Controls;
 using Galbenia.Windows.Controls.Primitives;
 using Galbenia.Windows.Common;
 using GraspControls;
-using CarpaServerCommon.Proxy;
-using CarpaClientCommon;
-using CarpaClientCommon.Common;
+using CarpaServer.Common.Proxy;
+using CarpaClient;
+using CarpaClient.Common;
 using CarpaClientScheme.Input;
 using CarpaClient.Common;
 using CarpaServer.Report.Proxy;
-using HHColumn = CarpaClientCommon.Common.HHColumn;
+using HHColumn = CarpaClient.Common.HHColumn;
 
 namespace CarpaClient.Report
 {
@@ -82,12 +82,12 @@ namespace CarpaClient.Report
 			columns.Add(HHColumn.TotalColumn("赠品零售额", "retailtotal", true, true));
 			columns.Add(HHColumn.TotalColumn("折前金额", "total", true, true));
 			// Derived column: with total 1000 and discounttotal 850, discount shows 150.
-			columns.Add(HHColumn.ExpressionNumberColumn("折扣金额", "discount", "total-discounttotal", CarpaClientCommon.DitDefInfo.DitTotal, "total", true, true));
+			columns.Add(HHColumn.ExpressionNumberColumn("折扣金额", "discount", "total-discounttotal", CarpaClient.DitDefInfo.DitTotal, "total", true, true));
 				 
-			columns.Add(HHColumn.ExpressionNumberColumn("折后单价", "discountPrice", "discounttotal/qty", CarpaClientCommon.DitDefInfo.DitPrice, "price", true, false, true, System.Windows.HorizontalAlignment.Left));
+			columns.Add(HHColumn.ExpressionNumberColumn("折后单价", "discountPrice", "discounttotal/qty", CarpaClient.DitDefInfo.DitPrice, "price", true, false, true, System.Windows.HorizontalAlignment.Left));
 			columns.Add(HHColumn.TotalColumn("折后金额", "discounttotal", true, true));
 				 
-			columns.Add(HHColumn.ExpressionNumberColumn("税后单价", "taxprice", "tax_total/qty", CarpaClientCommon.DitDefInfo.DitPrice, "price", true, false, true, System.Windows.HorizontalAlignment.Left));
+			columns.Add(HHColumn.ExpressionNumberColumn("税后单价", "taxprice", "tax_total/qty", CarpaClient.DitDefInfo.DitPrice, "price", true, false, true, System.Windows.HorizontalAlignment.Left));
 			Column taxtotal = HHColumn.TotalColumn("税额", "TaxTotal", true, true);
 			taxtotal.Width = new DataGridLength(65);
 			columns.Add(taxtotal);
@@ -97,11 +97,11 @@ namespace CarpaClient.Report
 			yhtotal.Width = new DataGridLength(65);
 			columns.Add(yhtotal);
 			// Derived from tax_total minus yhtotal, so it depends on both columns being present.
-			columns.Add(HHColumn.ExpressionNumberColumn("优惠后金额", "afteryhtotal", "tax_total-yhtotal", CarpaClientCommon.DitDefInfo.DitTotal, "total", true, true));
+			columns.Add(HHColumn.ExpressionNumberColumn("优惠后金额", "afteryhtotal", "tax_total-yhtotal", CarpaClient.DitDefInfo.DitTotal, "total", true, true));
 
 			if (isBuyMode)
 			{
-				columns.Add(HHColumn.ExpressionNumberColumn("入库单价", "inprice", "intotal/qty", CarpaClientCommon.DitDefInfo.DitPrice, "price", true, false, true, System.Windows.HorizontalAlignment.Left));
+				columns.Add(HHColumn.ExpressionNumberColumn("入库单价", "inprice", "intotal/qty", CarpaClient.DitDefInfo.DitPrice, "price", true, false, true, System.Windows.HorizontalAlignment.Left));
 				columns.Add(HHColumn.TotalColumn("入库金额", "intotal", true, true));
 				 // Both modes bind the share column to "proportion", so the privilege masks below
 				 // can address it by the same name.
@@ -112,16 +112,16 @@ namespace CarpaClient.Report
 			}
 			else
 			{
-				columns.Add(HHColumn.ExpressionNumberColumn("成本单价", "costprice", "costtotal/qty", CarpaClientCommon.DitDefInfo.DitPrice, "price", true, false, true, System.Windows.HorizontalAlignment.Left));
+				columns.Add(HHColumn.ExpressionNumberColumn("成本单价", "costprice", "costtotal/qty", CarpaClient.DitDefInfo.DitPrice, "price", true, false, true, System.Windows.HorizontalAlignment.Left));
 				columns.Add(HHColumn.TotalColumn("成本金额", "costtotal", true, true));
 				columns.Add(HHColumn.TotalColumn("销售运费", "feetotal", true, true));
 
 				
 				// Gross profit is taken after freight: 850 - 600 - 50 = 200.
-				columns.Add(HHColumn.ExpressionNumberColumn("毛利", "grossprofit", "discounttotal-costtotal-feetotal", CarpaClientCommon.DitDefInfo.DitTotal, "total", true, true));
+				columns.Add(HHColumn.ExpressionNumberColumn("毛利", "grossprofit", "discounttotal-costtotal-feetotal", CarpaClient.DitDefInfo.DitTotal, "total", true, true));
 				// This expression refers to the computed "grossprofit" column, not a server field,
 				// so that column must stay ahead of it; for 200/850*100 it shows about 23.53.
-				columns.Add(HHColumn.ExpressionNumberColumn("毛利率(%)", "grossprofitrate", "grossprofit/discounttotal*100", CarpaClientCommon.DitDefInfo.DitcentRate, "centrate", true, false, true));
+				columns.Add(HHColumn.ExpressionNumberColumn("毛利率(%)", "grossprofitrate", "grossprofit/discounttotal*100", CarpaClient.DitDefInfo.DitcentRate, "centrate", true, false, true));
 				columns.Add(HHColumn.CentRateColumn("销售比重(%)", "proportion", true, true));
 				columns.Add(HHColumn.CentRateColumn("利润比重(%)", "profitsproportion", true, true));
 				columns.Add(HHColumn.QtyColumn("副单位数量", "sideqty", SysData.TraDevVersion == 1, true));
@@ -212,7 +212,7 @@ namespace CarpaClient.Report
             {
                 return;
             }
-            action.PageParams["fullname"] = CarpaClientCommon.AppUtilsClient.GetBaseInfoCacheKeyValue("rtype", selectedRowData["rtypeid"].ToString(), "rfullname");
+            action.PageParams["fullname"] = CarpaClient.AppUtilsClient.GetBaseInfoCacheKeyValue("rtype", selectedRowData["rtypeid"].ToString(), "rfullname");
             action.Form.Ok += delegate(object sender1, System.ComponentModel.CancelEventArgs e1)
             {
                int listStyle = action.Form.ListStyle.SelectedIndex;
@@ -227,12 +227,12 @@ namespace CarpaClient.Report
                 this.PageParams.CopyTo(areaBuyAndSaleOrderPage.PageParams);
                 // The new page is forced to List mode, which removes the condition and list
                 // buttons and drops the tree board.
-                areaBuyAndSaleOrderPage.PageParams["treeOrList"] = CarpaServerCommon.Proxy.TreeOrList.List;
+                areaBuyAndSaleOrderPage.PageParams["treeOrList"] = CarpaServer.Common.Proxy.TreeOrList.List;
                 areaBuyAndSaleOrderPage.PageParams["filter"] = 0;
                 // listStyle 0 lists every region under the root id "00000"; otherwise it lists
                 // under the selected region.
                 areaBuyAndSaleOrderPage.PageParams["rtypeid"] = listStyle == 0 ? "00000" : selectedRowData["rtypeid"];
-                areaBuyAndSaleOrderPage.PageParams["rfullname"] = listStyle == 0 ? "全部地区" : CarpaClientCommon.AppUtilsClient.GetBaseInfoCacheKeyValue("rtype", selectedRowData["rtypeid"].ToString(), "rfullname");
+                areaBuyAndSaleOrderPage.PageParams["rfullname"] = listStyle == 0 ? "全部地区" : CarpaClient.AppUtilsClient.GetBaseInfoCacheKeyValue("rtype", selectedRowData["rtypeid"].ToString(), "rfullname");
                 areaBuyAndSaleOrderPage.ExecuteMDI();
             };
 		   action.ExecuteModal();	
@@ -314,7 +314,7 @@ namespace CarpaClient.Report
 				parms["Period"]="2";
 			}
 			parms["operator"] = UserInfo.UserID;// 操作员
-			parms["typeMode"]= PageParams.GetValue<CarpaServerCommon.Proxy.TypeMode>("typeMode");
+			parms["typeMode"]= PageParams.GetValue<CarpaServer.Common.Proxy.TypeMode>("typeMode");
 			parms.CopyTo(action.PageParams);
 			action.PageParams["datemode"] = InputDataMode.ForwardPeriod;
 			List<InputUnit> lable = new List<InputUnit>();

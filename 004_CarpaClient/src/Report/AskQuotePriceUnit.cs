@@ -1,12 +1,12 @@
 using CarpaClient.BillRunner;
 using CarpaClient.Common;
-using CarpaClientCommon;
-using CarpaClientCommon.Common;
+using CarpaClient;
+using CarpaClient.Common;
 using CarpaClientScheme.Common;
 using CarpaClientScheme.Input;
 using CarpaClientScheme.Report;
 using CarpaServer.Report.Proxy;
-using CarpaServerCommon.Proxy;
+using CarpaServer.Common.Proxy;
 using System;
 using System.Collections;
 using System.Collections.Generic;

@@ -16,7 +16,7 @@ using CarpaClientCommon.CarpaLogList;
 using Carpa.Collections;
 
 
-using CarpaClientCommon;
+using CarpaClient;
 using CarpaClientScheme.Report;
 
 namespace CarpaClient.Report
@@ -51,7 +51,7 @@ namespace CarpaClient.Report
             int h = Service.GetYearCount(base.PageParams.GetValue<string>("periodyear"));
             IList<Column> columns = new List<Column>();
             //左侧科目显示
-            XWBaseInfoColumn atype = (XWBaseInfoColumn)CarpaClientCommon.Common.HHColumn.AtypeColumn("ausercode,afullname", "", "atypeid", true, true);
+            XWBaseInfoColumn atype = (XWBaseInfoColumn)CarpaClient.Common.HHColumn.AtypeColumn("ausercode,afullname", "", "atypeid", true, true);
             atype.RowExpandField = "afullname"; //名称悬浮显示
             columns.Add(atype);
 
@@ -62,7 +62,7 @@ namespace CarpaClient.Report
             foreach (IHashObject thisrow in result)
             {
                 //输出年份
-                columns.Add(CarpaClientCommon.Common.HHColumn.TotalColumn(thisrow.GetValue<string>("yearname"), "total" + h.ToString(), true, true));
+                columns.Add(CarpaClient.Common.HHColumn.TotalColumn(thisrow.GetValue<string>("yearname"), "total" + h.ToString(), true, true));
                 h++;
             }
             return columns;

@@ -5,12 +5,12 @@ using System.Windows;
 using Carpa;
 using Carpa.Collections;
 using Galbenia.Windows.Controls;
-using CarpaClientCommon;
-using CarpaClientCommon.Common;
+using CarpaClient;
+using CarpaClient.Common;
 using CarpaClientCommon.Data;
 using CarpaClientScheme.Report;
 using CarpaServer.Report.Proxy;
-using CarpaServerCommon.Proxy;
+using CarpaServer.Common.Proxy;
 using CarpaClient.Common;
 using CarpaClient.Base;
 

@@ -4,12 +4,12 @@ using System.Windows;
 using CarpaClient.Common;
 using CarpaClient.Tc;
 using CarpaClient.Toolkit.Internal;
-using CarpaClientCommon;
-using CarpaClientCommon.Common;
+using CarpaClient;
+using CarpaClient.Common;
 using CarpaClientScheme.Input;
 using CarpaClientScheme.Report;
 using CarpaServer.Report.Proxy;
-using CarpaServerCommon.Proxy;
+using CarpaServer.Common.Proxy;
 using Carpa.Collections;
 using StyleControls.Common;
 using CarpaClient.GridSetup;
@@ -64,7 +64,7 @@ namespace CarpaClient.Report
 
             columns.Add(HHColumn.TextColumn("辅助数量", "unitqty", true, true));
             //副单位数量
-            columns.Add(HHColumn.QtyColumn("副单位数量", "sideqty", (CarpaClientCommon.SysData.TraDevVersion == 1), true));
+            columns.Add(HHColumn.QtyColumn("副单位数量", "sideqty", (CarpaClient.SysData.TraDevVersion == 1), true));
 
 
             //单价

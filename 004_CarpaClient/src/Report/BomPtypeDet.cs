@@ -6,15 +6,15 @@ using System.Windows.Media.Animation;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Controls.Primitives;
-using CarpaClientCommon;
+using CarpaClient;
 using CarpaClient;
 using CarpaServer.Report.Proxy;
 using CarpaServerScheme.Common;
-using CarpaClientCommon.Common;
+using CarpaClient.Common;
 using CarpaClientScheme.Report;
 using CarpaClient.Tc;
 using CarpaClientScheme.Input;
-using CarpaServerCommon.Proxy;
+using CarpaServer.Common.Proxy;
 using GraspControls;
 using GraspControls.Tc;
 using Carpa.Collections;
@@ -185,7 +185,7 @@ namespace CarpaClient.Report
 		// 修改
 		internal void DoModify(object sender, System.EventArgs e)
 		{
-			CarpaClientCommon.Common.BusinessComm.WriteLog(Form.Title, "修改", "", 0);
+			CarpaClient.Common.BusinessComm.WriteLog(Form.Title, "修改", "", 0);
 
 			if (!AppUtilsClient.CheckGridRow(MainForm.Grid, -1, 0))
 			{

@@ -5,12 +5,12 @@ using Carpa.Collections;
 using Galbenia.Windows.Common;
 using CarpaServer.Report.Proxy;
 using CarpaClient.Common;
-using CarpaClientCommon;
+using CarpaClient;
 using CarpaClientScheme.Input;
 using Carpa.Net;
 using CarpaClient.Common.PrintConfig;
-using CarpaServerCommon;
-using CarpaClientCommon.Common;
+using CarpaServer.Common;
+using CarpaClient.Common;
 
 namespace CarpaClient.Report
 {

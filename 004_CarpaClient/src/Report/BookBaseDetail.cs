@@ -9,11 +9,11 @@ using Galbenia.Windows.Controls;
 using CarpaClientScheme.Report;
 using Carpa.Collections;
 using CarpaClient.BillRunner;
-using CarpaServerCommon.Proxy;
+using CarpaServer.Common.Proxy;
 using CarpaServer.Report.Proxy;
-using CarpaClientCommon.Common;
-using CarpaClientCommon.Controls;
-using CarpaClientCommon;
+using CarpaClient.Common;
+using CarpaClient.Controls;
+using CarpaClient;
 using CarpaServer.Query.Proxy;
 using Carpa.Net;
 namespace CarpaClient.Report

@@ -3,13 +3,13 @@ using System.Windows;
 using Galbenia.Windows.Controls;
 using CarpaClient.Common;
 using CarpaClient.BillRunner;
-using CarpaClientCommon;
-using CarpaClientCommon.Common;
+using CarpaClient;
+using CarpaClient.Common;
 using CarpaClientScheme.Report;
 using CarpaServer.Report.Proxy;
 using CarpaClient.Tc;
 using StyleControls.Common;
-using CarpaServerCommon.Proxy;
+using CarpaServer.Common.Proxy;
 
 namespace CarpaClient.Report
 {

@@ -9,12 +9,12 @@ using GraspControls;
 
 using CarpaClient.Common;
 using CarpaClient.BillRunner;
-using CarpaClientCommon;
-using CarpaClientCommon.Common;
+using CarpaClient;
+using CarpaClient.Common;
 using CarpaClientScheme.Report;
 
 using CarpaServer.Report.Proxy;
-using CarpaServerCommon.Proxy;
+using CarpaServer.Common.Proxy;
 
 namespace CarpaClient.Report {
 	/// <summary>

@@ -2,12 +2,12 @@ namespace CarpaClient.Report
 {
     using CarpaClient.BillRunner;
     using CarpaClient.Common;
-    using CarpaClientCommon;
-    using CarpaClientCommon.Common;
+    using CarpaClient;
+    using CarpaClient.Common;
     using CarpaClientScheme;
     using CarpaClientScheme.Report;
     using CarpaServer.Report.Proxy;
-    using CarpaServerCommon.Proxy;
+    using CarpaServer.Common.Proxy;
     using Galbenia.Windows.Controls;
     using Galbenia.Windows.Controls.Primitives;
     using GraspControls;

@@ -12,15 +12,15 @@ using Galbenia.Windows.Controls.Extensions;
 using Carpa.Collections;
 using CarpaClient.Common;
 using CarpaClientScheme.Layout;
-using CarpaServerCommon.Proxy;
+using CarpaServer.Common.Proxy;
 using CarpaClientScheme.App;
-using CarpaClientCommon;
+using CarpaClient;
 using CarpaServer.Scheme.Proxy;
 using GraspControls;
 
 namespace CarpaClient.Report
 {
-    using Common = CarpaClientCommon.Common;
+    using Common = CarpaClient.Common;
 
     public class BookReComm : ReportPage<BookReCommServiceProxy>
     {

@@ -10,8 +10,8 @@ using Galbenia.Windows.Controls;
 using CarpaClient.Common;
 using CarpaClientScheme.Report;
 using CarpaServer.Report.Proxy;
-using CarpaClientCommon.Common;
-using CarpaClientCommon;
+using CarpaClient.Common;
+using CarpaClient;
 
 namespace CarpaClient.Report
 {
@@ -139,7 +139,7 @@ namespace CarpaClient.Report
             // A SelectedRowIndex of -1 means no row is selected, and then no bill is opened.
             if (MainForm.Grid.SelectedRowIndex == -1)
                 return;
-            CarpaClient.BillRunner.ShowBillHelper.ShowBill(MainForm.Grid.SelectedRowData, CarpaServerCommon.Proxy.BillOpenState.View);
+            CarpaClient.BillRunner.ShowBillHelper.ShowBill(MainForm.Grid.SelectedRowData, CarpaServer.Common.Proxy.BillOpenState.View);
         }
 
         /// <summary>
@@ -166,11 +166,11 @@ namespace CarpaClient.Report
         /// </summary>
         private void CheckLimit()
         {
-            if (vchtype == 34 && !LimitUtils.Limit(403, CarpaServerCommon.Proxy.OperatorLimit.ShowDataValue))
+            if (vchtype == 34 && !LimitUtils.Limit(403, CarpaServer.Common.Proxy.OperatorLimit.ShowDataValue))
             {
                 ReportCommon.ReplaceToMack(MainForm.Grid, "avgPrice", "total", "inprice", "intotal");
             }
-            if (vchtype == 11 && !LimitUtils.Limit(846, CarpaServerCommon.Proxy.OperatorLimit.ShowDataValue))
+            if (vchtype == 11 && !LimitUtils.Limit(846, CarpaServer.Common.Proxy.OperatorLimit.ShowDataValue))
             {
                 ReportCommon.ReplaceToMack(MainForm.Grid, "avgPrice", "total1");
             }

@@ -12,7 +12,7 @@ using Galbenia.Windows.Controls;
 using CarpaClient.Common;
 using CarpaClientScheme.Report;
 using GraspControls;
-using CarpaClientCommon.Common;
+using CarpaClient.Common;
 using CarpaClientCommon.Proxy;
 using CarpaClientScheme.Input;
 

@@ -8,13 +8,13 @@ using Galbenia.Windows.Controls;
 using Galbenia.Windows.Controls.Extensions;
 using CarpaClient.Common;
 using CarpaClient.UI;
-using CarpaClientCommon;
-using CarpaClientCommon.Common;
+using CarpaClient;
+using CarpaClient.Common;
 using CarpaClientScheme;
 using CarpaClientScheme.Input;
 using CarpaClientScheme.Report;
 using CarpaServer.Report.Proxy;
-using CarpaServerCommon.Proxy;
+using CarpaServer.Common.Proxy;
 using GraspControls;
 
 namespace CarpaClient.Report
@@ -36,9 +36,9 @@ namespace CarpaClient.Report
             return limitid;
         }
 
-        public override CarpaServerCommon.Proxy.OperatorLimit LimitType()
+        public override CarpaServer.Common.Proxy.OperatorLimit LimitType()
         {
-            return CarpaServerCommon.Proxy.OperatorLimit.Print;
+            return CarpaServer.Common.Proxy.OperatorLimit.Print;
         }
 
         public override void Initialize()
@@ -196,7 +196,7 @@ namespace CarpaClient.Report
             param["begindate"] = PageParams.GetValue<string>("begindate");
             param["enddate"] = PageParams.GetValue<string>("enddate");
             param["period"] = SysData.Period;
-            param["operator"] = CarpaClientCommon.UserInfo.UserID;
+            param["operator"] = CarpaClient.UserInfo.UserID;
             IHashObject obj = MainForm.Grid.SelectedRowData;
             // Text up to the first '.' is dropped, so "一.销售毛利" gives "销售毛利". An item without '.'
             // is passed whole, because IndexOf returns -1 and +1 gives 0.

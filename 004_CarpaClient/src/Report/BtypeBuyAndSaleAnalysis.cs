@@ -10,14 +10,14 @@ using Galbenia.Windows.Controls;
 using CarpaClient.Common;
 using CarpaClient.Service;
 using CarpaClient.Tc;
-using CarpaClientCommon.Common;
-using CarpaClientCommon.Tc;
+using CarpaClient.Common;
+using CarpaClient.Tc;
 using CarpaClientScheme.Input;
 using CarpaClientScheme.Report;
 using CarpaServer.Report.Proxy;
-using CarpaServerCommon.Proxy;
+using CarpaServer.Common.Proxy;
 using GraspControls;
-using CarpaClientCommon;
+using CarpaClient;
 
 namespace CarpaClient.Report
 {

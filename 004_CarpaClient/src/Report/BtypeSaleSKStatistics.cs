@@ -15,7 +15,7 @@ using GraspControls;
 using CarpaServer.Report.Proxy;
 using Galbenia.Windows;
 using Galbenia.Windows.Common;
-using CarpaServerCommon.Proxy;
+using CarpaServer.Common.Proxy;
 
 namespace CarpaClient.Report
 {
@@ -37,15 +37,15 @@ namespace CarpaClient.Report
             IList<Column> columns = new List<Column>();
             // The last argument but one is a fixed string passed to the column helper; keep it as
             // it stands.
-            columns.Add(CarpaClientCommon.Common.HHColumn.BtypeColumn("busercode,bfullname", "", "btypeid", true, true, "*@#$%8", false));
-            columns.Add(CarpaClientCommon.Common.HHColumn.QtyColumn("销售数量", "qty", true, true));
-            columns.Add(CarpaClientCommon.Common.HHColumn.TotalColumn("销售金额", "xstotal", true, true));
-            columns.Add(CarpaClientCommon.Common.HHColumn.TotalColumn("此前应收余额", "qctotal", true, true));
-            columns.Add(CarpaClientCommon.Common.HHColumn.TotalColumn("本期产生应收", "ystotal", true, true));
-            columns.Add(CarpaClientCommon.Common.HHColumn.TotalColumn("当前应收余额", "currtotal", true, true));
-            columns.Add(CarpaClientCommon.Common.HHColumn.TotalColumn("本期收款金额", "yktotal", true, true));
-            columns.Add(CarpaClientCommon.Common.HHColumn.TotalColumn("收本期款", "sbqtotal", true, true));
-            columns.Add(CarpaClientCommon.Common.HHColumn.TotalColumn("收往期款", "swqtotal", true, true));
+            columns.Add(CarpaClient.Common.HHColumn.BtypeColumn("busercode,bfullname", "", "btypeid", true, true, "*@#$%8", false));
+            columns.Add(CarpaClient.Common.HHColumn.QtyColumn("销售数量", "qty", true, true));
+            columns.Add(CarpaClient.Common.HHColumn.TotalColumn("销售金额", "xstotal", true, true));
+            columns.Add(CarpaClient.Common.HHColumn.TotalColumn("此前应收余额", "qctotal", true, true));
+            columns.Add(CarpaClient.Common.HHColumn.TotalColumn("本期产生应收", "ystotal", true, true));
+            columns.Add(CarpaClient.Common.HHColumn.TotalColumn("当前应收余额", "currtotal", true, true));
+            columns.Add(CarpaClient.Common.HHColumn.TotalColumn("本期收款金额", "yktotal", true, true));
+            columns.Add(CarpaClient.Common.HHColumn.TotalColumn("收本期款", "sbqtotal", true, true));
+            columns.Add(CarpaClient.Common.HHColumn.TotalColumn("收往期款", "swqtotal", true, true));
             return columns;
         }
 
@@ -96,7 +96,7 @@ namespace CarpaClient.Report
         internal void DoShowList(object sender, EventArgs e)
         {
             // Stop when no grid row is selected, because the dialog needs the row's btypeid.
-            if (!CarpaClientCommon.AppUtilsClient.CheckGridRow(MainForm.Grid))
+            if (!CarpaClient.AppUtilsClient.CheckGridRow(MainForm.Grid))
             {
                 return;
             }
@@ -104,7 +104,7 @@ namespace CarpaClient.Report
             IHashObject data = MainForm.Grid.SelectedRowData;
             action1.PageParams["param"] = PageParams;
             action1.PageParams["btypeid"] = data["btypeid"].ToString();
-            action1.PageParams["fullname"] = CarpaClientCommon.AppUtilsClient.GetBaseInfoCacheKeyValue("btype", data["btypeid"].ToString(), "bfullname");
+            action1.PageParams["fullname"] = CarpaClient.AppUtilsClient.GetBaseInfoCacheKeyValue("btype", data["btypeid"].ToString(), "bfullname");
             action1.Form.Ok += (sender1, e1) =>
             {
                 int index = action1.Form.ListStyle.SelectedIndex;
@@ -131,11 +131,11 @@ namespace CarpaClient.Report
                 {
                     // An empty serachid has no cache entry to look up, so the title falls back to
                     // the all-units caption.
-                    t.PageParams["bfullname"] = PageParams.GetValue<string>("serachid") == string.Empty ? "全部单位" : CarpaClientCommon.AppUtilsClient.GetBaseInfoCacheKeyValue("btype", PageParams.GetValue<string>("serachid"), "bfullname");
+                    t.PageParams["bfullname"] = PageParams.GetValue<string>("serachid") == string.Empty ? "全部单位" : CarpaClient.AppUtilsClient.GetBaseInfoCacheKeyValue("btype", PageParams.GetValue<string>("serachid"), "bfullname");
                 }
                 else
                 {
-                    t.PageParams["bfullname"] = CarpaClientCommon.AppUtilsClient.GetBaseInfoCacheKeyValue("btype", data["btypeid"].ToString(), "bfullname");
+                    t.PageParams["bfullname"] = CarpaClient.AppUtilsClient.GetBaseInfoCacheKeyValue("btype", data["btypeid"].ToString(), "bfullname");
                 }
                 // The list page gets no filter drop-down of its own, so the current filter choice
                 // travels with it as listfilter.

@@ -1,7 +1,7 @@
 using CarpaClient.Common;
 using CarpaClient.Tc;
-using CarpaClientCommon;
-using CarpaClientCommon.Common;
+using CarpaClient;
+using CarpaClient.Common;
 using CarpaClientCommon.Proxy;
 using CarpaClientScheme.Input;
 using CarpaClientScheme.Report;
@@ -36,7 +36,7 @@ namespace CarpaClient.Report
             {
                 // The page is a tree view unless the caller passes treeOrList as LIST, which is
                 // how DoShowList opens the flat variant.
-                return PageParams.GetValue<CarpaServerCommon.Proxy.TreeOrList>("treeOrList", CarpaServerCommon.Proxy.TreeOrList.NODE) == CarpaServerCommon.Proxy.TreeOrList.LIST;
+                return PageParams.GetValue<CarpaServer.Common.Proxy.TreeOrList>("treeOrList", CarpaServer.Common.Proxy.TreeOrList.NODE) == CarpaServer.Common.Proxy.TreeOrList.LIST;
             }
         }
             
@@ -174,7 +174,7 @@ namespace CarpaClient.Report
                 // wildcard "%" and the inactive-row filter is cleared.
                 analysis.PageParams["parid"] = "%";
                 analysis.PageParams["filter"] = 0;
-                analysis.PageParams["treeOrList"] = CarpaServerCommon.Proxy.TreeOrList.LIST; // 列表报表
+                analysis.PageParams["treeOrList"] = CarpaServer.Common.Proxy.TreeOrList.LIST; // 列表报表
                 // Style 0 lists under the partner from the current query; any other style lists
                 // under the selected row's partner. The full name is resolved from the same choice
                 // so the label matches.
@@ -192,7 +192,7 @@ namespace CarpaClient.Report
 
             // Opening the ledger needs query permission on item 314; without it the action returns
             // silently before any dialog appears.
-            if (!LimitUtils.Limit(314, CarpaServerCommon.Proxy.OperatorLimit.Query, 1))
+            if (!LimitUtils.Limit(314, CarpaServer.Common.Proxy.OperatorLimit.Query, 1))
             {
                 return;
             }
@@ -208,7 +208,7 @@ namespace CarpaClient.Report
                 selectResult.CopyTo(action.PageParams);
                 action.PageParams["modeflag"] = "M";
                 action.PageParams["mode"] = "B";
-                action.PageParams["typeMode"] = CarpaServerCommon.Proxy.TypeMode.Type0;
+                action.PageParams["typeMode"] = CarpaServer.Common.Proxy.TypeMode.Type0;
                 action.PageParams["vchtype"] = 0;
                 // The detailed ledger is opened for one fixed account id with every other type
                 // filter emptied, so only the partner and the chosen period narrow it.
@@ -269,7 +269,7 @@ namespace CarpaClient.Report
             string rtypeid = this.PageParams.GetValue<string>("rtypeid");
             // An empty or root region id means no region filter and uses Type0; any other region
             // switches the query to Type3.
-            this.PageParams["typeMode"] = (rtypeid == "" || rtypeid == "00000") ? CarpaServerCommon.Proxy.TypeMode.Type0 : CarpaServerCommon.Proxy.TypeMode.Type3;
+            this.PageParams["typeMode"] = (rtypeid == "" || rtypeid == "00000") ? CarpaServer.Common.Proxy.TypeMode.Type0 : CarpaServer.Common.Proxy.TypeMode.Type3;
             ReportCommon.IsTreeHide(this.MainForm, "btypeid");
 
         }

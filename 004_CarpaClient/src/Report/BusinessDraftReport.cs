@@ -17,14 +17,14 @@ using CarpaServer.BillRunner.Proxy;
 using CarpaServerScheme.Bill.Proxy;
 using CarpaClient.Guide;
 using CarpaClientScheme.Report;
-using CarpaClientCommon;
-using CarpaClientCommon.Common;
-using CarpaServerCommon.Proxy;
+using CarpaClient;
+using CarpaClient.Common;
+using CarpaServer.Common.Proxy;
 using CarpaClient.BillRunner;
 using CarpaClient.Common;
 using GraspControls;
 using System.ComponentModel;
-using CarpaClientCommon.BillRunner;
+using CarpaClient.BillRunner;
 using System.Collections;
 namespace CarpaClient.Report
 {
@@ -418,7 +418,7 @@ namespace CarpaClient.Report
                     // isDelete records that at least one draft was deleted in this batch. Later
                     // declines use it to decide whether a refresh is needed.
                     isDelete = true;
-                    CarpaClientCommon.Common.BusinessComm.WriteLog(rowObj.GetValue<string>("vchtype_vfullname"), "删除草稿", "单据号：" + rowObj.GetValue<string>("number"), rowObj.GetValue<int>("vchcode"));
+                    CarpaClient.Common.BusinessComm.WriteLog(rowObj.GetValue<string>("vchtype_vfullname"), "删除草稿", "单据号：" + rowObj.GetValue<string>("number"), rowObj.GetValue<int>("vchcode"));
                     if (i == lists.Count - 1)
                     {
                         LoadBrGridData("", false);

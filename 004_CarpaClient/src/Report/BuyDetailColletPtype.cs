@@ -11,10 +11,10 @@ using Galbenia.Windows.Common;
 using CarpaClient;
 using CarpaClientScheme.Report;
 using CarpaServer.Report.Proxy;
-using CarpaServerCommon.Proxy;
+using CarpaServer.Common.Proxy;
 using CarpaClientScheme.Input;
-using CarpaClientCommon;
-using CarpaClientCommon.Common;
+using CarpaClient;
+using CarpaClient.Common;
 using CarpaClient.Common;
 using CarpaClient.Input;
 using CarpaClient.Other;
@@ -84,7 +84,7 @@ namespace CarpaClient.Report
             Cols.Add(HHColumn.TextColumn("辅助数量", "unitqty", true, true));
             // All price and amount columns are added only when permission 403 passes, so users
             // without it get no money columns at all.
-            if (CarpaClientCommon.Common.LimitUtils.Limit(403))
+            if (CarpaClient.Common.LimitUtils.Limit(403))
             {
                 Cols.Add(HHColumn.PriceColumn("单价", "price", true, true));
                 Cols.Add(HHColumn.TotalColumn("金额", "total", true, true));

@@ -12,15 +12,15 @@ using CarpaClient.Common;
 using CarpaClient.Input.BillEntry.Proxy;
 using CarpaClient.PrivateData;
 using CarpaServer.Report.Proxy;
-using CarpaClientCommon;
+using CarpaClient;
 using CarpaClientCommon.DataHelper;
 using CarpaClientScheme.Input;
 using CarpaClientScheme.Report;
-using CarpaServerCommon.Proxy;
+using CarpaServer.Common.Proxy;
 using GraspControls;
 using Galbenia.Windows.Controls.Data;
 using CarpaClient.BillRunner;
-using CarpaClientCommon.Common;
+using CarpaClient.Common;
 
 namespace CarpaClient.Report
 {

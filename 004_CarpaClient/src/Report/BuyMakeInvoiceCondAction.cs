@@ -6,7 +6,7 @@ using GraspControls;
 using Galbenia.Windows.Common;
 using Carpa.Collections;
 using Carpa.Net;
-using CarpaClientCommon;
+using CarpaClient;
 using Galbenia.Windows.Core;
 using CarpaServer.Report.Proxy;
 

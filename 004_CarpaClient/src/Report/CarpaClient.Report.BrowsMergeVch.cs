@@ -8,10 +8,10 @@ using Galbenia.Windows.Common;
 using CarpaClientScheme.Report;
 using System.Collections.Generic;
 using System.Collections;
-using CarpaClientCommon.Common;
+using CarpaClient.Common;
 using CarpaClient.BillRunner;
-using CarpaServerCommon.Proxy;
-using CarpaClientCommon;
+using CarpaServer.Common.Proxy;
+using CarpaClient;
 using GraspControls;
 using System.Windows.Input;
 

@@ -3,8 +3,8 @@ using System.Collections.Generic;
 using System.Windows;
 using CarpaClientScheme.Report;
 using Galbenia.Windows.Controls;
-using CarpaClientCommon.Common;
-using CarpaServerCommon.Proxy;
+using CarpaClient.Common;
+using CarpaServer.Common.Proxy;
 using Galbenia.Windows.Common;
 using Carpa.Collections;
 using GraspControls;
@@ -12,7 +12,7 @@ using CarpaClient.Tc;
 using CarpaServer.Report.Proxy;
 using CarpaClient.Common;
 using CarpaClientScheme.Input;
-using CarpaClientCommon;
+using CarpaClient;
 
 namespace CarpaClient.Report
 {
@@ -44,7 +44,7 @@ namespace CarpaClient.Report
             IList<Column> cs = new List<Column>();
             cs.Add(HHColumn.PtypeColumn("pusercode,pfullname,unit1", "商品编号,商品全名,基本单位", "ptypeid", true, true, "*@#$%8",false));
             // The warehouse column appears only in list mode and only when TraDevVersion is 4.
-            if (IsList && CarpaClientCommon.SysData.TraDevVersion == 4)
+            if (IsList && CarpaClient.SysData.TraDevVersion == 4)
                 cs.Add(HHColumn.KWtypeColumn("kwusercode,kwfullname", "", "kwtypeid", true, true, false, false, false));
             cs.Add(HHColumn.QtyColumn("销售数量", "qtysale", true, true));
             cs.Add(HHColumn.QtyColumn("采购后总量", "qtyafter", true, true));
@@ -167,7 +167,7 @@ namespace CarpaClient.Report
 
         private void CheckLimit()
         {
-            if (CarpaClientCommon.Common.LimitUtils.Limit(403, OperatorLimit.QueryAll))
+            if (CarpaClient.Common.LimitUtils.Limit(403, OperatorLimit.QueryAll))
             {
                 return;
             }
@@ -178,7 +178,7 @@ namespace CarpaClient.Report
         {
             MainForm.Grid.AllowDistributing = false;
             // Users holding the QueryAll right on 403 keep export. Everyone else loses it.
-            if (CarpaClientCommon.Common.LimitUtils.Limit(403, OperatorLimit.QueryAll))
+            if (CarpaClient.Common.LimitUtils.Limit(403, OperatorLimit.QueryAll))
             {
                 return;
             }

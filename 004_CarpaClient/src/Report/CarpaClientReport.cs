@@ -8,11 +8,11 @@ using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
 using GraspControls.Tc;
-using CarpaClientCommon;
-using CarpaClientCommon.Common;
+using CarpaClient;
+using CarpaClient.Common;
 using CarpaClientScheme.Report;
 using CarpaServer.Report.Proxy;
-using CarpaServerCommon.Proxy;
+using CarpaServer.Common.Proxy;
 using Galbenia.Windows.Controls.Extensions;
 using CarpaClient.Common;
 using CarpaClient.Tc;
@@ -100,7 +100,7 @@ namespace CarpaClient.Report
 
                 // Serial details are filled only when TraDevVersion is 3. Rows in serial-entry
                 // mode take the numbers that were typed in, and other rows load them by row index.
-                if (CarpaClientCommon.SysData.TraDevVersion == 3)
+                if (CarpaClient.SysData.TraDevVersion == 3)
                 {
 
                     if (data.GetValue<string>("szmode", string.Empty) == "NEW")//序列号模式使用输入进来的数据
@@ -118,7 +118,7 @@ namespace CarpaClient.Report
 
                 // When TraDevVersion is 2, the goods order id is kept in a field, so each row
                 // overwrites the one before it.
-                if (CarpaClientCommon.SysData.TraDevVersion == 2)
+                if (CarpaClient.SysData.TraDevVersion == 2)
                 {
                     FGoodsOrderID = data.GetValue<string>("goodsorderid", String.Empty);
                     SetPgDetailData(1, data, beginRowIndex, false);
@@ -307,19 +307,19 @@ namespace CarpaClient.Report
         protected override IList<Column> AppendGridColumns()
         {
             IList<Column> list = new List<Column>();
-            list.Add(CarpaClientCommon.Common.HHColumn.TextColumn("项目", "fullname", true, true, HorizontalAlignment.Left));
-            list.Add(CarpaClientCommon.Common.HHColumn.TotalColumn("一月", "qty01", true, true));
-            list.Add(CarpaClientCommon.Common.HHColumn.TotalColumn("二月", "qty02", true, true));
-            list.Add(CarpaClientCommon.Common.HHColumn.TotalColumn("三月", "qty03", true, true));
-            list.Add(CarpaClientCommon.Common.HHColumn.TotalColumn("四月", "qty04", true, true));
-            list.Add(CarpaClientCommon.Common.HHColumn.TotalColumn("五月", "qty05", true, true));
-            list.Add(CarpaClientCommon.Common.HHColumn.TotalColumn("六月", "qty06", true, true));
-            list.Add(CarpaClientCommon.Common.HHColumn.TotalColumn("七月", "qty07", true, true));
-            list.Add(CarpaClientCommon.Common.HHColumn.TotalColumn("八月", "qty08", true, true));
-            list.Add(CarpaClientCommon.Common.HHColumn.TotalColumn("九月", "qty09", true, true));
-            list.Add(CarpaClientCommon.Common.HHColumn.TotalColumn("十月", "qty10", true, true));
-            list.Add(CarpaClientCommon.Common.HHColumn.TotalColumn("十一月", "qty11", true, true));
-            list.Add(CarpaClientCommon.Common.HHColumn.TotalColumn("十二月", "qty12", true, true));
+            list.Add(CarpaClient.Common.HHColumn.TextColumn("项目", "fullname", true, true, HorizontalAlignment.Left));
+            list.Add(CarpaClient.Common.HHColumn.TotalColumn("一月", "qty01", true, true));
+            list.Add(CarpaClient.Common.HHColumn.TotalColumn("二月", "qty02", true, true));
+            list.Add(CarpaClient.Common.HHColumn.TotalColumn("三月", "qty03", true, true));
+            list.Add(CarpaClient.Common.HHColumn.TotalColumn("四月", "qty04", true, true));
+            list.Add(CarpaClient.Common.HHColumn.TotalColumn("五月", "qty05", true, true));
+            list.Add(CarpaClient.Common.HHColumn.TotalColumn("六月", "qty06", true, true));
+            list.Add(CarpaClient.Common.HHColumn.TotalColumn("七月", "qty07", true, true));
+            list.Add(CarpaClient.Common.HHColumn.TotalColumn("八月", "qty08", true, true));
+            list.Add(CarpaClient.Common.HHColumn.TotalColumn("九月", "qty09", true, true));
+            list.Add(CarpaClient.Common.HHColumn.TotalColumn("十月", "qty10", true, true));
+            list.Add(CarpaClient.Common.HHColumn.TotalColumn("十一月", "qty11", true, true));
+            list.Add(CarpaClient.Common.HHColumn.TotalColumn("十二月", "qty12", true, true));
 
             return list;
         }

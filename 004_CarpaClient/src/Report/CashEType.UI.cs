@@ -1,7 +1,7 @@
 namespace CarpaClient.Report
 {
     using CarpaClient.Common;
-    using CarpaClientCommon.Common;
+    using CarpaClient.Common;
     using CarpaClientScheme;
     using CarpaClientScheme.Input;
     using CarpaClientScheme.Report;
@@ -38,8 +38,8 @@ namespace CarpaClient.Report
             // The last column has no caption and is named DistributingColumn; its value is limited
             // to plus or minus 1e9 and zero shows as blank.
             IList<Column> list = new List<Column> {
-                            CarpaClientCommon.Common.HHColumn.EtypeColumn("eusercode,efullname", "", "etypeid", true, true, "*@#$%8", false),
-                            CarpaClientCommon.Common.HHColumn.TotalColumn("收款总额", "alltotal", true, true),
+                            CarpaClient.Common.HHColumn.EtypeColumn("eusercode,efullname", "", "etypeid", true, true, "*@#$%8", false),
+                            CarpaClient.Common.HHColumn.TotalColumn("收款总额", "alltotal", true, true),
                             new XWNumberColumn { Caption = "", ColumnName = "DistributingColumn", TextAlign = HorizontalAlignment.Center, Width = new DataGridLength(100.0), MaxValue = new decimal?(1000000000M), MinValue = new decimal?(-1000000000M), DisplayEmptyForZero = true, AllowDisplayNumberFormat = true, TypeName = "total" }};
             return list;
         }

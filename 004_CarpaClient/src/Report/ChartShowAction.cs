@@ -103,7 +103,7 @@ namespace CarpaClient.Report
             // Limit and limit type are set before base.Initialize so the base initialisation sees
             // them.
             this.Form.limit.Value = 316;
-            this.Form.limittype.Value = CarpaServerCommon.Proxy.OperatorLimit.Modify;
+            this.Form.limittype.Value = CarpaServer.Common.Proxy.OperatorLimit.Modify;
             base.Initialize();
             this.Form.Title = Title;
             this.Form.LabTitle.Text = this.LabTitle;

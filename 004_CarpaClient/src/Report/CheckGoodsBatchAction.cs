@@ -10,12 +10,12 @@ using CarpaClient.Common;
 using CarpaClient.Init;
 using CarpaClient.Other;
 using CarpaClient.Tc;
-using CarpaClientCommon;
+using CarpaClient;
 using Galbenia.Windows.Common;
 using CarpaClientScheme.Other;
 using CarpaServer.Report.Proxy;
-using CarpaServerCommon.Proxy;
-using CarpaClientCommon.Common;
+using CarpaServer.Common.Proxy;
+using CarpaClient.Common;
 using GraspControls;
 using GraspControls.Tc;
 using System.Windows;
@@ -33,7 +33,7 @@ namespace CarpaClient.Report {
 		internal void DoCostLimit() {
 			// Operators without right 403 get the price and total columns masked, so batch costs
 			// stay hidden from them.
-			if (!CarpaClientCommon.Common.LimitUtils.Limit(403, OperatorLimit.CanUse)) {
+			if (!CarpaClient.Common.LimitUtils.Limit(403, OperatorLimit.CanUse)) {
 				ReportCommon.ReplaceToMack(Form.MainGrid, new string[] { "price", "total" });
 			}
 		}
@@ -221,7 +221,7 @@ namespace CarpaClient.Report {
 				
 			}			
 			
-			if (!CarpaClientCommon.Common.LimitUtils.Limit(403, OperatorLimit.CanUse, OperatorLimit.Add)) {
+			if (!CarpaClient.Common.LimitUtils.Limit(403, OperatorLimit.CanUse, OperatorLimit.Add)) {
 				return;
 			}
 			UIUtils.CheckError(SysData.GetSysData("iniover").ToString() == "1", "已开账不能新增！");
@@ -243,7 +243,7 @@ namespace CarpaClient.Report {
 			if (!AppUtilsClient.CheckGridRow(Form.MainGrid, -1, 0)) {
 				return;
 			}
-			if (!CarpaClientCommon.Common.LimitUtils.Limit(403, OperatorLimit.CanUse, OperatorLimit.Add)) {
+			if (!CarpaClient.Common.LimitUtils.Limit(403, OperatorLimit.CanUse, OperatorLimit.Add)) {
 				return;
 			}
 			UIUtils.CheckError(SysData.GetSysData("iniover").ToString() == "1", "已开账不能删除！");
@@ -259,7 +259,7 @@ namespace CarpaClient.Report {
 			if (!AppUtilsClient.CheckGridRow(Form.MainGrid, -1, 0)) {
 				return;
 			}
-			if (!CarpaClientCommon.Common.LimitUtils.Limit(403, OperatorLimit.CanUse, OperatorLimit.Add)) {
+			if (!CarpaClient.Common.LimitUtils.Limit(403, OperatorLimit.CanUse, OperatorLimit.Add)) {
 				return;
 			}
 			UIUtils.CheckError(SysData.GetSysData("iniover").ToString() == "1", "已开账不能修改！");

@@ -10,14 +10,14 @@ using Galbenia.Windows.Pager;
 using Galbenia.Windows.Gaml;
 
 using CarpaServer.Report.Proxy;
-using CarpaServerCommon.Proxy;
+using CarpaServer.Common.Proxy;
 using Galbenia.Windows.Common;
 using CarpaClient.Tc;
 using CarpaClient.Init;
 
 using CarpaClient.Common;
-using CarpaClientCommon;
-using CarpaClientCommon.Common;
+using CarpaClient;
+using CarpaClient.Common;
 
 namespace CarpaClient.Report
 {

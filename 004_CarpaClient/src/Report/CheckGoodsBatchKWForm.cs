@@ -26,8 +26,8 @@ using Carpa.Data;
 using Grasp.ReportFramework;
 using Galbenia.Windows.Contract;
 
-using CarpaClientCommon;
-using CarpaClientCommon.Common;
+using CarpaClient;
+using CarpaClient.Common;
 
 
 

@@ -6,7 +6,7 @@ using CarpaClient.Common;
 using Galbenia.Windows.Controls;
 using Carpa.Collections;
 using System.Collections;
-using CarpaServerCommon.Proxy;
+using CarpaServer.Common.Proxy;
 
 namespace CarpaClient.Report
 {
@@ -34,7 +34,7 @@ namespace CarpaClient.Report
 
         internal void DoCostLimit()
         {
-            if (!CarpaClientCommon.Common.LimitUtils.Limit(403,
+            if (!CarpaClient.Common.LimitUtils.Limit(403,
                OperatorLimit.CostPriceView, 0))
             {
                 CarpaClient.Common.ReportCommon.ReplaceToMack(Form.MainGrid, new string[] { "price", "total" });
@@ -69,7 +69,7 @@ namespace CarpaClient.Report
             if (cPubLib == "I")
             {
                 Form.Selected.IsVisible = false;
-                SetModifyButton(CarpaClientCommon.SysData.GetSysData("iniover").ToString() == "0");
+                SetModifyButton(CarpaClient.SysData.GetSysData("iniover").ToString() == "0");
             }
             else
             {
@@ -94,31 +94,31 @@ namespace CarpaClient.Report
                 }
             }
 
-            Form.Ptype.Text = CarpaClientCommon.AppUtilsClient.GetBaseInfoCacheKeyValue("ptype", ((IHashObject)PageParams)["ptypeid"].ToString(), "pfullname").ToString();
-            Form.Ktype.Text = CarpaClientCommon.AppUtilsClient.GetBaseInfoCacheKeyValue("ktype", ((IHashObject)PageParams)["ktypeid"].ToString(), "kfullname").ToString();
-            string TraMode = CarpaClientCommon.AppUtilsClient.GetBaseInfoCacheKeyValue("ptype", ((IHashObject)PageParams)["ptypeid"].ToString(), "cakwmancode").ToString();
+            Form.Ptype.Text = CarpaClient.AppUtilsClient.GetBaseInfoCacheKeyValue("ptype", ((IHashObject)PageParams)["ptypeid"].ToString(), "pfullname").ToString();
+            Form.Ktype.Text = CarpaClient.AppUtilsClient.GetBaseInfoCacheKeyValue("ktype", ((IHashObject)PageParams)["ktypeid"].ToString(), "kfullname").ToString();
+            string TraMode = CarpaClient.AppUtilsClient.GetBaseInfoCacheKeyValue("ptype", ((IHashObject)PageParams)["ptypeid"].ToString(), "cakwmancode").ToString();
             // Storage-location columns are shown only in tracking version 4, and only for products
             // managed by location (cakwmancode "1").
-            if (CarpaClientCommon.SysData.TraDevVersion == 4 && TraMode == "1")
+            if (CarpaClient.SysData.TraDevVersion == 4 && TraMode == "1")
             {
                 Form.Kwtype.IsVisible = true;
-                Form.Kwtype.Label = CarpaClientCommon.SysData.KwTypeName + "：";
+                Form.Kwtype.Label = CarpaClient.SysData.KwTypeName + "：";
 
                 if (CustomString.Empty(PageParams.GetValue<string>("kwtypeid", string.Empty)))
-                    Form.Kwtype.Text = "全部" + CarpaClientCommon.SysData.KwTypeName;
+                    Form.Kwtype.Text = "全部" + CarpaClient.SysData.KwTypeName;
                 else
-                    Form.Kwtype.Text = CarpaClientCommon.AppUtilsClient.GetBaseInfoCacheKeyValue("kwtype", PageParams.GetValue<string>("kwtypeid", string.Empty), "kwfullname").ToString();
+                    Form.Kwtype.Text = CarpaClient.AppUtilsClient.GetBaseInfoCacheKeyValue("kwtype", PageParams.GetValue<string>("kwtypeid", string.Empty), "kwfullname").ToString();
 
                 Form.Ptype.Width = 130;
                 Form.Ktype.Width = 100;
             }
-            if (CarpaClientCommon.SysCon.UseStockLocation)
+            if (CarpaClient.SysCon.UseStockLocation)
             {
                 if (CarpaClientCommon.ClientBillUtils.IsSLKtype(PageParams.GetValue<string>("ktypeid")) || (PageParams.GetValue<string>("IsSLtypeVisible", "0") == "1"))
                 {
                     Form.SLtype.IsVisible = true;
                     Form.ChangeSL.IsVisible = true;
-                    Form.SLtype.Text = PageParams.GetValue<string>("sltypeid", "") == "" ? "全部货位" : CarpaClientCommon.AppUtilsClient.GetBaseInfoCacheKeyValue("sltype", PageParams.GetValue<string>("sltypeid", "00000"), "slfullname").ToString();
+                    Form.SLtype.Text = PageParams.GetValue<string>("sltypeid", "") == "" ? "全部货位" : CarpaClient.AppUtilsClient.GetBaseInfoCacheKeyValue("sltype", PageParams.GetValue<string>("sltypeid", "00000"), "slfullname").ToString();
                 }
             }
             // This handler and DoRowDoubleClick may both run on one double-click. This one only
@@ -148,17 +148,17 @@ namespace CarpaClient.Report
             Form.AddBatch.IsVisible = (cPubLib == "P");
             // In tracking version 3, serials are shown for cost model 3, unless the add button is
             // labelled as serials or fcflag is 1.
-            if (CarpaClientCommon.SysData.TraDevVersion == 3 && Convert.ToInt32(CarpaClientCommon.AppUtilsClient.GetCostModel(PageParams.GetValue<string>("ptypeid"))) == 3)
+            if (CarpaClient.SysData.TraDevVersion == 3 && Convert.ToInt32(CarpaClient.AppUtilsClient.GetCostModel(PageParams.GetValue<string>("ptypeid"))) == 3)
             {
                 Form.SnGoods.IsVisible = !(Form.Add.IsVisible && Form.Add.Text == "序列号" || FCFlag == 1);
             }
-            if (CarpaClientCommon.SysData.TraDevVersion == 4)
+            if (CarpaClient.SysData.TraDevVersion == 4)
             {
-                Form.SnGoods.Text = CarpaClientCommon.SysData.KwTypeName;
-                string TraMode = CarpaClientCommon.AppUtilsClient.GetBaseInfoCacheKeyValue("ptype", PageParams.GetValue<string>("ptypeid", string.Empty), "cakwmancode").ToString();
+                Form.SnGoods.Text = CarpaClient.SysData.KwTypeName;
+                string TraMode = CarpaClient.AppUtilsClient.GetBaseInfoCacheKeyValue("ptype", PageParams.GetValue<string>("ptypeid", string.Empty), "cakwmancode").ToString();
                 if (TraMode == "1")
                 {
-                    if (Form.Add.IsVisible && Form.Add.Text == CarpaClientCommon.SysData.KwTypeName)
+                    if (Form.Add.IsVisible && Form.Add.Text == CarpaClient.SysData.KwTypeName)
                     {
                         Form.SnGoods.IsVisible = false;
                         return;
@@ -171,14 +171,14 @@ namespace CarpaClient.Report
         #region 增删改按钮触发
         internal void DoAdd(object sender, EventArgs e)
         {
-            UIUtils.CheckError(CarpaClientCommon.SysData.GetSysData("iniover").ToString() == "1", "已开账不能新增！");
+            UIUtils.CheckError(CarpaClient.SysData.GetSysData("iniover").ToString() == "1", "已开账不能新增！");
             string modifidRight = PageParams.GetValue<string>("szrightmodify");
             // Only the first character of szrightmodify is read, and "0" means no modify or delete
             // right. An empty value would throw here.
             modifidRight = modifidRight.Substring(0, 1);
             UIUtils.CheckError(modifidRight == "0", "您没有“期初实物库存商品【修改删除】”权限,不能新增！");
 
-            if (CarpaClientCommon.AppUtilsClient.KTypeUseSL(PageParams.GetValue<string>("ktypeid", string.Empty)) && CarpaClientCommon.SysCon.UseStockLocation && (PageParams.GetValue<string>("sltypeid", string.Empty) == string.Empty))
+            if (CarpaClient.AppUtilsClient.KTypeUseSL(PageParams.GetValue<string>("ktypeid", string.Empty)) && CarpaClient.SysCon.UseStockLocation && (PageParams.GetValue<string>("sltypeid", string.Empty) == string.Empty))
             {
                 UIUtils.CheckError(true, "请选择具体的货位！");
             }
@@ -188,20 +188,20 @@ namespace CarpaClient.Report
 
         internal void DoDelete(object sender, EventArgs e)
         {
-            if (!CarpaClientCommon.AppUtilsClient.CheckGridRow(Form.MainGrid, -1, 0))
+            if (!CarpaClient.AppUtilsClient.CheckGridRow(Form.MainGrid, -1, 0))
                 return;
 
-            if (!CarpaClientCommon.Common.LimitUtils.Limit(736, OperatorLimit.Add, 1))
+            if (!CarpaClient.Common.LimitUtils.Limit(736, OperatorLimit.Add, 1))
                 return;
 
 
             // This guard uses the same message as add, although it runs for delete.
-            UIUtils.CheckError(CarpaClientCommon.SysData.GetSysData("iniover").ToString() == "1", "已开账不能新增！");
+            UIUtils.CheckError(CarpaClient.SysData.GetSysData("iniover").ToString() == "1", "已开账不能新增！");
             string modifidRight = PageParams.GetValue<string>("szrightmodify");
             modifidRight = modifidRight.Substring(0, 1);
             UIUtils.CheckError(modifidRight == "0", "您没有“期初实物库存商品【修改删除】”权限！");
 
-            if (CarpaClientCommon.AppUtilsClient.KTypeUseSL(PageParams.GetValue<string>("ktypeid", string.Empty)) && CarpaClientCommon.SysCon.UseStockLocation && (PageParams.GetValue<string>("sltypeid", string.Empty) == string.Empty))
+            if (CarpaClient.AppUtilsClient.KTypeUseSL(PageParams.GetValue<string>("ktypeid", string.Empty)) && CarpaClient.SysCon.UseStockLocation && (PageParams.GetValue<string>("sltypeid", string.Empty) == string.Empty))
             {
                 UIUtils.CheckError(true, "请选择具体的货位！");
             }
@@ -211,14 +211,14 @@ namespace CarpaClient.Report
 
         internal void DoModify(object sender, EventArgs e)
         {
-            if (!CarpaClientCommon.AppUtilsClient.CheckGridRow(Form.MainGrid, -1, 0))
+            if (!CarpaClient.AppUtilsClient.CheckGridRow(Form.MainGrid, -1, 0))
                 return;
 
-            if (!CarpaClientCommon.Common.LimitUtils.Limit(736, OperatorLimit.Add, 1))
+            if (!CarpaClient.Common.LimitUtils.Limit(736, OperatorLimit.Add, 1))
                 return;
 
 
-            UIUtils.CheckError(CarpaClientCommon.SysData.GetSysData("iniover").ToString() == "1", "已开账不能修改！");
+            UIUtils.CheckError(CarpaClient.SysData.GetSysData("iniover").ToString() == "1", "已开账不能修改！");
             // Modify only applies to opening-entry pages. Other pages stop silently after the
             // checks above.
             if (cPubLib != "I")
@@ -228,7 +228,7 @@ namespace CarpaClient.Report
             modifidRight = modifidRight.Substring(0, 1);
             UIUtils.CheckError(modifidRight == "0", "您没有“期初实物库存商品【修改删除】”权限！");
 
-            if (CarpaClientCommon.AppUtilsClient.KTypeUseSL(PageParams.GetValue<string>("ktypeid", string.Empty)) && CarpaClientCommon.SysCon.UseStockLocation && (PageParams.GetValue<string>("sltypeid", string.Empty) == string.Empty))
+            if (CarpaClient.AppUtilsClient.KTypeUseSL(PageParams.GetValue<string>("ktypeid", string.Empty)) && CarpaClient.SysCon.UseStockLocation && (PageParams.GetValue<string>("sltypeid", string.Empty) == string.Empty))
             {
                 UIUtils.CheckError(true, "请选择具体的货位！");
             }
@@ -237,7 +237,7 @@ namespace CarpaClient.Report
 
         internal void DoAddBatch(object sender, EventArgs e)
         {
-            if (!CarpaClientCommon.Common.LimitUtils.Limit(736, OperatorLimit.Add, 1))
+            if (!CarpaClient.Common.LimitUtils.Limit(736, OperatorLimit.Add, 1))
                 return;
 
             AddData('P');
@@ -276,17 +276,17 @@ namespace CarpaClient.Report
 					obj["goodsbatchid"] =PageParams.GetValue<string>("goodsbatchid",string.Empty);
 					obj["szkwstr"] = PageParams.GetValue<string>("szkwstr", string.Empty);
 					obj["custom1"] = string.Empty;
-					obj["operatorid"] = CarpaClientCommon.UserInfo.UserID;
+					obj["operatorid"] = CarpaClient.UserInfo.UserID;
                     obj["lmode"] = PageParams.GetValue<int>("lmode", 0);
 
                     obj["fcflag"] = FCFlag;
 
 					// Loads the product's base info into the cache before the management-code
 					// lookups below read from it.
-					CarpaClientCommon.AppUtilsClient.GetbaseInfoCach("ptype", PageParams.GetValue<string>("ptypeid", string.Empty));
-					obj["snmancode"] = CarpaClientCommon.AppUtilsClient.GetBaseInfoCacheKeyValue("ptype", PageParams.GetValue<string>("ptypeid", string.Empty), "casnmancode").ToString();
-					obj["pgmancode"] = CarpaClientCommon.AppUtilsClient.GetBaseInfoCacheKeyValue("ptype", PageParams.GetValue<string>("ptypeid", string.Empty), "capgmancode").ToString();
-                    obj["kwmancode"] = CarpaClientCommon.AppUtilsClient.GetBaseInfoCacheKeyValue("ptype", PageParams.GetValue<string>("ptypeid", string.Empty), "cakwmancode").ToString();
+					CarpaClient.AppUtilsClient.GetbaseInfoCach("ptype", PageParams.GetValue<string>("ptypeid", string.Empty));
+					obj["snmancode"] = CarpaClient.AppUtilsClient.GetBaseInfoCacheKeyValue("ptype", PageParams.GetValue<string>("ptypeid", string.Empty), "casnmancode").ToString();
+					obj["pgmancode"] = CarpaClient.AppUtilsClient.GetBaseInfoCacheKeyValue("ptype", PageParams.GetValue<string>("ptypeid", string.Empty), "capgmancode").ToString();
+                    obj["kwmancode"] = CarpaClient.AppUtilsClient.GetBaseInfoCacheKeyValue("ptype", PageParams.GetValue<string>("ptypeid", string.Empty), "cakwmancode").ToString();
                     obj["sltypeid"] = PageParams.GetValue<string>("sltypeid", string.Empty);                  
 
 					break;
@@ -440,7 +440,7 @@ namespace CarpaClient.Report
 						return;
                     data = Form.MainGrid.SelectedRowData;
                     string confirmMessage = "您确定要删除该记录吗?";
-                    CarpaClientCommon.GraspMessageBox.ConfirmOk(confirmMessage, () => {
+                    CarpaClient.GraspMessageBox.ConfirmOk(confirmMessage, () => {
                         // Rows without a goodsorderid have no stored record and are left alone.
                         string goodsorderid = data.GetValue<string>("goodsorderid");
                         if (string.IsNullOrEmpty(goodsorderid))
@@ -455,7 +455,7 @@ namespace CarpaClient.Report
                         obj["ktypeid"] =PageParams.GetValue<string>("ktypeid",string.Empty);
                         obj["kwtypeid"] =PageParams.GetValue<string>("kwtypeid",string.Empty);
                         obj["custom1"] =Convert.ToInt32(goodsorderid);
-                        obj["operatorid"] = CarpaClientCommon.UserInfo.UserID;
+                        obj["operatorid"] = CarpaClient.UserInfo.UserID;
                         obj["sltypeid"] = PageParams.GetValue<string>("sltypeid", string.Empty);
                         Service.DeleteInitPhysicalStocks(obj, result =>
                         {
@@ -652,7 +652,7 @@ namespace CarpaClient.Report
         private void SetGoodsTemp(IHashObject data)
         {
             string ptypeid = PageParams.GetValue<string>("ptypeid",string.Empty);
-            IHashObject baseinfo = CarpaClientCommon.AppUtilsClient.GetbaseInfoCach("ptype", ptypeid);
+            IHashObject baseinfo = CarpaClient.AppUtilsClient.GetbaseInfoCach("ptype", ptypeid);
             GoodsTemp["ptypeid"] = ptypeid;
             GoodsTemp["pusercode"] = baseinfo.GetValue<string>("pusercode", string.Empty);
             GoodsTemp["pfullname"] = baseinfo.GetValue<string>("pfullname", string.Empty);
@@ -672,7 +672,7 @@ namespace CarpaClient.Report
             GoodsTemp["qty"] = data.GetValue<decimal>("qty");
             // Cost price is total divided by qty, with qty 0 giving 0. For example, a total of 100
             // over qty 8 gives a price of 12.5 before FormatPrice.
-            GoodsTemp["costprice"] = data.GetValue<decimal>("qty") != 0 ? CarpaClientCommon.FormatData.FormatPrice(data.GetValue<decimal>("total") / data.GetValue<decimal>("qty")) : 0;
+            GoodsTemp["costprice"] = data.GetValue<decimal>("qty") != 0 ? CarpaClient.FormatData.FormatPrice(data.GetValue<decimal>("total") / data.GetValue<decimal>("qty")) : 0;
             GoodsTemp["costmode"] = 3;
 
             GoodsTemp["sndetails"] = data.GetValue<IList>("sndetails");
@@ -735,18 +735,18 @@ namespace CarpaClient.Report
 
         internal void DoSnGoods(object sender, EventArgs e)
         {
-            if (!CarpaClientCommon.AppUtilsClient.CheckGridRow(Form.MainGrid, -1, 0))
+            if (!CarpaClient.AppUtilsClient.CheckGridRow(Form.MainGrid, -1, 0))
                 return;
 
             // Products with child items (sonnum > 0) are product classes and have no serials to
             // show.
-            UIUtils.CheckError((int)CarpaClientCommon.AppUtilsClient.GetBaseInfoCacheKeyValue("ptype", PageParams.GetValue<string>("ptypeid", string.Empty), "sonnum") > 0, "类商品不能查看序列号！");
-            if (CarpaClientCommon.SysData.TraDevVersion == 3)
+            UIUtils.CheckError((int)CarpaClient.AppUtilsClient.GetBaseInfoCacheKeyValue("ptype", PageParams.GetValue<string>("ptypeid", string.Empty), "sonnum") > 0, "类商品不能查看序列号！");
+            if (CarpaClient.SysData.TraDevVersion == 3)
             {
                 IHashObject _sndata = new HashObject();
                 // The view type is "1" only after the system has been opened and the page is not
                 // an opening-entry page.
-                _sndata["type"] = CarpaClientCommon.SysData.IniOver == 1 && cPubLib != "I" ? "1" : "0";
+                _sndata["type"] = CarpaClient.SysData.IniOver == 1 && cPubLib != "I" ? "1" : "0";
                 _sndata["goodsorderid"] = Form.MainGrid.SelectedRowData.GetValue<int>("goodsorderid");
                 _sndata["ptypeid"] = PageParams.GetValue<string>("ptypeid", string.Empty);
                 _sndata["ktypeid"] = PageParams.GetValue<string>("ktypeid", string.Empty);
@@ -755,13 +755,13 @@ namespace CarpaClient.Report
                 _sndata["entermode"] = "InitSL";
                 CarpaClient.Common.ReportCommon.Sn_GetSnShowGoodsDetail("P", _sndata, this.Form.MainGrid);
             }
-            else if (CarpaClientCommon.SysData.TraDevVersion == 4)
+            else if (CarpaClient.SysData.TraDevVersion == 4)
             {
 
                 string smode = string.Empty;
                 // After opening, storage locations are read as physical stock (P). Before opening
                 // they are read as opening physical stock (IP).
-                if (CarpaClientCommon.SysData.IniOver == 1)
+                if (CarpaClient.SysData.IniOver == 1)
                 {
                     smode = "P";
                 }
@@ -808,9 +808,9 @@ namespace CarpaClient.Report
             }
             if (cMode == "A")
                 goodsorderid = 0;
-            pgmancode = (int)CarpaClientCommon.AppUtilsClient.GetBaseInfoCacheKeyValue("ptype", PageParams.GetValue<string>("ptypeid", string.Empty), "capgmancode");
+            pgmancode = (int)CarpaClient.AppUtilsClient.GetBaseInfoCacheKeyValue("ptype", PageParams.GetValue<string>("ptypeid", string.Empty), "capgmancode");
 
-            pgholunitrate = Convert.ToDecimal(CarpaClientCommon.AppUtilsClient.GetBaseInfoCacheKeyValue("ptype", PageParams.GetValue<string>("ptypeid", string.Empty), "pgholunitrate"));
+            pgholunitrate = Convert.ToDecimal(CarpaClient.AppUtilsClient.GetBaseInfoCacheKeyValue("ptype", PageParams.GetValue<string>("ptypeid", string.Empty), "pgholunitrate"));
 
             var list = Service.GetPgDetailData(PageParams.GetValue<string>("ptypeid"), PageParams.GetValue<string>("ktypeid"), goodsorderid, pgmancode);
             if (list != null && list.Count > 0)
@@ -821,7 +821,7 @@ namespace CarpaClient.Report
                 {
                     holqty = 0;
                     mxm = "";
-                    holInqty = CarpaClientCommon.FormatData.FormatQty((list[0] as IHashObject).GetValue<decimal>("pgholinqty"));
+                    holInqty = CarpaClient.FormatData.FormatQty((list[0] as IHashObject).GetValue<decimal>("pgholinqty"));
                 }
                 else
                 {
@@ -829,7 +829,7 @@ namespace CarpaClient.Report
                     {
 
                         pgqty = obj.GetValue<decimal>("pgdetail");
-                        inqty = CarpaClientCommon.FormatData.FormatQty(obj.GetValue<decimal>("pgqty"));
+                        inqty = CarpaClient.FormatData.FormatQty(obj.GetValue<decimal>("pgqty"));
                         // A shelf whose size equals the product's unit rate is counted as whole
                         // units. Any other size is added to the mxm text. Every shelf counts
                         // toward the total either way.
@@ -899,7 +899,7 @@ namespace CarpaClient.Report
 
             // After opening (IniOver == 1) serials are checked against the physical serial table.
             // Before opening they are checked against the opening serial table.
-            string tablename = CarpaClientCommon.SysData.IniOver == 1 ? "Sn_Py_GoodsSerial" : "Sn_IniSerialPhysical";
+            string tablename = CarpaClient.SysData.IniOver == 1 ? "Sn_Py_GoodsSerial" : "Sn_IniSerialPhysical";
             string szWhereSql = string.Empty;
             for (int i = 0; i < list.Count; i++)
             {
@@ -978,7 +978,7 @@ namespace CarpaClient.Report
 
                 foreach (IHashObject obj in list)
                 {
-                    allQty += CarpaClientCommon.FormatData.FormatQty(obj.GetValue<decimal>("qty"));
+                    allQty += CarpaClient.FormatData.FormatQty(obj.GetValue<decimal>("qty"));
                 }
 
                 PageParams["allQty"] = allQty;
@@ -1014,7 +1014,7 @@ namespace CarpaClient.Report
                 // Only the first selected location is used. The grid then reloads with the new
                 // sltypeid and selects the first row.
                 PageParams["sltypeid"] = retList[0].GetValue<string>("sltypeid");
-                Form.SLtype.Text = PageParams.GetValue<string>("sltypeid", "") == "" ? "全部货位" : CarpaClientCommon.AppUtilsClient.GetBaseInfoCacheKeyValue("sltype", PageParams.GetValue<string>("sltypeid", "00000"), "slfullname").ToString();
+                Form.SLtype.Text = PageParams.GetValue<string>("sltypeid", "") == "" ? "全部货位" : CarpaClient.AppUtilsClient.GetBaseInfoCacheKeyValue("sltype", PageParams.GetValue<string>("sltypeid", "00000"), "slfullname").ToString();
                 int rowIndex = Form.MainGrid.SelectedRowIndex;
                 int rowCount = Form.MainGrid.RowCount;
 

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
-using CarpaClientCommon;
+using CarpaClient;
 using CarpaClient.Common;
 
 using Galbenia.Windows.Common;
@@ -174,7 +174,7 @@ namespace CarpaClient.Report
             UIUtils.CheckError(string.IsNullOrEmpty(base.Form.KtypeSelect.Value.ToString()), "请先选择一个仓库！");
             UIUtils.CheckError(string.IsNullOrEmpty(base.Form.EndDate.Text), "盘点截止日期不能为空！");
 
-            results = CarpaClientCommon.Common.BusinessComm.YearDateInfo("0");  //获取本年的开始日期和结束日期
+            results = CarpaClient.Common.BusinessComm.YearDateInfo("0");  //获取本年的开始日期和结束日期
             // Compares against the current accounting year's start date; focus is moved before the
             // matching CheckError throws.
             if (DateTime.Parse(base.Form.EndDate.Text) < DateTime.Parse(results.GetValue<string>("startdate")))

@@ -1,6 +1,6 @@
 using System;
 using Galbenia.Windows.Controls;
-using CarpaClientCommon;
+using CarpaClient;
 using CarpaServer.Report.Proxy;
 using Carpa.Collections;
 using CarpaClientScheme.Report;

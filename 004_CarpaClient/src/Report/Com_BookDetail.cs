@@ -3,8 +3,8 @@ using System.Collections.Generic;
 using CarpaServerCommon.DataObject;
 using Galbenia.Windows.Controls;
 using GraspControls;
-using CarpaClientCommon;
-using CarpaClientCommon.Common;
+using CarpaClient;
+using CarpaClient.Common;
 using CarpaClient.BillRunner;
 
 namespace CarpaClient.Report
@@ -114,7 +114,7 @@ namespace CarpaClient.Report
             if (MainForm.Grid.SelectedRowIndex == -1)
                 return;
             // Opens the voucher behind the selected row in edit state.
-            ShowBillHelper.ShowBill(MainForm.Grid.SelectedRowData, CarpaServerCommon.Proxy.BillOpenState.Edit, null);
+            ShowBillHelper.ShowBill(MainForm.Grid.SelectedRowData, CarpaServer.Common.Proxy.BillOpenState.Edit, null);
         }
         #endregion
 
@@ -160,7 +160,7 @@ namespace CarpaClient.Report
                     ptype.Label = "商    品：";
                     // Falls back to "00000" when no ptypeid is passed; the cache lookup result is
                     // converted with ToString and assumed non-null.
-                    ptype.Text = CarpaClientCommon.AppUtilsClient.GetBaseInfoCacheKeyValue("ptype", PageParams.GetValue<string>("ptypeid", "00000"), "pfullname").ToString();
+                    ptype.Text = CarpaClient.AppUtilsClient.GetBaseInfoCacheKeyValue("ptype", PageParams.GetValue<string>("ptypeid", "00000"), "pfullname").ToString();
                     TextLabel btype = MainForm.FindControl<TextLabel>("BTypeLable");
                     btype.Label = "往来单位：";
                     string btypeid = PageParams.GetValue<string>("btypeid", "00000");
@@ -169,7 +169,7 @@ namespace CarpaClient.Report
                     if (btypeid == "" || btypeid == "00000")
                         btype.Text = "全部单位";
                     else
-                        btype.Text = CarpaClientCommon.AppUtilsClient.GetBaseInfoCacheKeyValue("btype", btypeid, "bfullname").ToString();
+                        btype.Text = CarpaClient.AppUtilsClient.GetBaseInfoCacheKeyValue("btype", btypeid, "bfullname").ToString();
 
                     TextLabel gettotal = MainForm.FindControl<TextLabel>("GetTotal");
                     gettotal.IsVisible = true;
@@ -177,13 +177,13 @@ namespace CarpaClient.Report
                     // The first row's running balance includes its own movement, so subtracting
                     // that row's qty leaves the balance carried in before the period; with no rows
                     // it shows 0.
-                    gettotal.Text = CompTotal == null ? "0" : CarpaClientCommon.FormatData.FormatQty(CompTotal.GetValue<decimal>("qty1") - CompTotal.GetValue<decimal>("qty")).ToString();
+                    gettotal.Text = CompTotal == null ? "0" : CarpaClient.FormatData.FormatQty(CompTotal.GetValue<decimal>("qty1") - CompTotal.GetValue<decimal>("qty")).ToString();
                     TextLabel gettotal1 = MainForm.FindControl<TextLabel>("GetTotal2");
                     gettotal1.Label = "此前余额：";
                     gettotal1.IsVisible = true;
                     // Same carry-in rule for money: total1 of the first row minus that row's own
                     // total, e.g. 500 - 120 gives 380 carried in.
-                    gettotal1.Text = CompTotal == null ? "0" : CarpaClientCommon.FormatData.FormatQty(CompTotal.GetValue<decimal>("total1") - CompTotal.GetValue<decimal>("total")).ToString();
+                    gettotal1.Text = CompTotal == null ? "0" : CarpaClient.FormatData.FormatQty(CompTotal.GetValue<decimal>("total1") - CompTotal.GetValue<decimal>("total")).ToString();
                     break;
                 case "CLC":
                     break;
@@ -195,7 +195,7 @@ namespace CarpaClient.Report
         {
             // Users who hold view rights on 403 see prices; everyone else gets the price and
             // amount columns masked before each data bind.
-            if (CarpaClientCommon.Common.LimitUtils.Limit(403, CarpaServerCommon.Proxy.OperatorLimit.View, 0))
+            if (CarpaClient.Common.LimitUtils.Limit(403, CarpaServer.Common.Proxy.OperatorLimit.View, 0))
                 return;
             switch (fMode)
             {

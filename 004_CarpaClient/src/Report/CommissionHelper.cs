@@ -1,7 +1,7 @@
 using Galbenia.Windows.Controls;
-using CarpaClientCommon;
-using CarpaServerCommon.Proxy;
-using CarpaClientCommon.Common;
+using CarpaClient;
+using CarpaServer.Common.Proxy;
+using CarpaClient.Common;
 using CarpaClient.Base;
 
 namespace CarpaClient.Report
@@ -139,7 +139,7 @@ namespace CarpaClient.Report
                     else if (!CheckDate(obj, row))
                     {
                         IsHave = 1;
-                        CarpaClientCommon.GraspMessageBox.Show(string.Format("编号({0})的提成方案与编号({1})的提成方案的有效日期重复，请重新选择。"
+                        CarpaClient.GraspMessageBox.Show(string.Format("编号({0})的提成方案与编号({1})的提成方案的有效日期重复，请重新选择。"
                             , obj.GetValue<string>("number"), row.GetValue<string>("number")));
                         i++;
                         break;
@@ -219,7 +219,7 @@ namespace CarpaClient.Report
                     else if (!CheckDate(obj, row))
                     {
                         IsHave = 1;
-                        CarpaClientCommon.GraspMessageBox.Show(string.Format("编号({0})的提成方案与编号({1})的提成方案的有效日期重复，请重新选择。"
+                        CarpaClient.GraspMessageBox.Show(string.Format("编号({0})的提成方案与编号({1})的提成方案的有效日期重复，请重新选择。"
                             , obj.GetValue<string>("number"), row.GetValue<string>("number")));
                         break;
                     }

@@ -3,13 +3,13 @@ using System.Collections;
 using System.Collections.Generic;
 using CarpaClientScheme.Report;
 using System.Windows;
-using CarpaClientCommon.Common;
+using CarpaClient.Common;
 
 using Carpa.Collections;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using CarpaServer.Report.Proxy;
-using CarpaServerCommon.Proxy;
+using CarpaServer.Common.Proxy;
 
 namespace CarpaClient.Report
 {
@@ -113,17 +113,17 @@ namespace CarpaClient.Report
         private void DoNewAdd(object sender, EventArgs e)
         {
             // Leaves without opening the editor when the operator lacks add rights on limit 430.
-            if (!LimitUtils.Limit(430, CarpaServerCommon.Proxy.OperatorLimit.Add, 1))
+            if (!LimitUtils.Limit(430, CarpaServer.Common.Proxy.OperatorLimit.Add, 1))
             {
                 return;
             }
 
             RoyaltySchemeManagerEditAction action = new RoyaltySchemeManagerEditAction();
-            action.PageParams["status"] = CarpaServerCommon.Proxy.NormaleStatus.Add;
+            action.PageParams["status"] = CarpaServer.Common.Proxy.NormaleStatus.Add;
 
             // A "pickup" parameter of "1" opens the editor for salesperson plans with mode 2; any
             // other value opens it for commodity plans with mode 0.
-            action.PageParams["schemestatus"] = PageParams.GetValue<string>("pickup") == "1" ? CarpaServerCommon.Proxy.RoyaltySchemeStatus.FoRSalers : CarpaServerCommon.Proxy.RoyaltySchemeStatus.Commodity;
+            action.PageParams["schemestatus"] = PageParams.GetValue<string>("pickup") == "1" ? CarpaServer.Common.Proxy.RoyaltySchemeStatus.FoRSalers : CarpaServer.Common.Proxy.RoyaltySchemeStatus.Commodity;
             action.PageParams["pickupmode"] = PageParams.GetValue<string>("pickup") == "1" ? 2 : 0;
 
             action.ExecuteModal();

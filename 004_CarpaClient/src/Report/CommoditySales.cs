@@ -1,13 +1,13 @@
 using System;
 using System.Collections.Generic;
 using Galbenia.Windows.Controls;
-using CarpaClientCommon;
-using CarpaClientCommon.Common;
+using CarpaClient;
+using CarpaClient.Common;
 using CarpaClientScheme.Report;
 using CarpaClient.Common;
 using Galbenia.Windows.Common;
 using Carpa.Collections;
-using CarpaServerCommon.Proxy;
+using CarpaServer.Common.Proxy;
 using CarpaServer.Report.Proxy;
 namespace CarpaClient.Report
 {

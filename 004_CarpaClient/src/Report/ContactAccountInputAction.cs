@@ -5,7 +5,7 @@ using Carpa.Net;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
-using CarpaClientCommon.Common;
+using CarpaClient.Common;
 using CarpaServer.Report.Proxy;
 using CarpaClient.Tc;
 using GraspControls;

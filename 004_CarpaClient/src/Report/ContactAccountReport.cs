@@ -1,6 +1,6 @@
 using Carpa.Collections;
 using Galbenia.Windows.Controls;
-using CarpaClientCommon;
+using CarpaClient;
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -45,100 +45,100 @@ bool isSelectChange=false;
 
         // The note column is created for every mode but only added in goods mode, so its Change
         // handler only fires there.
-        var memoColumn=CarpaClientCommon.Common.HHColumn.MemoColumn("备注","comment",true,true);
+        var memoColumn=CarpaClient.Common.HHColumn.MemoColumn("备注","comment",true,true);
         memoColumn.Change+=DoCommentChange;
 
         IList<Column> columns=new List<Column>();
 
-        columns.Add(CarpaClientCommon.Common.HHColumn.TextColumn("交易单位编号","gatherbtypeusecode",SysCon.GatheringBtype,true));
-        columns.Add(CarpaClientCommon.Common.HHColumn.TextColumn("交易单位全名","gatherbtypefullname",SysCon.GatheringBtype,true));
-        columns.Add(CarpaClientCommon.Common.HHColumn.BtypeColumn("busercode,bfullname","","btypeid",true,true));
-        columns.Add(CarpaClientCommon.Common.HHColumn.EtypeColumn("eusercode,efullname","","etypeid",true,true));
-        columns.Add(CarpaClientCommon.Common.HHColumn.DtypeColumn("dusercode,dfullname","","dtypeid",true,true));
+        columns.Add(CarpaClient.Common.HHColumn.TextColumn("交易单位编号","gatherbtypeusecode",SysCon.GatheringBtype,true));
+        columns.Add(CarpaClient.Common.HHColumn.TextColumn("交易单位全名","gatherbtypefullname",SysCon.GatheringBtype,true));
+        columns.Add(CarpaClient.Common.HHColumn.BtypeColumn("busercode,bfullname","","btypeid",true,true));
+        columns.Add(CarpaClient.Common.HHColumn.EtypeColumn("eusercode,efullname","","etypeid",true,true));
+        columns.Add(CarpaClient.Common.HHColumn.DtypeColumn("dusercode,dfullname","","dtypeid",true,true));
         // Goods-mode ("S") columns carry line-level fields. Document mode ("D") shows one row per
         // document without them.
         if(PageParams.GetValue<string>("cmode")=="S") {
-            columns.Add(CarpaClientCommon.Common.HHColumn.KtypeColumn("kusercode,kfullname","","ktypeid",true,true));
+            columns.Add(CarpaClient.Common.HHColumn.KtypeColumn("kusercode,kfullname","","ktypeid",true,true));
         }
        
-        columns.Add(CarpaClientCommon.Common.HHColumn.DateColumn("单据日期","date",true,true));
-        columns.Add(CarpaClientCommon.Common.HHColumn.VchTypeColumn("vfullname","","vchtype",true,true));
+        columns.Add(CarpaClient.Common.HHColumn.DateColumn("单据日期","date",true,true));
+        columns.Add(CarpaClient.Common.HHColumn.VchTypeColumn("vfullname","","vchtype",true,true));
 
-        columns.Add(CarpaClientCommon.Common.HHColumn.TextColumn("单据编号","number",true,true));
+        columns.Add(CarpaClient.Common.HHColumn.TextColumn("单据编号","number",true,true));
 
         //单据对齐带的字段
         if(PageParams.GetValue<string>("cmode")=="S") {
-            columns.Add(CarpaClientCommon.Common.HHColumn.TextColumn("批号","blockno",true,true));
+            columns.Add(CarpaClient.Common.HHColumn.TextColumn("批号","blockno",true,true));
 
-            var pusercode=CarpaClientCommon.Common.HHColumn.TextColumn("对方商品编号","pusercode",false,true);
+            var pusercode=CarpaClient.Common.HHColumn.TextColumn("对方商品编号","pusercode",false,true);
             pusercode.AllowHide=false;
             columns.Add(pusercode);
 
-            columns.Add(CarpaClientCommon.Common.HHColumn.PtypeColumn("pusercode,pfullname","","ptypeid",true,true));
+            columns.Add(CarpaClient.Common.HHColumn.PtypeColumn("pusercode,pfullname","","ptypeid",true,true));
 
             //增加库位
             if(SysData.TraDevVersion==4) {
-                columns.Add(CarpaClientCommon.Common.HHColumn.KWtypeColumn("kwusercode,kwfullname","","kwtypeid",true,true));
+                columns.Add(CarpaClient.Common.HHColumn.KWtypeColumn("kwusercode,kwfullname","","kwtypeid",true,true));
             }
 
-            columns.Add(CarpaClientCommon.Common.HHColumn.TextColumn("辅助数量","unitqty",true,true));
-            var qty=CarpaClientCommon.Common.HHColumn.QtyColumn("商品数量","qty",true,true);
+            columns.Add(CarpaClient.Common.HHColumn.TextColumn("辅助数量","unitqty",true,true));
+            var qty=CarpaClient.Common.HHColumn.QtyColumn("商品数量","qty",true,true);
             columns.Add(qty);
 
             // The total-piece and secondary-unit quantity columns are only visible for
             // TraDevVersion 2 and 1 respectively.
-            var pgholinqty=CarpaClientCommon.Common.HHColumn.QtyColumn("总件数","pgholinqty",SysData.TraDevVersion==2,true);
+            var pgholinqty=CarpaClient.Common.HHColumn.QtyColumn("总件数","pgholinqty",SysData.TraDevVersion==2,true);
             columns.Add(pgholinqty);
 
-            var sideqty=CarpaClientCommon.Common.HHColumn.QtyColumn("副单位数量","sideqty",SysData.TraDevVersion==1,true);
+            var sideqty=CarpaClient.Common.HHColumn.QtyColumn("副单位数量","sideqty",SysData.TraDevVersion==1,true);
             columns.Add(sideqty);
 
-            columns.Add(CarpaClientCommon.Common.HHColumn.TextColumn("ptypeid","ptypeid",false,true));
-            columns.Add(CarpaClientCommon.Common.HHColumn.IntColumn("unit","unit",false,true));
+            columns.Add(CarpaClient.Common.HHColumn.TextColumn("ptypeid","ptypeid",false,true));
+            columns.Add(CarpaClient.Common.HHColumn.IntColumn("unit","unit",false,true));
 
-            var uname=CarpaClientCommon.Common.HHColumn.QtyColumn("计量单位","uname",true,true);
+            var uname=CarpaClient.Common.HHColumn.QtyColumn("计量单位","uname",true,true);
             uname.AllowSort=false;
             columns.Add(uname);
-            columns.Add(CarpaClientCommon.Common.HHColumn.TaxPriceColumn("单价","price",true,true));
-            columns.Add(CarpaClientCommon.Common.HHColumn.TaxPriceColumn("折扣","discount",true,true));
-            columns.Add(CarpaClientCommon.Common.HHColumn.TaxPriceColumn("折后单价","discountprice",true,true));
-            columns.Add(CarpaClientCommon.Common.HHColumn.TaxPriceColumn("含税价","taxprice",true,true));
+            columns.Add(CarpaClient.Common.HHColumn.TaxPriceColumn("单价","price",true,true));
+            columns.Add(CarpaClient.Common.HHColumn.TaxPriceColumn("折扣","discount",true,true));
+            columns.Add(CarpaClient.Common.HHColumn.TaxPriceColumn("折后单价","discountprice",true,true));
+            columns.Add(CarpaClient.Common.HHColumn.TaxPriceColumn("含税价","taxprice",true,true));
         }
 
-        columns.Add (CarpaClientCommon.Common.HHColumn.IntColumn ("feetype","feetype",false,true));
-        columns.Add(CarpaClientCommon.Common.HHColumn.TextColumn("科目编号","ausercode",true,true));
-        columns.Add(CarpaClientCommon.Common.HHColumn.TextColumn("科目全名","afullname",true,true));
-        var radd=(XWNumberColumn)CarpaClientCommon.Common.HHColumn.TotalColumn("应收增加","radd",true,true);
+        columns.Add (CarpaClient.Common.HHColumn.IntColumn ("feetype","feetype",false,true));
+        columns.Add(CarpaClient.Common.HHColumn.TextColumn("科目编号","ausercode",true,true));
+        columns.Add(CarpaClient.Common.HHColumn.TextColumn("科目全名","afullname",true,true));
+        var radd=(XWNumberColumn)CarpaClient.Common.HHColumn.TotalColumn("应收增加","radd",true,true);
         radd.DisplayEmptyForZero=true;
         radd.AllowSort=false;
         columns.Add(radd);
 
-        var rdec=(XWNumberColumn)CarpaClientCommon.Common.HHColumn.TotalColumn("应收减少","rdec",true,true);
+        var rdec=(XWNumberColumn)CarpaClient.Common.HHColumn.TotalColumn("应收减少","rdec",true,true);
         rdec.DisplayEmptyForZero=true;
         rdec.AllowSort=false;
         columns.Add(rdec);
 
-        var rbalance=(XWNumberColumn)CarpaClientCommon.Common.HHColumn.TotalColumn("应收余额","rbalance",true,true);
+        var rbalance=(XWNumberColumn)CarpaClient.Common.HHColumn.TotalColumn("应收余额","rbalance",true,true);
         rbalance.AllowSort=false;
         columns.Add(rbalance);
 
-        columns.Add(CarpaClientCommon.Common.HHColumn.QtyColumn("组号","wldzgroup",true,true));
-        columns.Add(CarpaClientCommon.Common.HHColumn.TotalColumn("组内余额","grouptotal",true,true));
+        columns.Add(CarpaClient.Common.HHColumn.QtyColumn("组号","wldzgroup",true,true));
+        columns.Add(CarpaClient.Common.HHColumn.TotalColumn("组内余额","grouptotal",true,true));
 
-        var dinvocetag=CarpaClientCommon.Common.HHColumn.TextColumn("对账标记","dinvocetag",true,true);
+        var dinvocetag=CarpaClient.Common.HHColumn.TextColumn("对账标记","dinvocetag",true,true);
         columns.Add(dinvocetag);
         
-        var invocetotal=CarpaClientCommon.Common.HHColumn.TotalColumn("开票金额","invocetotal",true,true);
+        var invocetotal=CarpaClient.Common.HHColumn.TotalColumn("开票金额","invocetotal",true,true);
         invocetotal.Change+=DoInvoceTotalChange;
         columns.Add(invocetotal);
 
-        var uninvocetotal=CarpaClientCommon.Common.HHColumn.TotalColumn("未开票金额","uninvocetotal",true,true);
+        var uninvocetotal=CarpaClient.Common.HHColumn.TotalColumn("未开票金额","uninvocetotal",true,true);
         columns.Add(uninvocetotal);
         if(PageParams.GetValue<string>("cmode")=="S") {
             columns.Add(memoColumn);
         }
-        columns.Add(CarpaClientCommon.Common.HHColumn.TextColumn("附加说明","dlycomment",true,true));
-        columns.Add(CarpaClientCommon.Common.HHColumn.TextColumn("摘要","summary",true,true));
+        columns.Add(CarpaClient.Common.HHColumn.TextColumn("附加说明","dlycomment",true,true));
+        columns.Add(CarpaClient.Common.HHColumn.TextColumn("摘要","summary",true,true));
 
         //初始化表格显示列（商品明细）
         if(PageParams.GetValue<string>("cmode")=="S") {
@@ -402,7 +402,7 @@ bool isSelectChange=false;
             string[] customButtonTexts=new string[] { "是(Y)","否(N)","取消(C)" };
 
             bool defaultButtonResult=true;
-            CarpaClientCommon.MessageBoxAskClosedHandler closed=delegate(int action) {
+            CarpaClient.MessageBoxAskClosedHandler closed=delegate(int action) {
                 if(action==0) {
                     var list=CreateList(changeList);
                     base.Service.SaveChange(list,() => {
@@ -505,7 +505,7 @@ bool isSelectChange=false;
             string messageText="数据已经改变,是否保存？";
             string[] customButtonTexts=new string[] { "是(Y)","否(N)" };
             bool defaultButtonResult=true;
-            CarpaClientCommon.MessageBoxAskClosedHandler closed=delegate(int onOK) {
+            CarpaClient.MessageBoxAskClosedHandler closed=delegate(int onOK) {
                 //保存
                 if(onOK==0) {
                     //组建参数入库
@@ -539,7 +539,7 @@ bool isSelectChange=false;
             string messageText="数据已经改变,是否保存？";
             string[] customButtonTexts=new string[] { "是(Y)","否(N)" };
             bool defaultButtonResult=true;
-            CarpaClientCommon.MessageBoxAskClosedHandler closed=delegate(int onOK) {
+            CarpaClient.MessageBoxAskClosedHandler closed=delegate(int onOK) {
                 //保存
                 if(onOK==0) {
                     //组建参数入库
@@ -602,7 +602,7 @@ bool isSelectChange=false;
             string messageText="数据已经改变,是否保存？";
             string[] customButtonTexts=new string[] { "是(Y)","否(N)" };
             bool defaultButtonResult=true;
-            CarpaClientCommon.MessageBoxAskClosedHandler closed=delegate(int onOK) {
+            CarpaClient.MessageBoxAskClosedHandler closed=delegate(int onOK) {
                 //保存
                 if(onOK==0) {
                     //组建参数入库
@@ -659,7 +659,7 @@ bool isSelectChange=false;
             string messageText="数据已经改变,是否保存？";
             string[] customButtonTexts=new string[] { "是(Y)","否(N)" };
             bool defaultButtonResult=true;
-            CarpaClientCommon.MessageBoxAskClosedHandler closed=delegate(int onOK) {
+            CarpaClient.MessageBoxAskClosedHandler closed=delegate(int onOK) {
                 //保存
                 if(onOK==0) {
                     //组建参数入库
@@ -718,7 +718,7 @@ bool isSelectChange=false;
             string messageText="数据已改变是否保存？";
             string[] customButtonTexts=new string[] { "是(Y)","否(N)","取消(C)" };
             bool defaultButtonResult=true;
-            CarpaClientCommon.MessageBoxAskClosedHandler closed=delegate(int oaction) {
+            CarpaClient.MessageBoxAskClosedHandler closed=delegate(int oaction) {
                 //保存
                 if(oaction==0) {
                     //组建参数入库
@@ -746,7 +746,7 @@ bool isSelectChange=false;
     /// 查看单据
     /// </summary>
     void DoClickReadBill(object sender,EventArgs e) {
-        CarpaClient.BillRunner.ShowBillHelper.ShowBill(((DataGrid)MainForm.Grid).SelectedRowData,CarpaServerCommon.Proxy.BillOpenState.@ReadOnly,null);
+        CarpaClient.BillRunner.ShowBillHelper.ShowBill(((DataGrid)MainForm.Grid).SelectedRowData,CarpaServer.Common.Proxy.BillOpenState.@ReadOnly,null);
     }
     /// <summary>
     /// 查看单据（带参数）（双击打开单据）
@@ -758,7 +758,7 @@ bool isSelectChange=false;
 
         }
        
-        CarpaClient.BillRunner.ShowBillHelper.ShowBill(((DataGrid)MainForm.Grid).SelectedRowData,CarpaServerCommon.Proxy.BillOpenState.@ReadOnly,null);
+        CarpaClient.BillRunner.ShowBillHelper.ShowBill(((DataGrid)MainForm.Grid).SelectedRowData,CarpaServer.Common.Proxy.BillOpenState.@ReadOnly,null);
     }
 
     void DoCellClick(object sender,EventArgs e) {
@@ -809,7 +809,7 @@ bool isSelectChange=false;
             string messageText="数据已改变是否保存？";
             string[] customButtonTexts=new string[] { "是(Y)","否(N)","取消(C)" };
             bool defaultButtonResult=true;
-            CarpaClientCommon.MessageBoxAskClosedHandler closed=delegate(int oaction) {
+            CarpaClient.MessageBoxAskClosedHandler closed=delegate(int oaction) {
                 //保存
                 if(oaction==0) {
                     //组建参数入库
@@ -1004,7 +1004,7 @@ bool isSelectChange=false;
         //当此时间段没有往来弹出该窗口
         if(((DataGrid)MainForm.Grid).RecordCount<1&&ltp!=1) {
             ((TextLabel)Form.FindControl<TextLabel>("Total")).Text="0";
-            CarpaClientCommon.GraspMessageBox.Show("该时段内无任何往来！");
+            CarpaClient.GraspMessageBox.Show("该时段内无任何往来！");
             ltp=1;
         }
 
@@ -1071,7 +1071,7 @@ bool isSelectChange=false;
             //取消标记切换时把只能输入的开票金额修改为空--如果金额非空才弹出框
             if(Convert.ToDecimal(rowdata["invocetotal"])!=0) {
                 string  StrCancelBillingLabel = "如果取消标记，开票金额将被清零！是否继续？";
-                CarpaClientCommon.MessageBoxConfirmClosedHandler messageboxclosed = delegate(bool onOK)
+                CarpaClient.MessageBoxConfirmClosedHandler messageboxclosed = delegate(bool onOK)
                 {
                     if(!onOK)
                         return;

@@ -8,14 +8,14 @@ using CarpaClient.Common;
 using CarpaClient.CommonClass;
 using CarpaClient.Other;
 using CarpaClient.Report.ReportPage;
-using CarpaClientCommon;
+using CarpaClient;
 using CarpaClientCommon.CommonPages;
-using CarpaClientCommon.Common;
+using CarpaClient.Common;
 using CarpaClientScheme.Report;
 using CarpaServer.BillRunner.Proxy;
 using CarpaServer.Other.SelveLio.Proxy;
 using CarpaServer.Report.Proxy;
-using CarpaServerCommon.Proxy;
+using CarpaServer.Common.Proxy;
 using CarpaServerScheme.Bill.Proxy;
 using Carpa.Collections;
 using Carpa.Net;
@@ -137,7 +137,7 @@ namespace CarpaClient.Report
 
       columns.Add(HHColumn.TotalColumn("金额", "total", true, true));
       //--优惠后金额-- 
-      columns.Add(HHColumn.ExpressionNumberColumn("优惠后金额", "total1", "total - yftotal", CarpaClientCommon.DitDefInfo.DitTotal, "total", true, true, true, System.Windows.HorizontalAlignment.Right));
+      columns.Add(HHColumn.ExpressionNumberColumn("优惠后金额", "total1", "total - yftotal", CarpaClient.DitDefInfo.DitTotal, "total", true, true, true, System.Windows.HorizontalAlignment.Right));
       CarpaClient.Common.ReportCommon.ReportIniGridVsfData(columns, false);
 
       // 业务类型
@@ -156,7 +156,7 @@ namespace CarpaClient.Report
     {
       CheckBox ck = this.MainForm.FindControl<CheckBox>("Universal");
       // Stores the checkbox in system setting 37.
-      CarpaClientCommon.SysCon.SetSysCon(37, ck.IsChecked);
+      CarpaClient.SysCon.SetSysCon(37, ck.IsChecked);
     }
 
     internal void DoBillTypeChange(object sender, EventArgs e)
@@ -257,7 +257,7 @@ namespace CarpaClient.Report
       int vchcode = data.GetValue<int>("vchcode");
 
       //是开单人或者过账人
-      UIUtils.CheckError(data.GetValue<string>("inputno1") == CarpaClientCommon.UserInfo.UserID || data.GetValue<string>("postno1") == CarpaClientCommon.UserInfo.UserID ? (!CarpaClientCommon.Common.LimitUtils.Limit(404, OperatorLimit.IsPrimal, 1)) : (!CarpaClientCommon.Common.LimitUtils.Limit(437, OperatorLimit.IsPrimal, 1)));
+      UIUtils.CheckError(data.GetValue<string>("inputno1") == CarpaClient.UserInfo.UserID || data.GetValue<string>("postno1") == CarpaClient.UserInfo.UserID ? (!CarpaClient.Common.LimitUtils.Limit(404, OperatorLimit.IsPrimal, 1)) : (!CarpaClient.Common.LimitUtils.Limit(437, OperatorLimit.IsPrimal, 1)));
 
       // rowfontcolor "T" marks a row that is already a reversal, and a reversal cannot itself be
       // reversed.
@@ -282,7 +282,7 @@ namespace CarpaClient.Report
       if (retHobj.GetValue<int>("returnvalue") == 111)
       {
         string msg = "该单据已结算，是否红冲？";
-        CarpaClientCommon.GraspMessageBox.Confirm(msg, delegate(bool onOK)
+        CarpaClient.GraspMessageBox.Confirm(msg, delegate(bool onOK)
         {
           if (!onOK)
             return;
@@ -325,7 +325,7 @@ namespace CarpaClient.Report
             MainForm.FindControl<XWGrid>("Grid").Pager.RefreshPage(pageIndex, () =>
             {
               string number = rowdata.GetValue<string>("number");
-              CarpaClientCommon.Common.BusinessComm.WriteLog("经营历程", "红冲单据", "单据号：" + number, 0);
+              CarpaClient.Common.BusinessComm.WriteLog("经营历程", "红冲单据", "单据号：" + number, 0);
               CarpaClient.Common.ReportCommon.SelectOldIndex(MainForm.Grid, rowIndex);
 
               // Stock and serial-number syncing runs only when PtypeStock is "1". The serial
@@ -337,7 +337,7 @@ namespace CarpaClient.Report
                 if (proxy.IsERPBind())
                   proxy.UpdatePtypeQty(vchcode.ToString(), 0);
 
-                if (CarpaClientCommon.SysData.Product_Trade == 3)
+                if (CarpaClient.SysData.Product_Trade == 3)
                 {
                   if (vchtype == (int)VchType.SnAdj || vchtype == (int)VchType.SnMv)
                   {
@@ -365,7 +365,7 @@ namespace CarpaClient.Report
     {
       // Editing a posted bill needs right 761. This is checked before anything else, even with an
       // empty grid.
-      UIUtils.CheckError(!CarpaClientCommon.Common.LimitUtils.Limit(761, OperatorLimit.IsPrimal, 1));
+      UIUtils.CheckError(!CarpaClient.Common.LimitUtils.Limit(761, OperatorLimit.IsPrimal, 1));
       if (this.MainForm.Grid.DataSource.Count <= 0)
         return;
       if (!AppUtilsClient.CheckGridRow(MainForm.Grid, -1))
@@ -379,13 +379,13 @@ namespace CarpaClient.Report
       // Bills with isfaxed "1" were exchanged between stores. The message wording depends on
       // MenType.
       if (data.GetValue<string>("isfaxed", "0") == "1")
-        UIUtils.CheckError(true, CarpaClientCommon.SysData.MenType == 1 ? "已上传单据不能修改！" : "已下载单据不能修改！");
+        UIUtils.CheckError(true, CarpaClient.SysData.MenType == 1 ? "已上传单据不能修改！" : "已下载单据不能修改！");
       bool IsExistResultAllocation = Service.IsExistResultAllocation(vchcode);
 
       // System switch 6 chooses the mode. When it is on, the whole bill is reopened for editing.
       // When it is off, only header fields (employee, department, number, summary) can be changed,
       // through ModifyBillAction.
-      if (CarpaClientCommon.SysCon.GetSysCon(6))
+      if (CarpaClient.SysCon.GetSysCon(6))
       {
         string vfullname = AppUtilsClient.GetBaseInfoCacheKeyValue("vtype", vchtype.ToString(), "vfullname").ToString();
         //过账后不允许修改或删除的调拨单、盘点单、零售单、收银单、报损单、报溢单
@@ -414,7 +414,7 @@ namespace CarpaClient.Report
             // result stops silently.
             if (result == 0 || result == -1000)
             {
-              CarpaClientCommon.GraspMessageBox.Confirm("确定要对这张单据进行修改吗？", delegate(bool onOK) {
+              CarpaClient.GraspMessageBox.Confirm("确定要对这张单据进行修改吗？", delegate(bool onOK) {
                 if (!onOK)
                   return;
                 // Saving will drop the existing performance allocation, so a second confirmation
@@ -422,17 +422,17 @@ namespace CarpaClient.Report
                 if (IsExistResultAllocation)
                 {
                   string msg1 = "单据已进行过业绩分配，继续修改历史单据，保存后原业绩分配信息将被删除，请问是否继续修改？";
-                  CarpaClientCommon.GraspMessageBox.Confirm(msg1, delegate(bool OK)
+                  CarpaClient.GraspMessageBox.Confirm(msg1, delegate(bool OK)
                     {
                       if (!OK)
                         return;
-                      CarpaClientCommon.Common.BusinessComm.WriteLog(vfullname, "过账单据修改", "", 0);
+                      CarpaClient.Common.BusinessComm.WriteLog(vfullname, "过账单据修改", "", 0);
                       ShowBillHelper.ShowBill(data, BillOpenState.ModifyIntPostBill, MainAction);
                     });
                 }
                 else
                 {
-                  CarpaClientCommon.Common.BusinessComm.WriteLog(vfullname, "过账单据修改", "", 0);
+                  CarpaClient.Common.BusinessComm.WriteLog(vfullname, "过账单据修改", "", 0);
                   ShowBillHelper.ShowBill(data, BillOpenState.ModifyIntPostBill, MainAction);
                 }
               });
@@ -472,7 +472,7 @@ namespace CarpaClient.Report
         if (IsExistResultAllocation)
         {
           string msg = "单据已进行过业绩分配，继续修改历史单据，保存后原业绩分配信息将被删除，请问是否继续修改？";
-          CarpaClientCommon.GraspMessageBox.Confirm(msg, delegate(bool OK)
+          CarpaClient.GraspMessageBox.Confirm(msg, delegate(bool OK)
           {
             if (!OK)
               return;
@@ -487,7 +487,7 @@ namespace CarpaClient.Report
             action.PageParams["iChange"] = iChange;
             action.Form.Ok += delegate(object serder1, CancelEventArgs e1)
             {
-              CarpaClientCommon.Common.BusinessComm.WriteLog("经营历程", "过账单据修改", "单据号：" + number, 0);
+              CarpaClient.Common.BusinessComm.WriteLog("经营历程", "过账单据修改", "单据号：" + number, 0);
               IHashObject queryParams2 = new HashObject();
               queryParams2["szetypeid"] = action.PageParams.GetValue<string>("etypeid");
               queryParams2["szDeptID"] = action.PageParams.GetValue<string>("dtypeid");
@@ -523,7 +523,7 @@ namespace CarpaClient.Report
           action.PageParams["iChange"] = iChange;
           action.Form.Ok += delegate(object serder1, CancelEventArgs e1)
           {
-            CarpaClientCommon.Common.BusinessComm.WriteLog("经营历程", "过账单据修改", "单据号：" + number, 0);
+            CarpaClient.Common.BusinessComm.WriteLog("经营历程", "过账单据修改", "单据号：" + number, 0);
             IHashObject queryParams2 = new HashObject();
             queryParams2["szetypeid"] = action.PageParams.GetValue<string>("etypeid");
             queryParams2["szDeptID"] = action.PageParams.GetValue<string>("dtypeid");
@@ -551,7 +551,7 @@ namespace CarpaClient.Report
     internal void DoDelBill(object sender, EventArgs e)
     {
       // Deleting needs right 813.
-      UIUtils.CheckError(!CarpaClientCommon.Common.LimitUtils.Limit(813, OperatorLimit.IsPrimal, 1));
+      UIUtils.CheckError(!CarpaClient.Common.LimitUtils.Limit(813, OperatorLimit.IsPrimal, 1));
       if (this.MainForm.Grid.DataSource.Count <= 0)
         return;
       if (!AppUtilsClient.CheckGridRow(MainForm.Grid, -1))
@@ -563,7 +563,7 @@ namespace CarpaClient.Report
       // A selected row with at most one field is not treated as a bill.
       if (data == null || data.Count <= 1)
         return;
-      if (CarpaClientCommon.SysCon.GetSysCon(6))
+      if (CarpaClient.SysCon.GetSysCon(6))
       {
         int vchtype = data.GetValue<int>("vchtype");
         int vchcode = data.GetValue<int>("vchcode");
@@ -595,7 +595,7 @@ namespace CarpaClient.Report
         {
           if (result == 0)
           {
-            CarpaClientCommon.GraspMessageBox.Confirm("单据删除后将不能恢复，确定要对这张单据进行删除吗？", delegate(bool onOK)
+            CarpaClient.GraspMessageBox.Confirm("单据删除后将不能恢复，确定要对这张单据进行删除吗？", delegate(bool onOK)
             {
               if (!onOK)
                 return;
@@ -631,7 +631,7 @@ namespace CarpaClient.Report
               if (payGathering.Contains(vchtype))
                 this.Service.DelPayGatheringDly(vchcode, billbalancemode);
 
-              CarpaClientCommon.Common.BusinessComm.WriteLog(vfullname, "过账单据删除", "单据号：" + number, 0);
+              CarpaClient.Common.BusinessComm.WriteLog(vfullname, "过账单据删除", "单据号：" + number, 0);
 
               this.MainForm.FindControl<XWGrid>("Grid").Pager.RefreshPage(pageIndex, () =>
                 {
@@ -671,7 +671,7 @@ namespace CarpaClient.Report
       IList slist = this.MainForm.Grid.SelectedItems;
       UIUtils.CheckError(slist.Count < 1, "请选择要复制的单据！");
 
-      CarpaClientCommon.GraspMessageBox.Confirm("是否将选中的单据复制到草稿中去？", delegate(bool onOK)
+      CarpaClient.GraspMessageBox.Confirm("是否将选中的单据复制到草稿中去？", delegate(bool onOK)
       {
         if (!onOK)
           return;
@@ -707,7 +707,7 @@ namespace CarpaClient.Report
       IHashObject queryobj = new HashObject();
       queryobj["vchtype"] = vchtype;
       queryobj["vchcode"] = vchcode;
-      queryobj["operatorid"] = CarpaClientCommon.UserInfo.UserID;
+      queryobj["operatorid"] = CarpaClient.UserInfo.UserID;
       queryobj["number"] = vchnum;
 
       // These two types cannot be copied. The progress form is closed so the message can be seen,
@@ -758,10 +758,10 @@ namespace CarpaClient.Report
       string opemsg = "";
       // Copying needs read permission on the bill's own voucher type. Without it, the missing
       // permission name is fetched into opemsg for the message and the bill is skipped.
-      if (!CarpaClientCommon.Common.LimitUtils.Limit(vchtype, OperatorLimit.IsRead, 0))
+      if (!CarpaClient.Common.LimitUtils.Limit(vchtype, OperatorLimit.IsRead, 0))
       {
         proo.Close();
-        CarpaClientCommon.Common.LimitUtils.GetPower(vchtype, OperatorLimit.IsRead, ref opemsg);
+        CarpaClient.Common.LimitUtils.GetPower(vchtype, OperatorLimit.IsRead, ref opemsg);
         string hint = "您没有" + opemsg + "权限！";
         GraspMessageBox.Show(hint, () =>
         {
@@ -1004,12 +1004,12 @@ namespace CarpaClient.Report
         queryResult["data"] = retData;
         queryResult["searchtype"] = 1;
         queryResult["serchtime"] = retData["serchtime"];
-        queryResult["operatorid"] = CarpaClientCommon.UserInfo.UserID;
-        queryResult["lpower"] = (CarpaClientCommon.Common.LimitUtils.Limit(428, OperatorLimit.IsPrimal, 0) ? 1 : 0);
+        queryResult["operatorid"] = CarpaClient.UserInfo.UserID;
+        queryResult["lpower"] = (CarpaClient.Common.LimitUtils.Limit(428, OperatorLimit.IsPrimal, 0) ? 1 : 0);
         queryResult["mode"] = 2;
 
         //时间型判断
-        int serchtime = CarpaClientCommon.FormatData.GetHashObject<int>(retData, "serchtime", 0);
+        int serchtime = CarpaClient.FormatData.GetHashObject<int>(retData, "serchtime", 0);
         queryResult["begindate"] = retData.GetValue<string>("begindate");
         queryResult["enddate"] = retData.GetValue<string>("enddate");
         // Unless serchtime is 1, the search covers whole days from 00:00:00 to 23:59:59.
@@ -1051,7 +1051,7 @@ namespace CarpaClient.Report
       UIUtils.CheckError(datas.Count <= 0, "请选择要批量打印的单据!");
       IHashObject rowdata = this.MainForm.Grid.SelectedItems[0];
       // Batch printing needs print right 408; without it the action simply returns.
-      if (!CarpaClientCommon.Common.LimitUtils.Limit(408, OperatorLimit.IsPrint, 1))
+      if (!CarpaClient.Common.LimitUtils.Limit(408, OperatorLimit.IsPrint, 1))
         return;
       PrintRunner printRunner = new PrintRunner();
       printRunner.BillContinuPrint(this.MainForm.Grid.SelectedItems, this.MainForm.Title.Trim());
@@ -1103,7 +1103,7 @@ namespace CarpaClient.Report
       this.MainForm.Grid.FindColumn("redreason").IsVisible = false;
       CarpaClient.Common.ReportCommon.ReportVisbleVsfData(this.MainForm.Grid, true);
       // Right 403 controls grouping, collapsing and distributing in the grid.
-      if (CarpaClientCommon.Common.LimitUtils.Limit(403, OperatorLimit.IsPrimal, 0))
+      if (CarpaClient.Common.LimitUtils.Limit(403, OperatorLimit.IsPrimal, 0))
       {
         this.MainForm.Grid.AllowDistributing = true;
         this.MainForm.Grid.AllowCollapse = true;
@@ -1154,7 +1154,7 @@ namespace CarpaClient.Report
       sSearchTm.Name = "SearchTime";
       string begindate = this.PageParams.GetValue<string>("begindate");
       string enddate = this.PageParams.GetValue<string>("enddate");
-      int serchtime = CarpaClientCommon.FormatData.GetHashObject<int>(this.PageParams, "serchtime", 0);
+      int serchtime = CarpaClient.FormatData.GetHashObject<int>(this.PageParams, "serchtime", 0);
       if (serchtime == 1)
       {
         string begintime = this.PageParams.GetValue<string>("begintime");
@@ -1172,7 +1172,7 @@ namespace CarpaClient.Report
       chkUniversal.ReportField = "查询时间";
       chkUniversal.Name = "Universal";
       chkUniversal.Change += this.DoUniversalChange;
-      chkUniversal.IsChecked = CarpaClientCommon.SysCon.CourseAllQuery;
+      chkUniversal.IsChecked = CarpaClient.SysCon.CourseAllQuery;
       this.MainForm.Controls.Add(chkUniversal);
       this.MainForm.SecongRight.Items.Add(chkUniversal);
 
@@ -1303,7 +1303,7 @@ namespace CarpaClient.Report
       this.MainForm.BottomLeft.Items.Add(BatchPrint);
 
       //默认不显示删除单据
-      this.MainForm.FindControl<Button>("DelBill").IsVisible = (CarpaClientCommon.SysCon.AllowModBill ? true : false);
+      this.MainForm.FindControl<Button>("DelBill").IsVisible = (CarpaClient.SysCon.AllowModBill ? true : false);
 
       this.MainForm.Grid.RowDoubleClick += this.DoubleClick;
       this.MainForm.Grid.BeforeDataBind += this.DoBeforeBind;
@@ -1386,7 +1386,7 @@ namespace CarpaClient.Report
       if (ckall)
         return false;
       //成本价
-      if (ckcostprice && CarpaClientCommon.VchTypeHelper.CheckSalePLiCostPVchTypes(vchType) && !CarpaClientCommon.VchTypeHelper.OrderVchtypes(vchType) && vchType != VchType.PrimeOrder)
+      if (ckcostprice && CarpaClient.VchTypeHelper.CheckSalePLiCostPVchTypes(vchType) && !CarpaClient.VchTypeHelper.OrderVchtypes(vchType) && vchType != VchType.PrimeOrder)
       {
         IList detailslits = vchType == VchType.SnAdj ? model.GetValue<IList>("details2") : model.GetValue<IList>("details");
         IList datacostlists = new List<IHashObject>();
@@ -1411,7 +1411,7 @@ namespace CarpaClient.Report
           decimal setufactor = Convert.ToDecimal(CarpaClientCommon.ClientBillUtils.GetUnitBaseInfo("urate", setptype, detail.GetValue<int>("unit", 0)));
           if (detail.GetValue<decimal>("unit", 0) != 0)
           {
-            setqty = CarpaClientCommon.FormatData.FormatQty(setqty * setufactor);
+            setqty = CarpaClient.FormatData.FormatQty(setqty * setufactor);
           }
 
           IHashObject datacost = new HashObject();
@@ -1421,7 +1421,7 @@ namespace CarpaClient.Report
           // The quantity is floored at -1000000000, so very large outgoing quantities are sent as
           // that bound rather than their real value.
           datacost["qty"] = setqty < -1000000000 ? -1000000000 : setqty;
-          datacost["costmode"] = CarpaClientCommon.AppUtilsClient.GetCostModel(setptype);
+          datacost["costmode"] = CarpaClient.AppUtilsClient.GetCostModel(setptype);
           datacost["costtotal"] = 0;
           datacost["prodate"] = detail.GetValue<string>("prodate", string.Empty);
           datacost["jobnumber"] = detail.GetValue<string>("blockno", string.Empty);
@@ -1459,7 +1459,7 @@ namespace CarpaClient.Report
               {
                 // This indexes parmdata[1], so every non-empty entry must contain a '#'.
                 string[] parmdata = datascost[i].Split('#');
-                if (CarpaClientCommon.FormatData.ObjToDecimal(parmdata[1]) <= CarpaClientCommon.FormatData.ObjToDecimal(parmdata[0]))
+                if (CarpaClient.FormatData.ObjToDecimal(parmdata[1]) <= CarpaClient.FormatData.ObjToDecimal(parmdata[0]))
                   return false;
               }
 
@@ -1491,7 +1491,7 @@ namespace CarpaClient.Report
         string getdx = auditobj.GetValue<string>("ckpricedx", string.Empty);
 
         //获取明细
-        IList details = (CarpaClientCommon.VchTypeHelper.CheckExists(vchType, purchaseVchtype) ? model.GetValue<IList>("details2") : model.GetValue<IList>("details"));
+        IList details = (CarpaClient.VchTypeHelper.CheckExists(vchType, purchaseVchtype) ? model.GetValue<IList>("details2") : model.GetValue<IList>("details"));
 
         foreach (IHashObject detail in details)
         {
@@ -1525,7 +1525,7 @@ namespace CarpaClient.Report
         {
           vchTypeTotal = detailslits.Count > 0 ? GetSum(detailslits, "debittotal", "a") : 0;
         }
-        else if (vchType == VchType.PurchaseOut || vchType == VchType.SellOrder || vchType == VchType.PrimeOut || vchType == VchType.PriceAdjust || CarpaClientCommon.VchTypeHelper.BillLends(vchType))
+        else if (vchType == VchType.PurchaseOut || vchType == VchType.SellOrder || vchType == VchType.PrimeOut || vchType == VchType.PriceAdjust || CarpaClient.VchTypeHelper.BillLends(vchType))
         {
           if (vchType == VchType.PurchaseOut || vchType == VchType.SellOrder)
             vchTypeTotal = GetSum(detailslits2, "intotal", "a");
@@ -1550,7 +1550,7 @@ namespace CarpaClient.Report
         decimal totalnum1 = auditobj.GetValue<decimal>("ckqtyqty1", 0);
         decimal totalnum2 = auditobj.GetValue<decimal>("ckqtyqty2", 0);
         //获取明细
-        IList details = CarpaClientCommon.VchTypeHelper.CheckExists(vchType, purchaseVchtype) ? model.GetValue<IList>("details2") : model.GetValue<IList>("details");
+        IList details = CarpaClient.VchTypeHelper.CheckExists(vchType, purchaseVchtype) ? model.GetValue<IList>("details2") : model.GetValue<IList>("details");
         decimal totalqty = 0;
 
         if (vchType == VchType.PurchaseOut || vchType == VchType.SellOrder || vchType == VchType.PrimeOut)
@@ -1568,7 +1568,7 @@ namespace CarpaClient.Report
       //毛利
       if (ckml)
       {
-        if (CarpaClientCommon.VchTypeHelper.CheckSalePLiCostPVchTypes(vchType) && !CarpaClientCommon.VchTypeHelper.OrderVchtypes(vchType) && vchType != VchType.PrimeOrder)
+        if (CarpaClient.VchTypeHelper.CheckSalePLiCostPVchTypes(vchType) && !CarpaClient.VchTypeHelper.OrderVchtypes(vchType) && vchType != VchType.PrimeOrder)
         {
           decimal prefenttotal = proxy.GetPreferenedTotal(model);
           // The margin is the total less the preferential amount less the fee total. For example,
@@ -1588,7 +1588,7 @@ namespace CarpaClient.Report
       //信用额度
       if (ckxy)
       {
-        if (CarpaClientCommon.VchTypeHelper.CheckSalePLiCostPVchTypes(vchType) && !CarpaClientCommon.VchTypeHelper.OrderVchtypes(vchType) && vchType != VchType.PrimeOrder)
+        if (CarpaClient.VchTypeHelper.CheckSalePLiCostPVchTypes(vchType) && !CarpaClient.VchTypeHelper.OrderVchtypes(vchType) && vchType != VchType.PrimeOrder)
         {
           IList details = model.GetValue<IList>("details");
           // A credit-limit check that reports false fails this level.
@@ -1599,7 +1599,7 @@ namespace CarpaClient.Report
       //超欠额度
       if (ckys)
       {
-        if (CarpaClientCommon.VchTypeHelper.CheckSalePLiCostPVchTypes(vchType) && !CarpaClientCommon.VchTypeHelper.OrderVchtypes(vchType) && vchType != VchType.PrimeOrder && proxy.CheckBtypeCQAR(model, vchType))
+        if (CarpaClient.VchTypeHelper.CheckSalePLiCostPVchTypes(vchType) && !CarpaClient.VchTypeHelper.OrderVchtypes(vchType) && vchType != VchType.PrimeOrder && proxy.CheckBtypeCQAR(model, vchType))
           return false;
       }
 

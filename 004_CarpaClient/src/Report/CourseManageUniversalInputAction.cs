@@ -7,9 +7,9 @@ using Galbenia.Windows.Gaml;
 using Galbenia.Windows.Common;
 
 using CarpaServer.Report.Proxy;
-using CarpaServerCommon.Proxy;
-using Common = CarpaClientCommon;
-using CarpaClientCommon;
+using CarpaServer.Common.Proxy;
+using Common = CarpaClient;
+using CarpaClient;
 
 namespace CarpaClient.Report
 {
@@ -277,9 +277,9 @@ namespace CarpaClient.Report
             // date when the system end date is empty or earlier than login, e.g. end 2024-03-01
             // with login 2024-03-10 gives 2024-03-10.
             string beginDate = SysData.StartDate;
-            Form.BeginDate.Text = beginDate == "" ? CarpaClientCommon.UserInfo.LoginDate : beginDate;
+            Form.BeginDate.Text = beginDate == "" ? CarpaClient.UserInfo.LoginDate : beginDate;
             string endDate = SysData.EndDate;
-            Form.EndDate.Text = endDate == "" || DateTime.Parse(CarpaClientCommon.UserInfo.LoginDate) > DateTime.Parse(endDate) ? CarpaClientCommon.UserInfo.LoginDate : endDate;
+            Form.EndDate.Text = endDate == "" || DateTime.Parse(CarpaClient.UserInfo.LoginDate) > DateTime.Parse(endDate) ? CarpaClient.UserInfo.LoginDate : endDate;
             Form.BeginTime.Text = "00:00:00";
             Form.EndTime.Text = "23:59:59";
             // Each combo returns to index 0 before its sync call, which leaves the value field

@@ -37,18 +37,18 @@ namespace CarpaClient.Report
         {
             // A DitLimit of 2 makes all four fields whole numbers; any other value allows
             // decimals, with scale taken from DitPrice or DitDiscount.
-            Form.Costprice.NumberType = CarpaClientCommon.DitDefInfo.DitLimit == 2 ? NumberType.Number : NumberType.Float;
-            Form.Saleprice.NumberType = CarpaClientCommon.DitDefInfo.DitLimit == 2 ? NumberType.Number : NumberType.Float;
-            Form.Buydiscount.NumberType = CarpaClientCommon.DitDefInfo.DitLimit == 2 ? NumberType.Number : NumberType.Float;
-            Form.Salediscount.NumberType = CarpaClientCommon.DitDefInfo.DitLimit == 2 ? NumberType.Number : NumberType.Float;
+            Form.Costprice.NumberType = CarpaClient.DitDefInfo.DitLimit == 2 ? NumberType.Number : NumberType.Float;
+            Form.Saleprice.NumberType = CarpaClient.DitDefInfo.DitLimit == 2 ? NumberType.Number : NumberType.Float;
+            Form.Buydiscount.NumberType = CarpaClient.DitDefInfo.DitLimit == 2 ? NumberType.Number : NumberType.Float;
+            Form.Salediscount.NumberType = CarpaClient.DitDefInfo.DitLimit == 2 ? NumberType.Number : NumberType.Float;
             Form.Costprice.DecimalPrecision = 22;
             Form.Saleprice.DecimalPrecision = 22;
             Form.Buydiscount.DecimalPrecision = 22;
             Form.Salediscount.DecimalPrecision = 22;
-            Form.Costprice.DecimalScale = CarpaClientCommon.DitDefInfo.DitPrice;
-            Form.Saleprice.DecimalScale = CarpaClientCommon.DitDefInfo.DitPrice;
-            Form.Buydiscount.DecimalScale = CarpaClientCommon.DitDefInfo.DitDiscount;
-            Form.Salediscount.DecimalScale = CarpaClientCommon.DitDefInfo.DitDiscount;
+            Form.Costprice.DecimalScale = CarpaClient.DitDefInfo.DitPrice;
+            Form.Saleprice.DecimalScale = CarpaClient.DitDefInfo.DitPrice;
+            Form.Buydiscount.DecimalScale = CarpaClient.DitDefInfo.DitDiscount;
+            Form.Salediscount.DecimalScale = CarpaClient.DitDefInfo.DitDiscount;
             Form.DataSource = PageParams;
             //参数中含有只保存零售单价特殊处理
             if (PageParams.GetValue<Int32>("costlimit") == 1)
@@ -64,26 +64,26 @@ namespace CarpaClient.Report
                 var kkk = Form.Costprice.Text == string.Empty ? "0" : Form.Costprice.Text;
                 // Over the cap the text becomes 999999999, one below the 1000000000 limit that
                 // DoConfirm enforces.
-                if (CarpaClientCommon.FormatData.FormatPrice(decimal.Parse(kkk)) > 1000000000)//最大为10亿
+                if (CarpaClient.FormatData.FormatPrice(decimal.Parse(kkk)) > 1000000000)//最大为10亿
                 {
                     Form.Costprice.Text = "999999999";
                 }
                 else
                 {
-                    Form.Costprice.Text = CarpaClientCommon.FormatData.FormatPrice(decimal.Parse(kkk)).ToString();
+                    Form.Costprice.Text = CarpaClient.FormatData.FormatPrice(decimal.Parse(kkk)).ToString();
                 }
             });
 
             Form.Saleprice.LostFocus += ((serder1, e) =>
             {
                 var kkk = Form.Saleprice.Text == string.Empty ? "0" : Form.Saleprice.Text;
-                if (CarpaClientCommon.FormatData.FormatPrice(decimal.Parse(kkk)) > 1000000000)//最大为10亿
+                if (CarpaClient.FormatData.FormatPrice(decimal.Parse(kkk)) > 1000000000)//最大为10亿
                 {
                     Form.Saleprice.Text = "999999999";
                 }
                 else
                 {
-                    Form.Saleprice.Text = CarpaClientCommon.FormatData.FormatPrice(decimal.Parse(kkk)).ToString();
+                    Form.Saleprice.Text = CarpaClient.FormatData.FormatPrice(decimal.Parse(kkk)).ToString();
                 }
             });
 

@@ -10,13 +10,13 @@ namespace CarpaClient.Report
     using Galbenia.Windows.Common;
     using Galbenia.Windows.Controls;
     using CarpaClient.Common;
-    using CarpaClientCommon;
-    using CarpaClientCommon.Common;
+    using CarpaClient;
+    using CarpaClient.Common;
     using CarpaClientScheme;
     using CarpaClientScheme.Input;
     using CarpaClientScheme.Report;
     using CarpaServer.Report.Proxy;
-    using CarpaServerCommon.Proxy;
+    using CarpaServer.Common.Proxy;
     using GraspControls;
 
     public class DepartmentBuyAndSaleOrder : ReportPage<BuyAndSaleOrderServiceProxy>

@@ -4,7 +4,7 @@ using System.Collections.Generic;
 using Galbenia.Windows.Controls;
 using System.Windows;
 
-using CarpaServerCommon.Proxy;
+using CarpaServer.Common.Proxy;
 
 using CarpaServer.Report.Proxy;//明细对账
 using Carpa;
@@ -17,8 +17,8 @@ using Carpa.Collections;
 using CarpaClientScheme;
 
 
-using CarpaClientCommon;
-using CarpaClientCommon.Common;
+using CarpaClient;
+using CarpaClient.Common;
 using Galbenia.Windows.Gaml;
 using CarpaClient.Common;
 using CarpaClient;
@@ -80,7 +80,7 @@ namespace CarpaClient.Report
 
             // Shows the date range as begin "至" end. Missing parameters appear as empty strings.
             e.Data["starttime"] = this.PageParams.GetValue<String>("begindate", string.Empty) + "至" + this.PageParams.GetValue<String>("enddate", string.Empty);
-            e.Data["product"] = CarpaClientCommon.AppUtilsClient.GetbaseInfoCach("ptype", this.PageParams.GetValue<String>("ptypeid", string.Empty)).GetValue<String>("pfullname", string.Empty);
+            e.Data["product"] = CarpaClient.AppUtilsClient.GetbaseInfoCach("ptype", this.PageParams.GetValue<String>("ptypeid", string.Empty)).GetValue<String>("pfullname", string.Empty);
 
         }
 
@@ -116,12 +116,12 @@ namespace CarpaClient.Report
                 // the earliest document. Sorting or filtering before Loaded changes which row is
                 // first.
                 this.Form.PhysicalRemain.Text = this.Form.PhysicalRemain.Text
-                    + (this.Form.PhysicalGrid.SaveData().Count == 0 ? CarpaClientCommon.FormatData.QtyToString(physicalQty) : CarpaClientCommon.FormatData.FormatQty((decimal?)(this.Form.PhysicalGrid.FindRowData(0).GetValue<decimal>("qty1", 0) - this.Form.PhysicalGrid.FindRowData(0).GetValue<decimal>("qty", 0))).toString());
+                    + (this.Form.PhysicalGrid.SaveData().Count == 0 ? CarpaClient.FormatData.QtyToString(physicalQty) : CarpaClient.FormatData.FormatQty((decimal?)(this.Form.PhysicalGrid.FindRowData(0).GetValue<decimal>("qty1", 0) - this.Form.PhysicalGrid.FindRowData(0).GetValue<decimal>("qty", 0))).toString());
 
                 // Same rule as the physical label: if there are no rows, use the server StockQty;
                 // otherwise use row 0's qty1 minus its qty.
                 this.Form.StockRemain.Text = this.Form.StockRemain.Text
-                    + (this.Form.StockGrid.SaveData().Count == 0 ? CarpaClientCommon.FormatData.QtyToString(stockQty) : CarpaClientCommon.FormatData.FormatQty((decimal?)(this.Form.StockGrid.FindRowData(0).GetValue<decimal>("qty1", 0) - this.Form.StockGrid.FindRowData(0).GetValue<decimal>("qty", 0))).toString());
+                    + (this.Form.StockGrid.SaveData().Count == 0 ? CarpaClient.FormatData.QtyToString(stockQty) : CarpaClient.FormatData.FormatQty((decimal?)(this.Form.StockGrid.FindRowData(0).GetValue<decimal>("qty1", 0) - this.Form.StockGrid.FindRowData(0).GetValue<decimal>("qty", 0))).toString());
 
  
             });

@@ -5,7 +5,7 @@ using Galbenia.Windows.Controls;
 using CarpaClient;
 using CarpaClient.UI;
 using GraspControls;
-using CarpaServerProxy;
+using CarpaServer.Proxy;
 using Galbenia.Windows.Controls.Extensions;
 using Newtonsoft.Json.Linq;
 using Galbenia.Windows.Controls.XiWa;

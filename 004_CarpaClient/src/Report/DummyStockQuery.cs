@@ -11,8 +11,8 @@ using Carpa.Collections;
 using Galbenia.Windows.Controls.Extensions;
 using Galbenia.Windows.Common;
 
-using CarpaClientCommon;
-using CarpaClientCommon.Common;
+using CarpaClient;
+using CarpaClient.Common;
 using CarpaClient.Common;
 using CarpaClient.BillRunner;
 using CarpaClientScheme.BillService;
@@ -20,7 +20,7 @@ using CarpaClientScheme.Report;
 using CarpaClientScheme.Input;
 
 using CarpaServer.Report.Proxy;
-using CarpaServerCommon.Proxy;
+using CarpaServer.Common.Proxy;
 using System.Collections;
 using CarpaClient.Report.ReportPage;
 
@@ -73,7 +73,7 @@ namespace CarpaClient.Report {
 			headers.Add(HHColumn.PtypeColumn("pusercode,pfullname", "", "ptypeid", true, true, "*@#$%8",false));
 			headers.Add(HHColumn.QtyColumn("库存数量", "qty", true, true));
 			headers.Add(HHColumn.TextColumn("辅助数量", "unitqty", true, true, HorizontalAlignment.Left));
-			headers.Add(HHColumn.QtyColumn("副单位数量", "xysideqty", CarpaClientCommon.SysData.TraDevVersion==1));
+			headers.Add(HHColumn.QtyColumn("副单位数量", "xysideqty", CarpaClient.SysData.TraDevVersion==1));
 			// Unit cost is derived per row as total/qty, e.g. total 150 over qty 30 gives 5.
 			headers.Add(HHColumn.ExpressionNumberColumn("成本单价", "p1", "total/qty", DitDefInfo.DitPrice, "price", true));
             headers.Add(HHColumn.TotalColumn("库存金额", "total", true, true));

@@ -10,14 +10,14 @@ using Galbenia.Windows.Controls;
 using Galbenia.Windows.Data;
 using CarpaClient.Common;
 using CarpaClient.Reportp;
-using CarpaClientCommon;
-using CarpaClientCommon.Common;
+using CarpaClient;
+using CarpaClient.Common;
 using CarpaClientCommon.CustomFrontEndInterface.Proxy;
 using CarpaClientScheme.Input;
 using CarpaClientScheme.Ledger;
 using CarpaClientScheme.Report;
 using CarpaServer.Report.Proxy;
-using CarpaServerCommon.Proxy;
+using CarpaServer.Common.Proxy;
 
 using GraspControls;
 

@@ -1,11 +1,11 @@
 using System.Collections.Generic;
 using System.Windows;
-using CarpaClientCommon.Common;
+using CarpaClient.Common;
 using Galbenia.Windows.Common;
 using CarpaClientScheme.Report;
 using Galbenia.Windows.Controls;
 using CarpaServer.Report.Proxy;
-using CarpaClientCommon;
+using CarpaClient;
 using Carpa;
 using Carpa.Collections;
 using Galbenia.Windows.Gaml;
@@ -155,9 +155,9 @@ namespace CarpaClient.Report
         private void CheckLimit()
         {
             if ((((this.flag == "b") 
-                        && !LimitUtils.Limit(403, CarpaServerCommon.Proxy.OperatorLimit.ShowCash, 0)) 
+                        && !LimitUtils.Limit(403, CarpaServer.Common.Proxy.OperatorLimit.ShowCash, 0)) 
                         || ((this.flag == "s") 
-                        && !LimitUtils.Limit(846, CarpaServerCommon.Proxy.OperatorLimit.ShowCash, 0))))
+                        && !LimitUtils.Limit(846, CarpaServer.Common.Proxy.OperatorLimit.ShowCash, 0))))
             {
                 CarpaClient.Common.ReportCommon.ReplaceToMack(this.MainForm.Grid, "tax_total");
             }

@@ -1,4 +1,4 @@
-using CarpaClientCommon.Common;
+using CarpaClient.Common;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using Carpa.Activity;
@@ -18,8 +18,8 @@ using CarpaClientScheme.Report;
 using CarpaClientScheme.Action.Report;
 using CarpaServer.Report.Scheme;
 using CarpaServer.Report.Proxy;
-using CarpaServerCommon.Proxy;
-using CarpaClientCommon;
+using CarpaServer.Common.Proxy;
+using CarpaClient;
 using Galbenia.Windows.Controls.XiWa;
 using System.Runtime.InteropServices.Automation;
 using System.Windows.Markup;

@@ -4,7 +4,7 @@ using Carpa.Net;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
-using CarpaClientCommon.Common;
+using CarpaClient.Common;
 using CarpaServer.Report.Proxy;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;

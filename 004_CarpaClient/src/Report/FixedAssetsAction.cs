@@ -10,9 +10,9 @@ using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
 using CarpaClient.Tc;
-using CarpaClientCommon;
-using CarpaClientCommon.Common;
-using CarpaClientCommon.Utils;
+using CarpaClient;
+using CarpaClient.Common;
+using CarpaClient.Utils;
 using CarpaServer.Report.Proxy;
 using GraspControls;
 using CarpaClient.Utils;
@@ -99,8 +99,8 @@ namespace CarpaClient.Report
         {
             base.Initialize();
             CopyFixedAssetsID = PageParams.GetHashObject<int>("FixedAssetsID", 0);
-            Form.limit.Value = CarpaServerCommon.Proxy.OperatorLimit.Fixed;
-            Form.limittype.Value = CarpaServerCommon.Proxy.OperatorLimit.FixedAssets;
+            Form.limit.Value = CarpaServer.Common.Proxy.OperatorLimit.Fixed;
+            Form.limittype.Value = CarpaServer.Common.Proxy.OperatorLimit.FixedAssets;
             Form.ShowVoucher.Text = SysData.FINANCE ? "调阅凭证" : "科目详情";
 
             // The voucher button appears only in view mode, only when NoViewVoucher is not set,

@@ -11,14 +11,14 @@ using Galbenia.Windows.Controls;
 using Galbenia.Windows.Actions.AutoFormAction;
 using System.ComponentModel;
 using System.Windows;
-using CarpaServerCommon.Proxy;
+using CarpaServer.Common.Proxy;
 using CarpaServer.Proxy;
 using CarpaClientScheme.Report;
-using CarpaClientCommon;
+using CarpaClient;
 using System.Windows.Browser;
 using CarpaClient.Common;
 using Galbenia.Windows.Controls.XiWa.Common;
-using CarpaClientCommon.Common;
+using CarpaClient.Common;
 using CarpaServer.Report.Proxy;
 
 namespace CarpaClient.Report

@@ -4,16 +4,16 @@ using System.Windows;
 using System.Windows.Controls;
 
 using GraspControls;
-using CarpaClientCommon;
+using CarpaClient;
 using CarpaClientScheme.Report;
-using CarpaClientCommon.Common;
+using CarpaClient.Common;
 
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Controls.Primitives;
 using Carpa.Collections;
 using CarpaClient.Common;
 using Galbenia.Windows.Common;
-using CarpaServerCommon.Proxy;
+using CarpaServer.Common.Proxy;
 
 namespace CarpaClient.Report
 {

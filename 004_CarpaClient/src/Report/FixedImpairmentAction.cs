@@ -1,5 +1,5 @@
 namespace CarpaClient.Report {
-    using CarpaClientCommon;
+    using CarpaClient;
     using System;
     using System.Collections;
     using Carpa.Collections;
@@ -12,9 +12,9 @@ namespace CarpaClient.Report {
     using CarpaClient.Tc;
     using Galbenia.Windows.Gaml;
     using Carpa.Utils;
-    using CarpaServerCommon.Proxy;
+    using CarpaServer.Common.Proxy;
     using CarpaClient.Utils;
-    using CarpaClientCommon.Common;
+    using CarpaClient.Common;
 
 
 #pragma warning disable 628

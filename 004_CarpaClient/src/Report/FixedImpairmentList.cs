@@ -4,11 +4,11 @@ using CarpaClientScheme.Report;
 using CarpaServer.Report.Proxy;
 using Carpa.Collections;
 using Galbenia.Windows.Controls;
-using CarpaClientCommon;
+using CarpaClient;
 using Galbenia.Windows.Common;
 using GraspControls;
 using CarpaClient.Common;
-using CarpaClientCommon.Common;
+using CarpaClient.Common;
 using CarpaClientCommon.Script.D;
 
 
@@ -19,7 +19,7 @@ namespace CarpaClient.Report
         public int FixedAssetsID
         {
             // Defaults to 0 when the page was opened without a FixedAssetsID parameter.
-            get { return CarpaClientCommon.FormatData.GetHashObject<int>(this.PageParams, "FixedAssetsID", 0); }
+            get { return CarpaClient.FormatData.GetHashObject<int>(this.PageParams, "FixedAssetsID", 0); }
         }
 
         public override int Limit()
@@ -27,9 +27,9 @@ namespace CarpaClient.Report
             return 744;
         }
 
-        public override CarpaServerCommon.Proxy.OperatorLimit LimitType()
+        public override CarpaServer.Common.Proxy.OperatorLimit LimitType()
         {
-            return CarpaServerCommon.Proxy.OperatorLimit.View;
+            return CarpaServer.Common.Proxy.OperatorLimit.View;
         }
 
         protected override IList<Column> AppendGridColumns()
@@ -133,7 +133,7 @@ namespace CarpaClient.Report
         {
             // Delete needs the Remove right on limit 744, on top of the View right this page
             // requires to open.
-            if (!LimitUtils.Limit(744, CarpaServerCommon.Proxy.OperatorLimit.Remove, 1)) return;
+            if (!LimitUtils.Limit(744, CarpaServer.Common.Proxy.OperatorLimit.Remove, 1)) return;
 
             var rd = this.MainForm.Grid.SelectedRowData;
             if (rd == null) return;

@@ -14,10 +14,10 @@ using Galbenia.Windows.Controls.Primitives;
 using System.Windows.Input;
 using System.Windows.Controls.Primitives;
 using Carpa.Net;
-using CarpaServerCommon.Proxy;
+using CarpaServer.Common.Proxy;
 using CarpaServer.Report.Proxy;
 using CarpaClient.Common.Tables;
-using CarpaClientCommon;
+using CarpaClient;
 
 namespace CarpaClient.Report
 {
@@ -68,14 +68,14 @@ namespace CarpaClient.Report
             IList<Column> ret = new List<Column>();
             // Column field names must match the field names in the service's result rows; netvalue
             // uses a total column so it is summed.
-            ret.Add(CarpaClientCommon.Common.HHColumn.TextColumn("固定资产编号", "fixedassetscode", true, true, HorizontalAlignment.Left));
-            ret.Add(CarpaClientCommon.Common.HHColumn.TextColumn("固定资产名称", "fixedassetsname", true, true, HorizontalAlignment.Left));
-            ret.Add(CarpaClientCommon.Common.HHColumn.TextColumn("规格型号", "standard", true, true, HorizontalAlignment.Left));
-            ret.Add(CarpaClientCommon.Common.HHColumn.DateColumn("入账日期", "indate", true, true));
-            ret.Add(CarpaClientCommon.Common.HHColumn.TextColumn("减少方式", "fixedchangename", true, true, HorizontalAlignment.Left));
-            ret.Add(CarpaClientCommon.Common.HHColumn.DateColumn("减少日期", "date", true, true));
-            ret.Add(CarpaClientCommon.Common.HHColumn.TotalColumn("净值", "netvalue", true, true));
-            ret.Add(CarpaClientCommon.Common.HHColumn.TextColumn("减少原因", "minusreason", true, true, HorizontalAlignment.Left));
+            ret.Add(CarpaClient.Common.HHColumn.TextColumn("固定资产编号", "fixedassetscode", true, true, HorizontalAlignment.Left));
+            ret.Add(CarpaClient.Common.HHColumn.TextColumn("固定资产名称", "fixedassetsname", true, true, HorizontalAlignment.Left));
+            ret.Add(CarpaClient.Common.HHColumn.TextColumn("规格型号", "standard", true, true, HorizontalAlignment.Left));
+            ret.Add(CarpaClient.Common.HHColumn.DateColumn("入账日期", "indate", true, true));
+            ret.Add(CarpaClient.Common.HHColumn.TextColumn("减少方式", "fixedchangename", true, true, HorizontalAlignment.Left));
+            ret.Add(CarpaClient.Common.HHColumn.DateColumn("减少日期", "date", true, true));
+            ret.Add(CarpaClient.Common.HHColumn.TotalColumn("净值", "netvalue", true, true));
+            ret.Add(CarpaClient.Common.HHColumn.TextColumn("减少原因", "minusreason", true, true, HorizontalAlignment.Left));
 
             return ret;
         }
@@ -146,7 +146,7 @@ namespace CarpaClient.Report
             // closes with Ok.
             faAction.Form.Ok += (sender1, e1) =>
             {
-                CarpaClientCommon.Common.BusinessComm.WriteLog(MainForm.Title, "查看");
+                CarpaClient.Common.BusinessComm.WriteLog(MainForm.Title, "查看");
                 int rowindex = MainForm.Grid.SelectedRowIndex;
                 int pageIndex = MainForm.Grid.Pager.PageIndex;
                 // Refreshing reloads the same page with the current parameters and then reselects
@@ -160,7 +160,7 @@ namespace CarpaClient.Report
         {
             // Edit and delete both check limit 743 with Update rights whatever cmode is, so the
             // query view still enforces edit rights when these buttons are used.
-            if (!CarpaClientCommon.Common.LimitUtils.Limit(743, OperatorLimit.Update))
+            if (!CarpaClient.Common.LimitUtils.Limit(743, OperatorLimit.Update))
             {
                 return;
             }
@@ -194,7 +194,7 @@ namespace CarpaClient.Report
 
         private void DoDelClick(object sender, EventArgs e)
         {
-            if (!CarpaClientCommon.Common.LimitUtils.Limit(743, OperatorLimit.Update))
+            if (!CarpaClient.Common.LimitUtils.Limit(743, OperatorLimit.Update))
             {
                 return;
             }
@@ -252,7 +252,7 @@ namespace CarpaClient.Report
         private void DoAddClick(object sender, EventArgs e)
         {
             // Adding needs limit 743 with Add rights.
-            if (!CarpaClientCommon.Common.LimitUtils.Limit(743, OperatorLimit.Add))
+            if (!CarpaClient.Common.LimitUtils.Limit(743, OperatorLimit.Add))
             {
                 return;
             }

@@ -4,10 +4,10 @@ using Galbenia.Windows.Controls;
 using Carpa.Collections;
 using GraspControls;
 using Galbenia.Windows.Common;
-using CarpaClientCommon;
+using CarpaClient;
 using System.Windows;
 using CarpaClient.Common;
-using CarpaClientCommon.Common;
+using CarpaClient.Common;
 
 namespace CarpaClient.Report
 {
@@ -54,9 +54,9 @@ namespace CarpaClient.Report
         }
 
         #region 覆盖函数
-        public override CarpaServerCommon.Proxy.OperatorLimit LimitType()
+        public override CarpaServer.Common.Proxy.OperatorLimit LimitType()
         {
-            return CarpaServerCommon.Proxy.OperatorLimit.OptateFinanceDate;
+            return CarpaServer.Common.Proxy.OperatorLimit.OptateFinanceDate;
         }
         protected override System.Collections.Generic.IList<Galbenia.Windows.Controls.Column> AppendGridColumns()
         {
@@ -187,7 +187,7 @@ namespace CarpaClient.Report
                     if (action == (int)AskClosedAction.Yes)
                     {
                         //标准化动作
-                        if (!LimitUtils.Limit(746, CarpaServerCommon.Proxy.OperatorLimit.CreateBill, 1))
+                        if (!LimitUtils.Limit(746, CarpaServer.Common.Proxy.OperatorLimit.CreateBill, 1))
                             return;
                         SaveWordLoad(true);
                     }
@@ -224,7 +224,7 @@ namespace CarpaClient.Report
         private void DoConfirm(object sender, EventArgs e)
         {
             //标准化动作
-            if (!LimitUtils.Limit(746, CarpaServerCommon.Proxy.OperatorLimit.CreateBill, 1))
+            if (!LimitUtils.Limit(746, CarpaServer.Common.Proxy.OperatorLimit.CreateBill, 1))
                 return;
             SaveWordLoad(false);
         }

@@ -8,19 +8,19 @@ using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
 using CarpaClient.Common;
 using Galbenia.Windows.Common.Events;
-using CarpaClientCommon;
+using CarpaClient;
 using CarpaServer.Report.Proxy;
 using CarpaClient.Common.Proxy;
 using CarpaClient.Common.Input;
 using CarpaClientCommon.Data.FormSet;
 using CarpaServerCommon.Data.FormSet;
 using System.Windows.Controls;
-using CarpaServerCommon.Proxy;
+using CarpaServer.Common.Proxy;
 using CarpaClient.Common;
 using Galbenia.Windows.Common;
 using Carpa.Collections;
 
-using CarpaClientCommon.Common;
+using CarpaClient.Common;
 using System.Net.NetworkInformation;
 using CarpaClient.Common.Forms;
 

@@ -16,12 +16,12 @@ using Galbenia.Windows.Common;
 
 using Carpa.Net;
 using Carpa.Collections;
-using CarpaClientCommon;
-using CarpaClientCommon.Common;
+using CarpaClient;
+using CarpaClient.Common;
 using CarpaClientScheme.Input;
 using CarpaServer.Report.Proxy;
 using CarpaServer.JMD.Proxy;
-using CarpaServerCommon.Proxy;
+using CarpaServer.Common.Proxy;
 using CarpaServerScheme.Other.Proxy;
 using CarpaClient.Tc;
 using CarpaClient.Common;
@@ -114,7 +114,7 @@ namespace CarpaClient.Report
             PageParams["audtype"] = IsAudit;
             IniPage();
 
-            CarpaClientCommon.Common.BusinessComm.WriteLog(Form.Title, "查看", "", 0);
+            CarpaClient.Common.BusinessComm.WriteLog(Form.Title, "查看", "", 0);
 
             // GoodsGrid2 is collapsed at load. DoSelect later copies GoodsGrid's width to it when
             // the return tab is shown.
@@ -352,7 +352,7 @@ namespace CarpaClient.Report
             }
             // The stock-location column exists only when UseStockLocation is on. That is the same
             // switch that makes DoReceived check CanAllReceive.
-            if (CarpaClientCommon.SysCon.UseStockLocation)
+            if (CarpaClient.SysCon.UseStockLocation)
             {
                 if (SysData.MenType == 2)
                 {
@@ -419,7 +419,7 @@ namespace CarpaClient.Report
             {
                 Form.GoodsGrid2.Columns.Add(HHColumn.KtypeColumn("kusercode,kfullname", "退货仓库编号,退货仓库全名", "ktypeid", true, true, "*@#$%8", false));
             }
-            if (CarpaClientCommon.SysCon.UseStockLocation)
+            if (CarpaClient.SysCon.UseStockLocation)
             {
                 if (SysData.MenType == 2)
                 {
@@ -522,7 +522,7 @@ namespace CarpaClient.Report
         {
             // Users with right 403 see prices. Otherwise MenType 2 still sees them, and all other
             // users get the four price and amount fields masked.
-            if (CarpaClientCommon.Common.LimitUtils.Limit(403, CarpaServerCommon.Proxy.OperatorLimit.limit_1))
+            if (CarpaClient.Common.LimitUtils.Limit(403, CarpaServer.Common.Proxy.OperatorLimit.limit_1))
             {
                 return;
             }
@@ -683,7 +683,7 @@ namespace CarpaClient.Report
 
             pageAction.Form.Ptype.Mode = GraspSelectorManager.FindSelector(pageAction.Form.Ptype.TypeName, pageAction.Form.Ptype.ModeName);
             pageAction.Form.Ptype.Mode.Units.Add(SelectorUnit.PType_Store);
-            if (CarpaClientCommon.SysData.MenType == 1)
+            if (CarpaClient.SysData.MenType == 1)
             {
                 // A store user (MenType 1) is limited to goods with mentype 2, and the store
                 // picker always covers mentypes 1 and 2.
@@ -706,12 +706,12 @@ namespace CarpaClient.Report
                 if (pageIndex == 0)
                 {
                     pageAction.Form.FindControl<GraspXWSelectorEdit>("Mdtype").Label = "要货门店";
-                    pageAction.Form.FindControl<GraspXWSelectorEdit>("Ktype").Label = CarpaClientCommon.SysData.MenType == 2 ? "配送仓库" : "收货仓库";
+                    pageAction.Form.FindControl<GraspXWSelectorEdit>("Ktype").Label = CarpaClient.SysData.MenType == 2 ? "配送仓库" : "收货仓库";
                 }
                 else
                 {
                     pageAction.Form.FindControl<GraspXWSelectorEdit>("Mdtype").Label = "退货门店";
-                    pageAction.Form.FindControl<GraspXWSelectorEdit>("Ktype").Label = CarpaClientCommon.SysData.MenType == 2 ? "收货仓库" : "退货仓库";
+                    pageAction.Form.FindControl<GraspXWSelectorEdit>("Ktype").Label = CarpaClient.SysData.MenType == 2 ? "收货仓库" : "退货仓库";
                 }
             };
 
@@ -730,11 +730,11 @@ namespace CarpaClient.Report
         {
             try
             {
-                if (!CarpaClientCommon.AppUtilsClient.CheckGridRow(Grid, -1))
+                if (!CarpaClient.AppUtilsClient.CheckGridRow(Grid, -1))
                 {
                     return;
                 }
-                CarpaClientCommon.AppUtilsClient.CheckActiveThrowMessage();
+                CarpaClient.AppUtilsClient.CheckActiveThrowMessage();
                 int vchcode = GetFieldValue("vchcode");
 
                 IHashObject rowData = this.Grid.SelectedRowData;
@@ -763,7 +763,7 @@ namespace CarpaClient.Report
                 //无补单权限时，单据日期不能早于最近录单日期
                 if (vchType == 187)
                 {
-                    if (!CarpaClientCommon.Common.LimitUtils.Limit(406, OperatorLimit.limit_1))
+                    if (!CarpaClient.Common.LimitUtils.Limit(406, OperatorLimit.limit_1))
                     {
                         string billDate = rowData.GetValue<string>("date", string.Empty);
                         string mdBillDate = this.Service.GetBillLastDate(true);
@@ -778,7 +778,7 @@ namespace CarpaClient.Report
                 }
 
                 //判断货位是否可以全部验收
-                if (CarpaClientCommon.SysCon.UseStockLocation && !CanAllReceive())
+                if (CarpaClient.SysCon.UseStockLocation && !CanAllReceive())
                 {
                     JMDAllAcceptAction pageAction = new JMDAllAcceptAction();
                     pageAction.PageParams = this.PageParams;
@@ -810,8 +810,8 @@ namespace CarpaClient.Report
                             {
                                 IHashObject checkResult = new HashObject();
                                 checkResult["vchcode"] = vchcode;
-                                checkResult["operatorid"] = CarpaClientCommon.UserInfo.UserID;
-                                Service.SaveRationCheck(checkResult, () => { CarpaClientCommon.GraspMessageBox.Show("验收成功,按确认继续!", () => RefreshData()); });
+                                checkResult["operatorid"] = CarpaClient.UserInfo.UserID;
+                                Service.SaveRationCheck(checkResult, () => { CarpaClient.GraspMessageBox.Show("验收成功,按确认继续!", () => RefreshData()); });
                             }
                             else
                             {
@@ -862,8 +862,8 @@ namespace CarpaClient.Report
                         {
                             IHashObject checkResult = new HashObject();
                             checkResult["vchcode"] = vchcode;
-                            checkResult["operatorid"] = CarpaClientCommon.UserInfo.UserID;
-                            Service.SaveRationCheck(checkResult, () => { CarpaClientCommon.GraspMessageBox.Show("验收成功,按确认继续!", () => RefreshData()); });
+                            checkResult["operatorid"] = CarpaClient.UserInfo.UserID;
+                            Service.SaveRationCheck(checkResult, () => { CarpaClient.GraspMessageBox.Show("验收成功,按确认继续!", () => RefreshData()); });
                         }
                         // Unlike the location path, no acceptance data is deleted here; only the
                         // duplicate-serial cleanup runs for -302.
@@ -902,7 +902,7 @@ namespace CarpaClient.Report
 
         void DiffAccept(object sender, System.EventArgs e)
         {
-            CarpaClientCommon.AppUtilsClient.CheckActiveThrowMessage();
+            CarpaClient.AppUtilsClient.CheckActiveThrowMessage();
 
             IHashObject rowData = this.Grid.SelectedRowData;
             if (rowData == null || rowData.Count <= 0)
@@ -955,11 +955,11 @@ namespace CarpaClient.Report
         {
             try
             {
-                if (!CarpaClientCommon.AppUtilsClient.CheckGridRow(Grid, -1))
+                if (!CarpaClient.AppUtilsClient.CheckGridRow(Grid, -1))
                 {
                     return;
                 }
-                CarpaClientCommon.AppUtilsClient.CheckActiveThrowMessage();
+                CarpaClient.AppUtilsClient.CheckActiveThrowMessage();
 
                 IHashObject rowData = Grid.SelectedRowData;
 
@@ -971,7 +971,7 @@ namespace CarpaClient.Report
                 UIUtils.CheckError(rowData.GetValue<int>("menid") != 0, "该单据是上传单据，不能红冲！");
 
                 //属于本人操作的单据，检查单据红冲权限和单据录入或审核权限，同时满足才可进行红冲
-                UIUtils.CheckError((rowData.GetValue<string>("inputno") == CarpaClientCommon.UserInfo.UserID || rowData.GetValue<string>("postno") == CarpaClientCommon.UserInfo.UserID) ? !CarpaClientCommon.Common.LimitUtils.Limit(404, OperatorLimit.limit_1, 1) : !CarpaClientCommon.Common.LimitUtils.Limit(437, OperatorLimit.limit_1, 1));
+                UIUtils.CheckError((rowData.GetValue<string>("inputno") == CarpaClient.UserInfo.UserID || rowData.GetValue<string>("postno") == CarpaClient.UserInfo.UserID) ? !CarpaClient.Common.LimitUtils.Limit(404, OperatorLimit.limit_1, 1) : !CarpaClient.Common.LimitUtils.Limit(437, OperatorLimit.limit_1, 1));
 
                 //当单据是黑色的时候，红冲菜单是红色的时候说明已经红冲
                 UIUtils.CheckError(Grid.SelectedRowData.GetValue<string>("rowfontcolor") == "T", "对不起，这张单据已经是红冲单据，不能再反冲！");
@@ -993,7 +993,7 @@ namespace CarpaClient.Report
                         return;
                     }
 
-                    CarpaClientCommon.Common.BusinessComm.WriteLog(pageIndex == 0?"加盟店配送单":"加盟店配送退货单", "红冲", "", 0);
+                    CarpaClient.Common.BusinessComm.WriteLog(pageIndex == 0?"加盟店配送单":"加盟店配送退货单", "红冲", "", 0);
 
                     QryDataOrderQueryServiceProxy qryDataOrderService = new QryDataOrderQueryServiceProxy();
                     qryDataOrderService.CreateRed(vchcode, redReason, delegate(IHashObject redResult)
@@ -1033,7 +1033,7 @@ namespace CarpaClient.Report
                         UIUtils.CheckError(result == -304, "单据已验收，不能进行红字反冲！");
                         UIUtils.CheckError(result == -305, "单据已传送，不能进行红字反冲！");
                         UIUtils.CheckError(result != 0, "单据红字反冲失败！");
-                        CarpaClientCommon.GraspMessageBox.Show("红字反冲完毕,按确认继续!", () => RefreshData());
+                        CarpaClient.GraspMessageBox.Show("红字反冲完毕,按确认继续!", () => RefreshData());
                     });
                 };
             }
@@ -1053,7 +1053,7 @@ namespace CarpaClient.Report
 
         public void DisBillState(BillOpenState state)
         {
-            if (!CarpaClientCommon.AppUtilsClient.CheckGridRow(Grid, -1))
+            if (!CarpaClient.AppUtilsClient.CheckGridRow(Grid, -1))
             {
                 return;
             }
@@ -1123,7 +1123,7 @@ namespace CarpaClient.Report
 
         void DoHelp(object sender, System.EventArgs e)
         {
-            CarpaClientCommon.HelpOcx helpOcx = new CarpaClientCommon.HelpOcx();
+            CarpaClient.HelpOcx helpOcx = new CarpaClient.HelpOcx();
             helpOcx.UseHelpChm("加盟店配送验收");
         }
 
@@ -1144,7 +1144,7 @@ namespace CarpaClient.Report
 
         void DoFormClosing(object sender, CancelEventArgs e)
         {
-             CarpaClientCommon.Common.BusinessComm.WriteLog(Form.Title, "关闭", "", 0);
+             CarpaClient.Common.BusinessComm.WriteLog(Form.Title, "关闭", "", 0);
         }
 
         void DoF5(object sender, EventArgs e)
@@ -1239,11 +1239,11 @@ namespace CarpaClient.Report
 
         }
 
-        private bool Limit(int limitID, CarpaServerCommon.Proxy.OperatorLimit limitType, int aWarn)
+        private bool Limit(int limitID, CarpaServer.Common.Proxy.OperatorLimit limitType, int aWarn)
         {
             bool limit3 = false;
 
-            string limitString = CarpaClientCommon.Common.LimitUtils.LimitNew(limitID, limitType, aWarn);
+            string limitString = CarpaClient.Common.LimitUtils.LimitNew(limitID, limitType, aWarn);
 
             // LimitNew returns a status word. Any text other than "admin", "user" or "other" is
             // treated as the error message to show.

@@ -4,10 +4,10 @@ using System.Windows;
 using Galbenia.Windows.Controls;
 using CarpaClientScheme.Report;
 using CarpaServer.Proxy;
-using CarpaServerCommon.Proxy;
+using CarpaServer.Common.Proxy;
 using CarpaClient.Common;
-using CarpaClientCommon.Common;
-using CarpaClientCommon;
+using CarpaClient.Common;
+using CarpaClient;
 using Galbenia.Windows.Common;
 using GraspControls.Tc;
 using CarpaClient.Other;
@@ -140,7 +140,7 @@ namespace CarpaClient.Report
 
         internal void DoShowList(object sender, EventArgs e)
         {
-            if (!CarpaClientCommon.AppUtilsClient.CheckGridRow(MainForm.Grid, -1)) return;
+            if (!CarpaClient.AppUtilsClient.CheckGridRow(MainForm.Grid, -1)) return;
 
             var action = new GetListStyleAction();
             var data = MainForm.Grid.SelectedRowData;
@@ -191,7 +191,7 @@ namespace CarpaClient.Report
             // When user price limits are on, nPubPrice 0 means GetPubPriceByLimit found no price
             // this user may see, so price selection is refused.
             UIUtils.CheckError(SysCon.SysConUserPrice && nPubPrice == 0, "没有相应的价格字段权限！");
-            if (!CarpaClientCommon.AppUtilsClient.CheckGridRow(MainForm.Grid, -1)) return;
+            if (!CarpaClient.AppUtilsClient.CheckGridRow(MainForm.Grid, -1)) return;
 
             UnitQtyModeAction UnitQtyAction = new UnitQtyModeAction();
             UnitQtyAction.PageParams["cmode"] = "P";
@@ -232,7 +232,7 @@ namespace CarpaClient.Report
         #region 辅助数量单位方式
         internal void DoUnitQty(object sender, EventArgs e)
         {
-            if (!CarpaClientCommon.AppUtilsClient.CheckGridRow(MainForm.Grid, -1)) return;
+            if (!CarpaClient.AppUtilsClient.CheckGridRow(MainForm.Grid, -1)) return;
 
             UnitQtyModeAction UnitQtyAction = new UnitQtyModeAction();
             UnitQtyAction.PageParams["cmode"] = "U";

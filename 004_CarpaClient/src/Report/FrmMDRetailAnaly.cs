@@ -3,14 +3,14 @@ using System.Collections.Generic;
 using Galbenia.Windows.Controls;
 using CarpaServer.Report.Proxy;
 using CarpaClient.Common;
-using CarpaClientCommon.Common;
+using CarpaClient.Common;
 using CarpaClientScheme.Report;
 using Galbenia.Windows.Gaml;
 using CarpaClient.Response;
 using GraspControls;
 using Galbenia.Windows.Controls.Extensions;
 using CarpaClientScheme.Input;
-using CarpaClientCommon;
+using CarpaClient;
 
 namespace CarpaClient.Report
 {
@@ -37,16 +37,16 @@ namespace CarpaClient.Report
             columns.Add(HHColumn.TextColumn("门店名称", "menname"));
             columns.Add(HHColumn.QtyColumn("零售数量", "retailqty"));
             // The second-unit quantity column depends on the TraDevVersion check.
-            columns.Add(HHColumn.QtyColumn("副单位数量", "retailsideqty", CarpaClientCommon.SysData.TraDevVersion == TraDevVersion.calvonordev));
+            columns.Add(HHColumn.QtyColumn("副单位数量", "retailsideqty", CarpaClient.SysData.TraDevVersion == TraDevVersion.calvonordev));
             columns.Add(HHColumn.TotalColumn("零售金额", "retailtotal"));
             columns.Add(HHColumn.QtyColumn("来客数", "custcount"));
             //引用表达式列
-            columns.Add(HHColumn.ExpressionNumberColumn("连带率", "ldratio", "retailqty/custcount", CarpaClientCommon.DitDefInfo.DitcentRate, "centrate"));
+            columns.Add(HHColumn.ExpressionNumberColumn("连带率", "ldratio", "retailqty/custcount", CarpaClient.DitDefInfo.DitcentRate, "centrate"));
             // Amount per visitor. For example, a total of 1000 over 40 visitors gives 25, rounded
             // to the price precision.
-            columns.Add(HHColumn.ExpressionNumberColumn("平均客单价", "percustprice", "retailtotal/custcount", CarpaClientCommon.DitDefInfo.DitPrice, "price"));
+            columns.Add(HHColumn.ExpressionNumberColumn("平均客单价", "percustprice", "retailtotal/custcount", CarpaClient.DitDefInfo.DitPrice, "price"));
             // Amount per unit sold. For example, 1000 over 80 units gives 12.5.
-            columns.Add(HHColumn.ExpressionNumberColumn("平均零售价", "avgretailprice", "retailtotal/retailqty", CarpaClientCommon.DitDefInfo.DitPrice, "price"));
+            columns.Add(HHColumn.ExpressionNumberColumn("平均零售价", "avgretailprice", "retailtotal/retailqty", CarpaClient.DitDefInfo.DitPrice, "price"));
             return columns;
         }
 

@@ -2,11 +2,11 @@ using System;
 using System.Collections.Generic;
 using Galbenia.Windows.Controls;
 using CarpaServer.Report.Proxy;
-using CarpaServerCommon.Proxy;
+using CarpaServer.Common.Proxy;
 using CarpaClientScheme.Report;
 using CarpaClientScheme.Input;
-using CarpaClientCommon;
-using CarpaClientCommon.Common;
+using CarpaClient;
+using CarpaClient.Common;
 using GraspControls;
 using CarpaClient.Common;
 

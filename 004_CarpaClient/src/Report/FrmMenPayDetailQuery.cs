@@ -3,18 +3,18 @@ using CarpaClientScheme.Report;
 using Galbenia.Windows.Controls;
 using System.Collections.Generic;
 using CarpaServer.Report.Proxy;
-using CarpaClientCommon;
-using CarpaClientCommon.Common;
-using CarpaClientCommon.Report;
+using CarpaClient;
+using CarpaClient.Common;
+using CarpaClient.Report;
 using CarpaClientScheme.Input;
 using CarpaClient.Tc;
 using CarpaClient.Common;
-using CarpaServerCommon.Proxy;
+using CarpaServer.Common.Proxy;
 using Galbenia.Windows.Common;
 using CarpaClient.Common.GraspPrint;
 using CarpaClient.Bill.OtherBill;
 using CarpaServer.Bill.OtherBill.Proxy;
-using GridConfigType = CarpaServerCommon.Proxy.GridConfigType;
+using GridConfigType = CarpaServer.Common.Proxy.GridConfigType;
 
 namespace CarpaClient.Report
 {
@@ -138,8 +138,8 @@ namespace CarpaClient.Report
             UIUtils.CheckError(!result, "该缴款单据已经不存在，不能查看详情");
 
             HashObject pageParams = new HashObject();
-            pageParams["vchtype"] = CarpaServerCommon.Proxy.VchType.VchMenPay;
-            pageParams["bosstate"] = CarpaServerCommon.Proxy.BillOpenState.View;
+            pageParams["vchtype"] = CarpaServer.Common.Proxy.VchType.VchMenPay;
+            pageParams["bosstate"] = CarpaServer.Common.Proxy.BillOpenState.View;
             // The bill action takes vchcode as an int, while the existence check above takes it as
             // a string defaulting to "0".
             pageParams["vchcode"] = filter.GetValue<int>("vchcode", 0);

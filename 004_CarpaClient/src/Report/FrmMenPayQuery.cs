@@ -13,11 +13,11 @@ using CarpaClient.Tc;
 using CarpaClientScheme.Input;
 using CarpaClientScheme.Report;
 using CarpaServer.BillAction.Report.Proxy;
-using CarpaClientCommon;
-using CarpaClientCommon.Common;
+using CarpaClient;
+using CarpaClient.Common;
 using CarpaServer.Report.Proxy;
 using CarpaServerCommon.Common.HH;
-using CarpaServerCommon.Proxy;
+using CarpaServer.Common.Proxy;
 using GraspControls;
 namespace CarpaClient.Report
 {
@@ -273,8 +273,8 @@ namespace CarpaClient.Report
             }
             // Both detail-limit checks must pass before the detail page opens. CheckError is given
             // the negated result, so a failed limit raises there.
-            UIUtils.CheckError(!CarpaClientCommon.Common.LimitUtils.Limit(314, OperatorLimit.DetailLimit, 1));
-            UIUtils.CheckError(!CarpaClientCommon.Common.LimitUtils.Limit(530, OperatorLimit.DetailLimit, 1));
+            UIUtils.CheckError(!CarpaClient.Common.LimitUtils.Limit(314, OperatorLimit.DetailLimit, 1));
+            UIUtils.CheckError(!CarpaClient.Common.LimitUtils.Limit(530, OperatorLimit.DetailLimit, 1));
             // The selected row itself becomes the detail page's parameters. Begin and end date are
             // both set to the row's sale date, so the detail covers that single day.
             firstrowdata["dateTypeMode"] = 0;
@@ -291,7 +291,7 @@ namespace CarpaClient.Report
         {
             // A payment can only be recorded with POS data connected and the add limit granted.
             UIUtils.CheckError(!SysData.HadPosData(), "未连接POS,不能进行缴款！");
-            UIUtils.CheckError(!CarpaClientCommon.Common.LimitUtils.Limit(824, OperatorLimit.AddLimit, 1));
+            UIUtils.CheckError(!CarpaClient.Common.LimitUtils.Limit(824, OperatorLimit.AddLimit, 1));
             var parms = MainForm.Grid.SelectedRowData;
             // With no row selected, or an empty row, the handler does nothing.
             if (parms == null || parms.Count == 0)

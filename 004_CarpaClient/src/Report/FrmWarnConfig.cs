@@ -13,8 +13,8 @@ using Carpa.Collections;
 using System.Collections;
 using GraspControls;
 using Carpa.Silverlight;
-using CarpaClientCommon.Common;
-using CarpaClientCommon;
+using CarpaClient.Common;
+using CarpaClient;
 using CarpaClient.Common;
 using Carpa.Net.TaskSystem;
 using Galbenia.Windows;
@@ -61,9 +61,9 @@ namespace CarpaClient.Report
             MainForm.Grid.ConfigID = 253;
 
             IList<Column> cols = new List<Column>();
-            cols.Add(CarpaClientCommon.Common.HHColumn.PtypeColumn("pusercode,pfullname", "", "ptypeid", true, true, "*@#$%8", false));
-            cols.Add(CarpaClientCommon.Common.HHColumn.QtyColumn("库存上限", "warnup", true, true));
-            cols.Add(CarpaClientCommon.Common.HHColumn.QtyColumn("库存下限", "warndown", true, true));
+            cols.Add(CarpaClient.Common.HHColumn.PtypeColumn("pusercode,pfullname", "", "ptypeid", true, true, "*@#$%8", false));
+            cols.Add(CarpaClient.Common.HHColumn.QtyColumn("库存上限", "warnup", true, true));
+            cols.Add(CarpaClient.Common.HHColumn.QtyColumn("库存下限", "warndown", true, true));
             return cols; 
         }
 

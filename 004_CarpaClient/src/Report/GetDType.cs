@@ -5,13 +5,13 @@ using CarpaClient;
 using Carpa.Collections;
 using System.Windows;
 using CarpaClientScheme.Report;
-using CarpaClientCommon.Common;
-using CarpaClientCommon;
+using CarpaClient.Common;
+using CarpaClient;
 using CarpaClient.Common;
 using Galbenia.Windows.Common;
 using GraspControls;
 using System.Windows.Controls;
-using CarpaServerCommon.Proxy;
+using CarpaServer.Common.Proxy;
 using CarpaClientScheme.Input;
 
 namespace CarpaClient.Report
@@ -52,42 +52,42 @@ namespace CarpaClient.Report
             MainForm.Grid.ConfigID = IsList ? 675 : 673;
 
             IList<Column> columns = new List<Column>();
-            columns.Add(CarpaClientCommon.Common.HHColumn.DtypeColumn("dusercode,dfullname", "部门", "dtypeid", true, true, "*@#$%8"));
+            columns.Add(CarpaClient.Common.HHColumn.DtypeColumn("dusercode,dfullname", "部门", "dtypeid", true, true, "*@#$%8"));
             Column column = new Column();
             column.Caption = "销售";
             column.DataField = "sale";
-            column.Children.Add(CarpaClientCommon.Common.HHColumn.TotalColumn("应收合计", "saletotal", true, true));
-            column.Children.Add(CarpaClientCommon.Common.HHColumn.TotalColumn("代付运费", "dftotal", true, true));
+            column.Children.Add(CarpaClient.Common.HHColumn.TotalColumn("应收合计", "saletotal", true, true));
+            column.Children.Add(CarpaClient.Common.HHColumn.TotalColumn("代付运费", "dftotal", true, true));
             columns.Add(column);
 
             Column columnPay = new Column();
             columnPay.Caption = "回款";
             columnPay.DataField = "return";
-            columnPay.Children.Add(CarpaClientCommon.Common.HHColumn.TotalColumn("现金", "cashtotal", true, true));
-            columnPay.Children.Add(CarpaClientCommon.Common.HHColumn.TotalColumn("银行", "banktotal", true, true));
-            columnPay.Children.Add(CarpaClientCommon.Common.HHColumn.TotalColumn("合计", "total", true, true));
+            columnPay.Children.Add(CarpaClient.Common.HHColumn.TotalColumn("现金", "cashtotal", true, true));
+            columnPay.Children.Add(CarpaClient.Common.HHColumn.TotalColumn("银行", "banktotal", true, true));
+            columnPay.Children.Add(CarpaClient.Common.HHColumn.TotalColumn("合计", "total", true, true));
             columns.Add(columnPay);
 
             // Computed client-side as total/saletotal*100, e.g. total 300 on saletotal 1200 gives
             // 25. How a zero saletotal shows is left to the expression column.
-            columns.Add(CarpaClientCommon.Common.HHColumn.ExpressionNumberColumn("回款率%", "returnrate", "total/saletotal*100", DitDefInfo.DitcentRate, "centrate", true, false, true, HorizontalAlignment.Right));
+            columns.Add(CarpaClient.Common.HHColumn.ExpressionNumberColumn("回款率%", "returnrate", "total/saletotal*100", DitDefInfo.DitcentRate, "centrate", true, false, true, HorizontalAlignment.Right));
 
             Column columnOccured = new Column();
             columnOccured.Caption = "本期发生";
             columnOccured.DataField = "this";
-            columnOccured.Children.Add(CarpaClientCommon.Common.HHColumn.TotalColumn("应收", "ar_total", true, true));
-            columnOccured.Children.Add(CarpaClientCommon.Common.HHColumn.TotalColumn("应付", "ap_total", true, true));
+            columnOccured.Children.Add(CarpaClient.Common.HHColumn.TotalColumn("应收", "ar_total", true, true));
+            columnOccured.Children.Add(CarpaClient.Common.HHColumn.TotalColumn("应付", "ap_total", true, true));
             columns.Add(columnOccured);
 
             Column columnCurred = new Column();
             columnCurred.Caption = "当前余额";
             columnCurred.DataField = "now";
-            columnCurred.Children.Add(CarpaClientCommon.Common.HHColumn.TotalColumn("应收", "arbalance", true, true));
-            columnCurred.Children.Add(CarpaClientCommon.Common.HHColumn.TotalColumn("应付", "apbalance", true, true));
+            columnCurred.Children.Add(CarpaClient.Common.HHColumn.TotalColumn("应收", "arbalance", true, true));
+            columnCurred.Children.Add(CarpaClient.Common.HHColumn.TotalColumn("应付", "apbalance", true, true));
             columns.Add(columnCurred);
 
-            columns.Add(CarpaClientCommon.Common.HHColumn.TotalColumn("预收余额", "yarbalance", true, true));
-            columns.Add(CarpaClientCommon.Common.HHColumn.TotalColumn("预付余额", "yapbalance", true, true));
+            columns.Add(CarpaClient.Common.HHColumn.TotalColumn("预收余额", "yarbalance", true, true));
+            columns.Add(CarpaClient.Common.HHColumn.TotalColumn("预付余额", "yapbalance", true, true));
 
             return columns;
         }
@@ -190,7 +190,7 @@ namespace CarpaClient.Report
             IHashObject data = MainForm.Grid.SelectedRowData;
 
             //明细账本权限
-            if (!CarpaClientCommon.Common.LimitUtils.Limit(314, OperatorLimit.Query, 1))
+            if (!CarpaClient.Common.LimitUtils.Limit(314, OperatorLimit.Query, 1))
                 return;
 
             //传递到明细账本AC参数

@@ -1,14 +1,14 @@
 using System.Collections.Generic;
 using Galbenia.Windows.Controls;
-using CarpaClientCommon;
-using CarpaClientCommon.Common;
+using CarpaClient;
+using CarpaClient.Common;
 using CarpaClientScheme.Report;
 using Galbenia.Windows.Controls;
 using System.Windows;
 using GraspControls;
 using CarpaClient.Common;
 using CarpaClient.BillRunner;
-using CarpaServerCommon.Proxy;
+using CarpaServer.Common.Proxy;
 
 namespace CarpaClient.Report
 {

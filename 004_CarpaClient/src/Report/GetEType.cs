@@ -9,10 +9,10 @@ using CarpaClientScheme.Input;
 using Galbenia.Windows.Common;
 using CarpaClientScheme;
 using CarpaClient.Common;
-using CarpaServerCommon.Proxy;
+using CarpaServer.Common.Proxy;
 using Galbenia.Windows.Controls;
-using CarpaClientCommon.Common;
-using CarpaClientCommon;
+using CarpaClient.Common;
+using CarpaClient;
 using System.ComponentModel;
 
 namespace CarpaClient.Report

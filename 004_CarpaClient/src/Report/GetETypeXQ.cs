@@ -7,10 +7,10 @@ using CarpaServer.Report.Proxy;
 using CarpaClientScheme.Input;
 using System.Windows;
 using Scheduler;
-using CarpaServerCommon.Proxy;
+using CarpaServer.Common.Proxy;
 using Galbenia.Windows.Controls;
-using CarpaClientCommon.Common;
-using CarpaClientCommon;
+using CarpaClient.Common;
+using CarpaClient;
 using CarpaClient.Common;
 using System.Windows.Controls;
 
@@ -67,7 +67,7 @@ namespace CarpaClient.Report
             IHashObject SelectedRowData = this.MainForm.Grid.SelectedRowData; //获取当前记录
 
             //权限判断
-            if (!CarpaClientCommon.Common.LimitUtils.Limit(314, OperatorLimit.None))
+            if (!CarpaClient.Common.LimitUtils.Limit(314, OperatorLimit.None))
             {
                 return;
             }

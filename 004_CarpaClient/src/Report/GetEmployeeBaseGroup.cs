@@ -3,7 +3,7 @@ using System.Windows;
 
 using CarpaClientScheme.Report;
 
-using CarpaClientCommon;
+using CarpaClient;
 
 using CarpaServer.Report.Proxy;
 using Galbenia.Windows.Controls;

@@ -6,8 +6,8 @@ using CarpaClient.Base;
 using CarpaClient.Finance;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Common;
-using CarpaClientCommon;
-using CarpaServerCommon.Proxy;
+using CarpaClient;
+using CarpaServer.Common.Proxy;
 using CarpaServer.Finance.Proxy;
 using CarpaServer.XJJ.Proxy;
 

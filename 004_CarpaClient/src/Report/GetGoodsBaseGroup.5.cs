@@ -18,16 +18,16 @@ using Galbenia.XiWa;
 using CarpaServer.Base.Proxy;
 using CarpaServer.Report.Proxy;
 using CarpaClient.Report;
-using CarpaClientCommon;
-using CarpaClientCommon.Common;
-using CarpaClientCommon.Print;
+using CarpaClient;
+using CarpaClient.Common;
+using CarpaClient.Print;
 
 
 using CarpaServerScheme.Base;
 using CarpaServerScheme.Trade;
 using CarpaServerScheme.Report;
 using CarpaServerScheme.Stock;
-using CarpaServerCommon.Proxy;
+using CarpaServer.Common.Proxy;
 using CarpaServerScheme.Manufacture;
 using CarpaClientScheme.Report;
 using Galbenia.Windows.Controls.XiWa.ReportViewer;

@@ -7,7 +7,7 @@ using System.Windows;
 using Carpa.Collections;
 using System.Collections;
 using Carpa.Net;
-using CarpaClientCommon;
+using CarpaClient;
 using Carpa.Utility;
 using CarpaClientScheme;
 
@@ -205,7 +205,7 @@ namespace CarpaClient.Report
         private void AddEtypeColumns(IList<Column> columns)
         {
             //职员编号
-            XWBaseInfoColumn etype = (XWBaseInfoColumn)CarpaClientCommon.Common.HHColumn.EtypeColumn("eusercode,efullname", string.Empty, "etypeid", true, true, "*@#$%8");
+            XWBaseInfoColumn etype = (XWBaseInfoColumn)CarpaClient.Common.HHColumn.EtypeColumn("eusercode,efullname", string.Empty, "etypeid", true, true, "*@#$%8");
             columns.Add(etype);
             //职员职务
             columns.Add(TextColumn("职员职务", "duty", true, true));

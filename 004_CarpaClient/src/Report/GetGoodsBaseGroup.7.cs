@@ -10,15 +10,15 @@ using System.Windows.Media.Animation;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Controls.Extensions;
 using CarpaClientScheme.Report;
-using CarpaClientCommon;
-using CarpaClientCommon.Common;
+using CarpaClient;
+using CarpaClient.Common;
 using Carpa;
 using Carpa.Collections;
 using Galbenia.Windows.Common;
 using CarpaClient.Report;
 using System.ServiceModel;
 using System.ServiceModel.Channels;
-using CarpaServerCommon.Proxy;
+using CarpaServer.Common.Proxy;
 using Grasp.Utils.ObjectUtils;
 using Galbenia.Windows.Controls.XiWa;
 using Galbenia.Windows.Controls.XiWa.Converter;
@@ -41,13 +41,13 @@ namespace CarpaClient.Report
         /// <param name="columns"></param>
         private void AddPtypeColumns(IList<Column> columns)
         {
-            XWBaseInfoColumn ptype = (XWBaseInfoColumn)CarpaClientCommon.Common.HHColumn.PtypeColumn("pusercode,pfullname", "", "ptypeid", true, true, "*@#$%8", false);
+            XWBaseInfoColumn ptype = (XWBaseInfoColumn)CarpaClient.Common.HHColumn.PtypeColumn("pusercode,pfullname", "", "ptypeid", true, true, "*@#$%8", false);
             // The brand name is left out of this column because the brand has its own column just
             // below.
             ptype.DisableFields = "ppfullname";
             columns.Add(ptype);//品名
-            columns.Add(CarpaClientCommon.Common.HHColumn.PPtypeColumn("", "", "pptypeid", true, true));//品牌
-            XWNumberColumn unitRate = (XWNumberColumn)CarpaClientCommon.Common.HHColumn.UnitRateColumn("单位关系", "unitrate1", true, true);
+            columns.Add(CarpaClient.Common.HHColumn.PPtypeColumn("", "", "pptypeid", true, true));//品牌
+            XWNumberColumn unitRate = (XWNumberColumn)CarpaClient.Common.HHColumn.UnitRateColumn("单位关系", "unitrate1", true, true);
             // The unit relation is turned off for number formatting, so it shows as stored rather
             // than as a number.
             unitRate.AllowDisplayNumberFormat = false;
@@ -70,18 +70,18 @@ namespace CarpaClient.Report
                 columns.Add(column);
             }
             #endregion
-            columns.Add(CarpaClientCommon.Common.HHColumn.PtypeColumn("unit2", "", "ptypeid", true, true, "*@#$%8", false));//辅单位                     
-            columns.Add(CarpaClientCommon.Common.HHColumn.PtypeColumn("basebarcode", "", "ptypeid", true, true, "*@#$%8", false));//辅助计量单位第一条条码
+            columns.Add(CarpaClient.Common.HHColumn.PtypeColumn("unit2", "", "ptypeid", true, true, "*@#$%8", false));//辅单位                     
+            columns.Add(CarpaClient.Common.HHColumn.PtypeColumn("basebarcode", "", "ptypeid", true, true, "*@#$%8", false));//辅助计量单位第一条条码
             columns.Add(new DropDownColumn
             {
                 Caption = "状态",
                 DataField = "isstop",
                 ListItems = "0=,1=停用"
             });//停用
-            columns.Add(CarpaClientCommon.Common.HHColumn.TextColumn("有无图片", "graph", true, true, HorizontalAlignment.Left, 0));
-            columns.Add(CarpaClientCommon.Common.HHColumn.BoolColumn("管理序列号", "casnmancode", "√", "", SysData.TraDevVersion == TraDevVersion.淘宝3C ? true : false, true));
-            columns.Add(CarpaClientCommon.Common.HHColumn.BoolColumn(CarpaClientCommon.SysData.KwTypeName + "管理", "kwmancode", "√", "", SysData.TraDevVersion == TraDevVersion.快消品 ? true : false, true));
-            columns.Add(CarpaClientCommon.Common.HHColumn.BoolColumn("称重商品", "isweight", "√","",true, true));
+            columns.Add(CarpaClient.Common.HHColumn.TextColumn("有无图片", "graph", true, true, HorizontalAlignment.Left, 0));
+            columns.Add(CarpaClient.Common.HHColumn.BoolColumn("管理序列号", "casnmancode", "√", "", SysData.TraDevVersion == TraDevVersion.淘宝3C ? true : false, true));
+            columns.Add(CarpaClient.Common.HHColumn.BoolColumn(CarpaClient.SysData.KwTypeName + "管理", "kwmancode", "√", "", SysData.TraDevVersion == TraDevVersion.快消品 ? true : false, true));
+            columns.Add(CarpaClient.Common.HHColumn.BoolColumn("称重商品", "isweight", "√","",true, true));
             // Fabric-detail management applies only to the fabric and leather edition. Its value
             // maps 0, 1 and 2 to none, detail codes, and large-in detail-out.
             if (SysData.TraDevVersion == TraDevVersion.布匹皮件)
@@ -97,10 +97,10 @@ namespace CarpaClient.Report
                 detailSerial.Items.Add(new ListItem { Text = "大码进细码出", Value = 2 });
                 columns.Add(detailSerial);
             }
-            columns.Add(CarpaClientCommon.Common.HHColumn.PtypeColumn("ptypetypename", "商品属性", "ptypeid", true, true, "*@#$%8", false));//商品属性
+            columns.Add(CarpaClient.Common.HHColumn.PtypeColumn("ptypetypename", "商品属性", "ptypeid", true, true, "*@#$%8", false));//商品属性
             // The sonnum column has no caption and is hidden. It supplies the child count that
             // DoChangeView and DoGetRowNo read.
-            columns.Add(CarpaClientCommon.Common.HHColumn.TextColumn("", "sonnum", false, true, HorizontalAlignment.Left, 0));
+            columns.Add(CarpaClient.Common.HHColumn.TextColumn("", "sonnum", false, true, HorizontalAlignment.Left, 0));
         }
 
         /// <summary>
@@ -346,7 +346,7 @@ namespace CarpaClient.Report
         internal void DoPopopMenuLoaded(object sender, XWGridPopopMenuEventArgs e)
         {
             // The menu stays unchanged unless the user has the view right on 444.
-            if (!CarpaClientCommon.Common.LimitUtils.Limit(444, OperatorLimit.View)) { return; }
+            if (!CarpaClient.Common.LimitUtils.Limit(444, OperatorLimit.View)) { return; }
             string cmode = PageParams.GetValue<string>("cmode");
 
             var items = new List<IHashObject>();
@@ -435,7 +435,7 @@ namespace CarpaClient.Report
             if (BatchMod){ return;}
             // In FDU mode without the finance version, the Delete key does nothing, the same as in
             // DoChangeView.
-            if (!CarpaClientCommon.SysData.FINANCE && PageParams.GetValue<string>("cmode") == "FDU")
+            if (!CarpaClient.SysData.FINANCE && PageParams.GetValue<string>("cmode") == "FDU")
             {
                 return;
             }

@@ -8,9 +8,9 @@ using CarpaClientScheme.Report;
 using CarpaClientScheme.Params;
 using Galbenia.Windows.Controls;
 using CarpaServer.Report.Proxy;
-using CarpaServerCommon.Proxy;
+using CarpaServer.Common.Proxy;
 using CarpaClient.Common;
-using CarpaClientCommon.Common;
+using CarpaClient.Common;
 
 namespace CarpaClient.Report
 {

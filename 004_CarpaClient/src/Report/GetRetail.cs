@@ -4,8 +4,8 @@ using System.Collections.Generic;
 using Carpa.Collections;
 using Galbenia.Windows.Controls;
 using CarpaClient.Common;
-using CarpaClientCommon;
-using CarpaClientCommon.Common;
+using CarpaClient;
+using CarpaClient.Common;
 using CarpaClientScheme.Input;
 using CarpaClientScheme.Report;
 using CarpaServer.Report.Proxy;
@@ -176,7 +176,7 @@ namespace CarpaClient.Report
             }
 
             CarpaClient.BillRunner.ShowBillHelper.ShowBill(this.MainForm.Grid.SelectedRowData,
-                                   CarpaServerCommon.Proxy.BillOpenState.View, null);
+                                   CarpaServer.Common.Proxy.BillOpenState.View, null);
         }
         internal void DoRowDoubleClick(object sender, EventArgs e)
         {
@@ -186,7 +186,7 @@ namespace CarpaClient.Report
             }
             // Double-click opens the same read-only bill view as the view button.
             CarpaClient.BillRunner.ShowBillHelper.ShowBill(this.MainForm.Grid.SelectedRowData,
-                                   CarpaServerCommon.Proxy.BillOpenState.View, null);
+                                   CarpaServer.Common.Proxy.BillOpenState.View, null);
         }
         internal void DoLoaded(object sender, System.EventArgs e)
         {

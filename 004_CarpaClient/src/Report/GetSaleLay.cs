@@ -19,13 +19,13 @@ using Carpa.Data.Enums;
 using Carpa.Data.Utils;
 
 using CarpaServer.Report.Proxy;
-using CarpaServerCommon.Proxy;
+using CarpaServer.Common.Proxy;
 
 using CarpaClient.Common;
 using CarpaClient.Tc;
 using CarpaClientScheme.Input;
-using CarpaClientCommon;
-using CarpaClientCommon.Common;
+using CarpaClient;
+using CarpaClient.Common;
 using GraspControls.Tc;
 using GraspControls;
 namespace CarpaClient.Report

@@ -33,7 +33,7 @@ namespace CarpaClient.Report
             // The clicked row's "ptypeid" is passed as "sztypeid", so the reload is scoped to that
             // row.
             parms["sztypeid"] = _Value["ptypeid"];
-            parms["operatorid"] = CarpaClientCommon.UserInfo.UserID;
+            parms["operatorid"] = CarpaClient.UserInfo.UserID;
             ((DataGrid)MainForm.FindControl<XWGrid>("Grid")).Pager.Refresh(parms);
         }
         protected override void InitPage()

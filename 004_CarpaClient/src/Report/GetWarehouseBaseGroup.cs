@@ -31,7 +31,7 @@ namespace CarpaClient.Report
             IHashObject rowData = ((DataGrid) MainForm.Grid).SelectedRowData;
             objPageParams["cmode"] = "P";
             objPageParams["sztypeid"] = rowData["ptypeid"];
-            objPageParams["operatorid"] = CarpaClientCommon.UserInfo.UserID ;
+            objPageParams["operatorid"] = CarpaClient.UserInfo.UserID ;
             (((Form)MainForm).FindControl<XWGrid>("Grid")).Pager.Refresh(objPageParams);
         }
         protected override void InitPage()

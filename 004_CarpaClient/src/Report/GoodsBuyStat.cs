@@ -5,7 +5,7 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Browser;
 using Carpa.Client;
-using CarpaClientCommon.Common;
+using CarpaClient.Common;
 using Carpa.Collections;
 using CarpaClientScheme.Input;
 
@@ -14,8 +14,8 @@ using CarpaClientScheme.Report;
 using Galbenia.Windows.Common;
 using GraspControls;
 using CarpaClient.Common;
-using CarpaClientCommon;
-using CarpaServerCommon.Proxy;
+using CarpaClient;
+using CarpaServer.Common.Proxy;
 using CarpaClientScheme;
 using CarpaServer.Report.Proxy;
 using Carpa.Client.Common;
@@ -600,7 +600,7 @@ namespace CarpaClient.Report
             }
             // CheckError stops here when the user lacks query permission 314. The same permission
             // controls whether the Detail button is enabled.
-            UIUtils.CheckError(!LimitUtils.Limit(314, CarpaServerCommon.Proxy.OperatorLimit.Query, 1));
+            UIUtils.CheckError(!LimitUtils.Limit(314, CarpaServer.Common.Proxy.OperatorLimit.Query, 1));
             IHashObject data = this.MainForm.Grid.SelectedRowData;
 
             GetBuyMemoB(data);
@@ -616,7 +616,7 @@ namespace CarpaClient.Report
             }
             if (this.MainForm.FindControl<XWGrid>("Grid").SelectedRowData == null)
                 return;
-            UIUtils.CheckError(!LimitUtils.Limit(315, CarpaServerCommon.Proxy.OperatorLimit.Query, 1));
+            UIUtils.CheckError(!LimitUtils.Limit(315, CarpaServer.Common.Proxy.OperatorLimit.Query, 1));
 
             GetListStyleAction action = new GetListStyleAction();
             IHashObject data = this.MainForm.Grid.SelectedRowData;
@@ -799,16 +799,16 @@ namespace CarpaClient.Report
         void DoBeforDataBind(object sender, EventArgs e)
         {
             IsShowTree();
-            MainForm.FindControl<GraspButton>("InPriceAnaly").IsVisible = LimitUtils.Limit(403, CarpaServerCommon.Proxy.OperatorLimit.Query, 0);
-            MainForm.FindControl<GraspButton>("MonComp").IsVisible = LimitUtils.Limit(315, CarpaServerCommon.Proxy.OperatorLimit.Query, 0);
-            MainForm.FindControl<GraspButton>("Detail").IsEnabled = LimitUtils.Limit(314, CarpaServerCommon.Proxy.OperatorLimit.Query, 0);
+            MainForm.FindControl<GraspButton>("InPriceAnaly").IsVisible = LimitUtils.Limit(403, CarpaServer.Common.Proxy.OperatorLimit.Query, 0);
+            MainForm.FindControl<GraspButton>("MonComp").IsVisible = LimitUtils.Limit(315, CarpaServer.Common.Proxy.OperatorLimit.Query, 0);
+            MainForm.FindControl<GraspButton>("Detail").IsEnabled = LimitUtils.Limit(314, CarpaServer.Common.Proxy.OperatorLimit.Query, 0);
         }
 
         //成本限制
         void DoCostLimit()
         {
             //成本限制
-            if (!LimitUtils.Limit(403, CarpaServerCommon.Proxy.OperatorLimit.Query, 0))
+            if (!LimitUtils.Limit(403, CarpaServer.Common.Proxy.OperatorLimit.Query, 0))
             {
                 // Without cost permission 403, these price and amount fields are masked. The names
                 // passed must match the DataFields bound in AppendGridColumns.

@@ -7,13 +7,13 @@ using Galbenia.Windows.Controls;
 using CarpaClient.Common;
 using CarpaClient.Common.GraspPrint;
 using CarpaClient.Tc;
-using CarpaClientCommon;
-using CarpaClientCommon.Common;
-using CarpaClientCommon.Report;
+using CarpaClient;
+using CarpaClient.Common;
+using CarpaClient.Report;
 using CarpaClientScheme.Input;
 using CarpaClientScheme.Report;
 using CarpaServer.Report.Proxy;
-using CarpaServerCommon.Proxy;
+using CarpaServer.Common.Proxy;
 using GraspControls;
 using CarpaClientCommon.Common.Print;
 
@@ -41,10 +41,10 @@ namespace CarpaClient.Report
         {
             //允许树型查询
             MainAction.isTree = false;
-            MainForm.Grid.ConfigID = (int)CarpaServerCommon.Proxy.GridConfigType.GoodsNegativeQuery;
+            MainForm.Grid.ConfigID = (int)CarpaServer.Common.Proxy.GridConfigType.GoodsNegativeQuery;
             IList<Column> columns = new List<Column>();
-           columns.Add(CarpaClientCommon.Common.HHColumn.PtypeColumn("pusercode,pfullname,basebarcode"));
-            columns.Add(CarpaClientCommon.Common.HHColumn.QtyColumn("数量", "qty", isImport: true, isVisible: true));
+           columns.Add(CarpaClient.Common.HHColumn.PtypeColumn("pusercode,pfullname,basebarcode"));
+            columns.Add(CarpaClient.Common.HHColumn.QtyColumn("数量", "qty", isImport: true, isVisible: true));
             return columns;
         }
 

@@ -20,10 +20,10 @@ using CarpaClientScheme.Basedata;
 using CarpaClient.Tc;
 using CarpaClient.Report.ReportPage;
 using System.Linq;
-using CarpaClientCommon;
-using CarpaClientCommon.Common;
+using CarpaClient;
+using CarpaClient.Common;
 using CarpaVersion;
-using CarpaServerCommon.Proxy;
+using CarpaServer.Common.Proxy;
 using CarpaClient.Common;
 namespace CarpaClient.Report
 {
@@ -174,9 +174,9 @@ namespace CarpaClient.Report
             if (IsKtype == false)//仓库物价管理不包含商品成本，毛利率
             {
                 //商品成本
-                columns.Add(HHColumn.ExpressionNumberColumn("商品成本", "costprice", "total/qty", CarpaClientCommon.DitDefInfo.DitPrice, "price", true, false, true, HorizontalAlignment.Left));
+                columns.Add(HHColumn.ExpressionNumberColumn("商品成本", "costprice", "total/qty", CarpaClient.DitDefInfo.DitPrice, "price", true, false, true, HorizontalAlignment.Left));
                 //毛利率
-                columns.Add(HHColumn.ExpressionNumberColumn("毛利率(%)", "mll", "((preprice1-costprice)/preprice1)*100", CarpaClientCommon.DitDefInfo.DitcentRate, "centrate", true, false, true, HorizontalAlignment.Right));
+                columns.Add(HHColumn.ExpressionNumberColumn("毛利率(%)", "mll", "((preprice1-costprice)/preprice1)*100", CarpaClient.DitDefInfo.DitcentRate, "centrate", true, false, true, HorizontalAlignment.Right));
             }
 
             //数量

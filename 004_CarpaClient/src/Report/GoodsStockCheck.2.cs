@@ -6,13 +6,13 @@ namespace CarpaClient.Report
     using Galbenia.Windows.Controls;
     using CarpaClient;
     using CarpaClient.Common;
-    using CarpaClientCommon;
-    using CarpaClientCommon.Common;
+    using CarpaClient;
+    using CarpaClient.Common;
     using CarpaClientCommon.Common.Scm;
     using CarpaClientScheme.Report;
     using CarpaServer.Data.CarpaServer;
     using CarpaServer.Report.Proxy;
-    using CarpaServerCommon.Proxy;
+    using CarpaServer.Common.Proxy;
     using GraspControls;
     using Newtonsoft.Json;
     using System;
@@ -144,7 +144,7 @@ namespace CarpaClient.Report
             this.InitPageData();
             // Fields in totalList are masked when the operator lacks the right checked by limit
             // 0x193.
-            if (!CarpaClientCommon.Common.LimitUtils.Limit(0x193, OperatorLimit.NoPopedom, 0))
+            if (!CarpaClient.Common.LimitUtils.Limit(0x193, OperatorLimit.NoPopedom, 0))
             {
                 ReportCommon.ReplaceToMack(base.MainForm.Grid, totalList);
             }

@@ -18,7 +18,7 @@ namespace CarpaClient.Report
     using CarpaClient.Common;
     using CarpaClient.Serialport;
     using CarpaClient.Tc;
-    using CarpaClientCommon;
+    using CarpaClient;
     using CarpaClientCommon.GraspSilverlight;
     using CarpaClientCommon.Silverlight.Media;
     using CarpaClientScheme;

@@ -4,7 +4,7 @@ using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Controls.Events;
 using CarpaClient;
-using CarpaClientCommon;
+using CarpaClient;
 using CarpaClient.Common;
 using CarpaServer.Report.Proxy;
 using System;

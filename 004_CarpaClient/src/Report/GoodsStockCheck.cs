@@ -4,8 +4,8 @@ using System.Windows;
 using System.Windows.Browser;
 using Carpa.Client.LogViewer;
 using Galbenia.Windows.Common;
-using CarpaClientCommon;
-using CarpaClientCommon.Common;
+using CarpaClient;
+using CarpaClient.Common;
 using CarpaClientScheme.Report;
 using CarpaServer.Report.Proxy;
 using Newtonsoft.Json;
@@ -51,10 +51,10 @@ namespace CarpaClient.Report
                 return 735;
             return 257;
         }
-        public override CarpaServerCommon.Proxy.OperatorLimit LimitType()
+        public override CarpaServer.Common.Proxy.OperatorLimit LimitType()
         {
             if (IsPYmode)
-                return CarpaServerCommon.Proxy.OperatorLimit.QueryLimitAll;
+                return CarpaServer.Common.Proxy.OperatorLimit.QueryLimitAll;
             return base.LimitType();
         }
         public override string HelpFileName()
@@ -178,7 +178,7 @@ namespace CarpaClient.Report
                     IsReadOnly = true
                 });
 
-                list.Add(CarpaClientCommon.Common.HHColumn.IntColumn("管理" + CarpaClientCommon.SysData.KwTypeName, "kwmancode", false, true));
+                list.Add(CarpaClient.Common.HHColumn.IntColumn("管理" + CarpaClient.SysData.KwTypeName, "kwmancode", false, true));
             }
 
             // Storage location columns need both the system-wide setting and the usesl page
@@ -271,8 +271,8 @@ namespace CarpaClient.Report
             {
                 CarpaClient.Common.ReportCommon.AddpgDetailField(list, "Check", true, false);
             }
-            list.Add(CarpaClientCommon.Common.HHColumn.IntColumn("管理明细码", "pgmancode", false, true));
-            list.Add(CarpaClientCommon.Common.HHColumn.IntColumn("管理序列号", "snmancode", false, true));
+            list.Add(CarpaClient.Common.HHColumn.IntColumn("管理明细码", "pgmancode", false, true));
+            list.Add(CarpaClient.Common.HHColumn.IntColumn("管理序列号", "snmancode", false, true));
             //盘点数量
             var checkNumberColumn = HHColumn.GraspQtyColumn("盘点数量", "checkednumber", true, false);
             (checkNumberColumn as GraspExpressionTextColumn).IsStockCheck = true;

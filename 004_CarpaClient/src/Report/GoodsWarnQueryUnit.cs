@@ -11,13 +11,13 @@ using CarpaClient.Common;
 using CarpaClient.Report.ReportPage;
 using CarpaClient.Tc;
 
-using CarpaClientCommon;
-using CarpaClientCommon.Common;
+using CarpaClient;
+using CarpaClient.Common;
 
 using CarpaClientScheme.Report;
 
 using CarpaServer.Report.Proxy;
-using CarpaServerCommon.Proxy;
+using CarpaServer.Common.Proxy;
 
 using GraspControls;
 
@@ -211,7 +211,7 @@ namespace CarpaClient.Report
                     // Send the pending edits so the draft uses the adjusted quantities rather than
                     // the original ones.
                     base.PageParams["modifydata"] = this.modifyData;
-                    base.PageParams["MacAddress"] = CarpaClientCommon.AppUtilsClient.MacAddress;
+                    base.PageParams["MacAddress"] = CarpaClient.AppUtilsClient.MacAddress;
                     this.Service.CreateDarft(base.PageParams, new WebServiceSucceedEventHandler<int>((resu) =>
                     {
                         MessageBoxShowClosedHandler handler = null;

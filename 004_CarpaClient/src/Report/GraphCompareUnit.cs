@@ -8,7 +8,7 @@ using Carpa.Collections;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 
-using CarpaClientCommon.Common;
+using CarpaClient.Common;
 using CarpaClientScheme.Report;
 
 using CarpaServer.Report.Proxy;
@@ -100,9 +100,9 @@ namespace CarpaClient.Report
         {
             // Any cmode other than "B" is treated as sales here.
             var field = PageParams.GetValue<string>("cmode") == "B"?"buy":"sale";
-            if ((field == "buy" && !LimitUtils.Limit(403, CarpaServerCommon.Proxy.OperatorLimit.Query))
+            if ((field == "buy" && !LimitUtils.Limit(403, CarpaServer.Common.Proxy.OperatorLimit.Query))
                    ||
-                (field == "sale" && !LimitUtils.Limit(846, CarpaServerCommon.Proxy.OperatorLimit.Query)))
+                (field == "sale" && !LimitUtils.Limit(846, CarpaServer.Common.Proxy.OperatorLimit.Query)))
             {
                 IList rows = MainForm.Grid.DataSource;
                 for (int i = 0; i < rows.Count; i++)
@@ -124,13 +124,13 @@ namespace CarpaClient.Report
 
         internal void DoGraphCompare(object sender, EventArgs e)
         {
-            if (!LimitUtils.Limit(316, CarpaServerCommon.Proxy.OperatorLimit.Query, true)) return;
+            if (!LimitUtils.Limit(316, CarpaServer.Common.Proxy.OperatorLimit.Query, true)) return;
             IHashObject row = MainForm.Grid.SelectedRowData;
             if (row == null) return;
             // A purchase amount row is refused outright without right 403; other masked rows are
             // charted with their masked months as 0.
             if (row.GetValue<string>("xm").Contains("金额")&&PageParams.GetValue<string>("cmode")=="B")
-                if (!LimitUtils.Limit(403, CarpaServerCommon.Proxy.OperatorLimit.Query, true))
+                if (!LimitUtils.Limit(403, CarpaServer.Common.Proxy.OperatorLimit.Query, true))
                     return;
             IHashObject chartRow = new HashObject();
             chartRow["title"] = row.GetValue<string>("xm");        
@@ -232,7 +232,7 @@ namespace CarpaClient.Report
 
             // Expressions need right 403 in both modes, even though sales masking depends on right
             // 846.
-            MainForm.Grid.AllowExpression = LimitUtils.Limit(403, CarpaServerCommon.Proxy.OperatorLimit.Query);
+            MainForm.Grid.AllowExpression = LimitUtils.Limit(403, CarpaServer.Common.Proxy.OperatorLimit.Query);
             // Attached after the controls are built so the mask is reapplied on every bind.
             MainForm.Grid.AfterDataBind += DoCostLimit;
         }

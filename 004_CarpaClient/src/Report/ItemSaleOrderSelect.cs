@@ -12,15 +12,15 @@ using Galbenia.Windows.Controls;
 using Galbenia.Windows.Common;
 using Carpa.Collections;
 using CarpaClientScheme.Report;
-using CarpaClientCommon;
-using CarpaClientCommon.Common;
+using CarpaClient;
+using CarpaClient.Common;
 using CarpaClient.BillRunner;
 using CarpaClient.Common;
 
 using CarpaClientScheme.CommonRep;
 using CarpaClientScheme.Input;
 using CarpaClientScheme.CommonRep.ReportInec;
-using CarpaServerCommon.Proxy;
+using CarpaServer.Common.Proxy;
 
 using CarpaServer.Report.Proxy;
 using Carpa.Net;

@@ -7,11 +7,11 @@ using Carpa.Collections;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
 using GraspControls.Tc;
-using CarpaClientCommon;
+using CarpaClient;
 using CarpaClientScheme.Input;
 using CarpaServer.Report.Proxy;
-using CarpaServerCommon.Proxy;
-using CarpaClientCommon.Common;
+using CarpaServer.Common.Proxy;
+using CarpaClient.Common;
 using CarpaClient.Common;
 
 namespace CarpaClient.Report
@@ -643,7 +643,7 @@ namespace CarpaClient.Report
                 return;
             // Building a distribution order needs view rights on limit 185, on top of this
             // screen's limit 539.
-            CarpaClientCommon.Common.LimitUtils.Limit(185, OperatorLimit.View);
+            CarpaClient.Common.LimitUtils.Limit(185, OperatorLimit.View);
             try
             {
                 int vchcode = GetFieldValue("vchcode");
@@ -681,7 +681,7 @@ namespace CarpaClient.Report
                         Galbenia.Windows.Common.UIUtils.CheckError(result == -3, "对不起，这张单据已经完成，不能再生成配送！");
                         Galbenia.Windows.Common.UIUtils.CheckError(result == -4, "对不起，这张单据不存在或已经被删除，不能再生成配送！");
                         Galbenia.Windows.Common.UIUtils.CheckError(result == -5, "对不起，这张单据包含已删除商品，不能生成配送！");
-                        CarpaClientCommon.GraspMessageBox.Show("成功生成加盟店配送单草稿");
+                        CarpaClient.GraspMessageBox.Show("成功生成加盟店配送单草稿");
                     });
                 }
             }

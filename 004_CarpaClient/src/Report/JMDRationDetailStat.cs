@@ -5,15 +5,15 @@ using Galbenia.Windows.Controls;
 using CarpaClient.Common;
 using CarpaClient.Handler;
 using CarpaClient.Tc;
-using CarpaClientCommon;
-using CarpaClientCommon.Common;
+using CarpaClient;
+using CarpaClient.Common;
 using GraspControls;
 using GraspControls.Tc;
 using CarpaClientScheme.Input;
 using Carpa.Collections;
 using CarpaClient.BillRunner;
 using CarpaClientScheme.Data;
-using CarpaServerCommon.Proxy;
+using CarpaServer.Common.Proxy;
 using System.Json;
 
 
@@ -190,7 +190,7 @@ namespace CarpaClient.Report
         {
             // Users with view rights on franchise delivery cost see the real figures; everyone
             // else gets the cost price, cost total and delivery difference columns masked.
-            if (CarpaClientCommon.Common.LimitUtils.Limit((int)OperatorCode.加盟配送成本, OperatorLimit.查看))
+            if (CarpaClient.Common.LimitUtils.Limit((int)OperatorCode.加盟配送成本, OperatorLimit.查看))
             {
                 return;
             }

@@ -19,11 +19,11 @@ namespace CarpaClient.Report {
 
 	using CarpaClientScheme;
 	using CarpaServerScheme.Input.Proxy;
-	using CarpaClientCommon;
-	using CarpaServerCommon.Proxy;
+	using CarpaClient;
+	using CarpaServer.Common.Proxy;
 	using CarpaClientScheme.Report;
 	using CarpaClientScheme.Input;
-	using CarpaClientCommon.Common;
+	using CarpaClient.Common;
 	using CarpaServer.Report.Proxy;
 	using CarpaClient.Tc;
 	using Carpa.Polite.Widget;

@@ -10,16 +10,16 @@ using Galbenia.Windows.Gaml;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using GraspControls;
-using CarpaServerCommon.Proxy;
+using CarpaServer.Common.Proxy;
 using Galbenia.Windows.Data.Bind;
 using CarpaServer.Report.Proxy;
-using CarpaClientCommon;
+using CarpaClient;
 using CarpaClient.Common;
 using System.Windows.Browser;
 using CarpaClientScheme.Bill;
 using CarpaServerScheme.Interface;
 using CarpaServerScheme.Business.Proxy;
-using CarpaClientCommon.Common;
+using CarpaClient.Common;
 using CarpaServerScheme.Bill.Proxy;
 using CarpaClientScheme.Report;
 using CarpaServerBill.Proxy;
@@ -473,7 +473,7 @@ namespace CarpaClient.Report
                 if (VchTypeHelper.RetailVchtypes((VchType)vchtype))
                 {
                     grid.Columns.Add(Sdvt(HHColumn.PriceColumn("零售价", "retailprice", true, true)));
-                    Column total = HHColumn.ExpressionNumberColumn("零售金额", "retailtotal", "qty * retailprice", CarpaClientCommon.DitDefInfo.DitTotal, "total", true, true, true, HorizontalAlignment.Right);
+                    Column total = HHColumn.ExpressionNumberColumn("零售金额", "retailtotal", "qty * retailprice", CarpaClient.DitDefInfo.DitTotal, "total", true, true, true, HorizontalAlignment.Right);
                     total.SummaryKind = ColumnSummaryKind.Sum;
                     grid.Columns.Add(Sdvt(total));
                 }

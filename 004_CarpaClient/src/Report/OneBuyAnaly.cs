@@ -2,7 +2,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Windows;
-using CarpaClientCommon.Common;
+using CarpaClient.Common;
 using CarpaServer.Report.Proxy;
 using Carpa.Collections;
 using CarpaClient.Tc;
@@ -99,7 +99,7 @@ namespace CarpaClient.Report
             UIUtils.CheckError(data.GetValue<string>("yfen_0")  == "***", "无成本查看权限不可查看此类数据！");
             // Charting also needs query right 316; without it the method returns after the call,
             // with no chart.
-            if (!LimitUtils.Limit(316, CarpaServerCommon.Proxy.OperatorLimit.Query, 1))
+            if (!LimitUtils.Limit(316, CarpaServer.Common.Proxy.OperatorLimit.Query, 1))
             {
                 return;
             }
@@ -129,7 +129,7 @@ namespace CarpaClient.Report
         {
             // Masking runs after every data bind, because each refresh replaces the data source
             // with fresh unmasked values.
-            if (!LimitUtils.Limit(403, CarpaServerCommon.Proxy.OperatorLimit.Query, 0))
+            if (!LimitUtils.Limit(403, CarpaServer.Common.Proxy.OperatorLimit.Query, 0))
             {
                 IList dataArr = MainForm.Grid.DataSource; //数据源
                 List<string> costName = new List<string> {
@@ -207,7 +207,7 @@ namespace CarpaClient.Report
             MainForm.Grid.AfterDataBind += new EventHandler(DoCostLimit);
             // Users without cost right 403 cannot edit grid expressions, since an expression could
             // compute figures from the masked cost rows.
-            MainForm.Grid.AllowExpression = LimitUtils.Limit(403, CarpaServerCommon.Proxy.OperatorLimit.Query, 0) ? true : false;
+            MainForm.Grid.AllowExpression = LimitUtils.Limit(403, CarpaServer.Common.Proxy.OperatorLimit.Query, 0) ? true : false;
         }
     }
 }

@@ -10,7 +10,7 @@ using Galbenia.Windows.Controls;
 
 using CarpaClient.Tc;
 
-using CarpaClientCommon.Common;
+using CarpaClient.Common;
 using CarpaClientScheme.Report;
 
 using CarpaServer.Report.Proxy;
@@ -115,7 +115,7 @@ namespace CarpaClient.Report
             List<string> items = new List<string>() { "销售利润", "销售毛利率(%)", "当月销售毛利占全年销售毛利百分比(%)" };
             if (items.Contains(row.GetValue<string>("fullname",string.Empty)))
             {
-                if (!LimitUtils.Limit(403, CarpaServerCommon.Proxy.OperatorLimit.Query))
+                if (!LimitUtils.Limit(403, CarpaServer.Common.Proxy.OperatorLimit.Query))
                 {
                     resourceType = "成本查看";
                 }
@@ -127,7 +127,7 @@ namespace CarpaClient.Report
             UIUtils.CheckError(row.GetValue<string>("yfen_0") == "***", string.Format("无{0}权限不可查看此类数据！", resourceType));
             // Right 316 governs opening any chart; the true argument presumably reports the
             // refusal itself, since nothing else is shown here.
-            if (!LimitUtils.Limit(316, CarpaServerCommon.Proxy.OperatorLimit.Query, true)) return;
+            if (!LimitUtils.Limit(316, CarpaServer.Common.Proxy.OperatorLimit.Query, true)) return;
             IHashObject chartRow = new HashObject();            
             
             chartRow["title"] = row.GetValue<string>("fullname");
@@ -164,7 +164,7 @@ namespace CarpaClient.Report
             // These names must match the profit rows listed in DoGraphCompare, or a row would be
             // masked in one place and not the other.
             List<string> items = new List<string>();
-            if (!LimitUtils.Limit(403, CarpaServerCommon.Proxy.OperatorLimit.Query))
+            if (!LimitUtils.Limit(403, CarpaServer.Common.Proxy.OperatorLimit.Query))
             {
                 items =new List<string>() { "销售利润", "销售毛利率(%)", "当月销售毛利占全年销售毛利百分比(%)" };
             }
@@ -235,7 +235,7 @@ namespace CarpaClient.Report
             MainForm.Grid.AfterDataBind += DoCostLimit;
             // Grid expressions are allowed only with right 403, so hidden cost figures cannot be
             // computed back from other columns.
-            MainForm.Grid.AllowExpression = LimitUtils.Limit(403, CarpaServerCommon.Proxy.OperatorLimit.Query) ? true : false;
+            MainForm.Grid.AllowExpression = LimitUtils.Limit(403, CarpaServer.Common.Proxy.OperatorLimit.Query) ? true : false;
         }
     }
 }

@@ -7,8 +7,8 @@ using CarpaClient.BillRunner;
 using CarpaClient.Other.SelveLio;
 using CarpaClient.Search;
 using CarpaClient.UCInterface;
-using CarpaClientCommon;
-using CarpaClientCommon.Common;
+using CarpaClient;
+using CarpaClient.Common;
 using CarpaClientScheme.Report;
 using CarpaServer.Other.SelveLio.Service;
 using CarpaServer.Other.SelveLio.Proxy;
@@ -23,7 +23,7 @@ using CarpaClientScheme;
 using Galbenia.Windows.Controls.Primitives;
 using System.Windows;
 using System.Collections;
-using CarpaServerCommon.Proxy;
+using CarpaServer.Common.Proxy;
 
 using Galbenia.Windows.Controls.Extensions;
 

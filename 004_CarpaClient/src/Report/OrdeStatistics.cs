@@ -19,12 +19,12 @@ namespace CarpaClient.Report {
 	
 	using CarpaClientScheme;
 	using CarpaServer.Report.Proxy;
-	using CarpaClientCommon.Common;
+	using CarpaClient.Common;
 	using CarpaClientScheme.Report;
 	using CarpaClientScheme.Input;
-	using CarpaServerCommon.Proxy;
+	using CarpaServer.Common.Proxy;
 	using CarpaServerScheme.Input.Proxy;
-	using CarpaClientCommon;
+	using CarpaClient;
 	using Javax;
 	using CarpaClient.Common;
 

@@ -1,5 +1,5 @@
 using CarpaClient.Common;
-using CarpaClientCommon.Common;
+using CarpaClient.Common;
 using CarpaClientScheme;
 using CarpaClientScheme.Report;
 using CarpaServer.Bill.Proxy;
@@ -10,8 +10,8 @@ using Carpa.Data.Filters;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
 using System.Windows;
-using Proxy.CarpaServer;
-using CarpaServerCommon.Proxy;
+using CarpaServer.Proxy;
+using CarpaServer.Common.Proxy;
 
 namespace CarpaClient.Report
 {
@@ -31,7 +31,7 @@ namespace CarpaClient.Report
         {
             // Without the unit sales price permission, the price column is masked in both the
             // minimum and maximum grids, so neither grid shows the real price.
-            if (!LimitUtils.Limit((int)CarpaServerCommon.Proxy.ModuleCode.单位销售价格百分比分析, OperatorLimit.Access, 0))
+            if (!LimitUtils.Limit((int)CarpaServer.Common.Proxy.ModuleCode.单位销售价格百分比分析, OperatorLimit.Access, 0))
             {
                 ReportCommon.ReplaceToMack(this.Form.MinGrid, new string[] { "price" });
                 ReportCommon.ReplaceToMack(this.Form.MaxGrid, new string[] { "price" });

@@ -12,11 +12,11 @@ namespace CarpaClient.Report
     using CarpaServer.Report.Proxy;
     using GraspControls;
     using System.Collections.Generic;
-    using CarpaClientCommon.Common;
+    using CarpaClient.Common;
     using CarpaClientCommon.Common.Controls;
-    using CarpaClientCommon;
+    using CarpaClient;
     using CarpaServer.Report.Common;
-    using CarpaServerCommon.Proxy;
+    using CarpaServer.Common.Proxy;
     using CarpaClientScheme.Input;
 
     //库存积压统计

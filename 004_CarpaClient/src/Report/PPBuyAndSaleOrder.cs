@@ -9,13 +9,13 @@ using CarpaClientScheme.Report;
 using CarpaClientScheme.Input;
 
 using Business.Common.BaseInfo;
-using BaseInfo = CarpaClientCommon.Common.BaseInfo;
+using BaseInfo = CarpaClient.Common.BaseInfo;
 using Bills = CarpaClient.Common.BillsUtils;
-using BillsDetail = CarpaClientCommon.Bills;
+using BillsDetail = CarpaClient.Bills;
 using BASEINFO = CarpaServer.BaseInfo;
 
-using CarpaClientCommon;
-using CarpaClientCommon.Common;
+using CarpaClient;
+using CarpaClient.Common;
 using CarpaClient.Common;
 using Galbenia.Windows.Common;
 using Carpa.Collections;
@@ -26,7 +26,7 @@ using Tag = CarpaServer.Public.Tag;
 using REPORT = CarpaServer.Report;
 using CarpaClient.Reportp;
 using CarpaClientScheme;
-using CarpaServerCommon.Proxy;
+using CarpaServer.Common.Proxy;
 using ASRS = CarpaServer.BaseInfo.Proxy;
 using CarpaServer.BaseInfo.Appkind;
 using CarpaClient.BaseInfo;
@@ -223,7 +223,7 @@ namespace CarpaClient.Report
             if (this.MainForm.Grid.SelectedRowIndex == -1)
                 return;
             //将选中的记录的细类编号传到实体窗口
-            action.PageParams["fullname"] = CarpaClientCommon.AppUtilsClient.GetBaseInfoCacheKeyValue("pptype", data["pptypeid"].ToString(), "ppfullname");
+            action.PageParams["fullname"] = CarpaClient.AppUtilsClient.GetBaseInfoCacheKeyValue("pptype", data["pptypeid"].ToString(), "ppfullname");
 
             action.Form.Ok += (sender1, e1) =>
             {
@@ -248,7 +248,7 @@ namespace CarpaClient.Report
                 // Index 0 means the whole brand tree, so the root id "00000" and a fixed caption
                 // replace the selected row's id and name.
                 rpt.PageParams["pptypeid"] = selectindex == 0 ? "00000" : data["pptypeid"];
-                rpt.PageParams["ppfullname"] = selectindex == 0 ? "全部品牌" : CarpaClientCommon.AppUtilsClient.GetBaseInfoCacheKeyValue("pptype", data["pptypeid"].ToString(), "ppfullname");
+                rpt.PageParams["ppfullname"] = selectindex == 0 ? "全部品牌" : CarpaClient.AppUtilsClient.GetBaseInfoCacheKeyValue("pptype", data["pptypeid"].ToString(), "ppfullname");
 
 
                 rpt.ExecuteMDI();

@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
-using CarpaClientCommon;
-using CarpaClientCommon.Common;
+using CarpaClient;
+using CarpaClient.Common;
 using CarpaClientScheme.Report;
 using CarpaClient.Common;
 using CarpaClientScheme;
@@ -23,7 +23,7 @@ namespace CarpaClient.Report
         #region 是否是列表状态
         public Boolean isList
         {
-            get { return PageParams.GetValue<CarpaServerCommon.Proxy.TreeOrList>("treeOrList", CarpaServerCommon.Proxy.TreeOrList.Tree) == CarpaServerCommon.Proxy.TreeOrList.List; }
+            get { return PageParams.GetValue<CarpaServer.Common.Proxy.TreeOrList>("treeOrList", CarpaServer.Common.Proxy.TreeOrList.Tree) == CarpaServer.Common.Proxy.TreeOrList.List; }
         }
         #endregion
 
@@ -314,7 +314,7 @@ namespace CarpaClient.Report
                 // The new list page starts from a copy of the current conditions, so changing it
                 // later does not change this page.
                 PageParams.CopyTo(pstutas.PageParams);
-                pstutas.PageParams["treeOrList"] = CarpaServerCommon.Proxy.TreeOrList.List;
+                pstutas.PageParams["treeOrList"] = CarpaServer.Common.Proxy.TreeOrList.List;
                 MainAction.isTree = false;
                 // Index 0 lists under the current query's type id, and an empty id is shown as all
                 // products. Otherwise the selected row's type id and its cached full name are
@@ -346,7 +346,7 @@ namespace CarpaClient.Report
         /// </summary>
         void DoCostLimit()
         {
-            if (!LimitUtils.Limit(403, CarpaServerCommon.Proxy.OperatorLimit.MightyLook, 0))
+            if (!LimitUtils.Limit(403, CarpaServer.Common.Proxy.OperatorLimit.MightyLook, 0))
             {
                 ReportCommon.ReplaceToMack(MainForm.Grid, new string[] { "price", "total" });
             }
@@ -358,7 +358,7 @@ namespace CarpaClient.Report
         {
             // The detail ledger needs right 314, checked before the row check. A row with no type
             // id opens nothing.
-            if (!LimitUtils.Limit(314, CarpaServerCommon.Proxy.OperatorLimit.MightyLook, 1))
+            if (!LimitUtils.Limit(314, CarpaServer.Common.Proxy.OperatorLimit.MightyLook, 1))
                 return;
             if (!AppUtilsClient.CheckGridRow(MainForm.Grid, -1, 0)) return;
             IHashObject SelectData = MainForm.Grid.SelectedRowData;
@@ -385,7 +385,7 @@ namespace CarpaClient.Report
             // that have children do nothing here.
             if (sonNum == 0)
             {
-                if (!LimitUtils.Limit(314, CarpaServerCommon.Proxy.OperatorLimit.MightyLook, 1))
+                if (!LimitUtils.Limit(314, CarpaServer.Common.Proxy.OperatorLimit.MightyLook, 1))
                     return;
                 IHashObject Params = PageParams.Clone();
                 string TypeId = SelectData.GetValue<string>(TypeIdField, string.Empty);

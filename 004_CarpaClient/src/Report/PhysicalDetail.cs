@@ -1,11 +1,11 @@
 using System;
 using Galbenia.Windows.Controls;
 using CarpaClient.Common;
-using CarpaClientCommon;
-using CarpaClientCommon.Common;
+using CarpaClient;
+using CarpaClient.Common;
 using CarpaClientScheme.Report;
 using CarpaServer.Report.Proxy;
-using CarpaServerCommon.Proxy;
+using CarpaServer.Common.Proxy;
 using GraspControls;
 using Galbenia.Windows.Common;
 using CarpaClient.BillRunner;

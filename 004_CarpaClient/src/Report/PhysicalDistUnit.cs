@@ -16,8 +16,8 @@ using CarpaClient.Admin;
 using CarpaClient.Base;
 using Carpa.Collections ;	
 using Galbenia.Windows.Service;
-using CarpaServerCommon;
-using CarpaServerCommon.Proxy;
+using CarpaServer.Common;
+using CarpaServer.Common.Proxy;
 using CarpaServerCommon.Proxy.Operator;
 using CarpaServerCommon.Proxy.Common;
 using CarpaServerCommon.Proxy.Resource;
@@ -27,8 +27,8 @@ using CarpaPlatform.Proxy.Common;
 using CarpaPlatform.Proxy.ClientPlatform;
 using CarpaServerScheme.Proxy;
 using CarpaClientScheme.Base;
-using CarpaClientCommon;
-using CarpaClientCommon.Common;
+using CarpaClient;
+using CarpaClient.Common;
 using GraspControls;
 
 #endregion
@@ -151,7 +151,7 @@ namespace CarpaClient.Report
 			var dat = MainForm.Grid.SelectedRowData;
 			// Charting needs menu right 316. DoBeforeBind uses the same right to enable the chart
 			// button.
-			if (!CarpaClientCommon.Common.LimitUtils.Limit(316, OperatorLimit.Menu, 1))
+			if (!CarpaClient.Common.LimitUtils.Limit(316, OperatorLimit.Menu, 1))
 				return;
 			ChartShowAction action = new ChartShowAction();
 			action.Title = "图形对比";
@@ -166,8 +166,8 @@ namespace CarpaClient.Report
 				// length four or less, and total columns, are skipped.
 				if (key.Contains("qty") && !key.Contains("合计") && key.Length > 4)
 				{
-					string sKey = CarpaClientCommon.AppUtilsClient.GetBaseInfoCacheKeyValue("ktype", key.Substring(4, key.Length - 4), "kfullname").ToString();
-					datBag[sKey] = CarpaClientCommon.FormatData.FormatQty(dat.GetValue<decimal>(key));
+					string sKey = CarpaClient.AppUtilsClient.GetBaseInfoCacheKeyValue("ktype", key.Substring(4, key.Length - 4), "kfullname").ToString();
+					datBag[sKey] = CarpaClient.FormatData.FormatQty(dat.GetValue<decimal>(key));
 				}
 			}
 			bags.Add(datBag);
@@ -317,7 +317,7 @@ namespace CarpaClient.Report
 			}
 			var dat = MainForm.Grid.SelectedRowData;
 			GetListStyleAction action = new GetListStyleAction();
-			action.PageParams["fullname"] = CarpaClientCommon.AppUtilsClient.GetBaseInfoCacheKeyValue("ptype", dat.GetValue<string>("ptypeid"), "pfullname");
+			action.PageParams["fullname"] = CarpaClient.AppUtilsClient.GetBaseInfoCacheKeyValue("ptype", dat.GetValue<string>("ptypeid"), "pfullname");
 			action.Form.Ok += (sender1, e1) =>
 			{
 				int index = action.Form.ListStyle.SelectedIndex;
@@ -404,7 +404,7 @@ namespace CarpaClient.Report
             // tree takes effect.
             MainAction.isTree = !IsList;
 		    IsShowBack();
-           this.MainForm.FindControl<GraspButton>("ChartShow").IsEnabled = CarpaClientCommon.Common.LimitUtils.Limit(316, OperatorLimit.Menu, 0); 
+           this.MainForm.FindControl<GraspButton>("ChartShow").IsEnabled = CarpaClient.Common.LimitUtils.Limit(316, OperatorLimit.Menu, 0); 
 		}
 		internal void DoAfterReset(object sender, EventArgs e)
 		{

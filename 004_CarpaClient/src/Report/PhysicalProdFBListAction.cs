@@ -13,11 +13,11 @@ using CarpaClient.Report;
 using CarpaClient.Tc;
 using CarpaClientScheme.Data;
 using CarpaServer.Report.Proxy;
-using CarpaServerCommon.Proxy;
+using CarpaServer.Common.Proxy;
 using Galbenia.Windows;
 using Carpa.BaseOcx;
-using CarpaClientCommon;
-using CarpaClientCommon.Common;
+using CarpaClient;
+using CarpaClient.Common;
 
 
 
@@ -109,7 +109,7 @@ namespace CarpaClient.Report
         /// </summary>
         internal string LoadFormula() //库存数量取商品选项卡-参数设置-销售占压,不允存在,不允许暂无,不允许采购中固定写死取值范围为 qty+jexistqty-xexistqty+bakqty;
         {
-            dynamic Qty = CarpaClientCommon.SysData.GetSysData("xunikucun");
+            dynamic Qty = CarpaClient.SysData.GetSysData("xunikucun");
             string formula = (Qty).ToString();
             if (string.IsNullOrEmpty(formula))
             {

@@ -4,8 +4,8 @@ using Carpa.Collections;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Controls.Primitives;
 using Galbenia.Windows.Data;
-using CarpaClientCommon.Common;
-using CarpaClientCommon;
+using CarpaClient.Common;
+using CarpaClient;
 using GraspControls;
 using CarpaClientScheme.Input;
 using CarpaClientScheme.Common;
@@ -16,7 +16,7 @@ using CarpaClient.Common;
 using CarpaServer.Report.Proxy;
 using CarpaServer.Report.Model;
 using CarpaServer.Report.Common;
-using CarpaServerCommon.Proxy;
+using CarpaServer.Common.Proxy;
 using Galbenia.Windows.Controls.XiWa;
 
 namespace CarpaClient.Report

@@ -8,12 +8,12 @@ using CarpaClient.Base;
 using CarpaClient.Common;
 using CarpaClient.Other;
 using CarpaClient.Tc;
-using CarpaClientCommon;
-using CarpaClientCommon.Common;
+using CarpaClient;
+using CarpaClient.Common;
 using CarpaClientScheme.Input;
 using CarpaClientScheme.Report;
 using CarpaServer.Report.Proxy;
-using CarpaServerCommon.Proxy;
+using CarpaServer.Common.Proxy;
 using GraspControls;
 using ReportCommon = CarpaClient.Common.ReportCommon;
 

@@ -2,8 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.Windows;
 using System.Windows.Browser;
-using CarpaClientCommon;
-using CarpaClientCommon.Common;
+using CarpaClient;
+using CarpaClient.Common;
 using CarpaClientScheme.Report;
 using CarpaClientScheme.Input;
 using CarpaServer.Report.Proxy;
@@ -16,7 +16,7 @@ using Carpa.Collections;
 using CarpaClient.Common;
 using Galbenia.Windows;
 
-using CarpaServerCommon.Proxy;
+using CarpaServer.Common.Proxy;
 using CarpaClientCommon.Common.Switch;
 using CarpaClientCommon.Specific;
 
@@ -102,7 +102,7 @@ namespace CarpaClient.Report
         {
             // The ledger requires right 314; CheckError stops here before any row is read when the
             // operator lacks it.
-            UIUtils.CheckError(!CarpaClientCommon.Common.LimitUtils.Limit(314, OperatorLimit.OPLRights, 1));
+            UIUtils.CheckError(!CarpaClient.Common.LimitUtils.Limit(314, OperatorLimit.OPLRights, 1));
             IHashObject data = MainForm.Grid.SelectedRowData;
             if (data == null) return;
             string ptypeId = data.GetValue<string>("ptypeid", string.Empty);
@@ -141,7 +141,7 @@ namespace CarpaClient.Report
                 form.PageParams["ktypeid2"] = "00000";
                 form.PageParams["kwtypeid"] = kwtypeId;
                 form.PageParams["sltypeid"] = sltypeId;
-                form.PageParams["Period"] = CarpaClientCommon.SysData.Period;
+                form.PageParams["Period"] = CarpaClient.SysData.Period;
                 form.PageParams["operator"] = UserInfo.UserID;
                 form.PageParams["typeMode"] = TypeMode.NoD_SHD;
 
@@ -283,7 +283,7 @@ namespace CarpaClient.Report
             // Without right 403 cost figures are masked. With price mode 5 the reference price is
             // the latest discounted purchase price, itself a cost, so price, reference amount and
             // difference are masked too.
-            if(!CarpaClientCommon.Common.LimitUtils.Limit(403, OperatorLimit.OPLRights, 0))
+            if(!CarpaClient.Common.LimitUtils.Limit(403, OperatorLimit.OPLRights, 0))
             {
                 if (PageParams.GetValue<int>("pricemode") != 5)
                 {

@@ -7,10 +7,10 @@ using System.Windows.Controls;
 using Galbenia.Windows.Controls;
 using CarpaServer.Report.Proxy;
 using Carpa.Collections;
-using CarpaClientCommon.Common;
+using CarpaClient.Common;
 using CarpaClientScheme.Report;
 using CarpaClient.Common;
-using CarpaServerCommon.Proxy;
+using CarpaServer.Common.Proxy;
 namespace CarpaClient.Report
 {
     public class PriceAuditHisTory : CarpaClientScheme.Report.ReportPage<PriceAuditHisToryServiceProxy>

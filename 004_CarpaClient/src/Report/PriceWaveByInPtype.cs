@@ -1,5 +1,5 @@
 using CarpaClient.Common;
-using CarpaClientCommon.Common;
+using CarpaClient.Common;
 using CarpaClientScheme.Input;
 using CarpaClientScheme.Report;
 using CarpaServer.Bill.Proxy;
@@ -12,9 +12,9 @@ using System;
 using System.Collections;
 using System.Windows;
 using System.Windows.Browser;
-using Proxy.CarpaServer;
+using CarpaServer.Proxy;
 using System.Collections.Generic;
-using CarpaServerCommon.Proxy;
+using CarpaServer.Common.Proxy;
 
 namespace CarpaClient.Report
 {
@@ -68,7 +68,7 @@ namespace CarpaClient.Report
 
         internal void DoCostLimit()
         {
-            if (!LimitUtils.Limit((int)CarpaServerCommon.Proxy.ModuleCode.进价来源分析, OperatorLimit.Access, 0))
+            if (!LimitUtils.Limit((int)CarpaServer.Common.Proxy.ModuleCode.进价来源分析, OperatorLimit.Access, 0))
             {
                 // Without access to the purchase-price source module, the seven recent prices and
                 // the lowest and average price are masked in the grid. The key names are lowercase

@@ -12,15 +12,15 @@ using Galbenia.Windows.Controls.XiWa;
 using CarpaClientScheme;
 using CarpaClient.Common;
 using Galbenia.Windows.Common;
-using CarpaClientCommon.Common;
+using CarpaClient.Common;
 using XiWaSdk.Common;
-using CarpaClientCommon;
+using CarpaClient;
 using Carpa.Net;
 using GraspControls;
 using CarpaClient.Base;
 using CarpaServer.Report.Proxy;
 using Carpa;
-using CarpaServerCommon.Proxy;
+using CarpaServer.Common.Proxy;
 
 
 namespace CarpaClient.Report

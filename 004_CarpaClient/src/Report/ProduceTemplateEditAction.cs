@@ -14,8 +14,8 @@ using GraspControls;
 using GraspControls.Tc;
 using Carpa.Collections;
 using CarpaClient.Common;
-using CarpaClientCommon;
-using CarpaServerCommon.Proxy;
+using CarpaClient;
+using CarpaServer.Common.Proxy;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 
@@ -59,8 +59,8 @@ namespace CarpaClient.Report
             Form.Grid.Loaded += DoGridLoaded;
             Form.Grid.SelectedRowDeleting += new EventHandler<CancelEventArgs>(DoGridSelectedRowDeleting);
             ReportCommon.GridRowDeleted(Form.Grid);
-            Form.ProduceQty.DecimalPrecision = 10 + CarpaClientCommon.DitDefInfo.DitQty;
-            Form.ProduceQty.DecimalScale = CarpaClientCommon.DitDefInfo.DitQty; 
+            Form.ProduceQty.DecimalPrecision = 10 + CarpaClient.DitDefInfo.DitQty;
+            Form.ProduceQty.DecimalScale = CarpaClient.DitDefInfo.DitQty; 
             RegisterModeEvent();
         }
 
@@ -436,15 +436,15 @@ namespace CarpaClient.Report
             pfullname.Change += new EventHandler<ColumnChangeEventArgs>(DoPtypeChange);
 
 
-            Column stockqty = CarpaClientCommon.Common.HHColumn.QtyColumn("库存数量", "stockqty", true, true);
-            GraspExpressionTextColumn qty =(GraspExpressionTextColumn) CarpaClientCommon.Common.HHColumn.BillQtyColumn("配套数量", "qty", true, false);
+            Column stockqty = CarpaClient.Common.HHColumn.QtyColumn("库存数量", "stockqty", true, true);
+            GraspExpressionTextColumn qty =(GraspExpressionTextColumn) CarpaClient.Common.HHColumn.BillQtyColumn("配套数量", "qty", true, false);
             qty.isEmptyReturnZero = false;
 
             qty.Change += new EventHandler<ColumnChangeEventArgs>(DoQtyChange);
-            Column needqty = CarpaClientCommon.Common.HHColumn.QtyColumn("需求量", "needqty", true, true);
-            Column spareqty = CarpaClientCommon.Common.HHColumn.QtyColumn("库存余量", "spareqty", true, true);
+            Column needqty = CarpaClient.Common.HHColumn.QtyColumn("需求量", "needqty", true, true);
+            Column spareqty = CarpaClient.Common.HHColumn.QtyColumn("库存余量", "spareqty", true, true);
 
-            Column Ids = CarpaClientCommon.Common.HHColumn.TextColumn("id", "id", false, true);
+            Column Ids = CarpaClient.Common.HHColumn.TextColumn("id", "id", false, true);
             Form.Grid.Columns.Add(idcolumn);
             Form.Grid.Columns.Add(ptypecolumn);
             Form.Grid.Columns.Add(pfullname);
@@ -838,7 +838,7 @@ namespace CarpaClient.Report
                 if (!string.IsNullOrEmpty(item.GetValue<string>("ptypeid", string.Empty)))
                 {
                     decimal qty = CustomString.Empty(item.GetValue<string>("qty", string.Empty)) ? 0 : item.GetValue<decimal>("qty", 0);
-                    if (CarpaClientCommon.FormatData.FormatQty(qty) <= CarpaClientCommon.FormatData.FormatQty(minQty) || CarpaClientCommon.FormatData.FormatQty(qty) > CarpaClientCommon.FormatData.FormatQty(maxQty))
+                    if (CarpaClient.FormatData.FormatQty(qty) <= CarpaClient.FormatData.FormatQty(minQty) || CarpaClient.FormatData.FormatQty(qty) > CarpaClient.FormatData.FormatQty(maxQty))
                     {
                         rowindex = item.GetValue<int>("__rowIndex");
                         break;
@@ -866,7 +866,7 @@ namespace CarpaClient.Report
         /// </summary>
         internal void DoSaveOther(object sender, EventArgs e)
         {
-            CarpaClientCommon.Common.LimitUtils.Limit((int)OperatorLimit.生产模板管理, OperatorLimit.修改);
+            CarpaClient.Common.LimitUtils.Limit((int)OperatorLimit.生产模板管理, OperatorLimit.修改);
             GraspMessageBox.Prompt("模板名称", "请输入另存为新模板的名称:",string.Empty,delegate(string name)
             {
                 if (name == "false")
@@ -1009,7 +1009,7 @@ namespace CarpaClient.Report
             int result1 = 0;
             int result2 = 0;
             //判断当前用户有无权限
-            CarpaClientCommon.Common.LimitUtils.Limit(16, OperatorLimit.修改);
+            CarpaClient.Common.LimitUtils.Limit(16, OperatorLimit.修改);
 
             decimal producqty = Convert.ToDecimal(string.IsNullOrEmpty(Form.ProduceQty.Text.Trim()) ? "0" : Form.ProduceQty.Text.Trim());
             if (vchtype == 1)
@@ -1027,7 +1027,7 @@ namespace CarpaClient.Report
                 kout = Form.Ktype2.Value.ToString();
             }
 
-            string userid = CarpaClientCommon.UserInfo.UserID;
+            string userid = CarpaClient.UserInfo.UserID;
             string etypeid = string.Empty;
             if (userid != "00000")
             {
@@ -1071,7 +1071,7 @@ namespace CarpaClient.Report
             UIUtils.CheckError(!(CheckVaild() == -1), string.Format("配套数量必须大于{0}且小于等于{1}！", minQty, maxQty));
             //生产组装单或拆装单头文件，首先是得到单据号码，然后才能插入
             string sn = string.Empty;
-            if (CarpaClientCommon.SysCon.BillAutoNumber)
+            if (CarpaClient.SysCon.BillAutoNumber)
             {
                 string Mac = AppUtilsClient.MacAddress;
                 sn = Service.GetSn(Mac);
@@ -1091,13 +1091,13 @@ namespace CarpaClient.Report
             struct1["total"] = 0;
             string summary = ClientBillUtils.GetComment(struct1);
 
-            if (string.IsNullOrEmpty(etypeid) && CarpaClientCommon.UserInfo.UserID != "00000")
+            if (string.IsNullOrEmpty(etypeid) && CarpaClient.UserInfo.UserID != "00000")
             {
-                etypeid = CarpaClientCommon.UserInfo.UserID;
+                etypeid = CarpaClient.UserInfo.UserID;
             }
             IHashObject newrow = new HashObject();
 
-            newrow["date"] = CarpaClientCommon.UserInfo.LoginDate;
+            newrow["date"] = CarpaClient.UserInfo.LoginDate;
             newrow["number"] = sn;
             newrow["vchtype"] = 16;
             newrow["summary"] = summary;
@@ -1112,7 +1112,7 @@ namespace CarpaClient.Report
             newrow["period"] = 0;
             newrow["accounte"] = string.Empty;
             newrow["inputno"] = userid;
-            newrow["postno"] = CarpaClientCommon.UserInfo.UserID;
+            newrow["postno"] = CarpaClient.UserInfo.UserID;
             newrow["draft"] = 1;
             newrow["redword"] = "F";
             newrow["attach"] = 0;
@@ -1143,7 +1143,7 @@ namespace CarpaClient.Report
                     newrow2["ktypeid"] = kout;
                     newrow2["ktypeid2"] = string.Empty;
                     newrow2["ptypeid"] = row.GetValue<string>("ptypeid", string.Empty);
-                    newrow2["qty"] = CarpaClientCommon.FormatData.FormatQty(CarpaClientCommon.FormatData.FormatQty(producqty)*CarpaClientCommon.FormatData.FormatQty(row.GetValue<decimal>("qty")));
+                    newrow2["qty"] = CarpaClient.FormatData.FormatQty(CarpaClient.FormatData.FormatQty(producqty)*CarpaClient.FormatData.FormatQty(row.GetValue<decimal>("qty")));
                     newrow2["discount"] = 1;
                     newrow2["discountprice"] = 0;
                     newrow2["costtotal"] = 0;
@@ -1156,13 +1156,13 @@ namespace CarpaClient.Report
                     newrow2["taxprice"] = 0;
                     newrow2["taxtotal"] = 0;
                     newrow2["comment"] = string.Empty;
-                    newrow2["date"] = CarpaClientCommon.UserInfo.LoginDate;
+                    newrow2["date"] = CarpaClient.UserInfo.LoginDate;
                     newrow2["usedtype"] = usedtype1;
                     newrow2["period"] = 0;
                     newrow2["tax_total"] = 0;
                     newrow2["tax"] = 0;
                     newrow2["discounttotal"] = 0;
-                    newrow2["assqty"] = CarpaClientCommon.FormatData.FormatQty(CarpaClientCommon.FormatData.FormatQty(producqty) * CarpaClientCommon.FormatData.FormatQty(row.GetValue<decimal>("qty")));
+                    newrow2["assqty"] = CarpaClient.FormatData.FormatQty(CarpaClient.FormatData.FormatQty(producqty) * CarpaClient.FormatData.FormatQty(row.GetValue<decimal>("qty")));
                     newrow2["assprice"] = 0;
                     newrow2["assdiscountprice"] = 0;
                     newrow2["asstaxprice"] = 0;
@@ -1200,7 +1200,7 @@ namespace CarpaClient.Report
             newrow3["ktypeid"] = kin;
             newrow3["ktypeid2"] = string.Empty;
             newrow3["ptypeid"] = Form.Ptype.Value.ToString();
-            newrow3["qty"] = CarpaClientCommon.FormatData.FormatQty(producqty);
+            newrow3["qty"] = CarpaClient.FormatData.FormatQty(producqty);
             newrow3["discount"] = 1;
             newrow3["discountprice"] = 0;
             newrow3["costtotal"] = 0;
@@ -1213,13 +1213,13 @@ namespace CarpaClient.Report
             newrow3["taxprice"] = 0;
             newrow3["taxtotal"] = 0;
             newrow3["comment"] = string.Empty;
-            newrow3["date"] = CarpaClientCommon.UserInfo.LoginDate;
+            newrow3["date"] = CarpaClient.UserInfo.LoginDate;
             newrow3["usedtype"] = usedtype2;
             newrow3["period"] = 0;
             newrow3["tax_total"] = 0;
             newrow3["tax"] = 0;
             newrow3["discounttotal"] = 0;
-            newrow3["assqty"] = CarpaClientCommon.FormatData.FormatQty(producqty);
+            newrow3["assqty"] = CarpaClient.FormatData.FormatQty(producqty);
             newrow3["assprice"] = 0;
             newrow3["assdiscountprice"] = 0;
             newrow3["asstaxprice"] = 0;
@@ -1246,7 +1246,7 @@ namespace CarpaClient.Report
             newrow3["retailprice"] = 0;
             result2 = Service.SaveToDly(newrow3);
             UIUtils.CheckError(result2 < 0, "数据库操作失败！");
-            if (CarpaClientCommon.SysCon.BillAutoNumber)
+            if (CarpaClient.SysCon.BillAutoNumber)
             {
                 Service.IncVchNumberDraft(16, AppUtilsClient.MacAddress);
             }

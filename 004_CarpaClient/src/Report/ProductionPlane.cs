@@ -8,14 +8,14 @@ using CarpaClient;
 using CarpaClient.BillRunner;
 
 using CarpaClient.Report;
-using CarpaClientCommon;
-using CarpaClientCommon.Common;
+using CarpaClient;
+using CarpaClient.Common;
 using CarpaClientScheme.Report;
 using CarpaClientScheme.Input;
 using CarpaServer.Report.Proxy;
 using GraspControls;
 using CarpaClient.Common;
-using CarpaServerCommon.Proxy;
+using CarpaServer.Common.Proxy;
 
 namespace CarpaClient.Report
 {

@@ -4,12 +4,12 @@ using System.Windows;
 using Carpa.Collections;
 using Galbenia.Windows.Controls;
 using CarpaClient.Common;
-using CarpaClientCommon;
-using CarpaClientCommon.Common;
+using CarpaClient;
+using CarpaClient.Common;
 using CarpaClientScheme.Report;
 using CarpaServer.Report.Proxy;
 using GraspControls;
-using CarpaServerCommon.Proxy;
+using CarpaServer.Common.Proxy;
 using CarpaClient.BillRunner;
 namespace CarpaClient.Report
 {

@@ -7,9 +7,9 @@ using Galbenia.Windows.Controls;
 using CarpaClientScheme.Input;
 using CarpaClientScheme.Report;
 using GraspControls;
-using CarpaClientCommon;
-using CarpaServerCommon;
-using CarpaServerCommon.Proxy;
+using CarpaClient;
+using CarpaServer.Common;
+using CarpaServer.Common.Proxy;
 
 namespace CarpaClient.Report
 {
@@ -57,39 +57,39 @@ namespace CarpaClient.Report
             // are built.
             this.Initialize();
             IList<Column> columns = new List<Column>();
-            columns.Add(CarpaClientCommon.Common.HHColumn.VchTypeColumn("vfullname", "", "vchtype", true, true));
-            columns.Add(CarpaClientCommon.Common.HHColumn.IntColumn("单据号", "vchcode", false, true));
-            columns.Add(CarpaClientCommon.Common.HHColumn.TextColumn("订单编号", "number", true, true, HorizontalAlignment.Left, 0));
-            columns.Add(CarpaClientCommon.Common.HHColumn.DateColumn("日期", "Date", true, true));
-            columns.Add(CarpaClientCommon.Common.HHColumn.PtypeColumn("pusercode,pfullname", "", "ptypeid", true, true, "*@#$%8", false));
-            columns.Add(CarpaClientCommon.Common.HHColumn.BtypeColumn("busercode,bfullname", "", "btypeid", true, true, "*@#$%8", false));
-            columns.Add(CarpaClientCommon.Common.HHColumn.EtypeColumn("eusercode,efullname", "经手人编号,经手人全名", "etypeid", true, true, "*@#$%8", false));
-            columns.Add(CarpaClientCommon.Common.HHColumn.DtypeColumn("dusercode,dfullname", "", "dtypeid", true, true, "*@#$%8", false));
-            columns.Add(CarpaClientCommon.Common.HHColumn.KtypeColumn("kusercode,kfullname", "", "ktypeid", true, true, "*@#$%8", false));
+            columns.Add(CarpaClient.Common.HHColumn.VchTypeColumn("vfullname", "", "vchtype", true, true));
+            columns.Add(CarpaClient.Common.HHColumn.IntColumn("单据号", "vchcode", false, true));
+            columns.Add(CarpaClient.Common.HHColumn.TextColumn("订单编号", "number", true, true, HorizontalAlignment.Left, 0));
+            columns.Add(CarpaClient.Common.HHColumn.DateColumn("日期", "Date", true, true));
+            columns.Add(CarpaClient.Common.HHColumn.PtypeColumn("pusercode,pfullname", "", "ptypeid", true, true, "*@#$%8", false));
+            columns.Add(CarpaClient.Common.HHColumn.BtypeColumn("busercode,bfullname", "", "btypeid", true, true, "*@#$%8", false));
+            columns.Add(CarpaClient.Common.HHColumn.EtypeColumn("eusercode,efullname", "经手人编号,经手人全名", "etypeid", true, true, "*@#$%8", false));
+            columns.Add(CarpaClient.Common.HHColumn.DtypeColumn("dusercode,dfullname", "", "dtypeid", true, true, "*@#$%8", false));
+            columns.Add(CarpaClient.Common.HHColumn.KtypeColumn("kusercode,kfullname", "", "ktypeid", true, true, "*@#$%8", false));
             if (SysCon.UseStockLocation)
             {
-                columns.Add(CarpaClientCommon.Common.HHColumn.SLtypeColumn("slusercode,slfullname", "", "sltypeid", true, true, false, false, false));
+                columns.Add(CarpaClient.Common.HHColumn.SLtypeColumn("slusercode,slfullname", "", "sltypeid", true, true, false, false, false));
             }
-            columns.Add(CarpaClientCommon.Common.HHColumn.DateColumn("交货日期", "todate", true, true));
+            columns.Add(CarpaClient.Common.HHColumn.DateColumn("交货日期", "todate", true, true));
             // Unit price is derived per row as total1/qty1, e.g. an ordered amount of 500 over a
             // quantity of 20 shows 25.
-            columns.Add(CarpaClientCommon.Common.HHColumn.ExpressionNumberColumn(IsBuy ? "订货进价" : "订货售价", "placeorder", "total1/qty1", DitDefInfo.DitPrice, "price", true, false, true, HorizontalAlignment.Left));
-            columns.Add(CarpaClientCommon.Common.HHColumn.QtyColumn("订货数量", "qty1", true, true));
-            columns.Add(CarpaClientCommon.Common.HHColumn.QtyColumn("补订数量", "qty4", true, true));
-            columns.Add(CarpaClientCommon.Common.HHColumn.QtyColumn("完成数量", "qty2", true, true));
-            columns.Add(CarpaClientCommon.Common.HHColumn.QtyColumn("强制完成数量", "qty3", true, true));
+            columns.Add(CarpaClient.Common.HHColumn.ExpressionNumberColumn(IsBuy ? "订货进价" : "订货售价", "placeorder", "total1/qty1", DitDefInfo.DitPrice, "price", true, false, true, HorizontalAlignment.Left));
+            columns.Add(CarpaClient.Common.HHColumn.QtyColumn("订货数量", "qty1", true, true));
+            columns.Add(CarpaClient.Common.HHColumn.QtyColumn("补订数量", "qty4", true, true));
+            columns.Add(CarpaClient.Common.HHColumn.QtyColumn("完成数量", "qty2", true, true));
+            columns.Add(CarpaClient.Common.HHColumn.QtyColumn("强制完成数量", "qty3", true, true));
             // qty5 is the outstanding quantity and total5 the outstanding amount; the completion
             // filter works on OrderOver1, not on these columns.
-            columns.Add(CarpaClientCommon.Common.HHColumn.QtyColumn("未完成数量", "qty5", true, true));
-            columns.Add(CarpaClientCommon.Common.HHColumn.TotalColumn("订货金额", "total1", true, true));
-            columns.Add(CarpaClientCommon.Common.HHColumn.TotalColumn("补订货金额", "total4", true, true));
-            columns.Add(CarpaClientCommon.Common.HHColumn.TotalColumn("完成金额", "total2", true, true));
-            columns.Add(CarpaClientCommon.Common.HHColumn.TotalColumn("强制完成金额", "total3", true, true));
-            columns.Add(CarpaClientCommon.Common.HHColumn.TotalColumn("未完成金额", "total5", true, true));
-            columns.Add(CarpaClientCommon.Common.HHColumn.QtyColumn("赠品数量", "presentqty", true, true));
-            columns.Add(CarpaClientCommon.Common.HHColumn.TextColumn("摘要", "summary", true, true, HorizontalAlignment.Left, 0));
-            columns.Add(CarpaClientCommon.Common.HHColumn.TextColumn("单据备注", "comment1", true, true, HorizontalAlignment.Left, 0));
-            columns.Add(CarpaClientCommon.Common.HHColumn.TextColumn("附加说明", "comment", true, true, HorizontalAlignment.Left, 0));
+            columns.Add(CarpaClient.Common.HHColumn.QtyColumn("未完成数量", "qty5", true, true));
+            columns.Add(CarpaClient.Common.HHColumn.TotalColumn("订货金额", "total1", true, true));
+            columns.Add(CarpaClient.Common.HHColumn.TotalColumn("补订货金额", "total4", true, true));
+            columns.Add(CarpaClient.Common.HHColumn.TotalColumn("完成金额", "total2", true, true));
+            columns.Add(CarpaClient.Common.HHColumn.TotalColumn("强制完成金额", "total3", true, true));
+            columns.Add(CarpaClient.Common.HHColumn.TotalColumn("未完成金额", "total5", true, true));
+            columns.Add(CarpaClient.Common.HHColumn.QtyColumn("赠品数量", "presentqty", true, true));
+            columns.Add(CarpaClient.Common.HHColumn.TextColumn("摘要", "summary", true, true, HorizontalAlignment.Left, 0));
+            columns.Add(CarpaClient.Common.HHColumn.TextColumn("单据备注", "comment1", true, true, HorizontalAlignment.Left, 0));
+            columns.Add(CarpaClient.Common.HHColumn.TextColumn("附加说明", "comment", true, true, HorizontalAlignment.Left, 0));
             // The two ReportIniGrid calls run after the fixed columns are listed, with false here;
             // DoLoaded later calls the matching visibility helpers with true once the grid has
             // loaded.
@@ -122,13 +122,13 @@ namespace CarpaClient.Report
         /// </summary>
         void CheckLimit()
         {
-            if (IsBuy && !CarpaClientCommon.Common.LimitUtils.Limit(403, OperatorLimit.View, 0))
+            if (IsBuy && !CarpaClient.Common.LimitUtils.Limit(403, OperatorLimit.View, 0))
             {
                 // placeorder is masked along with the totals because it is computed from total1.
                 CarpaClient.Common.ReportCommon.ReplaceToMack(this.MainForm.Grid, new string[] { "total1", "placeorder", "total4", "total2", "total3", "total5" });
             }
 
-            if (!IsBuy && !CarpaClientCommon.Common.LimitUtils.Limit(846, OperatorLimit.View, 0))
+            if (!IsBuy && !CarpaClient.Common.LimitUtils.Limit(846, OperatorLimit.View, 0))
             {
                 CarpaClient.Common.ReportCommon.ReplaceToMack(this.MainForm.Grid, new string[] { "total1", "placeorder", "total4", "total2", "total3", "total5" });
             }

@@ -8,13 +8,13 @@ using System.Windows.Media.Animation;
 using Carpa.Collections;
 using Galbenia.Windows.Controls;
 using CarpaClient.Common;
-using CarpaClientCommon;
+using CarpaClient;
 using CarpaClientCommon.CommonUI;
-using CarpaClientCommon.Common;
+using CarpaClient.Common;
 using CarpaClientScheme.Input;
 using CarpaClientScheme.Report;
 using CarpaServer.Report.Proxy;
-using CarpaServerCommon.Proxy;
+using CarpaServer.Common.Proxy;
 using GraspControls;
 using CarpaClientScheme.SFData.SFVch.SFPurchase;
 

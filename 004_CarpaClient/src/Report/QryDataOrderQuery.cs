@@ -2,8 +2,8 @@ namespace CarpaClient.Report
 {
     using CarpaClient.BillRunner;
     using CarpaClient.Common;
-    using CarpaClientCommon;
-    using CarpaClientCommon.Common;
+    using CarpaClient;
+    using CarpaClient.Common;
     using CarpaClientScheme.Common;
     using CarpaClientScheme.Input;
     using CarpaClientScheme.Report;
@@ -13,7 +13,7 @@ namespace CarpaClient.Report
     using Galbenia.Windows.Controls;
     using Galbenia.Windows.Controls.Primitives;
     using CarpaServer.Report.Proxy;
-    using CarpaServerCommon.Proxy;
+    using CarpaServer.Common.Proxy;
     using GraspControls;
     using System;
     using System.Collections;

@@ -6,16 +6,16 @@ using Carpa.Collections;
 using Galbenia.Windows.Services;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Common;
-using CarpaClientCommon;
-using CarpaServerCommon.Proxy;
+using CarpaClient;
+using CarpaServer.Common.Proxy;
 using CarpaClientScheme.Input;
 using CarpaClient.Common;
-using CarpaServerCommon;
+using CarpaServer.Common;
 using CarpaServer.Report.Proxy;
 using CarpaClientScheme;
 using System.Windows.Controls;
 using GraspControls;
-using CarpaClientCommon.Common;
+using CarpaClient.Common;
 
 namespace CarpaClient.Report
 {

@@ -3,8 +3,8 @@ using System.Collections.Generic;
 using Galbenia.Windows.Controls;
 using Carpa.Collections;
 using CarpaClient.Common;
-using CarpaClientCommon;
-using CarpaClientCommon.Common;
+using CarpaClient;
+using CarpaClient.Common;
 using CarpaClientScheme.Report;
 using CarpaClientScheme.Input;
 using GraspControls;
@@ -146,7 +146,7 @@ namespace CarpaClient.Report
         {
             // An operator without right 403 sees masked values in place of cost, gross profit and
             // margin.
-            if (LimitUtils.Limit(403, CarpaServerCommon.Proxy.OperatorLimit.Query, 0) == false)
+            if (LimitUtils.Limit(403, CarpaServer.Common.Proxy.OperatorLimit.Query, 0) == false)
             {
                 ReportCommon.ReplaceToMack(this.MainForm.Grid as XWGrid, "cbtotal", "ml", "mll");
             }
@@ -237,7 +237,7 @@ namespace CarpaClient.Report
         internal void DoShowChart(object sender, EventArgs e)
         {
             // Without chart right 316 the method returns immediately, with no further action.
-            if (LimitUtils.Limit(316, CarpaServerCommon.Proxy.OperatorLimit.Query, 1) == false)
+            if (LimitUtils.Limit(316, CarpaServer.Common.Proxy.OperatorLimit.Query, 1) == false)
             {                
                 return;
             }

@@ -11,17 +11,17 @@ using Carpa.Collections;
 using CarpaClient.Tc;
 using GraspControls.Tc;
 using CarpaClient.EntryControl;
-using CarpaClientCommon.Common;
+using CarpaClient.Common;
 using Galbenia.Windows.Common;
 using CarpaClient.Common;
-using CarpaClientCommon;
-using CarpaServerCommon.Proxy;
+using CarpaClient;
+using CarpaServer.Common.Proxy;
 using CarpaServer.Report.Proxy;
 using GraspControls;
 using CarpaClient.InputAction;
 using CarpaClientScheme.Input;
 using CarpaClient.Report.SpecialAction;
-using CarpaClientCommon.Utils;
+using CarpaClient.Utils;
 
 namespace CarpaClient.Report {
 	/// <summary>

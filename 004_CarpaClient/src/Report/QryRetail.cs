@@ -12,14 +12,14 @@ using Galbenia.Windows.Common;
 using Galbenia.Windows.Data;
 using Carpa.Collections;
 using CarpaClientScheme.Report;
-using CarpaServerCommon.Proxy;
+using CarpaServer.Common.Proxy;
 using Galbenia.Windows.Controls.Extensions;
 using Galbenia.Windows.Controls.Extensions.PagerControls;
 using CarpaClient.Common;
 using CarpaClient.Report.ReportPage;
 using CarpaClientScheme.Other;
 using CarpaClientScheme.Input;
-using CarpaClientCommon;
+using CarpaClient;
 
 namespace CarpaClient.Report
 {
@@ -33,7 +33,7 @@ namespace CarpaClient.Report
             return 401;
         }
 
-        public override CarpaServerCommon.Proxy.OperatorLimit LimitType()
+        public override CarpaServer.Common.Proxy.OperatorLimit LimitType()
         {
             return OperatorLimit.零售结存;
         }
@@ -44,23 +44,23 @@ namespace CarpaClient.Report
             this.MainAction.isTree = false;
             (MainForm.Grid as DataGrid).ConfigID = 511;
             var cols = new List<Galbenia.Windows.Controls.Column>();
-            cols.Add(CarpaClientCommon.Common.HHColumn.TextColumn("单据编号", "number", true, true));
-            cols.Add(CarpaClientCommon.Common.HHColumn.DateColumn("日期", "date", true, true));
-            cols.Add(CarpaClientCommon.Common.HHColumn.VchTypeColumn("vfullname", "", "vchtype", true, true));
-            cols.Add(CarpaClientCommon.Common.HHColumn.EtypeColumn("eusercode,efullname", "经手人编号,经手人全名", "etypeid", true, true, "*@#$%8", false));
-            cols.Add(CarpaClientCommon.Common.HHColumn.TextColumn("制单人", "inputname", true, true));
-            cols.Add(CarpaClientCommon.Common.HHColumn.KtypeColumn("kusercode,kfullname", "", "ktypeid", true, true, "*@#$%8", false));
+            cols.Add(CarpaClient.Common.HHColumn.TextColumn("单据编号", "number", true, true));
+            cols.Add(CarpaClient.Common.HHColumn.DateColumn("日期", "date", true, true));
+            cols.Add(CarpaClient.Common.HHColumn.VchTypeColumn("vfullname", "", "vchtype", true, true));
+            cols.Add(CarpaClient.Common.HHColumn.EtypeColumn("eusercode,efullname", "经手人编号,经手人全名", "etypeid", true, true, "*@#$%8", false));
+            cols.Add(CarpaClient.Common.HHColumn.TextColumn("制单人", "inputname", true, true));
+            cols.Add(CarpaClient.Common.HHColumn.KtypeColumn("kusercode,kfullname", "", "ktypeid", true, true, "*@#$%8", false));
             // The store name column is visible only when Product_Trade is 0.
-            cols.Add(CarpaClientCommon.Common.HHColumn.TextColumn("门店名称", "menname", SysData.Product_Trade == 0, true));
-            cols.Add(CarpaClientCommon.Common.HHColumn.TotalColumn("零售金额", "total", true, true));
-            cols.Add(CarpaClientCommon.Common.HHColumn.TotalColumn("实收金额", "sstotal", true, true));
-            cols.Add(CarpaClientCommon.Common.HHColumn.TextColumn("摘要", "summary", true, true));
-            cols.Add(CarpaClientCommon.Common.HHColumn.TextColumn("单据状态", "statusname", true, true));
+            cols.Add(CarpaClient.Common.HHColumn.TextColumn("门店名称", "menname", SysData.Product_Trade == 0, true));
+            cols.Add(CarpaClient.Common.HHColumn.TotalColumn("零售金额", "total", true, true));
+            cols.Add(CarpaClient.Common.HHColumn.TotalColumn("实收金额", "sstotal", true, true));
+            cols.Add(CarpaClient.Common.HHColumn.TextColumn("摘要", "summary", true, true));
+            cols.Add(CarpaClient.Common.HHColumn.TextColumn("单据状态", "statusname", true, true));
             // The raw status, voucher code and year period columns are hidden, but they are still
             // needed by the row data read in the suspend and resume handlers.
-            cols.Add(CarpaClientCommon.Common.HHColumn.TextColumn("Status", "status", false, true));
-            cols.Add(CarpaClientCommon.Common.HHColumn.IntColumn("vchcode", "vchcode", false, true));
-            cols.Add(CarpaClientCommon.Common.HHColumn.QtyColumn("YearPeriod", "yearperiod", false, true));
+            cols.Add(CarpaClient.Common.HHColumn.TextColumn("Status", "status", false, true));
+            cols.Add(CarpaClient.Common.HHColumn.IntColumn("vchcode", "vchcode", false, true));
+            cols.Add(CarpaClient.Common.HHColumn.QtyColumn("YearPeriod", "yearperiod", false, true));
             return cols;
         }
 
@@ -233,7 +233,7 @@ namespace CarpaClient.Report
             // Opens whichever row is selected; no row check is made here, unlike the suspend and
             // resume handlers.
             IHashObject Data = (MainForm.Grid as DataGrid).SelectedRowData;
-            CarpaClient.BillRunner.ShowBillHelper.ShowBill(Data, CarpaServerCommon.Proxy.BillOpenState.edit);
+            CarpaClient.BillRunner.ShowBillHelper.ShowBill(Data, CarpaServer.Common.Proxy.BillOpenState.edit);
         }
 
         internal void DoSelectionChanged(object sender, EventArgs e)

@@ -4,10 +4,10 @@ using Galbenia.Windows.Controls;
 using Galbenia.Windows.Controls.Extensions;
 using System.Windows;
 using CarpaClient.Common;
-using CarpaClientCommon.Common;
+using CarpaClient.Common;
 using CarpaClientScheme.Report;
 using CarpaClientScheme.Input;
-using CarpaClientCommon;
+using CarpaClient;
 using GraspControls;
 
 
@@ -139,12 +139,12 @@ namespace CarpaClient.Report
             // there is no bill to open.
             if (this.MainForm.Grid.SelectedRowIndex == -1 || this.MainForm.Grid.SelectedRowData == null) { return; }
             // Opening the bill needs right 8, and it is opened read-only in query state.
-            if (LimitUtils.Limit(8, CarpaServerCommon.Proxy.OperatorLimit.Query, 1) == false)
+            if (LimitUtils.Limit(8, CarpaServer.Common.Proxy.OperatorLimit.Query, 1) == false)
             {
                 return;
             }
 
-            CarpaClient.BillRunner.ShowBillHelper.ShowBill(this.MainForm.Grid.SelectedRowData, CarpaServerCommon.Proxy.BillOpenState.Query);
+            CarpaClient.BillRunner.ShowBillHelper.ShowBill(this.MainForm.Grid.SelectedRowData, CarpaServer.Common.Proxy.BillOpenState.Query);
         }
 
         public void DoFilterChange(object sender, EventArgs e)

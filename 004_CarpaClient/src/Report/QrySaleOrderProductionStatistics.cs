@@ -5,8 +5,8 @@ using System.Collections.Generic;
 using System.Windows;
 using CarpaClient.Common;
 using CarpaClient.Tc;
-using CarpaClientCommon;
-using CarpaClientCommon.Common;
+using CarpaClient;
+using CarpaClient.Common;
 using CarpaClientScheme.Input;
 using CarpaClientScheme.Report;
 using CarpaServer.Report.Proxy;
@@ -14,7 +14,7 @@ using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using GraspControls;
 using Carpa.Collections;
-using CarpaServerCommon.Proxy;
+using CarpaServer.Common.Proxy;
 using GraspControls.Tc;
 
 #endregion

@@ -4,7 +4,7 @@ namespace CarpaClient.Report
     using Galbenia.Windows;
     using Galbenia.Windows.Controls;
     using CarpaClient.Data;
-    using CarpaClientCommon;
+    using CarpaClient;
     using CarpaServer.Report;
     using CarpaServer.Report.Proxy;
     using Galbenia.Windows.Gaml;
@@ -88,7 +88,7 @@ namespace CarpaClient.Report
             }
             // The starting threshold comes from the system settings, not from PageParams: the
             // unsold percent for acmode U and the full-sale percent for every other mode.
-            decimal percent = this.PageParams.GetValue<string>("acmode") == "U" ? CarpaClientCommon.SysData.UnSalePercent : CarpaClientCommon.SysData.FullSalePercent;
+            decimal percent = this.PageParams.GetValue<string>("acmode") == "U" ? CarpaClient.SysData.UnSalePercent : CarpaClient.SysData.FullSalePercent;
             percent *= 100;
 
             // The stored fraction is scaled to 0 to 100, clamped, and rounded to a whole number,

@@ -10,7 +10,7 @@ using CarpaServer.Report.Proxy;
 using zxing;
 using Galbenia.Windows.Controls.Primitives;
 using Galbenia.Windows.Gaml;
-using CarpaClientCommon;
+using CarpaClient;
 
 namespace CarpaClient.Report {
     /// <summary>

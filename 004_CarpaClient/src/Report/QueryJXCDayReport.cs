@@ -6,12 +6,12 @@ using Galbenia.Windows.Controls.Primitives;
 using CarpaClient.Common.SortQuery;
 using CarpaClient.Report.ReportPage;
 using CarpaClient.Tc;
-using CarpaClientCommon;
-using CarpaClientCommon.Common;
+using CarpaClient;
+using CarpaClient.Common;
 using CarpaClientScheme.Input;
 using CarpaClientScheme.Report;
 using CarpaServer.Report.Proxy;
-using CarpaServerCommon.Proxy;
+using CarpaServer.Common.Proxy;
 using GraspControls;
 using GraspControls.Tc;
 using System.Collections.Generic;
@@ -199,7 +199,7 @@ namespace CarpaClient.Report
         #endregion
         private void CheckLimit()
         {
-            if (!CarpaClientCommon.Common.LimitUtils.Limit(403, OperatorLimit.Open))
+            if (!CarpaClient.Common.LimitUtils.Limit(403, OperatorLimit.Open))
             {
                 // Without permission 403, every cost-bearing field is masked: purchase amount and
                 // price, sale cost and gross profit, and closing and current stock amount and

@@ -4,8 +4,8 @@ using System.Collections.Generic;
 using CarpaClient.Common.MDI;
 using CarpaClient.Report.ReportPage;
 using CarpaClient.Tc;
-using CarpaClientCommon;
-using CarpaClientCommon.Common;
+using CarpaClient;
+using CarpaClient.Common;
 using CarpaClientCommon.Res;
 using CarpaClientCommon.sort;
 using CarpaClientScheme;
@@ -15,9 +15,9 @@ using CarpaClientScheme.Report;
 using CarpaServer;
 using CarpaServer.Report;
 using CarpaServer.Report.Proxy;
-using CarpaServer.service;
-using CarpaServerCommon;
-using CarpaServerCommon.Proxy;
+using CarpaServer.Service;
+using CarpaServer.Common;
+using CarpaServer.Common.Proxy;
 using CarpaServerCommon.service;
 using CarpaServerScheme;
 using CarpaServerScheme.Base;
@@ -251,9 +251,9 @@ namespace CarpaClient.Report
         /// </summary>
         private void GetBuyMemoB()
         {
-            if (!CarpaClientCommon.AppUtilsClient.CheckGridRow(MainForm.Grid, -1, 0)) return;
+            if (!CarpaClient.AppUtilsClient.CheckGridRow(MainForm.Grid, -1, 0)) return;
             // Opening the ledger also requires permission 314.
-            if (!CarpaClientCommon.Common.LimitUtils.Limit(314, OperatorLimit.V, 1)) return;
+            if (!CarpaClient.Common.LimitUtils.Limit(314, OperatorLimit.V, 1)) return;
             // Group rows are refused here because they no longer carry the product and partner ids
             // the ledger needs.
             UIUtils.CheckError(((DataGrid)MainForm.Grid).SelectedRowData.GetValue<int>("SubFlag", 0) == 1, "当前行是分组行状态下，不能操作！");

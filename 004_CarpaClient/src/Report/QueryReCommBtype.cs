@@ -3,12 +3,12 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using Galbenia.Windows.Controls;
 using CarpaClient.Common;
-using CarpaClientCommon;
-using CarpaClientCommon.Common;
+using CarpaClient;
+using CarpaClient.Common;
 using CarpaClientScheme.Input;
 using CarpaClientScheme.Report;
 using CarpaServer.Report.Proxy;
-using CarpaServerCommon.Proxy;
+using CarpaServer.Common.Proxy;
 using GraspControls;
 using GraspControls.Tc;
 

@@ -12,11 +12,11 @@ using CarpaClientScheme.Report;
 using CarpaClient.Tc;
 using GraspControls;
 using GraspControls.Tc;
-using CarpaClientCommon;
+using CarpaClient;
 using CarpaClient.CarpaSchemaService;
 using CarpaClient.BillRunner;
 using CarpaServer.Logic;
-using CarpaServerCommon.Proxy;
+using CarpaServer.Common.Proxy;
 
 namespace CarpaClient.Report
 {
@@ -222,7 +222,7 @@ namespace CarpaClient.Report
         {
             // With limit 403 authorised, the cost price, cost total and difference are shown.
             // Otherwise they are masked.
-            if (CarpaClientCommon.Common.LimitUtils.Limit(403, OperatorLimit.已授权)){ return; }
+            if (CarpaClient.Common.LimitUtils.Limit(403, OperatorLimit.已授权)){ return; }
             ReportCommon.ReplaceToMack(MainForm.Grid,new string[]{"costprice","costtotal","balancetotal"});
         }
         #endregion

@@ -10,8 +10,8 @@ namespace CarpaClient.Report
     using System.Windows;
     using System.Windows.Controls;
     using CarpaClient.Common;
-    using CarpaClientCommon.Common;
-    using CarpaClientCommon;
+    using CarpaClient.Common;
+    using CarpaClient;
     using CarpaClient.Tc;
     using CarpaClientScheme.Input;
     using CarpaClientScheme.Report;
@@ -20,7 +20,7 @@ namespace CarpaClient.Report
     using GraspControls.Tc;
     using System.Collections.Generic;
     using CarpaClientCommon.Common.Controls;
-    using CarpaServerCommon.Proxy;
+    using CarpaServer.Common.Proxy;
     using NotificationDialog.Dialog.Tc;
 
     /// <summary>

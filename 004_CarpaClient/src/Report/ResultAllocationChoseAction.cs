@@ -1,7 +1,7 @@
 using System;
-using CarpaClientCommon;
+using CarpaClient;
 using Galbenia.Windows.Controls;
-using CarpaServerCommon.Proxy;
+using CarpaServer.Common.Proxy;
 using CarpaServer.Report;
 using CarpaServer.Report.Proxy;
 using CarpaClient.Other;

@@ -4,8 +4,8 @@ using Galbenia.Windows.Controls;
 using GraspControls;
 using Galbenia.Windows.Gaml;
 using CarpaClient.Common;
-using CarpaClientCommon;
-using CarpaClientCommon.Common;
+using CarpaClient;
+using CarpaClient.Common;
 using CarpaServer.Report.Proxy;
 using CarpaClient.Tc;
 using System;
@@ -21,8 +21,8 @@ namespace CarpaClient.Report
         /// <summary>
         /// This is the document mode (New, Edit or Read) passed in the page parameters.
         /// </summary>
-        private CarpaServerCommon.Proxy.NormaleStatus status;//当前单据状态
-        private CarpaServerCommon.Proxy.RoyaltySchemeStatus schemeStatus;//提成方案的状态
+        private CarpaServer.Common.Proxy.NormaleStatus status;//当前单据状态
+        private CarpaServer.Common.Proxy.RoyaltySchemeStatus schemeStatus;//提成方案的状态
         private string columnsName = string.Empty;//提成格columns的名称
         /// <summary>
         /// Field, selector and grid change handlers set this flag. FormClosing prompts only when it
@@ -54,8 +54,8 @@ namespace CarpaClient.Report
             Form.Grid.AllowReorder = false;
             // The default comparison is lower limit inclusive and upper limit exclusive, so
             // adjacent bands can share a boundary value.
-            Form.limit.Value = CarpaServerCommon.Proxy.OperatorLimit.GreaterThanOrEqual;//设置比较符为大于等于
-            Form.limittype.Value = CarpaServerCommon.Proxy.OperatorLimit.Less; //设置比较符为小于
+            Form.limit.Value = CarpaServer.Common.Proxy.OperatorLimit.GreaterThanOrEqual;//设置比较符为大于等于
+            Form.limittype.Value = CarpaServer.Common.Proxy.OperatorLimit.Less; //设置比较符为小于
             Form.Etype.Change += new EventHandler(DoEtypeChange);
             iniForm();
             // This hooks the selectors only if the pusercode and pfullname columns already exist
@@ -64,7 +64,7 @@ namespace CarpaClient.Report
             Form.Grid.SelectedRowDeleting += new EventHandler<System.ComponentModel.CancelEventArgs>(DoSelectedRowDeleting);
             Form.Grid.Loaded += new System.Windows.RoutedEventHandler(DoLoaded);
             //写入日志
-            CarpaClientCommon.Common.BusinessComm.WriteLog("提成方案", "查看", "", 0);
+            CarpaClient.Common.BusinessComm.WriteLog("提成方案", "查看", "", 0);
         }
 
         internal void DoLoaded(object sender, EventArgs e)
@@ -86,36 +86,36 @@ namespace CarpaClient.Report
         /// </summary>
         private void iniForm()
         {
-            schemeStatus = this.PageParams.GetValue<CarpaServerCommon.Proxy.RoyaltySchemeStatus>("schemestatus");
-            status = this.PageParams.GetValue<CarpaServerCommon.Proxy.NormaleStatus>("status");
+            schemeStatus = this.PageParams.GetValue<CarpaServer.Common.Proxy.RoyaltySchemeStatus>("schemestatus");
+            status = this.PageParams.GetValue<CarpaServer.Common.Proxy.NormaleStatus>("status");
             // Columns are built for the incoming mode before the drop-down is filled, so the grid
             // matches an existing scheme on open.
             CreateColumns(this.PageParams.GetValue<int>("pickupmode", 0));
 
             switch (schemeStatus)
             {//按销售方案类型来添加下拉框内item
-                case CarpaServerCommon.Proxy.RoyaltySchemeStatus.SalesRoyaltyScheme:
+                case CarpaServer.Common.Proxy.RoyaltySchemeStatus.SalesRoyaltyScheme:
                     Form.PickUpMode.Items.Add(new ListItem { Text = "按商品销售数量提成", Value = "0" });
                     Form.PickUpMode.Items.Add(new ListItem { Text = "按商品销售金额提成", Value = "1" });
                     Form.PickUpMode.Items.Add(new ListItem { Text = "按职员销售金额提成", Value = "2" });
                     Form.PickUpMode.Items.Add(new ListItem { Text = "按职员销售回款提成", Value = "3" });
                     Form.PickUpMode.Items.Add(new ListItem { Text = "按商品销售毛利提成", Value = "4" });
                     break;
-                case CarpaServerCommon.Proxy.RoyaltySchemeStatus.MerchandisePurchaseRoyaltyScheme:
+                case CarpaServer.Common.Proxy.RoyaltySchemeStatus.MerchandisePurchaseRoyaltyScheme:
                     Form.PickUpMode.Items.Add(new ListItem { Text = "按商品销售数量提成", Value = "0" });
                     Form.PickUpMode.Items.Add(new ListItem { Text = "按商品销售金额提成", Value = "1" });
                     Form.PickUpMode.Items.Add(new ListItem { Text = "按商品销售毛利提成", Value = "4" });
                     break;
-                case CarpaServerCommon.Proxy.RoyaltySchemeStatus.ArchivesCollectionRoyaltyScheme:
+                case CarpaServer.Common.Proxy.RoyaltySchemeStatus.ArchivesCollectionRoyaltyScheme:
                     Form.PickUpMode.Items.Add(new ListItem { Text = "按职员销售金额提成", Value = "2" });
                     Form.PickUpMode.Items.Add(new ListItem { Text = "按职员销售回款提成", Value = "3" });
                     Form.PickUpMode.Items.Add(new ListItem { Text = "按商品销售毛利提成", Value = "4" });
                     break;
             }
-            if (status == CarpaServerCommon.Proxy.NormaleStatus.New)
+            if (status == CarpaServer.Common.Proxy.NormaleStatus.New)
             {
                 //设置头工号和头姓名为登陆该单据的操作员  
-                string userid = CarpaClientCommon.UserInfo.UserID;//从全局性的UserInfo对象里获得当前用户的UserID
+                string userid = CarpaClient.UserInfo.UserID;//从全局性的UserInfo对象里获得当前用户的UserID
                 // The staff selector is prefilled with the user's own staff record except when the
                 // user id is "00000".
                 if (userid != "00000")//若不是管理员，显示该用户的职员档案
@@ -123,10 +123,10 @@ namespace CarpaClient.Report
                 Form.ChangeData.Text = DateTime.Now.Date.ToShortDateString();
                 Form.EndData.Text = Form.BeginDate.Text = DateTime.Now.ToShortDateString();
                 // A name passed in as cfullname takes priority over the logged-in user's name.
-                Form.Fullname.Text = string.IsNullOrEmpty(PageParams.GetValue<string>("cfullname")) ? CarpaClientCommon.UserInfo.UserName : PageParams.GetValue<string>("cfullname");
+                Form.Fullname.Text = string.IsNullOrEmpty(PageParams.GetValue<string>("cfullname")) ? CarpaClient.UserInfo.UserName : PageParams.GetValue<string>("cfullname");
             }
             
-            if (status == CarpaServerCommon.Proxy.NormaleStatus.Edit)
+            if (status == CarpaServer.Common.Proxy.NormaleStatus.Edit)
             {
                 Form.PickUpMode.IsEnabled = false;
                 // This uses the stored mode value directly as the item index. It selects the
@@ -134,7 +134,7 @@ namespace CarpaClient.Report
                 // gaps up to that value.
                 Form.PickUpMode.SelectedIndex = this.PageParams.GetValue<int>("pickupmode", 0);
             }
-            if (status == CarpaServerCommon.Proxy.NormaleStatus.Read)
+            if (status == CarpaServer.Common.Proxy.NormaleStatus.Read)
             {
                 // Read status disables every input and Save. It shrinks the grids to one default
                 // row each, so no blank rows are padded.
@@ -154,8 +154,8 @@ namespace CarpaClient.Report
                 //由于类型为"按商品采购方案为1"，
                 //              "按职员收款方案为2"
                 //              所以在为查看状态时，按照方案的类型，选择相应的项，这里需要对pickupmode进行处理
-                Form.PickUpMode.SelectedIndex = (schemeStatus == CarpaServerCommon.Proxy.RoyaltySchemeStatus.ArchivesCollectionRoyaltyScheme) ? (num - 2) :
-                                                    ((schemeStatus == CarpaServerCommon.Proxy.RoyaltySchemeStatus.MerchandisePurchaseRoyaltyScheme && num == 4) ? (num - 2) : num);
+                Form.PickUpMode.SelectedIndex = (schemeStatus == CarpaServer.Common.Proxy.RoyaltySchemeStatus.ArchivesCollectionRoyaltyScheme) ? (num - 2) :
+                                                    ((schemeStatus == CarpaServer.Common.Proxy.RoyaltySchemeStatus.MerchandisePurchaseRoyaltyScheme && num == 4) ? (num - 2) : num);
 
                 Form.Grid.IsReadOnly = true;
                 Form.Grid.DefaultRowCount = 1;
@@ -544,9 +544,9 @@ namespace CarpaClient.Report
             {
                 return;
             }
-            CarpaClientCommon.Common.BusinessComm.WriteLog("提成方案", "保存单据", "", 0);
+            CarpaClient.Common.BusinessComm.WriteLog("提成方案", "保存单据", "", 0);
             //判断自动摘要 
-            if (CarpaClientCommon.SysCon.AutoSummary && string.IsNullOrEmpty(data.GetValue<string>("summary")))
+            if (CarpaClient.SysCon.AutoSummary && string.IsNullOrEmpty(data.GetValue<string>("summary")))
             {
                 data["summary"] = GetSummary(gridDataList, data);
             }
@@ -593,7 +593,7 @@ namespace CarpaClient.Report
                 }
                 // This applies only to a new scheme with the continue-entry setting on. The form
                 // is reset for the next scheme instead of closing.
-                if (status == CarpaServerCommon.Proxy.NormaleStatus.New && CarpaClientCommon.SysCon.SameBillContinue)
+                if (status == CarpaServer.Common.Proxy.NormaleStatus.New && CarpaClient.SysCon.SameBillContinue)
                 {
                     Form.Grid.Clear();
                     Form.GridEtype.Clear();
@@ -606,7 +606,7 @@ namespace CarpaClient.Report
                     Form.ChangeData.Text = Form.EndData.Text = Form.BeginDate.Text = DateTime.Now.ToShortDateString();
                     Form.Etype.Text = string.Empty;
                     Form.Etype.Value = null;
-                    Form.Fullname.Text = CarpaClientCommon.UserInfo.UserName;
+                    Form.Fullname.Text = CarpaClient.UserInfo.UserName;
                     Form.Comment.Text = string.Empty;
                     Form.Summary.Text = string.Empty;
                     // The next scheme number is derived from the number just saved.

@@ -8,7 +8,7 @@ namespace CarpaClient.Report
     using Galbenia.Windows.Gaml;
     using CarpaServer.Report.Proxy;
     using System.Windows.Controls;
-    using CarpaClientCommon;
+    using CarpaClient;
     using System.Windows;
 
     public class SNTrackConditionAction : PageAction<SNTrackConditionForm, SNTrackConditionServiceProxy>

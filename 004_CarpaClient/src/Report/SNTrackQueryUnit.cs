@@ -10,12 +10,12 @@ using Galbenia.Windows.Common;
 using Carpa.Service;
 using Carpa.Net;
 
-using Proxy.CarpaServer;
+using CarpaServer.Proxy;
 using CarpaClient;
 using CarpaClientScheme;
 using CarpaClientScheme.Report;
-using CarpaClientCommon;
-using CarpaClientCommon.Common;
+using CarpaClient;
+using CarpaClient.Common;
 using GraspControls;
 using Galbenia.Windows.Effects;
 using System.Windows.Browser;
@@ -25,7 +25,7 @@ using Carpa.Script;
 using Carpa.Data.Metadata;
 using Carpa.Client.Internal.Common;
 using Galbenia.Windows.Controls.Extensions;
-using CarpaServerCommon.Proxy;
+using CarpaServer.Common.Proxy;
 using CarpaServer.Report.Proxy;
 
 namespace CarpaClient.Report
@@ -88,7 +88,7 @@ namespace CarpaClient.Report
                 list.Add(HHColumn.EtypeColumn("eusercode,efullname", "经手人编号,经手人全名", "etypeid", true, true));
 
                
-                XWNumberColumn costPriceColumn = (XWNumberColumn)CarpaClientCommon.Common.HHColumn.PriceColumn("成本单价", "costprice", true, true);
+                XWNumberColumn costPriceColumn = (XWNumberColumn)CarpaClient.Common.HHColumn.PriceColumn("成本单价", "costprice", true, true);
                 // Without the permission checked here, cost price shows as "***" and not the
                 // value; the column itself stays so the layout stays the same.
                 if ( !LimitUtils.Limit(403, OperatorLimit.Print, 0))
@@ -119,7 +119,7 @@ namespace CarpaClient.Report
             /// </summary>
             internal void DoDel(object sender, EventArgs e)
             {
-                if (!CarpaClientCommon.AppUtilsClient.CheckGridRow(this.MainForm.Grid, -1, 0))
+                if (!CarpaClient.AppUtilsClient.CheckGridRow(this.MainForm.Grid, -1, 0))
                     return;
                 GraspMessageBox.ConfirmOk("此操作将删除列表中单据不存在的序列号跟踪记录，\r\n是否确定？",
                 delegate

@@ -5,13 +5,13 @@ namespace CarpaClient.Report {
     using Galbenia.Windows.Controls.Primitives;
     using CarpaClient.BillRunner;
     using CarpaClient.Common;
-    using CarpaClientCommon;
-    using CarpaClientCommon.Common;
+    using CarpaClient;
+    using CarpaClient.Common;
     using CarpaClientScheme;
     using CarpaClientScheme.Input;
     using CarpaClientScheme.Report;
     using CarpaServer.Report.Proxy;
-    using CarpaServerCommon.Proxy;
+    using CarpaServer.Common.Proxy;
     using System;
     using System.Collections.Generic;
     using System.ComponentModel;

@@ -7,9 +7,9 @@ using Galbenia.Windows.Common;
 using CarpaServer.Report.Proxy;
 using GraspControls;
 using Galbenia.Windows.Controls;
-using CarpaClientCommon;
-using CarpaClientCommon.Common;
-using CarpaServerCommon.Proxy;
+using CarpaClient;
+using CarpaClient.Common;
+using CarpaServer.Common.Proxy;
 
 namespace CarpaClient.Report
 {

@@ -10,11 +10,11 @@ using Galbenia.Windows.Controls.Primitives;
 using CarpaClient.Common;
 using CarpaClientScheme.Input;
 using CarpaServer.Report.Proxy;
-using CarpaServerCommon.Proxy;
+using CarpaServer.Common.Proxy;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls.Jump;
 using CarpaClientScheme.Report;
-using CarpaClientCommon;
+using CarpaClient;
 
 namespace CarpaClient.Report {
     /// <summary>
@@ -46,22 +46,22 @@ namespace CarpaClient.Report {
             this.MainForm.Grid.ConfigID = tree ? 606 : 231;
 
             IList<Column> columns = new List<Column> { 
-                CarpaClientCommon.Common.HHColumn.EtypeColumn("eusercode,efullname", "", "etypeid"),
-                CarpaClientCommon.Common.HHColumn.TotalColumn("销售价税合计", "total"),
-                CarpaClientCommon.Common.HHColumn.TotalColumn("批发金额", "pftotal"),
-                CarpaClientCommon.Common.HHColumn.TotalColumn("零售金额", "lstotal"),
-                CarpaClientCommon.Common.HHColumn.TotalColumn("委托代销金额", "wttotal"),
+                CarpaClient.Common.HHColumn.EtypeColumn("eusercode,efullname", "", "etypeid"),
+                CarpaClient.Common.HHColumn.TotalColumn("销售价税合计", "total"),
+                CarpaClient.Common.HHColumn.TotalColumn("批发金额", "pftotal"),
+                CarpaClient.Common.HHColumn.TotalColumn("零售金额", "lstotal"),
+                CarpaClient.Common.HHColumn.TotalColumn("委托代销金额", "wttotal"),
             };
             if (!SysData.FINANCE) {
                 columns.Add(
-                    CarpaClientCommon.Common.HHColumn.TotalColumn("借转销售金额", "jztotal"));
+                    CarpaClient.Common.HHColumn.TotalColumn("借转销售金额", "jztotal"));
             }
             if (SysData.MenType == 2) {
                 columns.Add(
-                    CarpaClientCommon.Common.HHColumn.TotalColumn("加盟店配送金额", "jmdtotal"));
+                    CarpaClient.Common.HHColumn.TotalColumn("加盟店配送金额", "jmdtotal"));
             }            
             columns.Add(
-                CarpaClientCommon.Common.HHColumn.TotalColumn("赠送零售额", "zstotal"));
+                CarpaClient.Common.HHColumn.TotalColumn("赠送零售额", "zstotal"));
             return columns;
         }
 
@@ -195,7 +195,7 @@ namespace CarpaClient.Report {
         /// Without show permission 846, these amount columns are masked in the grid.
         /// </summary>
         void DoCostLimit() {
-            if (!CarpaClientCommon.Common.LimitUtils.Limit(846, OperatorLimit.Show)) {
+            if (!CarpaClient.Common.LimitUtils.Limit(846, OperatorLimit.Show)) {
                 ReportCommon.ReplaceToMack(this.MainForm.Grid, new string[] { 
                     "total", "pftotal", "lstotal", "wttotal", "jztotal", "zstotal" });
             }

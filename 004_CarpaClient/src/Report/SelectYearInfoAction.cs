@@ -10,8 +10,8 @@ using Carpa.Net;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Common;
 using CarpaServer.Report.Proxy;
-using CarpaServerCommon.Proxy;
-using CarpaClientCommon;
+using CarpaServer.Common.Proxy;
+using CarpaClient;
 using Galbenia.Windows.Gaml;
 
 namespace CarpaClient.Report

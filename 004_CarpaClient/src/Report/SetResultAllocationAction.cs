@@ -3,12 +3,12 @@ using System.Collections;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Windows;
-using CarpaClientCommon;
+using CarpaClient;
 using CarpaClientCommon.Client.Controls;
 using CarpaClient.Common;
 using CarpaClient.Common.SalesLog;
 using CarpaClient.Tc;
-using CarpaClientCommon.Common;
+using CarpaClient.Common;
 using CarpaClientCommon.Common.BusinessConfigImpl;
 using CarpaClientCommon.Common.PageParamsConfigImpl;
 using CarpaClientCommon.Common.ReportConfigImpl;
@@ -18,7 +18,7 @@ using CarpaGrid;
 using CarpaServer.GoodsDistribution.Proxy;
 using CarpaServer.Other.Proxy;
 using CarpaServer.Report.Proxy;
-using CarpaServerCommon.Proxy;
+using CarpaServer.Common.Proxy;
 using Carpa.Collections;
 using Carpa.Drawing;
 using Galbenia.Windows.Common;
@@ -909,7 +909,7 @@ namespace CarpaClient.Report
             {
                 UIUtils.CheckError(result != 0, "保存失败,请稍后重试！");
 
-                CarpaClientCommon.Common.BusinessComm.WriteLog(this.Form.Title, "保存单据", string.Empty, 0);
+                CarpaClient.Common.BusinessComm.WriteLog(this.Form.Title, "保存单据", string.Empty, 0);
                 Form.Close(true);
 
             });

@@ -4,7 +4,7 @@ using Carpa.Data;
 using Galbenia.Windows.Controls;
 using CarpaClientScheme.Report;
 using CarpaServer.Report.Proxy;
-using CarpaClientCommon;
+using CarpaClient;
 using System.Collections.Generic;
 using Carpa.Collections;
 using Galbenia.Windows.Gaml;
@@ -16,9 +16,9 @@ using Carpa.IO;
 using Carpa.Client;
 using Galbenia.Windows.Controls.Extensions;
 using CarpaClientScheme.Input;
-using CarpaClientCommon.Common;
+using CarpaClient.Common;
 using System.Windows;
-using CarpaServerCommon.Proxy;
+using CarpaServer.Common.Proxy;
 
 namespace CarpaClient.Report
 {
@@ -224,7 +224,7 @@ namespace CarpaClient.Report
 			if (!AppUtilsClient.CheckGridRow(MainForm.Grid))
 				return;
 			// Opening the ledger needs right 314 with OperatorLimit.ADD.
-			if (!CarpaClientCommon.Common.LimitUtils.Limit(314, OperatorLimit.ADD, 1))
+			if (!CarpaClient.Common.LimitUtils.Limit(314, OperatorLimit.ADD, 1))
                 return;
 			
 			InputBasePageAction inputAction = new InputBasePageAction();
@@ -271,7 +271,7 @@ namespace CarpaClient.Report
 		/// </summary>
 		private void CheckLimit()
 		{
-			if(CarpaClientCommon.Common.LimitUtils.Limit(403, OperatorLimit.ADD, 0) == true)
+			if(CarpaClient.Common.LimitUtils.Limit(403, OperatorLimit.ADD, 0) == true)
 			{
 				return;
 			}

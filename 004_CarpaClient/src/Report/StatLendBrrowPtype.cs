@@ -1,12 +1,12 @@
 using System;
 using System.Collections.Generic;
-using CarpaClientCommon;
-using CarpaClientCommon.Common;
+using CarpaClient;
+using CarpaClient.Common;
 using CarpaClientScheme;
 using CarpaClientScheme.Input;
 using CarpaClientScheme.Report;
 using CarpaServer.Report.Proxy;
-using CarpaServerCommon.Proxy;
+using CarpaServer.Common.Proxy;
 using Carpa.Collections;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
@@ -192,7 +192,7 @@ namespace CarpaClient.Report
             if(!AppUtilsClient.CheckGridRow(MainForm.Grid as XWGrid)) return;
             var getListStyleAction = new GetListStyleAction();
             var data = MainForm.Grid.SelectedRowData;
-            getListStyleAction.PageParams["fullname"] = CarpaClientCommon.AppUtilsClient.GetBaseInfoCacheKeyValue("ptype", data["ptypeid"].ToString(), "pfullname");
+            getListStyleAction.PageParams["fullname"] = CarpaClient.AppUtilsClient.GetBaseInfoCacheKeyValue("ptype", data["ptypeid"].ToString(), "pfullname");
             getListStyleAction.Form.Ok+=(sender1, e1) => {
                 var style = getListStyleAction.Form.ListStyle.SelectedIndex;
                 // Style 1 lists one category, which only works on a row with child products
@@ -212,7 +212,7 @@ namespace CarpaClient.Report
                 // Style 0 lists every product from the root; style 1 lists only the selected
                 // category.
                 statLendBrrow.PageParams["ptypeid"] = style == 0 ? "00000" : data["ptypeid"];
-                statLendBrrow.PageParams["pfullname"] = style == 0 ? "全部商品" : CarpaClientCommon.AppUtilsClient.GetBaseInfoCacheKeyValue("ptype", data["ptypeid"].ToString(), "pfullname");
+                statLendBrrow.PageParams["pfullname"] = style == 0 ? "全部商品" : CarpaClient.AppUtilsClient.GetBaseInfoCacheKeyValue("ptype", data["ptypeid"].ToString(), "pfullname");
                 statLendBrrow.ExecuteMDI();
             };
             getListStyleAction.ExecuteModal();

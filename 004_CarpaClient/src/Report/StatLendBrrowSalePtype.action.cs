@@ -3,9 +3,9 @@ using CarpaServer.Report.Proxy;
 using System.Collections.Generic;
 using Galbenia.Windows.Gaml;
 using CarpaClient.Common;
-using CarpaClientCommon.Common;
+using CarpaClient.Common;
 using CarpaClientScheme.Report;
-using CarpaClientCommon;
+using CarpaClient;
 using Galbenia.Windows.Common;
 using System.Windows;
 using CarpaClientScheme.Input;
@@ -224,7 +224,7 @@ namespace CarpaClient.Report
                 return;
             }
             // The detail ledger needs query permission 314 in addition to the report permission.
-            if (!LimitUtils.Limit(314, CarpaServerCommon.Proxy.OperatorLimit.QUERY, 1))
+            if (!LimitUtils.Limit(314, CarpaServer.Common.Proxy.OperatorLimit.QUERY, 1))
             {
                 return;
             }
@@ -274,8 +274,8 @@ namespace CarpaClient.Report
         {
             // Users without query permission for the direction (846 for lending, 403 for
             // borrowing) see the amount column masked.
-            if ((!IsLend && !LimitUtils.Limit(403, CarpaServerCommon.Proxy.OperatorLimit.QUERY, 0)) ||
-                IsLend && !LimitUtils.Limit(846, CarpaServerCommon.Proxy.OperatorLimit.QUERY, 0))
+            if ((!IsLend && !LimitUtils.Limit(403, CarpaServer.Common.Proxy.OperatorLimit.QUERY, 0)) ||
+                IsLend && !LimitUtils.Limit(846, CarpaServer.Common.Proxy.OperatorLimit.QUERY, 0))
             {
                 ReportCommon.ReplaceToMack(MainForm.Grid, new string[] { "totalin" });
             }

@@ -11,7 +11,7 @@ using Galbenia.Windows.Controls;
 using Galbenia.Windows.Common;
 using Carpa.Business.ComClas.Report;
 using Galbenia.Windows;
-using Proxy.CarpaServer;
+using CarpaServer.Proxy;
 using Carpa.Collections;
 using Carpa.Data;
 using Carpa.Net;

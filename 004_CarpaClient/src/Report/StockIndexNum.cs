@@ -3,11 +3,11 @@ using Galbenia.Windows.Controls;
 using CarpaClientScheme;
 using CarpaClientScheme.Report;
 using CarpaClientScheme.Excel;
-using CarpaClientCommon;
-using CarpaClientCommon.Common;
+using CarpaClient;
+using CarpaClient.Common;
 using CarpaServer.Report.Proxy;
 using CarpaServer.Proxy;
-using CarpaServerCommon.Proxy;
+using CarpaServer.Common.Proxy;
 using CarpaClient.Report.ReportPage;
 
 namespace CarpaClient.Report

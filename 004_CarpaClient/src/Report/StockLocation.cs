@@ -10,13 +10,13 @@ namespace CarpaClient.Report
     using Carpa.Runtime;
     using Galbenia.Windows.Common;
     using CarpaClient.Common;
-    using CarpaClientCommon;
-    using CarpaServerCommon.Proxy;
+    using CarpaClient;
+    using CarpaServer.Common.Proxy;
     using Galbenia.Windows.Actions;
     using GraspControls;
     using GraspControls.Input;
     using Carpa.Composition;
-    using CarpaClientCommon.Common;
+    using CarpaClient.Common;
     using Galbenia.Windows.Controls;
     using CarpaClient.Other;
     using CarpaServer.ReachLogic;

@@ -7,14 +7,14 @@ using Galbenia.Windows.Controls;
 using CarpaClientScheme.Report;
 using CarpaClientScheme.Input;
 using CarpaServer.Report.Proxy;
-using CarpaClientCommon.Common;
-using CarpaClientCommon;
+using CarpaClient.Common;
+using CarpaClient;
 using CarpaClient.Common;
 using CarpaClient.Tc;
 using GraspControls;
 using GraspControls.Tc;
 using CarpaClient.Other;
-using CarpaServerCommon.Proxy;
+using CarpaServer.Common.Proxy;
 using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
@@ -98,7 +98,7 @@ namespace CarpaClient.Report
             if (MainForm.Grid.SelectedRowIndex == -1)
                 return;
             IHashObject data = MainForm.Grid.SelectedRowData;
-            if (!CarpaClientCommon.Common.LimitUtils.Limit(316, OperatorLimit.Query, 1)) return;
+            if (!CarpaClient.Common.LimitUtils.Limit(316, OperatorLimit.Query, 1)) return;
             ChartShowAction action = new ChartShowAction();
             action.Title = "图形对比";
             action.Form.LabTitle.IsVisible = false;
@@ -123,7 +123,7 @@ namespace CarpaClient.Report
 
             // The amount series is added only when the amount right (403) is held, so users
             // without it chart quantities alone.
-            if (CarpaClientCommon.Common.LimitUtils.Limit(403, OperatorLimit.Query, 0))
+            if (CarpaClient.Common.LimitUtils.Limit(403, OperatorLimit.Query, 0))
             {
                 var totalData = new HashObject();
                 totalData["title"] = "金额";
@@ -145,7 +145,7 @@ namespace CarpaClient.Report
         internal void DoShowDetail(object sender, EventArgs e)
         {
             if (!AppUtilsClient.CheckGridRow(this.MainForm.Grid,-1, 0)) return;
-            if (!CarpaClientCommon.Common.LimitUtils.Limit(314, OperatorLimit.Query, 1)) return;
+            if (!CarpaClient.Common.LimitUtils.Limit(314, OperatorLimit.Query, 1)) return;
             var action = new TcBasePageAction();
             GraspXWSelectorEdit ktype2 = new GraspXWSelectorEdit();
             ktype2.TypeName = "sltype";
@@ -416,7 +416,7 @@ namespace CarpaClient.Report
             MainAction.isTree = !IsList;
             IsShowBack();
             MainForm.FindControl<TextLabel>("KtypeLable").Text = PageParams.GetValue<string>("kfullname", "全部仓库");
-            MainForm.FindControl<GraspButton>("ChartShow").IsEnabled = CarpaClientCommon.Common.LimitUtils.Limit(316, OperatorLimit.Query, 0);
+            MainForm.FindControl<GraspButton>("ChartShow").IsEnabled = CarpaClient.Common.LimitUtils.Limit(316, OperatorLimit.Query, 0);
         }
 
         /// <summary>
@@ -471,7 +471,7 @@ namespace CarpaClient.Report
         {
             // Users holding the amount right (403) see the real values. All other users have
             // amount columns, found by the "金额" caption, masked.
-            if (CarpaClientCommon.Common.LimitUtils.Limit(403, OperatorLimit.Query, 0))
+            if (CarpaClient.Common.LimitUtils.Limit(403, OperatorLimit.Query, 0))
                 return;
             IList<string> nameColumns = new List<string>();
             foreach (var column in this.MainForm.Grid.Columns)

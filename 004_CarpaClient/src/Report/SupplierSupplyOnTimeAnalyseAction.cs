@@ -15,7 +15,7 @@ using Galbenia.Windows.Controls.Extensions;
 using CarpaClient.Utils;
 using DalreMex.Base;
 using DalreMex.SysUtils;
-using Proxy.CarpaServer.Service;
+using CarpaServer.Service.Proxy;
 using CheckBox = Galbenia.Windows.Controls.CheckBox;
 
 namespace CarpaClient.Report

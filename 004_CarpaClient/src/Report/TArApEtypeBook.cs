@@ -1,6 +1,6 @@
 using CarpaClient.Report.FilterBill;
-using CarpaClientCommon;
-using CarpaClientCommon.Common;
+using CarpaClient;
+using CarpaClient.Common;
 using CarpaClientScheme;
 using CarpaClientScheme.Report;
 using CarpaServer.Report.Proxy;

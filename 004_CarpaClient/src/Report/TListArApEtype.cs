@@ -4,13 +4,13 @@ using System.Windows.Controls;
 
 using Galbenia.Windows.Controls;
 
-using CarpaClientCommon.Report;
+using CarpaClient.Report;
 
 using CarpaClientScheme.Report;
 using CarpaServer.Report.Proxy;
-using CarpaClientCommon.Common;
-using CarpaClientCommon;
-using CarpaServerCommon.Proxy;
+using CarpaClient.Common;
+using CarpaClient;
+using CarpaServer.Common.Proxy;
 using Carpa.Collections;
 using CarpaServer.Proxy;
 using CarpaClient.Common;

@@ -23,15 +23,15 @@ namespace CarpaClient.Report
 		{
 			// The cast goes through object because PtypeColumn's declared return type is not
 			// XWBaseInfoColumn; the cast throws if the runtime column is of another type.
-			var ptypeColumn=(XWBaseInfoColumn)(object)CarpaClientCommon.Common.HHColumn.PtypeColumn("pusercode,pfullname","","ptypeid",true,true,"*@#$%8",false);
+			var ptypeColumn=(XWBaseInfoColumn)(object)CarpaClient.Common.HHColumn.PtypeColumn("pusercode,pfullname","","ptypeid",true,true,"*@#$%8",false);
 			// Rows expand on the product full name, which makes the report a tree.
 			ptypeColumn.RowExpandField="pfullname";
 			var cols=new List<Column>(){
 				ptypeColumn
 				,
-				CarpaClientCommon.Common.HHColumn.QtyColumn("数量","qty",true,true)
+				CarpaClient.Common.HHColumn.QtyColumn("数量","qty",true,true)
 				,
-				CarpaClientCommon.Common.HHColumn.TotalColumn("金额","total",true,true)
+				CarpaClient.Common.HHColumn.TotalColumn("金额","total",true,true)
 				
 			};
 			return cols;

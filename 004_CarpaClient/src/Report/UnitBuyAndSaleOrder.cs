@@ -10,12 +10,12 @@ using GraspControls;
 
 using CarpaClientScheme.Input;
 using CarpaClientScheme.Report;
-using CarpaClientCommon;
-using CarpaClientCommon.Common;
+using CarpaClient;
+using CarpaClient.Common;
 using CarpaClient.Common;
 using CarpaClient.Reportp;
 
-using CarpaServerCommon.Proxy;
+using CarpaServer.Common.Proxy;
 using CarpaServer.Report.Proxy;
 
 namespace CarpaClient.Report

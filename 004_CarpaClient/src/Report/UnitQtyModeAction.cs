@@ -5,7 +5,7 @@ namespace CarpaClient.Report
     using Galbenia.Windows;
     using Galbenia.Windows.Controls;
     using CarpaClient.Data;
-    using CarpaClientCommon;
+    using CarpaClient;
     using CarpaServer.Basic;
     using CarpaServer.Report.Proxy;
     using Galbenia.Windows.Gaml;
@@ -43,11 +43,11 @@ namespace CarpaClient.Report
         internal void IniForm() 
         {
             // This is fetched once and then passed to every rights check below.
-            System.Collections.IList list = this.Service.GetUserPriceLimitData(CarpaClientCommon.UserInfo.UserID);
-            bool sysConUserPrice = CarpaClientCommon.SysCon.SysConUserPrice;
+            System.Collections.IList list = this.Service.GetUserPriceLimitData(CarpaClient.UserInfo.UserID);
+            bool sysConUserPrice = CarpaClient.SysCon.SysConUserPrice;
 
             string DealData = this.PageParams.GetValue("Deal_TYPE", string.Empty).ToUpper();
-            int IsLocation = CarpaClientCommon.FormatData.GetHashObject(this.PageParams, "islocation", 0);
+            int IsLocation = CarpaClient.FormatData.GetHashObject(this.PageParams, "islocation", 0);
 
             // The saved choice is written back before any items are added, so the list only shows
             // it as selected if its value matches one of the items added below.
@@ -94,23 +94,23 @@ namespace CarpaClient.Report
                         // Each item is added only when FunAppc.GetUserPriceLimit grants the rights
                         // code for that price, checked against the list fetched once in this
                         // method, so a user can see fewer than five choices or none.
-                        if (CarpaClient.Other.FunAppc.GetUserPriceLimit(list, CarpaClientCommon.UserInfo.UserID, "0002", sysConUserPrice))
+                        if (CarpaClient.Other.FunAppc.GetUserPriceLimit(list, CarpaClient.UserInfo.UserID, "0002", sysConUserPrice))
                         {
                             this.Form.PriceOption.Items.Add(item1);
                         }
-                        if (CarpaClient.Other.FunAppc.GetUserPriceLimit(list, CarpaClientCommon.UserInfo.UserID, "0003", sysConUserPrice))
+                        if (CarpaClient.Other.FunAppc.GetUserPriceLimit(list, CarpaClient.UserInfo.UserID, "0003", sysConUserPrice))
                         {
                             this.Form.PriceOption.Items.Add(item2);
                         }
-                        if (CarpaClient.Other.FunAppc.GetUserPriceLimit(list, CarpaClientCommon.UserInfo.UserID, "0004", sysConUserPrice))
+                        if (CarpaClient.Other.FunAppc.GetUserPriceLimit(list, CarpaClient.UserInfo.UserID, "0004", sysConUserPrice))
                         {
                             this.Form.PriceOption.Items.Add(item3);
                         }
-                        if (CarpaClient.Other.FunAppc.GetUserPriceLimit(list, CarpaClientCommon.UserInfo.UserID, "0001", sysConUserPrice))
+                        if (CarpaClient.Other.FunAppc.GetUserPriceLimit(list, CarpaClient.UserInfo.UserID, "0001", sysConUserPrice))
                         {
                             this.Form.PriceOption.Items.Add(item4);
                         }
-                        if (CarpaClient.Other.FunAppc.GetUserPriceLimit(list, CarpaClientCommon.UserInfo.UserID, "0102", sysConUserPrice))
+                        if (CarpaClient.Other.FunAppc.GetUserPriceLimit(list, CarpaClient.UserInfo.UserID, "0102", sysConUserPrice))
                         {
                             this.Form.PriceOption.Items.Add(item10);
                         }
@@ -219,28 +219,28 @@ namespace CarpaClient.Report
                     // codes as in the P mode.
                     if (DealData == "DEAL_GoodsStockDist".ToUpper())
                     {
-                        if (CarpaClient.Other.FunAppc.GetUserPriceLimit(list, CarpaClientCommon.UserInfo.UserID, "0014", sysConUserPrice))
+                        if (CarpaClient.Other.FunAppc.GetUserPriceLimit(list, CarpaClient.UserInfo.UserID, "0014", sysConUserPrice))
                         {
                             this.Form.PriceOption.Items.Add(item1_1);
                         }
 
-                        if (CarpaClient.Other.FunAppc.GetUserPriceLimit(list, CarpaClientCommon.UserInfo.UserID, "0002", sysConUserPrice))
+                        if (CarpaClient.Other.FunAppc.GetUserPriceLimit(list, CarpaClient.UserInfo.UserID, "0002", sysConUserPrice))
                         {
                             this.Form.PriceOption.Items.Add(item4_1);
                         }
-                        if (CarpaClient.Other.FunAppc.GetUserPriceLimit(list, CarpaClientCommon.UserInfo.UserID, "0003", sysConUserPrice))
+                        if (CarpaClient.Other.FunAppc.GetUserPriceLimit(list, CarpaClient.UserInfo.UserID, "0003", sysConUserPrice))
                         {
                             this.Form.PriceOption.Items.Add(item5);
                         }
-                        if (CarpaClient.Other.FunAppc.GetUserPriceLimit(list, CarpaClientCommon.UserInfo.UserID, "0004", sysConUserPrice))
+                        if (CarpaClient.Other.FunAppc.GetUserPriceLimit(list, CarpaClient.UserInfo.UserID, "0004", sysConUserPrice))
                         {
                             this.Form.PriceOption.Items.Add(item6);
                         }
-                        if (CarpaClient.Other.FunAppc.GetUserPriceLimit(list, CarpaClientCommon.UserInfo.UserID, "0001", sysConUserPrice))
+                        if (CarpaClient.Other.FunAppc.GetUserPriceLimit(list, CarpaClient.UserInfo.UserID, "0001", sysConUserPrice))
                         {
                             this.Form.PriceOption.Items.Add(item7);
                         }
-                        if (CarpaClient.Other.FunAppc.GetUserPriceLimit(list, CarpaClientCommon.UserInfo.UserID, "0102", sysConUserPrice))
+                        if (CarpaClient.Other.FunAppc.GetUserPriceLimit(list, CarpaClient.UserInfo.UserID, "0102", sysConUserPrice))
                         {
                             this.Form.PriceOption.Items.Add(item11);
                         }

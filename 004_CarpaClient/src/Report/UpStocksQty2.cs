@@ -4,10 +4,10 @@ using Carpa.Silverlight;
 using Galbenia.Windows.Controls;
 using CarpaClientScheme.Report;
 using CarpaClient.Common;
-using CarpaClientCommon;
-using CarpaClientCommon.Common;
-using CarpaServerCommon;
-using CarpaServerCommon.Proxy;
+using CarpaClient;
+using CarpaClient.Common;
+using CarpaServer.Common;
+using CarpaServer.Common.Proxy;
 using CarpaServer.Report.Scheme;
 using CarpaServer.Report.Proxy;
 

@@ -5,8 +5,8 @@ namespace CarpaClient.Report
 	using Carpa.Collections;
 	using Galbenia.Windows.Common;
 	using Galbenia.Windows.Controls;
-	using CarpaClientCommon;
-	using CarpaClientCommon.Common;
+	using CarpaClient;
+	using CarpaClient.Common;
 	using CarpaClientScheme.Report;
 	using CarpaServer.Report.Proxy;
 	using GraspControls;
@@ -17,7 +17,7 @@ namespace CarpaClient.Report
 	using System.Windows;
 	using System.Windows.Browser;
 	using System.Windows.Controls;
-	using Common = CarpaClientCommon.Common;
+	using Common = CarpaClient.Common;
 
 	public class UpdateOnelyInfo : ReportPage<UpdateOnelyInfoServiceProxy>
 	{

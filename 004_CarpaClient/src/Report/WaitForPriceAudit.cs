@@ -6,8 +6,8 @@ using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using System.Windows.Controls;
 using CarpaClient.Common;
-using CarpaClientCommon;
-using CarpaClientCommon.Common;
+using CarpaClient;
+using CarpaClient.Common;
 using CarpaClientScheme.Input;
 using CarpaClientScheme.Setup;
 using Carpa.Collections;
@@ -84,9 +84,9 @@ namespace CarpaClient.Report
         /// 报表权限
         /// </summary>
         /// <returns></returns>
-        public override CarpaServerCommon.Proxy.OperatorLimit LimitType()
+        public override CarpaServer.Common.Proxy.OperatorLimit LimitType()
         {
-            return CarpaServerCommon.Proxy.OperatorLimit.PriceType;
+            return CarpaServer.Common.Proxy.OperatorLimit.PriceType;
         }
         /// <summary>
         /// 查询表列
@@ -304,7 +304,7 @@ namespace CarpaClient.Report
         {
             // Users with the cost right see every figure. For everyone else, total, cost and
             // margin are masked, and so is the tender price unless prices are per store.
-            if (CarpaClientCommon.Common.LimitUtils.Limit(403, CarpaServerCommon.Proxy.OperatorLimit.CostPrice, 0))
+            if (CarpaClient.Common.LimitUtils.Limit(403, CarpaServer.Common.Proxy.OperatorLimit.CostPrice, 0))
             {
                 return;
             }
@@ -377,7 +377,7 @@ namespace CarpaClient.Report
         /// <param name="e"></param>
         internal void DoModify(object sender, EventArgs e)
         {
-            CarpaClientCommon.AppUtilsClient.CheckActiveThrowMessage();
+            CarpaClient.AppUtilsClient.CheckActiveThrowMessage();
             if (FormState != "Audit") return;
             EditPrice();
         }
@@ -391,10 +391,10 @@ namespace CarpaClient.Report
         {
             IHashObject row = MainForm.Grid2.SelectedRowData;
             if (row == null || row.Count == 0) return;
-            CarpaClientCommon.AppUtilsClient.CheckActiveThrowMessage();
+            CarpaClient.AppUtilsClient.CheckActiveThrowMessage();
             // When the system option is off, voiding and auditing do nothing and show no message.
             if (!PriceAuditOption) return;
-            if (!CarpaClientCommon.Common.LimitUtils.Limit(789, CarpaServerCommon.Proxy.OperatorLimit.Change, 1))
+            if (!CarpaClient.Common.LimitUtils.Limit(789, CarpaServer.Common.Proxy.OperatorLimit.Change, 1))
             {
                 return;
             }
@@ -412,9 +412,9 @@ namespace CarpaClient.Report
             //权限功能：物价调整过账审核权限
             IHashObject row = MainForm.Grid.SelectedRowData;
             if (row == null || row.Count == 0) return;
-            CarpaClientCommon.AppUtilsClient.CheckActiveThrowMessage();
+            CarpaClient.AppUtilsClient.CheckActiveThrowMessage();
             if (!PriceAuditOption) return;
-            if (!CarpaClientCommon.Common.LimitUtils.Limit(790, CarpaServerCommon.Proxy.OperatorLimit.CostPrice, 1))
+            if (!CarpaClient.Common.LimitUtils.Limit(790, CarpaServer.Common.Proxy.OperatorLimit.CostPrice, 1))
             {
                 return;
             }
@@ -445,18 +445,18 @@ namespace CarpaClient.Report
             // before the common audit right.
             if (mode == 2)
             {
-                if (!CarpaClientCommon.Common.LimitUtils.Limit(456, CarpaServerCommon.Proxy.OperatorLimit.Change, 1))
+                if (!CarpaClient.Common.LimitUtils.Limit(456, CarpaServer.Common.Proxy.OperatorLimit.Change, 1))
                 {
                     return;
                 }
             }
-            else if (!CarpaClientCommon.Common.LimitUtils.Limit(373, CarpaServerCommon.Proxy.OperatorLimit.Change, 1))
+            else if (!CarpaClient.Common.LimitUtils.Limit(373, CarpaServer.Common.Proxy.OperatorLimit.Change, 1))
             {
                 return;
             }
             // Rows without a product id are not editable.
             if (rowdata.GetValue<string>("ptypeid") == string.Empty) return;
-            if (!CarpaClientCommon.Common.LimitUtils.Limit(789, CarpaServerCommon.Proxy.OperatorLimit.Change, 1))
+            if (!CarpaClient.Common.LimitUtils.Limit(789, CarpaServer.Common.Proxy.OperatorLimit.Change, 1))
             {
                 return;
             }
@@ -504,7 +504,7 @@ namespace CarpaClient.Report
                 pageParams["begindate"] = "";
                 pageParams["enddate"] = "";
                 pageParams["memprice"] = 0.00;
-                pageParams["operatorid"] = CarpaClientCommon.UserInfo.UserID;
+                pageParams["operatorid"] = CarpaClient.UserInfo.UserID;
                 pageParams["vchcode"] = vchcode;
                 // A return of 0 counts as success. Only then are the local row and the batch list
                 // updated.
@@ -534,7 +534,7 @@ namespace CarpaClient.Report
                         {
                             ReportCommon.SelectOldIndex(MainForm.Grid, rowIndex);
                         });
-                    CarpaClientCommon.Common.BusinessComm.WriteLog(MainForm.Title, "修改", "", 0);
+                    CarpaClient.Common.BusinessComm.WriteLog(MainForm.Title, "修改", "", 0);
                 }
             });
             pageAction.ExecuteModal();
@@ -578,7 +578,7 @@ namespace CarpaClient.Report
             // Flips the line's void flag: 0 is sent as 1 (void) and any other value as 0
             // (restore).
             param["state"] = cMode == "C" ? (Grid2Row.GetValue<int>("state") == 0 ? 1 : 0) : 0;
-            param["operatorid"] = CarpaClientCommon.UserInfo.UserID;
+            param["operatorid"] = CarpaClient.UserInfo.UserID;
             int rowIndex = MainForm.Grid.SelectedRowIndex;
             Service.ModifyOrAuditPriceAudit(param, data =>
             {

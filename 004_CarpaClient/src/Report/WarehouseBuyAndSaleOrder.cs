@@ -11,10 +11,10 @@ using Carpa.Collections;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Controls.Primitives;
-using CarpaClientCommon;
+using CarpaClient;
 using CarpaClient.Common;
 using CarpaClient.Report;
-using CarpaClientCommon.Common;
+using CarpaClient.Common;
 using CarpaClientScheme;
 using CarpaClientScheme.Input;
 using CarpaClientScheme.Report;
@@ -29,7 +29,7 @@ namespace CarpaClient.Report
         {
             get
             {
-                if (PageParams.GetValue<CarpaServerCommon.Proxy.TypeMode>("typeMode") != CarpaServerCommon.Proxy.TypeMode.KtypeBuyOrder)
+                if (PageParams.GetValue<CarpaServer.Common.Proxy.TypeMode>("typeMode") != CarpaServer.Common.Proxy.TypeMode.KtypeBuyOrder)
                 {
                     return false;
                 }
@@ -48,7 +48,7 @@ namespace CarpaClient.Report
             // isTree is true only when "treeOrList" is List, and a missing key counts as Tree. So
             // the two named help files are used for the flat list, and the tree view falls back to
             // the form title.
-            bool isTree = PageParams.GetValue<CarpaServerCommon.Proxy.TreeOrList>("treeOrList", CarpaServerCommon.Proxy.TreeOrList.Tree) == CarpaServerCommon.Proxy.TreeOrList.List ? true : false;
+            bool isTree = PageParams.GetValue<CarpaServer.Common.Proxy.TreeOrList>("treeOrList", CarpaServer.Common.Proxy.TreeOrList.Tree) == CarpaServer.Common.Proxy.TreeOrList.List ? true : false;
             if (isTree && isBuyMode)
             {
                 return "仓库进货排行榜";
@@ -65,7 +65,7 @@ namespace CarpaClient.Report
         public override void Initialize()
         {
             base.Initialize();
-            bool isTree = PageParams.GetValue<CarpaServerCommon.Proxy.TreeOrList>("treeOrList", CarpaServerCommon.Proxy.TreeOrList.Tree) == CarpaServerCommon.Proxy.TreeOrList.List ? true : false;
+            bool isTree = PageParams.GetValue<CarpaServer.Common.Proxy.TreeOrList>("treeOrList", CarpaServer.Common.Proxy.TreeOrList.Tree) == CarpaServer.Common.Proxy.TreeOrList.List ? true : false;
             if (isTree && !isBuyMode)
             {
                 this.MainForm.PrintReport.ReportName = "仓库销售排行列表";
@@ -89,7 +89,7 @@ namespace CarpaClient.Report
             columns.Add(HHColumn.QtyColumn("总件数", "pgholinqty", SysData.TraDevVersion == 2 ? true : false, true));
             columns.Add(HHColumn.QtyColumn("其中赠送量", "presentqty", true, true));
             columns.Add(HHColumn.TotalColumn("赠品零售额", "retailtotal", true, true));
-            if (PageParams.GetValue<CarpaServerCommon.Proxy.TreeOrList>("treeOrList", CarpaServerCommon.Proxy.TreeOrList.Tree) == CarpaServerCommon.Proxy.TreeOrList.List && isBuyMode)
+            if (PageParams.GetValue<CarpaServer.Common.Proxy.TreeOrList>("treeOrList", CarpaServer.Common.Proxy.TreeOrList.Tree) == CarpaServer.Common.Proxy.TreeOrList.List && isBuyMode)
             {
                 // The pre-discount unit price column appears only for the flat list in buy mode.
                 columns.Add(HHColumn.ExpressionNumberColumn("折前单价", "price", "total/qty", DitDefInfo.DitPrice, "price", true, false, true, System.Windows.HorizontalAlignment.Left));
@@ -204,7 +204,7 @@ namespace CarpaClient.Report
                 }
                 WarehouseBuyAndSaleOrder ws = new WarehouseBuyAndSaleOrder();
                 PageParams.CopyTo(ws.PageParams);
-                ws.PageParams["treeOrList"] = CarpaServerCommon.Proxy.TreeOrList.List;
+                ws.PageParams["treeOrList"] = CarpaServer.Common.Proxy.TreeOrList.List;
                 // The new page is forced into list view with filter 0. The other query values are
                 // copied from this page first, so these assignments override them.
                 ws.PageParams["filter"] = (int)0;
@@ -236,7 +236,7 @@ namespace CarpaClient.Report
             if (!AppUtilsClient.CheckGridRow(MainForm.Grid))
                 return;
             //检测权限
-            if (!LimitUtils.Limit(314, CarpaServerCommon.Proxy.OperatorLimit.Browse, 1))
+            if (!LimitUtils.Limit(314, CarpaServer.Common.Proxy.OperatorLimit.Browse, 1))
                 return;
             GetDlyMemo pageAction = new GetDlyMemo();
             IHashObject data2 = new HashObject();
@@ -277,7 +277,7 @@ namespace CarpaClient.Report
             }
             data2["operator"] = UserInfo.UserID;
             data2["mode"] = PageParams.GetValue<string>("mode");
-            data2["typeMode"] = PageParams.GetValue<CarpaServerCommon.Proxy.TypeMode>("typeMode");
+            data2["typeMode"] = PageParams.GetValue<CarpaServer.Common.Proxy.TypeMode>("typeMode");
             data2.CopyTo(pageAction.PageParams);
             //是否带明细
             pageAction.PageParams["datemode"] = InputDataMode.Detail;
@@ -301,7 +301,7 @@ namespace CarpaClient.Report
         void CheckLimit()
         {
             //采购入库的检测限权
-            if (LimitUtils.Limit(403, CarpaServerCommon.Proxy.OperatorLimit.Browse, 0) == false)
+            if (LimitUtils.Limit(403, CarpaServer.Common.Proxy.OperatorLimit.Browse, 0) == false)
             {
                 if (isBuyMode)
                 {
@@ -315,7 +315,7 @@ namespace CarpaClient.Report
             //主营进销存排行榜的限权
             if (!isBuyMode)
             {
-                if (LimitUtils.Limit(846, CarpaServerCommon.Proxy.OperatorLimit.Browse, 0) == false)
+                if (LimitUtils.Limit(846, CarpaServer.Common.Proxy.OperatorLimit.Browse, 0) == false)
                 {
                     CarpaClient.Common.ReportCommon.ReplaceToMack(MainForm.Grid, new string[] { "retailtotal", "total", "price", "discount", "discountPrice", "discounttotal", "taxprice", "tax_total", "taxtotal", "afteryhtotal", "grossprofit", "grossprofitrate", "proportion", "profitsproportion" });               
                 }
@@ -325,12 +325,12 @@ namespace CarpaClient.Report
         {            
             // Here a missing "treeOrList" key also means tree view. The board is shown only for
             // the tree view.
-            bool isTree = PageParams.ContainsKey("treeOrList") && PageParams.GetValue<CarpaServerCommon.Proxy.TreeOrList>("treeOrList") == CarpaServerCommon.Proxy.TreeOrList.List ? true : false;
+            bool isTree = PageParams.ContainsKey("treeOrList") && PageParams.GetValue<CarpaServer.Common.Proxy.TreeOrList>("treeOrList") == CarpaServer.Common.Proxy.TreeOrList.List ? true : false;
             CarpaClient.Common.ReportCommon.IsShowBoard(MainForm, !isTree);
         }
         protected override void InitPage()
         {
-            bool isTree = PageParams.ContainsKey("treeOrList") && PageParams.GetValue<CarpaServerCommon.Proxy.TreeOrList>("treeOrList") == CarpaServerCommon.Proxy.TreeOrList.List? true : false;
+            bool isTree = PageParams.ContainsKey("treeOrList") && PageParams.GetValue<CarpaServer.Common.Proxy.TreeOrList>("treeOrList") == CarpaServer.Common.Proxy.TreeOrList.List? true : false;
             Form.Title = isBuyMode ? (isTree ? "仓库进货排行榜列表" : "仓库进货排行榜") : (isTree ? "仓库销售排行榜列表" : "仓库销售排行榜");
             this.MainForm.PageTitle.Text = Form.Title;
             // Tree view alone gets the buy-type and filter controls, the query condition button,
@@ -384,12 +384,12 @@ namespace CarpaClient.Report
             // Each mode checks its own browse right before opening the product ranking.
             if (isBuyMode)
             {
-                if (!LimitUtils.Limit(344, CarpaServerCommon.Proxy.OperatorLimit.Browse, 1))
+                if (!LimitUtils.Limit(344, CarpaServer.Common.Proxy.OperatorLimit.Browse, 1))
                     return;
             }
             else
             {
-                if(!LimitUtils.Limit(223, CarpaServerCommon.Proxy.OperatorLimit.Browse, 1))
+                if(!LimitUtils.Limit(223, CarpaServer.Common.Proxy.OperatorLimit.Browse, 1))
                     return;
             }  
             IHashObject data = MainForm.Grid.SelectedRowData;
@@ -427,11 +427,11 @@ namespace CarpaClient.Report
             {
                 // The product ranking uses the generic BuyOrder or SaleOrder mode rather than this
                 // page's warehouse mode.
-                data2["typeMode"] = CarpaServerCommon.Proxy.TypeMode.BuyOrder;
+                data2["typeMode"] = CarpaServer.Common.Proxy.TypeMode.BuyOrder;
             }
             else
             {
-                data2["typeMode"] = CarpaServerCommon.Proxy.TypeMode.SaleOrder;
+                data2["typeMode"] = CarpaServer.Common.Proxy.TypeMode.SaleOrder;
             }
             
             new GoodsBuyAndSaleOrder() { PageParams = data2 }.ExecuteMDI();

@@ -6,7 +6,7 @@ using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
 using CarpaServer.Report.Proxy;
 using Galbenia.Windows.Common;
-using CarpaClientCommon;
+using CarpaClient;
 
 namespace CarpaClient.Report
 {

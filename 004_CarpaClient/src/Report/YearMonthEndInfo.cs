@@ -23,9 +23,9 @@ namespace CarpaClient.Report
             }
         }
 
-        public override CarpaServerCommon.Proxy.OperatorLimit LimitType()
+        public override CarpaServer.Common.Proxy.OperatorLimit LimitType()
         {
-            return CarpaServerCommon.Proxy.OperatorLimit.Printed;
+            return CarpaServer.Common.Proxy.OperatorLimit.Printed;
         }
 
         protected override System.Collections.Generic.IList<Galbenia.Windows.Controls.Column> AppendGridColumns()
@@ -35,31 +35,31 @@ namespace CarpaClient.Report
             // The first column shows "monthname" in both modes; only its header changes with the
             // mode.
             string monthname = (cmode == "y") ? "年份" : "账龄";
-            list.Add(CarpaClientCommon.Common.HHColumn.TextColumn(monthname, "monthname", true, true, HorizontalAlignment.Left));
-            list.Add(CarpaClientCommon.Common.HHColumn.DateColumn("起始日期", "startdate", true, true));
-            list.Add(CarpaClientCommon.Common.HHColumn.DateColumn("结束日期", "enddate", true, true));
+            list.Add(CarpaClient.Common.HHColumn.TextColumn(monthname, "monthname", true, true, HorizontalAlignment.Left));
+            list.Add(CarpaClient.Common.HHColumn.DateColumn("起始日期", "startdate", true, true));
+            list.Add(CarpaClient.Common.HHColumn.DateColumn("结束日期", "enddate", true, true));
 
 
             switch (cmode)
             {
                 case "y":
                     // The accounting-year column only appears when the finance flag is set.
-                    if (CarpaClientCommon.SysData.FINANCE)
+                    if (CarpaClient.SysData.FINANCE)
                     {
-                        list.Add(CarpaClientCommon.Common.HHColumn.TextColumn("会计年度", "acyearperiod", true, true, HorizontalAlignment.Left));
+                        list.Add(CarpaClient.Common.HHColumn.TextColumn("会计年度", "acyearperiod", true, true, HorizontalAlignment.Left));
                     }
-                    list.Add(CarpaClientCommon.Common.HHColumn.IntColumn("年度单据数量", "ndxnum", true, true));
+                    list.Add(CarpaClient.Common.HHColumn.IntColumn("年度单据数量", "ndxnum", true, true));
                     // "yearperiod" is hidden but must stay in the column list, because the delete
                     // handler reads it from the selected row.
-                    list.Add(CarpaClientCommon.Common.HHColumn.TextColumn("年结存期间", "yearperiod", false, true, HorizontalAlignment.Left));
+                    list.Add(CarpaClient.Common.HHColumn.TextColumn("年结存期间", "yearperiod", false, true, HorizontalAlignment.Left));
                     break;
                 case "m":
-                    list.Add(CarpaClientCommon.Common.HHColumn.IntColumn("本月单据数", "ndxnum", true, true));
-                    list.Add(CarpaClientCommon.Common.HHColumn.TextColumn("月结期间", "period", true, true, HorizontalAlignment.Left));
+                    list.Add(CarpaClient.Common.HHColumn.IntColumn("本月单据数", "ndxnum", true, true));
+                    list.Add(CarpaClient.Common.HHColumn.TextColumn("月结期间", "period", true, true, HorizontalAlignment.Left));
                     // These three hidden columns carry row fields without showing them.
-                    list.Add(CarpaClientCommon.Common.HHColumn.TextColumn("", "comment", false, true, HorizontalAlignment.Left));
-                    list.Add(CarpaClientCommon.Common.HHColumn.TextColumn("", "dlynum", false, true, HorizontalAlignment.Left));
-                    list.Add(CarpaClientCommon.Common.HHColumn.TextColumn("", "monthno", false, true, HorizontalAlignment.Left));
+                    list.Add(CarpaClient.Common.HHColumn.TextColumn("", "comment", false, true, HorizontalAlignment.Left));
+                    list.Add(CarpaClient.Common.HHColumn.TextColumn("", "dlynum", false, true, HorizontalAlignment.Left));
+                    list.Add(CarpaClient.Common.HHColumn.TextColumn("", "monthno", false, true, HorizontalAlignment.Left));
                     break;
             }
 
@@ -105,7 +105,7 @@ namespace CarpaClient.Report
 
             // Removal is checked against right 438, the same number Limit() returns for the "y"
             // mode, so the delete button and the report share one permission.
-            if (!CarpaClientCommon.Common.LimitUtils.Limit(438, CarpaServerCommon.Proxy.OperatorLimit.Remove, 1))
+            if (!CarpaClient.Common.LimitUtils.Limit(438, CarpaServer.Common.Proxy.OperatorLimit.Remove, 1))
             {
                 return;
             }
@@ -124,7 +124,7 @@ namespace CarpaClient.Report
                 return;
             }
 
-            CarpaClientCommon.GraspMessageBox.Ask("“删除数据”是个很重要的功能,使用该功能前请关闭除年结存信息表外的所有窗口，并确保只有您一人在操作本账套！", new string[] { "确定(O)", "取消(C)" }, delegate(int nRet)
+            CarpaClient.GraspMessageBox.Ask("“删除数据”是个很重要的功能,使用该功能前请关闭除年结存信息表外的所有窗口，并确保只有您一人在操作本账套！", new string[] { "确定(O)", "取消(C)" }, delegate(int nRet)
             {
                 // Button index 1 is the cancel choice in both dialogs, so any other result goes on
                 // to the next step.
@@ -133,7 +133,7 @@ namespace CarpaClient.Report
                     return;
                 }
 
-                CarpaClientCommon.GraspMessageBox.Ask("数据删除后,将不能恢复,是否确定删除？", new string[] { "是(Y)", "否(N)" }, delegate(int OnSure)
+                CarpaClient.GraspMessageBox.Ask("数据删除后,将不能恢复,是否确定删除？", new string[] { "是(Y)", "否(N)" }, delegate(int OnSure)
                 {
                     if (OnSure == 1)
                     {

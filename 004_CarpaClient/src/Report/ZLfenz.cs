@@ -8,7 +8,7 @@ using Galbenia.Windows.Common;
 using CarpaServer.Report.Proxy;
 using CarpaClient.Common;
 using CarpaClient.Report.ReportPage;
-using CarpaClientCommon;
+using CarpaClient;
 using CarpaClientScheme.Report;
 using GraspControls;
 
@@ -30,15 +30,15 @@ namespace CarpaClient.Report
         protected override System.Collections.Generic.IList<Column> AppendGridColumns()
         {
             //列表头部追加列
-            UIUtils.CheckError(CarpaClientCommon.SysData.BalanceMode == 1, "您使用的是按金额结算，无法进行账龄分析。");
+            UIUtils.CheckError(CarpaClient.SysData.BalanceMode == 1, "您使用的是按金额结算，无法进行账龄分析。");
             MainAction.isTree = false;
             // This config ID selects the saved grid layout for this report.
             MainForm.Grid.ConfigID = 517;
             System.Collections.Generic.IList<Column> cols = new System.Collections.Generic.List<Column>();
             //公共列：左侧树列
-            cols.Add(CarpaClientCommon.Common.HHColumn.BtypeColumn("busercode,bfullname", "", "btypeid", true, true, "*@#$%8", false));
+            cols.Add(CarpaClient.Common.HHColumn.BtypeColumn("busercode,bfullname", "", "btypeid", true, true, "*@#$%8", false));
             //公共列：[累计]
-            cols.Add(CarpaClientCommon.Common.HHColumn.TotalColumn("累积", "xwfieldtotal", true, true));
+            cols.Add(CarpaClient.Common.HHColumn.TotalColumn("累积", "xwfieldtotal", true, true));
             
             // The distributing column is capped at plus or minus one billion, and zero values show
             // as blank.
@@ -125,7 +125,7 @@ namespace CarpaClient.Report
 
         internal void DoLoaded(object sender, EventArgs e)
         {
-            CarpaClientCommon.AppUtilsClient.IniGridOptions(this.MainForm.Grid , false);
+            CarpaClient.AppUtilsClient.IniGridOptions(this.MainForm.Grid , false);
             MainForm.Grid.AllowDistributing = false;
             MainForm.Grid.AllowGrouping = false;
             MainForm.Grid.AllowCollapse = false;

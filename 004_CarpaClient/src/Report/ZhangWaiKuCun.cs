@@ -2,7 +2,7 @@ using CarpaClient.Common;
 using CarpaClientScheme.Input;
 using CarpaClientScheme.Report;
 using CarpaServer.Report.Proxy;
-using CarpaServerCommon.Proxy;
+using CarpaServer.Common.Proxy;
 using Carpa.Collections;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
@@ -14,8 +14,8 @@ using GraspControls.Tc;
 using CarpaClient.Tc;
 using System.Windows.Controls;
 using System.Windows;
-using CarpaClientCommon.Common;
-using CarpaClientCommon;
+using CarpaClient.Common;
+using CarpaClient;
 
 
 namespace CarpaClient.Report
@@ -321,7 +321,7 @@ namespace CarpaClient.Report
             MainForm.Controls.Add(detailButton);
             this.MainForm.BottomLeft.Items.Add(detailButton);
             // The serial-number button appears only when TraDevVersion is 3.
-            if (CarpaClientCommon.SysData.TraDevVersion == 3)
+            if (CarpaClient.SysData.TraDevVersion == 3)
             {
                 GraspButton snDetail = new GraspButton();
                 snDetail.Text = "序列号";

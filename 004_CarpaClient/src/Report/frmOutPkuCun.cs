@@ -14,13 +14,13 @@ using CarpaClient.Common;
 using CarpaClient.Report;
 using CarpaClient.Tc;
 
-using CarpaClientCommon;
-using CarpaClientCommon.Common;
+using CarpaClient;
+using CarpaClient.Common;
 
 using CarpaClientScheme.Report;
 using CarpaClientScheme.Input;
 using CarpaServer.Report.Proxy;
-using CarpaServerCommon.Proxy;
+using CarpaServer.Common.Proxy;
 
 namespace CarpaClient.Report
 {

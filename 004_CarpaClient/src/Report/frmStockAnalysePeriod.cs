@@ -41,28 +41,28 @@ namespace CarpaClient.Report
             IList<Column> columns = new List<Column>();
 
             // The warehouse column is the row key, so each row is one warehouse.
-            columns.Add(CarpaClientCommon.Common.HHColumn.KtypeColumn("kusercode,kfullname", "", "ktypeid", true,true, "*@#$%8",false));
+            columns.Add(CarpaClient.Common.HHColumn.KtypeColumn("kusercode,kfullname", "", "ktypeid", true,true, "*@#$%8",false));
 
             Column sale = new Column { Caption = "本期出库", DataField = "thissale" };
-            sale.Children.Add(CarpaClientCommon.Common.HHColumn.QtyColumn("数量", "thissaleqty", true, true));
-            sale.Children.Add(CarpaClientCommon.Common.HHColumn.TotalColumn("金额", "thissaletotal", true, true));
+            sale.Children.Add(CarpaClient.Common.HHColumn.QtyColumn("数量", "thissaleqty", true, true));
+            sale.Children.Add(CarpaClient.Common.HHColumn.TotalColumn("金额", "thissaletotal", true, true));
             columns.Add(sale);
 
             Column prevstock = new Column { Caption = "上期库存", DataField = "prevstock" };
-            prevstock.Children.Add(CarpaClientCommon.Common.HHColumn.QtyColumn("数量", "prevqty", true, true));
-            prevstock.Children.Add(CarpaClientCommon.Common.HHColumn.TotalColumn("金额", "prevtotal", true, true));
+            prevstock.Children.Add(CarpaClient.Common.HHColumn.QtyColumn("数量", "prevqty", true, true));
+            prevstock.Children.Add(CarpaClient.Common.HHColumn.TotalColumn("金额", "prevtotal", true, true));
             columns.Add(prevstock);
 
             Column endstock = new Column { Caption = "本期库存", DataField = "endstock" };
-            endstock.Children.Add(CarpaClientCommon.Common.HHColumn.QtyColumn("数量", "endqty", true, true));
-            endstock.Children.Add(CarpaClientCommon.Common.HHColumn.TotalColumn("金额", "endtotal", true, true));
+            endstock.Children.Add(CarpaClient.Common.HHColumn.QtyColumn("数量", "endqty", true, true));
+            endstock.Children.Add(CarpaClient.Common.HHColumn.TotalColumn("金额", "endtotal", true, true));
             columns.Add(endstock);
 
             // Turnover is issued amount over average stock amount; issuing 300 from opening 100
             // and closing 200 gives 300/150 = 2. It uses amounts, not quantities, so it is masked
             // together with the amount columns.
-            columns.Add(CarpaClientCommon.Common.HHColumn.ExpressionNumberColumn("库存周转率", "turnoverrate", "thissaletotal/((prevtotal+endtotal)/2)",
-                CarpaClientCommon.DitDefInfo.DitcentRate, "centrate", true, false, true, HorizontalAlignment.Right));
+            columns.Add(CarpaClient.Common.HHColumn.ExpressionNumberColumn("库存周转率", "turnoverrate", "thissaletotal/((prevtotal+endtotal)/2)",
+                CarpaClient.DitDefInfo.DitcentRate, "centrate", true, false, true, HorizontalAlignment.Right));
 
             return columns;
 
@@ -128,7 +128,7 @@ namespace CarpaClient.Report
         {
             // The amount-viewing right is checked under number 403, not under this page's own
             // number 507.
-            bool limit = CarpaClientCommon.Common.LimitUtils.Limit(403, CarpaServerCommon.Proxy.OperatorLimit.金额显示);
+            bool limit = CarpaClient.Common.LimitUtils.Limit(403, CarpaServer.Common.Proxy.OperatorLimit.金额显示);
             if (limit)
                 return;
 

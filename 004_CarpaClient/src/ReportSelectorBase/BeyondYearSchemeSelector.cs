@@ -2,7 +2,7 @@ using System;
 using Carpa.Collections;
 using Galbenia.Windows.Controls;
 using Proxy.CarpaClient;
-using Proxy.CarpaServer;
+using CarpaServer.Proxy;
 
 namespace CarpaClient.ReportSelectorBase
 {

@@ -17,7 +17,7 @@ using CarpaServer.SMS.Proxy;
 using Galbenia.Windows.Controls.Extensions;
 using Carpa.Xml;
 using GraspControls;
-using CarpaClientCommon;
+using CarpaClient;
 using Carpa.Net;
 
 namespace CarpaClient.SMS

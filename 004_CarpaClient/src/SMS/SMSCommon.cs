@@ -5,13 +5,13 @@ using System.Windows;
 using System.Windows.Controls;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
-using CarpaClientCommon;
+using CarpaClient;
 using Galbenia.Windows.Common;
 using Carpa.Collections;
 using Carpa.Utility;
 using Carpa.Net;
 using Carpa.Data;
-using CarpaClientCommon.Common;
+using CarpaClient.Common;
 
 
 namespace CarpaClient.SMS

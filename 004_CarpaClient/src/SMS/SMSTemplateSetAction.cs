@@ -9,7 +9,7 @@ using System.Windows.Controls;
 using GraspControls;
 using System.Windows;
 using CarpaServer.Common.Proxy;
-using CarpaClientCommon;
+using CarpaClient;
 
 namespace CarpaClient.SMS
 {
@@ -66,7 +66,7 @@ namespace CarpaClient.SMS
         /// </summary>
         public void InitGrid()
         {
-            Form.SMSGrid.Columns.Add(CarpaClientCommon.Common.HHColumn.TextColumn("模板名称", "setname", true, true, HorizontalAlignment.Left, 0));
+            Form.SMSGrid.Columns.Add(CarpaClient.Common.HHColumn.TextColumn("模板名称", "setname", true, true, HorizontalAlignment.Left, 0));
             DropDownColumn dropDown = new DropDownColumn();
             dropDown.Width = new DataGridLength(120);
             dropDown.DataField = "isset";
@@ -213,7 +213,7 @@ namespace CarpaClient.SMS
             int id = item.GetValue<int>("id", 0);
             if (id > 1)
                 id = id - 3;
-            CarpaClientCommon.GraspMessageBox.Confirm("是否恢复" + item.GetValue<string>("setname", "") + "的默认设置？",
+            CarpaClient.GraspMessageBox.Confirm("是否恢复" + item.GetValue<string>("setname", "") + "的默认设置？",
                 (OK) =>
                 {
                     if (OK)
@@ -242,7 +242,7 @@ namespace CarpaClient.SMS
             }
             // Clearing the flag here means Form_Closing will not prompt again.
             this.SaveFlag = 0;
-            CarpaClientCommon.GraspMessageBox.Show("消息设置保存完成！");
+            CarpaClient.GraspMessageBox.Show("消息设置保存完成！");
         }
 
         protected override SMSTemplateSetForm CreateForm()
@@ -257,7 +257,7 @@ namespace CarpaClient.SMS
                 // Closing is cancelled first and done later inside the callback. Close(true) is
                 // used there so this handler does not prompt a second time.
                 e.Cancel = true;
-                CarpaClientCommon.GraspMessageBox.Confirm("设置信息已被修改，是否保存？", (OK)
+                CarpaClient.GraspMessageBox.Confirm("设置信息已被修改，是否保存？", (OK)
                     =>
                 {
                     if (OK)

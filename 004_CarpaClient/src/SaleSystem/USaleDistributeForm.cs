@@ -2,7 +2,7 @@ using System.Windows;
 using System.Windows.Controls;
 using Galbenia.Windows.Controls;
 using Carpa.Data;
-using Proxy.CarpaServer;
+using CarpaServer.Proxy;
 using Carpa.Client;
 using CarpaClient.Common;
 using Galbenia.Windows.Controls.Extensions;

@@ -9,7 +9,7 @@ using Carpa.Net;
 using Galbenia.Windows.Gaml;
 using Galbenia.Windows.Controls;
 using CarpaClient.Basic.Common;
-using CarpaClientCommon.Common;
+using CarpaClient.Common;
 using CarpaClient.Selector;
 using System.Windows.Controls.Primitives;
 using Galbenia.Windows;

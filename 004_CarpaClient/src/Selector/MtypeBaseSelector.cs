@@ -7,10 +7,10 @@ using Carpa.Collections;
 using Carpa.Runtime.Remoting;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Controls.Extensions;
-using CarpaClientCommon;
-using CarpaClientCommon.Common;
+using CarpaClient;
+using CarpaClient.Common;
 using CarpaServerCommon.Basic;
-using CarpaServerCommon.Proxy;
+using CarpaServer.Common.Proxy;
 using GraspControls;
 using Galbenia.Windows.Common;
 

@@ -6,7 +6,7 @@ using Galbenia.Windows.Controls;
 using Galbenia.Windows.Credential;
 using Galbenia.Windows.Gaml;
 using CarpaClient.Tc;
-using CarpaClientCommon;
+using CarpaClient;
 
 namespace CarpaClient.Selector
 {

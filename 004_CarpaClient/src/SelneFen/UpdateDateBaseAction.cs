@@ -96,7 +96,7 @@ namespace SelneFen
                     // and client version are all equal; any mismatch reports failure.
                     if (version != newversion || version != oldversion || newversion != oldversion)
                     {
-                        SelneFenCommon.GraspMessageBox.Show("升级数据库失败！", 1, () => 
+                        SelneFen.GraspMessageBox.Show("升级数据库失败！", 1, () => 
                         {
                             // IsUpdate records the outcome for the caller, and DoOk closes the
                             // dialog in both the success and failure branches.
@@ -109,7 +109,7 @@ namespace SelneFen
                     // The company record is updated with the confirmed version only after the
                     // three versions have been checked.
                     this.Service.UpdateGraspCwzt(db, version,tradeName);
-                        SelneFenCommon.GraspMessageBox.Show("升级成功！", 2,()=>
+                        SelneFen.GraspMessageBox.Show("升级成功！", 2,()=>
                         {
                             this.IsUpdate = true;
                             this.Form.DoOk();

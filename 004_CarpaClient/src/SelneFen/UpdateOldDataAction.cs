@@ -4,13 +4,13 @@ namespace SelneFen
     using Galbenia.Collections;
     using Galbenia.Windows.Gaml;
     using SelneFenScheme.Service;
-    using SelneFenCommon;
+    using SelneFen;
     using SelneFen;
     using Galbenia.Windows.Controls;
     using Galbenia.Windows.Extensions;
     using Galbenia.Windows;
     using SelneFenScheme.Input;
-    using SelneFenCommon.Common;
+    using SelneFen.Common;
     using GalbeniaServerCommon.Proxy;
     using SelneFen.Common;
     using GalbeniaServer.Proxy;

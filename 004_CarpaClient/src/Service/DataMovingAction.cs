@@ -17,7 +17,7 @@ using Galbenia.Windows.Common;
 using CarpaClient.LogManage;
 using System.Windows.Printing;
 using System.Collections;
-using Proxy.CarpaServer;
+using CarpaServer.Proxy;
 using Galbenia.Windows.Gaml;
 using Button = Galbenia.Windows.Controls.Button;
 using MessageBox = Galbenia.Windows.Common.MessageBox;

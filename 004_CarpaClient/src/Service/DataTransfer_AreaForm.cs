@@ -1,7 +1,7 @@
 using Carpa.Utility;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Controls.Extensions;
-using Proxy.CarpaServer;
+using CarpaServer.Proxy;
 using Galbenia.Windows.Controls.XiWa;
 using Carpa.Silverlight.Framework;
 using System.Windows;

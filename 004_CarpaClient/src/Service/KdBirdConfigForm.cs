@@ -3,7 +3,7 @@ using Galbenia.Windows.Controls;
 using Carpa.Silverlight.Framework;
 using Galbenia.Windows.Controls.XiWa;
 using Galbenia.Windows.Controls.Toolkit;
-using Proxy.CarpaServer;
+using CarpaServer.Proxy;
 
 namespace CarpaClient.Service
 {

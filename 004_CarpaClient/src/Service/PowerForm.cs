@@ -19,7 +19,7 @@ using CarpaServer.Service.XiWa;
 using CarpaServer.Model.Service;
 using Galbenia.Windows.Controls.XiWa;
 using CarpaClient.Common;
-using Proxy.CarpaServer;
+using CarpaServer.Proxy;
 using Galbenia.Windows.Controls.Extensions;
 
 namespace CarpaClient.Service

@@ -5,7 +5,7 @@ using System.Windows.Ink;
 using System.Windows.Media.Animation;
 using Carpa.Data.Linq.Select;
 using CarpaClient.Utils;
-using Proxy.CarpaServer;
+using CarpaServer.Proxy;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Controls.Bcs;
 using Carpa.Data.Linq.Update;

@@ -14,7 +14,7 @@ using Galbenia.Windows.Input.Form;
 using Carpa.Text;
 using Galbenia.Windows.Serialization;
 using Carpa.Printing;
-using Carpa.Server;
+using CarpaServer;
 using System.Windows.Browser;
 using System.Windows;
 using CarpaClient.Common;

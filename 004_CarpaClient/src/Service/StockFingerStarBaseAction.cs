@@ -11,7 +11,7 @@ using Carpa.Net;
 using CarpaServer.Service.Proxy;
 using CarpaClient.Other;
 using Galbenia.Windows.Common;
-using Carpa.Server;
+using CarpaServer;
 using Carpa.Printing;
 using Carpa.Collections.Pager;
 using Carpa.Text;

@@ -2,7 +2,7 @@ using System.Windows;
 using Carpa.Utility;
 using Galbenia.Windows.Controls;
 using Carpa.Silverlight.Framework;
-using Proxy.CarpaServer;
+using CarpaServer.Proxy;
 using Galbenia.Windows.Controls.XiWa;
 
 namespace CarpaClient.Service

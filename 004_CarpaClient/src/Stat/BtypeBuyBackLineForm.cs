@@ -7,7 +7,7 @@ namespace CarpaClient.Stat
 	using System.Windows;
 	using System.Windows.Ink;
 	using System.Windows.Media.Animation;
-	using Proxy.CarpaServer;
+	using CarpaServer.Proxy;
 	using Galbenia.Windows.Controls.Extensions;
 
 

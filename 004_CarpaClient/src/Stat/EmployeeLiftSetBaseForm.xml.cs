@@ -5,7 +5,7 @@ using System.Windows.Media.Animation;
 using Galbenia.Windows.Controls;
 using Carpa.Utils;
 using Carpa.Silverlight;
-using Proxy.CarpaServer;
+using CarpaServer.Proxy;
 using CarpaClient.Utils;
 
 namespace CarpaClient.Stat

@@ -23,7 +23,7 @@ using Carpa.Silverlight.Controls.Dojo;
 using Carpa.Silverlight.Events;
 using Carpa.Silverlight.Script.Expression ;
 using Carpa.Controls;
-using Proxy.CarpaServer;
+using CarpaServer.Proxy;
 using Carpa.Json;
 using CarpaClient.Utils;
 using CarpaClient.Moudles;

@@ -3,7 +3,7 @@ using Galbenia.Windows.Controls;
 using CarpaClient.Common;
 using CarpaClient.Controls;
 using CarpaClient.Utils;
-using Proxy.CarpaServer;
+using CarpaServer.Proxy;
 using System;
 using System.Windows.Browser;
 using System.Windows.Controls;

@@ -13,7 +13,7 @@ using Carpa.Data;
 using Galbenia.Windows.Common;
 using Carpa.Data.Expression;
 using Galbenia.Windows.Controls;
-using Proxy.CarpaServer;
+using CarpaServer.Proxy;
 using Galbenia.Windows.Data;
 using Galbenia.Windows.Gaml;
 using CarpaClient.Stock;

@@ -17,7 +17,7 @@ using Galbenia.Windows.Controls.XiWa;
 using Carpa.WebCall.Client.Controls.XiWa;
 using CarpaClient.Extensions;
 using CarpaClient.Controls;
-using Proxy.CarpaServer;
+using CarpaServer.Proxy;
 using Galbenia.Windows.Controls.Extensions;
 
 namespace CarpaClient.Stock

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using CarpaClient.Stock;
 using Galbenia.Windows.Controls;
 using CarpaServer.Stock.Proxy;
-using Proxy.CarpaServer;
+using CarpaServer.Proxy;
 using Carpa.BaseOcx;
 using CarpaClient.Windows.Dialog;
 using Galbenia.Windows;

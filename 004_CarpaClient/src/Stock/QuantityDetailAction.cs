@@ -12,7 +12,7 @@ using Galbenia.Windows.Core;
 using Carpa.Net;
 using CarpaClient.vch;
 using CarpaClient.vch.Retail;
-using Proxy.CarpaServer;
+using CarpaServer.Proxy;
 using Galbenia.Windows.Controls.Excel;
 using Carpa.Runtime;
 using Carpa.FzDrp.Reporting.ClientReport;

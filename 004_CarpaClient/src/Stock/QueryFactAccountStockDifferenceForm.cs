@@ -6,7 +6,7 @@ using System.Windows.Media.Animation;
 using Galbenia.Windows.Controls;
 using Carpa.Silverlight.Framework;
 using Carpa.Silverlight.Framework.behaviac;
-using Proxy.Carpa.Server.Service;
+using CarpaServer.Service.Proxy;
 
 namespace CarpaClient.Stock
 {

@@ -12,7 +12,7 @@ using CarpaClient.Plug;
 using Carpa.Net;
 using CarpaClient.Other;
 using Galbenia.Windows.Common;
-using Carpa.Server;
+using CarpaServer;
 using Carpa.Printing;
 using Carpa.Collections.Pager;
 using Carpa.Text;

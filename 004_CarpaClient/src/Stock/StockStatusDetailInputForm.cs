@@ -4,7 +4,7 @@ using Galbenia.Windows.Controls.XiWa;
 using Carpa.Utility;
 using Carpa.Silverlight.Framework;
 using CarpaClient.Bill;
-using Proxy.CarpaServer;
+using CarpaServer.Proxy;
 
 namespace CarpaClient.Stock
 {

@@ -8,7 +8,7 @@ using System.Windows.Browser;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Controls.Printing;
 using Proxy.Carpa;
-using Proxy.CarpaServer;
+using CarpaServer.Proxy;
 using CarpaClient.Controls;
 using Carpa.Silverlight.Framework;
 using Label = Galbenia.Windows.Controls.Label;

@@ -4,7 +4,7 @@ using System.Windows.Ink;
 using System.Windows.Media.Animation;
 using CarpaClient.Logic;
 using Galbenia.Windows.Controls;
-using Proxy.CarpaServer;
+using CarpaServer.Proxy;
 using FzDrp.Client;
 
 namespace CarpaClient.Stock

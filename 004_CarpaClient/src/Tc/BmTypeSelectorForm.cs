@@ -6,8 +6,8 @@ using System.Windows.Media.Animation;
 using Galbenia.Windows.Controls;
 using CarpaClient;
 using CarpaClientScheme;
-using CarpaClientCommon;
-using Proxy.CarpaServerCommon;
+using CarpaClient;
+using CarpaServer.Common.Proxy;
 
 namespace CarpaClient.Tc
 {

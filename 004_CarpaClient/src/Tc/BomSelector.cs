@@ -1,7 +1,7 @@
 using Galbenia.Windows.Credential;
 using Galbenia.Windows.Gaml;
 using Galbenia.Windows.Controls;
-using CarpaClientCommon;
+using CarpaClient;
 using Carpa.Collections;
 using System.ComponentModel;
 using System.Windows.Controls;

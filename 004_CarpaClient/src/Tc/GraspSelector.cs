@@ -8,11 +8,11 @@ using System.Windows.Browser;
 using System.Windows.Controls;
 using CarpaClient.Other.VipCard;
 using CarpaClient.Other.VipGift;
-using CarpaClientCommon;
-using CarpaClientCommon.Common;
+using CarpaClient;
+using CarpaClient.Common;
 using CarpaClientCommon.Proxy;
 using CarpaServer.Tc.Proxy;
-using CarpaServerCommon.Proxy;
+using CarpaServer.Common.Proxy;
 using GraspControls;
 using GraspControls.Tc;
 using Newtonsoft.Json.Linq;
@@ -338,7 +338,7 @@ namespace CarpaClient.Tc
                 {
 
                     //键盘录入
-                    result = CarpaClientCommon.Common.SelectorUtils.ConverData(result, baseType);
+                    result = CarpaClient.Common.SelectorUtils.ConverData(result, baseType);
 
                     if (barcodeisexist)
                     {
@@ -413,7 +413,7 @@ namespace CarpaClient.Tc
             {
                 try
                 {
-                    var v = CarpaClientCommon.AppUtilsClient.GetBaseInfoCacheKeyValue(sztype, edit.Value.ToString(), szfullname).ToString();
+                    var v = CarpaClient.AppUtilsClient.GetBaseInfoCacheKeyValue(sztype, edit.Value.ToString(), szfullname).ToString();
                     var isChanged = edit.IsTextChanged || edit.Text != v;
                     return isChanged;
                 }

@@ -7,11 +7,11 @@ namespace CarpaClient.Tc
     using Carpa.Collections;
     using System.Windows;
     using CarpaServer.Tc.Proxy;
-    using CarpaServerCommon.Proxy;
-    using CarpaClientCommon;
+    using CarpaServer.Common.Proxy;
+    using CarpaClient;
     using System.Collections;
     using System.Collections.Generic;
-    using CarpaClientCommon.Common;
+    using CarpaClient.Common;
     
     
     /// <summary>
@@ -72,7 +72,7 @@ namespace CarpaClient.Tc
             // Deletion is always cancelled; the candidate rows stay fixed.
             this.Form.Grid.SelectedRowDeleting += new System.EventHandler<System.ComponentModel.CancelEventArgs>(this.MainGrid_SelectedRowDeleting);
             // Without view permission 403 the price column is restricted.
-            if (CarpaClientCommon.Common.LimitUtils.Limit(403, OperatorLimit.View) == false)
+            if (CarpaClient.Common.LimitUtils.Limit(403, OperatorLimit.View) == false)
             {
                 ClientBillUtils.SetBillFieldLimit(this.Form.Grid, new string[]
                         {

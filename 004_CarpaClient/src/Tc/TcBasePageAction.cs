@@ -8,8 +8,8 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Windows;
 
-using CarpaServerCommon.Proxy;
-using CarpaClientCommon.Common;
+using CarpaServer.Common.Proxy;
+using CarpaClient.Common;
 
 using CarpaClient.Common;
 using CarpaClient.Report;
@@ -18,7 +18,7 @@ using Galbenia.Windows.Controls.Extensions;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
-using CarpaClientCommon;
+using CarpaClient;
 using CarpaServer.Report.Proxy;
 
 namespace CarpaClient.Tc
@@ -407,7 +407,7 @@ namespace CarpaClient.Tc
             }
             // Units also lose NoZero without query right 267, because the balance columns added
             // under NoZero would reveal amounts.
-            if (type == "b" && !CarpaClientCommon.Common.LimitUtils.Limit(267, OperatorLimit.Query, 0))
+            if (type == "b" && !CarpaClient.Common.LimitUtils.Limit(267, OperatorLimit.Query, 0))
             {
                 this.TcMode.Units.Remove(GraspControls.Tc.SelectorUnit.NoZero);
             }
@@ -2385,7 +2385,7 @@ namespace CarpaClient.Tc
                 service.CheckAddRight(mode.ToUpper(), tempParid, (result) =>
                 {
                     UIUtils.CheckError(result == false, "不具有该类的所有权限，不能新增");
-                    CarpaClientCommon.Common.BusinessComm.WriteLog(this.Form.Title, "新增", "", 0);
+                    CarpaClient.Common.BusinessComm.WriteLog(this.Form.Title, "新增", "", 0);
                     PageParams["parid"] = tempParid;
                     IHashObject obj = new HashObject();
                     obj["flag"] = "son";
@@ -2402,7 +2402,7 @@ namespace CarpaClient.Tc
             }
             else
             {
-                CarpaClientCommon.Common.BusinessComm.WriteLog(this.Form.Title, "新增", "", 0);
+                CarpaClient.Common.BusinessComm.WriteLog(this.Form.Title, "新增", "", 0);
                 PageParams["parid"] = tempParid;
                 IHashObject obj = new HashObject();
                 obj["flag"] = "son";

@@ -24,7 +24,7 @@ using Carpa.Silverlight.Events;
 using Carpa.Silverlight.Script.Expression ;
 using Carpa.Controls;
 using CarpaClient;
-using Proxy.CarpaServer;
+using CarpaServer.Proxy;
 using Carpa.Json;
 using CarpaClient.Utils;
 using CarpaClient.Moudles;

@@ -18,7 +18,7 @@ using System.Windows.Browser;
 using Carpa.Silverlight.Designer;
 using System.ComponentModel;
 using Proxy.CarpaServer.BaseManager;
-using Proxy.CarpaServer.TorlenorSms;
+using CarpaServer.TorlenorSms.Proxy;
 using Proxy.CarpaServer.Checkout;
 using Proxy.CarpaServer.Flow;
 using Carpa.CarpaClient.Utils;

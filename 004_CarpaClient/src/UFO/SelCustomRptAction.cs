@@ -2,7 +2,7 @@ using System;
 using System.Windows;
 using CarpaServer.UFO.Proxy;
 using Galbenia.Windows.Controls;
-using CarpaClientCommon;
+using CarpaClient;
 using Galbenia.Windows.Gaml;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls.XiWa;
@@ -46,8 +46,8 @@ namespace CarpaClient.UFO
             // 1 system.
             Form.Grid.ConfigID = 1011;
             Form.Grid.Columns.Clear();
-            Form.Grid.Columns.Add(CarpaClientCommon.Common.HHColumn.TextColumnVis("rptid", false));
-            Column c1 = CarpaClientCommon.Common.HHColumn.TextColumn("报表名称", "rptname", true);
+            Form.Grid.Columns.Add(CarpaClient.Common.HHColumn.TextColumnVis("rptid", false));
+            Column c1 = CarpaClient.Common.HHColumn.TextColumn("报表名称", "rptname", true);
             c1.Width = new DataGridLength(150);
             c1.TextAlign = HorizontalAlignment.Left;
             Form.Grid.Columns.Add(c1); 

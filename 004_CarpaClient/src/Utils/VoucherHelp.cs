@@ -6,10 +6,10 @@ namespace CarpaClient.Utils
     using Galbenia.Windows.Gaml;
     using Carpa.Net;
     using CarpaServer.AC.Proxy;
-    using CarpaServerCommon.Proxy;
+    using CarpaServer.Common.Proxy;
     using Carpa.Collections;
-    using CarpaClientCommon;
-    using CarpaClientCommon.Common;
+    using CarpaClient;
+    using CarpaClient.Common;
     using CarpaClient.AC;
     using System.Collections.Generic;
     using System.Collections;
@@ -32,7 +32,7 @@ namespace CarpaClient.Utils
 
             string arrow = "->";
 
-            string ffullname = CarpaClientCommon.AppUtilsClient.GetBaseInfoCacheKeyValue("ftype", ftypeid, "ffullname").ToString();
+            string ffullname = CarpaClient.AppUtilsClient.GetBaseInfoCacheKeyValue("ftype", ftypeid, "ffullname").ToString();
             string FTypeId = ftypeid;
             int indexOf = FTypeId.Length;
 
@@ -42,7 +42,7 @@ namespace CarpaClient.Utils
             while ((indexOf > 10))
             {
                 FTypeId = FTypeId.Substring(0, (FTypeId.Length - 5));
-                ffullname = (CarpaClientCommon.AppUtilsClient.GetBaseInfoCacheKeyValue("ftype", FTypeId, "ffullname").ToString() + (arrow + ffullname));
+                ffullname = (CarpaClient.AppUtilsClient.GetBaseInfoCacheKeyValue("ftype", FTypeId, "ffullname").ToString() + (arrow + ffullname));
                 indexOf = FTypeId.Length;
             }
 
@@ -51,17 +51,17 @@ namespace CarpaClient.Utils
         
         public static void FixedCallFormVoucher(int FixedID, int FixedVchtype, bool ShowMdI = false, int NoCashPrepare = 0, int NoSourceBill = 0)
         {
-            CarpaClientCommon.Common.LimitUtils.Limit(1409, CarpaServerCommon.Proxy.OperatorLimit.View, 1);
+            CarpaClient.Common.LimitUtils.Limit(1409, CarpaServer.Common.Proxy.OperatorLimit.View, 1);
             FixedAssetsServiceProxy fixedAssetsServiceProxy = new FixedAssetsServiceProxy();
 
             // Maps the fixed-asset id and its voucher type to the vchcode of the voucher it
             // produced; that voucher is then always opened for modification.
             int FVchcode = fixedAssetsServiceProxy.GetFromVchcode(FixedID, FixedVchtype);
 
-            VoucherHelp.CallFormVoucher(FVchcode, CarpaServerCommon.Proxy.BillOpenState.Modify, 0, ShowMdI, NoCashPrepare, NoSourceBill);
+            VoucherHelp.CallFormVoucher(FVchcode, CarpaServer.Common.Proxy.BillOpenState.Modify, 0, ShowMdI, NoCashPrepare, NoSourceBill);
         }
         
-        public static void CallFormVoucher(int vchcode, CarpaServerCommon.Proxy.BillOpenState openState, int autoPrint = 0, bool ShowMdI = true, int NoCashPrepare = 0, int NoSourceBill = 0)
+        public static void CallFormVoucher(int vchcode, CarpaServer.Common.Proxy.BillOpenState openState, int autoPrint = 0, bool ShowMdI = true, int NoCashPrepare = 0, int NoSourceBill = 0)
         {
             VoucherBillServiceProxy proxy = new VoucherBillServiceProxy();
 
@@ -92,7 +92,7 @@ namespace CarpaClient.Utils
         
         public static void CallVoucherBusiness(int vchtype, int vchcode)
         {
-            CarpaClientCommon.Common.LimitUtils.Limit(1409, CarpaServerCommon.Proxy.OperatorLimit.View, 1);
+            CarpaClient.Common.LimitUtils.Limit(1409, CarpaServer.Common.Proxy.OperatorLimit.View, 1);
             VoucherBillServiceProxy proxy = new VoucherBillServiceProxy();
 
             // Vouchers produced from fixed assets are rejected before the server lookup for the
@@ -110,7 +110,7 @@ namespace CarpaClient.Utils
 
                 int pid = result.GetValue<int>("vchcode", 0);
 
-                VoucherHelp.CallFormVoucher(pid, CarpaServerCommon.Proxy.BillOpenState.Modify, 0, true, 0, 0);
+                VoucherHelp.CallFormVoucher(pid, CarpaServer.Common.Proxy.BillOpenState.Modify, 0, true, 0, 0);
             });
         }
         
@@ -170,7 +170,7 @@ namespace CarpaClient.Utils
         public static bool IsDisVoucher(int vchtype)
         {
             // With finance disabled every voucher type counts as not dis, whatever its type.
-            if ((CarpaClientCommon.SysData.FINANCE == false))
+            if ((CarpaClient.SysData.FINANCE == false))
             {
                 return false;
             }

@@ -5,7 +5,7 @@ using GOLD;
 using CarpaClient.Windows.Controls;
 using CarpaClient.WorkSpace;
 using System.Windows.Graphics;
-using ProxyCarpaServer;
+using CarpaServer.Proxy;
 using CarpaClient.VBPrice.Actions;
 using CarpaClient.Controls;
 using System.ComponentModel;

@@ -19,7 +19,7 @@ using System.ComponentModel;
 using CarpaClient.Sales;
 using Galbenia.Windows.Controls.Extensions.AuxiliaryForm;
 using Proxy.CarpaServer.Finance;
-using Proxy.CarpaServer.Buy;
+using CarpaServer.Buy.Proxy;
 using Carpa.Silverlight;
 
 namespace CarpaClient.Vch

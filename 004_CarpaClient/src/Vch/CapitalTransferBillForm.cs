@@ -8,7 +8,7 @@ using CarpaClient.ServerService;
 using CarpaClient.Utils;
 using CarpaClient.Utils.AlarmOrTip;
 using CarpaClient.Views.UserAuth;
-using Proxy.CarpaServer;
+using CarpaServer.Proxy;
 using CommonAttribute;
 
 namespace CarpaClient.Vch

@@ -8,11 +8,11 @@ using Carpa.Collections;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Gaml;
 using System;
-using CarpaClientCommon;
+using CarpaClient;
 using CarpaClientScheme.Bill;
-using CarpaServerCommon.Proxy;
+using CarpaServer.Common.Proxy;
 using System.Diagnostics;
-using HHColumn = CarpaClientCommon.Common.HHColumn;
+using HHColumn = CarpaClient.Common.HHColumn;
 
 namespace CarpaClient.Vch
 {
@@ -685,7 +685,7 @@ namespace CarpaClient.Vch
             //清空子表数据
             BillDetailsDataSource = new HashObjectList();
             // Stores the draft choice in system setting 94: true when the second option is picked.
-            CarpaClientCommon.SysCon.SetSysCon(94, Form.rgpDraft.SelectedIndex == 0 ? false : true);
+            CarpaClient.SysCon.SetSysCon(94, Form.rgpDraft.SelectedIndex == 0 ? false : true);
             // The draft choice is passed to the list query through the "billdraft" page parameter.
             PageParams["billdraft"] = Form.rgpDraft.Value;
             ((DataGrid)Form.GridBill).Columns["savedate"].Caption = Form.rgpDraft.Value.ToString() == "1" ? "存盘时间" : "过账时间";
@@ -835,14 +835,14 @@ namespace CarpaClient.Vch
                     d["asscostprice"] = d.GetValue<decimal>("assqty", 0) != 0 ? (d.GetValue<decimal>("costtotal", 0) / d.GetValue<decimal>("assqty", 0)).FormatPrice() : 0;
                     // Without cost view permission 403, the cost price column is masked. The check
                     // repeats for every line but has the same effect each time.
-                    if (!CarpaClientCommon.Common.LimitUtils.Limit(403, OperatorLimit.CanSee))
+                    if (!CarpaClient.Common.LimitUtils.Limit(403, OperatorLimit.CanSee))
                     {
                         CarpaClient.Common.ReportCommon.ReplaceToMack(Form.GridDetails, new string[] { "asscostprice" });
                     }
                 }
             }
             // Without permission 403, amount columns are masked according to the kind.
-            if (!CarpaClientCommon.Common.LimitUtils.Limit(403, OperatorLimit.CanSee))
+            if (!CarpaClient.Common.LimitUtils.Limit(403, OperatorLimit.CanSee))
             {
                 if (this.type == "JHD" || this.type == "JHT")
                 {
@@ -869,10 +869,10 @@ namespace CarpaClient.Vch
             {
                 // The vchtype parsing assumes the source row's vchtype is a numeric string. An
                 // empty or non-numeric value throws here.
-                if (CarpaClientCommon.VchTypeHelper.SaleTotalDisplayVchtypes((VchType)int.Parse(vchtype)) || CarpaClientCommon.VchTypeHelper.AskQuoteVchtypes((VchType)int.Parse(vchtype)))
+                if (CarpaClient.VchTypeHelper.SaleTotalDisplayVchtypes((VchType)int.Parse(vchtype)) || CarpaClient.VchTypeHelper.AskQuoteVchtypes((VchType)int.Parse(vchtype)))
                 {
                     //启用了单据隐藏销售价格权限
-                    if (!CarpaClientCommon.Common.LimitUtils.Limit(846, OperatorLimit.CanSee))
+                    if (!CarpaClient.Common.LimitUtils.Limit(846, OperatorLimit.CanSee))
                     {
                         CarpaClient.Common.ReportCommon.ReplaceToMack(Form.GridDetails, new string[] { "discountprice", "discounttotal", "tax_total", "taxtotal" });
                     }
@@ -1483,7 +1483,7 @@ namespace CarpaClient.Vch
                                 row["ktypeid"] = row.GetValue<string>("ktypeid2", string.Empty);
                                 row["ktypeid2"] = pre1;
 
-                                if (CarpaClientCommon.SysCon.UseStockLocation)//启用库位管理时才交换下列数据，否则无变化
+                                if (CarpaClient.SysCon.UseStockLocation)//启用库位管理时才交换下列数据，否则无变化
                                 {
                                     //交换库位类型
                                     var pre2 = row.GetValue<string>("sltypeid", string.Empty);
@@ -1536,26 +1536,26 @@ namespace CarpaClient.Vch
                 // Ids are stored as strings, and the display names are resolved from the base info
                 // cache so the target page can show them without another lookup.
                 ReturnBillData["btypeid"] = ReturnBillData["btypeid"].ToString();
-                ReturnBillData["bfullname"] = CarpaClientCommon.AppUtilsClient.GetBaseInfoCacheKeyValue("btype", ReturnBillData["btypeid"].ToString(), "bfullname");
+                ReturnBillData["bfullname"] = CarpaClient.AppUtilsClient.GetBaseInfoCacheKeyValue("btype", ReturnBillData["btypeid"].ToString(), "bfullname");
             }
             if (ReturnBillData.ContainsKey("etypeid") && type != "WLPHD")
             {
                 ReturnBillData["etypeid"] = ReturnBillData["etypeid"].ToString();
-                ReturnBillData["efullname"] = CarpaClientCommon.AppUtilsClient.GetBaseInfoCacheKeyValue("etype", ReturnBillData["etypeid"].ToString(), "efullname");
+                ReturnBillData["efullname"] = CarpaClient.AppUtilsClient.GetBaseInfoCacheKeyValue("etype", ReturnBillData["etypeid"].ToString(), "efullname");
             }
             // The quote kinds, YH, KRD and KCD keep ktypeid as it is. The YH, KRD and KCD branch
             // below moves it to ktypeid2.
             if (this.type != "XJD" && this.type != "BJD" && this.type != "YH" && this.type != "KRD" && this.type != "KCD" && ReturnBillData.ContainsKey("ktypeid"))
             {
                 ReturnBillData["ktypeid"] = ReturnBillData["ktypeid"].ToString();
-                ReturnBillData["kfullname"] = CarpaClientCommon.AppUtilsClient.GetBaseInfoCacheKeyValue("ktype", ReturnBillData["ktypeid"].ToString(), "kfullname");
+                ReturnBillData["kfullname"] = CarpaClient.AppUtilsClient.GetBaseInfoCacheKeyValue("ktype", ReturnBillData["ktypeid"].ToString(), "kfullname");
             }
             if (this.type == "YH" || this.type == "KRD" || this.type == "KCD")
             {
                 if (ReturnBillData.ContainsKey("ktypeid"))
                 {
                     ReturnBillData["ktypeid2"] = ReturnBillData["ktypeid"].ToString();
-                    ReturnBillData["kfullname2"] = CarpaClientCommon.AppUtilsClient.GetBaseInfoCacheKeyValue("ktype", ReturnBillData["ktypeid"].ToString(), "kfullname");
+                    ReturnBillData["kfullname2"] = CarpaClient.AppUtilsClient.GetBaseInfoCacheKeyValue("ktype", ReturnBillData["ktypeid"].ToString(), "kfullname");
                     // The source warehouse becomes the target's second warehouse, and the first
                     // warehouse is left for the user to fill in.
                     ReturnBillData["ktypeid"] = string.Empty;
@@ -1566,7 +1566,7 @@ namespace CarpaClient.Vch
                 if (ReturnBillData.ContainsKey("ktypeid2"))
                 {
                     ReturnBillData["ktypeid2"] = ReturnBillData["ktypeid2"].ToString();
-                    ReturnBillData["kfullname2"] = CarpaClientCommon.AppUtilsClient.GetBaseInfoCacheKeyValue("ktype", ReturnBillData["ktypeid2"].ToString(), "kfullname");
+                    ReturnBillData["kfullname2"] = CarpaClient.AppUtilsClient.GetBaseInfoCacheKeyValue("ktype", ReturnBillData["ktypeid2"].ToString(), "kfullname");
                 }
             }
 
@@ -1585,7 +1585,7 @@ namespace CarpaClient.Vch
             if (ReturnBillData.ContainsKey("dtypeid"))
             {
                 ReturnBillData["dtypeid"] = ReturnBillData["dtypeid"].ToString();
-                ReturnBillData["dfullname"] = CarpaClientCommon.AppUtilsClient.GetBaseInfoCacheKeyValue("dtype", ReturnBillData["dtypeid"].ToString(), "dfullname");
+                ReturnBillData["dfullname"] = CarpaClient.AppUtilsClient.GetBaseInfoCacheKeyValue("dtype", ReturnBillData["dtypeid"].ToString(), "dfullname");
             }
 
             // The document date is reset to now. Non-order types also reset gatheringdate to now.
@@ -1696,7 +1696,7 @@ namespace CarpaClient.Vch
                         ClientBillUtils.SetKtype2Value(rowData, row.GetValue<string>("ktypeid2"));
                     }
                 }
-                if (CarpaClientCommon.SysData.TraDevVersion == 4 && !CarpaClientCommon.VchTypeHelper.NoKwTypeVchtypes(vchtype) && vchtype != VchType.RetreatGoods)
+                if (CarpaClient.SysData.TraDevVersion == 4 && !CarpaClient.VchTypeHelper.NoKwTypeVchtypes(vchtype) && vchtype != VchType.RetreatGoods)
                 {
                     ClientBillUtils.SetKWtypeValue(rowData, row.GetValue<string>("kwtypeid"));
                 }
@@ -1742,7 +1742,7 @@ namespace CarpaClient.Vch
             ClientBillUtils.SetMixQty(rowData, row.GetValue<string>("ptypeid"), row.GetValue<decimal>("assqty", 0), row.GetValue<int>("ucode") < 0 ? 0 : row.GetValue<int>("ucode"));
 
             //购货进货单选择时没有查看权限则折扣率为1
-            if (vchtype == VchType.PurchaseOrder && type == "JHD" && !CarpaClientCommon.Common.LimitUtils.Limit(403, OperatorLimit.CanSee))
+            if (vchtype == VchType.PurchaseOrder && type == "JHD" && !CarpaClient.Common.LimitUtils.Limit(403, OperatorLimit.CanSee))
             {
                 // A purchase order picked from JHD without permission 403 gets discount 1, and
                 // SetSelVchTotal is skipped.
@@ -1782,7 +1782,7 @@ namespace CarpaClient.Vch
             //往来单位商品编码默认空
             if (this.type != "XJD" && this.type != "BJD")
             {
-                rowData["goodsno"] = CarpaClientCommon.FormatData.GetHashObject<decimal>(row, "goodsno", 0).FormatPrice();
+                rowData["goodsno"] = CarpaClient.FormatData.GetHashObject<decimal>(row, "goodsno", 0).FormatPrice();
                 rowData["vipcardid"] = ReturnBillData.GetValue<int>("vipcardid", 0);
                 // Every kind except the quotes links by the source line's vchcode. This overwrites
                 // any link set above, including the one for WLPHD.
@@ -1927,9 +1927,9 @@ namespace CarpaClient.Vch
             {
                 rowData["orderuniqueid"] = row.GetValue<string>("uniqueid", string.Empty);
             }
-            rowData["pgmancode"] = CarpaClientCommon.FormatData.GetHashObject<int>(row, "pgmancode", 0);
-            rowData["snmancode"] = CarpaClientCommon.FormatData.GetHashObject<int>(row, "snmancode", 0);
-            rowData["kwmancode"] = CarpaClientCommon.FormatData.GetHashObject<int>(row, "kwmancode", 0);
+            rowData["pgmancode"] = CarpaClient.FormatData.GetHashObject<int>(row, "pgmancode", 0);
+            rowData["snmancode"] = CarpaClient.FormatData.GetHashObject<int>(row, "snmancode", 0);
+            rowData["kwmancode"] = CarpaClient.FormatData.GetHashObject<int>(row, "kwmancode", 0);
 
             // A batch id is kept only for TraDevVersion 4 with batch costing. Otherwise it is
             // cleared.
@@ -1943,27 +1943,27 @@ namespace CarpaClient.Vch
             }
 
             //业务员常用品类的领料仓库
-            if (CarpaClientCommon.SysData.TraDevVersion == 2 && !CarpaClientCommon.VchTypeHelper.NoDetailVchtypes(vchtype))
+            if (CarpaClient.SysData.TraDevVersion == 2 && !CarpaClient.VchTypeHelper.NoDetailVchtypes(vchtype))
             {
-                rowData["pgholinqty"] = CarpaClientCommon.FormatData.GetHashObject<decimal>(row, "pgholinqty", 0).FormatQty();
-                var canPutIn = CarpaClientCommon.ClientBillUtils.IspgManCode(CarpaClientCommon.FormatData.GetHashObject<int>(row, "pgmancode", 0), 2);
+                rowData["pgholinqty"] = CarpaClient.FormatData.GetHashObject<decimal>(row, "pgholinqty", 0).FormatQty();
+                var canPutIn = CarpaClientCommon.ClientBillUtils.IspgManCode(CarpaClient.FormatData.GetHashObject<int>(row, "pgmancode", 0), 2);
                 var cmode = CarpaClient.Other.TradeversionManager.GetPgCMode(vchtype, "Grid", goodsPageAction.Action.cmode);
                 // Location details are copied unless the goods allow put-in and the grid mode is
                 // "I".
                 if (!(canPutIn && cmode == "I"))
                 {
-                    rowData["pgholqty"] = CarpaClientCommon.FormatData.GetHashObject<decimal>(row, "pgholqty", 0).FormatQty();
-                    rowData["pgdetail"] = CarpaClientCommon.FormatData.GetHashObject<string>(row, "pgdetail", string.Empty);
+                    rowData["pgholqty"] = CarpaClient.FormatData.GetHashObject<decimal>(row, "pgholqty", 0).FormatQty();
+                    rowData["pgdetail"] = CarpaClient.FormatData.GetHashObject<string>(row, "pgdetail", string.Empty);
                     rowData["pgdetailstr"] = row.GetValue<string>("pgdetailstr", string.Empty);
                 }
             }
 
             //业务员常用品类的领料仓库启用时明细行加了kwmancode但是新建行没有所以，这里临时加一下
-            if (CarpaClientCommon.SysData.TraDevVersion == 4 && !row.ContainsKey("kwtypeid"))
+            if (CarpaClient.SysData.TraDevVersion == 4 && !row.ContainsKey("kwtypeid"))
             {
                 // For TraDevVersion 4, a line without kwtypeid takes kwmancode from the goods
                 // cache. This overwrites the value copied above.
-                rowData["kwmancode"] = CarpaClientCommon.AppUtilsClient.GetbaseInfoCach("ptype", row.GetValue<string>("ptypeid", string.Empty)).GetValue<int>("cakwmancode", 0);
+                rowData["kwmancode"] = CarpaClient.AppUtilsClient.GetbaseInfoCach("ptype", row.GetValue<string>("ptypeid", string.Empty)).GetValue<int>("cakwmancode", 0);
             }
             //SN商品明细
             rowData["sndetails"] = row.GetValue<IList>("sndetails", null);
@@ -2429,7 +2429,7 @@ namespace CarpaClient.Vch
                 detailColumns.Add(HHColumn.TextColumnVis("comment", false, true));
                 detailColumns.Add(HHColumn.FloatColumnVis("pstutas", false, true));
                 detailColumns.Add(HHColumn.FloatColumnVis("usetyped", false, true));
-                if (!CarpaClientCommon.Common.LimitUtils.Limit(403, OperatorLimit.CanSee))
+                if (!CarpaClient.Common.LimitUtils.Limit(403, OperatorLimit.CanSee))
                 {
                     // Without permission 403, WGRK price and total are restricted.
                     ClientBillUtils.SetBillFieldLimit(Form.GridDetails, new string[] { "price", "total" });

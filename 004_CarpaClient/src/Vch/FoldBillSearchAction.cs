@@ -205,7 +205,7 @@ namespace CarpaClient.Vch
 				UIUtils.CheckError(btime != null && etime != null && btime.GetValueOrDefault() > etime.GetValueOrDefault(), "开始时间不能大于结束时间！");
 			}
 			// The save callback is empty, so Form.DoOk runs without waiting for the server.
-			Service.SavaData(Form.SaveData.IsChecked, CarpaClientCommon.UserInfo.UserID, Form.BeginDate.Text, Form.EndDate.Text,
+			Service.SavaData(Form.SaveData.IsChecked, CarpaClient.UserInfo.UserID, Form.BeginDate.Text, Form.EndDate.Text,
 				() =>
 				{
 				});

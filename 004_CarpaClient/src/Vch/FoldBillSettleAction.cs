@@ -5,14 +5,14 @@ using System.Diagnostics;
 using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
-using CarpaClientCommon;
+using CarpaClient;
 using CarpaClientScheme.Bill;
 using CarpaServer.Vch.Proxy;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
 using Galbenia.Windows.Data;
-using CarpaClientCommon.Common;
+using CarpaClient.Common;
 using Carpa.Collections;
 using Carpa.Net;
 

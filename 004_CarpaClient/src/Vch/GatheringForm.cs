@@ -9,7 +9,7 @@ using Galbenia.Windows.Controls.Bcs;
 using CarpaClient.Utils;
 using CarpaClient.VchLib;
 using System.ServiceModel.DomainServices.Client;
-using Proxy.CarpaServer;
+using CarpaServer.Proxy;
 using Carpa.Shared;
 using Carpa.Shared.ObjectModel;
 using Carpa.Utils;

@@ -18,7 +18,7 @@ using CarpaServer.SysMgr.CompanyOptions.Proxy;
 using CarpaServer.Vch.Common;
 using CarpaServer.Vch.Proxy;
 using CarpaServer.XTable.Proxy;
-using Proxy.CarpaServer.Vch;
+using CarpaServer.Vch.Proxy;
 using BillType = CarpaServer.Common.Proxy.BillType;
 
 namespace CarpaClient.Vch

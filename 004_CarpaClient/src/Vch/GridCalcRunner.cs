@@ -5,7 +5,7 @@ using Carpa.Collections;
 using Carpa.Data;
 using Carpa.Data.Model;
 using CarpaClient.Utils;
-using ProxyCarpaServer;
+using CarpaServer.Proxy;
 using Carpa.Ocx;
 using Carpa.Helper;
 using haxe.xml;

@@ -7,7 +7,7 @@ using Carpa;
 using Carpa.Data;
 using Carpa.Data.Business;
 using Carpa.Aop;
-using Proxy.CarpaServer;
+using CarpaServer.Proxy;
 using Carpa.BaseOcx;
 using Carpa.FzDrp.Client;
 using Galbenia.Windows.Controls;

@@ -7,7 +7,7 @@ using Galbenia.Windows.Controls;
 using Galbenia.Windows.Controls.PartDataGrid;
 using Galbenia.Windows.Controls.PartCommon;
 using Carpa.SearchCommon;
-using Proxy.CarpaServer;
+using CarpaServer.Proxy;
 using System.ComponentModel.Design;
 using CarpaClient.Utils;
 using Carpa.BaseOcx;

@@ -9,9 +9,9 @@ namespace CarpaClient.Vch
 	    using Galbenia.Windows.Controls.Extensions;
     using Galbenia.Windows.Controls.XiWa;
 	using Carpa.Transit;
-	using Proxy.CarpaServer;
+	using CarpaServer.Proxy;
 	using Galbenia.Windows.Controls.Gauges;
-	using Proxy.CarpaServer;
+	using CarpaServer.Proxy;
 	public class PriceResponseBillForm : Form
 	{
 		#pragma warning disable 0169

@@ -15,7 +15,7 @@ using CarpaServer.Vch.Proxy;
 using System.Collections;
 using Carpa.Composition;
 using System.Collections.Generic;
-using CarpaClient.report;
+using CarpaClient.Report;
 using CarpaClient.Com.Sale;
 using CarpaClient.QP.Vch;
 using Carpa.Extensions;

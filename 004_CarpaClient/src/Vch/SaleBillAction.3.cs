@@ -18,7 +18,7 @@ using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls.Printing;
 using Galbenia.Windows.Controls.Data;
 using Galbenia.Windows.Controls.Layout;
-using Proxy.CarpaServer;
+using CarpaServer.Proxy;
 //原"CarpaClient.Common"
 using CarpaClient;
 using CarpaClient.Common;

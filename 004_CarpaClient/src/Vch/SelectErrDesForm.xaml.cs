@@ -9,7 +9,7 @@ using System.Windows.Browser;
 using Galbenia.Windows;
 using CarpaClient.Vch;
 using Galbenia.Windows.Controls;
-using Proxy.CarpaServer;
+using CarpaServer.Proxy;
 using Button = Galbenia.Windows.Controls.Button;
 
 namespace CarpaClient.Vch

@@ -10,7 +10,7 @@ using Galbenia.Windows.Controls.Extensions;
 using Galbenia.Windows.Data;
 using Galbenia.Windows.Common;
 using System.Collections.Generic;
-using Proxy.CarpaServer.Vch;
+using CarpaServer.Vch.Proxy;
 using CarpaServer.Vch.Proxy;
 using CarpaClient.Utils.ExtyxEngine;
 using CarpaServer.Common;

@@ -3,7 +3,7 @@ using System.Windows;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Gaml;
 using Carpa.Collections;
-using Proxy.CarpaServer;
+using CarpaServer.Proxy;
 using Galbenia.Windows.Controls;
 using CarpaClient.Utils;
 using CarpaServer.Vch.Proxy;

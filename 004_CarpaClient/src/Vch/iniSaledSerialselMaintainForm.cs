@@ -6,7 +6,7 @@ using System.Windows.Ink;
 using System.Windows.Media.Animation;
 using Galbenia.Windows.Controls;
 using CarpaClient.Controls;
-using Proxy.CarpaServer;
+using CarpaServer.Proxy;
 using CarpaClient.Utils;
 
 namespace CarpaClient.Vch

@@ -4,7 +4,7 @@ namespace CarpaClient.Vip {
     using Galbenia.Windows.Controls;
     using Galbenia.Windows.Controls.Extensions;
     using Galbenia.Windows.Controls.XiWa;
-    using Proxy.CarpaServer;
+    using CarpaServer.Proxy;
     using Carpa.BaseOcx;
     
     

@@ -7,7 +7,7 @@ using Galbenia.Windows.Controls;
 using CarpaClient.Utils;
 using Galbenia.Windows.Security;
 using Galbenia.Windows.Controls;
-using Proxy.CarpaServer;
+using CarpaServer.Proxy;
 
 namespace CarpaClient.WMS
 {

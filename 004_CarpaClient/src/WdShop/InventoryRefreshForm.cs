@@ -10,7 +10,7 @@ using Carpa.Data.Service.UpdateListItem;
 using Galbenia.Windows.Controls;
 using CarpaClient.Utils;
 using CarpaClient.VchLib;
-using Proxy.CarpaServer;
+using CarpaServer.Proxy;
 
 namespace CarpaClient.WdShop
 {

@@ -12,10 +12,10 @@ using Carpa.Collections;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.DataProvider;
 using Galbenia.Windows.Gaml;
-using CarpaClientCommon;
+using CarpaClient;
 using CarpaServer.WeiXinPublic.Proxy;
-using CarpaServerCommon.Proxy;
-using CarpaClientCommon.Common;
+using CarpaServer.Common.Proxy;
+using CarpaClient.Common;
 using Galbenia.Windows.Common;
 
 namespace CarpaClient.WeiXinPublic
@@ -274,7 +274,7 @@ namespace CarpaClient.WeiXinPublic
                 Form.ImageLogo.Url = ip + cardInfo.GetValue<string>("logoimageurl");
                 Form.ImageBackGround.Url = ip + cardInfo.GetValue<string>("backgroundimageurl");
                 Form.CodeType.SelectedIndex = this.SetCardType(cardInfo.GetValue<string>("codetype"));
-                if (!CarpaClientCommon.Common.LimitUtils.Limit(821, OperatorLimit.编辑, 0))
+                if (!CarpaClient.Common.LimitUtils.Limit(821, OperatorLimit.编辑, 0))
                 {
                     Form.BackGroundPhoto.IsEnabled=false;
                     Form.LogoPhoto.IsEnabled = false ;

@@ -3,9 +3,9 @@ using System.Collections.Generic;
 using CarpaClient.Common;
 using CarpaClientScheme.Common;
 using Carpa.Collections;
-using CarpaClientCommon;
+using CarpaClient;
 using System.Windows.Controls;
-using CarpaClientCommon.Common;
+using CarpaClient.Common;
 using CarpaServer.WeiXinPublic.Proxy;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Common;
@@ -14,7 +14,7 @@ using Carpa.Services;
 using Galbenia.Windows.Gaml;
 using Carpa.Net;
 using System.IO;
-using CarpaServerCommon.Proxy;
+using CarpaServer.Common.Proxy;
 
 
 

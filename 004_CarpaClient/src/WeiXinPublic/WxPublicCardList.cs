@@ -4,11 +4,11 @@ namespace CarpaClient.WeiXinPublic {
     using Galbenia.Windows.Controls;
     using Galbenia.Windows.Controls.Primitives;
     using CarpaClient.Common;
-    using CarpaClientCommon.Common;
+    using CarpaClient.Common;
     using CarpaClientScheme;
     using CarpaClientScheme.Report;
     using CarpaServer.WeiXinPublic.Proxy;
-    using CarpaServerCommon.Proxy;
+    using CarpaServer.Common.Proxy;
     using GraspControls;
     using System;
     using System.Collections.Generic;

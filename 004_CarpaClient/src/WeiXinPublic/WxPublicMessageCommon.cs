@@ -9,7 +9,7 @@ namespace CarpaClient.WeiXinPublic
     using Galbenia.Windows.Connectivity;
     using Galbenia.Windows.Controls;
     using Galbenia.Windows.Gaml;
-    using CarpaClientCommon;
+    using CarpaClient;
     using CarpaServer.WeiXinPublic.Proxy;
     using System;
     using System.Collections;
@@ -29,7 +29,7 @@ namespace CarpaClient.WeiXinPublic
         public static void SendTemplateMessage(int sendtype, string cardNo, int vchcode, int vchtype, string total, string isintegral = "", string issave = "", string consumetotal = "")
         {
             // No configured public-account AppID means the feature is off.
-            if (string.IsNullOrEmpty(CarpaClientCommon.SysData.WxPulicAppID))
+            if (string.IsNullOrEmpty(CarpaClient.SysData.WxPulicAppID))
             {
                 return;
             }
@@ -103,12 +103,12 @@ namespace CarpaClient.WeiXinPublic
         
     public static void SendWxVipBirthDay()
     {
-        if (string.IsNullOrEmpty(CarpaClientCommon.SysData.WxPulicAppID))
+        if (string.IsNullOrEmpty(CarpaClient.SysData.WxPulicAppID))
         {
             return;
         }
         IHashObject pars = new HashObject();
-        pars["logindate"] = CarpaClientCommon.UserInfo.LoginDate;
+        pars["logindate"] = CarpaClient.UserInfo.LoginDate;
         // These empty entries are declared in the request, and the reply carries them back with an
         // "@" prefix.
         pars["havesend"] = "";

@@ -5,15 +5,15 @@ using System.Windows.Controls;
 using System.Windows;
 using Carpa.Collections;
 using CarpaClient.Common;
-using CarpaServerCommon.Proxy;
+using CarpaServer.Common.Proxy;
 using CarpaClient.BillRunner;
-using CarpaClientCommon.Common;
+using CarpaClient.Common;
 using Galbenia.Windows.Controls.Primitives;
 using CarpaClient;
 using CarpaClientScheme.Report;
 using Galbenia.Windows.Common;
 using CarpaServer.Wx.Proxy;
-using CarpaClientCommon;
+using CarpaClient;
 using GraspControls;
 namespace CarpaClient.Wx
 {

@@ -6,12 +6,12 @@ using CarpaClient.Common;
 using Carpa.Net;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Gaml;
-using CarpaClientCommon.Common;
+using CarpaClient.Common;
 using Carpa.Collections;
 using System.Windows.Controls;
 using Galbenia.Windows.DataProvider;
-using CarpaClientCommon;
-using CarpaServerCommon.Proxy;
+using CarpaClient;
+using CarpaServer.Common.Proxy;
 using System.Windows.Input;
 using CarpaServer.Other.VipCard.Proxy;
 

@@ -8,7 +8,7 @@ using Carpa.Collections;
 using Carpa.Net;
 using System.Text;
 using Galbenia.Windows.Common;
-using CarpaClientCommon;
+using CarpaClient;
 using Galbenia.Windows.Controls.Extensions;
 using CarpaClient.Common;
 using CarpaClient.Report;
@@ -17,7 +17,7 @@ using CarpaClientScheme;
 using GraspControls;
 using GraspControls.Tc;
 using CarpaClient.Other;
-using CarpaServerCommon.Proxy;
+using CarpaServer.Common.Proxy;
 
 namespace CarpaClient.XJJ
 {

@@ -22,8 +22,8 @@ namespace CarpaClient.Bill.AccountBill
         /// </summary>
         public override List<GoodsValidation> GetValidator(List<GoodsValidation> list)
         {
-            CarpaServerCommon.Proxy.BillSaveState saveState = this.Action.GoodsBillState.BillSaveState;
-            if (saveState == CarpaServerCommon.Proxy.BillSaveState.AUDIT)
+            CarpaServer.Common.Proxy.BillSaveState saveState = this.Action.GoodsBillState.BillSaveState;
+            if (saveState == CarpaServer.Common.Proxy.BillSaveState.AUDIT)
             {
                 list.Add(new AuditFinishValidate(this));//已经审核不能再操作
             }
@@ -32,7 +32,7 @@ namespace CarpaClient.Bill.AccountBill
             list.Add(new AccountBillValidation(this));//验证必输项
             list.Add(new DateTimeValidation(this));
             // The bill number is checked only when adding or auditing; other save states skip it.
-            if (saveState == CarpaServerCommon.Proxy.BillSaveState.AUDIT || saveState == CarpaServerCommon.Proxy.BillSaveState.ADD)
+            if (saveState == CarpaServer.Common.Proxy.BillSaveState.AUDIT || saveState == CarpaServer.Common.Proxy.BillSaveState.ADD)
             {
                 list.Add(new BillNoValidate(this));
             }

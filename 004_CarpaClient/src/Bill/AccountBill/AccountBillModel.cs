@@ -2,7 +2,7 @@ using Carpa.Collections;
 using CarpaClientScheme.Bill;
 using CarpaServerScheme.Bill.Proxy;
 using CarpaClientScheme;
-using CarpaServerCommon.Proxy;
+using CarpaServer.Common.Proxy;
 namespace CarpaClient.Bill.AccountBill
 {
     /// <summary>

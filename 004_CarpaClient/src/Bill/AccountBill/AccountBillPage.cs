@@ -8,7 +8,7 @@ using System.Windows.Media.Animation;
 using Galbenia.Windows.Controls;
 using CarpaClient.BillRunner;
 using CarpaClient.Tc;
-using CarpaClientCommon;
+using CarpaClient;
 using CarpaClientScheme.Bill;
 using CarpaServer.Bill.Proxy;
 using Carpa.Collections;
@@ -502,7 +502,7 @@ namespace CarpaClient.Bill.AccountBill
         {
             IHashObject oldData = data.GetValue<IHashObject>("olddata");
             data["vchcode"] = VchModel.VchCode;
-            data["modino"] = CarpaClientCommon.UserInfo.UserID;
+            data["modino"] = CarpaClient.UserInfo.UserID;
             // isretail is copied from the old data only when lsretail equals "10". In every other
             // case it is 0.
             data["isretail"] = oldData.GetValue<string>("lsretail", "") == "10" ? oldData.GetValue<int>("lsretail", 10) : 0;
@@ -521,11 +521,11 @@ namespace CarpaClient.Bill.AccountBill
 
             // A new bill records the current user as inputno. A modified, saved non-draft-3 bill
             // switches to the current user only when SysCon.ModInputNo is on.
-            string inputno = GoodsBillState.BillOpenState == BillOpenState.AddNew ? CarpaClientCommon.UserInfo.UserID : VchModel.InputNo;
+            string inputno = GoodsBillState.BillOpenState == BillOpenState.AddNew ? CarpaClient.UserInfo.UserID : VchModel.InputNo;
             if (VchModel.VchCode != 0 && VchModel.Draft != 3
                 && SysCon.ModInputNo && GoodsBillState.BillSaveState == BillSaveState.Modify)
             {
-                inputno = CarpaClientCommon.UserInfo.UserID;
+                inputno = CarpaClient.UserInfo.UserID;
             }
             data["inputno"] = inputno;
 
@@ -560,7 +560,7 @@ namespace CarpaClient.Bill.AccountBill
             }
             // Only draft 1 keeps inputno as the poster. Every other draft value posts as the
             // current user.
-            data["postno"] = VchModel.Draft == 1 ? inputno : CarpaClientCommon.UserInfo.UserID;
+            data["postno"] = VchModel.Draft == 1 ? inputno : CarpaClient.UserInfo.UserID;
             data["draft"] = VchModel.Draft;
             data["redword"] = "F";
             data["attach"] = 0;
@@ -583,7 +583,7 @@ namespace CarpaClient.Bill.AccountBill
             // overwritten.
             data["summary"] = data.GetValue<string>("summary", string.Empty) == string.Empty ? ClientBillUtils.GetComment(data) : data.GetValue<string>("summary", string.Empty);
             data["comment"] = Form.Mtype.Text;
-            data["macaddress"] = CarpaClientCommon.AppUtilsClient.MacAddress;
+            data["macaddress"] = CarpaClient.AppUtilsClient.MacAddress;
             // olddata is removed so the original page values are not sent with the header.
             data["olddata"] = null;
 

@@ -4,7 +4,7 @@ using CarpaClientScheme;
 using CarpaClientScheme.Bill;
 using Carpa.Collections;
 using Galbenia.Windows.Common;
-using CarpaClientCommon;
+using CarpaClient;
 
 namespace CarpaClient.Bill.AccountBill
 {
@@ -26,14 +26,14 @@ namespace CarpaClient.Bill.AccountBill
                 ef =>
                 {
                     IList ds = this.Form.Grid.SaveData();
-                    CarpaServerCommon.Proxy.BillSaveState saveState = this.GoodsBill.Action.GoodsBillState.BillSaveState;
+                    CarpaServer.Common.Proxy.BillSaveState saveState = this.GoodsBill.Action.GoodsBillState.BillSaveState;
                     double debitTotal;
                     double lenderTotal;
                     string atypeid;
                     int rowindex;
                     // When auditing, a row needs exactly one positive amount: negatives, both zero
                     // and both positive are all rejected.
-                    if (saveState == CarpaServerCommon.Proxy.BillSaveState.AUDIT)
+                    if (saveState == CarpaServer.Common.Proxy.BillSaveState.AUDIT)
                     {
                         foreach (IHashObject entry in ds)
                         {

@@ -4,7 +4,7 @@ using CarpaClientScheme;
 using CarpaClientScheme.Bill;
 using CarpaClientScheme.Docking;
 using CarpaServerScheme.Bill.Proxy;
-using CarpaClientCommon;
+using CarpaClient;
 using Galbenia.Windows.Controls;
 using System.Collections.Generic;
 

@@ -1,10 +1,10 @@
 namespace CarpaClient.Bill.ChangeBill
 {
     using CarpaClient.Bill;
-    using CarpaClientCommon;
+    using CarpaClient;
     using CarpaClientScheme;
     using CarpaClientScheme.Bill;
-    using CarpaServerCommon.Proxy;
+    using CarpaServer.Common.Proxy;
     using CarpaServerScheme.Bill.Proxy;
 
     public class ChangeBill : BaseBill

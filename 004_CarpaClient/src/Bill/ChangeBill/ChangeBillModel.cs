@@ -6,16 +6,16 @@ using Galbenia.Windows.Common;
 using Galbenia.Windows.Reflection;
 using Galbenia.Windows.Service;
 using CarpaClient;
-using CarpaClientCommon;
-using CarpaClientCommon.Bill;
-using CarpaClientCommon.Common;
+using CarpaClient;
+using CarpaClient.Bill;
+using CarpaClient.Common;
 using CarpaClientScheme.ChangeBill;
 using CarpaServer.AC.Proxy;
 using CarpaServer.Bill.Proxy;
 using CarpaServer.ChangeBill.Proxy;
 using CarpaServer.Common.Proxy;
-using CarpaServerCommon.Proxy;
-using CarpaClientCommon.AC;
+using CarpaServer.Common.Proxy;
+using CarpaClient.AC;
 using GraspControls;
 
 

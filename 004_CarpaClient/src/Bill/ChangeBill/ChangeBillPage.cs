@@ -12,7 +12,7 @@ using Galbenia.Windows.Messaging;
 using Galbenia.Windows.Host;
 using CarpaServer.Bill.Proxy;
 using CarpaServer.AppService.Proxy;
-using CarpaClientCommon;
+using CarpaClient;
 using CarpaServerScheme;
 using CarpaServerScheme.Data.GoodsBill;
 using CarpaServerScheme.Bill;
@@ -20,8 +20,8 @@ using CarpaClient.Bill;
 using CarpaServerCommon.Request;
 using CarpaClient.Bill.BillManageService;
 using CarpaServerCommon.Import;
-using CarpaClientCommon.Common;
-using CarpaServerCommon.Proxy;
+using CarpaClient.Common;
+using CarpaServer.Common.Proxy;
 using CarpaServerScheme.Limit.Proxy;
 using GraspControls;
 using CarpaClientCommon.History;
@@ -375,7 +375,7 @@ namespace CarpaClient.Bill.ChangeBill
             base.AddGridPopopMenu(menus, isEnabled1, isEnabled, grid);
 
             //删除选择单价
-            if (!CarpaClientCommon.VchTypeHelper.CheckExists(VchModel.VchType, VchType.BalanceToCost, VchType.SameToGoods))
+            if (!CarpaClient.VchTypeHelper.CheckExists(VchModel.VchType, VchType.BalanceToCost, VchType.SameToGoods))
             {
                 // The item is enabled only while the price column has focus.
                 menus.Add(GridMenu.CreateMenu("选择单价", Shortcut.None, true, grid.FocusedColumn.DataField == "price" && isEnabled1 && GoodsBillState.BillOpenState != BillOpenState.Calculate));
@@ -494,7 +494,7 @@ namespace CarpaClient.Bill.ChangeBill
                     }
                 }
                 //平均成本
-                else if (costMode == CarpaServerCommon.Proxy.CostModel.AvgCost)
+                else if (costMode == CarpaServer.Common.Proxy.CostModel.AvgCost)
                 {
                     price = rowData.GetValue<decimal>("oldcostprice", 0);
                     if (oldctype != 0)
@@ -686,7 +686,7 @@ namespace CarpaClient.Bill.ChangeBill
             data["feebtypeid"] = string.Empty;
             data["savecardid"] = 0;
             data["comment"] = Form.Mtype.Text;
-            data["macaddress"] = CarpaClientCommon.AppUtilsClient.MacAddress;
+            data["macaddress"] = CarpaClient.AppUtilsClient.MacAddress;
             // olddata is cleared so the snapshot is not sent with the saved header.
             data["olddata"] = null;
             return data;

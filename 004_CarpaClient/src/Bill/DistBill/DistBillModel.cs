@@ -3,14 +3,14 @@ using Carpa.Collections;
 using Galbenia.Windows.Controls.XiWa;
 using Galbenia.XiWa;
 using CarpaClient.Client.Pt;
-using CarpaClientCommon.Common;
+using CarpaClient.Common;
 using CarpaClientScheme;
 using CarpaClientScheme.Bill;
 using CarpaClientScheme.Bill.Model;
 using CarpaClientScheme.Bill.Model.HeaderModel;
 using CarpaClientScheme.Class.Service;
 using CarpaClientScheme.Class.UIController;
-using CarpaServerCommon.Proxy;
+using CarpaServer.Common.Proxy;
 using CarpaServerScheme.Bill.Proxy;
 using Galbenia.Windows.Templates;
 

@@ -9,10 +9,10 @@ using System.Windows.Controls;
 using Carpa.Collections;
 using Galbenia.Windows.Common;
 using CarpaClientScheme.Bill;
-using CarpaClientCommon;
-using CarpaClientCommon.Common;
+using CarpaClient;
+using CarpaClient.Common;
 using CarpaServerScheme.Bill.Proxy;
-using CarpaServerCommon.Proxy;
+using CarpaServer.Common.Proxy;
 using CarpaServer.Bill.Proxy;
 using CarpaClient.Common;
 using CarpaClient.BillRunner;
@@ -1269,7 +1269,7 @@ namespace CarpaClient.Bill.DistBill
         /// offending row is selected and the message is shown; false stops the normal post-save
         /// flow.
         /// </summary>
-        public override bool SaveAfterBillCheck(IHashObject data, CarpaServerCommon.Proxy.VchType vchType)
+        public override bool SaveAfterBillCheck(IHashObject data, CarpaServer.Common.Proxy.VchType vchType)
         {
             base.SaveAfterBillCheck(data, vchType);
             int _returnvalue = data.GetValue<int>("returnvalue", 0);

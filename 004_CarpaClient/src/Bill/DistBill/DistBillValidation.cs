@@ -4,11 +4,11 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Controls;
 using CarpaClientScheme.Bill;
-using CarpaClientCommon.Common;
+using CarpaClient.Common;
 using CarpaClientScheme;
 using Carpa.Collections;
-using CarpaClientCommon;
-using CarpaServerCommon.Proxy;
+using CarpaClient;
+using CarpaServer.Common.Proxy;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 

@@ -6,9 +6,9 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows;
 using CarpaClient.Tc;
-using CarpaClientCommon;
-using CarpaClientCommon.Bill;
-using CarpaClientCommon.Common;
+using CarpaClient;
+using CarpaClient.Bill;
+using CarpaClient.Common;
 using CarpaClientScheme.Bill;
 using CarpaClientScheme.Bill.TechFees;
 using CarpaServer.Bill.Proxy;
@@ -22,7 +22,7 @@ using GraspControls;
 using GraspControls.Tc;
 using CarpaClientCommon.Ptype;
 using CarpaClient.Vch;
-using CarpaServerCommon.Proxy;
+using CarpaServer.Common.Proxy;
 using CarpaClientScheme.Bill.ExpenseBill;
 
 #endregion
@@ -64,7 +64,7 @@ namespace CarpaClient.Bill.ExpenseBill
 
             if (SysData.BalanceMode == 1)
             {
-                curBalanceMode = CarpaClientCommon.SysData.BalanceMode;
+                curBalanceMode = CarpaClient.SysData.BalanceMode;
             }
             else
             {
@@ -544,7 +544,7 @@ namespace CarpaClient.Bill.ExpenseBill
 
             if (GoodsBill.initBalance == -1)
             {
-                GoodsBill.initBalance = CarpaClientCommon.SysData.BalanceMode;
+                GoodsBill.initBalance = CarpaClient.SysData.BalanceMode;
             }
             if (VchModel.VchType.CheckExists(VchType.JhPurReturn, VchType.XsSaleReturn) && GoodsBill.initBalance == 2)
             {

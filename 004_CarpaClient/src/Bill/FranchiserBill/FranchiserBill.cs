@@ -7,9 +7,9 @@ using Carpa.Core;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Common.Method;
 using CarpaClient.Bill.SaleBill;
-using CarpaClientCommon;
+using CarpaClient;
 using CarpaClientScheme.Bill;
-using CarpaServerCommon.Proxy;
+using CarpaServer.Common.Proxy;
 using CarpaServerScheme.Bill.Proxy;
 using Galbenia.Windows.Controls.Extensions.Controls;
 using CarpaClientScheme;
@@ -26,16 +26,16 @@ using System.Linq;
 using Carpa.Collections;
 using FluxJpeg.Core;
 using GraspExtendLibrary;
-using CarpaClientCommon.Bill;
+using CarpaClient.Bill;
 using CarpaExtendClient.Bill.AgioBill;
 using CarpaClientScheme.Client;
 using CarpaClientScheme.Bill.BasePageAction;
 using CarpaClientScheme.Bill.BasePageForm;
 using CarpaDialog.Dialog;
-using CarpaClientCommon.Other;
+using CarpaClient.Other;
 using SimpleCardDLL;
 using CarpaClientScheme.Class.Service;
-using CarpaClientCommon.Common;
+using CarpaClient.Common;
 using CarpaServerCommon.Method;
 using Carpa.Core.Text;
 using CarpaPresentation.Base.PlatService;
@@ -51,7 +51,7 @@ using CarpaClient.Client.Pt;
 using CarpaClient.Client.Hr;
 using Proxy.CarpaServerScheme.Class.Service;
 using Proxy.CarpaServerScheme.Class.UIController;
-using Proxy.CarpaServerCommon;
+using CarpaServer.Common.Proxy;
 using Proxy.CarpaServer.Bill;
 using Proxy.CarpaSchedulerClass;
 
@@ -392,7 +392,7 @@ namespace CarpaClient.Bill.FranchiserBill
                     }
                     // This catches a positive quantity that becomes zero or less in base units
                     // after applying the unit rate.
-                    if (CarpaClientCommon.Common.CalcRunner.CalcBaseQty(this.BillDetailModel.Qty, this.BillDetailModel.URate) <= 0)
+                    if (CarpaClient.Common.CalcRunner.CalcBaseQty(this.BillDetailModel.Qty, this.BillDetailModel.URate) <= 0)
                     {
                         e.NetworkFaildInvoke(string.Format("第{0}行录入错误,换算出来的基本单位数量为0！", this.BillDetailModel.RowIndex));
                         return;
@@ -432,13 +432,13 @@ namespace CarpaClient.Bill.FranchiserBill
                     // below never runs here.
                     if (billModel.VchType != VchType.加盟店调拨)
                     {
-                        if (CarpaClientCommon.SysData.TraDevVersion == TraDevVersion.总部版 &&
-                            CarpaClientCommon.VchTypeHelper.NoKwTypeVchtypes(billModel.VchType) == false && // 有货位管理
+                        if (CarpaClient.SysData.TraDevVersion == TraDevVersion.总部版 &&
+                            CarpaClient.VchTypeHelper.NoKwTypeVchtypes(billModel.VchType) == false && // 有货位管理
                             this.BillDetailModel.DetailData.GetValue<int>("kwmancode", 0) == 1 && // 启用
                             string.IsNullOrEmpty(BillDetailModel.KWtypeID)) // 商品无货位
                         {
                             Form.Grid.Focus();
-                            e.NetworkFaildInvoke(string.Format("第{0}行商品{1}录入错误！", this.BillDetailModel.RowIndex, CarpaClientCommon.SysData.KwTypeName));
+                            e.NetworkFaildInvoke(string.Format("第{0}行商品{1}录入错误！", this.BillDetailModel.RowIndex, CarpaClient.SysData.KwTypeName));
                             return;
                         }
                     }
@@ -465,11 +465,11 @@ namespace CarpaClient.Bill.FranchiserBill
                     {
                         // Head-office edition only. The product's cached location-management flag
                         // requires a storage location on the row.
-                        if (CarpaClientCommon.SysData.TraDevVersion == TraDevVersion.总部版 &&
+                        if (CarpaClient.SysData.TraDevVersion == TraDevVersion.总部版 &&
                             AppUtilsClient.GetbaseInfoCach("ptype", this.BillDetailModel.PtypeID).GetValue<int>("cakwmancode") == 1 && //--启用货位管理--有缓存
                             CustomString.Empty(this.BillDetailModel.KWtypeID))  // 商品无货位
                         {
-                            e.NetworkFaildInvoke(string.Format("第{0}行商品{1}录入错误！", this.BillDetailModel.RowIndex, CarpaClientCommon.SysData.KwTypeName));
+                            e.NetworkFaildInvoke(string.Format("第{0}行商品{1}录入错误！", this.BillDetailModel.RowIndex, CarpaClient.SysData.KwTypeName));
                             return;
                         }
                     }
@@ -515,7 +515,7 @@ namespace CarpaClient.Bill.FranchiserBill
 
                     // For exact discount-rate products on outbound bill types, a GoodsNo of -9999
                     // means no batch has been chosen.
-                    if (CarpaClientCommon.VchTypeHelper.SelectJobVchtypes(billModel.VchType) == true && //--出口校验
+                    if (CarpaClient.VchTypeHelper.SelectJobVchtypes(billModel.VchType) == true && //--出口校验
                         AppUtilsClient.GetCostModel(this.BillDetailModel.PtypeID) == CostModel.精确扣率 && //--精确扣率商品
                         string.IsNullOrEmpty(BillDetailModel.PtypeID) == false &&
                         BillDetailModel.GoodsNo == -9999)
@@ -544,7 +544,7 @@ namespace CarpaClient.Bill.FranchiserBill
                     // Sale edition: the secondary-unit accepted quantity follows the same limits
                     // as the main quantity, and on discrepancy acceptance it must match an
                     // all-or-nothing main acceptance.
-                    if (CarpaClientCommon.SysData.TraDevVersion == TraDevVersion.销售版)
+                    if (CarpaClient.SysData.TraDevVersion == TraDevVersion.销售版)
                     {
                         if (this.BillDetailModel.SideQty < 0)
                         {
@@ -581,7 +581,7 @@ namespace CarpaClient.Bill.FranchiserBill
                     // quantity is accepted, every serial must be marked accepted. If the accepted
                     // quantity is 0, no serial may be accepted. Partial acceptance is not checked
                     // against the serial count.
-                    if (CarpaClientCommon.SysData.TraDevVersion == TraDevVersion.商品条码版 &&
+                    if (CarpaClient.SysData.TraDevVersion == TraDevVersion.商品条码版 &&
                         this.BillDetailModel.SnDetails != null && this.BillDetailModel.SnDetails.Count > 0 && //有序列号
                         billModel.VchType == VchType.差异验收单) //验收入库
                     {

@@ -8,10 +8,10 @@ namespace CarpaClient.Bill.FranchiserBill
     using CarpaClient.Common.Collections;
     using CarpaClient.Other;
     using CarpaClient.Tc;
-    using CarpaClientCommon;
-    using CarpaClientCommon.Common;
+    using CarpaClient;
+    using CarpaClient.Common;
     using CarpaClientScheme.Bill;
-    using CarpaServerCommon.Proxy;
+    using CarpaServer.Common.Proxy;
     using CarpaServerScheme.Bill.Proxy;
     using GraspControls;
     using GraspControls.Tc;

@@ -8,8 +8,8 @@ namespace CarpaClient.Bill.InvoiceBill
     using CarpaClient.Bill.GoodInfo;
     using CarpaClient.MC;
     using CarpaClient.Query;
-    using CarpaClientCommon;
-    using CarpaClientCommon.Common;
+    using CarpaClient;
+    using CarpaClient.Common;
     using CarpaClientScheme.Bill;
     using CarpaServer.Bill.InvoiceBill.Proxy;
     using GraspControls;
@@ -140,7 +140,7 @@ namespace CarpaClient.Bill.InvoiceBill
             Form.GridDetails.Columns.Add(HHColumn.PtypeColumn("pusercode,pfullname", "", "ptypeid"));
             // The storage-location columns are added only when TraDevVersion is 4.
             // BuilderDetailData copies the matching fields under the same condition.
-            if (CarpaClientCommon.SysData.TraDevVersion == 4)
+            if (CarpaClient.SysData.TraDevVersion == 4)
             {
                 Form.GridDetails.Columns.Add(
                     HHColumn.KWtypeColumn("kwusercode,kwfullname", "", "kwtypeid"));
@@ -275,7 +275,7 @@ namespace CarpaClient.Bill.InvoiceBill
                     hashdata["summary"] = ReturnBillData.GetValue<string>("summary", "");
                     hashdata["dlyorder"] = model.GetValue<string>("dlyorder", "");
                     hashdata["ptypeid"] = model.GetValue<string>("ptypeid", "");
-                    if (CarpaClientCommon.SysData.TraDevVersion == 4)
+                    if (CarpaClient.SysData.TraDevVersion == 4)
                     {
                         hashdata["kwtypeid"] = model.GetValue<string>("kwtypeid", string.Empty);
                         hashdata["kwfullname"] = model.GetValue<string>("kwfullname", string.Empty);

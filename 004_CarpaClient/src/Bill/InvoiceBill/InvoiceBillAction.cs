@@ -9,9 +9,9 @@ using Galbenia.Windows.Controls;
 using Galbenia.Windows.Common;
 using CarpaServer.Bill.InvoiceBill.Proxy;
 using Carpa.Collections;
-using CarpaClientCommon;
-using CarpaClientCommon.Common;
-using CarpaServerCommon.Proxy;
+using CarpaClient;
+using CarpaClient.Common;
+using CarpaServer.Common.Proxy;
 using GraspControls;
 using GraspControls.Tc;
 

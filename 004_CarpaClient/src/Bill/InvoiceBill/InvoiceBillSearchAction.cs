@@ -4,7 +4,7 @@ using Galbenia.Windows.Controls;
 using Galbenia.Windows.Common;
 using CarpaClient.Tc;
 using CarpaServer.Bill.InvoiceBill.Proxy;
-using CarpaClientCommon;
+using CarpaClient;
 using CarpaClient.Common;
 using GraspControls.Tc;
 using Carpa.Net;
@@ -53,7 +53,7 @@ namespace CarpaClient.Bill.InvoiceBill
             // is skipped, even though the text checks above passed.
             UIUtils.CheckError((begin != null && end != null && begin.Value > end.Value), "开始时间不能大于结束时间！");
             //提交数据
-            Service.SavaData(Form.SaveData.IsChecked, CarpaClientCommon.UserInfo.UserID, Form.BeginDate.Text, Form.EndDate.Text, () =>
+            Service.SavaData(Form.SaveData.IsChecked, CarpaClient.UserInfo.UserID, Form.BeginDate.Text, Form.EndDate.Text, () =>
             {
             });
             Form.DoOk();

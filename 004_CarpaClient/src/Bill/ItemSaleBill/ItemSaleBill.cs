@@ -5,10 +5,10 @@ using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using CarpaClient;
 using CarpaClient.Bill;
-using CarpaClientCommon;
+using CarpaClient;
 using CarpaClientScheme;
 using CarpaClientScheme.Bill;
-using CarpaServerCommon.Proxy;
+using CarpaServer.Common.Proxy;
 using CarpaServerScheme.Bill.Proxy;
 using Carpa.Collections;
 

@@ -1,8 +1,8 @@
 using System;
 using System.Windows;
-using CarpaClientCommon;
+using CarpaClient;
 using Galbenia.Windows;
-using CarpaClientCommon.Common;
+using CarpaClient.Common;
 using CarpaClientScheme.Bill;
 using Carpa.BaseOcx;
 using CarpaClient.BillRunner;
@@ -198,7 +198,7 @@ namespace CarpaClient.Bill.ItemSaleBill
         private void GridRowRendering(object sender, DataGridRowRenderingEventArgs e)
         {
             // Red-word coloring applies only while a bill is being browsed.
-            if (GoodsBillState.BillOpenState != CarpaServerCommon.Proxy.BillOpenState.BrowseBill)
+            if (GoodsBillState.BillOpenState != CarpaServer.Common.Proxy.BillOpenState.BrowseBill)
             {
                 return;
             }
@@ -214,7 +214,7 @@ namespace CarpaClient.Bill.ItemSaleBill
         public override void SetBillControlVisible()
         {
             base.SetBillControlVisible();
-            if (VchModel.VchType == VchType.ComboSale && CarpaClientCommon.SysCon.SysBillDist)
+            if (VchModel.VchType == VchType.ComboSale && CarpaClient.SysCon.SysBillDist)
             {
                 this.Form.Zctype.IsVisible = true;
             }
@@ -232,10 +232,10 @@ namespace CarpaClient.Bill.ItemSaleBill
             Form.PtypeMerger.IsVisible = false;
             Form.BillType.IsVisible = false;
             Form.CheckItemSalePrint.IsVisible = Form.CheckItemSalePrint.IsEnabled = true;
-            Form.CheckItemSalePrint.IsChecked = CarpaClientCommon.SysCon.ItemSalePrint;
-            if (CarpaClientCommon.VchTypeHelper.GatheringVchtypes(VchModel.VchType))
+            Form.CheckItemSalePrint.IsChecked = CarpaClient.SysCon.ItemSalePrint;
+            if (CarpaClient.VchTypeHelper.GatheringVchtypes(VchModel.VchType))
             {
-                if (CarpaClientCommon.SysCon.GatheringBtype || (!CustomString.Empty(VchModel.GatherBtypeID) && VchModel.GatherBtypeID != VchModel.BtypeID && !Form.GatherBtype.IsVisible))
+                if (CarpaClient.SysCon.GatheringBtype || (!CustomString.Empty(VchModel.GatherBtypeID) && VchModel.GatherBtypeID != VchModel.BtypeID && !Form.GatherBtype.IsVisible))
                 {
                     Form.GatherBtype.IsVisible = true;
                 }
@@ -319,7 +319,7 @@ namespace CarpaClient.Bill.ItemSaleBill
                 Add(BillColumn.SelectKtypeColumnUserCode("仓库编号", "kusercode"), "Grid");
                 Add(BillColumn.SelectKtypeColumnName("仓库全名", "kfullname"), "Grid");
             }
-            if (CheckMutiSLtype() && CarpaClientCommon.SysCon.UseStockLocation && CarpaClientCommon.VchTypeHelper.StockLocationVchtypes(VchModel.VchType))
+            if (CheckMutiSLtype() && CarpaClient.SysCon.UseStockLocation && CarpaClient.VchTypeHelper.StockLocationVchtypes(VchModel.VchType))
             {
                 Add(BillColumn.SelectSLtypeColumnUserCode("货位编号", "slusercode", false), "Grid");
                 Add(BillColumn.SelectSLtypeColumnName("货位全名", "slfullname"), "Grid");
@@ -377,7 +377,7 @@ namespace CarpaClient.Bill.ItemSaleBill
             //移除掉双击事件
             qtyCalcul.DoubleClick -= new EventHandler(BillColumn.DoQtyDoubleClick);
             Form.ExpenseGrid.Columns.Add(qtyCalcul);
-            Form.ExpenseGrid.Columns.Add(CarpaClientCommon.Common.HHColumn.BillPriceColumn("单价", "price", true, false));
+            Form.ExpenseGrid.Columns.Add(CarpaClient.Common.HHColumn.BillPriceColumn("单价", "price", true, false));
             Form.ExpenseGrid.Columns.Add(BillColumn.TotalColumn("金额", "total", true, false, true));
             Form.ExpenseGrid.Columns.Add(BillColumn.DiscountColumn("折扣", "discount", true, false));
             Form.ExpenseGrid.Columns.Add(BillColumn.DiscountPriceColumn("折后单价", "discountprice", true, false));
@@ -387,7 +387,7 @@ namespace CarpaClient.Bill.ItemSaleBill
             taxRateColumn.DisplayEmptyForZero = true;
             taxRateColumn.Expression = "taxrate*100";
 
-            taxRateColumn.DecimalScale = CarpaClientCommon.DitDefInfo.DitTax;
+            taxRateColumn.DecimalScale = CarpaClient.DitDefInfo.DitTax;
             taxRateColumn.Caption = "税率";
             taxRateColumn.DataField = "taxratedis";
             Form.ExpenseGrid.Columns.Add(taxRateColumn);
@@ -673,7 +673,7 @@ namespace CarpaClient.Bill.ItemSaleBill
             // handled.
             if (3 == rowData.GetValue<int>("costmode", 0))
             {
-                CarpaClientCommon.GraspMessageBox.Show("不支持手工指定法商品！", () =>
+                CarpaClient.GraspMessageBox.Show("不支持手工指定法商品！", () =>
                 {
                     if (index + 1 >= list.Count)
                     {
@@ -691,7 +691,7 @@ namespace CarpaClient.Bill.ItemSaleBill
             // continues with the next item, the same as the branch above.
             if (rowData.GetValue<string>("ptypeid", string.Empty) == "20000")
             {
-                CarpaClientCommon.GraspMessageBox.Show("请先维护组合套件设置！", () =>
+                CarpaClient.GraspMessageBox.Show("请先维护组合套件设置！", () =>
                 {
                     if (index + 1 >= list.Count)
                     {
@@ -744,7 +744,7 @@ namespace CarpaClient.Bill.ItemSaleBill
             }
             else
             {
-                qtyColumn.DecimalScale = CarpaClientCommon.DitDefInfo.DitQty;
+                qtyColumn.DecimalScale = CarpaClient.DitDefInfo.DitQty;
                 qtyColumn.NumberType = NumberType.Decimal;
                 qtyColumn.MinValue = new decimal(-1000000000);
             }
@@ -830,7 +830,7 @@ namespace CarpaClient.Bill.ItemSaleBill
                     }
                     else
                     {
-                        rowData["discount"] = CarpaClientCommon.AppUtilsClient.CheckDefDiscount(VchModel.VchType, 0, rowData.GetValue<IHashObject>("resultData").GetValue<decimal>("tracediscount", 1));
+                        rowData["discount"] = CarpaClient.AppUtilsClient.CheckDefDiscount(VchModel.VchType, 0, rowData.GetValue<IHashObject>("resultData").GetValue<decimal>("tracediscount", 1));
                     }
                 }
 
@@ -1153,7 +1153,7 @@ namespace CarpaClient.Bill.ItemSaleBill
                 gridRow["isunit"] = item.GetValue<int>("isunit", 0);
                 gridRow["ucode"] = item.GetValue<decimal>("ucode", 0);
                 gridRow["ptypeid"] = item.GetValue<string>("ptypeid");
-                IHashObject ptype = CarpaClientCommon.AppUtilsClient.GetbaseInfoCach("ptype", item.GetValue<string>("ptypeid")) ?? new HashObject();//单位名称
+                IHashObject ptype = CarpaClient.AppUtilsClient.GetbaseInfoCach("ptype", item.GetValue<string>("ptypeid")) ?? new HashObject();//单位名称
 
                 gridRow["unitname"] = CarpaClientCommon.ClientBillUtils.GetUnitBaseInfo("name", item.GetValue<string>("ptypeid"), item.GetValue<int>("unit", 0));
                 gridRow["pusercode"] = ptype.GetValue<string>("pusercode", string.Empty);
@@ -1199,7 +1199,7 @@ namespace CarpaClient.Bill.ItemSaleBill
                 //口味
                 if (SysData.TraDevVersion == 4)
                 {
-                    IHashObject kwtype = CarpaClientCommon.AppUtilsClient.GetbaseInfoCach("kwtype", item.GetValue<string>("kwtypeid", string.Empty));
+                    IHashObject kwtype = CarpaClient.AppUtilsClient.GetbaseInfoCach("kwtype", item.GetValue<string>("kwtypeid", string.Empty));
                     gridRow["kwfullname"] = kwtype.GetValue<string>("kwfullname", string.Empty);
                     gridRow["kwusercode"] = kwtype.GetValue<string>("kwusercode", string.Empty);
                     gridRow["kwtypeid"] = item.GetValue<string>("kwtypeid", string.Empty);
@@ -1241,7 +1241,7 @@ namespace CarpaClient.Bill.ItemSaleBill
                 // bl is the component's stored rate divided by its unit conversion rate. It is
                 // used only when every component of this kit has the same rate and none is flagged
                 // −1.
-                bl = row.GetValue<decimal>("rate", 0) / CarpaClientCommon.FormatData.StringToUnitRate(CarpaClientCommon.ClientBillUtils.GetUnitBaseInfo("urate", istypeid, row.GetValue<int>("ucode", 0)), 0);
+                bl = row.GetValue<decimal>("rate", 0) / CarpaClient.FormatData.StringToUnitRate(CarpaClientCommon.ClientBillUtils.GetUnitBaseInfo("urate", istypeid, row.GetValue<int>("ucode", 0)), 0);
             }
             // The quantity still open is the ordered qty minus toqty. Its totals are recomputed
             // from the unit prices.
@@ -1307,9 +1307,9 @@ namespace CarpaClient.Bill.ItemSaleBill
         public override IHashObject RebuildBillIndex(IHashObject billData)
         {
             billData["vchcode"] = VchModel.VchCode;
-            billData["modino"] = CarpaClientCommon.UserInfo.UserID;
+            billData["modino"] = CarpaClient.UserInfo.UserID;
             billData["isretail"] = 0;
-            billData["date"] = CarpaClientCommon.FormatData.DateTimeToDate(Convert.ToDateTime(VchModel.BillDate));
+            billData["date"] = CarpaClient.FormatData.DateTimeToDate(Convert.ToDateTime(VchModel.BillDate));
             billData["number"] = VchModel.BillNumber;
             billData["vchtype"] = VchModel.VchType;
             billData["comment"] = Form.Mtype.Text;
@@ -1330,11 +1330,11 @@ namespace CarpaClient.Bill.ItemSaleBill
             billData["ktypeid"] = VchModel.KtypeID;
             billData["ktypeid2"] = string.Empty;
             //解决修改单据操作员问题//当前纯正改单据,改操作员
-            string tmpUser = GoodsBillState.BillOpenState == BillOpenState.AddNewBill ? CarpaClientCommon.UserInfo.UserID : VchModel.InputNo;
+            string tmpUser = GoodsBillState.BillOpenState == BillOpenState.AddNewBill ? CarpaClient.UserInfo.UserID : VchModel.InputNo;
             //是否是修改草稿直接过账 用下一个if语句判断,是修改单据则inputno会变为当前操作员
             if (VchModel.VchCode != 0 && VchModel.Draft != 3 && SysCon.ModInputNo && GoodsBillState.BillSaveState == BillSaveState.SaveOver)
             {
-                tmpUser = CarpaClientCommon.UserInfo.UserID;
+                tmpUser = CarpaClient.UserInfo.UserID;
             }
             billData["inputno"] = tmpUser;
 
@@ -1371,7 +1371,7 @@ namespace CarpaClient.Bill.ItemSaleBill
             billData["checke"] = string.Empty;
             billData["period"] = 0;
             billData["accounte"] = string.Empty;
-            billData["postno"] = VchModel.Draft == 1 ? tmpUser : CarpaClientCommon.UserInfo.UserID;
+            billData["postno"] = VchModel.Draft == 1 ? tmpUser : CarpaClient.UserInfo.UserID;
             billData["draft"] = VchModel.Draft;
             if (VchModel.VchType == VchType.ComboOrder)
             {
@@ -1432,7 +1432,7 @@ namespace CarpaClient.Bill.ItemSaleBill
             }
             // The quantity and prices are converted to the base unit with urate. The values as
             // entered are kept in the assqty and ass* fields.
-            decimal qty = CarpaClientCommon.Common.CalcRunner.CalcBaseQty(oldData.GetValue<decimal>("qty", 0), oldData.GetValue<decimal>("urate", 0));
+            decimal qty = CarpaClient.Common.CalcRunner.CalcBaseQty(oldData.GetValue<decimal>("qty", 0), oldData.GetValue<decimal>("urate", 0));
             detail["btypeid"] = VchModel.BtypeID;
             detail["etypeid"] = VchModel.EtypeID;
             detail["projectid"] = VchModel.DtypeID;
@@ -1445,27 +1445,27 @@ namespace CarpaClient.Bill.ItemSaleBill
             detail["assqty"] = FormatData.FormatQty(oldData.GetValue<decimal>("qty", 0));
             detail["costtotal"] = FormatData.FormatQty(oldData.GetValue<decimal>("costtotal", 0));
             detail["costprice"] = FormatData.FormatPrice(oldData.GetValue<decimal>("costprice", 0));
-            detail["price"] = FormatData.FormatPrice(CarpaClientCommon.Common.CalcRunner.CalcBasePrice(oldData.GetValue<decimal>(VchColConGetFeild("price"), 0), oldData.GetValue<decimal>("urate", 0)));
+            detail["price"] = FormatData.FormatPrice(CarpaClient.Common.CalcRunner.CalcBasePrice(oldData.GetValue<decimal>(VchColConGetFeild("price"), 0), oldData.GetValue<decimal>("urate", 0)));
             detail["assprice"] = oldData.GetValue<decimal>(VchColConGetFeild("price"), 0);
             detail["total"] = FormatData.FormatTotal(oldData.GetValue<decimal>(VchColConGetFeild("total"), 0));
             detail["discount"] = FormatData.FormatDiscount(IsDisDiscount() ? oldData.GetValue<decimal>("discount", 0) : 1);
-            detail["discountprice"] = FormatData.FormatPrice(CarpaClientCommon.Common.CalcRunner.CalcBasePrice(oldData.GetValue<decimal>(VchColConGetFeild("discountprice"), 0), oldData.GetValue<decimal>("urate", 0)));
+            detail["discountprice"] = FormatData.FormatPrice(CarpaClient.Common.CalcRunner.CalcBasePrice(oldData.GetValue<decimal>(VchColConGetFeild("discountprice"), 0), oldData.GetValue<decimal>("urate", 0)));
             detail["assdiscountprice"] = FormatData.FormatPrice(oldData.GetValue<decimal>(VchColConGetFeild("discountprice"), 0));
             detail["discounttotal"] = FormatData.FormatTotal(oldData.GetValue<decimal>(VchColConGetFeild("discounttotal"), 0));
             // The tax rate is stored as a fraction, so the percentage from the grid is divided by
             // 100.
             detail["tax"] = FormatData.FormatTax(oldData.GetValue<decimal>("taxrate", 0)) / 100;
 
-            detail["taxprice"] = FormatData.FormatPrice(CarpaClientCommon.Common.CalcRunner.CalcBasePrice(oldData.GetValue<decimal>(VchColConGetFeild("hantaxprice"), 0), oldData.GetValue<decimal>("urate", 0)));
+            detail["taxprice"] = FormatData.FormatPrice(CarpaClient.Common.CalcRunner.CalcBasePrice(oldData.GetValue<decimal>(VchColConGetFeild("hantaxprice"), 0), oldData.GetValue<decimal>("urate", 0)));
             detail["asstaxprice"] = FormatData.FormatPrice(oldData.GetValue<decimal>(VchColConGetFeild("hantaxprice"), 0));
             detail["taxtotal"] = FormatData.FormatTotal(oldData.GetValue<decimal>("taxtotal", 0));
             detail["tax_total"] = FormatData.FormatTotal(oldData.GetValue<decimal>(VchColConGetFeild("hantaxtotal"), 0));
             detail["comment"] = oldData.GetValue<string>("vchmemo", string.Empty);
-            detail["date"] = CarpaClientCommon.FormatData.DateTimeToDate(Convert.ToDateTime(VchModel.BillDate));
+            detail["date"] = CarpaClient.FormatData.DateTimeToDate(Convert.ToDateTime(VchModel.BillDate));
             detail["period"] = 0;
             detail["unitrate"] = FormatData.FormatUnitRate(oldData.GetValue<decimal>("urate", 0));
             detail["vchtype"] = VchModel.VchType;
-            detail["costmode"] = CarpaClientCommon.AppUtilsClient.GetCostModel(oldData.GetValue<string>("ptypeid", string.Empty));
+            detail["costmode"] = CarpaClient.AppUtilsClient.GetCostModel(oldData.GetValue<string>("ptypeid", string.Empty));
             detail["unit"] = oldData.GetValue<decimal>("unit");
             //开票金额
             if (VchModel.VchType == VchType.ComboSale)
@@ -1476,7 +1476,7 @@ namespace CarpaClient.Bill.ItemSaleBill
             detail["orderdlycode"] = oldData.GetValue<int>("orderdlycode", 0);
             detail["ordervchtype"] = oldData.GetValue<int>("ordervchtype", 0);
             detail["typestate"] = oldData.GetValue<int>("typestate", 0);
-            detail["promovchcode"] = CarpaClientCommon.FormatData.GetHashObject<int>(oldData, "promovchcode", 0);
+            detail["promovchcode"] = CarpaClient.FormatData.GetHashObject<int>(oldData, "promovchcode", 0);
             detail["tmpdlyorder"] = oldData.GetValue<int>("tmpdlyorder", 0);
             detail["pstatus"] = pstutas;
             
@@ -1514,9 +1514,9 @@ namespace CarpaClient.Bill.ItemSaleBill
                         ktypeid = VchModel.KtypeID;
                     }
                     int pstutas = CarpaClientCommon.ClientBillUtils.BillStateToInt(isTypeidRowData);//当前的主行商品系统状态
-                    decimal baseRate = CarpaClientCommon.FormatData.StringToDecimal(CarpaClientCommon.ClientBillUtils.GetUnitBaseInfo("urate", item.GetValue<string>("ptypeid", string.Empty), item.GetValue<int>("ucode", 0)), 0);
-                    decimal qty = CarpaClientCommon.Common.CalcRunner.CalcBaseQty(item.GetValue<decimal>("qty", 0), baseRate);
-                    decimal price = CarpaClientCommon.Common.CalcRunner.CalcBasePrice(item.GetValue<decimal>("price", 0), baseRate);
+                    decimal baseRate = CarpaClient.FormatData.StringToDecimal(CarpaClientCommon.ClientBillUtils.GetUnitBaseInfo("urate", item.GetValue<string>("ptypeid", string.Empty), item.GetValue<int>("ucode", 0)), 0);
+                    decimal qty = CarpaClient.Common.CalcRunner.CalcBaseQty(item.GetValue<decimal>("qty", 0), baseRate);
+                    decimal price = CarpaClient.Common.CalcRunner.CalcBasePrice(item.GetValue<decimal>("price", 0), baseRate);
                     IHashObject selectedRowData = new HashObject();
                     selectedRowData["dlyorder"] = 0;
                     selectedRowData["atypeid"] = "0000100001";
@@ -1526,16 +1526,16 @@ namespace CarpaClient.Bill.ItemSaleBill
                     selectedRowData["istypeid"] = item.GetValue<string>("istypeid", string.Empty);
                     selectedRowData["isunit"] = item.GetValue<string>("isunit", string.Empty);
                     selectedRowData["ptypeid"] = item.GetValue<string>("ptypeid", string.Empty);
-                    selectedRowData["costmode"] = CarpaClientCommon.AppUtilsClient.GetCostModel(item.GetValue<string>("ptypeid", string.Empty));//类型是期初需要的一个信息
+                    selectedRowData["costmode"] = CarpaClient.AppUtilsClient.GetCostModel(item.GetValue<string>("ptypeid", string.Empty));//类型是期初需要的一个信息
                     selectedRowData["unit"] = item.GetValue<int>("ucode", 0);
                     selectedRowData["unitrate"] = FormatData.FormatUnitRate(baseRate);
                     selectedRowData["qty"] = qty;
                     selectedRowData["discount"] = item.GetValue<decimal>("discount", 0);
-                    selectedRowData["discountprice"] = CarpaClientCommon.Common.CalcRunner.CalcBasePrice(item.GetValue<decimal>("discountprice", 0), baseRate);
+                    selectedRowData["discountprice"] = CarpaClient.Common.CalcRunner.CalcBasePrice(item.GetValue<decimal>("discountprice", 0), baseRate);
                     selectedRowData["discounttotal"] = item.GetValue<decimal>("discounttotal", 0);
                     selectedRowData["taxtotal"] = item.GetValue<decimal>("taxtotal", 0);
                     selectedRowData["tax"] = item.GetValue<decimal>("taxrate", 0);
-                    selectedRowData["taxprice"] = CarpaClientCommon.Common.CalcRunner.CalcBasePrice(item.GetValue<decimal>("taxprice", 0), baseRate);
+                    selectedRowData["taxprice"] = CarpaClient.Common.CalcRunner.CalcBasePrice(item.GetValue<decimal>("taxprice", 0), baseRate);
                     selectedRowData["tax_total"] = item.GetValue<decimal>("tax_total", 0);
                     selectedRowData["costprice"] = item.GetValue<decimal>("costprice", 0);
                     //转换前吗单位的成本金额
@@ -1551,17 +1551,17 @@ namespace CarpaClient.Bill.ItemSaleBill
                     selectedRowData["oldqty"] = item.GetValue<decimal>("oldqty", 0);
                     selectedRowData["oldprice"] = item.GetValue<decimal>("oldprice", 0);
                     //上下游定单关系
-                    selectedRowData["ordercode"] = CarpaClientCommon.FormatData.GetHashObject<int>(item, "ordercode", 0);
-                    selectedRowData["ordervchtype"] = CarpaClientCommon.FormatData.GetHashObject<int>(item, "ordervchtype", 0);
-                    selectedRowData["orderdlycode"] = CarpaClientCommon.FormatData.GetHashObject<int>(item, "orderdlycode", 0);
-                    selectedRowData["orderpdlycode"] = CarpaClientCommon.FormatData.GetHashObject<int>(item, "orderpdlycode", 0);
+                    selectedRowData["ordercode"] = CarpaClient.FormatData.GetHashObject<int>(item, "ordercode", 0);
+                    selectedRowData["ordervchtype"] = CarpaClient.FormatData.GetHashObject<int>(item, "ordervchtype", 0);
+                    selectedRowData["orderdlycode"] = CarpaClient.FormatData.GetHashObject<int>(item, "orderdlycode", 0);
+                    selectedRowData["orderpdlycode"] = CarpaClient.FormatData.GetHashObject<int>(item, "orderpdlycode", 0);
 
                     // usedtype 1 marks these rows as kit component details. Account rows use 2 or
                     // 3.
                     selectedRowData["usedtype"] = 1;//组合销售单独有类型是生产装拆使用
                     selectedRowData["handinputzero"] = item.GetValue<decimal>("zerocostprice", 0);//录入时成本为零时的单价
                     selectedRowData["pstatus"] = pstutas;
-                    selectedRowData["promovchcode"] = CarpaClientCommon.FormatData.GetHashObject<int>(isTypeidRowData, "promovchcode", 0);
+                    selectedRowData["promovchcode"] = CarpaClient.FormatData.GetHashObject<int>(isTypeidRowData, "promovchcode", 0);
 
                     selectedRowData["tmpdlyorder"] = item.GetValue<int>("tmpdlyorder", 0);
                     selectedRowData["comment"] = string.Empty;
@@ -1852,13 +1852,13 @@ namespace CarpaClient.Bill.ItemSaleBill
             decimal qty = grid2RowData.GetValue<decimal>("qty", 0);
             decimal total = grid2RowData.GetValue<decimal>("total", 0);
             decimal tax_total = grid2RowData.GetValue<decimal>("tax_total", 0);
-            PtypeType ptypeType = (PtypeType)CarpaClientCommon.AppUtilsClient.GetPtypeType(grid2RowData.GetValue<string>("ptypeid"));
+            PtypeType ptypeType = (PtypeType)CarpaClient.AppUtilsClient.GetPtypeType(grid2RowData.GetValue<string>("ptypeid"));
             // The same zero-quantity Ccp rule as GetBl applies, so the unit prices follow from the
             // allocated totals.
             qty = ptypeType == PtypeType.Ccp && qty == 0 ? 1 : qty;
-            decimal taxPrice = CarpaClientCommon.FormatData.FormatPrice(qty == 0 ? 0 : CarpaClientCommon.FormatData.FormatPrice(total / qty));
+            decimal taxPrice = CarpaClient.FormatData.FormatPrice(qty == 0 ? 0 : CarpaClient.FormatData.FormatPrice(total / qty));
 
-            grid2RowData["taxprice"] = CarpaClientCommon.FormatData.FormatPrice(qty == 0 ? 0 : CarpaClientCommon.FormatData.FormatPrice(tax_total / qty));
+            grid2RowData["taxprice"] = CarpaClient.FormatData.FormatPrice(qty == 0 ? 0 : CarpaClient.FormatData.FormatPrice(tax_total / qty));
             // taxtotal is stored as the tax-inclusive total minus the discounted total. Example:
             // 113 − 100 gives 13.
             grid2RowData["taxtotal"] = tax_total - grid2RowData.GetValue<decimal>("discounttotal", 0);
@@ -1874,7 +1874,7 @@ namespace CarpaClient.Bill.ItemSaleBill
                 // The discount is the discounted unit price divided by the undiscounted unit
                 // price. Example: 8 / 10 gives 0.8. When the price is zero the discount is forced
                 // to 1 to avoid dividing by zero.
-                grid2RowData["discount"] = CarpaClientCommon.FormatData.FormatDiscount(grid2RowData.GetValue<decimal>("discountprice", 0) / taxPrice);
+                grid2RowData["discount"] = CarpaClient.FormatData.FormatDiscount(grid2RowData.GetValue<decimal>("discountprice", 0) / taxPrice);
                 grid2RowData["price"] = taxPrice;
             }
         }
@@ -1902,7 +1902,7 @@ namespace CarpaClient.Bill.ItemSaleBill
             }
             else
             {
-                PtypeType ptypeType = (PtypeType)CarpaClientCommon.AppUtilsClient.GetPtypeType(grid2RowData.GetValue<string>("ptypeid"));
+                PtypeType ptypeType = (PtypeType)CarpaClient.AppUtilsClient.GetPtypeType(grid2RowData.GetValue<string>("ptypeid"));
                 decimal qty = grid2RowData.GetValue<decimal>("qty", 0);//每一行的数量
                 qty = ptypeType == PtypeType.Ccp && qty == 0 ? 1 : qty;
                 // lv is this component's share of the kit's list value: qty × price / sum of qty ×
@@ -1930,7 +1930,7 @@ namespace CarpaClient.Bill.ItemSaleBill
                 // total.
                 if (!CustomString.Empty(row.GetValue<string>("istypeid", string.Empty)))//子件
                 {
-                    PtypeType ptypeType = (PtypeType)CarpaClientCommon.AppUtilsClient.GetPtypeType(row.GetValue<string>("ptypeid"));
+                    PtypeType ptypeType = (PtypeType)CarpaClient.AppUtilsClient.GetPtypeType(row.GetValue<string>("ptypeid"));
 
                     if (tmpdlyorder == row.GetValue<int>("tmpdlyorder", 0))
                     {
@@ -2002,7 +2002,7 @@ namespace CarpaClient.Bill.ItemSaleBill
                 ClientBillUtils.SetPtypeValue(rowData, ptypeId, ucode, true);
                 if (SysData.TraDevVersion == 4)
                 {
-                    IHashObject kwtype = CarpaClientCommon.AppUtilsClient.GetbaseInfoCach("kwtype", rowData.GetValue<string>("kwtypeid", string.Empty));
+                    IHashObject kwtype = CarpaClient.AppUtilsClient.GetbaseInfoCach("kwtype", rowData.GetValue<string>("kwtypeid", string.Empty));
                     rowData["kwfullname"] = kwtype.GetValue<string>("kwfullname", string.Empty);
                     rowData["kwusercode"] = kwtype.GetValue<string>("kwusercode", string.Empty);
                 }
@@ -2011,7 +2011,7 @@ namespace CarpaClient.Bill.ItemSaleBill
 
                 // Shares are recomputed only for bills that already exist. New rows get their lv
                 // when they are loaded.
-                if (GoodsBillState.BillOpenState != CarpaServerCommon.Proxy.BillOpenState.AddNewBill)
+                if (GoodsBillState.BillOpenState != CarpaServer.Common.Proxy.BillOpenState.AddNewBill)
                 {
                     //加载时计算lv比,service事件，当在添加行时不需要算，因为计算的是数据库中
                     rowData["lv"] = this.GetBl(rowData, this.GetIsTypeidRowData(rowData.GetValue<int>("tmpdlyorder", 0)), list);
@@ -2047,7 +2047,7 @@ namespace CarpaClient.Bill.ItemSaleBill
             else
             {
 
-                if (CarpaClientCommon.SysCon.SysConUserPrice)
+                if (CarpaClient.SysCon.SysConUserPrice)
                 {
                     menus.Add(GridMenu.CreateMenu("选择单价", Shortcut.None, true, (grid.FocusedColumn.DataField == "price" && GoodsBillState.BillOpenState != BillOpenState.BrowseBill && isEnabled1)));
                 }
@@ -2090,7 +2090,7 @@ namespace CarpaClient.Bill.ItemSaleBill
             {
                 return;
             }
-            Form.PreferenedTotal.Text = CarpaClientCommon.FormatData.TotalToString(FormatData.FormatTotal(Form.Grid.Columns[VchColConGetFeild("hantaxtotal")].SummaryValue) - Convert.ToDecimal(Form.PreferenTotal.Value));
+            Form.PreferenedTotal.Text = CarpaClient.FormatData.TotalToString(FormatData.FormatTotal(Form.Grid.Columns[VchColConGetFeild("hantaxtotal")].SummaryValue) - Convert.ToDecimal(Form.PreferenTotal.Value));
         }
 
         internal void QtyDoubleClick(object sender, EventArgs e)
@@ -2135,7 +2135,7 @@ namespace CarpaClient.Bill.ItemSaleBill
                 for (int i = list.Count - 1; i >= 0; i--)
                 {
                     IHashObject row = list[i] as IHashObject;
-                    PtypeType ptypeType = (PtypeType)CarpaClientCommon.AppUtilsClient.GetPtypeType(row.GetValue<string>("ptypeid"));
+                    PtypeType ptypeType = (PtypeType)CarpaClient.AppUtilsClient.GetPtypeType(row.GetValue<string>("ptypeid"));
                     // Zero-quantity components are dropped unless they are Ccp items. The rest
                     // take their order links from the matching main row.
                     if (row.GetValue<decimal>("qty", 0) == 0 && ptypeType != PtypeType.Ccp)
@@ -2147,9 +2147,9 @@ namespace CarpaClient.Bill.ItemSaleBill
                         IHashObject isTypeidRowData = this.GetIsTypeidRowData(row.GetValue<int>("tmpdlyorder", 0), row.GetValue<string>("istypeid", string.Empty)) ?? new HashObject();//查找主行
                         if (isTypeidRowData != null && isTypeidRowData.Count != 0)
                         {
-                            row["ordercode"] = CarpaClientCommon.FormatData.GetHashObject<int>(isTypeidRowData, "ordercode");
-                            row["dlyorder"] = CarpaClientCommon.FormatData.GetHashObject<int>(isTypeidRowData, "orderdlycode");
-                            row["pdlyorder"] = CarpaClientCommon.FormatData.GetHashObject<int>(isTypeidRowData, "orderpdlycode");
+                            row["ordercode"] = CarpaClient.FormatData.GetHashObject<int>(isTypeidRowData, "ordercode");
+                            row["dlyorder"] = CarpaClient.FormatData.GetHashObject<int>(isTypeidRowData, "orderdlycode");
+                            row["pdlyorder"] = CarpaClient.FormatData.GetHashObject<int>(isTypeidRowData, "orderpdlycode");
                         }
                     }
                 }
@@ -2161,7 +2161,7 @@ namespace CarpaClient.Bill.ItemSaleBill
                     selectRowData["qty"] = 1;
                     if (CarpaClientCommon.ClientBillUtils.BillStateToInt(selectRowData) == 0)//买单
                     {
-                        selectRowData["total"] = CarpaClientCommon.FormatData.FormatTotal(this.GetSelTotal(selectRowData, "price", list));//零售价       反方向的都用ＴＯＴＡＬ计算
+                        selectRowData["total"] = CarpaClient.FormatData.FormatTotal(this.GetSelTotal(selectRowData, "price", list));//零售价       反方向的都用ＴＯＴＡＬ计算
                     }
                     else
                     {
@@ -2324,13 +2324,13 @@ namespace CarpaClient.Bill.ItemSaleBill
                 list.Add(SelectKwtypeColumnName());
             }
             list.Add(BillColumn.BillUNameColumn());
-            GraspExpressionTextColumn qty = CarpaClientCommon.Common.HHColumn.BillQtyColumn() as GraspExpressionTextColumn;//临时使用列属性
+            GraspExpressionTextColumn qty = CarpaClient.Common.HHColumn.BillQtyColumn() as GraspExpressionTextColumn;//临时使用列属性
             qty.MinValue = 0;
             list.Add(qty);
-            GraspExpressionTextColumn price = CarpaClientCommon.Common.HHColumn.BillPriceColumn() as GraspExpressionTextColumn;
+            GraspExpressionTextColumn price = CarpaClient.Common.HHColumn.BillPriceColumn() as GraspExpressionTextColumn;
             price.MinValue = 0;
             list.Add(price);
-            GraspExpressionTextColumn total = CarpaClientCommon.Common.HHColumn.BillTotalColumn() as GraspExpressionTextColumn;
+            GraspExpressionTextColumn total = CarpaClient.Common.HHColumn.BillTotalColumn() as GraspExpressionTextColumn;
             total.MinValue = 0;
             list.Add(total);
 

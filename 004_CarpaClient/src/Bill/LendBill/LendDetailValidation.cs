@@ -2,9 +2,9 @@ using System;
 using CarpaServerScheme.Bill.Proxy;
 using CarpaClientScheme.Bill;
 using Galbenia.Windows.Controls;
-using CarpaClientCommon;
+using CarpaClient;
 using CarpaClientScheme;
-using CarpaServerCommon.Proxy;
+using CarpaServer.Common.Proxy;
 
 namespace CarpaClient.Bill.LendBill
 {

@@ -12,10 +12,10 @@ namespace CarpaClient.Bill.OtherBill
 	using System.Windows.Media.Animation;
 	using GraspControls;
 	using GraspControls.Tc;
-	using CarpaClientCommon;
-	using CarpaClientCommon.Common;
-	using CarpaServerCommon;
-	using CarpaServerCommon.Proxy;
+	using CarpaClient;
+	using CarpaClient.Common;
+	using CarpaServer.Common;
+	using CarpaServer.Common.Proxy;
 	using Galbenia.Windows;
 	using Galbenia.Windows.Controls;
 	using Galbenia.Windows.Common;
@@ -58,9 +58,9 @@ namespace CarpaClient.Bill.OtherBill
 		private bool multFlag = false;
 
 //表单级别变量定义
-		private CarpaServerCommon.Proxy.BillSaveState billSaveState;
-		private CarpaServerCommon.Proxy.BillOpenState billOpenState;
-		private CarpaServerCommon.Proxy.BillCurrentState billCurrentState;
+		private CarpaServer.Common.Proxy.BillSaveState billSaveState;
+		private CarpaServer.Common.Proxy.BillOpenState billOpenState;
+		private CarpaServer.Common.Proxy.BillCurrentState billCurrentState;
 		private int vchcode;
 		private Carpa.Collections.IHashObject formDate;
 		private bool hasPressNextOrForward;
@@ -124,31 +124,31 @@ namespace CarpaClient.Bill.OtherBill
 			// Row deletion is cancelled for the upper grid, which always keeps its single
 			// combination row.
 			this.Form.GridUp.SelectedRowDeleting += delegate(object sender, CancelEventArgs e) { e.Cancel = true; };
-			this.billSaveState = CarpaServerCommon.Proxy.BillSaveState.Insert;
+			this.billSaveState = CarpaServer.Common.Proxy.BillSaveState.Insert;
 			//判断调用界面本功能的方式是否正确
 			if (this.PageParams.Count == 0)
 			{
 				this.vchcode = 0;
-				this.billOpenState = CarpaServerCommon.Proxy.BillOpenState.Append;
+				this.billOpenState = CarpaServer.Common.Proxy.BillOpenState.Append;
 			}
 			else
 			{
 				this.vchcode = this.PageParams.GetValue<Int32>("vchcode", 0);
 				// Callers that pass parameters must supply bosstate. vchcode defaults to 0, which
 				// means a new document.
-				this.billOpenState = (CarpaServerCommon.Proxy.BillOpenState)this.PageParams.GetValue<int>("bosstate");
+				this.billOpenState = (CarpaServer.Common.Proxy.BillOpenState)this.PageParams.GetValue<int>("bosstate");
 			}
 			this.Form.PrintReport.GetMasterData += new EventHandler<ReportGetMasterDataEventArgs>(this.DoPrintReportGetMasterData);
 			this.Form.PrintReport.InitDetailList += new EventHandler<ReportInitDetailListEventArgs>(this.doInitDetailList);
 			this.Form.GridUp.MaxRowCount = 1;
-			if (this.billOpenState == CarpaServerCommon.Proxy.BillOpenState.OpenCheck)
+			if (this.billOpenState == CarpaServer.Common.Proxy.BillOpenState.OpenCheck)
 			{
-				this.billCurrentState = CarpaServerCommon.Proxy.BillCurrentState.Sure;
+				this.billCurrentState = CarpaServer.Common.Proxy.BillCurrentState.Sure;
 			}
 			this.LoadBillDataBase();
 			// A copy loads the source rows, and then vchcode is cleared and the form marked dirty,
 			// so the next save inserts a new document.
-			if (this.billOpenState == CarpaServerCommon.Proxy.BillOpenState.AppendCopy)
+			if (this.billOpenState == CarpaServer.Common.Proxy.BillOpenState.AppendCopy)
 			{
 				this.vchcode = 0;
 				this.saveTag = true;
@@ -692,7 +692,7 @@ namespace CarpaClient.Bill.OtherBill
 				this.Form.MonthWeekValueDay.IsEnabled = false;
 				this.Form.IsAlone.IsChecked = false;
 				
-				this.billCurrentState = CarpaServerCommon.Proxy.BillCurrentState.New;
+				this.billCurrentState = CarpaServer.Common.Proxy.BillCurrentState.New;
 				this.status = 0;
 				this.PromoMode = 0;
 				this.SetReadOnly(false);
@@ -807,7 +807,7 @@ namespace CarpaClient.Bill.OtherBill
 					if (this.status > 0)
 					{
 						//行数据是在审核状态的
-						this.billCurrentState = CarpaServerCommon.Proxy.BillCurrentState.Sure;
+						this.billCurrentState = CarpaServer.Common.Proxy.BillCurrentState.Sure;
 						this.SetReadOnly(true);
 						if (this.status == 1)
 						{
@@ -834,12 +834,12 @@ namespace CarpaClient.Bill.OtherBill
 					{
 						if (LimitUtils.Limit(701, OperatorLimit.mySelfData) && billOpenState != BillOpenState.OpenCheck)
 						{
-							this.billCurrentState = CarpaServerCommon.Proxy.BillCurrentState.New;
+							this.billCurrentState = CarpaServer.Common.Proxy.BillCurrentState.New;
 							this.SetReadOnly(false);
 						}
 						else
 						{
-							this.billCurrentState = CarpaServerCommon.Proxy.BillCurrentState.Sure;
+							this.billCurrentState = CarpaServer.Common.Proxy.BillCurrentState.Sure;
 							this.SetReadOnly(true);
 						}
 						this.Form.Audit.Text = "审核";
@@ -1460,7 +1460,7 @@ namespace CarpaClient.Bill.OtherBill
 			}
 			
 			action.PageParams["typeid"] = row["ptypeid"];
-			action.PageParams["mode"] = CarpaServerCommon.Proxy.BaseTypePageStatus.EditCheck;
+			action.PageParams["mode"] = CarpaServer.Common.Proxy.BaseTypePageStatus.EditCheck;
 			action.PageParams["readonly"] = true;
 			
 			action.ExecuteModal();
@@ -1485,7 +1485,7 @@ namespace CarpaClient.Bill.OtherBill
 			}
 			
 			action.PageParams["typeid"] = employid;
-			action.PageParams["mode"] = CarpaServerCommon.Proxy.BaseTypePageStatus.EditCheck;
+			action.PageParams["mode"] = CarpaServer.Common.Proxy.BaseTypePageStatus.EditCheck;
 			action.PageParams["readonly"] = true;
 			
 			action.ExecuteModal();

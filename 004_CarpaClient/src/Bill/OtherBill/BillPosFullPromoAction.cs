@@ -8,9 +8,9 @@ namespace CarpaClient.Bill.OtherBill
     using Galbenia.Windows.Gaml;
     using CarpaClient.Common;
     using CarpaClient.Tc;
-    using CarpaClientCommon;
-    using CarpaClientCommon.Common;
-    using CarpaServerCommon.Proxy;
+    using CarpaClient;
+    using CarpaClient.Common;
+    using CarpaServer.Common.Proxy;
     using CarpaServer.Bill.OtherBill.Proxy;
     using CarpaServer.Other.Proxy;
     using GraspControls;
@@ -511,56 +511,56 @@ namespace CarpaClient.Bill.OtherBill
                 {
                     case 3:
                     case 4:
-                        XWNumberColumn TotalColumn = ((XWNumberColumn)CarpaClientCommon.Common.HHColumn.BillTotalColumn("买满金额", "presetvalue", true, false));
+                        XWNumberColumn TotalColumn = ((XWNumberColumn)CarpaClient.Common.HHColumn.BillTotalColumn("买满金额", "presetvalue", true, false));
                         TotalColumn.SummaryKind = ColumnSummaryKind.Sum;
                         TotalColumn.MinValue = 0;
                         TotalColumn.MaxValue = 1000000000;
-                        TotalColumn.DecimalPrecision = 10 + CarpaClientCommon.DitDefInfo.DitTotal;
-                        TotalColumn.DecimalScale = CarpaClientCommon.DitDefInfo.DitTotal;
+                        TotalColumn.DecimalPrecision = 10 + CarpaClient.DitDefInfo.DitTotal;
+                        TotalColumn.DecimalScale = CarpaClient.DitDefInfo.DitTotal;
                         Grid.Columns.Add(TotalColumn);
                         break;
                     case 5:
                     case 6:
-                        XWNumberColumn nQtyColumn = ((XWNumberColumn)CarpaClientCommon.Common.HHColumn.BillQtyColumn("买满数量", "presetvalue", true, false));
+                        XWNumberColumn nQtyColumn = ((XWNumberColumn)CarpaClient.Common.HHColumn.BillQtyColumn("买满数量", "presetvalue", true, false));
                         nQtyColumn.SummaryKind = ColumnSummaryKind.Sum;
                         nQtyColumn.MinValue = 0;
                         nQtyColumn.MaxValue = 1000000000;
-                        nQtyColumn.DecimalPrecision = 10 + CarpaClientCommon.DitDefInfo.DitQty;
-                        nQtyColumn.DecimalScale = CarpaClientCommon.DitDefInfo.DitQty;
+                        nQtyColumn.DecimalPrecision = 10 + CarpaClient.DitDefInfo.DitQty;
+                        nQtyColumn.DecimalScale = CarpaClient.DitDefInfo.DitQty;
                         Grid.Columns.Add(nQtyColumn);
                         break;
                     default:
-                        Grid.Columns.Add(CarpaClientCommon.Common.HHColumn.TotalColumn("PresetValue", "presetvalue", false, true));
+                        Grid.Columns.Add(CarpaClient.Common.HHColumn.TotalColumn("PresetValue", "presetvalue", false, true));
                         break;
                 }
                 switch (PromoPattern)
                 {
                     case 3:
-                        XWNumberColumn NTotalColumn = ((XWNumberColumn)CarpaClientCommon.Common.HHColumn.BillTotalColumn("减免金额", "usevalue", true, false));
+                        XWNumberColumn NTotalColumn = ((XWNumberColumn)CarpaClient.Common.HHColumn.BillTotalColumn("减免金额", "usevalue", true, false));
                         NTotalColumn.SummaryKind = ColumnSummaryKind.Sum;
                         NTotalColumn.MinValue = 0;
                         NTotalColumn.MaxValue = 1000000000;
-                        NTotalColumn.DecimalPrecision = 10 + CarpaClientCommon.DitDefInfo.DitTotal;
-                        NTotalColumn.DecimalScale = CarpaClientCommon.DitDefInfo.DitTotal;
+                        NTotalColumn.DecimalPrecision = 10 + CarpaClient.DitDefInfo.DitTotal;
+                        NTotalColumn.DecimalScale = CarpaClient.DitDefInfo.DitTotal;
                         Grid.Columns.Add(NTotalColumn);
                         break;
                     case 4:
                     case 5:
-                        XWNumberColumn NDiscountColumn = ((XWNumberColumn)CarpaClientCommon.Common.HHColumn.BillDiscountColumn("折扣", "usevalue", true, false));
+                        XWNumberColumn NDiscountColumn = ((XWNumberColumn)CarpaClient.Common.HHColumn.BillDiscountColumn("折扣", "usevalue", true, false));
                         NDiscountColumn.SummaryKind = ColumnSummaryKind.Sum;
                         NDiscountColumn.MaxValue = 10;
                         Grid.Columns.Add(NDiscountColumn);
                         break;
                     case 6:
                     case 7:
-                        XWNumberColumn NPriceColumn = ((XWNumberColumn)CarpaClientCommon.Common.HHColumn.BillPriceColumn("特价", "usevalue", true, false));
+                        XWNumberColumn NPriceColumn = ((XWNumberColumn)CarpaClient.Common.HHColumn.BillPriceColumn("特价", "usevalue", true, false));
                         NPriceColumn.MaxValue = 1000000000;
                         NPriceColumn.MinValue = 0;
-                        NPriceColumn.DecimalPrecision = 10 + CarpaClientCommon.DitDefInfo.DitPrice;
+                        NPriceColumn.DecimalPrecision = 10 + CarpaClient.DitDefInfo.DitPrice;
                         Grid.Columns.Add(NPriceColumn);
                         break;
                     default:
-                        Column NColumn = CarpaClientCommon.Common.HHColumn.BillTotalColumn("UseValue", "usevalue", true, false);
+                        Column NColumn = CarpaClient.Common.HHColumn.BillTotalColumn("UseValue", "usevalue", true, false);
                         NColumn.SummaryKind = ColumnSummaryKind.Sum;
                         Grid.Columns.Add(NColumn);
                         break;
@@ -615,10 +615,10 @@ namespace CarpaClient.Bill.OtherBill
                     UpdateTcMode(pfullname, isEnterPrice);
                 };
                 base.Form.Grid2.Columns.Add(pfullname);
-                base.Form.Grid2.Columns.Add(CarpaClientCommon.Common.HHColumn.PtypeColumn(
+                base.Form.Grid2.Columns.Add(CarpaClient.Common.HHColumn.PtypeColumn(
                     "standard", "商品规格",
                     "ptypeid", true, true, "*@#$%8", false));
-                base.Form.Grid2.Columns.Add(CarpaClientCommon.Common.HHColumn.PtypeColumn(
+                base.Form.Grid2.Columns.Add(CarpaClient.Common.HHColumn.PtypeColumn(
                     "type", "商品型号",
                     "ptypeid", true, true, "*@#$%8", false));
             }
@@ -628,7 +628,7 @@ namespace CarpaClient.Bill.OtherBill
                     || PromoPattern == 6
                     || PromoPattern == 7)
                 {
-                    Column unameColumn = CarpaClientCommon.Common.HHColumn
+                    Column unameColumn = CarpaClient.Common.HHColumn
                         .TextColumn("单位", "uname", true, true, System.Windows.HorizontalAlignment.Left, 0);
                     unameColumn.DoubleClick += new EventHandler(DoUnameClick);
                     Grid.Columns.Add(unameColumn);
@@ -636,10 +636,10 @@ namespace CarpaClient.Bill.OtherBill
                 if (PromoPattern == 6
                     || PromoPattern == 7)
                 {
-                    XWNumberColumn retailPriceColumn = ((XWNumberColumn)CarpaClientCommon.Common.HHColumn.BillPriceColumn("零售价", "retailprice", true, true));
+                    XWNumberColumn retailPriceColumn = ((XWNumberColumn)CarpaClient.Common.HHColumn.BillPriceColumn("零售价", "retailprice", true, true));
                     retailPriceColumn.MaxValue = 1000000000;
                     retailPriceColumn.MinValue = 0;
-                    retailPriceColumn.DecimalPrecision = 10 + CarpaClientCommon.DitDefInfo.DitPrice;
+                    retailPriceColumn.DecimalPrecision = 10 + CarpaClient.DitDefInfo.DitPrice;
                     Grid.Columns.Add(retailPriceColumn);
                 }
                 // In bundle mode the rows carry no threshold of their own. The bundle total or the
@@ -650,26 +650,26 @@ namespace CarpaClient.Bill.OtherBill
                     {
                         case 3:
                         case 4:
-                            XWNumberColumn nTotalColumn = ((XWNumberColumn)CarpaClientCommon.Common.HHColumn.BillTotalColumn("买满金额", "presetvalue", true, false));
+                            XWNumberColumn nTotalColumn = ((XWNumberColumn)CarpaClient.Common.HHColumn.BillTotalColumn("买满金额", "presetvalue", true, false));
                             nTotalColumn.SummaryKind = ColumnSummaryKind.Sum;
                             nTotalColumn.MinValue = 0;
                             nTotalColumn.MaxValue = 1000000000;
-                            nTotalColumn.DecimalPrecision = 10 + CarpaClientCommon.DitDefInfo.DitTotal;
-                            nTotalColumn.DecimalScale = CarpaClientCommon.DitDefInfo.DitTotal;
+                            nTotalColumn.DecimalPrecision = 10 + CarpaClient.DitDefInfo.DitTotal;
+                            nTotalColumn.DecimalScale = CarpaClient.DitDefInfo.DitTotal;
                             Grid.Columns.Add(nTotalColumn);
                             break;
                         case 5:
                         case 6:
-                            XWNumberColumn nQtyColumn = ((XWNumberColumn)CarpaClientCommon.Common.HHColumn.BillQtyColumn("买满数量", "presetvalue", true, false));
+                            XWNumberColumn nQtyColumn = ((XWNumberColumn)CarpaClient.Common.HHColumn.BillQtyColumn("买满数量", "presetvalue", true, false));
                             nQtyColumn.SummaryKind = ColumnSummaryKind.Sum;
                             nQtyColumn.MinValue = 0;
                             nQtyColumn.MaxValue = 1000000000;
-                            nQtyColumn.DecimalPrecision = 10 + CarpaClientCommon.DitDefInfo.DitQty;
-                            nQtyColumn.DecimalScale = CarpaClientCommon.DitDefInfo.DitQty;
+                            nQtyColumn.DecimalPrecision = 10 + CarpaClient.DitDefInfo.DitQty;
+                            nQtyColumn.DecimalScale = CarpaClient.DitDefInfo.DitQty;
                             Grid.Columns.Add(nQtyColumn);
                             break;
                         default:
-                            Grid.Columns.Add(CarpaClientCommon.Common.HHColumn.TotalColumn("PresetValue", "presetvalue", false, true));
+                            Grid.Columns.Add(CarpaClient.Common.HHColumn.TotalColumn("PresetValue", "presetvalue", false, true));
                             break;
                     }
                 }
@@ -679,31 +679,31 @@ namespace CarpaClient.Bill.OtherBill
                     switch (PromoPattern)
                     {
                         case 3:
-                            XWNumberColumn NTotalColumn = ((XWNumberColumn)CarpaClientCommon.Common.HHColumn.BillTotalColumn("减免金额", "usevalue", true, false));
+                            XWNumberColumn NTotalColumn = ((XWNumberColumn)CarpaClient.Common.HHColumn.BillTotalColumn("减免金额", "usevalue", true, false));
                             NTotalColumn.SummaryKind = ColumnSummaryKind.Sum;
                             NTotalColumn.MinValue = 0;
                             NTotalColumn.MaxValue = 1000000000;
-                            NTotalColumn.DecimalPrecision = 10 + CarpaClientCommon.DitDefInfo.DitTotal;
-                            NTotalColumn.DecimalScale = CarpaClientCommon.DitDefInfo.DitTotal;
+                            NTotalColumn.DecimalPrecision = 10 + CarpaClient.DitDefInfo.DitTotal;
+                            NTotalColumn.DecimalScale = CarpaClient.DitDefInfo.DitTotal;
                             Grid.Columns.Add(NTotalColumn);
                             break;
                         case 4:
                         case 5:
-                            XWNumberColumn NDiscountColumn = ((XWNumberColumn)CarpaClientCommon.Common.HHColumn.BillDiscountColumn("折扣", "usevalue", true, false));
+                            XWNumberColumn NDiscountColumn = ((XWNumberColumn)CarpaClient.Common.HHColumn.BillDiscountColumn("折扣", "usevalue", true, false));
                             NDiscountColumn.SummaryKind = ColumnSummaryKind.Sum;
                             NDiscountColumn.MaxValue = 10;
                             Grid.Columns.Add(NDiscountColumn);
                             break;
                         case 6:
                         case 7:
-                            XWNumberColumn NPriceColumn = ((XWNumberColumn)CarpaClientCommon.Common.HHColumn.BillPriceColumn("特价", "usevalue", true, false));
+                            XWNumberColumn NPriceColumn = ((XWNumberColumn)CarpaClient.Common.HHColumn.BillPriceColumn("特价", "usevalue", true, false));
                             NPriceColumn.MaxValue = 1000000000;
                             NPriceColumn.MinValue = 0;
-                            NPriceColumn.DecimalPrecision = 10 + CarpaClientCommon.DitDefInfo.DitPrice;
+                            NPriceColumn.DecimalPrecision = 10 + CarpaClient.DitDefInfo.DitPrice;
                             Grid.Columns.Add(NPriceColumn);
                             break;
                         default:
-                            Column NColumn = CarpaClientCommon.Common.HHColumn.BillTotalColumn("UseValue", "usevalue", true, false);
+                            Column NColumn = CarpaClient.Common.HHColumn.BillTotalColumn("UseValue", "usevalue", true, false);
                             NColumn.SummaryKind = ColumnSummaryKind.Sum;
                             Grid.Columns.Add(NColumn);
                             break;
@@ -711,11 +711,11 @@ namespace CarpaClient.Bill.OtherBill
                 }
                 if (base.Form.Grid2.FindColumn("ptypeid_standard") == null)
                 {
-                    Grid.Columns.Add(CarpaClientCommon.Common.HHColumn.TextColumn("standard", "商品规格", true, true, System.Windows.HorizontalAlignment.Left, 0));
-                    Grid.Columns.Add(CarpaClientCommon.Common.HHColumn.TextColumn("type", "商品型号", true, true, System.Windows.HorizontalAlignment.Left, 0));
+                    Grid.Columns.Add(CarpaClient.Common.HHColumn.TextColumn("standard", "商品规格", true, true, System.Windows.HorizontalAlignment.Left, 0));
+                    Grid.Columns.Add(CarpaClient.Common.HHColumn.TextColumn("type", "商品型号", true, true, System.Windows.HorizontalAlignment.Left, 0));
                 }
                 if (base.Form.RbBind.IsChecked)
-                    Grid.Columns.Add(CarpaClientCommon.Common.HHColumn.MemoColumnWithLength("备注", "comment", true, false, 250));
+                    Grid.Columns.Add(CarpaClient.Common.HHColumn.MemoColumnWithLength("备注", "comment", true, false, 250));
             }
             CarpaClient.Common.ReportCommon.BusinessColumn(base.Form.Grid2, base.Form.GridUp);
         }
@@ -729,7 +729,7 @@ namespace CarpaClient.Bill.OtherBill
             base.Form.Grid_MESZ.ConfigID = 1519;
             if (base.Form.Grid_MESZ.FindColumn("anchor") == null)
             {
-                base.Form.Grid_MESZ.Columns.Add(CarpaClientCommon.Common.HHColumn.TextColumnVis("anchor", false, true));
+                base.Form.Grid_MESZ.Columns.Add(CarpaClient.Common.HHColumn.TextColumnVis("anchor", false, true));
             }
             // The loop stops at index 0, so the anchor column is never removed.
             for (int a = base.Form.Grid_MESZ.Columns.Count - 1; a > 0; a--)
@@ -760,25 +760,25 @@ namespace CarpaClient.Bill.OtherBill
                 switch (a)
                 {
                     case 0:
-                        Column NTotalColumn = CarpaClientCommon.Common.HHColumn.TotalColumn("买满金额", "presetvalue", true, false);
+                        Column NTotalColumn = CarpaClient.Common.HHColumn.TotalColumn("买满金额", "presetvalue", true, false);
                         (NTotalColumn as XWNumberColumn).MinValue = 0;
                         NTotalColumn.Change += new EventHandler<ColumnChangeEventArgs>(DoMESZColumnChange);
                         base.Form.Grid_MESZ.Columns.Add(NTotalColumn);
                         break;
                     case 1:
-                        Column TotalColumnX = CarpaClientCommon.Common.HHColumn.TotalColumn("减免金额", "usevalue", true, false);
+                        Column TotalColumnX = CarpaClient.Common.HHColumn.TotalColumn("减免金额", "usevalue", true, false);
                         (TotalColumnX as XWNumberColumn).MinValue = 0;
                         TotalColumnX.Change += new EventHandler<ColumnChangeEventArgs>(DoMESZColumnChange);
                         base.Form.Grid_MESZ.Columns.Add(TotalColumnX);
                         break;
                     case 2:
-                        Column nQtyColumn = CarpaClientCommon.Common.HHColumn.QtyColumn("买满数量", "presetvalue", true, false);
+                        Column nQtyColumn = CarpaClient.Common.HHColumn.QtyColumn("买满数量", "presetvalue", true, false);
                         (nQtyColumn as XWNumberColumn).MinValue = 0;
                         nQtyColumn.Change += new EventHandler<ColumnChangeEventArgs>(DoMESZColumnChange);
                         base.Form.Grid_MESZ.Columns.Add(nQtyColumn);
                         break;
                     case 3:
-                        Column DiscountColumn = CarpaClientCommon.Common.HHColumn.DiscountColumn("折扣", "usevalue", true, false);
+                        Column DiscountColumn = CarpaClient.Common.HHColumn.DiscountColumn("折扣", "usevalue", true, false);
                         DiscountColumn.Change += new EventHandler<ColumnChangeEventArgs>(DoMESZColumnChange);
                         base.Form.Grid_MESZ.Columns.Add(DiscountColumn);
                         break;
@@ -1205,7 +1205,7 @@ namespace CarpaClient.Bill.OtherBill
                         {
                             // The threshold quantity is converted to base units with the row's
                             // unit rate. Zero, for instance from a missing rate, is rejected.
-                            if (CarpaClientCommon.Common.CalcRunner
+                            if (CarpaClient.Common.CalcRunner
                                 .CalcBaseQty(Convert.ToDecimal(dPresetValue),
                                     hashItem.GetValue<decimal>("unitrate", 0))
                                 <= 0)
@@ -1680,7 +1680,7 @@ namespace CarpaClient.Bill.OtherBill
             inrow["promo"] = PromoCount;
             inrow["npromopattern"] = PromoPattern;
             inrow["vchcode"] = vchcode;
-            inrow["operid"] = CarpaClientCommon.UserInfo.UserID;
+            inrow["operid"] = CarpaClient.UserInfo.UserID;
             inrow["returnvchcode"] = string.Empty;
             IHashObject outrow = Service.GetLastNextPosPromo(inrow);
             int returnvchcode = outrow.GetValue<int>("@nreturnvchcode", 0);
@@ -1696,7 +1696,7 @@ namespace CarpaClient.Bill.OtherBill
             {
                 return;
             }
-            CarpaClientCommon.Common.LimitUtils.Limit(PPROMOAUDIO, OperatorLimit.Audit, 1);
+            CarpaClient.Common.LimitUtils.Limit(PPROMOAUDIO, OperatorLimit.Audit, 1);
             isKeyPressed = true;
             
             // A document opened for editing cannot be audited once its products have been used in
@@ -1728,7 +1728,7 @@ namespace CarpaClient.Bill.OtherBill
                                             }
                                             if (CheckBill())
                                             {
-                                                CarpaClientCommon.Common.BusinessComm.WriteLog(Form.Title, "保存单据", "", 0);
+                                                CarpaClient.Common.BusinessComm.WriteLog(Form.Title, "保存单据", "", 0);
                                                 SaveToSettle(false, true);
                                             }
                                         });
@@ -1739,7 +1739,7 @@ namespace CarpaClient.Bill.OtherBill
                     inrow["vchcode"] = vchcode;
                     inrow["promotype"] = PromoType;
                     inrow["flow"] = 1;
-                    inrow["Operater"] = CarpaClientCommon.UserInfo.UserID;
+                    inrow["Operater"] = CarpaClient.UserInfo.UserID;
                     inrow["string"] = string.Empty;
                     IHashObject outrow = Service.AuditQryPromotionManagement(inrow);
                     // A value of 0 means success. Any other value is shown through ShowFlowMessage
@@ -1752,7 +1752,7 @@ namespace CarpaClient.Bill.OtherBill
                         billCurrentState = BillCurrentState.AlreadyOpen;
                         SetReadOnly(true);
                         base.Form.AuditName.Label = "审核人：";
-                        base.Form.AuditName.Text = CarpaClientCommon.UserInfo.UserName;
+                        base.Form.AuditName.Text = CarpaClient.UserInfo.UserName;
                         base.Form.Audit.Text = "反审核";
                         // Rebinding each grid to its own saved data refreshes it after the
                         // read-only switch.
@@ -1772,7 +1772,7 @@ namespace CarpaClient.Bill.OtherBill
                 inrow["vchcode"] = vchcode;
                 inrow["promotype"] = PromoType;
                 inrow["flow"] = 2;
-                inrow["Operater"] = CarpaClientCommon.UserInfo.UserID;
+                inrow["Operater"] = CarpaClient.UserInfo.UserID;
                 inrow["string"] = string.Empty;
                 IHashObject outrow = Service.AuditQryPromotionManagement(inrow);
                 int value = outrow.GetValue<int>("value");
@@ -1782,7 +1782,7 @@ namespace CarpaClient.Bill.OtherBill
                     status = 0;
                     // After an un-audit the document becomes editable again only with the edit
                     // permission and when it is not in browse mode (open state 2).
-                    if (billOpenState == 2 || !CarpaClientCommon.Common.LimitUtils.Limit(701, OperatorLimit.Modify, 0))
+                    if (billOpenState == 2 || !CarpaClient.Common.LimitUtils.Limit(701, OperatorLimit.Modify, 0))
                     {
                         billCurrentState = BillCurrentState.AlreadyOpen;
                         SetReadOnly(true);
@@ -1793,7 +1793,7 @@ namespace CarpaClient.Bill.OtherBill
                         SetReadOnly(false);
                     }
                     base.Form.AuditName.Label = "反审核人：";
-                    base.Form.AuditName.Text = CarpaClientCommon.UserInfo.UserName;
+                    base.Form.AuditName.Text = CarpaClient.UserInfo.UserName;
                     base.Form.Audit.Text = "审核";
                     Grid.DataSource = Grid.SaveData();
                     base.Form.GridUp.DataSource = base.Form.GridUp.SaveData();
@@ -1811,14 +1811,14 @@ namespace CarpaClient.Bill.OtherBill
         /// </summary>
         internal void DoStopClick(object sender, EventArgs e)
         {
-            CarpaClientCommon.Common.LimitUtils.Limit(PPROMOSTOP, OperatorLimit.Audit, 1);
+            CarpaClient.Common.LimitUtils.Limit(PPROMOSTOP, OperatorLimit.Audit, 1);
             if (status == 2)
             {
                 IHashObject inrow = new HashObject();
                 inrow["vchcode"] = vchcode;
                 inrow["promotype"] = PromoType;
                 inrow["flow"] = 4;
-                inrow["Operater"] = CarpaClientCommon.UserInfo.UserID;
+                inrow["Operater"] = CarpaClient.UserInfo.UserID;
                 inrow["string"] = string.Empty;
                 Service.AuditQryPromotionManagement(inrow, (parm) =>
                 {
@@ -1828,7 +1828,7 @@ namespace CarpaClient.Bill.OtherBill
                     {
                         status = 1;
                         base.Form.StopName.Label = "恢复人：";
-                        base.Form.StopName.Text = CarpaClientCommon.UserInfo.UserName;
+                        base.Form.StopName.Text = CarpaClient.UserInfo.UserName;
                         base.Form.Stop.Text = "终止";
                     }
                     else
@@ -1847,7 +1847,7 @@ namespace CarpaClient.Bill.OtherBill
                 inrow["vchcode"] = vchcode;
                 inrow["promotype"] = PromoType;
                 inrow["flow"] = 3;
-                inrow["Operater"] = CarpaClientCommon.UserInfo.UserID;
+                inrow["Operater"] = CarpaClient.UserInfo.UserID;
                 inrow["string"] = string.Empty;
                 Service.AuditQryPromotionManagement(inrow, (parm) =>
                 {
@@ -1856,7 +1856,7 @@ namespace CarpaClient.Bill.OtherBill
                     {
                         status = 2;
                         base.Form.StopName.Label = "终止人：";
-                        base.Form.StopName.Text = CarpaClientCommon.UserInfo.UserName;
+                        base.Form.StopName.Text = CarpaClient.UserInfo.UserName;
                         base.Form.Stop.Text = "恢复";
                     }
                     else
@@ -1929,7 +1929,7 @@ namespace CarpaClient.Bill.OtherBill
             row["SelVT"] = base.Form.VType.SelectedIndex;
             row["etypeid"] = (base.Form.Etype.Value).ToString();
             row["summary"] = base.Form.Summary.Text;
-            row["InputNo"] = CarpaClientCommon.UserInfo.UserID;
+            row["InputNo"] = CarpaClient.UserInfo.UserID;
             row["PromoStartDate"] = base.Form.StartDate.Text;
             row["PromoEndDate"] = base.Form.EndDate.Text;
             row["PromoStartTime"] = base.Form.StartTime.Text;
@@ -2006,7 +2006,7 @@ namespace CarpaClient.Bill.OtherBill
                         Auditinrow["vchcode"] = vchcode;
                         Auditinrow["promotype"] = 2;
                         Auditinrow["flow"] = 1;
-                        Auditinrow["Operater"] = CarpaClientCommon.UserInfo.UserID;
+                        Auditinrow["Operater"] = CarpaClient.UserInfo.UserID;
                         Auditinrow["string"] = string.Empty;
 
                         Service.AuditQryPromotionManagement(Auditinrow, (parm) =>
@@ -2018,7 +2018,7 @@ namespace CarpaClient.Bill.OtherBill
                                 billCurrentState = BillCurrentState.AlreadyOpen;
                                 SetReadOnly(true);
                                 base.Form.AuditName.Label = "审核人：";
-                                base.Form.AuditName.Text = CarpaClientCommon.UserInfo.UserName;
+                                base.Form.AuditName.Text = CarpaClient.UserInfo.UserName;
                                 base.Form.Audit.Text = "反审核";
                                 Grid.DataSource = Grid.SaveData();
                                 base.Form.GridUp.DataSource = base.Form.GridUp.SaveData();
@@ -2320,7 +2320,7 @@ namespace CarpaClient.Bill.OtherBill
                     }
                     else
                     {
-                        if (!CarpaClientCommon.Common.LimitUtils.Limit(701, OperatorLimit.Modify, 0)
+                        if (!CarpaClient.Common.LimitUtils.Limit(701, OperatorLimit.Modify, 0)
                             || billOpenState == 2)
                         {
                             billCurrentState = BillCurrentState.AlreadyOpen;
@@ -2355,7 +2355,7 @@ namespace CarpaClient.Bill.OtherBill
                         }
                     }
                     Grid.Clear();
-                    CarpaClientCommon.Common.BusinessComm.WriteLog(base.Form.Title, "查看", "", 0);
+                    CarpaClient.Common.BusinessComm.WriteLog(base.Form.Title, "查看", "", 0);
                 }
             }
             base.Form.TabKT.IsVisible = base.Form.Ktype.SelectedIndex == 1;
@@ -2374,7 +2374,7 @@ namespace CarpaClient.Bill.OtherBill
             base.Form.InputDate.Value
                 = base.Form.StartDate.Value
                 = base.Form.EndDate.Value
-                = CurDatetime = CarpaClientCommon.UserInfo.LoginDate;
+                = CurDatetime = CarpaClient.UserInfo.LoginDate;
             base.Form.StartTime.Value = "00:00:00";
             base.Form.EndTime.Value = "23:59:59";
             base.Form.DayWeek.SelectedIndex = 0;
@@ -2675,7 +2675,7 @@ namespace CarpaClient.Bill.OtherBill
         /// </summary>
         public void BeforeFormShow()
         {
-            CarpaClientCommon.Common.ReportCommons.SetReportField(Form);
+            CarpaClient.Common.ReportCommons.SetReportField(Form);
             billSaveState = BillSaveState.Create;
             PromoType = base.PageParams.GetValue<int>("promotype", 4);
             if (PageParams.Count == 0)
@@ -2728,7 +2728,7 @@ namespace CarpaClient.Bill.OtherBill
                         {
                             return;
                         }
-                        CarpaClientCommon.Common.BusinessComm.WriteLog(Form.Title, "保存单据", "", 0);
+                        CarpaClient.Common.BusinessComm.WriteLog(Form.Title, "保存单据", "", 0);
                         SaveToSettle(true, false);
                     }
                     else if (result == 1)
@@ -2833,7 +2833,7 @@ namespace CarpaClient.Bill.OtherBill
         }
         protected void ReportPrintLimit()
         {
-            bool blPrint = CarpaClientCommon.Common.LimitUtils.Limit(PPROMO, OperatorLimit.Query, 0);
+            bool blPrint = CarpaClient.Common.LimitUtils.Limit(PPROMO, OperatorLimit.Query, 0);
             if (blPrint)
             {
                 return;
@@ -2940,7 +2940,7 @@ namespace CarpaClient.Bill.OtherBill
         }
         internal void DoHelp(object sender, EventArgs e)
         {
-            CarpaClientCommon.HelpOcx helpOcx = new CarpaClientCommon.HelpOcx();
+            CarpaClient.HelpOcx helpOcx = new CarpaClient.HelpOcx();
             helpOcx.UseHelpChm("POS满额促销");
         }
         /// <summary>
@@ -3013,7 +3013,7 @@ namespace CarpaClient.Bill.OtherBill
                     continue;
                 }
                 IHashObject ptypeObj
-                    = CarpaClientCommon.AppUtilsClient.GetbaseInfoCach("ptype", ptypeid);
+                    = CarpaClient.AppUtilsClient.GetbaseInfoCach("ptype", ptypeid);
                 if (ptypeObj != null)
                 {
                     costMode = ptypeObj.GetValue<int>("costmode", 0);
@@ -3224,11 +3224,11 @@ namespace CarpaClient.Bill.OtherBill
             switch (PromoPattern)
             {
                 case 6:
-                    base.Form.Total.DecimalScale = CarpaClientCommon.DitDefInfo.DitQty;
+                    base.Form.Total.DecimalScale = CarpaClient.DitDefInfo.DitQty;
                     base.Form.Total.DecimalPrecision = 10 + base.Form.Total.DecimalScale;
                     base.Form.BrLabel1.Text = "时，可享受特价";
                     base.Form.BrLabel2.Text = "";
-                    base.Form.UseValueTotal.DecimalScale = CarpaClientCommon.DitDefInfo.DitPrice;
+                    base.Form.UseValueTotal.DecimalScale = CarpaClient.DitDefInfo.DitPrice;
                     base.Form.UseValueTotal.DecimalPrecision = 10 + base.Form.UseValueTotal.DecimalScale;
                     base.Form.UseValueTotal.MaxValue = 1000000000;
                     base.Form.UseValueTotal.Text = "0";

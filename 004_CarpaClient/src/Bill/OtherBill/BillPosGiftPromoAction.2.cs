@@ -4,10 +4,10 @@ using Galbenia.Windows.Common;
 using CarpaClient.Common;
 using Carpa.Collections;
 using CarpaClient.Proxy;
-using CarpaClientCommon.Common;
-using CarpaServerCommon.Proxy;
+using CarpaClient.Common;
+using CarpaServer.Common.Proxy;
 using Galbenia.Common;
-using CarpaClientCommon;
+using CarpaClient;
 using System.Windows.Controls;
 using CarpaServer.Bill.OtherBill.Proxy;
 namespace CarpaClient.Bill.OtherBill
@@ -206,7 +206,7 @@ namespace CarpaClient.Bill.OtherBill
                         // An unaudited bill is editable only if the user holds modify right 701
                         // and the bill was not opened for browsing. This is why paging, which sets
                         // Browse, always shows bills read-only.
-                        if (CarpaClientCommon.Common.LimitUtils.Limit(701, OperatorLimit.Modify, 0) && this.billOpenState != BillOpenState.Browse)
+                        if (CarpaClient.Common.LimitUtils.Limit(701, OperatorLimit.Modify, 0) && this.billOpenState != BillOpenState.Browse)
                         {
                             this.billCurrentState = BillCurrentState.Edit;
                             this.SetReadOnly(false);
@@ -559,7 +559,7 @@ namespace CarpaClient.Bill.OtherBill
         /// </summary>
         public void BeforeFormShow()
         {
-            CarpaClientCommon.Common.ReportCommons.SetReportField(this.Form);
+            CarpaClient.Common.ReportCommons.SetReportField(this.Form);
             this.billSaveState = BillSaveState.None;
 
             // The promotion type defaults to 2. Types 2, 3 and 4 each choose their own permission

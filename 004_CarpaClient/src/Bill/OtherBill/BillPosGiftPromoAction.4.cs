@@ -1,7 +1,7 @@
 using Carpa;
 using Galbenia.Windows.Controls;
 using CarpaClient.Common;
-using CarpaClientCommon;
+using CarpaClient;
 using CarpaServer.Bill.OtherBill.Proxy;
 using System;
 using System.Collections.Generic;
@@ -43,7 +43,7 @@ namespace CarpaClient.Bill.OtherBill
                 {
 
                     //赠送数量
-                    XWNumberColumn qty = (XWNumberColumn)CarpaClientCommon.Common.HHColumn.BillQtyColumn("购买数量", "qty", true, false);
+                    XWNumberColumn qty = (XWNumberColumn)CarpaClient.Common.HHColumn.BillQtyColumn("购买数量", "qty", true, false);
                     qty.IsReadOnly = false;
                     qty.MinValue = 0;
                     qty.MaxValue = 1000000000;
@@ -60,7 +60,7 @@ namespace CarpaClient.Bill.OtherBill
                 else
                 {
                     //赠送金额 满赠指定金额 入账金额
-                    XWNumberColumn total = (XWNumberColumn)CarpaClientCommon.Common.HHColumn.BillTotalColumn("购买金额", "qty", true, false);
+                    XWNumberColumn total = (XWNumberColumn)CarpaClient.Common.HHColumn.BillTotalColumn("购买金额", "qty", true, false);
                     total.IsReadOnly = false;
                     total.MinValue = 0;
                     total.MaxValue = 1000000000;
@@ -130,10 +130,10 @@ namespace CarpaClient.Bill.OtherBill
                 base.Form.GridUp2.Columns.Add(pfullname);
 
                 //商品规格
-                base.Form.GridUp2.Columns.Add(CarpaClientCommon.Common.HHColumn.PtypeColumn("standard", "商品规格", "ptypeid", true, true, "*@#$%8", false));
+                base.Form.GridUp2.Columns.Add(CarpaClient.Common.HHColumn.PtypeColumn("standard", "商品规格", "ptypeid", true, true, "*@#$%8", false));
 
                 //商品型号
-                base.Form.GridUp2.Columns.Add(CarpaClientCommon.Common.HHColumn.PtypeColumn("type", "商品型号", "ptypeid", true, true, "*@#$%8", false));
+                base.Form.GridUp2.Columns.Add(CarpaClient.Common.HHColumn.PtypeColumn("type", "商品型号", "ptypeid", true, true, "*@#$%8", false));
             }
 
             #region 单据上表格
@@ -143,7 +143,7 @@ namespace CarpaClient.Bill.OtherBill
                 #region 单据上表格
                 if (PromoPattern == 2 || PromoPattern == 8)
                 {
-                    Column unameColumn = CarpaClientCommon.Common.HHColumn.TextColumn
+                    Column unameColumn = CarpaClient.Common.HHColumn.TextColumn
                         ("单位", "uname", true, true, System.Windows.HorizontalAlignment.Left);
                     unameColumn.DoubleClick += new EventHandler(DoUpUnameClick);
                     GridUp.Columns.Add(unameColumn);
@@ -158,7 +158,7 @@ namespace CarpaClient.Bill.OtherBill
                     if (this.PromoPattern == 2)
                     {
                         //赠送数量
-                        XWNumberColumn qty = (XWNumberColumn)CarpaClientCommon.Common.HHColumn.BillQtyColumn("购买数量", "qty", true, false);
+                        XWNumberColumn qty = (XWNumberColumn)CarpaClient.Common.HHColumn.BillQtyColumn("购买数量", "qty", true, false);
                         qty.IsReadOnly = false;
                         qty.MinValue = 0;
                         qty.MaxValue = 1000000000;
@@ -171,7 +171,7 @@ namespace CarpaClient.Bill.OtherBill
                     else
                     {
                         //赠送金额
-                        XWNumberColumn total = (XWNumberColumn)CarpaClientCommon.Common.HHColumn.BillTotalColumn("购买金额", "qty", true, false);
+                        XWNumberColumn total = (XWNumberColumn)CarpaClient.Common.HHColumn.BillTotalColumn("购买金额", "qty", true, false);
                         total.IsReadOnly = false;
                         total.MinValue = 0;
                         total.MaxValue = 1000000000;
@@ -184,14 +184,14 @@ namespace CarpaClient.Bill.OtherBill
                 }
                 if (PromoPattern == 8)
                 {
-                    GridUp.Columns.Add(CarpaClientCommon.Common.HHColumn.PriceColumn("零售价", "retailprice", true, true));
+                    GridUp.Columns.Add(CarpaClient.Common.HHColumn.PriceColumn("零售价", "retailprice", true, true));
                 }
 
                 // This condition is the complement of the one above, so the second grid always
                 // ends up with exactly one of the quantity/amount column or the comment column.
                 if (Form.RbBind.IsChecked || PromoPattern == 8)
                 {
-                    GridUp.Columns.Add(CarpaClientCommon.Common.HHColumn.MemoColumnWithLength("备注", "comment", true, false, 250));
+                    GridUp.Columns.Add(CarpaClient.Common.HHColumn.MemoColumnWithLength("备注", "comment", true, false, 250));
                 }
                 #endregion
             }

@@ -16,7 +16,7 @@ using CarpaClient.Common.Controls;
 using CarpaServer.Bill.OtherBill.Proxy;
 using GraspControls;
 using Carpa.Data;
-using CarpaClientCommon;
+using CarpaClient;
 using CarpaClient.Common;
 using System.Windows.Automation;
 using Galbenia.Windows.Controls.Primitives;

@@ -3,8 +3,8 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Windows.Controls;
 using CarpaClient.Common;
-using CarpaClientCommon;
-using CarpaClientCommon.Common;
+using CarpaClient;
+using CarpaClient.Common;
 using Galbenia.Windows.Common;
 using CarpaClientCommon.Common.MathExpressionRunner ;
 using Carpa.StringUtility;
@@ -112,7 +112,7 @@ namespace CarpaClient.Bill.OtherBill
                 {
                     // A positive entered quantity can still round to zero base units through
                     // unitrate, so pattern 2 checks the converted quantity too.
-                    if (!Form.RbBind.IsChecked && PromoPattern == 2 && CarpaClientCommon.Common.CalcRunner.CalcBaseQty((decimal)hcoQty, hco.GetValue<decimal>("unitrate", 0)) <= 0)
+                    if (!Form.RbBind.IsChecked && PromoPattern == 2 && CarpaClient.Common.CalcRunner.CalcBaseQty((decimal)hcoQty, hco.GetValue<decimal>("unitrate", 0)) <= 0)
                     {
                         GridUp.Focus();
                         UIUtils.CheckError(true, string.Format("第{0}行录入错误,数量或换算出来的基本单位数量为0！", hcoIndex));
@@ -297,7 +297,7 @@ namespace CarpaClient.Bill.OtherBill
                         decimal giftQty = data.GetValue<decimal>("giftqty", 0);
                         // This catches a positive gift quantity whose unit rate rounds it down to
                         // zero base units.
-                        if (CarpaClientCommon.Common.CalcRunner.CalcBaseQty(giftQty, data.GetValue<decimal>("unitrate", 0)) <= 0)
+                        if (CarpaClient.Common.CalcRunner.CalcBaseQty(giftQty, data.GetValue<decimal>("unitrate", 0)) <= 0)
                         {
                             GridUp.Focus();
                             UIUtils.CheckError(true, string.Format("{0}第{1}行其赠品数量或换算出来的基本单位数量为0！", forLine, dataIndex + 1));
@@ -454,7 +454,7 @@ namespace CarpaClient.Bill.OtherBill
             }
             else
             {
-                if (CarpaClientCommon.SysData.TraDevVersion == 4)
+                if (CarpaClient.SysData.TraDevVersion == 4)
                 {
                     string kwusercode = row.GetValue<string>("kwusercode", string.Empty);
                     string kwfullname = row.GetValue<string>("kwfullname", string.Empty);
@@ -636,14 +636,14 @@ namespace CarpaClient.Bill.OtherBill
                         tmpGird.SaveData();//Modify rowdata No.2, commit and update will-be-deleted grid.  Take effect in XiW @ XWGrid.cs-_MultiValueItemsSourcePropertyUpdated(object sender, EventArgs e).
                         // Condition fields are enabled only for an empty grid on a new bill (state
                         // 0) or one awaiting approval.
-                        SetCondEnabled(GridIsEmpty() && (billOpenState == 0 || billOpenState == CarpaServerCommon.Proxy.BillOpenState.AskApprove)); //放到xiW中 tmpGird.SaveData() 后面执行.    
+                        SetCondEnabled(GridIsEmpty() && (billOpenState == 0 || billOpenState == CarpaServer.Common.Proxy.BillOpenState.AskApprove)); //放到xiW中 tmpGird.SaveData() 后面执行.    
                     }));
                 }
                 else
                 {
                     saveTag = true;
                     tmpGird.SaveData();
-                    SetCondEnabled(GridIsEmpty() && (billOpenState == 0 || billOpenState == CarpaServerCommon.Proxy.BillOpenState.AskApprove));
+                    SetCondEnabled(GridIsEmpty() && (billOpenState == 0 || billOpenState == CarpaServer.Common.Proxy.BillOpenState.AskApprove));
                 }
             }
             else if (tmpGird.Name == "GridUp")
@@ -652,7 +652,7 @@ namespace CarpaClient.Bill.OtherBill
                 tmpGird.Dispatcher.BeginInvoke(new Action(() =>
                 {
                     saveTag = true;
-                    SetCondEnabled(GridIsEmpty() && (billOpenState == 0 || billOpenState == CarpaServerCommon.Proxy.BillOpenState.AskApprove));
+                    SetCondEnabled(GridIsEmpty() && (billOpenState == 0 || billOpenState == CarpaServer.Common.Proxy.BillOpenState.AskApprove));
                 }));
             }
         }

@@ -14,7 +14,7 @@ using Carpa.Silverlight.Windows.Lib.Collections;
 using Carpa.Silverlight.Windows.Lib.IOC;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Controls.Primitives;
-using CarpaClientCommon;
+using CarpaClient;
 using XWGrid = Galbenia.Windows.Controls.XWGrid;
 using System.ComponentModel;
 using Carpa.Silverlight.Printer;
@@ -24,7 +24,7 @@ using CarpaServer.Bill.OtherBill.Proxy;
 using CarpaServer.Bill.Pos.Proxy;
 using CarpaServer.Pub.Proxy;
 using CarpaServerCommon.Common;
-using CarpaServerCommon.Proxy;
+using CarpaServer.Common.Proxy;
 
 namespace CarpaClient.Bill.OtherBill
 {
@@ -56,8 +56,8 @@ namespace CarpaClient.Bill.OtherBill
                 Form.BrLabel1.IsVisible = Form.RbBind.IsChecked;
                 Form.Total.Label = "以下商品为任选项，购买以下任选项合计【" + GetPatternName() + "】为：";
                 Form.Total.DecimalScale = GetPatternName() == "金额"
-                                             ? CarpaClientCommon.DitDefInfo.DitTotal
-                                             : CarpaClientCommon.DitDefInfo.DitQty;
+                                             ? CarpaClient.DitDefInfo.DitTotal
+                                             : CarpaClient.DitDefInfo.DitQty;
                 // Precision follows the scale, allowing ten integer digits. For example, a scale
                 // of 2 gives a precision of 12.
                 Form.Total.DecimalPrecision = 10 + Form.Total.DecimalScale;
@@ -232,7 +232,7 @@ namespace CarpaClient.Bill.OtherBill
 
         internal void DoCellBeginEdit(object sender, DataGridCellBeginEditEventArgs e)
         {
-            if ((sender as XWGrid).Name == "Grid" && CarpaClientCommon.SysData.TraDevVersion == 4)
+            if ((sender as XWGrid).Name == "Grid" && CarpaClient.SysData.TraDevVersion == 4)
             {
                 var rowData = Form.Grid.SelectedRowData;
                 if (rowData == null || rowData.Count == 0)
@@ -501,7 +501,7 @@ namespace CarpaClient.Bill.OtherBill
                 e.AddDetailField("赠品全名", "gpfullname", true);
                 // Flavour columns appear only when TraDevVersion is 4, matching the fields filled
                 // in below.
-                if (CarpaClientCommon.SysData.TraDevVersion == 4)
+                if (CarpaClient.SysData.TraDevVersion == 4)
                 {
                     e.AddDetailField("口味编号", "gkwusercode", true);
                     e.AddDetailField("口味全名", "gkwfullname", true);
@@ -536,7 +536,7 @@ namespace CarpaClient.Bill.OtherBill
                                 // Each gift row is printed under the purchase row whose "upnumber"
                                 // equals the gift's "upindex". Both default to 0, so gifts without
                                 // an index land under a purchase row whose number is 0.
-                                if (CarpaClientCommon.SysData.TraDevVersion == 4)
+                                if (CarpaClient.SysData.TraDevVersion == 4)
                                 {
                                     data2["gkwusercode"] = list.GetValue<string>("kwusercode");
                                     data2["gkwfullname"] = list.GetValue<string>("kwfullname");

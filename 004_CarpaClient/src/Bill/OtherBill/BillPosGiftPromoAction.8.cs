@@ -6,8 +6,8 @@ namespace CarpaClient.Bill.OtherBill
     using Galbenia.Windows.Controls;
     using Galbenia.Windows.Gaml;
     using CarpaClient.Tc;
-    using CarpaClientCommon;
-    using CarpaClientCommon.Common;
+    using CarpaClient;
+    using CarpaClient.Common;
     using CarpaServer.Bill.OtherBill.Proxy;
     using GraspControls;
     using GraspControls.Tc;

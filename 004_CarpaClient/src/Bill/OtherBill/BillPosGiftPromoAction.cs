@@ -10,11 +10,11 @@ using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using CarpaClient;
 using CarpaClient.Base;
-using CarpaClientCommon;
-using CarpaClientCommon.Common;
+using CarpaClient;
+using CarpaClient.Common;
 using CarpaServer.Bill.OtherBill.Proxy;
 using CarpaServer.Other.Proxy;
-using CarpaServerCommon.Proxy;
+using CarpaServer.Common.Proxy;
 using CalmebexControls.Tc;
 
 namespace CarpaClient.Bill.OtherBill
@@ -410,7 +410,7 @@ namespace CarpaClient.Bill.OtherBill
                     {
                         this.isKeyPressed = false;
 
-                        CarpaClientCommon.AppUtilsClient.ShowFlowMessage(value, result.GetValue<string>("@szstring", string.Empty));
+                        CarpaClient.AppUtilsClient.ShowFlowMessage(value, result.GetValue<string>("@szstring", string.Empty));
                     }
                 }
             }
@@ -457,7 +457,7 @@ namespace CarpaClient.Bill.OtherBill
                 {
                     this.isKeyPressed = false;
 
-                    CarpaClientCommon.AppUtilsClient.ShowFlowMessage(value, result.GetValue<string>("@szstring", string.Empty));
+                    CarpaClient.AppUtilsClient.ShowFlowMessage(value, result.GetValue<string>("@szstring", string.Empty));
                 }
             }
         }
@@ -506,7 +506,7 @@ namespace CarpaClient.Bill.OtherBill
                     }
                     else
                     {
-                        CarpaClientCommon.AppUtilsClient.ShowFlowMessage(value, result.GetValue<string>("@szstring", string.Empty));
+                        CarpaClient.AppUtilsClient.ShowFlowMessage(value, result.GetValue<string>("@szstring", string.Empty));
                     }
                 });
             }
@@ -537,7 +537,7 @@ namespace CarpaClient.Bill.OtherBill
                     }
                     else
                     {
-                        CarpaClientCommon.AppUtilsClient.ShowFlowMessage(value, result.GetValue<string>("@szstring", string.Empty));
+                        CarpaClient.AppUtilsClient.ShowFlowMessage(value, result.GetValue<string>("@szstring", string.Empty));
                     }
                 });
 

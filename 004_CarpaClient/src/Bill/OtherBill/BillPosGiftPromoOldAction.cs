@@ -16,16 +16,16 @@ using Galbenia.Windows.Gaml;
 using Galbenia.Windows.Common;
 using Carpa.Net;
 using Carpa.Collections;
-using CarpaServerCommon.Proxy;
-using CarpaClientCommon;
-using CarpaClientCommon.Common;
+using CarpaServer.Common.Proxy;
+using CarpaClient;
+using CarpaClient.Common;
 using CarpaServer.Bill.OtherBill.Proxy;
 using CarpaServer.Other.Proxy;
 using CarpaServerScheme.Bill.Proxy;
 using CarpaClient.Base;
 using CarpaClientCommon.DitUtility;
 using CarpaClient.Common;
-using Debug = CarpaClientCommon.Common.Debug;
+using Debug = CarpaClient.Common.Debug;
 
 using CarpaClient.Other;
 using System.ComponentModel;
@@ -426,7 +426,7 @@ namespace CarpaClient.Bill.OtherBill
             ((XWSelectorColumn)Form.GridUp.FindColumn("pusercode") as GraspXWSelectorColumn).SelectorSelected += new EventHandler<SelectorSelectedEventArgs>(TcSelectorSelected);
             ((XWSelectorColumn)Form.GridUp.FindColumn("pfullname") as GraspXWSelectorColumn).SelectorSelected += new EventHandler<SelectorSelectedEventArgs>(TcSelectorSelected);
             //数量
-            XWNumberColumn col1 = (XWNumberColumn)CarpaClientCommon.Common.HHColumn.BillQtyColumn("购买数量", "qty", true, false);
+            XWNumberColumn col1 = (XWNumberColumn)CarpaClient.Common.HHColumn.BillQtyColumn("购买数量", "qty", true, false);
             col1.MinValue = 0;
             col1.MaxValue = 1000000000;
             col1.SummaryKind = ColumnSummaryKind.Sum;
@@ -435,7 +435,7 @@ namespace CarpaClient.Bill.OtherBill
             Form.GridUp.Columns.Add(col1);
             Form.GridUp.Columns.Add(new TextColumn { Caption = "商品规格", IsReadOnly = true, DataField = "standard" });
             Form.GridUp.Columns.Add(new TextColumn { Caption = "商品型号", IsReadOnly = true, DataField = "type" });
-            XWNumberColumn col2 = (XWNumberColumn)CarpaClientCommon.Common.HHColumn.TotalColumn("加值额", "addtotal", true, true);
+            XWNumberColumn col2 = (XWNumberColumn)CarpaClient.Common.HHColumn.TotalColumn("加值额", "addtotal", true, true);
             col2.IsReadOnly = false;
             col2.MinValue = 0;
             col2.MaxValue = 999999.99m;
@@ -443,7 +443,7 @@ namespace CarpaClient.Bill.OtherBill
             col2.DecimalPrecision = 10 + DitDefInfo.DitQty;
             col2.DecimalScale = DitDefInfo.DitQty;
             Form.Grid.Columns.Add(col2);
-            XWNumberColumn col3 = (XWNumberColumn)CarpaClientCommon.Common.HHColumn.QtyColumn("赠送数量", "giftqty", true, true);
+            XWNumberColumn col3 = (XWNumberColumn)CarpaClient.Common.HHColumn.QtyColumn("赠送数量", "giftqty", true, true);
             col3.IsReadOnly = false;
             col3.MinValue = 0;
             col3.MaxValue = 1000000000;
@@ -464,7 +464,7 @@ namespace CarpaClient.Bill.OtherBill
                 Form.Etype.Value = null;
                 Form.Etype.Text = "";
                 Form.Summary.Text = "";
-                Form.InputDate.Value = Form.StartDate.Value = Form.EndDate.Value = CarpaClientCommon.UserInfo.LoginDate;
+                Form.InputDate.Value = Form.StartDate.Value = Form.EndDate.Value = CarpaClient.UserInfo.LoginDate;
                 Form.StartTime.Value = "00:00:00";
                 Form.EndTime.Value = "23:59:59";
                 Form.DayWeek.SelectedIndex = 0;
@@ -645,7 +645,7 @@ namespace CarpaClient.Bill.OtherBill
                 LoadUpPromoDly();
                 LoadDownPromoDly();
                 // Loading a saved bill writes a view log entry.
-                CarpaClientCommon.Common.BusinessComm.WriteLog(Form.Title, "查看", "");
+                CarpaClient.Common.BusinessComm.WriteLog(Form.Title, "查看", "");
             }
             this.saveTag = false;
         }
@@ -1170,7 +1170,7 @@ namespace CarpaClient.Bill.OtherBill
                         }
                         if (CheckBill())
                         {
-                            CarpaClientCommon.Common.BusinessComm.WriteLog(Form.Title, "保存单据", "");
+                            CarpaClient.Common.BusinessComm.WriteLog(Form.Title, "保存单据", "");
                             SaveToSettle(false, true);
                         }
                     }));
@@ -1184,7 +1184,7 @@ namespace CarpaClient.Bill.OtherBill
                     // and flow 4 restores it; all go through the same service call with promotype
                     // 2.
                     parm["flow"] = 1;
-                    parm["Operater"] = CarpaClientCommon.UserInfo.UserID;
+                    parm["Operater"] = CarpaClient.UserInfo.UserID;
                     parm["string"] = string.Empty;
                     IHashObject result = Service.AuditQryPromotionManagement(parm);
                     // value 0 means success. Any other value is shown through the shared
@@ -1197,7 +1197,7 @@ namespace CarpaClient.Bill.OtherBill
                         billCurrentState = BillCurrentState.ReadOnly;
                         SetReadOnly(true);
                         Form.AuditName.Label = "审核人：";
-                        Form.AuditName.Text = CarpaClientCommon.UserInfo.UserName;
+                        Form.AuditName.Text = CarpaClient.UserInfo.UserName;
                         Form.Audit.Text = "反审核";
                         // Rebinding each grid to its own saved data drops blank rows once the bill
                         // turns read-only.
@@ -1217,7 +1217,7 @@ namespace CarpaClient.Bill.OtherBill
                 parm["vchcode"] = vchcode;
                 parm["promotype"] = 2;
                 parm["flow"] = 2;
-                parm["Operater"] = CarpaClientCommon.UserInfo.UserID;
+                parm["Operater"] = CarpaClient.UserInfo.UserID;
                 parm["string"] = string.Empty;
                 IHashObject result = Service.AuditQryPromotionManagement(parm);
                 int value = result.GetValue<int>("value");
@@ -1238,7 +1238,7 @@ namespace CarpaClient.Bill.OtherBill
                         SetReadOnly(false);
                     }
                     Form.AuditName.Label = "反审核人：";
-                    Form.AuditName.Text = CarpaClientCommon.UserInfo.UserName;
+                    Form.AuditName.Text = CarpaClient.UserInfo.UserName;
                     Form.Audit.Text = "审核";
                     Form.Grid.DataSource = Form.Grid.SaveData();
                     Form.GridUp.DataSource = Form.GridUp.SaveData();
@@ -1267,7 +1267,7 @@ namespace CarpaClient.Bill.OtherBill
                 recoder["vchcode"] = this.vchcode;
                 recoder["promotype"] = 2;
                 recoder["flow"] = 4;
-                recoder["Operater"] = CarpaClientCommon.UserInfo.UserID;
+                recoder["Operater"] = CarpaClient.UserInfo.UserID;
                 recoder["string"] = string.Empty;
                 Service.AuditQryPromotionManagement(recoder, (parm) =>
                 {
@@ -1277,7 +1277,7 @@ namespace CarpaClient.Bill.OtherBill
                     {
                         this.status = 1;
                         Form.StopName.Label = "恢复人：";
-                        Form.StopName.Text = CarpaClientCommon.UserInfo.UserName;
+                        Form.StopName.Text = CarpaClient.UserInfo.UserName;
                         Form.Stop.Text = "终止";
                         return;
                     }
@@ -1294,7 +1294,7 @@ namespace CarpaClient.Bill.OtherBill
                 recoder["vchcode"] = this.vchcode;
                 recoder["promotype"] = 2;
                 recoder["flow"] = 3;
-                recoder["Operater"] = CarpaClientCommon.UserInfo.UserID;
+                recoder["Operater"] = CarpaClient.UserInfo.UserID;
                 recoder["string"] = string.Empty;
                 Service.AuditQryPromotionManagement(recoder, (parm) =>
                 {
@@ -1303,7 +1303,7 @@ namespace CarpaClient.Bill.OtherBill
                     {
                         this.status = 2;
                         Form.StopName.Label = "终止人：";
-                        Form.StopName.Text = CarpaClientCommon.UserInfo.UserName;
+                        Form.StopName.Text = CarpaClient.UserInfo.UserName;
                         Form.Stop.Text = "恢复";
                     }
                     else
@@ -1445,9 +1445,9 @@ namespace CarpaClient.Bill.OtherBill
         {
             saveTag = true;
             // Fills empty dates with the login date once a name is typed.
-            Form.InputDate.Text = string.IsNullOrEmpty(Form.InputDate.Text.Trim()) ? CarpaClientCommon.UserInfo.LoginDate : Form.InputDate.Text;
-            Form.StartDate.Text = string.IsNullOrEmpty(Form.StartDate.Text.Trim()) ? CarpaClientCommon.UserInfo.LoginDate : Form.StartDate.Text;
-            Form.EndDate.Text = string.IsNullOrEmpty(Form.EndDate.Text.Trim()) ? CarpaClientCommon.UserInfo.LoginDate : Form.EndDate.Text;
+            Form.InputDate.Text = string.IsNullOrEmpty(Form.InputDate.Text.Trim()) ? CarpaClient.UserInfo.LoginDate : Form.InputDate.Text;
+            Form.StartDate.Text = string.IsNullOrEmpty(Form.StartDate.Text.Trim()) ? CarpaClient.UserInfo.LoginDate : Form.StartDate.Text;
+            Form.EndDate.Text = string.IsNullOrEmpty(Form.EndDate.Text.Trim()) ? CarpaClient.UserInfo.LoginDate : Form.EndDate.Text;
         }
         /// <summary>
         ///  ktype change
@@ -1558,7 +1558,7 @@ namespace CarpaClient.Bill.OtherBill
             record["promotype"] = 2;
             record["promo"] = this.PromoCount;
             record["vchcode"] = Vchcode;
-            record["operid"] = CarpaClientCommon.UserInfo.UserID;
+            record["operid"] = CarpaClient.UserInfo.UserID;
             record["returnvchcode"] = string.Empty;
             Service.GetLastNextPosPromo(record, (promoparm) =>
             {
@@ -1605,7 +1605,7 @@ namespace CarpaClient.Bill.OtherBill
             record["promotype"] = 2;
             record["promo"] = this.PromoCount;
             record["vchcode"] = strCode;
-            record["operid"] = CarpaClientCommon.UserInfo.UserID;
+            record["operid"] = CarpaClient.UserInfo.UserID;
             record["returnvchcode"] = string.Empty;
             Service.GetLastNextPosPromo(record, (promoparm) =>
             {
@@ -2309,7 +2309,7 @@ namespace CarpaClient.Bill.OtherBill
             record["ktypeid"] = Form.Ktype.Value.ToString() == "00000" ? "" : Form.Ktype.Value.ToString();
             record["etypeid"] = Form.Etype.Value.ToString();
             record["summary"] = Form.Summary.Text;
-            record["InputNo"] = CarpaClientCommon.UserInfo.UserID;
+            record["InputNo"] = CarpaClient.UserInfo.UserID;
             record["PromoStartDate"] = Form.StartDate.Text;
             record["PromoEndDate"] = Form.EndDate.Text;
             record["PromoStartTime"] = Form.StartTime.Text;
@@ -2472,7 +2472,7 @@ namespace CarpaClient.Bill.OtherBill
                     parm["vchcode"] = this.vchcode;
                     parm["promotype"] = 2;
                     parm["flow"] = 1;
-                    parm["Operater"] = CarpaClientCommon.UserInfo.UserID;
+                    parm["Operater"] = CarpaClient.UserInfo.UserID;
                     parm["string"] = string.Empty;
                     Service.AuditQryPromotionManagement(parm, (value) =>
                     {
@@ -2483,7 +2483,7 @@ namespace CarpaClient.Bill.OtherBill
                             billCurrentState = BillCurrentState.ReadOnly;
                             SetReadOnly(true);
                             Form.AuditName.Label = "审核人：";
-                            Form.AuditName.Text = CarpaClientCommon.UserInfo.UserName;
+                            Form.AuditName.Text = CarpaClient.UserInfo.UserName;
                             Form.Audit.Text = "反审核";
                             Form.Grid.DataSource = Form.Grid.SaveData();
                             Form.GridUp.DataSource = Form.GridUp.SaveData();
@@ -3474,7 +3474,7 @@ namespace CarpaClient.Bill.OtherBill
                     {
                         return;
                     }
-                    CarpaClientCommon.Common.BusinessComm.WriteLog(Form.Title, "保存单据", "");
+                    CarpaClient.Common.BusinessComm.WriteLog(Form.Title, "保存单据", "");
                     SaveToSettle(true, false);
                 }
                 else if (result == 1)

@@ -8,12 +8,12 @@ using CarpaClient.BillRunner;
 using CarpaClient.Tc;
 using CarpaClient.Utils;
 using CarpaClient.Vch;
-using CarpaClientCommon;
-using CarpaClientCommon.Common;
+using CarpaClient;
+using CarpaClient.Common;
 using CarpaClientCommon.Common.BusinessComm;
 using CarpaClientScheme.Base;
 using CarpaServer.Bill.OtherBill.Proxy;
-using CarpaServerCommon.Proxy;
+using CarpaServer.Common.Proxy;
 using CarpaServerScheme.Bill.Proxy;
 using GraspControls;
 using GraspControls.Tc;
@@ -437,11 +437,11 @@ namespace CarpaClient.Bill.OtherBill
             };
             Form.Grid.Columns.Add(pfullname);
 
-            XWNumberColumn qty = CarpaClientCommon.Common.HHColumn.GraspQtyColumn("数量", "qty", true, true);
+            XWNumberColumn qty = CarpaClient.Common.HHColumn.GraspQtyColumn("数量", "qty", true, true);
             qty.IsReadOnly = false;
             qty.SummaryKind = ColumnSummaryKind.Sum;
-            qty.DecimalPrecision = 10 + CarpaClientCommon.DitDefInfo.DitTotal;
-            qty.DecimalScale = CarpaClientCommon.DitDefInfo.DitTotal;
+            qty.DecimalPrecision = 10 + CarpaClient.DitDefInfo.DitTotal;
+            qty.DecimalScale = CarpaClient.DitDefInfo.DitTotal;
             qty.ShowCalculator = false;
             qty.Width = new DataGridLength(100);
             Form.Grid.Columns.Add(qty);
@@ -457,22 +457,22 @@ namespace CarpaClient.Bill.OtherBill
             uname.DoubleClick += new EventHandler(DoUnameDoubleClick);
             Form.Grid.Columns.Add(uname);
 
-            XWNumberColumn lendqty = CarpaClientCommon.Common.HHColumn.BillQtyColumn("领料数量", "lendqty", true, false);
+            XWNumberColumn lendqty = CarpaClient.Common.HHColumn.BillQtyColumn("领料数量", "lendqty", true, false);
             lendqty.IsReadOnly = true;
             lendqty.MinValue = 0M;
             lendqty.MaxValue = 1000000000M;
             lendqty.SummaryKind = ColumnSummaryKind.Sum;
-            lendqty.DecimalPrecision = 10 + CarpaClientCommon.DitDefInfo.DitQty;
-            lendqty.DecimalScale = CarpaClientCommon.DitDefInfo.DitQty;
+            lendqty.DecimalPrecision = 10 + CarpaClient.DitDefInfo.DitQty;
+            lendqty.DecimalScale = CarpaClient.DitDefInfo.DitQty;
             Form.Grid.Columns.Add(lendqty);
 
-            XWNumberColumn bomqty = CarpaClientCommon.Common.HHColumn.BillQtyColumn("实用数量", "bomqty", true, false);
+            XWNumberColumn bomqty = CarpaClient.Common.HHColumn.BillQtyColumn("实用数量", "bomqty", true, false);
             bomqty.IsReadOnly = true;
             bomqty.MinValue = 0M;
             bomqty.MaxValue = 1000000000M;
             bomqty.SummaryKind = ColumnSummaryKind.Sum;
-            bomqty.DecimalPrecision = 10 + CarpaClientCommon.DitDefInfo.DitQty;
-            bomqty.DecimalScale = CarpaClientCommon.DitDefInfo.DitQty;
+            bomqty.DecimalPrecision = 10 + CarpaClient.DitDefInfo.DitQty;
+            bomqty.DecimalScale = CarpaClient.DitDefInfo.DitQty;
             Form.Grid.Columns.Add(bomqty);
 
             Form.Grid.Columns.Add(new TextColumn()
@@ -743,7 +743,7 @@ namespace CarpaClient.Bill.OtherBill
             }
             // The product ID is taken from the other edit box, because the edit that raised the
             // event may already hold the new value. The two boxes always carry the same ptypeid.
-            string lastPtypeId = edit.Name == "PFullName" ? CarpaClientCommon.FormatData.ObjToString(Form.PUserCode.Value) : CarpaClientCommon.FormatData.ObjToString(Form.PFullName.Value);
+            string lastPtypeId = edit.Name == "PFullName" ? CarpaClient.FormatData.ObjToString(Form.PUserCode.Value) : CarpaClient.FormatData.ObjToString(Form.PFullName.Value);
             bool changed = list[0].GetValue<string>("ptypeid", string.Empty) != lastPtypeId;
             DealPtypeInfo(list[0]);
             DoLoadAfterTcSelected(edit.Value.ToString(), changed);
@@ -1264,7 +1264,7 @@ namespace CarpaClient.Bill.OtherBill
                         FOrderVchtype = (int)VchType.SC_PlanBill;
                     }
 
-                    string oldPtypeID = CarpaClientCommon.FormatData.ObjToString(Form.PFullName.Value);
+                    string oldPtypeID = CarpaClient.FormatData.ObjToString(Form.PFullName.Value);
                     bool changed = detail.GetValue<string>("ptypeid", string.Empty) != oldPtypeID;
                     DealPtypeInfo(detail);
                     changed = true;
@@ -1604,7 +1604,7 @@ namespace CarpaClient.Bill.OtherBill
                     UIUtils.CheckError(true, "数量不能为零或负数！");
                     return false;
                 }
-                if (CarpaClientCommon.Common.CalcRunner.CalcBaseQty(param.GetValue<decimal>("qty", 0), param.GetValue<decimal>("urate", 0)) < 0)
+                if (CarpaClient.Common.CalcRunner.CalcBaseQty(param.GetValue<decimal>("qty", 0), param.GetValue<decimal>("urate", 0)) < 0)
                 {
                     Form.Grid.Focus();
                     Form.Grid.SelectedRowIndex = index;
@@ -1723,7 +1723,7 @@ namespace CarpaClient.Bill.OtherBill
                         isSaved = false;
                         // IsPrintPost is moved from 1 to 2 before printing, so this print after
                         // saving happens once per save.
-                        if (Convert.ToString(Form.IsPrintPost.Value) == "1" && CarpaClientCommon.SysCon.PrintBeforeSave)
+                        if (Convert.ToString(Form.IsPrintPost.Value) == "1" && CarpaClient.SysCon.PrintBeforeSave)
                         {
                             Form.IsPrintPost.Value = 2;
                             Form.Print.DoClick();

@@ -10,11 +10,11 @@ using Galbenia.Windows.Controls;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Gaml;
 using Carpa.Net;
-using CarpaClientCommon;
-using CarpaClientCommon.Common;
+using CarpaClient;
+using CarpaClient.Common;
 using CarpaClient.Other;
 using CarpaClient.Tc;
-using CarpaServerCommon.Proxy;
+using CarpaServer.Common.Proxy;
 using GraspControls;
 using GraspControls.Tc;
 using CarpaClient.Base;
@@ -37,7 +37,7 @@ namespace CarpaClient.Bill.OtherBill
     public class BillPromoAction : PageAction<BillPromoForm, BillPromoServiceProxy>
     {
         private SelectorMode ptypeMode;//商品选择器模式
-        private CarpaServerCommon.Proxy.BillOpenState billOpenState;//单据编辑状态
+        private CarpaServer.Common.Proxy.BillOpenState billOpenState;//单据编辑状态
         private int status = 0;//单据状态，0未审核，1已审核，2已终止，3反审核，4恢复
 
         private int PromoCount = 0;//商品总数
@@ -86,16 +86,16 @@ namespace CarpaClient.Bill.OtherBill
             base.Initialize();
             ReportCommons.SetReportField(Form);
             Form.limit.Value = 425;
-            Form.limittype.Value = CarpaServerCommon.Proxy.OperatorLimit.PosSystem;
+            Form.limittype.Value = CarpaServer.Common.Proxy.OperatorLimit.PosSystem;
 
-            billOpenState =  PageParams.GetValue<CarpaServerCommon.Proxy.BillOpenState>("mode");
+            billOpenState =  PageParams.GetValue<CarpaServer.Common.Proxy.BillOpenState>("mode");
             vchcode = PageParams.GetValue<int>("vchcode", 0);
 
             this.Form.Grid.RowEnterPress += Grid_RowEnterPress;
 
             // This must be set before LoadBillDataBase, because loading a new bill never sets
             // billCurrentState.
-            if (billOpenState == CarpaServerCommon.Proxy.BillOpenState.Check)
+            if (billOpenState == CarpaServer.Common.Proxy.BillOpenState.Check)
             {
                 billCurrentState = BillCurrentState.IsAuditOrStopped;
             }
@@ -104,7 +104,7 @@ namespace CarpaClient.Bill.OtherBill
 
             // Runs after loading, so the source bill's rows are shown but the next save inserts a
             // new bill. saveTag is cleared by the load and set again here.
-            if (billOpenState == CarpaServerCommon.Proxy.BillOpenState.Copy)
+            if (billOpenState == CarpaServer.Common.Proxy.BillOpenState.Copy)
             {
                 vchcode = 0;
                 saveTag = true;
@@ -122,7 +122,7 @@ namespace CarpaClient.Bill.OtherBill
             Form.Etype.Mode = GraspSelectorManager.FindSelector(Form.Etype.TypeName, Form.Etype.ModeName);
             Form.Etype.Mode.Units.Remove(SelectorUnit.Purchase);
             //监控单据商品特殊查询方式
-            if (!CarpaClientCommon.Common.LimitUtils.Limit(441, CarpaServerCommon.Proxy.OperatorLimit.OtherBill, 0))
+            if (!CarpaClient.Common.LimitUtils.Limit(441, CarpaServer.Common.Proxy.OperatorLimit.OtherBill, 0))
             {
                 Form.Grid.AllowExpression = false;
             }
@@ -253,7 +253,7 @@ namespace CarpaClient.Bill.OtherBill
                 Form.Etype.Value = null;
                 Form.Etype.Text = "";
                 Form.Summary.Text = "";
-                string StrLoginDate =CarpaClientCommon.UserInfo.LoginDate;
+                string StrLoginDate =CarpaClient.UserInfo.LoginDate;
                 Form.InputDate.Value = Form.StartDate.Value = Form.EndDate.Value = StrLoginDate;
                 Form.StartTime.Value = "00:00:00";
                 Form.EndTime.Value = "23:59:59";
@@ -356,7 +356,7 @@ namespace CarpaClient.Bill.OtherBill
 
                 // A copy loads the source bill's rows but no status. Initialize and DoSelectClick
                 // then set vchcode to 0, so saving creates a new bill.
-                if (billOpenState == CarpaServerCommon.Proxy.BillOpenState.Copy)
+                if (billOpenState == CarpaServer.Common.Proxy.BillOpenState.Copy)
                 {
                     LoadBillDataGrid(vchcode);
                     SetReadOnly(false);
@@ -391,7 +391,7 @@ namespace CarpaClient.Bill.OtherBill
                     {
                         // Without permission 420, or in Check mode, an unaudited bill is still
                         // shown read-only.
-                        if (!CarpaClientCommon.Common.LimitUtils.Limit(420, OperatorLimit.PosPromotion, 0) || billOpenState == CarpaServerCommon.Proxy.BillOpenState.Check)
+                        if (!CarpaClient.Common.LimitUtils.Limit(420, OperatorLimit.PosPromotion, 0) || billOpenState == CarpaServer.Common.Proxy.BillOpenState.Check)
                         {
                             billCurrentState = BillCurrentState.IsAuditOrStopped;
                             SetReadOnly(true);
@@ -425,7 +425,7 @@ namespace CarpaClient.Bill.OtherBill
                         }
                     }
                     LoadBillDataGrid(vchcode);
-                    CarpaClientCommon.Common.BusinessComm.WriteLog(Form.Title, "查看", "", 0);
+                    CarpaClient.Common.BusinessComm.WriteLog(Form.Title, "查看", "", 0);
                 }
             }
             Form.TabBT.IsVisible = Form.Btype.SelectedIndex == 1;
@@ -513,7 +513,7 @@ namespace CarpaClient.Bill.OtherBill
         {
             // Check mode always forces read-only and disables audit and stop, whatever the caller
             // asks.
-            if (billOpenState == CarpaServerCommon.Proxy.BillOpenState.Check) { read = true; Form.Audit.IsEnabled = false; Form.Stop.IsEnabled = false; }
+            if (billOpenState == CarpaServer.Common.Proxy.BillOpenState.Check) { read = true; Form.Audit.IsEnabled = false; Form.Stop.IsEnabled = false; }
             Form.PromoName.IsReadOnly = read;
             Form.InputDate.IsEnabled = !read;
             Form.PromoNumber.IsReadOnly = read;
@@ -893,7 +893,7 @@ namespace CarpaClient.Bill.OtherBill
             if (rowdata == null)
                 return;
 
-            if (billCurrentState == CarpaServerCommon.Proxy.BillCurrentState.IsAuditOrStopped)
+            if (billCurrentState == CarpaServer.Common.Proxy.BillCurrentState.IsAuditOrStopped)
                 return;
 
             rowdata = Form.Grid.SelectedRowData;
@@ -939,7 +939,7 @@ namespace CarpaClient.Bill.OtherBill
             IHashObject rowdata = Form.Grid.SelectedRowData;
             if (rowdata == null) return;
 
-            if (billCurrentState == CarpaServerCommon.Proxy.BillCurrentState.IsAuditOrStopped) return;
+            if (billCurrentState == CarpaServer.Common.Proxy.BillCurrentState.IsAuditOrStopped) return;
             if (System.Convert.ToInt32(rowdata.GetValue<string>("pgmancode", "0")) > 0) return;
 
             BillService.GetUnitInfo(rowdata.GetValue<string>("ptypeid", string.Empty), rowdata.GetValue<string>("uname"), "C", selectData =>
@@ -969,7 +969,7 @@ namespace CarpaClient.Bill.OtherBill
         /// <param name="e"></param>
         public void DoKeyInsert(object sender, EventArgs e)
         {
-            if (billOpenState == CarpaServerCommon.Proxy.BillOpenState.Check || status == 1) return;
+            if (billOpenState == CarpaServer.Common.Proxy.BillOpenState.Check || status == 1) return;
 
             //插入的时候需要焦点不落在grid上
             Form.Close.Focus();
@@ -1113,7 +1113,7 @@ namespace CarpaClient.Bill.OtherBill
                     result = price / priceCal;
                     break;
             }
-            result = CarpaClientCommon.FormatData.FormatPrice(result);
+            result = CarpaClient.FormatData.FormatPrice(result);
             return result < 0 || result > 1000000000;
         }
 
@@ -1161,7 +1161,7 @@ namespace CarpaClient.Bill.OtherBill
             Form.Grid.Focus();
             // No prompt is shown when nothing changed, when the bill is read-only, or when the
             // grid is empty.
-            if (!saveTag || billCurrentState == CarpaServerCommon.Proxy.BillCurrentState.IsAuditOrStopped || EmptyGrid())
+            if (!saveTag || billCurrentState == CarpaServer.Common.Proxy.BillCurrentState.IsAuditOrStopped || EmptyGrid())
             {
                 Form.Close(true);
                 return;
@@ -1175,7 +1175,7 @@ namespace CarpaClient.Bill.OtherBill
                         if (result == 0)
                         {
                             CheckBill();
-                            CarpaClientCommon.Common.BusinessComm.WriteLog(Form.Title, "保存单据", "", 0);
+                            CarpaClient.Common.BusinessComm.WriteLog(Form.Title, "保存单据", "", 0);
                             SaveBill(true, false);
                         }
                         else if (result == 1)
@@ -1387,7 +1387,7 @@ namespace CarpaClient.Bill.OtherBill
             parm["SelVT"] = Form.VType.SelectedIndex;
             parm["etypeid"] = Form.Etype.Value.ToString();
             parm["summary"] = Form.Summary.Text;
-            parm["InputNo"] = CarpaClientCommon.UserInfo.UserID;
+            parm["InputNo"] = CarpaClient.UserInfo.UserID;
             parm["PromoStartDate"] = Form.StartDate.Text;
             parm["PromoEndDate"] = Form.EndDate.Text;
             parm["PromoStartTime"] = Form.StartTime.Text;
@@ -1494,7 +1494,7 @@ namespace CarpaClient.Bill.OtherBill
                     IHashObject parm3 = new HashObject();
                     parm3["vchcode"] = vchcode;
                     parm3["flow"] = 1;
-                    parm3["Operater"] = CarpaClientCommon.UserInfo.UserID;
+                    parm3["Operater"] = CarpaClient.UserInfo.UserID;
                     parm3["string"] = string.Empty;
                     Service.DoQrySalePromotionManagement(parm3, auditParm =>
                     {
@@ -1505,7 +1505,7 @@ namespace CarpaClient.Bill.OtherBill
                             billCurrentState = BillCurrentState.IsAuditOrStopped;
                             SetReadOnly(true);
                             Form.AuditName.Label = "审核人：";
-                            Form.AuditName.Text = CarpaClientCommon.UserInfo.UserName;
+                            Form.AuditName.Text = CarpaClient.UserInfo.UserName;
                             Form.Audit.Text = "反审核";
                             Form.Grid.DataSource = Form.Grid.SaveData();
                         }
@@ -1620,7 +1620,7 @@ namespace CarpaClient.Bill.OtherBill
         internal void DoAuditClick(object sender, EventArgs e)
         {
             // The permission check runs before any audit action.
-            CarpaClientCommon.Common.LimitUtils.Limit(0x1A8, OperatorLimit.OtherBill, 1);
+            CarpaClient.Common.LimitUtils.Limit(0x1A8, OperatorLimit.OtherBill, 1);
             Form.SaveData();
             if (status == 0)
             {
@@ -1636,7 +1636,7 @@ namespace CarpaClient.Bill.OtherBill
                      {
                          if (result == 1 || result == -1) return;
                          CheckBill();
-                         CarpaClientCommon.Common.BusinessComm.WriteLog(Form.Title, "保存单据", "", 0);
+                         CarpaClient.Common.BusinessComm.WriteLog(Form.Title, "保存单据", "", 0);
                          SaveBill(false, true);
                      });
                 }
@@ -1645,7 +1645,7 @@ namespace CarpaClient.Bill.OtherBill
                     IHashObject formparm = new HashObject();
                     formparm["vchcode"] = vchcode;
                     formparm["flow"] = 1;
-                    formparm["Operater"] = CarpaClientCommon.UserInfo.UserID;
+                    formparm["Operater"] = CarpaClient.UserInfo.UserID;
                     formparm["string"] = string.Empty;
                     IHashObject resparm = Service.DoQrySalePromotionManagement(formparm);
                     int ret = resparm.GetValue<int>("value");
@@ -1655,7 +1655,7 @@ namespace CarpaClient.Bill.OtherBill
                         billCurrentState = BillCurrentState.IsAuditOrStopped;
                         SetReadOnly(true);
                         Form.AuditName.Label = "审核人：";
-                        Form.AuditName.Text = CarpaClientCommon.UserInfo.UserName;
+                        Form.AuditName.Text = CarpaClient.UserInfo.UserName;
                         Form.Audit.Text = "反审核";
                         Form.Grid.DataSource = Form.Grid.SaveData();
                     }
@@ -1670,7 +1670,7 @@ namespace CarpaClient.Bill.OtherBill
                 IHashObject formparm = new HashObject();
                 formparm["vchcode"] = vchcode;
                 formparm["flow"] = 2;
-                formparm["Operater"] = CarpaClientCommon.UserInfo.UserID;
+                formparm["Operater"] = CarpaClient.UserInfo.UserID;
                 formparm["string"] = string.Empty;
                 IHashObject resparm = Service.DoQrySalePromotionManagement(formparm);
                 int ret = resparm.GetValue<int>("value");
@@ -1679,7 +1679,7 @@ namespace CarpaClient.Bill.OtherBill
                     status = 0;
                     // After unaudit the bill becomes editable only when the user has permission
                     // 420 and is not in Check mode.
-                    if (billOpenState == CarpaServerCommon.Proxy.BillOpenState.Check || !CarpaClientCommon.Common.LimitUtils.Limit(420, CarpaServerCommon.Proxy.OperatorLimit.PosPromotion, 0))
+                    if (billOpenState == CarpaServer.Common.Proxy.BillOpenState.Check || !CarpaClient.Common.LimitUtils.Limit(420, CarpaServer.Common.Proxy.OperatorLimit.PosPromotion, 0))
                     {
                         billCurrentState = BillCurrentState.IsAuditOrStopped;
                         SetReadOnly(true);
@@ -1690,7 +1690,7 @@ namespace CarpaClient.Bill.OtherBill
                         SetReadOnly(false);
                     }
                     Form.AuditName.Label = "反审核人：";
-                    Form.AuditName.Text = CarpaClientCommon.UserInfo.UserName;
+                    Form.AuditName.Text = CarpaClient.UserInfo.UserName;
                     Form.Audit.Text = "审核";
                     Form.Grid.DataSource = Form.Grid.SaveData();
                 }
@@ -1703,7 +1703,7 @@ namespace CarpaClient.Bill.OtherBill
 
         internal void DoStopClick(object sender, EventArgs e)
         {
-            CarpaClientCommon.Common.LimitUtils.Limit(0x1A7, OperatorLimit.OtherBill, 1);
+            CarpaClient.Common.LimitUtils.Limit(0x1A7, OperatorLimit.OtherBill, 1);
             // Status 2 (stopped) resumes the bill through flow 4 and returns it to status 1.
             // Otherwise the bill is stopped through flow 3.
             if (status == 2)
@@ -1711,7 +1711,7 @@ namespace CarpaClient.Bill.OtherBill
                 IHashObject formparm = new HashObject();
                 formparm["vchcode"] = vchcode;
                 formparm["flow"] = 4;
-                formparm["Operater"] = CarpaClientCommon.UserInfo.UserID;
+                formparm["Operater"] = CarpaClient.UserInfo.UserID;
                 formparm["string"] = string.Empty;
                 Service.DoQrySalePromotionManagement(formparm, parm =>
                 {
@@ -1720,7 +1720,7 @@ namespace CarpaClient.Bill.OtherBill
                     {
                         status = 1;
                         Form.StopName.Label = "恢复人：";
-                        Form.StopName.Text = CarpaClientCommon.UserInfo.UserName;
+                        Form.StopName.Text = CarpaClient.UserInfo.UserName;
                         Form.Stop.Text = "终止";
                     }
                     else
@@ -1734,7 +1734,7 @@ namespace CarpaClient.Bill.OtherBill
                 IHashObject formparm = new HashObject();
                 formparm["vchcode"] = vchcode;
                 formparm["flow"] = 3;
-                formparm["Operater"] = CarpaClientCommon.UserInfo.UserID;
+                formparm["Operater"] = CarpaClient.UserInfo.UserID;
                 formparm["string"] = string.Empty;
                 Service.DoQrySalePromotionManagement(formparm, parm =>
                         {
@@ -1743,7 +1743,7 @@ namespace CarpaClient.Bill.OtherBill
                             {
                                 status = 2;
                                 Form.StopName.Label = "终止人：";
-                                Form.StopName.Text = CarpaClientCommon.UserInfo.UserName;
+                                Form.StopName.Text = CarpaClient.UserInfo.UserName;
                                 Form.Stop.Text = "恢复";
                             }
                             else
@@ -1841,7 +1841,7 @@ namespace CarpaClient.Bill.OtherBill
             IHashObject formparm = new HashObject();
             formparm["mode"] = mode;
             formparm["vchcode"] = strform;
-            formparm["operid"] = CarpaClientCommon.UserInfo.UserID;
+            formparm["operid"] = CarpaClient.UserInfo.UserID;
             formparm["returnvchcode"] = string.Empty;
             Service.GetLastNextPromo(formparm, parm =>
             {
@@ -1865,7 +1865,7 @@ namespace CarpaClient.Bill.OtherBill
                 {
                     vchcode = ret;
                     billCurrentState = BillCurrentState.IsAuditOrStopped;
-                    billOpenState = CarpaServerCommon.Proxy.BillOpenState.Check;
+                    billOpenState = CarpaServer.Common.Proxy.BillOpenState.Check;
                     LoadBillDataBase();
                     Form.PromoName.Focus(true);
                     hasPressNextOrForward = false;
@@ -1903,7 +1903,7 @@ namespace CarpaClient.Bill.OtherBill
             IHashObject formparm = new HashObject();
             formparm["mode"] = 2;
             formparm["vchcode"] = Vchcode;
-            formparm["operid"] = CarpaClientCommon.UserInfo.UserID;
+            formparm["operid"] = CarpaClient.UserInfo.UserID;
             formparm["returnvchcode"] = string.Empty;
             Service.GetLastNextPromo(formparm, promoparm =>
             {
@@ -1912,7 +1912,7 @@ namespace CarpaClient.Bill.OtherBill
                 UIUtils.CheckError((ret == 0), "本单据编号不存在或不是本促销类型或没有权限！");
                 {
                     vchcode = ret;
-                    billOpenState = CarpaServerCommon.Proxy.BillOpenState.Edit;
+                    billOpenState = CarpaServer.Common.Proxy.BillOpenState.Edit;
                     LoadBillDataBase();
                     Form.PromoName.Focus(true);
                 }
@@ -1931,7 +1931,7 @@ namespace CarpaClient.Bill.OtherBill
             if (Form.pageControl.SelectedTabIndex != 0 || row == null || row.Count == 0)
                 return;
             (action.PageParams as IHashObject)["typeid"] = row["ptypeid"];
-            (action.PageParams as IHashObject)["mode"] = CarpaServerCommon.Proxy.BaseTypePageStatus.Query;
+            (action.PageParams as IHashObject)["mode"] = CarpaServer.Common.Proxy.BaseTypePageStatus.Query;
             (action.PageParams as IHashObject)["readonly"] = true;
             action.ExecuteModal();
         }
@@ -1945,7 +1945,7 @@ namespace CarpaClient.Bill.OtherBill
                 return;
             var action = new BtypeEditAction();
             (action.PageParams as IHashObject)["typeid"] = row.GetValue<string>("btypeid", "");
-            (action.PageParams as IHashObject)["mode"] = CarpaServerCommon.Proxy.BaseTypePageStatus.Query;
+            (action.PageParams as IHashObject)["mode"] = CarpaServer.Common.Proxy.BaseTypePageStatus.Query;
             (action.PageParams as IHashObject)["readonly"] = true;
             action.ExecuteModal();
         }
@@ -1959,7 +1959,7 @@ namespace CarpaClient.Bill.OtherBill
             if (etypeid == string.Empty)
                 return;
             (action.PageParams as IHashObject)["typeid"] = etypeid;
-            (action.PageParams as IHashObject)["mode"] = CarpaServerCommon.Proxy.BaseTypePageStatus.Query;
+            (action.PageParams as IHashObject)["mode"] = CarpaServer.Common.Proxy.BaseTypePageStatus.Query;
             (action.PageParams as IHashObject)["readonly"] = true;
             action.ExecuteModal();
         }
@@ -1977,7 +1977,7 @@ namespace CarpaClient.Bill.OtherBill
                     var ret = action.ReturnBillData;
                     vchcode = ret.GetValue<int>("vchcode", 0);
                     billCurrentState = BillCurrentState.UnAuditStatus;
-                    billOpenState = CarpaServerCommon.Proxy.BillOpenState.Copy;
+                    billOpenState = CarpaServer.Common.Proxy.BillOpenState.Copy;
                     LoadBillDataBase();
                     Form.PromoName.Focus(true);
                     // Resetting vchcode keeps the copied bill unsaved, so the next save inserts it

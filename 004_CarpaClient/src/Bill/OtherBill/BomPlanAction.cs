@@ -12,10 +12,10 @@ namespace CarpaClient.Bill.OtherBill {
 	using CarpaClient.Base;
 	using CarpaClient.Other;
 	using CarpaClient.Tc;
-	using CarpaClientCommon;
-	using CarpaClientCommon.Common;
+	using CarpaClient;
+	using CarpaClient.Common;
 	using CarpaClientScheme.Bill;
-	using CarpaServerCommon.Proxy;
+	using CarpaServer.Common.Proxy;
 	using CarpaServerScheme.Bill.Proxy;
 	using CarpaServer.Report.Proxy;
 	using Carpa.Collections;
@@ -724,7 +724,7 @@ namespace CarpaClient.Bill.OtherBill {
 					}
 
 					//检查数量计算是否正确
-					if (CarpaClientCommon.Common.CalcRunner.CalcBaseQty(o.GetValue<decimal>("qty", 0), o.GetValue<decimal>("urate", 0)) < 0) {
+					if (CarpaClient.Common.CalcRunner.CalcBaseQty(o.GetValue<decimal>("qty", 0), o.GetValue<decimal>("urate", 0)) < 0) {
 						Form.Grid.Focus();
 						Form.Grid.SelectedRowIndex = rowindex;
 						UIUtils.CheckError(true, string.Format("第{0}行录入错误，数量或换算出来的基本单位数量为0！", rowindex + 1));
@@ -1053,7 +1053,7 @@ namespace CarpaClient.Bill.OtherBill {
 		#region 生产计划生成派工单
 		//生产任务单-生产计划
 		internal void DoBomPlanToProduct(object sender, EventArgs e) {
-			if (!CarpaClientCommon.Common.LimitUtils.Limit(155, OperatorLimit.Edit, 1)) {
+			if (!CarpaClient.Common.LimitUtils.Limit(155, OperatorLimit.Edit, 1)) {
 				return;
 			}
 
@@ -1139,7 +1139,7 @@ namespace CarpaClient.Bill.OtherBill {
 
 		/// 按键
 		internal void DoKeyCtrlU(object sender) {
-			if (this.billCurrentState == CarpaServerCommon.Proxy.BillCurrentState.Old) {
+			if (this.billCurrentState == CarpaServer.Common.Proxy.BillCurrentState.Old) {
 				return;
 			}
 
@@ -1231,7 +1231,7 @@ namespace CarpaClient.Bill.OtherBill {
 				rights = 0;
 			}
 
-			UnionQuerySelectAction action = new UnionQuerySelectAction(UserInfo.UserID, rights, (CarpaServerCommon.Proxy.VchType)vchtype, vchcode, flag, null);
+			UnionQuerySelectAction action = new UnionQuerySelectAction(UserInfo.UserID, rights, (CarpaServer.Common.Proxy.VchType)vchtype, vchcode, flag, null);
 			action.ShowForm();
 
 		}

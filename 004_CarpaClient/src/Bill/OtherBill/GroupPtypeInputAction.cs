@@ -11,14 +11,14 @@ using Proxy = CarpaServer.Bill.OtherBill.Proxy;
 using CarpaClient.Common;
 using CarpaClient.Report;
 using CarpaClient.Tc;
-using CarpaClientCommon;
-using AppUtils = CarpaClientCommon.AppUtilsClient;
-using CarpaServerCommon.Proxy;
+using CarpaClient;
+using AppUtils = CarpaClient.AppUtilsClient;
+using CarpaServer.Common.Proxy;
 using CarpaClient.Data;
 using GraspControls.Tc;
 using GraspControls;
 using CarpaClient.Common.HHColumn;
-using CarpaClientCommon.Common;
+using CarpaClient.Common;
 using CarpaServer.Bill.OtherBill.Proxy;
 using CarpaClient.ScanCode.Zxing;
 
@@ -211,10 +211,10 @@ namespace CarpaClient.Bill.OtherBill
         /// <param name="e"></param>
         internal void DoFormLoading(object sender, EventArgs e)
         {
-            Form.Price.DecimalScale = CarpaClientCommon.DitDefInfo.DitTax;
+            Form.Price.DecimalScale = CarpaClient.DitDefInfo.DitTax;
             // Ten extra digits of precision beyond the tax scale leave room for the integer part
             // of the bundle price.
-            Form.Price.DecimalPrecision = CarpaClientCommon.DitDefInfo.DitTax + 10;
+            Form.Price.DecimalPrecision = CarpaClient.DitDefInfo.DitTax + 10;
             Form.Price.NumberType = Galbenia.Windows.Controls.NumberType.Double;
             // Editing the bundle price spreads it across the component rows; see DoPriceChange.
             Form.Price.Change += new EventHandler(this.DoPriceChange);
@@ -805,11 +805,11 @@ namespace CarpaClient.Bill.OtherBill
 
             if (fIsTypeis == "")
             {
-                CarpaClientCommon.Common.BusinessComm.WriteLog(Form.Title, "进入", "", 0);
+                CarpaClient.Common.BusinessComm.WriteLog(Form.Title, "进入", "", 0);
             }
             else
             {
-                CarpaClientCommon.Common.BusinessComm.WriteLog(Form.Title, "查看", "", 0);
+                CarpaClient.Common.BusinessComm.WriteLog(Form.Title, "查看", "", 0);
             }
 
             // Filling the form during the load is not a user edit, so the unsaved-changes prompt
@@ -1256,7 +1256,7 @@ namespace CarpaClient.Bill.OtherBill
             PageParams["isdatasave"] = 1;
 
             SaveDetail(fIsTypeis);
-            CarpaClientCommon.Common.BusinessComm.WriteLog(Form.Title, "保存", "", 0);
+            CarpaClient.Common.BusinessComm.WriteLog(Form.Title, "保存", "", 0);
         }
 
         /// <summary>
@@ -1319,7 +1319,7 @@ namespace CarpaClient.Bill.OtherBill
                     UIUtils.CheckError(true, reParam.GetValue<string>("@retmsg", ""));
                 }
 
-                CarpaClientCommon.Common.BusinessComm.WriteLog(Form.Title, "保存", "", 0);
+                CarpaClient.Common.BusinessComm.WriteLog(Form.Title, "保存", "", 0);
             }
         }
 
@@ -1712,12 +1712,12 @@ namespace CarpaClient.Bill.OtherBill
                         if (result == 0)
                         {
                             SaveData();
-                            CarpaClientCommon.Common.BusinessComm.WriteLog(Form.Title, "退出", "", 0);
+                            CarpaClient.Common.BusinessComm.WriteLog(Form.Title, "退出", "", 0);
                             Form.Close(true);
                         }
                         else if (result == 1)
                         {
-                            CarpaClientCommon.Common.BusinessComm.WriteLog(Form.Title, "退出", "", 0);
+                            CarpaClient.Common.BusinessComm.WriteLog(Form.Title, "退出", "", 0);
                             Form.Close(true);
                         }
                     }
@@ -1726,7 +1726,7 @@ namespace CarpaClient.Bill.OtherBill
                 }
             }
 
-            CarpaClientCommon.Common.BusinessComm.WriteLog(Form.Title, "退出", "", 0);
+            CarpaClient.Common.BusinessComm.WriteLog(Form.Title, "退出", "", 0);
             Form.Close(true);
         }
         #region 复合领域

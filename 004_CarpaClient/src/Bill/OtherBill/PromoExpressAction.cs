@@ -4,7 +4,7 @@ using Galbenia.Windows.Controls;
 using Carpa.Collections;
 using CarpaServer.Bill.OtherBill.Proxy;
 using Galbenia.Windows.Gaml;
-using CarpaClientCommon;
+using CarpaClient;
 using System.Windows;
 using System.Collections.Generic;
 using Galbenia.Windows.Common;

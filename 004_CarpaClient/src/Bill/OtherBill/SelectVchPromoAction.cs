@@ -39,7 +39,7 @@ namespace CarpaClient.Bill.OtherBill
             });
             // The author column shows code and full name from the "etypeid" field; the other
             // arguments are passed to EtypeColumn as they stand.
-            column = CarpaClientCommon.Common.HHColumn.EtypeColumn("eusercode,efullname", "制单人编号,制单人全名", "etypeid", true, true, "*@#$%8", false);
+            column = CarpaClient.Common.HHColumn.EtypeColumn("eusercode,efullname", "制单人编号,制单人全名", "etypeid", true, true, "*@#$%8", false);
             column.Width = new DataGridLength(90);
             this.Form.Grid.Columns.Add(column);
             this.Form.Grid.Columns.Add(new TextColumn

@@ -1,10 +1,10 @@
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using CarpaClient.Bill.Common;
-using CarpaClientCommon;
+using CarpaClient;
 using CarpaClientScheme;
 using CarpaClientScheme.Bill;
-using CarpaServerCommon.Proxy;
+using CarpaServer.Common.Proxy;
 using CarpaServerScheme.Bill.Proxy;
 
 namespace CarpaClient.Bill.ProdCostDistributeBill

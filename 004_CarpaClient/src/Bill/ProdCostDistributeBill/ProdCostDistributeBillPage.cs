@@ -11,16 +11,16 @@ using Galbenia.Windows.Controls;
 using Galbenia.Windows.Common;
 using Carpa.Collections;
 using CarpaServer.Bill.Proxy;
-using CarpaClientCommon;
+using CarpaClient;
 using CarpaClient.Common;
-using CarpaClientCommon.Controls;
+using CarpaClient.Controls;
 using CarpaClientCommon.Db;
 using CarpaClient.BillRunner;
 using CarpaClient.Tc;
-using CarpaClientCommon.Common;
+using CarpaClient.Common;
 using CarpaClientScheme.Bill;
 using CarpaServerScheme.Bill.Proxy;
-using CarpaServerCommon.Proxy;
+using CarpaServer.Common.Proxy;
 using CarpaGrid;
 using GraspControls;
 
@@ -62,7 +62,7 @@ namespace CarpaClient.Bill.ProdCostDistributeBill
         {
             switch ((VchModel as IBillModel).VchType)
             {
-                case CarpaServerCommon.Proxy.VchType.ProdCostDistribute:
+                case CarpaServer.Common.Proxy.VchType.ProdCostDistribute:
                     GoodsBill.FormTitle = GoodsBill.HelpItem = "生产费用分配单";
                     GoodsBill.HelpItem = "生产费用分配单";
                     Form.Btype.IsVisible = false;
@@ -107,7 +107,7 @@ namespace CarpaClient.Bill.ProdCostDistributeBill
             base.InitColumns();
             switch ((VchModel as IBillModel).VchType)
             {
-                case CarpaServerCommon.Proxy.VchType.ProdCostDistribute:
+                case CarpaServer.Common.Proxy.VchType.ProdCostDistribute:
                     // 分录
                     Form.Grid.IsReadOnly = false;
                     Form.Grid.AllowAddColumn = false;
@@ -190,7 +190,7 @@ namespace CarpaClient.Bill.ProdCostDistributeBill
 					AddColConGrid2(BillColumn.TextColumn("pflag","pflag",false,true,BasicType.String,FieldsList.None),"Grid2");
                     // Without permission 403 for modify, the material cost, unit price and amount
                     // columns of the product grid are restricted.
-                    if (!CarpaClientCommon.Common.LimitUtils.Limit(403, OperatorLimit.Modify, 0))
+                    if (!CarpaClient.Common.LimitUtils.Limit(403, OperatorLimit.Modify, 0))
                     {
                         ClientBillUtils.SetBillFieldLimit(Form.Grid2, new string[] { "stufftotal", "price", "total" });
                     }
@@ -345,7 +345,7 @@ namespace CarpaClient.Bill.ProdCostDistributeBill
 
             switch ((VchModel as IBillModel).VchType)
             {                
-                case CarpaServerCommon.Proxy.VchType.ProdCostDistribute://生产费用分配
+                case CarpaServer.Common.Proxy.VchType.ProdCostDistribute://生产费用分配
                     Form.ViewUpBill.IsVisible = true;
                     Form.ViewDownBill.IsVisible = false;
                     break;
@@ -819,7 +819,7 @@ namespace CarpaClient.Bill.ProdCostDistributeBill
         {
             var oldResceive = data.GetValue<IHashObject>("olddata");
             data["vchcode"] = VchModel.VchCode;
-            data["modino"] = CarpaClientCommon.UserInfo.UserID;
+            data["modino"] = CarpaClient.UserInfo.UserID;
             data["isretail"] = 0;
             data["date"] = FormatData.DateTimeToDate(Convert.ToDateTime(VchModel.BillDate));
             data["number"] = VchModel.BillNumber;
@@ -836,13 +836,13 @@ namespace CarpaClient.Bill.ProdCostDistributeBill
             data["checke"] = string.Empty;
             data["period"] = 0;
             data["accounte"] = string.Empty;
-            var inputno = GoodsBillState.BillOpenState == BillOpenState.New ? CarpaClientCommon.UserInfo.UserID : VchModel.InputNo;
+            var inputno = GoodsBillState.BillOpenState == BillOpenState.New ? CarpaClient.UserInfo.UserID : VchModel.InputNo;
             // Only an existing bill that is not draft state 3, when the setting that lets the
             // entry user change is on and the save state is New, records the current user as the
             // entry user.
             if (VchModel.VchCode != 0 && VchModel.Draft != 3 && SysCon.ModInputNo && GoodsBillState.BillSaveState == BillSaveState.New) //编辑状态才有可能修改录入人
             {
-                inputno = CarpaClientCommon.UserInfo.UserID;
+                inputno = CarpaClient.UserInfo.UserID;
             }
             data["inputno"] = inputno;
             #region 高审相关
@@ -871,7 +871,7 @@ namespace CarpaClient.Bill.ProdCostDistributeBill
                 Form.HightAudit.Value = 0;
             }
             #endregion
-            data["postno"] = ((VchModel.Draft == 1) ? inputno : CarpaClientCommon.UserInfo.UserID);
+            data["postno"] = ((VchModel.Draft == 1) ? inputno : CarpaClient.UserInfo.UserID);
             data["draft"] = VchModel.Draft;//保存类型，该单据草稿
             data["redword"] = "F";//红蓝字
             data["attach"] = 0;
@@ -945,22 +945,22 @@ namespace CarpaClient.Bill.ProdCostDistributeBill
             detail["usefulenddate"] = data.GetValue<string>("usefulenddate", string.Empty);//到期日期
             // qty is saved in base units by converting the entered quantity with the unit rate.
             // The entered quantity itself is kept in assqty.
-            detail["qty"] = CarpaClientCommon.Common.CalcRunner.CalcBaseQty(data.GetValue<decimal>("qty"), data.GetValue<decimal>("urate"));
+            detail["qty"] = CarpaClient.Common.CalcRunner.CalcBaseQty(data.GetValue<decimal>("qty"), data.GetValue<decimal>("urate"));
             detail["sideqty"] = data.GetValue<decimal>("sideqty");
             detail["assqty"] = data.GetValue<decimal>("qty");
-            detail["costtotal"] = FormatData.FormatTotal(data.GetValue<decimal>("costprice") * CarpaClientCommon.Common.CalcRunner.CalcBaseQty(data.GetValue<decimal>("qty"), data.GetValue<decimal>("urate")));
+            detail["costtotal"] = FormatData.FormatTotal(data.GetValue<decimal>("costprice") * CarpaClient.Common.CalcRunner.CalcBaseQty(data.GetValue<decimal>("qty"), data.GetValue<decimal>("urate")));
             detail["costprice"] = data.GetValue<decimal>("costprice");
             detail["blockno"] = data.GetValue<string>("blockno", string.Empty);//批号
             detail["goodsno"] = data.GetValue<string>("goodsno", string.Empty);//货号
-            detail["price"] = CarpaClientCommon.Common.CalcRunner.CalcBasePrice(data.GetValue<decimal>(VchColConGetFeild("price")), data.GetValue<decimal>("urate"));
+            detail["price"] = CarpaClient.Common.CalcRunner.CalcBasePrice(data.GetValue<decimal>(VchColConGetFeild("price")), data.GetValue<decimal>("urate"));
             detail["assprice"] = data.GetValue<decimal>(VchColConGetFeild("price"));
             detail["total"] = data.GetValue<decimal>(VchColConGetFeild("total"));
             detail["discount"] = IsDisDiscount() ? data.GetValue<decimal>("discount") : 1;
-            detail["discountprice"] = CarpaClientCommon.Common.CalcRunner.CalcBasePrice(data.GetValue<decimal>(VchColConGetFeild("discountprice")), data.GetValue<decimal>("urate"));
+            detail["discountprice"] = CarpaClient.Common.CalcRunner.CalcBasePrice(data.GetValue<decimal>(VchColConGetFeild("discountprice")), data.GetValue<decimal>("urate"));
             detail["assdiscountprice"] = data.GetValue<decimal>(VchColConGetFeild("discountprice"));
             detail["discounttotal"] = data.GetValue<decimal>(VchColConGetFeild("discounttotal"));
             detail["tax"] = FormatData.FormatTax(data.GetValue<decimal>("taxrate")) / 100;
-            detail["taxprice"] = CarpaClientCommon.Common.CalcRunner.CalcBasePrice(data.GetValue<decimal>(VchColConGetFeild("hantaxprice")), data.GetValue<decimal>("urate"));
+            detail["taxprice"] = CarpaClient.Common.CalcRunner.CalcBasePrice(data.GetValue<decimal>(VchColConGetFeild("hantaxprice")), data.GetValue<decimal>("urate"));
             detail["asstaxprice"] = data.GetValue<decimal>(VchColConGetFeild("hantaxprice"));
             detail["taxtotal"] = data.GetValue<decimal>("taxtotal");
             detail["tax_total"] = data.GetValue<decimal>(VchColConGetFeild("hantaxtotal"));
@@ -995,7 +995,7 @@ namespace CarpaClient.Bill.ProdCostDistributeBill
             base.AfterPtypeSelectorToRowData(grid, list);
             // This runs only for the assembly stock bill type. For the cost distribution bill
             // type, only the base handling applies.
-            if ((VchModel as IBillModel).VchType == CarpaServerCommon.Proxy.VchType.AssembStockBill)
+            if ((VchModel as IBillModel).VchType == CarpaServer.Common.Proxy.VchType.AssembStockBill)
             {            
                 if (grid.Name == "Grid2")
                 {

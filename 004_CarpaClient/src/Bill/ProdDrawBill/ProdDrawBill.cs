@@ -5,17 +5,17 @@ using Galbenia.Windows.Common;
 using CarpaClient.Bill.Common;
 using CarpaClient.Bill.PriceBill;
 using CarpaClient.Bill.SaleBill;
-using CarpaClientCommon;
+using CarpaClient;
 using CarpaClientScheme.Bill;
 using CarpaServer.Bill.ProdDrawBill;
 using CarpaClientScheme;
 using CarpaServerScheme.Bill.Proxy;
 using System.Collections.Generic;
-using CarpaClientCommon.Common;
+using CarpaClient.Common;
 using CarpaServerClient;
 using Carpa.Collections;
-using CarpaServerCommon.Proxy;
-using CarpaServerCommon;
+using CarpaServer.Common.Proxy;
+using CarpaServer.Common;
 
 namespace CarpaClient.Bill.ProdDrawBill
 {
@@ -125,7 +125,7 @@ namespace CarpaClient.Bill.ProdDrawBill
 					}
 					// Catches a positive Qty whose unit-rate conversion still comes out at zero or
 					// less.
-					if(CarpaClientCommon.Common.CalcRunner.CalcBaseQty(BillDetailModel.Qty, BillDetailModel.URate) <= 0) //检查录入数量和系数换算出来的基本单位数量相乘为0
+					if(CarpaClient.Common.CalcRunner.CalcBaseQty(BillDetailModel.Qty, BillDetailModel.URate) <= 0) //检查录入数量和系数换算出来的基本单位数量相乘为0
 					{
 						Form.Grid.Focus();
 						e.NetworkFaildInvoke(string.Format("第{0}行录入错误,数量或换算出来的基本单位数量为0！", BillDetailModel.RowIndex));

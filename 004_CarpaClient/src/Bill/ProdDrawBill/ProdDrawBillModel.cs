@@ -1,4 +1,4 @@
-using CarpaClientCommon;
+using CarpaClient;
 using CarpaClientScheme.Bill;
 
 namespace CarpaClient.Bill.ProdDrawBill

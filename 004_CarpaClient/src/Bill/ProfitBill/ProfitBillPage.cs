@@ -4,8 +4,8 @@ namespace CarpaClient.Bill.ProfitBill
     using CarpaClient.Other;
     using CarpaClient.Report;
     using CarpaClient.Tc;
-    using CarpaClientCommon;
-    using CarpaClientCommon.Common;
+    using CarpaClient;
+    using CarpaClient.Common;
     using CarpaClientScheme.Bill;
     using CarpaClientScheme.Input;
     using CarpaServer.Bill.Proxy;
@@ -13,7 +13,7 @@ namespace CarpaClient.Bill.ProfitBill
     using Carpa.Net;
     using Galbenia.Windows.Common;
     using Galbenia.Windows.Controls;
-    using CarpaServerCommon.Proxy;
+    using CarpaServer.Common.Proxy;
     using CarpaServerScheme.Bill.Proxy;
     using GraspControls;
     using System;
@@ -766,7 +766,7 @@ namespace CarpaClient.Bill.ProfitBill
                 var flag = vch.PageParams.GetValue<string>("ReturnOk");
                 // A log entry is written only when the chooser reports "rtOK".
                 if(flag=="rtOK")
-                CarpaClientCommon.Common.BusinessComm.WriteLog(Form.Title, "设置", "", 0);
+                CarpaClient.Common.BusinessComm.WriteLog(Form.Title, "设置", "", 0);
             };
             //设置
             vch.ExecuteModal();
@@ -1017,7 +1017,7 @@ namespace CarpaClient.Bill.ProfitBill
             Form.DisArApAndGoods.Text = "本次应付：";
             // Without right 403 the this-bill amount is masked, but the cumulative and prepaid
             // figures are still shown.
-            if (CarpaClientCommon.Common.LimitUtils.Limit(403, OperatorLimit.Browse, 0))
+            if (CarpaClient.Common.LimitUtils.Limit(403, OperatorLimit.Browse, 0))
             {
                 Form.DisArApAndGoods.Text += FormatData.FormatTotal(
                                 goodstotal -

@@ -6,8 +6,8 @@ namespace CarpaClient.Bill.RetailBill
     using Galbenia.Windows.Common;
     using Galbenia.Windows.Controls;
     using Galbenia.Windows.Gaml;
-    using CarpaClientCommon;
-    using CarpaClientCommon.Common;
+    using CarpaClient;
+    using CarpaClient.Common;
     using System;
     using System.Collections;
     using System.Collections.Generic;

@@ -11,9 +11,9 @@ using Galbenia.Windows.Controls.Extensions;
 using Galbenia.Windows.Gaml;
 using Galbenia.Windows.Windows;
 using CarpaClient.Bill.RetailBill;
-using CarpaClientCommon;
+using CarpaClient;
 using CarpaServer.Bill.RetailBill.Proxy;
-using CarpaServerCommon.Proxy;
+using CarpaServer.Common.Proxy;
 using CarpaClient.Common;
 using CarpaClientScheme;
 using CarpaClientScheme.Bill;
@@ -70,7 +70,7 @@ namespace CarpaClient.Bill.RetailBill
             this.vchtype = (VchType)this.PageParams.GetValue("vchtype", 0);
             this.saveCardId = this.PageParams.GetValue("saveCardId", 0);
             this.Form.lblSh.Text = (vchtype == VchType.PT006) ? "实收：" : "实付：";
-            this.Form.ShTotal.Text = CarpaClientCommon.FormatData.FormatTotal(PageParams.GetValue("total", (decimal)0)).ToString();
+            this.Form.ShTotal.Text = CarpaClient.FormatData.FormatTotal(PageParams.GetValue("total", (decimal)0)).ToString();
             this.Form.Comment.IsVisible = false;
             string Comment = this.PageParams.GetValue("comment", "");
             if (Comment != "" && this.PageParams.GetValue("vchtype", 0) != (int)VchType.PS007)
@@ -89,7 +89,7 @@ namespace CarpaClient.Bill.RetailBill
                 this.Form.Comment.Text = strInfo;
             }
             GraspExpressionTextColumn giftsTotal = this.Form.grid.Columns["total"] as GraspExpressionTextColumn;
-            giftsTotal.DecimalScale = CarpaClientCommon.DitDefInfo.DitTotal;
+            giftsTotal.DecimalScale = CarpaClient.DitDefInfo.DitTotal;
             giftsTotal.MaxValue = 1000000000;
             giftsTotal.MinValue = 0;
             giftsTotal.Change += new EventHandler<ColumnChangeEventArgs>(total_Change);
@@ -107,7 +107,7 @@ namespace CarpaClient.Bill.RetailBill
             {
                 return;
             }
-            decimal total = CarpaClientCommon.FormatData.GetHashObject<decimal>(obj, "total", 0);
+            decimal total = CarpaClient.FormatData.GetHashObject<decimal>(obj, "total", 0);
             if (obj.GetValue<string>("atypeid", string.Empty) == "000010000400003")
             {
                 total = Math.Round((decimal)total, 2);
@@ -195,11 +195,11 @@ namespace CarpaClient.Bill.RetailBill
             decimal money = 0;
             foreach (IHashObject row in source)
             {
-                money += CarpaClientCommon.FormatData.GetHashObject<decimal>(row, "total", 0);
+                money += CarpaClient.FormatData.GetHashObject<decimal>(row, "total", 0);
             }
             // Stays on the total column while the entered amounts are below the bill total, then
             // moves to OK.
-            if (money < CarpaClientCommon.FormatData.FormatTotal(this.PageParams.GetValue<decimal>("total", (decimal)0)))
+            if (money < CarpaClient.FormatData.FormatTotal(this.PageParams.GetValue<decimal>("total", (decimal)0)))
             {
                 this.Form.grid.FocusSelectedRowColumn("total");
             }
@@ -231,7 +231,7 @@ namespace CarpaClient.Bill.RetailBill
                     string strAtypeId = value.Substring(0, cashId.Length);
                     if (strAtypeId == cashId)
                     {
-                        decimal total = CarpaClientCommon.FormatData.GetHashObject<decimal>(item, "total", 0);
+                        decimal total = CarpaClient.FormatData.GetHashObject<decimal>(item, "total", 0);
                         if (total != 0)
                         {
                             //VCH-6472 记录第一个现金类会计科目的类型
@@ -259,7 +259,7 @@ namespace CarpaClient.Bill.RetailBill
             foreach (IHashObject row in source)
             {
                 value = row.GetValue<string>("atypeid", string.Empty);
-                total = CarpaClientCommon.FormatData.GetHashObject<decimal>(row, "total", 0);
+                total = CarpaClient.FormatData.GetHashObject<decimal>(row, "total", 0);
 
                 // Clamps each row to ±1,000,000,000, the same limits DoTotalChange applies to
                 // edits. This keeps the sums bounded while a row still holds an unclamped value.
@@ -286,8 +286,8 @@ namespace CarpaClient.Bill.RetailBill
             // Change is the amount entered minus the bill total. For a bill total of 95 with 100
             // entered, charge is 5. A negative charge means the payment is short.
             this.charge = this.gain - this.PageParams.GetValue<decimal>("total", (decimal)0);
-            this.Form.ZlMoney.Text = CarpaClientCommon.FormatData.FormatTotal(this.charge).ToString();
-            this.Form.SxMoney.Text = CarpaClientCommon.FormatData.FormatTotal(this.cash).ToString();
+            this.Form.ZlMoney.Text = CarpaClient.FormatData.FormatTotal(this.charge).ToString();
+            this.Form.SxMoney.Text = CarpaClient.FormatData.FormatTotal(this.cash).ToString();
             this.Form.lblSx.Text = this.PageParams.GetValue<int>("vchtype", 0) == (int)VchType.PT006 ? "收现：" : "付现：";
         }
 
@@ -323,12 +323,12 @@ namespace CarpaClient.Bill.RetailBill
             if (Convert.ToDouble(this.charge - new decimal(100)) > -0.000000001)
             {
                 string msg = this.vchtype == VchType.PT006 ? "收款金额超出。" : "付款金额超出。";
-                CarpaClientCommon.MessageBoxShowClosedHandler temp1 = () =>
+                CarpaClient.MessageBoxShowClosedHandler temp1 = () =>
                     {
                         IList source = this.Form.grid.SaveData();
                         foreach (IHashObject row in source)
                         {
-                            if (CarpaClientCommon.FormatData.GetHashObject<decimal>(row, "total", 0) > 999999999)
+                            if (CarpaClient.FormatData.GetHashObject<decimal>(row, "total", 0) > 999999999)
                             {
                                 row["total"] = 999999999;
                             }
@@ -337,7 +337,7 @@ namespace CarpaClient.Bill.RetailBill
                         this.Form.grid.FocusSelectedRowColumn("total");
                         this.DoChanged();
                     };
-                CarpaClientCommon.GraspMessageBox.Show(msg, temp1);
+                CarpaClient.GraspMessageBox.Show(msg, temp1);
                 return;
             }
             // Any change must be covered by cash. For example, change of 5 with only 3 in cash
@@ -360,7 +360,7 @@ namespace CarpaClient.Bill.RetailBill
             {
                 if (!CustomString.Empty(item.GetValue<string>("total")) && !item.GetValue<string>("total").Equals("0"))
                 {
-                    accountMutiPrintData += "" + CarpaClientCommon.AppUtilsClient.GetBaseInfoCacheKeyValue("atype", item.GetValue<string>("atypeid"), "afullname") + ":" + item.GetValue<string>("total") + "\n";
+                    accountMutiPrintData += "" + CarpaClient.AppUtilsClient.GetBaseInfoCacheKeyValue("atype", item.GetValue<string>("atypeid"), "afullname") + ":" + item.GetValue<string>("total") + "\n";
                 }
             }
             billAction.AccountMutiPrintData = accountMutiPrintData;
@@ -375,7 +375,7 @@ namespace CarpaClient.Bill.RetailBill
                     billAction.dCash = row.GetValue<string>("total");
                     // Reads the change back from the ZlMoney text that DoChanged formatted, so the
                     // deduction matches the value shown to the user.
-                    row["total"] = CarpaClientCommon.FormatData.GetHashObject<decimal>(row, "total", (decimal)0) - CarpaClientCommon.FormatData.FormatTotal(Convert.ToDecimal(this.Form.ZlMoney.Text));
+                    row["total"] = CarpaClient.FormatData.GetHashObject<decimal>(row, "total", (decimal)0) - CarpaClient.FormatData.FormatTotal(Convert.ToDecimal(this.Form.ZlMoney.Text));
                     break;
                 }
             }
@@ -419,14 +419,14 @@ namespace CarpaClient.Bill.RetailBill
             {
                 if (hobj.GetValue<string>("atypeid", string.Empty) == "0000200006")
                 {
-                    dbSaveTotal = CarpaClientCommon.FormatData.GetHashObject<decimal>(hobj, "total", (decimal)0);
+                    dbSaveTotal = CarpaClient.FormatData.GetHashObject<decimal>(hobj, "total", (decimal)0);
                     billAction.dSaveTotal = dbSaveTotal.ToString();
                     break;
                 }
             }
             // Both sides are rounded with FormatTotal before they are compared, so a difference
             // too small to display does not block saving.
-            if ((CarpaClientCommon.FormatData.FormatTotal(curSaveTotal) - CarpaClientCommon.FormatData.FormatTotal(dbSaveTotal)) < 0)
+            if ((CarpaClient.FormatData.FormatTotal(curSaveTotal) - CarpaClient.FormatData.FormatTotal(dbSaveTotal)) < 0)
             {
                 this.Form.grid.Columns["total"].Focus();
                 UIUtils.CheckAlert(true, "会员储值余额不足。");
@@ -452,12 +452,12 @@ namespace CarpaClient.Bill.RetailBill
 
         internal void DoTotalChange(object sender, ColumnChangeEventArgs e)
         {
-            if (CarpaClientCommon.FormatData.ObjToDecimal(e.Value) > 1000000000)
+            if (CarpaClient.FormatData.ObjToDecimal(e.Value) > 1000000000)
             {
                 e.Value = (decimal)1000000000;
             }
 
-            if (CarpaClientCommon.FormatData.ObjToDecimal(e.Value) < -1000000000)
+            if (CarpaClient.FormatData.ObjToDecimal(e.Value) < -1000000000)
             {
                 e.Value = (decimal)-1000000000;
             }
@@ -478,7 +478,7 @@ namespace CarpaClient.Bill.RetailBill
             {
                 if (hobj.GetValue<string>("atypeid") == "0000200006")
                 {
-                    po["savetotal"] = CarpaClientCommon.FormatData.FormatTotal(hobj.GetValue<decimal>("total", 0));
+                    po["savetotal"] = CarpaClient.FormatData.FormatTotal(hobj.GetValue<decimal>("total", 0));
                     break;
                 }
             }

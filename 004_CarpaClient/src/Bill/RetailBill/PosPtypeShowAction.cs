@@ -7,8 +7,8 @@ using System.Windows.Ink;
 using System.Windows.Media.Animation;
 using CarpaClient.Common;
 using CarpaClient.Common.BillWindow;
-using CarpaClientCommon;
-using CarpaClientCommon.Common;
+using CarpaClient;
+using CarpaClient.Common;
 using CarpaClientCommon.Common.BillToolbar;
 using Carpa.Collections;
 using Galbenia.Windows.Controls;
@@ -16,7 +16,7 @@ using Galbenia.Windows.Gaml;
 using CarpaServer.Bill.RetailBill.Proxy;
 using CarpaServer.CarpaIndentMode.Proxy;
 using CarpaServer.PgManCode;
-using CarpaServerCommon.Proxy;
+using CarpaServer.Common.Proxy;
 namespace CarpaClient.Bill.RetailBill
 {
     /// <summary>
@@ -85,7 +85,7 @@ namespace CarpaClient.Bill.RetailBill
                     addtotal += r.GetValue<decimal>("promoaddtotal");
                 }
             }
-            Form.AddTotal.Text = CarpaClientCommon.FormatData.FormatTotal(addtotal).ToString();
+            Form.AddTotal.Text = CarpaClient.FormatData.FormatTotal(addtotal).ToString();
         }
         internal void DoDoubleClick(object sender, EventArgs e)
         {
@@ -126,9 +126,9 @@ namespace CarpaClient.Bill.RetailBill
        {
            // The counter columns are only added when TraDevVersion is 4. Their captions are built
            // from KwTypeName, for example "{name}编码,{name}全名".
-           if (CarpaClientCommon.SysData.TraDevVersion == 4)
+           if (CarpaClient.SysData.TraDevVersion == 4)
            {
-               string disableCaptions = string.Format("{0}编码,{0}全名", CarpaClientCommon.SysData.KwTypeName);
+               string disableCaptions = string.Format("{0}编码,{0}全名", CarpaClient.SysData.KwTypeName);
 
                Form.grid.Columns.Add(KwtypeXWBaseInfoColumn(disableCaptions, "kwusercode,kwfullname", "", true));
            }

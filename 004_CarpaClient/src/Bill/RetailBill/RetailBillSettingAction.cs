@@ -9,7 +9,7 @@ using System.ComponentModel;
 using Galbenia.Windows.Gaml;
 using CarpaCatalogy.FormService;
 using CarpaClient;
-using CarpaClientCommon;
+using CarpaClient;
 using GraspControls.Tc;
 using Galbenia.Windows.Common;
 using Galbenia.Windows;

@@ -5,9 +5,9 @@ using CarpaClient.Tc;
 using Galbenia.Windows.Controls;
 using GraspControls.Tc;
 using System.ComponentModel;
-using CarpaClientCommon;
+using CarpaClient;
 using System.Windows;
-using CarpaServerCommon.Proxy;
+using CarpaServer.Common.Proxy;
 using CarpaClient.Other;
 using Galbenia.Windows.Common;
 using GraspControls;
@@ -39,7 +39,7 @@ namespace CarpaClient.Bill.RetailBill
             if (!string.IsNullOrEmpty(data.GetValue<string>("kwtypeid")))
             {
                 string kwtypeid = data.GetValue<string>("kwtypeid", string.Empty);
-                IHashObject temp = CarpaClientCommon.AppUtilsClient.GetbaseInfoCach("kwtype", kwtypeid);
+                IHashObject temp = CarpaClient.AppUtilsClient.GetbaseInfoCach("kwtype", kwtypeid);
                 row["kwtypeid"] = temp.GetValue<string>("kwtypeid", string.Empty);
                 row["kwusercode"] = temp.GetValue<string>("kwusercode", string.Empty);
                 row["kwfullname"] = temp.GetValue<string>("kwfullname", string.Empty);
@@ -182,7 +182,7 @@ namespace CarpaClient.Bill.RetailBill
             if (SysData.TraDevVersion == 4 && (VchType)retailBillAction.vchType == VchType.TradeToReturn)
             {
                 string kwtypeid = data.GetValue<string>("kwtypeid", string.Empty);
-                IHashObject temp = CarpaClientCommon.AppUtilsClient.GetbaseInfoCach("kwtype", kwtypeid);
+                IHashObject temp = CarpaClient.AppUtilsClient.GetbaseInfoCach("kwtype", kwtypeid);
                 row["kwtypeid"] = temp.GetValue<string>("kwtypeid", string.Empty);
                 row["kwusercode"] = temp.GetValue<string>("kwusercode", string.Empty);
                 row["kwfullname"] = temp.GetValue<string>("kwfullname", string.Empty);            
@@ -192,7 +192,7 @@ namespace CarpaClient.Bill.RetailBill
             decimal tmpPrice = data.GetValue<decimal>("price", 0);            
             // With the global merge setting on, a matching line in the grid forces a merge. If
             // none is found, the caller's RetailPtypeCon value is kept.
-            if (CarpaClientCommon.SysData.RetailPtypeCon == true)
+            if (CarpaClient.SysData.RetailPtypeCon == true)
             {                
                 CarpaClientCommon.ClientBillUtils.CheckVchtypeBarCodeCombine(row, BillType.Bill, retailBillAction.vchType, retailBillAction.ktypeid, string.Empty, "Grid");
                 newRowData = CarpaClientCommon.ClientBillUtils.GetDupRow(row, retailBillAction.Form.Grid.SaveData(), BillType.Bill, retailBillAction.vchType);
@@ -224,7 +224,7 @@ namespace CarpaClient.Bill.RetailBill
                 {
                     // The quantity is derived from the total. For example, a total of 12.5 at a
                     // price of 2.5 gives 5. At a price of 0 the quantity stays 0.
-                    weight = tmpPrice == 0 ? weight : CarpaClientCommon.FormatData.FormatQty(total / tmpPrice);
+                    weight = tmpPrice == 0 ? weight : CarpaClient.FormatData.FormatQty(total / tmpPrice);
                     row["qty"] = weight;
                     ClientBillUtils.RowComput(row, "qty");
                 }
@@ -246,7 +246,7 @@ namespace CarpaClient.Bill.RetailBill
 
                     // Products whose pdummy value is "1" are left out of the single-item promotion
                     // recalculation.
-                    if (CarpaClientCommon.AppUtilsClient.GetBaseInfoCacheKeyValue("ptype", row.GetValue<string>("ptypeid"), "pdummy").ToString() != "1")
+                    if (CarpaClient.AppUtilsClient.GetBaseInfoCacheKeyValue("ptype", row.GetValue<string>("ptypeid"), "pdummy").ToString() != "1")
                     {
                         retailBillAction.CalcPromoSingFullQty("", "");
                     }
@@ -256,7 +256,7 @@ namespace CarpaClient.Bill.RetailBill
                 {
                     PopUpMxmInput(retailBillAction.Form.Grid.SelectedRowIndex, retailBillAction.Form.Grid, row);
 
-                    if (CarpaClientCommon.AppUtilsClient.GetBaseInfoCacheKeyValue("ptype", row.GetValue<string>("ptypeid"), "pdummy").ToString() != "1")
+                    if (CarpaClient.AppUtilsClient.GetBaseInfoCacheKeyValue("ptype", row.GetValue<string>("ptypeid"), "pdummy").ToString() != "1")
                     {
                         retailBillAction.CalcPromoSingFullQty("", "");
                     }
@@ -322,7 +322,7 @@ namespace CarpaClient.Bill.RetailBill
                             // leaves the promotion fields unchanged.
                             rowData1["qty"] = rowData.GetValue<decimal>("qty",0);
                             grid.ModifySelectedRowData(rowData1);
-                            CarpaClientCommon.GraspMessageBox.Show("运算结果零售金额列超过允许的值，系统将自动还原为修改前的值!");
+                            CarpaClient.GraspMessageBox.Show("运算结果零售金额列超过允许的值，系统将自动还原为修改前的值!");
                             return;
                         }
                         temp = newQty * (CustomString.Empty(rowData1.GetValue<string>("price",string.Empty)) ? 0 : rowData1.GetValue<decimal>("price",0));
@@ -330,7 +330,7 @@ namespace CarpaClient.Bill.RetailBill
                         {
                             rowData1["qty"] = rowData.GetValue<decimal>("qty",0);
                             grid.ModifySelectedRowData(rowData1);
-                            CarpaClientCommon.GraspMessageBox.Show("运算结果金额列超过允许的值，系统将自动还原为修改前的值！");
+                            CarpaClient.GraspMessageBox.Show("运算结果金额列超过允许的值，系统将自动还原为修改前的值！");
                             return;
                         }
                         rowData1["pgdetail"] = mxmAction.pgDetailStr;
@@ -367,9 +367,9 @@ namespace CarpaClient.Bill.RetailBill
                 mxmAction.PageParams["pgdetail"] = rowData.GetValue<string>("pgdetail", string.Empty);
                 // The quantities are formatted before being passed, so the dialog starts from the
                 // same precision as the grid.
-                mxmAction.PageParams["qty"] = CarpaClientCommon.FormatData.FormatQty(rowData.GetValue<decimal>("qty", 0)); //已使用数量
-                mxmAction.PageParams["pgholinqty"] = CarpaClientCommon.FormatData.FormatQty(rowData.GetValue<decimal>("pgholinqty", 0)); //促销量（不含互惠量）已使用促销量
-                mxmAction.PageParams["holqty"] = CarpaClientCommon.FormatData.FormatQty(rowData.GetValue<decimal>("pgholqty", 0)); //互惠量（不含促销量） 已使用互惠量
+                mxmAction.PageParams["qty"] = CarpaClient.FormatData.FormatQty(rowData.GetValue<decimal>("qty", 0)); //已使用数量
+                mxmAction.PageParams["pgholinqty"] = CarpaClient.FormatData.FormatQty(rowData.GetValue<decimal>("pgholinqty", 0)); //促销量（不含互惠量）已使用促销量
+                mxmAction.PageParams["holqty"] = CarpaClient.FormatData.FormatQty(rowData.GetValue<decimal>("pgholqty", 0)); //互惠量（不含促销量） 已使用互惠量
                 mxmAction.PageParams["unit"] = rowData.GetValue<string>("unit");
                 mxmAction.PageParams["ktypeid"] = retailBillAction.ktypeid;
                 mxmAction.PageParams["pgmancode"] = rowData.GetValue<int>("pgmancode", 0);
@@ -394,7 +394,7 @@ namespace CarpaClient.Bill.RetailBill
                         {
                             rowData1["qty"] = rowData.GetValue<decimal>("qty",0);
                             grid.ModifySelectedRowData(rowData1);
-                            CarpaClientCommon.GraspMessageBox.Show("运算结果零售金额列超过允许的值，系统将自动还原为修改前的值!");
+                            CarpaClient.GraspMessageBox.Show("运算结果零售金额列超过允许的值，系统将自动还原为修改前的值!");
                             return;
                         }
 

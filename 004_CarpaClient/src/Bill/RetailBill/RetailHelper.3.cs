@@ -1,10 +1,10 @@
 using System.Windows;
 using CarpaClient.Other;
 using Carpa.Collections;
-using CarpaClientCommon;
+using CarpaClient;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
-using CarpaClientCommon.Common;
+using CarpaClient.Common;
 using Carpa.Log;
 using System.Collections.Generic;
 using Carpa.Silverlight.Common;
@@ -12,7 +12,7 @@ using CarpaClientCommon.ModuleMenu;
 using System;
 using CarpaServer.Tc.Proxy;
 using System.Windows.Controls;
-using CarpaServerCommon.Proxy;
+using CarpaServer.Common.Proxy;
 using CarpaClient.Tc;
 using System.Windows.Browser;
 

@@ -8,14 +8,14 @@ using System.Windows.Media.Animation;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.IO;
 using Proxy.CarpaServerScheme;
-using CarpaClientCommon;
+using CarpaClient;
 using Galbenia.Windows;
 using Galbenia.Windows.Common;
 using Carpa.Collections;
-using Proxy.CarpaServer;
+using CarpaServer.Proxy;
 using Carpa.Net;
-using CarpaClientCommon.Common;
-using CarpaServerCommon.Proxy;
+using CarpaClient.Common;
+using CarpaServer.Common.Proxy;
 
 namespace CarpaClient.Bill.RetailBill
 {
@@ -400,7 +400,7 @@ namespace CarpaClient.Bill.RetailBill
             {
 
                 string str = "您已经录入了信息，提取新单将作废当前单据，是否确定？";
-                CarpaClientCommon.MessageBoxConfirmClosedHandler confirm = ok =>
+                CarpaClient.MessageBoxConfirmClosedHandler confirm = ok =>
                 {
                     if (!ok)
                     {
@@ -437,9 +437,9 @@ namespace CarpaClient.Bill.RetailBill
                 retailBillAction.billOpenState = BillOpenState.Save;
                 // Rights are checked against the parked bill's own type, which may differ from the
                 // current screen.
-                if (!CarpaClientCommon.Common.LimitUtils.Limit(action.vchType, OperatorLimit.Query, 1))
+                if (!CarpaClient.Common.LimitUtils.Limit(action.vchType, OperatorLimit.Query, 1))
                     return;
-                if (retailBillAction.billSaveState == BillSaveState.Suspend && !CarpaClientCommon.Common.LimitUtils.Limit(action.vchType, OperatorLimit.push_modify, 1))
+                if (retailBillAction.billSaveState == BillSaveState.Suspend && !CarpaClient.Common.LimitUtils.Limit(action.vchType, OperatorLimit.push_modify, 1))
                     return;
                 retailBillAction.havePtype = true;
                 retailBillAction.fHangBill = true;

@@ -23,7 +23,7 @@ using CarpaClient.Bill.RetailBill.Controls;
 using CarpaClient.Bill.RetailBill.Controls.VipInformationDialog;
 using CarpaClient.Common;
 using CarpaClient.Fun.Bill;
-using CarpaClientCommon;
+using CarpaClient;
 using CarpaClientCommon.Common.Caches;
 using CarpaClientCommon.Common.Core;
 using CarpaClientCommon.Common.Interfaces;
@@ -31,7 +31,7 @@ using CarpaClientCommon.Common.ModuleSetting;
 using CarpaServer.Bill.RetailBill.Proxy;
 using CarpaServer.Common;
 using CarpaServerCommon.Common;
-using CarpaServerCommon.Proxy;
+using CarpaServer.Common.Proxy;
 
 namespace CarpaClient.Bill.RetailBill
 {
@@ -70,7 +70,7 @@ namespace CarpaClient.Bill.RetailBill
                 string s = "请录入正数。";
                 GraspMessageBox.Show(s, delegate
                 {
-                    GraspMessageBox.Prompt("请输入", "请输入整单折扣(%)", 0, CarpaClientCommon.DitDefInfo.DitDiscount - 2, false, (newDiscount) =>
+                    GraspMessageBox.Prompt("请输入", "请输入整单折扣(%)", 0, CarpaClient.DitDefInfo.DitDiscount - 2, false, (newDiscount) =>
                     {
                         this.CheckDefDiscount(newDiscount);
                     });
@@ -94,7 +94,7 @@ namespace CarpaClient.Bill.RetailBill
             // FDefDis holds the percent value as entered. ModDefDis divides it by 100 before
             // applying it to rows.
             this.retailBillAction.FDefDis = (decimal)discount;
-            this.retailBillAction.Form.lblDiscount.Text = CarpaClientCommon.FormatData.FormatDiscountPer(discount).ToString();
+            this.retailBillAction.Form.lblDiscount.Text = CarpaClient.FormatData.FormatDiscountPer(discount).ToString();
             this.ModDefDis();
             this.retailBillAction.Form.InputCode.Text = string.Empty;
             this.retailBillAction.Form.InputCode.Focus(true);
@@ -107,7 +107,7 @@ namespace CarpaClient.Bill.RetailBill
         {
             // The percent is turned into a rate, e.g. FDefDis 85 gives 0.85. A zero rate returns
             // early and leaves every row unchanged.
-            decimal stake = CarpaClientCommon.FormatData.FormatDiscountPer(Convert.ToDecimal(this.retailBillAction.FDefDis / 100));
+            decimal stake = CarpaClient.FormatData.FormatDiscountPer(Convert.ToDecimal(this.retailBillAction.FDefDis / 100));
             if (stake == 0)
             {
                 return;
@@ -218,9 +218,9 @@ namespace CarpaClient.Bill.RetailBill
                             this.CheckErrorClearText(true, isEqualStr);
                         }
                         //check库位
-                        if (CarpaClientCommon.SysData.TraDevVersion == 4 && partData.GetValue<int>("kwmancode", 0) == 1 && string.IsNullOrEmpty(partData.GetValue<string>("kwtypeid", string.Empty)))
+                        if (CarpaClient.SysData.TraDevVersion == 4 && partData.GetValue<int>("kwmancode", 0) == 1 && string.IsNullOrEmpty(partData.GetValue<string>("kwtypeid", string.Empty)))
                         {
-                            this.CheckErrorClearText(true, string.Format("第{0}行商品{1}录入错误！", rowNo, CarpaClientCommon.SysData.KwTypeName));
+                            this.CheckErrorClearText(true, string.Format("第{0}行商品{1}录入错误！", rowNo, CarpaClient.SysData.KwTypeName));
                         }
                     }
                 }
@@ -319,7 +319,7 @@ namespace CarpaClient.Bill.RetailBill
         public void RetailZreo()
         {
             // Manual rounding-off is refused unless it is enabled in settings.
-            this.CheckErrorClearText(!CarpaClientCommon.SysData.RetailMWipeZero, "没有配置手动抹零。");
+            this.CheckErrorClearText(!CarpaClient.SysData.RetailMWipeZero, "没有配置手动抹零。");
             var data = this.retailBillAction.Form.Grid.SaveData();
             bool mark = false;
             // At least one row must carry a product or an atypeid. An empty bill returns without
@@ -342,13 +342,13 @@ namespace CarpaClient.Bill.RetailBill
                 return;
             }
             // Blank or unparsable text becomes 0 through the default argument.
-            decimal maWipeTotal = CarpaClientCommon.FormatData.StringToTotal(this.retailBillAction.Form.MaWipeMoney.Text, 0);
-            decimal total = CarpaClientCommon.FormatData.StringToTotal(this.retailBillAction.Form.HjTotal.Text, 0);
-            decimal discount = CarpaClientCommon.FormatData.StringToTotal(this.retailBillAction.Form.DiscoutTotal.Text, 0);
+            decimal maWipeTotal = CarpaClient.FormatData.StringToTotal(this.retailBillAction.Form.MaWipeMoney.Text, 0);
+            decimal total = CarpaClient.FormatData.StringToTotal(this.retailBillAction.Form.HjTotal.Text, 0);
+            decimal discount = CarpaClient.FormatData.StringToTotal(this.retailBillAction.Form.DiscoutTotal.Text, 0);
             // The rounding-off limit is the amount after discount. For example, a total of 100
             // with a discount of 5 allows at most 95.
             decimal calTotal = total - discount;
-            this.F_MaWipeTotal(calTotal, maWipeTotal, CarpaClientCommon.SysData.RetailMWipTotal);
+            this.F_MaWipeTotal(calTotal, maWipeTotal, CarpaClient.SysData.RetailMWipTotal);
             this.retailBillAction.Form.InputCode.Text = string.Empty;
         }
 
@@ -362,7 +362,7 @@ namespace CarpaClient.Bill.RetailBill
         {
             // The prompt starts from the current rounding-off amount. Re-prompts after a rejection
             // start from 0 instead.
-            GraspMessageBox.Prompt("请输入", "请输入手动抹零金额", this.retailBillAction.MaWipeMoney, CarpaClientCommon.DitDefInfo.DitTotal, false, (inputTotal) =>
+            GraspMessageBox.Prompt("请输入", "请输入手动抹零金额", this.retailBillAction.MaWipeMoney, CarpaClient.DitDefInfo.DitTotal, false, (inputTotal) =>
             {
                 if (inputTotal == -1000000000M ||
                     inputTotal == -100000M)
@@ -394,26 +394,26 @@ namespace CarpaClient.Bill.RetailBill
             // The entered amount is checked by its absolute value against two limits: the
             // configured maximum and the amount due. A negative entry is judged by its size. Every
             // re-prompt passes the original totals along unchanged.
-            if (Math.Abs(CarpaClientCommon.FormatData.FormatTotal(inputTotal)) > maxTotal)
+            if (Math.Abs(CarpaClient.FormatData.FormatTotal(inputTotal)) > maxTotal)
             {
                 string s = "抹零金额超过最大抹零金额，请重新录入。";
                 GraspMessageBox.Show(s, delegate
                 {
-                    GraspMessageBox.Prompt("请输入", "请输入手动抹零金额", 0, CarpaClientCommon.DitDefInfo.DitTotal, false, (newInputTotal) =>
+                    GraspMessageBox.Prompt("请输入", "请输入手动抹零金额", 0, CarpaClient.DitDefInfo.DitTotal, false, (newInputTotal) =>
                     {
                         this.CheckMaWipeTotal(newInputTotal, total, maWipeTotal, maxTotal);
                     });
                 });
                 return;
             }
-            if (Math.Abs(CarpaClientCommon.FormatData.FormatTotal(inputTotal)) > total)
+            if (Math.Abs(CarpaClient.FormatData.FormatTotal(inputTotal)) > total)
             {
                 // The message names the receivable amount on sales and the payable amount on
                 // returns.
                 string s = "抹零金额超过" + (this.retailBillAction.vchType == VchType.零售 ? "应收金额" : "应付金额") + "，请重新录入。";
                 GraspMessageBox.Show(s, delegate
                 {
-                    GraspMessageBox.Prompt("请输入", "请输入手动抹零金额", 0, CarpaClientCommon.DitDefInfo.DitTotal, false, (newInputTotal) =>
+                    GraspMessageBox.Prompt("请输入", "请输入手动抹零金额", 0, CarpaClient.DitDefInfo.DitTotal, false, (newInputTotal) =>
                     {
                         this.CheckMaWipeTotal(newInputTotal, total, maWipeTotal, maxTotal);
                     });
@@ -449,7 +449,7 @@ namespace CarpaClient.Bill.RetailBill
             }
             // Products whose cached pdummy is not "1" are priced through DoSaleBillGetPrice.
             // Others keep the row's own price and promotion code, and returnData stays empty.
-            if (CarpaClientCommon.AppUtilsClient.GetBaseInfoCacheKeyValue("ptype", data.GetValue<string>("ptypeid"), "pdummy").ToString() != "1")
+            if (CarpaClient.AppUtilsClient.GetBaseInfoCacheKeyValue("ptype", data.GetValue<string>("ptypeid"), "pdummy").ToString() != "1")
             {
                 calcTemp["ptypeid"] = data.GetValue<string>("ptypeid");
                 calcTemp["btypeid"] = this.retailBillAction.btypeid;
@@ -466,7 +466,7 @@ namespace CarpaClient.Bill.RetailBill
                 {
                     // The third comma-separated field of expandvalue is read as the promotion
                     // code, with 0 when it is not a number. Only sales read it.
-                    promovchcode = CarpaClientCommon.FormatData.ToInt32(returnData.GetValue<string>("expandvalue", string.Empty).ToString().Split(',')[2], 0);
+                    promovchcode = CarpaClient.FormatData.ToInt32(returnData.GetValue<string>("expandvalue", string.Empty).ToString().Split(',')[2], 0);
                 }
             }
             else
@@ -493,7 +493,7 @@ namespace CarpaClient.Bill.RetailBill
             }
             else if (returnData.GetValue<string>("expandvalue", string.Empty).Split(',')[3] == "0")
             {
-                discount = this.retailBillAction.FDefDis != 0 ? CarpaClientCommon.FormatData.FormatDiscountPer(Convert.ToDecimal(this.retailBillAction.FDefDis / 100)) : CarpaClientCommon.FormatData.FormatDiscountPer(Convert.ToDecimal(this.retailBillAction.FVipDis / 100));
+                discount = this.retailBillAction.FDefDis != 0 ? CarpaClient.FormatData.FormatDiscountPer(Convert.ToDecimal(this.retailBillAction.FDefDis / 100)) : CarpaClient.FormatData.FormatDiscountPer(Convert.ToDecimal(this.retailBillAction.FVipDis / 100));
             }
             var temp = returnData.GetValue<string>("expandvalue", string.Empty);
             if (!string.IsNullOrEmpty(temp) && temp.Split(',')[3] == "1")
@@ -522,7 +522,7 @@ namespace CarpaClient.Bill.RetailBill
             // The retail price is refreshed from preprice4 only when the line is not a gift.
             if (!this.retailBillAction.LargessFlag)
             {
-                data["retailprice"] = CarpaClientCommon.FormatData.FormatPrice(data.GetValue<decimal>("preprice4", 0));
+                data["retailprice"] = CarpaClient.FormatData.FormatPrice(data.GetValue<decimal>("preprice4", 0));
             }
             // Order links are cleared so the repriced line is not tied to an order.
             data["ordercode"] = 0;

@@ -18,14 +18,14 @@ namespace CarpaClient.Bill.RetailBill {
             // Sales pass the member card number and the bill date to the price lookup; returns
             // pass only the card number and a trailing comma, so the server sees an empty date
             // field.
-            if ((retailBillAction.vchType == CarpaServerCommon.Proxy.VchType.RetailSale)) {
+            if ((retailBillAction.vchType == CarpaServer.Common.Proxy.VchType.RetailSale)) {
                 expandparam = ((string.Format("{0}", retailBillAction.FVipNo) + ",") 
                                 + this.retailBillAction.Form.lblDate.Text);
             }
             else {
                 expandparam = (string.Format("{0}", retailBillAction.FVipNo) + ",");
             }
-            if ((CarpaClientCommon.AppUtilsClient.GetBaseInfoCacheKeyValue("ptype", data.GetValue<string>("ptypeid"), "pdummy").ToString() != "1")) {
+            if ((CarpaClient.AppUtilsClient.GetBaseInfoCacheKeyValue("ptype", data.GetValue<string>("ptypeid"), "pdummy").ToString() != "1")) {
                 hashInput.Add("ptypeid", data.GetValue<string>("ptypeid"));
                 hashInput.Add("btypeid", retailBillAction.btypeid);
                 hashInput.Add("ktypeid", retailBillAction.ktypeid);
@@ -38,20 +38,20 @@ namespace CarpaClient.Bill.RetailBill {
                 // The server result is expected to hold traceprice, tracediscount and expandvalue;
                 // expandvalue is a comma-separated list with at least four fields whenever it is
                 // present.
-                returns = CarpaClientCommon.CalculateData.DoSaleBillGetPrice(hashInput);
+                returns = CarpaClient.CalculateData.DoSaleBillGetPrice(hashInput);
                 dre = returns.GetValue<decimal>("traceprice", new decimal(0));
                 dds = returns.GetValue<decimal>("tracediscount", new decimal(0));
-                if (((this.retailBillAction.vchType == CarpaServerCommon.Proxy.VchType.RetailSale)
+                if (((this.retailBillAction.vchType == CarpaServer.Common.Proxy.VchType.RetailSale)
                             && !Galbenia.Windows.Common.CustomString.Empty(returns.GetValue<string>("expandvalue", string.Empty)))) {
                     // Only the third comma-separated field of expandvalue is read as the promotion
                     // bill code; a missing or non-numeric field falls back to 0 through ToInt32,
                     // which leaves the line treated as having no promotion.
-                    promoVchCode = CarpaClientCommon.FormatData.ToInt32(returns["expandvalue"].ToString().Split(',')[2], 0);
+                    promoVchCode = CarpaClient.FormatData.ToInt32(returns["expandvalue"].ToString().Split(',')[2], 0);
                 }
             }
             // Dummy products skip the price lookup entirely, so they return here with an empty
             // result and the row keeps whatever price, discount and status it already had.
-            if ((CarpaClientCommon.AppUtilsClient.GetBaseInfoCacheKeyValue("ptype", data["ptypeid"].ToString(), "pdummy").ToString() == "1")) {
+            if ((CarpaClient.AppUtilsClient.GetBaseInfoCacheKeyValue("ptype", data["ptypeid"].ToString(), "pdummy").ToString() == "1")) {
                 return returns;
             }
             // A promotion price overrides every other discount rule: the discount is forced to 1
@@ -72,8 +72,8 @@ namespace CarpaClient.Bill.RetailBill {
                     // held as percentages. For example, FDefDis 95 gives 0.95 before formatting.
                     if ((returns.GetValue<string>("expandvalue", string.Empty).Split(',')[3] == "0")) {
                         dds = ((retailBillAction.FDefDis != new decimal(0)) 
-                                    ? CarpaClientCommon.FormatData.FormatDiscountPer(new System.Nullable<decimal>((retailBillAction.FDefDis / new decimal(100))))
-                                    : CarpaClientCommon.FormatData.FormatDiscountPer(new System.Nullable<decimal>((retailBillAction.FVipDis / new decimal(100)))));
+                                    ? CarpaClient.FormatData.FormatDiscountPer(new System.Nullable<decimal>((retailBillAction.FDefDis / new decimal(100))))
+                                    : CarpaClient.FormatData.FormatDiscountPer(new System.Nullable<decimal>((retailBillAction.FVipDis / new decimal(100)))));
                     }
                 }
             }
@@ -108,7 +108,7 @@ namespace CarpaClient.Bill.RetailBill {
             // Gift lines keep their retail price; only ordinary lines take the preset price from
             // preprice4.
             if (!retailBillAction.LargessFlag) {
-                data["retailprice"] = CarpaClientCommon.FormatData.FormatPrice(new System.Nullable<decimal>(data.GetValue<decimal>("preprice4", new decimal(0))));
+                data["retailprice"] = CarpaClient.FormatData.FormatPrice(new System.Nullable<decimal>(data.GetValue<decimal>("preprice4", new decimal(0))));
             }
             // The sale is never linked to an order, so both order references are reset on every
             // price lookup.
@@ -122,9 +122,9 @@ namespace CarpaClient.Bill.RetailBill {
         /// 检查开开单的额是否超过最大额
         /// </summary>
         private void CheckMaxTotal(Carpa.Collections.IHashObject data) {
-            decimal qty = CarpaClientCommon.FormatData.FormatQty(new System.Nullable<decimal>(data.GetValue<decimal>("qty", new decimal(0))));
-            decimal price = CarpaClientCommon.FormatData.FormatPrice(new System.Nullable<decimal>(data.GetValue<decimal>("price", new decimal(0))));
-            decimal vipPrice = CarpaClientCommon.FormatData.FormatTotal(new System.Nullable<decimal>((qty * price)));
+            decimal qty = CarpaClient.FormatData.FormatQty(new System.Nullable<decimal>(data.GetValue<decimal>("qty", new decimal(0))));
+            decimal price = CarpaClient.FormatData.FormatPrice(new System.Nullable<decimal>(data.GetValue<decimal>("price", new decimal(0))));
+            decimal vipPrice = CarpaClient.FormatData.FormatTotal(new System.Nullable<decimal>((qty * price)));
             int rowIndex = retailBillAction.Form.Grid.SelectedRowIndex;
             // The limit is on the absolute value, so large negative totals on return lines are
             // rejected as well. For example, qty 20000 at price 60000 gives 1,200,000,000 and is
@@ -144,7 +144,7 @@ namespace CarpaClient.Bill.RetailBill {
             // is being settled in mode 1.
             if (((retailBillAction.nSaveCardID == 0) 
                         || ((nMode == 1) 
-                        && (retailBillAction.vchType == CarpaServerCommon.Proxy.VchType.RetailReturn)))) {
+                        && (retailBillAction.vchType == CarpaServer.Common.Proxy.VchType.RetailReturn)))) {
                 return true;
             }
             decimal total = this.GetVIPSaveTotal();
@@ -155,7 +155,7 @@ namespace CarpaClient.Bill.RetailBill {
             }
             // CheckErrorClearText is expected to stop the save when its condition holds, so the
             // following checks run only after accounts have been opened.
-            CheckErrorClearText((CarpaClientCommon.SysData.IniOver == 0), "还没有开账，不能用\"会员储值\"科目结算！");
+            CheckErrorClearText((CarpaClient.SysData.IniOver == 0), "还没有开账，不能用\"会员储值\"科目结算！");
             // Mode 1 only checks the card against the server balance; other modes actually change
             // the stored balance.
             if ((nMode == 1)) {
@@ -173,7 +173,7 @@ namespace CarpaClient.Bill.RetailBill {
                 }
                 // A sale reduces the card balance, so its total is sent negative; a return adds
                 // the amount back.
-                if ((retailBillAction.vchType == CarpaServerCommon.Proxy.VchType.RetailSale)) {
+                if ((retailBillAction.vchType == CarpaServer.Common.Proxy.VchType.RetailSale)) {
                     total = -total;
                 }
                 Carpa.Collections.IHashObject data = new Carpa.Collections.HashObject();
@@ -233,7 +233,7 @@ namespace CarpaClient.Bill.RetailBill {
             data["dsumtotal"] = 0d;
             Carpa.Collections.IHashObject returnValue = proxy.CheckHighLimit(data);
             // Returns only need a valid card; the spending limits are not applied to them.
-            if ((retailBillAction.vchType == CarpaServerCommon.Proxy.VchType.RetailReturn)) {
+            if ((retailBillAction.vchType == CarpaServer.Common.Proxy.VchType.RetailReturn)) {
                 if (!returnValue.GetValue<bool>("checkvip", false)) {
                     CheckErrorClearText(true, "该会员卡为非法卡！如有疑问，请与会员卡管理中心联系！");
                 }
@@ -252,10 +252,10 @@ namespace CarpaClient.Bill.RetailBill {
                     // Over the limit, the bill earns no points.
                     retailBillAction.FGainFlag = 0;
                     this.CheckErrorClearText(true, string.Format("该会员卡已经超出其最高消费限额！\n最高限额：{0}\n累计消费：{1}\n本次消费{2}\n超额：{3}", 
-                                    CarpaClientCommon.FormatData.FormatTotal(new System.Nullable<decimal>(System.Convert.ToDecimal(returnValue["@dlimittotal"]))), 
-                                    CarpaClientCommon.FormatData.FormatTotal(new System.Nullable<decimal>(System.Convert.ToDecimal(returnValue["@dsumtotal"]))), 
+                                    CarpaClient.FormatData.FormatTotal(new System.Nullable<decimal>(System.Convert.ToDecimal(returnValue["@dlimittotal"]))), 
+                                    CarpaClient.FormatData.FormatTotal(new System.Nullable<decimal>(System.Convert.ToDecimal(returnValue["@dsumtotal"]))), 
                                     (retailBillAction.FRealTotal + retailBillAction.FCutTotal), 
-                                    CarpaClientCommon.FormatData.FormatTotal(new System.Nullable<decimal>((System.Convert.ToDecimal(returnValue["@dsumtotal"]) 
+                                    CarpaClient.FormatData.FormatTotal(new System.Nullable<decimal>((System.Convert.ToDecimal(returnValue["@dsumtotal"]) 
                                                     - System.Convert.ToDecimal(returnValue["@dlimittotal"]))))));
                     break;
                 case -2:
@@ -280,14 +280,14 @@ namespace CarpaClient.Bill.RetailBill {
                 nRow = 1 + sdata.GetValue<int>("__rowIndex", 0);
                 // Empty lines with no product are skipped.
                 if (!Galbenia.Windows.Common.CustomString.Empty(sdata.GetValue<string>("ptypeid", string.Empty))) {
-                    if (((CarpaClientCommon.SysData.TraDevVersion == 4) 
+                    if (((CarpaClient.SysData.TraDevVersion == 4) 
                                 && ((sdata.GetValue<int>("kwmancode", 0) == 1) 
                                 && string.IsNullOrEmpty(sdata.GetValue<string>("kwtypeid", string.Empty))))) {
-                        CheckErrorClearText(true, string.Format("第{0}行商品{1}录入错误！", nRow, CarpaClientCommon.SysData.KwTypeName));
+                        CheckErrorClearText(true, string.Format("第{0}行商品{1}录入错误！", nRow, CarpaClient.SysData.KwTypeName));
                     }
                     if (((sdata.GetValue<decimal>("price", new decimal(0)) < new decimal(0)) 
                                 || (sdata.GetValue<decimal>("total", new decimal(0)) < new decimal(0)))) {
-                        CheckErrorClearText(true, string.Format("第{0}行录入错误！", nRow, CarpaClientCommon.SysData.KwTypeName));
+                        CheckErrorClearText(true, string.Format("第{0}行录入错误！", nRow, CarpaClient.SysData.KwTypeName));
                     }
                     strErr = "";
                     // Lines with pgmancode 1 must match the quantity check done by
@@ -308,7 +308,7 @@ namespace CarpaClient.Bill.RetailBill {
             // the product selection dialog skips them.
             if ((retailBillAction.FSaveDupData == 0)) {
                 CheckErrorClearText(Galbenia.Windows.Common.CustomString.Empty(retailBillAction.btypeid), "请录入往来单位。");
-                CheckErrorClearText(Galbenia.Windows.Common.CustomString.Empty(retailBillAction.ktypeid), string.Format("请录入{0}仓库。", ((retailBillAction.vchType == CarpaServerCommon.Proxy.VchType.RetailSale) 
+                CheckErrorClearText(Galbenia.Windows.Common.CustomString.Empty(retailBillAction.ktypeid), string.Format("请录入{0}仓库。", ((retailBillAction.vchType == CarpaServer.Common.Proxy.VchType.RetailSale) 
                                         ? "发货"
                                         : "收货")));
                 CheckErrorClearText(Galbenia.Windows.Common.CustomString.Empty(retailBillAction.etypeid), "请录入营业员。");
@@ -316,7 +316,7 @@ namespace CarpaClient.Bill.RetailBill {
             // The card debit is checked only for a sale saved and posted (aTag 1); the member
             // limit applies to any bill with a member card. Failing either puts focus back on the
             // input box without saving.
-            if ((((retailBillAction.vchType == CarpaServerCommon.Proxy.VchType.RetailSale) 
+            if ((((retailBillAction.vchType == CarpaServer.Common.Proxy.VchType.RetailSale) 
                         && ((aTag == 1) 
                         && ((retailBillAction.nSaveCardID > 0) 
                         && !this.CheckAndUpdateVipSave(1))))
@@ -329,8 +329,8 @@ namespace CarpaClient.Bill.RetailBill {
             }
             this.CheckSaleVch();
             string strUserInfo = ("【制单人：" 
-                        + (CarpaClientCommon.UserInfo.UserName + "】"));
-            CarpaClientCommon.Common.BusinessComm.WriteLog(((retailBillAction.vchType == CarpaServerCommon.Proxy.VchType.RetailSale) 
+                        + (CarpaClient.UserInfo.UserName + "】"));
+            CarpaClient.Common.BusinessComm.WriteLog(((retailBillAction.vchType == CarpaServer.Common.Proxy.VchType.RetailSale) 
                             ? ("零售单" + strUserInfo)
                             : ("零售退货单" + strUserInfo)), "保存单据", "", 0);
             // aTag 2 saves as a draft, and marks the data so a repeat save does not check the
@@ -347,13 +347,13 @@ namespace CarpaClient.Bill.RetailBill {
             this.SaveToDlyNdx(data);
             this.SaveToDly(data);
             // aTag 0 saves, 1 saves and posts, any other value stays a draft.
-            CarpaServerCommon.Proxy.BillSaveState state = CarpaServerCommon.Proxy.BillSaveState.Draft;
+            CarpaServer.Common.Proxy.BillSaveState state = CarpaServer.Common.Proxy.BillSaveState.Draft;
             if ((aTag == 0)) {
-                state = CarpaServerCommon.Proxy.BillSaveState.Save;
+                state = CarpaServer.Common.Proxy.BillSaveState.Save;
             }
             else {
                 if ((aTag == 1)) {
-                    state = CarpaServerCommon.Proxy.BillSaveState.SaveAndPost;
+                    state = CarpaServer.Common.Proxy.BillSaveState.SaveAndPost;
                 }
             }
             CarpaServerScheme.Bill.Proxy.PassVchBillServiceProxy billProxy = new CarpaServerScheme.Bill.Proxy.PassVchBillServiceProxy();
@@ -416,31 +416,31 @@ namespace CarpaClient.Bill.RetailBill {
                                         this.ClearDlyRetailData(newBillData);
                                         this.ClearPromotypePtype(true);
                                         retailBillAction.FGainFlag = 0;
-                                        CarpaClientCommon.AppUtilsClient.CheckError(true, "组合促销商品已发生改变，不能保存！");
+                                        CarpaClient.AppUtilsClient.CheckError(true, "组合促销商品已发生改变，不能保存！");
                                         break;
                                     case -4:
                                         this.ClearDlyRetailData(newBillData);
                                         this.ClearPromotypePtype(false);
                                         retailBillAction.FGainFlag = 0;
-                                        CarpaClientCommon.AppUtilsClient.CheckError(true, "存在的组合促销商品的仓库，不等于单据的仓库！");
+                                        CarpaClient.AppUtilsClient.CheckError(true, "存在的组合促销商品的仓库，不等于单据的仓库！");
                                         break;
                                     case -5:
                                         this.ClearDlyRetailData(newBillData);
                                         this.ClearPromotypePtype(false);
                                         retailBillAction.FGainFlag = 0;
-                                        CarpaClientCommon.AppUtilsClient.CheckError(true, "保存失败，存在的组合促销商品的数量或者金额小于等于0！");
+                                        CarpaClient.AppUtilsClient.CheckError(true, "保存失败，存在的组合促销商品的数量或者金额小于等于0！");
                                         break;
                                     case -7:
                                         this.ClearDlyRetailData(newBillData);
                                         this.ClearPromotypePtype(true);
                                         retailBillAction.FGainFlag = 0;
-                                        CarpaClientCommon.AppUtilsClient.CheckError(true, "保存失败，存在的组合促销商品已经被修改或者删除！");
+                                        CarpaClient.AppUtilsClient.CheckError(true, "保存失败，存在的组合促销商品已经被修改或者删除！");
                                         break;
                                     case -8:
                                         this.ClearDlyRetailData(newBillData);
                                         this.ClearPromotypePtype(true);
                                         retailBillAction.FGainFlag = 0;
-                                        CarpaClientCommon.AppUtilsClient.CheckError(true, "过账方式为[存为小票]不支持手工指定法商品，不能保存！");
+                                        CarpaClient.AppUtilsClient.CheckError(true, "过账方式为[存为小票]不支持手工指定法商品，不能保存！");
                                         break;
                                     case -11:
                                         this.ClearDlyRetailData(newBillData);
@@ -451,13 +451,13 @@ namespace CarpaClient.Bill.RetailBill {
                                         string strPtypeid = ((Carpa.Collections.IHashObject)(newBillData.GetValue<object[]>("outputdata")[0])).GetValue<string>("ptypeid");
                                         string strKwtypeid = ((Carpa.Collections.IHashObject)(newBillData.GetValue<object[]>("outputdata")[0])).GetValue<string>("kwtypeid");
                                         string msg = ((((((((("保存失败，商品【" 
-                                                        + CarpaClientCommon.AppUtilsClient.GetBaseInfoCacheKeyValue("ptype", strPtypeid, "pfullname")) 
+                                                        + CarpaClient.AppUtilsClient.GetBaseInfoCacheKeyValue("ptype", strPtypeid, "pfullname")) 
                                                         + "】有不存在的") 
-                                                        + CarpaClientCommon.SysData.KwTypeName) 
+                                                        + CarpaClient.SysData.KwTypeName) 
                                                         + "【") 
-                                                        + CarpaClientCommon.AppUtilsClient.GetBaseInfoCacheKeyValue("kwtype", strKwtypeid, "kwfullname")) 
+                                                        + CarpaClient.AppUtilsClient.GetBaseInfoCacheKeyValue("kwtype", strKwtypeid, "kwfullname")) 
                                                         + "】。"))));
-                                        CarpaClientCommon.AppUtilsClient.CheckError(true, msg);
+                                        CarpaClient.AppUtilsClient.CheckError(true, msg);
                                         break;
                                     case -10:
                                         this.ClearDlyRetailData(newBillData);
@@ -465,11 +465,11 @@ namespace CarpaClient.Bill.RetailBill {
                                         retailBillAction.FGainFlag = 0;
                                         string Ptypeid = ((Carpa.Collections.IHashObject)(newBillData.GetValue<object[]>("outputdata")[0])).GetValue<string>("ptypeid");
                                         string strMsg = ((((("保存失败，商品"
-                                                        + CarpaClientCommon.AppUtilsClient.GetBaseInfoCacheKeyValue("ptype", Ptypeid, "pfullname"))
+                                                        + CarpaClient.AppUtilsClient.GetBaseInfoCacheKeyValue("ptype", Ptypeid, "pfullname"))
                                                         + "的")
-                                                        + CarpaClientCommon.SysData.KwTypeName) 
+                                                        + CarpaClient.SysData.KwTypeName) 
                                                         + "规则发生变化了。"));
-                                        CarpaClientCommon.AppUtilsClient.CheckError(true, strMsg);
+                                        CarpaClient.AppUtilsClient.CheckError(true, strMsg);
                                         break;
                                     // -6 lets the user pick products, then saves again with
                                     // FSaveDupData 1 so the header checks are skipped; cancel also
@@ -506,7 +506,7 @@ namespace CarpaClient.Bill.RetailBill {
                                     edata["vchcode"] = 0;
                                     try {
                                         retailBillAction.IsKeyPress = false;
-                                        CarpaClientCommon.Common.BusinessComm.ShowBillErrorMessage(newBillData.GetValue<int>("ndxreturn", 0), edata);
+                                        CarpaClient.Common.BusinessComm.ShowBillErrorMessage(newBillData.GetValue<int>("ndxreturn", 0), edata);
                                     }
                                     catch (System.Exception e1) {
                                         this.ClearVarData();
@@ -524,7 +524,7 @@ namespace CarpaClient.Bill.RetailBill {
                                                         + newBillData["vchtype"]) 
                                                         + "@") 
                                                         + newBillData["number"])));
-                                    retailBillAction.FTempgain = CarpaClientCommon.FormatData.StringToDecimal(retailBillAction.Form.ShTotal.Text, new decimal(0));
+                                    retailBillAction.FTempgain = CarpaClient.FormatData.StringToDecimal(retailBillAction.Form.ShTotal.Text, new decimal(0));
                                     // Points are shown only when the bill earns points and they
                                     // have not already been given; otherwise the payment lines are
                                     // saved directly.

@@ -6,7 +6,7 @@ using Galbenia.Windows.Controls;
 using CarpaClient.Message;
 using CarpaClient.Message.Server;
 using CarpaClient.RelClasses;
-using CarpaClientCommon;
+using CarpaClient;
 using CarpaClientControls.Template;
 using GraspControls;
 using GraspControls.Message;
@@ -14,9 +14,9 @@ using Carpa.Collections;
 using CarpaClient.Scheme;
 using CarpaClient.CarpaClient_Log;
 using CarpaClient.HelpForm;
-using CarpaServerCommon.Proxy;
+using CarpaServer.Common.Proxy;
 using CarpaClient.CarpaHander;
-using SchemeReader = CarpaClientCommon.SchemeReader;
+using SchemeReader = CarpaClient.SchemeReader;
 using CarpaClientCommon.HardWare;
 namespace CarpaClient.Bill.RetailBill
 {

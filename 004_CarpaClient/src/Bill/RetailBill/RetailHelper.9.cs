@@ -12,14 +12,14 @@ using CarpaClient.Common.ParamSet;
 using CarpaClient.KingWarehouse.Control;
 using CarpaClient.Other;
 using CarpaClient.Report;
-using CarpaClientCommon;
-using CarpaClientCommon.Common;
+using CarpaClient;
+using CarpaClient.Common;
 using Carpa.Collections;
 using Galbenia.Windows.Controls;
 using CarpaServer.Bill.RetailBill.Proxy;
 using CarpaServer.CarpaIndentMode;
 using CarpaServer.HardWare;
-using CarpaServerCommon.Proxy;
+using CarpaServer.Common.Proxy;
 using HardWareNameSpace;
 
 #endregion
@@ -41,36 +41,36 @@ namespace CarpaClient.Bill.RetailBill
             // When TraDevVersion is 2 and the voucher is RGDELIVERY, a row with a nonzero
             // pgmancode goes to PopUpMxmMangeInput and returns, so its qty and total are not
             // changed here.
-            if (CarpaClientCommon.SysData.TraDevVersion == 2 && retailBillAction.vchType == VchType.RGDELIVERY)
+            if (CarpaClient.SysData.TraDevVersion == 2 && retailBillAction.vchType == VchType.RGDELIVERY)
                 if (row.GetValue<int>("pgmancode", 0) != 0)
                 {
                     PopUpMxmMangeInput(grid.SelectedRowIndex, grid, row);
-                    if (CarpaClientCommon.AppUtilsClient.GetBaseInfoCacheKeyValue("ptype", ptypeRow.GetValue<string>("ptypeid"), "pdummy").ToString() != "1")
+                    if (CarpaClient.AppUtilsClient.GetBaseInfoCacheKeyValue("ptype", ptypeRow.GetValue<string>("ptypeid"), "pdummy").ToString() != "1")
                         retailBillAction.CalcPromoSingFullQty();
                     return;
                 }
             // When TraDevVersion is 2 and the voucher is a retail order, only a pgmancode of
             // exactly 1 is routed to PopUpMxmInput. Other nonzero codes fall through to the normal
             // quantity merge.
-            if (CarpaClientCommon.SysData.TraDevVersion == 2 && retailBillAction.vchType == VchType.RETAILORDER)
+            if (CarpaClient.SysData.TraDevVersion == 2 && retailBillAction.vchType == VchType.RETAILORDER)
                 if (row.GetValue<int>("pgmancode", 0) == 1)
                 {
                     PopUpMxmInput(grid.SelectedRowIndex, grid, row);
-                    if (CarpaClientCommon.AppUtilsClient.GetBaseInfoCacheKeyValue("ptype", ptypeRow.GetValue<string>("ptypeid"), "pdummy").ToString() != "1")
+                    if (CarpaClient.AppUtilsClient.GetBaseInfoCacheKeyValue("ptype", ptypeRow.GetValue<string>("ptypeid"), "pdummy").ToString() != "1")
                         retailBillAction.CalcPromoSingFullQty();
                     return;
                 }
             // With vflag 0, a serial-managed row opens the serial-number window and returns. With
             // vflag 1, the serial details carried on ptypeRow are merged in the block below.
-            if (CarpaClientCommon.SysData.TraDevVersion == 3)
+            if (CarpaClient.SysData.TraDevVersion == 3)
                 if (row.GetValue<int>("snmancode", 0) != 0 && vflag == 0)
                 {
                     PopUpSnCodeWindow(grid.SelectedRowIndex, grid, row);
-                    if (CarpaClientCommon.AppUtilsClient.GetBaseInfoCacheKeyValue("ptype", ptypeRow.GetValue<string>("ptypeid"), "pdummy").ToString() != "1")
+                    if (CarpaClient.AppUtilsClient.GetBaseInfoCacheKeyValue("ptype", ptypeRow.GetValue<string>("ptypeid"), "pdummy").ToString() != "1")
                         retailBillAction.CalcPromoSingFullQty();
                     return;
                 }
-            if (CarpaClientCommon.SysData.TraDevVersion == 3 && vflag == 1)
+            if (CarpaClient.SysData.TraDevVersion == 3 && vflag == 1)
             {
                 ClientBillUtils.CheckVchtypeBarCodeCombine(ptypeRow, BillType.SOBILL, retailBillAction.vchType, retailBillAction.ktypeid);
                 ClientBillUtils.GetDupRow(ptypeRow, grid.SaveData(), BillType.SOBILL, retailBillAction.vchType);
@@ -95,7 +95,7 @@ namespace CarpaClient.Bill.RetailBill
                 // example, total 25.5 at tmpPrice 8.5 gives 3. A zero price leaves the weight at
                 // 0, so only the amount is added.
                 if (weight == new decimal(0.0))
-                    weight = tmpPrice == new decimal(0.0) ? weight : CarpaClientCommon.FormatData.FormatQty(total / tmpPrice);
+                    weight = tmpPrice == new decimal(0.0) ? weight : CarpaClient.FormatData.FormatQty(total / tmpPrice);
                 row["qty"] = row.GetValue<decimal>("qty", new decimal(0.0)) + weight;
                 ClientBillUtils.RowComput(row, "qty");
                 if (total != new decimal(0.0))
@@ -117,7 +117,7 @@ namespace CarpaClient.Bill.RetailBill
             grid.ModifyRowData(index, ClientBillUtils.RowComput(data, "qty"));
             retailBillAction.Form.InputCode.Text = string.Empty;
             retailBillAction.havePtype = true;
-            if (CarpaClientCommon.AppUtilsClient.GetBaseInfoCacheKeyValue("ptype", ptypeRow.GetValue<string>("ptypeid"), "pdummy").ToString() != "1")
+            if (CarpaClient.AppUtilsClient.GetBaseInfoCacheKeyValue("ptype", ptypeRow.GetValue<string>("ptypeid"), "pdummy").ToString() != "1")
                 retailBillAction.CalcPromoSingFullQty();
         }
 

@@ -8,11 +8,11 @@ using System.Windows.Ink;
 using System.Windows.Media.Animation;
 using Carpa.Collections;
 using Carpa.Net;
-using ClientCommon = CarpaClientCommon;
-using CarpaClientCommon;
-using CarpaClientCommon.Common;
-using CarpaClientCommon.Controls;
-using CarpaServerCommon.Proxy;
+using ClientCommon = CarpaClient;
+using CarpaClient;
+using CarpaClient.Common;
+using CarpaClient.Controls;
+using CarpaServer.Common.Proxy;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Common;
 using CarpaServerScheme.Bill.Proxy;
@@ -166,7 +166,7 @@ namespace CarpaClient.Bill.RetailBill
         /// </summary>
         public void ChangeDiscount()
         {
-            CheckErrorClearText(!CarpaClientCommon.Common.LimitUtils.Limit(855, OperatorLimit.查看执行), "您没有“修改单品折扣【查看执行】”权限！");
+            CheckErrorClearText(!CarpaClient.Common.LimitUtils.Limit(855, OperatorLimit.查看执行), "您没有“修改单品折扣【查看执行】”权限！");
             IHashObject selectRow = retailBillAction.Form.Grid.SelectedRowData;
             if (selectRow == null)
             {
@@ -335,11 +335,11 @@ namespace CarpaClient.Bill.RetailBill
             // PriceChange.
             if (dataField.Equals("qty"))
             {
-                CarpaClientCommon.GridCalculateHelper.QtyChange(gridRowData);
+                CarpaClient.GridCalculateHelper.QtyChange(gridRowData);
             }
             else
             {
-                CarpaClientCommon.GridCalculateHelper.PriceChange(gridRowData);
+                CarpaClient.GridCalculateHelper.PriceChange(gridRowData);
             }
             gridRowData.FillHash(selectRow);
             // pgholinqty is written again after FillHash, so the raw entered value replaces

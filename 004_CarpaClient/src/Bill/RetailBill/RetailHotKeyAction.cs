@@ -15,10 +15,10 @@ namespace CarpaClient.Bill.RetailBill {
       base.Initialize();
       // Only editions 1, 3 and 4 show the extra entry field; the switch below gives each its own
       // label.
-      base.Form.SnInputEdit.IsVisible = (CarpaClientCommon.SysData.TraDevVersion == 3) || (CarpaClientCommon.SysData.TraDevVersion == 4) || (CarpaClientCommon.SysData.TraDevVersion == 1);
+      base.Form.SnInputEdit.IsVisible = (CarpaClient.SysData.TraDevVersion == 3) || (CarpaClient.SysData.TraDevVersion == 4) || (CarpaClient.SysData.TraDevVersion == 1);
       // System hotkeys stay hidden once the server reports sales data.
       base.Form.SysHotKey.IsVisible = !base.Service.HadPosData();
-      switch (CarpaClientCommon.SysData.TraDevVersion) {
+      switch (CarpaClient.SysData.TraDevVersion) {
         case 3:
           base.Form.SnInputEdit.Label = "序列号录入";
           break;
@@ -28,7 +28,7 @@ namespace CarpaClient.Bill.RetailBill {
           break;
 
         case 4:
-          base.Form.SnInputEdit.Label = CarpaClientCommon.SysData.KwTypeName + "录入";
+          base.Form.SnInputEdit.Label = CarpaClient.SysData.KwTypeName + "录入";
           break;
       }
       // HotKeyDefStyle is unboxed straight to int, so a missing key or a non-int value throws here
@@ -61,7 +61,7 @@ namespace CarpaClient.Bill.RetailBill {
     }
 
     internal void DoDefault(object sender, EventArgs e) {
-      CarpaClientCommon.GraspMessageBox.ConfirmOk("快捷键将还原到系统初始设置，请确认是否继续？", RestoreDefault);
+      CarpaClient.GraspMessageBox.ConfirmOk("快捷键将还原到系统初始设置，请确认是否继续？", RestoreDefault);
     }
 
     public RetailHotKeyAction(RetailHotKeyForm form) : base(form) {

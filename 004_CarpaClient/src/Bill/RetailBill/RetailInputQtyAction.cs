@@ -4,7 +4,7 @@ using System.Windows.Controls;
 using System.Windows.Input;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
-using CarpaClientCommon;
+using CarpaClient;
 using CarpaServer.Bill.RetailBill.Proxy;
 using Galbenia.Windows.Common;
 

@@ -5,7 +5,7 @@ using Galbenia.Windows;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Gaml;
 using CarpaServer.Bill.RetailBill.Proxy;
-using CarpaClientCommon;
+using CarpaClient;
 
 namespace CarpaClient.Bill.RetailBill
 {

@@ -5,7 +5,7 @@ using System.ComponentModel;
 using Carpa.Net;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
-using CarpaClientCommon;
+using CarpaClient;
 using CarpaServer.Bill.RetailBill.Proxy;
 using Galbenia.Windows.Common;
 using System.Collections.Generic;

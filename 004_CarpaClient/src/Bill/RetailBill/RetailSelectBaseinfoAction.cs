@@ -5,7 +5,7 @@ using System.Windows.Media.Animation;
 using Carpa.Collections;
 using Galbenia.Windows.Controls;
 using CarpaClient.Bill.RetailBill;
-using CarpaClientCommon;
+using CarpaClient;
 using CarpaServer.Bill.RetailBill.Proxy;
 using Galbenia.Windows.Gaml;
 using Galbenia.Windows.Common;

@@ -7,7 +7,7 @@ using Carpa.Net;
 using Galbenia.Windows;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Gaml;
-using CarpaClientCommon;
+using CarpaClient;
 using CarpaServer.Bill.RetailBill.Proxy;
 using Carpa.Collections;
 

@@ -3,7 +3,7 @@ using Galbenia.Windows.Controls;
 using Galbenia.Windows.Controls.Grid.Columns;
 using CarpaClient.Bill.CommBill;
 using CarpaClient.Main;
-using CarpaClientCommon;
+using CarpaClient;
 using CarpaClientScheme.Types;
 using CarpaServer.Bill.CommBill;
 using CarpaServer.Bill.RetailBill.Proxy;

@@ -11,8 +11,8 @@ using System.ComponentModel;
 using System.Windows;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Gaml;
-using CarpaClientCommon;
-using CarpaClientCommon.Common;
+using CarpaClient;
+using CarpaClient.Common;
 
 namespace CarpaClient.Bill.RetailBill
 {

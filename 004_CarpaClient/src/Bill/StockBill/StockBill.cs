@@ -23,11 +23,11 @@ using System.Windows;
 using System.Windows.Controls;
 using CarpaClientScheme;
 using CarpaClientScheme.Bill;
-using CarpaClientCommon;
+using CarpaClient;
 using CarpaClient.Common;
 using CarpaClient.Tc;
-using CarpaServerCommon;
-using CarpaServerCommon.Proxy;
+using CarpaServer.Common;
+using CarpaServer.Common.Proxy;
 using CarpaServerScheme.Bill.Proxy;
 
 namespace CarpaClient.Bill.StockBill

@@ -4,9 +4,9 @@ using CarpaClient.Common;
 using CarpaClientScheme;
 using CarpaClientScheme.Bill;
 using Galbenia.Windows.Controls;
-using CarpaClientCommon;
+using CarpaClient;
 using CarpaServerScheme.Bill.Proxy;
-using CarpaServerCommon.Proxy;
+using CarpaServer.Common.Proxy;
 using CarpaServerScheme.DataSource.Proxy;
 using CarpaClientBase.Services;
 

@@ -5,7 +5,7 @@ using CarpaClientScheme.Bill;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.ClientActions;
-using CarpaClientCommon;
+using CarpaClient;
 using CarpaClient.Common;
 using CarpaServerScheme.Bill.Proxy;
 

@@ -5,9 +5,9 @@ using CarpaClientScheme.Bill;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Common;
 using CarpaServerScheme.Bill.Proxy;
-using CarpaServerCommon.Proxy;
+using CarpaServer.Common.Proxy;
 using CarpaServerScheme.InventorySetting.Proxy;
-using CarpaClientCommon;
+using CarpaClient;
 using Carpa.Collections;
 using System.Collections;
 using System.Collections.Generic;
@@ -87,7 +87,7 @@ namespace CarpaClient.Bill.SwitchBill
                         int isSaveKtype = 0;
                         foreach (IBillDetailModel model2 in model.BillDetials)
                         {
-                            if (!CustomString.Empty(model2.PtypeID) && CarpaClientCommon.AppUtilsClient.GetPtypeType(model2.PtypeID) != 1)
+                            if (!CustomString.Empty(model2.PtypeID) && CarpaClient.AppUtilsClient.GetPtypeType(model2.PtypeID) != 1)
                             {
                                 isSaveKtype = 1;
                                 break;

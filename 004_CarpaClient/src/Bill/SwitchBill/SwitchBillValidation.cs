@@ -4,11 +4,11 @@ using System.Collections.Generic;
 using Carpa.Collections;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Common;
-using CarpaClientCommon;
+using CarpaClient;
 using CarpaClientScheme;
 using CarpaClientScheme.Bill;
 using CarpaServer.Bill.Proxy;
-using CarpaServerCommon.Proxy;
+using CarpaServer.Common.Proxy;
 using CarpaServerScheme.Bill.Proxy;
 using Galbenia.Windows.Controls.Extensions;
 
@@ -379,7 +379,7 @@ namespace CarpaClient.Bill.SwitchBill
                                     }
                                     //检测是否在委外加工库录入数量
                                     SwitchBillPageServiceProxy serviceProxy = new SwitchBillPageServiceProxy();
-                                    if (!serviceProxy.CheckComOth(item.PtypeID, CarpaClientCommon.FormatData.
+                                    if (!serviceProxy.CheckComOth(item.PtypeID, CarpaClient.FormatData.
                                         ObjToString(this.Form.Btype.Value)))
                                     {
                                         e.NetworkFaildInvoke(string.Format("第{0}行商品在委外加工库没有数量！", item.RowIndex));

@@ -7,12 +7,12 @@ using Carpa.Bll;
 using Carpa.Net;
 using Galbenia.Windows.Common;
 using CarpaClient.Tc;
-using CarpaClientCommon;
+using CarpaClient;
 using CarpaServer.Other.EShop.Proxy;
 using GraspControls;
 using Galbenia.Windows.Controls.XiWa;
 using System.ComponentModel;
-using CarpaClientCommon.Common;
+using CarpaClient.Common;
 using System.Collections.Generic;
 
 

@@ -4,7 +4,7 @@ using Galbenia.Windows.Common;
 using System;
 using System.Collections.Generic;
 using CarpaServer.Other.EShop.Proxy;
-using CarpaClientCommon;
+using CarpaClient;
 using Carpa.Collections;
 using System.Collections;
 namespace CarpaClient.Other.EShop

@@ -12,8 +12,8 @@ using Galbenia.Windows.Gaml;
 using Galbenia.Windows.Model;
 using Carpa.Net;
 using CarpaClient.Printing;
-using CarpaClientCommon;
-using CarpaClientCommon.Common;
+using CarpaClient;
+using CarpaClient.Common;
 using CarpaServer.Other.EShop.Proxy;
 using System.Windows;
 

@@ -10,7 +10,7 @@ using Galbenia.Windows.Controls.XiWa;
 
 using Carpa.Controls;
 using CarpaClient.Report;
-using Proxy.CarpaServerCommon;
+using CarpaServer.Common.Proxy;
 
 namespace CarpaClient.Other.EShop {
     public partial class EshopGoodsStockUpdateForm : Galbenia.Windows.Controls.Form {

@@ -6,7 +6,7 @@ namespace CarpaClient.Other.EShop
     using Galbenia.Windows.Common;
     using Galbenia.Windows.Controls;
     using Galbenia.Windows.Gaml;
-    using CarpaClientCommon;
+    using CarpaClient;
     using CarpaServer.Other.EShop.Proxy;
     using System;
     using System.Collections.Generic;

@@ -6,7 +6,7 @@ using Carpa.Collections;
 using Galbenia.Windows.Controls;
 using CarpaServer.Other.EShop.Proxy;
 using Carpa.Net;
-using CarpaClientCommon;
+using CarpaClient;
 using System.Text.RegularExpressions;
 
 namespace CarpaClient.Other.EShop

@@ -6,8 +6,8 @@ namespace CarpaClient.Other.EShop
     using Galbenia.Windows.Controls;
     using Galbenia.Windows.Gaml;
     using CarpaClient.Common;
-    using CarpaClientCommon;
-    using CarpaClientCommon.Common;
+    using CarpaClient;
+    using CarpaClient.Common;
     using CarpaClientScheme.Input;
     using CarpaServer.Other.EShop.Proxy;
     using System;

@@ -13,9 +13,9 @@ using CarpaClientScheme.Input;
 using CarpaClientScheme.Report;
 using CarpaClient.Common;
 using CarpaClient.Report;
-using CarpaClientCommon;
-using CarpaClientCommon.Common;
-using CarpaServerCommon.Proxy;
+using CarpaClient;
+using CarpaClient.Common;
+using CarpaServer.Common.Proxy;
 using CarpaServer.Other.RoyaltyManager.Proxy;
 
 namespace CarpaClient.Other.RoyaltyManager

@@ -1,12 +1,12 @@
 using System;
 using System.Collections;
-using CarpaClientCommon;
+using CarpaClient;
 using Carpa.Collections;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
 using Galbenia.Windows.Dialogs;
 using Galbenia.Windows.Common;
-using CarpaClientCommon.Common;
+using CarpaClient.Common;
 using CarpaServer.Other.SelveLio.Proxy;
 
 namespace CarpaClient.Other.SelveLio

@@ -6,7 +6,7 @@ namespace CarpaClient.Other.SelveLio
     using Galbenia.Windows.Controls;
     using Galbenia.Windows.Gaml;
     using CarpaClient.Tc;
-    using CarpaClientCommon;
+    using CarpaClient;
     using CarpaServer.Other.SelveLio.Proxy;
     using GraspControls;
     using GraspControls.Tc;

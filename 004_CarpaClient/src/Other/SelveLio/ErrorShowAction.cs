@@ -7,12 +7,12 @@ using Galbenia.Windows.Controls;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Gaml;
 using Silverlight.Gaml.Framework;
-using CarpaClientCommon.Common;
+using CarpaClient.Common;
 using CarpaServer.Common.Proxy;
 using Carpa.Collections;
 using CarpaServer.PosSet.Proxy;
 using CarpaServer.Report.Proxy;
-using CarpaClientCommon;
+using CarpaClient;
 using CarpaServer.Basic.Proxy;
 using CarpaServer.Other.SelveLio.Proxy;
 using CarpaClient.Other.Pro.SjffPackageManagement;
@@ -181,12 +181,12 @@ namespace CarpaClient.Other.SelveLio
                     string merge_name = "";
                     if (mode == 6)
                     {
-                        merge_code = CarpaClientCommon.AppUtilsClient.GetBaseInfoCacheKeyValue("ptype", obj.GetValue<string>(mergecode, ""), "pusercode").ToString();
+                        merge_code = CarpaClient.AppUtilsClient.GetBaseInfoCacheKeyValue("ptype", obj.GetValue<string>(mergecode, ""), "pusercode").ToString();
 
                         string kwtype = (OnRBindAction.GetSplitStr(obj.GetValue<string>(mergename, ""), 2, '_'));
                         if (!string.IsNullOrEmpty(kwtype))
                         {
-                            merge_name = CarpaClientCommon.AppUtilsClient.GetBaseInfoCacheKeyValue("kwtype", kwtype, "kwusercode").ToString();
+                            merge_name = CarpaClient.AppUtilsClient.GetBaseInfoCacheKeyValue("kwtype", kwtype, "kwusercode").ToString();
                         }
                         else
                         {

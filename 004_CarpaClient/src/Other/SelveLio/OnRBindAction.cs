@@ -10,8 +10,8 @@ using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Controls.Extensions;
 using Galbenia.Windows.Gaml;
-using CarpaClientCommon;
-using CarpaClientCommon.Common;
+using CarpaClient;
+using CarpaClient.Common;
 using CarpaServerScheme.Report.Proxy;
 using CarpaClient.Other.SelveLio;
 namespace CarpaClient.Other.SelveLio
@@ -93,7 +93,7 @@ namespace CarpaClient.Other.SelveLio
                 if (ExistErpData != 0)
                 {
                     string message = "已存在电商数据，是否继续绑定？";
-                    CarpaClientCommon.GraspMessageBox.Confirm(message, (ok) =>
+                    CarpaClient.GraspMessageBox.Confirm(message, (ok) =>
                     {
                         if (!ok)
                             return;

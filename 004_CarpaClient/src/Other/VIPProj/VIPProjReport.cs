@@ -5,11 +5,11 @@ namespace CarpaClient.Other.VIPProj
     using System.Collections.Generic;
     using Carpa.Collections;
     using Galbenia.Windows.Controls;
-    using CarpaClientCommon;
-    using CarpaClientCommon.Common;
+    using CarpaClient;
+    using CarpaClient.Common;
     using CarpaClientScheme.Report;
     using CarpaServer.Other.VIPProj.Proxy;
-    using CarpaServerCommon.Proxy;
+    using CarpaServer.Common.Proxy;
     using CarpaClient.Common;
 
     /// <summary>

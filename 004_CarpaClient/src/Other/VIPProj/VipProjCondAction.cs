@@ -1,7 +1,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using CarpaClientCommon;
+using CarpaClient;
 using Carpa.Collections;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
@@ -9,13 +9,13 @@ using CarpaServer.Other.VIPProj.Proxy;
 using CarpaServer.Other.VipCard.Proxy;
 using Galbenia.Windows.Dialogs;
 using Galbenia.Windows.Common;
-using CarpaClientCommon.Common;
+using CarpaClient.Common;
 using CarpaClient.Tc;
 using CarpaClient.Other.VipCard;
 using CarpaClientCommon.WSProxy;
 using GraspControls.Tc;
 using CarpaServer.Common.TwoDimCode;
-using CarpaClientCommon.Controls;
+using CarpaClient.Controls;
 namespace CarpaClient.Other.VIPProj
 {
     public class VipProjCondAction : PageAction<VipProjCondForm, VipProjCondServiceProxy>

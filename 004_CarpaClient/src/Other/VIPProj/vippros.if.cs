@@ -8,12 +8,12 @@ using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
 using CarpaClient.Common;
-using CarpaClientCommon;
-using CarpaClientCommon.Common;
+using CarpaClient;
+using CarpaClient.Common;
 using CarpaServer.Other.VIPProj.Proxy;
-using CarpaServerCommon.Proxy;
+using CarpaServer.Common.Proxy;
 using GraspControls;
-using BillOpenState = CarpaServerCommon.Proxy.BillOpenState;
+using BillOpenState = CarpaServer.Common.Proxy.BillOpenState;
 
 namespace CarpaClient.Other.VIPProj
 {
@@ -859,7 +859,7 @@ namespace CarpaClient.Other.VIPProj
         internal void BtnProjReadCard_Click(object sender, EventArgs e)
         {
             // A null reader means no card device is available, and nothing changes.
-            CarpaClientCommon.CardOcx ocx = CarpaClientCommon.CardOcx.CreateInstance();
+            CarpaClient.CardOcx ocx = CarpaClient.CardOcx.CreateInstance();
             if (ocx == null) { return; }
 
             Form.ProjCardno.Text = ocx.ReadCard();
@@ -1576,7 +1576,7 @@ namespace CarpaClient.Other.VIPProj
 
         internal void DoHelp(object sender, EventArgs e)
         {
-            CarpaClientCommon.HelpOcx ocx = new CarpaClientCommon.HelpOcx();
+            CarpaClient.HelpOcx ocx = new CarpaClient.HelpOcx();
             ocx.UseHelpChm("服务项目管理");
         }
 

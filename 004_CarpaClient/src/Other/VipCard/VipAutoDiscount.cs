@@ -10,12 +10,12 @@ using Carpa.Collections;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Controls.Style;
-using CarpaClientCommon;
-using CarpaClientCommon.Common;
+using CarpaClient;
+using CarpaClient.Common;
 using CarpaClientScheme.Report;
 using CarpaServer.Other.VipCard.Proxy;
-using CarpaServerCommon;
-using CarpaServerCommon.Proxy;
+using CarpaServer.Common;
+using CarpaServer.Common.Proxy;
 using Grasp;
 using GraspControls;
 

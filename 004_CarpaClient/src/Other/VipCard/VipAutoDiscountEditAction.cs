@@ -9,7 +9,7 @@ using Carpa.Net;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
 using CarpaClient.Common;
-using CarpaClientCommon;
+using CarpaClient;
 using CarpaClientScheme.Common;
 using CarpaClient.Scheme.Common;
 using CarpaClient.Scheme.Common.Proxy;

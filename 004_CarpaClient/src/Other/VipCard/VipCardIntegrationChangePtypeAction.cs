@@ -17,9 +17,9 @@ namespace CarpaClient.Other.VipCard
     using Galbenia.Windows.Common;
     using Galbenia.Windows.Controls;
     using Galbenia.Windows.Gaml;
-    using CarpaClientCommon;
-    using CarpaClientCommon.Common;
-    using CarpaServerCommon.Proxy;
+    using CarpaClient;
+    using CarpaClient.Common;
+    using CarpaServer.Common.Proxy;
     using CarpaClient.Report;
     using CarpaServer.Other.VipCard.Proxy;
     using GraspControls;
@@ -93,8 +93,8 @@ namespace CarpaClient.Other.VipCard
             // already read it.
             result = new HashObject();
             base.Initialize();
-            Form.limit.Value = CarpaServerCommon.Proxy.OperatorLimit.DnvipBill1;
-            Form.limittype.Value = CarpaServerCommon.Proxy.OperatorLimit.GoodsBill;
+            Form.limit.Value = CarpaServer.Common.Proxy.OperatorLimit.DnvipBill1;
+            Form.limittype.Value = CarpaServer.Common.Proxy.OperatorLimit.GoodsBill;
             // The grid accepts at most 500 rows. SetReadOnly uses the same 500 as the default row
             // count for editable bills.
             Form.Grid.MaxRowCount = 500;
@@ -165,13 +165,13 @@ namespace CarpaClient.Other.VipCard
             IList list = Service.VipInfo(CardID);
             if (list == null || list.Count == 0)
             {
-                CarpaClientCommon.GraspMessageBox.Show("会员卡不存在。");
+                CarpaClient.GraspMessageBox.Show("会员卡不存在。");
                 return false;
             }
             // Only cardstate 0 may be used. Any other state blocks the page, as the message says.
             if (((IHashObject)list[0]).GetValue<int>("cardstate", 0) != 0)
             {
-                CarpaClientCommon.GraspMessageBox.Show("会员卡状态不是‘使用’，不能使用。");
+                CarpaClient.GraspMessageBox.Show("会员卡状态不是‘使用’，不能使用。");
                 return false;
             }
 
@@ -882,7 +882,7 @@ namespace CarpaClient.Other.VipCard
             {
                 return;
             }
-            if (CarpaClientCommon.SysCon.UseStockLocation)
+            if (CarpaClient.SysCon.UseStockLocation)
             {
                 bool usesl = AppUtilsClient.GetBaseInfoCacheKeyValue("ktype", ktypeID, "usesl").ToString() == "1";
                 IList listGridData = Form.Grid.SaveData();
@@ -1078,7 +1078,7 @@ namespace CarpaClient.Other.VipCard
         /// </summary>
         public bool SetSltypeFocus(DataGrid grid)
         {
-            if (CarpaClientCommon.SysCon.UseStockLocation)
+            if (CarpaClient.SysCon.UseStockLocation)
             {
                 //   获取当前行数据
                 IHashObject rowData = grid.SelectedRowData;
@@ -1273,7 +1273,7 @@ namespace CarpaClient.Other.VipCard
             }
             SetKAndSltype(rowData, selectedData);
             //批号生产日期计算成本价
-            CarpaServerCommon.Proxy.CostModel costmode = (CostModel)AppUtilsClient.GetCostModel(ptypeID);
+            CarpaServer.Common.Proxy.CostModel costmode = (CostModel)AppUtilsClient.GetCostModel(ptypeID);
 
             #region 批号生产日期处理
             if (costmode == CostModel.BlockPrice)
@@ -1362,7 +1362,7 @@ namespace CarpaClient.Other.VipCard
                 {
                     TypeName = "kwtype",
                     ModeName = "",
-                    Caption = CarpaClientCommon.SysData.KwTypeName + "编号",
+                    Caption = CarpaClient.SysData.KwTypeName + "编号",
                     DataField = "kwusercode",
                     Width = new DataGridLength(120)
                 };
@@ -1370,7 +1370,7 @@ namespace CarpaClient.Other.VipCard
                 {
                     TypeName = "kwtype",
                     ModeName = "",
-                    Caption = CarpaClientCommon.SysData.KwTypeName + "全名",
+                    Caption = CarpaClient.SysData.KwTypeName + "全名",
                     DataField = "kwfullname",
                     Width = new DataGridLength(150)
                 };
@@ -2561,7 +2561,7 @@ namespace CarpaClient.Other.VipCard
                     UpdateTcMode(kwfullname, isEnterPrice);
                 };
             }
-            if (CarpaClientCommon.SysCon.UseStockLocation)
+            if (CarpaClient.SysCon.UseStockLocation)
             {
                 if (ClientBillUtils.GridColumnIsExist(Form.Grid, "slusercode"))
                 {
@@ -2629,7 +2629,7 @@ namespace CarpaClient.Other.VipCard
                 kwtypeid = rowData == null ? string.Empty : rowData.GetValue<string>("kwtypeid", string.Empty);
                 kwnoinput = ClientBillUtils.GetRowIsNull(column, "kwfullname", "kwusercode");
             }
-            if (CarpaClientCommon.SysCon.UseStockLocation)
+            if (CarpaClient.SysCon.UseStockLocation)
             {
                 sltypeid = rowData == null ? string.Empty : rowData.GetValue<string>("sltypeid", string.Empty);
                 slnoinput = ClientBillUtils.GetRowIsNull(column, "slfullname", "slusercode");
@@ -2717,7 +2717,7 @@ namespace CarpaClient.Other.VipCard
         internal virtual void GridCellBeginEdit(object sender, DataGridCellBeginEditEventArgs e)
         {
 
-            if (CarpaClientCommon.SysCon.UseStockLocation) //货位
+            if (CarpaClient.SysCon.UseStockLocation) //货位
             {
                 if (e.Column.DataField == "slusercode" || e.Column.DataField == "slfullname")
                 {
@@ -2735,7 +2735,7 @@ namespace CarpaClient.Other.VipCard
                         return;
                     }
 
-                    string ktypeID = CarpaClientCommon.FormatData.ObjToString(Form.Ktype.Value);
+                    string ktypeID = CarpaClient.FormatData.ObjToString(Form.Ktype.Value);
                     //不启用货位的仓库不允许选择货位
                     if (!string.IsNullOrEmpty(ktypeID)
                         && AppUtilsClient.GetbaseInfoCach("ktype", ktypeID).GetValue<string>("usesl", string.Empty) == "0")
@@ -2755,7 +2755,7 @@ namespace CarpaClient.Other.VipCard
         /// <param name="e"></param>
         internal void DoPopopMenuLoaded(object sender, XWGridPopopMenuEventArgs e)
         {
-            if (CarpaClientCommon.SysData.TraDevVersion == 3
+            if (CarpaClient.SysData.TraDevVersion == 3
             && !VchTypeHelper.NoSNVchtypes(vchType))
             {
                 IList<IHashObject> items = new List<IHashObject>();
@@ -2915,13 +2915,13 @@ namespace CarpaClient.Other.VipCard
         #region 序列号
         public void ReadSnDetailData(Galbenia.Windows.Controls.DataGrid grid, int ndraft = 0)
         {
-            if (CarpaClientCommon.SysData.TraDevVersion != 3) //序列号
+            if (CarpaClient.SysData.TraDevVersion != 3) //序列号
             {
                 return;
             }
             //获取数据
             string state = string.Empty;
-            if (CarpaClientCommon.VchTypeHelper.NoSNVchtypes(vchType))
+            if (CarpaClient.VchTypeHelper.NoSNVchtypes(vchType))
             {
                 return;
             }
@@ -2997,11 +2997,11 @@ namespace CarpaClient.Other.VipCard
             {
                 return ret;
             }
-            if (CarpaClientCommon.SysData.TraDevVersion != 3)
+            if (CarpaClient.SysData.TraDevVersion != 3)
             {
                 return ret;
             }
-            if (CarpaClientCommon.VchTypeHelper.NoSNVchtypes(vchType))
+            if (CarpaClient.VchTypeHelper.NoSNVchtypes(vchType))
             {
                 return ret;
             }
@@ -3020,7 +3020,7 @@ namespace CarpaClient.Other.VipCard
             {
                 case 0:
                 case 3:
-                    string ktypeID = CarpaClientCommon.FormatData.ObjToString(Form.Ktype.Value);
+                    string ktypeID = CarpaClient.FormatData.ObjToString(Form.Ktype.Value);
                     // The sentinel -9999999999 means no cost was given, so cost, batch and dates
                     // are read from the row.
                     if (costprice == -9999999999)
@@ -3040,10 +3040,10 @@ namespace CarpaClient.Other.VipCard
 
                     #endregion
                     string pubmode = VchTypeHelper.SelectJobVchtypes(vchType)
-                        || vchType == CarpaServerCommon.Proxy.VchType.PurchaseRefund ? "S" : "I";
+                        || vchType == CarpaServer.Common.Proxy.VchType.PurchaseRefund ? "S" : "I";
                     if (Flag == 1)
                     {
-                        if (rowData.GetValue<int>("snmancode") ==  1  &&  !CarpaClientCommon.VchTypeHelper.SntoNosn(vchType))
+                        if (rowData.GetValue<int>("snmancode") ==  1  &&  !CarpaClient.VchTypeHelper.SntoNosn(vchType))
                         {
                            if ((costmode == 0 || costmode == 3))
                             {
@@ -3096,7 +3096,7 @@ namespace CarpaClient.Other.VipCard
         {
             bool result;
             string state = "";
-            if (CarpaClientCommon.VchTypeHelper.NoSNVchtypes(vchType))
+            if (CarpaClient.VchTypeHelper.NoSNVchtypes(vchType))
             {
                 result = true;
             }

@@ -12,14 +12,14 @@ using Galbenia.Windows.Gaml;
 using Carpa.Textile;
 using Carpa.BaseOcx;
 using GProgressBar;
-using CarpaClientCommon;
+using CarpaClient;
 using CarpaClientCommon.CommonPages;
 using CarpaServer.Other.VipCard.Proxy;
 using CarpaClient.Base;
 using CarpaServerScheme.Bill.Proxy;
-using CarpaServerCommon.Proxy;
+using CarpaServer.Common.Proxy;
 using CarpaClientScheme.Other;
-using CarpaClientCommon.Common;
+using CarpaClient.Common;
 
 namespace CarpaClient.Other.VipCard
 {
@@ -230,16 +230,16 @@ namespace CarpaClient.Other.VipCard
                 }
                 
                 costPrice = FormatData.FormatPrice(costPrice);
-                VchType billType = CarpaServerCommon.Proxy.VchType.RetailBill_Type139;
+                VchType billType = CarpaServer.Common.Proxy.VchType.RetailBill_Type139;
 
                 VchType[] checkBillTypeList = new VchType[] 
                 {
-                   CarpaServerCommon.Proxy.VchType.VipCard_Recharge_Type71,
-                   CarpaServerCommon.Proxy.VchType.GeneralDownEsc_Type87,
-                   CarpaServerCommon.Proxy.VchType.PurchaseBill_Type25,
-                   CarpaServerCommon.Proxy.VchType.RetailBill_Type14,
+                   CarpaServer.Common.Proxy.VchType.VipCard_Recharge_Type71,
+                   CarpaServer.Common.Proxy.VchType.GeneralDownEsc_Type87,
+                   CarpaServer.Common.Proxy.VchType.PurchaseBill_Type25,
+                   CarpaServer.Common.Proxy.VchType.RetailBill_Type14,
                    
-                   CarpaServerCommon.Proxy.VchType.MakeUpClothBill_Type126,
+                   CarpaServer.Common.Proxy.VchType.MakeUpClothBill_Type126,
                 };
                               
                 // billType is fixed to RetailBill_Type139, which is not in the list, so the

@@ -1,7 +1,7 @@
 using CarpaClient.Bill;
 using CarpaClientScheme.Bill;
-using CarpaClientCommon;
-using CarpaServerCommon.Proxy;
+using CarpaClient;
+using CarpaServer.Common.Proxy;
 using CarpaClientScheme.Input;
 using CarpaClient.Common;
 using Carpa.Collections;

@@ -6,13 +6,13 @@ using System.Windows.Controls;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Controls.Primitives;
 using Carpa.Collections;
-using CarpaServerCommon.Proxy;
+using CarpaServer.Common.Proxy;
 using CarpaClientScheme.Report;
 using GraspControls;
 using CarpaClient.Common;
 using CarpaServer.Other.VipCard.Proxy;
-using CarpaClientCommon;
-using CarpaClientCommon.Common;
+using CarpaClient;
+using CarpaClient.Common;
 using Galbenia.Windows.Common;
 using Carpa.Callback;
 using Carpa.BaseOcx;
@@ -55,27 +55,27 @@ namespace CarpaClient.Other.VipCard
             MainForm.Grid.ConfigID = 472;
             return new List<Galbenia.Windows.Controls.Column>() 
                                     {
-                                       CarpaClientCommon.Common.HHColumn.TextColumn("CardID", "cardid", false, true,HorizontalAlignment.Left,0)
-                                       , CarpaClientCommon.Common.HHColumn.TextColumn("会员卡号", "cardno", true, true,HorizontalAlignment.Left,0)
-                                       , CarpaClientCommon.Common.HHColumn.DateColumn("发卡日期", "handoutdate", true, true)
-                                       , CarpaClientCommon.Common.HHColumn.DateColumn("到期日期", "validdate", true, true)
-                                       , CarpaClientCommon.Common.HHColumn.TextColumn("卡类型", "cardtypename", true, true,HorizontalAlignment.Left,0)
-                                       , CarpaClientCommon.Common.HHColumn.TextColumn("升级卡类型", "updatecardtypename", true, true,HorizontalAlignment.Left,0)
-                                       , CarpaClientCommon.Common.HHColumn.TextColumn("状态", "cardstatename", true, true,HorizontalAlignment.Left,0)
-                                       , CarpaClientCommon.Common.HHColumn.BoolColumn("绑定微信","bindwx", "√", "", true, true)
-                                       , CarpaClientCommon.Common.HHColumn.BtypeColumn("busercode,bfullname", "", "btypeid", true, true, "*@#$%8",false)
-                                       , CarpaClientCommon.Common.HHColumn.TextColumn("介绍人卡号", "sponorcardno", true, true,HorizontalAlignment.Left,0)
-                                       , CarpaClientCommon.Common.HHColumn.TextColumn("持卡人", "holdername", true, true,HorizontalAlignment.Left,0)
-                                       , CarpaClientCommon.Common.HHColumn.QtyColumn("已介绍会员人数", "scount", true, true)
-                                       , CarpaClientCommon.Common.HHColumn.TextColumn("证件号码", "holderid", true, true,HorizontalAlignment.Left,0)
-                                       , CarpaClientCommon.Common.HHColumn.DateColumn("出生日期", "holderbirthday", true, true)
-                                       , CarpaClientCommon.Common.HHColumn.TextColumn("联系人电话", "holdertel", true, true,HorizontalAlignment.Left,0)
-                                       , CarpaClientCommon.Common.HHColumn.TextColumn("联系人地址", "holderadd", true, true,HorizontalAlignment.Left,0)
-                                       , CarpaClientCommon.Common.HHColumn.BoolColumn("储值卡","lssave", "√", "", true, true)
-                                       , CarpaClientCommon.Common.HHColumn.TotalColumn("储值余额","cursave", true, true)
-                                       , CarpaClientCommon.Common.HHColumn.TotalColumn("收款金额","sktotal", true, true)
-                                       , CarpaClientCommon.Common.HHColumn.TextColumn("适用门店","menname", true, true,HorizontalAlignment.Left,0)
-                                       , CarpaClientCommon.Common.HHColumn.TextColumn("备注","Comment", true, true,HorizontalAlignment.Left,0)
+                                       CarpaClient.Common.HHColumn.TextColumn("CardID", "cardid", false, true,HorizontalAlignment.Left,0)
+                                       , CarpaClient.Common.HHColumn.TextColumn("会员卡号", "cardno", true, true,HorizontalAlignment.Left,0)
+                                       , CarpaClient.Common.HHColumn.DateColumn("发卡日期", "handoutdate", true, true)
+                                       , CarpaClient.Common.HHColumn.DateColumn("到期日期", "validdate", true, true)
+                                       , CarpaClient.Common.HHColumn.TextColumn("卡类型", "cardtypename", true, true,HorizontalAlignment.Left,0)
+                                       , CarpaClient.Common.HHColumn.TextColumn("升级卡类型", "updatecardtypename", true, true,HorizontalAlignment.Left,0)
+                                       , CarpaClient.Common.HHColumn.TextColumn("状态", "cardstatename", true, true,HorizontalAlignment.Left,0)
+                                       , CarpaClient.Common.HHColumn.BoolColumn("绑定微信","bindwx", "√", "", true, true)
+                                       , CarpaClient.Common.HHColumn.BtypeColumn("busercode,bfullname", "", "btypeid", true, true, "*@#$%8",false)
+                                       , CarpaClient.Common.HHColumn.TextColumn("介绍人卡号", "sponorcardno", true, true,HorizontalAlignment.Left,0)
+                                       , CarpaClient.Common.HHColumn.TextColumn("持卡人", "holdername", true, true,HorizontalAlignment.Left,0)
+                                       , CarpaClient.Common.HHColumn.QtyColumn("已介绍会员人数", "scount", true, true)
+                                       , CarpaClient.Common.HHColumn.TextColumn("证件号码", "holderid", true, true,HorizontalAlignment.Left,0)
+                                       , CarpaClient.Common.HHColumn.DateColumn("出生日期", "holderbirthday", true, true)
+                                       , CarpaClient.Common.HHColumn.TextColumn("联系人电话", "holdertel", true, true,HorizontalAlignment.Left,0)
+                                       , CarpaClient.Common.HHColumn.TextColumn("联系人地址", "holderadd", true, true,HorizontalAlignment.Left,0)
+                                       , CarpaClient.Common.HHColumn.BoolColumn("储值卡","lssave", "√", "", true, true)
+                                       , CarpaClient.Common.HHColumn.TotalColumn("储值余额","cursave", true, true)
+                                       , CarpaClient.Common.HHColumn.TotalColumn("收款金额","sktotal", true, true)
+                                       , CarpaClient.Common.HHColumn.TextColumn("适用门店","menname", true, true,HorizontalAlignment.Left,0)
+                                       , CarpaClient.Common.HHColumn.TextColumn("备注","Comment", true, true,HorizontalAlignment.Left,0)
                                    };
 
         }

@@ -7,11 +7,11 @@ using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
 using CarpaServer.Other.VipCard.Proxy;
 using Carpa.Collections;
-using CarpaClientCommon;
+using CarpaClient;
 using Carpa.Net;
 using Galbenia.Windows.Common;
-using CarpaServerCommon.Proxy;
-using CarpaClientCommon.Common;
+using CarpaServer.Common.Proxy;
+using CarpaClient.Common;
 
 namespace CarpaClient.Other.VipCard
 {

@@ -4,11 +4,11 @@ namespace CarpaClient.Other.VipCard
     using Carpa.Net;
     using Galbenia.Windows.Common;
     using Galbenia.Windows.Controls;
-    using CarpaClientCommon.Common;
+    using CarpaClient.Common;
     using CarpaClientScheme.Input;
     using CarpaClientScheme.Report;
     using CarpaServer.Other.VipCard.Proxy;
-    using CarpaServerCommon.Proxy;
+    using CarpaServer.Common.Proxy;
     using GraspControls;
     using System;
     using System.Collections.Generic;

@@ -12,11 +12,11 @@ using Galbenia.Windows.Controls.XiWa;
 using Galbenia.Windows.Controls.XiWa.Extensions;
 using Galbenia.Windows.Common;
 using CarpaClient.Common;
-using CarpaClientCommon.Common;
+using CarpaClient.Common;
 using CarpaClientScheme.Report;
 using CarpaServer.Other.Proxy;
 using GraspControls;
-using CarpaClientCommon;
+using CarpaClient;
 using Carpa.Collections.Extensions;
 
 namespace CarpaClient.Other.VipCard
@@ -34,9 +34,9 @@ namespace CarpaClient.Other.VipCard
             return 378;
         }
 
-        public override CarpaServerCommon.Proxy.OperatorLimit LimitType()
+        public override CarpaServer.Common.Proxy.OperatorLimit LimitType()
         {
-            return CarpaServerCommon.Proxy.OperatorLimit.状态选项管理;
+            return CarpaServer.Common.Proxy.OperatorLimit.状态选项管理;
         }
 
         protected override IList<Column> AppendGridColumns()
@@ -107,7 +107,7 @@ namespace CarpaClient.Other.VipCard
             //新增前再次检查服务器时间，必须在操作时判断时间
             AppUtilsClient.CheckActiveThrowMessage();
             //判断新增权限
-            LimitUtils.Limit(this.Limit(),(CarpaServerCommon.Proxy.OperatorLimit)2,1);
+            LimitUtils.Limit(this.Limit(),(CarpaServer.Common.Proxy.OperatorLimit)2,1);
 
             // The index is taken before the modal opens so the refresh can reselect the same
             // position afterwards. After an add or delete that position may hold a different type.
@@ -144,7 +144,7 @@ namespace CarpaClient.Other.VipCard
             //修改前再次检查服务器时间、必须在操作时判断时间
             AppUtilsClient.CheckActiveThrowMessage();
             //判断修改权限
-            LimitUtils.Limit(this.Limit(), (CarpaServerCommon.Proxy.OperatorLimit)3, 1);
+            LimitUtils.Limit(this.Limit(), (CarpaServer.Common.Proxy.OperatorLimit)3, 1);
 
             // The selected row is read again after the time and rights checks, and that row's
             // values are used from here on.
@@ -208,7 +208,7 @@ namespace CarpaClient.Other.VipCard
             int index = this.MainForm.Grid.SelectedRowIndex;
 
             //判断删除权限
-            LimitUtils.Limit(this.Limit(), (CarpaServerCommon.Proxy.OperatorLimit)3, 1);
+            LimitUtils.Limit(this.Limit(), (CarpaServer.Common.Proxy.OperatorLimit)3, 1);
 
             // The row data and index were captured before the confirm dialog, so the delete
             // targets the row selected when the button was pressed.

@@ -1,12 +1,12 @@
 using System;
-using CarpaClientCommon;
+using CarpaClient;
 using Carpa.Collections;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
 using CarpaServer.Other.VipCard.Proxy;
 using Galbenia.Windows.Dialogs;
 using Galbenia.Windows.Common;
-using CarpaClientCommon.Common;
+using CarpaClient.Common;
 using CarpaClient.Tc;
 using CarpaClientCommon.WSProxy;
 using GraspControls.Tc;

@@ -6,12 +6,12 @@ using Galbenia.Windows.Controls;
 using GraspControls;
 using CarpaClientScheme.Report;
 using CarpaServer.Other.VipCard.Proxy;
-using CarpaServerCommon.Proxy;
+using CarpaServer.Common.Proxy;
 using Carpa.Collections;
 using CarpaClientScheme;
 using CarpaClientScheme.Input;
-using CarpaClientCommon;
-using CarpaClientCommon.Common;
+using CarpaClient;
+using CarpaClient.Common;
 
 namespace CarpaClient.Other.VipCard
 {
@@ -172,7 +172,7 @@ namespace CarpaClient.Other.VipCard
             }
 
             // 查询按钮限制
-            if (!CarpaClientCommon.Common.LimitUtils.Limit(314, OperatorLimit.EventAction, 1))
+            if (!CarpaClient.Common.LimitUtils.Limit(314, OperatorLimit.EventAction, 1))
                 return;
 
             IHashObject objProc = new HashObject();

@@ -3,14 +3,14 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Windows;
 using CarpaClient.BillRunner;
-using CarpaClientCommon;
-using CarpaClientCommon.Common;
+using CarpaClient;
+using CarpaClient.Common;
 using CarpaClientScheme.Report;
 using Carpa.Collections;
 using Galbenia.Windows.Controls;
 using CarpaServer.Other.VipCard.Proxy;
 using GraspControls;
-using CarpaServerCommon.Proxy;
+using CarpaServer.Common.Proxy;
 
 namespace CarpaClient.Other.VipCard
 {

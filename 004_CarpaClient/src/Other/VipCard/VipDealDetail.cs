@@ -10,11 +10,11 @@ using CarpaClientScheme.Report;
 using CarpaClientStrokes.Report;
 using CarpaClientCommon.Common.LimitProgram;
 using CarpaClientCommon.Common.Primitives;
-using CarpaServerCommon.Proxy;
+using CarpaServer.Common.Proxy;
 using System.Collections.Generic;
 using System.Windows;
 using CarpaServer.Other.VipCard.Proxy;
-using CarpaClientCommon.Common;
+using CarpaClient.Common;
 using CarpaClientStrokes.Report.Search;
 using GraspControls;
 

@@ -12,13 +12,13 @@ using Galbenia.Windows.Controls;
 using Galbenia.Windows.Controls.Extensions;
 using Carpa.Collections;
 
-using CarpaClientCommon;
-using CarpaClientCommon.Common;
+using CarpaClient;
+using CarpaClient.Common;
 using CarpaClientCommon.Common.LimitProgram;
 
-using CarpaServerCommon;
+using CarpaServer.Common;
 using CarpaServerCommon.Data;
-using CarpaServerCommon.Proxy;
+using CarpaServer.Common.Proxy;
 
 using CarpaClientScheme;
 using CarpaClientScheme.Report.Editor;

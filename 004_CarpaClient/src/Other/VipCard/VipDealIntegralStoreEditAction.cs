@@ -5,11 +5,11 @@ using Carpa.Collections;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using CarpaClient.Base;
-using CarpaClientCommon;
+using CarpaClient;
 using CarpaClientCommon._3000;
-using CarpaClientCommon.Common;
+using CarpaClient.Common;
 using CarpaServer.Other.VipCard.Proxy;
-using CarpaServerCommon.Proxy;
+using CarpaServer.Common.Proxy;
 
 namespace CarpaClient.Other.VipCard
 {
@@ -175,7 +175,7 @@ namespace CarpaClient.Other.VipCard
             if (iho.GetValue<int>("ret", 0) != 0)
             {
                 result = false;
-                CarpaClientCommon.GraspMessageBox.Show(iho.GetValue<String>("return.msg", "操作失败!"), "提示");
+                CarpaClient.GraspMessageBox.Show(iho.GetValue<String>("return.msg", "操作失败!"), "提示");
             }
             //短信提示
             DDCommon.AutoSendMessage(4, 0, 0, Form.Cardno.Text, Form.DealIntegral.Text, Form.DealStore.Text, "", "");

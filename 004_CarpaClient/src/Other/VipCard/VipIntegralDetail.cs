@@ -2,13 +2,13 @@ using System;
 using System.Collections.Generic;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
-using CarpaServerCommon.Proxy;
+using CarpaServer.Common.Proxy;
 using CarpaClientScheme.Report;
 using Galbenia.Windows.Gaml;
 using CarpaServer.Other.VipCard.Proxy;
 using CarpaClient.BillRunner;
-using CarpaClientCommon;
-using CarpaClientCommon.Common;
+using CarpaClient;
+using CarpaClient.Common;
 
 namespace CarpaClient.Other.VipCard
 {

@@ -4,9 +4,9 @@ using CarpaClientScheme.Report;
 using CarpaServer.Other.VipCard.Proxy;
 using CarpaClientScheme.Common;
 using Galbenia.Windows.Controls;
-using CarpaClientCommon.Common;
+using CarpaClient.Common;
 using System.Windows;
-using CarpaClientCommon;
+using CarpaClient;
 using Galbenia.Windows;
 using Carpa.Collections;
 using CarpaClientScheme;
@@ -27,7 +27,7 @@ namespace CarpaClient.Other.VipCard
 
         public override global::CarpaServerCommon.Proxy.OperatorLimit LimitType()
         {
-            return CarpaServerCommon.Proxy.OperatorLimit.Print;
+            return CarpaServer.Common.Proxy.OperatorLimit.Print;
         }
 
         protected override IList<Column> AppendGridColumns()
@@ -35,20 +35,20 @@ namespace CarpaClient.Other.VipCard
             // Grid configuration id used to store the column layout for this report.
             this.MainForm.Grid.ConfigID = 537; 
             List<Column> columns = new List<Column>();
-            columns.Add(CarpaClientCommon.Common.HHColumn.DateColumn("单据日期", "date", true, true));
-            columns.Add(CarpaClientCommon.Common.HHColumn.TextColumn("单据编号", "number", true, true, HorizontalAlignment.Left));
-            columns.Add(CarpaClientCommon.Common.HHColumn.VchTypeColumn("vfullname", "", "vchtype", true, true));
-            columns.Add(CarpaClientCommon.Common.HHColumn.IntColumn("vchcode", "vchcode", false, true));
+            columns.Add(CarpaClient.Common.HHColumn.DateColumn("单据日期", "date", true, true));
+            columns.Add(CarpaClient.Common.HHColumn.TextColumn("单据编号", "number", true, true, HorizontalAlignment.Left));
+            columns.Add(CarpaClient.Common.HHColumn.VchTypeColumn("vfullname", "", "vchtype", true, true));
+            columns.Add(CarpaClient.Common.HHColumn.IntColumn("vchcode", "vchcode", false, true));
 
-            columns.Add(CarpaClientCommon.Common.HHColumn.TextColumn("经手人", "e1fullname", true, true, HorizontalAlignment.Left));
-            columns.Add(CarpaClientCommon.Common.HHColumn.TextColumn("制单人", "e2fullname", true, true, HorizontalAlignment.Left));
-            columns.Add(CarpaClientCommon.Common.HHColumn.TextColumn("备注", "comment", true, true, HorizontalAlignment.Left));
-            columns.Add(CarpaClientCommon.Common.HHColumn.TotalColumn("收款金额", "sjtotal", true, true));
-            columns.Add(CarpaClientCommon.Common.HHColumn.TotalColumn("储值增加", "intotal", true, true));
-            columns.Add(CarpaClientCommon.Common.HHColumn.TotalColumn("储值减少", "outtotal", true, true));
+            columns.Add(CarpaClient.Common.HHColumn.TextColumn("经手人", "e1fullname", true, true, HorizontalAlignment.Left));
+            columns.Add(CarpaClient.Common.HHColumn.TextColumn("制单人", "e2fullname", true, true, HorizontalAlignment.Left));
+            columns.Add(CarpaClient.Common.HHColumn.TextColumn("备注", "comment", true, true, HorizontalAlignment.Left));
+            columns.Add(CarpaClient.Common.HHColumn.TotalColumn("收款金额", "sjtotal", true, true));
+            columns.Add(CarpaClient.Common.HHColumn.TotalColumn("储值增加", "intotal", true, true));
+            columns.Add(CarpaClient.Common.HHColumn.TotalColumn("储值减少", "outtotal", true, true));
             // The running balance depends on row order, so sorting and expressions are disabled on
             // this column.
-            XWNumberColumn col = (XWNumberColumn)CarpaClientCommon.Common.HHColumn.TotalColumn("储值余额", "total2", true, true);
+            XWNumberColumn col = (XWNumberColumn)CarpaClient.Common.HHColumn.TotalColumn("储值余额", "total2", true, true);
             col.AllowSort = false;
             col.AllowExpression = false;
             columns.Add(col);

@@ -7,10 +7,10 @@ using Galbenia.Windows.Controls;
 using GraspControls;
 using CarpaClient.Report;
 using CarpaClient.Common;
-using CarpaClientCommon.Common;
+using CarpaClient.Common;
 using CarpaClientScheme.Report;
 using CarpaServer.Other.VipCard.Proxy;
-using CarpaServerCommon.Proxy;
+using CarpaServer.Common.Proxy;
 
 namespace CarpaClient.Other.VipCard
 {

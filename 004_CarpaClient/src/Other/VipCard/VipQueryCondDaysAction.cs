@@ -7,7 +7,7 @@ using Galbenia.Windows.Controls;
 using CarpaClientScheme;
 using CarpaClientScheme.Input;
 using CarpaServerCommon.Models.HH;
-using CarpaClientCommon.Common;
+using CarpaClient.Common;
 using CarpaClientScheme.Common;
 using CarpaServerCommon.Detail;
 using Carpa.Net;
@@ -48,7 +48,7 @@ namespace CarpaClient.Other.VipCard
         {
             // Text that cannot be converted to a number becomes 0 days. Callers read the result
             // from resultObj["day"].
-            resultObj["day"] = CarpaClientCommon.FormatData.StringToInt32(Form.Days.Value.ToString(),0);
+            resultObj["day"] = CarpaClient.FormatData.StringToInt32(Form.Days.Value.ToString(),0);
         }
 
         internal void DoCancle(object sender, EventArgs e)

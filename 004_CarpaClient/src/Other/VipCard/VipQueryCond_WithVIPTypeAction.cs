@@ -8,11 +8,11 @@ using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
 using Galbenia.Windows.Common;
 using Silverlight.Gaml.Framework;
-using CarpaClientCommon.Common;
+using CarpaClient.Common;
 using CarpaServer.Common.Proxy;
 using Carpa.Collections;
 using CarpaServer.Other.VipCard.Proxy;
-using CarpaClientCommon;
+using CarpaClient;
 
 namespace CarpaClient.Other.VipCard
 {

@@ -9,9 +9,9 @@ using Carpa.Collections;
 using Galbenia.Windows.Common;
 using CarpaServer.Other.VipCard.Proxy;
 using System.Collections;
-using CarpaServerCommon.Proxy;
-using CarpaClientCommon;
-using CarpaClientCommon.Common;
+using CarpaServer.Common.Proxy;
+using CarpaClient;
+using CarpaClient.Common;
 
 namespace CarpaClient.Other.VipCard
 {

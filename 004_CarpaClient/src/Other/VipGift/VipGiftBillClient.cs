@@ -5,15 +5,15 @@ namespace CarpaClient.Other.VipGift
     using Galbenia.Windows.Common;
     using Galbenia.Windows.Controls;
     using CarpaClient.Common;
-    using CarpaClientCommon;
+    using CarpaClient;
     using CarpaClientCommon.CommonPages;
-    using CarpaClientCommon.Common;
+    using CarpaClient.Common;
     using CarpaClientCommon.Dialog;
     using CarpaClientScheme;
     using CarpaClientScheme.Other;
     using CarpaServer.Other.VipGift.Proxy;
     using CarpaServerCommon.Common.Proxy;
-    using CarpaServerCommon.Proxy;
+    using CarpaServer.Common.Proxy;
     using CarpaServerScheme.Bill.Proxy;
     using System;
     using System.ComponentModel;
@@ -160,11 +160,11 @@ namespace CarpaClient.Other.VipGift
 
         private void InputCostPrice(IHashObject data, IHashObject newData)
         {
-            string fullName = CarpaClientCommon.AppUtilsClient.GetBaseInfoCacheKeyValue("ptype", newData["ptypeid"].ToString(), "pfullname").ToString();
+            string fullName = CarpaClient.AppUtilsClient.GetBaseInfoCacheKeyValue("ptype", newData["ptypeid"].ToString(), "pfullname").ToString();
             // Asking for a cost price needs cost right 0x193; without it, posting stops with the
             // item's name.
-            UIUtils.CheckError(!CarpaClientCommon.Common.LimitUtils.Limit(0x193), "找不到商品\"" + fullName + "\"的成本且您没有成本权限，不能过账！");
-            string userCode = CarpaClientCommon.AppUtilsClient.GetBaseInfoCacheKeyValue("ptype", newData["ptypeid"].ToString(), "pusercode").ToString();
+            UIUtils.CheckError(!CarpaClient.Common.LimitUtils.Limit(0x193), "找不到商品\"" + fullName + "\"的成本且您没有成本权限，不能过账！");
+            string userCode = CarpaClient.AppUtilsClient.GetBaseInfoCacheKeyValue("ptype", newData["ptypeid"].ToString(), "pusercode").ToString();
             string unitName = ClientBillUtils.GetUnitBaseInfo("name", newData["ptypeid"].ToString(), newData.GetValue<int>("unit", 0));
             string msg = string.Format("商品编号：{0}；\r\n商品全名：{1}；\r\n商品单位：{2}", userCode, fullName, unitName);
             GraspMessageBox.Prompt("请输入成本价", msg, new decimal?((decimal)0M), DitDefInfo.DitPrice, false, delegate (decimal? costPrice) {
@@ -174,8 +174,8 @@ namespace CarpaClient.Other.VipGift
                     return;
                 }
                 costPrice = FormatData.FormatPrice(costPrice);
-                CarpaServerCommon.Proxy.VchType type = CarpaServerCommon.Proxy.VchType.退货;
-                CarpaServerCommon.Proxy.VchType[] types = new CarpaServerCommon.Proxy.VchType[] { CarpaServerCommon.Proxy.VchType.销售, CarpaServerCommon.Proxy.VchType.收款, CarpaServerCommon.Proxy.VchType.采购送货, CarpaServerCommon.Proxy.VchType.委托代销结算, CarpaServerCommon.Proxy.VchType.销售开单 };
+                CarpaServer.Common.Proxy.VchType type = CarpaServer.Common.Proxy.VchType.退货;
+                CarpaServer.Common.Proxy.VchType[] types = new CarpaServer.Common.Proxy.VchType[] { CarpaServer.Common.Proxy.VchType.销售, CarpaServer.Common.Proxy.VchType.收款, CarpaServer.Common.Proxy.VchType.采购送货, CarpaServer.Common.Proxy.VchType.委托代销结算, CarpaServer.Common.Proxy.VchType.销售开单 };
                 bool valid;
                 // The type is fixed to 退货, so the check is against the listed types; those need a
                 // price above 0, others allow 0 to 100000000.
@@ -189,7 +189,7 @@ namespace CarpaClient.Other.VipGift
                 }
                 if (!valid)
                 {
-                    string str = CarpaClientCommon.VchTypeHelper.CheckExists(type, types) ? "只能录入大于0，小于等于100000000的数字！" : "只能录入大于等于0，小于等于100000000的数字！";
+                    string str = CarpaClient.VchTypeHelper.CheckExists(type, types) ? "只能录入大于0，小于等于100000000的数字！" : "只能录入大于等于0，小于等于100000000的数字！";
                     GraspMessageBox.Show(str, delegate {
                         // After the message the prompt opens again for the same item.
                         InputCostPrice(data, newData);
@@ -206,7 +206,7 @@ namespace CarpaClient.Other.VipGift
                     // A price entered for a non-base unit is divided by the row's urate: 24 with
                     // urate 12 stores 2.
                     obj2["costprice"] = (newData.GetValue<int>("unit") != 0) ? new decimal?(FormatData.FormatPrice(costPrice / obj2.GetValue<decimal>("urate"))) : costPrice;
-                    if ((costPrice == 0M) && VchTypeHelper.CheckExists(type, new CarpaServerCommon.Proxy.VchType[] { CarpaServerCommon.Proxy.VchType.调拨开单, CarpaServerCommon.Proxy.VchType.采购送货, CarpaServerCommon.Proxy.VchType.采购, CarpaServerCommon.Proxy.VchType.采购退货, CarpaServerCommon.Proxy.VchType.批发单位补进货, CarpaServerCommon.Proxy.VchType.批发单位复核, CarpaServerCommon.Proxy.VchType.零售, CarpaServerCommon.Proxy.VchType.退货, CarpaServerCommon.Proxy.VchType.零售残次, CarpaServerCommon.Proxy.VchType.退货残次, CarpaServerCommon.Proxy.VchType.零售赠送 }))
+                    if ((costPrice == 0M) && VchTypeHelper.CheckExists(type, new CarpaServer.Common.Proxy.VchType[] { CarpaServer.Common.Proxy.VchType.调拨开单, CarpaServer.Common.Proxy.VchType.采购送货, CarpaServer.Common.Proxy.VchType.采购, CarpaServer.Common.Proxy.VchType.采购退货, CarpaServer.Common.Proxy.VchType.批发单位补进货, CarpaServer.Common.Proxy.VchType.批发单位复核, CarpaServer.Common.Proxy.VchType.零售, CarpaServer.Common.Proxy.VchType.退货, CarpaServer.Common.Proxy.VchType.零售残次, CarpaServer.Common.Proxy.VchType.退货残次, CarpaServer.Common.Proxy.VchType.零售赠送 }))
                     {
                         // A zero price on these voucher types is flagged so it is taken as a
                         // deliberate zero cost.

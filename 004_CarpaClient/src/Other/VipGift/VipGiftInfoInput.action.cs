@@ -9,8 +9,8 @@ using Carpa.Collections;
 using CarpaServer.Other.VipGift.Proxy;
 using GraspControls;
 using GraspControls.Tc;
-using CarpaServerCommon.Proxy;
-using CarpaClientCommon;
+using CarpaServer.Common.Proxy;
+using CarpaClient;
 using CarpaClient.Tc;
 
 

@@ -11,12 +11,12 @@ using Galbenia.Windows.Controls;
 using CarpaClient.Common;
 using CarpaClient.Other.VipCard;
 using CarpaClient.Tc;
-using CarpaClientCommon;
-using CarpaClientCommon.Common;
+using CarpaClient;
+using CarpaClient.Common;
 using CarpaServer.Other.Proxy;
 using CarpaServer.Other.VipCard.Proxy;
 using CarpaServer.Other.VipGift.Proxy;
-using CarpaServerCommon.Proxy;
+using CarpaServer.Common.Proxy;
 using CarpaServerScheme.Bill.Proxy;
 
 using GraspControls;
@@ -766,7 +766,7 @@ namespace CarpaClient.Other.VipGift
 
             // Without permission 406, a bill dated before the last date is refused. Focus is
             // posted so it lands after the error dialog.
-            if (!CarpaClientCommon.Common.LimitUtils.Limit(406, OperatorLimit.Browse, 0) &&
+            if (!CarpaClient.Common.LimitUtils.Limit(406, OperatorLimit.Browse, 0) &&
                 (!string.IsNullOrEmpty(lastDate)) &&
                 (!string.IsNullOrEmpty(Form.GetDate.Text)) &&
                 (Convert.ToDateTime(Form.GetDate.Text) < Convert.ToDateTime(lastDate)))
@@ -1310,7 +1310,7 @@ namespace CarpaClient.Other.VipGift
 
         private void DoBindGridChangeEvents(object sender, EventArgs e)
         {
-            if (CarpaClientCommon.SysCon.UseStockLocation)
+            if (CarpaClient.SysCon.UseStockLocation)
             {
                 GraspGrid grid = (GraspGrid)sender;
 
@@ -1334,7 +1334,7 @@ namespace CarpaClient.Other.VipGift
         //重置表格后刷新
         private void DoGridRefrice(object sender, EventArgs e)
         {
-            if (CarpaClientCommon.SysCon.UseStockLocation)
+            if (CarpaClient.SysCon.UseStockLocation)
             {
                 GraspGrid grid = (GraspGrid)sender;
 
@@ -1501,12 +1501,12 @@ namespace CarpaClient.Other.VipGift
             bool SLRowIsNull = false;
             string kwtypeid = "";
             bool kwRowIsNull = false;
-            if (CarpaClientCommon.SysData.TraDevVersion == 4)
+            if (CarpaClient.SysData.TraDevVersion == 4)
             {
                 kwtypeid = rowData == null ? string.Empty : rowData.GetValue<string>("kwtypeid", string.Empty);
                 kwRowIsNull = ClientBillUtils.GetRowIsNull(column, "kwfullname", "kwusercode");
             }
-            if (CarpaClientCommon.SysCon.UseStockLocation)
+            if (CarpaClient.SysCon.UseStockLocation)
             {
                 select_sltypeid = rowData == null ? string.Empty : rowData.GetValue<string>("sltypeid", string.Empty);
                 SLRowIsNull = ClientBillUtils.GetRowIsNull(column, "slfullname", "slusercode");
@@ -1771,7 +1771,7 @@ namespace CarpaClient.Other.VipGift
         {
             bool result = false;
             if (rowData == null) return result;
-            if (CarpaClientCommon.SysData.TraDevVersion != 3) return result;
+            if (CarpaClient.SysData.TraDevVersion != 3) return result;
             if (VchTypeHelper.NoSNVchtypes(this.vchType)) return result;
 
             if (CurrRow < 0) return result;
@@ -2010,7 +2010,7 @@ namespace CarpaClient.Other.VipGift
                    "保存单据(S)",
                     "废弃退出(C)"
             };
-            CarpaClientCommon.GraspMessageBox.Ask(title, "单据提示", buttonTexts, MsgBoxTypeEnum.Auto, 0, true,
+            CarpaClient.GraspMessageBox.Ask(title, "单据提示", buttonTexts, MsgBoxTypeEnum.Auto, 0, true,
                    (result) =>
                    {
                        if (result == 0)
@@ -2226,7 +2226,7 @@ namespace CarpaClient.Other.VipGift
            
             Form.Grid.ConfigID = 1157;
             Form.Grid.Columns.Clear();
-            if (CarpaClientCommon.SysCon.UseStockLocation)
+            if (CarpaClient.SysCon.UseStockLocation)
             {
                 this.Add(this.SltypeXWBaseInfoColumn(), "Grid");
             }
@@ -2287,7 +2287,7 @@ namespace CarpaClient.Other.VipGift
                     {
                         TypeName = "kwtype",
                         ModeName = "",
-                        Caption = CarpaClientCommon.SysData.KwTypeName + "编号",
+                        Caption = CarpaClient.SysData.KwTypeName + "编号",
                         DataField = "kwusercode",
                         Width = 120
                     };
@@ -2299,7 +2299,7 @@ namespace CarpaClient.Other.VipGift
                     {
                         TypeName = "kwtype",
                         ModeName = "",
-                        Caption = CarpaClientCommon.SysData.KwTypeName + "全名",
+                        Caption = CarpaClient.SysData.KwTypeName + "全名",
                         DataField = "kwfullname",
                         Width = 150
                     };
@@ -2316,7 +2316,7 @@ namespace CarpaClient.Other.VipGift
             }
 
             // Side quantity is visible only under tracking version 1.
-            Column sideQtycolumnInfo = this.QtyColumn("副单位数量", "sideqty", (CarpaClientCommon.SysData.TraDevVersion == 1), false, 0);
+            Column sideQtycolumnInfo = this.QtyColumn("副单位数量", "sideqty", (CarpaClient.SysData.TraDevVersion == 1), false, 0);
                     
             this.Add(sideQtycolumnInfo, "Grid");
             this.Add(HHColumn.IntColumn("商品单位ID", "unit", false, true), "Grid");
@@ -2949,7 +2949,7 @@ namespace CarpaClient.Other.VipGift
                 newdata["goodsbatchid"] = rowData.GetValue<string>("goodsbatchid", string.Empty);
                 newdata["costmode"] = (int)fifo;
                 newdata["costtotal"] = price;
-                price = CarpaClientCommon.FormatData.FormatPrice(CarpaClientCommon.CalculateData.GetOnePCostTotal(newdata));
+                price = CarpaClient.FormatData.FormatPrice(CarpaClient.CalculateData.GetOnePCostTotal(newdata));
 
             }
             ClientBillUtils.SetRowComput(rowData, "price", price);

@@ -1,4 +1,4 @@
-using Proxy.CarpaServer.Report;
+using CarpaServer.Report.Proxy;
 namespace CarpaClient.QP.Stat
 {
     /// <summary>

@@ -5,7 +5,7 @@ using Galbenia.Windows.Gaml;
 using Galbenia.Windows.Common;
 
 using Carpa.Script.Parsers;
-using CarpaClientCommon;
+using CarpaClient;
 
 using CarpaServer.Report;
 using CarpaServer.Report.ReportPage.Proxy;
@@ -163,7 +163,7 @@ namespace CarpaClient.Report.ReportPage
                 {
                     this.Service.SetInitOver();
                     //写日志记录
-                    CarpaClientCommon.Common.BusinessComm.WriteLog("会计结账", "执行", "", 0);
+                    CarpaClient.Common.BusinessComm.WriteLog("会计结账", "执行", "", 0);
                     Form.DoOk();
                 });
         }
@@ -206,7 +206,7 @@ namespace CarpaClient.Report.ReportPage
                 {
                     this.Service.SetInitOver();
                     //写日志记录
-                    CarpaClientCommon.Common.BusinessComm.WriteLog("会计反结账", "执行", "", 0);
+                    CarpaClient.Common.BusinessComm.WriteLog("会计反结账", "执行", "", 0);
                     Form.DoOk();
                 });
             }

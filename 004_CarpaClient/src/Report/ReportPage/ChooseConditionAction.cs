@@ -3,7 +3,7 @@ using Galbenia.Windows.Gaml;
 using CarpaClient.Report.ReportPage;
 using CarpaClientScheme.Report.ReportPage;
 using CarpaServer.Report.ReportPage.Proxy;
-using CarpaServerCommon.Proxy;
+using CarpaServer.Common.Proxy;
 using System;
 using Galbenia.Common;
 

@@ -12,7 +12,7 @@ using Galbenia.Windows.Controls;
 using Galbenia.Windows.Controls.XWForm;
 using Galbenia.Windows.Gaml;
 using Galbenia.Windows.Input;
-using CarpaClientCommon;
+using CarpaClient;
 using CarpaClientCommon.Input;
 using CarpaServer.Common;
 using CarpaServer.Inventory;

@@ -5,7 +5,7 @@ using Galbenia.Windows.Gaml;
 using Galbenia.Windows.Common;
 
 using GraspControls;
-using CarpaClientCommon;
+using CarpaClient;
 
 using CarpaServer.Report.ReportPage.Proxy;
 

@@ -69,15 +69,15 @@ namespace CarpaClient.Report.ReportPage
             string fm = "";
             if (type == 0)
             {
-                fm = CarpaClientCommon.SysData.Getxunikucun;
+                fm = CarpaClient.SysData.Getxunikucun;
                 fm = fm == "0" || fm == "" ? " 库存数量 + 进货订货 - 销售订货 + 草稿数量 " : fm;
-                CarpaClientCommon.SysData.SetSysData("xunikucun", fm);
+                CarpaClient.SysData.SetSysData("xunikucun", fm);
             }
             if (type == 1)
             {
-                fm = CarpaClientCommon.SysData.Replenish;
+                fm = CarpaClient.SysData.Replenish;
                 fm = fm == "0" || fm == "" ? " 平均销量 * 销售天数 " : fm;
-                CarpaClientCommon.SysData.SetSysData("replenish", fm);
+                CarpaClient.SysData.SetSysData("replenish", fm);
                 Form.FindControl<GraspButton>("QuickSet").IsVisible = true;
                 Form.Hblock.Width = 20;
                 Form.Title = "公式设置";
@@ -255,7 +255,7 @@ namespace CarpaClient.Report.ReportPage
             UIUtils.CheckError(formual == "", "请输入公式！");
             if (CheckExpression(formual))
             {
-                CarpaClientCommon.SysData.SetSysData(type == 0 ? "xunikucun" : "replenish", formual);
+                CarpaClient.SysData.SetSysData(type == 0 ? "xunikucun" : "replenish", formual);
                 Form.DoOk();
             }
         }

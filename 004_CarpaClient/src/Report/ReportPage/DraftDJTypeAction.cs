@@ -2,7 +2,7 @@ using Carpa.Collections;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
 
-using CarpaServerCommon.Proxy;
+using CarpaServer.Common.Proxy;
 using CarpaServer.Report.ReportPage.Proxy;
 using System.Windows.Controls;
 

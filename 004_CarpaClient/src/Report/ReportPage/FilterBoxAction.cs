@@ -3,9 +3,9 @@ using Carpa.Collections;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Gaml;
-using CarpaClientCommon;
+using CarpaClient;
 using CarpaServer.Report.ReportPage.Proxy;
-using CarpaServerCommon.Proxy;
+using CarpaServer.Common.Proxy;
 using GraspControls;
 
 namespace CarpaClient.Report.ReportPage
@@ -88,8 +88,8 @@ namespace CarpaClient.Report.ReportPage
             if (Form.MinValue.IsVisible && Form.MinValue.Value != null && Form.MaxValue.Value != null)
             {
                 UIUtils.CheckError(
-                    CarpaClientCommon.FormatData.ObjToDecimal(Form.MinValue.Value)
-                    > CarpaClientCommon.FormatData.ObjToDecimal(Form.MaxValue.Value), "≥号后面的值应该小于等于≤号后面的值！");
+                    CarpaClient.FormatData.ObjToDecimal(Form.MinValue.Value)
+                    > CarpaClient.FormatData.ObjToDecimal(Form.MaxValue.Value), "≥号后面的值应该小于等于≤号后面的值！");
             }
 
             //组装筛选值

@@ -5,7 +5,7 @@ using Galbenia.Windows.Gaml;
 using CarpaClient.Common;
 using CarpaClient.Tc;
 using CarpaClient.UIData;
-using CarpaClientCommon;
+using CarpaClient;
 using CarpaServer.AppData;
 using CarpaServer.Logic;
 using CarpaServer.Report.ReportPage.Proxy;

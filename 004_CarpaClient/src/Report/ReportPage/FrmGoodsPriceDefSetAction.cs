@@ -8,8 +8,8 @@ using Galbenia.Windows.Controls;
 using Galbenia.Windows.Common;
 using CarpaClient.Common.Controls;
 using System.Windows;
-using CarpaClientCommon;
-using CarpaServerCommon.Proxy;
+using CarpaClient;
+using CarpaServer.Common.Proxy;
 using Galbenia.Windows;
 
 namespace CarpaClient.Report.ReportPage
@@ -99,7 +99,7 @@ namespace CarpaClient.Report.ReportPage
             // The source list offers "0102" and the cost ("CostPrice") only when permission 403 is
             // granted. Ids are built from XLDefSore and looked up by name on the service, not
             // taken from AllPriceTypes.
-            if (CarpaClientCommon.Common.LimitUtils.Limit(403, OperatorLimit.ReadOnly, 0))
+            if (CarpaClient.Common.LimitUtils.Limit(403, OperatorLimit.ReadOnly, 0))
             {
                 IHashObject ob = new HashObject();
                 ob["prtypeid"] = "0102";
@@ -263,7 +263,7 @@ namespace CarpaClient.Report.ReportPage
                 DropDownEdit ddePrice = Form.FindControl<DropDownEdit>("ddePrice" + index);
                 if (ddePrice.Tag.ToString() == "0102")
                 {
-                    bool canValid = CarpaClientCommon.Common.LimitUtils.Limit(403, OperatorLimit.ReadOnly, 0);
+                    bool canValid = CarpaClient.Common.LimitUtils.Limit(403, OperatorLimit.ReadOnly, 0);
                     ddePrice.IsEnabled = canValid;
                     DropDownEdit ddeOperator = Form.FindControl<DropDownEdit>("ddeOperator" + index);
                     ddeOperator.IsEnabled = canValid;

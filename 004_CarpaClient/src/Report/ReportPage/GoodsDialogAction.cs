@@ -8,7 +8,7 @@ using Carpa.Collections;
 using CarpaServer.AppData;
 using CarpaServer.Data;
 using CarpaServer.Logic;
-using CarpaServerCommon.Proxy;
+using CarpaServer.Common.Proxy;
 using CarpaClient.Common;
 using CarpaServer.Report.ReportPage.Proxy;
 

@@ -1,10 +1,10 @@
 using CarpaClient.BillRunner;
 using CarpaClient.Base;
 using Galbenia.Windows.Controls;
-using CarpaClientCommon;
-using CarpaClientCommon.Common;
+using CarpaClient;
+using CarpaClient.Common;
 using CarpaClientScheme.Input;
-using CarpaServerCommon.Proxy;
+using CarpaServer.Common.Proxy;
 using CarpaServer.Report.ReportPage.Proxy;
 using GraspControls;
 using Galbenia.Windows.Gaml;

@@ -11,8 +11,8 @@ using Carpa.ComponentModel;
 using Carpa.Collections;
 using GraspControls.Tc;
 using CarpaServerCommon.Common.Proxy;
-using CarpaClientCommon;
-using CarpaClientCommon.Common;
+using CarpaClient;
+using CarpaClient.Common;
 using CarpaClient.Tc;
 using GraspControls.Tc.Selector;
 

@@ -8,8 +8,8 @@ namespace CarpaClient.Report.ReportPage
     using Carpa.Collections;
     using Galbenia.Windows.Common;
     using Galbenia.Windows.Controls;
-    using CarpaClientCommon;
-    using CarpaClientCommon.Common;
+    using CarpaClient;
+    using CarpaClient.Common;
     using CarpaServerScheme;
     using System.Windows;
     using System.Collections;

@@ -24,11 +24,11 @@ namespace CarpaClient.Report.ReportPage
 
         internal void DoFormLoaded(Object sender, EventArgs e)
         {
-            Form.Month.Value = CarpaClientCommon.SysData.Period;
+            Form.Month.Value = CarpaClient.SysData.Period;
             Form.StatisDate.Value = DateTime.Now;
 
             // The hint is shown only when FINANCE is off.
-            Form.FindControl<TextLabel>("HintLabel").IsVisible = !CarpaClientCommon.SysData.FINANCE;
+            Form.FindControl<TextLabel>("HintLabel").IsVisible = !CarpaClient.SysData.FINANCE;
             string mode = PageParams.GetValue<String>("mode", "Y");
             switch (mode.ToUpper())
             {
@@ -80,7 +80,7 @@ namespace CarpaClient.Report.ReportPage
                     // other years it is the period count from the service.
                     if (this.Form.ChooseYear2.SelectedIndex == 0)
                     {
-                        maxmonth = CarpaClientCommon.SysData.Period;
+                        maxmonth = CarpaClient.SysData.Period;
                     }
                     else
                     {

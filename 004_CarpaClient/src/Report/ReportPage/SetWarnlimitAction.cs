@@ -2,7 +2,7 @@ using System;
 
 namespace CarpaClient.Report.ReportPage
 {
-    using CarpaClientCommon;
+    using CarpaClient;
     using Galbenia.Windows.Controls;
     using Galbenia.Windows.Common;
     using Galbenia.Windows.Gaml;

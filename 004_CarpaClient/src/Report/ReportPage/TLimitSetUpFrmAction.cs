@@ -3,7 +3,7 @@ using Galbenia.Windows.Controls;
 using CarpaServer.Report.ReportPage.Proxy;
 using Carpa.Collections;
 using Galbenia.Windows.Gaml;
-using CarpaClientCommon;
+using CarpaClient;
 
 namespace CarpaClient.Report.ReportPage
 {

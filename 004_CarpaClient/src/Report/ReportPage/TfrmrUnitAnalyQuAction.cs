@@ -1,10 +1,10 @@
 using System;
 using CarpaClient.Selector;
 using Galbenia.Windows.Controls;
-using CarpaClientCommon;
+using CarpaClient;
 using GraspControls;
 using CarpaClient.Report.ReportPage;
-using CarpaClientCommon.Common;
+using CarpaClient.Common;
 using CarpaServer.Report.Proxy;
 using CarpaServer.Report.ReportPage.Proxy;
 using Galbenia.Windows.Gaml;

@@ -5,16 +5,16 @@ using Galbenia.Windows.Gaml;
 using GraspControls;
 using GProgressBar;
 using Galbenia.Windows.Common;
-using CarpaClientCommon;
-using CarpaClientCommon.Common;
+using CarpaClient;
+using CarpaClient.Common;
 using CarpaClientCommon.DataComm;
-using CarpaClientCommon.Controls;
+using CarpaClient.Controls;
 using Carpa.Data;
 using CarpaClient.Common;
 using CarpaClient.Controls;
 using CarpaServer.AC.Proxy;
 using CarpaServer.Report.ReportPage.Proxy;
-using CarpaServerCommon.Proxy;
+using CarpaServer.Common.Proxy;
 
 namespace CarpaClient.Report.ReportPage
 {
@@ -64,7 +64,7 @@ namespace CarpaClient.Report.ReportPage
             {
                 if (vchcode != 0)
                 {
-                    Utils.VoucherHelp.CallFormVoucher(vchcode, CarpaServerCommon.Proxy.BillOpenState.Unrelease, 0, true, 0, 0);
+                    Utils.VoucherHelp.CallFormVoucher(vchcode, CarpaServer.Common.Proxy.BillOpenState.Unrelease, 0, true, 0, 0);
                 }
             };
         }
@@ -94,7 +94,7 @@ namespace CarpaClient.Report.ReportPage
                 {
                     //凭证审核
                     szName = "";
-                    if (!CarpaClientCommon.Common.LimitUtils.GetPower(1411, OperatorLimit.View, ref szName))
+                    if (!CarpaClient.Common.LimitUtils.GetPower(1411, OperatorLimit.View, ref szName))
                     {
                         //在报表条件中判断是否有查看权限
                         UIUtils.CheckError(true, "您没有凭证审核权限，请手工审核并记账！");
@@ -116,7 +116,7 @@ namespace CarpaClient.Report.ReportPage
                 }
 
                 //凭证登账
-                CarpaClientCommon.Common.LimitUtils.Limit(1412, OperatorLimit.View, 1);
+                CarpaClient.Common.LimitUtils.Limit(1412, OperatorLimit.View, 1);
 
                 IHashObject reqobj = new HashObject();
                 reqobj["operatetype"] = "C";
@@ -136,7 +136,7 @@ namespace CarpaClient.Report.ReportPage
             {
                 BusinessComm.WriteLog("结转损益", "执行", "", 0);
                 //客户端限制：工作菜单URL调用动作URL
-                CarpaClientCommon.Common.LimitUtils.Limit(1409, OperatorLimit.View, 1);
+                CarpaClient.Common.LimitUtils.Limit(1409, OperatorLimit.View, 1);
                 // Without a voucher the dialog stays open; otherwise it is closed through DoOk.
                 if (vchcode == 0) return;
                 Form.DoOk();
@@ -148,7 +148,7 @@ namespace CarpaClient.Report.ReportPage
         public void DoOK(object sender, EventArgs e)
         {
             // The transfer only runs when the operator holds menu right 1409.
-            if (!CarpaClientCommon.Common.LimitUtils.Limit(1409, OperatorLimit.View, 1)) return;
+            if (!CarpaClient.Common.LimitUtils.Limit(1409, OperatorLimit.View, 1)) return;
             TradproLacc();
         }
     }

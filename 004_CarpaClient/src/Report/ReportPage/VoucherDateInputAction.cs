@@ -23,8 +23,8 @@ namespace CarpaClient.Report.ReportPage
 
         public DateTime GetFirstDate()
         {
-            String systemperiod = CarpaClientCommon.SysData.GetSysData("AcYearPeriod").ToString();
-            String calendarperiod = CarpaClientCommon.SysData.GetSysData("AcPeriod").ToString();
+            String systemperiod = CarpaClient.SysData.GetSysData("AcYearPeriod").ToString();
+            String calendarperiod = CarpaClient.SysData.GetSysData("AcPeriod").ToString();
             // An empty AcPeriod is sent as "-1". If no period row comes back, the earliest allowed
             // date falls back to now.
             IHashObject obj = Service.GetFirstDate(calendarperiod == "" ? "-1" :calendarperiod, systemperiod);

@@ -11,7 +11,7 @@ using Galbenia.Windows.Common;
 using Galbenia.Windows.Gaml;
 using CarpaClient.Common;
 using CarpaClient.Tc;
-using CarpaClientCommon;
+using CarpaClient;
 using CarpaServer.Report.ReportPage.Proxy;
 using CarpaClient.Report.XiWaSelector;
 using Carpa.Net;

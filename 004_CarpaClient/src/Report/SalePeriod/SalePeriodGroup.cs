@@ -1,6 +1,6 @@
 using CarpaClientScheme.Report;
 using Galbenia.Windows.Controls;
-using CarpaServerCommon.Proxy;
+using CarpaServer.Common.Proxy;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Apps;
 using System.Windows.Controls;
@@ -8,8 +8,8 @@ using CarpaServer.Report.SalePeriod.Proxy;
 using System.Collections.Generic;
 using System;
 using Carpa.Collections;
-using CarpaClientCommon;
-using CarpaClientCommon.Common;
+using CarpaClient;
+using CarpaClient.Common;
 using GraspControls;
 using CarpaClient.BillRunner;
 using System.ComponentModel;

@@ -6,7 +6,7 @@ using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
 using Galbenia.Windows.Common;
 using CarpaServer.Report.SalePeriod.Proxy;
-using CarpaServerCommon.Proxy;
+using CarpaServer.Common.Proxy;
 using System.ComponentModel;
 using System.Windows.Threading;
 

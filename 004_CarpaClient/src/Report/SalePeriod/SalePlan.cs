@@ -3,14 +3,14 @@ using System.Collections.Generic;
 using Carpa.Collections;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Common;
-using CarpaClientCommon;
-using CarpaClientCommon.Common;
+using CarpaClient;
+using CarpaClient.Common;
 using CarpaClientCommon.Proxy.FundsManage;
 
 using CarpaServer.Report.SalePeriod.Proxy;
 
 using CarpaClientScheme.Report;
-using CarpaServerCommon.Proxy;
+using CarpaServer.Common.Proxy;
 
 using GraspControls;
 
@@ -55,7 +55,7 @@ namespace CarpaClient.Report.SalePeriod
 
 		public override OperatorLimit LimitType()
 		{
-			return CarpaServerCommon.Proxy.OperatorLimit.Report;
+			return CarpaServer.Common.Proxy.OperatorLimit.Report;
 		}
 
 		public override string HelpFileName()
@@ -187,7 +187,7 @@ namespace CarpaClient.Report.SalePeriod
 		/// </summary>
 		private void DoGridRowDoubleClick(object sender, System.EventArgs e)
 		{
-			bool ret = LimitUtils.Limit(limit, CarpaServerCommon.Proxy.OperatorLimit.Modify, 0);
+			bool ret = LimitUtils.Limit(limit, CarpaServer.Common.Proxy.OperatorLimit.Modify, 0);
 			if (ret == false)
 			{
 				EditPageAction(true);
@@ -201,12 +201,12 @@ namespace CarpaClient.Report.SalePeriod
 		{
 			// Flag 1 here, unlike the 0 used on double-click, is passed for buttons that require
 			// the permission.
-			LimitUtils.Limit(limit, CarpaServerCommon.Proxy.OperatorLimit.Modify, 1);
+			LimitUtils.Limit(limit, CarpaServer.Common.Proxy.OperatorLimit.Modify, 1);
 			EditPageAction(false);
 		}
 		private void DoDelClick(object sender, System.EventArgs e)
 		{
-			LimitUtils.Limit(limit, CarpaServerCommon.Proxy.OperatorLimit.Modify, 1);
+			LimitUtils.Limit(limit, CarpaServer.Common.Proxy.OperatorLimit.Modify, 1);
 			IHashObject item = Grid.SelectedRowData;
 			if (item == null) 
 				return;

@@ -6,16 +6,16 @@ using Galbenia.Windows.Common;
 using Galbenia.Windows.Gaml;
 using Carpa.Net;
 using CarpaServer.Report.SalePeriod.Proxy;
-using CarpaServerCommon.Proxy;
+using CarpaServer.Common.Proxy;
 using CarpaServer.Base.Proxy;
 using Carpa.Collections;
 using CarpaServer.Message.Proxy;
-using CarpaClientCommon.Common;
+using CarpaClient.Common;
 using GraspControls;
 using CarpaClient.Tc;
-using CarpaServerCommon;
+using CarpaServer.Common;
 using Galbenia.Windows.Data;
-using CarpaClientCommon;
+using CarpaClient;
 
 namespace CarpaClient.Report.SalePeriod
 {

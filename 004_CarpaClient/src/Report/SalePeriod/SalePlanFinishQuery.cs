@@ -1,15 +1,15 @@
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
-using CarpaClientCommon.Common;
+using CarpaClient.Common;
 using Carpa.Collections;
 using Galbenia.Windows.Controls;
 using CarpaClientScheme.Report;
 using CarpaServer.Report.SalePeriod.Proxy;
-using CarpaServerCommon.Proxy;
+using CarpaServer.Common.Proxy;
 using CarpaClient.Common;
 using CarpaClientScheme.Input;
-using CarpaClientCommon;
+using CarpaClient;
 using GraspControls;
 
 namespace CarpaClient.Report.SalePeriod

@@ -6,7 +6,7 @@ using Galbenia.Windows.Gaml;
 using System;
 using CarpaClientScheme.Input;
 using Carpa.Collections;
-using CarpaClientCommon.Common;
+using CarpaClient.Common;
 
 namespace CarpaClient.Report.SalePeriod
 {

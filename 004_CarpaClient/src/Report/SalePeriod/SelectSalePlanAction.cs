@@ -3,10 +3,10 @@ using CarpaServer.Report.SalePeriod.Proxy;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
 using CarpaClient.Report.SalePeriod;
-using CarpaServerCommon.Proxy;
+using CarpaServer.Common.Proxy;
 using System;
 using Galbenia.Windows.Common;
-using CarpaClientCommon;
+using CarpaClient;
 using Carpa.Collections;
 
 namespace CarpaClient.Report.SalePeriod

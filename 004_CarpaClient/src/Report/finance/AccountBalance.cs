@@ -6,7 +6,7 @@ using System.Windows.Controls;
 using System.Windows.Documents;
 using System.Windows.Ink;
 using System.Windows.Media.Animation;
-using carpa.client.controls;
+using CarpaClient.Controls;
 using CarpaClient.Common;
 using Carpa.Collections;
 using Carpa.Formula;
@@ -16,12 +16,12 @@ using Galbenia.Windows.Controls;
 using Galbenia.Windows.Controls.Extensions;
 using Galbenia.Windows.Controls.Proxy;
 using Galbenia.Windows.Gaml;
-using CarpaClientCommon;
-using CarpaClientCommon.Common;
+using CarpaClient;
+using CarpaClient.Common;
 using CarpaClientScheme.Report;
 using CarpaServer.Report.finance.Proxy;
 using CarpaServer.Report.finance.Scheme;
-using CarpaServerCommon.Proxy;
+using CarpaServer.Common.Proxy;
 using CarpaServerScheme.Report.Proxy;
 using GraspControls;
 
@@ -151,7 +151,7 @@ namespace CarpaClient.Report.finance
             UIUtils.CheckError(string.IsNullOrEmpty(ftypeid), string.Format("{0}行不能查看明细账！",title));
             // Drill-down also needs browse permission 1420, separate from this report's own
             // permission.
-            if (!CarpaClientCommon.Common.LimitUtils.Limit(1420, OperatorLimit.Browse, 1))
+            if (!CarpaClient.Common.LimitUtils.Limit(1420, OperatorLimit.Browse, 1))
                 return;
             // fdlyflag "0" marks an account that has no data for the detail ledger.
             UIUtils.CheckError(rowData.GetValue<string>("fdlyflag", string.Empty) == "0", "数据库没有符合要求的数据！");

@@ -1,14 +1,14 @@
 namespace CarpaClient.Report.finance
 {
     using CarpaClient.Common;
-    using CarpaClientCommon;
-    using CarpaClientCommon.Common;
+    using CarpaClient;
+    using CarpaClient.Common;
     using CarpaClientScheme;
     using CarpaClientScheme.Report;
     using Carpa.Collections;
     using Galbenia.Windows.Controls;
     using GraspControls;
-    using CarpaServerCommon.Proxy;
+    using CarpaServer.Common.Proxy;
     using System;
     using System.Collections;
     using System.Collections.Generic;
@@ -84,28 +84,28 @@ namespace CarpaClient.Report.finance
                     // Each mode gets its own grid ConfigID so saved column layouts are kept apart
                     // per mode.
                     base.MainForm.Grid.ConfigID = 0x3e7;
-                    list.Add(CarpaClientCommon.Common.HHColumn.BtypeColumn("busercode,bfullname", "", "btypeid", true, true, "*@#$%8", false));
+                    list.Add(CarpaClient.Common.HHColumn.BtypeColumn("busercode,bfullname", "", "btypeid", true, true, "*@#$%8", false));
                 }
                 else if (str == "FE")
                 {
                     base.MainForm.Grid.ConfigID = 0x3ed;
-                    list.Add(CarpaClientCommon.Common.HHColumn.EtypeColumn("eusercode,efullname", "", "etypeid", true, true, "*@#$%8", false));
+                    list.Add(CarpaClient.Common.HHColumn.EtypeColumn("eusercode,efullname", "", "etypeid", true, true, "*@#$%8", false));
                 }
                 else if (str == "FD")
                 {
                     base.MainForm.Grid.ConfigID = 0x3ee;
-                    list.Add(CarpaClientCommon.Common.HHColumn.DtypeColumn("dusercode,dfullname", "", "dtypeid", true, true, "*@#$%8", false));
+                    list.Add(CarpaClient.Common.HHColumn.DtypeColumn("dusercode,dfullname", "", "dtypeid", true, true, "*@#$%8", false));
                 }
             }
             // Rows whose account code is "-1" are total rows; this handler blanks that code in the
             // display.
-            TextColumn item = (TextColumn)CarpaClientCommon.Common.HHColumn.TextColumn("会计科目编号", "fusercode", true, true, HorizontalAlignment.Left, 0);
+            TextColumn item = (TextColumn)CarpaClient.Common.HHColumn.TextColumn("会计科目编号", "fusercode", true, true, HorizontalAlignment.Left, 0);
             item.GetDisplayText += new EventHandler<ColumnGetDisplayTextEventArgs>(this.fusercodeGetDisplayText);
             list.Add(item);
-            list.Add(CarpaClientCommon.Common.HHColumn.TextColumn("会计科目全名", "ffullname", true, true, HorizontalAlignment.Left, 0));
-            list.Add(CarpaClientCommon.Common.HHColumn.TextColumn("方向", "fdc", false, true, HorizontalAlignment.Left, 0));
+            list.Add(CarpaClient.Common.HHColumn.TextColumn("会计科目全名", "ffullname", true, true, HorizontalAlignment.Left, 0));
+            list.Add(CarpaClient.Common.HHColumn.TextColumn("方向", "fdc", false, true, HorizontalAlignment.Left, 0));
             // Level field drives row colouring in DoRowRendering; it is loaded but not shown.
-            list.Add(CarpaClientCommon.Common.HHColumn.TextColumn("leveal", "leveal", false, true, HorizontalAlignment.Left, 0));
+            list.Add(CarpaClient.Common.HHColumn.TextColumn("leveal", "leveal", false, true, HorizontalAlignment.Left, 0));
             // Each balance group is a parent header with debit and credit child columns; the same
             // display handler is attached to all eight.
             Column column2 = new Column
@@ -113,10 +113,10 @@ namespace CarpaClient.Report.finance
                 Caption = "期初余额",
                 DataField = "inittotal"
             };
-            XWNumberColumn item2 = (XWNumberColumn)CarpaClientCommon.Common.HHColumn.AcTotalColumn("借方", "jbeginbalance", true, true);
+            XWNumberColumn item2 = (XWNumberColumn)CarpaClient.Common.HHColumn.AcTotalColumn("借方", "jbeginbalance", true, true);
             item2.GetDisplayText += new EventHandler<ColumnGetDisplayTextEventArgs>(this.NumberGetDisplayText);
             column2.Children.Add(item2);
-            XWNumberColumn column4 = (XWNumberColumn)CarpaClientCommon.Common.HHColumn.AcTotalColumn("贷方", "dbeginbalance", true, true);
+            XWNumberColumn column4 = (XWNumberColumn)CarpaClient.Common.HHColumn.AcTotalColumn("贷方", "dbeginbalance", true, true);
             column4.GetDisplayText += new EventHandler<ColumnGetDisplayTextEventArgs>(this.NumberGetDisplayText);
             column2.Children.Add(column4);
             list.Add(column2);
@@ -125,10 +125,10 @@ namespace CarpaClient.Report.finance
                 Caption = "本期发生",
                 DataField = "bit"
             };
-            XWNumberColumn column5 = (XWNumberColumn)CarpaClientCommon.Common.HHColumn.AcTotalColumn("借方", "debit", true, true);
+            XWNumberColumn column5 = (XWNumberColumn)CarpaClient.Common.HHColumn.AcTotalColumn("借方", "debit", true, true);
             column5.GetDisplayText += new EventHandler<ColumnGetDisplayTextEventArgs>(this.NumberGetDisplayText);
             column3.Children.Add(column5);
-            XWNumberColumn column7 = (XWNumberColumn)CarpaClientCommon.Common.HHColumn.AcTotalColumn("贷方", "credit", true, true);
+            XWNumberColumn column7 = (XWNumberColumn)CarpaClient.Common.HHColumn.AcTotalColumn("贷方", "credit", true, true);
             column7.GetDisplayText += new EventHandler<ColumnGetDisplayTextEventArgs>(this.NumberGetDisplayText);
             column3.Children.Add(column7);
             list.Add(column3);
@@ -137,10 +137,10 @@ namespace CarpaClient.Report.finance
                 Caption = "累计发生",
                 DataField = "ybit"
             };
-            XWNumberColumn column8 = (XWNumberColumn)CarpaClientCommon.Common.HHColumn.AcTotalColumn("借方", "ydebit", true, true);
+            XWNumberColumn column8 = (XWNumberColumn)CarpaClient.Common.HHColumn.AcTotalColumn("借方", "ydebit", true, true);
             column8.GetDisplayText += new EventHandler<ColumnGetDisplayTextEventArgs>(this.NumberGetDisplayText);
             column6.Children.Add(column8);
-            XWNumberColumn column10 = (XWNumberColumn)CarpaClientCommon.Common.HHColumn.AcTotalColumn("贷方", "ycredit", true, true);
+            XWNumberColumn column10 = (XWNumberColumn)CarpaClient.Common.HHColumn.AcTotalColumn("贷方", "ycredit", true, true);
             column10.GetDisplayText += new EventHandler<ColumnGetDisplayTextEventArgs>(this.NumberGetDisplayText);
             column6.Children.Add(column10);
             list.Add(column6);
@@ -149,10 +149,10 @@ namespace CarpaClient.Report.finance
                 Caption = "期末余额",
                 DataField = "endtotal"
             };
-            XWNumberColumn column11 = (XWNumberColumn)CarpaClientCommon.Common.HHColumn.AcTotalColumn("借方", "jendbalance", true, true);
+            XWNumberColumn column11 = (XWNumberColumn)CarpaClient.Common.HHColumn.AcTotalColumn("借方", "jendbalance", true, true);
             column11.GetDisplayText += new EventHandler<ColumnGetDisplayTextEventArgs>(this.NumberGetDisplayText);
             column9.Children.Add(column11);
-            XWNumberColumn column13 = (XWNumberColumn)CarpaClientCommon.Common.HHColumn.AcTotalColumn("贷方", "dendbalance", true, true);
+            XWNumberColumn column13 = (XWNumberColumn)CarpaClient.Common.HHColumn.AcTotalColumn("贷方", "dendbalance", true, true);
             column13.GetDisplayText += new EventHandler<ColumnGetDisplayTextEventArgs>(this.NumberGetDisplayText);
             column9.Children.Add(column13);
             list.Add(column9);

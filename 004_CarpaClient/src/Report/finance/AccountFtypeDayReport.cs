@@ -1,10 +1,10 @@
 using System.Collections.Generic;
 using System.Windows;
 using Galbenia.Windows.Controls;
-using CarpaClientCommon.Common;
+using CarpaClient.Common;
 using CarpaClientScheme.Report;
 using CarpaServer.Report.finance.Proxy;
-using CarpaServerCommon.Proxy;
+using CarpaServer.Common.Proxy;
 using GraspControls;
 
 namespace CarpaClient.Report.finance

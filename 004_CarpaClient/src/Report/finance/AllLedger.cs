@@ -1,15 +1,15 @@
 using System;
 using System.Windows.Controls;
-using CarpaClientCommon.Common;
+using CarpaClient.Common;
 using CarpaClientScheme.Report;
 using Carpa.Collections;
 using Galbenia.Windows.Controls;
 using CarpaClient.Utils;
-using CarpaServerCommon.Proxy;
+using CarpaServer.Common.Proxy;
 using System.Collections.Generic;
 using CarpaServer.Report.finance.Proxy;
 using GraspControls;
-using CarpaClientCommon;
+using CarpaClient;
 
 namespace CarpaClient.Report.finance
 {

@@ -4,8 +4,8 @@ using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
 using CarpaClient.Tc;
-using CarpaClientCommon;
-using CarpaClientCommon.Report;
+using CarpaClient;
+using CarpaClient.Report;
 using CarpaClientScheme;
 using CarpaClientScheme.Report;
 using GraspControls;
@@ -14,7 +14,7 @@ using CarpaServer.Sys.BaseData.Proxy;
 using Galbenia.Windows.Graphics;
 using CarpaClient.Common;
 using System.Windows.Controls;
-using CarpaServerCommon.Proxy;
+using CarpaServer.Common.Proxy;
 using CarpaServer.Report.finance.Proxy;
 namespace CarpaClient.Report.finance
 {

@@ -5,11 +5,11 @@ using System.Windows;
 using Carpa.Collections;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
-using CarpaClientCommon;
-using CarpaClientCommon.Common;
+using CarpaClient;
+using CarpaClient.Common;
 using CarpaClient.Common;
 using CarpaServer.Report.finance.Proxy;
-using CarpaServerCommon.Proxy;
+using CarpaServer.Common.Proxy;
 using Carpa.Client;
 
 namespace CarpaClient.Report.finance

@@ -2,19 +2,19 @@ using System;
 using System.ComponentModel;
 using System.Windows;
 using System.Windows.Controls;
-using CarpaClientCommon.Common;
+using CarpaClient.Common;
 using CarpaClientScheme.Report;
 using Carpa.Collections;
 using Galbenia.Windows.Controls;
 using CarpaClient.Utils;
 using Galbenia.Windows.Common;
 using Galbenia.Common;
-using CarpaServerCommon.Proxy;
+using CarpaServer.Common.Proxy;
 using System.Collections.Generic;
 using CarpaClient.Common;
 using CarpaServer.Report.finance.Proxy;
 using GraspControls;
-using CarpaClientCommon;
+using CarpaClient;
 
 namespace CarpaClient.Report.finance
 {

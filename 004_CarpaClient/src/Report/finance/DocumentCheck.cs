@@ -12,10 +12,10 @@ using CarpaClient.Common;
 using CarpaClient.Report;
 using CarpaClient.Utils;
 using CarpaClientScheme.Report;
-using CarpaClientCommon.Common;
-using CarpaClientCommon;
-using CarpaServerCommon;
-using CarpaServerCommon.Proxy;
+using CarpaClient.Common;
+using CarpaClient;
+using CarpaServer.Common;
+using CarpaServer.Common.Proxy;
 using CarpaServer.AC.Proxy;
 using CarpaServer.Report.finance.Proxy;
 

@@ -8,7 +8,7 @@ using Galbenia.Windows.Gaml;
 using CarpaClient.Common;
 using Galbenia.Windows.Factory;
 using Galbenia.Windows.Common;
-using CarpaClientCommon;
+using CarpaClient;
 
 
 namespace CarpaClient.Report.finance

@@ -7,12 +7,12 @@ namespace CarpaClient.Report.finance {
     using CarpaClient.Common;
     using CarpaClient.Report;
     using CarpaClient.Report.ReportPage;
-    using CarpaClientCommon;
-    using CarpaClientCommon.Common;
+    using CarpaClient;
+    using CarpaClient.Common;
     using CarpaClientCommon.Controls.Dialog;
     using CarpaClientScheme.Report;
     using CarpaServer.Report.finance.Proxy;
-    using CarpaServerCommon.Proxy;
+    using CarpaServer.Common.Proxy;
     using GraspControls;
     using System;
     using System.Collections;
@@ -323,7 +323,7 @@ namespace CarpaClient.Report.finance {
                     IHashObject pdata = new HashObject();
                     pdata["vchtype"] = vchtype;
                     pdata["vchcode"] = vchcode;
-                    pdata["operatorid"] = CarpaClientCommon.UserInfo.UserID;
+                    pdata["operatorid"] = CarpaClient.UserInfo.UserID;
                     pdata["voucherdate"] = aVoucherDate;
                     pdata["atypeid"] = "";
                     // A nonzero result means the row was not converted; unlisted codes leave the
@@ -485,7 +485,7 @@ namespace CarpaClient.Report.finance {
         /// </summary>
         public void AllPullIn(int k, int PullCount = 0) {
             IList selectList = MainForm.Grid.SelectedItems;
-            string etypeid = CarpaClientCommon.UserInfo.UserID;
+            string etypeid = CarpaClient.UserInfo.UserID;
             // One GUID groups every row of this merge run on the server. A resumed call after a
             // failure creates a new GUID, so rows before and after the failure fall into separate
             // groups.
@@ -511,7 +511,7 @@ namespace CarpaClient.Report.finance {
                 pdata["dealguid"] = dealguid;
                 pdata["vchtype"] = vchtype;
                 pdata["vchcode"] = vchcode;
-                pdata["operatorid"] = CarpaClientCommon.UserInfo.UserID;
+                pdata["operatorid"] = CarpaClient.UserInfo.UserID;
                 pdata["voucherdate"] = this.aVoucherDate;
                 pdata["atypeid"] = "";
                 // Each row is only staged here; the voucher itself is produced by CountCovAcData
@@ -561,8 +561,8 @@ namespace CarpaClient.Report.finance {
                 // dealoperid and dealguid must match the values sent for every staged row, or the
                 // server finds no rows to merge.
                 pdata["dealguid"] = dealguid;
-                pdata["etypeid"] = CarpaClientCommon.UserInfo.UserID;
-                pdata["logindate"] = CarpaClientCommon.UserInfo.LoginDate;
+                pdata["etypeid"] = CarpaClient.UserInfo.UserID;
+                pdata["logindate"] = CarpaClient.UserInfo.LoginDate;
                 int num = base.Service.CountCovAcData(pdata);
                 if (num != 0) {
                     string str3 = "";
@@ -720,7 +720,7 @@ namespace CarpaClient.Report.finance {
             IHashObject hashObj = new HashObject();
 
             if (PullInType == 0) {
-                obj2["logdate"] = CarpaClientCommon.UserInfo.LoginDate;
+                obj2["logdate"] = CarpaClient.UserInfo.LoginDate;
                 obj2["ndxvchcodes"] = (str1 == "") ? "" : str1.Substring(0, str1.Length - 1);
                 obj2["ordvchcodes"] = (str2 == "") ? "" : str2.Substring(0, str2.Length - 1);
                 obj2["isordvchcodes"] = (str3 == "") ? "" : str3.Substring(0, str3.Length - 1);

@@ -9,12 +9,12 @@ using Galbenia.Windows.Common;
 using System.Windows;
 using Galbenia.Common;
 using CarpaServer.Report.finance.Proxy;
-using CarpaClientCommon;
+using CarpaClient;
 using CarpaClientScheme.Report;
-using CarpaServerCommon.Proxy;
+using CarpaServer.Common.Proxy;
 using CarpaClient.Common;
 using CarpaClient.Utils;
-using CarpaClientCommon.Common;
+using CarpaClient.Common;
 using CarpaServer.AC.Proxy;
 using CarpaClient.BillRunner;
 

@@ -3,9 +3,9 @@ using System.Windows.Controls;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
 using CarpaClient.Common;
-using CarpaClientCommon;
+using CarpaClient;
 using Carpa.Collections;
-using CarpaClientCommon.Common;
+using CarpaClient.Common;
 using Galbenia.Windows.Common;
 
 namespace CarpaClient.Report.finance

@@ -9,7 +9,7 @@ using Carpa.Net;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using GProgressBar;
-using CarpaClientCommon;
+using CarpaClient;
 using System.Collections;
 
 namespace CarpaClient.Report.finance
@@ -77,7 +77,7 @@ namespace CarpaClient.Report.finance
                     // The period item text is the accounting year followed by a two-digit period,
                     // so period 3 is matched as year + "03"; if no item matches, the index stays
                     // -1 and the combo is cleared.
-                    if (item.Text == CarpaClientCommon.SysData.AcYearPeriod + (CarpaClientCommon.SysData.AcPeriod.ToString().Length == 1 ? 0 + CarpaClientCommon.SysData.AcPeriod.ToString() : CarpaClientCommon.SysData.AcPeriod.ToString()))
+                    if (item.Text == CarpaClient.SysData.AcYearPeriod + (CarpaClient.SysData.AcPeriod.ToString().Length == 1 ? 0 + CarpaClient.SysData.AcPeriod.ToString() : CarpaClient.SysData.AcPeriod.ToString()))
                     {
                         iRow = base.Form.BeginPeriod.Items.IndexOf(item);
                         break;
@@ -87,7 +87,7 @@ namespace CarpaClient.Report.finance
                 iRow = -1;
                 foreach (ListItem item in base.Form.EndPeriod.Items)
                 {
-                    if (item.Text == CarpaClientCommon.SysData.AcYearPeriod + (CarpaClientCommon.SysData.AcPeriod.ToString().Length == 1 ? 0 + CarpaClientCommon.SysData.AcPeriod.ToString() : CarpaClientCommon.SysData.AcPeriod.ToString()))
+                    if (item.Text == CarpaClient.SysData.AcYearPeriod + (CarpaClient.SysData.AcPeriod.ToString().Length == 1 ? 0 + CarpaClient.SysData.AcPeriod.ToString() : CarpaClient.SysData.AcPeriod.ToString()))
                     {
                         iRow = base.Form.EndPeriod.Items.IndexOf(item);
                         break;
@@ -479,7 +479,7 @@ namespace CarpaClient.Report.finance
             {
                 // Accounts are compared by user code as strings; only a result of exactly 1 is
                 // rejected. The check is skipped when either end is left open.
-                UIUtils.CheckError(string.Compare(CarpaClientCommon.AppUtilsClient.GetbaseInfoCach("ftype", beginFtype).GetValue<string>("fusercode"), CarpaClientCommon.AppUtilsClient.GetbaseInfoCach("ftype", endFtype).GetValue<string>("fusercode")) == 1, "开始科目不能大于结束科目！");
+                UIUtils.CheckError(string.Compare(CarpaClient.AppUtilsClient.GetbaseInfoCach("ftype", beginFtype).GetValue<string>("fusercode"), CarpaClient.AppUtilsClient.GetbaseInfoCach("ftype", endFtype).GetValue<string>("fusercode")) == 1, "开始科目不能大于结束科目！");
             }
             if (Mode == RC_Mode[12])//多栏明细账
             {

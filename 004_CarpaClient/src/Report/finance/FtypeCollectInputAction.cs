@@ -7,8 +7,8 @@ using Galbenia.Windows.Gaml;
 using CarpaClient.Common;
 using CarpaServer.Report.finance.Proxy;
 using Carpa.Client;
-using CarpaClientCommon;
-using CarpaClientCommon.Common;
+using CarpaClient;
+using CarpaClient.Common;
 
 namespace CarpaClient.Report.finance
 {

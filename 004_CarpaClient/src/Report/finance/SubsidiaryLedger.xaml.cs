@@ -6,9 +6,9 @@ namespace CarpaClient.Report.finance
     using Galbenia.Windows.Controls;
     using CarpaClient.Common;
     using CarpaClient.Utils;
-    using CarpaClientCommon;
-    using CarpaClientCommon.Common;
-    using CarpaServerCommon.Proxy;
+    using CarpaClient;
+    using CarpaClient.Common;
+    using CarpaServer.Common.Proxy;
     using GraspControls;
     using System;
     using System.Collections;

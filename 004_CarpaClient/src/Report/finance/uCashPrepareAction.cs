@@ -8,8 +8,8 @@ using System.Windows.Controls;
 using CarpaClient.Utils;
 using CarpaClient.Common;
 
-using CarpaClientCommon;
-using CarpaClientCommon.Common;
+using CarpaClient;
+using CarpaClient.Common;
 using CarpaClientCommon.Proxy;
 using CarpaClientScheme.Report;
 using CarpaClientScheme.Utils;

@@ -8,7 +8,7 @@ namespace SelneFen.Base
     using Galbenia.Windows.Controls;
     using Galbenia.Windows.Events;
     using Galbenia.Windows.Gaml;
-    using SelneFenCommon;
+    using SelneFen;
     using SelneFenScheme;
     using SelneFenScheme.Input;
     using SelneFenScheme.Report;

@@ -12,7 +12,7 @@ namespace SelneFen.Base
     using System.Windows.Browser;
 
     using SelneFenScheme;
-    using SelneFenCommon;
+    using SelneFen;
 using SelneFen.Common;
 
 using SelneFen.Base;

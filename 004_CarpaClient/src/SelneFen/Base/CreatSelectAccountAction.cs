@@ -1,5 +1,5 @@
 using Galbenia.Windows.Common;
-using SelneFenCommon;
+using SelneFen;
 using GalbeniaServer.Base.Proxy;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;

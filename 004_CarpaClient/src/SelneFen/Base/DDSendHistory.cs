@@ -4,9 +4,9 @@ using Galbenia.Windows.Controls;
 using SelneFenScheme.Report;
 using GalbeniaServer.Base.Proxy;
 using System.Windows;
-using SelneFenCommon.Common;
+using SelneFen.Common;
 using GraspControls;
-using SelneFenCommon;
+using SelneFen;
 using Galbenia.Collections;
 using Galbenia.Windows.Common;
 

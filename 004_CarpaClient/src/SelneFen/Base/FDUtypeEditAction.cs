@@ -3,7 +3,7 @@ namespace SelneFen.Base
     using System;
     using Galbenia.Collections;
     using Galbenia.Net;
-    using SelneFenCommon;
+    using SelneFen;
     using SelneFenScheme;
     using SelneFenScheme.Input;
     using SelneFenScheme.Report;

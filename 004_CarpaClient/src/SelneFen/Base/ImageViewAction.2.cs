@@ -6,7 +6,7 @@ namespace SelneFen.Base
     using Galbenia.Windows.Controls;
     using Galbenia.Windows.Common;
     using SelneFenScheme;
-    using SelneFenCommon;
+    using SelneFen;
     using Galbenia.Windows.Gaml;
     using Galbenia.Collections.HashFilters;
     using GalbeniaServer.Base.Proxy;
@@ -14,7 +14,7 @@ namespace SelneFen.Base
     using System.Windows;
     using System.Windows.Browser;
     using SelneFen;
-    using SelneFenCommon.Common;
+    using SelneFen.Common;
     using GalbeniaServerCommon.Proxy;
     using SelneFen.Common;
     using FluxJpeg.Core;

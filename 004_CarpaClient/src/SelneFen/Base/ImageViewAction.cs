@@ -13,7 +13,7 @@ namespace SelneFen.Base
     using System.Windows.Browser;
 
     using SelneFenScheme;
-    using SelneFenCommon;
+    using SelneFen;
 using SelneFen.Common;
 
 using GalbeniaServerScheme.Service;

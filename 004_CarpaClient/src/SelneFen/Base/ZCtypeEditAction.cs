@@ -5,7 +5,7 @@ using SelneFen.Common;
 using SelneFen.Custom;
 using SelneFen.Other;
 using SelneFen.Report;
-using SelneFenCommon;
+using SelneFen;
 using SelneFenScheme;
 using GalbeniaServer.Base.Proxy;
 using GalbeniaServerCommon.Proxy;

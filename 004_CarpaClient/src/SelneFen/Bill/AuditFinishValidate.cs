@@ -11,9 +11,9 @@ using SelneFenScheme.Bill;
 using SelneFenScheme.Bill.Uilts;
 using GalbeniaServerScheme.Bill.BExpress;
 using GalbeniaServerScheme.Bill.Proxy;
-using SelneFenCommon.Common;
+using SelneFen.Common;
 using GalbeniaServerCommon.RightCommon;
-using SelneFenCommon;
+using SelneFen;
 using GalbeniaServerScheme.Bill.AddCost;
 using GalbeniaServerCommon.Proxy;
 

@@ -3,7 +3,7 @@ using System;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls.Extensions;
-using SelneFenCommon;
+using SelneFen;
 
 using Galbenia.Collections;
 using GalbeniaServerScheme.Bill.Proxy;
@@ -343,7 +343,7 @@ namespace SelneFen.Bill {
                         return;
                     }
 
-                    var rowData = new SelneFenCommon.CalculateHandler.GridRowData();
+                    var rowData = new SelneFen.CalculateHandler.GridRowData();
                     rowData.FromHash(selectRowData);
                     // QtyChange runs on a typed copy, and FillHash copies the derived prices and
                     // totals back into the hash.

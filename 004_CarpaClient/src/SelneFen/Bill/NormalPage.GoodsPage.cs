@@ -9,7 +9,7 @@ using Galbenia.Windows.Controls;
 using Galbenia.Windows.Controls.Extensions;
 using SelneFen.Other;
 using GalbeniaClien;
-using SelneFenCommon;
+using SelneFen;
 using SelneFenScheme;
 using SelneFenScheme.Bill;
 using GalbeniaServerCommon.Proxy;
@@ -200,12 +200,12 @@ namespace SelneFen.Bill
             string expandparam = string.Empty;
             int vchType = 0;
 
-            if (SelneFenCommon.VchTypeHelper.BillBuys(this.VchModel.VchType))
+            if (SelneFen.VchTypeHelper.BillBuys(this.VchModel.VchType))
             {
                 expandparam = "";
                 vchType = (int)GalbeniaServerCommon.Proxy.VchType.PurchaseMosaic;
             }
-            if (SelneFenCommon.VchTypeHelper.BillOrders(this.VchModel.VchType))
+            if (SelneFen.VchTypeHelper.BillOrders(this.VchModel.VchType))
             {
                 expandparam = "";
                 if (VchModel.VchType == VchType.Dingcan)
@@ -217,7 +217,7 @@ namespace SelneFen.Bill
                     vchType = (int)GalbeniaServerCommon.Proxy.VchType.PurchaseMosaic;
                 }
             }
-            if (SelneFenCommon.VchTypeHelper.BillSales(this.VchModel.VchType))
+            if (SelneFen.VchTypeHelper.BillSales(this.VchModel.VchType))
             {
               
                 if (VchModel.VchType==VchType.Purchase)
@@ -232,19 +232,19 @@ namespace SelneFen.Bill
                     expandparam = String.IsNullOrEmpty(Convert.ToString(this.Form.lblVipCardID.Value)) ? "0" : Convert.ToString(this.Form.lblVipCardID.Value) + ",";
                 }
 
-                if(SelneFenCommon.VchTypeHelper.CheckExists(this.VchModel.VchType,GalbeniaServerCommon.Proxy.VchType.Inbound,GalbeniaServerCommon.Proxy.VchType.SaleBill,GalbeniaServerCommon.Proxy.VchType.AJSaleReturn,GalbeniaServerCommon.Proxy.VchType.CCZKAOSBalance))//零售单
+                if(SelneFen.VchTypeHelper.CheckExists(this.VchModel.VchType,GalbeniaServerCommon.Proxy.VchType.Inbound,GalbeniaServerCommon.Proxy.VchType.SaleBill,GalbeniaServerCommon.Proxy.VchType.AJSaleReturn,GalbeniaServerCommon.Proxy.VchType.CCZKAOSBalance))//零售单
                 {
                       vchType= (int)GalbeniaServerCommon.Proxy.VchType.PurchaseMosaic;
                 }
                
 
 
-                if (SelneFenCommon.VchTypeHelper.CheckExists(this.VchModel.VchType, GalbeniaServerCommon.Proxy.VchType.Purchase, GalbeniaServerCommon.Proxy.VchType.Sales, GalbeniaServerCommon.Proxy.VchType.CCZKAOSBalance1,GalbeniaServerCommon.Proxy.VchType.CCZKYCBalance,GalbeniaServerCommon.Proxy.VchType.OutstockChange))//批发单
+                if (SelneFen.VchTypeHelper.CheckExists(this.VchModel.VchType, GalbeniaServerCommon.Proxy.VchType.Purchase, GalbeniaServerCommon.Proxy.VchType.Sales, GalbeniaServerCommon.Proxy.VchType.CCZKAOSBalance1,GalbeniaServerCommon.Proxy.VchType.CCZKYCBalance,GalbeniaServerCommon.Proxy.VchType.OutstockChange))//批发单
                 {
                     vchType = (int)GalbeniaServerCommon.Proxy.VchType.Purchase;
                 }
             }
-            if (SelneFenCommon.VchTypeHelper.BillSwitchs(VchModel.VchType))
+            if (SelneFen.VchTypeHelper.BillSwitchs(VchModel.VchType))
             {
                 expandparam = "";
                 if (VchModel.VchType == VchType.BranchPriceHandling)
@@ -256,7 +256,7 @@ namespace SelneFen.Bill
                     vchType = (int)GalbeniaServerCommon.Proxy.VchType.PurchaseMosaic;
                 }
             }
-            if (SelneFenCommon.VchTypeHelper.AskQuoteVchtypes(VchModel.VchType))
+            if (SelneFen.VchTypeHelper.AskQuoteVchtypes(VchModel.VchType))
             {
                 expandparam = "";
                 if (VchModel.VchType == VchType.ReplyPrice)
@@ -268,7 +268,7 @@ namespace SelneFen.Bill
                     vchType = (int)GalbeniaServerCommon.Proxy.VchType.Purchase;
                 }
             }
-            if (SelneFenCommon.VchTypeHelper.IsItemBill(VchModel.VchType)) //单品
+            if (SelneFen.VchTypeHelper.IsItemBill(VchModel.VchType)) //单品
             {
                 vchType = (int)GalbeniaServerCommon.Proxy.VchType.Purchase;
                 expandparam = string.Empty;
@@ -280,24 +280,24 @@ namespace SelneFen.Bill
                 expandparam = expandparam + "," + VchModel.BillDate;
             }
             par["ptypeid"] = rowData.GetValue<string>("ptypeid");
-            par["btypeid"] = SelneFenCommon.FormatData.ObjToString(this.Form.Btype.Value);
+            par["btypeid"] = SelneFen.FormatData.ObjToString(this.Form.Btype.Value);
             // The row's own warehouse is used only in multi-warehouse mode and only when it is
             // filled in; otherwise the header warehouse is used.
-            par["ktypeid"] = this.CheckMutiKtype() && !CustomString.Empty(rowData.GetValue<string>("ktypeid", string.Empty)) ? rowData.GetValue<string>("ktypeid") : SelneFenCommon.FormatData.ObjToString(this.Form.Ktype.Value);
-            if (SelneFenCommon.VchTypeHelper.RationVchtype(this.VchModel.VchType))  //调拨
+            par["ktypeid"] = this.CheckMutiKtype() && !CustomString.Empty(rowData.GetValue<string>("ktypeid", string.Empty)) ? rowData.GetValue<string>("ktypeid") : SelneFen.FormatData.ObjToString(this.Form.Ktype.Value);
+            if (SelneFen.VchTypeHelper.RationVchtype(this.VchModel.VchType))  //调拨
             {
                 par["ndxktypeid"] = this.Form.Ktype.Value;
                 par["ndxktypeid2"] = this.Form.Ktype2.Value;
 
                 if (this.VchModel.VchType == VchType.ItemExchange)
-                    par["ndxktypeid2"] = this.CheckMutiKtype() && !CustomString.Empty(rowData.GetValue<string>("ktypeid", string.Empty)) ? rowData.GetValue<string>("ktypeid") : SelneFenCommon.FormatData.ObjToString(this.Form.Ktype.Value);
+                    par["ndxktypeid2"] = this.CheckMutiKtype() && !CustomString.Empty(rowData.GetValue<string>("ktypeid", string.Empty)) ? rowData.GetValue<string>("ktypeid") : SelneFen.FormatData.ObjToString(this.Form.Ktype.Value);
 
                 // For transfer and in/out bills the server vchtype is taken from the form's own
                 // VchType field, replacing any value chosen above, so these checks must stay after
                 // the others.
                 vchType = (int)Form.VchType.Value;
             }
-            if (SelneFenCommon.VchTypeHelper.FranchiserVchtypes(this.VchModel.VchType))  //出入库
+            if (SelneFen.VchTypeHelper.FranchiserVchtypes(this.VchModel.VchType))  //出入库
             {
                 par["ndxktypeid"] = this.Form.Ktype.Value;
                 vchType = (int)Form.VchType.Value;
@@ -329,7 +329,7 @@ namespace SelneFen.Bill
             // the two bill types listed, which keep the server's discount.
             if (!IsDisDiscount())
             {
-                if (!(SelneFenCommon.VchTypeHelper.CheckExists(this.VchModel.VchType, VchType.ReplyPrice, VchType.OrderByGoodsTraceNoSale)))
+                if (!(SelneFen.VchTypeHelper.CheckExists(this.VchModel.VchType, VchType.ReplyPrice, VchType.OrderByGoodsTraceNoSale)))
                 {
                     result["tracediscount"] = 1;
                 }
@@ -345,11 +345,11 @@ namespace SelneFen.Bill
                 rowData["vchmemo"] = string.Empty;
             }
 
-            if (SelneFenCommon.VchTypeHelper.BillSales(this.VchModel.VchType) || this.VchModel.VchType == VchType.Dingcan || this.VchModel.VchType == VchType.GoodsMix)
+            if (SelneFen.VchTypeHelper.BillSales(this.VchModel.VchType) || this.VchModel.VchType == VchType.Dingcan || this.VchModel.VchType == VchType.GoodsMix)
             {
                 if (!CustomString.Empty(result.GetValue<string>("expandvalue", String.Empty)))
                 {
-                    if (SelneFenCommon.VchTypeHelper.CheckExists(this.VchModel.VchType, VchType.Purchase, VchType.Dingcan, VchType.GoodsMix))
+                    if (SelneFen.VchTypeHelper.CheckExists(this.VchModel.VchType, VchType.Purchase, VchType.Dingcan, VchType.GoodsMix))
                     {
                         // The promotion code is the third comma-separated field of expandvalue; a
                         // value such as "8,a,12,0" gives "12". Fewer than three fields throws
@@ -358,7 +358,7 @@ namespace SelneFen.Bill
                     }
                 }
                 // 参与促销
-                if (SelneFenCommon.FormatData.StringToInt32(rowData.GetValue<string>("promovchcode", String.Empty), 0) != 0)
+                if (SelneFen.FormatData.StringToInt32(rowData.GetValue<string>("promovchcode", String.Empty), 0) != 0)
                 {
                     //新的计算价格就好了
                     rowData[VchColConGetFeild("price")] = result.GetValue<decimal>("traceprice", 0M);
@@ -387,7 +387,7 @@ namespace SelneFen.Bill
 
             // These purchase-order, import and picking bills keep the price already on the row
             // instead of the tracked price.
-            if (!(SelneFenCommon.VchTypeHelper.CheckExists(this.VchModel.VchType, VchType.PurchaseOrder, VchType.BillOfImportation, VchType.MaterialPicking,VchType.ItemStockProduce)))
+            if (!(SelneFen.VchTypeHelper.CheckExists(this.VchModel.VchType, VchType.PurchaseOrder, VchType.BillOfImportation, VchType.MaterialPicking,VchType.ItemStockProduce)))
             {
                 rowData[VchColConGetFeild("price")] = result.GetValue<decimal>("traceprice", 0M);
             }
@@ -400,17 +400,17 @@ namespace SelneFen.Bill
                 // when it parses to 0 (or is not a number), the bill's DefDiscount is used,
                 // otherwise defDiscount stays 0. A string with fewer than four fields throws
                 // IndexOutOfRangeException here.
-                if (SelneFenCommon.FormatData.StringToInt32(result["expandvalue"].ToString().Split(',')[3], 0) == 0)
+                if (SelneFen.FormatData.StringToInt32(result["expandvalue"].ToString().Split(',')[3], 0) == 0)
                 {
                     defDiscount = this.VchModel.DefDiscount;
                 }
 
             }
-            if (SelneFenCommon.VchTypeHelper.FranchiserVchtypes(this.VchModel.VchType))
+            if (SelneFen.VchTypeHelper.FranchiserVchtypes(this.VchModel.VchType))
             {
                 defDiscount = this.VchModel.DefDiscount;
             }
-            if (!SelneFenCommon.VchTypeHelper.RationVchtype(this.VchModel.VchType))
+            if (!SelneFen.VchTypeHelper.RationVchtype(this.VchModel.VchType))
             {
                 // Sale bills take the tracked discount only when a default discount exists or the
                 // system pursues discounts; every other bill type gets discount 1 adjusted by the
@@ -427,7 +427,7 @@ namespace SelneFen.Bill
                     rowData["discount"] = AppUtilsClient.CheckDefDiscount(this.VchModel.VchType, defDiscount, 1);
                 }
             }
-            if (SelneFenCommon.VchTypeHelper.BillSales(this.VchModel.VchType) || this.VchModel.VchType == VchType.GoodsMix)
+            if (SelneFen.VchTypeHelper.BillSales(this.VchModel.VchType) || this.VchModel.VchType == VchType.GoodsMix)
             {
                 if (!CustomString.Empty(result.GetValue<string>("expandvalue", String.Empty)))
                 {
@@ -441,7 +441,7 @@ namespace SelneFen.Bill
                 }
             }
             //领料 内部领料加工单领用用标准成本
-            if (this.VchModel.VchType == VchType.MaterialPicking || SelneFenCommon.VchTypeHelper.ProduceVchtype(this.VchModel.VchType) )
+            if (this.VchModel.VchType == VchType.MaterialPicking || SelneFen.VchTypeHelper.ProduceVchtype(this.VchModel.VchType) )
             {
                 rowData["discount"] = 1;                      
             }               

@@ -8,8 +8,8 @@ using Galbenia.Windows.Common;
 using SelneFen.Messages;
 using GalbeniaServer.Bill.Proxy;
 using GalbeniaServerCommon.Proxy;
-using SelneFenCommon;
-using SelneFenCommon.Common;
+using SelneFen;
+using SelneFen.Common;
 using SelneFen.BillRunner;
 using SelneFenCommon.Attribute;
 using SelneFenScheme.Bill;
@@ -384,7 +384,7 @@ namespace SelneFen.Bill
         {
             var olddata = data.GetValue<IHashObject>("olddata");
             data["vchcode"] = VchModel.VchCode;
-            data["date"] = SelneFenCommon.FormatData.DateTimeToDate(Convert.ToDateTime(VchModel.BillDate));
+            data["date"] = SelneFen.FormatData.DateTimeToDate(Convert.ToDateTime(VchModel.BillDate));
             data["number"] = VchModel.BillNumber; 
             data["vchtype"] = VchModel.VchType;
             data["comment"] = Form.Mtype.Text;
@@ -489,13 +489,13 @@ namespace SelneFen.Bill
             detail["sltypeid"] = data.GetValue<string>("sltypeid", string.Empty);
             detail["ptypeid"] = data.GetValue<string>("ptypeid", string.Empty);
             detail["kwtypeid"] = data.GetValue<string>("kwtypeid", string.Empty);
-            detail["prodate"] = SelneFenCommon.FormatData.StringToDate(data.GetValue<string>("prodate", string.Empty));
+            detail["prodate"] = SelneFen.FormatData.StringToDate(data.GetValue<string>("prodate", string.Empty));
             // When the delivery date column is shown, a blank line date falls back to the header
             // delivery date. When it is hidden, every line takes the header date.
             if (IsDisJhDate())
-                detail["jhdate"] = CustomString.Empty(data.GetValue<string>("jhdate", string.Empty)) ? SelneFenCommon.FormatData.StringToDate(VchModel.GatheringDate) : SelneFenCommon.FormatData.StringToDate(data.GetValue<string>("jhdate", string.Empty));
+                detail["jhdate"] = CustomString.Empty(data.GetValue<string>("jhdate", string.Empty)) ? SelneFen.FormatData.StringToDate(VchModel.GatheringDate) : SelneFen.FormatData.StringToDate(data.GetValue<string>("jhdate", string.Empty));
             else
-                detail["jhdate"] = SelneFenCommon.FormatData.StringToDate(VchModel.GatheringDate);
+                detail["jhdate"] = SelneFen.FormatData.StringToDate(VchModel.GatheringDate);
             detail["usefulenddate"] = data.GetValue<string>("usefulenddate", string.Empty);
             // "qty" holds the base-unit quantity while "assqty" keeps the quantity as entered, so
             // both units survive the save.
@@ -526,7 +526,7 @@ namespace SelneFen.Bill
             detail["taxtotal"] = FormatData.FormatTotal(data.GetValue<decimal>("taxtotal", 0));
             detail["tax_total"] = FormatData.FormatTotal(data.GetValue<decimal>(VchColConGetFeild("hantaxtotal"), 0));
             detail["comment"] = data.GetValue<string>("vchmemo", string.Empty);
-            detail["date"] = SelneFenCommon.FormatData.DateTimeToDate(Convert.ToDateTime(VchModel.BillDate));
+            detail["date"] = SelneFen.FormatData.DateTimeToDate(Convert.ToDateTime(VchModel.BillDate));
             detail["usedtype"] = 1;
             detail["period"] = 0;
             detail["unitrate"] = FormatData.FormatUnitRate(data.GetValue<decimal>("urate", 0)); ;
@@ -708,7 +708,7 @@ namespace SelneFen.Bill
             }
             else
             {
-                if (SelneFenCommon.SysData.TraDevVersion == 3)
+                if (SelneFen.SysData.TraDevVersion == 3)
                 {
                     menus.Add(GridMenu.CreateMenu("序列号", Shortcut.None, true,
                                                   !SelneFenCommon.AppUtilsClient.IsEnableSnMenu(grid.SelectedRowData) ? false : isEnabled1));

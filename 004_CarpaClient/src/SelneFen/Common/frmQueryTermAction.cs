@@ -4,7 +4,7 @@ using Galbenia.ComponentModel;
 using Galbenia.Windows;
 using GalbeniaServer.Common.Proxy;
 using SelneFenScheme;
-using SelneFenCommon;
+using SelneFen;
 using Galbenia.Collections;
 using SelneFenScheme.Input;
 using Galbenia.Net;

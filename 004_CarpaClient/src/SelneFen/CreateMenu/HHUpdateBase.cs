@@ -2,7 +2,7 @@ using Galbenia.Windows.Common;
 using Galbenia.Net;
 using GalbeniaServer.Proxy;
 using SelneFen.Base;
-using SelneFenCommon;
+using SelneFen;
 using Galbenia.Windows.Controls;
 
 namespace SelneFen.CreateMenu

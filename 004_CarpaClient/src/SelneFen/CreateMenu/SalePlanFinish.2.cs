@@ -4,8 +4,8 @@ using Galbenia.Windows.Controls;
 using Galbenia.Collections;
 using SelneFen.Report.SalePeriod;
 using Galbenia.Windows.Controls.Extensions;
-using SelneFenCommon.Common;
-using SelneFenCommon;
+using SelneFen.Common;
+using SelneFen;
 
 namespace SelneFen.CreateMenu
 {

@@ -3,7 +3,7 @@ using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using Galbenia.Collections;
 using SelneFen.Report.finance;
-using SelneFenCommon;
+using SelneFen;
 
 namespace SelneFen.CreateMenu
 {

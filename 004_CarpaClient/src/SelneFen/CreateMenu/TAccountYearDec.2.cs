@@ -2,7 +2,7 @@ using System;
 using Galbenia.Windows.Controls;
 using Galbenia.Collections;
 using SelneFen.Report.finance;
-using SelneFenCommon;
+using SelneFen;
 
 namespace SelneFen.CreateMenu
 {

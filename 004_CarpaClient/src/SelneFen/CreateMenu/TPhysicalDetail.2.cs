@@ -5,8 +5,8 @@ using Galbenia.Collections;
 using SelneFen.Report;
 using Galbenia.Windows.Controls.Extensions;
 using SelneFenScheme.Input;
-using SelneFenCommon.Common;
-using SelneFenCommon;
+using SelneFen.Common;
+using SelneFen;
 
 namespace SelneFen.CreateMenu
 {

@@ -5,7 +5,7 @@ using Galbenia.Collections;
 using SelneFen.Report;
 using Galbenia.Windows.Controls.Extensions;
 using SelneFenScheme.Input;
-using SelneFenCommon;
+using SelneFen;
 namespace SelneFen.CreateMenu
 {
     /// <summary>

@@ -6,7 +6,7 @@ using SelneFen.Report;
 using Galbenia.Windows.Controls.Extensions;
 using SelneFen.Tc;
 using CalmebexControls;
-using SelneFenCommon;
+using SelneFen;
 using SelneFenScheme.Input;
 
 namespace SelneFen.CreateMenu

@@ -1,4 +1,4 @@
-using SelneFenCommon;
+using SelneFen;
 
 namespace SelneFen.CreateMenu
 {

@@ -1,4 +1,4 @@
-using SelneFenCommon;
+using SelneFen;
 using Galbenia.Windows.Controls;
 
 namespace SelneFen.CreateMenu

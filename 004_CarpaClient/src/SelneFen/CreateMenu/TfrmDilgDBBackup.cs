@@ -1,5 +1,5 @@
 using SelneFen.Base;
-using SelneFenCommon;
+using SelneFen;
 
 namespace SelneFen.CreateMenu
 {

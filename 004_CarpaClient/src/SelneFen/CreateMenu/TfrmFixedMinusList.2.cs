@@ -3,7 +3,7 @@ using Galbenia.Windows.Controls;
 using Galbenia.Collections;
 using SelneFen.Report;
 using Galbenia.Windows.Controls.Extensions;
-using SelneFenCommon;
+using SelneFen;
 
 namespace SelneFen.CreateMenu
 {

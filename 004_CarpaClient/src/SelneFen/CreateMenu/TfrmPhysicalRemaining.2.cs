@@ -4,11 +4,11 @@ using Galbenia.Windows.Controls;
 using SelneFen.Report;
 using Galbenia.Windows.Controls.Extensions;
 using GalbeniaServer.Report.Proxy;
-using SelneFenCommon.Common;
+using SelneFen.Common;
 using Galbenia.Collections;
 using SelneFen.Common;
 using SelneFenScheme.Input;
-using SelneFenCommon;
+using SelneFen;
 
 namespace SelneFen.CreateMenu
 {

@@ -1,5 +1,5 @@
 using Galbenia.Windows.Common;
-using SelneFenCommon;
+using SelneFen;
 
 namespace SelneFen.CreateMenu
 {

@@ -1,6 +1,6 @@
 using Galbenia.Windows.Common;
 using SelneFen.Other;
-using SelneFenCommon;
+using SelneFen;
 using Galbenia.Windows.Controls;
 
 namespace SelneFen.CreateMenu

@@ -1,6 +1,6 @@
 using Galbenia.Windows.Common;
 using SelneFen.Base;
-using SelneFenCommon;
+using SelneFen;
 using GalbeniaServer.Base.Proxy;
 using Galbenia.Windows.Controls;
 using System;

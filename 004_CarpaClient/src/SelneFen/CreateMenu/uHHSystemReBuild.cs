@@ -1,5 +1,5 @@
 using SelneFen.Base;
-using SelneFenCommon;
+using SelneFen;
 using Galbenia.Windows.Common;
 using System;
 using Galbenia.Windows.Controls;

@@ -1,4 +1,4 @@
-using SelneFenCommon;
+using SelneFen;
 using Galbenia.Windows.Common;
 using SelneFen.Base;
 using System;

@@ -11,7 +11,7 @@ using System.Reflection;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using GalbeniaServerCommon.Proxy;
-using SelneFenCommon;
+using SelneFen;
 
 namespace SelneFen.Custom {
     /// <summary>

@@ -4,7 +4,7 @@ using Galbenia.Windows.Gaml;
 using SelneFen.Crm;
 using SelneFen.Plug;
 using ZalmeZa.BasicData.Proxy;
-using ZalmeZa.CRM.Proxy;
+using ZalmeZa.Crm.Proxy;
 using ZalmeZa.Forms;
 using ZalmeZa.NewOA.Proxy;
 using ZalmeZa.Properties;

@@ -5,8 +5,8 @@ using GalbeniaServer.Other.Proxy;
 using Galbenia.Collections;
 using Galbenia.Net;
 using Galbenia.Windows.Common;
-using SelneFenCommon.Common;
-using SelneFenCommon;
+using SelneFen.Common;
+using SelneFen;
 using Galbenia.ClientLoad;
 
 namespace SelneFen.Other

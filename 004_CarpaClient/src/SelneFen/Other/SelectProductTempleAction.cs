@@ -5,7 +5,7 @@ using SelneFen.Other;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Gaml;
-using SelneFenCommon;
+using SelneFen;
 using SelneFenScheme.Bill;
 
 using GalbeniaServer.Other.Proxy;

@@ -8,9 +8,9 @@ using Galbenia.Collections;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
 using Galbenia.Windows.Common;
-using SelneFenCommon.Common;
+using SelneFen.Common;
 using GalbeniaServerCommon.Proxy;
-using SelneFenCommon;
+using SelneFen;
 namespace SelneFen.Other
 {
     public class UserPriceLimitAction : PageAction<UserPriceLimitForm, UserPriceLimitServiceProxy>
@@ -37,7 +37,7 @@ namespace SelneFen.Other
             Form.Title = "价格字段分配";
 
             Form.chkStart.IsEnabled = SelneFenCommon.UserInfo.UserID == "00000";
-            Form.chkStart.IsChecked = SelneFenCommon.SysCon.GetSysCon(92);
+            Form.chkStart.IsChecked = SelneFen.SysCon.GetSysCon(92);
             ChangeUser();
             
             Form.GridPrice.RowDoubleClick += new EventHandler(DoRowDoubleClick);
@@ -72,7 +72,7 @@ namespace SelneFen.Other
             {
                 return;
             }
-            SelneFenCommon.SysCon.SetSysCon(92, Form.chkStart.IsChecked);
+            SelneFen.SysCon.SetSysCon(92, Form.chkStart.IsChecked);
         }
 
         internal void DoRowDoubleClick(object sender, EventArgs e)

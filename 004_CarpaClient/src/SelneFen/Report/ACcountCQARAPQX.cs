@@ -12,7 +12,7 @@ using SelneFen.Report.ReportPage;
 using GalbeniaServer.Report.Proxy;
 using System.Windows.Controls;
 using Galbenia.Windows.Controls.Data;
-using SelneFenCommon;
+using SelneFen;
 
 
 namespace SelneFen.Report

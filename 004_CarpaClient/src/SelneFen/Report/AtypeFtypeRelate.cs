@@ -15,7 +15,7 @@ using Galbenia.Collections;
 using Newtonsoft.Json.Linq;
 using Galbenia.Windows.Common;
 using SelneFenScheme.Report;
-using SelneFenCommon;
+using SelneFen;
 using GalbeniaServerCommon.Proxy;
 using GraspControls;
 using ZXing;
@@ -48,14 +48,14 @@ namespace SelneFen.Report
             MainForm.Grid.ConfigID = 989;
             base.Initialize();
             IList<Column> cols = new List<Column>();
-            cols.Add(SelneFenCommon.Common.HHColumn.TextColumn("atypeid", "atypeid", false, true, System.Windows.HorizontalAlignment.Left, 0));
-            Column coldlrq = SelneFenCommon.Common.HHColumn.TextColumn("业务科目编号", "ausercode", true, true, System.Windows.HorizontalAlignment.Left, 0);
+            cols.Add(SelneFen.Common.HHColumn.TextColumn("atypeid", "atypeid", false, true, System.Windows.HorizontalAlignment.Left, 0));
+            Column coldlrq = SelneFen.Common.HHColumn.TextColumn("业务科目编号", "ausercode", true, true, System.Windows.HorizontalAlignment.Left, 0);
             coldlrq.TextAlign = System.Windows.HorizontalAlignment.Left;
             cols.Add(coldlrq);
-            Column coldlr = SelneFenCommon.Common.HHColumn.TextColumn("业务科目全名", "afullname", true, true, System.Windows.HorizontalAlignment.Left, 0);
+            Column coldlr = SelneFen.Common.HHColumn.TextColumn("业务科目全名", "afullname", true, true, System.Windows.HorizontalAlignment.Left, 0);
             coldlr.TextAlign = System.Windows.HorizontalAlignment.Left;
             cols.Add(coldlr);
-            cols.Add(SelneFenCommon.Common.HHColumn.TextColumn("ftypeid", "ftypeid", false, true, System.Windows.HorizontalAlignment.Left, 0));
+            cols.Add(SelneFen.Common.HHColumn.TextColumn("ftypeid", "ftypeid", false, true, System.Windows.HorizontalAlignment.Left, 0));
             GraspXWSelectorColumn col1 = new GraspXWSelectorColumn()
             {
                 TypeName = "ftype",
@@ -82,9 +82,9 @@ namespace SelneFen.Report
             (col2.Selector as GraspSelector).AfterEnterPress = DoPtypeEnterPress;
             col2.Change += DoNameRowChange;
             cols.Add(col2);
-            cols.Add(SelneFenCommon.Common.HHColumn.IntColumn("ordno", "ordno", false, true));
-            cols.Add(SelneFenCommon.Common.HHColumn.IntColumn("vchtypeModel", "vchtypemodel", false, true));
-            cols.Add(SelneFenCommon.Common.HHColumn.IntColumn("editflag", "editflag", false, true));
+            cols.Add(SelneFen.Common.HHColumn.IntColumn("ordno", "ordno", false, true));
+            cols.Add(SelneFen.Common.HHColumn.IntColumn("vchtypeModel", "vchtypemodel", false, true));
+            cols.Add(SelneFen.Common.HHColumn.IntColumn("editflag", "editflag", false, true));
             return cols;
         }
 
@@ -169,7 +169,7 @@ namespace SelneFen.Report
             MainForm.Grid.Change += Grid_Change;
             // The grid becomes read-only and the button is disabled when permission 1405 is
             // missing. Both checks pass 0 as the last argument.
-            if (!SelneFenCommon.Common.LimitUtils.Limit(1405,
+            if (!SelneFen.Common.LimitUtils.Limit(1405,
                 OperatorLimit.Base, 0))
             {
                 MainForm.Grid.IsReadOnly = true;
@@ -217,7 +217,7 @@ namespace SelneFen.Report
             }
             // Without permission 1405 the grid is read-only, so changes are ignored and no
             // question is asked.
-            if (!SelneFenCommon.Common.LimitUtils.Limit(1405,
+            if (!SelneFen.Common.LimitUtils.Limit(1405,
            OperatorLimit.Base, 0))
             {
                 ChangeFlag = 0;
@@ -225,7 +225,7 @@ namespace SelneFen.Report
             if (ChangeFlag == 1)
             {
                 e.Cancel = true;
-                SelneFenCommon.GraspMessageBox.Ask("设置已修改，是否要保存？", new string[] { "是(Y) ", "否(N)", "取消(C)" }, true,
+                SelneFen.GraspMessageBox.Ask("设置已修改，是否要保存？", new string[] { "是(Y) ", "否(N)", "取消(C)" }, true,
                     (result) =>
                     {
                         // -1 and 2 (Cancel) leave the form open. 0 (Yes) closes only if SaveData
@@ -341,7 +341,7 @@ namespace SelneFen.Report
         /// </summary>
         internal void DoOK(object sender, EventArgs e)
         {
-            if (!SelneFenCommon.Common.LimitUtils.Limit(1405,
+            if (!SelneFen.Common.LimitUtils.Limit(1405,
                 OperatorLimit.Base, 1))
             {
                 return;
@@ -352,7 +352,7 @@ namespace SelneFen.Report
                 return;
             }
             SaveFlag = 1;
-            SelneFenCommon.Common.BusinessComm.WriteLog(Form.Title, "设置", "", 0);
+            SelneFen.Common.BusinessComm.WriteLog(Form.Title, "设置", "", 0);
 
             Form.Close();
         }

@@ -4,7 +4,7 @@ using System.Windows;
 using System.Windows.Media;
 using Galbenia.Windows.Controls;
 using SelneFen;
-using SelneFenCommon.Common;
+using SelneFen.Common;
 using SelneFenScheme.Report;
 using GalbeniaServerCommon.Proxy;
 using GalbeniaServer.Report.Proxy;

@@ -6,7 +6,7 @@ using Galbenia.Windows.Controls;
 using GraspControls;
 using SelneFen.Common;
 using SelneFenScheme;
-using SelneFenCommon;
+using SelneFen;
 using SelneFenScheme.Input;
 using SelneFen.OCX;
 using System.Windows.Input;

@@ -10,7 +10,7 @@ using Galbenia.Windows.Controls;
 using Galbenia.Windows.Controls.Extensions;
 using Galbenia.Windows.Controls.Primitives;
 using SelneFen.Common;
-using SelneFenCommon;
+using SelneFen;
 using SelneFenScheme;
 using SelneFenScheme.Report;
 using GalbeniaServer.Report.Proxy;
@@ -488,7 +488,7 @@ namespace SelneFen.Report
             // what DoMod reads as the set of records to change.
             MainForm.Grid.IsReadOnly = false;
             MainForm.Grid.IsModifyOnly = true;
-            var chooseColumn = SelneFenCommon.Common.HHColumn.MultSelectColumn(true, "选择", "selected", true, false);
+            var chooseColumn = SelneFen.Common.HHColumn.MultSelectColumn(true, "选择", "selected", true, false);
             chooseColumn.AllowHide = false;
             columns.Add(chooseColumn);
         }

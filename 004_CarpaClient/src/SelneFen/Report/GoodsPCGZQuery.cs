@@ -6,8 +6,8 @@ using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using SelneFen.BillRunner;
 using SelneFen.Common;
-using SelneFenCommon;
-using SelneFenCommon.Common;
+using SelneFen;
+using SelneFen.Common;
 using SelneFenScheme.Report;
 using GalbeniaServer.Report.Proxy;
 using GalbeniaServer.SpecialPlugIn.Core;
@@ -177,7 +177,7 @@ namespace SelneFen.Report
             MainForm.FindControl<TextLabel>("PH").Text = string.IsNullOrEmpty(PageParams.GetValue<string>("jobnumber")) ? "全部批号" : PageParams.GetValue<string>("jobnumber");
             // Operators holding permission 403 see prices and amounts; for everyone else the total
             // and price columns are hidden before each bind.
-            if (SelneFenCommon.Common.LimitUtils.Limit(403, OperatorLimit.BrowseLimit, 0))
+            if (SelneFen.Common.LimitUtils.Limit(403, OperatorLimit.BrowseLimit, 0))
             {
                 return;
             }
@@ -193,7 +193,7 @@ namespace SelneFen.Report
             MainForm.Grid.AllowGrouping = true;
             MainForm.Grid.AllowCollapse = true;
             // The same permission 403 also controls whether grid distributing is allowed.
-            if (!SelneFenCommon.Common.LimitUtils.Limit(403, OperatorLimit.BrowseLimit, 0))
+            if (!SelneFen.Common.LimitUtils.Limit(403, OperatorLimit.BrowseLimit, 0))
             {
                 MainForm.Grid.AllowDistributing = false;
             }

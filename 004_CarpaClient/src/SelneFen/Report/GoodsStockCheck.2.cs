@@ -18,8 +18,8 @@ namespace SelneFen.Report
     using SelneFen.Common;
     using SelneFen.Print;
     using SelneFen.VoucherRunner;
-    using SelneFenCommon;
-    using SelneFenCommon.Controls;
+    using SelneFen;
+    using SelneFen.Controls;
     using SelneFenCommon.Controls.Models;
     using SelneFenCommon.UIEditor;
     using SelneFenScheme.Report;
@@ -216,8 +216,8 @@ namespace SelneFen.Report
                     gvrowData["checkedunitqty"] = SelneFenCommon.ClientBillUtils.GetBillMixQty(ptypeid, -1, pqty, 1, billCheckFlag.not_bill_check_bill);
                     if (SysData.TraDevVersion == 2)
                     {//配管 单位库存和库存显示有问题
-                        decimal pgholinqty = SelneFenCommon.FormatData.FormatQty(gvrowData.GetValue<decimal>("pgholinqty", 0));
-                        decimal stockpgholinqty = SelneFenCommon.FormatData.FormatQty(gvrowData.GetValue<decimal>("stockpgholinqty", 0));
+                        decimal pgholinqty = SelneFen.FormatData.FormatQty(gvrowData.GetValue<decimal>("pgholinqty", 0));
+                        decimal stockpgholinqty = SelneFen.FormatData.FormatQty(gvrowData.GetValue<decimal>("stockpgholinqty", 0));
                         gvrowData["pgqty"] = pgholinqty - stockpgholinqty;
                     }
                     gvrowData["plqty"] = pqty - pstockqty;
@@ -252,7 +252,7 @@ namespace SelneFen.Report
             if (DataGridFixControl.FindRowData(base.MainForm.Grid, aRow).GetValue<int>("snmancode") == (int)snmancode.自动)
             {
                 IHashObject inData = new HashObject();
-                inData["price"] = this.IsPYmode ? 0 : SelneFenCommon.FormatData.FormatPrice(DataGridFixControl.FindRowData(base.MainForm.Grid, aRow).GetValue<decimal>("price", 0));
+                inData["price"] = this.IsPYmode ? 0 : SelneFen.FormatData.FormatPrice(DataGridFixControl.FindRowData(base.MainForm.Grid, aRow).GetValue<decimal>("price", 0));
                 inData["jobnumber"] = DataGridFixControl.FindRowData(base.MainForm.Grid, aRow).GetValue<string>("jobnumber", string.Empty);
                 inData["outfactorydate"] = DataGridFixControl.FindRowData(base.MainForm.Grid, aRow).GetValue<string>("outfactorydate", string.Empty);
                 inData["usefulenddate"] = DataGridFixControl.FindRowData(base.MainForm.Grid, aRow).GetValue<string>("usefulenddate", string.Empty);
@@ -331,7 +331,7 @@ namespace SelneFen.Report
                        && PtypeData.GetValue<string>("outfactorydate", "").Equals(tmp.GetValue<string>("outfactorydate", ""))
                        && PtypeData.GetValue<string>("usefulenddate", "").Equals(tmp.GetValue<string>("usefulenddate", ""))
                        && (SysData.TraDevVersion != 4 || FormatData.GetHashObject<string>(PtypeData, "goodsbatchid", string.Empty).Equals(FormatData.GetHashObject<string>(tmp, "goodsbatchid", string.Empty)))
-                       && (double.Parse(Math.Abs(SelneFenCommon.FormatData.FormatPrice(PtypeData.GetValue<decimal>("price")) - SelneFenCommon.FormatData.FormatPrice(tmp.GetValue<decimal>("price"))).ToString()) < 0.000000001)
+                       && (double.Parse(Math.Abs(SelneFen.FormatData.FormatPrice(PtypeData.GetValue<decimal>("price")) - SelneFen.FormatData.FormatPrice(tmp.GetValue<decimal>("price"))).ToString()) < 0.000000001)
                      )
                     {
                         return index;
@@ -431,8 +431,8 @@ namespace SelneFen.Report
                     ptypeData["stockpgholinqty"] = stockData.GetValue<decimal>("pgholinqty");
                     ptypeData["pgholinqty"] = stockData.GetValue<decimal>("pgholinqty");
                 }
-                decimal pholinqty = SelneFenCommon.FormatData.FormatQty(ptypeData.GetValue<decimal>("pgholinqty", 0));
-                decimal pstockpgholinqty = SelneFenCommon.FormatData.FormatQty(ptypeData.GetValue<decimal>("stockpgholinqty", 0));
+                decimal pholinqty = SelneFen.FormatData.FormatQty(ptypeData.GetValue<decimal>("pgholinqty", 0));
+                decimal pstockpgholinqty = SelneFen.FormatData.FormatQty(ptypeData.GetValue<decimal>("stockpgholinqty", 0));
                 ptypeData["pgqty"] = pholinqty - pstockpgholinqty;
             }
 

@@ -13,7 +13,7 @@ using GraspControls.Controls.Container;
 using System.Collections;
 using Galbenia.Collections;
 using System.Collections.Generic;
-using SelneFenCommon;
+using SelneFen;
 using Galbenia.Io;
 using Galbenia.Windows;
 using Galbenia.Windows.UserInterFace;

@@ -16,8 +16,8 @@ namespace SelneFen.Report
     using SelneFen.Other;
     using SelneFen.Page;
     using SelneFen.Report;
-    using SelneFenCommon;
-    using SelneFenCommon.Common;
+    using SelneFen;
+    using SelneFen.Common;
     using SelneFenScheme;
     using SelneFenScheme.Input;
     using SelneFenScheme.Report;

@@ -12,9 +12,9 @@ using System.Windows.Media.Animation;
 using Galbenia.Windows.Controls;
 using SelneFenScheme.Report;
 using SelneFenScheme;
-using SelneFenCommon;
+using SelneFen;
 using SelneFen.Common;
-using SelneFenCommon.Common;
+using SelneFen.Common;
 using GalbeniaServer.Report.Proxy;
 using Galbenia.Collections;
 using GraspControls;
@@ -245,7 +245,7 @@ namespace SelneFen.Report
                 {
                     // The log entry is written whatever the server returns. The refresh only
                     // happens on result 0.
-                    SelneFenCommon.Common.BusinessComm.WriteLog(this.MainForm.Title, "新增", "", 0);
+                    SelneFen.Common.BusinessComm.WriteLog(this.MainForm.Title, "新增", "", 0);
                     if (result == 0)
                     {
                         // Both ids are reset to "00000", the same value used as "parid" for the
@@ -311,7 +311,7 @@ namespace SelneFen.Report
                     // A nonzero result skips both the log and the refresh.
                     if (reslut != 0)
                         return;
-                    SelneFenCommon.Common.BusinessComm.WriteLog(this.MainForm.Title, "修改", "", 0);
+                    SelneFen.Common.BusinessComm.WriteLog(this.MainForm.Title, "修改", "", 0);
                     int grres = ((DataGrid)this.MainForm.Grid).SelectedRowIndex;
                     int pageRowIndex = ((DataGrid)this.MainForm.Grid).Pager.PageIndex;
                     ((DataGrid)this.MainForm.Grid).Pager.RefreshPage(this.PageParams, pageRowIndex, delegate()
@@ -352,7 +352,7 @@ namespace SelneFen.Report
                 }
                 // The log is written as soon as a delete style is confirmed, before the user picks
                 // a target or confirms the deletion.
-                SelneFenCommon.Common.BusinessComm.WriteLog(this.MainForm.Title, "删除", "", 0);
+                SelneFen.Common.BusinessComm.WriteLog(this.MainForm.Title, "删除", "", 0);
             });
             action.ExecuteModal();
         }
@@ -800,7 +800,7 @@ namespace SelneFen.Report
                             {
                                 return -1;
                             }
-                            modifyPrice["costprice"] = SelneFenCommon.FormatData.FormatPrice(Convert.ToDecimal(resultValue));
+                            modifyPrice["costprice"] = SelneFen.FormatData.FormatPrice(Convert.ToDecimal(resultValue));
                         }
                         else
                         {
@@ -812,24 +812,24 @@ namespace SelneFen.Report
                         {
                             return -1;
                         }
-                        modifyPrice["saleprice"] = SelneFenCommon.FormatData.FormatPrice(Convert.ToDecimal(resultValue));
+                        modifyPrice["saleprice"] = SelneFen.FormatData.FormatPrice(Convert.ToDecimal(resultValue));
                         break;
                     case 3://进货折扣
                         // The discount is formatted first and then range-checked, so it must be in
                         // (0, 10] after rounding. A value that rounds to 0 is rejected, and
                         // exactly 10 is accepted.
-                        if (SelneFenCommon.FormatData.FormatDiscount(Convert.ToDecimal(resultValue)) <= 0 || SelneFenCommon.FormatData.FormatDiscount(Convert.ToDecimal(resultValue)) > 10)
+                        if (SelneFen.FormatData.FormatDiscount(Convert.ToDecimal(resultValue)) <= 0 || SelneFen.FormatData.FormatDiscount(Convert.ToDecimal(resultValue)) > 10)
                         {
                             return -2;
                         }
-                        modifyPrice["buydiscount"] = SelneFenCommon.FormatData.FormatDiscount(Convert.ToDecimal(resultValue)).ToString();
+                        modifyPrice["buydiscount"] = SelneFen.FormatData.FormatDiscount(Convert.ToDecimal(resultValue)).ToString();
                         break;
                     case 4://售货折扣
-                        if (SelneFenCommon.FormatData.FormatDiscount(Convert.ToDecimal(resultValue)) <= 0 || SelneFenCommon.FormatData.FormatDiscount(Convert.ToDecimal(resultValue)) > 10)
+                        if (SelneFen.FormatData.FormatDiscount(Convert.ToDecimal(resultValue)) <= 0 || SelneFen.FormatData.FormatDiscount(Convert.ToDecimal(resultValue)) > 10)
                         {
                             return -2;
                         }
-                        modifyPrice["salediscount"] = SelneFenCommon.FormatData.FormatDiscount(Convert.ToDecimal(resultValue)).ToString();
+                        modifyPrice["salediscount"] = SelneFen.FormatData.FormatDiscount(Convert.ToDecimal(resultValue)).ToString();
                         break;
                 }
                 return index;

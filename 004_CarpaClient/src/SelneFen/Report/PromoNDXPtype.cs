@@ -10,7 +10,7 @@ using Galbenia.Windows.Controls.Extensions;
 using Galbenia.Windows.Controls.XiWa;
 using Galbenia.Windows.Controls.XiWa.Base;
 
-using SelneFenCommon.Common;
+using SelneFen.Common;
 
 using SelneFenScheme.Input;
 using SelneFenScheme.Report;
@@ -25,7 +25,7 @@ using Galbenia.Collections;
 
 using GalbeniaServerCommon.Proxy;
 
-using SelneFenCommon;
+using SelneFen;
 
 namespace SelneFen.Report
 {

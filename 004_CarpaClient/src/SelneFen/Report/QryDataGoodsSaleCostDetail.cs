@@ -5,8 +5,8 @@ using System.Windows;
 using Galbenia.Collections;
 using Galbenia.Windows.Controls;
 using SelneFen.Common;
-using SelneFenCommon;
-using SelneFenCommon.Common;
+using SelneFen;
+using SelneFen.Common;
 using SelneFenScheme.Report;
 using GalbeniaServer.Report.Proxy;
 

@@ -25,11 +25,11 @@ using SelneFenScheme.Input;
 using SelneFen.Input;
 using SelneFen.Common;
 using SelneFen.Business;
-using SelneFenCommon.Common;
+using SelneFen.Common;
 using SelneFen.Tc;
 using SelneFen.Bmp;
 using SelneFen.DataSource;
-using SelneFenCommon;
+using SelneFen;
 using GalbeniaServer.Report.Proxy;
 namespace SelneFen.Report
 {

@@ -4,8 +4,8 @@ using SelneFen.Common;
 using SelneFenScheme.Report;
 using GalbeniaServer.Report.Proxy;
 using GraspControls;
-using SelneFenCommon;
-using SelneFenCommon.Common;
+using SelneFen;
+using SelneFen.Common;
 using System.Windows;
 
 namespace SelneFen.Report
@@ -169,7 +169,7 @@ namespace SelneFen.Report
         #region 方法
         void CheckLimit()
         {
-            if (SelneFenCommon.Common.LimitUtils.Limit(403))
+            if (SelneFen.Common.LimitUtils.Limit(403))
             {
 				return;
 			}

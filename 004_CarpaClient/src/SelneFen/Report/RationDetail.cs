@@ -3,8 +3,8 @@ using Galbenia.Data;
 using Galbenia.Windows.Controls;
 using SelneFen.BillRunner;
 using SelneFen.Common;
-using SelneFenCommon;
-using SelneFenCommon.Common;
+using SelneFen;
+using SelneFen.Common;
 using GalbeniaServer.Report.Proxy;
 using System.Collections.Generic;
 

@@ -2,7 +2,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using Galbenia.Collections;
-using SelneFenCommon.Common;
+using SelneFen.Common;
 using SelneFen.Common;
 using SelneFen.Tc;
 using GalbeniaServerCommon.Proxy;
@@ -10,7 +10,7 @@ using Galbenia.Windows.Controls;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Gaml;
 using Galbenia.Net;
-using SelneFenCommon;
+using SelneFen;
 using SelneFenScheme.Input;
 using SelneFen.BillRunner;
 using SelneFen.Report.ReportPage;
@@ -319,12 +319,12 @@ namespace SelneFen.Report
 			base.Form.GoodsGrid.Columns.Add(HHColumn.PtypeColumn("pusercode,pfullname", "", "ptypeid", true, true, "*@#$%8", false));
 			// The extra location-type column is added only when TraDevVersion equals 4, so column
 			// order and count depend on that setting.
-			if (SelneFenCommon.SysData.TraDevVersion == 4)
+			if (SelneFen.SysData.TraDevVersion == 4)
 			{
 				base.Form.GoodsGrid.Columns.Add(HHColumn.KWtypeColumn("kwusercode,kwfullname", "", "kwtypeid", true, true, false, false, false));
 			}
 			base.Form.GoodsGrid.Columns.Add(HHColumn.KtypeColumn("kusercode,kfullname", "配送仓库编号,配送仓库全名", "ktypeid", true, true, "*@#$%8", false));
-			if (SelneFenCommon.SysCon.UseStockLocation)
+			if (SelneFen.SysCon.UseStockLocation)
 			{
 				DataGrid grid = base.Form.GoodsGrid;
 				
@@ -363,7 +363,7 @@ namespace SelneFen.Report
 			base.Form.GoodsGrid.Columns.Add(HHColumn.QtyColumn("dlyorder", "dlyorder", false, true));
 			// The secondary-unit quantity is visible only when TraDevVersion equals 1, but the
 			// column is always added so the grid layout stays consistent.
-			base.Form.GoodsGrid.Columns.Add(HHColumn.QtyColumn("副单位数量", "sideqty", (SelneFenCommon.SysData.TraDevVersion == 1) ? true : false, true));
+			base.Form.GoodsGrid.Columns.Add(HHColumn.QtyColumn("副单位数量", "sideqty", (SelneFen.SysData.TraDevVersion == 1) ? true : false, true));
 			base.Form.GoodsGrid.Columns.Add(HHColumn.TextColumn("状态", "pstutas", true, true, HorizontalAlignment.Left, 0));
 			ReportCommon.ReportIniGridDsfData(base.Form.GoodsGrid, false);
 			base.Form.GoodsGrid.AllowDistributing = false;
@@ -377,12 +377,12 @@ namespace SelneFen.Report
 			base.Form.GoodsGrid2.Columns.Clear();
 			base.Form.GoodsGrid2.ConfigID = 0x364;
 			base.Form.GoodsGrid2.Columns.Add(HHColumn.PtypeColumn("pusercode,pfullname", "", "ptypeid", true, true, "*@#$%8", false));
-			if (SelneFenCommon.SysData.TraDevVersion == 4)
+			if (SelneFen.SysData.TraDevVersion == 4)
 			{
 				base.Form.GoodsGrid2.Columns.Add(HHColumn.KWtypeColumn("kwusercode,kwfullname", "", "kwtypeid", true, true, false, false, false));
 			}
 			base.Form.GoodsGrid2.Columns.Add(HHColumn.KtypeColumn("kusercode,kfullname", "收货仓库编号,收货仓库全名", "ktypeid", true, true, "*@#$%8", false));
-			if (SelneFenCommon.SysCon.UseStockLocation)
+			if (SelneFen.SysCon.UseStockLocation)
 			{
 				DataGrid grid = base.Form.GoodsGrid2;
 				
@@ -416,7 +416,7 @@ namespace SelneFen.Report
 			base.Form.GoodsGrid2.Columns.Add(HHColumn.TextColumn("条码", "barcode", true, true, HorizontalAlignment.Left, 0));
 			base.Form.GoodsGrid2.Columns.Add(HHColumn.PtypeColumn("unit2", "", "ptypeid", true, true, "*@#$%8", false));
 			base.Form.GoodsGrid2.Columns.Add(HHColumn.QtyColumn("dlyorder", "dlyorder", false, true));
-			base.Form.GoodsGrid2.Columns.Add(HHColumn.QtyColumn("副单位数量", "sideqty", (SelneFenCommon.SysData.TraDevVersion == 1) ? true : false, true));
+			base.Form.GoodsGrid2.Columns.Add(HHColumn.QtyColumn("副单位数量", "sideqty", (SelneFen.SysData.TraDevVersion == 1) ? true : false, true));
 			base.Form.GoodsGrid2.Columns.Add(HHColumn.TextColumn("状态", "pstutas", true, true, HorizontalAlignment.Left, 0));
 			ReportCommon.ReportIniGridDsfData(base.Form.GoodsGrid2,false);
 			base.Form.GoodsGrid2.AllowDistributing = false;
@@ -686,7 +686,7 @@ namespace SelneFen.Report
 							hashObject["operatorid"] = SelneFenCommon.UserInfo.UserID;
 							base.Service.SaveRationCheck(hashObject, delegate
 							{
-								SelneFenCommon.GraspMessageBox.Show("验收成功,按确认继续!", delegate
+								SelneFen.GraspMessageBox.Show("验收成功,按确认继续!", delegate
 								{
 									this.RefreshData();
 								});

@@ -53,7 +53,7 @@ namespace SelneFen.Report
 			Form.Type.IsVisible = IsQeury;
 			Form.Title = IsQeury ? "查询中心" : "决策中心";
 			Form.FromLable.Text = Form.Title;
-			SelneFenCommon.Common.BusinessComm.WriteLog(Form.Title, "查看", "", 0);
+			SelneFen.Common.BusinessComm.WriteLog(Form.Title, "查看", "", 0);
 		}
 		#endregion
 		
@@ -183,12 +183,12 @@ namespace SelneFen.Report
 		
 		internal void DoHelp(object sender, EventArgs e)
 		{
-			var helpOcx = new SelneFenCommon.HelpOcx();
+			var helpOcx = new SelneFen.HelpOcx();
 			helpOcx.UseHelpChm(Form.Title);
 		}
 		internal void DoCloseing(object sender, System.ComponentModel.CancelEventArgs e)
 		{
-			SelneFenCommon.Common.BusinessComm.WriteLog(Form.Title, "关闭", "", 0);	
+			SelneFen.Common.BusinessComm.WriteLog(Form.Title, "关闭", "", 0);	
 		}
 		#endregion
 		#endregion

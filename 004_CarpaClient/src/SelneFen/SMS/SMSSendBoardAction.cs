@@ -6,13 +6,13 @@ using Galbenia.Windows.Gaml;
 using GalbeniaServer.SMS.Proxy;
 using System.Windows;
 using System.Text;
-using SelneFenCommon.Common;
+using SelneFen.Common;
 using SelneFen.Base;
 using SelneFen.Logined;
 using Galbenia.ClientLoad;
 using Galbenia.Collections;
 using Galbenia.Windows.Common;
-using SelneFenCommon;
+using SelneFen;
 
 namespace SelneFen.SMS
 {

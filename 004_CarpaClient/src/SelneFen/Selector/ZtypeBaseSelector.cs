@@ -5,7 +5,7 @@ using Galbenia.Utils;
 using Galbenia.Windows.Controls;
 using SelneFen.Base;
 using SelneFen.Tc;
-using SelneFenCommon.Common;
+using SelneFen.Common;
 using SelneFenCommon.Tc;
 using GalbeniaServer.Common.Tc.Proxy;
 using System.Windows.Controls;

@@ -9,14 +9,14 @@ namespace SelneFen.Vch
     using Galbenia.Windows.Gaml;
     using System.Windows;
     using SelneFenScheme;
-    using SelneFenCommon;
+    using SelneFen;
     using Galbenia.Windows;
     using Galbenia.Windows.Common;
     using SelneFenScheme.Input;
     using Galbenia.Windows.Controls;
     using SelneFenScheme.Report;
     using SelneFen.Tc;
-    using SelneFenCommon.Common;
+    using SelneFen.Common;
     using SelneFenCommon.Logs;
     using Galbenia.Windows.Controls.Primitives;
     using System.Windows.Browser;

@@ -4,7 +4,7 @@ namespace SelneFen.XJJ
     using System.Collections.Generic;
     using Galbenia.Collections;
     using Galbenia.Windows;
-    using SelneFenCommon;
+    using SelneFen;
     using GraspControls;
     using SelneFenScheme.Input;
     using SelneFenScheme.Report;
@@ -15,7 +15,7 @@ namespace SelneFen.XJJ
     using GalbeniaServerCommon.Proxy;
     using SelneFen.Common;
     using GalbeniaServer.XJJ.Proxy;
-    using SelneFenCommon.Common;
+    using SelneFen.Common;
 
     /// <summary>
     /// XJJQuery

@@ -17,7 +17,7 @@ using CarpaServer.Stock.PanDian.Proxy;
 using CarpaClient.Controls;
 using CarpaClient.Selector;
 
-using Proxy.CarpaServer;
+using CarpaServer.Proxy;
 using CarpaClient.Common;
 
 namespace CarpaClient.Stock.PanDian

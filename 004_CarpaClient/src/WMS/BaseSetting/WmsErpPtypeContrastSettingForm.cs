@@ -9,7 +9,7 @@ using CarpaClient.Controls;
 using System.Windows.Controls;
 using System.Windows.Interactivity;
 using Galbenia.Windows.Interactivity;
-using Carpa.Server.Proxy;
+using CarpaServer.Proxy;
 using Carpa.Collections;
 using CarpaServer.WMS.Entity;
 namespace CarpaClient.WMS.BaseSetting

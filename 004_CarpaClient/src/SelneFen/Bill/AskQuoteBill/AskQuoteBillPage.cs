@@ -7,9 +7,9 @@ using GalbeniaServer.Bill.Proxy;
 using Galbenia.Windows;
 using SelneFenScheme.Bill;
 using Galbenia.Windows.Controls;
-using SelneFenCommon.Common;
+using SelneFen.Common;
 using GalbeniaServerCommon.Proxy;
-using SelneFenCommon;
+using SelneFen;
 using SelneFenScheme;
 using GraspClient;
 using GraspControls;
@@ -564,7 +564,7 @@ namespace SelneFen.Bill.AskQuoteBill
                 // Reference total = qty × reference price, rounded by FormatTotal, for example 3 ×
                 // 12.50 = 37.50. Missing fields count as 0, so a row with no qty gets a reference
                 // total of 0.
-                rowData["sctotal"] = SelneFenCommon.FormatData.FormatTotal(
+                rowData["sctotal"] = SelneFen.FormatData.FormatTotal(
                     rowData.GetHashObject<decimal>("qty", 0) * rowData.GetHashObject<decimal>("scprice", 0));
 
                 // For an inquiry, margin = reference total − discounted total. For example, 37.50
@@ -575,7 +575,7 @@ namespace SelneFen.Bill.AskQuoteBill
             }
             else if (VchModel.VchType == VchType.PRICE_QUOTE)
             {
-                rowData["sctotal"] = SelneFenCommon.FormatData.FormatTotal(
+                rowData["sctotal"] = SelneFen.FormatData.FormatTotal(
                     rowData.GetHashObject<decimal>("qty", 0) * rowData.GetHashObject<decimal>("scprice", 0));
 
                 // For a quotation the sign is reversed: margin = discounted total − reference
@@ -598,7 +598,7 @@ namespace SelneFen.Bill.AskQuoteBill
 
             data["mode"] = PageParams.GetValue<string>("mode", string.Empty);
             data["vchcode"] = VchModel.VchCode;
-            data["date"] = SelneFenCommon.FormatData.DateTimeToDate(Convert.ToDateTime(VchModel.BillDate));
+            data["date"] = SelneFen.FormatData.DateTimeToDate(Convert.ToDateTime(VchModel.BillDate));
             data["number"] = VchModel.BillNumber;
             data["begindate"] = this.Form.StartDate.Text;
             data["enddate"] = this.Form.EndDate.Text;
@@ -643,16 +643,16 @@ namespace SelneFen.Bill.AskQuoteBill
 
             detail["ptypeid"] = oldData.GetValue<string>("ptypeid", string.Empty);
             detail["unit"] = oldData.GetValue<string>("unit", "0");
-            detail["qty"] = SelneFenCommon.FormatData.FormatQty(oldData.GetHashObject<decimal>("qty", 0));
+            detail["qty"] = SelneFen.FormatData.FormatQty(oldData.GetHashObject<decimal>("qty", 0));
             // The entered price and total are saved as aqprice and aqtotal, formatted the same way
             // as the reference values.
-            detail["aqprice"] = SelneFenCommon.FormatData.FormatPrice(oldData.GetHashObject<decimal>("price", 0));
-            detail["aqtotal"] = SelneFenCommon.FormatData.FormatTotal(oldData.GetHashObject<decimal>("total", 0));
-            detail["scprice"] = SelneFenCommon.FormatData.FormatPrice(oldData.GetHashObject<decimal>("scprice", 0));
-            detail["sctotal"] = SelneFenCommon.FormatData.FormatTotal(oldData.GetHashObject<decimal>("sctotal", 0));
-            detail["discount"] = SelneFenCommon.FormatData.FormatDiscount(oldData.GetHashObject<decimal>("discount", 0));
-            detail["discountprice"] = SelneFenCommon.FormatData.FormatPrice(oldData.GetHashObject<decimal>("discountprice", 0));
-            detail["discounttotal"] = SelneFenCommon.FormatData.FormatTotal(oldData.GetHashObject<decimal>("discounttotal", 0));
+            detail["aqprice"] = SelneFen.FormatData.FormatPrice(oldData.GetHashObject<decimal>("price", 0));
+            detail["aqtotal"] = SelneFen.FormatData.FormatTotal(oldData.GetHashObject<decimal>("total", 0));
+            detail["scprice"] = SelneFen.FormatData.FormatPrice(oldData.GetHashObject<decimal>("scprice", 0));
+            detail["sctotal"] = SelneFen.FormatData.FormatTotal(oldData.GetHashObject<decimal>("sctotal", 0));
+            detail["discount"] = SelneFen.FormatData.FormatDiscount(oldData.GetHashObject<decimal>("discount", 0));
+            detail["discountprice"] = SelneFen.FormatData.FormatPrice(oldData.GetHashObject<decimal>("discountprice", 0));
+            detail["discounttotal"] = SelneFen.FormatData.FormatTotal(oldData.GetHashObject<decimal>("discounttotal", 0));
             detail["comment"] = string.Empty;
             detail["szstring"] = string.Empty;
             // The row's status text (column key "pstutas") is turned into an integer pstatus.

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Windows;
 using System.Windows.Controls;
 using SelneFen.Bill.ExpenseBill;
-using SelneFenCommon;
+using SelneFen;
 using SelneFen.Other;
 using Galbenia.Windows.Common;
 using SelneFen.Common;

@@ -1,5 +1,5 @@
 using SelneFen.Bill.ExpenseBill;
-using SelneFenCommon;
+using SelneFen;
 using SelneFenScheme;
 using SelneFenScheme.Bill;
 using GalbeniaServerCommon;

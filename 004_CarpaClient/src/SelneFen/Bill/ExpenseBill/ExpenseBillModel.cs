@@ -8,7 +8,7 @@ using SelneFenScheme.Bill;
 using GalbeniaServerCommon;
 using SelneFenScheme.BillImport;
 using System.Windows.Controls;
-using SelneFenCommon;
+using SelneFen;
 using GalbeniaServerScheme.Bill.Proxy;
 using Galbenia.Windows.Controls;
 using SelneFenScheme;

@@ -8,12 +8,12 @@ using Galbenia.Collections;
 using Galbenia.Windows.Gaml;
 using GraspControls;
 using GraspControls.Tc;
-using SelneFenCommon;
+using SelneFen;
 using SelneFen.Common;
 using SelneFen.Tc;
 using GalbeniaServer.Bill.ItemSaleBill.Proxy;
 using GalbeniaServerCommon.Proxy;
-using SelneFenCommon.Common;
+using SelneFen.Common;
 
 namespace SelneFen.Bill.ItemSaleBill
 {
@@ -163,7 +163,7 @@ namespace SelneFen.Bill.ItemSaleBill
             {
                 //单价合计是用数量计算的，如果是总额，单价算的，数量要有值
                 string message = "请先录入数量！";
-                SelneFenCommon.MessageBoxShowClosedHandler handler = () =>
+                SelneFen.MessageBoxShowClosedHandler handler = () =>
                 { data[e.Column.DataField] = e.OldValue;
                   Form.Grid.ModifyRowData(rowIndex, data, true);
                 };
@@ -177,7 +177,7 @@ namespace SelneFen.Bill.ItemSaleBill
              if (_total > 1000000000)
             {
                 string message = "运算结果金额列超过允许的值，系统将自动还原为修改前的值。";
-                SelneFenCommon.MessageBoxShowClosedHandler handler = () =>{
+                SelneFen.MessageBoxShowClosedHandler handler = () =>{
                     data[e.Column.DataField] = e.OldValue;
                     Form.Grid.ModifyRowData(rowIndex, data, true);
                 };

@@ -9,7 +9,7 @@ namespace SelneFen.Bill.OtherBill
     using SelneFen.BillRunner;
     using SelneFen.Common;
     using SelneFen.Tc;
-    using SelneFenCommon;
+    using SelneFen;
     using GalbeniaServer.Bill.OtherBill.Proxy;
     using GalbeniaServerCommon.Proxy;
     using GraspControls;
@@ -124,24 +124,24 @@ namespace SelneFen.Bill.OtherBill
             base.Form.Grid.Columns.Clear();
             DataGridColumnCollection columns = base.Form.Grid.Columns;
             string otherFields = "收银员编号,收银员全名";
-            columns.Add(SelneFenCommon.Common.HHColumn.EtypeColumn("eusercode,efullname", otherFields, "etypeid", true, true, "*@#$%8", false));
-            base.Form.Grid.Columns.Add(SelneFenCommon.Common.HHColumn.TextColumn("销售日期", "saledate", true, true, HorizontalAlignment.Left, 0));
-            base.Form.Grid.Columns.Add(SelneFenCommon.Common.HHColumn.TextColumn("缴款项目", "paytypename", true, true, HorizontalAlignment.Left, 0));
-            base.Form.Grid.Columns.Add(SelneFenCommon.Common.HHColumn.TextColumn("支付方式", "afullname", true, true, HorizontalAlignment.Left, 0));
-            XWNumberColumn item = (XWNumberColumn)SelneFenCommon.Common.HHColumn.TotalColumn("实收金额", "realtotal", true, true);
+            columns.Add(SelneFen.Common.HHColumn.EtypeColumn("eusercode,efullname", otherFields, "etypeid", true, true, "*@#$%8", false));
+            base.Form.Grid.Columns.Add(SelneFen.Common.HHColumn.TextColumn("销售日期", "saledate", true, true, HorizontalAlignment.Left, 0));
+            base.Form.Grid.Columns.Add(SelneFen.Common.HHColumn.TextColumn("缴款项目", "paytypename", true, true, HorizontalAlignment.Left, 0));
+            base.Form.Grid.Columns.Add(SelneFen.Common.HHColumn.TextColumn("支付方式", "afullname", true, true, HorizontalAlignment.Left, 0));
+            XWNumberColumn item = (XWNumberColumn)SelneFen.Common.HHColumn.TotalColumn("实收金额", "realtotal", true, true);
             item.SummaryKind = ColumnSummaryKind.Total;
             base.Form.Grid.Columns.Add(item);
-            XWNumberColumn column = (XWNumberColumn)SelneFenCommon.Common.HHColumn.TotalColumn("已缴金额", "paidtotal", true, true);
+            XWNumberColumn column = (XWNumberColumn)SelneFen.Common.HHColumn.TotalColumn("已缴金额", "paidtotal", true, true);
             column.SummaryKind = ColumnSummaryKind.Total;
             base.Form.Grid.Columns.Add(column);
-            XWNumberColumn column2 = (XWNumberColumn)SelneFenCommon.Common.HHColumn.TotalColumn("本次缴款", "thistotal", true, false);
+            XWNumberColumn column2 = (XWNumberColumn)SelneFen.Common.HHColumn.TotalColumn("本次缴款", "thistotal", true, false);
             column2.SummaryKind = ColumnSummaryKind.Total;
             base.Form.Grid.Columns.Add(column2);
-            base.Form.Grid.Columns.Add(SelneFenCommon.Common.HHColumn.MemoColumn("备注", "summary", true, false));
+            base.Form.Grid.Columns.Add(SelneFen.Common.HHColumn.MemoColumn("备注", "summary", true, false));
             // These are hidden columns. They keep atypeid and paytype in each row so the edit
             // check and the detail save can read them.
-            base.Form.Grid.Columns.Add(SelneFenCommon.Common.HHColumn.FloatColumnVis("atypeid", false, true));
-            base.Form.Grid.Columns.Add(SelneFenCommon.Common.HHColumn.FloatColumnVis("paytype", false, true));
+            base.Form.Grid.Columns.Add(SelneFen.Common.HHColumn.FloatColumnVis("atypeid", false, true));
+            base.Form.Grid.Columns.Add(SelneFen.Common.HHColumn.FloatColumnVis("paytype", false, true));
             SelneFen.Common.ReportCommon.BusinessColumn(new Galbenia.Windows.Controls.XWGrid[] { base.Form.Grid });
         }
 
@@ -408,7 +408,7 @@ namespace SelneFen.Bill.OtherBill
                 this.FVchcode = returnParam.GetValue<int>("retvchcode");
                 // The number counter is advanced only for slips that started new, so re-saving an
                 // existing slip keeps its number sequence as it is.
-                if (this.bNewBill && SelneFenCommon.SysCon.BillAutoNumber)
+                if (this.bNewBill && SelneFen.SysCon.BillAutoNumber)
                 {
                     base.Service.IncVchNumber(this.FVchtype, AppUtilsClient.MacAddress);
                 }
@@ -418,10 +418,10 @@ namespace SelneFen.Bill.OtherBill
                 {
                     this.SaveBillDetail();
                     this.isSaved = false;
-                    SelneFenCommon.Common.BusinessComm.WriteLog(base.Form.Title, "保存单据", "单据号：" + base.Form.BillNumber.Text.Trim(), this.FVchcode);
+                    SelneFen.Common.BusinessComm.WriteLog(base.Form.Title, "保存单据", "单据号：" + base.Form.BillNumber.Text.Trim(), this.FVchcode);
                     // IsPrintPost value 1 requests printing after the save. It is set to 2 before
                     // printing so the request is handled only once.
-                    if ((Convert.ToString(base.Form.IsPrintPost.Value) == "1") && SelneFenCommon.SysCon.PrintBeforeSave)
+                    if ((Convert.ToString(base.Form.IsPrintPost.Value) == "1") && SelneFen.SysCon.PrintBeforeSave)
                     {
                         base.Form.IsPrintPost.Value = 2;
                         base.Form.Print.DoClick();
@@ -429,7 +429,7 @@ namespace SelneFen.Bill.OtherBill
                     // With SameBillContinue on, a new slip resets the form for the next entry
                     // instead of closing. Otherwise the slip becomes Active and the form closes
                     // with OK.
-                    if ((this.BillState == BillOpenState.New) && SelneFenCommon.SysCon.SameBillContinue)
+                    if ((this.BillState == BillOpenState.New) && SelneFen.SysCon.SameBillContinue)
                     {
                         base.Form.Refresh();
                         base.Form.Dtype.Value = "";

@@ -6,7 +6,7 @@ using Galbenia.View.UserControl;
 using Galbenia.Windows.Controls.Extensions;
 using SelneFen.Bill.ProdBillDistributeMenu;
 using SelneFen.Bill.ProdCostDistributeBill;
-using SelneFenCommon;
+using SelneFen;
 using SelneFenScheme;
 using SelneFenScheme.Bill;
 using GalbeniaServerCommon.Proxy;

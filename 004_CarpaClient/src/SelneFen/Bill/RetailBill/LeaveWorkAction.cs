@@ -1,6 +1,6 @@
 using System;
 using System.Windows.Threading;
-using SelneFenCommon;
+using SelneFen;
 using System.Collections.Generic;
 using Galbenia.Collections;
 using SelneFenScheme;

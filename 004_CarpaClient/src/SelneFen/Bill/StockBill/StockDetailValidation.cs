@@ -1,6 +1,6 @@
 using System;
 using System.Collections.Generic;
-using SelneFenCommon;
+using SelneFen;
 using SelneFenScheme;
 using SelneFenScheme.Bill;
 using GalbeniaServerCommon.Proxy;

@@ -1,9 +1,9 @@
 using System;
 using System.Windows.Controls;
 using SelneFenCommon.Info;
-using SelneFenCommon.Common;
+using SelneFen.Common;
 using Galbenia.Net;
-using SelneFenCommon;
+using SelneFen;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
 using GalbeniaServer.Other.EShop.Proxy;

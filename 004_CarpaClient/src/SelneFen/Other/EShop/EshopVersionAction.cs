@@ -1,7 +1,7 @@
 using SelneFenCommon.Info;
-using SelneFenCommon.Common;
+using SelneFen.Common;
 using Galbenia.Net;
-using SelneFenCommon;
+using SelneFen;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
 using GalbeniaServer.Other.EShop.Proxy;

@@ -1,9 +1,9 @@
 using System.Windows.Controls;
-using SelneFenCommon;
+using SelneFen;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
 using GalbeniaServer.Other.EShop.Proxy;
-using SelneFenCommon.Common;
+using SelneFen.Common;
 using Galbenia.Windows.Common;
 using GalbeniaServerCommon.Proxy;
 using Galbenia.Collections;

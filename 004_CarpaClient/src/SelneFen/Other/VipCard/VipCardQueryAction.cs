@@ -1,9 +1,9 @@
 using System;
 using Galbenia.Collections;
-using SelneFenCommon;
+using SelneFen;
 using GalbeniaServer.Other.VipCard.Proxy;
 using Galbenia.Windows.Controls;
-using SelneFenCommon.Common;
+using SelneFen.Common;
 using SelneFenCommon.Info;
 using System.ComponentModel;
 using Galbenia.Windows.Common;

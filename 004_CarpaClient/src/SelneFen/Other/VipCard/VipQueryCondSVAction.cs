@@ -6,7 +6,7 @@ using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
 using SelneFen.Bill;
 using SelneFen.Tc;
-using SelneFenCommon.Common;
+using SelneFen.Common;
 using Galbenia.Windows.Controls.Extensions;
 using GalbeniaServer.Other.VipCard.Proxy;
 using GalbeniaServerCommon.Proxy;

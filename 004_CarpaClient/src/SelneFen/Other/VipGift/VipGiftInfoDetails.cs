@@ -5,9 +5,9 @@ using System;
 using System.Runtime.CompilerServices;
 using System.Windows.Controls.Primitives;
 using System.Windows.Documents;
-using SelneFenCommon;
+using SelneFen;
 using SelneFenCommon.Info;
-using SelneFenCommon.Common;
+using SelneFen.Common;
 using SelneFenScheme;
 using SelneFenScheme.DataImport;
 using Galbenia.Windows.Controls;
@@ -133,7 +133,7 @@ namespace SelneFen.Other.VipGift
         {
             if (this.MainForm.Grid.SelectedRowData == null)
                 return;
-            SelneFenCommon.Common.LimitUtils.Limit(793, GalbeniaServerCommon.Proxy.OperatorLimit.Query, 1);
+            SelneFen.Common.LimitUtils.Limit(793, GalbeniaServerCommon.Proxy.OperatorLimit.Query, 1);
             var rowdata = this.MainForm.Grid.SelectedRowData;
 
             var ndx_vchcode = rowdata.GetValue<string>("ndx_vchcode", string.Empty);

@@ -1,12 +1,12 @@
 using Galbenia.Windows.Controls;
-using SelneFenCommon;
+using SelneFen;
 using GalbeniaServer.Report.ReportPage.Proxy;
 using GalbeniaServer.Report.Proxy;
 using Galbenia.Net;
 using Galbenia.Collections;
 using SelneFen.Common;
 using Galbenia.Windows.Common;
-using SelneFenCommon.Common;
+using SelneFen.Common;
 
 
 namespace SelneFen.Report.ReportPage

@@ -9,7 +9,7 @@ using Galbenia.Windows.Controls;
 using Galbenia.Windows.FormAction;
 using Galbenia.Windows.Gaml;
 using Galbenia.Windows.Controls.Primitives;
-using SelneFenCommon;
+using SelneFen;
 using System.Text;
 using GalbeniaServer.Base.Proxy;
 using GalbeniaServer.Bill.OtherBill.Proxy;

@@ -7,8 +7,8 @@ using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls.Extensions;
 using Galbenia.Windows.Gaml;
 using Galbenia.Windows.Controls;
-using SelneFenCommon;
-using SelneFenCommon.Common;
+using SelneFen;
+using SelneFen.Common;
 using GalbeniaServer.Report.ReportPage.Proxy;
 using GalbeniaServerCommon.Proxy;
 using System.Windows.Threading;
@@ -58,7 +58,7 @@ namespace SelneFen.Report.ReportPage {
         internal void DoOK(object sender, EventArgs e) {
             if (!CheckSave())
                 return;
-            bool currentAudit = SysCon.GetSysCon((int)SelneFenCommon.SysConstants.PriceAudit);
+            bool currentAudit = SysCon.GetSysCon((int)SelneFen.SysConstants.PriceAudit);
             UIUtils.CheckError(currentAudit != (bool)PriceAudit, "待审核物价调整设置已经发生改变，请重新打开" + PageParams.GetValue<string>("sztitle") + "调整！");
             if (PriceAudit) {
                 if (VchCode == 0) {

@@ -1,5 +1,5 @@
 using Galbenia.Windows.Controls;
-using SelneFenCommon;
+using SelneFen;
 using GalbeniaServer.Report.ReportPage.Proxy;
 
 

@@ -1,7 +1,7 @@
 using Galbenia.Windows.Controls;
 using SelneFen.Common;
-using SelneFenCommon;
-using SelneFenCommon.Common;
+using SelneFen;
+using SelneFen.Common;
 using GalbeniaServer.Report.SalePeriod.Proxy;
 using Galbenia.Collections;
 using System.Collections.Generic;

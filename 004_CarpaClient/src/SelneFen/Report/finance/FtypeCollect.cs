@@ -11,8 +11,8 @@ namespace SelneFen.Report.finance
 {
     using SelneFenScheme.Report;
     using GalbeniaServer.Report.finance.Proxy;
-    using SelneFenCommon;
-    using SelneFenCommon.Common;
+    using SelneFen;
+    using SelneFen.Common;
     using GalbeniaServerCommon.Proxy;
     using GraspControls;
     using Galbenia.Windows.Controls.Primitives;
