@@ -1,5 +1,5 @@
 using System.Windows;
-using GalbeniaServer.Common.Proxy;
+using CarpaServer.Common.Proxy;
 using Galbenia.Windows.Common;
 
 namespace SelneFen

@@ -150,7 +150,7 @@ namespace SelneFen
             }
         }
 
-        public void MsgShowWindows(Galbenia.Collections.IHashObject result)
+        public void MsgShowWindows(Carpa.Collections.IHashObject result)
         {
             var messageCount = result.GetValue<Int32>("MessageCount");
             if (messageCount <= 0)
@@ -169,7 +169,7 @@ namespace SelneFen
             }
         }
 
-        public void MessageValueSetRun(Galbenia.Collections.IHashObject result)
+        public void MessageValueSetRun(Carpa.Collections.IHashObject result)
         {
             // Unknown or missing types leave the previous settings in place, including isExecute.
             switch (result.GetValue<string>("MessageType"))
@@ -204,7 +204,7 @@ namespace SelneFen
             height = 235;
         }
 
-        public void doShowMessageClick(Galbenia.Collections.IHashObject result)
+        public void doShowMessageClick(Carpa.Collections.IHashObject result)
         {
             var messageCount = result.GetValue<Int32>("MessageCount");
             if (messageCount <= 0)
@@ -231,7 +231,7 @@ namespace SelneFen
             }
         }
 
-        private void CallCrmFun(Galbenia.Collections.IHashObject result)
+        private void CallCrmFun(Carpa.Collections.IHashObject result)
         {
             _crmWnd = ObjectFactory.Create<Galbenia.Windows.Controls.PageAction>(
                 typeof(SelneFen.NewOA.BBS_InviteViewAction));

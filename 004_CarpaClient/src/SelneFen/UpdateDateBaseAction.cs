@@ -2,8 +2,8 @@ using System;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
 using System.Windows;
-using Galbenia.Net;
-using GalbeniaServer.Proxy;
+using Carpa.Net;
+using CarpaServer.Proxy;
 
 namespace SelneFen
 {

@@ -1,7 +1,7 @@
 namespace SelneFen
 {
     using System;
-    using Galbenia.Collections;
+    using Carpa.Collections;
     using Galbenia.Windows.Gaml;
     using SelneFenScheme.Service;
     using SelneFen;
@@ -11,9 +11,9 @@ namespace SelneFen
     using Galbenia.Windows;
     using SelneFenScheme.Input;
     using SelneFen.Common;
-    using GalbeniaServerCommon.Proxy;
+    using CarpaServer.Common.Proxy;
     using SelneFen.Common;
-    using GalbeniaServer.Proxy;
+    using CarpaServer.Proxy;
 
     /// <summary>
     /// 帐套升级Action

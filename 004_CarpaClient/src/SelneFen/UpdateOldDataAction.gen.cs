@@ -2,7 +2,7 @@
 #pragma warning disable 1591
 namespace SelneFen
 {
-    using Galbenia.Collections;
+    using Carpa.Collections;
     using Galbenia.Windows.Gaml;
     using SelneFenScheme.Service;
     using SelneFen;
@@ -12,9 +12,9 @@ namespace SelneFen
     using Galbenia.Windows;
     using SelneFenScheme.Input;
     using SelneFen.Common;
-    using GalbeniaServerCommon.Proxy;
+    using CarpaServer.Common.Proxy;
     using SelneFen.Common;
-    using GalbeniaServer.Proxy;
+    using CarpaServer.Proxy;
 
     /// <summary>
     /// 帐套升级Action

@@ -1,8 +1,8 @@
 using System;
-using Galbenia.Collections;
+using Carpa.Collections;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
-using GalbeniaServer.Account.Proxy;
+using CarpaServer.Account.Proxy;
 using Galbenia.Windows;
 using Galbenia.Windows.Common;
 using SelneFen.Plug;

@@ -1,10 +1,10 @@
 using System;
 using System.Collections;
-using Galbenia.Collections;
+using Carpa.Collections;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
 using Galbenia.Windows.Interface;
-using GalbeniaServer.Account.Proxy;
+using CarpaServer.Account.Proxy;
 using System.ComponentModel;
 using Galbenia.Windows;
 using Galbenia.Windows.Common;

@@ -1,13 +1,13 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using Galbenia.Collections;
+using Carpa.Collections;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
 using Galbenia.Windows.Common;
 using Galbenia.Windows;
 using Galbenia.Windows.Interface;
-using GalbeniaServer.Account.Proxy;
+using CarpaServer.Account.Proxy;
 using SelneFen;
 using Galbenia.Common;
 using SelneFen.Plug;

@@ -2,8 +2,8 @@ namespace SelneFen.Base
 {
     using System;
     using SelneFen;
-    using Galbenia.Collections;
-    using Galbenia.Net;
+    using Carpa.Collections;
+    using Carpa.Net;
     using Galbenia.Windows;
     using Galbenia.Windows.Controls;
     using Galbenia.Windows.Events;
@@ -12,8 +12,8 @@ namespace SelneFen.Base
     using SelneFenScheme;
     using SelneFenScheme.Input;
     using SelneFenScheme.Report;
-    using GalbeniaServerCommon;
-    using GalbeniaServerCommon.Proxy;
+    using CarpaServer.Common;
+    using CarpaServer.Common.Proxy;
     using GalbeniaServerScheme;
     using GalbeniaServerScheme.Base;
     using GalbeniaServerScheme.Service;

@@ -3,7 +3,7 @@
 namespace SelneFen.Base
 {
     using Galbenia;
-    using Galbenia.Collections;
+    using Carpa.Collections;
     using System.Windows;
     using Galbenia.Windows;
     using Galbenia.Windows.Controls;
@@ -19,8 +19,8 @@ using SelneFen.Base;
 using Galbenia.Windows.Common;
 
 using GalbeniaServerScheme.Service;
-using GalbeniaServerCommon;
-using GalbeniaServer.Base.Proxy;
+using CarpaServer.Common;
+using CarpaServer.Base.Proxy;
 
     partial class BackupStatementAction : Galbenia.Windows.Controls.PageAction<BackupStatementForm, BackupStatementServiceProxy>
     {

@@ -1,11 +1,11 @@
 using System;
-using Galbenia.Collections;
+using Carpa.Collections;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
-using GalbeniaServer;
-using GalbeniaServer.Base;
-using GalbeniaServer.Base.Proxy;
+using CarpaServer;
+using CarpaServer.Base;
+using CarpaServer.Base.Proxy;
 
 namespace SelneFen.Base
 {

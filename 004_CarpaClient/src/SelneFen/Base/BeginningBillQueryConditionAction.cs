@@ -5,7 +5,7 @@ using System;
 using Galbenia.Actions;
 using SelneFen;
 using Galbenia.Data;
-using Galbenia.Net;
+using Carpa.Net;
 using Galbenia.WebServiceProxy;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
@@ -23,7 +23,7 @@ using SelneFen.Base;
 using System.Windows.Controls;
 using System.Windows.Browser;
 using Galbenia.Windows.Controls.Extensions;
-using Galbenia.Collections;
+using Carpa.Collections;
 
 #endregion Using Directives
 
@@ -33,7 +33,7 @@ namespace SelneFen.Base
 	/// Condition page for the opening-balance bill query; it either returns its filters to the
 	/// caller or opens the result page itself.
 	/// </summary>
-	public class BeginningBillQueryConditionAction : ReportBasePager<BeginningBillQueryConditionForm, GalbeniaServer.Base.Proxy.BeginningBillQueryConditionServiceProxy>
+	public class BeginningBillQueryConditionAction : ReportBasePager<BeginningBillQueryConditionForm, CarpaServer.Base.Proxy.BeginningBillQueryConditionServiceProxy>
     {
 		public override void Initialize()
 		{

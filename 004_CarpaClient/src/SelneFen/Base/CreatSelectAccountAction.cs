@@ -1,9 +1,9 @@
 using Galbenia.Windows.Common;
 using SelneFen;
-using GalbeniaServer.Base.Proxy;
+using CarpaServer.Base.Proxy;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
-using Galbenia.Collections;
+using Carpa.Collections;
 namespace SelneFen.Base
 {
     /// <summary>

@@ -1,6 +1,6 @@
 namespace SelneFen.Base
 {
-    using Galbenia.Net;
+    using Carpa.Net;
     using Galbenia.Windows.Common;
     using Galbenia.Windows.Controls;
     using Galbenia.Windows.Controls.Data;
@@ -8,7 +8,7 @@ namespace SelneFen.Base
     using Galbenia.Windows.Gaml;
     using SelneFen;
     using SelneFen.Plug;
-    using GalbeniaServer.Base.Proxy;
+    using CarpaServer.Base.Proxy;
     using System;
     using System.Runtime.CompilerServices;
     using System.Windows.Controls;
@@ -53,7 +53,7 @@ namespace SelneFen.Base
 
         internal void doItemChange(object sender, EventArgs e)
         {
-            Galbenia.Collections.IHashObject selectedRowData = base.Form.ItemGrid.SelectedRowData;
+            Carpa.Collections.IHashObject selectedRowData = base.Form.ItemGrid.SelectedRowData;
             if (selectedRowData != null)
             {
                 // Selecting a category writes "parid" = "root" into the selected row itself, so
@@ -78,7 +78,7 @@ namespace SelneFen.Base
 
         internal void doEdit(object sender, EventArgs e)
         {
-            Galbenia.Collections.IHashObject selectedRowData = base.Form.ItemGrid.SelectedRowData;
+            Carpa.Collections.IHashObject selectedRowData = base.Form.ItemGrid.SelectedRowData;
             if (selectedRowData != null)
             {
                 PageAction pageAction = ObjectFactory.Create<PageAction>(typeof(AssistCheckItemsEditAction), new object[0]);
@@ -93,7 +93,7 @@ namespace SelneFen.Base
 
         internal void doDeleted(object sender, EventArgs e)
         {
-            Galbenia.Collections.IHashObject selectedRowData = base.Form.ItemGrid.SelectedRowData;
+            Carpa.Collections.IHashObject selectedRowData = base.Form.ItemGrid.SelectedRowData;
             if (selectedRowData != null)
             {
                 MessageBoxConfirm.ConfirmOk("请慎重确认是否删除此类型信息\n\n[ 确定 ]即删除此信息  [ 取消 ] 即放弃删除此信息", new MessageBoxConfirm.MessageBoxConfirmOkHandler(delegate
@@ -131,7 +131,7 @@ namespace SelneFen.Base
 
         internal void doShowDetails(object sender, EventArgs e)
         {
-            Galbenia.Collections.IHashObject selectedRowData = base.Form.DetailsGrid.SelectedRowData;
+            Carpa.Collections.IHashObject selectedRowData = base.Form.DetailsGrid.SelectedRowData;
             if (selectedRowData != null)
             {
                 // A detail with no children ("sonnum" 0) opens for editing; one with children is
@@ -142,7 +142,7 @@ namespace SelneFen.Base
                 }
                 else
                 {
-                    Galbenia.Collections.IHashObject item = new Galbenia.Collections.HashObject();
+                    Carpa.Collections.IHashObject item = new Carpa.Collections.HashObject();
                     item["ascids"] = selectedRowData["ascids"];
                     // Drilling down uses the selected detail's "typeid" as the parent of the next
                     // level.
@@ -154,9 +154,9 @@ namespace SelneFen.Base
 
         internal void doDetailsAdd(object sender, EventArgs e)
         {
-            Galbenia.Collections.IHashObject par = base.Form.ItemGrid.SelectedRowData;
+            Carpa.Collections.IHashObject par = base.Form.ItemGrid.SelectedRowData;
             UIUtils.CheckError(par == null, "请先选择辅助核算类型!");
-            Galbenia.Collections.IHashObject item = base.Form.DetailsGrid.SelectedRowData;
+            Carpa.Collections.IHashObject item = base.Form.DetailsGrid.SelectedRowData;
             PageAction pageAction = ObjectFactory.Create<PageAction>(typeof(AssistCheckItemsDetailEditAction), new object[0]);
             pageAction.PageParams["tid"] = 1;
             // The suggested code is generated from the selected sibling's code; with no detail
@@ -170,7 +170,7 @@ namespace SelneFen.Base
             pageAction.ExecuteModal();
             pageAction.Form.Closed += new EventHandler(delegate (object sender1, EventArgs e1)
             {
-                Galbenia.Collections.IHashObject query = new Galbenia.Collections.HashObject();
+                Carpa.Collections.IHashObject query = new Carpa.Collections.HashObject();
                 query["ascids"] = par["ascids"];
                 // After adding, the grid reloads the level the new detail was added to, or the top
                 // level when no sibling was selected.
@@ -181,10 +181,10 @@ namespace SelneFen.Base
 
         internal void doDetailsCopyAdd(object sender, EventArgs e)
         {
-            Galbenia.Collections.IHashObject par = base.Form.ItemGrid.SelectedRowData;
+            Carpa.Collections.IHashObject par = base.Form.ItemGrid.SelectedRowData;
             UIUtils.CheckError(par == null, "请先选择辅助核算类型!");
             PageAction pageAction = ObjectFactory.Create<PageAction>(typeof(AssistCheckItemsDetailEditAction), new object[0]);
-            Galbenia.Collections.IHashObject item = base.Form.DetailsGrid.SelectedRowData;
+            Carpa.Collections.IHashObject item = base.Form.DetailsGrid.SelectedRowData;
             if (item != null)
             {
                 // Copy-add reuses the selected row's fields, but the creator is reset to the
@@ -195,7 +195,7 @@ namespace SelneFen.Base
             }
             else
             {
-                item = new Galbenia.Collections.HashObject();
+                item = new Carpa.Collections.HashObject();
                 item["ascids"] = par["ascids"];
                 item["ascfullname"] = par["fullname"];
                 item["usercode"] = "";
@@ -207,7 +207,7 @@ namespace SelneFen.Base
             pageAction.ExecuteModal();
             pageAction.Form.Closed += new EventHandler(delegate (object sender1, EventArgs e1)
             {
-                Galbenia.Collections.IHashObject query = new Galbenia.Collections.HashObject();
+                Carpa.Collections.IHashObject query = new Carpa.Collections.HashObject();
                 query["ascids"] = par["ascids"];
                 // Copy-add edits the selected row in place, so after the dialog the grid reopens
                 // the level that row came from; a fresh row has no "parid" and falls back to the
@@ -220,9 +220,9 @@ namespace SelneFen.Base
         internal void doDetailsSort(object sender, EventArgs e)
         {
             int num;
-            Galbenia.Collections.IHashObject par = base.Form.ItemGrid.SelectedRowData;
+            Carpa.Collections.IHashObject par = base.Form.ItemGrid.SelectedRowData;
             UIUtils.CheckError(par == null, "请先选择辅助核算类型!");
-            Galbenia.Collections.IHashObject item = base.Form.DetailsGrid.SelectedRowData;
+            Carpa.Collections.IHashObject item = base.Form.DetailsGrid.SelectedRowData;
             if (item != null)
             {
                 // Level 9 is the deepest allowed; a detail already at level 9 cannot be given
@@ -245,7 +245,7 @@ namespace SelneFen.Base
                 pageAction.ExecuteModal();
                 pageAction.Form.Closed += new EventHandler(delegate (object sender1, EventArgs e1)
                 {
-                    Galbenia.Collections.IHashObject query = new Galbenia.Collections.HashObject();
+                    Carpa.Collections.IHashObject query = new Carpa.Collections.HashObject();
                     query["ascids"] = par["ascids"];
                     // After sub-classifying, the grid stays on the level holding the parent detail
                     // rather than moving into the new child level.
@@ -257,9 +257,9 @@ namespace SelneFen.Base
 
         internal void doDetailsEdit(object sender, EventArgs e)
         {
-            Galbenia.Collections.IHashObject par = base.Form.ItemGrid.SelectedRowData;
+            Carpa.Collections.IHashObject par = base.Form.ItemGrid.SelectedRowData;
             UIUtils.CheckError(par == null, "请先选择辅助核算类型!");
-            Galbenia.Collections.IHashObject item = base.Form.DetailsGrid.SelectedRowData;
+            Carpa.Collections.IHashObject item = base.Form.DetailsGrid.SelectedRowData;
             if (item != null)
             {
                 PageAction pageAction = ObjectFactory.Create<PageAction>(typeof(AssistCheckItemsDetailEditAction), new object[0]);
@@ -270,7 +270,7 @@ namespace SelneFen.Base
                 pageAction.ExecuteModal();
                 pageAction.Form.Closed += new EventHandler(delegate (object sender1, EventArgs e1)
                 {
-                    Galbenia.Collections.IHashObject query = new Galbenia.Collections.HashObject();
+                    Carpa.Collections.IHashObject query = new Carpa.Collections.HashObject();
                     query["ascids"] = par["ascids"];
                     query["parid"] = (item == null) ? "root" : item["parid"];
                     base.Form.DetailsGrid.Pager.RefreshPage(query);
@@ -281,9 +281,9 @@ namespace SelneFen.Base
         internal void doDetailsDeleted(object sender, EventArgs e)
         {
             string msg;
-            Galbenia.Collections.IHashObject par = base.Form.ItemGrid.SelectedRowData;
+            Carpa.Collections.IHashObject par = base.Form.ItemGrid.SelectedRowData;
             UIUtils.CheckError(par == null, "请先选择辅助核算类型!");
-            Galbenia.Collections.IHashObject item = base.Form.DetailsGrid.SelectedRowData;
+            Carpa.Collections.IHashObject item = base.Form.DetailsGrid.SelectedRowData;
             if (item != null)
             {
                 // The server refuses to delete a detail that is in use or still has child details;
@@ -304,7 +304,7 @@ namespace SelneFen.Base
                                     // reloaded from the server.
                                     if (base.Form.DetailsGrid.RecordCount == 0)
                                     {
-                                        Galbenia.Collections.IHashObject query = new Galbenia.Collections.HashObject();
+                                        Carpa.Collections.IHashObject query = new Carpa.Collections.HashObject();
                                         query["ascids"] = par["ascids"];
                                         query["parid"] = (item == null) ? "root" : item["parid"];
                                         base.Form.DetailsGrid.Pager.RefreshPage(query);
@@ -323,12 +323,12 @@ namespace SelneFen.Base
 
         internal void doPrevLayer(object sender, EventArgs e)
         {
-            Galbenia.Collections.IHashObject selectedRowData = base.Form.DetailsGrid.SelectedRowData;
+            Carpa.Collections.IHashObject selectedRowData = base.Form.DetailsGrid.SelectedRowData;
             // Going up is only possible below the top level; rows whose "parid" is "root" already
             // sit at the top.
             if ((selectedRowData != null) && (selectedRowData.GetValue<string>("parid") != "root"))
             {
-                Galbenia.Collections.IHashObject item = new Galbenia.Collections.HashObject();
+                Carpa.Collections.IHashObject item = new Carpa.Collections.HashObject();
                 item["ascids"] = selectedRowData["ascids"];
                 // Paging by the selected row's own "parid" reloads the level that row sits on, not
                 // its parent's level.
@@ -339,11 +339,11 @@ namespace SelneFen.Base
 
         internal void doNextLayer(object sender, EventArgs e)
         {
-            Galbenia.Collections.IHashObject selectedRowData = base.Form.DetailsGrid.SelectedRowData;
+            Carpa.Collections.IHashObject selectedRowData = base.Form.DetailsGrid.SelectedRowData;
             // Going down is only possible from a detail that has children.
             if ((selectedRowData != null) && (selectedRowData.GetValue<int>("sonnum") != 0))
             {
-                Galbenia.Collections.IHashObject item = new Galbenia.Collections.HashObject();
+                Carpa.Collections.IHashObject item = new Carpa.Collections.HashObject();
                 item["ascids"] = selectedRowData["ascids"];
                 item["parid"] = selectedRowData["typeid"];
                 base.Form.DetailsGrid.Pager.RefreshPage(item);

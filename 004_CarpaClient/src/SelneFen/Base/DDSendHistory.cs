@@ -2,12 +2,12 @@ using System;
 using System.Collections.Generic;
 using Galbenia.Windows.Controls;
 using SelneFenScheme.Report;
-using GalbeniaServer.Base.Proxy;
+using CarpaServer.Base.Proxy;
 using System.Windows;
 using SelneFen.Common;
 using GraspControls;
 using SelneFen;
-using Galbenia.Collections;
+using Carpa.Collections;
 using Galbenia.Windows.Common;
 
 namespace SelneFen.Base

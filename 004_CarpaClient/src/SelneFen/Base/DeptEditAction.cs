@@ -5,14 +5,14 @@ using Galbenia.Actions;
 using SelneFen;
 using Galbenia.Common;
 using Galbenia.Data;
-using Galbenia.Net;
+using Carpa.Net;
 using Galbenia.WebServiceProxy;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Common.Validation;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
 
-using Galbenia.Collections;
+using Carpa.Collections;
 using Galbenia.Windows.Common.Internal;
 using GalbeniaServer.Server;
 using SelneFen.Vch.Invbill;
@@ -46,7 +46,7 @@ using SelneFen.Utils;
 using SelneFen.Report.Retailweb;
 namespace SelneFen.Base
 {
-    public class DeptEditAction : PageAction<DeptEditForm, GalbeniaServer.Base.Proxy.DeptEditServiceProxy>
+    public class DeptEditAction : PageAction<DeptEditForm, CarpaServer.Base.Proxy.DeptEditServiceProxy>
     {
         /// <summary>
         /// Set by Ctrl+S so that leaving the name field finishes the save; cleared on every path

@@ -1,17 +1,17 @@
 namespace SelneFen.Base
 {
     using System;
-    using Galbenia.Collections;
-    using Galbenia.Net;
+    using Carpa.Collections;
+    using Carpa.Net;
     using SelneFen;
     using SelneFenScheme;
     using SelneFenScheme.Input;
     using SelneFenScheme.Report;
-    using GalbeniaServer.Base.Proxy;
+    using CarpaServer.Base.Proxy;
     using Galbenia.Windows;
     using Galbenia.Windows.Common;
     using Galbenia.Windows.Controls;
-    using GalbeniaServerCommon.Proxy;
+    using CarpaServer.Common.Proxy;
     using GalbeniaServerScheme;
 
     using TableTypes;

@@ -3,7 +3,7 @@
 namespace SelneFen.Base
 {
     using Galbenia;
-    using Galbenia.Collections;
+    using Carpa.Collections;
     using System.Windows;
     using Galbenia.Windows;
     using Galbenia.Windows.Controls;
@@ -19,8 +19,8 @@ using SelneFen.Base;
 using Galbenia.Windows.Common;
 
 using GalbeniaServerScheme.Service;
-using GalbeniaServerCommon;
-using GalbeniaServer.Base.Proxy;
+using CarpaServer.Common;
+using CarpaServer.Base.Proxy;
 
     partial class FDUtypeEditAction : Galbenia.Windows.Controls.PageAction<FDUtypeEditForm, FDUtypeEditServiceProxy>
     {
@@ -29,12 +29,12 @@ using GalbeniaServer.Base.Proxy;
         /// Deep copy of the record being edited, taken at initialisation; stays null for new
         /// records.
         /// </summary>
-        private Galbenia.Collections.IHashObject fdutypeCopyInfo; 
+        private Carpa.Collections.IHashObject fdutypeCopyInfo; 
 
         /// <summary>
         /// Custom field data applied to the form when it is reset after a save.
         /// </summary>
-        private Galbenia.Collections.IHashObject fdutypeCustomInfo;
+        private Carpa.Collections.IHashObject fdutypeCustomInfo;
 
         public FDUtypeEditAction(FDUtypeEditForm form)
             : base(form)

@@ -6,7 +6,7 @@ using Galbenia.Actions;
 using SelneFen;
 using Galbenia.Common;
 using Galbenia.Data;
-using Galbenia.Net;
+using Carpa.Net;
 using Galbenia.WebServiceProxy;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
@@ -33,7 +33,7 @@ namespace SelneFen.Base
 	/// Page action for uploading a stock-count file; the rows the server returns are handed back
 	/// through the form's data field.
 	/// </summary>
-	public class FixedStockCheckUploadAction : PageAction<FixedStockCheckUploadForm, GalbeniaServer.Base.Proxy.FixedStockCheckUploadServiceProxy>
+	public class FixedStockCheckUploadAction : PageAction<FixedStockCheckUploadForm, CarpaServer.Base.Proxy.FixedStockCheckUploadServiceProxy>
 	{
 		public override void Initialize()
 		{

@@ -1,6 +1,6 @@
 using System;
 using Galbenia.Windows.Controls;
-using GalbeniaServer.Base.Proxy;
+using CarpaServer.Base.Proxy;
 using Galbenia.Windows.Common;
 
 namespace SelneFen.Base

@@ -1,6 +1,6 @@
 namespace SelneFen.Base
 {
-    using Galbenia.Collections;
+    using Carpa.Collections;
     using System.Windows.Input;
     using Galbenia.Windows;
     using Galbenia.Windows.Controls;
@@ -9,13 +9,13 @@ namespace SelneFen.Base
     using SelneFen;
     using Galbenia.Windows.Gaml;
     using Galbenia.Collections.HashFilters;
-    using GalbeniaServer.Base.Proxy;
+    using CarpaServer.Base.Proxy;
     using GalbeniaServerScheme.Base;
     using System.Windows;
     using System.Windows.Browser;
     using SelneFen;
     using SelneFen.Common;
-    using GalbeniaServerCommon.Proxy;
+    using CarpaServer.Common.Proxy;
     using SelneFen.Common;
     using FluxJpeg.Core;
     using System.Windows.Controls;

@@ -4,7 +4,7 @@ namespace SelneFen.Base
 {
     using System;
     using Galbenia;
-    using Galbenia.Collections;
+    using Carpa.Collections;
     using System.Windows;
     using Galbenia.Windows;
     using Galbenia.Windows.Controls;
@@ -17,8 +17,8 @@ namespace SelneFen.Base
 using SelneFen.Common;
 
 using GalbeniaServerScheme.Service;
-using GalbeniaServerCommon;
-using GalbeniaServer.Base.Proxy;
+using CarpaServer.Common;
+using CarpaServer.Base.Proxy;
 
     public partial class ImageViewAction : Galbenia.Windows.Controls.PageAction<ImageViewForm,ImageViewServiceProxy>
     {

@@ -5,7 +5,7 @@ namespace SelneFen.Base
     using System;
     using System.Linq;
     using Galbenia;
-    using Galbenia.Collections;
+    using Carpa.Collections;
     using System.Windows;
     using Galbenia.Windows;
     using Galbenia.Windows.Controls;
@@ -21,8 +21,8 @@ using SelneFen.Base;
 using Galbenia.Windows.Common;
 
 using GalbeniaServerScheme.Service;
-using GalbeniaServerCommon;
-using GalbeniaServer.Base.Proxy;
+using CarpaServer.Common;
+using CarpaServer.Base.Proxy;
 
     partial class ImageViewAction
     {

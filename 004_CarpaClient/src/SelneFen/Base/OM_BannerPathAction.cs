@@ -2,7 +2,7 @@ using System;
 using System.Windows;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Common;
-using GalbeniaServer.Base.Proxy;
+using CarpaServer.Base.Proxy;
 
 namespace SelneFen.Base
 {

@@ -1,5 +1,5 @@
 using System;
-using Galbenia.Collections;
+using Carpa.Collections;
 using Galbenia.Windows.Controls;
 using SelneFen.Common;
 using SelneFen.Custom;
@@ -7,8 +7,8 @@ using SelneFen.Other;
 using SelneFen.Report;
 using SelneFen;
 using SelneFenScheme;
-using GalbeniaServer.Base.Proxy;
-using GalbeniaServerCommon.Proxy;
+using CarpaServer.Base.Proxy;
+using CarpaServer.Common.Proxy;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Gaml;
 

@@ -1,9 +1,9 @@
 using SelneFen.Bill;
 using SelneFen.SysSetting;
 using GalbeniaServer.Bill;
-using GalbeniaServerCommon.Proxy;
+using CarpaServer.Common.Proxy;
 using SelneFenScheme.Bill;
-using GalbeniaServerCommon;
+using CarpaServer.Common;
 using SelneFenScheme.BillImport;
 using System.Windows.Controls;
 

@@ -3,8 +3,8 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Windows;
 using System.Windows.Controls;
-using Galbenia.Net;
-using Galbenia.Collections;
+using Carpa.Net;
+using Carpa.Collections;
 using Galbenia.Windows.Controls;
 using SelneFenScheme;
 using SelneFenScheme.Bill;
@@ -15,7 +15,7 @@ using SelneFen.Common;
 using GalbeniaServerCommon.RightCommon;
 using SelneFen;
 using GalbeniaServerScheme.Bill.AddCost;
-using GalbeniaServerCommon.Proxy;
+using CarpaServer.Common.Proxy;
 
 using ClientBillUtils = SelneFenCommon.ClientBillUtils;
 

@@ -4,8 +4,8 @@ using SelneFenScheme.Bill.Uilts;
 using GalbeniaServerScheme.Bill.BExpress;
 using GalbeniaServerScheme.Bill.Proxy;
 using System.Json;
-using Galbenia.Collections;
-using Galbenia.Net;
+using Carpa.Collections;
+using Carpa.Net;
 
 namespace SelneFen.Bill
 {

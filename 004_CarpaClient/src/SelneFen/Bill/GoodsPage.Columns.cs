@@ -5,12 +5,12 @@ using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls.Extensions;
 using SelneFen;
 
-using Galbenia.Collections;
+using Carpa.Collections;
 using GalbeniaServerScheme.Bill.Proxy;
 using SelneFenScheme.Bill;
-using Galbenia.Net;
+using Carpa.Net;
 using SelneFen.Other;
-using GalbeniaServerCommon.Proxy;
+using CarpaServer.Common.Proxy;
 
 namespace SelneFen.Bill {
     public abstract partial class GoodsPage<S> : BillPage<S> where S : WebServiceProxy {

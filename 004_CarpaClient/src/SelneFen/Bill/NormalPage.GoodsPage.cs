@@ -1,8 +1,8 @@
 using System;
 using System.Windows;
 using System.Windows.Controls;
-using Galbenia.Collections;
-using Galbenia.Net;
+using Carpa.Collections;
+using Carpa.Net;
 using Galbenia.Silverlight;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
@@ -12,7 +12,7 @@ using GalbeniaClien;
 using SelneFen;
 using SelneFenScheme;
 using SelneFenScheme.Bill;
-using GalbeniaServerCommon.Proxy;
+using CarpaServer.Common.Proxy;
 using GalbeniaServerScheme.Bill.Proxy;
 using SelneFenCommon.GraspInterface;
 using System.Windows.Media.Effects;
@@ -203,18 +203,18 @@ namespace SelneFen.Bill
             if (SelneFen.VchTypeHelper.BillBuys(this.VchModel.VchType))
             {
                 expandparam = "";
-                vchType = (int)GalbeniaServerCommon.Proxy.VchType.PurchaseMosaic;
+                vchType = (int)CarpaServer.Common.Proxy.VchType.PurchaseMosaic;
             }
             if (SelneFen.VchTypeHelper.BillOrders(this.VchModel.VchType))
             {
                 expandparam = "";
                 if (VchModel.VchType == VchType.Dingcan)
                 {
-                    vchType =(int)GalbeniaServerCommon.Proxy.VchType.Purchase;
+                    vchType =(int)CarpaServer.Common.Proxy.VchType.Purchase;
                 }
                 else
                 {
-                    vchType = (int)GalbeniaServerCommon.Proxy.VchType.PurchaseMosaic;
+                    vchType = (int)CarpaServer.Common.Proxy.VchType.PurchaseMosaic;
                 }
             }
             if (SelneFen.VchTypeHelper.BillSales(this.VchModel.VchType))
@@ -232,16 +232,16 @@ namespace SelneFen.Bill
                     expandparam = String.IsNullOrEmpty(Convert.ToString(this.Form.lblVipCardID.Value)) ? "0" : Convert.ToString(this.Form.lblVipCardID.Value) + ",";
                 }
 
-                if(SelneFen.VchTypeHelper.CheckExists(this.VchModel.VchType,GalbeniaServerCommon.Proxy.VchType.Inbound,GalbeniaServerCommon.Proxy.VchType.SaleBill,GalbeniaServerCommon.Proxy.VchType.AJSaleReturn,GalbeniaServerCommon.Proxy.VchType.CCZKAOSBalance))//零售单
+                if(SelneFen.VchTypeHelper.CheckExists(this.VchModel.VchType,CarpaServer.Common.Proxy.VchType.Inbound,CarpaServer.Common.Proxy.VchType.SaleBill,CarpaServer.Common.Proxy.VchType.AJSaleReturn,CarpaServer.Common.Proxy.VchType.CCZKAOSBalance))//零售单
                 {
-                      vchType= (int)GalbeniaServerCommon.Proxy.VchType.PurchaseMosaic;
+                      vchType= (int)CarpaServer.Common.Proxy.VchType.PurchaseMosaic;
                 }
                
 
 
-                if (SelneFen.VchTypeHelper.CheckExists(this.VchModel.VchType, GalbeniaServerCommon.Proxy.VchType.Purchase, GalbeniaServerCommon.Proxy.VchType.Sales, GalbeniaServerCommon.Proxy.VchType.CCZKAOSBalance1,GalbeniaServerCommon.Proxy.VchType.CCZKYCBalance,GalbeniaServerCommon.Proxy.VchType.OutstockChange))//批发单
+                if (SelneFen.VchTypeHelper.CheckExists(this.VchModel.VchType, CarpaServer.Common.Proxy.VchType.Purchase, CarpaServer.Common.Proxy.VchType.Sales, CarpaServer.Common.Proxy.VchType.CCZKAOSBalance1,CarpaServer.Common.Proxy.VchType.CCZKYCBalance,CarpaServer.Common.Proxy.VchType.OutstockChange))//批发单
                 {
-                    vchType = (int)GalbeniaServerCommon.Proxy.VchType.Purchase;
+                    vchType = (int)CarpaServer.Common.Proxy.VchType.Purchase;
                 }
             }
             if (SelneFen.VchTypeHelper.BillSwitchs(VchModel.VchType))
@@ -249,11 +249,11 @@ namespace SelneFen.Bill
                 expandparam = "";
                 if (VchModel.VchType == VchType.BranchPriceHandling)
                 {
-                    vchType = (int)GalbeniaServerCommon.Proxy.VchType.Purchase;
+                    vchType = (int)CarpaServer.Common.Proxy.VchType.Purchase;
                 }
                 else
                 {
-                    vchType = (int)GalbeniaServerCommon.Proxy.VchType.PurchaseMosaic;
+                    vchType = (int)CarpaServer.Common.Proxy.VchType.PurchaseMosaic;
                 }
             }
             if (SelneFen.VchTypeHelper.AskQuoteVchtypes(VchModel.VchType))
@@ -261,16 +261,16 @@ namespace SelneFen.Bill
                 expandparam = "";
                 if (VchModel.VchType == VchType.ReplyPrice)
                 {
-                    vchType = (int)GalbeniaServerCommon.Proxy.VchType.PurchaseMosaic;
+                    vchType = (int)CarpaServer.Common.Proxy.VchType.PurchaseMosaic;
                 }
                 else
                 {
-                    vchType = (int)GalbeniaServerCommon.Proxy.VchType.Purchase;
+                    vchType = (int)CarpaServer.Common.Proxy.VchType.Purchase;
                 }
             }
             if (SelneFen.VchTypeHelper.IsItemBill(VchModel.VchType)) //单品
             {
-                vchType = (int)GalbeniaServerCommon.Proxy.VchType.Purchase;
+                vchType = (int)CarpaServer.Common.Proxy.VchType.Purchase;
                 expandparam = string.Empty;
             }
             if(VchModel.VchType==VchType.GoodsMix||VchModel.VchType==VchType.Dingcan)

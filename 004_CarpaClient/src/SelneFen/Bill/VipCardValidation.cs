@@ -1,5 +1,5 @@
 using System;
-using Galbenia.Collections;
+using Carpa.Collections;
 using SelneFenScheme;
 using SelneFenScheme.Bill;
 using Galbenia.Windows.Controls;
@@ -14,7 +14,7 @@ using SelneFenScheme.Bill.ClientBillDocuments.BillDocuments.Goods.ClientBillDocu
 using GalbeniaServerScheme.Bill.Proxy;
 using SelneFen.Common;
 using GalbeniaServerScheme.Bill.DiningRoom;
-using GalbeniaServerCommon.Proxy;
+using CarpaServer.Common.Proxy;
 using Galbenia.Data;
 
 using ClientBillUtils = SelneFenScheme.Bill.Uilts.ClientBillUtils;

@@ -1,9 +1,9 @@
 using System;
-using Galbenia.Collections;
+using Carpa.Collections;
 using Galbenia.Windows.Controls;
-using GalbeniaServer.Common.Proxy;
+using CarpaServer.Common.Proxy;
 using SelneFen.Base;
-using GalbeniaServer.Vch.Proxy;
+using CarpaServer.Vch.Proxy;
 
 namespace SelneFen.Common
 {

@@ -1,11 +1,11 @@
 using System;
 using System.Collections;
-using Galbenia.Collections;
+using Carpa.Collections;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Controls.XWSelectorEdit;
-using GalbeniaServer.Common;
-using GalbeniaServer.Common.Proxy;
+using CarpaServer.Common;
+using CarpaServer.Common.Proxy;
 using SelneFen.Base;
 using GalbeniaServer.Dubiz.Proxy;
 

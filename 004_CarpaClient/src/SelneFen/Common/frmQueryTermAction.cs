@@ -2,12 +2,12 @@ using System;
 
 using Galbenia.ComponentModel;
 using Galbenia.Windows;
-using GalbeniaServer.Common.Proxy;
+using CarpaServer.Common.Proxy;
 using SelneFenScheme;
 using SelneFen;
-using Galbenia.Collections;
+using Carpa.Collections;
 using SelneFenScheme.Input;
-using Galbenia.Net;
+using Carpa.Net;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls.Primitives;
 using Galbenia.Windows.Controls;

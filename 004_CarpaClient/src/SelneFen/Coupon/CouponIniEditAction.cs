@@ -1,14 +1,14 @@
 using System;
 using System.Collections;
 
-using Galbenia.Collections;
+using Carpa.Collections;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Controls.Primitives;
 using Galbenia.Windows.Gaml;
 
-using GalbeniaServer.Coupon;
-using GalbeniaServer.Coupon.Proxy;
+using CarpaServer.Coupon;
+using CarpaServer.Coupon.Proxy;
 
 using System.Linq;
 using System.Windows.Controls;

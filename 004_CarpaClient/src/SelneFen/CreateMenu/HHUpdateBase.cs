@@ -1,6 +1,6 @@
 using Galbenia.Windows.Common;
-using Galbenia.Net;
-using GalbeniaServer.Proxy;
+using Carpa.Net;
+using CarpaServer.Proxy;
 using SelneFen.Base;
 using SelneFen;
 using Galbenia.Windows.Controls;

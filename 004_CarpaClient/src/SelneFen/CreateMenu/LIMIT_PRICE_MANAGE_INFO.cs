@@ -2,7 +2,7 @@ using Galbenia.Windows.Controls.Extensions;
 using Galbenia.Windows.Controls.XiWa;
 using SelneFen.Plug;
 using SelneFen.PriceInfo;
-using Galbenia.Collections;
+using Carpa.Collections;
 
 namespace SelneFen.CreateMenu
 {

@@ -2,7 +2,7 @@ using Galbenia.Windows.Controls.XiWa;
 using Galbenia.Windows.Controls.Extensions;
 using SelneFen.Plug;
 using SelneFen.PriceProtect;
-using Galbenia.Collections;
+using Carpa.Collections;
 
 namespace SelneFen.CreateMenu
 {

@@ -2,7 +2,7 @@ using SelneFen.PriceInfo;
 using Galbenia.Windows.Controls.Extensions;
 using Galbenia.Windows.Controls.XiWa;
 using SelneFen.Plug;
-using Galbenia.Collections;
+using Carpa.Collections;
 
 namespace SelneFen.CreateMenu
 {

@@ -1,6 +1,6 @@
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
-using Galbenia.Collections;
+using Carpa.Collections;
 using SelneFen.Report.SalePeriod;
 using Galbenia.Windows.Controls.Extensions;
 

@@ -1,7 +1,7 @@
 using System;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
-using Galbenia.Collections;
+using Carpa.Collections;
 using SelneFen.Report.SalePeriod;
 using Galbenia.Windows.Controls.Extensions;
 using SelneFen.Common;
@@ -22,19 +22,19 @@ namespace SelneFen.CreateMenu
             switch (mode)
             {
                 case "P":
-                    UIUtils.CheckError(!LimitUtils.Limit(801, GalbeniaServerCommon.Proxy.OperatorLimit.Query, 1));
+                    UIUtils.CheckError(!LimitUtils.Limit(801, CarpaServer.Common.Proxy.OperatorLimit.Query, 1));
                     break;
                 case "B":
-                    UIUtils.CheckError(!LimitUtils.Limit(802, GalbeniaServerCommon.Proxy.OperatorLimit.Query, 1));
+                    UIUtils.CheckError(!LimitUtils.Limit(802, CarpaServer.Common.Proxy.OperatorLimit.Query, 1));
                     break;
                 case "R":
-                    UIUtils.CheckError(!LimitUtils.Limit(803, GalbeniaServerCommon.Proxy.OperatorLimit.Query, 1));
+                    UIUtils.CheckError(!LimitUtils.Limit(803, CarpaServer.Common.Proxy.OperatorLimit.Query, 1));
                     break;
                 case "D":
-                    UIUtils.CheckError(!LimitUtils.Limit(804, GalbeniaServerCommon.Proxy.OperatorLimit.Query, 1));
+                    UIUtils.CheckError(!LimitUtils.Limit(804, CarpaServer.Common.Proxy.OperatorLimit.Query, 1));
                     break;
                 case "E":
-                    UIUtils.CheckError(!LimitUtils.Limit(805, GalbeniaServerCommon.Proxy.OperatorLimit.Query, 1));
+                    UIUtils.CheckError(!LimitUtils.Limit(805, CarpaServer.Common.Proxy.OperatorLimit.Query, 1));
                     break;
                 // Unknown letters open without a permission check.
                 default:

@@ -1,7 +1,7 @@
 using System;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
-using Galbenia.Collections;
+using Carpa.Collections;
 using SelneFen.Report.SalePeriod;
 using Galbenia.Windows.Controls.Extensions;
 using SelneFen.Common;
@@ -22,19 +22,19 @@ namespace SelneFen.CreateMenu
             switch (mode)
             {
                 case "P":
-                    UIUtils.CheckError(!LimitUtils.Limit(772, GalbeniaServerCommon.Proxy.OperatorLimit.Query, 1));
+                    UIUtils.CheckError(!LimitUtils.Limit(772, CarpaServer.Common.Proxy.OperatorLimit.Query, 1));
                     break;
                 case "B":
-                    UIUtils.CheckError(!LimitUtils.Limit(773, GalbeniaServerCommon.Proxy.OperatorLimit.Query, 1));
+                    UIUtils.CheckError(!LimitUtils.Limit(773, CarpaServer.Common.Proxy.OperatorLimit.Query, 1));
                     break;
                 case "R":
-                    UIUtils.CheckError(!LimitUtils.Limit(774, GalbeniaServerCommon.Proxy.OperatorLimit.Query, 1));
+                    UIUtils.CheckError(!LimitUtils.Limit(774, CarpaServer.Common.Proxy.OperatorLimit.Query, 1));
                     break;
                 case "D":
-                    UIUtils.CheckError(!LimitUtils.Limit(775, GalbeniaServerCommon.Proxy.OperatorLimit.Query, 1));
+                    UIUtils.CheckError(!LimitUtils.Limit(775, CarpaServer.Common.Proxy.OperatorLimit.Query, 1));
                     break;
                 case "E":
-                    UIUtils.CheckError(!LimitUtils.Limit(776, GalbeniaServerCommon.Proxy.OperatorLimit.Query, 1));
+                    UIUtils.CheckError(!LimitUtils.Limit(776, CarpaServer.Common.Proxy.OperatorLimit.Query, 1));
                     break;
                 // A mode letter outside P/B/R/D/E skips the permission check and still opens the
                 // plan.

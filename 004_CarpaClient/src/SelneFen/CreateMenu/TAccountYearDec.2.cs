@@ -1,6 +1,6 @@
 using System;
 using Galbenia.Windows.Controls;
-using Galbenia.Collections;
+using Carpa.Collections;
 using SelneFen.Report.finance;
 using SelneFen;
 

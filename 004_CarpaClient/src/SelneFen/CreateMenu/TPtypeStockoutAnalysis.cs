@@ -1,8 +1,8 @@
 using System;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
-using Galbenia.Collections;
-using GalbeniaServerCommon.Proxy;
+using Carpa.Collections;
+using CarpaServer.Common.Proxy;
 using SelneFen.Tc;
 using SelneFen.Report;
 using SelneFen.Common;

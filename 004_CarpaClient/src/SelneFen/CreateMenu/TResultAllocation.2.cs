@@ -1,7 +1,7 @@
 using System;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
-using Galbenia.Collections;
+using Carpa.Collections;
 using SelneFen.Report;
 using Galbenia.Windows.Controls.Extensions;
 using SelneFenScheme.Input;
@@ -35,7 +35,7 @@ namespace SelneFen.CreateMenu
                 refReport.PageParams = result;
                 // lpower is 1 when the user holds query permission 428 and 0 otherwise. The report
                 // receives the number, not a bool.
-                refReport.PageParams["lpower"] = LimitUtils.Limit(428, GalbeniaServerCommon.Proxy.OperatorLimit.Query, 0) ? 1 : 0;
+                refReport.PageParams["lpower"] = LimitUtils.Limit(428, CarpaServer.Common.Proxy.OperatorLimit.Query, 0) ? 1 : 0;
                 refReport.ExecuteMDI();
             });
             inputAction.ExecuteModal();

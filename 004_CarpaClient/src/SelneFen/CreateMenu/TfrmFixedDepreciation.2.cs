@@ -1,7 +1,7 @@
 using System;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
-using Galbenia.Collections;
+using Carpa.Collections;
 using SelneFen.Report;
 using Galbenia.Windows.Controls.Extensions;
 using SelneFen.Report.ReportPage;

@@ -1,7 +1,7 @@
 using Galbenia.Windows.Common;
 using SelneFen.Base;
 using SelneFen;
-using GalbeniaServer.Base.Proxy;
+using CarpaServer.Base.Proxy;
 using Galbenia.Windows.Controls;
 using System;
 

@@ -3,7 +3,7 @@ using SelneFen;
 using Galbenia.Windows.Common;
 using System;
 using Galbenia.Windows.Controls;
-using GalbeniaServer.Base.Proxy;
+using CarpaServer.Base.Proxy;
 
 namespace SelneFen.CreateMenu
 {

@@ -4,7 +4,7 @@ using SelneFen.Base;
 using System;
 using Galbenia.Windows.Controls;
 using System.Json;
-using GalbeniaServer.Base.Proxy;
+using CarpaServer.Base.Proxy;
 
 namespace SelneFen.CreateMenu
 {

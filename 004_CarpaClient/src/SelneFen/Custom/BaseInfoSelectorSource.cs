@@ -10,7 +10,7 @@ using System.Reflection;
 
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
-using GalbeniaServerCommon.Proxy;
+using CarpaServer.Common.Proxy;
 using SelneFen;
 
 namespace SelneFen.Custom {

@@ -7,9 +7,9 @@ using Galbenia.Common;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
-using Galbenia.Collections;
+using Carpa.Collections;
 using Galbenia.Windows.Data;
-using GalbeniaServer.GiveBill.Proxy;
+using CarpaServer.GiveBill.Proxy;
 
 namespace SelneFen.GiveBill
 {

@@ -2,7 +2,7 @@ using System;
 using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
 
-using Galbenia.Collections;
+using Carpa.Collections;
 using Galbenia.Utils;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
@@ -13,8 +13,8 @@ using SelneFen.Utils;
 using SelneFen.Extensions;
 using SelneFen.Charts;
 
-using GalbeniaServer.Logistics;
-using GalbeniaServer.Logistics.Proxy;
+using CarpaServer.Logistics;
+using CarpaServer.Logistics.Proxy;
 
 using Visifire.Charts;
 

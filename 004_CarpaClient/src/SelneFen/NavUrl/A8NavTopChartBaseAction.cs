@@ -2,8 +2,8 @@ using System;
 using System.Windows;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
-using GalbeniaServer.Stat;
-using GalbeniaServer.Stat.Proxy;
+using CarpaServer.Stat;
+using CarpaServer.Stat.Proxy;
 
 namespace SelneFen.NavUrl
 {

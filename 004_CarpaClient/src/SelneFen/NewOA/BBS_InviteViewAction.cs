@@ -9,8 +9,8 @@ using ZalmeZa.Forms;
 using ZalmeZa.NewOA.Proxy;
 using ZalmeZa.Properties;
 using ZalmeZa.Proxy;
-using Galbenia.Net;
-using Galbenia.Collections;
+using Carpa.Net;
+using Carpa.Collections;
 
 namespace SelneFen.NewOA
 {

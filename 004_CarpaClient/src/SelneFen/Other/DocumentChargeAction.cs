@@ -1,17 +1,17 @@
 using System;
 using System.Windows;
 using Galbenia;
-using Galbenia.Collections;
+using Carpa.Collections;
 using Galbenia.Collections.Generic;
-using Galbenia.Net;
+using Carpa.Net;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Gaml;
 using SelneFen.Common;
 using SelneFen;
 using SelneFen.Common;
-using GalbeniaServer.Other.Proxy;
-using GalbeniaServerCommon.Proxy;
+using CarpaServer.Other.Proxy;
+using CarpaServer.Common.Proxy;
 using Grasp.Typos;
 
 namespace SelneFen.Other

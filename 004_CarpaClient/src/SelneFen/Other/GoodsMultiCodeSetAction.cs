@@ -1,9 +1,9 @@
 using System;
 using Galbenia.Windows.Gaml;
 using Galbenia.Windows.Controls;
-using GalbeniaServer.Other.Proxy;
-using Galbenia.Collections;
-using Galbenia.Net;
+using CarpaServer.Other.Proxy;
+using Carpa.Collections;
+using Carpa.Net;
 using Galbenia.Windows.Common;
 using SelneFen.Common;
 using SelneFen;

@@ -8,7 +8,7 @@ using Galbenia.Windows.Gaml;
 using SelneFen;
 using SelneFenScheme.Bill;
 
-using GalbeniaServer.Other.Proxy;
+using CarpaServer.Other.Proxy;
 
 namespace SelneFen.Other
 {

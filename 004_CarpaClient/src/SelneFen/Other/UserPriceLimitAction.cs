@@ -3,13 +3,13 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Windows.Controls;
 using System.Windows;
-using GalbeniaServer.Other.Proxy;
-using Galbenia.Collections;
+using CarpaServer.Other.Proxy;
+using Carpa.Collections;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
 using Galbenia.Windows.Common;
 using SelneFen.Common;
-using GalbeniaServerCommon.Proxy;
+using CarpaServer.Common.Proxy;
 using SelneFen;
 namespace SelneFen.Other
 {

@@ -1,12 +1,12 @@
 using System;
 using System.Collections;
-using Galbenia.Collections;
+using Carpa.Collections;
 using Galbenia.Resource;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
 using SelneFen.Plug;
-using GalbeniaServer.PriceProtect.Proxy;
+using CarpaServer.PriceProtect.Proxy;
 using GalbeniaServer.Stock.Database;
 using CommonAttribute;
 

@@ -2,13 +2,13 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 
-using Galbenia.Collections;
+using Carpa.Collections;
 using Galbenia.Utils;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
 
-using GalbeniaServer.PromoForBill;
+using CarpaServer.PromoForBill;
 using GalbeniaServer.SalesSale;
 
 namespace SelneFen.PromoForBill{
@@ -19,7 +19,7 @@ namespace SelneFen.PromoForBill{
 	/// Spend-threshold discount dialog that returns the chosen promotion row to the bill through
 	/// SelectedRowData.
 	/// </summary>
-	public class BuyOverDiscountShowAction : PageAction<BuyOverDiscountShowForm,GalbeniaServer.PromoForBill.Proxy.BuyOverDiscountShowServiceProxy>,IPromoReturn<IHashObject>
+	public class BuyOverDiscountShowAction : PageAction<BuyOverDiscountShowForm,CarpaServer.PromoForBill.Proxy.BuyOverDiscountShowServiceProxy>,IPromoReturn<IHashObject>
     {
         public BuyOverDiscountShowAction(BuyOverDiscountShowForm form):base(form){
         }

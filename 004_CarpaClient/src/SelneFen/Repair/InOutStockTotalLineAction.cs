@@ -1,4 +1,4 @@
-using Galbenia.Collections;
+using Carpa.Collections;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Controls.Extensions;
@@ -7,7 +7,7 @@ using SelneFen.Common;
 using SelneFen.Plug;
 using SelneFen.SchemeGridHelper.Helper;
 using SelneFen.Utils;
-using GalbeniaServer.Repair.Proxy;
+using CarpaServer.Repair.Proxy;
 
 namespace SelneFen.Repair
 {

@@ -1,11 +1,11 @@
-using Galbenia.Collections;
+using Carpa.Collections;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Controls.Extensions;
 using Galbenia.Windows.Gaml;
 using SelneFen.Plug;
 using SelneFen.SchemeGridHelper.Helper;
-using GalbeniaServer.Repair.Proxy;
+using CarpaServer.Repair.Proxy;
 
 namespace SelneFen.Repair
 {

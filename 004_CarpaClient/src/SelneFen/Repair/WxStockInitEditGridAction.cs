@@ -7,7 +7,7 @@ using System.Windows.Ink;
 using System.Windows.Media.Animation;
 
 using Galbenia;
-using Galbenia.Collections;
+using Carpa.Collections;
 using Galbenia.Windows.Plug;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
@@ -16,10 +16,10 @@ using Galbenia.Windows.Sql;
 using Galbenia.Windows.Data;
 using Galbenia.Windows.Resources;
 using Galbenia.Windows.Xml;
-using Galbenia.Net;
+using Carpa.Net;
 using Galbenia.Windows.Controls.Extensions;
 
-using GalbeniaServer.Repair.Proxy;
+using CarpaServer.Repair.Proxy;
 using GalbeniaServer.Contract;
 using SelneFen.Matrl.Proxy;
 using SelneFen.Lc;

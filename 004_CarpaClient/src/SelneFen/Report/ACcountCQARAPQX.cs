@@ -2,14 +2,14 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using Galbenia.Collections;
+using Carpa.Collections;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Controls.Extensions;
 using Galbenia.Windows.Controls.Primitives;
 using GraspControls;
 using SelneFen.Common;
 using SelneFen.Report.ReportPage;
-using GalbeniaServer.Report.Proxy;
+using CarpaServer.Report.Proxy;
 using System.Windows.Controls;
 using Galbenia.Windows.Controls.Data;
 using SelneFen;

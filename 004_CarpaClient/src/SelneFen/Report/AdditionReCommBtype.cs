@@ -11,8 +11,8 @@ using Galbenia.Silverlight;
 using GraspControls;
 using Galbenia.XiWa.Script.Proxy;
 using Galbenia.Windows.Controls.Extensions;
-using GalbeniaServer.Report.Proxy;
-using Galbenia.Collections;
+using CarpaServer.Report.Proxy;
+using Carpa.Collections;
 using SelneFenScheme.Report;
 using SelneFen.Common;
 using SelneFen;
@@ -20,7 +20,7 @@ using SelneFen.Common;
 using SelneFen.BillRunner;
 using SelneFenScheme.Input;
 using Galbenia.Windows.Common;
-using GalbeniaServerCommon.Proxy;
+using CarpaServer.Common.Proxy;
 
 namespace SelneFen.Report
 {

@@ -6,8 +6,8 @@ using Galbenia.Windows.Controls;
 using SelneFen;
 using SelneFen.Common;
 using SelneFenScheme.Report;
-using GalbeniaServerCommon.Proxy;
-using GalbeniaServer.Report.Proxy;
+using CarpaServer.Common.Proxy;
+using CarpaServer.Report.Proxy;
 namespace SelneFen.Report
 {
     /// <summary>

@@ -8,7 +8,7 @@ using System.Windows.Media.Animation;
 using Galbenia.Windows.Controls;
 using Galbenia.Silverlight;
 using GraspControls;
-using Galbenia.Collections;
+using Carpa.Collections;
 using SelneFen;
 using Galbenia.XiWa.Script.Proxy;
 using Galbenia.Windows.Controls.Extensions;
@@ -19,7 +19,7 @@ using SelneFen.Common;
 using Galbenia.Windows.Common;
 using SelneFen.BillRunner;
 using SelneFenScheme.Input;
-using GalbeniaServerCommon.Proxy;
+using CarpaServer.Common.Proxy;
 
 namespace SelneFen.Report
 {

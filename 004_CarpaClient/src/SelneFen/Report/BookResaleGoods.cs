@@ -10,10 +10,10 @@ using Galbenia.Windows.Controls.Extensions;
 using SelneFen.Common;
 using SelneFen.Report;
 using SelneFenScheme.Report;
-using GalbeniaServer;
-using GalbeniaServer.Report.Proxy;
+using CarpaServer;
+using CarpaServer.Report.Proxy;
 using GraspControls;
-using GalbeniaServerCommon.Proxy;
+using CarpaServer.Common.Proxy;
 
 namespace SelneFen.Report
 {

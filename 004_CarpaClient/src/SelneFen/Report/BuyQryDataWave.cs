@@ -9,9 +9,9 @@ using SelneFenScheme.Report;
 using SelneFenScheme.Input;
 using SelneFen;
 using SelneFen.Common;
-using GalbeniaServerCommon.Proxy;
-using GalbeniaServer.Report.Proxy;
-using Galbenia.Collections;
+using CarpaServer.Common.Proxy;
+using CarpaServer.Report.Proxy;
+using Carpa.Collections;
 namespace SelneFen.Report
 {
     /// <summary>
@@ -210,7 +210,7 @@ namespace SelneFen.Report
 
             queryInputTitleAction.Form.Ok += (sender1, e1) =>
             {
-                Galbenia.Collections.IHashObject data = queryInputTitleAction.result;
+                Carpa.Collections.IHashObject data = queryInputTitleAction.result;
                 data.CopyTo(PageParams);
                 PageParams["preecode"] = false;
                 // sztypeid is the grid's parent-id parameter (see ParentIdParam in InitPage), so
@@ -302,7 +302,7 @@ namespace SelneFen.Report
             // The row data is read before the index check, so data may come from an unselected
             // grid, and it is only used after the check returns.
             AppUtilsClient.CheckGridRow(this.MainForm.Grid,-1, 0);
-            Galbenia.Collections.IHashObject data = MainForm.Grid.SelectedRowData;
+            Carpa.Collections.IHashObject data = MainForm.Grid.SelectedRowData;
             if (MainForm.Grid.SelectedRowIndex == -1)
             {
                 return;

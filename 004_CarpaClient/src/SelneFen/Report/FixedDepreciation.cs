@@ -1,7 +1,7 @@
 using System;
 using System.Windows;
 using System.Windows.Controls;
-using Galbenia.Collections;
+using Carpa.Collections;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using GraspControls;
@@ -12,9 +12,9 @@ using SelneFen.Utils;
 using SelneFen;
 using SelneFen.Common;
 using SelneFenScheme.Report;
-using GalbeniaServerCommon.Proxy;
-using Galbenia.Net;
-using GalbeniaServer.Report.Proxy;
+using CarpaServer.Common.Proxy;
+using Carpa.Net;
+using CarpaServer.Report.Proxy;
 using System.Collections.Generic;
 
 namespace SelneFen.Report

@@ -1,7 +1,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using Galbenia.Collections;
+using Carpa.Collections;
 using Galbenia.Windows.Controls;
 using GraspControls;
 using SelneFen.Common;
@@ -14,7 +14,7 @@ using System.Windows;
 using SelneFen.Tc;
 namespace SelneFen.Report
 {
-    public  class FrmLEOWORK : SelneFenScheme.Report.ReportPage<GalbeniaServer.Report.Proxy.FrmLEOWORKServiceProxy>
+    public  class FrmLEOWORK : SelneFenScheme.Report.ReportPage<CarpaServer.Report.Proxy.FrmLEOWORKServiceProxy>
     {
 
         /// <summary>

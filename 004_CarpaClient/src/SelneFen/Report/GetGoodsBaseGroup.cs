@@ -3,7 +3,7 @@
 using System;
 using System.Collections.Generic;
 using System.Windows;
-using Galbenia.Collections;
+using Carpa.Collections;
 using Galbenia.Windows;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
@@ -13,8 +13,8 @@ using SelneFen.Common;
 using SelneFen;
 using SelneFenScheme;
 using SelneFenScheme.Report;
-using GalbeniaServer.Report.Proxy;
-using GalbeniaServerCommon.Proxy;
+using CarpaServer.Report.Proxy;
+using CarpaServer.Common.Proxy;
 
 #endregion
 

@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Windows;
-using Galbenia.Collections;
+using Carpa.Collections;
 using Galbenia.Silverlight.Core;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
@@ -10,9 +10,9 @@ using SelneFen;
 using SelneFen.Common;
 using SelneFenScheme.Input;
 using SelneFenScheme.Report;
-using GalbeniaServer.Report.Proxy;
+using CarpaServer.Report.Proxy;
 using GalbeniaServer.SpecialPlugIn.Core;
-using GalbeniaServerCommon.Proxy;
+using CarpaServer.Common.Proxy;
 
 namespace SelneFen.Report
 {

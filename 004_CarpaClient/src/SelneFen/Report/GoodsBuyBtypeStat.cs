@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 using System.Windows;
-using Galbenia.Collections;
+using Carpa.Collections;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using SelneFen.Common;
@@ -8,8 +8,8 @@ using SelneFen;
 using SelneFen.Common;
 using SelneFenScheme.Input;
 using SelneFenScheme.Report;
-using GalbeniaServer.Report.Proxy;
-using GalbeniaServerCommon.Proxy;
+using CarpaServer.Report.Proxy;
+using CarpaServer.Common.Proxy;
 using Column = Galbenia.Windows.Controls.Column;
 using Button = Galbenia.Windows.Controls.Button;
 

@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 using System.Windows;
-using Galbenia.Collections;
+using Carpa.Collections;
 using Galbenia.Silverlight.Core;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
@@ -9,9 +9,9 @@ using SelneFen.Common;
 using SelneFen;
 using SelneFen.Common;
 using SelneFenScheme.Report;
-using GalbeniaServer.Report.Proxy;
+using CarpaServer.Report.Proxy;
 using GalbeniaServer.SpecialPlugIn.Core;
-using GalbeniaServerCommon.Proxy;
+using CarpaServer.Common.Proxy;
 
 namespace SelneFen.Report
 {
@@ -120,7 +120,7 @@ namespace SelneFen.Report
                 int oldindex = MainForm.Grid.Pager.PageIndex;
 
                 //检查批号得到商品数量
-                var provider = new GalbeniaServer.Common.Proxy.FrmGetBatchPtypeServiceProxy();
+                var provider = new CarpaServer.Common.Proxy.FrmGetBatchPtypeServiceProxy();
                 // When the server does not report the chosen product and batch as repeated, a
                 // second dialog opens so the user can pick the product explicitly before the grid
                 // reloads.

@@ -1,10 +1,10 @@
 namespace SelneFen.Report
 {
-    using Galbenia.Collections;
+    using Carpa.Collections;
     using Galbenia.Data;
     using Galbenia.Extensions;
     using Galbenia.Grid;
-    using Galbenia.Net;
+    using Carpa.Net;
     using Galbenia.Resources;
     using Galbenia.RIA.Navigation;
     using Galbenia.Silverlight.Controls;
@@ -23,8 +23,8 @@ namespace SelneFen.Report
     using SelneFenCommon.Controls.Models;
     using SelneFenCommon.UIEditor;
     using SelneFenScheme.Report;
-    using GalbeniaServer.Report.Proxy;
-    using GalbeniaServerCommon.Proxy;
+    using CarpaServer.Report.Proxy;
+    using CarpaServer.Common.Proxy;
     using System;
     using System.Collections;
     using System.Collections.Generic;

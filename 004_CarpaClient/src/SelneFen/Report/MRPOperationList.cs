@@ -1,11 +1,11 @@
 namespace SelneFen.Report
 {
     using Galbenia;
-    using Galbenia.Collections;
+    using Carpa.Collections;
     using Galbenia.Diagnostics;
     using Galbenia.Framework.Proxy;
     using Galbenia.Json;
-    using Galbenia.Net;
+    using Carpa.Net;
     using Galbenia.V4;
     using Galbenia.Windows.Common;
     using Galbenia.Windows.Controls;
@@ -22,8 +22,8 @@ namespace SelneFen.Report
     using SelneFenScheme.Input;
     using SelneFenScheme.Report;
     using GalbeniaServer.Action;
-    using GalbeniaServer.Report.Proxy;
-    using GalbeniaServerCommon.Proxy;
+    using CarpaServer.Report.Proxy;
+    using CarpaServer.Common.Proxy;
     using GraspControls;
     using Scheduler;
     using System;

@@ -15,14 +15,14 @@ using SelneFenScheme;
 using SelneFen;
 using SelneFen.Common;
 using SelneFen.Common;
-using GalbeniaServer.Report.Proxy;
-using Galbenia.Collections;
+using CarpaServer.Report.Proxy;
+using Carpa.Collections;
 using GraspControls;
 using Galbenia.Windows.Common;
-using Galbenia.Net;
+using Carpa.Net;
 using SelneFen.Tc;
-using GalbeniaServerCommon;
-using GalbeniaServerCommon.Proxy;
+using CarpaServer.Common;
+using CarpaServer.Common.Proxy;
 
 namespace SelneFen.Report
 {

@@ -6,7 +6,7 @@ using System.Windows.Controls;
 using System.Windows.Documents;
 using System.Windows.Ink;
 using System.Windows.Media.Animation;
-using Galbenia.Collections;
+using Carpa.Collections;
 using Galbenia.Compress;
 using Galbenia.Windows.Controls;
 using SelneFenScheme.Report;
@@ -17,8 +17,8 @@ using Galbenia.Windows.UI;
 using SelneFen.ViewModels;
 using GalbeniaServer.ComplexLogic;
 using GalbeniaServer.SimpleLogic;
-using GalbeniaServerCommon;
-using GalbeniaServerCommon.Proxy;
+using CarpaServer.Common;
+using CarpaServer.Common.Proxy;
 using Newtonsoft.Json.Linq;
 using Galbenia.Functional;
 using Galbenia.Windows;
@@ -29,7 +29,7 @@ using GraspControls;
 using SelneFen.BillRunner;
 using SelneFenScheme.Query;
 using System.Windows.Interactivity;
-using GalbeniaServer.Report.Proxy;
+using CarpaServer.Report.Proxy;
 namespace SelneFen.Report
 {
 	public partial class ProfitCalcDetails : ReportPage<ProfitCalcDetailsServiceProxy>

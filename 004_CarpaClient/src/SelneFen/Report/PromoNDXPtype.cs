@@ -21,9 +21,9 @@ using Galbenia.BaseOcx;
 
 using GraspControls;
 
-using Galbenia.Collections;
+using Carpa.Collections;
 
-using GalbeniaServerCommon.Proxy;
+using CarpaServer.Common.Proxy;
 
 using SelneFen;
 

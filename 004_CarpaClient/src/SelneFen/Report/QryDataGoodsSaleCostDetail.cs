@@ -2,13 +2,13 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Windows;
-using Galbenia.Collections;
+using Carpa.Collections;
 using Galbenia.Windows.Controls;
 using SelneFen.Common;
 using SelneFen;
 using SelneFen.Common;
 using SelneFenScheme.Report;
-using GalbeniaServer.Report.Proxy;
+using CarpaServer.Report.Proxy;
 
 namespace SelneFen.Report
 {
@@ -103,7 +103,7 @@ namespace SelneFen.Report
         {
             // Returns early when permission 403 with NoModiCost is granted, so the cost columns
             // stay visible.
-            if (LimitUtils.Limit(403, GalbeniaServerCommon.Proxy.OperatorLimit.NoModiCost, 0))
+            if (LimitUtils.Limit(403, CarpaServer.Common.Proxy.OperatorLimit.NoModiCost, 0))
             {
                 return;
             }

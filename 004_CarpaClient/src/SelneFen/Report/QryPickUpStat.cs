@@ -8,15 +8,15 @@ using System.Windows.Input;
 using System.Windows.Media.Animation;
 using SelneFenScheme.Report;
 using GraspControls;
-using Galbenia.Collections;
+using Carpa.Collections;
 using Galbenia.Windows.Controls;
 using Galbenia.Description;
 using Galbenia.Windows.UI;
 using SelneFen.ViewModels;
 using GalbeniaServer.ComplexLogic;
 using GalbeniaServer.SimpleLogic;
-using GalbeniaServerCommon;
-using GalbeniaServerCommon.Proxy;
+using CarpaServer.Common;
+using CarpaServer.Common.Proxy;
 using Newtonsoft.Json.Linq;
 using Galbenia.Functional;
 using Galbenia.Windows;
@@ -30,7 +30,7 @@ using SelneFen.Tc;
 using SelneFen.Bmp;
 using SelneFen.DataSource;
 using SelneFen;
-using GalbeniaServer.Report.Proxy;
+using CarpaServer.Report.Proxy;
 namespace SelneFen.Report
 {
 	public partial class QryPickUpStat: ReportPage<QryPickUpStatServiceProxy>

@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using Galbenia.Windows.Controls;
 using SelneFen.Common;
 using SelneFenScheme.Report;
-using GalbeniaServer.Report.Proxy;
+using CarpaServer.Report.Proxy;
 using GraspControls;
 using SelneFen;
 using SelneFen.Common;

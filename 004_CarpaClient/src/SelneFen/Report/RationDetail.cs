@@ -1,11 +1,11 @@
-using Galbenia.Collections;
+using Carpa.Collections;
 using Galbenia.Data;
 using Galbenia.Windows.Controls;
 using SelneFen.BillRunner;
 using SelneFen.Common;
 using SelneFen;
 using SelneFen.Common;
-using GalbeniaServer.Report.Proxy;
+using CarpaServer.Report.Proxy;
 using System.Collections.Generic;
 
 
@@ -119,14 +119,14 @@ namespace SelneFen.Report
             {
                 return;
             }
-            ShowBillHelper.ShowBill(MainForm.Grid.SelectedRowData, GalbeniaServerCommon.Proxy.BillOpenState.Browse, null);
+            ShowBillHelper.ShowBill(MainForm.Grid.SelectedRowData, CarpaServer.Common.Proxy.BillOpenState.Browse, null);
         }
 
         private void CheckLimit()
         {
             // Users with view permission 403 see cost price and cost amount; everyone else gets
             // them masked.
-            if (LimitUtils.Limit(403, GalbeniaServerCommon.Proxy.OperatorLimit.View, 0))
+            if (LimitUtils.Limit(403, CarpaServer.Common.Proxy.OperatorLimit.View, 0))
             {
                 return;
             }

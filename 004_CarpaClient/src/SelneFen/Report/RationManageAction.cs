@@ -1,20 +1,20 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using Galbenia.Collections;
+using Carpa.Collections;
 using SelneFen.Common;
 using SelneFen.Common;
 using SelneFen.Tc;
-using GalbeniaServerCommon.Proxy;
+using CarpaServer.Common.Proxy;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Gaml;
-using Galbenia.Net;
+using Carpa.Net;
 using SelneFen;
 using SelneFenScheme.Input;
 using SelneFen.BillRunner;
 using SelneFen.Report.ReportPage;
-using GalbeniaServer.Report.Proxy;
+using CarpaServer.Report.Proxy;
 using GalbeniaServerScheme.Other.Proxy;
 using System.ComponentModel;
 using System.Windows;
@@ -76,9 +76,9 @@ namespace SelneFen.Report
 			return ((this.pageIndex != 0) ? 0x1ea : 0x1ea);
 		}
 
-		public override GalbeniaServerCommon.Proxy.OperatorLimit LimitType()
+		public override CarpaServer.Common.Proxy.OperatorLimit LimitType()
 		{
-			return GalbeniaServerCommon.Proxy.OperatorLimit.Query;
+			return CarpaServer.Common.Proxy.OperatorLimit.Query;
 		}
 
 		internal void DoLoading(object sender, EventArgs e)
@@ -473,7 +473,7 @@ namespace SelneFen.Report
 		{
 			// When the user lacks the detail right, the price and total columns are masked on the
 			// item grid, depending on the grid's name.
-			if (!LimitUtils.Limit(0x193, GalbeniaServerCommon.Proxy.OperatorLimit.Detail, 0))
+			if (!LimitUtils.Limit(0x193, CarpaServer.Common.Proxy.OperatorLimit.Detail, 0))
 			{
 				if (!((DownGrid)).Name.Equals("GoodsGrid"))
 				{
@@ -761,7 +761,7 @@ namespace SelneFen.Report
 						}
 						// When the current user is the bill's input or posting operator, one right
 						// is checked; for anyone else's bill, a different right is checked.
-						UIUtils.CheckError((selectedRowData.GetValue<string>("inputno") == SelneFenCommon.UserInfo.UserID) || (selectedRowData.GetValue<string>("postno") == SelneFenCommon.UserInfo.UserID) ? !LimitUtils.Limit(0x194, GalbeniaServerCommon.Proxy.OperatorLimit.Detail, 1) : !LimitUtils.Limit(0x1b5, GalbeniaServerCommon.Proxy.OperatorLimit.Detail, 1));
+						UIUtils.CheckError((selectedRowData.GetValue<string>("inputno") == SelneFenCommon.UserInfo.UserID) || (selectedRowData.GetValue<string>("postno") == SelneFenCommon.UserInfo.UserID) ? !LimitUtils.Limit(0x194, CarpaServer.Common.Proxy.OperatorLimit.Detail, 1) : !LimitUtils.Limit(0x1b5, CarpaServer.Common.Proxy.OperatorLimit.Detail, 1));
 						UIUtils.CheckError(this.Grid.SelectedRowData.GetValue<string>("rowfontcolor") == "T", "对不起，这张单据已经是红冲单据，不能再反冲！");
 						RedReasonInputAction action = new RedReasonInputAction();
 						((PageAction)action).ExecuteModal();

@@ -1,7 +1,7 @@
 using System;
 using SelneFen.CreateMenu;
 using Galbenia.Windows.Controls;
-using GalbeniaServer.Report.Proxy;
+using CarpaServer.Report.Proxy;
 using Galbenia.Windows.Gaml;
 using System.IO;
 using SelneFenScheme.Report;

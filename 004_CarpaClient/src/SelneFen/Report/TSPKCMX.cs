@@ -1,12 +1,12 @@
 using System;
-using Galbenia.Collections;
+using Carpa.Collections;
 using Galbenia.Windows.Controls;
 using SelneFen.BillRunner;
 using SelneFen;
 using SelneFen.Common;
 using SelneFenScheme.Report;
-using GalbeniaServer.Report.Proxy;
-using GalbeniaServerCommon.Proxy;
+using CarpaServer.Report.Proxy;
+using CarpaServer.Common.Proxy;
 using GraspControls;
 
 namespace SelneFen.Report {

@@ -6,14 +6,14 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Windows;
 
-using Galbenia.Collections;
+using Carpa.Collections;
 using Galbenia.Windows;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
 
-using GalbeniaServer.ReportSelectorBase;
-using GalbeniaServer.ReportSelectorBase.Proxy;
+using CarpaServer.ReportSelectorBase;
+using CarpaServer.ReportSelectorBase.Proxy;
 
 namespace SelneFen.ReportSelectorBase{
     using SelneFen.Plug;

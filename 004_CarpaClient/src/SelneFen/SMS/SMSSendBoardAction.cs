@@ -10,7 +10,7 @@ using SelneFen.Common;
 using SelneFen.Base;
 using SelneFen.Logined;
 using Galbenia.ClientLoad;
-using Galbenia.Collections;
+using Carpa.Collections;
 using Galbenia.Windows.Common;
 using SelneFen;
 

@@ -1,9 +1,9 @@
-using Galbenia.Collections;
+using Carpa.Collections;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Controls.Extensions;
 using Galbenia.Windows.Gaml;
-using GalbeniaServer.Sale.Proxy;
+using CarpaServer.Sale.Proxy;
 
 namespace SelneFen.Sale
 {

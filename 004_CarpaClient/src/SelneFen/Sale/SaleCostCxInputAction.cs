@@ -3,11 +3,11 @@ using System.Collections.Generic;
 using System.Windows;
 
 using Galbenia.Windows.Controls;
-using GalbeniaServer.Sale.Proxy;
+using CarpaServer.Sale.Proxy;
 using Galbenia.Windows.Common;
-using Galbenia.Net;
+using Carpa.Net;
 using SelneFen.Utils;
-using Galbenia.Collections;
+using Carpa.Collections;
 using SelneFen.Plug;
 using Galbenia.Windows.Printing.DataProvider;
 using GalbeniaServer.Baseinfo;

@@ -1,6 +1,6 @@
 using System;
 using System.Collections.Generic;
-using Galbenia.Collections;
+using Carpa.Collections;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Controls.Extensions;
 using Galbenia.Windows.Gaml;
@@ -8,7 +8,7 @@ using SelneFen.Border;
 using SelneFen.Common;
 using SelneFen.Plug;
 using SelneFen.SchemeGridHelper.Helper;
-using GalbeniaServer.Sale.Proxy;
+using CarpaServer.Sale.Proxy;
 
 namespace SelneFen.Sale
 {

@@ -1,5 +1,5 @@
-using Galbenia.Collections;
-using Galbenia.Net;
+using Carpa.Collections;
+using Carpa.Net;
 using Galbenia.Thirdparty.JSON;
 using Galbenia.Utils;
 using Galbenia.Windows.Controls;

@@ -5,12 +5,12 @@ namespace SelneFen.Service {
     using System.Linq;
     using System.Windows.Controls;
     using System.Windows.Controls.Primitives;
-    using Galbenia.Collections;
-    using Galbenia.Net;
+    using Carpa.Collections;
+    using Carpa.Net;
     using Galbenia.Windows;
     using Galbenia.Windows.Common;
     using Galbenia.Windows.Common.Internal;
-    using GalbeniaServer.Service.Proxy;
+    using CarpaServer.Service.Proxy;
     using Galbenia.Windows.Controls;
     using System.Windows.Browser;
 

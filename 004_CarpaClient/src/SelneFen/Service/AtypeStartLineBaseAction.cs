@@ -2,11 +2,11 @@ using System;
 using System.Windows;
 using System.Windows.Controls;
 
-using Galbenia.Collections;
+using Carpa.Collections;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
-using GalbeniaServer.Service.Proxy;
+using CarpaServer.Service.Proxy;
 using SelneFen.Report;
 
 using SelneFen.Stock;

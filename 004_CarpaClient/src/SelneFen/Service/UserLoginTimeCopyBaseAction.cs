@@ -1,7 +1,7 @@
 using System;
 using System.Windows;
 using Galbenia.Windows.Controls;
-using GalbeniaServer.Service.Proxy;
+using CarpaServer.Service.Proxy;
 using SelneFen.Plug;
 
 
@@ -38,16 +38,16 @@ namespace SelneFen.Service
                     Galbenia.Windows.Common.UIUtils.CheckError(true, "您没有选中任何一个操作员！");
                 }
                 string ids = null;
-                Galbenia.Collections.IHashObject ht;
+                Carpa.Collections.IHashObject ht;
                 for (int i = 0; i < items.Count; i++)
                 {
-                    ht = (Galbenia.Collections.IHashObject)items[i];
+                    ht = (Carpa.Collections.IHashObject)items[i];
                     ids += ht["etypeid"].ToString();
                     ids += ";";
                 }
                 // Drops the trailing separator, so ids for 3, 7 and 9 become "3;7;9".
                 ids = ids.Substring(0, ids.Length - 1);
-                Galbenia.Collections.IHashObject param = new Galbenia.Collections.HashObject();
+                Carpa.Collections.IHashObject param = new Carpa.Collections.HashObject();
                 // The login-time control of the operator in etypeid is the source copied onto
                 // every operator in idList.
                 param["etypeID"] = Form.etypeid.Value;

@@ -1,6 +1,6 @@
 using System.Windows;
 using Galbenia.Windows.Controls;
-using GalbeniaServer.Service.Proxy;
+using CarpaServer.Service.Proxy;
 using SelneFen.Plug;
 
 

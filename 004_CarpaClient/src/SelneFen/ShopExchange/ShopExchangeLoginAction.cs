@@ -3,16 +3,16 @@ using System.Windows.Controls;
 using System.Windows;
 using Galbenia.Windows.Common;
 using SelneFen.Resources;
-using GalbeniaServer.Start;
+using CarpaServer.Start;
 using SelneFen.Common;
 using Galbenia.Windows;
 using Galbenia.Web;
 using SelneFen.Printing;
-using Galbenia.Collections;
+using Carpa.Collections;
 using Galbenia.Expressions;
 using Galbenia.Collections.Generic;
 using System.Json;
-using GalbeniaServer;
+using CarpaServer;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
 using SelneFen.Components.Action;
@@ -22,7 +22,7 @@ namespace SelneFen.ShopExchange
     /// <summary>
     /// 描 述：商城用户登陆POS系统动作类
     /// </summary>
-    public class ShopExchangeLoginAction : PageAction<ShopExchangeLoginForm, GalbeniaServer.ShopExchange.Proxy.ShopExchangeLoginServiceProxy>
+    public class ShopExchangeLoginAction : PageAction<ShopExchangeLoginForm, CarpaServer.ShopExchange.Proxy.ShopExchangeLoginServiceProxy>
     {
         public ShopExchangeLoginAction(ShopExchangeLoginForm form)
             : base(form)

@@ -3,17 +3,17 @@ using System.Windows.Controls;
 using System.Windows;
 using Galbenia.Windows.Common;
 using SelneFen.Resources;
-using GalbeniaServer.Start;
+using CarpaServer.Start;
 using SelneFen.Common;
 using Galbenia.Windows;
 using Galbenia.Web;
-using Galbenia.Net;
+using Carpa.Net;
 using SelneFen.Printing;
-using Galbenia.Collections;
+using Carpa.Collections;
 using Galbenia.Expressions;
 using Galbenia.Collections.Generic;
 using System.Json;
-using GalbeniaServer;
+using CarpaServer;
 using Galbenia.Windows.Controls;
 using SelneFen.Components.Action;
 using System.Windows.Browser;
@@ -38,7 +38,7 @@ namespace SelneFen.Start
     /// <summary>
     /// 描 述：V3主界面 来源 V3Start.gaml
     /// </summary>
-    public class V3StartAction : PageAction<V3StartForm, GalbeniaServer.Start.Proxy.V3StartServiceProxy>, IStartService
+    public class V3StartAction : PageAction<V3StartForm, CarpaServer.Start.Proxy.V3StartServiceProxy>, IStartService
     {
         private StartApp _app;
 

@@ -1,8 +1,8 @@
 using System;
 using System.Collections.Generic;
 using Galbenia.Windows.Controls;
-using Galbenia.Collections;
-using GalbeniaServer.Start;
+using Carpa.Collections;
+using CarpaServer.Start;
 using GalbeniaServer.Business;
 using System.Windows.Controls;
 using System.Windows;
@@ -14,7 +14,7 @@ using Galbenia.Windows.Gaml;
 using System.Json;
 using Galbenia.Web;
 using CommonAttribute;
-using GalbeniaServer.Stat;
+using CarpaServer.Stat;
 using Galbenia.Windows;
 
 namespace SelneFen.Stat
@@ -22,7 +22,7 @@ namespace SelneFen.Stat
     /// <summary>
     /// 往来单位采购退货流水账的动作类
     /// </summary>
-    public class BtypeBuyBackLineAction : ReportBasePager<BtypeBuyBackLineForm, GalbeniaServer.Stat.Proxy.BtypeBuyBackLineServiceProxy>
+    public class BtypeBuyBackLineAction : ReportBasePager<BtypeBuyBackLineForm, CarpaServer.Stat.Proxy.BtypeBuyBackLineServiceProxy>
     {
         public BtypeBuyBackLineAction(BtypeBuyBackLineForm form)
             : base(form)

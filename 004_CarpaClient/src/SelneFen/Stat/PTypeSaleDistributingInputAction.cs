@@ -6,13 +6,13 @@ using System.Windows.Media.Animation;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
-using Galbenia.Collections;
+using Carpa.Collections;
 using SelneFen.Plug;
 
 using SelneFen;
 using Galbenia.Common;
 using Galbenia.Windows.Data;
-using GalbeniaServer.Stat.Proxy;
+using CarpaServer.Stat.Proxy;
 
 using Galbenia;
 using Galbenia.Windows.Controls.Extensions;

@@ -1,4 +1,4 @@
-using Galbenia.Collections;
+using Carpa.Collections;
 using Galbenia.Collections.Generic;
 using Galbenia.Expressions;
 using Galbenia.Windows.Common;
@@ -8,7 +8,7 @@ using SelneFen.Common;
 using SelneFen.Resources;
 using SelneFen.Start;
 using GalbeniaServer.Business;
-using GalbeniaServer.Stat;
+using CarpaServer.Stat;
 using Galbenia.Web;
 using CommonAttribute;
 using System;
@@ -24,7 +24,7 @@ namespace SelneFen.Stat
     /// 描 述：销售发出商品统计表 -----业务往来分析的发出商品统计表
     /// 日 期：2012-10-26
     /// </summary>
-    public class SendGoodsStatBtypeDetailAction : ReportBasePager<SendGoodsStatBtypeDetailForm, GalbeniaServer.Stat.Proxy.SendGoodsStatBtypeDetailServiceProxy>
+    public class SendGoodsStatBtypeDetailAction : ReportBasePager<SendGoodsStatBtypeDetailForm, CarpaServer.Stat.Proxy.SendGoodsStatBtypeDetailServiceProxy>
     {
         public SendGoodsStatBtypeDetailAction(SendGoodsStatBtypeDetailForm form)
             : base(form)

@@ -1,8 +1,8 @@
 using System;
 using System.Collections.Generic;
 using Galbenia.Windows.Controls;
-using Galbenia.Collections;
-using GalbeniaServer.Start;
+using Carpa.Collections;
+using CarpaServer.Start;
 using GalbeniaServer.Business;
 using System.Windows.Controls;
 using System.Windows;
@@ -14,14 +14,14 @@ using Galbenia.Windows.Gaml;
 using System.Json;
 using Galbenia.Web;
 using CommonAttribute;
-using GalbeniaServer.Stat;
+using CarpaServer.Stat;
 
 namespace SelneFen.Stat
 {    
     /// <summary>
     /// 往来单位销售退货统计表的动作类
     /// </summary>
-    public class StatBtypeSellBackLineAction : ReportBasePager<StatBtypeSellBackLineForm, GalbeniaServer.Stat.Proxy.StatBtypeSellBackLineServiceProxy>
+    public class StatBtypeSellBackLineAction : ReportBasePager<StatBtypeSellBackLineForm, CarpaServer.Stat.Proxy.StatBtypeSellBackLineServiceProxy>
     {
         public StatBtypeSellBackLineAction(StatBtypeSellBackLineForm form)
             : base(form)

@@ -1,15 +1,15 @@
 using System.Collections;
 using System.Collections.Generic;
-using Galbenia.Collections;
+using Carpa.Collections;
 using Galbenia.Navigations;
-using Galbenia.Net;
+using Carpa.Net;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Controls.Extensions;
 using Galbenia.Windows.Gaml;
 using SelneFen.Plug;
 using SelneFen.SchemeGridHelper.Helper;
-using GalbeniaServer.Stock.Proxy;
+using CarpaServer.Stock.Proxy;
 
 namespace SelneFen.Stock
 {

@@ -2,11 +2,11 @@ using System;
 using System.Windows;
 using System.Windows.Controls;
 
-using Galbenia.Collections;
+using Carpa.Collections;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
-using GalbeniaServer.Stock.Proxy;
+using CarpaServer.Stock.Proxy;
 using GalbeniaServer.Goods;
 
 using GalbeniaServer.StockAccount.Database;

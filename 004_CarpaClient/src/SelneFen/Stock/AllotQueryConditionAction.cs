@@ -3,13 +3,13 @@ using System.Collections.Generic;
 using System.Windows.Controls;
 using System.Windows.Ink;
 using System.Windows.Media.Animation;
-using Galbenia.Collections;
+using Carpa.Collections;
 using Galbenia.Common;
 using Galbenia.Remote;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
-using GalbeniaServer.Stock.Proxy;
+using CarpaServer.Stock.Proxy;
 using SelneFen.Plug;
 using SelneFen.Sale;
 

@@ -1,11 +1,11 @@
 using System.Windows.Controls;
 using System.Windows.Ink;
 using System.Windows.Media.Animation;
-using Galbenia.Collections;
+using Carpa.Collections;
 using Galbenia.Common;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
-using GalbeniaServer.Stock.Proxy;
+using CarpaServer.Stock.Proxy;
 
 namespace SelneFen.Stock
 {

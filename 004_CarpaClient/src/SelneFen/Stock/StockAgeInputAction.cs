@@ -18,11 +18,11 @@ using Galbenia.Windows.Data;
 using System.Data;
 using Galbenia.Windows.Commands;
 using Galbenia.Resources;
-using Galbenia.Collections;
+using Carpa.Collections;
 using SelneFen.SelectScheme;
 using Galbenia.Windows.Data.Entities;
 using GalbeniaServer.Stock.Interface;
-using GalbeniaServer.Stock.Proxy;
+using CarpaServer.Stock.Proxy;
 using Galbenia;
 
 

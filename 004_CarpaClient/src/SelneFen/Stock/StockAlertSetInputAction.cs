@@ -2,12 +2,12 @@ using System;
 using System.Windows.Controls;
 using System.Windows.Ink;
 using System.Windows.Media.Animation;
-using Galbenia.Collections;
+using Carpa.Collections;
 using Galbenia.Common;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
-using GalbeniaServer.Stock.Proxy;
+using CarpaServer.Stock.Proxy;
 
 namespace SelneFen.Stock
 {

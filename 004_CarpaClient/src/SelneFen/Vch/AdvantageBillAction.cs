@@ -5,13 +5,13 @@ namespace SelneFen.Vch
     using SelneFen.Plug;
     using SelneFen.QP.Vch;
     using SelneFen.Vch.Extensions;
-    using GalbeniaServer.Common.Proxy;
-    using GalbeniaServer.Vch.Proxy;
+    using CarpaServer.Common.Proxy;
+    using CarpaServer.Vch.Proxy;
     using System;
     using System.Collections.Generic;
     using System.ComponentModel;
-    using Galbenia.Collections;
-    using Galbenia.Net;
+    using Carpa.Collections;
+    using Carpa.Net;
     using Galbenia.Windows.Common;
     using Galbenia.Windows.Controls;
     using Galbenia.Windows.Controls.XiWa;

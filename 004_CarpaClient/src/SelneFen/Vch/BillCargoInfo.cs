@@ -1,8 +1,8 @@
 using Galbenia.Windows.Controls;
-using GalbeniaServer.Vch.Proxy;
-using GalbeniaServer.Common.Proxy;
-using SSP = GalbeniaServer.Common.Proxy;
-using Galbenia.Collections;
+using CarpaServer.Vch.Proxy;
+using CarpaServer.Common.Proxy;
+using SSP = CarpaServer.Common.Proxy;
+using Carpa.Collections;
 using System.Collections.Generic;
 using System.Collections;
 using System.Windows;

@@ -3,8 +3,8 @@ using System.Collections;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Linq;
-using Galbenia.Collections;
-using Galbenia.Net;
+using Carpa.Collections;
+using Carpa.Net;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using SelneFen.Common;
@@ -17,14 +17,14 @@ using SelneFen.Properties;
 using SelneFen.QP.Vch;
 using SelneFen.Vch.Extensions;
 using SelneFen.Vch.PriceRules;
-using GalbeniaServer.Common.Proxy;
+using CarpaServer.Common.Proxy;
 
 namespace SelneFen.Vch
 {
     /// <summary>
     /// 采购换货
     /// </summary>
-    public class BuyGoodsExchangeBillAction : GoodsBillAction<BuyGoodsExchangeBillForm, GalbeniaServer.Vch.Proxy.BuyGoodsExchangeBillServiceProxy>
+    public class BuyGoodsExchangeBillAction : GoodsBillAction<BuyGoodsExchangeBillForm, CarpaServer.Vch.Proxy.BuyGoodsExchangeBillServiceProxy>
     {
         #region 构造函数
         public BuyGoodsExchangeBillAction(BuyGoodsExchangeBillForm form)

@@ -1,12 +1,12 @@
 using System;
-using Galbenia.Collections;
+using Carpa.Collections;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Controls.Extensions;
 using Galbenia.Windows.Gaml;
-using GalbeniaServer.Controls;
-using GalbeniaServer.Vch;
-using GalbeniaServer.Vch.Proxy;
+using CarpaServer.Controls;
+using CarpaServer.Vch;
+using CarpaServer.Vch.Proxy;
 
 namespace SelneFen.Vch
 {

@@ -5,11 +5,11 @@ using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
 using SelneFen.MyWorkflow;
 using SelneFen.Plug;
-using GalbeniaServer.Common.Proxy;
-using GalbeniaServer.Vch.Proxy;
+using CarpaServer.Common.Proxy;
+using CarpaServer.Vch.Proxy;
 using System.Windows;
 using GalbeniaServer.ServerUtils.Proxy;
-using Galbenia.Collections;
+using Carpa.Collections;
 using SelneFen.QP.Vch;
 namespace SelneFen.Vch
 {

@@ -3,7 +3,7 @@ namespace SelneFen.Vch
     using System;
     using Galbenia;
     using SelneFen;
-    using Galbenia.Collections;
+    using Carpa.Collections;
     using Galbenia.Windows.Events;
     using Galbenia.Windows.Gaml;
     using System.Windows;
@@ -19,13 +19,13 @@ namespace SelneFen.Vch
     using SelneFenCommon.Logs;
     using Galbenia.Windows.Controls.Primitives;
     using System.Windows.Browser;
-    using GalbeniaServerCommon.Proxy;
+    using CarpaServer.Common.Proxy;
     using SelneFen.Report;
     using SelneFen.Common;
     using SelneFenScheme.Service;
-    using GalbeniaServer.Proxy;
-    using GalbeniaServer.Vch.Proxy;
-    using Galbenia.Net;
+    using CarpaServer.Proxy;
+    using CarpaServer.Vch.Proxy;
+    using Carpa.Net;
 
     public partial class FoldBillSearchPhysicalAction
     {

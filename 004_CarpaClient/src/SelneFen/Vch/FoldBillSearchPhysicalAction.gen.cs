@@ -4,7 +4,7 @@ namespace SelneFen.Vch
 {
     using Galbenia;
     using SelneFen;
-    using Galbenia.Collections;
+    using Carpa.Collections;
     using Galbenia.Windows.Events;
     using Galbenia.Windows.Gaml;
     using System.Windows;
@@ -20,12 +20,12 @@ namespace SelneFen.Vch
     using SelneFenCommon.Logs;
     using Galbenia.Windows.Controls.Primitives;
     using System.Windows.Browser;
-    using GalbeniaServerCommon.Proxy;
+    using CarpaServer.Common.Proxy;
     using SelneFen.Report;
     using SelneFen.Common;
     using SelneFenScheme.Service;
-    using GalbeniaServer.Proxy;
-    using GalbeniaServer.Vch.Proxy;
+    using CarpaServer.Proxy;
+    using CarpaServer.Vch.Proxy;
 
     public partial class FoldBillSearchPhysicalAction : Galbenia.Windows.Controls.PageAction<FoldBillSearchPhysicalForm, GalbeniaServer.Vch.Proxy.FoldBillSearchPhysicalServiceProxy>
     {

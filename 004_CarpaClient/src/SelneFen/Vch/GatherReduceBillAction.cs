@@ -5,12 +5,12 @@ using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
 using SelneFen.MyWorkflow;
-using GalbeniaServer.Common.Proxy;
+using CarpaServer.Common.Proxy;
 using SelneFen.Common;
 using SelneFen.Plug;
 using GalbeniaServer.Authorization.Proxy;
-using GalbeniaServer.Vch.Proxy;
-using Galbenia.Collections;
+using CarpaServer.Vch.Proxy;
+using Carpa.Collections;
 using SelneFen.QP.Vch;
 
 namespace SelneFen.Vch
@@ -225,7 +225,7 @@ namespace SelneFen.Vch
                 selctor.grid = this.Pack.Grid;
                 selctor.AfterRunner = AfterPTypeSelector;//选择商品，等行数据返回后的处理
                 selctor.ToRowData = ToRowData;
-                selctor.captionType = GalbeniaServer.Utils.Proxy.BtypeTypeEnum.all;
+                selctor.captionType = CarpaServer.Utils.Proxy.BtypeTypeEnum.all;
 
             }
         }

@@ -1,6 +1,6 @@
 namespace SelneFen.Vch
 {
-    using Galbenia.Collections;
+    using Carpa.Collections;
     using Galbenia.Silverlight;
     using Galbenia.Windows.Controls;
     using Galbenia.Windows.Controls.Extensions;
@@ -16,7 +16,7 @@ namespace SelneFen.Vch
     /// <typeparam name="TService"></typeparam>
     public abstract partial class GoodsBillAction<TForm, TService> : BillBaseAction<TForm, TService>, IGoodsService
         where TForm : Form
-        where TService : GalbeniaServer.Vch.Proxy.GoodsBillServiceProxy
+        where TService : CarpaServer.Vch.Proxy.GoodsBillServiceProxy
     {
         /// <summary>
         /// Returns true when the picked goods should go in as a new row, and false when it was

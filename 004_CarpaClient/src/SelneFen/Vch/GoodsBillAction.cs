@@ -1,8 +1,8 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using Galbenia.Collections;
-using Galbenia.Net;
+using Carpa.Collections;
+using Carpa.Net;
 using Galbenia.Silverlight.Client;
 using Galbenia.Windows;
 using Galbenia.Windows.Common;
@@ -11,8 +11,8 @@ using Galbenia.Windows.Controls.Extensions;
 
 using SelneFen.Plug;
 using SelneFen.SOCC;
-using GalbeniaServer.Common.Proxy;
-using GalbeniaServer.Vch.Proxy;
+using CarpaServer.Common.Proxy;
+using CarpaServer.Vch.Proxy;
 using GridEx;
 using Galbenia.Windows.Controls.RadCalc;
 using SelneFen.ImportOCX;

@@ -1,14 +1,14 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using GalbeniaServer.Vch.Proxy;
+using CarpaServer.Vch.Proxy;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
-using Galbenia.Collections;
+using Carpa.Collections;
 
 namespace SelneFen.Vch
 {
-	public class GridRowData : GalbeniaServer.Common.ObjectHashMapper
+	public class GridRowData : CarpaServer.Common.ObjectHashMapper
 	{
 		public decimal? qty;
 		public decimal? mqty;
@@ -84,7 +84,7 @@ namespace SelneFen.Vch
 
 		#region 数据初始化
 
-		protected override void _initDetailData(Galbenia.Collections.IHashObject data)
+		protected override void _initDetailData(Carpa.Collections.IHashObject data)
 		{
 			// Defaults for a new detail row: a single unit with a rate of 1, no serial numbers,
 			// and goods-number price -1.
@@ -279,7 +279,7 @@ namespace SelneFen.Vch
 			// viewed but not changed.
 			if (!Form.btnUpFile.IsVisible || !Form.btnUpFile.IsEnabled)
 				return;
-            var d = new Galbenia.Collections.HashObject();
+            var d = new Carpa.Collections.HashObject();
             d["readonly"] = Form.hdnGridReadOnly.Value.ToString();
             d["billtype"] = Form.BillType.Value;
             d["billindextype"] = 0;
@@ -297,7 +297,7 @@ namespace SelneFen.Vch
                 if (data.GetValue<int>("count", 0) > 0)
                 {
                     doFormChange(Form, null);
-                    FloatingControlImplement.CreatePopupIncludeFile(Pack.Form, GalbeniaServer.Common.Proxy.BillState.两联单2);
+                    FloatingControlImplement.CreatePopupIncludeFile(Pack.Form, CarpaServer.Common.Proxy.BillState.两联单2);
                 }
             };
 			
@@ -307,7 +307,7 @@ namespace SelneFen.Vch
 		{
 			// Work is done on a clone of the saved form data, and the form is only replaced when
 			// the import dialog is confirmed.
-			Galbenia.Collections.IHashObject bill = Form.SaveData(true).Clone();
+			Carpa.Collections.IHashObject bill = Form.SaveData(true).Clone();
 			var billDetails = (IList)bill["details"];
 			var action = SelneFen.Plug.ObjectFactory.Create<Galbenia.Windows.Controls.PageAction>(typeof(QP.Stat.ImportBillAction));
 			// These bill types can be picked as sources. The current row count is passed to the
@@ -336,19 +336,19 @@ namespace SelneFen.Vch
                 // selected wins.
                 for (int i = 0, c = headobj.Count; i < c; i++)
                 {
-					Galbenia.Collections.HashObject jobj = (Galbenia.Collections.HashObject)headobj[i];
+					Carpa.Collections.HashObject jobj = (Carpa.Collections.HashObject)headobj[i];
 					bill["explain"] = jobj["explain"];
 					AllowCurrenyTrac(jobj);
                 }
                 IList dbillobj = (IList)assistBill["SelectedItems"];
                 for (int i = 0, c = dbillobj.Count; i < c; i++)
                 {
-					Galbenia.Collections.IHashObject jobj = (Galbenia.Collections.HashObject)dbillobj[i];
+					Carpa.Collections.IHashObject jobj = (Carpa.Collections.HashObject)dbillobj[i];
 					jobj = new QP.Stat.StatUtils().doImportBillRowData(jobj);
 					// Each imported row is laid over a fresh set of detail defaults, so any key
 					// the source row lacks still gets the same starting value as a hand-entered
 					// row, such as a unit rate of 1.
-					var defaults = new Galbenia.Collections.HashObject(); 
+					var defaults = new Carpa.Collections.HashObject(); 
 					_initDetailData(defaults);
 					var c1 = Utils.StringHelper.CombineHash(defaults, jobj);
 					// With no header warehouse, the stock count and cargo space from the source
@@ -377,7 +377,7 @@ namespace SelneFen.Vch
 				{
 					 for (int i = 0; i < billDetails.Count; i++)
 					{
-						 Galbenia.Collections.IHashObject jobj = (Galbenia.Collections.IHashObject)billDetails[i];
+						 Carpa.Collections.IHashObject jobj = (Carpa.Collections.IHashObject)billDetails[i];
 						 if (jobj.ContainsKey("ktypeid")) jobj["ktypeid"] = null;
 						 if (jobj.ContainsKey("kfullname")) jobj["kfullname"] = null;
 						 if (jobj.ContainsKey("ktypeid2")) jobj["ktypeid2"] = null;
@@ -413,7 +413,7 @@ namespace SelneFen.Vch
 
 		public void CurrencyChange(object sender, EventArgs e)
 		{
-			Galbenia.Collections.IHashObject obj = (Galbenia.Collections.IHashObject)Form.Currency.SelectedItem;
+			Carpa.Collections.IHashObject obj = (Carpa.Collections.IHashObject)Form.Currency.SelectedItem;
 			if (obj != null)
 			{
 				// The exchange rate shown follows the rate of the currency chosen.
@@ -465,7 +465,7 @@ namespace SelneFen.Vch
 			// Old import rows for this user and bill type are cleared before the template is sent,
 			// and again after loading, so stale rows are never appended twice.
 			Service.DeleteImportInfo(UserInfo.UserID, "126");
-			IHashObject config = new Galbenia.Collections.HashObject();
+			IHashObject config = new Carpa.Collections.HashObject();
 			config.Add(ImportOCX.ConfigKeyData.UserID, userid);
 			config.Add("billtype", "126");
 			config.Add("stypeid", Form.Subsite.Value);
@@ -479,7 +479,7 @@ namespace SelneFen.Vch
 				IList grid = Form.Grid.SaveData();
 				for (int i = 0; i < details.Count; i++)
 				{
-					IHashObject result = details[i] as Galbenia.Collections.HashObject;
+					IHashObject result = details[i] as Carpa.Collections.HashObject;
 					this.GridCalcRunner.SetAssistantUnit(result);
 					result["conversionrelationship"] = string.Format("1 {0} = {1} {2}", result.GetValue<string>("munit", ""), result.GetValue<decimal>("munitrate", 1).ToString("0.########"), result.GetValue<string>("unit", ""));
 					// A valid date is filled in only when all three date settings are on, a

@@ -5,7 +5,7 @@ using System.Windows.Controls;
 using System.Windows.Controls.Data;
 using System.Windows.Media.Animation;
 using Beetle.EditorControl.Silverlight;
-using Galbenia.Collections;
+using Carpa.Collections;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Common;
 using SelneFen.Plug;
@@ -15,11 +15,11 @@ using SelneFen.App;
 using SelneFen.Cmn;
 using SelneFen.Qip;
 using SelneFen.QP.Vch;
-using GalbeniaServer.Vch;
+using CarpaServer.Vch;
 using GalbeniaServer.Vch.Bill;
-using GalbeniaServer.Vch.Proxy;
-using GalbeniaServer.Common.Proxy;
-using GalbeniaServer.Plug;
+using CarpaServer.Vch.Proxy;
+using CarpaServer.Common.Proxy;
+using CarpaServer.Plug;
 namespace SelneFen.Vch
 {
 	public class LendBillAction:GoodsBillAction<LendBillForm, LendBillServiceProxy>
@@ -124,14 +124,14 @@ namespace SelneFen.Vch
 					if(count>0)
 					{
 						doFormChange(this.Form,null);
-						FloatingControlImplement.CreatePopupIncludeFile(Pack.Form,GalbeniaServer.Common.Proxy.BillState.Change);
+						FloatingControlImplement.CreatePopupIncludeFile(Pack.Form,CarpaServer.Common.Proxy.BillState.Change);
 					}
 				};
 		}
 		//当前汇率改变时
 		public void CurrencyChange(object sender, System.EventArgs e)
 		{
-			var item=(Galbenia.Collections.IHashObject)Form.Currency.SelectedItem;
+			var item=(Carpa.Collections.IHashObject)Form.Currency.SelectedItem;
 			// With no currency selected, the exchange rate text is left as it was.
 			if(item!=null)
 			{

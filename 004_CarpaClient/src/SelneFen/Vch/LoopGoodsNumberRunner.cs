@@ -2,9 +2,9 @@ using System.Collections.Generic;
 using System.Collections;
 using System;
 using SelneFen.Common;
-using Galbenia.Collections;
+using Carpa.Collections;
 using Galbenia.Windows.Controls;
-using GalbeniaServer.Common.Proxy;
+using CarpaServer.Common.Proxy;
 using System.Linq;
 
 namespace SelneFen.Vch

@@ -1,6 +1,6 @@
 namespace SelneFen.Vch
 {
-    using Galbenia.Collections;
+    using Carpa.Collections;
     using Galbenia.Windows.Common;
     using Galbenia.Windows.Controls;
     using System;
@@ -20,7 +20,7 @@ namespace SelneFen.Vch
 		RowDataConverter rowConverter;
 		RowDataAccountQtyAndVirtualStockQty accountQtyHandler;
 
-        public class Param_UserCodeFullNameEnterPress : GalbeniaServer.Common.ObjectHashMapper
+        public class Param_UserCodeFullNameEnterPress : CarpaServer.Common.ObjectHashMapper
         {
             public object dbname;
             public object usercode;
@@ -50,9 +50,9 @@ namespace SelneFen.Vch
             public object mode;
             public object mcid;
 
-            public GalbeniaServer.Common.Proxy.BillType AsBillType()
+            public CarpaServer.Common.Proxy.BillType AsBillType()
             {
-                return (GalbeniaServer.Common.Proxy.BillType)Convert.ToInt32(intbilltype);
+                return (CarpaServer.Common.Proxy.BillType)Convert.ToInt32(intbilltype);
             }
         };
 
@@ -97,7 +97,7 @@ namespace SelneFen.Vch
             // only cancelled.
             if ((edit.Text != "") && !edit.IsTextChanged)
             {
-                if ((dataField == "usercode") && (this.Pack.BillType == GalbeniaServer.Common.Proxy.BillType.INTEMP))
+                if ((dataField == "usercode") && (this.Pack.BillType == CarpaServer.Common.Proxy.BillType.INTEMP))
                 {
                     e.Cancel = true;
                     e.FocusNext = false;
@@ -113,7 +113,7 @@ namespace SelneFen.Vch
                 string str2 = edit.Text;
                 // On a temporary in-stock bill, an empty code means entry of lines is finished, so
                 // focus jumps to the total money field when that field exists.
-                if (((this.Pack.BillType == GalbeniaServer.Common.Proxy.BillType.INTEMP) && (dataField == "usercode")) && string.IsNullOrEmpty(str2))
+                if (((this.Pack.BillType == CarpaServer.Common.Proxy.BillType.INTEMP) && (dataField == "usercode")) && string.IsNullOrEmpty(str2))
                 {
                     e.Cancel = true;
                     e.FocusNext = false;
@@ -158,7 +158,7 @@ namespace SelneFen.Vch
                         // Combination bills always ask for combination data. Other bills ask for
                         // it only when the combination style is in use.
                         paramHash["existcombination"] = this.Pack.UsedCombinationStyle() ? 1 : 0;
-                        if (this.Pack.BillType == GalbeniaServer.Common.Proxy.BillType.COMBINATION)
+                        if (this.Pack.BillType == CarpaServer.Common.Proxy.BillType.COMBINATION)
                         {
                             paramHash["existcombination"] = 1;
                         }
@@ -244,14 +244,14 @@ namespace SelneFen.Vch
                             IHashObject newRowData = new HashObject();
 
                             //业务草稿单随订单回车
-                            if ((this.Pack.BillType == GalbeniaServer.Common.Proxy.BillType.SBKD || this.Pack.BillType == GalbeniaServer.Common.Proxy.BillType.PBKD) && this.Pack.IfWx != null && this.Pack.IfWx.IsChecked)
+                            if ((this.Pack.BillType == CarpaServer.Common.Proxy.BillType.SBKD || this.Pack.BillType == CarpaServer.Common.Proxy.BillType.PBKD) && this.Pack.IfWx != null && this.Pack.IfWx.IsChecked)
                             {
                                 row["cargoid"] = 0;
                                 row["cargoidname"] = "";
                             }
                             // A stock check with storage locations managed starts with no
                             // location, so the count is entered per location.
-                            if ((this.Pack.BillType == GalbeniaServer.Common.Proxy.BillType.STOCKCHECK) && UserConfig.mngcargospace)
+                            if ((this.Pack.BillType == CarpaServer.Common.Proxy.BillType.STOCKCHECK) && UserConfig.mngcargospace)
                             {
                                 row["cargoid"] = null;
                                 row["cargofullname"] = null;
@@ -275,7 +275,7 @@ namespace SelneFen.Vch
                             CheckBox _mQty = (CheckBox)Pack.Form.FindControl("MergeQty");
 
                             //录入商品合并
-                            if ((Pack.BillType == GalbeniaServer.Common.Proxy.BillType.STOCKCHECK&& (rowData == null||rowData.Count==0))&& _mQty.IsChecked==true)
+                            if ((Pack.BillType == CarpaServer.Common.Proxy.BillType.STOCKCHECK&& (rowData == null||rowData.Count==0))&& _mQty.IsChecked==true)
                             {
                                 IList gridData = this.Pack.Grid.SaveData(true);
                                 if (gridData.Count > 0)
@@ -357,7 +357,7 @@ namespace SelneFen.Vch
                                     }
                                     // Once a line has been appended on a stock check, the
                                     // detail-count button is turned off.
-                                    if (this.Pack.BillType == GalbeniaServer.Common.Proxy.BillType.STOCKCHECK && this.Pack.Form.FindControl("StockCheckWay") != null)
+                                    if (this.Pack.BillType == CarpaServer.Common.Proxy.BillType.STOCKCHECK && this.Pack.Form.FindControl("StockCheckWay") != null)
                                     {
                                        Button mingxi = this.Pack.Form.FindControl("StockCheckWay") as Button;
                                        if (mingxi != null)
@@ -389,9 +389,9 @@ namespace SelneFen.Vch
                                 // On in-stock and purchase bills, the line's employee is taken
                                 // from the header employee. When that employee cannot be found,
                                 // the line's employee fields are blanked.
-                                if (this.Pack.BillType == GalbeniaServer.Common.Proxy.BillType.INTEMP || this.Pack.BillType == GalbeniaServer.Common.Proxy.BillType.BUY)
+                                if (this.Pack.BillType == CarpaServer.Common.Proxy.BillType.INTEMP || this.Pack.BillType == CarpaServer.Common.Proxy.BillType.BUY)
                                 {
-                                    IList empdatalist = (this.Pack.Form.Service as GalbeniaServer.Vch.Proxy.GoodsBillServiceProxy).GetEmployeeInfo(this.Pack.Employee.Value.ToString());
+                                    IList empdatalist = (this.Pack.Form.Service as CarpaServer.Vch.Proxy.GoodsBillServiceProxy).GetEmployeeInfo(this.Pack.Employee.Value.ToString());
                                     if (empdatalist.Count > 0)
                                     {
                                         newRowData["etypeid"] = this.Pack.Employee.Value;
@@ -409,7 +409,7 @@ namespace SelneFen.Vch
 
                             // Move and allot bills may replace the line price with the tracked
                             // transfer cost price.
-                            if (this.Pack.BillType == GalbeniaServer.Common.Proxy.BillType.MOVE || this.Pack.BillType == GalbeniaServer.Common.Proxy.BillType.ALLOT)
+                            if (this.Pack.BillType == CarpaServer.Common.Proxy.BillType.MOVE || this.Pack.BillType == CarpaServer.Common.Proxy.BillType.ALLOT)
                             {
                                 FzjgDbTrackPriceOperate(newRowData);
                             }
@@ -421,14 +421,14 @@ namespace SelneFen.Vch
                                 if (BillDate != null && BillDate.Value != null && !string.IsNullOrEmpty(BillDate.Value.ToString()))
                                 {
                                     DateTime pickedup = Convert.ToDateTime(BillDate.Value);
-                                    if (Pack.BillType == GalbeniaServer.Common.Proxy.BillType.ASSEMBLE && grid.Name == "GridIn")
+                                    if (Pack.BillType == CarpaServer.Common.Proxy.BillType.ASSEMBLE && grid.Name == "GridIn")
                                     {
                                         // A bill date at the minimum or maximum value stops the
                                         // whole handler. The line is not filled and the event is
                                         // not cancelled.
                                         if (pickedup == DateTime.MaxValue || pickedup == DateTime.MinValue)
                                             return;
-                                        if (UserConfig.IfUseGoodsNumber && (Pack.Form.Service as GalbeniaServer.Vch.Proxy.GoodsBillServiceProxy).CheckPtypeIsUseGoodsnumber(newRowData))
+                                        if (UserConfig.IfUseGoodsNumber && (Pack.Form.Service as CarpaServer.Vch.Proxy.GoodsBillServiceProxy).CheckPtypeIsUseGoodsnumber(newRowData))
                                         {
                                             // The batch number is the bill date as six digits,
                                             // yymmdd. For example, 5 March 2021 gives "210305".
@@ -500,7 +500,7 @@ namespace SelneFen.Vch
 
                                     // On these purchase bills, the old row's values are copied
                                     // into the new line. The false argument is passed to CopyTo.
-                                    if(Pack.BillType==GalbeniaServer.Common.Proxy.BillType.SPURCHASE||Pack.BillType==GalbeniaServer.Common.Proxy.BillType.SPURCHASERED)
+                                    if(Pack.BillType==CarpaServer.Common.Proxy.BillType.SPURCHASE||Pack.BillType==CarpaServer.Common.Proxy.BillType.SPURCHASERED)
                                         rowData.CopyTo(newRowData, false);
 
                                     grid.ModifySelectedRowData(newRowData);
@@ -519,8 +519,8 @@ namespace SelneFen.Vch
                             e.Cancel = true;
                             // Allot bills, and sale bills where batch pop-up is off, skip batch
                             // selection and only move the cursor.
-                            if (Pack.BillType == GalbeniaServer.Common.Proxy.BillType.ALLOT ||
-                                (Pack.BillType == GalbeniaServer.Common.Proxy.BillType.SALE && !SysData.allowpopbatch))
+                            if (Pack.BillType == CarpaServer.Common.Proxy.BillType.ALLOT ||
+                                (Pack.BillType == CarpaServer.Common.Proxy.BillType.SALE && !SysData.allowpopbatch))
                             {
 
                                 SetCursorLocation(newRowData);
@@ -632,7 +632,7 @@ namespace SelneFen.Vch
 		private bool IsTheSamePtypeHasMerge(IHashObject newData, IList oldDatas)
 		{	
 			// Any bill other than a stock check always counts as merged.
-			if (!(this.Pack.BillType == GalbeniaServer.Common.Proxy.BillType.STOCKCHECK))	return true;
+			if (!(this.Pack.BillType == CarpaServer.Common.Proxy.BillType.STOCKCHECK))	return true;
 						
 			// Under costing mode 3, or when locations, batch numbers and free items are all off, a
 			// product is only new if no existing line has the same typeid.
@@ -652,7 +652,7 @@ namespace SelneFen.Vch
             // When cost-price sale is ticked, the tracked price is not applied.
             if (this.Pack.costSaleCheck.IsChecked == true)
                 return;
-            if (Pack.BillType == GalbeniaServer.Common.Proxy.BillType.MOVE || Pack.BillType == GalbeniaServer.Common.Proxy.BillType.ALLOT)
+            if (Pack.BillType == CarpaServer.Common.Proxy.BillType.MOVE || Pack.BillType == CarpaServer.Common.Proxy.BillType.ALLOT)
             {
                 IHashObject paramHash = new HashObject();
                 paramHash.Add("outktype", Pack.stockOutEdit.Value.ToString());
@@ -665,7 +665,7 @@ namespace SelneFen.Vch
 
                 if (Utils.PriceTrackConfig.DBCKPriceTrack)
                 {
-                    object obj = ((GalbeniaServer.Vch.Proxy.GoodsBillServiceProxy)Pack.Form.Service).GetStypeMoveBillPriceTrack(paramHash);
+                    object obj = ((CarpaServer.Vch.Proxy.GoodsBillServiceProxy)Pack.Form.Service).GetStypeMoveBillPriceTrack(paramHash);
                     // A null or DBNull price leaves the existing sale price in place.
                     if (obj != null && obj != DBNull.Value)
                         row["msaleprice"] = obj;
@@ -946,12 +946,12 @@ namespace SelneFen.Vch
             if (UserConfig.canselectptypenonebillhead)
 
                 return param.ToHashObj();
-            if (BillTypeExt.IsCommissionGatherBill((GalbeniaServer.Common.Proxy.BillType)param.intbilltype) && string.IsNullOrEmpty(Convert.ToString(param.btypeid)))
+            if (BillTypeExt.IsCommissionGatherBill((CarpaServer.Common.Proxy.BillType)param.intbilltype) && string.IsNullOrEmpty(Convert.ToString(param.btypeid)))
             {
                 CursorControl.CheckControl(Pack.Btype);
                 UIUtils.CheckError(true, "你还没有填写往来单位，填写商品或选择序列号之前请先填写往来单位！");
             }
-            if (BillTypeExt.IsPriceTrackBill((GalbeniaServer.Common.Proxy.BillType)param.intbilltype) && param.denominated.ToString() == "" && addfilter == true)
+            if (BillTypeExt.IsPriceTrackBill((CarpaServer.Common.Proxy.BillType)param.intbilltype) && param.denominated.ToString() == "" && addfilter == true)
             {
                 if (Pack.UserConfigObj.pricetracktype == 1)
                 {
@@ -964,18 +964,18 @@ namespace SelneFen.Vch
                     UIUtils.CheckError(true, "请先选择往来单位！");
                 }
             }
-            if (BillTypeExt.IsPriceTrackBill((GalbeniaServer.Common.Proxy.BillType)param.intbilltype) && param.stypeid.ToString() == "" && addfilter == true)
+            if (BillTypeExt.IsPriceTrackBill((CarpaServer.Common.Proxy.BillType)param.intbilltype) && param.stypeid.ToString() == "" && addfilter == true)
             {
                 CursorControl.CheckControl(Pack.Subsite);
                 UIUtils.CheckError(true, "请先选择分支机构！");
             }
-            if (BillTypeExt.IsPriceProtectBill((GalbeniaServer.Common.Proxy.BillType)param.intbilltype) && string.IsNullOrEmpty(Convert.ToString(param.btypeid)))
+            if (BillTypeExt.IsPriceProtectBill((CarpaServer.Common.Proxy.BillType)param.intbilltype) && string.IsNullOrEmpty(Convert.ToString(param.btypeid)))
             {
                 CursorControl.CheckControl(Pack.Btype);
                 UIUtils.CheckError(true, "请先选择往来单位，以便计算累计价保金额！");
             }
 
-            if (BillTypeExt.IsNeedStockBill((GalbeniaServer.Common.Proxy.BillType)param.intbilltype) && !ClientBillUtils.IsChangePriceVchTypeCheckAllStock(Pack) && param.ktypeid.ToString() == "")
+            if (BillTypeExt.IsNeedStockBill((CarpaServer.Common.Proxy.BillType)param.intbilltype) && !ClientBillUtils.IsChangePriceVchTypeCheckAllStock(Pack) && param.ktypeid.ToString() == "")
             {
                 XWSelectorEdit alertKtype = GetAlertKtype(ktypeErrorMsg, Pack);
                 if (alertKtype != null)
@@ -985,7 +985,7 @@ namespace SelneFen.Vch
                 UIUtils.CheckError(true, ktypeErrorMsg);
 
             }
-            if (Pack.BillType == GalbeniaServer.Common.Proxy.BillType.MOVE && Utils.PriceTrackConfig.DBCKPriceTrack)
+            if (Pack.BillType == CarpaServer.Common.Proxy.BillType.MOVE && Utils.PriceTrackConfig.DBCKPriceTrack)
             {
                 if (Pack.stockInEdit.Value == null)
                 {
@@ -996,7 +996,7 @@ namespace SelneFen.Vch
                     UIUtils.CheckError(true, "请先选择入库仓库");
                 }
             }
-            if (Pack.BillType == GalbeniaServer.Common.Proxy.BillType.ALLOT && Utils.PriceTrackConfig.DBRKPriceTrack)
+            if (Pack.BillType == CarpaServer.Common.Proxy.BillType.ALLOT && Utils.PriceTrackConfig.DBRKPriceTrack)
             {
                 if (Pack.stockOutEdit.Value == null)
                 {
@@ -1036,8 +1036,8 @@ namespace SelneFen.Vch
         {
             string cargoKtype = string.Empty;
 
-            if (GalbeniaServer.Common.Proxy.BillType.IP != Pack.BillType && GalbeniaServer.Common.Proxy.BillType.BILLALLOT != Pack.BillType &&
-                GalbeniaServer.Common.Proxy.BillType.MOVE != Pack.BillType && GalbeniaServer.Common.Proxy.BillType.ALLOT != Pack.BillType)
+            if (CarpaServer.Common.Proxy.BillType.IP != Pack.BillType && CarpaServer.Common.Proxy.BillType.BILLALLOT != Pack.BillType &&
+                CarpaServer.Common.Proxy.BillType.MOVE != Pack.BillType && CarpaServer.Common.Proxy.BillType.ALLOT != Pack.BillType)
                 return cargoKtype;
 
             // Only in-stock, bill allot, move and allot bills send a location warehouse. In-stock
@@ -1053,11 +1053,11 @@ namespace SelneFen.Vch
                 return string.Empty;
 
             string ktypeId = string.Empty;
-            if (GalbeniaServer.Common.Proxy.BillType.IP == Pack.BillType || GalbeniaServer.Common.Proxy.BillType.MOVE == Pack.BillType)
+            if (CarpaServer.Common.Proxy.BillType.IP == Pack.BillType || CarpaServer.Common.Proxy.BillType.MOVE == Pack.BillType)
             {
                 ktypeId = Pack.stockInEdit.Value.ToString();
             }
-            else if (GalbeniaServer.Common.Proxy.BillType.ALLOT == Pack.BillType)
+            else if (CarpaServer.Common.Proxy.BillType.ALLOT == Pack.BillType)
             {
                 ktypeId = Pack.stockOutEdit.Value.ToString();
             }
@@ -1070,11 +1070,11 @@ namespace SelneFen.Vch
 
             string ktypeId = string.Empty;
             string ktypeField = string.Empty;
-            if (GalbeniaServer.Common.Proxy.BillType.MOVE == Pack.BillType || GalbeniaServer.Common.Proxy.BillType.IP == Pack.BillType)
+            if (CarpaServer.Common.Proxy.BillType.MOVE == Pack.BillType || CarpaServer.Common.Proxy.BillType.IP == Pack.BillType)
             {
                 ktypeField = "ktypeid2";
             }
-            else if (GalbeniaServer.Common.Proxy.BillType.ALLOT == Pack.BillType)
+            else if (CarpaServer.Common.Proxy.BillType.ALLOT == Pack.BillType)
             {
                 ktypeField = "ktypeid";
             }
@@ -1181,7 +1181,7 @@ namespace SelneFen.Vch
                 return new HashObject();
             }
 
-            IList returnValue = new GalbeniaServer.Vch.Proxy.BillPublicServiceProxy().GetCombinationPtype(owingEdit.Text, IsGridSelector);
+            IList returnValue = new CarpaServer.Vch.Proxy.BillPublicServiceProxy().GetCombinationPtype(owingEdit.Text, IsGridSelector);
 
             if (returnValue != null && returnValue.Count > 1)
             {

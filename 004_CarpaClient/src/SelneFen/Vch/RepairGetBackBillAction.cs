@@ -1,13 +1,13 @@
 using System;
-using Galbenia.Collections;
+using Carpa.Collections;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
 using SelneFen.Common;
 using SelneFen.Plug;
 using SelneFen.QP.Vch;
-using GalbeniaServer.Common.Proxy;
-using GalbeniaServer.Vch.Proxy;
+using CarpaServer.Common.Proxy;
+using CarpaServer.Vch.Proxy;
 using System.Collections;
 using System.Windows;
 using Galbenia.Windows.Controls.Extensions;
@@ -575,7 +575,7 @@ namespace SelneFen.Vch
             // Import is refused outright for an account set that is not activated.
             UIUtils.CheckError(!Service.IfValidateAccount(), "您的账套没有被激活，不允许导入数据，请确认后重试！");
 
-            Galbenia.Collections.IHashObject param = new Galbenia.Collections.HashObject();
+            Carpa.Collections.IHashObject param = new Carpa.Collections.HashObject();
             param.Add("UserID", UserInfo.UserID);
 
             // The import task is registered under the current user, and the opening repair pick-up
@@ -599,7 +599,7 @@ namespace SelneFen.Vch
 
         }
 
-        public override void QueryPtypeVipDiscountPrice(IList bill, string vipCountType, decimal CardTypeDiscount, Galbenia.Net.WebServiceSucceedEventHandler<IList> onSuccess)
+        public override void QueryPtypeVipDiscountPrice(IList bill, string vipCountType, decimal CardTypeDiscount, Carpa.Net.WebServiceSucceedEventHandler<IList> onSuccess)
         {
             // VIP discount prices are queried through this bill's own service, and results come
             // back through onSuccess.

@@ -19,11 +19,11 @@ using SelneFen.QP.Stat;
 using SelneFen.QP.Vch;
 using SelneFen.Utils;
 using SelneFen.Vch.PriceRules;
-using GalbeniaServer.Common.Proxy;
-using GalbeniaServer.Vch.Proxy;
+using CarpaServer.Common.Proxy;
+using CarpaServer.Vch.Proxy;
 
-using Galbenia.Net;
-using Galbenia.Collections;
+using Carpa.Net;
+using Carpa.Collections;
 
 namespace SelneFen.Vch
 {

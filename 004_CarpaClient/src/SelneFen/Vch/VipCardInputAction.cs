@@ -1,5 +1,5 @@
-using Galbenia.Collections;
-using Galbenia.Net;
+using Carpa.Collections;
+using Carpa.Net;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
@@ -7,7 +7,7 @@ using SelneFen.Common;
 using SelneFen.Plug;
 using gApplication.Libraries;
 using SelneFen.Utils;
-using GalbeniaServer.Vch.Proxy;
+using CarpaServer.Vch.Proxy;
 using System.Windows.Input;
 using System;
 using System.Windows;

@@ -2,7 +2,7 @@ namespace SelneFen.XJJ
 {
     using System;
     using System.Collections.Generic;
-    using Galbenia.Collections;
+    using Carpa.Collections;
     using Galbenia.Windows;
     using SelneFen;
     using GraspControls;
@@ -12,7 +12,7 @@ namespace SelneFen.XJJ
     using Galbenia.Windows.Common;
     using Galbenia.Windows.Controls;
     using Galbenia.Windows.Controls.Primitives;
-    using GalbeniaServerCommon.Proxy;
+    using CarpaServer.Common.Proxy;
     using SelneFen.Common;
     using GalbeniaServer.XJJ.Proxy;
     using SelneFen.Common;

@@ -1,4 +1,4 @@
-using Galbenia.Collections;
+using Carpa.Collections;
 
 namespace ZalmeZa.Common
 {

@@ -1,21 +1,21 @@
 using System;
 using System.Linq;
 using System.Collections.Generic;
-using Galbenia.Collections;
+using Carpa.Collections;
 using GalbeniaServerScheme.Bill.Proxy;
 using GalbeniaServer.Bill.Proxy;
 using Galbenia.Windows;
 using SelneFenScheme.Bill;
 using Galbenia.Windows.Controls;
 using SelneFen.Common;
-using GalbeniaServerCommon.Proxy;
+using CarpaServer.Common.Proxy;
 using SelneFen;
 using SelneFenScheme;
 using GraspClient;
 using GraspControls;
 using returnData;
 using Grasp.ResourceBank;
-using GalbeniaServerCommon;
+using CarpaServer.Common;
 using System.Windows;
 using Cfg.Core.GraspClient;
 
@@ -183,15 +183,15 @@ namespace SelneFen.Bill.AskQuoteBill
             // The modify right checked is 449 for an inquiry and 450 for a quotation. A bill
             // already opened for editing stays editable whatever the right says.
             int limitid = (VchModel.VchType == VchType.PRICE_ASK) ? 449 : 450;
-            if (GoodsBillState.BillOpenState == GalbeniaServerCommon.Proxy.BillOpenState.Edit ||
+            if (GoodsBillState.BillOpenState == CarpaServer.Common.Proxy.BillOpenState.Edit ||
                 LimitUtils.Limit(limitid, OperatorLimit.Modify, 0))
             {
-                GoodsBillState.BillCurrentState = GalbeniaServerCommon.Proxy.BillCurrentState.Edit;
+                GoodsBillState.BillCurrentState = CarpaServer.Common.Proxy.BillCurrentState.Edit;
                 GoodsBillState.BillReadOnlyFlag = false;
             }
             else
             {
-                GoodsBillState.BillCurrentState = GalbeniaServerCommon.Proxy.BillCurrentState.See;
+                GoodsBillState.BillCurrentState = CarpaServer.Common.Proxy.BillCurrentState.See;
                 GoodsBillState.BillReadOnlyFlag = true;
             }
         }
@@ -416,7 +416,7 @@ namespace SelneFen.Bill.AskQuoteBill
 
             // 选择单价
             bool isPrice = grid.FocusedColumn.DataField == "price" && isEnabled1
-                        && GoodsBillState.BillOpenState != GalbeniaServerCommon.Proxy.BillOpenState.View;
+                        && GoodsBillState.BillOpenState != CarpaServer.Common.Proxy.BillOpenState.View;
             menus.Add(SelneFen.BillRunner.GridMenu.CreateMenu("选择单价", Shortcut.None, true, isPrice));
 
             // 赠品
@@ -430,7 +430,7 @@ namespace SelneFen.Bill.AskQuoteBill
                 {
                     menus.Add(SelneFen.BillRunner.GridMenu.CreateMenu("赠品", Shortcut.Alt_S, true,
                         isEnabled 
-                        && GoodsBillState.BillCurrentState != GalbeniaServerCommon.Proxy.BillCurrentState.See 
+                        && GoodsBillState.BillCurrentState != CarpaServer.Common.Proxy.BillCurrentState.See 
                         && !isReadOnly1));
                 }
             }
@@ -439,7 +439,7 @@ namespace SelneFen.Bill.AskQuoteBill
             menus.Add(SelneFen.BillRunner.GridMenu.CreateMenu("商品信息", Shortcut.None, false, isEnabled1));
 
             // 保存数据
-            menus.Add(SelneFen.BillRunner.GridMenu.CreateMenu("保存数据", Shortcut.Ctrl_D, false, GoodsBillState.BillOpenState != GalbeniaServerCommon.Proxy.BillOpenState.View));
+            menus.Add(SelneFen.BillRunner.GridMenu.CreateMenu("保存数据", Shortcut.Ctrl_D, false, GoodsBillState.BillOpenState != CarpaServer.Common.Proxy.BillOpenState.View));
 
             if (VchModel.VchType == VchType.PRICE_ASK)
             {

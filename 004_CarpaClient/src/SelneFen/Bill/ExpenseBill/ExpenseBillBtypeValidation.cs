@@ -2,7 +2,7 @@ using SelneFen.Bill.ExpenseBill;
 using SelneFen;
 using SelneFenScheme;
 using SelneFenScheme.Bill;
-using GalbeniaServerCommon;
+using CarpaServer.Common;
 using GalbeniaServerScheme.Bill.Proxy;
 using Galbenia.Windows;
 using Galbenia.Windows.Controls;

@@ -1,11 +1,11 @@
 using GalbeniaServer.Bill.Proxy;
-using Galbenia.Collections;
+using Carpa.Collections;
 using SelneFen.Bill;
 using SelneFen.SysSetting;
 using GalbeniaServer.Bill;
-using GalbeniaServerCommon.Proxy;
+using CarpaServer.Common.Proxy;
 using SelneFenScheme.Bill;
-using GalbeniaServerCommon;
+using CarpaServer.Common;
 using SelneFenScheme.BillImport;
 using System.Windows.Controls;
 using SelneFen;

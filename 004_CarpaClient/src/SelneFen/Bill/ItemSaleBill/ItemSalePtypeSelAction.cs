@@ -4,7 +4,7 @@ using System.Collections.Generic;
 using System.Linq;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Common;
-using Galbenia.Collections;
+using Carpa.Collections;
 using Galbenia.Windows.Gaml;
 using GraspControls;
 using GraspControls.Tc;
@@ -12,7 +12,7 @@ using SelneFen;
 using SelneFen.Common;
 using SelneFen.Tc;
 using GalbeniaServer.Bill.ItemSaleBill.Proxy;
-using GalbeniaServerCommon.Proxy;
+using CarpaServer.Common.Proxy;
 using SelneFen.Common;
 
 namespace SelneFen.Bill.ItemSaleBill

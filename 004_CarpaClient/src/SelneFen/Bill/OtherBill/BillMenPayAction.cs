@@ -1,7 +1,7 @@
 namespace SelneFen.Bill.OtherBill
 {
-    using Galbenia.Collections;
-    using Galbenia.Net;
+    using Carpa.Collections;
+    using Carpa.Net;
     using Galbenia.Windows.Common;
     using Galbenia.Windows.Controls;
     using Galbenia.Windows.Gaml;
@@ -11,7 +11,7 @@ namespace SelneFen.Bill.OtherBill
     using SelneFen.Tc;
     using SelneFen;
     using GalbeniaServer.Bill.OtherBill.Proxy;
-    using GalbeniaServerCommon.Proxy;
+    using CarpaServer.Common.Proxy;
     using GraspControls;
     using System;
     using System.Collections;

@@ -1,6 +1,6 @@
 using System;
 using System.Collections.Generic;
-using Galbenia.Collections;
+using Carpa.Collections;
 using Galbenia.View.Scalar;
 using Galbenia.View.UserControl;
 using Galbenia.Windows.Controls.Extensions;
@@ -9,7 +9,7 @@ using SelneFen.Bill.ProdCostDistributeBill;
 using SelneFen;
 using SelneFenScheme;
 using SelneFenScheme.Bill;
-using GalbeniaServerCommon.Proxy;
+using CarpaServer.Common.Proxy;
 using GalbeniaServerScheme.Bill.Proxy;
 using System.Collections;
 

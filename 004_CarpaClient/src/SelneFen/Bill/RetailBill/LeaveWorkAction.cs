@@ -2,7 +2,7 @@ using System;
 using System.Windows.Threading;
 using SelneFen;
 using System.Collections.Generic;
-using Galbenia.Collections;
+using Carpa.Collections;
 using SelneFenScheme;
 using Galbenia.Windows;
 using Galbenia.Windows.Controls;

@@ -4,7 +4,7 @@ using System.Collections.Generic;
 using System.Windows.Controls;
 using System.Windows;
 using Galbenia.Data;
-using Galbenia.Collections;
+using Carpa.Collections;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Common;
 using GraspControls;
@@ -313,7 +313,7 @@ namespace SelneFen.Bill.RetailBill
         /// </summary>
         public void ChangeBtype()
         {
-            CheckErrorClearText(!LimitUtils.Limit((int)GalbeniaServerCommon.Proxy.SysmFunIDs.sysm_submit_btype, GalbeniaServerCommon.Proxy.OperatorLimit.Execute), "您没有“修改往来单位【查看执行】”权限！");
+            CheckErrorClearText(!LimitUtils.Limit((int)CarpaServer.Common.Proxy.SysmFunIDs.sysm_submit_btype, CarpaServer.Common.Proxy.OperatorLimit.Execute), "您没有“修改往来单位【查看执行】”权限！");
             GraspMessageBox.Prompt("请输入", "请输入往来单位", "", (typeid) =>
             {
                 // "false" is the prompt's cancel result. "ok_null" is a confirmation with empty
@@ -391,7 +391,7 @@ namespace SelneFen.Bill.RetailBill
         /// </summary>
         public void ChangeKtype()
         {
-            CheckErrorClearText(!LimitUtils.Limit((int)GalbeniaServerCommon.Proxy.SysmFunIDs.sysm_submit_ktype, GalbeniaServerCommon.Proxy.OperatorLimit.Execute), "您没有“修改发货仓库【查看执行】”权限！");
+            CheckErrorClearText(!LimitUtils.Limit((int)CarpaServer.Common.Proxy.SysmFunIDs.sysm_submit_ktype, CarpaServer.Common.Proxy.OperatorLimit.Execute), "您没有“修改发货仓库【查看执行】”权限！");
             // The warehouse change does not prompt for text. It lists with an empty query right
             // after the permission check.
             retailBillAction.Service.GetSelectBaseInfo("ltKtype", 2, string.Empty, retailBillAction.ktypeid, FormatData.DateTimeToDate(DateTime.Now), 0, (IList list) =>
@@ -457,7 +457,7 @@ namespace SelneFen.Bill.RetailBill
         /// </summary>
         public void ChangeEtype()
         {
-            CheckErrorClearText(!LimitUtils.Limit((int)GalbeniaServerCommon.Proxy.SysmFunIDs.sysm_submit_etype, GalbeniaServerCommon.Proxy.OperatorLimit.Execute), "您没有“修改营业员【查看执行】”权限！");
+            CheckErrorClearText(!LimitUtils.Limit((int)CarpaServer.Common.Proxy.SysmFunIDs.sysm_submit_etype, CarpaServer.Common.Proxy.OperatorLimit.Execute), "您没有“修改营业员【查看执行】”权限！");
             GraspMessageBox.Prompt("请输入", "请输入营业员", "", (typeid) =>
             {
                 // The input box is cleared whether the prompt was confirmed or cancelled.
@@ -518,7 +518,7 @@ namespace SelneFen.Bill.RetailBill
             // The input box is cleared before the permission check, so it is emptied even when the
             // drawer stays shut.
             retailBillAction.Form.InputCode.Text = string.Empty;
-            if (!LimitUtils.Limit((int)GalbeniaServerCommon.Proxy.SysmFunIDs.sysm_down_openbox, GalbeniaServerCommon.Proxy.OperatorLimit.Execute, 1))
+            if (!LimitUtils.Limit((int)CarpaServer.Common.Proxy.SysmFunIDs.sysm_down_openbox, CarpaServer.Common.Proxy.OperatorLimit.Execute, 1))
             {
                 return;
             }
@@ -545,7 +545,7 @@ namespace SelneFen.Bill.RetailBill
         {
             retailBillAction.Form.InputCode.Text = string.Empty;
             // This variant opens the drawer directly, with no service call.
-            if (!LimitUtils.Limit((int)GalbeniaServerCommon.Proxy.SysmFunIDs.sysm_down_openbox, GalbeniaServerCommon.Proxy.OperatorLimit.Execute))
+            if (!LimitUtils.Limit((int)CarpaServer.Common.Proxy.SysmFunIDs.sysm_down_openbox, CarpaServer.Common.Proxy.OperatorLimit.Execute))
             {
                 return;
             }

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using SelneFen;
 using SelneFenScheme;
 using SelneFenScheme.Bill;
-using GalbeniaServerCommon.Proxy;
+using CarpaServer.Common.Proxy;
 using GalbeniaServerScheme.Bill.Proxy;
 using Galbenia.Windows.Common;
 

@@ -1,12 +1,12 @@
 using SelneFenCommon.Info;
 using SelneFen.Common;
-using Galbenia.Net;
+using Carpa.Net;
 using SelneFen;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
 using GalbeniaServer.Other.EShop.Proxy;
 using Galbenia.Windows.Common;
-using Galbenia.Collections;
+using Carpa.Collections;
 namespace SelneFen.Other.EShop
 {
     public class EshopVersionAction : PageAction<EshopVersionForm, EshopVersionServiceProxy>

@@ -5,9 +5,9 @@ using Galbenia.Windows.Gaml;
 using GalbeniaServer.Other.EShop.Proxy;
 using SelneFen.Common;
 using Galbenia.Windows.Common;
-using GalbeniaServerCommon.Proxy;
-using Galbenia.Collections;
-using Galbenia.Net;
+using CarpaServer.Common.Proxy;
+using Carpa.Collections;
+using Carpa.Net;
 
 namespace SelneFen.Other.EShop
 {

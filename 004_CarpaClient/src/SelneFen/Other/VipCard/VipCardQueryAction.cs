@@ -1,5 +1,5 @@
 using System;
-using Galbenia.Collections;
+using Carpa.Collections;
 using SelneFen;
 using GalbeniaServer.Other.VipCard.Proxy;
 using Galbenia.Windows.Controls;
@@ -12,7 +12,7 @@ using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
 using System.Windows.Input;
 using System.Windows;
-using Galbenia.Net;
+using Carpa.Net;
 using System.Windows.Browser;
 namespace SelneFen.Other.VipCard
 {

@@ -1,6 +1,6 @@
 using System;
 using System.Windows;
-using Galbenia.Collections;
+using Carpa.Collections;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
@@ -9,7 +9,7 @@ using SelneFen.Tc;
 using SelneFen.Common;
 using Galbenia.Windows.Controls.Extensions;
 using GalbeniaServer.Other.VipCard.Proxy;
-using GalbeniaServerCommon.Proxy;
+using CarpaServer.Common.Proxy;
 
 namespace SelneFen.Other.VipCard
 {

@@ -14,8 +14,8 @@ using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
 using GraspControls;
 using Newtonsoft.Json;
-using Galbenia.Net;
-using Galbenia.Collections;
+using Carpa.Net;
+using Carpa.Collections;
 using System.Collections;
 using Galbenia.Windows.Common;
 using SelneFenScheme.Report;
@@ -38,9 +38,9 @@ namespace SelneFen.Other.VipGift
             return 815;
         }
 
-        public override GalbeniaServerCommon.Proxy.OperatorLimit LimitType()
+        public override CarpaServer.Common.Proxy.OperatorLimit LimitType()
         {
-            return GalbeniaServerCommon.Proxy.OperatorLimit.Query;
+            return CarpaServer.Common.Proxy.OperatorLimit.Query;
         }
 
         public override void Initialize()
@@ -133,7 +133,7 @@ namespace SelneFen.Other.VipGift
         {
             if (this.MainForm.Grid.SelectedRowData == null)
                 return;
-            SelneFen.Common.LimitUtils.Limit(793, GalbeniaServerCommon.Proxy.OperatorLimit.Query, 1);
+            SelneFen.Common.LimitUtils.Limit(793, CarpaServer.Common.Proxy.OperatorLimit.Query, 1);
             var rowdata = this.MainForm.Grid.SelectedRowData;
 
             var ndx_vchcode = rowdata.GetValue<string>("ndx_vchcode", string.Empty);

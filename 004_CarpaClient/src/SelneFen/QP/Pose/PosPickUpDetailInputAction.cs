@@ -5,16 +5,16 @@ using System.Windows.Controls;
 
 using SelneFen;
 
-using Galbenia.Collections;
+using Carpa.Collections;
 using Galbenia.Silverlight;
 using Galbenia.Compent.Security;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Gaml;
 using Galbenia.Windows.Controls;
 
-using GalbeniaServer.Utils;
-using GalbeniaServer.QP.Pose;
-using GalbeniaServer.QP.Pose.Proxy;
+using CarpaServer.Utils;
+using CarpaServer.QP.Pose;
+using CarpaServer.QP.Pose.Proxy;
 using SelneFen.FinaReport;
 
 namespace SelneFen.QP.Pose

@@ -1,9 +1,9 @@
-using Galbenia.Collections;
+using Carpa.Collections;
 using Galbenia.Navigations;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
-using GalbeniaServer.QP.Stat.Proxy;
+using CarpaServer.QP.Stat.Proxy;
 
 namespace SelneFen.QP.Stat
 {

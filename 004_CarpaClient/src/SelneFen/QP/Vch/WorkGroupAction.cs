@@ -1,9 +1,9 @@
 using System;
-using Galbenia.Collections;
+using Carpa.Collections;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
-using GalbeniaServer.QP.Vch.Proxy;
+using CarpaServer.QP.Vch.Proxy;
 
 namespace SelneFen.QP.Vch
 {

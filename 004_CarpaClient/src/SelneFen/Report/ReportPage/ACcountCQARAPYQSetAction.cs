@@ -1,9 +1,9 @@
 using Galbenia.Windows.Controls;
 using SelneFen;
 using GalbeniaServer.Report.ReportPage.Proxy;
-using GalbeniaServer.Report.Proxy;
-using Galbenia.Net;
-using Galbenia.Collections;
+using CarpaServer.Report.Proxy;
+using Carpa.Net;
+using Carpa.Collections;
 using SelneFen.Common;
 using Galbenia.Windows.Common;
 using SelneFen.Common;

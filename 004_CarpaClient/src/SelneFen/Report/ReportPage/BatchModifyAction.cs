@@ -3,7 +3,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Windows;
 using GalbeniaServer.Report.ReportPage.Proxy;
-using Galbenia.Collections;
+using Carpa.Collections;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.FormAction;
@@ -11,7 +11,7 @@ using Galbenia.Windows.Gaml;
 using Galbenia.Windows.Controls.Primitives;
 using SelneFen;
 using System.Text;
-using GalbeniaServer.Base.Proxy;
+using CarpaServer.Base.Proxy;
 using GalbeniaServer.Bill.OtherBill.Proxy;
 
 namespace SelneFen.Report.ReportPage

@@ -2,7 +2,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Windows;
 using System.Windows.Input;
-using Galbenia.Collections;
+using Carpa.Collections;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls.Extensions;
 using Galbenia.Windows.Gaml;
@@ -10,7 +10,7 @@ using Galbenia.Windows.Controls;
 using SelneFen;
 using SelneFen.Common;
 using GalbeniaServer.Report.ReportPage.Proxy;
-using GalbeniaServerCommon.Proxy;
+using CarpaServer.Common.Proxy;
 using System.Windows.Threading;
 using System;
 namespace SelneFen.Report.ReportPage {

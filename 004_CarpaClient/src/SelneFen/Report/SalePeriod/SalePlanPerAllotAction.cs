@@ -3,7 +3,7 @@ using SelneFen.Common;
 using SelneFen;
 using SelneFen.Common;
 using GalbeniaServer.Report.SalePeriod.Proxy;
-using Galbenia.Collections;
+using Carpa.Collections;
 using System.Collections.Generic;
 using Galbenia.Windows.Common;
 

@@ -4,7 +4,7 @@ using System.Collections.Generic;
 using System.Windows.Browser;
 using Galbenia.Windows.Common;
 using System.ComponentModel;
-using Galbenia.Collections;
+using Carpa.Collections;
 using Galbenia.Windows.Controls;
 
 namespace SelneFen.Report.finance
@@ -13,7 +13,7 @@ namespace SelneFen.Report.finance
     using GalbeniaServer.Report.finance.Proxy;
     using SelneFen;
     using SelneFen.Common;
-    using GalbeniaServerCommon.Proxy;
+    using CarpaServer.Common.Proxy;
     using GraspControls;
     using Galbenia.Windows.Controls.Primitives;
     using Galbenia.Windows.Controls.Extensions;

@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media;
-using Galbenia.Collections;
+using Carpa.Collections;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using System;
@@ -12,8 +12,8 @@ using System.Windows.Data;
 using System.Windows.Input;
 using SelneFen.Base;
 using SelneFen.Plug;
-using GalbeniaServer.Test.Proxy;
-using Galbenia.Net;
+using CarpaServer.Test.Proxy;
+using Carpa.Net;
 using MessageBox = Galbenia.Windows.Common.MessageBox;
 
 
