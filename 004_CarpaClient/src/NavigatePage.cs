@@ -895,11 +895,11 @@ namespace CarpaClient
             int num = string.IsNullOrEmpty(NavPageName.Split('∮')[0]) ? 0 : Convert.ToInt32(NavPageName.Split('∮')[0]);
             // Each list names pages locked behind a system setting or edition; the page number
             // from the url label is matched against them.
-            var GetVchLimitPageNumber=new Carpa.Collections.ArrayList { 162,731,732,733};
-            var PJBVersionLimitPageNumber=new Carpa.Collections.ArrayList { 163,164,165,166,734,735,736,751,752,754,755,756,};
-            var HHOnlineLimitPageNumber=new Carpa.Collections.ArrayList{724,3001,3002,3003,3004,3005,3006,3007,3008,3009,1406,1407};
-            var LimitDilgDBPageNumber=new Carpa.Collections.ArrayList{705,780,152,153,154,155};
-            var RetailVersionLimitPageNumber=new Carpa.Collections.ArrayList{498,527,528};
+            var GetVchLimitPageNumber=new System.Collections.ArrayList { 162,731,732,733};
+            var PJBVersionLimitPageNumber=new System.Collections.ArrayList { 163,164,165,166,734,735,736,751,752,754,755,756,};
+            var HHOnlineLimitPageNumber=new System.Collections.ArrayList{724,3001,3002,3003,3004,3005,3006,3007,3008,3009,1406,1407};
+            var LimitDilgDBPageNumber=new System.Collections.ArrayList{705,780,152,153,154,155};
+            var RetailVersionLimitPageNumber=new System.Collections.ArrayList{498,527,528};
 
             // These pages are for user "00000" only.
             if (HHOnlineLimitPageNumber.Contains(num) && UserInfo.UserID != "00000")

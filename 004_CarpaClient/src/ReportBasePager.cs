@@ -599,10 +599,10 @@ namespace CarpaClient
     /// empty field. A duplicate field raises an error through CheckError. For rows (a, asc) and (b,
     /// desc) the result is "a asc,b desc", and it is empty when no row has a field.
     /// </summary>
-    public string judgeRepeat(Carpa.Collections.ArrayList alist)
+    public string judgeRepeat(System.Collections.ArrayList alist)
     {
       bool hasRepeat = false;
-      Carpa.Collections.ArrayList tempAlist = new Carpa.Collections.ArrayList();
+      System.Collections.ArrayList tempAlist = new System.Collections.ArrayList();
       IHashObject data = null;
 
       for (int i = 0; i < alist.Count; i++)

@@ -172,7 +172,7 @@ namespace CarpaClient.AC
         /// <summary>
         /// 存储界面表体数据
         /// </summary>
-        public IList GridDataList = new Carpa.Collections.ArrayList();
+        public IList GridDataList = new System.Collections.ArrayList();
         /// <summary>
         /// 显示余额类别的名称
         /// </summary>

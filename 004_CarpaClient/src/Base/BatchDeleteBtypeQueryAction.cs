@@ -195,7 +195,7 @@ namespace CarpaClient.Base
             ICollection objectShortDate = dic.Keys as ICollection;
             // Keys are collected first, because removing from dic while enumerating its keys would
             // throw.
-            var tobeRemove = new Carpa.Collections.ArrayList();
+            var tobeRemove = new System.Collections.ArrayList();
             foreach (object keyObj in objectShortDate)
             {
                 string key = (string)keyObj;

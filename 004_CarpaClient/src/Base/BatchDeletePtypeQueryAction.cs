@@ -247,7 +247,7 @@ namespace CarpaClient.Base
             ICollection keys = dic.Keys as ICollection;
             // Keys are gathered first and removed after, because changing dic while looping over
             // its keys would break the loop.
-            var removeKeys = new Carpa.Collections.ArrayList();
+            var removeKeys = new System.Collections.ArrayList();
             foreach (string key in keys)
             {
                 if (key.Length > len && typeid == key.Substring(0, len))

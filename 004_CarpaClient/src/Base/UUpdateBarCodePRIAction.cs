@@ -101,7 +101,7 @@ namespace CarpaClient.Base
 			// refused.
 			bool flag3 = false;//打印优先判断，判断至少有一条记录是打印优先为打印的
 			bool flag2 = true;//判断相同内容的优先级是否重复
-			Carpa.Collections.ArrayList list = new Carpa.Collections.ArrayList();//定义数组
+			System.Collections.ArrayList list = new System.Collections.ArrayList();//定义数组
 			foreach (IHashObject var in itemList)
 			{
 				//处理数据

@@ -171,7 +171,7 @@ namespace CarpaClient.Bill
                 if (GoodsBillState.BillOpenState == BillOpenState.boNone)
                 {
                     this.prtypeid = "0013";
-                    IList dataList = new Carpa.Collections.ArrayList();
+                    IList dataList = new System.Collections.ArrayList();
                     if (!CarpaClient.Other.FunAppc.GetUserPriceLimit(dataList, UserInfo.UserID, "0002", SysCon.SysConUserPrice))
                     {
                         // Clearing here leaves the field empty unless GetRationPRType below finds

@@ -159,11 +159,11 @@ namespace CarpaClient.Bill
         /// <param name="list"></param>
         public void GetTcAlllastUnit(IList list)
         {
-            IList temp = new Carpa.Collections.ArrayList();
+            IList temp = new System.Collections.ArrayList();
             StringBuilder ptypeidList = new StringBuilder();
             // lastUnit is replaced before any batch is fetched, so a call with an empty list still
             // clears the previous selection's data.
-            lastUnit = new Carpa.Collections.ArrayList();
+            lastUnit = new System.Collections.ArrayList();
             for (var i = 0; i < list.Count; i++)
             {
                 IHashObject dic = (IHashObject)list[i];
@@ -178,7 +178,7 @@ namespace CarpaClient.Bill
                     string ptypeid = ptypeidList.ToString();
                     ptypeid = ptypeid.TrimEnd(',');
                     temp = BillService.GetAllLastUnit((int)VchModel.VchType, ptypeid);
-                    ((List<object>)(lastUnit as Carpa.Collections.ArrayList)).AddRange((IEnumerable<object>)(temp as Carpa.Collections.ArrayList));
+                    ((List<object>)(lastUnit as System.Collections.ArrayList)).AddRange((IEnumerable<object>)(temp as System.Collections.ArrayList));
                     ptypeidList.Clear();
                     ptypeid = string.Empty;
                 }

@@ -155,7 +155,7 @@ namespace CarpaClient.Common
                     //如果选择的是会员储值卡
                     if (row.GetValue<string>("nid", string.Empty) == "34")
                     {
-                        Carpa.Collections.ArrayList list = (Carpa.Collections.ArrayList)Pack.Currency.DataSource;
+                        System.Collections.ArrayList list = (System.Collections.ArrayList)Pack.Currency.DataSource;
                         for (int i = 0; i < list.Count; i++)
                         {
                             HashObject hs = (HashObject)list[i];

@@ -176,7 +176,7 @@ namespace CarpaClient.Common
             IList allSams = OwningGrid.SaveData();
             string strSameBillTypeIds = ",";
             string str = string.Empty;
-            Carpa.Collections.ArrayList repeatBillTypeIds = new Carpa.Collections.ArrayList();
+            System.Collections.ArrayList repeatBillTypeIds = new System.Collections.ArrayList();
             if (allSams != null && allSams.Count > 0)
             {
                 foreach (IHashObject item2 in allSams)

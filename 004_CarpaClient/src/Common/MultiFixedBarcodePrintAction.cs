@@ -146,7 +146,7 @@ namespace CarpaClient.Common
         /// missing or negative.
         /// </summary>
         private void pritBar(BarcodePrint print,int flag = 0) {
-            Carpa.Collections.ArrayList list = new Carpa.Collections.ArrayList();
+            System.Collections.ArrayList list = new System.Collections.ArrayList();
             if (this.Form.grid.RecordCount > 0)
             {
                 for (int i = 0; i < this.Form.grid.RecordCount; i++)

@@ -412,7 +412,7 @@ namespace CarpaClient.Common
             var s = dic.Keys as System.Collections.ICollection;
             // Keys are gathered first because a dictionary cannot be changed while it is
             // enumerated.
-            var removelist = new Carpa.Collections.ArrayList();
+            var removelist = new System.Collections.ArrayList();
             string s1;
             foreach (Object o in s)
             {

@@ -83,7 +83,7 @@ namespace CarpaClient.Common
         public override void Initialize()
         {
             base.Initialize();
-            this.ReturnRowDataList = new Carpa.Collections.ArrayList();
+            this.ReturnRowDataList = new System.Collections.ArrayList();
             IHashObject mincanusercent = base.ServerContext["mincanusercent"] as IHashObject;
             // Assumes the server context always carries a mincanusercent entry; an empty one
             // leaves the form default.

@@ -1890,7 +1890,7 @@ namespace CarpaClient.Controls {
             // 首先得到最大列数
             int maxSizeCount = _GetMaxSizeCount();
 
-            IList sizeNames = new Carpa.Collections.ArrayList();
+            IList sizeNames = new System.Collections.ArrayList();
 
             for (int i = 0; i < maxSizeCount; i++) {
                 sizeNames.Add(GetQtyExpandField(i));

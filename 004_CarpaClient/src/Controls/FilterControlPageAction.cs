@@ -32,7 +32,7 @@ namespace CarpaClient.Controls
         /// <summary>
         /// Conditions are appended and never cleared, so repeated confirms add to the same list.
         /// </summary>
-        public System.Collections.IList hash = new Carpa.Collections.ArrayList();
+        public System.Collections.IList hash = new System.Collections.ArrayList();
         /// <summary>
         /// 确定
         /// </summary>

@@ -1102,7 +1102,7 @@ namespace CarpaClient.Crm
 
             IList _RetDataList = Form.MainGrid.SaveData();
 
-            Carpa.Collections.ArrayList linkidList = new Carpa.Collections.ArrayList();
+            System.Collections.ArrayList linkidList = new System.Collections.ArrayList();
 
             foreach (IHashObject item in _RetDataList)
 

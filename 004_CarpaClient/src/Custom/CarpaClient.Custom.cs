@@ -141,7 +141,7 @@ namespace CarpaClient.Custom {
         /// staff, 3 partner, 4 recent days. The grid entry always comes last.
         /// </summary>
         internal void ParamList_Change(object sender, System.EventArgs e) {
-            System.Collections.IList source = new Carpa.Collections.ArrayList();
+            System.Collections.IList source = new System.Collections.ArrayList();
             Carpa.Collections.IHashObject gridobj = new Carpa.Collections.HashObject();
             gridobj["controlname"] = "Base_GRID";
             gridobj["name"] = "表格";

@@ -76,8 +76,8 @@ namespace CarpaClient.Demo
 
                     // A missing list becomes an empty list, so callers can enumerate it without a
                     // null check.
-                    SizeList = hoData.ContainsKey("SizeList") ? hoData.GetValue<IList>("SizeList") : new Carpa.Collections.ArrayList();
-                    ColorList = hoData.ContainsKey("ColorList") ? hoData.GetValue<IList>("ColorList") : new Carpa.Collections.ArrayList();
+                    SizeList = hoData.ContainsKey("SizeList") ? hoData.GetValue<IList>("SizeList") : new System.Collections.ArrayList();
+                    ColorList = hoData.ContainsKey("ColorList") ? hoData.GetValue<IList>("ColorList") : new System.Collections.ArrayList();
                     Form.DoOk();
                 });
             }

@@ -32,7 +32,7 @@ namespace CarpaClient.NewOA
         public void InItData(string sType)
         {
             list = (IList)ServerContext["list"];
-            Carpa.Collections.ArrayList newList = new Carpa.Collections.ArrayList();
+            System.Collections.ArrayList newList = new System.Collections.ArrayList();
             // Every flag starts at 1, so the summary row reads 1 only when every shown row has
             // that flag set to 1. When no row matches, every flag in the summary row is 1.
             int[] power = new int[] { 1, 1, 1, 1, 1, 1, 1 };

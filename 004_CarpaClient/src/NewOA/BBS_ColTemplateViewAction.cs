@@ -27,7 +27,7 @@ namespace CarpaClient.NewOA
             // The whole list from ServerContext is kept and later sent to modifypoewr, so edits
             // made in the grid reach the save through these shared row objects.
             list = (IList)ServerContext["list"];
-            Carpa.Collections.ArrayList dll = new Carpa.Collections.ArrayList();
+            System.Collections.ArrayList dll = new System.Collections.ArrayList();
             // Each entry is a running product of one flag over the shown rows; it stays 1 only if
             // every row has that flag set, e.g. 1*1*0 gives 0.
             int[] aa = new int[] { 1, 1, 1, 1, 1, 1, 1 };

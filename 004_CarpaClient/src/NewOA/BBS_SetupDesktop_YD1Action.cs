@@ -35,7 +35,7 @@ namespace CarpaClient.NewOA
         /// <param name="list"></param>
         public void InItData(string sType,IList list)
         {
-            Carpa.Collections.ArrayList newList = new Carpa.Collections.ArrayList ();//去掉权限不属于的菜单
+            System.Collections.ArrayList newList = new System.Collections.ArrayList ();//去掉权限不属于的菜单
             string RightString = "";
             this.Service.getUserID(delegate(string UserID)
             {

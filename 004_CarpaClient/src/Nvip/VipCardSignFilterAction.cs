@@ -125,7 +125,7 @@ namespace CarpaClient.Nvip
             IHashObject data = Form.SaveData();
 
             // judgeRepeat builds the ORDER BY text from the sort rows.
-            data["OrderBy"] = judgeRepeat((Carpa.Collections.ArrayList)data["orderfilelist"]);
+            data["OrderBy"] = judgeRepeat((System.Collections.ArrayList)data["orderfilelist"]);
             data["d1"] = DateUtils.DateToStr(data["d1"]);
             data["d2"] = DateUtils.DateToStr(data["d2"]);
 

@@ -71,7 +71,7 @@ namespace CarpaClient.Other
 						Form.Num.Focus(true);
 						return;
 					}
-					IList list = new Carpa.Collections.ArrayList();
+					IList list = new System.Collections.ArrayList();
 					HashObject item = new HashObject();
 					list = Form.Grid.DataSource;
 					item["sendnum"] = text;
@@ -92,7 +92,7 @@ namespace CarpaClient.Other
 		/// </summary>
 		public void FormShow()
 		{
-			IList list = new Carpa.Collections.ArrayList();
+			IList list = new System.Collections.ArrayList();
 			HashObject item = new HashObject();
 			item["sendnum"] = "";
 			item["sendname"] = "";
@@ -172,7 +172,7 @@ namespace CarpaClient.Other
 			UIUtils.CheckError(text.Length > 150, "发送内容超过字数限制");
 			string str4 = string.Empty;
 			string str5 = string.Empty;
-			IList list = new Carpa.Collections.ArrayList();
+			IList list = new System.Collections.ArrayList();
 			IHashObject obj2 = new HashObject();
 			list = Form.Grid.DataSource;
 			int rowCount = Form.Grid.RowCount;

@@ -523,10 +523,10 @@ namespace CarpaClient.Other
 									case -7:
 										// Codes -7 and -8 come with a "dt" list of clashing
 										// schemes, and ShouMessage reports its first entry.
-										ShouMessage(0, result1, obj.GetValue<IList>("dt", new Carpa.Collections.ArrayList()));
+										ShouMessage(0, result1, obj.GetValue<IList>("dt", new System.Collections.ArrayList()));
 										break;
 									case -8:
-										ShouMessage(0, result1, obj.GetValue<IList>("dt", new Carpa.Collections.ArrayList()));
+										ShouMessage(0, result1, obj.GetValue<IList>("dt", new System.Collections.ArrayList()));
 										break;
 
 									default:
@@ -552,7 +552,7 @@ namespace CarpaClient.Other
 							// one just saved. Otherwise the page closes.
 							if ((status == NormaleStatus.New) && SysCon.SameBillContinue)
 							{
-								Form.Grid.DataSource = new Carpa.Collections.ArrayList();
+								Form.Grid.DataSource = new System.Collections.ArrayList();
 								Form.BtypeGrid.Clear();
 								Form.PtypeGrid.Clear();
 								Form.PlanName.Text = string.Empty;

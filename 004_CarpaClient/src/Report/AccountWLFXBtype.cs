@@ -481,7 +481,7 @@ namespace CarpaClient.Report
         internal void DoFilterBut(object sender, EventArgs e)
         {
             FilterBoxAction action = new FilterBoxAction();
-            IList list = new Carpa.Collections.ArrayList();
+            IList list = new System.Collections.ArrayList();
             IHashObject parms = new HashObject();
             parms["cname"] = "单位编号";
             parms["cvalue"] = "busercode";

@@ -120,7 +120,7 @@ namespace CarpaClient.Report
             //销售成本，销售毛利，进货总金额，当前库存余额，入库合计，出库合计 
             if (!LimitUtils.Limit(403, OperatorLimit.Read, 0))
             {
-                IList list = new Carpa.Collections.ArrayList()
+                IList list = new System.Collections.ArrayList()
                 {
                  "销售成本","一.销售毛利","三.进货总金额","七.当前库存余额","入库合计","出库合计","余额"
                 };
@@ -129,7 +129,7 @@ namespace CarpaClient.Report
             //本期资金总额，本期现金合计，现金，本期银行存款合计，建设银行，支付宝钱包，微信钱包
             if (!LimitUtils.Limit(283, OperatorLimit.Read, 0))
             {
-                IList list = new Carpa.Collections.ArrayList()
+                IList list = new System.Collections.ArrayList()
                 {
                  "六.本期资金总额","本期现金合计","现    金","本期银行存款合计","建设银行","支付宝钱包","微信钱包","工商银行"
                 };

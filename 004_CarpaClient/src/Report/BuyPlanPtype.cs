@@ -209,7 +209,7 @@ namespace CarpaClient.Report
         /// </summary>
         internal void DoSetFormula(object sender, EventArgs e)
         {
-            IList formulalist = new Carpa.Collections.ArrayList();
+            IList formulalist = new System.Collections.ArrayList();
             formulalist.Add("库存上限");
             formulalist.Add("库存下限");
             formulalist.Add("库存余量");
@@ -610,7 +610,7 @@ namespace CarpaClient.Report
         internal void DoFilter(object sender, EventArgs e)
         {
             var action = new CarpaClient.Report.ReportPage.FilterBoxAction();
-            IList filterCol = new Carpa.Collections.ArrayList();
+            IList filterCol = new System.Collections.ArrayList();
             IHashObject col1 = new HashObject();
             col1["cname"] = "商品编号";
             col1["cvalue"] = "pusercode";

@@ -406,7 +406,7 @@ namespace CarpaClient.Report
             data["十二月"] = ret.GetValue<decimal>("qty12");
 
             // The chart takes a list, and here it holds a single series for the selected row.
-            IList list = new Carpa.Collections.ArrayList();
+            IList list = new System.Collections.ArrayList();
             list.Add(data);
 
             ChartShowAction action = new ChartShowAction();

@@ -222,7 +222,7 @@ namespace CarpaClient.Report {
         internal void DoFormulaSet(object sender, EventArgs e) {
             // These captions are the fields the formula dialog offers; type 0 is passed along with
             // them.
-            IList lists = new Carpa.Collections.ArrayList();
+            IList lists = new System.Collections.ArrayList();
             lists.Add("库存数量");
             lists.Add("进货订货");
             lists.Add("销售订货");

@@ -125,7 +125,7 @@ namespace CarpaClient.Report
             action.Form.LabTitle.IsVisible = false;           
              //数据制作 
 
-            IList root = new Carpa.Collections.ArrayList();
+            IList root = new System.Collections.ArrayList();
             //数量
             IHashObject QtyHash = new HashObject();
             QtyHash["title"] = "数量";

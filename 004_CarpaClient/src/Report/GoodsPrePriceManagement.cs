@@ -845,7 +845,7 @@ namespace CarpaClient.Report
         {
             FilterBoxAction frmfilterbox = new FilterBoxAction();
             frmfilterbox.ExecuteModal();
-            IList valueList = new Carpa.Collections.ArrayList();
+            IList valueList = new System.Collections.ArrayList();
             IHashObject usercodeItem = new HashObject();
             usercodeItem["cname"] = "商品编号";
             usercodeItem["cvalue"] = "pusercode";

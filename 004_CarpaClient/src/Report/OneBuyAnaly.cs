@@ -117,7 +117,7 @@ namespace CarpaClient.Report
             item["十月"] = data.GetValue<decimal>("yfen_10");
             item["十一月"] = data.GetValue<decimal>("yfen_11");
             item["十二月"] = data.GetValue<decimal>("yfen_12");
-            IList targetArr = new Carpa.Collections.ArrayList();
+            IList targetArr = new System.Collections.ArrayList();
             targetArr.Add(item);
             ChartShowAction show = new ChartShowAction { Title = "进货单品分析-" + data.GetValue<string>("fullname"), ChartDataSource = targetArr };
             show.ExecuteModal();

@@ -264,7 +264,7 @@ namespace CarpaClient.Report
 
             System.Collections.IList list = this.MainForm.Grid.DataSource;
 
-            System.Collections.IList retList = new Carpa.Collections.ArrayList();
+            System.Collections.IList retList = new System.Collections.ArrayList();
             Carpa.Collections.IHashObject h = new Carpa.Collections.HashObject();
             h["title"] = "销售收入";
 

@@ -227,7 +227,7 @@ namespace CarpaClient.ReportSelectorBase
             string str = row.GetValue<string>("typeid");
             int len = str.Length;
             var collection = dic.Keys as System.Collections.ICollection;
-            Carpa.Collections.ArrayList list = new Carpa.Collections.ArrayList();
+            System.Collections.ArrayList list = new System.Collections.ArrayList();
             string spc;
             foreach (var item in collection)
             {

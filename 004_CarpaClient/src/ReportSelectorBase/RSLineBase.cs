@@ -197,8 +197,8 @@ namespace CarpaClient.ReportSelectorBase
         /// </summary>
         private IHashObject CombineReturnData(IList list)
         {
-            Carpa.Collections.ArrayList typelist = new Carpa.Collections.ArrayList();
-            Carpa.Collections.ArrayList fullnamelist = new Carpa.Collections.ArrayList();
+            System.Collections.ArrayList typelist = new System.Collections.ArrayList();
+            System.Collections.ArrayList fullnamelist = new System.Collections.ArrayList();
             foreach (IHashObject item in list)
             {
                 typelist.Add(item["typeid"]);

@@ -7,7 +7,7 @@ using Galbenia.Windows.Controls;
 using Galbenia.Windows.Controls.Primitives;
 using Galbenia.Windows.Gaml;
 using CarpaServer.Service.Proxy;
-using ArrayList = Carpa.Collections.ArrayList;
+using ArrayList = System.Collections.ArrayList;
 
 namespace CarpaClient.Service
 {

@@ -15,7 +15,7 @@ using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using CarpaServer.OtherInOutBill.Proxy;
 using Math = CarpaClient.Utils.Math;
-using ArrayList = Carpa.Collections.ArrayList;
+using ArrayList = System.Collections.ArrayList;
 using Hashtable = Carpa.Collections.Hashtable;
 
 namespace CarpaClient.Vch

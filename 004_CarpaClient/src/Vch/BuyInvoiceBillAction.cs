@@ -16,7 +16,7 @@ using CarpaServer.Vch.Proxy;
 using CarpaServer.Common.Proxy;
 using Carpa.Silverlight;
 using CarpaClient.Common;
-using ArrayList = Carpa.Collections.ArrayList;
+using ArrayList = System.Collections.ArrayList;
 using Galbenia.Windows;
 using Galbenia.Windows.Common.Command;
 using CarpaClient.Doc;
@@ -72,7 +72,7 @@ namespace CarpaClient.Vch
             }
             var bill = ServerContext["bill"] as IHashObject;
             // Only the first detail row of the loaded bill decides. An empty bill allows deletion.
-            var billdetails = (bill["details"] ?? new Carpa.Collections.ArrayList()) as IList;
+            var billdetails = (bill["details"] ?? new System.Collections.ArrayList()) as IList;
             if (billdetails.Count <= 0)
                 return false;
             var billdetail = billdetails[0] as IHashObject;
@@ -298,7 +298,7 @@ namespace CarpaClient.Vch
         /// <param name="e">事件参数</param>
         public void doLoadBill(object sender, EventArgs e)
         {
-            var gridData = Form.Grid.SaveData() ?? new Carpa.Collections.ArrayList();
+            var gridData = Form.Grid.SaveData() ?? new System.Collections.ArrayList();
             var rows = gridData as IList;
             if (((ICollection)rows).Count > 0)
             {

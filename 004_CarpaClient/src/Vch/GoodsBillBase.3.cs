@@ -237,7 +237,7 @@ namespace CarpaClient.vch
                         IList objTmpList = iReturn[_objRowTypeID] as IList;
                         // Each server list is copied into a Carpa ArrayList before it is cached
                         // under its product id.
-                        Carpa.Collections.ArrayList _list = new Carpa.Collections.ArrayList();
+                        System.Collections.ArrayList _list = new System.Collections.ArrayList();
                         foreach (object obj in objTmpList)
                         {
                             _list.Add(obj);

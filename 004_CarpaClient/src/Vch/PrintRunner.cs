@@ -362,7 +362,7 @@ namespace CarpaClient.Vch
                 }
                 if (data.GetValue<string>("afullname").Equals("【多账户】"))
                 {
-                    Carpa.Collections.ArrayList map = data.GetValue<Carpa.Collections.ArrayList>("multatype");
+                    System.Collections.ArrayList map = data.GetValue<System.Collections.ArrayList>("multatype");
                     string atypename = string.Empty;
                     
                     for (int j = 0; j < map.Count; j++)
@@ -776,7 +776,7 @@ namespace CarpaClient.Vch
         /// <param name="data"></param>
         private bool CheckBillType(IHashObject data)
         {
-            Carpa.Collections.ArrayList billtypeList = new Carpa.Collections.ArrayList();
+            System.Collections.ArrayList billtypeList = new System.Collections.ArrayList();
             billtypeList.Add(Convert.ToInt32(BillType.RetailBill));
             billtypeList.Add(Convert.ToInt32(BillType.N_OTHEROUTBILL));
             billtypeList.Add(Convert.ToInt32(BillType.BillPayment));
@@ -807,7 +807,7 @@ namespace CarpaClient.Vch
                 //用变量来保存多账户信息
                 if (data.GetValue<string>("afullname").Equals("【多账户】"))
                 {
-                    Carpa.Collections.ArrayList map = data.GetValue<Carpa.Collections.ArrayList>("multatype");
+                    System.Collections.ArrayList map = data.GetValue<System.Collections.ArrayList>("multatype");
                     string atypename = string.Empty;
                     for (int i = 0; i < map.Count; i++)
                     {

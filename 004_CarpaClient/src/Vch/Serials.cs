@@ -12,8 +12,8 @@ namespace CarpaClient.Vch
     public static class Serials
     {
         private const char splitter = 'я';
-        private static Carpa.Collections.ArrayList serailRevalantColumns =
-            new Carpa.Collections.ArrayList()
+        private static System.Collections.ArrayList serailRevalantColumns =
+            new System.Collections.ArrayList()
             {
                     "goodsnumber"
             };

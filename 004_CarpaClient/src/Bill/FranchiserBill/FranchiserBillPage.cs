@@ -94,7 +94,7 @@ namespace CarpaClient.Bill.FranchiserBill
                     {
                         this.prtypeid = this.prtypeid;
                     }
-                    IList priceUserList = new Carpa.Collections.ArrayList();
+                    IList priceUserList = new System.Collections.ArrayList();
                     // If the user has no price permission, the price type is cleared. The
                     // warehouse ration price type read next can still set it again.
                     if (!FunAppc.GetUserPriceLimit(priceUserList, UserInfo.UserID, "0002", SysCon.SysConUserPrice))

@@ -1043,7 +1043,7 @@ namespace CarpaClient.Bill.OtherBill
             SetIsBindExplain();
             if (vchcode == 0)
             {
-                Grid.DataSource = new Carpa.Collections.ArrayList();
+                Grid.DataSource = new System.Collections.ArrayList();
                 return;
             }
             IHashObject inrow = new HashObject();

@@ -634,7 +634,7 @@ namespace CarpaClient.Bill.OtherBill
                 if (data == null || data.Count <= 0)
                 {
                     resultList.Clear();
-                    Grid.DataSource = new Carpa.Collections.ArrayList();
+                    Grid.DataSource = new System.Collections.ArrayList();
                 }
             }
             // Stores the grid state after every deletion, in both modes.

@@ -112,7 +112,7 @@ namespace CarpaClient.Other.SelveLio
             string actiontype = this.PageParams.GetValue<string>("actiontype", "0");
             int actionFlag;
             int.TryParse(actiontype, out actionFlag);
-            IList list = new Carpa.Collections.ArrayList();
+            IList list = new System.Collections.ArrayList();
             string mergecode = "";
             string mergename = "";
             string listkey = "";

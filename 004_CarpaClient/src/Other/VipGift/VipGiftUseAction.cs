@@ -100,7 +100,7 @@ namespace CarpaClient.Other.VipGift
         {
             //依原系统只有会员礼品领取单使用，所以不需判断vchtype; 
             vchType = VchType.VIP_GIFT_USE;
-            ptypeList = new Carpa.Collections.ArrayList();
+            ptypeList = new System.Collections.ArrayList();
             // The open state comes from the page parameters. New clears the form and starts from
             // vchcode 0; any other state loads the bill given by fguid.
             billOpenState = (BillOpenState)PageParams.GetValue<int>("billopenstate");
@@ -1748,7 +1748,7 @@ namespace CarpaClient.Other.VipGift
             IList dr = grid.SaveData();
             for (int i = 0; i < dr.Count; i++)
             {
-               pgDetailDataList= new Carpa.Collections.ArrayList();
+               pgDetailDataList= new System.Collections.ArrayList();
                CurIndex = (dr[i] as IHashObject).GetValue<int>("dlyorder");
                for (int j = 0; j < SNDataList.Count; j++)
                 {

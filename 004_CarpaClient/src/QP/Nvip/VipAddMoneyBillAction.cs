@@ -1637,7 +1637,7 @@ namespace CarpaClient.QP.Nvip
             {
                 if (data.GetValue<string>("afullname").Equals("【多账户】"))
                 {
-                    var multatypeitems = data.GetValue<Carpa.Collections.ArrayList>("multatype");
+                    var multatypeitems = data.GetValue<System.Collections.ArrayList>("multatype");
                     string multatypename = string.Empty;
                     // Multi-account lines print as "name: amount" with two decimals, one per line,
                     // with no trailing newline.

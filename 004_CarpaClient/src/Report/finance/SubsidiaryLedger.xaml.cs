@@ -435,6 +435,6 @@ namespace CarpaClient.Report.finance
         }
 
         private string Mode = string.Empty;
-        private IList AccountData = new Carpa.Collections.ArrayList();
+        private IList AccountData = new System.Collections.ArrayList();
     }
 }

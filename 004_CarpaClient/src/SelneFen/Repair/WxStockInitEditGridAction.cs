@@ -241,7 +241,7 @@ namespace SelneFen.Repair
             if (!isGridVisible)
                 return;
 
-            Galbenia.Collections.ArrayList details = (Galbenia.Collections.ArrayList)data["details"];
+            System.Collections.ArrayList details = (System.Collections.ArrayList)data["details"];
 
             List<string> deleteFieldNames = new List<string>() { "qty" };
             if (Form.nqty.IsVisible)

@@ -134,7 +134,7 @@ namespace SelneFen.Report.ReportPage {
             var audit = (bool)PriceAudit;
             var cemod = audit ? "auditprice" : "price";
             var search = new HashObject();
-            IList list = new Galbenia.Collections.ArrayList();
+            IList list = new System.Collections.ArrayList();
 
             list.Add(new HashObject { { cemod, PageParams.GetValue<double>("preprice4") } });
             list.Add(new HashObject { { cemod, PageParams.GetValue<double>("preprice1") } });
