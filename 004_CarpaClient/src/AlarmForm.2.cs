@@ -10,7 +10,7 @@ namespace CarpaClient {
 	/// Binds the alarm screen's named controls to fields and routes their events to AlarmAction;
 	/// the hidden fields h0 to h10 are fetched but get no handlers here.
 	/// </summary>
-	public class AlarmForm : Form {
+	public partial class AlarmForm : Form {
 		internal HiddenField h0;
 		internal HiddenField h1;
 		internal HiddenField h2;

@@ -21,7 +21,7 @@ using Carpa.Printing;
 using CarpaServer.Common;
 namespace CarpaClient
 {
-    public class AlarmForm : Galbenia.Windows.Controls.Form
+    public partial class AlarmForm : Galbenia.Windows.Controls.Form
     {
          protected override void OnInitialized(System.Windows.RoutedEventArgs e)
         {

@@ -18,7 +18,7 @@ namespace CarpaClient.Other
     /// Maps fields to their data categories and back. It relies on the FieldsList enum holding each
     /// category's fields as one contiguous run, in the order the begin and end tables below assume.
     /// </summary>
-    public class BaseTypeHelp
+    public partial class BaseTypeHelp
     {
         /// <summary>
         /// 初始化数值字段类型

@@ -12,7 +12,7 @@ namespace CarpaClient.Other
     /// column name and, where given, user visibility for each field, keyed by an int cast to
     /// FieldsList.
     /// </summary>
-    public class BaseTypeHelp
+    public partial class BaseTypeHelp
     {
         /// <summary>
         /// Call this once before any field metadata is read. Each call overwrites the entries it

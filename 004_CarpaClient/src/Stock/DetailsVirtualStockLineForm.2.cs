@@ -13,7 +13,7 @@ namespace CarpaClient.Stock
 	/// Virtual stock line detail. Changing the unit reloads through doonchange, and the unnamed
 	/// button filters.
 	/// </summary>
-	public class DetailsVirtualStockLineForm : Galbenia.Windows.Controls.Form
+	public partial class DetailsVirtualStockLineForm : Galbenia.Windows.Controls.Form
 	{
 		internal Galbenia.Windows.Controls.DropDownEdit unit;
 		internal Galbenia.Windows.Controls.XWGrid grid;

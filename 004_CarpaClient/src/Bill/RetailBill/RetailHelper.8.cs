@@ -20,10 +20,8 @@ using SchemeReader = CarpaClient.SchemeReader;
 using CarpaClientCommon.HardWare;
 namespace CarpaClient.Bill.RetailBill
 {
-    public class RetailHelper
+    public partial class RetailHelper
     {
-        private RetailBillAction retailBillAction;
-
         /// <summary>
         /// Turns every grid row into one goods line (usedtype 1) and replaces data["details"] with
         /// the new list. An empty grid leaves an empty details list.
