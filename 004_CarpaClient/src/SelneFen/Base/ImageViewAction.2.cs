@@ -1,21 +1,21 @@
 namespace SelneFen.Base
 {
-    using Galbenia.Collections;
+    using Carpa.Collections;
     using System.Windows.Input;
     using Galbenia.Windows;
     using Galbenia.Windows.Controls;
     using Galbenia.Windows.Common;
     using SelneFenScheme;
-    using SelneFenCommon;
+    using SelneFen;
     using Galbenia.Windows.Gaml;
     using Galbenia.Collections.HashFilters;
-    using GalbeniaServer.Base.Proxy;
+    using CarpaServer.Base.Proxy;
     using GalbeniaServerScheme.Base;
     using System.Windows;
     using System.Windows.Browser;
     using SelneFen;
-    using SelneFenCommon.Common;
-    using GalbeniaServerCommon.Proxy;
+    using SelneFen.Common;
+    using CarpaServer.Common.Proxy;
     using SelneFen.Common;
     using FluxJpeg.Core;
     using System.Windows.Controls;

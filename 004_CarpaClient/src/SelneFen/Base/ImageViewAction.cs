@@ -4,7 +4,7 @@ namespace SelneFen.Base
 {
     using System;
     using Galbenia;
-    using Galbenia.Collections;
+    using Carpa.Collections;
     using System.Windows;
     using Galbenia.Windows;
     using Galbenia.Windows.Controls;
@@ -13,12 +13,12 @@ namespace SelneFen.Base
     using System.Windows.Browser;
 
     using SelneFenScheme;
-    using SelneFenCommon;
+    using SelneFen;
 using SelneFen.Common;
 
 using GalbeniaServerScheme.Service;
-using GalbeniaServerCommon;
-using GalbeniaServer.Base.Proxy;
+using CarpaServer.Common;
+using CarpaServer.Base.Proxy;
 
     public partial class ImageViewAction : Galbenia.Windows.Controls.PageAction<ImageViewForm,ImageViewServiceProxy>
     {

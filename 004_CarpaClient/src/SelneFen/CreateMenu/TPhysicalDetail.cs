@@ -1,12 +1,12 @@
 using System;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
-using Galbenia.Collections;
+using Carpa.Collections;
 using SelneFen.Report;
 using Galbenia.Windows.Controls.Extensions;
 using SelneFenScheme.Input;
-using SelneFenCommon.Common;
-using SelneFenCommon;
+using SelneFen.Common;
+using SelneFen;
 
 namespace SelneFen.CreateMenu
 {

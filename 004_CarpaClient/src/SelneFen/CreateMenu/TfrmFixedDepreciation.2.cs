@@ -1,11 +1,11 @@
 using System;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
-using Galbenia.Collections;
+using Carpa.Collections;
 using SelneFen.Report;
 using Galbenia.Windows.Controls.Extensions;
 using SelneFen.Report.ReportPage;
-using SelneFenCommon;
+using SelneFen;
 
 namespace SelneFen.CreateMenu
 {

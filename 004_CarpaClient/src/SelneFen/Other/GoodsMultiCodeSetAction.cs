@@ -1,12 +1,12 @@
 using System;
 using Galbenia.Windows.Gaml;
 using Galbenia.Windows.Controls;
-using GalbeniaServer.Other.Proxy;
-using Galbenia.Collections;
-using Galbenia.Net;
+using CarpaServer.Other.Proxy;
+using Carpa.Collections;
+using Carpa.Net;
 using Galbenia.Windows.Common;
-using SelneFenCommon.Common;
-using SelneFenCommon;
+using SelneFen.Common;
+using SelneFen;
 using Galbenia.ClientLoad;
 
 namespace SelneFen.Other

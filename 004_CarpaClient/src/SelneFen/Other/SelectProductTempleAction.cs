@@ -5,10 +5,10 @@ using SelneFen.Other;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Gaml;
-using SelneFenCommon;
+using SelneFen;
 using SelneFenScheme.Bill;
 
-using GalbeniaServer.Other.Proxy;
+using CarpaServer.Other.Proxy;
 
 namespace SelneFen.Other
 {

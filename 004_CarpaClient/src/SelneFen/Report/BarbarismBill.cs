@@ -8,18 +8,18 @@ using System.Windows.Media.Animation;
 using Galbenia.Windows.Controls;
 using Galbenia.Silverlight;
 using GraspControls;
-using Galbenia.Collections;
+using Carpa.Collections;
 using SelneFen;
 using Galbenia.XiWa.Script.Proxy;
 using Galbenia.Windows.Controls.Extensions;
 using SelneFenScheme.Report;
-using SelneFenCommon.Common;
-using SelneFenCommon;
+using SelneFen.Common;
+using SelneFen;
 using SelneFen.Common;
 using Galbenia.Windows.Common;
 using SelneFen.BillRunner;
 using SelneFenScheme.Input;
-using GalbeniaServerCommon.Proxy;
+using CarpaServer.Common.Proxy;
 
 namespace SelneFen.Report
 {

@@ -5,15 +5,15 @@ using System.Windows.Controls;
 using Galbenia.Windows.Controls;
 using SelneFen.BillRunner;
 using SelneFen.Report.Logic;
-using SelneFenCommon;
+using SelneFen;
 using Galbenia.Windows.Controls.Extensions;
-using SelneFenCommon.Common;
-using SelneFenCommon.Report;
+using SelneFen.Common;
+using SelneFen.Report;
 using SelneFenScheme.Report;
-using GalbeniaServer;
-using GalbeniaServer.Report.Proxy;
+using CarpaServer;
+using CarpaServer.Report.Proxy;
 using GraspControls;
-using GalbeniaServerCommon.Proxy;
+using CarpaServer.Common.Proxy;
 
 namespace SelneFen.Report
 {

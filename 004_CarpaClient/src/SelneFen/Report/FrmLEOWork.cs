@@ -1,12 +1,12 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using Galbenia.Collections;
+using Carpa.Collections;
 using Galbenia.Windows.Controls;
 using GraspControls;
 using SelneFen.Common;
 using SelneFenScheme;
-using SelneFenCommon;
+using SelneFen;
 using SelneFenScheme.Input;
 using SelneFen.OCX;
 using System.Windows.Input;
@@ -14,7 +14,7 @@ using System.Windows;
 using SelneFen.Tc;
 namespace SelneFen.Report
 {
-    public  class FrmLEOWORK : SelneFenScheme.Report.ReportPage<GalbeniaServer.Report.Proxy.FrmLEOWORKServiceProxy>
+    public  class FrmLEOWORK : SelneFenScheme.Report.ReportPage<CarpaServer.Report.Proxy.FrmLEOWORKServiceProxy>
     {
 
         /// <summary>

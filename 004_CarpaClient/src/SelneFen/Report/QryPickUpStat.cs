@@ -8,15 +8,15 @@ using System.Windows.Input;
 using System.Windows.Media.Animation;
 using SelneFenScheme.Report;
 using GraspControls;
-using Galbenia.Collections;
+using Carpa.Collections;
 using Galbenia.Windows.Controls;
 using Galbenia.Description;
 using Galbenia.Windows.UI;
 using SelneFen.ViewModels;
 using GalbeniaServer.ComplexLogic;
 using GalbeniaServer.SimpleLogic;
-using GalbeniaServerCommon;
-using GalbeniaServerCommon.Proxy;
+using CarpaServer.Common;
+using CarpaServer.Common.Proxy;
 using Newtonsoft.Json.Linq;
 using Galbenia.Functional;
 using Galbenia.Windows;
@@ -25,12 +25,12 @@ using SelneFenScheme.Input;
 using SelneFen.Input;
 using SelneFen.Common;
 using SelneFen.Business;
-using SelneFenCommon.Common;
+using SelneFen.Common;
 using SelneFen.Tc;
 using SelneFen.Bmp;
 using SelneFen.DataSource;
-using SelneFenCommon;
-using GalbeniaServer.Report.Proxy;
+using SelneFen;
+using CarpaServer.Report.Proxy;
 namespace SelneFen.Report
 {
 	public partial class QryPickUpStat: ReportPage<QryPickUpStatServiceProxy>

@@ -1,11 +1,11 @@
-using Galbenia.Collections;
-using Galbenia.Net;
+using Carpa.Collections;
+using Carpa.Net;
 using Galbenia.Thirdparty.JSON;
 using Galbenia.Utils;
 using Galbenia.Windows.Controls;
 using SelneFen.Base;
 using SelneFen.Tc;
-using SelneFenCommon.Common;
+using SelneFen.Common;
 using SelneFenCommon.Tc;
 using GalbeniaServer.Common.Tc.Proxy;
 using System.Windows.Controls;

@@ -1,15 +1,15 @@
 using System;
 using System.Collections.Generic;
-using Galbenia.Collections;
+using Carpa.Collections;
 using Galbenia.View.Scalar;
 using Galbenia.View.UserControl;
 using Galbenia.Windows.Controls.Extensions;
 using SelneFen.Bill.ProdBillDistributeMenu;
 using SelneFen.Bill.ProdCostDistributeBill;
-using SelneFenCommon;
+using SelneFen;
 using SelneFenScheme;
 using SelneFenScheme.Bill;
-using GalbeniaServerCommon.Proxy;
+using CarpaServer.Common.Proxy;
 using GalbeniaServerScheme.Bill.Proxy;
 using System.Collections;
 

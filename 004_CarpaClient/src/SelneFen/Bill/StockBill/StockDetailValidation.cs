@@ -1,9 +1,9 @@
 using System;
 using System.Collections.Generic;
-using SelneFenCommon;
+using SelneFen;
 using SelneFenScheme;
 using SelneFenScheme.Bill;
-using GalbeniaServerCommon.Proxy;
+using CarpaServer.Common.Proxy;
 using GalbeniaServerScheme.Bill.Proxy;
 using Galbenia.Windows.Common;
 

@@ -2,15 +2,15 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Windows;
 using System.Windows.Input;
-using Galbenia.Collections;
+using Carpa.Collections;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls.Extensions;
 using Galbenia.Windows.Gaml;
 using Galbenia.Windows.Controls;
-using SelneFenCommon;
-using SelneFenCommon.Common;
+using SelneFen;
+using SelneFen.Common;
 using GalbeniaServer.Report.ReportPage.Proxy;
-using GalbeniaServerCommon.Proxy;
+using CarpaServer.Common.Proxy;
 using System.Windows.Threading;
 using System;
 namespace SelneFen.Report.ReportPage {
@@ -58,7 +58,7 @@ namespace SelneFen.Report.ReportPage {
         internal void DoOK(object sender, EventArgs e) {
             if (!CheckSave())
                 return;
-            bool currentAudit = SysCon.GetSysCon((int)SelneFenCommon.SysConstants.PriceAudit);
+            bool currentAudit = SysCon.GetSysCon((int)SelneFen.SysConstants.PriceAudit);
             UIUtils.CheckError(currentAudit != (bool)PriceAudit, "待审核物价调整设置已经发生改变，请重新打开" + PageParams.GetValue<string>("sztitle") + "调整！");
             if (PriceAudit) {
                 if (VchCode == 0) {
@@ -134,7 +134,7 @@ namespace SelneFen.Report.ReportPage {
             var audit = (bool)PriceAudit;
             var cemod = audit ? "auditprice" : "price";
             var search = new HashObject();
-            IList list = new Galbenia.Collections.ArrayList();
+            IList list = new System.Collections.ArrayList();
 
             list.Add(new HashObject { { cemod, PageParams.GetValue<double>("preprice4") } });
             list.Add(new HashObject { { cemod, PageParams.GetValue<double>("preprice1") } });

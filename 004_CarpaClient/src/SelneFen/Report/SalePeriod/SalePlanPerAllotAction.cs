@@ -1,9 +1,9 @@
 using Galbenia.Windows.Controls;
 using SelneFen.Common;
-using SelneFenCommon;
-using SelneFenCommon.Common;
+using SelneFen;
+using SelneFen.Common;
 using GalbeniaServer.Report.SalePeriod.Proxy;
-using Galbenia.Collections;
+using Carpa.Collections;
 using System.Collections.Generic;
 using Galbenia.Windows.Common;
 

@@ -4,16 +4,16 @@ using System.Collections.Generic;
 using System.Windows.Browser;
 using Galbenia.Windows.Common;
 using System.ComponentModel;
-using Galbenia.Collections;
+using Carpa.Collections;
 using Galbenia.Windows.Controls;
 
 namespace SelneFen.Report.finance
 {
     using SelneFenScheme.Report;
     using GalbeniaServer.Report.finance.Proxy;
-    using SelneFenCommon;
-    using SelneFenCommon.Common;
-    using GalbeniaServerCommon.Proxy;
+    using SelneFen;
+    using SelneFen.Common;
+    using CarpaServer.Common.Proxy;
     using GraspControls;
     using Galbenia.Windows.Controls.Primitives;
     using Galbenia.Windows.Controls.Extensions;
