@@ -21,7 +21,7 @@ namespace EvteVex.SysUtils {
         /// </summary>
         /// <param name="Row"></param>
         /// <returns></returns>
-        public static IHashObject ConvertDataRowToHashObject( DataRow Row ) {
+        public static IHashObject ConvertDataRowToHashObject( this DataRow Row ) {
             // A null row or a detached row with no table yields an empty record rather than
             // throwing.
             if ( Row == null || Row.Table == null ) {
@@ -44,7 +44,7 @@ namespace EvteVex.SysUtils {
         /// </summary>
         /// <param name="Table">要转换的数据表</param>
         /// <returns></returns>
-        public static IList ConvertDataTableToList( DataTable Table ) {
+        public static IList ConvertDataTableToList( this DataTable Table ) {
             IList lstRelt = new List<object>( );
             if ( Table == null )
                 return lstRelt;
@@ -242,7 +242,7 @@ namespace EvteVex.SysUtils {
         /// <param name="Value"></param>
         /// <param name="nStarIndex"></param>
         /// <returns></returns>
-        public static int GetListIndex( IList lstData , string Key , object Value , int nStarIndex ) {
+        public static int GetListIndex( this IList lstData , string Key , object Value , int nStarIndex ) {
             if ( lstData == null || lstData.Count == 0 )
                 return -1;
             // A start index equal to Count passes this check, and the loop below then finds
