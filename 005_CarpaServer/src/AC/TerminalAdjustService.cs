@@ -3,7 +3,6 @@ using System.Text;
 using System.Web.UI;
 using Galbenia.Web.Ajax;
 using Galbenia.Web.Script;
-using Galbenia.XiWa.WebForm;
 
 namespace CarpaServer.AC
 {

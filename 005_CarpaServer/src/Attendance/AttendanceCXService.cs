@@ -1,12 +1,7 @@
 using System;
 
-using Carpa.Data;
-using Carpa.Data.Web;
 using Galbenia.Web.Common;
 using Galbenia.Web.Script;
-using Galbenia.Web.Script.Logic;
-using Galbenia.Web.Server;
-using Galbenia.Web.Server.Ajax;
 using Galbenia.Web.Ajax;
 
 using Galbenia.XiWa.Script;

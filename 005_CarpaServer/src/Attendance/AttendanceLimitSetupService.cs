@@ -3,8 +3,6 @@ using System.Web;
 using Galbenia.Web.Common;
 using Galbenia.Web.Script;
 using Galbenia.Web.Ajax;
-using Galbenia.Web.Server.Ajax;
-using Galbenia.Web.Server;
 using CarpaServer;
 
 namespace CarpaServer.Attendance

@@ -1,7 +1,6 @@
 using Galbenia.Web.Script;
 using Galbenia.Web.Common;
 using Galbenia.Web.Ajax;
-using DocumentViewerWeb;
 
 namespace CarpaServer.Attendance
 {

@@ -6,7 +6,6 @@ using System.Xml;
 using Galbenia.Web;
 using Galbenia.Web.Script;
 using Galbenia.Web.Ajax;
-using CommonService;
 
 namespace CarpaServer.Auditing
 {

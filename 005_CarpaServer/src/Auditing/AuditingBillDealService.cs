@@ -10,7 +10,6 @@ using System.Web.UI.HtmlControls;
 using Galbenia.Web;
 using Galbenia.Web.Ajax;
 using Galbenia.Web.Script;
-using Aladdin.Temp;
 using System.Data.SqlClient;
 using CarpaServer.vch;
 using System.Data;

@@ -2,9 +2,7 @@ using System.Web;
 using CarpaServer.AC;
 using CarpaServer.Common;
 using Galbenia.Web.Script;
-using Galbenia.Web.Ajax.Permissions;
 using Audit = JaltaVio.PR.CheckRGMAC.Common;
-using Galbenia.Web.Security;
 
 namespace CarpaServer.Auditing
 {

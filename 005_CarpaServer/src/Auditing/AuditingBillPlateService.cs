@@ -5,7 +5,6 @@ using Galbenia.Web;
 using Galbenia.Web.Ajax;
 using Galbenia.Web.Script;
 using Galbenia.XiWa.Script;
-using CarpaServer.Bill;
 using System.Drawing.Drawing2D;
 
 using CarpaServer.Common;

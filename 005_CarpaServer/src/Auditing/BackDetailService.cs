@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using System.Collections;
 using System.Linq; 
 using Galbenia.Common;
-using Galbenia.Common.Script;
-using Carpa.Data;
 using Galbenia.Web.Ajax;
 using Galbenia.Web.Script;
 using System.Data;

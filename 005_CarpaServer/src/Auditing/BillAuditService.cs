@@ -2,7 +2,6 @@ using System;
 using System.Data;
 using Galbenia.Web;
 using Galbenia.Web.Ajax;
-using CommonService;
 using Galbenia.Web.Script;
 using Galbenia.XiWa.Script;
 

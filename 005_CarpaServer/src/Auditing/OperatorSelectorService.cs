@@ -1,5 +1,3 @@
-using Carpa.Json;
-using Carpa.Script.Data;
 using Galbenia.Web.Ajax;
 using Galbenia.Web.Script;
 

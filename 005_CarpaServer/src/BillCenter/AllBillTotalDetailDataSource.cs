@@ -4,7 +4,6 @@ namespace CarpaServer.BillCenter {
 	using System.Data.SqlClient;
 	using System.Web;
 	using System.Web.UI;
-	using Carpa.Reflection;
 	using Galbenia.Web;
 	using Galbenia.Web.Ajax;
 	using Galbenia.Web.Script;

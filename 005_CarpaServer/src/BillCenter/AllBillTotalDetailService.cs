@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 using System.Web;
 using Galbenia.Web.Ajax;
-using FzDrp.Server;
 using Galbenia.Web;
 using Galbenia.Web.Script;
 using System.Data;

@@ -1,12 +1,10 @@
 using System.Web;
 using Galbenia.Web.Ajax;
 using Galbenia.Web.Script;
-using Galbenia.Web.PageSecurity;
 using Galbenia.XiWa.Script;
 using Galbenia.Web;
 using System;
 using System.Data;
-using Galbenia.Web.Script.UI.Cell;
 
 namespace CarpaServer.BillCenter
 {

@@ -1,12 +1,10 @@
 using System;
 using System.Data;
 using CarpaServer;
-using CarpaServer.IC;
 using Galbenia.XiWa;
 using Galbenia.Web.Script;
 using System.Data.SqlClient;
 using Galbenia.Web.Ajax;
-using Galbenia.Web.Origination.Script;
 using System.Web;
 using Galbenia.XiWa.Script;
 

@@ -1,6 +1,4 @@
-using FzDrp.Server.DrpApp.Business.BillCenter;
 using CarpaServer.DbPage;
-using FzDrp.Server.DrpApp.Business.Report.ReportEntity;
 using CarpaServer.SysUtils;
 using Galbenia.Web.Ajax;
 

@@ -4,8 +4,6 @@ using System.IO.Compression;
 using System.Text.RegularExpressions;
 using Galbenia.Web.Script;
 using Galbenia.Web.Ajax;
-using Carpa.Script.Data;
-using Carpa.Threading;
 using Aspose.Excel;
 
 namespace CarpaServer.BillCodeSet

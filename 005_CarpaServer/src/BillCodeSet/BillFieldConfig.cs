@@ -5,7 +5,6 @@ using Galbenia.Web.Ajax;
 using Galbenia.Web.Script;
 using System.Data;
 using CarpaServer.Base;
-using Galbenia.Web.Resources;
 using Galbenia.XiWa.Script;
 
 namespace CarpaServer.BillCodeSet

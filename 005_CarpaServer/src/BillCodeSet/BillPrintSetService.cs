@@ -3,7 +3,6 @@ using System;
 using Galbenia.Web;
 using Galbenia.Web.Ajax;
 using Galbenia.Web.Script;
-using CommonService;
 
 namespace CarpaServer.BillCodeSet
 {

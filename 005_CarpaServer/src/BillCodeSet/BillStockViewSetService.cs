@@ -2,7 +2,6 @@ using System;
 using System.Data;
 using System.Data.SqlClient;
 using Galbenia.Web.Ajax;
-using Galbenia.Web.Server;
 using Galbenia.Web.Script;
 namespace CarpaServer.BillCodeSet
 {

@@ -1,14 +1,11 @@
 using System;
 using System.Web;
 using System.Data;
-using CarpaServer.CommonBill;
 using CarpaServer;
 using Galbenia.Web.Script;
-using Galbenia.Web.Ajax.Permissions;
 using Galbenia.XiWa;
 using Galbenia.XiWa.Script;
 using CarpaServer.Common;
-using Galbenia.Web.Security;
 
 namespace CarpaServer.CarMgr
 {

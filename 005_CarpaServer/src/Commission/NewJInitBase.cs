@@ -6,8 +6,6 @@ using CarpaServer.Service;
 using Galbenia.Web.Ajax;
 using Galbenia.Web.Script;
 using Galbenia.XiWa.Script;
-using Carpa.Security;
-using Carpa.VPlatform;
 
 namespace CarpaServer.Commission
 {

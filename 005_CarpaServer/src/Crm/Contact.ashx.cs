@@ -3,7 +3,6 @@ using System.Web;
 using Galbenia.Web.Ajax;
 using Galbenia.Web.Script;
 using Galbenia.XiWa.Script;
-using Carpa.Security;
 
 namespace CarpaServer.Crm
 {

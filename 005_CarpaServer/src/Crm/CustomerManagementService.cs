@@ -7,7 +7,6 @@ using System.Linq;
 using System.Text;
 
 using Galbenia.Web.Ajax;
-using Galbenia.Web.Data;
 using Galbenia.Web.Script;
 using Galbenia.XiWa.Script;
 using ICSharpCode.SharpZipLib.Zip;

@@ -8,10 +8,7 @@ using System.Data;
 using Galbenia.Web;
 using Galbenia.Web.Ajax;
 using Galbenia.Web.Script;
-using Galbenia.Web.Resource;
 using Galbenia.XiWa.Script;
-using Carpa.Security;
-using Carpa.VPlatform;	
 
 namespace CarpaServer.Crm
 {

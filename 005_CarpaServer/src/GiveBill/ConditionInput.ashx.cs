@@ -2,8 +2,6 @@ using System.Web;
 using Galbenia.Web.Ajax;
 using Galbenia.Web.Script;
 using Galbenia.XiWa.Script;
-using Carpa.Security;
-using Galbenia.Web.UI.HtmlControls;
 
 namespace CarpaServer.GiveBill
 {

@@ -2,7 +2,6 @@ using System;
 
 using Galbenia.XiWa.Script;
 using Galbenia.Web.Script;
-using Galbenia.Web.Data;
 using System.Data;
 
 using CarpaServer.Common;

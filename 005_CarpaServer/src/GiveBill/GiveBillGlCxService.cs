@@ -5,7 +5,6 @@ using System.Data;
 using Galbenia.Web.Ajax;
 using Galbenia.Web.Script;
 using Galbenia.XiWa.Script;
-using Galbenia.Web.AjaxPro.Contexts;
 
 namespace CarpaServer.GiveBill
 {

@@ -1,7 +1,6 @@
 using Galbenia.Web.Ajax;
 using Galbenia.Web.Script;
 using System.Data;
-using AjaxPro;
 
 namespace CarpaServer.Help
 {

@@ -1,8 +1,6 @@
 using System.Collections.Generic;
 using Galbenia.Web.Script;
 using System.Data;
-using Carpa.EntLib.Data.SqlConnector;
-using Carpa.NovaLib;
 
 namespace CarpaServer.ImportService
 {

@@ -1,9 +1,7 @@
 using System;
 using Galbenia.Web;
 using Galbenia.Web.Ajax;
-using Galbenia.Web.Services;
 using Galbenia.Web.Script;
-using Galbenia.XiWa.Datasources;
 using Galbenia.XiWa.Script;
 using System.Data;
 using Galbenia.XiWa;

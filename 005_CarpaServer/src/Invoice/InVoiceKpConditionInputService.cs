@@ -1,4 +1,3 @@
-using AjaxPro;
 using Galbenia.Web.Ajax;
 using Galbenia.Web.Script;
 using Galbenia.XiWa.Script;

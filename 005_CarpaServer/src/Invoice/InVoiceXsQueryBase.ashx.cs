@@ -5,7 +5,6 @@ using System.Data;
 using Galbenia.XiWa.Script;
 using Galbenia.Web.Ajax;
 using Galbenia.Web.Script;
-using Carpa.Security;
 
 namespace CarpaServer.Invoice
 {

@@ -2,8 +2,6 @@ using Galbenia.Web;
 using Galbenia.Web.Ajax;
 using Galbenia.Web.Script;
 using Galbenia.XiWa.Script;
-using Carpa.Security;
-using Carpa.VPlatform;
 
 namespace CarpaServer.LendBorrow
 {

@@ -3,7 +3,6 @@ namespace CarpaServer.LendBorrow
     using Galbenia.Web;
     using Galbenia.Web.Ajax;
     using Galbenia.Web.Script;
-    using Galbenia.Web.Script.Json;
     using CarpaServer.Common;
     using System.Data;
 

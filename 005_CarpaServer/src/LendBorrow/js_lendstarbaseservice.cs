@@ -3,7 +3,6 @@ namespace CarpaServer.LendBorrow
     using Galbenia.Web.Script;
     using CarpaServer.Service;
     using CarpaServer;
-    using Galbenia.XiWa.Data;
     using Galbenia.Web.Ajax;
     using System;
     using System.Data;

@@ -1,7 +1,6 @@
 using System;
 using Galbenia.Common;
-using Galbenia.Common.Utility;
-using Galbenia.Common.Web;
+using Galbenia.Web.Common;
 using Galbenia.Web;
 using Galbenia.Web.Script;
 using Galbenia.XiWa.Script;

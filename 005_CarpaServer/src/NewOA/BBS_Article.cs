@@ -2,7 +2,6 @@ namespace CarpaServer.NewOA
 {
     using Galbenia.Web;
     using Galbenia.Web.Script;
-    using Galbenia.Web.Script.Json;
     using Galbenia.Web.Ajax;
     using System;
     using System.Data;

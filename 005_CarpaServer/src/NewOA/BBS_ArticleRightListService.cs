@@ -3,11 +3,9 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Data;
 using System.Text;
-using Carpa.Data;
 using Galbenia.Web.Script;
 using Galbenia.Web.Ajax;
 using Galbenia.XiWa.Script;
-using Carpa.Utility;
 using CarpaServer.Common;
 using Galbenia.XiWa;
 

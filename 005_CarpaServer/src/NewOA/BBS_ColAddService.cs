@@ -3,7 +3,6 @@ using System.Linq;
 using System.Text;
 using Galbenia.Web.Ajax;
 using System.Data;
-using Galbenia.Web.Modules;
 using Galbenia.Web.Script;
 using Galbenia.XiWa.Script;
 

@@ -1,6 +1,5 @@
 using Galbenia.Web.Ajax;
 using CarpaServer.Service;
-using Carpa.Net;
 using Galbenia.Web.Script;
 
 namespace CarpaServer.NewOA

@@ -4,9 +4,7 @@ using System.Data;
 using Galbenia.Web;
 using Galbenia.Web.Ajax;
 using Galbenia.Web.Script;
-using Galbenia.Web.Resource;
 using Galbenia.XiWa.Script;
-using Carpa.Security;
 /// <summary>
 /// BBS_ColExplain 的摘要说明
 /// </summary>

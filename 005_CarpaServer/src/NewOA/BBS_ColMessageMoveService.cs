@@ -1,9 +1,7 @@
 using Galbenia.Web;
 using Galbenia.Web.Ajax;
 using Galbenia.Web.Script;
-using Galbenia.Web.Resource;
 using Galbenia.XiWa.Script;
-using Carpa.Security;
 
 
 

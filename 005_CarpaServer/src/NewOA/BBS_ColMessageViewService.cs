@@ -1,13 +1,7 @@
 using System;
 using Galbenia.Web.Ajax;
 using Galbenia.Web.Script;
-using Galbenia.Web.Instance;
-using Galbenia.XiWa.PagerItem;
 using Galbenia.XiWa.Script;
-using Galbenia.XiWa.Web.IA;
-using Galbenia.Web.Data;
-using Carpa.Data.SqlClient;
-using Galbenia.XiWa.Script.SchemaModel;
 using System.Data;
 
 namespace CarpaServer.NewOA

@@ -2,7 +2,6 @@ using System;
 
 using Galbenia.Web.Ajax;
 using Galbenia.Web.Script;
-using Galbenia.Web.AjaxPro.Contexts;
 
 namespace CarpaServer.NewOA
 {

@@ -4,7 +4,6 @@ using System.Collections.Generic;
 
 using Galbenia.Web.Ajax;
 using Galbenia.Web.Script;
-using Galbenia.XiWa.Data;
 using Galbenia.XiWa.Script;
 
 namespace CarpaServer.NewOA

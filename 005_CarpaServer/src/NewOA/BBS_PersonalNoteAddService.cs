@@ -1,9 +1,7 @@
 using System;
 using System.Data;
 using System.Web;
-using Carpa.Data;
 using Galbenia.Web.Ajax;
-using Carpa.Soa.Client;
 using Galbenia.Web.Script;
 
 namespace CarpaServer.NewOA

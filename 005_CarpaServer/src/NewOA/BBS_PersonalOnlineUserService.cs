@@ -1,18 +1,13 @@
 using Galbenia.Web.Ajax;
 using Galbenia.Web.Script;
-using Carpa.Suite;
 using Galbenia.Web;
-using CarpaServer.Mn.Repair;
-using CarpaServer.QP.Auth;
 using Galbenia.XiWa.Script;
-using Galbenia.Web.Host;
 using Galbenia.XiWa;
 
 
 using ICSharpCode.SharpZipLib.Zip;
 using ICSharpCode.SharpZipLib.Checksums;
 using CarpaServer.Base;
-using Carpa.ACPackage;
 
 namespace CarpaServer.NewOA
 {

@@ -3,7 +3,6 @@ using Galbenia.XiWa.Script;
 
 using System.Web;
 using Galbenia.Web.Script;
-using Galbenia.Web.Services;
 using Galbenia.Web;
 
 namespace CarpaServer.NewOA

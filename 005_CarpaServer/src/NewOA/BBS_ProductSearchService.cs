@@ -1,10 +1,8 @@
 namespace CarpaServer.NewOA
 {
-	using Carpa.Collections.Generic;
 	using Galbenia.Web.Ajax;
 	using Galbenia.Web.Script;
 
-	using CarpaServer.Web.Script;
 
 
     [NeedLogin]

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using Galbenia.Web.Ajax;
-using Galbenia.Web.AjaxPro.Contexts;
 
 using Galbenia.Web.Script;
 using Galbenia.XiWa.Script;

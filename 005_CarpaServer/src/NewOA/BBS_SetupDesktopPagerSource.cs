@@ -7,7 +7,6 @@ using System.Web;
 
 using Galbenia.Web.Ajax;
 using Galbenia.Web.Script;
-using Galbenia.XiWa.Data;
 using Galbenia.XiWa.Script;
 using CarpaServer.Common;
 

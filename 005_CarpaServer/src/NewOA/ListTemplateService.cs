@@ -1,7 +1,5 @@
 using System.Web;
-using Carpa.Data;
 using Galbenia.Web.Ajax;
-using Carpa.Soa.Client;
 using Galbenia.Web.Script;
 
 namespace CarpaServer.NewOA

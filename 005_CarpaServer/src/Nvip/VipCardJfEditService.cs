@@ -2,9 +2,7 @@ using System;
 using Galbenia.Web;
 using Galbenia.Web.Ajax;
 using Galbenia.Web.Script;
-using Galbenia.Web.Script.Pager;
 using Galbenia.XiWa.Script;
-using Carpa.Data.Common;
 
 namespace CarpaServer.Nvip
 {

@@ -3,8 +3,6 @@ using Galbenia.Web.Ajax;
 using Galbenia.Web.Script;
 using Galbenia.XiWa;
 using System.Data;
-using Carpa.Resource;
-using Carpa.Utility;
 
 namespace CarpaServer.Nvip
 {

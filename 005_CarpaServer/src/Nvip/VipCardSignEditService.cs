@@ -3,9 +3,7 @@ using System.Data;
 using Galbenia.Web;
 using Galbenia.Web.Ajax;
 using Galbenia.Web.Script;
-using Galbenia.Web.Script.Pager;
 using Galbenia.XiWa.Script;
-using Carpa.Data.Common;
 
 namespace CarpaServer.Nvip 
 {

@@ -2,8 +2,6 @@ using Galbenia.Web.Ajax;
 using Galbenia.Web.Script;
 using CarpaServer.Base;
 using CarpaServer.QP;
-using CarpaServer.QP.Service.Client;
-using Galbenia.Web.Script.Json;
 
 
 

@@ -2,10 +2,7 @@ using System;
 using Galbenia.Web.Ajax;
 using Galbenia.Web.Script;
 using Galbenia.XiWa;
-using Carpa.Data;
-using Carpa.Resource;
 using Galbenia.XiWa.Script;
-using Carpa.Utility;
 using System.Data;
 
 namespace CarpaServer.Nvip

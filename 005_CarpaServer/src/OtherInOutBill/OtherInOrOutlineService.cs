@@ -3,7 +3,6 @@ using Galbenia.Web;
 using Galbenia.Web.Script;
 using Galbenia.Web.Ajax;
 using Galbenia.Web.UI;
-using Carpa.Data;
 using System;
 using System.Data;
 using Galbenia.XiWa.Script;

@@ -3,7 +3,6 @@ using System.Data;
 using Galbenia.Web.Script;
 using Galbenia.Web.Ajax;
 using Galbenia.XiWa.Script;
-using Carpa.Utility;
 using Galbenia.XiWa;
 
 namespace CarpaServer.OtherInOutBill

@@ -3,7 +3,6 @@ using System.Web;
 using System.Web.UI;
 using System.Web.UI.WebControls;
 using Galbenia.Web.Ajax;
-using Galbenia.Web.Datas;
 using Galbenia.Web.Script;
 using Galbenia.XiWa.Script;
 using System.Data;

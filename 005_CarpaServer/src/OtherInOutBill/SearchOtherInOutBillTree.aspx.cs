@@ -3,9 +3,7 @@ using System.Web;
 using System.Web.UI;
 using System.Web.UI.WebControls;
 using Galbenia.Web.Script;
-using Galbenia.Web.Datas;
 using System.Data;
-using Galbenia.Web.Datas.UI;
 using Galbenia.XiWa.Script;
 using Galbenia.Web.Ajax;
 

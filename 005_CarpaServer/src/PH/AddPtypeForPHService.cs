@@ -1,7 +1,6 @@
 using System;
 using System.Data;
 using Galbenia.Web.Ajax;
-using Carpa.IO;
 using Galbenia.Web;
 using Galbenia.XiWa.Script;
 using Galbenia.Web.Script;

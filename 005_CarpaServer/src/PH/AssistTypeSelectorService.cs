@@ -1,7 +1,6 @@
 using Galbenia.Web;
 using Galbenia.Web.Ajax;
 using Galbenia.Web.Script;
-using CommonService;
 
 namespace CarpaServer.PH
 {

@@ -5,18 +5,10 @@ using System.Collections.Generic;
 
 using Galbenia.Web;
 using Galbenia.Web.Script;
-using Galbenia.Web.Data;
 using Galbenia.Web.Ajax;
 using Galbenia.XiWa.Script;
 
-using Yd;
-using Yd.Web;
-using Yd.Web.Ajax;
-using Yd.Xml;
-using Yd.Data;
-using Yd.ServiceModel;   
 
-using CarpaServer.BusinessObjects;
 
 namespace CarpaServer.PH
 {

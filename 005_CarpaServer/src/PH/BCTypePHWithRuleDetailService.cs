@@ -7,10 +7,6 @@ using System.Data;
 using Galbenia.Web.Ajax;
 using Galbenia.Web.Script;
 using Aspose.Excel;
-using FzDrp.Server;
-using Galbenia.Web.Exceptions;
-using Carpa.Manage.Dog;
-using Galbenia.Serialization.Json;
 using CarpaServer.vch;
 
 

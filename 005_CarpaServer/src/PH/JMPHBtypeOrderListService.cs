@@ -3,20 +3,12 @@ using System.Data;
 
 using Galbenia.Web;
 using Galbenia.Web.Script;
-using Galbenia.Web.Data;
 using Galbenia.Web.Ajax;
 using Galbenia.XiWa.Script;
 using CarpaServer.vch;
 
 
-using Yd;
-using Yd.Web;
-using Yd.Web.Ajax;
-using Yd.Xml;
-using Yd.Data;
-using Yd.ServiceModel;
 
-using CarpaServer.BusinessObjects;
 
 namespace CarpaServer.PH
 {

@@ -1,14 +1,12 @@
 using System;
 using System.Web;
 
-using Carpa.Data;
 using Galbenia.Web;
 using Galbenia.Web.Ajax;
 using Galbenia.Web.Script;
 using Galbenia.XiWa.Script;
 using System.Data.SqlClient;
 using System.Data;
-using Carpa.Client;
 using CarpaServer.vch;
  
 

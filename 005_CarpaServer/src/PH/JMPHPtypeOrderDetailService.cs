@@ -4,7 +4,6 @@ using Galbenia.Web.Ajax;
 using Galbenia.Web.Script;
 using Galbenia.XiWa;
 using Galbenia.XiWa.Script;
-using Galbenia.XiWa.Platform.DressInfo.SP;
 using CarpaServer.vch;
 namespace CarpaServer.PH
 {

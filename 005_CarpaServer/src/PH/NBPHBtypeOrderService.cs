@@ -5,8 +5,6 @@ using Galbenia.Web.Ajax;
 using Galbenia.Web.Script;
 using Galbenia.Web.UI;
 using Galbenia.XiWa;
-using Galbenia.XiWa.Platform.DressInfo.SP;
-using Galbenia.XiWa.Replace;
 using Galbenia.XiWa.Script;
 using CarpaServer.vch;
 

@@ -1,5 +1,4 @@
 using System;
-using Carpa.Core;
 using System.Data;
 using System.Data.SqlClient;
 using Galbenia.Web.Ajax;

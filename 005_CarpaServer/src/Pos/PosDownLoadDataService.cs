@@ -2,8 +2,6 @@ using System;
 using System.Collections.Generic;
 using Galbenia.Web.Ajax;
 using Galbenia.Web.Script;
-using Galbenia.Web.Instance;
-using Carpa.Data.SqlClient;
 using System.Data;
 
 namespace CarpaServer.Pos

@@ -5,12 +5,8 @@ using System.Data.SqlClient;
 using Galbenia.Web.Ajax;
 using Galbenia.Web.Script;
 using CarpaServer.Common;
-using DBA;
-using CarpaServer.Common.Tax;
 using System.Text;
-using Carpa.Commons;
 using System.Linq;
-using CarpaServer.Pos.Timeliness;
 using System.Web;
 
 namespace CarpaServer.Pos

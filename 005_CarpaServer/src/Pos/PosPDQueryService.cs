@@ -4,7 +4,6 @@ using Galbenia.XiWa.Script;
 using Galbenia.Web.Script;
 using CarpaServer.Service;
 using Galbenia.Web.Ajax;
-using Galbenia.Web.Reporting;
 using System.Data;
 using System.Collections;
 

@@ -3,7 +3,6 @@ using Galbenia.Web.Ajax;
 using Galbenia.Web.Script;
 using CarpaServer.Base;
 using CarpaServer.QP.Service;
-using CarpaServer.QP.Service.Client;
 
 namespace CarpaServer.PriceInfo
 {

@@ -1,16 +1,12 @@
 using System;
 using System.Collections.Generic;
-using Galbenia.XiWa.Component;
 using Galbenia.Web.Script;
 using Galbenia.Web.Ajax;
 using System.Data;
 using Galbenia.XiWa.Script;
 
-using Carpa.DBUtility;
-using CarpaServer.DDL;
 using CarpaServer.Base;
 
-using Galbenia.Web.Config;
 using System.Collections;
 
 namespace CarpaServer.PriceInfo

@@ -7,7 +7,6 @@ using System.Web.UI.WebControls;
 using System.Data;
 using Galbenia.Web.Ajax;
 using Galbenia.Web.Script;
-using Galbenia.Web.Datas;
 namespace CarpaServer.PriceProtect
 {
     /// <summary>

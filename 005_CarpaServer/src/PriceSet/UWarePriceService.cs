@@ -1,7 +1,5 @@
 using System;
 using System.Data;
-using Carpa.Data;
-using Carpa.Collections;
 using Galbenia.Web.Script;
 using Galbenia.Web.Ajax;
 using Galbenia.XiWa;

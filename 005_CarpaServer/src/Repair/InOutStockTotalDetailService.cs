@@ -8,7 +8,6 @@ namespace CarpaServer.Repair
 	using Galbenia.XiWa;
 	using Galbenia.XiWa.Script;
 	using Galbenia.Web.Script;
-	using Galbenia.Web.Exceptions;
 
 	[NeedLogin]
 	public class InOutStockTotalDetailService : PageService

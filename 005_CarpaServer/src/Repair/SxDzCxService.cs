@@ -2,7 +2,6 @@ using Galbenia.Web.Ajax;
 using Galbenia.Web.Script;
 using Galbenia.Web;
 using Microsoft.Win32;
-using Carpa.Suite;
 using Galbenia.XiWa.Script;
 
 namespace CarpaServer.Repair

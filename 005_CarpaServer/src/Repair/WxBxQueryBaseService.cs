@@ -1,17 +1,13 @@
 using System;
 using System.Data;
 
-using Carpa.Soap.Call;
 using Galbenia.Web;
 using Galbenia.Web.Ajax;
 using Galbenia.Web.Script;
-using Galbenia.Web.IO;
 
 using CarpaServer.Stock;
 using CarpaServer.Vch;
 
-using ElreRia.Bill;
-using ElreRia.Stock;
 using ElreRia.Repair;
 namespace CarpaServer.Repair
 {

@@ -1,10 +1,7 @@
 using Galbenia.Web;
 using Galbenia.Web.Ajax;
 using Galbenia.Web.Script;
-using Galbenia.Web.Script.ValidateRule;
 using Galbenia.XiWa.Script;
-using Carpa.Data;
-using Galbenia.Web.Data.UI.CodeSnippet;
 
 namespace CarpaServer.Repair
 {

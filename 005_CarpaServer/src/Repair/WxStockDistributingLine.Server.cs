@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Data;
 using Galbenia.Web.Script;
 using Galbenia.Web.Ajax;
-using Carpa.Utility;
 using Galbenia.XiWa.Script;
 using System.Data.SqlClient;
 using System.Web;

@@ -3,8 +3,6 @@ using System.Data;
 using Galbenia.Web.Script;
 using Galbenia.Web.Ajax;
 using Galbenia.XiWa.Script;
-using Carpa.Expression;
-using ClassLibrary;
 using CarpaServer.Base;
 using CarpaServer.Service;
 using System.Web.UI;

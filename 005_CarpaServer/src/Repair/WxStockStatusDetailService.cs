@@ -5,15 +5,10 @@ using System.Web.Services;
 using Galbenia.Web;
 using Galbenia.Web.Script;
 using Galbenia.Web.Ajax;
-using Carpa.Soap.Call;
-using Galbenia.XiWa.PropConvert;
-using Galbenia.Web.IO;
 
 using CarpaServer;
 using CarpaServer.Stock;
 
-using ElreRia.Stock;
-using ElreRia.Bill;
 using ElreRia.Repair;
 namespace CarpaServer.Repair
 {

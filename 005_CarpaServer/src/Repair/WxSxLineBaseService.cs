@@ -5,8 +5,6 @@ using System.Collections.Generic;
 using System.Web;
 using Galbenia.Web;
 using Galbenia.Web.Script;
-using Galbenia.Web.Data.UI.CodeSnippet;
-using Carpa.Data;
 using Galbenia.Web.Ajax;
 using Galbenia.XiWa;
 using Galbenia.XiWa.Script;

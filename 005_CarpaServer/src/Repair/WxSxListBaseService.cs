@@ -8,7 +8,6 @@ using System.Data;
 using Galbenia.Web.Ajax;
 using Galbenia.Web.Script;
 using Galbenia.XiWa.Script;
-using Galbenia.Web.AjaxPro.Contexts;
 
 namespace CarpaServer.Repair
 {

@@ -4,7 +4,6 @@ using Galbenia.Web.Script;
 using CarpaServer.Service;
 using Galbenia.Web.Ajax;
 using System.Data;
-using Carpa.Xui.Globalization;
 
 namespace CarpaServer.Repair {
     [NeedLogin]

@@ -2,7 +2,6 @@ using Galbenia.Web.Ajax;
 using Galbenia.XiWa.Script;
 using Galbenia.Web.Script;
 using System.Drawing.Imaging;
-using Carpa.Utility;
 
 namespace CarpaServer.Repair
 {

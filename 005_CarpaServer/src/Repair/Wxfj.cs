@@ -4,7 +4,6 @@ using System.Data;
 using Galbenia.Web.Script;
 using System.IO;
 using Galbenia.Web.Ajax;
-using Galbenia.Web.Security;
 using System.Collections;
 using System.Web;
 using Microsoft.Win32;

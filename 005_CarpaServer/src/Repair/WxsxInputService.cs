@@ -1,7 +1,6 @@
 using System.Web;
 using Galbenia.Web.Ajax;
 using Galbenia.Web.Script;
-using Carpa.Xui.Globalization;
 using CarpaServer.Service;
 
 namespace CarpaServer.Repair

@@ -1,5 +1,4 @@
 using Galbenia.Web.Script;
-using Galbenia.Web.Script.ComponentModel;
 using Galbenia.Web.UI;
 using Galbenia.Web.Ajax;
 using Galbenia.XiWa.Script;

@@ -1,6 +1,5 @@
 using System.Data;
 using Galbenia.Web.Ajax;
-using Galbenia.Web.Authentication.XPWebControls;
 using Galbenia.Web.Script;
 using Galbenia.XiWa.Script;
 

@@ -2,7 +2,6 @@ using System;
 using Galbenia.Web.Ajax;
 using Galbenia.Web.Script;
 using CarpaServer.Common;
-using CarpaServer.Common.Printing;
 
 
 namespace CarpaServer.SalePlan

@@ -4,7 +4,6 @@ using Galbenia.Web.Ajax;
 using Galbenia.Web.Script;
 using Galbenia.XiWa.Script;
 using CarpaClient.SysUtils;
-using CarpaClient.Class;
 
 
 namespace CarpaServer.SalePlan

@@ -1,4 +1,3 @@
-using Galbenia.XiWa.Office;
 using Galbenia.XiWa.Script;
 using Galbenia.Web.Ajax;
 using Galbenia.Web.Script;

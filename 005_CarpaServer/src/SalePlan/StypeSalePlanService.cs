@@ -5,11 +5,8 @@ using Galbenia.Web.Script;
 using Galbenia.Web.Validation.Validators;
 using Galbenia.XiWa.Script;
 using Galbenia.XiWa.UI;
-using Galbenia.XiWa.WorkFlow;
-using Galbenia.XiWa.WorkFlow.ORGC;
 using System.Data.SqlClient;
 using System.Data;
-using Carpa.Utility;
 
 namespace CarpaServer.SalePlan
 {

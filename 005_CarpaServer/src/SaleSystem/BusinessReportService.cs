@@ -4,7 +4,6 @@ using Galbenia.Web.Script;
 using System.Data;
 using Galbenia.XiWa.Script;
 using CarpaServer.vch;
-using CarpaServer.xwCommon;
 
 namespace CarpaServer.SaleSystem
 {

@@ -5,7 +5,6 @@ using System.Web;
 using System.Web.Services;
 using Galbenia.Web;
 using Galbenia.Web.Ajax;
-using Galbenia.Web.Security;
 using Galbenia.Web.Script;
 using Galbenia.XiWa;
 using Galbenia.XiWa.Script;

@@ -1,8 +1,6 @@
 using System;
 using System.Web;
 using System.Data;
-using Carpa.Data;
-using Carpa.Collections;
 using Galbenia.Web.Script;
 using Galbenia.Web.Ajax;
 using Galbenia.XiWa;

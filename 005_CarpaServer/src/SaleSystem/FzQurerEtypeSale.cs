@@ -1,5 +1,4 @@
 using System;
-using Galbenia.Web.Inputs;
 using Galbenia.Web.Ajax;
 using System.Data;
 using Galbenia.Web.Script;

@@ -3,7 +3,6 @@ using Galbenia.XiWa.Script;
 using Galbenia.Web.Script;
 using CarpaServer.Service;
 using Galbenia.Web.Ajax;
-using Galbenia.Web.Reporting;
 
 namespace CarpaServer.SaleSystem
 {

@@ -1,11 +1,8 @@
 using System; 
 using System.Data; 
 using System.Web.Script.Serialization; 
-using Carpa.Data; 
-using Carpa.Collections; 
 using Galbenia.Web.Script;
 using Galbenia.XiWa.Script;
-using Carpa.CxComm;
 
 namespace CarpaServer.SaleSystem
 {

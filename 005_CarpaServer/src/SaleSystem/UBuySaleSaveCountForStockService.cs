@@ -3,7 +3,6 @@ using System;
 using Galbenia.Web.Script;
 using CarpaServer.Service;
 using Galbenia.Web.Ajax;
-using Galbenia.Web.Reporting;
 using Galbenia.XiWa.Script;
 
 namespace CarpaServer.SaleSystem

@@ -4,12 +4,10 @@ using System.Web.Services;
 using System.Web.UI;
 using Galbenia.Web;
 using Galbenia.Web.Ajax;
-using Galbenia.Web.Security;
 using Galbenia.Web.Script;
 using Galbenia.XiWa;
 using Galbenia.XiWa.Script;
 using System.Data;
-using Galbenia.Web.Atom;
 
 namespace CarpaServer.SaleSystem
 {

@@ -4,7 +4,6 @@ using Galbenia.Web.Script;
 using Galbenia.Web.Ajax;
 using System.Data;
 using System.Collections;
-using Galbenia.Web.Reporting;
 using CarpaServer.Service;
 
 namespace CarpaServer.SaleSystem

@@ -2,10 +2,8 @@ namespace CarpaServer.SaleSystem {
     using System;
     using System.Data;
     using Galbenia.Web.Ajax;
-    using Galbenia.Web.Control;
     using Galbenia.Web.Script;
     using Galbenia.XiWa.Script;
-    using Galbenia.XiWa.Web;
     /// <summary>
     /// Slow-selling goods by attributes, with optional goods, branch, store and customer filters
     /// carried into the header.

@@ -2,10 +2,8 @@ namespace CarpaServer.SaleSystem {
     using System;
     using System.Data;
     using Galbenia.Web.Ajax;
-    using Galbenia.Web.Control;
     using Galbenia.Web.Script;
     using Galbenia.XiWa.Script;
-    using Galbenia.XiWa.Web;
 
     /// <summary>
     /// Customer exchange statistics page with the current month as the default range.

@@ -1,13 +1,10 @@
 namespace CarpaServer.SaleSystem
 {
     using System;
-    using Carpa.Data;
-    using Carpa.Utility;
     using Galbenia.Web;
     using Galbenia.Web.Ajax;
     using Galbenia.Web.Script;
     using System.Data.SqlClient;
-    using FzDrp.Endpoints;
 
     /// <summary>
     /// Page service for analysing one goods item by month. It can be opened with a goods item and

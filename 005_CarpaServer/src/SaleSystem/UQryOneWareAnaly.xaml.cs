@@ -1,11 +1,9 @@
 namespace CarpaServer.SaleSystem
 {
     using System;
-    using Carpa.Utility;
     using Galbenia.Web.Ajax;
     using Galbenia.Web.Script;
     using Galbenia.XiWa.Script;
-    using Carpa.Data;
 
     using System.Data;
     using System.Data.SqlClient;
@@ -13,7 +11,6 @@ namespace CarpaServer.SaleSystem
     using System.Linq.Expressions;
     using Aspose.Excel;
     using Galbenia.XiWa;
-    using FzDrp.Endpoints;
 
     /// <summary>
     /// Pager source for the one-goods monthly analysis. DelayQuery holds it back until the user

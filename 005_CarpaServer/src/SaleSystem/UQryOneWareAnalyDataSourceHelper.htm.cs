@@ -1,8 +1,6 @@
 using System.Data;
-using Carpa.Data;
 using Galbenia.Web.Ajax;
 using Galbenia.Web.Script;
-using FzDrp.Endpoints;
 
 namespace CarpaServer.SaleSystem
 {

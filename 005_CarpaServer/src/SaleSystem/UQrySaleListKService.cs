@@ -1,6 +1,5 @@
 using System.Data;
 using System;
-using Carpa.Data.Common;
 using Galbenia.Common;
 using Galbenia.Web.Script;
 using Galbenia.Web;

@@ -2,7 +2,6 @@ using System.Data;
 
 using Galbenia.Web.Script;
 using Galbenia.XiWa.Script; 
-using CarpaServer.Query;
 
 namespace CarpaServer.SaleSystem
 {

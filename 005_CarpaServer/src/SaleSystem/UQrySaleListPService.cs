@@ -4,7 +4,6 @@ using Galbenia.Web;
 using Galbenia.Web.Script;
 using Galbenia.Web.Ajax;
 using Galbenia.Common;
-using Galbenia.Common.DAO;
 using System.Data;
 using Galbenia.XiWa;
 using Galbenia.XiWa.Script;

@@ -2,10 +2,7 @@ namespace CarpaServer.SaleSystem
 {
     using Galbenia.Web.Ajax;
     using Galbenia.Web.Script;
-    using Carpa.Data;
-    using Carpa.Utility;
     using Galbenia.Web;
-    using FzDrp.Endpoints;
     using System;
     using System.Data;
     using System.Data.SqlClient;

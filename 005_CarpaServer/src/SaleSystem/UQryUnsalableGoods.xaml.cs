@@ -1,13 +1,11 @@
 namespace CarpaServer.SaleSystem
 {
     using Galbenia.Web.Script;
-    using Carpa.Data;
     using Galbenia.XiWa.Script;
 
     using System;
     using System.Data;
     using System.Globalization;
-    using FzDrp.Endpoints;
 
     /// <summary>
     /// Pager source for the salable and unsalable goods list. The percentage is computed here and

@@ -1,10 +1,7 @@
 namespace CarpaServer.SaleSystem
 {
     using Galbenia.Web.Ajax;
-    using Carpa.Data;
-    using Carpa.Utility;
     using Galbenia.Web;
-    using FzDrp.Endpoints;
     using System.Data.SqlClient;
 
     /// <summary>

@@ -1,16 +1,13 @@
 namespace CarpaServer.SaleSystem
 {
     using System;
-    using Carpa.Utility;
     using Galbenia.Web.Ajax;
     using Galbenia.Web.Script;
     using Galbenia.XiWa.Script;
-    using Carpa.Data;
     using System.Data.SqlClient;
     
     using System.Data;
     using System.Globalization;
-    using FzDrp.Endpoints;
 
     /// <summary>
     /// Detail source for one row of the salable and unsalable report. It has no DelayQuery, so it

@@ -2,10 +2,8 @@ namespace CarpaServer.SaleSystem {
     using System;
     using System.Data;
     using Galbenia.Web.Ajax;
-    using Galbenia.Web.Control;
     using Galbenia.Web.Script;
     using Galbenia.XiWa.Script;
-    using Galbenia.XiWa.Web;
     /// <summary>
     /// One page serves six analyses; the mode picks title, which of colour and size columns show,
     /// and the rank label.

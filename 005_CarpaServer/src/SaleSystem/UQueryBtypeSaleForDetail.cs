@@ -2,10 +2,8 @@ namespace CarpaServer.SaleSystem {
     using System;
     using System.Data;
     using Galbenia.Web.Ajax;
-    using Galbenia.Web.Control;
     using Galbenia.Web.Script;
     using Galbenia.XiWa.Script;
-    using Galbenia.XiWa.Web;
     /// <summary>
     /// Sale detail page for one customer; fills the same header fields as the summary page so it
     /// can be opened from there.

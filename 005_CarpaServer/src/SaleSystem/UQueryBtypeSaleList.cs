@@ -3,10 +3,8 @@ namespace CarpaServer.SaleSystem {
     using System.Data;
     using Galbenia.Web;
     using Galbenia.Web.Ajax;
-    using Galbenia.Web.Control;
     using Galbenia.Web.Script;
     using Galbenia.XiWa.Script;
-    using Galbenia.XiWa.Web;
 
     /// <summary>
     /// Per-customer sales summary page; dates fall back to the month-processing date and the

@@ -1,7 +1,6 @@
 namespace CarpaServer.SaleSystem
 {
     using System;
-    using Carpa.Utility;
     using Galbenia.Web.Ajax;
     using Galbenia.Web.Script;
     using Galbenia.XiWa.Script;
@@ -9,11 +8,9 @@ namespace CarpaServer.SaleSystem
     using System.Data;
     using System.Data.SqlClient;
     using System.Web;
-    using Carpa.Data;
     using System.Linq.Expressions;
     using Aspose.Excel;
     using Galbenia.XiWa;
-    using FzDrp.Endpoints;
 
     /// <summary>
     /// Pager source for the sale detail list. DelayQuery holds the query back until the page asks

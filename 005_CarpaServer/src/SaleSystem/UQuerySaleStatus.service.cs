@@ -1,7 +1,6 @@
 namespace CarpaServer.SaleSystem
 {
     using Galbenia.Common;
-    using Carpa.Data;
     using Galbenia.Web.Ajax;
     using Galbenia.Web.Script;
     using CarpaServer;

@@ -3,7 +3,6 @@ using Galbenia.XiWa.Script;
 using Galbenia.Web.Script;
 using Galbenia.Common;
 using CarpaServer;
-using Carpa.Data;
 using System.Data;
 
 

@@ -1,7 +1,5 @@
 using System;
 using Galbenia.Web.Script;
-using Galbenia.Web.UI.Reports;
-using Carpa.Data;
 using Galbenia.Web.Ajax;
 using CarpaServer.Base;
 

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using Galbenia.Web.Ajax;
 using Galbenia.Web.Script;
 using Galbenia.XiWa.Script;
-using CarpaServer.IMS;
 using System.Collections;
 using CarpaServer.SaleSystem;
 using System.Data;

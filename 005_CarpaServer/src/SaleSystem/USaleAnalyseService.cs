@@ -1,6 +1,5 @@
 using System.Data;
 using System;
-using Carpa.Data.Common;
 using Galbenia.Common;
 using System.Collections;
 using Galbenia.Web.Script;

@@ -2,7 +2,6 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Web;
 using Galbenia.Common;
-using Carpa.Data;
 using Galbenia.Web.Ajax;
 using Galbenia.Web.Script;
 using CarpaServer.DbPage;

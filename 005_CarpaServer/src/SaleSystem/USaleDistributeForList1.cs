@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using Carpa;
 using Galbenia.Web.Script;
-using Carpa.Data;
 using CarpaServer.DbPage;
 using Galbenia.Web.Ajax;
 using Galbenia.XiWa.Script;

@@ -1,7 +1,6 @@
 using System;
 using Galbenia.Web.Script;
 using System.Collections.Generic;
-using Galbenia.Web.UI.DataVisualization;
 using CarpaServer.Base;
 
 namespace CarpaServer.SaleSystem

@@ -1,7 +1,6 @@
 using Galbenia.Web.Ajax;
 using Galbenia.Web.Script;
 using Galbenia.Common;
-using Carpa.Expression;
 
 namespace CarpaServer.SaleSystem
 {

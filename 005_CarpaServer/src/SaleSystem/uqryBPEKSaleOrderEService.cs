@@ -1,8 +1,6 @@
 using Galbenia.Web.Ajax;
 using Galbenia.Web.Script;
 using Galbenia.Common;
-using Carpa.Expression;
-using CarpaServer.BasicSystem;
 
 namespace CarpaServer.SaleSystem
 {

@@ -1,9 +1,7 @@
 using System.Data;
 using Galbenia.Web.Script;
 using Galbenia.Web.Ajax;
-using Carpa.Expression;
 using Galbenia.XiWa.Script;
-using ClassLibrary;
 namespace CarpaServer.Serial
 # region LendSerialAddService
 {

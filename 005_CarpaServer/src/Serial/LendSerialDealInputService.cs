@@ -1,8 +1,6 @@
 using Galbenia.Web;
 using Galbenia.Web.Ajax;
 using Galbenia.Web.Script;
-using Galbenia.Web.Script.Pager;
-using Carpa.Data.Common;
 
 namespace CarpaServer.Serial 
 {

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Linq;
-using Carpa.Data;
 using Galbenia.Web.Script;
 using Galbenia.XiWa.Script;
 

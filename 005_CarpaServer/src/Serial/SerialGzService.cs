@@ -3,9 +3,7 @@ using System.Collections.Generic;
 using System.Data;
 using Galbenia.Web.Ajax;
 using Galbenia.Web.Script;
-using Carpa.Expression;
 using Galbenia.XiWa.Script;
-using ClassLibrary;
 using CarpaServer.Service;
 
 namespace CarpaServer.Serial

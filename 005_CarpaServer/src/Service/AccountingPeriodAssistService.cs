@@ -4,7 +4,6 @@ using Galbenia.Web.Ajax;
 using System.Data.SqlClient;
 using System.Data;
 using Galbenia.Web.Script;
-using Carpa.Controls.Data;
 
 namespace CarpaServer.Service
 {

@@ -5,7 +5,6 @@ using Galbenia.Web.Ajax;
 using Galbenia.Web.Script;
 using Galbenia.XiWa.Script;
 
-using CarpaServer.App_Code;
 
 
 namespace CarpaServer.Service

@@ -1,7 +1,7 @@
 using System;
 using Galbenia.Web.Ajax;
 using Galbenia.Web.Script;
-using Carpa.Logging;
+using Galbenia.Logging;
 using Galbenia.XiWa.Script;
 using System.Data;
 

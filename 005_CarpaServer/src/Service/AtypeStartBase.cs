@@ -1,10 +1,8 @@
 using System;
-using Galbenia.XiWa.Component;
 using Galbenia.Web.Script;
 using Galbenia.Web.Ajax;
 using System.Data;
 using Galbenia.XiWa.Script;
-using CarpaServer.DDL;
 using CarpaServer.Base;
 
 namespace CarpaServer.Service

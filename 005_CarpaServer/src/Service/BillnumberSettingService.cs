@@ -1,6 +1,5 @@
 using System;
 using Galbenia.Web.Ajax;
-using Galbenia.Web.IO;
 using Galbenia.Web.Script;
 
 namespace CarpaServer.Service

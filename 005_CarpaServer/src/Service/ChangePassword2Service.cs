@@ -2,7 +2,6 @@ using Galbenia.Web.Script;
 using Galbenia.Web;
 using Galbenia.Web.Ajax;
 using System.Security.Permissions;
-using Carpa.Utility.Compression;
 
 /// <summary>
 /// ChangePassWord2 的摘要说明

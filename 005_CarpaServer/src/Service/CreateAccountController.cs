@@ -5,7 +5,6 @@ using Galbenia.Web.Ajax;
 using CarpaServer;
 using CarpaServer.AC;
 using System.Data.SqlClient;
-using CarpaServer.Reminder;
 
 
 namespace CarpaServer.Service

@@ -8,10 +8,8 @@ using Galbenia.XiWa;
 using Galbenia.XiWa.Script;
 using CarpaServer.Base;
 using System.Linq;
-using Galbenia.XiWa.Base;
 using CarpaServer.QP;
 using CarpaServer.QP.Service;
-using CarpaServer.QP.Service.Client;
 
 namespace CarpaServer.Service
 {

@@ -1,10 +1,8 @@
 using System;
 using Galbenia.Common;
-using Carpa.Data;
 using Galbenia.Web;
 using Galbenia.Web.Script;
 using Galbenia.Web.Ajax;
-using Galbenia.Web.Template;
 using Galbenia.XiWa.Script;
 using CarpaServer;
 using CarpaServer.Common;

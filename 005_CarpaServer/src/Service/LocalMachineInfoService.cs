@@ -1,10 +1,8 @@
 using Galbenia.Web.Ajax;
 using System.Web;
 using System.Management;
-using Carpa.Data;
 using Galbenia.Common;
 using Galbenia.Web.Script;
-using Galbenia.Common.SystemCore;
 using System.Net.NetworkInformation;
 
 namespace CarpaServer.Service

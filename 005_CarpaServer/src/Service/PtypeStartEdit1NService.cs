@@ -4,7 +4,6 @@ using Galbenia.Web.Ajax;
 using Galbenia.Web.Script;
 using Galbenia.XiWa;
 using Galbenia.XiWa.Script;
-using Galbenia.Web.XiwaControls;
 using System.Data;
 
 namespace CarpaServer.Service

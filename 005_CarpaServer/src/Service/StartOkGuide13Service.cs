@@ -3,7 +3,6 @@ using System.Management;
 using Galbenia.Web;
 using Galbenia.Web.Ajax;
 using Galbenia.Web.Script;
-using Carpa.Data.Common;
 using System.Security.Principal;
 using System.Net.NetworkInformation;
 

@@ -3,10 +3,8 @@ using System.Management;
 using Galbenia.Web;
 using Galbenia.Web.Ajax;
 using Galbenia.Web.Script;
-using Carpa.Data.Common;
 using System.Security.Principal;
 using System.Net.NetworkInformation;
-using XiWa.Service.Script.Db;
 
 namespace CarpaServer.Service
 {

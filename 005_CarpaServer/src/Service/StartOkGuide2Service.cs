@@ -1,10 +1,7 @@
-using Galbenia.XiWa.Component;
 using Galbenia.Web.Script;
 using Galbenia.Web.Ajax;
 using Galbenia.XiWa.Script;
-using CarpaServer.DDL;
 using CarpaServer.Base;
-using Galbenia.Web.Config;
 using CarpaServer.Common;
 
 namespace CarpaServer.Service

@@ -1,12 +1,9 @@
-using Galbenia.XiWa.Component;
 using Galbenia.Web.Script;
 using Galbenia.Web.Ajax;
 using Galbenia.XiWa.Script;
-using CarpaServer.DDL;
 using CarpaServer.Base;
 using CarpaServer.Common;
 using CarpaServer.Stock;
-using Galbenia.Web.Config;
 
 namespace CarpaServer.Service
 {

@@ -1,7 +1,6 @@
 using System.Data;
 using Galbenia.Web.Ajax;
 using Galbenia.Web.Script;
-using Galbenia.Web.Renderers;
 using Galbenia.XiWa.Script;
 using Galbenia.Web;
 

@@ -4,7 +4,6 @@ using System.Linq;
 using System.Web;
 using Galbenia.Web.Ajax;
 using Galbenia.Web.Script;
-using Galbenia.Web.Script.Data;
 using System.Collections;
 using System.Data.SqlClient;
 using Galbenia.XiWa.Script;

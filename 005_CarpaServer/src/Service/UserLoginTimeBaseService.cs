@@ -5,7 +5,6 @@ using Galbenia.Web.Script;
 using System.Data;
 using System.Data.SqlClient;
 using CarpaServer.DbPage;
-using CarpaServer.LoginUserTime;
 
 namespace CarpaServer.Service
 {

@@ -4,7 +4,6 @@ using Galbenia.XiWa;
 using Galbenia.XiWa.Script;
 using CarpaServer.Base;
 using CarpaServer.QP.Service;
-using CarpaServer.QP.Service.Client;
 namespace CarpaServer.Service
 {
       [NeedLogin]

@@ -2,8 +2,6 @@ using System;
 using System.Data;
 using System.Data.SqlClient;
 using Galbenia.Web.Script;
-using Galbenia.Common.Idl;
-using Galbenia.XiWa.Security;
 using Galbenia.XiWa.Script;
 
 namespace CarpaServer.Service

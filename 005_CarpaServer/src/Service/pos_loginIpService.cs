@@ -5,7 +5,6 @@ using Galbenia.XiWa.Script;
 using Galbenia.Web.Script;
 using CarpaServer.Service;
 using Galbenia.Web.Ajax;
-using Galbenia.Web.Reporting;
 using System.Data;
 
 

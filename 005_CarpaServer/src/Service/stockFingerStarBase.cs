@@ -3,16 +3,11 @@ using System.Data;
 using System.Web;
 using System.Collections;
 using System.Collections.Generic;
-using AjaxPro.Web;
 using Galbenia.XiWa.Script;
 using Galbenia.Web;
-using Carpa.Service;
 using Galbenia.Web.Ajax;
 using Galbenia.Web.Script;
-using XiWa.Service.Script.Db;
 using CarpaServer.Service;
-using Galbenia.Web.Script.Pager;
-using Carpa.Data.Common;
 
 namespace CarpaServer.Service
 {

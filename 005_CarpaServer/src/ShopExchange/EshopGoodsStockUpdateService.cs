@@ -5,13 +5,11 @@ using System.Data;
 using System.Web;
 
 using Galbenia.Web.Ajax;
-using Galbenia.Web.Script.Common;
 using Galbenia.Web.Script;
 using Galbenia.XiWa.Script;
-using Carpa.Logging;
+using Galbenia.Logging;
 using System.Text;
 using Galbenia.Web;
-using Carpa.Xml;
 
 
 using System.Security;

@@ -5,7 +5,6 @@ using Galbenia.Web.Script;
 using Carpa;
 using System.Data.SqlClient;
 using System.Data;
-using Border.Auth;
 
 namespace CarpaServer.Tray
 {

@@ -1,7 +1,6 @@
 using System;
 using System.IO;
 using System.Web;
-using Galbenia.Web.Service;
 using Galbenia.Web.Script;
 using Galbenia.Web.Validation;
 using Galbenia.Web.Validation.Validators;

@@ -6,16 +6,9 @@ using Galbenia.Web.Ajax;
 using System.IO;
 using ICSharpCode.SharpZipLib.Zip;
 using System.ServiceProcess;
-using CarpaServer.Hr.UpGradeManage;
-using TableInfo;
-using UFO.App.Client.Login;
-using CarpaServer.BaseLibrary.SaleRight;
-using AuthCode;
 using System.Management;
 
 
-using UFO.SysTray.OpreShare;
-using C01_Right.UI;
 using Galbenia.Web;
 using System.Diagnostics.Eventing.Reader;
 

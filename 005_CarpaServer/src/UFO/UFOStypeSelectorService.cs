@@ -1,4 +1,3 @@
-using CarpaServer.Script;
 using Galbenia.Web.Script;
 using Galbenia.Web.Ajax;
 using Galbenia.XiWa.Script;

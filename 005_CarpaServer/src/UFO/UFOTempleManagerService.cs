@@ -1,7 +1,6 @@
 using System;
 using System.Text;
 using System.Data;
-using AjaxPro ;
 using Galbenia.Web.Script;
 
 using Galbenia.Web.Ajax;

@@ -3,7 +3,6 @@ using System.Data;
 using System.ServiceProcess;
 using System.Collections.Generic;
 
-using AjaxPro;
 
 using Carpa;
 using Galbenia.Web;

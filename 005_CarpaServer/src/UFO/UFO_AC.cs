@@ -2,7 +2,6 @@ using System;
 using System.Data;
 using Carpa;
 using Galbenia.Web;
-using Galbenia.Web.DataSource;
 using Galbenia.Web.Ajax;
 using Galbenia.Web.Script;
 

@@ -3,7 +3,6 @@ using System.Data;
 
 using Carpa;
 using Galbenia.Web;
-using Galbenia.Web.DataSource;
 using Galbenia.Web.Ajax;
 using Galbenia.Web.Script;
 

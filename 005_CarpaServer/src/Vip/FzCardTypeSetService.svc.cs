@@ -5,7 +5,6 @@ using Galbenia.Web.Script;
 using Galbenia.Web.Ajax;
 using System.Data.SqlClient;
 using System.Data;
-using Galbenia.Web.VirtualPage;
 using System.Collections;
 
 namespace CarpaServer.Vip

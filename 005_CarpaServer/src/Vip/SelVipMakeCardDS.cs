@@ -4,7 +4,6 @@ using System.Web;
 using Galbenia.Web.Ajax;
 using Galbenia.Web.Script;
 using Galbenia.XiWa;
-using Galbenia.XiWa.Web;
 using Galbenia.XiWa.Script;
 using System.Data;
 

@@ -1,14 +1,9 @@
 using Carpa;
-using Carpa.Data;
-using Carpa.Utility;
-using Carpa.Suite;
 using Galbenia.Web.Ajax;
 using Galbenia.Web.Script;
 using Galbenia.XiWa;
-using Galbenia.XiWa.Web;
 using Galbenia.XiWa.Script;
 using CarpaServer;
-using Carpa.Suite.Operation;
 
 namespace CarpaServer.Vip
 {

@@ -4,7 +4,6 @@ using System.Data.SqlClient;
 using Galbenia.XiWa.Script;
 using Galbenia.Web.Ajax;
 using Galbenia.Web.Script;
-using Galbenia.Web.Script.Json;
 using CarpaServer;
 using AppBase = CarpaServer.AppUtils;
 namespace CarpaServer.Vip

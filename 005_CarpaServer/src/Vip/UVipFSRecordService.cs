@@ -8,7 +8,6 @@ using Galbenia.XiWa.Script;
 using System.Data;
 using System.Data.SqlClient;
 
-using Galbenia.Web.Report;
 
 
 

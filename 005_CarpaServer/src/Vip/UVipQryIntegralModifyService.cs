@@ -2,9 +2,6 @@ using System;
 
 using Galbenia.XiWa.Script;
 using Galbenia.Web.Script;
-using Galbenia.Web.UI.WebControls;
-using Galbenia.XiWa.UI.WebControls;
-using Carpa.Descriptor;
 
 using Galbenia.Web.Ajax;
 

@@ -1,5 +1,4 @@
 using Galbenia.Common;
-using Galbenia.Common.Utility;
 using Galbenia.Web;
 using Galbenia.Web.Ajax;
 using Galbenia.Web.Script;

@@ -2,7 +2,6 @@ using System;
 using Galbenia.Web;
 using Galbenia.Web.Ajax;
 using Galbenia.Web.Script;
-using Carpa.Zero;
 using System.Web;
 
 namespace CarpaServer.Vip

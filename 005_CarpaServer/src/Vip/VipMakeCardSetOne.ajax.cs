@@ -1,12 +1,6 @@
 using Galbenia.Web;
 using Galbenia.Web.Ajax;
-using Galbenia.Web.Data;
-using Galbenia.Web.Data.DbSchema;
-using Galbenia.Web.Document;
-using Galbenia.Web.Http;
-using Galbenia.Web.Misc;
 using Galbenia.Web.Script;
-using Galbenia.Web.Xml;
 
 using System;
 

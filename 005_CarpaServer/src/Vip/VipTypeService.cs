@@ -1,7 +1,6 @@
 using Galbenia.Web.Ajax;
 using Galbenia.Web.Script;
 using Galbenia.XiWa;
-using CarpaChina.Models;
 
 namespace CarpaServer.Vip
 {

@@ -5,9 +5,7 @@ using Galbenia.Web.Script;
 using Galbenia.Web.Ajax;
 using System.Data.SqlClient;
 using System.Data;
-using Galbenia.Web.VirtualPage;
 using System.Collections;
-using IST;
 using System.Management;
 using CarpaServer.vch.Retail;
 namespace CarpaServer.Vip

@@ -2,7 +2,6 @@ using System.Web;
 using Galbenia.Web.Script;
 using Galbenia.Web.Ajax;
 using Galbenia.XiWa.Script;
-using Galbenia.XiWa.AppControls;
 
 namespace CarpaServer.Vip
 {

@@ -4,7 +4,6 @@ using Galbenia.Web.Script;
 using Galbenia.Web.Ajax;
 using Galbenia.XiWa;
 using System.Data.SqlClient;
-using CarpaChina.Models;
 using CarpaServer.vch;
 
 namespace CarpaServer.Vip

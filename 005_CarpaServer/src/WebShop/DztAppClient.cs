@@ -2,7 +2,6 @@ namespace CarpaServer.WebShop {
 	using System.Data.SqlClient;
 	using System.Web;
 	using System.Web.UI;
-	using Carpa.Reflection;
 	using Galbenia.Web;
 	using Galbenia.Web.Ajax;
 	using Galbenia.Web.Script;

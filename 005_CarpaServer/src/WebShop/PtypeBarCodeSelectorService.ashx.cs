@@ -1,7 +1,6 @@
 using System.Web;
 using Galbenia.Web.Ajax;
 using Galbenia.Web.Script;
-using Carpa.ZeroLib;
 
 namespace CarpaServer.WebShop
 {

@@ -4,9 +4,7 @@ using System.Collections.Generic;
 using System.Data;
 
 using Galbenia.Common;
-using Galbenia.Common.Utility;
-using Galbenia.Common.Web;
-using Galbenia.Common.Exceptions;
+using Galbenia.Web.Common;
 using Galbenia.Web;
 using Galbenia.Web.Script;
 using Galbenia.Web.Ajax;

@@ -1,11 +1,9 @@
 using System.Data;
-using AjaxPro;
 using Galbenia.Web;
 using Galbenia.Web.Ajax;
 using Galbenia.Web.Script;
 using CarpaServer.Base;
 using Galbenia.XiWa.Script;
-using Galbenia.Web.Info;
 
 namespace CarpaServer.QP.Base
 {

@@ -1,6 +1,5 @@
 using Galbenia.Web.Ajax;
 using Galbenia.Web.Script;
-using Galbenia.Web.XiWa.Builders;
 using Galbenia.XiWa.Script;
 
 namespace CarpaServer.QP.Base

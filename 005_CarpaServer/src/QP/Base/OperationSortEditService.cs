@@ -1,12 +1,7 @@
 using Galbenia.Web;
 using Galbenia.Web.Ajax;
 using Galbenia.Web.Script;
-using Galbenia.Web.Exceptions;
-using Galbenia.Web.Util;
 using CarpaServer;
-using Carpa.Wei;
-using Hd;
-using CarpaUniMa;
 using Galbenia.XiWa;
 using CarpaServer.Utils;
 

@@ -5,7 +5,6 @@ namespace CarpaServer.QP.Base
 	using Galbenia.Web.Script;
 	using Galbenia.Web.Ajax;
 	using Galbenia.XiWa.Script;
-	using CarpaServer.Web.Script;
 
 	[NeedLogin]
     public class OperationSortListService : PageService

@@ -2,12 +2,10 @@ namespace CarpaServer.QP.Base
 {
 	using System.Data;
 
-	using Carpa.Collections.Generic;
 	using Galbenia.Web.Ajax;
 	using Galbenia.Web.Script;
 	using Galbenia.XiWa.Script;
 
-	using CarpaServer.Web.Script;
 
 	[NeedLogin]
 	public class RATypeSelectorService : QP_Selector_Service

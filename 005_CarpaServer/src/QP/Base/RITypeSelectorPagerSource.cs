@@ -2,7 +2,6 @@ using System;
 using System.Data;
 using Galbenia.XiWa.Script;
 using Galbenia.Web.Script;
-using Carpa.Suite;
 using Galbenia.XiWa;
 
 namespace CarpaServer.QP.Base

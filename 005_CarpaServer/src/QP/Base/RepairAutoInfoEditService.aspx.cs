@@ -2,7 +2,6 @@ using System.Data;
 using Galbenia.Web.Ajax;
 using Galbenia.Web.Script;
 using CarpaServer.Base;
-using CarpaServer.Web;
 using Galbenia.XiWa;
 using Galbenia.XiWa.Script;
 using System.Web;

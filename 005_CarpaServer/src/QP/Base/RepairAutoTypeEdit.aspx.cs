@@ -6,14 +6,9 @@ using System.Web.UI;
 using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 
-using Odac;
-using Odac.Common;
-using Odac.Exception;
-using Odac.Data;
 
 using Galbenia.Web.Script;
 using Galbenia.Web.Ajax;
-using Galbenia.Web.Data;
 
 using Galbenia.XiWa.Script;
 

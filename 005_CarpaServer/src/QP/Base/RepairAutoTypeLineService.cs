@@ -1,6 +1,5 @@
 using System;
 using Galbenia.Web.Ajax;
-using Galbenia.Web.AjaxPro.Contexts;
 
 using Galbenia.Web.Script;
 using Galbenia.XiWa.Script;

@@ -1,7 +1,6 @@
 using System;
 using Galbenia.Web.Ajax;
 using Galbenia.Web.Script;
-using Carpa.Suite;
 using System.Windows.Forms;
 using CarpaServer.Base;
 using Galbenia.XiWa.Script;

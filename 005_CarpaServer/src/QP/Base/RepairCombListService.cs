@@ -5,7 +5,6 @@ using Galbenia.Web.Script;
 using CarpaServer.Base;
 using System.Data;
 using Galbenia.XiWa.Script;
-using Galbenia.Web.Info;
 
 namespace CarpaServer.QP.Base
 {

@@ -3,7 +3,6 @@ using System.Web;
 using Galbenia.Web.Script;
 using Galbenia.XiWa.Script;
 using Galbenia.Web.Ajax;
-using ElreRia.QP;
 
 namespace CarpaServer.QP.Base
 {

@@ -3,13 +3,10 @@ using System.Collections.Generic;
 using Galbenia.Web;
 using Galbenia.Web.Ajax;
 using Galbenia.Web.Script;
-using Galbenia.Web.Exceptions;
-using Galbenia.Web.Util;
 using System.Data;
 using CarpaServer;
 
 using CarpaServer.Utils;
-using Galbenia.Web.Util.Common;
 
 namespace CarpaServer.QP.Base
 {

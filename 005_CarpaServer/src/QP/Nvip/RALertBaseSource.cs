@@ -3,7 +3,6 @@ namespace CarpaServer.QP.Nvip
 	using System;
 	using System.Data;
 
-	using Carpa.Collections.Generic;
 	using Galbenia.Web.Script;
 	using Galbenia.XiWa.Script;
 

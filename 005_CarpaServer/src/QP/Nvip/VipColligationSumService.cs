@@ -1,9 +1,7 @@
 using Galbenia.Web.Script;
-using Galbenia.Web.Host;
 using Galbenia.Web.Ajax;
 using Galbenia.Web;
 using Galbenia.XiWa.Script;
-using Carpa.Suite;
 using CarpaServer.Base;
 
 namespace CarpaServer.QP.Nvip

@@ -4,13 +4,8 @@ using System.Web.UI;
 using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 
-using Odac;
-using Odac.Common;
-using Odac.Exception;
-using Odac.Data;
 
 using Galbenia.Web.Ajax;
-using Galbenia.Web.Data;
 using Galbenia.Web.Script;
 
 namespace CarpaServer.QP.Nvip

@@ -3,7 +3,6 @@ using System.Web.Security;
 using Galbenia.Web.Ajax;
 using Galbenia.Web.Script;
 using Galbenia.XiWa.Script;
-using Galbenia.XiWa.Setting;
 using CarpaServer.Common;
 
 namespace CarpaServer.QP.Nvip

@@ -2,12 +2,10 @@ namespace CarpaServer.QP.Nvip
 {
 	using System.Data;
 
-	using Carpa.Collections.Generic;
 	using Galbenia.Web.Ajax;
 	using Galbenia.Web.Script;
 	using Galbenia.XiWa.Script;
 
-	using CarpaServer.Web.Script;
 
 	
 	[NeedLogin]

@@ -3,10 +3,7 @@ using System.Data;
 using System.Data.SqlClient;
 using Galbenia.Web.Ajax;
 using Galbenia.Web.Script;
-using Galbenia.Web.Apps;
 using Galbenia.XiWa.Script;
-using Galbenia.Web.Login;
-using Galbenia.Web.Config;
 
 namespace CarpaServer.QP.Nvip
 {

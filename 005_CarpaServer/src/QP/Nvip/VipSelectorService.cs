@@ -1,5 +1,4 @@
 using System;
-using AjaxPro;
 using Galbenia.Web;
 using Galbenia.Web.Ajax;
 using Galbenia.Web.Script;

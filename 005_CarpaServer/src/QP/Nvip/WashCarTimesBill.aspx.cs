@@ -9,7 +9,6 @@ using System.Web.UI.WebControls.WebParts;
 
 
 using Galbenia.Web.Ajax;
-using Galbenia.Web.Data;
 using Galbenia.Web.Script;
 
 using CarpaServer.Vch;

@@ -3,7 +3,6 @@ using System.Data;
 using System.Data.SqlClient;
 using Galbenia.Web.Ajax;
 using Galbenia.Web.Script;
-using Galbenia.Web.Apps;
 using Galbenia.XiWa.Script; 
 
 namespace CarpaServer.QP.Pose

@@ -1,5 +1,4 @@
 using Galbenia.Web.Script;
-using Galbenia.Common.Function;
 using System;
 using System.Data;
 using System.Linq;

@@ -2,7 +2,6 @@ using Galbenia.XiWa.Script;
 using Galbenia.Web.Script;
 using Galbenia.Web.Ajax;
 using CarpaServer.BillsHelper;
-using CarpaServer.Common.Utility;
 
 namespace CarpaServer.QP.Repair
 {

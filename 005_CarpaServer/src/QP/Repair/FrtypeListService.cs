@@ -2,13 +2,7 @@ using System;
 using System.Data;
 using Galbenia.Web.Ajax;
 using Galbenia.Web.Script;
-using Galbenia.Web.Instance;
-using Galbenia.XiWa.PagerItem;
 using Galbenia.XiWa.Script;
-using Galbenia.XiWa.Web.IA;
-using Galbenia.Web.Data;
-using Carpa.Data.SqlClient;
-using Galbenia.XiWa.Script.SchemaModel;
 
 namespace CarpaServer.QP.Repair
 {

@@ -2,15 +2,9 @@ using System;
 using Galbenia.Web;
 using Galbenia.Web.Ajax;
 using Galbenia.Web.Script;
-using Galbenia.Web.Exceptions;
-using Galbenia.Web.Util;
 using System.Data;
 using CarpaServer;
 
-using Carpa.Wei;
-using CarpaServer.Wei;
-using Hd;
-using CarpaUniMa;
 using Galbenia.XiWa;
 
 namespace CarpaServer.QP.Repair

@@ -1,7 +1,5 @@
 using Galbenia.Web.Ajax;
-using Carpa.Data.Schema;
 using Galbenia.Web.Script;
-using Galbenia.XiWa.Parser;
 using CarpaServer.Common;
 
 namespace CarpaServer.QP.Repair

@@ -4,7 +4,6 @@ using Galbenia.Web.Ajax;
 using Galbenia.Web.Script;
 using Galbenia.XiWa.Script;
 using System.Data;
-using Galbenia.Web.AjaxPro.Contexts;
 
 namespace CarpaServer.QP.Repair
 {

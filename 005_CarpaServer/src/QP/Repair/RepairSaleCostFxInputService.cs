@@ -1,5 +1,4 @@
 using Galbenia.Web.Ajax;
-using Galbenia.Web.Authentication.XPWebControls;
 using Galbenia.Web.Script;
 
 namespace CarpaServer.QP.Repair

@@ -6,10 +6,7 @@ using Galbenia.Web.Ajax;
 using Galbenia.XiWa;
 using Galbenia.XiWa.Script;
 using System.Data;
-using Galbenia.Web.Util;
-using Galbenia.Web.Exceptions;
 using CarpaServer;
-using Carpa.Wei;
 using System.Web;
 using CarpaServer.Utils;
 

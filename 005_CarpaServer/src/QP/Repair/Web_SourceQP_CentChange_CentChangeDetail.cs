@@ -3,15 +3,9 @@ using System.Collections.Generic;
 using Galbenia.Web;
 using Galbenia.Web.Ajax;
 using Galbenia.Web.Script;
-using Galbenia.Web.Exceptions;
-using Galbenia.Web.Util;
 using System.Data;
 using CarpaServer;
 
-using Carpa.Wei;
-using CarpaServer.Wei;
-using Hd;
-using CarpaUniMa;
 using Galbenia.XiWa;
 
 using CarpaServer.Utils;

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using AjaxPro;
 using Galbenia.Web;
 using Galbenia.Web.Ajax;
 using Galbenia.Web.Script;

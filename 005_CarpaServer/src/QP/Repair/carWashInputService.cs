@@ -1,11 +1,9 @@
 namespace CarpaServer.QP.Repair
 {
-	using Carpa.Collections.Generic;
 	using Galbenia.Web.Ajax;
 	using Galbenia.Web.Script;
 	using Galbenia.XiWa.Script;
 
-	using CarpaServer.Web.Script;
 
 	[NeedLogin]
 	public class carWashInputService : PageService

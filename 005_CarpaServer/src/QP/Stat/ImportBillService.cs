@@ -7,29 +7,17 @@ using Galbenia.Web.Ajax;
 using Galbenia.XiWa;
 using Galbenia.XiWa.Script;
 using System.Data;
-using Galbenia.Web.Util;
-using Galbenia.Web.Exceptions;
 using System.Collections;
 using CarpaServer;
-using Carpa.Wei;
 using System.Globalization;
 using System.Web;
 using CarpaServer.Utils;
-using CarpaServer.Wei;
-using CarpaOutput;
 using ICSharpCode.SharpZipLib.GZip;
-using Carpa.Communication.Script;
 using System.Runtime.Remoting;
 using System.Web.Services;
 using System.ServiceProcess;
 using System.Management;
 using System.Windows.Forms;
-using MIS;
-using CarpaUniMa;
-using Com.Hf.Carrier;
-using Hd;
-using Galbenia.Web.Util.Common;
-using CarpaServer.Sms;
 
 namespace CarpaServer.QP.Stat
 {

@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 using System.Data;
 using Galbenia.Web;
-using Galbenia.Web.Management;
 using Galbenia.Web.Ajax;
 using Galbenia.Web.Script;
 using Galbenia.XiWa;

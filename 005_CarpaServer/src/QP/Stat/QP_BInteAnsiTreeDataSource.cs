@@ -1,8 +1,6 @@
 using System;
 using System.Data;
-using Galbenia.Web.Instance;
 using Galbenia.Web.Script;
-using Galbenia.Web.XiWa.Builders;
 using Galbenia.XiWa.Script;
 
 namespace CarpaServer.QP.Stat

@@ -3,15 +3,11 @@ using System.Data;
 using System.Xml.Serialization;
 using Carpa;
 using Galbenia.Web.Ajax;
-using Carpa.Data.Schema;
 using Galbenia.Web.Script;
 using Galbenia.XiWa;
 using Galbenia.XiWa.Script;
-using Galbenia.XiWa.Parser;
-using Galbenia.Web.UI.Design;
 
 using CarpaServer.Common;
-using CarpaServer.Proj;
 
 namespace CarpaServer.QP.Stat
 {

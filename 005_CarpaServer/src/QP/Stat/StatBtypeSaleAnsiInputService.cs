@@ -1,5 +1,4 @@
 using Galbenia.Web.Ajax;
-using Carpa.Data.Schema;
 using Galbenia.Web.Script;
 using CarpaServer.Common;
 

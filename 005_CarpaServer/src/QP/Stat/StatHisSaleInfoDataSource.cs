@@ -5,8 +5,6 @@ using Galbenia.Web;
 using Galbenia.Web.Ajax;
 using Galbenia.Web.Script;
 using Galbenia.XiWa.Script;
-using Galbenia.XiWa.Configuration;
-using AjaxPro;
 
 namespace CarpaServer.QP.Stat
 {

@@ -1,7 +1,6 @@
 using System;
 using System.Data;
 using Carpa;
-using Carpa.Data;
 using Galbenia.Web;
 using Galbenia.Web.Script;
 using Galbenia.XiWa.Script;

@@ -2,7 +2,6 @@ using Galbenia.Web.Ajax;
 using Galbenia.Web.Script;
 using CarpaServer.BillsHelper;
 using CarpaServer.Common;
-using CarpaServer.Common.Utility;
 using CarpaServer.QP.Nvip;
 using CarpaServer.Vch;
 using System;

@@ -1,12 +1,10 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
-using Carpa.Drawing;
 using Galbenia.Web;
 using Galbenia.Web.Ajax;
 using Galbenia.Web.Script;
 using Galbenia.XiWa.Script;
-using Galbenia.XiWa.Setting;
 using System.Web.Security;
 using System.Web;
 using CarpaServer.Common;

@@ -4,7 +4,6 @@ using Galbenia.XiWa.Script;
 using Galbenia.Web.Script;
 using System.Data;
 using System.Data.SqlClient;
-using Galbenia.Web.Apps;
 
 namespace CarpaServer.QP.Vch
 {

@@ -1,5 +1,4 @@
 using Galbenia.XiWa.Script;
-using Galbenia.XiWa.Web;
 using Galbenia.Web.UI;
 using Galbenia.Web.Script;
 using Galbenia.Web.Ajax;

@@ -3,7 +3,6 @@ using System.Data;
 using Galbenia.XiWa.Script;
 using Galbenia.Web.Ajax;
 using Galbenia.Web.Script;
-using Carpa.Server.Common.Collections;
 
 
 namespace CarpaServer.QP.Vch

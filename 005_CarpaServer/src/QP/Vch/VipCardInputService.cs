@@ -1,8 +1,6 @@
 using System.Data;
-using AjaxPro;
 using Galbenia.Web.Script;
 using Galbenia.Web.Ajax;
-using CarpaServer.QP.Common;
 
 
 namespace CarpaServer.QP.Vch

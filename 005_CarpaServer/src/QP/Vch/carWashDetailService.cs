@@ -2,7 +2,6 @@ using System;
 using System.Data;
 using System.Text;
 using Galbenia.Web.Ajax;
-using Carpa.Data.Schema;
 using Galbenia.Web.Script;
 using CarpaServer.Common;
 

@@ -2,7 +2,6 @@ using System;
 using Galbenia.Web.Ajax;
 using Galbenia.Web.Script;
 using Galbenia.Common;
-using Galbenia.Tem.Reflection;
 using System.Data;
 using ZalmeZa.Service;
 

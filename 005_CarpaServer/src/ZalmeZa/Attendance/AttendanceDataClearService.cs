@@ -3,9 +3,7 @@ using Galbenia.XiWa.Script;
 using Galbenia.Web.Ajax;
 using Galbenia.Web.Script;
 using Galbenia.Common;
-using Galbenia.Tem.Reflection;
 using ZalmeZa.Service;
-using ZalmeZa.Tray;
 
 namespace ZalmeZa.Attendance
 {

@@ -2,7 +2,6 @@ using Galbenia.XiWa.Script;
 using Galbenia.Web.Ajax;
 using Galbenia.Web.Script;
 using Galbenia.Common;
-using Galbenia.Tem.Reflection;
 
 namespace ZalmeZa.Attendance
 {

@@ -4,7 +4,6 @@ using Galbenia.Web.Script;
 using Galbenia.Web.Ajax;
 using Galbenia.Common;
 using ZalmeZa.Service;
-using ZalmeZa.Service.DataSource;
 
 namespace ZalmeZa.Base
 {

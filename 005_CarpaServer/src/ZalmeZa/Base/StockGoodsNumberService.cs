@@ -4,7 +4,6 @@ using Galbenia.XiWa.Script;
 using Galbenia.Web.Ajax;
 using Galbenia.Web.Script;
 using Galbenia.Common;
-using Galbenia.Tem.Reflection;
 using ZalmeZa.Service;
 
 namespace ZalmeZa.Base

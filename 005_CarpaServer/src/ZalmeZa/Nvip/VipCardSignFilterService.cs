@@ -1,11 +1,9 @@
 using System.Web;
 
 using System.Data.SqlClient;
-using Carpa.Data;
 using Galbenia.Web.Ajax;
 using ZalmeZa;
 using Galbenia.Web.Script;
-using ZalmeZa.ConfigUtils;
 
 namespace ZalmeZa.Nvip
 {

@@ -1,7 +1,6 @@
 using Galbenia.Web.Script;
 using Galbenia.XiWa.Script;
 using System.Data;
-using ZalmeZa.Properties;
 using Galbenia.Web.Ajax;
 using ElreRia.Repair;
 

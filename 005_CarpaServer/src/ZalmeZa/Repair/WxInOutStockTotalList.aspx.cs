@@ -2,7 +2,6 @@ using System;
 using Galbenia.XiWa.Script;
 using System.Data.SqlClient;
 using System.Data;
-using ZalmeZa.Properties;
 using Galbenia.Web.Script;
 using ElreRia.Repair;
 

@@ -5,9 +5,6 @@ using System.Linq;
 using System.Text;
 using Galbenia.Web;
 using Galbenia.Web.Script;
-using ZalmeZa.DbPage;
-using GalbeniaClient.SysUtils;
-using ZalmeZa.SysUtils;
 
 namespace ZalmeZa.Report
 {

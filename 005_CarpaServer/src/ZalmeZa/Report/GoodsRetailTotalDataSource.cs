@@ -4,9 +4,6 @@ using System.Data;
 using System.Text;
 using Galbenia.Web;
 using Galbenia.Web.Script;
-using GalbeniaClient.SysUtils;
-using ZalmeZa.DbPage;
-using ZalmeZa.SysUtils;
 
 namespace ZalmeZa.Report
 {

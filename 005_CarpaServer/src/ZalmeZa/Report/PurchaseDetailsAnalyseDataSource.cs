@@ -3,9 +3,6 @@ using System.Data;
 using System.Linq;
 using Galbenia.Web;
 using Galbenia.Web.Script;
-using ZalmeZa.DbPage;
-using GalbeniaClient.SysUtils;
-using ZalmeZa.SysUtils;
 using ZalmeZa;
 
 namespace ZalmeZa.Report

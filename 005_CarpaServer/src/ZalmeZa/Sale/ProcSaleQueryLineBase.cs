@@ -3,13 +3,11 @@ using System.Collections.Generic;
 using System.Collections;
 using Galbenia.Web.Ajax;
 using Galbenia.Web.Script;
-using Carpa.Data;
 using ZalmeZa.Common;
 using System.Data;
 using Galbenia.Web.Common;
 using Galbenia.XiWa.Script;
 using ZalmeZa.Service;
-using Carpa.Utility;
 
 
 

@@ -2,7 +2,6 @@ using Galbenia.Web.Ajax;
 using Galbenia.Web.Script;
 using System;
 using Galbenia.Common;
-using Galbenia.Tem.Reflection;
 using System.Data;
 using Galbenia.XiWa.Script;
 using ZalmeZa.Service;

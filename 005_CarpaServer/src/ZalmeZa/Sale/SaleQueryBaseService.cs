@@ -1,4 +1,3 @@
-using Carpa.Utility;
 using Galbenia.Web.Ajax;
 using Galbenia.Web.Script;
 using ZalmeZa.Service;

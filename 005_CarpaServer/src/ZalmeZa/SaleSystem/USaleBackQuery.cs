@@ -4,8 +4,6 @@ using Galbenia.Web.Ajax;
 using Galbenia.Web.Script;
 using Galbenia.Web.UI;
 using ZalmeZa;
-using Carpa.Data;
-using Carpa.Header;
 using System.Xml.XPath;
 using Galbenia.Web;
 using Galbenia.XiWa.Script;

@@ -3,7 +3,6 @@ using Galbenia.Web.Ajax;
 using Galbenia.Web.Script;
 using System.Data;
 using System.Data.SqlClient;
-using Carpa.Soa.Client;
 using ZalmeZa.Base;
 using ZalmeZa.Service;
 

@@ -2,7 +2,6 @@ using System;
 using System.Data;
 using Galbenia.Web.Ajax;
 using Galbenia.Web.Script;
-using Carpa.Utility;
 
 namespace ZalmeZa.Stock
 {

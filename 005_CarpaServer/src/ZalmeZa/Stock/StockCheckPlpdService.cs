@@ -3,7 +3,6 @@ using Galbenia.Web.Ajax;
 using Galbenia.Web.Script;
 using ZalmeZa.Stock;
 using ZalmeZa.Base;
-using Carpa.Soa.Dal;
 
 namespace ZalmeZa.Stock
 {

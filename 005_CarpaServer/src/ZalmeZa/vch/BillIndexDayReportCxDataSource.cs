@@ -1,8 +1,6 @@
 #region Using
 using System;
 using System.Data;
-using Carpa.Soa.Dal;
-using Carpa.Soa.Dal.Attributes;
 using Galbenia.Web.Script;
 using Galbenia.XiWa.Script;
 using ZalmeZa.Base;

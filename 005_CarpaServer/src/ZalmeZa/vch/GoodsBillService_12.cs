@@ -10,8 +10,6 @@ using Galbenia.Web.Ajax;
 using Galbenia.Web.UI;
 
 using ZalmeZa.vch;
-using ZalmeZa.vch.Retail;
-using ZalmeZa.vchUtil;
 
 namespace ZalmeZa.vch
 {

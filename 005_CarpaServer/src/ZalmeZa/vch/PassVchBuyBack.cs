@@ -2,8 +2,6 @@ using System;
 using ZalmeZa.Common;
 using System.Data;
 using Galbenia.Web.Script;
-using ZalmeZa.XiWaLib;
-using ZalmeZa.Admin;
 
 namespace ZalmeZa.Vch
 {

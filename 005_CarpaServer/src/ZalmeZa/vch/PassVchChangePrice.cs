@@ -6,7 +6,6 @@ using Galbenia.Web.Script;
 using ZalmeZa.Common;
 using Galbenia;
 
-using ZalmeZa.CF.SM;
 using ZalmeZa.Service;
 
 namespace ZalmeZa.Vch

@@ -5,7 +5,6 @@ using Galbenia.Web.Ajax;
 using Galbenia.Web.Script;
 using ZalmeZa.Common;
 
-using ZalmeZa.CF.SM;
 
 namespace ZalmeZa.Vch
 {

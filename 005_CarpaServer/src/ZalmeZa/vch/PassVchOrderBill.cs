@@ -4,9 +4,6 @@ using System.Text;
 using ZalmeZa.Common;
 using ZalmeZa.Stat;
 
-using ZalmeZa.Vch.NewVch.Utils;
-using ZalmeZa.Vch.NewVch.Converter.PO;
-using ZalmeZa.Vch.Detail;
 using Galbenia.Web.Script;
 
 namespace ZalmeZa.Vch

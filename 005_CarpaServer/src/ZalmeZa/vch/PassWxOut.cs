@@ -5,9 +5,6 @@ using System.Data;
 using ZalmeZa;
 using ZalmeZa.Vch;
 using ZalmeZa.AC;
-using ZalmeZa.AP;
-using ZalmeZa.AR;
-using ZalmeZa.Basic;
 using ZalmeZa.Service;
 
 namespace ZalmeZa.Vch

@@ -4,7 +4,6 @@ using Galbenia.Web.Ajax;
 using Galbenia.Web.Script;
 using Galbenia.XiWa.Script;
 using ZalmeZa.Common;
-using ZalmeZa.Properties;
 
 namespace ZalmeZa.Vch
 {

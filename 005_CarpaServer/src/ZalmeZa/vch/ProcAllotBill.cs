@@ -4,7 +4,6 @@ using Galbenia.Web.Script;
 using Galbenia.Web.Ajax;
 using Galbenia.Web.Common;
 using ZalmeZa.Common;
-using ZalmeZa.ObjectAuth;
 using ZalmeZa.Service;
 
 namespace ZalmeZa.Vch

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 
 using Galbenia.Web.Script;
 using ZalmeZa;
-using ZalmeZa.App;
 using ZalmeZa.AC;
 
 namespace ZalmeZa.Vch

@@ -3,7 +3,6 @@ using Galbenia.Web.Ajax;
 using ZalmeZa.Common;
 using ZalmeZa.Vch;
 using Galbenia.XiWa.Script;
-using ZalmeZa.Reporting.Stat;
 
 namespace ZalmeZa.QP.Stat
 {

@@ -6,9 +6,7 @@ using ZalmeZa.Common;
 using ZalmeZa.Vch;
 using ZalmeZa.Service;
 using System.Data;
-using ZalmeZa.Contacts;
 using Galbenia.Web.Common;
-using ZalmeZa.ObjectAuth;
 using System.Web.UI;
 
 namespace ZalmeZa.QP.Vch

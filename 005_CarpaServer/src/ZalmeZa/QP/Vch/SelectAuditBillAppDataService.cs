@@ -4,7 +4,6 @@ using Galbenia.Web.Ajax;
 using Galbenia.Web.Script;
 using ZalmeZa.Common;
 using Galbenia.XiWa.Script;
-using ZalmeZa.Reporting.Vch;
 using System.Web;
 
 namespace ZalmeZa.QP.Vch

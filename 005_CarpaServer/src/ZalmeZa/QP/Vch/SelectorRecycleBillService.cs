@@ -1,6 +1,5 @@
 using Galbenia.Web.Ajax;
 using Galbenia.Web.Script;
-using Carpa.Data;
 using ZalmeZa.Common;
 using System.Data;
 using Galbenia.Web.Common;
