@@ -3,7 +3,7 @@ namespace Galbenia.Windows.Common
     /// <summary>
     /// Settings of the client, set once at start.
     /// </summary>
-    public static class ClientSettings
+    public static partial class ClientSettings
     {
         /// <summary>
         /// Downloads of configuration and plugins show no progress display.

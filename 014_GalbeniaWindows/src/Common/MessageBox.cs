@@ -32,6 +32,11 @@ namespace Galbenia.Windows.Common
             });
         }
 
+        public static void Alert(string text)
+        {
+            Show(text, null);
+        }
+
         /// <summary>
         /// Asks OK or Cancel; the handler gets true for OK.
         /// </summary>

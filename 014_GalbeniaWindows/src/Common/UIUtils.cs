@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Diagnostics;
 using System.Windows;
 using System.Windows.Controls;
@@ -128,6 +129,20 @@ namespace Galbenia.Windows.Common
                 root = (Visual)parent;
             }
             return root == element ? new Point() : element.TransformToAncestor(root).Transform(new Point());
+        }
+
+        /// <summary>
+        /// The elements of type T among the descendants of parent, in tree order.
+        /// </summary>
+        public static IEnumerable<T> FindChildren<T>(DependencyObject parent) where T : DependencyObject
+        {
+            foreach (object child in LogicalTreeHelper.GetChildren(parent))
+            {
+                DependencyObject node = child as DependencyObject;
+                if (node == null) continue;
+                if (node is T) yield return (T)node;
+                foreach (T descendant in FindChildren<T>(node)) yield return descendant;
+            }
         }
 
         /// <summary>

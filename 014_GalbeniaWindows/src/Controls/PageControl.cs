@@ -61,6 +61,34 @@ namespace Galbenia.Windows.Controls
             }
         }
 
+        public int TabCount
+        {
+            get { return Items.Count; }
+        }
+
+        public void AddTabPage(TabPage page)
+        {
+            Items.Add(page);
+        }
+
+        public void RemoveTabPage(TabPage page)
+        {
+            Items.Remove(page);
+        }
+
+        /// <summary>
+        /// Whether the control's height follows its pages; turning it off keeps the present height.
+        /// </summary>
+        public bool AutoHeight
+        {
+            get { return double.IsNaN(Height); }
+            set
+            {
+                if (value) Height = double.NaN;
+                else if (double.IsNaN(Height)) Height = ActualHeight;
+            }
+        }
+
         public TabPage GetTab(int index)
         {
             return (TabPage)Items[index];

@@ -147,6 +147,7 @@ namespace Galbenia.Windows.Controls
                 Navigate(form);
                 return;
             }
+            UIUtils.CheckError(ClientSettings.MaxMDIPageCount > 0 && mdiForms.Count >= ClientSettings.MaxMDIPageCount, "打开的窗口已达{0}个，请先关闭一些窗口", ClientSettings.MaxMDIPageCount);
             mdiForms.Add(form);
             panel.Children.Add(form);
             form.SetHost(delegate

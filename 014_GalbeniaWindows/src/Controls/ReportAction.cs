@@ -2,28 +2,55 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
+using System.Windows.Browser;
 using Carpa.Collections;
+using Galbenia.Web.Ajax;
 using Galbenia.Windows.Common;
 
 namespace Galbenia.Windows.Controls
 {
     /// <summary>
-    /// The report of a page, run by its print button (the button's Action) or by code: it gathers
+    /// The report of a page, run by its print button (the button's Action) or by code. It gathers
     /// the report's style, its master part (the form's report controls, then GetMasterData) and a
     /// detail table for each grid that Grid names (the grid's rows, InitDetailData for each row,
-    /// then InitDetailList), and hands them to the report control of the hosting page, which
-    /// prints, previews or exports them under ReportName.
+    /// then InitDetailList), and hands them to the print control of the hosting page (CPrint, or
+    /// the report service's control when UseBelnoRel), which prints, previews, exports or opens
+    /// the template designer under ReportName and answers how often it printed and exported. The
+    /// application's interceptors decide whether a report runs and follow each run.
     /// </summary>
     public class ReportAction : Control, IAction
     {
-        internal const string ElementId = "Report";
         IHashObject pageParams;
+        bool? useBelnoRel;
+        string control;
+        string requiredVersion;
 
         public ReportAction()
         {
             AllowPrint = true;
             AllowExport = true;
+            ShowDetailHeader = true;
         }
+
+        /// <summary>
+        /// Decides whether each report runs, and follows each run.
+        /// </summary>
+        public static IBusinessReportInterceptor BusinessReportInterceptor { get; set; }
+
+        /// <summary>
+        /// Sees each report's details before they print.
+        /// </summary>
+        public static IReportInterceptor Interceptor { get; set; }
+
+        /// <summary>
+        /// Sees the print buttons' drop-down panel before it opens (read by the print button).
+        /// </summary>
+        public static IPrintButtonReportInterceptor DropDownPanelReportInterceptor { get; set; }
+
+        /// <summary>
+        /// Sees the print buttons' drop-down panel once it is open (read by the print button).
+        /// </summary>
+        public static IPrintButtonAfterReportInterceptor AfterDropDownPanelReportInterceptor { get; set; }
 
         public string ReportName { get; set; }
 
@@ -47,9 +74,38 @@ namespace Galbenia.Windows.Controls
         public bool AllowDesign { get; set; }
 
         /// <summary>
+        /// Execute prints at once instead of previewing.
+        /// </summary>
+        public bool DirectPrint { get; set; }
+
+        /// <summary>
+        /// The detail tables print under their column headers.
+        /// </summary>
+        public bool ShowDetailHeader { get; set; }
+
+        /// <summary>
         /// The kind of document the report exports to (1: a Word document, else a workbook).
         /// </summary>
         public int ReportFlag { get; set; }
+
+        /// <summary>
+        /// The report goes to the report service's control rather than to the print control; by
+        /// default as ClientSettings.DefaultUseBelnoRel says.
+        /// </summary>
+        public bool UseBelnoRel
+        {
+            get { return useBelnoRel ?? ClientSettings.DefaultUseBelnoRel; }
+            set
+            {
+                useBelnoRel = value;
+                control = null;
+            }
+        }
+
+        public bool IsUsingBelnoRel
+        {
+            get { return UseBelnoRel; }
+        }
 
         public event EventHandler BeforeExecute;
 
@@ -62,11 +118,22 @@ namespace Galbenia.Windows.Controls
         public event EventHandler<ReportInitDetailListEventArgs> InitDetailList;
 
         /// <summary>
-        /// Prints at once when ClientSettings.PrintOnExecuteForReport is set, else previews.
+        /// Prints at once when DirectPrint or ClientSettings.PrintOnExecuteForReport is set, else
+        /// previews.
         /// </summary>
         public void Execute()
         {
-            Execute(ClientSettings.PrintOnExecuteForReport ? ReportExecuteAction.Print : ReportExecuteAction.Preview);
+            Execute(DirectPrint || ClientSettings.PrintOnExecuteForReport ? ReportExecuteAction.Print : ReportExecuteAction.Preview);
+        }
+
+        public void PrintDirectly()
+        {
+            Execute(ReportExecuteAction.Print);
+        }
+
+        public void ExportData()
+        {
+            Execute(ReportExecuteAction.Export);
         }
 
         public void Execute(ReportExecuteAction executeAction)
@@ -75,7 +142,54 @@ namespace Galbenia.Windows.Controls
             UIUtils.CheckError(export ? !AllowExport : !AllowPrint, export ? "该报表不允许导出" : "该报表不允许打印");
             EventHandler before = BeforeExecute;
             if (before != null) before(this, EventArgs.Empty);
+            IBusinessReportInterceptor business = BusinessReportInterceptor;
+            if (business == null) Run(executeAction, null);
+            else business.DoCheckReport(new BusinessReportInterceptorCheckReportEventArgs(this, executeAction, check => Run(executeAction, check)));
+        }
 
+        /// <summary>
+        /// Opens the report's template in the print control's designer.
+        /// </summary>
+        public void Design()
+        {
+            UIUtils.CheckError(!AllowDesign, "该报表不允许设计");
+            DoInitialize();
+            PageObject.Call(control, "Design", ReportName);
+        }
+
+        /// <summary>
+        /// Whether the page's print control is there in the version that reports need; tells the
+        /// user to install it when not.
+        /// </summary>
+        public bool CheckInstall()
+        {
+            DoInitialize();
+            if (IsInstallReport()) return true;
+            MessageBox.Show(string.Format("打印控件未安装或版本低于 {0}，请安装后重新打开页面", requiredVersion));
+            return false;
+        }
+
+        /// <summary>
+        /// Chooses the page's control that takes the report, and the version it needs.
+        /// </summary>
+        protected virtual void DoInitialize()
+        {
+            control = UseBelnoRel ? "BelnoRel" : "CPrint";
+            requiredVersion = UseBelnoRel ? ClientSettings.RequiredBelnoRelVersion : ClientSettings.RequiredCPrintVersion;
+        }
+
+        protected bool IsInstallReport()
+        {
+            if (control == null) DoInitialize();
+            object installed = HtmlPage.Window.Eval(string.Format("(function(c){{return c && c.Version ? String(c.Version) : null;}})(document.getElementById(\"{0}\"))", control));
+            Version version, required;
+            if (!Version.TryParse(installed as string ?? string.Empty, out version)) return false;
+            return !Version.TryParse(requiredVersion ?? string.Empty, out required) || version >= required;
+        }
+
+        void Run(ReportExecuteAction executeAction, BusinessReportInterceptorCheckReportEventArgs check)
+        {
+            if (control == null) DoInitialize();
             ReportInitStyleEventArgs style = new ReportInitStyleEventArgs(null, -1);
             if (InitReportStyle != null) InitReportStyle(this, style);
 
@@ -84,25 +198,51 @@ namespace Galbenia.Windows.Controls
             if (form != null)
             {
                 master.Data = form.DataController.Data.Clone();
-                foreach (IReportControl control in form.Elements.OfType<IReportControl>().Where(c => c.ReportVisible))
+                foreach (IReportControl reportControl in form.Elements.OfType<IReportControl>().Where(c => c.ReportVisible))
                 {
-                    string field = ((IControl)control).Name;
-                    master.AddMasterField(control.ReportField, field, false);
-                    master.Data[field] = control.ReportText;
+                    string field = ((IControl)reportControl).Name;
+                    master.AddMasterField(reportControl.ReportField, field, false);
+                    master.Data[field] = reportControl.ReportText;
                 }
             }
             if (GetMasterData != null) GetMasterData(this, master);
 
-            List<object> details = new List<object>();
+            List<DataGrid> grids = new List<DataGrid>();
+            List<HashObject> details = new List<HashObject>();
             foreach (string name in (Grid ?? string.Empty).Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries))
             {
                 DataGrid grid = form == null ? null : form.FindControl<DataGrid>(name.Trim());
                 UIUtils.CheckError(grid == null, "报表的表格“{0}”不存在", name.Trim());
+                grids.Add(grid);
                 details.Add(DetailTable(executeAction, grid));
             }
+            if (check != null && check.DetailFields.Count > 0)
+            {
+                foreach (var table in check.DetailFields.GroupBy(f => f.table))
+                {
+                    object rows = check.DetailDataList == null ? null : check.DetailDataList.GetValue(table.Key ?? string.Empty);
+                    details.Add(new HashObject(new[] { "table", "fields", "rows" }, table.Key, table.ToList(), rows));
+                }
+            }
+            ReportInterceptorBeforePrintEventArgs beforePrint = new ReportInterceptorBeforePrintEventArgs(this, grids, details.SelectMany(d => ((IEnumerable)d["rows"] ?? new object[0]).Cast<object>()).ToList());
+            if (Interceptor != null) Interceptor.DoBeforePrint(beforePrint);
 
-            PageObject.Call(ElementId, executeAction.ToString(), ReportName, ReportFlag, style.StyleIndex < 0 ? null : style.Styles[style.StyleIndex],
-                new HashObject(new[] { "fields", "data" }, master.MasterFields.ToList(), master.Data), details);
+            IHashObject options = new HashObject(new[] { "reportFlag", "style", "showDetailHeader", "allowPreviewEdit", "allowExport", "dataDir", "servicePort" },
+                ReportFlag, style.StyleIndex < 0 ? null : style.Styles[style.StyleIndex], ShowDetailHeader, AllowPreviewEdit, AllowExport,
+                ClientSettings.CPrintDataDirName, UseBelnoRel && ClientSettings.DefaultUseBelnoRelService ? ClientSettings.ReportServicePort : null);
+            object answer = PageObject.Call(control, executeAction.ToString(), ReportName, options,
+                new HashObject(new[] { "fields", "data" }, master.MasterFields.ToList(), master.Data), details, beforePrint.Expansions.ToList());
+
+            IBusinessReportInterceptor business = BusinessReportInterceptor;
+            if (business == null) return;
+            IHashObject done = answer as IHashObject ?? (answer is string ? (IHashObject)Carpa.Net.WebServiceProxy.ToClient(new JavaScriptSerializer().DeserializeObject((string)answer)) : null);
+            if (done == null)
+            {
+                business.DoNoReport(new BusinessReportInterceptorNoReportEventArgs(this, executeAction));
+                return;
+            }
+            ReportExecuteInfo info = new ReportExecuteInfo { PrintTimes = done.GetValue<int>("printTimes"), ExportTimes = done.GetValue<int>("exportTimes") };
+            business.DoAfterReport(new BusinessReportInterceptorAfterReportEventArgs(this, executeAction, info, style.StyleIndex));
         }
 
         HashObject DetailTable(ReportExecuteAction executeAction, DataGrid grid)
