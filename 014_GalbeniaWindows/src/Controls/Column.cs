@@ -88,6 +88,11 @@ namespace Galbenia.Windows.Controls
         public string ColumnName { get; set; }
 
         /// <summary>
+        /// The base-data or number type the column's values are of.
+        /// </summary>
+        public string TypeName { get; set; }
+
+        /// <summary>
         /// The column's name (its ColumnName).
         /// </summary>
         public string Name
@@ -303,6 +308,21 @@ namespace Galbenia.Windows.Controls
         /// </summary>
         public string FooterReplaceText { get; set; }
 
+        /// <summary>
+        /// The colour of the footer's text ("red", "#RRGGBB").
+        /// </summary>
+        public string FooterTextColor { get; set; }
+
+        /// <summary>
+        /// Sets ReplaceText (an empty text shows the values again) and, with refresh, draws the
+        /// grid's rows again.
+        /// </summary>
+        public void SetReplaceText(string text, bool refresh)
+        {
+            ReplaceText = string.IsNullOrEmpty(text) ? null : text;
+            if (refresh && OwningGrid != null) OwningGrid.RefreshView();
+        }
+
         #endregion
 
         #region Events
@@ -325,6 +345,17 @@ namespace Galbenia.Windows.Controls
 
         public event EventHandler<ColumnKeyPressEventArgs> KeyPress;
 
+        /// <summary>
+        /// The column's header was clicked.
+        /// </summary>
+        public event EventHandler HeaderClick;
+
+        internal void RaiseHeaderClick()
+        {
+            EventHandler handler = HeaderClick;
+            if (handler != null) handler(this, EventArgs.Empty);
+        }
+
         internal void RaiseChange(ColumnChangeEventArgs e)
         {
             OnChange(e);
@@ -336,7 +367,7 @@ namespace Galbenia.Windows.Controls
             if (handler != null) handler(this, e);
         }
 
-        internal void RaiseDoubleClick()
+        internal virtual void RaiseDoubleClick()
         {
             EventHandler handler = DoubleClick;
             if (handler != null) handler(this, EventArgs.Empty);
@@ -352,6 +383,52 @@ namespace Galbenia.Windows.Controls
             ColumnInitEditEventArgs e = new ColumnInitEditEventArgs(rowIndex, row, this, IsReadOnly);
             handler(this, e);
             return e.IsReadOnly;
+        }
+
+        /// <summary>
+        /// A column of the same kind and settings for one field of an expansion of this column.
+        /// </summary>
+        internal Column CreateExpanded(string dataField, string caption)
+        {
+            Column column = (Column)Activator.CreateInstance(GetType());
+            column.CopySettingsFrom(this);
+            column.ColumnName = ColumnName + "$" + dataField;
+            column.DataField = dataField;
+            column.Caption = caption;
+            return column;
+        }
+
+        protected virtual void CopySettingsFrom(Column template)
+        {
+            Width = template.Width;
+            IsReadOnly = template.IsReadOnly;
+            IsEnabled = template.IsEnabled;
+            TextAlign = template.TextAlign;
+            AllowSort = template.AllowSort;
+            SummaryKind = template.SummaryKind;
+            ReplaceText = template.ReplaceText;
+            TypeName = template.TypeName;
+            Change = template.Change;
+            GetDisplayText = template.GetDisplayText;
+        }
+
+        /// <summary>
+        /// The field a cell shows.
+        /// </summary>
+        internal virtual string TextField
+        {
+            get { return DataField; }
+        }
+
+        /// <summary>
+        /// The value of a cell's editor at the end of an edit; false when the editor has none to
+        /// give (a pick gives it instead).
+        /// </summary>
+        internal virtual bool TryGetEditedValue(FrameworkElement editor, out object value)
+        {
+            System.Windows.Controls.TextBox box = editor as System.Windows.Controls.TextBox;
+            value = box == null ? null : ParseValue(box.Text);
+            return box != null;
         }
 
         /// <summary>
@@ -408,7 +485,7 @@ namespace Galbenia.Windows.Controls
         internal string GetCellText(IHashObject row)
         {
             if (row == null) return null;
-            object value = string.IsNullOrEmpty(DataField) ? null : row.GetValue(DataField);
+            object value = string.IsNullOrEmpty(TextField) ? null : row.GetValue(TextField);
             string text = ReplaceText != null ? GridRows.ReplaceFields(ReplaceText, row) : FormatValue(value);
             EventHandler<ColumnGetDisplayTextEventArgs> handler = GetDisplayText;
             if (handler == null) return text;

@@ -7,10 +7,46 @@ using Carpa.Collections;
 namespace Galbenia.Windows.Controls
 {
     /// <summary>
+    /// The value of a formula cell; a handler may compute it.
+    /// </summary>
+    public class ColumnGetCellValueEventArgs : DataGridCellEventArgsBase
+    {
+        public ColumnGetCellValueEventArgs(int rowIndex, IHashObject rowData, Column column, object value)
+            : base(rowIndex, rowData, column)
+        {
+            Value = value;
+        }
+
+        public object Value { get; set; }
+    }
+
+    /// <summary>
     /// A column whose cells are edited as text.
     /// </summary>
     public class TextColumnBase : Column
     {
+        /// <summary>
+        /// Asked for the value of a formula cell.
+        /// </summary>
+        public event EventHandler<ColumnGetCellValueEventArgs> GetCellValue;
+
+        /// <summary>
+        /// The value of a formula cell: what the GetCellValue handlers give, else the column's
+        /// expression over the row.
+        /// </summary>
+        internal object GetCellValueOf(int rowIndex, IHashObject row)
+        {
+            ColumnGetCellValueEventArgs e = new ColumnGetCellValueEventArgs(rowIndex, row, this, Evaluate(row));
+            EventHandler<ColumnGetCellValueEventArgs> handler = GetCellValue;
+            if (handler != null) handler(this, e);
+            return e.Value;
+        }
+
+        internal virtual object Evaluate(IHashObject row)
+        {
+            return row.GetValue(DataField);
+        }
+
         /// <summary>
         /// The most characters a cell takes; 0 for no limit.
         /// </summary>
@@ -175,7 +211,25 @@ namespace Galbenia.Windows.Controls
     /// </summary>
     public class DropDownColumn : Column
     {
+        readonly ListItemCollection items = new ListItemCollection();
+
         public string ListItems { get; set; }
+
+        /// <summary>
+        /// The choices of the column, before those of ListItems and DataSource.
+        /// </summary>
+        public ListItemCollection Items
+        {
+            get { return items; }
+        }
+
+        /// <summary>
+        /// The text of a value's choice (the value itself when no choice has it).
+        /// </summary>
+        public string GetListItemText(object value)
+        {
+            return FormatValue(value);
+        }
 
         public IList DataSource { get; set; }
 
@@ -194,6 +248,7 @@ namespace Galbenia.Windows.Controls
         internal IList<KeyValuePair<string, string>> GetChoices()
         {
             List<KeyValuePair<string, string>> choices = new List<KeyValuePair<string, string>>();
+            foreach (ListItem item in items) choices.Add(new KeyValuePair<string, string>(Convert.ToString(item.Value, CultureInfo.InvariantCulture), item.Text));
             if (!string.IsNullOrEmpty(ListItems))
             {
                 foreach (string item in ListItems.Split(','))
@@ -248,6 +303,20 @@ namespace Galbenia.Windows.Controls
     /// </summary>
     public class NumberColumn : TextColumnBase
     {
+        protected override void CopySettingsFrom(Column template)
+        {
+            base.CopySettingsFrom(template);
+            NumberColumn number = template as NumberColumn;
+            if (number == null) return;
+            NumberType = number.NumberType;
+            DecimalScale = number.DecimalScale;
+            DecimalDigits = number.DecimalDigits;
+            RoundMode = number.RoundMode;
+            DisplayEmptyForZero = number.DisplayEmptyForZero;
+            MinValue = number.MinValue;
+            MaxValue = number.MaxValue;
+        }
+
         public NumberColumn()
         {
             NumberType = NumberType.Decimal;
@@ -288,7 +357,7 @@ namespace Galbenia.Windows.Controls
         /// </summary>
         public event EventHandler<NumberColumnEnterPressEventArgs> EnterPress;
 
-        internal bool RaiseEnterPress(int rowIndex, IHashObject row, System.Windows.Controls.TextBox edit)
+        internal virtual bool RaiseEnterPress(int rowIndex, IHashObject row, System.Windows.Controls.TextBox edit)
         {
             EventHandler<NumberColumnEnterPressEventArgs> handler = EnterPress;
             if (handler == null) return false;
@@ -351,7 +420,36 @@ namespace Galbenia.Windows.Controls
     /// </summary>
     public class XWNumberColumn : NumberColumn
     {
-        public string TypeName { get; set; }
+        /// <summary>
+        /// The column's value is computed from Expression over the row's other fields.
+        /// </summary>
+        public bool IsFormulaColumn { get; set; }
+
+        /// <summary>
+        /// The formula: field names ("qty*price", or "[qty]*[price]") with numbers and + - * / ().
+        /// </summary>
+        public string Expression { get; set; }
+
+        /// <summary>
+        /// A formula cell the user typed into keeps the typed value.
+        /// </summary>
+        public bool KeepUserInput { get; set; }
+
+        internal override object Evaluate(IHashObject row)
+        {
+            decimal? value = GridRows.Evaluate(Expression, row);
+            return value == null ? null : (object)GridRows.Round(value.Value, DecimalDigits > 0 ? DecimalDigits : DecimalScale, RoundMode);
+        }
+
+        protected override void CopySettingsFrom(Column template)
+        {
+            base.CopySettingsFrom(template);
+            XWNumberColumn number = template as XWNumberColumn;
+            if (number == null) return;
+            IsFormulaColumn = number.IsFormulaColumn;
+            Expression = number.Expression;
+            NumberFormat = number.NumberFormat;
+        }
 
         public Galbenia.XiWa.Script.Proxy.XWNumberFormat NumberFormat { get; set; }
 
@@ -359,15 +457,197 @@ namespace Galbenia.Windows.Controls
     }
 
     /// <summary>
-    /// A column whose cells pick a record of a base-data type through its selector.
+    /// A column whose cells pick their value on a selector page: the cell's editor is a
+    /// SelectorEdit (SelectorPage with SelectorPageParams); a pick puts the edit's value in
+    /// DataField and its text in DisplayField, which the cell shows.
     /// </summary>
-    public class XWSelectorColumn : TextColumnBase
+    public class SelectorColumn : TextColumnBase
     {
-        public string TypeName { get; set; }
+        readonly IHashObject selectorPageParams = new HashObject();
+
+        public string DisplayField { get; set; }
+
+        /// <summary>
+        /// The .gaml page that picks a cell's value.
+        /// </summary>
+        public string SelectorPage { get; set; }
+
+        /// <summary>
+        /// A typed text is taken as the value, not only a picked one.
+        /// </summary>
+        public bool AllowHandInput { get; set; }
+
+        /// <summary>
+        /// The parameters the selector page is opened with.
+        /// </summary>
+        public IHashObject SelectorPageParams
+        {
+            get { return selectorPageParams; }
+        }
+
+        public event EventHandler<SelectorSelectedEventArgs> SelectorSelected;
+
+        public event EventHandler<SelectorEnterPressEventArgs> EnterPress;
+
+        public event EventHandler<SelectorShortcutPressEventArgs> ShortcutPress;
+
+        public new event EventHandler<SelectorDoubleClickEventArgs> DoubleClick;
+
+        /// <summary>
+        /// The button of a cell's editor was clicked.
+        /// </summary>
+        public event EventHandler ButtonClick;
+
+        internal override string TextField
+        {
+            get { return string.IsNullOrEmpty(DisplayField) ? DataField : DisplayField; }
+        }
+
+        /// <summary>
+        /// The editor of a cell.
+        /// </summary>
+        protected virtual SelectorEdit CreateEdit()
+        {
+            return new SelectorEdit();
+        }
+
+        /// <summary>
+        /// Readies a new editor of a cell.
+        /// </summary>
+        internal virtual void PrepareEdit(SelectorEdit edit)
+        {
+        }
+
+        protected override System.Windows.FrameworkElement GenerateEditingElement(System.Windows.Controls.DataGridCell cell, object dataItem)
+        {
+            IHashObject row = dataItem as IHashObject;
+            SelectorEdit edit = CreateEdit();
+            edit.TypeName = TypeName;
+            edit.SelectorPage = SelectorPage;
+            edit.AllowHandInput = AllowHandInput;
+            foreach (KeyValuePair<string, object> pair in selectorPageParams) edit.SelectorPageParams[pair.Key] = pair.Value;
+            if (row != null)
+            {
+                edit.Value = row.GetValue(DataField);
+                edit.Text = Convert.ToString(row.GetValue(TextField), CultureInfo.CurrentCulture);
+            }
+            PrepareEdit(edit);
+            edit.SelectorSelected += delegate(object sender, SelectorSelectedEventArgs e) { OnEditSelected(edit, row, e); };
+            edit.EnterPress += delegate(object sender, EnterPressEventArgs e)
+            {
+                EventHandler<SelectorEnterPressEventArgs> handler = EnterPress;
+                if (handler == null) return;
+                SelectorEnterPressEventArgs args = new SelectorEnterPressEventArgs(edit);
+                handler(this, args);
+                e.Cancel = args.Cancel;
+                e.FocusNext = args.FocusNext;
+            };
+            edit.ButtonClick += delegate
+            {
+                EventHandler handler = ButtonClick;
+                if (handler != null) handler(this, EventArgs.Empty);
+            };
+            return edit;
+        }
+
+        /// <summary>
+        /// A pick in a cell's editor: SelectorSelected, then the row takes the edit's value and
+        /// text.
+        /// </summary>
+        void OnEditSelected(SelectorEdit edit, IHashObject row, SelectorSelectedEventArgs e)
+        {
+            EventHandler<SelectorSelectedEventArgs> handler = SelectorSelected;
+            if (handler != null) handler(this, e);
+            DataGrid grid = OwningGrid;
+            if (e.Cancel || grid == null || row == null) return;
+            int rowIndex = grid.DataSource.IndexOf(row);
+            if (!string.IsNullOrEmpty(DisplayField)) row[DisplayField] = edit.Text;
+            grid.SetCellValue(rowIndex, this, edit.Value);
+        }
+
+        internal override bool TryGetEditedValue(System.Windows.FrameworkElement editor, out object value)
+        {
+            SelectorEdit edit = editor as SelectorEdit;
+            value = edit == null ? null : edit.Text;
+            return edit != null && AllowHandInput;
+        }
+
+        internal override void RaiseDoubleClick()
+        {
+            SelectorDoubleClickEventArgs e = new SelectorDoubleClickEventArgs();
+            EventHandler<SelectorDoubleClickEventArgs> handler = DoubleClick;
+            if (handler != null) handler(this, e);
+            DataGrid grid = OwningGrid;
+            if (e.Cancel || grid == null || IsReadOnly || grid.IsReadOnly) return;
+            grid.FocusCell(grid.SelectedRowIndex, this);
+            SelectorEdit edit = DataGrid.FindAncestor<SelectorEdit>(System.Windows.Input.Keyboard.FocusedElement as System.Windows.DependencyObject);
+            if (edit != null) edit.DoButtonClick(false);
+        }
+
+        /// <summary>
+        /// A shortcut key in a cell; true when a handler took it.
+        /// </summary>
+        internal bool RaiseShortcutPress()
+        {
+            EventHandler<SelectorShortcutPressEventArgs> handler = ShortcutPress;
+            if (handler == null) return false;
+            handler(this, new SelectorShortcutPressEventArgs());
+            return true;
+        }
+    }
+
+    /// <summary>
+    /// A selector column of a registered base-data type: its cells' editors are XWSelectorEdits
+    /// served by the column's Selector (TypeName's, from XWSelectorManager).
+    /// </summary>
+    public class XWSelectorColumn : SelectorColumn
+    {
+        XWSelector selector;
 
         public object Params { get; set; }
 
-        public string DisplayField { get; set; }
+        /// <summary>
+        /// The selector of TypeName, created on first use; null for a type no selector is
+        /// registered for.
+        /// </summary>
+        public XWSelector Selector
+        {
+            get
+            {
+                if (selector == null && !string.IsNullOrEmpty(TypeName))
+                {
+                    selector = XWSelectorManager.CreateSelector(TypeName);
+                    if (selector != null) selector.Attach(null, this);
+                }
+                return selector;
+            }
+        }
+
+        /// <summary>
+        /// The selector told of a change it made.
+        /// </summary>
+        public event EventHandler SelectorNotify;
+
+        protected override SelectorEdit CreateEdit()
+        {
+            return new XWSelectorEdit();
+        }
+
+        internal override void PrepareEdit(SelectorEdit edit)
+        {
+            XWSelectorEdit xwEdit = (XWSelectorEdit)edit;
+            xwEdit.Params = Params as string;
+            if (Selector != null)
+            {
+                Selector.Attach(xwEdit, this);
+                xwEdit.SetSelector(Selector);
+            }
+            xwEdit.SelectorNotify += delegate(object sender, EventArgs e)
+            {
+                EventHandler handler = SelectorNotify;
+                if (handler != null) handler(this, e);
+            };
+        }
     }
 
     /// <summary>
@@ -376,8 +656,6 @@ namespace Galbenia.Windows.Controls
     /// </summary>
     public class XWBaseInfoColumn : Column
     {
-        public string TypeName { get; set; }
-
         public string DisplayFields { get; set; }
 
         public string DisplayCaptions { get; set; }
@@ -482,6 +760,15 @@ namespace Galbenia.Windows.Controls
         public string paramList { get; set; }
 
         public Action<object> buttonClick;
+
+        /// <summary>
+        /// Readies a column added by code: its header shows its designed caption.
+        /// </summary>
+        public void InternalInitialize()
+        {
+            if (string.IsNullOrEmpty(Caption)) Caption = DesignCaption;
+            if (string.IsNullOrEmpty(ReplaceText)) ReplaceText = Caption;
+        }
 
         internal override void OnCellClick(int rowIndex, IHashObject row)
         {

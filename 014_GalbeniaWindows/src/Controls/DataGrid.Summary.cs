@@ -207,6 +207,28 @@ namespace Galbenia.Windows.Controls
             return Regex.Replace(pattern, @"\{(\w+)\}", m => Convert.ToString(row.GetValue(m.Groups[1].Value), CultureInfo.CurrentCulture));
         }
 
+        /// <summary>
+        /// The value of a formula over a row: each field name ("qty" or "[qty]") stands for the
+        /// row's number (0 when it has none); null when the formula cannot be computed.
+        /// </summary>
+        public static decimal? Evaluate(string expression, IHashObject row)
+        {
+            if (string.IsNullOrEmpty(expression)) return null;
+            string text = Regex.Replace(expression, @"\[(\w+)\]|\b([A-Za-z_]\w*)\b", m =>
+            {
+                string field = m.Groups[1].Success ? m.Groups[1].Value : m.Groups[2].Value;
+                return (ToDecimal(row.GetValue(field)) ?? 0m).ToString(CultureInfo.InvariantCulture);
+            });
+            try
+            {
+                return ToDecimal(new System.Data.DataTable { Locale = CultureInfo.InvariantCulture }.Compute(text, null));
+            }
+            catch (Exception)
+            {
+                return null;
+            }
+        }
+
         sealed class ValueComparer : IComparer<object>
         {
             public static readonly ValueComparer Instance = new ValueComparer();

@@ -67,6 +67,8 @@ namespace Galbenia.Windows.Controls
                 if (e.OriginalSource == view) ViewSelectionChanged();
             };
             view.Loaded += delegate { RenderLeftCornerHeader(); };
+            view.AllowDrop = true;
+            view.Drop += OnRowDrop;
         }
 
         /// <summary>
@@ -76,6 +78,8 @@ namespace Galbenia.Windows.Controls
         {
             DataGridColumnHeader header = e.OriginalSource as DataGridColumnHeader;
             if (header == null) return;
+            Column clicked = header.Column as Column;
+            if (clicked != null) clicked.RaiseHeaderClick();
             MultiSelectColumn multiSelect = header.Column as MultiSelectColumn;
             if (multiSelect != null) multiSelect.ToggleSelectAll();
             LimitColumn limit = header.Column as LimitColumn;
@@ -128,6 +132,8 @@ namespace Galbenia.Windows.Controls
             container.MouseEnter += OnRowMouseEnter;
             container.Loaded -= OnRowLoaded;
             container.Loaded += OnRowLoaded;
+            container.PreviewMouseMove -= OnRowMouseMove;
+            container.PreviewMouseMove += OnRowMouseMove;
             if (container.IsLoaded) PrepareCells(container);
         }
 
@@ -181,6 +187,51 @@ namespace Galbenia.Windows.Controls
             EventHandler<DataGridRowMouseEnterEventArgs> handler = RowMouseEnter;
             if (handler != null) handler(this, args);
             container.ToolTip = string.IsNullOrEmpty(args.Hint) ? null : args.Hint;
+        }
+
+        /// <summary>
+        /// A row dragged with the left button: DataGridRowBeginDrag may let it go to a grid.
+        /// </summary>
+        void OnRowMouseMove(object sender, MouseEventArgs e)
+        {
+            EventHandler<DataGridRowBeginDragEventArgs> handler = DataGridRowBeginDrag;
+            if (e.LeftButton != MouseButtonState.Pressed || handler == null || Keyboard.FocusedElement is System.Windows.Controls.TextBox) return;
+            DataGridRow container = (DataGridRow)sender;
+            int index = container.GetIndex();
+            IHashObject row = GetRowData(index);
+            if (row == null || IsEmpty(row)) return;
+            DataGridRowBeginDragEventArgs args = new DataGridRowBeginDragEventArgs(index, row);
+            handler(this, args);
+            if (args.Cancel) return;
+            DragDrop.DoDragDrop(container, new DataObject(typeof(DraggedRow), new DraggedRow(this, index, row)), DragDropEffects.Move);
+        }
+
+        /// <summary>
+        /// A dragged row was dropped on the grid: DataGridRowDropInDataGrid is raised here.
+        /// </summary>
+        void OnRowDrop(object sender, DragEventArgs e)
+        {
+            DraggedRow dragged = e.Data.GetData(typeof(DraggedRow)) as DraggedRow;
+            if (dragged == null) return;
+            e.Handled = true;
+            DataGridRow target = FindAncestor<DataGridRow>(e.OriginalSource as DependencyObject);
+            int index = target == null ? rows.Count : target.GetIndex();
+            EventHandler<DataGridRowDropInDataGridEventArgs> handler = DataGridRowDropInDataGrid;
+            if (handler != null) handler(this, new DataGridRowDropInDataGridEventArgs(dragged.Grid, dragged.RowIndex, dragged.Row, this, index, GetRowData(index)));
+        }
+
+        sealed class DraggedRow
+        {
+            public DraggedRow(DataGrid grid, int rowIndex, IHashObject row)
+            {
+                Grid = grid;
+                RowIndex = rowIndex;
+                Row = row;
+            }
+
+            public readonly DataGrid Grid;
+            public readonly int RowIndex;
+            public readonly IHashObject Row;
         }
 
         /// <summary>
@@ -314,6 +365,14 @@ namespace Galbenia.Windows.Controls
         }
 
         /// <summary>
+        /// Moves the focus to the next editable cell.
+        /// </summary>
+        public void FocusNextCell()
+        {
+            FocusNextColumn();
+        }
+
+        /// <summary>
         /// Moves the focus to the next editable column of the row, or to the next row.
         /// </summary>
         void FocusNextColumn()
@@ -375,10 +434,9 @@ namespace Galbenia.Windows.Controls
         {
             if (e.Cancel || e.EditAction != DataGridEditAction.Commit) return;
             Column column = e.Column as Column;
-            System.Windows.Controls.TextBox editor = e.EditingElement as System.Windows.Controls.TextBox;
             int index = e.Row.GetIndex();
-            if (column == null || editor == null || string.IsNullOrEmpty(column.DataField)) return;
-            object value = column.ParseValue(editor.Text);
+            object value;
+            if (column == null || string.IsNullOrEmpty(column.DataField) || !column.TryGetEditedValue(e.EditingElement, out value)) return;
             Dispatcher.BeginInvoke(new Action(delegate { SetCellValue(index, column, value); }));
         }
 
@@ -399,6 +457,7 @@ namespace Galbenia.Windows.Controls
             column.RaiseChange(e);
             if (e.Cancel) row[field] = old;
             else if (!Equals(e.Value, value)) row[field] = e.Value;
+            if (!e.Cancel) ComputeFormulas(rowIndex, column);
             RefreshRow(rowIndex);
             OnChange();
         }
@@ -449,6 +508,12 @@ namespace Galbenia.Windows.Controls
                         EndEdit();
                         FocusNextColumn();
                     }
+                    return;
+                }
+                SelectorColumn selectorColumn = FocusedColumn as SelectorColumn;
+                if (selectorColumn != null && (Keyboard.Modifiers == ModifierKeys.Control || (e.Key >= Key.F1 && e.Key <= Key.F12)) && selectorColumn.RaiseShortcutPress())
+                {
+                    e.Handled = true;
                     return;
                 }
                 if (e.Key == Key.Delete && Keyboard.Modifiers == ModifierKeys.Shift && !IsReadOnly && !IsModifyOnly)

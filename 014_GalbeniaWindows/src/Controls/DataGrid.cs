@@ -27,13 +27,14 @@ namespace Galbenia.Windows.Controls
         readonly Dictionary<IHashObject, RowState> rowStates = new Dictionary<IHashObject, RowState>(RowComparer.Instance);
         readonly List<IHashObject> selectedRows = new List<IHashObject>();
         readonly Dictionary<string, object> summaryValues = new Dictionary<string, object>();
+        readonly List<IHashObject> boundRows = new List<IHashObject>();
         Form form;
         DataPager pager;
         int defaultRowCount;
         int selectedRowIndex = -1;
         bool initialized;
 
-        public delegate void BeforeModifyRowData(DataGrid grid, int rowIndex, IHashObject rowData);
+        public delegate void BeforeModifyRowData(object sender, object rowData);
 
         public DataGrid()
         {
@@ -77,6 +78,31 @@ namespace Galbenia.Windows.Controls
         public Column FindColumn(string columnNameOrDataField)
         {
             return columns[columnNameOrDataField];
+        }
+
+        /// <summary>
+        /// The column of this name as a T; null when there is none or it is no T.
+        /// </summary>
+        public T FindColumn<T>(string columnNameOrDataField) where T : Column
+        {
+            return FindColumn(columnNameOrDataField) as T;
+        }
+
+        /// <summary>
+        /// As FindColumn; with searchChildren the bands' child columns are searched too.
+        /// </summary>
+        public Column FindColumn(string columnNameOrDataField, bool searchChildren)
+        {
+            Column found = FindColumn(columnNameOrDataField);
+            if (found != null || !searchChildren) return found;
+            foreach (Column column in columns)
+            {
+                foreach (Column child in column.Children)
+                {
+                    if (child.ColumnName == columnNameOrDataField || child.DataField == columnNameOrDataField) return child;
+                }
+            }
+            return null;
         }
 
         /// <summary>
@@ -198,6 +224,8 @@ namespace Galbenia.Windows.Controls
             selectedRows.Clear();
             rows.Clear();
             foreach (object item in list) rows.Add(ToRow(item));
+            boundRows.Clear();
+            foreach (IHashObject row in rows) boundRows.Add(row.Clone());
             FillDefaultRows();
             DoAfterDataBind();
             LoadSummary();
@@ -287,6 +315,71 @@ namespace Galbenia.Windows.Controls
         public string SavaDataForTest()
         {
             return new Galbenia.Web.Ajax.JavaScriptSerializer().Serialize(SaveData());
+        }
+
+        /// <summary>
+        /// The rows as they were bound, dropping the changes made since.
+        /// </summary>
+        public void RollBack()
+        {
+            List<IHashObject> copy = new List<IHashObject>();
+            foreach (IHashObject row in boundRows) copy.Add(row.Clone());
+            Bind(copy);
+        }
+
+        /// <summary>
+        /// The rows that hold data; setting it binds these rows.
+        /// </summary>
+        public IList Data
+        {
+            get { return SaveData(); }
+            set { Bind(value); }
+        }
+
+        /// <summary>
+        /// The rows up to the last one that holds data (RecordCount).
+        /// </summary>
+        public int Count
+        {
+            get { return RecordCount; }
+        }
+
+        /// <summary>
+        /// The grid's rows by index, a blank row read as null; setting a row puts it in place.
+        /// </summary>
+        public IList Rows
+        {
+            get { return new RowList(this); }
+        }
+
+        sealed class RowList : System.Collections.ObjectModel.Collection<IHashObject>
+        {
+            readonly DataGrid grid;
+
+            public RowList(DataGrid grid)
+                : base(new List<IHashObject>(grid.rows.Count))
+            {
+                this.grid = grid;
+                foreach (IHashObject row in grid.rows) Items.Add(IsEmpty(row) ? null : row);
+            }
+
+            protected override void SetItem(int index, IHashObject item)
+            {
+                base.SetItem(index, item);
+                grid.ModifyRowData(index, item ?? new HashObject(), true);
+            }
+
+            protected override void InsertItem(int index, IHashObject item)
+            {
+                base.InsertItem(index, item);
+                grid.InsertRowData(index, item);
+            }
+
+            protected override void RemoveItem(int index)
+            {
+                base.RemoveItem(index);
+                grid.DeleteRow(index);
+            }
         }
 
         /// <summary>
@@ -382,7 +475,7 @@ namespace Galbenia.Windows.Controls
         }
 
         /// <summary>
-        /// Called with the grid, the row index and the new row before ModifyRowData takes it.
+        /// Called with the grid and the new row before ModifyRowData takes it.
         /// </summary>
         public BeforeModifyRowData beforeModifyRowData;
 
@@ -394,7 +487,7 @@ namespace Galbenia.Windows.Controls
         {
             if (rowIndex < 0 || rowIndex >= rows.Count) return;
             IHashObject row = ToRow(rowData);
-            if (beforeModifyRowData != null) beforeModifyRowData(this, rowIndex, row);
+            if (beforeModifyRowData != null) beforeModifyRowData(this, row);
             IHashObject old = rows[rowIndex];
             RowState state;
             if (!ReferenceEquals(old, row) && rowStates.TryGetValue(old, out state))
@@ -466,6 +559,35 @@ namespace Galbenia.Windows.Controls
         }
 
         /// <summary>
+        /// Moves the focus to a row; selected runs once the grid shows it there.
+        /// </summary>
+        public void SetSelectedRowIndex(int rowIndex, bool focus, Action selected)
+        {
+            SetSelectedRowIndex(rowIndex, focus);
+            if (selected != null) Dispatcher.BeginInvoke(selected, System.Windows.Threading.DispatcherPriority.Loaded);
+        }
+
+        /// <summary>
+        /// Fetches the pager's page again and puts in place the rows whose field has this value.
+        /// </summary>
+        public void PagerModifyRowData(string dataField, object value)
+        {
+            if (!HasPager) return;
+            Pager.FetchPage(delegate(IList fetched)
+            {
+                foreach (object item in fetched)
+                {
+                    IHashObject row = ToRow(item);
+                    if (!Equals(Convert.ToString(row.GetValue(dataField)), Convert.ToString(value))) continue;
+                    for (int i = 0; i < rows.Count; i++)
+                    {
+                        if (Equals(Convert.ToString(rows[i].GetValue(dataField)), Convert.ToString(value))) ModifyRowData(i, row, true);
+                    }
+                }
+            });
+        }
+
+        /// <summary>
         /// Raises an error unless a row with data may be added: the grid is editable, may grow,
         /// and is below MaxRowCount.
         /// </summary>
@@ -487,6 +609,16 @@ namespace Galbenia.Windows.Controls
             else rows.Add(row);
             OnNewRecord(index, row);
             OnChange();
+            return index;
+        }
+
+        /// <summary>
+        /// Appends the row and, with focusRow, moves the focus to it.
+        /// </summary>
+        public int AppendRowData(object rowData, bool focusRow)
+        {
+            int index = AppendRowData(rowData);
+            if (focusRow) SetSelectedRowIndex(index, true);
             return index;
         }
 
@@ -572,6 +704,16 @@ namespace Galbenia.Windows.Controls
             EventHandler deleted = RowDeleted;
             if (deleted != null) deleted(this, EventArgs.Empty);
             OnChange();
+        }
+
+        /// <summary>
+        /// Deletes the row; a grid with a pager then fetches its page again. deleted runs after.
+        /// </summary>
+        public void DeleteRow(int rowIndex, Action deleted)
+        {
+            DeleteRow(rowIndex);
+            if (HasPager) Pager.RefreshPage(deleted);
+            else if (deleted != null) deleted();
         }
 
         /// <summary>
@@ -769,6 +911,7 @@ namespace Galbenia.Windows.Controls
         public bool SelectedRowSelected
         {
             get { return GetRowSelected(SelectedRowIndex); }
+            set { SetRowSelected(SelectedRowIndex, value); }
         }
 
         /// <summary>
@@ -960,7 +1103,7 @@ namespace Galbenia.Windows.Controls
         /// Applies the user's saved layout that came with the form (visible columns, captions),
         /// then DoConfigColumns and DoAfterResetConfig run and AfterReset is raised.
         /// </summary>
-        void ApplyConfig()
+        internal void ApplyConfig()
         {
             Form owner = Form;
             IHashObject grids = owner == null ? null : owner.ServerContext.GetValue<IHashObject>("__Grids");

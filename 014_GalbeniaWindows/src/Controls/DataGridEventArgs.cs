@@ -333,13 +333,14 @@ namespace Galbenia.Windows.Controls
     }
 
     /// <summary>
-    /// A row starts to be dragged; Cancel stops the drag.
+    /// A row may be dragged to a grid when a handler clears Cancel (set at first).
     /// </summary>
     public class DataGridRowBeginDragEventArgs : DataGridRowEventArgsBase
     {
         public DataGridRowBeginDragEventArgs(int rowIndex, IHashObject rowData)
             : base(rowIndex, rowData)
         {
+            Cancel = true;
         }
 
         public bool Cancel { get; set; }
@@ -350,13 +351,14 @@ namespace Galbenia.Windows.Controls
     /// </summary>
     public class DataGridRowDropInDataGridEventArgs : EventArgs
     {
-        public DataGridRowDropInDataGridEventArgs(DataGrid sourceDataGrid, int sourceRowIndex, IHashObject sourceRowData, DataGrid targetDataGrid, int targetRowIndex)
+        public DataGridRowDropInDataGridEventArgs(DataGrid sourceDataGrid, int sourceRowIndex, IHashObject sourceRowData, DataGrid targetDataGrid, int targetRowIndex, IHashObject targetRowData)
         {
             SourceDataGrid = sourceDataGrid;
             SourceRowIndex = sourceRowIndex;
             SourceRowData = sourceRowData;
             TargetDataGrid = targetDataGrid;
             TargetRowIndex = targetRowIndex;
+            TargetRowData = targetRowData;
         }
 
         public DataGrid SourceDataGrid { get; private set; }
@@ -368,5 +370,10 @@ namespace Galbenia.Windows.Controls
         public DataGrid TargetDataGrid { get; private set; }
 
         public int TargetRowIndex { get; private set; }
+
+        /// <summary>
+        /// The row dropped on; null below the last row.
+        /// </summary>
+        public IHashObject TargetRowData { get; private set; }
     }
 }

@@ -122,6 +122,11 @@ namespace Galbenia.Windows.Controls
         public object QueryState { get; private set; }
 
         /// <summary>
+        /// The settings the data source gave with its information (its field names, ...).
+        /// </summary>
+        public IHashObject DataSourceSettings { get; private set; }
+
+        /// <summary>
         /// A page is being fetched.
         /// </summary>
         public bool IsLoading { get; private set; }
@@ -206,10 +211,12 @@ namespace Galbenia.Windows.Controls
             orders = null;
             QueryParams = info.GetValue<IHashObject>("QueryParams") ?? new HashObject();
             QueryState = info.GetValue("QueryState");
+            DataSourceSettings = info.GetValue<IHashObject>("Settings");
             itemCount = info.GetValue<int>("ItemCount", 0);
             pageIndex = info.GetValue<int>("PageIndex", 0);
             ShowStatus();
             if (grid == null) return;
+            grid.ApplyColumnExpands(info.GetValue<IList>("ColumnExpands"));
             if (info.GetValue<bool>("DelayQuery", false)) grid.Bind(null);
             else grid.Bind(info.GetValue<IList>("FirstPageData"));
             int selectIndex = info.GetValue<int>("SelectIndex", -1);
@@ -294,7 +301,7 @@ namespace Galbenia.Windows.Controls
         /// <summary>
         /// Runs the query with these parameters and shows the page at pageIndex.
         /// </summary>
-        public void RefreshPage(IHashObject queryParams, int pageIndex, Action loaded)
+        public void RefreshPage(IHashObject queryParams, int pageIndex, Action loaded = null)
         {
             if (PagerId == null)
             {
@@ -380,6 +387,18 @@ namespace Galbenia.Windows.Controls
             });
         }
 
+        /// <summary>
+        /// Fetches the page shown, with the same query, without showing it.
+        /// </summary>
+        internal void FetchPage(Action<IList> fetched)
+        {
+            if (PagerId == null) return;
+            DataServiceProxy.Instance.GetPagerData(PagerId, null, orders, PageItemIndex, ShowAll ? -1 : pageSize, delegate(IHashObject result)
+            {
+                fetched(result == null ? new List<object>() : (result.GetValue<IList>("itemList") ?? new List<object>()));
+            }, Failed);
+        }
+
         void Load(IHashObject queryParams, int index, Action loaded)
         {
             if (queryParams != null) QueryParams = queryParams;
@@ -414,7 +433,11 @@ namespace Galbenia.Windows.Controls
             itemCount = result.GetValue<int>("itemCount", itemCount);
             pageIndex = result.ContainsKey("pageIndex") ? result.GetValue<int>("pageIndex") : index;
             ShowStatus();
-            if (grid != null) grid.Bind(result.GetValue<IList>("itemList"));
+            if (grid != null)
+            {
+                grid.ApplyColumnExpands(result.GetValue<IList>("columnExpands"));
+                grid.Bind(result.GetValue<IList>("itemList"));
+            }
             RaisePageIndexChanged();
         }
 

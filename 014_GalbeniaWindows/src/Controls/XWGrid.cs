@@ -238,6 +238,14 @@ namespace Galbenia.Windows.Controls
         #endregion
 
         /// <summary>
+        /// Gives the columns the captions the user set for them (the grid's saved layout).
+        /// </summary>
+        public void GetSelfCaptiuon(object sender, EventArgs e)
+        {
+            ApplyConfig();
+        }
+
+        /// <summary>
         /// Saves the visible columns of the rows as a tab separated sheet that Excel opens.
         /// </summary>
         public void ExportXls()

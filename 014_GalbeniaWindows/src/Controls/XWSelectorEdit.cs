@@ -48,6 +48,14 @@ namespace Galbenia.Windows.Controls
         }
 
         /// <summary>
+        /// The edit of a selector column's cell serves the column's selector.
+        /// </summary>
+        internal void SetSelector(XWSelector value)
+        {
+            selector = value;
+        }
+
+        /// <summary>
         /// Raised by the selector (RaiseSelectorNotify) to tell the form of a change it made.
         /// </summary>
         public event EventHandler SelectorNotify;

@@ -1,5 +1,8 @@
 using System;
+using System.Collections.Generic;
+using Carpa.Collections;
 using Galbenia.Windows.Controls;
+using GraspControls.Tc;
 
 namespace GraspControls
 {
@@ -15,18 +18,143 @@ namespace GraspControls
         {
             InsertRowData(rowIndex, null);
         }
+
+        /// <summary>
+        /// Raised once the columns took the user's saved layout.
+        /// </summary>
+        public event EventHandler OnAfterResetConfig;
+
+        protected override void DoAfterResetConfig()
+        {
+            base.DoAfterResetConfig();
+            EventHandler handler = OnAfterResetConfig;
+            if (handler != null) handler(this, EventArgs.Empty);
+        }
+
+        /// <summary>
+        /// A formula column's GetCellValue handler: the value of the column's Expression over the
+        /// row.
+        /// </summary>
+        public void DoGetCellValue(object sender, ColumnGetCellValueEventArgs e)
+        {
+            XWNumberColumn column = e.Column as XWNumberColumn;
+            if (column == null || e.RowData == null) return;
+            decimal? value = GridRows.Evaluate(column.Expression, e.RowData);
+            if (value != null) e.Value = value.Value;
+        }
     }
 
+    /// <summary>
+    /// A selector column of the bill pages: its cells' editors are GraspXWSelectorEdits that take
+    /// the column's mode and options.
+    /// </summary>
     public class GraspXWSelectorColumn : XWSelectorColumn
     {
+        public SelectorMode Mode { get; set; }
+
+        public string ModeName { get; set; }
+
+        public int SearchType { get; set; }
+
+        public int BaseUnit { get; set; }
+
+        public int Subjecttype { get; set; }
+
+        public string SelfBtID { get; set; }
+
+        public string ListType { get; set; }
+
+        public object EnterPressData { get; set; }
+
+        public string removeType { get; set; }
+
+        /// <summary>
+        /// The value can only be picked, not typed.
+        /// </summary>
+        public bool IsSelectOnly { get; set; }
+
+        protected override SelectorEdit CreateEdit()
+        {
+            return new GraspXWSelectorEdit
+            {
+                Mode = Mode,
+                ModeName = ModeName,
+                IsGrid = true,
+                SearchType = SearchType,
+                BaseUnit = BaseUnit.ToString(),
+                Subjecttype = Subjecttype,
+                SelfBtID = SelfBtID,
+                ListType = ListType,
+                EnterPressData = EnterPressData,
+                removeType = removeType,
+                IsSelectOnly = IsSelectOnly,
+            };
+        }
     }
 
+    /// <summary>
+    /// A number column of the bill pages whose cells may hold formulas; the bill's calculations
+    /// keep their own state on it (the fields a formula does not add to, the value before an
+    /// edit, how the last change came).
+    /// </summary>
     public class GraspExpressionTextColumn : XWNumberColumn
     {
+        public GraspExpressionTextColumn()
+        {
+            isEmptyReturnZero = true;
+        }
+
+        /// <summary>
+        /// Fields that a formula of the column does not add to.
+        /// </summary>
+        public List<string> notAddField { get; set; }
+
+        /// <summary>
+        /// How the last change of a cell came (0 by the user's input).
+        /// </summary>
+        public int changeMethodPath { get; set; }
+
+        /// <summary>
+        /// The cell's value before the edit.
+        /// </summary>
+        public object oldValue { get; set; }
+
+        /// <summary>
+        /// An emptied cell counts as 0.
+        /// </summary>
+        public bool isEmptyReturnZero { get; set; }
+
+        /// <summary>
+        /// The column holds the counted quantity of a stock check.
+        /// </summary>
+        public bool IsStockCheck { get; set; }
+
+        public new event EventHandler<GraspExpressionColumnPressEventArgs> EnterPress;
+
+        internal override bool RaiseEnterPress(int rowIndex, IHashObject row, System.Windows.Controls.TextBox edit)
+        {
+            EventHandler<GraspExpressionColumnPressEventArgs> handler = EnterPress;
+            if (handler == null) return false;
+            GraspExpressionColumnPressEventArgs e = new GraspExpressionColumnPressEventArgs(rowIndex, row, this, edit);
+            handler(this, e);
+            return e.Cancel;
+        }
+
+        protected internal override object ParseValue(string text)
+        {
+            object value = base.ParseValue(text);
+            return value == null && isEmptyReturnZero && !string.IsNullOrEmpty(DataField) ? (object)0m : value;
+        }
     }
 
-    public class GraspExpressionColumnPressEventArgs : EventArgs
+    /// <summary>
+    /// Enter in a cell of a GraspExpressionTextColumn; Cancel stops the grid moving on.
+    /// </summary>
+    public class GraspExpressionColumnPressEventArgs : NumberColumnEnterPressEventArgs
     {
-        public bool Cancel { get; set; }
+        public GraspExpressionColumnPressEventArgs(int rowIndex, IHashObject rowData, Column column, System.Windows.Controls.TextBox edit)
+            : base(rowIndex, rowData, column, edit)
+        {
+        }
     }
 }

@@ -66,6 +66,16 @@ namespace Tests.ClientFramework.Grid
         }
 
         [Fact]
+        public void FormulaComputesFromTheRowsFieldsAndGivesNothingForADivisionByZero()
+        {
+            IHashObject row = Row("3", 2.5m);
+
+            Assert.Equal(7.5m, GridRows.Evaluate("qty*[price]", row));
+            Assert.Equal(2m, GridRows.Evaluate("(qty + missing) - 1", row));
+            Assert.Null(GridRows.Evaluate("price/(qty-3)", row));
+        }
+
+        [Fact]
         public void ReplaceTextTakesTheRowsFieldsInBraces()
         {
             Assert.Equal("2 x 1.5 / ", GridRows.ReplaceFields("{qty} x {price} / {none}", Row(2, "1.5")));
