@@ -34,13 +34,31 @@ namespace Galbenia.Windows.Gaml
         public static T LoadForm<T>(string url) where T : Form
         {
             T form = Activator.CreateInstance<T>();
-            // A form whose constructor built its view (PageForm, .xaml) keeps it.
-            if (form.Content == null) LoadFormView(form, url);
+            // A form whose constructor built its view (PageForm, .xaml) keeps it; a form with a
+            // .xaml view of its own (the XAML step's InitializeComponent) loads that one.
+            if (form.Content == null)
+            {
+                MethodInfo initialize = typeof(T).GetMethod("InitializeComponent", BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly, null, Type.EmptyTypes, null);
+                if (initialize != null)
+                {
+                    try
+                    {
+                        initialize.Invoke(form, null);
+                    }
+                    catch (TargetInvocationException ex)
+                    {
+                        System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(ex.InnerException).Throw();
+                    }
+                }
+                else LoadFormView(form, url);
+            }
+            form.Url = url;
             return form;
         }
 
         internal static void LoadFormView(Form form, string url)
         {
+            form.Url = url;
             Assembly assembly = PageManager.DefaultAssembly ?? form.GetType().Assembly;
             string key = assembly.GetName().Name + "|" + url;
             string text;
@@ -50,7 +68,6 @@ namespace Galbenia.Windows.Gaml
                 text = service.GetResourceText(assembly.GetName().Name, url);
                 views[key] = text;
             }
-            form.Url = url;
             Load(form, text, url);
         }
 
