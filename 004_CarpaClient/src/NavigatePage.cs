@@ -18,10 +18,10 @@ using Carpa.Net;
 using Newtonsoft.Json;
 using Carpa.Silverlight;
 using CarpaClient.CreateMenu;
-using CarpaClientCommon;
-using CarpaClientCommon.Common;
+using CarpaClient;
+using CarpaClient.Common;
 using CarpaServer.Proxy;
-using CarpaServerCommon.Proxy;
+using CarpaServer.Common.Proxy;
 using GraspControls;
 using System.Collections;
 using System.Collections.Generic;
@@ -170,10 +170,10 @@ namespace CarpaClient
             foreach (IHashObject row in list)
             {
                 CarpaClientCommon.ClientBillUtils.SetAtypeValue(row, row.GetValue<string>("atypeid"));
-                ttl1 = CarpaClientCommon.FormatData.FormatTotal(row.GetValue<decimal>("ttl"));
-                ttl2 = CarpaClientCommon.FormatData.FormatTotal(row.GetValue<decimal>("ttl00"));
+                ttl1 = CarpaClient.FormatData.FormatTotal(row.GetValue<decimal>("ttl"));
+                ttl2 = CarpaClient.FormatData.FormatTotal(row.GetValue<decimal>("ttl00"));
                 total = ttl1 + ttl2;
-                row["ltotal"] = CarpaClientCommon.FormatData.FormatTotal(total);
+                row["ltotal"] = CarpaClient.FormatData.FormatTotal(total);
             }
         }
         
@@ -895,11 +895,11 @@ namespace CarpaClient
             int num = string.IsNullOrEmpty(NavPageName.Split('∮')[0]) ? 0 : Convert.ToInt32(NavPageName.Split('∮')[0]);
             // Each list names pages locked behind a system setting or edition; the page number
             // from the url label is matched against them.
-            var GetVchLimitPageNumber=new Carpa.Collections.ArrayList { 162,731,732,733};
-            var PJBVersionLimitPageNumber=new Carpa.Collections.ArrayList { 163,164,165,166,734,735,736,751,752,754,755,756,};
-            var HHOnlineLimitPageNumber=new Carpa.Collections.ArrayList{724,3001,3002,3003,3004,3005,3006,3007,3008,3009,1406,1407};
-            var LimitDilgDBPageNumber=new Carpa.Collections.ArrayList{705,780,152,153,154,155};
-            var RetailVersionLimitPageNumber=new Carpa.Collections.ArrayList{498,527,528};
+            var GetVchLimitPageNumber=new System.Collections.ArrayList { 162,731,732,733};
+            var PJBVersionLimitPageNumber=new System.Collections.ArrayList { 163,164,165,166,734,735,736,751,752,754,755,756,};
+            var HHOnlineLimitPageNumber=new System.Collections.ArrayList{724,3001,3002,3003,3004,3005,3006,3007,3008,3009,1406,1407};
+            var LimitDilgDBPageNumber=new System.Collections.ArrayList{705,780,152,153,154,155};
+            var RetailVersionLimitPageNumber=new System.Collections.ArrayList{498,527,528};
 
             // These pages are for user "00000" only.
             if (HHOnlineLimitPageNumber.Contains(num) && UserInfo.UserID != "00000")
@@ -1369,7 +1369,7 @@ namespace CarpaClient
                     decimal num = this.myDeskCaptionData.GetValue<decimal>("saletotal", new decimal(0));
                     if (num > 0) {
                         foreach(IHashObject obj in data) {
-                            obj["rate"] = CarpaClientCommon.FormatData.FormatCentRate(obj.GetValue<decimal>("total", new decimal(0)) / num * new decimal(100));
+                            obj["rate"] = CarpaClient.FormatData.FormatCentRate(obj.GetValue<decimal>("total", new decimal(0)) / num * new decimal(100));
                         }
                     }
                 }
@@ -1398,7 +1398,7 @@ namespace CarpaClient
                     decimal num = this.myDeskCaptionData.GetValue<decimal>("buytotal", new decimal(0));
                     if (num > 0) {
                         foreach(IHashObject obj in data) {
-                            obj["rate"] = CarpaClientCommon.FormatData.FormatCentRate(obj.GetValue<decimal>("total", new decimal(0)) / num * new decimal(100));
+                            obj["rate"] = CarpaClient.FormatData.FormatCentRate(obj.GetValue<decimal>("total", new decimal(0)) / num * new decimal(100));
                         }
                     }
                 }
@@ -1429,7 +1429,7 @@ namespace CarpaClient
                     decimal num = this.myDeskCaptionData.GetValue<decimal>("stocktotal", new decimal(0));
                     if (num > 0) {
                         foreach(IHashObject obj in data) {
-                            obj["rate"] = CarpaClientCommon.FormatData.FormatCentRate(obj.GetValue<decimal>("total", new decimal(0)) / num * new decimal(100));
+                            obj["rate"] = CarpaClient.FormatData.FormatCentRate(obj.GetValue<decimal>("total", new decimal(0)) / num * new decimal(100));
                         }
                     }
                 }
@@ -1443,7 +1443,7 @@ namespace CarpaClient
                     decimal num = this.myDeskCaptionData.GetValue<decimal>("stocktotal", new decimal(0));
                     if (num > 0) {
                         foreach(IHashObject obj in data) {
-                            obj["rate"] = CarpaClientCommon.FormatData.FormatCentRate(obj.GetValue<decimal>("total", new decimal(0)) / num * new decimal(100));
+                            obj["rate"] = CarpaClient.FormatData.FormatCentRate(obj.GetValue<decimal>("total", new decimal(0)) / num * new decimal(100));
                         }
                     }
                 }

@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Web;
+using System.Web.SessionState;
 using Galbenia.Web.Ajax;
 using Galbenia.Web.Script;
 using Xunit;
@@ -13,6 +14,12 @@ namespace Tests.ServerFramework
         public decimal Total(HashObject order, int count)
         {
             return order.GetValue<decimal>("price") * count;
+        }
+
+        [WebMethod]
+        public string Rename([Galbenia.Web.Validation.Validators.NotEmpty] string name)
+        {
+            return name.ToUpperInvariant();
         }
 
         [WebMethod(NeedLogin = false)]
@@ -38,20 +45,9 @@ namespace Tests.ServerFramework
 
         private static FakeRequest Call(string method, string json, bool loggedIn)
         {
-            FakeRequest request = new FakeRequest(ServicePath, "/" + method, "POST", "application/json; charset=utf-8", json);
-            HttpContext context = request.CreateContext(loggedIn ? new Dictionary<string, object> { { "userID", "00001" } } : new Dictionary<string, object>());
-            HttpContext.Current = context;
-            try
-            {
-                IHttpHandler handler = new AjaxHandlerFactory().GetHandler(context, "POST", ServicePath + "/" + method, null);
-                handler.ProcessRequest(context);
-                context.Response.Flush();
-            }
-            finally
-            {
-                HttpContext.Current = null;
-            }
-            return request;
+            SessionStateItemCollection session = new SessionStateItemCollection();
+            if (loggedIn) session["userID"] = "00001";
+            return FakeRequest.PostAjax(ServicePath, method, json, session);
         }
 
         [Fact]
@@ -80,6 +76,13 @@ namespace Tests.ServerFramework
             Assert.Contains("NotAWebMethod", ErrorMessage(Call("NotAWebMethod", "{}", true)));
             Assert.Contains("missing value for parameter: 'count'", ErrorMessage(Call("Total", "{\"order\":{}}", true)));
             Assert.Equal(500, Call("Total", "{\"count\":", true).Status);
+        }
+
+        [Fact]
+        public void AParameterValidatorRefusesAnEmptyValue()
+        {
+            Assert.Equal("ANN", JavaScriptSerializer.CreateInstance().Deserialize<string>(Call("Rename", "{\"name\":\"ann\"}", true).ResponseText));
+            Assert.Contains("参数“name”验证失败", ErrorMessage(Call("Rename", "{\"name\":\"\"}", true)));
         }
 
         private static string ErrorMessage(FakeRequest request)

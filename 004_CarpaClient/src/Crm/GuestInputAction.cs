@@ -36,15 +36,15 @@ using GraspControls;
 
 
 
-using CarpaClientCommon;
+using CarpaClient;
 
-using CarpaClientCommon.Common;
+using CarpaClient.Common;
 
 using CarpaClientCommon.Core;
 
 using CarpaClientCommon.Model;
 
-using CarpaServerCommon.Proxy;
+using CarpaServer.Common.Proxy;
 
 using QSP.Server.Core;
 
@@ -1102,7 +1102,7 @@ namespace CarpaClient.Crm
 
             IList _RetDataList = Form.MainGrid.SaveData();
 
-            Carpa.Collections.ArrayList linkidList = new Carpa.Collections.ArrayList();
+            System.Collections.ArrayList linkidList = new System.Collections.ArrayList();
 
             foreach (IHashObject item in _RetDataList)
 

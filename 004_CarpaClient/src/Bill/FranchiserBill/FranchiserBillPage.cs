@@ -8,10 +8,10 @@ namespace CarpaClient.Bill.FranchiserBill
     using CarpaClient.Common.Collections;
     using CarpaClient.Other;
     using CarpaClient.Tc;
-    using CarpaClientCommon;
-    using CarpaClientCommon.Common;
+    using CarpaClient;
+    using CarpaClient.Common;
     using CarpaClientScheme.Bill;
-    using CarpaServerCommon.Proxy;
+    using CarpaServer.Common.Proxy;
     using CarpaServerScheme.Bill.Proxy;
     using GraspControls;
     using GraspControls.Tc;
@@ -94,7 +94,7 @@ namespace CarpaClient.Bill.FranchiserBill
                     {
                         this.prtypeid = this.prtypeid;
                     }
-                    IList priceUserList = new Carpa.Collections.ArrayList();
+                    IList priceUserList = new System.Collections.ArrayList();
                     // If the user has no price permission, the price type is cleared. The
                     // warehouse ration price type read next can still set it again.
                     if (!FunAppc.GetUserPriceLimit(priceUserList, UserInfo.UserID, "0002", SysCon.SysConUserPrice))

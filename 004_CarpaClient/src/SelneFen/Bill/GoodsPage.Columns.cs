@@ -3,14 +3,14 @@ using System;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls.Extensions;
-using SelneFenCommon;
+using SelneFen;
 
-using Galbenia.Collections;
+using Carpa.Collections;
 using GalbeniaServerScheme.Bill.Proxy;
 using SelneFenScheme.Bill;
-using Galbenia.Net;
+using Carpa.Net;
 using SelneFen.Other;
-using GalbeniaServerCommon.Proxy;
+using CarpaServer.Common.Proxy;
 
 namespace SelneFen.Bill {
     public abstract partial class GoodsPage<S> : BillPage<S> where S : WebServiceProxy {
@@ -343,7 +343,7 @@ namespace SelneFen.Bill {
                         return;
                     }
 
-                    var rowData = new SelneFenCommon.CalculateHandler.GridRowData();
+                    var rowData = new SelneFen.CalculateHandler.GridRowData();
                     rowData.FromHash(selectRowData);
                     // QtyChange runs on a typed copy, and FillHash copies the derived prices and
                     // totals back into the hash.

@@ -1,5 +1,5 @@
 using System;
-using Galbenia.Collections;
+using Carpa.Collections;
 using SelneFenScheme;
 using SelneFenScheme.Bill;
 using Galbenia.Windows.Controls;
@@ -9,12 +9,12 @@ using Galbenia.Windows.Common;
 using System.Windows;
 using GalbeniaServerScheme.Bill.BExpress;
 using GalbeniaServerScheme.Bill.Sale;
-using SelneFenCommon;
+using SelneFen;
 using SelneFenScheme.Bill.ClientBillDocuments.BillDocuments.Goods.ClientBillDocumentClasses;
 using GalbeniaServerScheme.Bill.Proxy;
-using SelneFenCommon.Common;
+using SelneFen.Common;
 using GalbeniaServerScheme.Bill.DiningRoom;
-using GalbeniaServerCommon.Proxy;
+using CarpaServer.Common.Proxy;
 using Galbenia.Data;
 
 using ClientBillUtils = SelneFenScheme.Bill.Uilts.ClientBillUtils;

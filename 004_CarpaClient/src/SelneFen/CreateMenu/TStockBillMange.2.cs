@@ -1,12 +1,12 @@
 using System;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
-using Galbenia.Collections;
+using Carpa.Collections;
 using SelneFen.Report;
 using Galbenia.Windows.Controls.Extensions;
 using SelneFen.Tc;
 using CalmebexControls;
-using SelneFenCommon;
+using SelneFen;
 using SelneFenScheme.Input;
 
 namespace SelneFen.CreateMenu

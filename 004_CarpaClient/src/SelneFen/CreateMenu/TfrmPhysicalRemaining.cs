@@ -3,12 +3,12 @@ using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using SelneFen.Report;
 using Galbenia.Windows.Controls.Extensions;
-using GalbeniaServer.Report.Proxy;
-using SelneFenCommon.Common;
-using Galbenia.Collections;
+using CarpaServer.Report.Proxy;
+using SelneFen.Common;
+using Carpa.Collections;
 using SelneFen.Common;
 using SelneFenScheme.Input;
-using SelneFenCommon;
+using SelneFen;
 
 namespace SelneFen.CreateMenu
 {

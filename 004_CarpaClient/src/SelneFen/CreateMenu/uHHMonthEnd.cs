@@ -1,7 +1,7 @@
 using Galbenia.Windows.Common;
 using SelneFen.Base;
-using SelneFenCommon;
-using GalbeniaServer.Base.Proxy;
+using SelneFen;
+using CarpaServer.Base.Proxy;
 using Galbenia.Windows.Controls;
 using System;
 

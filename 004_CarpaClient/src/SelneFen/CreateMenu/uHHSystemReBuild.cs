@@ -1,9 +1,9 @@
 using SelneFen.Base;
-using SelneFenCommon;
+using SelneFen;
 using Galbenia.Windows.Common;
 using System;
 using Galbenia.Windows.Controls;
-using GalbeniaServer.Base.Proxy;
+using CarpaServer.Base.Proxy;
 
 namespace SelneFen.CreateMenu
 {

@@ -10,8 +10,8 @@ using System.Reflection;
 
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
-using GalbeniaServerCommon.Proxy;
-using SelneFenCommon;
+using CarpaServer.Common.Proxy;
+using SelneFen;
 
 namespace SelneFen.Custom {
     /// <summary>

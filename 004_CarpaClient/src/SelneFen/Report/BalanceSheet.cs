@@ -4,10 +4,10 @@ using System.Windows;
 using System.Windows.Media;
 using Galbenia.Windows.Controls;
 using SelneFen;
-using SelneFenCommon.Common;
+using SelneFen.Common;
 using SelneFenScheme.Report;
-using GalbeniaServerCommon.Proxy;
-using GalbeniaServer.Report.Proxy;
+using CarpaServer.Common.Proxy;
+using CarpaServer.Report.Proxy;
 namespace SelneFen.Report
 {
     /// <summary>

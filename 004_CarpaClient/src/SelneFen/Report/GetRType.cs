@@ -1,18 +1,18 @@
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Windows;
-using Galbenia.Collections;
+using Carpa.Collections;
 using Galbenia.Silverlight.Core;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using SelneFen.Common;
-using SelneFenCommon;
-using SelneFenCommon.Common;
+using SelneFen;
+using SelneFen.Common;
 using SelneFenScheme.Input;
 using SelneFenScheme.Report;
-using GalbeniaServer.Report.Proxy;
+using CarpaServer.Report.Proxy;
 using GalbeniaServer.SpecialPlugIn.Core;
-using GalbeniaServerCommon.Proxy;
+using CarpaServer.Common.Proxy;
 
 namespace SelneFen.Report
 {

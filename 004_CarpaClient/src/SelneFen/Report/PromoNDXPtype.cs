@@ -10,7 +10,7 @@ using Galbenia.Windows.Controls.Extensions;
 using Galbenia.Windows.Controls.XiWa;
 using Galbenia.Windows.Controls.XiWa.Base;
 
-using SelneFenCommon.Common;
+using SelneFen.Common;
 
 using SelneFenScheme.Input;
 using SelneFenScheme.Report;
@@ -21,11 +21,11 @@ using Galbenia.BaseOcx;
 
 using GraspControls;
 
-using Galbenia.Collections;
+using Carpa.Collections;
 
-using GalbeniaServerCommon.Proxy;
+using CarpaServer.Common.Proxy;
 
-using SelneFenCommon;
+using SelneFen;
 
 namespace SelneFen.Report
 {

@@ -1,8 +1,8 @@
 using System;
 using System.Windows.Threading;
-using SelneFenCommon;
+using SelneFen;
 using System.Collections.Generic;
-using Galbenia.Collections;
+using Carpa.Collections;
 using SelneFenScheme;
 using Galbenia.Windows;
 using Galbenia.Windows.Controls;
