@@ -51,6 +51,16 @@ namespace Galbenia.Windows.Controls
         /// </summary>
         public int ReportFlag { get; set; }
 
+        /// <summary>
+        /// Told before a print button's drop-down of this report opens (XWPrintButton).
+        /// </summary>
+        public static IPrintButtonReportInterceptor DropDownPanelReportInterceptor { get; set; }
+
+        /// <summary>
+        /// Told after a print button's drop-down of this report has run the report.
+        /// </summary>
+        public static IPrintButtonAfterReportInterceptor AfterDropDownPanelReportInterceptor { get; set; }
+
         public event EventHandler BeforeExecute;
 
         public event EventHandler<ReportInitStyleEventArgs> InitReportStyle;

@@ -1,38 +1,17 @@
-using System;
-using System.Windows.Media;
-using System.Windows.Media.Imaging;
 using Galbenia.Windows.Controls;
 
 namespace GraspControls
 {
     /// <summary>
-    /// A picture button: Image is the address of its picture, relative to the server's root
-    /// unless UrlKind makes it absolute.
+    /// A picture button of the bills: Image is the address of its picture (as UrlKind says),
+    /// Hint the tip shown while the pointer rests on it.
     /// </summary>
-    public class AlsaLixageButton : Button
+    public class AlsaLixageButton : ImageButton
     {
-        UrlKind urlKind;
-
-        public string Image
+        public string Hint
         {
-            get { return Icon; }
-            set { Icon = value; }
-        }
-
-        public UrlKind UrlKind
-        {
-            get { return urlKind; }
-            set
-            {
-                urlKind = value;
-                ShowContent();
-            }
-        }
-
-        protected override ImageSource LoadIcon(string url)
-        {
-            if (urlKind == UrlKind.Absolute || urlKind == UrlKind.AbsoluteUrl) return new BitmapImage(new Uri(url, UriKind.Absolute));
-            return base.LoadIcon(url);
+            get { return ToolTip as string; }
+            set { ToolTip = string.IsNullOrEmpty(value) ? null : value; }
         }
     }
 }

@@ -117,9 +117,17 @@ namespace Galbenia.Windows.Controls.Primitives
             if (!IsEnabled) return;
             EventHandler handler = Click;
             if (handler != null) handler(this, EventArgs.Empty);
-            else if (Action != null) Action.Execute();
+            else if (Action != null) ExecuteAction();
             else OnDefaultClick();
             OnClicked();
+        }
+
+        /// <summary>
+        /// Runs the Action of a press that no Click handler took.
+        /// </summary>
+        protected virtual void ExecuteAction()
+        {
+            Action.Execute();
         }
 
         /// <summary>
@@ -136,10 +144,7 @@ namespace Galbenia.Windows.Controls.Primitives
         {
         }
 
-        /// <summary>
-        /// Shows the text after the icon again (after the way the icon loads has changed).
-        /// </summary>
-        protected void ShowContent()
+        void ShowContent()
         {
             if (string.IsNullOrEmpty(icon))
             {
@@ -147,17 +152,9 @@ namespace Galbenia.Windows.Controls.Primitives
                 return;
             }
             StackPanel panel = new StackPanel { Orientation = System.Windows.Controls.Orientation.Horizontal };
-            panel.Children.Add(new System.Windows.Controls.Image { Source = LoadIcon(icon), Stretch = Stretch.None, Margin = new Thickness(0, 0, 2, 0) });
+            panel.Children.Add(new System.Windows.Controls.Image { Source = LoadImage(icon), Stretch = Stretch.None, Margin = new Thickness(0, 0, 2, 0) });
             if (!string.IsNullOrEmpty(text)) panel.Children.Add(new TextBlock { Text = text, VerticalAlignment = VerticalAlignment.Center });
             button.Content = panel;
-        }
-
-        /// <summary>
-        /// The image of the Icon's address.
-        /// </summary>
-        protected virtual ImageSource LoadIcon(string url)
-        {
-            return LoadImage(url);
         }
 
         /// <summary>
