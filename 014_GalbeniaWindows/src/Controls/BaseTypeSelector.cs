@@ -26,6 +26,16 @@ namespace Galbenia.Windows.Controls
         public bool DefaultCacheSelectorPage { get; set; }
 
         /// <summary>
+        /// The type of the bill the selector picks for, which the selectors pass to their pages.
+        /// </summary>
+        public int BillType { get; set; }
+
+        /// <summary>
+        /// 1 when the selector lists only the records the user's limits allow.
+        /// </summary>
+        public int CheckLimit { get; set; }
+
+        /// <summary>
         /// The selector page; by default the selector's DefaultSelectorPage.
         /// </summary>
         public virtual string RequirePageName()

@@ -1,114 +1,114 @@
 using System;
 using System.Windows;
-using Galbenia.Windows.Common;
+using System.Windows.Controls.Primitives;
 
 namespace Galbenia.Windows.Controls
 {
     /// <summary>
-    /// A check box of a form bound to DataField: Value is whether it is checked (saved as
-    /// true/false); Change is raised when the user or code changes it.
+    /// A check editor of a form: a flag with a caption (Text), bound to DataField. Value is
+    /// whether it is checked (saved as true/false; null while a three-state box is undecided);
+    /// Change is raised when the user or code changes it, Click when the user clicks it.
     /// </summary>
-    public class CheckBox : System.Windows.Controls.CheckBox, IControl, IFormInject, IDataBoundControl, IReportControl, ITextEditControl
+    public class CheckEdit : EditBase
     {
-        Form form;
-        string textColor;
-        string backColor;
+        readonly ToggleButton box;
+        bool syncing;
 
-        public CheckBox()
+        public CheckEdit()
+            : this(new System.Windows.Controls.CheckBox())
         {
-            ReportVisible = true;
-            Checked += delegate { RaiseChange(); };
-            Unchecked += delegate { RaiseChange(); };
         }
 
-        public string DataField { get; set; }
-
-        public string Label { get; set; }
-
-        public string Text
+        protected CheckEdit(ToggleButton box)
         {
-            get { return Content as string; }
-            set { Content = value; }
-        }
-
-        public string Hint
-        {
-            get { return ToolTip as string; }
-            set { ToolTip = value; }
-        }
-
-        public string TextColor
-        {
-            get { return textColor; }
-            set
+            this.box = box;
+            box.VerticalAlignment = VerticalAlignment.Center;
+            box.Checked += delegate { OnBoxChanged(); };
+            box.Unchecked += delegate { OnBoxChanged(); };
+            box.Indeterminate += delegate { OnBoxChanged(); };
+            box.Click += delegate
             {
-                textColor = value;
-                if (!string.IsNullOrEmpty(value)) Foreground = ColorUtils.CreateSolidColorBrush(value);
-            }
+                EventHandler handler = Click;
+                if (handler != null) handler(this, EventArgs.Empty);
+            };
+            Content = box;
+            SetValueSilently(false);
         }
 
-        public string BackColor
+        /// <summary>
+        /// The box the user clicks.
+        /// </summary>
+        protected ToggleButton Box
         {
-            get { return backColor; }
-            set
-            {
-                backColor = value;
-                if (!string.IsNullOrEmpty(value)) Background = ColorUtils.CreateSolidColorBrush(value);
-            }
-        }
-
-        public bool IsReadOnly
-        {
-            get { return !IsHitTestVisible; }
-            set { IsHitTestVisible = !value; }
+            get { return box; }
         }
 
         /// <summary>
         /// Whether it is checked; a value from data ("1", "true", 1) is read as a flag.
         /// </summary>
-        public object Value
+        public override object Value
         {
-            get { return IsChecked == true; }
-            set { IsChecked = ToFlag(value); }
+            get { return base.Value; }
+            set { base.Value = value == null && box.IsThreeState ? null : (object)ToFlag(value); }
         }
 
-        public new bool IsVisible
+        public bool IsChecked
         {
-            get { return Visibility == Visibility.Visible; }
-            set { Visibility = value ? Visibility.Visible : Visibility.Collapsed; }
+            get { return box.IsChecked == true; }
+            set { Value = value; }
         }
 
-        public Form Form
+        /// <summary>
+        /// Checked, unchecked or, once set to null, undecided (the box then takes three states).
+        /// </summary>
+        public bool? IsCheckedEx
         {
-            get { return form; }
+            get { return box.IsChecked; }
+            set
+            {
+                if (value == null) box.IsThreeState = true;
+                Value = value;
+            }
         }
 
-        public bool CanFocus
+        public override bool IsReadOnly
         {
-            get { return IsEnabled && IsVisible; }
+            get { return base.IsReadOnly; }
+            set
+            {
+                base.IsReadOnly = value;
+                box.IsHitTestVisible = !value;
+                box.Focusable = !value;
+            }
         }
 
-        public string ReportField { get; set; }
-
-        public string ReportText
+        public override string ReportText
         {
-            get { return IsChecked == true ? "√" : string.Empty; }
+            get { return IsChecked ? "√" : string.Empty; }
             set { }
         }
 
-        public bool ReportVisible { get; set; }
-
-        public event EventHandler Change;
-
         /// <summary>
-        /// Raised once it has taken its value from the form's data.
+        /// Raised when the user clicks the box.
         /// </summary>
-        public event EventHandler DataBind;
+        public event EventHandler Click;
 
-        public void RaiseChange()
+        protected override void OnValueChanged()
         {
-            EventHandler handler = Change;
-            if (handler != null) handler(this, EventArgs.Empty);
+            syncing = true;
+            box.IsChecked = (bool?)base.Value;
+            syncing = false;
+        }
+
+        protected override void OnTextChanged()
+        {
+            box.Content = Text;
+            base.OnTextChanged();
+        }
+
+        void OnBoxChanged()
+        {
+            if (!syncing) base.Value = box.IsChecked;
         }
 
         internal static bool ToFlag(object value)
@@ -122,157 +122,33 @@ namespace Galbenia.Windows.Controls
             return decimal.TryParse(text, out number) && number != 0;
         }
 
-        void IDataBoundControl.DataBind(IFormDataController dataController)
+        public override bool Focus()
         {
-            if (!string.IsNullOrEmpty(DataField)) IsChecked = ToFlag(dataController.GetValue(DataField));
-            EventHandler handler = DataBind;
-            if (handler != null) handler(this, EventArgs.Empty);
-        }
-
-        void IDataBoundControl.SaveData(IFormDataController dataController, bool ignoreValidation)
-        {
-            if (!string.IsNullOrEmpty(DataField)) dataController.SetValue(DataField, IsChecked == true);
-        }
-
-        void IFormInject.SetForm(Form form)
-        {
-            this.form = form;
+            return box.Focus();
         }
     }
 
     /// <summary>
-    /// A radio button of a form bound to DataField: Value is whether it is checked (saved as
-    /// true/false); Change is raised when the user or code changes it.
+    /// A check box of a form.
     /// </summary>
-    public class RadioButton : System.Windows.Controls.RadioButton, IControl, IFormInject, IDataBoundControl, IReportControl, ITextEditControl
+    public class CheckBox : CheckEdit
     {
-        Form form;
-        string textColor;
-        string backColor;
+    }
 
+    /// <summary>
+    /// A radio button of a form: checking it unchecks the others of its GroupName.
+    /// </summary>
+    public class RadioButton : CheckEdit
+    {
         public RadioButton()
+            : base(new System.Windows.Controls.RadioButton())
         {
-            ReportVisible = true;
-            Checked += delegate { RaiseChange(); };
-            Unchecked += delegate { RaiseChange(); };
         }
 
-        public string DataField { get; set; }
-
-        public string Label { get; set; }
-
-        public string Text
+        public override string GroupName
         {
-            get { return Content as string; }
-            set { Content = value; }
-        }
-
-        public string Hint
-        {
-            get { return ToolTip as string; }
-            set { ToolTip = value; }
-        }
-
-        public string TextColor
-        {
-            get { return textColor; }
-            set
-            {
-                textColor = value;
-                if (!string.IsNullOrEmpty(value)) Foreground = ColorUtils.CreateSolidColorBrush(value);
-            }
-        }
-
-        public string BackColor
-        {
-            get { return backColor; }
-            set
-            {
-                backColor = value;
-                if (!string.IsNullOrEmpty(value)) Background = ColorUtils.CreateSolidColorBrush(value);
-            }
-        }
-
-        public bool IsReadOnly
-        {
-            get { return !IsHitTestVisible; }
-            set { IsHitTestVisible = !value; }
-        }
-
-        /// <summary>
-        /// Whether it is checked; a value from data ("1", "true", 1) is read as a flag.
-        /// </summary>
-        public object Value
-        {
-            get { return IsChecked == true; }
-            set { IsChecked = ToFlag(value); }
-        }
-
-        public new bool IsVisible
-        {
-            get { return Visibility == Visibility.Visible; }
-            set { Visibility = value ? Visibility.Visible : Visibility.Collapsed; }
-        }
-
-        public Form Form
-        {
-            get { return form; }
-        }
-
-        public bool CanFocus
-        {
-            get { return IsEnabled && IsVisible; }
-        }
-
-        public string ReportField { get; set; }
-
-        public string ReportText
-        {
-            get { return IsChecked == true ? "√" : string.Empty; }
-            set { }
-        }
-
-        public bool ReportVisible { get; set; }
-
-        public event EventHandler Change;
-
-        /// <summary>
-        /// Raised once it has taken its value from the form's data.
-        /// </summary>
-        public event EventHandler DataBind;
-
-        public void RaiseChange()
-        {
-            EventHandler handler = Change;
-            if (handler != null) handler(this, EventArgs.Empty);
-        }
-
-        internal static bool ToFlag(object value)
-        {
-            if (value == null || value is DBNull) return false;
-            if (value is bool) return (bool)value;
-            string text = value.ToString().Trim();
-            bool flag;
-            if (bool.TryParse(text, out flag)) return flag;
-            decimal number;
-            return decimal.TryParse(text, out number) && number != 0;
-        }
-
-        void IDataBoundControl.DataBind(IFormDataController dataController)
-        {
-            if (!string.IsNullOrEmpty(DataField)) IsChecked = ToFlag(dataController.GetValue(DataField));
-            EventHandler handler = DataBind;
-            if (handler != null) handler(this, EventArgs.Empty);
-        }
-
-        void IDataBoundControl.SaveData(IFormDataController dataController, bool ignoreValidation)
-        {
-            if (!string.IsNullOrEmpty(DataField)) dataController.SetValue(DataField, IsChecked == true);
-        }
-
-        void IFormInject.SetForm(Form form)
-        {
-            this.form = form;
+            get { return ((System.Windows.Controls.RadioButton)Box).GroupName; }
+            set { ((System.Windows.Controls.RadioButton)Box).GroupName = value; }
         }
     }
 }

@@ -42,7 +42,7 @@ namespace Galbenia.Windows.Controls
             for (int i = 0; i < Items.Count; i++)
             {
                 ToggleButton button = CreateButton();
-                button.Content = Items[i].Text;
+                Items[i].Show(button);
                 int index = i;
                 button.Click += delegate
                 {
@@ -79,6 +79,7 @@ namespace Galbenia.Windows.Controls
             {
                 bool selected = IsItemSelected(i);
                 buttons[i].IsChecked = selected;
+                Items[i].IsSelected = selected;
                 if (selected) texts.Add(Items[i].Text);
             }
             syncing = false;
@@ -124,6 +125,14 @@ namespace Galbenia.Windows.Controls
         {
             get { return (object[])Value ?? new object[0]; }
             set { Value = value; }
+        }
+
+        /// <summary>
+        /// The index of the item the user last clicked, or -1.
+        /// </summary>
+        public int SelectedItemIndex
+        {
+            get { return ClickedIndex; }
         }
 
         /// <summary>

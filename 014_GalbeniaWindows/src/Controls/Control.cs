@@ -150,6 +150,25 @@ namespace Galbenia.Windows.Controls
             return root;
         }
 
+        /// <summary>
+        /// Moves the keyboard focus into the control.
+        /// </summary>
+        public new virtual bool Focus()
+        {
+            return base.Focus();
+        }
+
+        /// <summary>
+        /// Moves the keyboard focus into the control; with delay, once the input in hand is done
+        /// (focus given at once, as a message opens or a key is handled, would be taken back).
+        /// </summary>
+        public bool Focus(bool delay)
+        {
+            if (!delay) return Focus();
+            Dispatcher.BeginInvoke(new Func<bool>(Focus), System.Windows.Threading.DispatcherPriority.Input);
+            return true;
+        }
+
         public new event EventHandler LostFocus;
 
         protected override void OnLostFocus(RoutedEventArgs e)

@@ -31,6 +31,11 @@ namespace Galbenia.Windows.Controls
         /// </summary>
         public string Format { get; set; }
 
+        /// <summary>
+        /// The earliest date the editor takes; none when null.
+        /// </summary>
+        public DateTime? MinValue { get; set; }
+
         public ValueType ValueType
         {
             get { return valueType; }
@@ -69,6 +74,7 @@ namespace Galbenia.Windows.Controls
             if (string.IsNullOrWhiteSpace(text)) return null;
             DateTime? date = ToDate(text);
             if (!date.HasValue) throw new FormatException(string.Format("{0}不是有效的日期：{1}", Label ?? Name, text));
+            if (MinValue.HasValue && date.Value < MinValue.Value) throw new FormatException(string.Format("{0}不能早于{1}", Label ?? Name, MinValue.Value.ToString(Format, CultureInfo.InvariantCulture)));
             return date.Value;
         }
 
@@ -97,24 +103,24 @@ namespace Galbenia.Windows.Controls
     }
 
     /// <summary>
-    /// A date editor of a month ("yyyy-MM").
+    /// A list of the months of a year: Value is the month's number, 1 to 12.
     /// </summary>
-    public class MonthEdit : DateEdit
+    public class MonthEdit : DropDownEdit
     {
         public MonthEdit()
         {
-            Format = "yyyy-MM";
+            for (int month = 1; month <= 12; month++) Items.Add(new ListItem { Value = month, Text = month.ToString(CultureInfo.InvariantCulture) });
         }
     }
 
     /// <summary>
-    /// A date editor of a day of the month.
+    /// A list of the days of a month: Value is the day's number, 1 to 31.
     /// </summary>
-    public class DayEdit : DateEdit
+    public class DayEdit : DropDownEdit
     {
         public DayEdit()
         {
-            Format = "dd";
+            for (int day = 1; day <= 31; day++) Items.Add(new ListItem { Value = day, Text = day.ToString(CultureInfo.InvariantCulture) });
         }
     }
 

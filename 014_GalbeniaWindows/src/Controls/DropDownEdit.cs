@@ -1,36 +1,107 @@
 using System;
+using System.Collections;
+using System.Windows;
 using System.Windows.Controls;
+using System.Windows.Controls.Primitives;
+using System.Windows.Input;
 
 namespace Galbenia.Windows.Controls
 {
     /// <summary>
     /// An editor that picks one of its Items from a drop-down list: Value is the picked item's
-    /// value, Text its text; a DropDown style also takes a typed text as the value.
+    /// value, Text its text. The button (or a click on a list-only box, or Alt+Down) opens the
+    /// list; Up and Down step through it. A DropDown style also takes a typed text, as the value of
+    /// the item of that text or else as the value itself.
     /// </summary>
-    public class DropDownEdit : ListEditBase
+    public class DropDownEdit : TextEditBase
     {
-        readonly System.Windows.Controls.ComboBox comboBox = new System.Windows.Controls.ComboBox();
+        readonly ItemList list;
+        readonly ToggleButton button = new ToggleButton { Content = "▾", Focusable = false };
+        readonly ListBox listBox = new ListBox();
+        readonly Popup popup = new Popup { StaysOpen = false, Placement = PlacementMode.Bottom };
+        DropDownStyle dropDownStyle;
         bool syncing;
 
         public DropDownEdit()
         {
-            comboBox.ItemsSource = Items;
-            comboBox.SelectionChanged += delegate
+            list = new ItemList(this, OnItemsChanged);
+            DockPanel panel = new DockPanel { LastChildFill = true };
+            DockPanel.SetDock(button, Dock.Right);
+            Content = null;
+            panel.Children.Add(button);
+            panel.Children.Add(TextBox);
+            popup.Child = listBox;
+            popup.PlacementTarget = panel;
+            panel.Children.Add(popup);
+            Content = panel;
+            button.SetBinding(ToggleButton.IsCheckedProperty, new System.Windows.Data.Binding("IsOpen") { Source = popup, Mode = System.Windows.Data.BindingMode.TwoWay });
+            popup.Opened += delegate { listBox.MinWidth = panel.ActualWidth; };
+            listBox.PreviewMouseLeftButtonUp += delegate { PickListed(); };
+            listBox.KeyDown += delegate(object sender, KeyEventArgs e)
             {
-                if (syncing) return;
-                SelectedIndex = comboBox.SelectedIndex;
+                if (e.Key == Key.Enter) PickListed();
+                else if (e.Key == Key.Escape) popup.IsOpen = false;
             };
-            Content = comboBox;
+            TextBox.PreviewMouseLeftButtonUp += delegate { if (TextBox.IsReadOnly && !IsReadOnly) popup.IsOpen = true; };
+            TextBox.PreviewKeyDown += OnBoxKeys;
             DropDownStyle = DropDownStyle.DropDownList;
+        }
+
+        public ListItemCollection Items
+        {
+            get { return list.Items; }
+        }
+
+        public int ItemCount
+        {
+            get { return list.Items.Count; }
+        }
+
+        public string DataTextField
+        {
+            get { return list.DataTextField; }
+            set { list.DataTextField = value; }
+        }
+
+        public string DataValueField
+        {
+            get { return list.DataValueField; }
+            set { list.DataValueField = value; }
+        }
+
+        /// <summary>
+        /// The choices as text: "value:text" pairs separated by semicolons (or commas).
+        /// </summary>
+        public string ListItems
+        {
+            get { return list.ListItems; }
+            set { list.ListItems = value; }
+        }
+
+        /// <summary>
+        /// The rows the items are made from (IHashObject rows, read by DataTextField and
+        /// DataValueField).
+        /// </summary>
+        public IEnumerable DataSource
+        {
+            get { return list.DataSource; }
+            set { list.DataSource = value; }
+        }
+
+        public event EventHandler<ListItemRenderingEventArgs> ListItemRendering
+        {
+            add { list.Rendering += value; }
+            remove { list.Rendering -= value; }
         }
 
         public DropDownStyle DropDownStyle
         {
-            get { return comboBox.IsEditable ? DropDownStyle.DropDown : (comboBox.IsReadOnly ? DropDownStyle.ReadOnly : DropDownStyle.DropDownList); }
+            get { return dropDownStyle; }
             set
             {
-                comboBox.IsEditable = value == DropDownStyle.DropDown;
-                comboBox.IsReadOnly = value == DropDownStyle.ReadOnly;
+                dropDownStyle = value;
+                TextBox.IsReadOnly = IsReadOnly || value != DropDownStyle.DropDown;
+                button.IsEnabled = !IsReadOnly && value != DropDownStyle.ReadOnly;
             }
         }
 
@@ -47,8 +118,7 @@ namespace Galbenia.Windows.Controls
             set
             {
                 base.IsReadOnly = value;
-                comboBox.IsHitTestVisible = !value;
-                comboBox.Focusable = !value;
+                DropDownStyle = dropDownStyle;
             }
         }
 
@@ -84,31 +154,38 @@ namespace Galbenia.Windows.Controls
                 int index = SelectedIndex;
                 return index < 0 ? null : Items[index].Text;
             }
-            set
-            {
-                for (int i = 0; i < Items.Count; i++)
-                {
-                    if (Items[i].Text == value)
-                    {
-                        SelectedIndex = i;
-                        return;
-                    }
-                }
-                SelectedIndex = -1;
-            }
+            set { SelectedIndex = Items.IndexOfText(value); }
+        }
+
+        /// <summary>
+        /// A typed text stands for the item of that text; in the DropDown style any other text is
+        /// the value itself.
+        /// </summary>
+        protected override object ParseText(string text)
+        {
+            int index = Items.IndexOfText(text);
+            if (index >= 0) return Items[index].Value;
+            return DropDownStyle == DropDownStyle.DropDown && !string.IsNullOrEmpty(text) ? text : null;
         }
 
         protected override void OnValueChanged()
         {
             int index = Items.IndexOfValue(Value);
             syncing = true;
-            comboBox.SelectedIndex = index;
+            listBox.SelectedIndex = index;
             syncing = false;
             Text = index >= 0 ? Items[index].Text : (DropDownStyle == DropDownStyle.DropDown && Value != null ? Value.ToString() : string.Empty);
         }
 
-        protected override void OnItemsChanged()
+        protected virtual void OnItemsChanged()
         {
+            listBox.Items.Clear();
+            foreach (ListItem item in Items)
+            {
+                ListBoxItem element = new ListBoxItem();
+                item.Show(element);
+                listBox.Items.Add(element);
+            }
             if (Value != null) OnValueChanged();
         }
 
@@ -116,6 +193,31 @@ namespace Galbenia.Windows.Controls
         {
             base.SaveData(dataController);
             if (!string.IsNullOrEmpty(DisplayField)) dataController.SetValue(DisplayField, Text);
+        }
+
+        void PickListed()
+        {
+            if (syncing || listBox.SelectedIndex < 0) return;
+            SelectedIndex = listBox.SelectedIndex;
+            popup.IsOpen = false;
+            TextBox.Focus();
+        }
+
+        void OnBoxKeys(object sender, KeyEventArgs e)
+        {
+            if (IsReadOnly) return;
+            if ((e.Key == Key.Down && (Keyboard.Modifiers & ModifierKeys.Alt) != 0) || e.SystemKey == Key.Down || e.Key == Key.F4)
+            {
+                popup.IsOpen = true;
+                listBox.Focus();
+                e.Handled = true;
+            }
+            else if ((e.Key == Key.Down || e.Key == Key.Up) && Items.Count > 0)
+            {
+                int index = SelectedIndex + (e.Key == Key.Down ? 1 : -1);
+                SelectedIndex = Math.Max(0, Math.Min(Items.Count - 1, index));
+                e.Handled = true;
+            }
         }
     }
 }

@@ -1,5 +1,8 @@
 using System;
+using System.Collections;
 using System.Windows;
+using System.Windows.Controls;
+using Carpa.Collections;
 using System.Windows.Input;
 using System.Windows.Media;
 using System.Windows.Media.Imaging;
@@ -51,6 +54,15 @@ namespace Galbenia.Windows.Controls
             }
         }
 
+        /// <summary>
+        /// The picture shown (as loaded from Url, or given directly).
+        /// </summary>
+        public ImageSource ImageSource
+        {
+            get { return image.Source; }
+            set { image.Source = value; }
+        }
+
         public ImageDisplayMode DisplayMode
         {
             get { return image.Stretch == System.Windows.Media.Stretch.None ? ImageDisplayMode.Normal : ImageDisplayMode.Stretch; }
@@ -61,8 +73,6 @@ namespace Galbenia.Windows.Controls
         /// The module a menu image opens.
         /// </summary>
         public object ModuleTag { get; set; }
-
-        public string Label { get; set; }
 
         public event EventHandler Click;
 
@@ -133,9 +143,47 @@ namespace Galbenia.Windows.Controls
     }
 
     /// <summary>
-    /// A control showing a picture at full size.
+    /// A row of pictures to pick from: one for each row of DataSource, its "url" the picture and
+    /// its "name" the hint; SelectedItem is the row of the picture picked.
     /// </summary>
-    public class ImageViewer : Image
+    public class ImageViewer : Control
     {
+        readonly ListBox listBox = new ListBox();
+        IList dataSource;
+
+        public ImageViewer()
+        {
+            listBox.ItemsPanel = new ItemsPanelTemplate(new FrameworkElementFactory(typeof(WrapPanel)));
+            ScrollViewer.SetHorizontalScrollBarVisibility(listBox, ScrollBarVisibility.Disabled);
+            Content = listBox;
+        }
+
+        public IList DataSource
+        {
+            get { return dataSource; }
+            set
+            {
+                dataSource = value;
+                listBox.Items.Clear();
+                if (value == null) return;
+                foreach (object row in value)
+                {
+                    IHashObject data = row as IHashObject;
+                    string url = data == null ? null : data.GetValue<string>("url", null);
+                    System.Windows.Controls.Image picture = new System.Windows.Controls.Image { Stretch = Stretch.Uniform, Width = 96, Height = 96 };
+                    if (!string.IsNullOrEmpty(url)) picture.Source = Primitives.ButtonBase.LoadImage(url);
+                    listBox.Items.Add(new ListBoxItem { Content = picture, ToolTip = data == null ? null : data.GetValue<string>("name", null), Tag = row });
+                }
+            }
+        }
+
+        public object SelectedItem
+        {
+            get
+            {
+                ListBoxItem item = listBox.SelectedItem as ListBoxItem;
+                return item == null ? null : item.Tag;
+            }
+        }
     }
 }

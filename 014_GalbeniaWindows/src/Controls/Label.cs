@@ -93,10 +93,17 @@ namespace Galbenia.Windows.Controls
     }
 
     /// <summary>
-    /// A label of a message with a link.
+    /// A label of messages, one a line.
     /// </summary>
     public class HrefMessageMemo : Label
     {
+        /// <summary>
+        /// Adds a message as a line of its own.
+        /// </summary>
+        public void AppendMessage(string message)
+        {
+            Text = string.IsNullOrEmpty(Text) ? message : Text + Environment.NewLine + message;
+        }
     }
 
     /// <summary>

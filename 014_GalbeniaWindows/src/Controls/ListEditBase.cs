@@ -6,19 +6,21 @@ using Carpa.Collections;
 namespace Galbenia.Windows.Controls
 {
     /// <summary>
-    /// An editor that picks from Items: given directly, as ListItems text ("1:text;2:text") or bound
-    /// from DataSource rows by DataTextField and DataValueField. ListItemRendering lets a handler
-    /// change each item's text as it is made.
+    /// The choices of a list editor: given directly, as ListItems text ("1:text;2:text") or bound
+    /// from DataSource rows by DataTextField and DataValueField. ListItemRendering (raised with the
+    /// editor as sender) lets a handler change each item's text, icon and colours as it is made.
     /// </summary>
-    public abstract class ListEditBase : EditBase
+    internal sealed class ItemList
     {
         readonly ListItemCollection items = new ListItemCollection();
+        readonly object owner;
         IEnumerable dataSource;
         string listItems;
 
-        protected ListEditBase()
+        public ItemList(object owner, Action itemsChanged)
         {
-            items.CollectionChanged += delegate(object sender, NotifyCollectionChangedEventArgs e) { OnItemsChanged(); };
+            this.owner = owner;
+            items.CollectionChanged += delegate(object sender, NotifyCollectionChangedEventArgs e) { itemsChanged(); };
         }
 
         public ListItemCollection Items
@@ -26,19 +28,12 @@ namespace Galbenia.Windows.Controls
             get { return items; }
         }
 
-        public int ItemCount
-        {
-            get { return items.Count; }
-        }
-
         public string DataTextField { get; set; }
 
         public string DataValueField { get; set; }
 
-        /// <summary>
-        /// The choices as text: "value:text" pairs separated by semicolons (or commas); an entry
-        /// without a colon is both value and text.
-        /// </summary>
+        public EventHandler<ListItemRenderingEventArgs> Rendering { get; set; }
+
         public string ListItems
         {
             get { return listItems; }
@@ -52,15 +47,11 @@ namespace Galbenia.Windows.Controls
                     int colon = entry.IndexOf(':');
                     string itemValue = colon < 0 ? entry : entry.Substring(0, colon);
                     string text = colon < 0 ? entry : entry.Substring(colon + 1);
-                    items.Add(RenderItem(new ListItem { Value = itemValue.Trim(), Text = text.Trim() }));
+                    items.Add(Render(new ListItem { Value = itemValue.Trim(), Text = text.Trim() }));
                 }
             }
         }
 
-        /// <summary>
-        /// The rows the items are made from (IHashObject rows, read by DataTextField and
-        /// DataValueField).
-        /// </summary>
         public IEnumerable DataSource
         {
             get { return dataSource; }
@@ -71,14 +62,10 @@ namespace Galbenia.Windows.Controls
                 if (value == null) return;
                 foreach (object row in value)
                 {
-                    items.Add(RenderItem(new ListItem { Text = Convert.ToString(Field(row, DataTextField ?? "text")), Value = Field(row, DataValueField ?? "value"), Data = row }));
+                    items.Add(Render(new ListItem { Text = Convert.ToString(Field(row, DataTextField ?? "text")), Value = Field(row, DataValueField ?? "value"), Data = row }));
                 }
             }
         }
-
-        public bool ShowBorder { get; set; }
-
-        public event EventHandler<ListItemRenderingEventArgs> ListItemRendering;
 
         static object Field(object row, string field)
         {
@@ -89,14 +76,82 @@ namespace Galbenia.Windows.Controls
             return row;
         }
 
-        ListItem RenderItem(ListItem item)
+        ListItem Render(ListItem item)
         {
-            EventHandler<ListItemRenderingEventArgs> handler = ListItemRendering;
+            EventHandler<ListItemRenderingEventArgs> handler = Rendering;
             if (handler == null) return item;
             ListItemRenderingEventArgs e = new ListItemRenderingEventArgs(item.Data, item.Value, item.Text);
-            handler(this, e);
+            handler(owner, e);
             item.Text = e.Text;
+            item.Icon = e.Icon;
+            item.TextColor = e.TextColor;
+            item.BackColor = e.BackColor;
             return item;
+        }
+    }
+
+    /// <summary>
+    /// An editor that picks from Items: given directly, as ListItems text ("1:text;2:text") or bound
+    /// from DataSource rows by DataTextField and DataValueField. ListItemRendering lets a handler
+    /// change each item's text, icon and colours as it is made.
+    /// </summary>
+    public abstract class ListEditBase : EditBase
+    {
+        readonly ItemList list;
+
+        protected ListEditBase()
+        {
+            list = new ItemList(this, OnItemsChanged);
+        }
+
+        public ListItemCollection Items
+        {
+            get { return list.Items; }
+        }
+
+        public int ItemCount
+        {
+            get { return list.Items.Count; }
+        }
+
+        public string DataTextField
+        {
+            get { return list.DataTextField; }
+            set { list.DataTextField = value; }
+        }
+
+        public string DataValueField
+        {
+            get { return list.DataValueField; }
+            set { list.DataValueField = value; }
+        }
+
+        /// <summary>
+        /// The choices as text: "value:text" pairs separated by semicolons (or commas); an entry
+        /// without a colon is both value and text.
+        /// </summary>
+        public string ListItems
+        {
+            get { return list.ListItems; }
+            set { list.ListItems = value; }
+        }
+
+        /// <summary>
+        /// The rows the items are made from (IHashObject rows, read by DataTextField and
+        /// DataValueField).
+        /// </summary>
+        public IEnumerable DataSource
+        {
+            get { return list.DataSource; }
+            set { list.DataSource = value; }
+        }
+
+        public bool ShowBorder { get; set; }
+
+        public event EventHandler<ListItemRenderingEventArgs> ListItemRendering
+        {
+            add { list.Rendering += value; }
+            remove { list.Rendering -= value; }
         }
 
         protected virtual void OnItemsChanged()

@@ -1,4 +1,8 @@
+using System;
 using System.Collections.ObjectModel;
+using System.Windows;
+using System.Windows.Controls;
+using Galbenia.Windows.Common;
 
 namespace Galbenia.Windows.Controls
 {
@@ -17,6 +21,36 @@ namespace Galbenia.Windows.Controls
         /// The row a bound list took the item from.
         /// </summary>
         public object Data { get; set; }
+
+        /// <summary>
+        /// The picture shown for the item (instead of its text where that is empty).
+        /// </summary>
+        public string Icon { get; set; }
+
+        /// <summary>
+        /// The colours the item is shown in: colour names or "#RRGGBB".
+        /// </summary>
+        public string TextColor { get; set; }
+
+        public string BackColor { get; set; }
+
+        /// <summary>
+        /// Shows the item in element: its icon and text, in its colours.
+        /// </summary>
+        internal void Show(ContentControl element)
+        {
+            if (!string.IsNullOrEmpty(TextColor)) element.Foreground = ColorUtils.CreateSolidColorBrush(TextColor);
+            if (!string.IsNullOrEmpty(BackColor)) element.Background = ColorUtils.CreateSolidColorBrush(BackColor);
+            if (string.IsNullOrEmpty(Icon))
+            {
+                element.Content = Text;
+                return;
+            }
+            StackPanel panel = new StackPanel { Orientation = Orientation.Horizontal };
+            panel.Children.Add(new System.Windows.Controls.Image { Source = Primitives.ButtonBase.LoadImage(Icon), Stretch = System.Windows.Media.Stretch.None });
+            if (!string.IsNullOrEmpty(Text)) panel.Children.Add(new TextBlock { Text = Text, Margin = new Thickness(2, 0, 0, 0) });
+            element.Content = panel;
+        }
 
         public override string ToString()
         {
@@ -37,6 +71,18 @@ namespace Galbenia.Windows.Controls
             for (int i = 0; i < Count; i++)
             {
                 if (ListEditBase.SameValue(this[i].Value, value)) return i;
+            }
+            return -1;
+        }
+
+        /// <summary>
+        /// The index of the first item of this text, or -1.
+        /// </summary>
+        public int IndexOfText(string text)
+        {
+            for (int i = 0; i < Count; i++)
+            {
+                if (this[i].Text == text) return i;
             }
             return -1;
         }

@@ -1,5 +1,4 @@
 using System;
-using System.Windows.Media;
 
 namespace Galbenia.Windows.Controls
 {
@@ -25,8 +24,11 @@ namespace Galbenia.Windows.Controls
 
         public string Icon { get; set; }
 
-        public Color? TextColor { get; set; }
+        /// <summary>
+        /// The colour of the item's text: a colour name or "#RRGGBB".
+        /// </summary>
+        public string TextColor { get; set; }
 
-        public Color? BackColor { get; set; }
+        public string BackColor { get; set; }
     }
 }

@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using Galbenia.Windows.Common;
 
 namespace Galbenia.Windows.Controls
 {
@@ -16,13 +17,20 @@ namespace Galbenia.Windows.Controls
 
         public FileInfo File { get; private set; }
 
+        /// <summary>
+        /// The largest file, in bytes, that may be picked; 0 for any size.
+        /// </summary>
+        public int MaxFileSize { get; set; }
+
         protected override void OnButtonClick()
         {
             Microsoft.Win32.OpenFileDialog dialog = new Microsoft.Win32.OpenFileDialog();
             if (!string.IsNullOrEmpty(Filter)) dialog.Filter = Filter;
             if (dialog.ShowDialog() == true)
             {
-                File = new FileInfo(dialog.FileName);
+                FileInfo file = new FileInfo(dialog.FileName);
+                UIUtils.CheckError(MaxFileSize > 0 && file.Length > MaxFileSize, "文件不能大于{0}KB！", MaxFileSize / 1024);
+                File = file;
                 Text = File.Name;
                 Value = File.Name;
             }
@@ -56,13 +64,6 @@ namespace Galbenia.Windows.Controls
             base.SaveData(dataController);
             if (!string.IsNullOrEmpty(DisplayField)) dataController.SetValue(DisplayField, Text);
         }
-    }
-
-    /// <summary>
-    /// A check editor of a form (a flag with a caption).
-    /// </summary>
-    public class CheckEdit : EditBase
-    {
     }
 
     /// <summary>

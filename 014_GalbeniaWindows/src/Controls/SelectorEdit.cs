@@ -12,12 +12,36 @@ namespace Galbenia.Windows.Controls
     /// </summary>
     public class SelectorEdit : ButtonEdit
     {
-        readonly IHashObject selectorPageParams = new HashObject();
+        IHashObject selectorPageParams = new HashObject();
+        DataGrid grid;
 
         /// <summary>
         /// The field of the form's data that holds the shown name of the value.
         /// </summary>
         public string DisplayField { get; set; }
+
+        /// <summary>
+        /// The field of the form's data that holds the value (DataField).
+        /// </summary>
+        public string ValueField
+        {
+            get { return DataField; }
+            set { DataField = value; }
+        }
+
+        /// <summary>
+        /// The selector's options, "name=value" pairs separated by commas.
+        /// </summary>
+        public virtual string Params { get; set; }
+
+        /// <summary>
+        /// The grid whose cell the editor edits; null on a form.
+        /// </summary>
+        public DataGrid Grid
+        {
+            get { return grid ?? DataGrid.FindAncestor<DataGrid>(this); }
+            set { grid = value; }
+        }
 
         /// <summary>
         /// The .gaml page that picks the value.
@@ -30,6 +54,7 @@ namespace Galbenia.Windows.Controls
         public IHashObject SelectorPageParams
         {
             get { return selectorPageParams; }
+            set { selectorPageParams = value ?? new HashObject(); }
         }
 
         /// <summary>
@@ -113,13 +138,13 @@ namespace Galbenia.Windows.Controls
         protected override void OnButtonClick()
         {
             base.OnButtonClick();
-            OpenSelectorPage();
+            ShowSelector();
         }
 
         /// <summary>
-        /// Opens SelectorPage as a modal page; its OK picks the value.
+        /// Opens SelectorPage with SelectorPageParams as a modal page; its OK picks the value.
         /// </summary>
-        protected void OpenSelectorPage()
+        public void ShowSelector()
         {
             if (string.IsNullOrEmpty(SelectorPage)) return;
             SelectorInitEventArgs init = new SelectorInitEventArgs(this);

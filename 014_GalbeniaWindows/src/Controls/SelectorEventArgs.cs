@@ -6,14 +6,12 @@ namespace Galbenia.Windows.Controls
     /// Enter in an editor: Cancel stops what the editor does next (a selector's page), FocusNext
     /// whether the focus moves on.
     /// </summary>
-    public class EnterPressEventArgs : EventArgs
+    public class EnterPressEventArgs : System.ComponentModel.CancelEventArgs
     {
         public EnterPressEventArgs()
         {
             FocusNext = true;
         }
-
-        public bool Cancel { get; set; }
 
         public bool FocusNext { get; set; }
     }

@@ -46,6 +46,14 @@ namespace Galbenia.Windows.Controls
             get { return textBox; }
         }
 
+        /// <summary>
+        /// The box the user types into.
+        /// </summary>
+        public TextBox TextEditor
+        {
+            get { return textBox; }
+        }
+
         public override string Text
         {
             get { return base.Text; }
@@ -115,7 +123,7 @@ namespace Galbenia.Windows.Controls
         /// <summary>
         /// The text was typed since the value was last set.
         /// </summary>
-        public bool IsTextChanged { get; protected set; }
+        public bool IsTextChanged { get; set; }
 
         /// <summary>
         /// The last value was asked for by Enter rather than by the button or code.
@@ -143,17 +151,6 @@ namespace Galbenia.Windows.Controls
         /// Raised when the user presses Enter in the editor.
         /// </summary>
         public event EventHandler<EnterPressEventArgs> EnterPress;
-
-        /// <summary>
-        /// Raised when the user clicks the editor's caption.
-        /// </summary>
-        public event EventHandler LabelClick;
-
-        protected void RaiseLabelClick()
-        {
-            EventHandler handler = LabelClick;
-            if (handler != null) handler(this, EventArgs.Empty);
-        }
 
         /// <summary>
         /// Takes the typed text as the editor's value.
@@ -204,7 +201,7 @@ namespace Galbenia.Windows.Controls
         /// <summary>
         /// Moves the focus to the next control (when IsTabOnEnter).
         /// </summary>
-        protected void FocusNext()
+        public void FocusNext()
         {
             if (IsTabOnEnter) textBox.MoveFocus(new TraversalRequest(FocusNavigationDirection.Next));
         }
@@ -258,10 +255,37 @@ namespace Galbenia.Windows.Controls
     }
 
     /// <summary>
-    /// A one-line text editor.
+    /// A one-line text editor; Watermark is shown in it, greyed, while it is empty.
     /// </summary>
     public class TextEdit : TextEditBase
     {
+        string watermark;
+
+        public TextEdit()
+        {
+            TextBox.TextChanged += delegate { ShowWatermark(); };
+        }
+
+        public string Watermark
+        {
+            get { return watermark; }
+            set
+            {
+                watermark = value;
+                ShowWatermark();
+            }
+        }
+
+        void ShowWatermark()
+        {
+            if (string.IsNullOrEmpty(watermark) || TextBox.Text.Length > 0)
+            {
+                TextBox.ClearValue(System.Windows.Controls.Control.BackgroundProperty);
+                return;
+            }
+            TextBlock text = new TextBlock { Text = watermark, Foreground = System.Windows.Media.Brushes.Gray, Margin = new Thickness(2, 0, 0, 0) };
+            TextBox.Background = new System.Windows.Media.VisualBrush(text) { Stretch = System.Windows.Media.Stretch.None, AlignmentX = System.Windows.Media.AlignmentX.Left };
+        }
     }
 
     /// <summary>

@@ -1,4 +1,5 @@
 using System;
+using Carpa.Collections;
 
 namespace Galbenia.Windows.Controls
 {
@@ -23,6 +24,40 @@ namespace Galbenia.Windows.Controls
         /// The grid column whose cell the edit serves, or null on a form.
         /// </summary>
         public XWSelectorColumn OwningColumn { get; private set; }
+
+        /// <summary>
+        /// The grid of OwningColumn, or null on a form.
+        /// </summary>
+        public XWGrid OwningGrid
+        {
+            get { return OwningColumn == null ? null : OwningColumn.OwningGrid as XWGrid; }
+        }
+
+        /// <summary>
+        /// The data taken from the selector page at the last pick.
+        /// </summary>
+        public object SelectedData { get; private set; }
+
+        /// <summary>
+        /// The options the edits take when they name none ("name=value" pairs, as Params).
+        /// </summary>
+        public string DefaultParams { get; set; }
+
+        /// <summary>
+        /// The parameters the selector page is opened with: the edit's (the column's in a grid).
+        /// </summary>
+        public IHashObject SelectorPageParams
+        {
+            get { return OwningEdit != null ? OwningEdit.SelectorPageParams : OwningColumn.SelectorPageParams; }
+        }
+
+        /// <summary>
+        /// The selector as the selector class it is.
+        /// </summary>
+        public T As<T>() where T : XWSelector
+        {
+            return (T)this;
+        }
 
         /// <summary>
         /// The page opened when the edit names none.
@@ -112,9 +147,9 @@ namespace Galbenia.Windows.Controls
             DoEnterPress(e);
         }
 
-        internal object SelectorSelected(SelectorSelectedEventArgs e)
+        internal void SelectorSelected(SelectorSelectedEventArgs e)
         {
-            return DoSelectorSelected(e);
+            SelectedData = DoSelectorSelected(e);
         }
 
         internal void AfterDataBind()

@@ -11,11 +11,17 @@ namespace Galbenia.Windows.Controls
     public class XWSelectorEdit : SelectorEdit
     {
         XWSelector selector;
+        string ownParams;
 
         /// <summary>
-        /// The selector's options, "name=value" pairs separated by commas.
+        /// The selector's options, "name=value" pairs separated by commas; the selector's
+        /// DefaultParams where the edit names none.
         /// </summary>
-        public string Params { get; set; }
+        public override string Params
+        {
+            get { return string.IsNullOrEmpty(ownParams) && Selector != null ? Selector.DefaultParams : ownParams; }
+            set { ownParams = value; }
+        }
 
         /// <summary>
         /// The text is taken from the form's DisplayField when the edit binds its data.

@@ -39,7 +39,7 @@ namespace GraspControls
 
         public int SearchType { get; set; }
 
-        public string BaseUnit { get; set; }
+        public int BaseUnit { get; set; }
 
         public string ProcName { get; set; }
 
@@ -50,8 +50,33 @@ namespace GraspControls
         public string sztypeid { get; set; }
     }
 
+    /// <summary>
+    /// The text editor of the bill screens: CharsKind limits what may be typed.
+    /// </summary>
     public class GraspTextEdit : TextEdit
     {
+        public CharsKind CharsKind { get; set; }
+
+        /// <summary>
+        /// Puts the focus in the editor with the caret after its text.
+        /// </summary>
+        public void FocusForTest()
+        {
+            Focus();
+            SelectionStart = Text.Length;
+        }
+
+        protected override bool AcceptsInput(string input)
+        {
+            if (CharsKind != CharsKind.All)
+            {
+                foreach (char c in input)
+                {
+                    if (!char.IsDigit(c)) return false;
+                }
+            }
+            return base.AcceptsInput(input);
+        }
     }
 
     public class GraspDateEdit : DateEdit

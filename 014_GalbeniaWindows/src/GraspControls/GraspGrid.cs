@@ -81,7 +81,7 @@ namespace GraspControls
                 ModeName = ModeName,
                 IsGrid = true,
                 SearchType = SearchType,
-                BaseUnit = BaseUnit.ToString(),
+                BaseUnit = BaseUnit,
                 Subjecttype = Subjecttype,
                 SelfBtID = SelfBtID,
                 ListType = ListType,
