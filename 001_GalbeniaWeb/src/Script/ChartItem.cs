@@ -60,7 +60,7 @@ namespace Galbenia.Web.Script
 
         bool UpdateSchedule(IDictionary<string, object> schedule);
 
-        bool DeleteSchedule(IHashObject schedule);
+        bool DeleteSchedule(IDictionary<string, object> schedule);
     }
 
     /// <summary>

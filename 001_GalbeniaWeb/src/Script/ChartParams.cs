@@ -31,4 +31,11 @@ namespace Galbenia.Web.Script {
         internal ZedGraph.PieLabelType pieLabelType = ZedGraph.PieLabelType.Value;
         internal ChartLegendPos legendPos = ChartLegendPos.Top;
     }
+
+    /// <summary>
+    /// 图表数据源实现此接口，以设置其图表的参数（标题、坐标轴标题等）。
+    /// </summary>
+    public interface IChartParamsInit {
+        void SetChartParams(ChartParams chartParams);
+    }
 }

@@ -7,7 +7,6 @@ using System.Collections;
 
 using Galbenia.Web.Ajax;
 using Galbenia.Web.Script;
-using ListExp = Galbenia.Web.DataSource.ListInitExpression;
 
 namespace CarpaServer.AC
 {

@@ -2,7 +2,6 @@ using System.Web;
 using CarpaServer.AC;
 using CarpaServer.Common;
 using Galbenia.Web.Script;
-using Audit = JaltaVio.PR.CheckRGMAC.Common;
 
 namespace CarpaServer.Auditing
 {

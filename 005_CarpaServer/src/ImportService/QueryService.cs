@@ -3,7 +3,6 @@ using System.ComponentModel;
 using System.Security.Cryptography;
 using System.Web;
 using System.Web.Services;
-using Galbenia.Web.Ajax;
 using Galbenia.Web.Script;
 
 

@@ -6,7 +6,6 @@ using Galbenia.XiWa;
 
 
 using ICSharpCode.SharpZipLib.Zip;
-using ICSharpCode.SharpZipLib.Checksums;
 using CarpaServer.Base;
 
 namespace CarpaServer.NewOA

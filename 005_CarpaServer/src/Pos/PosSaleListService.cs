@@ -3,6 +3,7 @@ using System.Data;
 using Galbenia.Web.Script;
 using Galbenia.XiWa;
 using Galbenia.XiWa.Script;
+using Galbenia.Web.Ajax;
 
 namespace CarpaServer.Pos
 {

@@ -3,6 +3,7 @@ using System.Web;
 using Galbenia.Web.Script;
 using System.Data;
 using Galbenia.XiWa.Script;
+using Galbenia.Web.Ajax;
 
 namespace CarpaServer.PriceSet
 {

@@ -1,5 +1,4 @@
 using System.Web;
-using System.Web.Services;
 using System.Web.Services.Protocols;
 using Galbenia.Web;
 using Galbenia.Web.Script;

@@ -14,7 +14,6 @@ using Galbenia.Web;
 using Galbenia.XiWa;
 using Galbenia.XiWa.Script;
 using Galbenia.XiWa.UI;
-using CarpaAGGettingResult = CarpaServer.AG.AGGettingResult;
 using CarpaServer.Nvip;
 using CarpaServer.AC;
 

@@ -16,7 +16,6 @@ using Galbenia.XiWa;
 using Galbenia.Web.Ajax;
 using Galbenia.XiWa.Script;
 using Galbenia.XiWa.UI;
-using CarpaAGGettingResult = CarpaServer.AG.AGGettingResult;
 
 namespace CarpaServer.QP.Nvip
 {

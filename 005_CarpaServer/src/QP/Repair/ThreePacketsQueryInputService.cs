@@ -1,5 +1,6 @@
 using Galbenia.Web.Ajax;
 using CarpaServer.Common;
+using Galbenia.Web.Script;
 
 namespace CarpaServer.QP.Repair
 {

@@ -1,5 +1,6 @@
 using Galbenia.Web.Script;
 using Galbenia.XiWa.UI;
+using Galbenia.Web.Ajax;
 
 namespace CarpaServer.QP.Repair
 {

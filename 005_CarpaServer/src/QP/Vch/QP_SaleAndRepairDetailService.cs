@@ -3,7 +3,6 @@ using Galbenia.Web.Ajax;
 using Galbenia.XiWa.Script;
 using Galbenia.Web.Script;
 using System.Data;
-using BillConst = CarpaServer.Common.BillTypeConst;
 
 
 

@@ -1,7 +1,6 @@
 using System.Data;
 using Galbenia.Web.Ajax;
 using Galbenia.Web.Script;
-using BillConst = CarpaServer.Common.BillTypeConst;
 
 
 namespace CarpaServer.QP.Vch

@@ -6,6 +6,7 @@ using Galbenia.Web;
 using Galbenia.Web.Ajax;
 using Galbenia.Web.Script;
 using CarpaServer.Common;
+using Ajax = Galbenia.Web.Ajax;
 namespace CarpaServer.QP.Vch
 {
     [NeedLogin]

@@ -1,7 +1,7 @@
 using Galbenia.Web.Ajax;
 using Galbenia.Web.Script;
 
-namespace ZalmeZa.AC
+namespace CarpaServer.AC
 {
     /// <summary>
     /// Only logged-in users can open this page service.

@@ -3,9 +3,9 @@ using Galbenia.Web.Ajax;
 using Galbenia.Web.Script;
 using Galbenia.Common;
 using System.Data;
-using ZalmeZa.Service;
+using CarpaServer.Service;
 
-namespace ZalmeZa.AC
+namespace CarpaServer.AC
 {
     /// <summary>
     /// 财务凭证查询，新窗口打开

@@ -6,9 +6,9 @@ using System.Linq;
 using System.Text;
 using Galbenia.Web.Ajax;
 using Galbenia.Web.Script;
-using ZalmeZa.Common;
+using CarpaServer.Common;
 
-namespace ZalmeZa.AC
+namespace CarpaServer.AC
 {
     [Galbenia.Web.Script.NeedLogin]
     public class VoucherBillService : PageService
@@ -1583,7 +1583,7 @@ namespace ZalmeZa.AC
         {
             int id = BillIndexSave(bill, dh);
             // -1 from the index procedure stops the save with the trial message.
-            ZalmeZa.Vch.VchUtils.CheckError(id == -1, "您现在正在使用的是试用版，只被允许做200张演示单据，请向示例软件公司或其当地代理商申请升级更换正版！");
+            CarpaServer.Vch.VchUtils.CheckError(id == -1, "您现在正在使用的是试用版，只被允许做200张演示单据，请向示例软件公司或其当地代理商申请升级更换正版！");
             BillDetailsSave(bill.Details, bill.Stypeid, id, bill.billnumberid, dh);
             UpDateBillDetailsAscids(bill.billnumberid, dh);
             CashMoneySave(bill, id, bill.billnumberid, dh);

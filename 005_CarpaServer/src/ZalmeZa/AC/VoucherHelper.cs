@@ -3,9 +3,9 @@ using System.Data;
 using Galbenia.Web.Ajax;
 using Galbenia.Web.Common;
 using Galbenia.Web.Script;
-using ZalmeZa.Vch;
+using CarpaServer.Vch;
 
-namespace ZalmeZa.AC
+namespace CarpaServer.AC
 {
     /// <summary>
     /// Runs batch state changes on accounting vouchers; each do* method checks every voucher first

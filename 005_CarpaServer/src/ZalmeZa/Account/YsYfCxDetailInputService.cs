@@ -1,7 +1,7 @@
 using Galbenia.Web.Ajax;
 using Galbenia.Web.Common;
 using Galbenia.Web.Script;
-namespace ZalmeZa.Account
+namespace CarpaServer.Account
 {
     [NeedLogin]
     public class YsYfCxDetailInputService : PageService

@@ -3,9 +3,10 @@ using Galbenia.XiWa.Script;
 using Galbenia.Web.Ajax;
 using Galbenia.Web.Script;
 using Galbenia.Common;
-using ZalmeZa.Service;
+using CarpaServer.Service;
+using CarpaServer.Tray;
 
-namespace ZalmeZa.Attendance
+namespace CarpaServer.Attendance
 {
     /// <summary>
     /// 考勤数据月结

@@ -3,7 +3,7 @@ using Galbenia.Web.Ajax;
 using Galbenia.Web.Script;
 using Galbenia.Common;
 
-namespace ZalmeZa.Attendance
+namespace CarpaServer.Attendance
 {
     /// <summary>
     /// 节假日设置

@@ -3,9 +3,9 @@ using System.Collections;
 using Galbenia.Web.Script;
 using Galbenia.Web.Ajax;
 using Galbenia.Common;
-using ZalmeZa.Service;
+using CarpaServer.Service;
 
-namespace ZalmeZa.Base
+namespace CarpaServer.Base
 {
     /// <summary>
     /// 添加自定义资料值pageservice

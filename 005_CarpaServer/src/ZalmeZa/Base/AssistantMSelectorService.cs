@@ -3,9 +3,9 @@ using System.Web;
 using Galbenia.Web.Script;
 using Galbenia.Web.Ajax;
 using Galbenia.Common;
-using ZalmeZa.Service;
+using CarpaServer.Service;
 
-namespace ZalmeZa.Base
+namespace CarpaServer.Base
 {
     [NeedLogin]
     public class AssistantMSelectorService : PageService

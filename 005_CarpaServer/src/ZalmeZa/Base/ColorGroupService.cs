@@ -1,10 +1,10 @@
 using System.Data;
 using Galbenia.Web.Ajax;
-using ZalmeZa.Common;
+using CarpaServer.Common;
 using Galbenia.Web.Script;
 using Carpa;
 
-namespace ZalmeZa.Base
+namespace CarpaServer.Base
 {
     public class ColorGroupService : PageService
     {

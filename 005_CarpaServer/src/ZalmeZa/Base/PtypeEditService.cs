@@ -2,11 +2,11 @@ using System;
 using System.Data;
 using System.Linq;
 using Galbenia.Web.Ajax;
-using ZalmeZa.Common;
+using CarpaServer.Common;
 using Galbenia.Web.Script;
 using Carpa;
 
-namespace ZalmeZa.Base
+namespace CarpaServer.Base
 {
     public class PtypeEditService : PageService
     {
@@ -200,7 +200,7 @@ namespace ZalmeZa.Base
                 }
                 if (flag == 1)
                 {
-                    ZalmeZa.Account.ServerUser.upLogInfo();
+                    CarpaServer.Account.ServerUser.upLogInfo();
                 }
             }
             catch { }

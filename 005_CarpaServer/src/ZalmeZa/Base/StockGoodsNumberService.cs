@@ -4,9 +4,9 @@ using Galbenia.XiWa.Script;
 using Galbenia.Web.Ajax;
 using Galbenia.Web.Script;
 using Galbenia.Common;
-using ZalmeZa.Service;
+using CarpaServer.Service;
 
-namespace ZalmeZa.Base
+namespace CarpaServer.Base
 {
     /// <summary>
     /// 商品下属品牌功能合并的报表

@@ -7,11 +7,11 @@ using System.Web.Services;
 using Galbenia.Web.Script;
 using Galbenia.Web.Ajax;
 using Galbenia.Common;
-using ZalmeZa.Service;
+using CarpaServer.Service;
 using System.Data.SqlClient;
 using Galbenia.XiWa.Script;
 
-namespace ZalmeZa.Base
+namespace CarpaServer.Base
 {
     /// <summary>
     /// 自定义资料编辑pageservice

@@ -2,10 +2,10 @@ using System;
 using System.Linq;
 using Galbenia.Web.Ajax;
 using Galbenia.Web.Script;
-using ZalmeZa.Common;
+using CarpaServer.Common;
 using System.Data;
 
-namespace ZalmeZa.Common
+namespace CarpaServer.Common
 {
     /// <summary>
     /// 仓库选择器服务

@@ -1,6 +1,6 @@
 using Galbenia.Web.Ajax;
 
-namespace ZalmeZa.Common
+namespace CarpaServer.Common
 {
 	/// <summary>
 	/// Operator Limit

@@ -5,7 +5,7 @@ using Galbenia.Web.Ajax;
 using Galbenia.Web.Script;
 using Galbenia.XiWa.Script;
 using System.Data;
-namespace ZalmeZa.Common
+namespace CarpaServer.Common
 {
     /// <summary>
     /// 查询摘要/说明（选中不退出）

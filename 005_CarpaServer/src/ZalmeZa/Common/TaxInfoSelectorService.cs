@@ -4,11 +4,11 @@ using System.Web;
 
 using Galbenia.Web.Script;
 using Galbenia.Web.Ajax;
-using ZalmeZa.Service;
+using CarpaServer.Service;
 using Galbenia.XiWa.Script;
 
 
-namespace ZalmeZa.Common
+namespace CarpaServer.Common
 {
     /// <summary>
     /// 税费计算下的弹出框

@@ -1,12 +1,12 @@
 using System;
 using Galbenia.Web.Ajax;
 using Galbenia.Web.Script;
-using ZalmeZa.Common;
+using CarpaServer.Common;
 using System.Data.SqlClient;
 using System.Data;
 using Galbenia.XiWa.Script;
 
-namespace ZalmeZa.GiveBill
+namespace CarpaServer.GiveBill
 {
     /// <summary>
     /// 积分明细

@@ -4,12 +4,12 @@ using System.Collections.Generic;
 using System.Data;
 using Galbenia.Web.Ajax;
 using Galbenia.Web.Script;
-using ZalmeZa.Common;
+using CarpaServer.Common;
 using System.Data.SqlClient;
 using Galbenia.XiWa.Script;
 
 
-namespace ZalmeZa.Invoice
+namespace CarpaServer.Invoice
 {
     /// <summary>
     /// 发票汇款明细

@@ -1,11 +1,11 @@
 using System.Data;
 using Galbenia.Web.Ajax;
 using Galbenia.Web.Script;
-using ZalmeZa.Common;
+using CarpaServer.Common;
 using System.Data.SqlClient;
 using Galbenia.XiWa.Script;
 
-namespace ZalmeZa.NewOA
+namespace CarpaServer.NewOA
 {
     [NeedLoginAttribute]
     public class FilterRangeService : PageService

@@ -2,10 +2,10 @@ using System.Web;
 
 using System.Data.SqlClient;
 using Galbenia.Web.Ajax;
-using ZalmeZa;
+using CarpaServer;
 using Galbenia.Web.Script;
 
-namespace ZalmeZa.Nvip
+namespace CarpaServer.Nvip
 {
 	///<summary>
 	///VipCardSignFilter.aspx对应的ScriptService。

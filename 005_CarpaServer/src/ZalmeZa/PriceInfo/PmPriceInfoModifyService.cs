@@ -1,10 +1,10 @@
 using Galbenia.Web.Ajax;
 using Galbenia.Web.Script;
 using System.Data;
-using ZalmeZa;
+using CarpaServer;
 using Galbenia.Web;
 
-namespace ZalmeZa.PriceInfo
+namespace CarpaServer.PriceInfo
 {
 	///<summary>
 	///PmPriceInfoModify.aspx对应的ScriptService

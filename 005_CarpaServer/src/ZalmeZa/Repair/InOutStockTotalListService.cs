@@ -3,8 +3,9 @@ using Galbenia.XiWa.Script;
 using System.Data;
 using Galbenia.Web.Ajax;
 using ElreRia.Repair;
+using CarpaServer.Properties;
 
-namespace ZalmeZa.Repair
+namespace CarpaServer.Repair
 {
 	[NeedLogin]
 	public class InOutStockTotalListService : PageService

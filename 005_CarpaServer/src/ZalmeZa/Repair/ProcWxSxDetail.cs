@@ -1,14 +1,14 @@
 using System;
 using Galbenia.Web.Ajax;
 using Galbenia.Web.Script;
-using ZalmeZa.Common;
+using CarpaServer.Common;
 using System.Data;
 using Galbenia.Web.Common;
 using Galbenia.XiWa.Script;
 
 
 
-namespace ZalmeZa.Repair
+namespace CarpaServer.Repair
 {
 	[NeedLogin]
     public class WxSxDetailBaseService : PageService

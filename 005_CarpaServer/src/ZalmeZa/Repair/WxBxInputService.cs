@@ -1,11 +1,11 @@
 using Galbenia.Web.Ajax;
 using Galbenia.Web.Script;
 using Galbenia.XiWa.Script;
-using ZalmeZa.Common;
+using CarpaServer.Common;
 using Galbenia.Web.Common;
-using ZalmeZa.Service;
+using CarpaServer.Service;
 
-namespace ZalmeZa.Repair
+namespace CarpaServer.Repair
 {
     [NeedLogin]
     public class WxBxInputService : PageService

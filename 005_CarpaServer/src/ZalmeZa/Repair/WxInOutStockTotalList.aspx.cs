@@ -4,8 +4,9 @@ using System.Data.SqlClient;
 using System.Data;
 using Galbenia.Web.Script;
 using ElreRia.Repair;
+using CarpaServer.Properties;
 
-namespace ZalmeZa.Repair
+namespace CarpaServer.Repair
 {
 	[Serializable]
 	public class WxFillInOutStockTotalList : XWDbPagerDataSource

@@ -5,8 +5,10 @@ using System.Linq;
 using System.Text;
 using Galbenia.Web;
 using Galbenia.Web.Script;
+using CarpaServer.DbPage;
+using CarpaServer.SysUtils;
 
-namespace ZalmeZa.Report
+namespace CarpaServer.Report
 {
     /// <summary>
     /// 分销商采购分析数据源

@@ -4,8 +4,10 @@ using System.Data;
 using System.Text;
 using Galbenia.Web;
 using Galbenia.Web.Script;
+using CarpaServer.DbPage;
+using CarpaServer.SysUtils;
 
-namespace ZalmeZa.Report
+namespace CarpaServer.Report
 {
     /// <summary>
     /// 商品零售汇总表数据源

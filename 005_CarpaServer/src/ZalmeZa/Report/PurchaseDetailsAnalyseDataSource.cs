@@ -3,9 +3,11 @@ using System.Data;
 using System.Linq;
 using Galbenia.Web;
 using Galbenia.Web.Script;
-using ZalmeZa;
+using CarpaServer;
+using CarpaServer.DbPage;
+using CarpaServer.SysUtils;
 
-namespace ZalmeZa.Report
+namespace CarpaServer.Report
 {
     /// <summary>
     /// 采购明细分析报表数据源

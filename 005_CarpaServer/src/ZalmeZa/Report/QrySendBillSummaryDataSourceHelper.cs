@@ -3,7 +3,7 @@ using System.Data;
 using System.Linq;
 using Galbenia.Web.Script;
 
-namespace ZalmeZa.Report
+namespace CarpaServer.Report
 {
    /// <summary>
    /// Builds the parameter set for the QrySendBillSummary procedure and reshapes its result with

@@ -3,15 +3,15 @@ using System.Collections.Generic;
 using System.Collections;
 using Galbenia.Web.Ajax;
 using Galbenia.Web.Script;
-using ZalmeZa.Common;
+using CarpaServer.Common;
 using System.Data;
 using Galbenia.Web.Common;
 using Galbenia.XiWa.Script;
-using ZalmeZa.Service;
+using CarpaServer.Service;
 
 
 
-namespace ZalmeZa.Sale
+namespace CarpaServer.Sale
 {
 	[NeedLogin]
     public class SaleQueryLineBaseService : PageService
@@ -61,7 +61,7 @@ namespace ZalmeZa.Sale
             dt.Columns.Add("fzsl", typeof(String));
             foreach (DataRow dr in dt.Rows)
             {
-                dr["fzsl"] = ZalmeZa.Stock.StockUtils.GetQtyAssistant(Convert.ToDecimal(dr["qty"]), Convert.ToInt32(dr["sonnum"]),
+                dr["fzsl"] = CarpaServer.Stock.StockUtils.GetQtyAssistant(Convert.ToDecimal(dr["qty"]), Convert.ToInt32(dr["sonnum"]),
                     dr["unit1"].ToString(), dr["unit2"].ToString(), Convert.ToDecimal(dr["unitrate1"]));
             }
             return dt;

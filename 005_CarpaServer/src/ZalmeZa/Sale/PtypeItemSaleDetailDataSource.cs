@@ -5,11 +5,11 @@ using System.Web.Services;
 using Galbenia.Web.Script;
 using Galbenia.Web.Ajax;
 using Galbenia.Common;
-using ZalmeZa.Service;
+using CarpaServer.Service;
 using System.Data.SqlClient;
 using Galbenia.XiWa.Script;
 
-namespace ZalmeZa.Sale
+namespace CarpaServer.Sale
 {
     /// <summary>
     /// 数据源

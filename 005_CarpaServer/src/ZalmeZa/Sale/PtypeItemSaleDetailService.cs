@@ -4,9 +4,9 @@ using System;
 using Galbenia.Common;
 using System.Data;
 using Galbenia.XiWa.Script;
-using ZalmeZa.Service;
+using CarpaServer.Service;
 
-namespace ZalmeZa.Sale
+namespace CarpaServer.Sale
 {
     /// <summary>
     /// 销售品牌业务统计明扣货款和批量反结算商品业务统计明扣货款(30050150,30050250)

@@ -5,14 +5,14 @@ using Aspose.Excel;
 using Galbenia.Web.Ajax;
 using Galbenia.Web.Script;
 using Galbenia.Web.UI;
-using ZalmeZa;
+using CarpaServer;
 using System.Xml.XPath;
 using System.Collections.Generic;
 using Galbenia.Web;
 using Galbenia.XiWa.Script;
 using System.Data.Common;
 
-namespace ZalmeZa.SaleSystem
+namespace CarpaServer.SaleSystem
 {
     /// <summary>
     /// Page service for the detailed sales analysis; collects filter defaults for the page and

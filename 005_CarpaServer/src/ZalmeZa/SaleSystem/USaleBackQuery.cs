@@ -3,14 +3,14 @@ using System.Data;
 using Galbenia.Web.Ajax;
 using Galbenia.Web.Script;
 using Galbenia.Web.UI;
-using ZalmeZa;
+using CarpaServer;
 using System.Xml.XPath;
 using Galbenia.Web;
 using Galbenia.XiWa.Script;
 using System.Data.Common;
 
 
-namespace ZalmeZa.SaleSystem
+namespace CarpaServer.SaleSystem
 {
     /// <summary>
     /// Page for the sales return cost query; sets the default date range and the data source.

@@ -1,10 +1,10 @@
 using System.Data;
 using Galbenia.Web.Ajax;
 using Galbenia.Web.Script;
-using ZalmeZa.Common;
-using ZalmeZa.Vch;
+using CarpaServer.Common;
+using CarpaServer.Vch;
 
-namespace ZalmeZa.Service
+namespace CarpaServer.Service
 {
     /// <summary>
     /// 订单 查询界面

@@ -3,9 +3,10 @@ using System.Data;
 using Galbenia.Web.Ajax;
 using Galbenia.Web.Script;
 
-using ZalmeZa.Common;
+using CarpaServer.Common;
+using CarpaServer.Vch;
 
-namespace ZalmeZa.Service
+namespace CarpaServer.Service
 {
     /// <summary>
     /// 报损单服务
@@ -140,7 +141,7 @@ namespace ZalmeZa.Service
 
         private IHashObject GetSysBaseAccountCurrency()
         {
-            IHashObject sysDictionary = ZalmeZa.AC.VoucherBillUtils.GetSysBaseAccountCurrency(dbHelper);
+            IHashObject sysDictionary = CarpaServer.AC.VoucherBillUtils.GetSysBaseAccountCurrency(dbHelper);
             return sysDictionary;
         }
 

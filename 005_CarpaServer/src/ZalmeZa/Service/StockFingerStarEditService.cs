@@ -3,10 +3,10 @@ using Galbenia.Web.Ajax;
 using Galbenia.Web.Script;
 using System.Data;
 using System.Data.SqlClient;
-using ZalmeZa.Base;
-using ZalmeZa.Service;
+using CarpaServer.Base;
+using CarpaServer.Service;
 
-namespace ZalmeZa.Service
+namespace CarpaServer.Service
 {
     /// <summary>
     /// 新增期初、修改期初、删除期初 的数据操作类

@@ -2,9 +2,9 @@ using System;
 using System.Data.SqlClient;
 using Galbenia.Web.Script;
 using Galbenia.XiWa.Script;
-using ZalmeZa.Base;
+using CarpaServer.Base;
 
-namespace ZalmeZa.Service
+namespace CarpaServer.Service
 {
     #region 期初调用接口
     /// <summary>

@@ -5,9 +5,9 @@ using Galbenia.Web.Script;
 using Galbenia.Web.Ajax;
 using Galbenia.Common;
 using System.Data.SqlClient;
-using ZalmeZa.Service;
+using CarpaServer.Service;
 
-namespace ZalmeZa.ShopExchange
+namespace CarpaServer.ShopExchange
 {
     /// <summary>
     /// 清除对商品设置品牌的记录 

@@ -1,7 +1,7 @@
 using Galbenia.Web.Ajax;
 using Galbenia.Web.Script;
 
-namespace ZalmeZa.Stat
+namespace CarpaServer.Stat
 {
 	///<summary>
 	///金额有效位数配置的CS文件

@@ -3,7 +3,7 @@ using System.Data;
 using Galbenia.Web.Ajax;
 using Galbenia.Web.Script;
 
-namespace ZalmeZa.Stock
+namespace CarpaServer.Stock
 {
 	///<summary>
 	///AllotDistQueryInput.aspx对应的ScriptService

@@ -2,7 +2,7 @@ using Galbenia.Web.Ajax;
 using Galbenia.Web.Script;
 using Galbenia.XiWa.Script;
 
-namespace ZalmeZa.Stock
+namespace CarpaServer.Stock
 {
 	[NeedLogin]
 	public class KinOutStockLineService : PageService

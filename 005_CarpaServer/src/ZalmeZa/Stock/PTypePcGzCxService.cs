@@ -3,10 +3,10 @@ using Galbenia.Web.Ajax;
 using Galbenia.Web.Script;
 using System.Data;
 using System.Data.SqlClient;
-using ZalmeZa.Base;
+using CarpaServer.Base;
 using Galbenia.XiWa.Script;
 
-namespace ZalmeZa.Stock
+namespace CarpaServer.Stock
 {
     [NeedLogin]
     public class PTypePcGzCxService : PageService

@@ -3,7 +3,7 @@ using System.Data;
 using Galbenia.Web.Script;
 using Galbenia.XiWa.Script;
 
-namespace ZalmeZa.Stock
+namespace CarpaServer.Stock
 {
 	///<summary>
 	///从数据服务器检索数据的数据源实现。

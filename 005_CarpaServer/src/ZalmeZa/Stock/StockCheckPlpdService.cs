@@ -1,10 +1,10 @@
 using System;
 using Galbenia.Web.Ajax;
 using Galbenia.Web.Script;
-using ZalmeZa.Stock;
-using ZalmeZa.Base;
+using CarpaServer.Stock;
+using CarpaServer.Base;
 
-namespace ZalmeZa.Stock
+namespace CarpaServer.Stock
 {
     [NeedLogin]
     public class StockCheckPlpdService : PageService

@@ -1,9 +1,9 @@
-using ZalmeZa.Service;
+using CarpaServer.Service;
 using Galbenia.Web.Ajax;
 using Galbenia.Web.Script;
 using Galbenia.Web;
 
-namespace ZalmeZa.Stock
+namespace CarpaServer.Stock
 {
     /// <summary>
     /// Virtual stock status page: each column's visibility comes from the user's "stockStatus"

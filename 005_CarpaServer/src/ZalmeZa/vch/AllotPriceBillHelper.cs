@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using Galbenia.Web.Script;
 
-namespace ZalmeZa.Vch
+namespace CarpaServer.Vch
 {
 	/// <summary>
 	/// 两个仓库间的调价单

@@ -2,9 +2,9 @@ using System.Data.SqlClient;
 using Galbenia.Web.Ajax;
 using Galbenia.Web.Script;
 using System.Data;
-using ZalmeZa.Service;
+using CarpaServer.Service;
 
-namespace ZalmeZa.Vch
+namespace CarpaServer.Vch
 {
 	/// <summary>
 	/// AllotPriceBill.aspx的页面处理类

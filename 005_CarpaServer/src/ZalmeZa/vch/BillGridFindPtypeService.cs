@@ -1,11 +1,11 @@
 using Galbenia.Web.Ajax;
 using Galbenia.Web.Script;
 using Galbenia.XiWa.Script;
-using ZalmeZa.Service;
-using ZalmeZa.Common;
+using CarpaServer.Service;
+using CarpaServer.Common;
 using Galbenia.Web.Common;
 #region BillGridFindPtypeService
-namespace ZalmeZa.Vch
+namespace CarpaServer.Vch
 {
     [NeedLogin]
     public class BillGridFindPtypeService : PageService

@@ -3,13 +3,13 @@ using System;
 using System.Data;
 using Galbenia.Web.Script;
 using Galbenia.XiWa.Script;
-using ZalmeZa.Base;
+using CarpaServer.Base;
 using System.Data.SqlClient;
 using System.Collections;
 using System.Collections.Generic;
 #endregion
 
-namespace ZalmeZa.Vch
+namespace CarpaServer.Vch
 {
     #region 数据缓冲区横向合计
     /// <summary>

@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using Galbenia.Web.Script;
 
-namespace ZalmeZa.Vch
+namespace CarpaServer.Vch
 {
 	public class CashExpenseBillHelper : MoneyBillHelper
 	{

@@ -1,8 +1,8 @@
 using Galbenia.Web.Ajax;
 using Galbenia.Web.Script;
-using ZalmeZa.Service;
+using CarpaServer.Service;
 
-namespace ZalmeZa.Vch
+namespace CarpaServer.Vch
 {
 	///<summary>
 	///CashExpenseBill.aspx对应的ScriptService

@@ -3,7 +3,7 @@ using System.Data.SqlClient;
 using Galbenia.Web.Ajax;
 using Galbenia.Web.Script;
 
-namespace ZalmeZa.Vch
+namespace CarpaServer.Vch
 {
 	///<summary>
 	///DelayAlertSet.aspx对应的ScriptService

@@ -1,11 +1,11 @@
 using Galbenia.Web.Script;
 using Galbenia.Web.Ajax;
-using ZalmeZa.Service;
-using ZalmeZa.Common;
+using CarpaServer.Service;
+using CarpaServer.Common;
 using Galbenia.Web.Common;
 
 
-namespace ZalmeZa.Vch
+namespace CarpaServer.Vch
 {
     public class DoStockCheckBillHelper : GoodsBillHelper
     {

@@ -9,9 +9,10 @@ using Galbenia.Web.Script;
 using Galbenia.Web.Ajax;
 using Galbenia.Web.UI;
 
-using ZalmeZa.vch;
+using CarpaServer.vch;
+using CarpaServer.vch.Retail;
 
-namespace ZalmeZa.vch
+namespace CarpaServer.vch
 {
     /// <summary>
     /// 零售开单基类

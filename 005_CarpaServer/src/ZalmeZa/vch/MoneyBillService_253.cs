@@ -4,7 +4,7 @@ using System.Collections.Generic;
 using System.Text;
 using Galbenia.Web.Script;
 
-namespace ZalmeZa.vch
+namespace CarpaServer.vch
 {
     public class MoneyBillService_253 : MoneyBillServiceBase
     {

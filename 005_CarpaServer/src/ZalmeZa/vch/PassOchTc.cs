@@ -1,10 +1,10 @@
 using System;
-using ZalmeZa.Service;
+using CarpaServer.Service;
 using Galbenia.Web.Script;
-using ZalmeZa.Service;
+using CarpaServer.Service;
 using Galbenia.Web;
 
-namespace ZalmeZa.Vch
+namespace CarpaServer.Vch
 {
     /// <summary>
     /// Commission-rule document: has its own index table and code-uniqueness check, and no auditing

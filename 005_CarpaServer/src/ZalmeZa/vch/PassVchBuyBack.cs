@@ -1,9 +1,9 @@
 using System;
-using ZalmeZa.Common;
+using CarpaServer.Common;
 using System.Data;
 using Galbenia.Web.Script;
 
-namespace ZalmeZa.Vch
+namespace CarpaServer.Vch
 {
 public class PassVchBuyBack : PassVch
 {

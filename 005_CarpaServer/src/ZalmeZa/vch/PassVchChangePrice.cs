@@ -3,12 +3,12 @@ using System.Data;
 
 using Galbenia.Web.Ajax;
 using Galbenia.Web.Script;
-using ZalmeZa.Common;
+using CarpaServer.Common;
 using Galbenia;
 
-using ZalmeZa.Service;
+using CarpaServer.Service;
 
-namespace ZalmeZa.Vch
+namespace CarpaServer.Vch
 {
     public class PassVchChangePrice : PassVch
     {

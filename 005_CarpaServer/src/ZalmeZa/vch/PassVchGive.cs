@@ -2,13 +2,13 @@
 
 using System;
 using System.Data;
-using ZalmeZa.Service;
+using CarpaServer.Service;
 using Galbenia.Web.Script;
-using ZalmeZa.Stat;
+using CarpaServer.Stat;
 
 #endregion
 
-namespace ZalmeZa.Vch
+namespace CarpaServer.Vch
 {
     /// <summary>
     /// Giveaway document: saves detail lines, relinks attachments, and records the link back to a

@@ -3,10 +3,10 @@ using System.Data;
 
 using Galbenia.Web.Ajax;
 using Galbenia.Web.Script;
-using ZalmeZa.Common;
+using CarpaServer.Common;
 
 
-namespace ZalmeZa.Vch
+namespace CarpaServer.Vch
 {
     /// <summary>
     /// 获赠单

@@ -1,12 +1,13 @@
 using System;
 using System.Data;
 using System.Text;
-using ZalmeZa.Common;
-using ZalmeZa.Stat;
+using CarpaServer.Common;
+using CarpaServer.Stat;
 
 using Galbenia.Web.Script;
+using CarpaServer.Vch.NewVch.Utils;
 
-namespace ZalmeZa.Vch
+namespace CarpaServer.Vch
 {
     /// <summary>
     /// 销售订货处理

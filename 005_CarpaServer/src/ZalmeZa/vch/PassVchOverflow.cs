@@ -2,11 +2,11 @@
 
 using System;
 using System.Data;
-using ZalmeZa.Service;
+using CarpaServer.Service;
 
 #endregion
 
-namespace ZalmeZa.Vch
+namespace CarpaServer.Vch
 {
     /// <summary>
     /// Stock-surplus document: saves its detail lines and links attachments uploaded under the

@@ -7,7 +7,7 @@ using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using Galbenia.Web.Script;
 
-namespace ZalmeZa.Vch
+namespace CarpaServer.Vch
 {
     public class PassVchRepairAttemper : PassVch
     {

@@ -3,9 +3,9 @@ using System.Data.SqlClient;
 using Galbenia.Web.Ajax;
 using Galbenia.Web.Script;
 using Galbenia.XiWa.Script;
-using ZalmeZa.Common;
+using CarpaServer.Common;
 
-namespace ZalmeZa.Vch
+namespace CarpaServer.Vch
 {
     public class PassVchThreePackets : PassVch
     {

@@ -1,10 +1,10 @@
 using System;
 using Galbenia.Web.Ajax;
 using Galbenia.Web.Script;
-using ZalmeZa.Common;
+using CarpaServer.Common;
 using Galbenia.Web.Common;
 
-namespace ZalmeZa.Vch
+namespace CarpaServer.Vch
 {
     public class PassVchToolBill : PassVch
     {

@@ -2,12 +2,12 @@ using Galbenia.Web;
 using Galbenia.Web.Script;
 using System;
 using System.Data;
-using ZalmeZa;
-using ZalmeZa.Vch;
-using ZalmeZa.AC;
-using ZalmeZa.Service;
+using CarpaServer;
+using CarpaServer.Vch;
+using CarpaServer.AC;
+using CarpaServer.Service;
 
-namespace ZalmeZa.Vch
+namespace CarpaServer.Vch
 {
     public class PassWxGetBack : PassVch
     {

@@ -3,7 +3,7 @@ using System.Data;
 using Galbenia.Web.Script;
 using Galbenia.XiWa.Script;
 
-namespace ZalmeZa.Vch
+namespace CarpaServer.Vch
 {
     [Serializable]
     public class PriceBillQueryHelper : XWDbPagerDataSource

@@ -3,9 +3,10 @@ using System.Data;
 using Galbenia.Web.Ajax;
 using Galbenia.Web.Script;
 using Galbenia.XiWa.Script;
-using ZalmeZa.Common;
+using CarpaServer.Common;
+using CarpaServer.Properties;
 
-namespace ZalmeZa.Vch
+namespace CarpaServer.Vch
 {
     [NeedLogin]
     public class PriceBillQueryService : PageService

@@ -3,10 +3,10 @@ using System.Collections.Generic;
 using Galbenia.Web.Script;
 using Galbenia.Web.Ajax;
 using Galbenia.Web.Common;
-using ZalmeZa.Common;
-using ZalmeZa.Service;
+using CarpaServer.Common;
+using CarpaServer.Service;
 
-namespace ZalmeZa.Vch
+namespace CarpaServer.Vch
 {
     [NeedLogin]
     public class BuyInvoiceBillService : GoodsBillService
@@ -41,7 +41,7 @@ namespace ZalmeZa.Vch
 
         private IHashObject GetSysBaseAccountCurrency()
         {
-            IHashObject rowSysData = ZalmeZa.AC.VoucherBillUtils.GetSysBaseAccountCurrency(dbHelper);
+            IHashObject rowSysData = CarpaServer.AC.VoucherBillUtils.GetSysBaseAccountCurrency(dbHelper);
             return rowSysData;
         }
 

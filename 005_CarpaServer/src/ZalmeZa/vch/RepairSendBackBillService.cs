@@ -2,11 +2,11 @@ using Galbenia.Web;
 using Galbenia.Web.Ajax;
 using Galbenia.Web.Script;
 using System;
-using ZalmeZa;
-using ZalmeZa.Vch;
-using ZalmeZa.AC;
-using ZalmeZa.Service;
-namespace ZalmeZa.Vch
+using CarpaServer;
+using CarpaServer.Vch;
+using CarpaServer.AC;
+using CarpaServer.Service;
+namespace CarpaServer.Vch
 {
     [NeedLogin]
     public class RepairSendBackBillService : GoodsBillService

@@ -2,10 +2,10 @@ using System;
 using System.Collections.Generic;
 
 using Galbenia.Web.Script;
-using ZalmeZa;
-using ZalmeZa.AC;
+using CarpaServer;
+using CarpaServer.AC;
 
-namespace ZalmeZa.Vch
+namespace CarpaServer.Vch
 {
     public class SaleOrderBillHelper : GoodsBillHelper
     {

@@ -1,11 +1,11 @@
 using System;
 using Galbenia.Web.Ajax;
 using Galbenia.Web.Script;
-using ZalmeZa.Common;
+using CarpaServer.Common;
 using System.Data.SqlClient;
 using System.Data;
 
-namespace ZalmeZa.QP.Base
+namespace CarpaServer.QP.Base
 {
     /// <summary>
     /// 多选维修项目类型服务

@@ -3,12 +3,12 @@ using System.Security.Cryptography;
 using System.Web;
 using Galbenia.Web.Ajax;
 using Galbenia.Web.Script;
-using ZalmeZa.Common;
+using CarpaServer.Common;
 using System.Data.SqlClient;
 using System.Data;
 using Galbenia.XiWa.Script;
 
-namespace ZalmeZa.QP.Nvip
+namespace CarpaServer.QP.Nvip
 {
     [NeedLogin]
     public class VipCzDetailService : PageService

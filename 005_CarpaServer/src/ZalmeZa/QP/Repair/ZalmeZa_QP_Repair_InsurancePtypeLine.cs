@@ -2,11 +2,11 @@ using System;
 using System.Data;
 using Galbenia.Web.Ajax;
 using Galbenia.Web.Script;
-using ZalmeZa.Common;
+using CarpaServer.Common;
 using System.Data.SqlClient;
 using Galbenia.XiWa.Script;
 
-namespace ZalmeZa.QP.Repair
+namespace CarpaServer.QP.Repair
 {
     [NeedLoginAttribute]
     public class InsurancePtypeLineService : PageService

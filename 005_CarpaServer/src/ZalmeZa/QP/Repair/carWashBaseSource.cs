@@ -5,7 +5,7 @@ using System.Web;
 using Galbenia.Web.Script;
 using Galbenia.XiWa.Script;
 
-namespace ZalmeZa.QP.Repair
+namespace CarpaServer.QP.Repair
 {
     /// <summary>
     /// 洗车工位

@@ -1,7 +1,7 @@
 using Galbenia.Web.Ajax;
 using Galbenia.Web.Script;
 
-namespace ZalmeZa.QP.Repair
+namespace CarpaServer.QP.Repair
 {
     /// <summary>
     /// 洗车工位

@@ -1,10 +1,10 @@
 using Galbenia.Web.Ajax;
 using Galbenia.Web.Script;
-using ZalmeZa.Common;
+using CarpaServer.Common;
 using System.Data.SqlClient;
 using Galbenia.XiWa.Script;
 
-namespace ZalmeZa.QP.Stat
+namespace CarpaServer.QP.Stat
 {
     [NeedLoginAttribute]
     public class StockPtypeAnsiEditService : PageService

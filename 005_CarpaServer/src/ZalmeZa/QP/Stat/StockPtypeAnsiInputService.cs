@@ -1,10 +1,10 @@
 using Galbenia.Web.Script;
 using Galbenia.Web.Ajax;
-using ZalmeZa.Common;
-using ZalmeZa.Vch;
+using CarpaServer.Common;
+using CarpaServer.Vch;
 using Galbenia.XiWa.Script;
 
-namespace ZalmeZa.QP.Stat
+namespace CarpaServer.QP.Stat
 {
     [NeedLogin]
     public class StockPtypeAnsiInputService : PageService

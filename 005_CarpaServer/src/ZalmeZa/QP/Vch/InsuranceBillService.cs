@@ -2,14 +2,14 @@ using System;
 using System.Collections.Generic;
 using Galbenia.Web.Script;
 using Galbenia.Web.Ajax;
-using ZalmeZa.Common;
-using ZalmeZa.Vch;
-using ZalmeZa.Service;
+using CarpaServer.Common;
+using CarpaServer.Vch;
+using CarpaServer.Service;
 using System.Data;
 using Galbenia.Web.Common;
 using System.Web.UI;
 
-namespace ZalmeZa.QP.Vch
+namespace CarpaServer.QP.Vch
 {
     public class InsuranceBillService : GoodsBillService
     {

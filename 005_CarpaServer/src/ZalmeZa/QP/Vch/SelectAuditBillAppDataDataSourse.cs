@@ -2,7 +2,7 @@ using System;
 using System.Data;
 using System.Data.SqlClient;
 using Galbenia.Web.Script;
-namespace ZalmeZa.QP.Vch
+namespace CarpaServer.QP.Vch
 { 
     [Serializable]
     public class FillSelectAuditBillAppDataQueryParams

@@ -2,11 +2,11 @@ using System;
 using System.Data;
 using Galbenia.Web.Ajax;
 using Galbenia.Web.Script;
-using ZalmeZa.Common;
+using CarpaServer.Common;
 using Galbenia.XiWa.Script;
 using System.Web;
 
-namespace ZalmeZa.QP.Vch
+namespace CarpaServer.QP.Vch
 {
     [NeedLogin]
     public class SelectAuditBillAppDataService : PageService

@@ -1,10 +1,10 @@
 using Galbenia.Web.Ajax;
 using Galbenia.Web.Script;
-using ZalmeZa.Common;
+using CarpaServer.Common;
 using System.Data;
 using Galbenia.Web.Common;
 
-namespace ZalmeZa.QP.Vch
+namespace CarpaServer.QP.Vch
 {
     [NeedLogin]
     public class SelectorRecycleBillService : PageService

@@ -10,6 +10,6 @@ namespace ZalmeZa.Account.Proxy
         /// <summary>
         /// The base class addresses the server page service by this path.
         /// </summary>
-        public ArapHistoryCx_ListServiceProxy() : base("ZalmeZa/ZalmeZa.Account.ArapHistoryCx_ListService.ajax") {}
+        public ArapHistoryCx_ListServiceProxy() : base("CarpaServer/CarpaServer.Account.ArapHistoryCx_ListService.ajax") {}
 	}
 }

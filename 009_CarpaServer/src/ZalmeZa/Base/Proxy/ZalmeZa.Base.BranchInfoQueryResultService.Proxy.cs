@@ -10,7 +10,7 @@ namespace ZalmeZa.Base.Proxy
      /// </summary>
      public class BranchInfoQueryResultServiceProxy : PageServiceProxy
 	 {    
-          public BranchInfoQueryResultServiceProxy():base("ZalmeZa/ZalmeZa.Base.BranchInfoQueryResultService.ajax")
+          public BranchInfoQueryResultServiceProxy():base("CarpaServer/CarpaServer.Base.BranchInfoQueryResultService.ajax")
           { }
 
 

@@ -10,7 +10,7 @@ namespace ZalmeZa.Base.Proxy
      /// </summary>
      public class BranchInfoServiceProxy : PageServiceProxy
 	 {    
-          public BranchInfoServiceProxy():base("ZalmeZa/ZalmeZa.Base.BranchInfoService.ajax")
+          public BranchInfoServiceProxy():base("CarpaServer/CarpaServer.Base.BranchInfoService.ajax")
           { }
 
 

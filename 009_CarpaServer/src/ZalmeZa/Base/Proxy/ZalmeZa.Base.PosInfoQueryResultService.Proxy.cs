@@ -9,7 +9,7 @@ namespace ZalmeZa.Base.Proxy
      /// </summary>
      public class PosInfoQueryResultServiceProxy : PageServiceProxy
 	 {    
-          public PosInfoQueryResultServiceProxy():base("ZalmeZa/ZalmeZa.Base.PosInfoQueryResultService.ajax")
+          public PosInfoQueryResultServiceProxy():base("CarpaServer/CarpaServer.Base.PosInfoQueryResultService.ajax")
           { }
 
 
