@@ -7,12 +7,12 @@ using System.Windows.Documents;
 using System.Windows.Input;
 using System.Windows.Media.Animation;
 using CarpaClient.Common;
-using CarpaClientCommon;
-using CarpaClientCommon.Common;
+using CarpaClient;
+using CarpaClient.Common;
 using CarpaClientScheme.Input;
 using CarpaClientScheme.Report;
 using CarpaServer.Report.Proxy;
-using CarpaServerCommon.Proxy;
+using CarpaServer.Common.Proxy;
 using Carpa.Collections;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
@@ -481,7 +481,7 @@ namespace CarpaClient.Report
         internal void DoFilterBut(object sender, EventArgs e)
         {
             FilterBoxAction action = new FilterBoxAction();
-            IList list = new Carpa.Collections.ArrayList();
+            IList list = new System.Collections.ArrayList();
             IHashObject parms = new HashObject();
             parms["cname"] = "单位编号";
             parms["cvalue"] = "busercode";

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.ComponentModel;
 using System.Windows;
 using System.Windows.Controls;
@@ -176,6 +177,14 @@ namespace Galbenia.Windows.Controls
         }
 
         /// <summary>
+        /// The element of this name; a view without it is an error.
+        /// </summary>
+        public object GetControl(string name)
+        {
+            return GetControl<object>(name);
+        }
+
+        /// <summary>
         /// The control of this name, or null.
         /// </summary>
         public T FindControl<T>(string name) where T : class
@@ -217,6 +226,7 @@ namespace Galbenia.Windows.Controls
         /// </summary>
         internal void RegisterElement(string name, object element)
         {
+            if (!Elements.Contains(element)) HookChange(element);
             if (!string.IsNullOrEmpty(name)) namedElements[name] = element;
             IControl control = element as IControl;
             if (control != null && !controls.Contains(control)) controls.Add(control);
@@ -258,7 +268,9 @@ namespace Galbenia.Windows.Controls
             CancelEventArgs e = new CancelEventArgs();
             EventHandler<CancelEventArgs> handler = Ok;
             if (handler != null) handler(this, e);
-            if (!e.Cancel) Close(true);
+            if (e.Cancel) return;
+            Close(true);
+            if (Action != null) Action.RaiseAfterResult();
         }
 
         public void Close()

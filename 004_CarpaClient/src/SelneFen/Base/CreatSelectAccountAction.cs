@@ -1,9 +1,9 @@
 using Galbenia.Windows.Common;
-using SelneFenCommon;
-using GalbeniaServer.Base.Proxy;
+using SelneFen;
+using CarpaServer.Base.Proxy;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
-using Galbenia.Collections;
+using Carpa.Collections;
 namespace SelneFen.Base
 {
     /// <summary>

@@ -5,7 +5,7 @@ namespace SelneFen.Base
     using System;
     using System.Linq;
     using Galbenia;
-    using Galbenia.Collections;
+    using Carpa.Collections;
     using System.Windows;
     using Galbenia.Windows;
     using Galbenia.Windows.Controls;
@@ -14,15 +14,15 @@ namespace SelneFen.Base
     using System.Windows.Browser;
 
     using SelneFenScheme;
-    using SelneFenCommon;
+    using SelneFen;
 using SelneFen.Common;
 
 using SelneFen.Base;
 using Galbenia.Windows.Common;
 
 using GalbeniaServerScheme.Service;
-using GalbeniaServerCommon;
-using GalbeniaServer.Base.Proxy;
+using CarpaServer.Common;
+using CarpaServer.Base.Proxy;
 
     partial class ImageViewAction
     {

@@ -1,10 +1,10 @@
-using SelneFenCommon;
+using SelneFen;
 using Galbenia.Windows.Common;
 using SelneFen.Base;
 using System;
 using Galbenia.Windows.Controls;
 using System.Json;
-using GalbeniaServer.Base.Proxy;
+using CarpaServer.Base.Proxy;
 
 namespace SelneFen.CreateMenu
 {

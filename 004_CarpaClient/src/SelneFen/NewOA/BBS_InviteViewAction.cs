@@ -4,13 +4,13 @@ using Galbenia.Windows.Gaml;
 using SelneFen.Crm;
 using SelneFen.Plug;
 using ZalmeZa.BasicData.Proxy;
-using ZalmeZa.CRM.Proxy;
+using ZalmeZa.Crm.Proxy;
 using ZalmeZa.Forms;
 using ZalmeZa.NewOA.Proxy;
 using ZalmeZa.Properties;
 using ZalmeZa.Proxy;
-using Galbenia.Net;
-using Galbenia.Collections;
+using Carpa.Net;
+using Carpa.Collections;
 
 namespace SelneFen.NewOA
 {

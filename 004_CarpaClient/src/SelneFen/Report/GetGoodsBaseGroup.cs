@@ -3,18 +3,18 @@
 using System;
 using System.Collections.Generic;
 using System.Windows;
-using Galbenia.Collections;
+using Carpa.Collections;
 using Galbenia.Windows;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Controls.Extensions;
 using Galbenia.Windows.Controls.Primitives;
 using SelneFen.Common;
-using SelneFenCommon;
+using SelneFen;
 using SelneFenScheme;
 using SelneFenScheme.Report;
-using GalbeniaServer.Report.Proxy;
-using GalbeniaServerCommon.Proxy;
+using CarpaServer.Report.Proxy;
+using CarpaServer.Common.Proxy;
 
 #endregion
 
@@ -488,7 +488,7 @@ namespace SelneFen.Report
             // what DoMod reads as the set of records to change.
             MainForm.Grid.IsReadOnly = false;
             MainForm.Grid.IsModifyOnly = true;
-            var chooseColumn = SelneFenCommon.Common.HHColumn.MultSelectColumn(true, "选择", "selected", true, false);
+            var chooseColumn = SelneFen.Common.HHColumn.MultSelectColumn(true, "选择", "selected", true, false);
             chooseColumn.AllowHide = false;
             columns.Add(chooseColumn);
         }

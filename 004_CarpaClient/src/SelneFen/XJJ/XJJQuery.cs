@@ -2,9 +2,9 @@ namespace SelneFen.XJJ
 {
     using System;
     using System.Collections.Generic;
-    using Galbenia.Collections;
+    using Carpa.Collections;
     using Galbenia.Windows;
-    using SelneFenCommon;
+    using SelneFen;
     using GraspControls;
     using SelneFenScheme.Input;
     using SelneFenScheme.Report;
@@ -12,10 +12,10 @@ namespace SelneFen.XJJ
     using Galbenia.Windows.Common;
     using Galbenia.Windows.Controls;
     using Galbenia.Windows.Controls.Primitives;
-    using GalbeniaServerCommon.Proxy;
+    using CarpaServer.Common.Proxy;
     using SelneFen.Common;
     using GalbeniaServer.XJJ.Proxy;
-    using SelneFenCommon.Common;
+    using SelneFen.Common;
 
     /// <summary>
     /// XJJQuery

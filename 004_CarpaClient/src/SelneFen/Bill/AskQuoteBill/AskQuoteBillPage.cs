@@ -1,21 +1,21 @@
 using System;
 using System.Linq;
 using System.Collections.Generic;
-using Galbenia.Collections;
+using Carpa.Collections;
 using GalbeniaServerScheme.Bill.Proxy;
 using GalbeniaServer.Bill.Proxy;
 using Galbenia.Windows;
 using SelneFenScheme.Bill;
 using Galbenia.Windows.Controls;
-using SelneFenCommon.Common;
-using GalbeniaServerCommon.Proxy;
-using SelneFenCommon;
+using SelneFen.Common;
+using CarpaServer.Common.Proxy;
+using SelneFen;
 using SelneFenScheme;
 using GraspClient;
 using GraspControls;
 using returnData;
 using Grasp.ResourceBank;
-using GalbeniaServerCommon;
+using CarpaServer.Common;
 using System.Windows;
 using Cfg.Core.GraspClient;
 
@@ -183,15 +183,15 @@ namespace SelneFen.Bill.AskQuoteBill
             // The modify right checked is 449 for an inquiry and 450 for a quotation. A bill
             // already opened for editing stays editable whatever the right says.
             int limitid = (VchModel.VchType == VchType.PRICE_ASK) ? 449 : 450;
-            if (GoodsBillState.BillOpenState == GalbeniaServerCommon.Proxy.BillOpenState.Edit ||
+            if (GoodsBillState.BillOpenState == CarpaServer.Common.Proxy.BillOpenState.Edit ||
                 LimitUtils.Limit(limitid, OperatorLimit.Modify, 0))
             {
-                GoodsBillState.BillCurrentState = GalbeniaServerCommon.Proxy.BillCurrentState.Edit;
+                GoodsBillState.BillCurrentState = CarpaServer.Common.Proxy.BillCurrentState.Edit;
                 GoodsBillState.BillReadOnlyFlag = false;
             }
             else
             {
-                GoodsBillState.BillCurrentState = GalbeniaServerCommon.Proxy.BillCurrentState.See;
+                GoodsBillState.BillCurrentState = CarpaServer.Common.Proxy.BillCurrentState.See;
                 GoodsBillState.BillReadOnlyFlag = true;
             }
         }
@@ -416,7 +416,7 @@ namespace SelneFen.Bill.AskQuoteBill
 
             // 选择单价
             bool isPrice = grid.FocusedColumn.DataField == "price" && isEnabled1
-                        && GoodsBillState.BillOpenState != GalbeniaServerCommon.Proxy.BillOpenState.View;
+                        && GoodsBillState.BillOpenState != CarpaServer.Common.Proxy.BillOpenState.View;
             menus.Add(SelneFen.BillRunner.GridMenu.CreateMenu("选择单价", Shortcut.None, true, isPrice));
 
             // 赠品
@@ -430,7 +430,7 @@ namespace SelneFen.Bill.AskQuoteBill
                 {
                     menus.Add(SelneFen.BillRunner.GridMenu.CreateMenu("赠品", Shortcut.Alt_S, true,
                         isEnabled 
-                        && GoodsBillState.BillCurrentState != GalbeniaServerCommon.Proxy.BillCurrentState.See 
+                        && GoodsBillState.BillCurrentState != CarpaServer.Common.Proxy.BillCurrentState.See 
                         && !isReadOnly1));
                 }
             }
@@ -439,7 +439,7 @@ namespace SelneFen.Bill.AskQuoteBill
             menus.Add(SelneFen.BillRunner.GridMenu.CreateMenu("商品信息", Shortcut.None, false, isEnabled1));
 
             // 保存数据
-            menus.Add(SelneFen.BillRunner.GridMenu.CreateMenu("保存数据", Shortcut.Ctrl_D, false, GoodsBillState.BillOpenState != GalbeniaServerCommon.Proxy.BillOpenState.View));
+            menus.Add(SelneFen.BillRunner.GridMenu.CreateMenu("保存数据", Shortcut.Ctrl_D, false, GoodsBillState.BillOpenState != CarpaServer.Common.Proxy.BillOpenState.View));
 
             if (VchModel.VchType == VchType.PRICE_ASK)
             {
@@ -564,7 +564,7 @@ namespace SelneFen.Bill.AskQuoteBill
                 // Reference total = qty × reference price, rounded by FormatTotal, for example 3 ×
                 // 12.50 = 37.50. Missing fields count as 0, so a row with no qty gets a reference
                 // total of 0.
-                rowData["sctotal"] = SelneFenCommon.FormatData.FormatTotal(
+                rowData["sctotal"] = SelneFen.FormatData.FormatTotal(
                     rowData.GetHashObject<decimal>("qty", 0) * rowData.GetHashObject<decimal>("scprice", 0));
 
                 // For an inquiry, margin = reference total − discounted total. For example, 37.50
@@ -575,7 +575,7 @@ namespace SelneFen.Bill.AskQuoteBill
             }
             else if (VchModel.VchType == VchType.PRICE_QUOTE)
             {
-                rowData["sctotal"] = SelneFenCommon.FormatData.FormatTotal(
+                rowData["sctotal"] = SelneFen.FormatData.FormatTotal(
                     rowData.GetHashObject<decimal>("qty", 0) * rowData.GetHashObject<decimal>("scprice", 0));
 
                 // For a quotation the sign is reversed: margin = discounted total − reference
@@ -598,7 +598,7 @@ namespace SelneFen.Bill.AskQuoteBill
 
             data["mode"] = PageParams.GetValue<string>("mode", string.Empty);
             data["vchcode"] = VchModel.VchCode;
-            data["date"] = SelneFenCommon.FormatData.DateTimeToDate(Convert.ToDateTime(VchModel.BillDate));
+            data["date"] = SelneFen.FormatData.DateTimeToDate(Convert.ToDateTime(VchModel.BillDate));
             data["number"] = VchModel.BillNumber;
             data["begindate"] = this.Form.StartDate.Text;
             data["enddate"] = this.Form.EndDate.Text;
@@ -643,16 +643,16 @@ namespace SelneFen.Bill.AskQuoteBill
 
             detail["ptypeid"] = oldData.GetValue<string>("ptypeid", string.Empty);
             detail["unit"] = oldData.GetValue<string>("unit", "0");
-            detail["qty"] = SelneFenCommon.FormatData.FormatQty(oldData.GetHashObject<decimal>("qty", 0));
+            detail["qty"] = SelneFen.FormatData.FormatQty(oldData.GetHashObject<decimal>("qty", 0));
             // The entered price and total are saved as aqprice and aqtotal, formatted the same way
             // as the reference values.
-            detail["aqprice"] = SelneFenCommon.FormatData.FormatPrice(oldData.GetHashObject<decimal>("price", 0));
-            detail["aqtotal"] = SelneFenCommon.FormatData.FormatTotal(oldData.GetHashObject<decimal>("total", 0));
-            detail["scprice"] = SelneFenCommon.FormatData.FormatPrice(oldData.GetHashObject<decimal>("scprice", 0));
-            detail["sctotal"] = SelneFenCommon.FormatData.FormatTotal(oldData.GetHashObject<decimal>("sctotal", 0));
-            detail["discount"] = SelneFenCommon.FormatData.FormatDiscount(oldData.GetHashObject<decimal>("discount", 0));
-            detail["discountprice"] = SelneFenCommon.FormatData.FormatPrice(oldData.GetHashObject<decimal>("discountprice", 0));
-            detail["discounttotal"] = SelneFenCommon.FormatData.FormatTotal(oldData.GetHashObject<decimal>("discounttotal", 0));
+            detail["aqprice"] = SelneFen.FormatData.FormatPrice(oldData.GetHashObject<decimal>("price", 0));
+            detail["aqtotal"] = SelneFen.FormatData.FormatTotal(oldData.GetHashObject<decimal>("total", 0));
+            detail["scprice"] = SelneFen.FormatData.FormatPrice(oldData.GetHashObject<decimal>("scprice", 0));
+            detail["sctotal"] = SelneFen.FormatData.FormatTotal(oldData.GetHashObject<decimal>("sctotal", 0));
+            detail["discount"] = SelneFen.FormatData.FormatDiscount(oldData.GetHashObject<decimal>("discount", 0));
+            detail["discountprice"] = SelneFen.FormatData.FormatPrice(oldData.GetHashObject<decimal>("discountprice", 0));
+            detail["discounttotal"] = SelneFen.FormatData.FormatTotal(oldData.GetHashObject<decimal>("discounttotal", 0));
             detail["comment"] = string.Empty;
             detail["szstring"] = string.Empty;
             // The row's status text (column key "pstutas") is turned into an integer pstatus.

@@ -1,8 +1,8 @@
 using SelneFen.Bill.ExpenseBill;
-using SelneFenCommon;
+using SelneFen;
 using SelneFenScheme;
 using SelneFenScheme.Bill;
-using GalbeniaServerCommon;
+using CarpaServer.Common;
 using GalbeniaServerScheme.Bill.Proxy;
 using Galbenia.Windows;
 using Galbenia.Windows.Controls;

@@ -1,14 +1,14 @@
 using System;
 using System.Windows.Controls;
 using SelneFenCommon.Info;
-using SelneFenCommon.Common;
-using Galbenia.Net;
-using SelneFenCommon;
+using SelneFen.Common;
+using Carpa.Net;
+using SelneFen;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
 using GalbeniaServer.Other.EShop.Proxy;
 using Galbenia.Windows.Common;
-using Galbenia.Collections;
+using Carpa.Collections;
 namespace SelneFen.Other.EShop
 {
     public class EshopRegisterBindAction : PageAction<EshopRegisterBindForm, EshopRegisterBindServiceProxy>

@@ -1,15 +1,15 @@
 using System;
 using System.Windows;
-using Galbenia.Collections;
+using Carpa.Collections;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
 using SelneFen.Bill;
 using SelneFen.Tc;
-using SelneFenCommon.Common;
+using SelneFen.Common;
 using Galbenia.Windows.Controls.Extensions;
 using GalbeniaServer.Other.VipCard.Proxy;
-using GalbeniaServerCommon.Proxy;
+using CarpaServer.Common.Proxy;
 
 namespace SelneFen.Other.VipCard
 {

@@ -3,15 +3,15 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Windows;
 using GalbeniaServer.Report.ReportPage.Proxy;
-using Galbenia.Collections;
+using Carpa.Collections;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.FormAction;
 using Galbenia.Windows.Gaml;
 using Galbenia.Windows.Controls.Primitives;
-using SelneFenCommon;
+using SelneFen;
 using System.Text;
-using GalbeniaServer.Base.Proxy;
+using CarpaServer.Base.Proxy;
 using GalbeniaServer.Bill.OtherBill.Proxy;
 
 namespace SelneFen.Report.ReportPage
