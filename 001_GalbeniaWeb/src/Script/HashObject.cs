@@ -69,6 +69,21 @@ namespace Galbenia.Web.Script
             return new HashObject(this, Comparer);
         }
 
+        public bool Contains(string key)
+        {
+            return ContainsKey(key);
+        }
+
+        public void CheckSetValue(string key, object value)
+        {
+            if (!ContainsKey(key)) base[key] = value;
+        }
+
+        public void CopyTo(IHashObject target)
+        {
+            foreach (KeyValuePair<string, object> pair in this) target[pair.Key] = pair.Value;
+        }
+
         public T GetValue<T>(string key)
         {
             return GetValue<T>(key, default(T));

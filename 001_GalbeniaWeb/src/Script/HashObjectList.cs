@@ -14,6 +14,11 @@ namespace Galbenia.Web.Script
         {
         }
 
+        public void Add(string[] keys, object[] values)
+        {
+            Add(new HashObject(keys, values));
+        }
+
         /// <summary>
         /// Sorts the rows by the value of field (nulls first), keeping rows of equal value in
         /// their order.

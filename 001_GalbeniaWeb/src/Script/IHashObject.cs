@@ -15,5 +15,20 @@ namespace Galbenia.Web.Script
         /// A copy with the same keys and values (the values themselves are not copied).
         /// </summary>
         IHashObject Clone();
+
+        /// <summary>
+        /// Sets key to value when the key is missing; a key that is there keeps its value.
+        /// </summary>
+        void CheckSetValue(string key, object value);
+
+        /// <summary>
+        /// Whether the key is there (ContainsKey).
+        /// </summary>
+        bool Contains(string key);
+
+        /// <summary>
+        /// Puts every key and value of this object into target, over the values it had.
+        /// </summary>
+        void CopyTo(IHashObject target);
     }
 }

@@ -7,5 +7,9 @@ namespace Galbenia.Web.Script
     /// </summary>
     public interface IHashObjectList : IList<IHashObject>
     {
+        /// <summary>
+        /// Adds a row with the given keys and values.
+        /// </summary>
+        void Add(string[] keys, object[] values);
     }
 }

@@ -52,7 +52,7 @@ namespace CarpaServer.Auditing
 
                 // A special auditor's own result is the bill's overall ifaudit. Here only "-1"
                 // means failed, and other values mean pending. A failed bill stays black, not red.
-                if(AuditingUtils.IsSpecialAuditer(dbHelper, Convert.ToInt32(dr["billtype"].ToString())))
+                if(AuditingUtils.IsSpecialAuditer(Convert.ToInt32(dr["billtype"].ToString())))
                 {
                     ifaudit = dr["ifaudit"].ToString().Trim();
                     if(ifaudit == "1")
@@ -69,7 +69,7 @@ namespace CarpaServer.Auditing
                 else
                 {
                     // Convert.ToInt32 throws if billnumberid or billtype is not numeric.
-                    check = AuditingUtils.CheckBillIsCheckedForOperatorCx(dbHelper, Convert.ToInt32(dr["billnumberid"].ToString()), Convert.ToInt32(dr["billtype"].ToString()));
+                    check = AuditingUtils.CheckBillIsCheckedForOperatorCx(Convert.ToInt32(dr["billnumberid"].ToString()), Convert.ToInt32(dr["billtype"].ToString()));
                     if(check == 0)
                         dr["bgColor"] = "red";
                     else if(check == 1)

@@ -46,7 +46,7 @@ namespace CarpaServer.Auditing
         public string GetauditReason(int billnumberid, int billindextype, int auditingstep)
         { 
                 
-                return AuditingUtils.CheckReason( billnumberid,  billindextype,  auditingstep);
+                return AuditingUtils.Reason( billnumberid,  billindextype,  auditingstep);
          
         }
 

@@ -56,7 +56,7 @@ namespace CarpaServer.NewOA
                 IHashObject ret = null;
                 //当add=1时，BBS模块如果没有预设的权限时默认给该角色栏目中的管理者赋予全部权限;
                 string add = "";
-                re["re"] = dbHelper.ExecuteOutputParameterProcedureAndReturnValue("Web_OA_ColumnAdd", ref ret, new object[] { chvParentID, chvName, chvDescription, chvFontColor, chvImgFileName, add });
+                re["re"] = dbHelper.ExecuteOutputParameterProcedureAndReturnValue("Web_OA_ColumnAdd", out ret, new object[] { chvParentID, chvName, chvDescription, chvFontColor, chvImgFileName, add });
 
                 // chvTypeID falls back to "" when the procedure returns none.
                 re["chvtypeid"] = ret.GetValue<string>("chvTypeID", "");

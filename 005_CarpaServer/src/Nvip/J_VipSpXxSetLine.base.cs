@@ -29,7 +29,7 @@ namespace CarpaServer.Nvip {
                 try {
                     // The procedure's return value is passed back. Any failure is replaced by one
                     // fixed message.
-                    dbHelper.ExecuteProcedureAndReturnValue("Gp_DelVipCardNo", out result);
+                    dbHelper.ExecuteProcedureAndReturnValue("Gp_DelVipCardNo", ref result);
                 }
                 catch (Exception) {
                     throw new Exception("执行算法出错！");

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Data;
 using Galbenia.Web.Ajax;
 using Galbenia.Web.Script;
+using Galbenia.XiWa.Script;
 
 namespace CarpaServer.PriceProtect
 {

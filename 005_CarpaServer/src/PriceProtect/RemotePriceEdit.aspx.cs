@@ -7,6 +7,7 @@ using System.Web.UI.WebControls;
 using System.Data;
 using Galbenia.Web.Ajax;
 using Galbenia.Web.Script;
+using Galbenia.XiWa.Script;
 namespace CarpaServer.PriceProtect
 {
     /// <summary>

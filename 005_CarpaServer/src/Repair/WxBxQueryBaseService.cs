@@ -48,7 +48,7 @@ namespace CarpaServer.Repair
                 if (list.Count==0) return list;
                 int returnValue = 0;
                 // The account lookup uses the stypeid of the first row.
-                var dt = dbHelper.ExecuteProcedureAndReturnValue("Web_GetAtype", out returnValue, "172", list[0].GetValue<string>("stypeid"));
+                var dt = dbHelper.ExecuteProcedureAndReturnValue("Web_GetAtype", ref returnValue, "172", list[0].GetValue<string>("stypeid"));
                 // Without an account row the first row is returned without atypeid1 fields.
                 if (dt!=null&&dt.Rows.Count>0)
                 {

@@ -362,7 +362,7 @@ namespace CarpaServer.SalePlan
                 dbHelper.AddParameter("@id", id);
                 dbHelper.AddParameter("@fullname", fullname);
                 dbHelper.AddParameter("@idtype", "splanid");
-                dbHelper.ExecuteProcedureAndReturnValue("QP_SalePlanIfUsed", out temp);
+                dbHelper.ExecuteProcedureAndReturnValue("QP_SalePlanIfUsed", ref temp);
                 if (temp == -1)
                 {
                     return true;

@@ -3,6 +3,7 @@ using Galbenia.Web.Ajax;
 using Galbenia.Web.Script;
 using System.Data;
 using CarpaServer.vch;
+using Galbenia.XiWa.Script;
 
 namespace CarpaServer.SaleSystem
 {

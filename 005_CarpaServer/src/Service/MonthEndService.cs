@@ -17,7 +17,7 @@ namespace CarpaServer.Service
         public override void Initialize()
         {
             base.Initialize();
-            IHashObject ho = MonthEndHelper.GetMonthEndInfo();
+            IHashObject ho = global::MonthEndHelper.GetMonthEndInfo();
             base.Context["thisStart"] = (ho["startdate"]).ToString();
             base.Context["endDate"] = AppUtils.GetCruDate();
         }
@@ -30,7 +30,7 @@ namespace CarpaServer.Service
         [NeedSyncProxy]
         public bool SaveMonth(IHashObject data)
         {
-            return MonthEndHelper.SaveMonth(data);
+            return global::MonthEndHelper.SaveMonth(data);
         }
 
         /// <summary>
@@ -41,7 +41,7 @@ namespace CarpaServer.Service
         [NeedSyncProxy]
         public bool ClearMonth()
         {
-            return MonthEndHelper.ClearMonth();
+            return global::MonthEndHelper.ClearMonth();
         }
     }
 }

@@ -25,7 +25,7 @@ namespace CarpaServer.Service
         [Galbenia.Web.Ajax.NeedSyncProxy,Galbenia.Web.Ajax.WebMethod]
         public bool Rebuild(IHashObject data)
         {
-            bool result= SystemRebuildHelper.Rebuild(data);
+            bool result= global::SystemRebuildHelper.Rebuild(data);
             return result;
         }
 

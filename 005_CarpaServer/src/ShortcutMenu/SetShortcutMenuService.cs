@@ -34,7 +34,7 @@ namespace CarpaServer.ShortcutMenu
                 
                 
                 int result;              
-                System.Data.DataTable data = helper.ExecuteProcedureAndReturnValue("CreateMenuItemForShortcutMenu", out result);
+                System.Data.DataTable data = helper.ExecuteProcedureAndReturnValue("CreateMenuItemForShortcutMenu", ref result);
                 
                 if(result==0)
                     return data;

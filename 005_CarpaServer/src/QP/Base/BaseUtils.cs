@@ -278,7 +278,7 @@ namespace CarpaServer.QP.Base
         public static DataTable SelE(DbHelper db, BaseTypeOfDeleteBaseInfo type, String parid, int ifDeleted, String userId)
         {
             int retValue = 0;
-            DataTable dt = db.ExecuteProcedureAndReturnValue("SelE", out retValue, parid, XTypeToString(type), ifDeleted, UserInfo.UserID);
+            DataTable dt = db.ExecuteProcedureAndReturnValue("SelE", ref retValue, parid, XTypeToString(type), ifDeleted, UserInfo.UserID);
             if (retValue == 0)
                 return dt;
             else

@@ -125,7 +125,7 @@ namespace CarpaServer.QP.Base
             dbHelper.AddParameter("chvOperatorID", UserInfo.UserID);
             dbHelper.AddOutputParameter("intRowCount", 0);
 
-            return dbHelper.ExecuteProcedureAndOutputParameter("Web_SearchOneEKDA", ref data);
+            return dbHelper.ExecuteProcedureAndOutputParameter("Web_SearchOneEKDA", out data);
         }
     }
 }

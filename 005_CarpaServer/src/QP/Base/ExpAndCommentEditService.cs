@@ -30,7 +30,7 @@ namespace CarpaServer.QP.Base
                 db.AddParameter("@content", data["content"].ToString());
                 db.AddParameter("@optype", data["optype"].ToString());
                 db.AddParameter("@ntype", data["ntype"].ToString());
-                db.ExecuteProcedureAndReturnValue("QP_DealExpAndComment", out iRetValue);
+                db.ExecuteProcedureAndReturnValue("QP_DealExpAndComment", ref iRetValue);
             }
             return iRetValue;
         }

@@ -34,7 +34,7 @@ namespace CarpaServer.QP.Base
             dbHelper.AddParameter("intPageSize", count);
             dbHelper.AddParameter("chvOperatorID", UserInfo.UserID);
             dbHelper.AddOutputParameter("intRowCount", 0);//只有最终会查询到结果这个参数才能正确
-            return dbHelper.ExecuteProcedureAndOutputParameter("QP_Web_SearchOneRaCarpa", ref data);
+            return dbHelper.ExecuteProcedureAndOutputParameter("QP_Web_SearchOneRaCarpa", out data);
         }
     }
 }

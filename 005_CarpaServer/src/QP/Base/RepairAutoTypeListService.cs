@@ -74,7 +74,7 @@ namespace CarpaServer.QP.Base
                     // A return value of 0 is taken as success, and only then is the "wctype" base
                     // info cache cleared. Any error from the call surfaces as the one fixed
                     // message.
-                    dbHelper.ExecuteProcedureAndReturnValue("QP_DealRepairAutoType", out result);
+                    dbHelper.ExecuteProcedureAndReturnValue("QP_DealRepairAutoType", ref result);
                     if (result == 0)
                     {
                         XWProfileCache.Current.ClearBaseInfoCache("wctype");

@@ -23,7 +23,7 @@ namespace CarpaServer.QP.Base
                 db.AddParameter("@fullname", data["fullname"].ToString());
                 db.AddParameter("@ntype", data["ntype"].ToString());
                 db.AddParameter("@pycode", data["pycode"].ToString());
-                 db.ExecuteProcedureAndReturnValue("QP_DealRepairMode", out iRetValue);
+                 db.ExecuteProcedureAndReturnValue("QP_DealRepairMode", ref iRetValue);
             }
             return iRetValue;
         }

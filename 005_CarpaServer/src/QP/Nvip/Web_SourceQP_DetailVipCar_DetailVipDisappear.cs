@@ -6,6 +6,7 @@ using System.Data;
 using CarpaServer;
 
 using CarpaServer.Utils;
+using Galbenia.XiWa.Script;
 
 namespace CarpaServer.QP.Nvip
 {    

@@ -6,6 +6,7 @@ using System.Data;
 using CarpaServer;
 
 using Galbenia.XiWa;
+using Galbenia.XiWa.Script;
 
 namespace CarpaServer.QP.Repair
 {

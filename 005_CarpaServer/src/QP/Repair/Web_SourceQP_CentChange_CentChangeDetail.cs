@@ -9,6 +9,7 @@ using CarpaServer;
 using Galbenia.XiWa;
 
 using CarpaServer.Utils;
+using Galbenia.XiWa.Script;
 
 namespace CarpaServer.QP.Repair
 {  

@@ -39,7 +39,7 @@ namespace CarpaServer.QP.Stat
 
                 try
                 {
-                    dbHelper.ExecuteProcedureAndReturnValue("GP_IntercourseSettingControl", out result);
+                    dbHelper.ExecuteProcedureAndReturnValue("GP_IntercourseSettingControl", ref result);
                 }
                 catch (Exception)
                 {
@@ -71,7 +71,7 @@ namespace CarpaServer.QP.Stat
 
                 try
                 {
-                    dbHelper.ExecuteProcedureAndReturnValue("GP_IntercourseSettingControl", out result);
+                    dbHelper.ExecuteProcedureAndReturnValue("GP_IntercourseSettingControl", ref result);
                 }
                 catch (Exception)
                 {
