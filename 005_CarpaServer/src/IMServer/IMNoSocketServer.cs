@@ -12,7 +12,6 @@ namespace CarpaServer.IMServer
     [NoNeedLoginAttribute]
     public class IMNoSocketServer : PageService
     {
-        private static IPScaner iPScaner = new IPScaner();
 
         //得到即时通讯设置
         public static IHashObject GetIMSetting()
@@ -602,10 +601,7 @@ namespace CarpaServer.IMServer
         /// </summary>
         private string GetIpAddress(string ip)
         {
-            iPScaner.IP = ip;
-            string ipAdress = iPScaner.IPLocation();
-            string msg = iPScaner.ErrMsg;
-            return ipAdress + " " + msg;
+            return Galbenia.Web.Common.IPSearcher.GetIPLocation(ip);
         }
 
         /// <summary>
