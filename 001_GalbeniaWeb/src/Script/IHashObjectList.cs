@@ -11,5 +11,10 @@ namespace Galbenia.Web.Script
         /// Adds a row with the given keys and values.
         /// </summary>
         void Add(string[] keys, object[] values);
+
+        /// <summary>
+        /// Sorts the rows by the value of field.
+        /// </summary>
+        void Sort(string field, bool ascending);
     }
 }

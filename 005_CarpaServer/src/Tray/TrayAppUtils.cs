@@ -344,7 +344,7 @@ namespace CarpaServer.Tray
         /// <returns></returns>
         public static bool IsOverLength(string filepath)
         {
-            FileInfo f = new FileInfo(filepath);
+            System.IO.FileInfo f = new System.IO.FileInfo(filepath);
             Int64 _flen = f.Length;
             // 32212254720 bytes = 30 × 1024³, so exactly 30 GB is not over.
             return _flen > 32212254720;
