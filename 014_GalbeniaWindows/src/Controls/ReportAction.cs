@@ -84,6 +84,11 @@ namespace Galbenia.Windows.Controls
         public bool ShowDetailHeader { get; set; }
 
         /// <summary>
+        /// How many times the report may print in this run; 0 for no limit.
+        /// </summary>
+        public int PrintTimesLimit { get; set; }
+
+        /// <summary>
         /// The kind of document the report exports to (1: a Word document, else a workbook).
         /// </summary>
         public int ReportFlag { get; set; }
@@ -227,9 +232,9 @@ namespace Galbenia.Windows.Controls
             ReportInterceptorBeforePrintEventArgs beforePrint = new ReportInterceptorBeforePrintEventArgs(this, grids, details.SelectMany(d => ((IEnumerable)d["rows"] ?? new object[0]).Cast<object>()).ToList());
             if (Interceptor != null) Interceptor.DoBeforePrint(beforePrint);
 
-            IHashObject options = new HashObject(new[] { "reportFlag", "style", "showDetailHeader", "allowPreviewEdit", "allowExport", "dataDir", "servicePort" },
+            IHashObject options = new HashObject(new[] { "reportFlag", "style", "showDetailHeader", "allowPreviewEdit", "allowExport", "printTimesLimit", "dataDir", "servicePort" },
                 ReportFlag, style.StyleIndex < 0 ? null : style.Styles[style.StyleIndex], ShowDetailHeader, AllowPreviewEdit, AllowExport,
-                ClientSettings.CPrintDataDirName, UseBelnoRel && ClientSettings.DefaultUseBelnoRelService ? ClientSettings.ReportServicePort : null);
+                PrintTimesLimit > 0 ? (object)PrintTimesLimit : null, ClientSettings.CPrintDataDirName, UseBelnoRel && ClientSettings.DefaultUseBelnoRelService ? ClientSettings.ReportServicePort : null);
             object answer = PageObject.Call(control, executeAction.ToString(), ReportName, options,
                 new HashObject(new[] { "fields", "data" }, master.MasterFields.ToList(), master.Data), details, beforePrint.Expansions.ToList());
 
