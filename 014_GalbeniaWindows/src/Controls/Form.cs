@@ -24,13 +24,15 @@ namespace Galbenia.Windows.Controls
         IHashObject serverContext = new HashObject();
         Action closeHost;
         bool closed;
+        bool shown;
 
         public Form()
         {
             ShowCloseButton = true;
             base.Loaded += delegate(object sender, RoutedEventArgs e)
             {
-                if (!IsInitialized) return;
+                if (shown) return;
+                shown = true;
                 OnInitialized(e);
             };
         }
@@ -297,10 +299,9 @@ namespace Galbenia.Windows.Controls
             if (host != null) host();
             EventHandler handler = Closed;
             if (handler != null) handler(this, EventArgs.Empty);
-            foreach (IControl control in controls)
+            foreach (IControlDispose control in Elements.OfType<IControlDispose>())
             {
-                IDisposable disposable = control as IDisposable;
-                if (disposable != null) disposable.Dispose();
+                control.Dispose();
             }
             OnDisposed();
         }
