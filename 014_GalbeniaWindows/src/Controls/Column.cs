@@ -237,7 +237,7 @@ namespace Galbenia.Windows.Controls
         /// <summary>
         /// The band the column is a child of.
         /// </summary>
-        public Column Parent { get; internal set; }
+        public Column Parent { get; set; }
 
         /// <summary>
         /// The grid that holds the column.
@@ -487,6 +487,11 @@ namespace Galbenia.Windows.Controls
             if (row == null) return null;
             object value = string.IsNullOrEmpty(TextField) ? null : row.GetValue(TextField);
             string text = ReplaceText != null ? GridRows.ReplaceFields(ReplaceText, row) : FormatValue(value);
+            DataGrid.RowState state = OwningGrid == null ? null : OwningGrid.FindState(row);
+            if (state != null && state.ExpandColumn == this)
+            {
+                text = new string(' ', Math.Max(0, state.Level) * 2) + (state.Expanded == null ? "  " : state.Expanded.Value ? "- " : "+ ") + text;
+            }
             EventHandler<ColumnGetDisplayTextEventArgs> handler = GetDisplayText;
             if (handler == null) return text;
             ColumnGetDisplayTextEventArgs e = new ColumnGetDisplayTextEventArgs(OwningGrid == null ? -1 : OwningGrid.DataSource.IndexOf(row), row, this, value, text);

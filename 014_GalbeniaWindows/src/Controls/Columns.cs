@@ -651,6 +651,17 @@ namespace Galbenia.Windows.Controls
     }
 
     /// <summary>
+    /// A number column computed from a formula of the row's fields.
+    /// </summary>
+    public class XWExpressionTextColumn : XWNumberColumn
+    {
+        public XWExpressionTextColumn()
+        {
+            IsFormulaColumn = true;
+        }
+    }
+
+    /// <summary>
     /// A column showing a base-data record: DisplayFields with DisplayCaptions, expandable into
     /// one column each; a pick returns ReturnFields.
     /// </summary>

@@ -161,6 +161,8 @@ namespace Galbenia.Windows.Controls
                 cell.Foreground = string.IsNullOrEmpty(e.TextColor) ? null : ColorUtils.CreateSolidColorBrush(e.TextColor);
                 cell.Background = string.IsNullOrEmpty(e.BackColor) ? null : ColorUtils.CreateSolidColorBrush(e.BackColor);
                 cell.IsEnabled = state == null || !state.Disabled;
+                cell.MouseEnter -= OnCellMouseEnter;
+                cell.MouseEnter += OnCellMouseEnter;
                 System.Windows.Controls.TextBlock text = content as System.Windows.Controls.TextBlock;
                 if (text != null) text.TextAlignment = ToTextAlignment(column.TextAlign);
             }
@@ -538,6 +540,41 @@ namespace Galbenia.Windows.Controls
         }
 
         /// <summary>
+        /// A tree row's toggle was clicked: its expand state is already the new one.
+        /// </summary>
+        protected virtual void DoRowToggleExpanded(DataGridRowToggleExpandedEventArgs e)
+        {
+        }
+
+        /// <summary>
+        /// The mouse rests on a cell: handlers may fill the cell's tip with controls.
+        /// </summary>
+        public event EventHandler<DataGridCellHintControlEventArgs> CellMouseEnterHint;
+
+        void OnCellMouseEnter(object sender, MouseEventArgs e)
+        {
+            DataGridCell cell = (DataGridCell)sender;
+            DataGridRow container = FindAncestor<DataGridRow>(cell);
+            Column column = cell.Column as Column;
+            EventHandler<DataGridCellHintControlEventArgs> handler = CellMouseEnterHint;
+            if (container == null || column == null || handler == null) return;
+            int index = container.GetIndex();
+            IHashObject row = GetRowData(index);
+            if (row == null) return;
+            DataGridCellHintControlEventArgs args = new DataGridCellHintControlEventArgs(index, row, column);
+            handler(this, args);
+            if (args.Cancel || args.ControlList.Count == 0)
+            {
+                cell.ToolTip = null;
+                return;
+            }
+            StackPanel panel = new StackPanel();
+            foreach (UIElement control in args.ControlList) panel.Children.Add(control);
+            cell.ToolTip = new ToolTip { Content = panel, Background = args.Background, BorderBrush = args.BorderBrush };
+            ToolTipService.SetInitialShowDelay(cell, (int)(args.WaitingTime * 1000));
+        }
+
+        /// <summary>
         /// A row was double clicked.
         /// </summary>
         protected virtual void DoRowDoubleClick()
@@ -557,7 +594,14 @@ namespace Galbenia.Windows.Controls
             IHashObject row = GetRowData(index);
             if (row == null) return;
             bool left = e.ChangedButton == MouseButton.Left;
-            if (left) column.OnCellClick(index, row);
+            RowState state = FindState(row);
+            if (left && state != null && state.ExpandColumn == column && state.Expanded != null)
+            {
+                state.Expanded = !state.Expanded.Value;
+                RefreshRow(index);
+                DoRowToggleExpanded(new DataGridRowToggleExpandedEventArgs(index, row, column, state.Expanded.Value));
+            }
+            else if (left) column.OnCellClick(index, row);
             EventHandler<DataGridCellClickEventArgs> handler = CellClick;
             if (handler != null) handler(this, new DataGridCellClickEventArgs(index, row, column, left));
         }

@@ -551,6 +551,11 @@ namespace Galbenia.Windows.Controls
         /// <summary>
         /// Moves the focus to a row; with focus the grid takes the keyboard focus.
         /// </summary>
+        public void SetSelectedRowIndex(int rowIndex)
+        {
+            SetSelectedRowIndex(rowIndex, true);
+        }
+
         public void SetSelectedRowIndex(int rowIndex, bool focus)
         {
             if (rowIndex >= rows.Count) rowIndex = rows.Count - 1;

@@ -284,7 +284,15 @@ namespace Galbenia.Windows.Controls
         /// </summary>
         public void RefreshPage()
         {
-            RefreshPage(null);
+            RefreshPage((Action)null);
+        }
+
+        /// <summary>
+        /// Runs the query with these parameters and shows the page shown again.
+        /// </summary>
+        public void RefreshPage(IHashObject queryParams)
+        {
+            RefreshPage(queryParams, pageIndex, null);
         }
 
         public void RefreshPage(Action loaded)

@@ -270,7 +270,7 @@ namespace Galbenia.Windows.Controls
         /// <summary>
         /// Adds the user's columns (a business column's definition each) after the grid's.
         /// </summary>
-        public void AppendColumnByUser(IList<Column> columns)
+        public void AppendColumnByUser(IEnumerable<Column> columns)
         {
             foreach (Column column in columns) Columns.Add(column);
             if (setBusinessColumn != null) setBusinessColumn(this, 1);

@@ -148,6 +148,30 @@ namespace GraspControls
     }
 
     /// <summary>
+    /// A text column of the bill and report pages.
+    /// </summary>
+    public class GraspTextColumn : TextColumn
+    {
+    }
+
+    /// <summary>
+    /// The column of a row's detail codes (the codes of the single pieces the row holds); a
+    /// double click on it opens them, for input or for management as MxmType says.
+    /// </summary>
+    public class GraspDetailCodeColumn : TextColumn
+    {
+        /// <summary>
+        /// "input" or "mange": what opening the codes is for.
+        /// </summary>
+        public string MxmType { get; set; }
+
+        /// <summary>
+        /// The codes shown side by side on the codes' page.
+        /// </summary>
+        public int GridColumnNum { get; set; }
+    }
+
+    /// <summary>
     /// Enter in a cell of a GraspExpressionTextColumn; Cancel stops the grid moving on.
     /// </summary>
     public class GraspExpressionColumnPressEventArgs : NumberColumnEnterPressEventArgs
