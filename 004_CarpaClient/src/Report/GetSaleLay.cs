@@ -19,13 +19,13 @@ using Carpa.Data.Enums;
 using Carpa.Data.Utils;
 
 using CarpaServer.Report.Proxy;
-using CarpaServerCommon.Proxy;
+using CarpaServer.Common.Proxy;
 
 using CarpaClient.Common;
 using CarpaClient.Tc;
 using CarpaClientScheme.Input;
-using CarpaClientCommon;
-using CarpaClientCommon.Common;
+using CarpaClient;
+using CarpaClient.Common;
 using GraspControls.Tc;
 using GraspControls;
 namespace CarpaClient.Report
@@ -125,7 +125,7 @@ namespace CarpaClient.Report
             action.Form.LabTitle.IsVisible = false;           
              //数据制作 
 
-            IList root = new Carpa.Collections.ArrayList();
+            IList root = new System.Collections.ArrayList();
             //数量
             IHashObject QtyHash = new HashObject();
             QtyHash["title"] = "数量";

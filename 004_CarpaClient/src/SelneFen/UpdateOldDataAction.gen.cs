@@ -2,19 +2,19 @@
 #pragma warning disable 1591
 namespace SelneFen
 {
-    using Galbenia.Collections;
+    using Carpa.Collections;
     using Galbenia.Windows.Gaml;
     using SelneFenScheme.Service;
-    using SelneFenCommon;
+    using SelneFen;
     using SelneFen;
     using Galbenia.Windows.Controls;
     using Galbenia.Windows.Extensions;
     using Galbenia.Windows;
     using SelneFenScheme.Input;
-    using SelneFenCommon.Common;
-    using GalbeniaServerCommon.Proxy;
     using SelneFen.Common;
-    using GalbeniaServer.Proxy;
+    using CarpaServer.Common.Proxy;
+    using SelneFen.Common;
+    using CarpaServer.Proxy;
 
     /// <summary>
     /// 帐套升级Action

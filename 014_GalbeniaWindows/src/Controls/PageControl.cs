@@ -13,6 +13,7 @@ namespace Galbenia.Windows.Controls
     public class PageControl : TabControl, IControl
     {
         Form form;
+        bool showTabHeader = true;
 
         public PageControl()
         {
@@ -43,6 +44,51 @@ namespace Galbenia.Windows.Controls
             set { SelectedItem = value; }
         }
 
+        /// <summary>
+        /// Whether the row of tabs shows; without it the pages change only by code.
+        /// </summary>
+        public bool ShowTabHeader
+        {
+            get { return showTabHeader; }
+            set
+            {
+                showTabHeader = value;
+                foreach (object item in Items)
+                {
+                    TabItem tab = ItemContainerGenerator.ContainerFromItem(item) as TabItem;
+                    if (tab != null) ApplyHeader(tab, item);
+                }
+            }
+        }
+
+        public int TabCount
+        {
+            get { return Items.Count; }
+        }
+
+        public void AddTabPage(TabPage page)
+        {
+            Items.Add(page);
+        }
+
+        public void RemoveTabPage(TabPage page)
+        {
+            Items.Remove(page);
+        }
+
+        /// <summary>
+        /// Whether the control's height follows its pages; turning it off keeps the present height.
+        /// </summary>
+        public bool AutoHeight
+        {
+            get { return double.IsNaN(Height); }
+            set
+            {
+                if (value) Height = double.NaN;
+                else if (double.IsNaN(Height)) Height = ActualHeight;
+            }
+        }
+
         public TabPage GetTab(int index)
         {
             return (TabPage)Items[index];
@@ -54,7 +100,13 @@ namespace Galbenia.Windows.Controls
             TabItem tab = element as TabItem;
             if (tab == null || !(item is TabPage)) return;
             tab.SetBinding(HeaderedContentControl.HeaderProperty, new Binding("Caption") { Source = item });
-            tab.SetBinding(VisibilityProperty, new Binding("Visibility") { Source = item });
+            ApplyHeader(tab, item);
+        }
+
+        void ApplyHeader(TabItem tab, object page)
+        {
+            if (showTabHeader) tab.SetBinding(VisibilityProperty, new Binding("Visibility") { Source = page });
+            else tab.Visibility = Visibility.Collapsed;
         }
 
         public new bool IsVisible

@@ -1,6 +1,9 @@
 namespace Galbenia.Windows.Controls
 {
-    public class TabList : Control
+    /// <summary>
+    /// A list of tab pages shown one at a time, as PageControl.
+    /// </summary>
+    public class TabList : PageControl
     {
     }
 }

@@ -3,19 +3,19 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Windows;
 using System.Windows.Controls;
-using Galbenia.Net;
-using Galbenia.Collections;
+using Carpa.Net;
+using Carpa.Collections;
 using Galbenia.Windows.Controls;
 using SelneFenScheme;
 using SelneFenScheme.Bill;
 using SelneFenScheme.Bill.Uilts;
 using GalbeniaServerScheme.Bill.BExpress;
 using GalbeniaServerScheme.Bill.Proxy;
-using SelneFenCommon.Common;
+using SelneFen.Common;
 using GalbeniaServerCommon.RightCommon;
-using SelneFenCommon;
+using SelneFen;
 using GalbeniaServerScheme.Bill.AddCost;
-using GalbeniaServerCommon.Proxy;
+using CarpaServer.Common.Proxy;
 
 using ClientBillUtils = SelneFenCommon.ClientBillUtils;
 

@@ -1,8 +1,8 @@
 using Galbenia.Windows.Common;
-using Galbenia.Net;
-using GalbeniaServer.Proxy;
+using Carpa.Net;
+using CarpaServer.Proxy;
 using SelneFen.Base;
-using SelneFenCommon;
+using SelneFen;
 using Galbenia.Windows.Controls;
 
 namespace SelneFen.CreateMenu

@@ -1,9 +1,9 @@
 using System;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
-using Galbenia.Collections;
+using Carpa.Collections;
 using SelneFen.Report.finance;
-using SelneFenCommon;
+using SelneFen;
 
 namespace SelneFen.CreateMenu
 {

@@ -4,28 +4,28 @@ namespace SelneFen.Vch
 {
     using Galbenia;
     using SelneFen;
-    using Galbenia.Collections;
+    using Carpa.Collections;
     using Galbenia.Windows.Events;
     using Galbenia.Windows.Gaml;
     using System.Windows;
     using SelneFenScheme;
-    using SelneFenCommon;
+    using SelneFen;
     using Galbenia.Windows;
     using Galbenia.Windows.Common;
     using SelneFenScheme.Input;
     using Galbenia.Windows.Controls;
     using SelneFenScheme.Report;
     using SelneFen.Tc;
-    using SelneFenCommon.Common;
+    using SelneFen.Common;
     using SelneFenCommon.Logs;
     using Galbenia.Windows.Controls.Primitives;
     using System.Windows.Browser;
-    using GalbeniaServerCommon.Proxy;
+    using CarpaServer.Common.Proxy;
     using SelneFen.Report;
     using SelneFen.Common;
     using SelneFenScheme.Service;
-    using GalbeniaServer.Proxy;
-    using GalbeniaServer.Vch.Proxy;
+    using CarpaServer.Proxy;
+    using CarpaServer.Vch.Proxy;
 
     public partial class FoldBillSearchPhysicalAction : Galbenia.Windows.Controls.PageAction<FoldBillSearchPhysicalForm, GalbeniaServer.Vch.Proxy.FoldBillSearchPhysicalServiceProxy>
     {

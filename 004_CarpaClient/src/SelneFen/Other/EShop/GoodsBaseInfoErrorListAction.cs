@@ -1,13 +1,13 @@
 using System.Windows.Controls;
-using SelneFenCommon;
+using SelneFen;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
 using GalbeniaServer.Other.EShop.Proxy;
-using SelneFenCommon.Common;
+using SelneFen.Common;
 using Galbenia.Windows.Common;
-using GalbeniaServerCommon.Proxy;
-using Galbenia.Collections;
-using Galbenia.Net;
+using CarpaServer.Common.Proxy;
+using Carpa.Collections;
+using Carpa.Net;
 
 namespace SelneFen.Other.EShop
 {

@@ -1,9 +1,9 @@
 using System;
-using Galbenia.Collections;
-using SelneFenCommon;
+using Carpa.Collections;
+using SelneFen;
 using GalbeniaServer.Other.VipCard.Proxy;
 using Galbenia.Windows.Controls;
-using SelneFenCommon.Common;
+using SelneFen.Common;
 using SelneFenCommon.Info;
 using System.ComponentModel;
 using Galbenia.Windows.Common;
@@ -12,7 +12,7 @@ using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
 using System.Windows.Input;
 using System.Windows;
-using Galbenia.Net;
+using Carpa.Net;
 using System.Windows.Browser;
 namespace SelneFen.Other.VipCard
 {
