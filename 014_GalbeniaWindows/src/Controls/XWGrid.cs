@@ -238,6 +238,14 @@ namespace Galbenia.Windows.Controls
         #endregion
 
         /// <summary>
+        /// Gives the columns the captions the user set for them (the grid's saved layout).
+        /// </summary>
+        public void GetSelfCaptiuon(object sender, EventArgs e)
+        {
+            ApplyConfig();
+        }
+
+        /// <summary>
         /// Saves the visible columns of the rows as a tab separated sheet that Excel opens.
         /// </summary>
         public void ExportXls()
@@ -262,7 +270,7 @@ namespace Galbenia.Windows.Controls
         /// <summary>
         /// Adds the user's columns (a business column's definition each) after the grid's.
         /// </summary>
-        public void AppendColumnByUser(IList<Column> columns)
+        public void AppendColumnByUser(IEnumerable<Column> columns)
         {
             foreach (Column column in columns) Columns.Add(column);
             if (setBusinessColumn != null) setBusinessColumn(this, 1);
