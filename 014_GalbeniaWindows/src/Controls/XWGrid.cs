@@ -229,9 +229,15 @@ namespace Galbenia.Windows.Controls
             XWGridPopopMenuEventArgs args = new XWGridPopopMenuEventArgs(menu, this);
             EventHandler<XWGridPopopMenuEventArgs> loading = PopopMenuLoading;
             if (loading != null) loading(this, args);
+            if (AllowExport)
+            {
+                MenuItem export = new MenuItem { Text = "导出到 Excel" };
+                export.Click += delegate { ExportXls(); };
+                menu.Items.Add(export);
+            }
             EventHandler<XWGridPopopMenuEventArgs> loaded = PopopMenuLoaded;
             if (loaded != null) loaded(this, args);
-            //PENDING-CFPANEL menu.PopupAt(e.GetPosition(null));
+            menu.PopupAt(e.GetPosition(null));
             e.Handled = true;
         }
 
