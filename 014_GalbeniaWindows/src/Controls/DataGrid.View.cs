@@ -121,6 +121,7 @@ namespace Galbenia.Windows.Controls
             EventHandler<DataGridGetRowNoEventArgs> getRowNo = GetRowNo;
             if (getRowNo != null) getRowNo(this, no);
             container.Header = no.RowNo;
+            view.HeadersVisibility = NeedRowIndex || getRowNo != null ? DataGridHeadersVisibility.All : DataGridHeadersVisibility.Column;
             DataGridRowRenderingEventArgs e = new DataGridRowRenderingEventArgs(index, row);
             EventHandler<DataGridRowRenderingEventArgs> rendering = RowRendering;
             if (rendering != null) rendering(this, e);
@@ -242,12 +243,21 @@ namespace Galbenia.Windows.Controls
         internal void RefreshRow(int rowIndex)
         {
             if (rowIndex < 0 || rowIndex >= rows.Count) return;
+            KeepSelection(delegate { rows[rowIndex] = rows[rowIndex]; });
+        }
+
+        /// <summary>
+        /// Changes the rows without the view's own selection changes counting as the user's: the
+        /// row that holds the focus stays selectedRowIndex.
+        /// </summary>
+        void KeepSelection(Action change)
+        {
             EndEdit();
             syncingSelection = true;
             try
             {
-                rows[rowIndex] = rows[rowIndex];
-                if (selectedRowIndex >= 0 && selectedRowIndex < rows.Count) view.SelectedIndex = selectedRowIndex;
+                change();
+                view.SelectedIndex = selectedRowIndex >= 0 && selectedRowIndex < rows.Count ? selectedRowIndex : -1;
             }
             finally
             {
@@ -260,17 +270,7 @@ namespace Galbenia.Windows.Controls
         /// </summary>
         internal void RefreshView()
         {
-            EndEdit();
-            syncingSelection = true;
-            try
-            {
-                view.Items.Refresh();
-                if (selectedRowIndex >= 0 && selectedRowIndex < rows.Count) view.SelectedIndex = selectedRowIndex;
-            }
-            finally
-            {
-                syncingSelection = false;
-            }
+            KeepSelection(view.Items.Refresh);
         }
 
         void RenderLeftCornerHeader()
@@ -518,7 +518,7 @@ namespace Galbenia.Windows.Controls
                     e.Handled = true;
                     return;
                 }
-                if (e.Key == Key.Delete && Keyboard.Modifiers == ModifierKeys.Shift && !IsReadOnly && !IsModifyOnly)
+                if (e.Key == Key.Delete && Keyboard.Modifiers == ModifierKeys.Shift && IsCanDeleteRowByHotKey && !IsReadOnly && !IsModifyOnly)
                 {
                     e.Handled = true;
                     DeleteSelectedRow();
@@ -544,7 +544,11 @@ namespace Galbenia.Windows.Controls
         /// </summary>
         protected virtual void DoRowToggleExpanded(DataGridRowToggleExpandedEventArgs e)
         {
+            EventHandler<DataGridRowToggleExpandedEventArgs> handler = RowToggleExpanded;
+            if (handler != null) handler(this, e);
         }
+
+        public event EventHandler<DataGridRowToggleExpandedEventArgs> RowToggleExpanded;
 
         /// <summary>
         /// The mouse rests on a cell: handlers may fill the cell's tip with controls.
@@ -671,7 +675,10 @@ namespace Galbenia.Windows.Controls
             string field = clickColumn.DataField;
             GridRows.Sort(sorted, field, ascending);
             IHashObject current = SelectedRowData;
-            for (int i = 0; i < records; i++) rows[i] = sorted[i];
+            KeepSelection(delegate
+            {
+                for (int i = 0; i < records; i++) rows[i] = sorted[i];
+            });
             if (current != null) SelectIndex(rows.IndexOf(current));
         }
 

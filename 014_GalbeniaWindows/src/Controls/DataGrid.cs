@@ -48,6 +48,7 @@ namespace Galbenia.Windows.Controls
             Content = view;
             columns = new DataGridColumnCollection(this);
             OldSelectedRowIndex = -1;
+            IsCanDeleteRowByHotKey = true;
             AllowSort = true;
             AllowExport = true;
             AllowFilter = true;
@@ -444,6 +445,16 @@ namespace Galbenia.Windows.Controls
         public int MaxRowCount { get; set; }
 
         /// <summary>
+        /// Shift+Delete deletes the row that holds the focus.
+        /// </summary>
+        public bool IsCanDeleteRowByHotKey { get; set; }
+
+        /// <summary>
+        /// The row headers show the rows' numbers (as GetRowNo handlers give them).
+        /// </summary>
+        public bool NeedRowIndex { get; set; }
+
+        /// <summary>
         /// Rows may be changed but none added or deleted.
         /// </summary>
         public bool IsModifyOnly { get; set; }
@@ -497,8 +508,7 @@ namespace Galbenia.Windows.Controls
             }
             int selected = selectedRows.IndexOf(old);
             if (selected >= 0) selectedRows[selected] = row;
-            rows[rowIndex] = row;
-            if (rowIndex == selectedRowIndex) SelectIndex(rowIndex);
+            KeepSelection(delegate { rows[rowIndex] = row; });
             if (raiseChange) OnChange();
             else LoadSummary(true);
         }
@@ -645,8 +655,8 @@ namespace Galbenia.Windows.Controls
         {
             rowIndex = Math.Max(0, Math.Min(rowIndex, rows.Count));
             IHashObject row = rowData == null ? new HashObject() : ToRow(rowData);
-            rows.Insert(rowIndex, row);
             if (selectedRowIndex >= rowIndex) selectedRowIndex++;
+            KeepSelection(delegate { rows.Insert(rowIndex, row); });
             OnNewRecord(rowIndex, row);
             OnChange();
         }
@@ -700,12 +710,14 @@ namespace Galbenia.Windows.Controls
             if (e.Cancel) return;
             DoBeforeDeleteRow(rowIndex);
             EndEdit();
-            rows.RemoveAt(rowIndex);
+            if (selectedRowIndex >= rows.Count - 1 || selectedRowIndex > rowIndex) selectedRowIndex--;
+            KeepSelection(delegate
+            {
+                rows.RemoveAt(rowIndex);
+                FillDefaultRows();
+            });
             rowStates.Remove(row);
             selectedRows.Remove(row);
-            if (selectedRowIndex >= rows.Count || selectedRowIndex > rowIndex) selectedRowIndex--;
-            FillDefaultRows();
-            SelectIndex(selectedRowIndex);
             EventHandler deleted = RowDeleted;
             if (deleted != null) deleted(this, EventArgs.Empty);
             OnChange();

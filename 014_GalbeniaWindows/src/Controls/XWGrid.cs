@@ -106,6 +106,20 @@ namespace Galbenia.Windows.Controls
         public bool NeedResponseMouseWheelEvent { get; set; }
 
         /// <summary>
+        /// The user may add, change and delete columns of self-defined fields.
+        /// </summary>
+        public bool AllowAddSelfColumn { get; set; }
+
+        public bool AllowModifySelfColumn { get; set; }
+
+        public bool AllowDeleteSelfColumn { get; set; }
+
+        /// <summary>
+        /// The user may hide the columns of self-defined fields.
+        /// </summary>
+        public bool AllowHideDSF { get; set; }
+
+        /// <summary>
         /// The rows that fit in the grid.
         /// </summary>
         public int DisplayRowCount
