@@ -106,6 +106,20 @@ namespace Galbenia.Windows.Controls
         public bool NeedResponseMouseWheelEvent { get; set; }
 
         /// <summary>
+        /// The user may add, change and delete columns of self-defined fields.
+        /// </summary>
+        public bool AllowAddSelfColumn { get; set; }
+
+        public bool AllowModifySelfColumn { get; set; }
+
+        public bool AllowDeleteSelfColumn { get; set; }
+
+        /// <summary>
+        /// The user may hide the columns of self-defined fields.
+        /// </summary>
+        public bool AllowHideDSF { get; set; }
+
+        /// <summary>
         /// The rows that fit in the grid.
         /// </summary>
         public int DisplayRowCount
@@ -229,9 +243,15 @@ namespace Galbenia.Windows.Controls
             XWGridPopopMenuEventArgs args = new XWGridPopopMenuEventArgs(menu, this);
             EventHandler<XWGridPopopMenuEventArgs> loading = PopopMenuLoading;
             if (loading != null) loading(this, args);
+            if (AllowExport)
+            {
+                MenuItem export = new MenuItem { Text = "导出到 Excel" };
+                export.Click += delegate { ExportXls(); };
+                menu.Items.Add(export);
+            }
             EventHandler<XWGridPopopMenuEventArgs> loaded = PopopMenuLoaded;
             if (loaded != null) loaded(this, args);
-            //PENDING-CFPANEL menu.PopupAt(e.GetPosition(null));
+            menu.PopupAt(e.GetPosition(null));
             e.Handled = true;
         }
 
