@@ -2,10 +2,8 @@ using System;
 using System.Collections;
 using Carpa.Collections;
 using Carpa.Net;
-using Carpa.Services;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Data.Binding;
 using Galbenia.Windows.Gaml;
 using CarpaServer.Base.Proxy;
 

@@ -2,7 +2,6 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using System.Windows.Controls.Data;
 
 using Carpa;
 using Carpa.Collections;
@@ -13,7 +12,6 @@ using Galbenia.Windows.Gaml;
 using Galbenia.Windows.Common;
 
 using CarpaClient.Plug;
-using CarpaClient.Web.ES;
 
 using CarpaServer.Base.Proxy;
 #endregion

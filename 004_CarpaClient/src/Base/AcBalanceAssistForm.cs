@@ -2,7 +2,6 @@ using System;
 using System.Windows;
 using System.Windows.Ink;
 using System.Windows.Media.Animation;
-using Carpa.Data.Service;
 using Galbenia.Windows.Controls;
 using CarpaClient.Utils;
 

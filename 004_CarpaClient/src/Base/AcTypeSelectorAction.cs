@@ -10,7 +10,6 @@ using Carpa;
 using Carpa.Net;
 using Carpa.Collections;
 using Galbenia.Windows.Gaml;
-using Carpa.Utility;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Common;
 

@@ -6,10 +6,6 @@ using Carpa.Collections;
 using CarpaServer.Base.Proxy;
 using CarpaClient.Plug;
 using Galbenia.Windows.Common;
-using Carpa.Utils;
-using CarpaClient.sys;
-using CarpaClient.SelectAccount;
-using Carpa.Data.Definition;
 
 namespace CarpaClient.Base
 {

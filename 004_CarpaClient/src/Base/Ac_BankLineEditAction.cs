@@ -15,18 +15,12 @@ using Galbenia.Windows.Gaml;
 using System.Collections;
 using CarpaClient.Plug;
 using CarpaClient.Auditing;
-using SLVisifire.Gauges;
-using Carpa.Charts;
-using Carpa.Charts.Core;
-using Carpa.Charts.Core.Compose;
-using Carpa.Charts.Core.Instance;
 using Galbenia.Windows.Common.Internal;
 
 using CarpaClient.Vch;
 using VipQueryWithCardNo = CarpaServer.Base.VipQueryWithCardNo;
 
 using DepInfo = CarpaServer.Query.Sale.SaleCustomerInfo;
-using CarpaClient.Common.GridAtypeColumnSelector;
 namespace CarpaClient.Base
 {
     /// <summary>

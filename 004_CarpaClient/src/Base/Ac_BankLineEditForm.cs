@@ -1,6 +1,5 @@
 using System;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Controls.XiWa;
 namespace CarpaClient.Base {
     /// <summary>
     ///  - 表单控键显示视图

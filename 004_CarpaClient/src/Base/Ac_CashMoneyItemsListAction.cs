@@ -1,13 +1,10 @@
 using System;
 using System.Windows;
 using System.Windows.Controls;
-using System.Windows.Controls.Data;
-using System.Windows.Controls.Data.Input;
 using System.Windows.Ink;
 using System.Windows.Media.Animation;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Common;
-using Carpa.Data;
 using Carpa.Collections;
 using CarpaClient.Plug;
 using Galbenia.Windows;

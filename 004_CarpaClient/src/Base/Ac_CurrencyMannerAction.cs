@@ -4,22 +4,16 @@ using System.Collections.Generic;
 
 using Carpa;
 using Galbenia.Windows;
-using Galbenia.Windows.GUI;
-using Galbenia.Windows.Plus;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Gaml;
 using Carpa.Net;
-using Carpa.Security;
 using Carpa.Collections;
-using Carpa.Resources.Skin;
 
-using Galbenia.Windows.BOS;
 using CarpaClient;
 using CarpaClient.Plug;
 
 using CarpaServer;
-using CarpaClient.Window;
 using CarpaServer.Base.Proxy;
 
 namespace CarpaClient.Base

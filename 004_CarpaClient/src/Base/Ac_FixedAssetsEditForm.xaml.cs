@@ -5,7 +5,6 @@ using System.Windows;
 
 using Galbenia.Windows.Controls;
 
-using Galbenia.Windows.Controls.Extensions;
 namespace CarpaClient.Base {
     public class Ac_FixedAssetsEditForm : Form {
 

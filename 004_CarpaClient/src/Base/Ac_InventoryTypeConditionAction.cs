@@ -1,23 +1,12 @@
 using System;
 using System.Data.Common;
 using Carpa.Collections;
-using Carpa.DataValidation;
 using Carpa.Net;
-using Carpa.Op.Basis;
-using Carpa.Op.Basis.Base;
-using Carpa.Utils;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Controls.Command;
-using Galbenia.Windows.Controls.DataCollections;
-using Galbenia.Windows.Controls.EditSetting;
-using Galbenia.Windows.Controls.EditSetting.Selectors;
-using Galbenia.Windows.Controls.Input;
 using Galbenia.Windows.Gaml;
 using CarpaClient.Plug;
 using CarpaServer.Base.Proxy;
-using Galbenia.Windows.Controls.Printing;
-using Carpa.Op.Basis.Search;
 
 namespace CarpaClient.Base
 {

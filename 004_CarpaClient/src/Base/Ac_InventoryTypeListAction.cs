@@ -1,8 +1,6 @@
 using System;
 using System.Windows.Controls;
-using Carpa.User;
 using Carpa.Collections;
-using Carpa.Reflection;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using CarpaClient.Plug;

@@ -2,20 +2,11 @@ using System;
 
 using Carpa.Collections;
 using Galbenia.Windows.Controls;
-using CarpaClient.Menu;
 using Galbenia.Windows.Gaml;
-using Carpa.Model;
 
 using CarpaServer.Base.Proxy;
 using Galbenia.Windows.Common;
 using CarpaClient.Plug;
-using CarpaClient.Exception;
-using CarpaClient.Regulation;
-using CarpaServer.Main;
-using CarpaServer.Main.Model;
-using Galbenia.Windows.XaiWa;
-using CarpaClient.Report.Base.Proxy;
-using CarpaServer.Menu;
 
 namespace CarpaClient.Base
 {

@@ -1,27 +1,16 @@
 using System;
-using System.Windows.Controls.Data;
-using System.Windows.Controls.Data.Input;
 using System.Windows;
 using Carpa.Collections;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Controls.Extensions;
 using Galbenia.Windows.Common;
-using CarpaClient.Reporting;
 using CarpaClient.Utils;
 using CarpaServer.Base.Proxy;
-using CarpaClient.dataBindFForm;
 using CarpaServer.Base;
-using CarpaServer.Data;
-using Carpa.Data.DQL;
-using CarpaServer.Data.Consts;
 using CarpaClient.Plug;
 using Carpa.Net;
-using Galbenia.Windows.Controls.Extensions.Printer;
-using Galbenia.Windows.Controls.Images;
 using System.Windows.Controls;
 using CarpaClient.ImportOCX;
 
-using Galbenia.Windows.Controls.Consts;
 using Galbenia.Windows.Gaml;
 namespace CarpaClient.Base
 {

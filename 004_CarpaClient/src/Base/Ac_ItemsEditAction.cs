@@ -10,11 +10,9 @@ using Galbenia.Windows.Controls;
 
 using Galbenia.Windows.Common;
 using Carpa.Net;
-using Carpa.Gaml;
 using Galbenia.Windows.Gaml;
 
 using CarpaServer.Base.Proxy;
-using Galbenia.Windows.Common.Aspects;
 using CarpaClient.Vch;
 using Galbenia.Windows.Common.Internal;
 using CarpaClient.Common;

@@ -1,17 +1,11 @@
 using System;
 using Carpa.Collections;
-using Carpa.Silverlight.Windows.Controls;
 using Galbenia.Windows;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.EventArguments;
 using Galbenia.Windows.Gaml;
 using CarpaClient.Plug;
 using CarpaServer.Base.Proxy;
-using Silverlight.Windows.Controls.DataGridExports;
-using Carpa.Resources;
-using Carpa.Xml.Ezreport.Render.Report;
-using Carpa.Xml.Ezreport;
 using System.Windows;
 using Carpa.Net;
 

@@ -1,13 +1,11 @@
 using System;
 using Carpa.Collections;
-using Carpa.Gaml;
 using Carpa.Net;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
 using CarpaClient.Base;
 using CarpaServer.Base.Proxy;
-using Galbenia.Windows.Common.Aspects;
 
 namespace CarpaClient.Base
 {

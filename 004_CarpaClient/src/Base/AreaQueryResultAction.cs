@@ -4,13 +4,10 @@ using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
 using CarpaServer.Base;
-using CarpaServer.Base.Dto;
 using CarpaServer.Base.Proxy;
 using CarpaServer.Common;
-using CarpaServer.Domain;
 using Carpa.Net;
 using System.Windows.Controls;
-using CarpaServer.Common.Properties;
 
 namespace CarpaClient.Base
 {

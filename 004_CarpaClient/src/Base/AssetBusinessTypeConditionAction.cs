@@ -1,18 +1,13 @@
 using System;
-using System.ServiceModel.DomainServices.Client;
-using System.ServiceModel.DomainServices.Client.ApplicationServices;
 using System.Windows.Controls;
 
 using Carpa.Collections;
-using Carpa.Logger;
 using Carpa.Silverlight;
-using Galbenia.Windows.BaseOcx;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
 using CarpaServer.Attendance.Proxy;
 using CarpaServer.Base.Proxy;
 using CarpaServer.Common.Proxy;
-using CarpaServer.System.Proxy;
 using CarpaClient.Plug; 
 
 namespace CarpaClient.Base {

@@ -3,19 +3,12 @@ using System.Windows;
 using Carpa.Collections;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Common;
-using CarpaClient.Reporting;
 using CarpaServer.Base.Proxy;
-using CarpaClient.dataBindFForm;
 using CarpaClient.Plug;
 using Carpa.Net;
-using Galbenia.Windows.Controls.Extensions.Printer;
 using System.Windows.Controls;
 using CarpaClient.Utils;
 
-using System.Windows.Controls.Data;
-using System.Windows.Controls.Data.Input;
-using Galbenia.Windows.Controls.Consts;
-using Galbenia.Windows.Controls.Extensions;
 using Galbenia.Windows.Gaml;
 namespace CarpaClient.Base
 {

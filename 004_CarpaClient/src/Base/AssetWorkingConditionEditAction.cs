@@ -1,22 +1,12 @@
 using System;
 using Carpa;
 using System.Windows.Controls;
-using Carpa.Application.Common;
 using Carpa.Collections;
-using Carpa.DataClient;
 using Carpa.Net;
-using Carpa.Reflection;
-using Carpa.Silverlight.Framework.Web;
-using Carpa.Silverlight.Operation;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Controls.XiWa;
-using XPSDocumentsControl;
-using CarpaClient.Ac_Prints;
 using CarpaClient.Common;
 using Carpa.Silverlight;
-using Carpa.Silverlight.DynamicFilter;
-using Galbenia.Windows.Controls.Charts;
 
 namespace CarpaClient.Base
 {

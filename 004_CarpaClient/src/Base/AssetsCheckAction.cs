@@ -2,7 +2,6 @@ using System;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
 using Carpa.Collections;
-using Carpa.DataSets;
 using Galbenia.Windows.Common;
 using CarpaClient.Plug;
 using Carpa.Net;

@@ -3,20 +3,12 @@ using System.Windows;
 using System.Windows.Controls;
 using Carpa.Collections;
 using Carpa.Net;
-using Carpa.Resources;
-using Carpa.Silverlight.Windows.Controls;
 using Galbenia.Windows;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.EventArguments;
 using Galbenia.Windows.Gaml;
-using Carpa.Xml.Xsl;
-using Carpa.Xml.XPath;
 using CarpaClient.Plug;
 using CarpaServer.Base.Proxy;
-using Carpa.Xml.Ezreport.Render.Report;
-using Carpa.Xml.Ezreport;
-using Galbenia.Windows.Controls.Extensions.Export;
 
 namespace CarpaClient.Base
 {

@@ -1,17 +1,13 @@
 using System;
 using System.Windows.Controls;
 using Carpa.Collections;
-using Carpa.Widgets;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
 using CarpaServer.Base.Proxy;
 using OptionType = Galbenia.Windows.Common.MessageBoxOptionType;
-using Galbenia.Windows.GridViewLib;
-using System.Windows.Ria;
 using System.Windows;
 using Carpa.Net;
-using Carpa.UI;
 using System.Windows.Threading;
 
 namespace CarpaClient.Base

@@ -1,14 +1,11 @@
 using System;
 using System.Windows.Controls;
 using Carpa.Collections;
-using Carpa.Widgets;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
 using CarpaServer.Base.Proxy;
 using OptionType = Galbenia.Windows.Common.MessageBoxOptionType;
-using Galbenia.Windows.GridViewLib;
-using Galbenia.Windows.Controls.Extensions;
 
 namespace CarpaClient.Base
 {

@@ -6,7 +6,6 @@ using Galbenia.Windows.Controls;
 using CarpaServer.Proxy;
 using Carpa.Silverlight.Framework;
 using CarpaClient.Common;
-using Carpa.Linq;
 
 namespace CarpaClient.Base
 {

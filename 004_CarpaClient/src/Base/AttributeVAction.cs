@@ -5,12 +5,10 @@ using System.Windows.Ink;
 using System.Windows.Media.Animation;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Controls.Extensions;
 using CarpaClient.Common;
 using CarpaClient.Base;
 using Carpa.Collections;
 using Carpa.Net;
-using Carpa.Silverlight.Data;
 using Galbenia.Windows.Gaml;
 
 

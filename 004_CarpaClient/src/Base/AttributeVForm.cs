@@ -1,7 +1,6 @@
 using System;
 using Galbenia.Windows.Controls;
 
-using CarpaClient.ProxyCalc;
 namespace CarpaClient.Base
 {
 	/// <summary>

@@ -6,7 +6,6 @@ using Galbenia.Windows.Common;
 using Galbenia.Windows.Gaml;
 
 using CarpaServer.Base.Proxy;
-using Galbenia.Windows.Common.CarpaDragDrop;
 using Galbenia.Windows.Common.Internal;
 
 

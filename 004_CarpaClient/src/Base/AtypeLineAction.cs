@@ -4,7 +4,6 @@ using CarpaServer.Base;
 using CarpaServer.Base.Proxy;
 using CarpaClient.Plug;
 using Carpa.Collections;
-using CarpaClient.CarpaServer.Base.AsyncCallback;
 using Galbenia.Windows.Common;
 using CarpaClient.Utils;
 

@@ -1,15 +1,9 @@
 using System;
 using Carpa.Net;
-using Carpa.Dependency.Common;
-using Carpa.IO;
-using Carpa.Silverlight.UI;
 using Carpa.Collections;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
 using Galbenia.Windows.Common;
-using Galbenia.Windows.Controls.Extensions;
-using Carpa.Json;
-using Carpa.Errors;
 using CarpaServer.Base;
 using CarpaServer.Base.Proxy;
 using CarpaClient.Utils;

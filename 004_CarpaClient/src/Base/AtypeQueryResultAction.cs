@@ -3,7 +3,6 @@ using System.Windows.Controls;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
-using Galbenia.Windows.Core;
 using Carpa.Collections;
 using System;
 using CarpaServer.Base.Proxy;

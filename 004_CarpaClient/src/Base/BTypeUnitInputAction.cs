@@ -1,17 +1,14 @@
 using System;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Requests;
 using CarpaClient.Plug;
 using CarpaServer.Base.Proxy;
 using Galbenia.Windows.Common;
 using System.Collections;
 using Carpa.Collections;
 using CarpaClient.Utils;
-using CarpaClient.Journalbook;
 using Galbenia.Windows.Gaml;
 using System.Windows;
 using CarpaServer;
-using Carpa.Services;
 using System.Collections.Generic;
 namespace CarpaClient.Base {
     public class BTypeUnitInputAction: ReportBasePager<BTypeUnitInputForm, BTypeUnitInputServiceProxy> {

@@ -7,7 +7,6 @@ using Carpa.Collections;
 using Galbenia.Windows;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Controls.XWForm;
 using Galbenia.Windows.Gaml;
 
 using CarpaServer.Proxy;

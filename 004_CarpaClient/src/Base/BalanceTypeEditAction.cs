@@ -1,6 +1,5 @@
 using System;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Core;
 using Galbenia.Windows.Gaml;
 using Carpa.Collections;
 using CarpaServer.Base.Proxy;

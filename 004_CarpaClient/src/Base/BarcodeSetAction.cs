@@ -5,7 +5,6 @@ using System.ComponentModel;
 using Galbenia.Windows;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Expressions;
 using Galbenia.Windows.Gaml;
 
 using Carpa.Net;

@@ -2,10 +2,8 @@ using System;
 using Galbenia.Windows.Controls;
 using System.Windows;
 using Carpa.Net;
-using Carpa.Utils;
 using System.Windows.Browser;
 using Carpa.Collections;
-using Carpa.Proxy.CarpaServer;
 
 
 namespace CarpaClient.Base

@@ -3,18 +3,13 @@ using System.Collections;
 using System.Windows;
 using System.Windows.Input;
 using Carpa.Collections;
-using Carpa.Collections.Generic;
-using Carpa.Data;
-using Carpa.Data.Json;
 using Carpa.Net;
-using Galbenia.Serialization.Storage;
 using Galbenia.Windows;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
 using Galbenia.Windows.Common;
 using CarpaClient.Common;
 using CarpaServer.Base.Proxy;
-using CarpaServer.Base.Scheme;
 using CarpaClient;
 namespace CarpaClient.Base
 {

@@ -1,11 +1,7 @@
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Controls.XiWa;
-using Galbenia.Windows.Controls.XiWa.Xmla;
 using Galbenia.Windows.Gaml;
 using CarpaClient.Report;
-using CarpaClient.VouchSelectForm;
 using CarpaClient;
-using CarpaServer.Sales.Proxy;
 using CarpaServer.Common.Proxy;
 
 namespace CarpaClient.Base

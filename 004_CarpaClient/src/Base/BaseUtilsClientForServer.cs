@@ -1,5 +1,4 @@
 using System;
-using Carpa.Base;
 using Carpa.Collections;
 using Carpa.Net;
 using Galbenia.Windows.Common;

@@ -6,7 +6,6 @@ using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
 using CarpaServer.Base.Proxy;
-using Galbenia.Windows.Controls.Internal;
 
 namespace CarpaClient.Base
 {

@@ -3,24 +3,18 @@ using System.IO;
 using System.Windows;
 using System.Windows.Browser;
 using System.Windows.Controls;
-using Beetle.Sl.EditorControl;
 using Carpa.Collections;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Data;
-using Galbenia.Windows.Data.Buffered;
-using Galbenia.Windows.UserInterface;
 using CarpaClient.ReportSelectorBase;
 using Primitives = Galbenia.Windows.Controls.Primitives;
 using Galbenia.Windows.Gaml;
 using CarpaClient.Plug;
 using CarpaClient.Utils;
-using CarpaContract;
 using CarpaServer.Base;
 using CarpaServer.Base.Proxy;
 using Carpa.Silverlight;
 using System.ComponentModel;
-using Scheduler;
 
 namespace CarpaClient.Base
 {

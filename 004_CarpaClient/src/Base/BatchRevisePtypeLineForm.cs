@@ -2,9 +2,6 @@ using System;
 using Carpa.Silverlight;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Controls.Primitives;
-using Galbenia.Windows.Controls.XiWa;
-using Galbenia.Windows.Controls.Extensions;
-using CarpaClient.CarpaServer;
 
 namespace CarpaClient.Base
 {

@@ -1,23 +1,16 @@
 using System;
 using System.Collections.Generic;
 using Carpa.Collections;
-using Carpa.DataSets;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using CarpaClient.Common;
-using Galbenia.Windows.Controls.Extensions;
 using CarpaClient.Plug;
 using Carpa.Net;
 using Galbenia.Windows.Gaml;
 using System.Windows.Interop;
 using CarpaServer.Base.Proxy;
-using CarpaClient.UI.Control;
-using CarpaClient.Comm.Proxy;
 using CarpaClient.Vch;
-using CarpaModel.Vch;
 using Galbenia.Windows;
-using Carpa.Application.Model;
-using CarpaClient.Day;
 
 namespace CarpaClient.Base
 {

@@ -1,6 +1,5 @@
 using System;
 using Carpa.Collections;
-using Galbenia.Web.Services;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
 using CarpaClient.Plug;

@@ -4,8 +4,6 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using Galbenia.Common;
 using Carpa.Collections;
-using Carpa.Converters;
-using Carpa.Data;
 using Carpa.Net;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;

@@ -1,5 +1,3 @@
-using CarpaClient.Business;
-using CarpaClient.Report.Utils;
 using CarpaClient.Plug;
 using System;
 using Galbenia.Windows.Common;

@@ -1,6 +1,5 @@
 using System.Windows;
 using Carpa.Collections;
-using Carpa.Data.Query;
 using Galbenia.Windows.Controls;
 using CarpaClient.Plug;
 using Galbenia.Windows.Gaml;
@@ -8,8 +7,6 @@ using CarpaClient.ImportOCX;
 using CarpaServer.Base.Proxy;
 using System.ComponentModel;
 using Carpa;
-using CarpaUtils;
-using CarpaClient.Tools;
 using System;
 
 

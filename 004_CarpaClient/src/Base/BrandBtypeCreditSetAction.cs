@@ -2,7 +2,6 @@ using System;
 using Galbenia.Windows.Gaml;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Common;
-using Carpa.Client;
 using Carpa.Collections;
 using CarpaServer.Base.Proxy;
 

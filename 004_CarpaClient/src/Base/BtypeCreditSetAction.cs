@@ -1,14 +1,9 @@
 using System;
 using System.Windows.Controls;
-using Carpa.Application.Common;
 using Carpa.Collections;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
-using Carpa.Reflection;
 using CarpaClient.Common;
-using Galbenia.Windows.Controls.XiWa;
-using CarpaClient.Ac_Prints;
-using Carpa.Silverlight.DynamicFilter;
 using Carpa;
 
 using CarpaClient.Plug;

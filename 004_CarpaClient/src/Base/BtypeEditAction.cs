@@ -3,7 +3,6 @@ namespace CarpaClient.Base
     using Carpa.Collections;
     using Galbenia.Common;
     using Carpa.Net;
-    using Carpa.Silverlight.Framework.Extensions;
     using Galbenia.Windows.Common;
     using Galbenia.Windows.Controls;
     using Galbenia.Windows.Controls.Primitives;

@@ -1,7 +1,6 @@
 namespace CarpaClient.Base
 {
     using Carpa.Silverlight;
-    using Carpa.Utility;
     using Galbenia.Windows.Controls;
     using System;
     using System.ComponentModel;

@@ -5,17 +5,11 @@ using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
 using CarpaClient.Common;
-using CarpaClient.CommonForms;
-using CarpaClient.Command;
 using CarpaClient.Plug;
-using CarpaClient.XpsDocument;
 using Carpa.Collections;
 using CarpaClient.ImportOCX;
 using CarpaServer.Base.Proxy;
-using Carpa.Export;
-using CarpaClient.Modules.Product;
 using System.ComponentModel;
-using CarpaServer.Common.Data.Atypes;
 
 namespace CarpaClient.Base
 {

@@ -6,7 +6,6 @@ using System.Windows.Controls;
 using CarpaClient.Plug;
 using Carpa.Collections;
 using Carpa.Net;
-using Carpa.UI;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;

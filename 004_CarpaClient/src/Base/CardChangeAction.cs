@@ -1,7 +1,6 @@
 using System;
 using System.Collections;
 using System.Windows;
-using Galbenia.Windows.Attributes;
 using Carpa.Net;
 using Carpa.Collections;
 using Galbenia.Windows.Controls;

@@ -11,7 +11,6 @@ using CarpaServer.Base.Proxy;
 using Galbenia.Windows.Common;
 using Carpa.Net;
 using Galbenia.Windows.Gaml;
-using Carpa.Base;
 
 namespace CarpaClient.Base
 {

@@ -3,10 +3,6 @@ using System.Windows;
 using Carpa.Silverlight;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Controls.Primitives;
-using Galbenia.Windows.Controls.XiWa;
-using CarpaClient.CarpaServer;
-using Galbenia.Windows.Controls.Extensions;
-using Carpa.Orm;
 namespace CarpaClient.Base
 {
     /// <summary>

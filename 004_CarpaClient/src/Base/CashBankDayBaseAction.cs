@@ -5,19 +5,13 @@ using Carpa.Collections;
 using Carpa.Silverlight;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Controls.Extensions;
-using Galbenia.Windows.Controls.XiWa;
-using Galbenia.Windows.Data;
-using Galbenia.Windows.Data.OQL;
 using Galbenia.Windows.Gaml;
 
-using Carpa.Silverlight.Commands;
 
 using CarpaClient.Utils;
 
 using CarpaServer.Base.Proxy;
 
-using CarpaServer.Raltafen.Account.BLL;
 
 
 

@@ -4,12 +4,8 @@ using System.Windows.Ink;
 using System.Windows.Media.Animation;
 using Galbenia.Windows.Controls;
 using GraspControls;
-using System.Windows.Graphics.Control;
 
 using Galbenia.Windows.Controls.Primitives;
-using Galbenia.Windows.Controls.XiWa;
-using Carpa.Controls;
-using Carpa.Silverlight.Windows.Controls.Report.Client;
 
 namespace CarpaClient.Base {
     public partial class CheckFixedDepreciationForm : Galbenia.Windows.Controls.Form {

@@ -3,7 +3,6 @@ using System.Linq;
 using Galbenia.Windows.Controls;
 using CarpaServer.Base.Proxy;
 using Carpa.Collections;
-using Galbenia.Windows.Utils;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Gaml;
 

@@ -10,15 +10,10 @@ using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
 using CarpaClient.Common;
-using CarpaServer.Base.Data;
 using CarpaServer.Base.Proxy;
 using System.Collections;
 using System.Windows.Browser;
-using Galbenia.Windows.Controls.FileFilters;
 using System.Windows.Controls.Primitives;
-using CarpaClient.Base.Forms;
-using CarpaClient.Base.inport;
-using Carpa.Controls;
 
 namespace CarpaClient.Base
 {

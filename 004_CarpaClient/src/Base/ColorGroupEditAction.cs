@@ -5,7 +5,6 @@ using Carpa.Collections;
 using Galbenia.Common;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Common;
-using CarpaServer.Reports.Proxy;
 using CarpaServer.Base.Proxy;
 using CarpaClient.Selector;
 using System.Windows.Browser;

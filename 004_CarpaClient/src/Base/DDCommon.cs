@@ -1,4 +1,3 @@
-using Carpa.Data;
 using CarpaServer.Base.Proxy;
 using CarpaClient.Common;
 using Galbenia.Windows.Gaml;

@@ -6,7 +6,6 @@ using System.Windows;
 using Carpa.Net;
 using Galbenia.Windows;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Forms;
 using CarpaClient.Common;
 using CarpaServer.Base.Proxy;
 using Column = Galbenia.Windows.Controls.Column;

@@ -1,21 +1,10 @@
 using System;
-using CarpaServer.Menu;
-using ZigZag;
 using Carpa.Collections;
 using Galbenia.Windows.Gaml;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
-using CarpaServer.Base.Model;
 using CarpaServer.Base.Proxy;
-using CarpaClient.Menu;
-using Carpa.Client;
 using CarpaClient.Plug;
-using Galbenia.Windows.XaiWa;
-using CarpaClient.Exception;
-using Carpa.Model;
-using CarpaClient.Regulation;
-using CarpaServer.Main;
-using CarpaServer.Main.Model;
 
 namespace CarpaClient.Base
 {

@@ -1,8 +1,6 @@
 using System.Diagnostics;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Controls.Primitives;
-using CarpaClient.Tools;
-using CarpaClient.CarpaServer;
 using Carpa.Silverlight.Framework;
 using CarpaClient.Utils;
 using Carpa.Silverlight;

@@ -6,12 +6,10 @@ using Carpa.Collections;
 using Carpa.Net;
 using CarpaClient.Service;
 using CarpaClient.ImportOCX;
-using Carpa.CarpaServices;
 using CarpaServer.Base.Proxy;
 using CarpaClient.Plug;
 using System.ComponentModel;
 using System.Windows.Controls;
-using Galbenia.Windows.Mvc;
 using System.Windows;
 using Carpa.Silverlight.Framework;
 

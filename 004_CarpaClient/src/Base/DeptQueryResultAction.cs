@@ -6,8 +6,6 @@ using Carpa.Collections;
 using CarpaClient.Plug;
 using CarpaServer.Base;
 using CarpaServer.Base.Proxy;
-using Carpa.BaseOcx.Base;
-using Carpa.BaseOcx.Base.Proxy;
 using Galbenia.Windows.Common;
 using CarpaClient.Base;
 

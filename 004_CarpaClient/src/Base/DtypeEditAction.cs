@@ -2,9 +2,7 @@ using System;
 using System.Collections;
 using System.Windows;
 using System.Windows.Controls;
-using System.Net.Browser;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Controls.Extensions;
 using Carpa.Net;
 using Galbenia.Windows.Common;
 using Galbenia.Windows;
@@ -17,10 +15,7 @@ using CarpaClient.Common;
 using CarpaClient.Common;
 using CarpaClient.Other;
 using CarpaClient.Report;
-using CarpaClient.Gson;
-using CarpaClient.Chart;
 using CarpaClient.Custom;
-using CarpaClientScheme;
 namespace CarpaClient.Base
 {
 	/// <summary>

@@ -5,13 +5,10 @@ using System;
 using Carpa.Collections;
 using Carpa.Net;
 using Galbenia.Windows.Gaml;
-using XPSDocumentsControl;
 using System.IO;
 using CarpaServer.Base.Proxy;
 using System.Windows.Resources;
 using System.Windows;
-using Galbenia.Windows.Ocx;
-using Carpa.Reports;
 
 namespace CarpaClient.Base
 {

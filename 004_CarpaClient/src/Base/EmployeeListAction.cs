@@ -1,17 +1,13 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using Carpa.Net.Encoders;
 using Carpa.Net;
 using Galbenia.Windows.Controls;
 using Carpa.Silverlight;
 using Carpa.Collections;
 using CarpaClient.Utils;
-using Galbenia.Windows.Controls.Helper;
-using Carpa.SilverlightExtension;
 using CarpaServer.Base.Proxy;
 using CarpaClient.Plug;
-using Carpa.BaseOcx;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Gaml;
 using CarpaClient.ImportOCX;

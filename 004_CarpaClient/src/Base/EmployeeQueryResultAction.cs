@@ -4,8 +4,6 @@ using System.Windows.Controls;
 
 using Carpa.Collections;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.CarpaStr;
-using CarpaServer.Base.Model;
 using CarpaServer.Base.Proxy;
 using CarpaClient.Plug;
 

@@ -1,19 +1,13 @@
 using System;
 using Carpa.Collections;
-using Carpa.Data.Query;
-using Carpa.Linq;
-using Carpa.Linq.Data.QueryEngine;
-using Carpa.Linq.JsonLinqExtensions;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Diagnostics;
 using Galbenia.Windows.Gaml;
 using System.Windows;
 using CarpaServer.Base.Proxy;
 using System.Windows.Controls;
 using Galbenia.Windows;
 using Carpa.Net;
-using Galbenia.Windows.XiWa;
 
 namespace CarpaClient.Base {
     /// <summary>

@@ -18,7 +18,6 @@ using CarpaServer.Common.Proxy;
 
 using CarpaClient;
 using CarpaClient.Common;
-using CarpaClientScheme;
 using CarpaClient.Common;
 using CarpaClient.Custom;
 using CarpaClient.Tc;

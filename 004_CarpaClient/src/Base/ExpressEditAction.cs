@@ -3,13 +3,8 @@ using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
 using CarpaClient;
 using System;
-using CarpaServer.Base.Rule;
-using CarpaServer.Base.OptType;
 using Carpa.Collections;
 using CarpaServer.Base.Proxy;
-using Carpa.Core.Rule;
-using CarpaServer.CarpaServiceBase.Rule.Report;
-using CarpaServer.CarpaServiceBase.Rule.Model;
 
 namespace CarpaClient.Base
 {

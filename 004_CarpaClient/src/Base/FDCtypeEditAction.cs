@@ -14,7 +14,6 @@ using CarpaClient.Report;
 using GraspControls;
 using CarpaClient.Tc;
 using CarpaClient;
-using CarpaClientScheme;
 using CarpaClient.Other;
 using CarpaClient.Custom;
 

@@ -12,13 +12,8 @@ using CarpaClient.Common;
 using CarpaClient.Custom;
 using CarpaClient.Other;
 using CarpaClient.Report;
-using CarpaClientScheme;
-using CarpaClientScheme.CompScheme;
-using CarpaClientScheme.PubBaseTypeScheme;
-using CarpaClientScheme.Site;
 using CarpaServer.Base.Proxy;
 using CarpaServer.Common.Proxy;
-using CarpaServerScheme.Pub.Proxy;
 using CarpaClient;
 
 namespace CarpaClient.Base

@@ -1,7 +1,6 @@
 using System;
 using CarpaClient.Account;
 using CarpaClient.Plug;
-using CarpaClient.Toolslib;
 using Carpa.Collections;
 using Galbenia.Web;
 using Galbenia.Windows.Controls;

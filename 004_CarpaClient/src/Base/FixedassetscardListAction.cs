@@ -6,11 +6,8 @@ using CarpaClient.Plug;
 using CarpaServer.Base.Proxy;
 using Galbenia.Windows.Common;
 using Carpa.Collections;
-using Carpa.Services;
-using Carpa.Formatters.Document;
 using Carpa.Net;
 using System.Windows.Browser;
-using Galbenia.Windows.Formatters.Grid;
 using CarpaClient.ImportOCX;
 
 namespace CarpaClient.Base

@@ -10,30 +10,16 @@ using System.Windows.Browser;
 
 using Galbenia.Common;
 using Carpa.Collections;
-using Carpa.Data;
-using Carpa.Data.Query;
-using Carpa.Transaction;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
-using Carpa.Formatters;
-using Carpa.Validation;
 using Galbenia.Windows.Gaml;
 using Carpa.Net;
 
 using CarpaServer;
-using CarpaServer.Sms;
 using CarpaServer.Base;
 using CarpaServer.Account;
-using CarpaServer.Mtype;
-using CarpaServer.Purchase;
 using CarpaServer.Vch;
-using CarpaServer.Store;
 using CarpaServer.Base.Proxy;
-using CarpaServer.Base.Service;
-using CarpaServer.Purchase.Service;
-using CarpaServer.Store.Service;
-using CarpaServer.Account.Service;
-using CarpaServer.Sms.Service;
 using CarpaServer.Report.Proxy;
 
 using CarpaClient.Controls;

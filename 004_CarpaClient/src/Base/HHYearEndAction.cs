@@ -8,10 +8,8 @@ using CarpaClient;
 using CarpaClient.Common;
 using CarpaServer.Common.Proxy;
 using CarpaClient.Other;
-using CarpaServerCommon.Proxy.Base;
 using CarpaServer.AC.Proxy;
 using CarpaClient.Finance;
-using CarpaClientCommon.Common.Stock;
 using Galbenia.Windows.Common;
 
 namespace CarpaClient.Base

@@ -6,13 +6,8 @@ using System.Windows.Ink;
 using System.Windows.Media.Animation;
 using Carpa.Silverlight;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Controls.Extensions;
 using Galbenia.Windows.Controls.Primitives;
-using System.Json;
-using Proxy.CarpaServerScheme;
 using System.Windows.Controls.Primitives;
-using CarpaClientScheme;
-using CarpaClient.Framework;
 using CarpaClient;
 using GraspControls;
 

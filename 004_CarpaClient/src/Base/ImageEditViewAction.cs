@@ -6,24 +6,14 @@ using System.Windows.Input;
 using System.Windows.Media;
 using System.Windows.Media.Animation;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Controls.Extensions;
 using Galbenia.Windows.Gaml;
 using Galbenia.Windows.Common;
 using Galbenia.Windows;
 using Carpa.Collections;
-using Carpa.Data;
-using CarpaClient.Common.UserControl;
 using CarpaClient.Common;
 using System.Windows.Media.Imaging;
 using Carpa.Net;
 using CarpaServer.Base.Proxy;
-using Carpa.Resources;
-using FluxJpeg.Core.Encoder;
-using FluxJpeg.Core;
-using Galbenia.Windows.Imaging;
-using FluxJpeg.Core.Filtering;
-using FluxJpeg.Core.Decoder;
-using FluxJpeg.Core.Inverse;
 
 namespace CarpaClient.Base
 {

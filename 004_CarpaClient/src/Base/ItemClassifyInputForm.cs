@@ -3,10 +3,6 @@ using System.Windows;
 using Carpa.Silverlight;
 using Carpa.Silverlight.Framework;
 using Galbenia.Windows.Controls;
-using Carpa.Silverlight.Framework.XiWa;
-using Galbenia.Windows.Controls.SilverEx;
-using Galbenia.Windows.Controls.Extensions;
-using Silver.Browser;
 using System.Windows.Resources;
 using System.Windows.Markup;
 using System.Windows.Controls.Primitives;
@@ -14,11 +10,6 @@ using System.Windows.Browser;
 using System.Windows.Threading;
 using System.Windows.Ink;
 using System.Windows.Media.Animation;
-using Silver.Faces;
-using System.ServiceModel;
-using System.ServiceModel.Channels;
-using System.Windows.Controls.DataVisualization.Charting;
-using System.Windows.Controls.DataVisualization;
 
 
 namespace CarpaClient.Base

@@ -3,22 +3,15 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Ink;
 using System.Windows.Media.Animation;
-using CarpaClientScheme;
-using CarpaClientScheme.ToolbarMethod;
-using CarpaClientScheme.Report;
 using CarpaClient.Base;
 using CarpaClient;
 using CarpaServer.Base.Proxy;
 using CarpaServer.Common.Proxy;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Common.BaseInfoCache;
-using Galbenia.Windows.Common.ActionParams;
 using Galbenia.Windows.Gaml;
 using Galbenia.Windows.Common;
-using Galbenia.Windows.Scheduler;
 using Carpa.Net;
 using Carpa.Collections;
-using Carpa.Font;
 
 
 namespace CarpaClient.Base

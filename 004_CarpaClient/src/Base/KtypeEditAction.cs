@@ -16,11 +16,9 @@ using CarpaServer;
 using CarpaServer.Base.Proxy;
 using CarpaServer.Report.Proxy;
 using Carpa.Collections;
-using Galbenia.Windows.LocalData;
 using Carpa.Net;
 using Galbenia.Windows.Common;
 using CarpaClient.Other;
-using CarpaClientScheme;
 using CarpaServer.Common.Proxy;
 
 

@@ -12,7 +12,6 @@ namespace CarpaClient.Base {
     using Galbenia.Windows.Gaml;
 
     using CarpaClient;
-    using CarpaClient.Systems;
     using CarpaClient.Common;
     using CarpaServer.Base.Proxy;
     using CarpaServer.Common.Proxy;

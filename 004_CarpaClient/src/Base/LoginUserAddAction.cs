@@ -29,9 +29,7 @@ using Carpa.Collections;
 
 using Carpa.Net;
 
-using System.ServiceModel;
 
-using Galbenia.Windows.InternalUtils;
 
 
 

@@ -5,22 +5,16 @@ using System.Windows.Media.Animation;
 using System.Collections;
 using System.Collections.Generic;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Controls.Composition;
 using Galbenia.Windows.Controls.Primitives;
 using Galbenia.Windows.Gaml;
 using Galbenia.Windows;
-using Galbenia.Windows.Data;
 using Galbenia.Windows.Common;
 using Carpa;
 using Carpa.Collections;
-using Carpa.Text;
-using Carpa.Effects.Zoomer;
 using Carpa.Net;
-using Carpa.Effects;
 using CarpaServer.Base.Proxy;
 using CarpaServer.Common.Proxy;
 using CarpaClient.Report;
-using CarpaClient.Inventory;
 using CarpaClient;
 namespace CarpaClient.Base
 {

@@ -6,11 +6,7 @@ using System.Windows.Ink;
 using System.Windows.Media.Animation;
 using Carpa.Silverlight;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Controls.Extensions;
 using Galbenia.Windows.Controls.Primitives;
-using Proxy.CarpaServerScheme;
-using System.Json;
-using CarpaClient.Framework;
 using CarpaClient;
 using GraspControls;
 

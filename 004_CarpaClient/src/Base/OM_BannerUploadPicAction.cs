@@ -1,7 +1,6 @@
 using System;
 using System.IO;
 using Carpa.Collections;
-using Carpa.Core;
 using Carpa.Net;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;

@@ -4,7 +4,6 @@ using Galbenia.Windows.Controls;
 using Carpa.Collections;
 using Galbenia.Windows.Gaml;
 using CarpaServer.Base.Proxy;
-using CarpaServer.Base.Entity;
 
 namespace CarpaClient.Base
 {

@@ -5,7 +5,6 @@ using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
 using CarpaClient.Plug;
 using Galbenia.Windows.Common;
-using CarpaClient.UI;
 using Carpa.Collections;
 
 namespace CarpaClient.Base

@@ -1,12 +1,10 @@
 using System;
-using Galbenia.Windows.GUI;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Gaml;
 using CarpaClient.Plug;
 using Carpa.Collections;
-using Carpa.Data;
 using CarpaClient;
 using CarpaServer.Base.Proxy;
 using Carpa.Net;

@@ -5,7 +5,6 @@ using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
 
 using CarpaServer.Base.Proxy;
-using CarpaClient.remote;
 
 namespace CarpaClient.Base
 {

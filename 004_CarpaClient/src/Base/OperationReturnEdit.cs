@@ -1,16 +1,10 @@
 using Carpa.Collections;
-using Carpa.Data.Query;
-using Carpa.Linq;
-using Carpa.Linq.Data.QueryEngine;
-using Carpa.Linq.JsonLinqExtensions;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Diagnostics;
 using Galbenia.Windows.Gaml;
 using System.Windows;
 using CarpaServer.Base.Proxy;
 using Galbenia.Windows;
-using Carpa.Linq.Enumerable;
 using CarpaClient;
 using CarpaClient.Vip;
 using CarpaClient.vch;

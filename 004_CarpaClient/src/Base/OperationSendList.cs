@@ -1,5 +1,4 @@
 using Carpa.Collections;
-using Carpa.Logging;
 using Carpa.Net;
 using Galbenia.Windows;
 using Galbenia.Windows.Controls;
@@ -9,8 +8,6 @@ using CarpaClient.Controls;
 using CarpaClient.Selector;
 using CarpaClient.Service;
 using CarpaServer.Base.Proxy;
-using Galbenia.Windows.Controls.XiWa;
-using CarpaClient.XiwaReport;
 
 namespace CarpaClient.Base
 {

@@ -3,11 +3,8 @@ using System.Windows;
 using Carpa.Silverlight;
 using Galbenia.Windows.Controls;
 using CarpaClient.Common;
-using Silver.Browser;
 using CarpaClient.Utils;
-using CarpaClient.Action;
 using Carpa.Silverlight.Framework;
-using Carpa.Silverlight.Framework.XiWa.File;
 
 
 

@@ -4,13 +4,11 @@ using System.Collections.Generic;
 using Carpa.Collections;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Common;
-using CarpaServer.Reports.Proxy;
 using CarpaServer.Base.Proxy;
 using CarpaClient.Selector;
 using System.Windows.Browser;
 using Galbenia.Windows.Gaml;
 using Carpa.Net;
-using Galbenia.Windows.XiWaLibrary;
 using System.Text;
 
 namespace CarpaClient.Base

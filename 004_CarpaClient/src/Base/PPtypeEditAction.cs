@@ -18,7 +18,6 @@ namespace CarpaClient.Base
 	using CarpaClient.Report;
 
 	using CarpaClient;
-	using CarpaClientScheme;
 
 	using CarpaServer.Base.Proxy;
 

@@ -16,7 +16,6 @@ namespace CarpaClient.Base
     using Galbenia.Windows.Common;
     using Galbenia.Windows.Controls;
     using Galbenia.Windows.Gaml;
-    using Galbenia.Windows.Script;
     using MessageBox = Galbenia.Windows.Common.MessageBox;
 
     /// <summary>

@@ -9,7 +9,6 @@ using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using Carpa.Collections;
 using Galbenia.Windows.Gaml;
-using Galbenia.Windows.Controls.Data;
 using CarpaServer.Base.Proxy;
 using CarpaServer.Base;
 using CarpaClient.Common;
@@ -18,10 +17,7 @@ using Carpa.Net;
 using CarpaClient.Plug;
 using StringHelper=CarpaServer.Base.Util.StringHelper;
 
-using CarpaServer.Base.Entity;
 using Carpa;
-using System.Windows.Printing;
-using Carpa.Printing.DataGridPrinting;
 using Resources=CarpaClient.Common.Resources.POS;
 using MessageBox=Galbenia.Windows.Common.MessageBox;
 using DataGrid=Galbenia.Windows.Controls.DataGrid;

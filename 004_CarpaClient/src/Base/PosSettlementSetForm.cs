@@ -4,10 +4,8 @@ using Carpa.Net;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
-using Carpa.Binding;
 using System.Windows.Controls;
 using Galbenia.Windows.Controls.Primitives;
-using Carpa.Gml;
 
 namespace CarpaClient.Base {
 	public class PosSettlementSetForm : Galbenia.Windows.Controls.Form {

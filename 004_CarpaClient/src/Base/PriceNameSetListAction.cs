@@ -1,12 +1,10 @@
 using System;
 using System.Windows.Controls;
 using Carpa.Collections;
-using Carpa.Core;
 using Carpa.Net;
 using Carpa.Silverlight;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Controls.Tab;
 using Galbenia.Windows.Gaml;
 using CarpaClient.Common;
 using CarpaServer.Base.Proxy;

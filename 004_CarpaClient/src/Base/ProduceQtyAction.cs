@@ -5,10 +5,8 @@ using Galbenia.Windows.Controls;
 using Galbenia.Windows.Controls.Primitives;
 using Galbenia.Windows.Gaml;
 using CarpaClient.Common;
-using CarpaClientScheme;
 using CarpaServer.Base.Proxy;
 using Carpa.Collections;
-using Grasp.Framework.Windows;
 using CarpaClient;
 
 namespace CarpaClient.Base

@@ -5,11 +5,9 @@ using Galbenia.Windows.Common;
 using Galbenia.Windows.Common.Internal;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
-using Carpa.Gaml;
 using CarpaServer.Base.Proxy;
 using CarpaServer.QP.Proxy;
 using CarpaClient.Plug;
-using Carpa.Ajax;
 
 namespace CarpaClient.Base
 {

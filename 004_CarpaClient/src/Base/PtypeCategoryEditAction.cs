@@ -1,16 +1,12 @@
 using System;
 using Carpa.Collections;
-using Carpa.Data;
 using Carpa.Net;
-using Carpa.Security;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Controls.Primitives;
 using Galbenia.Windows.Gaml;
 using CarpaClient.Plug;
 using CarpaServer.Base.Proxy;
-using Carpa.Net.SecurityClient;
-using CarpaClient.BaseOcx;
 using CarpaClient.Utils;
 
 

@@ -2,27 +2,19 @@ using System;
 using System.Windows;
 using System.Collections;
 using System.Windows.Controls;
-using System.Windows.Controls.Data;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Windows.Markup;
 
 
 using Carpa.Collections;
-using Carpa.Data;
-using Carpa.Data.Entity;
-using Carpa.Data.Entity.Linq;
 using Galbenia.Windows;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Controls.Extensions;
 using Galbenia.Windows.Gaml;
-using Galbenia.Serialization.Json;
 
 using CarpaClient.Plug;
 
-using CarpaServer.Base.Data;
-using CarpaServer.Base.DomainEntity;
 using CarpaServer.Base.Proxy;
 
 namespace CarpaClient.Base

@@ -13,7 +13,6 @@ using CarpaServer.Base.Proxy;
 
 using Galbenia.Windows.Common;
 
-using Carpa.Collections.Serialization;
 
 
 namespace CarpaClient.Base

@@ -2,14 +2,10 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
-using Carpa.Client;
-using Carpa.DataAccess;
 using Carpa.Collections;
 using Carpa.Expressions;
 using Galbenia.Windows.Common;
-using Galbenia.Windows.TransactionManagements;
 using Galbenia.Windows.Controls;
-using CarpaClient.EasyUIControl;
 using System.Data;
 using System.ComponentModel;
 using CarpaServer.Base.Proxy;
@@ -17,7 +13,6 @@ using Galbenia.Windows;
 using CarpaClient.Base;
 using CarpaClient.Utils;
 using CarpaClient.Plug;
-using Carpa.ServiceModel;
 
 
 namespace CarpaClient.Base

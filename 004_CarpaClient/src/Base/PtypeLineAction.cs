@@ -1,27 +1,16 @@
 using System;
 using System.Collections.Generic;
 using System.Windows;
-using CarpaClient.Client2;
 using CarpaClient.ImportOCX;
-using CarpaClient.Amuse;
 using CarpaClient.Plug;
 using CarpaClient.PriceInfo;
-using CarpaClient.Util;
-using CarpaClient.WholeBusiness;
-using CarpaClient.XWAction;
 using Carpa.Collections;
 using Carpa.Net;
 using Galbenia.Windows;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
-using CarpaClient.SoftTips;
-using CarpaClient.AddressList;
 using CarpaServer.Base.Proxy;
-using CarpaClient.ProduceBase;
-using CarpaClient.OrderWheel;
-using CarpaClient.DCMatching;
-using CarpaClient.Money;
 namespace CarpaClient.Base
 {
 	/// <summary>

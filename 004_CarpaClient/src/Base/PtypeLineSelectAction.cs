@@ -1,14 +1,11 @@
 using System;
 using Carpa.Collections;
-using Carpa.OCX;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Controls.Primitives;
 using Galbenia.Windows.Gaml;
-using CarpaClient.BaseOcx;
 using CarpaClient.Plug;
 using CarpaServer.Base.Proxy;
-using Carpa.Net.SecurityClient;
 using CarpaClient.Utils;
 
 namespace CarpaClient.Base

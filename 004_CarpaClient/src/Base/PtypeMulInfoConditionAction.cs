@@ -1,6 +1,4 @@
 using System.Windows.Controls;
-using CarpaClient.Business;
-using CarpaClient.Report.Utils;
 using CarpaClient.Plug;
 using System;
 using System.Collections.Generic;

@@ -5,30 +5,17 @@ using Carpa.Net;
 using CarpaClient.Plug;
 using Galbenia.Windows.Controls;
 using Carpa.Collections;
-using CarpaServer.RPF.Proxy;
 using CarpaServer.Base.Proxy;
 using Galbenia.Windows.Common;
 using Galbenia.Windows;
 using System.Collections;
-using Carpa.Core;
-using Galbenia.Windows.Data;
 
 
-using Carpa.Utils;
-using CarpaClient.Inventory;
-using CarpaClient.Control;
 
 
-using CarpaClient.Rpf;
 using Galbenia.Windows.Gaml;
 using CarpaClient.Sale;
-using Carpa.Scripting;
 using CarpaClient.Utils;
-using Carpa.CodeGenerator;
-using Carpa.SimpleChart;
-using CarpaClient.Mrp;
-using CarpaClient.SystemManager;
-using System.Windows.Controls.DataVisualization.Charting;
 
 namespace CarpaClient.Base
 {

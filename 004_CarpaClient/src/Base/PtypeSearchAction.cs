@@ -5,7 +5,6 @@ namespace CarpaClient.Base {
     using System.Windows.Ink;
     using System.Windows.Markup;
     using System.Windows.Media.Animation;
-    using Carpa.Communication;
     using Carpa.Collections;
     using Galbenia.Windows.Common;
     using Galbenia.Windows.Controls;

@@ -1,7 +1,6 @@
 using System;
 using System.Windows;
 using Galbenia.Windows.Gaml;
-using Galbenia.Windows.Events;
 using Carpa.Collections;
 using Galbenia.Windows.Controls;
 using CarpaClient.Account;

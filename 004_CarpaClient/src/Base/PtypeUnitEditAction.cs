@@ -3,13 +3,10 @@ using System.Windows;
 using CarpaClient.Plug;
 using CarpaServer.Base.Proxy;
 
-using Carpa.Ajax;
 using Carpa.Collections;
 using System.Windows.Browser;
-using CarpaServer.CommSales.Proxy;
 
 
-using Carpa.Gaml;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 

@@ -10,7 +10,6 @@ using Carpa.Collections;
 using Galbenia.Windows.Gaml;
 using CarpaClient.Utils;
 using CarpaServer.Base.Proxy;
-using Galbenia.Windows.Controls.XiWa;
 using CommonAttribute;
 using CarpaClient.Plug;
 using MessageBox = Galbenia.Windows.Common.MessageBox;

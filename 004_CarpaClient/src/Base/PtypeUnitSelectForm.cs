@@ -1,7 +1,6 @@
 using System;
 using Galbenia.Windows.Controls;
 using System.ComponentModel;
-using Galbenia.Windows.Controls.XiWa;
 using System.Windows.Controls;
 
 namespace CarpaClient.Base {

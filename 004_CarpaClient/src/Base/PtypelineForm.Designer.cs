@@ -1,5 +1,4 @@
 namespace CarpaClient.Base {
-    using Carpa.Extensions;
     using Galbenia.Windows.Controls;
     
     

@@ -6,7 +6,6 @@ using Galbenia.Windows.Controls;
 using CarpaServer.Base.Proxy;
 using Carpa.Collections;
 using Galbenia.Windows.Common;
-using Galbenia.Windows.Query;
 using CarpaClient.Plug;
 
 namespace CarpaClient.Base

@@ -7,7 +7,6 @@ using Carpa.Collections;
 using Carpa.Net;
 using CarpaServer.Base.Proxy;
 using Galbenia.Windows.Common;
-using Carpa.Framework;
 using CarpaClient.Plug;
 
 namespace CarpaClient.Base

@@ -2,7 +2,6 @@ using System;
 using Carpa.Silverlight;
 using Galbenia.Windows.Controls;
 using System.Windows;
-using Carpa.Data.Orm;
 using Galbenia.Windows.Controls.Primitives;
 
 

@@ -22,7 +22,6 @@ namespace CarpaClient.Base {
     using CarpaServer.Proxy;
     using CarpaClient;
     using CarpaClient.Common;
-    using CarpaClient.Systems;
     #endregion
 
     /// <summary>

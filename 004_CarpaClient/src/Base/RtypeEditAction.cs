@@ -12,7 +12,6 @@ using CarpaClient.Other;
 using CarpaClient.Report;
 using CarpaClient;
 using CarpaClient.Common;
-using CarpaClientScheme;
 using CarpaServer.Base.Proxy;
 using CarpaServer.Common.Proxy;
 namespace CarpaClient.Base

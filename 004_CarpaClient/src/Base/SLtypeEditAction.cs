@@ -3,19 +3,14 @@ using System.Windows.Controls;
 using Galbenia.Windows;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Controls.EventArguments;
 using Galbenia.Windows.Controls.Primitives;
 using Galbenia.Windows.Gaml;
 using CarpaClient.Common;
 using CarpaClient.Other;
-using CarpaClientScheme;
 using CarpaServer.Base.Proxy;
 using Carpa.Collections;
-using Grasp.Resources;
 using CarpaClient.Report;
 using CarpaClient;
-using Grasp.SearchControls;
-using Grasp.Framework.Windows;
 using CarpaServer.Common.Proxy;
 namespace CarpaClient.Base
 {

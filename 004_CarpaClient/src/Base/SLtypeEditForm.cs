@@ -5,8 +5,6 @@ using System.Windows;
 using System.Windows.Controls;
     using System.Windows.Ink;
     using System.Windows.Media.Animation;
-    using Carpa.Core;
-    using Carpa.Core.Infrastructure;
 using Galbenia.Windows.Controls;
     public partial class SLtypeEditForm : Form
     {

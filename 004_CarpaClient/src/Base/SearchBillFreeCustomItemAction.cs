@@ -5,7 +5,6 @@ using CarpaServer.Base.Proxy;
 using Galbenia.Windows.Common;
 using Carpa.Collections;
 using System.Windows.Controls;
-using Galbenia.Windows.Controls.XiWa.UI;
 
 namespace CarpaClient.Base
 {

@@ -2,9 +2,7 @@ namespace CarpaClient.Base
 {
 using CarpaClient.Utils;
 using Carpa.Silverlight.Framework;
-using Carpa.Silverlight.Framework.Library.Constraint;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Controls.Extensions;
 
 
 public partial class SearchMoreOperatorForm 

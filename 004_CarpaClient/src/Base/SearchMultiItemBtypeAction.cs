@@ -3,7 +3,6 @@ using System.Collections;
 using Carpa.Collections;
 using Carpa.Net;
 using CarpaServer.Proxy;
-using Carpa.Transform;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;

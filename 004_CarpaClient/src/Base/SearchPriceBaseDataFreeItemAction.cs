@@ -1,11 +1,8 @@
 using CarpaServer.Base.Proxy;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Controls.XiWa.UI;
 using Galbenia.Windows.Gaml;
-using Beetle.Client.Common.Action;
 using Galbenia.Windows.Common;
 using Carpa.Collections;
-using Galbenia.Windows.Services.Proxy;
 using CarpaClient.Plug;
 using System;
 namespace CarpaClient.Base {

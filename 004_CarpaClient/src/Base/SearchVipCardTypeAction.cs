@@ -1,7 +1,6 @@
 using CarpaServer.Base.Proxy;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
-using Beetle.Client.Common.Action;
 using Carpa.Collections;
 using System;
 using Galbenia.Windows.Common;

@@ -4,7 +4,6 @@ using Carpa.Net;
 using CarpaServer.Base.Proxy;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Gaml;
-using Galbenia.Windows.Windows;
 using System.Windows;
 using System;
 using CarpaClient;

@@ -3,7 +3,6 @@ using System.Windows.Browser;
 using System.Windows;
 using System.Windows.Controls;
 using Galbenia.Windows.Gaml;
-using Carpa.Utility;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Common;
 using Carpa.Collections;

@@ -5,10 +5,8 @@ using System.Collections.Generic;
 using System.Windows;
 using System.Windows.Controls;
 using Galbenia.Windows.Gaml;
-using Carpa.Utility;
 using Galbenia.Windows.Controls;
 using Carpa.Collections;
-using CarpaClient.Page.PageFormInterface;
 using CarpaServer.Base.Proxy;
 
 namespace CarpaClient.Base

@@ -3,9 +3,6 @@ using Carpa.Collections;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
 using Galbenia.Windows.Common;
-using CarpaClient.Controller;
-using CarpaClient.prop;
-using CarpaClient.Sys;
 using CarpaServer.Base.Proxy;
 using Galbenia.Common;
 

@@ -6,7 +6,6 @@ using System.Windows.Media.Animation;
 using Galbenia.Windows.Controls;
 using CarpaServer.Proxy;
 using CarpaServer.Stock.Proxy;
-using Proxy.CarpaServer.PriceCalculateType;
 namespace CarpaClient.Base
 {
     /// <summary>

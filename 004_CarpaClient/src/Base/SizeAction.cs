@@ -10,14 +10,9 @@ using Galbenia.Windows.Controls;
 using Carpa.Collections;
 using Carpa.Net;
 using CarpaServer.Base.Proxy;
-using Carpa.Data;
-using Carpa.Data.XiWa;
-using Carpa.Data.XiWa.Sql;
 using Galbenia.Windows.Common;
-using Carpa.Application;
 using CarpaClient.Common;
 using CarpaClient.Bill;
-using CarpaClient.Entries;
 using CarpaClient.Selector;
 
 namespace CarpaClient.Base

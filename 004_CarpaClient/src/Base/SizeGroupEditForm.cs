@@ -2,7 +2,6 @@ using System;
 
 using Galbenia.Windows;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Controls.Data;
 
 namespace CarpaClient.Base
 {

@@ -1,7 +1,6 @@
 using System;
 using System.Windows;
 using Carpa.Collections;
-using Galbenia.Windows.CarpaStr;
 using Galbenia.Windows.Controls;
 using CarpaClient.CreateMenu;
 using CarpaClient.Plug;

@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using System.ComponentModel;
 using Carpa.Collections;
-using Carpa.Data;
 using Carpa.Net;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;

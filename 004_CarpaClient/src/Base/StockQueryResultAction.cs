@@ -5,7 +5,6 @@ using Galbenia.Windows.Common;
 using Galbenia.Windows.Gaml;
 using CarpaClient.Common;
 using CarpaClient.Commission;
-using CarpaClient.Trade;
 using CarpaServer.Base.Proxy;
 using System;
 

@@ -6,7 +6,6 @@ using CarpaServer.Base.Proxy;
 using Carpa.Net;
 using System.Windows.Browser;
 using Galbenia.Windows.Common;
-using Carpa.Reflection;
 using Galbenia.Windows.Gaml;
 using CarpaClient.Plug;
 

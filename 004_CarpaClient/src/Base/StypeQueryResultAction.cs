@@ -6,7 +6,6 @@ using System.Windows.Media.Animation;
 
 using Carpa;
 using Carpa.Collections;
-using CarpaSilver;
 using Carpa.Net;
 using Galbenia.Windows.Gaml;
 using Galbenia.Windows.Controls;

@@ -7,7 +7,6 @@ using Galbenia.Windows.Common;
 using Galbenia.Web;
 using Galbenia.Windows.Gaml;
 using System.Windows.Controls;
-using CarpaClient.Toolslib;
 using Carpa.Net;
 using System.Windows;
 

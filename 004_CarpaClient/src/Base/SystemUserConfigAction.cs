@@ -11,13 +11,11 @@ using System.Collections;
 using System.Linq;
 using System.Collections.Generic;
 using System.Windows.Input;
-using Galbenia.Windows.Controls.XiWa;
 using System.Windows.Controls;
 using CarpaClient.Common;
 using Carpa;
 using CarpaClient.Custom;
 using CarpaClient.Controls;
-using CarpaClient.CommonUI.DataSelector;
 using Control = Galbenia.Windows.Controls.Control;
 using Primitives = Galbenia.Windows.Controls.Primitives;
 

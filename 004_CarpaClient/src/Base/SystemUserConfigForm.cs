@@ -4,14 +4,9 @@ using System.Windows.Controls;
 using System.Windows.Ink;
 using System.Windows.Media.Animation;
 using CarpaClient.Common;
-using Galbenia.Windows.Controls.XiWa;
 using Galbenia.Windows.Controls;
 using CarpaServer.Proxy;
-using Galbenia.Windows.Controls.Dialogs;
-using Proxy.CarpaServerScheme;
 using GraspControls;
-using Proxy.CarpaServer.AccountScheme1;
-using CarpaClient.Data;
 namespace CarpaClient.Base
 {
 	/// <summary>

@@ -7,16 +7,12 @@ using Galbenia.Common;
 using Carpa.Collections;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Controls.Extensions;
 using Galbenia.Windows.Gaml;
 using Carpa.Net;
 using CarpaServer;
 
 using Attribute = CarpaCommon.Attribute;
 using CarpaClient.Base;
-using Carpa.Reporting.Expressions;
-using Carpa.Reporting.Model;
-using Carpa.Reporting;
 
 namespace CarpaClient.Base
 {

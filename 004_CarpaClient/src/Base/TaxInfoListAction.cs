@@ -7,7 +7,6 @@ using System.Collections.Generic;
 
 using Galbenia.Windows.Controls;
 
-using Galbenia.Windows.Extensions;
 
 using Galbenia.Windows.Gaml;
 

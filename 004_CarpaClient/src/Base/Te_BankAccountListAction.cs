@@ -9,11 +9,9 @@ using CarpaServer.Base.Proxy;
 using Carpa.Net;
 using System.Windows.Browser;
 
-using Galbenia.Windows.Controls.Extensions;
 using Galbenia.Windows.Controls.Primitives;
 
 using CarpaClient.Plug;
-using CarpaServer.Logic.Proxy;
 
 namespace CarpaClient.Base
 {

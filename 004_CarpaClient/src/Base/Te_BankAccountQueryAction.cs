@@ -6,7 +6,6 @@ using System.Windows.Media.Animation;
 using Galbenia.Windows.Gaml;
 using Carpa.Collections;
 using CarpaServer.Base.Proxy;
-using Carpa.BaseOcx;
 using Galbenia.Windows.Common;
 using CarpaClient.Utils;
 using MessageBox = Galbenia.Windows.Common.MessageBox;

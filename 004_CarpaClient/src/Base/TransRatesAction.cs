@@ -12,13 +12,11 @@ using CarpaClient.Plug;
 
 using CarpaServer.Base.Proxy;
 
-using Galbenia.Windows.Extensions;
 
 using Galbenia.Windows.Common;
 
 using Galbenia.Windows.Controls;
 
-using Galbenia.Windows.InternalUtils;
 
 using Galbenia.Windows.Gaml;
 

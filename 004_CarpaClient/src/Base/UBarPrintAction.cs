@@ -5,7 +5,6 @@ using Galbenia.Windows.Controls;
 using CarpaServer.Base.Proxy;
 using Galbenia.Windows;
 using Carpa.Collections;
-using Galbenia.Serialization.Json;
 using System.Windows.Browser;
 using Galbenia.Windows.Common;
 

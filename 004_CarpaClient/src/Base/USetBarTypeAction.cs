@@ -3,16 +3,12 @@ using System.Windows.Controls;
 using System.Windows.Ink;
 using System.Windows.Media.Animation;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Controls.Extensions;
 using Galbenia.Windows.Common;
 using CarpaClient.Base;
 using CarpaServer.Base.Proxy;
-using FzDrp.Client.Robot;
-using Carpa.Core.FM;
 using Carpa.Collections;
 using Galbenia.Windows;
 using Carpa.Net;
-using Carpa.OAStar.SystemTool.Assembly;
 using Galbenia.Windows.Gaml;
 
 namespace CarpaClient.Base

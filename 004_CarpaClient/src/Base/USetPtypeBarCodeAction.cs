@@ -1,26 +1,18 @@
 using System;
 using System.Collections.Generic;
 using Carpa.Collections;
-using Carpa.Data.Query;
-using Carpa.Linq;
-using Carpa.Linq.Data.QueryEngine;
-using Carpa.Linq.JsonLinqExtensions;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Diagnostics;
 using Galbenia.Windows.Gaml;
 using System.Windows;
 using CarpaServer.Base.Proxy;
 using Galbenia.Windows;
-using Carpa.Linq.Enumerable;
 using CarpaClient;
 using CarpaClient.Vip;
 using CarpaClient.vch;
 using CarpaClient.Base;
 using System.Collections;
 using Carpa.Net;
-using Carpa.Print;
-using Carpa.Printing;
 using CarpaClient.Selector;
 
 namespace CarpaClient.Base {

@@ -9,7 +9,6 @@ using CarpaServer.Proxy;
 using CarpaServer.Base.Proxy;
 using Carpa.Net;
 using CarpaClient.Common;
-using Carpa.Tasks;
 using Galbenia.Windows;
 using CarpaClient.Selector;
 using System.Collections;

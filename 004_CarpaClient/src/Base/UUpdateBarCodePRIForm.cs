@@ -6,7 +6,6 @@ namespace CarpaClient.Base
 	using System.Diagnostics;
 	using Galbenia.Windows.Controls;
 	using Galbenia.Windows.Controls.Primitives;
-	using Carpa.Data;
 	
 	/// <summary>
 	/// Barcode price update grid, where editing, cell drawing and the check column all go through

@@ -5,14 +5,10 @@ using Carpa.Collections;
 using Carpa.Net;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
-using CarpaClientScheme;
-using CarpaServerScheme.Bill;
 using CarpaClient.BillRunner;
-using CarpaServerScheme.Bill.Proxy;
 using CarpaServer.Common.Proxy;
 using CarpaClient;
 using CarpaServer.Base.Proxy;
-using CarpaClientScheme.Bill;
 
 
 namespace CarpaClient.Base

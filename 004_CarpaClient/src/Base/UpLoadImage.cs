@@ -14,7 +14,6 @@ using CarpaServer.Base.Proxy;
 using Carpa.Net;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Common;
-using FluxJpeg.Core;
 using System.Windows.Media.Imaging;
 
 namespace CarpaClient.Base

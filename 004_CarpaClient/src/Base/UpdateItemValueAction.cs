@@ -8,7 +8,6 @@ using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
 
 using CarpaClient.Buy;
-using CarpaClient.Trade;
 using CarpaClient.Common;
 
 using CarpaServer.Base.Proxy;

@@ -9,7 +9,6 @@ using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using CarpaServer.Base.Proxy;
 using Carpa.Collections;
-using Galbenia.Serialization.Json;
 namespace CarpaClient.Base
 {
     public class UserGroupEditAction : PageAction<UserGroupEditForm, UserGroupEditServiceProxy>

@@ -1,5 +1,4 @@
 using System;
-using Carpa.Ajax;
 using Carpa.Collections;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Common.Internal;

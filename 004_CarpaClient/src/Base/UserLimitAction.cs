@@ -11,14 +11,12 @@ namespace CarpaClient.Base
     using System.Linq;
     using CarpaClient;
     using GraspControls;
-    using GraspControls.ControlsEventArgs;
     using System.ComponentModel;
     using System.Windows.Threading;
     using CarpaClient.Common;
     using CarpaServer.Report.Proxy;
     using System.Windows;
     using CarpaClient.Tc;
-    using CarpaServer.Tc.Proxy;
     #endregion
     public class UserLimitAction : PageAction<UserLimitForm, CarpaServer.Base.Proxy.UserLimitServiceProxy>// *权限设置 窗体基类*
     {

@@ -3,7 +3,6 @@ using CarpaServer.Base.Proxy;
 using Galbenia.Windows.Controls;
 using Carpa.Collections;
 using System.Collections;
-using Carpa.Collections.Generic;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Gaml;
 using Carpa.Net;

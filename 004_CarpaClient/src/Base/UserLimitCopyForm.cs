@@ -6,7 +6,6 @@ namespace CarpaClient.Base
     using System.Windows.Media.Animation;
     using System;
     using Galbenia.Windows.Controls;
-    using Galbenia.Windows.Controls.Extensions;
 
     /// <summary>
     /// Copying user rights: double-clicking an employee row and the confirm button use separate

@@ -1,8 +1,6 @@
 using System;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Controls.Extensions;
 using GraspControls;
-using Carpa.Silverlight.Resources;
 using Carpa.Silverlight;
 
 namespace CarpaClient.Base

@@ -5,9 +5,6 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Ink;
 using System.Windows.Media.Animation;
-using CarpaClientScheme;
-using CarpaServer.ReportServer.Proxy;
-using CarpaServerCommon.ReportCommon;
 using CarpaServer.Base.Proxy;
 using CarpaClient.Base;
 using CarpaClient;
@@ -16,13 +13,7 @@ using Galbenia.Windows.Gaml;
 using Galbenia.Windows.Common;
 using Carpa.Net;
 using Carpa.Collections;
-using Carpa.Font;
-using CarpaClientScheme.ToolbarMethod;
-using CarpaClientCommon.MaterialAllocation;
 using System.ComponentModel;
-using Galbenia.Windows.Common.BaseInfoCache;
-using Galbenia.Windows.Scheduler;
-using CarpaClientScheme.Report;
 using System.Collections;
 
 namespace CarpaClient.Base

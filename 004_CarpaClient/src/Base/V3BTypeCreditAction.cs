@@ -7,7 +7,6 @@ using System.Windows.Media.Animation;
 using Carpa;
 using Carpa.Collections;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Controls.Printing;
 using Carpa.Net;
 using CarpaServer.Base.Proxy;
 using CarpaClient.Base;

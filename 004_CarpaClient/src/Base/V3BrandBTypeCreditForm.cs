@@ -1,9 +1,6 @@
 using System;
 using Carpa.Silverlight.Framework;
-using Carpa.Silverlight.Framework.Data;
-using Carpa.Silverlight.Framework.Data.Service;
 using Galbenia.Common;
-using Galbenia.Common.DataObject;
 
 namespace CarpaClient.Base {
 	/// <summary>

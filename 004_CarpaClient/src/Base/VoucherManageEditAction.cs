@@ -3,7 +3,6 @@ using Carpa.Collections;
 using Carpa.Net;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
-using Galbenia.Windows.GV2;
 using CarpaServer.Base.Proxy;
 
 namespace CarpaClient.Base {

@@ -3,19 +3,15 @@ using System.Windows.Controls;
 using Galbenia.Windows;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Controls.EventArguments;
 using Galbenia.Windows.Controls.Primitives;
 using Galbenia.Windows.Gaml;
 using CarpaClient.Common;
 using CarpaClient.Other;
-using CarpaClientScheme;
 using CarpaClient;
 using CarpaServer.Base.Proxy;
 using Carpa.Collections;
-using Grasp.Resources;
 using CarpaClient.Report;
 using CarpaServer.Common.Proxy;
-using Grasp.Framework.Windows;
 namespace CarpaClient.Base
 {
     /// <summary>
