@@ -55,6 +55,18 @@ namespace Galbenia.Windows.Controls
         public string ReportName { get; set; }
 
         /// <summary>
+        /// The button of the form that runs the report (the one whose Action it is); null when none.
+        /// </summary>
+        public object Owner
+        {
+            get
+            {
+                Form form = Form;
+                return form == null ? null : form.Elements.OfType<Primitives.ButtonBase>().FirstOrDefault(b => b.Action == this);
+            }
+        }
+
+        /// <summary>
         /// The names of the form's grids whose rows are the report's details, separated by commas.
         /// </summary>
         public string Grid { get; set; }

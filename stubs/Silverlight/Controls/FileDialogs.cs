@@ -49,6 +49,15 @@ namespace System.Windows.Controls
             set { dialog.Filter = value; }
         }
 
+        /// <summary>
+        /// The filter shown first, counted from 1.
+        /// </summary>
+        public int FilterIndex
+        {
+            get { return dialog.FilterIndex; }
+            set { dialog.FilterIndex = value; }
+        }
+
         public string DefaultExt
         {
             get { return dialog.DefaultExt; }
