@@ -117,8 +117,30 @@ namespace Galbenia.Windows.Controls
                 object value;
                 column.SummaryValue = values.TryGetValue(column.DataField, out value) ? GridRows.ToDecimal(value) : null;
             }
+            ShowSummaries();
             EventHandler handler = changed ? SummaryChanged : SummaryLoaded;
             if (handler != null) handler(this, EventArgs.Empty);
+        }
+
+        /// <summary>
+        /// The footer: SummaryText, then each summary column's caption and value (or its
+        /// FooterReplaceText), in the column's FooterTextColor.
+        /// </summary>
+        void ShowSummaries()
+        {
+            footer.Children.Clear();
+            footer.Visibility = ShowFooter ? System.Windows.Visibility.Visible : System.Windows.Visibility.Collapsed;
+            if (!ShowFooter) return;
+            footer.Children.Add(new System.Windows.Controls.TextBlock { Text = SummaryText, Margin = new System.Windows.Thickness(4, 2, 12, 2) });
+            foreach (Column column in columns)
+            {
+                if (!column.IsVisible || column.SummaryKind == ColumnSummaryKind.None) continue;
+                NumberColumn number = column as NumberColumn;
+                string value = column.FooterReplaceText ?? column.SummaryText ?? (column.SummaryValue == null ? "" : column.SummaryValue.Value.ToString("N" + (number == null ? 2 : Math.Max(0, number.DecimalDigits > 0 ? number.DecimalDigits : number.DecimalScale)), CultureInfo.CurrentCulture));
+                System.Windows.Controls.TextBlock text = new System.Windows.Controls.TextBlock { Text = column.Caption + ": " + value, Margin = new System.Windows.Thickness(0, 2, 12, 2) };
+                if (!string.IsNullOrEmpty(column.FooterTextColor)) text.Foreground = Galbenia.Windows.Common.ColorUtils.CreateSolidColorBrush(column.FooterTextColor);
+                footer.Children.Add(text);
+            }
         }
     }
 

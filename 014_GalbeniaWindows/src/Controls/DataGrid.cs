@@ -19,9 +19,11 @@ namespace Galbenia.Windows.Controls
     /// The grid shows its rows on an inner System.Windows DataGrid.
     /// </summary>
     [ContentProperty("Columns")]
-    public partial class DataGrid : Control, IControl, IFormInject, IServerContextControl
+    public partial class DataGrid : Control, IControl, IFormInject, IServerContextControl, IDataBoundControl
     {
         readonly System.Windows.Controls.DataGrid view;
+        readonly System.Windows.Controls.DockPanel layout = new System.Windows.Controls.DockPanel { LastChildFill = true };
+        readonly System.Windows.Controls.WrapPanel footer = new System.Windows.Controls.WrapPanel { Visibility = Visibility.Collapsed };
         readonly DataGridColumnCollection columns;
         readonly ObservableCollection<IHashObject> rows = new ObservableCollection<IHashObject>();
         readonly Dictionary<IHashObject, RowState> rowStates = new Dictionary<IHashObject, RowState>(RowComparer.Instance);
@@ -45,7 +47,10 @@ namespace Galbenia.Windows.Controls
                 CanUserDeleteRows = false,
                 SelectionMode = System.Windows.Controls.DataGridSelectionMode.Single,
             };
-            Content = view;
+            System.Windows.Controls.DockPanel.SetDock(footer, System.Windows.Controls.Dock.Bottom);
+            layout.Children.Add(footer);
+            layout.Children.Add(view);
+            Content = layout;
             columns = new DataGridColumnCollection(this);
             OldSelectedRowIndex = -1;
             IsCanDeleteRowByHotKey = true;
@@ -280,6 +285,16 @@ namespace Galbenia.Windows.Controls
         /// The field of the form's data that the grid edits, as a list of rows.
         /// </summary>
         public string DataField { get; set; }
+
+        void IDataBoundControl.DataBind(IFormDataController dataController)
+        {
+            if (!string.IsNullOrEmpty(DataField)) Bind(dataController.GetValue(DataField) as IList);
+        }
+
+        void IDataBoundControl.SaveData(IFormDataController dataController, bool ignoreValidation)
+        {
+            if (!string.IsNullOrEmpty(DataField)) dataController.SetValue(DataField, SaveData());
+        }
 
         /// <summary>
         /// The rows that hold data, in grid order (blank rows left out).
@@ -961,7 +976,12 @@ namespace Galbenia.Windows.Controls
         {
             get
             {
-                if (pager == null) pager = new DataPager(this);
+                if (pager == null)
+                {
+                    pager = new DataPager(this) { Visibility = Visibility.Collapsed };
+                    System.Windows.Controls.DockPanel.SetDock(pager, System.Windows.Controls.Dock.Bottom);
+                    layout.Children.Insert(0, pager);
+                }
                 return pager;
             }
         }
@@ -1189,7 +1209,20 @@ namespace Galbenia.Windows.Controls
 
         #region Flags
 
-        public bool ShowFooter { get; set; }
+        /// <summary>
+        /// A footer under the rows shows the columns' summaries.
+        /// </summary>
+        public bool ShowFooter
+        {
+            get { return showFooter; }
+            set
+            {
+                showFooter = value;
+                ShowSummaries();
+            }
+        }
+
+        bool showFooter;
 
         /// <summary>
         /// The caption of the footer's summary row.

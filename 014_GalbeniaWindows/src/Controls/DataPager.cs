@@ -214,6 +214,7 @@ namespace Galbenia.Windows.Controls
             DataSourceSettings = info.GetValue<IHashObject>("Settings");
             itemCount = info.GetValue<int>("ItemCount", 0);
             pageIndex = info.GetValue<int>("PageIndex", 0);
+            Visibility = Visibility.Visible;
             ShowStatus();
             if (grid == null) return;
             grid.ApplyColumnExpands(info.GetValue<IList>("ColumnExpands"));
