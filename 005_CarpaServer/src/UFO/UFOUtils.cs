@@ -9,6 +9,7 @@ using Galbenia.Web;
 using Galbenia.Web.Script;
 using Galbenia.Web.Ajax;
 using Galbenia.Web.Common;
+using AjaxPro;
 
 namespace CarpaServer.UFO
 {

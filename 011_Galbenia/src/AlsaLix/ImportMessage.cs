@@ -2,9 +2,6 @@ using System;
 using System.Text;
 using System.Collections.Generic;
 using System.Runtime.Serialization.Json;
-using Carpa.Collections;
-using Carpa.Net;
-using Carpa.Drawing;
 
 
 

@@ -115,7 +115,15 @@ namespace AlsaLix
         /// <summary>
         /// OA消息
         /// </summary>
-        OAMessage = 9
+        OAMessage = 9,
+        /// <summary>
+        /// 审核提醒消息
+        /// </summary>
+        AuditingMessage = 10,
+        /// <summary>
+        /// 审核单据
+        /// </summary>
+        AuditingBill = 11
     }
 
     /// <summary>
