@@ -121,6 +121,7 @@ namespace Galbenia.Windows.Controls
             EventHandler<DataGridGetRowNoEventArgs> getRowNo = GetRowNo;
             if (getRowNo != null) getRowNo(this, no);
             container.Header = no.RowNo;
+            view.HeadersVisibility = NeedRowIndex || getRowNo != null ? DataGridHeadersVisibility.All : DataGridHeadersVisibility.Column;
             DataGridRowRenderingEventArgs e = new DataGridRowRenderingEventArgs(index, row);
             EventHandler<DataGridRowRenderingEventArgs> rendering = RowRendering;
             if (rendering != null) rendering(this, e);
@@ -161,6 +162,8 @@ namespace Galbenia.Windows.Controls
                 cell.Foreground = string.IsNullOrEmpty(e.TextColor) ? null : ColorUtils.CreateSolidColorBrush(e.TextColor);
                 cell.Background = string.IsNullOrEmpty(e.BackColor) ? null : ColorUtils.CreateSolidColorBrush(e.BackColor);
                 cell.IsEnabled = state == null || !state.Disabled;
+                cell.MouseEnter -= OnCellMouseEnter;
+                cell.MouseEnter += OnCellMouseEnter;
                 System.Windows.Controls.TextBlock text = content as System.Windows.Controls.TextBlock;
                 if (text != null) text.TextAlignment = ToTextAlignment(column.TextAlign);
             }
@@ -240,12 +243,21 @@ namespace Galbenia.Windows.Controls
         internal void RefreshRow(int rowIndex)
         {
             if (rowIndex < 0 || rowIndex >= rows.Count) return;
+            KeepSelection(delegate { rows[rowIndex] = rows[rowIndex]; });
+        }
+
+        /// <summary>
+        /// Changes the rows without the view's own selection changes counting as the user's: the
+        /// row that holds the focus stays selectedRowIndex.
+        /// </summary>
+        void KeepSelection(Action change)
+        {
             EndEdit();
             syncingSelection = true;
             try
             {
-                rows[rowIndex] = rows[rowIndex];
-                if (selectedRowIndex >= 0 && selectedRowIndex < rows.Count) view.SelectedIndex = selectedRowIndex;
+                change();
+                view.SelectedIndex = selectedRowIndex >= 0 && selectedRowIndex < rows.Count ? selectedRowIndex : -1;
             }
             finally
             {
@@ -258,17 +270,7 @@ namespace Galbenia.Windows.Controls
         /// </summary>
         internal void RefreshView()
         {
-            EndEdit();
-            syncingSelection = true;
-            try
-            {
-                view.Items.Refresh();
-                if (selectedRowIndex >= 0 && selectedRowIndex < rows.Count) view.SelectedIndex = selectedRowIndex;
-            }
-            finally
-            {
-                syncingSelection = false;
-            }
+            KeepSelection(view.Items.Refresh);
         }
 
         void RenderLeftCornerHeader()
@@ -516,7 +518,7 @@ namespace Galbenia.Windows.Controls
                     e.Handled = true;
                     return;
                 }
-                if (e.Key == Key.Delete && Keyboard.Modifiers == ModifierKeys.Shift && !IsReadOnly && !IsModifyOnly)
+                if (e.Key == Key.Delete && Keyboard.Modifiers == ModifierKeys.Shift && IsCanDeleteRowByHotKey && !IsReadOnly && !IsModifyOnly)
                 {
                     e.Handled = true;
                     DeleteSelectedRow();
@@ -535,6 +537,45 @@ namespace Galbenia.Windows.Controls
             Column column = cell == null ? null : cell.Column as Column;
             if (column != null) column.RaiseDoubleClick();
             DoRowDoubleClick();
+        }
+
+        /// <summary>
+        /// A tree row's toggle was clicked: its expand state is already the new one.
+        /// </summary>
+        protected virtual void DoRowToggleExpanded(DataGridRowToggleExpandedEventArgs e)
+        {
+            EventHandler<DataGridRowToggleExpandedEventArgs> handler = RowToggleExpanded;
+            if (handler != null) handler(this, e);
+        }
+
+        public event EventHandler<DataGridRowToggleExpandedEventArgs> RowToggleExpanded;
+
+        /// <summary>
+        /// The mouse rests on a cell: handlers may fill the cell's tip with controls.
+        /// </summary>
+        public event EventHandler<DataGridCellHintControlEventArgs> CellMouseEnterHint;
+
+        void OnCellMouseEnter(object sender, MouseEventArgs e)
+        {
+            DataGridCell cell = (DataGridCell)sender;
+            DataGridRow container = FindAncestor<DataGridRow>(cell);
+            Column column = cell.Column as Column;
+            EventHandler<DataGridCellHintControlEventArgs> handler = CellMouseEnterHint;
+            if (container == null || column == null || handler == null) return;
+            int index = container.GetIndex();
+            IHashObject row = GetRowData(index);
+            if (row == null) return;
+            DataGridCellHintControlEventArgs args = new DataGridCellHintControlEventArgs(index, row, column);
+            handler(this, args);
+            if (args.Cancel || args.ControlList.Count == 0)
+            {
+                cell.ToolTip = null;
+                return;
+            }
+            StackPanel panel = new StackPanel();
+            foreach (UIElement control in args.ControlList) panel.Children.Add(control);
+            cell.ToolTip = new ToolTip { Content = panel, Background = args.Background, BorderBrush = args.BorderBrush };
+            ToolTipService.SetInitialShowDelay(cell, (int)(args.WaitingTime * 1000));
         }
 
         /// <summary>
@@ -557,7 +598,14 @@ namespace Galbenia.Windows.Controls
             IHashObject row = GetRowData(index);
             if (row == null) return;
             bool left = e.ChangedButton == MouseButton.Left;
-            if (left) column.OnCellClick(index, row);
+            RowState state = FindState(row);
+            if (left && state != null && state.ExpandColumn == column && state.Expanded != null)
+            {
+                state.Expanded = !state.Expanded.Value;
+                RefreshRow(index);
+                DoRowToggleExpanded(new DataGridRowToggleExpandedEventArgs(index, row, column, state.Expanded.Value));
+            }
+            else if (left) column.OnCellClick(index, row);
             EventHandler<DataGridCellClickEventArgs> handler = CellClick;
             if (handler != null) handler(this, new DataGridCellClickEventArgs(index, row, column, left));
         }
@@ -627,7 +675,10 @@ namespace Galbenia.Windows.Controls
             string field = clickColumn.DataField;
             GridRows.Sort(sorted, field, ascending);
             IHashObject current = SelectedRowData;
-            for (int i = 0; i < records; i++) rows[i] = sorted[i];
+            KeepSelection(delegate
+            {
+                for (int i = 0; i < records; i++) rows[i] = sorted[i];
+            });
             if (current != null) SelectIndex(rows.IndexOf(current));
         }
 

@@ -19,9 +19,11 @@ namespace Galbenia.Windows.Controls
     /// The grid shows its rows on an inner System.Windows DataGrid.
     /// </summary>
     [ContentProperty("Columns")]
-    public partial class DataGrid : Control, IControl, IFormInject, IServerContextControl
+    public partial class DataGrid : Control, IControl, IFormInject, IServerContextControl, IDataBoundControl
     {
         readonly System.Windows.Controls.DataGrid view;
+        readonly System.Windows.Controls.DockPanel layout = new System.Windows.Controls.DockPanel { LastChildFill = true };
+        readonly System.Windows.Controls.WrapPanel footer = new System.Windows.Controls.WrapPanel { Visibility = Visibility.Collapsed };
         readonly DataGridColumnCollection columns;
         readonly ObservableCollection<IHashObject> rows = new ObservableCollection<IHashObject>();
         readonly Dictionary<IHashObject, RowState> rowStates = new Dictionary<IHashObject, RowState>(RowComparer.Instance);
@@ -45,9 +47,13 @@ namespace Galbenia.Windows.Controls
                 CanUserDeleteRows = false,
                 SelectionMode = System.Windows.Controls.DataGridSelectionMode.Single,
             };
-            Content = view;
+            System.Windows.Controls.DockPanel.SetDock(footer, System.Windows.Controls.Dock.Bottom);
+            layout.Children.Add(footer);
+            layout.Children.Add(view);
+            Content = layout;
             columns = new DataGridColumnCollection(this);
             OldSelectedRowIndex = -1;
+            IsCanDeleteRowByHotKey = true;
             AllowSort = true;
             AllowExport = true;
             AllowFilter = true;
@@ -280,6 +286,16 @@ namespace Galbenia.Windows.Controls
         /// </summary>
         public string DataField { get; set; }
 
+        void IDataBoundControl.DataBind(IFormDataController dataController)
+        {
+            if (!string.IsNullOrEmpty(DataField)) Bind(dataController.GetValue(DataField) as IList);
+        }
+
+        void IDataBoundControl.SaveData(IFormDataController dataController, bool ignoreValidation)
+        {
+            if (!string.IsNullOrEmpty(DataField)) dataController.SetValue(DataField, SaveData());
+        }
+
         /// <summary>
         /// The rows that hold data, in grid order (blank rows left out).
         /// </summary>
@@ -444,6 +460,16 @@ namespace Galbenia.Windows.Controls
         public int MaxRowCount { get; set; }
 
         /// <summary>
+        /// Shift+Delete deletes the row that holds the focus.
+        /// </summary>
+        public bool IsCanDeleteRowByHotKey { get; set; }
+
+        /// <summary>
+        /// The row headers show the rows' numbers (as GetRowNo handlers give them).
+        /// </summary>
+        public bool NeedRowIndex { get; set; }
+
+        /// <summary>
         /// Rows may be changed but none added or deleted.
         /// </summary>
         public bool IsModifyOnly { get; set; }
@@ -497,8 +523,7 @@ namespace Galbenia.Windows.Controls
             }
             int selected = selectedRows.IndexOf(old);
             if (selected >= 0) selectedRows[selected] = row;
-            rows[rowIndex] = row;
-            if (rowIndex == selectedRowIndex) SelectIndex(rowIndex);
+            KeepSelection(delegate { rows[rowIndex] = row; });
             if (raiseChange) OnChange();
             else LoadSummary(true);
         }
@@ -551,6 +576,11 @@ namespace Galbenia.Windows.Controls
         /// <summary>
         /// Moves the focus to a row; with focus the grid takes the keyboard focus.
         /// </summary>
+        public void SetSelectedRowIndex(int rowIndex)
+        {
+            SetSelectedRowIndex(rowIndex, true);
+        }
+
         public void SetSelectedRowIndex(int rowIndex, bool focus)
         {
             if (rowIndex >= rows.Count) rowIndex = rows.Count - 1;
@@ -640,8 +670,8 @@ namespace Galbenia.Windows.Controls
         {
             rowIndex = Math.Max(0, Math.Min(rowIndex, rows.Count));
             IHashObject row = rowData == null ? new HashObject() : ToRow(rowData);
-            rows.Insert(rowIndex, row);
             if (selectedRowIndex >= rowIndex) selectedRowIndex++;
+            KeepSelection(delegate { rows.Insert(rowIndex, row); });
             OnNewRecord(rowIndex, row);
             OnChange();
         }
@@ -695,12 +725,14 @@ namespace Galbenia.Windows.Controls
             if (e.Cancel) return;
             DoBeforeDeleteRow(rowIndex);
             EndEdit();
-            rows.RemoveAt(rowIndex);
+            if (selectedRowIndex >= rows.Count - 1 || selectedRowIndex > rowIndex) selectedRowIndex--;
+            KeepSelection(delegate
+            {
+                rows.RemoveAt(rowIndex);
+                FillDefaultRows();
+            });
             rowStates.Remove(row);
             selectedRows.Remove(row);
-            if (selectedRowIndex >= rows.Count || selectedRowIndex > rowIndex) selectedRowIndex--;
-            FillDefaultRows();
-            SelectIndex(selectedRowIndex);
             EventHandler deleted = RowDeleted;
             if (deleted != null) deleted(this, EventArgs.Empty);
             OnChange();
@@ -944,7 +976,12 @@ namespace Galbenia.Windows.Controls
         {
             get
             {
-                if (pager == null) pager = new DataPager(this);
+                if (pager == null)
+                {
+                    pager = new DataPager(this) { Visibility = Visibility.Collapsed };
+                    System.Windows.Controls.DockPanel.SetDock(pager, System.Windows.Controls.Dock.Bottom);
+                    layout.Children.Insert(0, pager);
+                }
                 return pager;
             }
         }
@@ -1172,7 +1209,20 @@ namespace Galbenia.Windows.Controls
 
         #region Flags
 
-        public bool ShowFooter { get; set; }
+        /// <summary>
+        /// A footer under the rows shows the columns' summaries.
+        /// </summary>
+        public bool ShowFooter
+        {
+            get { return showFooter; }
+            set
+            {
+                showFooter = value;
+                ShowSummaries();
+            }
+        }
+
+        bool showFooter;
 
         /// <summary>
         /// The caption of the footer's summary row.

@@ -214,6 +214,7 @@ namespace Galbenia.Windows.Controls
             DataSourceSettings = info.GetValue<IHashObject>("Settings");
             itemCount = info.GetValue<int>("ItemCount", 0);
             pageIndex = info.GetValue<int>("PageIndex", 0);
+            Visibility = Visibility.Visible;
             ShowStatus();
             if (grid == null) return;
             grid.ApplyColumnExpands(info.GetValue<IList>("ColumnExpands"));
@@ -284,7 +285,15 @@ namespace Galbenia.Windows.Controls
         /// </summary>
         public void RefreshPage()
         {
-            RefreshPage(null);
+            RefreshPage((Action)null);
+        }
+
+        /// <summary>
+        /// Runs the query with these parameters and shows the page shown again.
+        /// </summary>
+        public void RefreshPage(IHashObject queryParams)
+        {
+            RefreshPage(queryParams, pageIndex, null);
         }
 
         public void RefreshPage(Action loaded)

@@ -55,6 +55,18 @@ namespace Galbenia.Windows.Controls
         public string ReportName { get; set; }
 
         /// <summary>
+        /// The button of the form that runs the report (the one whose Action it is); null when none.
+        /// </summary>
+        public object Owner
+        {
+            get
+            {
+                Form form = Form;
+                return form == null ? null : form.Elements.OfType<Primitives.ButtonBase>().FirstOrDefault(b => b.Action == this);
+            }
+        }
+
+        /// <summary>
         /// The names of the form's grids whose rows are the report's details, separated by commas.
         /// </summary>
         public string Grid { get; set; }
@@ -82,6 +94,11 @@ namespace Galbenia.Windows.Controls
         /// The detail tables print under their column headers.
         /// </summary>
         public bool ShowDetailHeader { get; set; }
+
+        /// <summary>
+        /// How many times the report may print in this run; 0 for no limit.
+        /// </summary>
+        public int PrintTimesLimit { get; set; }
 
         /// <summary>
         /// The kind of document the report exports to (1: a Word document, else a workbook).
@@ -227,9 +244,9 @@ namespace Galbenia.Windows.Controls
             ReportInterceptorBeforePrintEventArgs beforePrint = new ReportInterceptorBeforePrintEventArgs(this, grids, details.SelectMany(d => ((IEnumerable)d["rows"] ?? new object[0]).Cast<object>()).ToList());
             if (Interceptor != null) Interceptor.DoBeforePrint(beforePrint);
 
-            IHashObject options = new HashObject(new[] { "reportFlag", "style", "showDetailHeader", "allowPreviewEdit", "allowExport", "dataDir", "servicePort" },
+            IHashObject options = new HashObject(new[] { "reportFlag", "style", "showDetailHeader", "allowPreviewEdit", "allowExport", "printTimesLimit", "dataDir", "servicePort" },
                 ReportFlag, style.StyleIndex < 0 ? null : style.Styles[style.StyleIndex], ShowDetailHeader, AllowPreviewEdit, AllowExport,
-                ClientSettings.CPrintDataDirName, UseBelnoRel && ClientSettings.DefaultUseBelnoRelService ? ClientSettings.ReportServicePort : null);
+                PrintTimesLimit > 0 ? (object)PrintTimesLimit : null, ClientSettings.CPrintDataDirName, UseBelnoRel && ClientSettings.DefaultUseBelnoRelService ? ClientSettings.ReportServicePort : null);
             object answer = PageObject.Call(control, executeAction.ToString(), ReportName, options,
                 new HashObject(new[] { "fields", "data" }, master.MasterFields.ToList(), master.Data), details, beforePrint.Expansions.ToList());
 
