@@ -28,11 +28,12 @@ namespace Galbenia.Windows.Controls
             DockPanel panel = new DockPanel { LastChildFill = true };
             DockPanel.SetDock(button, Dock.Right);
             Content = null;
-            panel.Children.Add(button);
-            panel.Children.Add(TextBox);
+            DockPanel.SetDock(popup, Dock.Right);
             popup.Child = listBox;
             popup.PlacementTarget = panel;
+            panel.Children.Add(button);
             panel.Children.Add(popup);
+            panel.Children.Add(TextBox);
             Content = panel;
             button.SetBinding(ToggleButton.IsCheckedProperty, new System.Windows.Data.Binding("IsOpen") { Source = popup, Mode = System.Windows.Data.BindingMode.TwoWay });
             popup.Opened += delegate { listBox.MinWidth = panel.ActualWidth; };
