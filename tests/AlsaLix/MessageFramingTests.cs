@@ -41,6 +41,22 @@ namespace Tests.AlsaLix
         }
 
         [Fact]
+        public void OnLineNoticeCarriesTheUserRecordWithItsStateAndAddress()
+        {
+            ChatUserInfo user = new ChatUserInfo("0001", "张三", "Server=db;") { State = CarpaClient.IM.UserStatus.Busy, IPAndPort = "192.168.1.20:8080" };
+
+            NoticeMessage read = NoticeMessage.ToNoticeMessage(NoticeMessage.CreateOnLineNoticeMessage(user).GetBytes());
+            ChatUserInfo readUser = read.ChatUserInfo;
+
+            Assert.Equal((byte)NoticeMsgType.OnLine, read.Type);
+            Assert.Equal("0001", readUser.ID.TrimEnd('\0'));
+            Assert.Equal("张三", readUser.Name.TrimEnd('\0'));
+            Assert.Equal(CarpaClient.IM.UserStatus.Busy, readUser.State);
+            Assert.Equal("192.168.1.20:8080", readUser.IPAndPort);
+            Assert.Equal("Server=db;", readUser.ConnectionString);
+        }
+
+        [Fact]
         public void PacketsWithoutTheSplitBytesAreRefused()
         {
             byte[] command = new CommandMessage("1.2.3.4", "5.6.7.8", "10000", CommandMsgType.CannotConnectServer, new byte[] { 1, 2 }).GetBytes();

@@ -8,22 +8,6 @@ namespace CarpaClient.IM
     public delegate void PollingEventHandler(object sender, PollingEventArgs e); 
 
     /// <summary>
-    /// Values are fixed at 0 to 2.
-    /// </summary>
-    public enum UserStatus
-    {
-        Online = 0,
-        /// <summary>
-        /// 忙碌
-        /// </summary>
-        Busy = 1,
-        /// <summary>
-        /// 离开
-        /// </summary>
-        Leave = 2
-    }
-
-    /// <summary>
     /// Explicit values 0 to 4; these numbers identify the message kind.
     /// </summary>
     public enum MessageTypeNoSocket
