@@ -244,6 +244,18 @@ namespace CarpaServer
         }
 
         /// <summary>
+        /// 系统启用日期：月结表（MonthProc）第一个期间的开始日期，yyyy-MM-dd；未开账时为空串
+        /// </summary>
+        public static string CheckSysStartDate()
+        {
+            using (DbHelper db = CreateDbHelper())
+            {
+                IHashObject row = db.SelectFirstRow("SELECT Convert(varchar(10), StartDate, 120) AS startdate FROM MonthProc WHERE Period = (SELECT MIN(Period) FROM MonthProc)");
+                return row == null ? string.Empty : row.GetValue<string>("startdate");
+            }
+        }
+
+        /// <summary>
         /// 日期转为 yyyy-MM-dd；空值为空串
         /// </summary>
         public static string DateToStr(object date)
@@ -409,6 +421,39 @@ namespace CarpaServer
         {
             if (!param.ContainsKey(key) || param[key] == null || param[key].ToString() == "")
                 param[key] = value;
+        }
+
+        #endregion
+
+        #region 价格与基础资料
+
+        /// <summary>
+        /// 价格类型表（PriceType）中类型为 types（逗号分隔，如 "R,S"）的价格，按 SortLevel 排序；
+        /// 非管理员只取其被授权的（EmployeePower 模块 1201、1202、1203）。
+        /// addEmpty 时首项为空价格，显示为 emptyText。各项有 id、pricename、displayname、type。
+        /// </summary>
+        public static IHashObjectList GetPriceList(string types, bool addEmpty, string emptyText = "")
+        {
+            using (DbHelper db = CreateDbHelper())
+            {
+                string[] typeList = types.Split(',');
+                string[] names = new string[typeList.Length];
+                for (int i = 0; i < typeList.Length; i++)
+                {
+                    names[i] = "@type" + i;
+                    db.AddParameter(names[i], typeList[i].Trim());
+                }
+                string sql = "SELECT PriceTypeID AS id, PriceName AS pricename, DisplayName AS displayname, Type AS type, SortLevel AS sortlevel FROM PriceType WHERE Type IN (" + string.Join(",", names) + ")";
+                if (!UserInfo.IsAdmin)
+                {
+                    db.AddParameter("@operator", UserInfo.UserID);
+                    sql += " AND PriceTypeID IN (SELECT ActionID FROM EmployeePower WHERE Etypeid = @operator AND ModuleID IN (1201, 1202, 1203))";
+                }
+                IHashObjectList list = db.Select(sql + " ORDER BY SortLevel");
+                if (addEmpty)
+                    list.Insert(0, new HashObject(new string[] { "id", "pricename", "displayname", "type" }, new object[] { "", emptyText, emptyText, "" }));
+                return list;
+            }
         }
 
         #endregion

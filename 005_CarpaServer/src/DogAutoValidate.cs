@@ -1,7 +1,7 @@
 using System;
 using Galbenia.Web.Script;
 using System.Data;
-using Carpa.Logging;
+using Galbenia.Logging;
 using QuanoLia;
 using System.Runtime.InteropServices;
 using System.Runtime.Remoting.Messaging;

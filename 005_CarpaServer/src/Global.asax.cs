@@ -1,7 +1,6 @@
 using System;
 using System.Web;
 using System.Web.SessionState;
-using Carpa.Utility;
 using Galbenia.Web.Common;
 using Galbenia.Web.Script;
 using Galbenia.Web.Script.UI;
@@ -46,6 +45,12 @@ namespace CarpaServer
             GridConfig.RegisterStoreProvider(GridConfig.CreateDefaultStore("userID"));
 
             Settings.DbPagerDataSourceRoundValueForSummary = true;
+            // 客户端缓存：系统设置、用户设置、当前用户
+            Settings.RegisterClientCacheProvider(SysDataClientCacheProvider.CacheName, new SysDataClientCacheProvider());
+            Settings.RegisterClientCacheProvider(SysData1ClientCacheProvider.CacheName, new SysData1ClientCacheProvider());
+            Settings.RegisterClientCacheProvider(UserConfigClientCacheProvider.CacheName, new UserConfigClientCacheProvider());
+            Settings.RegisterClientCacheProvider(UserInfoClientCacheProvider.CacheName, new UserInfoClientCacheProvider());
+
             // 应用西娃扩展
             XWSettings.RegisterProfileBaseInfoProvider(new ProfileBaseInfoProvider());//登记在xw中的数据
 
@@ -393,6 +398,127 @@ namespace CarpaServer
             // The cache name is department, not dtype, so it differs from the key dtype that
             // Application_Start registers.
             IXWBaseInfoCacheDataProvider provider = new XWBaseInfoCacheData("department");
+            return provider;
+        }
+    }
+
+
+    public class RtypeBaseInfoConfig : XWBaseInfoConfig
+    {
+        public RtypeBaseInfoConfig()
+        {
+            KeyField = "rtypeid";
+            DisplayName = "仓位";
+            DisplayField = "rfullname";
+            BaseInfoMaxVersionField = "UpdateTag";
+            AddDisplayField(XWFieldType.Text, "rusercode", "仓位编号", 100);
+            AddDisplayField(XWFieldType.Text, "rfullname", "仓位名称", 200);
+        }
+
+        public override IXWBaseInfoCacheDataProvider GetCacheDataProvider()
+        {
+            IXWBaseInfoCacheDataProvider provider = new XWBaseInfoCacheData("rtype");
+            return provider;
+        }
+    }
+
+    public class PCtypeBaseInfoConfig : XWBaseInfoConfig
+    {
+        public PCtypeBaseInfoConfig()
+        {
+            KeyField = "pctypeid";
+            DisplayName = "颜色";
+            DisplayField = "pcfullname";
+            BaseInfoMaxVersionField = "UpdateTag";
+            AddDisplayField(XWFieldType.Text, "pcusercode", "颜色编号", 100);
+            AddDisplayField(XWFieldType.Text, "pcfullname", "颜色名称", 200);
+        }
+
+        public override IXWBaseInfoCacheDataProvider GetCacheDataProvider()
+        {
+            IXWBaseInfoCacheDataProvider provider = new XWBaseInfoCacheData("pctype");
+            return provider;
+        }
+    }
+
+    public class PStypeBaseInfoConfig : XWBaseInfoConfig
+    {
+        public PStypeBaseInfoConfig()
+        {
+            KeyField = "pstypeid";
+            DisplayName = "尺码";
+            DisplayField = "psfullname";
+            BaseInfoMaxVersionField = "UpdateTag";
+            AddDisplayField(XWFieldType.Text, "psusercode", "尺码编号", 100);
+            AddDisplayField(XWFieldType.Text, "psfullname", "尺码名称", 200);
+        }
+
+        public override IXWBaseInfoCacheDataProvider GetCacheDataProvider()
+        {
+            IXWBaseInfoCacheDataProvider provider = new XWBaseInfoCacheData("pstype");
+            return provider;
+        }
+    }
+
+    public class PSGtypeBaseInfoConfig : XWBaseInfoConfig
+    {
+        public PSGtypeBaseInfoConfig()
+        {
+            KeyField = "psgtypeid";
+            DisplayName = "配码组";
+            DisplayField = "psgfullname";
+            BaseInfoMaxVersionField = "UpdateTag";
+            AddDisplayField(XWFieldType.Text, "psgfullname", "配码组名称", 200);
+
+            // 固定的参考数据
+            AddFixedCacheField("psgsizeidlist");
+        }
+
+        public override IXWBaseInfoCacheDataProvider GetCacheDataProvider()
+        {
+            IXWBaseInfoCacheDataProvider provider = new XWBaseInfoCacheData("psgtype");
+            return provider;
+        }
+    }
+
+    public class PCGtypeBaseInfoConfig : XWBaseInfoConfig
+    {
+        public PCGtypeBaseInfoConfig()
+        {
+            KeyField = "pcgtypeid";
+            DisplayName = "颜色组";
+            DisplayField = "pcgfullname";
+            BaseInfoMaxVersionField = "UpdateTag";
+            AddDisplayField(XWFieldType.Text, "pcgfullname", "颜色组名称", 200);
+
+            // 固定的参考数据
+            AddFixedCacheField("pcgcoloridlist");
+        }
+
+        public override IXWBaseInfoCacheDataProvider GetCacheDataProvider()
+        {
+            IXWBaseInfoCacheDataProvider provider = new XWBaseInfoCacheData("pcgtype");
+            return provider;
+        }
+    }
+
+    public class VtypeBaseInfoConfig : XWBaseInfoConfig
+    {
+        public VtypeBaseInfoConfig()
+        {
+            KeyField = "vchtype";
+            DisplayName = "单据类型";
+            DisplayField = "vfullname";
+            BaseInfoMaxVersionField = "UpdateTag";
+            AddDisplayField(XWFieldType.Text, "vfullname", "单据名称", 200);
+
+            // 固定的参考数据
+            AddFixedCacheField("vsonnum");
+        }
+
+        public override IXWBaseInfoCacheDataProvider GetCacheDataProvider()
+        {
+            IXWBaseInfoCacheDataProvider provider = new XWBaseInfoCacheData("vchtype");
             return provider;
         }
     }

@@ -365,5 +365,33 @@ namespace CarpaServer
         public static bool LIMIT_QP_STOCKALERM_DOWN { get { return GetValue(OperatorLimit.LIMIT_QP_STOCKALERM_DOWN); } }
         //存货库存查询
         public static bool LIMIT_SALE_STAT_STOCKQUERY { get { return GetValue(OperatorLimit.LIMIT_SALE_STAT_STOCKQUERY); } }
+
+        /// <summary>
+        /// 当前操作员是否有此权限：操作员权限串（UserInfo.lim，Gp_GetAUserLim 取出）中第 limit 位为 '1'
+        /// </summary>
+        public static bool CheckLimit(OperatorLimit limit)
+        {
+            string lim = UserInfo.lim;
+            int index = (int)limit - 1;
+            return lim != null && index >= 0 && index < lim.Length && lim[index] == '1';
+        }
+
+        static bool GetValue(OperatorLimit limit)
+        {
+            return CheckLimit(limit);
+        }
+
+        /// <summary>
+        /// 操作员权限修改后，清除缓存的操作员信息（含权限串）
+        /// </summary>
+        public static void InvalidateCache()
+        {
+            UserInfo.InvalidateCache();
+        }
+
+        public static void InvalidateUserCache(string userID)
+        {
+            UserInfo.InvalidateUserCache(userID);
+        }
       }
 }

@@ -3,7 +3,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Data;
 using System.Linq;
-using Carpa.Logging;
+using Galbenia.Logging;
 using Galbenia.Web.Ajax;
 using Galbenia.Web.Script;
 using System.Web;
@@ -306,19 +306,19 @@ namespace CarpaServer
 
             XWNumberTypes numberTypes = new XWNumberTypes();
             ResgisterNumberTypes(numberTypes, "qty", "数量", AppUtils.ConfigNum.Pub_Qty,
-                                 NumberRoundMode.Round, XWNumberFormat.None);
+                                 NumberRoundMode.Round, XWNumberFormat.Normal);
             ResgisterNumberTypes(numberTypes, "total", "金额", AppUtils.ConfigNum.Pub_Total,
-                                  NumberRoundMode.Round, XWNumberFormat.None);
+                                  NumberRoundMode.Round, XWNumberFormat.Normal);
             ResgisterNumberTypes(numberTypes, "price", "单价", AppUtils.ConfigNum.Pub_Price,
-                                 NumberRoundMode.Round, XWNumberFormat.None);
+                                 NumberRoundMode.Round, XWNumberFormat.Normal);
             ResgisterNumberTypes(numberTypes, "discount", "折扣",AppUtils.ConfigNum.Pub_Discount,
-                                 NumberRoundMode.Round, XWNumberFormat.None);
+                                 NumberRoundMode.Round, XWNumberFormat.Normal);
             ResgisterNumberTypes(numberTypes, "tax", "税率", AppUtils.ConfigNum.Pub_Tax,
-                                 NumberRoundMode.Round, XWNumberFormat.None);
+                                 NumberRoundMode.Round, XWNumberFormat.Normal);
             ResgisterNumberTypes(numberTypes, "rate", "抽成率",AppUtils.ConfigNum.Pub_Rate,
-                                 NumberRoundMode.Round, XWNumberFormat.None);
+                                 NumberRoundMode.Round, XWNumberFormat.Normal);
             ResgisterNumberTypes(numberTypes, "unitrate", "换算率", 6,
-                                 NumberRoundMode.Round, XWNumberFormat.None);
+                                 NumberRoundMode.Round, XWNumberFormat.Normal);
             
             var userName = HttpContext.Current.Session[XWSettings.ProfileKeySessionVarName].ToString();
             result.Add(userName, numberTypes);
@@ -333,12 +333,12 @@ namespace CarpaServer
         /// <param name="DisplayName"></param>
         /// <param name="DecimalPrecision"></param>
         /// <param name="IsMoney"></param>
-        private void ResgisterNumberTypes(XWNumberTypes numberTypes, string TypeName, string DisplayName, int DecimalPrecision, NumberRoundMode RoundMode, XWNumberFormat NumberFormat = XWNumberFormat.None, bool IsMoney = false)
+        private void ResgisterNumberTypes(XWNumberTypes numberTypes, string TypeName, string DisplayName, int DecimalPrecision, NumberRoundMode RoundMode, XWNumberFormat NumberFormat = XWNumberFormat.Normal, bool IsMoney = false)
         {
             XWNumberTypeInfo nt = new XWNumberTypeInfo();
             nt.NumberTypeName = TypeName;
             nt.DisplayName = DisplayName;
-            nt.NumberFormat = XWNumberFormat.None;
+            nt.NumberFormat = XWNumberFormat.Normal;
             nt.DecimalPrecision = 12 + DecimalPrecision;
             nt.Digits = DecimalPrecision;
             nt.IsMoney = false;

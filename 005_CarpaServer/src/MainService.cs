@@ -11,14 +11,12 @@ using CarpaServer.Common;
 using Galbenia.Web.Script;
 using Galbenia.Web.Ajax;
 using System.Collections;
-using Carpa.Data;
 using CarpaServer.Base;
-using CarpaServer.W_Store;
 using System.Net;
 using CarpaServer.WebShop;
-using CarpaServer.Technology;
 using System.Net.Sockets;
 using System.Net.NetworkInformation;
+using Galbenia.Web.Script.UI;
 
 namespace CarpaServer
 {

@@ -1,5 +1,4 @@
 using Galbenia.Web.Script;
-using CarpaServer.Common.SM.Form;
 using Galbenia.Web.Ajax;
 
 namespace CarpaServer

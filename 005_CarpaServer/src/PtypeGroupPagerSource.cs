@@ -3,7 +3,6 @@ using System.Data;
 using System.Web;
 using Galbenia.Web.Script;
 using Galbenia.XiWa.Script;
-using Carpa.Utility;
 
 /// <summary>
 /// Lists the products assigned to a sales group, limited to the products the current user may see.

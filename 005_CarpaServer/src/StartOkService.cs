@@ -1,7 +1,6 @@
 using System;
 using System.Web;
 using System.Data;
-using Carpa.Utility;
 using Galbenia.Web.Ajax;
 using Galbenia.Web.Script;
 using Galbenia.XiWa.Script;

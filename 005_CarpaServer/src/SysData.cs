@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Collections;
 using System.Web.SessionState;
+using Galbenia.Web.Script;
 
 namespace CarpaServer
 {
@@ -105,6 +106,78 @@ namespace CarpaServer
         public static string NeedAssessMoney { get { return _NeedAssessMoney; } }
         public static string CRMURL { get { return _CRMURL; } }
         public static string sysbuildby { get { return _sysbuildby; } }
+        #endregion
+        #region 其它设置
+        /// <summary>
+        /// 系统设置表的全部设置（SubName =&gt; SubValue），即发给客户端的 sysdata 缓存
+        /// </summary>
+        public static IHashObject Data { get { return DicData; } }
+
+        /// <summary>
+        /// 以下设置按同名的 SubName 读取，无此设置时为类型的默认值
+        /// </summary>
+        public static bool IfSType { get { return DicData.GetValue<bool>("IfSType"); } }
+        public static int Costing { get { return DicData.GetValue<int>("Costing"); } }
+        public static bool IsForeignCurrency { get { return DicData.GetValue<bool>("IsForeignCurrency"); } }
+        public static bool IsFreeItem { get { return DicData.GetValue<bool>("IsFreeItem"); } }
+        public static bool IfValidateAccount { get { return DicData.GetValue<bool>("IfValidateAccount"); } }
+        public static bool isuseacsystem { get { return DicData.GetValue<bool>("isuseacsystem"); } }
+        public static int expensetoar { get { return DicData.GetValue<int>("expensetoar"); } }
+        public static string iniCanModify { get { return DicData.GetValue<string>("iniCanModify"); } }
+        public static int fperiod { get { return DicData.GetValue<int>("fperiod"); } }
+        public static int fmonth { get { return DicData.GetValue<int>("fmonth"); } }
+        public static bool IfUseEntryCodeEXT { get { return DicData.GetValue<bool>("IfUseEntryCodeEXT"); } }
+        public static string curinfo { get { return DicData.GetValue<string>("curinfo"); } }
+        public static string curflag { get { return DicData.GetValue<string>("curflag"); } }
+        public static string wsd { get { return DicData.GetValue<string>("wsd"); } }
+        public static string curdate { get { return DicData.GetValue<string>("curdate"); } }
+        public static bool aloneusebsys { get { return DicData.GetValue<bool>("aloneusebsys"); } }
+        public static string QPEdition { get { return DicData.GetValue<string>("QPEdition"); } }
+        public static int IsInvocation { get { return DicData.GetValue<int>("IsInvocation"); } }
+        public static bool IfMoveBillUserDefined { get { return DicData.GetValue<bool>("IfMoveBillUserDefined"); } }
+        public static bool Acsummary { get { return DicData.GetValue<bool>("Acsummary"); } }
+        public static int template { get { return DicData.GetValue<int>("template"); } }
+        public static int postingparameter { get { return DicData.GetValue<int>("postingparameter"); } }
+        public static bool Acvhrchk { get { return DicData.GetValue<bool>("Acvhrchk"); } }
+        public static bool Acvhflowno { get { return DicData.GetValue<bool>("Acvhflowno"); } }
+        public static bool Actellerchk { get { return DicData.GetValue<bool>("Actellerchk"); } }
+        public static bool Acnomodno { get { return DicData.GetValue<bool>("Acnomodno"); } }
+        public static bool Acbfsummary { get { return DicData.GetValue<bool>("Acbfsummary"); } }
+
+        /// <summary>
+        /// 当前日期，yyyy-MM-dd
+        /// </summary>
+        public static string CruDate { get { return AppUtils.GetCruDate(); } }
+        /// <summary>
+        /// 本月第一天，yyyy-MM-dd
+        /// </summary>
+        public static string MothFirstDay { get { return new DateTime(DateTime.Today.Year, DateTime.Today.Month, 1).ToString("yyyy-MM-dd"); } }
+        /// <summary>
+        /// 当前期间（月结表中最大期间）的开始日期
+        /// </summary>
+        public static string MonthProcDate { get { return AppUtils.CheckMonthProcDate(); } }
+        /// <summary>
+        /// 系统启用日期（月结表中第一个期间的开始日期）
+        /// </summary>
+        public static string SysStartDate { get { return AppUtils.CheckSysStartDate(); } }
+
+        /// <summary>
+        /// 设置已改：重新读取当前帐套的设置
+        /// </summary>
+        public static void InvalidateCache()
+        {
+            Refresh();
+            Settings.InvalidateClientCache(SysDataClientCacheProvider.CacheName);
+        }
+
+        /// <summary>
+        /// 清除所有帐套的设置缓存
+        /// </summary>
+        public static void InvalidateAllCache()
+        {
+            cache.Clear();
+            Settings.InvalidateClientCache(SysDataClientCacheProvider.CacheName);
+        }
         #endregion
     }
 }

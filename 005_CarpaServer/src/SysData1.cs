@@ -52,5 +52,18 @@ namespace CarpaServer
         public static string SeriaNo { get { return _SeriaNo; } }
         public static string ZCDate { get { return _ZCDate; } }
         #endregion
+
+        /// <summary>
+        /// 全部设置（SubName =&gt; SubValue），即发给客户端的 sysdata1 缓存
+        /// </summary>
+        public static Galbenia.Web.Script.IHashObject Data { get { return DicData; } }
+
+        /// <summary>
+        /// 清除所有帐套的设置缓存
+        /// </summary>
+        public static void InvalidateAllCache()
+        {
+            cache.Clear();
+        }
     }
 }

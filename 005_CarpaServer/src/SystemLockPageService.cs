@@ -5,8 +5,6 @@ using System.Configuration;
 using Galbenia.Web.Script;
 using System.Web;
 using System.Data;
-using Carpa.CSharp.Service;
-using Carpa.Host;
 
 namespace CarpaServer
 {

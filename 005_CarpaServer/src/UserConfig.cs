@@ -416,5 +416,63 @@ namespace CarpaServer
         public static bool InvalidGoodsForbidSale { get { return _InvalidGoodsForbidSale == "1"; } }
         public static bool IfTopMenu { get { return _IfTopMenu == "1"; } }
         public static bool verifycode { get { return _verifycode == "1"; } }
+        protected static string _mngcargospace { get { return UserConfigBase.DicData["mngcargospace"].ToString(); } }
+        protected static string _isVirtualStock { get { return UserConfigBase.DicData["isVirtualStock"].ToString(); } }
+        protected static string _VipCardBlurSearch { get { return UserConfigBase.DicData["VipCardBlurSearch"].ToString(); } }
+        protected static string _BillCodeAllowRepeat { get { return UserConfigBase.DicData["BillCodeAllowRepeat"].ToString(); } }
+        protected static string _AlertBillCodeRepeat { get { return UserConfigBase.DicData["AlertBillCodeRepeat"].ToString(); } }
+        protected static string _isAuditingMessage { get { return UserConfigBase.DicData["isAuditingMessage"].ToString(); } }
+        protected static string _UseRelectronWeigh { get { return UserConfigBase.DicData["UseRelectronWeigh"].ToString(); } }
+        protected static string _TopBuyPriceCheck { get { return UserConfigBase.DicData["TopBuyPriceCheck"].ToString(); } }
+        protected static string _SaleOrderArLimit { get { return UserConfigBase.DicData["SaleOrderArLimit"].ToString(); } }
+        protected static string _QGCtrl { get { return UserConfigBase.DicData["QGCtrl"].ToString(); } }
+        protected static string _MinCanUseCent { get { return UserConfigBase.DicData["MinCanUseCent"].ToString(); } }
+        protected static string _LowSalePriceCheck { get { return UserConfigBase.DicData["LowSalePriceCheck"].ToString(); } }
+        protected static string _BillCodeCreateTime { get { return UserConfigBase.DicData["BillCodeCreateTime"].ToString(); } }
+        protected static string _VirtualStockBillType { get { return UserConfigBase.DicData["VirtualStockBillType"].ToString(); } }
+        protected static string _DraftPosting { get { return UserConfigBase.DicData["DraftPosting"].ToString(); } }
+        protected static string _curinfo { get { return UserConfigBase.DicData["curinfo"].ToString(); } }
+        protected static string _curdate { get { return UserConfigBase.DicData["curdate"].ToString(); } }
+        protected static string _VirtualQtySQL { get { return UserConfigBase.DicData["VirtualQtySQL"].ToString(); } }
+        protected static string _WebVouch { get { return UserConfigBase.DicData["WebVouch"].ToString(); } }
+        protected static string _VipBirthDayBj { get { return UserConfigBase.DicData["VipBirthDayBj"].ToString(); } }
+        protected static string _FullPrintCount { get { return UserConfigBase.DicData["FullPrintCount"].ToString(); } }
+        protected static string _DocCapacity { get { return UserConfigBase.DicData["DocCapacity"].ToString(); } }
+        public static bool mngcargospace { get { return _mngcargospace == "1"; } }
+        public static bool isVirtualStock { get { return _isVirtualStock == "1"; } }
+        public static bool VipCardBlurSearch { get { return _VipCardBlurSearch == "1"; } }
+        public static bool BillCodeAllowRepeat { get { return _BillCodeAllowRepeat == "1"; } }
+        public static bool AlertBillCodeRepeat { get { return _AlertBillCodeRepeat == "1"; } }
+        public static bool isAuditingMessage { get { return _isAuditingMessage == "1"; } }
+        public static bool UseRelectronWeigh { get { return _UseRelectronWeigh == "1"; } }
+        public static bool TopBuyPriceCheck { get { return _TopBuyPriceCheck == "1"; } }
+        public static bool SaleOrderArLimit { get { return _SaleOrderArLimit == "1"; } }
+        public static bool QGCtrl { get { return _QGCtrl == "1"; } }
+        public static bool MinCanUseCent { get { return _MinCanUseCent == "1"; } }
+        public static bool LowSalePriceCheck { get { return _LowSalePriceCheck == "1"; } }
+        public static string BillCodeCreateTime { get { return _BillCodeCreateTime; } }
+        public static string VirtualStockBillType { get { return _VirtualStockBillType; } }
+        public static string DraftPosting { get { return _DraftPosting; } }
+        public static string curinfo { get { return _curinfo; } }
+        public static string curdate { get { return _curdate; } }
+        public static string VirtualQtySQL { get { return _VirtualQtySQL; } }
+        public static string WebVouch { get { return _WebVouch; } }
+        public static int VipBirthDayBj { get { return Convert.ToInt32(_VipBirthDayBj); } }
+        public static int FullPrintCount { get { return Convert.ToInt32(_FullPrintCount); } }
+        public static int DocCapacity { get { return Convert.ToInt32(_DocCapacity); } }
+
+        /// <summary>
+        /// 全部设置（configname =&gt; value），即发给客户端的 userconfig 缓存
+        /// </summary>
+        public static IHashObject Data { get { return DicData; } }
+
+        /// <summary>
+        /// 设置已改：重新读取当前帐套的设置
+        /// </summary>
+        public static void InvalidateCache()
+        {
+            Refresh();
+            Settings.InvalidateClientCache(UserConfigClientCacheProvider.CacheName);
+        }
     }
 }

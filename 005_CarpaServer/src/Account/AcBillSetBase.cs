@@ -4,7 +4,6 @@ using System.Data;
 using Galbenia.Web.Ajax;
 using Galbenia.Web.Script;
 using Galbenia.XiWa.Script;
-using PDAServer.Service;
 
 namespace CarpaServer.Account
 {

@@ -6,7 +6,6 @@ using System.Text;
 using Galbenia.Web.Ajax;
 using Galbenia.Web.Script;
 using Galbenia.XiWa.Script;
-using Platform;
 using CarpaServer.Base;
 
 namespace CarpaServer.Account

@@ -1,5 +1,4 @@
 using Galbenia.Web.Ajax;
-using Galbenia.Web.Mvc;
 using Galbenia.Web.Script;
 
 namespace CarpaServer.Account

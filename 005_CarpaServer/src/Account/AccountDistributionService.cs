@@ -1,9 +1,4 @@
-using Carpa.Data;
-using Carpa.Data.Linq;
-using Carpa.Model;
-using Carpa.Utility;
 using Galbenia.Web.Ajax;
-using Galbenia.Web.Security;
 using Galbenia.Web.Script;
 using CarpaServer.Common;
 using Galbenia.XiWa.Script;

@@ -3,6 +3,7 @@ using System;
 using System.Data;
 using System.Data.SqlClient;
 
+using Galbenia.Web.Ajax;
 using Galbenia.Web.Script;
 using Galbenia.XiWa.Script;
 

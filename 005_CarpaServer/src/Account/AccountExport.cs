@@ -2,7 +2,6 @@ using System;
 using System.IO;
 using System.Text;
 using System.Web;
-using Carpa.Utility;
 using Galbenia.Web.Common;
 using Galbenia.Web.Script;
 

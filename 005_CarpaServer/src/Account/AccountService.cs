@@ -10,7 +10,6 @@ using Galbenia.Web.Ajax;
 using Galbenia.Web.Script;
 using XWDbPagerDataSource = Galbenia.XiWa.Script.XWDbPagerDataSource;
 using XWSpPagerDataSource = Galbenia.XiWa.Script.XWSpPagerDataSource;
-using Custom;
 
 namespace CarpaServer.Account
 {

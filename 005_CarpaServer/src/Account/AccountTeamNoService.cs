@@ -4,10 +4,7 @@ using Galbenia.Web.Script;
 using Galbenia.Web.Ajax;
 using CarpaServer.Pos;
 using Galbenia.XiWa;
-using CarpaServer.Wsb;
-using CarpaChina.Models;
 using System.Data.SqlClient;
-using CarpaServer.Items;
 
 namespace CarpaServer.Account
 {

@@ -3,12 +3,9 @@ using System.Data;
 using System.Web;
 using Carpa;
 using Galbenia.Web;
-using Galbenia.Web.Mvc;
-using Galbenia.Web.DataSource;
 using Galbenia.Web.Ajax;
 using Galbenia.Web.Script;
 using Galbenia.XiWa;
-using Galbenia.XiWa.QueryPlanning;
 
 namespace CarpaServer.Account
 {

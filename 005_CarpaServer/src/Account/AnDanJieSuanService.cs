@@ -2,8 +2,6 @@ using System;
 using System.Data;
 
 using Galbenia.Common;
-using Galbenia.Common.Utility;
-using Galbenia.Common.Web;
 using Galbenia.Web;
 using Galbenia.Web.Script;
 using Galbenia.Web.Ajax;

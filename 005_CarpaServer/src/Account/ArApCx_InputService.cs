@@ -3,7 +3,6 @@ using Galbenia.Web.Ajax;
 using Galbenia.Web.Script;
 using System.Data;
 using Galbenia.XiWa.Script;
-using Galbenia.XiWa.Utils;
 
 namespace CarpaServer.Account
 {

@@ -1,5 +1,6 @@
 using Galbenia.Web.Ajax;
 using Galbenia.Web.Script;
+using CarpaServer.DbPage;
 using Galbenia.XiWa.Script;
 using System;
 using System.Data;

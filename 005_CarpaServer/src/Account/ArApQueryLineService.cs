@@ -1,6 +1,5 @@
 using Galbenia.Web.Ajax;
 using Galbenia.Web.Script;
-using ListExp=Galbenia.Web.DataSource.ListInitExpression;
 	
 namespace CarpaServer.Account
 {

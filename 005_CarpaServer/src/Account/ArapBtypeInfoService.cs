@@ -1,11 +1,8 @@
 using System;
 using System.Data;
-using Carpa.Data;
-using Carpa.Application;
 using Galbenia.Web.Ajax;
 using Galbenia.Web.Script;
 using CarpaServer;
-using CarpaServer.Bases;
 
 namespace CarpaServer.Account
 {

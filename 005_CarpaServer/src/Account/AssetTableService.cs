@@ -4,7 +4,6 @@ using Galbenia.Web;
 using Galbenia.Web.Ajax;
 using Galbenia.Web.Script;
 using Galbenia.XiWa.Script;
-using CommonService;
 
 namespace CarpaServer.Account
 {

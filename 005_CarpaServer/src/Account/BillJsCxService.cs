@@ -1,7 +1,6 @@
 using System;
 using System.Data;
 using Galbenia.Web.Script;
-using Galbenia.Web.Script.BusinessObject;
 using Galbenia.XiWa.Script;
 using Galbenia.Web.Ajax;
 using CarpaServer.Base;

@@ -1,7 +1,5 @@
 using Galbenia.Web.Ajax;
 using CarpaServer;
-using CarpaServer.SalesStat;
-using CarpaServer.WarehouseStat;
 using Galbenia.Web.Script;
 using Galbenia.XiWa.Script;
 using System;

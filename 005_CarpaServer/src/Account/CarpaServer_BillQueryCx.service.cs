@@ -3,7 +3,6 @@ using System.Data;
 using Galbenia.Web.Script;
 using Galbenia.XiWa;
 using Galbenia.XiWa.Script;
-using Carpa.SmartORM;
 using Galbenia.Web;
 
 namespace CarpaServer.Account

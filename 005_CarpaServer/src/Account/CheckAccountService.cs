@@ -5,7 +5,6 @@ using System.Collections;
 using Galbenia.Web.Ajax;
 using Galbenia.Web.Script;
 using Galbenia.XiWa.Script;
-using Aladdin.Utility;
 
 namespace CarpaServer.Account
 {

@@ -2,13 +2,10 @@ using System;
 using System.Data;
 using Galbenia.Web.Ajax;
 using Galbenia.Web.Script;
-using PDAServer.Service;
 using Galbenia.XiWa.Script;
 using System.Data.OleDb;
 using System.Security.Cryptography;
 using Galbenia.Web.UI;
-using Carpa.Utility;
-using Galbenia.Web.Tools;
 using CarpaServer.Common;
 
 namespace CarpaServer.Account

@@ -1,9 +1,8 @@
 using System;
 using System.Web;
-using Galbenia.Web.Troschuetz.Random;
 using Galbenia.Web.Script;
+using CarpaServer.DbPage;
 using Galbenia.XiWa.Script;
-using Galbenia.Web.Script.Configuration;
 
 namespace CarpaServer.Account
 {

@@ -3,7 +3,6 @@ using System.Data;
 using Galbenia.Web.Ajax;
 using Galbenia.Web.Script;
 using Galbenia.XiWa.Script;
-using PDAServer.Service;
 using CarpaServer.Common;
 
 namespace CarpaServer.Account

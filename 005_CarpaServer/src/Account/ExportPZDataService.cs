@@ -1,7 +1,6 @@
 using System;
 using System.Data;
 
-using Aladdin.Utility;
 using Galbenia.Web.Ajax;
 using Galbenia.Web.Script;
 using Galbenia.XiWa.Script;

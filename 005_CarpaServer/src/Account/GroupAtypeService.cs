@@ -5,9 +5,6 @@ using System.Data;
 using System.Linq;
 
 using Galbenia.Common;
-using Galbenia.Common.Utility;
-using Galbenia.Common.Web;
-using Galbenia.Common.Utility.Zip;
 using Galbenia.Web;
 using Galbenia.Web.Script;
 using Galbenia.Web.Ajax;

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Web;
 using Galbenia.Web.Ajax;
 using Galbenia.Web.Script;
-using Carpa.Security;
 using Galbenia.XiWa.Script;
 using System.Data;
 

@@ -5,7 +5,6 @@ using System.Web.Services;
 using System.Web.Services.Protocols;
 using Galbenia.Web.Ajax;
 using Galbenia.Web.Script;
-using Platform;
 using Galbenia.XiWa.Script;
 
 namespace CarpaServer.Account

@@ -1,9 +1,7 @@
 using System;
 using System.Data;
-using Carpa.Utils;
 using Galbenia.Web.Ajax;
 using Galbenia.Web.Script;
-using Carpa.Xml;
 using Galbenia.XiWa.Script;
 
 namespace CarpaServer.Account

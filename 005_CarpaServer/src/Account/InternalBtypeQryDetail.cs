@@ -5,7 +5,6 @@ using System.Data;
 using Galbenia.Web.Ajax;
 using Galbenia.Web.Script;
 using Galbenia.XiWa;
-using Galbenia.XiWa.Web;
 using Galbenia.XiWa.Script;
 
 namespace CarpaServer.Account

@@ -1,5 +1,4 @@
 using System;
-using Carpa.Data;
 using CarpaServer;
 using Galbenia.Web.Script;
 using Galbenia.Web.Ajax;

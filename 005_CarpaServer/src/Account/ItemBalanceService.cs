@@ -1,9 +1,7 @@
 using System;
 using System.Text;
 using Galbenia.Web.Ajax;
-using Galbenia.Web.Mvc;
 using Galbenia.Web.Script;
-using Galbenia.XiWa.Mvc;
 using Galbenia.XiWa.Script;
 using System.Data;
 using Carpa;

@@ -1,6 +1,5 @@
 using System;
 using System.Data;
-using Carpa.Script;
 using Galbenia.Web.Script;
 
 namespace CarpaServer.Account

@@ -1,4 +1,3 @@
-using Carpa.Script;
 using Galbenia.Web.Script;
 using System.Web.UI;
 using Galbenia.Web.Ajax;

@@ -3,8 +3,6 @@ using System.Data;
 using System.Linq;
 using Galbenia.Web.Ajax;
 using Galbenia.Web.Script;
-using Carpa.Utils;
-using Carpa.Security.Encryption;
 
 namespace CarpaServer.Account {
     [NeedLogin]

@@ -1,5 +1,4 @@
 using System;
-using Carpa.Script;
 using Galbenia.Web.Script;
 using Galbenia.XiWa.Script;
 using System.Data;

@@ -2,7 +2,6 @@ using System.Web;
 using Galbenia.XiWa.Script;
 using Galbenia.Web.Ajax;
 using Galbenia.Web.Script;
-using Carpa.Security;
 
 namespace CarpaServer.Account
 {

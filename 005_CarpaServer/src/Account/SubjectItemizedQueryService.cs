@@ -3,8 +3,6 @@ using System.Data;
 using Galbenia.Web.Ajax;
 using Galbenia.Web.Script;
 using Galbenia.Web.Common;
-using CarpaServer.SM;
-using DocumentViewerWeb;
 
 namespace CarpaServer.Account
 {

@@ -1,9 +1,7 @@
-using Carpa.Script;
 using Galbenia.Web.Script;
 using System.Web.UI;
 using Galbenia.Web.Ajax;
 using System.Collections.Generic;
-using Galbenia.Web.Reporting;
 
 namespace CarpaServer.Account
 {

@@ -4,7 +4,6 @@ using System.Data;
 using Galbenia.Web.Ajax;
 using Galbenia.XiWa.Script;
 using Galbenia.Web.Script;
-using Carpa.Data;
 
 namespace CarpaServer.Account
 {

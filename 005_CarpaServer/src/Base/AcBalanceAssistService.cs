@@ -1,16 +1,10 @@
 using System;
 using System.Data;
 using System.Data.SqlClient;
-using AjaxPro;
 using Galbenia.Web.Ajax;
-using Galbenia.Web.Data;
 using Galbenia.Web.Script;
-using Galbenia.Web.Security;
-using Galbenia.Web.Serialization;
 using Galbenia.XiWa;
-using Galbenia.XiWa.Data;
 using Galbenia.XiWa.Script;
-using Galbenia.XiWa.Xml;
 using System.Windows.Forms;
 using System.Collections.Generic;
 

@@ -3,7 +3,6 @@ using System.Data;
 
 using Galbenia.XiWa.Script;
 using Galbenia.Web.Script;
-using JaltaVio.PR.CheckRGMAC.Common;
 
 
 namespace CarpaServer.Base

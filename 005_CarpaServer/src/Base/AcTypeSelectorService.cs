@@ -1,9 +1,7 @@
 using Galbenia.Web.Script;
-using Galbenia.Web.Ajax.Permissions;
 using CarpaServer.Common;
 using Galbenia.XiWa;
 using Galbenia.XiWa.Script;
-using Galbenia.Web.Security;
 
 namespace CarpaServer.Base
 {

@@ -1,10 +1,7 @@
 using Galbenia.XiWa;
 using CarpaServer.Common;
 using Galbenia.Web.Script;
-using Galbenia.Web.Ajax.Permissions;
-using CarpaServer.DbCommon;
 using Galbenia.XiWa.Script;
-using Galbenia.Web.Security;
 
 namespace CarpaServer.Base
 {

@@ -1,7 +1,6 @@
 using System;
 using System.Data;
 using System.Collections.Generic;
-using AjaxPro;
 using Galbenia.Web.Script;
 using Galbenia.Web.Ajax;
 using CarpaServer.Vch;

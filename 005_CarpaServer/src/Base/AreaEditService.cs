@@ -1,8 +1,6 @@
 using Galbenia.Web.Ajax;
 using Galbenia.Web.Script;
 using Galbenia.XiWa.Script;
-using Carpa.Script.Data;
-using Carpa.Json;
 
 namespace CarpaServer.Base
 {

@@ -1,7 +1,6 @@
 namespace CarpaServer.Base
 {
     using System.Web;
-    using Carpa.Reflection;
     using Galbenia.Web;
     using Galbenia.Web.Ajax;
     using Galbenia.Web.Script;

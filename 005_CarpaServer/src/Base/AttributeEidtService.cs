@@ -2,7 +2,6 @@ using System.Web;
 using Galbenia.Web.Script;
 using Galbenia.Web;
 using Galbenia.Web.Ajax;
-using CommonService;
 
 namespace CarpaServer.Base
 {

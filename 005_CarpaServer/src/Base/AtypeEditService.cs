@@ -3,10 +3,7 @@ using System.Web.UI;
 using System.Web.UI.HtmlControls;
 
 using Galbenia.Web;
-using Galbenia.Web.Data;
-using Galbenia.Web.Data.Providers.SqlClient;
 using Galbenia.Web.Script;
-using Galbenia.Web.Controls;
 using Galbenia.Web.Ajax;
 
 namespace CarpaServer.Base

@@ -1,10 +1,7 @@
 using System;
 using System.Linq;
 using Galbenia.Web.Script;
-using CarpaServer.SqlPage;
 using Galbenia.XiWa.Script;
-using Carpa.Core;
-using Carpa.Security;
 using System.Data;
 using Galbenia.Web.Ajax;
 

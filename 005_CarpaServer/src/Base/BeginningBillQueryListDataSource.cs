@@ -1,7 +1,5 @@
 using System;
 using Galbenia.Web.Ajax;
-using Galbenia.Web.Ajax.Components;
-using Galbenia.Web.Ajax.Domain;
 using Galbenia.Web.Script;
 using Galbenia.XiWa.Script;
 using System.Data;

@@ -1,8 +1,6 @@
 using System;
 using System.IO;
 using Galbenia.Web.Ajax;
-using Galbenia.Web.Ajax.Components;
-using Galbenia.Web.Ajax.Domain;
 using Galbenia.Web.Script;
 using Galbenia.XiWa.Script;
 using System.Data;

@@ -5,9 +5,7 @@ using Carpa;
 using Galbenia.Web.Ajax;
 using Galbenia.Web.Script;
 using Galbenia.Web;
-using Galbenia.Web.PageSecurity;
 using Galbenia.XiWa.Script;
-using Galbenia.Web.Documents;
 
 namespace CarpaServer.Base
 {

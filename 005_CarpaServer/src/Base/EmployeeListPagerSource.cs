@@ -7,7 +7,6 @@ using Galbenia.Web;
 using Galbenia.Web.Ajax;
 using Galbenia.Web.Script;
 using Galbenia.XiWa.Script;
-using Aladdin;
 
 namespace CarpaServer.Base
 {

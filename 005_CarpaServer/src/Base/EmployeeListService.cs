@@ -1,5 +1,4 @@
 using System;
-using Galbenia.Web.Ajax.ServiceCore;
 using Galbenia.Web.Script;
 using Galbenia.Web.Ajax;
 using Galbenia.XiWa;

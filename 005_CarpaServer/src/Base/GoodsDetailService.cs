@@ -1,17 +1,11 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
-using Carpa.Json;
-using Carpa.Utility;
 using Galbenia.Web.UI;
 using Galbenia.Web.Script;
 using CarpaServer.Common;
 using Galbenia.Web.Ajax;
-using Galbenia.Web.Context;
-using Carpa.Security;
-using Carpa.Utility.I18N;
 using System.Web.UI;
-using EnumCodeDesc = Galbenia.Web.Script.EnumCodeDesc;
 using Galbenia.XiWa.Script;
 
 namespace CarpaServer.Base

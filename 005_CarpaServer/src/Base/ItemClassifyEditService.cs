@@ -1,7 +1,6 @@
 using System;
 using Galbenia.Web.Script;
 using System.Text;
-using Carpa.DataAccess;
 using System.Data;
 using CarpaServer;
 using Galbenia.Web.Ajax;

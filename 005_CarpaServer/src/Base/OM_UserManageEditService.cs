@@ -3,8 +3,6 @@ using Galbenia.Web.Ajax;
 using Galbenia.Web.Script;
 using System.Data.SqlClient;
 using CarpaServer.Common;
-using Galbenia.Web.Db.Procedure;
-using Galbenia.Web.Data;
 namespace CarpaServer.Base
 {
    [NeedLogin]

@@ -3,10 +3,6 @@ using Galbenia.XiWa.Script;
 using Galbenia.Web.Script;
 using Galbenia.Web.Ajax;
 using System.Data;
-using Carpa.Pager.Script;
-using CarpaServer.DataCenter;
-using CarpaServer.SearchReports;
-using CarpaServer.SearchService;
 
 
 namespace CarpaServer.Base

@@ -1,6 +1,5 @@
 using System;
 using Galbenia.Common;
-using Galbenia.Common.Script;
 using Galbenia.Web.Ajax;
 using Galbenia.Web.Script;
 using Galbenia.XiWa.Script;

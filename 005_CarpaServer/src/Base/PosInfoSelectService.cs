@@ -5,8 +5,6 @@ using Galbenia.XiWa;
 using Galbenia.XiWa.Script;
 using CarpaServer.Common;
 using Galbenia.Web.Script;
-using Galbenia.Web.Ajax.Permissions;
-using Galbenia.Web.Security;
 
 namespace CarpaServer.Base
 {

@@ -2,7 +2,6 @@ namespace CarpaServer.Base
 {
     using System;
     using System.Web;
-    using Carpa.Reflection;
     using Galbenia.Web;
     using Galbenia.Web.Ajax;
     using Galbenia.Web.Script;

@@ -1,6 +1,4 @@
 using Galbenia.Web.Ajax;
-using Galbenia.Web.Ajax.Components;
-using Galbenia.Web.Ajax.Domain;
 using Galbenia.Web.Script;
 using Galbenia.XiWa.Script;
 using CarpaServer;

@@ -5,7 +5,6 @@ using Galbenia.Web.Ajax;
 using Galbenia.XiWa.Script;
 using System.Data;
 using CarpaServer.Common;
-using CarpaServer.Webservice.Entities;
 using System.Data.SqlClient;
 using Carpa;
 namespace CarpaServer.Base

@@ -6,9 +6,6 @@ using Galbenia.Web.Ajax;
 using Galbenia.Web.Script;
 using Galbenia.XiWa.Script;
 using CarpaServer.Common;
-using Galbenia.Web.Db;
-using Galbenia.Web.Db.Procedure;
-using CarpaServer.Webservice.Entities;
 namespace CarpaServer.Base
 {
     [NeedLogin]

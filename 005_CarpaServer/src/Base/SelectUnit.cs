@@ -5,7 +5,6 @@ using Galbenia.Web;
 using Galbenia.Web.Ajax;
 using Galbenia.Web.Script;
 using Galbenia.XiWa.Script;
-using CarpaServer.Print;
 
 namespace CarpaServer.Base
 {

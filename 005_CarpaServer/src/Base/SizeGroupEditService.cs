@@ -2,8 +2,6 @@ using System.Data;
 using Galbenia.Web.Ajax;
 using Galbenia.Web.Script;
 using Galbenia.XiWa.Script;
-using Carpa.Script.Data;
-using Carpa.Json;
 
 namespace CarpaServer.Base
 {

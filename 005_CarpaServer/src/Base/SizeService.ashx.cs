@@ -1,7 +1,5 @@
 using System.Web;
 using Galbenia.XiWa.Script;
-using Utils = Galbenia.Web.Utils;
-using Carpa.Util;
 using System.Data;
 using Galbenia.Web.Ajax;
 using Galbenia.Web.Script;

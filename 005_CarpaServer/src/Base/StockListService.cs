@@ -6,8 +6,6 @@ using Galbenia.XiWa.Script;
 using Galbenia.Web.Script;
 using Carpa;
 using Galbenia.Web;
-using Galbenia.Web.PageSecurity;
-using Galbenia.Web.Documents;
 
 namespace CarpaServer.Base
 {

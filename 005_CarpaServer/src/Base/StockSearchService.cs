@@ -4,7 +4,6 @@ using Galbenia.Web.Script;
 using System.Data;
 using Galbenia.Common;
 using Galbenia.Web;
-using Carpa.Data;
 using Galbenia.XiWa.Script;
 using CarpaServer.Common;
 

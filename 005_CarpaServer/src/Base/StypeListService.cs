@@ -1,14 +1,10 @@
 using Galbenia.Web.Ajax;
 using Galbenia.Web.Script;
 using Galbenia.XiWa.Script;
-using CarpaServer.SM;
-using CarpaServer.CM;
 using Galbenia.Web;
-using Carpa.Engine;
 using Galbenia.XiWa;
 using System.Data;
 using CarpaServer;
-using Galbenia.Web.ExtJs;
 
 namespace CarpaServer.Base
 {

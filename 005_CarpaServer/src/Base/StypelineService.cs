@@ -1,13 +1,7 @@
-using Carpa.Data;
-using Carpa.Data.XiWa.OA;
-using Carpa.Data.Script.OA;
-using Carpa.Utility;
 using Galbenia.Web;
 using Galbenia.Web.Ajax;
 using Galbenia.Web.Script;
-using Galbenia.Web.Services;
 using Galbenia.XiWa.Script;
-using Galbenia.XiWa.Services;
 using Galbenia.XiWa;
 using CarpaServer.Common;
 using CarpaServer.Base;

@@ -3,11 +3,8 @@ using System.Web;
 using System.Data;
 using CarpaServer.Common;
 using Galbenia.Web.Script;
-using Galbenia.Web.Ajax.Permissions;
-using CarpaServer.CommonBill;
 using Galbenia.XiWa;
 using Galbenia.XiWa.Script;
-using JaltaVio.PR.CheckRGMAC.Common;
 
 namespace CarpaServer.Base
 {

@@ -4,14 +4,8 @@ using Galbenia.XiWa.Script;
 using Galbenia.Web.Script;
 using Galbenia.Web.Ajax;
 using System.Data;
-using CarpaServer.SearchService;
-using CarpaServer.SearchReports;
-using Carpa.Pager.Script;
-using Carpa.Printing.Script;
-using Carpa.Data.SQL;
 using CarpaServer.Base;
 using CarpaServer.vch;
-using Carpa.Utility;
 
 
 namespace CarpaServer.Base

@@ -7,9 +7,6 @@ using Galbenia.Web.Ajax;
 using Galbenia.Web.Script;
 using Galbenia.XiWa;
 using Galbenia.XiWa.Script;
-using Carpa.Sql;
-using Carpa.Script;
-using Carpa.Utility;
 
 namespace CarpaServer.Base
 {

@@ -3,7 +3,6 @@ using Carpa;
 using Galbenia.Web;
 using Galbenia.XiWa.Script;
 using Galbenia.Web.Script;
-using Carpa.Controls;
 using System.Data;
 
 namespace CarpaServer.Base

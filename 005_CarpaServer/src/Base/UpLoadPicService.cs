@@ -2,12 +2,10 @@ using System;
 using System.Data;
 using System.IO;
 using System.Web;
-using Carpa.Script.Data;
 using Galbenia.Web.Ajax;
 using Galbenia.Web.Script;
 using Galbenia.Web.Validation;
 using Galbenia.Web.Validation.Validators;
-using Carpa.Json;
 
 namespace CarpaServer.Base
 {

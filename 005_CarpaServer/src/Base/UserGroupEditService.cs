@@ -4,10 +4,9 @@ using System.Data;
 using System.Text;
 using System.Collections;
 using System.Collections.Generic;
-using Carpa.Logging;
+using Galbenia.Logging;
 using Galbenia.Web;
 using Galbenia.Web.Ajax;
-using Galbenia.Web.WebService;
 using Galbenia.Web.Script;
 
 namespace CarpaServer.Base

@@ -7,7 +7,6 @@ using Galbenia.Web.Ajax;
 using Galbenia.Web.Script;
 using CarpaServer.Service;
 
-using CarpaServer.WebPanel;
 
 namespace CarpaServer.Base
 {

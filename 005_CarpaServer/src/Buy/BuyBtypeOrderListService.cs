@@ -6,7 +6,6 @@ using Galbenia.Web.Ajax;
 
 using CarpaServer.DbPage;
 using Galbenia.XiWa.Script;
-using Carpa.SysUtils;
 using CarpaServer.vch;
 using System.Data;
 

@@ -3,7 +3,6 @@ using CarpaServer.Base;
 using Galbenia.Web.Script;
 using Galbenia.Web.Ajax;
 using CarpaServer;
-using CarpaServer.Security;
 
 namespace CarpaServer.Buy
 {

@@ -11,7 +11,6 @@ using Galbenia.XiWa.Script;
 using System.Data;
 using System.Collections.Concurrent;
 using CarpaServer.Common;
-using CarpaServer.Authority;
 using CarpaServer.Base;
 using CarpaServer;
 

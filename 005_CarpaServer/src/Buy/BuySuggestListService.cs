@@ -4,16 +4,10 @@ using System.Collections.Generic;
 using System.Data;
 
 using Galbenia.Web.Ajax;
-using Galbenia.Web.Components;
 using Galbenia.Web.Script;
-using Galbenia.Web.Utils;
 using Galbenia.XiWa.Script;
 
 using CarpaServer.vch;
-using CarpaServer.Payment;
-using CarpaServer.Sys;
-using CarpaServer.Web;
-using CarpaServer.Comm;
 
 namespace CarpaServer.Buy
 {

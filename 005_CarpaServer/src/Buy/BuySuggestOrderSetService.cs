@@ -6,10 +6,7 @@ namespace CarpaServer.Buy
     using Galbenia.XiWa;
     using System.Data.OleDb;
     using CarpaServer.Sale;
-    using Galbenia.XiWa.Components;
-    using CarpaServiceUtils.Base;
     using Aspose.Excel;
-    using Galbenia.Web.Resource;
     using CarpaServer.Service;
 
     /// <summary>

@@ -12,7 +12,6 @@ using Galbenia.Web.Script;
 using Galbenia.Web.Ajax;
 using Galbenia.XiWa.Script;
 using System.Collections.Concurrent;
-using CarpaServer.Authority;
 using CarpaServer.Common;
 using CarpaServer.Base;
 

@@ -8,14 +8,8 @@ namespace CarpaServer.Buy
     using Galbenia.XiWa;
     using System.Data.OleDb;
     using CarpaServer.Sale;
-    using Galbenia.XiWa.Components;
-    using CarpaServer.SMS;
-    using Carpa.Server;
     using System.Data.Common;
-    using FzDrp.Server;
     using System.Data.SqlClient;
-    using Carpa.BeanWeaver;
-    using Carpa.BeanWeaver.Serializer;
     using CarpaServer.Stock;
 
     public class LoadInGoodsDetailService : PageService

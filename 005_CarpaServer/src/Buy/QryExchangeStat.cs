@@ -3,7 +3,6 @@ using Galbenia.Web;
 using Galbenia.Web.Ajax;
 using Galbenia.Web.Script;
 using System.Data;
-using Galbenia.Web.Resources;
 using CarpaServer.Base;
 using Galbenia.XiWa.Script;
 

@@ -4,16 +4,10 @@ using System.Web.UI;
 using System.Web.UI.HtmlControls;
 
 using Galbenia.Web;
-using Galbenia.Web.Data;
-using Galbenia.Web.Data.Providers.SqlClient;
 using Galbenia.Web.Script;
-using Galbenia.Web.Controls;
 using Galbenia.Web.Ajax;
 using Galbenia.XiWa;
-using Galbenia.XiWa.Data;
 using Galbenia.XiWa.Script;
-using Galbenia.XiWa.Presentation;
-using Galbenia.XiWa.Controls;
 
 namespace CarpaServer.Buy
 {

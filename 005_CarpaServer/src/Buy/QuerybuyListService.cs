@@ -6,7 +6,6 @@ using Galbenia.Web.Script;
 using Galbenia.XiWa.Script;
 using CarpaServer.SysUtils;
 using CarpaServer;
-using CarpaServer.dict;
 using CarpaServer.vch;
 
 namespace CarpaServer.Buy

@@ -2,7 +2,6 @@ using Carpa;
 using Galbenia.Web;
 using Galbenia.Web.Script;
 using Galbenia.Web.Ajax;
-using Carpa.Controls;
 using Galbenia.XiWa.Script;
 
 

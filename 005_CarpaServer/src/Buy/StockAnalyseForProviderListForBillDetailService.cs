@@ -6,7 +6,6 @@ using Galbenia.Web.Ajax;
 
 using CarpaServer.DbPage;
 using Galbenia.XiWa.Script;
-using Carpa.SysUtils;
 using CarpaClient.SysUtils;
 using System.Data;
 

@@ -2,7 +2,6 @@ using System;
 using System.Data;
 using Galbenia.Web.Ajax;
 using Galbenia.Web.Script;
-using Galbenia.XiWa.Client;
 using Galbenia.XiWa.Script;
 using CarpaServer.Base;
 

@@ -3,11 +3,9 @@ using System.Data;
 using System.Data.SqlClient;
 using System.Web;
 using System.Web.UI;
-using AjaxPro;
 using Galbenia.Web.Ajax;
 using Galbenia.Web.Script;
 using Galbenia.Web.Common;
-using Galbenia.XiWa.Link;
 using Galbenia.XiWa.Script;
 
 

@@ -6,7 +6,6 @@ using System.Text;
 using System.Web;
 using System.Web.UI;
 using Galbenia.Common;
-using Galbenia.Common.Utility;
 using Galbenia.Web;
 using Galbenia.Web.Ajax;
 using Galbenia.Web.Script;

@@ -3,9 +3,7 @@ using System.Data;
 using Galbenia.Web.Script;
 using Galbenia.XiWa;
 using Galbenia.XiWa.Script;
-using Galbenia.Web.Ajax.Permissions;
 using CarpaServer.AC;
-using Galbenia.Web.Security;
 
 namespace CarpaServer.Common
 {

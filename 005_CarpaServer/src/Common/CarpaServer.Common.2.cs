@@ -3,12 +3,9 @@ using Galbenia.XiWa.Script;
 using Galbenia.Web.Script;
 using Galbenia.Web.Ajax;
 using System.Data;
-using Carpa.Presentation.Maskable;
-using Maskable = Carpa.Presentation.Maskable.Maskable;
 using Carpa;
 using CarpaServer.Vch;
 using CarpaServer.Base;
-using CarpaServer.Tran;
 
 namespace CarpaServer.Common
 {

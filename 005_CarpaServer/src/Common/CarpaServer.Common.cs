@@ -3,9 +3,6 @@ using Galbenia.Web.Ajax;
 using Galbenia.XiWa.Script;
 using Carpa;
 using CarpaServer.Tray;
-using CarpaServer.App;
-using CarpaServer.App.BT.Tran;
-using CarpaServer.Bill;
 namespace CarpaServer.Common
 {
     /// <summary>

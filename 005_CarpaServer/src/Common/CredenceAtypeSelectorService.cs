@@ -1,10 +1,8 @@
 using System;
 using System.Data;
-using Carpa.Data;
 using Galbenia.Web.Script;
 using Galbenia.Web.Ajax;
 using Galbenia.XiWa.Script;
-using Carpa.Utility;
 using Galbenia.XiWa;
 
 

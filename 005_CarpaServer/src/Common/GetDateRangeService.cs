@@ -3,7 +3,6 @@ using Galbenia.Web.Ajax;
 using Galbenia.Web.Script;
 using CarpaServer.SysUtils;
 using CarpaServer;
-using CarpaServer.dict;
 namespace CarpaServer.Common
 {
     [NeedLogin]

@@ -3,8 +3,6 @@ using Galbenia.XiWa.Script;
 using Galbenia.Web.Script;
 using Galbenia.Web.Ajax;
 using System.Data;
-using Maskable = Carpa.Presentation.Maskable.Maskable;
-using Carpa.App;
 using CarpaServer.Base;
 
 namespace CarpaServer.Common

@@ -4,7 +4,6 @@ using Galbenia.Web.Ajax;
 using Galbenia.Web.Script;
 using Galbenia.XiWa.Script;
 using CarpaServer.AC;
-using CarpaServer.Print;
 using CarpaServer.Vch;
 using System.Collections;
 using System.Data;

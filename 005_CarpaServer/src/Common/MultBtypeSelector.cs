@@ -3,8 +3,6 @@ using System.Web;
 using System.Collections.Generic;
 using Galbenia.Web;
 using Galbenia.Web.Ajax;
-using Galbenia.Web.Utils;
-using Galbenia.Web.Template;
 using Galbenia.Web.Script;
 using Galbenia.XiWa;
 using Galbenia.XiWa.Script;

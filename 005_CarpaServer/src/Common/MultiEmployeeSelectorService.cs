@@ -1,6 +1,5 @@
 using System.Web;
 using Galbenia.Web.Ajax;
-using Carpa.Soa.Client;
 using Galbenia.Web.Script;
 using Galbenia.XiWa.Script;
 

@@ -2,7 +2,6 @@ namespace CarpaServer.Common
 {
     using Galbenia.Web.Ajax;
     using Galbenia.Web.Script;
-    using Galbenia.Web.Script.Json;
 
     [NeedLogin]
     public class NewAtypeSelectByParenetService : PageService

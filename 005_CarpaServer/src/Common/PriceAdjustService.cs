@@ -4,7 +4,6 @@ using Galbenia.Web;
 using Galbenia.Web.Ajax;
 using Galbenia.Web.Script;
 using Galbenia.XiWa.Script;
-using CarpaServer.WeiXiu.Report;
 
 namespace CarpaServer.Common
 {

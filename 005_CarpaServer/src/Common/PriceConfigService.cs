@@ -1,9 +1,7 @@
-using Carpa.Data;
 using Galbenia.Web.Script;
 using Galbenia.Web.Ajax;
 using Galbenia.XiWa;
 using Galbenia.XiWa.Script;
-using Carpa.Utility;
 
 namespace CarpaServer.Common
 {

@@ -5,7 +5,6 @@ using Galbenia.Web.Ajax;
 using Galbenia.Web.Script;
 using CarpaServer.Auditing;
 using Galbenia.XiWa.Script;
-using Galbenia.Web.Core;
 namespace CarpaServer.Common
 {
     [NeedLogin]

@@ -10,7 +10,6 @@ using Galbenia.Web.Script;
 using Galbenia.Web.Ajax;
 using Galbenia.XiWa.Script;
 using CarpaServer.Common;
-using CarpaServer.Voucher;
 using CarpaServer.Auditing;
 using CarpaServer.AC;
 

@@ -6,11 +6,7 @@ using Galbenia.Web.Script;
 using CarpaServer.Common;
 using System.Data;
 using CarpaServer;
-using CarpaServer.SM;
-using CarpaServer.CM;
-using Carpa.Engine;
 using System.Web.UI;
-using Galbenia.Web.ExtJs;
 
 namespace CarpaServer.Common
 {

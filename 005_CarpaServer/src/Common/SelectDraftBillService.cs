@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using Galbenia.Web.Ajax;
-using Galbenia.Web.ExtJs;
 using Galbenia.Web.Script;
 using Galbenia.XiWa.Script;
 using CarpaServer.Common;

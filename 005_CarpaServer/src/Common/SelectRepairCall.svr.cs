@@ -2,7 +2,6 @@ using Galbenia.XiWa.Script;
 using Galbenia.Web.Ajax;
 using Galbenia.Web.Script;
 using CarpaServer.Base;
-using Galbenia.Web.Util;
 using System;
 using System.Data;
 using Galbenia.Web;

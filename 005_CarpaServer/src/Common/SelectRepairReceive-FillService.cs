@@ -1,14 +1,12 @@
 using System;
 using System.Data;
 using Galbenia.Web.Ajax;
-using Galbenia.XiWa.Datasources;
 using Galbenia.Web.Script;
 using Galbenia.XiWa.Script;
 using System.Data.OleDb;
 using System.Web.Services;
 
 using Galbenia.Web;
-using Galbenia.Web.Services;
 using CarpaServer.Vch;
 
 namespace CarpaServer.Common

@@ -1,7 +1,5 @@
-using AjaxPro;
 using Galbenia.Web.Ajax;
 using Galbenia.Web.Script;
-using Galbenia.Web.Security;
 using Galbenia.XiWa.Script;
 using System;
 using System.Data;

@@ -2,9 +2,6 @@ using System;
 using Galbenia.XiWa.Script;
 using Galbenia.Web.Script;
 using Galbenia.Web.Ajax;
-using CarpaServer.SearchService;
-using Carpa.Pager.Script;
-using Carpa.Utility;
 
 namespace CarpaServer.Common
 {

@@ -1,7 +1,6 @@
 using Galbenia.Web.Ajax;
 using Galbenia.Web.Script;
 using CarpaServer.Base;
-using Galbenia.Web.Util;
 using System;
 using System.Data;
 using System.Linq;

@@ -4,10 +4,7 @@ using CarpaServer;
 using Galbenia.Web;
 using Galbenia.Web.Ajax;
 using Galbenia.Web.Script;
-using Galbenia.Web.Resource;
 using Galbenia.XiWa.Script;
-using Carpa.Security;
-using Carpa.VPlatform;
 
 namespace CarpaServer.Common
 {

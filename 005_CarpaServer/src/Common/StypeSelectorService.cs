@@ -1,11 +1,9 @@
 using System;
 using System.Data;
-using Carpa.Data;
 using Galbenia.Web.Script;
 using Galbenia.Web.Ajax;
 using Galbenia.XiWa;
 using Galbenia.XiWa.Script;
-using Carpa.Utility;
 
 namespace CarpaServer.Common
 {

@@ -1,5 +1,3 @@
-using DrpClient = FzDrp.Client.DrpClient;
-using VarConverter = Carpa.VarConverter;
 
 namespace CarpaServer.Common
 {

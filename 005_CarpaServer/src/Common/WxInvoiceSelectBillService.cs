@@ -3,12 +3,8 @@ using System.Data;
 using Galbenia.XiWa;
 using Galbenia.XiWa.Script;
 using Galbenia.Web.Script;
-using Galbenia.Web.Ajax.Permissions;
 using Galbenia.Web.Ajax;
-using CarpaServer.CarMgr.Repair;
 using System.Web.UI.WebControls;
-using Galbenia.Web.Security;
-using JaltaVio.PR.CheckRGMAC.Common;
 
 namespace CarpaServer.Common
 {

@@ -1,9 +1,7 @@
 using System.Data;
 using System.Web;
 using Galbenia.Web.Ajax;
-using Carpa.Soa.Client;
 using Galbenia.XiWa;
-using Galbenia.Web.Modules;
 using Galbenia.XiWa.Script;
 using Galbenia.Web.Script;
 

@@ -377,6 +377,7 @@ namespace CarpaServer.DbPage
                     {
                         startOffset = dimGroup[STR_OFFSET] == DBNull.Value ? 0 : dimGroup.GetValue<int>(STR_OFFSET);
                     }
+                    dimCache.Offset = startOffset;
 
                     XWBaseInfoConfig config = this.Configs[i];
 

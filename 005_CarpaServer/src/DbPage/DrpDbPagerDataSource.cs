@@ -4,7 +4,6 @@ using System.Linq;
 using Galbenia.Web.Script;
 using Galbenia.Web;
 using System.Data;
-using Galbenia.Web.Data;
 
 namespace CarpaServer.DbPage
 {

@@ -11,9 +11,6 @@ using Galbenia.Web.Script;
 using Galbenia.Web.Script.UI;
 using Galbenia.XiWa.Script;
 using Galbenia.XiWa.Script.Internal;
-using Aapachen;
-using AppUtils = Galbenia.Web.Script.AppUtils;
-using CarpaCommon;
 using CarpaClient.SysUtils;
 
 #endregion usings

@@ -2,7 +2,7 @@ using System;
 using System.Data;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
-using Carpa.Logging;
+using Galbenia.Logging;
 using Galbenia.Web.Script;
 using CarpaServer.Common;
 using CarpaServer.Dog;

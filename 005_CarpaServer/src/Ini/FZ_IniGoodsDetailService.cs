@@ -2,7 +2,6 @@ using Galbenia.Web.Script;
 using Galbenia.XiWa.Script;
 using System.Data;
 using CarpaServer.Base;
-using CarpaClient.SystemMng.UserMng;
 
 namespace CarpaServer.Ini
 {

@@ -1,7 +1,6 @@
 using System;
 using System.Web;
 
-using Carpa.Data;
 using Galbenia.Web.Ajax;
 using Galbenia.Web.Script;
 

@@ -1,10 +1,7 @@
 using System;
 using System.Data;
 
-using Carpa.Utils;
-using Galbenia.Web.Util;
 using Galbenia.Web.Script;
-using Carpa.SysUtils;
 
 using CarpaClient.SysUtils;
 

@@ -8,11 +8,8 @@ using CarpaServer;
 using System.Data.SqlClient;
 using CarpaServer.DbPage;
 using CarpaClient.SysUtils;
-using CarpaClient.BusinessModel;
 using System.Linq;
 using System.Collections;
-using CarpaClient.FzDrp.BaseInfoManager;
-using CarpaClient.SysSetup;
 using CarpaServer.SysUtils;
 
 namespace CarpaServer.Report

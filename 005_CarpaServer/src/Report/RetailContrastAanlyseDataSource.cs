@@ -2,15 +2,7 @@ using System;
 using System.Linq;
 using System.Text;
 using System.Data;
-using Carpa.Json;
-using Carpa.Data;
-using Carpa.Data.Transactions;
-using Carpa.Data.Management;
 using System.Data.SqlClient;
-using Carpa.Provider;
-using Carpa.Provider.Json;
-using CarpaServer.FormAttribute;
-using CarpaServer.OperateLog;
 
 using CarpaServer.DbPage;
 using CarpaClient.SysUtils;

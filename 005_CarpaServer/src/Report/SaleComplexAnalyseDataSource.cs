@@ -6,7 +6,6 @@ using Galbenia.XiWa.Script;
 using CarpaClient.SysUtils;
 using System.Data;
 using Galbenia.Common;
-using CarpaClient.Class;
 using CarpaServer.SysUtils;
 using CarpaServer.DbPage;
 

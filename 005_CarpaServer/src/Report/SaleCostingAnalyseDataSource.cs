@@ -5,7 +5,6 @@ using CarpaClient.SysUtils;
 using Galbenia.Web.Script;
 using CarpaServer.DbPage;
 using Galbenia.Common;
-using Galbenia.XiWa.Report;
 using CarpaServer.SysUtils;
 using Galbenia.XiWa.Script;
 

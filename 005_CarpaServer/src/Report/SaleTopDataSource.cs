@@ -3,28 +3,16 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Text;
 using System.Data;
-using Carpa.Json;
-using Carpa.Data;
-using Carpa.Data.Transactions;
-using Carpa.Data.Management;
 using System.Data.SqlClient;
-using Carpa.Provider;
-using Carpa.Provider.Json;
-using CarpaServer.FormAttribute;
-using CarpaServer.OperateLog;
 
 using CarpaServer.DbPage;
 using CarpaClient.SysUtils;
 
-using CarpaServer.SqlTool;
 using CarpaServer.SysUtils;
 using System.Web.UI;
 using System.Web.UI.WebControls;
 using System.Web.UI.HtmlControls;
-using CarpaServer.Const;
 using Galbenia.Web.Script;
-using Carpa.XiWaImmediate.Service.StableService.SqlQuery;
-using Carpa.XiWaImmediate.Service.StableService;
 
 namespace CarpaServer.Report
 {

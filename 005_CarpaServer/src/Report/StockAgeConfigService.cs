@@ -7,7 +7,6 @@ using System.Data;
 using Galbenia.XiWa;
 using Galbenia.XiWa.Script;
 using CarpaServer.DbPage;
-using Galbenia.XiWa.Framework;
 using CarpaServer.SysUtils;
 using CarpaClient.SysUtils;
 using System.Linq;

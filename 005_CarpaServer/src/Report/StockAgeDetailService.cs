@@ -1,14 +1,8 @@
 using System;
 using System.Data;
 using System.Web.Services;
-using Carpa.Data.VchFilter;
-using Carpa.Log;
-using Galbenia.Serialization.Json;
 using Galbenia.Web.Ajax;
 using Galbenia.Web.Script;
-using Carpa.X.Service.Anno;
-using FxKingDrp;
-using FzDrp.Server;
 
 namespace CarpaServer.Report
 {

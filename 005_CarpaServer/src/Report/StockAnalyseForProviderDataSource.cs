@@ -7,7 +7,6 @@ using CarpaServer.DbPage;
 using CarpaClient.SysUtils;
 using CarpaServer.SysUtils;
 using Galbenia.Web;
-using CarpaPosClient;
 
 namespace CarpaServer.Report
 {

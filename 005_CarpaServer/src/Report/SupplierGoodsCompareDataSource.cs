@@ -2,10 +2,8 @@ using System;
 using System.Data;
 using System.Data.SqlClient;
 
-using Carpa.Data;
 using Galbenia.Web;
 using Galbenia.Web.Script;
-using Carpa.Client;
 using CarpaClient.SysUtils;
 using CarpaServer.SysUtils;
 using CarpaServer.DbPage;

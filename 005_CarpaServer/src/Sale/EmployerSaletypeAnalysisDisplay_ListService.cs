@@ -1,9 +1,6 @@
 using System;
 using Galbenia.Web.Ajax;
 using Galbenia.Web.Script;
-using Galbenia.XiWa.Security;
-using Galbenia.XiWa.Web;
-using Galbenia.XiWa.Collections;
 using System.Data;
 using CarpaServer;
 using Galbenia.Web;

@@ -3,20 +3,8 @@ using System.Data;
 using System.Data.SqlClient;
 
 using Carpa;
-using Carpa.Py;
-using Carpa.Py.Win;
-using Carpa.Utility.Excel;
-using Carpa.Security;
-using Carpa.Service;
-using Carpa.Data;
-using Carpa.Data.Entity;
-using Carpa.Data.Provider;
-using Carpa.Reporting.RDL;
-using Carpa.ArchPerformance;
 using Galbenia.Web.Script;
-using Galbenia.Web.Management;
 using Galbenia.XiWa.Script;
-using Galbenia.XiWa.DataSource;
 
 namespace CarpaServer.Sale
 {

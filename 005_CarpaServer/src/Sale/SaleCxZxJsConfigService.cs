@@ -1,4 +1,3 @@
-using Carpa.Data;
 using Galbenia.Web;
 using Galbenia.Web.Ajax;
 using Galbenia.Web.Script;

@@ -4,7 +4,6 @@ using System.Web.Security;
 using Galbenia.Web.Ajax;
 using Galbenia.Web.Script;
 using Galbenia.XiWa.Script;
-using Galbenia.XiWa.Setting;
 using CarpaServer.Common;
 
 namespace CarpaServer.Sale

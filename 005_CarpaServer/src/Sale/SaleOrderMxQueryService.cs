@@ -5,7 +5,6 @@ using Galbenia.Web.Ajax;
 using Galbenia.Web.Script;
 using Galbenia.XiWa;
 using Galbenia.XiWa.Script;
-using Galbenia.Web.XiwaControls;
 
 namespace CarpaServer.Sale
 {

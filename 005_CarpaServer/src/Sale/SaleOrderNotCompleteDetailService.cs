@@ -13,6 +13,7 @@ using Galbenia.Web.Script;
 using Galbenia.XiWa;
 using CarpaServer.Service;
 using CarpaServer.Vch;
+using Galbenia.XiWa.Script;
 
 
 namespace CarpaServer.Sale

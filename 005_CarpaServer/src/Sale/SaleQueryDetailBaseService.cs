@@ -2,6 +2,7 @@ using Galbenia.Web.Script;
 using Galbenia.Web.Ajax;
 using System;
 using CarpaServer.Service;
+using Galbenia.XiWa.Script;
 
 namespace CarpaServer.Sale {
     /// <summary>

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using Galbenia.Web.Ajax;
-using Galbenia.Web.ReportEngine;
 using Galbenia.Web.Script;
 using Galbenia.XiWa.Script;
 

@@ -1,7 +1,5 @@
-using ChoicesEditor;
 using Galbenia.Web.Ajax;
 using Galbenia.XiWa.Script;
-using Carpa.Data;
 using Galbenia.Web.Script;
 
 namespace CarpaServer.Selector

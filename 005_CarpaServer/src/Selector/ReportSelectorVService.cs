@@ -7,9 +7,6 @@ using CarpaServer.Common;
 using Galbenia.Web;
 using Galbenia.Web.Script;
 using Aspose.Excel;
-using FzDrp.Server;
-using FzDrp.Biz;
-using FzDrp.ClientReport;
 using Galbenia.XiWa.Script;
 using Galbenia.XiWa;
 namespace CarpaServer.Selector {

@@ -6,11 +6,7 @@ using CarpaServer;
 using CarpaServer.vch;
 using Galbenia.Web;
 using Galbenia.Web.Script;
-using Carpa.FZDog.ServAccess;
 using Galbenia.Web.Ajax;
-using CarpaServer.AccNew;
-using Carpa.FZDog.BusClass;
-using Carpa.FZDog.Data;
 namespace CarpaServer.Selector
 {
     /// <summary>

@@ -4,7 +4,6 @@ using Galbenia.Web.Ajax;
 using System.Data;
 using Galbenia.XiWa.Script;
 using Galbenia.Web.UI;
-using Carpa.Utility;
 
 using System.Data.SqlClient;
 using System.Timers;

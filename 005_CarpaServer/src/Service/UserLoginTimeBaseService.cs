@@ -5,6 +5,7 @@ using Galbenia.Web.Script;
 using System.Data;
 using System.Data.SqlClient;
 using CarpaServer.DbPage;
+using Galbenia.XiWa.Script;
 
 namespace CarpaServer.Service
 {

@@ -3,7 +3,6 @@ using System.Web;
 using Galbenia.Web.Ajax;
 using Galbenia.Web.Script;
 using CarpaServer.Common;
-using CarpaServer.Common.BackupData;
 using System.Net.Sockets;
 
 

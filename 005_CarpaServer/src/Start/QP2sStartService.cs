@@ -1,6 +1,5 @@
 using Galbenia.Web.Ajax;
 using Galbenia.Web.Script;
-using Galbenia.Web.Script.Common;
 using CarpaServer.Common;
 
 namespace CarpaServer.Start

@@ -3,7 +3,6 @@ using Galbenia.Web.Ajax;
 using Galbenia.Web.Script;
 using Galbenia.XiWa.Script;
 using CarpaServer.Common;
-using CarpaServer.Purchase;
 
 namespace CarpaServer.Start
 {

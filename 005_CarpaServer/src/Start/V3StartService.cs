@@ -1,5 +1,4 @@
 using System;
-using Galbenia.Web.Service;
 using Galbenia.Web.Script;
 using Galbenia.Web.Ajax;
 using CarpaServer.Common;

@@ -4,13 +4,10 @@ using System.Web;
 using System.Web.Services;
 using System.Web.Services.Protocols;
 using System.Xml.Serialization;
-using Carpa.StyleNote.Model;
 using Galbenia.Web.Ajax;
 using Galbenia.Web.Script;
 using Galbenia.XiWa.Script;
 using CarpaServer.Common;
-using CarpaServer.Common.Printing;
-using Carpa.Drawing;
 using System.Drawing.Imaging;
 
 

@@ -5,7 +5,6 @@ using Galbenia.Web.Script;
 
 using Galbenia.XiWa.Script;
 using CarpaServer.Base;
-using Galbenia.XiWa.Ajax;
 using System.Data;
 namespace CarpaServer.Stat
 {

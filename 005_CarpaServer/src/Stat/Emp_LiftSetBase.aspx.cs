@@ -6,7 +6,6 @@ using Galbenia.XiWa.Script;
 using Galbenia.Web.Script;
 using Galbenia.Web.Ajax;
 using System.Data;
-using CarpaServer.FixFormUtil;
 
 namespace CarpaServer.Stat
 {

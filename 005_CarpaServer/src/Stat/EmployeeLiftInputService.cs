@@ -1,11 +1,7 @@
-using Galbenia.XiWa.Component;
 using Galbenia.Web.Script;
 using Galbenia.Web.Ajax;
 using Galbenia.XiWa.Script;
-using CarpaServer.DDL;
 using CarpaServer.Base;
-using CarpaServer.Query;
-using Galbenia.Web.Config;
 using CarpaServer.Common;
 using System.Web;
 

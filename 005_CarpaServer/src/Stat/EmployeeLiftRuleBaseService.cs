@@ -1,7 +1,6 @@
 using System;
 using System.Data;
 using System.Collections.Generic;
-using Carpa.Data;
 using Galbenia.Web;
 using Galbenia.Web.Ajax;
 using Galbenia.Web.Script;
@@ -11,7 +10,6 @@ using CarpaServer;
 using CarpaServer.Common;
 using CarpaServer.Service;
 using Galbenia.Common;
-using Galbenia.Web.Template;
 using System.Data.SqlClient;
 
 namespace CarpaServer.Stat

@@ -1,6 +1,5 @@
 using Galbenia.Web.Ajax;
 using Galbenia.Web.Script;
-using Galbenia.XiWa.Renders;
 using Galbenia.XiWa.Script;
 using CarpaServer.Service;
 using System.Data.SqlClient;

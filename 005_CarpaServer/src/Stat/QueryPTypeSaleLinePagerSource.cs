@@ -3,8 +3,6 @@ using System.Linq;
 using System.Data;
 
 using Galbenia.Web.Script;
-using Galbenia.Web.IO;
-using Galbenia.Web.Serializer;
 using Galbenia.Web;
 
 namespace CarpaServer.Stat

@@ -1,6 +1,5 @@
 using Galbenia.Web.Ajax;
 using Galbenia.Web.Script;
-using Galbenia.XiWa.Collections;
 using System.Data;
 using Galbenia.XiWa.Script;
 using CarpaServer;

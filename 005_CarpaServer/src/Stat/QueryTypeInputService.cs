@@ -1,4 +1,5 @@
 using Galbenia.Web.Ajax;
+using Galbenia.Web.Script;
 
 namespace CarpaServer.Stat
 {

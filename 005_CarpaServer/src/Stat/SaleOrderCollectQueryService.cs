@@ -4,7 +4,6 @@ using Galbenia.Web.Ajax;
 using Galbenia.Web.Script;
 using CarpaServer;
 using Galbenia.XiWa.Script;
-using Galbenia.Web.Script.Authorization;
 
 namespace CarpaServer.Stat
 {

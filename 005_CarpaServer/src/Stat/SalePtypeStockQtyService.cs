@@ -3,7 +3,6 @@ using System.Data;
 using System.Web;
 using Galbenia.Web.Ajax;
 using Galbenia.Web.Script;
-using Carpa.Xui.Globalization;
 using CarpaServer.Service;
 using Galbenia.XiWa.Script;
 

@@ -4,7 +4,6 @@ using Galbenia.Web.Ajax;
 using Galbenia.Web.Script;
 using Galbenia.XiWa;
 using Galbenia.XiWa.Script;
-using Carpa.Utils.Data;
 using CarpaServer.Service;
 
 namespace CarpaServer.Stat

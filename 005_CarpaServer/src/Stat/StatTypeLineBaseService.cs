@@ -2,7 +2,6 @@ using System.Web;
 using Galbenia.Web.Ajax;
 using Galbenia.Web.Script;
 using Galbenia.XiWa.Script;
-using Carpa.Xui.Globalization;
 using CarpaServer.Service;
 
 namespace CarpaServer.Stat {

@@ -12,7 +12,6 @@ using System.Data;
 
 namespace CarpaServer.Stat
 {
-    using CarpaServer.Vch.BillViewSource;
 
 
     /// <summary>

@@ -3,9 +3,7 @@ using System.Data;
 using Galbenia.Web.Script;
 using Galbenia.XiWa.Script;
 using Galbenia.Web.Ajax;
-using Galbenia.Web.Management;
 using CarpaServer;
-using CarpaServer.QP.DataBase;
 
 namespace CarpaServer.Stat
 {

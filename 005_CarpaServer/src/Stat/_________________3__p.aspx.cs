@@ -1,10 +1,8 @@
 using System;
 using System.Data;
 using Galbenia.Web.Script;
-using Galbenia.Web.Management;
 using Galbenia.Web.Ajax;
 using Galbenia.XiWa.Script;
-using CarpaServer.QP.DataBase;
 
 namespace CarpaServer.Stat
 {

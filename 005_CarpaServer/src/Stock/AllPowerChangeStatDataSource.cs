@@ -1,6 +1,5 @@
 using System;
 using System.Data;
-using Carpa.Utility;
 using Galbenia.Web.Script;
 using Galbenia.XiWa.Script;
 

@@ -1,20 +1,13 @@
 using System;
-using Carpa.Filter;
 using System.Data;
 using Galbenia.Web.Ajax;
 using Galbenia.Web.Script;
-using Galbenia.Web.WebControl;
 using Galbenia.XiWa.Script;
-using Carpa.Data.SqlHelper;
 using System.Data.Common;
-using Aladdin.ExportEngine;
-using Aladdin.WebControls;
 using System.Xml.Serialization;
 
 namespace CarpaServer.Stock
 {
-    using CarpaServer.Stock.PlanForProcure;
-    using global::Stock;
     /// <summary>
     /// 全能进销存变动表
     /// </summary>

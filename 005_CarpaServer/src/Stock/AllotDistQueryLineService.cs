@@ -3,7 +3,6 @@ using Galbenia.Web.Ajax;
 using Galbenia.Web.Script;
 using Galbenia.XiWa.Script;
 using System.Data;
-using CarpaServer.Rpt.Stat;
 
 namespace CarpaServer.Stock
 {

@@ -1,7 +1,6 @@
 using Galbenia.Web.Script;
 using Galbenia.Web.Ajax;
 using CarpaServer.Repair;
-using CarpaServer.StockInfo;
 using CarpaServer.Common;
 using CarpaServer.Service;
 using CarpaServer.Vch;

@@ -4,7 +4,6 @@ using Galbenia.XiWa;
 using Galbenia.XiWa.Script;
 using Galbenia.Web.Script;
 using System.Data;
-using Carpa.Data;
 
 namespace CarpaServer.Stock
 {

@@ -1,17 +1,11 @@
 using System;
 using System.Data;
 using Galbenia.Web.Ajax;
-using Galbenia.XiWa.Component;
 
-using Galbenia.Web.GL.PrintComponent;
 using Galbenia.Web.Script;
-using Carpa.DBUtility;
 using Galbenia.XiWa.Script;
-using Galbenia.Web.Config;
 
 using CarpaServer.Base;
-using CarpaServer.DDL;
-using CarpaServer.Query;
 
 using System.Data.SqlClient;
 

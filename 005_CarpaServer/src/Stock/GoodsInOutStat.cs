@@ -3,10 +3,8 @@ namespace CarpaServer.Stock
     using System;
     using System.Collections;
     using System.Text;
-    using Carpa.Collections;
     using Galbenia.Common;
     using Galbenia.Web.Ajax;
-    using Galbenia.Web.Json;
     using Galbenia.Web.Script;
     using Galbenia.XiWa.Script;
     using System.Data;

@@ -5,8 +5,6 @@ using System.Data.SqlClient;
 using System.Text;
 using Galbenia.Web.Script;
 using Galbenia.Common;
-using Galbenia.Common.Idl;
-using Galbenia.XiWa.Security;
 using Galbenia.XiWa.Script;
 using System.Collections.Generic;
 

@@ -3,11 +3,8 @@ using System.Data;
 using System.Web;
 using Galbenia.XiWa;
 using Galbenia.XiWa.Script;
-using Galbenia.Web.DataCenter;
-using Carpa.Data.Client;
 using Galbenia.Web.Script;
 using Galbenia.Web.Ajax;
-using CarpaServer.Uses;
 
 namespace CarpaServer.Stock
 {

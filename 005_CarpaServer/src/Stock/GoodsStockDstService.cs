@@ -1,7 +1,5 @@
 using Galbenia.Web.Script;
 using Galbenia.Web.Ajax;
-using Carpa.Utility;
-using Carpa.App;
 
 namespace CarpaServer.Stock
 {

@@ -1,5 +1,4 @@
 using Galbenia.Web;
-using Galbenia.Web.Inputs;
 using Galbenia.Web.Ajax;
 using System;
 using System.Data;

@@ -2,9 +2,7 @@ using System;
 using System.Data;
 using System.Data.SqlClient;
 using Galbenia.Web.Script;
-using Galbenia.Common.Idl;
 using Galbenia.Web.Ajax;
-using Galbenia.XiWa.Security;
 using Galbenia.XiWa.Script;
 using Galbenia.Common;
 

@@ -1,7 +1,5 @@
 using Galbenia.Web.Script;
 using Galbenia.Web.Ajax;
-using Carpa.App;
-using Carpa.Utility;
 
 namespace CarpaServer.Stock
 {

@@ -4,7 +4,6 @@ using System.Data;
 using Galbenia.Web.Script;
 using Galbenia.Web.Ajax;
 using Galbenia.XiWa.Script;
-using Carpa.Utils.Data;
 
 namespace CarpaServer.Stock
 {

@@ -2,11 +2,8 @@ using System;
 using System.Data;
 using Galbenia.Web.Ajax;
 using Galbenia.Web.Script;
-using Carpa.Xui.Globalization;
 using Galbenia.XiWa.Script;
 using CarpaServer.Service;
-using CarpaServer.Web;
-using CarpaServer.Web.Expand;
 
 namespace CarpaServer.Stock
 {

@@ -1,7 +1,6 @@
 using System;
 using System.Data;
 
-using Carpa.Utility;
 using Galbenia.Web;
 using Galbenia.Web.Ajax;
 using Galbenia.Web.Script;

@@ -1,7 +1,6 @@
 using System.Web;
 using Galbenia.Web.Script;
 using Galbenia.Web.Ajax;
-using Carpa.Data;
 using Galbenia.Web;
 using System.Web.SessionState;
 

@@ -1,11 +1,8 @@
 using System;
-using Galbenia.XiWa.Component;
 using Galbenia.Web.Script;
 using Galbenia.Web.Ajax;
 using Galbenia.XiWa.Script;
-using CarpaServer.DDL;
 using CarpaServer.Base;
-using CarpaServer.Query;
 using System.Web;
 using System.Web.Security;
 

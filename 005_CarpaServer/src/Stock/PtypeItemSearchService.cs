@@ -1,7 +1,6 @@
 using System;
 using Galbenia.Web.Ajax;
 using Galbenia.Web.Script;
-using Galbenia.Web.Renderers;
 using System.Data;
 using Galbenia.XiWa.Script;
 

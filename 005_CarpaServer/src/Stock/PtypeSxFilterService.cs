@@ -1,7 +1,6 @@
 using Galbenia.Web.Script;
 using CarpaServer.Common;
 using Galbenia.Web.Ajax;
-using CarpaServer.StockModel;
 
 namespace CarpaServer.Stock
 {

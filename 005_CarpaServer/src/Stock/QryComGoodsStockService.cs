@@ -2,7 +2,6 @@ using System;
 using Galbenia.Web.Ajax;
 using Galbenia.Web.Script;
 using System.Data;
-using Galbenia.Web.BizPart;
 using Galbenia.XiWa.Script;
 
 namespace CarpaServer.Stock

@@ -1,9 +1,6 @@
 using System;
 using Galbenia.Web.Script;
 using System.Data;
-using CarpaServer.Utilities;
-using Carpa.Utility;
-using Carpa.App;
 using Galbenia.XiWa.Script;
 
 namespace CarpaServer.Stock

@@ -5,7 +5,6 @@ using Galbenia.Web.Script;
 using Galbenia.XiWa.Script;
 using Galbenia.Web.Ajax;
 
-using CarpaServer.UI;
 
 namespace CarpaServer.Stock
 {

@@ -1,7 +1,5 @@
 using Galbenia.Web.Ajax;
 using Galbenia.Web.Script;
-using Carpa.Utility;
-using Carpa.App;
 using CarpaServer.vch;
 
 namespace CarpaServer.Stock

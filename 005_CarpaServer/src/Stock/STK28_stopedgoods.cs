@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Text;
 using Carpa;
 using Galbenia.Common;
-using Carpa.Data;
 using Galbenia.Web.Ajax;
 using Galbenia.Web.Script;
 using Galbenia.XiWa.Script;

@@ -2,11 +2,9 @@ using System.Web;
 using System;
 
 using Galbenia.Web.Ajax;
-using Galbenia.Web.Script.Common;
 using Galbenia.Web.Script;
 using Galbenia.XiWa.Script;
-using Carpa.Logging;
-using Galbenia.Web.Reporting;
+using Galbenia.Logging;
 
 namespace CarpaServer.Stock
 {

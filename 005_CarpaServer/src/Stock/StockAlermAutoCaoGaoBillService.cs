@@ -1,8 +1,6 @@
 using Galbenia.XiWa.Script;
 using Galbenia.Web.Ajax;
 using Galbenia.Web.Script;
-using ClassLibrary;
-using Model;
 
 namespace CarpaServer.Stock
 {

@@ -1,8 +1,6 @@
 using Galbenia.Web.Ajax;
 using Galbenia.Web.Script;
-using CarpaServer.Specification;
 using CarpaServer.Common;
-using CarpaServer.StockModel;
 
 namespace CarpaServer.Stock
 {

@@ -2,7 +2,6 @@ using System;
 using System.Data;
 using Galbenia.XiWa.Script;
 using Galbenia.Web.Script;
-using ClassLibrary;
 
 namespace CarpaServer.Stock
 {

@@ -2,8 +2,6 @@ using System;
 using Galbenia.XiWa.Script;
 using Galbenia.Web.Ajax;
 using Galbenia.Web.Script;
-using ClassLibrary;
-using Model;
 
 namespace CarpaServer.Stock
 {

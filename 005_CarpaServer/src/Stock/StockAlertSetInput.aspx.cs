@@ -2,9 +2,6 @@ using System.Web.UI;
 using System.Web.UI.WebControls;
 using Galbenia.Web.Ajax;
 using Galbenia.Web.Script;
-using CarpaServer.ObjExc;
-using Carpa.Lib.Common;
-using CarpaServer.System;
 using CarpaServer.Vch;
 
 namespace CarpaServer.Stock

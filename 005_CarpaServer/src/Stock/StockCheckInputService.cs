@@ -1,4 +1,3 @@
-using Galbenia.Web.Service;
 using Galbenia.Web.Script;
 using Galbenia.Web.Ajax;
 

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Web;
 using System.Data;
 using Galbenia.Web.Script;
-using Carpa.Data;
 using Galbenia.XiWa.Script;
 using Galbenia.Web.Ajax;
 

@@ -5,8 +5,6 @@ using System.Web;
 using System.Data;
 using System.Data.OleDb;
 using Galbenia.Common;
-using Galbenia.Common.OleDb;
-using Galbenia.Common.ADO.OleDb;
 using Galbenia.Web.Script;
 using Galbenia.Web.Ajax;
 

@@ -8,7 +8,6 @@ using Galbenia.Web.Script;
 using Galbenia.Web.Ajax;
 using Galbenia.XiWa.Script;
 
-using CarpaServer.UI;
 
 namespace CarpaServer.Stock
 {

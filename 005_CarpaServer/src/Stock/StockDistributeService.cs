@@ -1,8 +1,6 @@
 using Galbenia.Web.Script;
 using Galbenia.Web.Ajax;
 using Galbenia.XiWa.Script;
-using Carpa.Expression;
-using ClassLibrary;
 using CarpaServer.Service;
 
 namespace CarpaServer.Stock

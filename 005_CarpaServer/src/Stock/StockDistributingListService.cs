@@ -11,11 +11,9 @@ using System.Web.UI.WebControls.WebParts;
 using System.Xml.Linq;
 
 using Galbenia.Web.Ajax;
-using Galbenia.Web.Data;
 using Galbenia.Web.Script;
 using Galbenia.XiWa;
 using Galbenia.XiWa.Script;
-using Galbenia.XiWa.Schema;
 using CarpaServer.Service;
 
 namespace CarpaServer.Stock

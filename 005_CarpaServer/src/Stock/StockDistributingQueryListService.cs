@@ -4,7 +4,6 @@ using Galbenia.Common;
 using Galbenia.Web.Ajax;
 using Galbenia.Web.Script;
 using Galbenia.XiWa.Script;
-using Galbenia.Web.Script.Authorization;
 
 namespace CarpaServer.Stock
 {

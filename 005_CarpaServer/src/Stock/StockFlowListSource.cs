@@ -3,7 +3,6 @@ using Galbenia.Web.Ajax;
 using System;
 using CarpaServer;
 using System.Data;
-using AjaxPro.Services;
 using System.Web.SessionState;
 using Galbenia.XiWa.Script;
 namespace CarpaServer.Stock

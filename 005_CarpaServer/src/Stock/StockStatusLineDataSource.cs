@@ -3,9 +3,7 @@ using System.Data;
 using System.Data.SqlClient;
 using Galbenia.XiWa.Script;
 using Galbenia.Web.Script;
-using Galbenia.Web.Reporting;
 using CarpaServer.Vch;
-using PDS.BaseConfigCommon.Query;
 namespace CarpaServer.Stock {
 	/// <summary>
 	/// 联系线形库存数据源

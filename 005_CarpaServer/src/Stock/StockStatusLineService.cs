@@ -2,8 +2,6 @@ using System;
 using Galbenia.XiWa.Script;
 using Galbenia.Web.Script;
 using Galbenia.Web.Ajax;
-using Galbenia.Web.Reporting;
-using PDS.BaseConfigCommon.Query;
 using CarpaServer.Service;
 
 namespace CarpaServer.Stock {

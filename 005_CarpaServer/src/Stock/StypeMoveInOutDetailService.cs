@@ -1,7 +1,6 @@
 using System;
 using Galbenia.Web.Ajax;
 using Galbenia.Web.Script;
-using Galbenia.Web.Script.Common;
 using Galbenia.XiWa.Script;
 using System.Data;
 

@@ -1,9 +1,7 @@
 using System;
-using Carpa.Filter;
 using System.Collections.Generic;
 using Galbenia.Web.Script;
 using Galbenia.Web.Ajax;
-using Carpa.Data.SqlHelper;
 using System.Data.Common;
 using System.Collections;
 using System.Data.OleDb;

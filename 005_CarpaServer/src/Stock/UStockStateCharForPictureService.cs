@@ -1,8 +1,5 @@
-using Carpa.Filter;
 using Galbenia.Web.Ajax;
 using Galbenia.Web.Script;
-using Galbenia.Web.WebControl;
-using Galbenia.Web.Excel;
 using Galbenia.Web;
 using System.Web;
 using Galbenia.XiWa.Script;

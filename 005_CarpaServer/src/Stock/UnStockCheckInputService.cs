@@ -1,6 +1,5 @@
 using Galbenia.Web.Ajax;
 using Galbenia.Web.Script;
-using Carpa.Xui.Globalization;
 
 namespace CarpaServer.Stock
 {

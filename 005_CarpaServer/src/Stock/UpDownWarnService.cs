@@ -2,8 +2,6 @@ using System;
 using System.Data;
 using Galbenia.Web.Ajax;
 using Galbenia.Web.Script;
-using Carpa.Utility;
-using Carpa.App;
 using Galbenia.XiWa.Script;
 using CarpaServer.vch;
 

@@ -5,11 +5,6 @@ using Galbenia.Web.Script;
 namespace CarpaServer.Utils
 {
     /// <summary>
-    /// Loader that builds one user's cached data from a user ID.
-    /// </summary>
-    public delegate T GetUserData<T>(string userID);
-
-    /// <summary>
     /// Per-user cache, kept either in memory grouped by database and then user, or in the session
     /// under "usercache_" + key.
     /// </summary>

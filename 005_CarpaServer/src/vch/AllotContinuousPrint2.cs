@@ -6,8 +6,6 @@ using Galbenia.Common;
 using Galbenia.Web.Ajax;
 using Galbenia.Web.Script;
 using Galbenia.XiWa.Script;
-using Galbenia.Common.IO;
-using Galbenia.Web.Script.Authorization;
 using Galbenia.Web.Script.UI;
 using CarpaServer;
 

@@ -9,11 +9,9 @@ using System.Web.UI.WebControls.WebParts;
 
 using Galbenia.Web.Ajax;
 using Galbenia.Web.Common;
-using Galbenia.Web.Data;
 using Galbenia.Web.Script;
 using Galbenia.XiWa;
 using Galbenia.XiWa.Script;
-using Galbenia.XiWa.Schema;
 using CarpaServer.AC;
 
 namespace CarpaServer.Vch

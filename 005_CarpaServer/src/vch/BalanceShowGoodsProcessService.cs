@@ -8,11 +8,9 @@ using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 
 using Galbenia.Web.Ajax;
-using Galbenia.Web.Data;
 using Galbenia.Web.Script;
 using Galbenia.XiWa;
 using Galbenia.XiWa.Script;
-using Galbenia.XiWa.Schema;
 
 namespace CarpaServer.Vch
 {

@@ -1,5 +1,4 @@
 using Galbenia.Web.Ajax;
-using CarpaServer.SalesStat;
 using Galbenia.Web.Script;
 using Galbenia.XiWa.Script;
 using System.Data;

@@ -5,7 +5,6 @@ using Galbenia.Web.Script;
 using CarpaServer.Stock;
 using CarpaServer.Service;
 using CarpaServer.Common;
-using CarpaServer.Band;
 
 namespace CarpaServer.Vch
 {

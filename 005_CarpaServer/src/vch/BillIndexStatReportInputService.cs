@@ -4,7 +4,6 @@ using Galbenia.Web.Ajax;
 using CarpaServer.Service;
 using CarpaServer.Stat;
 using Galbenia.XiWa.Script;
-using CarpaServer.Vch.BillViewSource;
 using CarpaServer.Common;
 
 
@@ -12,8 +11,6 @@ using CarpaServer.Common;
 
 namespace CarpaServer.Vch
 {
-    using CarpaServer.Declaration;
-    using CarpaServer.Reminder;
     using CarpaServer.Vch;
 
     /// <summary>

@@ -3,7 +3,6 @@ using Galbenia.Web.Ajax;
 using System;
 using CarpaServer.Repair;
 using CarpaServer.Service;
-using CarpaServer.User;
 using System.Windows.Forms;
 using CarpaServer.Account;
 using CarpaServer.AC;

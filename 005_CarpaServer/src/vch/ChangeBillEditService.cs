@@ -5,8 +5,6 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Globalization;
 using Galbenia.XiWa;
-using Galbenia.Web.DataCenter;
-using Carpa.Data.Client;
 using Galbenia.Web.Script;
 using Galbenia.Web.Ajax;
 

@@ -9,7 +9,6 @@ using System.Data;
 using Galbenia.XiWa.Script.Internal;
 using System.Collections;
 using Galbenia.Common;
-using Galbenia.XiWa.Script.Core;
 namespace CarpaServer.Vch
 {
     /// <summary>

@@ -3,13 +3,9 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Data;
 using System.Text;
-using Carpa.Data.Common;
 using Galbenia.Web;
 using Galbenia.Web.Ajax;
 using Galbenia.Web.Script;
-using Galbenia.Web.Script.Pager;
-using XiWa.Service.Script.Db;
-using Carpa.Service;
 using CarpaServer.Service;
 
 namespace CarpaServer.Vch

@@ -3,12 +3,9 @@ using System.Data;
 using Galbenia.XiWa.Script;
 using Galbenia.Web.Script;
 using Galbenia.Web.Ajax;
-using Carpa.Logging;
-using Galbenia.Web.Reporting;
-using Carpa.Base.Function;
+using Galbenia.Logging;
 using CarpaServer.Common;
 using System.Data.SqlClient;
-using PDS.BaseConfigCommon.Query;
 namespace CarpaServer.Vch
 {
     /// <summary>

@@ -6,11 +6,9 @@ using System.Web;
 using Galbenia.XiWa.Script;
 using Galbenia.Web.Script;
 using Galbenia.Web.Ajax;
-using Galbenia.Web.Reporting;
-using Carpa.Logging;
+using Galbenia.Logging;
 using CarpaServer.Service;
 using CarpaServer.Vch;
-using PDS.BaseConfigCommon.Query;
     namespace CarpaServer.Vch
     {
         /// <summary>

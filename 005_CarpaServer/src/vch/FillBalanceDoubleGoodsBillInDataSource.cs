@@ -1,5 +1,4 @@
 using System;
-using Carpa.Data;
 using Galbenia.Web.Script;
 using Galbenia.XiWa.Script;
 using CarpaServer.Vch;

@@ -1,5 +1,4 @@
 using System;
-using Carpa.Data;
 using Galbenia.XiWa.Script;
 using Galbenia.Web.Script;
 using CarpaServer.Vch;

@@ -5,7 +5,6 @@ using System.Collections.Generic;
 using CarpaServer.Repair;
 using CarpaServer.Service;
 using System.Windows.Forms;
-using CarpaServer.User;
 using CarpaServer.Account;
 using CarpaServer.AC;
 

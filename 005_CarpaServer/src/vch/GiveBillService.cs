@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using Galbenia.Web.Ajax;
 using Galbenia.Web.Script;
 using System.Data;
-using Carpa.Utility;
 using CarpaServer.AC;
 
 namespace CarpaServer.Vch

@@ -8,19 +8,13 @@ using Galbenia.Web.Ajax;
 using Galbenia.Web.Script;
 
 using CarpaServer.AC;
-using CarpaServer.PayOffPayIn;
 using CarpaServer.Auditing;
-using CarpaServer.Basis;
 using CarpaServer.Common;
-using CarpaServer.Query;
 using CarpaServer.Service;
-using CarpaServer.Questioning;
-using CarpaServer.XiWaStyle;
 using Microsoft.Win32;
 using ICSharpCode.SharpZipLib.Zip;
 using CarpaServer.BillsHelper;
 using System.Text.RegularExpressions;
-using XiWa.BaseSystem;
 using CarpaServer.Vch.NewVch.Utils;
 
 namespace CarpaServer.Vch

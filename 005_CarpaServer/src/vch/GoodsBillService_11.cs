@@ -3,10 +3,8 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 
-using Carpa.Generate;
 using Galbenia.Web;
 using Galbenia.Web.Script;
-using Galbenia.Web.Services;
 using Galbenia.Web.Ajax;
 using CarpaServer.vch.Retail;
 

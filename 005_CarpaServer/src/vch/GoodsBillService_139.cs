@@ -2,13 +2,10 @@ using System;
 using System.Collections.Generic;
 using System.Collections;
 
-using Carpa.Data;
-using Carpa.LinqBuider.OqlCommands;
 using Galbenia.Web.Ajax;
 using Galbenia.Web.Script;
 using CarpaServer.Common;
 using CarpaServer.vch;
-using CarpaServer.vch.NumberSet;
 
 
 namespace CarpaServer.vch

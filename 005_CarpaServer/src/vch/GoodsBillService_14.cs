@@ -1,12 +1,9 @@
 using System;
 
-using Carpa.Data;
-using Carpa.LinqBuider.OqlCommands;
 using Galbenia.Web.Ajax;
 using Galbenia.Web.Script;
 using CarpaServer.Common;
 using CarpaServer.vch;
-using CarpaServer.vch.NumberSet;
 
 namespace CarpaServer.vch
 {

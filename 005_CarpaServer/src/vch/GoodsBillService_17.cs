@@ -3,8 +3,6 @@ using Galbenia.Web.Script;
 using System;
 using System.Data.SqlTypes;
 using System.Data.SqlClient;
-using CarpaServer.sys;
-using Carpa.Data; 
 
 namespace CarpaServer.vch
 {

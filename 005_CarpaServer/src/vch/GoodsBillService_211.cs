@@ -1,6 +1,5 @@
 using System;
 using System.Data.SqlClient;
-using Carpa.Main;
 using SqlParameter = System.Data.SqlClient.SqlParameter;
 using Galbenia.Web.Script;
 using Galbenia.Web.Ajax;

@@ -2,12 +2,9 @@ using System;
 using System.Data;
 using Carpa;
 using Galbenia.Web;
-using Carpa.Data;
 using Galbenia.Web.Html;
 using Galbenia.Web.Script;
 using Galbenia.Web.Ajax;
-using Carpa.Utils;
-using Carpa.Xiwa.StoreProc;
 
 
 namespace CarpaServer.vch

@@ -4,13 +4,6 @@ using Galbenia.Web.Ajax;
 using Galbenia.Web.Script;
 using Galbenia.Web.Html;
 using System.Data;
-using Carpa.Data;
-using Carpa.Diagnostics;
-using Cl;
-using Galbenia.Web.Xml;
-using Carpa.Data.Client;
-using Carpa.Security;
-using Galbenia.Web.Mvc;
 
 namespace CarpaServer.vch
 {

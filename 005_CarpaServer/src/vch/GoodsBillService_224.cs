@@ -3,11 +3,7 @@ using System.Data;
 using System.Data.Common;
 using System.Web;
 using Galbenia.Web.Script;
-using Carpa.Data;
-using Carpa.Data.Command;
-using Carpa.Data.Model;
 using Galbenia.Web.Ajax;
-using FZ.FZOA;
 namespace CarpaServer.vch
 {
 	public class GoodsBillService_224 : GoodsBillServiceBase

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using Galbenia.Web.Ajax;
 using Galbenia.Web.Script;
-using Galbenia.Web.Mvc;
 using System.Data;
 
 namespace CarpaServer.vch

@@ -4,8 +4,6 @@ using System.Data;
 using Galbenia.Web.Ajax;
 using Galbenia.Web.Script;
 
-using Carpa.Core.Config;
-using Carpa.Core.Database;
 
 namespace CarpaServer.vch
 {

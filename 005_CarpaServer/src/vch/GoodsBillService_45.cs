@@ -4,8 +4,6 @@ using System.Collections;
 using System.Web;
 using Galbenia.Web.Script;
 using Galbenia.Web.Ajax;
-using Carpa.Utility;
-using CarpaServer.vch.Base;
 using CarpaServer.vch.Retail;
 
 namespace CarpaServer.vch

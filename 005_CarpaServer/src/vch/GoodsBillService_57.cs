@@ -1,12 +1,7 @@
 using System;
 using Galbenia.Web;
-using Galbenia.Web.Service;
 using Galbenia.Web.Ajax;
 using Galbenia.Web.Script;
-using FzDrp.Server;
-using FzDrp.Server.DBUtility;
-using Carpa.DBUtility;
-using Carpa.Data;
 
 namespace CarpaServer.vch
 {

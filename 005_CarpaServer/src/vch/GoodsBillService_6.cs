@@ -3,13 +3,10 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Data;
 
-using Carpa.Data;
-using Carpa.LinqBuider.OqlCommands;
 using Galbenia.Web.Ajax;
 using Galbenia.Web.Script;
 using CarpaServer.Common;
 using CarpaServer.vch;
-using CarpaServer.vch.NumberSet;
 
 
 namespace CarpaServer.vch

@@ -5,12 +5,8 @@ using System.Web.SessionState;
 using System.Collections.Generic;
 
 using Galbenia.Web.Script;
-using Carpa.Data;
 using Galbenia.Web.Ajax;
 using Galbenia.XiWa;
-using FzDrp.Server.BLL;
-using Converter = Galbenia.XiWa.Converter;
-using Cus.Server.DAL;
 
 namespace CarpaServer.vch
 {

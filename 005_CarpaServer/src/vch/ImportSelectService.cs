@@ -1,7 +1,6 @@
 using Galbenia.Web.Ajax;
 using CarpaServer.DbPage;
 using Galbenia.Web.Script;
-using ExcelBase;
 
 namespace CarpaServer.vch
 {

@@ -1,7 +1,6 @@
 using System;
 using Galbenia.Web.Ajax;
 using Galbenia.Web.Script;
-using Carpa.Utility;
 using CarpaServer.vch.Retail;
 
 namespace CarpaServer.vch

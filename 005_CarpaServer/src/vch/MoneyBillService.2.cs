@@ -3,19 +3,14 @@ using System.Collections.Generic;
 using System.Linq;
 using Galbenia.Web.Ajax;
 using Galbenia.Web.Script;
-using CarpaServer.Accounting;
-using CarpaServer.Query;
 using CarpaServer.BillsHelper;
-using CarpaServer.RemoteService.DTO;
 using CarpaServer.Service;
 using CarpaServer.Base;
 using CarpaServer.AC;
 using CarpaServer.Common;
 using CarpaServer.Auditing;
 
-using CarpaServer.Accounting.Utils;
 using CarpaServer.Vch.NewVch.Utils;
-using CarpaServer.Vch.NewVch.Vch;
 
 
 namespace CarpaServer.Vch

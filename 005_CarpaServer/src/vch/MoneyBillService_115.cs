@@ -3,11 +3,8 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Web;
 using System.Data.SqlClient;
-using Carpa.Data;
 using Galbenia.Web.Script;
-using Galbenia.Web.Serialization;
 using CarpaServer.vch;
-using CarpaServer.vch._VchIface;
 
 namespace CarpaServer.vch
 {

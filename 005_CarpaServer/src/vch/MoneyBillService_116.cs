@@ -5,8 +5,6 @@ using System.Collections;
 using System.Web.Services;
 using Galbenia.Web.Ajax;
 using Galbenia.Web.Script;
-using Carpa.Utility;
-using Carpa.Data;
 
 namespace CarpaServer.vch
 {

@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using Galbenia.Web.Ajax;
-using Carpa.Utility;
 using Galbenia.XiWa;
 using Galbenia.XiWa.Script;
 using System.Web.UI;

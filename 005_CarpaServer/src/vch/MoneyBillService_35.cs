@@ -1,5 +1,3 @@
-using AladdinBase;
-using Galbenia.Web.Interface;
 using Galbenia.Web.Script;
 using System;
 using System.Data;

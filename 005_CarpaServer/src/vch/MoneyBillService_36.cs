@@ -4,10 +4,7 @@ using System.Collections.Generic;
 #region using
 
 using Galbenia.Web.Script;
-using Galbenia.Web.Data;
 using Galbenia.Web.Ajax;
-using FzDrp.Server;
-using Galbenia.Web.Util;
 
 #endregion
 

@@ -7,7 +7,6 @@ using Galbenia.Web.Ajax;
 using System.Data.Common;
 using System.Data;
 
-using Operation;
 namespace CarpaServer.vch
 {
     /// <summary>

@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 using System.Data;
 using System.Data.SqlClient;
-using Carpa.Main;
 using SqlParameter = System.Data.SqlClient.SqlParameter;
 using Galbenia.Web.Script;
 using Galbenia.Web.Ajax;

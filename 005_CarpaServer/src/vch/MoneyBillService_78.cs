@@ -3,8 +3,6 @@ using System;
 using Galbenia.Web.Ajax;
 using Galbenia.Web.Script;
 
-using Carpa.Core.Config;
-using Carpa.Core.Database;
 
 namespace CarpaServer.vch
 {

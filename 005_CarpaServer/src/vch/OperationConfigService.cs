@@ -1,9 +1,7 @@
 using System;
 using System.Linq;
-using Carpa.CommonLibrary;
 using Galbenia.Web.Ajax;
 using Galbenia.Web.Script;
-using Galbenia.Web.Security;
 using CarpaServer;
 
 namespace CarpaServer.vch

@@ -1,7 +1,6 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using Carpa.Data.Common;
 using Galbenia.Web.Common;
 using Galbenia.Web.Ajax;
 using Galbenia.Web.Script;
@@ -9,9 +8,6 @@ using CarpaServer.vch;
 using Aspose.Excel;
 using System.Web;
 using System.Data;
-using Carpa.WinControls;
-using CarpaServer.JG;
-using CarpaServer.form.PrintModel;
 
 namespace CarpaServer.vch
 {

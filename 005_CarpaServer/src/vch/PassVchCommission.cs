@@ -3,12 +3,9 @@ using System.Collections.Generic;
 using System.Data;
 using System.Web.UI;
 using Galbenia.Web.Ajax;
-using Galbenia.Web.Data;
 using Galbenia.Web.Script;
 using Galbenia.XiWa.Script;
 using CarpaServer.Common;
-using CarpaServer.Common.JIT;
-using CarpaServer.Common.Model;
 
 namespace CarpaServer.Vch
 {

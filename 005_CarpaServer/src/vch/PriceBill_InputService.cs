@@ -1,5 +1,4 @@
 using System;
-using Galbenia.Web.IO;
 using Galbenia.Web.Script;
 using Galbenia.XiWa.Script;
 

@@ -2,12 +2,7 @@ using System;
 using Galbenia.Web.Script;
 using System.Data;
 using Galbenia.Web.Ajax;
-using Galbenia.Web.Ajax.Data;
-using Galbenia.Web.Script.Web;
-using Carpa.Utility;
-using Carpa.App;
 using Galbenia.XiWa.Script;
-using CarpaServer.Utilities;
 using CarpaServer.vch;
 
 namespace CarpaServer.vch

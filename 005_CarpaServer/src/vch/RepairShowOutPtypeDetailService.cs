@@ -2,7 +2,6 @@ using Galbenia.Web;
 using Galbenia.Web.Script;
 using System;
 using Galbenia.XiWa.Script;
-using Galbenia.Web.ScriptCommon;
 using System.Data;
 using System.Collections;
 using System.Collections.Generic;

@@ -1,9 +1,7 @@
 using System;
 using System.Data;
-using Galbenia.XiWa.Mvc;
 using Galbenia.Web.Ajax;
 using Galbenia.Web.Script;
-using Galbenia.Web.Mvc;
 using Galbenia.XiWa.Script;
 
 namespace CarpaServer.Vch

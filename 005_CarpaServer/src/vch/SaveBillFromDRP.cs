@@ -8,7 +8,6 @@ using Galbenia.Web;
 using Galbenia.Web.Ajax;
 using Galbenia.Web.UI;
 using Galbenia.Web.Script;
-using Galbenia.Web.Services;
 using Galbenia.Common;
 
 namespace CarpaServer.vch

@@ -3,7 +3,6 @@ using System.Data;
 using Galbenia.Web.Ajax;
 using Galbenia.Web.Script;
 using CarpaServer.vch.Retail;
-using Carpa.Utility;
 
 namespace CarpaServer.vch
 {

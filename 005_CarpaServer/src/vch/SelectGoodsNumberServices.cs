@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using Galbenia.XiWa.Script;
-using Galbenia.XiWa.Utils;
 using Galbenia.Web.Script;
 using Galbenia.Web.Ajax;
 using System.Data;

@@ -5,7 +5,6 @@ using System.Web.Services.Protocols;
 using Galbenia.Web.Ajax;
 using Galbenia.Web.Script;
 using Galbenia.XiWa.Script;
-using Platform;
 #endregion
 
 namespace CarpaServer.Vch

@@ -4,8 +4,6 @@ using System.Collections;
 using System.Collections.Generic;
 using Galbenia.Web.Ajax;
 using Galbenia.Web.Script;
-using Galbenia.XiWa.Biz;
-using FzDrp.Server;
 
 namespace CarpaServer.vch
 {

@@ -2,12 +2,9 @@ using System;
 using System.Collections.Generic;
 using System.Web;
 using Galbenia.Common;
-using Carpa.Server.Database;
 using Galbenia.Web.Script;
 using Galbenia.Web.Ajax;
 using System.Collections;
-using Galbenia.Common.Expression;
-using CarpaServer.gr;
 
 namespace CarpaServer.vch
 {

@@ -2,8 +2,6 @@ using System;
 using System.Linq;
 using CarpaServer;
 using Galbenia.Web.Script;
-using Carpa.Data;
-using Carpa.Utility;
 using Galbenia.Web.Ajax;
 using System.Web;
 

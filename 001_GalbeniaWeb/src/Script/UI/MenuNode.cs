@@ -39,6 +39,19 @@ namespace Galbenia.Web.Script.UI
             childNodes.Add(node);
             return node;
         }
+
+        public MenuNode AddChild(MenuNode node)
+        {
+            childNodes.Add(node);
+            return node;
+        }
+    }
+
+    /// <summary>
+    /// The node above a menu's top-level items; it shows no item of its own.
+    /// </summary>
+    public class RootMenuNode : MenuNode
+    {
     }
 
     /// <summary>

@@ -3,8 +3,6 @@ using System.Data;
 using System.Data.SqlClient;
 using Galbenia.Web.Script;
 using Galbenia.Common;
-using Galbenia.Common.Idl;
-using Galbenia.XiWa.Security;
 using Galbenia.XiWa.Script;
 using CarpaServer.vch;
 

@@ -4,7 +4,6 @@ using Carpa;
 using Galbenia.XiWa;
 using Galbenia.Web.Ajax;
 using Galbenia.Web.Script;
-using Galbenia.Web.Mvc;
 
 
 namespace CarpaServer.Stock.PanDian

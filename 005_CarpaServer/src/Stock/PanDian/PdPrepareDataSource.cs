@@ -1,10 +1,8 @@
 using System;
-using Carpa.Filter;
 using System.Data;
 using Galbenia.Web.Ajax;
 using Galbenia.Web.Script;
 using Galbenia.XiWa.Script;
-using Carpa.Data.SqlHelper;
 using System.Data.Common;
 using System.Data.OleDb;
 

@@ -1,9 +1,6 @@
 using System;
-using Carpa.Filter;
 using Galbenia.Web.Ajax;
 using Galbenia.Web.Script;
-using Galbenia.Web.WebControl;
-using Galbenia.Web.Excel;
 using Galbenia.Web;
 using System.Web;
 

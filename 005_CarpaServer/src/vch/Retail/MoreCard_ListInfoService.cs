@@ -1,6 +1,5 @@
 using Galbenia.Web.Script;
 using Galbenia.Web.Ajax;
-using Galbenia.Web.Services;
 
 namespace CarpaServer.vch.Retail
 {

@@ -4,9 +4,7 @@ using System.Linq;
 using Galbenia.Web.Ajax;
 using AppUtils = CarpaServer.AppUtils;
 using Galbenia.Web.Script;
-using FZCommon = CarpaServer.Retail.FZCommon;
-using VchServiceUtils_Data = CarpaServer.vch.Retail.VchServiceUtils_Data;
-using VchPageModel = CarpaServer.vch.Retail.VchPageModel;
+using VchServiceUtils_Data = CarpaServer.vch.VchServiceUtils_Data;
 using VipPageHelper = CarpaServer.Vip.VipPageHelper;
 namespace CarpaServer.vch.Retail
 {

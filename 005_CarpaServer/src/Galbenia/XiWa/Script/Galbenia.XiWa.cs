@@ -3,7 +3,6 @@ namespace Galbenia.XiWa.Script {
 	using System.Data.SqlClient;
 	using System.Web;
 	using System.Web.UI;
-	using Carpa.Reflection;
 	using Galbenia.Web;
 	using Galbenia.Web.Ajax;
 	using Galbenia.Web.Script;

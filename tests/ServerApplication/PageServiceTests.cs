@@ -1,0 +1,113 @@
+using System;
+using System.Reflection;
+using System.Web.SessionState;
+using Galbenia.Web.Ajax;
+using Tests.ServerFramework;
+using Xunit;
+
+namespace Tests.ServerApplication
+{
+    /// <summary>
+    /// The web application in an application domain of its own, configured by the web
+    /// application's own Web.config (../web/Web.config): Global.Application_Start runs once, then
+    /// requests go through the framework's .ajax handler.
+    /// </summary>
+    public sealed class WebApplication : MarshalByRefObject
+    {
+        private static WebApplication instance;
+
+        public static WebApplication Instance
+        {
+            get
+            {
+                if (instance == null)
+                {
+                    AppDomainSetup setup = new AppDomainSetup();
+                    string folder = System.IO.Path.GetDirectoryName(new Uri(typeof(WebApplication).Assembly.CodeBase).LocalPath);
+                    setup.ApplicationBase = folder;
+                    setup.ConfigurationFile = System.IO.Path.Combine(folder, "web", "Web.config");
+                    AppDomain domain = AppDomain.CreateDomain("CarpaServer", null, setup);
+                    WebApplication application = (WebApplication)domain.CreateInstanceAndUnwrap(typeof(WebApplication).Assembly.FullName, typeof(WebApplication).FullName);
+                    application.Start();
+                    instance = application;
+                }
+                return instance;
+            }
+        }
+
+        private void Start()
+        {
+            global::CarpaServer.Global application = new global::CarpaServer.Global();
+            typeof(global::CarpaServer.Global)
+                .GetMethod("Application_Start", BindingFlags.Instance | BindingFlags.NonPublic)
+                .Invoke(application, new object[] { application, EventArgs.Empty });
+        }
+
+        /// <summary>
+        /// POSTs json to servicePath/method as the client's proxy does; returns the status and the body.
+        /// </summary>
+        public string[] Post(string servicePath, string method, string json, string userID)
+        {
+            SessionStateItemCollection session = new SessionStateItemCollection();
+            if (userID != null) session["userID"] = userID;
+            FakeRequest request = FakeRequest.PostAjax(servicePath, method, json, session);
+            return new string[] { request.Status.ToString(), request.ResponseText };
+        }
+
+        public override object InitializeLifetimeService()
+        {
+            return null;
+        }
+    }
+
+    public class StartServiceTests
+    {
+        private const string ServicePath = "/CarpaServer/CarpaServer.Start.V3StartService.ajax";
+
+        private static string[] HasAuthority(string limName, string userID)
+        {
+            return WebApplication.Instance.Post(ServicePath, "HasAuthority", "{\"limName\":\"" + limName + "\"}", userID);
+        }
+
+        private static bool Answer(string[] response)
+        {
+            Assert.Equal("200", response[0]);
+            return JavaScriptSerializer.CreateInstance().Deserialize<bool>(response[1]);
+        }
+
+        [Fact]
+        public void TheGuideIsAlwaysAllowedAndAnUnknownRightNever()
+        {
+            Assert.True(Answer(HasAuthority(" Guide ", "00002")));
+            Assert.False(Answer(HasAuthority("LIMIT_NO_SUCH_RIGHT", "00002")));
+        }
+
+        [Fact]
+        public void TheStartServiceNeedsTheLoginThatGlobalRegistered()
+        {
+            string[] refused = HasAuthority("guide", null);
+
+            Assert.Equal("500", refused[0]);
+            Assert.Contains("会话已失效", refused[1]);
+        }
+    }
+
+    public class BuySuggestExpressionTests
+    {
+        private static bool IsExpression(string expression)
+        {
+            string[] response = WebApplication.Instance.Post("/CarpaServer/CarpaServer.Buy.BuySuggestExpressionService.ajax",
+                "IsExpression", "{\"expression\":\"" + expression + "\"}", null);
+            Assert.Equal("200", response[0]);
+            return JavaScriptSerializer.CreateInstance().Deserialize<bool>(response[1]);
+        }
+
+        [Fact]
+        public void AFormulaIsValidWhenItComputesEvenToInfinity()
+        {
+            Assert.True(IsExpression("(3+4)*2"));
+            Assert.True(IsExpression("1/0"));
+            Assert.False(IsExpression("3+"));
+        }
+    }
+}
