@@ -7,5 +7,14 @@ namespace Galbenia.Web.Script
     /// </summary>
     public interface IHashObjectList : IList<IHashObject>
     {
+        /// <summary>
+        /// Adds a row with the given keys and values.
+        /// </summary>
+        void Add(string[] keys, object[] values);
+
+        /// <summary>
+        /// Sorts the rows by the value of field.
+        /// </summary>
+        void Sort(string field, bool ascending);
     }
 }
