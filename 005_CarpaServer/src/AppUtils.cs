@@ -458,6 +458,187 @@ namespace CarpaServer
 
         #endregion
 
+        #region 基础资料
+
+        /// <summary>
+        /// 基础资料表 table 中 id 的全名（FullName）；分支机构表以 BranchID 为键，其它表以 TypeID 为键；无此记录时为空串
+        /// </summary>
+        public static string GetBaseFullName(string table, string id)
+        {
+            string key = string.Equals(table, "branch", StringComparison.OrdinalIgnoreCase) ? "BranchID" : "TypeID";
+            using (DbHelper db = CreateDbHelper())
+            {
+                db.AddParameter("@id", id ?? "");
+                IHashObject row = db.SelectFirstRow("SELECT FullName FROM " + DbHelper.CheckParameter(table) + " WHERE " + key + " = @id");
+                return row == null ? string.Empty : row.GetValue<string>("fullname", string.Empty);
+            }
+        }
+
+        /// <summary>
+        /// 选择框显示的名称：基础资料表 table 中 id 的全名
+        /// </summary>
+        public static string GetUserSelectNameFromId(string id, string table)
+        {
+            return GetBaseFullName(table, id);
+        }
+
+        /// <summary>
+        /// 基础资料表 table 中全名为 fullName、并满足附加条件 condition（如 " and sonnum = 0"）的记录的 TypeID；无此记录时为空串
+        /// </summary>
+        public static string GetBaseSonTypeId(string table, string fullName, string condition)
+        {
+            using (DbHelper db = CreateDbHelper())
+            {
+                db.AddParameter("@fullname", fullName ?? "");
+                IHashObject row = db.SelectFirstRow("SELECT TypeID FROM " + DbHelper.CheckParameter(table) + " WHERE FullName = @fullname " + condition);
+                return row == null ? string.Empty : row.GetValue<string>("typeid", string.Empty);
+            }
+        }
+
+        /// <summary>
+        /// 分支机构是否已开账（Branch.IniOver 为 1）
+        /// </summary>
+        public static bool GetBranchIniOver(string branchId)
+        {
+            using (DbHelper db = CreateDbHelper())
+            {
+                db.AddParameter("@branchid", branchId ?? "");
+                IHashObject row = db.SelectFirstRow("SELECT IniOver FROM Branch WHERE BranchID = @branchid");
+                return row != null && row.GetValue<int>("iniover") == 1;
+            }
+        }
+
+        /// <summary>
+        /// 商品的辅助属性（AssistType），按 TypeOrder：各项有 typeid、fullname，readonly 为该属性是否启用（Choose）
+        /// </summary>
+        public static IHashObjectList GetAssisttype()
+        {
+            using (DbHelper db = CreateDbHelper())
+            {
+                IHashObjectList list = db.Select("SELECT TypeID AS typeid, TypeName AS fullname, Choose AS choose FROM AssistType ORDER BY TypeOrder");
+                foreach (IHashObject item in list)
+                    item["readonly"] = item.GetValue<int>("choose") == 1;
+                return list;
+            }
+        }
+
+        /// <summary>
+        /// 商品的辅助属性（AssistType），按 TypeOrder：各项有 id、name
+        /// </summary>
+        public static IHashObjectList GetAssistType()
+        {
+            using (DbHelper db = CreateDbHelper())
+            {
+                return db.Select("SELECT TypeID AS id, TypeName AS name FROM AssistType ORDER BY TypeOrder");
+            }
+        }
+
+        #endregion
+
+        #region 产品版本
+
+        public static string V3VersionList
+        {
+            get { return "V3_Tx,V3_Dn,V3_Jc,V3_Sp,V3_Net"; }
+        }
+
+        public static string A8VersionList
+        {
+            get { return "A8_Tx,A8_Dn,A8_Jc,A8_Dc,A8_Sp"; }
+        }
+
+        public static string QpVersionList
+        {
+            get { return "Qp_Pj,Qp_2s,Qp_Mr,Qp_3s,Qp_4s"; }
+        }
+
+        /// <summary>
+        /// 当前产品版本（如 V3_Net、Qp_2s），由 Web.config 的 CruVer 设置
+        /// </summary>
+        public static string CruVer
+        {
+            get { return ConfigurationManager.AppSettings["CruVer"] ?? string.Empty; }
+        }
+
+        /// <summary>
+        /// 专卖版本号（2、4 ...），由 Web.config 的 QPVer 设置
+        /// </summary>
+        public static string QPVer
+        {
+            get { return ConfigurationManager.AppSettings["QPVer"] ?? string.Empty; }
+        }
+
+        /// <summary>
+        /// 当前产品版本是否在版本列表 list（逗号分隔）中
+        /// </summary>
+        public static bool IncludeVersionTag(string list)
+        {
+            return ListContains(list, CruVer);
+        }
+
+        /// <summary>
+        /// 能否使用序列号：由系统版本（SysData.Edition）和注册的站点类型（SysData1.OffLine）决定
+        /// </summary>
+        public static bool CheckCanSerial()
+        {
+            string edition = SysData.Edition;
+            string offLine = SysData1.OffLine;
+            if (productName == "V3")
+            {
+                return (edition == "2" && (offLine == "4" || offLine == "5")) ||
+                        (edition == "5" && (offLine == "4" || offLine == "5")) ||
+                        (edition == "8" && (offLine == "10" || offLine == "11"));
+            }
+            return (edition == "2" && (offLine == "4" || offLine == "5")) ||
+                (edition == "5" && (offLine == "6" || offLine == "7")) ||
+                (edition == "8" && (offLine == "10" || offLine == "11"));
+        }
+
+        #endregion
+
+        #region 登录时读入的设置
+
+        /// <summary>
+        /// 以下各值在登录时（LoginHelper）从帐套读入，供其后的请求使用
+        /// </summary>
+        public static string EveryDay { get; set; }
+        public static string reip { get; set; }
+        public static string DogFlag { get; set; }
+        public static bool IsTop { get; set; }
+        public static int PosTime { get; set; }
+        public static bool IsVipICCard { get; set; }
+        public static string VipCardMark { get; set; }
+        public static string VipCardMachine { get; set; }
+        public static int Pub_QuickPrint { get; set; }
+        public static int DbListCount { get; set; }
+
+        #endregion
+
+        #region 页面
+
+        /// <summary>
+        /// 页面的数字小数位数（数量、单价、金额、折扣、税率、单位换算率），客户端按此取整
+        /// </summary>
+        public static void GetDigits(Galbenia.Web.Ajax.ServerContext context)
+        {
+            context["dig_qty"] = ConfigNum.Pub_Qty;
+            context["dig_price"] = ConfigNum.Pub_Price;
+            context["dig_total"] = ConfigNum.Pub_Total;
+            context["dig_discount"] = ConfigNum.Pub_Discount;
+            context["dig_tax"] = ConfigNum.Pub_Tax;
+            context["dig_unitrate"] = ConfigNum.Pub_UnitRate;
+        }
+
+        /// <summary>
+        /// 当前请求的会话
+        /// </summary>
+        public static System.Web.SessionState.HttpSessionState CurrentSession
+        {
+            get { return HttpContext.Current.Session; }
+        }
+
+        #endregion
+
         #region 数据转换
 
         public static IList ConvertDataTableToList(DataTable table)

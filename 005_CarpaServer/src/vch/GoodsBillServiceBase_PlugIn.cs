@@ -5,6 +5,7 @@ using System.Transactions;
 using System.Data;
 using Galbenia.Web.Script;
 using System.Data.Common;
+using Galbenia.Logging;
 
 namespace CarpaServer.vch
 {
