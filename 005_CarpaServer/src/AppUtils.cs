@@ -323,6 +323,11 @@ namespace CarpaServer
         }
 
         /// <summary>
+        /// 数量的零值
+        /// </summary>
+        public static readonly decimal zeroQty = 0m;
+
+        /// <summary>
         /// 各数字类型的小数位（numberconfig），登录或修改小数位配置时载入
         /// </summary>
         public static readonly NumberDigits ConfigNum = new NumberDigits();
@@ -531,6 +536,132 @@ namespace CarpaServer
             {
                 return db.Select("SELECT TypeID AS id, TypeName AS name FROM AssistType ORDER BY TypeOrder");
             }
+        }
+
+        /// <summary>
+        /// 基础资料表 table 中 id 的编号（UserCode）；无此记录时为空串
+        /// </summary>
+        public static string GetBaseUserCode(string table, string id)
+        {
+            using (DbHelper db = CreateDbHelper())
+            {
+                db.AddParameter("@id", id ?? "");
+                IHashObject row = db.SelectFirstRow("SELECT UserCode FROM " + DbHelper.CheckParameter(table) + " WHERE TypeID = @id");
+                return row == null ? string.Empty : row.GetValue<string>("usercode", string.Empty);
+            }
+        }
+
+        /// <summary>
+        /// 科目 typeid 的全名；给出分支机构时取该机构的科目
+        /// </summary>
+        public static string GetAtypeFullName(string typeid, string branchId)
+        {
+            using (DbHelper db = CreateDbHelper())
+            {
+                db.AddParameter("@typeid", typeid ?? "");
+                string sql = "SELECT FullName FROM Atype WHERE TypeID = @typeid";
+                if (!string.IsNullOrEmpty(branchId))
+                {
+                    db.AddParameter("@branchid", branchId);
+                    sql += " AND BranchID = @branchid";
+                }
+                IHashObject row = db.SelectFirstRow(sql);
+                return row == null ? string.Empty : row.GetValue<string>("fullname", string.Empty);
+            }
+        }
+
+        /// <summary>
+        /// 当前操作员的表格显示行数
+        /// </summary>
+        public static int GetLoginUserDeRowCount()
+        {
+            return CarpaServer.UserInfo.UserDeRowCount;
+        }
+
+        /// <summary>
+        /// 单据的审核状态：审核记录（AuditingBill）的 IfAudit（订单 BillIndexType 为 0，其它单据为 1）；未提交审核时为 0
+        /// </summary>
+        public static int GetAuditState(int vchcode, bool isOrder)
+        {
+            using (DbHelper db = CreateDbHelper())
+            {
+                db.AddParameter("@vchcode", vchcode);
+                db.AddParameter("@billindextype", isOrder ? 0 : 1);
+                IHashObject row = db.SelectFirstRow("SELECT IfAudit FROM AuditingBill WHERE VchCode = @vchcode AND BillIndexType = @billindextype");
+                return row == null ? 0 : row.GetValue<int>("ifaudit");
+            }
+        }
+
+        /// <summary>
+        /// 单据类型名称表（BillName），按 SortID：各项有 billtype、billname
+        /// </summary>
+        public static IHashObjectList GetBillTypeList()
+        {
+            using (DbHelper db = CreateDbHelper())
+            {
+                return db.Select("SELECT BillType AS billtype, BillName AS billname FROM BillName ORDER BY SortID");
+            }
+        }
+
+        /// <summary>
+        /// 供选择的单据类型：单据类型名称表中除 excludeBillTypes（逗号分隔）外的各类型，首项为“所有单据类型”
+        /// </summary>
+        public static IHashObjectList GetBillTypeNames(string excludeBillTypes = "")
+        {
+            using (DbHelper db = CreateDbHelper())
+            {
+                string sql = "SELECT * FROM BillName";
+                List<string> names = new List<string>();
+                foreach (string billType in (excludeBillTypes ?? "").Split(','))
+                {
+                    if (billType.Trim().Length == 0) continue;
+                    names.Add("@billtype" + names.Count);
+                    db.AddParameter(names[names.Count - 1], billType.Trim());
+                }
+                if (names.Count > 0) sql += " WHERE BillType NOT IN (" + string.Join(",", names.ToArray()) + ")";
+                IHashObjectList result = db.Select(sql + " ORDER BY SortID");
+                IHashObject all = new HashObject();
+                all["billtype"] = "";
+                all["billname"] = "所有单据类型";
+                result.Insert(0, all);
+                return result;
+            }
+        }
+
+        /// <summary>
+        /// 单据类型是否启用调入(出)仓库（多仓库设置 Qp_MulStockConfig 中该类型已选）
+        /// </summary>
+        public static bool IfMulKType(int billType)
+        {
+            return MulStockConfig.Data.GetValue<bool>(billType.ToString());
+        }
+
+        /// <summary>
+        /// 当前登录用户信息
+        /// </summary>
+        public static LoginUserInfo LoginUserInfo
+        {
+            get { return LoginUserInfo.GetInstance(); }
+        }
+
+        /// <summary>
+        /// 单据类型表：每项为 名称,简称,单据类型,请求号,特征码（与客户端的单据类型表相同）
+        /// </summary>
+        private static readonly string[] BillTypes = {"仓库入库单据,RK,418,4829,AB1B2E","仓库出库单据,CK,419,4837,AB1B2E","仓库调拨单据,CD,420,4845,AB1B2E","期初未实物入库单据,WR,422,0000,AB1B2E","期初未实物出库单据,VC,421,0000,AB1B2E","固定资产增加单,ZJ,212,2530,AB1B2E","固定资产减少单,GJ,213,2535,AB1B2E","固定资产折旧单,GZZJ,214,2540,E","零售单,LS,305,151,AB1EKP","销售订单,XD,300,132,B1EKP","组合品销售订单,ZHXD,313,133,B1EKP","销售出库单,XK,11,51,AB1EKP","组合品销售出库单,ZHXK,12,54,AB1EKP","销售退货单,XT,45,52,AB1EKP","组合品销售退货单,ZHXT,46,55,AB1EKP","收款单,XS,4,53,B1B2E","受托代销收货单,SS,144,214,B2EKP","受托代销结算单,SJ,145,215,AB2EP","受托代销退货单,ST,146,216,B2EKP","受托代销调价单,SI,147,217,B2EP","委托代销发货单,WF,140,210,B1EKP","委托代销结算单,WJ,141,211,AB1EP","委托代销退货单,WT,142,212,B1EKP","委托代销调价单,WI,143,213,B1EP","采购订单,JD,301,133,B2EKP","采购入库单,JK,34,62,AB2EKP","采购退货单,JT,6,63,AB2EKP","付款单,JF,66,64,B1B2E","同价调拨,TD,17,69,EKKP","变价调拨,BD,21,70,EKKP","调拨申请,DBSQ,22,70,EKKP","报损单,BS,9,71,EKP","报溢单,BY,14,72,EKP","赠送单,ZS,139,171,B1B2EKP","获赠单,HZ,126,172,B1B2EKP","调价单,TJ,57,73,EKP","生产拆装单,CZ,16,122,EKKP","借出开单,CK,87,140,B1B2EKP","借进开单,JJ,71,139,B1B2EKP","借出还回,CH,88,142,B1B2EKP","借进还出,JC,72,141,B1B2EKP","应收款增加,YZ,116,78,E","应收款减少,YJ,115,79,E","应付款增加,FZ,128,80,E","应付款减少,FJ,129,81,E","费用单,FY,36,123,AB1B2E","其他收入单,QS,93,124,AB1B2E","转款单,ZK,77,125,AE","固定资产购买,GG,84,194,AB1B2E","固定资产变卖,GB,85,195,AB1B2E","固定资产折旧,GZ,78,196,E","待摊费用发生,FF,5,192,AE","待摊费用摊销,FT,10,193,AE","返利核算执行单,FQ,148,245,AB1EP","价保执行单,JB,149,247,AB1EP","获利核算执行单,HQ,150,276,AB2EP","获得价保执行单,JG,151,403,AB2EP","入库货位单,RF,152,407,EKPL","出库货位单,CF,153,408,EKPL","货位调拨单,DF,154,409,EKPLL","换货单,HH,155,428,AB1EKKP","商品维修受理单,WS,157,432,AB1B2EKKP","现金费用单,XF,158,499,AE","业务凭证,KP,159,515,AE","销售换货单,XH,160,580,AB1EKKP","采购换货单,CH,161,581,AB2EKKP","销售发票,XFP,162,621,B1EP","采购发票,CFP,163,625,B2EP","库存盘点,PM,306,152,EKP","生产模板,,127,,P","业务员提成规则设置,TC,164,619,P","维修接件单,WJJ,165,647,B1EKP","维修单,WWX,166,648,B1EKP","维修取件单,WQJ,167,649,AB1EKP","整机更换单,WGH,168,650,AB1EKP","送修单,WSX,169,651,B2EKP","送修返回单,WSF,170,652,B2EKP","报修单,WBX,171,653,B1EP","上门维修单,WSW,172,654,B1EKP","维修品调入单,WDR,173,655,EKKP","维修品调出单,WDC,174,656,EKKP","维修品调拨单,WDB,175,657,EKKP","维修估价单,WGJ,177,659,B1EKP","快修单,KXD,178,660,B1EKP","旧件回收单,HS,180,661,E","洗车结算单,XC,179,662,E","洗车次数充值单,CCD,182,663,E","会员储值充值单,CZD,181,664,E","积分兑换单,JFD,183,665,B1EKP","报价单,BJD,184,666,B1EP","询价单,XJD,185,667,B2EP","保险理赔单,LP,186,1369,B1EP","分支机构调拨出库单,SCD,187,716,EKKP","分支机构调拨入库单,SRD,188,719,EKKP","预收款单,YSK,189,725,B1EP","预付款单,YFK,190,728,B2EP","领料出库单,LLD,191,729,B1B2EKP","返修单,FXD,192,730,EKP","工具入库台账单,GJR,193,731,EP","工具出库台账单,GJC,194,732,EP","救援单,JYD,196,733,EKPB1","领料退回单,LLT,197,734,EKB1B2P","维修回访单,WXHF,198,735,B1B2EP","维修结算单,JDDJ,195,1463,B1B2EP","三包索赔单,SPD,200,1464,B2EP","其他入库单,QTRK,201,736,EKP","其他出库单,QTCK,202,737,EKP","请购单,QG,204,738,EP","序列号调整单,XLHTZ,203,739,EP","采购费用分摊,JKFY,205,740,E","销售费用分摊,XDFY,206,741,E","维修销售发票,WXFP,207,742,BE","车辆使用登记单,CLSY,208,743,E","车辆费用单,CLFY,209,744,E","零售退货单,RB,215,745,AB1EKP","固定资产盘点单,GDZCPD,307,2539,E","资金调拨单,ZJDBD,310,4318,S","提成单,TCD,311,619,S","参照计划提成设置,TCSZ,309,4373,P","会员批量储值充值单,PLCZD,312,664,E","发出商品退货单,FCT,403,4604,B1EKP","发出商品出库单,FC,402,4595,B1EKP","暂估入库单,GR,400,4574,B2EKP","暂估退货单,GT,401,4583,B2EKP","采购暂估开票,CZG,404,4616,B2EP","销售发货开票,XFH,405,4624,B1EP"};
+
+        /// <summary>
+        /// 单据类型表中第 inputOption 列等于 billType 的第一项的第 outputOption 列（列：0 名称、1 简称、2 单据类型、3 请求号、4 特征码）；无此项时为 null
+        /// </summary>
+        public static string CheckBillInfo(int billType, int inputOption, int outputOption)
+        {
+            string value = billType.ToString();
+            foreach (string billTypeInfo in BillTypes)
+            {
+                string[] columns = billTypeInfo.Split(',');
+                if (columns[inputOption] == value)
+                    return columns[outputOption];
+            }
+            return null;
         }
 
         #endregion

@@ -190,9 +190,14 @@ namespace Galbenia.Web.Script
 
         #region Parameters
 
-        public void AddParameter(string name, object value)
+        /// <summary>
+        /// Returns the parameter, so that a caller can set its type (e.g. a table-valued one).
+        /// </summary>
+        public DbParameter AddParameter(string name, object value)
         {
-            parameters.Add(new SqlParameter(ParameterName(name), value ?? DBNull.Value));
+            SqlParameter parameter = new SqlParameter(ParameterName(name), value ?? DBNull.Value);
+            parameters.Add(parameter);
+            return parameter;
         }
 
         public void AddOutputParameter(string name, object value)

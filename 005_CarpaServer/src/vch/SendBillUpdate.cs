@@ -244,7 +244,7 @@ namespace CarpaServer.Vch
             if (condition) throw PassVch_CheckException.CreateLicenceConfirm(string.Format(err, args), i);
         }
 
-        public static void CreateAuditingTempLateMessage(bool condition, int i, string err, params object[] args)
+        public static void CreateAuditingTempLateMessage(bool condition, int i, string err = "", params object[] args)
         {
             if (condition) throw PassVch_CheckException.CreateAuditingTempLateMessage(string.Format(err, args), i);
         }

@@ -62,10 +62,10 @@ namespace CarpaServer.vch
             // chooses between DBUnit and Number.
             if (AppUtils.CheckUserConfig("sysdata", "goodsInputStyle", "0") == "0")
             {
-                Context["goodsInputStyle"] = GetVchCon_UsePackColumn(VchType) ? VchServiceUtils_OperateBill.VchUseColumn.Package : VchServiceUtils_OperateBill.VchUseColumn.Number;
+                Context["goodsInputStyle"] = GetVchCon_UsePackColumn(VchType) ? VchServiceUtils_OperateBill.VchUseColumn.PackColumn : VchServiceUtils_OperateBill.VchUseColumn.DefaultColumn;
             }
             else
-            { Context["goodsInputStyle"] = GetVchCon_UseDBUnitColumn(VchType) ? VchServiceUtils_OperateBill.VchUseColumn.DBUnit : VchServiceUtils_OperateBill.VchUseColumn.Number; }
+            { Context["goodsInputStyle"] = GetVchCon_UseDBUnitColumn(VchType) ? VchServiceUtils_OperateBill.VchUseColumn.DBUnitColumn : VchServiceUtils_OperateBill.VchUseColumn.DefaultColumn; }
             // Type 24 asks for operators under -1, which maps to sales operators. Branch filtering
             // applies only to Jm operators outside 221, 223 and 234; everyone else passes an empty
             // branch and gets null.

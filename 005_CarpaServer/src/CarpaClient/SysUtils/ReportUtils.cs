@@ -92,9 +92,9 @@ namespace CarpaClient.SysUtils
                 }
 
                 if (tableName.ToLower() != "__privilege__")
-                    dr["ParaFlg"] = (tableName.ToLower() != "__special__" ? (char)ReportParamType.DataQueryParam : (char)ReportParamType.ProcParam);
+                    dr["ParaFlg"] = (tableName.ToLower() != "__special__" ? (char)ReportParamType.Normal : (char)ReportParamType.Special);
                 else
-                    dr["ParaFlg"] = (tableName.ToLower() != "__special__" ? (char)ReportParamType.PrivilegeParam : (char)ReportParamType.ProcParam);
+                    dr["ParaFlg"] = (tableName.ToLower() != "__special__" ? (char)ReportParamType.Privilege : (char)ReportParamType.Special);
                 
                 ParamTable.Rows.Add(dr);
             }
@@ -142,14 +142,14 @@ namespace CarpaClient.SysUtils
                         DataRow dr = ParamTable.NewRow();
                         dr["ParaField"] = s;
                         dr["DataType"] = "int";
-                        dr["ParaFlg"] = (char)ReportParamType.AssistParam;
+                        dr["ParaFlg"] = (char)ReportParamType.GoodsTrait;
                         ParamTable.Rows.Add(dr);
                     }
                 }
             }
         }
 
-        public void AddQueryParam(string paramField, object paramValue, ReportParamType paramFlag, string dataType,string tableAlias)
+        public void AddQueryParam(string paramField, object paramValue, ReportParamType paramFlag, string dataType = "", string tableAlias = "")
         {
             DataRow dr = ParamTable.NewRow();
             dr["ParaField"] = paramField;
@@ -165,7 +165,7 @@ namespace CarpaClient.SysUtils
             DataRow dr = ParamTable.NewRow();
             dr["ParaField"] = "__ProcName__";
             dr["ParaValue"] = procName;
-            dr["ParaFlg"] = (char)ReportParamType.ProcParam;
+            dr["ParaFlg"] = (char)ReportParamType.Special;
             ParamTable.Rows.Add(dr);
         }
         
@@ -177,7 +177,7 @@ namespace CarpaClient.SysUtils
                 dr = ParamTable.NewRow();
                 dr["ParaField"] = "__RecIndexBegin__";
                 dr["ParaValue"] = begin.Value;
-                dr["ParaFlg"] = (char)ReportParamType.ProcParam;
+                dr["ParaFlg"] = (char)ReportParamType.Special;
                 ParamTable.Rows.Add(dr);
             }
 
@@ -186,7 +186,7 @@ namespace CarpaClient.SysUtils
                 dr = ParamTable.NewRow();
                 dr["ParaField"] = "__RecIndexEnd__";
                 dr["ParaValue"] = end.Value;
-                dr["ParaFlg"] = (char)ReportParamType.ProcParam;
+                dr["ParaFlg"] = (char)ReportParamType.Special;
                 ParamTable.Rows.Add(dr);
             }
         }
@@ -224,7 +224,7 @@ namespace CarpaClient.SysUtils
             dr = ParamTable.NewRow();
             dr["ParaField"] = "__SumField__";
             dr["ParaValue"] = sumSql.Substring(2);
-            dr["ParaFlg"] = (char)ReportParamType.ProcParam;
+            dr["ParaFlg"] = (char)ReportParamType.Special;
             ParamTable.Rows.Add(dr);
         }
 
@@ -234,7 +234,7 @@ namespace CarpaClient.SysUtils
             dr = ParamTable.NewRow();
             dr["ParaField"] = "__GroupField__";
             dr["ParaValue"] = groupField;
-            dr["ParaFlg"] = (char)ReportParamType.ProcParam;
+            dr["ParaFlg"] = (char)ReportParamType.Special;
             ParamTable.Rows.Add(dr);
 
             string sumSql = null;
@@ -245,7 +245,7 @@ namespace CarpaClient.SysUtils
             dr = ParamTable.NewRow();
             dr["ParaField"] = "__SumField__";
             dr["ParaValue"] = sumSql.Substring(2);
-            dr["ParaFlg"] = (char)ReportParamType.ProcParam;
+            dr["ParaFlg"] = (char)ReportParamType.Special;
             ParamTable.Rows.Add(dr);
         }
 
@@ -261,19 +261,19 @@ namespace CarpaClient.SysUtils
                 dr = ParamTable.NewRow();
                 dr["ParaField"] = "__GroupField__";
                 dr["ParaValue"] = joinTableName + "." + groupField;
-                dr["ParaFlg"] = (char)ReportParamType.ProcParam;
+                dr["ParaFlg"] = (char)ReportParamType.Special;
                 ParamTable.Rows.Add(dr);
 
                 dr = ParamTable.NewRow();
                 dr["ParaField"] = "__GroupFieldAlias__";
                 dr["ParaValue"] = joinTableName + "." + groupField;
-                dr["ParaFlg"] = (char)ReportParamType.ProcParam;
+                dr["ParaFlg"] = (char)ReportParamType.Special;
                 ParamTable.Rows.Add(dr);
 
                 dr = ParamTable.NewRow();
                 dr["ParaField"] = "__GroupJoinSql__";
                 dr["ParaValue"] = " left join " + joinTableName + " on " + ReportTableName + "." + mainTableKeyField + " = " + joinTableName + "." + joinTableKeyField + " ";
-                dr["ParaFlg"] = (char)ReportParamType.ProcParam;
+                dr["ParaFlg"] = (char)ReportParamType.Special;
                 ParamTable.Rows.Add(dr);
 
                 string sumSql = null;
@@ -284,7 +284,7 @@ namespace CarpaClient.SysUtils
                 dr = ParamTable.NewRow();
                 dr["ParaField"] = "__SumField__";
                 dr["ParaValue"] = sumSql.Substring(2);
-                dr["ParaFlg"] = (char)ReportParamType.ProcParam;
+                dr["ParaFlg"] = (char)ReportParamType.Special;
                 ParamTable.Rows.Add(dr);
             }
         }
@@ -341,15 +341,15 @@ namespace CarpaClient.SysUtils
                     dr["ParaField"] = string.Format("assist{0}", item.Key);
                     dr["DataType"] = "int";
                     dr["ParaValue"] = item.Value.ToString().Split(new string[] { "|||" }, StringSplitOptions.RemoveEmptyEntries)[0];
-                    dr["ParaFlg"] = (char)ReportParamType.AssistParam;
+                    dr["ParaFlg"] = (char)ReportParamType.GoodsTrait;
                     ParamTable.Rows.Add(dr);
                 }
                 else if (item.Key.StartsWith("VipTraitType_"))
                 {
                     dr = ParamTable.NewRow();
-                    dr["ParaField"] = (char)ReportParamType.VipParam + "_" + item.Key.Replace("VipTraitType_", "");
+                    dr["ParaField"] = (char)ReportParamType.VipTrait + "_" + item.Key.Replace("VipTraitType_", "");
                     dr["ParaValue"] = dr["ParaField"] + "," + item.Value.ToString().Split(new string[] { "|||" }, StringSplitOptions.RemoveEmptyEntries)[0];
-                    dr["ParaFlg"] = (char)ReportParamType.VipParam;
+                    dr["ParaFlg"] = (char)ReportParamType.VipTrait;
                     ParamTable.Rows.Add(dr);
                 }
             }
@@ -369,12 +369,12 @@ namespace CarpaClient.SysUtils
                 dr = ParamTable.NewRow();
                 dr["ParaField"] = "__SortInfo__";
                 dr["ParaValue"] = QuoteIdentifier(sortBaseInfoTable) + "." + QuoteIdentifier(sortField) + " " + NormalizeSortType(queryParams.GetValue<string>("__SortType__"));
-                dr["ParaFlg"] = (char)ReportParamType.ProcParam;
+                dr["ParaFlg"] = (char)ReportParamType.Special;
                 ParamTable.Rows.Add(dr);
                 dr = ParamTable.NewRow();
                 dr["ParaField"] = "__SortJoinInfo__";
                 dr["ParaValue"] = " left join " + QuoteIdentifier(sortBaseInfoTable) + " on " + "__LeftTable__" + "." + QuoteIdentifier(queryParams.GetValue<string>("__SortKeyField__")) + " = " + QuoteIdentifier(sortBaseInfoTable) + "." + QuoteIdentifier(sortJoinKeyField);
-                dr["ParaFlg"] = (char)ReportParamType.ProcParam;
+                dr["ParaFlg"] = (char)ReportParamType.Special;
                 ParamTable.Rows.Add(dr);
             }
             else
@@ -382,7 +382,7 @@ namespace CarpaClient.SysUtils
                 dr = ParamTable.NewRow();
                 dr["ParaField"] = "__SortInfo__";
                 dr["ParaValue"] = QuoteIdentifier(queryParams.GetValue<string>("__SortField__")) + " " + NormalizeSortType(queryParams.GetValue<string>("__SortType__"));
-                dr["ParaFlg"] = (char)ReportParamType.ProcParam;
+                dr["ParaFlg"] = (char)ReportParamType.Special;
                 ParamTable.Rows.Add(dr);
             }
         }
@@ -417,7 +417,7 @@ namespace CarpaClient.SysUtils
             DataRow dr = ParamTable.NewRow();
             dr["ParaField"] = "oprid";
             dr["ParaValue"] = AppUtils.UserInfo.UserID;
-            dr["ParaFlg"] = (char)ReportParamType.PrivilegeParam;
+            dr["ParaFlg"] = (char)ReportParamType.Privilege;
             dr["DataType"] = "nvarchar(50)";
             ParamTable.Rows.Add(dr);
         }
