@@ -43,7 +43,7 @@ namespace CarpaServer.ImportService
             {
                 System.Data.DataTable dataTable = dbHelper.ExecuteSQL(sql);
                 object rows = Galbenia.Web.Script.DbHelper.DataTableToItemList(dataTable, 0, dataTable.Rows.Count);
-                return JavaScriptSerializer.CreateInstance().Serialize(rows, JavaScriptSerializer.SerializationFormat.JSON);
+                return Galbenia.Web.Ajax.JavaScriptSerializer.CreateInstance().Serialize(rows, Galbenia.Web.Ajax.JavaScriptSerializer.SerializationFormat.Json);
             }
         }
 

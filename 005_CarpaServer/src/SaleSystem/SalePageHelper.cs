@@ -36,7 +36,7 @@ namespace CarpaServer.SaleSystem
                         "SELECT  OpId , OperName  FROM dbo.OperationInfo WHERE OpType=@OpType AND IsDel = 0 AND BranchID LIKE '00001%'  ORDER BY IsDefault DESC ";
                     dbHelper.AddParameter("OpType", opType);
 
-                    list = dbHelper.Select(sql);
+                    list = (IList)dbHelper.Select(sql);
                 }
                 else
                 {
@@ -44,7 +44,7 @@ namespace CarpaServer.SaleSystem
                         "SELECT  OpId , OperName FROM dbo.OperationInfo WHERE OpType=@OpType AND IsDel = 0 AND BranchID = @BranchID  ORDER BY IsDefault DESC ";
                     dbHelper.AddParameter("OpType", opType);
                     dbHelper.AddParameter("BranchID", branchID);
-                    list = dbHelper.Select(sql);
+                    list = (IList)dbHelper.Select(sql);
                 }
                 return list;
             }
@@ -123,7 +123,7 @@ namespace CarpaServer.SaleSystem
                             "SELECT  OpId , OperName FROM dbo.OperationInfo WHERE OpType={0} AND IsDel = 0 AND BranchID LIKE '00001%'  ORDER BY OpId ",
                             opType);
 
-                    list = dbHelper.Select(sql);
+                    list = (IList)dbHelper.Select(sql);
 
                 }
                 else
@@ -133,7 +133,7 @@ namespace CarpaServer.SaleSystem
                             "SELECT  OpId , OperName FROM dbo.OperationInfo WHERE OpType={0} AND IsDel = 0 AND BranchID = @BranchID  ORDER BY OpId ",
                             opType);
                     dbHelper.AddParameter("BranchID", branchID);
-                    list = dbHelper.Select(sql);
+                    list = (IList)dbHelper.Select(sql);
                 }
 
                 return list;
@@ -153,7 +153,7 @@ namespace CarpaServer.SaleSystem
                             "SELECT  OpId , OperName FROM dbo.OperationInfo WHERE OpType={0} AND IsDel = 0 AND BranchID LIKE '00001%'  ORDER BY OpId ",
                             opType);
 
-                    list = dbHelper.Select(sql);
+                    list = (IList)dbHelper.Select(sql);
 
                 }
                 else
@@ -163,7 +163,7 @@ namespace CarpaServer.SaleSystem
                             "SELECT  OpId , OperName FROM dbo.OperationInfo WHERE OpType={0} AND IsDel = 0 AND BranchID = @BranchID  ORDER BY OpId ",
                             opType);
                     dbHelper.AddParameter("BranchID", branchID);
-                    list = dbHelper.Select(sql);
+                    list = (IList)dbHelper.Select(sql);
                 }
                 // Adds a blank entry with opid "0" at the top of the result, matching the empty
                 // result of the string overload.

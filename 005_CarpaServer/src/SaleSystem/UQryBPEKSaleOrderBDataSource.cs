@@ -2,6 +2,7 @@ using System;
 using Galbenia.Web.Script;
 using Galbenia.XiWa.Script;
 using System.Data;
+using Galbenia.Common;
 
 namespace CarpaServer.SaleSystem
 {

@@ -4,6 +4,7 @@ using Galbenia.Web.Script;
 using System.Data;
 using Galbenia.XiWa.Script;
 using Galbenia.Web.Ajax;
+using Galbenia.Common;
 
 namespace CarpaServer.SaleSystem
 {

@@ -36,8 +36,8 @@ namespace CarpaServer.Service
                     string fieldName = v.Attributes["name"].Value;
                     string name = v.FirstChild.InnerText;
                     string[] names = name.Split(',');
-                    string field = v.LastChild.InnerText;
-                    string[] fields = field.Split(',');
+                    string @field = v.LastChild.InnerText;
+                    string[] fields = @field.Split(',');
 
                     IHashObjectList list = new HashObjectList();
 

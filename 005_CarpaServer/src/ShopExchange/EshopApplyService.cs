@@ -47,7 +47,7 @@ namespace CarpaServer.ShopExchange
 
         private bool UpdateBaseInfo(IHashObjectList datalist, string type)
         {
-            string datastr = Galbenia.Web.Ajax.JavaScriptSerializer.CreateInstance().Serialize(datalist, JavaScriptSerializer.SerializationFormat.JSON);
+            string datastr = Galbenia.Web.Ajax.JavaScriptSerializer.CreateInstance().Serialize(datalist, JavaScriptSerializer.SerializationFormat.Json);
             IHashObject para = new HashObject();
             para["datastr"] = datastr;
             para["type"] = type;

@@ -33,7 +33,7 @@ namespace CarpaServer.ShortcutMenu
                 helper.AddParameter("intValue", (Int32)AppUtils.CurrentSession["Flag"]);
                 
                 
-                int result;              
+                int result = 0;              
                 System.Data.DataTable data = helper.ExecuteProcedureAndReturnValue("CreateMenuItemForShortcutMenu", ref result);
                 
                 if(result==0)

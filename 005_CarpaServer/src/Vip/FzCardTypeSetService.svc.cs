@@ -132,11 +132,11 @@ namespace CarpaServer.Vip
                     base.Context["isallowaddchecked"] = obj.GetValue<bool>("isallowadd", false);//会员允许充值
                     if ((Boolean)base.Context["isallowaddchecked"])
                     {
-                        DataTable dtMoneyGridDataSource = dbHelper.Select("SELECT * FROM dbo.VipFillMoneyRule WHERE OrderID=" + orderid + " ORDER BY BeginMoney ");//VIP充值资费规则
+                        DataTable dtMoneyGridDataSource = dbHelper.ExecuteSQL("SELECT * FROM dbo.VipFillMoneyRule WHERE OrderID=" + orderid + " ORDER BY BeginMoney ");//VIP充值资费规则
                         base.Context["MoneyGridDataSource"] = dtMoneyGridDataSource;
                     }
 
-                    DataTable dtPtypeGridDataSource = dbHelper.Select(@"SELECT 
+                    DataTable dtPtypeGridDataSource = dbHelper.ExecuteSQL(@"SELECT 
                                                                     vp.OrderID,
                                                                     ( CASE WHEN ve.PtypeIntegralType=1 THEN  vp.PTypeId ELSE CAST( vp.AttributeId AS VARCHAR(50)) END ) AS fid ,
                                                                     ( CASE WHEN ve.PtypeIntegralType=1 THEN  p.UserCode ELSE a.UserCode END ) AS fcode ,

@@ -6,6 +6,7 @@ using System.Data;
 using Galbenia.Web.Script;
 using System.Data.Common;
 using CarpaServer;
+using Galbenia.Logging;
 
 
 namespace CarpaServer.WebShop
