@@ -1,74 +1,78 @@
 // Stands in for the Silverlight runtime: the members that Silverlight's System.Windows.Application
 // has and WPF's lacks. A plug-in hosted the Silverlight application; here the application's main
 // window plays the host's part.
+using System;
 using System.Runtime.CompilerServices;
+using System.Windows;
 using System.Windows.Threading;
 
-namespace System.Windows
+// The extension members are in the global namespace, so that a call such as
+// System.Windows.Application.Current.Host reaches them in a file that does not import System.Windows.
+public static class SilverlightApplication
 {
-    public static class SilverlightApplication
+    sealed class State
     {
-        sealed class State
+        public UIElement RootVisual;
+        public SilverlightHost Host;
+        public EventHandler<ApplicationUnhandledExceptionEventArgs> UnhandledException;
+        public bool Hooked;
+    }
+
+    static readonly ConditionalWeakTable<Application, State> states = new ConditionalWeakTable<Application, State>();
+
+    extension(Application application)
+    {
+        /// <summary>
+        /// The application's visual root; the main window shows it.
+        /// </summary>
+        public UIElement RootVisual
         {
-            public UIElement RootVisual;
-            public SilverlightHost Host;
-            public EventHandler<ApplicationUnhandledExceptionEventArgs> UnhandledException;
-            public bool Hooked;
+            get { return states.GetOrCreateValue(application).RootVisual; }
+            set
+            {
+                states.GetOrCreateValue(application).RootVisual = value;
+                if (application.MainWindow == null) application.MainWindow = new Window();
+                application.MainWindow.Content = value;
+            }
         }
 
-        static readonly ConditionalWeakTable<Application, State> states = new ConditionalWeakTable<Application, State>();
-
-        extension(Application application)
+        public SilverlightHost Host
         {
-            /// <summary>
-            /// The application's visual root; the main window shows it.
-            /// </summary>
-            public UIElement RootVisual
+            get
             {
-                get { return states.GetOrCreateValue(application).RootVisual; }
-                set
-                {
-                    states.GetOrCreateValue(application).RootVisual = value;
-                    if (application.MainWindow == null) application.MainWindow = new Window();
-                    application.MainWindow.Content = value;
-                }
+                State state = states.GetOrCreateValue(application);
+                return state.Host ?? (state.Host = new SilverlightHost(application));
             }
+        }
 
-            public SilverlightHost Host
+        /// <summary>
+        /// Silverlight's UnhandledException event, raised for an exception that the UI thread's
+        /// dispatcher did not handle; a handler that sets Handled keeps the application running.
+        /// </summary>
+        public EventHandler<ApplicationUnhandledExceptionEventArgs> UnhandledException
+        {
+            get { return states.GetOrCreateValue(application).UnhandledException; }
+            set
             {
-                get
+                State state = states.GetOrCreateValue(application);
+                state.UnhandledException = value;
+                if (state.Hooked) return;
+                state.Hooked = true;
+                application.DispatcherUnhandledException += delegate(object sender, DispatcherUnhandledExceptionEventArgs e)
                 {
-                    State state = states.GetOrCreateValue(application);
-                    return state.Host ?? (state.Host = new SilverlightHost(application));
-                }
-            }
-
-            /// <summary>
-            /// Silverlight's UnhandledException event, raised for an exception that the UI thread's
-            /// dispatcher did not handle; a handler that sets Handled keeps the application running.
-            /// </summary>
-            public EventHandler<ApplicationUnhandledExceptionEventArgs> UnhandledException
-            {
-                get { return states.GetOrCreateValue(application).UnhandledException; }
-                set
-                {
-                    State state = states.GetOrCreateValue(application);
-                    state.UnhandledException = value;
-                    if (state.Hooked) return;
-                    state.Hooked = true;
-                    application.DispatcherUnhandledException += delegate(object sender, DispatcherUnhandledExceptionEventArgs e)
-                    {
-                        EventHandler<ApplicationUnhandledExceptionEventArgs> handler = state.UnhandledException;
-                        if (handler == null) return;
-                        ApplicationUnhandledExceptionEventArgs args = new ApplicationUnhandledExceptionEventArgs(e.Exception, false);
-                        handler(application, args);
-                        e.Handled = args.Handled;
-                    };
-                }
+                    EventHandler<ApplicationUnhandledExceptionEventArgs> handler = state.UnhandledException;
+                    if (handler == null) return;
+                    ApplicationUnhandledExceptionEventArgs args = new ApplicationUnhandledExceptionEventArgs(e.Exception, false);
+                    handler(application, args);
+                    e.Handled = args.Handled;
+                };
             }
         }
     }
+}
 
+namespace System.Windows
+{
     public class ApplicationUnhandledExceptionEventArgs : EventArgs
     {
         public ApplicationUnhandledExceptionEventArgs(Exception ex, bool handled)

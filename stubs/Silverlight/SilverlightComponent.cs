@@ -49,11 +49,25 @@ namespace System.Windows
 
         /// <summary>
         /// Silverlight's pages name assemblies of their own build ("assembly=Carpa.Windows.Controls")
-        /// and its SDK namespace; both resolve to the loaded assembly that holds the namespace.
+        /// and its SDK namespace; both resolve to the loaded assembly that holds the namespace. The
+        /// presentation namespace maps, through the XmlnsDefinition attributes of the loaded
+        /// assemblies, first to System.Windows's namespaces (Silverlight's own types), then to those
+        /// of the control libraries: an element is the first public type of its name found there,
+        /// as the XAML step (Directory.Build.targets) types its fields.
         /// </summary>
         sealed class ClientSchemaContext : XamlSchemaContext
         {
-            public ClientSchemaContext() : base(System.Windows.Markup.XamlReader.GetWpfSchemaContext().ReferenceAssemblies) { }
+            const string Presentation = "http://schemas.microsoft.com/winfx/2006/xaml/presentation";
+            readonly Assembly[] assemblies = AppDomain.CurrentDomain.GetAssemblies();
+            readonly string[] presentationNamespaces;
+
+            public ClientSchemaContext()
+            {
+                presentationNamespaces = assemblies
+                    .SelectMany(a => a.GetCustomAttributes(typeof(XmlnsDefinitionAttribute), false).Cast<XmlnsDefinitionAttribute>())
+                    .Where(d => d.XmlNamespace == Presentation).Select(d => d.ClrNamespace).Distinct()
+                    .OrderBy(n => n.StartsWith("System.", StringComparison.Ordinal) ? 0 : 1).ToArray();
+            }
 
             protected override Assembly OnAssemblyResolve(string assemblyName)
             {
@@ -62,12 +76,16 @@ namespace System.Windows
 
             protected override XamlType GetXamlType(string xamlNamespace, string name, params XamlType[] typeArguments)
             {
-                if (xamlNamespace == "http://schemas.microsoft.com/winfx/2006/xaml/presentation/sdk")
-                    xamlNamespace = "http://schemas.microsoft.com/winfx/2006/xaml/presentation";
-                XamlType type = base.GetXamlType(xamlNamespace, name, typeArguments);
-                if (type != null || !xamlNamespace.StartsWith("clr-namespace:", StringComparison.Ordinal)) return type;
+                if (xamlNamespace == Presentation + "/sdk") xamlNamespace = Presentation;
+                if (xamlNamespace == Presentation && (typeArguments == null || typeArguments.Length == 0))
+                {
+                    Type type = presentationNamespaces.SelectMany(n => assemblies.Select(a => a.GetType(n + "." + name))).FirstOrDefault(t => t != null && t.IsPublic);
+                    return type == null ? null : GetXamlType(type);
+                }
+                XamlType xamlType = base.GetXamlType(xamlNamespace, name, typeArguments);
+                if (xamlType != null || !xamlNamespace.StartsWith("clr-namespace:", StringComparison.Ordinal)) return xamlType;
                 string ns = xamlNamespace.Substring("clr-namespace:".Length).Split(';')[0];
-                Type clrType = AppDomain.CurrentDomain.GetAssemblies().Select(a => a.GetType(ns + "." + name)).FirstOrDefault(t => t != null);
+                Type clrType = assemblies.Select(a => a.GetType(ns + "." + name)).FirstOrDefault(t => t != null);
                 return clrType == null ? null : GetXamlType(clrType);
             }
         }
