@@ -494,9 +494,10 @@ namespace Galbenia.Windows.Controls
         public new event EventHandler<SelectorDoubleClickEventArgs> DoubleClick;
 
         /// <summary>
-        /// The button of a cell's editor was clicked.
+        /// The button of a cell's editor was clicked, before its selector page opens: a handler
+        /// may set the page and its parameters on the args' Edit.
         /// </summary>
-        public event EventHandler ButtonClick;
+        public event EventHandler<SelectorButtonClickEventArgs> ButtonClick;
 
         internal override string TextField
         {
@@ -544,8 +545,8 @@ namespace Galbenia.Windows.Controls
             };
             edit.ButtonClick += delegate
             {
-                EventHandler handler = ButtonClick;
-                if (handler != null) handler(this, EventArgs.Empty);
+                EventHandler<SelectorButtonClickEventArgs> handler = ButtonClick;
+                if (handler != null) handler(this, new SelectorButtonClickEventArgs(edit));
             };
             return edit;
         }

@@ -1,6 +1,7 @@
 using System;
 using Carpa.Collections;
 using Carpa.Net;
+using Galbenia.Windows.Common;
 
 namespace Galbenia.Windows.Controls
 {
@@ -184,6 +185,7 @@ namespace Galbenia.Windows.Controls
             Form form = Form;
             IHashObject clientInfo = new HashObject();
             clientInfo["__Params"] = PageParams;
+            clientInfo[ClientSettings.ClientCachesKey] = ClientSettings.GetClientCacheVersions();
             foreach (var pair in form.ServerContextControls)
             {
                 clientInfo[pair.Key] = pair.Value.RequireClientInfo() ?? new HashObject();
@@ -191,6 +193,7 @@ namespace Galbenia.Windows.Controls
             service.GetServerContextData(form.FormId, clientInfo, delegate(IHashObject data)
             {
                 form.SetServerContext(data);
+                ClientSettings.SetClientCaches(form.ServerContext.GetValue<IHashObject>(ClientSettings.ClientCachesKey));
                 foreach (var pair in form.ServerContextControls)
                 {
                     if (form.ServerContext.ContainsKey(pair.Key)) pair.Value.SetServerContextValue(form.ServerContext[pair.Key]);

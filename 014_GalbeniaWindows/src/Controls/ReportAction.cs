@@ -241,7 +241,7 @@ namespace Galbenia.Windows.Controls
                     details.Add(new HashObject(new[] { "table", "fields", "rows" }, table.Key, table.ToList(), rows));
                 }
             }
-            ReportInterceptorBeforePrintEventArgs beforePrint = new ReportInterceptorBeforePrintEventArgs(this, grids, details.SelectMany(d => ((IEnumerable)d["rows"] ?? new object[0]).Cast<object>()).ToList());
+            ReportInterceptorBeforePrintEventArgs beforePrint = new ReportInterceptorBeforePrintEventArgs(this, grids.ToArray(), details.SelectMany(d => ((IEnumerable)d["rows"] ?? new object[0]).Cast<object>()).ToList());
             if (Interceptor != null) Interceptor.DoBeforePrint(beforePrint);
 
             IHashObject options = new HashObject(new[] { "reportFlag", "style", "showDetailHeader", "allowPreviewEdit", "allowExport", "printTimesLimit", "dataDir", "servicePort" },

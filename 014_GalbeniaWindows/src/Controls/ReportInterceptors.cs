@@ -27,7 +27,7 @@ namespace Galbenia.Windows.Controls
     {
         readonly List<ReportColumnExpansion> expansions = new List<ReportColumnExpansion>();
 
-        public ReportInterceptorBeforePrintEventArgs(ReportAction sender, IList<DataGrid> grids, IList detailList)
+        public ReportInterceptorBeforePrintEventArgs(ReportAction sender, DataGrid[] grids, IList detailList)
         {
             Sender = sender;
             Grids = grids;
@@ -36,7 +36,7 @@ namespace Galbenia.Windows.Controls
 
         public ReportAction Sender { get; private set; }
 
-        public IList<DataGrid> Grids { get; private set; }
+        public DataGrid[] Grids { get; private set; }
 
         public IList DetailList { get; private set; }
 

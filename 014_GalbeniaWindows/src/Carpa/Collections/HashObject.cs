@@ -1,4 +1,5 @@
 using System;
+using System.Collections;
 using System.Collections.Generic;
 
 namespace Carpa.Collections
@@ -13,6 +14,12 @@ namespace Carpa.Collections
         /// A new object holding the same entries; the values themselves are shared.
         /// </summary>
         IHashObject Clone();
+
+        /// <summary>
+        /// A new object holding the same entries; deep also copies the hash objects and lists
+        /// among the values (to any depth), so that changing the copy leaves this one as it is.
+        /// </summary>
+        IHashObject Clone(bool deep);
 
         /// <summary>
         /// The value under key; null when the key is missing.
@@ -52,6 +59,27 @@ namespace Carpa.Collections
         public IHashObject Clone()
         {
             return new HashObject(this);
+        }
+
+        public IHashObject Clone(bool deep)
+        {
+            HashObject copy = new HashObject(this);
+            if (deep)
+            {
+                foreach (KeyValuePair<string, object> entry in this) copy[entry.Key] = CopyValue(entry.Value);
+            }
+            return copy;
+        }
+
+        static object CopyValue(object value)
+        {
+            Galbenia.Web.Script.IHashObject hash = value as Galbenia.Web.Script.IHashObject;
+            if (hash != null) return new HashObject(hash).Clone(true);
+            IList list = value as IList;
+            if (list == null || list.IsFixedSize) return value;
+            IList copy = (IList)Activator.CreateInstance(list.GetType());
+            foreach (object item in list) copy.Add(CopyValue(item));
+            return copy;
         }
 
         public object GetValue(string key)
