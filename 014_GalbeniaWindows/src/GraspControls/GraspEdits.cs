@@ -99,6 +99,10 @@ namespace GraspControls
     {
     }
 
+    public class GraspTextLabel : TextLabel
+    {
+    }
+
     public class GraspTimeEdit : TimeEdit
     {
     }

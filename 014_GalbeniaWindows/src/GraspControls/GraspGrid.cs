@@ -155,6 +155,13 @@ namespace GraspControls
     }
 
     /// <summary>
+    /// The grid of a page that shows its rows as a tree (expanding a row raises RowToggleExpanded).
+    /// </summary>
+    public class GraspTreeGrid : GraspGrid
+    {
+    }
+
+    /// <summary>
     /// The column of a row's detail codes (the codes of the single pieces the row holds); a
     /// double click on it opens them, for input or for management as MxmType says.
     /// </summary>
