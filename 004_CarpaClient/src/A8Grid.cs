@@ -1,8 +1,6 @@
 using CarpaClient.Common;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Controls.Extensions;
-using Carpa.Data;
 using Galbenia.Windows.Gaml;
 
 namespace CarpaClient

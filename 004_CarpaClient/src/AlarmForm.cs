@@ -3,21 +3,14 @@ using System.Net.NetworkInformation;
 using Carpa;
 using Carpa.Net;
 using Carpa.Collections;
-using Carpa.Data.Common;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
-using Carpa.XmlDom;
 using System.Windows.Controls;
 using System.Windows.Media.Animation;
 using System.Windows;
 using System.ComponentModel.DataAnnotations;
-using Carpa.Charting.Dynamic;
-using Carpa.Charting;
-using Carpa.Charting.Dynamic.Pie;
 using System.Windows.Browser;
-using Carpa.Data.Model;
-using Carpa.Printing;
 using CarpaServer.Common;
 namespace CarpaClient
 {

@@ -7,9 +7,6 @@ using CarpaServer.Common.Proxy;
 using Carpa.Collections;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Controls.XiWa.Data;
-using Galbenia.Windows.Controls.XiWa.Report;
-using Carpa.Controls.Layout;
 namespace CarpaClient
 {
     public class AppUtils

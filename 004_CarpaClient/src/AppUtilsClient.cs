@@ -4,27 +4,16 @@ using System.Windows.Controls;
 using System.Windows.Ink;
 using System.Windows.Media.Animation;
 using Carpa.Collections;
-using Carpa.Logger;
 using Carpa.Silverlight;
-using Galbenia.Windows.BaseOcx;
 using Galbenia.Windows.Gaml;
 using CarpaServer.Common.Proxy;
-using CarpaServer.Dispatch.Proxy;
-using CarpaServer.Scheduling.Proxy;
-using Galbenia.Windows.Controls.Extensions;
 using Galbenia.Windows.Controls;
 using CarpaServer.Base.Proxy;
-using CarpaServer.Customer.Proxy;
 using CarpaServer.Attendance.Proxy;
-using Galbenia.Windows.Controls.JavaScript;
-using System.Windows.Controls.Sigle;
-using CarpaServer.System.Proxy;
 using System.Reflection;
 
 using System.Windows.Browser;
 using System.IO ;
-using CarpaServer.OA.Proxy ;
-using System.ServiceModel.DomainServices.Client;
 using System.IO.Compression;
 using CarpaClient.Plug;
 

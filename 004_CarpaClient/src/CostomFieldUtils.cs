@@ -6,7 +6,6 @@ namespace CarpaClient
     using Galbenia.Windows.Common;
     using CarpaClient.Base;
     using CarpaClient.Sale;
-    using CarpaClient.Scgl;
     using CarpaClient.Utils;
     using CarpaClient.Vch;
     using CarpaServer.Proxy;

@@ -7,10 +7,6 @@ namespace CarpaClient
     using System.Windows.Ink;
     using System.Windows.Media.Animation;
     using System.Windows.Resources;
-    using Galbenia.Windows.Controls.XiWa;
-    using Carpa.Proxy.Utilitiessproxy;
-    using Carpa.Data;
-    using Carpa.Proxy;
 
 
     /// <summary>

@@ -1,7 +1,6 @@
 using Carpa.Collections;
 using Carpa.Net;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Enums;
 using CarpaServer.Proxy;
 using System;
 using System.Windows;

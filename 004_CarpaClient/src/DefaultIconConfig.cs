@@ -5,10 +5,6 @@ using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
 using GraspControls;
 using Galbenia.Windows.Controls;
-using Carpa.Silverlight.Entity;
-using Carpa.Data;
-using Carpa.Silverlight.Communication;
-using System.Json;
 using CarpaClient;
 using JsonExDataCollection = Carpa.Collections.JsonExDataCollection;
 

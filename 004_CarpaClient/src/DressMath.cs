@@ -5,22 +5,14 @@ using System.Windows.Controls;
 using System.Windows.Ink;
 using System.Windows.Media.Animation;
 
-using Carpa.Coordinating.Metadata;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
-using Galbenia.Windows.Forms;
 using Galbenia.Windows;
 
 using Galbenia.Common;
 using Carpa.Collections;
-using CarpaClient.RBAC;
 
-using Carpa.Logging;
-using Galbenia.Windows.Resources;
-using System.ServiceModel;
-using Galbenia.Windows.TxControls;
-using FzDrp.Client;
 
 namespace CarpaClient
 {

@@ -2,7 +2,6 @@ using System;
 using System.Windows;
 using System.Windows.Browser;
 using System.Windows.Controls;
-using System.Windows.Graphics;
 using System.Windows.Media.Animation;
 
 using Carpa;
@@ -11,7 +10,6 @@ using Carpa.Net;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
-using Galbenia.Windows.Tools;
 using Galbenia.Windows.Controls.Primitives;
 
 using CarpaServer.Proxy;

@@ -6,7 +6,6 @@ using Galbenia.Windows.Common;
 using System.Windows.Controls;
 using Carpa.Collections;
 using CarpaClient.Common;
-using Carpa.Silverlight.Common;
 using System.IO.IsolatedStorage;
 
 namespace CarpaClient

@@ -1,5 +1,4 @@
 using Galbenia.Windows.Common;
-using CarpaProxy;
 
 namespace CarpaClient
 {

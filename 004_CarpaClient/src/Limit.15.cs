@@ -1,5 +1,4 @@
 using CarpaServer.Common.Proxy;
-using Carpa.Silverlight.Client;
 using Galbenia.Windows.Common;
 
 namespace CarpaClient

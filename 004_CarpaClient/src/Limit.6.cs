@@ -1,12 +1,8 @@
 using Galbenia.Windows.Common;
-using Galbenia.Windows.Log;
 
 using CarpaServer.Common;
 using CarpaServer.Common.Proxy;
-using CarpaServer.Common.Dict;
-using CarpaServer.Common.Query;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Controls.Collections;
 
 
 namespace CarpaClient

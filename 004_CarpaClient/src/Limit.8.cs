@@ -1,13 +1,4 @@
 namespace CarpaClient {
-    using Carpa.Framework.Client.Common;
-    using Carpa.Framework.Client.Admin;
-    using Carpa.Framework.Client.Manager;
-using Carpa.Framework.Client.Base;
-using Carpa.Framework.Client.Properties;
-    using Carpa.Framework.Client.UserControls;
-using Carpa.Framework.Client.Win;
-using Carpa.Silverlight.Framework.Updater;
-    using Carpa.Silverlight.Framework.UserControls;
 
     using Galbenia.Windows.Controls;
 
@@ -21,17 +12,12 @@ using Carpa.Silverlight.Framework.Updater;
 
     using Galbenia.Windows.Common;
 
-    using System.Windows.Controls.Data;
-
-    using Galbenia.Windows.Core.Data;
-
-    using SLVisifire.Charts;
-
-    using Galbenia.Windows.Controls.Extensions;
 
 
 
-    using Galbenia.Windows.Controls.XiWa;
+
+
+
 
     public partial class Limit: IClientCacheConsumer {
         //主菜单【库存报表】

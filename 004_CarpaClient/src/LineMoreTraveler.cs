@@ -3,17 +3,11 @@ using System.Collections.Generic;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Browser;
-using System.ServiceModel.DomainServices.Client;
-using FzDrp.Client;
 using Carpa.Collections;
-using Carpa.Linq2Sql;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
 using Galbenia.Common;
-using Carpa.Application;
-using CarpaClient.Audit;
 using CarpaClient.Common;
-using CarpaClient.Services;
 
 namespace CarpaClient
 {

@@ -7,7 +7,6 @@ namespace CarpaClient {
     using System.Windows.Browser;
     using System.Windows.Controls;
     using System.Windows.Media.Imaging;
-    using Carpa.BaseOcx.Common;
     using Carpa.Collections;
     using Galbenia.Common;
     using Galbenia.Windows.Common;

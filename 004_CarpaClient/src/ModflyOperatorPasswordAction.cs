@@ -8,7 +8,6 @@ namespace CarpaClient
     using Galbenia.Windows.Controls;
     using Galbenia.Windows.Gaml;
     using System;
-    using Carpa.Collections.Payload.Gaml;
 
     [GMap()]
     public class ModflyOperatorPasswordAction : PageAction<ModflyOperatorPasswordForm, ModflyOperatorPasswordServiceProxy>

@@ -13,7 +13,6 @@ using CarpaClient.Common;
 using Carpa.Collections;
 using Galbenia.Windows.Common;
 using CarpaClient.CreateMenu;
-using CarpaServer.Scheme;
 using Button = Galbenia.Windows.Controls.Button;
 using MessageBox = Galbenia.Windows.Common.MessageBox;
 

@@ -2,7 +2,6 @@ using System;
 
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Common;
-using CarpaServer.BaseData;
 using CarpaClient.Utils;
 using Galbenia.Windows.Gaml;
 using Carpa.Collections;

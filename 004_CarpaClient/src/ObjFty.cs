@@ -3,8 +3,6 @@ using Carpa.Net;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Common;
 using CarpaClient.Plug;
-using CarpaServer.QP.Stock.Footstone.Stock;
-using CarpaServer.QP.Stock.Proxy;
 namespace CarpaClient
 {
     /// <summary>

@@ -10,8 +10,6 @@ using Carpa.Net;
 using Carpa.Collections;
 using CarpaClient.CreateMenu;
 using System.Windows;
-using CarpaUtils;
-using Carpa.Drawing;
 using CarpaClient.Common;
 using CarpaServer.Start.Proxy;
 using Galbenia.Windows;

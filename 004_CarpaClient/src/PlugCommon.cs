@@ -16,11 +16,7 @@ using System.Windows.Resources;
 using System.IO;
 using System.Reflection;
 using System.Threading;
-using Carpa.Base;
-using Carpa.Base._T;
-using Galbenia.Windows.Controls.Extensions;
 using CarpaClient.Plug;
-using CarpaServer.Entity;
 using System.Xml;
 
 namespace CarpaClient

@@ -3,7 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Linq;
-using Carpa.BaseOcx;
 using Carpa.Collections;
 using Galbenia.Common;
 using Carpa.Net;
@@ -12,7 +11,6 @@ using Galbenia.Windows.Common;
 using Galbenia.Windows.Gaml;
 using CarpaClient.Base;
 using CarpaServer.Proxy;
-using Galbenia.Windows.Controls.Grids.Collections;
 using CarpaClient.Pos;
 using CarpaClient.Plug;
 ///<summary>

@@ -6,13 +6,8 @@ namespace CarpaClient
     using System.Windows.Ink;
     using System.Windows.Media.Animation;
     using System.Windows.Browser;
-    using Carpa.Core;
-    using Carpa.Silverlight.ServiceReference;
-    using CarpaClient.GBaseServer;
     using Carpa.Silverlight;
     using Galbenia.Windows.Controls;
-    using CarpaClient.CarpaServer;
-    using Carpa.Core.Encrypt;
 
     /// <summary>
     /// 门店基本信息

@@ -5,23 +5,18 @@ namespace CarpaClient {
 	using System.Windows.Media;
 	using System.Windows.Media.Effects;
 	using System.Windows.Threading;
-	using System.Json;
 	
 	using GraspControls;
 	
 	using Carpa;
-	using Carpa.Utility;
 	using Carpa.Collections;
-	using Carpa.Data;
 	using Galbenia.Web;
 	using Galbenia.Windows.Gaml;
 	using Galbenia.Windows.Common;
 	using Galbenia.Windows.Controls;
-	using Galbenia.Windows.Connectivity;
 	
 	using System.Windows.Media.Imaging;
 	using CarpaClient.Utils;
-	using FluxJpeg.Core;
 	/// <summary>
 	/// Page action for the QR panel: renders the "strcontent" page parameter as a 200x200 QR image,
 	/// closes on Escape and exports the image to a file.

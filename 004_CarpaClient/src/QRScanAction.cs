@@ -1,7 +1,5 @@
 using System;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.GuidingPainting;
-using Galbenia.Windows.Panels;
 using System.Windows.Input;
 using System.Windows;
 using System.Windows.Browser;

@@ -7,16 +7,12 @@ using Galbenia.Windows.Controls;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Framework;
 using Galbenia.Windows.Gaml;
-using Galbenia.Windows.Metadata;
 using CarpaServer.Proxy;
 using CarpaClient.Utils;
 using System.ComponentModel;
-using Galbenia.Windows.Controls.XiWa;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
-using Galbenia.Windows.Controls.Xwf.Controls;
-using Galbenia.Windows.Controls.Xwf.Form;
 using CommonAttribute;
 using System.Windows.Browser;
 

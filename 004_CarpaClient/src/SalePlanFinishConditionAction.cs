@@ -1,6 +1,4 @@
 using System;
-using Carpa.Activation;
-using Carpa.Core;
 using Galbenia.Windows.Controls;
 using Carpa.Collections;
 using Carpa.Net;

@@ -1,16 +1,12 @@
 using System;
-using System.Json;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Ink;
 using System.Windows.Media.Animation;
 using Carpa.Collections;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Print;
-using Galbenia.Windows.Print.PrintObject;
 using CarpaClient;
 using CarpaServer.Proxy;
-using CarpaClientScheme;
 using CarpaClient.Common;
 using Carpa.Net;
 using Galbenia.Windows.Gaml;

@@ -3,9 +3,7 @@ namespace CarpaClient
     using System;
     using System.Windows;
     using System.Windows.Controls.Primitives;
-    using Galbenia.Windows.Controls.Dialogs;
     using Galbenia.Windows.Controls;
-    using Galbenia.Windows.Controls.Helpers;
     using CarpaClient.Common;
     using GraspControls;
     

@@ -1,6 +1,5 @@
 using System;
 using Carpa.Collections;
-using Carpa.Utility;
 using Galbenia.Windows.Controls;
 using CarpaClient.Common;
 

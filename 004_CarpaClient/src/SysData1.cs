@@ -1,5 +1,4 @@
 using System;
-using Carpa.Communication;
 using Carpa.Collections;
 using CarpaServer.Proxy;
 using Galbenia.Windows.Common;

@@ -7,9 +7,7 @@ using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
 using CarpaServer.Proxy;
 using Carpa.Net;
-using Carpa.Reflection;
 using Carpa.Collections;
-using Carpa.Authority;
 
 namespace CarpaClient
 {

@@ -6,7 +6,6 @@ using Galbenia.Windows.Controls;
 using CarpaClient.DoubleCheck;
 using CarpaClient.Plug;
 using CarpaClient.Start;
-using CarpaClient.Start.Mac;
 using CarpaClient.Utils;
 using CarpaServer.Proxy;
 using CarpaServer.IMServer.Proxy;

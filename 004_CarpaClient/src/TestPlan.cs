@@ -4,7 +4,6 @@ using Carpa.Net;
 using Carpa.Collections;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
-using Carpa.Xml;
 using Galbenia.Windows.Common;
 using System.Windows.Browser;
 

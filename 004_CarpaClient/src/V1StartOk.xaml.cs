@@ -16,7 +16,6 @@ using Galbenia.Windows.Common;
 using Galbenia.Common;
 using CarpaServer.Proxy;
 using Carpa.Net;
-using Carpa.Reports;
 using CarpaClient.Account;
 using CarpaClient.LendBorrow;
 using CarpaClient.Commission;

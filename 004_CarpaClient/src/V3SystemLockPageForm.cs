@@ -1,8 +1,5 @@
 using Carpa.Silverlight.Framework;
-using Carpa.Utility;
-using Carpa.Utility.WebDom;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Controls.Toolkit;
 using CarpaServer.Proxy;
 
 namespace CarpaClient

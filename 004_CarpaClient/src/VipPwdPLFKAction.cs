@@ -9,16 +9,12 @@ using CarpaServer.Base.Proxy;
 using CarpaClient.Report;
 using CarpaClient.Common;
 using CarpaClient.Base;
-using Carpa.Utility;
 
 
-using System.Json;
 using Galbenia.Windows;
-using CarpaClientScheme;
 using CarpaClient.Bill;
 using Carpa.Collections;
 using CarpaClient.Custom;
-using CarpaClient.Gson;
 namespace CarpaClient
 {
 	public class VipPwdPLFKAction : PageAction<VipPwdPLFKForm, VipPwdPLFKServiceProxy>

@@ -1,7 +1,6 @@
 using System;
 using Galbenia.Windows.Controls;
 using CarpaClient.vch;
-using Galbenia.Windows.GamlCore;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Gaml;
 using CarpaClient.vch.Retail;

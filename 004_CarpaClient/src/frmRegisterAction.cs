@@ -7,11 +7,9 @@ using Carpa.Net;
 using Galbenia.Windows;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Controls.Extensions;
 using CarpaClient.Common;
 using Galbenia.Windows.Gaml;
 using CarpaServer.Common.Proxy;
-using Carpa.Utils;
 namespace CarpaClient
 {
     public class frmRegisterAction : PageAction<frmRegisterForm, frmRegisterServiceProxy>

@@ -1,4 +1,3 @@
-using CarpaServer.DB.Proxy;
 using Galbenia.Windows;
 using Carpa.Net;
 using Galbenia.Windows.Controls;

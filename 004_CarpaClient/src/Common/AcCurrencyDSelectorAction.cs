@@ -5,7 +5,6 @@ using System.Windows.Controls;
 using Carpa.Collections;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
-using CarpaClient.ViewModel;
 using CarpaServer.Common.Proxy;
 using System.Text;
 using Galbenia.Windows.Common;

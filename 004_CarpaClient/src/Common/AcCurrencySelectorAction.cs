@@ -5,12 +5,10 @@ using System.Windows.Controls;
 using Carpa.Collections;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
-using Galbenia.Windows.Resources;
 
 using CarpaClient.Plug;
 using CarpaServer.Common;
 using CarpaServer.Common.Proxy;
-using CarpaServer.Data.Extensions;
 
 namespace CarpaClient.Common
 {

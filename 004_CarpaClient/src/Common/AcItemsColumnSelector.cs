@@ -1,6 +1,5 @@
 using System;
 using Galbenia.Windows.Controls;
-using CarpaClient.Carpa.Collections;
 using Carpa.Collections;
 using System.Collections.Generic;
 

@@ -1,15 +1,12 @@
 using System;
 using System.Text;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Effects;
 using CarpaClient;
 using Carpa.Net;
 using Galbenia.Windows.Gaml;
-using Carpa.Services;
 using System.Collections.Generic;
 using System.Collections;
 using Galbenia.Windows.Common;
-using CarpaClient.Two.Base;
 using Carpa.Collections;
 using CarpaClient.Base;
 using CarpaClient.Utils;

@@ -6,7 +6,6 @@ using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
 
 using CarpaServer.Common.Proxy;
-using Galbenia.Windows.Xaml;
 
 namespace CarpaClient.Common {
 

@@ -2,16 +2,13 @@ using System;
 using System.Text;
 using System.Windows;
 using System.Windows.Controls;
-using Carpa.Localization;
 using Carpa.Net;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
-using Galbenia.Windows.Controls.TaskPanel;
 using CarpaClient.Plug;
 using CarpaServer.Common.Proxy;
 using Carpa.Collections;
-using CarpaClient.Model;
 
 namespace CarpaClient.Common
 {

@@ -6,7 +6,6 @@ using System.Windows;
 
 using Carpa.Collections;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Controls.Extensions;
 using System.Windows.Browser;
 using CarpaClient.Utils;
 using Galbenia.Windows.Common;

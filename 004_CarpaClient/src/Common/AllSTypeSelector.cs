@@ -2,14 +2,9 @@ using System;
 using System.Windows.Browser;
 using System.Windows.Controls;
 using Carpa.Collections;
-using Carpa.ComponentModel;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
-using CarpaServer.Int.RuleEngine.SingleAccount;
-using Carpa.Silverlight.XWFramework.Controls.Navigation;
 using CarpaClient.Utils;
-using Galbenia.Windows.Controls.XiWa;
-using System.Windows.Controls.Input.Toolkit;
 namespace CarpaClient.Common
 {
     /// <summary>

@@ -2,13 +2,9 @@ using System;
 using System.Collections;
 using Carpa;
 using Carpa.Collections;
-using Carpa.Down;
-using Carpa.Data;
 using Galbenia.Windows.Gaml;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Controls.XWSelectorEdit;
-using Carpa.Plug;
 using Carpa.Net;
 using CarpaClient.Utils;
 

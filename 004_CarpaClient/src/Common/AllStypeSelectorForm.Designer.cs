@@ -2,7 +2,6 @@ namespace CarpaClient.Common {
 	using System;
 	using System.Windows.Controls;
 	using Galbenia.Windows.Controls;
-	using Galbenia.Windows.Controls.Scheduling;
 	
 	public class AllStypeSelectorForm : Form {
 		protected override void InitializeAction() {

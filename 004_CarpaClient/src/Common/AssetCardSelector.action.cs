@@ -4,11 +4,9 @@ using Galbenia.Windows.Controls;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Gaml;
 using Carpa.Collections;
-using Carpa.ServiceModel;
 using System.Collections.Generic;
 using System.Collections;
 using CarpaClient.Base;
-using Galbenia.Windows.Controls.XWSelectorEdit;
 
 namespace CarpaClient.Common
 {

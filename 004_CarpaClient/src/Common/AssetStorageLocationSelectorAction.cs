@@ -1,6 +1,5 @@
 using System;
 using Carpa.Collections;
-using Carpa.Localization;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
 using CarpaServer.Common.Proxy;

@@ -1,13 +1,11 @@
 using CarpaServer.Common.Proxy;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
-using Beetle.Client.Common.Action;
 using Carpa.Collections;
 using System.Collections;
 using CarpaClient.Plug;
 using CarpaClient.Common;
 using CarpaClient.Base;
-using Galbenia.Windows.Common.UI;
 using Galbenia.Windows.Common;
 using System.Text;
 using Carpa.Net;

@@ -1,10 +1,7 @@
 using System.Windows; 
-using Carpa.Silverlight.Utility;
 using System.Windows.Browser;
 using Carpa.Silverlight;
-using Galbenia.Windows.Controls.XiWa;
 using Galbenia.Windows.Controls;
-using Carpa.Silverlight.Runtime;
 using System;
 
 namespace CarpaClient.Common {

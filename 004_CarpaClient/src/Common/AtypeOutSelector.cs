@@ -1,12 +1,8 @@
 using System.Windows;
 using System.Windows.Controls;
 using Carpa.Collections;
-using Carpa.ComponentModel;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
-using CarpaServer.Int.RuleEngine.SingleAccount;
-using System.Windows.Controls.Input.Toolkit;
-using Galbenia.Windows.Controls.XiWa;
 
 namespace CarpaClient.Common
 {

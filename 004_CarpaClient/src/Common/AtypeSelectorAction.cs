@@ -1,6 +1,5 @@
 using System;
 using Galbenia.Windows.Common;
-using AppsCommon.UI;
 using System.Windows.Browser;
 using Galbenia.Windows.Controls;
 using CarpaServer.Common.Proxy;

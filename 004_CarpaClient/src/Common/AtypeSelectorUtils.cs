@@ -6,15 +6,10 @@ using System.Collections.Generic;
 using Carpa;
 using Galbenia.Windows.Controls;
 using Carpa.Collections;
-using CarpaSilver;
-using CarpaSilver.Framework;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Gaml;
-using Galbenia.Windows.Xaml;
-using Carpa.Collections.Serialization;
 
 using CarpaServer.Common.Proxy;
-using CarpaClient.CarpaLibrary.PagerWS;
 using System.Collections;
 
 namespace CarpaClient.Common {

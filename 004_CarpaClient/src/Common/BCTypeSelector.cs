@@ -1,15 +1,9 @@
 using System.Windows;
 using System.Windows.Controls;
 using Carpa.Collections;
-using Carpa.ComponentModel;
-using Carpa.Silverlight.XWFramework.Controls.Navigation;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using CarpaClient.Utils;
-using CarpaServer.Int.RuleEngine.SingleAccount;
-using Galbenia.Windows.Controls.XiWa;
-using System.Windows.Controls.Input.Toolkit;
-using Galbenia.Windows.Controls.Navigation;
 
 namespace CarpaClient.Common
 {

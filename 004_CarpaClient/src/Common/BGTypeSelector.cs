@@ -1,13 +1,9 @@
 using System.Windows;
 using System.Windows.Controls;
 using Carpa.Collections;
-using Carpa.ComponentModel;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
-using CarpaServer.Int.RuleEngine.SingleAccount;
 using CarpaClient.Utils;
-using System.Windows.Controls.Input.Toolkit;
-using Galbenia.Windows.Controls.XiWa;
 
 namespace CarpaClient.Common
 {

@@ -1,10 +1,7 @@
 using System.Windows;
 using Carpa.Collections;
-using Carpa.Controls;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Controls.Extensions;
-using Galbenia.Windows.Extensions;
 using CarpaClient.Utils;
 using System.Windows.Controls;
 namespace CarpaClient.Common

@@ -1,10 +1,8 @@
 using System;
 using System.Windows;
 using Carpa.Collections;
-using Carpa.ComponentModel;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Controls.Display;
 using CarpaServer.Vch.Proxy;
 
 namespace CarpaClient.Common

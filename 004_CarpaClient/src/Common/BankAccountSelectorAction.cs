@@ -5,9 +5,7 @@ using Carpa;
 using Carpa.Collections;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
-using Galbenia.Windows.Controls.XWSelectorEdit;
 using CarpaServer.Common.Proxy;
-using Carpa.Assets;
 
 
 namespace CarpaClient.Common

@@ -1,10 +1,6 @@
-using Carpa.Store;
 using Carpa.Collections;
-using Carpa.CSharp.Expr;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
-using CarpaInfo;
-using CarpaInfo.Vch;
 using System;
 using System.Windows.Browser;
 using System.Windows.Controls;

@@ -1,14 +1,9 @@
 using System;
 using System.Windows;
 using Carpa.Collections;
-using Carpa.ComponentModel;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
-using CarpaServer.Int.RuleEngine.SingleAccount;
-using System.Windows.Controls.Input.Toolkit;
-using Galbenia.Windows.Controls.XiWa;
 using System.Windows.Controls.Primitives;
-using Galbenia.Windows.Controls.Display;
 
 namespace CarpaClient.Common
 {

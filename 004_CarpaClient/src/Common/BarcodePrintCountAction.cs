@@ -4,9 +4,6 @@ using Carpa.Net;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
-using Galbenia.Windows.GV2;
-using Galbenia.Windows.Reporting;
-using CarpaClient.Masters;
 using CarpaServer.Common.Proxy;
 
 namespace CarpaClient.Common {

@@ -6,7 +6,6 @@ namespace CarpaClient.Common
 	using Galbenia.Windows.Controls;
 	using Galbenia.Windows.Gaml;
 	using System;
-	using Carpa.Collections.Payload.Gaml;
 
 	[GMap()]
 	public class BaseFilterPtypeItemAction : PageAction<BaseFilterPtypeItemForm, BaseFilterPtypeItemServiceProxy>

@@ -3,13 +3,7 @@ using System.Windows;
 using Carpa.Silverlight;
 using Galbenia.Windows.Controls;
 using CarpaClient.Utils;
-using CarpaClient.Action;
-using Silver.Browser;
 using Carpa.Silverlight.Framework;
-using Carpa.Silverlight.Framework.XiWa.File;
-using System.ServiceModel;
-using System.ServiceModel.Channels;
-using CarpaClient.Action.Common;
 
 namespace CarpaClient.Common
 {

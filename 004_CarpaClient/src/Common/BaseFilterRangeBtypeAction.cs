@@ -1,7 +1,6 @@
 using CarpaServer.Common.Proxy;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
-using Beetle.Client.Common.Action;
 namespace CarpaClient.Common {
     /// <summary>
     /// 选择往来单位类型

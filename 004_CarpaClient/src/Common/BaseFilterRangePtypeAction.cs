@@ -4,12 +4,8 @@ using Galbenia.Windows;
 using System.Windows.Input;
 using System.Windows;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Data;
 using CarpaServer.Common.Proxy;
-using Carpa.Plug;
-using System.Windows.Ria.AMF.Windows.Data;
 using Carpa.Collections;
-using Galbenia.Windows.Controls.Extensions;
 using Galbenia.Windows.Gaml;
 
 namespace CarpaClient.Common

@@ -5,8 +5,6 @@ using Carpa.Collections;
 using Galbenia.Windows;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Gaml;
-using Galbenia.Windows.Styles;
-using XX.CommonControl;
 using Galbenia.Windows.Controls;
 using CarpaClient.Common;
 using CarpaServer.Common.Proxy;

@@ -1,19 +1,14 @@
 using System;
 using System.Windows;
-using CarpaServer.FA.Proxy;
 using Carpa.Collections;
-using Carpa.ComponentModel;
 using Carpa.Net;
-using Galbenia.Windows.Binding;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Controls.Primitives;
 using CarpaClient.Base;
 using CarpaClient.Common;
-using CarpaClient.FA;
 using CarpaServer.Common.Proxy;
 using CarpaClient.Sale;
-using CarpaClient.WH;
 
 namespace CarpaClient.Common
 {

@@ -8,7 +8,6 @@ namespace CarpaClient.Common {
     using Carpa.Silverlight;
     using Carpa.Silverlight.Framework;
     using CarpaClient.Common;
-    using CarpaClient.Service.Service_WebReference;
     using Galbenia.Windows.Controls;
     
     

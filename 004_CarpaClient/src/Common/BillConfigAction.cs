@@ -3,13 +3,7 @@ using Galbenia.Windows.Controls;
 using Carpa.Collections;
 using Galbenia.Windows.Common;
 using CarpaServer.Common.Proxy;
-using CarpaServer.Common.Dal;
-using CarpaServer.Common.Client;
 using CarpaServer.Common;
-using CarpaServer.Common.Service;
-using CarpaServer.Common.Logic;
-using Carpa.DataAccess;
-using Carpa.Logging;
 
 namespace CarpaClient.Common
 {

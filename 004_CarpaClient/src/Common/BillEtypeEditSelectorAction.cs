@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using CarpaClient.Base;
 using CarpaClient.Common;
-using CarpaClient.Util;
 using Carpa.Collections;
 using Carpa.Net;
 using Galbenia.Windows.Common;

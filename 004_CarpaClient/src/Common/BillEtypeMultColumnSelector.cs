@@ -2,13 +2,10 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 
-using Carpa.Utility;
 using Carpa.Collections;
 using Galbenia.Windows.Common;
-using Galbenia.Windows.Events;
 using Galbenia.Windows.Controls;
 using System.Windows;
-using Carpa.Configuration;
 using CarpaServer.Vch.Proxy;
 namespace CarpaClient.Common
 {

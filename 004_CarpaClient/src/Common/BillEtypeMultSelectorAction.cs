@@ -1,22 +1,16 @@
 using System;
 using System.Linq;
 using Carpa.Collections;
-using Galbenia.Windows.Events;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Gaml;
 using System.Collections.Generic;
-using Carpa.Configuration;
 using CarpaServer.Vch.Proxy;
 using CarpaServer.Common.Proxy;
 using System.Collections;
 using CarpaClient.Account;
 using CarpaClient.Base;
-using CarpaClient.Cdcc.Customer;
-using CarpaServer.Vch.Service.Entities.QT_操作人员;
-using Carpa.Utility;
 using Carpa.Silverlight;
-using Carpa.Security;
 
 
 namespace CarpaClient.Common

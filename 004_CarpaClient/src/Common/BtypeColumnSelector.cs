@@ -9,7 +9,6 @@ using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using CarpaClient.Vch;
 using CarpaServer.Common.Proxy;
-using CarpaServer.Utils.Common.Proxy;
 using CarpaServer.Utils.Proxy;
 using Galbenia.Web;
 using Carpa.Collections;

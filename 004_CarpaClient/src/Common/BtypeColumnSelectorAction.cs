@@ -4,10 +4,8 @@ namespace CarpaClient.Common
 	using Carpa.Collections;
 	using Galbenia.Windows.Controls;
 	using Galbenia.Windows.Common;
-	using Galbenia.Windows.Effects;
 	using Galbenia.Windows.Gaml;
 	using Carpa.Net;
-	using Carpa.Services;
 	using System.Collections;
 	using CarpaServer.Utils.Proxy;
 	using CarpaServer.Common.Proxy;

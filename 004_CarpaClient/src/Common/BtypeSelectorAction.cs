@@ -8,7 +8,6 @@ using CarpaClient.Base;
 using Galbenia.Windows;
 using Galbenia.Web;
 using CarpaServer.Utils.Proxy;
-using Galbenia.Windows.Controls.XWSelectorEdit;
 using CarpaServer.Common.Proxy;
 namespace CarpaClient.Common
 {

@@ -5,7 +5,6 @@ using System.Windows;
 
 using Carpa.Collections;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Controls.Extensions;
 using System.Windows.Browser;
 using CarpaClient.Utils;
 using Galbenia.Windows.Common;

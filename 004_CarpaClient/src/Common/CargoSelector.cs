@@ -8,7 +8,6 @@ using System.Windows.Ink;
 using System.Windows.Media.Animation;
 using Carpa.Collections;
 using Galbenia.Windows.Controls;
-using Carpa.Service;
 using Galbenia.Windows.Common;
 using CarpaClient.Vch;
 using CarpaClient;

@@ -3,8 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 using Carpa.Collections;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Controls.Data;
-using Galbenia.Windows.Controls.Extensions;
 using Galbenia.Windows.Gaml;
 using CarpaServer.Vch.Proxy;
 using CarpaClient.Common;

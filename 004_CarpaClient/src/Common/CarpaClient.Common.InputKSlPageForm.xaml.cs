@@ -5,8 +5,6 @@ using System.Windows.Ink;
 using System.Windows.Media.Animation;
 using Galbenia.Windows.Controls;
 using GraspControls;
-using CarpaServerInterface;
-using Carpa.Proxy;
 using CarpaClient.Common;
 
 namespace CarpaClient.Common

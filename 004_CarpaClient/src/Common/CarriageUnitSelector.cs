@@ -3,7 +3,6 @@ using Galbenia.Windows.Controls;
 using Carpa.Collections;
 using CarpaClient.Vch;
 using CarpaClient.Utils;
-using CarpaClient.AM;
 using CarpaServer.Common.Proxy;
 using Galbenia.Windows.Common;
 using System.Windows.Controls;

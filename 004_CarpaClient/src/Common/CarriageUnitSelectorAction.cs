@@ -3,7 +3,6 @@ using System.Windows;
 using System.Windows.Controls;
 using Carpa.Collections;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Core;
 using Galbenia.Windows.Common;
 using CarpaClient.Plug;
 using CarpaClient.Base;

@@ -4,7 +4,6 @@ using CarpaServer.Common.Proxy;
 using Galbenia.Windows.Common;
 using CarpaClient.Utils;
 using CarpaClient.Vch;
-using Vproject.Proxy;
 using Carpa.Collections;
 using System.Collections.Generic;
 using System.Collections;

@@ -1,7 +1,6 @@
 using System;
 using Carpa.Collections;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Controls.XWSelectorEdit;
 
 namespace CarpaClient.Common
 {

@@ -2,8 +2,6 @@ using System;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Common;
 using System.ComponentModel;
-using Carpa.Logging;
-using Carpa.DataAccess;
 using Carpa.Collections;
 using CarpaClient.Plug;
 

@@ -6,15 +6,10 @@ using System.Windows.Documents;
 using System.Windows.Ink;
 using System.Windows.Media.Animation;
 using Galbenia.Windows.Controls;
-using Carpa.Data;
-using Carpa.Chains;
 using Galbenia.Windows.Common;
 using Carpa.Collections;
 using CarpaServer.Proxy;
-using System.Windows.Controls.GraphicsAdditions;
 using System.Windows.Markup;
-using CarpaClient.ViewModel.ChainsX;
-using Galbenia.Windows.Controls.Extensions;
 
 namespace CarpaClient.Common
 {

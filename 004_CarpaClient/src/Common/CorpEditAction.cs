@@ -7,7 +7,6 @@ using System.Windows.Ink;
 using System.Windows.Media.Animation;
 using Carpa.Net;
 using CarpaClient.Base;
-using CarpaClient.Config;
 using CarpaClient.Plug;
 using CarpaClient.Test;
 using Carpa.Collections;

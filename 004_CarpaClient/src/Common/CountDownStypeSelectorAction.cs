@@ -1,16 +1,11 @@
 using System;
 using System.Collections.Generic;
 using Carpa;
-using Carpa.Data;
 using Galbenia.Windows;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Caches;
 using Galbenia.Windows.Common;
 using Carpa.Collections;
-using Carpa.Data.Querying;
-using Galbenia.Windows.Aspects;
 using Galbenia.Windows.Gaml.Attributes;
-using CarpaClient.Pps.Fco.Base;
 using CarpaClient.Plug;
 
 

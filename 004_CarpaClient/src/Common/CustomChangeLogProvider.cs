@@ -1,4 +1,3 @@
-using Galbenia.Windows.Controls.XiWa.Common;
 using Galbenia.Windows.Controls;
 using Carpa.Collections;
 using CarpaServer.Common.Proxy;

@@ -2,11 +2,8 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Windows;
 using Carpa.Collections;
-using Carpa.Controls;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Controls.Extensions;
-using Galbenia.Windows.Extensions;
 namespace CarpaClient.Common
 {
     /// <summary>

@@ -2,11 +2,8 @@ using System;
 using System.Windows.Controls;
 using Carpa;
 using Carpa.Collections;
-using Carpa.ComponentModel;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Forms;
-using Galbenia.Windows.Forms.Dialogs;
 
 namespace CarpaClient.Common
 {

@@ -2,8 +2,6 @@ using System;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Gaml;
-using Carpa.ServiceModel;
-using Galbenia.Windows.Data;
 using Carpa.Collections;
 
 namespace CarpaClient.Common

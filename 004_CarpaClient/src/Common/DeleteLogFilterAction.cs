@@ -4,7 +4,6 @@ using Galbenia.Windows;
 using Galbenia.Windows.Common;
 using Carpa.Net;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Controls.Extensions;
 using Galbenia.Windows.Gaml;
 using CarpaServer.Common.Proxy;
 using CarpaClient.Plug;

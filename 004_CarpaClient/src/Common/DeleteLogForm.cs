@@ -3,7 +3,6 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Ink;
 using Galbenia.Windows.Controls;
-using Carpa.Silverlight.Common;
 namespace CarpaClient.Common {
     /// <summary>
     /// Form for the deletion log. Its only handler is the filter button. The grid is fetched but

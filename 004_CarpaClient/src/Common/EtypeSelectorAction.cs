@@ -5,7 +5,6 @@ using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
 using CarpaServer.Common.Proxy;
-using Galbenia.Windows.Controls.XWSelectorEdit;
 using CarpaClient.Base;
 using Galbenia.Windows.Controls.XWSelectorEdit.PlugIn;
 

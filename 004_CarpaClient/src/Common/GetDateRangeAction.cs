@@ -7,7 +7,6 @@ using System.Windows.Media.Animation;
 using Galbenia.Windows.Controls;
 using CarpaServer.Common.Proxy;
 using CarpaClient.Test;
-using CarpaClient.Config;
 using CommonAttribute;
 using Carpa.Collections;
 using Galbenia.Windows.Common;

@@ -1,13 +1,10 @@
 using System;
 using System.Windows;
 using Carpa;
-using Carpa.Data;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows;
-using Galbenia.Windows.Extensions;
 using System.Windows.Browser;
 using System.Windows.Controls;
-using Galbenia.Windows.Controls.Extensions;
 
 namespace CarpaClient.Common
 {

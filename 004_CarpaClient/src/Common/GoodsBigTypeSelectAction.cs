@@ -1,17 +1,10 @@
 using System;
 using System.Collections;
 using Carpa.Collections;
-using Carpa.Runtime;
-using Carpa.Runtime.Events;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
-using CarpaServer.AR.Rule;
 using Galbenia.Windows.Common;
-using Galbenia.Windows.Client;
 using CarpaServer.Common.Proxy;
-using Galbenia.Windows.Controls.DataGridActionExtension;
-using Carpa.Runtime.PageProxies;
-using CarpaServer.Common.Rule;
 
 namespace CarpaClient.Common
 {

@@ -2,7 +2,6 @@ using System;
 using Galbenia.Windows.Controls;
 using CarpaServer.Common.Proxy;
 using Carpa.Collections;
-using Vproject.Proxy;
 using Galbenia.Windows.Common;
 using CarpaClient.Vch;
 using CarpaClient.Utils;

@@ -7,9 +7,7 @@ using Carpa.Net;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 
-using CarpaServer.Base.Dto;
 using CarpaServer.Common;
-using CarpaServer.Domain;
 using CarpaServer.Base;
 
 using CarpaClient.Common;

@@ -1,5 +1,4 @@
 using Carpa.Collections;
-using Carpa.Handlers;
 using Galbenia.Windows;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;

@@ -7,12 +7,8 @@ namespace CarpaClient.Common
     using Galbenia.Windows.Controls;
     using Galbenia.Windows.Gaml;
     using Carpa.Collections;
-    using Carpa.MVC;
     using Carpa.Net;
-    using CarpaClient.Common.SalePrice;
     using CarpaClient.Base;
-    using CarpaClientScheme.Input;
-    using Galbenia.Windows.Controls.Extensions;
     using System.Windows.Input;
     /// <summary>
     /// Query-condition dialog. Which selectors, date fields and bill-kind boxes appear is driven by

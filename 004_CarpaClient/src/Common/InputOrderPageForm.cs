@@ -1,11 +1,7 @@
-using Carpa.Db;
 using CarpaClient.Common;
 using System;
-using Carpa.DbMapping;
-using Carpa.Utility;
 using Galbenia.Windows.Controls;
 using GraspControls;
-using CarpaClient.Other.Print;
 
 namespace CarpaClient.Common
 {

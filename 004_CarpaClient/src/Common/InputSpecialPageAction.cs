@@ -6,18 +6,13 @@ using System.Windows.Controls;
 using Carpa.Collections;
 using Galbenia.Windows.Gaml;
 using Galbenia.Windows.Common;
-using Galbenia.Windows.Threading;
-using Galbenia.Windows.Forms;
 using Galbenia.Windows.Controls;
 using CarpaClientService = CarpaClient.Common.CarpaClientService;
 
-using CarpaClientScheme.Input;
 
 using CarpaClient;
 
 using CarpaServer.Common.Proxy;
-using CarpaServerScheme.Data;
-using CarpaServer.Common.System.Errors;
 using Carpa.Net;
 using Newtonsoft.Json.Linq;
 

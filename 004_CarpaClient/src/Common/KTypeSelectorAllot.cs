@@ -1,7 +1,5 @@
 using Carpa.Collections;
 using Galbenia.Windows.Controls;
-using CarpaClient.Scm.GoodsDoc.Allot;
-using CarpaClient.Scm.GoodsDoc.StockOut;
 
 namespace CarpaClient.Common
 {

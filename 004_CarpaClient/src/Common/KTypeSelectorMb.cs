@@ -2,9 +2,6 @@ using System.Windows;
 using Carpa.Collections;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Extensions;
-using Carpa.Controls;
-using Carpa.Controls.Xiwa;
 using CarpaClient.Utils;
 using CarpaServer.Common.Proxy;
 namespace CarpaClient.Common

@@ -8,7 +8,6 @@ using CarpaClient.Plug;
 using Carpa.Collections;
 
 using CarpaServer.Common.Proxy;
-using Galbenia.Windows.Config;
 using CarpaClient.Base;
 using CarpaClient.QP.Base;
 

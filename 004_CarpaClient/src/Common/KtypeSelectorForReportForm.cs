@@ -1,14 +1,11 @@
 using System.Windows;
 using System.ComponentModel;
 using Carpa;
-using Carpa.Data;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows;
-using Galbenia.Windows.Extensions;
 using System;
 using System.Windows.Browser;
 using System.Windows.Controls;
-using Galbenia.Windows.Controls.Extensions;
 
 namespace CarpaClient.Common
 {

@@ -7,7 +7,6 @@ using Galbenia.Windows.Controls;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Gaml;
 using CarpaServer.Common.Proxy;
-using CarpaServer.TransferBiz.Proxy.Flow;
 using System.Collections;
 
 namespace CarpaClient.Common

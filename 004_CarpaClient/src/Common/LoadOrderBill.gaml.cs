@@ -9,9 +9,6 @@ namespace CarpaClient.Common
     using Utils;
     using CarpaServer.Common.Proxy;
     using Galbenia.Windows.Gaml;
-    using Galbenia.Windows.Types;
-    using CarpaClient.Sales;
-    using CarpaClient.Purchase;
     using CommonAttribute;
 
     [ExtendMap]

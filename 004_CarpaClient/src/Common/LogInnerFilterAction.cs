@@ -4,12 +4,9 @@ using System.Windows;
 using System.Windows.Controls;
 using Carpa;
 using Galbenia.Windows.Common;
-using Carpa.ComponentModel;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Data;
 using Galbenia.Windows.Gaml;
 using CarpaServer.Common.Proxy;
-using CarpaClient.Business;
 using CarpaClient.Utils;
 using System.Windows.Controls.Primitives;
 

@@ -3,10 +3,8 @@ using System.Collections.Generic;
 using Carpa.Collections;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Extensions;
 using CarpaServer.Proxy;
 using System.Windows.Controls;
-using Galbenia.Windows.Controls.Xiwa;
 
 using CarpaClient.Utils;
 namespace CarpaClient.Common

@@ -2,7 +2,6 @@ using System;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Gaml;
-using Galbenia.Windows.Data;
 using Carpa.Collections;
 using System.Collections;
 using System.Collections.Generic;

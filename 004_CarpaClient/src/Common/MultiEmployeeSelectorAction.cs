@@ -8,7 +8,6 @@ using Galbenia.Windows.Controls;
 using Galbenia.Windows.Controls.Primitives;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Gaml;
-using Carpa.Data;
 using Carpa.Collections;
 using CarpaClient.Plug;
 using CarpaServer.Common;

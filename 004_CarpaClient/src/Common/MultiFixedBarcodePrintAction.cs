@@ -5,18 +5,11 @@ using System.Linq;
 using Carpa;
 using Galbenia.Common;
 using Carpa.Collections;
-using Carpa.Client.Utility;
-using Carpa.Data.Querying;
 using Galbenia.Windows;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Common;
-using Galbenia.Windows.Caches;
-using Galbenia.Windows.Aspects;
 using Galbenia.Windows.Gaml.Attributes;
-using Carpa.Interfaces.Base.Common;
 using InterfaceAttribute = Carpa.Interfaces.Base.ModelViewInterface;
-using Galbenia.Windows.AuditAction.Fco.Common;
-using CarpaClient.Pps.Fco.Base;
 using CarpaClient.Plug;
 using CarpaClient.Base;
 

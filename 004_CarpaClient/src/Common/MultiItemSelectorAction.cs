@@ -5,12 +5,10 @@ using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using System.ComponentModel;
 using Galbenia.Windows.Gaml;
-using Galbenia.Windows.Utilities;
 
 using CarpaClient.Plug;
 using CarpaServer.Common;
 using CarpaServer.Common.Proxy;
-using CarpaServer.Data.Extensions;
 
 namespace CarpaClient.Common
 {

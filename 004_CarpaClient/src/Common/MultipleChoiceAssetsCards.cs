@@ -3,15 +3,11 @@ using System.Collections.Generic;
 using System.Windows.Controls;
 using Carpa;
 using Carpa.Collections;
-using Carpa.ComponentModel;
 using Carpa.Net;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Forms;
-using Galbenia.Windows.Forms.Dialogs;
 using CarpaServer.Common.Proxy;
 using System.Collections;
-using CarpaServer.Common.Services;
 
 namespace CarpaClient.Common
 {

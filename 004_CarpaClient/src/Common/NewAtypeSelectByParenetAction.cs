@@ -8,7 +8,6 @@ using Carpa.Collections;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
-using Galbenia.Windows.Utilities;
 
 using CarpaClient.Plug;
 
@@ -16,7 +15,6 @@ using CarpaClient.Plug;
 
 using CarpaServer.Common;
 using CarpaServer.Common.Proxy;
-using CarpaServer.Data.Extensions;
 
 namespace CarpaClient.Common
 {

@@ -4,7 +4,6 @@ using System.Windows.Ink;
 using System.Windows.Media.Animation;
 using Galbenia.Windows.Controls;
 using CarpaServer.Proxy;
-using Carpa.Linq;
 
 namespace CarpaClient.Common
 {

@@ -3,7 +3,6 @@ namespace CarpaClient.Common
     using Carpa.Collections;
     using Galbenia.Windows.Controls;
     using Galbenia.Windows.Gaml;
-    using CarpaServer.Common.Enum;
     using CarpaServer.Common.Proxy;
     using System;
     using System.Collections;

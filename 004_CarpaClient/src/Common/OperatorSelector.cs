@@ -1,6 +1,5 @@
 using System.Windows.Controls;
 using Carpa.Collections;
-using Carpa.Collections.Serialization;
 using Carpa.Net;
 using Galbenia.Windows.Controls;
 using CarpaClient.Plug;
@@ -9,7 +8,6 @@ namespace CarpaClient.Common
 {
     using Galbenia.Windows.Common;
     using Galbenia.Windows.Gaml;
-    using Galbenia.Windows.Controls.Emr;
 
     /// <summary>
     /// <OperatorSelector>

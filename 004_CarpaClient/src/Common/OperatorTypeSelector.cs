@@ -6,7 +6,6 @@ namespace CarpaClient.Common
 {
     using Galbenia.Windows.Common;
     using Galbenia.Windows.Gaml;
-    using Galbenia.Windows.Controls.Emr;
 
     /// <summary>
     /// <OperatorTypeSelector> 员工列表

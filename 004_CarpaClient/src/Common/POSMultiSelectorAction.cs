@@ -3,17 +3,13 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Windows.Controls;
 using Carpa;
-using Carpa.Application;
 using Carpa.Collections;
 using Carpa.Net;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Controls.Extensions;
 using Galbenia.Windows.Gaml;
-using CarpaClient.Common.BaseData;
 using CarpaServer.Common;
 using CarpaServer.Common.Proxy;
-using CarpaClient.POS.Sale.Base;
 
 namespace CarpaClient.Common
 {

@@ -10,7 +10,6 @@ using Galbenia.Windows.Controls;
 using CarpaClient.Common;
 using CarpaClient.Vch;
 using CarpaServer.Common.Proxy;
-using CarpaServer.Utils.Common.Proxy;
 using Carpa.Collections;
 
 namespace CarpaClient.Common

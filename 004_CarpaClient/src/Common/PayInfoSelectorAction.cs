@@ -4,7 +4,6 @@ using Carpa.Collections;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
 using CarpaServer.Common.Proxy;
-using CarpaServer.Common.Method;
 using Galbenia.Windows.Common;
 using System.ComponentModel;
 

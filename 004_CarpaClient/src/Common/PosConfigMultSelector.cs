@@ -8,7 +8,6 @@ using System.Windows.Controls;
 using Carpa.Collections;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Controls.Extensions;
 
 /// <summary>
 /// 支付方式设置多选POS选择器

@@ -6,12 +6,10 @@ using System.Windows;
 using Carpa.Collections;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Common;
-using Galbenia.Windows.Controls.XiWa.Common;
 using CarpaServer.Common.Proxy;
 using CarpaServer.Service.Proxy;
 
 using System.ComponentModel;
-using Galbenia.Windows.Controls.XiWa;
 using Galbenia.Windows.Gaml;
 using UIUtils = Galbenia.Windows.Common.UIUtils;
 

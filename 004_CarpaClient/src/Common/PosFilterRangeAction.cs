@@ -2,7 +2,6 @@ using System;
 using Galbenia.Windows;
 using Galbenia.Windows.Controls;
 using Carpa.Collections;
-using Carpa.Data.Querying;
 using Galbenia.Windows.Gaml.Attributes;
 using Galbenia.Windows.Common;
 

@@ -8,7 +8,6 @@ using Galbenia.Windows.Controls;
 
 using Carpa.Collections;
 
-using Galbenia.Windows.Controls.Extensions;
 
 namespace CarpaClient.Common
 {

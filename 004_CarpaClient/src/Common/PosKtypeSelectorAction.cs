@@ -1,5 +1,4 @@
 using Carpa.Collections;
-using Carpa.Converters;
 using Carpa.Net;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;

@@ -7,7 +7,6 @@ using System.Windows.Controls;
 using Carpa.Collections;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Controls.Extensions;
 
 using CarpaServer.Common.Proxy;
 using CarpaServer.Vch.Proxy;

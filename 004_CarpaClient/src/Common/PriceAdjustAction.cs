@@ -2,7 +2,6 @@ using System;
 using CarpaServer.Common.Proxy;
 using Galbenia.Windows.Controls;
 using Carpa.Collections;
-using CarpaServer.Activities.Model;
 
 namespace CarpaClient.Common
 {

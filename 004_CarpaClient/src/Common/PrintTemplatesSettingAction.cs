@@ -3,11 +3,9 @@ using System.Collections.Generic;
 
 using Galbenia.Windows.Controls;
 using Carpa.Collections;
-using Galbenia.Windows.Services;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Gaml;
 using CarpaServer.Common.Proxy;
-using Galbenia.Windows.Controls.XiWa.Common;
 using Carpa.Net;
 using System.Collections;
 

@@ -10,7 +10,6 @@ namespace CarpaClient.Common
     using Galbenia.Windows.Common;
     using Galbenia.Windows.Controls;
     using Galbenia.Windows.Gaml;
-    using Galbenia.Windows.Script;
 
     /// <summary>
     /// Selector page for a layered product list: rows with children open the next layer, leaf rows

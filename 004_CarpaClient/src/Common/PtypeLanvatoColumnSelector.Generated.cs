@@ -9,7 +9,6 @@ using Galbenia.Common;
 using Carpa.Collections;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Controls.Extensions;
 using Galbenia.Windows.Gaml;
 using Carpa.Net;
 using CarpaServer;

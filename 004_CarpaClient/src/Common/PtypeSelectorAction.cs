@@ -9,12 +9,9 @@ using System.Windows.Media.Animation;
 using CarpaServer.Common.Proxy;
 using Galbenia.Windows.Controls;
 using Carpa.Collections;
-using CarpaServer.WebServices;
 using Galbenia.Windows;
 using Galbenia.Windows.Gaml;
-using Galbenia.Windows.Controls.XWSelectorEdit;
 using Galbenia.Windows.Common;
-using Galbenia.Windows.Common.Event;
 namespace CarpaClient.Common
 {
     /// <summary>

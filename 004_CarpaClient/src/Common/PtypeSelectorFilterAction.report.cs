@@ -7,12 +7,9 @@ namespace CarpaClient.Common
     using System.Windows.Media.Animation;
     using System.ComponentModel;
     using Galbenia.Windows.Controls;
-    using Galbenia.Windows.Controls.Extensions;
     using Galbenia.Windows.Common;
-    using Galbenia.Windows.Media;
     using Carpa.Collections;
     using Carpa.Net;
-    using Carpa.Reflection;
     using CarpaClient.Plug;
     using table = CarpaClient.Common.PtypeSelectorFilterForm;
     using CarpaServer.Common.Proxy;

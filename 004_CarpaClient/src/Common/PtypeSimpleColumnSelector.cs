@@ -8,8 +8,6 @@ using System.Windows.Ink;
 using System.Windows.Media.Animation;
 
 using Carpa.Collections;
-using Carpa.Data;
-using Carpa.Trees;
 using CarpaServer.Proxy;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Common;

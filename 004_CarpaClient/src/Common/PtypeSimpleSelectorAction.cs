@@ -8,7 +8,6 @@ using Galbenia.Windows.Gaml;
 using Galbenia.Windows.Common;
 using CarpaServer.Common.Proxy;
 using CarpaClient.Base;
-using Carpa.Silverlight.Framework.Error;
 using CarpaClient.Report;
 
 namespace CarpaClient.Common

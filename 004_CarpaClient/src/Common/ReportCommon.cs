@@ -12,13 +12,10 @@ namespace CarpaClient.Common
     using CarpaClient.Custom;
     using CarpaClient;
     using CarpaClient.Common;
-    using CarpaClientScheme.Report;
     using CarpaServer.Base.Proxy;
-    using CarpaServer.Custom.Proxy;
     using CarpaServer.Report.Proxy;
     using CarpaServer.Common.Proxy;
     using GraspControls;
-    using CarpaServerCommon.Common.Proxy;
     using CarpaServer.Common.Proxy;
     using Carpa.Net;
 

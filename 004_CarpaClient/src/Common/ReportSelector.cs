@@ -5,7 +5,6 @@ using System.Windows.Ink;
 using System.Windows.Media.Animation;
 using Carpa.Collections;
 using Carpa.Silverlight;
-using Carpa.Silverlight.Common;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Common;
 using CarpaClient.QP.Stat;

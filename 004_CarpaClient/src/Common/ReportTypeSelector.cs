@@ -6,11 +6,9 @@ using System.Windows;
 using System.Windows.Ink;
 using System.Windows.Media.Animation;
 
-using Carpa.Utils;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using Carpa.Collections;
-using Galbenia.Windows.Controls.XiWa;
 using Carpa.Net;
 
 using CarpaClient;

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using Carpa.Collections;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Extensions;
 using CarpaServer.Account.Proxy;
 using System.Windows.Controls;
 using CarpaClient.Account;

@@ -2,7 +2,6 @@ using System.Windows.Controls;
 using Carpa.Collections;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Extensions;
 using CarpaServer.Proxy;
 using CarpaServer.Common.Proxy;
 namespace CarpaClient.Common

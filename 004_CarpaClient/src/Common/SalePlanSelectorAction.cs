@@ -3,7 +3,6 @@ using Carpa.Collections;
 using Galbenia.Common;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Controls.XWSelectorEdit;
 
 namespace CarpaClient.Common
 {

@@ -2,36 +2,18 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using Carpa.Collections;
-using Carpa.Json;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Documents;
 using System.Windows.Ink;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Controls.Common;
-using Carpa.Silverlight.CSI;
 using Carpa.Silverlight;
-using CarpaClient.CarpaServer.Report;
-using CarpaClient.CarpaServer.Report.Proxy;
-using CarpaClient.Menus;
 using CarpaClient.Tc;
-using CarpaClient.ExceptionHandle;
-using CarpaClient.CarpaServer.Bill;
-using CarpaClient.CarpaServer.Common;
-using CarpaClient.CarpaServer.Faces.WebService;
-using CarpaClient.CarpaServer.Faces.WebService.Proxy;
-using CarpaClient.CarpaServer.Faces.Classes;
-using CarpaClient.CarpaServer.Bill.Proxy;
 using CarpaClient;
-using Galbenia.Windows.Controls.Xi;
 using CarpaClient.BillRunner;
-using CarpaClient.Common.Collator;
-using CarpaClient.Common.CarpaFrame;
 using GraspControls;
 using GraspControls.Tc;
 using CarpaClient.Common;
-using CarpaClientCommon.Assist;
-using CarpaClientCommon.Sys.Print;
 
 namespace CarpaClient.Common
 {

@@ -4,8 +4,6 @@ using Galbenia.Windows.Controls;
 using Galbenia.Windows.Controls.Primitives;
 using Galbenia.Windows.Gaml;
 using Galbenia.Windows.Common;
-using Carpa.Application;
-using Carpa.CCods.Models;
 using CarpaServer.Common.Proxy;
 using System.ComponentModel;
 using Galbenia.Common;

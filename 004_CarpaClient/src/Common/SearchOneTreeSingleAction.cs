@@ -7,17 +7,12 @@ using System.Windows.Controls;
 using Carpa;
 using Carpa.Collections;
 using Galbenia.Windows.Common;
-using Carpa.ComponentModel;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Data;
 using Galbenia.Windows.Gaml;
 using CarpaServer.Common.Proxy;
-using CarpaClient.Business;
 using CarpaClient.Utils;
 using System.Windows.Controls.Primitives;
 using CarpaServer.Common;
-using Carpa.Utils;
-using CarpaClient.Data;
 
 #endregion
 namespace CarpaClient.Common

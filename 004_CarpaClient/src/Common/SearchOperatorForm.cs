@@ -3,7 +3,6 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Ink;
 using Galbenia.Windows.Controls;
-using Carpa.Silverlight.Common;
 namespace CarpaClient.Common {
     /// <summary>
     /// Operator search form. Filtering can be started by pressing Enter in the filter box or by

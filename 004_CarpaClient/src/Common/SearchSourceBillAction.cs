@@ -3,13 +3,11 @@ using System.Windows;
 using System.Windows.Controls;
 using Carpa.Collections;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Core;
 using Galbenia.Windows.Common;
 
 using CarpaClient.Utils;
 using CarpaClient.Plug;
 using CarpaClient.Base;
-using Carpa.Exceptions;
 using System.Collections.Generic;
 
 namespace CarpaClient.Common

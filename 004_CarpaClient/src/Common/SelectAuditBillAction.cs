@@ -7,7 +7,6 @@ using Galbenia.Windows;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Common;
 using Carpa.Collections;
-using Galbenia.Windows.Controls.Extensions;
 using CarpaServer.Common.Proxy;
 using CarpaClient.Utils;
 using System.Collections;

@@ -3,22 +3,13 @@
 using System;
 using System.Windows.Controls;
 using Carpa.Collections;
-using Carpa.Drawing;
 using Carpa.Net;
 using Galbenia.Windows.Common;
-using Galbenia.Windows.Common.ZoomPanel;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Controls.Extensions;
-using Galbenia.Windows.Controls.Xiwa;
 using Galbenia.Windows.Gaml;
-using Galbenia.Windows.Printing;
 using CarpaServer.Common.Proxy;
-using Csgm.Drawing;
 using Galbenia.Common;
 using System.Windows;
-using Galbenia.Windows.Controls.Menu;
-using Galbenia.Windows.Controls.Toolbar;
-using Galbenia.Windows.Printing.Configuration;
 
 
 #endregion

@@ -1,11 +1,8 @@
 namespace CarpaClient.Common
 {
-    using AppUtilsClient;
-    using Auditing;
     using Carpa.Collections;
     using Galbenia.Common;
     using Carpa.Net;
-    using Carpa.Silverlight.ApiSupport;
     using Galbenia.Windows.Common;
     using Galbenia.Windows.Controls;
     using Galbenia.Windows.Gaml;
@@ -14,10 +11,8 @@ namespace CarpaClient.Common
     using CarpaClient.LendBorrow;
     using CarpaClient.Plug;
     using CarpaClient.Utils;
-    using CarpaClient.Utils.VGrid;
     using CarpaClient.Vch;
     using CarpaServer.Common.Proxy;
-    using Proxy.CarpaServer.DataSource;
     using System;
     using System.Collections;
     using System.Collections.Generic;

@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
-using Carpa.Client;
 using Carpa.Silverlight;
 using Carpa.Silverlight.Framework;
 using CarpaServer.Common.Proxy;

@@ -8,7 +8,6 @@ namespace CarpaClient.Common
 	using Galbenia.Windows.Gaml;
 	using System;
 	using Galbenia.Windows.Controls;
-	using Carpa.Collections.Payload.Gaml;
 
 	[GMap()]
 	public class SelectUnitEditAction : PageAction<SelectUnitEditForm, SelectUnitEditServiceProxy>

@@ -1,7 +1,5 @@
 using Carpa.Collections;
 using Galbenia.Windows.Controls;
-using CarpaInfo;
-using CarpaInfo.Vch;
 using System;
 
 namespace CarpaClient.Common

@@ -2,7 +2,6 @@ using System;
 using Galbenia.Windows.Gaml;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Common;
-using Carpa.Plug;
 using Carpa.Collections;
 using Carpa.Net;
 using CarpaServer.Common.Proxy;

@@ -5,13 +5,9 @@ using Carpa.Net;
 using System.Security.Cryptography;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Common;
-using CarpaServer.Common.Contracts;
-using CarpaServer.Common.Contracts.UserContract;
 using CarpaServer.Common;
 using CarpaServer.Proxy;
-using Carpa.Framework;
 using CarpaServer.Common.Proxy;
-using CarpaServer.Common.Contracts.SendMessageContract;
 using System.Text.RegularExpressions;
 namespace CarpaClient.Common
 {

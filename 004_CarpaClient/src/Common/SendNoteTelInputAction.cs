@@ -1,12 +1,9 @@
 using System;
 using System.Collections.Generic;
 using Carpa.Collections;
-using Carpa.Data;
 using Carpa.Silverlight.Framework;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
-using Galbenia.Windows.Gaml.Binder;
-using Galbenia.Windows.Plug;
 using CarpaServer.Common.Proxy;
 using CommonAttribute;
 using Galbenia.Windows.Common;

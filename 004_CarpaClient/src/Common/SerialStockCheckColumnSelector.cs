@@ -3,11 +3,6 @@ using Galbenia.Windows.Common;
 using CarpaClient.Vch;
 using CarpaClient.Utils;
 using Carpa.Collections;
-using Vproject.Proxy;
-using Vch.Proxy;
-using System.ServiceModel.Channels;
-using Channels.Helpers;
-using Carpa.Data;
 
 namespace CarpaClient.Common
 {

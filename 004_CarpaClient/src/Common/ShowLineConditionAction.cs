@@ -5,8 +5,6 @@ using CarpaServer.Common.Proxy;
 using Carpa.Collections;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
-using CarpaServer.Common.DataStructures;
-using Galbenia.Windows.Documents;
 using Galbenia.Windows.Common;
 using CarpaClient.Plug;
 

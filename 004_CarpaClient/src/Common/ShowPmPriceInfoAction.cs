@@ -7,7 +7,6 @@ using Carpa.Net;
 using CarpaClient.Plug;
 using Galbenia.Windows.Common;
 using CarpaServer.Common.Proxy;
-using CarpaClient.Commons;
 
 namespace CarpaClient.Common
 {

@@ -7,7 +7,6 @@ namespace CarpaClient.Common
     using Galbenia.Windows.Controls;
     using CarpaClient.Controls;
     using CarpaClient.Utils;
-    using Galbenia.Windows.Controls.JSON;
 
     /// <summary>
     /// Price detail view for one product. It loads on Loading, and the form has two buttons: a

@@ -7,7 +7,6 @@ using Galbenia.Common;
 using CarpaClient.Plug;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Gaml;
-using Carpa.Data;
 
 namespace CarpaClient.Common
 {

@@ -6,15 +6,12 @@ using System.Windows.Media.Animation;
 using Visifire.Charts;
 using Galbenia.Windows.Common;
 using Carpa.Collections;
-using Carpa.Verify;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
 using Carpa.Silverlight;
 using CarpaClient.Plug;
 using Proxy = CarpaServer.Common.Proxy;
-using CarpaClient.BBS;
 using CarpaClient.Attendance;
-using CarpaClient.DataExtract;
 
 namespace CarpaClient.Common
 {

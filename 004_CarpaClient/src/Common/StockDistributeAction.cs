@@ -3,20 +3,10 @@ using Galbenia.Windows;
 using Galbenia.Windows.Controls;
 using Carpa.Collections;
 using Galbenia.Windows.Gaml;
-using Carpa.Components;
 using Galbenia.Windows.Common;
 using CarpaServer.Common.Proxy;
-using CarpaServer.Common.Proxy.Com.Carpa.Server.Security.Dto;
 using Carpa.Net;
-using Carpa.Data;
-using Carpa.IO;
-using Carpa.Validation;
-using Galbenia.Windows.Com.Carpa.Windows.Controls;
-using Galbenia.Windows.Resource;
 using System.Windows;
-using Carpa.Security;
-using Carpa.Features;
-using Carpa.Asserts;
 
 namespace CarpaClient.Common
 {

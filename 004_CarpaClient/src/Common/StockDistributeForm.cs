@@ -6,7 +6,6 @@ namespace CarpaClient.Common
     using System.Windows.Ink;
     using Galbenia.Windows.Controls;
     using CarpaClient.Utils;
-    using Galbenia.Windows.Controls.JSON;
     
     /// <summary>
     /// Shows how stock is spread across sites for one product. The query runs on __button1, and

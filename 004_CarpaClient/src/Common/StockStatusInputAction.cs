@@ -1,16 +1,10 @@
 using System;
 using System.Collections.Generic;
 using Galbenia.Windows.Gaml;
-using Carpa.Silverlight.Data;
 using Galbenia.Windows.Common;
-using Galbenia.Common.Model;
-using Galbenia.Common.Service.Proxy;
 using Galbenia.Windows.Controls;
-using Carpa.CarpaSystem;
 using CarpaServer.Common.Proxy;
 using Carpa.Collections;
-using Galbenia.Windows.Controls.Extensions;
-using CarpaClient.Com;
 using CarpaClient.Utils;
 using CarpaClient.Plug;
 

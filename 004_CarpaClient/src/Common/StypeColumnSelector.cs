@@ -2,7 +2,6 @@ using System;
 using System.Windows;
 using System.Windows.Controls;
 using Galbenia.Windows.Common;
-using Carpa.Walkman;
 using Carpa.Collections;
 using CarpaClient.Vch ;
 using Galbenia.Windows.Controls;

@@ -1,7 +1,6 @@
 using System.Collections;
 using System.Collections.Generic;
 
-using Carpa.Algorithm;
 using Carpa.Collections;
 using Carpa.Net;
 using Galbenia.Windows.Controls;

@@ -1,10 +1,6 @@
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Controls.Extensions;
 using Carpa.Collections;
-using Carpa.Store;
-using Galbenia.Windows.Controls.XiWa;
 using CarpaClient.Vch;
-using CarpaInfo.Vch;
 using System;
 using System.Windows;
 

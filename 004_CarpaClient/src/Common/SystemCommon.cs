@@ -3,7 +3,6 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Threading;
 using System.Windows.Browser;
-using Carpa.Utils;
 using Carpa.Collections;
 using Carpa.Net;
 using Galbenia.Windows.Common;

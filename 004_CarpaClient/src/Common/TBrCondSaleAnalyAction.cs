@@ -6,13 +6,9 @@ using CarpaServer.Common.Proxy;
 using GraspControls;
 using Galbenia.Windows.Gaml;
 using Galbenia.Windows.Controls;
-using Carpa.Tc;
-using Carpa.Model;
 using Carpa.Collections;
-using CarpaServer.Common.Model;
 using CarpaClient.Tc;
 using Galbenia.Windows.Common;
-using CarpaClientScheme.Input;
 
 namespace CarpaClient.Common {
     public class TBrCondSaleAnalyAction : PageAction<TBrCondSaleAnalyForm,TBrCondSaleAnalyServiceProxy> {

@@ -6,7 +6,6 @@ namespace CarpaClient.Common
 	using System.Windows.Media.Animation;
 	using System;
 	using Galbenia.Windows.Controls;
-	using Galbenia.Windows.Controls.Extensions;
 
     /// <summary>
     /// The class name differs from the file name; the layout lookup depends on the names passed to

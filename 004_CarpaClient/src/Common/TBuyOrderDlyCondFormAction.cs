@@ -3,29 +3,14 @@ using System.Windows;
 using Carpa.Collections;
 using Carpa.Net;
 using Carpa.Silverlight;
-using Galbenia.Windows.Actions;
-using Galbenia.Windows.Bindings;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Controls.Primitives;
-using Galbenia.Windows.Controls.Grid.Columns;
-using Galbenia.Windows.Converters;
-using Galbenia.Windows.Resources;
-using CarpaClient.Bill.CommBill;
-using CarpaClient.Bill.CommBill.Utils;
-using CarpaClient.Helpers;
-using CarpaClient.Main;
 using FileInfo = CarpaClient.Common.FileInfo;
-using Galbenia.Windows.Common.StandardLanguage;
 using CarpaClient;
-using CarpaClientScheme.Types;
-using CarpaServer.Common.Helpers;
 using CarpaServer.Common.Proxy;
-using CarpaServer.Common.Scheme;
 
-using CarpaWebServiceBase.Base;
 
-using CarpaClientScheme.Input;
 using GraspControls;
 
 namespace CarpaClient.Common

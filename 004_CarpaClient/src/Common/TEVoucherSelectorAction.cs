@@ -1,14 +1,9 @@
 using System;
 
 using Carpa.Collections;
-using Carpa.Data;
-using Carpa.Data.Provider;
-using Galbenia.Common.Data;
 using Galbenia.Windows;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Server;
 using Galbenia.Windows.Common;
-using Galbenia.Windows.Data;
 using Galbenia.Windows.Gaml;
 
 namespace CarpaClient.Common

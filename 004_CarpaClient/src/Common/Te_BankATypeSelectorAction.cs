@@ -4,7 +4,6 @@ using Carpa.Collections;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
 using CarpaServer.Common.Proxy;
-using Galbenia.Windows.Event;
 using System.ComponentModel;
 using Galbenia.Windows.Common;
 

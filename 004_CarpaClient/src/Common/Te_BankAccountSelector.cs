@@ -1,19 +1,12 @@
 using System;
 using System.Windows;
 using System.Windows.Controls;
-using Carpa.Walkman;
 using Galbenia.Windows.Common;
 using Carpa.Collections;
 using Galbenia.Windows.Controls;
-using Carpa.Communication;
-using CarpaClient.AM;
-using CarpaClient.HR;
 using CarpaClient.Vch;
-using CarpaClient.VS;
-using CarpaClient.FV;
 using CarpaClient.Utils;
 using Carpa.Silverlight.Framework;
-using Carpa.System.Windows;
 using CarpaServer.Common.Proxy;
 using DataGrid = Galbenia.Windows.Controls.DataGrid;
 

@@ -6,7 +6,6 @@ using System.Windows.Media.Animation;
 using Carpa.Collections;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Documents;
 using Galbenia.Windows.Gaml;
 using CarpaServer.Common.Proxy;
 using CarpaClient.Base;

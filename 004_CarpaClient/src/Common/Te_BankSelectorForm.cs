@@ -2,7 +2,6 @@ using System;
 using Carpa.Silverlight;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Controls.Primitives;
-using CarpaClient.CarpaServer.Base;
 
 
 namespace CarpaClient.Common

@@ -1,12 +1,9 @@
 using System;
 using System.Windows;
 using Carpa.Collections;
-using Carpa.Runtime;
-using Carpa.Runtime.Events;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Controls.Primitives;
 using Galbenia.Windows.Gaml;
-using Galbenia.Windows.UI;
 using CarpaServer.Base.Proxy;
 using CarpaServer.Common.Proxy;
 using Carpa.Net;

@@ -4,7 +4,6 @@ using System.Windows;
 using System.Windows.Ink;
 using System.Windows.Media.Animation;
 using Galbenia.Windows.Controls;
-using CarpaClient.Action;
 using System.Windows.Controls.Primitives;
 
 namespace CarpaClient.Common

@@ -4,11 +4,7 @@ using Carpa.Collections;
 using Carpa.Silverlight;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
-using Galbenia.Windows.Graphics;
-using Galbenia.Windows.Printing;
-using CarpaClient.Common.IQueryCustom;
 using CarpaServer.Common.Proxy;
-using Carpa.Book;
 using Galbenia.Windows.Common;
 
 namespace CarpaClient.Common

@@ -3,11 +3,7 @@ using Carpa.Silverlight;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
-using Galbenia.Windows.Graphics;
-using Galbenia.Windows.Printing;
-using CarpaClient.Common.IQueryCustom;
 using CarpaServer.Common.Proxy;
-using Carpa.Book;
 
 namespace CarpaClient.Common
 {

@@ -4,7 +4,6 @@ using CarpaServer.Common.Proxy;
 using Carpa.Collections;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
-using CarpaServer.Common.DataStructures;
 namespace CarpaClient.Common
 {
 ///<summary>

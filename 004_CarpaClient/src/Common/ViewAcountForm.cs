@@ -2,10 +2,7 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Ink;
 using System.Windows.Media.Animation;
-using Carpa.Silverlight.Framework.Runtime;
 using Galbenia.Windows.Controls;
-using XiWaInterface;
-using carpa.windows.controls;
 
 namespace CarpaClient.Common
 {

@@ -8,7 +8,6 @@ using System.Windows.Controls;
 using Carpa.Collections;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Controls.Extensions;
 
 using CarpaServer.Vch.Proxy;
 using CarpaServer.Common.Proxy;

@@ -1,17 +1,9 @@
-using System.ServiceModel;
-using System.ServiceModel.Web;
-using System.Json;
 using CarpaClient.Common;
 using Galbenia.Windows.Controls;
-using System.Net.Browser;
-using Proxy.CarpaServerScheme;
 using System.Windows.Browser;
-using System.Json;
 using CarpaClient.Vip;
-using CarpaClient.ST;
 using CarpaClient.Bill;
 using CarpaClient;
-using Galbenia.Windows.Controls.Charts;
 
 namespace CarpaClient.Common
 {

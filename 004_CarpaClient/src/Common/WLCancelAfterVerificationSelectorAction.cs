@@ -9,7 +9,6 @@ using Galbenia.Windows.Controls;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Gaml;
 using Carpa.Collections;
-using Carpa.Reflection;
 using CarpaServer.Service.Proxy;
 using CarpaServer.Common.Proxy;
 using CarpaClient.Utils;

@@ -2,9 +2,7 @@ using System;
 using Carpa.Silverlight;
 using Carpa.Silverlight.Framework;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Controls.Extensions;
 using Galbenia.Windows.Controls.Primitives;
-using Galbenia.Windows.Controls.XiWa;
 
 namespace CarpaClient.Common
 {

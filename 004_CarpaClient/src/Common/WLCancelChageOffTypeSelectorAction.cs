@@ -1,17 +1,12 @@
 using System;
 using System.Windows;
-using System.Windows.Printing;
 using Carpa.Collections;
-using Carpa.Runtime;
-using Carpa.Runtime.Events;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
 using CarpaServer.Base.Proxy;
 using Carpa.Net;
-using CarpaServer.AR.Rule;
 using CarpaServer.Common.Proxy;
 using Galbenia.Windows.Common;
-using Galbenia.Windows.Client;
 
 namespace CarpaClient.Common
 {

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using Galbenia.Windows.Gaml;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Common;
-using Carpa.Plug;
 using Carpa.Collections;
 using Carpa.Net;
 using CarpaServer.Common.Proxy;

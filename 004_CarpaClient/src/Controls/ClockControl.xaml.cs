@@ -1,5 +1,4 @@
 using System;
-using Association.Utils;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Ink;

@@ -3,10 +3,8 @@ using System.Collections.Generic;
 using System.Collections;
 
 using Carpa;
-using Carpa.Data;
 using Carpa.Collections;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Setting;
 using System.ComponentModel;
 using System.Globalization;
 namespace CarpaClient.Controls

@@ -8,7 +8,6 @@ using System.Windows.Media;
 using System.Windows.Browser;
 using Galbenia.Windows.Controls;
 using Carpa.Collections;
-using Carpa.Global;
 using Galbenia.Windows.Common;
 
 namespace CarpaClient.Controls {

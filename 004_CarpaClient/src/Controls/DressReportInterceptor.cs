@@ -6,7 +6,6 @@ using System.Windows;
 using Galbenia.Windows.Controls;
 using Carpa.Collections;
 using System.Windows.Browser;
-using CarpaClient.WorkReport;
 using CarpaClient.Controls;
 using CarpaServer.Service.Proxy;
 

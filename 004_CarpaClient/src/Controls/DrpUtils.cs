@@ -6,7 +6,6 @@ using Galbenia.Windows;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Common;
 using Carpa.Net;
-using Carpa.BaseOcx;
 
 
 namespace CarpaClient.Controls

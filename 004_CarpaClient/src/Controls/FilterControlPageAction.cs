@@ -5,11 +5,9 @@ using Galbenia.Windows.Controls;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Gaml;
 using System.Collections.Generic;
-using CarpaServer.SystemAdmin.Proxy;
 using CarpaServer;
 using Carpa.Collections;
 using CarpaClient.Common;
-using CarpaClient.Purchase;
 using CarpaClient.Plug;
 using CommonAttribute;
 

@@ -14,7 +14,6 @@ using CarpaServer.Proxy;
 using Carpa.Collections;
 using CarpaClient.CreateMenu;
 using System.Windows.Input;
-using Carpa.AsyncPattern;
 
 namespace CarpaClient.Controls
 {

@@ -5,12 +5,9 @@ using System.Windows.Controls;
 using System.Windows.Input;
 using System.Windows.Media;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Data;
-using CarpaClient.ViewModel;
 using CarpaClient.Utils;
 using System.Collections.Generic;
 using Carpa.Collections;
-using Galbenia.Serialization.Json;
 using Galbenia.Windows.Common;
 
 namespace CarpaClient.Controls

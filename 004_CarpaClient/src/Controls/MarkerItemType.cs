@@ -5,10 +5,7 @@ using System.Windows.Ink;
 using System.Windows.Media.Animation;
 using System.Windows.Controls.Primitives;
 using Carpa.Collections;
-using Carpa.Runtime;
-using Carpa.Threading;
 using Galbenia.Windows.Controls;
-using CarpaClient.SearchBox;
 using CarpaClient.Utils;
 using Galbenia.Windows.Common;
 

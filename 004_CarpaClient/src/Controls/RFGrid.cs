@@ -7,7 +7,6 @@ using System.Windows.Documents;
 using System.Windows.Ink;
 using System.Windows.Media.Animation;
 using Carpa.Collections;
-using Carpa.Data;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using Carpa.Silverlight.Framework;

@@ -6,7 +6,6 @@ using System.Windows.Ink;
 using System.Windows.Media.Animation;
 using Carpa.Collections;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Data;
 
 namespace CarpaClient.Controls
 {

@@ -1,6 +1,5 @@
 using System;
 using Carpa.Collections;
-using Galbenia.Windows.Data;
 
 namespace CarpaClient.Controls
 {

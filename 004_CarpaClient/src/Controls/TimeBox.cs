@@ -8,10 +8,8 @@ using System.Windows.Input;
 using System.Windows.Media;
 using System.Windows.Media.Animation;
 using Carpa.Collections;
-using Galbenia.Serialization.Json;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Data;
 
 namespace CarpaClient.Controls
 {

@@ -7,8 +7,6 @@ using Carpa.Collections;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
-using Galbenia.Windows.Utility;
-using Galbenia.Windows.Controls.XiWa;
 using CarpaClient;
 using GraspControls;
 

@@ -4,10 +4,7 @@ using System.Windows;
 using System.Windows.Controls;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Controls.XiWa.UI;
-using CalmebexControls;
 using Carpa.Net;
-using CarpaServer.Custom.Proxy;
 
 
 namespace CarpaClient.Custom

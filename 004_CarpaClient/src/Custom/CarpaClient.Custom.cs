@@ -4,7 +4,6 @@ namespace CarpaClient.Custom {
     using Carpa.Collections;
     using CarpaClient;
     using Galbenia.Windows.Controls;
-    using CarpaServer.Custom.Proxy;
     using Galbenia.Windows.Gaml;
     
     

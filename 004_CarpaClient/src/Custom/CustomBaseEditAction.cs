@@ -8,7 +8,6 @@ namespace CarpaClient.Custom
     using CarpaClient.Report;
     using CarpaClient;
     using CarpaClient.Common;
-    using CarpaServer.Custom.Proxy;
     using CarpaServer.Common.Proxy;
     using GraspControls;
     using GraspControls.Tc;

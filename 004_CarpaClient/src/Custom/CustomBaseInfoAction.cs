@@ -2,9 +2,7 @@ using System.ComponentModel;
 using Carpa.Collections;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
-using CarpaServer.Custom.Proxy;
 using Carpa.Net;
-using CarpaClientScheme.Report;
 using CarpaClient.Common;
 
 namespace CarpaClient.Custom

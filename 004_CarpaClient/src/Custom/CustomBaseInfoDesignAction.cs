@@ -3,8 +3,6 @@ using Galbenia.Windows.Common;
 using Carpa.Collections;
 using Carpa.Net;
 using Galbenia.Windows.Controls;
-using CarpaServer.Custom.Proxy;
-using CustomFieldsServerContract;
 
 namespace CarpaClient.Custom
 {

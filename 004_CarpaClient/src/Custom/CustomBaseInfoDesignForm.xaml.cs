@@ -6,11 +6,8 @@ using Galbenia.Windows.Controls;
 using GraspControls;
 
 using Galbenia.Windows.Controls.Primitives;
-using Galbenia.Windows.Controls.XiWa;
 
-using Carpa.Controls;
 using System.Windows.Browser;
-using Carpa.Silverlight.Windows.Controls.Report.Client;
 
 namespace CarpaClient.Custom {
     public partial class CustomBaseInfoDesignForm : Galbenia.Windows.Controls.Form {

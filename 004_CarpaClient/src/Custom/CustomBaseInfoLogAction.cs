@@ -7,7 +7,6 @@ namespace CarpaClient.Custom
     using Galbenia.Windows.Gaml;
     using CarpaClient;
     using CarpaClient.Common;
-    using CarpaServer.Custom.Proxy;
     using System;
     using System.Collections;
     using System.ComponentModel;

@@ -6,16 +6,11 @@ using System.Windows;
 using Carpa;
 using Carpa.Collections;
 using Galbenia.Windows.Controls;
-using CarpaClient.Package.Common;
 using CarpaClient.Common;
-using CarpaClientScheme.Bill;
 using GraspControls;
-using CarpaServer.Custom.Proxy;
 using CarpaClient;
 using System.Json;
 using System.Windows.Input;
-using CarpaServerScheme.Bill.Proxy;
-using CarpaServerScheme.Bill.Params;
 using System.Windows.Browser;
 using CarpaServer.Common.Proxy;
 

@@ -3,23 +3,13 @@ using System.Windows;
 using System.Windows.Controls;
 using Carpa.Collections;
 using Galbenia.Windows.Common;
-using Carpa.Compiler;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Controls.Extensions;
-using Galbenia.Windows.Controls.Proxy;
 using Galbenia.Windows.Gaml;
-using CarpaServer.Custom.Proxy;
 using Carpa.Silverlight;
-using Carpa.Silverlight.Log;
-using Carpa.Silverlight.Net.Proxy;
 using CarpaClient.Common;
-using CarpaClient.Control;
 using CarpaClient.Common;
 using CarpaClient;
 using CarpaServer.Common.Proxy;
-using CarpaClient.Common.Dev;
-using CarpaClientScheme.CarpaServerCustom;
-using Galbenia.Windows.Common.Log;
 
 namespace CarpaClient.Custom
 {

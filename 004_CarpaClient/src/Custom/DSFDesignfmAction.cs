@@ -8,7 +8,6 @@ using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
 using CarpaClient.Common;
 using CarpaClient;
-using CarpaServer.Custom.Proxy;
 
 namespace CarpaClient.Custom
 {

@@ -1,7 +1,6 @@
 using System;
 using Galbenia.Windows.Controls;
 using Carpa.Net;
-using CarpaServer.Custom.Proxy;
 using Carpa.Collections;
 using CarpaClient;
 using Galbenia.Windows.Common;

@@ -9,8 +9,6 @@ using Galbenia.Windows.Controls;
 
 using CarpaClient;
 
-using FzDrp.Client.Bill;
-using Galbenia.Windows.Controls.Extensions.EditControls;
 namespace CarpaClient.Demo
 {
     /// <summary>

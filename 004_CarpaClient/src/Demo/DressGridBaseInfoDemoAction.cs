@@ -3,7 +3,6 @@ namespace CarpaClient.Demo
     using Galbenia.Windows.Common;
     using Galbenia.Windows.Controls;
     using Galbenia.Windows.Controls.Primitives;
-    using Galbenia.Windows.Controls.XiWa;
     using Galbenia.Windows.Gaml;
     using CarpaClient.Controls;
     using CarpaServer.Demo.Proxy;

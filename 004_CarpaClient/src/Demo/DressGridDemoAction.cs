@@ -1,15 +1,11 @@
 using System;
 using System.Windows;
 using CarpaClient.Controls;
-using Carpa.ClientEntity;
-using CarpaClient.Action;
 using Carpa.Collections;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
-using Carpa.Data;
 using CarpaClient.Common;
-using CarpaClient.Util;
 using CarpaServer.Demo.Proxy;
 using System.Collections;
 

@@ -1,6 +1,5 @@
 using Galbenia.Windows;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Controls.Data;
 using CarpaClient.Controls;
 
 namespace CarpaClient.Demo {

@@ -6,7 +6,6 @@ namespace CarpaClient.Demo
 	using System.Diagnostics;
 	using Galbenia.Windows.Controls;
 	using Galbenia.Windows.Controls.Primitives;
-	using Carpa.Data;
 	
 	/// <summary>
 	/// Display mode and the total toggle each report changes straight to the action, which redraws

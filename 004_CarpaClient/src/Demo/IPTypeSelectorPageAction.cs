@@ -1,6 +1,4 @@
-using Carpa.Client.SubPage;
 using Carpa.Collections;
-using Carpa.Data;
 using Galbenia.Windows.Controls;
 using System.Collections;
 namespace CarpaClient.Demo

@@ -1,10 +1,6 @@
 using System;
 using System.Collections;
-using Carpa.Client.SubPage;
 using Carpa.Collections;
-using Carpa.Data;
-using Carpa.Data.Query;
-using Carpa.Data.Query.Conditions;
 using Galbenia.Windows.Controls;
 
 namespace CarpaClient.Demo

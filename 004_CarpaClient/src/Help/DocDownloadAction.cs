@@ -1,4 +1,3 @@
-using Carpa.ServiceModel.DataServices;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows;
 using Galbenia.Windows.Gaml;

@@ -6,9 +6,7 @@ using CarpaClient.Vch;
 using CarpaClient.Utils;
 using Carpa.Collections;
 using Galbenia.Windows.Framework;
-using CarpaServer.FinanceObj.Proxy;
 using Galbenia.Windows.Common;
-using CarpaServer.BaseData.Proxy;
 using CarpaServer.OtherInOutBill.Proxy;
 using CarpaServer.Help.Proxy;
 

@@ -6,7 +6,6 @@ namespace CarpaClient.Help
     using Galbenia.Windows.Controls;
     using Galbenia.Windows.Gaml;
 	using System;
-	using Carpa.Collections.Payload.Gaml;
 
     [GMap()]
     public class NotePadInputAction : PageAction<NotePadInputForm, NotePadInputServiceProxy>

@@ -1,13 +1,8 @@
 using System;
 using System.Collections;
-using Carpa.Client.SubPage;
 using Carpa.Collections;
-using Carpa.Data;
-using Carpa.Data.Query;
-using Carpa.Data.Query.Conditions;
 using Galbenia.Windows.Controls;
 using System.Windows;
-using Carpa.Client;
 using CarpaClient.Selector;
 
 namespace CarpaClient.Ini

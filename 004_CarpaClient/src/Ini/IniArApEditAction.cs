@@ -6,7 +6,6 @@ using Galbenia.Windows.Gaml;
 
 using CarpaClient.Ini;
 using CarpaClient.Selector;
-using CarpaClient.Windows;
 using CarpaServer.Ini;
 using CarpaServer.Ini.Proxy;
 

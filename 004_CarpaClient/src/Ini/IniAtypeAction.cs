@@ -9,7 +9,6 @@ using Carpa.Net;
 
 using CarpaClient.Ini;
 using CarpaClient.Selector;
-using CarpaClient.Windows;
 using CarpaServer.Ini;
 using CarpaServer.Ini.Proxy;
 

@@ -3,13 +3,11 @@ using System.Windows;
 using System.Windows.Controls;
 
 using Galbenia.Windows.Controls;
-using Carpa.Utility;
 using Carpa.Net;
 using Galbenia.Windows.Common;
 
 using CarpaClient.Service;
 using CarpaServer.Ini.Proxy;
-using DalreMex.Service;
 using CarpaClient.Controls;
 using CarpaClient;
 using Galbenia.Windows.Gaml;

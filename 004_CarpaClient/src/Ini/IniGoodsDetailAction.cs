@@ -2,13 +2,11 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Browser;
 
-using Carpa.Data;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using Carpa.Collections;
 using Galbenia.Windows.Gaml;
 
-using CarpaClient.UserMgr;
 using CarpaClient.Controls;
 using CarpaClient.Selector;
 using CarpaServer.Ini.Proxy;

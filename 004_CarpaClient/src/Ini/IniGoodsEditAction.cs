@@ -6,7 +6,6 @@ using Carpa;
 using Carpa.Collections;
 using Galbenia.Common;
 using Carpa.Net;
-using Carpa.Utility;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
 

@@ -5,9 +5,7 @@ using System.Windows.Ink;
 using System.Windows.Media.Animation;
 using Galbenia.Windows.Controls;
 using GraspControls;
-using CarpaServerInterface;
 using CarpaClient.Init;
-using System.Json;
 using CarpaClient.Common;
 using CarpaClient.Finance;
 

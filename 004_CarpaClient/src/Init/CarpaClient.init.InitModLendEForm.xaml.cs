@@ -4,10 +4,7 @@ using System.Windows.Controls;
 using System.Windows.Ink;
 using System.Windows.Media.Animation;
 using Galbenia.Windows.Controls;
-using CarpaServerInterface;
 using CarpaClient.Init;
-using Carpa.Proxy;
-using System.Json;
 using CarpaClient.Common;
 using CarpaClient.Finance;
 

@@ -7,7 +7,6 @@ using Galbenia.Windows;
 using Galbenia.Windows.Gaml;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
-using CarpaServer.Init.Proxy;
 using System.Globalization;
 using System.ComponentModel;
 

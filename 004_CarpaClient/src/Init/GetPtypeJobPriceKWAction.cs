@@ -7,7 +7,6 @@ using Galbenia.Windows.Gaml;
 using CarpaClient;
 using System.Globalization;
 using CarpaClient.Other;
-using CarpaServer.Init.Proxy;
 
 namespace CarpaClient.Init
 {

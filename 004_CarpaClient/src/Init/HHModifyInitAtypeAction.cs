@@ -7,7 +7,6 @@ using System.Windows.Ink;
 using System.Windows.Media.Animation;
 using Galbenia.Windows.Controls;
 using Carpa.Collections;
-using CarpaServer.Init.Proxy;
 using Galbenia.Windows.Common;
 using CarpaClient;
 

@@ -9,7 +9,6 @@ using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using CarpaClient.Tc;
 using CarpaClient;
-using CarpaServer.Init.Proxy;
 using GraspControls;
 using GraspControls.Tc;
 using System.Windows.Input;

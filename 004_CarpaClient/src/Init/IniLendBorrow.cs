@@ -9,17 +9,13 @@ using Carpa.Collections;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Common;
 
-using CarpaServer.Init.Proxy;
 using CarpaServer.Common.Proxy;
-using CarpaClientScheme.Report;
-using CarpaClientScheme.Base;
 
 using GraspControls;
 using CarpaClient.Common;
 using CarpaClient.Tc;
 using CarpaClient;
 using CarpaClient.Common;
-using CarpaClientCommon.Base.InitEdit;
 
 namespace CarpaClient.Init
 {

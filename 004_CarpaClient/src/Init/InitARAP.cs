@@ -7,11 +7,8 @@ using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using CarpaClient;
 using CarpaClient.Common;
-using CarpaClientScheme.Report;
 using CarpaServer.Common.Proxy;
 using Galbenia.Windows.Gaml;
-using CarpaServer.Init.Proxy;
-using CarpaClient.Other.OrderInfarce;
 
 namespace CarpaClient.Init
 {

@@ -10,7 +10,6 @@ using Galbenia.Windows.Controls;
 using Carpa.Net;
 using CarpaClient.Tc;
 using CarpaClient;
-using CarpaServer.Init.Proxy;
 using System.Windows.Browser;
 
 namespace CarpaClient.Init

@@ -7,7 +7,6 @@ using System.Windows.Ink;
 using System.Windows.Input;
 using System.Windows.Media.Animation;
 using Carpa;
-using Carpa.Data;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Gaml;
@@ -19,7 +18,6 @@ using GraspControls;
 using GraspControls.Tc;
 using CarpaClient.Tc;
 using CarpaClient.Other;
-using CarpaClient.Salesman;
 using Carpa.Collections;
 
 

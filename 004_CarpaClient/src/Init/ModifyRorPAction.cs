@@ -3,7 +3,6 @@ using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
 using CarpaClient;
-using CarpaServer.Init.Proxy;
 
 
 namespace CarpaClient.Init

@@ -2,12 +2,9 @@ using System;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
 
-using CarpaClientSchemes._Init;
-using CarpaClientSchemes;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Gaml.Attributes;
 using CarpaClient;
-using CarpaServer.Init.Proxy;
 
 namespace CarpaClient.Init
 {

@@ -6,8 +6,6 @@ using System.Windows.Controls;
 using Carpa.Collections;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
-using Grasp.Bue.Init;
-using CarpaServer.Init.Proxy;
 using GraspControls;
 using GraspControls.Tc;
 using Galbenia.Windows.Common;

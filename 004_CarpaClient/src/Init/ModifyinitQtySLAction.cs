@@ -5,7 +5,6 @@ using System.Collections.Generic;
 using System.Text;
 using System.Windows;
 using Carpa.Collections;
-using Carpa.Silverlight.Basic;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
@@ -14,12 +13,8 @@ using CarpaClient;
 using CarpaClient.Common;
 using CarpaClient.Tc;
 using GraspControls.Tc;
-using Galbenia.Windows.Data;
 using CarpaClient.Common;
-using CarpaServer.Init.Proxy;
 using GraspControls;
-using Grasp.Transport;
-using CarpaClientCommon.Setting;
 #endregion
 
 namespace CarpaClient.Init

@@ -3,35 +3,20 @@ using System.Collections;
 using System.ComponentModel;
 using System.Windows.Threading;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Utility;
 using Carpa.Collections;
 using CarpaClient.Tc;
-using Carpa.IO;
 using CarpaClient.Common;
 using CarpaClient.Report;
 using CarpaClient.Other;
 using CarpaClient;
-using GraspControls.Common;
 using Galbenia.Windows.Common;
 using GraspControls;
 using GraspControls.Tc;
 using Galbenia.Windows.Gaml;
-using CarpaClient.Tc.SB;
 using CarpaServer.Proxy;
-using Proxy.CarpaServerScheme;
-using Carpa.Data;
-using CarpaServer.Init.Proxy;
 using CarpaServer.Base.Proxy;
-using Carpa.Diagnostics;
-using CarpaClientCommon.Common.Bill;
-using CarpaClientCommon.Common.SB;
-using Galbenia.Windows.Browser;
-using Carpa.ServiceModel;
-using CarpaClientCommon.Common.Report;
 using System.Windows.Browser;
 using System.Windows.Controls;
-using Galbenia.Windows.History;
-using Galbenia.Windows.Gaml.XAML;
 
 
 namespace CarpaClient.Init

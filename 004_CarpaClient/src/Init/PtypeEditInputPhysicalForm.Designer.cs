@@ -4,13 +4,8 @@ namespace CarpaClient.Init {
     using System.Windows;
     using System.Windows.Controls;
     using System.Windows.Media.Animation;
-    using Carpa.Core;
-    using Carpa.Core.Proxy;
     using Galbenia.Windows.Controls;
     using GraspControls;
-    using Galbenia.Windows.Controls.Data;
-    using Galbenia.Windows.Controls.Extensions;
-    using CarpaClient.SortX;
     using Galbenia.Windows.Controls.Primitives;
 using d = CarpaClient.SortX;
     

@@ -1,7 +1,6 @@
 namespace CarpaClient.Init
 {
 using Galbenia.Windows.Controls;
-using CarpaClient.BasePage;
 using CarpaClient.Report;
 using GraspControls;
 using System.Windows;

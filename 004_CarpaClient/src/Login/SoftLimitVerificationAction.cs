@@ -4,8 +4,6 @@ using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
 using CarpaServer.Login.Proxy;
-using CarpaClientScheme.Report;
-using Galbenia.Windows.Print;
 using Carpa.Collections;
 using CarpaClient.Common;
 

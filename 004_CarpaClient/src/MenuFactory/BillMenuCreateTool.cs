@@ -3,7 +3,6 @@ using System.Windows.Controls;
 using System.IO.IsolatedStorage;
 
 using Carpa.Collections;
-using Carpa.Configuration;
 using Galbenia.Windows.Controls;
 
 using CarpaClient.vch;

@@ -7,7 +7,6 @@ namespace CarpaClient.NavUrl
 	using Carpa.Net;
 	using Galbenia.Windows;
 	using Galbenia.Windows.Controls;
-	using Galbenia.Windows.Controls.Extensions;
 	using Galbenia.Windows.Gaml;
 	using Galbenia.Windows.Common;
 	using CarpaServer.NavUrl.Proxy;

@@ -7,7 +7,6 @@ using System.Windows.Media.Animation;
 using Carpa.Collections;
 using Galbenia.Windows.Controls;
 using CarpaServer.Start.Proxy;
-using Galbenia.Windows.Script;
 using Carpa.Net;
 namespace CarpaClient.NavUrl
 {

@@ -1,6 +1,5 @@
 using System;
 using Carpa.Collections;
-using Carpa.Data;
 using Carpa.Net;
 using Galbenia.Windows;
 using Galbenia.Windows.Common;
@@ -9,7 +8,6 @@ using Galbenia.Windows.Gaml;
 using CarpaClient.Account;
 using CarpaClient.Plug;
 using CarpaClient.Report;
-using CarpaClient.Right;
 using CarpaServer.NavUrl.Proxy;
 using System.Windows;
 

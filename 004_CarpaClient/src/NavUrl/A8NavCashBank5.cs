@@ -10,8 +10,6 @@ using Galbenia.Windows;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
-using Galbenia.Windows.Scripting;
-using CarpaClient.Plug.Exceptions;
 using CarpaServer.Start;
 using CarpaServer.Start.Proxy;
 using Carpa.Net;

@@ -8,7 +8,6 @@ namespace CarpaClient.NavUrl
 	using Galbenia.Windows;
 	using Galbenia.Windows.Controls;
 	using Galbenia.Windows.Common;
-	using Galbenia.Windows.Controls.Extensions;
 	using Carpa.Net;
 	using CarpaServer.NavUrl.Proxy;
 	using CarpaClient.Common;

@@ -1,7 +1,5 @@
 using System.Windows;
-using Carpa.Utility;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Controls.XiWa;
 using Carpa.Silverlight.Framework;
 using CarpaServer.Proxy;
 using CarpaClient.Utils;

@@ -4,16 +4,13 @@ using System.Windows.Controls;
 using System.Windows.Ink;
 using System.Windows.Media.Animation;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Controls.Extensions;
 using Carpa.Net;
 using Carpa.Collections;
 using CarpaServer.Start;
 using CarpaServer.Start.Proxy;
 using Carpa.Silverlight;
-using Carpa.Data;
 using CarpaClient.Plug;
 using System.Collections.Generic;
-using Carpa.Attributes;
 
 
 namespace CarpaClient.NavUrl

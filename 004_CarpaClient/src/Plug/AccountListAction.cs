@@ -1,10 +1,8 @@
 using System.Windows.Controls;
 using Galbenia.Windows.Gaml;
-using System.ServiceModel;
 using CarpaServer.Proxy;
 using Carpa.Collections;
 using System;
-using Carpa.Utils;
 using System.Collections.Generic;
 using System.Collections;
 using Galbenia.Windows.Common;

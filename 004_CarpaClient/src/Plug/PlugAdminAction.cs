@@ -10,7 +10,6 @@ using Carpa.Collections;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Gaml;
 using CarpaServer.Proxy;
-using Galbenia.Windows.Controls.Core;
 using MessageBox = Galbenia.Windows.Common.MessageBox;
 
 namespace CarpaClient.Plug

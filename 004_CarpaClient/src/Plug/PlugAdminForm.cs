@@ -2,7 +2,6 @@ namespace CarpaClient.Plug
 {
 	using System.Windows;
 	using Galbenia.Windows.Controls;
-	using Galbenia.Windows.Controls.Extensions;
 	using Carpa;
 	using CarpaClient.Utils;
 	

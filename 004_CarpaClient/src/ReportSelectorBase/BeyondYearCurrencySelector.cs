@@ -1,7 +1,6 @@
 using System;
 using Carpa.Collections;
 using Galbenia.Windows.Controls;
-using Proxy.CarpaClient;
 using CarpaServer.Proxy;
 using Galbenia.Windows.Common;
 

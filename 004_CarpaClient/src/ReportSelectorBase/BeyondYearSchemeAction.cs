@@ -7,9 +7,6 @@ using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
 using System.Windows.Controls;
 using Galbenia.Windows.Common;
-using Carpa.Logging;
-using Galbenia.Windows.Plug;
-using CarpaClient.EchartModel;
 
 namespace CarpaClient.ReportSelectorBase
 {

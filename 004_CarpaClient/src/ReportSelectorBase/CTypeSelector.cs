@@ -1,7 +1,6 @@
 using System;
 using Carpa.Collections;
 using Galbenia.Windows.Controls;
-using Proxy.CarpaClient;
 using CarpaServer.Proxy;
 
 namespace CarpaClient.ReportSelectorBase

@@ -1,14 +1,10 @@
 using System;                      
 using System.ComponentModel;      
-using Galbenia.Windows.Common.Control;
 using Carpa.Collections;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using CarpaServer.ReportSelectorBase.Proxy;
 using System.Windows;
-using CarpaServer.PurchaseRequest.Proxy;
-using CarpaServer.PurchaseManagement.Proxy;
-using Galbenia.Windows.Data;
 
 namespace CarpaClient.ReportSelectorBase
 {

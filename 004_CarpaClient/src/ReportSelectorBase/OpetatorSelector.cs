@@ -4,9 +4,7 @@ using Carpa;
 using Carpa.Collections;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Controls.Extensions;
 using CarpaServer;
-using Galbenia.Windows.Controls.XiWa.Validators;
 
 namespace CarpaClient.ReportSelectorBase
 {

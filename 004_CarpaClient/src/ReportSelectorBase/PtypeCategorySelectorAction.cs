@@ -1,13 +1,11 @@
 using System;
 using System.Collections;
-using System.Gaml;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
 using CarpaServer.ReportSelectorBase.Proxy;
 using Carpa.Collections;
 using Carpa.Silverlight.Framework;
-using Galbenia.Windows.Controls.Extensions;
 using System.Collections.Generic;
 
 using MessageBoxOK = System.Windows.MessageBoxResult;

@@ -4,18 +4,10 @@ using System.Collections.Generic;
 using CarpaClient.Plug;
 using CarpaClient.Utils;
 using CarpaServer.ReportSelectorBase.Proxy;
-using Carpa.BaseOcx;
 using Carpa.Collections;
-using Carpa.Data;
-using Galbenia.Windows.Collections;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Drawing;
 using Galbenia.Windows.Gaml;
-using Galbenia.Windows.Interfaces;
-using Galbenia.Windows.IO;
-using Galbenia.Windows.Media.Imaging;
-using Galbenia.Windows.Messaging;
 
 namespace CarpaClient.ReportSelectorBase
 {
@@ -24,12 +16,10 @@ namespace CarpaClient.ReportSelectorBase
     using CarpaClient.ReportSelectorBase;
     using CarpaServer.ReportSelectorBase.Proxy;
     using Carpa.Collections;
-    using Galbenia.Windows.Collections;
     using Galbenia.Windows.Common;
     using Galbenia.Windows.Gaml;
     using System.Collections;
     using System.Collections.Generic;
-    using Galbenia.Windows.Interfaces;
 
     /// <summary>
     /// Dialog that picks brand categories from a tree grid, one at a time or, when the "ismore"

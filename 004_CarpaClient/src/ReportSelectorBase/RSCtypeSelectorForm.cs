@@ -3,15 +3,11 @@ using System.Windows;
 using System.Windows.Ink;
 using System.Windows.Media.Animation;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Controls.Extensions;
 using Carpa.Silverlight;
 using Carpa.Silverlight.Framework;
 using CarpaClient.Common;
-using CarpaClient.Framework;
 using System.Windows.Controls.Primitives;
-using CarpaClient.Server;
 using CarpaClient.Controls;
-using CarpaClient.Proxy;
 using CarpaClient.Utils;
 
 namespace CarpaClient.ReportSelectorBase

@@ -4,10 +4,7 @@ using CarpaClient.Plug;
 using Galbenia.Windows.Controls;
 using Carpa.Collections;
 using CarpaClient.Common;
-using CarpaClient.Stru;
 using Carpa.Silverlight.Framework;
-using Galbenia.Windows.Grid;
-using Carpa.Data;
 
 namespace CarpaClient.ReportSelectorBase
 {

@@ -4,7 +4,6 @@ using Carpa.Collections;
 using Galbenia.Windows.Controls;
 using CarpaClient.Common;
 using CarpaClient.Sale;
-using CarpaClient.WH;
 
 #endregion
 

@@ -2,7 +2,6 @@ using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
 using CarpaServer.ReportSelectorBase.Proxy;
 using CarpaClient.Plug;
-using Galbenia.Windows.Components;
 using Galbenia.Windows.Common;
 
 namespace CarpaClient.ReportSelectorBase

@@ -3,17 +3,13 @@ using System.Windows;
 using System.Windows.Ink;
 using System.Windows.Media.Animation;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Controls.Extensions;
 using Carpa.Silverlight;
 using Carpa.Silverlight.Framework;
 using System.Windows.Controls.Primitives;
-using CarpaClient.Server;
 using CarpaClient.Controls;
 
-using CarpaClient.Proxy;
 using CarpaClient.Utils;
 using CarpaClient.Common;
-using CarpaClient.Framework;
 
 namespace CarpaClient.ReportSelectorBase
 {

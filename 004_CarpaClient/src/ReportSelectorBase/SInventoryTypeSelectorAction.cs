@@ -8,7 +8,6 @@ using Galbenia.Serialization;
 using CarpaServer.ReportSelectorBase.Proxy;
 using CarpaClient.Plug;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Controls.Extensions;
 using Galbenia.Windows.Gaml;
 using Galbenia.Windows.Common;
 

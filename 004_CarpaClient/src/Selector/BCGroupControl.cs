@@ -3,7 +3,6 @@ using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using Carpa.Net;
 using Carpa.Collections;
-using ICW.Resources;
 using System.Windows.Automation;
 
 namespace CarpaClient.Selector

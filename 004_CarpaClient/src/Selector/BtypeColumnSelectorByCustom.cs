@@ -1,7 +1,6 @@
 using System;
 using Carpa.Collections; 
 using Galbenia.Windows.Controls; 
-using Carpa.Silverlight.Framework.Components;
 using Galbenia.Windows.Common;
 using CarpaClient.Common;
 using CarpaClient.Plug;

@@ -5,8 +5,6 @@ namespace CarpaClient.Selector {
     using System.Windows.Media;
     using System.Windows.Ink;
     using Carpa.Collections;
-    using Carpa.Data;
-    using Carpa.IO;
     using CarpaServer.Base.Proxy;
     using Galbenia.Windows.Controls;
 
@@ -93,13 +91,10 @@ namespace CarpaClient.Sale {
     using System.Windows.Media;
     using System.Windows.Media.Animation;
     using Carpa.Collections;
-    using Carpa.IO;
     using Galbenia.Windows.Controls;
     using Galbenia.Windows.Gaml;
-    using CarpaClient.Windows.Controls;
     using CarpaClient.Plug;
     using CarpaClient.Base;
-    using Carpa.Chart;
     using CarpaServer;
 
     public class OMBillQueryInputAction : ReportBasePager<OMBillQueryInputForm, CarpaServer.Sale.Proxy.OMBillQueryInputServiceProxy> {
@@ -228,7 +223,6 @@ namespace CarpaClient.LendBorrow {
     using Carpa.Collections;
     using Galbenia.Windows.Controls;
     using Galbenia.Windows.Gaml;
-    using CarpaClient.Windows.Controls;
     using CarpaClient.Plug;
     using CarpaClient.Base;
 

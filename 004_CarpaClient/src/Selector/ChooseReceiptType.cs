@@ -9,7 +9,6 @@ using Galbenia.Windows.Common;
 using CarpaClient.Common;
 using CarpaClient.Plug;
 using CarpaClient.Vch;
-using CarpaServer.Vph.Proxy;
 using Galbenia.Windows.Gaml;
 
 namespace CarpaClient.Selector

@@ -2,8 +2,6 @@ using System;
 using CarpaClient.Base;
 using CarpaClient.Vch;
 using Carpa.Collections;
-using Carpa.Grid;
-using Carpa.Schema;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
 

@@ -1,6 +1,5 @@
 namespace CarpaClient.Selector
 {
-    using CarpaClient.Protocol;
     using CarpaClient.Tc;
     using Carpa.Collections;
 

@@ -1,24 +1,17 @@
-using System.Json;
 using System.Windows;
 using System.Windows.Controls;
 using Carpa;
 using Carpa.Collections;
 using CarpaClient.Tc;
-using Carpa.Data.ObjectModel;
 using Carpa.Net;
 using Galbenia.Windows.Gaml;
 using Galbenia.Windows.Controls;
-using CarpaClient.Basic.Common;
 using CarpaClient.Common;
 using CarpaClient.Selector;
 using System.Windows.Controls.Primitives;
 using Galbenia.Windows;
 using Galbenia.Windows.Common;
-using Galbenia.Windows.Controls.Extensions;
-using Galbenia.Windows.Controls.Toolbar;
-using CarpaScheme;
 using Carpa.Silverlight;
-using CarpaServerScheme;
 
 namespace CarpaClient.Selector
 {

@@ -1,15 +1,10 @@
 using System.Windows.Controls;
 using CarpaClient.Common;
 using CarpaClient.Tc;
-using CarpaClientScheme.Baseinfo;
-using CarpaClientScheme.Input;
 using Carpa.Collections;
-using Carpa.Runtime.Remoting;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Controls.Extensions;
 using CarpaClient;
 using CarpaClient.Common;
-using CarpaServerCommon.Basic;
 using CarpaServer.Common.Proxy;
 using GraspControls;
 using Galbenia.Windows.Common;

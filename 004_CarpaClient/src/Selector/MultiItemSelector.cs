@@ -8,7 +8,6 @@ using Carpa.Net;
 using CarpaServer.Common.Proxy;
 
 using Carpa.Silverlight;
-using CarpaClient.Plug.Pager.Action;
 namespace CarpaClient.Selector
 {
     [WebServiceProxyType(typeof(ReportTypeSeletorServiceProxy))]

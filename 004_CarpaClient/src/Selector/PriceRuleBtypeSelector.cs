@@ -7,10 +7,7 @@ using CarpaClient.Common;
 using Galbenia.Windows.Controls;
 using Carpa.Collections;
 using Carpa;
-using Galbenia.Windows.Controls.Toolkit;
 using Galbenia.Windows.Common;
-using Galbenia.Windows.Controls.XiWa;
-using Galbenia.Windows.Controls.Extensions;
 
 namespace CarpaClient.Selector
 {

@@ -1,7 +1,6 @@
 #region Imported Namespaces
 
 using Carpa.Collections;
-using Carpa.Data;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using CarpaClient.Base;

@@ -5,7 +5,6 @@ using Galbenia.Windows.Common;
 
 using CarpaServer.Common.Proxy;
 using Carpa.Collections;
-using Carpa.Json;
 using Carpa.Net;
 
 namespace CarpaClient.Selector

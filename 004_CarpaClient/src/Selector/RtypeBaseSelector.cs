@@ -3,7 +3,6 @@ using Carpa.Collections;
 using Galbenia.Common;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Credential;
 using Galbenia.Windows.Gaml;
 using CarpaClient.Tc;
 using CarpaClient;

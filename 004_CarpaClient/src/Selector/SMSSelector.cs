@@ -11,9 +11,6 @@ using Galbenia.Windows;
 using CarpaServer;
 using CarpaServer.Common;
 using CarpaServer.Common.Proxy;
-using CarpaServer.CarpaService;
-using CarpaServer.CarpaService.Proxy;
-using Galbenia.Windows.Gam;
 using Galbenia.Windows.Gaml;
 
 namespace CarpaClient.Selector

@@ -5,11 +5,7 @@ using Carpa.Collections;
 using System.Windows;
 using CarpaClient.Plug;
 using CarpaClient.Utils;
-using Galbenia.Windows.Controls.Act;
-using Galbenia.Windows.Controls.Events;
 using Galbenia.Windows.Controls;
-using Carpa.Utils;
-using Galbenia.Windows.Controls.Utils;
 using CarpaClient.Base;
 
 namespace CarpaClient.Selector

@@ -2,14 +2,10 @@ using Galbenia.Serialization;
 using Galbenia.Windows.Controls;
 using GraspControls;
 using Carpa.Collections;
-using Carpa.Data;
 using Galbenia.Windows.Common;
 using CarpaClient.Tc;
 using CarpaClient;
 using CarpaServer.Common.Proxy;
-using GraspControls.XiWa;
-using Galbenia.Windows.Controls.Extensions;
-using Galbenia.Windows.Controls.XiWa;
 
 namespace CarpaClient.Selector
 {

@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using System.Windows;
 using Carpa.Collections;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Data;
 using CarpaClient.Selector;
 using CarpaClient.vch;
 using CarpaServer.Selector.Proxy;

@@ -10,7 +10,6 @@ using Galbenia.Windows.Controls;
 using Galbenia.Windows.Common;
 using Carpa.Collections;
 using Carpa.Net;
-using Carpa.UI;
 using System.Collections;
 
 namespace CarpaClient.Selector

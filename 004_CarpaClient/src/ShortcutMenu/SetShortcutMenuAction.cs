@@ -5,7 +5,6 @@ using System.Collections.Generic;
 using Carpa.Collections;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Context;
 using Galbenia.Windows.Gaml;
 
 using CarpaClient;

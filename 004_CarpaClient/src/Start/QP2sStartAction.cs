@@ -3,15 +3,9 @@ using Galbenia.Windows.Controls;
 using CarpaServer.Start.Proxy;
 using Galbenia.Windows.Common;
 using CarpaClient.Stat;
-using Galbenia.Windows.Data.Extensions;
 using CarpaClient.Plug;
-using Carpa.ComponentModel.Extensions;
-using DB.QP.Stock;
 using System.Windows;
 using Galbenia.Windows.Gaml;
-using Galbenia.Windows.Actions;
-using Galbenia.Windows.Data;
-using Galbenia.Windows.Util;
 using System.Windows.Browser;
 
 namespace CarpaClient.Start

@@ -1,11 +1,7 @@
 using System;
 using System.Windows;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Controls.XiWa;
-using Galbenia.Windows.Controls.XiWa.Components;
 using Carpa.Silverlight;
-using Carpa.Silverlight.Controls;
-using Galbenia.Windows.Controls.Extensions;
 
 
 

@@ -1,15 +1,11 @@
 using System;
 using System.Windows;
 using System.Windows.Controls;
-using Carpa.Null;
-using Galbenia.Windows.Errors;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
 using Carpa.Collections;
 using Carpa.Net;
 using Galbenia.Windows.Common;
-using CarpaClient.NavigationMenu;
-using Carpa.Utility;
 using CarpaClient.Plug;
 using CarpaClient.CreateMenu;
 

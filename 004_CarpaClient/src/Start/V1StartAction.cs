@@ -1,12 +1,7 @@
 using Galbenia.Windows.Controls;
 using CarpaServer.Proxy;
 using Carpa.Net;
-using Carpa.Authority.Plug;
-using Galbenia.Windows.WebDialog;
 using System.Windows;
-using Carpa.Reflection;
-using Carpa.Authority;
-using Galbenia.Common.Serialization;
 using CarpaClient;
 using CarpaClient.Utils;
 using Galbenia.Windows.Gaml;

@@ -1,12 +1,8 @@
 using Carpa.Net;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Controls.Printing;
 using CarpaClient.Selector;
-using Galbenia.Windows.Controls.Expressions;
 using Galbenia.Windows.Gaml;
-using Carpa.Bindings;
-using Carpa.Bindings.Expressions;
 using System.Windows.Controls;
 using Galbenia.Windows;
 

@@ -10,7 +10,6 @@ using CarpaClient.Selector;
 using Galbenia.Common;
 using Galbenia.Windows.Controls.Primitives;
 using Galbenia.Windows.Gaml;
-using CarpaServer.Comm;
 
 namespace CarpaClient.SysUtils
 {

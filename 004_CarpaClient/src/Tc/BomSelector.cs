@@ -1,4 +1,3 @@
-using Galbenia.Windows.Credential;
 using Galbenia.Windows.Gaml;
 using Galbenia.Windows.Controls;
 using CarpaClient;

@@ -10,8 +10,6 @@ using CarpaClient.Other.VipCard;
 using CarpaClient.Other.VipGift;
 using CarpaClient;
 using CarpaClient.Common;
-using CarpaClientCommon.Proxy;
-using CarpaServer.Tc.Proxy;
 using CarpaServer.Common.Proxy;
 using GraspControls;
 using GraspControls.Tc;

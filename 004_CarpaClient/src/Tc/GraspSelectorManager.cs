@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using Galbenia.Windows.Controls;
-using CarpaClientScheme;
 using GraspControls.Tc;
 
 namespace CarpaClient.Tc

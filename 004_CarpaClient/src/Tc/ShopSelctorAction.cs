@@ -1,18 +1,12 @@
 using System;
 using Carpa.Collections;
-using Carpa.Client.Gros;
-using Carpa.Cache;
 using Galbenia.Common;
 using Galbenia.Windows;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Credential;
 using Galbenia.Windows.Gaml;
 using CarpaClient;
 using CarpaServer.Common;
-using CarpaClientCommon.GrosModel;
-using CarpaServer.Tc.Proxy;
-using CarpaServer.Basedata.Proxy;
 
 namespace CarpaClient.Tc
 {

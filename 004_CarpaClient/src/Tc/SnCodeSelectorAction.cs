@@ -6,7 +6,6 @@ namespace CarpaClient.Tc
     using Galbenia.Windows.Gaml;
     using Carpa.Collections;
     using System.Windows;
-    using CarpaServer.Tc.Proxy;
     using CarpaServer.Common.Proxy;
     using CarpaClient;
     using System.Collections;

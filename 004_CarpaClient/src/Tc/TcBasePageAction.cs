@@ -14,7 +14,6 @@ using CarpaClient.Common;
 using CarpaClient.Common;
 using CarpaClient.Report;
 using Carpa.Collections;
-using Galbenia.Windows.Controls.Extensions;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;

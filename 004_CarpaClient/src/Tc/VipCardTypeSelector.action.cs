@@ -1,7 +1,6 @@
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
 using Galbenia.Windows.Common;
-using CarpaServer.Tc.Proxy;
 using Carpa.Collections;
 
 namespace CarpaClient.Tc

@@ -3,7 +3,6 @@ using CarpaServer.Test.Proxy;
 using Galbenia.Windows.Common;
 using Carpa.Net;
 using Galbenia.Windows.Gaml;
-using Galbenia.Windows.Form;
 
 namespace CarpaClient.Test
 {

@@ -6,7 +6,6 @@ namespace CarpaClient.Test
     using System.Windows.Ink;
     using System.Windows.Media.Animation;
     using System.Windows.Resources;
-    using Galbenia.Windows.Controls.XiWa;
 
     /// <summary>
     /// Only add is wired; the text edits are read by the action.

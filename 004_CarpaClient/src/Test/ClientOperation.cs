@@ -7,7 +7,6 @@ using System.Threading;
 using System.Windows;
 using Carpa.Collections;
 using System.Text;
-using Galbenia.Serialization.Json;
 using CarpaClient.IM;
 using CarpaClient.Test.IM;
 

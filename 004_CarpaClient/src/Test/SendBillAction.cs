@@ -5,7 +5,6 @@ using Galbenia.Windows;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
-using Galbenia.Windows.Compatible;
 using CarpaClient.IM;
 using System.Collections;
 using CarpaServer.Test.Proxy;

@@ -4,11 +4,7 @@ using System.Windows.Ink;
 using System.Windows.Input;
 using System.Windows.Media.Animation;
 using Carpa.Collections;
-using Carpa.Collections.Specialized;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Controls.Extensions;
-using Galbenia.Windows.Data;
-using CarpaClient.Test.IM.Plug;
 using System.Windows.Controls.Primitives;
 using CarpaClient.IM;
 

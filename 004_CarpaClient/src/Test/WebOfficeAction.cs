@@ -3,7 +3,6 @@ using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
 using CarpaServer.Test;
 using CarpaClient.Utils;
-using Carpa.Silverlight.Attributes;
 using System.Windows.Browser;
 using CarpaServer.Test.Proxy;
 namespace CarpaClient.Test {

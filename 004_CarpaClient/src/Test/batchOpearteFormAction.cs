@@ -6,7 +6,6 @@ using System.Windows.Documents;
 using System.Windows.Ink;
 using System.Windows.Media.Animation;
 using Galbenia.Windows.Controls;
-using Carpa.Core;
 using Galbenia.Windows.Gaml;
 using Carpa.Net;
 using CarpaClient.Plug;

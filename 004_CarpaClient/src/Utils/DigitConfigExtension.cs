@@ -1,18 +1,11 @@
 using System;
 using System.Collections.Generic;
-using System.ServiceModel;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
-using CarpaServer.BaseReport.Proxy;
-using CarpaServer.BaseReport.Proxy.ReportPreSource3;
-using CarpaServer.Sales.Proxy;
 using CarpaServer.Buy.Proxy;
 using CarpaServer.Repair.Proxy;
-using CarpaServer.Storage.Proxy;
 using CarpaServer.Service.Proxy;
-using CarpaServer.Data.Proxy;
-using CarpaServer.Financial.Proxy;
 using CarpaClient.Base;
 using CarpaClient.Common;
 

@@ -1,10 +1,6 @@
 using System.Collections.Generic;
 using Carpa;
 using System.Windows.Media.Imaging;
-using ZXing;
-using ZXing.Common;
-using ZXing.QrCode;
-using ZXing.QrCode.Internal;
 
 namespace CarpaClient.Utils
 {

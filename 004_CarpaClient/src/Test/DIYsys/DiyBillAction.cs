@@ -6,8 +6,6 @@ using CarpaServer.Test.DIYsys.Proxy;
 using Galbenia.Windows.Gaml;
 using Carpa.Collections;
 using Galbenia.Windows.Common;
-using Galbenia.Windows.Core;
-using Galbenia.Windows.PageUI;
 using Carpa.Net;
 
 namespace CarpaClient.Test.DIYsys

@@ -3,7 +3,6 @@ using Galbenia.Windows.Controls;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Gaml;
 using Carpa.Collections;
-using CarpaClient.Scms.Biz;
 using CarpaServer.Test.DIYsys.Proxy;
 using CarpaClient.Common;
 

@@ -5,15 +5,11 @@ using System.Windows.Ink;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
-using Galbenia.Windows.Reports;
 using Carpa.Collections;
 using CarpaClient.Base;
-using CarpaServer.Report.Proxy.BACK;
-using CarpaServer.Report.Proxy.BACK.PTypeExamine;
 using CarpaServer.Test.DIYsys.Proxy;
 using CarpaServer.Test.Proxy;
 using Carpa.Net;
-using Carpa.Plugin;
 using CarpaClient.Plug;
 
 namespace CarpaClient.Test.DIYsys {

@@ -7,10 +7,7 @@ using Carpa.Collections;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
-using CarpaClient.Admin;
-using CarpaClient.Report.PTypeExamine;
 using CarpaServer.Test.DIYsys.Proxy;
-using Carpa.Plugin;
 using CarpaClient.Plug;
 
 namespace CarpaClient.Test.DIYsys {

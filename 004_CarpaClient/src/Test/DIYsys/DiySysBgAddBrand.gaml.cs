@@ -1,7 +1,6 @@
 using CarpaServer.Test.DIYsys.Proxy;
 
 using Carpa.Collections;
-using Carpa.Data;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Gaml;

@@ -1,5 +1,4 @@
 using System;
-using CarpaClient.Common.Reports;
 using Galbenia.Windows.Controls;
 using CarpaServer.Test.DIYsys.Proxy;
 using CarpaClient.Common;

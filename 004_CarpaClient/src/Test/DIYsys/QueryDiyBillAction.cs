@@ -1,12 +1,9 @@
 using System;
-using Carpa.Collections.Specialized;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
-using Galbenia.Windows.Reports;
 using CarpaClient;
 using CarpaClient.Plug;
 using CarpaServer.Test.DIYsys.Proxy;
-using Moonlight;
 namespace CarpaClient.Test.DIYsys
 {
     public class QueryDiyBillAction : ReportBasePager<QueryDiyBillForm, QueryDiyBillServiceProxy>

@@ -1,11 +1,7 @@
-using System.ServiceModel;
 using CarpaServer.IM;
-using System.ServiceModel.Channels;
 using System.Windows;
-using Carpa.Client;
 using Galbenia.Common;
 using Carpa.Collections;
-using System.ServiceModel.Description;
 using Galbenia.Web;
 
 namespace CarpaClient.Test.IM
