@@ -19,21 +19,24 @@ namespace Galbenia.Windows.Controls
     /// The grid shows its rows on an inner System.Windows DataGrid.
     /// </summary>
     [ContentProperty("Columns")]
-    public partial class DataGrid : Control, IControl, IFormInject, IServerContextControl
+    public partial class DataGrid : Control, IControl, IFormInject, IServerContextControl, IDataBoundControl
     {
         readonly System.Windows.Controls.DataGrid view;
+        readonly System.Windows.Controls.DockPanel layout = new System.Windows.Controls.DockPanel { LastChildFill = true };
+        readonly System.Windows.Controls.WrapPanel footer = new System.Windows.Controls.WrapPanel { Visibility = Visibility.Collapsed };
         readonly DataGridColumnCollection columns;
         readonly ObservableCollection<IHashObject> rows = new ObservableCollection<IHashObject>();
         readonly Dictionary<IHashObject, RowState> rowStates = new Dictionary<IHashObject, RowState>(RowComparer.Instance);
         readonly List<IHashObject> selectedRows = new List<IHashObject>();
         readonly Dictionary<string, object> summaryValues = new Dictionary<string, object>();
+        readonly List<IHashObject> boundRows = new List<IHashObject>();
         Form form;
         DataPager pager;
         int defaultRowCount;
         int selectedRowIndex = -1;
         bool initialized;
 
-        public delegate void BeforeModifyRowData(DataGrid grid, int rowIndex, IHashObject rowData);
+        public delegate void BeforeModifyRowData(object sender, object rowData);
 
         public DataGrid()
         {
@@ -44,9 +47,13 @@ namespace Galbenia.Windows.Controls
                 CanUserDeleteRows = false,
                 SelectionMode = System.Windows.Controls.DataGridSelectionMode.Single,
             };
-            Content = view;
+            System.Windows.Controls.DockPanel.SetDock(footer, System.Windows.Controls.Dock.Bottom);
+            layout.Children.Add(footer);
+            layout.Children.Add(view);
+            Content = layout;
             columns = new DataGridColumnCollection(this);
             OldSelectedRowIndex = -1;
+            IsCanDeleteRowByHotKey = true;
             AllowSort = true;
             AllowExport = true;
             AllowFilter = true;
@@ -77,6 +84,31 @@ namespace Galbenia.Windows.Controls
         public Column FindColumn(string columnNameOrDataField)
         {
             return columns[columnNameOrDataField];
+        }
+
+        /// <summary>
+        /// The column of this name as a T; null when there is none or it is no T.
+        /// </summary>
+        public T FindColumn<T>(string columnNameOrDataField) where T : Column
+        {
+            return FindColumn(columnNameOrDataField) as T;
+        }
+
+        /// <summary>
+        /// As FindColumn; with searchChildren the bands' child columns are searched too.
+        /// </summary>
+        public Column FindColumn(string columnNameOrDataField, bool searchChildren)
+        {
+            Column found = FindColumn(columnNameOrDataField);
+            if (found != null || !searchChildren) return found;
+            foreach (Column column in columns)
+            {
+                foreach (Column child in column.Children)
+                {
+                    if (child.ColumnName == columnNameOrDataField || child.DataField == columnNameOrDataField) return child;
+                }
+            }
+            return null;
         }
 
         /// <summary>
@@ -198,6 +230,8 @@ namespace Galbenia.Windows.Controls
             selectedRows.Clear();
             rows.Clear();
             foreach (object item in list) rows.Add(ToRow(item));
+            boundRows.Clear();
+            foreach (IHashObject row in rows) boundRows.Add(row.Clone());
             FillDefaultRows();
             DoAfterDataBind();
             LoadSummary();
@@ -252,6 +286,16 @@ namespace Galbenia.Windows.Controls
         /// </summary>
         public string DataField { get; set; }
 
+        void IDataBoundControl.DataBind(IFormDataController dataController)
+        {
+            if (!string.IsNullOrEmpty(DataField)) Bind(dataController.GetValue(DataField) as IList);
+        }
+
+        void IDataBoundControl.SaveData(IFormDataController dataController, bool ignoreValidation)
+        {
+            if (!string.IsNullOrEmpty(DataField)) dataController.SetValue(DataField, SaveData());
+        }
+
         /// <summary>
         /// The rows that hold data, in grid order (blank rows left out).
         /// </summary>
@@ -287,6 +331,71 @@ namespace Galbenia.Windows.Controls
         public string SavaDataForTest()
         {
             return new Galbenia.Web.Ajax.JavaScriptSerializer().Serialize(SaveData());
+        }
+
+        /// <summary>
+        /// The rows as they were bound, dropping the changes made since.
+        /// </summary>
+        public void RollBack()
+        {
+            List<IHashObject> copy = new List<IHashObject>();
+            foreach (IHashObject row in boundRows) copy.Add(row.Clone());
+            Bind(copy);
+        }
+
+        /// <summary>
+        /// The rows that hold data; setting it binds these rows.
+        /// </summary>
+        public IList Data
+        {
+            get { return SaveData(); }
+            set { Bind(value); }
+        }
+
+        /// <summary>
+        /// The rows up to the last one that holds data (RecordCount).
+        /// </summary>
+        public int Count
+        {
+            get { return RecordCount; }
+        }
+
+        /// <summary>
+        /// The grid's rows by index, a blank row read as null; setting a row puts it in place.
+        /// </summary>
+        public IList Rows
+        {
+            get { return new RowList(this); }
+        }
+
+        sealed class RowList : System.Collections.ObjectModel.Collection<IHashObject>
+        {
+            readonly DataGrid grid;
+
+            public RowList(DataGrid grid)
+                : base(new List<IHashObject>(grid.rows.Count))
+            {
+                this.grid = grid;
+                foreach (IHashObject row in grid.rows) Items.Add(IsEmpty(row) ? null : row);
+            }
+
+            protected override void SetItem(int index, IHashObject item)
+            {
+                base.SetItem(index, item);
+                grid.ModifyRowData(index, item ?? new HashObject(), true);
+            }
+
+            protected override void InsertItem(int index, IHashObject item)
+            {
+                base.InsertItem(index, item);
+                grid.InsertRowData(index, item);
+            }
+
+            protected override void RemoveItem(int index)
+            {
+                base.RemoveItem(index);
+                grid.DeleteRow(index);
+            }
         }
 
         /// <summary>
@@ -351,6 +460,16 @@ namespace Galbenia.Windows.Controls
         public int MaxRowCount { get; set; }
 
         /// <summary>
+        /// Shift+Delete deletes the row that holds the focus.
+        /// </summary>
+        public bool IsCanDeleteRowByHotKey { get; set; }
+
+        /// <summary>
+        /// The row headers show the rows' numbers (as GetRowNo handlers give them).
+        /// </summary>
+        public bool NeedRowIndex { get; set; }
+
+        /// <summary>
         /// Rows may be changed but none added or deleted.
         /// </summary>
         public bool IsModifyOnly { get; set; }
@@ -382,7 +501,7 @@ namespace Galbenia.Windows.Controls
         }
 
         /// <summary>
-        /// Called with the grid, the row index and the new row before ModifyRowData takes it.
+        /// Called with the grid and the new row before ModifyRowData takes it.
         /// </summary>
         public BeforeModifyRowData beforeModifyRowData;
 
@@ -394,7 +513,7 @@ namespace Galbenia.Windows.Controls
         {
             if (rowIndex < 0 || rowIndex >= rows.Count) return;
             IHashObject row = ToRow(rowData);
-            if (beforeModifyRowData != null) beforeModifyRowData(this, rowIndex, row);
+            if (beforeModifyRowData != null) beforeModifyRowData(this, row);
             IHashObject old = rows[rowIndex];
             RowState state;
             if (!ReferenceEquals(old, row) && rowStates.TryGetValue(old, out state))
@@ -404,8 +523,7 @@ namespace Galbenia.Windows.Controls
             }
             int selected = selectedRows.IndexOf(old);
             if (selected >= 0) selectedRows[selected] = row;
-            rows[rowIndex] = row;
-            if (rowIndex == selectedRowIndex) SelectIndex(rowIndex);
+            KeepSelection(delegate { rows[rowIndex] = row; });
             if (raiseChange) OnChange();
             else LoadSummary(true);
         }
@@ -458,11 +576,45 @@ namespace Galbenia.Windows.Controls
         /// <summary>
         /// Moves the focus to a row; with focus the grid takes the keyboard focus.
         /// </summary>
+        public void SetSelectedRowIndex(int rowIndex)
+        {
+            SetSelectedRowIndex(rowIndex, true);
+        }
+
         public void SetSelectedRowIndex(int rowIndex, bool focus)
         {
             if (rowIndex >= rows.Count) rowIndex = rows.Count - 1;
             SelectIndex(rowIndex);
             if (focus && rowIndex >= 0) FocusCell(rowIndex, FocusedColumn ?? FirstVisibleColumn(false));
+        }
+
+        /// <summary>
+        /// Moves the focus to a row; selected runs once the grid shows it there.
+        /// </summary>
+        public void SetSelectedRowIndex(int rowIndex, bool focus, Action selected)
+        {
+            SetSelectedRowIndex(rowIndex, focus);
+            if (selected != null) Dispatcher.BeginInvoke(selected, System.Windows.Threading.DispatcherPriority.Loaded);
+        }
+
+        /// <summary>
+        /// Fetches the pager's page again and puts in place the rows whose field has this value.
+        /// </summary>
+        public void PagerModifyRowData(string dataField, object value)
+        {
+            if (!HasPager) return;
+            Pager.FetchPage(delegate(IList fetched)
+            {
+                foreach (object item in fetched)
+                {
+                    IHashObject row = ToRow(item);
+                    if (!Equals(Convert.ToString(row.GetValue(dataField)), Convert.ToString(value))) continue;
+                    for (int i = 0; i < rows.Count; i++)
+                    {
+                        if (Equals(Convert.ToString(rows[i].GetValue(dataField)), Convert.ToString(value))) ModifyRowData(i, row, true);
+                    }
+                }
+            });
         }
 
         /// <summary>
@@ -491,6 +643,16 @@ namespace Galbenia.Windows.Controls
         }
 
         /// <summary>
+        /// Appends the row and, with focusRow, moves the focus to it.
+        /// </summary>
+        public int AppendRowData(object rowData, bool focusRow)
+        {
+            int index = AppendRowData(rowData);
+            if (focusRow) SetSelectedRowIndex(index, true);
+            return index;
+        }
+
+        /// <summary>
         /// Appends the row and, with focusNextRow, moves the focus to the row after it.
         /// </summary>
         public void AppendRowDataFocusNextRow(object rowData, bool focusNextRow)
@@ -508,8 +670,8 @@ namespace Galbenia.Windows.Controls
         {
             rowIndex = Math.Max(0, Math.Min(rowIndex, rows.Count));
             IHashObject row = rowData == null ? new HashObject() : ToRow(rowData);
-            rows.Insert(rowIndex, row);
             if (selectedRowIndex >= rowIndex) selectedRowIndex++;
+            KeepSelection(delegate { rows.Insert(rowIndex, row); });
             OnNewRecord(rowIndex, row);
             OnChange();
         }
@@ -563,15 +725,27 @@ namespace Galbenia.Windows.Controls
             if (e.Cancel) return;
             DoBeforeDeleteRow(rowIndex);
             EndEdit();
-            rows.RemoveAt(rowIndex);
+            if (selectedRowIndex >= rows.Count - 1 || selectedRowIndex > rowIndex) selectedRowIndex--;
+            KeepSelection(delegate
+            {
+                rows.RemoveAt(rowIndex);
+                FillDefaultRows();
+            });
             rowStates.Remove(row);
             selectedRows.Remove(row);
-            if (selectedRowIndex >= rows.Count || selectedRowIndex > rowIndex) selectedRowIndex--;
-            FillDefaultRows();
-            SelectIndex(selectedRowIndex);
             EventHandler deleted = RowDeleted;
             if (deleted != null) deleted(this, EventArgs.Empty);
             OnChange();
+        }
+
+        /// <summary>
+        /// Deletes the row; a grid with a pager then fetches its page again. deleted runs after.
+        /// </summary>
+        public void DeleteRow(int rowIndex, Action deleted)
+        {
+            DeleteRow(rowIndex);
+            if (HasPager) Pager.RefreshPage(deleted);
+            else if (deleted != null) deleted();
         }
 
         /// <summary>
@@ -769,6 +943,7 @@ namespace Galbenia.Windows.Controls
         public bool SelectedRowSelected
         {
             get { return GetRowSelected(SelectedRowIndex); }
+            set { SetRowSelected(SelectedRowIndex, value); }
         }
 
         /// <summary>
@@ -801,7 +976,12 @@ namespace Galbenia.Windows.Controls
         {
             get
             {
-                if (pager == null) pager = new DataPager(this);
+                if (pager == null)
+                {
+                    pager = new DataPager(this) { Visibility = Visibility.Collapsed };
+                    System.Windows.Controls.DockPanel.SetDock(pager, System.Windows.Controls.Dock.Bottom);
+                    layout.Children.Insert(0, pager);
+                }
                 return pager;
             }
         }
@@ -960,7 +1140,7 @@ namespace Galbenia.Windows.Controls
         /// Applies the user's saved layout that came with the form (visible columns, captions),
         /// then DoConfigColumns and DoAfterResetConfig run and AfterReset is raised.
         /// </summary>
-        void ApplyConfig()
+        internal void ApplyConfig()
         {
             Form owner = Form;
             IHashObject grids = owner == null ? null : owner.ServerContext.GetValue<IHashObject>("__Grids");
@@ -1029,7 +1209,20 @@ namespace Galbenia.Windows.Controls
 
         #region Flags
 
-        public bool ShowFooter { get; set; }
+        /// <summary>
+        /// A footer under the rows shows the columns' summaries.
+        /// </summary>
+        public bool ShowFooter
+        {
+            get { return showFooter; }
+            set
+            {
+                showFooter = value;
+                ShowSummaries();
+            }
+        }
+
+        bool showFooter;
 
         /// <summary>
         /// The caption of the footer's summary row.
