@@ -11,6 +11,7 @@ using Galbenia.Windows.Controls;
 using CarpaClient.Vch;
 using CarpaServer.Common.Proxy;
 using CarpaServer.Proxy;
+using DataGrid = Galbenia.Windows.Controls.DataGrid;
 
 namespace CarpaClient
 {

@@ -8,6 +8,7 @@ using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
 using Galbenia.Common;
 using CarpaClient.Common;
+using DataGrid = Galbenia.Windows.Controls.DataGrid;
 
 namespace CarpaClient
 {

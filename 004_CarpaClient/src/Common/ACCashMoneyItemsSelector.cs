@@ -6,6 +6,7 @@ using Galbenia.Windows.Controls;
 using System.Windows.Controls.Primitives;
 using Carpa.Collections;
 using CarpaClient.Vch;
+using DataGrid = Galbenia.Windows.Controls.DataGrid;
 
 namespace CarpaClient.Common
 {

@@ -10,6 +10,7 @@ using CarpaClient.Vch;
 using Galbenia.Windows.Common;
 using CarpaClient.AC;
 using System.Windows.Threading;
+using DataGrid = Galbenia.Windows.Controls.DataGrid;
 
 namespace CarpaClient.Common
 {

@@ -8,7 +8,7 @@ namespace CarpaClient.Common
     /// <summary>
     /// 资产业务类型选择
     /// </summary>
-    public class AcAssetBusinessTypeSelectorAction : PageAction<AcAssetBusinessTypeSelectorForm, CarpaServer.Common.Proxy.AcAssetBusinessTypeSelectorServiceProxy>, XWSelectorEdit.IXWBaseInfoSelectorPage, IBaseInfoSelectorPage
+    public class AcAssetBusinessTypeSelectorAction : PageAction<AcAssetBusinessTypeSelectorForm, CarpaServer.Common.Proxy.AcAssetBusinessTypeSelectorServiceProxy>, IXWBaseInfoSelectorPage, IBaseInfoSelectorPage
     {
         /// <summary>
         /// 初始化

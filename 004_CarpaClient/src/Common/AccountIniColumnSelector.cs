@@ -10,6 +10,7 @@ using System.Windows.Browser;
 using CarpaClient.Utils;
 using Galbenia.Windows.Common;
 using CarpaServer.Common.Proxy;
+using DataGrid = Galbenia.Windows.Controls.DataGrid;
 
 /// <summary>
 /// 会计报表明细查询的列选择器(共用)(账务账户)

@@ -12,7 +12,7 @@ namespace CarpaClient.Common
     /// <summary>
     /// 单据职员选择器Page action。
     /// </summary>
-    public class BillEtypeEditSelectorAction : PageAction<BillEtypeEditSelectorForm, BillEtypeEditSelectorServiceProxy>, XWSelectorEdit.IXWBaseInfoSelectorPage, IBaseInfoSelectorPage
+    public class BillEtypeEditSelectorAction : PageAction<BillEtypeEditSelectorForm, BillEtypeEditSelectorServiceProxy>, IXWBaseInfoSelectorPage, IBaseInfoSelectorPage
     {
         /// <summary>
         /// True after a query with any filter field set, or when the page was opened with a

@@ -19,7 +19,7 @@ namespace CarpaClient.Common
     /// Picker page behind the staff selector column. It collects the chosen rows in
     /// ReturnRowDataList, and the calling column reads that list once the dialog closes with OK.
     /// </summary>
-    public class BillEtypeMultSelectorAction : PageAction<BillEtypeMultSelectorForm, BillEtypeMultSelectorServiceProxy>, XWSelectorEdit.IXWBaseInfoSelectorPage, IBaseInfoSelectorPage
+    public class BillEtypeMultSelectorAction : PageAction<BillEtypeMultSelectorForm, BillEtypeMultSelectorServiceProxy>, IXWBaseInfoSelectorPage, IBaseInfoSelectorPage
     {
         /// <summary>
         /// Set when a query carried any search text, or when the page opened with a filter.

@@ -13,7 +13,7 @@ namespace CarpaClient.Common
     /// Customer and vendor category picker; double-clicking a leaf returns it, while a row with
     /// children opens its level.
     /// </summary>
-    public class CTypeSelectorAction : PageAction<CTypeSelectorForm, CTypeSelectorServiceProxy>, XWSelectorEdit.IXWBaseInfoSelectorPage, IBaseInfoSelectorPage
+    public class CTypeSelectorAction : PageAction<CTypeSelectorForm, CTypeSelectorServiceProxy>, IXWBaseInfoSelectorPage, IBaseInfoSelectorPage
     {
         private bool ishave = false;
         public IHashObject ReturnRowData

@@ -6,7 +6,6 @@ using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
 using CarpaServer.Common.Proxy;
 using CarpaClient.Base;
-using Galbenia.Windows.Controls.XWSelectorEdit.PlugIn;
 
 namespace CarpaClient.Common
 {

@@ -14,6 +14,7 @@ using CarpaClient.Common;
 using CarpaServer.Base.Proxy;
 
 using CarpaClient.Vch;
+using DataGrid = Galbenia.Windows.Controls.DataGrid;
 
 namespace CarpaClient.Common
 {

@@ -14,7 +14,7 @@ using CarpaClient.QP.Base;
 namespace CarpaClient.Common
 {
     public class KtypeSelectorAction : PageAction<KtypeSelectorForm, KtypeSelectorServiceProxy>
-        , Galbenia.Windows.Controls.XWSelectorEdit.IXWBaseInfoSelectorPage, IBaseInfoSelectorPage
+        , IXWBaseInfoSelectorPage, IBaseInfoSelectorPage
     {
         private bool btnAddVisible = true;
         public IHashObject ReturnRowData { get; set; }

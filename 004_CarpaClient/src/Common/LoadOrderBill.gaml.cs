@@ -442,7 +442,7 @@ namespace CarpaClient.Common
     /// Warehouse picker. In multi mode it returns the ticked rows; otherwise it returns one leaf
     /// row, and a row with children opens the next level instead.
     /// </summary>
-    public class KtypeColumnSelectorAction : PageAction<KtypeColumnSelectorForm, KtypeColumnSelectorServiceProxy>, QP.QPSelector.IQP_Selector_Action, XWSelectorEdit.IXWBaseInfoSelectorPage, IBaseInfoSelectorPage
+    public class KtypeColumnSelectorAction : PageAction<KtypeColumnSelectorForm, KtypeColumnSelectorServiceProxy>, QP.QPSelector.IQP_Selector_Action, IXWBaseInfoSelectorPage, IBaseInfoSelectorPage
     {
         private IList ReturnRowData;
         private bool IsMult = false;
@@ -597,7 +597,7 @@ namespace CarpaClient.Common
     /// <summary>
     /// Department picker. It returns a single leaf row; a row with children opens the next level.
     /// </summary>
-    public class DtypeSelectorAction : PageAction<DtypeSelectorForm, DtypeSelectorServiceProxy>, XWSelectorEdit.IXWBaseInfoSelectorPage, IBaseInfoSelectorPage
+    public class DtypeSelectorAction : PageAction<DtypeSelectorForm, DtypeSelectorServiceProxy>, IXWBaseInfoSelectorPage, IBaseInfoSelectorPage
     {
         public IHashObject ReturnRowData { get; set; }
 

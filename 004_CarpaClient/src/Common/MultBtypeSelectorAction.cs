@@ -12,7 +12,6 @@ using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
 using CarpaServer.Common.Proxy;
-using Galbenia.Windows.Controls.XWSelectorEdit.PlugIn;
 
 namespace CarpaClient.Common
 {

@@ -14,6 +14,7 @@ using CarpaServer.Common;
 using CarpaClient.Base;
 using CarpaClient.Vch;
 using CarpaClient.Utils;
+using DataGrid = Galbenia.Windows.Controls.DataGrid;
 namespace CarpaClient.Common
 {
     /// <summary>

@@ -12,7 +12,7 @@ using CarpaClient.Report;
 
 namespace CarpaClient.Common
 {
-    public class PtypeSimpleSelectorAction : PageAction<PtypeSimpleSelectorForm, PtypeSimpleSelectorServiceProxy>, XWSelectorEdit.IXWBaseInfoSelectorPage
+    public class PtypeSimpleSelectorAction : PageAction<PtypeSimpleSelectorForm, PtypeSimpleSelectorServiceProxy>, IXWBaseInfoSelectorPage
     {
         #region 构造函数
         /// <summary>

@@ -14,6 +14,7 @@ using CarpaClient.BillRunner;
 using GraspControls;
 using GraspControls.Tc;
 using CarpaClient.Common;
+using DataGrid = Galbenia.Windows.Controls.DataGrid;
 
 namespace CarpaClient.Common
 {

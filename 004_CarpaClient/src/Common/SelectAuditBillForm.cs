@@ -5,6 +5,7 @@ using System.Windows.Browser;
 using Galbenia.Windows.Controls;
 using Carpa.Silverlight.Framework;       
 using CarpaClient.Service;
+using Button = Galbenia.Windows.Controls.Button;
 
 namespace CarpaClient.Common
 {

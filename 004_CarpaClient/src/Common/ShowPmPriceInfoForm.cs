@@ -7,6 +7,7 @@ namespace CarpaClient.Common
     using Galbenia.Windows.Controls;
     using CarpaClient.Controls;
     using CarpaClient.Utils;
+using Button = Galbenia.Windows.Controls.Button;
 
     /// <summary>
     /// Price detail view for one product. It loads on Loading, and the form has two buttons: a

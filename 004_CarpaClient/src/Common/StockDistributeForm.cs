@@ -6,6 +6,7 @@ namespace CarpaClient.Common
     using System.Windows.Ink;
     using Galbenia.Windows.Controls;
     using CarpaClient.Utils;
+using Label = Galbenia.Windows.Controls.Label;
     
     /// <summary>
     /// Shows how stock is spread across sites for one product. The query runs on __button1, and

@@ -15,7 +15,7 @@ namespace CarpaClient.Common
 	/// otherwise choosing it opens the next level.
 	/// </summary>
 	public class StypeSelectorAction
-		: PageAction<StypeSelectorForm,StypeSelectorServiceProxy>,XWSelectorEdit.IXWBaseInfoSelectorPage,IBaseInfoSelectorPage
+		: PageAction<StypeSelectorForm,StypeSelectorServiceProxy>,IXWBaseInfoSelectorPage,IBaseInfoSelectorPage
 	{
         private bool flag = false;
 

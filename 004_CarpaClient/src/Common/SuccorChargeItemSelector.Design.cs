@@ -3,6 +3,7 @@ using System.ComponentModel;
 using System.Windows;
 using System.Windows.Controls;
 using Galbenia.Windows.Controls;
+using Button = Galbenia.Windows.Controls.Button;
 
 namespace CarpaClient.Common {
     /// <summary>

@@ -2,6 +2,9 @@ using System;
 using System.Windows;
 using System.Windows.Controls;
 using Galbenia.Windows.Controls;
+using Button = Galbenia.Windows.Controls.Button;
+using CheckBox = Galbenia.Windows.Controls.CheckBox;
+using Label = Galbenia.Windows.Controls.Label;
 
 namespace CarpaClient.Common {
     public class sendNoteForm : Form {

@@ -14,6 +14,8 @@ using CarpaServer.Proxy;
 using Carpa.Collections;
 using CarpaClient.CreateMenu;
 using System.Windows.Input;
+using Image = Galbenia.Windows.Controls.Image;
+using ListBox = Galbenia.Windows.Controls.ListBox;
 
 namespace CarpaClient.Controls
 {

@@ -9,6 +9,7 @@ using CarpaClient.Utils;
 using System.Collections.Generic;
 using Carpa.Collections;
 using Galbenia.Windows.Common;
+using Control = Galbenia.Windows.Controls.Control;
 
 namespace CarpaClient.Controls
 {

@@ -10,6 +10,7 @@ using System.Windows.Media.Animation;
 using Carpa.Collections;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
+using Control = Galbenia.Windows.Controls.Control;
 
 namespace CarpaClient.Controls
 {

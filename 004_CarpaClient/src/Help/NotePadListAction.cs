@@ -9,6 +9,7 @@ using System;
 using MyScheduler;
 using CarpaClient.Crm;
 using System.Text;
+using Scheduler = Galbenia.Windows.Controls.Scheduler;
 
 namespace CarpaClient.Help
 {

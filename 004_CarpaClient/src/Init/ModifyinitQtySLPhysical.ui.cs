@@ -5,6 +5,7 @@ namespace CarpaClient.Init {
     using System.Windows.Controls;
     using Galbenia.Windows.Controls;
     using Galbenia.Windows.Controls.Primitives;
+using Label = Galbenia.Windows.Controls.Label;
     
     public partial class ModifyinitQtySLPhysicalForm : Form {
         

@@ -17,6 +17,7 @@ namespace CarpaClient.SysUtils
     using Galbenia.Windows.Gaml;
     using Galbenia.Windows.Controls;
     using CarpaServer.SysUtils.Proxy;
+using DataGrid = Galbenia.Windows.Controls.DataGrid;
     using CheckBox = Galbenia.Windows.Controls.CheckBox;
     using Control = System.Windows.Controls.Control;
     using MessageBox = Galbenia.Windows.Common.MessageBox;

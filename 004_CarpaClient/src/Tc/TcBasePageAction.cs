@@ -25,7 +25,7 @@ namespace CarpaClient.Tc
     /// <summary>
     /// TC基础信息窗口。
     /// </summary>
-    public class TcBasePageAction : PageAction<TcBasePageForm, CarpaServer.Tc.Proxy.TcBasePageServiceProxy>, XWSelectorEdit.IXWBaseInfoSelectorPage, IBaseInfoSelectorPage
+    public class TcBasePageAction : PageAction<TcBasePageForm, CarpaServer.Tc.Proxy.TcBasePageServiceProxy>, IXWBaseInfoSelectorPage, IBaseInfoSelectorPage
     {
         //记录当前的父 ID
         private string aparid = "";
