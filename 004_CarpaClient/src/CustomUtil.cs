@@ -8,10 +8,10 @@ using System.Windows.Input;
 using System.Windows.Media.Animation;
 using Carpa.Collections;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Controls.Extensions;
 using CarpaClient.Vch;
 using CarpaServer.Common.Proxy;
 using CarpaServer.Proxy;
+using DataGrid = Galbenia.Windows.Controls.DataGrid;
 
 namespace CarpaClient
 {

@@ -8,14 +8,13 @@ using CarpaClient.Plug;
 using Carpa.Collections;
 
 using CarpaServer.Common.Proxy;
-using Galbenia.Windows.Config;
 using CarpaClient.Base;
 using CarpaClient.QP.Base;
 
 namespace CarpaClient.Common
 {
     public class KtypeSelectorAction : PageAction<KtypeSelectorForm, KtypeSelectorServiceProxy>
-        , Galbenia.Windows.Controls.XWSelectorEdit.IXWBaseInfoSelectorPage, IBaseInfoSelectorPage
+        , IXWBaseInfoSelectorPage, IBaseInfoSelectorPage
     {
         private bool btnAddVisible = true;
         public IHashObject ReturnRowData { get; set; }
