@@ -10,7 +10,6 @@ using Galbenia.Windows.Common;
 using Galbenia.Windows.Gaml;
 using System.Windows.Controls.Primitives;
 using Carpa.Collections;
-using CarpaClient.SchemeSettings;
 using CarpaClient.Plug;
 
 namespace CarpaClient.APIBill

@@ -2,7 +2,6 @@ using Carpa.Collections;
 using Galbenia.Windows.Gaml;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Common;
-using Galbenia.Windows.Local;
 using Carpa.Net;
 using CarpaServer.APIBill.Proxy;
 using CarpaClient.CreateMenu;

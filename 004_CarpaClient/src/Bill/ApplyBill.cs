@@ -1,20 +1,14 @@
 using System;
 using System.Collections.Generic;
 using Galbenia.Windows.Controls;
-using CarpaServerScheme.Bill.Proxy;
+using CarpaServer.Bill.Proxy;
 using Carpa.Collections;
-using CarpaClientScheme;
 using CarpaServer.Common.Proxy;
 using CarpaServer.Other.Proxy;
-using CarpaServerScheme.Tra.Proxy;
-using CarpaClientScheme.Bill;
+using CarpaClient.Bill;
 using CarpaClient;
-using CarpaClientCommon.CarpaView;
-using CarpaClientScheme.Tra.Tag;
 using System.Windows.Controls;
 using System.Windows;
-using CarpaClientCommon.CarpaView.Traceability;
-using CarpaClientScheme.CarpaView;
 
 namespace CarpaClient.Bill
 {

@@ -7,106 +7,25 @@ using CarpaClient;
 using Carpa.Collections;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Common;
-using Galbenia.Windows.Controls.Bufe;
 using CarpaServer.Common.Proxy;
-using CarpaClientCommon.Validator;
 using CarpaClient.Common;
-using Galbenia.Windows.Controls.Extensions;
 using Galbenia.Windows.Controls.Primitives;
-using Galbenia.Windows.Controls.Extensions.XWindow;
 using CarpaServer.Report.Proxy;
-using CarpaServer.Common.Data;
-using CarpaClientScheme.Bill;
-using CarpaClientCommon.Common.DtypeInterface;
 using GraspControls;
-using GraspRemote.Common.Proxy;
 using GraspControls.Tc;
-using CarpaServerScheme.Bill.Proxy;
-using CarpaServer.Bill.Proxy;
 using System.Windows.Threading;
 using CarpaClient.Bill;
-using Galbenia.Windows.Controls.Bufe.PopupMenu;
 using CarpaClient.Common;
-using CarpaServer.Permission;
-using CarpaClientScheme.SP;
-using CarpaClientCommon.Common.General;
-using CarpaClientCommon.Common.Ration;
 using CarpaClient.Other;
-using CarpaClientCommon.Common.Bill;
-using CarpaClientCommon.Common.BillUnit;
-using CarpaClientCommon.Common.Grid;
-using GraspControls.Messages;
-using CarpaClient.Common.Style;
 using System.Windows;
 using CarpaServer.Common;
-using CarpaClientCommon.Common.BatchSize;
-using CarpaClientCommon.Common.Goods;
 using CarpaClient.BillRunner;
-using CarpaServerScheme.Bill;
-using CarpaServerScheme;
-using CarpaClientScheme;
-using CarpaClientCommon.Common.Distribution;
-using CarpaClientScheme.Caps;
+using CarpaServer;
 using System.Windows.Input;
 using Action = System.Action;
-using ComponentAce.Compression.Zip;
-using FluxJpeg.Core;
-using FluxJpeg.Core.Encoder;
-using Grasp.Signs;
 using System.Security;
-using GraspServer.Caps.Proxy;
 using System.Windows.Browser;
-using CarpaClientCommon.Validator.Bill;
-using CarpaClientCommon.Common.Branch;
-using CarpaClient.Common.Inv;
-using CarpaClientScheme.Common;
-using GProgress;
-using GProgress.UI;
-using GraspControls.Stylee;
-using GraspControls.Stylee.Popup;
-using CarpaRest.LightEntry;
-using Carpa.BaseOcx;
-using GraspFileSource.Impl;
-using CarpaKvReport.Source;
-using GraspKVReports.Argument;
-using CarpaClientCommon.Common.Authenticat;
-using CarpaClientCommon.Config;
-using GraspKVReports.Source;
-using Scheduler.DataSources.Impl;
-using CarpaClientCommon.Common.Asynchronous;
-using CarpaClientCommon.Common.Device.Win;
-using CarpaClientCommon.Common.Station;
-using CarpaClientCommon.ErrLogs.Config;
-using CarpaClientCommon.ErrLogs;
-using Galbenia.Windows.Controls.HandStep;
-using CarpaClientCommon.ErrLogs.Impl;
-using CarpaClientCommon.Common.Goods.Console;
-using com.google.zxing_sl4.common;
-using com.google.zxing_sl4;
-using GraspControls.Com.Google.Barcode;
-using GraspControls.Com.Google.Barcode.Result;
-using com.google.zxing_sl4.qrcode;
-using GraspControls.Com.Google.Barcode.Yomi;
-using GraspControls.Com.Google.Barcode.View;
-using com.google.zxing_sl4.oned;
-using CarpaClientCommon.Common.ACPayment;
-using CarpaServer.Report.Proxy.Entities;
-using CarpaClientScheme.Caps.Report.Common.Bill;
-using GraspServerPlugin.Tasks;
-using GraspFileSource.Plugin;
-using GraspFileSource.Impl.GCF;
-using KVData;
-using GraspKVReports.Result;
-using GraspFileSource;
-using GraspFileSource.Entity;
-using System.Json;
-using GraspRestUtility;
-using CarpaClientCommon.Common.Device;
-using GraspRestUtility.IoC.Autofac;
-using CarpaClientCommon.Common.Res;
-using CarpaClientCommon.Common.PrintItem;
 using System.Windows.Controls.Primitives;
-using CarpaClientCommon.Common.General.SelectorMode;
 
 namespace CarpaClient.Bill
 {
@@ -561,7 +480,7 @@ namespace CarpaClient.Bill
             }
         }
 
-        protected override CarpaClientScheme.Bill.GoodsBill AdjectiveLogic
+        protected override CarpaClient.Bill.GoodsBill AdjectiveLogic
         {
             get
             {

@@ -1,21 +1,13 @@
 using System;
-using System.ComponentModel.Composition;
-using System.ComponentModel.Composition.Hosting;
 using Carpa.Collections;
 using Galbenia.Windows.Controls;
-using CarpaClientScheme;
-using CarpaClientScheme.Bill;
+using CarpaClient.Bill;
 using CarpaServer.Common.Proxy;
 using CarpaServer.Other.Proxy;
 using System.Windows.Controls;
 using System.Windows;
-using CarpaServerScheme.Tra.Proxy;
 using CarpaClient;
-using CarpaServerScheme.Bill.Proxy;
-using CarpaClientCommon.CarpaView;
-using CarpaServerScheme.Bill;
-using CarpaClientScheme.CarpaView;
-using CarpaClientCommon.CarpaView.Traceability;
+using CarpaServer.Bill.Proxy;
 
 namespace CarpaClient.Bill
 {

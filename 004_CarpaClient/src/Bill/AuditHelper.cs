@@ -3,28 +3,15 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Ink;
 using System.Windows.Media.Animation;
-using Carpa.BaseOcx.Printer;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
-using Galbenia.Windows.Print;
 using CarpaClient.Common;
 using CarpaClient.Custom;
-using CarpaClient.Menu;
-using CarpaClient.Reprint;
-using CarpaClient.SelectOrder;
 using CarpaClient;
-using CarpaClientScheme.Bill;
-using CarpaClientScheme.Menu;
-using CarpaClientScheme.Price;
-using CarpaClientScheme.QTypeScheme;
-using CarpaServer.Bill.Proxy;
-using CarpaServer.Menu.Proxy;
+using CarpaClient.Bill;
 using CarpaServer.Common.Proxy;
-using CarpaServerScheme.Bill.Proxy;
 using GraspControls;
-using ZXing;
-using ZXing.Client;
 
 namespace CarpaClient.Bill
 {
@@ -99,7 +86,7 @@ namespace CarpaClient.Bill
             GoodsBasePageForm tForm = gForm as GoodsBasePageForm;
             // The bill model comes from the target page action, while the amounts are read from
             // the form. Both casts assume gForm is a GoodsBasePageForm.
-            decimal arTotal = GetArTotal(((gForm as GoodsBasePageForm).Action as CarpaClientScheme.Bill.GoodsBasePageAction).TargetPageAction.GoodsBill.BillModel, tForm);
+            decimal arTotal = GetArTotal(((gForm as GoodsBasePageForm).Action as CarpaClient.Bill.GoodsBasePageAction).TargetPageAction.GoodsBill.BillModel, tForm);
             string rOrP = "R";
             string btypeid = FormatData.ObjToString(tForm.Btype.Value);
             if (vchType == VchType.销货 || vchType == VchType.收货即时付款)

@@ -1,10 +1,10 @@
 using System;
 using System.Collections.Generic;
 using CarpaServer.Common.Proxy;
-using CarpaServerScheme.Bill.Proxy;
+using CarpaServer.Bill.Proxy;
 using Galbenia.Windows.Controls;
 using CarpaClient;
-using CarpaClientScheme.Bill;
+using CarpaClient.Bill;
 
 namespace CarpaClient.Bill
 {

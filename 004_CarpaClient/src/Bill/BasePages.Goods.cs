@@ -6,8 +6,8 @@ using Galbenia.Windows.Common;
 using Carpa.Collections;
 using Galbenia.Windows.Controls;
 
-using CarpaServerScheme.Bill.Proxy;
-using CarpaClientScheme.Bill;
+using CarpaServer.Bill.Proxy;
+using CarpaClient.Bill;
 using CarpaClient;
 using CarpaClient.Common;
 using CarpaServer.Common.Proxy;

@@ -2,9 +2,9 @@
 
 using System.Collections;
 using CarpaClient;
-using CarpaClientScheme.Bill;
+using CarpaClient.Bill;
 using Carpa.Collections;
-using CarpaServerScheme.Bill.Proxy;
+using CarpaServer.Bill.Proxy;
 
 #endregion
 

@@ -2,9 +2,8 @@ using Carpa.Collections;
 using Carpa.Net;
 using Galbenia.Windows.Controls;
 using CarpaClient;
-using CarpaClientScheme;
-using CarpaClientScheme.Bill;
-using CarpaServerScheme.Bill.Proxy;
+using CarpaClient.Bill;
+using CarpaServer.Bill.Proxy;
 using CarpaServer.Common.Proxy;
 
 namespace CarpaClient.Bill

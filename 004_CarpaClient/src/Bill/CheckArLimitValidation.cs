@@ -1,8 +1,7 @@
 #region
 
 using CarpaClient;
-using CarpaClientScheme;
-using CarpaClientScheme.Bill;
+using CarpaClient.Bill;
 using Carpa.Collections;
 using Carpa.Net;
 using Galbenia.Windows.Common;

@@ -1,7 +1,7 @@
 #region
 
-using CarpaClientScheme;
-using CarpaClientScheme.Bill;
+using CarpaClient;
+using CarpaClient.Bill;
 
 #endregion
 

@@ -2,9 +2,9 @@ using System;
 using System.Collections.Generic;
 using Galbenia.Windows.Controls;
 using CarpaClient;
-using CarpaClientScheme.Bill;
+using CarpaClient.Bill;
 using CarpaServer.Common.Proxy;
-using CarpaServerScheme.Bill.Proxy;
+using CarpaServer.Bill.Proxy;
 using Galbenia.Windows.Common;
 
 namespace CarpaClient.Bill

@@ -3,17 +3,8 @@ using System.Windows.Controls;
 using System.Windows.Ink;
 using System.Windows.Media.Animation;
 using GraspControls;
-using System.Windows.Controls.Extension;
-using GProgressBarControl;
-using Carpa.UICore;
-using SL4.GZip;
 using System.Windows.Browser;
-using Carpa.Utils;
 using CarpaServer;
-using Carpa.ClientProxy;
-using Carpa.Logging;
-using Carpa.ClientCore.Extension;
-using System.Json;
 using CarpaServer.Common;
 using CarpaClient;
 

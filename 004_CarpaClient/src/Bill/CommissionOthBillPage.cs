@@ -1,23 +1,14 @@
 using System;
 using System.Windows.Browser;
-using Carpa.Business.Bill.Office.Commission.Proxy;
 using Carpa.Collections;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Controls.Model;
 using CarpaClient.BillRunner;
 using CarpaClient;
 using CarpaClient.Common;
-using CarpaClientScheme.Bill;
-using CarpaClientScheme.Bill.Office.Commission.Proxy;
-using CarpaServer.Bill.Proxy;
-using CarpaServerCommon.Exceptions;
+using CarpaClient.Bill;
 using CarpaServer.Common.Proxy;
-using CarpaServerScheme.Bill;
-using CarpaServerScheme.Bill.Proxy;
-using FluxJpeg.Core.Filtering;
 using GraspControls;
-using GraspControls.Custom;
 using Control = Galbenia.Windows.Controls.Control;
 
 namespace CarpaClient.Bill

@@ -1,20 +1,17 @@
 using System;
 using System.Collections;
 
-using CarpaClientScheme;
-using CarpaClientScheme.Bill;
+using CarpaClient.Bill;
 
 using Carpa.Net;
 
-using CarpaServerScheme.Bill.Proxy;
+using CarpaServer.Bill.Proxy;
 using CarpaServer.Common.Proxy;
 
 using CarpaClient;
 
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Common;
-using CarpaServerCommon.Object;
-using CarpaClientCommon.BillUtilities;
 using Carpa.Collections;
 using CarpaClient.Bill.ExpenseBill;
 

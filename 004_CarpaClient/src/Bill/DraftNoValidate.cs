@@ -1,8 +1,7 @@
 using Carpa.Collections;
 using Galbenia.Windows.Controls;
 using CarpaClient;
-using CarpaClientScheme;
-using CarpaClientScheme.Bill;
+using CarpaClient.Bill;
 
 
 namespace CarpaClient.Bill

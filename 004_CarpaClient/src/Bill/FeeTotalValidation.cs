@@ -1,8 +1,7 @@
 #region
 
 using CarpaClient;
-using CarpaClientScheme;
-using CarpaClientScheme.Bill;
+using CarpaClient.Bill;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using CarpaServer.Common.Proxy;

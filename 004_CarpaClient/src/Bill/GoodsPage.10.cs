@@ -7,19 +7,16 @@ using System.Windows.Controls;
 
 using Carpa.Collections;
 using Carpa.Net;
-using Carpa.Navigate;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
-using Carpa.Data;
 
-using CarpaServerScheme.Bill.Proxy;
+using CarpaServer.Bill.Proxy;
 using Common = CarpaClient.Common;
 using CarpaServer.Common;
 using CarpaClient.Custom;
-using CarpaClientScheme.Bill;
+using CarpaClient.Bill;
 using CarpaClient;
 using CarpaServer.Common.Proxy;
-using CarpaServer.Custom.Proxy;
 using GraspControls;
 
 namespace CarpaClient.Bill

@@ -8,23 +8,20 @@ using Carpa.Collections;
 using Galbenia.Windows.Common;
 using CarpaClient;
 using CarpaClient.Common;
-using CarpaClientScheme.Bill;
-using CarpaServerScheme.Bill.Proxy;
+using CarpaClient.Bill;
+using CarpaServer.Bill.Proxy;
 using Galbenia.Windows.Controls;
-using CalmebexControls;
 
 using Carpa.Net;
 using CarpaClient.Common;
 using System.ComponentModel;
 using CarpaClient.BillRunner;
 using CarpaServer.Common.Proxy;
-using CarpaClientScheme.Common;
 using CarpaClient.Custom;
 using CarpaServer.Report.Proxy;
 using CarpaClient.Base;
 using CarpaClient.WeiXinPublic;
 using CarpaClient.SMS;
-using CarpaServer.Other.SelveLio.Proxy;
 using CarpaClient.Report;
 
 namespace CarpaClient.Bill

@@ -5,25 +5,17 @@ using System.Collections.Generic;
 using System.Windows;
 using System.Windows.Controls;
 
-using Carpa.Core;
 using Carpa.Collections;
-using Carpa.Library;
-using Carpa.Threading;
-using Carpa.Component.Activity;
-using Carpa.Constructs;
-using Carpa.Entity;
 using Galbenia.Windows;
 using Galbenia.Windows.Controls;
 using Carpa.Net;
-using Carpa.BaseOcx;
 using Galbenia.Windows.Common;
 
-using CarpaServerScheme.Bill.Proxy;
+using CarpaServer.Bill.Proxy;
 using CarpaServer.Common.Proxy;
-using CarpaClientScheme.Bill;
+using CarpaClient.Bill;
 using CarpaClient;
 
-using Grasp.CarpaServer.GraspWindows;
 
 
 using CarpaClient.Custom;

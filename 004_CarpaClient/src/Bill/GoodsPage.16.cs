@@ -12,12 +12,9 @@ using CarpaClient.Custom;
 using CarpaClient.Utils;
 using CarpaClient;
 using CarpaClient.Common;
-using CarpaClientScheme.Bill;
-using CarpaServer.Bill.Proxy;
-using CarpaServer.Custom.Proxy;
+using CarpaClient.Bill;
 using CarpaServer.Proxy;
 using CarpaServer.Common.Proxy;
-using CarpaServerScheme.Bill.Proxy;
 using GraspControls;
 
 namespace CarpaClient.Bill

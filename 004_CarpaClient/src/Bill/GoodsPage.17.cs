@@ -5,7 +5,6 @@ using System.Windows.Browser;
 using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
 using System.Windows.Documents;
-using System.Windows.Controls.Extensions;
 using System.Windows.Ink;
 using System.Windows.Media.Animation;
 using System.Collections;
@@ -14,36 +13,20 @@ using System.Collections.Generic;
 using Newtonsoft.Json;
 
 using Carpa.Collections;
-using Carpa.Controls;
-using Carpa.Grid;
-using Carpa.Grid.Column;
-using Carpa.Grid.Column.Base;
-using Carpa.Grid.Column.Info;
-using Carpa.Grid.Column.Custom;
-using Carpa.Grid.Event;
 using Carpa.Net;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Controls.XiWa;
-using Galbenia.Windows.Controls.Extensions;
 
-using CarpaClientScheme.Bill;
+using CarpaClient.Bill;
 using CarpaClient;
 
-using CarpaServerScheme.Bill.Proxy;
+using CarpaServer.Bill.Proxy;
 
-using CarpaClient.Template;
 
 using CarpaServer.Common.Proxy;
-using CarpaClient.Bill.Pack;
-using CarpaServer.Custom.Proxy;
 
-using CarpaClientCommon.Download;
-using CarpaClientCommon.Download.Controls;
-using CarpaClient.ServerDemand;
 using CarpaClient.Custom;
 using CarpaClient.Other;
-using CarpaClient.Report.ChartReport;
 using GraspControls;
 
 

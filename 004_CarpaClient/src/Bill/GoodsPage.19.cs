@@ -8,15 +8,12 @@ using System.Windows.Media.Animation;
 using System.Windows.Threading;
 using Galbenia.Windows.Controls;
 using CarpaServer.Proxy;
-using CarpaClientScheme.Bill;
+using CarpaClient.Bill;
 using CarpaClient;
-using CarpaClientCommon.Data;
 using Galbenia.Windows.Common;
-using CarpaServerScheme.Bill.Proxy;
+using CarpaServer.Bill.Proxy;
 using CarpaServer.Common.Proxy;
 using Carpa.Collections;
-using CarpaClient.Authentication;
-using Galbenia.Windows.Controls.XiWa;
 using CarpaClient.BillRunner;
 
 namespace CarpaClient.Bill

@@ -4,26 +4,14 @@ using Carpa;
 using Carpa.Collections;
 using Galbenia.Windows.Controls;
 using CarpaClient.Bill;
-using CarpaClient.Bill.Util;
-using Grasp.Collections;
 using GraspControls;
-using Carpa.Collections.Observable;
-using Carpa.Mvgl;
-using Carpa.Bill;
-using Carpa.Ui;
 using Carpa.Net;
-using Carpa.Bill.Source;
-using Carpa.Model;
-using CarpaClientScheme.Bill;
 using CarpaClient;
-using Carpa.Bill.PrintTemplate;
-using CarpaServerScheme.Bill.Proxy;
+using CarpaServer.Bill.Proxy;
 using System.Windows;
 using System.Windows.Controls;
 using Galbenia.Windows;
-using CarpaClient.Warehouse;
 using CarpaServer.Common.Proxy;
-using RFIDReaderComLib.Models;
 namespace CarpaClient.Bill
 {
     /// <summary>

@@ -1,15 +1,10 @@
 using System;
 using Galbenia.Windows.Controls;
 using GraspControls;
-using CarpaServerScheme.Bill.Proxy;
+using CarpaServer.Bill.Proxy;
 using CarpaClient;
-using CarpaClientScheme.Bill.ParamModel;
-using CarpaServerScheme.Param.Proxy;
 using System.Windows;
-using CarpaClientCommon.RetPrice;
 using Carpa.Collections;
-using CarpaClientCommon.BillColumn;
-using CarpaClient.Tc.Print;
 using CarpaClient.Tc;
 using CarpaServer.Common.Proxy;
 

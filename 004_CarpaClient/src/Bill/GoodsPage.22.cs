@@ -1,10 +1,8 @@
 using System.Collections.Generic;
 using Galbenia.Windows.Controls;
-using CarpaClient.GoodsQuery;
 using GraspControls;
 using System.Windows;
 using System;
-using XwChild;
 
 
 

@@ -9,21 +9,14 @@ using Galbenia.Windows.Controls;
 using Galbenia.Windows.Common;
 using CarpaClient;
 using CarpaServer.Common.Proxy;
-using CarpaServerScheme.Bill.Proxy;
-using Proxy.CarpaServerScheme;
+using CarpaServer.Bill.Proxy;
 using System.Xml.Serialization;
 using GraspControls;
 using GProgressBar;
 using System.Windows.Browser;
 using Newtonsoft.Json;
-using System.Json;
 using Newtonsoft.Json.Linq;
-using FluxJpeg.Core;
-using FluxJpeg.Core.Decoder;
 using CarpaClient.Custom;
-using Carpa.Sign;
-using Carpa.Print;
-using CarpaClient.CustomControls;
 
 namespace CarpaClient.Bill
 {

@@ -3,22 +3,18 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Controls;
-using CarpaClientScheme.Param;
-using Carpa.Silverlight.Controls;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Common;
 using CarpaClient;
 using CarpaServer.Common.Proxy;
-using CarpaServerScheme.Bill.Proxy;
+using CarpaServer.Bill.Proxy;
 using Galbenia.Common;
-using CarpaClientScheme;
-using System.Windows.Graphics;
 
 using Carpa.Net;
 
 namespace CarpaClient.Bill
 {
-    using Bill = CarpaServerScheme.Bill.Proxy;
+    using Bill = CarpaServer.Bill.Proxy;
     using Carpa.Collections;
     using System.Windows;
 

@@ -3,12 +3,9 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows;
-using Galbenia.Windows.Controls.Extensions;
 using Carpa;
 using Galbenia.Windows.Controls;
 using System.Windows.Controls;
-using Carpa.Withttpay;
-using Scheduler;
 using GraspControls;
 namespace CarpaClient.Bill
 {

@@ -3,9 +3,6 @@
 using System;
 using CarpaClient;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Controls.Expression;
-using CarpaClientScheme.Bill;
-using Carpa.Json;
 using CarpaServer.Common.Proxy;
 using Carpa.Collections;
 using Carpa.Net;
@@ -15,12 +12,10 @@ using CarpaClient.Other;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
-using System.Json;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Ink;
 using System.Windows.Media.Animation;
-using CarpaClientCommon.MixTrade;
 using GraspControls;
 
 #endregion

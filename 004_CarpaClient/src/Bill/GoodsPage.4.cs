@@ -7,8 +7,8 @@ using Carpa.Net;
 using GraspControls;
 using GraspControls.Tc;
 using CarpaClient;
-using CarpaClientScheme.Bill;
-using CarpaServerScheme.Bill.Proxy;
+using CarpaClient.Bill;
+using CarpaServer.Bill.Proxy;
 using CarpaServer.Common.Proxy;
 
 namespace CarpaClient.Bill

@@ -11,21 +11,18 @@ using System.Windows.Media.Animation;
 
 
 using Carpa.Collections;
-using Carpa.Data;
 using Carpa.Net;
-using Carpa.Skins;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Controls.Primitives;
-using Galbenia.Windows.Controls.Utility;
 using Galbenia.Windows.Common;
 
 using CarpaServer.Common.Proxy;
-using CarpaServerScheme.Bill.Proxy;
+using CarpaServer.Bill.Proxy;
 using GraspControls;
 
 using CarpaClient;
 using DataGrid = Galbenia.Windows.Controls.DataGrid;
-using CarpaClientScheme.Bill;
+using CarpaClient.Bill;
 using CarpaClient.Common;
 
 

@@ -3,30 +3,20 @@ using System.Collections.Generic;
 using System.Windows;
 using System.Windows.Controls;
 
-using System.Json;
 using System.Linq;
 using Carpa.Collections;
 using Carpa.Net;
-using Carpa.Printing;
 using Galbenia.Windows;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Graphics;
-using Galbenia.Windows.Controls.Data;
-using Galbenia.Windows.Extensions;
-using Galbenia.Windows.Media;
-using Galbenia.Windows.Media.Animation;
 using GraspControls;
 using CarpaClient;
 using CarpaClient.Common;
-using CarpaClientScheme;
-using CarpaClientScheme.Bill;
+using CarpaClient.Bill;
 using CarpaServer.Common.Proxy;
-using CarpaServerScheme.Bill.Proxy;
-using CarpaServerScheme.WorkBench.Proxy;
+using CarpaServer.Bill.Proxy;
 
 using CarpaClient.Controls;
 using CarpaClient.Custom;
-using CarpaClient.Popup;
 
 
 namespace CarpaClient.Bill

@@ -7,27 +7,15 @@ namespace CarpaClient.Bill
 	using CarpaClient.Common;
     using CarpaClient;
     using CarpaClient.Common;
-    using CarpaClientCommon.CSS;
-    using CarpaServerCommon.Utils;
     using Carpa.Net;
-    using Carpa.Utils;
     using Galbenia.Windows.Common;
     using Galbenia.Windows.Controls;
-    using CarpaClientScheme.Bill;
-    using CarpaClientScheme.Interface.DlgReturn;
-    using CarpaServerCommon.Common;
-    using System.Json;
+    using CarpaClient.Bill;
     using Carpa.Collections;
     using CarpaServer.Common.Proxy;
-    using CarpaServerCommon.Proxy.Bill;
-    using Carpa.Utils.Validator;
-    using CarpaClientScheme.Bill.Message.Local;
-    using CarpaClientScheme.Interface.DlgView;
     using CarpaServer.Proxy;
     using CarpaServer.Common.Proxy;
-    using CarpaServerScheme.Bill.Proxy;
-    using CarpaClientScheme.Bill.Message.Server;
-    using CarpaClientScheme.Bill.Message.Local.Grid;
+    using CarpaServer.Bill.Proxy;
 
     #endregion
 

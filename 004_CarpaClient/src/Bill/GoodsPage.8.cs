@@ -6,30 +6,23 @@ using Carpa.Collections;
 using Carpa.Net;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Controls.XiWa;
 using CarpaClient.Custom;
 using CarpaClient;
 using CarpaClient.Common;
-using CarpaClientScheme.Bill;
+using CarpaClient.Bill;
 using GraspControls;
 using Galbenia.XiWa.Script.Proxy;
 
 
 using CarpaClient.BillRunner;
-using CarpaClient.Ptype;
-using GraspControls.App;
 using CarpaClient.Other;
 using CarpaClient.Tc;
 
 
-using CarpaServerScheme.Bill.Proxy;
+using CarpaServer.Bill.Proxy;
 
 
-using CarpaServerScheme.Bill.Model;
 
-using Galbenia.Windows.Controls.Extensions;
-using Galbenia.Windows.MessageBox;
-using CarpaClientCommon.Config;
 using CarpaServer.Common.Proxy;
 
 namespace CarpaClient.Bill

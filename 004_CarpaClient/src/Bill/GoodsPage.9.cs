@@ -3,18 +3,16 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using Carpa.Collections;
-using Carpa.Net.Components;
 using Galbenia.Windows.Controls;
 using CarpaClient;
 using CarpaServer.Common.Proxy;
-using CarpaClientScheme.Bill;
-using CarpaServerScheme.Bill.Proxy;
-using Galbenia.Windows.FormEngine;
+using CarpaClient.Bill;
+using CarpaServer.Bill.Proxy;
 using Galbenia.Windows.Common;
 using System.Windows.Controls;
 using System.Windows;
 using System.Text;
-using CarpaServerScheme;
+using CarpaServer;
 
 namespace CarpaClient.Bill
 {

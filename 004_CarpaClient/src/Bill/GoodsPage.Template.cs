@@ -1,7 +1,6 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using System.Json;
 using System.Windows;
 using System.Windows.Controls;
 using CarpaClient.BillRunner;
@@ -10,20 +9,14 @@ using CarpaClient.Tc;
 using CarpaClient;
 using CarpaClient.Bill;
 using CarpaClient.Common;
-using CarpaClientScheme.Bill;
-using CarpaServerCommon.Bill;
 using CarpaServer.Common.Proxy;
-using CarpaServerScheme.Bill.Proxy;
+using CarpaServer.Bill.Proxy;
 using Carpa.Collections;
 using Carpa.Net;
-using Carpa.Tools;
 using Galbenia.Windows;
 using Galbenia.Windows.Controls;
-using CarpaClient.Core;
-using CarpaClientCommon.Core;
 using GraspControls;
 using GraspControls.Tc;
-using Carpa.Net.Data;
 
 
 namespace CarpaClient.Bill

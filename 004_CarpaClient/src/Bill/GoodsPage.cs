@@ -1,14 +1,13 @@
 using System;
 using System.Collections.Generic;
-using CarpaClientScheme.Bill;
+using CarpaClient.Bill;
 using Carpa.Collections;
 using Galbenia.Windows;
 using Galbenia.Windows.Controls;
 using CarpaClient;
 using CarpaClient.Common;
-using CarpaClientCommon.Common.Utils;
 using CarpaServer.Common.Proxy;
-using CarpaServerScheme.Bill.Proxy;
+using CarpaServer.Bill.Proxy;
 
 // ReSharper disable RedundantUsingDirective
 // ReSharper enable once CheckNamespace

@@ -3,42 +3,23 @@ using System.Collections.Generic;
 using System.Windows.Browser;
 
 using Carpa;
-using Carpa.Ioc;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Controls.Action;
-using Galbenia.Windows.Controls.Extensions;
 using Carpa.Collections;
 using Galbenia.Windows.Common;
-using Carpa.Sql;
 
 
-using CarpaServerScheme.Bill.Proxy;
+using CarpaServer.Bill.Proxy;
 
-using CarpaClientScheme.Bill;
-using CarpaClientScheme.Traders;
 
-using Galbenia.Windows.Controls.XiWa.D2;
 using GraspControls;
 using Carpa.Net;
 using CarpaServer.Common.Proxy;
-using Carpa.Names;
 using System.Windows;
 using System.Windows.Controls;
 using CarpaClient;
-using CarpaClientCommon.Extensions;
-using CarpaClientCommon.Nagents;
-using CarpaClient.Warehouses;
-using CarpaClient.Traders;
-using CarpaClient.Bqz;
-using CarpaClient.EBill;
 using CarpaClient.Print;
 using CarpaClient.Bill;
 using CarpaClient.Other;
-using CarpaClient.MCS;
-using CompandocEx;
-using CarpaClientCommon.ReportModel;
-using CarpaClientCommon.OemSetting;
-using FluxJpeg.Core;
 
 namespace CarpaClient.Bill
 {

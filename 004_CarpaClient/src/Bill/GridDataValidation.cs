@@ -1,6 +1,6 @@
 using Galbenia.Windows.Controls;
-using CarpaClientScheme;
-using CarpaClientScheme.Bill;
+using CarpaClient;
+using CarpaClient.Bill;
 
 namespace CarpaClient.Bill
 {

@@ -1,7 +1,7 @@
 using System.Collections.Generic;
-using CarpaClientScheme;
-using CarpaClientScheme.Bill;
-using CarpaServerScheme.Bill.Proxy;
+using CarpaClient;
+using CarpaClient.Bill;
+using CarpaServer.Bill.Proxy;
 
 namespace CarpaClient.Bill
 {

@@ -13,25 +13,18 @@ using System.Windows.Media.Animation;
 using Galbenia.Windows;
 using Galbenia.Windows.Controls;
 using Carpa.Collections;
-using Galbenia.Windows.Data;
 using Galbenia.Windows.Common;
 using Carpa.Net;
 
 using CarpaClient.Common;
-using CarpaClient.Common.OCX;
 
 using CarpaClient;
 using CarpaServer.Common.Proxy;
 using CarpaServer;
 using GraspControls;
 using System.Windows.Browser;
-using CarpaServer.Data;
-using CarpaServer.Data.DataAccess;
-using CarpaClientCommon.BarCode.BillEntry;
 using CarpaClient.Common;
-using CarpaClient.Common.Control;
 
-using CarpaServerCommon.Proxy.Data;
 
 namespace CarpaClient.Bill
 {
@@ -56,7 +49,7 @@ namespace CarpaClient.Bill
         /// <summary>
         /// 定制单据类
         /// </summary>
-        protected override CarpaClientScheme.Bill.GoodsBill AdjectiveLogic
+        protected override CarpaClient.Bill.GoodsBill AdjectiveLogic
         {
             // A new InvoiceBillBill is created on every read of this property.
             get { return new InvoiceBillBill(this, new InvoiceBillMode()); }

@@ -1,14 +1,13 @@
 using System;
-using CarpaClientScheme;
-using CarpaClientScheme.Bill;
-using CarpaServerScheme.Bill.Proxy;
+using CarpaClient.Bill;
+using CarpaServer.Bill.Proxy;
 using CarpaClient;
 
 namespace CarpaClient.Bill
 {
-    public class InvoiceBillPageValidate : CarpaClientScheme.Bill.GoodsValidation, IExecuteInvoker
+    public class InvoiceBillPageValidate : CarpaClient.Bill.GoodsValidation, IExecuteInvoker
     {
-        public InvoiceBillPageValidate(CarpaClientScheme.Bill.GoodsBill bill, IBillDetailModel detailModel)
+        public InvoiceBillPageValidate(CarpaClient.Bill.GoodsBill bill, IBillDetailModel detailModel)
             : base(bill, detailModel)
         {
 
@@ -17,7 +16,7 @@ namespace CarpaClient.Bill
         /// Begin    实现IExecuteInvoker接口
         public ExecuteInvoker BeginInvoke()
         {
-            CarpaClientScheme.Bill.IBillClientModel model = GoodsBill.BillModel;
+            CarpaClient.Bill.IBillClientModel model = GoodsBill.BillModel;
             string vchcode = BillDetailModel.VchCode;
             int dlyorder = BillDetailModel.DlyOrder;
             // A result of -1 means no earlier invoice type applies, so no conflict check is made;

@@ -1,15 +1,14 @@
 using System;
-using CarpaClientScheme;
-using CarpaClientScheme.Bill;
-using CarpaServerScheme.Bill.Proxy;
+using CarpaClient.Bill;
+using CarpaServer.Bill.Proxy;
 using CarpaClient;
-using CarpaServerScheme;
+using CarpaServer;
 
 namespace CarpaClient.Bill
 {
-    public class InvoiceBillValidation : CarpaClientScheme.Bill.GoodsValidation, IExecuteInvoker
+    public class InvoiceBillValidation : CarpaClient.Bill.GoodsValidation, IExecuteInvoker
     {
-        public InvoiceBillValidation(CarpaClientScheme.Bill.GoodsBill bill)
+        public InvoiceBillValidation(CarpaClient.Bill.GoodsBill bill)
             : base(bill)
         {
         }
@@ -18,7 +17,7 @@ namespace CarpaClient.Bill
         {
             // Header fields are checked in screen order, and each failure focuses the empty
             // control before throwing so the user lands on it.
-            CarpaClientScheme.Bill.IBillClientModel model = GoodsBill.BillModel;//获取编辑界面的model
+            CarpaClient.Bill.IBillClientModel model = GoodsBill.BillModel;//获取编辑界面的model
 
             //非空验验证
             if (string.IsNullOrEmpty(Form.Btype.Text))

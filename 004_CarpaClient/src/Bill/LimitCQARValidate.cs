@@ -1,8 +1,8 @@
 using CarpaClient.Common;
-using CarpaClientScheme;
-using CarpaClientScheme.Bill;
+using CarpaClient;
+using CarpaClient.Bill;
 using CarpaServer.Common.Proxy;
-using CarpaServerScheme.Bill.Proxy;
+using CarpaServer.Bill.Proxy;
 
 namespace CarpaClient.Bill
 {

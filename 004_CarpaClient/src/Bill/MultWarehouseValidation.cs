@@ -1,10 +1,8 @@
 using Galbenia.Windows.Controls;
-using CarpaClientScheme;
-using CarpaClientScheme.Bill;
-using CarpaServerScheme.Bill.Proxy;
+using CarpaClient.Bill;
+using CarpaServer.Bill.Proxy;
 using CarpaClient;
 using CarpaServer.Common.Proxy;
-using CarpaServerCommon.Common.Proxy;
 
 namespace CarpaClient.Bill
 {

@@ -8,7 +8,7 @@ using CarpaClient.BillRunner;
 using CarpaClient;
 using CarpaClient.Common;
 
-using CarpaClientScheme.Bill;
+using CarpaClient.Bill;
 
 using CarpaServer.Common.Proxy;
 
@@ -730,7 +730,7 @@ namespace CarpaClient.Bill
             }
         }
 
-        protected override CarpaClientScheme.Bill.GoodsBill AdjectiveLogic
+        protected override CarpaClient.Bill.GoodsBill AdjectiveLogic
         {
             get
             {

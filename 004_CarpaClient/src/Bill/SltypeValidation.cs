@@ -1,11 +1,9 @@
 using Galbenia.Windows.Controls;
 using CarpaClient.BillRunner;
 using CarpaClient;
-using CarpaClientScheme;
-using CarpaClientScheme.Bill;
-using CarpaServerCommon.Common.Proxy;
+using CarpaClient.Bill;
 using CarpaServer.Common.Proxy;
-using CarpaServerScheme.Bill.Proxy;
+using CarpaServer.Bill.Proxy;
 using System.Collections;
 
 namespace CarpaClient.Bill

@@ -3,8 +3,7 @@ using System.Windows.Controls.Primitives;
 using Galbenia.Windows.Controls;
 using CarpaServer.Common.Proxy;
 using CarpaClient;
-using CarpaServerScheme.Bill.Proxy;
-using CarpaServerScheme.DataDictionary.Proxy;
+using CarpaServer.Bill.Proxy;
 
 namespace CarpaClient.Bill
 {

@@ -1,10 +1,10 @@
 using System;
-using CarpaClientScheme;
+using CarpaClient;
 using GraspControls;
 using Galbenia.Windows.Controls;
 using Carpa.Collections;
-using CarpaClientScheme.Bill;
-using CarpaServerScheme.Bill.Proxy;
+using CarpaClient.Bill;
+using CarpaServer.Bill.Proxy;
 
 namespace CarpaClient.Bill
 {

@@ -1,11 +1,9 @@
 using System;
-using CarpaClientScheme.Bill;
+using CarpaClient.Bill;
 using CarpaServer.Common.Proxy;
 using CarpaClient;
-using CarpaClientCommon.Common.Service;
 using CarpaClient.Common;
-using CarpaClientScheme;
-using CarpaServerScheme.Bill.Proxy;
+using CarpaServer.Bill.Proxy;
 using Carpa.Net;
 
 namespace CarpaClient.Bill

@@ -5,14 +5,12 @@ using Galbenia.Windows.Common;
 
 using Carpa.Collections;
 using System.ComponentModel;
-using Galbenia.Windows.Comm;
 using CarpaClient.Selector;
 
 using CarpaClient.Controls;
 using CarpaServer.BillCenter.Proxy;
 using System.Windows.Browser;
 using Galbenia.Windows.Gaml;
-using CarpaServer.Sell.Proxy;
 
 namespace CarpaClient.BillCenter
 {

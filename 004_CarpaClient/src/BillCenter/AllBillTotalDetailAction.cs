@@ -1,7 +1,6 @@
 using System;
 using Carpa.Collections;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Data;
 using Galbenia.Windows.Gaml;
 using Galbenia.Windows.Common;
 using CarpaClient.vch;

@@ -1,27 +1,13 @@
 using System;
 using System.Linq;
-using Carpa.Core;
 using Carpa.Collections;
-using Carpa.ComponentModel;
 using Galbenia.Windows;
 using Galbenia.Windows.Controls;
-using Carpcom.Bill.Manager;
 using SystemConst = Carpcom.Bill.Store.SystemConst;
-using SystemConsts.HistoryParams;
 using Galbenia.Windows.Common;
-using Carpa.Security;
 using CarpaServer.BillCenter.Proxy;
-using Galbenia.Windows.XaUI;
-using Galbenia.Windows.Data;
-using Galbenia.Windows.Menus;
-using Galbenia.Windows.Controls.Menu;
-using Galbenia.Windows.Controls.Query;
 using CarpaClient.Selector;
 using CarpaClient.Base;
-using Galbenia.Windows.Data.Filter;
-using Galbenia.Windows.XaUI.XaFlowChart;
-using Galbenia.Windows.Controls.TreeGrid;
-using Galbenia.Windows.Controls.PhotoBox;
 using Carpa.Net;
 
 namespace CarpaClient.BillCenter

@@ -14,7 +14,6 @@ using Galbenia.Windows.Gaml;
 using CarpaClient.vch;
 using CarpaClient.Selector;
 using CarpaServer.BillCenter.Proxy;
-using Carpa.Utility;
 
 namespace CarpaClient.BillCenter
 {

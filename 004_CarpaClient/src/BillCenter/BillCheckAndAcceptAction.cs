@@ -17,18 +17,8 @@ using CarpaClient.vch;
 using Galbenia.Windows.Gaml;
 using CarpaClient.Base;
 using CarpaClient.Bill;
-using Carpa.Services;
 using Galbenia.Windows.Common;
-using Carpa.Validation;
-using Carpa.Services.RFID;
-using Galbenia.Windows.Controls.XiWa;
-using Galbenia.Windows.Controls.Extensions;
-using Carpa.Application;
-using Carpa.Client;
 using CarpaClient.Report;
-using CarpaClient.Styles;
-using Galbenia.Windows.Api;
-using CarpaClient.FrmHstq;
 using MessageBox = Galbenia.Windows.Common.MessageBox;
 
 namespace CarpaClient.BillCenter

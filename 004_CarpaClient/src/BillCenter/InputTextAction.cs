@@ -3,19 +3,13 @@ using System.Windows.Controls;
 using System.Windows.Ink;
 using System.Windows.Media.Animation;
 using Carpa.Collections;
-using Carpa.Controls;
 using Carpa.Net;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Controls.KeyboardUtils;
-using Galbenia.Windows.Controls.XiWa;
 using Galbenia.Windows.Gaml;
-using CarpaClient.Base.Forms;
 using CarpaClient.Common;
 using CarpaClient.Selector;
-using CarpaServer.Base.Data;
 using CarpaServer.BillCenter.Proxy;
-using Carpa.BaseOcx;
 using Microsoft.Win32;
 
 namespace CarpaClient.BillCenter

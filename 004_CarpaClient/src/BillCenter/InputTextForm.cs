@@ -6,7 +6,6 @@ namespace CarpaClient.BillCenter
 	using System.Diagnostics;
 	using Galbenia.Windows.Controls;
 	using Galbenia.Windows.Controls.Primitives;
-	using Carpa.Data;
 	
 	/// <summary>
 	/// A single text prompt; the entered text is read from InputValue when the button confirms.

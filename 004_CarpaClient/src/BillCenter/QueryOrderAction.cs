@@ -3,7 +3,6 @@ using Carpa.Net;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
-using CarpaClient.Modules;
 using CarpaClient.Selector;
 using CarpaClient.vch;
 using CarpaServer.BillCenter;

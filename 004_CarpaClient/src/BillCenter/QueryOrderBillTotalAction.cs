@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 
-using Carpa.Application;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
 using Galbenia.Windows.Common;
@@ -10,8 +9,6 @@ using Carpa.Collections;
 
 
 using CarpaServer.BillCenter.Proxy;
-using CarpaServer.Base.ProxyServerSR3.ProxyServer;
-using CarpaServer.Base.ProxySR.Code;
 
 using CarpaClient.Selector;
 

@@ -8,18 +8,11 @@ using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
 using Carpa.Net;
 using Galbenia.Windows.Common;
-using CarpaClient.Base.AssistServer.Function;
 using System.Windows.Browser;
-using CarpaClient.FormEvents;
-using CarpaClient.Net;
-using Carpa.BaseOcx;
-using CarpaServer.FormEvents.BillCenter;
-using CarpaServer.FormEvents.BillCenter.Beans;
 using System.Collections;
 using Galbenia.Windows.Gaml.Attributes;
 using CarpaClient.Selector;
 using CarpaServer.BillCenter.Proxy;
-using CarpaServer.Base.Data;
 
 namespace CarpaClient.BillCenter
 {

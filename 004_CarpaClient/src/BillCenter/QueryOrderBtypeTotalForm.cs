@@ -6,17 +6,14 @@ namespace CarpaClient.BillCenter
 	using System.Windows.Browser;
 	using System.Windows.Controls;
 	using System.Windows.Ink;
-	using System.Windows.Interactivity;
 	using System.Windows.Markup;
 	using System.Windows.Media.Animation;
 	using System.Windows.Resources;
 	using System.Windows.Threading;
 	using Carpa;
-	using Carpa.Controls;
 	using Galbenia.Windows;
 	using Galbenia.Windows.Controls;
 	using Galbenia.Windows.Controls.Primitives;
-	using Galbenia.Windows.Interactivity;
 
 	/// <summary>
 	/// Order totals by customer screen with two date ranges: startdate/enddate and

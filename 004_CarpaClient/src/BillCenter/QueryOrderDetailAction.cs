@@ -3,8 +3,6 @@ using System.Collections;
 using Galbenia.Windows;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
-using Galbenia.Windows.UIProcess.BillCenter;
-using Galbenia.Windows.UIProcess.Common;
 using Galbenia.Windows.Common;
 using CarpaServer.BillCenter.Proxy;
 using Carpa.Net;
@@ -20,7 +18,6 @@ using PurBill = BillCenter.PurBill.Windows.Selector;
 using Common = BillCenter.Common.Windows.Selector;
 using TmpBill = BillCenter.TmpBill.Windows.Selector;
 using Pda = Pda.Windows.Selector;
-using FzDrp.Client;
 using Base = Base.Windows.Selector;
 namespace CarpaClient.BillCenter
 {

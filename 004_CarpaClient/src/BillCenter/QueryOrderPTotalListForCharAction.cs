@@ -10,7 +10,6 @@ using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
 using CarpaServer.BillCenter.Proxy;
-using Carpa.Reflect;
 using CarpaClient.Account;
 using MessageBox = Galbenia.Windows.Common.MessageBox;
 

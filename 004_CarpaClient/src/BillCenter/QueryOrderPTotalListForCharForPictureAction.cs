@@ -3,14 +3,11 @@ using System.Windows;
 using System.Windows.Controls;
 
 using Carpa;
-using Carpa.Data;
 using Galbenia.Windows;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Controls.Extensions;
 using Galbenia.Windows.Gaml;
 
 using CarpaServer.BillCenter.Proxy;
-using CarpaServer.BillCenter.HashObject;
 namespace CarpaClient.BillCenter
 {
     public class QueryOrderPTotalListForCharForPictureAction : PageAction<QueryOrderPTotalListForCharForPictureForm, QueryOrderPTotalListForCharForPictureServiceProxy>

@@ -6,7 +6,6 @@ namespace CarpaClient.BillCenter
 	using System.Diagnostics;
 	using Galbenia.Windows.Controls;
 	using Galbenia.Windows.Controls.Primitives;
-	using Carpa.Data;
 	
 	/// <summary>
 	/// Wires the chart screen, whose radio list switches the display and whose button saves the

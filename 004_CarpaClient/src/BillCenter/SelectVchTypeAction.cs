@@ -1,6 +1,5 @@
 using System;
 
-using Carpa.Application;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
 using Galbenia.Windows.Common;

@@ -7,7 +7,6 @@ using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
 using CarpaServer.BillCodeSet.Proxy;
-using Carpa.Reflect;
 
 //@CodeCopy
 //MdStart

@@ -6,7 +6,6 @@ namespace CarpaClient.BillCodeSet
 	using System.Diagnostics;
 	using Galbenia.Windows.Controls;
 	using Galbenia.Windows.Controls.Primitives;
-	using Carpa.Data;
 	
 	/// <summary>
 	/// Picks a custom bill field, and the two hidden fields hold the id and name of the chosen

@@ -9,13 +9,9 @@ namespace CarpaClient.BillCodeSet
     using Galbenia.Windows;
     using Galbenia.Windows.Common;
     using Galbenia.Windows.Controls;
-    using Galbenia.Windows.Controls.Dialogs;
     using Galbenia.Windows.Gaml;
-    using Galbenia.Windows.Resources;
-    using CarpaServer.BillCodeSet.Model;
     using CarpaServer.BillCodeSet.Proxy;
     using CarpaClient.vch;
-    using CarpaClient.PrintReport;
     using CarpaClient.Selector;
     using CarpaClient;
 

@@ -9,14 +9,8 @@ using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
 using CarpaClient.Selector;
-using CarpaServer.BaseCenter.Proxy;
-using Carpa.BaseOcx;
 using Microsoft.Win32;
-using Galbenia.Windows.Controls.FileFilters;
-using CarpaServer.BillCenter.Data;
 using CarpaClient.Base;
-using Carpa.Controls;
-using CarpaServer.BillCenter.Data.Beans;
 using CarpaClient.Common;
 using CarpaServer.BillCodeSet.Proxy;
 

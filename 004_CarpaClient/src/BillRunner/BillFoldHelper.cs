@@ -2,31 +2,20 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
-using Carpa.Bill.Scheme;
 using Carpa.Collections;
 using Galbenia.Windows.Controls;
 using Carpa.Net;
 using CarpaServer.Common.Proxy;
 using Galbenia.Windows.Common;
-using CarpaClientScheme.Bill;
-using CarpaClientScheme.Vch;
+using CarpaClient.Bill;
 using CarpaClient.Vch;
 using CarpaClient;
 using CarpaClient.Common;
 using CarpaClient.Custom;
-using Carpa.BasicInformation;
 using GraspControls;
-using CarpaServerScheme.BasicInformation.Proxy;
-using CarpaClient.AutoDiscern;
-using CarpaClient.DataControlManager;
-using CarpaServerScheme.StockManager.Proxy;
 using Galbenia.Common;
 using Carpa;
-using Carpa.Plugins;
-using Galbenia.Windows.Controls.XiWa;
-using CarpaServerScheme.Bill.Proxy;
-using CarpaServerScheme.FinanceManager.Proxy;
-using CarpaServerScheme.SysFinance.Proxy;
+using CarpaServer.Bill.Proxy;
 
 namespace CarpaClient.BillRunner
 {

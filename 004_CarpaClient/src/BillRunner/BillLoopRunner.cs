@@ -9,7 +9,7 @@ using CarpaClient;
 using CarpaClient.Other;
 using CarpaClient.Tc;
 using CarpaClient;
-using CarpaClientScheme.Bill;
+using CarpaClient.Bill;
 using CarpaServer.Common.Proxy;
 
 namespace CarpaClient.BillRunner

@@ -3,18 +3,13 @@ using System.Collections.Generic;
 using System.Linq;
 using Galbenia.Windows.Controls;
 using Carpa.Collections;
-using Multics.Services.Proxy;
-using Carpa.Services;
 using Galbenia.Windows.Common;
 using GraspControls;
-using Galbenia.Windows.Farseer;
 using CarpaClient;
 using CarpaClient.Common;
-using CarpaServerScheme.Common.Bill;
-using CarpaServerScheme.Common.Bill.Proxy; 
 using CarpaClient.Common;
 using CarpaServer.Common.Proxy;
-using CarpaClientScheme.Bill;
+using CarpaClient.Bill;
 using CarpaServer;
 
 namespace CarpaClient.BillRunner
@@ -25,9 +20,9 @@ namespace CarpaClient.BillRunner
     /// </summary>
     public class GoodsBillRunner
     {
-        private CarpaClientScheme.Bill.GoodsBasePageForm Form; 
+        private CarpaClient.Bill.GoodsBasePageForm Form; 
 
-        public GoodsBillRunner(CarpaClientScheme.Bill.GoodsBasePageForm form)
+        public GoodsBillRunner(CarpaClient.Bill.GoodsBasePageForm form)
         {
             this.Form = form; 
         }

@@ -5,7 +5,7 @@ using Galbenia.Windows.Controls;
 using CarpaServer.Common.Proxy;
 using CarpaClient.Other;
 using Galbenia.Windows.Common;
-using CarpaClientScheme.Bill;
+using CarpaClient.Bill;
 using GraspControls;
 
 using CarpaClient;

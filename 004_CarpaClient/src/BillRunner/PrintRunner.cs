@@ -7,14 +7,11 @@ using System.Windows;
 using Carpa.Collections;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Controls.Extensions;
 
 using CarpaClient.AC;
-using CarpaClient.Backup;
 using CarpaClient.Bill.OtherBill;
 using CarpaClient.Bill.RetailBill;
 using CarpaClient.Other;
-using CarpaClient.Other.AdminSysSet.WArea;
 using CarpaClient.Other.VIPProj;
 using CarpaClient.Other.VipCard;
 using CarpaClient.Other.VipGift;
@@ -24,13 +21,10 @@ using CarpaClient.Utils;
 using CarpaClient;
 using CarpaClient.Common;
 
-using CarpaClientScheme;
-using CarpaClientScheme.Bill;
-using CarpaClientScheme.Report;
+using CarpaClient.Bill;
 
-using CarpaServer.BillRunner.Proxy;
 using CarpaServer.Common.Proxy;
-using CarpaServerScheme.Bill.Proxy;
+using CarpaServer.Bill.Proxy;
 
 namespace CarpaClient.BillRunner
 {

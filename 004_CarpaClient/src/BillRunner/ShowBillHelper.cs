@@ -22,13 +22,10 @@ using CarpaClient.Bill.StockBill;
 using CarpaClient.Bill.SwitchBill;
 using CarpaClient.Common;
 using CarpaClient.Report;
-using CarpaClientScheme.Bill;
 using CarpaClient;
 using CarpaClient.Common;
-using CarpaServerCommon.Bill;
-using CarpaServerCommon.Common.Proxy;
 using CarpaServer.Common.Proxy;
-using CarpaServerScheme.Bill.Proxy;
+using CarpaServer.Bill.Proxy;
 
 namespace CarpaClient.BillRunner
 {

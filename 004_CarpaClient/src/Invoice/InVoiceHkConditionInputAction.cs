@@ -1,11 +1,8 @@
 using System;
 using Carpa.Collections;
-using Carpa.Data;
 using Carpa.Silverlight.Framework;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
-using Galbenia.Windows.Gaml.Binder;
-using Galbenia.Windows.Plug;
 using CarpaClient.Plug;
 using CarpaServer.Invoice.Proxy;
 

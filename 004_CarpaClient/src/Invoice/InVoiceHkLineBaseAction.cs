@@ -1,16 +1,11 @@
 using System;
 using Galbenia.Windows.Gaml;
 using Galbenia.Windows.Controls;
-using Carpa.Verify;
 using Galbenia.Windows.Common;
 using Carpa.Collections;
 using Carpa.Silverlight;
-using Flex.Helpers;
-using Flex.Actions;
 using GProgressBar;
 using CarpaClient.Utils;
-using CarpaClient.BBS;
-using CarpaClient.Sheet;
 using CarpaClient.Account;
 using System.Windows;
 using System.Windows.Controls;
@@ -18,7 +13,6 @@ using System.Windows.Ink;
 using System.Windows.Media.Animation;
 using Proxy = CarpaServer.Invoice.Proxy;
 using CarpaClient.Plug;
-using Galbenia.Windows.Core;
 
 namespace CarpaClient.Invoice
 {

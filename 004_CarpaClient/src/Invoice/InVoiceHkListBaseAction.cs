@@ -1,6 +1,5 @@
 using System;
 using Carpa.Collections;
-using Carpa.Data;
 using Carpa.Net;
 using Galbenia.Windows;
 using Galbenia.Windows.Common;
@@ -9,8 +8,6 @@ using Galbenia.Windows.Gaml;
 using CarpaClient.Crm;
 using CarpaClient.Plug;
 using CarpaServer.Invoice.Proxy;
-using CarpaServer.System;
-using CarpaClient.ComLib.Report.A8IM;
 
 namespace CarpaClient.Invoice
 {

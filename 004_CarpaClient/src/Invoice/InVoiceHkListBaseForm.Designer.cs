@@ -1,5 +1,4 @@
 namespace CarpaClient.Invoice {
-    using Carpa.Extensions;
     using Galbenia.Windows.Controls;
     
     

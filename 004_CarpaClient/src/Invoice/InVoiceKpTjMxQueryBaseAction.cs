@@ -6,7 +6,6 @@ using Carpa.Collections;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
 using CarpaClient.Plug;
-using CarpaServer.Common.DataStructures;
 using CarpaClient.Common;
 namespace CarpaClient.Invoice
 {

@@ -4,17 +4,12 @@ using System.Collections.Generic;
 using System.Linq;
 using Carpa;
 using Carpa.Collections;
-using Carpa.Data.Extensions;
-using Carpa.Linq.Extensions;
 using Carpa.Net;
 using Galbenia.Windows;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
-using Galbenia.Windows.Xtras;
-using Carpa.Xml.Extensions;
 using CarpaServer.Mpo.Proxy;
-using Galbenia.Windows.Controls.XiWa;
 using CarpaClient.Mpo;
 
 namespace CarpaClient.Mpo

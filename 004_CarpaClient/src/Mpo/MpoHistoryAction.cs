@@ -1,16 +1,13 @@
 using System;
 using Carpa.Collections;
-using Carpa.Handlers;
 using Galbenia.Windows;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
 using System.Windows.Controls.Primitives;
 using System.Windows.Controls;
-using Carpa.AOP.CallHandler;
 
 
-using CarpaServer.Basic.Proxy;
 using CarpaServer.Mpo.Proxy;
 using CarpaClient.vch;
 

@@ -7,7 +7,6 @@ using Galbenia.Windows.Controls;
 using Carpa.Expressions;
 using Carpa.Silverlight;
 using Galbenia.Windows.Common;
-using Carpa.Print;
 using Carpa.Collections;
 
 

@@ -4,11 +4,8 @@ using System.Windows.Controls;
 using CarpaServer.Print.Proxy;
 using Galbenia.Windows.Gaml;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Input;
 using Galbenia.Windows.Common;
 using Carpa.Collections;
-using Carpa.Linq;
-using Carpa.Data;
 
 namespace CarpaClient.Print
 {

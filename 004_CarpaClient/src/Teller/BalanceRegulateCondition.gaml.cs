@@ -4,10 +4,7 @@ using System.Windows.Controls;
 
 using CarpaServer.Teller.Proxy;
 
-using Carpa.Grid;
-using Carpa.Schema;
 using Carpa.Collections;
-using Carpa.Data.Common;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;

@@ -9,14 +9,12 @@ namespace CarpaClient.Teller
     using Galbenia.Windows.Controls;
     using Galbenia.Windows.Common;
     using Galbenia.Windows.Gaml;
-    using Galbenia.Windows.Newtonsoft.Json;
     using System;
     using System.Windows;
     using System.Windows.Controls;
     using System.Windows.Controls.Primitives;
     using System.Windows.Ink;
     using System.Windows.Media.Animation;
-    using Carpa.Json;
 
     /// <summary>
     /// Page action for creating or editing one bank statement line; the form's ID is -1 for a new

@@ -2,18 +2,14 @@ using System;
 using Carpa.Collections;
 using Galbenia.Windows;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Reporting;
 using Galbenia.Windows.Common;
-using Galbenia.Windows.Forms;
 using Galbenia.Windows.Gaml;
 using Carpa.Net;
 using Galbenia.Common;
-using Galbenia.Windows.Automation;
 using CarpaClient.Teller;
 using CarpaClient.Common;
 using CarpaServer.AC.Proxy;
 using CarpaClient.AC;
-using Beetle.Sl.ToolKit;
 using CarpaClient.Plug;
 
 namespace CarpaClient.Teller

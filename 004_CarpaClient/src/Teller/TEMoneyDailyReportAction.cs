@@ -3,9 +3,7 @@ using CarpaServer.Teller.Proxy;
 using Carpa.Collections;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
-using Galbenia.Windows.Server;
 using Galbenia.Windows.Common;
-using Galbenia.Windows.Exceptions;
 using Galbenia.Windows;
 using CarpaClient.Plug;
 

@@ -6,13 +6,8 @@ using Galbenia.Windows.Gaml;
 using System.Windows.Controls;
 using System.Windows;
 using CarpaClient.Teller;
-using CarpaClient.QP.AccountingTransaction;
 using CarpaClient.SelectScheme;
-using CarpaClient.QP.Bill;
-using CarpaClient.FI;
-using CarpaClient.ParamConfig.AccountingBook;
 using CarpaClient.Common;
-using CarpaClient.Reports.SchemeTemplet;
 
 
 namespace CarpaClient.Teller

@@ -9,8 +9,6 @@ using Galbenia.Windows.Gaml;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows;
-using Carpa.Collections.Generic;
-using Carpa.Plug;
 using CarpaClient.Common;
 using CarpaClient.Vch;
 

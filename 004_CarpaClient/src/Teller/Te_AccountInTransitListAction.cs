@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using CarpaClient.Plug;
-using Galbenia.Windows.Core;
 using Galbenia.Windows.Controls;
 using CarpaServer.Teller.Proxy;
 using Galbenia.Windows.Gaml;

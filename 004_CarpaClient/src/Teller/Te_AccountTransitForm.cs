@@ -1,11 +1,6 @@
 using System;
 using System.Windows;
 using System.Windows.Controls;
-using Carpa.Client.Application;
-using Carpa.Client.Core.Controls;
-using Carpa.Client.Core;
-using Carpa.Proxy;
-using Galbenia.Windows.Controls.Extensions;
 using Galbenia.Windows.Controls;
 
 namespace CarpaClient.Teller

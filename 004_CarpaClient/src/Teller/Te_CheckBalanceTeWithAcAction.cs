@@ -9,7 +9,6 @@ using Galbenia.Web;
 using Galbenia.Common;
 using Galbenia.Windows.Common;
 using Carpa.Net;
-using CarpaClient.Teller.DataModel;
 using CarpaClient.Common;
 using CarpaClient.Plug;
 using CarpaServer.Teller.Proxy;

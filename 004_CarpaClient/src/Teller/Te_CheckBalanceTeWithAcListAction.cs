@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using Galbenia.Windows;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Forms;
 using Galbenia.Windows.Gaml;
 using Carpa.Collections;
 using CarpaServer.Teller.Proxy;

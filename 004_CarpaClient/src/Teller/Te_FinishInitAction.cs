@@ -1,7 +1,5 @@
 using System;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.PageUI;
-using Galbenia.Windows.Core;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Gaml;
 using Carpa.Net;

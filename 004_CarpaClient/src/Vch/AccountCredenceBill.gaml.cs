@@ -6,12 +6,10 @@ using Carpa.Net;
 using Galbenia.Windows.Controls;
 using CarpaServer.Vch.Proxy;
 using CarpaServer.Common.Proxy;
-using Carpa.Gaml;
 using CarpaClient.Common;
 using Galbenia.Windows.Common;
 using System.Collections;
 using CarpaClient.Utils;
-using Carpa.Interfaces;
 
 namespace CarpaClient.Vch
 {

@@ -2,8 +2,6 @@ using System;
 using System.Windows;
 
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Controls.Extensions;
-using Galbenia.Windows.Utilities;
 
 namespace CarpaClient.Vch
 {

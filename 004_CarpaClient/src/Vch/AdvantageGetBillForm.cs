@@ -1,33 +1,12 @@
 using System;
 using System.Windows.Controls;
 using Carpa;
-using GOLD;
-using CarpaClient.Windows.Controls;
-using CarpaClient.WorkSpace;
-using System.Windows.Graphics;
 using CarpaServer.Proxy;
-using CarpaClient.VBPrice.Actions;
 using CarpaClient.Controls;
 using System.ComponentModel;
-using CarpaClient.UploadDownLoad;
 using Galbenia.Windows.Controls;
-using CarpaClient.Helper;
-using ProxyCarpaServer.Bll.Base;
-using GOLD.BaseObject;
-using GOLD.BaseObject.Argument;
-using Galbenia.Windows.Controls.Extensions;
-using GOLD.Enum;
-using GOLD.Data;
 using System.Security;
 using System.Windows.Controls.Primitives;
-using GOLD.Framework;
-using GOLD.Handler;
-using GOLD.Handler.Argument;
-using GOLD.BaseObject.FieldBase;
-using CarpaClient.Views;
-using CarpaClient.CommonControl.LoadAuditBill;
-using CarpaClient.CommonControl.Import;
-using Carpa.Silverlight.Utility;
 
 namespace CarpaClient.Vch
 {

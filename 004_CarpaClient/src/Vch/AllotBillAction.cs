@@ -4,9 +4,7 @@ using System.Collections.Generic;
 using System.Windows.Controls;
 using Carpa.Collections;
 using Carpa.Net;
-using Carpa.Resources;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Controls.Extensions;
 using Galbenia.Windows.Gaml;
 using CarpaClient.Common;
 using CarpaClient.ImportOCX;
@@ -20,7 +18,6 @@ using CarpaServer.Common.Proxy;
 using CarpaServer.Vch.Proxy;
 using CommonAttribute;
 using Galbenia.Windows.Common;
-using CarpaClient.Finder;
 
 namespace CarpaClient.Vch
 {

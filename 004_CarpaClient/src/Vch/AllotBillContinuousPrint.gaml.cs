@@ -1,14 +1,12 @@
 using System;
 using CarpaServer.Vch.Proxy;
 using Galbenia.Windows.Controls;
-using Carpa.Gaml;
 using Carpa.Net;
 using Carpa.Collections;
 using System.Xml.Serialization;
 using Galbenia.Windows.Common;
 using CarpaClient.Utils;
 using CarpaClient.Common;
-using CarpaClient.Enums;
 
 namespace CarpaClient.Vch
 {

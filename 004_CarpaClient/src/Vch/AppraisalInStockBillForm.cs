@@ -6,7 +6,6 @@ namespace CarpaClient.Vch
 	using CarpaClient;
 	using CarpaClient.Controls;
 	using Galbenia.Windows.Controls;
-	using CarpaClient.Model;
 	using CarpaClient.Utils;
 	using System.Windows;
 

@@ -1,13 +1,8 @@
 using System;
 using CarpaServer.Common;
-using Carpa.Actions;
-using Carpa.Text;
 using Carpa.Collections;
-using Carpa.Proxy;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Common;
-using Galbenia.Windows.Controls.Charts;
-using Galbenia.Windows.Controls.Input;
 using Galbenia.Common;
 using CarpaClient.Plug;
 namespace  CarpaClient.Vch

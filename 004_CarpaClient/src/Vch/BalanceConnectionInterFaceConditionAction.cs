@@ -1,20 +1,15 @@
 using System;
 using Galbenia.Windows.Common;
-using Galbenia.Windows.Data;
 using Galbenia.Windows.Controls;
 using Carpa.Silverlight;
 using Galbenia.Windows.Gaml;
-using CarpaClient.Bd.Widget;
 
 using Carpa.Collections;
-using CarpaClient.Bd;
-using Carpa.Data;
 using Carpa.Net;
 using CarpaServer.Vch.Proxy;
 using CarpaClient.Plug;
 using System.Windows.Controls;
 using System.Windows;
-using Carpa.Composition;
 
 namespace CarpaClient.Vch
 {

@@ -6,7 +6,6 @@ using Galbenia.Common;
 using CarpaServer.Vch.Proxy;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
-using Galbenia.Common.Configuration;
 using Galbenia.Windows.Common;
 using CarpaServer.Common.Proxy;
 

@@ -9,7 +9,6 @@ using CarpaClient.Plug;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Gaml;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Controls.Extensions;
 using CarpaClient.Utils;
 using CarpaServer.Vch.Proxy;
 using CarpaServer.Common.Proxy;

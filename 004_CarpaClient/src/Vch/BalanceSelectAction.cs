@@ -3,8 +3,6 @@ using Galbenia.Windows.Controls;
 using Carpa.Collections;
 using Galbenia.Windows.Gaml;
 using CarpaServer.Vch.Proxy;
-using CarpaServer.Vch.Classes;
-using CarpaServer.Vch.Entities;
 
 namespace CarpaClient.Vch
 {

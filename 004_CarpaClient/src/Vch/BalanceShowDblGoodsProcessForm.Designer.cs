@@ -2,7 +2,6 @@ namespace CarpaClient.Vch {
 	using System;
 	using System.Windows.Controls;
 	using Galbenia.Windows.Controls;
-	using Galbenia.Windows.Controls.Scheduling;
 	
 	public class BalanceShowDblGoodsProcessForm : Form {
 		protected override void InitializeAction() {

@@ -6,7 +6,6 @@ namespace CarpaClient.Vch
     using System.Windows.Ink;
     using Galbenia.Windows.Controls;
     using CarpaClient.Utils;
-    using Galbenia.Windows.Controls.JSON;
     
     /// <summary>
     /// Read-only view of goods progress for a balance bill; the grid's rendering and text

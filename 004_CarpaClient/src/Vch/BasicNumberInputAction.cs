@@ -1,5 +1,4 @@
 using Galbenia.Windows.Controls;
-using CarpaServer.Vch.Service;
 using Carpa.Collections;
 using CarpaServer.Common.Proxy;
 using Galbenia.Windows.Common;

@@ -11,14 +11,11 @@ using Galbenia.Windows.Controls;
 using CarpaClient;
 using CarpaClient.Auditing;
 using CarpaClient.Common;
-using CarpaClient.Log;
 using CarpaClient.Plug;
 using CarpaClient.Vch.Extensions;
 using CarpaServer.Common.Proxy;
-using Galbenia.Windows.Controls.XiWa;
 using Galbenia.XiWa.Script.Proxy;
 using System.ComponentModel;
-using CarpaServer.BasicFile;
 
 namespace CarpaClient.Vch
 {

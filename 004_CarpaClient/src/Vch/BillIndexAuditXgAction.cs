@@ -6,7 +6,6 @@ using Galbenia.Common;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
-using Galbenia.Windows.Net;
 using CarpaServer.Vch.Proxy;
 
 namespace CarpaClient.Vch

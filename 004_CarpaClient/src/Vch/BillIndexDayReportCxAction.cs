@@ -1,13 +1,10 @@
 using System;
-using System.CarpaServer.Common;
-using System.CarpaServer.Proxy;
 using Carpa.Collections;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
 using CarpaClient.Plug;
 using CarpaClient.Utils;
-using CarpaClient.Utils.ToolBar;
 using CarpaServer.Vch.Proxy;
 
 namespace CarpaClient.Vch

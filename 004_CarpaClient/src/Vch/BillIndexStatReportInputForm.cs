@@ -8,7 +8,6 @@ using System.Windows.Media.Animation;
 using Galbenia.Windows.Controls;
 using PagedCollectionView = System.ComponentModel.PagedCollectionView;
 using SortDescriptionCollection = System.ComponentModel.SortDescriptionCollection;
-using CarpaClient.MktReport.BillIndexStatReport;
 
 namespace CarpaClient.Vch
 {

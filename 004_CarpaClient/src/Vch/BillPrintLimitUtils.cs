@@ -5,7 +5,6 @@ using System.Windows.Controls;
 using System.Windows.Ink;
 using System.Windows.Input;
 using System.Windows.Media.Animation;
-using Galbenia.Windows.Controls.Remoting;
 using CarpaServer.Common;
 using Galbenia.Windows.Controls;
 using CarpaServer.Common.Proxy;

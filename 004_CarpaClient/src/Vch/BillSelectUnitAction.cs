@@ -1,5 +1,4 @@
 using System;
-using System.CarpaServer.Proxy;
 using Carpa.Collections;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
@@ -7,7 +6,6 @@ using Galbenia.Windows.Gaml;
 using CarpaClient.Utils;
 using CarpaServer.Common;
 using CarpaServer.Vch.Proxy;
-using System.CarpaServer.Common;
 
 namespace CarpaClient.Vch
 {

@@ -1,7 +1,6 @@
 using Carpa.Collections;
 namespace CarpaClient.Vch
 {
-    using Carpa.DataAccess;
     using Galbenia.Windows.Controls;
     using Galbenia.Windows.Gaml;
     using CarpaServer.Vch.Proxy;

@@ -6,8 +6,6 @@ using Galbenia.Windows.Gaml;
 using Galbenia.Windows.Common;
 using CarpaServer.Vch.Proxy;
 using Carpa.Collections;
-using Galbenia.Windows.Resources;
-using Galbenia.Windows.Net;
 namespace CarpaClient.Vch    //对话框名
 {
 	/// <summary>

@@ -1,14 +1,11 @@
 using System;
 using System.Collections.Generic;
-using CarpaServer.CA.Proxy;
 using CarpaServer.Common.Proxy;
 using Carpa.Collections;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
-using Galbenia.Windows.Forms;
 using Carpa.Net;
 using Galbenia.Windows.Common;
-using CarpaClient.Common.EditedCollection;
 using CarpaClient.Vch;
 
 using CarpaServer.Vch.Proxy;

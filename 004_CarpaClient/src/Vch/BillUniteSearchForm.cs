@@ -1,14 +1,9 @@
-using Galbenia.Windows.Controls.XiWa;
 using Proxy;
 using Galbenia.Windows.Controls;
 using CarpaClient;
 using CarpaClient.Utils;
-using com.y2t.visifire.core.fx;
-using VfcSL.gauges;
-using VfcSL.core;
 using System.Windows;
 using System.Windows.Controls;
-using Carpa.BaseOcx;
 
 namespace CarpaClient.Vch
 {

@@ -7,7 +7,6 @@ using Carpa.Collections;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Gaml;
-using CarpaBase.Proxy;
 using CarpaClient;
 using CarpaClient.Plug;
 using CarpaClient.Utils;

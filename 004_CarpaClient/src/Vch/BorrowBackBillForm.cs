@@ -8,7 +8,6 @@ namespace CarpaClient.Vch
     using Galbenia.Windows.Controls;
     using CarpaClient.Controls;
     using CarpaClient.Utils;
-    using Galbenia.Windows.Controls.JSON;
 
     /// <summary>
     /// Code-behind for the borrow-return bill screen: it only looks up the named controls from the

@@ -1,7 +1,6 @@
 using System;
 using System.ComponentModel;
 using Carpa.Collections;
-using Carpa.Steps;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;

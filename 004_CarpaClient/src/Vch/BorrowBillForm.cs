@@ -6,7 +6,6 @@ using System.Windows.Media.Animation;
 using CarpaClient.Controls;
 using Galbenia.Windows.Controls;
 using Carpa.Silverlight;
-using CarpaClient.Information;
 
 namespace CarpaClient.Vch
 {

@@ -7,18 +7,13 @@ using Carpa.Collections;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using CarpaClient.Common;
-using CarpaClient.Common.Prices;
 using CarpaClient.Controls;
-using CarpaClient.CostomField;
 using CarpaClient.Plug;
 using CarpaClient.Sale;
 using CarpaClient.Stock;
 using CarpaClient.Utils;
-using CarpaServer.Vch.DataSources;
-using CarpaServer.Vch.Messages;
 using CarpaServer.Vch.Proxy;
 using CarpaClient.AC;
-using CarpaClient.Vch.CouponProcessing;
 using CarpaClient.Vch.PriceRules;
 
 

@@ -6,32 +6,24 @@ using System.Collections.Generic;
 using System.Linq;
 
 using Carpa.Collections;
-using Carpa.Data;
-using Carpa.Data.Common;
 using Carpa.Net;
 using Carpa.Silverlight;
 using Galbenia.Windows;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Controls.Extensions;
-using Galbenia.Windows.DataBinding;
 using Galbenia.Windows.Gaml;
 
 using CarpaClient.Plug;
 using CarpaClient.Common;
-using CarpaClient.Framework;
 using CarpaClient.Utils;
 using CarpaClient.Vch.PriceRules;
 
 using CarpaServer;
-using CarpaServer.ClientBusiness;
 using CarpaServer.Common;
-using CarpaServer.Vch.Interface;
 using CarpaServer.Vch.Proxy;
 
 using Enumerable = System.Linq.Enumerable;
 
-using CarpaServer.DataIntegrate;
 #endregion
 
 namespace CarpaClient.Vch

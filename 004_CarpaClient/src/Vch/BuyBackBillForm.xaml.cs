@@ -8,17 +8,9 @@ using CarpaClient.Utils;
 using System.Windows;
 using System.Windows.Markup;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Controls.Extensions;
-using Galbenia.Windows.Controls.XiWa;
 using CarpaClient.Controls;
-using Carpa.Data.DataObject;
-using Proxy.CarpaServer.BaseData;
-using CarpaClient.BaseOcx;
 using System.Windows.Browser;
 using System.ComponentModel;
-using CarpaClient.Sales;
-using Galbenia.Windows.Controls.Extensions.AuxiliaryForm;
-using Proxy.CarpaServer.Finance;
 using CarpaServer.Buy.Proxy;
 using Carpa.Silverlight;
 

@@ -9,7 +9,6 @@ using CarpaClient.Stat;
 using CarpaServer.Vch.Proxy;
 using CarpaServer.Common.Proxy;
 using Galbenia.Windows.Common;
-using Carpa.Steps;
 using System.Collections.Generic;
 using Galbenia.Windows.Gaml;
 using System.ComponentModel;

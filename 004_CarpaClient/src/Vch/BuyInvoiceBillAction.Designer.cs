@@ -3,7 +3,6 @@ using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
 using System.Windows;
-using Galbenia.Windows.Common.Command;
 namespace CarpaClient.Vch
 {
     public partial class BuyInvoiceBillAction

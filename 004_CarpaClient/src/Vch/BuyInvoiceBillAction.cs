@@ -1,6 +1,5 @@
 using System;
 using System.Linq;
-using System.ServiceModel;
 using System.Collections.Generic;
 using System.Windows.Browser;
 using System.Windows;
@@ -8,7 +7,6 @@ using System.Windows.Controls;
 using System.ComponentModel;
 using System.Collections;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Controls.Extensions;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Gaml;
 using Carpa.Collections;
@@ -18,11 +16,8 @@ using Carpa.Silverlight;
 using CarpaClient.Common;
 using ArrayList = System.Collections.ArrayList;
 using Galbenia.Windows;
-using Galbenia.Windows.Common.Command;
-using CarpaClient.Doc;
 using CarpaClient.Utils;
 using CarpaClient.Plug;
-using Galbenia.Windows.Toolkit;
 
 namespace CarpaClient.Vch
 {

@@ -5,10 +5,8 @@ using Carpa.Collections;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Controls.Primitives;
-using Galbenia.Windows.Proxy;
 using Galbenia.Windows.Gaml;
 using CarpaServer.Vch.Proxy;
-using CarpaServer.Models;
 
 namespace CarpaClient.Vch
 {

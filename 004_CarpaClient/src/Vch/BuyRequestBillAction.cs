@@ -10,10 +10,8 @@ using Carpa;
 using Carpa.Net;
 using Carpa.Silverlight;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Controls.Extensions;
 using Galbenia.Windows.Common;
 using Carpa.Collections;
-using Carpa.Silverlight.Common;
 using Carpa.Silverlight.Framework;
 using Galbenia.Windows.Gaml;
 using System.ComponentModel;
@@ -25,7 +23,6 @@ using CarpaClient.Utils;
 using CarpaClient.Common;
 using CarpaClient.Plug;
 using CarpaServer.Vch.Proxy;
-using CarpaServer.System.Proxy;
 using CarpaClient.Stock;
 using DataGrid = Galbenia.Windows.Controls.DataGrid;
 

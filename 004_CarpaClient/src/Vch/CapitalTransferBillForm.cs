@@ -1,13 +1,6 @@
 using System;
-using Carpa.Client;
-using Carpa.Client.Utility;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Controls.Extensions;
-using CarpaClient.Global;
-using CarpaClient.ServerService;
 using CarpaClient.Utils;
-using CarpaClient.Utils.AlarmOrTip;
-using CarpaClient.Views.UserAuth;
 using CarpaServer.Proxy;
 using CommonAttribute;
 

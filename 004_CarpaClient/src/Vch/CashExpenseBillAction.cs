@@ -5,22 +5,18 @@ using System.IO;
 using System.Windows;
 
 using Carpa.Collections;
-using Carpa.Log;
 using Carpa.Silverlight;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
 
-using CarpaClient.FloatDoc;
 using CarpaClient.ImportOCX;
-using CarpaClient.MainFace;
 using CarpaClient.Plug;
 using CarpaClient.QP.Vch;
 using CarpaClient.Utils;
 
 using CarpaServer.Common.Proxy;
 using CarpaServer.Vch.Proxy;
-using CarpaStyle;
 
 namespace CarpaClient.Vch
 {

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using Galbenia.Windows.Controls;
-using Carpa.Actions;
 using Galbenia.Windows.Common;
 using Carpa.Collections;
 using System.Windows;

@@ -6,8 +6,6 @@ using CarpaClient.Selector;
 using Carpa.Net;
 using Carpa.Collections;
 using Galbenia.Windows.Common;
-using CarpaClient.VCHPUB;
-using CarpaServer.VCHPUB.Proxy;
 
 namespace CarpaClient.vch
 {

@@ -6,7 +6,6 @@ namespace CarpaClient.Vch
     using CarpaClient.Common;
     using CarpaClient.Controls;
     using CarpaClient.Plug;
-    using CarpaClient.QP.Sta;
     using CarpaClient.QP.Stat;
     using CarpaClient.QP.Vch;
     using CarpaClient.Utils;

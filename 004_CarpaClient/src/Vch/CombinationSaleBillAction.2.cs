@@ -7,7 +7,6 @@ using Carpa.Silverlight;
 using Galbenia.Windows;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
-using CarpaClient.Grid;
 using CarpaClient.Plug;
 using CarpaClient.PromoForBill;
 using CarpaClient.Vch;

@@ -13,7 +13,6 @@ using CarpaClient.Common;
 using CarpaClient.Plug;
 using CarpaServer.Common.Proxy;
 using CarpaClient.QP.Stat;
-using Carpa.Services;
 
 namespace CarpaClient.Vch
 {

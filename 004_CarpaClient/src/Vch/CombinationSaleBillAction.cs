@@ -8,21 +8,14 @@ namespace CarpaClient.Vch
     using System.Windows.Ink;
     using System.Windows.Media.Animation;
     using Carpa.Collections;
-    using Carpa.Utility;
     using Galbenia.Windows;
     using Galbenia.Windows.Common;
     using Galbenia.Windows.Controls;
-    using Galbenia.Windows.QueryProvider;
     using CarpaClient.Base;
-    using CarpaClient.Costing;
     using CarpaClient.ImportOCX;
-    using CarpaClient.QP.Scm;
-    using CarpaClient.QP.Setting;
     using CarpaClient.QP.Stat;
     using CarpaClient.QP.Vch;
     using CarpaClient.Utils;
-    using CarpaServer.Scm.Proxy;
-    using CarpaServer.Setting.Proxy;
     #endregion
 
     public partial class CombinationSaleBillAction : GoodsBillAction<CombinationSaleBillForm, CarpaServer.Vch.Proxy.CombinationSaleBillServiceProxy>, CarpaClient.PromoForBill.IPromoBill

@@ -1,21 +1,13 @@
 using Carpa.Collections;
 using Galbenia.Common;
-using Carpa.Logging;
 using Carpa.Net;
-using Carpa.UI;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
-using System.Windows.Interactivity;
-using Microsoft.Windows.Controls;
 using Galbenia.Windows.Common;
 using System;
-using Galbenia.Windows.Controls.Extensions;
-using Galbenia.Common.Numerics;
-using CarpaClient.PublicUtils;
 using CarpaClient.Service;
 using CarpaClient.Utils;
 using CarpaServer.Vch.Proxy;
-using Carpa.DataAccess;
 using CarpaClient;
 
 namespace CarpaClient.Vch

@@ -2,13 +2,7 @@ using System;
 using Carpa.Silverlight;
 using Galbenia.Windows.Controls;
 using System.Windows;
-using Carpa.Proxy.CarpaServer.Dictionary;
 using CarpaClient.Utils;
-using Carpa.Proxy.CarpaServer.Msg;
-using Carpa.Proxy.CarpaServer.Query.Vch;
-using Carpa.Proxy.CarpaServer.Vch;
-using Carpa.Proxy.CarpaServer.Vch.Retail;
-using Carpa.Proxy.CarpaServer.BillType;
 
 namespace CarpaClient.Vch
 {

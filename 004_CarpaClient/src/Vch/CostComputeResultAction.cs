@@ -1,13 +1,11 @@
 namespace CarpaClient.Vch
 {
     using Carpa.Collections;
-    using Carpa.Data;
     using Carpa.Silverlight;
     using Galbenia.Windows;
     using Galbenia.Windows.Common;
     using Galbenia.Windows.Controls;
     using Galbenia.Windows.Gaml;
-    using Galbenia.Windows.Resources;
 
 
     public class CostComputeResultAction : PageAction<CostComputeResultForm>

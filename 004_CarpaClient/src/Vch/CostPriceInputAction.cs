@@ -1,7 +1,6 @@
 using Carpa.Collections;
 using CarpaClient;
 using CarpaClient.Utils;
-using Carpa.Data;
 using Galbenia.Serialization;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Common;

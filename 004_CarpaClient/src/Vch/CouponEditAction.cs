@@ -6,7 +6,6 @@ namespace CarpaClient.Vch
     using Carpa.Net;
     using Galbenia.Windows.Common;
     using Galbenia.Windows.Controls;
-    using Galbenia.Windows.Controls.Grid;
     using Galbenia.Windows.Gaml;
     using CarpaClient.Base;
     using CarpaServer.Common.Proxy;

@@ -4,9 +4,7 @@ using Galbenia.Windows.Controls;
 using Galbenia.Windows.Common;
 using Carpa.Collections;
 using Galbenia.Windows.Gaml;
-using CarpaServer.Wbs;
 using Galbenia.Common;
-using CarpaServer.Brs;
 using CarpaClient.Utils;
 
 namespace CarpaClient.Vch

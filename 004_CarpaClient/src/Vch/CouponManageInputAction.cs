@@ -1,14 +1,11 @@
 using System;
 using Carpa.Collections;
-using Carpa.Data;
 using Carpa.Net;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
-using Galbenia.Windows.Gaml.Cooper;
 using CarpaClient.Plug;
 using CarpaServer.Vch.Proxy;
-using Galbenia.Windows.Converter;
 
 namespace CarpaClient.Vch {
 	public class CouponManageInputAction : ReportBasePager<CouponManageInputForm, CouponManageInputServiceProxy> {

@@ -1,10 +1,8 @@
 using System;
 using Galbenia.Windows.Controls;
 using CarpaClient.Vch;
-using Carpa.HtmlProxy.Common;
 using Galbenia.Windows.Common;
 using CarpaServer.Common.Proxy;
-using CarpaClient.SalesBill;
 
 namespace CarpaClient.Vch
 {

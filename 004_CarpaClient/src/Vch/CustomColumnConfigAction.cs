@@ -1,5 +1,4 @@
 using System;
-using CarpaServer.Vch.Model;
 using CarpaServer.Vch.Proxy;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;

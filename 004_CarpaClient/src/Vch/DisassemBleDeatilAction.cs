@@ -3,7 +3,6 @@ namespace CarpaClient.Vch
     using Carpa.Collections;
     using Galbenia.Windows.Common;
     using Galbenia.Windows.Controls;
-    using Galbenia.Windows.Controls.Grid;
     using Galbenia.Windows.Gaml;
     using CarpaServer.Vch.Proxy;
     using System;

@@ -1,7 +1,6 @@
 using System.Windows.Controls;
 using System.Windows.Ink;
 using System.Windows.Media.Animation;
-using CarpaClient.MktReport.DistributeStatistics;
 using Galbenia.Windows.Controls;
 using System.Windows;
 namespace CarpaClient.Vch

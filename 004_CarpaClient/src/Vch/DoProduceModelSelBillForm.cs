@@ -2,7 +2,6 @@ using Galbenia.Windows.Controls;
 using Galbenia.Windows.Controls.Primitives;
 using System;
 using Galbenia.Windows;
-using CarpaClient.Tools;
 using CarpaClient.Utils;
 using Carpa.Silverlight.Framework;
 

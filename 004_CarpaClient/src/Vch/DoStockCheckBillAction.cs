@@ -3,8 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 
 using CarpaClient.Common;
-using CarpaClient.Material;
-using CarpaClient.Serials;
 using CarpaServer.Vch.Proxy;
 
 using Galbenia.Windows.Controls;

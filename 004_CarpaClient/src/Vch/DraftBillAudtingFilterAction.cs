@@ -1,4 +1,3 @@
-using System.CarpaServer.Proxy;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
 using CarpaClient.Utils;

@@ -11,13 +11,10 @@ using Carpa.Collections;
 
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Controls.Event;
 using Galbenia.Windows.Gaml;
-using CarpaClient.Sys;
 using CarpaClient.Plug;
 using CarpaClient.Auditing;
 using CarpaClient.Common;
-using Galbenia.Windows.Report;
 using MessageBox = Galbenia.Windows.Common.MessageBox;
 using DataGrid = Galbenia.Windows.Controls.DataGrid;
 

@@ -9,7 +9,6 @@ using Carpa.Collections;
 using Galbenia.Common;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Common;
-using Galbenia.Windows.ExTypes;
 using Galbenia.Windows.Gaml;
 
 namespace CarpaClient.Vch

@@ -1,17 +1,12 @@
 using System.Windows;
 using System.Windows.Controls;
 using Carpa.Collections;
-using Galbenia.Windows.BaseOc;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Controls.Extensions;
-using Galbenia.Windows.Data;
 using Galbenia.Windows.Gaml;
 using CarpaClient.Base;
 using CarpaClient.Common;
-using CarpaClient.CommonForm;
 using CarpaClient.Plug;
-using CarpaServer.Core.Web;
 
 namespace CarpaClient.Vch
 {

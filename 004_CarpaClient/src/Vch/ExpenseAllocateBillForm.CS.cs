@@ -3,25 +3,9 @@ using System.Diagnostics;
 using System.Windows;
 using System.Windows.Browser;
 
-using Carpa.Silverlight.Attributes;
-using Carpa.Silverlight.UI;
-using Carpa.Silverlight.Framework.UI.Document;
-using Carpa.Silverlight.Xpf.Framework;
-using Carpa.Silverlight.UIComponent;
-using Carpa.Silverlight.UIComponent.Controls.Badge.Silverlight;
-using Carpa.Silverlight.UIComponent.XWDocument;
 using Galbenia.Windows.Controls;
-using Carpa.Silverlight.UIComponent.ValueEnums;
-using CarpaClient.Resources;
-using Galbenia.Windows.Attributes;
-using Xpf;
-using Carpa.Silverlight.UIComponent.XWPopup;
 using Carpa.Silverlight.Framework;
 using System.Linq.Expressions;
-using Carpa.NamedValueEntityMetadata;
-using Carpa.Client.Utils;
-using Carpa.Silverlight.UIComponent.Utils;
-using System.ServiceModel.DomainServices.Client;
 using CarpaClient.Utils;
 
 

@@ -7,8 +7,6 @@ namespace CarpaClient.Vch
 	using Carpa.Collections;
 	using Galbenia.Windows.Controls;
 	using Galbenia.Windows.Gaml;
-	using Galbenia.Windows.Controls.Extensions;
-	using Galbenia.Windows.Controls.Xiwa;
 	using CarpaServer.Vch.Proxy;
 	
 	public class ExpressModelSelectAction : PageAction<ExpressModelSelectForm, ExpressModelSelectServiceProxy>

@@ -6,18 +6,13 @@ using System.Windows.Ink;
 using System.Windows.Media.Animation;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Common;
-using CarpaServer.Vch.ERP;
 using Galbenia.Windows.Gaml;
 using CarpaClient.Plug;
 using CarpaServer.Vch.Proxy;
-using CarpaServer.Vch.Event;
-using Carpa.Data;
 using Carpa.Net;
 using System.Collections;
-using Galbenia.Windows.Gaml.Controls;
 using Carpa.Collections;
 
-using Carpa.Log;
 using System.Windows.Browser;
 
 namespace CarpaClient.Vch

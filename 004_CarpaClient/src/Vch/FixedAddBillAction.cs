@@ -8,22 +8,16 @@ using Galbenia.Windows.Gaml;
 using Galbenia.Windows.Controls;
 using Carpa.Silverlight;
 using Carpa.Silverlight.Framework;
-using Carpa.Silverlight.Framework.Controls;
 using Galbenia.Windows.Common;
 using Carpa.Collections;
 using CarpaServer.Common.Proxy;
-using Carpa.Rpc;
 using System.Windows;
 using CarpaClient.Utils;
 using CarpaClient.Common;
 using CarpaClient.Plug;
 using CheckBox = System.Windows.Controls.CheckBox;
-using Carpa.Silverlight.Common;
 using CarpaServer.Vch.Proxy;
-using CarpaClient.Bd.Proxy;
 using CarpaClient.Vch;
-using CarpaClient.SysSet;
-using Carpa.Rpc.Formatting.Utils;
 using CarpaClient.QP.Vch;
 namespace CarpaClient.Vch
 {

@@ -3,8 +3,6 @@ namespace CarpaClient.Vch
     using Carpa.Collections;
     using Galbenia.Windows.Common;
     using Galbenia.Windows.Controls;
-    using Galbenia.Windows.Controls.Grid;
-    using Galbenia.Windows.Controls.Pager;
     using Galbenia.Windows.Gaml;
     using CarpaClient.Plug;
     using CarpaServer.Vch.Proxy;

@@ -1,14 +1,12 @@
 using System;
 using Carpa.Collections;
 using Galbenia.Common;
-using Carpa.Data;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
 using CarpaServer.Vch.Proxy;
 using Carpa.Net;
 using CarpaClient.Plug;
-using Galbenia.Windows.Gaml.Cooper;
 
 namespace CarpaClient.Vch {
 	/// <summary>

@@ -6,11 +6,9 @@ using System.Windows.Ink;
 using System.Windows.Media.Animation;
 
 using Galbenia.Windows.Gaml;
-using CarpaClient.Vch.Pages;
 using Galbenia.Windows.Controls;
 using Carpa.Collections;
 using Galbenia.Windows.Common;
-using CarpaClient.Services;
 using CarpaServer.Vch.Proxy;
 using CarpaServer.Common.Proxy;
 using CarpaClient.ImportOCX;

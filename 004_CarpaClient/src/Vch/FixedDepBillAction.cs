@@ -10,7 +10,6 @@ using CarpaClient.QP.Vch;
 using CarpaServer.Common.Proxy;
 using CarpaServer.Vch.Proxy;
 
-using Carpa.Utility;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;

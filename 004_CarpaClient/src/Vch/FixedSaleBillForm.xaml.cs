@@ -1,18 +1,11 @@
 using System;
 using System.ComponentModel;
 using System.Windows;
-using Carpa.BaseOcx;
 using Carpa.Silverlight.Framework;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Controls.Primitives;
-using Galbenia.Windows.Controls.XiWa;
 using CarpaClient.Controls;
-using CarpaClient.MD;
 using CarpaClient.Report;
-using CarpaClient.Vch.BLL;
-using CarpaClient.Vch.ReportParams;
-using CarpaClient.Vch.ReportPV;
-using CarpaClient.Vch.Settle;
 
 namespace CarpaClient.Vch
 {

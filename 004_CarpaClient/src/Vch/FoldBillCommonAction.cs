@@ -9,7 +9,7 @@ using Galbenia.Windows.Common;
 using Galbenia.Windows.Gaml;
 using System;
 using CarpaClient;
-using CarpaClientScheme.Bill;
+using CarpaClient.Bill;
 using CarpaServer.Common.Proxy;
 using System.Diagnostics;
 using HHColumn = CarpaClient.Common.HHColumn;

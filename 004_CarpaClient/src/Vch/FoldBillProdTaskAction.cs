@@ -10,13 +10,6 @@ using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
 using CarpaClient.Custom;
 using CarpaClient;
-using CarpaClientCommon.Proxy;
-using CarpaServer.Client.Proxy;
-using CarpaServer.Custom.Proxy;
-using CarpaServer.Data;
-using CarpaServer.Exchange.Proxy;
-using CarpaServer.Finrpt.Proxy;
-using CarpaServer.Map.Proxy;
 using CarpaServer.Report.Proxy;
 using CarpaServer.Utils;
 using CarpaServer.Vch.Proxy;
@@ -24,15 +17,8 @@ using CarpaServer.Common.Proxy;
 using System.Windows.Controls;
 using CarpaClient.Common;
 using CarpaClient.Print;
-using Galbenia.Windows.Model;
-using CarpaServer.Procedure.Proxy;
-using ZXing;
-using ZXing.Common;
 using System.Windows;
-using ZXing.QrCode.Internal;
 using System.Windows.Browser;
-using Galbenia.Windows.Graphics;
-using Galbenia.Windows.Common.PrintModel;
 
 namespace CarpaClient.Vch
 {

@@ -8,26 +8,18 @@ using System.Windows.Controls;
 using System.Windows.Threading;
 using Carpa.Collections;
 using Carpa.Net;
-using Carpa.Silverlight.Framework.PrintService.Supports;
 using Galbenia.Windows;
-using Galbenia.Windows.Collections;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Controls.Extensions;
-using Galbenia.Windows.Controls.XiWa;
 using Galbenia.Windows.Gaml;
 using CarpaClient.Common;
-using CarpaClient.Common.GridCalcRunners;
-using CarpaClient.Ltf.LtfCommon;
 using CarpaClient.Plug;
 using CarpaClient.QP.Vch;
 using CarpaClient.Utils;
 using CarpaClient.Vch;
 using CarpaClient.Vch.Extensions;
-using CarpaServer.Ltf.Proxy;
 using CarpaServer.Vch.Proxy;
 using CarpaServer.Common.Proxy;
-using CarpaServer.Services.Vch;
 using Math = Carpa.Math;
 
 namespace CarpaClient.Vch

@@ -3,7 +3,6 @@ using Galbenia.Windows.Controls.Primitives;
 using System;
 using Galbenia.Windows;
 using CarpaClient.Controls;
-using CarpaClient.Tools;
 using CarpaClient.Utils;
 using Carpa.Silverlight;
 using Carpa.Silverlight.Framework;

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using Carpa.Collections;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Controls.Data;
 using CarpaServer.Common;
 using CarpaServer.Common.Proxy;
 

@@ -1,7 +1,6 @@
 using System;
 using System.Windows;
 using Galbenia.Windows.Controls;
-using CarpaClient.BE;
 namespace CarpaClient.Vch
 {
     public class GiveMeBillForm : Form

@@ -8,17 +8,13 @@ using System.Windows.Controls;
 using System.Windows.Ink;
 using System.Windows.Media.Animation;
 using Carpa.Collections;
-using Carpa.Services;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Controls.Grids;
 using Galbenia.Windows.Controls.Primitives;
-using Galbenia.Windows.Services;
 using CarpaClient.Vch.Extensions;
 using CarpaServer.Common;
 using CarpaServer.Common.Proxy;
 using CarpaServer.Vch.Proxy;
-using CarpaServer.Vch.ViewModel;
 using Carpa.Silverlight.Framework.Global; using Const = CarpaServer.Common.Const;
 #endregion
 

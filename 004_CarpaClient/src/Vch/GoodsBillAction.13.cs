@@ -1,13 +1,10 @@
 namespace CarpaClient.Vch
 {
     using Carpa.Collections;
-    using Carpa.Compatibility;
-    using Carpa.Data;
     using Carpa.Net;
     using Carpa.Silverlight.Framework;
     using Galbenia.Windows.Controls;
     using Galbenia.Windows.Controls.Primitives;
-    using CarpaClient.Ocx;
     using CarpaServer.Common;
     using CarpaServer.Common.Proxy;
     using CarpaServer.Vch;

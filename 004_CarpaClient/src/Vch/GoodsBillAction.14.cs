@@ -6,19 +6,12 @@ using System.Windows.Controls;
 using CarpaClient;
 using CarpaClient.Auditing;
 using CarpaClient.Utils;
-using CarpaClient.Vch.ARStockBalance;
 using Carpa.Collections;
 using Carpa.Net;
-using Carpa.Runtime.GamlNodes;
 using Galbenia.Windows;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
-using CarpaClient.Calls;
 using CarpaServer.Vch.Proxy;
-using Galbenia.Windows.Controls.AuditingSystemControl.Model;
-using CarpaClient.Utils.GoodsAccountBalance;
-using Carpa.Sql;
-using Carpa.IO;
 
 namespace CarpaClient.Vch
 {

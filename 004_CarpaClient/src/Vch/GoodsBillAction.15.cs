@@ -6,13 +6,8 @@ using System.Windows;
 using System.Windows.Controls;
 using Carpa;
 using Carpa.Collections;
-using Carpa.Data;
-using Carpa.Enums;
-using Carpa.Utils;
-using Carpa.Utils.CS;
 using Galbenia.Windows.Controls;
 using CarpaClient;
-using CarpaClient.Extensions;
 using CarpaClient.Utils;
 using CarpaClient.Vch;
 namespace CarpaClient.Vch

@@ -4,25 +4,15 @@ using System.Windows.Browser;
 using System.Collections;
 using Galbenia.Windows.Controls;
 using Carpa.Collections;
-using Carpa.Rpc;
 using Carpa.Silverlight;
-using Carpa.Silverlight.Resource;
 using CarpaClient.Utils;
 using System.Windows.Controls;
-using Carpa.Http.Utils;
-using Carpa.MultiLanguageData;
-using Galbenia.Windows.Controls.Event;
-using System.ServiceModel;
 using CarpaClient.Common;
 using CarpaClient.Vch;
-using CarpaServer.Fee.Proxy;
 using CarpaServer.Common.Proxy;
 using CarpaServer.Vch.Proxy;
 using System.Windows;
 using CarpaServer.Print.Proxy;
-using Galbenia.Windows.Controls.XiWa;
-using Carpa.Xml;
-using Carpa.IO;
 using System.Linq.Expressions;
 
 namespace CarpaClient.Vch

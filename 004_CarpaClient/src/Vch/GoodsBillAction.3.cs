@@ -7,7 +7,6 @@ using Carpa.Net;
 using Galbenia.Windows;
 using Galbenia.Windows.Controls;
 using CarpaClient.Utils;
-using CarpaClient.Vch.Utils;
 using CarpaServer.Common.Proxy;
 using CarpaServer.Vch.Proxy;
 

@@ -7,8 +7,6 @@ using Galbenia.Windows.Controls;
 using Galbenia.Windows.Common;
 using CarpaServer.Vch.Proxy;
 using CarpaServer.Common.Proxy;
-using Carpa.Attributes;
-using CarpaClient.Communication;
 using System.Windows;
 using Carpa.Silverlight;
 

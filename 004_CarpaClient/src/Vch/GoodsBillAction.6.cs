@@ -5,28 +5,14 @@ using CarpaClient.Base;
 using CarpaClient.Controls;
 using CarpaClient.Utils;
 using Carpa.Collections;
-using Carpa.Micro;
-using Carpa.Proxy;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
-using CarpaServer.Business.Proxy;
 using CarpaServer.Common.Proxy;
-using CarpaServer.PageParams.Servant.Proxy;
-using CarpaServer.Print.Servant.Proxy;
-using CarpaServer.Service.Servant.Proxy;
-using CarpaServer.Util.Servant.Proxy;
-using CarpaServer.Vch.Servant.Proxy;
 using CarpaServer.Vch.Proxy;
 using CarpaServer.Stock.Proxy;
 using CarpaServer.Vip.Proxy;
-using Galbenia.Windows.Common.Forms;
-using Galbenia.Windows.Communication;
-using CarpaClient.BaseInfo.Goods;
 using CarpaClient.Vch;
 using CarpaClient.Account;
-using CarpaServer.VIP.AppSrv.Proxy;
-using CarpaServer.E_Commerce.Proxy;
-using CarpaClient.E_Commerce;
 
 namespace CarpaClient.Vch
 {

@@ -11,8 +11,6 @@ using Galbenia.Windows.Controls;
 using Galbenia.Windows.Common;
 using CarpaClient.Utils;
 using CarpaClient.Controls;
-using Carpa.Controls;
-using Galbenia.Windows.Controls.Extensions;
 using CarpaServer.Vch.Proxy;
 using CarpaServer.Common.Proxy;
 using System.Linq;

@@ -10,7 +10,6 @@ namespace CarpaClient.Vch
     using System.Windows.Media.Animation;
 
     using Carpa.Collections;
-    using Carpa.Data;
     using Galbenia.Windows;
     using Galbenia.Windows.Common;
     using Galbenia.Windows.Controls;

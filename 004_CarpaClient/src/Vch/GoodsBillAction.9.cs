@@ -2,7 +2,6 @@ using System;
 using Carpa.Collections;
 using Carpa.Net;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Controls.Extensions;
 using CarpaClient.Utils;
 using CarpaServer.Vch.Proxy;
 using CarpaServer.Common.Proxy;

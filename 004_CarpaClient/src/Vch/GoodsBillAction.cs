@@ -5,13 +5,9 @@ using System.Linq;
 using System.Windows;
 
 using Carpa.Collections;
-using Carpa.DataTypes;
 using Carpa.Silverlight;
-using Carpa.Utils;
 using Galbenia.Windows;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Controls.Extensions;
-using Galbenia.Windows.Data;
 
 using CarpaClient.Common;
 using CarpaClient.Utils;

@@ -4,22 +4,14 @@ using Galbenia.Windows;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Controls.Primitives;
 using Galbenia.Windows.Common;
-using Galbenia.Windows.Data;
 using CarpaClient.Controls;
 using CarpaServer.vch.Proxy;
-using CarpaServer.gda.Proxy;
-using CarpaServer.gsf.Proxy;
-using CarpaClient.gda;
 using System.Windows;
 using System.Windows.Controls;
-using Galbenia.Windows.Controls.Macro;
 using System.Collections.Generic;
-using CarpaClient.Kitchen;
 using System.Collections;
-using CarpaServer.trans.Proxy;
 using CarpaClient.Common;
 using Carpa.Net;
-using CarpaClient.spc;
 using MessageBox = Galbenia.Windows.Common.MessageBox;
 
 namespace CarpaClient.vch

@@ -11,7 +11,6 @@ using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using CarpaServer.vch.Proxy;
 
-using Galbenia.Windows.Controls.Extensions;
 
 using CarpaClient.Controls;
 

@@ -1,17 +1,13 @@
 using System.Collections.Generic;
 using CarpaClient.Controls;
 using Carpa.Collections;
-using Carpa.Data;
 using Galbenia.Windows;
 using Galbenia.Windows.Common;
 using System.Collections;
-using FzDrp.WebServices;
 using CarpaServer.vch.Proxy;
-using CarpaServer.vch.Reports.Dev;
 using System;
 using Galbenia.Common;
 using Galbenia.Windows.Controls;
-using Carpa.Xml;
 
 namespace CarpaClient.vch
 {

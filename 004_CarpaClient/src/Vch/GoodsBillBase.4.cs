@@ -3,24 +3,15 @@ using System.Windows.Threading;
 using System.Collections;
 using System.Collections.Generic;
 using System.Windows.Controls;
-using Carpa.Core;
 using Carpa.Net;
-using Carpa.Domain;
-using Carpa.Domain.Common;
-using Carpa.Domain.Common.Printing;
-using Carpa.Threading;
 using Galbenia.Windows;
 using Galbenia.Windows.Common;
-using Galbenia.Windows.Systems;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Controls.ValueConverters;
 using Galbenia.Windows.Application.Systems;
 using Carpa.Collections;
 using CarpaClient.Controls;
 using CarpaServer.vch.Proxy;
 using CarpaServer.vch;
-using CarpaClient.vch.version3;
-using CarpaClient.vch.repair;
 
 namespace CarpaClient.vch {
     public partial class GoodsBillBase : IGoodsBill {

@@ -1,5 +1,4 @@
 using System;
-using Carpa.Kernel;
 using Galbenia.Windows.Controls;
 using CarpaServer.vch.Proxy;
 using Carpa.Collections;
@@ -7,15 +6,10 @@ using CarpaClient.Controls;
 using System.Collections;
 using CarpaClient.Selector;
 using System.Collections.Generic;
-using Galbenia.Windows.Data.Binding;
 using Galbenia.Windows.Common;
 using System.Windows;
-using CarpaServer.bd.Proxy;
 using System.ComponentModel;
-using Carpa.FlexGridLight;
-using Galbenia.Windows.Controls.Direct;
 using System.Windows.Controls;
-using Galbenia.Windows.Data;
 using Carpa.Net;
 
 namespace CarpaClient.vch

@@ -10,7 +10,6 @@ namespace CarpaClient.vch
   using CarpaClient.Common;
   using CarpaClient.Controls;
   using Galbenia.Windows.Controls;
-  using CarpaClient.Controls.BusinessPage;
   using CarpaServer.vch.Proxy;
 
   public partial class GoodsBillBase : IGoodsBill

@@ -2,17 +2,9 @@ using System;
 using Galbenia.Windows.Controls;
 using CarpaServer.Common;
 using Carpa.Collections;
-using Carpa.Data;
-using Carpa.Data.Model;
 using CarpaClient.Utils;
 using CarpaServer.Proxy;
-using Carpa.Ocx;
-using Carpa.Helper;
-using haxe.xml;
 using System.Windows.Controls;
-using CarpaClient.Windows.Controls;
-using Carpa.Utils;
-using CarpaServer.Handler;
 
 namespace CarpaClient.Vch
 {

@@ -6,17 +6,9 @@ using System.Windows.Ink;
 using System.Windows.Media.Animation;
 using System.Collections;
 using Carpa;
-using Carpa.Data;
-using Carpa.Data.Business;
-using Carpa.Aop;
 using CarpaServer.Proxy;
-using Carpa.BaseOcx;
-using Carpa.FzDrp.Client;
 using Galbenia.Windows.Controls;
-using Carpa.Utility;
 using System.Windows.Controls.Primitives;
-using Galbenia.Windows.Controls.XiWa.Report;
-using System.Exceptions;
 
 namespace CarpaClient.vch {
     /// <summary>

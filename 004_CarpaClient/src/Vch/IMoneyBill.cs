@@ -4,18 +4,9 @@ using System.Windows.Controls;
 using System.Windows.Ink;
 using System.Windows.Media.Animation;
 using Carpa;
-using Carpa.Data;
-using Carpa.Data.Business;
-using Carpa.Aop;
 using CarpaServer.Proxy;
-using Carpa.BaseOcx;
-using Carpa.FzDrp.Client;
 using Galbenia.Windows.Controls;
-using Carpa.Utility;
-using Carpa.Client.Base;
 using System.Windows.Controls.Primitives;
-using Galbenia.Windows.Controls.XiWa.Report;
-using System.Exceptions;
 using CarpaClient.Base;
 
 

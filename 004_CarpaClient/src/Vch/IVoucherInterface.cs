@@ -1,17 +1,8 @@
 using System;
 using System.Collections;
-using Carpa.AracnosServices;
 using Carpa.Collections;
-using Carpa.Data;
 using Carpa.Net;
-using Carpa.Services;
-using Carpa.Services.Utils;
-using Carpa.Silverlight.Service.Client;
 using CarpaClient.Common;
-using CarpaClient.CarpaServices.BaseService;
-using CarpaClient.CarpaServices.SeniorService;
-using CarpaClient.Services.BaseTypeSelector;
-using CarpaClient.Vch.UI.XT_Proxy;
 using System.Collections.Generic;
 
 namespace CarpaClient.Vch
@@ -149,7 +140,6 @@ namespace CarpaClient.Vch
 }
 namespace CarpaClient.Vch
 {
-    using CarpaClient.Vch.UI.XT_Proxy;
     using System;
     using System.Collections;
     using System.Collections.Generic;
@@ -183,7 +173,6 @@ namespace CarpaClient.Vch
     using System;
     using System.Collections;
     using System.Runtime.CompilerServices;
-    using CarpaClient.Vch.UI.XT_Proxy;
     using System.Collections.Generic;
 
     public interface IBill
@@ -193,7 +182,6 @@ namespace CarpaClient.Vch
 }
 namespace CarpaClient.Vch
 {
-    using Carpa.Silverlight.Service.Client;
     using System;
     using System.Collections;
     using System.Collections.Generic;
@@ -257,7 +245,6 @@ namespace CarpaClient.Vch
 }
 namespace CarpaClient.Vch
 {
-    using CarpaClient.Vch.UI.XT_Proxy;
     using System;
     using System.Collections;
 

@@ -8,21 +8,15 @@ using Carpa;
 using Carpa.Collections;
 using Galbenia.Common;
 using Carpa.Net;
-using Carpa.Runtime.Services;
 using Galbenia.Serialization;
 using CarpaServer.vch;
-using CarpaServer.vch.Common;
 using CarpaServer.vch.Proxy;
 using C = Galbenia.Common;
 using Galbenia.Windows;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Controls.Search;
 using Galbenia.Windows.Common;
-using Galbenia.Windows.Core;
 using Galbenia.Windows.Gaml;
-using CarpaClient.OcxDeviceInterface;
 using CarpaClient.vch.Retail;
-using CarpaClient.vch.Vip;
 using CarpaClient.Vip;
 
 

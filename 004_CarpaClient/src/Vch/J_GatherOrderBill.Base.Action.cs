@@ -7,12 +7,10 @@ using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
 using Galbenia.Windows.Common;
 using CarpaClient.Plug;
-using CarpaClient.Datasource;
 using CarpaClient.Common;
 using CarpaServer.Common.Proxy;
 using CarpaServer.Vch.Proxy;
 using CarpaClient.Utils;
-using CarpaClient.BillBase;
 #endregion
 namespace CarpaClient.Vch
 {

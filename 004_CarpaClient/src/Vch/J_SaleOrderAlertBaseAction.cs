@@ -3,13 +3,10 @@ using Galbenia.Windows.Controls;
 using CarpaClient.Plug;
 using Galbenia.Windows.Gaml;
 using CarpaServer.Vch.Proxy;
-using Galbenia.Windows.Editor;
 using Carpa.Collections;
 using Carpa.Net;
 using Galbenia.Common;
 using Galbenia.Windows.Common;
-using Galbenia.Windows.Grid;
-using Galbenia.Windows.ToolTip;
 
 namespace CarpaClient.Vch
 {

@@ -4,18 +4,12 @@ using System.Windows.Controls;
 using Carpa.Silverlight;
 using Galbenia.Windows.Controls;
 using CarpaClient;
-using CarpaServer.BillManager.Action;
 using CarpaClient.Utils;
-using Galbenia.Windows.Controls.Extensions;
 using CarpaServer.Common;
-using CarpaServer.BillManager.CompoundBillDataService;
 using CarpaServer.Utils;
-using CarpaServer.Constants;
 using Carpa.Silverlight.Framework;
 using CarpaServer.Report;
 using CarpaClient.Controls;
-using CarpaServer.SM.ThirdLevelCategory;
-using CarpaClient.Vch.MRPShow;
 
 namespace CarpaClient.Vch
 {

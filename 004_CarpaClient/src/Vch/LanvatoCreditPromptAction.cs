@@ -1,6 +1,5 @@
 using Galbenia.Windows.Gaml;
 using Galbenia.Windows.Controls;
-using Carpa.Client;
 using Carpa.Collections;
 using CarpaServer.Vch.Proxy;
 

@@ -5,15 +5,9 @@ using System.Windows.Controls;
 using Carpa.Silverlight;
 using Carpa.Silverlight.Framework;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Controls.Extensions;
 using CarpaClient;
 using CarpaClient.Utils;
-using CarpaServer.BillManager.Action;
-using CarpaServer.Constants;
-using CarpaServer.SM;
-using CarpaServer.SM.SecondLevelCategory;
 using CarpaServer.Service;
-using CarpaServer.Service.DataAccess;
 using CarpaClient.Controls;
 using System.Runtime.Serialization.Json;
 

@@ -11,8 +11,6 @@ using Galbenia.Common;
 using Galbenia.Windows;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Controls.Extensions;
-using Galbenia.Windows.Controls.XiWa;
 using CarpaClient.Selector;
 using CarpaServer.vch.Proxy;
 

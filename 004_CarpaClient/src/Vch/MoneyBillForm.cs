@@ -1,9 +1,7 @@
 namespace CarpaClient.vch {
     using System;
-    using Carpa.Controls;
     using Carpa.Silverlight;
     using Galbenia.Windows.Controls;
-    using Galbenia.Windows.Controls.XiWa;
     
     
     /// <summary>

@@ -6,15 +6,11 @@ using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
 using Carpa.Collections;
 using CarpaClient.Plug;
-using CarpaClient.Resources;
 using CarpaServer.Common.Proxy;
 using CarpaClient.Common;
-using CarpaClient.Datasource;
-using Carpa.Validation;
 using Galbenia.Windows.Common;
 using CarpaServer.Vch.Proxy;
 using CarpaClient.Utils;
-using CarpaServer.BillComm.Proxy;
 
 namespace CarpaClient.Vch
 {

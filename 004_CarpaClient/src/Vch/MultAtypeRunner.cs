@@ -6,7 +6,6 @@ using CarpaServer.Common;
 using CarpaClient.Plug;
 using CarpaClient.Common;
 using Galbenia.Windows.Common;
-using Proxy.CarpaServer.App;
 
 namespace CarpaClient.Vch
 {

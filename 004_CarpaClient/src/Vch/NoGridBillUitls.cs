@@ -2,19 +2,15 @@ namespace CarpaClient.Vch {
     using Carpa.Collections;
     using Galbenia.Common;
     using Carpa.Net;
-    using Carpa.Silverlight.DataSource;
     using CarpaClient;
     using CarpaClient.AC;
     using CarpaClient.Plug;
-    using CarpaClient.UserState;
     using Galbenia.Windows.Controls.Primitives;
-    using CarpaClient.WLB;
     using System;
     using System.Collections;
     using Galbenia.Windows.Controls;
     using Galbenia.Windows.Common;
     using System.Collections.Generic;
-    using Galbenia.Common.Extension;
 
     /// <summary>
     /// Shared confirm/save/audit/recode/print/reload flow for bill forms without a grid. The form

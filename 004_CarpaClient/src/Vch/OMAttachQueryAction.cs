@@ -1,5 +1,4 @@
 using CarpaClient.Common;
-using CarpaClient.Sys;
 using Carpa;
 using Carpa.Net;
 using Galbenia.Windows.Gaml;

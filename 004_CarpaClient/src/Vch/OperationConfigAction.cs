@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic; 
 using Galbenia.Windows;
-using Galbenia.Windows.Model;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Gaml;

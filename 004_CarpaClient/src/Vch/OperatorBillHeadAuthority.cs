@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using Galbenia.Windows.Controls;
 using CarpaServer.Common.Proxy;
 using Carpa.Collections;
-using Galbenia.Windows.Controls.Types;
 
 namespace CarpaClient.Vch
 {

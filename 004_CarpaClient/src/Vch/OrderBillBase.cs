@@ -1,15 +1,12 @@
 using System;
 using System.Collections;
 using System.Windows;
-using Carpa.Controls;
-using Galbenia.Windows.Input;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using Carpa.Collections;
 using CarpaClient.Controls;
 using CarpaClient.Stock;
 using Galbenia.Windows.Gaml;
-using Galbenia.Windows.Controls.Charts;
 namespace CarpaClient.vch
 {
 	/// <summary>

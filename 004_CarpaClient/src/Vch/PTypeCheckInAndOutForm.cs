@@ -3,10 +3,7 @@ namespace CarpaClient.vch
     using CarpaClient.Controls;
     using Carpa.Collections;
     using Galbenia.Windows;
-    using Galbenia.Windows.Aero;
     using Galbenia.Windows.Controls;
-    using Galbenia.Windows.Controls.Behaviors;
-    using Galbenia.Windows.Extensions;
     using System;
     using System.Diagnostics;
     using System.Windows;
@@ -14,7 +11,6 @@ namespace CarpaClient.vch
     using System.Windows.Interop;
     using System.Windows.Media;
     using System.ComponentModel;
-    using CarpaClient.Controls.InvGrids;
 
     /// <summary>
     /// Scanning screen for moving goods in and out of stock. Entries come from the barcode box and

@@ -2,12 +2,10 @@ using System;
 using System.ComponentModel;
 using System.Windows.Browser;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Controls.Extensions;
 using CarpaClient.Controls;
 using CarpaClient.Utils;
 using CarpaServer;
 using Carpa.Silverlight;
-using Carpa.Entity;
 using Carpa.Silverlight.Framework;
 using System.Windows;
 

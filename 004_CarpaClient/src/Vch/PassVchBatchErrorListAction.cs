@@ -2,11 +2,8 @@ namespace CarpaClient.Vch
 {
 	using System;
 	using System.Windows;
-	using Carpa.Data;
 	using Galbenia.Windows.Controls;
 	using Galbenia.Windows.Gaml;
-	using Galbenia.Windows.Controls.Extensions;
-	using Galbenia.Windows.Controls.Xiwa;
 	using CarpaServer.Vch.Proxy;
 	
 	/// <summary>

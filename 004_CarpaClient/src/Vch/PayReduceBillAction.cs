@@ -4,29 +4,16 @@ using CarpaClient.Common;
 using Galbenia.Windows.Controls;
 using Carpa.Collections;
 using CarpaClient.Vch;
-using CarpaClient.Stm;
-using CarpaClient.RS.BM;
 using CarpaServer;
 using CarpaServer.Utils.Proxy;
-using Carpa.Securitys;
-using CarpaClient.System;
 using CarpaClient.QP.Vch;
 using CarpaClient.Plug;
-using CarpaClient.BM;
 using System.Collections;
-using Carpa.Text;
 using Galbenia.Windows.Gaml;
-using Galbenia.Windows.XPath;
-using CarpaClient.RS.Inventory;
 using System.Windows;
 using Galbenia.Windows.Common;
-using Carpa.Client.Services;
 using CarpaServer.Vch.Proxy;
 using CarpaClient.ImportOCX;
-using CarpaClient.DataAction;
-using Carpa.DataExchange.BizXml;
-using Galbenia.Windows.Controls.Extensions;
-using Galbenia.Windows.Controls.XiWa;
 
 namespace CarpaClient.Vch
 {

@@ -2,33 +2,15 @@ using System;
 using System.Windows;
 using System.Windows.Ink;
 using System.Windows.Media.Animation;
-using Carpa.Client;
-using Carpa.Client.Config;
-using Carpa.Client.Metadata;
-using Carpa.Model;
-using Carpa.Data;
-using Carpa.SOA.Client;
-using Carpa.SOA;
-using Carpa.SOA.Model;
 using Galbenia.Windows.Controls;
 using CarpaClient.Controls;
-using Galbenia.Windows.PopupWindow;
 using System.ComponentModel;
 using System.Linq.Expressions;
 using System.Windows.Resources;
-using CarpaClient.CommonAttribute;
-using CarpaClient.ABase;
-using CarpaClient.Proxy;
-using CarpaClient.CarpaServer;
 using CarpaClient.Utils;
 
 
 using System.IO.IsolatedStorage;
-using CarpaClient.DBConfigInfo;
-using Galbenia.Windows.Controls.Extensions;
-using CarpaClient.Global.Tables;
-using CarpaClient.PUB;
-using CarpaClient.Global;
 namespace CarpaClient.Vch
 {
     /// <summary>

@@ -7,7 +7,6 @@ using CarpaClient.Plug;
 using CarpaServer.Vch.Proxy;
 using Galbenia.Windows.Common;
 using Carpa.Collections;
-using Carpa.Runtime;
 
 namespace CarpaClient.Vch
 {

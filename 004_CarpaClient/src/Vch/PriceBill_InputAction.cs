@@ -1,18 +1,11 @@
 using System;
-using Carpa.Client;
 using Carpa.Collections;
-using Carpa.Data;
-using Carpa.Utils.Ext;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Controls.Extensions;
 using Galbenia.Windows.Gaml;
-using CarpaClient.Vch.Basis;
 using CarpaServer.Vch.Proxy;
 using Scheme = CarpaClient.Tools.Scheme;
 using CarpaClient.Vch.Helper;
 using CarpaClient.Plug;
-using Galbenia.Windows.Controls.Docking;
-using Galbenia.Windows.Controls.Services;
 using CarpaClient.Utils;
 
 namespace CarpaClient.Vch

@@ -1,16 +1,8 @@
 using System;
 using Carpa.Silverlight;
-using Carpa.Silverlight.Core;
 using Carpa.Silverlight.Framework;
-using Carpa.Silverlight.Logic;
-using Carpa.Silverlight.Presentation;
-using Carpa.Silverlight.Report;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Controls.Command;
-using Galbenia.Windows.Controls.Extensions;
 using Galbenia.Windows.Controls.Primitives;
-using Galbenia.Windows.Controls.XiWa;
-using Galbenia.Windows.Controls.XiWa.Primitives;
 using CarpaClient.Utils;
 namespace CarpaClient.Vch
 {

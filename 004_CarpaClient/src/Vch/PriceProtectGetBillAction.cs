@@ -9,15 +9,12 @@ using CarpaClient.ImportOCX;
 using CarpaClient.PriceProtect;
 using System.Windows;
 using Carpa.Net;
-using CarpaClient.Data;
 using CarpaClient.Vch;
 using System.ComponentModel;
 using CarpaClient.QP.Vch;
 using CarpaServer.Vch.Proxy;
-using CarpaServer.Vch.Data.Common;
 using CarpaServer.Common;
 using CarpaServer.Common.Proxy;
-using CarpaClient.UControl;
 using Galbenia.Windows.Common;
 
 namespace CarpaClient.Vch

@@ -10,7 +10,6 @@ namespace CarpaClient.Vch
 	using CarpaClient;
 	using CarpaClient.Controls;
 	using CarpaClient.Utils;
-	using CarpaClient.Messages;
 	using CarpaServer;
 
 	/// <summary>

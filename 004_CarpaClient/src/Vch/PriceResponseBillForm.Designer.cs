@@ -5,12 +5,7 @@ namespace CarpaClient.Vch
 	using Galbenia.Windows.Controls;
 	using Carpa.Silverlight;
 	using Carpa.Silverlight.Framework;
-	using Carpa.BaseOcx;
-	    using Galbenia.Windows.Controls.Extensions;
-    using Galbenia.Windows.Controls.XiWa;
-	using Carpa.Transit;
 	using CarpaServer.Proxy;
-	using Galbenia.Windows.Controls.Gauges;
 	using CarpaServer.Proxy;
 	public class PriceResponseBillForm : Form
 	{

@@ -6,15 +6,9 @@ using System.Windows.Controls;
 using Carpa.Collections;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
-using Carpa.Logging;
 using Galbenia.Windows.Gaml;
 using CarpaServer.Vch;
 using CarpaServer.Vch.Proxy;
-using CarpaClient.Scm.Proxy;
-using Galbenia.Web.Service;
-using Carpa.Client;
-using Galbenia.Windows.Util;
-using Galbenia.Windows.Data;
 
 
 namespace CarpaClient.Vch

@@ -5,7 +5,6 @@ namespace CarpaClient.Vch {
     using System.Diagnostics;
     using System.Windows;
     using Galbenia.Windows.Controls;
-    using Galbenia.Windows.Media;
 
 
     /// <summary>

@@ -5,7 +5,6 @@ using Galbenia.Windows.Controls;
 using Galbenia.Windows.Common;
 using CarpaServer.Vch.Proxy;
 using Galbenia.Windows.Gaml;
-using Galbenia.Windows.Controls.Common;
 
 namespace CarpaClient.Vch
 {

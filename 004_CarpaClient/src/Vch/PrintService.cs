@@ -1,15 +1,8 @@
 using CarpaServer.Vch.Proxy;
 using Carpa.Net;
 using Galbenia.Windows.Controls;
-using CarpaClient.Lang;
 using Carpa.Collections;
-using Carpa.Utils.IO;
-using Galbenia.Windows.Controls.Extensions;
 using CarpaServer.Common.Proxy;
-using CarpaClient.Documents.Vch.Engine;
-using CarpaClient.Vch.Reader;
-using CarpaClient.Documents;
-using CarpaClient.Vch.Templates;
 
 namespace CarpaClient.Vch
 {

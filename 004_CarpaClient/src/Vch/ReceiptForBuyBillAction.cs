@@ -1,13 +1,11 @@
 using System;
 using System.Collections.Generic;
 using System.Collections;
-using Carpa.Utility;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
 using CarpaClient.AC;
 using CarpaClient.Common;
-using Galbenia.Windows.Gaml.Pack.Collections;
 using CarpaClient.Plug;
 using CarpaServer.Common.Proxy;
 using Carpa.Collections;

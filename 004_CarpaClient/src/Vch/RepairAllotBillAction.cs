@@ -1,9 +1,6 @@
 namespace CarpaClient.Vch {
-    using CarpaClient.Modules.Goods;
     using Carpa.Collections;
-    using Galbenia.Windows.Extensions;
     using CarpaClient.Plug;
-    using CarpaClient.WLB;
     using Galbenia.Windows.Controls.Primitives;
     using System;
     using Galbenia.Windows.Controls;

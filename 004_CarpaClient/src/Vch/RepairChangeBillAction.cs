@@ -2,24 +2,18 @@ using System;
 using Carpa.Collections;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Controls.XiWa;
 using Galbenia.Windows.Gaml;
 using CommonAttribute;
 using CarpaClient.Common;
 using CarpaClient.Plug;
-using CarpaClient.Report.Common;
 using CarpaServer.Common.Proxy;
 using CarpaClient.Utils;
 using CarpaClient.ImportOCX;
 using CarpaServer.Vch.Proxy;
 using System.Collections;
-using Carpa.Composition;
 using System.Collections.Generic;
 using CarpaClient.Report;
-using CarpaClient.Com.Sale;
 using CarpaClient.QP.Vch;
-using Carpa.Extensions;
-using Carpa.SL.Exchange.Printing;
 
 namespace CarpaClient.Vch
 {

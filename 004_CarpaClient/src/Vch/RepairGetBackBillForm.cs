@@ -1,6 +1,5 @@
 using System;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Controls.Extensions;
 using system = System;  
 using System.Windows;
 using ce = Beetle.Sl.EditorControl;

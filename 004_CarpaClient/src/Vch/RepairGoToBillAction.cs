@@ -6,7 +6,6 @@ using Carpa.Net;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
-using Galbenia.Windows.MessageBox;
 using CarpaClient.Common;
 using CarpaClient.ImportOCX;
 using CarpaClient.QP.Vch;

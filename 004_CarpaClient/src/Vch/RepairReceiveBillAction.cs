@@ -8,17 +8,10 @@ using System.Collections.Generic;
 using Galbenia.Windows.Controls;
 using Carpa.Collections;
 using Galbenia.Windows.Gaml;
-using CarpaClient.Dlg.Vch;
 using CarpaClient.Common;
 
 using CarpaClient.QP.Vch;
-using CarpaClient.QP.Common;
-using Galbenia.Windows.Edit;
 using CarpaClient.Plug;
-using CarpaClient.Dlg;
-using CarpaClient.Common.Controls;
-using Carpa.Xml;
-using Galbenia.Windows.Reports;
 using System.Windows.Browser;
 using CarpaServer.Vch.Proxy;
 using Galbenia.Windows.Common;
@@ -26,9 +19,6 @@ using System.Linq;
 using CarpaServer.Common.Proxy;
 using CarpaClient.Utils;
 using CarpaClient.Vch;
-using CarpaClient.Common.FloatingEdit;
-using Galbenia.Windows.Reports.XPSDocumentsControl;
-using CarpaClient.Common.Vch;
 
 namespace CarpaClient.Vch {    
 	/// <summary>

@@ -1,36 +1,24 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using System.ServiceModel;
-using System.ServiceModel.Channels;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Ink;
 using System.Windows.Media.Animation;
 
-using CarpaServer.XiSa.Vch.Common;
 using CarpaServer.Common;
 using CarpaServer.Vch;
-using ES4001;
 using CarpaServer.Vch.Proxy;
-using CarpaServer.BasicData.Proxy;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
 using Galbenia.Windows.Common;
 using Carpa.Collections;
-using Galbenia.Windows.Controls.Extensions;
 using CommonAttribute;
-using Carpa.Data;
-using Galbenia.Windows.Controls.XiWa.DataJson;
 using CarpaClient.QP.Vch;
 using CarpaClient.Common;
 using CarpaServer.Common.Proxy;
-using CarpaServer.BasicData.Proxy;
 
-using CarpaClient.XiSa.Vch;
-using CarpaClient.XiSa.Vch.Common;
 
-using CarpaClient.XiSa.Vch.Plugin;
 using CarpaClient.Utils;
 
 using CarpaClient.Plug;

@@ -8,7 +8,6 @@ using Carpa.Collections;
 using Galbenia.Windows.Common;
 using CarpaServer.Common.Proxy;
 using CarpaServer.Vch.Proxy;
-using Galbenia.Windows.Controls.Extensions;
 
 using CarpaClient.Plug;
 using CarpaClient.Common;

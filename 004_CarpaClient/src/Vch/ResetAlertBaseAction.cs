@@ -3,7 +3,6 @@ using CarpaClient.Plug;
 using Carpa.Collections;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Data;
 using Galbenia.Windows.Gaml;
 using CarpaServer.Vch.Proxy;
 

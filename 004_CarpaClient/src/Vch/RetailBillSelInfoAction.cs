@@ -2,8 +2,6 @@ using System;
 using System.Collections.Generic;
 using Carpa.Collections;
 using CarpaClient.Plug;
-using Carpa.ComponentModel.RPN;
-using Carpa.Data.Bind;
 using Carpa.Net;
 using CarpaClient.Common;
 using CarpaClient.Utils;
@@ -11,7 +9,6 @@ using CarpaServer.Vch.Proxy;
 using Galbenia.Windows.Controls;
 using System.Windows;
 using Galbenia.Windows.Common;
-using CarpaServer.Client.Proxy;
 using CommonAttribute;
 
 namespace CarpaClient.Vch

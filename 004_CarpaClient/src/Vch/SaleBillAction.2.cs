@@ -8,14 +8,11 @@ using Galbenia.Windows.Controls;
 using Galbenia.Windows.Common;
 using Galbenia.Windows;
 using CarpaServer.Vch.Proxy;
-using CarpaServer.Vch.MetaData;
 using Carpa.Net;
 using CarpaClient.PromoForBill;
 using CarpaClient.Utils;
 using CarpaClient.Common;
-using CarpaClient.Common.SelWin2;
 using CarpaClient.Plug;
-using Galbenia.Windows.Controls.Extensions;
 using System.Windows.Controls;
 using CarpaClient.Vch.Extensions;
 

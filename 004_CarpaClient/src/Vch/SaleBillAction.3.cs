@@ -9,36 +9,22 @@ using System.ComponentModel;
 
 using Carpa.Net;
 using Galbenia.Serialization;
-using Carpa.Exceptions;
-using Carpa.Logging;
 using Carpa.Collections;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Controls.Outlook;
 using Galbenia.Windows.Common;
-using Galbenia.Windows.Controls.Printing;
-using Galbenia.Windows.Controls.Data;
-using Galbenia.Windows.Controls.Layout;
 using CarpaServer.Proxy;
 //原"CarpaClient.Common"
 using CarpaClient;
 using CarpaClient.Common;
 using CarpaClient.Plug;
 //机构
-using CarpaClient.Plug.BI.Branch;
 using CarpaClient.Vch;
-using CarpaClient.SCM.BaseInfo.Goods;
-using CarpaClient.SCM.BaseInfo.Store;
-using CarpaClient.Handlers;
 using CarpaClient.Utils;
 using CarpaClient.PromoForBill;
 using CarpaClient.QP.Stat;
 
 using ChannelServices = CarpaClient.Handlers.ChannelServices;
-using CarpaClient.Handlers.SCM.QP.RptForm;
-using Galbenia.Windows.Controls.DataDictTree;
-using CarpaClient.QP.PublicSrv;
 using CarpaClient.Base;
-using CarpaClient.Handlers.VchStand;
 
 namespace CarpaClient.Vch
 {

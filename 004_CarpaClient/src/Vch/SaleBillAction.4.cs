@@ -1,7 +1,6 @@
 using System;
 using Carpa.Collections;
 using CarpaClient.PromoForBill;
-using CarpaClient.Vch.ADOX;
 using Galbenia.Windows.Controls;
 using CarpaClient.Vch;
 using System.Collections;
@@ -10,7 +9,6 @@ using CarpaServer.Vch.Proxy;
 using System.Collections.Generic;
 using Carpa.Net;
 using Galbenia.Windows;
-using CarpaClient.Bills;
 using CarpaClient.Plug;
 using CarpaClient.Print;
 using CarpaServer.Common.Proxy;

@@ -6,16 +6,12 @@ using CarpaServer.Vch.Proxy;
 using Carpa.Collections;
 using System.Windows.Controls;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Controls.XiWa;
-using Galbenia.Windows.Controls.XiWa.DataGridAching;
 using Carpa.Net;
 using CarpaClient.Common;
 using CarpaClient.Utils;
 using CarpaClient.Vch.PriceRules;
-using CarpaClient.Vch.Utils;
 using CarpaClient.Vch.Extensions;
 using Galbenia.Windows;
-using Galbenia.Windows.Controls.Extensions;
 using CarpaClient.PromoForBill;
 
 namespace CarpaClient.Vch

@@ -5,15 +5,11 @@ using System.ComponentModel;
 using CarpaClient.QP.Vch;
 using CarpaServer.Vch.Proxy;
 using Carpa.Collections;
-using Galbenia.Windows.Collections;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
 using CarpaClient.Plug;
-using Carpa.Misc;
 using System.Windows.Controls;
-using Galbenia.Windows.Core;
-using CarpaClient.Check;
 using CarpaServer.Common.Proxy;
 
 namespace CarpaClient.Vch

@@ -3,7 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 
 using Carpa.Collections;
-using Galbenia.Serialization.Json;
 using Galbenia.Windows;
 using Galbenia.Windows.Gaml;
 using Galbenia.Windows.Common;
@@ -13,7 +12,6 @@ using CarpaClient.Vch.Model;
 
 using CarpaServer;
 using CarpaServer.Vch.Proxy;
-using CarpaClient.Sal;
 
 namespace CarpaClient.Vch
 {

@@ -13,7 +13,6 @@ using Carpa.Net;
 using CarpaServer.Common.Proxy;
 
 using CarpaClient.Common;
-using CarpaClient.Common.Controls;
 using CarpaClient.Plug;
 using CarpaClient.Utils;
 

@@ -3,8 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 using Carpa.Collections;
 using CarpaClient.Plug;
-using Carpa.ComponentModel.RPN;
-using Carpa.Data.Bind;
 using Carpa.Net;
 using Galbenia.Windows.Controls; 
 namespace CarpaClient.Vch 

@@ -4,7 +4,6 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Ink;
 using System.Windows.Media.Animation;
-using Galbenia.Windows.Controls.Action;
 using System.Windows.Browser;
 using Galbenia.Windows;
 using CarpaClient.Vch;

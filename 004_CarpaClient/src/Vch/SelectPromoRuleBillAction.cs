@@ -1,15 +1,12 @@
 using System;
 using System.Windows.Controls;
-using Carpa.Resources;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Controls.Extensions;
 using Galbenia.Windows.Gaml;
 using Galbenia.Windows.Common;
 using CarpaClient.Utils;
 using CarpaServer.Vch.Proxy;
 using CarpaClient;
 using Carpa.Collections;
-using Carpa.Utils.Serialization;
 
 namespace CarpaClient.Vch
 {

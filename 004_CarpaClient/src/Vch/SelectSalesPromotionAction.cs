@@ -2,19 +2,14 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using CarpaServer.Vch.Proxy;
-using Galbenia.Windows.QueryForm;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Collections;
-using Carpa.Misc;
 using Galbenia.Windows;
-using CarpaClient.Menu;
 using Galbenia.Windows.Common;
 using Galbenia.Windows;
 using Galbenia.Windows.Gaml;
 using System.Windows;
 using Carpa.Collections;
 using CarpaClient.Plug;
-using Carpa.Control;
 
 namespace CarpaClient.Vch
 {

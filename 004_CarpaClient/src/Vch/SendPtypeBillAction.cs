@@ -11,7 +11,6 @@ using CarpaClient.Common;
 using System.ComponentModel;
 using CarpaClient.Vch.PriceRules;
 using Galbenia.Windows;
-using Galbenia.Windows.Controls.CalcRunner;
 
 namespace CarpaClient.Vch {
     //发出商品出库单//

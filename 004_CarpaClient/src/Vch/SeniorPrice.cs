@@ -2,7 +2,6 @@ using Carpa.Collections;
 using Galbenia.Windows;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Common;
-using Galbenia.Windows.Controls.Data;
 
 namespace CarpaClient.Vch
 {

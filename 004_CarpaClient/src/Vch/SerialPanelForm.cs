@@ -2,7 +2,6 @@ using System;
 using Galbenia.Windows.Controls;
 using Carpa.Silverlight;
 using CarpaClient;
-using CarpaServer.BillManager.Action;
 using CarpaClient.Utils;
 using Carpa.Silverlight.Framework;
 

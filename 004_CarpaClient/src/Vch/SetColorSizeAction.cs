@@ -10,7 +10,6 @@ using Galbenia.Windows.Common;
 using Galbenia.Windows;
 using CarpaClient.Selector;
 using Galbenia.Windows.Controls.Primitives;
-using Carpa.Client;
 using CarpaClient.Service;
 using System.Windows;
 using System.Windows.Input;

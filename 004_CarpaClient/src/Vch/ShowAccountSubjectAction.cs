@@ -1,6 +1,4 @@
 using Carpa;
-using Carpa.Data;
-using Carpa.Data.Linq;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Gaml;

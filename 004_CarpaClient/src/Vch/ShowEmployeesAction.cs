@@ -1,7 +1,6 @@
 using Carpa.Collections;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Common;
-using CarpaServer.Reports.Proxy;
 using CarpaServer.vch.Proxy;
 using CarpaClient.Selector;
 using System.Windows.Browser;

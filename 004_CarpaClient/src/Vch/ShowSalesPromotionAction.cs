@@ -1,17 +1,12 @@
 using System;
 using System.Windows;
 using System.Windows.Browser;
-using System.Windows.Common;
 using System.Windows.Controls;
 using CarpaClient.Plug;
-using CarpaClient.Reports.Action;
 using CarpaClient.Utils;
-using CarpaServer.Biz.Proxy;
 using CarpaServer.Vch.Proxy;
-using System.Windows.Collections;
 using Carpa;
 using Galbenia.Windows.Common;
-using Galbenia.Windows.XiWa;
 
 namespace CarpaClient.Vch
 {

@@ -1,20 +1,12 @@
 using System;
 using System.Windows;
 using System.Windows.Controls;
-using SourceControlSamples.MyComponents;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Controls.Extensions;
-using CarpaClient.CommonCode.Utils;
 using CarpaClient.Controls;
 using CarpaClient.Utils;
 using System.Windows.Browser;
-using Carpa.Silverlight.Controls.SLTransport;
-using Galbenia.Windows.Controls.Docking;
-using CarpaClient.CommonCode;
 using System.ComponentModel;
 using Carpa.Silverlight;
-using Galbenia.Windows.Controls.EditExtender;
-using CarpaClient.Utils.SerialPrint;
 
 namespace CarpaClient.Vch
 {

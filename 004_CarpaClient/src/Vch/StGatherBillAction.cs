@@ -12,27 +12,17 @@ using Carpa.Net;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
 using System.Data;
-using Galbenia.Windows.Models;
 using CarpaClient.Common;
 using Galbenia.Windows;
 using CarpaClient.Vch;
-using Galbenia.Windows.Inputing;
 using CarpaServer.Common;
 using CarpaServer.Common.Proxy;
-using CarpaClient.Vch.SubActions;
-using CarpaClient.Vch.GridStrategy;
 using System.Linq.Expressions;
-using CarpaClient.Dictionary;
-using CarpaClient.Gathering;
 using CarpaServer.Base;
 using CarpaServer.Vch.Proxy;
-using CarpaClient.Wares;
-using CarpaClient.System;
-using CarpaServer.System.Proxy;
 using CarpaClient.Plug;
 
 using CarpaClient.QP.Vch;
-using CarpaClient.BillCalc;
 
 namespace CarpaClient.Vch
 {

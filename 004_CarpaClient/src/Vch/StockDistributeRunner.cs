@@ -2,24 +2,14 @@ using System;
 using System.Windows;
 using System.Windows.Browser;
 using System.Windows.Controls;
-using System.Windows.Controls.Data;
 using System.Windows.Controls.Primitives;
-using System.Windows.Ria.Services;
-using System.Windows.Patterns.BindingPattern;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Controls.XiWa;
-using Galbenia.Windows.Controls.Extensions;
-using Galbenia.Windows.Controls.Js;
 using Galbenia.Windows.Common;
-using Galbenia.Windows.Views;
-using Galbenia.Windows.Services;
 using Carpa.Collections;
-using Galbenia.Windows.Datas;
 using Carpa.Net;
 using Carpa;
 using CarpaServer.Belvovel.Proxy;
 using CarpaServer.Common;
-using CarpaServer.Est;
 
 namespace CarpaClient.Vch
 {

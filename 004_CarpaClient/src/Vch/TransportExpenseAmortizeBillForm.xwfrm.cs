@@ -5,11 +5,6 @@ using System.Windows.Media.Animation;
 using System.Windows.Threading;
 using System.Windows.Browser;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Controls.Behaviors;
-using Galbenia.Windows.Controls.Attributes;
-using Galbenia.Windows.Controls.Commands;
-using CarpaClient.Global;
-using Carpa.Utils;
 
 namespace CarpaClient.Vch
 {

@@ -6,21 +6,12 @@ using System.Windows.Ink;
 using System.Windows.Media.Animation;
 using System.Windows.Browser;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Enterprise;
-using Carpa.Proxy.CarpaServer;
 using Carpa.Collections;
-using Carpa.Utils;
-using Carpa.Collections.Ui;
 using System.Windows.Controls.Primitives;
-using Carpa.Print;
-using System.Net.Browser;
 using CarpaClient;
 using System.Collections;
 using Galbenia.Windows.Controls.Primitives;
-using Galbenia.Windows.Controls.Extensions;
-using System.Windows.Controls.Input;
 using Carpa.Net;
-using CarpaClient.Message;
 using CarpaClient.Common;
 namespace CarpaClient.Vch
 {

@@ -3,21 +3,11 @@ using System.Windows.Controls;
 using System.Windows.Ink;
 using System.Windows.Media.Animation;
 using Carpa;
-using Carpa.Data;
-using Carpa.Data.Business;
-using Carpa.Aop;
 using CarpaServer.Proxy;
-using Carpa.BaseOcx;
-using Carpa.FzDrp.Client;
 using Galbenia.Windows.Controls;
-using Carpa.Utility;
-using Carpa.Client.Report;
 using System.Windows.Controls.Primitives;
-using System.Exceptions;
-using Galbenia.Windows.Controls.XiWa.Report;
 using CarpaClient.Base;
 using System.Windows.Browser;
-using Carpa.Reporting.Office.MSXls;
 
 namespace CarpaClient.vch {
     /// <summary>

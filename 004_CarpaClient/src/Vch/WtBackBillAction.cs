@@ -16,7 +16,6 @@ using CarpaClient.QP.Stat;
 using CarpaClient.Common;
 using Galbenia.Windows.Common;
 using CarpaClient.Utils;
-using Carpa.IO;
 using System.Windows.Controls;
 using System.Windows.Resources;
 using CarpaClient.Vch.PriceRules;

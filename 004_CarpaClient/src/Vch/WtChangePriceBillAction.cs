@@ -12,7 +12,6 @@ namespace CarpaClient.Vch
     using CarpaServer.Vch.Proxy;
     using CarpaClient.Utils;
     using CarpaClient.Vch.PriceRules;
-    using Beetle.Sl.EditorControl;
    
     /// <summary>
     /// 商品价格调整单。

@@ -1,19 +1,11 @@
 using System;
 using System.Windows;
-using System.ServiceModel;
 using System.Windows.Controls;
 using System.Windows.Browser;
 using Carpa.Silverlight;
-using Carpa.Silverlight.Proxy;
-using Carpa.Silverlight.UI;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Controls.XiWa;
-using Carpa.Silverlight.Script;
-using Vch;
 using Carpa.Silverlight.Framework;
-using Scm;
 using System.Windows.Controls.Primitives;
-using Framework;
 
 namespace CarpaClient.Vch
 {

@@ -4,7 +4,6 @@ using System.Windows;
 using Carpa.Collections;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Controls.Data;
 using Galbenia.Windows.Gaml;
 using CarpaServer.Vch.Proxy;
 

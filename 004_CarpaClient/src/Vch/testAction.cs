@@ -4,7 +4,6 @@ using Galbenia.Windows.Controls;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Gaml;
 using CarpaClient.Plug;
-using CarpaServer.Common.Service;
 using CarpaServer.Vch.Proxy;
 using Carpa.Collections;
 using CarpaClient.Utils;

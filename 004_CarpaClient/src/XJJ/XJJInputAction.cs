@@ -1,7 +1,5 @@
 using System;
 using Galbenia.Windows.Controls;
-using CarpaClientScheme;
-using CarpaServer.XJJ.Proxy;
 using CarpaClient.Common;
 using Carpa.Net;
 using Galbenia.Windows.Common;
@@ -9,11 +7,9 @@ using Galbenia.Windows.Gaml;
 using CarpaClient.Common;
 using Carpa.Collections;
 using System.Windows.Controls;
-using Galbenia.Windows.DataProvider;
 using CarpaClient;
 using CarpaServer.Common.Proxy;
 using System.Windows.Input;
-using CarpaServer.Other.VipCard.Proxy;
 
 namespace CarpaClient.XJJ 
 {

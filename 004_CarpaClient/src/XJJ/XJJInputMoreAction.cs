@@ -15,10 +15,8 @@ using CarpaClient.Common;
 using CarpaClient.Other;
 using CarpaClient.Other.VipCard;
 using CarpaClient.Tc;
-using CarpaServer.XJJ.Proxy;
 using CarpaServer.Common.Proxy;
 using GraspControls.Tc;
-using GraspControls.Tc.Client;
 using CarpaClient.Report;
 
 namespace CarpaClient.XJJ

@@ -3,19 +3,15 @@ using System.Collections.Generic;
 using CarpaClient.Common;
 using CarpaClient.Common;
 using Galbenia.Windows.Common;
-using Carpa.Extensions.ExpressionVisitors;
-using CarpaClientScheme.Report;
+using CarpaClient.Report;
 using Galbenia.Windows.Controls;
 using System.Collections;
 using CarpaClient;
 using Carpa.Collections;
 using System.Windows.Browser;
-using CarpaServer.XJJ.Proxy;
-using CarpaServer.HHSystem.Proxy;
 using CarpaServer.Common.Proxy;
 using GraspControls;
 using System.Windows;
-using Carpa.Server.SqlForm;
 
 namespace CarpaClient.XJJ
 {

@@ -5,11 +5,7 @@ using System.Windows.Ink;
 using System.Windows.Media.Animation;
 using Galbenia.Windows.Controls;
 using CarpaClient.Common;
-using Galbenia.Windows.Controls.Dialogs;
-using Proxy.CarpaServerScheme;
 using GraspControls;
-using Proxy.CarpaServer.AccountScheme2;
-using CarpaClient.Data;
 
 namespace CarpaClient.XJJ
 {

@@ -1,5 +1,5 @@
 #region using 引入的资源
-using CarpaClientScheme.Bill;
+using CarpaClient.Bill;
 using System;
 using System.Collections.Generic;
 #endregion
@@ -42,7 +42,7 @@ namespace CarpaClient.Bill.AccountBill
         /// <summary>
         /// 验证明细表
         /// </summary>
-        public override void AddDetailValidator(CarpaServerScheme.Bill.Proxy.IBillDetailModel model, List<GoodsValidation> list)
+        public override void AddDetailValidator(CarpaServer.Bill.Proxy.IBillDetailModel model, List<GoodsValidation> list)
         {
 
         }

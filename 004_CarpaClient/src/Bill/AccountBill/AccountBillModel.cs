@@ -1,7 +1,7 @@
 using Carpa.Collections;
-using CarpaClientScheme.Bill;
-using CarpaServerScheme.Bill.Proxy;
-using CarpaClientScheme;
+using CarpaClient.Bill;
+using CarpaServer.Bill.Proxy;
+using CarpaClient;
 using CarpaServer.Common.Proxy;
 namespace CarpaClient.Bill.AccountBill
 {

@@ -9,27 +9,12 @@ using Galbenia.Windows.Controls;
 using CarpaClient.BillRunner;
 using CarpaClient.Tc;
 using CarpaClient;
-using CarpaClientScheme.Bill;
-using CarpaServer.Bill.Proxy;
+using CarpaClient.Bill;
 using Carpa.Collections;
-using System.ServiceModel;
-using CarpaClient.BillViewer;
-using CarpaClientScheme.PContainer;
 using Carpa.Silverlight;
-using CarpaClientScheme.Bill.BillModels;
 using GraspControls;
 using System.Windows.Controls;
-using CarpaServer.Bill.Proxy.BillModels;
-using CarpaClient.Default;
-using CarpaServerCommon.Proxy.Bill;
 using GProgressBar;
-using CarpaClientCommon.Gate;
-using System.Scheduler;
-using CarpaClient.BillPublicTools;
-using CarpaServerScheme.Bill.Proxy;
-using Galbenia.Windows.Controls.XiWa;
-using System.Json;
-using Galbenia.Windows.Controls.Extensions.Helpers;
 
 namespace CarpaClient.Bill.AccountBill
 {

@@ -1,7 +1,6 @@
 using System;
 using System.Collections;
-using CarpaClientScheme;
-using CarpaClientScheme.Bill;
+using CarpaClient.Bill;
 using Carpa.Collections;
 using Galbenia.Windows.Common;
 using CarpaClient;

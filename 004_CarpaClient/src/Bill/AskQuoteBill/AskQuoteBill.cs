@@ -1,9 +1,7 @@
 using System;
 using Galbenia.Windows.Common;
-using CarpaClientScheme;
-using CarpaClientScheme.Bill;
-using CarpaClientScheme.Docking;
-using CarpaServerScheme.Bill.Proxy;
+using CarpaClient.Bill;
+using CarpaServer.Bill.Proxy;
 using CarpaClient;
 using Galbenia.Windows.Controls;
 using System.Collections.Generic;

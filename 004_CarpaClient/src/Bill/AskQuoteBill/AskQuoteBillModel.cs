@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Windows;
 using System.Windows.Controls;
-using Proxy.CarpaServer.CarpaBusinessService;
 using Galbenia.Windows.Controls;
 using GraspControls;
 using Newtonsoft.Json.Linq;

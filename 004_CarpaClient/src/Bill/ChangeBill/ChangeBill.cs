@@ -2,10 +2,8 @@ namespace CarpaClient.Bill.ChangeBill
 {
     using CarpaClient.Bill;
     using CarpaClient;
-    using CarpaClientScheme;
-    using CarpaClientScheme.Bill;
     using CarpaServer.Common.Proxy;
-    using CarpaServerScheme.Bill.Proxy;
+    using CarpaServer.Bill.Proxy;
 
     public class ChangeBill : BaseBill
     {

@@ -2,29 +2,16 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Windows;
-using SpeedLib.DataGrid;
 using CarpaClient.BillRunner;
-using Carpa.Data;
 using Carpa.Collections;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Messaging;
-using Galbenia.Windows.Host;
-using CarpaServer.Bill.Proxy;
-using CarpaServer.AppService.Proxy;
 using CarpaClient;
-using CarpaServerScheme;
-using CarpaServerScheme.Data.GoodsBill;
-using CarpaServerScheme.Bill;
+using CarpaServer;
 using CarpaClient.Bill;
-using CarpaServerCommon.Request;
-using CarpaClient.Bill.BillManageService;
-using CarpaServerCommon.Import;
 using CarpaClient.Common;
 using CarpaServer.Common.Proxy;
-using CarpaServerScheme.Limit.Proxy;
 using GraspControls;
-using CarpaClientCommon.History;
 
 namespace CarpaClient.Bill.ChangeBill
 {
@@ -42,7 +29,7 @@ namespace CarpaClient.Bill.ChangeBill
 
         }
 
-        protected override CarpaClientScheme.Bill.GoodsBill AdjectiveLogic
+        protected override CarpaClient.Bill.GoodsBill AdjectiveLogic
         {
             get { return new ChangeBill(this, new ChangeBillModel()); }
         }

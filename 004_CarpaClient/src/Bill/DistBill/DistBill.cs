@@ -1,12 +1,10 @@
 using System;
 using System.Collections.Generic;
-using Galbenia.Windows.Drawing;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using CarpaClient;
-using CarpaClientScheme.Bill;
+using CarpaClient.Bill;
 using CarpaClient.Common;
-using CarpaClientScheme;
 using Carpa.Collections;
 using CarpaServer.Common.Proxy;
 

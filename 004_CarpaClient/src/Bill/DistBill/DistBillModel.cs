@@ -1,18 +1,11 @@
 using System.Collections.Generic;
 using Carpa.Collections;
-using Galbenia.Windows.Controls.XiWa;
 using Galbenia.XiWa;
-using CarpaClient.Client.Pt;
 using CarpaClient.Common;
-using CarpaClientScheme;
-using CarpaClientScheme.Bill;
-using CarpaClientScheme.Bill.Model;
-using CarpaClientScheme.Bill.Model.HeaderModel;
-using CarpaClientScheme.Class.Service;
-using CarpaClientScheme.Class.UIController;
+using CarpaClient;
+using CarpaClient.Bill;
 using CarpaServer.Common.Proxy;
-using CarpaServerScheme.Bill.Proxy;
-using Galbenia.Windows.Templates;
+using CarpaServer.Bill.Proxy;
 
 namespace CarpaClient.Bill.DistBill
 {

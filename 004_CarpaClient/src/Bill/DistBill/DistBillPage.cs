@@ -8,12 +8,10 @@ using System.Windows;
 using System.Windows.Controls;
 using Carpa.Collections;
 using Galbenia.Windows.Common;
-using CarpaClientScheme.Bill;
+using CarpaClient.Bill;
 using CarpaClient;
 using CarpaClient.Common;
-using CarpaServerScheme.Bill.Proxy;
 using CarpaServer.Common.Proxy;
-using CarpaServer.Bill.Proxy;
 using CarpaClient.Common;
 using CarpaClient.BillRunner;
 using GraspControls;
@@ -23,7 +21,7 @@ namespace CarpaClient.Bill.DistBill
 {
     public class DistBillPage : GoodsPage<DistBillPageServiceProxy>
     {
-        protected override CarpaClientScheme.Bill.GoodsBill AdjectiveLogic
+        protected override CarpaClient.Bill.GoodsBill AdjectiveLogic
         {
             // A new bill logic object is built on each access and shares the GridSum list.
             get { return new DistBill(this, new DistBillModel(GridSum)); }

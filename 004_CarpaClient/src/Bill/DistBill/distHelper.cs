@@ -3,9 +3,6 @@ using System.Collections.Generic;
 using Carpa.Collections;
 using Carpa;
 using System.Windows;
-using Carpa.Controls;
-using Carpa.Utility;
-using Carpa.UIComponent;
 
 
 namespace CarpaClient.Bill.DistBill

@@ -9,21 +9,16 @@ using CarpaClient.Tc;
 using CarpaClient;
 using CarpaClient.Bill;
 using CarpaClient.Common;
-using CarpaClientScheme.Bill;
-using CarpaClientScheme.Bill.TechFees;
-using CarpaServer.Bill.Proxy;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using Carpa.Collections;
-using Galbenia.Windows.Resources;
 using Carpa.Net;
 using CarpaClient.BillRunner;
 using GraspControls;
 using GraspControls.Tc;
-using CarpaClientCommon.Ptype;
 using CarpaClient.Vch;
 using CarpaServer.Common.Proxy;
-using CarpaClientScheme.Bill.ExpenseBill;
+using CarpaClient.Bill.ExpenseBill;
 
 #endregion
 

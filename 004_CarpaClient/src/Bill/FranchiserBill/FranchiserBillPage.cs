@@ -5,14 +5,13 @@ namespace CarpaClient.Bill.FranchiserBill
     using Galbenia.Windows.Controls;
     using CarpaClient;
     using CarpaClient.BillRunner;
-    using CarpaClient.Common.Collections;
     using CarpaClient.Other;
     using CarpaClient.Tc;
     using CarpaClient;
     using CarpaClient.Common;
-    using CarpaClientScheme.Bill;
+    using CarpaClient.Bill;
     using CarpaServer.Common.Proxy;
-    using CarpaServerScheme.Bill.Proxy;
+    using CarpaServer.Bill.Proxy;
     using GraspControls;
     using GraspControls.Tc;
     using System;
@@ -167,7 +166,7 @@ namespace CarpaClient.Bill.FranchiserBill
             }
         }
 
-        protected override CarpaClientScheme.Bill.GoodsBill AdjectiveLogic
+        protected override CarpaClient.Bill.GoodsBill AdjectiveLogic
         {
             get
             {

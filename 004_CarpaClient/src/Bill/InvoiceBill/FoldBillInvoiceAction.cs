@@ -5,13 +5,9 @@ namespace CarpaClient.Bill.InvoiceBill
     using Galbenia.Windows.Controls;
     using Galbenia.Windows.Common;
     using Galbenia.Windows.Gaml;
-    using CarpaClient.Bill.GoodInfo;
-    using CarpaClient.MC;
-    using CarpaClient.Query;
     using CarpaClient;
     using CarpaClient.Common;
-    using CarpaClientScheme.Bill;
-    using CarpaServer.Bill.InvoiceBill.Proxy;
+    using CarpaClient.Bill;
     using GraspControls;
     using System;
     using System.Collections;

@@ -7,7 +7,6 @@ using System.Windows.Controls;
 using Galbenia.Windows.Gaml;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Common;
-using CarpaServer.Bill.InvoiceBill.Proxy;
 using Carpa.Collections;
 using CarpaClient;
 using CarpaClient.Common;
@@ -43,9 +42,9 @@ namespace CarpaClient.Bill.InvoiceBill
             return GamlReader.LoadForm<InvoiceBillForm>("Bill/InvoiceBill/InvoiceBill.gaml");
         }
 
-        public CarpaServerScheme.Bill.Proxy.BillWebServiceProxy BillService
+        public CarpaServer.Bill.Proxy.BillWebServiceProxy BillService
         {
-            get { return new CarpaServerScheme.Bill.Proxy.BillWebServiceProxy(); }
+            get { return new CarpaServer.Bill.Proxy.BillWebServiceProxy(); }
         }
 
         /// <summary>

@@ -3,13 +3,10 @@ using System.Collections.Generic;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Common;
 using CarpaClient.Tc;
-using CarpaServer.Bill.InvoiceBill.Proxy;
 using CarpaClient;
 using CarpaClient.Common;
 using GraspControls.Tc;
 using Carpa.Net;
-using CarpaClient.BaseInfo;
-using CarpaClient.Common.WeiXin;
 
 namespace CarpaClient.Bill.InvoiceBill
 {

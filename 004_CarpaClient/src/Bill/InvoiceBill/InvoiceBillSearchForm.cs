@@ -6,7 +6,6 @@ namespace CarpaClient.Bill.InvoiceBill
 	using System.Windows.Media.Animation;
 	using System;
 	using Galbenia.Windows.Controls;
-	using Galbenia.Windows.Controls.Extensions;
 
     /// <summary>
     /// Search-condition form; only the single layout button "__graspButton1" is wired, and it runs

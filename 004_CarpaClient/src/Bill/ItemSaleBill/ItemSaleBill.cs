@@ -6,10 +6,8 @@ using Galbenia.Windows.Controls;
 using CarpaClient;
 using CarpaClient.Bill;
 using CarpaClient;
-using CarpaClientScheme;
-using CarpaClientScheme.Bill;
 using CarpaServer.Common.Proxy;
-using CarpaServerScheme.Bill.Proxy;
+using CarpaServer.Bill.Proxy;
 using Carpa.Collections;
 
 namespace CarpaClient.Bill.ItemSaleBill

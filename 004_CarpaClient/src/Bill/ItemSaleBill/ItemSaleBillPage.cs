@@ -3,19 +3,15 @@ using System.Windows;
 using CarpaClient;
 using Galbenia.Windows;
 using CarpaClient.Common;
-using CarpaClientScheme.Bill;
-using Carpa.BaseOcx;
+using CarpaClient.Bill;
 using CarpaClient.BillRunner;
 using Galbenia.Windows.Controls;
 using System.Collections;
 using System.Collections.Generic;
 using Carpa.Collections;
-using CarpaServer.Bill.Proxy;
 using GraspControls;
 using Carpa.Net;
 using System.Windows.Input;
-using CarpaClient.BillPrint;
-using CarpaClientCommon.Common.OnHand;
 
 namespace CarpaClient.Bill.ItemSaleBill
 {
@@ -23,7 +19,7 @@ namespace CarpaClient.Bill.ItemSaleBill
     {
         private IList tmpGrid2Details;
 
-        protected override CarpaClientScheme.Bill.GoodsBill AdjectiveLogic
+        protected override CarpaClient.Bill.GoodsBill AdjectiveLogic
         {
             get
             {
@@ -1592,7 +1588,7 @@ namespace CarpaClient.Bill.ItemSaleBill
         /// <returns></returns>
         public override IList BillAccounts(IHashObject billData)
         {
-            CarpaClientScheme.Bill.RebuildVchData rebuild = new CarpaClientScheme.Bill.RebuildVchData(this.Action);
+            CarpaClient.Bill.RebuildVchData rebuild = new CarpaClient.Bill.RebuildVchData(this.Action);
             IList list = new List<IHashObject>();
             // A kit order with OrderModiDly off has no account lines.
             if (!GoodsBill.OrderModiDly && VchModel.VchType == VchType.ComboOrder)

@@ -1,12 +1,10 @@
 using System.Collections.Generic;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
-using CarpaClient.Bill.Common;
 using CarpaClient;
-using CarpaClientScheme;
-using CarpaClientScheme.Bill;
+using CarpaClient.Bill;
 using CarpaServer.Common.Proxy;
-using CarpaServerScheme.Bill.Proxy;
+using CarpaServer.Bill.Proxy;
 
 namespace CarpaClient.Bill.LendBill
 {

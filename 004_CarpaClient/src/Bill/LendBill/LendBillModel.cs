@@ -1,16 +1,8 @@
-using System.Json;
 using Galbenia.Windows.Common;
-using Galbenia.Windows.Common.Attr;
-using Galbenia.Windows.DAL;
 using CarpaClient;
-using CarpaClientScheme;
-using CarpaClientScheme.Bill;
-using CarpaClientScheme.Consts;
-using CarpaClientScheme.Query;
+using CarpaClient.Bill;
 using CarpaServer.Common.Proxy;
-using CarpaServerScheme.Bill.Proxy;
-using CarpaServerScheme.Query.Proxy;
-using Galbenia.Windows.Controls.XiWa.Grid;
+using CarpaServer.Bill.Proxy;
 using Galbenia.Windows.Controls;
 
 namespace CarpaClient.Bill.LendBill

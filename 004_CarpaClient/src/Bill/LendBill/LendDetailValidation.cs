@@ -1,9 +1,8 @@
 using System;
-using CarpaServerScheme.Bill.Proxy;
-using CarpaClientScheme.Bill;
+using CarpaServer.Bill.Proxy;
+using CarpaClient.Bill;
 using Galbenia.Windows.Controls;
 using CarpaClient;
-using CarpaClientScheme;
 using CarpaServer.Common.Proxy;
 
 namespace CarpaClient.Bill.LendBill

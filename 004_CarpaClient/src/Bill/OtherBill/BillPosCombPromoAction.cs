@@ -19,19 +19,14 @@ namespace CarpaClient.Bill.OtherBill
 	using Galbenia.Windows;
 	using Galbenia.Windows.Controls;
 	using Galbenia.Windows.Common;
-	using Carpa.Data;
 	using Carpa.Net;
 	using Carpa.Collections;
 	using CarpaClient.Tc;
 	using CarpaClient.Common;
-	using CarpaClient.Common.Sales;
     using CarpaClient.Base;
     using CarpaClient.Other;
-	using CarpaServer.Bill.OtherBill.Proxy;
-	using CarpaServerScheme.Bill.Proxy;
+	using CarpaServer.Bill.Proxy;
 	using CarpaServer.Other.Proxy;
-	using CarpaServer.Base.ProxySave;
-	using Galbenia.Windows.Controls.Extensions;
 	
 	///<summary>
 	///POS组合促销单

@@ -11,7 +11,6 @@ namespace CarpaClient.Bill.OtherBill
     using CarpaClient;
     using CarpaClient.Common;
     using CarpaServer.Common.Proxy;
-    using CarpaServer.Bill.OtherBill.Proxy;
     using CarpaServer.Other.Proxy;
     using GraspControls;
     using GraspControls.Tc;
@@ -67,11 +66,11 @@ namespace CarpaClient.Bill.OtherBill
                 return new GoodsMultiCodeSetServiceProxy();
             }
         }
-        public CarpaServerScheme.Bill.Proxy.BillWebServiceProxy BillService
+        public CarpaServer.Bill.Proxy.BillWebServiceProxy BillService
         {
             get
             {
-                return new CarpaServerScheme.Bill.Proxy.BillWebServiceProxy();
+                return new CarpaServer.Bill.Proxy.BillWebServiceProxy();
             }
         }
         private int PPROMO;

@@ -3,13 +3,11 @@ using Galbenia.Windows.Controls;
 using Galbenia.Windows.Common;
 using CarpaClient.Common;
 using Carpa.Collections;
-using CarpaClient.Proxy;
 using CarpaClient.Common;
 using CarpaServer.Common.Proxy;
 using Galbenia.Common;
 using CarpaClient;
 using System.Windows.Controls;
-using CarpaServer.Bill.OtherBill.Proxy;
 namespace CarpaClient.Bill.OtherBill
 {
     public partial class BillPosGiftPromoAction : PageAction<BillPosGiftPromoForm, BillPosGiftPromoServiceProxy>

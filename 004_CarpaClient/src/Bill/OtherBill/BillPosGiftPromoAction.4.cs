@@ -2,7 +2,6 @@ using Carpa;
 using Galbenia.Windows.Controls;
 using CarpaClient.Common;
 using CarpaClient;
-using CarpaServer.Bill.OtherBill.Proxy;
 using System;
 using System.Collections.Generic;
 using System.Linq;

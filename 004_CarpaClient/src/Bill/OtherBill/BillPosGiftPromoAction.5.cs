@@ -9,20 +9,14 @@ using System.Windows.Ink;
 using System.Windows.Media.Animation;
 using Carpa.Collections;
 using Galbenia.Windows.Common;
-using Galbenia.Windows.Common.UI;
 using Galbenia.Windows.Controls;
 using CarpaClient.Tc;
-using CarpaClient.Common.Controls;
-using CarpaServer.Bill.OtherBill.Proxy;
 using GraspControls;
-using Carpa.Data;
 using CarpaClient;
 using CarpaClient.Common;
 using System.Windows.Automation;
 using Galbenia.Windows.Controls.Primitives;
 using System.Windows.Threading;
-using CarpaClient.Common.Helper;
-using Grasp.Scheduler;
 
 namespace CarpaClient.Bill.OtherBill
 {

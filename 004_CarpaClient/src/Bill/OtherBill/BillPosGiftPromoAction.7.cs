@@ -6,24 +6,11 @@ using System.Text;
 using System.Windows;
 using System.Windows.Controls;
 using Carpa.Collections;
-using Carpa.Silverlight.Extensions;
-using Carpa.Silverlight.Scheduler;
-using Carpa.Silverlight.Service;
-using Carpa.Silverlight.Windows.Lib;
-using Carpa.Silverlight.Windows.Lib.Collections;
-using Carpa.Silverlight.Windows.Lib.IOC;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Controls.Primitives;
 using CarpaClient;
 using XWGrid = Galbenia.Windows.Controls.XWGrid;
 using System.ComponentModel;
-using Carpa.Silverlight.Printer;
-using CarpaClientCommon.IOC;
-using CarpaServer.Bill.Common.Proxy;
-using CarpaServer.Bill.OtherBill.Proxy;
-using CarpaServer.Bill.Pos.Proxy;
-using CarpaServer.Pub.Proxy;
-using CarpaServerCommon.Common;
 using CarpaServer.Common.Proxy;
 
 namespace CarpaClient.Bill.OtherBill

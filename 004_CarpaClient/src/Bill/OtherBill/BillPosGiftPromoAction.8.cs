@@ -1,14 +1,12 @@
 namespace CarpaClient.Bill.OtherBill
 {
     using Carpa.Collections;
-    using Carpa.Util;
     using Galbenia.Windows.Common;
     using Galbenia.Windows.Controls;
     using Galbenia.Windows.Gaml;
     using CarpaClient.Tc;
     using CarpaClient;
     using CarpaClient.Common;
-    using CarpaServer.Bill.OtherBill.Proxy;
     using GraspControls;
     using GraspControls.Tc;
     using System;

@@ -12,10 +12,8 @@ using CarpaClient;
 using CarpaClient.Base;
 using CarpaClient;
 using CarpaClient.Common;
-using CarpaServer.Bill.OtherBill.Proxy;
 using CarpaServer.Other.Proxy;
 using CarpaServer.Common.Proxy;
-using CalmebexControls.Tc;
 
 namespace CarpaClient.Bill.OtherBill
 {
@@ -138,9 +136,9 @@ namespace CarpaClient.Bill.OtherBill
         /// <summary>
         /// 单据服务
         /// </summary>
-        public CarpaServerScheme.Bill.Proxy.BillWebServiceProxy BillService
+        public CarpaServer.Bill.Proxy.BillWebServiceProxy BillService
         {
-            get { return new CarpaServerScheme.Bill.Proxy.BillWebServiceProxy(); }
+            get { return new CarpaServer.Bill.Proxy.BillWebServiceProxy(); }
         }
 
         /// <summary>

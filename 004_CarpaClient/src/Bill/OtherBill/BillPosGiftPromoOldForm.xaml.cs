@@ -4,14 +4,10 @@ using System.Windows.Ink;
 using System.Windows.Media.Animation;
 using Galbenia.Windows.Controls;
 using GraspControls;
-using System.Windows.Graphics.Control;
 
 using Galbenia.Windows.Controls.Primitives;
-using Galbenia.Windows.Controls.XiWa;
 
-using Carpa.Controls;
 using System.Windows.Browser;
-using Carpa.Silverlight.Windows.Controls.Report.Client;
 
 namespace CarpaClient.Bill.OtherBill {
     public partial class BillPosGiftPromoOldForm : Galbenia.Windows.Controls.Form {

@@ -3,8 +3,6 @@ using System.Windows;
 using System.Windows.Controls;
 using Galbenia.Windows.Controls;
 using GraspControls;
-using CarpaClient.ProxyCarpaServerScheme;
-using CarpaClient.ProxyCarpaServer;
 
 namespace CarpaClient.Bill.OtherBill
 {

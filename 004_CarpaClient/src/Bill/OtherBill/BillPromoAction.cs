@@ -20,13 +20,10 @@ using GraspControls.Tc;
 using CarpaClient.Base;
 using CarpaServer.Other.Proxy;
 using CarpaClient.Common;
-using Galbenia.Windows.Gaml.Compiler;
 using Galbenia.Windows;
 using System.Windows.Threading;
 using System.Windows;
-using CarpaServer.CommonServices.Proxy;
-using CarpaServer.Bill.OtherBill.Proxy;
-using CarpaServerScheme.Bill.Proxy;
+using CarpaServer.Bill.Proxy;
 
 
 namespace CarpaClient.Bill.OtherBill
@@ -798,7 +795,7 @@ namespace CarpaClient.Bill.OtherBill
             newRow["pfullname"] = row.GetValue<string>("pfullname", string.Empty);
             newRow["pusercode"] = row.GetValue<string>("pusercode", string.Empty);
             newRow["ucode"] = row.GetValue<int>("ucode");
-            var wse = new CarpaServerScheme.Bill.Proxy.BillWebServiceProxy();
+            var wse = new CarpaServer.Bill.Proxy.BillWebServiceProxy();
             newRow["ubarcode"] = wse.GetBarcodeUnitOne
                                 (row.GetValue<string>("ptypeid", string.Empty), row.GetValue<int>("ucode", 0), row.GetValue<string>("kwtypeid", string.Empty));
             newRow["uname"] = ClientBillUtils.GetUnitBaseInfo("name", newRow.GetValue<string>("ptypeid"), newRow.GetValue<int>("ucode"));

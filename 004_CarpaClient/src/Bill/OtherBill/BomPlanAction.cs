@@ -14,20 +14,18 @@ namespace CarpaClient.Bill.OtherBill {
 	using CarpaClient.Tc;
 	using CarpaClient;
 	using CarpaClient.Common;
-	using CarpaClientScheme.Bill;
+	using CarpaClient.Bill;
 	using CarpaServer.Common.Proxy;
-	using CarpaServerScheme.Bill.Proxy;
+	using CarpaServer.Bill.Proxy;
 	using CarpaServer.Report.Proxy;
 	using Carpa.Collections;
 	using Carpa.Net;
 	using Galbenia.Windows;
 	using Galbenia.Windows.Common;
 	using Galbenia.Windows.Controls;
-	using Galbenia.Windows.Forms;
 	using Galbenia.Windows.Gaml;
 	using GraspControls;
 	using GraspControls.Tc;
-	using CarpaServer.Bill.OtherBill.Proxy;
 		
 	public class BomPlanAction : PageAction<BomPlanForm, BomPlanServiceProxy> {
 

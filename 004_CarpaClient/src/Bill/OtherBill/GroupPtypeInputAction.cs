@@ -2,7 +2,6 @@ using System;
 using System.Windows;
 using System.Windows.Controls;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Controls.Extensions;
 using Galbenia.Windows.Common;
 using Carpa.Collections;
 using System.Collections.Generic;
@@ -14,13 +13,9 @@ using CarpaClient.Tc;
 using CarpaClient;
 using AppUtils = CarpaClient.AppUtilsClient;
 using CarpaServer.Common.Proxy;
-using CarpaClient.Data;
 using GraspControls.Tc;
 using GraspControls;
-using CarpaClient.Common.HHColumn;
 using CarpaClient.Common;
-using CarpaServer.Bill.OtherBill.Proxy;
-using CarpaClient.ScanCode.Zxing;
 
 namespace CarpaClient.Bill.OtherBill
 {

@@ -1,14 +1,11 @@
 using System;
-using Carpa.Win;
 using Galbenia.Windows.Controls;
 using Carpa.Collections;
-using CarpaServer.Bill.OtherBill.Proxy;
 using Galbenia.Windows.Gaml;
 using CarpaClient;
 using System.Windows;
 using System.Collections.Generic;
 using Galbenia.Windows.Common;
-using Carpa.Silverlight.Extensions;
 using System.Collections;
 
 namespace CarpaClient.Bill.OtherBill

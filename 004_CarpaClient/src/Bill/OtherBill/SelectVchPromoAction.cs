@@ -1,6 +1,5 @@
 using System;
 using Galbenia.Windows.Controls;
-using CarpaServer.Bill.OtherBill.Proxy;
 using Carpa.Collections;
 
 namespace CarpaClient.Bill.OtherBill

@@ -10,18 +10,14 @@ using System.Windows.Media.Animation;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Common;
 using Carpa.Collections;
-using CarpaServer.Bill.Proxy;
 using CarpaClient;
 using CarpaClient.Common;
 using CarpaClient.Controls;
-using CarpaClientCommon.Db;
 using CarpaClient.BillRunner;
 using CarpaClient.Tc;
 using CarpaClient.Common;
-using CarpaClientScheme.Bill;
-using CarpaServerScheme.Bill.Proxy;
+using CarpaClient.Bill;
 using CarpaServer.Common.Proxy;
-using CarpaGrid;
 using GraspControls;
 
 namespace CarpaClient.Bill.ProdCostDistributeBill

@@ -1,5 +1,5 @@
 using CarpaClient;
-using CarpaClientScheme.Bill;
+using CarpaClient.Bill;
 
 namespace CarpaClient.Bill.ProdDrawBill
 {

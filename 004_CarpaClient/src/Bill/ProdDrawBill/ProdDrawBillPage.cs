@@ -4,22 +4,13 @@ using Galbenia.Windows.Controls;
 using Galbenia.Windows.Common;
 using GraspControls;
 using CarpaClient;
-using CarpaServerScheme.Bill.Proxy;
 using Carpa.Collections;
 using CarpaClient.BillRunner;
-using CarpaClientScheme.ManagementReport.DataSet;
 using CarpaClient.Tc;
-using CarpaClientCommon.SelectorCommon;
-using CarpaClientScheme.Bill;
+using CarpaClient.Bill;
 using CarpaClient.Common;
-using CarpaClientScheme.Enums;
 using GraspControls.Tc;
-using CarpaClientScheme.GoodsBill.Customer.Jszh;
-using CarpaClientScheme.Columns;
-using CarpaClientScheme.GoodsBill;
-using CarpaServer.Bill.Proxy;
 using System.Collections;
-using CarpaClient.CarpaCommon;
 
 namespace CarpaClient.Bill.ProdDrawBill
 {

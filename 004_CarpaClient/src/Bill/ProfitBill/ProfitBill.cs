@@ -3,22 +3,13 @@ using System.Collections.Generic;
 using System.Windows;
 using System.Windows.Controls;
 using Galbenia.Windows.Common;
-using Galbenia.Windows.Communication.Services;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Controls.Extensions;
-using Galbenia.Windows.Controls.XiWa.Grid;
-using Galbenia.Windows.DAL;
 using CarpaClient.Bill.RetailBill;
 using CarpaClient;
-using CarpaClientScheme;
-using CarpaClientScheme.Bill;
-using CarpaClientScheme.Client;
-using CarpaClientScheme.Query;
+using CarpaClient.Bill;
 using CarpaServer.Common.Proxy;
-using CarpaServerCommon.Windows.Common.Tool;
-using CarpaServerScheme.Bill.Proxy;
-using CarpaServerScheme.Query.Proxy;
-using CarpaServerScheme;
+using CarpaServer.Bill.Proxy;
+using CarpaServer;
 namespace CarpaClient.Bill.ProfitBill
 {
     public class ProfitBill : BaseBill

@@ -1,20 +1,9 @@
-using CarpaClient.Common.BillWindow;
 using Carpa.Collections;
-using Carpa.Data.SQL;
-using Carpa.DataFlow;
 using CarpaClient;
-using CarpaClientCommon.Common.Identity;
 using Galbenia.Windows.Common;
-using Carpa.IdGenerator;
 using CarpaClient.Common;
-using CarpaClient.Common.ParamSet;
 using CarpaClient.Common;
-using CarpaClient.Common.BillAction;
-using CarpaServer.Bill.ProfitBill.Proxy;
-using CarpaServer.Bill.CalcProfitBill.Proxy;
 using CarpaServer.Common.Proxy;
-using CarpaServer.Bill.PurchaseBill.Proxy;
-using CarpaServer.MemberParam.Proxy;
 namespace CarpaClient.Bill.ProfitBill
 {
     /// <summary>

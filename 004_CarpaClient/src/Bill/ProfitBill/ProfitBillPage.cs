@@ -6,15 +6,12 @@ namespace CarpaClient.Bill.ProfitBill
     using CarpaClient.Tc;
     using CarpaClient;
     using CarpaClient.Common;
-    using CarpaClientScheme.Bill;
-    using CarpaClientScheme.Input;
-    using CarpaServer.Bill.Proxy;
+    using CarpaClient.Bill;
     using Carpa.Collections;
     using Carpa.Net;
     using Galbenia.Windows.Common;
     using Galbenia.Windows.Controls;
     using CarpaServer.Common.Proxy;
-    using CarpaServerScheme.Bill.Proxy;
     using GraspControls;
     using System;
     using System.Collections;

@@ -3,7 +3,6 @@ using Galbenia.Windows.Controls;
 using Carpa.Collections;
 using Galbenia.Windows.Gaml;
 using Galbenia.Windows.Common;
-using GraspControls.WinSystem.DataExchange;
 using System.Collections;
 
 namespace CarpaClient.Bill.ProfitBill

@@ -1,7 +1,6 @@
 namespace CarpaClient.Bill.RetailBill
 {
     using Carpa.Collections;
-    using Carpa.MVC;
     using Carpa.Net;
     using Galbenia.Windows.Common;
     using Galbenia.Windows.Controls;
@@ -13,7 +12,6 @@ namespace CarpaClient.Bill.RetailBill
     using System.Collections.Generic;
     using System.Windows;
     using System.Windows.Controls.Primitives;
-    using CarpaServer.Bill.RetailBill.Proxy;
 
     /// <summary>
     /// Dialog that lists bills on hold in grid1 and shows the selected bill's items in grid2.

@@ -5,20 +5,16 @@ using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
 using Carpa.Collections;
-using Carpa.Silverlight.Extensions;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
 using CarpaClient.Other;
-using CarpaClient.Query;
 using CarpaClient.Tc;
 using CarpaClient;
 using CarpaClient.Common;
 using System.ComponentModel;
 using GraspControls;
 using GraspControls.Tc;
-using CarpaServer.Sys.SysMgr.Proxy;
-using CarpaServer.Bill.RetailBill.Proxy;
 
 namespace CarpaClient.Bill.RetailBill
 {

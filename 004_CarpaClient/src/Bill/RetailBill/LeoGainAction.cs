@@ -7,17 +7,13 @@ using Carpa.Collections;
 using Carpa.Net;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Controls.Extensions;
 using Galbenia.Windows.Gaml;
-using Galbenia.Windows.Windows;
 using CarpaClient.Bill.RetailBill;
 using CarpaClient;
-using CarpaServer.Bill.RetailBill.Proxy;
 using CarpaServer.Common.Proxy;
 using CarpaClient.Common;
-using CarpaClientScheme;
-using CarpaClientScheme.Bill;
-using CarpaServerScheme.Bill.Proxy;
+using CarpaClient.Bill;
+using CarpaServer.Bill.Proxy;
 using GraspControls;
 
 namespace CarpaClient.Bill.RetailBill

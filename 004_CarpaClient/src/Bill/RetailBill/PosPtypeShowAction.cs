@@ -6,16 +6,11 @@ using System.Windows.Controls;
 using System.Windows.Ink;
 using System.Windows.Media.Animation;
 using CarpaClient.Common;
-using CarpaClient.Common.BillWindow;
 using CarpaClient;
 using CarpaClient.Common;
-using CarpaClientCommon.Common.BillToolbar;
 using Carpa.Collections;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
-using CarpaServer.Bill.RetailBill.Proxy;
-using CarpaServer.CarpaIndentMode.Proxy;
-using CarpaServer.PgManCode;
 using CarpaServer.Common.Proxy;
 namespace CarpaClient.Bill.RetailBill
 {

@@ -4,16 +4,13 @@ using System.Collections.Generic;
 using Galbenia.Windows.Controls;
 using Carpa.Collections;
 using CarpaClient.Tc;
-using CarpaClient.Service.MyWebServiceUtils;
 using System.ComponentModel;
 using Galbenia.Windows.Gaml;
-using CarpaCatalogy.FormService;
 using CarpaClient;
 using CarpaClient;
 using GraspControls.Tc;
 using Galbenia.Windows.Common;
 using Galbenia.Windows;
-using CarpaServer.Bill.RetailBill.Proxy;
 using CarpaClient.Bill.RetailBill;
 
 namespace CarpaClient.Bill.RetailBill

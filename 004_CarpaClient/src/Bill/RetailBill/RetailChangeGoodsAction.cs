@@ -2,8 +2,7 @@ using System.Windows;
 using System.Windows.Controls;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
-using CarpaClientScheme.Bill;
-using CarpaServer.Bill.RetailBill.Proxy;
+using CarpaClient.Bill;
 
 namespace CarpaClient.Bill.RetailBill
 {

@@ -12,7 +12,6 @@ using CarpaClient.Other;
 using Galbenia.Windows.Common;
 using GraspControls;
 using System.Windows.Threading;
-using Carpa.Core;
 using CarpaClient.Common;
 
 namespace CarpaClient.Bill.RetailBill

@@ -5,19 +5,15 @@ using CarpaClient;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using CarpaClient.Common;
-using Carpa.Log;
 using System.Collections.Generic;
-using Carpa.Silverlight.Common;
-using CarpaClientCommon.ModuleMenu;
 using System;
-using CarpaServer.Tc.Proxy;
 using System.Windows.Controls;
 using CarpaServer.Common.Proxy;
 using CarpaClient.Tc;
 using System.Windows.Browser;
 
-using CarpaServerScheme.Bill.Proxy;
-using CarpaServerScheme.Base.Proxy;
+using CarpaServer.Bill.Proxy;
+using CarpaServer.Base.Proxy;
 using Carpa.Silverlight;
 using System.Collections;
 

@@ -6,8 +6,6 @@ using System.Windows.Controls;
 using System.Windows.Ink;
 using System.Windows.Media.Animation;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.IO;
-using Proxy.CarpaServerScheme;
 using CarpaClient;
 using Galbenia.Windows;
 using Galbenia.Windows.Common;

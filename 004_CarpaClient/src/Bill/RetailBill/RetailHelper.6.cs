@@ -356,7 +356,7 @@ namespace CarpaClient.Bill.RetailBill {
                     state = CarpaServer.Common.Proxy.BillSaveState.SaveAndPost;
                 }
             }
-            CarpaServerScheme.Bill.Proxy.PassVchBillServiceProxy billProxy = new CarpaServerScheme.Bill.Proxy.PassVchBillServiceProxy();
+            CarpaServer.Bill.Proxy.PassVchBillServiceProxy billProxy = new CarpaServer.Bill.Proxy.PassVchBillServiceProxy();
             // Server failures with a message clear the key-press flag and points before the error
             // is shown.
             billProxy.FailedCallback = new Carpa.Net.WebServiceFailedEventHandler(delegate (System.Exception e) {

@@ -7,21 +7,15 @@ using System.Windows.Controls;
 using System.Windows.Ink;
 using System.Windows.Media.Animation;
 using System.ComponentModel;
-using Carpa.Controls;
-using Carpa.Utils;
 using Galbenia.Windows.Controls;
 using CarpaServer.Common.Proxy;
 using Carpa.Collections;
-using CarpaServerScheme.Bill.Proxy;
+using CarpaServer.Bill.Proxy;
 using CarpaClient;
-using Carpa.Data;
 using CarpaServer.Proxy;
-using Carpa.Print;
-using Carpa.Hardware;
 using System.Windows.Browser;
 using Newtonsoft.Json.Linq;
 using Galbenia.Windows.Common;
-using CarpaClientScheme;
 
 namespace CarpaClient.Bill.RetailBill
 {

@@ -3,21 +3,11 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Windows;
 using Galbenia.Windows.Controls;
-using CarpaClient.Message;
-using CarpaClient.Message.Server;
-using CarpaClient.RelClasses;
 using CarpaClient;
-using CarpaClientControls.Template;
 using GraspControls;
-using GraspControls.Message;
 using Carpa.Collections;
-using CarpaClient.Scheme;
-using CarpaClient.CarpaClient_Log;
-using CarpaClient.HelpForm;
 using CarpaServer.Common.Proxy;
-using CarpaClient.CarpaHander;
 using SchemeReader = CarpaClient.SchemeReader;
-using CarpaClientCommon.HardWare;
 namespace CarpaClient.Bill.RetailBill
 {
     public partial class RetailHelper

@@ -6,21 +6,13 @@ using System.Windows.Controls;
 using System.Windows.Ink;
 using System.Windows.Media.Animation;
 using CarpaClient.Common;
-using CarpaClient.Common.BillAction;
-using CarpaClient.Common.BillWindow;
-using CarpaClient.Common.ParamSet;
-using CarpaClient.KingWarehouse.Control;
 using CarpaClient.Other;
 using CarpaClient.Report;
 using CarpaClient;
 using CarpaClient.Common;
 using Carpa.Collections;
 using Galbenia.Windows.Controls;
-using CarpaServer.Bill.RetailBill.Proxy;
-using CarpaServer.CarpaIndentMode;
-using CarpaServer.HardWare;
 using CarpaServer.Common.Proxy;
-using HardWareNameSpace;
 
 #endregion
 

@@ -15,8 +15,7 @@ using CarpaClient.Controls;
 using CarpaServer.Common.Proxy;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Common;
-using CarpaServerScheme.Bill.Proxy;
-using Carpa.Proxy;
+using CarpaServer.Bill.Proxy;
 
 namespace CarpaClient.Bill.RetailBill
 {

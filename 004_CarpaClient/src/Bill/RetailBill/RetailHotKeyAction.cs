@@ -1,10 +1,7 @@
 namespace CarpaClient.Bill.RetailBill {
   using CarpaClient;
-  using CarpaServer.Bill.RetailBill.Proxy;
   using Carpa.Collections;
   using Carpa.Net;
-  using Carpa.Runtime;
-  using Carpa.Runtime.Entities;
   using Galbenia.Windows;
   using Galbenia.Windows.Controls;
   using Galbenia.Windows.Gaml;

@@ -6,7 +6,6 @@ namespace CarpaClient.Bill.RetailBill
 	using System.Windows.Media.Animation;
 	using System;
 	using Galbenia.Windows.Controls;
-	using Galbenia.Windows.Controls.Extensions;
 
     /// <summary>
     /// Hotkey settings form with custom and system hotkey tabs.

@@ -5,7 +5,6 @@ using System.Windows.Input;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
 using CarpaClient;
-using CarpaServer.Bill.RetailBill.Proxy;
 using Galbenia.Windows.Common;
 
 namespace CarpaClient.Bill.RetailBill

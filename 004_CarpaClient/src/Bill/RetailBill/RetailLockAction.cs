@@ -1,10 +1,8 @@
 using System;
 using Galbenia.Windows.Controls;
-using Carpa.ComponentModel;
 using Galbenia.Windows;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Gaml;
-using CarpaServer.Bill.RetailBill.Proxy;
 using CarpaClient;
 
 namespace CarpaClient.Bill.RetailBill

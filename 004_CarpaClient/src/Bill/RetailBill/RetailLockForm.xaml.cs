@@ -6,10 +6,7 @@ using System.Windows.Ink;
 using System.Windows.Media.Animation;
 using Carpa.Silverlight;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Controls.Extensions;
 using Galbenia.Windows.Controls.Primitives;
-using CarpaClient.Framework;
-using Carpa.Printing;
 using System.Net.NetworkInformation;
 
 namespace CarpaClient.Bill.RetailBill

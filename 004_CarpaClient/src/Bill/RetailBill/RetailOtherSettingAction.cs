@@ -6,7 +6,6 @@ using Carpa.Net;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
 using CarpaClient;
-using CarpaServer.Bill.RetailBill.Proxy;
 using Galbenia.Windows.Common;
 using System.Collections.Generic;
 

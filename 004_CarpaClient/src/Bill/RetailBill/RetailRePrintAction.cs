@@ -9,7 +9,6 @@ using Galbenia.Windows.Gaml;
 using Galbenia.Windows.Controls;
 using CarpaClient;
 using CarpaClient.Common;
-using CarpaServer.Bill.RetailBill.Proxy;
 using CarpaServer.Common.Proxy;
 
 namespace CarpaClient.Bill.RetailBill

@@ -6,7 +6,6 @@ using Carpa.Collections;
 using Galbenia.Windows.Controls;
 using CarpaClient.Bill.RetailBill;
 using CarpaClient;
-using CarpaServer.Bill.RetailBill.Proxy;
 using Galbenia.Windows.Gaml;
 using Galbenia.Windows.Common;
 

@@ -6,7 +6,6 @@ namespace CarpaClient.Bill.RetailBill
 	using System.Windows.Media.Animation;
 	using System;
 	using Galbenia.Windows.Controls;
-	using Galbenia.Windows.Controls.Extensions;
 
     /// <summary>
     /// Selection list used during a sale; Enter on a row, double-clicking a row and the OK button

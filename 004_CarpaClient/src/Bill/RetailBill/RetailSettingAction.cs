@@ -2,13 +2,11 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using Galbenia.Windows.Controls;
-using Carpa.ComponentModel;
 using Carpa.Net;
 using Galbenia.Windows;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Gaml;
 using CarpaClient;
-using CarpaServer.Bill.RetailBill.Proxy;
 using Carpa.Collections;
 
 namespace CarpaClient.Bill.RetailBill

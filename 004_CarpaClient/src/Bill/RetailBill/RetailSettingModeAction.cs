@@ -1,14 +1,6 @@
 using System;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Controls.Grid.Columns;
-using CarpaClient.Bill.CommBill;
-using CarpaClient.Main;
 using CarpaClient;
-using CarpaClientScheme.Types;
-using CarpaServer.Bill.CommBill;
-using CarpaServer.Bill.RetailBill.Proxy;
-using CarpaServer.Bill.RetailBill.Scheme;
-using CarpaServer.Common.Scheme;
 
 namespace CarpaClient.Bill.RetailBill
 {

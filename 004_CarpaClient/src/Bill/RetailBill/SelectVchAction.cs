@@ -4,7 +4,6 @@ using System.Collections.Generic;
 
 using Galbenia.Windows.Controls;
 using Carpa.Collections;
-using CarpaServer.Bill.RetailBill.Proxy;
 using System.Collections;
 using Carpa.Net;
 using System.ComponentModel;

@@ -3,32 +3,24 @@ using System.Collections.Generic;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Gaml;
-using Galbenia.Windows.Controls.XiWa;
 using Galbenia.Windows.Controls.Primitives;
-using Galbenia.Windows.Controls.Input;
 using Carpa.Collections;
-using Galbenia.Windows.Common.XWExpression;
 using XWControls = Galbenia.Windows.Controls.XiWa;
 using XWPrimitives = Galbenia.Windows.Controls.XiWa.Primitives;
 using XWCommon = Galbenia.Windows.Common.XiWa;
 using XWCollections = Carpa.Collections.XiWa;
-using Carpa.Data.Common;
-using Carpa.Data.Builder;
-using Carpa.Vertex;
-using Carpa.IO;
 using Proxy = CarpaServer.SalesOrPurchase.Proxy;
-using ClientProxy = CarpaServerScheme.Bill.Proxy;
+using ClientProxy = CarpaServer.Bill.Proxy;
 using System.Windows.Documents;
 using System.Windows;
 using System.Windows.Controls;
-using CarpaClientScheme;
-using CarpaClientScheme.Bill;
+using CarpaClient.Bill;
 using CarpaClient;
 using CarpaClient.Common;
 using CarpaClient.Tc;
 using CarpaServer.Common;
 using CarpaServer.Common.Proxy;
-using CarpaServerScheme.Bill.Proxy;
+using CarpaServer.Bill.Proxy;
 
 namespace CarpaClient.Bill.StockBill
 {

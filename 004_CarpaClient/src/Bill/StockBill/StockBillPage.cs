@@ -12,11 +12,8 @@ using Galbenia.Windows.Controls;
 using CarpaClient.BillRunner;
 using CarpaClient;
 using CarpaClient.Common;
-using CarpaClientScheme.Bill;
+using CarpaClient.Bill;
 using CarpaServer.Common.Proxy;
-using CarpaServerScheme.Bill.Proxy;
-using CarpaServer.Bill.Proxy;
-using Galbenia.Windows.Manager;
 using GraspControls;
 using GraspControls.Tc;
 
@@ -568,7 +565,7 @@ namespace CarpaClient.Bill.StockBill
             return detail;
         }
 
-        protected override CarpaClientScheme.Bill.GoodsBill AdjectiveLogic
+        protected override CarpaClient.Bill.GoodsBill AdjectiveLogic
         {
             get
             {

@@ -1,14 +1,11 @@
 using System;
 using Carpa.Collections;
 using CarpaClient.Common;
-using CarpaClientScheme;
-using CarpaClientScheme.Bill;
+using CarpaClient.Bill;
 using Galbenia.Windows.Controls;
 using CarpaClient;
-using CarpaServerScheme.Bill.Proxy;
+using CarpaServer.Bill.Proxy;
 using CarpaServer.Common.Proxy;
-using CarpaServerScheme.DataSource.Proxy;
-using CarpaClientBase.Services;
 
 namespace CarpaClient.Bill.SwitchBill
 {

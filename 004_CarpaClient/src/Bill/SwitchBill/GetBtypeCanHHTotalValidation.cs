@@ -1,13 +1,11 @@
 using System;
 using Carpa.Collections;
-using CarpaClientScheme;
-using CarpaClientScheme.Bill;
+using CarpaClient.Bill;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Common;
-using Galbenia.Windows.ClientActions;
 using CarpaClient;
 using CarpaClient.Common;
-using CarpaServerScheme.Bill.Proxy;
+using CarpaServer.Bill.Proxy;
 
 namespace CarpaClient.Bill.SwitchBill
 {

@@ -1,12 +1,10 @@
 using System;
 using System.Collections.Generic;
-using CarpaClientScheme;
-using CarpaClientScheme.Bill;
+using CarpaClient.Bill;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Common;
-using CarpaServerScheme.Bill.Proxy;
+using CarpaServer.Bill.Proxy;
 using CarpaServer.Common.Proxy;
-using CarpaServerScheme.InventorySetting.Proxy;
 using CarpaClient;
 using Carpa.Collections;
 using System.Collections;

@@ -1,18 +1,13 @@
 using System.Collections.Generic;
 using Carpa.Collections;
 using Galbenia.Windows.Controls;
-using CarpaClientBase.Utility;
 using CarpaClient;
-using CarpaClientScheme;
-using CarpaClientScheme.Bill;
+using CarpaClient.Bill;
 using CarpaServer.Common.Proxy;
-using CarpaServerScheme.Bill.Proxy;
-using CarpaServerScheme.DataDictionary.Proxy;
+using CarpaServer.Bill.Proxy;
 using Galbenia.Windows.Common;
 
-using CarpaServerScheme.AccountRule.Proxy;
 using System;
-using CarpaServerScheme.Fin.Proxy;
 
 namespace CarpaClient.Bill.SwitchBill
 {

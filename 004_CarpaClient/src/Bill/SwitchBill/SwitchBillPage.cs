@@ -14,11 +14,9 @@ using CarpaClient.Custom;
 using CarpaClient.Tc;
 using CarpaClient;
 using CarpaClient.Common;
-using CarpaClientCommon.Common.LimitUtils;
-using CarpaClientScheme.Bill;
+using CarpaClient.Bill;
 using CarpaServer.Common.Proxy;
-using CarpaServerScheme.Bill.Proxy;
-using Proxy.CarpaServer.Bill;
+using CarpaServer.Bill.Proxy;
 using GraspControls;
 using GraspControls.Tc;
 using Color = System.Windows.Media.Color;
@@ -1898,7 +1896,7 @@ namespace CarpaClient.Bill.SwitchBill
             // 生产组装、入库单不存在付款资料
             if(VchModel.VchType == VchType.ProduceSwitch || VchModel.VchType == VchType.ProdFin)
                 return accounts;
-            var rebuildVchData = new CarpaClientScheme.Bill.RebuildVchData(Action);
+            var rebuildVchData = new CarpaClient.Bill.RebuildVchData(Action);
 
             var isFirst = false;
             var accountsTemp = billData["accountdetails"] as IList;

@@ -5,12 +5,8 @@ using Carpa.Collections;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Common;
 using CarpaClient;
-using CarpaClientScheme;
-using CarpaClientScheme.Bill;
-using CarpaServer.Bill.Proxy;
+using CarpaClient.Bill;
 using CarpaServer.Common.Proxy;
-using CarpaServerScheme.Bill.Proxy;
-using Galbenia.Windows.Controls.Extensions;
 
 namespace CarpaClient.Bill.SwitchBill
 {

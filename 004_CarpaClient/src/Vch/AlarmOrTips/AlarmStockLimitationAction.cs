@@ -1,5 +1,4 @@
 using Galbenia.Windows.Controls;
-using CarpaServer.Vch.AlarmOrTips.Service;
 using System.Collections;
 using Carpa.Collections;
 using CarpaServer.Vch.AlarmOrTips.Proxy;

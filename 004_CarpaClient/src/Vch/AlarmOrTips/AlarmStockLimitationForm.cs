@@ -1,6 +1,4 @@
-using Carpa.Client.Utility;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Controls.Extensions;
 using System;
 using System.Windows;
 using System.Windows.Controls;

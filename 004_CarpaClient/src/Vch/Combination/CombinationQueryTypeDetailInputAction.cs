@@ -4,13 +4,10 @@ using CarpaClient.Plug;
 using Carpa.Collections;
 using Galbenia.Windows;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Data;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Gaml;
 using System.Windows;
 using CarpaClient.Vch;
-using Carpa.Utils;
-using CarpaServer.DAO;
 using CarpaServer;
 
 namespace CarpaClient.Vch.Combination

@@ -2,22 +2,15 @@ using System;
 using System.Collections.Generic;
 using System.Collections;
 using Galbenia.Windows.Common;
-using Galbenia.Windows.Data;
 using Galbenia.Windows.Controls;
 using Carpa.Silverlight;
 using Galbenia.Windows.Gaml;
-using CarpaClient.Bd.Widget;
 
 using Carpa.Collections;
-using CarpaClient.Bd;
-using Carpa.Data;
 using Carpa.Net;
 using CarpaServer.Vch.Combination.Proxy;
 using CarpaClient.Vch;
-using CarpaClient.Vch.Combo;
 using CarpaClient.Plug;
-using CarpaServer.Bd.Proxy;
-using Carpa.Composition;
 
 namespace CarpaClient.Vch.Combination
 {

@@ -2,9 +2,7 @@ using System.Windows;
 using Carpa.Collections;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
-using Carpa.Drawing;
 using CarpaClient.Common;
-using Carpa.Data.Query;
 using CarpaServer.Vch.Combination;
 using Carpa.Net;
 using System;
@@ -12,8 +10,6 @@ using CarpaClient.Plug;
 using CarpaServer.Vch.Combination.Proxy;
 using Galbenia.Windows.Gaml;
 using Galbenia.Windows;
-using Carpa.Json;
-using Carpa.Drawing.Printing;
 
 namespace CarpaClient.Vch.Combination
 {

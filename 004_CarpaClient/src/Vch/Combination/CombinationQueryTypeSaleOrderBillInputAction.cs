@@ -6,12 +6,9 @@ using System.Windows.Ink;
 using System.Windows.Media.Animation;
 using Carpa;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Controls.Printing;
-using Galbenia.Windows.Controls.XiWa;
 using Carpa.Collections;
 using Carpa.Net;
 using CarpaServer.Vch.Combination.Proxy;
-using Galbenia.Windows.Controls.DataGrids;
 using CarpaClient.Plug;
 
 namespace CarpaClient.Vch.Combination

@@ -4,7 +4,6 @@ using Carpa.Collections;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Gaml;
-using CarpaClient.Vch.Base;
 using CarpaClient.Utils;
 using CarpaServer.Vch.Combination.Proxy;
 using CarpaClient.Common;

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using CarpaClient.Plug;
-using CarpaClient.Vch.Combination.UI;
 using CarpaServer.Vch.Combination.Proxy;
 using Carpa.Collections;
 using Galbenia.Windows.Controls;

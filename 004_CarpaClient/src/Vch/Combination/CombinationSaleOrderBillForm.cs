@@ -4,7 +4,6 @@ using System.Windows.Controls;
 using System.Windows.Ink;
 using System.Windows.Media.Animation;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Controls.Printing;
 using CarpaClient.Controls;
 using Carpa.Silverlight.Framework;
 using Label = Galbenia.Windows.Controls.Label;

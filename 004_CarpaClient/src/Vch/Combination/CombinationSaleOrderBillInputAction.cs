@@ -1,21 +1,16 @@
 using System;
 using System.Collections.Generic;
 using Galbenia.Windows.Common;
-using Galbenia.Windows.Data;
 using Galbenia.Windows.Controls;
 using Carpa.Silverlight;
 using Galbenia.Windows.Gaml;
-using CarpaClient.Bd.Widget;
 
 using Carpa.Collections;
-using CarpaClient.Bd;
-using Carpa.Data;
 using Carpa.Net;
 using CarpaServer.Vch.Combination.Proxy;
 using CarpaClient.Plug;
 using System.Windows;
 using System.Windows.Controls;
-using Carpa.Composition;
 
 namespace CarpaClient.Vch.Combination
 {

@@ -2,7 +2,6 @@ namespace CarpaClient.Vch.Combination
 {
     using Carpa.Collections;
     using Galbenia.Common;
-    using Carpa.DataQuery;
     using Galbenia.Windows.Common;
     using Galbenia.Windows.Controls;
     using Galbenia.Windows.Gaml;

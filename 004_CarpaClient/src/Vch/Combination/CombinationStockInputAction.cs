@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Carpa.ServiceModel.DataServices;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows;
 using Galbenia.Windows.Gaml;

@@ -2,21 +2,12 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
-using Carpa.Boc;
-using Carpa.Core;
-using Carpa.Logicoperation;
-using Carpa.Logicoperation.privilege;
 using Carpa.Net;
 using Carpa.Silverlight;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Controls.Primitives;
-using Galbenia.Windows.Controls.Utilies;
-using Galbenia.Windows.Tools;
 using CarpaClient.Vch;
-using CarpaServer.Bbl;
-using CarpaServer.Bbl.Domain;
 using CarpaServer.Common.Proxy;
-using Carpa.Net.Message;
 
 
 namespace CarpaClient.Vch.Extensions

@@ -1,11 +1,9 @@
 using System.Linq;
-using CarpaClient.Sys;
 using CarpaClient.Vch.PriceRules.Buy;
 using System.Collections.Generic;
 using Galbenia.Windows.Common;
 using CarpaClient.Vch.PriceRules.Common;
 using Carpa.Collections;
-using Galbenia.Windows.Controls.Grid;
 using CarpaClient.Vch.PriceRules.Sale;
 
 namespace CarpaClient.Vch.PriceRules

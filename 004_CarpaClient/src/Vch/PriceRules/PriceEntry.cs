@@ -2,7 +2,6 @@ namespace CarpaClient.Vch.PriceRules
 {
     using CarpaClient.Utils;
     using Carpa.Collections;
-    using CarpaServer.Vch.DTO;
 
     public class PriceEntry
     {

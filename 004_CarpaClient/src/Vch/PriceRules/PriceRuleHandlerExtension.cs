@@ -2,8 +2,6 @@ using CarpaClient.Utils;
 using Galbenia.Windows.Controls;
 using System;
 using System.Linq;
-using CarpaServer.Data;
-using Galbenia.Windows.Controls.Visitors;
 
 
 

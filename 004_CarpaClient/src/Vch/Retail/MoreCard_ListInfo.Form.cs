@@ -9,9 +9,7 @@ using Galbenia.Windows.Controls;
 using CarpaClient;
 using CarpaClient.Base;
 using Carpa.Silverlight;
-using System.Silverlight.Communication;
 
-using CarpaClient.PolyvertionService;
 namespace CarpaClient.vch.Retail
 {
     #region Form Code

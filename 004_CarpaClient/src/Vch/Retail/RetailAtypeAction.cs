@@ -8,7 +8,6 @@ using Carpa.Silverlight;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
-using Utility;
 using CarpaClient.Selector;
 using CarpaServer.vch.Retail.Proxy;
 

@@ -2,9 +2,7 @@ namespace CarpaClient.vch.Retail
 {
 	using System;
 	using CarpaClient.vch.Retail;
-	using Carpa.Client.Infrastructure;
 	using Galbenia.Windows.Controls;
-	using Carpa.XS.Rewrite.Js;
 	public class RetailAtypeForm : Galbenia.Windows.Controls.Form
 	{
 		internal Galbenia.Windows.Controls.XWSelectorEdit Branch;

@@ -4,18 +4,11 @@ using System.Windows;
 using System.Windows.Controls;
 using Carpa.Collections;
 using Carpa.Net;
-using Carpa.Runtime;
-using Carpa.Runtime.Serialization;
-using Carpa.Selector;
-using Carpa.Types;
 using Galbenia.Windows;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Controls.XiWa;
 using Galbenia.Windows.Gaml;
-using Galbenia.Windows.Serialization;
 using CarpaServer.vch.Retail.Proxy;
-using XiWa;
 
 namespace CarpaClient.vch.Retail
 {

@@ -3,15 +3,12 @@ using System.Collections.Generic;
 using System.Windows;
 using System.Windows.Ink;
 
-using FzDrp;
 using Carpa;
 using Carpa.Net;
 using Carpa.Collections;
 using Galbenia.Windows;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Controls.Input;
-using Galbenia.Windows.Controls.Presenters;
 using Galbenia.Windows.Gaml;
 using CarpaClient;
 using CarpaClient.Selector;

@@ -4,15 +4,11 @@ using System.ComponentModel;
 using System.Windows;
 using System.Windows.Input;
 
-using FzDrp;
-using FzDrp.Client;
 using Carpa;
 using Carpa.Net;
 using Galbenia.Windows;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Controls.Input;
-using Galbenia.Windows.Controls.Presenters;
 using Galbenia.Windows.Gaml;
 using CarpaClient;
 using CarpaClient.Selector;

@@ -2,8 +2,6 @@ using Galbenia.Windows.Common;
 using Carpa.Silverlight;
 using Carpa.Collections ;
 using System.Windows.Controls;
-using Carpa.Linq;
-using Carpa.Utils ;
 using Galbenia.Windows.Controls;
 using CarpaServer.vch.Retail.Proxy;
 

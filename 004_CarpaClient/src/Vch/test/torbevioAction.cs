@@ -10,7 +10,6 @@ namespace CarpaClient.Vch.test
     using Galbenia.Windows.Common;
     using Galbenia.Windows.Controls;
     using Galbenia.Windows.Gaml;
-    using Carpa.Base.Ui;
     using CarpaClient.Utils;
 
     public class torbevioAction : MoneyBillAction<torbevioForm, CarpaServer.Vch.test.Proxy.torbevioServiceProxy>

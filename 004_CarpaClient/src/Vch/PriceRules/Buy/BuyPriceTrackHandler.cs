@@ -2,7 +2,6 @@ using System.Windows;
 using Carpa.Collections;
 using CarpaClient.Vch;
 using CarpaClient.Utils;
-using CustomizeAttribute;
 
 
 namespace CarpaClient.Vch.PriceRules.Buy

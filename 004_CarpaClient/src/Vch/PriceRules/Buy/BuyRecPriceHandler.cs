@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using Carpa.Collections;
-using Galbenia.Windows.Forms;
 using CarpaServer.Common.Proxy;
 using CarpaClient.Utils;
 

@@ -1,5 +1,4 @@
 using Carpa.Collections;
-using CarpaClient.GridCalcRules;
 
 namespace CarpaClient.Vch.PriceRules.Common
 {

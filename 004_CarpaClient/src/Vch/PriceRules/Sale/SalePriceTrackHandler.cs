@@ -1,7 +1,6 @@
 using System;
 using Carpa.Collections;
 using System.Windows;
-using CarpaClient.GridCalcRules;
 
 namespace CarpaClient.Vch.PriceRules.Sale
 {

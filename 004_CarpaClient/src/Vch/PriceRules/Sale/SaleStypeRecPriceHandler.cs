@@ -3,7 +3,6 @@ using Carpa.Collections;
 using CarpaClient.Vch;
 using CarpaClient.Utils;
 using CarpaServer.Common.Proxy;
-using CustomizeAttribute;
 
 namespace CarpaClient.Vch.PriceRules.Sale
 {
