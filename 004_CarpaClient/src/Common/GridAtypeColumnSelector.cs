@@ -7,15 +7,14 @@ using Carpa.Net;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 
-using CarpaServer.Base.Dto;
 using CarpaServer.Common;
-using CarpaServer.Domain;
 using CarpaServer.Base;
 
 using CarpaClient.Common;
 using CarpaServer.Base.Proxy;
 
 using CarpaClient.Vch;
+using DataGrid = Galbenia.Windows.Controls.DataGrid;
 
 namespace CarpaClient.Common
 {
