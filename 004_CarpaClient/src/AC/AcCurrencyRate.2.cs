@@ -1,8 +1,5 @@
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Controls.XiWa;
-using Proxy.CarpaServerScheme;
 using CarpaClient.Common;
-using Galbenia.Windows.Threading;
 
 namespace CarpaClient.AC
 {

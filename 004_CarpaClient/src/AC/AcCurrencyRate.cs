@@ -2,8 +2,6 @@ using System.Collections.Generic;
 using Carpa.Collections;
 using CarpaClient;
 using CarpaClient.AC;
-using CarpaClientCommon.AC.Business;
-using CarpaClientScheme.AC.Resource;
 using CarpaServer.AC.Proxy;
 using CarpaServer.Common.Proxy;
 using GraspControls;

@@ -1,9 +1,7 @@
 using System;
 using CarpaServer.AC.Proxy;
-using CarpaClient.AC.ViewModel;
 using Carpa.Collections;
 using System.Windows.Controls;
-using CarpaClient.Da.Proxy;
 using CarpaClient.Service;
 using Carpa.Net;
 using Galbenia.Windows.Controls;

@@ -12,7 +12,6 @@ namespace CarpaClient.AC
 	using Galbenia.Windows.Common;
 	using Galbenia.Windows.Controls;
 	using Galbenia.Windows.Gaml;
-	using Galbenia.Windows.Gaml.Editors;
 
 
 	/// <summary>

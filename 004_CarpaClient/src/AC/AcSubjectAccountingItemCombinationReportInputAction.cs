@@ -6,17 +6,13 @@ using System.Windows.Documents;
 using System.Windows.Ink;
 using System.Windows.Media.Animation;
 using Carpa.Collections;
-using Galbenia.Windows.Binding;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Controls.Primitives;
 using Galbenia.Windows.Gaml;
-using Galbenia.Windows.Controls.XiWa.Primitives;
-using Galbenia.Windows.Extensions;
 using CarpaClient;
 using CarpaClient.Vch;
 using CarpaClient.Plug;
-using CarpaClient.Log;
 
 using CarpaServer.AC.Proxy;
 namespace CarpaClient.AC

@@ -6,14 +6,11 @@ using System.Windows.Ink;
 using System.Windows.Media.Animation;
 using Galbenia.Windows.Controls;
 using CarpaServer.AC.Proxy;
-using CarpaServer.AC.DataContract;
 using Carpa.Collections;
 using CarpaClient.Plug;
 using Galbenia.Windows.Common;
 using CarpaClient.SelectScheme;
-using Galbenia.Windows.WorkFlow;
 using Galbenia.Windows;
-using Galbenia.Windows.Utils;
 using Galbenia.Windows.Gaml;
 namespace CarpaClient.AC
 {

@@ -1,10 +1,8 @@
 using System.Windows;
 using System.Windows.Ink;
 using Carpa.Silverlight;
-using Carpa.Client;
 using CarpaClient;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Controls.XiWa;
 
 namespace CarpaClient.AC
 {

@@ -5,23 +5,15 @@ using System.Collections;
 using System.Collections.Generic;
 using Carpa.Collections;
 using Carpa.Net;
-using Carpa.Utils;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Controls.Command;
-using Galbenia.Windows.Controls.DataCollections;
-using Galbenia.Windows.Controls.EditSetting.Selectors;
 using Galbenia.Windows.Gaml;
 using CarpaClient.Plug;
 using CarpaClient.Utils;
 using CarpaClient.Vch;
 using CarpaServer.AC.Proxy;
 using System.ComponentModel;
-using Galbenia.Windows.Serializer;
 using System.Windows.Controls;
-using Galbenia.Windows.Controls.Printing;
-using Carpa.Op.Basis.Search;
-using Galbenia.Windows.Reports;
 
 namespace CarpaClient.AC
 {

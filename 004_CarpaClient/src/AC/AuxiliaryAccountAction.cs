@@ -10,7 +10,6 @@ using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
 using CarpaServer.AC.Proxy;
 using CarpaServer.Common;
-using Galbenia.Windows.Controls.Extensions;
 using CarpaClient.Utils;
 
 namespace CarpaClient.AC

@@ -1,9 +1,6 @@
 using System;
 using Galbenia.Windows.Controls;
-using CarpaClient.Action;
-using Silver.Browser;
 using System.Windows;
-using CarpaClient.Action.AC;
 
 namespace CarpaClient.AC
 {

@@ -4,7 +4,6 @@ using System.Windows.Controls;
 using System.Windows.Ink;
 using System.Windows.Media.Animation;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.DataBinding.Serialization;
 using CarpaServer.AC.Proxy;
 using Carpa.Collections;
 using Galbenia.Windows.Gaml;

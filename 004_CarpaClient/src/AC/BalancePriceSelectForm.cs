@@ -1,11 +1,8 @@
 using System;
 using System.Windows;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Controls.Extensions;
 using Carpa.Silverlight;
 using Carpa.Silverlight.Framework;
-using Carpa.Silverlight.Framework.Proxy;
-using Galbenia.Windows.Controls.XiWa;
 namespace CarpaClient.AC
 {
     /// <summary>

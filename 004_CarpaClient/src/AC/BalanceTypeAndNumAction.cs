@@ -3,9 +3,7 @@ using CarpaServer.AC.Proxy;
 using Galbenia.Windows.Gaml;
 using Galbenia.Windows.Controls;
 using Carpa.Collections;
-using CarpaClient.SelectSubject;
 using Galbenia.Windows.Common;
-using Carpa.Data.Definition;
 
 namespace CarpaClient.AC
 {

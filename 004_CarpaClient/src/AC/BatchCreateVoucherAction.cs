@@ -3,27 +3,14 @@ using System.Collections;
 using System.Collections.Generic;
 using System.ComponentModel;
 using Carpa.Collections;
-using Carpa.DataValidation;
 using Carpa.Net;
-using Carpa.Op.Basis;
-using Carpa.Op.Basis.Base;
-using Carpa.Utils;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Controls.Command;
-using Galbenia.Windows.Controls.DataCollections;
-using Galbenia.Windows.Controls.EditSetting;
-using Galbenia.Windows.Controls.EditSetting.Selectors;
-using Galbenia.Windows.Controls.Input;
 using Galbenia.Windows.Gaml;
 using CarpaClient.Plug;
 using CarpaClient.Utils;
 using CarpaClient.Vch;
 using CarpaServer.AC.Proxy;
-using Galbenia.Windows.Controls.Printing;
-using Carpa.Op.Basis.Search;
-using Galbenia.Windows.Reports;
-using Galbenia.Windows.Controls.Toolkit;
 
 namespace CarpaClient.AC
 {

@@ -3,17 +3,11 @@ using System.Linq;
 using CarpaServer.AC.Proxy;
 using Galbenia.Windows.Gaml;
 using Galbenia.Windows.Controls;
-using CarpaClient.SelectAccount;
 using Galbenia.Windows.Common;
 using Carpa.Collections;
-using Carpa.Data.Definition;
-using Carpa.Utils;
 using CarpaClient.Plug;
 
-using Carpa.Popedom;
 using CarpaClient.Report;
-using CarpaClient.Printer;
-using CarpaClient.BillBrowse;
 using CarpaClient.Account;
 
 namespace CarpaClient.AC

@@ -1,14 +1,9 @@
 using AppUtilsClient = CarpaClient.Utils.AppUtilsClient;
 using GridPagerRefresh = CarpaClient.Utils.GridPagerRefresh;
-using Carpa.Collections.Tree;
 using Carpa.Collections;
-using Carpa.Data;
 using Carpa.Net;
-using Carpa.Rpc;
-using Carpa.Util;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Controls.Extensions;
 using Galbenia.Windows.Gaml;
 using CarpaClient.Common;
 using CarpaClient.Plug;

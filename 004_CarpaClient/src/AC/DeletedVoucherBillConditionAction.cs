@@ -1,18 +1,13 @@
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
 using Galbenia.Windows.Common;
-using Carpa.Popedom;
 using CarpaClient.Report;
-using Carpa.Data;
 using Carpa.Collections;
-using Carpa.Client;
 using System;
 using CarpaClient.Plug;
 using CarpaServer.Account.Proxy;
 using CarpaClient.Account;
 using CarpaServer.AC.Proxy;
-using Carpa.Data.Definition;
-using CarpaClient.SelectAccount;
 namespace CarpaClient.AC
 {
     public class DeletedVoucherBillConditionAction : ReportBasePager<DeletedVoucherBillConditionForm,

@@ -5,7 +5,6 @@ using CarpaServer.AC.Proxy;
 using Galbenia.Windows.Common;
 using Carpa.Collections;
 using Carpa.Net;
-using Galbenia.Windows.UI;
 
 namespace CarpaClient.AC
 {

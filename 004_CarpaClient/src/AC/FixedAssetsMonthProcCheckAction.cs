@@ -1,9 +1,7 @@
 using System;
 using System.Windows;
-using CarpaClient.Resources;
 using CarpaClient.Plug;
 using Carpa.Collections;
-using Carpa.Security;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
 using Galbenia.Windows.Common;

@@ -11,13 +11,10 @@ using System.Collections.Generic;
 
 using Carpa;
 using Carpa.Collections;
-using Carpa.Json;
 using Carpa.Net;
-using Carpa.Utils;
 using Galbenia.Windows;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Dialogs;
 
 using CarpaServer.AC.Proxy;
 using CarpaClient.Tc;

@@ -9,7 +9,6 @@ using CarpaClient;
 using CarpaClient.Common;
 using CarpaServer.AC.Proxy;
 using CarpaServer.Common.Proxy;
-using CarpaZXingCh;
 using Carpa.Collections;
 using Carpa.Net;
 using Galbenia.Windows.Common;

@@ -7,24 +7,18 @@ using CarpaClient.Common;
 using CarpaClient.Common;
 using CarpaClient.Controls;
 using Carpa.Collections;
-using Carpa.Scheduler;
-using Carpa.Json;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Resources;
 using Galbenia.Windows;
 using Carpa;
 using CarpaServer.Common.Proxy;
 using CarpaClient.Utils;
 using CarpaClient.Finance;
 using CarpaClient.Other;
-using Proxy.CarpaServerScheme;
 using CarpaServer.Proxy;
 using CarpaServer.AC.Proxy;
-using CarpaClient.Filter;
 using CarpaClient.AC;
 using CarpaServer.AC;
 using CarpaClient.Base;
-using CarpaClient.Assist;
 using GraspControls;
 namespace CarpaClient.AC
 {

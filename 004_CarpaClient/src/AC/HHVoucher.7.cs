@@ -14,13 +14,10 @@ using Galbenia.Windows;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using Carpa.Collections;
-using Carpa.Security;
-using CarpaClient.CarpaService;
 using CarpaClient.BillRunner;
 using CarpaClient;
 using CarpaServer.Common.Proxy;
 using CarpaServer.AC.Proxy;
-using Galbenia.Windows.Controls.Extensions;
 
 using CarpaClient.Controls;
 

@@ -5,21 +5,16 @@ namespace CarpaClient.AC
     using System.Windows.Ink;
     using System.Windows.Media.Animation;
     using Carpa;
-    using Carpa.BaseOcx;
     using Carpa.Net;
     using Galbenia.Windows;
     using Galbenia.Windows.Controls;
     using Galbenia.Windows.Gaml;
-    using Galbenia.Windows.Location;
-    using CarpaClient.Data;
     using CarpaClient.Other;
     using CarpaServer.AC;
     using CarpaClient.Controls;
     using CarpaClient;
     using CarpaServer.AC.Proxy;
     using HH = Horizon.CarpaClient.FilterHeadHandler<CarpaServerScheme.AC.BmVoucher>;
-    using CarpaClientScheme.AC;
-    using CarpaClient.AC.Other;
 
 
 

@@ -1,20 +1,13 @@
 using System;
 using System.Windows;
 using Carpa.Collections;
-using Carpa.Runtime;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
-using CarpaServer.AC.Entity;
 using CarpaServer.AC.Proxy;
-using CarpaServer.Common.Entity;
 using Carpa.Silverlight;
-using Galbenia.Windows.Controls.Extensions;
 using System.Windows.Controls;
-using Galbenia.Windows.Resources;
-using CarpaServer.AdvanceQuery;
 using CarpaServer.Common.Proxy;
-using System.ServiceModel;
 namespace CarpaClient.AC
 {
     public class Print_AcVoucherAction : ReportBasePager<Print_AcVoucherForm,Print_AcVoucherServiceProxy>

@@ -1,22 +1,12 @@
 namespace CarpaClient.AC
 {
     using Carpa;
-    using Carpa.Modules;
     using Carpa.Collections;
-    using Carpa.Controls;
-    using Carpa.Data;
-    using Carpa.Gaml;
     using Galbenia.Windows;
     using Galbenia.Windows.Controls;
-    using Galbenia.Windows.Controls.Charts;
-    using Galbenia.Windows.Controls.Data;
-    using Galbenia.Windows.Controls.Input;
-    using Galbenia.Windows.Controls.Extensions;
     using Galbenia.Windows.Controls.Primitives;
     using Galbenia.Windows.Gaml;
     using CarpaServer.AC.Proxy;
-    using CarpaServer.DataAccess;
-    using CarpaServer.Gam;
     public class SetNewAcPeriodAction : PageAction<SetNewAcPeriodForm, SetNewAcPeriodServiceProxy>
     {
         #region method

@@ -1,7 +1,5 @@
 using System;
 using Galbenia.Windows.Controls;
-using CarpaClient.Action;
-using Silver.Browser;
 using System.Windows;
 
 

@@ -2,26 +2,19 @@ namespace CarpaClient.AC
 {
 	using System;
 	using System.Collections.Generic;
-	using System.ServiceModel;
 	using System.Windows;
 	using System.Windows.Controls;
 	using Carpa.Collections;
-	using Carpa.Globalization;
 	using Carpa.Net;
 	
 	
 	using Galbenia.Windows.Controls;
-	using Scheduler;
 	using CarpaClient.Controls;
-	using Carpa.Collections.Generic;
 	using CarpaClient.Common;
 	using System.Windows.Browser;
 	using System.Windows.Threading;
 	using CarpaClient.Vch;
 	using CarpaClient.Utils;
-	using System.Calendar;
-	using CarpaClient.UserCenter;
-	using Carpa.Runtime.Serialization;
 
 	[WebServiceProxyType(typeof(CarpaServer.AC.Proxy.VoucherBillServiceProxy))]
 	public partial class SpecialtyUIVoucherBill : Form

@@ -8,33 +8,19 @@ using CarpaServer.AC.Proxy;
 using CarpaServer.Common.Proxy;
 using Galbenia.Windows;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Controls.Extensions;
 using Carpa.Collections;
 using Galbenia.Windows.Common;
 using System.Windows.Media;
-using CarpaClient.Msg;
 using System.Windows.Browser;
 using CarpaClient.Controls;
 using System.Windows.Controls.Primitives;
-using CarpaClient.CustomEvent;
-using Galbenia.Windows.Controls.XiWa;
-using CarpaClient.CommonAttribute;
 using System.Windows.Browser;
-using Carpa.Client;
-using Carpa.Collections.Generic;
-using Carpa.Silverlight.Utils;
 using Carpa.Silverlight;
 using Carpa.Net;
-using Galbenia.Windows.Controls.XWFinance;
-using Beetle.Sl.EditorControl;
-using AC.Utils;
-using Carpa.Client.Utils;
 using System.Windows.Ink;
 using System.Windows.Media.Animation;
 using System.Runtime.InteropServices;
 using CarpaClient.Utils;
-using Carpa.Utils;
-using Animation.Javascript;
 
 namespace CarpaClient.AC
 {

@@ -1,7 +1,6 @@
 using Carpa.Collections;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.DataBinding.Serialization;
 using Galbenia.Windows.Gaml;
 using CarpaClient.Plug;
 using CarpaServer.AC.Proxy;
@@ -11,12 +10,7 @@ using System.Windows.Controls;
 using System.Windows.Ink;
 using System.Windows.Media.Animation;
 using CarpaClient.AC;
-using CarpaServer.AC.DataContract;
-using Galbenia.Windows.Chart;
-using CarpaServer.AC.DomainService;
-using CarpaClient.Services;
 using Galbenia.Windows;
-using Galbenia.Windows.WorkFlow;
 
 
 

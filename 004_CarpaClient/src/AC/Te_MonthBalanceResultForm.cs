@@ -1,7 +1,6 @@
 using System;
 using Carpa.Silverlight;
 using Galbenia.Windows.Controls;
-using CarpaClient.CarpaServer.Ac;
 
 namespace CarpaClient.AC
 {

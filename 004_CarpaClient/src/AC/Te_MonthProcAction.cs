@@ -3,7 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 using Arction = CarpaClient.Plug.Action;
 using CarpaClient.Plug;
-using CarpaClient.Plug.I;
 using CarpaClient.Utils;
 using Galbenia.Windows.Controls;
 using CarpaClient.Vch;

@@ -3,7 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
-using CarpaClient.Result;
 using CarpaServer.AC.Proxy;
 using Carpa.Net;
 using Galbenia.Windows.Common;

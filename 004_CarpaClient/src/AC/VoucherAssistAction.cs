@@ -1,11 +1,8 @@
 using System;
-using System.ServiceModel;
-using System.ServiceModel.Channels;
 using System.Windows.Controls;
 
 using Carpa;
 using Carpa.Collections;
-using Carpa.Environment;
 using Carpa.Net;
 using Galbenia.Windows;
 using Galbenia.Windows.Common;
@@ -18,8 +15,6 @@ using CarpaClient;
 using CarpaServer.AC.Proxy;
 using GraspControls;
 using GraspControls.Tc;
-using Galbenia.Windows.Controls.Extensions;
-using CarpaClient.Station;
 using Galbenia.Serialization;
 
 using CarpaClient.Controls;

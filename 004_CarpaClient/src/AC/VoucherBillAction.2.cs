@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Windows;
 using System.Windows.Controls;
-using CarpaClient.AD;
 using System.Collections;
 using Carpa.Silverlight;
 using Carpa.Collections;
@@ -11,16 +10,12 @@ using Galbenia.Windows.Common;
 using Galbenia.Windows.Gaml;
 using Button = Galbenia.Windows.Controls.Button;
 using MessageBox = Galbenia.Windows.Common.MessageBox;
-using Galbenia.Windows.Controls.Extensions;
-using CarpaClient.AL;
 using CarpaClient.Vch;
 using CarpaServer.AC.Proxy;
 
-using CarpaServer.AD.Proxy;
 using CarpaServer.Common.Proxy;
 using CommonAttribute;
 using Carpa.Net;
-using CarpaServer.AS.Proxy;
 
 
 namespace CarpaClient.AC

@@ -2,35 +2,16 @@ using System;
 using System.Collections.Generic;
 using Galbenia.Windows.Controls;
 using Carpa.Collections;
-using Carpa.Producers;
 using CarpaServer.AC.Proxy;
-using CarpaServer.AC.Logger;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls.Primitives;
 using Carpa.Silverlight;
-using Carpa.Utils;
-using Galbenia.Windows.Extensions.Utils;
-using Galbenia.Windows.Controls.Extensions;
-using Galbenia.Windows.Controls.Extensions.Controls;
 using System.Collections;
 using Carpa.Net;
-using Carpa.Application;
-using Galbenia.Windows.Controls.XiWa;
 using System.Windows.Controls;
-using Galbenia.Windows.Controls.Extensions.Utils;
-using Carpa.Model.MetaData;
-using CarpaClient.Util;
 using CarpaServer.Common.Proxy;
-using Galbenia.Windows.Controls.Data;
-using Carpa.Collections.Generic;
-using Galbenia.Windows.Controls.Data.Editors;
-using CarpaServer.NA.Proxy;
 using CarpaClient.Utils;
-using CarpaClient.Para;
-using CarpaClient.Fas;
 using CarpaClient.Vch;
-using CarpaServer.Common.Aspect;
-using CarpaServer.Common.TransactionMessage.AC.Proxy;
 
 namespace CarpaClient.AC
 {

@@ -9,9 +9,7 @@ namespace CarpaClient.AC
     using Galbenia.Windows.Common;
     using CommonAttribute;
     using CarpaClient.Vch;
-    using Carpa.Com;
     using Carpa.Net;
-    using Carpa.Conversion;
     using CarpaClient.Controls;
 
 

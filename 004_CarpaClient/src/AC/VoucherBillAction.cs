@@ -2,30 +2,17 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using Carpa.Net;
-using Carpa.Utils;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.SysDialog;
-using CarpaClient.AC.Selectors;
 using CarpaClient.Common;
 using CarpaClient.Vch;
 using CarpaClient.Vch.Extensions;
-using CarpaServer.ACVouch.Proxy;
 using CarpaServer.AC.Proxy;
 using Carpa.Collections;
 using CommonAttribute;
 using Galbenia.Windows;
 using Carpa.Silverlight;
-using Carpa.Drawing.Silverlight;
-using Carpa.Silverlight.Helpers;
-using Carpa.Silverlight.Controls;
-using CarpaClient.AC.UI;
-using Galbenia.Windows.Controls.Extensions;
-using CarpaClient.AC.Utils;
 using CarpaServer.Common.Proxy;
-using Galbenia.Windows.Extensions;
-using CarpaServer.ACBook.Model;
-using Galbenia.Windows.Args;
 
 namespace CarpaClient.AC
 {

@@ -4,9 +4,6 @@ namespace CarpaClient.AC
     using Carpa.Silverlight;
     using Carpa.Silverlight.Framework;
     using Galbenia.Windows.Controls;
-    using Galbenia.Windows.Controls.Command;
-    using Galbenia.Windows.Controls.Schema;
-    using Galbenia.Windows.Controls.Theme;
     using System.Windows;
     using System.Windows.Controls;
     using System.Windows.Markup;

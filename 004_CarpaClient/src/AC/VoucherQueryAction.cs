@@ -7,23 +7,15 @@ using System.ComponentModel;
 
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
-using Galbenia.Windows.Controls.Charts;
 using Galbenia.Windows.Common;
-using CarpaServer.BD.Proxy;
-using Galbenia.Windows.Core;
 
 using Carpa.Collections;
 using System.Text;
 using System.Windows;
 using System.IO;
-using Galbenia.Windows.Data;
-using Carpa.Silverlight.Framework.IO;
 using CarpaServer.AC.Proxy;
 using Galbenia.Windows;
-using Galbenia.Windows.Controls.Toolbar;
-using CarpaServer.GM.Proxy;
 using CarpaClient.Plug;
-using Carpa.ExpressionCalc;
 using CarpaServer.AC;
 using Carpa.Net;
 

@@ -12,13 +12,11 @@ using CarpaClient.SelectScheme;
 using Carpa;
 using Carpa.Collections;
 using Galbenia.Windows.Common;
-using Galbenia.Windows.Core;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
 using CarpaServer.AC.Proxy;
 using MessageBox = Galbenia.Windows.Common.MessageBox;
 
-using Galbenia.Windows.Controls.DataGrid2.OlapGrid2;
 namespace CarpaClient.AC
 {
     /// <summary>

@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using System.Windows;
 using Carpa.Collections;
-using Carpa.ComponentModel;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;

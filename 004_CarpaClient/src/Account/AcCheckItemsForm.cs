@@ -2,7 +2,6 @@ using System;
 using Galbenia.Windows.Controls;
 using CarpaClient.Controls;
 using CarpaServer.Proxy;
-using Galbenia.Windows.Data;
 
 namespace CarpaClient.Account
 {

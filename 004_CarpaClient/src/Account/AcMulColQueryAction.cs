@@ -6,20 +6,12 @@ using Carpa.Net;
 using Galbenia.Windows;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Data;
-using Galbenia.Windows.Data.CommonQuery;
 using Galbenia.Windows.Gaml;
-using Galbenia.Windows.Printing;
 using CarpaClient;
 using CarpaClient.Common;
 using CarpaClient.Plug;
 using CarpaClient.SelectScheme;
-using Galbenia.Windows.GridView;
 using CarpaServer.Account.Proxy;
-using BusinessLib;
-using AuGeServer;
-using Galbenia.Windows.Controls.Development;
-using Galbenia.Windows.InfoQuery;
 
 
  

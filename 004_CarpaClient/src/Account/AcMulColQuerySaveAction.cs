@@ -3,15 +3,11 @@ using System.Data;
 using System.Collections.Generic;
 using CarpaServer;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Controls.XiWa;
 using Carpa.Collections;
-using Carpa.Service.Data;
-using Carpa.Data.Sql;
 using CarpaClient.Common;
 using CarpaClient.Plug;
 using CarpaServer.Account;
 using CarpaServer.Account.Proxy;
-using Galbenia.Windows.Controls.Extensions;
 using Galbenia.Windows.Gaml;
 using Galbenia.Windows.Common;
 namespace CarpaClient.Account

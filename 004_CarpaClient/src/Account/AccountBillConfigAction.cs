@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using Carpa.Collections;
-using Carpa.Plugins.Actions;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using CarpaClient.Utils;

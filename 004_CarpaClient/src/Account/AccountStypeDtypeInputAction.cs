@@ -4,10 +4,8 @@ using Carpa.Collections;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Gaml;
-using Galbenia.Windows.Data;
 using CarpaClient.Base;
 using CarpaServer.Account.Proxy;
-using CarpaClient.Reports;
 
 namespace CarpaClient.Account
 {

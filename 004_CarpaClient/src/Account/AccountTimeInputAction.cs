@@ -10,7 +10,6 @@ namespace CarpaClient.Account
     using Galbenia.Windows.Controls;
     using Galbenia.Windows.Common;
     using Galbenia.Windows.Gaml;
-    using Galbenia.Windows.Worthy;
     using Plug;
     using CarpaServer.Account.Proxy;
 

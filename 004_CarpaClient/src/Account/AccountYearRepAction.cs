@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using Carpa.Collections;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Core;
 using Galbenia.Windows.Gaml;
 using CarpaClient.Selector;
 using CarpaClient.vch;

@@ -2,7 +2,6 @@ using System;
 using System.Windows;
 using System.Windows.Media.Animation;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Controls.Extensions;
 using CarpaClient.Controls;
 
 namespace CarpaClient.Account

@@ -7,21 +7,15 @@ using CarpaClient;
 using Galbenia.Windows.Controls;
 using Carpa.Net;
 using System.ComponentModel;
-using CarpaClient.Traveler;
 using System.Windows.Controls;
 using CarpaServer;
 using System.IO;
 using System.Windows.Browser;
 using System.Windows.Controls.Primitives;
-using Galbenia.Windows.DynamicQueryUI;
-using Galbenia.Windows.CustomColumn;
 using CarpaClient.Common;
-using Scheduler;
 using System.Windows.Ink;
 using CarpaClient.Plug;
-using CarpaClient.Api;
 using GProgressBar;
-using CarpaClient.Sells;
 using CarpaClient.Utils;
 
 namespace CarpaClient.Account

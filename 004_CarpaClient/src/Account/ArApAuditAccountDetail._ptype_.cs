@@ -1,13 +1,6 @@
 using System;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Controls.Charts;
-using Galbenia.Windows.Controls.Combine;
-using Galbenia.Windows.Controls.Extensions;
-using Galbenia.Windows.Controls.Gauges;
 using Galbenia.Windows.Controls.Primitives;
-using Galbenia.Windows.Controls.XiWa;
-using Microsoft.Windows.Controls;
-using Microsoft.Windows.Controls.Primitives;
 using CarpaClient.Controls;
 
 namespace CarpaClient.Account

@@ -2,14 +2,12 @@ using System;
 using Carpa.Collections;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Controls.Primitives;
-using Galbenia.Windows.Controls.Gaml;
 using Galbenia.Windows.Common;
 using System.Collections;
 using CarpaClient.Common;
 using CarpaClient.Plug;
 using System.Collections.Generic;
 using CarpaClient.Report;
-using Carpa.Client.Report;
 
 namespace CarpaClient.Account
 {

@@ -8,9 +8,7 @@ using Galbenia.Windows.Controls;
 
 using Carpa.Collections;
 using Galbenia.Common;
-using Carpa.Data;
 using Carpa.Net;
-using Carpa.Diagnostics;
 
 using CarpaClient.Plug;
 using CarpaClient.Utils;

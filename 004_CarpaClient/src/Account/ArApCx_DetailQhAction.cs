@@ -4,9 +4,7 @@ using System.Windows;
 using Galbenia.Windows.Controls;
 using CarpaClient.Plug;
 using Carpa.Collections;
-using Carpa.Data;
 using Galbenia.Windows.Gaml;
-using CarpaClient.Common.Constants;
 using CarpaClient.Common;
 using Carpa.Net;
 

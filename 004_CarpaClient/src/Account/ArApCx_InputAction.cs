@@ -12,14 +12,11 @@ namespace CarpaClient.Account
     using Galbenia.Windows.Controls;
     using Galbenia.Windows.Common;
     using Galbenia.Windows.Gaml;
-    using Galbenia.Windows.Worthy;
     using Plug;
-    using Galbenia.Windows.Watermark;
     using CarpaClient;
     using Carpa.Net;
     using CarpaClient.SelectScheme;
     using CarpaServer.Account.Proxy;
-    using Carpa.Data;
     public class ArApCx_InputAction : ReportBasePager<ArApCx_InputForm, ArApCx_InputServiceProxy>
     {
         public override void Initialize()

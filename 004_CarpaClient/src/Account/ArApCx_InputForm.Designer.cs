@@ -2,7 +2,6 @@ namespace CarpaClient.Account {
 	using System;
 	using System.Windows.Controls;
 	using Galbenia.Windows.Controls;
-	using Galbenia.Windows.Controls.Scheduling;
 	
 	public class ArApCx_InputForm : Form {
 		protected override void InitializeAction() {

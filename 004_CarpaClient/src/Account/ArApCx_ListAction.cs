@@ -8,7 +8,6 @@ using CarpaClient.Plug;
 using CarpaClient.Common;
 using CarpaServer.Account.Proxy;
 using Galbenia.Common;
-using Galbenia.Windows.Controls.Data;
 using System.Windows.Controls;
 
 

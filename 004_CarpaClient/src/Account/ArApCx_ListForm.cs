@@ -2,13 +2,9 @@ using System;
 using System.Windows;
 using System.Windows.Ink;
 using System.Windows.Media.Animation;
-using Carpa.Data;
 using CarpaClient.Controls;
 using Galbenia.Windows.Controls;
-using System.Windows.Printing;
-using Carpa.Services;
 using Carpa.Silverlight;
-using CarpaClient.Models;
 
 namespace CarpaClient.Account
 {

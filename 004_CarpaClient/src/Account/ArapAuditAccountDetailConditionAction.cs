@@ -5,11 +5,9 @@ using System.Windows.Controls;
 using System.Windows.Ink;
 using System.Windows.Media.Animation;
 using CarpaClient.Common;
-using Carpa.Utils;
 using Carpa.Collections;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
-using CarpaClient.Common.Constants;
 
 namespace CarpaClient.Account
 {

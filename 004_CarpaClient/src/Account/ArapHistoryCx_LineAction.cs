@@ -5,7 +5,6 @@ using Carpa.Collections;
 using Carpa.Net;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
-using Galbenia.Windows.Panel;
 using CarpaClient.Plug;
 using CarpaServer.Account;
 using CarpaServer.Account.Proxy;

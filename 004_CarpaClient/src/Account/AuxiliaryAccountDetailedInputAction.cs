@@ -1,16 +1,11 @@
 using System;
 
-using Carpa.Client.Tree;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Controls.Events;
-using Galbenia.Windows.Input;
 using CarpaClient.Plug;
 using CarpaServer.Account.Proxy;
-using Galbenia.Windows.Controls.Extensions;
 
 using CarpaClient.SelectScheme;
-using CarpaServer.DataManager;
 using CarpaClient.Vch;
 using Galbenia.Windows.Gaml;
 using Carpa.Collections;

@@ -7,7 +7,6 @@ using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Controls.Primitives;
 using Galbenia.Windows.Gaml;
-using Galbenia.Windows.Panel;
 using CarpaClient.Plug;
 using CarpaClient.SelectScheme;
 using CarpaServer.Account;

@@ -4,7 +4,6 @@ using Galbenia.Windows;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
-using Galbenia.Windows.Simulator;
 using CarpaServer.Account.Proxy;
 using Carpa.Collections;
 using Carpa.Net;

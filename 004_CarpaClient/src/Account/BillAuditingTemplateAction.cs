@@ -11,9 +11,7 @@ using Carpa.Collections;
 using Galbenia.Windows;
 using Galbenia.Windows.Gaml;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Utils;
 using Galbenia.Windows.Common;
-using Galbenia.Windows.Extensions;
 using CarpaClient.Utils;
 using CarpaClient.Plug;
 using CarpaClient.Common;
@@ -21,8 +19,6 @@ using Carpa.Net;
 
 using CarpaServer.Plug;
 using CarpaServer.Account.Proxy;
-using CarpaServer.Models;
-using CarpaServer.DataSource;
 using CarpaServer.Common;
 using System.Collections.Generic;
 

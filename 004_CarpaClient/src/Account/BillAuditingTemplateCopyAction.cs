@@ -3,7 +3,6 @@ using Galbenia.Windows.Controls;
 using Carpa.Collections;
 using CarpaServer.Account.Proxy;
 using Galbenia.Windows.Common;
-using Galbenia.Windows.Controls.Extensions;
 using Carpa.Net;
 
 namespace CarpaClient.Account

@@ -9,18 +9,11 @@ using Galbenia.Windows;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Common.Internal;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Data;
-using Galbenia.Windows.Drawing;
 using Galbenia.Windows.Gaml;
-using Galbenia.Windows.Html;
-using Galbenia.Windows.Printing;
-using Galbenia.Windows.Security;
 using CarpaServer.Account.Proxy;
 using CarpaServer.Proxy;
 using CarpaClient.Common;
 using CarpaClient.Vch;
-using CarpaClient.Main;
-using CarpaClient.Util;
 using CarpaClient.Plug;
 using MessageBox = Galbenia.Windows.Common.MessageBox;
 

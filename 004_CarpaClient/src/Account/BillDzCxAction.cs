@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using System.ComponentModel;
 
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Controls.Events;
-using CarpaServer.DataManager;
 
 using CarpaServer.Account.Proxy;
 using Carpa.Collections;

@@ -8,7 +8,6 @@ using CarpaClient.Plug;
 using CarpaServer.Account.Proxy;
 using CarpaClient.Utils;
 using System.Collections.Generic;
-using Galbenia.Windows.UI;
 using Carpa.Collections;
 using Galbenia.Windows.Common;
 

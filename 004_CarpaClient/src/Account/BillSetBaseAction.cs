@@ -4,7 +4,6 @@ using System.Windows;
 
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Controls.Events;
 using CarpaClient.Plug;
 
 using CarpaServer.Account.Proxy;

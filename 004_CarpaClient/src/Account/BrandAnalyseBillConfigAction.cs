@@ -3,10 +3,7 @@ using Carpa.Collections;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Gaml;
-using Galbenia.Windows.UI;
-using Carpa.Runtime.Serialization;
 using Carpa.Net;
-using Galbenia.Windows.Script;
 
 namespace CarpaClient.Account
 {

@@ -1,15 +1,11 @@
-using Carpa.Data;
 using Carpa.Collections;
 using Carpa.Net;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
-using Carpa.Binding;
 using System.Windows.Controls;
 using Galbenia.Windows.Controls.Primitives;
-using Carpa.Gml;
 using CarpaClient.Controls;
-using Galbenia.Windows.Controls.Licence;
 
 namespace CarpaClient.Account {
 	public class BrandAnalyseBillConfigForm : Galbenia.Windows.Controls.Form {

@@ -1,15 +1,9 @@
 using System;
-using Carpa.Classes;
-using Carpa.ComponentModel;
 using Carpa.Net;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using CarpaClient.Common;
 using CarpaServer.Account.Proxy;
-using CarpaClient.PageParams;
-using CarpaClient.SubsidiaryWindow;
-using CarpaClient.Setting;
-using Galbenia.Windows.Controls.Action;
 using CarpaClient.Plug;
 
 namespace CarpaClient.Account

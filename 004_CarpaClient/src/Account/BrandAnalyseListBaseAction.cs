@@ -1,6 +1,5 @@
 using System;
 
-using CarpaClient.Library.Base;
 using CarpaClient.Utils;
 using Galbenia.Windows.Controls;
 using CarpaClient.Plug;

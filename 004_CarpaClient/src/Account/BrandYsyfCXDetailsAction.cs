@@ -3,7 +3,6 @@ using Galbenia.Windows.Controls;
 using CarpaServer.Account.Proxy;
 using CarpaClient.Plug;
 using CarpaClient.Utils;
-using Carpa.DataAccess;
 
 namespace CarpaClient.Account
 {

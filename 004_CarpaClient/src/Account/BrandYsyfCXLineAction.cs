@@ -3,7 +3,6 @@ using Carpa.Collections;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
-using CarpaClient.Models.Account;
 using CarpaClient.Plug;
 using CarpaServer.Account.Proxy;
 

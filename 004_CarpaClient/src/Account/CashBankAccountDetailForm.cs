@@ -6,7 +6,6 @@ namespace CarpaClient.Account
 	using System.Diagnostics;
 	using Galbenia.Windows.Controls;
 	using Galbenia.Windows.Controls.Primitives;
-	using Carpa.Data;
 	
 	/// <summary>
 	/// Cash and bank account detail, with a balance label, a filter to show red entries, and rows

@@ -3,18 +3,13 @@ using System.ComponentModel;
 using System.Windows;
 using System.Windows.Controls;
 
-using Carpa.Client;
-using Carpa.Client.Proxy;
 using Galbenia.Windows.Gaml;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Global;
-using Galbenia.Windows.Resource;
 using Galbenia.Windows.Common;
 using CarpaClient.Service;
 using CarpaClient.Selector;
 
 using Carpa.Collections;
-using CarpaClient.Views;
 
 
 namespace CarpaClient.Account

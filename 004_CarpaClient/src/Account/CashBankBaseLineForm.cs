@@ -3,11 +3,8 @@ using System.Windows;
 using System.ComponentModel;
 
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Controls.Extensions;
 using Carpa.Silverlight;
 using Carpa.Silverlight.Framework;
-using Carpa.Silverlight.Framework.Proxy;
-using Galbenia.Windows.Controls.XiWa;
 
 namespace CarpaClient.Account
 {

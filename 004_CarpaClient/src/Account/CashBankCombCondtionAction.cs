@@ -6,12 +6,10 @@ using Galbenia.Windows;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
-using Galbenia.Windows.Styles;
 using CarpaClient.Account;
 using CarpaClient.Plug;
 using CarpaClient.SelectScheme;
 using CarpaServer.Account.Proxy;
-using XX.CommonControl;
 using System.ComponentModel;
 
 namespace CarpaClient.Account

@@ -1,9 +1,7 @@
 using Carpa.Collections;
-using Carpa.Controls;
 using Galbenia.Windows.Controls;
 using Carpa.Net;
 using Galbenia.Windows.Common;
-using Galbenia.Windows.Local;
 using CarpaServer.Account.Proxy;
 using CarpaClient.Utils;
 using Galbenia.Windows.Gaml;

@@ -6,13 +6,11 @@ using Carpa.Collections;
 using Galbenia.Windows.Controls;
 
 using CarpaServer.Account;
-using CarpaServer.Account.Service;
 using CarpaServer.Account.Proxy;
 using CarpaClient;
 using Galbenia.Windows.Gaml;
 using Galbenia.Windows.Common;
 using CarpaClient.Plug;
-using CarpaClient.Types;
 namespace CarpaClient.Account
 {
     /// <summary>

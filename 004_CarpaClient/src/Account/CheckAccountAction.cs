@@ -1,8 +1,6 @@
 using System;
 using CarpaClient.SelectScheme;
-using CarpaClient.BaseForm;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Controls.Extensions;
 using CarpaServer.Account.Proxy;
 using CarpaClient.Plug;
 

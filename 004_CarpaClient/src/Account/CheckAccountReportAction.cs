@@ -5,9 +5,7 @@
 namespace CarpaClient.Account {
 	using System;
 	using System.Windows;
-	using System.Windows.Breadcrumb;
 	using System.Windows.Browser;
-	using System.Windows.Common;
 	using System.Windows.Controls;
 	using System.Windows.Controls.Primitives;
 	using Carpa;
@@ -15,9 +13,7 @@ namespace CarpaClient.Account {
 	using Galbenia.Common;
 	using Carpa.Net;
 	using Galbenia.Windows.Controls;
-	using Galbenia.Windows.Controls.Extensions;
 	using Galbenia.Windows.Gaml;
-	using Galbenia.Windows.Xap;
 	using CarpaServer.Account.Proxy;
 
 	public class CheckAccountReportAction : ReportBasePager<CheckAccountReportForm, CheckAccountReportServiceProxy> {

@@ -1,6 +1,5 @@
 using System;
 
-using Carpa.ServiceModel;
 using Galbenia.Windows.Common;
 using Carpa.Net;
 using Carpa.Collections;

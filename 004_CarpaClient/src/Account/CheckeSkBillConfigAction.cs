@@ -6,16 +6,13 @@ namespace CarpaClient.Account {
 	using System;
 	using System.Linq;
 	using System.Windows;
-	using System.Windows.Breadcrumb;
 	using System.Windows.Browser;
-	using System.Windows.Common;
 	using System.Windows.Controls;
 	using System.Windows.Controls.Primitives;
 	using Carpa;
 	using Carpa.Net;
 	using Galbenia.Windows.Controls;
 	using Galbenia.Windows.Gaml;
-	using Galbenia.Windows.Xap;
 	using CarpaServer.Account.Proxy;
 
 	public class CheckeSkBillConfigAction : PageAction<CheckeSkBillConfigForm, CheckeSkBillConfigServiceProxy> {

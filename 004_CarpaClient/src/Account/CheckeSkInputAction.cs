@@ -8,11 +8,9 @@ namespace CarpaClient.Account
     using CarpaClient.Plug;
     using CarpaServer.Account.Proxy;
     using Carpa.Collections;
-    using Carpa.Data;
     using Carpa.Net;
     using Galbenia.Windows.Controls;
     using Galbenia.Windows.Gaml;
-    using Galbenia.Windows.Enums;
     using Carpa.Silverlight.Framework;
     using Galbenia.Windows.Common;
     using CarpaClient.SelectScheme;

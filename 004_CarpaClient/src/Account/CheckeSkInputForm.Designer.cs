@@ -1,5 +1,4 @@
 namespace CarpaClient.Account {
-    using Carpa.Extensions;
     using Galbenia.Windows.Controls;
     
     

@@ -6,8 +6,6 @@ using CarpaClient.Vch;
 
 using Carpa;
 using Carpa.Net;
-using Carpa.Data;
-using Carpa.Reflection;
 using Carpa.Collections;
 using Galbenia.Windows.Gaml;
 using Galbenia.Windows.Common;

@@ -10,12 +10,9 @@ using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using CarpaClient.Utils;
 using CarpaClient.Plug;
-using Galbenia.Windows.Utils;
 using CarpaClient.Common;
 using Carpa.Net;
 
-using CarpaServer.Models;
-using CarpaServer.DataSource;
 using CarpaServer.Account.Proxy;
 using CarpaClient.Print;
 using CarpaServer.Plug;

@@ -5,18 +5,14 @@
 namespace CarpaClient.Account {
 	using System;
 	using System.Windows;
-	using System.Windows.Breadcrumb;
 	using System.Windows.Browser;
-	using System.Windows.Common;
 	using System.Windows.Controls;
 	using System.Windows.Controls.Primitives;
 	using Carpa;
 	using Carpa.Collections;
 	using Carpa.Net;
 	using Galbenia.Windows.Controls;
-	using Galbenia.Windows.Controls.Extensions;
 	using Galbenia.Windows.Gaml;
-	using Galbenia.Windows.Xap;
 	using CarpaServer.Account.Proxy;
 
 	public class DepYfCxDwDetailAction : PageAction<DepYfCxDwDetailForm, DepYfCxDwDetailServiceProxy> {

@@ -7,12 +7,9 @@ namespace CarpaClient.Account
     using CarpaClient.Plug;
     using CarpaServer.Account.Proxy;
     using Carpa.Collections;
-    using Carpa.Data;
     using Carpa.Net;
     using Galbenia.Windows.Controls;
-    using Galbenia.Windows.Enums;
     using Carpa.Silverlight.Framework;
-    using CarpaServer.Basic.Proxy;
     using Galbenia.Windows.Gaml;
     using Galbenia.Common;
 

@@ -1,14 +1,11 @@
 using System;
-using CarpaClient.TraverMessage;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Controls.Extensions;
 using FormMemory=CarpaClient.Utils.FormMemory;
 using CarpaServer.Account.Proxy;
 using Carpa.Collections;
 using System.Windows.Controls;
 using System.Windows;
 using CarpaClient.Utils;
-using CarpaClient.View.SchemeModifier;
 using CarpaClient.Plug;
 using CarpaClient.AC;
 

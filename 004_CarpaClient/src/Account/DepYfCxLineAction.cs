@@ -11,11 +11,8 @@ namespace CarpaClient.Account
     using CarpaClient.Utils;
     using CarpaServer;
     using CarpaServer.Account;
-    using CarpaServer.Account.Dictionary;
     using CarpaServer.Common;
-    using Carpa.UIKernel.Validater;
     using CarpaServer.Account.Proxy;
-    using System.Windows.Printing;
     using System.Windows;
 
     /// <summary>

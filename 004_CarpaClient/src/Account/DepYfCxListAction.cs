@@ -1,7 +1,6 @@
 using System;
 using Galbenia.Windows.Controls;
 using Carpa.Collections;
-using Carpa.DataAccess;
 using CarpaClient.Plug;
 using CarpaServer.Account.Proxy;
 

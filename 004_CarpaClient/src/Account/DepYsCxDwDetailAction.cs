@@ -4,8 +4,6 @@ using Galbenia.Windows.Controls;
 using CarpaClient.Plug;
 using Galbenia.Windows.Common;
 using CarpaClient.AC;
-using CarpaClient.RelatedTraveler;
-using CarpaClient.MainTraveler;
 using Galbenia.Windows.Gaml;
 using Carpa.Collections;
 

@@ -3,13 +3,7 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Ink;
 using System.Windows.Media.Animation;
-using CarpaClient.BaseInfo;
-using Carpa.Proxy2;
 using CarpaClient.Utils;
-using CarpaClient.Permission;
-using CarpaClient.CarpaServer;
-using BLToolkit.Data;
-using Carpa.Client;
 
 namespace CarpaClient.Account
 {

@@ -4,7 +4,6 @@ using System.Windows;
 using System.Windows.Controls;
 using Carpa.Collections;
 using Galbenia.Common;
-using Carpa.Runtime;
 using Carpa.Silverlight.Framework;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
@@ -12,8 +11,6 @@ using Galbenia.Windows.Gaml;
 using CarpaClient.Common;
 using CarpaClient.Utils;
 using CarpaClient.Plug;
-using CarpaClient.Window;
-using CarpaServer.Base.Help;
 using CarpaServer.Account.Proxy;
 using CarpaClient.Account;
 

@@ -2,7 +2,6 @@ using System;
 using Carpa.Collections;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
-using CarpaClient.Models.Account;
 using CarpaClient.Plug;
 using CarpaServer.Account.Proxy;
 

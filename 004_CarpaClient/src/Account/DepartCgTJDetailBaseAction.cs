@@ -1,14 +1,10 @@
 using System;
 using Galbenia.Windows.Controls;
-using CarpaClient.BaseForm;
 using CarpaClient.Plug;
-using Galbenia.Windows.Controls.Extensions;
 using Galbenia.Windows.Common;
 using Carpa.Collections;
 using CarpaClient.Utils;
 using CarpaServer.Account.Proxy;
-using CarpaClient.RelatedTraveler;
-using CarpaClient.MainTraveler;
 
 namespace CarpaClient.Account
 {

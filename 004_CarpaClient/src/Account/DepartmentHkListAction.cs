@@ -1,7 +1,6 @@
 using System;
 using Carpa.Collections;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Controls.Extensions;
 using CarpaClient.Plug;
 using CarpaServer.Account.Proxy;
 using Galbenia.Windows.Common;

@@ -3,7 +3,6 @@ using System.Windows.Browser;
 using System.Windows.Controls;
 using System.Windows.Ink;
 using System.Windows.Media.Animation;
-using CarpaClient.CarpaServer;
 
 namespace CarpaClient.Account
 {

@@ -4,13 +4,9 @@ using Carpa.Net;
 using Galbenia.Windows;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Data;
 using Galbenia.Windows.Gaml;
-using Galbenia.Windows.UI;
 using CarpaClient.Plug;
 using CarpaServer.Account.Proxy;
-using XCell.Presentation;
-using Common;
 using CarpaClient.Base;
 
 namespace CarpaClient.Account

@@ -4,19 +4,13 @@ using System.Windows.Controls;
 using CarpaClient.Plug;
 using CarpaClient.SelectScheme;
 using CarpaServer.Account.Proxy;
-using ComponentCarpa.DataGridExport;
 using Galbenia.Common;
 using Galbenia.Windows.Common;
 using Carpa.Collections;
 using Carpa.Net;
-using Carpa.Net.Demand;
-using Carpa.Net.Exceptions;
 using Galbenia.Windows;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Controls.Data;
-using Galbenia.Windows.Controls.Print;
 using Galbenia.Windows.Gaml;
-using CarpaServer.System.Proxy;
 namespace CarpaClient.Account
 {
     /// <summary>

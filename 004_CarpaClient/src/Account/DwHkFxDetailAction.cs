@@ -1,7 +1,6 @@
 using System;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
-using CarpaClient.Models.Account;
 using CarpaServer.Account.Proxy;
 
 namespace CarpaClient.Account

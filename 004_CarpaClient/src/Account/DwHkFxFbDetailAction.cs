@@ -15,7 +15,6 @@ using Galbenia.Windows.Common;
 using CarpaClient;
 using Galbenia.Windows.Gaml;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Controls.XiWa;
 using Carpa.Silverlight.Framework;
 
 #endregion

@@ -10,13 +10,10 @@ namespace CarpaClient.Account
     using CarpaServer.Account.Proxy;
     using Carpa.Collections;
     using Galbenia.Common;
-    using Carpa.Data;
     using Carpa.Net;
     using Galbenia.Windows.Controls;
-    using Galbenia.Windows.Enums;
     using Carpa.Silverlight.Framework;
     using Galbenia.Windows.Gaml;
-    using CarpaServer.Basic.Proxy;
     using Galbenia.Windows.Common;
 
     public class DwHkFxListAction : ReportBasePager<DwHkFxListForm, DwHkFxListServiceProxy>

@@ -1,7 +1,6 @@
 namespace CarpaClient.Account
 {
     using Carpa.Silverlight;
-    using Carpa.Utility;
     using Galbenia.Windows.Controls;
     using CarpaClient.Controls;
     using System;

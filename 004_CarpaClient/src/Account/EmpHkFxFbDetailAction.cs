@@ -4,17 +4,12 @@ using Carpa.Net;
 using Galbenia.Windows;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Data;
 using Galbenia.Windows.Gaml;
-using Galbenia.Windows.UI;
 using CarpaClient.Plug;
 using CarpaServer.Account.Proxy;
-using XCell.Presentation;
-using Common;
 using CarpaClient.Base;
 using CarpaClient.Utils;
 using Galbenia.Windows.Controls.Primitives;
-using CarpaClient.Store;
 
 namespace CarpaClient.Account
 {

@@ -12,7 +12,6 @@ using CarpaServer;
 using CarpaServer.Account.Proxy;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Controls.XiWa;
 using Carpa.Silverlight;
 using Galbenia.Windows.Gaml;
 using CarpaClient;

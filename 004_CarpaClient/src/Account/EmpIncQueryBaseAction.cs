@@ -1,7 +1,6 @@
 using System;
 using System.ComponentModel;
 using Carpa.Collections;
-using Carpa.Runtime;
 using Carpa.Silverlight.Framework;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
@@ -9,8 +8,6 @@ using Galbenia.Windows.Gaml;
 using CarpaClient.Common;
 using CarpaClient.Utils;
 using CarpaClient.Plug;
-using CarpaClient.Window;
-using CarpaServer.Base.Help;
 using CarpaServer.Account.Proxy;
 using CarpaClient.Account;
 

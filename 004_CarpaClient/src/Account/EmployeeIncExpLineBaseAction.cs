@@ -2,7 +2,6 @@ using CarpaClient.Plug;
 using CarpaClient.Common;
 using Galbenia.Windows.Controls;
 using Carpa.Collections;
-using Carpa.DataAccess;
 using CarpaServer.Account.Proxy;
 using System;
 using System.Windows;

@@ -4,7 +4,6 @@ using Carpa.Net;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
-using CarpaClient.Models.Account;
 using CarpaClient.Plug;
 using CarpaServer.Account.Proxy;
 

@@ -3,22 +3,7 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Ink;
 using System.Windows.Media.Animation;
-using CarpaClient.BaseInfo;
 using CarpaClient.Utils;
-using Carpa.Proxy2;
-using CarpaClient.CarpaServer;
-using BLToolkit.Data;
-using BLToolkit.DataAccess;
-using Carpa.Client.Df;
-using CarpaClient.DataDefine;
-using CarpaCommon.Common;
-using CarpaCommon.Model;
-using CarpaClient.Permission;
-using BLToolKit.Command;
-using BLToolKit.ServiceModel;
-using CarpaCommon.Common.Read_Xsb;
-using Carpa.Client.Entity;
-using CarpaCommon.Model.Entity;
 
 namespace CarpaClient.Account
 {

@@ -6,7 +6,6 @@ namespace CarpaClient.Account
     using System.Windows.Ink;
     using Galbenia.Windows.Controls;
     using CarpaClient.Utils;
-    using Galbenia.Windows.Controls.JSON;
 
     /// <summary>
     /// Query input screen for the employee statement, covering date range, currency and saved

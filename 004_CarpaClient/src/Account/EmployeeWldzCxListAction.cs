@@ -5,16 +5,13 @@ using System.Windows.Controls;
 using System.Windows.Ink;
 using System.Windows.Media.Animation;
 using Carpa.Collections;
-using Carpa.Services.Proxies;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
 using CarpaClient.Common;
 using CarpaClient.Controls;
 using CarpaClient.Plug;
-using CarpaCommon.Account.Parameter;
 using CarpaServer.Account.Proxy;
-using Carpa.Stack;
 
 
 namespace CarpaClient.Account

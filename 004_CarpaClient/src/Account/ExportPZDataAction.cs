@@ -10,13 +10,9 @@ namespace CarpaClient.Account
     using Galbenia.Windows;
     using Galbenia.Windows.Common;
     using Galbenia.Windows.Controls;
-    using Galbenia.Windows.Controls.Dialogs;
     using Galbenia.Windows.Gaml;
-    using Galbenia.Windows.Resources;
-    using CarpaServer.Account.Model;
     using CarpaServer.Account.Proxy;
     using CarpaClient.vch;
-    using CarpaClient.PrintReport;
     using CarpaClient.Selector;
 
     /// <summary>凭证导出数据设置PageAction类</summary>

@@ -6,14 +6,8 @@ using Carpa.Collections;
 using Galbenia.Common;
 using Galbenia.Windows.Common;
 using CarpaServer.Base.Proxy;
-using Carpa.Converters;
 
 using Carpa.Net;
-using Carpa.Security;
-using Carpa.Data;
-using Galbenia.Windows.Utilies;
-using Galbenia.Documents.OpenXML.Excel;
-using Galbenia.Windows.Gadgets;
 using System.Windows.Controls;
 
 

@@ -5,8 +5,6 @@ using System.Windows.Controls;
 using System.Windows.Ink;
 using System.Windows.Media.Animation;
 using Carpa.Collections;
-using Carpa.Services.Proxies;
-using Carpa.Stack;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
@@ -16,11 +14,7 @@ using CarpaClient.Common;
 using CarpaClient.Controls;
 using CarpaClient.Plug;
 using CarpaClient.Vch;
-using CarpaCommon.Account.Parameter;
-using CarpaCommon.BaseClass;
-using CarpaCommon.Pub.Value;
 using CarpaServer.Account.Proxy;
-using CarpaServer.PubUsing.Proxy;
 
 
 namespace CarpaClient.Account

@@ -9,8 +9,6 @@ using CarpaClient.Plug;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using Carpa.Collections;
-using CarpaClient.BelnoRel;
-using CarpaClient.BelnoRel.Service;
 using CarpaServer.Account.Proxy;
 using CarpaServer.Account;
 using CarpaClient.Utils;

@@ -1,17 +1,11 @@
 using System;
 using Carpa.Collections;
-using Carpa.Data.Query;
-using Carpa.Linq;
-using Carpa.Linq.Data.QueryEngine;
-using Carpa.Linq.JsonLinqExtensions;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Diagnostics;
 using Galbenia.Windows.Gaml;
 using System.Windows;
 using CarpaServer.Account.Proxy;
 using Galbenia.Windows;
-using Galbenia.Windows.XiWa;
 using CarpaClient.SaleSystem;
 
 

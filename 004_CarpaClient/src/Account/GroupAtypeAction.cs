@@ -11,13 +11,9 @@ namespace CarpaClient.Account
     using Galbenia.Windows;
     using Galbenia.Windows.Common;
     using Galbenia.Windows.Controls;
-    using Galbenia.Windows.Controls.Dialogs;
     using Galbenia.Windows.Gaml;
-    using Galbenia.Windows.Resources;
-    using CarpaServer.Account.Model;
     using CarpaServer.Account.Proxy;
     using CarpaClient.vch;
-    using CarpaClient.PrintReport;
     using CarpaClient.Selector;
     using CarpaClient.Base;
 

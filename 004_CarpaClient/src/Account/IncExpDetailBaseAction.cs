@@ -5,7 +5,6 @@ using Carpa.Collections;
 using Galbenia.Windows.Gaml;
 using Galbenia.Windows.Common;
 using Galbenia.Common;
-using Galbenia.Windows.Controls.XiWa;
 namespace CarpaClient.Account
 {
     public class IncExpDetailBaseAction : ReportBasePager<IncExpDetailBaseForm, IncExpDetailBaseServiceProxy>

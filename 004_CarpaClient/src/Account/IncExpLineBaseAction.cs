@@ -2,12 +2,8 @@ using System;
 using Galbenia.Windows.Controls;
 using CarpaServer.Account.Proxy;
 using Galbenia.Windows.Gaml;
-using Galbenia.Windows.PageModal;
-using Galbenia.Windows.XtraReports;
 using CarpaClient.Plug;
 using Carpa.Collections;
-using DevExpress.XtraReports.UI;
-using CarpaClient.Common.XtraReports;
 using Galbenia.Windows.Common;
 
 namespace CarpaClient.Account

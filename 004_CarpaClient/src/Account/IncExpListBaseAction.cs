@@ -13,7 +13,6 @@ using CarpaClient;
 using CarpaServer.Account.Proxy;
 using Galbenia.Windows.Gaml;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Controls.XiWa;
 
 #endregion
 

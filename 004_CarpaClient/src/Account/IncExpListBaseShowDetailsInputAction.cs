@@ -1,7 +1,6 @@
 using System;
 using Galbenia.Windows.Gaml;
 using Galbenia.Windows.Controls;
-using Carpa.Client;
 using Carpa.Collections;
 using CarpaServer.Account.Proxy;
 

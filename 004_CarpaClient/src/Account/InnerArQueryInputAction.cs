@@ -5,7 +5,6 @@ using System.Windows.Ink;
 using System.Windows.Media.Animation;
 using Galbenia.Windows.Gaml;
 using Galbenia.Windows.Common;
-using Carpa.Services.Proxies;
 using CarpaClient.Plug;
 using CarpaServer.Account.Proxy;
 using Carpa.Collections;

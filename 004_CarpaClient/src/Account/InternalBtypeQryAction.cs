@@ -4,19 +4,14 @@ using System.Windows;
 using System.Windows.Controls;
 
 
-using Carpa.Client;
-using Carpa.Client.Proxy;
 using Galbenia.Windows.Gaml;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Global;
-using Galbenia.Windows.Resource;
 using Galbenia.Windows.Common;
 using CarpaClient.Selector;
 
 using Carpa.Collections;
 
 using DictOptions = Galbenia.Windows.Controls.ControlOption;
-using CarpaClient.Views;
 
 
 namespace CarpaClient.Account

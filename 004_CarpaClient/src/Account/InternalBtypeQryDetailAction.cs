@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
-using System.Windows.Printing;
 using CarpaClient.Selector;
 using System.ComponentModel;
 using Galbenia.Windows.Controls;

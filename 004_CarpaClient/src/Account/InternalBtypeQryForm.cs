@@ -1,6 +1,5 @@
 using Galbenia.Windows;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Controls.Data;
 
 namespace CarpaClient.Account
 {

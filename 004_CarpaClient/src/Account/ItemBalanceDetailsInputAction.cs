@@ -10,7 +10,6 @@ using CarpaServer.Account.Proxy;
 using Carpa.Net;
 using System.Windows.Controls;
 using CarpaClient.Common;
-using Galbenia.Windows.UI;
 
 using CarpaClient.Plug;
 

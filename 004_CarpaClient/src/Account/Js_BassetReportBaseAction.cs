@@ -1,7 +1,6 @@
 namespace CarpaClient.Account {
 
    using System;
-   using System.ServiceModel.DomainServices.Client;
    using System.Windows;
    using System.Windows.Controls;
    using System.Windows.Controls.Primitives;
@@ -11,9 +10,6 @@ namespace CarpaClient.Account {
    using Galbenia.Windows.Controls;
    using Galbenia.Common;
    using Galbenia.Windows.Gaml;
-   using CarpaServer.Domain.Interface;
-   using Carpa.Data;
-   using Carpa.Data.Entity;
    using CarpaClient.Common;
    using CarpaClient.Plug;
 

@@ -3,10 +3,6 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Ink;
 using System.Windows.Media.Animation;
-using CarpaClient.BaseInfo;
-using CarpaEntry.Client;
-using BLToolKit.ServiceModel;
-using Carpa.Proxy2;
 
 namespace CarpaClient.Account
 {

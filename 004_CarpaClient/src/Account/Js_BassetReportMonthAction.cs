@@ -6,7 +6,6 @@ using CarpaServer.Account.Proxy;
 using System;
 using System.Windows;
 using System.Windows.Browser;
-using System.Windows.Print;
 using System.Collections;
 using System.Collections.Generic;
 using CarpaClient.Plug;

@@ -3,7 +3,6 @@ using Carpa.Collections;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
-using Carpa.Data;
 using CarpaClient.Common;
 using CarpaClient.Plug;
 using CarpaServer.Account.Proxy;

@@ -7,15 +7,11 @@ using CarpaClient.Common;
 using CarpaServer.Proxy;
 using CarpaServer.Account.Proxy;
 using Carpa.Collections;
-using Carpa.Data;
-using Carpa.Json;
-using Carpa.Runtime;
 using Galbenia.Windows.Gaml;
 using Galbenia.Windows.Common;
 using Galbenia.Common;
 using System.ComponentModel;
 using CarpaClient.SelectScheme;
-using CarpaClient.UserConfigs;
 
 namespace CarpaClient.Account
 {

@@ -1,13 +1,10 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using CarpaClient.Common.XtraReports;
 using Galbenia.Windows.Gaml;
-using Galbenia.Windows.PageModal;
 using Galbenia.Windows.Controls;
 using CarpaServer.Account.Proxy;
 using Galbenia.Windows.Common;
-using DevExpress.XtraReports.UI;
 using Carpa.Collections;
 using CarpaClient.Plug;
 using Galbenia.Common;

@@ -9,9 +9,7 @@ using CarpaClient.Common;
 using CarpaClient.Plug;
 using CarpaClient.Utils;
 using CarpaServer.Account.Proxy;
-using Galbenia.Windows.Turbo;
 using Carpa.Collections;
-using CarpaServer.Account.Form;
 
 namespace CarpaClient.Account
 {

@@ -3,7 +3,6 @@ using CarpaServer.Account.Proxy;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
 using Galbenia.Windows.Common;
-using Galbenia.Windows.DataUtils;
 using CarpaClient.Common;
 using Carpa.Collections;
 

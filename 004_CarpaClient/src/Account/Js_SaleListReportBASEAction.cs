@@ -5,8 +5,6 @@ using Galbenia.Windows.Common;
 using Galbenia.Windows.Gaml;
 using Carpa.Collections;
 using CarpaServer.Account.Proxy;
-using CarpaServer.Account.Form;
-using Galbenia.Windows.Turbo;
 
 namespace CarpaClient.Account
 {

@@ -7,13 +7,11 @@ namespace CarpaClient.Account
     using Carpa.Net;
     using Galbenia.Windows.Common;
     using Galbenia.Windows.Controls;
-    using Galbenia.Windows.Controls.Extensions;
     using Galbenia.Windows.Gaml;
     using CarpaClient.Plug;
     using CarpaClient.Utils;
     using CarpaServer;
     using CarpaServer.Account.Proxy;
-    using CarpaServer.Sys.Proxy;
 
     /// <summary>
     /// Brand receivables ledger; the title gets a suffix when opened with includepre set.

@@ -6,10 +6,8 @@ namespace CarpaClient.Account
     using CarpaClient.Plug;
     using CarpaServer.Account.Proxy;
     using Carpa.Collections;
-    using Carpa.Data;
     using Carpa.Net;
     using Galbenia.Windows.Controls;
-    using Galbenia.Windows.Enums;
     using Carpa.Silverlight.Framework;
     using Galbenia.Windows.Gaml;
     using Galbenia.Common;

@@ -4,7 +4,6 @@ using System.Windows.Ink;
 using Carpa.Collections;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Test;
 using CarpaClient.Plug;
 
 namespace CarpaClient.Account

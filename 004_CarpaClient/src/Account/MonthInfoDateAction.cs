@@ -2,7 +2,6 @@ using System;
 using Carpa.Collections;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Diagnostics;
 using Galbenia.Windows.Gaml;
 using CarpaServer.Account.Proxy;
 using Galbenia.Windows;

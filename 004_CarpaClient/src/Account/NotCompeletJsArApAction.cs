@@ -17,8 +17,6 @@ using CarpaClient;
 using CarpaClient.Vch;
 using Galbenia.Windows.Gaml;
 using Galbenia.Windows.Controls;
-using XiClient.Views.Popup.Pagers;
-using Galbenia.Windows.Controls.XiWa;
 
 #endregion
 

@@ -3,21 +3,7 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Ink;
 using System.Windows.Media.Animation;
-using CarpaClient.CarpaServer;
-using CarpaClient.BaseInfo;
-using CarpaCommon.Common;
-using CarpaClient.DataDefine;
-using Carpa.Proxy2;
-using CarpaCommon.Common.Read_Xsb;
-using Carpa.Client.Entity;
-using CarpaCommon.Model.Entity;
-using BLToolkit.Data;
 using CarpaClient.Utils;
-using CarpaClient.Permission;
-using BLToolKit.ServiceModel;
-using BLToolKit.Command;
-using System.Data.Linq;
-using Carpa.Client;
 
 namespace CarpaClient.Account
 {

@@ -4,11 +4,8 @@ using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
 using CarpaServer.Account.Proxy;
 using Carpa.Collections;
-using CarpaClient.Common.XtraReports;
-using Galbenia.Windows.PageModal;
 using Galbenia.Windows.Common;
 using Galbenia.Common;
-using DevExpress.XtraReports.UI;
 using CarpaClient.Plug;
 using CarpaClient.Common;
 

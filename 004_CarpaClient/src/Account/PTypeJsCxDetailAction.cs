@@ -4,32 +4,16 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Browser;
 
-using Carpa.Json;
 using Carpa.Collections;
-using Carpa.ComponentModel;
-using Carpa.Data;
 using Carpa.Net;
-using Carpa.Reflection;
 using Carpa.Silverlight;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Controls.Charts;
-using Galbenia.Windows.Controls.Extensions;
-using Galbenia.Windows.Controls.XiWa;
-using Galbenia.Windows.Controls.Extensions.CalendarWork;
 using Galbenia.Windows.Controls.Primitives;
-using Galbenia.Windows.Data;
-using Galbenia.Windows.Extensions;
 using Galbenia.Windows.Gaml;
-using Galbenia.Windows.Tools;
-using Galbenia.Windows.Tools.Bitmaps;
-using CarpaClient.Bills;
 using CarpaClient.Common;
 using CarpaClient.Utils;
 using CarpaClient.Plug;
-using CarpaClient.Scheduler;
-using CarpaClient.SchemeData;
-using CarpaClient.SchemeGrid;
 using CarpaClient.SelectScheme;
 
 namespace CarpaClient.Account

@@ -2,15 +2,12 @@ using System;
 using System.Windows;
 using System.Windows.Controls;
 using Carpa.Collections;
-using Carpa.Runtime;
 using Carpa.Silverlight.Framework;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
 using CarpaClient.Utils;
 using CarpaClient.Plug;
-using CarpaClient.Window;
-using CarpaServer.Base.Help;
 using CarpaServer.Account.Proxy;
 using CarpaClient.Account;
 

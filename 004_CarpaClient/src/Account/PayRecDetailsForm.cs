@@ -1,7 +1,6 @@
 using System;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Controls.Primitives;
-using Galbenia.Windows.Integration;
 using CarpaClient;
 using CarpaClient.Base;
 using CarpaClient.Controls;

@@ -5,14 +5,10 @@ using System.Windows.Ink;
 using System.Windows.Media.Animation;
 using Galbenia.Windows.Gaml;
 using Galbenia.Windows.Common;
-using Carpa.Services.Proxies;
 using CarpaClient.Plug;
 using CarpaServer.Account.Proxy;
 using Carpa.Collections;
 using Galbenia.Windows.Controls;
-using CarpaCommon.BaseClass;
-using CarpaCommon.Base.BaseEAN;
-using CarpaServer.PubUsing.Proxy;
 using System.Windows.Browser;
 using CarpaClient.Common;
 

@@ -5,14 +5,11 @@ using System.Windows.Ink;
 using System.Windows.Media.Animation;
 using Galbenia.Windows.Gaml;
 using Galbenia.Windows.Common;
-using Carpa.Services.Proxies;
 using CarpaClient.Plug;
 using CarpaServer.Account.Proxy;
 using Carpa.Collections;
 using Galbenia.Windows.Controls;
 using System.IO.IsolatedStorage;
-using Carpa.Stack;
-using CarpaCommon.Account.Service;
 
 
 using CarpaClient.Common;

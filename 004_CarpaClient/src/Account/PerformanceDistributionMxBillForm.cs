@@ -2,13 +2,10 @@ using System;
 using System.Windows.Browser;
 using System.Windows;
 using System.Windows.Controls;
-using System.Windows.Controls.Data;
 using System.Windows.Ink;
 using System.Windows.Media.Animation;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Controls.Primitives;
-using Galbenia.Windows.Controls.Extensions;
-using Carpa.Silverlight.Framework.Action;
 
 namespace CarpaClient.Account
 {

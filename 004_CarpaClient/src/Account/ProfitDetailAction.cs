@@ -1,7 +1,6 @@
 using Carpa.Silverlight;
 using CarpaServer.Account.Proxy;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Controls.Extensions;
 using CarpaClient.Plug;
 using System;
 using Carpa.Collections;

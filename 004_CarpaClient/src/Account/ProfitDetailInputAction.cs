@@ -6,14 +6,10 @@ using CarpaClient.Account;
 using CarpaClient.SelectScheme;
 using CarpaServer.Proxy;  
 using Carpa.Collections;
-using Carpa.Data;
-using Carpa.Json;
-using Carpa.Runtime;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
 using CarpaServer.Account.Proxy;
-using CarpaClient.UserConfigs;
 
 namespace CarpaClient.Account
 {

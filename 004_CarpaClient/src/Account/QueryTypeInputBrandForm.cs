@@ -4,7 +4,6 @@ using System.Windows.Controls;
 using System.Windows.Ink;
 using System.Windows.Media.Animation;
 using Galbenia.Windows.Controls;
-using Carpa.Silverlight.Common;
 namespace CarpaClient.Account {
     /// <summary>
     /// Query-condition dialog. Most fields are fetched only for the action to use. Only the OK

@@ -5,15 +5,12 @@ using System.Windows.Browser;
 using System.Windows.Controls;
 using System.Windows.Ink;
 using System.Windows.Media.Animation;
-using Carpa.Base;
 using Carpa.Collections;
 using Galbenia.Common;
 using Carpa.Net;
-using Carpa.Util;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using CarpaClient.Selector;
-using CarpaClient.UCControl;
 using CarpaServer.Account.Proxy;
 using Galbenia.Windows.Gaml;
 

@@ -1,29 +1,15 @@
 using System;
 
 using Carpa.Collections;
-using Carpa.ServiceModel;
 using Carpa.Net;
 using Galbenia.Common;
-using Carpa.Linq;
-using Carpa.Linq2Sql;
-using Carpa.Application;
 
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
-using Galbenia.Windows.Forms;
 using CarpaClient.Selector;
 using CarpaClient.Common;
-using CarpaClient.StatStorage;
-using CarpaServer.MData;
-using CarpaServer.MData.Proxy;
-using Galbenia.Common.Exceptions;
-using Galbenia.Common.Serializers;
-using CarpaServer.SysConfig;
-using CarpaServer.SysConfig.Proxy;
 using Galbenia.Windows.Common;
 using Galbenia.Windows;
-using CarpaServer.IND;
-using Carpa.FileUtilities;
 using System.Windows.Controls;
 
 namespace CarpaClient.Account

@@ -5,19 +5,10 @@ using System.Windows.Controls;
 using System.Windows.Ink;
 using System.Windows.Media.Animation;
 using Galbenia.Windows.Gaml;
-using Carpa.Dialog;
 using Galbenia.Windows.Controls;
-using System.Windows.Controls.Data;
-using Carpa.Core;
-using Galbenia.Windows.Controls.XWSelectorEdit;
-using System.Net.Browser;
 using Galbenia.Windows.Common;
 using CarpaServer.Account.Proxy;
-using Proxy.CarpaServer.Account.Proxy;
-using Proxy.CarpaServer.Andinfo.Proxy;
 using Carpa.Collections;
-using System.Windows.Controls.Data.Input;
-using CarpaServer.Andinfo.Proxy;
 using CarpaClient.Utils;
 
 namespace CarpaClient.Account

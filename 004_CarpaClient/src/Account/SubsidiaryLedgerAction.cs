@@ -15,10 +15,8 @@ using System.Windows;
 
 using Galbenia.Windows;
 using Galbenia.Windows.Gaml;
-using Galbenia.Windows.Gaml.Parser;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Controls.Extensions;
 
 using CarpaClient.Plug;
 using Carpa.Collections;

@@ -7,7 +7,6 @@ using Galbenia.Windows.Controls;
 using CarpaServer.Account.Proxy;
 using Carpa.Collections;
 using Galbenia.Windows.Common;
-using Galbenia.Windows.Types;
 using Galbenia.Windows.Gaml;
 
 namespace CarpaClient.Account

@@ -2,15 +2,10 @@ using System;
 using Galbenia.Windows.Controls;
 using CarpaClient.Controls;
 using Galbenia.Windows.Gaml;
-using Carpa.Controls;
 using CarpaClient.Service;
 using Carpa.Collections;
-using Galbenia.Windows.Helpers;
 using CarpaClient.Plug;
-using CarpaClient.Action;
-using CarpaClient.Helpers;
 using Galbenia.Windows.Common;
-using CarpaClient.Helpers.CarpaMisUtilsWeb;
 using CarpaServer.Account.Proxy;
 
 namespace CarpaClient.Account

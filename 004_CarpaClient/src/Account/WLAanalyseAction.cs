@@ -8,26 +8,16 @@ using System.Windows.Media.Animation;
 
 using Galbenia.Common;
 using Carpa.Collections;
-using Carpa.Data;
-using Carpa.Data.Query;
-using Carpa.Transaction;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
-using Carpa.Formatters;
-using Carpa.Validation;
 using Galbenia.Windows.Gaml;
 using Carpa.Net;
 
 using CarpaServer;
-using CarpaServer.Sms;
 using CarpaServer.Base;
 using CarpaServer.Account;
-using CarpaServer.Purchase;
 using CarpaServer.Vch;
 using CarpaServer.Base.Proxy;
-using CarpaServer.Base.Service;
-using CarpaServer.Purchase.Service;
-using CarpaServer.Vch.Service;
 using CarpaServer.Account.Proxy;
 
 using CarpaClient.Controls;

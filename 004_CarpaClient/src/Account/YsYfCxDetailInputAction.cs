@@ -12,7 +12,6 @@ using System.Windows;
 using Carpa.Collections;
 using Galbenia.Windows;
 using Galbenia.Windows.Gaml;
-using Galbenia.Windows.Gaml.Parser;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 

@@ -4,14 +4,11 @@ namespace CarpaClient.Account
 	using System.Windows;
 	using System.Windows.Browser;
 	using System.Windows.Controls;
-	using CarpaClient.Account.Utils;
 	using CarpaClient.Plug;
 	using CarpaServer.Account.Proxy;
 	using Carpa.Collections;
 	using Galbenia.Windows.Controls;
 	using Galbenia.Windows.Gaml;
-	using Galbenia.Windows.Gaml.Editors;
-	using Galbenia.Windows.Reporting;
 
 	/// <summary>
 	/// YsYfCxLineAction

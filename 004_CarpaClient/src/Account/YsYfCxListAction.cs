@@ -1,6 +1,5 @@
 using System;
 using CarpaServer.Account.Proxy;
-using CarpaClient.Account.ViewModel;
 using Carpa.Collections;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;

@@ -1,18 +1,13 @@
 using Carpa.Collections;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.DataBinding;
-using Galbenia.Windows.DataBinding.Serialization;
 using Galbenia.Windows.Gaml;
-using Galbenia.Windows.WorkFlow;
 using CarpaClient.Plug;
-using CarpaServer.Account.DataContract;
 using CarpaServer.Account.Proxy;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Ink;
 using System.Windows.Media.Animation;
-using Galbenia.Windows.ExEvents;
 using Galbenia.Windows;
 using CarpaClient.Account;
 

@@ -1,6 +1,5 @@
 using System;
 using CarpaServer.Account.Proxy;
-using CarpaClient.Account.ViewModel;
 using Carpa.Net;
 using Carpa.Silverlight.Framework;
 using Galbenia.Windows.Controls;

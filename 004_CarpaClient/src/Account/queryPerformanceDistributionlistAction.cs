@@ -12,11 +12,9 @@ using Carpa.Silverlight;
 using Galbenia.Common;
 using Carpa.Collections;
 using Galbenia.Windows.Common;
-using Base.Report.Proxy;
 using CarpaClient;
 using Galbenia.Windows.Gaml;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Controls.XiWa;
 
 
 #endregion

@@ -8,7 +8,6 @@ using CarpaServer.AdvancedCommission.Proxy;
 using Carpa.Net;
 using System.Windows.Controls;
 using CarpaClient.Common;
-using Galbenia.Windows.UI;
 
 namespace CarpaClient.AdvancedCommission
 {

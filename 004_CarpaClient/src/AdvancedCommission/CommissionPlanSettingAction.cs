@@ -9,7 +9,6 @@ using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
 using Carpa.Collections;
-using Galbenia.Windows.Data;
 
 using CarpaServer.Common.Proxy;
 using CarpaServer.AdvancedCommission.Proxy;

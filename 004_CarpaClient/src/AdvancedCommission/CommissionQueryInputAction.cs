@@ -6,7 +6,6 @@ using CarpaClient.AdvancedCommission;
 using CarpaClient.Plug;
 using Galbenia.Windows.Gaml;
 using Carpa.Collections;
-using Carpa.Utility;
 using Carpa.Net;
 using System.Data;
 

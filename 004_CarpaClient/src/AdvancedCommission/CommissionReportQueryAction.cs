@@ -3,7 +3,6 @@ using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
 using CarpaServer.AdvancedCommission.Proxy;
 using Carpa.Collections;
-using CarpaClient.Result;
 using Galbenia.Windows.Common;
 
 namespace CarpaClient.AdvancedCommission

@@ -7,7 +7,6 @@ using System.Windows.Ink;
 using System.Windows.Media.Animation;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Common;
-using Carpa.Data;
 using Carpa.Collections;
 using Galbenia.Windows;
 using Carpa.Net;

@@ -6,7 +6,6 @@ using System.Windows.Media.Animation;
 using Carpa.Silverlight.Framework;
 
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Controls.Extensions;
 
 namespace CarpaClient.AdvancedCommission
 {

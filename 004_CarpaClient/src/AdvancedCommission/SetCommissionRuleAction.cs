@@ -12,7 +12,6 @@ using Galbenia.Windows.Gaml;
 
 using CarpaServer.AdvancedCommission.Proxy;
 using Carpa.Silverlight.Framework;
-using CarpaModel.AdvancedCommission;
 using Carpa.Collections;
 using CarpaClient.Plug;
 using Galbenia.Common;

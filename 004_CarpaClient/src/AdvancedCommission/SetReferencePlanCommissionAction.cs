@@ -12,7 +12,6 @@ using Carpa.Collections;
 using Galbenia.Common;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
-using Carpa.Silverlight.Framework.Common;
 using Galbenia.Windows.Gaml;
 using CarpaClient.Plug;
 using MessageBox = Galbenia.Windows.Common.MessageBox;

@@ -7,7 +7,6 @@ using System.Windows.Media.Animation;
 using Carpa;
 using Carpa.Collections;
 using Galbenia.Windows.Common;
-using Galbenia.Windows.Core;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
 using CarpaClient.Plug;
@@ -15,7 +14,6 @@ using System.Windows.Markup;
 using CarpaServer.AdvancedCommission.Proxy;
 
 
-using Galbenia.Windows.Controls.DataGrid2.OlapGrid2;
 
 namespace CarpaClient.AdvancedCommission
 {

@@ -3,12 +3,7 @@ using System.Data;
 
 using Carpa;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Actions;
-using Galbenia.Windows.Editors;
-using Extensions.Controls;
 
-using Soafx.Text;
-using Soafx.Common;
 using Carpa.Collections;
 using Galbenia.Windows;
 using CarpaClient.Selector;

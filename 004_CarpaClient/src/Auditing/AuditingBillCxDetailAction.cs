@@ -11,7 +11,6 @@ using Carpa.Net;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Gaml;
 using CarpaClient.Plug;
-using CarpaClient.Query.Sale;
 
 namespace CarpaClient.Auditing
 {

@@ -1,8 +1,6 @@
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
-using Carpa.Text;
 using Galbenia.Windows.Common;
-using CarpaClient.Resources;
 using CarpaServer.Auditing.Proxy;
 using CarpaClient.Plug;
 using Carpa.Collections;

@@ -3,20 +3,8 @@ using System.Windows;
 using System.Windows.Ink;
 using System.Windows.Media.Animation;
 using Carpa;
-using Carpa.Config;
-using Carpa.Data;
-using Carpa.Reporting;
-using Carpa.Print;
-using Carpa.Printing;
 using Carpa.Silverlight;
-using Carpa.Silverlight.Runtime;
-using Carpa.Silverlight.Runtime.Internal;
-using Carpa.Silverlight.Reporting;
-using Carpa.Silverlight.DragDrop;
-using Carpa.Silverlight.Themes;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Controls.Extensions;
-using Carpa.LinqProxy;
 namespace CarpaClient.Auditing
 {
     public class AuditingBillInputForm : Form

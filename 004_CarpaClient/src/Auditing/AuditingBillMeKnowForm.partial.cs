@@ -2,7 +2,6 @@ using System;
 using Galbenia.Windows.Controls;
 using CarpaClient.Controls;
 using System.Windows;
-using ArgServer;
 
 namespace CarpaClient.Auditing
 {

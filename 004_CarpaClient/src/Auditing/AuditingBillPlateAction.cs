@@ -16,7 +16,6 @@ using CarpaClient.Plug;
 using CarpaClient.Common;
 using CarpaClient.QP.Vch;
 using System.ComponentModel;
-using CarpaClient.Archives;
 using MessageBox = Galbenia.Windows.Common.MessageBox;
 
 

@@ -3,13 +3,10 @@ using System.Collections.Generic;
 using System.Windows;
 using System.Windows.Controls;
 using Carpa.Net;
-using Carpa.Plug;
 using Carpa.Collections;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Controls.Extensions;
 using Galbenia.Windows.Gaml;
-using Eltevia.Windows.Controls;
 using CarpaClient.Common;
 
 namespace CarpaClient.Auditing

@@ -4,7 +4,6 @@ using CarpaServer.Auditing.Proxy;
 
 using Carpa.Collections;
 using Carpa.Net;
-using Carpa.Services;
 using Galbenia.Windows.Gaml;
 using Galbenia.Windows.Controls;
 

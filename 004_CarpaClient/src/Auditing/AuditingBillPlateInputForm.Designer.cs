@@ -1,5 +1,4 @@
 namespace CarpaClient.Auditing {
-    using Carpa.Extensions;
     using Galbenia.Windows.Controls;
     
     

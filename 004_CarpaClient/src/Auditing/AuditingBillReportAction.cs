@@ -11,13 +11,9 @@ namespace CarpaClient.Auditing
     using Galbenia.Windows;
     using Galbenia.Windows.Common;
     using Galbenia.Windows.Controls;
-    using Galbenia.Windows.Controls.Dialogs;
     using Galbenia.Windows.Gaml;
-    using Galbenia.Windows.Resources;
-    using CarpaServer.Auditing.Model;
     using CarpaServer.Auditing.Proxy;
     using CarpaClient.vch;
-    using CarpaClient.PrintReport;
     using CarpaClient.Selector;
     using CarpaClient;
 

@@ -2,19 +2,15 @@ using System;
 using System.Collections.Generic;
 using Carpa;
 using Galbenia.Windows;
-using Galbenia.Windows.GUI;
-using Galbenia.Windows.Plus;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Common;
 using Carpa.Net;
-using Carpa.Security;
 using Carpa.Collections;
 using CarpaServer;
 using CarpaClient.Common;
 using CarpaServer.Auditing.Proxy;
 using CarpaClient.Plug;
 using CarpaServer.Base.Proxy;
-using Carpa.Resources.Skin;
 using CarpaClient.Utils;
 
 
@@ -25,20 +21,14 @@ namespace CarpaClient.Auditing
     using System.Collections.Generic;
     using Carpa.Net;
     using Galbenia.Windows;
-    using Galbenia.Windows.BOS;
     using Galbenia.Windows.Common;
     using Galbenia.Windows.Controls;
     using Galbenia.Windows.Gaml;
-    using Galbenia.Windows.GUI;
-    using Galbenia.Windows.Plus;
-    using Galbenia.Windows.Print;
     using CarpaClient;
-    using CarpaClient.Window;
     using CarpaServer;
     using CarpaServer.Auditing;
     using CarpaServer.Auditing.Proxy;
     using CarpaClient.Common;
-    using Galbenia.Windows.Services;
     using CarpaClient.Plug;
 
 

@@ -3,7 +3,6 @@ using System.Linq;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Common;
 using Carpa.Collections;
-using Galbenia.Windows.Knuckle;
 using Carpa.Silverlight;
 using System.Windows.Controls;
 using System.Windows;

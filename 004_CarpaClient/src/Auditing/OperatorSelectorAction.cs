@@ -2,19 +2,14 @@ using System;
 using System.ComponentModel;
 
 using Carpa;
-using Carpa.ArgumentHelper;
-using Carpa.ComponentModel;
 using Carpa.Net;
 using Carpa.Silverlight;
-using Galbenia.Windows.Data;
 using Galbenia.Windows.Common;
 using Carpa.Collections;
 using Galbenia.Windows.Controls;
 using CarpaClient.Print;
-using CarpaClient.Windows;
 using CarpaServer.Auditing;
 using CarpaServer.Auditing.Proxy;
-using CarpaServer.Auditing.Domain;
 
 namespace CarpaClient.Auditing
 {

@@ -1,7 +1,6 @@
 using System;
 using Galbenia.Windows.Controls;
 using Carpa.Collections;
-using Carpa.Client;
 using System.Windows;
 using System.Windows.Controls;
 

@@ -13,7 +13,6 @@ using CarpaClient.Plug;
 
 using CarpaServer.Commission;
 using CarpaServer.Commission.Proxy;
-using CarpaServer.Data.Extensions;
 
 namespace CarpaClient.Commission
 {

@@ -3,7 +3,6 @@ using System;
 using Carpa.Net;
 using Carpa.Collections;
 
-using Carpa.Silverlight.Common;
 
 using CarpaClient.Buy;
 

@@ -3,8 +3,6 @@ using Carpa.Collections;
 using Carpa.Net;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
-using Galbenia.Windows.GV2;
-using Galbenia.Windows.Reporting;
 using CarpaClient.Common;
 using CarpaServer.Commission.Proxy;
 using Galbenia.Windows.Common;

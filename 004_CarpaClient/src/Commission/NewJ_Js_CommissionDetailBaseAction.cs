@@ -1,17 +1,12 @@
 using System;
 using Galbenia.Windows.Gaml;
-using Galbenia.Windows.Gaml.Sample;
-using CarpaClient.Sample;
-using Carpa.Services;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Effects;
 using Carpa.Collections;
 using Galbenia.Windows.Common;
 using CarpaServer.Commission.Proxy;
 using Carpa.Net;
 using CarpaClient.Base;
 using CarpaServer.Utils.Proxy;
-using CarpaClient.Commission.Tc;
 using CarpaClient.Utils;
 
 namespace CarpaClient.Commission

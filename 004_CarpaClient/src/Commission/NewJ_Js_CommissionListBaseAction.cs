@@ -6,15 +6,10 @@ using System.Windows.Media.Animation;
 using CommonAttribute;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Common;
-using Galbenia.Windows.Controls.XiWa;
-using Galbenia.Windows.Controls.Extensions;
 using Galbenia.Windows.Gaml;
 using CarpaClient.Plug;
 using Carpa.Net;
-using Carpa.Client.XiWa;
 using Carpa.Collections;
-using CarpaClient.CommonForm;
-using SLVisifire.Charts; 
 namespace CarpaClient.Commission
 {
 	public class NewJ_Js_CommissionListBaseAction : ReportBasePager<NewJ_Js_CommissionListBaseForm,CarpaServer.Commission.Proxy.NewJ_Js_CommissionListBaseServiceProxy>

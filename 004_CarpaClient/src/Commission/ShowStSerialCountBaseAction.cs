@@ -7,7 +7,6 @@ using CarpaClient.Common;
 using CarpaClient.Plug;
 using CarpaServer.Commission;
 using CarpaServer.Commission.Proxy;
-using CarpaServer.Data.Extensions;
 
 namespace CarpaClient.Commission
 {

@@ -3,7 +3,6 @@ namespace CarpaClient.Commission
     using System;
     using Galbenia.Windows.Controls;
     using System.Windows;
-    using CarpaClient.ServerProxy;
 
     /// <summary>
     /// Grid-only form. The action is cast but no events are wired, so the cast only checks that
@@ -27,7 +26,6 @@ namespace CarpaClient.Account
     using System;
     using Galbenia.Windows.Controls;
     using System.Windows;
-    using CarpaClient.ServerProxy;
 
     /// <summary>
     /// Query input form. Only btnOk is wired here. The scheme buttons and the check boxes are bound
@@ -216,7 +214,6 @@ namespace CarpaClient.PriceProtect
     using System;
     using Galbenia.Windows.Controls;
     using System.Windows;
-    using CarpaClient.ServerProxy;
 
     /// <summary>
     /// Price protection settings. The buttons are reached by their generated names in order from
@@ -257,7 +254,6 @@ namespace CarpaClient.Nvip
     using System;
     using Galbenia.Windows.Controls;
     using System.Windows;
-    using CarpaClient.ServerProxy;
 
     /// <summary>
     /// Picker form where a row double-click and the button both confirm through doConfirm.
@@ -353,7 +349,6 @@ namespace CarpaClient.Common
     using System;
     using Galbenia.Windows.Controls;
     using System.Windows;
-    using CarpaClient.ServerProxy;
 
     /// <summary>
     /// Range filter input. Only the confirm button is wired, and the two text fields are read by
@@ -379,7 +374,6 @@ namespace CarpaClient.Base
     using System;
     using Galbenia.Windows.Controls;
     using System.Windows;
-    using CarpaClient.ServerProxy;
 
     /// <summary>
     /// Department edit form with a base-info tab and a custom-field tab.
@@ -446,7 +440,6 @@ namespace CarpaClient.Nvip
     using System;
     using Galbenia.Windows.Controls;
     using System.Windows;
-    using CarpaClient.ServerProxy;
 
     /// <summary>
     /// Input form whose only wired handler is the unnamed confirm button.

@@ -6,8 +6,6 @@ using Carpa.Collections;
 using Carpa.Net;
 using Galbenia.Windows.Controls;
 using CarpaClient.QP.QPSelector;
-using Carpa.Print;
-using Carpa.Utils;
 using CarpaClient.Common;
 namespace CarpaClient.Coupon
 {

@@ -5,17 +5,12 @@ using Carpa.Collections;
 using CarpaServer.Coupon.Proxy;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
-using Carpa.Lang;
 using System.Windows;
-using Carpa.Physics;
-using Carpa.Dynamics;
 using Galbenia.Windows.Common;
 using Carpa.Net;
-using Carpa.Silverlight.Common;
 using System.Linq;
 using CarpaClient.Vch;
 using Carpa.Silverlight.Framework;
-using Galbenia.Windows.TypeEditor;
 using CarpaClient.Utils;
 
 namespace CarpaClient.Coupon

@@ -10,7 +10,6 @@ using Galbenia.Windows.Controls;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Gaml;
 using Galbenia.Windows;
-using Carpa.Algorithm;
 using CarpaServer.Coupon.Proxy;
 using CarpaClient.Vch;
 using CarpaClient.Plug;

@@ -1,5 +1,4 @@
 using System;
-using Carpa.Spec;
 using Galbenia.Windows;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;

@@ -8,13 +8,11 @@ using Galbenia.Serialization;
 using CarpaServer;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Common;
-using Galbenia.Windows.Controls.Extensions;
 using Galbenia.Windows.Gaml;
 using CarpaClient.Print;
 using CarpaServer.Coupon;
 using CarpaServer.Coupon.Proxy;
 using CarpaClient.Coupon;
-using CarpaClient.Print.GreetingCard.Gw;
 using CarpaClient.Plug;
 using CommonAttribute;
 

@@ -3,7 +3,6 @@ using System.Windows;
 using System.Windows.Controls;
 using Carpa.Collections;
 using Carpa.Net;
-using Carpa.Parse.JSON;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;

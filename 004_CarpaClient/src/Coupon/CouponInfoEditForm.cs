@@ -4,7 +4,6 @@ namespace CarpaClient.Coupon {
     using System.Windows.Controls;
     using System.Windows.Ink;
     using System.Windows.Media.Animation;
-    using Carpa.Silverlight.Framework.InformationManagement;
     using Carpa.Silverlight.Framework;
     using Galbenia.Windows.Controls;
     

@@ -1,7 +1,6 @@
 using System;
 using System.Windows;
 using Carpa.Collections;
-using Carpa.Spec;
 using Galbenia.Windows;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Common;

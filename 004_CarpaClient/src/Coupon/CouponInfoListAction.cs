@@ -6,22 +6,12 @@ using Carpa.Collections;
 using CarpaServer.Coupon.Proxy;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
-using Carpa.Lang;
 using System.Windows;
-using Carpa.Physics;
-using Carpa.Dynamics;
 using Galbenia.Windows.Common;
-using Carpa.Data;
-using Carpa.Silverlight.Common;
-using Carpa.Silverlight.Browser;
-using CarpaClient.Rpt;
 using Carpa.Silverlight.Framework;
 using CarpaServer.Proxy;
 using Carpa.Net;
-using Galbenia.Windows.TypeEditor;
 using CarpaClient.Utils;
-using SilverlightExcel;
-using Galbenia.Windows.Common.IO;
 
 namespace CarpaClient.Coupon
 {

@@ -4,7 +4,6 @@ using System.Windows.Media.Animation;
 using Carpa.Collections;
 using Galbenia.Serialization;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Controls.Extensions;
 using Galbenia.Windows.Gaml;
 using Galbenia.Windows.Common;
 using CarpaClient.Plug;

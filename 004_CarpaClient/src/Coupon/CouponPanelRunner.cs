@@ -1,14 +1,11 @@
 using System;
 using Carpa.Silverlight;
-using CarpaClient.Forms;
 using CarpaClient.Plug;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Controls.Extensions;
 using CarpaClient.Utils;
 using Galbenia.Windows.Common;
 using CarpaServer.Common;
 using CarpaServer.Common.Proxy;
-using Galbenia.Windows.Data;
 using Carpa.Collections;
 using Galbenia.Windows.Controls.Primitives;
 using System.Collections.Generic;

@@ -12,7 +12,6 @@ using Galbenia.Serialization;
 using CarpaServer.Coupon.Proxy;
 using CarpaClient.Plug;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Controls.Extensions;
 using Galbenia.Windows.Gaml;
 using Galbenia.Windows.Common;
 

@@ -2,7 +2,6 @@ using Carpa.Collections;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
 using CarpaClient.Plug;
-using CarpaClient.Right;
 using CarpaServer.Coupon.Proxy;
 using System;
 using CarpaClient.Report;

@@ -4,7 +4,6 @@ using Carpa.Collections;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
-using Galbenia.Windows.Requests;
 using CarpaClient.Plug;
 using CarpaServer.Coupon.Proxy;
 using CarpaClient.Coupon;

@@ -7,9 +7,7 @@ using Carpa.Net;
 using CarpaClient.Plug;
 using Galbenia.Windows.Common;
 using System.Windows;
-using Galbenia.Windows.Controls.Editors;
 using CarpaClient.Base;
-using Galbenia.Windows.Common.Printing;
 
 namespace CarpaClient.Coupon
 {    

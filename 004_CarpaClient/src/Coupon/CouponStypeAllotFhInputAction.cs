@@ -1,6 +1,5 @@
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
-using Galbenia.Windows.MessageBoxs;
 using CarpaServer.Coupon.Proxy;
 
 namespace CarpaClient.Coupon {

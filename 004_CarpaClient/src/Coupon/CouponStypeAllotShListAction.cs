@@ -1,9 +1,7 @@
 using System;
 
 using Carpa.Collections;
-using Carpa.Plug;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Controls.Action;
 using Galbenia.Windows.Gaml;
 
 using CarpaServer.Coupon.Proxy;

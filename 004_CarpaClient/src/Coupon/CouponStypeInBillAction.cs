@@ -5,7 +5,6 @@ using System.Windows.Controls;
 using System.Linq;
 using System.Collections.Generic;
 using Carpa.Collections;
-using Carpa.Linq;
 using Carpa.Net;
 using Carpa.Silverlight.Framework;
 using Galbenia.Windows.Controls;

@@ -1,15 +1,11 @@
 using System;
 using System.Collections.Generic;
 using System.Windows;
-using Carpa.Chart;
 using Carpa.Collections;
-using Carpa.Data;
 using Carpa.Net;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
-using Galbenia.Windows.Containers;
-using Galbenia.Windows.Gaml.Components;
 using CarpaClient.Plug;
 using CarpaServer.Coupon.Proxy;
 using System.Windows.Printing;

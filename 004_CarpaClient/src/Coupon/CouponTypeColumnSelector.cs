@@ -2,11 +2,9 @@ using System;
 using System.Collections;
 using System.Windows.Controls;
 using Carpa.Collections;
-using Carpa.Silverlight.Utils;
 using Galbenia.Windows.Controls;
 using System.Windows;
 using Galbenia.Windows.Common;
-using Galbenia.Windows.Controls.XWSelectorEdit;
 using CarpaClient.Common;
 using CarpaServer.Vch.Proxy;
 

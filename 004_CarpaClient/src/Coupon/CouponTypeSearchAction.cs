@@ -1,13 +1,11 @@
 using System;
 using System.Windows.Controls;
 using Carpa.Collections;
-using Carpa.Silverlight.Utils;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Gaml;
 using CarpaServer.Coupon.Proxy;
 using System.Collections;
-using Galbenia.Windows.Controls.XWSelectorEdit;
 
 namespace CarpaClient.Coupon
 {

@@ -1,9 +1,6 @@
 using Carpa.Collections;
-using Carpa.Utility;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Controls.Dialog;
-using Galbenia.Windows.Data;
 using CarpaServer.DoubleCheck.Proxy;
 using System.Windows.Controls;
 using Galbenia.Windows.Gaml;

@@ -4,7 +4,6 @@ using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
 using Carpa.Collections;
 using Carpa.Net;
-using CarpaClient.FormMain;
 using System.Windows.Browser;
 using Galbenia.Windows.Common;
 

@@ -3,7 +3,6 @@ using Carpa.Collections;
 using Galbenia.Windows;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
-using CarpaServer.Finance.Proxy;
 using Carpa.Net;
 using System.Windows;
 using CarpaServer.Common.Proxy;

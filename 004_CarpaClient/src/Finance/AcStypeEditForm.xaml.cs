@@ -2,11 +2,7 @@ using System;
 using System.Windows;
 using Carpa.Silverlight;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Controls.Extensions;
-using CarpaClient.Framework;
-using Proxy.CarpaServerScheme;
 using CarpaClientScheme;
-using System.Json;
 using GraspControls;
 
 namespace CarpaClient.Finance

@@ -6,7 +6,6 @@ using System.Windows.Input;
 using System.Windows.Media.Animation;
 using Galbenia.Windows.Controls;
 using GraspControls;
-using CarpaServerInterface;
 
 namespace CarpaClient.Finance
 {

@@ -5,9 +5,6 @@ using System.Windows.Ink;
 using System.Windows.Media.Animation;
 using Galbenia.Windows.Controls;
 using GraspControls;
-using Carpa.Proxy;
-using CarpaServerInterface;
-using System.Json;
 using CarpaClient.Common;
 
 namespace CarpaClient.Finance

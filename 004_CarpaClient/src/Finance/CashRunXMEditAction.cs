@@ -5,7 +5,6 @@ using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
 using CarpaClient.Common;
-using CarpaServer.Finance.Proxy;
 using CarpaServer.Common;
 using CarpaClient;
 using Galbenia.Windows;

@@ -6,7 +6,6 @@ using System.Windows.Ink;
 using System.Windows.Media.Animation;
 using Galbenia.Windows.Controls;
 using Carpa.Collections;
-using CarpaServer.Finance.Proxy;
 using Galbenia.Windows.Common;
 using CarpaClient;
 using CarpaServer.Common.Proxy;

@@ -4,7 +4,6 @@ using Galbenia.Windows.Gaml;
 using Carpa.Collections;
 using Galbenia.Windows.Common;
 
-using CarpaServer.Finance.Proxy;
 
 namespace CarpaClient.Finance
 {

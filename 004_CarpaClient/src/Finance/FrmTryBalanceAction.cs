@@ -8,9 +8,7 @@ using Galbenia.Windows;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
-using Galbenia.Windows.Model;
 using Carpa.Net;
-using CarpaServer.Finance.Proxy;
 
 namespace CarpaClient.Finance
 {

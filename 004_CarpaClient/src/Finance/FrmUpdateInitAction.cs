@@ -4,7 +4,6 @@ using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
 using Galbenia.Windows.Common;
 using Carpa.Collections;
-using CarpaServer.Finance.Proxy;
 using CarpaClient.Common;
 
 namespace CarpaClient.Finance

@@ -31,7 +31,6 @@ using CarpaServer.Finance.Proxy;
     using Carpa.Silverlight;
 
     using CarpaClient ;
-    using CarpaServer.Finance.Proxy ;
 
 
     public class FrmUpdateInitAssAction : PageAction<FrmUpdateInitAssForm,CarpaServer.Finance.Proxy.FrmUpdateInitAssServiceProxy>

@@ -1,12 +1,10 @@
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
-using CarpaServer.Finance.Proxy;
 using CarpaServer.Common.Proxy;
 using Carpa.Collections;
 using CarpaClient;
 
 using Galbenia.Windows.Common;
-using Galbenia.Windows.Controls.XiWa;
 using CarpaClient.Common;
 
 namespace CarpaClient.Finance

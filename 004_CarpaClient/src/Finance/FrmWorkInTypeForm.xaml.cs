@@ -6,13 +6,8 @@ using System.Windows.Ink;
 using System.Windows.Media.Animation;
 using Carpa.Silverlight;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Controls.Extensions;
 using Galbenia.Windows.Controls.Primitives;
-using CarpaClient.Framework;
-using Carpa.Printing;
-using Proxy.CarpaServerScheme;
 using CarpaClientScheme;
-using System.Json;
 using GraspControls;
 
 namespace CarpaClient.Finance

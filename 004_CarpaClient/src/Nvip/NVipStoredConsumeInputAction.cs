@@ -1,7 +1,6 @@
 using System;
 using Carpa.Collections;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Dict;
 using CarpaClient.Plug;
 using CarpaServer.Nvip.Proxy;
 

@@ -3,7 +3,6 @@ using System.Windows;
 using System.Windows.Controls;
 using Carpa.Collections;
 using Galbenia.Windows.Controls;
-using CarpaClient.Carpa.Collections;
 using CarpaServer.Nvip.Proxy;
 using System.ComponentModel;
 

@@ -4,14 +4,10 @@ using Galbenia.Windows.Gaml;
 using CarpaClient.Plug;
 using CarpaClient;
 using Galbenia.Windows.Common; 
-using CarpaClient.Object.Attribute;
 using Carpa.Collections;
-using Galbenia.Windows.Controls.Extensions;
 using System.Windows;
 using CarpaServer.Nvip;
-using Carpa.Silverlight.Common;
 using Carpa.Silverlight;
-using CarpaServer.Nvip.Entity;
 using Carpa.Net;
 
 

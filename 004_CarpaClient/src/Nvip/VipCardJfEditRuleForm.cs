@@ -1,6 +1,5 @@
 namespace CarpaClient.Nvip
 {
-    using Carpa.Utility;
     using Galbenia.Windows.Controls;
     using System;
 

@@ -1,15 +1,10 @@
 using Galbenia.Windows.Controls;
-using CarpaClient.DataEntitys;
 using Galbenia.Windows.Gaml;
 using Galbenia.Windows.Common;
 using Carpa.Collections;
-using CarpaClient.Res;
-using CarpaClient.Object.Attribute;
 using CarpaClient.Plug;
 using CarpaClient.Report;
-using CarpaClient.Unit;
 using CarpaClient.Utils;
-using CarpaServer.Basic.Entity;
 using System;
 using System.Windows;
 using System.Windows.Ink;
@@ -17,9 +12,6 @@ using System.Windows.Media.Animation;
 using Carpa.Net;
 using Galbenia.Common;
 using CarpaServer.Nvip;
-using CarpaServer.Nvip.Entity;
-using Galbenia.Windows.Controls.DataEntitys;
-using CarpaClient.Mis2P;
 using System.Windows.Controls;
 
 namespace CarpaClient.Nvip

@@ -1,9 +1,7 @@
 using System;
 using Galbenia.Windows.Gaml;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Rule;
 using CarpaServer.Nvip.Proxy;
-using Galbenia.Windows.Tools;
 
 namespace CarpaClient.Nvip
 {

@@ -6,11 +6,8 @@ using System.Windows.Controls;
 using Carpa.Collections;
 using Galbenia.Common;
 using Carpa.Net;
-using Carpa.Silverlight.Control;
-using Carpa.Silverlight.Controls;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Controls.Services;
 using Galbenia.Windows.Gaml;
 using CarpaServer.Nvip.Proxy;
 

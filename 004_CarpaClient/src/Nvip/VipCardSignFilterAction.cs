@@ -10,14 +10,11 @@ using Galbenia.Windows.Common;
 using Carpa.Collections;
 using Galbenia.Common;
 using Galbenia.Windows.Gaml;
-using Carpa.Runtime;
 
 using CarpaServer.Base;
 using CarpaServer.Nvip;
 
-using CarpaClient.SM.MM;
 using CarpaClient.Plug;
-using CarpaClient.General;
 using CarpaClient.Nvip;
 
 namespace CarpaClient.Nvip

@@ -4,7 +4,6 @@ namespace CarpaClient.Nvip
 	using Galbenia.Windows.Controls;
 	using Carpa.Collections;
 	using Galbenia.Windows.Gaml;
-	using Carpa.Serializations;
 	using CarpaClient.Plug;
 	using CarpaServer.Nvip.Proxy;
 	public class VipCardSignFilterRangeAction : PageAction<VipCardSignFilterRangeForm, VipCardSignFilterRangeServiceProxy>

@@ -6,9 +6,6 @@ using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using Carpa.Collections;
 using Galbenia.Windows.Gaml;
-using Galbenia.Windows.Reporting;
-using Carpa.Security;
-using Galbenia.Windows.Controls.XiWa;
 
 using CarpaServer.Nvip.Proxy;
 using CarpaClient.Stock;

@@ -4,20 +4,14 @@ using System.Windows.Controls;
 using System.Collections.Generic;
 
 using Galbenia.Common;
-using Carpa.Utils;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Common;
-using Galbenia.Windows.Forms;
-using Galbenia.Windows.Forms.CalcEditor;
-using Carpa.Data;
-using Carpa.Json;
 using Carpa.Collections;
 using Galbenia.Windows.Gaml;
 using Carpa.Net;
 
 using CarpaClient.Plug;
 using CarpaServer.Nvip;
-using CarpaClient.General;
 namespace CarpaClient.Nvip
 {
     /// <summary>

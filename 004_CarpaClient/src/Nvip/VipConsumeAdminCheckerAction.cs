@@ -4,7 +4,6 @@ using Galbenia.Windows.Gaml;
 using CarpaServer.Nvip.Proxy;
 using CarpaClient.Plug;
 using Carpa.Net;
-using Galbenia.Windows.Validator;
 using Galbenia.Windows.Common;
 
 namespace CarpaClient.Nvip

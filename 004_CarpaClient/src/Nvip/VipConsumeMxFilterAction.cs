@@ -4,8 +4,6 @@ using Galbenia.Windows.Gaml;
 using CarpaServer.Nvip.Proxy;
 using Carpa;
 using Carpa.Collections;
-using Galbenia.Windows.Gaml.Data;
-using Carpa.Data;
 using Carpa.Net;
 using Galbenia.Windows.Common;
 using CarpaServer;

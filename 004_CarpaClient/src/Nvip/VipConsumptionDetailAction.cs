@@ -3,13 +3,9 @@ using Carpa.Collections;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Gaml;
-using Galbenia.Windows.UI;
-using Carpa.Runtime.Serialization;
 using Carpa.Net;
-using Galbenia.Windows.Script;
 using CarpaClient.Plug;
 using System.Collections.Generic;
-using Carpa.IO;
 using Carpa.Silverlight;
 
 namespace CarpaClient.Nvip

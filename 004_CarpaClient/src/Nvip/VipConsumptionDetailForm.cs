@@ -1,7 +1,6 @@
 using System.Windows;
 using Galbenia.Windows.Controls;
 using Carpa.Silverlight.Framework;
-using Galbenia.Windows.Controls.XiWa;
 using CarpaServer.Proxy;
 
 namespace CarpaClient.Nvip

@@ -1,25 +1,11 @@
 using System;
 using CarpaClient;
 using Carpa.Collections;
-using Carpa.Data;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Extensions;
 using Galbenia.Windows.Gaml;
-using CarpaClient.Dialogs;
-using CarpaClient.ReportTemplates;
 using CarpaClient.Plug;
 using CarpaClient.Nvip;
-using CarpaCommon;
-using CarpaCommon.Data;
-using CarpaCommon.Utils;
-using CarpaServer.Business.Model;
-using CarpaServer.Commodity.Model;
-using CarpaServer.Data.Entity;
-using CarpaServer.Data.Market;
-using CarpaServer.ExceptionUtils;
 using CarpaServer.Nvip.Proxy;
-using CarpaServer.Report.Proxy.ReportCommon.Entity;
-using CarpaServer.VIP.Proxy.VIPCommon;
 namespace CarpaClient.Nvip
 
  

@@ -5,19 +5,10 @@ using CarpaServer.Nvip.Proxy;
 using System.Windows;
 using CarpaServer.Common.Proxy;
 using CarpaClient.Common;
-using CarpaClient.SysCommon;
-using CarpaServer.Generic.DTO;
 using CarpaClient.Plug;
-using Carpa.Client.Context;
-using Carpa.DataTypes;
-using CarpaClient.SaleManMis;
-using Galbenia.Windows.Controls.XiWa;
-using Carpa.Client;
 using Carpa.Collections;
 using Galbenia.Windows.Gaml;
-using Carpa.Data.Configurations;
 using Galbenia.Windows;
-using Carpa.Utility.Message;
 
 namespace CarpaClient.Nvip
 {

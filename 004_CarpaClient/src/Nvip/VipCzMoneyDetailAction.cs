@@ -1,15 +1,10 @@
 using System;
-using Carpa.Classes;
-using Carpa.ComponentModel;
 using Carpa.Net;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using CarpaClient.Common;
 using Galbenia.Windows.Gaml;
-using CarpaClient.CommonReport;
-using CarpaClient.PageParams;
 using CarpaServer.Nvip.Proxy;
-using Galbenia.Windows.Objects;
 
 namespace CarpaClient.Nvip
 {

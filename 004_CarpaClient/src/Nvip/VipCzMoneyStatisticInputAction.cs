@@ -2,11 +2,8 @@ using System;
 using CarpaClient.Common;
 using Galbenia.Windows.Controls;
 using CarpaServer.Nvip.Proxy;
-using Carpa.Classes;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Gaml;
-using Carpa.ComponentModel;
-using Galbenia.Windows.Controls.Action;
 using CarpaClient.Plug;
 
 namespace CarpaClient.Nvip

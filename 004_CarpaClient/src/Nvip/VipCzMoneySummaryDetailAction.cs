@@ -6,7 +6,6 @@ using Carpa.Net;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Gaml;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Controls.Validation;
 using CarpaServer.Nvip.Proxy;
 
 namespace CarpaClient.Nvip

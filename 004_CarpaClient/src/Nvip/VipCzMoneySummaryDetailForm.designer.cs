@@ -8,7 +8,6 @@ namespace CarpaClient.Nvip {
     using Carpa.Silverlight;
     using Carpa.Silverlight.Framework;
     using CarpaClient.Nvip;
-    using CarpaClient.Service.Service_WebReference;
     using Galbenia.Windows.Controls;
     
     

@@ -5,13 +5,10 @@ using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls.Primitives;
-using Galbenia.Windows.Controls.DataXml;
 using Galbenia.Windows;
 
 using System;
 
-using Carpa.Silverlight.Common;
-using Carpa.Silverlight.DataXml;
 
 using System.Windows;
 using System.Windows.Controls;

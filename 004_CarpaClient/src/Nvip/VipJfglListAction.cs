@@ -8,7 +8,6 @@ using Carpa.Net;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Gaml;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Controls.Validation;
 using CarpaServer.Nvip.Proxy;
 using CarpaClient.Plug;
 using CarpaClient.Vch;

@@ -3,7 +3,6 @@ namespace CarpaClient.Nvip
     using CarpaClient;
     using CarpaClient.Common;
     using CarpaClient.Plug;
-    using CarpaClient.Support;
     using CarpaClient.Vch;
     using CarpaServer.Nvip.Proxy;
     using Carpa.Collections;

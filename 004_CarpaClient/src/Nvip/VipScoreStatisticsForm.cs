@@ -4,7 +4,6 @@ using System.Windows.Controls;
 using System.Windows.Ink;
 using System.Windows.Media.Animation;
 using Galbenia.Windows.Controls;
-using Carpa.Silverlight.Common;
 namespace CarpaClient.Nvip {
     /// <summary>
     /// Statistics form with no controls to wire. The cast still checks that the attached action is

@@ -4,12 +4,10 @@ using System.Linq;
 using Carpa.Collections;
 using CommonAttribute;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.GAML;
 using Carpa.Net;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Gaml;
 using System.Windows;
-using Galbenia.Windows.Controls.Nvip;
 using CarpaClient.Base; 
 
 namespace CarpaClient.Nvip

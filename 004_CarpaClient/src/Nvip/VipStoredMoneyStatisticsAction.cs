@@ -1,8 +1,5 @@
 using Carpa.Collections;
-using Carpa.Collections.XPathExpression;
 using Carpa.Net;
-using Carpa.Utils;
-using Galbenia.Windows.Events;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
 using CarpaServer.Nvip.Proxy;

@@ -1,13 +1,10 @@
-using Carpa.Data;
 using Carpa.Collections;
 using Carpa.Net;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
-using Carpa.Binding;
 using System.Windows.Controls;
 using Galbenia.Windows.Controls.Primitives;
-using Carpa.Gml;
 
 namespace CarpaClient.Nvip {
 	public class VipStoredMoneyStatisticsForm : Galbenia.Windows.Controls.Form {

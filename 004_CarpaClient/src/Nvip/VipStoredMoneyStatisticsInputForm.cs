@@ -1,12 +1,8 @@
 using System;
 using Carpa.Silverlight;
 using Carpa.Silverlight.Action;
-using Carpa.Silverlight.Compiler;
-using Carpa.Silverlight.Core;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Controls.Primitives;
-using Galbenia.Windows.Controls.Chart;
-using Carpa.Silverlight.Scheduler;
 
 
 namespace CarpaClient.Nvip

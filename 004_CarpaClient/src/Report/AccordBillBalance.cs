@@ -3,7 +3,6 @@ using System.Windows;
 using Carpa.Collections;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
-using Galbenia.Windows.Action;
 using Galbenia.Windows.Common;
 using CarpaClient.Common;
 using CarpaClient.Common;
@@ -11,7 +10,6 @@ using CarpaClientScheme.Report;
 using CarpaClient.BillRunner;
 using CarpaServer.Report.Proxy;
 using System.Collections.Generic;
-using CarpaServerCommon.Detail;
 using System.Collections;
 
 

@@ -15,7 +15,6 @@ namespace CarpaClient.Report {
     using Carpa.Net;
     using Galbenia.Windows.Common;
     using Galbenia.Windows.Controls;
-    using Carpa.Collections.Adapter;
 
     public class AccordPtypeBalance : BaseReportPage<AccordPtypeBalanceServiceProxy>
     {

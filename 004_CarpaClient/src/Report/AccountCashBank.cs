@@ -3,12 +3,9 @@ using System.Collections.Generic;
 using System.Windows;
 
 using Carpa.Collections;
-using Carpa.Linq;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Common;
 using Galbenia.Windows;
-using Carpa.IO;
-using Galbenia.Windows.XWMessageBox;
 using Galbenia.Windows.Gaml;
 using Galbenia.Common;
 using CarpaServer.Common.Proxy;

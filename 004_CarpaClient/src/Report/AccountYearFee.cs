@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using System.Windows;
 using Carpa;
 using Carpa.Collections;
-using Carpa.Action;
-using Carpa.Data;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using CarpaClient.Common;

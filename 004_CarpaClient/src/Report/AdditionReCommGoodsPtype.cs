@@ -8,7 +8,6 @@ using Galbenia.Windows.Controls.Primitives;
 using Galbenia.Windows.Common;
 using CarpaClient.Common;
 using CarpaServer.Common.Proxy;
-using Carpa.Silverlight.Common;
 using CarpaClient;
 using CarpaClient.Common;
 using CarpaClientScheme.Input;

@@ -5,25 +5,18 @@ using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
 using Carpa.Collections;
-using Carpa.Drawing;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Common;
-using Galbenia.Windows.Controls.XiWa;
 using CarpaClient.Common;
 using CarpaClient;
 using CarpaClient.Common;
 using CarpaClientScheme;
-using CarpaClientScheme.Base;
 using CarpaClientScheme.Input;
-using GraspControls.Print;
 using CarpaServer.Common.Proxy;
 using CarpaServer.Report.Proxy;
-using CarpaClientScheme.Common;
 using CarpaClient.BillRunner;
 
-using CarpaClient.Unite;
 using CarpaClientScheme.Report;
-using CarpaClientCommon.Provider;
 
 namespace CarpaClient.Report
 {

@@ -1,7 +1,6 @@
 namespace CarpaClient.Report
 {
 using CarpaClient.Report;
-using Carpa.Core;
 using System.Windows;
 using System.Windows.Browser;
 using System.Windows.Controls;

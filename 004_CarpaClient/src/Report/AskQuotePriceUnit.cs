@@ -2,7 +2,6 @@ using CarpaClient.BillRunner;
 using CarpaClient.Common;
 using CarpaClient;
 using CarpaClient.Common;
-using CarpaClientScheme.Common;
 using CarpaClientScheme.Input;
 using CarpaClientScheme.Report;
 using CarpaServer.Report.Proxy;
@@ -16,8 +15,6 @@ using Carpa.Net;
 using Galbenia.Windows;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Controls.SilverlightExtenders;
-using Galbenia.Windows.Controls.Chart;
 namespace CarpaClient.Report {
   /// <summary>
   /// 询价/报价管理

@@ -12,7 +12,6 @@ using GraspControls;
 
 using CarpaServer.Report.Proxy;
 
-using CarpaClientCommon.CarpaLogList;
 using Carpa.Collections;
 
 

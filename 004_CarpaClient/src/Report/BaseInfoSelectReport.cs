@@ -7,7 +7,6 @@ using Carpa.Collections;
 using Galbenia.Windows.Controls;
 using CarpaClient;
 using CarpaClient.Common;
-using CarpaClientCommon.Data;
 using CarpaClientScheme.Report;
 using CarpaServer.Report.Proxy;
 using CarpaServer.Common.Proxy;

@@ -3,7 +3,6 @@ using System.ComponentModel;
 using System.Windows;
 using CarpaClient.Common;
 using CarpaClient.Tc;
-using CarpaClient.Toolkit.Internal;
 using CarpaClient;
 using CarpaClient.Common;
 using CarpaClientScheme.Input;
@@ -11,8 +10,6 @@ using CarpaClientScheme.Report;
 using CarpaServer.Report.Proxy;
 using CarpaServer.Common.Proxy;
 using Carpa.Collections;
-using StyleControls.Common;
-using CarpaClient.GridSetup;
 using Galbenia.Windows.Controls;
 using GraspControls;
 

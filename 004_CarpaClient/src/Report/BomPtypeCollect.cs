@@ -15,7 +15,6 @@ using CarpaClient.Report;
 using CarpaClient.BillRunner;
 using CarpaServer.Common.Proxy;
 using CarpaClient.Common;
-using CarpaClient.LimitCollection;
 using CarpaClient.Tc;
 
 

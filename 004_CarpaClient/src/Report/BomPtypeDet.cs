@@ -9,7 +9,6 @@ using Galbenia.Windows.Controls.Primitives;
 using CarpaClient;
 using CarpaClient;
 using CarpaServer.Report.Proxy;
-using CarpaServerScheme.Common;
 using CarpaClient.Common;
 using CarpaClientScheme.Report;
 using CarpaClient.Tc;
@@ -20,8 +19,6 @@ using GraspControls.Tc;
 using Carpa.Collections;
 using System.Collections.Generic;
 using CarpaClient.Common;
-using Carpa.Solution.Service;
-using Galbenia.Windows.Controls.Extensions.GProgressBar;
 using Carpa.Silverlight;
 using CarpaClient.BillRunner;
 

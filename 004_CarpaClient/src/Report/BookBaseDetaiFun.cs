@@ -8,7 +8,6 @@ using CarpaClient.Common;
 using CarpaClient;
 using CarpaClientScheme.Input;
 using Carpa.Net;
-using CarpaClient.Common.PrintConfig;
 using CarpaServer.Common;
 using CarpaClient.Common;
 

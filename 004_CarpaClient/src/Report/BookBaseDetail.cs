@@ -14,7 +14,6 @@ using CarpaServer.Report.Proxy;
 using CarpaClient.Common;
 using CarpaClient.Controls;
 using CarpaClient;
-using CarpaServer.Query.Proxy;
 using Carpa.Net;
 namespace CarpaClient.Report
 {

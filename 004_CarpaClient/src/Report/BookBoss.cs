@@ -8,7 +8,6 @@ using CarpaClient.Common;
 using CarpaClientScheme.Report;
 using CarpaServer.Report.Proxy;
 using CarpaClient.Tc;
-using StyleControls.Common;
 using CarpaServer.Common.Proxy;
 
 namespace CarpaClient.Report

@@ -4,7 +4,6 @@ using System.Windows;
 using Carpa.Collections;
 
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Controls.Extensions.IO;
 using GraspControls;
 
 using CarpaClient.Common;

@@ -8,14 +8,10 @@ using System.Windows.Media.Animation;
 using CarpaClientScheme.Report;
 using CarpaServer.Report.Proxy;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Controls.Extensions;
 using Carpa.Collections;
 using CarpaClient.Common;
-using CarpaClientScheme.Layout;
 using CarpaServer.Common.Proxy;
-using CarpaClientScheme.App;
 using CarpaClient;
-using CarpaServer.Scheme.Proxy;
 using GraspControls;
 
 namespace CarpaClient.Report

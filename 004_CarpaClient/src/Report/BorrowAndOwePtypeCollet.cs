@@ -13,7 +13,6 @@ using CarpaClient.Common;
 using CarpaClientScheme.Report;
 using GraspControls;
 using CarpaClient.Common;
-using CarpaClientCommon.Proxy;
 using CarpaClientScheme.Input;
 
 namespace CarpaClient.Report

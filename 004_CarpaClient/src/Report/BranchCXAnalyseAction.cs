@@ -5,19 +5,15 @@ using Carpa.Collections;
 using Galbenia.Windows;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
-using Carpa.Dynamic;
 using Carpa.Net;
 
 using DalreMex.Base;
 using DalreMex.SysUtils;
-using DalreMex.AppUtils;
 
 using CarpaClient.SysUtils;
 using CarpaClient.Controls;
-using CarpaClient.CarpaServiceRef;
 
 using CarpaServer.Report.Proxy;
-using DalreMex.CarpaServiceRef;
 
 namespace CarpaClient.Report
 {

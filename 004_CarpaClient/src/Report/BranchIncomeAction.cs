@@ -4,13 +4,10 @@ using System.Windows;
 using System.Windows.Controls;
 
 using Carpa.Collections;
-using Carpa.Utility;
 using Carpa.Net;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Common;
 
-using CarpaServer.Global.Proxy;
-using DalreMex.AppUtils;
 using DalreMex.Base;
 using DalreMex.SysUtils;
 using CarpaClient.Controls;

@@ -8,7 +8,6 @@ using Galbenia.Windows;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using CarpaClient.Controls;
-using DalreMex.AppUtils;
 using DalreMex.Base;
 using DalreMex.SysUtils;
 using CarpaClient.SysUtils;

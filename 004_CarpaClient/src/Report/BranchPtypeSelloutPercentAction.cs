@@ -6,7 +6,6 @@ using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using CarpaClient.Controls;
 using CarpaClient.SysUtils;
-using DalreMex.AppUtils;
 using DalreMex.Base;
 using DalreMex.SysUtils;
 

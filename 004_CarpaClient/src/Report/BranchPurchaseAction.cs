@@ -9,14 +9,11 @@ using System.Windows.Ink;
 using System.Windows.Media.Animation;
 using System.Collections;
 using CarpaClient.Controls;
-using CarpaClient.Services;
 using CarpaClient.vch;
 using Galbenia.Windows.Common;
 using Carpa.Collections;
 using Galbenia.Windows.Controls;
 using DalreMex.SysUtils;
-using DalreMex.AppUtils;
-using CarpaServer.DrpInterfaces;
 using DalreMex.Base;
 
 #endregion

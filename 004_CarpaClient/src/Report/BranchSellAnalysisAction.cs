@@ -7,13 +7,11 @@ using Galbenia.Windows.Controls;
 using Galbenia.Windows.Controls.Primitives;
 using Galbenia.Windows.Common;
 
-using CarpaServer.ReportCustom.BranchSell.Proxy;
 using CarpaServer.SysUtils;
 
 using CarpaClient.Selector;
 using CarpaClient.SysUtils;
 using DalreMex.SysUtils;
-using DalreMex.AppUtils;
 using DalreMex.Base;
 
 namespace CarpaClient.Report

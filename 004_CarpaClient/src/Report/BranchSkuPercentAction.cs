@@ -2,10 +2,8 @@ using System.Collections.Generic;
 using Carpa.Collections;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
-using CarpaClient.ReportDataSource;
 using CarpaClient.SysUtils;
 using CarpaServer.Report.Proxy;
-using DalreMex.AppUtils;
 using DalreMex.Base;
 using DalreMex.SysUtils;
 

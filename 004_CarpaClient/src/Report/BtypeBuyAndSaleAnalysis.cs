@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Json;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;

@@ -12,7 +12,6 @@ using CarpaClient;
 using CarpaClient.BillRunner;
 using CarpaServer.Common.Proxy;
 using CarpaClient.Common;
-using CarpaClient.LimitCollection;
 using CarpaServer.Report.Proxy;
 using GraspControls;
 

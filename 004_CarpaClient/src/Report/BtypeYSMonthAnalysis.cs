@@ -2,7 +2,6 @@ using CarpaClient.Common;
 using CarpaClient.Tc;
 using CarpaClient;
 using CarpaClient.Common;
-using CarpaClientCommon.Proxy;
 using CarpaClientScheme.Input;
 using CarpaClientScheme.Report;
 using Carpa.Collections;
@@ -19,7 +18,6 @@ using System.Windows.Documents;
 using System.Windows.Ink;
 using System.Windows.Input;
 using System.Windows.Media.Animation;
-using XWCommon.Lib.XWSOA;
 using CarpaServer.Report.Proxy;
 using Column = Galbenia.Windows.Controls.Column;
 

@@ -16,7 +16,6 @@ using CarpaClientScheme.Input;
 using CarpaClient;
 using CarpaClient.Common;
 using CarpaClient.Common;
-using CarpaClient.Input;
 using CarpaClient.Other;
 using CarpaClient.BillRunner;
 

@@ -7,7 +7,6 @@ using Galbenia.Windows.Common;
 using Carpa.Collections;
 using Carpa.Net;
 using CarpaClient;
-using Galbenia.Windows.Core;
 using CarpaServer.Report.Proxy;
 
 namespace CarpaClient.Report

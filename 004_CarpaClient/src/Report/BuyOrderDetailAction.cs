@@ -5,9 +5,7 @@ using System.Collections.Generic;
 using System.Windows.Controls;
 using Carpa.Collections;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Controls.Extensions;
 using DalreMex.Base;
-using DalreMex.AppUtils;
 using DalreMex.SysUtils;
 using CheckBox = Galbenia.Windows.Controls.CheckBox;
 #endregion

@@ -10,15 +10,10 @@ using Galbenia.Windows.Controls.Primitives;
 using CarpaClient.Controls;
 using CarpaClient.SysUtils;
 using DalreMex;
-using DalreMex.AppUtils;
 using DalreMex.Base;
-using DalreMex.QueryForm;
 using DalreMex.SysUtils;
 using Carpa.Silverlight;
-using DalreMex.Report;
 using CarpaClient.Utils;
-using CarpaClient.DataProxy;
-using CarpaClient.FMSReference;
 
 namespace CarpaClient.Report
 {

@@ -8,21 +8,17 @@ using Carpa.Collections;
 using Galbenia.Windows;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
-using Carpa.Dynamic;
 using Carpa.Net;
 
 using DalreMex.Base;
 using DalreMex.SysUtils;
-using DalreMex.AppUtils;
 
 using CarpaClient.SysUtils;
 using CarpaClient.Controls;
 using CarpaClient.Buy;
-using CarpaClient.CarpaServiceRef;
 
 using CarpaServer.Buy.Proxy;
 using CarpaClient.Base;
-using DalreMex.CarpaServiceRef;
 
 namespace CarpaClient.Report
 {

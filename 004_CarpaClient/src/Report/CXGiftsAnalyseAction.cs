@@ -1,20 +1,13 @@
-using Carpa.Utility;
 using Galbenia.Windows.Controls;
 using Carpa.Collections;
-using CarpaClient.NewBaseInfo;
 using CarpaClient.SysUtils;
-using DalreMex.AppUtils;
-using Carpa.Kit;
 using System;
 using System.Windows;
 using System.Collections;
 using DalreMex;
 using System.Collections.Generic;
-using CarpaClient.Config;
-using CarpaClient.Global;
 using Galbenia.Windows;
 using CarpaServer.Report.Proxy;
-using Lib;
 
 namespace CarpaClient.Report
 {

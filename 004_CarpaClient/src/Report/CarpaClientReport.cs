@@ -13,7 +13,6 @@ using CarpaClient.Common;
 using CarpaClientScheme.Report;
 using CarpaServer.Report.Proxy;
 using CarpaServer.Common.Proxy;
-using Galbenia.Windows.Controls.Extensions;
 using CarpaClient.Common;
 using CarpaClient.Tc;
 

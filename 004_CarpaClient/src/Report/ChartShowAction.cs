@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using Carpa.Collections;
 using Galbenia.Windows.Controls;
-using Common;
 using CarpaServer.Report.Proxy;
 using CarpaClient.Report;
 

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using Carpa.Collections;
 using Galbenia.Windows.Controls;
-using Common;
 using CarpaServer.Report.Proxy;
 
 namespace CarpaClient.Report

@@ -12,7 +12,6 @@ using CarpaClient.Other;
 using CarpaClient.Tc;
 using CarpaClient;
 using Galbenia.Windows.Common;
-using CarpaClientScheme.Other;
 using CarpaServer.Report.Proxy;
 using CarpaServer.Common.Proxy;
 using CarpaClient.Common;

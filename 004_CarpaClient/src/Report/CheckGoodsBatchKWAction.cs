@@ -6,7 +6,6 @@ using GraspControls;
 using Carpa.Collections;
 using Carpa.Net;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Pager;
 using Galbenia.Windows.Gaml;
 
 using CarpaServer.Report.Proxy;

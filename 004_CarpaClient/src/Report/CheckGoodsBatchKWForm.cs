@@ -14,17 +14,12 @@ using CarpaClient.Init;
 using CarpaServer.Report.Proxy;
 using Carpa.Collections;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.RichTextBoxEditor;
 using Galbenia.Windows.Common;
 
 using Galbenia.Windows.Gaml;
 
 using GraspControls;
-using GraspControls.Report;
-using Carpa.Data;
 
-using Grasp.ReportFramework;
-using Galbenia.Windows.Contract;
 
 using CarpaClient;
 using CarpaClient.Common;

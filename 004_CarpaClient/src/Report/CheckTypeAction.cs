@@ -12,10 +12,7 @@ using Galbenia.Windows.Gaml;
 
 using GraspControls;
 
-using CarpaServer.Special.Proxy;
 using CarpaServer.Sale.Proxy;
-using CarpaServer.Sale.Retail.Proxy;
-using CarpaServer.Workflow.Bus.Proxy;
 using CarpaServer.Report.Proxy ;
 
 using Carpa.Net;

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using CarpaServerCommon.DataObject;
 using Galbenia.Windows.Controls;
 using GraspControls;
 using CarpaClient;

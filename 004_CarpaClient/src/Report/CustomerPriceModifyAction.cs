@@ -4,7 +4,6 @@ using Proxy = CarpaServer.Report.Proxy.CustomerPriceModifyServiceProxy;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Gaml;
 using Galbenia.Windows.Controls;
-using Carpa.Xgf;
 
 namespace CarpaClient.Report
 {

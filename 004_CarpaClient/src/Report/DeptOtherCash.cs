@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using System.Windows;
 using Carpa.Collections;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Controls.XiWa.Providers; 
 using CarpaClientScheme;
 using CarpaClient;
 using CarpaClient.Common;
@@ -15,9 +14,7 @@ using CarpaServer.Report.Proxy;
 using GraspControls;
 using Galbenia.Windows.Gaml;
 using CarpaClient.BillRunner;
-using Carpa.Silverlight.Ocx;
 using Carpa.Silverlight;
-using Galbenia.Windows.Gaml.ModelViewer;
 using System.Windows.Controls;
 
 namespace CarpaClient.Report

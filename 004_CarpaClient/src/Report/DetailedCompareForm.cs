@@ -3,12 +3,9 @@ using System.Windows;
 using System.Windows.Controls;
 using Galbenia.Windows.Controls;
 using CarpaClient;
-using CarpaClient.UI;
 using GraspControls;
 using CarpaServer.Proxy;
-using Galbenia.Windows.Controls.Extensions;
 using Newtonsoft.Json.Linq;
-using Galbenia.Windows.Controls.XiWa;
 
 namespace CarpaClient.Report
 {

@@ -4,17 +4,13 @@ using System.Windows.Controls;
 using System.Windows.Ink;
 using System.Windows.Media.Animation;
 using CarpaServer.Report.Proxy;
-using CarpaClientCommon.Proxy;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Controls.Extensions;
 using Galbenia.Windows.Gaml;
 using CarpaClient;
 using CarpaClient.Common;
-using CarpaClientCommon.Manage;
 using CarpaServer.Common.Proxy;
 using Galbenia.Windows.Common;
 using CarpaClient.Common;
-using Carpa.Maths;
 using Carpa.Collections;
 
 namespace CarpaClient.Report

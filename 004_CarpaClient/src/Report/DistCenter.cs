@@ -12,8 +12,6 @@ using Galbenia.Windows.Controls;
 using Galbenia.Windows.Common;
 using Carpa.Collections;
 using CarpaServer.Common.Proxy;
-using Carpa.BaseOcx;
-using Carpa.BaseOcx.Tmis;
 using CarpaClient.BillRunner;
 using CarpaClientScheme.Input;
 using CarpaClient;

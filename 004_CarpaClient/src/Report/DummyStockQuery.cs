@@ -5,17 +5,14 @@ using System.Windows;
 using Newtonsoft.Json.Linq;
 
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Controls.Extensions.IO;
 using GraspControls;
 using Carpa.Collections;
-using Galbenia.Windows.Controls.Extensions;
 using Galbenia.Windows.Common;
 
 using CarpaClient;
 using CarpaClient.Common;
 using CarpaClient.Common;
 using CarpaClient.BillRunner;
-using CarpaClientScheme.BillService;
 using CarpaClientScheme.Report;
 using CarpaClientScheme.Input;
 

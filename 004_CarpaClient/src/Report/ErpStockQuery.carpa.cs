@@ -1,5 +1,4 @@
 using Carpa.Collections;
-using Grasp.Base.Client;
 using System.Collections.Generic;
 using System.Linq;
 using System;
@@ -8,7 +7,6 @@ using System.Windows;
 using System.Windows.Controls;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Controls.Extensions;
 using CarpaClient.Common;
 using CarpaClient.Other.SelveLio;
 using CarpaClient;

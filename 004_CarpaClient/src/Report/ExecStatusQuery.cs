@@ -10,7 +10,6 @@ using Carpa;
 using Carpa.Collections;
 using Galbenia.Windows.Gaml;
 using System;
-using Carpa.Data;
 using GraspControls;
 using CarpaClient;
 using CarpaClient.BillRunner;

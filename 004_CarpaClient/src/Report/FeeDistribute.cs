@@ -1,11 +1,7 @@
 using CarpaClient.Common;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
-using Carpa.Activity;
 using Carpa.Collections;
-using Carpa.Services;
-using Carpa.Data;
-using Carpa.Data.Schema;
 using System.Collections.Generic;
 using System;
 using System.Windows;
@@ -13,20 +9,13 @@ using System.Windows.Controls;
 using System.Windows.Documents;
 using System.Windows.Ink;
 using System.Windows.Media.Animation;
-using CarpaClientScheme.Form.Report;
 using CarpaClientScheme.Report;
-using CarpaClientScheme.Action.Report;
-using CarpaServer.Report.Scheme;
 using CarpaServer.Report.Proxy;
 using CarpaServer.Common.Proxy;
 using CarpaClient;
-using Galbenia.Windows.Controls.XiWa;
-using System.Runtime.InteropServices.Automation;
 using System.Windows.Markup;
-using Galbenia.Windows.BaseInfo;
 using CarpaClientScheme;
 using System.Windows.Threading;
-using Galbenia.Windows.Controls.Extensions;
 
 namespace CarpaClient.Report
 {

@@ -5,10 +5,8 @@ using System.Windows.Controls;
 using Carpa;
 using Carpa.Collections;
 using Carpa.Net;
-using Galbenia.Windows.Actions;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Actions.AutoFormAction;
 using System.ComponentModel;
 using System.Windows;
 using CarpaServer.Common.Proxy;
@@ -17,7 +15,6 @@ using CarpaClientScheme.Report;
 using CarpaClient;
 using System.Windows.Browser;
 using CarpaClient.Common;
-using Galbenia.Windows.Controls.XiWa.Common;
 using CarpaClient.Common;
 using CarpaServer.Report.Proxy;
 

@@ -5,13 +5,11 @@ namespace CarpaClient.Report {
     using Carpa.Collections;
     using Galbenia.Windows.Controls;
     using CarpaServer.Report.Proxy;
-    using Carpa.Visitors;
     using Carpa.Net;
     using Galbenia.Windows.Common;
     using System.Windows.Controls;
     using CarpaClient.Tc;
     using Galbenia.Windows.Gaml;
-    using Carpa.Utils;
     using CarpaServer.Common.Proxy;
     using CarpaClient.Utils;
     using CarpaClient.Common;

@@ -9,7 +9,6 @@ using Galbenia.Windows.Common;
 using GraspControls;
 using CarpaClient.Common;
 using CarpaClient.Common;
-using CarpaClientCommon.Script.D;
 
 
 namespace CarpaClient.Report

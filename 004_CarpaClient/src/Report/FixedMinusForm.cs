@@ -1,6 +1,5 @@
 namespace CarpaClient.Report
 {
-using CarpaClient.Sample;
 using System.Windows;
 using System.Windows.Controls;
 using Galbenia.Windows.Controls;

@@ -5,8 +5,6 @@ using Galbenia.Windows.Controls;
 using CarpaClient.Common;
 using CarpaClientScheme.Report;
 using Galbenia.Windows.Common;
-using Galbenia.Windows.Controls.Md;
-using Galbenia.Windows.Controls.Extensions.Query;
 using CarpaClientScheme.Input;
 using Carpa.Collections;
 using System.Windows;
@@ -16,7 +14,6 @@ using System.Windows.Controls.Primitives;
 using Carpa.Net;
 using CarpaServer.Common.Proxy;
 using CarpaServer.Report.Proxy;
-using CarpaClient.Common.Tables;
 using CarpaClient;
 
 namespace CarpaClient.Report

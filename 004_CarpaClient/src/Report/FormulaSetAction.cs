@@ -7,13 +7,8 @@ using Galbenia.Windows;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
 using CarpaClient.Common;
-using Galbenia.Windows.Common.Events;
 using CarpaClient;
 using CarpaServer.Report.Proxy;
-using CarpaClient.Common.Proxy;
-using CarpaClient.Common.Input;
-using CarpaClientCommon.Data.FormSet;
-using CarpaServerCommon.Data.FormSet;
 using System.Windows.Controls;
 using CarpaServer.Common.Proxy;
 using CarpaClient.Common;
@@ -22,7 +17,6 @@ using Carpa.Collections;
 
 using CarpaClient.Common;
 using System.Net.NetworkInformation;
-using CarpaClient.Common.Forms;
 
 
 

@@ -9,7 +9,6 @@ using CarpaClient.Common;
 using Galbenia.Windows.Common;
 using CarpaClient.Tc;
 using CarpaClientScheme.Input;
-using Carpa.Tools;
 using Carpa.Collections;
 using GraspControls;
 using CarpaServer.Common.Proxy;

@@ -13,7 +13,6 @@ using GraspControls.Tc;
 using CarpaClient.Other;
 using CarpaClient.Tc;
 using CarpaClientScheme.Input;
-using FluxJpeg.Core;
 using Carpa.Collections;
 
 namespace CarpaClient.Report

@@ -6,9 +6,7 @@ using CarpaClient.Common;
 using CarpaClient.Common;
 using CarpaClientScheme.Report;
 using Galbenia.Windows.Gaml;
-using CarpaClient.Response;
 using GraspControls;
-using Galbenia.Windows.Controls.Extensions;
 using CarpaClientScheme.Input;
 using CarpaClient;
 

@@ -11,9 +11,7 @@ using CarpaClient.Tc;
 using CarpaClient.Common;
 using CarpaServer.Common.Proxy;
 using Galbenia.Windows.Common;
-using CarpaClient.Common.GraspPrint;
 using CarpaClient.Bill.OtherBill;
-using CarpaServer.Bill.OtherBill.Proxy;
 using GridConfigType = CarpaServer.Common.Proxy.GridConfigType;
 
 namespace CarpaClient.Report

@@ -12,11 +12,9 @@ using CarpaClient.Common;
 using CarpaClient.Tc;
 using CarpaClientScheme.Input;
 using CarpaClientScheme.Report;
-using CarpaServer.BillAction.Report.Proxy;
 using CarpaClient;
 using CarpaClient.Common;
 using CarpaServer.Report.Proxy;
-using CarpaServerCommon.Common.HH;
 using CarpaServer.Common.Proxy;
 using GraspControls;
 namespace CarpaClient.Report

@@ -14,7 +14,6 @@ using Galbenia.Windows.Common;
 using Galbenia.Windows.Gaml;
 using Carpa.Net;
 using CarpaClient;
-using CarpaClientCommon.Proxy;
 using CarpaClient.Common;
 using CarpaClientScheme.Report;
 using CarpaClient.Common;

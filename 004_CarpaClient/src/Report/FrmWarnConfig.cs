@@ -8,7 +8,6 @@ using CarpaServer.Report.Proxy;
 using Carpa.Net;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Controls.XiWa;
 using Carpa.Collections;
 using System.Collections;
 using GraspControls;
@@ -16,10 +15,8 @@ using Carpa.Silverlight;
 using CarpaClient.Common;
 using CarpaClient;
 using CarpaClient.Common;
-using Carpa.Net.TaskSystem;
 using Galbenia.Windows;
 using CarpaClient.Tc;
-using CarpaClientCommon.Common.ServiceInfo;
 
 namespace CarpaClient.Report
 {

@@ -11,12 +11,9 @@ using System.Windows.Browser;
 using Galbenia.Windows;
 using CarpaClientScheme.Report;
 using CarpaClientScheme.Input;
-using CarpaClient.Runner;
 using CarpaServer.Report;
 using CarpaServer.Report.Proxy;
-using CarpaServer.Report.FastReport.Report.Query;
 using CarpaServer.Common;
-using CarpaServerCommon.Report;
 using CarpaServer.Common.Proxy;
 using Carpa.Collections;
 using Galbenia.Windows.Controls;
@@ -25,13 +22,7 @@ using CarpaClient.BillRunner;
 using CarpaClient.Common;
 using CarpaClient;
 using CarpaClient.Common;
-using CarpaServerCommon.Driver;
-using CarpaServerCommon.Scheme;
 using Newtonsoft.Json;
-using System.Json;
-using CarpaClient.AppContext;
-using CarpaServerCommon.Report.Scheme;
-using Carpa.Client.Control;
 
 namespace CarpaClient.Report
 {

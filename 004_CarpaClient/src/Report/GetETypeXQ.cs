@@ -6,7 +6,6 @@ using Carpa.Collections;
 using CarpaServer.Report.Proxy;
 using CarpaClientScheme.Input;
 using System.Windows;
-using Scheduler;
 using CarpaServer.Common.Proxy;
 using Galbenia.Windows.Controls;
 using CarpaClient.Common;

@@ -7,13 +7,10 @@ using CarpaClient;
 
 using CarpaServer.Report.Proxy;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Controls.XiWa;
-using CarpaServer.Enum;
 using System.Collections.Generic;
 using CarpaServer;
 using CarpaClient.Common;
 using System.Windows.Browser;
-using Carpa.BaseOcx;
 using Carpa.Collections;
 
 

@@ -6,22 +6,13 @@ using System.Windows.Ink;
 using System.Windows.Input;
 using System.Windows.Media.Animation;
 using Galbenia.Windows.Controls;
-using CarpaServer.BaseInformation.Proxy;
 using CarpaClient.Common;
-using CarpaServer.Report.Common.Proxy;
 using CarpaClient;
 using Carpa.Silverlight;
-using CarpaServerScheme.AccBase.Proxy;
 using CarpaClientScheme.Report;
 using CarpaClient.Common;
 using CarpaServer.Common.Proxy;
-using CarpaClientCommon.BaseInformation.Common;
-using CarpaServerScheme.BaseInformation.Proxy;
 using GraspControls;
-using Galbenia.Windows.Controls.Extensions;
-using CarpaServerScheme.Stock.Proxy;
-using Galbenia.Windows.Controls.XiWa;
-using CarpaClientCommon.TradeLib;
 
 namespace CarpaClient.Report
 {

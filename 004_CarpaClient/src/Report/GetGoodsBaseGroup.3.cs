@@ -4,33 +4,15 @@ using System.Collections.Generic;
 using Carpa.Collections;
 using Carpa.Net;
 using CarpaClient.Report;
-using CarpaClientScheme.Help;
 using CarpaClient;
 using Galbenia.Windows.Controls;
 using CarpaClientScheme.Report;
 using CarpaServer.Report.Proxy;
-using CarpaClientCommon.Puma;
 using CarpaServer.Common.Proxy;
-using Carpa.Reflection;
-using CarpaClientCommon.Puma.maii;
-using CarpaClient.Commify.Report;
 using CarpaServer.Proxy;
-using CarpaClientScheme.Bscr;
-using CarpaClientScheme.Goods;
-using CarpaServer.Communication.Client;
-using CarpaClientCommon.Imprinter;
-using CarpaClientCommon.Helpers;
-using CarpaClientScheme.Chess;
-using CarpaClientScheme.OperateRule;
 using GraspControls;
-using CarpaClientScheme.CemAndGuest;
-using CarpaClient.Commify.SaleDecis;
 using Galbenia.Windows.Common;
-using CarpaClientScheme.ConsumeCenter;
-using CarpaClientScheme.Sandglass;
-using Galbenia.Windows.Controls.Image;
 using Microsoft.Win32;
-using CarpaClientScheme.Logistics;
 #endregion
 
 namespace CarpaClient.Report

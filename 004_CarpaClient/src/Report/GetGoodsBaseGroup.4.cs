@@ -8,8 +8,6 @@ using Galbenia.Windows.Controls;
 using Galbenia.Windows.Common;
 using CarpaClient;
 using CarpaServer.Common.Proxy;
-using CarpaServer.Finance.Proxy;
-using CarpaServer.XJJ.Proxy;
 
 namespace CarpaClient.Report {
     public partial class GetGoodsBaseGroup : ReportPage<GetBaseGroupServiceProxy> {

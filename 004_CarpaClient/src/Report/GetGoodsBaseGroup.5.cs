@@ -7,12 +7,8 @@ using System.Xml.Serialization;
 using Carpa;
 using Carpa.Collections;
 using Galbenia.Serialization;
-using Carpa.Ocx;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Controls.Extensions;
-using Galbenia.Windows.Ocx;
-using Galbenia.Windows.Services.Processing;
 using Galbenia.XiWa;
 
 using CarpaServer.Base.Proxy;
@@ -23,16 +19,8 @@ using CarpaClient.Common;
 using CarpaClient.Print;
 
 
-using CarpaServerScheme.Base;
-using CarpaServerScheme.Trade;
-using CarpaServerScheme.Report;
-using CarpaServerScheme.Stock;
 using CarpaServer.Common.Proxy;
-using CarpaServerScheme.Manufacture;
 using CarpaClientScheme.Report;
-using Galbenia.Windows.Controls.XiWa.ReportViewer;
-using System.Json;
-using Galbenia.XiWa.Json;
 using System.Linq;
 
 namespace CarpaClient.Report

@@ -8,7 +8,6 @@ using Carpa.Collections;
 using System.Collections;
 using Carpa.Net;
 using CarpaClient;
-using Carpa.Utility;
 using CarpaClientScheme;
 
 namespace CarpaClient.Report

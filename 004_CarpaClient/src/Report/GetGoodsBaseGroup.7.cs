@@ -8,7 +8,6 @@ using System.Windows.Ink;
 using System.Windows.Input;
 using System.Windows.Media.Animation;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Controls.Extensions;
 using CarpaClientScheme.Report;
 using CarpaClient;
 using CarpaClient.Common;
@@ -16,17 +15,9 @@ using Carpa;
 using Carpa.Collections;
 using Galbenia.Windows.Common;
 using CarpaClient.Report;
-using System.ServiceModel;
-using System.ServiceModel.Channels;
 using CarpaServer.Common.Proxy;
-using Grasp.Utils.ObjectUtils;
-using Galbenia.Windows.Controls.XiWa;
-using Galbenia.Windows.Controls.XiWa.Converter;
 using CarpaClient.Common;
 using CarpaServer.Report.Proxy;
-using CarpaClientCommon.Proxy;
-using Galbenia.Windows.Controls.XiWa.TypedExpresser;
-using Galbenia.Windows.Controls.XiWa.Expresser;
 
 namespace CarpaClient.Report
 {

@@ -7,16 +7,10 @@ using System.Windows.Controls;
 
 using Grid = Galbenia.Windows.Controls.DataGrid;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Controls.Extensions;
-using Galbenia.Windows.Classes;
 
 using Galbenia.Windows.Common;
-using Galbenia.Windows.Utils;
 
 using Carpa.Collections;
-using Carpa.Data;
-using Carpa.Data.Enums;
-using Carpa.Data.Utils;
 
 using CarpaServer.Report.Proxy;
 using CarpaServer.Common.Proxy;

@@ -4,7 +4,6 @@ using Galbenia.Windows.Controls;
 using CarpaClientScheme.Report;
 using Carpa.Collections;
 using CarpaServer.Report.Proxy;
-using Galbenia.Windows.Mvc;
 
 namespace CarpaClient.Report
 {

@@ -7,15 +7,11 @@ using Galbenia.Windows.Controls;
 using DalreMex.SysUtils;
 using CarpaClient.Controls;
 using DalreMex.Base;
-using DalreMex.AppUtils;
 using Carpa.Collections;
 using CarpaServer.Report;
 using System.Windows;
-using CarpaServer.BasicReport.Proxy;
 using CarpaClient;
 using Carpa.Net;
-using CarpaClient.Wip;
-using CarpaClient.Server;
 
 namespace CarpaClient.Report
 {

@@ -8,7 +8,6 @@ using System.Windows.Ink;
 using System.Windows.Media.Animation;
 using Galbenia.Windows;
 using CarpaClientScheme.Report;
-using CarpaServer.Report.FastReport.Report.Query;
 using Carpa.Collections;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Common;
@@ -18,14 +17,8 @@ using CarpaClient;
 using CarpaClient.Common;
 using CarpaServer.Report.Proxy;
 using CarpaServer.Common;
-using CarpaServerCommon.Driver;
 using CarpaServer.Common.Proxy;
 using Newtonsoft.Json;
-using System.Json;
-using CarpaClient.AppContext;
-using CarpaServerCommon.Report;
-using CarpaServerCommon.Report.Scheme;
-using Carpa.Client.Control;
 
 namespace CarpaClient.Report
 {

@@ -4,7 +4,6 @@ using System.ComponentModel;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Browser;
-using Carpa.Client;
 using CarpaClient.Common;
 using Carpa.Collections;
 using CarpaClientScheme.Input;
@@ -18,7 +17,6 @@ using CarpaClient;
 using CarpaServer.Common.Proxy;
 using CarpaClientScheme;
 using CarpaServer.Report.Proxy;
-using Carpa.Client.Common;
 
 namespace CarpaClient.Report
 {

@@ -10,12 +10,9 @@ using Carpa.Collections;
 using DalreMex.SysUtils;
 using DalreMex.Base;
 using CarpaClient;
-using CarpaDownFile;
 using Galbenia.Windows;
 using System.Collections;
-using Carpa.Utility;
 using CarpaClient.Controls;
-using System.ServiceModel;
 using CheckBox = Galbenia.Windows.Controls.CheckBox;
 
 

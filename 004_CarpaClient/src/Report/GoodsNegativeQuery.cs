@@ -5,7 +5,6 @@ using Carpa.Net;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using CarpaClient.Common;
-using CarpaClient.Common.GraspPrint;
 using CarpaClient.Tc;
 using CarpaClient;
 using CarpaClient.Common;
@@ -15,7 +14,6 @@ using CarpaClientScheme.Report;
 using CarpaServer.Report.Proxy;
 using CarpaServer.Common.Proxy;
 using GraspControls;
-using CarpaClientCommon.Common.Print;
 
 namespace CarpaClient.Report
 {

@@ -13,16 +13,13 @@ using CarpaServer.Report.Proxy;
 using GraspControls;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Controls.Extensions;
 using CarpaClientScheme;
 using Carpa.Collections;
-using CarpaClientScheme.Basedata;
 using CarpaClient.Tc;
 using CarpaClient.Report.ReportPage;
 using System.Linq;
 using CarpaClient;
 using CarpaClient.Common;
-using CarpaVersion;
 using CarpaServer.Common.Proxy;
 using CarpaClient.Common;
 namespace CarpaClient.Report

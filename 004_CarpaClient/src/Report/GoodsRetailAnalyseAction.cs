@@ -1,19 +1,10 @@
-using CarpaClient.AppUtils;
 using CarpaClient.Controls;
 using CarpaClient.SysUtils;
-using CarpaClient.Windows.Controls.XiWa;
 using Carpa;
 using Carpa.Silverlight;
-using Carpa.Silverlight.Controls;
 using Galbenia.Windows;
-using Galbenia.Windows.Collections;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Controls.Extensions.VisualTree;
-using Galbenia.Windows.Data;
-using Galbenia.Windows.DrpService;
-using DalreMex.AppUtils;
 using DalreMex.Base;
-using DalreMex.Client.Report.ReportAnalysis;
 using DalreMex.SysUtils;
 using System;
 using System.Collections;
@@ -24,7 +15,6 @@ using System.Windows.Controls;
 using System.Windows.Documents;
 
 using System.Windows.Media.Animation;
-using System.ServiceModel;
 using System.Xml.Linq;
 using Carpa.Collections;
 namespace CarpaClient.Report

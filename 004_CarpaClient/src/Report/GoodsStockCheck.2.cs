@@ -8,9 +8,7 @@ namespace CarpaClient.Report
     using CarpaClient.Common;
     using CarpaClient;
     using CarpaClient.Common;
-    using CarpaClientCommon.Common.Scm;
     using CarpaClientScheme.Report;
-    using CarpaServer.Data.CarpaServer;
     using CarpaServer.Report.Proxy;
     using CarpaServer.Common.Proxy;
     using GraspControls;

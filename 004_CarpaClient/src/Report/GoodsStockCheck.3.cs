@@ -3,40 +3,21 @@ namespace CarpaClient.Report
     using Carpa.Collections;
     using Carpa.Net;
     using Carpa.Silverlight;
-    using Carpa.Silverlight.Graph;
-    using Carpa.Silverlight.LED;
-    using Carpa.Silverlight.Reports;
-    using Carpa.Silverlight.Util;
-    using Carpa.Silverlight.Util.C4Weixin;
-    using Carpa.Silverlight.Util.Json;
-    using Carpa.Silverlight.Util.KSoap2;
-    using Carpa.Silverlight.Util.Webcam;
-    using Carpa.Silverlight.Windows;
     using Galbenia.Windows.Controls;
-    using Galbenia.Windows.Controls.Extensions;
     using CarpaClient;
     using CarpaClient.Common;
-    using CarpaClient.Serialport;
     using CarpaClient.Tc;
     using CarpaClient;
-    using CarpaClientCommon.GraspSilverlight;
-    using CarpaClientCommon.Silverlight.Media;
     using CarpaClientScheme;
     using CarpaClientScheme.Report;
     using CarpaServer.Report.Proxy;
-    using CarpaServer.Report.Scheme;
-    using CarpaServerScheme;
-    using CarpaServerScheme.CarpaServer;
-    using FluxJpeg.Core;
     using GraspControls;
     using GraspControls.Tc;
-    using GraspControls.XiWa;
     using Newtonsoft.Json.Linq;
     using System;
     using System.Collections;
     using System.Collections.Generic;
     using System.IO.IsolatedStorage;
-    using System.Json;
     using System.Linq;
     using System.Runtime.CompilerServices;
     using System.Security.Cryptography;
@@ -48,7 +29,6 @@ namespace CarpaClient.Report
     using System.Windows.Markup;
     using System.Windows.Media.Animation;
     using System.Windows.Threading;
-    using ZXing.SL;
     using Button = Galbenia.Windows.Controls.Button;
 
     public partial class GoodsStockCheck : BaseReportPage<GoodsStockCheckServiceProxy>

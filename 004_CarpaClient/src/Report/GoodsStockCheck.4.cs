@@ -12,8 +12,6 @@ using CarpaServer.Common;
 using CarpaServer.Report.Proxy;
 using System.Collections.Generic;
 using System.Collections;
-using Carpa.BaseOcx.Other;
-using CarpaClient.NewReport;
 
 namespace CarpaClient.Report
 {

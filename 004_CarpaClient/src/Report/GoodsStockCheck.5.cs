@@ -2,7 +2,6 @@ using Carpa;
 using Carpa.Collections;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Controls.Events;
 using CarpaClient;
 using CarpaClient;
 using CarpaClient.Common;
@@ -13,8 +12,6 @@ using System.ComponentModel;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows;
-using System.Windows.Messaging;
-using CarpaClientScheme.Other;
 using CarpaClient.Tc;
 
 namespace CarpaClient.Report

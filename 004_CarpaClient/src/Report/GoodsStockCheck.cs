@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Windows;
 using System.Windows.Browser;
-using Carpa.Client.LogViewer;
 using Galbenia.Windows.Common;
 using CarpaClient;
 using CarpaClient.Common;
@@ -12,14 +11,10 @@ using Newtonsoft.Json;
 using Carpa.Collections;
 using Galbenia.Windows.Controls;
 using System.Windows.Controls;
-using Carpa.Hardware;
 using CarpaClient;
-using CarpaClient.JsonInfo;
 using CarpaClient.Tc;
 using GraspControls;
 using System.Collections;
-using CarpaServer.Etl;
-using Carpa.Printing;
 
 namespace CarpaClient.Report
 {

@@ -1,9 +1,5 @@
 namespace CarpaClient.Report
 {
-using CarpaClient.SortX;
-using Carpa.Core;
-using Carpa.Core.VoucherOverlaps;
-using Galbenia.Windows.Controls.DataSetReports;
 using System.Windows;
 using System.Windows.Browser;
 using System.Windows.Controls;

@@ -17,16 +17,13 @@ using CarpaClient.Common;
 using CarpaClient.BillRunner;
 using CarpaClient.Common;
 
-using CarpaClientScheme.CommonRep;
 using CarpaClientScheme.Input;
-using CarpaClientScheme.CommonRep.ReportInec;
 using CarpaServer.Common.Proxy;
 
 using CarpaServer.Report.Proxy;
 using Carpa.Net;
 using GraspControls;
 using CarpaClient.Report;
-using CarpaClient.CommBusiness.Audit;
 namespace CarpaClient.Report
 {
     /// <summary>

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Windows.Controls;
 using Galbenia.Windows.Controls;
 using CarpaClient.Common;
-using CarpaClient.Handler;
 using CarpaClient.Tc;
 using CarpaClient;
 using CarpaClient.Common;
@@ -12,9 +11,7 @@ using GraspControls.Tc;
 using CarpaClientScheme.Input;
 using Carpa.Collections;
 using CarpaClient.BillRunner;
-using CarpaClientScheme.Data;
 using CarpaServer.Common.Proxy;
-using System.Json;
 
 
 namespace CarpaClient.Report

@@ -4,7 +4,6 @@ namespace CarpaClient.Report {
 	using System.Windows;
 	using System.Windows.Controls;
 	using System.Windows.Browser;
-	using System.Windows.Printing;
 
 	using GraspControls;
 	using GraspControls.Tc;
@@ -12,13 +11,9 @@ namespace CarpaClient.Report {
 	using Galbenia.Windows.Controls.Primitives;
 	using Carpa.Collections;
 	using Galbenia.Windows.Common;
-	using Galbenia.Windows.Print;
-	using Scheduler;
-	using FluxJpeg.Core;
 	using Newtonsoft.Json;
 
 	using CarpaClientScheme;
-	using CarpaServerScheme.Input.Proxy;
 	using CarpaClient;
 	using CarpaServer.Common.Proxy;
 	using CarpaClientScheme.Report;
@@ -26,9 +21,6 @@ namespace CarpaClient.Report {
 	using CarpaClient.Common;
 	using CarpaServer.Report.Proxy;
 	using CarpaClient.Tc;
-	using Carpa.Polite.Widget;
-	using Galbenia.Windows.Common.KickAction;
-	using Javax;
 	using CarpaClient.Common;
 
 	

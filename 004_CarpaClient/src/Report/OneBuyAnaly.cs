@@ -9,7 +9,6 @@ using CarpaClient.Tc;
 using CarpaClientScheme.Report;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Common;
-using Galbenia.Windows.Controls.Extensions;
 
 namespace CarpaClient.Report
 {

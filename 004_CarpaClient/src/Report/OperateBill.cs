@@ -5,19 +5,12 @@ using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using CarpaClient.BillRunner;
 using CarpaClient.Other.SelveLio;
-using CarpaClient.Search;
-using CarpaClient.UCInterface;
 using CarpaClient;
 using CarpaClient.Common;
 using CarpaClientScheme.Report;
-using CarpaServer.Other.SelveLio.Service;
-using CarpaServer.Other.SelveLio.Proxy;
 using CarpaServer.Proxy;
 using CarpaServer.Report.Proxy;
 using CarpaClient.Common;
-using CarpaServer.Base.Service;
-using CarpaServer.Invetory.Service;
-using CarpaServer.Report.Service;
 using System.ComponentModel;
 using CarpaClientScheme;
 using Galbenia.Windows.Controls.Primitives;
@@ -25,7 +18,6 @@ using System.Windows;
 using System.Collections;
 using CarpaServer.Common.Proxy;
 
-using Galbenia.Windows.Controls.Extensions;
 
 namespace CarpaClient.Report
 {

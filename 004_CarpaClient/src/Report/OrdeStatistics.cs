@@ -4,7 +4,6 @@ namespace CarpaClient.Report {
 	using System.Windows;
 	using System.Windows.Controls;
 	using System.Windows.Browser;
-	using System.Windows.Printing;
 	
 	using GraspControls;
 	using GraspControls.Tc;
@@ -12,9 +11,6 @@ namespace CarpaClient.Report {
 	using Galbenia.Windows.Controls.Primitives;
 	using Carpa.Collections;
 	using Galbenia.Windows.Common;
-	using Galbenia.Windows.Print;
-	using Scheduler;
-	using FluxJpeg.Core;
 	using Newtonsoft.Json;
 	
 	using CarpaClientScheme;
@@ -23,9 +19,7 @@ namespace CarpaClient.Report {
 	using CarpaClientScheme.Report;
 	using CarpaClientScheme.Input;
 	using CarpaServer.Common.Proxy;
-	using CarpaServerScheme.Input.Proxy;
 	using CarpaClient;
-	using Javax;
 	using CarpaClient.Common;
 
 	

@@ -1,6 +1,5 @@
 namespace CarpaClient.Report
 {
-    using Carpa.EnterpriseFramework;
     using Galbenia.Windows.Common;
     using Galbenia.Windows.Controls;
     using System;
@@ -13,9 +12,7 @@ namespace CarpaClient.Report
     using GraspControls;
     using System.Collections.Generic;
     using CarpaClient.Common;
-    using CarpaClientCommon.Common.Controls;
     using CarpaClient;
-    using CarpaServer.Report.Common;
     using CarpaServer.Common.Proxy;
     using CarpaClientScheme.Input;
 

@@ -8,7 +8,6 @@ using Galbenia.Windows.Controls;
 using CarpaClientScheme.Report;
 using CarpaClientScheme.Input;
 
-using Business.Common.BaseInfo;
 using BaseInfo = CarpaClient.Common.BaseInfo;
 using Bills = CarpaClient.Common.BillsUtils;
 using BillsDetail = CarpaClient.Bills;
@@ -28,8 +27,6 @@ using CarpaClient.Reportp;
 using CarpaClientScheme;
 using CarpaServer.Common.Proxy;
 using ASRS = CarpaServer.BaseInfo.Proxy;
-using CarpaServer.BaseInfo.Appkind;
-using CarpaClient.BaseInfo;
 using GraspControls;
 
 namespace CarpaClient.Report

@@ -4,18 +4,15 @@ using System.Windows.Controls;
 using System.Windows.Ink;
 using System.Windows.Media.Animation;
 using Carpa.Collections;
-using Carpa.Tools;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
 using CarpaClient.Common;
 using CarpaClient.Report;
 using CarpaClient.Tc;
-using CarpaClientScheme.Data;
 using CarpaServer.Report.Proxy;
 using CarpaServer.Common.Proxy;
 using Galbenia.Windows;
-using Carpa.BaseOcx;
 using CarpaClient;
 using CarpaClient.Common;
 

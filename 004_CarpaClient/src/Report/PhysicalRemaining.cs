@@ -3,34 +3,22 @@ using System.Windows.Controls;
 using System.Collections.Generic;
 using System.Windows;
 using Carpa.Collections;
-using Carpa.Json;
 using Galbenia.Windows.Controls;
 using CarpaClient;
 using CarpaClient.Common;
 using CarpaClientScheme.Report;
 using CarpaClientScheme.Input;
-using Carpa.Client.Api.Controls;
 using CarpaServer.Report.Proxy;
 using CarpaServer.Common.Proxy;
 using CarpaClientScheme;
 using System.Windows.Browser;
 using Galbenia.Windows.Common;
-using System.Windows.Printing;
-using Galbenia.Windows.App;
-using RequestClient;
 using Galbenia.Windows;
-using CarpaClientScheme.Costing;
 using CarpaClient.Report;
-using Carpa.Client.Api.Common;
 using GraspControls;
-using Carpa.Client.Api.Action;
 using CarpaClient.Base;
-using CarpaClient.Report.Dress;
 using CarpaClient.Tc;
 using CarpaClient.Common;
-using CarpaClientScheme.Query;
-using Carpa.Client.Api.Form.Query;
-using Carpa.Client.Api.Form;
 
 namespace CarpaClient.Report
 {

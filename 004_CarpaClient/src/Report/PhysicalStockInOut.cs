@@ -3,21 +3,16 @@ using System.Collections.Generic;
 using Carpa.Collections;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Controls.Primitives;
-using Galbenia.Windows.Data;
 using CarpaClient.Common;
 using CarpaClient;
 using GraspControls;
 using CarpaClientScheme.Input;
-using CarpaClientScheme.Common;
 using CarpaClientScheme;
 using CarpaClientScheme.Report;
 using Galbenia.Windows.Common;
 using CarpaClient.Common;
 using CarpaServer.Report.Proxy;
-using CarpaServer.Report.Model;
-using CarpaServer.Report.Common;
 using CarpaServer.Common.Proxy;
-using Galbenia.Windows.Controls.XiWa;
 
 namespace CarpaClient.Report
 {

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Windows;
 using Carpa.Collections;
-using Carpa.Util;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using CarpaClient.Base;

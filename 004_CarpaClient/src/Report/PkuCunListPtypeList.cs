@@ -7,9 +7,7 @@ using CarpaClient.Common;
 using CarpaClientScheme.Report;
 using CarpaClientScheme.Input;
 using CarpaServer.Report.Proxy;
-using CarpaServerCommon.Fields;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Controls.Chart;
 using Galbenia.Windows.Controls.Primitives;
 using Galbenia.Windows.Common;
 using Carpa.Collections;
@@ -17,8 +15,6 @@ using CarpaClient.Common;
 using Galbenia.Windows;
 
 using CarpaServer.Common.Proxy;
-using CarpaClientCommon.Common.Switch;
-using CarpaClientCommon.Specific;
 
 
 

@@ -3,12 +3,10 @@ using System.Windows.Controls;
 using Carpa.Collections;
 using Galbenia.Windows.Controls;
 using DalreMex.Base;
-using CarpaServer.BasicDataService;
 using CarpaClient.SysUtils;
 using CarpaClient.Controls;
 using System.Windows;
 using DalreMex.SysUtils;
-using DalreMex.AppUtils;
 using System.Windows.Browser;
 using System.Collections.Generic;
 

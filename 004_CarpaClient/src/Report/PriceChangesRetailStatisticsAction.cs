@@ -7,12 +7,9 @@ using System.Windows;
 using Carpa.Collections;
 using System.Windows.Controls;
 using DalreMex.Base;
-using DalreMex.AppUtils;
 using DalreMex.SysUtils;
-using DalreMex.Common;
 using CarpaClient.SysUtils;
 using CarpaClient.Controls;
-using Galbenia.Windows.Charts;
 
 namespace CarpaClient.Report
 {

@@ -5,7 +5,6 @@ using Carpa.Collections;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
-using Carpa.Composition;
 using CarpaClient.Common;
 using CarpaClient.Tc;
 using CarpaClient;

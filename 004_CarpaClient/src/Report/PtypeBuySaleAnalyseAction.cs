@@ -7,12 +7,8 @@ using Carpa;
 using Carpa.Collections;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Controls.Primitives;
-using Carpa.Presentation;
-using Carpa.Services;
-using Carpa.Settings;
 
 using DalreMex.Base;
-using DalreMex.AppUtils;
 using DalreMex.SysUtils;
 using CarpaClient.SysUtils;
 using CarpaClient.Controls;

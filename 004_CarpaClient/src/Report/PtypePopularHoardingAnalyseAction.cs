@@ -10,7 +10,6 @@ using Carpa.Collections;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using CarpaClient.SysUtils;
-using DalreMex.AppUtils;
 using DalreMex.Base;
 using CarpaClient.Selector;
 using CarpaClient.Controls;

@@ -9,12 +9,9 @@ using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using CarpaClient.Controls;
 using CarpaClient.SysUtils;
-using CarpaClient.Windows.Controls.QueryForm;
 using DalreMex;
 using DalreMex.Base;
-using DalreMex.AppUtils;
 using DalreMex.SysUtils;
-using Carpa.Base;
 
 namespace CarpaClient.Report {
 	public class PtypeSelloutAction : ReportTemplateAction {

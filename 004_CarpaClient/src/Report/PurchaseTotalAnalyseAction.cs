@@ -2,7 +2,6 @@ using System;
 using System.Windows;
 using System.Windows.Controls;
 using DalreMex.Base;
-using DalreMex.ControlUtils;
 using Galbenia.Windows.Controls;
 using Carpa.Collections;
 using Carpa;

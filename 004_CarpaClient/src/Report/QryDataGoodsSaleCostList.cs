@@ -9,14 +9,12 @@ using Carpa.Collections;
 using Galbenia.Windows.Controls;
 using CarpaClient.Common;
 using CarpaClient;
-using CarpaClientCommon.CommonUI;
 using CarpaClient.Common;
 using CarpaClientScheme.Input;
 using CarpaClientScheme.Report;
 using CarpaServer.Report.Proxy;
 using CarpaServer.Common.Proxy;
 using GraspControls;
-using CarpaClientScheme.SFData.SFVch.SFPurchase;
 
 namespace CarpaClient.Report
 {

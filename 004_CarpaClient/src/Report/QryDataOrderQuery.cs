@@ -4,7 +4,6 @@ namespace CarpaClient.Report
     using CarpaClient.Common;
     using CarpaClient;
     using CarpaClient.Common;
-    using CarpaClientScheme.Common;
     using CarpaClientScheme.Input;
     using CarpaClientScheme.Report;
     using Carpa.Collections;

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using Carpa.Collections;
 using Galbenia.Windows.Controls;
 using CarpaClient.Common;
-using CarpaClient.Common.Tc;
 using CarpaClient.Report;
 using CarpaClient.Tc;
 using CarpaClient.Common;
@@ -13,15 +12,9 @@ using CarpaServer.Common.Proxy;
 using System.Windows;
 using CarpaClientScheme.Report;
 using Galbenia.Windows.Controls.Primitives;
-using CarpaClient.Common.Tc.Input;
 using GraspControls;
-using Carpa.Graphics;
-using Carpa.Data;
 using Galbenia.Windows.Common;
-using Carpa.Device.Classes;
 using CarpaClient;
-using CarpaClient.Common.Common.Home;
-using CarpaServer.Scheme;
 using System.Windows.Controls;
 
 namespace CarpaClient.Report

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Windows;
 using CarpaClientScheme.Report;
 using Carpa.Collections;
-using Galbenia.Windows.Services;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Common;
 using CarpaClient;

@@ -10,7 +10,6 @@ using CarpaClientScheme.Report;
 using Carpa.Collections;
 using CarpaClient.Tc;
 using GraspControls.Tc;
-using CarpaClient.EntryControl;
 using CarpaClient.Common;
 using Galbenia.Windows.Common;
 using CarpaClient.Common;
@@ -18,9 +17,7 @@ using CarpaClient;
 using CarpaServer.Common.Proxy;
 using CarpaServer.Report.Proxy;
 using GraspControls;
-using CarpaClient.InputAction;
 using CarpaClientScheme.Input;
-using CarpaClient.Report.SpecialAction;
 using CarpaClient.Utils;
 
 namespace CarpaClient.Report {

@@ -9,15 +9,11 @@ using System.Windows.Media.Animation;
 using Galbenia.Windows.Controls.Primitives;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Common;
-using Galbenia.Windows.Data;
 using Carpa.Collections;
 using CarpaClientScheme.Report;
 using CarpaServer.Common.Proxy;
-using Galbenia.Windows.Controls.Extensions;
-using Galbenia.Windows.Controls.Extensions.PagerControls;
 using CarpaClient.Common;
 using CarpaClient.Report.ReportPage;
-using CarpaClientScheme.Other;
 using CarpaClientScheme.Input;
 using CarpaClient;
 

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Controls.Extensions;
 using System.Windows;
 using CarpaClient.Common;
 using CarpaClient.Common;

@@ -3,7 +3,6 @@ namespace CarpaClient.Report
     using System;
     using Galbenia.Windows;
     using Galbenia.Windows.Controls;
-    using CarpaClient.Data;
     using CarpaClient;
     using CarpaServer.Report;
     using CarpaServer.Report.Proxy;

@@ -3,7 +3,6 @@ using System.ComponentModel;
 using System.Windows;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Controls.Primitives;
-using CarpaClient.Common.SortQuery;
 using CarpaClient.Report.ReportPage;
 using CarpaClient.Tc;
 using CarpaClient;

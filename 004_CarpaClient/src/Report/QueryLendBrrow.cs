@@ -1,15 +1,11 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using CarpaClient.Common.MDI;
 using CarpaClient.Report.ReportPage;
 using CarpaClient.Tc;
 using CarpaClient;
 using CarpaClient.Common;
-using CarpaClientCommon.Res;
-using CarpaClientCommon.sort;
 using CarpaClientScheme;
-using CarpaClientScheme.Base;
 using CarpaClientScheme.Input;
 using CarpaClientScheme.Report;
 using CarpaServer;
@@ -18,15 +14,10 @@ using CarpaServer.Report.Proxy;
 using CarpaServer.Service;
 using CarpaServer.Common;
 using CarpaServer.Common.Proxy;
-using CarpaServerCommon.service;
-using CarpaServerScheme;
-using CarpaServerScheme.Base;
-using CarpaServerScheme.Report;
 using Carpa.Collections;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using CarpaClient.Common;
-using Galbenia.Windows.Controls.Extensions;
 using GraspControls;
 
 

@@ -19,8 +19,6 @@ using Galbenia.Windows.Common;
 using System.Linq.Expressions;
 using CarpaClient.Common;
 using CarpaClientScheme.Input;
-using CarpaClientCommon.MasterWork.BaseInfo;
-using CarpaClientCommon.MasterWork.Business;
 
 namespace CarpaClient.Report
 {

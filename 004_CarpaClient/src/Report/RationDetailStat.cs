@@ -13,9 +13,7 @@ using CarpaClient.Tc;
 using GraspControls;
 using GraspControls.Tc;
 using CarpaClient;
-using CarpaClient.CarpaSchemaService;
 using CarpaClient.BillRunner;
-using CarpaServer.Logic;
 using CarpaServer.Common.Proxy;
 
 namespace CarpaClient.Report

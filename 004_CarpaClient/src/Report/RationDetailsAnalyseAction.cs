@@ -10,7 +10,6 @@ using CarpaClient.Controls;
 using CarpaClient.SysUtils;
 using Carpa.Silverlight;
 using System.Windows;
-using CarpaClient.SysControls.RptSelector;
 using DalreMex.SysUtils;
 using DalreMex.Base;
 using CheckBox = Galbenia.Windows.Controls.CheckBox;

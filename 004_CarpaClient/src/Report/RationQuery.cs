@@ -1,9 +1,6 @@
 namespace CarpaClient.Report
 {
     using Carpa.Collections;
-    using Carpa.DevelopInterface;
-    using Carpa.EnterpriseFramework;
-    using Carpa.EnterpriseFramework.Common.Cs;
     using Galbenia.Windows.Common;
     using Galbenia.Windows.Controls;
     using System;
@@ -19,9 +16,7 @@ namespace CarpaClient.Report
     using GraspControls;
     using GraspControls.Tc;
     using System.Collections.Generic;
-    using CarpaClientCommon.Common.Controls;
     using CarpaServer.Common.Proxy;
-    using NotificationDialog.Dialog.Tc;
 
     /// <summary>
     /// Report page for distributed goods per product, shown either as a category tree or, when

@@ -9,7 +9,6 @@ using Carpa.Collections;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using CarpaClient.Common;
-using CarpaClient.Input;
 using CarpaClient;
 using CarpaClient.Common;
 using CarpaClientScheme.Input;

@@ -1,28 +1,23 @@
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
-using System.Json;
 using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
 using Carpa.Collections;
-using Carpa.Controls;
 using Carpa.Net;
 using Galbenia.Web;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Controls.Extensions;
 using Galbenia.Windows.Gaml;
 using CarpaClient.BillRunner;
 using CarpaClient.Common;
-using CarpaClient.Other.View;
 using CarpaClient;
 using CarpaClient.Common;
 using CarpaServer.Report.Proxy;
 using CarpaServer.Common.Proxy;
 using CarpaClient.Other;
 using CarpaClientScheme.Input;
-using CarpaClientScheme.Other;
 
 namespace CarpaClient.Report
 {

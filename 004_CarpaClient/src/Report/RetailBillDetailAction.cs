@@ -8,13 +8,9 @@ using CarpaClient.SysUtils;
 using DalreMex.Base;
 using CarpaServer.Report.Proxy;
 using DalreMex.SysUtils;
-using DalreMex.AppUtils;
 using Galbenia.Windows.Gaml;
-using DalreMex.Uis;
-using Galbenia.Windows.Controls.Extensions;
 using CarpaClient.Selector;
 using CarpaClient.Controls;
-using CarpaClient.SaleOpen.Views;
 
 using System.Windows.Controls;
 

@@ -4,10 +4,8 @@ namespace CarpaClient.Report
     using Galbenia.Windows;
     using Galbenia.Windows.Common;
     using Galbenia.Windows.Controls;
-    using Galbenia.Windows.Controls.XiWa;
     using CarpaClient.Controls;
     using CarpaClient.SysUtils;
-    using DalreMex.AppUtils;
     using DalreMex.Base;
     using DalreMex.SysUtils;
     using System;

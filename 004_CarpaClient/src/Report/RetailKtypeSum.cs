@@ -4,7 +4,6 @@ using System.Windows;
 using Carpa.Collections;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Controls.Extensions;
 using CarpaClient.Common;
 using CarpaClient;
 using CarpaClient.Common;

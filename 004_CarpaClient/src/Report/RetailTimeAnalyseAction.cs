@@ -7,8 +7,6 @@ using Galbenia.Windows.Controls;
 using CarpaClient.SysUtils;
 using DalreMex.SysUtils;
 using Carpa.Collections;
-using DalreMex.AppUtils;
-using Carpa.SilverLight;
 using CarpaClient.Controls;
 
 

@@ -13,7 +13,6 @@ using CarpaClient;
 using CarpaClient.Common;
 using Galbenia.Windows.Common;
 using System.Windows.Controls;
-using Carpa.Json;
 
 
 namespace CarpaClient.Report

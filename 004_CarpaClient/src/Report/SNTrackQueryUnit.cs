@@ -4,10 +4,8 @@ using System.Windows;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
 using Carpa.Collections;
-using Carpa.Resources;
 using Galbenia.Windows.Common;
 
-using Carpa.Service;
 using Carpa.Net;
 
 using CarpaServer.Proxy;
@@ -17,14 +15,9 @@ using CarpaClientScheme.Report;
 using CarpaClient;
 using CarpaClient.Common;
 using GraspControls;
-using Galbenia.Windows.Effects;
 using System.Windows.Browser;
 using System.Collections.Generic;
 using CarpaClient.Common;
-using Carpa.Script;
-using Carpa.Data.Metadata;
-using Carpa.Client.Internal.Common;
-using Galbenia.Windows.Controls.Extensions;
 using CarpaServer.Common.Proxy;
 using CarpaServer.Report.Proxy;
 

@@ -8,10 +8,8 @@ using System.Windows.Controls;
 using Carpa.Collections;
 using Galbenia.Windows.Controls;
 using CarpaClient.Controls;
-using CarpaClient.DictCache.Base;
 using CarpaClient.Selector;
 using CarpaClient.SysUtils;
-using DalreMex.AppUtils;
 using DalreMex.Base;
 using DalreMex.SysUtils;
 

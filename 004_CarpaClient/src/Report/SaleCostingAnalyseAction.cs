@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Windows.Controls;
-using Carpa.Application;
 using Carpa.Collections;
 using Galbenia.Windows;
 using Galbenia.Windows.Controls;

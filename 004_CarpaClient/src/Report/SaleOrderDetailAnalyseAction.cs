@@ -7,11 +7,8 @@ namespace CarpaClient.Report
     using System.Collections.Generic;
     using System.Windows.Controls;
     using DalreMex.Base;
-    using DalreMex.AppUtils;
     using DalreMex.SysUtils;
-    using DalreMex.UserControls;
     using Carpa.Collections;
-    using Carpa.Globalization;
 
     public class SaleOrderDetailAnalyseAction : ReportTemplateAction
     {

@@ -6,10 +6,7 @@ using System.Collections;
 using CarpaClient.SysUtils;
 using Galbenia.Windows.Controls;
 using Carpa.Collections;
-using DalreMex.Service;
 using DalreMex.Base;
-using Galbenia.Windows.Action;
-using Galbenia.Windows.Aspects;
 using DalreMex.SysUtils;
 
 namespace CarpaClient.Report

@@ -3,16 +3,13 @@ using System.Collections.Generic;
 using System.Windows;
 using System.Windows.Controls;
 using Carpa.Collections;
-using Carpa.Json;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Controls.Extensions;
 using Galbenia.Windows.Controls.Primitives;
 using CarpaClient.Common;
 using CarpaClientScheme.Input;
 using CarpaServer.Report.Proxy;
 using CarpaServer.Common.Proxy;
 using Galbenia.Windows.Common;
-using Galbenia.Windows.Controls.Jump;
 using CarpaClientScheme.Report;
 using CarpaClient;
 

@@ -6,18 +6,15 @@ using System.Windows.Documents;
 using System.Windows.Ink;
 using System.Windows.Input;
 using System.Windows.Media.Animation;
-using Carpa.BaseOcx.FastReport;
 using Carpa.Collections;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Common;
 using CarpaClient.Common;
-using CarpaClient.Input;
 using CarpaClient;
 using CarpaClient.Common;
 using CarpaClientScheme.Input;
 using CarpaClientScheme.Report;
 using CarpaServer.Report.Proxy;
-using CarpaServerScheme;
 using CarpaServer.Common.Proxy;
 
 namespace CarpaClient.Report

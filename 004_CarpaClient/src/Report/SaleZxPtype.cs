@@ -11,8 +11,6 @@ using Carpa.Collections;
 using Galbenia.Common;
 using Galbenia.Windows;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Controls.Extensions;
-using Galbenia.Windows.Controls.XWForm;
 using CarpaClient.Common;
 using CarpaClient;
 using CarpaClient.Common;
@@ -20,11 +18,7 @@ using CarpaClientScheme.Input;
 using CarpaClientScheme.Report;
 using CarpaServer.Proxy;
 using CarpaServer.Report.Proxy;
-using Carpa.Data;
-using Galbenia.Windows.Reports;
-using CarpaClientScheme.Base;
 using CarpaClient.Tc;
-using System.Windows.Printing;
 namespace CarpaClient.Report
 {
     /// <summary>

@@ -3,12 +3,10 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Collections;
 using System.Windows.Controls;
-using Carpa.Controls;
 using Carpa.Collections;
 using Galbenia.Windows.Controls;
 using CarpaClient.SysUtils;
 using CarpaClient.Controls;
-using CarpaClient.SysUtils.Grid;
 using Control = System.Windows.Controls.Control;
 using CheckBox = Galbenia.Windows.Controls.CheckBox;
 

@@ -1,6 +1,4 @@
 using System;
-using GraspControls.Columns;
-using Carpa.Data;
 using Galbenia.Windows.Controls;
 using CarpaClientScheme.Report;
 using CarpaServer.Report.Proxy;
@@ -11,10 +9,6 @@ using Galbenia.Windows.Gaml;
 using Galbenia.Windows.Common;
 using CarpaClient.Common;
 using CarpaClientScheme;
-using CarpaClient.System.Search;
-using Carpa.IO;
-using Carpa.Client;
-using Galbenia.Windows.Controls.Extensions;
 using CarpaClientScheme.Input;
 using CarpaClient.Common;
 using System.Windows;

@@ -10,7 +10,6 @@ using CarpaServer.Common.Proxy;
 using Carpa.Collections;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.MDI;
 using XControls = Galbenia.Windows.Controls;
 using CarpaClient.Common;
 

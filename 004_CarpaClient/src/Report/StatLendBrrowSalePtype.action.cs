@@ -13,7 +13,6 @@ using Carpa.Collections;
 using GraspControls;
 using CarpaClientScheme;
 using System;
-using CarpaClientScheme.Base;
 
 namespace CarpaClient.Report
 {

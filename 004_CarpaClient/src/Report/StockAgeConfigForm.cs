@@ -7,7 +7,6 @@ namespace CarpaClient.Report
 	using System.ComponentModel;
 	using Galbenia.Windows.Controls;
 	using Galbenia.Windows.Controls.Primitives;
-	using Carpa.Data;
 	
 	/// <summary>
 	/// Stock age settings grid, where closing, row entry, deletion and editing are all vetoable

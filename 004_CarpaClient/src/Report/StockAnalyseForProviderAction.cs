@@ -2,15 +2,11 @@ using System.Collections.Generic;
 using System.Collections;
 using Galbenia.Windows.Controls;
 using Carpa.Collections;
-using Fz.Windows.Controls;
 using CarpaClient.SysUtils;
 using CarpaClient.Controls;
 using DalreMex.SysUtils;
 using System.Linq;
 using DalreMex.Base;
-using Galbenia.Windows.Controls.Rias;
-using DalreMex.UI.ComplexViews;
-using DalreMex.AppUtils;
 
 namespace CarpaClient.Report
 {

@@ -2,7 +2,6 @@ using System;
 using Galbenia.Windows.Controls;
 using CarpaClientScheme;
 using CarpaClientScheme.Report;
-using CarpaClientScheme.Excel;
 using CarpaClient;
 using CarpaClient.Common;
 using CarpaServer.Report.Proxy;

@@ -8,27 +8,19 @@ using System.Windows.Ink;
 using System.Windows.Input;
 using System.Windows.Media.Animation;
 using CarpaClient.BillRunner;
-using CarpaClient.data;
 using CarpaClient.Tc;
 using CarpaClient;
 using CarpaClient.Common;
-using CarpaClientCommon.Proxy;
 using CarpaClientScheme.Input;
-using CarpaClientScheme.Other;
 using CarpaClientScheme.Report;
-using CarpaClientScheme.StockBill;
-using CarpaClientScheme.User;
 using CarpaServer.Common.Proxy;
 using CarpaServer.Report.Proxy;
-using CarpaServer.User.Proxy;
 using Carpa.Collections;
 using System.ComponentModel;
 using GraspControls;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Controls.Extensions;
 using CarpaClient.Common;
-using Galbenia.Windows.Controls.XiWa;
 
 namespace CarpaClient.Report
 {

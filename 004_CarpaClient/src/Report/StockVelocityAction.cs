@@ -6,7 +6,6 @@ using System.Windows.Controls;
 using Carpa.Collections;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
-using DalreMex.AppUtils;
 using DalreMex.Base;
 using DalreMex.SysUtils;
 using CarpaClient.Controls;

@@ -11,15 +11,11 @@ using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
 using CarpaClient.Controls;
 using CarpaClient.SysUtils;
-using Carpa.Data;
-using Carpa.Model.FzDrp;
 using Galbenia.Windows;
-using Galbenia.Windows.Dialogs;
 using Galbenia.Windows.Common;
 using System.Collections;
 using DalreMex.SysUtils;
 using DalreMex.Base;
-using Carpa.Business.Common;
 using DataDigits = DalreMex.AppUtils.DataDigits;
 
 namespace CarpaClient.Report

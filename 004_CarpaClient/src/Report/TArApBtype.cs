@@ -16,7 +16,6 @@ using CarpaServer.Proxy;
 using CarpaClient.Common;
 using CarpaClient.Tc;
 using CarpaClientScheme.Input;
-using CarpaClient.Myfee;
 using Galbenia.Windows.Common;
 using GraspControls;
 using GraspControls.Tc;

@@ -8,8 +8,6 @@ using System.IO.IsolatedStorage;
 using System.Windows;
 using CarpaClient.Common;
 using CarpaClientScheme.Input;
-using CarpaClient.Input;
-using Galbenia.Windows.Controls.Extensions;
 using CarpaClient.Common;
 using GraspControls;
 

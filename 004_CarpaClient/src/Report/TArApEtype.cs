@@ -10,9 +10,7 @@ using CarpaClient.Common;
 using Galbenia.Windows.Common;
 using CarpaServer.Report.Proxy;
 using GraspControls;
-using CarpaClientScheme.Excel;
 using System.Windows.Controls;
-using Galbenia.Windows.Grasp.WebServiceManagement;
 using System.Windows;
 using CarpaClient.Common;
 

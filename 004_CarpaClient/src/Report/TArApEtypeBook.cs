@@ -1,4 +1,3 @@
-using CarpaClient.Report.FilterBill;
 using CarpaClient;
 using CarpaClient.Common;
 using CarpaClientScheme;

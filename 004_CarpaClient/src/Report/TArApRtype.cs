@@ -3,7 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Windows;
 using CarpaClient.Common;
-using CarpaClient.UI;
 using CarpaClient;
 using CarpaClient.Common;
 using CarpaClientScheme;
@@ -12,11 +11,8 @@ using CarpaClientScheme.Report;
 using CarpaServer.Report.Proxy;
 using Galbenia.Windows.Controls;
 using GraspControls;
-using Galbenia.Windows.Core;
 using Carpa.Collections;
-using Galbenia.Windows.Controls.Extensions;
 using Galbenia.Windows.Controls.Primitives;
-using Galbenia.Windows.Core.Proxy;
 namespace CarpaClient.Report
 {
     /// <summary>

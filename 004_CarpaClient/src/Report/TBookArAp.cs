@@ -2,13 +2,10 @@ using System.Collections.Generic;
 using System.Windows;
 using Galbenia.Windows.Controls;
 using CarpaClient.Common;
-using CarpaClient.Common.Interface;
 using CarpaClient;
 using CarpaClient.Common;
 using CarpaClientScheme.Report;
-using CarpaClientScheme.Scm;
 using CarpaServer.Report.Proxy;
-using Galbenia.Windows.Controls.Extensions;
 
 namespace CarpaClient.Report
 {

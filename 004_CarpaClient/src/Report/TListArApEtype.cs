@@ -15,7 +15,6 @@ using Carpa.Collections;
 using CarpaServer.Proxy;
 using CarpaClient.Common;
 using CarpaClientScheme.Input;
-using CarpaClient.Myfee;
 using Galbenia.Windows.Common;
 
 namespace CarpaClient.Report {

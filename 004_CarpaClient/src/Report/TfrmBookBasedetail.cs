@@ -7,26 +7,18 @@ using System.Windows.Ink;
 using System.Windows.Input;
 using System.Windows.Media.Animation;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Controls.Extensions;
 using CarpaClient;
-using Galbenia.Windows.Controls.XiWa;
 using Carpa.Collections;
 using CarpaClient.Common;
 using CarpaClient.BillRunner;
 using CarpaClient;
 using CarpaClient.Common;
-using CarpaClientCommon.Input;
-using CarpaClientCommon.Proxy;
 using CarpaClientScheme.Input;
 using CarpaClientScheme.Report;
 using CarpaServer.Report.Proxy;
 using CarpaServer.Common.Proxy;
 using GraspControls;
 using GraspControls.Tc;
-using Galbenia.Windows.Controls.Report;
-using Galbenia.Windows.Controls.Report.Generator;
-using Galbenia.Windows.Controls.Report.Generator.Builder;
-using Galbenia.Windows.Controls.Report.Renderer.UI;
 using CarpaClient.Report;
 using CarpaClientScheme.Input;
 using CarpaClientScheme.Report;
@@ -39,9 +31,6 @@ using Carpa.Collections;
 using GraspControls.Tc;
 using Carpa.Net;
 using CarpaClient.Common;
-using CarpaClientCommon.Proxy;
-using CarpaClientCommon.Input;
-using Carpa.BaseOcx;
 namespace CarpaClient.Report
 {
 	/// <summary>

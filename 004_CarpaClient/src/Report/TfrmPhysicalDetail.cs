@@ -2,42 +2,24 @@ namespace CarpaClient.Report
 {
     using System;
     using System.Collections.Generic;
-    using Table;
     using System.Windows;
     using Carpa.Collections;
     using CarpaServer.Report;
     using CarpaServer.Report.Proxy;
-    using Carpa.Runtime;
     using Galbenia.Windows.Common;
     using CarpaClient.Common;
     using CarpaClient;
     using CarpaServer.Common.Proxy;
-    using Galbenia.Windows.Actions;
     using GraspControls;
-    using GraspControls.Input;
-    using Carpa.Composition;
     using CarpaClient.Common;
     using Galbenia.Windows.Controls;
     using CarpaClient.Other;
-    using CarpaServer.ReachLogic;
-    using Carpa.Data.Common;
     using System.Windows.Browser;
     using System.Windows.Controls;
-    using Galbenia.Windows.Printing;
-    using Galbenia.Windows.Database;
     using System.Collections;
     using Galbenia.Windows.Gaml;
-    using Galbenia.Windows.Controls.Common;
-    using CarpaClient.Common.ExtendPopup;
-    using CarpaClient.UserCenter.PlugIn.Common;
-    using CarpaClient.Input.Svc.Common;
-    using Carpa.Logging;
-    using CarpaClientScheme.CtrlGrid;
-    using CarpaClientScheme.CtrlGrid.ColumnHelper;
     using CarpaClientScheme.Input;
     using CarpaClientScheme.Report;
-    using CarpaDto.Graph;
-    using CarpaClient.Graph;
     
     /// <summary>
     /// Ledger of stock movements for the product and warehouse held in PageParams ("ptypeid",

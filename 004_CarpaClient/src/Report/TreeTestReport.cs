@@ -1,10 +1,6 @@
-using Galbenia.Windows.Controls.Specialized;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
-using Carpa.Json;
-using Galbenia.Windows.Data;
-using Carpa.Data;
 using Newtonsoft.Json.Linq;
 using Newtonsoft.Json;
 using System.Windows;

@@ -7,8 +7,6 @@ using CarpaClient.Controls;
 using Galbenia.Windows.Controls;
 using DalreMex.Base;
 using DalreMex.SysUtils;
-using CarpaClient.SysHelper;
-using DalreMex.AppUtils;
 using Carpa.Collections;
 
 namespace CarpaClient.Report

@@ -12,8 +12,6 @@ using Carpa.Collections;
 using Galbenia.Windows;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
-using Carpa.IO;
-using Galbenia.Windows.Input;
 using CarpaClient.Selector;
 using CarpaClient.SysUtils;
 using CarpaClient.Common;

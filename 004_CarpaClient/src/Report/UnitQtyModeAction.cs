@@ -4,9 +4,7 @@ namespace CarpaClient.Report
     using System.Collections.Generic;
     using Galbenia.Windows;
     using Galbenia.Windows.Controls;
-    using CarpaClient.Data;
     using CarpaClient;
-    using CarpaServer.Basic;
     using CarpaServer.Report.Proxy;
     using Galbenia.Windows.Gaml;
 

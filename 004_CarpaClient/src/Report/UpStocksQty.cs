@@ -8,7 +8,6 @@ using CarpaClient;
 using CarpaClient.Common;
 using CarpaClientScheme.Report;
 using CarpaServer.Report.Proxy;
-using Carpa.Utility;
 using GraspControls;
 using System;
 using System.Collections;

@@ -8,7 +8,6 @@ using CarpaClient;
 using CarpaClient.Common;
 using CarpaServer.Common;
 using CarpaServer.Common.Proxy;
-using CarpaServer.Report.Scheme;
 using CarpaServer.Report.Proxy;
 
 namespace CarpaClient.Report

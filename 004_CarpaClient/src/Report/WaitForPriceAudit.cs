@@ -9,7 +9,6 @@ using CarpaClient.Common;
 using CarpaClient;
 using CarpaClient.Common;
 using CarpaClientScheme.Input;
-using CarpaClientScheme.Setup;
 using Carpa.Collections;
 using System;
 using CarpaClient.Report.ReportPage;

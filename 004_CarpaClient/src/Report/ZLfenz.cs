@@ -1,7 +1,5 @@
 using System;
 using Carpa.Collections;
-using Carpa.Data;
-using Carpa.Text;
 using Galbenia.Windows.Gaml;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Common;

@@ -3,11 +3,9 @@ using System.Collections.Generic;
 using System.Windows;
 
 using GraspControls;
-using GraspControls.Utils;
 using Carpa.Collections;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Common;
-using Galbenia.Windows.Controls.Export;
 
 using CarpaClient.BillRunner;
 using CarpaClient.Common;

@@ -5,12 +5,9 @@ using System.Linq;
 using System.Windows;
 using Carpa.Collections;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Server;
 using CarpaClient.Controls;
-using DalreMex.AppUtils;
 using DalreMex.Base;
 using CarpaClient.SysUtils;
-using Galbenia.Windows.DataClient;
 using DalreMex.SysUtils;
 namespace CarpaClient.Report
 {

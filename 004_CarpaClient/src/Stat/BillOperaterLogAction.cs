@@ -1,7 +1,5 @@
 using Carpa.Collections;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Data;
-using Galbenia.Windows.Data.Extensions;
 using Galbenia.Windows.Gaml;
 using CarpaClient.Plug;
 using CarpaServer.Stat.Proxy;

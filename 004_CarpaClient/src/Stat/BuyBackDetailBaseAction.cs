@@ -3,10 +3,7 @@ namespace CarpaClient.Stat {
   using System.Windows.Controls;
   using System.Windows.Controls.Primitives;
   using Carpa.Collections;
-  using Carpa.Collections.Data.Expressions;
-  using Carpa.Expandos;
   using Galbenia.Windows.Controls;
-  using Galbenia.Windows.Controls.Extensions;
   using CarpaClient.Common;
 
 

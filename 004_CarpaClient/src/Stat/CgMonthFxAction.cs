@@ -7,13 +7,9 @@ using Carpa.Collections;
 using Carpa.Net;
 using CarpaServer.Service;
 using CarpaServer.Stat;
-using CarpaServer.Basic.Proxy;
-using CarpaServer.Basic;
 using CarpaServer.Stat.Proxy;
 using CarpaClient.Plug;
 using CarpaClient.Service;
-using Galbenia.Windows.Controls.Extensions;
-using Galbenia.Windows.Command;
 using CarpaClient.Utils;
 
 namespace CarpaClient.Stat

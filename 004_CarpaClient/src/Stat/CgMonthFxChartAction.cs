@@ -1,7 +1,6 @@
 using System;
 using CarpaClient.Common;
 using Carpa.Collections;
-using Carpa.Data;
 using Galbenia.Windows.Controls;
 
 namespace CarpaClient.Stat

@@ -6,10 +6,7 @@ using Carpa;
 using Carpa.Collections;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Common;
-using Galbenia.Windows.Controls.Accessors;
-using Galbenia.Windows.Controls.Extensions;
 using Galbenia.Windows.Gaml;
-using Galbenia.Windows.Validation;
 using CarpaServer.Stat.Proxy;
 using CarpaClient.Plug;
 namespace CarpaClient.Stat {

@@ -7,7 +7,6 @@ using Carpa.Collections;
 using CarpaClient.Stat;
 using CarpaClient.Plug;
 using CarpaServer.Stat.Proxy;
-using CarpaClient.Criteria;
 
 namespace CarpaClient.Stat
 {

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Carpa.Silverlight.Framework.Action;
 using CarpaClient.Plug;
 using Carpa.Collections;
 using CarpaServer.Stat.Proxy;

@@ -4,7 +4,6 @@ using Carpa.Collections;
 using Galbenia.Windows.Gaml;
 using CarpaServer.Stat.Proxy;
 using Galbenia.Windows.Common;
-using CarpaClient.Attributes;
 using CarpaClient.Plug;
 
 namespace CarpaClient.Stat

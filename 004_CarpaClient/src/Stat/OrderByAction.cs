@@ -4,7 +4,6 @@ using Galbenia.Windows.Controls;
 using Carpa.Collections;
 using CarpaServer.Stat.Proxy;
 using CarpaClient.Common;
-using CarpaClient.Common.SetStatus;
 
 
 namespace CarpaClient.Stat

@@ -1,7 +1,6 @@
 using System;
 using System.Linq.Expressions;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Core.Data;
 
 namespace CarpaClient.Stat
 {

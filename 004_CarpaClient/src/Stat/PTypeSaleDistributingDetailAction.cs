@@ -3,8 +3,6 @@ using Carpa.Collections;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
-using CarpaServer.SB;
-using CarpaServer.SB.Proxy;
 using CarpaServer.Stat.Proxy;
 using CarpaClient.Service;
 using System.Windows;

@@ -5,7 +5,6 @@ using Galbenia.Windows.Controls;
 using CarpaClient.Plug;
 using Carpa.Collections;
 using CarpaClient.Common;
-using CarpaResource;
 
 namespace CarpaClient.Stat
 {

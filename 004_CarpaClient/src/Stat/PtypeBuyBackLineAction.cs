@@ -6,10 +6,8 @@ namespace CarpaClient.Stat
 	using Carpa.Collections;
 	using Galbenia.Windows.Controls;
 	using Galbenia.Windows.Gaml;
-	using CarpaServer.Rpt.Proxy;
 	using CarpaClient.Plug;
 	using CarpaServer.Stat.Proxy;
-    using CarpaClient.Models;
 
 	/// <summary>
 	/// Product buy-back report. taxtotal, inmoney and backmoney are masked without the cost price

@@ -1,12 +1,8 @@
 using System;
-using CarpaClient.ColProps;
 using Carpa.Silverlight;
 using Galbenia.Windows.Controls;
 using System.Windows;
-using Carpa.Proxy.CarpaServer.Dictionary;
 using CarpaClient.Utils;
-using Carpa.Proxy.CarpaServer.Msg;
-using Carpa.Proxy.CarpaServer.Query.Stat;
 namespace CarpaClient.Stat
 {
     /// <summary>

@@ -7,8 +7,6 @@ using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
 using Carpa.Collections;
 using CarpaServer.Stat.Proxy;
-using CarpaClient.Awake;
-using CarpaClient.Towaye;
 
 
 namespace CarpaClient.Stat

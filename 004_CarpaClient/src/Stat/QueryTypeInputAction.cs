@@ -3,7 +3,6 @@ using Carpa.Collections;
 using Galbenia.Windows.Controls;
 using CarpaClient.Stat;
 using Galbenia.Windows.Gaml;
-using Carpa.Presentation.Binding;
 using Galbenia.Windows.Common;
 using System.Windows.Controls;
 using Carpa.Silverlight.Framework;

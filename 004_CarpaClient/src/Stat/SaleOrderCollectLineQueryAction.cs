@@ -7,13 +7,10 @@ using System.Windows.Media.Animation;
 using Carpa;
 using Carpa.Collections;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Controls.Printing;
-using Galbenia.Windows.Controls.XiWa;
 using Carpa.Net;
 using CarpaServer.Stat.Proxy;
 using CarpaClient.Sale;
 using CarpaClient.Plug;
-using CarpaCommon;
 using CarpaClient.Utils;
 
 namespace CarpaClient.Stat

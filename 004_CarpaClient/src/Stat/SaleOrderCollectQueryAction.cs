@@ -7,7 +7,6 @@ namespace CarpaClient.Stat
     using Galbenia.Windows.Controls;
     using Galbenia.Windows.Gaml;
     using CarpaClient.Plug;
-    using CarpaClient.Models;
     using CarpaClient.Utils;
     using CarpaServer.Stat.Proxy;
     using CarpaClient.Sale;

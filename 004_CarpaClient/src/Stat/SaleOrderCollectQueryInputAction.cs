@@ -3,25 +3,14 @@ using System.Collections.Generic;
 using System.Windows;
 using System.Windows.Controls;
 using Carpa.Collections;
-using Carpa.Formula;
-using Carpa.Json;
-using Carpa.Silverlight.Controls.Ext;
-using Carpa.Silverlight.Windows;
-using Carpa.Silverlight.Windows.Controls;
 using Galbenia.Windows.Common;
-using Galbenia.Windows.Configuration;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
-using Galbenia.Windows.Handlers;
-using CarpaClient.Hi;
 using CarpaClient.Plug;
-using CarpaCommonLib;
 using CarpaServer.Base.Proxy;
 using CarpaServer.Stat.Proxy;
 using System.Windows.Browser;
-using Beetle.Sl.EditorControl;
 using Carpa.Silverlight;
-using Carpa.Silverlight.Resources;
 
 namespace CarpaClient.Stat
 {

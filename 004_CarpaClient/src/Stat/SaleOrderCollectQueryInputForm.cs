@@ -5,15 +5,10 @@ namespace CarpaClient.Stat
     using System.Windows.Controls;
     using System.Windows.Ink;
     using System.Windows.Media.Animation;
-    using System.Windows.Controls.DataVisualization;
-    using System.Windows.Controls.DataVisualization.Charting;
 
     using Carpa.Silverlight;
     using Carpa.Silverlight.Framework;
-    using Carpa.Silverlight.Proxy.CarpaServer;
     using Galbenia.Windows.Controls;
-    using Galbenia.Windows.Controls.Extensions;
-    using Galbenia.Windows.Controls.XiWa;
 
     using CarpaClient.Utils;
     using System.Runtime.Serialization.Json;

@@ -2,25 +2,17 @@ using System;
 using System.Windows;
 using System.Windows.Controls;
 using Carpa.Collections;
-using Carpa.Collections.Serialization;
 using Carpa.Net;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Controls.CalendarControl;
 using Galbenia.Windows.Controls.Primitives;
 using Galbenia.Windows.Gaml;
 using CarpaClient.Plug;
-using CarpaServer.Att;
-using CarpaServer.Att.Proxy;
 using CarpaServer.Auditing.Proxy;
-using CarpaServer.SB;
-using CarpaServer.SB.Proxy;
 using CarpaServer.Stat.Proxy;
-using Evmefen.Attr;
 
 namespace CarpaClient.Stat
 {
-    using Galbenia.Windows.Controls.Emr;
 
     /// <summary>
     /// <SalePtypeStockQtyAction>

@@ -3,11 +3,8 @@ using System.Collections;
 using Carpa.Collections;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Common;
-using Galbenia.Windows.Skin;
-using Galbenia.Windows.Controls.Xiwa.Tools;
 using Galbenia.Windows.Gaml;
 using Carpa.Net;
-using Galbenia.Windows.Data;
 
 namespace CarpaClient.Stat
 {

@@ -1,13 +1,10 @@
 using System;
 using System.Collections.Generic;
 using Carpa.Collections;
-using Carpa.Interface.Data;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Gaml;
-using Galbenia.Windows.Data;
 using CarpaServer.Stat.Proxy;
-using Galbenia.Windows.Actions;
 using CommonAttribute;
 using CarpaClient.Plug;
 namespace CarpaClient.Stat

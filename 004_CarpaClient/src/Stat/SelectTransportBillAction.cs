@@ -4,9 +4,7 @@ using System.Collections.Generic;
 using Carpa.Collections;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows;
-using Carpa.Proxy;
 using Galbenia.Windows.Common;
-using Carpa.Reporting;
 
 namespace CarpaClient.Stat
 {

@@ -4,12 +4,10 @@ using CarpaClient.Plug;
 using Galbenia.Windows.Controls;
 using CarpaClient.SelectScheme;
 using Carpa.Collections;
-using Carpa.Client;
 using System.Windows.Browser;
 using CarpaClient.Vch;
 using System.Windows;
 using Galbenia.Windows.Gaml;
-using CarpaClient.Airset;
 
 
 namespace CarpaClient.Stat

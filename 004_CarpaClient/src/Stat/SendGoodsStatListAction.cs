@@ -5,12 +5,10 @@ using System.Windows.Ink;
 using System.Windows.Media.Animation;
 
 using Galbenia.Windows.Controls;
-using Carpa.Core;
 using Galbenia.Windows;
 using Galbenia.Windows.Gaml;
 using Galbenia.Windows.Common;
 using System.IO;
-using Carpa.Media;
 using Galbenia.Common;
 using Galbenia.Serialization;
 using Carpa.Collections;
@@ -19,7 +17,6 @@ using CarpaClient.Plug;
 using CarpaClient;
 using CarpaClient.Common;
 
-using Galbenia.Windows.Grid;
 using Proxy = CarpaServer.Stat.Proxy;
 
 namespace CarpaClient.Stat

@@ -4,7 +4,6 @@ using System.Windows;
 using System.Windows.Media.Animation;
 using CarpaClient.Common;
 using CarpaClient.Plug;
-using CarpaClient.Purchase;
 using CarpaClient.Stock;
 using CarpaServer.Common.Proxy;
 using CarpaServer.Stat.Proxy;

@@ -9,12 +9,10 @@ using System.Windows.Browser;
 using Carpa;
 using CarpaClient.Common;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Controls.XiWa.Controls;
 using Galbenia.Windows.Gaml;
 using Carpa.Collections;
 using Galbenia.Common;
 using CarpaClient.Plug;
-using Galbenia.Windows.Controls.XiWa;
 using CarpaClient.Utils;
 
 namespace CarpaClient.Stat

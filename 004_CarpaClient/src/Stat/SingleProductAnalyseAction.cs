@@ -3,14 +3,11 @@ using System.Collections;
 using System.Collections.Generic;
 
 using CarpaServer.Stat.Proxy;
-using CarpaServer.Basic.Proxy;
 
-using Carpa.EventArgs;
 using Carpa.Net;
 using Carpa.Collections;
 using CarpaClient.Plug;
 using Galbenia.Windows.Common;
-using Carpa.Collections.Generic;
 
 using Galbenia.Windows.Gaml;
 using Galbenia.Windows.Controls;

@@ -9,8 +9,6 @@ namespace CarpaClient.Stat
     using Galbenia.Windows.Gaml;
     using CarpaClient.Common;
     using CarpaClient.Plug;
-    using CarpaServer.Rpt.Proxy;
-    using CarpaClient.Models;
     using CarpaClient.Utils;
     using CarpaServer.Stat.Proxy;
 

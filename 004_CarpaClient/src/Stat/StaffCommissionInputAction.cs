@@ -1,7 +1,6 @@
 using CarpaClient.Service;
 using CarpaClient.Plug;
 using Carpa.Collections;
-using Carpa.Data;
 using CarpaServer.Stat.Proxy;
 using Carpa.Net;
 using Galbenia.Windows;

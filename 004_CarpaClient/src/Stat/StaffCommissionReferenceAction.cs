@@ -11,7 +11,6 @@ using Galbenia.Windows.Gaml;
 using CarpaClient.Plug;
 using CarpaServer.Stat.Proxy;
 using Galbenia.Windows.Common;
-using CarpaClient.Printing;
 namespace CarpaClient.Stat
 {
     /// <summary>

@@ -10,8 +10,6 @@ using Galbenia.Windows.Gaml;
 using Carpa.Collections;
 using CarpaClient.Base;
 using CarpaServer.Stat.Proxy;
-using CarpaClient.Stat.DataModel;
-using Galbenia.Windows.MemoryModel;
 namespace CarpaClient.Stat
 {
     /// <summary>

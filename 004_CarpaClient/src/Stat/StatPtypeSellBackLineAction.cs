@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using Carpa.Collections;
 using Galbenia.Windows.Controls;
 using CarpaClient.Plug;
-using Galbenia.Windows.Printing;
 using Galbenia.Windows.Gaml;
 using CarpaServer.Stat.Proxy;
 

@@ -6,11 +6,9 @@ using System.Windows.Media.Animation;
 using Carpa.Collections;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
-using CarpaServer.Enumerations;
 using CarpaServer.Stat.Proxy;
 using CarpaClient.Plug;
 using Galbenia.Windows.Common;
-using CarpaClient.Printing;
 namespace CarpaClient.Stat
 {
     /// <summary>

@@ -6,10 +6,8 @@ using Carpa.Collections;
 using Galbenia.Windows.Gaml;
 using Galbenia.Windows;
 using Carpa.Silverlight;
-using CarpaClient.Reports;
 using Galbenia.Windows.Common;
 using CarpaClient.Plug;
-using CarpaClient.Attributes;
 using Carpa.Net;
 
 namespace CarpaClient.Stat

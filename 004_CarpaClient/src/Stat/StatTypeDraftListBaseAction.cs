@@ -2,14 +2,10 @@ using System;
 using System.Collections.Generic;
 
 using Carpa;
-using Carpa.Device;
 using Galbenia.Common;
-using Carpa.ComponentModel;
 using Carpa.Collections;
-using Carpa.Data;
 using Carpa.Net;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Controls.Data;
 using Galbenia.Windows.Gaml;
 
 using CarpaServer;

@@ -7,7 +7,6 @@ namespace CarpaClient.Stat
 	using Galbenia.Windows.Controls;
 	using Carpa.Collections;
 	using Galbenia.Windows.Gaml;
-    using Carpa.Serializations;
     using CarpaClient.Plug;
     using CarpaServer.Stat.Proxy;
     public class StatTypeGatherDetailBaseAction : ReportBasePager<StatTypeGatherDetailBaseForm, StatTypeGatherDetailBaseServiceProxy>

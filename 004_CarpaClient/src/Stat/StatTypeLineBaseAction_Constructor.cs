@@ -1,7 +1,5 @@
 using System.Windows;
 using System.Windows.Controls;
-using System.Windows.Controls.Data;
-using System.Windows.Controls.Navigation;
 using System.Windows.Controls.Primitives;
 using System.Windows.Ink;
 using System.Windows.Media.Animation;
@@ -9,20 +7,10 @@ using Carpa.Silverlight.Framework;
 using Galbenia.Windows.Controls;
 using CarpaServer.Stat.Proxy;
 using Galbenia.Windows.Gaml;
-using Galbenia.Windows.Controls.Charts;
 using CarpaClient.Utils;
 using CarpaClient.Common;
 using CarpaClient.Base;
-using CarpaClient.AR;
-using CarpaClient.AP;
-using CarpaClient.CS;
-using CarpaClient.CGSH;
-using CarpaClient.Filter;
-using CarpaClient.Inventory;
-using CarpaClient.Trans;
-using CarpaClient.FilterDetail;
 using Carpa.Collections;
-using CarpaClient.Utils.BeetleExcelExport;
 
 namespace CarpaClient.Stat
 {

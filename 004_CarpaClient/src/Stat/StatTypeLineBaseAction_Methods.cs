@@ -1,8 +1,6 @@
 using System;
 using System.Windows;
 using System.Windows.Controls;
-using System.Windows.Controls.Data;
-using System.Windows.Controls.Navigation;
 using System.Windows.Controls.Primitives;
 using System.Windows.Ink;
 using System.Windows.Media.Animation;
@@ -11,21 +9,10 @@ using Carpa.Silverlight.Framework;
 using Galbenia.Windows.Controls;
 using CarpaServer.Stat.Proxy;
 using Galbenia.Windows.Gaml;
-using Galbenia.Windows.Controls.Charts;
 using CarpaClient.Utils;
 using CarpaClient.Common;
 using CarpaClient.Base;
-using CarpaClient.AR;
-using CarpaClient.AP;
-using CarpaClient.CS;
-using CarpaClient.CGSH;
-using CarpaClient.Filter;
-using CarpaClient.Inventory;
-using CarpaClient.Trans;
-using CarpaClient.FilterDetail;
-using CarpaClient.LimitList;
 using Carpa.Collections;
-using CarpaClient.Utils.BeetleExcelExport;
 
 namespace CarpaClient.Stat
 {

@@ -1,9 +1,6 @@
 using System;
 using System.Windows;
 using System.Windows.Controls;
-using System.Windows.Controls.Data;
-using System.Windows.Controls.Data.DataGrid;
-using System.Windows.Controls.Navigation;
 using System.Windows.Controls.Primitives;
 using System.Windows.Ink;
 using System.Windows.Markup;
@@ -12,22 +9,11 @@ using Carpa.Collections;
 using Carpa.Silverlight.Framework;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
-using Galbenia.Windows.Controls.Charts;
-using Carpa.Client.Beans;
 using CarpaClient.Common;
 using CarpaClient.Utils;
-using CarpaServer.Data.Sql;
 using CarpaServer.Stat.Proxy;
 using CarpaClient.Plug;
-using CarpaClient.Filter;
-using CarpaClient.LimitList;
-using CarpaClient.Inventory;
-using CarpaClient.Utils.BeetleExcelExport;
-using Beetle.Sl.CommonControls;
-using CarpaClient.FilterDetail;
-using Carpa.Mvc.ClientUI;
 using Carpa;
-using CarpaClient.Basic;
 
 namespace CarpaClient.Stat
 {

@@ -4,7 +4,6 @@ using Carpa.Collections;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
 using CarpaClient.Common;
-using CarpaClient.Consts;
 using CarpaClient.Plug;
 using CarpaServer.Stat.Proxy;
 

@@ -1,8 +1,6 @@
 using System;
 using System.Windows;
 using Carpa.Silverlight.Framework;
-using Carpa.Silverlight.Framework.Data;
-using Carpa.Silverlight.Framework.Data.Service;
 
 namespace CarpaClient.Stat {
 	/// <summary>

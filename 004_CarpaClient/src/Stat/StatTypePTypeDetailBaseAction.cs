@@ -10,9 +10,6 @@ using Galbenia.Windows.Controls.Primitives;
 using Galbenia.Windows.Gaml;
 using Carpa.Collections;
 using CarpaServer.Stat.Proxy;
-using Carpa.Silverlight.Framework.ComponentModel;
-using CarpaClient.HelpTravelers;
-using Carpa.Client.Report.Controls;
 
 namespace CarpaClient.Stat
 {

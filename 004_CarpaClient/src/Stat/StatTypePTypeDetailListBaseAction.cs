@@ -9,9 +9,6 @@ using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
 using Carpa.Collections;
 using CarpaServer.Stat.Proxy;
-using Carpa.Silverlight.Framework.ComponentModel;
-using CarpaClient.HelpTravelers;
-using Carpa.Client.Report.Controls;
 
 namespace CarpaClient.Stat
 {

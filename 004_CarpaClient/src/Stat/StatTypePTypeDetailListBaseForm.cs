@@ -1,7 +1,5 @@
 using System;
 using Carpa.Silverlight.Framework;
-using Carpa.Silverlight.Framework.Data;
-using Carpa.Silverlight.Framework.Data.Service;
 
 namespace CarpaClient.Stat {
 	/// <summary>

@@ -5,7 +5,6 @@ using Galbenia.Windows.Controls;
 using CarpaClient;
 using Galbenia.Windows.Gaml;
 using Galbenia.Windows.Common;
-using Galbenia.Windows.Controls.XiWa;
 using Carpa.Collections;
 using CarpaClientScheme.Report;
 

@@ -1,14 +1,11 @@
 using System;
 using CarpaServer.UFO.Proxy;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Interface;
 using Galbenia.Windows.Gaml;
 using Galbenia.Windows.Common;
 using Carpa.Collections;
 using System;
-using Galbenia.Windows.Resources;
 using System.Collections.Generic;
-using Galbenia.Windows.Resource;
 using CarpaClient.UFO;
 using CarpaClient.Plug;
 

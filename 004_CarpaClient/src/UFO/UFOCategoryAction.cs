@@ -5,7 +5,6 @@ using Carpa.Net;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
-using CarpaServer.UFO.Data;
 using CarpaServer.UFO.Proxy;
 
 namespace CarpaClient.UFO

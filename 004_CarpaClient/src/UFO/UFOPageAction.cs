@@ -4,24 +4,17 @@ using System.Windows;
 using System.Windows.Controls;
 
 using Carpa.Collections;
-using Carpa.EventArgs;
 using Carpa.Net;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 
-using Galbenia.Windows.Controls.Extensions.Controls;
-using Galbenia.Windows.Controls.Extensions.Events;
-using Galbenia.Windows.Controls.Extensions.Actions;
 using Galbenia.Windows.Gaml;
-using Weldato.Edocument;
 using CarpaClient.Plug;
 
-using CarpaServer.Basic.Proxy;
 using CarpaServer.UFO.Proxy;
 using CarpaClient.Account;
 using System.Windows.Threading;
 using System.Windows.Browser;
-using Weldato.Edocument.Extensions;
 
 
 

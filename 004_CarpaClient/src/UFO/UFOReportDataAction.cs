@@ -4,15 +4,11 @@ using Carpa.Net;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
-using CarpaClient.OfflineData;
-using Galbenia.Windows.Printing;
-using CarpaClient.ReportCenter;
 using System.Collections;
 using System.Windows;
 using System.Collections.Generic;
 using CarpaServer.UFO.Proxy;
 using CarpaClient.Plug;
-using Galbenia.Windows.Controls.Extensions.Undo;
 using System.Windows.Controls;
 using MessageBox = Galbenia.Windows.Common.MessageBox;
 

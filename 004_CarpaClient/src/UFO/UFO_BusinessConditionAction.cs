@@ -1,13 +1,11 @@
 using System;
 using System.Collections.Generic;
 using Carpa.Collections;
-using Carpa.Tools;
 using Galbenia.Windows;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
 using CarpaClient.Plug;
-using CarpaClient.Plug.UFOVoucher;
 using CarpaServer.UFO.Proxy;
 
 namespace CarpaClient.UFO

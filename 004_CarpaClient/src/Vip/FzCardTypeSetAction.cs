@@ -8,7 +8,6 @@ using CarpaClient.Vip;
 using CarpaServer.Vip.Proxy;
 using Galbenia.Windows.Common;
 using Carpa.Net;
-using Carpa.Utility;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Controls.Primitives;
 using Galbenia.Windows.Gaml;

@@ -3,12 +3,10 @@ using System.Collections;
 using System.Collections.Generic; 
 using System.Windows;
 using Galbenia.Windows;
-using Galbenia.Windows.Model;
 using Carpa.Collections;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
 using CarpaClient.vch;
-using CarpaClient.Rpt;
 
 namespace CarpaClient.Vip
 {

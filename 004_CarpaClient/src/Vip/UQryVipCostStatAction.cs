@@ -2,7 +2,6 @@ using System;
 using Galbenia.Windows.Common;
 using CarpaClient.Selector;
 using Galbenia.Windows.Controls;
-using Carpa.DataAdapter.Core;
 using Galbenia.Windows.Gaml;
 using Carpa.Collections;
 using CarpaServer.Vip.Proxy;

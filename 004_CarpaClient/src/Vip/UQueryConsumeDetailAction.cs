@@ -1,12 +1,9 @@
 using System;
 using CarpaClient.Controls;
-using Carpa.UI.Generic;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Controls.Extensions;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Gaml;
 using Carpa.Net;
-using Galbenia.Windows.DynamicApp;
 
 namespace CarpaClient.Vip
 {

@@ -1,12 +1,7 @@
 using System;
 using System.Windows.Controls;
 
-using Carpa.Application;
 using Carpa.Collections;
-using Carpa.LServer;
-using Carpa.Linq;
-using Carpa.Linq2Sql;
-using Carpa.ServiceModel;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;

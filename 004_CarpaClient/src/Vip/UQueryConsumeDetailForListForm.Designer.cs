@@ -2,9 +2,7 @@ namespace CarpaClient.Vip
 {
 	using System;
 	using CarpaClient.Vip;
-	using Carpa.Client.Infrastructure;
 	using Galbenia.Windows.Controls;
-	using Carpa.XS.Rewrite.Js;
 	public class UQueryConsumeDetailForListForm : Galbenia.Windows.Controls.Form
 	{
 		internal Galbenia.Windows.Controls.XWSelectorEdit sOtype;

@@ -2,7 +2,6 @@ using System;
 using Carpa.Collections;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Common;
-using CarpaServer.Reports.Proxy;
 using CarpaServer.Vip.Proxy;
 using System.Windows.Browser;
 using Galbenia.Windows.Gaml;

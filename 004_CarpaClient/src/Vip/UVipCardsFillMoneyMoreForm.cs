@@ -6,7 +6,6 @@ namespace CarpaClient.Vip
 	using System.Diagnostics;
 	using Galbenia.Windows.Controls;
 	using Galbenia.Windows.Controls.Primitives;
-	using Carpa.Data;
 	
 	/// <summary>
 	/// Top-up for several cards at once; the hidden fields carry the card list and a setting value

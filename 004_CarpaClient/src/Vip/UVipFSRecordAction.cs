@@ -1,13 +1,11 @@
 using System;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Context;
 using Galbenia.Windows.Gaml;
 
 using CarpaServer.Vip;
 using CarpaServer.Vip.Proxy;
 using CarpaClient.Selector;  // //引用类型选择器等
 using Carpa.Collections;
-using Carpa.Base;
 using Galbenia.Common;
 using System.Windows.Controls;
 using Galbenia.Windows.Common;

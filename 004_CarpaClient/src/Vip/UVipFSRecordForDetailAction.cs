@@ -1,14 +1,10 @@
 using System;
 using Galbenia.Windows;
-using Galbenia.Windows.Model;
-using Carpa.Services.Proxy.Factory;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Gaml;
 using Carpa.Collections;
-using CarpaClient.Rpt;
 using CarpaClient.Selector;
-using CarpaServer.Service.Data;
 using CarpaServer.Vip.Proxy;
 using CarpaClient.vch;
 

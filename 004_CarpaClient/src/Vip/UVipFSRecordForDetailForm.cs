@@ -6,7 +6,6 @@ namespace CarpaClient.Vip
 	using System.Diagnostics;
 	using Galbenia.Windows.Controls;
 	using Galbenia.Windows.Controls.Primitives;
-	using Carpa.Data;
 	
 	/// <summary>
 	/// Membership card spending record screen, where a card number picks whose records load.

@@ -6,7 +6,6 @@ using Galbenia.Windows.Gaml;
 using CarpaClient.vch;
 using CarpaServer.Vip.Proxy;
 using Carpa.Collections;
-using Galbenia.Windows.Data;
 using Carpa.Net;
 
 

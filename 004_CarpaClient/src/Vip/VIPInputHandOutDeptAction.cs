@@ -2,10 +2,8 @@ using System;
 using Carpa.Collections;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
-using CarpaServer.Item.Proxy;
 using Galbenia.Windows.Common;
 using CarpaClient.Selector;
-using CarpaServer.Cashier.Proxy;
 using CarpaServer.Vip.Proxy;
 
 namespace CarpaClient.Vip

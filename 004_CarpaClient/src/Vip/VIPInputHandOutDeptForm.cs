@@ -6,7 +6,6 @@ namespace CarpaClient.Vip
 	using System.Diagnostics;
 	using Galbenia.Windows.Controls;
 	using Galbenia.Windows.Controls.Primitives;
-	using Carpa.Data;
 	
 	/// <summary>
 	/// Asks for the issuing department, with two radio buttons for the option, and confirms on the

@@ -6,16 +6,10 @@ using Carpa.Collections;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
-using Galbenia.Windows.Context;
 
 using CarpaServer.Vip;
 using CarpaServer.Vip.Proxy;
-using Galbenia.Windows.Controls.Extensions;
 using CarpaClient;
-using Carpa.Base;
-using Galbenia.Windows.Auth;
-using Carpa.Module;
-using Carpa.Doc.Querier;
 using Carpa.Net;
 
 

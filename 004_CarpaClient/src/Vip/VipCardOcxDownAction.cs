@@ -4,10 +4,8 @@ using Galbenia.Windows;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
-using Galbenia.Windows.Simulator;
 using CarpaServer.Vip.Proxy;
 using Carpa.Collections;
-using FzDrp.Client;
 namespace CarpaClient.Vip
 {
 	//读卡器插件下载 Action

@@ -2,12 +2,8 @@ using System;
 using System.Windows;
 using System.Windows.Controls;
 
-using Carpa.Client;
-using Carpa.Client.Proxy;
 using Galbenia.Windows.Gaml;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Global;
-using Galbenia.Windows.Resource;
 using Galbenia.Windows.Common;
 
 using Carpa.Collections;

@@ -3,12 +3,8 @@ using System.Collections.Generic;
 using System.Windows;
 using System.Windows.Controls;
 
-using Carpa.Client;
-using Carpa.Client.Proxy;
 using Galbenia.Windows.Gaml;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Global;
-using Galbenia.Windows.Resource;
 using Galbenia.Windows.Common;
 using CarpaClient.Selector;
 

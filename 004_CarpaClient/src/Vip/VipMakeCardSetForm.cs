@@ -6,7 +6,6 @@ namespace CarpaClient.Vip
 	using System.Diagnostics;
 	using Galbenia.Windows.Controls;
 	using Galbenia.Windows.Controls.Primitives;
-	using Carpa.Data;
 	
 	/// <summary>
 	/// Card issuing setup, taking the type, state and discount, with a preview step before the

@@ -3,25 +3,15 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Ink;
 using System.Windows.Media.Animation;
-using Carpa.Service;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Controls.Basic;
 using Galbenia.Windows.Common;
-using Galbenia.Windows.Rules;
-using Galbenia.Windows.Rules.Contexts;
-using Carpa.ResourceModel.Basic;
 using Carpa.Net;
 using Carpa.Collections;
-using Carpa.ResourceModel.CarpaServer;
 using System.Collections;
 using System.Collections.Generic;
 using Carpa;
 using CarpaServer.Vip.Proxy;
-using Galbenia.Windows.Rules.Contexts.Actions;
-using Galbenia.Windows.Controls.XiWaPrinter;
 using Galbenia.Windows.Gaml;
-using Galbenia.Windows.Controls.Extensions;
-using Galbenia.Windows.Controls.Extensions.Picker;
 using CarpaClient.Selector;
 
 namespace CarpaClient.Vip

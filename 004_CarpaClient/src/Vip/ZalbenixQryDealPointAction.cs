@@ -2,7 +2,6 @@ using System;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
-using Galbenia.Windows.SessionData;
 using CarpaClient.Selector;
 using CarpaClient.vch;
 using CarpaServer.Vip.Proxy;

@@ -7,13 +7,9 @@ using Carpa.Net;
 using Carpa.Silverlight;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Controls.OCX;
-using Galbenia.Windows.Controls.XiWa;
 using Galbenia.Windows.Gaml;
-using Utility;
 using CarpaClient.Selector;
 using CarpaServer.Vip.Proxy;
-using CarpaClient.FaAssets;
 using System.Security.Cryptography;
 
 namespace CarpaClient.Vip

@@ -9,24 +9,15 @@ using System.Windows.Media.Animation;
 using Carpa;
 using Galbenia.Common;
 using Carpa.Collections;
-using Carpa.Component;
-using Carpa.Reflections;
 using Carpa.Net;
 using BelnoRel;
-using Carpa.Security;
 using Galbenia.Serialization;
-using Carpa.Data;
 
 using Galbenia.Windows;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Controls.Gadgets;
 using Galbenia.Windows.Controls.Primitives;
-using Galbenia.Windows.Controls.Gadgets.Data;
-using Galbenia.Windows.Controls.Gadgets.Editors;
-using Galbenia.Windows.Controls.Gadgets.Editors.Selector;
 using Galbenia.Windows.Gaml;
-using Galbenia.Windows.Controls.XiWa;
 
 using CarpaClient.Selector;
 

@@ -4,11 +4,9 @@ using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
 using Galbenia.Windows.Common;
 
-using Carpa.Script.Parsers;
 using CarpaClient;
 
 using CarpaServer.Report;
-using CarpaServer.Report.ReportPage.Proxy;
 using CarpaServer.AC.Proxy;
 
 namespace CarpaClient.Report.ReportPage

@@ -1,11 +1,7 @@
 namespace CarpaClient.Report.ReportPage
 {
     using Galbenia.Windows.Controls;
-    using Galbenia.Windows.Controls.Design.Sps;
-    using Galbenia.Windows.Controls.Ocx;
     using Galbenia.Windows.Controls.Primitives;
-    using Galbenia.Windows.Controls.XiWa;
-    using Galbenia.Windows.Graphics;
     using GraspControls;
     using System;
     using System.Windows;

@@ -4,14 +4,6 @@ using System.Windows;
 using System.Windows.Controls;
 using Galbenia.Windows.Controls;
 using GraspControls;
-using Galbenia.Windows.Controls.Design.Sps;
-using Galbenia.Windows.Controls.Ocx;
-using Galbenia.Windows.Automation;
-using Galbenia.Windows.Controls.XiWa;
-using ZXing.QrCode;
-using System.Json;
-using Carpa.Client.Common.Barcode;
-using Carpa.Client.Design;
 using Carpa;
 using Galbenia.Windows.Controls.Primitives;
 

@@ -5,9 +5,7 @@ using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Controls.Primitives;
 using CarpaClient;
-using CarpaServer.Report.ReportPage.Proxy;
 using CarpaServer.Proxy;
-using CarpaClient.User;
 using Galbenia.Windows.Gaml;
 using System.Windows.Browser;
 

@@ -1,8 +1,6 @@
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
 using CarpaClient.Report.ReportPage;
-using CarpaClientScheme.Report.ReportPage;
-using CarpaServer.Report.ReportPage.Proxy;
 using CarpaServer.Common.Proxy;
 using System;
 using Galbenia.Common;

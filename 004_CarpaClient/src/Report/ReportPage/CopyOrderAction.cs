@@ -5,20 +5,13 @@ using System.Windows.Ink;
 using System.Windows.Media.Animation;
 using Carpa.Collections;
 using Galbenia.Common;
-using Carpa.Data;
 using Galbenia.Windows;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Controls.XWForm;
 using Galbenia.Windows.Gaml;
-using Galbenia.Windows.Input;
 using CarpaClient;
-using CarpaClientCommon.Input;
 using CarpaServer.Common;
-using CarpaServer.Inventory;
 using CarpaServer.Proxy;
-using CarpaServer.Report.ReportPage.Objects;
-using CarpaServer.Report.ReportPage.Proxy;
 
 namespace CarpaClient.Report.ReportPage
 {

@@ -7,7 +7,6 @@ using Galbenia.Windows.Common;
 using GraspControls;
 using CarpaClient;
 
-using CarpaServer.Report.ReportPage.Proxy;
 
 namespace CarpaClient.Report.ReportPage
 {

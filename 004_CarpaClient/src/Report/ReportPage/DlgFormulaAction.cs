@@ -7,7 +7,6 @@ using System.Windows.Controls;
 using System.ComponentModel;
 using Galbenia.Windows.Gaml;
 using Galbenia.Windows.Common;
-using CarpaServer.Report.ReportPage.Proxy;
 using System.Windows;
 using GraspControls;
 using Carpa.Silverlight;

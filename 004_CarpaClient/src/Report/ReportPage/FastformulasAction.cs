@@ -2,8 +2,6 @@ namespace CarpaClient.Report.ReportPage
 {
     using System;
     using Carpa.Collections;
-    using CarpaServer.Report.ReportPage;
-    using CarpaServer.Report.ReportPage.Proxy;
     using Galbenia.Windows.Controls;
 
     public class FastformulasAction : PageAction<FastformulasForm, FastformulasServiceProxy>

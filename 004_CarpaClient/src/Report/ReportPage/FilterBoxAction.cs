@@ -4,7 +4,6 @@ using Galbenia.Windows.Controls;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Gaml;
 using CarpaClient;
-using CarpaServer.Report.ReportPage.Proxy;
 using CarpaServer.Common.Proxy;
 using GraspControls;
 

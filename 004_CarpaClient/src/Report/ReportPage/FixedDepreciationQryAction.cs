@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using Galbenia.Windows.Controls;
-using CarpaServer.Report.ReportPage.Proxy;
 using Carpa.Collections;
 using Galbenia.Windows.Gaml;
 using GraspControls.Tc;

@@ -6,7 +6,6 @@ using System.Collections.Generic;
 using CarpaClient.Common;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Common;
-using CarpaClient.Common.Controls;
 using System.Windows;
 using CarpaClient;
 using CarpaServer.Common.Proxy;

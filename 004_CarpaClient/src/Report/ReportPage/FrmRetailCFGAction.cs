@@ -1,8 +1,6 @@
 using System;
 
 using Carpa.Collections;
-using Carpa.Activation;
-using Carpa.Core;
 using Galbenia.Windows.Controls;
 
 namespace CarpaClient.Report.ReportPage

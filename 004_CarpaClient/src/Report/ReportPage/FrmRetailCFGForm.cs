@@ -1,7 +1,6 @@
 namespace CarpaClient.Report.ReportPage
 {
     using Galbenia.Windows.Controls;
-    using Galbenia.Windows.Controls.Design.Sps;
     using Galbenia.Windows.Controls.Primitives;
     using GraspControls;
     using System;

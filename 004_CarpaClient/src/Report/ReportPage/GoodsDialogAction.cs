@@ -5,12 +5,8 @@ using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
 using Galbenia.Windows.Controls.Primitives;
 using Carpa.Collections;
-using CarpaServer.AppData;
-using CarpaServer.Data;
-using CarpaServer.Logic;
 using CarpaServer.Common.Proxy;
 using CarpaClient.Common;
-using CarpaServer.Report.ReportPage.Proxy;
 
 namespace CarpaClient.Report.ReportPage
 {

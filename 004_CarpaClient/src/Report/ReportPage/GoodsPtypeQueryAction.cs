@@ -5,7 +5,6 @@ using CarpaClient;
 using CarpaClient.Common;
 using CarpaClientScheme.Input;
 using CarpaServer.Common.Proxy;
-using CarpaServer.Report.ReportPage.Proxy;
 using GraspControls;
 using Galbenia.Windows.Gaml;
 using Carpa.Collections;

@@ -2,19 +2,14 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using GraspControls;
-using GraspControls.Common;
 using Galbenia.Windows.Controls;
-using CarpaServer.Report.ReportPage.Proxy;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Gaml;
-using Carpa.ComponentModel;
 using Carpa.Collections;
 using GraspControls.Tc;
-using CarpaServerCommon.Common.Proxy;
 using CarpaClient;
 using CarpaClient.Common;
 using CarpaClient.Tc;
-using GraspControls.Tc.Selector;
 
 
 

@@ -1,6 +1,4 @@
-using Proxy.CarpaServerScheme;
 using System.Windows.Browser;
-using CarpaProvider;
 using CarpaClient.Common;
 using Galbenia.Windows.Controls;
 

@@ -4,18 +4,15 @@ namespace CarpaClient.Report.ReportPage
     using System;
     using System.Collections.Generic;
     using System.Linq;
-    using CarpaServer.Report.ReportPage.Proxy;
     using Carpa.Collections;
     using Galbenia.Windows.Common;
     using Galbenia.Windows.Controls;
     using CarpaClient;
     using CarpaClient.Common;
-    using CarpaServerScheme;
     using System.Windows;
     using System.Collections;
     using System.ComponentModel;
     using System.Windows.Input;
-    using Galbenia.Windows.Data;
 
     public partial class MyQueryAction
     {

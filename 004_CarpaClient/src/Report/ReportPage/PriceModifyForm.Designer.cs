@@ -1,7 +1,6 @@
 using System;
 using Galbenia.Windows.Controls;
 using GraspControls;
-using Galbenia.Windows.Controls.Extensions;
 
 namespace CarpaClient.Report.ReportPage
 {

@@ -1,8 +1,6 @@
 using System;
 using System.Collections;
 
-using Carpa.Activation;
-using Carpa.Core;
 using Galbenia.Windows.Controls;
 using Carpa.Collections;
 

@@ -7,7 +7,6 @@ namespace CarpaClient.Report.ReportPage
     using Galbenia.Windows.Controls;
     using Galbenia.Windows.Gaml;
     using CarpaClientScheme.Input;
-    using CarpaServer.Report.ReportPage.Proxy;
 
     public class QueryJXCDayReportConAction : PageAction<QueryJXCDayReportConForm, QueryJXCDayReportConServiceProxy>
     {

@@ -5,8 +5,6 @@ using System.Windows.Ink;
 using System.Windows.Media.Animation;
 using Galbenia.Windows.Controls;
 using CarpaClient.Common;
-using Galbenia.Windows.Controls.Dialogs;
-using Proxy.CarpaServerScheme;
 using GraspControls;
 
 namespace CarpaClient.Report.ReportPage

@@ -3,7 +3,6 @@ using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
 
 using CarpaServer.Common.Proxy;
-using CarpaServer.Report.ReportPage.Proxy;
 using System.Windows.Controls;
 
 namespace CarpaClient.Report.ReportPage

@@ -1,6 +1,5 @@
 using System;
 using Galbenia.Windows.Controls;
-using CarpaServer.Report.ReportPage.Proxy;
 using Carpa.Collections;
 using Galbenia.Windows.Gaml;
 using CarpaClient;

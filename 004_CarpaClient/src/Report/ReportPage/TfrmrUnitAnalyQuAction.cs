@@ -6,7 +6,6 @@ using GraspControls;
 using CarpaClient.Report.ReportPage;
 using CarpaClient.Common;
 using CarpaServer.Report.Proxy;
-using CarpaServer.Report.ReportPage.Proxy;
 using Galbenia.Windows.Gaml;
 
 namespace CarpaClient.Report.ReportPage

@@ -7,13 +7,10 @@ using GProgressBar;
 using Galbenia.Windows.Common;
 using CarpaClient;
 using CarpaClient.Common;
-using CarpaClientCommon.DataComm;
 using CarpaClient.Controls;
-using Carpa.Data;
 using CarpaClient.Common;
 using CarpaClient.Controls;
 using CarpaServer.AC.Proxy;
-using CarpaServer.Report.ReportPage.Proxy;
 using CarpaServer.Common.Proxy;
 
 namespace CarpaClient.Report.ReportPage

@@ -1,10 +1,7 @@
 using System;
 
 using Carpa.Collections;
-using Carpa.Activation;
-using Carpa.Core;
 using Galbenia.Windows.Controls;
-using Carpa.Core.Algebra;
 
 namespace CarpaClient.Report.ReportPage
 {

@@ -12,8 +12,6 @@ using Galbenia.Windows.Gaml;
 using CarpaClient.Common;
 using CarpaClient.Tc;
 using CarpaClient;
-using CarpaServer.Report.ReportPage.Proxy;
-using CarpaClient.Report.XiWaSelector;
 using Carpa.Net;
 
 namespace CarpaClient.Report.ReportPage

@@ -5,7 +5,6 @@ using System.Windows.Ink;
 using System.Windows.Media.Animation;
 using Galbenia.Windows.Controls;
 using GraspControls;
-using CarpaServerInterface;
 using CarpaClient.Report.SalePeriod;
 
 namespace CarpaClient.Report.SalePeriod

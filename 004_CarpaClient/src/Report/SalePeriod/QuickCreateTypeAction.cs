@@ -7,7 +7,6 @@ using CarpaClient;
 using System.Windows.Browser;
 using System.Windows.Controls;
 using System.Windows;
-using CarpaServer.Report.SalePeriod.Proxy;
 using Galbenia.Windows.Gaml;
 
 namespace CarpaClient.Report.SalePeriod

@@ -1,10 +1,7 @@
-using Proxy.CarpaServer.RetailScheme;
-using Proxy.CarpaServerScheme;
 using GraspControls;
 using System.Windows.Controls;
 using System.Windows;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Controls.Dialogs;
 using CarpaClient.Common;
 
 namespace CarpaClient.Report.SalePeriod

@@ -5,7 +5,6 @@ using Carpa.Collections;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
 using Galbenia.Windows.Common;
-using CarpaServer.Report.SalePeriod.Proxy;
 using CarpaServer.Common.Proxy;
 using System.ComponentModel;
 using System.Windows.Threading;

@@ -5,9 +5,7 @@ using Galbenia.Windows.Controls;
 using Galbenia.Windows.Common;
 using CarpaClient;
 using CarpaClient.Common;
-using CarpaClientCommon.Proxy.FundsManage;
 
-using CarpaServer.Report.SalePeriod.Proxy;
 
 using CarpaClientScheme.Report;
 using CarpaServer.Common.Proxy;

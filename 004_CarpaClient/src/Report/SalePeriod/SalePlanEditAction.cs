@@ -5,16 +5,13 @@ using Galbenia.Windows.Controls;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Gaml;
 using Carpa.Net;
-using CarpaServer.Report.SalePeriod.Proxy;
 using CarpaServer.Common.Proxy;
 using CarpaServer.Base.Proxy;
 using Carpa.Collections;
-using CarpaServer.Message.Proxy;
 using CarpaClient.Common;
 using GraspControls;
 using CarpaClient.Tc;
 using CarpaServer.Common;
-using Galbenia.Windows.Data;
 using CarpaClient;
 
 namespace CarpaClient.Report.SalePeriod

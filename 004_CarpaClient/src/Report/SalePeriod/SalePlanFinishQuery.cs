@@ -5,7 +5,6 @@ using CarpaClient.Common;
 using Carpa.Collections;
 using Galbenia.Windows.Controls;
 using CarpaClientScheme.Report;
-using CarpaServer.Report.SalePeriod.Proxy;
 using CarpaServer.Common.Proxy;
 using CarpaClient.Common;
 using CarpaClientScheme.Input;

@@ -1,7 +1,5 @@
 using CarpaClientScheme;
-using CarpaServer.Report.SalePeriod.Proxy;
 using Galbenia.Windows.Controls;
-using GraspControls.Columns;
 using Galbenia.Windows.Gaml;
 using System;
 using CarpaClientScheme.Input;

@@ -1,5 +1,3 @@
-using CarpaClientScheme.Report.SalePeriod;
-using CarpaServer.Report.SalePeriod.Proxy;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
 using CarpaClient.Report.SalePeriod;

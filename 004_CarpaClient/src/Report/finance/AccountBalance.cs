@@ -9,20 +9,14 @@ using System.Windows.Media.Animation;
 using CarpaClient.Controls;
 using CarpaClient.Common;
 using Carpa.Collections;
-using Carpa.Formula;
 using Galbenia.Serialization;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Controls.Extensions;
-using Galbenia.Windows.Controls.Proxy;
 using Galbenia.Windows.Gaml;
 using CarpaClient;
 using CarpaClient.Common;
 using CarpaClientScheme.Report;
-using CarpaServer.Report.finance.Proxy;
-using CarpaServer.Report.finance.Scheme;
 using CarpaServer.Common.Proxy;
-using CarpaServerScheme.Report.Proxy;
 using GraspControls;
 
 namespace CarpaClient.Report.finance

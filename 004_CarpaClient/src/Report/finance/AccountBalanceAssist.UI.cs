@@ -15,7 +15,6 @@ namespace CarpaClient.Report.finance
     using System.ComponentModel;
     using System.Windows;
     using System.Windows.Controls;
-    using Galbenia.Windows.Controls.Extensions;
     using CarpaClient.Report.finance;
 
     /// <summary>

@@ -3,7 +3,6 @@ using System.Windows;
 using Galbenia.Windows.Controls;
 using CarpaClient.Common;
 using CarpaClientScheme.Report;
-using CarpaServer.Report.finance.Proxy;
 using CarpaServer.Common.Proxy;
 using GraspControls;
 

@@ -3,10 +3,8 @@ using System.Windows.Controls;
 
 using Galbenia.Windows.Controls;
 using Carpa.Collections;
-using Galbenia.Serialization.Json;
 using Galbenia.Windows.Gaml;
 using CarpaClient.Common;
-using Galbenia.Windows.Factory;
 using Galbenia.Windows.Common;
 using CarpaClient;
 

@@ -8,13 +8,10 @@ using Carpa.Collections;
 using Galbenia.Serialization;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Controls.Extensions;
 using Galbenia.Windows.Gaml;
 using CarpaClient;
 using CarpaClient.Common;
-using CarpaServer.Report.finance.Proxy;
 using CarpaServer.Common.Proxy;
-using CarpaServerScheme.Report.Proxy;
 
 namespace CarpaClient.Report.finance
 {

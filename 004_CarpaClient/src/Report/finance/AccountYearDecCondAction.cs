@@ -1,11 +1,8 @@
 using System;
 using Carpa.Collections;
-using Carpa.Utilities;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Gaml;
-using CarpaClient.Common.Controls;
-using CarpaServer.Report.finance.Proxy;
 
 namespace CarpaClient.Report.finance
 {

@@ -7,7 +7,6 @@ using Galbenia.Windows.Controls;
 using CarpaClient.Utils;
 using CarpaServer.Common.Proxy;
 using System.Collections.Generic;
-using CarpaServer.Report.finance.Proxy;
 using GraspControls;
 using CarpaClient;
 

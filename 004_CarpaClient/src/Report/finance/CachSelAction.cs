@@ -10,12 +10,9 @@ using CarpaClientScheme;
 using CarpaClientScheme.Report;
 using GraspControls;
 using CarpaServer.Report.Proxy;
-using CarpaServer.Sys.BaseData.Proxy;
-using Galbenia.Windows.Graphics;
 using CarpaClient.Common;
 using System.Windows.Controls;
 using CarpaServer.Common.Proxy;
-using CarpaServer.Report.finance.Proxy;
 namespace CarpaClient.Report.finance
 {
     /// <summary>

@@ -5,9 +5,7 @@ using System.Windows.Ink;
 using System.Windows.Media.Animation;
 using Galbenia.Windows.Controls;
 using GraspControls;
-using Carpa.Proxy;
 using CarpaClient.Common;
-using CarpaServerInterface;
 using CarpaClient.Report.finance;
 
 namespace CarpaClient.Report.finance

@@ -8,9 +8,7 @@ using Galbenia.Windows.Gaml;
 using CarpaClient;
 using CarpaClient.Common;
 using CarpaClient.Common;
-using CarpaServer.Report.finance.Proxy;
 using CarpaServer.Common.Proxy;
-using Carpa.Client;
 
 namespace CarpaClient.Report.finance
 {

@@ -12,7 +12,6 @@ using Galbenia.Common;
 using CarpaServer.Common.Proxy;
 using System.Collections.Generic;
 using CarpaClient.Common;
-using CarpaServer.Report.finance.Proxy;
 using GraspControls;
 using CarpaClient;
 

@@ -1,12 +1,10 @@
 using System;
 using System.Collections.Generic;
-using System.Json;
 using Carpa.Collections;
 using Galbenia.Windows;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Controls.Primitives;
 using Galbenia.Windows.Common;
-using Galbenia.Windows.Controls.XiWa;
 using GraspControls;
 using CarpaClient.Common;
 using CarpaClient.Report;
@@ -17,7 +15,6 @@ using CarpaClient;
 using CarpaServer.Common;
 using CarpaServer.Common.Proxy;
 using CarpaServer.AC.Proxy;
-using CarpaServer.Report.finance.Proxy;
 
 namespace CarpaClient.Report.finance
 {

@@ -9,9 +9,7 @@ namespace CarpaClient.Report.finance {
     using CarpaClient.Report.ReportPage;
     using CarpaClient;
     using CarpaClient.Common;
-    using CarpaClientCommon.Controls.Dialog;
     using CarpaClientScheme.Report;
-    using CarpaServer.Report.finance.Proxy;
     using CarpaServer.Common.Proxy;
     using GraspControls;
     using System;

@@ -1,15 +1,10 @@
 using System;
 using Carpa.Collections;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Data;
-using Galbenia.Windows.DiagramControls;
-using Galbenia.Windows.ReportControls;
 using CarpaServer.Report.Proxy;
-using CarpaClient.Report.uitls;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Gaml;
 using CarpaClient.Common;
-using CarpaServer.Report.finance.Proxy;
 
 namespace CarpaClient.Report.finance
 {

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Windows;
 using System.Windows.Browser;
-using CarpaServer.Report.finance.Proxy;
 using Carpa.Collections;
 using Galbenia.Common;
 using Carpa.Net;

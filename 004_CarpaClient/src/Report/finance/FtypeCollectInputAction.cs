@@ -5,8 +5,6 @@ using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
 using CarpaClient.Common;
-using CarpaServer.Report.finance.Proxy;
-using Carpa.Client;
 using CarpaClient;
 using CarpaClient.Common;
 

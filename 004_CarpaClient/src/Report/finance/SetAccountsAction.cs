@@ -6,10 +6,8 @@ using Carpa.Net;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
-using Galbenia.Windows.Controls.Extensions;
 using CarpaClient;
 using CarpaClient.Common;
-using CarpaServer.Report.finance.Proxy;
 using System.Collections;
 using CarpaClient.Tc;
 

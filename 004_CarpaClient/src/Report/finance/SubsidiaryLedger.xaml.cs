@@ -19,7 +19,6 @@ namespace CarpaClient.Report.finance
     using System.Windows.Ink;
     using System.Windows.Media.Animation;
 
-    using CarpaServer.Report.finance.Proxy;
     using CarpaClientScheme.Report;
 
 

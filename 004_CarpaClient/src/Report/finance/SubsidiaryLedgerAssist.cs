@@ -7,7 +7,6 @@ using CarpaClient.Utils;
 using CarpaClient;
 using CarpaClient.Common;
 using CarpaClientScheme.Report;
-using CarpaServer.Report.finance.Proxy;
 using CarpaServer.Common.Proxy;
 using GraspControls;
 

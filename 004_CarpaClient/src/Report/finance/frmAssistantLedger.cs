@@ -11,7 +11,6 @@ using CarpaClient;
 using CarpaClient.Common;
 using CarpaClientScheme.Report;
 using CarpaServer.Common.Proxy;
-using CarpaServer.Report.finance.Proxy;
 using CarpaClient.Common;
 using GraspControls;
 using Carpa.Collections;

@@ -10,9 +10,7 @@ using CarpaClient.Common;
 
 using CarpaClient;
 using CarpaClient.Common;
-using CarpaClientCommon.Proxy;
 using CarpaClientScheme.Report;
-using CarpaClientScheme.Utils;
 
 using Galbenia.Windows.Common;
 using Carpa.Collections;
@@ -21,8 +19,6 @@ using Galbenia.Windows.Controls;
 using Galbenia.Windows.Framework;
 using Galbenia.Windows;
 
-using Galbenia.Windows.Controls.Extensions;
-using CarpaServer.Report.finance.Proxy;
 
 namespace CarpaClient.Report.finance
 {
