@@ -1,0 +1,153 @@
+using System;
+using System.Globalization;
+using Carpa.Collections;
+
+namespace CarpaClient
+{
+	/// <summary>
+	/// 数据格式化：金额、数量、单价等按用户的精度(DitDefInfo)舍入，文本、对象与数字、日期之间的转换
+	/// </summary>
+	public static class FormatData
+	{
+		#region 按精度舍入
+		public static decimal FormatTotal(decimal? value)
+		{
+			return DigitConfig.FormattingData(value ?? 0, DigitType.Total);
+		}
+
+		public static decimal FormatQty(decimal? value)
+		{
+			return DigitConfig.FormattingData(value ?? 0, DigitType.Qty);
+		}
+
+		public static decimal FormatPrice(decimal? value)
+		{
+			return DigitConfig.FormattingData(value ?? 0, DigitType.Price);
+		}
+
+		public static decimal FormatDiscount(decimal? value)
+		{
+			return DigitConfig.FormattingData(value ?? 0, DigitType.Discount);
+		}
+
+		public static decimal FormatTax(decimal? value)
+		{
+			return DigitConfig.FormattingData(value ?? 0, DigitType.Tax);
+		}
+
+		public static decimal FormatCentRate(decimal? value)
+		{
+			return DigitConfig.FormattingData(value ?? 0, DigitType.Percentage);
+		}
+
+		public static decimal FormatUnitRate(decimal? value)
+		{
+			return DigitConfig.FormattingData(value ?? 0, DigitType.TranslateRate);
+		}
+		#endregion
+
+		#region 数字转文本
+		public static string TotalToString(decimal value)
+		{
+			return DigitConfig.FormaDigit(value, DigitType.Total);
+		}
+
+		public static string QtyToString(decimal value)
+		{
+			return DigitConfig.FormaDigit(value, DigitType.Qty);
+		}
+
+		public static string PriceToString(decimal value)
+		{
+			return DigitConfig.FormaDigit(value, DigitType.Price);
+		}
+
+		/// <summary>
+		/// 金额文本(按金额精度)
+		/// </summary>
+		public static string DecimalToString(decimal value)
+		{
+			return TotalToString(value);
+		}
+		#endregion
+
+		#region 文本、对象转数字
+		public static decimal StringToDecimal(string text, decimal defaultValue = 0)
+		{
+			decimal value;
+			if (text == null || !decimal.TryParse(text.Trim(), NumberStyles.Any, CultureInfo.InvariantCulture, out value))
+			{
+				return defaultValue;
+			}
+			return value;
+		}
+
+		public static decimal StringToTotal(string text, decimal defaultValue = 0)
+		{
+			return FormatTotal(StringToDecimal(text, defaultValue));
+		}
+
+		public static decimal StringToQty(string text, decimal defaultValue = 0)
+		{
+			return FormatQty(StringToDecimal(text, defaultValue));
+		}
+
+		public static decimal StringToPrice(string text, decimal defaultValue = 0)
+		{
+			return FormatPrice(StringToDecimal(text, defaultValue));
+		}
+
+		public static decimal StringToUnitRate(string text, decimal defaultValue = 0)
+		{
+			return FormatUnitRate(StringToDecimal(text, defaultValue));
+		}
+
+		/// <summary>
+		/// null、空文本或非数字为 0
+		/// </summary>
+		public static decimal ObjToDecimal(object value)
+		{
+			if (value == null || value is DBNull) return 0;
+			if (value is decimal) return (decimal)value;
+			return StringToDecimal(Convert.ToString(value, CultureInfo.InvariantCulture));
+		}
+
+		public static string ObjToString(object value)
+		{
+			return value == null ? string.Empty : value.ToString();
+		}
+		#endregion
+
+		#region 日期
+		/// <summary>
+		/// 日期文本 yyyy-MM-dd
+		/// </summary>
+		public static string DateTimeToDate(DateTime date)
+		{
+			return date.ToString("yyyy-MM-dd", CultureInfo.InvariantCulture);
+		}
+
+		/// <summary>
+		/// 日期文本(含时间的去掉时间)为 yyyy-MM-dd；不是日期时为 defaultValue
+		/// </summary>
+		public static string StringToDate(string text, string defaultValue = "")
+		{
+			DateTime date;
+			if (string.IsNullOrEmpty(text) || !DateTime.TryParse(text.Trim(), CultureInfo.InvariantCulture, DateTimeStyles.None, out date))
+			{
+				return defaultValue;
+			}
+			return DateTimeToDate(date);
+		}
+		#endregion
+
+		/// <summary>
+		/// 行数据中 key 的值；行为 null 或没有该值时为 defaultValue
+		/// </summary>
+		public static T GetHashObject<T>(IHashObject row, string key, T defaultValue = default(T))
+		{
+			if (row == null) return defaultValue;
+			return row.GetValue<T>(key, defaultValue);
+		}
+	}
+}

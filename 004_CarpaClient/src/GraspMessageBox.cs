@@ -1,0 +1,61 @@
+using Galbenia.Windows.Common;
+using MessageBox = Galbenia.Windows.Common.MessageBox;
+
+namespace CarpaClient
+{
+	/// <summary>
+	/// 提示框：框架的 MessageBox(关闭后回调)，另可带标题(caption)；框架的提示框不显示标题。
+	/// </summary>
+	public static class GraspMessageBox
+	{
+		public static void Show(string text)
+		{
+			MessageBox.Show(text);
+		}
+
+		public static void Show(string text, MessageBoxShowClosedHandler onClosed)
+		{
+			MessageBox.Show(text, onClosed);
+		}
+
+		public static void Show(string text, string caption)
+		{
+			MessageBox.Show(text);
+		}
+
+		public static void Confirm(string text, MessageBoxConfirmClosedHandler onClosed)
+		{
+			MessageBox.Confirm(text, onClosed);
+		}
+
+		public static void Confirm(string text, string caption, MessageBoxConfirmClosedHandler onClosed)
+		{
+			MessageBox.Confirm(text, onClosed);
+		}
+
+		public static void ConfirmOk(string text, MessageBoxShowClosedHandler onOk)
+		{
+			MessageBox.ConfirmOk(text, onOk);
+		}
+
+		public static void Ask(string text, string[] buttons, MessageBoxAskClosedHandler onClosed)
+		{
+			MessageBox.Ask(text, buttons, onClosed);
+		}
+
+		public static void Ask(string text, string[] buttons, bool defaultButtonResult, MessageBoxAskClosedHandler onClosed)
+		{
+			MessageBox.Ask(text, buttons, defaultButtonResult, onClosed);
+		}
+
+		public static void Prompt(string caption, string text, string value, MessageBoxPromptClosedHandler<string> onOk)
+		{
+			MessageBox.Prompt(text, value, onOk);
+		}
+
+		public static void Prompt(string caption, string text, decimal? value, int digits, bool isFocus, MessageBoxPromptClosedHandler<decimal?> onOk)
+		{
+			MessageBox.Prompt(text, value, digits, isFocus, onOk);
+		}
+	}
+}
