@@ -18,9 +18,8 @@ using CarpaClient.Auditing;
 using Galbenia.Windows.Common.Internal;
 
 using CarpaClient.Vch;
-using VipQueryWithCardNo = CarpaServer.Base.VipQueryWithCardNo;
+using DataGrid = Galbenia.Windows.Controls.DataGrid;
 
-using DepInfo = CarpaServer.Query.Sale.SaleCustomerInfo;
 namespace CarpaClient.Base
 {
     /// <summary>

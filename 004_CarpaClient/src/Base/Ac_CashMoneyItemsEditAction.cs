@@ -24,7 +24,7 @@ namespace CarpaClient.Base
         // Snapshot taken on load is the template used to reset the form after each successful add.
         Form.Loaded += (sender, e) => { oldData = (Form.DataSource as Carpa.Collections.IHashObject).Clone(); };
 
-        CarpaBrowser.RegisterHotKeyMethod(Form, Shortcut.Ctrl_S, DoCtrlS);
+        CarpaBrowser.RegisterHotKeyMethod(Form, Shortcut.CtrlS, DoCtrlS);
     }
 
 

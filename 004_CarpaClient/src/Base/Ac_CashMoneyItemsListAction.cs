@@ -17,7 +17,7 @@ namespace CarpaClient.Base
     /// List page for cash-flow items; it also implements BaseIntf so the shared base utilities can
     /// delete rows, while stop, start and type-limit lookups are not supported here.
     /// </summary>
-    public class Ac_CashMoneyItemsListAction : PageAction<Ac_CashMoneyItemsListForm, CarpaServer.Base.Proxy.Ac_CashMoneyItemsListServiceProxy>, BaseIntf
+    public class Ac_CashMoneyItemsListAction : PageAction<Ac_CashMoneyItemsListForm, ZalmeZa.Base.Proxy.Ac_CashMoneyItemsListServiceProxy>, BaseIntf
     {
         public override void Initialize()                                                                                              
         {                                                                                                                          

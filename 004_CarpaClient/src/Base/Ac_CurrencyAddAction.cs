@@ -31,7 +31,7 @@ namespace CarpaClient.Base
                 // saved record.
                 oldData = Form.DataSource.Clone();
             };
-            CarpaBrowser.RegisterHotKeyMethod(Form,Shortcut.Shortcut_CtrlS, DoCtrlS);
+            CarpaBrowser.RegisterHotKeyMethod(Form,Shortcut.CtrlS, DoCtrlS);
         }
 
         /// <summary>

@@ -13,7 +13,7 @@ using CarpaServer.Base.Proxy;
 
 namespace CarpaClient.Base
 {
-    public class Ac_InventoryTypeEditAction : PageAction<Ac_InventoryTypeEditForm, Ac_InventoryTypeEditServiceProxy>
+    public class Ac_InventoryTypeEditAction : PageAction<Ac_InventoryTypeEditForm, ZalmeZa.Base.Proxy.Ac_InventoryTypeEditServiceProxy>
     {
         public Ac_InventoryTypeEditAction(Ac_InventoryTypeEditForm form) : base(form)
         { }

@@ -8,6 +8,7 @@ using CarpaClient.Plug;
 using CarpaServer.Base.Proxy;
 using System.Windows;
 using Carpa.Net;
+using MessageBox = Galbenia.Windows.Common.MessageBox;
 
 namespace CarpaClient.Base
 {

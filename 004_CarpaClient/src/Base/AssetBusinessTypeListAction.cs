@@ -10,6 +10,7 @@ using System.Windows.Controls;
 using CarpaClient.Utils;
 
 using Galbenia.Windows.Gaml;
+using MessageBox = Galbenia.Windows.Common.MessageBox;
 namespace CarpaClient.Base
 {
     ///<summary>

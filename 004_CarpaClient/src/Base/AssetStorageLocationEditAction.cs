@@ -26,7 +26,7 @@ namespace CarpaClient.Base
             {
                 oldData = Form.DataSource.Clone();
             };
-            CarpaBrowser.RegisterHotKeyMethod(Form, Shortcut.CTRL_S, DoCtrlS);
+            CarpaBrowser.RegisterHotKeyMethod(Form, Shortcut.CtrlS, DoCtrlS);
         }
 
         private IHashObject oldData;

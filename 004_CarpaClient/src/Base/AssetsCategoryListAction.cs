@@ -11,7 +11,7 @@ namespace CarpaClient.Base
     /// Fixed-asset category tree list. Each button is enabled only when the user holds the matching
     /// permission.
     /// </summary>
-    public class AssetsCategoryListAction : PageAction<AssetsCategoryListForm, AssetsCategoryListServiceProxy>
+    public class AssetsCategoryListAction : PageAction<AssetsCategoryListForm, ZalmeZa.Base.Proxy.AssetsCategoryListServiceProxy>
     {
         public override void Initialize()
         {

@@ -5,7 +5,6 @@ using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
 using CarpaServer.Base.Proxy;
-using OptionType = Galbenia.Windows.Common.MessageBoxOptionType;
 using System.Windows;
 using Carpa.Net;
 using System.Windows.Threading;
@@ -23,7 +22,7 @@ namespace CarpaClient.Base
         {
             base.Initialize();
             //ctrls+s保存
-            CarpaBrowser.RegisterHotKeyMethod(this.Form, Shortcut.Ctrl_S, DoCtrlS);
+            CarpaBrowser.RegisterHotKeyMethod(this.Form, Shortcut.CtrlS, DoCtrlS);
 
             Form.Loaded += delegate
             {

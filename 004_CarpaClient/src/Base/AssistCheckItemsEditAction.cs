@@ -38,7 +38,7 @@ namespace CarpaClient.Base
 		public override void Initialize()		
 		{		
 			base.Initialize();
-			this.Form.RegisterHotKeyMethod(Shortcut.Ctrls, new HotKeyMethod(DoCtrlS));
+			CarpaBrowser.RegisterHotKeyMethod(this.Form, Shortcut.CtrlS, new HotKeyMethod(DoCtrlS));
 		}
 
 		private void DoCtrlS()

@@ -5,7 +5,6 @@ using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
 using CarpaServer.Base.Proxy;
-using OptionType = Galbenia.Windows.Common.MessageBoxOptionType;
 
 namespace CarpaClient.Base
 {

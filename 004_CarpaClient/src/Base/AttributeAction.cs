@@ -74,6 +74,14 @@ namespace CarpaClient.Base
             Service.Delete(obj, pagerId, onSuccess);
         }
 
+        public void BaseStop(IHashObject obj, string pagerId, bool showStopped, WebServiceSucceedEventHandler<bool> onSuccess)
+        {
+        }
+
+        public void BaseStart(IHashObject obj, string pagerId, WebServiceSucceedEventHandler<bool> onSuccess)
+        {
+        }
+
         /// <summary>
         /// Empty body: the result callback is never invoked from this screen.
         /// </summary>

@@ -99,6 +99,14 @@ namespace CarpaClient.Base
             Service.Delete(obj,pagerId, onSuccess);
         }
 
+        public void BaseStop(IHashObject obj, string pagerId, bool showStopped, WebServiceSucceedEventHandler<bool> onSuccess)
+        {
+        }
+
+        public void BaseStart(IHashObject obj, string pagerId, WebServiceSucceedEventHandler<bool> onSuccess)
+        {
+        }
+
         /// <summary>
         /// Returns without calling result, so any caller waiting on this callback is never
         /// answered.

@@ -3,6 +3,7 @@ using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
 using CarpaClient;
 using CarpaServer.Base.Proxy;
+using CarpaServer.Tray.Proxy;
 using CarpaServer.Common.Proxy;
 using Galbenia.Windows.Common;
 

@@ -8,6 +8,7 @@ using CarpaClient.Plug;
 using CarpaServer.Base;
 using CarpaServer.Base.Proxy;
 using Galbenia.Windows.Common;
+using MessageBox = Galbenia.Windows.Common.MessageBox;
 
 namespace CarpaClient.Base
 {

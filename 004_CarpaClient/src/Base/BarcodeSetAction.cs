@@ -104,7 +104,7 @@ namespace CarpaClient.Base
             // 校验output数据
             IList barcodeList = Form.BarcodeGrid.SaveData();
             string barcode = string.Empty;
-            var proxy = new CarpaClient.Base.Proxy.OperPtypeBarcodeServiceProxy();
+            var proxy = new CarpaServer.Base.Proxy.OperPtypeBarcodeServiceProxy();
             var otherbarcode = GetOtherBarcode();
             IHashObjectList otherBarcodeList; 
             // Barcodes from the other rows are sent so the server can check for duplicates across

@@ -19,7 +19,7 @@ namespace CarpaClient.Base
 	/// <summary>
 	/// Store list with add, copy, edit, start, stop, delete, import and history actions.
 	/// </summary>
-	public class BranchInfoAction : ReportBasePager<BranchInfoForm, BranchInfoServiceProxy>
+	public class BranchInfoAction : ReportBasePager<BranchInfoForm, ZalmeZa.Base.Proxy.BranchInfoServiceProxy>
 	{
 		/// <summary>
 		/// Static, so the show-stopped choice is shared by every open store list.

@@ -2,7 +2,6 @@ using System;
 using Carpa.Collections;
 using Galbenia.Windows;
 using Galbenia.Windows.Controls;
-using SystemConst = Carpcom.Bill.Store.SystemConst;
 using Galbenia.Windows.Common;
 using CarpaServer.Base.Proxy;
 using CarpaClient.Selector;
@@ -140,6 +139,14 @@ namespace CarpaClient.Base
         public void BaseDelete(IHashObject obj, string pagerId, WebServiceSucceedEventHandler<bool> onSuccess)
         {
             Service.Delete(obj, pagerId, onSuccess);
+        }
+
+        public void BaseStop(IHashObject obj, string pagerId, bool showStopped, WebServiceSucceedEventHandler<bool> onSuccess)
+        {
+        }
+
+        public void BaseStart(IHashObject obj, string pagerId, WebServiceSucceedEventHandler<bool> onSuccess)
+        {
         }
 
         public void getAtypesLimits(string parid, string type, WebServiceSucceedEventHandler<IHashObject> result)

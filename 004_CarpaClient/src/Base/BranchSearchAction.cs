@@ -138,6 +138,14 @@ namespace CarpaClient.Base
             Service.Delete(obj, pagerId, onSuccess);
         }
 
+        public void BaseStop(IHashObject obj, string pagerId, bool showStopped, WebServiceSucceedEventHandler<bool> onSuccess)
+        {
+        }
+
+        public void BaseStart(IHashObject obj, string pagerId, WebServiceSucceedEventHandler<bool> onSuccess)
+        {
+        }
+
         public void getAtypesLimits(string parid, string type, WebServiceSucceedEventHandler<IHashObject> result)
         {
 

@@ -6,7 +6,7 @@ using CarpaClient.ImportOCX;
 using CarpaClient.Plug;
 using CarpaServer.Base.Proxy;
 using Carpa.Collections;
-
+using Carpa.Net;
 using CarpaClient.Finance;
 using CarpaClient.Common;
 using Galbenia.Windows.Common;

@@ -115,6 +115,14 @@ namespace CarpaClient.Base
             Service.Delete(obj, pagerId, onSuccess);
         }
 
+        public void BaseStop(IHashObject obj, string pagerId, bool showStopped, WebServiceSucceedEventHandler<bool> onSuccess)
+        {
+        }
+
+        public void BaseStart(IHashObject obj, string pagerId, WebServiceSucceedEventHandler<bool> onSuccess)
+        {
+        }
+
         /// <summary>
         /// Left empty, so any callback passed here is never invoked.
         /// </summary>

@@ -95,6 +95,14 @@ namespace CarpaClient.Base
         {
             Service.Delete(obj, pagerId, onSuccess);
         }
+        public void BaseStop(IHashObject obj, string pagerId, bool showStopped, WebServiceSucceedEventHandler<bool> onSuccess)
+        {
+        }
+
+        public void BaseStart(IHashObject obj, string pagerId, WebServiceSucceedEventHandler<bool> onSuccess)
+        {
+        }
+
         /// <summary>
         /// 判断分类权限及类型权限
         /// </summary>

@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using Carpa.Collections;
 using Galbenia.Windows;
 using Galbenia.Windows.Controls;
-using SystemConst = Carpcom.Bill.Store.SystemConst;
 using Galbenia.Windows.Common;
 using CarpaServer.Base.Proxy;
 using CarpaClient.Selector;
@@ -84,6 +83,14 @@ namespace CarpaClient.Base
         public void BaseDelete(IHashObject obj, string pagerId, WebServiceSucceedEventHandler<bool> onSuccess)
         {
             Service.Delete(obj, pagerId, onSuccess);
+        }
+
+        public void BaseStop(IHashObject obj, string pagerId, bool showStopped, WebServiceSucceedEventHandler<bool> onSuccess)
+        {
+        }
+
+        public void BaseStart(IHashObject obj, string pagerId, WebServiceSucceedEventHandler<bool> onSuccess)
+        {
         }
 
         /// <summary>

@@ -1,4 +1,5 @@
 using System;
+using Carpa.Net;
 using Carpa.Collections;
 using Galbenia.Windows.Gaml;
 using Galbenia.Windows.Common;

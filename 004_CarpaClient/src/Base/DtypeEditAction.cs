@@ -19,12 +19,12 @@ using CarpaClient.Custom;
 namespace CarpaClient.Base
 {
 	/// <summary>
-	/// Editor for one department record. Status picks the save path: New, Copy and NewCopy create,
-	/// Edit modifies, and SaveAs only hands the form result back to the caller.
+	/// Editor for one department record. Status picks the save path: Add, Copy and ClassfiyAdd create,
+	/// Modify modifies, and View only hands the form result back to the caller.
 	/// </summary>
 	public class DtypeEditAction: PageAction<DtypeEditForm, DtypeEditServiceProxy>
 	{
-		private BaseTypePageStatus status = BaseTypePageStatus.SaveAs;
+		private BaseTypePageStatus status = BaseTypePageStatus.View;
 		public bool newAddSucceed;
 		public Form TargetForm { get; set; }
 		public BaseTypePageStatus Status { 
@@ -46,10 +46,10 @@ namespace CarpaClient.Base
 		public override void Initialize()
 		{
 			base.Initialize();
-			// Every mode except New needs the record in the server context. When it is absent,
+			// Every mode except Add needs the record in the server context. When it is absent,
 			// setup stops here, so the focus handler, custom fields and code numbering are never
 			// wired, and DoFormLoaded then alerts and closes.
-			if (status != BaseTypePageStatus.New) {
+			if (status != BaseTypePageStatus.Add) {
 				if (!(((GamlContext)ServerContext)["dtypeinfo"] is IHashObject)) {
 					return;
 				}
@@ -77,8 +77,8 @@ namespace CarpaClient.Base
 		}
 		internal void DoFormLoaded(object sender, EventArgs e)
 		{ 		
-				Form.ActiveControl = (status == BaseTypePageStatus.Edit || status == BaseTypePageStatus.SaveAs) ? "UserCode" : "Fullname";
-				if (status == BaseTypePageStatus.New) {
+				Form.ActiveControl = (status == BaseTypePageStatus.Modify || status == BaseTypePageStatus.View) ? "UserCode" : "Fullname";
+				if (status == BaseTypePageStatus.Add) {
 					return;
 				}
 				if(!(((GamlContext)ServerContext)["dtypeinfo"] is IHashObject)) {
@@ -88,7 +88,7 @@ namespace CarpaClient.Base
 		}
 		private void InitForm()
 		{
-			if (status == BaseTypePageStatus.Edit || status == BaseTypePageStatus.SaveAs) {
+			if (status == BaseTypePageStatus.Modify || status == BaseTypePageStatus.View) {
 				Form.UserCode.Focus();
 			} else {
 				Form.Fullname.Focus();
@@ -99,7 +99,7 @@ namespace CarpaClient.Base
 			SetButton(PageParams.GetValue<bool>("readonly"));
 			// New records have no stored custom values, and hidden custom fields need none, so the
 			// server call is skipped.
-			if (!Form.CustomFields.IsVisible || status == BaseTypePageStatus.New) {
+			if (!Form.CustomFields.IsVisible || status == BaseTypePageStatus.Add) {
 				return;
 			}
 			Service.GetDtypeCustomInfo(PageParams.GetValue<string>("typeid", string.Empty), SetCustomInfo );
@@ -158,8 +158,8 @@ namespace CarpaClient.Base
 			switch (status) {
 					#region --new
 				case BaseTypePageStatus.Copy:
-				case BaseTypePageStatus.New:
-				case BaseTypePageStatus.NewCopy:
+				case BaseTypePageStatus.Add:
+				case BaseTypePageStatus.ClassfiyAdd:
 					data["parid"] = PageParams.GetValue<string>("parid");
 					// The custom fields need the new type id, so they are saved only once the
 					// create returns "@rlttypeid".
@@ -168,14 +168,14 @@ namespace CarpaClient.Base
 					#endregion
 
 					#region --edit
-				case BaseTypePageStatus.Edit:
+				case BaseTypePageStatus.Modify:
 					data["typeid"] = PageParams.GetValue<string>("typeid");
 					Service.SaveDtypeDataModify(data, () => OnModifySaved(data));
 					break;
 					#endregion
 
 					#region --save as
-				case BaseTypePageStatus.SaveAs:
+				case BaseTypePageStatus.View:
 					Form.DoOk(); //只是作为返回结果
 					break;
 					#endregion
@@ -222,9 +222,9 @@ namespace CarpaClient.Base
 
 		private void SetFormData(IHashObject data)
 		{
-			// New clears the form. Copy modes reload the original record and its custom values, so
+			// Add clears the form. Copy modes reload the original record and its custom values, so
 			// a run of similar records can be entered.
-			if (status == BaseTypePageStatus.New) {
+			if (status == BaseTypePageStatus.Add) {
 				Form.DataSource = null;
 			} else {
 				Form.DataSource = (dtypeCopyInfo).Clone(true);
@@ -239,8 +239,8 @@ namespace CarpaClient.Base
 		#endregion
 		internal void DoFullnameChange(object sender, EventArgs e)
 		{
-			// In SaveAs the name and pinyin are left exactly as typed.
-			if (status == BaseTypePageStatus.SaveAs) {
+			// In View the name and pinyin are left exactly as typed.
+			if (status == BaseTypePageStatus.View) {
 				return;
 			}
 			Form.Fullname.Text = Form.Fullname.Text.Trim();

@@ -22,7 +22,7 @@ namespace CarpaClient.Base
         public override void Initialize()
         {
             base.Initialize();
-            CarpaBrowser.RegisterHotKeyMethod(Form, Shortcut.CTRL_S, DoCtrlS);
+            CarpaBrowser.RegisterHotKeyMethod(Form, Shortcut.CtrlS, DoCtrlS);
 
             // The delete column clears a row rather than removing it (see onRowDelete), so
             // appending rows from its header is turned off.

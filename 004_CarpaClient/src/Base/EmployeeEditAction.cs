@@ -36,7 +36,7 @@ namespace CarpaClient.Base
         public override void Initialize()
         {
             base.Initialize();
-            CarpaBrowser.RegisterHotKeyMethod(this.Form, Shortcut.Ctrl | Shortcut.S, DoCtrlS);
+            CarpaBrowser.RegisterHotKeyMethod(this.Form, Shortcut.CtrlS, DoCtrlS);
             Form.Loaded += (sender, e) =>
             {
                 //带自动生成名称的默认输入法，拼音码都是空，这里引用一下，修正下面的BUG

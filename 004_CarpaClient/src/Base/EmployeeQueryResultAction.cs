@@ -1,7 +1,7 @@
 using System;
 using System.Windows;
 using System.Windows.Controls;
-
+using Carpa.Net;
 using Carpa.Collections;
 using Galbenia.Windows.Controls;
 using CarpaServer.Base.Proxy;

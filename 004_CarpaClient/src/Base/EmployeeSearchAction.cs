@@ -41,6 +41,12 @@ namespace CarpaClient.Base {
 
         }
 
+        public void BaseStop(IHashObject obj, string pagerId, bool showStopped, WebServiceSucceedEventHandler<bool> onSuccess) {
+        }
+
+        public void BaseStart(IHashObject obj, string pagerId, WebServiceSucceedEventHandler<bool> onSuccess) {
+        }
+
         /// <summary>
         /// This call never invokes the callback, so a caller waiting on result gets nothing.
         /// </summary>

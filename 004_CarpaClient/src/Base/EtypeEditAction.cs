@@ -90,7 +90,7 @@ namespace CarpaClient.Base
 			ColumnsDisplay();
 
 			//额外数据取得(编辑和复制才需要查询)
-			if(this.status != BaseTypePageStatus.Create)
+			if(this.status != BaseTypePageStatus.Add)
 			{
 				// If the record is missing from the server context, setup stops early. The rest of
 				// Initialize is skipped, and DoFormLoaded then warns the user and closes the form.
@@ -138,7 +138,7 @@ namespace CarpaClient.Base
 
 		private void InitForm()
 		{			
-			if(this.status==BaseTypePageStatus.Edit || this.status == BaseTypePageStatus.View)
+			if(this.status==BaseTypePageStatus.Modify || this.status == BaseTypePageStatus.View)
             {
 				this.Form.UserCode.Focus();
 			}
@@ -156,9 +156,9 @@ namespace CarpaClient.Base
 
 			SetButton(this.PageParams.GetValue<bool>("readonly"));
 
-            // In Create mode, or when custom fields are hidden, no stored custom values are
-            // fetched. Create has no record yet to read from.
-            if (false == this.Form.CustomFields.IsVisible || this.status == BaseTypePageStatus.Create)
+            // In Add mode, or when custom fields are hidden, no stored custom values are
+            // fetched. Add has no record yet to read from.
+            if (false == this.Form.CustomFields.IsVisible || this.status == BaseTypePageStatus.Add)
             {
                 return;
             }
@@ -240,8 +240,8 @@ namespace CarpaClient.Base
                 this.Form.BeloneMen.SelectedIndex = 0;
             }
 
-            this.Form.ActiveControl = (this.status == BaseTypePageStatus.Edit || this.status == BaseTypePageStatus.View ? "UserCode" : "Fullname");
-            if (this.status != BaseTypePageStatus.Create)
+            this.Form.ActiveControl = (this.status == BaseTypePageStatus.Modify || this.status == BaseTypePageStatus.View ? "UserCode" : "Fullname");
+            if (this.status != BaseTypePageStatus.Add)
             {
                 if (!(this.ServerContext["etypeinfo"] is IHashObject))
                 {
@@ -300,7 +300,7 @@ namespace CarpaClient.Base
 
         private void CheckDtypeInSalePlan()
         {
-            // This check assumes etypeCopyInfo is set, which only happens outside Create mode.
+            // This check assumes etypeCopyInfo is set, which only happens outside Add mode.
             string strOldDepartment = this.etypeCopyInfo.GetValue<string>("dtypeid");
             string strNewDepartment = this.Form.Department.Value.ToString();
             if(strOldDepartment == string.Empty)
@@ -374,8 +374,8 @@ namespace CarpaClient.Base
 
             switch (this.status)
             {
-                case BaseTypePageStatus.Create:
-                case BaseTypePageStatus.Normal:
+                case BaseTypePageStatus.Add:
+                case BaseTypePageStatus.ClassfiyAdd:
                 case BaseTypePageStatus.Copy:
                     data["parid"] = this.PageParams.GetValue<string>("parid");
 
@@ -426,22 +426,22 @@ namespace CarpaClient.Base
                             this.SetFormData(data);
                             this.newAddSucceed = true;
 
-                            // After a copy succeeds, the page switches to Create. Later saves then
+                            // After a copy succeeds, the page switches to Add. Later saves then
                             // add fresh records instead of copying again, and SetFormData's next
-                            // pass follows the Create branch.
+                            // pass follows the Add branch.
                             if (this.status == BaseTypePageStatus.Copy)
                             {
-                                this.status = BaseTypePageStatus.Create;
+                                this.status = BaseTypePageStatus.Add;
                                 this.PageParams["pagestatus"] = this.status;
                             }
                         }));
                     });
                     break;
-                case BaseTypePageStatus.Edit:
+                case BaseTypePageStatus.Modify:
                     data["deleteFlag"] = this.PageParams.GetValue<bool>("deleteFlag", false);
                     data["typeid"] = this.PageParams.GetValue<string>("typeid");
 
-                    // Edit keeps the existing id. typeIDR comes from the "typeid" page parameter,
+                    // Modify keeps the existing id. typeIDR comes from the "typeid" page parameter,
                     // so custom fields and the ERP update use that same id.
                     this.Service.SaveEtypeDataModify(data, () =>
                     {
@@ -483,7 +483,7 @@ namespace CarpaClient.Base
             // This branch runs after a plain create when atype is 1. It clears the page for
             // another new entry. Otherwise the copied source data, custom values and commission
             // rows are put back so the next copy can follow.
-            if (this.status == BaseTypePageStatus.Create && this.PageParams.GetValue<int>("atype", 0) == 1)
+            if (this.status == BaseTypePageStatus.Add && this.PageParams.GetValue<int>("atype", 0) == 1)
             {
                 this.Form.DataSource = null;
                 this.Form.CommissionGrid.DataSource = null;
@@ -515,7 +515,7 @@ namespace CarpaClient.Base
         //显示图片
         private void SetImage()
         {
-            if (this.status == BaseTypePageStatus.Normal || this.status == BaseTypePageStatus.Create ||
+            if (this.status == BaseTypePageStatus.ClassfiyAdd || this.status == BaseTypePageStatus.Add ||
                 this.status == BaseTypePageStatus.Copy)
             {
                 return;
@@ -554,7 +554,7 @@ namespace CarpaClient.Base
                 this.Form.EtypePhoto.ImageSource = null;
                 // The server file is removed only for an image uploaded in this session
                 // ("isSuccess"). A stored photo is only marked by deleteFlag, and that is applied
-                // when an Edit save runs.
+                // when a Modify save runs.
                 if (PageParams.GetValue<bool>("isSuccess"))
                 {
                     UploadImageServiceProxy uploadServer = new UploadImageServiceProxy();

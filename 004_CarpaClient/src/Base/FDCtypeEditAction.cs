@@ -30,10 +30,10 @@ namespace CarpaClient.Base
     {
         #region Private Message
         /// <summary>
-        /// Defaults to ReadOnly until the caller sets Status. This must happen before Initialize,
+        /// Defaults to View until the caller sets Status. This must happen before Initialize,
         /// because Initialize branches on it.
         /// </summary>
-        private CarpaServer.Common.Proxy.BaseTypePageStatus status = CarpaServer.Common.Proxy.BaseTypePageStatus.ReadOnly;
+        private CarpaServer.Common.Proxy.BaseTypePageStatus status = CarpaServer.Common.Proxy.BaseTypePageStatus.View;
         private string typeIDR = string.Empty;
         private string currMode = string.Empty;
         public bool newAddSucceed = false;
@@ -72,9 +72,9 @@ namespace CarpaClient.Base
         {
             base.Initialize();
 
-            // Only non-New pages need the loaded record. If "fdctypeinfo" is missing, Initialize
+            // Only non-Add pages need the loaded record. If "fdctypeinfo" is missing, Initialize
             // returns before building the form. DoFormLoaded then alerts and closes.
-            if (status != CarpaServer.Common.Proxy.BaseTypePageStatus.New)
+            if (status != CarpaServer.Common.Proxy.BaseTypePageStatus.Add)
             {
                 if (!(ServerContext["fdctypeinfo"] is IHashObject))
                     return;
@@ -211,7 +211,7 @@ namespace CarpaClient.Base
         ///<summary>窗体显示后操作</summary>
         internal void DoFormLoaded(object sender, EventArgs e)
         {
-            if (status == CarpaServer.Common.Proxy.BaseTypePageStatus.New)
+            if (status == CarpaServer.Common.Proxy.BaseTypePageStatus.Add)
                 return;
 
             // The alert is followed by Close, but the method does not return. If fdctypeCopyInfo
@@ -221,22 +221,22 @@ namespace CarpaClient.Base
                 UIUtils.CheckAlert(true, "该记录已经被删除或数据不完整，请检查！");
                 Form.Close();
             }
-            if (status != CarpaServer.Common.Proxy.BaseTypePageStatus.New && fdctypeCopyInfo != null)
+            if (status != CarpaServer.Common.Proxy.BaseTypePageStatus.Add && fdctypeCopyInfo != null)
             {
                 string ftypeid = fdctypeCopyInfo.GetValue<string>("ftypeid");
                 ReportCommon.SetSelectorEditName(Form.Ftype, ftypeid, "f");
                 string atypeid = fdctypeCopyInfo.GetValue<string>("atypeid");
                 ReportCommon.SetSelectorEditName(Form.Atype, atypeid, "a");
             }
-            Form.ActiveControl = status == CarpaServer.Common.Proxy.BaseTypePageStatus.Set ||
-                                 status == CarpaServer.Common.Proxy.BaseTypePageStatus.ReadOnly ? "UserCode" : "FullName";
+            Form.ActiveControl = status == CarpaServer.Common.Proxy.BaseTypePageStatus.Modify ||
+                                 status == CarpaServer.Common.Proxy.BaseTypePageStatus.View ? "UserCode" : "FullName";
         }
 
         ///<summary>初始窗体</summary>
         private void InitForm()
         {
             // 显示种类
-            if (status == CarpaServer.Common.Proxy.BaseTypePageStatus.Set || status == CarpaServer.Common.Proxy.BaseTypePageStatus.ReadOnly)
+            if (status == CarpaServer.Common.Proxy.BaseTypePageStatus.Modify || status == CarpaServer.Common.Proxy.BaseTypePageStatus.View)
             {
                 Form.UserCode.Focus();
             }
@@ -244,7 +244,7 @@ namespace CarpaClient.Base
             {
                 Form.FullName.Focus();
             }
-            if (status == CarpaServer.Common.Proxy.BaseTypePageStatus.New)
+            if (status == CarpaServer.Common.Proxy.BaseTypePageStatus.Add)
                 Form.ChangeMode.SelectedIndex = 0;
 
             // Throws if the "finance" setting is not an integer. Only the value 1 switches to
@@ -323,11 +323,11 @@ namespace CarpaClient.Base
             data["rowIndex"] = PageParams.GetValue<int>("rowIndex", 0);
             switch (status)
             {
-                case CarpaServer.Common.Proxy.BaseTypePageStatus.New:
-                case CarpaServer.Common.Proxy.BaseTypePageStatus.S:
+                case CarpaServer.Common.Proxy.BaseTypePageStatus.Add:
+                case CarpaServer.Common.Proxy.BaseTypePageStatus.ClassfiyAdd:
                 case CarpaServer.Common.Proxy.BaseTypePageStatus.Copy:
                     data["parid"] = PageParams.GetValue<string>("parid");
-                    // New, S and Copy all create a new record under "parid". Only Set modifies the
+                    // Add, ClassfiyAdd and Copy all create a new record under "parid". Only Modify modifies the
                     // existing "typeid".
                     Service.SaveFDCtypeDataCreate(data, delegate(IHashObject returnObj)
                     {
@@ -340,14 +340,14 @@ namespace CarpaClient.Base
                             XWClientBaseInfoCache.InvalidateBaseInfoCache("fdctype", typeIDR);
                             XWClientBaseInfoCache.UpdateCache("fdctype", "fdctypeid", typeIDR);
                         }
-                        // The form then resets for the next entry, and the dialog stays open. Set,
+                        // The form then resets for the next entry, and the dialog stays open. Modify,
                         // by contrast, closes it with DoOk.
                         SetFormData(data);
                         newAddSucceed = true;
                     }
                     );
                     break;
-                case CarpaServer.Common.Proxy.BaseTypePageStatus.Set:
+                case CarpaServer.Common.Proxy.BaseTypePageStatus.Modify:
                     data["typeid"] = PageParams.GetValue<string>("typeid");
                     Service.SaveFDCtypeDataModify(data,
                         delegate()
@@ -362,7 +362,7 @@ namespace CarpaClient.Base
                         }
                     );
                     break;
-                case CarpaServer.Common.Proxy.BaseTypePageStatus.ReadOnly:
+                case CarpaServer.Common.Proxy.BaseTypePageStatus.View:
                     Form.DoOk();
                     break;
             }
@@ -371,7 +371,7 @@ namespace CarpaClient.Base
         ///<summary>设置数据</summary>
         private void SetFormData(IHashObject data)
         {
-            if (status == CarpaServer.Common.Proxy.BaseTypePageStatus.New)
+            if (status == CarpaServer.Common.Proxy.BaseTypePageStatus.Add)
             {
                 Form.DataSource = null;
                 Form.ChangeMode.SelectedIndex = 0;
@@ -380,10 +380,10 @@ namespace CarpaClient.Base
             }
             else
             {
-                // Outside New, the form is refilled from the deep copy. Cloning again keeps the
+                // Outside Add, the form is refilled from the deep copy. Cloning again keeps the
                 // saved copy untouched by later edits.
                 Form.DataSource = fdctypeCopyInfo.Clone(true);
-                if (status != CarpaServer.Common.Proxy.BaseTypePageStatus.New)
+                if (status != CarpaServer.Common.Proxy.BaseTypePageStatus.Add)
                 {
                     string ftypeid = fdctypeCopyInfo.GetValue<string>("ftypeid");
                     ReportCommon.SetSelectorEditName(Form.Ftype, ftypeid, "f");
@@ -499,7 +499,7 @@ namespace CarpaClient.Base
         internal void DoFullNameChange(object sender, EventArgs e)
         {
             // 只读时，'全称'不被系统改变
-            if (status == CarpaServer.Common.Proxy.BaseTypePageStatus.ReadOnly)
+            if (status == CarpaServer.Common.Proxy.BaseTypePageStatus.View)
                 return;
             // Trimming happens before the short name and pinyin code are derived, so neither keeps
             // stray spaces.

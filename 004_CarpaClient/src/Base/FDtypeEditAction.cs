@@ -148,7 +148,7 @@ namespace CarpaClient.Base
             switch (status)
             {
                 case BaseTypePageStatus.Add:
-                case BaseTypePageStatus.Refer:
+                case BaseTypePageStatus.ClassfiyAdd:
                 case BaseTypePageStatus.Copy:
                     // Every create path sends the parent from the page parameters, not the parID
                     // field, which defaults to "00000".
@@ -205,7 +205,7 @@ namespace CarpaClient.Base
             }
             else
             {//复制新增的话，将修改的索引恢复成可复制内容
-                // Refer and Copy reload a fresh clone of the original record, so each new entry
+                // ClassfiyAdd and Copy reload a fresh clone of the original record, so each new entry
                 // starts from the source values rather than the last save.
                 Form.DataSource = fdtypeCopyInfo.Clone(true);
                 CustomHelper.SetBsfData(Form, fdtypeCustomInfo);

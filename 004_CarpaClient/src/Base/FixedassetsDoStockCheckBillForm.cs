@@ -7,6 +7,8 @@ namespace CarpaClient.Base {
     using System.Windows.Ink;
     using System.Windows.Media.Animation;
     using Galbenia.Windows.Controls;
+    using Label = Galbenia.Windows.Controls.Label;
+    using Button = Galbenia.Windows.Controls.Button;
     
     
     public partial class FixedassetsDoStockCheckBillForm : Form {

@@ -10,6 +10,7 @@ using Galbenia.Windows.Controls.Primitives;
 using System.Windows.Controls.Primitives;
 using CarpaClient;
 using GraspControls;
+using Label = Galbenia.Windows.Controls.Label;
 
 namespace CarpaClient.Base
 {

@@ -26,7 +26,7 @@ namespace CarpaClient.Base
         /// <summary>
         /// 界面状态
         /// </summary>
-        private BaseTypePageStatus status = BaseTypePageStatus.Readed;
+        private BaseTypePageStatus status = BaseTypePageStatus.View;
 
         /// <summary>
         /// 类型标识，即主键值
@@ -143,7 +143,7 @@ namespace CarpaClient.Base
         internal void DoFormLoaded(object sender, EventArgs e)
         {
             // Existing records start on the code field and new ones on the full name.
-            Form.ActiveControl = ((status == BaseTypePageStatus.Edit) || (status == BaseTypePageStatus.Readed)) ? "UserCode" : "Fullname";
+            Form.ActiveControl = ((status == BaseTypePageStatus.Modify) || (status == BaseTypePageStatus.View)) ? "UserCode" : "Fullname";
             if (status == BaseTypePageStatus.Add)
             {
                 return;
@@ -160,7 +160,7 @@ namespace CarpaClient.Base
         /// </summary>
         private void InitForm()
         {
-            if ((status == BaseTypePageStatus.Edit) || (status == BaseTypePageStatus.Readed))
+            if ((status == BaseTypePageStatus.Modify) || (status == BaseTypePageStatus.View))
             {
                 Form.UserCode.Focus();
                 return;
@@ -242,11 +242,11 @@ namespace CarpaClient.Base
             data["rowIndex"] = PageParams.GetValue<int>("rowIndex", 0);
             switch (status)
             {
-                case BaseTypePageStatus.None:
+                case BaseTypePageStatus.Copy:
                 case BaseTypePageStatus.Add:
-                // None, Add and Derivative all create a new record under the parent passed to the
+                // Copy, Add and ClassfiyAdd all create a new record under the parent passed to the
                 // page.
-                case BaseTypePageStatus.Derivative:
+                case BaseTypePageStatus.ClassfiyAdd:
                     data["parid"] = PageParams.GetValue<string>("parid");
                     Service.SaveKWtypeDataCreate(data, (IHashObject returnObj) =>
                     {
@@ -268,7 +268,7 @@ namespace CarpaClient.Base
                         newAddSucceed = true;
                     });
                     return;
-                case BaseTypePageStatus.Edit:
+                case BaseTypePageStatus.Modify:
                     data["typeid"] = PageParams.GetValue<string>("typeid");
                     Service.SaveKWtypeDataModify(data, delegate
                     {
@@ -285,7 +285,7 @@ namespace CarpaClient.Base
                         Form.DoOk();
                     });
                     return;
-                case BaseTypePageStatus.Readed:
+                case BaseTypePageStatus.View:
                     //查看状态直接退出
                     Form.DoOk();
                     return;
@@ -327,7 +327,7 @@ namespace CarpaClient.Base
         internal void DoFullnameChange(object sender, EventArgs e)
         {
             // In view mode the derived fields are left untouched.
-            if (status == BaseTypePageStatus.Readed)
+            if (status == BaseTypePageStatus.View)
             {
                 return;
             }

@@ -31,7 +31,7 @@ namespace CarpaClient.Base
     public class KtypeEditAction : PageAction<KtypeEditForm, KtypeEditServiceProxy>
     {
         public bool newAddSucceed = false;
-        private BaseTypePageStatus status = BaseTypePageStatus.ReadOnlyView;
+        private BaseTypePageStatus status = BaseTypePageStatus.View;
         private string typeIDR = string.Empty;
         private string parID = "";
         private IHashObject ktypeCopyInfo;
@@ -62,7 +62,7 @@ namespace CarpaClient.Base
         public override void Initialize()
         {
             base.Initialize();
-            if (status != BaseTypePageStatus.NewAdd)
+            if (status != BaseTypePageStatus.Add)
             {
                 // When not adding, the page needs the "ktypeinfo" record from the server context;
                 // if it is missing, initialization stops here and DoFormLoaded reports the record
@@ -104,7 +104,7 @@ namespace CarpaClient.Base
         private void BeloneMen_Change(object sender, EventArgs e)
         {
             //如果已有下级仓库，则不能使用库位
-            if (ktypeCopyInfo != null && status == BaseTypePageStatus.ModifyDataView && ktypeCopyInfo.GetValue<int>("ksonnum", 0) > 0)
+            if (ktypeCopyInfo != null && status == BaseTypePageStatus.Modify && ktypeCopyInfo.GetValue<int>("ksonnum", 0) > 0)
             {
                 Form.UseStockLocation.IsEnabled = false;
                 return;
@@ -126,7 +126,7 @@ namespace CarpaClient.Base
         /// </summary>
         private void InitForm()
         {
-            if (status == BaseTypePageStatus.ModifyDataView || status == BaseTypePageStatus.ReadOnlyView)
+            if (status == BaseTypePageStatus.Modify || status == BaseTypePageStatus.View)
             {
                 Form.UserCode.Focus();
             }
@@ -136,7 +136,7 @@ namespace CarpaClient.Base
             }
             Form.ByYourself.IsVisible = CarpaClient.Common.LimitUtils.Limit(441, OperatorLimit.AddLimit, 0);
             // A warehouse already referenced by a store cannot have its store assignment changed.
-            if (status == BaseTypePageStatus.ModifyDataView && KTypeIdIsUsed(PageParams.GetValue<string>("typeid")))
+            if (status == BaseTypePageStatus.Modify && KTypeIdIsUsed(PageParams.GetValue<string>("typeid")))
             {
                 Form.BeloneMen.IsEnabled = false;
             }
@@ -148,11 +148,11 @@ namespace CarpaClient.Base
             CustomHelper.AddBsfControls(Form, customFieldsList, PageParams.GetValue<string>("custommode", string.Empty), 2, 120);
             SetButton(PageParams.GetValue<bool>("readonly"));
 
-            // CodeModify skips these checks and keeps whatever SetButton set.
-            if (ktypeCopyInfo != null && status != BaseTypePageStatus.CodeModify)
+            // Copy skips these checks and keeps whatever SetButton set.
+            if (ktypeCopyInfo != null && status != BaseTypePageStatus.Copy)
             {
                 // A warehouse that already has child warehouses can never use storage locations.
-                if (status == BaseTypePageStatus.ModifyDataView && ktypeCopyInfo.GetValue<int>("ksonnum", 0) > 0)
+                if (status == BaseTypePageStatus.Modify && ktypeCopyInfo.GetValue<int>("ksonnum", 0) > 0)
                 {
                     Form.UseStockLocation.IsEnabled = false;
                 }
@@ -177,7 +177,7 @@ namespace CarpaClient.Base
                 }
             }
             // Custom field values exist only for saved records, so nothing is loaded when adding.
-            if (Form.CustomFields.IsVisible && status != BaseTypePageStatus.NewAdd)
+            if (Form.CustomFields.IsVisible && status != BaseTypePageStatus.Add)
             {
                 var ktypeid = PageParams.GetValue<string>("typeid", string.Empty);
                 Service.GetKtypeCustomInfo(ktypeid, (IHashObject obj) =>
@@ -245,8 +245,8 @@ namespace CarpaClient.Base
             {
                 Form.BeloneMen.SelectedIndex = 0;
             }
-            Form.ActiveControl = status == BaseTypePageStatus.ModifyDataView || status == BaseTypePageStatus.ReadOnlyView ? "UserCode" : "Fullname";
-            if (status == BaseTypePageStatus.NewAdd)
+            Form.ActiveControl = status == BaseTypePageStatus.Modify || status == BaseTypePageStatus.View ? "UserCode" : "Fullname";
+            if (status == BaseTypePageStatus.Add)
             {
                 return;
             }
@@ -303,9 +303,9 @@ namespace CarpaClient.Base
 
             switch (status)
             {
-                case BaseTypePageStatus.NewAdd:
-                case BaseTypePageStatus.CodeModify://机动添加
-                case BaseTypePageStatus.ModifyChild:
+                case BaseTypePageStatus.Add:
+                case BaseTypePageStatus.Copy://机动添加
+                case BaseTypePageStatus.ClassfiyAdd:
 
                     data["parid"] = PageParams.GetValue<string>("parid");
                     // The new record's id is only known after the create call, so custom fields
@@ -327,7 +327,7 @@ namespace CarpaClient.Base
                                 // the last five gives the parent. For example, "0000100002" has
                                 // parent "00001". The parent's cache is refreshed because it
                                 // gained a child.
-                                if (status == BaseTypePageStatus.ModifyChild && typeIDR.Length > 5)
+                                if (status == BaseTypePageStatus.ClassfiyAdd && typeIDR.Length > 5)
                                 {
                                     XWClientBaseInfoCache.InvalidateBaseInfoCache("ktype", typeIDR.Substring(0, typeIDR.Length - 5));
                                     XWClientBaseInfoCache.UpdateCache("ktype", "ktypeid", typeIDR.Substring(0, typeIDR.Length - 5));
@@ -350,7 +350,7 @@ namespace CarpaClient.Base
                         );
                     });
                     break;
-                case BaseTypePageStatus.ModifyDataView:
+                case BaseTypePageStatus.Modify:
                     data["typeid"] = PageParams.GetValue<string>("typeid");
                     Service.SaveKtypeDataModify(data, () =>
                     {
@@ -380,7 +380,7 @@ namespace CarpaClient.Base
                     });
 
                     break;
-                case BaseTypePageStatus.ReadOnlyView:
+                case BaseTypePageStatus.View:
                     Form.DoOk();
                     break;
             }
@@ -393,7 +393,7 @@ namespace CarpaClient.Base
         /// </summary>
         private void SetFormData(IHashObject data)
         {
-            if (status == BaseTypePageStatus.NewAdd)
+            if (status == BaseTypePageStatus.Add)
             {
                 //清空窗口
                 Form.DataSource = null;
@@ -437,7 +437,7 @@ namespace CarpaClient.Base
 
         internal void DoFullnameChange(object sender, EventArgs e)
         {
-            if (status == BaseTypePageStatus.ReadOnlyView) { return; }
+            if (status == BaseTypePageStatus.View) { return; }
             Form.Fullname.Text = Form.Fullname.Text.Trim();
             Form.NamePY.Text = Report.GetBasicInformation.GetPinyinCode(Form.Fullname.Text);
             Form.Name.Text = Report.GetBasicInformation.GetSimpleName(Form.Fullname.Text);
@@ -445,7 +445,7 @@ namespace CarpaClient.Base
 
         internal void DoUserCodeChange(object sender, EventArgs e)
         {
-            if (status == BaseTypePageStatus.ReadOnlyView) { return; }
+            if (status == BaseTypePageStatus.View) { return; }
             Form.UserCode.Text = Form.UserCode.Text.Trim();
         }
 

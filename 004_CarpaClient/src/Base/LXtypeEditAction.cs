@@ -33,7 +33,7 @@ namespace CarpaClient.Base {
         /// <summary>
         /// 来源类型页面状态
         /// </summary>
-        private BaseTypePageStatus status = BaseTypePageStatus.None;
+        private BaseTypePageStatus status = BaseTypePageStatus.View;
 
         /// <summary>
         /// 传到页面的参数使用:空白新增使用,00000特殊表示
@@ -71,7 +71,7 @@ namespace CarpaClient.Base {
             // In edit or copy mode, a missing lxtypeinfo returns early. This skips form setup,
             // parameter reading and code numbering; DoFormLoaded then reports the record and
             // closes the form.
-            if (status != BaseTypePageStatus.Insert) {
+            if (status != BaseTypePageStatus.Add) {
                 if ((((GamlContext)this.ServerContext)["lxtypeinfo"] as IHashObject) == null) {
                     return;
                 }
@@ -96,8 +96,8 @@ namespace CarpaClient.Base {
         }
         private void InitForm() {
             //焦点控制
-            if (status == BaseTypePageStatus.Modify || status == BaseTypePageStatus.None) {
-                // Modify and None focus the code box, while the other modes focus the full name.
+            if (status == BaseTypePageStatus.Modify || status == BaseTypePageStatus.View) {
+                // Modify and View focus the code box, while the other modes focus the full name.
                 // DoFormLoaded must keep this same rule.
                 this.Form.UserCode.Focus();
             }
@@ -122,10 +122,10 @@ namespace CarpaClient.Base {
         #region  Event handlers
 
         internal void DoFormLoaded(object sender, EventArgs e) {
-            this.Form.ActiveControl = (status == BaseTypePageStatus.Modify || status == BaseTypePageStatus.None) ? "UserCode" : "FullName";
+            this.Form.ActiveControl = (status == BaseTypePageStatus.Modify || status == BaseTypePageStatus.View) ? "UserCode" : "FullName";
 
             //是否弹出对话框
-            if (status == BaseTypePageStatus.Insert) {
+            if (status == BaseTypePageStatus.Add) {
                 return;
             }
             if ((((GamlContext)this.ServerContext)["lxtypeinfo"] as IHashObject) == null) {
@@ -166,10 +166,10 @@ namespace CarpaClient.Base {
             data["typeIDR"] = typeIDR;
             data["cmode"] = "LX";
             data["rowIndex"] = this.PageParams.GetValue<int>("rowIndex", 0);
-            // None closes the form without calling the service. Modify updates the existing
-            // typeid. Insert and Copy create a new row under parid and keep the form open.
+            // View closes the form without calling the service. Modify updates the existing
+            // typeid. Add and Copy create a new row under parid and keep the form open.
             switch (this.status) {
-                case BaseTypePageStatus.None:
+                case BaseTypePageStatus.View:
                     Form.DoOk();
                     break;
                 case BaseTypePageStatus.Modify:
@@ -198,7 +198,7 @@ namespace CarpaClient.Base {
                             XWClientBaseInfoCache.InvalidateBaseInfoCache("lxtype", this.typeIDR);
                             XWClientBaseInfoCache.UpdateCache("lxtype", "lxtypeid", this.typeIDR);
                         }
-                        // The form is reset for the next entry: blank after Insert, or the
+                        // The form is reset for the next entry: blank after Add, or the
                         // original copy after other modes.
                         SetFormData(data);
                         this.newAddSucceed = true;
@@ -212,7 +212,7 @@ namespace CarpaClient.Base {
         /// </summary>
         /// <param name="data"></param>
         private void SetFormData(IHashObject data) {
-            if (this.status == BaseTypePageStatus.Insert) {
+            if (this.status == BaseTypePageStatus.Add) {
                 this.Form.DataSource = null;
             }
             else {

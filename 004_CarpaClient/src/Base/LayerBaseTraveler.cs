@@ -34,8 +34,8 @@ namespace CarpaClient.Base
         /// Both stacks are pushed and popped together, so they always hold the same number of
         /// entries; one entry per level below the starting one.
         /// </summary>
-        private Carpa.Collections.Stack _pageIndexStack = new Carpa.Collections.Stack();
-        private Carpa.Collections.Stack _pageParamStack = new Carpa.Collections.Stack();
+        private System.Collections.Stack _pageIndexStack = new System.Collections.Stack();
+        private System.Collections.Stack _pageParamStack = new System.Collections.Stack();
         public void Pre(Galbenia.Windows.Controls.DataGrid grid, Galbenia.Windows.Controls.Form form)
         {
             // Empty stacks mean the grid is already at the starting level, so there is nothing to

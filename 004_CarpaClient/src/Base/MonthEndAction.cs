@@ -13,6 +13,7 @@ using Carpa;
 using Carpa.Collections;
 using Carpa.Net;
 using CarpaServer.Base.Proxy;
+using CarpaServer.Service.Proxy;
 using CarpaServer.Common.Proxy;
 using CarpaClient.Report;
 using CarpaClient;

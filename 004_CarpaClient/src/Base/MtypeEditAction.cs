@@ -16,8 +16,8 @@ using Galbenia.Windows;
 namespace CarpaClient.Base
 {
 	/// <summary>
-	/// Page action for adding or editing an "mtype" record. Browse/Create/Append save as new
-	/// records, Modify updates the existing one, and Modal closes without saving.
+	/// Page action for adding or editing an "mtype" record. Add/Copy/ClassfiyAdd save as new
+	/// records, Modify updates the existing one, and View closes without saving.
 	/// </summary>
 	public class MtypeEditAction : PageAction<MtypeEditForm, MtypeEditServiceProxy>
 	{
@@ -33,7 +33,7 @@ namespace CarpaClient.Base
 		/// </summary>
 		public Form TargetForm { get; set; }
 
-		private BaseTypePageStatus status = BaseTypePageStatus.Modal;
+		private BaseTypePageStatus status = BaseTypePageStatus.View;
 		public BaseTypePageStatus Status
 		{
 			get { return this.status; }
@@ -53,7 +53,7 @@ namespace CarpaClient.Base
 		public override void Initialize()
 		{
 			base.Initialize();
-			if(status != BaseTypePageStatus.Browse)
+			if(status != BaseTypePageStatus.Add)
 			{
 				IHashObject obj1 = ServerContext["mtypeinfo"] as IHashObject;
 				// Returns before InitForm, so focus, button state and code numbering are skipped.
@@ -73,10 +73,10 @@ namespace CarpaClient.Base
 
 		new internal void DoFormLoaded(object sender, EventArgs e)
 		{
-			Form.ActiveControl = status == BaseTypePageStatus.Modify || status == BaseTypePageStatus.Modal ? "UserCode" : "Fullname";
-			// Browse pages have no "mtypeinfo" snapshot, so the missing-record check does not
+			Form.ActiveControl = status == BaseTypePageStatus.Modify || status == BaseTypePageStatus.View ? "UserCode" : "Fullname";
+			// Add pages have no "mtypeinfo" snapshot, so the missing-record check does not
 			// apply.
-			if(status == BaseTypePageStatus.Browse) return;
+			if(status == BaseTypePageStatus.Add) return;
 			IHashObject obj1 = ServerContext["mtypeinfo"] as IHashObject;
 			if(obj1 == null)
 			{
@@ -88,7 +88,7 @@ namespace CarpaClient.Base
 		private void InitForm()
 		{
 			if(status == BaseTypePageStatus.Modify
-				||status == BaseTypePageStatus.Modal)
+				||status == BaseTypePageStatus.View)
 				this.Form.UserCode.Focus();
 			else this.Form.Fullname.Focus();
 
@@ -136,9 +136,9 @@ namespace CarpaClient.Base
             data["rowIndex"] = PageParams.GetValue<int>("rowIndex", 0);
             switch (status)
             {
-                case BaseTypePageStatus.Browse:
-                case BaseTypePageStatus.Create:
-                case BaseTypePageStatus.Append:
+                case BaseTypePageStatus.Add:
+                case BaseTypePageStatus.Copy:
+                case BaseTypePageStatus.ClassfiyAdd:
                     data["parid"] = PageParams.GetValue<string>("parid");
                     Service.SaveMtypeDataCreate(data, delegate(IHashObject returnObj)
                     {
@@ -168,8 +168,8 @@ namespace CarpaClient.Base
                         Form.DoOk();
                     });
                     break;
-                // Modal closes with OK without any server save.
-                case BaseTypePageStatus.Modal:
+                // View closes with OK without any server save.
+                case BaseTypePageStatus.View:
                     Form.DoOk();
                     break;
                 default:
@@ -178,8 +178,8 @@ namespace CarpaClient.Base
 		}
 		private void SetFormData(IHashObject data)
 		{
-			// Browse has no snapshot, so the form is cleared instead of reset.
-			if(status == BaseTypePageStatus.Browse)
+			// Add has no snapshot, so the form is cleared instead of reset.
+			if(status == BaseTypePageStatus.Add)
 				Form.DataSource = null;
 			else Form.DataSource = mtypeCopyInfo.Clone(true);
 			

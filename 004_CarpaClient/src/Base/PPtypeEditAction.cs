@@ -27,7 +27,7 @@ namespace CarpaClient.Base
 	public class PPtypeEditAction : PageAction<PPtypeEditForm, PPtypeEditServiceProxy>
 	{
 		#region private字段
-		private BaseTypePageStatus status = BaseTypePageStatus.Display;
+		private BaseTypePageStatus status = BaseTypePageStatus.View;
 		private string typeIDR = string.Empty;
 		private string parID = "00000"; //业务单元编码
 		#endregion
@@ -58,7 +58,7 @@ namespace CarpaClient.Base
 			base.Initialize();
 
 			//复制基本类别副本
-			if (status != BaseTypePageStatus.AutoAdd)
+			if (status != BaseTypePageStatus.Add)
 			{
 				// Without loaded record data the method returns early, so the custom mode, button
 				// state and code numbering below are not set up; DoFormLoaded then reports the
@@ -87,10 +87,10 @@ namespace CarpaClient.Base
 		internal void DoFormLoaded(object sender, EventArgs e)
 		{
 			// 设置初始焦点
-			this.Form.ActiveControl = status == BaseTypePageStatus.Normal || status == BaseTypePageStatus.Display ? "UserCode" : "Fullname";
+			this.Form.ActiveControl = status == BaseTypePageStatus.Modify || status == BaseTypePageStatus.View ? "UserCode" : "Fullname";
 
 			// 新增时不需要检查
-			if (status == BaseTypePageStatus.AutoAdd) return;
+			if (status == BaseTypePageStatus.Add) return;
 
 			// 检查数据是否完整
 			if (!(this.ServerContext["pptypeinfo"] is IHashObject))
@@ -103,7 +103,7 @@ namespace CarpaClient.Base
 		#region GUI控件
 		private void InitForm()
 		{
-			if (status == BaseTypePageStatus.Normal || status == BaseTypePageStatus.Display)
+			if (status == BaseTypePageStatus.Modify || status == BaseTypePageStatus.View)
 			{
 				this.Form.UserCode.Focus();
 			}
@@ -184,9 +184,9 @@ namespace CarpaClient.Base
 			data["rowIndex"] = this.PageParams.GetValue<int>("rowIndex", 0);
 			switch (status)
 			{
-				case BaseTypePageStatus.AutoAdd:
-				case BaseTypePageStatus.Addnew:
-				case BaseTypePageStatus.AddBrother:
+				case BaseTypePageStatus.Add:
+				case BaseTypePageStatus.ClassfiyAdd:
+				case BaseTypePageStatus.Copy:
 					data["parid"] = this.PageParams.GetValue<string>("parid");
 					this.Service.SavePPtypeDataCreate(data, delegate(IHashObject returnObj)
 					{
@@ -208,17 +208,17 @@ namespace CarpaClient.Base
 						SetFormData(data);
 
 						newAddSucceed = true;
-						// After a sibling is added, the page switches to AutoAdd so that the next
+						// After a sibling is added, the page switches to Add so that the next
 						// save creates another record under the same parent, and the page params
 						// carry the new status.
-						if (this.status == BaseTypePageStatus.AddBrother)
+						if (this.status == BaseTypePageStatus.Copy)
 						{
-							this.status = BaseTypePageStatus.AutoAdd;
+							this.status = BaseTypePageStatus.Add;
 							this.PageParams["pagestatus"] = this.status;
 						}
 					});
 					break;
-				case BaseTypePageStatus.Normal:
+				case BaseTypePageStatus.Modify:
 					data["typeid"] = this.PageParams.GetValue<string>("typeid");
 					this.Service.SavePPtypeDataModify(data, delegate()
 					{
@@ -232,7 +232,7 @@ namespace CarpaClient.Base
 						this.Form.DoOk();
 					});
 					break;
-				case BaseTypePageStatus.Display:
+				case BaseTypePageStatus.View:
 					this.Form.DoOk();
 					break;
 			}
@@ -240,10 +240,10 @@ namespace CarpaClient.Base
 
 		private void SetFormData(IHashObject data)
 		{
-			// In AutoAdd the form is cleared for the next entry; otherwise it is reset from a
+			// In Add the form is cleared for the next entry; otherwise it is reset from a
 			// fresh deep copy of the loaded record, so that later edits cannot alter the stored
 			// copy.
-			if (status == BaseTypePageStatus.AutoAdd)
+			if (status == BaseTypePageStatus.Add)
 			{
 				this.Form.DataSource = null;
 			}
@@ -264,7 +264,7 @@ namespace CarpaClient.Base
 		#region 文本改变
 		internal void DoFullnameChange(object sender, EventArgs e)
 		{
-			if (status == BaseTypePageStatus.Display)
+			if (status == BaseTypePageStatus.View)
 				return;
 			// The name is trimmed before the pinyin and short name are derived from it, so padding
 			// spaces never reach either field.

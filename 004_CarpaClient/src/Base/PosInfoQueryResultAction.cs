@@ -15,10 +15,8 @@ using CarpaClient.Common;
 using StringBuilder=System.Text.StringBuilder;
 using Carpa.Net;
 using CarpaClient.Plug;
-using StringHelper=CarpaServer.Base.Util.StringHelper;
 
 using Carpa;
-using Resources=CarpaClient.Common.Resources.POS;
 using MessageBox=Galbenia.Windows.Common.MessageBox;
 using DataGrid=Galbenia.Windows.Controls.DataGrid;
 using Button=Galbenia.Windows.Controls.Button;
@@ -29,7 +27,7 @@ namespace CarpaClient.Base
 	/// Back-office list of POS terminals; each button handler works on the grid's selected row or
 	/// rows, and the buttons are enabled from the user's permissions.
 	/// </summary>
-	public class PosInfoQueryResultAction : ReportBasePager<PosInfoQueryResultForm, PosInfoQueryResultServiceProxy>
+	public class PosInfoQueryResultAction : ReportBasePager<PosInfoQueryResultForm, ZalmeZa.Base.Proxy.PosInfoQueryResultServiceProxy>
 	{
 		public PosInfoQueryResultAction()
 			: base()

@@ -15,7 +15,7 @@ namespace CarpaClient.Base
     /// Page action for renaming price columns; save is refused while two rows share the same
     /// display name.
     /// </summary>
-    public class PriceNameSetListAction : ReportBasePager<PriceNameSetListForm, PriceNameSetListServiceProxy>
+    public class PriceNameSetListAction : ReportBasePager<PriceNameSetListForm, ZalmeZa.Base.Proxy.PriceNameSetListServiceProxy>
     {
         #region InitializeForm
 

@@ -13,7 +13,7 @@ using CommonAttribute;
 namespace CarpaClient.Base
 {
     [ExtendMapAttribute]
-	public class PtypeAuxiliaryUnitSelectActionAction : PageAction<PtypeAuxiliaryUnitSelectActionForm, CarpaServer.Base.Proxy.PtypeAuxiliaryUnitSelectActionServiceProxy> 
+	public class PtypeAuxiliaryUnitSelectActionAction : PageAction<PtypeAuxiliaryUnitSelectActionForm, ZalmeZa.Base.Proxy.PtypeAuxiliaryUnitSelectActionServiceProxy> 
 	{
         Carpa.Collections.IHashObject returnData;
         /// <summary>

@@ -5,6 +5,7 @@ using System.Windows.Controls;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Windows.Markup;
+using Galbenia.Web.Ajax;
 
 
 using Carpa.Collections;

@@ -16,6 +16,7 @@ using CarpaServer.Common.Proxy;
 using Control = Galbenia.Windows.Controls.Control;
 
 namespace CarpaClient.Base
+using Galbenia.Web.Ajax;
 {
     public partial class PtypeEditAction : ReportBasePager<PtypeEditForm, PtypeEditServiceProxy>
     {
@@ -47,7 +48,7 @@ namespace CarpaClient.Base
             // tell whether page data changed, so it must be taken before GridOrderByUnit reorders
             // the grid.
             str = serializer.Serialize(list); //渲染前的数据，用于O3C判断页面数据是否改变
-            Form.RegisterHotKeyMethod(Shortcut.CtrlS, DoCtrlS);
+            CarpaBrowser.RegisterHotKeyMethod(Form, Shortcut.CtrlS, DoCtrlS);
             //  挂载F1事件
             DoFormLoaded();
 

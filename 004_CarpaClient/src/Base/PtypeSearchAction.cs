@@ -114,6 +114,12 @@ namespace CarpaClient.Base {
             this.Service.Delete(obj, pagerId, onSuccess);
         }
         
+        public void BaseStop(IHashObject obj, string pagerId, bool showStopped, WebServiceSucceedEventHandler<bool> onSuccess) {
+        }
+
+        public void BaseStart(IHashObject obj, string pagerId, WebServiceSucceedEventHandler<bool> onSuccess) {
+        }
+
         public void getAtypesLimits(string parid, string type, WebServiceSucceedEventHandler<IHashObject> result) {
         }
         

@@ -12,6 +12,7 @@ using Galbenia.Windows.Controls;
 
 using Galbenia.Windows.Gaml;
 using Galbenia.Windows.Common.Internal;
+using MessageBox = Galbenia.Windows.Common.MessageBox;
 
 namespace CarpaClient.Base
 {

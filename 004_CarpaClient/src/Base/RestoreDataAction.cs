@@ -17,7 +17,7 @@ namespace CarpaClient.Base {
     using Galbenia.Windows.Gaml;
     using Carpa.Collections;
     using Galbenia.Windows.Controls.Primitives;
-
+    using CarpaServer.Tray.Proxy;
     using CarpaServer.Base.Proxy;
     using CarpaServer.Proxy;
     using CarpaClient;

@@ -18,7 +18,7 @@ namespace CarpaClient.Base
 {
 	public class RtypeEditAction : PageAction<RtypeEditForm, RtypeEditServiceProxy>
 	{
-		private BaseTypePageStatus status = BaseTypePageStatus.MultipleEdit;
+		private BaseTypePageStatus status = BaseTypePageStatus.View;
 
 		private string typeIDR = string.Empty;
 
@@ -91,7 +91,7 @@ namespace CarpaClient.Base
 
 		internal void DoFormLoaded(object sender, EventArgs e)
 		{
-			this.Form.ActiveControl = (this.status == BaseTypePageStatus.Edit || this.status == BaseTypePageStatus.MultipleEdit) ? "UserCode" : "Fullname";
+			this.Form.ActiveControl = (this.status == BaseTypePageStatus.Modify || this.status == BaseTypePageStatus.View) ? "UserCode" : "Fullname";
 			if (this.status == BaseTypePageStatus.Add)
 			{
 				return;
@@ -105,7 +105,7 @@ namespace CarpaClient.Base
 
 		private void InitForm()
 		{
-			if (this.status == BaseTypePageStatus.Edit || this.status == BaseTypePageStatus.MultipleEdit)
+			if (this.status == BaseTypePageStatus.Modify || this.status == BaseTypePageStatus.View)
 			{
 				this.Form.UserCode.Focus();
 			}
@@ -186,8 +186,8 @@ namespace CarpaClient.Base
 			switch (this.status)
 			{
 			case BaseTypePageStatus.Add:
-			case BaseTypePageStatus.Save:
-			case BaseTypePageStatus.CreateNext:
+			case BaseTypePageStatus.Copy:
+			case BaseTypePageStatus.ClassfiyAdd:
 				data["parid"] = base.PageParams.GetValue<string>("parid");
 				// The new record id is only known from the server reply, so custom fields are
 				// saved in the callback, after the base record exists.
@@ -214,7 +214,7 @@ namespace CarpaClient.Base
 					});
 				});
 				return;
-			case BaseTypePageStatus.Edit:
+			case BaseTypePageStatus.Modify:
 				data["typeid"] = base.PageParams.GetValue<string>("typeid");
 				// Custom fields are saved with typeIDR, the "typeid" page parameter read in
 				// Initialize, which is the record being edited.
@@ -233,7 +233,7 @@ namespace CarpaClient.Base
 					});
 				});
 				return;
-			case BaseTypePageStatus.MultipleEdit:
+			case BaseTypePageStatus.View:
 				// Multiple edit closes without any server call.
 				this.Form.DoOk();
 				return;
@@ -267,7 +267,7 @@ namespace CarpaClient.Base
 		internal void DoFullnameChange(object sender, EventArgs e)
 		{
 			// In multiple edit the name is shared by several records, so no pinyin is generated.
-			if (this.status == BaseTypePageStatus.MultipleEdit)
+			if (this.status == BaseTypePageStatus.View)
 			{
 				return;
 			}

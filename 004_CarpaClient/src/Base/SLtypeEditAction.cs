@@ -20,7 +20,7 @@ namespace CarpaClient.Base
     /// </summary>
     public class SLtypeEditAction : PageAction<SLtypeEditForm, SLtypeEditServiceProxy>
     {
-        private BaseTypePageStatus status = BaseTypePageStatus.SELECT;
+        private BaseTypePageStatus status = BaseTypePageStatus.View;
         private string typeIDR = string.Empty;
         public SLtypeEditAction(SLtypeEditForm form) : base(form) { }
 
@@ -50,7 +50,7 @@ namespace CarpaClient.Base
             typeIDR = PageParams.GetValue<string>("typeid");
             // InitForm runs before this record check, unlike in ZtypeEdit, so the read-only state
             // is already applied even when setup returns early.
-            if (status != BaseTypePageStatus.ADD)
+            if (status != BaseTypePageStatus.Add)
             {
                 if (!(ServerContext["sltypeinfo"] is IHashObject))
                 {
@@ -72,7 +72,7 @@ namespace CarpaClient.Base
         {
             // The warehouse is fixed by the caller and cannot be changed in this dialog.
             Form.KType.IsReadOnly = true;
-            if (status == BaseTypePageStatus.SELECT)
+            if (status == BaseTypePageStatus.View)
             {
                 SetButton(true);
             }
@@ -98,15 +98,15 @@ namespace CarpaClient.Base
         {
             // When editing or viewing, focus starts on the code; when adding, it starts on the
             // name.
-            Form.ActiveControl = status == BaseTypePageStatus.MODIFY ||
-                                 status == BaseTypePageStatus.SELECT
+            Form.ActiveControl = status == BaseTypePageStatus.Modify ||
+                                 status == BaseTypePageStatus.View
                                      ? "UserCode"
                                      : "Fullname";
             string ktypeID = Form.PageParams.GetValue<string>("ktypeid");
             // The warehouse full name is read from the client base-info cache; if the entry has no
             // "kfullname", the name is left blank.
             IHashObject ktypeInfo = AppUtilsClient.GetbaseInfoCach("ktype", ktypeID);
-            if (status == BaseTypePageStatus.ADD)
+            if (status == BaseTypePageStatus.Add)
             {
                 Form.KtypeID.Value = ktypeID;
                 Form.KType.Text = ktypeInfo.GetValue<string>("kfullname", string.Empty);
@@ -131,7 +131,7 @@ namespace CarpaClient.Base
         /// <param name="e"></param>
         internal void DoFullnameChange(System.Object sender, EventArgs e)
         {
-            if (status == BaseTypePageStatus.SELECT) return;
+            if (status == BaseTypePageStatus.View) return;
             Form.Fullname.Text = Form.Fullname.Text.Trim();
             Form.NamePY.Text = GetBasicInformation.GetPinyinCode(Form.Fullname.Text);
             // Pinyin and short name are both regenerated whenever the full name changes.
@@ -141,7 +141,7 @@ namespace CarpaClient.Base
 
         internal void DoUsercodeChange(System.Object sender, EventArgs e)
         {
-            if (status == BaseTypePageStatus.SELECT) return;
+            if (status == BaseTypePageStatus.View) return;
             Form.UserCode.Text = Form.UserCode.Text.Trim();
         }
         /// <summary>
@@ -193,11 +193,11 @@ namespace CarpaClient.Base
             data["typeIDR"] = typeIDR;
             switch (status)
             {
-                case BaseTypePageStatus.ADD:
-                case BaseTypePageStatus.SAVEAS:
-                // INSERT is handled as a create, the same as ADD and SAVEAS, and SL types are
+                case BaseTypePageStatus.Add:
+                case BaseTypePageStatus.Copy:
+                // ClassfiyAdd is handled as a create, the same as Add and Copy, and SL types are
                 // always created under the root "00000".
-                case BaseTypePageStatus.INSERT:
+                case BaseTypePageStatus.ClassfiyAdd:
                     data["parid"] = "00000";
                     Service.SaveSLtypeDataCreate(
                         data,
@@ -211,7 +211,7 @@ namespace CarpaClient.Base
                         }
                         );
                     break;
-                case BaseTypePageStatus.MODIFY:
+                case BaseTypePageStatus.Modify:
                     data["typeid"] = PageParams.GetValue<string>("typeid");
                     Service.SaveSLtypeDataModify(
                         data,
@@ -225,7 +225,7 @@ namespace CarpaClient.Base
                         }
                         );
                     break;
-                case BaseTypePageStatus.SELECT:
+                case BaseTypePageStatus.View:
                     Form.DoOk();
                     break;
                 default:
@@ -240,7 +240,7 @@ namespace CarpaClient.Base
         private void SetFormData(IHashObject data)
         {
             #region
-            if (status == BaseTypePageStatus.ADD)
+            if (status == BaseTypePageStatus.Add)
             {
                 Form.DataSource = null;
             }

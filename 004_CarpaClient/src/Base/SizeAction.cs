@@ -187,6 +187,14 @@ namespace CarpaClient.Base
 			Service.Delete(obj, pagerId, onSuccess);
 		}
 
+		public void BaseStop(IHashObject obj, string pagerId, bool showStopped, WebServiceSucceedEventHandler<bool> onSuccess)
+		{
+		}
+
+		public void BaseStart(IHashObject obj, string pagerId, WebServiceSucceedEventHandler<bool> onSuccess)
+		{
+		}
+
 		/// <summary>按tname从appini中取得限制内容</summary>
 		/// <param name="parid">类型或品牌id</param>
 		public void getAtypesLimits(string parid, string type, WebServiceSucceedEventHandler<IHashObject> result)

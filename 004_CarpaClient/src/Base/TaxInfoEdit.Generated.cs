@@ -11,7 +11,6 @@ using Galbenia.Windows.Gaml;
 using Carpa.Net;
 using CarpaServer;
 
-using Attribute = CarpaCommon.Attribute;
 using CarpaClient.Base;
 
 namespace CarpaClient.Base

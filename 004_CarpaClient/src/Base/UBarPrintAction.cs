@@ -5,6 +5,7 @@ using Galbenia.Windows.Controls;
 using CarpaServer.Base.Proxy;
 using Galbenia.Windows;
 using Carpa.Collections;
+using Galbenia.Web.Ajax;
 using System.Windows.Browser;
 using Galbenia.Windows.Common;
 

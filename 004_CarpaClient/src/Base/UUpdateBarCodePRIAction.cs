@@ -10,6 +10,7 @@ using Galbenia.Windows.Gaml;
 using Galbenia.Windows.Common;
 using CarpaServer.Base.Proxy;
 using System.Collections;
+using DataGrid = Galbenia.Windows.Controls.DataGrid;
 
 namespace CarpaClient.Base
 {

@@ -15,6 +15,7 @@ using Carpa.Net;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Common;
 using System.Windows.Media.Imaging;
+using Image = System.Windows.Controls.Image;
 
 namespace CarpaClient.Base
 {

@@ -2,13 +2,14 @@ using System;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media.Animation;
-
+using System.Collections;
 using Carpa.Net;
 using Galbenia.Windows.Gaml;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using CarpaServer.Base.Proxy;
 using Carpa.Collections;
+using Galbenia.Web.Ajax;
 namespace CarpaClient.Base
 {
     public class UserGroupEditAction : PageAction<UserGroupEditForm, UserGroupEditServiceProxy>

@@ -20,7 +20,7 @@ namespace CarpaClient.Base
     /// </summary>
     public class ZtypeEditAction : PageAction<ZtypeEditForm, ZtypeEditServiceProxy>
     {
-        private BaseTypePageStatus status = BaseTypePageStatus.SELECT;
+        private BaseTypePageStatus status = BaseTypePageStatus.View;
         private string typeIDR = string.Empty;
         /// <summary>
         /// Default parent ID used when the page params give no "parid"; it is also the fallback
@@ -58,9 +58,9 @@ namespace CarpaClient.Base
         public override void Initialize()
         {
             base.Initialize();
-            // Every mode except ADD needs the record in ServerContext. If it is missing, setup
+            // Every mode except Add needs the record in ServerContext. If it is missing, setup
             // stops here, and DoFormLoaded then alerts and closes the form.
-            if (status != BaseTypePageStatus.ADD)
+            if (status != BaseTypePageStatus.Add)
             {
                 if (!(ServerContext["ztypeinfo"] is IHashObject))
                 {
@@ -68,7 +68,7 @@ namespace CarpaClient.Base
                 }
                 ztypeCopyInfo = new HashObject();
                 // The copy is kept so that SetFormData can reload the original values after each
-                // create in SAVEAS mode.
+                // create in Copy mode.
                 ztypeCopyInfo = (ServerContext["ztypeinfo"] as IHashObject).Clone(true);
             }
             InitForm();
@@ -84,7 +84,7 @@ namespace CarpaClient.Base
 
         internal void DoFormLoaded(System.Object sender, EventArgs e)
         {
-            if (status == BaseTypePageStatus.ADD)
+            if (status == BaseTypePageStatus.Add)
             {
                 return;
             }
@@ -101,9 +101,9 @@ namespace CarpaClient.Base
         //当打开窗体时更改Form的界面状态
         private void InitForm()
         {
-            if (status == BaseTypePageStatus.MODIFY || status == BaseTypePageStatus.SAVEAS || status == BaseTypePageStatus.SELECT)
+            if (status == BaseTypePageStatus.Modify || status == BaseTypePageStatus.Copy || status == BaseTypePageStatus.View)
             {
-                // In ADD mode no stored record exists, so the else branch defaults the negative
+                // In Add mode no stored record exists, so the else branch defaults the negative
                 // flag to checked.
                 Form.Negative.IsChecked = ((IHashObject)ServerContext["ztypeinfo"]).GetValue<bool>("negative");
             }
@@ -166,9 +166,9 @@ namespace CarpaClient.Base
             data["rowIndex"] = PageParams.GetValue<int>("rowIndex", 0);
             switch (status)
             {
-                case BaseTypePageStatus.ADD:
-                case BaseTypePageStatus.SAVEAS:
-                    // ADD and SAVEAS both create a new record under the parent from the page
+                case BaseTypePageStatus.Add:
+                case BaseTypePageStatus.Copy:
+                    // Add and Copy both create a new record under the parent from the page
                     // params; this is read directly here, not from the defaulted parID field.
                     data["parid"] = PageParams.GetValue<string>("parid");
                     Service.SaveZtypeDataCreate(
@@ -185,7 +185,7 @@ namespace CarpaClient.Base
                         }
                         );
                     break;
-                case BaseTypePageStatus.MODIFY:
+                case BaseTypePageStatus.Modify:
                     data["typeid"] = PageParams.GetValue<string>("typeid");
                     Service.SaveZtypeDataModify(
                         data,
@@ -193,19 +193,19 @@ namespace CarpaClient.Base
                         {
                             if (TargetForm != null)
                             {
-                                // In MODIFY mode the cache entry for this typeid is invalidated
+                                // In Modify mode the cache entry for this typeid is invalidated
                                 // and then reloaded, so other screens see the edit.
                                 GetBasicInformation.RefreshGrid(TargetForm, status, PageParams);
                                 XWClientBaseInfoCache.InvalidateBaseInfoCache("ztype", data["typeid"]);
                                 XWClientBaseInfoCache.UpdateCache("ztype", "ztypeid", data["typeid"]);
                             }
-                            // MODIFY closes the dialog after saving, while ADD and SAVEAS stay
+                            // Modify closes the dialog after saving, while Add and Copy stay
                             // open for further entry.
                             Form.DoOk();
                         }
                         );
                     break;
-                case BaseTypePageStatus.SELECT:
+                case BaseTypePageStatus.View:
                     Form.DoOk();
                     break;
                 default:
@@ -220,13 +220,13 @@ namespace CarpaClient.Base
         private void SetFormData(IHashObject data)
         {
             #region
-            if (status == BaseTypePageStatus.ADD)
+            if (status == BaseTypePageStatus.Add)
             {
                 Form.DataSource = null;
             }
             else
             {
-                // SAVEAS resets the form to a fresh clone of the original copy, so repeated saves
+                // Copy resets the form to a fresh clone of the original copy, so repeated saves
                 // each start from the same source values.
                 Form.DataSource = ztypeCopyInfo.Clone(true);
             }
@@ -247,7 +247,7 @@ namespace CarpaClient.Base
         //全称
         internal void DoFullnameChange(System.Object sender, EventArgs e)
         {
-            if (status == BaseTypePageStatus.SELECT) return;
+            if (status == BaseTypePageStatus.View) return;
             // Trimming here also changes the text that is stored, and the pinyin code is then
             // regenerated from the trimmed name.
             Form.Fullname.Text = Form.Fullname.Text.Trim();

@@ -72,6 +72,15 @@ namespace Galbenia.Windows.Controls
             set { IsChecked = ToFlag(value); }
         }
 
+        /// <summary>
+        /// Whether it is checked, as the pages test it (never indeterminate).
+        /// </summary>
+        public new bool IsChecked
+        {
+            get { return base.IsChecked == true; }
+            set { base.IsChecked = value; }
+        }
+
         public new bool IsVisible
         {
             get { return Visibility == Visibility.Visible; }
@@ -206,6 +215,15 @@ namespace Galbenia.Windows.Controls
         {
             get { return IsChecked == true; }
             set { IsChecked = ToFlag(value); }
+        }
+
+        /// <summary>
+        /// Whether it is checked, as the pages test it (never indeterminate).
+        /// </summary>
+        public new bool IsChecked
+        {
+            get { return base.IsChecked == true; }
+            set { base.IsChecked = value; }
         }
 
         public new bool IsVisible

@@ -262,7 +262,15 @@ namespace Galbenia.Windows.Controls
         /// </summary>
         public TProxy Service
         {
-            get { return service ?? (service = new TProxy()); }
+            get
+            {
+                if (service == null)
+                {
+                    service = new TProxy();
+                    service.OwningAction = this;
+                }
+                return service;
+            }
         }
 
         internal override PageServiceProxy PageService

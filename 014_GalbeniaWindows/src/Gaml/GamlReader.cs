@@ -99,7 +99,7 @@ namespace Galbenia.Windows.Gaml
                 if (child.Name.LocalName.Contains("."))
                 {
                     string propName = child.Name.LocalName.Substring(child.Name.LocalName.IndexOf('.') + 1);
-                    PropertyInfo prop = tag.Type.GetProperty(propName);
+                    PropertyInfo prop = FindProperty(tag.Type, propName);
                     if (prop == null) throw new InvalidOperationException(string.Format("视图“{0}”中“{1}”没有属性“{2}”", viewName, Describe(element), propName));
                     foreach (XElement item in child.Elements()) AddChild(control, prop, Create(form, item, viewName));
                     continue;
@@ -117,7 +117,7 @@ namespace Galbenia.Windows.Gaml
             if (name != null || iControl != null) form.RegisterElement(name, control);
             if (name != null && tag.ServerContextPropName != null && !(control is IServerContextControl))
             {
-                form.ServerContextControls[name] = new PropertyBinding(control, tag.Type.GetProperty(tag.ServerContextPropName));
+                form.ServerContextControls[name] = new PropertyBinding(control, FindProperty(tag.Type, tag.ServerContextPropName));
             }
             return control;
         }
@@ -140,7 +140,7 @@ namespace Galbenia.Windows.Gaml
             {
                 if (attribute.IsNamespaceDeclaration) continue;
                 string propName = attribute.Name.LocalName;
-                PropertyInfo prop = control.GetType().GetProperty(propName);
+                PropertyInfo prop = FindProperty(control.GetType(), propName);
                 // The edition and module tags are the reader's (ClientSettings.RegisterVersionPermitProvider).
                 if (prop == null && (propName == "VersionTag" || propName == "ModuleTag")) continue;
                 if (prop == null) throw new InvalidOperationException(string.Format("视图“{0}”中“{1}”没有属性“{2}”", viewName, Describe(element), propName));
@@ -149,6 +149,20 @@ namespace Galbenia.Windows.Gaml
                 if (propName == "Name") name = attribute.Value;
             }
             return name;
+        }
+
+        /// <summary>
+        /// The public property name of type, the most derived one where a control hides a base
+        /// property under its own type (CheckBox.IsChecked is bool, not bool?).
+        /// </summary>
+        internal static PropertyInfo FindProperty(Type type, string name)
+        {
+            for (Type t = type; t != null; t = t.BaseType)
+            {
+                PropertyInfo prop = t.GetProperty(name, BindingFlags.Public | BindingFlags.Instance | BindingFlags.Static | BindingFlags.DeclaredOnly);
+                if (prop != null) return prop;
+            }
+            return null;
         }
 
         static string Describe(XElement element)

@@ -107,7 +107,7 @@ namespace Galbenia.Windows.Gaml
         internal static PropertyInfo GetContentProperty(Type type)
         {
             ContentPropertyAttribute content = (ContentPropertyAttribute)Attribute.GetCustomAttribute(type, typeof(ContentPropertyAttribute), true);
-            return content == null ? null : type.GetProperty(content.Name);
+            return content == null ? null : GamlReader.FindProperty(type, content.Name);
         }
     }
 }

@@ -52,6 +52,62 @@ namespace Carpa.Net
         {
             if (string.IsNullOrEmpty(servicePath)) throw new ArgumentNullException("servicePath");
             this.servicePath = servicePath;
+            EnableShowWaiting = true;
+        }
+
+        int callsInFlight;
+        string waitingText;
+
+        /// <summary>
+        /// Whether a call asked for with ShowWaiting shows its waiting box (on by default).
+        /// </summary>
+        public bool EnableShowWaiting { get; set; }
+
+        /// <summary>
+        /// Set before a call: the form that owns the proxy (its page's form) is disabled until the
+        /// call has answered.
+        /// </summary>
+        public bool AutoDisableOwningForm { get; set; }
+
+        /// <summary>
+        /// Whether a call of this proxy is waiting for its answer.
+        /// </summary>
+        public bool IsBusy
+        {
+            get { return callsInFlight > 0; }
+        }
+
+        /// <summary>
+        /// The page action that created this proxy; its form is the owning form.
+        /// </summary>
+        internal PageAction OwningAction { get; set; }
+
+        /// <summary>
+        /// The next call shows waitingText in a waiting box until it has answered.
+        /// </summary>
+        public void ShowWaiting(System.Windows.UIElement waitingParentElement, string waitingText)
+        {
+            this.waitingText = waitingText ?? string.Empty;
+        }
+
+        /// <summary>
+        /// Starts a call: counts it, shows the waiting box and disables the owning form as asked;
+        /// the returned action undoes that when the call has answered.
+        /// </summary>
+        Action BeginCall()
+        {
+            callsInFlight++;
+            IWaitingProgressor waiting = EnableShowWaiting && waitingText != null ? UIUtils.ShowWaitingProgressor(waitingText) : null;
+            Form disabled = AutoDisableOwningForm && OwningAction != null ? OwningAction.Form : null;
+            waitingText = null;
+            AutoDisableOwningForm = false;
+            if (disabled != null) disabled.IsEnabled = false;
+            return delegate
+            {
+                callsInFlight--;
+                if (waiting != null) waiting.Hide();
+                if (disabled != null) disabled.IsEnabled = true;
+            };
         }
 
         public string ServicePath
@@ -83,8 +139,10 @@ namespace Carpa.Net
         protected void Invoke<T>(string methodName, IHashObject parameters, WebServiceSucceedEventHandler<T> onSuccess, WebServiceFailedEventHandler onFailure)
         {
             WebClient client = CreateClient();
+            Action endCall = BeginCall();
             client.UploadStringCompleted += delegate(object sender, UploadStringCompletedEventArgs e)
             {
+                endCall();
                 T result;
                 try
                 {
@@ -128,6 +186,7 @@ namespace Carpa.Net
         protected T Invoke<T>(string methodName, IHashObject parameters)
         {
             string reply;
+            Action endCall = BeginCall();
             try
             {
                 reply = CreateClient().UploadString(GetMethodUri(methodName), "POST", serializer.Serialize(parameters));
@@ -135,6 +194,10 @@ namespace Carpa.Net
             catch (WebException ex)
             {
                 throw ReadError(ex);
+            }
+            finally
+            {
+                endCall();
             }
             return ReadResult<T>(reply);
         }
