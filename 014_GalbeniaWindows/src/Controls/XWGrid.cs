@@ -106,6 +106,20 @@ namespace Galbenia.Windows.Controls
         public bool NeedResponseMouseWheelEvent { get; set; }
 
         /// <summary>
+        /// The user may add, change and delete columns of self-defined fields.
+        /// </summary>
+        public bool AllowAddSelfColumn { get; set; }
+
+        public bool AllowModifySelfColumn { get; set; }
+
+        public bool AllowDeleteSelfColumn { get; set; }
+
+        /// <summary>
+        /// The user may hide the columns of self-defined fields.
+        /// </summary>
+        public bool AllowHideDSF { get; set; }
+
+        /// <summary>
         /// The rows that fit in the grid.
         /// </summary>
         public int DisplayRowCount
@@ -229,13 +243,27 @@ namespace Galbenia.Windows.Controls
             XWGridPopopMenuEventArgs args = new XWGridPopopMenuEventArgs(menu, this);
             EventHandler<XWGridPopopMenuEventArgs> loading = PopopMenuLoading;
             if (loading != null) loading(this, args);
+            if (AllowExport)
+            {
+                MenuItem export = new MenuItem { Text = "导出到 Excel" };
+                export.Click += delegate { ExportXls(); };
+                menu.Items.Add(export);
+            }
             EventHandler<XWGridPopopMenuEventArgs> loaded = PopopMenuLoaded;
             if (loaded != null) loaded(this, args);
-            //PENDING-CFPANEL menu.PopupAt(e.GetPosition(null));
+            menu.PopupAt(e.GetPosition(null));
             e.Handled = true;
         }
 
         #endregion
+
+        /// <summary>
+        /// Gives the columns the captions the user set for them (the grid's saved layout).
+        /// </summary>
+        public void GetSelfCaptiuon(object sender, EventArgs e)
+        {
+            ApplyConfig();
+        }
 
         /// <summary>
         /// Saves the visible columns of the rows as a tab separated sheet that Excel opens.
@@ -262,7 +290,7 @@ namespace Galbenia.Windows.Controls
         /// <summary>
         /// Adds the user's columns (a business column's definition each) after the grid's.
         /// </summary>
-        public void AppendColumnByUser(IList<Column> columns)
+        public void AppendColumnByUser(IEnumerable<Column> columns)
         {
             foreach (Column column in columns) Columns.Add(column);
             if (setBusinessColumn != null) setBusinessColumn(this, 1);
