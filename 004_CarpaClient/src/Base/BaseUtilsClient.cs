@@ -6,6 +6,7 @@ using CarpaClient.Plug;
 using Galbenia.Windows.Common;
 using CarpaServer.Proxy;
 using System.Text.RegularExpressions;
+using System.Numerics;
 using CarpaClient.Utils;
 using CarpaClient.Service;
 
@@ -749,7 +750,7 @@ namespace CarpaClient.Base
 				int length = m.Value.Length;
 				// BigInteger is used so digit runs longer than an int or long can hold still
 				// increment without overflow.
-				BigInteger bi = new BigInteger(m.Value, 10) + 1;
+				BigInteger bi = BigInteger.Parse(m.Value) + 1;
 				// The zero padding keeps the original width, so "A009" becomes "A010". When the
 				// run is all nines, the result grows by one digit, so "99" becomes "100".
 				result += bi.ToString().PadLeft(length, '0');

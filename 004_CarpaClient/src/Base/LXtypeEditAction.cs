@@ -113,8 +113,8 @@ namespace CarpaClient.Base {
         /// </summary>
         /// <param name="value">输入状态</param>
         private void SetButton(bool value) {
-            CarpaClientScheme.ControlUtils.SetTextChange(this.Form.Controls, "GroupEdit", value);
-            CarpaClientScheme.ControlUtils.SetTextChange(this.Form.Controls, "GroupSelectEdit", value);
+            CarpaClient.ControlUtils.SetTextChange(this.Form.Controls, "GroupEdit", value);
+            CarpaClient.ControlUtils.SetTextChange(this.Form.Controls, "GroupSelectEdit", value);
             this.Form.IncreaseNumber.IsEnabled = !value;
             this.Form.Confirm.IsEnabled = !value;
         }

@@ -102,7 +102,7 @@ namespace CarpaClient.Base
 		/// <param name="value"></param>
 		private void SetButton(bool value)
 		{
-			CarpaClientScheme.ControlUtils.SetTextChange(Form.Controls, "GroupEdit", value);
+			CarpaClient.ControlUtils.SetTextChange(Form.Controls, "GroupEdit", value);
 			Form.IncreaseNumber.IsEnabled = !value;
 			Form.Confirm.IsEnabled = !value;
 		}

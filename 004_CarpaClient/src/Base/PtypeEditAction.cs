@@ -15,8 +15,9 @@ using System.Windows.Controls;
 using CarpaServer.Common.Proxy;
 using Control = Galbenia.Windows.Controls.Control;
 
-namespace CarpaClient.Base
 using Galbenia.Web.Ajax;
+
+namespace CarpaClient.Base
 {
     public partial class PtypeEditAction : ReportBasePager<PtypeEditForm, PtypeEditServiceProxy>
     {
