@@ -97,17 +97,35 @@ namespace Carpa.Net
         Action BeginCall()
         {
             callsInFlight++;
-            IWaitingProgressor waiting = EnableShowWaiting && waitingText != null ? UIUtils.ShowWaitingProgressor(waitingText) : null;
-            Form disabled = AutoDisableOwningForm && OwningAction != null ? OwningAction.Form : null;
+            IWaitingProgressor waiting = EnableShowWaiting && waitingText != null ? ShowWaitingProgressor(waitingText) : null;
+            Action enableForm = AutoDisableOwningForm && OwningAction != null ? DisableForm(OwningAction) : null;
             waitingText = null;
             AutoDisableOwningForm = false;
-            if (disabled != null) disabled.IsEnabled = false;
             return delegate
             {
                 callsInFlight--;
                 if (waiting != null) waiting.Hide();
-                if (disabled != null) disabled.IsEnabled = true;
+                if (enableForm != null) enableForm();
             };
+        }
+
+        /// <summary>
+        /// The waiting box of UIUtils, called from a method of its own for the reason DisableForm gives.
+        /// </summary>
+        static IWaitingProgressor ShowWaitingProgressor(string text)
+        {
+            return UIUtils.ShowWaitingProgressor(text);
+        }
+
+        /// <summary>
+        /// Disables the action's form; the returned action enables it again. A method of its own, so
+        /// that a call with no owning form loads no control type.
+        /// </summary>
+        static Action DisableForm(PageAction action)
+        {
+            Form form = action.Form;
+            form.IsEnabled = false;
+            return delegate { form.IsEnabled = true; };
         }
 
         public string ServicePath
