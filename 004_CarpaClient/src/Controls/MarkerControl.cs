@@ -5,13 +5,11 @@ using System.Windows.Controls;
 using System.Windows.Input;
 using System.Windows.Media;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Data;
-using CarpaClient.ViewModel;
 using CarpaClient.Utils;
 using System.Collections.Generic;
 using Carpa.Collections;
-using Galbenia.Serialization.Json;
 using Galbenia.Windows.Common;
+using Control = Galbenia.Windows.Controls.Control;
 
 namespace CarpaClient.Controls
 {

@@ -8,10 +8,9 @@ using System.Windows.Input;
 using System.Windows.Media;
 using System.Windows.Media.Animation;
 using Carpa.Collections;
-using Galbenia.Serialization.Json;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Data;
+using Control = Galbenia.Windows.Controls.Control;
 
 namespace CarpaClient.Controls
 {

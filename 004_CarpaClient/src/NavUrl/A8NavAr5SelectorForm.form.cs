@@ -3,13 +3,10 @@ using System.Windows.Browser;
 using System.Windows.Controls;
 using System.Windows.Ink;
 using System.Windows.Media.Animation;
-using Carpa.Framework;
 using Carpa.Silverlight;
-using Carpa.Silverlight.Forms;
 using Galbenia.Windows.Controls;
-using ModelObject;
 using CarpaServer.Proxy;
-using Carpa.Service.AppData;
+using Button = Galbenia.Windows.Controls.Button;
 
 namespace CarpaClient.NavUrl
 {
