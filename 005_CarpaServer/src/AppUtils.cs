@@ -664,6 +664,98 @@ namespace CarpaServer
             return null;
         }
 
+
+        /// <summary>
+        /// 往来单位的类别（BTypeLx）：客户与供应商不分开（UserConfig.BtypeAll）时为 3，
+        /// 否则采购（kind 为 cg）为 2（供应商），销售为 1（客户）
+        /// </summary>
+        public static string GetBtypeAll(string kind)
+        {
+            if (UserConfig.BtypeAll) return "3";
+            return kind == "cg" ? "2" : "1";
+        }
+
+        /// <summary>
+        /// 基础资料表 table 中 typeid 的记录；checkLevel 大于 0 时，该记录（根 00000 除外）不存在即报错
+        /// </summary>
+        public static IHashObject GetBaseInfo(string table, string typeid, int checkLevel)
+        {
+            using (DbHelper db = CreateDbHelper())
+            {
+                db.AddParameter("@typeid", typeid ?? "");
+                IHashObject row = db.SelectFirstRow("SELECT * FROM " + QuoteName(table) + " WHERE TypeID = @typeid");
+                CheckError(checkLevel > 0 && row == null && typeid != "00000", "该记录已不存在，可能已被其他操作员删除！");
+                return row;
+            }
+        }
+
+        /// <summary>
+        /// 表名等标识符加上方括号
+        /// </summary>
+        public static string QuoteName(string name)
+        {
+            return "[" + (name ?? "").Replace("]", "]]") + "]";
+        }
+
+        /// <summary>
+        /// 单据类型 billType 的名称（单据类型表）；无此类型时为空串
+        /// </summary>
+        public static string ChkBillInfo(string billType)
+        {
+            int type;
+            return int.TryParse(billType, out type) ? CheckBillInfo(type, 2, 0) ?? string.Empty : string.Empty;
+        }
+
+        /// <summary>
+        /// 日期为最大值（表示无日期）时为 emptyValue，否则原样返回
+        /// </summary>
+        public static string MaxDateTimeToEmpty(string date, string emptyValue = "")
+        {
+            DateTime value;
+            if (DateTime.TryParse(date, out value) && value.Date == DateTime.MaxValue.Date)
+                return emptyValue;
+            return date;
+        }
+
+        /// <summary>
+        /// 昨天，yyyy-MM-dd
+        /// </summary>
+        public static string GetYesterday()
+        {
+            return DateTime.Today.AddDays(-1).ToString("yyyy-MM-dd");
+        }
+
+        /// <summary>
+        /// 系统设置已改：重新读取当前帐套的 UserConfig、SysData、SysData1 设置
+        /// </summary>
+        public static void ClearSystemSettingCache()
+        {
+            UserConfig.InvalidateCache();
+            SysData.InvalidateCache();
+            SysData1.InvalidateCache();
+        }
+
+        /// <summary>
+        /// 商品 ptypeid 的各价格（或折扣）类型及该商品的价格（PtypePrice）：kind 1 销售价格（S）、2 销售折扣（D）、
+        /// 3 采购价格（B）、4 采购折扣（K）、5 扣率（M）；非管理员只列有权限（EmployeePower）的类型；按 SortLevel
+        /// </summary>
+        public static DataTable GetPtypePriceTypes(string ptypeid, int kind)
+        {
+            using (DbHelper db = CreateDbHelper())
+            {
+                db.AddParameter("@ptypeid", ptypeid ?? "");
+                db.AddParameter("@type", "SDBKM".Substring(kind - 1, 1));
+                string sql = "SELECT t.*, ISNULL(p.Price,0) AS price, ISNULL(p.Price,0) AS hideprice FROM PriceType t LEFT JOIN PtypePrice p ON p.PriceTypeid = t.PriceTypeID AND p.Ptypeid = @ptypeid WHERE t.[Type] = @type";
+                if (!UserInfo.IsAdmin)
+                {
+                    db.AddParameter("@operator", UserInfo.UserID);
+                    db.AddParameter("@module", kind <= 2 ? 1201 : kind <= 4 ? 1202 : 1203);
+                    sql += " AND t.PriceTypeID IN (SELECT ActionID FROM EmployeePower WHERE Etypeid = @operator AND ModuleID = @module)";
+                }
+                return db.ExecuteSQL(sql + " ORDER BY t.SortLevel");
+            }
+        }
+
         #endregion
 
         #region 产品版本
@@ -723,6 +815,26 @@ namespace CarpaServer
             return (edition == "2" && (offLine == "4" || offLine == "5")) ||
                 (edition == "5" && (offLine == "6" || offLine == "7")) ||
                 (edition == "8" && (offLine == "10" || offLine == "11"));
+        }
+
+        /// <summary>
+        /// 是否为最终版（TOP）：帐套 SysData 的 IssueVersion 带 TOP 标记
+        /// </summary>
+        public static bool IsTopEdition()
+        {
+            return IsTopEdition(ConnectionString);
+        }
+
+        /// <summary>
+        /// 连接 connectionString 的帐套是否为最终版（TOP）
+        /// </summary>
+        public static bool IsTopEdition(string connectionString)
+        {
+            using (DbHelper db = CreateDbHelper(connectionString))
+            {
+                IHashObject row = db.SelectFirstRow("SELECT SubValue FROM SysData WHERE SubName = 'IssueVersion'");
+                return row != null && row.GetValue<string>("subvalue", string.Empty).Contains("TOP");
+            }
         }
 
         #endregion

@@ -179,5 +179,26 @@ namespace CarpaServer
             Settings.InvalidateClientCache(SysDataClientCacheProvider.CacheName);
         }
         #endregion
+
+        /// <summary>
+        /// 帐套 database 的设置已改：清除其缓存，下次读取时重新载入
+        /// </summary>
+        public static void InvalidateCache(string database)
+        {
+            RemoveDatabase(cache, database);
+            Settings.InvalidateClientCache(SysDataClientCacheProvider.CacheName);
+        }
+
+        /// <summary>
+        /// 从按连接串缓存的设置中删去连到帐套 database 的各项
+        /// </summary>
+        internal static void RemoveDatabase(Hashtable settings, string database)
+        {
+            foreach (string connection in new ArrayList(settings.Keys))
+            {
+                if (string.Equals(new System.Data.SqlClient.SqlConnectionStringBuilder(connection).InitialCatalog, database, StringComparison.OrdinalIgnoreCase))
+                    settings.Remove(connection);
+            }
+        }
     }
 }

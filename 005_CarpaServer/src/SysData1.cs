@@ -65,5 +65,23 @@ namespace CarpaServer
         {
             cache.Clear();
         }
+
+        /// <summary>
+        /// 设置已改：重新读取当前帐套的设置
+        /// </summary>
+        public static void InvalidateCache()
+        {
+            Refresh();
+            Galbenia.Web.Script.Settings.InvalidateClientCache(SysData1ClientCacheProvider.CacheName);
+        }
+
+        /// <summary>
+        /// 帐套 database 的设置已改：清除其缓存，下次读取时重新载入
+        /// </summary>
+        public static void InvalidateCache(string database)
+        {
+            SysData.RemoveDatabase(cache, database);
+            Galbenia.Web.Script.Settings.InvalidateClientCache(SysData1ClientCacheProvider.CacheName);
+        }
     }
 }

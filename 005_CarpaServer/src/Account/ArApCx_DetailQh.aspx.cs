@@ -75,7 +75,7 @@ namespace CarpaServer.Account
                 // does not reach the client.
                 try
                 {
-                    dbHelper.ExecuteProcedureAndReturnValue("Web_UpdateBillTeamNo", out result);
+                    dbHelper.ExecuteProcedureAndReturnValue("Web_UpdateBillTeamNo", ref result);
                 }
                 catch (Exception)
                 {
@@ -103,7 +103,7 @@ namespace CarpaServer.Account
                 dbHelper.AddParameter("@Operate", 1);
                 try
                 {
-                    dbHelper.ExecuteProcedureAndReturnValue("Web_UpdateBillTeamNo", out result);
+                    dbHelper.ExecuteProcedureAndReturnValue("Web_UpdateBillTeamNo", ref result);
                 }
                 catch (Exception)
                 {

@@ -1134,7 +1134,7 @@ namespace CarpaServer.Base{
         public static DataTable SelE(DbHelper db, BaseTypeOfDeleteBaseInfo type, string parid, int ifDeleted, string userId)
         {
             int r = 0;
-            DataTable dt = db.ExecuteProcedureAndReturnValue("SelE", out r, parid, XTypeToString(type), ifDeleted, AppUtils.UserInfo.UserID);
+            DataTable dt = db.ExecuteProcedureAndReturnValue("SelE", ref r, parid, XTypeToString(type), ifDeleted, AppUtils.UserInfo.UserID);
             if (r == 0)
                 return dt;
             else
@@ -1154,7 +1154,7 @@ namespace CarpaServer.Base{
         public static DataTable SelEAtype(DbHelper db, BaseTypeOfDeleteBaseInfo type, string parid, int ifDeleted, string userId)
         {
             int r = 0;
-            DataTable dt = db.ExecuteProcedureAndReturnValue("SelAtype", out r, parid, XTypeToString(type), ifDeleted, AppUtils.UserInfo.UserID);
+            DataTable dt = db.ExecuteProcedureAndReturnValue("SelAtype", ref r, parid, XTypeToString(type), ifDeleted, AppUtils.UserInfo.UserID);
             if (r == 0)
                 return dt;
             else
@@ -1174,7 +1174,7 @@ namespace CarpaServer.Base{
         public static DataTable SelB(DbHelper db, BaseTypeOfDeleteBaseInfo type, string parid, int ifDeleted, string startdate, string enddate)
         {
             int r = 0;
-            DataTable dt = db.ExecuteProcedureAndReturnValue("SelB", out r, parid, XTypeToString(type), ifDeleted, startdate, enddate, AppUtils.UserInfo.UserID);
+            DataTable dt = db.ExecuteProcedureAndReturnValue("SelB", ref r, parid, XTypeToString(type), ifDeleted, startdate, enddate, AppUtils.UserInfo.UserID);
 
             if (r == 0)
                 return dt;
@@ -1205,7 +1205,7 @@ namespace CarpaServer.Base{
             int r = 0;
             IHashObject outValues = new HashObject();
 
-            DataTable dt = db.ExecuteProcedureAndReturnValue("Web_SearchBase", out r, loginUserCode, (int)mode, userCode, fullName, pageNo, pageCount, filters, barcode, KTypeId, parid, pageSize);
+            DataTable dt = db.ExecuteProcedureAndReturnValue("Web_SearchBase", ref r, loginUserCode, (int)mode, userCode, fullName, pageNo, pageCount, filters, barcode, KTypeId, parid, pageSize);
 
             if (r == 0)
             {
@@ -1397,7 +1397,7 @@ namespace CarpaServer.Base{
             int r = 0;
             IHashObject outValues = new HashObject();
 
-            DataTable dt = db.ExecuteProcedureAndReturnValue("Web_SearchBasePrint", out r, loginUserCode, (int)mode, userCode, fullName, pageNo, pageCount, filters, barcode, KTypeId, parid);
+            DataTable dt = db.ExecuteProcedureAndReturnValue("Web_SearchBasePrint", ref r, loginUserCode, (int)mode, userCode, fullName, pageNo, pageCount, filters, barcode, KTypeId, parid);
 
             if (r == 0)
             {
@@ -2120,9 +2120,18 @@ namespace CarpaServer.Base{
             Context["DisplayRowCount"] = CurrUser.DisplayRowCount;
             Context["PagerPageSize"] = CurrUser.DisplayRowCount;
         }
-    
-}
-   
 
-       
+        /// <summary>
+        /// 按编号找基础资料：pdata 的 tname 为表名，usercode 为编号；返回第一条未删除的记录，无则为空
+        /// </summary>
+        public static IHashObject getBase(IHashObject pdata)
+        {
+            using (DbHelper db = AppUtils.CreateDbHelper())
+            {
+                db.AddParameter("@usercode", pdata.GetValue<string>("usercode", ""));
+                IHashObject row = db.SelectFirstRow("SELECT TOP 1 * FROM " + AppUtils.QuoteName(pdata.GetValue<string>("tname", "")) + " WHERE UserCode = @usercode AND deleted = 0");
+                return row ?? new HashObject();
+            }
+        }
     }
+}

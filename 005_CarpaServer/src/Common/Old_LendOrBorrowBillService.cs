@@ -113,7 +113,7 @@ namespace CarpaServer.Common
             // Arguments are positional, and their order differs from the field order: stypeid
             // comes before chvOperatorID, and ptypeid comes after oldBillType. This order must
             // match the procedure's parameter list.
-            dt = dbHelper.ExecuteProcedureAndReturnValue(this.queryParams.strProcName, out rowCount, this.queryParams.startDate, this.queryParams.endDate, this.queryParams.dealbtypeid, this.queryParams.etypeid, this.queryParams.ktypeid, this.queryParams.stypeid, this.queryParams.chvOperatorID, this.queryParams.oldBillType, this.queryParams.ptypeid, this.queryParams.billtype);
+            dt = dbHelper.ExecuteProcedureAndReturnValue(this.queryParams.strProcName, ref rowCount, this.queryParams.startDate, this.queryParams.endDate, this.queryParams.dealbtypeid, this.queryParams.etypeid, this.queryParams.ktypeid, this.queryParams.stypeid, this.queryParams.chvOperatorID, this.queryParams.oldBillType, this.queryParams.ptypeid, this.queryParams.billtype);
 
             // A null result becomes an empty table, so callers always get a DataTable.
             if (dt == null)

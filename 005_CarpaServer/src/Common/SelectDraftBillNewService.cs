@@ -172,7 +172,7 @@ namespace CarpaServer.Common
                 else
                 {
                     int rc = 0;
-                    DataTable atypeDt = dbHelper.ExecuteProcedureAndReturnValue("Web_GetAtype",out rc,
+                    DataTable atypeDt = dbHelper.ExecuteProcedureAndReturnValue("Web_GetAtype",ref rc,
                     pageBillType,
                     queryParams["stypeid"]);
                     if (atypeDt != null && atypeDt.Rows.Count != 0)

@@ -109,7 +109,7 @@ namespace CarpaServer.Common
 
             int retcode = 0;
             // If stypeid is missing, Web_GetAtype gets "".
-            DataTable dt1 = dbHelper.ExecuteProcedureAndReturnValue("Web_GetAtype", out retcode, queryParams.GetValue<string>("billtype"), queryParams.GetValue<string>("stypeid", ""));
+            DataTable dt1 = dbHelper.ExecuteProcedureAndReturnValue("Web_GetAtype", ref retcode, queryParams.GetValue<string>("billtype"), queryParams.GetValue<string>("stypeid", ""));
             if (dt1 != null && dt1.Rows.Count != 0)
             {
                 // The atypeid1 columns exist only when Web_GetAtype returns rows. Every result row

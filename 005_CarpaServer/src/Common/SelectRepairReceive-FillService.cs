@@ -134,7 +134,7 @@ namespace CarpaServer.Common
             {
                 int retVal = 0;
                 // retVal is not read. Only the first row of the result is used.
-                DataTable resDt = dbHelper.ExecuteProcedureAndReturnValue("Web_GetAtype", out retVal
+                DataTable resDt = dbHelper.ExecuteProcedureAndReturnValue("Web_GetAtype", ref retVal
                                                                            , queryParams.GetValue<string>("billtype"), queryParams.GetValue<string>("stypeid", ""));
                 // When Web_GetAtype returns nothing, atypeid1 and atypeid1name are not added at
                 // all, so readers of this table must allow for those columns being absent.

@@ -1,5 +1,6 @@
 using System;
 using System.Runtime.InteropServices;
+using QuanoLia;
 
 namespace CarpaServer.dog
 {

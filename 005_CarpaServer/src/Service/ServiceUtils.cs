@@ -173,5 +173,109 @@ namespace CarpaServer.Service
             }
         }
 
+        /// <summary>
+        /// 仓库 ktypeid 所属分支机构是否已开账（期初不能再改）
+        /// </summary>
+        public static bool GetIniKflag(string ktypeid)
+        {
+            using (DbHelper dbHelper = AppUtils.CreateDbHelper())
+            {
+                dbHelper.AddParameter("@ktypeid", ktypeid ?? "");
+                IHashObject row = dbHelper.SelectFirstRow("SELECT b.IniOver FROM Stock s INNER JOIN Branch b ON b.BranchID = s.BranchID WHERE s.TypeID = @ktypeid");
+                return row != null && row.GetValue<int>("iniover") == 1;
+            }
+        }
+
+        /// <summary>
+        /// 分支机构 stypeid 是否已开账（期初不能再改）
+        /// </summary>
+        public static bool GetIniSflag(string stypeid)
+        {
+            return AppUtils.GetBranchIniOver(stypeid);
+        }
+
+        /// <summary>
+        /// 商品是否有浮动单位（Ptype.AssistantUnitId）
+        /// </summary>
+        public static bool FloatNum(string ptypeid)
+        {
+            using (DbHelper dbHelper = AppUtils.CreateDbHelper())
+            {
+                dbHelper.AddParameter("@ptypeid", ptypeid ?? "");
+                return dbHelper.ExecuteScalerSQL("SELECT 1 WHERE EXISTS(SELECT 1 FROM ptype WHERE typeid=@ptypeid AND ISNULL(AssistantUnitId,0)<>0)") != null;
+            }
+        }
+
+        /// <summary>
+        /// 1 个基本单位折合的浮动单位数量：1 / 浮动单位的换算率（PType_Units_Ext.Rate，为 0 或无时按 1）
+        /// </summary>
+        public static decimal GetNqtyRate(string ptypeid)
+        {
+            using (DbHelper dbHelper = AppUtils.CreateDbHelper())
+            {
+                dbHelper.AddParameter("@ptypeid", ptypeid ?? "");
+                IHashObject row = dbHelper.SelectFirstRow("SELECT e.Rate AS rate FROM ptype p INNER JOIN PType_Units_Ext e ON e.UnitsId = p.AssistantUnitId AND e.PtypeID = p.typeid WHERE p.typeid=@ptypeid");
+                decimal rate = row == null ? 0m : row.GetValue<decimal>("rate", 0m);
+                return 1m / (rate == 0m ? 1m : rate);
+            }
+        }
+
+        /// <summary>
+        /// 商品是否设了自由项（Ptype.CustomItemID）
+        /// </summary>
+        public static bool ItemProduct(string ptypeid)
+        {
+            using (DbHelper dbHelper = AppUtils.CreateDbHelper())
+            {
+                dbHelper.AddParameter("@ptypeId", ptypeid ?? "");
+                return dbHelper.ExecuteScalerSQL("SELECT 1 WHERE EXISTS(SELECT 1 FROM ptype WHERE typeid=@ptypeId AND customitemid IS NOT NULL AND customitemid NOT IN('','0'))") != null;
+            }
+        }
+
+        /// <summary>
+        /// 商品是否启用商品编号（Ptype.IfUseGoodsNum）
+        /// </summary>
+        public static bool GoodsNumProduct(string ptypeid)
+        {
+            using (DbHelper dbHelper = AppUtils.CreateDbHelper())
+            {
+                dbHelper.AddParameter("@ptypeId", ptypeid ?? "");
+                return dbHelper.ExecuteScalerSQL("SELECT 1 WHERE EXISTS(SELECT 1 FROM ptype WHERE TypeId=@ptypeId AND IfUseGoodsNum=1)") != null;
+            }
+        }
+
+        /// <summary>
+        /// 仓库中商品的期初序列号（Gp_InitPTypeSerial）个数：普通库存（状态 1）
+        /// </summary>
+        public static int GetSerialCount(string ktypeid, string ptypeid)
+        {
+            return CountIniSerial(ktypeid, ptypeid, "1");
+        }
+
+        /// <summary>
+        /// 期初序列号个数：委托代销（状态 13）和受托代销（状态 7）
+        /// </summary>
+        public static int GetDxSerialCount(string ktypeid, string ptypeid)
+        {
+            return CountIniSerial(ktypeid, ptypeid, "7,13");
+        }
+
+        /// <summary>
+        /// 期初序列号个数：维修库存（状态 25）
+        /// </summary>
+        public static int GetWxSerialCount(string ktypeid, string ptypeid)
+        {
+            return CountIniSerial(ktypeid, ptypeid, "25");
+        }
+
+        private static int CountIniSerial(string ktypeid, string ptypeid, string states)
+        {
+            using (DbHelper dbHelper = AppUtils.CreateDbHelper())
+            {
+                dbHelper.AddParameter("@ktypeid", ktypeid ?? "");
+                dbHelper.AddParameter("@ptypeid", ptypeid ?? "");
+                return dbHelper.ExecuteIntSQL("SELECT COUNT(*) FROM Gp_InitPTypeSerial WHERE KtypeID=@ktypeid AND PTypeID=@ptypeid AND State IN (" + states + ")");
+            }
+        }
     }
 }

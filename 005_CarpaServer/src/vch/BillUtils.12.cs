@@ -583,7 +583,7 @@ namespace CarpaServer.Vch
             if (AppUtils.CheckExists(billtype, "4,66,115,116,128,129") && SysData.aloneusebsys) return;
 
             string stypeid = bill.GetValue<string>("stypeid", "");
-            DataTable dt = dbHelper.ExecuteProcedureAndReturnValue("Web_GetAtype", out rtn, billtype, stypeid);
+            DataTable dt = dbHelper.ExecuteProcedureAndReturnValue("Web_GetAtype", ref rtn, billtype, stypeid);
             // Only the first returned row is used; an empty result leaves the bill unchanged.
             if (dt != null && dt.Rows.Count!=0)
             {

@@ -28,7 +28,7 @@ namespace CarpaServer.Vch
             int success = 0;
             // The preset auxiliary account for this bill type and stype overrides the one copied
             // from the old bill, but only when the procedure returns a row.
-            DataTable dtbAccount = dbHelper.ExecuteProcedureAndReturnValue("Web_GetAtype", out success, new object[] { billtype.ToString(), oldBill.GetValue<string>("stypeid", "") });
+            DataTable dtbAccount = dbHelper.ExecuteProcedureAndReturnValue("Web_GetAtype", ref success, new object[] { billtype.ToString(), oldBill.GetValue<string>("stypeid", "") });
             if (dtbAccount != null && dtbAccount.Rows.Count != 0)
             {
                 oldBill["atypeid1"] = dtbAccount.Rows[0]["atypeid1"];

@@ -123,7 +123,7 @@ namespace CarpaServer.Vch
                     hash["OrderID"] = obj["orderid"];
                     hash["OrderBilltype"] = obj["orderbilltype"];
                     hash["chvExcType"] = obj["exectype"];
-                    dbHelper.ExecuteProcedureAndReturnValue("Gp_StopOrderBillDetails", out result, hash);
+                    dbHelper.ExecuteProcedureAndReturnValue("Gp_StopOrderBillDetails", ref result, hash);
                     switch (result)
                     {
                         case 0:

@@ -51,7 +51,7 @@ namespace CarpaServer.Vch
 
                 try
                 {
-                    dbHelper.ExecuteProcedureAndReturnValue("Web_CopyBillToAnotherDraft", out billnumberId);
+                    dbHelper.ExecuteProcedureAndReturnValue("Web_CopyBillToAnotherDraft", ref billnumberId);
                 }
                 catch (Exception ex)
                 {

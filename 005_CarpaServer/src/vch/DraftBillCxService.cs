@@ -125,7 +125,7 @@ using CarpaServer.Vch;
                         // logged even if the procedure then fails.
                         WriteDelBillInfoToTxtFile(nBillIds);
                         dbHelper.AddParameter("@BillNumberId", nBillIds);
-                        dbHelper.ExecuteProcedureAndReturnValue("Gp_DeleteBill", out outResult);
+                        dbHelper.ExecuteProcedureAndReturnValue("Gp_DeleteBill", ref outResult);
                     }
                     catch (Exception)
                     {
@@ -154,7 +154,7 @@ using CarpaServer.Vch;
                         dbHelper.AddParameter("@nBillIds", nBillIds);
                         // The whole comma list is passed in one call, and the procedure's return
                         // value goes back to the client unchanged.
-                        dbHelper.ExecuteProcedureAndReturnValue("Web_BatchDelBill", out outResult);
+                        dbHelper.ExecuteProcedureAndReturnValue("Web_BatchDelBill", ref outResult);
                     }
                     catch (Exception)
                     {
@@ -240,7 +240,7 @@ using CarpaServer.Vch;
                         dbHelper.AddParameter("@OperatorId", UserInfo.UserID);
                         dbHelper.AddParameter("@BillNumberId", nBillIds);
                         dbHelper.AddParameter("@Ip", HttpContext.Current.Request.UserHostAddress);
-                        dbHelper.ExecuteProcedureAndReturnValue("Web_CopyBillToDraftAll", out outResult);
+                        dbHelper.ExecuteProcedureAndReturnValue("Web_CopyBillToDraftAll", ref outResult);
                     }
                     catch (Exception err)
                     {

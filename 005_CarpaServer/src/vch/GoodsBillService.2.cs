@@ -1681,7 +1681,7 @@ namespace CarpaServer.Vch
             using (DbHelper dbHelper = AppUtils.CreateDbHelper())
             {
                 int returnValue = 0;
-                DataTable dt = dbHelper.ExecuteProcedureAndReturnValue("Web_GetAtype", out returnValue, new object[] { billtype, stypeid });
+                DataTable dt = dbHelper.ExecuteProcedureAndReturnValue("Web_GetAtype", ref returnValue, new object[] { billtype, stypeid });
 
                 if (dt != null && dt.Rows.Count > 0)
                 {

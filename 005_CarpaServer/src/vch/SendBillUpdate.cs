@@ -239,7 +239,7 @@ namespace CarpaServer.Vch
             if (condition) throw PassVch_CheckException.CreateVirtualStockConfirm(string.Format(err, args), i);
         }
 
-        public static void CreateLicenceConfirm(bool condition, int i, string err, params object[] args)
+        public static void CreateLicenceConfirm(bool condition, int i, string err = "", params object[] args)
         {
             if (condition) throw PassVch_CheckException.CreateLicenceConfirm(string.Format(err, args), i);
         }
