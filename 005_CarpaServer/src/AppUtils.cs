@@ -756,6 +756,57 @@ namespace CarpaServer
             }
         }
 
+        /// <summary>
+        /// 基础资料表 table 中全名为 fullName 的记录的 TypeID；无此记录时为空串
+        /// </summary>
+        public static string GetBaseTypeid(string table, string fullName)
+        {
+            using (DbHelper db = CreateDbHelper())
+            {
+                db.AddParameter("@fullname", fullName ?? "");
+                IHashObject row = db.SelectFirstRow("SELECT TypeID FROM " + QuoteName(table) + " WHERE FullName = @fullname");
+                return row == null ? string.Empty : row.GetValue<string>("typeid", string.Empty);
+            }
+        }
+
+        /// <summary>
+        /// 分支机构是否启用验收（Branch.CheckAndAccept 为 1）
+        /// </summary>
+        public static bool GetBranchCheckAndAccept(string branchId)
+        {
+            using (DbHelper db = CreateDbHelper())
+            {
+                db.AddParameter("@branchid", branchId ?? "");
+                IHashObject row = db.SelectFirstRow("SELECT CheckAndAccept FROM Branch WHERE BranchID = @branchid");
+                return row != null && row.GetValue<int>("checkandaccept") == 1;
+            }
+        }
+
+        /// <summary>
+        /// 把字典的各项复制到一个新的 IHashObject
+        /// </summary>
+        public static IHashObject TranIDicToHash(IDictionary<string, object> dictionary)
+        {
+            IHashObject result = new HashObject();
+            foreach (KeyValuePair<string, object> pair in dictionary)
+                result[pair.Key] = pair.Value;
+            return result;
+        }
+
+        /// <summary>
+        /// 文本（UTF-8）的 MD5，32 位大写十六进制
+        /// </summary>
+        public static string Md5Encrypt(string text)
+        {
+            using (System.Security.Cryptography.MD5 md5 = System.Security.Cryptography.MD5.Create())
+            {
+                StringBuilder sb = new StringBuilder();
+                foreach (byte b in md5.ComputeHash(Encoding.UTF8.GetBytes(text ?? "")))
+                    sb.Append(b.ToString("X2"));
+                return sb.ToString();
+            }
+        }
+
         #endregion
 
         #region 产品版本
@@ -854,6 +905,7 @@ namespace CarpaServer
         public static string VipCardMachine { get; set; }
         public static int Pub_QuickPrint { get; set; }
         public static int DbListCount { get; set; }
+        public static int pub_CurrSiteId { get; set; }
 
         #endregion
 

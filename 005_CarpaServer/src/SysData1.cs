@@ -59,6 +59,11 @@ namespace CarpaServer
         public static Galbenia.Web.Script.IHashObject Data { get { return DicData; } }
 
         /// <summary>
+        /// 服务器信息（SubName 为 curinfo 的设置）；无此设置时为空
+        /// </summary>
+        public static string curinfo { get { return DicData.GetValue<string>("curinfo"); } }
+
+        /// <summary>
         /// 清除所有帐套的设置缓存
         /// </summary>
         public static void InvalidateAllCache()

@@ -188,7 +188,7 @@ namespace CarpaServer.Base
 
             dbHelper.AddOutputParameter("PageRows", 0);
             dbHelper.AddOutputParameter("PageNumberCount", 0);
-            DataTable dt = dbHelper.ExecuteProcedureAndOutputParameter("Web_SearchBase", ref data);
+            DataTable dt = dbHelper.ExecuteProcedureAndOutputParameter("Web_SearchBase", out data);
             // Clone copies only the schema; matching rows are copied in one at a time below.
             DataTable dtResult = dt.Clone();
             if (queryParams.GetValue<int>("ifDeleted") == 0)

@@ -2133,5 +2133,22 @@ namespace CarpaServer.Base{
                 return row ?? new HashObject();
             }
         }
+
+        /// <summary>
+        /// 以当前操作员按 queryParams 查基础资料（Web_SearchBase）：mode、usercode、fullname、pageno、pagecount、
+        /// FiltVal、barcode、ktypeid、parid、pagesize
+        /// </summary>
+        public static DataTable SearchBase(IHashObject queryParams)
+        {
+            using (DbHelper db = AppUtils.CreateDbHelper())
+            {
+                return SearchBase(db, AppUtils.UserInfo.UserID, (BaseTypeOfSearch)Convert.ToInt32(queryParams["mode"]),
+                    queryParams.GetValue<string>("usercode", ""), queryParams.GetValue<string>("fullname", ""),
+                    queryParams.GetValue<int>("pageno", 0), queryParams.GetValue<int>("pagecount", 0),
+                    queryParams.GetValue<string>("FiltVal", ""), queryParams.GetValue<string>("barcode", ""),
+                    queryParams.GetValue<string>("ktypeid", ""), queryParams.GetValue<string>("parid", ""),
+                    queryParams.GetValue<int>("pagesize", 0));
+            }
+        }
     }
 }

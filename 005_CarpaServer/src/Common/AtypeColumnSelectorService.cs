@@ -82,7 +82,7 @@ namespace CarpaServer.Common
 
 
             dbHelper.AddOutputParameter("intRowCount", 0);
-            DataTable dttable = dbHelper.ExecuteProcedureAndOutputParameter("Web_SearchOneACarpa", ref data);
+            DataTable dttable = dbHelper.ExecuteProcedureAndOutputParameter("Web_SearchOneACarpa", out data);
             DataColumn dc = new DataColumn();
             dc.ColumnName = "cidfullname";
             dttable.Columns.Add(dc);

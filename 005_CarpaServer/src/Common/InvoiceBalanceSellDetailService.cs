@@ -72,7 +72,7 @@ namespace CarpaServer.Common
             dbHelper.AddParameter("@denominated","");
             dbHelper.AddOutputParameter("intRowCount", 0);
             DataTable dt;          
-            dt = dbHelper.ExecuteProcedureAndOutputParameter("Web_SearchOneACarpa",ref data);
+            dt = dbHelper.ExecuteProcedureAndOutputParameter("Web_SearchOneACarpa",out data);
           
             return dt;
         }

@@ -395,7 +395,7 @@ namespace CarpaServer.Common
 
             dbHelper.AddParameter("cid", queryParams.GetValue<string>("cid", ""));
 
-            DataTable retval = dbHelper.ExecuteProcedureAndOutputParameter("Web_SearchMore", ref data);            
+            DataTable retval = dbHelper.ExecuteProcedureAndOutputParameter("Web_SearchMore", out data);            
 
             // An "inefficacy" usercode in the first row is the procedure's way of reporting no
             // warehouse or an invalid one.

@@ -141,7 +141,7 @@ namespace CarpaServer.Common
             dbHelper.AddOutputParameter("intRowCount", 0);
                 
 
-            DataTable retval = dbHelper.ExecuteProcedureAndOutputParameter("Web_SearchMore", ref data);
+            DataTable retval = dbHelper.ExecuteProcedureAndOutputParameter("Web_SearchMore", out data);
             // The procedure marks a missing or invalid warehouse with one row whose usercode is
             // "inefficacy" instead of returning data; this becomes an error shown to the user.
             if (retval.Rows.Count > 0 && Convert.ToString(retval.Rows[0]["usercode"]) == "inefficacy")

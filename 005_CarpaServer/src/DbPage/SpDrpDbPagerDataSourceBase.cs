@@ -132,7 +132,7 @@ namespace CarpaServer.DbPage
         {
         }
 
-        protected ReportQueryWrapper GetReportQueryWrapper(bool hasTrait, ReportParamExtHandler handler)
+        protected ReportQueryWrapper GetReportQueryWrapper(bool hasTrait = false, ReportParamExtHandler handler = null)
         {
             IHashObject queryHash = queryParams.GetValue<HashObject>("QueryParams", new HashObject());
             int queryModuleId = queryParams.GetValue<int>("__QueryModuleId__", 0);

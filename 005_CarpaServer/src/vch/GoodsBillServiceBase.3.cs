@@ -558,7 +558,7 @@ namespace CarpaServer.vch
                 }
             }
 
-            return allTypes;
+            return (IList)allTypes;
         }
     }
 }

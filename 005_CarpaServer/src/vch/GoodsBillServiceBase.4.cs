@@ -144,7 +144,7 @@ namespace CarpaServer.vch
                 }
             }
 
-            return Results;
+            return (IList)Results;
         }
         /// <summary>
         /// 查询子窗体GridBaseInfo基础信息（导入）
@@ -263,7 +263,7 @@ namespace CarpaServer.vch
             _dbHelper.ExecuteScalerSQL(string.Format(sSQL, sSafeSessionVchId, AppUtils.DateToStr(DateTime.Now.Date)));
 
 
-            return Results;
+            return (IList)Results;
         }
         /// <summary>
         /// 设置GridBaseInfo指定行数据

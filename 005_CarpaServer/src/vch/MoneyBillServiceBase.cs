@@ -605,7 +605,7 @@ namespace CarpaServer.vch
                     objResult.Add(objType);
                 }
             }
-            return objResult;
+            return (IList)objResult;
         }
 
         public virtual void QueryGridBaseInfo_InitRow(IHashObject objResult)

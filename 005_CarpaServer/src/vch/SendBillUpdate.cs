@@ -185,7 +185,7 @@ namespace CarpaServer.Vch
         /// <param name="chkBillType"></param>
         /// <param name="arrBillType"></param>
         /// <returns></returns>
-        public static bool CheckExists(BillType chkBillType, BillType[] arrBillType)
+        public static bool CheckExists(BillType chkBillType, params BillType[] arrBillType)
         {
             foreach (BillType type in arrBillType)
             {

@@ -189,7 +189,7 @@ namespace CarpaServer.vch
 
             // ysyftotal is signed by the document's priority: payable minus receivable, or
             // receivable minus payable. A type value not handled below adds no ysyftotal key.
-            switch (VchServiceUtils_VchSet.CheckVch_YSYFTotal(vchtype))
+            switch ((VchServiceUtils_VchSet.e_VCH_YSYFTotal_Type)VchServiceUtils_VchSet.CheckVch_YSYFTotal(vchtype))
             {
                 case VchServiceUtils_VchSet.e_VCH_YSYFTotal_Type.YSYFTotal_None://单据无应收应付，返回0
                     objData.Add("ysyftotal", 0);

@@ -221,6 +221,16 @@ namespace CarpaServer.vch
         #region 往来 应收应付
 
         /// <summary>
+        /// 应收应付金额的正负性（CheckVch_YSYFTotal 的值）：销售类优先应收，采购类优先应付
+        /// </summary>
+        public enum e_VCH_YSYFTotal_Type
+        {
+            YSYFTotal_Priority_AR = -1,
+            YSYFTotal_None = 0,
+            YSYFTotal_Priority_AP = 1
+        }
+
+        /// <summary>
         /// 检查应收应付金额的正负性
         /// </summary>
         /// <param name="VchType"></param>
