@@ -1,0 +1,4 @@
+using System.Runtime.CompilerServices;
+
+// The tests reach the import classes, which are internal.
+[assembly: InternalsVisibleTo("Tests")]
