@@ -15,7 +15,7 @@ namespace CarpaServer.Stock
         public override void Initialize()
         {
             base.Initialize();
-            Context["VirtualStockStausLineDataSource"] = new VirtualStockStausLineDataSource(PageParams);
+            Context["VirtualStockStausLineDataSource"] = new VirtualStockStausListDataSource(PageParams);
             OperatorBillAuthority obj = new OperatorBillAuthority(UserInfo.UserID, "stockStatus");
             Context["qtyVisible"] = obj.CanShow("qty");
             Context["fzslVisible"] = obj.CanShow("fzsl");
