@@ -2,6 +2,7 @@ using System;
 using Galbenia.Web.Script;
 using CarpaServer.ImportService.BillProcessActions;
 using CarpaServer.ImportService;
+using CarpaServer.Vch.NewVch.Models;
 
 namespace CarpaServer.ImportService.BillModel
 {

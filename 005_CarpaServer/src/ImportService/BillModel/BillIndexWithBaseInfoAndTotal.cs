@@ -1,5 +1,6 @@
 using CarpaServer.ImportService.BillModel;
 using CarpaServer.ImportService.BillProcessActions;
+using CarpaServer.Vch.NewVch.Models;
 
 namespace CarpaServer.ImportService.BillModel
 {

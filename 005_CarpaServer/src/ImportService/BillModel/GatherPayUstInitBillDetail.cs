@@ -16,7 +16,7 @@ namespace CarpaServer.ImportService.BillModel
             //对方单位
             retMessage = BillBtypeProcessAction.Process(BtypeName, out BtypeId, gather ? 
                                                 BillBtypeProcessAction.bType.Customer :
-                                                BillBtypeProcessAction.bType.Supplier, 
+                                                BillBtypeProcessAction.bType.Supply, 
                                                 1, dbHelper:dbHelper, configInfo: configInfo);
             if (!string.IsNullOrEmpty(retMessage))
                 return new ResultData() { rowid = detailRowID, returnid = -2, errmsg = retMessage };

@@ -2,6 +2,7 @@ using System;
 using System.Linq;
 using Galbenia.Web.Script;
 using CarpaServer.ImportService.BillProcessActions;
+using CarpaServer.Vch.NewVch.Models;
 
 namespace CarpaServer.ImportService.BillModel
 {

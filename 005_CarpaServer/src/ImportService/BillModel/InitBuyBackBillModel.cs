@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Data;
 using Galbenia.Web.Script;
 using CarpaServer.ImportService.BillProcessActions;
+using CarpaServer.Vch.NewVch.Models;
 
 
 namespace CarpaServer.ImportService.BillModel

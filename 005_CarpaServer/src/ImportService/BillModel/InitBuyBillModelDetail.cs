@@ -1,6 +1,7 @@
 using System;
 using Galbenia.Web.Script;
 using CarpaServer.ImportService.BillProcessActions;
+using CarpaServer.Vch.NewVch.Models;
 
 namespace CarpaServer.ImportService.BillModel
 {

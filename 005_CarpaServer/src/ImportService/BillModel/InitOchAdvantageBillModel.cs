@@ -5,6 +5,7 @@ using System.Data;
 using Galbenia.Web.Script;
 using CarpaServer.ImportService.BillProcessActions;
 using System.Data.SqlClient;
+using CarpaServer.Vch.NewVch.Models;
 
 namespace CarpaServer.ImportService.BillModel
 {

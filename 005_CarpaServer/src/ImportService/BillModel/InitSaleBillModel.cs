@@ -4,6 +4,7 @@ using System.Data;
 using Galbenia.Web.Ajax;
 using Galbenia.Web.Script;
 using CarpaServer.ImportService.BillProcessActions;
+using CarpaServer.Vch.NewVch.Models;
 
 namespace CarpaServer.ImportService.BillModel
 {

@@ -4,6 +4,7 @@ using System.Data;
 using Galbenia.Web.Script;
 using CarpaServer.ImportService.BillProcessActions;
 using CarpaServer;
+using CarpaServer.Vch.NewVch.Models;
 
 namespace CarpaServer.ImportService.BillModel
 {

@@ -1,6 +1,7 @@
 using System;
 using System.Text;
 using CarpaServer.ImportService.BillModel;
+using CarpaServer.Vch.NewVch.Models;
 
 namespace CarpaServer.ImportService.BillProcessActions
 {
