@@ -103,6 +103,10 @@ namespace GraspControls
     {
     }
 
+    public class GraspPasswordEdit : PasswordEdit
+    {
+    }
+
     public class GraspTimeEdit : TimeEdit
     {
     }
