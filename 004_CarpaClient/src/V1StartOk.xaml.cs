@@ -16,10 +16,10 @@ using Galbenia.Windows.Common;
 using Galbenia.Common;
 using CarpaServer.Proxy;
 using Carpa.Net;
-using Carpa.Reports;
 using CarpaClient.Account;
 using CarpaClient.LendBorrow;
 using CarpaClient.Commission;
+using DataGrid = Galbenia.Windows.Controls.DataGrid;
 
 namespace CarpaClient
 {

@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using CarpaClient.Base;
 using CarpaClient.Common;
-using CarpaClient.Util;
 using Carpa.Collections;
 using Carpa.Net;
 using Galbenia.Windows.Common;
@@ -13,7 +12,7 @@ namespace CarpaClient.Common
     /// <summary>
     /// 单据职员选择器Page action。
     /// </summary>
-    public class BillEtypeEditSelectorAction : PageAction<BillEtypeEditSelectorForm, BillEtypeEditSelectorServiceProxy>, XWSelectorEdit.IXWBaseInfoSelectorPage, IBaseInfoSelectorPage
+    public class BillEtypeEditSelectorAction : PageAction<BillEtypeEditSelectorForm, BillEtypeEditSelectorServiceProxy>, IXWBaseInfoSelectorPage, IBaseInfoSelectorPage
     {
         /// <summary>
         /// True after a query with any filter field set, or when the page was opened with a

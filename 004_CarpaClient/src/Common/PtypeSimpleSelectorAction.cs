@@ -8,12 +8,11 @@ using Galbenia.Windows.Gaml;
 using Galbenia.Windows.Common;
 using CarpaServer.Common.Proxy;
 using CarpaClient.Base;
-using Carpa.Silverlight.Framework.Error;
 using CarpaClient.Report;
 
 namespace CarpaClient.Common
 {
-    public class PtypeSimpleSelectorAction : PageAction<PtypeSimpleSelectorForm, PtypeSimpleSelectorServiceProxy>, XWSelectorEdit.IXWBaseInfoSelectorPage
+    public class PtypeSimpleSelectorAction : PageAction<PtypeSimpleSelectorForm, PtypeSimpleSelectorServiceProxy>, IXWBaseInfoSelectorPage
     {
         #region 构造函数
         /// <summary>

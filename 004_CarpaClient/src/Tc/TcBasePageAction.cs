@@ -14,7 +14,6 @@ using CarpaClient.Common;
 using CarpaClient.Common;
 using CarpaClient.Report;
 using Carpa.Collections;
-using Galbenia.Windows.Controls.Extensions;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
@@ -26,7 +25,7 @@ namespace CarpaClient.Tc
     /// <summary>
     /// TC基础信息窗口。
     /// </summary>
-    public class TcBasePageAction : PageAction<TcBasePageForm, CarpaServer.Tc.Proxy.TcBasePageServiceProxy>, XWSelectorEdit.IXWBaseInfoSelectorPage, IBaseInfoSelectorPage
+    public class TcBasePageAction : PageAction<TcBasePageForm, CarpaServer.Tc.Proxy.TcBasePageServiceProxy>, IXWBaseInfoSelectorPage, IBaseInfoSelectorPage
     {
         //记录当前的父 ID
         private string aparid = "";
