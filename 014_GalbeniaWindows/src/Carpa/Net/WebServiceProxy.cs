@@ -97,17 +97,34 @@ namespace Carpa.Net
         Action BeginCall()
         {
             callsInFlight++;
-            IWaitingProgressor waiting = EnableShowWaiting && waitingText != null ? UIUtils.ShowWaitingProgressor(waitingText) : null;
-            Form disabled = AutoDisableOwningForm && OwningAction != null ? OwningAction.Form : null;
+            IWaitingProgressor waiting = EnableShowWaiting && waitingText != null ? ShowWaitingBox(waitingText) : null;
+            Action enableForm = AutoDisableOwningForm && OwningAction != null ? DisableOwningForm() : null;
             waitingText = null;
             AutoDisableOwningForm = false;
-            if (disabled != null) disabled.IsEnabled = false;
             return delegate
             {
                 callsInFlight--;
                 if (waiting != null) waiting.Hide();
-                if (disabled != null) disabled.IsEnabled = true;
+                if (enableForm != null) enableForm();
             };
+        }
+
+        // ShowWaitingBox and DisableOwningForm stand apart from BeginCall, so that a call without a
+        // waiting box or an owning form touches no System.Windows type.
+        static IWaitingProgressor ShowWaitingBox(string text)
+        {
+            return UIUtils.ShowWaitingProgressor(text);
+        }
+
+        /// <summary>
+        /// Disables the owning form until the returned action runs.
+        /// </summary>
+        Action DisableOwningForm()
+        {
+            Form form = OwningAction.Form;
+            if (form == null) return null;
+            form.IsEnabled = false;
+            return delegate { form.IsEnabled = true; };
         }
 
         public string ServicePath
