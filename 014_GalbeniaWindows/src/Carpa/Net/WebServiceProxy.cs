@@ -97,8 +97,8 @@ namespace Carpa.Net
         Action BeginCall()
         {
             callsInFlight++;
-            IWaitingProgressor waiting = EnableShowWaiting && waitingText != null ? ShowWaitingProgressor(waitingText) : null;
-            Action enableForm = AutoDisableOwningForm && OwningAction != null ? DisableForm(OwningAction) : null;
+            IWaitingProgressor waiting = EnableShowWaiting && waitingText != null ? ShowWaitingBox(waitingText) : null;
+            Action enableForm = AutoDisableOwningForm && OwningAction != null ? DisableOwningForm() : null;
             waitingText = null;
             AutoDisableOwningForm = false;
             return delegate
@@ -109,21 +109,20 @@ namespace Carpa.Net
             };
         }
 
-        /// <summary>
-        /// The waiting box of UIUtils, called from a method of its own for the reason DisableForm gives.
-        /// </summary>
-        static IWaitingProgressor ShowWaitingProgressor(string text)
+        // ShowWaitingBox and DisableOwningForm stand apart from BeginCall, so that a call without a
+        // waiting box or an owning form touches no System.Windows type.
+        static IWaitingProgressor ShowWaitingBox(string text)
         {
             return UIUtils.ShowWaitingProgressor(text);
         }
 
         /// <summary>
-        /// Disables the action's form; the returned action enables it again. A method of its own, so
-        /// that a call with no owning form loads no control type.
+        /// Disables the owning form until the returned action runs.
         /// </summary>
-        static Action DisableForm(PageAction action)
+        Action DisableOwningForm()
         {
-            Form form = action.Form;
+            Form form = OwningAction.Form;
+            if (form == null) return null;
             form.IsEnabled = false;
             return delegate { form.IsEnabled = true; };
         }
