@@ -807,6 +807,25 @@ namespace CarpaServer
             }
         }
 
+        /// <summary>
+        /// 是否有未开账的分支机构
+        /// </summary>
+        public static bool IfExitNoStartStype()
+        {
+            using (DbHelper db = CreateDbHelper())
+            {
+                return db.ExecuteScalerSQL("SELECT 1 WHERE EXISTS(SELECT 1 FROM Branch WHERE ISNULL(IniOver, 0) <> 1)") != null;
+            }
+        }
+
+        /// <summary>
+        /// 操作系统的位数："64" 或 "32"
+        /// </summary>
+        public static string Distinguish64or32System()
+        {
+            return Environment.Is64BitOperatingSystem ? "64" : "32";
+        }
+
         #endregion
 
         #region 产品版本
