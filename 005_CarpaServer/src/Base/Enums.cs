@@ -33,7 +33,11 @@ namespace CarpaServer.Base
         /// <summary>
         /// 配送点档案选择类型
         /// </summary>
-        AreaType = 18
+        AreaType = 18,
+        /// <summary>
+        /// 分支机构
+        /// </summary>
+        Stype = 20
 
 
     }
@@ -55,7 +59,8 @@ namespace CarpaServer.Base
         Stock = 5,
         Ltype = 6,
         Department = 7,
-        AreaType = 8
+        AreaType = 8,
+        Stype = 9
     }
 
 

@@ -109,7 +109,7 @@ namespace CarpaServer.Common
         protected override System.Data.DataTable DoQuery(Galbenia.Web.Script.DbHelper dbHelper)
         {
             DataTable dt = new DataTable();
-            int rowCount;
+            int rowCount = 0;
             // Arguments are positional, and their order differs from the field order: stypeid
             // comes before chvOperatorID, and ptypeid comes after oldBillType. This order must
             // match the procedure's parameter list.

@@ -282,11 +282,11 @@ namespace CarpaServer.DbPage
 				{
 					List<string> result = new List<string>();
 					result.AddRange(ignoreFields);
-					foreach (string field in childFields)
+					foreach (string @field in childFields)
 					{
 						// Child fields are split into per-group columns by distribution, so their
 						// original names are dropped from the ignore list.
-						if (ignoreFields.Contains(field)) result.Remove(field);
+						if (ignoreFields.Contains(@field)) result.Remove(@field);
 					}
 
 					result.AddRange(distributingIgnoreFields);

@@ -341,11 +341,11 @@ namespace CarpaServer.DbPage
                 {
                     List<string> fields = new List<string>();
                     fields.AddRange(ignoreFields);
-                    foreach (string field in childFields)
+                    foreach (string @field in childFields)
                     {
                         // Child fields are taken out of the ignore list once distributed, because
                         // their per-group columns are added instead.
-                        if (ignoreFields.Contains(field)) fields.Remove(field);
+                        if (ignoreFields.Contains(@field)) fields.Remove(@field);
                     }
                     fields.AddRange(distributingIgnoreFields);
                     return new ReadOnlyCollection<string>(fields);
@@ -437,9 +437,9 @@ namespace CarpaServer.DbPage
                 if (cacheWorker == null)
                 {
                     IList<string> baseTypeNames = new List<string>();
-                    foreach (string field in DimensionFields)
+                    foreach (string @field in DimensionFields)
                     {
-                        baseTypeNames.Add(XWBaseInfoTools.GetBaseInfoTypeName(baseInfoJoins, field));
+                        baseTypeNames.Add(XWBaseInfoTools.GetBaseInfoTypeName(baseInfoJoins, @field));
                     }
                     cacheWorker = new DrpBaseInfoCacheWorker(baseTypeNames, Settings);
                     // The property is read again after assignment, which returns the new instance

@@ -351,7 +351,7 @@ namespace CarpaServer.Vch
             db.AddParameter("@flag", UserConfig.VipCardBlurSearch ? "0" : "1");
             db.AddOutputParameter("searchtype", "");
             IHashObject ret = new HashObject();
-            var obj = db.ProcedureSelectAndOutputParameter("Web_VipSearchByText", ref ret);
+            var obj = db.ProcedureSelectAndOutputParameter("Web_VipSearchByText", out ret);
             // A null result becomes an empty list, so callers can always read data.Count.
             ret["data"] = obj ?? new HashObjectList();
             return ret;

@@ -9,6 +9,7 @@ using Galbenia.XiWa;
 //  单据对象中的字段有哪些是模型中要使用到的，哪些是业务逻辑处理中要使用到的
 
 using Galbenia.Web.Script;
+using CarpaServer.AC;
 
 
 namespace CarpaServer.vch
