@@ -98,7 +98,7 @@ namespace CarpaServer
         public static string TaxNO { get { return _TaxNO; } }
         public static string BankNO { get { return _BankNO; } }
         public static string BuyOrderCode { get { return _BuyOrderCode; } }
-        public static string FxOrNet { get { return _FxOrNet; } }
+        public static bool FxOrNet { get { return _FxOrNet == "1"; } }
         public static string Version { get { return _Version; } }
         public static string AllowNegativeStock { get { return _AllowNegativeStock; } }
         public static string Edition { get { return _Edition; } }
