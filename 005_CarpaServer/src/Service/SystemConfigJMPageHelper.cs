@@ -18,7 +18,7 @@ namespace CarpaServer.Service
         public static IHashObject Getselfhelp(string branchid)
         {
             // The self-service settings are read from the branch's BC base record.
-            IHashObject obj = Base.BaseUtils.GetBaseHashObject("BC",branchid);
+            IHashObject obj = Base.BaseUtils.GetBaseHashObject("BC", branchid, "");
             return obj;
         }
 
