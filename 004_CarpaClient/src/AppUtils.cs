@@ -198,45 +198,45 @@ namespace CarpaClient
 
             switch (billtype)
             {
-                case BillType.Gathering:
-                case BillType.Pay:
+                case BillType.GATHERING_VCHTYPE:
+                case BillType.PAYMENT_VCHTYPE:
                     retSysBill = "bank";
                     break;
-                case BillType.ExpenseAllocateBill:
-                case BillType.ExpenseBill:
-                case BillType.CashExpenseBill:
+                case BillType.EXPENSE_ALLOCATE_VCHTYPE:
+                case BillType.EXPENSE_VCHTYPE:
+                case BillType.CASH_EXPENSE_VCHTYPE:
                     retSysBill = "expense";
                     break;
-                case BillType.OtherIncomeBill:
+                case BillType.OTHER_INCOME_VCHTYPE:
                     retSysBill = "income";
                     break;
-                case BillType.FixedDepreciationBill:
-                case BillType.FixedBuyBill:
-                case BillType.FixedSaleBill:
-                case BillType.FixedAddBill:
+                case BillType.FIXED_DEPRECIATION_VCHTYPE:
+                case BillType.FIXED_BUY_VCHTYPE:
+                case BillType.FIXED_SALE_VCHTYPE:
+                case BillType.FIXED_ADD_VCHTYPE:
                     retSysBill = "capital";
                     break;
-                case BillType.MoneyChangeBill:
+                case BillType.MONEY_CHANGE_VCHTYPE:
                     retSysBill = "zhuan_bank";
                     break;
-                case BillType.GetReduceMoney:
-                case BillType.GetAddMoney:
+                case BillType.GETMONEY_REDUCE_VCHTYPE:
+                case BillType.GETMONEY_ADD_VCHTYPE:
                     // The get-money adjustments map to "1" and the put-money ones map to "2", not
                     // to word keys like the other cases.
                     retSysBill = "1";
                     break;
-                case BillType.PutAddMoney:
-                case BillType.PutReduceMoney:
+                case BillType.PUTMONEY_ADD_VCHTYPE:
+                case BillType.PUTMONEY_REDUCE_VCHTYPE:
                 case BillType.PutMoneyAdjustBill:
                     retSysBill = "2";
                     break;
-                case BillType.AccountCredenceBill:
+                case BillType.ACCOUNT_CREDENCE_VCHTYPE:
                     retSysBill = "credence";
                     break;
-                case BillType.OtherOut:
+                case BillType.OTHEROUTBILL_VCHTYPE:
                     retSysBill = "otherout";
                     break;
-                case BillType.OtherIn:
+                case BillType.OTHERINBILLL_VCHTYPE:
                     retSysBill = "otherin";
                     break;
             }

@@ -7,6 +7,7 @@ using System.Windows.Controls;
 using Carpa.Collections;
 using CarpaClient.Common;
 using System.IO.IsolatedStorage;
+using ServerContext = Carpa.Collections.IHashObject;
 
 namespace CarpaClient
 {

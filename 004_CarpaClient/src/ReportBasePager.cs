@@ -14,7 +14,7 @@ namespace CarpaClient
 {
   public abstract class ReportBasePager<TForm, TService> : PageAction<TForm, TService>
     where TForm : Form
-    where TService : WebServiceProxy
+    where TService : PageServiceProxy, new()
   {
 
     #region 监听事件

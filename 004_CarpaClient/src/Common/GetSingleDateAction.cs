@@ -8,6 +8,7 @@ using CarpaClient.Plug;
 using Carpa.Collections;
 
 using CarpaServer.Common.Proxy;
+using SelneFen.Common;
 
 namespace CarpaClient.Common
 {

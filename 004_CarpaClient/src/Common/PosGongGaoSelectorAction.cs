@@ -8,6 +8,7 @@ using CarpaServer.Common.Proxy;
 using Carpa.Collections;
 using Galbenia.Windows.Controls;
 using CarpaClient.Plug;
+using SelneFen.Common;
 
 
 namespace CarpaClient.Common

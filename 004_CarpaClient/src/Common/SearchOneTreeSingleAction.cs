@@ -13,6 +13,7 @@ using CarpaServer.Common.Proxy;
 using CarpaClient.Utils;
 using System.Windows.Controls.Primitives;
 using CarpaServer.Common;
+using SelneFen.Common;
 
 #endregion
 namespace CarpaClient.Common

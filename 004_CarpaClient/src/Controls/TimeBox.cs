@@ -83,7 +83,7 @@ namespace CarpaClient.Controls
 
         private bool flag = false;//是否需要初始化
 
-        private Carpa.Collections.Hashtable keysValues = new Hashtable();
+        private System.Collections.Hashtable keysValues = new Hashtable();
 
         private string timeValue = string.Empty;
 

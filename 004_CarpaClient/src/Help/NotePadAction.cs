@@ -6,6 +6,7 @@ using Carpa.Net;
 using Galbenia.Windows.Controls;
 using CarpaServer.Help.Proxy;
 using Galbenia.Windows.Controls.Primitives;
+using SelneFen.Help;
 
 namespace CarpaClient.Help
 {

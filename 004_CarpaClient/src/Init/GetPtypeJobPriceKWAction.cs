@@ -7,6 +7,7 @@ using Galbenia.Windows.Gaml;
 using CarpaClient;
 using System.Globalization;
 using CarpaClient.Other;
+using SelneFen.Init;
 
 namespace CarpaClient.Init
 {

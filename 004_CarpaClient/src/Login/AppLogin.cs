@@ -15,6 +15,7 @@ using CarpaClient.Service;
 using CarpaClient.DoubleCheck;
 using CarpaClient.Plug;
 using MessageBox = Galbenia.Windows.Common.MessageBox;
+using ServerContext = Carpa.Collections.IHashObject;
 
 namespace CarpaClient.Login
 {

@@ -4,6 +4,7 @@ using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
 using Galbenia.Windows.Common;
 using CarpaServer.Login.Proxy;
+using SelneFen.Login;
 
 namespace CarpaClient.Login
 {

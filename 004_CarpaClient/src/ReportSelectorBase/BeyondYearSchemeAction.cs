@@ -7,6 +7,7 @@ using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
 using System.Windows.Controls;
 using Galbenia.Windows.Common;
+using SelneFen.ReportSelectorBase;
 
 namespace CarpaClient.ReportSelectorBase
 {

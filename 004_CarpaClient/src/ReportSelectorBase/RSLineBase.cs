@@ -20,7 +20,7 @@ namespace CarpaClient.ReportSelectorBase
     /// </summary>
     /// <typeparam name="TForm">树形结构所在的表单</typeparam>
     public abstract class RSLineBase<TForm, TService> : PageAction<TForm, TService> where TForm : Form
-        where TService : WebServiceProxy
+        where TService : PageServiceProxy, new()
     {
         /// <summary>
         /// 输入内容过滤

@@ -14,7 +14,7 @@ namespace CarpaClient.SysUtils
     /// </summary>
     public abstract class FzDrpBaseAction<TForm, TService> : PageAction<TForm, TService>
             where TForm : Form
-            where TService : WebServiceProxy
+            where TService : PageServiceProxy, new()
     {
         public FzDrpBaseAction(TForm form)
             : base(form)
@@ -40,7 +40,7 @@ namespace CarpaClient.SysUtils
     /// </summary>
     public abstract class FzDrpButtonBaseAction<TForm, TService> : FzDrpBaseAction<TForm, TService>
             where TForm : Form
-            where TService : WebServiceProxy
+            where TService : PageServiceProxy, new()
     {
         public FzDrpButtonBaseAction(TForm form)
             : base(form)

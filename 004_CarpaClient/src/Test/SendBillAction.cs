@@ -8,6 +8,7 @@ using Galbenia.Windows.Gaml;
 using CarpaClient.IM;
 using System.Collections;
 using CarpaServer.Test.Proxy;
+using SelneFen.Test;
 
 namespace CarpaClient.Test
 {

@@ -5,6 +5,7 @@ using Galbenia.Windows.Gaml;
 using Carpa.Collections;
 using CarpaServer.Test.DIYsys.Proxy;
 using CarpaClient.Common;
+using SelneFen.Test.DIYsys;
 
 namespace CarpaClient.Test.DIYsys
 {

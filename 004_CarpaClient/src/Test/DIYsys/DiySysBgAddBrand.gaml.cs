@@ -8,6 +8,7 @@ using CarpaClient.Base;
 using Galbenia.Windows.Common.Internal;
 using Galbenia.Windows.Controls.Primitives;
 using System;
+using SelneFen.Test.DIYsys;
 namespace CarpaClient.Test.DIYsys{
   /// <summary>
   /// Page action for adding a brand under the parent passed in as "parid"; the user code is

@@ -553,7 +553,11 @@ namespace CarpaServer.Common.Proxy
         /// This is the highest value and the last member. A jump from 429 to 450 leaves the codes
         /// in between unassigned.
         /// </summary>
-        WLCancelAfterVerification = 450 //物流运输单
+        WLCancelAfterVerification = 450, //物流运输单
+        /// <summary>
+        /// The put-money adjustment bill that the client names (AppUtils.GetQueyType); no code above is it
+        /// </summary>
+        PutMoneyAdjustBill = 451
         #endregion
     }
 
