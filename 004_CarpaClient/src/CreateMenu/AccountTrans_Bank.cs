@@ -5,7 +5,6 @@ using System.Windows.Media.Animation;
 
 using CarpaClient.Plug;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Controls.Extensions;
 using Galbenia.Windows.Common;
 using CarpaClient.Teller;
 

@@ -1,7 +1,6 @@
 using CarpaClientScheme;
 using CarpaClientScheme.Input;
 using CarpaClient.Report;
-using CarpaClient.Organiser.WareRack;
 using System.Collections.Generic;
 using System;
 using Galbenia.Windows.Common;

@@ -1,7 +1,4 @@
 using Galbenia.Windows.Controls;
-using Carpa.ComponentModel;
-using CarpaClient.PageParams;
-using Carpa.Classes;
 using CarpaClient.Common;
 using CarpaClient.Stat;
 using CarpaClient.Plug;

@@ -1,6 +1,5 @@
 using Galbenia.Windows.Controls;
 using CarpaClient.Common;
-using CarpaClient.PageParams;
 using CarpaClient.Stock;
 using CarpaClient.Plug;
 

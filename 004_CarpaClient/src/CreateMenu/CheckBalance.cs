@@ -1,10 +1,8 @@
 using System.Windows;
 using Carpa.Silverlight.Action;
-using Carpa.Silverlight.Common.Basic;
 using CarpaClient.Plug;
 using CarpaClient.Utils;
 using Galbenia.Windows.Controls;
-using CarpaClient.Reports;
 using CarpaClient;
 
 namespace CarpaClient.CreateMenu

@@ -4,7 +4,6 @@ using Galbenia.Windows.Common;
 using Carpa.Collections;
 using CarpaClient.Other.EShop;
 using CarpaClient;
-using CarpaServer.Other.EShop.Proxy;
 
 namespace CarpaClient.CreateMenu
 {

@@ -4,7 +4,6 @@ using Galbenia.Windows.Controls;
 using CarpaClient.Common;
 using CarpaClient.Service;
 using Carpa.Collections;
-using Carpa.Plug;
 using CarpaClient.Plug;
 
 namespace CarpaClient.CreateMenu

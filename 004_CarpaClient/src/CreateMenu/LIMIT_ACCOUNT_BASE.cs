@@ -3,8 +3,6 @@ using Galbenia.Windows.Controls;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Controls;
 using CarpaClient.Account;
-using CarpaClient.Account.InPut;
-using CarpaClient.Account.OutPut;
 using CarpaClient.Bill;
 using CarpaClient.Plug;
 using ObjectFactory = CarpaClient.Plug.ObjectFactory;

@@ -3,7 +3,6 @@ using System.Windows.Controls;
 using Galbenia.Windows.Controls;
 using CarpaClient.Common;
 using CarpaClient.Auditing;
-using Carpa.Plug;
 using CarpaClient.Plug;
 
 

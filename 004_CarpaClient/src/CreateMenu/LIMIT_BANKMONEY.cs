@@ -4,7 +4,6 @@ using System.Windows.Ink;
 using System.Windows.Media.Animation;
 using Galbenia.Windows.Controls;
 using CarpaClient.Account;
-using CarpaClient.Account.OutPut;
 using CarpaClient.CreateMenu;
 using CarpaClient.Plug;
 namespace CarpaClient.CreateMenu

@@ -1,12 +1,10 @@
 using System.Windows;
 using System.Windows.Controls;
 using CarpaClient.Plug;
-using Carpa.Client;
 using Carpa.Collections;
 using CarpaClient.Common;
 using Galbenia.Windows.Controls;
 using CarpaClient.Account;
-using Carpa.Plug;
 
 namespace CarpaClient.CreateMenu
 {

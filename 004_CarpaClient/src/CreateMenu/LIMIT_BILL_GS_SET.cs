@@ -1,7 +1,6 @@
 using CarpaClient.Plug;
 using CarpaClient.Base;
 using Carpa.Collections;
-using Carpa.Client.Report.Controls;
 using Galbenia.Windows.Controls;
 
 namespace CarpaClient.CreateMenu

@@ -1,9 +1,7 @@
-using Tools;
 using CarpaClient;
 using CarpaClient.Vch;
 using CarpaClient.Plug;
 using Galbenia.Windows.Controls;
-using Carpa.Client;
 namespace CarpaClient.CreateMenu
 {
     /// <summary>

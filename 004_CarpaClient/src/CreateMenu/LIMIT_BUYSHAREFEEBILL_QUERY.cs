@@ -4,7 +4,6 @@ using Galbenia.Windows.Gaml;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Common;
 
-using CarpaClient.Types;
 using CarpaClient.Plug;
 using CarpaClient.Vch;
 

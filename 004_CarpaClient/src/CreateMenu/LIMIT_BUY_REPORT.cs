@@ -1,4 +1,3 @@
-using Galbenia.Windows.Extensions;
 using CarpaClient;
 using Carpa.Collections;
 using Galbenia.Windows.Controls;

@@ -3,7 +3,6 @@ using CarpaClient.Vch;
 using Galbenia.Windows.Controls;
 using CarpaClient.Plug;
 using Carpa.Collections;
-using Tools;
 namespace CarpaClient.CreateMenu
 {
     /// <summary>

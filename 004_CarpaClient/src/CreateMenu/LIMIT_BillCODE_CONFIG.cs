@@ -4,7 +4,6 @@ using Galbenia.Windows.Controls;
 using Galbenia.Windows.Common;
 using CarpaClient.Common;
 using CarpaClient.Service;
-using Carpa.Plug;
 using CarpaClient.Plug;
 
 namespace CarpaClient.CreateMenu

@@ -1,7 +1,6 @@
 using CarpaClient.Utils;
 using Galbenia.Windows.Controls;
 using Carpa.Collections;
-using CarpaClient.Control;
 using CarpaClient.Plug;
 
 namespace CarpaClient.CreateMenu

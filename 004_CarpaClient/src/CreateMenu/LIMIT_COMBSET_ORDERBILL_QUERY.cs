@@ -1,5 +1,4 @@
 using Galbenia.Windows.Controls;
-using Carpa.Bll;
 using CarpaClient.Plug;
 using CarpaClient.Vch;
 using Galbenia.Windows.Controls.Primitives;

@@ -2,7 +2,6 @@ using Carpa.Collections;
 using CarpaClient.Plug;
 using CarpaClient.Commission;
 using Galbenia.Windows.Controls;
-using CarpaClient.AOProcess;
 namespace CarpaClient.CreateMenu
 {
     /// <summary>

@@ -1,12 +1,8 @@
  
-using CarpaClient.Forms;
-using Carpa.Plug;
 using CarpaClient.Plug;
 using Galbenia.Windows.Controls;
 using Carpa.Silverlight;
 using CarpaClient.Coupon;
-using Carpa.Forms;
-using Galbenia.Windows.Forms;
  
 namespace CarpaClient.CreateMenu
 {

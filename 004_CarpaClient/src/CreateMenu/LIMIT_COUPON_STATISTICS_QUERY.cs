@@ -1,11 +1,7 @@
-using CarpaClient.Forms;
-using Carpa.Plug;
 using CarpaClient.Plug;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Forms;
 using CarpaClient.Vch;
 using Carpa.Silverlight;
-using Carpa.Forms;
 namespace CarpaClient.CreateMenu
 {
     /// <summary>

@@ -1,6 +1,4 @@
 using CarpaClient.Coupon;
-using CarpaClient.Forms;
-using Carpa.Plug;
 using Galbenia.Windows.Controls;
 
 namespace CarpaClient.CreateMenu

@@ -4,7 +4,6 @@ using Galbenia.Windows.Controls;
 using CarpaClient.Service;
 using CarpaClient.Common;
 using Carpa.Collections;
-using Carpa.Plug;
 using CarpaClient.Plug;
 using Galbenia.Windows.Common;
 

@@ -1,4 +1,3 @@
-using CarpaClient.CreateMenu.Objects;
 using Galbenia.Windows.Controls;
 using CarpaClient.Vch;
 

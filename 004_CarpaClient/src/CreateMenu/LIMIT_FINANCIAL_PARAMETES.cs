@@ -4,7 +4,6 @@ using System.Windows.Ink;
 using System.Windows.Media.Animation;
 using Galbenia.Windows.Controls;
 using Carpa.Collections;
-using CarpaCommon;
 using Carpa;
 using CarpaClient.Account;
 using CarpaClient.Base;

@@ -3,7 +3,6 @@ using Galbenia.Windows.Controls;
 using CarpaClient.Base;
 using CarpaClient.CreateMenu;
 using CarpaClient.Plug;
-using CarpaClient.Sys;
 using CarpaClient.Account;
 
 namespace CarpaClient.CreateMenu

@@ -1,9 +1,7 @@
 using Galbenia.Windows.Controls;
-using Carpa.Client;
 using Galbenia.Windows.Gaml;
 using Carpa.Collections;
 using CarpaClient.Utils;
-using CarpaClient.Control;
 using CarpaClient.Plug;
 
 namespace CarpaClient.CreateMenu

@@ -1,6 +1,5 @@
 namespace CarpaClient.CreateMenu
 {
-    using CarpaClient.CommonEvent;
     using CarpaClient.Stock;
     using Galbenia.Windows.Controls;
     using System.ComponentModel;

@@ -1,7 +1,6 @@
 using Carpa.Collections;
 using CarpaClient.Plug;
 using Galbenia.Windows.Controls;
-using CarpaClient.AOProcess;
 namespace CarpaClient.CreateMenu
 {
     /// <summary>

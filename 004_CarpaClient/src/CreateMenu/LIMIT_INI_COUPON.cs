@@ -1,10 +1,7 @@
  
-using CarpaClient.Forms;
-using Carpa.Plug;
 using CarpaClient.Plug;
 using Galbenia.Windows.Controls;
 using CarpaClient.Vch;
-using Galbenia.Windows.Forms;
  
 namespace CarpaClient.CreateMenu
 {

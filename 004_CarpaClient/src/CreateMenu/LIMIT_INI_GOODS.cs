@@ -3,10 +3,8 @@ using System.Windows;
 using System.Windows.Controls;
 
 
-using Galbenia.Windows.Formula;
 using Galbenia.Windows.Controls;
 using Carpa.Collections;
-using CarpaClient.WindowsSheet;
 using Galbenia.Windows.Common;
 using CarpaClient.Service;
 using CarpaClient.Plug;

@@ -2,7 +2,6 @@ using Carpa.Collections;
 using CarpaClient.Service;
 using CarpaClient.Plug;
 using Galbenia.Windows.Controls;
-using CarpaClient.AOProcess;
 using CarpaClient.Account;
 namespace CarpaClient.CreateMenu
 {

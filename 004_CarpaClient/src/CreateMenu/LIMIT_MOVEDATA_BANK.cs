@@ -3,7 +3,6 @@ using System.Windows.Controls;
 using Galbenia.Windows.Controls;
 using CarpaClient.Service;
 using Carpa.Collections;
-using Carpa.Plug;
 using CarpaClient.Plug;
 
 

@@ -1,4 +1,3 @@
-using CarpaClient.Refer;
 using CarpaClient.Service;
 
 namespace CarpaClient.CreateMenu

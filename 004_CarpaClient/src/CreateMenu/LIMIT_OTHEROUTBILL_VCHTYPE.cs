@@ -1,6 +1,5 @@
 namespace CarpaClient.CreateMenu
 {
-    using CarpaClient.CommonEvent;
     using CarpaClient.OtherInOutBill;
     using Galbenia.Windows.Controls;
 

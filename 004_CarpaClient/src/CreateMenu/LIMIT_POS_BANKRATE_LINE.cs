@@ -5,11 +5,8 @@ using System.Windows;
 using Galbenia.Windows.Common;
 using System.Windows.Controls;
 using CarpaServer;
-using CarpaServer.CreateMenu;
-using CarpaServer.CreateMenu.Proxy;
 using Galbenia.Serialization;
 using Carpa.Collections;
-using Galbenia.Windows.Controls.Extensions;
 
 namespace CarpaClient.CreateMenu {
     /// <summary>

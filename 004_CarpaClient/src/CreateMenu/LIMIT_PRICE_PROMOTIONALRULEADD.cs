@@ -9,7 +9,6 @@ using CarpaClient.Stat;
 using Carpa.Collections;
 using CarpaClient.CreateMenu;
 using CarpaClient.Plug;
-using CarpaClient.Sys;
 using CarpaClient.Utils;
 namespace CarpaClient.CreateMenu
 {

@@ -1,5 +1,4 @@
 using Galbenia.Windows.Controls;
-using CarpaClient.CreateMenu.Objects;
 using CarpaClient.Service;
 using CarpaClient;
 using CarpaClient.Plug;

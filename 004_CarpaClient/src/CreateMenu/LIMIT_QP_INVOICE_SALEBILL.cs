@@ -4,9 +4,7 @@ using CarpaClient.Base;
 using CarpaClient.Common;
 using CarpaClient.CreateMenu;
 using CarpaClient.Plug;
-using CarpaClient.Sys;
 using CarpaClient.Vch;
-using CarpaClient.Vch.Other;
 
 namespace CarpaClient.CreateMenu
 {

@@ -1,6 +1,5 @@
 namespace CarpaClient.CreateMenu
 {
-    using CarpaClient.CommonEvent;
     using CarpaClient.QP.Stat;
     using Galbenia.Windows.Controls;
 

@@ -1,5 +1,4 @@
 using Galbenia.Windows.Controls;
-using CarpaClient.Account.OutPut;
 using CarpaClient.CreateMenu;
 using CarpaClient.Plug;
 

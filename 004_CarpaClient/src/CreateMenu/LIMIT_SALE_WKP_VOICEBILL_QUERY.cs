@@ -1,4 +1,3 @@
-using Carpa.Plug;
 using Galbenia.Windows.Controls;
 
 namespace CarpaClient.CreateMenu

@@ -2,20 +2,11 @@ using Carpa.Collections;
 using System.Windows;
 using Galbenia.Windows.Controls;
 using System.Windows.Controls;
-using CarpaClient.App.Plug;
-using CarpaClient.MenuMag;
 using Carpa.Silverlight;
 using CarpaClient.Utils;
-using Carpa.Proxy;
-using CarpaClient.Index;
-using CarpaClient.ServiceCenter;
-using Carpa.Silverlight.Plug;
 using System.Windows.Controls.Primitives;
-using Galbenia.Windows.Controls.Extensions;
-using Carpa.Sys;
 using CarpaClient.Plug;
 using CarpaClient.Service;
-using CarpaClient.Red;
 namespace CarpaClient.CreateMenu
 {
      public class LIMIT_SMSAUTOSEND : BaseMenu

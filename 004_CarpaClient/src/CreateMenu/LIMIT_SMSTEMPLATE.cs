@@ -2,17 +2,9 @@ using Carpa.Collections;
 using System.Windows;
 using Galbenia.Windows.Controls;
 using System.Windows.Controls;
-using CarpaClient.App.Plug;
-using CarpaClient.MenuMag;
 using Carpa.Silverlight;
 using CarpaClient.Utils;
-using Carpa.Proxy;
-using CarpaClient.Index;
-using CarpaClient.ServiceCenter;
-using Carpa.Silverlight.Plug;
 using System.Windows.Controls.Primitives;
-using Galbenia.Windows.Controls.Extensions;
-using Carpa.Sys;
 using CarpaClient.Plug;
 using CarpaClient.Service;
 namespace CarpaClient.CreateMenu

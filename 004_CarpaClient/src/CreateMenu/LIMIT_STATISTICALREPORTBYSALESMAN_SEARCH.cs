@@ -1,7 +1,6 @@
 using Galbenia.Windows.Controls;
 using CarpaClient.CreateMenu;
 using CarpaClient.Plug;
-using CarpaClient.Sys;
 
 namespace CarpaClient.CreateMenu
 {

@@ -1,4 +1,3 @@
-using CarpaClient.CommunityMis;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Common;
 using CarpaClient.Plug;

@@ -1,5 +1,3 @@
-using Galbenia.Windows.Extensions;
-using Tools;
 using CarpaClient;
 using Carpa.Collections;
 using Galbenia.Windows.Controls;

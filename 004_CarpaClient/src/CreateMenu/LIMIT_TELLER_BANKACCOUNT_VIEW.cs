@@ -2,23 +2,14 @@
 
 namespace CarpaClient.CreateMenu {
     using CarpaClient.Plug;
-    using Beetle.Sl.Controls;
     using CarpaClient;
-    using CarpaClient.AppCallBack;
     using System.ComponentModel.Design;
     using System.Windows;
     using System.Windows.Controls;
     using System.Windows.Media.Animation;
-    using System.ServiceModel;
-    using System.Windows.Printing;
-    using System.Windows.Graphics;
     using CarpaServer.Proxy;
     using CarpaClient.Utils;
     using Galbenia.Windows.Controls;
-    using Galbenia.Windows.Controls.XiWa;
-    using Galbenia.Windows.Controls.Eventer;
-    using Galbenia.Windows.Controls.EventArgs;
-    using Carpa.Data;
     using Carpa;
     using Carpa.Collections;
     

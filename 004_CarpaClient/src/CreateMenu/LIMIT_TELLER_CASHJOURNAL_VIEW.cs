@@ -1,11 +1,9 @@
 using System.Windows;
 using Carpa.Silverlight.Action;
-using Carpa.Silverlight.Common.Basic;
 using CarpaClient.Plug;
 using CarpaClient.Utils;
 using Galbenia.Windows.Controls;
 using CarpaClient.Teller;
-using CarpaClient.Reports;
 using CarpaClient;
 
 namespace CarpaClient.CreateMenu

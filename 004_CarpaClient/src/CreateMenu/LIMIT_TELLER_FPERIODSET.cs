@@ -5,8 +5,6 @@ using System.Windows.Ink;
 using System.Windows.Media.Animation;
 
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Controls.Extensions;
-using Galbenia.Windows.Controls.FormViewUI;
 using CarpaClient.Plug;
 using Galbenia.Windows.Common;
 using CarpaClient.Teller;

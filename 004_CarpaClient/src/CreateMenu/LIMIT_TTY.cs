@@ -1,7 +1,6 @@
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
 
-using CarpaClient.Types;
 using System.Windows.Browser;
 
 namespace CarpaClient.CreateMenu

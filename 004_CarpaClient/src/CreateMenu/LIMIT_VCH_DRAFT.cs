@@ -5,7 +5,6 @@ using Galbenia.Windows.Gaml;
 
 using CarpaClient;
 using CarpaClient.Common;
-using CarpaClient.Common.Modals;
 
 namespace CarpaClient.CreateMenu
 {

@@ -1,6 +1,5 @@
 using Carpa.Collections;
 using Galbenia.Windows.Controls;
-using CarpaClient.DataPrint;
 using CarpaClient.Plug;
 
 namespace CarpaClient.CreateMenu

@@ -3,7 +3,6 @@ using System.Windows.Controls;
 using Galbenia.Windows.Common;
 using CarpaClient.Vch;
 using CarpaClient.Tray;
-using Carpa.Plug;
 using CarpaClient.Plug;
 using Galbenia.Windows.Controls;
 

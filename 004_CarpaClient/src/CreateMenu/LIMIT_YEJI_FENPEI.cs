@@ -4,7 +4,6 @@ using CarpaClient.Base;
 using CarpaClient.Common;
 using CarpaClient.CreateMenu;
 using CarpaClient.Plug;
-using CarpaClient.Sys;
 using Galbenia.Windows.Controls;
 using CarpaClient.CreateMenu;
 using CarpaClient.Common;

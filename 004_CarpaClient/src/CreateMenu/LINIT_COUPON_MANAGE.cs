@@ -2,22 +2,15 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Browser;
 using CarpaClient.CreateMenu;
-using CarpaClient.Forms;
-using Carpa.Plug;
 using CarpaClient.Plug;
 using CarpaClient.Utils;
 using Carpa.Silverlight;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Controls.Extensions;
-using Carpa.Plug.Extension.ObjAttribute;
 using Galbenia.Windows;
 using Galbenia.Windows.Gaml;
-using Carpa.Plug.Extension;
-using CarpaClient.AppCode;
 using CarpaClient.Coupon;
 using CarpaServer.Common;
-using Carpa.Forms;
 using CarpaClient.Vch;
 
 namespace CarpaClient.CreateMenu

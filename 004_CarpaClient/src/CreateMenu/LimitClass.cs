@@ -1,4 +1,3 @@
-using Beetle.Sl.EditorControl;
 using Galbenia.Windows.Controls;
 using CarpaClient.AC;
 using CarpaClient.Account;
@@ -8,9 +7,7 @@ using CarpaClient.Plug;
 using CarpaClient.UFO;
 using CarpaClient.Vch;
 using CarpaServer.Base.Proxy;
-using Scheduler.ObjectForm;
 using CarpaClient.Common;
-using CarpaServer.Common.Voucher.DataLoader;
 
 namespace CarpaClient.CreateMenu
 {

@@ -1,25 +1,14 @@
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Common;
 using CarpaClient.Service;
-using Carpa.Silver;
-using Galbenia.Windows.Knuckle;
 using Carpa.Collections;
 using Galbenia.Windows.Gaml;
 using System.Windows.Controls;
 using CarpaClient.Auditing;
 using CarpaClient.Stock;
-using CarpaClient.Inventory;
-using CarpaClient.Mobile;
 using Carpa.Silverlight;
-using Carpa.Silverlight.Controls;
 using CarpaClient.Vch;
-using CarpaClient.SearchReport;
 using CarpaClient.Report;
-using Carpa.Silverlight.Controls.Primitives;
-using CarpaClient.BillDetail;
-using CarpaClient.Job;
-using CarpaClient.Oa.Receive;
-using Galbenia.Windows.Services;
 using CarpaClient.Account;
 using CarpaClient.Plug;
 

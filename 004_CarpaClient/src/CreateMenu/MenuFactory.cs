@@ -2,7 +2,6 @@ using System;
 using System.Windows.Controls;
 using Galbenia.Windows.Controls;
 using CarpaClient.IM;
-using CarpaClient.QPInit;
 using System.Reflection;
 
 namespace CarpaClient.CreateMenu

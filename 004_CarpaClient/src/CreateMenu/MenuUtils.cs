@@ -1,15 +1,12 @@
 using System;
 using System.Linq;
-using Debug;
 using System.Windows;
-using CarpaClient.ExpertInfo;
 using System.Windows.Controls;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Gaml;
 using Carpa.Collections;
 using Carpa.Net;
-using CarpaClient.CreateEshop;
 
 namespace CarpaClient.CreateMenu
 {

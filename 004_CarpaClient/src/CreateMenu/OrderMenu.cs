@@ -1,5 +1,4 @@
 using System;
-using Galbenia.Windows.Core;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Common;
 using System.Reflection;

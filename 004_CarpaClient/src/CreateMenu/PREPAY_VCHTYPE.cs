@@ -3,9 +3,7 @@ using Galbenia.Windows.Controls;
 using CarpaClient.Base;
 using CarpaClient.CreateMenu;
 using CarpaClient.Plug;
-using CarpaClient.Sys;
 using CarpaClient.Vch;
-using CarpaClient.Vch.Other;
 
 namespace CarpaClient.CreateMenu
 {

@@ -1,8 +1,6 @@
 using Galbenia.Windows.Controls;
 using CarpaClient.Wx;
 using CarpaClient;
-using CarpaClientScheme.Alipay;
-using CarpaClientScheme.Wx;
 
 namespace CarpaClient.CreateMenu
 {

@@ -1,5 +1,4 @@
 using Galbenia.Windows.Controls;
-using Carpa.Linq;
 
 namespace CarpaClient.CreateMenu
 {

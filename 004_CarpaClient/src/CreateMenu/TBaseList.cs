@@ -8,7 +8,6 @@ using System.Data;
 using Carpa.Collections;
 using CarpaServer.Common.Proxy;
 using Galbenia.Windows.Common;
-using CarpaClient.SysTask.CreateMenu;
 
 namespace CarpaClient.CreateMenu
 {

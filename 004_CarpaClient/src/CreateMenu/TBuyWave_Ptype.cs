@@ -1,5 +1,4 @@
 using System;
-using CarpaClient.Old.Report;
 using CarpaClientScheme.Input;
 using Galbenia.Windows.Controls;
 using CarpaClient;

@@ -10,7 +10,6 @@ using GraspControls;
 using GraspControls.Tc;
 using CarpaClient.Common;
 using CarpaClient.Tc;
-using GraspControls.Tc.DataModel;
 using CarpaClient.Report.ReportPage;
 using CarpaClient;
 using CarpaServer.Report.Proxy;

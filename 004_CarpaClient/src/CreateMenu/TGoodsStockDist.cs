@@ -7,7 +7,6 @@ using CarpaClient;
 using CarpaClient.Report;
 using CarpaClient.Report.ReportPage;
 using CarpaClient.Common;
-using Galbenia.Windows.Controls.Extensions;
 
 namespace CarpaClient.CreateMenu
 {

@@ -4,7 +4,6 @@ namespace CarpaClient.CreateMenu
     using CarpaClient.Report;
     using CarpaClient.Tc;
     using Carpa.Collections;
-    using Carpa.Utility;
     using Galbenia.Windows.Controls;
     using Galbenia.Windows.Common;
     using CarpaClient;

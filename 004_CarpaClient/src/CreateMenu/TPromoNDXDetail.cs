@@ -1,30 +1,16 @@
 using System.Windows;
 using System.Windows.Controls;
 using Carpa.Collections;
-using Carpa.Json;
-using Carpa.Proxies;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
-using CarpaClient.SimpleQuery;
 using CarpaClientScheme;
-using CarpaClientScheme.Form;
-using CarpaClientScheme.Help;
-using CarpaClientScheme.History;
 using CarpaClientScheme.Input;
-using CarpaClientScheme.List;
-using CarpaClientScheme.Maint;
-using CarpaClientScheme.Proc;
-using CarpaClientScheme.Query;
 using CarpaClientScheme.Report;
-using CarpaClientScheme.WfProc;
 using CarpaClient;
 using CarpaClient;
 using CarpaClient.Report;
 using GraspControls;
-using GraspControls.TypeCon;
-using Carpa.WebFlow;
 using CarpaClient.Common;
-using Galbenia.Windows.Controls.Extensions;
 
 namespace CarpaClient.CreateMenu
 {

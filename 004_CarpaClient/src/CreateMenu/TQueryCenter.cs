@@ -1,13 +1,9 @@
-using Proxy.CarpaClient.Code;
 using CarpaClient;
 using Carpa.Net;
 using Carpa.Collections;
 using Galbenia.Windows.Controls;
-using CarpaClientScheme.CarpaClient.Common;
-using CarpaClientScheme.Controls;
 using CarpaClient.Report;
 using CarpaClientScheme.Input;
-using Galbenia.Windows.BelnoRel.Flash.Chart;
 using CarpaServer.Common.Proxy;
 using CarpaClient.Reportp;
 namespace CarpaClient.CreateMenu

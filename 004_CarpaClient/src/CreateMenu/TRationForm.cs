@@ -1,6 +1,5 @@
 using System.Windows;
 using Carpa.Collections;
-using Carpa.Reflection;
 using Galbenia.Windows.Controls;
 using CarpaClient.Common;
 using CarpaClient.Report;
@@ -10,7 +9,6 @@ using CarpaClientScheme.Input;
 using CarpaServer.Report.Proxy;
 using GraspControls;
 using GraspControls.Tc;
-using GraspControls.Tc.DataModel;
 namespace CarpaClient.CreateMenu
 {
     /// <summary>

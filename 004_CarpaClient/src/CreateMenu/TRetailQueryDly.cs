@@ -1,6 +1,5 @@
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Controls.Extensions;
 using CarpaClient.Common;
 using System.ComponentModel;
 using CarpaClient.Report;

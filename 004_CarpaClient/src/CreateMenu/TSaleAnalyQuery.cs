@@ -1,11 +1,9 @@
 using System;
-using CarpaClient.Code.Reportp;
 using CarpaClient.Common;
 using CarpaClientScheme.Input;
 using Galbenia.Windows.Controls;
 using CarpaClient;
 using Carpa.Collections;
-using CarpaClientScheme.Common;
 using CarpaClient.Report;
 
 namespace CarpaClient.CreateMenu

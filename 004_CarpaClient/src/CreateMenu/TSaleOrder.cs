@@ -2,7 +2,6 @@ using System.Windows;
 using Galbenia.Windows.Controls;
 using CarpaClient;
 using CarpaClientScheme;
-using Carpa.Controls;
 using CarpaClientScheme.Input;
 using Carpa.Collections;
 using CarpaServer.Common.Proxy;

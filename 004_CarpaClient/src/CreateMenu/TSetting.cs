@@ -1,7 +1,6 @@
 using Galbenia.Windows.Controls;
 using CarpaClient.Other;
 using CarpaClient;
-using Galbenia.Windows.Controls.Extensions;
 using CarpaClient.Other.SelveLio;
 
 namespace CarpaClient.CreateMenu

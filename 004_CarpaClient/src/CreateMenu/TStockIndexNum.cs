@@ -6,7 +6,6 @@ using Galbenia.Windows.Controls;
 using CarpaClient;
 using CarpaClient.Report;
 using CarpaClient.Common;
-using Galbenia.Windows.Controls.Extensions;
 
 namespace CarpaClient.CreateMenu
 {

@@ -9,10 +9,8 @@ using CarpaClient.Bill.RetailBill;
 using CarpaClient.Other;
 using GraspControls;
 using CarpaClient.CreateMenu;
-using CarpaClient.Bill.SampleBill;
 using CarpaClient.Bill.OtherBill;
 using CarpaClient.Bill.StockBill;
-using Galbenia.Windows.Controls.Extensions;
 
 namespace CarpaClient.CreateMenu
 {

@@ -1,14 +1,11 @@
 using CarpaClient.Common;
-using CarpaClient.Old.Report;
 using CarpaClientScheme.Input;
 using Galbenia.Windows.Controls;
 using CarpaClient;
 using CarpaClient.Report;
-using CarpaClientScheme.Reportp;
 using CarpaServer.Common.Proxy;
 using CarpaClient.Reportp;
 using Carpa.Collections;
-using Carpa.Utils;
 using Newtonsoft.Json;
 
 namespace CarpaClient.CreateMenu

@@ -2,7 +2,6 @@ using System;using System.ComponentModel;
 using Carpa.Collections;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Controls.Extensions;
 using CarpaClient.Common;
 using CarpaClient.Report;
 using CarpaClient;

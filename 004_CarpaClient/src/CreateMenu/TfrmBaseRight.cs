@@ -1,7 +1,6 @@
 using CarpaClient.Base;
 using CarpaClient.Common;
 using CarpaClient;
-using Carpa.Action;
 using Galbenia.Windows.Common;
 
 namespace CarpaClient.CreateMenu

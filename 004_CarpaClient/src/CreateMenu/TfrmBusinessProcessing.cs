@@ -7,7 +7,6 @@ using CarpaClient.Other.SelveLio;
 using CarpaClient;
 using Galbenia.Windows.Common;
 using CarpaServer.Report.Proxy;
-using CarpaServer.Other.SelveLio.Proxy;
 using Galbenia.Common;
 
 namespace CarpaClient.CreateMenu

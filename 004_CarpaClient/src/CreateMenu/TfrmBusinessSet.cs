@@ -6,7 +6,6 @@ using Galbenia.Windows.Controls;
 using CarpaClient.Other.SelveLio;
 using Galbenia.Windows.Common;
 using CarpaServer.Report.Proxy;
-using CarpaServer.Other.SelveLio.Proxy;
 using Galbenia.Common;
 using CarpaClient;
 

@@ -9,7 +9,6 @@ using CarpaClient.Common;
 using CarpaServer.Report.Proxy;
 using CarpaClientScheme.Input;
 using CarpaClient.Tc;
-using Galbenia.Windows.Controls.Extensions;
 
 namespace CarpaClient.CreateMenu
 {

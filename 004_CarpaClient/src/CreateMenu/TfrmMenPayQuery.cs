@@ -1,7 +1,6 @@
 using Carpa.Collections;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Controls.Extensions;
 using CarpaClient.Common;
 using CarpaClient.Report;
 using CarpaClient;
@@ -9,7 +8,6 @@ using CarpaClientScheme.Input;
 using System.Collections;
 using System.Collections.Generic;
 using System.ComponentModel;
-using CarpaServer.Model;
 
 namespace CarpaClient.CreateMenu
 {

@@ -8,7 +8,6 @@ using CarpaClient.Tc;
 using Carpa.Collections;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
-using Carpa.XmlData;
 using CarpaClient;
 using CarpaClientScheme.Input;
 

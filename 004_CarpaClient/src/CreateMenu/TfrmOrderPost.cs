@@ -12,11 +12,8 @@ using CarpaClient.Other.VipCard;
 using CarpaClient.Tc;
 using GraspControls;
 using CarpaClient.CreateMenu;
-using CarpaClient.Bill.SampleBill;
 using CarpaClient.Bill.OtherBill;
 using CarpaClient.Bill.StockBill;
-using Galbenia.Windows.Controls.Extensions;
-using CarpaClient.Report.BillViews;
 
 namespace CarpaClient.CreateMenu
 {

@@ -1,12 +1,9 @@
 using System.Windows;
-using Grasp.Controls;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Controls.Extensions;
 using CarpaClient.Common;
 using CarpaClient.Other.RoyaltyManager;
 using CarpaClient;
-using CarpaClientCommon.Security;
 using CarpaClientScheme.Input;
 using System.ComponentModel;
 

@@ -10,7 +10,6 @@ using CarpaClient.Common;
 using CarpaClient.Tc;
 using GraspControls.Tc;
 using CarpaClientScheme.Input;
-using Galbenia.Windows.Controls.Extensions;
 
 namespace CarpaClient.CreateMenu
 {

@@ -7,7 +7,6 @@ using CarpaClient;
 using CarpaClient.Report;
 using CarpaClient.Common;
 using CarpaClientScheme.Input;
-using Galbenia.Windows.Controls.Extensions;
 
 namespace CarpaClient.CreateMenu
 {

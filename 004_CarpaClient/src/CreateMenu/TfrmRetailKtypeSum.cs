@@ -4,7 +4,6 @@ using CarpaClient.Report;
 using CarpaClient.Common;
 using CarpaClientScheme.Input;
 using Galbenia.Windows.Controls;
-using Grasp.Controls;
 using CarpaClient;
 using CarpaClient.Tc;
 using System.ComponentModel;

@@ -1,6 +1,5 @@
 using System;
 using CarpaClient.Other;
-using Common;
 using Carpa.Collections;
 using Galbenia.Windows.Controls;
 using CarpaClientScheme.Input;

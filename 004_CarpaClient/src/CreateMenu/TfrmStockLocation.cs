@@ -1,7 +1,6 @@
 namespace CarpaClient.CreateMenu
 {
     using Carpa.Collections;
-    using Carpa.Utility;
     using CarpaClient.Report;
     using System.Windows;
     using System.Windows.Controls;

@@ -1,9 +1,7 @@
 namespace CarpaClient.CreateMenu
 {
     using Carpa.Collections;
-    using Carpa.Utility;
     using Galbenia.Windows.Common;
-    using Carpa.XmlData;
     using CarpaClient.Common;
     using CarpaClient.Report;
     using CarpaClient.Report.ReportPage;

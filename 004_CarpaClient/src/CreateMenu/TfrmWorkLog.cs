@@ -1,5 +1,4 @@
 using System;
-using Carpa.Controls;
 using Galbenia.Windows.Controls;
 using CarpaClient.Common;
 using CarpaClient.Other;

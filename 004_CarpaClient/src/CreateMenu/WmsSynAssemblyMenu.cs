@@ -7,10 +7,8 @@ using Galbenia.Windows.Controls;
 using Galbenia.Windows.Common;
 
 using CarpaClient.Utils;
-using CarpaClient.Types;
 using CarpaClient.Plug;
 
-using Galbenia.Windows.Controls.XiWa;
 using CarpaClient;
 using CarpaServer.WMS.BaseSetting.Proxy;
 using CarpaClient.WMS;

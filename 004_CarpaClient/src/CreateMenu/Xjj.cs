@@ -1,11 +1,9 @@
 namespace CarpaClient.CreateMenu
 {
     using Carpa.Collections;
-    using Carpa.Utility;
     using CarpaClient.XJJ;
     using System.Windows;
     using System.Windows.Controls;
-    using System.Json;
     using CarpaClient;
     using CarpaClientScheme.Input;
     using CarpaClient.Common;
