@@ -14,6 +14,7 @@ namespace CarpaClient.Base
     using CarpaClient.vch;
     using CarpaClient.Selector;
     using CarpaClient;
+    using DataGrid = Galbenia.Windows.Controls.DataGrid;
 
     /// <summary>辅助核算项PageAction类</summary>
     public class AttributeAction : PageAction<AttributeForm, AttributeServiceProxy>, BaseIntf

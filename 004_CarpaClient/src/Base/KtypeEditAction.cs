@@ -20,6 +20,7 @@ using Carpa.Net;
 using Galbenia.Windows.Common;
 using CarpaClient.Other;
 using CarpaServer.Common.Proxy;
+using ListItem = Galbenia.Windows.Controls.ListItem;
 
 
 namespace CarpaClient.Base

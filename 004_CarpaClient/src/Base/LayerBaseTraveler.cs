@@ -6,6 +6,8 @@ using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using CarpaServer.Base.Proxy;
 using System.Collections.Generic;
+using Button = Galbenia.Windows.Controls.Button;
+using Label = Galbenia.Windows.Controls.Label;
 namespace CarpaClient.Base
 {
     /// <summary>

@@ -14,6 +14,7 @@ using Galbenia.Windows.Controls;
 using CarpaClient.Selector;
 using CarpaServer.Base.Proxy;
 using Galbenia.Windows.Gaml;
+using DataGrid = Galbenia.Windows.Controls.DataGrid;
 
 namespace CarpaClient.Base
 {

@@ -18,6 +18,7 @@ using CarpaClient.Custom;
 using CarpaClient.Controls;
 using Control = Galbenia.Windows.Controls.Control;
 using Primitives = Galbenia.Windows.Controls.Primitives;
+using DataGrid = Galbenia.Windows.Controls.DataGrid;
 
 namespace CarpaClient.Base
 {

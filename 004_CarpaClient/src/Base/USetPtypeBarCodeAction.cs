@@ -14,6 +14,7 @@ using CarpaClient.Base;
 using System.Collections;
 using Carpa.Net;
 using CarpaClient.Selector;
+using MessageBox = Galbenia.Windows.Common.MessageBox;
 
 namespace CarpaClient.Base {
     public class USetPtypeBarCodeAction : PageAction<USetPtypeBarCodeForm, USetPtypeBarCodeServiceProxy> {

@@ -12,6 +12,7 @@ using CarpaClient.Common;
 using Galbenia.Windows;
 using CarpaClient.Selector;
 using System.Collections;
+using DataGrid = Galbenia.Windows.Controls.DataGrid;
 
 namespace CarpaClient.Base
 {

@@ -10,6 +10,7 @@ using Galbenia.Windows.Controls;
 using CarpaServer.Base.Proxy;
 using Carpa.Collections;
 using Galbenia.Web.Ajax;
+using MessageBox = Galbenia.Windows.Common.MessageBox;
 namespace CarpaClient.Base
 {
     public class UserGroupEditAction : PageAction<UserGroupEditForm, UserGroupEditServiceProxy>
