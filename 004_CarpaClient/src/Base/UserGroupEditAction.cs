@@ -2,13 +2,15 @@ using System;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media.Animation;
-
+using System.Collections;
 using Carpa.Net;
 using Galbenia.Windows.Gaml;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using CarpaServer.Base.Proxy;
 using Carpa.Collections;
+using Galbenia.Web.Ajax;
+using MessageBox = Galbenia.Windows.Common.MessageBox;
 namespace CarpaClient.Base
 {
     public class UserGroupEditAction : PageAction<UserGroupEditForm, UserGroupEditServiceProxy>
