@@ -7,6 +7,7 @@ using System.Windows.Ink;
 using System.Windows.Media.Animation;
 using System.Windows.Threading;
 using Galbenia.Windows.Controls;
+using DataGrid = Galbenia.Windows.Controls.DataGrid;
 using CarpaServer.Proxy;
 using CarpaClient.Bill;
 using CarpaClient;

@@ -5,6 +5,7 @@ using System.Linq;
 using System.Windows;
 using Carpa;
 using Galbenia.Windows.Controls;
+using DataGrid = Galbenia.Windows.Controls.DataGrid;
 using System.Windows.Controls;
 using GraspControls;
 namespace CarpaClient.Bill

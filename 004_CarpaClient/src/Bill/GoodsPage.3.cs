@@ -3,6 +3,7 @@
 using System;
 using CarpaClient;
 using Galbenia.Windows.Controls;
+using DataGrid = Galbenia.Windows.Controls.DataGrid;
 using CarpaServer.Common.Proxy;
 using Carpa.Collections;
 using Carpa.Net;

@@ -5,6 +5,7 @@ namespace CarpaClient.Vch
     using System.Windows.Controls;
     using System.Windows.Ink;
     using Galbenia.Windows.Controls;
+    using Label = Galbenia.Windows.Controls.Label;
     using CarpaClient.Utils;
     
     /// <summary>

@@ -6,6 +6,10 @@ namespace CarpaClient.Vch
     using System.Windows.Documents;
     using System.Windows.Ink;
     using Galbenia.Windows.Controls;
+    using Run = Galbenia.Windows.Controls.Run;
+    using MenuItem = Galbenia.Windows.Controls.MenuItem;
+    using Label = Galbenia.Windows.Controls.Label;
+    using Button = Galbenia.Windows.Controls.Button;
     using CarpaClient.Controls;
     using CarpaClient.Utils;
 

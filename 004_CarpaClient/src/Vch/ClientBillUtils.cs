@@ -17,6 +17,7 @@ using Carpa.Silverlight.Framework;
 using Galbenia.Windows;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
+using DataGrid = Galbenia.Windows.Controls.DataGrid;
 using Galbenia.Windows.Controls.Primitives;
 using CarpaClient.AC;
 using CarpaClient.Base;

@@ -1,5 +1,4 @@
 using CarpaServer.Common;
-using CarpaClient.QP.Vch;
 namespace CarpaClient.Vch
 {
     /// <summary>

@@ -4,6 +4,7 @@ using Carpa.Collections;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using CarpaServer.Common;
+using ObjectHashMapper = CarpaServer.Common.ObjectHashMapper;
 using CarpaServer.Common.Proxy;
 
 namespace CarpaClient.Vch

@@ -10,6 +10,7 @@ using System.Windows.Media.Animation;
 using Carpa.Collections;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
+using DataGrid = Galbenia.Windows.Controls.DataGrid;
 using Galbenia.Windows.Controls.Primitives;
 using CarpaClient.Vch.Extensions;
 using CarpaServer.Common;

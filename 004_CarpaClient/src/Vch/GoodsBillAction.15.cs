@@ -7,6 +7,7 @@ using System.Windows.Controls;
 using Carpa;
 using Carpa.Collections;
 using Galbenia.Windows.Controls;
+using DataGrid = Galbenia.Windows.Controls.DataGrid;
 using CarpaClient;
 using CarpaClient.Utils;
 using CarpaClient.Vch;

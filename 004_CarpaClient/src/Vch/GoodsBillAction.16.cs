@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Windows.Browser;
 using System.Collections;
 using Galbenia.Windows.Controls;
+using DataGrid = Galbenia.Windows.Controls.DataGrid;
 using Carpa.Collections;
 using Carpa.Silverlight;
 using CarpaClient.Utils;

@@ -27,6 +27,11 @@ namespace CarpaClient.Vch
             IHashObject _data = grd.FindRowData(rowIndex);
             if (_data == null)
                 return;
+            QtyChange(_data);
+            grd.ModifyRowData(rowIndex, _data, true);
+        }
+        public void QtyChange(IHashObject _data)
+        {
             // An empty qty clears every amount and both assistant unit fields instead of computing
             // with a missing quantity.
             if (string.IsNullOrEmpty(_data.GetValue<string>("qty")))
@@ -41,7 +46,6 @@ namespace CarpaClient.Vch
             {
                 this.calcAllTotal(_data);
             }
-            grd.ModifyRowData(rowIndex, _data, true);
         }
         public void doPriceChange(Object sender, ColumnChangeEventArgs e)
         {
@@ -52,6 +56,13 @@ namespace CarpaClient.Vch
             IHashObject _data = grd.FindRowData(rowIndex);
             if (null == _data)
                 return;
+            PriceChange(_data);
+            grd.ModifyRowData(rowIndex, _data, true);
+        }
+
+
+        public void PriceChange(IHashObject _data)
+        {
             // An empty price stops the cascade, so the row's existing amounts stay as they are.
             if (string.IsNullOrEmpty(_data.GetValue<string>("price")))
                 return;
@@ -60,9 +71,7 @@ namespace CarpaClient.Vch
             _calcTotal(_data);
             this._calcDiscountPrice(_data);
             this._calcTaxPrice(_data);
-            grd.ModifyRowData(rowIndex, _data, true);
         }
-
 
         public class _TaxDiscountRowData : ObjectHashMapper
         {
@@ -139,6 +148,11 @@ namespace CarpaClient.Vch
             IHashObject _data = grd.FindRowData(rowIndex);
             if (null == _data)
                 return;
+            DiscountPriceChange(_data);
+            grd.ModifyRowData(rowIndex, _data, true);
+        }
+        public void DiscountPriceChange(IHashObject _data)
+        {
             _TaxDiscountRowData data = new _TaxDiscountRowData();
             data.FromHash(_data);
             if (!data.discountprice.HasValue)
@@ -168,7 +182,6 @@ namespace CarpaClient.Vch
             _calcTotal(_data);
             this._calcDiscountTotal(_data);
             this._calcTaxTotal(_data);
-            grd.ModifyRowData(rowIndex, _data, true);
         }
         public void doTaxPriceChange(Object sender, ColumnChangeEventArgs e)
         {

@@ -11,6 +11,7 @@ using Galbenia.Common;
 using Galbenia.Windows;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
+using DataGrid = Galbenia.Windows.Controls.DataGrid;
 using CarpaClient.Selector;
 using CarpaServer.vch.Proxy;
 

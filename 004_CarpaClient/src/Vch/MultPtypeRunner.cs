@@ -7,6 +7,7 @@ using Galbenia.Windows.Common;
 using CarpaClient.Plug;
 using CarpaClient.Utils;
 using CarpaServer.Common;
+using ObjectHashMapper = CarpaServer.Common.ObjectHashMapper;
 using CarpaServer.Common.Proxy;
 
 namespace CarpaClient.Vch

@@ -4,6 +4,7 @@ namespace CarpaClient.vch
     using Carpa.Collections;
     using Galbenia.Windows;
     using Galbenia.Windows.Controls;
+    using MediaPlayer = Galbenia.Windows.Controls.MediaPlayer;
     using System;
     using System.Diagnostics;
     using System.Windows;

@@ -13,6 +13,7 @@ using CarpaServer.AC.Proxy;
 using CarpaServer.Common.Proxy;
 using CarpaServer.Vch.Proxy;
 using CarpaServer.Common;
+using ObjectHashMapper = CarpaServer.Common.ObjectHashMapper;
 using Galbenia.Windows.Common;
 using CarpaClient.Common;
 using Carpa.Net;

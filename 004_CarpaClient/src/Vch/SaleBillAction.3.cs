@@ -11,6 +11,7 @@ using Carpa.Net;
 using Galbenia.Serialization;
 using Carpa.Collections;
 using Galbenia.Windows.Controls;
+using DataGrid = Galbenia.Windows.Controls.DataGrid;
 using Galbenia.Windows.Common;
 using CarpaServer.Proxy;
 //原"CarpaClient.Common"

@@ -10,6 +10,7 @@ using Carpa.Collections;
 using CarpaClient.Vch;
 using Galbenia.Windows.Common;
 using CarpaServer.Common;
+using ObjectHashMapper = CarpaServer.Common.ObjectHashMapper;
 using CarpaServer.Common.Proxy;
 using CarpaClient.Vch.Extensions;
 using CarpaServer.Vch.Proxy;

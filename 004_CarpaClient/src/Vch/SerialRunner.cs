@@ -6,6 +6,7 @@ using Galbenia.Windows.Controls;
 using Galbenia.Windows.Controls.Primitives;
 using Carpa.Collections;
 using CarpaServer.Common;
+using ObjectHashMapper = CarpaServer.Common.ObjectHashMapper;
 using CarpaServer.Common.Proxy;
 using CarpaClient.Common;
 using CarpaClient.Plug;

@@ -2,6 +2,7 @@ using System;
 using System.Windows;
 using System.Windows.Controls;
 using Galbenia.Windows.Controls;
+using Label = Galbenia.Windows.Controls.Label;
 using CarpaClient;
 using GraspControls;
 using CarpaServer.Proxy;

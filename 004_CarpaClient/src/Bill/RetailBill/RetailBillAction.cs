@@ -6,6 +6,7 @@ using Carpa.Collections;
 using Carpa.Net;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
+using DataGrid = Galbenia.Windows.Controls.DataGrid;
 using Galbenia.Windows.Gaml;
 using CarpaClient;
 using CarpaClient.Common;

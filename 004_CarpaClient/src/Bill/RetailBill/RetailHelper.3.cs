@@ -4,6 +4,7 @@ using Carpa.Collections;
 using CarpaClient;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
+using DataGrid = Galbenia.Windows.Controls.DataGrid;
 using CarpaClient.Common;
 using System.Collections.Generic;
 using System;

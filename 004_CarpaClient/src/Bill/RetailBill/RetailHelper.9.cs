@@ -12,6 +12,7 @@ using CarpaClient;
 using CarpaClient.Common;
 using Carpa.Collections;
 using Galbenia.Windows.Controls;
+using DataGrid = Galbenia.Windows.Controls.DataGrid;
 using CarpaServer.Common.Proxy;
 
 #endregion

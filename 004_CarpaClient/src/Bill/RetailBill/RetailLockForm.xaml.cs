@@ -6,6 +6,7 @@ using System.Windows.Ink;
 using System.Windows.Media.Animation;
 using Carpa.Silverlight;
 using Galbenia.Windows.Controls;
+using Label = Galbenia.Windows.Controls.Label;
 using Galbenia.Windows.Controls.Primitives;
 using System.Net.NetworkInformation;
 

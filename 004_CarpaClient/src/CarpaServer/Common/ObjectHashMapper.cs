@@ -3,6 +3,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Reflection;
 using Carpa.Collections;
+using ZalmeZa.Common;
 
 namespace CarpaServer.Common
 {
