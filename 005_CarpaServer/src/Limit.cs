@@ -365,5 +365,279 @@ namespace CarpaServer
         public static bool LIMIT_QP_STOCKALERM_DOWN { get { return GetValue(OperatorLimit.LIMIT_QP_STOCKALERM_DOWN); } }
         //存货库存查询
         public static bool LIMIT_SALE_STAT_STOCKQUERY { get { return GetValue(OperatorLimit.LIMIT_SALE_STAT_STOCKQUERY); } }
+
+        // 其它功能权限
+        public static bool LIMIT_ACCOUNT_CREDENCE_VCHPASS { get { return GetValue(OperatorLimit.LIMIT_ACCOUNT_CREDENCE_VCHPASS); } }
+        public static bool LIMIT_ADDNEWPRICETRACKPRICE { get { return GetValue(OperatorLimit.LIMIT_ADDNEWPRICETRACKPRICE); } }
+        public static bool LIMIT_ADPRICE_ALLSTOCK { get { return GetValue(OperatorLimit.LIMIT_ADPRICE_ALLSTOCK); } }
+        public static bool LIMIT_ADVANTAGE_GET_VCHPASS { get { return GetValue(OperatorLimit.LIMIT_ADVANTAGE_GET_VCHPASS); } }
+        public static bool LIMIT_ADVANTAGE_VCHPASS { get { return GetValue(OperatorLimit.LIMIT_ADVANTAGE_VCHPASS); } }
+        public static bool LIMIT_ALLOT_IMPORT { get { return GetValue(OperatorLimit.LIMIT_ALLOT_IMPORT); } }
+        public static bool LIMIT_ALLOT_VCHPASS { get { return GetValue(OperatorLimit.LIMIT_ALLOT_VCHPASS); } }
+        public static bool LIMIT_ALLOT_VCHTYPE { get { return GetValue(OperatorLimit.LIMIT_ALLOT_VCHTYPE); } }
+        public static bool LIMIT_ATYPE_BASE { get { return GetValue(OperatorLimit.LIMIT_ATYPE_BASE); } }
+        public static bool LIMIT_ATYPE_BASE_ADDNEW { get { return GetValue(OperatorLimit.LIMIT_ATYPE_BASE_ADDNEW); } }
+        public static bool LIMIT_ATYPE_BASE_ADDSORT { get { return GetValue(OperatorLimit.LIMIT_ATYPE_BASE_ADDSORT); } }
+        public static bool LIMIT_ATYPE_BASE_DELETE { get { return GetValue(OperatorLimit.LIMIT_ATYPE_BASE_DELETE); } }
+        public static bool LIMIT_ATYPE_BASE_EDIT { get { return GetValue(OperatorLimit.LIMIT_ATYPE_BASE_EDIT); } }
+        public static bool LIMIT_ATYPE_BASE_PRINT { get { return GetValue(OperatorLimit.LIMIT_ATYPE_BASE_PRINT); } }
+        public static bool LIMIT_ATYPE_BASE_STOP { get { return GetValue(OperatorLimit.LIMIT_ATYPE_BASE_STOP); } }
+        public static bool LIMIT_AUDITING_BILL_STOCK { get { return GetValue(OperatorLimit.LIMIT_AUDITING_BILL_STOCK); } }
+        public static bool LIMIT_AUDITING_QUERY { get { return GetValue(OperatorLimit.LIMIT_AUDITING_QUERY); } }
+        public static bool LIMIT_BANK_BASE { get { return GetValue(OperatorLimit.LIMIT_BANK_BASE); } }
+        public static bool LIMIT_BANK_BASE_ADDNEW { get { return GetValue(OperatorLimit.LIMIT_BANK_BASE_ADDNEW); } }
+        public static bool LIMIT_BANK_BASE_ADDSORT { get { return GetValue(OperatorLimit.LIMIT_BANK_BASE_ADDSORT); } }
+        public static bool LIMIT_BANK_BASE_DELETE { get { return GetValue(OperatorLimit.LIMIT_BANK_BASE_DELETE); } }
+        public static bool LIMIT_BANK_BASE_EDIT { get { return GetValue(OperatorLimit.LIMIT_BANK_BASE_EDIT); } }
+        public static bool LIMIT_BANK_BASE_PRINT { get { return GetValue(OperatorLimit.LIMIT_BANK_BASE_PRINT); } }
+        public static bool LIMIT_BANK_BASE_STOP { get { return GetValue(OperatorLimit.LIMIT_BANK_BASE_STOP); } }
+        public static bool LIMIT_BILL_ADDPRINTCOUNT { get { return GetValue(OperatorLimit.LIMIT_BILL_ADDPRINTCOUNT); } }
+        public static bool LIMIT_BILL_BTYPEDETAIL { get { return GetValue(OperatorLimit.LIMIT_BILL_BTYPEDETAIL); } }
+        public static bool LIMIT_BILL_UPLOADFILES { get { return GetValue(OperatorLimit.LIMIT_BILL_UPLOADFILES); } }
+        public static bool LIMIT_BORROW { get { return GetValue(OperatorLimit.LIMIT_BORROW); } }
+        public static bool LIMIT_BORROWBACK { get { return GetValue(OperatorLimit.LIMIT_BORROWBACK); } }
+        public static bool LIMIT_BUYANDGIVEME_BILL { get { return GetValue(OperatorLimit.LIMIT_BUYANDGIVEME_BILL); } }
+        public static bool LIMIT_BUYORDER { get { return GetValue(OperatorLimit.LIMIT_BUYORDER); } }
+        public static bool LIMIT_BUYORDER_IMPORT { get { return GetValue(OperatorLimit.LIMIT_BUYORDER_IMPORT); } }
+        public static bool LIMIT_BUYSHAREFEEBILL_VCHTYPE_LOAD { get { return GetValue(OperatorLimit.LIMIT_BUYSHAREFEEBILL_VCHTYPE_LOAD); } }
+        public static bool LIMIT_BUYSHAREFEEBILL_VCHTYPE_VCHPASS { get { return GetValue(OperatorLimit.LIMIT_BUYSHAREFEEBILL_VCHTYPE_VCHPASS); } }
+        public static bool LIMIT_BUY_BACK_VCHPASS { get { return GetValue(OperatorLimit.LIMIT_BUY_BACK_VCHPASS); } }
+        public static bool LIMIT_BUY_BACK_VCHTYPE { get { return GetValue(OperatorLimit.LIMIT_BUY_BACK_VCHTYPE); } }
+        public static bool LIMIT_BUY_GOODSEXCHANGE_PASS { get { return GetValue(OperatorLimit.LIMIT_BUY_GOODSEXCHANGE_PASS); } }
+        public static bool LIMIT_BUY_GOODSEXCHANGE_VIEW { get { return GetValue(OperatorLimit.LIMIT_BUY_GOODSEXCHANGE_VIEW); } }
+        public static bool LIMIT_BUY_ORDER_ALERM { get { return GetValue(OperatorLimit.LIMIT_BUY_ORDER_ALERM); } }
+        public static bool LIMIT_BUY_VCHPASS { get { return GetValue(OperatorLimit.LIMIT_BUY_VCHPASS); } }
+        public static bool LIMIT_BUY_VCHTYPE { get { return GetValue(OperatorLimit.LIMIT_BUY_VCHTYPE); } }
+        public static bool LIMIT_BUY_VCHTYPE_IMPORT { get { return GetValue(OperatorLimit.LIMIT_BUY_VCHTYPE_IMPORT); } }
+        public static bool LIMIT_CANMODIFYWLDZ { get { return GetValue(OperatorLimit.LIMIT_CANMODIFYWLDZ); } }
+        public static bool LIMIT_CASH_EXPENSE_VCHPASS { get { return GetValue(OperatorLimit.LIMIT_CASH_EXPENSE_VCHPASS); } }
+        public static bool LIMIT_CHANGE_PRICE_VCHPASS { get { return GetValue(OperatorLimit.LIMIT_CHANGE_PRICE_VCHPASS); } }
+        public static bool LIMIT_CHECKCOSTPRICE { get { return GetValue(OperatorLimit.LIMIT_CHECKCOSTPRICE); } }
+        public static bool LIMIT_CLIENT_BASE { get { return GetValue(OperatorLimit.LIMIT_CLIENT_BASE); } }
+        public static bool LIMIT_CLIENT_BASE_ADDNEW { get { return GetValue(OperatorLimit.LIMIT_CLIENT_BASE_ADDNEW); } }
+        public static bool LIMIT_COMMISSION_BUY_BACK_VCHPASS { get { return GetValue(OperatorLimit.LIMIT_COMMISSION_BUY_BACK_VCHPASS); } }
+        public static bool LIMIT_COMMISSION_BUY_BACK_VCHTYPE { get { return GetValue(OperatorLimit.LIMIT_COMMISSION_BUY_BACK_VCHTYPE); } }
+        public static bool LIMIT_COMMISSION_BUY_CHANGE_PRICE_VCHPASS { get { return GetValue(OperatorLimit.LIMIT_COMMISSION_BUY_CHANGE_PRICE_VCHPASS); } }
+        public static bool LIMIT_COMMISSION_BUY_CHANGE_PRICE_VCHTYPE { get { return GetValue(OperatorLimit.LIMIT_COMMISSION_BUY_CHANGE_PRICE_VCHTYPE); } }
+        public static bool LIMIT_COMMISSION_BUY_GATHERING_VCHTYPE { get { return GetValue(OperatorLimit.LIMIT_COMMISSION_BUY_GATHERING_VCHTYPE); } }
+        public static bool LIMIT_COMMISSION_BUY_SEND_VCHPASS { get { return GetValue(OperatorLimit.LIMIT_COMMISSION_BUY_SEND_VCHPASS); } }
+        public static bool LIMIT_COMMISSION_BUY_SEND_VCHTYPE { get { return GetValue(OperatorLimit.LIMIT_COMMISSION_BUY_SEND_VCHTYPE); } }
+        public static bool LIMIT_COMMISSION_SALE_BACK_VCHPASS { get { return GetValue(OperatorLimit.LIMIT_COMMISSION_SALE_BACK_VCHPASS); } }
+        public static bool LIMIT_COMMISSION_SALE_BACK_VCHTYPE { get { return GetValue(OperatorLimit.LIMIT_COMMISSION_SALE_BACK_VCHTYPE); } }
+        public static bool LIMIT_COMMISSION_SALE_CHANGE_PRICE_VCHPASS { get { return GetValue(OperatorLimit.LIMIT_COMMISSION_SALE_CHANGE_PRICE_VCHPASS); } }
+        public static bool LIMIT_COMMISSION_SALE_CHANGE_PRICE_VCHTYPE { get { return GetValue(OperatorLimit.LIMIT_COMMISSION_SALE_CHANGE_PRICE_VCHTYPE); } }
+        public static bool LIMIT_COMMISSION_SALE_GATHERING_VCHPASS { get { return GetValue(OperatorLimit.LIMIT_COMMISSION_SALE_GATHERING_VCHPASS); } }
+        public static bool LIMIT_COMMISSION_SALE_GATHERING_VCHTYPE { get { return GetValue(OperatorLimit.LIMIT_COMMISSION_SALE_GATHERING_VCHTYPE); } }
+        public static bool LIMIT_COMMISSION_SALE_SEND_VCHPASS { get { return GetValue(OperatorLimit.LIMIT_COMMISSION_SALE_SEND_VCHPASS); } }
+        public static bool LIMIT_COMMISSION_SALE_SEND_VCHTYPE { get { return GetValue(OperatorLimit.LIMIT_COMMISSION_SALE_SEND_VCHTYPE); } }
+        public static bool LIMIT_COPYDRAFT_TO_ANOTHERBILL { get { return GetValue(OperatorLimit.LIMIT_COPYDRAFT_TO_ANOTHERBILL); } }
+        public static bool LIMIT_CRM_DATE_MANAGE { get { return GetValue(OperatorLimit.LIMIT_CRM_DATE_MANAGE); } }
+        public static bool LIMIT_DEFAULT_SALEPRICE1 { get { return GetValue(OperatorLimit.LIMIT_DEFAULT_SALEPRICE1); } }
+        public static bool LIMIT_DEFAULT_SALEPRICE2 { get { return GetValue(OperatorLimit.LIMIT_DEFAULT_SALEPRICE2); } }
+        public static bool LIMIT_DEFAULT_SALEPRICE3 { get { return GetValue(OperatorLimit.LIMIT_DEFAULT_SALEPRICE3); } }
+        public static bool LIMIT_DEFAULT_SALEPRICE4 { get { return GetValue(OperatorLimit.LIMIT_DEFAULT_SALEPRICE4); } }
+        public static bool LIMIT_DEFAULT_TOPBUYPRICE { get { return GetValue(OperatorLimit.LIMIT_DEFAULT_TOPBUYPRICE); } }
+        public static bool LIMIT_DRAFTREADONLY_BILLPASS { get { return GetValue(OperatorLimit.LIMIT_DRAFTREADONLY_BILLPASS); } }
+        public static bool LIMIT_EMPLOYEEBALANCE_EDIT { get { return GetValue(OperatorLimit.LIMIT_EMPLOYEEBALANCE_EDIT); } }
+        public static bool LIMIT_EMPLOYEE_BASE { get { return GetValue(OperatorLimit.LIMIT_EMPLOYEE_BASE); } }
+        public static bool LIMIT_EMPLOYEE_LIFT_RULE_ADD { get { return GetValue(OperatorLimit.LIMIT_EMPLOYEE_LIFT_RULE_ADD); } }
+        public static bool LIMIT_EMPLOYEE_LIFT_RULE_DEL { get { return GetValue(OperatorLimit.LIMIT_EMPLOYEE_LIFT_RULE_DEL); } }
+        public static bool LIMIT_EMPLOYEE_LIFT_RULE_EDIT { get { return GetValue(OperatorLimit.LIMIT_EMPLOYEE_LIFT_RULE_EDIT); } }
+        public static bool LIMIT_EXPENSE { get { return GetValue(OperatorLimit.LIMIT_EXPENSE); } }
+        public static bool LIMIT_EXPENSE_ALLOCATE_VCHPASS { get { return GetValue(OperatorLimit.LIMIT_EXPENSE_ALLOCATE_VCHPASS); } }
+        public static bool LIMIT_EXPENSE_BASE { get { return GetValue(OperatorLimit.LIMIT_EXPENSE_BASE); } }
+        public static bool LIMIT_EXPENSE_BASE_ADDNEW { get { return GetValue(OperatorLimit.LIMIT_EXPENSE_BASE_ADDNEW); } }
+        public static bool LIMIT_EXPENSE_BASE_ADDSORT { get { return GetValue(OperatorLimit.LIMIT_EXPENSE_BASE_ADDSORT); } }
+        public static bool LIMIT_EXPENSE_BASE_DELETE { get { return GetValue(OperatorLimit.LIMIT_EXPENSE_BASE_DELETE); } }
+        public static bool LIMIT_EXPENSE_BASE_EDIT { get { return GetValue(OperatorLimit.LIMIT_EXPENSE_BASE_EDIT); } }
+        public static bool LIMIT_EXPENSE_BASE_PRINT { get { return GetValue(OperatorLimit.LIMIT_EXPENSE_BASE_PRINT); } }
+        public static bool LIMIT_EXPENSE_BASE_STOP { get { return GetValue(OperatorLimit.LIMIT_EXPENSE_BASE_STOP); } }
+        public static bool LIMIT_EXPENSE_HAPPEN_VCHPASS { get { return GetValue(OperatorLimit.LIMIT_EXPENSE_HAPPEN_VCHPASS); } }
+        public static bool LIMIT_EXPENSE_VCHPASS { get { return GetValue(OperatorLimit.LIMIT_EXPENSE_VCHPASS); } }
+        public static bool LIMIT_FIXED_BASE { get { return GetValue(OperatorLimit.LIMIT_FIXED_BASE); } }
+        public static bool LIMIT_FIXED_BASE_ADDNEW { get { return GetValue(OperatorLimit.LIMIT_FIXED_BASE_ADDNEW); } }
+        public static bool LIMIT_FIXED_BASE_ADDSORT { get { return GetValue(OperatorLimit.LIMIT_FIXED_BASE_ADDSORT); } }
+        public static bool LIMIT_FIXED_BASE_DELETE { get { return GetValue(OperatorLimit.LIMIT_FIXED_BASE_DELETE); } }
+        public static bool LIMIT_FIXED_BASE_EDIT { get { return GetValue(OperatorLimit.LIMIT_FIXED_BASE_EDIT); } }
+        public static bool LIMIT_FIXED_BASE_PRINT { get { return GetValue(OperatorLimit.LIMIT_FIXED_BASE_PRINT); } }
+        public static bool LIMIT_FIXED_BASE_STOP { get { return GetValue(OperatorLimit.LIMIT_FIXED_BASE_STOP); } }
+        public static bool LIMIT_FIXED_BUY_VCHPASS { get { return GetValue(OperatorLimit.LIMIT_FIXED_BUY_VCHPASS); } }
+        public static bool LIMIT_FIXED_DEPRECIATION_VCHPASS { get { return GetValue(OperatorLimit.LIMIT_FIXED_DEPRECIATION_VCHPASS); } }
+        public static bool LIMIT_FIXED_SALE_VCHPASS { get { return GetValue(OperatorLimit.LIMIT_FIXED_SALE_VCHPASS); } }
+        public static bool LIMIT_GATHERING_ADD_VCHPASS { get { return GetValue(OperatorLimit.LIMIT_GATHERING_ADD_VCHPASS); } }
+        public static bool LIMIT_GATHERING_PAY_BALANCE { get { return GetValue(OperatorLimit.LIMIT_GATHERING_PAY_BALANCE); } }
+        public static bool LIMIT_GATHERING_REDUCE_VCHPASS { get { return GetValue(OperatorLimit.LIMIT_GATHERING_REDUCE_VCHPASS); } }
+        public static bool LIMIT_GATHERING_VCHPASS { get { return GetValue(OperatorLimit.LIMIT_GATHERING_VCHPASS); } }
+        public static bool LIMIT_GETPRICEPROTECT_VCHPASS { get { return GetValue(OperatorLimit.LIMIT_GETPRICEPROTECT_VCHPASS); } }
+        public static bool LIMIT_GET_VCHPASS { get { return GetValue(OperatorLimit.LIMIT_GET_VCHPASS); } }
+        public static bool LIMIT_GIVEME_VCHPASS { get { return GetValue(OperatorLimit.LIMIT_GIVEME_VCHPASS); } }
+        public static bool LIMIT_GIVEME_VCHTYPE { get { return GetValue(OperatorLimit.LIMIT_GIVEME_VCHTYPE); } }
+        public static bool LIMIT_GIVE_VCHPASS { get { return GetValue(OperatorLimit.LIMIT_GIVE_VCHPASS); } }
+        public static bool LIMIT_GIVE_VCHTYPE { get { return GetValue(OperatorLimit.LIMIT_GIVE_VCHTYPE); } }
+        public static bool LIMIT_GOODSSTOCK_DISTRIBUTE { get { return GetValue(OperatorLimit.LIMIT_GOODSSTOCK_DISTRIBUTE); } }
+        public static bool LIMIT_GOODSVALIDDATE_QUERY { get { return GetValue(OperatorLimit.LIMIT_GOODSVALIDDATE_QUERY); } }
+        public static bool LIMIT_GOODS_BASE { get { return GetValue(OperatorLimit.LIMIT_GOODS_BASE); } }
+        public static bool LIMIT_GOODS_BASEUNITPRICE { get { return GetValue(OperatorLimit.LIMIT_GOODS_BASEUNITPRICE); } }
+        public static bool LIMIT_GOODS_BASE_ADDNEW { get { return GetValue(OperatorLimit.LIMIT_GOODS_BASE_ADDNEW); } }
+        public static bool LIMIT_GOODS_BASE_EDIT { get { return GetValue(OperatorLimit.LIMIT_GOODS_BASE_EDIT); } }
+        public static bool LIMIT_GOODS_BASE_RECPRICE { get { return GetValue(OperatorLimit.LIMIT_GOODS_BASE_RECPRICE); } }
+        public static bool LIMIT_GOODS_SEARCH_DETAIL_QUERY { get { return GetValue(OperatorLimit.LIMIT_GOODS_SEARCH_DETAIL_QUERY); } }
+        public static bool LIMIT_INCOME_BASE { get { return GetValue(OperatorLimit.LIMIT_INCOME_BASE); } }
+        public static bool LIMIT_INCOME_BASE_ADDNEW { get { return GetValue(OperatorLimit.LIMIT_INCOME_BASE_ADDNEW); } }
+        public static bool LIMIT_INCOME_BASE_ADDSORT { get { return GetValue(OperatorLimit.LIMIT_INCOME_BASE_ADDSORT); } }
+        public static bool LIMIT_INCOME_BASE_DELETE { get { return GetValue(OperatorLimit.LIMIT_INCOME_BASE_DELETE); } }
+        public static bool LIMIT_INCOME_BASE_EDIT { get { return GetValue(OperatorLimit.LIMIT_INCOME_BASE_EDIT); } }
+        public static bool LIMIT_INCOME_BASE_PRINT { get { return GetValue(OperatorLimit.LIMIT_INCOME_BASE_PRINT); } }
+        public static bool LIMIT_INCOME_BASE_STOP { get { return GetValue(OperatorLimit.LIMIT_INCOME_BASE_STOP); } }
+        public static bool LIMIT_INI_BILLSEARCH_DELETE { get { return GetValue(OperatorLimit.LIMIT_INI_BILLSEARCH_DELETE); } }
+        public static bool LIMIT_INI_BILLSEARCH_EDIT { get { return GetValue(OperatorLimit.LIMIT_INI_BILLSEARCH_EDIT); } }
+        public static bool LIMIT_INPUT_COSTPRICE { get { return GetValue(OperatorLimit.LIMIT_INPUT_COSTPRICE); } }
+        public static bool LIMIT_INVOICE_BUYBILLEDIT { get { return GetValue(OperatorLimit.LIMIT_INVOICE_BUYBILLEDIT); } }
+        public static bool LIMIT_INVOICE_BUYBILLVIEW { get { return GetValue(OperatorLimit.LIMIT_INVOICE_BUYBILLVIEW); } }
+        public static bool LIMIT_INVOICE_SALEBILLEDIT { get { return GetValue(OperatorLimit.LIMIT_INVOICE_SALEBILLEDIT); } }
+        public static bool LIMIT_INVOICE_SALEBILLVIEW { get { return GetValue(OperatorLimit.LIMIT_INVOICE_SALEBILLVIEW); } }
+        public static bool LIMIT_ITEMS_SUMMARY_ADDNEW { get { return GetValue(OperatorLimit.LIMIT_ITEMS_SUMMARY_ADDNEW); } }
+        public static bool LIMIT_LEND { get { return GetValue(OperatorLimit.LIMIT_LEND); } }
+        public static bool LIMIT_LENDBACK { get { return GetValue(OperatorLimit.LIMIT_LENDBACK); } }
+        public static bool LIMIT_LENDBILL_EDIT { get { return GetValue(OperatorLimit.LIMIT_LENDBILL_EDIT); } }
+        public static bool LIMIT_LOADDIYDRAFT_LOAD { get { return GetValue(OperatorLimit.LIMIT_LOADDIYDRAFT_LOAD); } }
+        public static bool LIMIT_LOAD_AUDITBILL_ACCOUNT_CREDENCE_VCHTYPE { get { return GetValue(OperatorLimit.LIMIT_LOAD_AUDITBILL_ACCOUNT_CREDENCE_VCHTYPE); } }
+        public static bool LIMIT_LOAD_AUDITBILL_ADVANTAGE_GET_VCHTYPE { get { return GetValue(OperatorLimit.LIMIT_LOAD_AUDITBILL_ADVANTAGE_GET_VCHTYPE); } }
+        public static bool LIMIT_LOAD_AUDITBILL_ADVANTAGE_VCHTYPE { get { return GetValue(OperatorLimit.LIMIT_LOAD_AUDITBILL_ADVANTAGE_VCHTYPE); } }
+        public static bool LIMIT_LOAD_AUDITBILL_ALLOT_VCHTYPE { get { return GetValue(OperatorLimit.LIMIT_LOAD_AUDITBILL_ALLOT_VCHTYPE); } }
+        public static bool LIMIT_LOAD_AUDITBILL_BUYBACK_VCHTYPE { get { return GetValue(OperatorLimit.LIMIT_LOAD_AUDITBILL_BUYBACK_VCHTYPE); } }
+        public static bool LIMIT_LOAD_AUDITBILL_BUY_VCHTYPE { get { return GetValue(OperatorLimit.LIMIT_LOAD_AUDITBILL_BUY_VCHTYPE); } }
+        public static bool LIMIT_LOAD_AUDITBILL_CASH_EXPENSE_VCHTYPE { get { return GetValue(OperatorLimit.LIMIT_LOAD_AUDITBILL_CASH_EXPENSE_VCHTYPE); } }
+        public static bool LIMIT_LOAD_AUDITBILL_CHANGE_PRICE_VCHTYPE { get { return GetValue(OperatorLimit.LIMIT_LOAD_AUDITBILL_CHANGE_PRICE_VCHTYPE); } }
+        public static bool LIMIT_LOAD_AUDITBILL_COMMISSION_BUY_BACK_VCHTYPE { get { return GetValue(OperatorLimit.LIMIT_LOAD_AUDITBILL_COMMISSION_BUY_BACK_VCHTYPE); } }
+        public static bool LIMIT_LOAD_AUDITBILL_COMMISSION_BUY_CHANGE_PRICE_VCHTYPE { get { return GetValue(OperatorLimit.LIMIT_LOAD_AUDITBILL_COMMISSION_BUY_CHANGE_PRICE_VCHTYPE); } }
+        public static bool LIMIT_LOAD_AUDITBILL_COMMISSION_BUY_SEND_VCHTYPE { get { return GetValue(OperatorLimit.LIMIT_LOAD_AUDITBILL_COMMISSION_BUY_SEND_VCHTYPE); } }
+        public static bool LIMIT_LOAD_AUDITBILL_COMMISSION_SALE_BACK_VCHTYPE { get { return GetValue(OperatorLimit.LIMIT_LOAD_AUDITBILL_COMMISSION_SALE_BACK_VCHTYPE); } }
+        public static bool LIMIT_LOAD_AUDITBILL_COMMISSION_SALE_CHANGE_PRICE_VCHTYPE { get { return GetValue(OperatorLimit.LIMIT_LOAD_AUDITBILL_COMMISSION_SALE_CHANGE_PRICE_VCHTYPE); } }
+        public static bool LIMIT_LOAD_AUDITBILL_COMMISSION_SALE_GATHERING_VCHTYPE { get { return GetValue(OperatorLimit.LIMIT_LOAD_AUDITBILL_COMMISSION_SALE_GATHERING_VCHTYPE); } }
+        public static bool LIMIT_LOAD_AUDITBILL_COMMISSION_SALE_SEND_VCHTYPE { get { return GetValue(OperatorLimit.LIMIT_LOAD_AUDITBILL_COMMISSION_SALE_SEND_VCHTYPE); } }
+        public static bool LIMIT_LOAD_AUDITBILL_EXPENSE_ALLOCATE_VCHTYPE { get { return GetValue(OperatorLimit.LIMIT_LOAD_AUDITBILL_EXPENSE_ALLOCATE_VCHTYPE); } }
+        public static bool LIMIT_LOAD_AUDITBILL_EXPENSE_HAPPEN_VCHTYPE { get { return GetValue(OperatorLimit.LIMIT_LOAD_AUDITBILL_EXPENSE_HAPPEN_VCHTYPE); } }
+        public static bool LIMIT_LOAD_AUDITBILL_EXPENSE_VCHTYPE { get { return GetValue(OperatorLimit.LIMIT_LOAD_AUDITBILL_EXPENSE_VCHTYPE); } }
+        public static bool LIMIT_LOAD_AUDITBILL_FIXED_BUY_VCHTYPE { get { return GetValue(OperatorLimit.LIMIT_LOAD_AUDITBILL_FIXED_BUY_VCHTYPE); } }
+        public static bool LIMIT_LOAD_AUDITBILL_FIXED_DEPRECIATION_VCHTYPE { get { return GetValue(OperatorLimit.LIMIT_LOAD_AUDITBILL_FIXED_DEPRECIATION_VCHTYPE); } }
+        public static bool LIMIT_LOAD_AUDITBILL_FIXED_SALE_VCHTYPE { get { return GetValue(OperatorLimit.LIMIT_LOAD_AUDITBILL_FIXED_SALE_VCHTYPE); } }
+        public static bool LIMIT_LOAD_AUDITBILL_GATHERING_VCHTYPE { get { return GetValue(OperatorLimit.LIMIT_LOAD_AUDITBILL_GATHERING_VCHTYPE); } }
+        public static bool LIMIT_LOAD_AUDITBILL_GETMONEY_ADD_VCHTYPE { get { return GetValue(OperatorLimit.LIMIT_LOAD_AUDITBILL_GETMONEY_ADD_VCHTYPE); } }
+        public static bool LIMIT_LOAD_AUDITBILL_GETMONEY_REDUCE_VCHTYPE { get { return GetValue(OperatorLimit.LIMIT_LOAD_AUDITBILL_GETMONEY_REDUCE_VCHTYPE); } }
+        public static bool LIMIT_LOAD_AUDITBILL_GET_PRICEPROTECT_VCHTYPE { get { return GetValue(OperatorLimit.LIMIT_LOAD_AUDITBILL_GET_PRICEPROTECT_VCHTYPE); } }
+        public static bool LIMIT_LOAD_AUDITBILL_GET_VCHTYPE { get { return GetValue(OperatorLimit.LIMIT_LOAD_AUDITBILL_GET_VCHTYPE); } }
+        public static bool LIMIT_LOAD_AUDITBILL_GIVEME_VCHTYPE { get { return GetValue(OperatorLimit.LIMIT_LOAD_AUDITBILL_GIVEME_VCHTYPE); } }
+        public static bool LIMIT_LOAD_AUDITBILL_GIVE_VCHTYPE { get { return GetValue(OperatorLimit.LIMIT_LOAD_AUDITBILL_GIVE_VCHTYPE); } }
+        public static bool LIMIT_LOAD_AUDITBILL_LOSE_VCHTYPE { get { return GetValue(OperatorLimit.LIMIT_LOAD_AUDITBILL_LOSE_VCHTYPE); } }
+        public static bool LIMIT_LOAD_AUDITBILL_MONEY_CHANGE_VCHTYPE { get { return GetValue(OperatorLimit.LIMIT_LOAD_AUDITBILL_MONEY_CHANGE_VCHTYPE); } }
+        public static bool LIMIT_LOAD_AUDITBILL_OTHER_INCOME_VCHTYPE { get { return GetValue(OperatorLimit.LIMIT_LOAD_AUDITBILL_OTHER_INCOME_VCHTYPE); } }
+        public static bool LIMIT_LOAD_AUDITBILL_PAYMENT_VCHTYPE { get { return GetValue(OperatorLimit.LIMIT_LOAD_AUDITBILL_PAYMENT_VCHTYPE); } }
+        public static bool LIMIT_LOAD_AUDITBILL_PRICEPROTECT_VCHTYPE { get { return GetValue(OperatorLimit.LIMIT_LOAD_AUDITBILL_PRICEPROTECT_VCHTYPE); } }
+        public static bool LIMIT_LOAD_AUDITBILL_PRICE_ALLOT_VCHTYPE { get { return GetValue(OperatorLimit.LIMIT_LOAD_AUDITBILL_PRICE_ALLOT_VCHTYPE); } }
+        public static bool LIMIT_LOAD_AUDITBILL_PRODUCE_VCHTYPE { get { return GetValue(OperatorLimit.LIMIT_LOAD_AUDITBILL_PRODUCE_VCHTYPE); } }
+        public static bool LIMIT_LOAD_AUDITBILL_PUTMONEY_REDUCE_VCHTYPE { get { return GetValue(OperatorLimit.LIMIT_LOAD_AUDITBILL_PUTMONEY_REDUCE_VCHTYPE); } }
+        public static bool LIMIT_LOAD_AUDITBILL_RETAILSALE_VCHTYPE { get { return GetValue(OperatorLimit.LIMIT_LOAD_AUDITBILL_RETAILSALE_VCHTYPE); } }
+        public static bool LIMIT_LOAD_AUDITBILL_SALEBACK_VCHTYPE { get { return GetValue(OperatorLimit.LIMIT_LOAD_AUDITBILL_SALEBACK_VCHTYPE); } }
+        public static bool LIMIT_LOAD_AUDITBILL_SALE_VCHTYPE { get { return GetValue(OperatorLimit.LIMIT_LOAD_AUDITBILL_SALE_VCHTYPE); } }
+        public static bool LIMIT_LOSE_VCHPASS { get { return GetValue(OperatorLimit.LIMIT_LOSE_VCHPASS); } }
+        public static bool LIMIT_MODIFYAUDIT_BILL { get { return GetValue(OperatorLimit.LIMIT_MODIFYAUDIT_BILL); } }
+        public static bool LIMIT_MODIFYPRICETRACKPRICE { get { return GetValue(OperatorLimit.LIMIT_MODIFYPRICETRACKPRICE); } }
+        public static bool LIMIT_MONEY_CHANGE_VCHPASS { get { return GetValue(OperatorLimit.LIMIT_MONEY_CHANGE_VCHPASS); } }
+        public static bool LIMIT_MUTI_GOODS_SEAL_DETAIL_QUERY { get { return GetValue(OperatorLimit.LIMIT_MUTI_GOODS_SEAL_DETAIL_QUERY); } }
+        public static bool LIMIT_NEAR_VALIDDATE_QUERY { get { return GetValue(OperatorLimit.LIMIT_NEAR_VALIDDATE_QUERY); } }
+        public static bool LIMIT_OA_COLUMN_MANAGE { get { return GetValue(OperatorLimit.LIMIT_OA_COLUMN_MANAGE); } }
+        public static bool LIMIT_ONLINE_INFO { get { return GetValue(OperatorLimit.LIMIT_ONLINE_INFO); } }
+        public static bool LIMIT_OTHER_INCOME_VCHPASS { get { return GetValue(OperatorLimit.LIMIT_OTHER_INCOME_VCHPASS); } }
+        public static bool LIMIT_OTHER_OPERATIONSORT_ADDNEW { get { return GetValue(OperatorLimit.LIMIT_OTHER_OPERATIONSORT_ADDNEW); } }
+        public static bool LIMIT_OTHER_OPERATIONSORT_DELETE { get { return GetValue(OperatorLimit.LIMIT_OTHER_OPERATIONSORT_DELETE); } }
+        public static bool LIMIT_OTHER_OPERATIONSORT_EDIT { get { return GetValue(OperatorLimit.LIMIT_OTHER_OPERATIONSORT_EDIT); } }
+        public static bool LIMIT_OUTDATE_GATHERING { get { return GetValue(OperatorLimit.LIMIT_OUTDATE_GATHERING); } }
+        public static bool LIMIT_OUTDATE_PAYHERING { get { return GetValue(OperatorLimit.LIMIT_OUTDATE_PAYHERING); } }
+        public static bool LIMIT_OUTDATE_PAYSTOP { get { return GetValue(OperatorLimit.LIMIT_OUTDATE_PAYSTOP); } }
+        public static bool LIMIT_PASS { get { return GetValue(OperatorLimit.LIMIT_PASS); } }
+        public static bool LIMIT_PAY_REDUCE_VCHPASS { get { return GetValue(OperatorLimit.LIMIT_PAY_REDUCE_VCHPASS); } }
+        public static bool LIMIT_PAY_VCHPASS { get { return GetValue(OperatorLimit.LIMIT_PAY_VCHPASS); } }
+        public static bool LIMIT_PREPRICE_VIEW { get { return GetValue(OperatorLimit.LIMIT_PREPRICE_VIEW); } }
+        public static bool LIMIT_PRICEINFO_GENERATE { get { return GetValue(OperatorLimit.LIMIT_PRICEINFO_GENERATE); } }
+        public static bool LIMIT_PRICEPROTECT_VCHPASS { get { return GetValue(OperatorLimit.LIMIT_PRICEPROTECT_VCHPASS); } }
+        public static bool LIMIT_PRICE_ALLOT_VCHPASS { get { return GetValue(OperatorLimit.LIMIT_PRICE_ALLOT_VCHPASS); } }
+        public static bool LIMIT_PRICE_ALLOT_VCHTYPE { get { return GetValue(OperatorLimit.LIMIT_PRICE_ALLOT_VCHTYPE); } }
+        public static bool LIMIT_PRODUCT_VCHPASS { get { return GetValue(OperatorLimit.LIMIT_PRODUCT_VCHPASS); } }
+        public static bool LIMIT_PTYPE_MULTICODE_EDIT { get { return GetValue(OperatorLimit.LIMIT_PTYPE_MULTICODE_EDIT); } }
+        public static bool LIMIT_QP_VIPCARD_ISDISCOUNT { get { return GetValue(OperatorLimit.LIMIT_QP_VIPCARD_ISDISCOUNT); } }
+        public static bool LIMIT_RELATEDORDERBILL_SEARCH { get { return GetValue(OperatorLimit.LIMIT_RELATEDORDERBILL_SEARCH); } }
+        public static bool LIMIT_RETAILSALE_VCHPASS { get { return GetValue(OperatorLimit.LIMIT_RETAILSALE_VCHPASS); } }
+        public static bool LIMIT_RETAILSALE_VCHTYPE { get { return GetValue(OperatorLimit.LIMIT_RETAILSALE_VCHTYPE); } }
+        public static bool LIMIT_SALEANDGIVE_BILL { get { return GetValue(OperatorLimit.LIMIT_SALEANDGIVE_BILL); } }
+        public static bool LIMIT_SALEORDER { get { return GetValue(OperatorLimit.LIMIT_SALEORDER); } }
+        public static bool LIMIT_SALEORDER_IMPORT { get { return GetValue(OperatorLimit.LIMIT_SALEORDER_IMPORT); } }
+        public static bool LIMIT_SALESHAREFEEBILL_VCHTYPE_LOAD { get { return GetValue(OperatorLimit.LIMIT_SALESHAREFEEBILL_VCHTYPE_LOAD); } }
+        public static bool LIMIT_SALESHAREFEEBILL_VCHTYPE_VCHPASS { get { return GetValue(OperatorLimit.LIMIT_SALESHAREFEEBILL_VCHTYPE_VCHPASS); } }
+        public static bool LIMIT_SALE_BACK_SERIALIN { get { return GetValue(OperatorLimit.LIMIT_SALE_BACK_SERIALIN); } }
+        public static bool LIMIT_SALE_BACK_VCHPASS { get { return GetValue(OperatorLimit.LIMIT_SALE_BACK_VCHPASS); } }
+        public static bool LIMIT_SALE_BACK_VCHTYPE { get { return GetValue(OperatorLimit.LIMIT_SALE_BACK_VCHTYPE); } }
+        public static bool LIMIT_SALE_GOODSEXCHANGE_PASS { get { return GetValue(OperatorLimit.LIMIT_SALE_GOODSEXCHANGE_PASS); } }
+        public static bool LIMIT_SALE_GOODSEXCHANGE_VIEW { get { return GetValue(OperatorLimit.LIMIT_SALE_GOODSEXCHANGE_VIEW); } }
+        public static bool LIMIT_SALE_IMPORT { get { return GetValue(OperatorLimit.LIMIT_SALE_IMPORT); } }
+        public static bool LIMIT_SALE_ORDER_ALERM { get { return GetValue(OperatorLimit.LIMIT_SALE_ORDER_ALERM); } }
+        public static bool LIMIT_SALE_VCHPASS { get { return GetValue(OperatorLimit.LIMIT_SALE_VCHPASS); } }
+        public static bool LIMIT_SALE_VCHTYPE { get { return GetValue(OperatorLimit.LIMIT_SALE_VCHTYPE); } }
+        public static bool LIMIT_SERIAL_DEAL { get { return GetValue(OperatorLimit.LIMIT_SERIAL_DEAL); } }
+        public static bool LIMIT_SERIAL_DELETE { get { return GetValue(OperatorLimit.LIMIT_SERIAL_DELETE); } }
+        public static bool LIMIT_SERIAL_SEARCH { get { return GetValue(OperatorLimit.LIMIT_SERIAL_SEARCH); } }
+        public static bool LIMIT_STOCKAGE_ANALYSE_DATARANGE_DETAIL_QUERY { get { return GetValue(OperatorLimit.LIMIT_STOCKAGE_ANALYSE_DATARANGE_DETAIL_QUERY); } }
+        public static bool LIMIT_STOCKAGE_ANALYSE_DETAIL_QUERY { get { return GetValue(OperatorLimit.LIMIT_STOCKAGE_ANALYSE_DETAIL_QUERY); } }
+        public static bool LIMIT_STOCKCHECK_ADDNEW { get { return GetValue(OperatorLimit.LIMIT_STOCKCHECK_ADDNEW); } }
+        public static bool LIMIT_STOCKCHECK_BATCH { get { return GetValue(OperatorLimit.LIMIT_STOCKCHECK_BATCH); } }
+        public static bool LIMIT_STOCKCHECK_CHECKINTERFACE { get { return GetValue(OperatorLimit.LIMIT_STOCKCHECK_CHECKINTERFACE); } }
+        public static bool LIMIT_STOCKCHECK_DELETE { get { return GetValue(OperatorLimit.LIMIT_STOCKCHECK_DELETE); } }
+        public static bool LIMIT_STOCKCHECK_DELETEALL { get { return GetValue(OperatorLimit.LIMIT_STOCKCHECK_DELETEALL); } }
+        public static bool LIMIT_STOCKCHECK_EDIT { get { return GetValue(OperatorLimit.LIMIT_STOCKCHECK_EDIT); } }
+        public static bool LIMIT_STOCKCHECK_HANDLE { get { return GetValue(OperatorLimit.LIMIT_STOCKCHECK_HANDLE); } }
+        public static bool LIMIT_STOCKCHECK_MODIFYSTATE { get { return GetValue(OperatorLimit.LIMIT_STOCKCHECK_MODIFYSTATE); } }
+        public static bool LIMIT_STOCKCHECK_SHOWKCINFO { get { return GetValue(OperatorLimit.LIMIT_STOCKCHECK_SHOWKCINFO); } }
+        public static bool LIMIT_STOCKCHECK_SUMMARY { get { return GetValue(OperatorLimit.LIMIT_STOCKCHECK_SUMMARY); } }
+        public static bool LIMIT_STOPMONEY_GATHING { get { return GetValue(OperatorLimit.LIMIT_STOPMONEY_GATHING); } }
+        public static bool LIMIT_SUPPLY_BASE { get { return GetValue(OperatorLimit.LIMIT_SUPPLY_BASE); } }
+        public static bool LIMIT_SUPPLY_BASE_ADDNEW { get { return GetValue(OperatorLimit.LIMIT_SUPPLY_BASE_ADDNEW); } }
+        public static bool LIMIT_VCH_SEARCH_CONTINOUSPRINT { get { return GetValue(OperatorLimit.LIMIT_VCH_SEARCH_CONTINOUSPRINT); } }
+        public static bool LIMIT_VIPCARD_TYPE_SET { get { return GetValue(OperatorLimit.LIMIT_VIPCARD_TYPE_SET); } }
+        public static bool LIMIT_VIPCLIENT_INFO_QUERY { get { return GetValue(OperatorLimit.LIMIT_VIPCLIENT_INFO_QUERY); } }
+        public static bool LIMIT_VIPGOODSINFO_EDIT { get { return GetValue(OperatorLimit.LIMIT_VIPGOODSINFO_EDIT); } }
+        public static bool LIMIT_VIPJFRULE_MANAGE { get { return GetValue(OperatorLimit.LIMIT_VIPJFRULE_MANAGE); } }
+        public static bool LIMIT_VIRTUALSTOCKSTATUS_DETAIL_QUERY { get { return GetValue(OperatorLimit.LIMIT_VIRTUALSTOCKSTATUS_DETAIL_QUERY); } }
+        public static bool LIMIT_VIRTUALSTOCKSTATUS_EXPRESS_SET { get { return GetValue(OperatorLimit.LIMIT_VIRTUALSTOCKSTATUS_EXPRESS_SET); } }
+        public static bool LIMIT_YEJI_FENPEI { get { return GetValue(OperatorLimit.LIMIT_YEJI_FENPEI); } }
+        public static bool LIMIT_ZERO_COST_INPUT { get { return GetValue(OperatorLimit.LIMIT_ZERO_COST_INPUT); } }
+        public static bool LIMIT_ZERO_PRICE_ALERT { get { return GetValue(OperatorLimit.LIMIT_ZERO_PRICE_ALERT); } }
+
+        /// <summary>
+        /// 当前操作员是否有此权限：操作员权限串（UserInfo.lim，Gp_GetAUserLim 取出）中第 limit 位为 '1'
+        /// </summary>
+        public static bool CheckLimit(OperatorLimit limit)
+        {
+            string lim = UserInfo.lim;
+            int index = (int)limit - 1;
+            return lim != null && index >= 0 && index < lim.Length && lim[index] == '1';
+        }
+
+        static bool GetValue(OperatorLimit limit)
+        {
+            return CheckLimit(limit);
+        }
+
+        /// <summary>
+        /// 操作员权限修改后，清除缓存的操作员信息（含权限串）
+        /// </summary>
+        public static void InvalidateCache()
+        {
+            UserInfo.InvalidateCache();
+        }
+
+        public static void InvalidateUserCache(string userID)
+        {
+            UserInfo.InvalidateUserCache(userID);
+        }
       }
 }
