@@ -95,11 +95,13 @@ namespace Galbenia.Windows.Common
         }
 
         /// <summary>
-        /// As CheckError, for a warning rather than an error.
+        /// As CheckError, for a warning rather than an error; callers test it as `if (CheckAlert(...)) return;`,
+        /// so it returns whether the warning was raised.
         /// </summary>
-        public static void CheckAlert(bool condition, string message, params object[] args)
+        public static bool CheckAlert(bool condition, string message, params object[] args)
         {
             CheckError(condition, message, args);
+            return condition;
         }
 
         /// <summary>
