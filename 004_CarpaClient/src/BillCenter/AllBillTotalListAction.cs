@@ -2,7 +2,6 @@ using System;
 using Carpa.Collections;
 using Galbenia.Windows;
 using Galbenia.Windows.Controls;
-using SystemConst = Carpcom.Bill.Store.SystemConst;
 using Galbenia.Windows.Common;
 using CarpaServer.BillCenter.Proxy;
 using CarpaClient.Selector;

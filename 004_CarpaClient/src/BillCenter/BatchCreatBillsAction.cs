@@ -3,7 +3,6 @@ using System.Linq;
 using Carpa.Collections;
 using Galbenia.Windows;
 using Galbenia.Windows.Controls;
-using SystemConst = Carpcom.Bill.Store.SystemConst;
 using Galbenia.Windows.Common;
 using CarpaServer.BillCenter.Proxy;
 using CarpaClient.Selector;

@@ -11,14 +11,6 @@ using Carpa.Collections;
 using System.Collections.Generic;
 using CarpaClient.vch;
 
-using Inbill = BillCenter.Inbill.Windows.Selector;
-using Outbill = BillCenter.Outbill.Windows.Selector;
-using SaleBill = BillCenter.SaleBill.Windows.Selector;
-using PurBill = BillCenter.PurBill.Windows.Selector;
-using Common = BillCenter.Common.Windows.Selector;
-using TmpBill = BillCenter.TmpBill.Windows.Selector;
-using Pda = Pda.Windows.Selector;
-using Base = Base.Windows.Selector;
 namespace CarpaClient.BillCenter
 {
 	/// <summary>

@@ -247,7 +247,7 @@ namespace Galbenia.Windows.Controls
     /// </summary>
     public abstract class PageAction<TForm, TProxy> : PageAction<TForm>
         where TForm : Form
-        where TProxy : PageServiceProxy, new()
+        where TProxy : PageServiceProxy
     {
         TProxy service;
 
@@ -269,7 +269,7 @@ namespace Galbenia.Windows.Controls
             {
                 if (service == null)
                 {
-                    service = new TProxy();
+                    service = Activator.CreateInstance<TProxy>();
                     service.OwningAction = this;
                 }
                 return service;
