@@ -6,6 +6,8 @@ namespace CarpaClient.AC {
     using System.Windows.Ink;
     using System.Windows.Media.Animation;
     using Galbenia.Windows.Controls;
+using Button = Galbenia.Windows.Controls.Button;
+using CheckBox = Galbenia.Windows.Controls.CheckBox;
     
     
     public partial class AcMonthProcForm : Form {

@@ -6,6 +6,7 @@ namespace CarpaClient.AC {
     using System.Windows.Ink;
     using System.Windows.Media.Animation;
     using Galbenia.Windows.Controls;
+using Button = Galbenia.Windows.Controls.Button;
     
     
     public partial class Ac_VoucherCashFlowForm : Form {

@@ -6,6 +6,7 @@ namespace CarpaClient.AC {
     using System.Windows.Ink;
     using System.Windows.Media.Animation;
     using Galbenia.Windows.Controls;
+using CheckBox = Galbenia.Windows.Controls.CheckBox;
     
     
     public partial class SelectAcPeriodForm : Form {

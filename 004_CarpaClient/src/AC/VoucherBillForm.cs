@@ -7,6 +7,9 @@ namespace CarpaClient.AC
     using System.Windows;
     using System.Windows.Controls;
     using System.Windows.Markup;
+using Button = Galbenia.Windows.Controls.Button;
+using Label = Galbenia.Windows.Controls.Label;
+using MenuItem = Galbenia.Windows.Controls.MenuItem;
     
     /// <summary>
     /// Binds the voucher screen's laid-out controls to typed fields and routes their events to the

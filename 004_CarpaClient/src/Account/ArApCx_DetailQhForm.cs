@@ -4,6 +4,8 @@ using System.Windows.Controls;
 using System.Windows.Browser;
 using Galbenia.Windows.Controls;
 using Carpa.Silverlight.Framework;       
+using Button = Galbenia.Windows.Controls.Button;
+using Label = Galbenia.Windows.Controls.Label;
 namespace CarpaClient.Account
 {
     /// <summary>

@@ -21,6 +21,7 @@ using CarpaServer.Plug;
 using CarpaServer.Account.Proxy;
 using CarpaServer.Common;
 using System.Collections.Generic;
+using Button = Galbenia.Windows.Controls.Button;
 
 namespace CarpaClient.Account
 {

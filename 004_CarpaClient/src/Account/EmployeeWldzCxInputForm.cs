@@ -6,6 +6,9 @@ namespace CarpaClient.Account
     using System.Windows.Ink;
     using Galbenia.Windows.Controls;
     using CarpaClient.Utils;
+using Button = Galbenia.Windows.Controls.Button;
+using DataGrid = Galbenia.Windows.Controls.DataGrid;
+using Label = Galbenia.Windows.Controls.Label;
 
     /// <summary>
     /// Query input screen for the employee statement, covering date range, currency and saved

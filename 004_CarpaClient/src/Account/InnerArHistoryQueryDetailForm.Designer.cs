@@ -2,6 +2,8 @@ using System;
 using System.Windows;
 using System.Windows.Controls;
 using Galbenia.Windows.Controls;
+using Button = Galbenia.Windows.Controls.Button;
+using Label = Galbenia.Windows.Controls.Label;
 
 namespace CarpaClient.Account {
     public class InnerArHistoryQueryDetailForm : Form {

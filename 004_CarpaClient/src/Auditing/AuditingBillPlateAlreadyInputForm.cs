@@ -6,6 +6,8 @@ namespace CarpaClient.Auditing {
     using System.Windows.Ink;
     using System.Windows.Media.Animation;
     using Galbenia.Windows.Controls;
+using Button = Galbenia.Windows.Controls.Button;
+using DataGrid = Galbenia.Windows.Controls.DataGrid;
     
     
     public partial class AuditingBillPlateAlreadyInputForm : Form {

@@ -6,6 +6,7 @@ namespace CarpaClient.Finance {
     using System.Windows.Controls;
     using Galbenia.Windows.Controls;
     using Galbenia.Windows.Controls.Primitives;
+using CheckBox = Galbenia.Windows.Controls.CheckBox;
     
     public partial class FPeriodConfigForm : Form {
         

@@ -9,6 +9,7 @@ using Galbenia.Windows.Controls;
 using Galbenia.Windows.Controls.Primitives;
 using CarpaClientScheme;
 using GraspControls;
+using Label = Galbenia.Windows.Controls.Label;
 
 namespace CarpaClient.Finance
 {

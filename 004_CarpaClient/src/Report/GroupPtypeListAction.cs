@@ -15,6 +15,7 @@ using CarpaServer.Common.Proxy;
 using CarpaClient.Bill.OtherBill;
 using CarpaClient.Common;
 using CarpaClient.Base;
+using MenuItem = Galbenia.Windows.Controls.MenuItem;
 
 namespace CarpaClient.Report
 {

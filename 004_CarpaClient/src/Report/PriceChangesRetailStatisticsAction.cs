@@ -10,6 +10,7 @@ using DalreMex.Base;
 using DalreMex.SysUtils;
 using CarpaClient.SysUtils;
 using CarpaClient.Controls;
+using CheckBox = Galbenia.Windows.Controls.CheckBox;
 
 namespace CarpaClient.Report
 {

@@ -12,6 +12,7 @@ using CarpaClient.Selector;
 using CarpaClient.SysUtils;
 using DalreMex.Base;
 using DalreMex.SysUtils;
+using CheckBox = Galbenia.Windows.Controls.CheckBox;
 
 namespace CarpaClient.Report
 {

@@ -6,6 +6,10 @@ using System.Windows.Media.Animation;
 using Carpa.Silverlight;
 using Galbenia.Windows.Controls;
 using CarpaServer.Proxy;
+using Button = Galbenia.Windows.Controls.Button;
+using CheckBox = Galbenia.Windows.Controls.CheckBox;
+using DataGrid = Galbenia.Windows.Controls.DataGrid;
+using Label = Galbenia.Windows.Controls.Label;
 
 namespace CarpaClient.Stat
 {

@@ -10,6 +10,7 @@ using CarpaClient.Plug;
 using CarpaClient.SelectScheme;
 using CarpaClient.Utils;
 using Carpa;
+using Serializable = Carpa.SerializableAttribute;
 
 
 namespace CarpaClient.UFO

@@ -6,6 +6,7 @@ using CarpaClient;
 using GraspControls;
 using CarpaServer.Proxy;
 using Newtonsoft.Json.Linq;
+using Label = Galbenia.Windows.Controls.Label;
 
 namespace CarpaClient.Report.ReportPage
 {

@@ -5,6 +5,8 @@ namespace CarpaClient.Report.finance {
     using System.Windows.Controls;
     using Galbenia.Windows.Controls;
     using Galbenia.Windows.Controls.Primitives;
+using CheckBox = Galbenia.Windows.Controls.CheckBox;
+using Label = Galbenia.Windows.Controls.Label;
     
     public partial class DocumentQueryTypeForm : Form {
         

@@ -5,6 +5,9 @@ namespace CarpaClient.Report.finance {
     using System.Windows.Controls;
     using Galbenia.Windows.Controls;
     using Galbenia.Windows.Controls.Primitives;
+using CheckBox = Galbenia.Windows.Controls.CheckBox;
+using Label = Galbenia.Windows.Controls.Label;
+using TreeView = Galbenia.Windows.Controls.TreeView;
     
     public partial class FinanceInputBasePageForm : Form {
         
