@@ -81,7 +81,7 @@ namespace CarpaClient
         /// Fetches the grid's page again from its pager, or, for a grid without one, reloads the
         /// data of the page that holds it.
         /// </summary>
-        static void RefreshGrid(DataGrid grid)
+        internal static void RefreshGrid(DataGrid grid)
         {
             if (grid.HasPager) grid.Pager.RefreshPage();
             else if (grid.Form != null && grid.Form.Action != null) grid.Form.Action.Refresh();

@@ -10,12 +10,16 @@ namespace Galbenia.Windows.Controls
     /// Tabs over pages: each TabPage in Items shows under a tab with its Caption, the tab hidden
     /// with its page; Selected is raised when another page comes to the front.
     /// </summary>
-    public class PageControl : TabControl, IControl
+    public class PageControl : PageControlBase
+    {
+    }
+
+    public class PageControlBase : TabControl, IControl
     {
         Form form;
         bool showTabHeader = true;
 
-        public PageControl()
+        public PageControlBase()
         {
             SelectionChanged += delegate(object sender, SelectionChangedEventArgs e)
             {
@@ -36,6 +40,16 @@ namespace Galbenia.Windows.Controls
         public void SetSelectedTabIndex(int index)
         {
             SelectedIndex = index;
+        }
+
+        /// <summary>
+        /// Brings the page to the front and runs shown once it is laid out (to focus one of its
+        /// controls).
+        /// </summary>
+        public void SetSelectedTabIndex(int index, Action shown)
+        {
+            SelectedIndex = index;
+            Dispatcher.BeginInvoke(shown);
         }
 
         public TabPage SelectedTab
