@@ -9,6 +9,7 @@ using System.Text.RegularExpressions;
 using System.Numerics;
 using CarpaClient.Utils;
 using CarpaClient.Service;
+using Stack = System.Collections.Stack;
 
 namespace CarpaClient.Base
 {

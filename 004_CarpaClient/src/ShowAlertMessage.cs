@@ -2,7 +2,7 @@ using System;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 
-namespace CarpaClient.Common
+namespace CarpaClient
 {
     /// <summary>
     /// Shows the message that a page service's result code stands for: codes and names are two
@@ -34,7 +34,7 @@ namespace CarpaClient.Common
         /// The name at the position of the result among the codes; the result itself when no
         /// code matches.
         /// </summary>
-        public string Message
+        string Message
         {
             get
             {
