@@ -826,6 +826,30 @@ namespace CarpaServer
             return Environment.Is64BitOperatingSystem ? "64" : "32";
         }
 
+        /// <summary>
+        /// 分支机构 stypeid 是否设了单据类型 billType 的审核流程（启用的，非“不审核”）
+        /// </summary>
+        public static bool IsExistsAuditingFlow(string billType, string stypeid)
+        {
+            using (DbHelper db = CreateDbHelper())
+            {
+                db.AddParameter("@billtype", billType);
+                db.AddParameter("@stypeid", stypeid);
+                return db.SelectFirstRow("SELECT TOP 1 1 AS flag FROM AuditingFlowSet WHERE Billtype = @billtype AND stypeid = @stypeid AND AuditingType <> 0 AND LEFT(AuditingReason, 1) <> '1'") != null;
+            }
+        }
+
+        /// <summary>
+        /// 删除单据的记录：在应用目录 data/DelBillInfo.txt 末尾记下时间、操作员、单据名称和单据编号
+        /// </summary>
+        public static void WriteDelBillInfoToTxtFile(string billnumberId, string billName)
+        {
+            string folder = System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "data");
+            System.IO.Directory.CreateDirectory(folder);
+            System.IO.File.AppendAllText(System.IO.Path.Combine(folder, "DelBillInfo.txt"),
+                string.Format("{0:yyyy-MM-dd HH:mm:ss}\t{1}\t{2}\t{3}{4}", DateTime.Now, UserInfo.UserID, billName, billnumberId, Environment.NewLine), Encoding.UTF8);
+        }
+
         #endregion
 
         #region 产品版本
