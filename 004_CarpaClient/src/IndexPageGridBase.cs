@@ -6,8 +6,8 @@ using Galbenia.Windows.Common;
 using System.Windows.Controls;
 using Carpa.Collections;
 using CarpaClient.Common;
-using Carpa.Silverlight.Common;
 using System.IO.IsolatedStorage;
+using ServerContext = Carpa.Collections.IHashObject;
 
 namespace CarpaClient
 {

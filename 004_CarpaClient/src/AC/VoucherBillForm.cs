@@ -4,12 +4,12 @@ namespace CarpaClient.AC
     using Carpa.Silverlight;
     using Carpa.Silverlight.Framework;
     using Galbenia.Windows.Controls;
-    using Galbenia.Windows.Controls.Command;
-    using Galbenia.Windows.Controls.Schema;
-    using Galbenia.Windows.Controls.Theme;
     using System.Windows;
     using System.Windows.Controls;
     using System.Windows.Markup;
+using Button = Galbenia.Windows.Controls.Button;
+using Label = Galbenia.Windows.Controls.Label;
+using MenuItem = Galbenia.Windows.Controls.MenuItem;
     
     /// <summary>
     /// Binds the voucher screen's laid-out controls to typed fields and routes their events to the

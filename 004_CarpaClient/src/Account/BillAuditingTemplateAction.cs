@@ -11,9 +11,7 @@ using Carpa.Collections;
 using Galbenia.Windows;
 using Galbenia.Windows.Gaml;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Utils;
 using Galbenia.Windows.Common;
-using Galbenia.Windows.Extensions;
 using CarpaClient.Utils;
 using CarpaClient.Plug;
 using CarpaClient.Common;
@@ -21,10 +19,9 @@ using Carpa.Net;
 
 using CarpaServer.Plug;
 using CarpaServer.Account.Proxy;
-using CarpaServer.Models;
-using CarpaServer.DataSource;
 using CarpaServer.Common;
 using System.Collections.Generic;
+using Button = Galbenia.Windows.Controls.Button;
 
 namespace CarpaClient.Account
 {

@@ -10,10 +10,11 @@ using Galbenia.Windows.Controls;
 using Galbenia.Windows.Controls.Primitives;
 using Galbenia.Windows.Gaml;
 using CarpaServer.Base.Proxy;
+using MessageBox = Galbenia.Windows.Common.MessageBox;
 
 namespace CarpaClient.Base
 {
-    public class Ac_InventoryTypeEditAction : PageAction<Ac_InventoryTypeEditForm, Ac_InventoryTypeEditServiceProxy>
+    public class Ac_InventoryTypeEditAction : PageAction<Ac_InventoryTypeEditForm, ZalmeZa.Base.Proxy.Ac_InventoryTypeEditServiceProxy>
     {
         public Ac_InventoryTypeEditAction(Ac_InventoryTypeEditForm form) : base(form)
         { }

@@ -14,6 +14,7 @@ namespace CarpaClient.Base
     using CarpaClient.vch;
     using CarpaClient.Selector;
     using CarpaClient;
+    using DataGrid = Galbenia.Windows.Controls.DataGrid;
 
     /// <summary>辅助核算项PageAction类</summary>
     public class AttributeAction : PageAction<AttributeForm, AttributeServiceProxy>, BaseIntf
@@ -72,6 +73,14 @@ namespace CarpaClient.Base
         public void BaseDelete(IHashObject obj, string pagerId, WebServiceSucceedEventHandler<bool> onSuccess)
         {
             Service.Delete(obj, pagerId, onSuccess);
+        }
+
+        public void BaseStop(IHashObject obj, string pagerId, bool showStopped, WebServiceSucceedEventHandler<bool> onSuccess)
+        {
+        }
+
+        public void BaseStart(IHashObject obj, string pagerId, WebServiceSucceedEventHandler<bool> onSuccess)
+        {
         }
 
         /// <summary>

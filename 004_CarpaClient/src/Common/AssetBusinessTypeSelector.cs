@@ -2,11 +2,9 @@ using System;
 using System.Windows.Controls;
 using Carpa;
 using Carpa.Collections;
-using Carpa.ComponentModel;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Forms;
-using Galbenia.Windows.Forms.Dialogs;
+using DataGrid = Galbenia.Windows.Controls.DataGrid;
 
 namespace CarpaClient.Common
 {

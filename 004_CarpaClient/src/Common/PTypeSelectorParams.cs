@@ -4,21 +4,17 @@ using System.Windows.Controls;
 using System.Windows.Ink;
 using System.Windows.Media.Animation;
 using Carpa.Collections;
-using Carpa.AsynchronousIO;
-using Carpa.AsynchronousIO.CommonParameters;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Gaml;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Controls.Primitives;
-using Galbenia.Windows.Controls.Design;
 using CarpaClient.Plug;
 using CarpaServer.Common.Proxy;
-using Galbenia.Windows.Debug;
-using CarpaClient.Data;
 using CarpaServer.Common;
 using CarpaClient.Base;
 using CarpaClient.Vch;
 using CarpaClient.Utils;
+using DataGrid = Galbenia.Windows.Controls.DataGrid;
 namespace CarpaClient.Common
 {
     /// <summary>

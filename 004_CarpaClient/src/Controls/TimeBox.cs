@@ -8,10 +8,9 @@ using System.Windows.Input;
 using System.Windows.Media;
 using System.Windows.Media.Animation;
 using Carpa.Collections;
-using Galbenia.Serialization.Json;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Data;
+using Control = Galbenia.Windows.Controls.Control;
 
 namespace CarpaClient.Controls
 {
@@ -84,7 +83,7 @@ namespace CarpaClient.Controls
 
         private bool flag = false;//是否需要初始化
 
-        private Carpa.Collections.Hashtable keysValues = new Hashtable();
+        private System.Collections.Hashtable keysValues = new Hashtable();
 
         private string timeValue = string.Empty;
 

@@ -6,14 +6,10 @@ using System.Windows.Ink;
 using System.Windows.Media.Animation;
 using Carpa.Silverlight;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Controls.Extensions;
 using Galbenia.Windows.Controls.Primitives;
-using CarpaClient.Framework;
-using Carpa.Printing;
-using Proxy.CarpaServerScheme;
 using CarpaClientScheme;
-using System.Json;
 using GraspControls;
+using Label = Galbenia.Windows.Controls.Label;
 
 namespace CarpaClient.Finance
 {

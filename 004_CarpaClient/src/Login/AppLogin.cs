@@ -3,13 +3,11 @@ using System.Windows;
 using System.Windows.Browser;
 using System.Windows.Media;
 using System.Windows.Media.Animation;
-using Carpa.BaseOcx.Common;
 using Carpa.Collections;
 using Carpa.Net;
 using Galbenia.Windows;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
-using CarpaServer.Entity;
 using CarpaServer.Proxy;
 using CarpaServer.Utils.Proxy;
 using Galbenia.Common;
@@ -17,6 +15,7 @@ using CarpaClient.Service;
 using CarpaClient.DoubleCheck;
 using CarpaClient.Plug;
 using MessageBox = Galbenia.Windows.Common.MessageBox;
+using ServerContext = Carpa.Collections.IHashObject;
 
 namespace CarpaClient.Login
 {

@@ -3,12 +3,10 @@ using System.Windows;
 using System.Windows.Controls;
 using Galbenia.Windows.Controls;
 using CarpaClient;
-using CarpaClient.UI;
 using GraspControls;
 using CarpaServer.Proxy;
-using Galbenia.Windows.Controls.Extensions;
 using Newtonsoft.Json.Linq;
-using Galbenia.Windows.Controls.XiWa;
+using Label = Galbenia.Windows.Controls.Label;
 
 namespace CarpaClient.Report
 {

@@ -3,14 +3,13 @@ using System.Windows.Browser;
 using System.Windows.Controls;
 using System.Windows.Ink;
 using System.Windows.Media.Animation;
-using Carpa.Framework;
 using Carpa.Silverlight;
-using Carpa.Silverlight.Forms;
 using Galbenia.Windows.Controls;
-using ModelObject;
 using CarpaServer.Proxy;
-using Carpa.Service.AppData;
-using Utils.Client;
+using Button = Galbenia.Windows.Controls.Button;
+using CheckBox = Galbenia.Windows.Controls.CheckBox;
+using DataGrid = Galbenia.Windows.Controls.DataGrid;
+using Label = Galbenia.Windows.Controls.Label;
 
 namespace CarpaClient.Stat
 {

@@ -1,12 +1,8 @@
 using Carpa.Net;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Controls.Printing;
 using CarpaClient.Selector;
-using Galbenia.Windows.Controls.Expressions;
 using Galbenia.Windows.Gaml;
-using Carpa.Bindings;
-using Carpa.Bindings.Expressions;
 using System.Windows.Controls;
 using Galbenia.Windows;
 
@@ -18,7 +14,7 @@ namespace CarpaClient.SysUtils
     /// </summary>
     public abstract class FzDrpBaseAction<TForm, TService> : PageAction<TForm, TService>
             where TForm : Form
-            where TService : WebServiceProxy
+            where TService : PageServiceProxy, new()
     {
         public FzDrpBaseAction(TForm form)
             : base(form)
@@ -44,7 +40,7 @@ namespace CarpaClient.SysUtils
     /// </summary>
     public abstract class FzDrpButtonBaseAction<TForm, TService> : FzDrpBaseAction<TForm, TService>
             where TForm : Form
-            where TService : WebServiceProxy
+            where TService : PageServiceProxy, new()
     {
         public FzDrpButtonBaseAction(TForm form)
             : base(form)

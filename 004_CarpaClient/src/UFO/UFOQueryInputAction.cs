@@ -3,16 +3,14 @@ using System.Collections.Generic;
 using Galbenia.Windows;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Controls.Column;
-using Galbenia.Windows.Controls.KeyColumn;
 using Galbenia.Windows.Gaml;
-using CarpaServer.UFO.DAO;
 using CarpaServer.UFO.Proxy;
 using Carpa.Collections;
 using CarpaClient.Plug;
 using CarpaClient.SelectScheme;
 using CarpaClient.Utils;
 using Carpa;
+using Serializable = Carpa.SerializableAttribute;
 
 
 namespace CarpaClient.UFO

@@ -5,8 +5,8 @@ namespace CarpaClient.Vch
     using System.Windows.Controls;
     using System.Windows.Ink;
     using Galbenia.Windows.Controls;
+    using Label = Galbenia.Windows.Controls.Label;
     using CarpaClient.Utils;
-    using Galbenia.Windows.Controls.JSON;
     
     /// <summary>
     /// Read-only view of goods progress for a balance bill; the grid's rendering and text

@@ -6,9 +6,12 @@ namespace CarpaClient.Vch
     using System.Windows.Documents;
     using System.Windows.Ink;
     using Galbenia.Windows.Controls;
+    using Run = Galbenia.Windows.Controls.Run;
+    using MenuItem = Galbenia.Windows.Controls.MenuItem;
+    using Label = Galbenia.Windows.Controls.Label;
+    using Button = Galbenia.Windows.Controls.Button;
     using CarpaClient.Controls;
     using CarpaClient.Utils;
-    using Galbenia.Windows.Controls.JSON;
 
     /// <summary>
     /// Code-behind for the borrow-return bill screen: it only looks up the named controls from the

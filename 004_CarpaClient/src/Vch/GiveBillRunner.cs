@@ -3,8 +3,8 @@ using System.Collections.Generic;
 using Carpa.Collections;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Controls.Data;
 using CarpaServer.Common;
+using ObjectHashMapper = CarpaServer.Common.ObjectHashMapper;
 using CarpaServer.Common.Proxy;
 
 namespace CarpaClient.Vch

@@ -6,13 +6,9 @@ using System.Windows;
 using System.Windows.Controls;
 using Carpa;
 using Carpa.Collections;
-using Carpa.Data;
-using Carpa.Enums;
-using Carpa.Utils;
-using Carpa.Utils.CS;
 using Galbenia.Windows.Controls;
+using DataGrid = Galbenia.Windows.Controls.DataGrid;
 using CarpaClient;
-using CarpaClient.Extensions;
 using CarpaClient.Utils;
 using CarpaClient.Vch;
 namespace CarpaClient.Vch

@@ -11,8 +11,7 @@ using Galbenia.Common;
 using Galbenia.Windows;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Controls.Extensions;
-using Galbenia.Windows.Controls.XiWa;
+using DataGrid = Galbenia.Windows.Controls.DataGrid;
 using CarpaClient.Selector;
 using CarpaServer.vch.Proxy;
 

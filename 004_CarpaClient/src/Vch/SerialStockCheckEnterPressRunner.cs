@@ -3,28 +3,20 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Documents;
 using Carpa.Collections;
-using Carpa.Service;
 using Galbenia.Windows.Controls;
+using DataGrid = Galbenia.Windows.Controls.DataGrid;
 using Galbenia.Windows.Controls.Primitives;
-using Galbenia.Windows.Controls.Extensions;
-using Galbenia.Windows.Data;
 using Galbenia.Windows.Common;
 using System.Collections.Generic;
 using CarpaServer.Vch.Proxy;
 using CarpaServer.Vch.Proxy;
-using CarpaClient.Utils.ExtyxEngine;
 using CarpaServer.Common;
-using CarpaClient.Common.Vch.Db;
+using ObjectHashMapper = CarpaServer.Common.ObjectHashMapper;
 using System.Windows.Browser;
 using CarpaServer.Common.Proxy;
 using System.Collections;
 using System.Data;
-using Carpa.Data;
 using CarpaClient.Common;
-using CarpaClient.Common.Vch;
-using CarpaClient.Common.Vch.IStockCheckBill;
-using CarpaClient.Common.Vch.IStockBill;
-using Galbenia.Windows.Common.FormProxys;
 #region Generate by Snippet/Extyx
 /// <summary> 
 /// 运行录入序列号的回车事件

@@ -99,6 +99,14 @@ namespace GraspControls
     {
     }
 
+    public class GraspTextLabel : TextLabel
+    {
+    }
+
+    public class GraspPasswordEdit : PasswordEdit
+    {
+    }
+
     public class GraspTimeEdit : TimeEdit
     {
     }

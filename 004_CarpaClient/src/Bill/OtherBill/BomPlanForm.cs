@@ -2,13 +2,11 @@ using System;
 using System.Windows;
 using System.Windows.Controls;
 using Galbenia.Windows.Controls;
+using Label = Galbenia.Windows.Controls.Label;
 using CarpaClient;
-using CarpaClient.UI;
 using GraspControls;
 using CarpaServer.Proxy;
-using Galbenia.Windows.Controls.Extensions;
 using Newtonsoft.Json.Linq;
-using Galbenia.Windows.Controls.XiWa;
 
 namespace CarpaClient.Bill.OtherBill
 {

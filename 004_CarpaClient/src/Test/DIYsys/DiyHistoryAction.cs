@@ -3,9 +3,9 @@ using Galbenia.Windows.Controls;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Gaml;
 using Carpa.Collections;
-using CarpaClient.Scms.Biz;
 using CarpaServer.Test.DIYsys.Proxy;
 using CarpaClient.Common;
+using SelneFen.Test.DIYsys;
 
 namespace CarpaClient.Test.DIYsys
 {
