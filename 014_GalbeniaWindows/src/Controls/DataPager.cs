@@ -308,6 +308,14 @@ namespace Galbenia.Windows.Controls
         }
 
         /// <summary>
+        /// Fetches the page at pageIndex with the same query.
+        /// </summary>
+        public void RefreshPage(int pageIndex, Action loaded = null)
+        {
+            RefreshPage(null, pageIndex, loaded);
+        }
+
+        /// <summary>
         /// Runs the query with these parameters and shows the page at pageIndex.
         /// </summary>
         public void RefreshPage(IHashObject queryParams, int pageIndex, Action loaded = null)
