@@ -345,6 +345,11 @@ namespace CarpaClient.Base
             Service.Stop(obj, pagerId, showStopped, onSuccess);
         }
 
+        public void getAtypesLimits(string parid, string type, WebServiceSucceedEventHandler<IHashObject> result)
+        {
+            return;
+        }
+
         public void BaseStart(IHashObject obj, string pagerId, WebServiceSucceedEventHandler<bool> onSuccess)
         {
             Service.Start(obj, pagerId, onSuccess);

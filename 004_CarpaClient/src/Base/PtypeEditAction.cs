@@ -24,10 +24,6 @@ namespace CarpaClient.Base
         private IHashObject oldData;
         private string str;
         private string StopByColumnChange;
-        private bool isShortcut;
-        private int costomCount;
-        JavaScriptSerializer serializer = new JavaScriptSerializer();
-        private HashObject _multibarcode;
         public HashObject MultiBarcode
         {
             get { return _multibarcode; }

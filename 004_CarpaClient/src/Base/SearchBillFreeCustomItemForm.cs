@@ -20,7 +20,7 @@ namespace CarpaClient.Base
         #region 自动生成
         HPanel SearchPnl;
         TextEdit txtSearch;
-        XWGrid grid;
+        internal XWGrid grid;
         #endregion
 
 
