@@ -112,6 +112,14 @@ namespace CarpaServer
             reportParams.QuickPrint = true;
         }
 
+        /// <summary>
+        /// 公司信息（往来单位 00000）已改：清除本会话缓存的公司信息，下次打印时重新读取
+        /// </summary>
+        public static void ClearCompanyInfo()
+        {
+            SessionCacheManager.Remove(cCompanyInfo);
+        }
+
         void IReportInit.AddMasterFields(IHashObject fields)
         {
             // The company record is cached per session under cCompanyInfo, so the lookup runs at

@@ -123,7 +123,7 @@ namespace CarpaServer.Common
             queryParams["iftype"] = 0;
             string spName = "Web_SearchOneB";
             // Every listed product and the default use Web_SearchOneB.
-            switch (UserInfo.productName)
+            switch (AppUtils.productName)
             {
                 case "STOCKYJ":
                     spName = "Web_SearchOneB";

@@ -3,6 +3,7 @@ using Galbenia.Web.Ajax;
 using Galbenia.XiWa.Script;
 using Carpa;
 using CarpaServer.Tray;
+using CarpaServer.Base;
 namespace CarpaServer.Common
 {
     /// <summary>
