@@ -560,6 +560,23 @@ namespace CarpaServer.Base{
         }
 
         /// <summary>
+        /// 删除 obj 的 typeid 所指的基础资料：表与缓存名按 xtype（仓库为 stock/ktype，职员为 employee/etype，
+        /// 机构为 branch/bctype，其它为同名的表和缓存），分支机构取 obj 的 branchid
+        /// </summary>
+        public static bool DeleteBase(HashObject obj, BaseTypeOfDeleteBaseInfo xtype)
+        {
+            string typeId = Convert.ToString(obj["typeid"]);
+            string branchid = obj.GetValue<string>("branchid", "");
+            switch (xtype)
+            {
+                case BaseTypeOfDeleteBaseInfo.Stock: return DeleteBase(typeId, "stock", "ktype", branchid);
+                case BaseTypeOfDeleteBaseInfo.Employee: return DeleteBase(typeId, "employee", "etype", branchid);
+                case BaseTypeOfDeleteBaseInfo.Stype: return DeleteBase(typeId, "branch", "bctype", branchid);
+                default: return DeleteBase(typeId, XTypeToString(xtype), XTypeToString(xtype).ToLower(), branchid);
+            }
+        }
+
+        /// <summary>
         /// Deletes one base record and turns the failure code into a thrown message. Returns true
         /// only when the code is 0. A nonzero code that no case below matches returns false without
         /// an exception.
