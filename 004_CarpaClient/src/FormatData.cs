@@ -144,7 +144,7 @@ namespace CarpaClient
 		/// <summary>
 		/// 行数据中 key 的值；行为 null 或没有该值时为 defaultValue
 		/// </summary>
-		public static T GetHashObject<T>(IHashObject row, string key, T defaultValue = default(T))
+		public static T GetHashObject<T>(this IHashObject row, string key, T defaultValue = default(T))
 		{
 			if (row == null) return defaultValue;
 			return row.GetValue<T>(key, defaultValue);

@@ -17,6 +17,7 @@ using CarpaServer.Common.Proxy;
 using CarpaServer.Common;
 using CarpaClient.Common;
 using System.Windows.Threading;
+using ListItem = Galbenia.Windows.Controls.ListItem;
 
 namespace CarpaClient.AC
 {

@@ -15,6 +15,8 @@ namespace CarpaClient.AC
 	using System.Windows.Threading;
 	using CarpaClient.Vch;
 	using CarpaClient.Utils;
+using ArrayList = System.Collections.ArrayList;
+using Label = Galbenia.Windows.Controls.Label;
 
 	[WebServiceProxyType(typeof(CarpaServer.AC.Proxy.VoucherBillServiceProxy))]
 	public partial class SpecialtyUIVoucherBill : Form

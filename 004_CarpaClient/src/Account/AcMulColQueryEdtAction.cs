@@ -12,6 +12,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Text;
 using System.ComponentModel;
+using MessageBox = Galbenia.Windows.Common.MessageBox;
 namespace CarpaClient.Account
 {
     /// <summary>

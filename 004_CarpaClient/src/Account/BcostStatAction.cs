@@ -7,6 +7,7 @@ using Galbenia.Windows.Gaml;
 using CarpaServer.Account.Proxy;
 using Carpa.Collections;
 using Carpa.Net;
+using MessageBox = Galbenia.Windows.Common.MessageBox;
 namespace CarpaClient.Account
 {
 	//部门费用账单 Action

@@ -22,6 +22,7 @@ using CarpaServer.Account.Proxy;
 using CarpaServer.Common;
 using System.Collections.Generic;
 using Button = Galbenia.Windows.Controls.Button;
+using MessageBox = Galbenia.Windows.Common.MessageBox;
 
 namespace CarpaClient.Account
 {

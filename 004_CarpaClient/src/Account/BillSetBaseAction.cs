@@ -9,6 +9,7 @@ using CarpaClient.Plug;
 using CarpaServer.Account.Proxy;
 using Galbenia.Windows.Gaml;
 using Carpa.Collections;
+using MessageBox = Galbenia.Windows.Common.MessageBox;
 
 namespace CarpaClient.Account
 {

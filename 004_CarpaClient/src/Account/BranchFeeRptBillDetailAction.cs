@@ -8,6 +8,7 @@ using CarpaServer.Account.Proxy;
 using Carpa.Collections;
 using Carpa.Net;
 using CarpaClient.vch;
+using MessageBox = Galbenia.Windows.Common.MessageBox;
 namespace CarpaClient.Account
 {
 	//分支机构费用出纳账单明细 Action

@@ -6,6 +6,7 @@ using System.Windows.Media.Animation;
 using Carpa.Silverlight;
 using Galbenia.Windows.Controls;
 using CarpaServer.Proxy;
+using Button = Galbenia.Windows.Controls.Button;
 
 namespace CarpaClient.Account
 {

@@ -12,6 +12,7 @@ using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using CarpaServer.Account.Proxy;
 using CarpaClient.Plug;
+using ArrayList = System.Collections.ArrayList;
 
 namespace CarpaClient.Account
 {

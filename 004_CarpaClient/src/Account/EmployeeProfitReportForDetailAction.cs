@@ -6,6 +6,7 @@ using Galbenia.Windows.Gaml;
 using System.Windows;
 using CarpaServer.Account.Proxy;
 using Galbenia.Windows;
+using MessageBox = Galbenia.Windows.Common.MessageBox;
 
 namespace CarpaClient.Account {
     /// <summary>

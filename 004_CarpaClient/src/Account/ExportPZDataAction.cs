@@ -14,6 +14,7 @@ namespace CarpaClient.Account
     using CarpaServer.Account.Proxy;
     using CarpaClient.vch;
     using CarpaClient.Selector;
+using DataGrid = Galbenia.Windows.Controls.DataGrid;
 
     /// <summary>凭证导出数据设置PageAction类</summary>
     public class ExportPZDataAction : PageAction<ExportPZDataForm, ExportPZDataServiceProxy>

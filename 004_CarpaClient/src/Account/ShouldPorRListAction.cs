@@ -11,6 +11,7 @@ using CarpaClient.Common;
 using Galbenia.Windows.Common;
 using Galbenia.Windows;
 using System.Windows.Controls;
+using DataGrid = Galbenia.Windows.Controls.DataGrid;
 
 namespace CarpaClient.Account
 {

@@ -6,6 +6,7 @@ using Carpa.Collections;
 using Galbenia.Windows.Common;
 using CarpaClient.Common;
 using CarpaServer.Account.Proxy;
+using ZalmeZa.Account.Proxy;
 
 namespace CarpaClient.Account
 {

@@ -23,6 +23,7 @@ using CarpaServer.Account.Proxy;
 using CarpaClient.Controls;
 
 using MessageBox = Galbenia.Windows.Common.MessageBox;
+using DataGrid = Galbenia.Windows.Controls.DataGrid;
 
 namespace CarpaClient.Account
 {

@@ -1,8 +1,6 @@
 using System;
 using System.Windows;
 using System.Windows.Controls;
-using System.Windows.Controls.Data;
-using System.Windows.Controls.Data.Input;
 using System.Windows.Ink;
 using System.Windows.Media.Animation;
 using Galbenia.Windows.Controls;

@@ -8,6 +8,7 @@ using CarpaClient.Plug;
 using Galbenia.Windows.Common;
 using Galbenia.Web;
 using Galbenia.Windows.Gaml;
+using ZalmeZa.Commission.Proxy;
 
 namespace CarpaClient.Commission
 {

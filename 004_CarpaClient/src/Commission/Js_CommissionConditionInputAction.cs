@@ -3,13 +3,10 @@ using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
 using Carpa.Collections;
 using CarpaServer.Commission.Proxy;
-using System.ServiceModel;
-using System.Windows.Controls.Data.Input;
 using System.Windows.Controls;
 using System.Windows;
 using CarpaClient.Plug;
 using CarpaClient.Utils;
-using System.Json.Compact;
 
 namespace CarpaClient.Commission
 {

@@ -5,7 +5,6 @@ using CarpaClient.Controls;
 using CarpaClient.Utils;
 using CarpaServer.Proxy;
 using System;
-using System.ServiceModel;
 using System.Windows.Controls;
 using Carpa.Silverlight;
 namespace CarpaClient.Coupon

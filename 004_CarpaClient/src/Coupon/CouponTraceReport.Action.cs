@@ -8,7 +8,6 @@ using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
 using CarpaClient.Plug;
 using CarpaServer.Coupon.Proxy;
-using System.Windows.Printing;
 using System.Windows.Controls;
 
 namespace CarpaClient.Coupon

@@ -8,6 +8,7 @@ using Galbenia.Windows.Controls;
 using CarpaClient.Common;
 using CarpaServer.Coupon.Proxy;
 using Galbenia.Windows.Gaml;
+using ZalmeZa.Coupon.Proxy;
 using TP = CommonAttribute;
 namespace CarpaClient.Coupon
 {

@@ -8,6 +8,7 @@ using System.Windows;
 using CarpaServer.Common.Proxy;
 using CarpaClient;
 using Galbenia.Windows.Common;
+using CarpaServer.Finance.Proxy;
 
 namespace CarpaClient.Finance
 {

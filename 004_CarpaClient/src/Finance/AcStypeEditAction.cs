@@ -9,6 +9,7 @@ using CarpaClient.Common;
 using CarpaClient.Other;
 using CarpaClient.Report;
 using CarpaServer.Common.Proxy;
+using CarpaServer.Finance.Proxy;
 
 namespace CarpaClient.Finance
 {

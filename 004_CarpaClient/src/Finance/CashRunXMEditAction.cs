@@ -9,6 +9,7 @@ using CarpaServer.Common;
 using CarpaClient;
 using Galbenia.Windows;
 using CarpaServer.Common.Proxy;
+using CarpaServer.Finance.Proxy;
 
 namespace CarpaClient.Finance
 {

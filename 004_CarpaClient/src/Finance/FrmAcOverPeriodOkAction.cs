@@ -11,6 +11,7 @@ using CarpaClient;
 using CarpaServer.Common.Proxy;
 using CarpaClient.Common;
 using Galbenia.Windows;
+using CarpaServer.Finance.Proxy;
 namespace CarpaClient.Finance
 {
 	/// <summary>

@@ -3,6 +3,7 @@ using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
 using Carpa.Collections;
 using Galbenia.Windows.Common;
+using CarpaServer.Finance.Proxy;
 
 
 namespace CarpaClient.Finance

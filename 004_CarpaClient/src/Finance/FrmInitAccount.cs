@@ -10,6 +10,7 @@ using Galbenia.Windows.Common;
 using CarpaClientScheme.Report;
 using CarpaClient;
 using CarpaClient.Common;
+using CarpaServer.Finance.Proxy;
 namespace CarpaClient.Finance
 {
     /// <summary>

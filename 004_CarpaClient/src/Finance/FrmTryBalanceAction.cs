@@ -9,6 +9,7 @@ using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
 using Carpa.Net;
+using CarpaServer.Finance.Proxy;
 
 namespace CarpaClient.Finance
 {

@@ -5,6 +5,7 @@ using Galbenia.Windows.Gaml;
 using Galbenia.Windows.Common;
 using Carpa.Collections;
 using CarpaClient.Common;
+using CarpaServer.Finance.Proxy;
 
 namespace CarpaClient.Finance
 {

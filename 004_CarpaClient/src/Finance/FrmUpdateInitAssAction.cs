@@ -11,8 +11,6 @@ using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using CarpaClient;
 using CarpaServer.Common.Server;
-using CarpaServer.Finance;
-using CarpaServer.Finance.Proxy;
 #endif
 #endregion 注释
     using System;
@@ -31,6 +29,7 @@ using CarpaServer.Finance.Proxy;
     using Carpa.Silverlight;
 
     using CarpaClient ;
+using CarpaServer.Finance.Proxy;
 
 
     public class FrmUpdateInitAssAction : PageAction<FrmUpdateInitAssForm,CarpaServer.Finance.Proxy.FrmUpdateInitAssServiceProxy>

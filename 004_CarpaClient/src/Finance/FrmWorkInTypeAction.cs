@@ -6,6 +6,7 @@ using CarpaClient;
 
 using Galbenia.Windows.Common;
 using CarpaClient.Common;
+using CarpaServer.Finance.Proxy;
 
 namespace CarpaClient.Finance
 {

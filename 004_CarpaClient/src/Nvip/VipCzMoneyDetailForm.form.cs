@@ -7,6 +7,7 @@ using Carpa.Silverlight;
 using Galbenia.Windows.Controls;
 using CarpaServer.Proxy;
 using Label = Galbenia.Windows.Controls.Label;
+using Button = Galbenia.Windows.Controls.Button;
 
 namespace CarpaClient.Nvip
 {

@@ -9,6 +9,7 @@ using CarpaClient.Common;
 using CarpaClientScheme.Report;
 using CarpaServer.Report.Proxy;
 using CarpaServer.Common.Proxy;
+using DataGridLength = System.Windows.Controls.DataGridLength;
 
 namespace CarpaClient.Report
 {

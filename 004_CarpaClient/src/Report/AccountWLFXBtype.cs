@@ -18,6 +18,8 @@ using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using System.ComponentModel;
 using CarpaClient.Report.ReportPage;
+using InputMode = CarpaClientScheme.Input.InputMode;
+using ListItem = Galbenia.Windows.Controls.ListItem;
 namespace CarpaClient.Report
 {
     public partial class AccountWLFXBtype : ReportPage<AccountWLFXBtypeServiceProxy>

@@ -14,6 +14,7 @@ using CarpaClient;
 using System.Collections.Generic;
 using System.ComponentModel;
 using CarpaServer.Common.Proxy;
+using DataGridLength = System.Windows.Controls.DataGridLength;
 
 namespace CarpaClient.Report
 {

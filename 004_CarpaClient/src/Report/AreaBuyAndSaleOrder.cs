@@ -12,6 +12,7 @@ using CarpaClientScheme.Input;
 using CarpaClient.Common;
 using CarpaServer.Report.Proxy;
 using HHColumn = CarpaClient.Common.HHColumn;
+using DataGridLength = System.Windows.Controls.DataGridLength;
 
 namespace CarpaClient.Report
 {

@@ -10,6 +10,7 @@ using CarpaClientScheme.Input;
 using Carpa.Net;
 using CarpaServer.Common;
 using CarpaClient.Common;
+using CarpaServer.Query.Proxy;
 
 namespace CarpaClient.Report
 {

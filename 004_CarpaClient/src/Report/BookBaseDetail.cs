@@ -15,6 +15,7 @@ using CarpaClient.Common;
 using CarpaClient.Controls;
 using CarpaClient;
 using Carpa.Net;
+using CarpaServer.Query.Proxy;
 namespace CarpaClient.Report
 {
     public partial class BookBaseDetail : ReportPage<BookBaseDetailServiceProxy>

@@ -13,6 +13,7 @@ using CarpaClient.Common;
 using CarpaServer.Common.Proxy;
 using CarpaClient;
 using GraspControls;
+using CarpaServer.Scheme.Proxy;
 
 namespace CarpaClient.Report
 {

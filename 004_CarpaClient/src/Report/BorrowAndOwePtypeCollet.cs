@@ -14,6 +14,7 @@ using CarpaClientScheme.Report;
 using GraspControls;
 using CarpaClient.Common;
 using CarpaClientScheme.Input;
+using InputMode = CarpaClientScheme.Input.InputMode;
 
 namespace CarpaClient.Report
 {

@@ -17,6 +17,7 @@ using CarpaServer.Report.Proxy;
 using CarpaServer.Common.Proxy;
 using GraspControls;
 using CarpaClient;
+using InputMode = CarpaClientScheme.Input.InputMode;
 
 namespace CarpaClient.Report
 {

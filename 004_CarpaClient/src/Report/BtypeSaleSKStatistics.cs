@@ -16,6 +16,8 @@ using CarpaServer.Report.Proxy;
 using Galbenia.Windows;
 using Galbenia.Windows.Common;
 using CarpaServer.Common.Proxy;
+using InputMode = CarpaClientScheme.Input.InputMode;
+using ListItem = Galbenia.Windows.Controls.ListItem;
 
 namespace CarpaClient.Report
 {

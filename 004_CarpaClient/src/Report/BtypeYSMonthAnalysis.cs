@@ -20,6 +20,8 @@ using System.Windows.Input;
 using System.Windows.Media.Animation;
 using CarpaServer.Report.Proxy;
 using Column = Galbenia.Windows.Controls.Column;
+using InputMode = CarpaClientScheme.Input.InputMode;
+using ListItem = Galbenia.Windows.Controls.ListItem;
 
 
 namespace CarpaClient.Report
@@ -34,7 +36,7 @@ namespace CarpaClient.Report
             {
                 // The page is a tree view unless the caller passes treeOrList as LIST, which is
                 // how DoShowList opens the flat variant.
-                return PageParams.GetValue<CarpaServer.Common.Proxy.TreeOrList>("treeOrList", CarpaServer.Common.Proxy.TreeOrList.NODE) == CarpaServer.Common.Proxy.TreeOrList.LIST;
+                return PageParams.GetValue<CarpaServer.Common.Proxy.TreeOrList>("treeOrList", CarpaServer.Common.Proxy.TreeOrList.NODE) == CarpaServer.Common.Proxy.TreeOrList.List;
             }
         }
             
@@ -172,7 +174,7 @@ namespace CarpaClient.Report
                 // wildcard "%" and the inactive-row filter is cleared.
                 analysis.PageParams["parid"] = "%";
                 analysis.PageParams["filter"] = 0;
-                analysis.PageParams["treeOrList"] = CarpaServer.Common.Proxy.TreeOrList.LIST; // 列表报表
+                analysis.PageParams["treeOrList"] = CarpaServer.Common.Proxy.TreeOrList.List; // 列表报表
                 // Style 0 lists under the partner from the current query; any other style lists
                 // under the selected row's partner. The full name is resolved from the same choice
                 // so the label matches.

@@ -8,6 +8,7 @@ using Galbenia.Windows.Controls;
 using DalreMex.Base;
 using DalreMex.SysUtils;
 using CheckBox = Galbenia.Windows.Controls.CheckBox;
+using Control = Galbenia.Windows.Controls.Control;
 #endregion
 
 namespace CarpaClient.Report

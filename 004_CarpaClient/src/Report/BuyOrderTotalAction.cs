@@ -14,6 +14,7 @@ using DalreMex.Base;
 using DalreMex.SysUtils;
 using Carpa.Silverlight;
 using CarpaClient.Utils;
+using Control = Galbenia.Windows.Controls.Control;
 
 namespace CarpaClient.Report
 {

@@ -11,6 +11,8 @@ using CarpaServer.Report.Proxy;
 using CarpaServer.Common.Proxy;
 using Carpa.Collections;
 using Galbenia.Windows.Controls;
+using CarpaServer.LendBorrow.Proxy;
+using ArrayList = System.Collections.ArrayList;
 
 namespace CarpaClient.Report
 {

@@ -39,13 +39,13 @@ namespace CarpaClient.Report
         {
             // In list view the help name depends on the mode. In tree view the window title is
             // used.
-            return (PageParams.GetValue("treeOrList", TreeOrList.TreeView) == TreeOrList.ListView && isBuyMode == true) ? "职员进货排行榜" : (PageParams.GetValue("treeOrList", TreeOrList.TreeView) == TreeOrList.ListView && isBuyMode == false) ? "客户销售排行列表" : MainForm.Title;
+            return (PageParams.GetValue("treeOrList", TreeOrList.Tree) == TreeOrList.List && isBuyMode == true) ? "职员进货排行榜" : (PageParams.GetValue("treeOrList", TreeOrList.Tree) == TreeOrList.List && isBuyMode == false) ? "客户销售排行列表" : MainForm.Title;
         }
 
         public override void Initialize()
         {
             base.Initialize();
-            bool IsShowList = PageParams.GetValue("treeOrList", TreeOrList.TreeView) == TreeOrList.ListView ? true : false;
+            bool IsShowList = PageParams.GetValue("treeOrList", TreeOrList.Tree) == TreeOrList.List ? true : false;
             if (IsShowList && !isBuyMode)
             {
                 // Only the sales list view renames the printed report.
@@ -86,7 +86,7 @@ namespace CarpaClient.Report
             columns.Add(HHColumn.QtyColumn("总件数", "pgholinqty", SysData.TraDevVersion == 2 ? true : false));//件数
             columns.Add(HHColumn.QtyColumn("其中赠送量", "presentqty"));//赠送数量
             columns.Add(HHColumn.TotalColumn("赠品零售额", "retailtotal"));//零售额
-            if (PageParams.GetValue("treeOrList", TreeOrList.TreeView) == TreeOrList.ListView && isBuyMode)
+            if (PageParams.GetValue("treeOrList", TreeOrList.Tree) == TreeOrList.List && isBuyMode)
                 columns.Add(HHColumn.ExpressionNumberColumn("折前单价", "price", "total/qty", DitDefInfo.DitPrice, "price"));//折前单价
             columns.Add(HHColumn.TotalColumn("折前金额", "total"));//折前金额
             // Discount is derived, not stored. For example, total 100 and discounttotal 85 give
@@ -203,7 +203,7 @@ namespace CarpaClient.Report
                 // The new page starts from a copy of the current conditions. Only the view, filter
                 // and employee are overridden.
                 PageParams.CopyTo(actionNew.PageParams);
-                actionNew.PageParams["treeOrList"] = TreeOrList.ListView;
+                actionNew.PageParams["treeOrList"] = TreeOrList.List;
                 // The list page always opens with filter 0.
                 actionNew.PageParams["filter"] = 0;
                 // "00000" together with "全部职员" is the all-employees selection.
@@ -316,13 +316,13 @@ namespace CarpaClient.Report
         {
             // treeOrList set to ListView marks the list page. The board is shown only in tree
             // view.
-            bool isShowBoard = PageParams.ContainsKey("treeOrList") && PageParams.GetValue<TreeOrList>("treeOrList") == TreeOrList.ListView ? true : false;//是否是展示列表
+            bool isShowBoard = PageParams.ContainsKey("treeOrList") && PageParams.GetValue<TreeOrList>("treeOrList") == TreeOrList.List ? true : false;//是否是展示列表
             ReportCommon.IsShowBoard(MainForm, !isShowBoard);
         }
 
         protected override void InitPage()
         {
-            bool isShowBoard = PageParams.ContainsKey("treeOrList") && PageParams.GetValue<TreeOrList>("treeOrList") == TreeOrList.ListView ? true : false;//是否是展示列表
+            bool isShowBoard = PageParams.ContainsKey("treeOrList") && PageParams.GetValue<TreeOrList>("treeOrList") == TreeOrList.List ? true : false;//是否是展示列表
             Form.Title = isBuyMode == true ? (isShowBoard ? "职员进货排行榜列表" : "职员进货排行榜") : (isShowBoard ? "职员销售排行榜列表" : "职员销售排行榜");
             MainForm.PageTitle.Text = Form.Title;
 

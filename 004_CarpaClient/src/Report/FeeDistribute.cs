@@ -16,6 +16,7 @@ using CarpaClient;
 using System.Windows.Markup;
 using CarpaClientScheme;
 using System.Windows.Threading;
+using ArrayList = System.Collections.ArrayList;
 
 namespace CarpaClient.Report
 {

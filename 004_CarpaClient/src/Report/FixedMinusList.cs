@@ -15,6 +15,7 @@ using Carpa.Net;
 using CarpaServer.Common.Proxy;
 using CarpaServer.Report.Proxy;
 using CarpaClient;
+using InputMode = CarpaClientScheme.Input.InputMode;
 
 namespace CarpaClient.Report
 {

@@ -26,7 +26,7 @@ namespace CarpaClient.Report
         public bool IsList
         {
             // Pages default to tree mode; only an explicit list value makes this a list page.
-            get { return PageParams.GetValue<TreeOrList>("treeOrList", TreeOrList.tree) == TreeOrList.list; }
+            get { return PageParams.GetValue<TreeOrList>("treeOrList", TreeOrList.Tree) == TreeOrList.List; }
         }
 
         public override int Limit()
@@ -131,7 +131,7 @@ namespace CarpaClient.Report
                 this.PageParams.CopyTo(a.PageParams);
                 // The list page copies all current parameters and then switches to list mode with
                 // cmode "L", opening as a separate window.
-                a.PageParams["treeOrList"] = TreeOrList.list;
+                a.PageParams["treeOrList"] = TreeOrList.List;
                 a.PageParams["cmode"] = "L";
                 // Choice 0 lists under the search product, and "全部商品" is used when it is empty;
                 // choice 1 lists under the selected row's product.

@@ -12,6 +12,7 @@ using CarpaClient.Common;
 using CarpaServer.Common.Proxy;
 using Galbenia.Windows.Common;
 using CarpaClient.Bill.OtherBill;
+using CarpaServer.Bill.OtherBill.Proxy;
 using GridConfigType = CarpaServer.Common.Proxy.GridConfigType;
 
 namespace CarpaClient.Report

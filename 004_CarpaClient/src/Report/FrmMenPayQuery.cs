@@ -17,6 +17,7 @@ using CarpaClient.Common;
 using CarpaServer.Report.Proxy;
 using CarpaServer.Common.Proxy;
 using GraspControls;
+using CarpaServer.BillAction.Report.Proxy;
 namespace CarpaClient.Report
 {
     /// <summary>

@@ -35,7 +35,7 @@ namespace CarpaClient.Report
         public bool IsList
         {
             // When the "treeOrList" parameter is absent, it defaults to tree.
-            get { return PageParams.GetValue("treeOrList", TreeOrList.tree) == TreeOrList.list; }
+            get { return PageParams.GetValue("treeOrList", TreeOrList.Tree) == TreeOrList.List; }
         }
         public override int Limit()
         {
@@ -151,7 +151,7 @@ namespace CarpaClient.Report
                     // list mode.
                     GetBType win = new GetBType();
                     PageParams.CopyTo(win.PageParams);
-                    win.PageParams["treeOrList"] = TreeOrList.list;
+                    win.PageParams["treeOrList"] = TreeOrList.List;
                     // Style 0 lists all units, using "00000" as both the type id and the btype id.
                     win.PageParams["typeid"] = style == 0 ? "00000" : rowdata.GetValue<string>("btypeid");
                     win.PageParams["btypeid"] = style == 0 ? "00000" : rowdata.GetValue<string>("btypeid");

@@ -31,7 +31,7 @@ namespace CarpaClient.Report
             {
                 // When the parameter is missing the page falls back to tree mode (T), so only an
                 // explicit L gives list mode.
-                return PageParams.GetValue<TreeOrList>("treeOrList", TreeOrList.T) == TreeOrList.L;
+                return PageParams.GetValue<TreeOrList>("treeOrList", TreeOrList.Tree) == TreeOrList.List;
             }
         }
 
@@ -173,7 +173,7 @@ namespace CarpaClient.Report
                 // This page's parameters are copied first, so these assignments override the
                 // inherited cmode, treeOrList and ids.
                 newGetEType.PageParams["cmode"] = "ELIST"; //设置报表模式
-                newGetEType.PageParams["treeOrList"] = TreeOrList.L; //设置列表
+                newGetEType.PageParams["treeOrList"] = TreeOrList.List; //设置列表
                 // "00000" is used as the root id when all staff are listed. typeid and etypeid are
                 // given the same value so the grid parent and the staff filter agree.
                 newGetEType.PageParams["typeid"] = (num == 0) ? "00000" : data.GetValue<string>("etypeid");

@@ -14,6 +14,7 @@ using Galbenia.Windows;
 using System.Collections;
 using CarpaClient.Controls;
 using CheckBox = Galbenia.Windows.Controls.CheckBox;
+using Control = Galbenia.Windows.Controls.Control;
 
 
 namespace CarpaClient.Report

@@ -22,6 +22,9 @@ using CarpaClient;
 using CarpaClient.Common;
 using CarpaServer.Common.Proxy;
 using CarpaClient.Common;
+using DataGrid = Galbenia.Windows.Controls.DataGrid;
+using ListItem = Galbenia.Windows.Controls.ListItem;
+using MenuItem = Galbenia.Windows.Controls.MenuItem;
 namespace CarpaClient.Report
 {
     public class GoodsPrePriceManagement : ReportPage<GoodsPrePriceManagementServiceProxy>

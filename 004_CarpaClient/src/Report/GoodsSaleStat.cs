@@ -16,6 +16,7 @@ using CarpaServer.Common.Proxy;
 using GraspControls;
 using CarpaServer.Report.Proxy;
 using CarpaClientScheme;
+using Button = Galbenia.Windows.Controls.Button;
 
 namespace CarpaClient.Report
 {

@@ -22,6 +22,7 @@ namespace CarpaClient.Report {
 	using CarpaServer.Report.Proxy;
 	using CarpaClient.Tc;
 	using CarpaClient.Common;
+using CarpaServerScheme.Input.Proxy;
 
 	
 	/// <summary>
@@ -38,7 +39,7 @@ namespace CarpaClient.Report {
 		/// view.
 		/// </summary>
 		public bool IsList { get {
-				return PageParams.GetValue<TreeOrList>("treeOrList") == TreeOrList.LIST;
+				return PageParams.GetValue<TreeOrList>("treeOrList") == TreeOrList.List;
 			} }
 	
 		public override int Limit() {
@@ -141,7 +142,7 @@ namespace CarpaClient.Report {
 				// made there do not change this page.
 				JMDRationQuery command = new JMDRationQuery();
 				PageParams.CopyTo(command.PageParams);
-				command.PageParams["treeOrList"] = TreeOrList.LIST;
+				command.PageParams["treeOrList"] = TreeOrList.List;
 				command.PageParams["flag"] = 1;
 				// Style 0 lists under the current parent category; style 1 lists under the
 				// selected row's product.

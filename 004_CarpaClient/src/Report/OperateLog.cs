@@ -16,6 +16,8 @@ using CarpaClient.Common;
 using CarpaClientScheme.Input;
 using CarpaClientScheme.Report;
 using CarpaServer.Report.Proxy;
+using Button = Galbenia.Windows.Controls.Button;
+using ListItem = Galbenia.Windows.Controls.ListItem;
 
 namespace CarpaClient.Report
 {

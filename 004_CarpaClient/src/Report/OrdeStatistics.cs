@@ -21,6 +21,7 @@ namespace CarpaClient.Report {
 	using CarpaServer.Common.Proxy;
 	using CarpaClient;
 	using CarpaClient.Common;
+using CarpaServerScheme.Input.Proxy;
 
 	
 	/// <summary>

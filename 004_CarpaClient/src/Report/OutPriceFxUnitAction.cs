@@ -9,6 +9,7 @@ using Galbenia.Windows.Gaml;
 using System.Windows;
 using CarpaServer.Proxy;
 using CarpaServer.Common.Proxy;
+using CarpaServer.Bill.Proxy;
 
 namespace CarpaClient.Report
 {

@@ -11,6 +11,7 @@ using CarpaClient.Common;
 using CarpaClientScheme.Report;
 using CarpaClient.Common;
 using CarpaServer.Common.Proxy;
+using DataGrid = Galbenia.Windows.Controls.DataGrid;
 namespace CarpaClient.Report
 {
     public class PriceAuditHisTory : CarpaClientScheme.Report.ReportPage<PriceAuditHisToryServiceProxy>

@@ -11,6 +11,7 @@ using DalreMex.SysUtils;
 using CarpaClient.SysUtils;
 using CarpaClient.Controls;
 using CheckBox = Galbenia.Windows.Controls.CheckBox;
+using Control = Galbenia.Windows.Controls.Control;
 
 namespace CarpaClient.Report
 {

@@ -12,6 +12,7 @@ using System.Windows.Browser;
 using CarpaServer.Proxy;
 using System.Collections.Generic;
 using CarpaServer.Common.Proxy;
+using CarpaServer.Bill.Proxy;
 
 namespace CarpaClient.Report
 {

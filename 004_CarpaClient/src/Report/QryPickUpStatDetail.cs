@@ -19,6 +19,7 @@ using CarpaServer.Report.Proxy;
 using GraspControls;
 using CarpaClientScheme.Input;
 using CarpaClient.Utils;
+using DataGrid = Galbenia.Windows.Controls.DataGrid;
 
 namespace CarpaClient.Report {
 	/// <summary>

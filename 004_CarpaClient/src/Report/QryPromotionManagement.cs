@@ -21,6 +21,7 @@ using CarpaServer.Report.Proxy;
 using CarpaServer.Common.Proxy;
 using Carpa.Net;
 using GraspControls;
+using CarpaServer.Bill.OtherBill.Proxy;
 
 namespace CarpaClient.Report
 {

@@ -14,6 +14,7 @@ using System.Windows;
 using DalreMex.SysUtils;
 using CheckBox = Galbenia.Windows.Controls.CheckBox;
 using Button = Galbenia.Windows.Controls.Button;
+using Control = Galbenia.Windows.Controls.Control;
 
 namespace CarpaClient.Report
 {

@@ -7,6 +7,7 @@ namespace CarpaClient.Report
     using CarpaServer.Report;
     using CarpaServer.Report.Proxy;
     using Galbenia.Windows.Gaml;
+using Math = System.Math;
     
     public class QtyDataSaleGoodsStatOptionAction : PageAction<QtyDataSaleGoodsStatOptionForm, QtyDataSaleGoodsStatOptionServiceProxy>
     {

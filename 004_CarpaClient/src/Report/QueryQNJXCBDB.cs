@@ -19,6 +19,8 @@ using Galbenia.Windows.Common;
 using System.Linq.Expressions;
 using CarpaClient.Common;
 using CarpaClientScheme.Input;
+using InputMode = CarpaClientScheme.Input.InputMode;
+using ListItem = Galbenia.Windows.Controls.ListItem;
 
 namespace CarpaClient.Report
 {

@@ -9,6 +9,7 @@ using System.Windows;
 using CarpaClient.Controls;
 using CarpaClient.SysUtils;
 using CarpaClient.Common;
+using Control = Galbenia.Windows.Controls.Control;
 
 namespace CarpaClient.Report
 {

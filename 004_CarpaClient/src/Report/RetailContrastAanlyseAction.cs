@@ -15,6 +15,7 @@ namespace CarpaClient.Report
     using System.Windows.Browser;
     using System.Windows.Controls;
     using CheckBox = Galbenia.Windows.Controls.CheckBox;
+using Control = Galbenia.Windows.Controls.Control;
 
     public class RetailContrastAanlyseAction : ReportTemplateAction
     {

@@ -13,6 +13,7 @@ using CarpaClient.SysUtils;
 using DalreMex.Base;
 using DalreMex.SysUtils;
 using CheckBox = Galbenia.Windows.Controls.CheckBox;
+using Control = Galbenia.Windows.Controls.Control;
 
 namespace CarpaClient.Report
 {

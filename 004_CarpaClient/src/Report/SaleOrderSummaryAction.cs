@@ -8,6 +8,7 @@ using Galbenia.Windows.Controls;
 using Carpa.Collections;
 using DalreMex.Base;
 using DalreMex.SysUtils;
+using Control = Galbenia.Windows.Controls.Control;
 
 namespace CarpaClient.Report
 {

@@ -19,6 +19,7 @@ using CarpaClientScheme.Report;
 using CarpaServer.Proxy;
 using CarpaServer.Report.Proxy;
 using CarpaClient.Tc;
+using InputMode = CarpaClientScheme.Input.InputMode;
 namespace CarpaClient.Report
 {
     /// <summary>

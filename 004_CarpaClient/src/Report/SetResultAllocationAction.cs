@@ -16,6 +16,7 @@ using Galbenia.Windows.Gaml;
 using Galbenia.Windows.Controls;
 using GraspControls;
 using GraspControls.Tc;
+using CarpaServer.GoodsDistribution.Proxy;
 
 namespace CarpaClient.Report
 {

@@ -21,6 +21,7 @@ using GraspControls;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using CarpaClient.Common;
+using CarpaServer.User.Proxy;
 
 namespace CarpaClient.Report
 {

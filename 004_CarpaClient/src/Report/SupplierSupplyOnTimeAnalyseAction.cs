@@ -14,6 +14,7 @@ using DalreMex.Base;
 using DalreMex.SysUtils;
 using CarpaServer.Service.Proxy;
 using CheckBox = Galbenia.Windows.Controls.CheckBox;
+using Control = Galbenia.Windows.Controls.Control;
 
 namespace CarpaClient.Report
 {

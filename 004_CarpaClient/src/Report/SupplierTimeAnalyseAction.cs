@@ -17,6 +17,7 @@ using System.Collections;
 using DalreMex.SysUtils;
 using DalreMex.Base;
 using DataDigits = DalreMex.AppUtils.DataDigits;
+using Control = Galbenia.Windows.Controls.Control;
 
 namespace CarpaClient.Report
 {

@@ -19,6 +19,7 @@ using CarpaClientScheme.Input;
 using Galbenia.Windows.Common;
 using GraspControls;
 using GraspControls.Tc;
+using TreeView = Galbenia.Windows.Controls.TreeView;
 
 namespace CarpaClient.Report {
 	public class TArApBtype : ReportPage<TArApBtypeServiceProxy> {

@@ -19,6 +19,7 @@ using CarpaClientScheme;
 using CarpaClientScheme.Input;
 using CarpaClientScheme.Report;
 using CarpaClient.Reportp;
+using CarpaServer.Report.Proxy;
 
 using EntityProxy = CarpaServer.Report.Proxy;
 

@@ -9,6 +9,7 @@ using CarpaClient.Report.ReportPage;
 using CarpaClient;
 using CarpaClientScheme.Report;
 using GraspControls;
+using CarpaServer.Account.Proxy;
 
 namespace CarpaClient.Report
 {

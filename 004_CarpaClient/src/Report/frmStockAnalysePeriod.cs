@@ -11,6 +11,7 @@ using CarpaServer.Report.Proxy;
 using Galbenia.Windows.Controls;
 using CarpaClient.Common;
 using CarpaClientScheme.Input;
+using InputMode = CarpaClientScheme.Input.InputMode;
 
 namespace CarpaClient.Report
 {   

@@ -7,6 +7,7 @@ using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
 using Galbenia.Windows.Common;
 using CarpaServer.UFO.Proxy;
+using MessageBox = Galbenia.Windows.Common.MessageBox;
 
 namespace CarpaClient.UFO
 {

@@ -13,7 +13,6 @@ using Carpa;
 using CarpaServer.Vip.Proxy;
 using Galbenia.Windows.Gaml;
 using CarpaClient.Selector;
-using System.Windows.Printing;
 using MessageBox = Galbenia.Windows.Common.MessageBox;
 using Button = Galbenia.Windows.Controls.Button;
 

@@ -12,6 +12,7 @@ using CarpaClient.Common;
 using CarpaClient;
 using Galbenia.Windows.Common;
 using CarpaClient.Selector;
+using DataGrid = Galbenia.Windows.Controls.DataGrid;
 
 namespace CarpaClient.Vip
 {

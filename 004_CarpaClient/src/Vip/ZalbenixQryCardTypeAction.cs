@@ -10,6 +10,7 @@ using Carpa.Collections;
 using Carpa;
 using CarpaServer.Vip.Proxy;
 using Galbenia.Windows.Gaml;
+using DataGrid = Galbenia.Windows.Controls.DataGrid;
 
 
 namespace CarpaClient.Vip

@@ -23,6 +23,8 @@ using CarpaClient.Selector;
 
 
 using CarpaServer.Vip.Proxy;
+using Button = Galbenia.Windows.Controls.Button;
+using MessageBox = Galbenia.Windows.Common.MessageBox;
 
 namespace CarpaClient.Vip
 {

@@ -8,6 +8,7 @@ using CarpaClient;
 
 using CarpaServer.Report;
 using CarpaServer.AC.Proxy;
+using CarpaServer.Report.ReportPage.Proxy;
 
 namespace CarpaClient.Report.ReportPage
 {

@@ -8,6 +8,7 @@ using CarpaClient;
 using CarpaServer.Proxy;
 using Galbenia.Windows.Gaml;
 using System.Windows.Browser;
+using CarpaServer.Report.ReportPage.Proxy;
 
 namespace CarpaClient.Report.ReportPage
 {

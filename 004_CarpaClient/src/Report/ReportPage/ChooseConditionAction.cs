@@ -4,6 +4,7 @@ using CarpaClient.Report.ReportPage;
 using CarpaServer.Common.Proxy;
 using System;
 using Galbenia.Common;
+using CarpaServer.Report.ReportPage.Proxy;
 
 
 namespace CarpaClient.Report.ReportPage

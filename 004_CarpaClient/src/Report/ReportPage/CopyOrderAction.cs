@@ -12,6 +12,7 @@ using Galbenia.Windows.Gaml;
 using CarpaClient;
 using CarpaServer.Common;
 using CarpaServer.Proxy;
+using CarpaServer.Report.ReportPage.Proxy;
 
 namespace CarpaClient.Report.ReportPage
 {

@@ -6,6 +6,7 @@ using Galbenia.Windows.Common;
 
 using GraspControls;
 using CarpaClient;
+using CarpaServer.Report.ReportPage.Proxy;
 
 
 namespace CarpaClient.Report.ReportPage

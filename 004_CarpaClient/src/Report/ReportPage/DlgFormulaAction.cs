@@ -10,6 +10,7 @@ using Galbenia.Windows.Common;
 using System.Windows;
 using GraspControls;
 using Carpa.Silverlight;
+using CarpaServer.Report.ReportPage.Proxy;
 
 namespace CarpaClient.Report.ReportPage
 {

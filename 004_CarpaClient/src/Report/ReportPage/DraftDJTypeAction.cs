@@ -4,6 +4,7 @@ using Galbenia.Windows.Gaml;
 
 using CarpaServer.Common.Proxy;
 using System.Windows.Controls;
+using CarpaServer.Report.ReportPage.Proxy;
 
 namespace CarpaClient.Report.ReportPage
 {

@@ -3,6 +3,7 @@ namespace CarpaClient.Report.ReportPage
     using System;
     using Carpa.Collections;
     using Galbenia.Windows.Controls;
+using CarpaServer.Report.ReportPage.Proxy;
 
     public class FastformulasAction : PageAction<FastformulasForm, FastformulasServiceProxy>
     {

@@ -6,6 +6,7 @@ using Galbenia.Windows.Gaml;
 using CarpaClient;
 using CarpaServer.Common.Proxy;
 using GraspControls;
+using CarpaServer.Report.ReportPage.Proxy;
 
 namespace CarpaClient.Report.ReportPage
 {

@@ -7,6 +7,7 @@ using Galbenia.Windows.Gaml;
 using GraspControls.Tc;
 using CarpaClient.Tc;
 using Galbenia.Windows.Common;
+using CarpaServer.Report.ReportPage.Proxy;
 
 
 namespace CarpaClient.Report.ReportPage

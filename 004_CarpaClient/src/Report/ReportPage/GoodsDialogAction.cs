@@ -7,6 +7,7 @@ using Galbenia.Windows.Controls.Primitives;
 using Carpa.Collections;
 using CarpaServer.Common.Proxy;
 using CarpaClient.Common;
+using CarpaServer.Report.ReportPage.Proxy;
 
 namespace CarpaClient.Report.ReportPage
 {

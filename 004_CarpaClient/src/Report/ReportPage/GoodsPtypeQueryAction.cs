@@ -11,6 +11,7 @@ using Carpa.Collections;
 using Galbenia.Windows.Common;
 using System;
 using System.Collections.Generic;
+using CarpaServer.Report.ReportPage.Proxy;
 using HorizontalAlignment = System.Windows.HorizontalAlignment;
 
 namespace CarpaClient.Report.ReportPage

@@ -10,6 +10,7 @@ using GraspControls.Tc;
 using CarpaClient;
 using CarpaClient.Common;
 using CarpaClient.Tc;
+using CarpaServer.Report.ReportPage.Proxy;
 
 
 

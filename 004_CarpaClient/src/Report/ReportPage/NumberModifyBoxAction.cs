@@ -2,6 +2,7 @@ using System;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Gaml;
+using CarpaServer.Report.ReportPage.Proxy;
 
 namespace CarpaClient.Report.ReportPage
 {

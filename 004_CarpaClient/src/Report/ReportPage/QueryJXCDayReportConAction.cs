@@ -7,6 +7,7 @@ namespace CarpaClient.Report.ReportPage
     using Galbenia.Windows.Controls;
     using Galbenia.Windows.Gaml;
     using CarpaClientScheme.Input;
+using CarpaServer.Report.ReportPage.Proxy;
 
     public class QueryJXCDayReportConAction : PageAction<QueryJXCDayReportConForm, QueryJXCDayReportConServiceProxy>
     {

@@ -2,6 +2,7 @@ using CarpaClientScheme;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
 using System;
+using CarpaServer.Report.ReportPage.Proxy;
 
 namespace CarpaClient.Report.ReportPage
 {

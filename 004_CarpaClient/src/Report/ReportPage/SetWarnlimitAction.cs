@@ -6,6 +6,7 @@ namespace CarpaClient.Report.ReportPage
     using Galbenia.Windows.Controls;
     using Galbenia.Windows.Common;
     using Galbenia.Windows.Gaml;
+using CarpaServer.Report.ReportPage.Proxy;
 
     public class SetWarnlimitAction : PageAction<SetWarnlimitForm, SetWarnlimitServiceProxy>
     {

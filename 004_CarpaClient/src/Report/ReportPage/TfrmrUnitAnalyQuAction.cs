@@ -7,6 +7,7 @@ using CarpaClient.Report.ReportPage;
 using CarpaClient.Common;
 using CarpaServer.Report.Proxy;
 using Galbenia.Windows.Gaml;
+using CarpaServer.Report.ReportPage.Proxy;
 
 namespace CarpaClient.Report.ReportPage
 {

@@ -12,6 +12,7 @@ using CarpaClient.Common;
 using CarpaClient.Controls;
 using CarpaServer.AC.Proxy;
 using CarpaServer.Common.Proxy;
+using CarpaServer.Report.ReportPage.Proxy;
 
 namespace CarpaClient.Report.ReportPage
 {

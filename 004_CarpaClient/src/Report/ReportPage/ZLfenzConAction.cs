@@ -13,6 +13,7 @@ using CarpaClient.Common;
 using CarpaClient.Tc;
 using CarpaClient;
 using Carpa.Net;
+using CarpaServer.Report.ReportPage.Proxy;
 
 namespace CarpaClient.Report.ReportPage
 {

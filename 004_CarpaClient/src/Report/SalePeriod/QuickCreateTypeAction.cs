@@ -8,6 +8,7 @@ using System.Windows.Browser;
 using System.Windows.Controls;
 using System.Windows;
 using Galbenia.Windows.Gaml;
+using CarpaServer.Report.SalePeriod.Proxy;
 
 namespace CarpaClient.Report.SalePeriod
 {

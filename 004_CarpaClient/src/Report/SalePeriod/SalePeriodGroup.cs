@@ -11,6 +11,7 @@ using CarpaClient.Common;
 using GraspControls;
 using CarpaClient.BillRunner;
 using System.ComponentModel;
+using CarpaServer.Report.SalePeriod.Proxy;
 
 namespace CarpaClient.Report.SalePeriod
 {

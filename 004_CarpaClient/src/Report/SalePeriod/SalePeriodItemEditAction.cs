@@ -8,6 +8,7 @@ using Galbenia.Windows.Common;
 using CarpaServer.Common.Proxy;
 using System.ComponentModel;
 using System.Windows.Threading;
+using CarpaServer.Report.SalePeriod.Proxy;
 
 namespace CarpaClient.Report.SalePeriod
 {

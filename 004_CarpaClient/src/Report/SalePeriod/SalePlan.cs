@@ -11,6 +11,7 @@ using CarpaClientScheme.Report;
 using CarpaServer.Common.Proxy;
 
 using GraspControls;
+using CarpaServer.Base.Proxy;
 
 namespace CarpaClient.Report.SalePeriod
 {

@@ -13,6 +13,7 @@ using GraspControls;
 using CarpaClient.Tc;
 using CarpaServer.Common;
 using CarpaClient;
+using CarpaServer.Service.Proxy;
 
 namespace CarpaClient.Report.SalePeriod
 {

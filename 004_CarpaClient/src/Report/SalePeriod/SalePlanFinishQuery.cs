@@ -10,6 +10,7 @@ using CarpaClient.Common;
 using CarpaClientScheme.Input;
 using CarpaClient;
 using GraspControls;
+using CarpaServer.Report.SalePeriod.Proxy;
 
 namespace CarpaClient.Report.SalePeriod
 {

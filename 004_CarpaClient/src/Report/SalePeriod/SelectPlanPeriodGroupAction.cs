@@ -5,6 +5,7 @@ using System;
 using CarpaClientScheme.Input;
 using Carpa.Collections;
 using CarpaClient.Common;
+using CarpaServer.Report.SalePeriod.Proxy;
 
 namespace CarpaClient.Report.SalePeriod
 {

@@ -6,6 +6,7 @@ using System;
 using Galbenia.Windows.Common;
 using CarpaClient;
 using Carpa.Collections;
+using CarpaServer.Report.SalePeriod.Proxy;
 
 namespace CarpaClient.Report.SalePeriod
 {

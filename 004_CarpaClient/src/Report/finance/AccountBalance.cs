@@ -18,6 +18,7 @@ using CarpaClient.Common;
 using CarpaClientScheme.Report;
 using CarpaServer.Common.Proxy;
 using GraspControls;
+using CarpaServer.Report.finance.Proxy;
 
 namespace CarpaClient.Report.finance
 {

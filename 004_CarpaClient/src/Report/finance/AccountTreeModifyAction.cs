@@ -12,6 +12,7 @@ using Galbenia.Windows.Gaml;
 using CarpaClient;
 using CarpaClient.Common;
 using CarpaServer.Common.Proxy;
+using CarpaServer.Report.finance.Proxy;
 
 namespace CarpaClient.Report.finance
 {

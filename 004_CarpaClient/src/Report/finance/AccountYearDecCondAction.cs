@@ -3,6 +3,7 @@ using Carpa.Collections;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Gaml;
+using CarpaServer.Report.finance.Proxy;
 
 namespace CarpaClient.Report.finance
 {

@@ -9,6 +9,7 @@ using CarpaServer.Common.Proxy;
 using System.Collections.Generic;
 using GraspControls;
 using CarpaClient;
+using CarpaServer.Report.finance.Proxy;
 
 namespace CarpaClient.Report.finance
 {

@@ -9,6 +9,7 @@ using CarpaClient;
 using CarpaClient.Common;
 using CarpaClient.Common;
 using CarpaServer.Common.Proxy;
+using CarpaServer.Report.finance.Proxy;
 
 namespace CarpaClient.Report.finance
 {

@@ -14,6 +14,8 @@ using System.Collections.Generic;
 using CarpaClient.Common;
 using GraspControls;
 using CarpaClient;
+using CarpaServer.Report.finance.Proxy;
+using Label = Galbenia.Windows.Controls.Label;
 
 namespace CarpaClient.Report.finance
 {

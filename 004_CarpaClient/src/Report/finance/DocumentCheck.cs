@@ -15,6 +15,8 @@ using CarpaClient;
 using CarpaServer.Common;
 using CarpaServer.Common.Proxy;
 using CarpaServer.AC.Proxy;
+using CarpaServer.Report.finance.Proxy;
+using DataGridLength = System.Windows.Controls.DataGridLength;
 
 namespace CarpaClient.Report.finance
 {

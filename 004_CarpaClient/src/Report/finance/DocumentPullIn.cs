@@ -19,6 +19,7 @@ namespace CarpaClient.Report.finance {
     using System.Text;
     using System.Windows;
     using System.Windows.Controls;
+using CarpaServer.Report.finance.Proxy;
 
     // 凭证引入
     public class DocumentPullIn : ReportPage<DocumentPullInServiceProxy> {

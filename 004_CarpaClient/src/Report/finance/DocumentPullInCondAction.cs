@@ -5,6 +5,7 @@ using CarpaServer.Report.Proxy;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Gaml;
 using CarpaClient.Common;
+using CarpaServer.Report.finance.Proxy;
 
 namespace CarpaClient.Report.finance
 {

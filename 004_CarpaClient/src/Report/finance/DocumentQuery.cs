@@ -15,6 +15,7 @@ using CarpaClient.Utils;
 using CarpaClient.Common;
 using CarpaServer.AC.Proxy;
 using CarpaClient.BillRunner;
+using CarpaServer.Report.finance.Proxy;
 
 namespace CarpaClient.Report.finance
 {

@@ -10,6 +10,7 @@ using Galbenia.Windows.Controls;
 using GProgressBar;
 using CarpaClient;
 using System.Collections;
+using CarpaServer.Report.finance.Proxy;
 
 namespace CarpaClient.Report.finance
 {

@@ -7,6 +7,7 @@ using Galbenia.Windows.Gaml;
 using CarpaClient.Common;
 using CarpaClient;
 using CarpaClient.Common;
+using CarpaServer.Report.finance.Proxy;
 
 namespace CarpaClient.Report.finance
 {

@@ -10,6 +10,8 @@ using CarpaClient;
 using CarpaClient.Common;
 using System.Collections;
 using CarpaClient.Tc;
+using CarpaServer.Report.finance.Proxy;
+using DataGridLength = System.Windows.Controls.DataGridLength;
 
 namespace CarpaClient.Report.finance
 {

@@ -20,6 +20,10 @@ namespace CarpaClient.Report.finance
     using System.Windows.Media.Animation;
 
     using CarpaClientScheme.Report;
+using CarpaServer.Account.Proxy;
+using Label = Galbenia.Windows.Controls.Label;
+using ListItem = Galbenia.Windows.Controls.ListItem;
+using Math = System.Math;
 
 
     public class SubsidiaryLedger : ReportPage<SubsidiaryLedgerServiceProxy>

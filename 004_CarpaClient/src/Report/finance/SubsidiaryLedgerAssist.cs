@@ -9,6 +9,8 @@ using CarpaClient.Common;
 using CarpaClientScheme.Report;
 using CarpaServer.Common.Proxy;
 using GraspControls;
+using CarpaServer.Report.finance.Proxy;
+using ArrayList = System.Collections.ArrayList;
 
 namespace CarpaClient.Report.finance
 {

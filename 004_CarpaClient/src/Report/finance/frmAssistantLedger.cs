@@ -14,6 +14,7 @@ using CarpaServer.Common.Proxy;
 using CarpaClient.Common;
 using GraspControls;
 using Carpa.Collections;
+using CarpaServer.Report.finance.Proxy;
 
 namespace CarpaClient.Report.finance
 {

@@ -18,6 +18,7 @@ using Galbenia.Windows.Gaml;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Framework;
 using Galbenia.Windows;
+using CarpaServer.Report.finance.Proxy;
 
 
 namespace CarpaClient.Report.finance

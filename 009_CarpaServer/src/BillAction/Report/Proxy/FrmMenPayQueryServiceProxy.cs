@@ -1,0 +1,15 @@
+using Carpa.Net;
+
+namespace CarpaServer.BillAction.Report.Proxy
+{
+    /// <summary>
+    /// The page service of the client's FrmMenPayQuery page.
+    /// </summary>
+    public class FrmMenPayQueryServiceProxy : PageServiceProxy
+    {
+        public FrmMenPayQueryServiceProxy()
+            : base("CarpaServer/CarpaServer.BillAction.Report.FrmMenPayQueryService.ajax")
+        {
+        }
+    }
+}

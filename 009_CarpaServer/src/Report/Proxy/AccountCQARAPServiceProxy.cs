@@ -1,0 +1,15 @@
+using Carpa.Net;
+
+namespace CarpaServer.Report.Proxy
+{
+    /// <summary>
+    /// The page service of the client's AccountCQARAP page.
+    /// </summary>
+    public class AccountCQARAPServiceProxy : PageServiceProxy
+    {
+        public AccountCQARAPServiceProxy()
+            : base("CarpaServer/CarpaServer.Report.AccountCQARAPService.ajax")
+        {
+        }
+    }
+}

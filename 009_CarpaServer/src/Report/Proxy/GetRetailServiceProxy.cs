@@ -1,0 +1,15 @@
+using Carpa.Net;
+
+namespace CarpaServer.Report.Proxy
+{
+    /// <summary>
+    /// The page service of the client's GetRetail page.
+    /// </summary>
+    public class GetRetailServiceProxy : PageServiceProxy
+    {
+        public GetRetailServiceProxy()
+            : base("CarpaServer/CarpaServer.Report.GetRetailService.ajax")
+        {
+        }
+    }
+}

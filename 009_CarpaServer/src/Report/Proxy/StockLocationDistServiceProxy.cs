@@ -1,0 +1,15 @@
+using Carpa.Net;
+
+namespace CarpaServer.Report.Proxy
+{
+    /// <summary>
+    /// The page service of the client's StockLocationDist page.
+    /// </summary>
+    public class StockLocationDistServiceProxy : PageServiceProxy
+    {
+        public StockLocationDistServiceProxy()
+            : base("CarpaServer/CarpaServer.Report.StockLocationDistService.ajax")
+        {
+        }
+    }
+}

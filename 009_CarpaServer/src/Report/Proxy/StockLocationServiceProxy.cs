@@ -1,0 +1,15 @@
+using Carpa.Net;
+
+namespace CarpaServer.Report.Proxy
+{
+    /// <summary>
+    /// The page service of the client's StockLocation page.
+    /// </summary>
+    public class StockLocationServiceProxy : PageServiceProxy
+    {
+        public StockLocationServiceProxy()
+            : base("CarpaServer/CarpaServer.Report.StockLocationService.ajax")
+        {
+        }
+    }
+}

@@ -1,0 +1,15 @@
+using Carpa.Net;
+
+namespace CarpaServer.Report.finance.Proxy
+{
+    /// <summary>
+    /// The page service of the client's AccountYearDecCond page.
+    /// </summary>
+    public class AccountYearDecCondServiceProxy : PageServiceProxy
+    {
+        public AccountYearDecCondServiceProxy()
+            : base("CarpaServer/CarpaServer.Report.finance.AccountYearDecCondService.ajax")
+        {
+        }
+    }
+}
