@@ -370,6 +370,54 @@ namespace CarpaClient.Common
             return BaseInfo("vchtype", displayFields, displayCaptions, dataField, isVisible, isReadOnly, tagName4UserDefineItem, allowExpand);
         }
 
+        public static Column CtypeColumn(string displayFields, string displayCaptions = "", string dataField = "ctypeid",
+            bool isVisible = true, bool isReadOnly = true, string tagName4UserDefineItem = "", bool allowExpand = false)
+        {
+            return BaseInfo("ctype", displayFields, displayCaptions, dataField, isVisible, isReadOnly, tagName4UserDefineItem, allowExpand);
+        }
+
+        public static Column LXtypeColumn(string displayFields, string displayCaptions = "", string dataField = "lxtypeid",
+            bool isVisible = true, bool isReadOnly = true, string tagName4UserDefineItem = "", bool allowExpand = false)
+        {
+            return BaseInfo("lxtype", displayFields, displayCaptions, dataField, isVisible, isReadOnly, tagName4UserDefineItem, allowExpand);
+        }
+
+        /// <summary>
+        /// 门店
+        /// </summary>
+        public static Column MdtypeColumn(string displayFields, string displayCaptions = "", string dataField = "mdtypeid",
+            bool isVisible = true, bool isReadOnly = true, string tagName4UserDefineItem = "", bool allowExpand = false)
+        {
+            return BaseInfo("mdtype", displayFields, displayCaptions, dataField, isVisible, isReadOnly, tagName4UserDefineItem, allowExpand);
+        }
+
+        /// <summary>
+        /// 固定资产类别
+        /// </summary>
+        public static Column FDtypeColumn(string displayFields, string displayCaptions = "", string dataField = "fixedtypeid",
+            bool isVisible = true, bool isReadOnly = true, string tagName4UserDefineItem = "", bool allowExpand = false)
+        {
+            return BaseInfo("fdtype", displayFields, displayCaptions, dataField, isVisible, isReadOnly, tagName4UserDefineItem, allowExpand);
+        }
+
+        /// <summary>
+        /// 固定资产使用状况
+        /// </summary>
+        public static Column FDUtypeColumn(string displayFields, string displayCaptions = "", string dataField = "fixeduseofid",
+            bool isVisible = true, bool isReadOnly = true, string tagName4UserDefineItem = "", bool allowExpand = false)
+        {
+            return BaseInfo("fdutype", displayFields, displayCaptions, dataField, isVisible, isReadOnly, tagName4UserDefineItem, allowExpand);
+        }
+
+        /// <summary>
+        /// 固定资产增减方式
+        /// </summary>
+        public static Column FDCtypeColumn(string displayFields, string displayCaptions = "", string dataField = "fixedchangetypeid",
+            bool isVisible = true, bool isReadOnly = true, string tagName4UserDefineItem = "", bool allowExpand = false)
+        {
+            return BaseInfo("fdctype", displayFields, displayCaptions, dataField, isVisible, isReadOnly, tagName4UserDefineItem, allowExpand);
+        }
+
         /// <summary>
         /// 货位
         /// </summary>

@@ -29,6 +29,7 @@ namespace CarpaClientScheme.Report
         internal HPanel BottomRightLeft;
         internal HPanel BottomRightRight;
         internal Button Screening;
+        internal Button Print;
         internal Button Help;
         internal ReportAction PrintReport;
         internal HiddenField limit;
@@ -56,6 +57,7 @@ namespace CarpaClientScheme.Report
             BottomRightRight = GetControl<HPanel>("BottomRightRight");
             Screening = FindControl<Button>("Screening");
             Help = FindControl<Button>("Help");
+            Print = FindControl<Button>("Print");
             PrintReport = GetControl<ReportAction>("PrintReport");
             limit = GetControl<HiddenField>("limit");
             limittype = GetControl<HiddenField>("limittype");
