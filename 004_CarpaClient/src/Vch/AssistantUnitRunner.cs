@@ -179,7 +179,7 @@ namespace  CarpaClient.Vch
         {
             if (Pack.BillType != CarpaServer.Common.Proxy.BillType.金蝶系统以前赊购 ) return;
             if (data.costprice == null) return;
-            data.costprice = Galbenia.Common.Math.roundTo(data.costprice  / data.unitrate, 4);
+            data.costprice = Math.roundTo(data.costprice  / data.unitrate, 4);
         }
         
          /// <summary>
@@ -209,55 +209,55 @@ namespace  CarpaClient.Vch
             if (data.isunittwo == 1) return;
 
             if (data.qty != null)
-                data.qty = Galbenia.Common.Math.roundTo(data.qty  / data.unitrate , 4);
+                data.qty = Math.roundTo(data.qty  / data.unitrate , 4);
             if (data.reachqty != null)
-                data.reachqty = Galbenia.Common.Math.roundTo(data.reachqty  / data.unitrate , 4);
+                data.reachqty = Math.roundTo(data.reachqty  / data.unitrate , 4);
             if (data.nocompleteqty != null)
-                data.nocompleteqty = Galbenia.Common.Math.roundTo(data.nocompleteqty  / data.unitrate , 4);
+                data.nocompleteqty = Math.roundTo(data.nocompleteqty  / data.unitrate , 4);
             if (data.price != null)
-                data.price = Galbenia.Common.Math.roundTo(data.price  * data.unitrate , 4);
+                data.price = Math.roundTo(data.price  * data.unitrate , 4);
             if (data.taxprice != null)
-                data.taxprice = Galbenia.Common.Math.roundTo(data.taxprice  * data.unitrate , 4);
+                data.taxprice = Math.roundTo(data.taxprice  * data.unitrate , 4);
             if (data.discountprice != null)
-                data.discountprice = Galbenia.Common.Math.roundTo(data.discountprice  * data.unitrate , 4);
+                data.discountprice = Math.roundTo(data.discountprice  * data.unitrate , 4);
             if (data.costprice != null)
-                data.costprice = Galbenia.Common.Math.roundTo(data.costprice * data.unitrate, 4);
+                data.costprice = Math.roundTo(data.costprice * data.unitrate, 4);
         }
 
         public void GetQty(Data_modifyAssistantUnitDisplay data)
         {
             if (data.qty == null) return;
-            data.qty = Galbenia.Common.Math.roundTo(data.qty  * data.unitrate, 4);
+            data.qty = Math.roundTo(data.qty  * data.unitrate, 4);
         }
 
         public void GetDiscountprice(Data_modifyAssistantUnitDisplay data)
         {
             if (data.discountprice == null) return;
-            data.discountprice = Galbenia.Common.Math.roundTo(data.discountprice  / data.unitrate, 4);
+            data.discountprice = Math.roundTo(data.discountprice  / data.unitrate, 4);
         }
         
         public void GetTaxprice(Data_modifyAssistantUnitDisplay data)
         {
             if (data.taxprice == null) return;
-            data.taxprice = Galbenia.Common.Math.roundTo(data.taxprice  / data.unitrate, 4);
+            data.taxprice = Math.roundTo(data.taxprice  / data.unitrate, 4);
         }
 
         public void GetPrice(Data_modifyAssistantUnitDisplay data)
         {
             if (data.price == null) return;
-            data.price = Galbenia.Common.Math.roundTo(data.price  / data.unitrate , 4);
+            data.price = Math.roundTo(data.price  / data.unitrate , 4);
         }
 
         public void GetNocompleteqty(Data_modifyAssistantUnitDisplay data)
         {
             if (data.nocompleteqty == null) return;
-            data.nocompleteqty = Galbenia.Common.Math.roundTo(data.nocompleteqty  * data.unitrate, 4);
+            data.nocompleteqty = Math.roundTo(data.nocompleteqty  * data.unitrate, 4);
         }
 
         public void GetReachqty(Data_modifyAssistantUnitDisplay data)
         {
             if (data.reachqty == null) return;
-            data.reachqty = Galbenia.Common.Math.roundTo(data.reachqty  * data.unitrate , 4);
+            data.reachqty = Math.roundTo(data.reachqty  * data.unitrate , 4);
         }
 
 

@@ -5,6 +5,7 @@ using Carpa.Collections;
 using CarpaClient.Utils;
 using CarpaServer.Proxy;
 using System.Windows.Controls;
+using DataGrid = Galbenia.Windows.Controls.DataGrid;
 
 namespace CarpaClient.Vch
 {
