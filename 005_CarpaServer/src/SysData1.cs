@@ -59,11 +59,34 @@ namespace CarpaServer
         public static Galbenia.Web.Script.IHashObject Data { get { return DicData; } }
 
         /// <summary>
+        /// 服务器信息（SubName 为 curinfo 的设置）；无此设置时为空
+        /// </summary>
+        public static string curinfo { get { return DicData.GetValue<string>("curinfo"); } }
+
+        /// <summary>
         /// 清除所有帐套的设置缓存
         /// </summary>
         public static void InvalidateAllCache()
         {
             cache.Clear();
+        }
+
+        /// <summary>
+        /// 设置已改：重新读取当前帐套的设置
+        /// </summary>
+        public static void InvalidateCache()
+        {
+            Refresh();
+            Galbenia.Web.Script.Settings.InvalidateClientCache(SysData1ClientCacheProvider.CacheName);
+        }
+
+        /// <summary>
+        /// 帐套 database 的设置已改：清除其缓存，下次读取时重新载入
+        /// </summary>
+        public static void InvalidateCache(string database)
+        {
+            SysData.RemoveDatabase(cache, database);
+            Galbenia.Web.Script.Settings.InvalidateClientCache(SysData1ClientCacheProvider.CacheName);
         }
     }
 }
