@@ -11,6 +11,12 @@ namespace Galbenia.Windows.Common
         public static bool NoTipsForDownload { get; set; }
 
         /// <summary>
+        /// The characters that text entered by the user may not hold (the start sets them; the
+        /// pages that refuse such text name them in their alert).
+        /// </summary>
+        public static string EditFilterChars { get; set; }
+
+        /// <summary>
         /// The control that shows that the client waits, in place of the framework's own.
         /// </summary>
         public static IWaitingControl CustomWaitingControl { get; set; }

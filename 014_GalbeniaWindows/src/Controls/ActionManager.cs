@@ -28,6 +28,16 @@ namespace Galbenia.Windows.Controls
     public interface IPageAction : IActionEx
     {
         Form Form { get; }
+
+        /// <summary>
+        /// The parameters the page is opened with.
+        /// </summary>
+        IHashObject PageParams { get; }
+
+        /// <summary>
+        /// Shows the form as a modal dialog.
+        /// </summary>
+        void ExecuteModal();
     }
 
     /// <summary>

@@ -871,7 +871,23 @@ namespace Galbenia.Windows.Controls
     /// </summary>
     public class LimitColumn : CheckBoxColumn
     {
+        bool checkIsEnabled = true;
+
         public event EventHandler<LimitColumnEventArgs> AfterToggleSelectAll;
+
+        /// <summary>
+        /// Whether the column's select-all tick can be used; while it is off, ToggleSelectAll does nothing.
+        /// </summary>
+        public bool CheckIsEable
+        {
+            get { return checkIsEnabled; }
+            set { checkIsEnabled = value; }
+        }
+
+        /// <summary>
+        /// The state of the select-all tick: true after ToggleSelectAll ticked every row.
+        /// </summary>
+        public bool ColumnIsSelected { get; set; }
 
         /// <summary>
         /// Ticks the column in every enabled row, or clears it when all are ticked.
@@ -879,7 +895,7 @@ namespace Galbenia.Windows.Controls
         public void ToggleSelectAll()
         {
             DataGrid grid = OwningGrid;
-            if (grid == null || string.IsNullOrEmpty(DataField)) return;
+            if (grid == null || string.IsNullOrEmpty(DataField) || !checkIsEnabled) return;
             bool all = true;
             for (int i = 0; i < grid.RecordCount; i++)
             {
@@ -890,6 +906,7 @@ namespace Galbenia.Windows.Controls
                 if (grid.GetRowEnabled(i)) grid.GetRowData(i)[DataField] = !all;
             }
             grid.RefreshView();
+            ColumnIsSelected = !all;
             EventHandler<LimitColumnEventArgs> handler = AfterToggleSelectAll;
             if (handler != null) handler(this, new LimitColumnEventArgs(!all));
         }

@@ -257,6 +257,17 @@ namespace Galbenia.Windows.Controls
             DoRefresh();
         }
 
+        /// <summary>
+        /// Loads the page again with other page parameters (the conditions of a query page), from
+        /// the view at url (the form's own Url, or the view that takes its place).
+        /// </summary>
+        public void Refresh(string url, IHashObject pageParams)
+        {
+            Url = url;
+            PageParams = pageParams;
+            DoRefresh();
+        }
+
         protected virtual void DoRefresh()
         {
             if (Action != null) Action.Refresh();

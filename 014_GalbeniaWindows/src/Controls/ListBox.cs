@@ -67,6 +67,18 @@ namespace Galbenia.Windows.Controls
             set { SelectedValue = value; }
         }
 
+        /// <summary>The number of items shown.</summary>
+        public int ItemCount
+        {
+            get { return Items.Count; }
+        }
+
+        /// <summary>Shows the rows of DataSource again after they were changed in place.</summary>
+        public void RefreshItems()
+        {
+            Items.Refresh();
+        }
+
         /// <summary>The text of the selected row.</summary>
         public string Text
         {

@@ -72,6 +72,15 @@ namespace System.Windows.Browser
         internal HtmlEventArgs() { }
 
         public string EventType { get; internal set; }
+
+        /// <summary>The page's own event object.</summary>
+        public ScriptObject EventObject { get; internal set; }
+
+        public int ClientY { get; internal set; }
+
+        public bool AltKey { get; internal set; }
+
+        public bool CtrlKey { get; internal set; }
     }
 
     /// <summary>The script members of a page object.</summary>

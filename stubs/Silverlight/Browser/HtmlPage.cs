@@ -9,6 +9,41 @@ namespace System.Windows.Browser
         {
             get { throw new InvalidOperationException("没有承载本程序的网页，HTML 桥不可用"); }
         }
+
+        /// <summary>The browser that hosts the page.</summary>
+        public static BrowserInformation BrowserInformation
+        {
+            get { throw new InvalidOperationException("没有承载本程序的网页，HTML 桥不可用"); }
+        }
+
+        public static HtmlWindow PopupWindow(Uri navigateToUri, string target, HtmlPopupWindowOptions options)
+        {
+            throw new InvalidOperationException("没有承载本程序的网页，HTML 桥不可用");
+        }
+    }
+
+    /// <summary>What the browser tells of itself (navigator's name, version, user agent).</summary>
+    public sealed class BrowserInformation
+    {
+        BrowserInformation() { }
+
+        public string Name { get; private set; }
+
+        public string ProductName { get; private set; }
+
+        public string ProductVersion { get; private set; }
+
+        public Version BrowserVersion { get; private set; }
+
+        public string UserAgent { get; private set; }
+    }
+
+    /// <summary>The look of a window that PopupWindow opens.</summary>
+    public sealed class HtmlPopupWindowOptions
+    {
+        public int Width { get; set; }
+
+        public int Height { get; set; }
     }
 
     public class ScriptObject
@@ -21,6 +56,27 @@ namespace System.Windows.Browser
         HtmlWindow() { }
 
         public object Eval(string code)
+        {
+            throw new InvalidOperationException("没有承载本程序的网页，HTML 桥不可用");
+        }
+
+        public void Navigate(Uri navigateToUri)
+        {
+            throw new InvalidOperationException("没有承载本程序的网页，HTML 桥不可用");
+        }
+
+        public ScriptObject Navigate(Uri navigateToUri, string target)
+        {
+            throw new InvalidOperationException("没有承载本程序的网页，HTML 桥不可用");
+        }
+
+        public ScriptObject Navigate(Uri navigateToUri, string target, string targetFeatures)
+        {
+            throw new InvalidOperationException("没有承载本程序的网页，HTML 桥不可用");
+        }
+
+        /// <summary>A new script object of the page's type typeName (ActiveXObject, ...).</summary>
+        public ScriptObject CreateInstance(string typeName, params object[] args)
         {
             throw new InvalidOperationException("没有承载本程序的网页，HTML 桥不可用");
         }

@@ -25,6 +25,27 @@ namespace Carpa.Collections
         /// The value under key; null when the key is missing.
         /// </summary>
         object GetValue(string key);
+
+        /// <summary>
+        /// The same as GetValue(key): the value under key, null when the key is missing.
+        /// </summary>
+        object ValueOrNull(string key);
+
+        /// <summary>
+        /// The value under key as T; defaultValue when the key is missing or holds null
+        /// (the same as GetValue&lt;T&gt;(key, defaultValue)).
+        /// </summary>
+        T GetHashObject<T>(string key, T defaultValue);
+
+        /// <summary>
+        /// Whether the key is there (Contains).
+        /// </summary>
+        bool VariableExists(string key);
+
+        /// <summary>
+        /// Puts value under key, over the value it had.
+        /// </summary>
+        void SetValue(string key, object value);
     }
 
     public class HashObject : Galbenia.Web.Script.HashObject, IHashObject
@@ -85,6 +106,26 @@ namespace Carpa.Collections
         public object GetValue(string key)
         {
             return this[key];
+        }
+
+        public object ValueOrNull(string key)
+        {
+            return this[key];
+        }
+
+        public T GetHashObject<T>(string key, T defaultValue)
+        {
+            return GetValue<T>(key, defaultValue);
+        }
+
+        public bool VariableExists(string key)
+        {
+            return ContainsKey(key);
+        }
+
+        public void SetValue(string key, object value)
+        {
+            this[key] = value;
         }
     }
 
