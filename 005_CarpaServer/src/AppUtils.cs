@@ -664,6 +664,168 @@ namespace CarpaServer
             return null;
         }
 
+
+        /// <summary>
+        /// 往来单位的类别（BTypeLx）：客户与供应商不分开（UserConfig.BtypeAll）时为 3，
+        /// 否则采购（kind 为 cg）为 2（供应商），销售为 1（客户）
+        /// </summary>
+        public static string GetBtypeAll(string kind)
+        {
+            if (UserConfig.BtypeAll) return "3";
+            return kind == "cg" ? "2" : "1";
+        }
+
+        /// <summary>
+        /// 基础资料表 table 中 typeid 的记录；checkLevel 大于 0 时，该记录（根 00000 除外）不存在即报错
+        /// </summary>
+        public static IHashObject GetBaseInfo(string table, string typeid, int checkLevel)
+        {
+            using (DbHelper db = CreateDbHelper())
+            {
+                db.AddParameter("@typeid", typeid ?? "");
+                IHashObject row = db.SelectFirstRow("SELECT * FROM " + QuoteName(table) + " WHERE TypeID = @typeid");
+                CheckError(checkLevel > 0 && row == null && typeid != "00000", "该记录已不存在，可能已被其他操作员删除！");
+                return row;
+            }
+        }
+
+        /// <summary>
+        /// 表名等标识符加上方括号
+        /// </summary>
+        public static string QuoteName(string name)
+        {
+            return "[" + (name ?? "").Replace("]", "]]") + "]";
+        }
+
+        /// <summary>
+        /// 单据类型 billType 的名称（单据类型表）；无此类型时为空串
+        /// </summary>
+        public static string ChkBillInfo(string billType)
+        {
+            int type;
+            return int.TryParse(billType, out type) ? CheckBillInfo(type, 2, 0) ?? string.Empty : string.Empty;
+        }
+
+        /// <summary>
+        /// 日期为最大值（表示无日期）时为 emptyValue，否则原样返回
+        /// </summary>
+        public static string MaxDateTimeToEmpty(string date, string emptyValue = "")
+        {
+            DateTime value;
+            if (DateTime.TryParse(date, out value) && value.Date == DateTime.MaxValue.Date)
+                return emptyValue;
+            return date;
+        }
+
+        /// <summary>
+        /// 昨天，yyyy-MM-dd
+        /// </summary>
+        public static string GetYesterday()
+        {
+            return DateTime.Today.AddDays(-1).ToString("yyyy-MM-dd");
+        }
+
+        /// <summary>
+        /// 系统设置已改：重新读取当前帐套的 UserConfig、SysData、SysData1 设置
+        /// </summary>
+        public static void ClearSystemSettingCache()
+        {
+            UserConfig.InvalidateCache();
+            SysData.InvalidateCache();
+            SysData1.InvalidateCache();
+        }
+
+        /// <summary>
+        /// 商品 ptypeid 的各价格（或折扣）类型及该商品的价格（PtypePrice）：kind 1 销售价格（S）、2 销售折扣（D）、
+        /// 3 采购价格（B）、4 采购折扣（K）、5 扣率（M）；非管理员只列有权限（EmployeePower）的类型；按 SortLevel
+        /// </summary>
+        public static DataTable GetPtypePriceTypes(string ptypeid, int kind)
+        {
+            using (DbHelper db = CreateDbHelper())
+            {
+                db.AddParameter("@ptypeid", ptypeid ?? "");
+                db.AddParameter("@type", "SDBKM".Substring(kind - 1, 1));
+                string sql = "SELECT t.*, ISNULL(p.Price,0) AS price, ISNULL(p.Price,0) AS hideprice FROM PriceType t LEFT JOIN PtypePrice p ON p.PriceTypeid = t.PriceTypeID AND p.Ptypeid = @ptypeid WHERE t.[Type] = @type";
+                if (!UserInfo.IsAdmin)
+                {
+                    db.AddParameter("@operator", UserInfo.UserID);
+                    db.AddParameter("@module", kind <= 2 ? 1201 : kind <= 4 ? 1202 : 1203);
+                    sql += " AND t.PriceTypeID IN (SELECT ActionID FROM EmployeePower WHERE Etypeid = @operator AND ModuleID = @module)";
+                }
+                return db.ExecuteSQL(sql + " ORDER BY t.SortLevel");
+            }
+        }
+
+        /// <summary>
+        /// 基础资料表 table 中全名为 fullName 的记录的 TypeID；无此记录时为空串
+        /// </summary>
+        public static string GetBaseTypeid(string table, string fullName)
+        {
+            using (DbHelper db = CreateDbHelper())
+            {
+                db.AddParameter("@fullname", fullName ?? "");
+                IHashObject row = db.SelectFirstRow("SELECT TypeID FROM " + QuoteName(table) + " WHERE FullName = @fullname");
+                return row == null ? string.Empty : row.GetValue<string>("typeid", string.Empty);
+            }
+        }
+
+        /// <summary>
+        /// 分支机构是否启用验收（Branch.CheckAndAccept 为 1）
+        /// </summary>
+        public static bool GetBranchCheckAndAccept(string branchId)
+        {
+            using (DbHelper db = CreateDbHelper())
+            {
+                db.AddParameter("@branchid", branchId ?? "");
+                IHashObject row = db.SelectFirstRow("SELECT CheckAndAccept FROM Branch WHERE BranchID = @branchid");
+                return row != null && row.GetValue<int>("checkandaccept") == 1;
+            }
+        }
+
+        /// <summary>
+        /// 把字典的各项复制到一个新的 IHashObject
+        /// </summary>
+        public static IHashObject TranIDicToHash(IDictionary<string, object> dictionary)
+        {
+            IHashObject result = new HashObject();
+            foreach (KeyValuePair<string, object> pair in dictionary)
+                result[pair.Key] = pair.Value;
+            return result;
+        }
+
+        /// <summary>
+        /// 文本（UTF-8）的 MD5，32 位大写十六进制
+        /// </summary>
+        public static string Md5Encrypt(string text)
+        {
+            using (System.Security.Cryptography.MD5 md5 = System.Security.Cryptography.MD5.Create())
+            {
+                StringBuilder sb = new StringBuilder();
+                foreach (byte b in md5.ComputeHash(Encoding.UTF8.GetBytes(text ?? "")))
+                    sb.Append(b.ToString("X2"));
+                return sb.ToString();
+            }
+        }
+
+        /// <summary>
+        /// 是否有未开账的分支机构
+        /// </summary>
+        public static bool IfExitNoStartStype()
+        {
+            using (DbHelper db = CreateDbHelper())
+            {
+                return db.ExecuteScalerSQL("SELECT 1 WHERE EXISTS(SELECT 1 FROM Branch WHERE ISNULL(IniOver, 0) <> 1)") != null;
+            }
+        }
+
+        /// <summary>
+        /// 操作系统的位数："64" 或 "32"
+        /// </summary>
+        public static string Distinguish64or32System()
+        {
+            return Environment.Is64BitOperatingSystem ? "64" : "32";
+        }
+
         #endregion
 
         #region 产品版本
@@ -725,6 +887,26 @@ namespace CarpaServer
                 (edition == "8" && (offLine == "10" || offLine == "11"));
         }
 
+        /// <summary>
+        /// 是否为最终版（TOP）：帐套 SysData 的 IssueVersion 带 TOP 标记
+        /// </summary>
+        public static bool IsTopEdition()
+        {
+            return IsTopEdition(ConnectionString);
+        }
+
+        /// <summary>
+        /// 连接 connectionString 的帐套是否为最终版（TOP）
+        /// </summary>
+        public static bool IsTopEdition(string connectionString)
+        {
+            using (DbHelper db = CreateDbHelper(connectionString))
+            {
+                IHashObject row = db.SelectFirstRow("SELECT SubValue FROM SysData WHERE SubName = 'IssueVersion'");
+                return row != null && row.GetValue<string>("subvalue", string.Empty).Contains("TOP");
+            }
+        }
+
         #endregion
 
         #region 登录时读入的设置
@@ -742,6 +924,7 @@ namespace CarpaServer
         public static string VipCardMachine { get; set; }
         public static int Pub_QuickPrint { get; set; }
         public static int DbListCount { get; set; }
+        public static int pub_CurrSiteId { get; set; }
 
         #endregion
 
