@@ -129,6 +129,30 @@ namespace System.Windows
         {
             get { return application.MainWindow == null ? 0 : application.MainWindow.ActualHeight; }
         }
+
+        /// <summary>
+        /// The content fills the screen (the main window maximised, without its frame); a change
+        /// raises FullScreenChanged.
+        /// </summary>
+        public bool IsFullScreen
+        {
+            get
+            {
+                Window window = application.MainWindow;
+                return window != null && window.WindowStyle == WindowStyle.None && window.WindowState == WindowState.Maximized;
+            }
+            set
+            {
+                Window window = application.MainWindow;
+                if (window == null || value == IsFullScreen) return;
+                window.WindowStyle = value ? WindowStyle.None : WindowStyle.SingleBorderWindow;
+                window.WindowState = value ? WindowState.Maximized : WindowState.Normal;
+                EventHandler handler = FullScreenChanged;
+                if (handler != null) handler(this, EventArgs.Empty);
+            }
+        }
+
+        public event EventHandler FullScreenChanged;
     }
 
     /// <summary>

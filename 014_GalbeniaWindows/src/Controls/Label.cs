@@ -6,14 +6,14 @@ using System.Windows.Input;
 namespace Galbenia.Windows.Controls
 {
     /// <summary>
-    /// A text shown on a form, bound to DataField where it shows a value of the form's data;
-    /// clicking it raises Click.
+    /// The base of the framework's labels: a text shown on a form, bound to DataField where it
+    /// shows a value of the form's data; clicking it raises Click.
     /// </summary>
-    public class Label : EditBase
+    public class LabelBase : EditBase
     {
         readonly TextBlock textBlock = new TextBlock();
 
-        public Label()
+        public LabelBase()
         {
             Content = textBlock;
             Focusable = false;
@@ -37,26 +37,6 @@ namespace Galbenia.Windows.Controls
             set { textBlock.TextDecorations = value ? TextDecorations.Underline : null; }
         }
 
-        /// <summary>
-        /// The caption stands above the text rather than beside it.
-        /// </summary>
-        public bool LabelVertical { get; set; }
-
-        /// <summary>
-        /// The image shown with the text.
-        /// </summary>
-        public string GlyphUrl { get; set; }
-
-        /// <summary>
-        /// The text shown instead of the value, where one is given.
-        /// </summary>
-        public string ReplaceText { get; set; }
-
-        protected override string FormatValue(object value)
-        {
-            return string.IsNullOrEmpty(ReplaceText) ? base.FormatValue(value) : ReplaceText;
-        }
-
         public override bool CanFocus
         {
             get { return false; }
@@ -75,6 +55,32 @@ namespace Galbenia.Windows.Controls
             base.OnMouseLeftButtonUp(e);
             EventHandler handler = Click;
             if (handler != null && IsEnabled) handler(this, EventArgs.Empty);
+        }
+    }
+
+    /// <summary>
+    /// A label of a form.
+    /// </summary>
+    public class Label : LabelBase
+    {
+        /// <summary>
+        /// The caption stands above the text rather than beside it.
+        /// </summary>
+        public bool LabelVertical { get; set; }
+
+        /// <summary>
+        /// The image shown with the text.
+        /// </summary>
+        public string GlyphUrl { get; set; }
+
+        /// <summary>
+        /// The text shown instead of the value, where one is given.
+        /// </summary>
+        public string ReplaceText { get; set; }
+
+        protected override string FormatValue(object value)
+        {
+            return string.IsNullOrEmpty(ReplaceText) ? base.FormatValue(value) : ReplaceText;
         }
     }
 

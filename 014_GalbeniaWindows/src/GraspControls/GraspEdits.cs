@@ -99,6 +99,13 @@ namespace GraspControls
     {
     }
 
+    /// <summary>
+    /// The user-defined field of the bill screens (its kind in EditKind).
+    /// </summary>
+    public class GraspDynamicEdit : XWDynamicEdit
+    {
+    }
+
     public class GraspTextLabel : TextLabel
     {
     }

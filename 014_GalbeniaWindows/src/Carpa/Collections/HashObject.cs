@@ -129,8 +129,21 @@ namespace Carpa.Collections
         }
     }
 
-    public interface IHashObjectList : Galbenia.Web.Script.IHashObjectList
+    /// <summary>
+    /// The client's list of hash objects; the client's code also hands it on as a plain IList, and
+    /// reads its rows as the client's IHashObject.
+    /// </summary>
+    public interface IHashObjectList : Galbenia.Web.Script.IHashObjectList, IList
     {
+        new IHashObject this[int index] { get; set; }
+
+        new int Count { get; }
+
+        new bool IsReadOnly { get; }
+
+        new void Clear();
+
+        new void RemoveAt(int index);
     }
 
     public class HashObjectList : Galbenia.Web.Script.HashObjectList, IHashObjectList
@@ -142,6 +155,27 @@ namespace Carpa.Collections
         public HashObjectList(IEnumerable<Galbenia.Web.Script.IHashObject> items)
             : base(items)
         {
+        }
+
+        /// <summary>
+        /// The row at index as the client's hash object (a row of the server's kind put in the list
+        /// is replaced by a client copy of it, which stays in its place).
+        /// </summary>
+        public new IHashObject this[int index]
+        {
+            get
+            {
+                Galbenia.Web.Script.IHashObject item = base[index];
+                IHashObject row = item as IHashObject;
+                if (row == null && item != null) base[index] = row = new HashObject(item);
+                return row;
+            }
+            set { base[index] = value; }
+        }
+
+        bool IHashObjectList.IsReadOnly
+        {
+            get { return false; }
         }
     }
 }
