@@ -173,6 +173,9 @@ namespace System.Windows
     /// </summary>
     public sealed class AssemblyPart
     {
+        /// <summary>The file name of the assembly in its package.</summary>
+        public string Source { get; set; }
+
         public System.Reflection.Assembly Load(IO.Stream assemblyStream)
         {
             IO.MemoryStream buffer = new IO.MemoryStream();

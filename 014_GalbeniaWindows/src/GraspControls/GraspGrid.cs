@@ -12,6 +12,16 @@ namespace GraspControls
     public class GraspGrid : XWGrid
     {
         /// <summary>
+        /// Selects the row at rowIndex again once the rows were reloaded (the last row when fewer
+        /// are left); the row there may be another record.
+        /// </summary>
+        public void SelectOldIndex(int rowIndex)
+        {
+            if (RecordCount == 0) return;
+            SetSelectedRowIndex(System.Math.Min(System.Math.Max(rowIndex, 0), RecordCount - 1));
+        }
+
+        /// <summary>
         /// Inserts a blank row before rowIndex.
         /// </summary>
         public void GridInsertRowAt(int rowIndex)

@@ -83,32 +83,9 @@ namespace System.Windows.Browser
         public bool CtrlKey { get; internal set; }
     }
 
-    /// <summary>The script members of a page object.</summary>
+    /// <summary>The events of the page's window.</summary>
     public static class ScriptObjectMembers
     {
-        extension(ScriptObject scriptObject)
-        {
-            public object GetProperty(string name)
-            {
-                throw HtmlDocument.BridgeOff();
-            }
-
-            public void SetProperty(string name, object value)
-            {
-                throw HtmlDocument.BridgeOff();
-            }
-
-            public object Invoke(string name, params object[] args)
-            {
-                throw HtmlDocument.BridgeOff();
-            }
-
-            public object InvokeSelf(params object[] args)
-            {
-                throw HtmlDocument.BridgeOff();
-            }
-        }
-
         extension(HtmlWindow window)
         {
             public bool AttachEvent(string eventName, EventHandler<HtmlEventArgs> handler)

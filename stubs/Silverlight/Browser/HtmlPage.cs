@@ -49,6 +49,26 @@ namespace System.Windows.Browser
     public class ScriptObject
     {
         internal ScriptObject() { }
+
+        public object GetProperty(string name)
+        {
+            throw new InvalidOperationException("没有承载本程序的网页，HTML 桥不可用");
+        }
+
+        public void SetProperty(string name, object value)
+        {
+            throw new InvalidOperationException("没有承载本程序的网页，HTML 桥不可用");
+        }
+
+        public object Invoke(string name, params object[] args)
+        {
+            throw new InvalidOperationException("没有承载本程序的网页，HTML 桥不可用");
+        }
+
+        public object InvokeSelf(params object[] args)
+        {
+            throw new InvalidOperationException("没有承载本程序的网页，HTML 桥不可用");
+        }
     }
 
     public sealed class HtmlWindow : ScriptObject
