@@ -17,7 +17,7 @@ namespace Galbenia.Windows.Controls
     public partial class Form : UserControl
     {
         static int lastFormId;
-        readonly List<IControl> controls = new List<IControl>();
+        readonly ControlCollection controls = new ControlCollection();
         readonly Dictionary<string, object> namedElements = new Dictionary<string, object>();
         readonly string formId = "F" + (++lastFormId);
         IHashObject pageParams;
@@ -84,7 +84,7 @@ namespace Galbenia.Windows.Controls
         /// <summary>
         /// The form's controls, as its view declares them; controls created later by code are added.
         /// </summary>
-        public List<IControl> Controls
+        public ControlCollection Controls
         {
             get { return controls; }
         }

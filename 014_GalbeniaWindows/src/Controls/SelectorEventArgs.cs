@@ -17,21 +17,32 @@ namespace Galbenia.Windows.Controls
     }
 
     /// <summary>
-    /// The user confirmed a selector page: Form is that page, Edit the selector editor; Cancel
-    /// keeps the page open, FocusNext whether the focus moves on.
+    /// An event of a selector page: Form is that page, Edit the selector editor that opened it.
     /// </summary>
-    public class SelectorSelectedEventArgs : EventArgs
+    public class SelectorEventArgs : EventArgs
     {
-        public SelectorSelectedEventArgs(Form form, SelectorEdit edit)
+        public SelectorEventArgs(Form form, SelectorEdit edit)
         {
             Form = form;
             Edit = edit;
-            FocusNext = true;
         }
 
         public Form Form { get; private set; }
 
         public SelectorEdit Edit { get; private set; }
+    }
+
+    /// <summary>
+    /// The user confirmed a selector page: Form is that page, Edit the selector editor; Cancel
+    /// keeps the page open, FocusNext whether the focus moves on.
+    /// </summary>
+    public class SelectorSelectedEventArgs : SelectorEventArgs
+    {
+        public SelectorSelectedEventArgs(Form form, SelectorEdit edit)
+            : base(form, edit)
+        {
+            FocusNext = true;
+        }
 
         public bool Cancel { get; set; }
 
@@ -56,17 +67,12 @@ namespace Galbenia.Windows.Controls
     /// <summary>
     /// A selector page of Edit has loaded.
     /// </summary>
-    public class SelectorLoadedEventArgs : EventArgs
+    public class SelectorLoadedEventArgs : SelectorEventArgs
     {
         public SelectorLoadedEventArgs(SelectorEdit edit, Form form)
+            : base(form, edit)
         {
-            Edit = edit;
-            Form = form;
         }
-
-        public SelectorEdit Edit { get; private set; }
-
-        public Form Form { get; private set; }
     }
 }
 
