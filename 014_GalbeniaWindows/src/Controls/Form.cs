@@ -17,7 +17,7 @@ namespace Galbenia.Windows.Controls
     public partial class Form : UserControl
     {
         static int lastFormId;
-        readonly List<IControl> controls = new List<IControl>();
+        readonly ControlCollection controls = new ControlCollection();
         readonly Dictionary<string, object> namedElements = new Dictionary<string, object>();
         readonly string formId = "F" + (++lastFormId);
         IHashObject pageParams;
@@ -84,7 +84,7 @@ namespace Galbenia.Windows.Controls
         /// <summary>
         /// The form's controls, as its view declares them; controls created later by code are added.
         /// </summary>
-        public List<IControl> Controls
+        public ControlCollection Controls
         {
             get { return controls; }
         }
@@ -254,6 +254,17 @@ namespace Galbenia.Windows.Controls
         /// </summary>
         public void Refresh()
         {
+            DoRefresh();
+        }
+
+        /// <summary>
+        /// Loads the page again with other page parameters (the conditions of a query page), from
+        /// the view at url (the form's own Url, or the view that takes its place).
+        /// </summary>
+        public void Refresh(string url, IHashObject pageParams)
+        {
+            Url = url;
+            PageParams = pageParams;
             DoRefresh();
         }
 
