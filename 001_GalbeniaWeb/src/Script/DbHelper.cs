@@ -332,6 +332,14 @@ namespace Galbenia.Web.Script
         }
 
         /// <summary>
+        /// The number of rows in the table.
+        /// </summary>
+        public int GetCount(string tableName)
+        {
+            return ExecuteIntSQL("SELECT COUNT(*) FROM [" + tableName + "]");
+        }
+
+        /// <summary>
         /// Inserts one row: each key is a column, each value a parameter.
         /// </summary>
         public int Insert(string tableName, IDictionary<string, object> data)

@@ -74,9 +74,11 @@ namespace Galbenia.Web.Script
             return ContainsKey(key);
         }
 
-        public void CheckSetValue(string key, object value)
+        public bool CheckSetValue(string key, object value)
         {
-            if (!ContainsKey(key)) base[key] = value;
+            if (ContainsKey(key)) return false;
+            base[key] = value;
+            return true;
         }
 
         public void CopyTo(IHashObject target)

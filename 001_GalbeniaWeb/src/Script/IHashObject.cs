@@ -18,8 +18,9 @@ namespace Galbenia.Web.Script
 
         /// <summary>
         /// Sets key to value when the key is missing; a key that is there keeps its value.
+        /// Returns true when the value was set.
         /// </summary>
-        void CheckSetValue(string key, object value);
+        bool CheckSetValue(string key, object value);
 
         /// <summary>
         /// Whether the key is there (ContainsKey).

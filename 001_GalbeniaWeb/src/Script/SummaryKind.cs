@@ -3,7 +3,9 @@ using System;
 namespace Galbenia.Web.Script {
 	/// <summary>
 	/// Serializable, so member order fixes stored values. Sum is zero and so the default.
+	/// Group (a group caption) and Constant (a fixed label) are not computed: the item keeps the
+	/// Value it was added with.
 	/// </summary>
 	[Serializable]
-	public enum SummaryKind { Sum, Min, Max, Average, Count, Text }
+	public enum SummaryKind { Sum, Min, Max, Average, Count, Text, Group, Constant }
 }

@@ -50,6 +50,43 @@ namespace Galbenia.Common
         }
 
         /// <summary>
+        /// The GB2312 code of the first level-1 character of each initial, A to Z (level-1
+        /// characters are ordered by pinyin; no character starts with I, U or V).
+        /// </summary>
+        private static readonly int[] PinyinAreaStarts = { 45217, 45253, 45761, 46318, 46826, 47010, 47297, 47614,
+            48119, 49062, 49324, 49896, 50371, 50614, 50622, 50906, 51387, 51446, 52218, 52698, 52980, 53689, 54481 };
+        private const string PinyinInitials = "ABCDEFGHJKLMNOPQRSTWXYZ";
+        private const int PinyinAreaEnd = 55289;
+
+        /// <summary>
+        /// The pinyin initials of text, upper case: "中国" gives "ZG". Latin letters and digits are
+        /// kept (letters upper case); other characters, and Chinese characters outside GB2312's
+        /// level 1, are left out.
+        /// </summary>
+        public static string GetPinyinCode(string text)
+        {
+            if (String.IsNullOrEmpty(text)) return String.Empty;
+            StringBuilder code = new StringBuilder();
+            Encoding gb2312 = Encoding.GetEncoding(936);
+            foreach (char c in text)
+            {
+                if (c < 128)
+                {
+                    if (Char.IsLetterOrDigit(c)) code.Append(Char.ToUpperInvariant(c));
+                    continue;
+                }
+                byte[] bytes = gb2312.GetBytes(c.ToString());
+                if (bytes.Length != 2) continue;
+                int area = bytes[0] * 256 + bytes[1];
+                if (area < PinyinAreaStarts[0] || area > PinyinAreaEnd) continue;
+                int i = PinyinAreaStarts.Length - 1;
+                while (area < PinyinAreaStarts[i]) i--;
+                code.Append(PinyinInitials[i]);
+            }
+            return code.ToString();
+        }
+
+        /// <summary>
         /// The client hides some values (product keys, file names) with a scheme whose key this
         /// code does not hold; such values are refused, not decoded.
         /// </summary>

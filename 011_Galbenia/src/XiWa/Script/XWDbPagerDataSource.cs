@@ -17,6 +17,12 @@ namespace Galbenia.XiWa.Script
 			queryParams = new HashObject();
 		}
 
+		public IHashObject QueryParams
+		{
+			get { return queryParams; }
+			set { queryParams = value; }
+		}
+
 		public override object GetQueryParams()
 		{
 			return queryParams;

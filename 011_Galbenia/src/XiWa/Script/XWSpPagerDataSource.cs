@@ -37,6 +37,12 @@ namespace Galbenia.XiWa.Script
             return queryParams;
         }
 
+        public IHashObject QueryParams
+        {
+            get { return queryParams; }
+            set { queryParams = value; }
+        }
+
         /// <summary>
         /// 设置查询参数
         /// </summary>
