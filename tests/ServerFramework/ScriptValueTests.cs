@@ -53,18 +53,22 @@ namespace Tests.ServerFramework
         }
 
         [Fact]
-        public void SummaryLabelsKeepTheirValueWhileSumsAreComputed()
+        public void SummaryLabelsKeepTheirValueWhileSumsAndEndRowsAreComputed()
         {
             SummaryItemCollection items = new SummaryItemCollection();
             items.Add("合计", SummaryKind.Group);
             items.Add("sfullname", "合计", SummaryKind.Constant);
             items.Add("qty");
+            items.Add("qty", SummaryKind.First);
+            items.Add("qty", SummaryKind.Last);
 
             ((IPagerDataCalcSummary)new QtyPager()).CalcSummaryItems(items);
 
             Assert.Null(items[0].Value);
             Assert.Equal("合计", items[1].Value);
             Assert.Equal(5m, items[2].Value);
+            Assert.Equal(2m, items[3].Value);
+            Assert.Equal(3m, items[4].Value);
         }
     }
 }

@@ -201,6 +201,7 @@ namespace Galbenia.Web.Script
         public DataOrder[] Orders
         {
             get { return orders; }
+            set { orders = value; }
         }
 
         public DataFilter Filter

@@ -356,6 +356,9 @@ namespace Galbenia.Web.Script {
 					if (item.SummaryKind == SummaryKind.Count) {
 						item.Value = count;
 					}
+					else if ((item.SummaryKind == SummaryKind.First || item.SummaryKind == SummaryKind.Last) && count > 0) {
+						item.Value = view[item.SummaryKind == SummaryKind.First ? 0 : count - 1][item.DataField];
+					}
 					else if (item.SummaryKind == SummaryKind.Sum
 						|| item.SummaryKind == SummaryKind.Min
 						|| item.SummaryKind == SummaryKind.Max
