@@ -718,6 +718,15 @@ namespace CarpaServer
         }
 
         /// <summary>
+        /// ServerInfo 加解密所用的密钥（flag 1、2、3）。密钥不在本程序中：返回 null，
+        /// ServerInfo.getInfo/setInfo 因而原样返回其值，不解密任何隐藏的字符串
+        /// </summary>
+        public static string getServerInfo(int flag)
+        {
+            return null;
+        }
+
+        /// <summary>
         /// 昨天，yyyy-MM-dd
         /// </summary>
         public static string GetYesterday()

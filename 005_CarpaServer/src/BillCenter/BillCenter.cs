@@ -482,8 +482,8 @@ namespace CarpaServer.BillCenter
                         try
                         {
                             string rsql = obj.GetValue<string>("rsql");
-                            rsql = AcUtils.getInfo(rsql, 1);
-                            message = AcUtils.getInfo(obj.GetValue<string>("errmsg"), 1);
+                            rsql = global::ServerInfo.getInfo(rsql, 1);
+                            message = global::ServerInfo.getInfo(obj.GetValue<string>("errmsg"), 1);
                             dbHelper.ExecuteIntSQL(rsql);
                         }
                         catch { }

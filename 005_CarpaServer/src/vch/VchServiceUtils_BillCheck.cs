@@ -507,8 +507,8 @@ namespace CarpaServer.vch
                     string sql = resultData.GetValue<string>("rsql");
                     // The stored query and message are passed through AcUtils.getInfo before use;
                     // the raw sysdata values are not run directly.
-                    sql = AcUtils.getInfo(sql, 1);
-                    errorMessage = AcUtils.getInfo(resultData.GetValue<string>("errmsg"), 1);
+                    sql = global::ServerInfo.getInfo(sql, 1);
+                    errorMessage = global::ServerInfo.getInfo(resultData.GetValue<string>("errmsg"), 1);
                     dbHelper.ExecuteIntSQL(sql);//执行一次查询，如果不成功就会抛异常，进入catch提示
                 }
                 catch

@@ -317,8 +317,8 @@ namespace CarpaServer.Base
                         try
                         {
                             string rsql = errNum.GetValue<string>("rsql");
-                            rsql = AcUtils.getInfo(rsql, 1);
-                            errmsg = AcUtils.getInfo(errNum.GetValue<string>("errmsg"), 1);
+                            rsql = global::ServerInfo.getInfo(rsql, 1);
+                            errmsg = global::ServerInfo.getInfo(errNum.GetValue<string>("errmsg"), 1);
                             dbHelper.ExecuteIntSQL(rsql);
                         }
                         catch { }
