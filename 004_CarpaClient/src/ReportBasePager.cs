@@ -10,6 +10,7 @@ using CarpaServer.Proxy;
 using CarpaServer;
 using CarpaClient.SelectScheme;
 using CarpaClient.Utils;
+using SelneFen.Utils;
 namespace CarpaClient
 {
   public abstract class ReportBasePager<TForm, TService> : PageAction<TForm, TService>

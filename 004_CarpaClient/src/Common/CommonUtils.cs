@@ -310,7 +310,7 @@ namespace CarpaClient.Common
         /// </summary>
         /// <param name="al"></param>
         /// <param name="names"></param>
-        public static void DelNullRow(ArrayList al, List<string> names)
+        public static void DelNullRow(System.Collections.ArrayList al, List<string> names)
         {
             // Rows are only recorded during the foreach and removed afterwards, because changing
             // the list while enumerating it throws. A Stack is used so the indices come back in

@@ -57,7 +57,7 @@ namespace Galbenia.Windows.Common
         /// The value of field in each of the rows of baseType with the given ids, by id; ids of
         /// rows not held are left out.
         /// </summary>
-        public static IHashObject GetRecord(string baseType, string field, string[] typeids)
+        public static IHashObject GetRecord(string baseType, string field, params string[] typeids)
         {
             var result = new HashObject();
             foreach (string typeid in typeids)

@@ -66,6 +66,22 @@ namespace Galbenia.Windows.Controls
         }
 
         /// <summary>
+        /// The controls' values as SaveData(ignoreValidation, newData) gives them; without
+        /// includeEmpty, in a copy that leaves out the values that are null or empty.
+        /// </summary>
+        public IHashObject SaveData(bool ignoreValidation, bool newData, bool includeEmpty)
+        {
+            IHashObject data = SaveData(ignoreValidation, newData || !includeEmpty);
+            if (includeEmpty) return data;
+            foreach (string key in data.Keys.ToList())
+            {
+                object value = data[key];
+                if (value == null || value as string == String.Empty) data.Remove(key);
+            }
+            return data;
+        }
+
+        /// <summary>
         /// Values that the opener and the action hand each other, beside the page parameters.
         /// </summary>
         public IHashObject FormParams

@@ -21,6 +21,7 @@ namespace Galbenia.Windows.Controls
         readonly Dictionary<string, object> namedElements = new Dictionary<string, object>();
         readonly string formId = "F" + (++lastFormId);
         IHashObject pageParams;
+        string internalId;
         IHashObject serverContext = new HashObject();
         Action closeHost;
         bool closed;
@@ -69,6 +70,31 @@ namespace Galbenia.Windows.Controls
         public string FormId
         {
             get { return formId; }
+        }
+
+        /// <summary>
+        /// The page's id for what is kept per page, as the server's page tag gives it: a hash of
+        /// the page's name, by default the form's class; a page opened in another's place keeps
+        /// the id of the page asked for.
+        /// </summary>
+        public string InternalID
+        {
+            get { return internalId ?? (internalId = GetPageID(false, GetType().FullName)); }
+            set { internalId = value; }
+        }
+
+        /// <summary>
+        /// The id of the page of this name; withParams counts the page parameters in, so that the
+        /// page opened with other parameters gets another id.
+        /// </summary>
+        public string GetPageID(bool withParams, string pageName)
+        {
+            string key = pageName;
+            if (withParams && PageParams != null && PageParams.Count > 0)
+            {
+                key += "?" + String.Join("&", PageParams.Select(pair => pair.Key + "=" + pair.Value));
+            }
+            return Galbenia.Common.StringUtils.GetHashCode(key);
         }
 
         public string Title { get; set; }
