@@ -16,8 +16,13 @@ namespace Galbenia.Windows.Common
     /// </summary>
     public static class UIUtils
     {
-        static Popup overlay;
-        static int overlayCount;
+        // The overlay's popup stands in a class of its own, so that UIUtils loads where no
+        // System.Windows runtime is (CheckError and the like name no WPF type).
+        static class Overlay
+        {
+            internal static Popup popup;
+            internal static int count;
+        }
 
         public static Size ApplicationHostSize
         {
@@ -46,26 +51,26 @@ namespace Galbenia.Windows.Common
         /// </summary>
         public static void ShowOverlay()
         {
-            if (overlay == null)
+            if (Overlay.popup == null)
             {
-                overlay = new Popup();
-                overlay.Child = new Rectangle { Fill = new SolidColorBrush(Color.FromArgb(0x33, 0, 0, 0)) };
+                Overlay.popup = new Popup();
+                Overlay.popup.Child = new Rectangle { Fill = new SolidColorBrush(Color.FromArgb(0x33, 0, 0, 0)) };
             }
             Size size = ApplicationHostSize;
-            Rectangle layer = (Rectangle)overlay.Child;
+            Rectangle layer = (Rectangle)Overlay.popup.Child;
             layer.Width = size.Width;
             layer.Height = size.Height;
-            overlayCount++;
-            overlay.IsOpen = true;
+            Overlay.count++;
+            Overlay.popup.IsOpen = true;
         }
 
         public static void HideOverlay()
         {
-            if (overlayCount == 0) return;
-            overlayCount--;
-            if (overlayCount == 0)
+            if (Overlay.count == 0) return;
+            Overlay.count--;
+            if (Overlay.count == 0)
             {
-                overlay.IsOpen = false;
+                Overlay.popup.IsOpen = false;
             }
         }
 

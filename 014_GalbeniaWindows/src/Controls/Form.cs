@@ -21,7 +21,7 @@ namespace Galbenia.Windows.Controls
         readonly Dictionary<string, object> namedElements = new Dictionary<string, object>();
         readonly string formId = "F" + (++lastFormId);
         IHashObject pageParams;
-        IHashObject serverContext = new HashObject();
+        IHashObject serverContext = new GamlContext();
         Action closeHost;
         bool closed;
         bool shown;
@@ -328,7 +328,7 @@ namespace Galbenia.Windows.Controls
 
         internal void SetServerContext(IHashObject data)
         {
-            serverContext = data ?? new HashObject();
+            serverContext = data == null ? new GamlContext() : new GamlContext(data);
         }
 
         internal void RaiseLoading()

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using Carpa.Collections;
 
 namespace Galbenia.Windows.Controls
@@ -7,6 +8,15 @@ namespace Galbenia.Windows.Controls
     /// </summary>
     public class GamlContext : HashObject
     {
+        public GamlContext()
+        {
+        }
+
+        public GamlContext(IDictionary<string, object> variables)
+            : base(variables)
+        {
+        }
+
         /// <summary>
         /// The variables of the server page that started the client.
         /// </summary>

@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
 
@@ -23,6 +25,14 @@ namespace Galbenia.Windows.Controls
                 if (panel != null) return panel;
             }
             return null;
+        }
+
+        /// <summary>
+        /// The open forms in the panel.
+        /// </summary>
+        public IEnumerable<Form> Forms
+        {
+            get { return Children.OfType<Form>(); }
         }
 
         public static string GetFormActionName(Form form)

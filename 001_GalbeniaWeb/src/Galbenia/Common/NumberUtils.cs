@@ -20,6 +20,19 @@ namespace Galbenia.Common
         }
 
         /// <summary>
+        /// The number with at least minDigits and at most maxDigits decimals (rounded half away
+        /// from zero, trailing zeros beyond minDigits dropped): 12.0000 with 0..4 is "12",
+        /// 1.5 with 2..2 is "1.50". Empty for no value.
+        /// </summary>
+        public static string Format(object value, int minDigits, int maxDigits)
+        {
+            if (value == null || value is DBNull || (value is string && ((string)value).Length == 0)) return String.Empty;
+            decimal number = Round(Convert.ToDecimal(value, CultureInfo.InvariantCulture), maxDigits);
+            string format = "0." + new string('0', Math.Max(0, minDigits)) + new string('#', Math.Max(0, maxDigits - Math.Max(0, minDigits)));
+            return number.ToString(format, CultureInfo.InvariantCulture);
+        }
+
+        /// <summary>
         /// The number in Chinese capitals: as money (壹佰元零伍分, 元整 when whole) or as a plain
         /// number (壹佰点零伍). Empty for no value.
         /// </summary>

@@ -70,6 +70,11 @@ namespace Carpa.Net
         public bool AutoDisableOwningForm { get; set; }
 
         /// <summary>
+        /// The seconds a call may wait for its answer (0: the default of the web request).
+        /// </summary>
+        public int Timeout { get; set; }
+
+        /// <summary>
         /// Whether a call of this proxy is waiting for its answer.
         /// </summary>
         public bool IsBusy
@@ -234,9 +239,9 @@ namespace Carpa.Net
             return new Uri(BrowserUtils.ConvertUrl(servicePath + "/" + methodName));
         }
 
-        static WebClient CreateClient()
+        WebClient CreateClient()
         {
-            WebClient client = new SessionWebClient();
+            WebClient client = new SessionWebClient { Timeout = Timeout };
             client.Encoding = Encoding.UTF8;
             client.Headers[HttpRequestHeader.ContentType] = JsonContentType;
             return client;
@@ -302,11 +307,17 @@ namespace Carpa.Net
     {
         static readonly CookieContainer cookies = new CookieContainer();
 
+        /// <summary>
+        /// The proxy's Timeout, in seconds (0: the request's default).
+        /// </summary>
+        public int Timeout { get; set; }
+
         protected override WebRequest GetWebRequest(Uri address)
         {
             WebRequest request = base.GetWebRequest(address);
             HttpWebRequest httpRequest = request as HttpWebRequest;
             if (httpRequest != null) httpRequest.CookieContainer = cookies;
+            if (Timeout > 0) request.Timeout = (int)Math.Min(int.MaxValue, Timeout * 1000L);
             return request;
         }
     }
