@@ -1,4 +1,3 @@
-using Beetle.WCF.Common.Data.Entity;
 using Galbenia.Windows.Gaml;
 using Galbenia.Windows.Controls;
 using Carpa.Collections;

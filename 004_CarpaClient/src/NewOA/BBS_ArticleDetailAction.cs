@@ -4,24 +4,15 @@ using System.IO.IsolatedStorage;
 using System.Runtime.Serialization.Json;
 
 using Carpa.Net;
-using Carpa.Net.Http;
 using Carpa.Collections;
 using Galbenia.Windows.Gaml;
-using Carpa.Client.Plugins;
 using Carpa.Silverlight.Framework;
-using Carpa.Utility;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
-using Carpa.IO;
-using Carpa.Net.Storage;
-using Embed.Drawing.Image;
-using Embed.Components.Encoder.ImageEncoder;
-using Embed.Components.Common;
 #if WinLib
 using Visifire.Charts;
 using Visifire.Gauges;
 using CarpaServer.Proxy;
-using Beetle.Sl.EditorControl;
 
 using System.Windows;
 using System.Windows.Controls;
@@ -29,31 +20,19 @@ using System.Windows.Media.Animation;
 #endif
 
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Controls.Extensions;
-using Carpa.Window;
-using Galbenia.Windows.Forms;
 
 
 using Galbenia.Windows.Gaml;
 
 
-using Carpa.IO.RAR;
 using CarpaServer.NewOA.Proxy;
 
 using GProgressBar;
 
-using Scheduler.Content.CtrlInput;
-using Scheduler.Content.CtrlOutput;
-using Carpa.Controls.Data;
 
-using Carpa.Locale;
-using Carpa.Template;
 using CarpaClient.Controls;
 
 
-using Carpa.Controls;
-using Carpa.Data;
-using Carpa.Utils;
 
 namespace CarpaClient.NewOA
 {

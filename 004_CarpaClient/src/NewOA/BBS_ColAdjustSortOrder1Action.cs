@@ -9,7 +9,6 @@ using CarpaServer.NewOA.Proxy;
 using CarpaClient.Plug;
 using Galbenia.Windows.Gaml;
 using CarpaClient.Utils;
-using Galbenia.Windows.Controls.XiWa;
 using Galbenia.Windows;
 using System.Windows.Controls;
 using System.Windows.Controls.Primitives;

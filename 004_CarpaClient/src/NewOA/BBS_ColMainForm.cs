@@ -1,6 +1,5 @@
 using System;
 using Carpa.Silverlight;
-using Carpa.Silverlight.Command;
 using Galbenia.Windows.Controls;
 
 namespace CarpaClient.NewOA {

@@ -1,12 +1,10 @@
 using System;
 using System.ComponentModel;
-using Beetle.WCF.Common.Data.Entity;
 using Galbenia.Windows.Gaml;
 using Galbenia.Windows.Controls;
 using Carpa.Collections;
 using CarpaServer.NewOA.Proxy;
 using CarpaClient.NewOA;
-using Carpa.Client;
 using CarpaClient.Plug;
 using Galbenia.Windows.Common;
 using Carpa.Net;

@@ -7,11 +7,9 @@ using CarpaServer.NewOA.Proxy;
 using CarpaClient.Plug;
 using Galbenia.Windows.Gaml;
 using CarpaClient.Utils;
-using Galbenia.Windows.Controls.XiWa;
 using Galbenia.Windows;
 using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
-using Scheduler;
 namespace CarpaClient.NewOA
 {
     public class BBS_ColMoveAction : PageAction<BBS_ColMoveForm, BBS_ColMoveServiceProxy>

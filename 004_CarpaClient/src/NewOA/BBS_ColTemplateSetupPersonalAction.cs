@@ -4,14 +4,11 @@ using Galbenia.Windows;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
-using CarpaServer.NewOA.DAO;
 using CarpaServer.NewOA.Proxy;
 using Carpa.Collections;
 using CarpaClient.Plug;
 using System.Collections;
 using CarpaClient.Utils;
-using Galbenia.Windows.Controls.KeyColumn;
-using Galbenia.Windows.Controls.Column;
 
 namespace CarpaClient.NewOA
 {

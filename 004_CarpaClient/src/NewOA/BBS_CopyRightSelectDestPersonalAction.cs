@@ -11,7 +11,6 @@ using Galbenia.Windows.Gaml;
 using CarpaServer.NewOA;
 using CarpaServer.NewOA.Proxy;
 using CarpaClient.Plug;
-using CarpaClient.Search;
 
 namespace CarpaClient.NewOA
 {

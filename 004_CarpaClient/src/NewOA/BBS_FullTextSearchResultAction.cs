@@ -2,16 +2,13 @@ using System;
 using Galbenia.Windows;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
-using CarpaServer.NewOA.DAO;
 using CarpaServer.NewOA.Proxy;
 using Carpa.Collections;
 using CarpaClient.Plug;
 using CarpaClient.Utils;
-using Galbenia.Windows.Controls.KeyColumn;
 
 using CarpaClient.Plug;
 using CarpaClient.Utils;
-using Galbenia.Windows.Controls.KeyColumn;
 
 
 

@@ -1,6 +1,5 @@
 using System;
 using System.Windows;
-using Galbenia.Windows.GamlControl;
 using Galbenia.Windows.Controls;
 
 namespace CarpaClient.NewOA

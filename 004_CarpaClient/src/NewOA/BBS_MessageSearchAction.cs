@@ -5,8 +5,6 @@ using Galbenia.Windows.Gaml;
 using Carpa.Collections;
 using CarpaServer.NewOA.Proxy;
 using Galbenia.Windows.Common;
-using Carpa.Data;
-using Galbenia.Windows.Controls.Excel;
 using CarpaClient.Plug;
 
 namespace CarpaClient.NewOA

@@ -2,7 +2,6 @@ using System;
 using Carpa.Collections;
 using Galbenia.Windows;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Xaml;
 using Galbenia.Windows.Gaml;
 using Galbenia.Windows.Common;
 using Carpa.Net;

@@ -7,12 +7,9 @@ using System.IO.IsolatedStorage;
 using System.Runtime.Serialization.Json;
 
 using Carpa.Net;
-using Carpa.Net.Http;
 using Carpa.Collections;
 using Galbenia.Windows.Gaml;
-using Carpa.Client.Plugins;
 using Carpa.Silverlight.Framework;
-using Carpa.Utility;
 using Galbenia.Windows.Common;
 
 #if WinLib

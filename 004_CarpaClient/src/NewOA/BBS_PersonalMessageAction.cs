@@ -6,7 +6,6 @@ using System.Windows.Controls;
 using System.Windows.Ink;
 using System.Windows.Media.Animation;
 using CarpaServer.NewOA.Proxy;
-using Carpa.Data;
 using Carpa.Net;
 using Carpa.Collections;
 using Galbenia.Windows.Controls;

@@ -12,7 +12,6 @@ using CarpaServer.NewOA;
 using CarpaServer.NewOA.Proxy;
 
 //搜索代码2013-05-09
-using CarpaClient.Search;
 namespace CarpaClient.NewOA
 {
     public class BBS_PersonalOutboxAction : PageAction<BBS_PersonalOutboxForm, BBS_PersonalOutboxServiceProxy>

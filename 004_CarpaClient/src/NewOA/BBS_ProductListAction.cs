@@ -4,7 +4,6 @@ using Carpa.Collections;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using CarpaServer.NewOA.Proxy;
-using Carpa.DoEvents;
 
 namespace CarpaClient.NewOA
 {

@@ -1,8 +1,6 @@
 using Carpa.Silverlight;
-using CarpaClient.Framework.Plug;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
-using Carpa.Security;
 using Galbenia.Windows.Common;
 using Carpa.Collections;
 

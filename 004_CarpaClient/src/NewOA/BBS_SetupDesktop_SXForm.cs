@@ -1,5 +1,4 @@
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Controls.Extensions;
 
 namespace CarpaClient.NewOA
 {

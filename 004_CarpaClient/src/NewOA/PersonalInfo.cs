@@ -1,7 +1,6 @@
 using Carpa.Collections;
 using Galbenia.Windows;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Xaml;
 using Galbenia.Windows.Common;
 using Carpa.Net;
 using CarpaClient;

@@ -6,9 +6,7 @@ using Galbenia.Windows.Controls;
 using Galbenia.Windows.Common;
 using System.Windows;
 using System.Windows.Controls;
-using Carpa.Net.MessageBoxClient;
 using Carpa.Collections;
-using Carpa.Client.Common;
 using CarpaServer.Common.Proxy;
 using Galbenia.Windows.Gaml;
 

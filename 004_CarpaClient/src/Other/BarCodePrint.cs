@@ -13,8 +13,6 @@ using GraspControls;
 using CarpaServer.Base.Proxy;
 using CarpaServer.Common.Proxy;
 using CarpaClient.Tc;
-using Carpa.Data;
-using CarpaClient.Data;
 using HorizontalAlignment = System.Windows.HorizontalAlignment;
 
 namespace CarpaClient.Other

@@ -8,7 +8,6 @@ using Carpa.Collections;
 using Galbenia.Common;
 using Galbenia.Windows;
 using Galbenia.Windows.Common;
-using Galbenia.Windows.Credential;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
 using GraspControls;

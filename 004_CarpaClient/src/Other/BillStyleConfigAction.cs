@@ -8,8 +8,6 @@ using Carpa.Net;
 using Galbenia.Windows;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Controls.Extensions;
-using Galbenia.Windows.Controls.Toolbar;
 using Galbenia.Windows.Gaml;
 using CarpaClient;
 using CarpaClient.Common;

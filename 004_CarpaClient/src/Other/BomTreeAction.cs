@@ -1,9 +1,6 @@
 using System;
 using Carpa.Collections;
 using Carpa.Net;
-using Carpa.Silverlight.Base;
-using CarpaClient.Hr;
-using CarpaServer.Hr;
 using CarpaServer.Other;
 using CarpaServer.Other.Proxy;
 using CarpaServer.Common.Proxy;

@@ -10,12 +10,9 @@ using CarpaClientScheme.Input;
 using CarpaServer.Other.Proxy;
 using Carpa.Collections;
 using CarpaClient.Common;
-using CarpaClient.BillBase;
-using CarpaClient.Rel.Frm;
 using System.Windows;
 using CarpaClient.BillRunner;
 using GraspControls;
-using Galbenia.Windows.Controls.Legacy;
 
 
 namespace CarpaClient.Other

@@ -13,8 +13,6 @@ using Galbenia.Windows.Controls;
 using CarpaServer.Other.Proxy;
 using CarpaClient;
 using CarpaClient.Common;
-using CarpaClientCommon.Common.Businesses;
-using CarpaClientCommon.Privileges;
 using GraspControls;
 namespace CarpaClient.Other
 {

@@ -5,14 +5,8 @@ using System.Windows.Ink;
 using System.Windows.Media.Animation;
 using CarpaClient.Common;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Controls.Dialogs;
-using Galbenia.Windows.Controls.Helpers;
-using Galbenia.Windows.Controls.Resources;
 using CarpaServer.Proxy;
-using Proxy.CarpaServerScheme;
-using CarpaClient.Data;
 using GraspControls;
-using Galbenia.Windows.Controls.XiWa;
 
 namespace CarpaClient.Other
 {

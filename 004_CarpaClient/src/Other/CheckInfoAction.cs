@@ -9,8 +9,6 @@ using Carpa.Collections;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
 using Galbenia.Windows.Common;
-using Galbenia.Windows.Model;
-using Carpa.Data;
 using Carpa.Net;
 
 using GraspControls;

@@ -1,5 +1,4 @@
 using System;
-using CarpaClient.InvoiceListView;
 using Carpa.Collections;
 using Carpa.Net;
 using Galbenia.Windows.Controls;

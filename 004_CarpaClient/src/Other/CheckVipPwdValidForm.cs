@@ -4,7 +4,6 @@ using System.Windows.Controls;
 using System.Windows.Media.Animation;
 using Galbenia.Windows.Controls;
 using GraspControls;
-using Galbenia.Windows.Controls.Extensions;
 
 namespace CarpaClient.Other {
 	/// <summary>

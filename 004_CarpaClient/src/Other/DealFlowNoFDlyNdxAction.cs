@@ -7,7 +7,6 @@ using Carpa.Collections;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
 using Galbenia.Windows.Common;
-using Galbenia.Windows.Controls.Extensions;
 using Carpa.Net;
 
 using CarpaServer.Other.Proxy;

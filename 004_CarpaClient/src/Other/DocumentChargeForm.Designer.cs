@@ -1,7 +1,6 @@
 using System;
 using System.Xml.Serialization;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Controls.XiWa;
 using System.Windows;
 using System.Windows.Controls;
 

@@ -1,6 +1,5 @@
 using System.Xml.Serialization;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Controls.XiWa;
 using System.Windows.Controls;
 
 namespace CarpaClient.Other

@@ -7,7 +7,6 @@ using Galbenia.Windows.Gaml;
 using GraspControls;
 using Galbenia.Windows.Common;
 using Carpa.Collections;
-using Carpa.Utility;
 
 namespace CarpaClient.Other
 {

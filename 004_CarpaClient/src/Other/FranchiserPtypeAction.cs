@@ -9,10 +9,8 @@ using CarpaClient.Common;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Common;
 using Carpa.Collections;
-using Carpa.Collections.Generic;
 using Galbenia.Windows.Gaml;
 using CarpaServer.Other.Proxy;
-using Carpa.Resources;
 
 namespace CarpaClient.Other
 {

@@ -6,8 +6,6 @@ using Galbenia.Windows.Common;
 using CarpaServer.Other.Proxy;
 using Carpa.Collections;
 using Galbenia.Windows.Gaml;
-using Galbenia.Windows.Controls.Printing;
-using Galbenia.Windows.Controls.Printing.Printers;
 
 namespace CarpaClient.Other
 {

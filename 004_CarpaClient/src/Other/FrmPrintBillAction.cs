@@ -8,7 +8,6 @@ using System.Windows.Ink;
 using System.Windows.Input;
 using System.Windows.Media.Animation;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Controls.Extensions;
 using CarpaClient;
 using CarpaClient.Common;
 using CarpaClientScheme;

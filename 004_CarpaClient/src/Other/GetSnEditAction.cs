@@ -9,7 +9,6 @@ using Carpa.Collections;
 using Galbenia.Windows.Gaml;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Common;
-using Carpa.Services;
 using Carpa.Net;
 using CarpaServer.Other.Proxy;
 using CarpaServer.Common.Proxy;

@@ -6,11 +6,9 @@ using Galbenia.Windows.Controls;
 using CarpaClient;
 using CarpaServer.Other.Proxy;
 using GraspControls;
-using Grasp;
 using CarpaClient.Common;
 using CarpaClientScheme.Report;
 using Carpa.Collections;
-using Carpa.Data;
 using CarpaServer.Common;
 using CarpaServer.Common.Proxy;
 

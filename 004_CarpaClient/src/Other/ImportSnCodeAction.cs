@@ -2,18 +2,10 @@ using System;
 using System.ComponentModel;
 using System.IO;
 using Carpa.Collections;
-using Carpa.Types;
-using Carpa.Json;
 using Galbenia.Web;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Controls.Utility;
-using Galbenia.Windows.Controls.XiWa;
-using Galbenia.Windows.Controls.XiWa.Model;
-using Galbenia.Windows.Automation;
 using CarpaClient;
-using CarpaClientCommon.TransactionsUI;
-using CarpaClientCommon.UI;
 using CarpaClient.Common;
 using CarpaClientScheme.Input;
 using CarpaServer.Other.Proxy;
@@ -21,7 +13,6 @@ using CarpaServer.Common.Proxy;
 using CarpaServerScheme.Limit;
 using CarpaServerScheme.Common;
 using CarpaTempScheme;
-using Galbenia.Windows.Controls.Extensions;
 
 namespace CarpaClient.Other
 {

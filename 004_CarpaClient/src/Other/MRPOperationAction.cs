@@ -16,7 +16,6 @@ using CarpaClient.Common;
 using CarpaClient.Tc;
 using CarpaClient.BillRunner;
 using CarpaServer.Other.Proxy;
-using CarpaServer.Other.Scheme;
 using CarpaServer.Common.Proxy;
 
 namespace CarpaClient.Other

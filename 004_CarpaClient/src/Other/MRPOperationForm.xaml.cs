@@ -2,7 +2,6 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Ink;
 using System.Windows.Media.Animation;
-using Carpa.Business;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Controls.Primitives;
 using GraspControls;

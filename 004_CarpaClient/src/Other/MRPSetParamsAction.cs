@@ -5,7 +5,6 @@ using Carpa.Collections;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
 using CarpaServer.Other.Proxy;
-using CarpaClientCommon.WSProxy;
 using Carpa.Net;
 namespace CarpaClient.Other
 {

@@ -7,11 +7,9 @@ using GraspControls;
 using Galbenia.Windows.Controls;
 using System.ComponentModel;
 using Galbenia.Windows.Common;
-using Carpa.Core;
 using CarpaClient;
 using CarpaClientScheme.Bill;
 using System.Windows;
-using Galbenia.Windows.GamlNodes;
 using CarpaServer.Other.Proxy;
 using Carpa.Net;
 

@@ -1,15 +1,10 @@
 using System;
 using Carpa.Collections;
 using Galbenia.Common;
-using Galbenia.Common.XWLogFlag;
 using Galbenia.Windows;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Controls.Converters;
-using Galbenia.Windows.Controls.XWMessageBox;
 using Galbenia.Windows.Gaml;
-using CarpaCommon;
-using CarpaCommon.Model;
 using CarpaServer.Other.Proxy;
 using CarpaClient;
 

@@ -9,7 +9,6 @@ using Carpa.Net;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Controls.Primitives;
-using Galbenia.Windows.Controls.XiWa;
 using Galbenia.Windows.Gaml;
 using CarpaClient;
 using CarpaServer.Other.Proxy;

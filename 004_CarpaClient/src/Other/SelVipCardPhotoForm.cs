@@ -2,7 +2,6 @@ using System;
 using System.Windows;
 using System.Windows.Controls;
 using GraspControls;
-using CarpaClient.ProxyCarpaServer;
 
 namespace CarpaClient.Other
 {

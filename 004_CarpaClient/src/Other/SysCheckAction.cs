@@ -14,7 +14,6 @@ using CarpaClient.Login;
 using CarpaServer.Proxy;
 using CarpaClient;
 using System.Windows.Input;
-using Carpa.Utility;
 
 namespace CarpaClient.Other
 {

@@ -5,9 +5,7 @@ using Carpa.Collections;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
 using CarpaServer.Other.Proxy;
-using CarpaClientCommon.WSProxy;
 using CarpaServer.Common.Proxy;
-using Galbenia.Windows.Dialogs;
 using Galbenia.Windows.Common;
 using Carpa.Net;
 namespace CarpaClient.Other

@@ -1,14 +1,12 @@
 using System;
 using System.Windows;
 using Carpa.Collections;
-using Carpa.Core;
 using Carpa.Net;
 using Galbenia.Windows;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
 using CarpaClient.Base;
-using CarpaClient.Base.SelectForm;
 using CarpaClient.Common;
 using CarpaClient;
 using CarpaClient.Common;
@@ -18,7 +16,6 @@ using CarpaServer.Base.Proxy;
 using CarpaServer.Other.Proxy;
 using CarpaServer.Other.VipCard.Proxy;
 using CarpaClient.Other.VipCard;
-using CarpaClient.Other.VipCardConfig;
 using GraspControls;
 
 namespace CarpaClient.Other

@@ -1,5 +1,4 @@
 using System;
-using Galbenia.Windows.Base;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;

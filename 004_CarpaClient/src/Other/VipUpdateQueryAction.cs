@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using Carpa.Collections;
 using Galbenia.Windows.Gaml;
-using Galbenia.Windows.Gaml.Enumerations;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Common;
 using System.Collections;

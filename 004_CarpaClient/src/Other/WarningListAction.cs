@@ -11,7 +11,6 @@ using Galbenia.Windows.Gaml;
 using Galbenia.Windows;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Core;
 using Galbenia.Common;
 using Carpa.Collections;
 using CarpaClient.Common;

@@ -8,7 +8,6 @@ using Galbenia.Windows.Gaml;
 using GraspControls;
 using Carpa.Collections;
 using Galbenia.Windows.Common;
-using Carpa.Utility;
 
 namespace CarpaClient.Other
 {

@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using Carpa;
 using Carpa.Collections;
-using Carpa.Data;
 using Galbenia.Windows.Gaml;
 using Galbenia.Windows.Controls;
 using CarpaServer.Other.Proxy;

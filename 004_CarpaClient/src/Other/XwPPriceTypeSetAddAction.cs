@@ -5,7 +5,6 @@ using Galbenia.Windows.Common;
 using Carpa.Collections;
 using Galbenia.Windows.Gaml;
 using Galbenia.Windows.Controls;
-using Carpa.Xgf;
 
 namespace CarpaClient.Other
 {

@@ -12,7 +12,6 @@ using Carpa.Net;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
-using Galbenia.Windows.Tools;
 using Galbenia.Windows.Controls.Primitives;
 
 using GraspControls;

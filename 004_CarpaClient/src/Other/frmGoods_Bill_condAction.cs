@@ -9,7 +9,6 @@ using Galbenia.Windows.Common;
 using System.Windows;
 using System.Windows.Browser;
 using CarpaClient.Common;
-using CarpaServerCommon.Log;
 using GraspControls;
 
 namespace CarpaClient.Other

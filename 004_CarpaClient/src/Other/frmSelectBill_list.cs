@@ -10,11 +10,8 @@ using Carpa.Collections;
 using CarpaServer.Common.Proxy;
 using CarpaClient.Common;
 using GraspControls;
-using CarpaClientCommon.Module;
-using Galbenia.Windows.UiSchema;
 using System.Windows;
 using CarpaServer.Other.Proxy;
-using Galbenia.Windows.GamlNodes;
 
 namespace CarpaClient.Other
 {

@@ -2,7 +2,7 @@ using System;
 using System.Windows.Browser;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
-using SelneFen.Plug;
+using CarpaClient.Plug;
 
 namespace SelneFen
 {

@@ -4,7 +4,6 @@ using Galbenia.Windows;
 using Carpa.Collections;
 using Carpa.Net;
 using CarpaServer.Service.Proxy;
-using CarpaServer.Basis;
 using CarpaClient.Utils;
 using CarpaClient.Service;
 

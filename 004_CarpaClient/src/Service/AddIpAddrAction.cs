@@ -4,7 +4,6 @@ using Galbenia.Windows.Controls;
 using CarpaServer.Service.Proxy;
 using Galbenia.Windows.Gaml;
 using Carpa.Collections;
-using Galbenia.Windows.Controls.Form;
 using Galbenia.Windows.Controls.Primitives;
 
 namespace CarpaClient.Service

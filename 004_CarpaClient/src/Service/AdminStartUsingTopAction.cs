@@ -11,8 +11,6 @@ using CarpaServer.Base.Proxy;
 using CarpaServer.Service.Proxy;
 using CarpaServer.Tray.Proxy;
 using System.Collections.Generic;
-using Beetle.Sl.EditorControl;
-using Carpa.Core.Aspects.Exceptions;
 using CarpaClient.Plug;
 namespace CarpaClient.Service
 {

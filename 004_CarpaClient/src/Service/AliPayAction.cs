@@ -3,7 +3,6 @@ using System.Windows;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
 using CarpaClient.Common;
-using CarpaServer.Common.Extend;
 using CarpaServer.Service.Proxy;
 using Galbenia.Windows.Common;
 using Carpa.Collections;

@@ -4,7 +4,6 @@ using System.Linq;
 using Carpa.Collections;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
-using Galbenia.Windows.Messaging;
 using Galbenia.Windows.Common.Internal;
 using Galbenia.Windows.Common;
 using System.Collections;

@@ -1,14 +1,11 @@
 using System.Windows;
 using Carpa;
-using Carpa.Data;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows;
 using System;
 using System.Windows.Browser;
 using System.Windows.Controls;
-using Galbenia.Windows.Controls.Extensions;
 using CarpaClient.Controls;
-using Galbenia.Windows.Extensions;
 
 namespace CarpaClient.Service
 {

@@ -9,11 +9,9 @@ using Galbenia.Windows.Gaml;
 using CarpaClient.Account;
 using CarpaClient.Common;
 using CarpaClient.Plug;
-using CarpaServer.ObjectMapping;
 using CarpaServer.Service;
 using CarpaServer.Service.Proxy;
 using CommonAttribute;
-using Galbenia.Windows.Controls.Extensions;
 using System.Collections.Generic;
 
 namespace CarpaClient.Service

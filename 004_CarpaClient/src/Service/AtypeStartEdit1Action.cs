@@ -2,7 +2,6 @@ using System;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Gaml;
 using Galbenia.Windows.Controls;
-using Carpa.Data.Model;
 using Carpa.Net;
 using Carpa.Collections;
 using CarpaClient.Common;

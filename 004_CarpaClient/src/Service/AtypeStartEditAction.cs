@@ -10,8 +10,6 @@ using CarpaClient;
 using CarpaClient.Utils;
 using CarpaServer.Service.Proxy;
 using Carpa.Collections;
-using Carpa.Application;
-using Galbenia.Windows.Behavior;
 using System.Windows;
 
 namespace CarpaClient.Service

@@ -3,11 +3,9 @@ using System.Linq;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
-using Galbenia.Windows.Security;
 using Carpa.Net;
 using Carpa.Collections;
 using CommonAttribute;
-using CarpaClient.Stock.SeniorPrintForm;
 using CarpaClient.Plug;
 using CarpaClient.Common;
 

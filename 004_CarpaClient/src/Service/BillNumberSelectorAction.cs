@@ -1,14 +1,10 @@
 using System;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Command;
 using Galbenia.Windows.Gaml;
 using Carpa.Collections;
 using CarpaServer.Service.Proxy;
-using CarpaServer.WxRelateLib;
 using CarpaClient.Service;
 using CarpaClient.Plug;
-using CarpaClient.Busi;
-using CarpaClient.Basic;
 
 namespace CarpaClient.Service
 {

@@ -6,7 +6,6 @@ using System.Collections.Generic;
 using System.Linq;
 using Carpa.Collections;
 using Galbenia.Windows.Common;
-using Galbenia.Windows.Components;
 
 namespace CarpaClient.Service
 {

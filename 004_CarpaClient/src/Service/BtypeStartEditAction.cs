@@ -6,7 +6,6 @@ using Galbenia.Windows.Controls;
 using Carpa.Silverlight;
 using Galbenia.Windows.Gaml;
 using Carpa.Collections;
-using Galbenia.Windows.Controls.Extensions;
 using CarpaServer.Service.Proxy;
 using CarpaServer.Stock.Proxy;
 using CarpaServer.Base.Proxy;

@@ -11,8 +11,6 @@ using System.Windows.Controls;
 using System.Windows.Media.Animation;
 using Carpa.Collections;
 using Galbenia.Windows.Common;
-using Galbenia.Windows.Data.Core;
-using Galbenia.Windows.Components;
 
 namespace CarpaClient.Service
 {

@@ -7,8 +7,6 @@ using Carpa.Collections;
 using Galbenia.Windows;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Data;
-using Galbenia.Windows.Encryptor;
 using Galbenia.Windows.Gaml;
 using CarpaServer.Service.Proxy;
 using System.Collections;

@@ -1,10 +1,8 @@
 using CarpaClient.Common;
-using Carpa.Client;
 using Galbenia.Windows.Controls;
 using CarpaServer.Service.Proxy;
 using Carpa.Collections;
 using CarpaClient.Common;
-using Carpa.SmartClient;
 using System;
 using System.Windows;
 using System.Collections.Generic;
@@ -14,7 +12,6 @@ using System.Windows.Media.Animation;
 using System.ComponentModel;
 using CarpaClient.Service;
 using Galbenia.Windows.Common;
-using CarpaClient.LogManage;
 using System.Windows.Printing;
 using System.Collections;
 using CarpaServer.Proxy;

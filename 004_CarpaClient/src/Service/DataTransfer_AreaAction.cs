@@ -1,7 +1,5 @@
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
-using CarpaServer.Service.Dto;
-using CarpaClient.Service.Dto;
 using Carpa.Collections;
 using CarpaServer.Service;
 using CarpaServer.Service.Proxy;

@@ -12,9 +12,6 @@ using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
 using Carpa.Collections;
-using Galbenia.Windows.Controls.Extensions;
-using CarpaClient.NSet.utils;
-using Galbenia.Windows.DataControl.Adapters;
 using MessageBox = Galbenia.Windows.Common.MessageBox;
 
 namespace CarpaClient.Service

@@ -8,12 +8,9 @@ using CarpaClient.Utils;
 using CarpaServer.Service.Proxy;
 using Carpa.Collections;
 using Carpa.Net;
-using Carpa.Linq;
-using Galbenia.Serialization;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
-using Galbenia.Windows.Input;
 using CarpaClient.Base;
 using MessageBox = Galbenia.Windows.Common.MessageBox;
 

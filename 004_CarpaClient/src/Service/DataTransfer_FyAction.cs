@@ -13,9 +13,7 @@ using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
 using CarpaClient.Base;
 using CarpaClient.Plug;
-using CarpaServer.Service.EntityHash;
 using CarpaServer.Service.Proxy;
-using CarpaClient.Gateway;
 
 namespace CarpaClient.Service {
     /// <summary>

@@ -5,20 +5,12 @@ using System.Linq;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
 using Galbenia.Windows.Common;
-using Galbenia.Windows.DataEntry;
 using Galbenia.Windows;
 using CarpaServer.Service.Proxy;
 using Carpa.Collections;
 using CarpaClient.Base;
-using Carpa.Data;
 using Carpa.Net;
-using CarpaServer.DataTransferSys.PersistentObject;
-using CarpaVUnit;
-using Carpa.Base;
 using Carpa.Silverlight;
-using CarpaVUnit.PersistentObject;
-using CarpaClient.SysMaintenance;
-using Carpa.Sql;
 
 namespace CarpaClient.Service
 {

@@ -11,12 +11,9 @@ using Carpa.Net;
 using Galbenia.Windows;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Data;
-using Galbenia.Windows.Drawing;
 using Galbenia.Windows.Gaml;
 using CarpaClient.Base;
 using CarpaServer.Service.Proxy;
-using Galbenia.Windows.Controls.Extensions;
 using DataGrid = Galbenia.Windows.Controls.DataGrid;
 using MessageBox = Galbenia.Windows.Common.MessageBox;
 

@@ -3,15 +3,12 @@ using System.Collections;
 using Carpa.Collections;
 using Galbenia.Windows.Common;
 using CarpaClient.Base;
-using Galbenia.Windows.Utils;
 using System.Windows.Browser;
 using Galbenia.Windows;
 using Carpa.Net;
 using CarpaServer.Service.Proxy;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
-using Carpa.Collections.XPathExpression;
-using Beetle.Utils;
 
 namespace CarpaClient.Service
 {

@@ -11,13 +11,10 @@ using System .Collections ;
 using System.Collections.Generic;
 
 using Carpa.Collections ;
-using Carpa.Converter ;
-using Carpa.Data ;
 using Carpa.Net ;
 using Galbenia.Windows.Common ;
 using Galbenia.Windows.Controls ;
 using Galbenia.Windows.Gaml ;
-using Galbenia.Windows.Printing ;
 using CarpaServer.Service.Proxy ;
 using CarpaClient.Base;
 using CarpaClient.Utils;

@@ -5,23 +5,14 @@ using System.Linq;
 
 using Carpa.Collections;
 using Carpa.Net;
-using Carpa.Snap;
-using Carpa.Services;
-using Carpa.Services.Messages;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
 using Galbenia.Windows.Common;
-using Galbenia.Windows.Controls.XiWa;
-using Galbenia.Windows.Controls.Extensions;
 using CarpaClient.Base;
 using Galbenia.Windows;
-using Carpa.SL;
 using System.Windows.Browser;
-using Carpa.Print;
-using Galbenia.Windows.Controls.Charts;
 using Carpa.Silverlight;
 using CarpaServer.Service.Proxy;
-using Galbenia.Windows.Reporting;
 
 namespace CarpaClient.Service
 {

@@ -12,10 +12,6 @@ using Galbenia.Windows.Gaml;
 using CarpaServer.Service.Proxy;
 
 using CarpaClient;
-using CarpaClient.Base.Utils;
-using Carpa.Remoting;
-using CarpaServer.Service.Common;
-using Common;
 using CarpaClient.Base;
 
 namespace CarpaClient.Service

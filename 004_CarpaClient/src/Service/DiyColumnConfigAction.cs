@@ -6,7 +6,6 @@ using CarpaServer.Service.Proxy;
 using Galbenia.Windows.Gaml;
 using Carpa.Collections;
 using Galbenia.Windows.Common;
-using Carpa.Utils;
 
 namespace CarpaClient.Service
 {

@@ -4,7 +4,6 @@ using Carpa.Silverlight;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Gaml;
 using CarpaServer.Service.Proxy;
-using Galbenia.Windows.Controls.Editors;
 using Carpa.Collections;
 
 namespace CarpaClient.Service

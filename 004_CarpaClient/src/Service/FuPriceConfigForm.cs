@@ -2,20 +2,10 @@ using System;
 using System.Windows;
 using System.Windows.Ink;
 using System.Windows.Media.Animation;
-using Carpa.Service;
-using Carpa.Client;
-using Carpa.Client.UI.Commands;
-using Carpa.Client.UI.Form;
-using Carpa.Client.UI.Action.File;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Controls.Extensions;
-using Galbenia.Windows.Controls.XiWa;
-using Carpa.Core;
 using System.Json;
 using System.Json.Serialization;
 using Galbenia.Windows;
-using Galbenia.Windows.Browser;
-using Carpa.Entities;
 
 namespace CarpaClient.Service
 {

@@ -9,13 +9,7 @@ using System.Windows.Controls.Primitives;
 using System.Windows.Controls.Data;
 
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Controls.Extensions;
 using CarpaClient;
-using Carpa.Carpa;
-using Carpa.Carpa.Variable;
-using Carpa.Carpa.Xproperty;
-using Carpa.Facility;
-using CarpaClient.CarpaServer;
 using CarpaClient.Utils;
 
 namespace CarpaClient.Service

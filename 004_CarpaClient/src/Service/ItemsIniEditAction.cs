@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using CarpaClient.Ufida.Client.Scm;
 using CarpaServer.Service.Proxy;
 using Carpa.Collections;
 using Carpa.Net;

@@ -4,7 +4,6 @@ using System.Windows;
 using System.Windows.Controls;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Gam;
 using Galbenia.Windows.Gaml;
 using CarpaServer.System.Proxy;
 using CarpaServer.Table.Proxy;

@@ -3,15 +3,10 @@ using System.Windows;
 using System.Windows.Controls;
 using Carpa;
 using Carpa.Collections;
-using Carpa.Collections.Specialized;
-using Carpa.Resources;
 using Galbenia.Windows;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Data;
 using Galbenia.Windows.Gaml;
-using Galbenia.Windows.Resources;
-using CarpaServer.Service.Entities;
 using CarpaServer.Service.Proxy;
 using MessageBox = Galbenia.Windows.Common.MessageBox;
 

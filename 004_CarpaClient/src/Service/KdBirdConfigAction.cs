@@ -5,10 +5,8 @@ using Carpa.Silverlight;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
-using Galbenia.Windows.Types;
 using CarpaServer.Service.Proxy;
 using CarpaServer.Service;
-using CarpaClient.Financial;
 
 namespace CarpaClient.Service
 {

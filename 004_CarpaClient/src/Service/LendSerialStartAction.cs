@@ -1,11 +1,9 @@
 using System;
-using Carpa.Data.Model;
 using Carpa.Net;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Gaml;
 using CarpaServer.Service.Proxy;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Controls.DataForm;
 using Carpa.Collections;
 using CarpaClient.Common;
 using CarpaClient.Plug;

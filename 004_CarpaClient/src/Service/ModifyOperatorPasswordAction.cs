@@ -1,13 +1,11 @@
 using System;
 using Carpa.Collections;
-using Carpa.Collections.Serialization;
 using Carpa.Net;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
 using CarpaServer.Service.Proxy;
 using CarpaClient.Plug;
-using Evmefen.Attr;
 namespace CarpaClient.Service
 {
 

@@ -1,9 +1,6 @@
 using Carpa.Collections;
 using Galbenia.Common;
-using Galbenia.Common.DataAccess;
-using Carpa.Data;
 using Carpa.Net;
-using Carpa.UI;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;

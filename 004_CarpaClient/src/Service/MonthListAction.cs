@@ -1,14 +1,10 @@
 using CarpaClient.Controls;
-using Carpa.UI.Generic;
-using Galbenia.Windows.DynamicApp;
 using System;
-using Galbenia.Windows.Data;
 using Galbenia.Windows.Gaml;
 using Carpa.Net;
 using Carpa;
 using Carpa.Collections;
 using Galbenia.Windows.Common;
-using Galbenia.Windows.Controls.Extensions;
 using Galbenia.Windows.Controls;
 
 namespace CarpaClient.Service

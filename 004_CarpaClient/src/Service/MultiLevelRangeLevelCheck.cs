@@ -1,7 +1,6 @@
 using Carpa;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Controls.Extensions;
 using CarpaServer.Service.Proxy;
 using Carpa.Net;
 using Carpa.Collections;

@@ -7,7 +7,6 @@ using Galbenia.Windows.Controls;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Gaml;
 using Carpa.Silverlight;
-using Carpa.TypeConvert;
 using CarpaClient.Vch;
 using CarpaClient.Utils;
 

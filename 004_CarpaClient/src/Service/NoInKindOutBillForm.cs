@@ -4,11 +4,8 @@ using System.Windows.Ink;
 using System.Windows.Media.Animation;
 using Carpa.Silverlight;
 using Galbenia.Windows.Controls;
-using Carpa.Model;
 using CarpaClient.Controls;
-using CarpaClient.CarpaClientService;
 using CarpaClient.Service;
-using CarpaClient.ProxyCarpaClientService;
 
 namespace CarpaClient.Service
 {

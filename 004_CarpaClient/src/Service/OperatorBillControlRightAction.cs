@@ -4,7 +4,6 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Controls.XiWa;
 using CarpaServer.Service.Proxy;
 using Carpa.Collections;
 using Galbenia.Windows;

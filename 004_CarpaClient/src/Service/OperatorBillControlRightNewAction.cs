@@ -9,7 +9,6 @@ using Galbenia.Windows;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
-using Galbenia.Windows.Events;
 using CarpaClient;
 
 namespace CarpaClient.Service

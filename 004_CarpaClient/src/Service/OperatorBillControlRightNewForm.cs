@@ -1,8 +1,6 @@
 using System;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Controls.Primitives;
-using Galbenia.Windows.Controls.Data;
-using Galbenia.Windows.Controls.Layout;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Browser;

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using CarpaServer.Stock.Report.Physical;
 using CarpaServer.Service;
 using Galbenia.Windows.Gaml;
 using Galbenia.Windows.Controls;

@@ -1,16 +1,10 @@
 using CarpaClient.Service;
-using Carpa.ApplicationModules;
-using Carpa.Core;
-using Carpa.Core.ExpressionEngine;
-using Carpa.Core.Session;
 using System;    
 using System.Windows;    
 using System.Windows.Controls;  
 using System.Windows.Browser;
 using Galbenia.Windows.Controls;
 using Carpa.Silverlight.Framework;       
-using Carpa.Validations;
-using Carpa.Utils;
 
 namespace CarpaClient.Service
 {

@@ -6,7 +6,6 @@ using Galbenia.Windows.Gaml;
 using Carpa.Collections;
 using Galbenia.Windows.Common;
 using CarpaServer.Service;
-using CarpaClient.Config;
 using CarpaServer.Service.Proxy;
 using System.Collections;
 

@@ -12,9 +12,7 @@ using Carpa.Collections;
 using Galbenia.Windows.Common;
 using System.Windows.Browser;
 using Carpa.Net;
-using Galbenia.Windows.Gaml.Xaml.Serialization;
 using System.ComponentModel;
-using Galbenia.Windows.Common.Serialization;
 using CarpaClient.Plug;
 using CarpaClient.Base;
 

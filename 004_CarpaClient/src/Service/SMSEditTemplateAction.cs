@@ -5,7 +5,6 @@ using Galbenia.Windows.Gaml;
 using CarpaServer.Service.Proxy;
 using CarpaClient.Plug;
 using Carpa.Collections;
-using CarpaClient.MainFrame;
 using Galbenia.Windows.Common;
 
 

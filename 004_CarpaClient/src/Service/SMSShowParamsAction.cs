@@ -8,8 +8,6 @@ using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
 using CarpaServer.Service.Proxy;
 using CarpaServer.Service;
-using Galbenia.Windows.Gam;
-using Carpa.Workflow;
 using CarpaClient;
 
 namespace CarpaClient.Service

@@ -1,9 +1,7 @@
 using System;
 using Carpa.Collections;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Core;
 using Galbenia.Windows.Gaml;
-using Galbenia.Windows.Controls.Editors;
 using CarpaServer.Service.Proxy;
 using Galbenia.Windows.Common;
 

@@ -5,9 +5,7 @@ using System.Linq;
 using Carpa.Silverlight.Framework;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
-using CarpaServer.Service.Metadata;
 using Carpa.Collections;
-using Carpa.Base;
 using Carpa.Net;
 using Galbenia.Windows.Common;
 

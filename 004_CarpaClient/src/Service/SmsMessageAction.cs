@@ -3,7 +3,6 @@ using Galbenia.Windows.Controls;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Gaml;
 using Carpa.Collections;
-using Carpa.Data;
 using CarpaClient.Selector;
 using System;
 using Carpa.Net;

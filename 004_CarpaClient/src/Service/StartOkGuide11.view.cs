@@ -1,7 +1,5 @@
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Controls.Providers;
 using System;
-using CarpaClient.BaseUI;
 namespace CarpaClient.Service
 {
     /// <summary>

@@ -7,9 +7,7 @@ using Galbenia.Windows.Controls;
 using Carpa.Silverlight;
 using Galbenia.Windows.Gaml;
 using Carpa.Collections;
-using Galbenia.Windows.Controls.Extensions;
 using CarpaServer.Service.Proxy;
-using CarpaClient.Fund;
 using Galbenia.Windows.Common;
 using CarpaClient.Plug;
 namespace CarpaClient.Service

@@ -2,11 +2,7 @@ using System;
 using System.Windows;
 using System.Windows.Browser;     
 using CarpaClient.Service.Proxy;
-using Carpa.Client.Shared;
-using Carpa.Client.Framework;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Helper;
-using Carpa.Utility;
 
 namespace CarpaClient.Service
 {

@@ -1,13 +1,10 @@
-using Carpa.Data.Model;
 using Carpa.Net;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Gaml;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Controls.DataForm;
 using CarpaServer.Service.Proxy;
 using Carpa.Collections;
 using CarpaClient.Common;
-using CarpaClient.Carpa.Common;
 using CarpaClient.Plug;
 
 namespace CarpaClient.Service

@@ -7,13 +7,11 @@ using Galbenia.Windows.Controls;
 using Carpa.Silverlight;
 using Galbenia.Windows.Gaml;
 using Carpa.Collections;
-using Galbenia.Windows.Controls.Extensions;
 using CarpaServer.Service.Proxy;
 using CarpaServer.Param.Proxy;
 using Galbenia.Common;
 using Galbenia.Windows.Common;
 using CarpaClient.Base;
-using CarpaClient.Fund;
 using CarpaClient.Utils;
 using CarpaClient.Plug;
 

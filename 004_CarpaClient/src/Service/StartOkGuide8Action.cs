@@ -4,11 +4,7 @@ using Galbenia.Windows.Common;
 using CarpaClient.Service;
 using CarpaServer.Service.Proxy;
 using Galbenia.Windows;
-using Galbenia.Windows.ClientData;
-using Carpa.System;
 using Galbenia.Windows.Gaml;
-using Carpa.Utils;
-using Galbenia.Windows.Controls.Event;
 
 
 namespace CarpaClient.Service

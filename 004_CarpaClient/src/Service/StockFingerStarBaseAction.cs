@@ -12,9 +12,6 @@ using CarpaServer.Service.Proxy;
 using CarpaClient.Other;
 using Galbenia.Windows.Common;
 using CarpaServer;
-using Carpa.Printing;
-using Carpa.Collections.Pager;
-using Carpa.Text;
 
 namespace CarpaClient.Service
 {

@@ -1,7 +1,6 @@
 using System;
 using System.Collections;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Context;
 using Galbenia.Windows.Gaml;
 using CarpaServer.Service;
 using CarpaServer.Service.Proxy;

@@ -1,6 +1,5 @@
 using System;
 using Galbenia.Windows.Controls;
-using CarpaClient.ProxyCalc;
 namespace CarpaClient.Service
 {
 	/// <summary>

@@ -5,7 +5,6 @@ using Carpa.Net;
 using Carpa.Silverlight;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Types;
 using Galbenia.Windows.Gaml;
 using CarpaServer.Service.Proxy;
 using CarpaClient.Service;

@@ -1,18 +1,13 @@
 using System;
 using System.Collections.Generic;
 using Carpa.Collections;
-using Carpa.Converter;
-using Carpa.Data;
 using Carpa.Net;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
-using Galbenia.Windows.Printing;
-using Galbenia.Windows.Reporting;
 using CarpaClient.Base;
 using CarpaClient.Report;
 using CarpaServer.Report.Proxy;
-using CarpaServer.Report.Proxy.ReportActionResult;
 using CarpaServer.Service.Proxy;
 using CarpaClient.Utils ;
 

@@ -1,12 +1,9 @@
 using CarpaClient.Controls;
-using Carpa.UI.Generic;
-using Galbenia.Windows.DynamicApp;
 using System;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
 using Carpa.Net;
 using Carpa.Collections;
-using Galbenia.Windows.Controls.Extensions;
 using Galbenia.Windows.Common;
 
 namespace CarpaClient.Service

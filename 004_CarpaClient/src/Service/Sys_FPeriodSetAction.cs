@@ -4,12 +4,10 @@ using System.Collections;
 using CarpaServer.Service.Proxy;
 using Carpa.Net;
 using Carpa.Collections;
-using Carpa.Environment;
 using Galbenia.Windows;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Controls.Primitives;
-using Galbenia.Windows.Core;
 using Galbenia.Windows.Gaml;
 using System.Collections.Generic;
 

@@ -1,15 +1,11 @@
 using CarpaClient.Controls;
-using Carpa.UI.Generic;
 using Galbenia.Windows.Common;
-using Galbenia.Windows.DynamicApp;
 using System;
-using Galbenia.Windows.Data;
 using Galbenia.Windows.Gaml;
 using Carpa.Net;
 using Carpa;
 using System.Windows;
 using System.Security.Cryptography;
-using Galbenia.Windows.Controls.Extensions;
 using Galbenia.Windows.Controls;
 using Carpa.Collections;
 

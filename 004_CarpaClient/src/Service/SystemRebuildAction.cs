@@ -4,8 +4,6 @@ using Galbenia.Windows.Common;
 using CarpaClient.Service;
 using CarpaServer.Service.Proxy;
 using Galbenia.Windows;
-using Galbenia.Windows.ClientData;
-using Carpa.System;
 using Galbenia.Windows.Gaml;
 using CarpaServer.Report.Proxy;
 using System.Windows.Controls;

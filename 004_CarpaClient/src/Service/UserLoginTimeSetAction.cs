@@ -1,15 +1,12 @@
 using System;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Common;
-using Galbenia.Windows.Controls.Extensions;
 using Galbenia.Windows.Gaml;
 using Carpa.Collections;
 using Carpa.Net;
 using CarpaServer.Service;
 using CarpaServer.Service.Proxy;
-using CarpaServer.Basic;
 using CarpaServer.Basic.Proxy;
-using CarpaServer.Busi;
 using CarpaServer.Busi.Proxy;
 
 namespace CarpaClient.Service

@@ -4,13 +4,8 @@ using System.Collections.Generic;
 using Carpa.Collections;
 using Carpa.Net;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Controls.XiWa;
-using Galbenia.Windows.Events;
 using Galbenia.Windows.Gaml;
-using Galbenia.Windows.ViewModels;
 using Galbenia.Windows.Common;
-using Carpa.Log;
-using Carpa.Data;
 using CarpaServer.Service.Proxy;
 namespace CarpaClient.Service
 {

@@ -1,10 +1,8 @@
 using System;
 using CarpaClient.Common;
 using Galbenia.Windows.Controls;
-using Carpa.Classes;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Gaml;
-using Carpa.ComponentModel;
 using CarpaServer.Service.Proxy;
 
 namespace CarpaClient.Service

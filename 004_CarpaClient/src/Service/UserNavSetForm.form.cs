@@ -3,14 +3,9 @@ using System.Windows.Browser;
 using System.Windows.Controls;
 using System.Windows.Ink;
 using System.Windows.Media.Animation;
-using Carpa.Framework;
 using Carpa.Silverlight;
-using Carpa.Silverlight.Forms;
 using Galbenia.Windows.Controls;
-using ModelObject;
 using CarpaServer.Proxy;
-using Carpa.Service.AppData;
-using Carpa.Utility;
 
 namespace CarpaClient.Service
 {

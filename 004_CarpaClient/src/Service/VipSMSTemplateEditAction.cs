@@ -1,7 +1,6 @@
 using Carpa.Net;
 using Galbenia.Windows;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.DevTools;
 using Galbenia.Windows.Gaml;
 using CarpaServer.Service.Proxy;
 using CarpaClient.Plug;

@@ -2,7 +2,6 @@ using System;
 using Carpa.Net;
 using Carpa.Collections;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Context;
 using Galbenia.Windows.Gaml;
 
 using CarpaServer.Service;

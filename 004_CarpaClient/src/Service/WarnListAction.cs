@@ -6,7 +6,6 @@ using System.Windows.Ink;
 using Carpa.Collections;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Common;
-using Galbenia.Windows.Data;
 using Galbenia.Windows.Gaml;
 
 using CarpaServer.Service.Proxy;

@@ -5,9 +5,7 @@ using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
 using Galbenia.Windows.Common;
 using System.Windows;
-using Galbenia.Windows.Controls.Editors;
 using CarpaServer.Service.Proxy;
-using CarpaClient.Func;
 
 namespace CarpaClient.Service
 {

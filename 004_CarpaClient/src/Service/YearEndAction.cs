@@ -3,11 +3,9 @@ using System.Collections;
 using System.Collections.Generic;
 
 using Carpa.Net;
-using Carpa.Controls;
 using Galbenia.Windows;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.DataBind;
 using Galbenia.Windows.Gaml;
 
 using CarpaClient.Service;

@@ -2,14 +2,9 @@ using Galbenia.Windows.Controls;
 using CarpaClient.Plug;
 using CarpaServer.Service.Proxy;
 using System;
-using CarpaClient.TS;
-using Galbenia.Windows.Data;
 using Galbenia.Windows.Gaml;
-using Galbenia.Windows.Actions;
-using Carpa.ComponentModel.Extensions;
 using Carpa.Collections;
 using System.Windows.Browser;
-using Carpa.Interface.Extensions;
 namespace CarpaClient.Service
 {
     /// <summary>

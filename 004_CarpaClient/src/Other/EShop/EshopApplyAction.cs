@@ -4,15 +4,6 @@ using Galbenia.Common;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Gaml;
-using Carpa.Softwares.IProd;
-using Carpa.Softwares.General;
-using CarpaClient.Softwares.General;
-using CarpaServer.FastSQL;
-using CarpaServer.Softwares.General;
-using CarpaServer.Softwares.IProd;
-using CarpaServer.Softwares.IFnc;
-using CarpaClient.Softwares.IProd;
-using Carpa.Resources.Basis;
 
 namespace CarpaClient.Other.EShop
 {

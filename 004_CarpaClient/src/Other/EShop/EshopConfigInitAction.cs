@@ -7,13 +7,9 @@ using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
 using Carpa.Collections;
 using Galbenia.Windows;
-using Galbenia.Windows.Controls.XiWa;
 using Carpa.Net;
 using CarpaClient;
-using Galbenia.Windows.Controls.Extensions;
-using CarpaData;
 using CarpaClientScheme.Business;
-using CarpaData.BaseObject;
 using CarpaServer.Other.EShop.Proxy;
 
 namespace CarpaClient.Other.EShop

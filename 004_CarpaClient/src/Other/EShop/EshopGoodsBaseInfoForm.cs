@@ -1,8 +1,5 @@
-using Carpa.Db;
 using CarpaClient.Common;
 using System;
-using Carpa.DbMapping;
-using Carpa.Utility;
 using Galbenia.Windows.Controls;
 using GraspControls;
 

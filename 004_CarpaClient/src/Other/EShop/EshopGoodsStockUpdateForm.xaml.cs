@@ -6,9 +6,7 @@ using Galbenia.Windows.Controls;
 using GraspControls;
 
 using Galbenia.Windows.Controls.Primitives;
-using Galbenia.Windows.Controls.XiWa;
 
-using Carpa.Controls;
 using CarpaClient.Report;
 using CarpaServer.Common.Proxy;
 

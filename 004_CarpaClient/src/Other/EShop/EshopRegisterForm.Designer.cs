@@ -1,6 +1,5 @@
 using System;
 using System.Xml.Serialization;
-using Galbenia.Windows.Controls.XiWa;
 using System.Windows;
 
 namespace CarpaClient.Other.EShop

@@ -1,7 +1,6 @@
 using System.Xml.Serialization;
 using System.Windows.Controls;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Controls.XiWa;
 using System.Windows;
 
 namespace CarpaClient.Other.EShop

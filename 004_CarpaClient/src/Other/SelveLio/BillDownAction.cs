@@ -4,7 +4,6 @@ using CarpaClient;
 using Carpa.Collections;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
-using Galbenia.Windows.Dialogs;
 using Galbenia.Windows.Common;
 using CarpaClient.Common;
 using CarpaServer.Other.SelveLio.Proxy;

@@ -2,11 +2,9 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using CarpaClient.Other.SelveLio;
-using CarpaClient.PosSet;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Gaml;
-using Silverlight.Gaml.Framework;
 using CarpaClient.Common;
 using CarpaServer.Common.Proxy;
 using Carpa.Collections;
@@ -15,7 +13,6 @@ using CarpaServer.Report.Proxy;
 using CarpaClient;
 using CarpaServer.Basic.Proxy;
 using CarpaServer.Other.SelveLio.Proxy;
-using CarpaClient.Other.Pro.SjffPackageManagement;
 
 namespace CarpaClient.Other.SelveLio
 {

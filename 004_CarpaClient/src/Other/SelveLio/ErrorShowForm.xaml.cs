@@ -6,7 +6,6 @@ using System.Windows.Ink;
 using System.Windows.Media.Animation;
 using Carpa.Silverlight;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Controls.Extensions;
 using Galbenia.Windows.Controls.Primitives;
 using System.Json;
 using System.Net.NetworkInformation;

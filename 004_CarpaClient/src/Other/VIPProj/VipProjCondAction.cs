@@ -7,14 +7,11 @@ using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
 using CarpaServer.Other.VIPProj.Proxy;
 using CarpaServer.Other.VipCard.Proxy;
-using Galbenia.Windows.Dialogs;
 using Galbenia.Windows.Common;
 using CarpaClient.Common;
 using CarpaClient.Tc;
 using CarpaClient.Other.VipCard;
-using CarpaClientCommon.WSProxy;
 using GraspControls.Tc;
-using CarpaServer.Common.TwoDimCode;
 using CarpaClient.Controls;
 namespace CarpaClient.Other.VIPProj
 {

@@ -6,7 +6,6 @@ using System.Windows.Media.Animation;
 using Galbenia.Windows.Controls;
 using GraspControls;
 using Carpa.Proxy;
-using CarpaServerInterface;
 using CarpaClient.Common;
 
 namespace CarpaClient.Other.VipCard

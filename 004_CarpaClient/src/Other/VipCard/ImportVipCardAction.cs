@@ -1,11 +1,9 @@
 using System;
 using Carpa;
-using Carpa.Gaml;
 using Carpa.Net;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Gaml;
-using Carpa.Textile;
 using CarpaServer.Other.VipCard.Proxy;
 using Carpa.Collections;
 using System.Windows.Controls;

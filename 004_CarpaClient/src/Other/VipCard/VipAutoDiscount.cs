@@ -9,14 +9,12 @@ using System.Windows.Controls;
 using Carpa.Collections;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Controls.Style;
 using CarpaClient;
 using CarpaClient.Common;
 using CarpaClientScheme.Report;
 using CarpaServer.Other.VipCard.Proxy;
 using CarpaServer.Common;
 using CarpaServer.Common.Proxy;
-using Grasp;
 using GraspControls;
 
 namespace CarpaClient.Other.VipCard

@@ -11,11 +11,9 @@ using Galbenia.Windows.Gaml;
 using CarpaClient.Common;
 using CarpaClient;
 using CarpaClientScheme.Common;
-using CarpaClient.Scheme.Common;
 using CarpaClient.Scheme.Common.Proxy;
 using CarpaClientScheme.CarpaServer.SystemCategory.Proxy;
 using Carpa.Silverlight;
-using CarpaServer.Other.VipCard;
 using CarpaServer.Other.VipCard.Proxy;
 
 namespace CarpaClient.Other.VipCard

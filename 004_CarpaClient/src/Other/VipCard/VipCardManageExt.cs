@@ -14,8 +14,6 @@ using CarpaServer.Other.VipCard.Proxy;
 using CarpaClient;
 using CarpaClient.Common;
 using Galbenia.Windows.Common;
-using Carpa.Callback;
-using Carpa.BaseOcx;
 using Carpa.Net;
 using CarpaClientScheme.Input;
 

@@ -1,7 +1,6 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using CarpaClient.Other.Chl;
 using CarpaClient;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;

@@ -5,11 +5,7 @@ using System.Windows;
 using System.Windows.Controls;
 using Carpa.Collections;
 using Carpa.Net;
-using Carpa.Utility;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Controls.Keys;
-using Galbenia.Windows.Controls.XiWa;
-using Galbenia.Windows.Controls.XiWa.Extensions;
 using Galbenia.Windows.Common;
 using CarpaClient.Common;
 using CarpaClient.Common;
@@ -17,7 +13,6 @@ using CarpaClientScheme.Report;
 using CarpaServer.Other.Proxy;
 using GraspControls;
 using CarpaClient;
-using Carpa.Collections.Extensions;
 
 namespace CarpaClient.Other.VipCard
 {

@@ -4,13 +4,10 @@ using Carpa.Collections;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
 using CarpaServer.Other.VipCard.Proxy;
-using Galbenia.Windows.Dialogs;
 using Galbenia.Windows.Common;
 using CarpaClient.Common;
 using CarpaClient.Tc;
-using CarpaClientCommon.WSProxy;
 using GraspControls.Tc;
-using CarpaServer.Common.TwoDimCode;
 namespace CarpaClient.Other.VipCard
 {
     /// <summary>

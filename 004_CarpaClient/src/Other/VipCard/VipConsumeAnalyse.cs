@@ -1,7 +1,6 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using Carpa.Silverlight.RIA;
 using Galbenia.Windows.Controls;
 using GraspControls;
 using CarpaClientScheme.Report;

@@ -6,27 +6,18 @@ using CarpaClient.BillRunner;
 using CarpaClient.Tc;
 using CarpaClient;
 using CarpaClient.Common;
-using CarpaClientCommon.Common.LimitProgram;
-using CarpaClientCommon.Common.Primitives;
-using CarpaClientCommon.Common.Reflection;
 using CarpaClientScheme.BillHelperProvider;
 using CarpaClientScheme.ClientExtension;
 using CarpaClientScheme.Report;
-using CarpaClientStrokes.Report;
-using CarpaClientStrokes.Report.Search;
 using CarpaServer.Other.VipCard.Proxy;
 using CarpaServer.Proxy;
 using CarpaServer.Common.Proxy;
-using CarpaServerCommon.Proxy.BillHelperProvider;
 using GraspControls;
 using System;
 using System.Collections.Generic;
 using System.Windows;
 using System.Windows.Controls;
-using CarpaClient.Tc.SubProgram.Header;
 using Carpa;
-using CarpaClientCommon.Common.Business;
-using Galbenia.Windows.Helper;
 using System.Windows.Documents;
 
 namespace CarpaClient.Other.VipCard

@@ -2,20 +2,14 @@ using Carpa;
 using Carpa.Collections;
 using Galbenia.Windows;
 using Galbenia.Windows.Common;
-using Galbenia.Windows.Helper;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
-using Galbenia.Windows.Base;
 using CarpaClientScheme.Report;
-using CarpaClientStrokes.Report;
-using CarpaClientCommon.Common.LimitProgram;
-using CarpaClientCommon.Common.Primitives;
 using CarpaServer.Common.Proxy;
 using System.Collections.Generic;
 using System.Windows;
 using CarpaServer.Other.VipCard.Proxy;
 using CarpaClient.Common;
-using CarpaClientStrokes.Report.Search;
 using GraspControls;
 
 namespace CarpaClient.Other.VipCard

@@ -7,22 +7,17 @@ using Carpa;
 using Galbenia.Windows;
 using Galbenia.Windows.Gaml;
 using Galbenia.Windows.Common;
-using Galbenia.Windows.Helper;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Controls.Extensions;
 using Carpa.Collections;
 
 using CarpaClient;
 using CarpaClient.Common;
-using CarpaClientCommon.Common.LimitProgram;
 
 using CarpaServer.Common;
-using CarpaServerCommon.Data;
 using CarpaServer.Common.Proxy;
 
 using CarpaClientScheme;
 using CarpaClientScheme.Report.Editor;
-using CarpaClientCommon.Report.Editor;
 
 using CarpaServer.Other.VipCard.Proxy;
 using System.Windows.Controls;

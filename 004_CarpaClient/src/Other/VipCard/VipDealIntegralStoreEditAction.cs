@@ -6,7 +6,6 @@ using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using CarpaClient.Base;
 using CarpaClient;
-using CarpaClientCommon._3000;
 using CarpaClient.Common;
 using CarpaServer.Other.VipCard.Proxy;
 using CarpaServer.Common.Proxy;

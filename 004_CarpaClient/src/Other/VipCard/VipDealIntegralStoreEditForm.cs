@@ -5,7 +5,6 @@ using System.Windows.Ink;
 using System.Windows.Media.Animation;
 using System.ComponentModel;
 using Galbenia.Windows.Controls;
-using Carpa.Silverlight.Server;
 
 namespace CarpaClient.Other.VipCard
 {

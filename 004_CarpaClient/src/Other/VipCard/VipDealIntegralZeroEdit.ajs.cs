@@ -1,7 +1,6 @@
 using System;
 using Carpa;
 using Carpa.Collections;
-using Carpa.Data;
 using Galbenia.Windows.Gaml;
 using Galbenia.Windows.Controls;
 using CarpaServer.Other.VipCard.Proxy;

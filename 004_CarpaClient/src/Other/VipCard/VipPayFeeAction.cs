@@ -12,22 +12,14 @@ using System.Windows.Media.Animation;
 using System.Windows.Resources;
 
 using Carpa.Collections;
-using Carpa.Data;
-using Carpa.Json;
-using Carpa.Media.Animation;
 using Carpa.Silverlight;
-using Carpa.Silverlight.Text;
-using Carpa.Utility;
 using Galbenia.Windows;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Data;
 using Galbenia.Windows.Gaml;
-using Galbenia.Windows.Model;
 
 using CarpaClient;
 using CarpaClient.Tc;
-using CarpaClient.CarpaServerReference;
 using CarpaClient;
 using CarpaClient.Common;
 using CarpaClientScheme;

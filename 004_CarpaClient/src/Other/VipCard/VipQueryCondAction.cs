@@ -5,7 +5,6 @@ using CarpaClientScheme.Folder;
 using CarpaClientScheme.Biz;
 using CarpaClientScheme.Biz.Business;
 using CarpaClient.Common;
-using Grasp.Controls;
 using CarpaClient;
 using Galbenia.Windows.Controls;
 using Carpa.Collections;

@@ -1,15 +1,11 @@
 using System;
 using Carpa.Collections;
-using Carpa.Json.Linq;
-using Galbenia.Windows.Action;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using CarpaClientScheme;
 using CarpaClientScheme.Input;
-using CarpaServerCommon.Models.HH;
 using CarpaClient.Common;
 using CarpaClientScheme.Common;
-using CarpaServerCommon.Detail;
 using Carpa.Net;
 using CarpaClientScheme.Base;
 

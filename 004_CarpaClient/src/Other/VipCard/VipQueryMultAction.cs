@@ -6,7 +6,6 @@ using CarpaClient.Other.VipCard;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
 using Galbenia.Windows.Common;
-using Silverlight.Gaml.Framework;
 using CarpaClient.Common;
 using CarpaServer.Common.Proxy;
 using Carpa.Collections;

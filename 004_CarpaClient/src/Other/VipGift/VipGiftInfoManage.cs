@@ -13,7 +13,6 @@ using CarpaClient;
 using CarpaServer.Common.Proxy;
 using CarpaServer.Other.VipGift.Proxy;
 using Galbenia.Windows.Common;
-using CarpaClient.Input;
 using CarpaClientScheme.Input;
 using CarpaClient.Tc;
 

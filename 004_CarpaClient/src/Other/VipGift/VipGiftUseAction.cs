@@ -25,7 +25,6 @@ using CarpaClientCommon.Common.Proxy;
 using CarpaClient.BillRunner;
 using Newtonsoft.Json;
 using CarpaServerCommon.Common.Proxy;
-using CarpaClientCommon.Other.filters;
 
 namespace CarpaClient.Other.VipGift
 {

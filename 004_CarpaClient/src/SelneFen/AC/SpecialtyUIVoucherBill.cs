@@ -9,21 +9,13 @@ using System.Windows.Controls.Primitives;
 using System.Collections.Generic;
 using Galbenia.Windows;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Controls.Extensions;
-using Galbenia.Windows.Forms;
-using Galbenia.Windows.Utilities;
 using Carpa.Collections;
-using Galbenia.Json;
 using Carpa.Net;
-using Proxy.GalbeniaServer;
-using Galbenia.Xml;
 using System.Collections;
 using System.Windows.Browser;
-using Galbenia.Screen;
 using System.Windows.Printing;
 using CarpaServer.Common.Proxy;
 using SelneFen.Common;
-using Galbenia.Silverlight.Xpf;
 
 
 namespace SelneFen.AC

@@ -2,14 +2,13 @@ using System;
 using Carpa.Collections;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
-using Galbenia.Windows.Interface;
 using CarpaServer.Account.Proxy;
 using Galbenia.Windows;
 using Galbenia.Windows.Common;
 using Galbenia.Common;
 using SelneFen.Utils;
-using SelneFen.Plug;
-using Galbenia.Silverlight;
+using CarpaClient.Plug;
+using Carpa.Silverlight;
 using System.Windows.Controls;
 namespace SelneFen.Account
 {

@@ -2,14 +2,11 @@ using System;
 using Carpa.Collections;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
-using Galbenia.Windows.Interface;
 using CarpaServer.Account.Proxy;
 using Galbenia.Windows;
 using Galbenia.Windows.Common;
-using Galbenia.Common.Tree;
-using Galbenia.Silverlight;
-using Beetle.Sl.AccountEditor;
-using SelneFen.Plug;
+using Carpa.Silverlight;
+using CarpaClient.Plug;
 
 namespace SelneFen.Account
 {

@@ -5,7 +5,7 @@ using Galbenia.Windows.Gaml;
 using CarpaServer.Account.Proxy;
 using Galbenia.Windows;
 using Galbenia.Windows.Common;
-using SelneFen.Plug;
+using CarpaClient.Plug;
 
 namespace SelneFen.Account
 {

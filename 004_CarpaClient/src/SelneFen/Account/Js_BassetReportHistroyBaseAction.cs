@@ -3,15 +3,14 @@ using System.Collections;
 using Carpa.Collections;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
-using Galbenia.Windows.Interface;
 using CarpaServer.Account.Proxy;
 using System.ComponentModel;
 using Galbenia.Windows;
 using Galbenia.Windows.Common;
-using SelneFen.Plug;
+using CarpaClient.Plug;
 using SelneFen.Common;
 using Galbenia.Common;
-using Galbenia.Silverlight;
+using Carpa.Silverlight;
 
 namespace SelneFen.Account
 {

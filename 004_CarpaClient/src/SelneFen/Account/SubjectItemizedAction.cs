@@ -6,14 +6,13 @@ using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
 using Galbenia.Windows.Common;
 using Galbenia.Windows;
-using Galbenia.Windows.Interface;
 using CarpaServer.Account.Proxy;
 using SelneFen;
 using Galbenia.Common;
-using SelneFen.Plug;
+using CarpaClient.Plug;
 using SelneFen.Utils;
 using System.ComponentModel;
-using Galbenia.Silverlight;
+using Carpa.Silverlight;
 namespace SelneFen.Account
 {
     /// <summary>

@@ -2,27 +2,17 @@
 
 using System;
 
-using Galbenia.Actions;
 using SelneFen;
-using Galbenia.Data;
 using Carpa.Net;
-using Galbenia.WebServiceProxy;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
-using GalbeniaServer.Server;
-using GalbeniaServer.Services;
-using SelneFen.Services;
 using Galbenia.Windows;
 using Galbenia.Common;
-using Galbenia.Windows.Common.Validation;
-using Galbenia.Business.Vch;
-using Galbenia.Business.Base;
-using SelneFen.Plug;
+using CarpaClient.Plug;
 using SelneFen.Base;
 using System.Windows.Controls;
 using System.Windows.Browser;
-using Galbenia.Windows.Controls.Extensions;
 using Carpa.Collections;
 
 #endregion Using Directives

@@ -3,10 +3,7 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Ink;
 using System.Windows.Media.Animation;
-using SelneFen.MakePurchase;
-using Galbenia.Proxy.GalbeniaServer;
 using Galbenia.Windows.Controls;
-using SelneFen.HKClose;
 
 namespace SelneFen.Base
 {

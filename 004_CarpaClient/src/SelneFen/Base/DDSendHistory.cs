@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using Galbenia.Windows.Controls;
-using SelneFenScheme.Report;
+using CarpaClientScheme.Report;
 using CarpaServer.Base.Proxy;
 using System.Windows;
 using SelneFen.Common;

@@ -1,49 +1,21 @@
 using System;
 
 using Galbenia;
-using Galbenia.Actions;
 using SelneFen;
 using Galbenia.Common;
-using Galbenia.Data;
 using Carpa.Net;
-using Galbenia.WebServiceProxy;
 using Galbenia.Windows.Common;
-using Galbenia.Windows.Common.Validation;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
 
 using Carpa.Collections;
 using Galbenia.Windows.Common.Internal;
-using GalbeniaServer.Server;
-using SelneFen.Vch.Invbill;
-using SelneFen.Services;
 using Galbenia.Windows;
-using Galbenia.Business.Base;
-using GalbeniaServer.Services;
-using SelneFen.Plug;
-using Galbenia.Windows.Vch.Finance.Settle;
-using SelneFen.Sm;
-using Galbenia.Business.Sm.Pa;
+using CarpaClient.Plug;
 using SelneFen.Custom;
-using Galbenia.Windows.Vch.Independent;
-using Galbenia.Windows.Vch.DeclarationForm;
 using SelneFen.Report;
-using SelneFen.Bd;
-using Galbenia.Business.Sm;
-using SelneFen.Report.Vch;
-using SelneFen.Report.Sm;
-using SelneFen.Finance;
-using SelneFen.Finance.InCost;
-using Galbenia.Windows.Controls.Extensions;
-using SelneFen.MvcTest;
-using SelneFen.Trade;
-using SelneFen.Base.SysStartTest;
-using Galbenia.Windows.Vch;
-using Galbenia.WcfProxy.Client;
-using Galbenia.Business.Vch.Schedule;
-using SelneFen.Base.SysStartTest.SysStatus;
+using CarpaClient.Finance;
 using SelneFen.Utils;
-using SelneFen.Report.Retailweb;
 namespace SelneFen.Base
 {
     public class DeptEditAction : PageAction<DeptEditForm, CarpaServer.Base.Proxy.DeptEditServiceProxy>

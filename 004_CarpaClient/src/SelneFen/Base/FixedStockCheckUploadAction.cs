@@ -2,24 +2,14 @@
 
 using System;
 
-using Galbenia.Actions;
 using SelneFen;
 using Galbenia.Common;
-using Galbenia.Data;
 using Carpa.Net;
-using Galbenia.WebServiceProxy;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
-using GalbeniaServer.Server;
-using Galbenia.Windows.Common.Validation;
-using Galbenia.Business.Vch;
-using Galbenia.Business.Base;
-using GalbeniaServer.Services;
-using SelneFen.Services;
-using SelneFen.Plug;
+using CarpaClient.Plug;
 using SelneFen.Vch;
-using SelneFen.Vch.Sbill;
 using SelneFen.Custom;
 using SelneFen.Utils;
 using System.Collections;

@@ -1,9 +1,7 @@
 using System;
 using System.Windows.Controls;
 using SelneFen.Belvovel;
-using Galbenia.DataBinding.Expressions;
 using Galbenia.Windows.Controls;
-using SelneFen.GalbeniaServer;
 using SelneFen.Utils;
 
 namespace SelneFen.Belvovel

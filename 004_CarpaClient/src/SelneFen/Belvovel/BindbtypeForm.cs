@@ -1,5 +1,4 @@
 using System;
-using Galbenia.Windows.Controls.Extensions;
 namespace SelneFen.Belvovel
 {
 	/// <summary>

@@ -1,6 +1,4 @@
 using SelneFen.Bill;
-using SelneFen.SysSetting;
-using GalbeniaServer.Bill;
 using CarpaServer.Common.Proxy;
 using SelneFenScheme.Bill;
 using CarpaServer.Common;

@@ -12,7 +12,6 @@ using SelneFenScheme.Bill.Uilts;
 using GalbeniaServerScheme.Bill.BExpress;
 using GalbeniaServerScheme.Bill.Proxy;
 using SelneFen.Common;
-using GalbeniaServerCommon.RightCommon;
 using SelneFen;
 using GalbeniaServerScheme.Bill.AddCost;
 using CarpaServer.Common.Proxy;

@@ -2,7 +2,6 @@ using System;
 
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Common;
-using Galbenia.Windows.Controls.Extensions;
 using SelneFen;
 
 using Carpa.Collections;

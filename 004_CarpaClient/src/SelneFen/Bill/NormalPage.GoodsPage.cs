@@ -3,18 +3,15 @@ using System.Windows;
 using System.Windows.Controls;
 using Carpa.Collections;
 using Carpa.Net;
-using Galbenia.Silverlight;
+using Carpa.Silverlight;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Controls.Extensions;
 using SelneFen.Other;
-using GalbeniaClien;
 using SelneFen;
 using SelneFenScheme;
 using SelneFenScheme.Bill;
 using CarpaServer.Common.Proxy;
 using GalbeniaServerScheme.Bill.Proxy;
-using SelneFenCommon.GraspInterface;
 using System.Windows.Media.Effects;
 
 namespace SelneFen.Bill

@@ -5,18 +5,15 @@ using System.Windows;
 using Carpa.Collections;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Common;
-using SelneFen.Messages;
 using GalbeniaServer.Bill.Proxy;
 using CarpaServer.Common.Proxy;
 using SelneFen;
 using SelneFen.Common;
-using SelneFen.BillRunner;
-using SelneFenCommon.Attribute;
+using CarpaClient.BillRunner;
 using SelneFenScheme.Bill;
 using CarpaServer.Common;
 using Newtonsoft.Json;
 using GalbeniaServerScheme.Common;
-using SelneFenCommon.Itf;
 
 namespace SelneFen.Bill
 {

@@ -15,12 +15,9 @@ using GalbeniaServerScheme.Bill.Proxy;
 using SelneFen.Common;
 using GalbeniaServerScheme.Bill.DiningRoom;
 using CarpaServer.Common.Proxy;
-using Galbenia.Data;
 
 using ClientBillUtils = SelneFenScheme.Bill.Uilts.ClientBillUtils;
-using SelneFenCommon.SelneFenCommonCacheInfo;
 
-using SelneFenCommon.Common.Helper;
 namespace SelneFen.Bill
 {
     /// <summary>

@@ -4,15 +4,9 @@ using System.Windows.Controls;
 using System.Windows.Ink;
 using System.Windows.Media.Animation;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Controls.XiWa;
 using System.Diagnostics;
 using Newtonsoft.Json.Linq;
 using System.Json;
-using Galbenia.Windows.Forms;
-using Galbenia.Windows.Controls.Extensions;
-using SelneFen.ErpIBase;
-using SelneFen.MakePurchase;
-using Proxy.GalbeniaServer;
 using GraspControls;
 
 

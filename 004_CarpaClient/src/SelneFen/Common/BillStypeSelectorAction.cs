@@ -3,7 +3,6 @@ using System.Collections;
 using Carpa.Collections;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Controls.XWSelectorEdit;
 using CarpaServer.Common;
 using CarpaServer.Common.Proxy;
 using SelneFen.Base;

@@ -3,7 +3,6 @@ using System.Windows;
 using System.Windows.Browser;
 using System.Resources;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Controls.XiWa;
 
 
 namespace SelneFen.Common

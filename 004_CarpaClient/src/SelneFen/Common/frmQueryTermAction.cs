@@ -1,12 +1,11 @@
 using System;
 
-using Galbenia.ComponentModel;
 using Galbenia.Windows;
 using CarpaServer.Common.Proxy;
 using SelneFenScheme;
 using SelneFen;
 using Carpa.Collections;
-using SelneFenScheme.Input;
+using CarpaClientScheme.Input;
 using Carpa.Net;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls.Primitives;

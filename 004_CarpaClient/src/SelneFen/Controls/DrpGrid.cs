@@ -8,9 +8,7 @@ using System.Threading;
 using System.Windows;
 using Carpa.Collections;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Controls.XiWa;
 using System.Collections.ObjectModel;
-using SelneFen.DressDataService;
 using System.Reflection;
 
 #endregion

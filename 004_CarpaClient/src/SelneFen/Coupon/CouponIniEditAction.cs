@@ -12,7 +12,6 @@ using CarpaServer.Coupon.Proxy;
 
 using System.Linq;
 using System.Windows.Controls;
-using Galbenia.Windows.Annotation;
 
 namespace SelneFen.Coupon {
     using SelneFen.Plug;

@@ -4,18 +4,14 @@ using System.Collections.Generic;
 using Galbenia.Windows.Controls;
 using Carpa.Collections;
 using CarpaServer.Proxy;
-using Galbenia.Collections.Converters;
 using Carpa.Net;
 using SelneFen.Vch;
 using CarpaServer.Vch.Proxy;
 using Galbenia;
 using Galbenia.Windows.Common;
-using Galbenia.Windows.MathCore;
 using SelneFen.AC;
 using Galbenia.Windows.Gaml;
-using SelneFen.Plug;
-using GalbeniaServer.Models;
-using GalbeniaServer.Models.Contracts;
+using CarpaClient.Plug;
 
 namespace SelneFen.Coupon
 {

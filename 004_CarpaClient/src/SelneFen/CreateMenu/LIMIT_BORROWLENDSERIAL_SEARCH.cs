@@ -1,5 +1,4 @@
-using Galbenia.Windows.Controls.Extensions;
-using SelneFen.Plug;
+using CarpaClient.Plug;
 using SelneFen.Serial;
 using Galbenia.Windows.Controls;
 

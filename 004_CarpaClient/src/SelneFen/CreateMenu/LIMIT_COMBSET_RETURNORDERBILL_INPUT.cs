@@ -1,6 +1,4 @@
-using Galbenia.Windows.Controls.Extensions;
-using Galbenia.Windows.Controls.XiWa;
-using SelneFen.Plug;
+using CarpaClient.Plug;
 using SelneFen.Vch;
 
 namespace SelneFen.CreateMenu

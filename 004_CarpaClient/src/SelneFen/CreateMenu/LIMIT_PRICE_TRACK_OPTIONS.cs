@@ -1,7 +1,5 @@
 using SelneFen.PriceInfo;
-using SelneFen.Plug;
-using Galbenia.Windows.Controls.XiWa;
-using Galbenia.Windows.Controls.Extensions;
+using CarpaClient.Plug;
 
 namespace SelneFen.CreateMenu
 {

@@ -1,6 +1,4 @@
-using Galbenia.Windows.Controls.XiWa;
-using Galbenia.Windows.Controls.Extensions;
-using SelneFen.Plug;
+using CarpaClient.Plug;
 using SelneFen.Serial;
 
 namespace SelneFen.CreateMenu

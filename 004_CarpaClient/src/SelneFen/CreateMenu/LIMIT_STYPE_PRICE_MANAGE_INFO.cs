@@ -1,7 +1,5 @@
 using SelneFen.PriceInfo;
-using Galbenia.Windows.Controls.Extensions;
-using Galbenia.Windows.Controls.XiWa;
-using SelneFen.Plug;
+using CarpaClient.Plug;
 using Carpa.Collections;
 
 namespace SelneFen.CreateMenu

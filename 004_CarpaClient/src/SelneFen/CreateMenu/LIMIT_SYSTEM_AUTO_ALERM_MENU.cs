@@ -1,6 +1,5 @@
-using Galbenia.Windows.Controls.XiWa;
 using Galbenia.Windows.Controls;
-using SelneFen.Plug;
+using CarpaClient.Plug;
 
 namespace SelneFen.CreateMenu
 {

@@ -2,7 +2,6 @@ using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using Carpa.Collections;
 using SelneFen.Report.SalePeriod;
-using Galbenia.Windows.Controls.Extensions;
 
 namespace SelneFen.CreateMenu
 {

@@ -3,7 +3,6 @@ using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using Carpa.Collections;
 using SelneFen.Report.SalePeriod;
-using Galbenia.Windows.Controls.Extensions;
 using SelneFen.Common;
 using SelneFen;
 

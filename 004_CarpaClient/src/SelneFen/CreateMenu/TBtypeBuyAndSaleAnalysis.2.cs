@@ -1,11 +1,9 @@
 using System;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Controls.Extensions;
 using SelneFen.Report;
 using SelneFen.Common;
-using SelneFenScheme.Input;
-using CalmebexControls.Tc;
+using CarpaClientScheme.Input;
 
 namespace SelneFen.CreateMenu
 {

@@ -3,8 +3,7 @@ using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using Carpa.Collections;
 using SelneFen.Report;
-using Galbenia.Windows.Controls.Extensions;
-using SelneFenScheme.Input;
+using CarpaClientScheme.Input;
 using SelneFen;
 namespace SelneFen.CreateMenu
 {

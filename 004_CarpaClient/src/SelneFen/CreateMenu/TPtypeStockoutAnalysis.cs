@@ -3,11 +3,10 @@ using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using Carpa.Collections;
 using CarpaServer.Common.Proxy;
-using SelneFen.Tc;
+using CarpaClient.Tc;
 using SelneFen.Report;
 using SelneFen.Common;
-using SelneFenScheme.Input;
-using CalmebexControls.Tc;
+using CarpaClientScheme.Input;
 
 namespace SelneFen.CreateMenu
 {

@@ -3,11 +3,9 @@ using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using Carpa.Collections;
 using SelneFen.Report;
-using Galbenia.Windows.Controls.Extensions;
-using SelneFen.Tc;
-using CalmebexControls;
+using CarpaClient.Tc;
 using SelneFen;
-using SelneFenScheme.Input;
+using CarpaClientScheme.Input;
 
 namespace SelneFen.CreateMenu
 {

@@ -2,7 +2,6 @@ using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using Carpa.Collections;
 using SelneFen.Report;
-using Galbenia.Windows.Controls.Extensions;
 using SelneFen;
 
 namespace SelneFen.CreateMenu

@@ -1,7 +1,6 @@
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using SelneFen.Report;
-using Galbenia.Windows.Controls.Extensions;
 
 namespace SelneFen.CreateMenu
 {

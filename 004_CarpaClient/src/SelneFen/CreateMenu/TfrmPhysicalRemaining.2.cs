@@ -2,12 +2,11 @@ using System;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using SelneFen.Report;
-using Galbenia.Windows.Controls.Extensions;
 using CarpaServer.Report.Proxy;
 using SelneFen.Common;
 using Carpa.Collections;
 using SelneFen.Common;
-using SelneFenScheme.Input;
+using CarpaClientScheme.Input;
 using SelneFen;
 
 namespace SelneFen.CreateMenu

@@ -8,7 +8,6 @@ using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
 using Carpa.Collections;
-using Galbenia.Windows.Data;
 using CarpaServer.GiveBill.Proxy;
 
 namespace SelneFen.GiveBill

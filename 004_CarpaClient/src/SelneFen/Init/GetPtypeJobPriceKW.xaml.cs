@@ -5,13 +5,6 @@ using System.Windows.Ink;
 using System.Windows.Media.Animation;
 
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Controls.XiWa;
-using SelneFen.MainForm;
-using SelneFen.MisRecord;
-using Galbenia.Proxy.GalbeniaServer;
-using Communications;
-using Galbenia.Backup;
-using Galbenia.Windows.Forms;
 using System.Diagnostics;
 using GraspControls;
 

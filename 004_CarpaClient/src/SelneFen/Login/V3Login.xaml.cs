@@ -12,18 +12,14 @@ using System.IO;
 using System.Collections.Generic;
 using System.Windows.Browser;
 using System.Runtime.InteropServices.Automation;
-using Galbenia.Plug;
 using System.Windows.Media.Imaging;
 using System.Collections;
 using Galbenia.Common;
 using Carpa.Collections;
-using GalbeniaServer.Utils.DataAccess;
-using GalbeniaServer.ServiceHost;
-using GalbeniaServer.Sys;
 using CarpaServer.Utils.Proxy;
-using Galbenia.Silverlight;
-using SelneFen.Plug;
-using SelneFen.Print;
+using Carpa.Silverlight;
+using CarpaClient.Plug;
+using CarpaClient.Print;
 
 
 namespace SelneFen.Login

@@ -3,15 +3,12 @@ using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
 
 using Carpa.Collections;
-using Galbenia.Utils;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
 
 using SelneFen;
 using SelneFen.Utils;
-using SelneFen.Extensions;
-using SelneFen.Charts;
 
 using CarpaServer.Logistics;
 using CarpaServer.Logistics.Proxy;

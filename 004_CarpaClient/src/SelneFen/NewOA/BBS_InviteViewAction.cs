@@ -1,13 +1,11 @@
 using System;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
-using SelneFen.Crm;
-using SelneFen.Plug;
+using CarpaClient.Crm;
+using CarpaClient.Plug;
 using ZalmeZa.BasicData.Proxy;
 using ZalmeZa.Crm.Proxy;
-using ZalmeZa.Forms;
-using ZalmeZa.NewOA.Proxy;
-using ZalmeZa.Properties;
+using CarpaServer.NewOA.Proxy;
 using ZalmeZa.Proxy;
 using Carpa.Net;
 using Carpa.Collections;

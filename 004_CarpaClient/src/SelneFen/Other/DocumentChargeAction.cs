@@ -2,7 +2,6 @@ using System;
 using System.Windows;
 using Galbenia;
 using Carpa.Collections;
-using Galbenia.Collections.Generic;
 using Carpa.Net;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Common;
@@ -12,7 +11,6 @@ using SelneFen;
 using SelneFen.Common;
 using CarpaServer.Other.Proxy;
 using CarpaServer.Common.Proxy;
-using Grasp.Typos;
 
 namespace SelneFen.Other
 {

@@ -7,7 +7,6 @@ using Carpa.Net;
 using Galbenia.Windows.Common;
 using SelneFen.Common;
 using SelneFen;
-using Galbenia.ClientLoad;
 
 namespace SelneFen.Other
 {

@@ -1,13 +1,11 @@
 using System;
 using System.Collections;
 using Carpa.Collections;
-using Galbenia.Resource;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
-using SelneFen.Plug;
+using CarpaClient.Plug;
 using CarpaServer.PriceProtect.Proxy;
-using GalbeniaServer.Stock.Database;
 using CommonAttribute;
 
 namespace SelneFen.PriceProtect

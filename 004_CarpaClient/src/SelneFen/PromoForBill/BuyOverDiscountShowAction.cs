@@ -3,13 +3,11 @@ using System.Collections.Generic;
 using System.ComponentModel;
 
 using Carpa.Collections;
-using Galbenia.Utils;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
 
 using CarpaServer.PromoForBill;
-using GalbeniaServer.SalesSale;
 
 namespace SelneFen.PromoForBill{
 

@@ -1,11 +1,9 @@
 using Carpa.Collections;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Controls.Extensions;
 using Galbenia.Windows.Gaml;
 using SelneFen.Common;
-using SelneFen.Plug;
-using SelneFen.SchemeGridHelper.Helper;
+using CarpaClient.Plug;
 using SelneFen.Utils;
 using CarpaServer.Repair.Proxy;
 

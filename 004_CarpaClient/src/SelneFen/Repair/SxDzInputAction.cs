@@ -1,10 +1,8 @@
 using Carpa.Collections;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Controls.Extensions;
 using Galbenia.Windows.Gaml;
-using SelneFen.Plug;
-using SelneFen.SchemeGridHelper.Helper;
+using CarpaClient.Plug;
 using CarpaServer.Repair.Proxy;
 
 namespace SelneFen.Repair

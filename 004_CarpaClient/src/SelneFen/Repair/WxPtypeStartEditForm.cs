@@ -3,14 +3,8 @@ using System.Windows;
 using System.Windows.Ink;
 using System.Windows.Media.Animation;
 using Galbenia.Windows.Controls;
-using Galbenia.Component.ToolPlatform.Loader;
 using SelneFen.Serial;
-using Galbenia.Component.GalbeniaApplication;
-using Galbenia.Component.BusinessLogic.Report;
-using Galbenia.Core;
-using Galbenia.Component.DatabaseAccess;
 using Galbenia;
-using Galbenia.Core.Localization;
 
 namespace SelneFen.Repair
 {

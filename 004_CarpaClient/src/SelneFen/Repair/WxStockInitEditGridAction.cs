@@ -8,27 +8,17 @@ using System.Windows.Media.Animation;
 
 using Galbenia;
 using Carpa.Collections;
-using Galbenia.Windows.Plug;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
-using Galbenia.Windows.Sql;
-using Galbenia.Windows.Data;
-using Galbenia.Windows.Resources;
-using Galbenia.Windows.Xml;
 using Carpa.Net;
-using Galbenia.Windows.Controls.Extensions;
 
 using CarpaServer.Repair.Proxy;
-using GalbeniaServer.Contract;
 using SelneFen.Matrl.Proxy;
-using SelneFen.Lc;
 
 using SelneFen.Common;
-using SelneFen.Search;
-using SelneFen.Mutex;
 using SelneFen.LendBorrow;
-using SelneFen.Plug;
+using CarpaClient.Plug;
 
 namespace SelneFen.Repair
 {

@@ -4,14 +4,12 @@ using System.Collections;
 using System.Collections.Generic;
 using Carpa.Collections;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Controls.Extensions;
 using Galbenia.Windows.Controls.Primitives;
 using GraspControls;
 using SelneFen.Common;
 using SelneFen.Report.ReportPage;
 using CarpaServer.Report.Proxy;
 using System.Windows.Controls;
-using Galbenia.Windows.Controls.Data;
 using SelneFen;
 
 

@@ -6,20 +6,18 @@ using System.Windows.Controls;
 using System.Windows.Messaging;
 using System.Windows.Browser;
 using Galbenia.Windows.Controls;
-using Galbenia.Silverlight;
+using Carpa.Silverlight;
 using System.Collections.Generic;
 using SelneFen.Common;
-using SelneFen.Tc;
+using CarpaClient.Tc;
 using GalbeniaServer.Finance.Proxy;
 using Carpa.Collections;
 using Newtonsoft.Json.Linq;
 using Galbenia.Windows.Common;
-using SelneFenScheme.Report;
+using CarpaClientScheme.Report;
 using SelneFen;
 using CarpaServer.Common.Proxy;
 using GraspControls;
-using ZXing;
-using ZXing.QrCode;
 
 namespace SelneFen.Report
 {

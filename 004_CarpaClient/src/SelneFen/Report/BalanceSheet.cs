@@ -5,7 +5,7 @@ using System.Windows.Media;
 using Galbenia.Windows.Controls;
 using SelneFen;
 using SelneFen.Common;
-using SelneFenScheme.Report;
+using CarpaClientScheme.Report;
 using CarpaServer.Common.Proxy;
 using CarpaServer.Report.Proxy;
 namespace SelneFen.Report

@@ -6,19 +6,18 @@ using System.Windows.Documents;
 using System.Windows.Ink;
 using System.Windows.Media.Animation;
 using Galbenia.Windows.Controls;
-using Galbenia.Silverlight;
+using Carpa.Silverlight;
 using GraspControls;
 using Carpa.Collections;
 using SelneFen;
 using Galbenia.XiWa.Script.Proxy;
-using Galbenia.Windows.Controls.Extensions;
-using SelneFenScheme.Report;
+using CarpaClientScheme.Report;
 using SelneFen.Common;
 using SelneFen;
 using SelneFen.Common;
 using Galbenia.Windows.Common;
-using SelneFen.BillRunner;
-using SelneFenScheme.Input;
+using CarpaClient.BillRunner;
+using CarpaClientScheme.Input;
 using CarpaServer.Common.Proxy;
 
 namespace SelneFen.Report

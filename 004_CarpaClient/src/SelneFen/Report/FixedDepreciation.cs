@@ -11,7 +11,7 @@ using SelneFen.Report.ReportPage;
 using SelneFen.Utils;
 using SelneFen;
 using SelneFen.Common;
-using SelneFenScheme.Report;
+using CarpaClientScheme.Report;
 using CarpaServer.Common.Proxy;
 using Carpa.Net;
 using CarpaServer.Report.Proxy;

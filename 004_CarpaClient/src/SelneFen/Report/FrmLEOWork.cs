@@ -7,11 +7,10 @@ using GraspControls;
 using SelneFen.Common;
 using SelneFenScheme;
 using SelneFen;
-using SelneFenScheme.Input;
-using SelneFen.OCX;
+using CarpaClientScheme.Input;
 using System.Windows.Input;
 using System.Windows;
-using SelneFen.Tc;
+using CarpaClient.Tc;
 namespace SelneFen.Report
 {
     public  class FrmLEOWORK : SelneFenScheme.Report.ReportPage<CarpaServer.Report.Proxy.FrmLEOWORKServiceProxy>

@@ -2,16 +2,14 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Windows;
 using Carpa.Collections;
-using Galbenia.Silverlight.Core;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using SelneFen.Common;
 using SelneFen;
 using SelneFen.Common;
-using SelneFenScheme.Input;
-using SelneFenScheme.Report;
+using CarpaClientScheme.Input;
+using CarpaClientScheme.Report;
 using CarpaServer.Report.Proxy;
-using GalbeniaServer.SpecialPlugIn.Core;
 using CarpaServer.Common.Proxy;
 
 namespace SelneFen.Report

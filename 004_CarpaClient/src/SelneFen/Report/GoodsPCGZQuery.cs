@@ -1,16 +1,14 @@
 using System.Collections.Generic;
 using System.Windows;
 using Carpa.Collections;
-using Galbenia.Silverlight.Core;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
-using SelneFen.BillRunner;
+using CarpaClient.BillRunner;
 using SelneFen.Common;
 using SelneFen;
 using SelneFen.Common;
-using SelneFenScheme.Report;
+using CarpaClientScheme.Report;
 using CarpaServer.Report.Proxy;
-using GalbeniaServer.SpecialPlugIn.Core;
 using CarpaServer.Common.Proxy;
 
 namespace SelneFen.Report

@@ -5,10 +5,7 @@ using System.Windows;
 using Carpa.Collections;
 using Galbenia.Windows.Controls;
 using SelneFen.Controls;
-using SelneFen.SystemBasic;
-using DalreMex.AppUtils;
 using DalreMex.Base;
-using DalreMex.Base.FzEntities;
 using DalreMex.SysUtils;
 using ColumnBase = Galbenia.Windows.Controls.Column;
 

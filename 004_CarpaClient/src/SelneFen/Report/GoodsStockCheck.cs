@@ -2,30 +2,21 @@ using System;
 using GraspControls;
 using System.Windows;
 using CarpaServer.Report.Proxy;
-using Galbenia.DataAccess;
-using Galbenia.Graph.Element;
 using Galbenia.Windows.Controls;
-using Galbenia.Graph;
 using System.Json;
 using System.Windows.Threading;
 using Carpa.Net;
-using GraspControls.Controls.Container;
 using System.Collections;
 using Carpa.Collections;
 using System.Collections.Generic;
 using SelneFen;
-using Galbenia.Io;
 using Galbenia.Windows;
-using Galbenia.Windows.UserInterFace;
-using FluxJpeg.Core;
-using FluxJpeg.Core.Encoder;
 using GraspControls.Tc;
 using System.Windows.Controls;
 using Galbenia.Windows.Common;
 using SelneFen.Other;
-using SelneFen.Tc;
+using CarpaClient.Tc;
 using Newtonsoft.Json;
-using DialogClient;
 
 namespace SelneFen.Report
 {

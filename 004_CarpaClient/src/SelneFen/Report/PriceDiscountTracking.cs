@@ -10,7 +10,7 @@ using System.Windows.Input;
 using System.Windows.Media.Animation;
 
 using Galbenia.Windows.Controls;
-using SelneFenScheme.Report;
+using CarpaClientScheme.Report;
 using SelneFenScheme;
 using SelneFen;
 using SelneFen.Common;
@@ -20,7 +20,7 @@ using Carpa.Collections;
 using GraspControls;
 using Galbenia.Windows.Common;
 using Carpa.Net;
-using SelneFen.Tc;
+using CarpaClient.Tc;
 using CarpaServer.Common;
 using CarpaServer.Common.Proxy;
 

@@ -5,19 +5,14 @@ using System.Windows.Controls;
 
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Controls.Split;
-using Galbenia.Windows.Controls.Extensions;
-using Galbenia.Windows.Controls.XiWa;
-using Galbenia.Windows.Controls.XiWa.Base;
 
 using SelneFen.Common;
 
-using SelneFenScheme.Input;
-using SelneFenScheme.Report;
+using CarpaClientScheme.Input;
+using CarpaClientScheme.Report;
 
 using SelneFen.Common;
 
-using Galbenia.BaseOcx;
 
 using GraspControls;
 

@@ -7,7 +7,7 @@ using Galbenia.Windows.Controls;
 using SelneFen.Common;
 using SelneFen;
 using SelneFen.Common;
-using SelneFenScheme.Report;
+using CarpaClientScheme.Report;
 using CarpaServer.Report.Proxy;
 
 namespace SelneFen.Report

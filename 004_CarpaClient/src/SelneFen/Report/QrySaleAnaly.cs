@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using Galbenia.Windows.Controls;
 using SelneFen.Common;
-using SelneFenScheme.Report;
+using CarpaClientScheme.Report;
 using CarpaServer.Report.Proxy;
 using GraspControls;
 using SelneFen;

@@ -1,7 +1,6 @@
 using Carpa.Collections;
-using Galbenia.Data;
 using Galbenia.Windows.Controls;
-using SelneFen.BillRunner;
+using CarpaClient.BillRunner;
 using SelneFen.Common;
 using SelneFen;
 using SelneFen.Common;

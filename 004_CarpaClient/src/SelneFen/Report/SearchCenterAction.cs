@@ -4,7 +4,7 @@ using Galbenia.Windows.Controls;
 using CarpaServer.Report.Proxy;
 using Galbenia.Windows.Gaml;
 using System.IO;
-using SelneFenScheme.Report;
+using CarpaClientScheme.Report;
 
 namespace SelneFen.Report
 {

@@ -13,8 +13,6 @@ using SelneFen.SysUtils;
 using SelneFen.Controls;
 using DalreMex.Base;
 using DalreMex.SysUtils;
-using DalreMex.Interface;
-using DalreMex.AppUtils;
 using CheckBox = Galbenia.Windows.Controls.CheckBox;
 
 namespace SelneFen.Report

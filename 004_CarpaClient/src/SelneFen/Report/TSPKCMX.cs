@@ -1,10 +1,10 @@
 using System;
 using Carpa.Collections;
 using Galbenia.Windows.Controls;
-using SelneFen.BillRunner;
+using CarpaClient.BillRunner;
 using SelneFen;
 using SelneFen.Common;
-using SelneFenScheme.Report;
+using CarpaClientScheme.Report;
 using CarpaServer.Report.Proxy;
 using CarpaServer.Common.Proxy;
 using GraspControls;

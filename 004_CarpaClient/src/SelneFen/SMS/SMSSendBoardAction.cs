@@ -8,8 +8,6 @@ using System.Windows;
 using System.Text;
 using SelneFen.Common;
 using SelneFen.Base;
-using SelneFen.Logined;
-using Galbenia.ClientLoad;
 using Carpa.Collections;
 using Galbenia.Windows.Common;
 using SelneFen;

@@ -8,10 +8,7 @@ using Galbenia.Windows.Common;
 using Carpa.Net;
 using SelneFen.Utils;
 using Carpa.Collections;
-using SelneFen.Plug;
-using Galbenia.Windows.Printing.DataProvider;
-using GalbeniaServer.Baseinfo;
-using Galbenia.Windows.Printing;
+using CarpaClient.Plug;
 
 namespace SelneFen.Sale
 {

@@ -4,7 +4,7 @@ using System.Windows;
 using Galbenia.Windows.Controls;
 using CarpaServer.Sale.Proxy;
 using Carpa.Collections;
-using SelneFen.Plug;
+using CarpaClient.Plug;
 using Galbenia.Windows.Common;
 using SelneFen.Utils;
 

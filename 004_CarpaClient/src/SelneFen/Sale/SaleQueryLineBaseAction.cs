@@ -2,12 +2,9 @@ using System;
 using System.Collections.Generic;
 using Carpa.Collections;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Controls.Extensions;
 using Galbenia.Windows.Gaml;
-using SelneFen.Border;
 using SelneFen.Common;
-using SelneFen.Plug;
-using SelneFen.SchemeGridHelper.Helper;
+using CarpaClient.Plug;
 using CarpaServer.Sale.Proxy;
 
 namespace SelneFen.Sale

@@ -1,17 +1,12 @@
 using Carpa.Collections;
 using Carpa.Net;
-using Galbenia.Thirdparty.JSON;
-using Galbenia.Utils;
 using Galbenia.Windows.Controls;
 using SelneFen.Base;
-using SelneFen.Tc;
+using CarpaClient.Tc;
 using SelneFen.Common;
-using SelneFenCommon.Tc;
 using GalbeniaServer.Common.Tc.Proxy;
 using System.Windows.Controls;
 using System.Windows.Browser;
-using Galbenia.Windows.Controls.Extensions;
-using Galbenia.Utils.Json;
 using System.Windows.Controls.Primitives;
 
 namespace SelneFen.Selector

@@ -3,8 +3,6 @@ using System.Xml.Serialization;
 using System.Windows.Media.Animation;
 using System;
 using Galbenia.Windows.Controls;
-using Galbenia.Component.ProgramService.Plug;
-using Galbenia.Component.ProgramService;
 using SelneFen.Controls;
 
 namespace SelneFen.Serial

@@ -10,16 +10,7 @@ using CarpaServer.Service.Proxy;
 using SelneFen.Report;
 
 using SelneFen.Stock;
-using Galbenia.Plug;
-using Galbenia.Plug.Res;
-using Galbenia.Resource;
-using Galbenia.Editor;
-using GalbeniaServer.Reports.Action;
-using GalbeniaServer.Reports.Form;
-using SelneFen.Plug;
-using Galbenia.Windows.Common.Data;
-using Galbenia.Windows.Config;
-using GalbeniaServer.Service.Database;
+using CarpaClient.Plug;
 
 
 namespace SelneFen.Service

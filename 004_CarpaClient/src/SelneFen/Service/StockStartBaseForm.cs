@@ -3,28 +3,12 @@ using System.Windows;
 using System.Windows.Ink;
 using System.Windows.Media.Animation;
 using Galbenia.Windows.Controls;
-using Galbenia.Component.ToolPlatform.Loader;
 using SelneFen.Serial;
-using Galbenia.Component.GalbeniaApplication;
-using Galbenia.Component.BusinessLogic.Report;
-using Galbenia.Component.BusinessLogic.Service;
-using Galbenia.Core;
-using Galbenia.Component.DatabaseAccess;
 using Galbenia;
-using Galbenia.Component.ProgramService;
-using SelneFen.Extend.Excel;
-using Galbenia.Component.BusinessLogic.Stock;
 using SelneFen.Stock;
 
-using Galbenia.Component.BusinessImport;
-using Galbenia.Component.Service;
-using Galbenia.Component.Excel;
-using Galbenia.Component.FileUI;
-using Galbenia.Core.Utils;
-using Galbenia.Silverlight;
-using Galbenia.Utils;
+using Carpa.Silverlight;
 using SelneFen.Controls;
-using Galbenia.Core.Localization;
 
 namespace SelneFen.Service
 {

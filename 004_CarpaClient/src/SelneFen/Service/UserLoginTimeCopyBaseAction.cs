@@ -2,7 +2,7 @@ using System;
 using System.Windows;
 using Galbenia.Windows.Controls;
 using CarpaServer.Service.Proxy;
-using SelneFen.Plug;
+using CarpaClient.Plug;
 
 
 namespace SelneFen.Service

@@ -2,20 +2,15 @@ using System;
 using System.Windows.Controls;
 using System.Windows;
 using Galbenia.Windows.Common;
-using SelneFen.Resources;
 using CarpaServer.Start;
 using SelneFen.Common;
 using Galbenia.Windows;
 using Galbenia.Web;
-using SelneFen.Printing;
 using Carpa.Collections;
-using Galbenia.Expressions;
-using Galbenia.Collections.Generic;
 using System.Json;
 using CarpaServer;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
-using SelneFen.Components.Action;
 using System.Windows.Browser;
 namespace SelneFen.ShopExchange
 {

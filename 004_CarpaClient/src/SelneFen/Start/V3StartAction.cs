@@ -2,36 +2,17 @@ using System;
 using System.Windows.Controls;
 using System.Windows;
 using Galbenia.Windows.Common;
-using SelneFen.Resources;
 using CarpaServer.Start;
 using SelneFen.Common;
 using Galbenia.Windows;
 using Galbenia.Web;
 using Carpa.Net;
-using SelneFen.Printing;
 using Carpa.Collections;
-using Galbenia.Expressions;
-using Galbenia.Collections.Generic;
 using System.Json;
 using CarpaServer;
 using Galbenia.Windows.Controls;
-using SelneFen.Components.Action;
 using System.Windows.Browser;
-using SelneFen.Components.Controls;
 using Galbenia.Windows.Gaml;
-using Galbenia.BaseOcx.Ax;
-using GalbeniaServer.Components.Model;
-using GalbeniaServer.CodeUpdate;
-using SelneFen.Components.Helper;
-using SelneFen.Components.SmartForm;
-using Galbenia.Parser;
-using SelneFen.Net;
-using GalbeniaServer.SchemeDesign;
-using Galbenia.Services;
-using GalbeniaServer.DBause;
-using SelneFen.BillAction;
-using GalbeniaServer.Business;
-using Galbenia.SmartForm.DataAccess;
 
 namespace SelneFen.Start
 {

@@ -7,15 +7,13 @@ using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
 using Carpa.Collections;
-using SelneFen.Plug;
+using CarpaClient.Plug;
 
 using SelneFen;
 using Galbenia.Common;
-using Galbenia.Windows.Data;
 using CarpaServer.Stat.Proxy;
 
 using Galbenia;
-using Galbenia.Windows.Controls.Extensions;
 
 
 namespace SelneFen.Stat

@@ -1,21 +1,15 @@
 using Carpa.Collections;
-using Galbenia.Collections.Generic;
-using Galbenia.Expressions;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
 using SelneFen.Common;
-using SelneFen.Resources;
 using SelneFen.Start;
-using GalbeniaServer.Business;
 using CarpaServer.Stat;
 using Galbenia.Web;
 using CommonAttribute;
 using System;
 using System.ComponentModel;
 using System.Windows;
-using Galbenia.FileSystem.FileManage.WebFile;
-using SelneFen.Net;
 using System.Json;
 
 namespace SelneFen.Stat

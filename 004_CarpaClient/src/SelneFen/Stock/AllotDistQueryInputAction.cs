@@ -1,14 +1,11 @@
 using System.Collections;
 using System.Collections.Generic;
 using Carpa.Collections;
-using Galbenia.Navigations;
 using Carpa.Net;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Controls.Extensions;
 using Galbenia.Windows.Gaml;
-using SelneFen.Plug;
-using SelneFen.SchemeGridHelper.Helper;
+using CarpaClient.Plug;
 using CarpaServer.Stock.Proxy;
 
 namespace SelneFen.Stock

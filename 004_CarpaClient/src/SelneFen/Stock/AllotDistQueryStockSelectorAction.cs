@@ -7,9 +7,7 @@ using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
 using CarpaServer.Stock.Proxy;
-using GalbeniaServer.Goods;
 
-using GalbeniaServer.StockAccount.Database;
 namespace SelneFen.Stock
 {
     public class AllotDistQueryStockSelectorAction : PageAction<AllotDistQueryStockSelectorForm, AllotDistQueryStockSelectorServiceProxy>

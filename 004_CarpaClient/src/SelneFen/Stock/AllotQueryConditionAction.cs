@@ -5,12 +5,11 @@ using System.Windows.Ink;
 using System.Windows.Media.Animation;
 using Carpa.Collections;
 using Galbenia.Common;
-using Galbenia.Remote;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
 using CarpaServer.Stock.Proxy;
-using SelneFen.Plug;
+using CarpaClient.Plug;
 using SelneFen.Sale;
 
 namespace SelneFen.Stock

@@ -3,7 +3,6 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Ink;
 using System.Windows.Media.Animation;
-using Galbenia.Controls;
 using Galbenia.Windows.Controls;
 using SelneFen.Utils;
 

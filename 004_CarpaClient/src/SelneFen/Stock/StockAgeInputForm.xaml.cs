@@ -3,7 +3,6 @@ using System.Windows;
 using System.Windows.Controls;
 using Galbenia.Windows.Controls;
 using SelneFen.Utils;
-using Galbenia.Controls;
 
 namespace SelneFen.Stock
 {

@@ -6,15 +6,13 @@ using System.Windows.Ink;
 using System.Windows.Media.Animation;
 using Carpa.Collections;
 using Galbenia.Common;
-using Galbenia.Remote;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Controls.Primitives;
 using Galbenia.Windows.Gaml;
 using CarpaServer.Stock.Proxy;
 using SelneFen.Sale;
-using SelneFen.Plug;
-using Galbenia.Windows.Controls.Extensions;
+using CarpaClient.Plug;
 
 namespace SelneFen.Stock
 {

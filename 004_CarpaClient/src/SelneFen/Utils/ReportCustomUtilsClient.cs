@@ -4,12 +4,9 @@ using System.Collections;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
 using Carpa.Net;
-using Galbenia.Windows.Controls.XiWa;
 using Carpa.Collections;
-using Proxy.GalbeniaServer.Utils.Interface;
 using CarpaServer.Utils.Proxy;
-using SelneFen.Plug;
-using Proxy.GalbeniaServer.BaseInfo.Interface;
+using CarpaClient.Plug;
 using Galbenia.Windows;
 
 namespace SelneFen.Utils

@@ -14,23 +14,14 @@ using SelneFen.Controls;
 using SelneFen.Service;
 using SelneFen.Test;
 using SelneFen.Utils;
-using SelneFen.Utils.Metadata;
 using SelneFen.Vch;
 using CarpaServer.Common;
 using CarpaServer.Common.Proxy;
 using CarpaServer.Utils;
 using CarpaServer.Utils.Proxy;
 using CarpaServer.Vch.Proxy;
-using GalbeniaServer.WebExt;
-using FFHelp;
 using Math = Galbenia.Windows.Math;
-using SelneFen.QP.Bill;
-using SelneFen.Controls.UserCtrl;
-using SelneFen.Controls.CC;
-using SelneFen.Service.addon;
-using Galbenia.Windows.Controls.Extensions;
-using SelneFen.Plug;
-using SelneFen.Plug.IsAuthorized;
+using CarpaClient.Plug;
 
 namespace SelneFen.Vch
 {

@@ -9,14 +9,12 @@ using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using SelneFen.Common;
 using SelneFen.Controls;
-using SelneFen.Finance;
+using CarpaClient.Finance;
 using SelneFen.ImportOCX;
-using SelneFen.Inventory;
-using SelneFen.Plug;
-using SelneFen.Properties;
+using CarpaClient.Plug;
 using SelneFen.QP.Vch;
-using SelneFen.Vch.Extensions;
-using SelneFen.Vch.PriceRules;
+using CarpaClient.Vch.Extensions;
+using CarpaClient.Vch.PriceRules;
 using CarpaServer.Common.Proxy;
 
 namespace SelneFen.Vch

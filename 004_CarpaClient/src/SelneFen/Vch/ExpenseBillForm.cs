@@ -1,6 +1,6 @@
 using System;
 using Galbenia.Windows.Controls;
-using Galbenia.Silverlight;
+using Carpa.Silverlight;
 using SelneFen.Utils;
 using SelneFen.Controls;
 

@@ -3,23 +3,15 @@ using System.Collections;
 using System.Collections.Generic;
 using Carpa.Collections;
 using Carpa.Net;
-using Galbenia.Silverlight.Client;
 using Galbenia.Windows;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Controls.Extensions;
 
-using SelneFen.Plug;
-using SelneFen.SOCC;
+using CarpaClient.Plug;
 using CarpaServer.Common.Proxy;
 using CarpaServer.Vch.Proxy;
-using GridEx;
-using Galbenia.Windows.Controls.RadCalc;
 using SelneFen.ImportOCX;
-using SelneFen.Vch.PriceRules;
-using SelneFen.Fn;
-using SelneFen.Set;
-using SelneFen.BillQuery;
+using CarpaClient.Vch.PriceRules;
 
 namespace SelneFen.Vch
 {

@@ -1,20 +1,14 @@
 using System;
 using System.Collections.Generic;
-using SelneFen.Plug;
-using Galbenia.ClientServices;
-using Galbenia.Silverlight.Windows.Controls;
-using Galbenia.Windows.AppService;
+using CarpaClient.Plug;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Controls.EditorLib.Advanced;
 using Carpa.Collections;
 using Galbenia.Windows.Common;
-using Galbenia.Silverlight.Provider;
 using Galbenia.Windows;
 using SelneFen.Common;
 using CarpaServer.Common.Proxy;
 using System.Windows;
 using System.Collections;
-using Galbenia.Language;
 using System.Windows.Controls;
 
 namespace SelneFen.Vch

@@ -4,16 +4,13 @@ using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
 using SelneFen.Common;
-using SelneFen.Plug;
+using CarpaClient.Plug;
 using SelneFen.QP.Vch;
 using CarpaServer.Common.Proxy;
 using CarpaServer.Vch.Proxy;
 using System.Collections;
 using System.Windows;
-using Galbenia.Windows.Controls.Extensions;
-using Galbenia.Windows.Controls.XiWa;
 using System.Collections.Generic;
-using Galbenia.Silverlight.Framework.Collections;
 
 namespace SelneFen.Vch
 {

@@ -7,7 +7,7 @@ using SelneFen.Controls;
 using SelneFen;
 using SelneFen.Vch;
 using System.Net.Browser;
-using Galbenia.Silverlight.Framework;
+using Carpa.Silverlight.Framework;
 
 namespace SelneFen.Vch
 {

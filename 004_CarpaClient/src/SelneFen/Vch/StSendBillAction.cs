@@ -12,13 +12,12 @@ using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
 using SelneFen.Base;
 using SelneFen.Common;
-using SelneFen.Generator;
 using SelneFen.ImportOCX;
-using SelneFen.Plug;
+using CarpaClient.Plug;
 using SelneFen.QP.Stat;
 using SelneFen.QP.Vch;
 using SelneFen.Utils;
-using SelneFen.Vch.PriceRules;
+using CarpaClient.Vch.PriceRules;
 using CarpaServer.Common.Proxy;
 using CarpaServer.Vch.Proxy;
 

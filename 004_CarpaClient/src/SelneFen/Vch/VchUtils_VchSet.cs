@@ -7,12 +7,6 @@ using System.Windows.Documents;
 using System.Windows.Ink;
 using System.Windows.Media.Animation;
 using System.Windows.Resources;
-using FzDrp.Client;
-using Carpa.BaseOcx;
-using SelneFen.ppk;
-using SelneFen.myjhtj;
-using Galbenia.Windows.Controls.XiWa;
-using SelneFen.pkg.task;
 using System.Windows.Browser;
 using Carpa.Collections;
 namespace SelneFen.vch {

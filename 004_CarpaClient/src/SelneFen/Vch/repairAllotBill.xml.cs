@@ -3,27 +3,9 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Ria;
 using Galbenia.Windows.Controls;
-using xt.Models.Pt;
-using xt.Framework.Dal;
-using Proxy.GalbeniaServer.Services.Ptc;
-using Proxy.GalbeniaServer.Models.Ptc;
-using Proxy.GalbeniaServer.Models.Kp;
 using SelneFen.Utils;
-using Proxy.GalbeniaServer.Services.Cfg;
-using Galbenia.Silverlight.Framework.WizardFramework;
-using Galbenia.Windows.Controls.XiWa;
-using Proxy.GalbeniaServer.Models.Sys;
-using xt.Models.Ptc;
-using Galbenia.Silverlight.Framework;
-using Proxy.GalbeniaServer.Services.Kp;
+using Carpa.Silverlight.Framework;
 using SelneFen.Controls;
-using Proxy.GalbeniaServer.Services.Sys;
-using xt.Models.Pt;
-using Galbenia.Silverlight.Framework.Data;
-using Proxy.GalbeniaServer.Models.Sm;
-using Galbenia.Silverlight.Controls;
-using Proxy.GalbeniaServer.Models.Cfg;
-using Galbenia.Silverlight.Controls.DragListControl;
 
 
 namespace SelneFen.Vch

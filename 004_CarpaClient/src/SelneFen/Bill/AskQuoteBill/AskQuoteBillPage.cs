@@ -11,13 +11,9 @@ using SelneFen.Common;
 using CarpaServer.Common.Proxy;
 using SelneFen;
 using SelneFenScheme;
-using GraspClient;
 using GraspControls;
-using returnData;
-using Grasp.ResourceBank;
 using CarpaServer.Common;
 using System.Windows;
-using Cfg.Core.GraspClient;
 
 namespace SelneFen.Bill.AskQuoteBill
 {

@@ -7,36 +7,22 @@ using SelneFen;
 using SelneFen.Other;
 using Galbenia.Windows.Common;
 using SelneFen.Common;
-using SelneFen.Common.Controls;
 using SelneFen.Custom;
-using SelneFen.Person;
-using SelneFen.SysSetting;
 using SelneFenScheme;
 using SelneFenScheme.Bill;
 using SelneFenScheme.BillForm;
-using GalbeniaServer.Bill;
 using CarpaServer.Common;
 using CarpaServer.Common.Proxy;
 using GalbeniaServerScheme.Bill.Proxy;
 using Galbenia.Windows.Controls;
 using SelneFen.Report;
-using SelneFen.PersonInfo;
 using Carpa.Collections;
 using GalbeniaServer.Bill.Proxy;
 using Galbenia.Windows;
-using Galbenia.Tools;
 using SelneFen.Stock;
 using GalbeniaServerScheme;
 using SelneFenScheme.Bill.Proxy;
 using SelneFenScheme.Office;
-using SelneFen.Common.Office;
-using Galbenia.Windows.Common.Messages;
-using SelneFen.Office;
-using SelneFen.Invoking.Message;
-using Galbenia.SyncInvoke;
-using SelneFen.Invoke;
-using SelneFen.BaseSetting;
-using SelneFen.Invoking.Window;
 
 namespace SelneFen.Bill.ExpenseBill
 {

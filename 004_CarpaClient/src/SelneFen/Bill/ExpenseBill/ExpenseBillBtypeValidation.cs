@@ -7,9 +7,7 @@ using GalbeniaServerScheme.Bill.Proxy;
 using Galbenia.Windows;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Common;
-using Scheduler;
 using System.Windows;
-using Galbenia.Windows.Common.Messages;
 using SelneFen.Report;
 
 namespace SelneFen.Bill.ExpenseBill

@@ -1,8 +1,6 @@
 using GalbeniaServer.Bill.Proxy;
 using Carpa.Collections;
 using SelneFen.Bill;
-using SelneFen.SysSetting;
-using GalbeniaServer.Bill;
 using CarpaServer.Common.Proxy;
 using SelneFenScheme.Bill;
 using CarpaServer.Common;

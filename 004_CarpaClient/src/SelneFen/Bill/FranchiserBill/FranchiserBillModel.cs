@@ -1,7 +1,5 @@
 using System.Json;
 using Galbenia.Windows.Controls;
-using SelneFen.Component;
-using Grasp.Controls;
 
 namespace SelneFen.Bill.FranchiserBill
 {

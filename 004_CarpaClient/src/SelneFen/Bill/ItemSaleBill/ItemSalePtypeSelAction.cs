@@ -10,7 +10,7 @@ using GraspControls;
 using GraspControls.Tc;
 using SelneFen;
 using SelneFen.Common;
-using SelneFen.Tc;
+using CarpaClient.Tc;
 using GalbeniaServer.Bill.ItemSaleBill.Proxy;
 using CarpaServer.Common.Proxy;
 using SelneFen.Common;

@@ -1,10 +1,6 @@
 using System;
 using System.Collections.Generic;
 using Carpa.Collections;
-using Galbenia.View.Scalar;
-using Galbenia.View.UserControl;
-using Galbenia.Windows.Controls.Extensions;
-using SelneFen.Bill.ProdBillDistributeMenu;
 using SelneFen.Bill.ProdCostDistributeBill;
 using SelneFen;
 using SelneFenScheme;

@@ -1,6 +1,5 @@
 using System;
 using System.Windows.Controls;
-using SelneFenCommon.Info;
 using SelneFen.Common;
 using Carpa.Net;
 using SelneFen;

@@ -1,4 +1,3 @@
-using SelneFenCommon.Info;
 using SelneFen.Common;
 using Carpa.Net;
 using SelneFen;

@@ -4,16 +4,7 @@ using System.Windows.Controls;
 using System.Windows.Ink;
 using System.Windows.Media.Animation;
 using Galbenia.Windows.Controls;
-using SelneFen.MisRecord;
-using Galbenia.Proxy.GalbeniaServer;
-using Galbenia.Windows.Controls.XiWa;
-using SelneFen.MainForm;
-using Galbenia.Windows.Forms;
-using Galbenia.Backup;
-using SelneFen.MakePurchase;
 
-using Galbenia.Windows.Controls.Extensions;
-using SelneFen.ErpIBase;
 
 namespace SelneFen.Other.SelveLio
 {

@@ -5,16 +5,8 @@ using System.Windows.Controls;
 using System.Windows.Ink;
 using System.Windows.Media.Animation;
 using Galbenia.Windows.Controls;
-using SelneFen.MisRecord;
-using Galbenia.Proxy.GalbeniaServer;
-using Galbenia.Windows.Controls.XiWa;
-using SelneFen.MainForm;
-using Galbenia.Windows.Forms;
-using Galbenia.Backup;
-using Communications;
 
 using System.Diagnostics;
-using SelneFen.ErpIBase;
 using GraspControls;
 
 namespace SelneFen.Other.VipCard

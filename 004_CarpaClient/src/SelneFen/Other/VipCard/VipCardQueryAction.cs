@@ -4,7 +4,6 @@ using SelneFen;
 using GalbeniaServer.Other.VipCard.Proxy;
 using Galbenia.Windows.Controls;
 using SelneFen.Common;
-using SelneFenCommon.Info;
 using System.ComponentModel;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Gaml;

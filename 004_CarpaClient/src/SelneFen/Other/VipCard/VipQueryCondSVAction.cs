@@ -5,9 +5,8 @@ using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
 using SelneFen.Bill;
-using SelneFen.Tc;
+using CarpaClient.Tc;
 using SelneFen.Common;
-using Galbenia.Windows.Controls.Extensions;
 using GalbeniaServer.Other.VipCard.Proxy;
 using CarpaServer.Common.Proxy;
 

@@ -5,17 +5,8 @@ using System.Windows.Controls;
 using System.Windows.Ink;
 using System.Windows.Media.Animation;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Controls.XiWa;
-using SelneFen.MainForm;
-using SelneFen.MisRecord;
-using Galbenia.Proxy.GalbeniaServer;
-using Communications;
-using Galbenia.Backup;
-using Galbenia.Windows.Forms;
 using System.Diagnostics;
 using Newtonsoft.Json.Linq;
-using Galbenia.Windows.Events;
-using Galbenia.Windows.Controls.Extensions;
 using GraspControls;
 
 namespace SelneFen.Other.VipCard

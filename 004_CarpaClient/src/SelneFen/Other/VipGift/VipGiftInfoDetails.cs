@@ -6,7 +6,6 @@ using System.Runtime.CompilerServices;
 using System.Windows.Controls.Primitives;
 using System.Windows.Documents;
 using SelneFen;
-using SelneFenCommon.Info;
 using SelneFen.Common;
 using SelneFenScheme;
 using SelneFenScheme.DataImport;
@@ -18,7 +17,7 @@ using Carpa.Net;
 using Carpa.Collections;
 using System.Collections;
 using Galbenia.Windows.Common;
-using SelneFenScheme.Report;
+using CarpaClientScheme.Report;
 using GalbeniaServer.Other.VipGift.Proxy;
 
 

@@ -6,8 +6,7 @@ using System.Windows.Controls;
 using SelneFen;
 
 using Carpa.Collections;
-using Galbenia.Silverlight;
-using Galbenia.Compent.Security;
+using Carpa.Silverlight;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Gaml;
 using Galbenia.Windows.Controls;
@@ -15,7 +14,6 @@ using Galbenia.Windows.Controls;
 using CarpaServer.Utils;
 using CarpaServer.QP.Pose;
 using CarpaServer.QP.Pose.Proxy;
-using SelneFen.FinaReport;
 
 namespace SelneFen.QP.Pose
 {

@@ -7,7 +7,7 @@ using Galbenia.Windows.Controls;
 using Galbenia.Windows.Common;
 using CarpaServer.QP.Base.Proxy;
 
-using SelneFen.QP.QPSelector;
+using CarpaClient.QP.QPSelector;
 
 namespace SelneFen.QP.QP_Bill_Selector
 {

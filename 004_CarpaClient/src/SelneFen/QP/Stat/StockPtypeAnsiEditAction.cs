@@ -1,5 +1,4 @@
 using Carpa.Collections;
-using Galbenia.Navigations;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;

@@ -6,7 +6,6 @@ using GalbeniaServer.Report.ReportPage.Proxy;
 using Carpa.Collections;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.FormAction;
 using Galbenia.Windows.Gaml;
 using Galbenia.Windows.Controls.Primitives;
 using SelneFen;

@@ -4,7 +4,6 @@ using System.Windows;
 using System.Windows.Input;
 using Carpa.Collections;
 using Galbenia.Windows.Common;
-using Galbenia.Windows.Controls.Extensions;
 using Galbenia.Windows.Gaml;
 using Galbenia.Windows.Controls;
 using SelneFen;

@@ -11,7 +11,7 @@ using System.Text.RegularExpressions;
 using System.Windows.Data;
 using System.Windows.Input;
 using SelneFen.Base;
-using SelneFen.Plug;
+using CarpaClient.Plug;
 using CarpaServer.Test.Proxy;
 using Carpa.Net;
 using MessageBox = Galbenia.Windows.Common.MessageBox;
