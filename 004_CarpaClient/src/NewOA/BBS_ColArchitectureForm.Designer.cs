@@ -1,5 +1,4 @@
 namespace CarpaClient.NewOA {
-    using Carpa.Extensions;
     using Galbenia.Windows.Controls;
     
     

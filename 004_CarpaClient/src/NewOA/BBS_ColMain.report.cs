@@ -8,12 +8,9 @@ namespace CarpaClient.NewOA
 	using System.ComponentModel;
 	using System.Collections.Generic;
 	using Galbenia.Windows.Controls;
-	using Galbenia.Windows.Controls.Extensions;
 	using Galbenia.Windows.Common;
-	using Galbenia.Windows.Media;
 	using Carpa.Collections;
 	using Carpa.Net;
-	using Carpa.Reflection;
 	using CarpaClient.Plug;
 	using table = CarpaClient.NewOA.BBS_ColMainForm;
 	using CarpaServer.NewOA.Proxy;

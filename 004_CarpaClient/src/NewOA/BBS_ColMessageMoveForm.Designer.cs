@@ -2,7 +2,6 @@ namespace CarpaClient.NewOA {
 	using System;
 	using System.Windows.Controls;
 	using Galbenia.Windows.Controls;
-	using Galbenia.Windows.Controls.Scheduling;
 	
 	public class BBS_ColMessageMoveForm : Form {
 		protected override void InitializeAction() {

@@ -8,6 +8,7 @@ using CarpaClient.NewOA;
 using CarpaClient.Plug;
 using Galbenia.Windows.Common;
 using Carpa.Net;
+using SelneFen.NewOA;
 namespace CarpaClient.NewOA
 {
     public class BBS_ColMessageViewAction : PageAction<BBS_ColMessageViewForm, BBS_ColMessageViewServiceProxy>

@@ -1,3 +1,5 @@
+using DataGrid = Galbenia.Windows.Controls.DataGrid;
+using Label = Galbenia.Windows.Controls.Label;
 namespace CarpaClient.NewOA
 {
     using System;
@@ -7,7 +9,6 @@ namespace CarpaClient.NewOA
     using Galbenia.Windows.Controls;
     using CarpaClient.Controls;
     using CarpaClient.Utils;
-    using Galbenia.Windows.Controls.JSON;
 
 
     /// <summary>

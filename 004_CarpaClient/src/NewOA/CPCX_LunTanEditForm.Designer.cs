@@ -2,6 +2,8 @@ using System;
 using System.Windows;
 using System.Windows.Controls;
 using Galbenia.Windows.Controls;
+using Button = Galbenia.Windows.Controls.Button;
+using Image = Galbenia.Windows.Controls.Image;
 
 namespace CarpaClient.NewOA {
     public class CPCX_LunTanEditForm : Form {

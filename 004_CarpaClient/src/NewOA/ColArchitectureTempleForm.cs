@@ -1,3 +1,4 @@
+using DataGrid = Galbenia.Windows.Controls.DataGrid;
 namespace CarpaClient.NewOA
 {
     using System;
@@ -6,7 +7,6 @@ namespace CarpaClient.NewOA
     using System.Windows.Ink;
     using Galbenia.Windows.Controls;
     using CarpaClient.Utils;
-    using Galbenia.Windows.Controls.JSON;
 
 
     /// <summary>

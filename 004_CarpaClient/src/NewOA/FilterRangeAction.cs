@@ -3,12 +3,7 @@ namespace CarpaClient.NewOA
 	using System;  
 	using Carpa.Collections;
 	using Galbenia.Windows.Controls;
-	using Galbenia.Windows.Parameters;
-	using Carpa.Formula;
-	using Galbenia.Windows.Controls.Data;
-	using Galbenia.Windows.Services;
 	using Galbenia.Windows.Gaml;
-	using Carpa.Data;
 	using CarpaServer.NewOA.Proxy;
 	using CommonAttribute;
 	using Galbenia.Windows.Common;

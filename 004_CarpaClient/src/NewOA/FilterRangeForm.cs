@@ -6,7 +6,6 @@ namespace CarpaClient.NewOA
     using System.Windows.Ink;
     using Galbenia.Windows.Controls;
     using CarpaClient.Utils;
-    using Galbenia.Windows.Controls.JSON;
 
 
     /// <summary>

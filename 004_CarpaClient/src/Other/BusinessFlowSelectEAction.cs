@@ -3,7 +3,6 @@ namespace CarpaClient.Other
     using System.Windows.Controls;
     using System.ComponentModel;
     using Carpa.Collections;
-    using Carpa.ComponentModel.WebService;
     using CarpaClient.Tc;
     using CarpaServer.Other.Proxy;
     using Galbenia.Windows.Controls;

@@ -6,7 +6,6 @@ namespace CarpaClient.Other
 	using System.Windows.Media.Animation;
 	using System;
 	using Galbenia.Windows.Controls;
-	using Galbenia.Windows.Controls.Extensions;
 
     /// <summary>
     /// Shows one debt-collection record with its process steps; only ProcessBill is interactive.

@@ -6,7 +6,6 @@ namespace CarpaClient.Other
 	using System.Windows.Media.Animation;
 	using System;
 	using Galbenia.Windows.Controls;
-	using Galbenia.Windows.Controls.Extensions;
 
     /// <summary>
     /// Display-only form: two labels and no event wiring.

@@ -13,21 +13,10 @@ namespace CarpaClient.Other
 	using Galbenia.Windows.Controls.Primitives;
 	using Galbenia.Windows.Controls;
 	using CarpaClient.Controls;
-	using Carpa.Combination.Model;
-	using Carpa.Combination;
 	using Carpa.Collections;
-	using Galbenia.Windows.LogonModel;
-	using Carpa.Annotations;
-	using Carpa.Printing;
-	using Galbenia.Windows.Common.Controls;
-	using Carpa.Data;
-	using CarpaClient.Tc.Form;
-	using Carpa.Tc;
-	using CarpaServer.Scheme.Model;
 	using System.Linq;
 	using CarpaServer;
 	using CarpaClient;
-	using CarpaClient.Developer;
 	using GraspControls.Tc;
 	namespace SelveLio
 	{

@@ -11,6 +11,7 @@ using CarpaClientScheme;
 using CarpaClient;
 using System.Json;
 using GraspControls;
+using Label = Galbenia.Windows.Controls.Label;
 
 namespace CarpaClient.Other
 {

@@ -6,7 +6,6 @@ namespace CarpaClient.Other
 	using System.Windows.Media.Animation;
 	using System;
 	using Galbenia.Windows.Controls;
-	using Galbenia.Windows.Controls.Extensions;
 
     /// <summary>
     /// About form listing product, version, licence and contact details; its labels are filled by

@@ -14,6 +14,7 @@ using Newtonsoft.Json;
 using System.Net.NetworkInformation;
 using System.Linq.Expressions;
 using GraspControls;
+using Label = Galbenia.Windows.Controls.Label;
 
 namespace CarpaClient.Other
 {

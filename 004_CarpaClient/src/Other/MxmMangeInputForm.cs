@@ -6,7 +6,6 @@ namespace CarpaClient.Other
 	using System.Windows.Media.Animation;
 	using System;
 	using Galbenia.Windows.Controls;
-	using Galbenia.Windows.Controls.Extensions;
 
     /// <summary>
     /// Code-behind for a form whose layout defines controls by name; every field below is looked up

@@ -4,7 +4,6 @@ using System.Json;
 using System.Windows;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
-using Galbenia.Windows.Controls.Utils;
 using Carpa.Collections;
 using CarpaClientScheme.Base;
 using CarpaServer.Other.Proxy;

@@ -10,9 +10,6 @@ namespace CarpaClient.Other
     using System.Windows.Input;
     using System.Windows.Media.Animation;
 
-    using XWCommon;
-    using XWCLibrary.Common;
-    using XWSLibrary.Common;
     using Galbenia.Windows.Controls;
 
     /// <summary>

@@ -9,9 +9,6 @@ namespace CarpaClient.Other
     using System.Windows.Ink;
     using System.Windows.Media.Animation;
 
-    using XWCommon;
-    using XWCLibrary.Common;
-    using XWSLibrary.Common;
     using Galbenia.Windows.Controls;
 
     /// <summary>

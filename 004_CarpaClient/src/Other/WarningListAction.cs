@@ -21,6 +21,7 @@ using CarpaClient.BillRunner;
 using CarpaServer.Other.Proxy;
 using CarpaServer.Common.Proxy;
 using CarpaServerCommon.Common.Proxy;
+using MenuItem = Galbenia.Windows.Controls.MenuItem;
 
 namespace CarpaClient.Other
 {

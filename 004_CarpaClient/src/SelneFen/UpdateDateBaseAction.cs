@@ -4,6 +4,7 @@ using Galbenia.Windows.Gaml;
 using System.Windows;
 using Carpa.Net;
 using CarpaServer.Proxy;
+using CarpaClient;
 
 namespace SelneFen
 {

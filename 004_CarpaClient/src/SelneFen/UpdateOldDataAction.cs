@@ -7,9 +7,8 @@ namespace SelneFen
     using SelneFen;
     using SelneFen;
     using Galbenia.Windows.Controls;
-    using Galbenia.Windows.Extensions;
     using Galbenia.Windows;
-    using SelneFenScheme.Input;
+    using CarpaClientScheme.Input;
     using SelneFen.Common;
     using CarpaServer.Common.Proxy;
     using SelneFen.Common;

@@ -1,3 +1,4 @@
+using CarpaClient;
 #pragma warning disable 0169
 #pragma warning disable 1591
 namespace SelneFen
@@ -8,9 +9,8 @@ namespace SelneFen
     using SelneFen;
     using SelneFen;
     using Galbenia.Windows.Controls;
-    using Galbenia.Windows.Extensions;
     using Galbenia.Windows;
-    using SelneFenScheme.Input;
+    using CarpaClientScheme.Input;
     using SelneFen.Common;
     using CarpaServer.Common.Proxy;
     using SelneFen.Common;

@@ -10,6 +10,7 @@ using Galbenia.Windows.Gaml;
 
 
 using CarpaClient.Service;
+using SelneFen.Service;
 namespace CarpaClient.Service
 {
 	/// <summary>

@@ -1,7 +1,6 @@
 namespace CarpaClient.Service
 {
     using System;
-    using Carpa.BaseOcx;
     using Galbenia.Windows.Controls;
 
     /// <summary>

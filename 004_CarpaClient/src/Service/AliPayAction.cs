@@ -7,6 +7,7 @@ using CarpaServer.Service.Proxy;
 using Galbenia.Windows.Common;
 using Carpa.Collections;
 using CarpaClient.Plug;
+using SelneFen.Service;
 
 namespace CarpaClient.Service
 {

@@ -1,11 +1,8 @@
 namespace CarpaClient.Service
 {
     using System;
-    using Carpa.CommonAttribute.ActionPropertyAttribute;
-    using Carpa.CommonAttribute.FormPropertyAttribute;
     using Galbenia.Windows.Controls;
     using Galbenia.Windows.Controls.Primitives;
-    using Scheduler;
     
     
     /// <summary>

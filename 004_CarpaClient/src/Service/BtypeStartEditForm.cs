@@ -7,12 +7,10 @@ namespace CarpaClient.Service
     using System.Windows.Media.Animation;
 
     using Galbenia.Windows.Controls;
-    using Galbenia.Windows.Controls.XiWa;
     using CarpaClient.Utils;
     using Carpa.Silverlight;
     using Carpa.Silverlight.Framework;
 
-    using Carpa.Silverlight.Proxy.CarpaServer;
 
 	/// <summary>
 	/// Opening balance edit form for a business partner. It binds its fields, but no event handlers

@@ -1,7 +1,6 @@
 namespace CarpaClient.Service
 {
     using Galbenia.Windows.Controls;
-    using CarpaClient.Properties;
     using CarpaClient.Service;
     using System.IO.IsolatedStorage;
     using System.Windows.Browser;

@@ -6,11 +6,7 @@ namespace CarpaClient.Service
     using System.Windows.Ink;
     using System.Windows.Media.Animation;
     using System.Windows.Resources;
-    using Galbenia.Windows.Controls.XiWa;
-    using Carpa.Resources.Language;
     using Carpa.Proxy;
-    using Carpa.Proxy.Service;
-    using Carpa.Data;
     /// <summary>
     /// 建账窗口
     /// </summary>

@@ -1,15 +1,11 @@
 namespace CarpaClient.Service
 {
     using Galbenia.Windows.Controls;
-    using Galbenia.Windows.Controls.Extensions;
     using System;
     using System.Windows;
     using System.Windows.Ink;
     using System.Windows.Media.Animation;
     using System.Windows.Resources;
-    using Galbenia.Windows.Controls.XiWa;
-    using Carpa.Proxy.Utilitiessproxy;
-    using Carpa.Data;
     using Carpa.Proxy;
     
 

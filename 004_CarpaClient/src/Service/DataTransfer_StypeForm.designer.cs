@@ -8,7 +8,6 @@ namespace CarpaClient.Service {
     using Carpa.Silverlight;
     using Carpa.Silverlight.Framework;
     using CarpaClient.Service;
-    using CarpaClient.Service.Service_WebReference;
     using Galbenia.Windows.Controls;
     
     

@@ -7,6 +7,7 @@ using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using System.Collections;
 using Galbenia.Windows;
+using SelneFen.Service;
 
 
 namespace CarpaClient.Service

@@ -2,6 +2,7 @@ using System;
 using System.Windows;
 using System.Windows.Controls;
 using Galbenia.Windows.Controls;
+using Button = Galbenia.Windows.Controls.Button;
 
 namespace CarpaClient.Service {
     /// <summary>

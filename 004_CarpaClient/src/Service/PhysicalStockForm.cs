@@ -5,6 +5,8 @@ using System.Windows.Controls;
 using System.Windows.Browser;
 using Galbenia.Windows.Controls;
 using Carpa.Silverlight.Framework;       
+using Button = Galbenia.Windows.Controls.Button;
+using Label = Galbenia.Windows.Controls.Label;
 
 namespace CarpaClient.Service
 {

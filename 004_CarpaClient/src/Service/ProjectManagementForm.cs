@@ -4,10 +4,7 @@ namespace CarpaClient.Service
     using Carpa.Collections;
     using System;
     using Galbenia.Windows;
-    using Galbenia.Windows.Aero;
     using Galbenia.Windows.Controls;
-    using Galbenia.Windows.Controls.Behaviors;
-    using Galbenia.Windows.Extensions;
     using System.Diagnostics;
     using System.Windows;
     using System.Windows.Browser;

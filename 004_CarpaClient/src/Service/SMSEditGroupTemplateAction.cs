@@ -8,13 +8,9 @@ namespace CarpaClient.Service
     using system = global::System;
     using Galbenia.Windows.Controls;
     using Galbenia.Windows.Common;
-    using Carpa.BaseData;
-    using Carpa.Gaml.Action;
     using Carpa.Collections;
     using Galbenia.Windows.Gaml;
-    using Galbenia.Windows.Forms;
     using CarpaClient.Plug;
-    using News;
     #endregion
     public class SMSEditGroupTemplateAction : PageAction<SMSEditGroupTemplateForm,CarpaServer.Service.Proxy.SMSEditGroupTemplateServiceProxy>
     {

@@ -6,6 +6,7 @@ using Galbenia.Windows.Common;
 using Carpa.Collections;
 using CarpaServer.Service.Proxy;
 using Galbenia.Windows.Gaml;
+using SelneFen.Service;
 
 namespace CarpaClient.Service
 {

@@ -1,10 +1,10 @@
+using SelneFen.Service;
 namespace CarpaClient.Service
 {
     using System.Windows.Controls;
     using Galbenia.Windows.Controls;
     using Carpa.Collections;
     using Galbenia.Windows.Gaml;
-    using Carpa.Serializations;
     using CarpaClient.Plug;
     using CarpaServer.Service.Proxy;
     using CommonAttribute;

@@ -1,5 +1,6 @@
 using Galbenia.Windows.Controls;
 using CarpaClient.Plug;
+using SelneFen.Service;
 
 namespace CarpaClient.Service
 {

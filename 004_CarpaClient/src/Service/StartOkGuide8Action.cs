@@ -5,6 +5,7 @@ using CarpaClient.Service;
 using CarpaServer.Service.Proxy;
 using Galbenia.Windows;
 using Galbenia.Windows.Gaml;
+using SelneFen.Service;
 
 
 namespace CarpaClient.Service

@@ -2,12 +2,10 @@ namespace CarpaClient.Service
 {
     using Galbenia.Windows.Controls;
     using System;
-    using Carpa.Data;
     using System.Windows;
     using System.Windows.Ink;
     using System.Windows.Media.Animation;
     using System.Windows.Resources;
-    using Galbenia.Windows.Controls.XiWa;
 
     /// <summary>
     /// Grid screen with add, delete and edit buttons; the grid double-click and the edit button

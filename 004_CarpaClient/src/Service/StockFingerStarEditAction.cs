@@ -6,6 +6,7 @@ using CarpaServer.Service.Proxy;
 using Galbenia.Windows;
 using Galbenia.Windows.Gaml;
 using Carpa.Collections;
+using SelneFen.Service;
 namespace CarpaClient.Service
 {
 	/// <summary>

@@ -10,6 +10,7 @@ using Galbenia.Windows.Controls;
 using Galbenia.Windows.Controls.Primitives;
 using Galbenia.Windows.Gaml;
 using System.Collections.Generic;
+using SelneFen.Service;
 
 namespace CarpaClient.Service {
     /// <summary>

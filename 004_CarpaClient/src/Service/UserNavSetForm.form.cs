@@ -6,6 +6,8 @@ using System.Windows.Media.Animation;
 using Carpa.Silverlight;
 using Galbenia.Windows.Controls;
 using CarpaServer.Proxy;
+using CheckBox = Galbenia.Windows.Controls.CheckBox;
+using RadioButton = Galbenia.Windows.Controls.RadioButton;
 
 namespace CarpaClient.Service
 {

@@ -2,9 +2,7 @@ namespace CarpaClient.Service
 {
 	using System;
 	using CarpaClient.Service;
-	using Carpa.Client.Infrastructure;
 	using Galbenia.Windows.Controls;
-	using Carpa.XS.Rewrite.Js;
 	public class YearEndJmForm : Galbenia.Windows.Controls.Form
 	{
 		internal Galbenia.Windows.Controls.XWSelectorEdit Branch;

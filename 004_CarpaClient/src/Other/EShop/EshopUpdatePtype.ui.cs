@@ -1,3 +1,4 @@
+using CheckBox = Galbenia.Windows.Controls.CheckBox;
 namespace CarpaClient.Other.EShop {
     using System;
     using System.Windows;

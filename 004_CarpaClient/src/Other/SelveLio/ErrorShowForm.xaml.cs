@@ -9,6 +9,7 @@ using Galbenia.Windows.Controls;
 using Galbenia.Windows.Controls.Primitives;
 using System.Json;
 using System.Net.NetworkInformation;
+using Label = Galbenia.Windows.Controls.Label;
 
 namespace CarpaClient.Other.SelveLio
 {

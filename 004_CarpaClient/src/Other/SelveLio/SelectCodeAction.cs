@@ -4,6 +4,7 @@ using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
 using CarpaServer.Other.SelveLio.Proxy;
+using SelneFen.Other.SelveLio;
 
 
 namespace CarpaClient.Other.SelveLio

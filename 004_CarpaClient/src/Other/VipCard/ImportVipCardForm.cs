@@ -6,7 +6,6 @@ namespace CarpaClient.Other.VipCard
 	using System.Windows.Media.Animation;
 	using System;
 	using Galbenia.Windows.Controls;
-	using Galbenia.Windows.Controls.Extensions;
 
     /// <summary>
     /// Form with Creat and Import radio buttons; both report changes to one shared handler.

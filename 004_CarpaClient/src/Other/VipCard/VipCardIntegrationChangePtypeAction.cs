@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Collections;
 using System.ComponentModel;
 using System.Linq;
+using SelneFen.Other.VipCard;
 
 namespace CarpaClient.Other.VipCard
 {
@@ -10,7 +11,6 @@ namespace CarpaClient.Other.VipCard
     using Carpa.Net;
     using Common;
     using System.Windows;
-    using Biz;
     using Tc;
     using BillRunner;
     using CarpaClient.Base;

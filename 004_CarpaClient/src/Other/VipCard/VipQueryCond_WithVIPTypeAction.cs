@@ -12,6 +12,7 @@ using CarpaServer.Common.Proxy;
 using Carpa.Collections;
 using CarpaServer.Other.VipCard.Proxy;
 using CarpaClient;
+using SelneFen.Other.VipCard;
 
 namespace CarpaClient.Other.VipCard
 {

@@ -6,9 +6,7 @@ namespace CarpaClient.Other.VipGift
     using Galbenia.Windows.Controls;
     using CarpaClient.Common;
     using CarpaClient;
-    using CarpaClientCommon.CommonPages;
     using CarpaClient.Common;
-    using CarpaClientCommon.Dialog;
     using CarpaClientScheme;
     using CarpaClientScheme.Other;
     using CarpaServer.Other.VipGift.Proxy;

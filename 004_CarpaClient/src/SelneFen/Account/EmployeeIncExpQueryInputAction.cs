@@ -10,6 +10,7 @@ using SelneFen.Utils;
 using CarpaClient.Plug;
 using Carpa.Silverlight;
 using System.Windows.Controls;
+using CarpaClient.Account;
 namespace SelneFen.Account
 {
     /// <summary>

@@ -6,6 +6,7 @@ using CarpaServer.Account.Proxy;
 using Galbenia.Windows;
 using Galbenia.Windows.Common;
 using CarpaClient.Plug;
+using CarpaClient.Account;
 
 namespace SelneFen.Account
 {

@@ -7,6 +7,7 @@ using Galbenia.Windows;
 using Galbenia.Windows.Common;
 using Carpa.Silverlight;
 using CarpaClient.Plug;
+using CarpaClient.Account;
 
 namespace SelneFen.Account
 {

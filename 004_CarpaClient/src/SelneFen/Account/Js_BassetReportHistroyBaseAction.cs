@@ -11,6 +11,7 @@ using CarpaClient.Plug;
 using SelneFen.Common;
 using Galbenia.Common;
 using Carpa.Silverlight;
+using CarpaClient.Account;
 
 namespace SelneFen.Account
 {

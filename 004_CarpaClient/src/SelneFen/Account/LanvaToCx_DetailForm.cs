@@ -1,3 +1,4 @@
+using CarpaClient.Controls;
 namespace SelneFen.Account
 {
     using Galbenia.Windows.Controls;

@@ -13,6 +13,7 @@ using CarpaClient.Plug;
 using SelneFen.Utils;
 using System.ComponentModel;
 using Carpa.Silverlight;
+using CarpaClient.Account;
 namespace SelneFen.Account
 {
     /// <summary>

@@ -6,28 +6,19 @@ namespace SelneFen.Base
     using Carpa.Net;
     using Galbenia.Windows;
     using Galbenia.Windows.Controls;
-    using Galbenia.Windows.Events;
     using Galbenia.Windows.Gaml;
     using SelneFen;
-    using SelneFenScheme;
-    using SelneFenScheme.Input;
-    using SelneFenScheme.Report;
+    using CarpaClientScheme.Input;
+    using CarpaClientScheme.Report;
     using CarpaServer.Common;
     using CarpaServer.Common.Proxy;
-    using GalbeniaServerScheme;
     using GalbeniaServerScheme.Base;
     using GalbeniaServerScheme.Service;
-    using FluxJpeg.Core;
-    using FluxJpeg.Core.Filter;
     using Image = System.Windows.Controls.Image;
     using SelneFen.Other;
-    using Proxy.GalbeniaServer;
     using SelneFen;
-    using Galbenia.Tool.GsmsDesigner.GalbeniaServerScheme.Base;
     using Newtonsoft.Json.Linq;
-    using Galbenia.Collections.Tool;
     using SelneFen.Common;
-    using Galbenia.Tool;
     public partial class BackupStatementAction
     {
         public override void Initialize()

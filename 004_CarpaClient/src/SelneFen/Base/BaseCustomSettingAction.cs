@@ -6,6 +6,7 @@ using Galbenia.Windows.Gaml;
 using CarpaServer;
 using CarpaServer.Base;
 using CarpaServer.Base.Proxy;
+using CarpaClient.Base;
 
 namespace SelneFen.Base
 {

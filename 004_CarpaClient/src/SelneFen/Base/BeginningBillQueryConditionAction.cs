@@ -14,6 +14,7 @@ using SelneFen.Base;
 using System.Windows.Controls;
 using System.Windows.Browser;
 using Carpa.Collections;
+using CarpaClient.Base;
 
 #endregion Using Directives
 

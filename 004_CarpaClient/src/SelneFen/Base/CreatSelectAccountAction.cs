@@ -4,6 +4,7 @@ using CarpaServer.Base.Proxy;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
 using Carpa.Collections;
+using CarpaClient.Base;
 namespace SelneFen.Base
 {
     /// <summary>

@@ -1,13 +1,12 @@
+using CarpaClient.Base;
 namespace SelneFen.Base
 {
     using Carpa.Net;
     using Galbenia.Windows.Common;
     using Galbenia.Windows.Controls;
-    using Galbenia.Windows.Controls.Data;
-    using Galbenia.Windows.Controls.Forms;
     using Galbenia.Windows.Gaml;
     using SelneFen;
-    using SelneFen.Plug;
+    using CarpaClient.Plug;
     using CarpaServer.Base.Proxy;
     using System;
     using System.Runtime.CompilerServices;

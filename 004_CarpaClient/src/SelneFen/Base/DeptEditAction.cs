@@ -16,6 +16,7 @@ using SelneFen.Custom;
 using SelneFen.Report;
 using CarpaClient.Finance;
 using SelneFen.Utils;
+using CarpaClient.Base;
 namespace SelneFen.Base
 {
     public class DeptEditAction : PageAction<DeptEditForm, CarpaServer.Base.Proxy.DeptEditServiceProxy>

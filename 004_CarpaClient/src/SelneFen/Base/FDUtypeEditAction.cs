@@ -4,18 +4,14 @@ namespace SelneFen.Base
     using Carpa.Collections;
     using Carpa.Net;
     using SelneFen;
-    using SelneFenScheme;
-    using SelneFenScheme.Input;
-    using SelneFenScheme.Report;
+    using CarpaClientScheme.Input;
+    using CarpaClientScheme.Report;
     using CarpaServer.Base.Proxy;
     using Galbenia.Windows;
     using Galbenia.Windows.Common;
     using Galbenia.Windows.Controls;
     using CarpaServer.Common.Proxy;
-    using GalbeniaServerScheme;
 
-    using TableTypes;
-    using Galbenia.Tool.GsmsDesigner.GalbeniaServerScheme.Base;
     using System.Windows.Controls;
     using SelneFen.Report;
     using SelneFen.Common;

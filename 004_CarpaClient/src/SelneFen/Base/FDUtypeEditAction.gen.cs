@@ -1,3 +1,4 @@
+using CarpaClient.Base;
 #pragma warning disable 0169
 #pragma warning disable 1591
 namespace SelneFen.Base
@@ -7,11 +8,9 @@ namespace SelneFen.Base
     using System.Windows;
     using Galbenia.Windows;
     using Galbenia.Windows.Controls;
-    using Galbenia.Windows.Events;
     using Galbenia.Windows.Gaml;
     using System.Windows.Browser;
 
-    using SelneFenScheme;
     using SelneFen;
 using SelneFen.Common;
 

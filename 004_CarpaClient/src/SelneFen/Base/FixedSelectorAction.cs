@@ -4,6 +4,7 @@ using Carpa.Collections;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using CarpaServer.Base.Proxy;
+using CarpaClient.Base;
 
 namespace SelneFen.Base
 {

@@ -2,6 +2,7 @@ using System;
 using Galbenia.Windows.Controls;
 using CarpaServer.Base.Proxy;
 using Galbenia.Windows.Common;
+using CarpaClient.Base;
 
 namespace SelneFen.Base
 {

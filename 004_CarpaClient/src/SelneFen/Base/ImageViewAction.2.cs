@@ -5,10 +5,8 @@ namespace SelneFen.Base
     using Galbenia.Windows;
     using Galbenia.Windows.Controls;
     using Galbenia.Windows.Common;
-    using SelneFenScheme;
     using SelneFen;
     using Galbenia.Windows.Gaml;
-    using Galbenia.Collections.HashFilters;
     using CarpaServer.Base.Proxy;
     using GalbeniaServerScheme.Base;
     using System.Windows;
@@ -17,10 +15,8 @@ namespace SelneFen.Base
     using SelneFen.Common;
     using CarpaServer.Common.Proxy;
     using SelneFen.Common;
-    using FluxJpeg.Core;
     using System.Windows.Controls;
     using System.Windows.Threading;
-    using SelneFen.XWGsms2008.PageAction;
 using Galbenia.Windows.Controls.Primitives;
 using SelneFen.Coupon;
 partial class ImageViewAction

@@ -3,6 +3,7 @@ using System.Windows;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Common;
 using CarpaServer.Base.Proxy;
+using CarpaClient.Base;
 
 namespace SelneFen.Base
 {

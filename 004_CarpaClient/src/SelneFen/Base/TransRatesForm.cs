@@ -1,18 +1,9 @@
 namespace SelneFen.Base
 {
     using Galbenia;
-    using Galbenia.Core;
-    using Galbenia.Compatible;
-    using Galbenia.VData;
-    using Galbenia.VData.Schema;
     using Galbenia.Windows;
     using Galbenia.Windows.Controls;
     using Galbenia.Windows.Controls.Primitives;
-    using Galbenia.Windows.Data;
-    using Galbenia.Windows.Drawing;
-    using Galbenia.Windows.Input;
-    using Galbenia.Windows.Mvc;
-    using Galbenia.Windows.Mvc.Events;
 
     /// <summary>
     /// Exchange rate grid; btnOk hands the grid's values to TransRatesAction.doOk.

@@ -6,11 +6,11 @@ using SelneFen.Custom;
 using SelneFen.Other;
 using SelneFen.Report;
 using SelneFen;
-using SelneFenScheme;
 using CarpaServer.Base.Proxy;
 using CarpaServer.Common.Proxy;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Gaml;
+using CarpaClient.Base;
 
 namespace SelneFen.Base
 {

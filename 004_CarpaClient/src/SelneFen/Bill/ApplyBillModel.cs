@@ -4,6 +4,7 @@ using SelneFenScheme.Bill;
 using CarpaServer.Common;
 using SelneFenScheme.BillImport;
 using System.Windows.Controls;
+using CarpaClient.Bill;
 
 namespace SelneFen.Bill
 {

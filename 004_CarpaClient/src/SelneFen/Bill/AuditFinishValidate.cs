@@ -6,7 +6,6 @@ using System.Windows.Controls;
 using Carpa.Net;
 using Carpa.Collections;
 using Galbenia.Windows.Controls;
-using SelneFenScheme;
 using SelneFenScheme.Bill;
 using SelneFenScheme.Bill.Uilts;
 using GalbeniaServerScheme.Bill.BExpress;

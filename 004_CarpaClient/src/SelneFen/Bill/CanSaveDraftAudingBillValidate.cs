@@ -1,4 +1,3 @@
-using SelneFenScheme;
 using SelneFenScheme.Bill;
 using SelneFenScheme.Bill.Uilts;
 using GalbeniaServerScheme.Bill.BExpress;

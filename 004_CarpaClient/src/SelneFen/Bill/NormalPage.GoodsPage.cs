@@ -8,7 +8,6 @@ using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using SelneFen.Other;
 using SelneFen;
-using SelneFenScheme;
 using SelneFenScheme.Bill;
 using CarpaServer.Common.Proxy;
 using GalbeniaServerScheme.Bill.Proxy;

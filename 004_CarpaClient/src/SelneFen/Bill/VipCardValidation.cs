@@ -1,6 +1,5 @@
 using System;
 using Carpa.Collections;
-using SelneFenScheme;
 using SelneFenScheme.Bill;
 using Galbenia.Windows.Controls;
 using SelneFenScheme.Bill.Uilts;

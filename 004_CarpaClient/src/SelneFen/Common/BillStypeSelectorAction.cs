@@ -7,6 +7,7 @@ using CarpaServer.Common;
 using CarpaServer.Common.Proxy;
 using SelneFen.Base;
 using GalbeniaServer.Dubiz.Proxy;
+using CarpaClient.Common;
 
 namespace SelneFen.Common
 {

@@ -1,18 +1,9 @@
 namespace SelneFen.Common
 {
     using Galbenia;
-    using Galbenia.Core;
-    using Galbenia.Compatible;
-    using Galbenia.VData;
-    using Galbenia.VData.Schema;
     using Galbenia.Windows;
     using Galbenia.Windows.Controls;
     using Galbenia.Windows.Controls.Primitives;
-    using Galbenia.Windows.Data;
-    using Galbenia.Windows.Drawing;
-    using Galbenia.Windows.Input;
-    using Galbenia.Windows.Mvc;
-    using Galbenia.Windows.Mvc.Events;
 
     /// <summary>
     /// Notice selector with a text filter and a multi-select grid.

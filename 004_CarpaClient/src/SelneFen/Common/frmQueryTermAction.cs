@@ -2,7 +2,6 @@ using System;
 
 using Galbenia.Windows;
 using CarpaServer.Common.Proxy;
-using SelneFenScheme;
 using SelneFen;
 using Carpa.Collections;
 using CarpaClientScheme.Input;

@@ -10,6 +10,7 @@ using Carpa.Collections;
 using Galbenia.Windows.Controls;
 using System.Collections.ObjectModel;
 using System.Reflection;
+using CarpaClient.Controls;
 
 #endregion
 

@@ -1,18 +1,9 @@
 namespace SelneFen.Coupon
 {
     using Galbenia;
-    using Galbenia.Core;
-    using Galbenia.Compatible;
-    using Galbenia.VData;
-    using Galbenia.VData.Schema;
     using Galbenia.Windows;
     using Galbenia.Windows.Controls;
     using Galbenia.Windows.Controls.Primitives;
-    using Galbenia.Windows.Data;
-    using Galbenia.Windows.Drawing;
-    using Galbenia.Windows.Input;
-    using Galbenia.Windows.Mvc;
-    using Galbenia.Windows.Mvc.Events;
 
     /// <summary>
     /// Coupon query condition form with a scheme panel, a date range, a type selector and three

@@ -12,9 +12,10 @@ using CarpaServer.Coupon.Proxy;
 
 using System.Linq;
 using System.Windows.Controls;
+using CarpaClient.Coupon;
 
 namespace SelneFen.Coupon {
-    using SelneFen.Plug;
+    using CarpaClient.Plug;
 
     /// <summary>
     /// Edits opening (initial) coupon codes. Changes are blocked once a code has been used in a

@@ -12,6 +12,7 @@ using Galbenia.Windows.Common;
 using SelneFen.AC;
 using Galbenia.Windows.Gaml;
 using CarpaClient.Plug;
+using CarpaClient.Coupon;
 
 namespace SelneFen.Coupon
 {

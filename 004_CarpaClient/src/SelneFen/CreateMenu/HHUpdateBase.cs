@@ -4,6 +4,7 @@ using CarpaServer.Proxy;
 using SelneFen.Base;
 using SelneFen;
 using Galbenia.Windows.Controls;
+using CarpaClient.CreateMenu;
 
 namespace SelneFen.CreateMenu
 {

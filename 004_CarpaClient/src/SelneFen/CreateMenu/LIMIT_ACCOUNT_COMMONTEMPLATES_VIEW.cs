@@ -1,5 +1,6 @@
 using CarpaClient.Plug;
 using SelneFen.AC;
+using CarpaClient.CreateMenu;
 
 namespace SelneFen.CreateMenu
 {

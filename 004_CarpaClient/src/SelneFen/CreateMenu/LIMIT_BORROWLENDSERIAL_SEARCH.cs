@@ -1,6 +1,7 @@
 using CarpaClient.Plug;
 using SelneFen.Serial;
 using Galbenia.Windows.Controls;
+using CarpaClient.CreateMenu;
 
 namespace SelneFen.CreateMenu
 {

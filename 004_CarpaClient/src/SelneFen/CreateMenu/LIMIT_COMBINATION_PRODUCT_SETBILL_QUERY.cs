@@ -1,5 +1,6 @@
 using CarpaClient.Plug;
 using SelneFen.Sale;
+using CarpaClient.CreateMenu;
 
 namespace SelneFen.CreateMenu
 {

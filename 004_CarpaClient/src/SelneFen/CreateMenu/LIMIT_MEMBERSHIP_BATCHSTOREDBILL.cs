@@ -1,6 +1,7 @@
 using CarpaClient.Plug;
 using SelneFen.QP.Nvip;
 using Galbenia.Windows.Common;
+using CarpaClient.CreateMenu;
 
 namespace SelneFen.CreateMenu
 {

@@ -1,6 +1,7 @@
 using CarpaClient.Plug;
 using SelneFen.PriceInfo;
 using Carpa.Collections;
+using CarpaClient.CreateMenu;
 
 namespace SelneFen.CreateMenu
 {

@@ -1,5 +1,6 @@
 using SelneFen.PriceInfo;
 using CarpaClient.Plug;
+using CarpaClient.CreateMenu;
 
 namespace SelneFen.CreateMenu
 {

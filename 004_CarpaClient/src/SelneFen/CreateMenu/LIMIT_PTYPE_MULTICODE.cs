@@ -1,6 +1,7 @@
 using CarpaClient.Plug;
 using SelneFen.PriceProtect;
 using Carpa.Collections;
+using CarpaClient.CreateMenu;
 
 namespace SelneFen.CreateMenu
 {

@@ -1,5 +1,6 @@
 using CarpaClient.Plug;
 using SelneFen.PriceProtect;
+using CarpaClient.CreateMenu;
 
 namespace SelneFen.CreateMenu
 {

@@ -1,5 +1,6 @@
 using CarpaClient.Plug;
 using SelneFen.Serial;
+using CarpaClient.CreateMenu;
 
 namespace SelneFen.CreateMenu
 {

@@ -1,6 +1,7 @@
 using SelneFen.PriceInfo;
 using CarpaClient.Plug;
 using Carpa.Collections;
+using CarpaClient.CreateMenu;
 
 namespace SelneFen.CreateMenu
 {

@@ -1,5 +1,6 @@
 using Galbenia.Windows.Controls;
 using CarpaClient.Plug;
+using CarpaClient.CreateMenu;
 
 namespace SelneFen.CreateMenu
 {

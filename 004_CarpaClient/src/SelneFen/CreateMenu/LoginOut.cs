@@ -1,4 +1,5 @@
 using SelneFen.Common;
+using CarpaClient.CreateMenu;
 
 namespace SelneFen.CreateMenu
 {

@@ -2,6 +2,7 @@ using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using Carpa.Collections;
 using SelneFen.Report.SalePeriod;
+using CarpaClient.CreateMenu;
 
 namespace SelneFen.CreateMenu
 {

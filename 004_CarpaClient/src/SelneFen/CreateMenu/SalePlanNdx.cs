@@ -5,6 +5,7 @@ using Carpa.Collections;
 using SelneFen.Report.SalePeriod;
 using SelneFen.Common;
 using SelneFen;
+using CarpaClient.CreateMenu;
 
 namespace SelneFen.CreateMenu
 {

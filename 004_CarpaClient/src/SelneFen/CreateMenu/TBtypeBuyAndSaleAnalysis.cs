@@ -4,6 +4,7 @@ using Galbenia.Windows.Controls;
 using SelneFen.Report;
 using SelneFen.Common;
 using CarpaClientScheme.Input;
+using CarpaClient.CreateMenu;
 
 namespace SelneFen.CreateMenu
 {

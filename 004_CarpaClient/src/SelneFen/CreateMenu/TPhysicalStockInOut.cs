@@ -5,6 +5,7 @@ using Carpa.Collections;
 using SelneFen.Report;
 using CarpaClientScheme.Input;
 using SelneFen;
+using CarpaClient.CreateMenu;
 namespace SelneFen.CreateMenu
 {
     /// <summary>

@@ -7,6 +7,7 @@ using CarpaClient.Tc;
 using SelneFen.Report;
 using SelneFen.Common;
 using CarpaClientScheme.Input;
+using CarpaClient.CreateMenu;
 
 namespace SelneFen.CreateMenu
 {

@@ -6,6 +6,7 @@ using SelneFen.Report;
 using CarpaClientScheme.Input;
 using SelneFen.Common;
 using SelneFen;
+using CarpaClient.CreateMenu;
 
 namespace SelneFen.CreateMenu
 {

@@ -6,6 +6,7 @@ using SelneFen.Report;
 using CarpaClient.Tc;
 using SelneFen;
 using CarpaClientScheme.Input;
+using CarpaClient.CreateMenu;
 
 namespace SelneFen.CreateMenu
 {

@@ -1,4 +1,5 @@
 using SelneFen;
+using CarpaClient.CreateMenu;
 
 namespace SelneFen.CreateMenu
 {

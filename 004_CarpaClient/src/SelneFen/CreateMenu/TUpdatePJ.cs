@@ -1,5 +1,6 @@
 using SelneFen;
 using Galbenia.Windows.Controls;
+using CarpaClient.CreateMenu;
 
 namespace SelneFen.CreateMenu
 {

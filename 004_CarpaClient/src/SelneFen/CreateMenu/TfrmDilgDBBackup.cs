@@ -1,5 +1,6 @@
 using SelneFen.Base;
 using SelneFen;
+using CarpaClient.CreateMenu;
 
 namespace SelneFen.CreateMenu
 {

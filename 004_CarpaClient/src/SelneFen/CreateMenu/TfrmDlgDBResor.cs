@@ -2,6 +2,7 @@ using SelneFen.Base;
 using SelneFen;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
+using CarpaClient.CreateMenu;
 
 namespace SelneFen.CreateMenu
 {

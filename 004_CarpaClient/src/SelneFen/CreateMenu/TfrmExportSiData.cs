@@ -1,4 +1,5 @@
 using Galbenia.Windows.Controls;
+using CarpaClient.CreateMenu;
 
 namespace SelneFen.CreateMenu
 {

@@ -5,6 +5,7 @@ using Carpa.Collections;
 using SelneFen.Report;
 using SelneFen.Report.ReportPage;
 using SelneFen;
+using CarpaClient.CreateMenu;
 
 namespace SelneFen.CreateMenu
 {

@@ -3,6 +3,7 @@ using Galbenia.Windows.Controls;
 using Carpa.Collections;
 using SelneFen.Report;
 using SelneFen;
+using CarpaClient.CreateMenu;
 
 namespace SelneFen.CreateMenu
 {

@@ -1,6 +1,7 @@
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using SelneFen.Report;
+using CarpaClient.CreateMenu;
 
 namespace SelneFen.CreateMenu
 {

@@ -8,6 +8,7 @@ using Carpa.Collections;
 using SelneFen.Common;
 using CarpaClientScheme.Input;
 using SelneFen;
+using CarpaClient.CreateMenu;
 
 namespace SelneFen.CreateMenu
 {

@@ -1,5 +1,6 @@
 using Galbenia.Windows.Common;
 using SelneFen;
+using CarpaClient.CreateMenu;
 
 namespace SelneFen.CreateMenu
 {

@@ -2,6 +2,7 @@ using Galbenia.Windows.Common;
 using SelneFen.Other;
 using SelneFen;
 using Galbenia.Windows.Controls;
+using CarpaClient.CreateMenu;
 
 namespace SelneFen.CreateMenu
 {

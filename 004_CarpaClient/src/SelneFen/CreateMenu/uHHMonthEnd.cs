@@ -4,6 +4,7 @@ using SelneFen;
 using CarpaServer.Base.Proxy;
 using Galbenia.Windows.Controls;
 using System;
+using CarpaClient.CreateMenu;
 
 namespace SelneFen.CreateMenu
 {

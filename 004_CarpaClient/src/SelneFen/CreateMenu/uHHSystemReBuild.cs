@@ -4,6 +4,7 @@ using Galbenia.Windows.Common;
 using System;
 using Galbenia.Windows.Controls;
 using CarpaServer.Base.Proxy;
+using CarpaClient.CreateMenu;
 
 namespace SelneFen.CreateMenu
 {

@@ -5,6 +5,7 @@ using System;
 using Galbenia.Windows.Controls;
 using System.Json;
 using CarpaServer.Base.Proxy;
+using CarpaClient.CreateMenu;
 
 namespace SelneFen.CreateMenu
 {

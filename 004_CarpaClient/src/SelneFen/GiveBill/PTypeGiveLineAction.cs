@@ -9,6 +9,7 @@ using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
 using Carpa.Collections;
 using CarpaServer.GiveBill.Proxy;
+using CarpaClient.GiveBill;
 
 namespace SelneFen.GiveBill
 {

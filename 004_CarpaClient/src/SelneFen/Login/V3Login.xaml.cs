@@ -20,6 +20,7 @@ using CarpaServer.Utils.Proxy;
 using Carpa.Silverlight;
 using CarpaClient.Plug;
 using CarpaClient.Print;
+using CarpaClient.Login;
 
 
 namespace SelneFen.Login

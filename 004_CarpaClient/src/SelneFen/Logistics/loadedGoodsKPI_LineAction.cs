@@ -14,10 +14,11 @@ using CarpaServer.Logistics;
 using CarpaServer.Logistics.Proxy;
 
 using Visifire.Charts;
+using CarpaClient.Logistics;
 
 namespace SelneFen.Logistics
 {
-    using SelneFen.Plug;
+    using CarpaClient.Plug;
 
 	/// <summary>
 	/// Loading-staff KPI summary by employee. Its date range comes from the opening page, so

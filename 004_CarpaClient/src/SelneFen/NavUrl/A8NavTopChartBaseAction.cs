@@ -4,6 +4,7 @@ using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
 using CarpaServer.Stat;
 using CarpaServer.Stat.Proxy;
+using CarpaClient.NavUrl;
 
 namespace SelneFen.NavUrl
 {

@@ -9,6 +9,7 @@ using CarpaServer.NewOA.Proxy;
 using ZalmeZa.Proxy;
 using Carpa.Net;
 using Carpa.Collections;
+using CarpaClient.NewOA;
 
 namespace SelneFen.NewOA
 {

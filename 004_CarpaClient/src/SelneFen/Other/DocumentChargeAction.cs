@@ -11,6 +11,7 @@ using SelneFen;
 using SelneFen.Common;
 using CarpaServer.Other.Proxy;
 using CarpaServer.Common.Proxy;
+using CarpaClient.Other;
 
 namespace SelneFen.Other
 {

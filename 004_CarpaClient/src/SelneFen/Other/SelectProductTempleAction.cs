@@ -9,6 +9,7 @@ using SelneFen;
 using SelneFenScheme.Bill;
 
 using CarpaServer.Other.Proxy;
+using CarpaClient.Other;
 
 namespace SelneFen.Other
 {

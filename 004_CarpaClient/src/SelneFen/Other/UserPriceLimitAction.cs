@@ -11,6 +11,7 @@ using Galbenia.Windows.Common;
 using SelneFen.Common;
 using CarpaServer.Common.Proxy;
 using SelneFen;
+using CarpaClient.Other;
 namespace SelneFen.Other
 {
     public class UserPriceLimitAction : PageAction<UserPriceLimitForm, UserPriceLimitServiceProxy>

@@ -7,6 +7,7 @@ using Galbenia.Windows.Gaml;
 using CarpaClient.Plug;
 using CarpaServer.PriceProtect.Proxy;
 using CommonAttribute;
+using CarpaClient.PriceProtect;
 
 namespace SelneFen.PriceProtect
 {

@@ -8,10 +8,11 @@ using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
 
 using CarpaServer.PromoForBill;
+using CarpaClient.PromoForBill;
 
 namespace SelneFen.PromoForBill{
 
-    using SelneFen.Plug;
+    using CarpaClient.Plug;
 
 	/// <summary>
 	/// Spend-threshold discount dialog that returns the chosen promotion row to the bill through

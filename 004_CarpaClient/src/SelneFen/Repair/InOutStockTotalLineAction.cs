@@ -6,6 +6,7 @@ using SelneFen.Common;
 using CarpaClient.Plug;
 using SelneFen.Utils;
 using CarpaServer.Repair.Proxy;
+using CarpaClient.Repair;
 
 namespace SelneFen.Repair
 {

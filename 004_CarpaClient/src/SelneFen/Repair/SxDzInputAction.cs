@@ -4,6 +4,7 @@ using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
 using CarpaClient.Plug;
 using CarpaServer.Repair.Proxy;
+using CarpaClient.Repair;
 
 namespace SelneFen.Repair
 {

@@ -19,6 +19,7 @@ using SelneFen.Matrl.Proxy;
 using SelneFen.Common;
 using SelneFen.LendBorrow;
 using CarpaClient.Plug;
+using CarpaClient.Repair;
 
 namespace SelneFen.Repair
 {

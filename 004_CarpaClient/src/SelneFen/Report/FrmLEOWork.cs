@@ -5,7 +5,6 @@ using Carpa.Collections;
 using Galbenia.Windows.Controls;
 using GraspControls;
 using SelneFen.Common;
-using SelneFenScheme;
 using SelneFen;
 using CarpaClientScheme.Input;
 using System.Windows.Input;

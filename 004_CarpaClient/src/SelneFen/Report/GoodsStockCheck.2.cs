@@ -1,28 +1,15 @@
 namespace SelneFen.Report
 {
     using Carpa.Collections;
-    using Galbenia.Data;
-    using Galbenia.Extensions;
-    using Galbenia.Grid;
     using Carpa.Net;
-    using Galbenia.Resources;
-    using Galbenia.RIA.Navigation;
-    using Galbenia.Silverlight.Controls;
-    using Galbenia.Silverlight.Extensions;
-    using Galbenia.Silverlight.Navigation;
     using Galbenia.Windows.Common;
     using Galbenia.Windows.Controls;
-    using Galbenia.Windows.Scripting;
-    using SelneFen.BaseForm;
-    using SelneFen.BillRunner;
+    using CarpaClient.BillRunner;
     using SelneFen.Common;
-    using SelneFen.Print;
-    using SelneFen.VoucherRunner;
+    using CarpaClient.Print;
     using SelneFen;
     using SelneFen.Controls;
-    using SelneFenCommon.Controls.Models;
-    using SelneFenCommon.UIEditor;
-    using SelneFenScheme.Report;
+    using CarpaClientScheme.Report;
     using CarpaServer.Report.Proxy;
     using CarpaServer.Common.Proxy;
     using System;

@@ -17,6 +17,7 @@ using Galbenia.Windows.Common;
 using SelneFen.Other;
 using CarpaClient.Tc;
 using Newtonsoft.Json;
+using CarpaClientScheme.Report;
 
 namespace SelneFen.Report
 {

@@ -11,7 +11,6 @@ using System.Windows.Media.Animation;
 
 using Galbenia.Windows.Controls;
 using CarpaClientScheme.Report;
-using SelneFenScheme;
 using SelneFen;
 using SelneFen.Common;
 using SelneFen.Common;

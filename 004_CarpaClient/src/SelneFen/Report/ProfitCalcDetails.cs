@@ -15,7 +15,6 @@ using CarpaServer.Common.Proxy;
 using Newtonsoft.Json.Linq;
 using Galbenia.Windows;
 using Newtonsoft.Json;
-using GalbeniaServerScheme;
 using GraspControls;
 using CarpaClient.BillRunner;
 using SelneFenScheme.Query;

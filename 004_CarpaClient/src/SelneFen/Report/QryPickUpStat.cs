@@ -14,7 +14,6 @@ using CarpaServer.Common;
 using CarpaServer.Common.Proxy;
 using Newtonsoft.Json.Linq;
 using Galbenia.Windows;
-using GalbeniaServerScheme;
 using CarpaClientScheme.Input;
 using SelneFen.Common;
 using SelneFen.Common;

@@ -22,6 +22,7 @@ using System.Windows.Input;
 using System.Windows.Ink;
 using System.Windows.Documents;
 using GraspControls;
+using CarpaClient.Report;
 
 namespace SelneFen.Report
 {

@@ -1,3 +1,4 @@
+using SelneFen.SysUtils;
 namespace SelneFen.Report
 {
     using System;
@@ -12,17 +13,10 @@ namespace SelneFen.Report
 
     using Carpa;
     using Carpa.Collections;
-    using Carpa.Message;
-    using Carpa.Resources;
-    using Carpa.Security;
-    using Galbenia.Serialization;
     using Galbenia.Windows;
     using Galbenia.Windows.Controls;
     using Galbenia.Windows.Controls.Primitives;
-    using Carpa.CarpaLoader;
-    using Galbenia.Windows.Controls.XiWa;
 
-    using DalreMex.AppUtils;
     using DalreMex.Base;
     using DalreMex.SysUtils;
 

@@ -5,6 +5,7 @@ using CarpaServer.Report.Proxy;
 using Galbenia.Windows.Gaml;
 using System.IO;
 using CarpaClientScheme.Report;
+using CarpaClient.Report;
 
 namespace SelneFen.Report
 {

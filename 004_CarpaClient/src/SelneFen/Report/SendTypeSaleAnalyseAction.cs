@@ -14,6 +14,7 @@ using SelneFen.Controls;
 using DalreMex.Base;
 using DalreMex.SysUtils;
 using CheckBox = Galbenia.Windows.Controls.CheckBox;
+using Control = Galbenia.Windows.Controls.Control;
 
 namespace SelneFen.Report
 {

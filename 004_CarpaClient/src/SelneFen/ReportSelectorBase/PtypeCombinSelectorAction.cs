@@ -14,9 +14,10 @@ using Galbenia.Windows.Gaml;
 
 using CarpaServer.ReportSelectorBase;
 using CarpaServer.ReportSelectorBase.Proxy;
+using CarpaClient.ReportSelectorBase;
 
 namespace SelneFen.ReportSelectorBase{
-    using SelneFen.Plug;
+    using CarpaClient.Plug;
 
     /// <summary>
     /// Category picker. In multi-select mode ("ismore") it folds the chosen rows into one

@@ -11,6 +11,7 @@ using SelneFen.Base;
 using Carpa.Collections;
 using Galbenia.Windows.Common;
 using SelneFen;
+using CarpaClient.SMS;
 
 namespace SelneFen.SMS
 {

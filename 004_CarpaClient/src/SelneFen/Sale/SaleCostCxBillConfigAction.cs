@@ -3,6 +3,7 @@ using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
 using CarpaServer.Sale.Proxy;
+using CarpaClient.Sale;
 
 namespace SelneFen.Sale
 {

@@ -9,6 +9,7 @@ using Carpa.Net;
 using SelneFen.Utils;
 using Carpa.Collections;
 using CarpaClient.Plug;
+using CarpaClient.Sale;
 
 namespace SelneFen.Sale
 {

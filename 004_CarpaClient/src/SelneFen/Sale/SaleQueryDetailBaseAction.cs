@@ -7,6 +7,7 @@ using Carpa.Collections;
 using CarpaClient.Plug;
 using Galbenia.Windows.Common;
 using SelneFen.Utils;
+using CarpaClient.Sale;
 
 namespace SelneFen.Sale
 {

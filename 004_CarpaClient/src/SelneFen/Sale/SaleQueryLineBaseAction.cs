@@ -6,6 +6,7 @@ using Galbenia.Windows.Gaml;
 using SelneFen.Common;
 using CarpaClient.Plug;
 using CarpaServer.Sale.Proxy;
+using CarpaClient.Sale;
 
 namespace SelneFen.Sale
 {

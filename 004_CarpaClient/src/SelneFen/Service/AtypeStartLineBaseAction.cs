@@ -11,6 +11,7 @@ using SelneFen.Report;
 
 using SelneFen.Stock;
 using CarpaClient.Plug;
+using CarpaClient.Service;
 
 
 namespace SelneFen.Service

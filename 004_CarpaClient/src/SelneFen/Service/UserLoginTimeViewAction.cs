@@ -2,6 +2,7 @@ using System.Windows;
 using Galbenia.Windows.Controls;
 using CarpaServer.Service.Proxy;
 using CarpaClient.Plug;
+using CarpaClient.Service;
 
 
 namespace SelneFen.Service

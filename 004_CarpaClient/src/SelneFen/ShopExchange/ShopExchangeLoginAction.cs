@@ -12,6 +12,7 @@ using CarpaServer;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
 using System.Windows.Browser;
+using CarpaClient.ShopExchange;
 namespace SelneFen.ShopExchange
 {
     /// <summary>

@@ -13,6 +13,7 @@ using CarpaServer;
 using Galbenia.Windows.Controls;
 using System.Windows.Browser;
 using Galbenia.Windows.Gaml;
+using CarpaClient.Start;
 
 namespace SelneFen.Start
 {

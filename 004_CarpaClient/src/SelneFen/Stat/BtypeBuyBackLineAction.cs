@@ -12,6 +12,7 @@ using Galbenia.Web;
 using CommonAttribute;
 using CarpaServer.Stat;
 using Galbenia.Windows;
+using CarpaClient.Stat;
 
 namespace SelneFen.Stat
 {       

@@ -13,6 +13,7 @@ using Galbenia.Common;
 using CarpaServer.Stat.Proxy;
 
 using Galbenia;
+using CarpaClient.Stat;
 
 
 namespace SelneFen.Stat

@@ -11,6 +11,7 @@ using System;
 using System.ComponentModel;
 using System.Windows;
 using System.Json;
+using CarpaClient.Stat;
 
 namespace SelneFen.Stat
 {

@@ -11,6 +11,7 @@ using System.Json;
 using Galbenia.Web;
 using CommonAttribute;
 using CarpaServer.Stat;
+using CarpaClient.Stat;
 
 namespace SelneFen.Stat
 {    

@@ -7,6 +7,7 @@ using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
 using CarpaClient.Plug;
 using CarpaServer.Stock.Proxy;
+using CarpaClient.Stock;
 
 namespace SelneFen.Stock
 {

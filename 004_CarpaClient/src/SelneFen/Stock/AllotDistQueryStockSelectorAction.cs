@@ -7,6 +7,7 @@ using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
 using CarpaServer.Stock.Proxy;
+using CarpaClient.Stock;
 
 namespace SelneFen.Stock
 {

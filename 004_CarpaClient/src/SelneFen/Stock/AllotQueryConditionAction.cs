@@ -11,6 +11,7 @@ using Galbenia.Windows.Gaml;
 using CarpaServer.Stock.Proxy;
 using CarpaClient.Plug;
 using SelneFen.Sale;
+using CarpaClient.Stock;
 
 namespace SelneFen.Stock
 {

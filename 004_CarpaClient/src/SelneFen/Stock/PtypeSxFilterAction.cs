@@ -6,6 +6,7 @@ using Galbenia.Common;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
 using CarpaServer.Stock.Proxy;
+using CarpaClient.Stock;
 
 namespace SelneFen.Stock
 {

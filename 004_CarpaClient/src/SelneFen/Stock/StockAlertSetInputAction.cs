@@ -8,6 +8,7 @@ using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
 using CarpaServer.Stock.Proxy;
+using CarpaClient.Stock;
 
 namespace SelneFen.Stock
 {

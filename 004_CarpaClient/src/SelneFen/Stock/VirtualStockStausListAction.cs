@@ -13,6 +13,7 @@ using Galbenia.Windows.Gaml;
 using CarpaServer.Stock.Proxy;
 using SelneFen.Sale;
 using CarpaClient.Plug;
+using CarpaClient.Stock;
 
 namespace SelneFen.Stock
 {

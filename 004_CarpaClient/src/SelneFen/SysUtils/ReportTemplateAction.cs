@@ -1,3 +1,4 @@
+using CarpaClient.SysUtils;
 namespace SelneFen.SysUtils
 {
     #region
@@ -7,14 +8,11 @@ namespace SelneFen.SysUtils
     using System.Collections.Generic;
     using System.Linq;
     using System.Windows.Controls;
-    using SelneFen.Public;
     using CarpaServer.SysUtils.Proxy;
     using Carpa.Collections;
     using Galbenia.Common;
-    using Carpa.Data;
     using Galbenia.Windows.Common;
     using Galbenia.Windows.Controls;
-    using Galbenia.Windows.Controls.Charting;
     using Galbenia.Windows.Gaml;
 
     #endregion

@@ -1,10 +1,11 @@
+using CarpaClient.Vch;
 namespace SelneFen.Vch
 {
-    using SelneFen.Advantage;
+    using CarpaClient.Advantage;
     using SelneFen.ImportOCX;
-    using SelneFen.Plug;
+    using CarpaClient.Plug;
     using SelneFen.QP.Vch;
-    using SelneFen.Vch.Extensions;
+    using CarpaClient.Vch.Extensions;
     using CarpaServer.Common.Proxy;
     using CarpaServer.Vch.Proxy;
     using System;
@@ -14,7 +15,6 @@ namespace SelneFen.Vch
     using Carpa.Net;
     using Galbenia.Windows.Common;
     using Galbenia.Windows.Controls;
-    using Galbenia.Windows.Controls.XiWa;
     using Galbenia.Windows.Gaml;
 
     public class AdvantageBillAction : GoodsBillAction<AdvantageBillForm, AdvantageBillServiceProxy>

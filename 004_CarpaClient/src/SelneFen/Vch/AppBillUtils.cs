@@ -22,6 +22,7 @@ using CarpaServer.Utils.Proxy;
 using CarpaServer.Vch.Proxy;
 using Math = Galbenia.Windows.Math;
 using CarpaClient.Plug;
+using CarpaClient.Vch;
 
 namespace SelneFen.Vch
 {

@@ -6,6 +6,7 @@ using Carpa.Collections;
 using System.Collections.Generic;
 using System.Collections;
 using System.Windows;
+using CarpaClient.Vch;
 
 
 

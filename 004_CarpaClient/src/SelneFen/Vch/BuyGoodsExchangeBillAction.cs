@@ -16,6 +16,7 @@ using SelneFen.QP.Vch;
 using CarpaClient.Vch.Extensions;
 using CarpaClient.Vch.PriceRules;
 using CarpaServer.Common.Proxy;
+using CarpaClient.Vch;
 
 namespace SelneFen.Vch
 {

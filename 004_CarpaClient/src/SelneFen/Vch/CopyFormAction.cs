@@ -6,6 +6,7 @@ using Galbenia.Windows.Gaml;
 using CarpaServer.Controls;
 using CarpaServer.Vch;
 using CarpaServer.Vch.Proxy;
+using CarpaClient.Vch;
 
 namespace SelneFen.Vch
 {

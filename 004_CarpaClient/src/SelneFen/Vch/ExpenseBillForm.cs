@@ -3,6 +3,7 @@ using Galbenia.Windows.Controls;
 using Carpa.Silverlight;
 using SelneFen.Utils;
 using SelneFen.Controls;
+using CarpaClient.Controls;
 
 
 namespace SelneFen.Vch

@@ -10,6 +10,8 @@ using System.Windows;
 using GalbeniaServer.ServerUtils.Proxy;
 using Carpa.Collections;
 using SelneFen.QP.Vch;
+using CarpaClient.Vch;
+using CarpaClient.vch;
 namespace SelneFen.Vch
 {
     public class ExpenseHappenBillAction : MoneyBillAction<ExpenseHappenBillForm, ExpenseHappenBillServiceProxy>

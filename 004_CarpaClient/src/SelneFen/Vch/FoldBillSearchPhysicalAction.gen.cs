@@ -1,3 +1,4 @@
+using CarpaClient.Vch;
 #pragma warning disable 0169
 #pragma warning disable 1591
 namespace SelneFen.Vch
@@ -5,19 +6,16 @@ namespace SelneFen.Vch
     using Galbenia;
     using SelneFen;
     using Carpa.Collections;
-    using Galbenia.Windows.Events;
     using Galbenia.Windows.Gaml;
     using System.Windows;
-    using SelneFenScheme;
     using SelneFen;
     using Galbenia.Windows;
     using Galbenia.Windows.Common;
-    using SelneFenScheme.Input;
+    using CarpaClientScheme.Input;
     using Galbenia.Windows.Controls;
-    using SelneFenScheme.Report;
-    using SelneFen.Tc;
+    using CarpaClientScheme.Report;
+    using CarpaClient.Tc;
     using SelneFen.Common;
-    using SelneFenCommon.Logs;
     using Galbenia.Windows.Controls.Primitives;
     using System.Windows.Browser;
     using CarpaServer.Common.Proxy;

@@ -11,6 +11,8 @@ using GalbeniaServer.Authorization.Proxy;
 using CarpaServer.Vch.Proxy;
 using Carpa.Collections;
 using SelneFen.QP.Vch;
+using CarpaClient.Vch;
+using CarpaClient.vch;
 
 namespace SelneFen.Vch
 {

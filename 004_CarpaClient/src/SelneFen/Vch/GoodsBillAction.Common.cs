@@ -1,9 +1,9 @@
+using CarpaClient.Vch;
 namespace SelneFen.Vch
 {
     using Carpa.Collections;
-    using Galbenia.Silverlight;
+    using Carpa.Silverlight;
     using Galbenia.Windows.Controls;
-    using Galbenia.Windows.Controls.Extensions;
     using System;
     using System.Collections;
     using System.Collections.Generic;

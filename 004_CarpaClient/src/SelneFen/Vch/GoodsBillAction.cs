@@ -12,6 +12,7 @@ using CarpaServer.Common.Proxy;
 using CarpaServer.Vch.Proxy;
 using SelneFen.ImportOCX;
 using CarpaClient.Vch.PriceRules;
+using CarpaClient.Vch;
 
 namespace SelneFen.Vch
 {

@@ -5,6 +5,7 @@ using CarpaServer.Vch.Proxy;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using Carpa.Collections;
+using CarpaClient.Vch;
 
 namespace SelneFen.Vch
 {

@@ -13,6 +13,7 @@ using CarpaServer.Vch;
 using CarpaServer.Vch.Proxy;
 using CarpaServer.Common.Proxy;
 using CarpaServer.Plug;
+using CarpaClient.Vch;
 namespace SelneFen.Vch
 {
 	public class LendBillAction:GoodsBillAction<LendBillForm, LendBillServiceProxy>

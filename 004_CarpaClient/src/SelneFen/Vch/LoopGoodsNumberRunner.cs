@@ -6,6 +6,7 @@ using Carpa.Collections;
 using Galbenia.Windows.Controls;
 using CarpaServer.Common.Proxy;
 using System.Linq;
+using CarpaClient.Vch;
 
 namespace SelneFen.Vch
 {

@@ -10,6 +10,7 @@ using CarpaServer.Common.Proxy;
 using System.Windows;
 using System.Collections;
 using System.Windows.Controls;
+using CarpaClient.Vch;
 
 namespace SelneFen.Vch
 {

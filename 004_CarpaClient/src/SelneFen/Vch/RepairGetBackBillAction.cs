@@ -11,6 +11,7 @@ using CarpaServer.Vch.Proxy;
 using System.Collections;
 using System.Windows;
 using System.Collections.Generic;
+using CarpaClient.Vch;
 
 namespace SelneFen.Vch
 {

@@ -22,6 +22,7 @@ using Math = SelneFen.Utils.Math;
 using Button = Galbenia.Windows.Controls.Button;
 using DataGrid = Galbenia.Windows.Controls.DataGrid;
 using MessageBox = Galbenia.Windows.Common.MessageBox;
+using CarpaClient.Vch;
 
 
 namespace SelneFen.Vch

@@ -8,6 +8,7 @@ using SelneFen;
 using SelneFen.Vch;
 using System.Net.Browser;
 using Carpa.Silverlight.Framework;
+using CarpaClient.Controls;
 
 namespace SelneFen.Vch
 {

@@ -23,6 +23,7 @@ using CarpaServer.Vch.Proxy;
 
 using Carpa.Net;
 using Carpa.Collections;
+using CarpaClient.Vch;
 
 namespace SelneFen.Vch
 {

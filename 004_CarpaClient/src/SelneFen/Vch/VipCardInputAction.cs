@@ -10,6 +10,7 @@ using CarpaServer.Vch.Proxy;
 using System.Windows.Input;
 using System;
 using System.Windows;
+using CarpaClient.Vch;
 
 namespace SelneFen.Vch
 {

@@ -6,8 +6,8 @@ namespace SelneFen.XJJ
     using Galbenia.Windows;
     using SelneFen;
     using GraspControls;
-    using SelneFenScheme.Input;
-    using SelneFenScheme.Report;
+    using CarpaClientScheme.Input;
+    using CarpaClientScheme.Report;
     using SelneFenScheme.Service;
     using Galbenia.Windows.Common;
     using Galbenia.Windows.Controls;

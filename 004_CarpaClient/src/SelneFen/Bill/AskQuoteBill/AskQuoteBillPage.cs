@@ -10,7 +10,6 @@ using Galbenia.Windows.Controls;
 using SelneFen.Common;
 using CarpaServer.Common.Proxy;
 using SelneFen;
-using SelneFenScheme;
 using GraspControls;
 using CarpaServer.Common;
 using System.Windows;

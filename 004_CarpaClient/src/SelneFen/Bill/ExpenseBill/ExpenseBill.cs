@@ -8,7 +8,6 @@ using SelneFen.Other;
 using Galbenia.Windows.Common;
 using SelneFen.Common;
 using SelneFen.Custom;
-using SelneFenScheme;
 using SelneFenScheme.Bill;
 using SelneFenScheme.BillForm;
 using CarpaServer.Common;
@@ -20,9 +19,9 @@ using Carpa.Collections;
 using GalbeniaServer.Bill.Proxy;
 using Galbenia.Windows;
 using SelneFen.Stock;
-using GalbeniaServerScheme;
 using SelneFenScheme.Bill.Proxy;
 using SelneFenScheme.Office;
+using CarpaClient.Bill;
 
 namespace SelneFen.Bill.ExpenseBill
 {

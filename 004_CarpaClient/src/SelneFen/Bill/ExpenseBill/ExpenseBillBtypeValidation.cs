@@ -1,6 +1,5 @@
 using SelneFen.Bill.ExpenseBill;
 using SelneFen;
-using SelneFenScheme;
 using SelneFenScheme.Bill;
 using CarpaServer.Common;
 using GalbeniaServerScheme.Bill.Proxy;

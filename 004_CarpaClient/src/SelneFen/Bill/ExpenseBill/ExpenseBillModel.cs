@@ -9,8 +9,8 @@ using System.Windows.Controls;
 using SelneFen;
 using GalbeniaServerScheme.Bill.Proxy;
 using Galbenia.Windows.Controls;
-using SelneFenScheme;
 using SelneFen.Report;
+using CarpaClient.Bill;
 namespace SelneFen.Bill.ExpenseBill
 {
     /// <summary>

@@ -1,5 +1,6 @@
 using System.Json;
 using Galbenia.Windows.Controls;
+using CarpaClient.Bill;
 
 namespace SelneFen.Bill.FranchiserBill
 {

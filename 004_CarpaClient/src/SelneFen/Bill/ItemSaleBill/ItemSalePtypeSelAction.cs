@@ -14,6 +14,7 @@ using CarpaClient.Tc;
 using GalbeniaServer.Bill.ItemSaleBill.Proxy;
 using CarpaServer.Common.Proxy;
 using SelneFen.Common;
+using CarpaClient.Bill.ItemSaleBill;
 
 namespace SelneFen.Bill.ItemSaleBill
 {

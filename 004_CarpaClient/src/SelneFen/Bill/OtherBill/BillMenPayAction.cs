@@ -1,3 +1,4 @@
+using CarpaClient.Bill.OtherBill;
 namespace SelneFen.Bill.OtherBill
 {
     using Carpa.Collections;
@@ -6,9 +7,9 @@ namespace SelneFen.Bill.OtherBill
     using Galbenia.Windows.Controls;
     using Galbenia.Windows.Gaml;
     using SelneFen;
-    using SelneFen.BillRunner;
+    using CarpaClient.BillRunner;
     using SelneFen.Common;
-    using SelneFen.Tc;
+    using CarpaClient.Tc;
     using SelneFen;
     using GalbeniaServer.Bill.OtherBill.Proxy;
     using CarpaServer.Common.Proxy;

@@ -3,11 +3,12 @@ using System.Collections.Generic;
 using Carpa.Collections;
 using SelneFen.Bill.ProdCostDistributeBill;
 using SelneFen;
-using SelneFenScheme;
 using SelneFenScheme.Bill;
 using CarpaServer.Common.Proxy;
 using GalbeniaServerScheme.Bill.Proxy;
 using System.Collections;
+using CarpaClient.Bill;
+using CarpaClient.Bill.ProdCostDistributeBill;
 
 namespace SelneFen.Bill.ProdCostDistributeBill
 {

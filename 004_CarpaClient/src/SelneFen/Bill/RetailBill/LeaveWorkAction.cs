@@ -3,11 +3,11 @@ using System.Windows.Threading;
 using SelneFen;
 using System.Collections.Generic;
 using Carpa.Collections;
-using SelneFenScheme;
 using Galbenia.Windows;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
 using GalbeniaServer.Bill.RetailBill.Proxy;
+using CarpaClient.Bill.RetailBill;
 
 namespace SelneFen.Bill.RetailBill {
 

@@ -25,6 +25,7 @@ using SelneFenScheme.Other;
 using GalbeniaServerScheme.Wx.Proxy;
 using GalbeniaServerScheme.Alipay.Proxy;
 using GalbeniaServerScheme.Bill.Proxy;
+using CarpaClient.Bill.RetailBill;
 
 namespace SelneFen.Bill.RetailBill
 {

@@ -11,8 +11,8 @@ using SelneFen.Other;
 using SelneFen;
 using SelneFen.Common;
 using SelneFenScheme.Proxy;
-using SelneFenScheme;
 using GalbeniaServer.Tc.Proxy;
+using CarpaClient.Bill.RetailBill;
 
 namespace SelneFen.Bill.RetailBill
 {

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using SelneFen;
-using SelneFenScheme;
 using SelneFenScheme.Bill;
 using CarpaServer.Common.Proxy;
 using GalbeniaServerScheme.Bill.Proxy;

@@ -6,6 +6,7 @@ using Galbenia.Windows.Gaml;
 using GalbeniaServer.Other.EShop.Proxy;
 using Galbenia.Windows.Common;
 using Carpa.Collections;
+using CarpaClient.Other.EShop;
 namespace SelneFen.Other.EShop
 {
     public class EshopVersionAction : PageAction<EshopVersionForm, EshopVersionServiceProxy>

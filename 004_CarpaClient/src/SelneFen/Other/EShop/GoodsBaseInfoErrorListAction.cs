@@ -8,6 +8,7 @@ using Galbenia.Windows.Common;
 using CarpaServer.Common.Proxy;
 using Carpa.Collections;
 using Carpa.Net;
+using CarpaClient.Other.EShop;
 
 namespace SelneFen.Other.EShop
 {

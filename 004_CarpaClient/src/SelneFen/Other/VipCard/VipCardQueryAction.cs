@@ -13,6 +13,7 @@ using System.Windows.Input;
 using System.Windows;
 using Carpa.Net;
 using System.Windows.Browser;
+using CarpaClient.Other.VipCard;
 namespace SelneFen.Other.VipCard
 {
     public class VipCardQueryAction : PageAction<VipCardQueryForm, VipCardQueryServiceProxy>

@@ -9,6 +9,7 @@ using CarpaClient.Tc;
 using SelneFen.Common;
 using GalbeniaServer.Other.VipCard.Proxy;
 using CarpaServer.Common.Proxy;
+using CarpaClient.Other.VipCard;
 
 namespace SelneFen.Other.VipCard
 {

@@ -7,7 +7,6 @@ using System.Windows.Controls.Primitives;
 using System.Windows.Documents;
 using SelneFen;
 using SelneFen.Common;
-using SelneFenScheme;
 using SelneFenScheme.DataImport;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;

@@ -14,10 +14,11 @@ using Galbenia.Windows.Controls;
 using CarpaServer.Utils;
 using CarpaServer.QP.Pose;
 using CarpaServer.QP.Pose.Proxy;
+using CarpaClient.QP.Pose;
 
 namespace SelneFen.QP.Pose
 {
-    using SelneFen.Plug;
+    using CarpaClient.Plug;
 
 	public class PosPickUpDetailInputAction : ReportBasePager<PosPickUpDetailInputForm,PosPickUpDetailInputServiceProxy>
     {

@@ -8,6 +8,7 @@ using Galbenia.Windows.Common;
 using CarpaServer.QP.Base.Proxy;
 
 using CarpaClient.QP.QPSelector;
+using CarpaClient.QP.QP_Bill_Selector;
 
 namespace SelneFen.QP.QP_Bill_Selector
 {

@@ -4,6 +4,7 @@ using System.Windows.Input;
 using Carpa.Collections;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Common;
+using CarpaClient.QP.QP_Bill_Selector;
 
 namespace SelneFen.QP.QP_Bill_Selector
 {

@@ -3,6 +3,7 @@ using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
 using CarpaServer.QP.Stat.Proxy;
+using CarpaClient.QP.Stat;
 
 namespace SelneFen.QP.Stat
 {

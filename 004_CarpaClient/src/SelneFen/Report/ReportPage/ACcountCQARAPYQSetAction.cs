@@ -7,6 +7,7 @@ using Carpa.Collections;
 using SelneFen.Common;
 using Galbenia.Windows.Common;
 using SelneFen.Common;
+using CarpaClient.Report.ReportPage;
 
 
 namespace SelneFen.Report.ReportPage

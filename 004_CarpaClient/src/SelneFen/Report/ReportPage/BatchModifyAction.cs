@@ -12,6 +12,7 @@ using SelneFen;
 using System.Text;
 using CarpaServer.Base.Proxy;
 using GalbeniaServer.Bill.OtherBill.Proxy;
+using CarpaClient.Report.ReportPage;
 
 namespace SelneFen.Report.ReportPage
 {

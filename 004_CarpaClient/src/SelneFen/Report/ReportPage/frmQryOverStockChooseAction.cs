@@ -1,6 +1,7 @@
 using Galbenia.Windows.Controls;
 using SelneFen;
 using GalbeniaServer.Report.ReportPage.Proxy;
+using CarpaClient.Report.ReportPage;
 
 
 namespace SelneFen.Report.ReportPage

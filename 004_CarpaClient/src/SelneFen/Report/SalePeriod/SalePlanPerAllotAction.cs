@@ -6,6 +6,7 @@ using GalbeniaServer.Report.SalePeriod.Proxy;
 using Carpa.Collections;
 using System.Collections.Generic;
 using Galbenia.Windows.Common;
+using CarpaClient.Report.SalePeriod;
 
 
 namespace SelneFen.Report.SalePeriod

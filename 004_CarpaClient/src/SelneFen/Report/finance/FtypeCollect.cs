@@ -9,14 +9,13 @@ using Galbenia.Windows.Controls;
 
 namespace SelneFen.Report.finance
 {
-    using SelneFenScheme.Report;
+    using CarpaClientScheme.Report;
     using GalbeniaServer.Report.finance.Proxy;
     using SelneFen;
     using SelneFen.Common;
     using CarpaServer.Common.Proxy;
     using GraspControls;
     using Galbenia.Windows.Controls.Primitives;
-    using Galbenia.Windows.Controls.Extensions;
 
 
     public class FtypeCollect : TreeReportPage<FtypeCollectServiceProxy>

@@ -15,6 +15,7 @@ using CarpaClient.Plug;
 using CarpaServer.Test.Proxy;
 using Carpa.Net;
 using MessageBox = Galbenia.Windows.Common.MessageBox;
+using CarpaClient.Test;
 
 
 namespace SelneFen.Test.DiyUi
