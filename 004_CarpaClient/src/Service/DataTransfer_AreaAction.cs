@@ -30,8 +30,8 @@ namespace CarpaClient.Service
         /// These stacks track the drill-down path (names and typeids). A push happens on each step
         /// into a lower layer, and a pop happens when the layer change arrives with no row.
         /// </summary>
-        Carpa.Collections.Stack nameStack = new Carpa.Collections.Stack();
-        Carpa.Collections.Stack CodeStack = new Carpa.Collections.Stack();
+        System.Collections.Stack nameStack = new System.Collections.Stack();
+        System.Collections.Stack CodeStack = new System.Collections.Stack();
 
         /// <summary>
         /// 对承运商数据进行搬移时用，目的是不能同时搬移供货商和承运商，防止【往来会计】出问题。

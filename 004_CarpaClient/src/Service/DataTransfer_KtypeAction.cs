@@ -148,8 +148,8 @@ namespace CarpaClient.Service
 		string valueList = "";
 		string nameList = "";
 		string usercodelist = "";
-		Carpa.Collections.Stack nameStack = new Carpa.Collections.Stack();
-		Carpa.Collections.Stack CodeStack = new Carpa.Collections.Stack();
+		System.Collections.Stack nameStack = new System.Collections.Stack();
+		System.Collections.Stack CodeStack = new System.Collections.Stack();
 		/// <summary>
 		/// -1 means nothing is ticked yet. Otherwise it holds the iscarrier value of the first
 		/// ticked row when t is "3".

@@ -26,8 +26,8 @@ namespace CarpaClient.Service
         private string valueList = "";
         private string nameList = "";
         private string usercodelist = "";
-        private Carpa.Collections.Stack nameStack = new Carpa.Collections.Stack();
-        private Carpa.Collections.Stack CodeStack = new Carpa.Collections.Stack();
+        private System.Collections.Stack nameStack = new System.Collections.Stack();
+        private System.Collections.Stack CodeStack = new System.Collections.Stack();
         /// <summary>
         /// For page type "3" this holds the iscarrier value of the rows already checked, or -1 when
         /// nothing is checked yet. It keeps suppliers and carriers from being moved together.

@@ -21,8 +21,8 @@ namespace CarpaClient.Service
 		private string valueList = "";
 		private string nameList = "";
 		private string usercodelist = "";
-		Carpa.Collections.Stack nameStack = new Carpa.Collections.Stack();
-		Carpa.Collections.Stack CodeStack = new Carpa.Collections.Stack();
+		System.Collections.Stack nameStack = new System.Collections.Stack();
+		System.Collections.Stack CodeStack = new System.Collections.Stack();
 		int ifcarrier = -1;
         public DataTransfer_XjzhAction(DataTransfer_XjzhForm form)
             : base(form)

@@ -20,8 +20,8 @@ namespace CarpaClient.Service
         string valueList = "";
         string nameList = "";
         string usercodelist = "";
-        Carpa.Collections.Stack nameStack = new Carpa.Collections.Stack();
-        Carpa.Collections.Stack CodeStack = new Carpa.Collections.Stack();
+        System.Collections.Stack nameStack = new System.Collections.Stack();
+        System.Collections.Stack CodeStack = new System.Collections.Stack();
         int ifcarrier = -1;
 
         public DataTransfer_YhAction(DataTransfer_YhForm form)
