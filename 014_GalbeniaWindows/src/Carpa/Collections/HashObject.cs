@@ -25,6 +25,27 @@ namespace Carpa.Collections
         /// The value under key; null when the key is missing.
         /// </summary>
         object GetValue(string key);
+
+        /// <summary>
+        /// The same as GetValue(key): the value under key, null when the key is missing.
+        /// </summary>
+        object ValueOrNull(string key);
+
+        /// <summary>
+        /// The value under key as T; defaultValue when the key is missing or holds null
+        /// (the same as GetValue&lt;T&gt;(key, defaultValue)).
+        /// </summary>
+        T GetHashObject<T>(string key, T defaultValue);
+
+        /// <summary>
+        /// Whether the key is there (Contains).
+        /// </summary>
+        bool VariableExists(string key);
+
+        /// <summary>
+        /// Puts value under key, over the value it had.
+        /// </summary>
+        void SetValue(string key, object value);
     }
 
     public class HashObject : Galbenia.Web.Script.HashObject, IHashObject
@@ -86,10 +107,43 @@ namespace Carpa.Collections
         {
             return this[key];
         }
+
+        public object ValueOrNull(string key)
+        {
+            return this[key];
+        }
+
+        public T GetHashObject<T>(string key, T defaultValue)
+        {
+            return GetValue<T>(key, defaultValue);
+        }
+
+        public bool VariableExists(string key)
+        {
+            return ContainsKey(key);
+        }
+
+        public void SetValue(string key, object value)
+        {
+            this[key] = value;
+        }
     }
 
-    public interface IHashObjectList : Galbenia.Web.Script.IHashObjectList
+    /// <summary>
+    /// The client's list of hash objects; the client's code also hands it on as a plain IList, and
+    /// reads its rows as the client's IHashObject.
+    /// </summary>
+    public interface IHashObjectList : Galbenia.Web.Script.IHashObjectList, IList
     {
+        new IHashObject this[int index] { get; set; }
+
+        new int Count { get; }
+
+        new bool IsReadOnly { get; }
+
+        new void Clear();
+
+        new void RemoveAt(int index);
     }
 
     public class HashObjectList : Galbenia.Web.Script.HashObjectList, IHashObjectList
@@ -101,6 +155,27 @@ namespace Carpa.Collections
         public HashObjectList(IEnumerable<Galbenia.Web.Script.IHashObject> items)
             : base(items)
         {
+        }
+
+        /// <summary>
+        /// The row at index as the client's hash object (a row of the server's kind put in the list
+        /// is replaced by a client copy of it, which stays in its place).
+        /// </summary>
+        public new IHashObject this[int index]
+        {
+            get
+            {
+                Galbenia.Web.Script.IHashObject item = base[index];
+                IHashObject row = item as IHashObject;
+                if (row == null && item != null) base[index] = row = new HashObject(item);
+                return row;
+            }
+            set { base[index] = value; }
+        }
+
+        bool IHashObjectList.IsReadOnly
+        {
+            get { return false; }
         }
     }
 }
