@@ -6,18 +6,15 @@ using System.Windows.Ink;
 using System.Windows.Media.Animation;
 using Carpa.Silverlight;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Controls.Extensions;
 using Galbenia.Windows.Controls.Primitives;
 using CarpaClient;
 using System.Json;
-using Proxy.CarpaServerScheme;
-using Carpa.Printing;
-using CarpaClient.Framework;
 using Newtonsoft.Json.Linq;
 using Newtonsoft.Json;
 using System.Net.NetworkInformation;
 using System.Linq.Expressions;
 using GraspControls;
+using Label = Galbenia.Windows.Controls.Label;
 
 namespace CarpaClient.Other
 {

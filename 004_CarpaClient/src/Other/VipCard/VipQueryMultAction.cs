@@ -6,12 +6,12 @@ using CarpaClient.Other.VipCard;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
 using Galbenia.Windows.Common;
-using Silverlight.Gaml.Framework;
 using CarpaClient.Common;
 using CarpaServer.Common.Proxy;
 using Carpa.Collections;
 using CarpaServer.Other.VipCard.Proxy;
 using CarpaClient;
+using SelneFen.Other.VipCard;
 
 namespace CarpaClient.Other.VipCard
 {

@@ -1,11 +1,10 @@
 using SelneFen.Bill;
-using SelneFen.SysSetting;
-using GalbeniaServer.Bill;
 using CarpaServer.Common.Proxy;
 using SelneFenScheme.Bill;
 using CarpaServer.Common;
 using SelneFenScheme.BillImport;
 using System.Windows.Controls;
+using CarpaClient.Bill;
 
 namespace SelneFen.Bill
 {

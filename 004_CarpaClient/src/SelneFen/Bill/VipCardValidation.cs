@@ -1,6 +1,5 @@
 using System;
 using Carpa.Collections;
-using SelneFenScheme;
 using SelneFenScheme.Bill;
 using Galbenia.Windows.Controls;
 using SelneFenScheme.Bill.Uilts;
@@ -15,12 +14,9 @@ using GalbeniaServerScheme.Bill.Proxy;
 using SelneFen.Common;
 using GalbeniaServerScheme.Bill.DiningRoom;
 using CarpaServer.Common.Proxy;
-using Galbenia.Data;
 
 using ClientBillUtils = SelneFenScheme.Bill.Uilts.ClientBillUtils;
-using SelneFenCommon.SelneFenCommonCacheInfo;
 
-using SelneFenCommon.Common.Helper;
 namespace SelneFen.Bill
 {
     /// <summary>

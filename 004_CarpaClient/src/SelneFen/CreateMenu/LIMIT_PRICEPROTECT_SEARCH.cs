@@ -1,7 +1,6 @@
-using Galbenia.Windows.Controls.XiWa;
-using Galbenia.Windows.Controls.Extensions;
-using SelneFen.Plug;
+using CarpaClient.Plug;
 using SelneFen.PriceProtect;
+using CarpaClient.CreateMenu;
 
 
 namespace SelneFen.CreateMenu

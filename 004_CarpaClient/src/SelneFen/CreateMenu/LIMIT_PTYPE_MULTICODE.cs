@@ -1,8 +1,7 @@
-using Galbenia.Windows.Controls.XiWa;
-using Galbenia.Windows.Controls.Extensions;
-using SelneFen.Plug;
+using CarpaClient.Plug;
 using SelneFen.PriceProtect;
 using Carpa.Collections;
+using CarpaClient.CreateMenu;
 
 namespace SelneFen.CreateMenu
 {

@@ -3,9 +3,9 @@ using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using Carpa.Collections;
 using SelneFen.Report.SalePeriod;
-using Galbenia.Windows.Controls.Extensions;
 using SelneFen.Common;
 using SelneFen;
+using CarpaClient.CreateMenu;
 
 namespace SelneFen.CreateMenu
 {

@@ -3,9 +3,9 @@ using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using Carpa.Collections;
 using SelneFen.Report;
-using Galbenia.Windows.Controls.Extensions;
-using SelneFenScheme.Input;
+using CarpaClientScheme.Input;
 using SelneFen;
+using CarpaClient.CreateMenu;
 namespace SelneFen.CreateMenu
 {
     /// <summary>

@@ -2,8 +2,8 @@ using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using Carpa.Collections;
 using SelneFen.Report;
-using Galbenia.Windows.Controls.Extensions;
 using SelneFen;
+using CarpaClient.CreateMenu;
 
 namespace SelneFen.CreateMenu
 {

@@ -8,8 +8,8 @@ using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
 using Carpa.Collections;
-using Galbenia.Windows.Data;
 using CarpaServer.GiveBill.Proxy;
+using CarpaClient.GiveBill;
 
 namespace SelneFen.GiveBill
 {

@@ -3,24 +3,22 @@ using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
 
 using Carpa.Collections;
-using Galbenia.Utils;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
 
 using SelneFen;
 using SelneFen.Utils;
-using SelneFen.Extensions;
-using SelneFen.Charts;
 
 using CarpaServer.Logistics;
 using CarpaServer.Logistics.Proxy;
 
 using Visifire.Charts;
+using CarpaClient.Logistics;
 
 namespace SelneFen.Logistics
 {
-    using SelneFen.Plug;
+    using CarpaClient.Plug;
 
 	/// <summary>
 	/// Loading-staff KPI summary by employee. Its date range comes from the opening page, so

@@ -4,15 +4,15 @@ using System.Collections.Generic;
 using Carpa.Collections;
 using SelneFen.Common;
 using SelneFen.Common;
-using SelneFen.Tc;
+using CarpaClient.Tc;
 using CarpaServer.Common.Proxy;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Gaml;
 using Carpa.Net;
 using SelneFen;
-using SelneFenScheme.Input;
-using SelneFen.BillRunner;
+using CarpaClientScheme.Input;
+using CarpaClient.BillRunner;
 using SelneFen.Report.ReportPage;
 using CarpaServer.Report.Proxy;
 using GalbeniaServerScheme.Other.Proxy;
@@ -22,6 +22,7 @@ using System.Windows.Input;
 using System.Windows.Ink;
 using System.Windows.Documents;
 using GraspControls;
+using CarpaClient.Report;
 
 namespace SelneFen.Report
 {

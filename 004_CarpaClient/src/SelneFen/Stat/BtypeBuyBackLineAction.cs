@@ -3,12 +3,8 @@ using System.Collections.Generic;
 using Galbenia.Windows.Controls;
 using Carpa.Collections;
 using CarpaServer.Start;
-using GalbeniaServer.Business;
 using System.Windows.Controls;
 using System.Windows;
-using Galbenia.Expressions;
-using Galbenia.Collections.Generic;
-using SelneFen.Resources;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Gaml;
 using System.Json;
@@ -16,6 +12,7 @@ using Galbenia.Web;
 using CommonAttribute;
 using CarpaServer.Stat;
 using Galbenia.Windows;
+using CarpaClient.Stat;
 
 namespace SelneFen.Stat
 {       

@@ -7,9 +7,8 @@ using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
 using CarpaServer.Stock.Proxy;
-using GalbeniaServer.Goods;
+using CarpaClient.Stock;
 
-using GalbeniaServer.StockAccount.Database;
 namespace SelneFen.Stock
 {
     public class AllotDistQueryStockSelectorAction : PageAction<AllotDistQueryStockSelectorForm, AllotDistQueryStockSelectorServiceProxy>

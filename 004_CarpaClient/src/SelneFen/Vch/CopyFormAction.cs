@@ -2,11 +2,11 @@ using System;
 using Carpa.Collections;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Controls.Extensions;
 using Galbenia.Windows.Gaml;
 using CarpaServer.Controls;
 using CarpaServer.Vch;
 using CarpaServer.Vch.Proxy;
+using CarpaClient.Vch;
 
 namespace SelneFen.Vch
 {

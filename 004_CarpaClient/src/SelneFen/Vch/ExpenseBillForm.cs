@@ -1,8 +1,9 @@
 using System;
 using Galbenia.Windows.Controls;
-using Galbenia.Silverlight;
+using Carpa.Silverlight;
 using SelneFen.Utils;
 using SelneFen.Controls;
+using CarpaClient.Controls;
 
 
 namespace SelneFen.Vch

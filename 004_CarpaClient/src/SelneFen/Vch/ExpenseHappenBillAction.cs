@@ -3,14 +3,15 @@ using System.Collections.Generic;
 using Galbenia.Windows;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
-using SelneFen.MyWorkflow;
-using SelneFen.Plug;
+using CarpaClient.Plug;
 using CarpaServer.Common.Proxy;
 using CarpaServer.Vch.Proxy;
 using System.Windows;
 using GalbeniaServer.ServerUtils.Proxy;
 using Carpa.Collections;
 using SelneFen.QP.Vch;
+using CarpaClient.Vch;
+using CarpaClient.vch;
 namespace SelneFen.Vch
 {
     public class ExpenseHappenBillAction : MoneyBillAction<ExpenseHappenBillForm, ExpenseHappenBillServiceProxy>

@@ -4,22 +4,16 @@ using System.Windows.Browser;
 using System.Windows.Controls;
 using System.Windows.Controls.Data;
 using System.Windows.Media.Animation;
-using Beetle.EditorControl.Silverlight;
 using Carpa.Collections;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Common;
-using SelneFen.Plug;
-using SelneFen.Ser;
-using SelneFen.Stt;
-using SelneFen.App;
-using SelneFen.Cmn;
-using SelneFen.Qip;
+using CarpaClient.Plug;
 using SelneFen.QP.Vch;
 using CarpaServer.Vch;
-using GalbeniaServer.Vch.Bill;
 using CarpaServer.Vch.Proxy;
 using CarpaServer.Common.Proxy;
 using CarpaServer.Plug;
+using CarpaClient.Vch;
 namespace SelneFen.Vch
 {
 	public class LendBillAction:GoodsBillAction<LendBillForm, LendBillServiceProxy>

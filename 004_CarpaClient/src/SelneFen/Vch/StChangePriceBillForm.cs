@@ -7,7 +7,8 @@ using SelneFen.Controls;
 using SelneFen;
 using SelneFen.Vch;
 using System.Net.Browser;
-using Galbenia.Silverlight.Framework;
+using Carpa.Silverlight.Framework;
+using CarpaClient.Controls;
 
 namespace SelneFen.Vch
 {

@@ -10,10 +10,11 @@ using GraspControls;
 using GraspControls.Tc;
 using SelneFen;
 using SelneFen.Common;
-using SelneFen.Tc;
+using CarpaClient.Tc;
 using GalbeniaServer.Bill.ItemSaleBill.Proxy;
 using CarpaServer.Common.Proxy;
 using SelneFen.Common;
+using CarpaClient.Bill.ItemSaleBill;
 
 namespace SelneFen.Bill.ItemSaleBill
 {

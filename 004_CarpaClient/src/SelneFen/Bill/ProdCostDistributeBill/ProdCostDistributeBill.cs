@@ -1,17 +1,14 @@
 using System;
 using System.Collections.Generic;
 using Carpa.Collections;
-using Galbenia.View.Scalar;
-using Galbenia.View.UserControl;
-using Galbenia.Windows.Controls.Extensions;
-using SelneFen.Bill.ProdBillDistributeMenu;
 using SelneFen.Bill.ProdCostDistributeBill;
 using SelneFen;
-using SelneFenScheme;
 using SelneFenScheme.Bill;
 using CarpaServer.Common.Proxy;
 using GalbeniaServerScheme.Bill.Proxy;
 using System.Collections;
+using CarpaClient.Bill;
+using CarpaClient.Bill.ProdCostDistributeBill;
 
 namespace SelneFen.Bill.ProdCostDistributeBill
 {

@@ -3,18 +3,16 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Windows.Controls;
 using System.Windows;
-using Galbenia.Data;
 using Carpa.Collections;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Common;
 using GraspControls;
 using SelneFen.Other;
-using SelneFen.Bill.SaleRetail.SaleBill;
 using SelneFen;
 using SelneFen.Common;
 using SelneFenScheme.Proxy;
-using SelneFenScheme;
 using GalbeniaServer.Tc.Proxy;
+using CarpaClient.Bill.RetailBill;
 
 namespace SelneFen.Bill.RetailBill
 {

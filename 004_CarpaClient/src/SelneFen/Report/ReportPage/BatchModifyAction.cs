@@ -6,13 +6,13 @@ using GalbeniaServer.Report.ReportPage.Proxy;
 using Carpa.Collections;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.FormAction;
 using Galbenia.Windows.Gaml;
 using Galbenia.Windows.Controls.Primitives;
 using SelneFen;
 using System.Text;
 using CarpaServer.Base.Proxy;
 using GalbeniaServer.Bill.OtherBill.Proxy;
+using CarpaClient.Report.ReportPage;
 
 namespace SelneFen.Report.ReportPage
 {
