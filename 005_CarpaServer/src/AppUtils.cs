@@ -676,16 +676,16 @@ namespace CarpaServer
         }
 
         /// <summary>
-        /// 基础资料表 table 中 typeid 的记录；checkLevel 大于 0 时，该记录（根 00000 除外）不存在即报错
+        /// 基础资料表 table 中是否有 typeid 的记录；checkLevel 大于 0 时，该记录（根 00000 除外）不存在即报错
         /// </summary>
-        public static IHashObject GetBaseInfo(string table, string typeid, int checkLevel)
+        public static bool GetBaseInfo(string table, string typeid, int checkLevel = 0)
         {
             using (DbHelper db = CreateDbHelper())
             {
                 db.AddParameter("@typeid", typeid ?? "");
                 IHashObject row = db.SelectFirstRow("SELECT * FROM " + QuoteName(table) + " WHERE TypeID = @typeid");
                 CheckError(checkLevel > 0 && row == null && typeid != "00000", "该记录已不存在，可能已被其他操作员删除！");
-                return row;
+                return row != null;
             }
         }
 

@@ -2077,7 +2077,7 @@ namespace CarpaServer.DbPage
 
 			public string Field
 			{
-				get { return field; }
+				get { return @field; }
 			}
 
 			public string Expression

@@ -45,7 +45,7 @@ namespace CarpaServer.DbPage
         /// <summary>
         /// 获取字段名
         /// </summary>
-        public string Field { get { return field; } }
+        public string Field { get { return @field; } }
 
         /// <summary>
         /// 获取表达式

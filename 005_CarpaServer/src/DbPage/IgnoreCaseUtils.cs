@@ -20,5 +20,18 @@ namespace CarpaServer.DbPage
             }
             return false;
         }
+
+        /// <summary>
+        /// collection 中是否有与 values 中任一项只差大小写的项
+        /// </summary>
+        public static bool CollectionContain(IEnumerable<string> collection, IEnumerable<string> values)
+        {
+            foreach (string value in values)
+            {
+                if (CollectionContain(collection, value))
+                    return true;
+            }
+            return false;
+        }
     }
 }

@@ -91,8 +91,8 @@ namespace CarpaServer.Service
         {
             using (DbHelper helper = AppUtils.CreateDbHelper())
             {
-                DataRow drPtypeStock = AppUtils.GetBaseInfo("ptype", typeId, 3);
-                DataRow drKtype = AppUtils.GetBaseInfo("stock", stockId, 3);
+                AppUtils.GetBaseInfo("ptype", typeId, 3);
+                AppUtils.GetBaseInfo("stock", stockId, 3);
 
                 string strCmd;
                 // Deleting before inserting keeps a single row per product and warehouse.

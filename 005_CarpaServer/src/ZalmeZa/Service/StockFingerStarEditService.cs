@@ -125,8 +125,8 @@ namespace CarpaServer.Service
             if (!obj.CheckSetValue("validdate", ""))
                 obj["validdate"] = AppUtils.DateToStr(obj["validdate"]??"");
             int retvalue = 0;
-            DataRow ptypeRow = AppUtils.GetBaseInfo("ptype", obj["ptypeid"].ToString(), 3);
-            DataRow stockRow = AppUtils.GetBaseInfo("stock", obj["ktypeid"].ToString(), 3);
+            AppUtils.GetBaseInfo("ptype", obj["ptypeid"].ToString(), 3);
+            AppUtils.GetBaseInfo("stock", obj["ktypeid"].ToString(), 3);
             using (DbHelper client = AppUtils.CreateDbHelper())
             {
                 // The costing mode chooses the procedure; only the cost procedure takes dates and
