@@ -43,7 +43,7 @@ namespace CarpaServer.Report
             InitField(queryParams.GetValue<IHashObject>("QueryParams"));
             using (DbHelper dbHelper1 = AppUtils.CreateDbHelper())
             {
-                CarpaClient.SysUtils.ReportQueryWrapper reportQueryWrapper = GetReportQueryWrapper(true);
+                global::CarpaClient.SysUtils.ReportQueryWrapper reportQueryWrapper = GetReportQueryWrapper(true);
                 // Fetches records first+1 through first+count, counting from 1.
                 reportQueryWrapper.AddDataRecodeRange(first + 1, first + count);
                 return reportQueryWrapper.ExecuteDataProc(dbHelper1);
@@ -54,7 +54,7 @@ namespace CarpaServer.Report
         {
             using (DbHelper dbHelper = AppUtils.CreateDbHelper())
             {
-                CarpaClient.SysUtils.ReportQueryWrapper reportQueryWrapper = GetReportQueryWrapper(true);
+                global::CarpaClient.SysUtils.ReportQueryWrapper reportQueryWrapper = GetReportQueryWrapper(true);
                 return reportQueryWrapper.ExecuteDataCountProc(dbHelper);
             }
         }
@@ -63,7 +63,7 @@ namespace CarpaServer.Report
         {
             using (DbHelper dbHelper = AppUtils.CreateDbHelper())
             {
-                CarpaClient.SysUtils.ReportQueryWrapper reportQueryWrapper = GetReportQueryWrapper(true);
+                global::CarpaClient.SysUtils.ReportQueryWrapper reportQueryWrapper = GetReportQueryWrapper(true);
                 // These summed fields match the total and quantity fields registered in InitField.
                 reportQueryWrapper.AddSummaryParam(new string[] { "qty", "total", "costtotal", "taxmoney", "tax_total", "profit", "costmoney", "netprofit" });
                 return reportQueryWrapper.ExecuteDataSummaryProc(dbHelper);

@@ -2,6 +2,7 @@ using System;
 using System.Data;
 using Galbenia.Web.Script;
 using CarpaServer.SysUtils;
+using CarpaClient.SysUtils;
 
 namespace CarpaServer.Report
 {

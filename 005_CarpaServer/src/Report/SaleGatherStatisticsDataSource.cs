@@ -2,6 +2,7 @@ using System;
 using Galbenia.Web.Script;
 using System.Linq; 
 using CarpaServer.SysUtils;
+using CarpaClient.SysUtils;
 
 namespace CarpaServer.Report
 {

@@ -52,7 +52,7 @@ namespace CarpaServer.Report
             InitField(QueryParams(queryParams));
             using (DbHelper dbHelper1 = AppUtils.CreateDbHelper())
             {
-                CarpaClient.SysUtils.ReportQueryWrapper reportQueryWrapper = GetReportQueryWrapper(true);
+                global::CarpaClient.SysUtils.ReportQueryWrapper reportQueryWrapper = GetReportQueryWrapper(true);
                 // The wrapper takes a 1-based inclusive range. With first = 20 and count = 20,
                 // that is records 21 to 40.
                 reportQueryWrapper.AddDataRecodeRange(first + 1, first + count);
@@ -67,7 +67,7 @@ namespace CarpaServer.Report
         {
             using (DbHelper dbHelper = AppUtils.CreateDbHelper())
             {
-                CarpaClient.SysUtils.ReportQueryWrapper reportQueryWrapper = GetReportQueryWrapper(true);
+                global::CarpaClient.SysUtils.ReportQueryWrapper reportQueryWrapper = GetReportQueryWrapper(true);
                 return reportQueryWrapper.ExecuteDataCountProc(dbHelper);
             }
         }
@@ -91,7 +91,7 @@ namespace CarpaServer.Report
                 if (string.IsNullOrEmpty(SummaryField))//没有要求合计的字段，则直接返回一个空的数据表
                     return new System.Data.DataTable();
 
-                CarpaClient.SysUtils.ReportQueryWrapper reportQueryWrapper = GetReportQueryWrapper(true);
+                global::CarpaClient.SysUtils.ReportQueryWrapper reportQueryWrapper = GetReportQueryWrapper(true);
                 reportQueryWrapper.AddSummaryParam(SummaryField.Split(new string[] { "," }, StringSplitOptions.RemoveEmptyEntries));
                 return reportQueryWrapper.ExecuteDataSummaryProc(dbHelper);
             }

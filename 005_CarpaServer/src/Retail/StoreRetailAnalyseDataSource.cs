@@ -46,7 +46,7 @@ namespace CarpaServer.Retail
 
             using (DbHelper h = AppUtils.CreateDbHelper())
             {
-                CarpaClient.SysUtils.ReportQueryWrapper qw = GetReportQueryWrapper(true, null);
+                global::CarpaClient.SysUtils.ReportQueryWrapper qw = GetReportQueryWrapper(true, null);
                 // The record range is 1-based and inclusive. For example, first 20 and count 10
                 // ask for records 21 to 30.
                 qw.AddDataRecodeRange(first + 1, first + count);
@@ -63,7 +63,7 @@ namespace CarpaServer.Retail
         {
             using (DbHelper h = AppUtils.CreateDbHelper())
             {
-                CarpaClient.SysUtils.ReportQueryWrapper qw = GetReportQueryWrapper(true, null);
+                global::CarpaClient.SysUtils.ReportQueryWrapper qw = GetReportQueryWrapper(true, null);
                 return qw.ExecuteDataCountProc(h);
             }
         }
@@ -76,7 +76,7 @@ namespace CarpaServer.Retail
         {
             using (DbHelper h = AppUtils.CreateDbHelper())
             {
-                CarpaClient.SysUtils.ReportQueryWrapper qw = GetReportQueryWrapper(true, null);
+                global::CarpaClient.SysUtils.ReportQueryWrapper qw = GetReportQueryWrapper(true, null);
                 // Only these value columns are totalled; their names match those registered in the
                 // constructor.
                 qw.AddSummaryParam(new string[] { "lsqty", "total", "xpqty" });

@@ -6,6 +6,7 @@ using System.Web;
 using Galbenia.Web.Ajax;
 using Galbenia.Web;
 using Galbenia.Web.Script;
+using CarpaServer.DbPage;
 using System.Data;
 
 namespace CarpaServer.Stock

@@ -16,7 +16,7 @@ namespace CarpaServer.SysUtils
             base.Initialize();
 
             string moduleId = base.PageParams.GetValue<string>("QueryModuleId");
-            string userId = CarpaServer.SysUtils.AppUtils.UserInfo.UserID;
+            string userId = CarpaServer.AppUtils.UserInfo.UserID;
             // A missing or empty QueryModuleId, or an empty user ID, stops page setup here, so
             // subclasses can rely on both being set.
             if (string.IsNullOrEmpty(moduleId) || string.IsNullOrEmpty(userId))
