@@ -117,7 +117,7 @@ namespace CarpaServer.Report
             using (DbHelper dbHelperTemp = AppUtils.CreateDbHelper())
             {
                 ReportQueryWrapper reportQuery = GetReportQueryWrapper(true, null);
-                reportQuery.AddSummaryParam("branchid", "qty", "total");
+                reportQuery.AddSummaryParam("branchid", new[] { "qty", "total" });
                 return reportQuery.ExecuteDataSummaryProc(dbHelperTemp);
             }
         }

@@ -100,7 +100,7 @@ namespace CarpaServer.Report
                 ReportQueryWrapper queryWrapper = this.GetReportQueryWrapper(true, null);
                 // Totals are computed per size for both child quantities, so the summary row has
                 // the same expanded columns.
-                queryWrapper.AddSummaryParam("sizeid", "saleqty", "stockqty");
+                queryWrapper.AddSummaryParam("sizeid", new[] { "saleqty", "stockqty" });
                 return queryWrapper.ExecuteDataSummaryProc(dbHelper_Main);
             }
         }

@@ -182,7 +182,7 @@ namespace CarpaServer.Report
             {
                 var query = GetReportQueryWrapper(true);
 
-                query.AddSummaryParam("displayfield", "qty", "total","retailtotal");
+                query.AddSummaryParam("displayfield", new[] { "qty", "total","retailtotal" });
 
                 return query.ExecuteDataSummaryProc(subDbHelper);
             }

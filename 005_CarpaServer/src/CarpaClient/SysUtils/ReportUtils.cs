@@ -212,7 +212,7 @@ namespace CarpaClient.SysUtils
         }
 
         //统计参数
-        public void AddSummaryParam(string[] sumFields)
+        public void AddSummaryParam(params string[] sumFields)
         {
             string sumSql = null;
             foreach (string sumField in sumFields)
