@@ -11,7 +11,6 @@ using Galbenia.Windows.Gaml;
 using Galbenia.Windows;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Core;
 using Galbenia.Common;
 using Carpa.Collections;
 using CarpaClient.Common;
@@ -22,6 +21,7 @@ using CarpaClient.BillRunner;
 using CarpaServer.Other.Proxy;
 using CarpaServer.Common.Proxy;
 using CarpaServerCommon.Common.Proxy;
+using MenuItem = Galbenia.Windows.Controls.MenuItem;
 
 namespace CarpaClient.Other
 {

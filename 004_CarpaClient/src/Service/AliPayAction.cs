@@ -3,11 +3,11 @@ using System.Windows;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
 using CarpaClient.Common;
-using CarpaServer.Common.Extend;
 using CarpaServer.Service.Proxy;
 using Galbenia.Windows.Common;
 using Carpa.Collections;
 using CarpaClient.Plug;
+using SelneFen.Service;
 
 namespace CarpaClient.Service
 {

@@ -5,9 +5,7 @@ using System.Windows.Ink;
 using System.Windows.Media.Animation;
 using System.Collections;
 using Carpa.Collections;
-using Carpa.Silverlight.UI;
 using CarpaClient.Base;
-using Carpa.Types;
 using CarpaServer.Service.Proxy;
 using Galbenia.Windows;
 using Galbenia.Windows.Controls;
@@ -23,8 +21,8 @@ namespace CarpaClient.Service
 		private string valueList = "";
 		private string nameList = "";
 		private string usercodelist = "";
-		Carpa.Collections.Stack nameStack = new Carpa.Collections.Stack();
-		Carpa.Collections.Stack CodeStack = new Carpa.Collections.Stack();
+		System.Collections.Stack nameStack = new System.Collections.Stack();
+		System.Collections.Stack CodeStack = new System.Collections.Stack();
 		int ifcarrier = -1;
         public DataTransfer_XjzhAction(DataTransfer_XjzhForm form)
             : base(form)

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using CarpaClient.Ufida.Client.Scm;
 using CarpaServer.Service.Proxy;
 using Carpa.Collections;
 using Carpa.Net;
@@ -8,6 +7,7 @@ using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using System.Collections;
 using Galbenia.Windows;
+using SelneFen.Service;
 
 
 namespace CarpaClient.Service

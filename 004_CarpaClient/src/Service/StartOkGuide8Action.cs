@@ -4,11 +4,8 @@ using Galbenia.Windows.Common;
 using CarpaClient.Service;
 using CarpaServer.Service.Proxy;
 using Galbenia.Windows;
-using Galbenia.Windows.ClientData;
-using Carpa.System;
 using Galbenia.Windows.Gaml;
-using Carpa.Utils;
-using Galbenia.Windows.Controls.Event;
+using SelneFen.Service;
 
 
 namespace CarpaClient.Service

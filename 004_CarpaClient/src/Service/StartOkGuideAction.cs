@@ -4,9 +4,8 @@ using Galbenia.Windows.Common;
 using CarpaClient.Service;
 using CarpaServer.Service.Proxy;
 using Galbenia.Windows;
-using Galbenia.Windows.ClientData;
-using Carpa.System;
 using Galbenia.Windows.Gaml;
+using SelneFen.Service;
 
 
 namespace CarpaClient.Service

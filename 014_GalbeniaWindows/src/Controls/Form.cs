@@ -22,7 +22,7 @@ namespace Galbenia.Windows.Controls
         readonly string formId = "F" + (++lastFormId);
         IHashObject pageParams;
         string internalId;
-        IHashObject serverContext = new HashObject();
+        IHashObject serverContext = new GamlContext();
         Action closeHost;
         bool closed;
         bool shown;
@@ -354,7 +354,7 @@ namespace Galbenia.Windows.Controls
 
         internal void SetServerContext(IHashObject data)
         {
-            serverContext = data ?? new HashObject();
+            serverContext = data == null ? new GamlContext() : new GamlContext(data);
         }
 
         internal void RaiseLoading()

@@ -2,15 +2,15 @@ using System;
 using Carpa.Collections;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
-using Galbenia.Windows.Interface;
 using CarpaServer.Account.Proxy;
 using Galbenia.Windows;
 using Galbenia.Windows.Common;
 using Galbenia.Common;
 using SelneFen.Utils;
-using SelneFen.Plug;
-using Galbenia.Silverlight;
+using CarpaClient.Plug;
+using Carpa.Silverlight;
 using System.Windows.Controls;
+using CarpaClient.Account;
 namespace SelneFen.Account
 {
     /// <summary>

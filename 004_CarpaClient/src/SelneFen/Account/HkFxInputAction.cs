@@ -5,7 +5,8 @@ using Galbenia.Windows.Gaml;
 using CarpaServer.Account.Proxy;
 using Galbenia.Windows;
 using Galbenia.Windows.Common;
-using SelneFen.Plug;
+using CarpaClient.Plug;
+using CarpaClient.Account;
 
 namespace SelneFen.Account
 {

@@ -8,10 +8,9 @@ using System.Threading;
 using System.Windows;
 using Carpa.Collections;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Controls.XiWa;
 using System.Collections.ObjectModel;
-using SelneFen.DressDataService;
 using System.Reflection;
+using CarpaClient.Controls;
 
 #endregion
 

@@ -1,7 +1,7 @@
-using Galbenia.Windows.Controls.Extensions;
-using SelneFen.Plug;
+using CarpaClient.Plug;
 using SelneFen.Serial;
 using Galbenia.Windows.Controls;
+using CarpaClient.CreateMenu;
 
 namespace SelneFen.CreateMenu
 {

@@ -1,7 +1,6 @@
-using Galbenia.Windows.Controls.Extensions;
-using Galbenia.Windows.Controls.XiWa;
-using SelneFen.Plug;
+using CarpaClient.Plug;
 using SelneFen.Vch;
+using CarpaClient.CreateMenu;
 
 namespace SelneFen.CreateMenu
 {

@@ -1,8 +1,7 @@
-using Galbenia.Windows.Controls.Extensions;
-using Galbenia.Windows.Controls.XiWa;
-using SelneFen.Plug;
+using CarpaClient.Plug;
 using SelneFen.PriceInfo;
 using Carpa.Collections;
+using CarpaClient.CreateMenu;
 
 namespace SelneFen.CreateMenu
 {

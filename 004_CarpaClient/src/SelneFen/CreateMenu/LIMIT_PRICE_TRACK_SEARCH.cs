@@ -1,7 +1,6 @@
 using SelneFen.PriceInfo;
-using SelneFen.Plug;
-using Galbenia.Windows.Controls.XiWa;
-using Galbenia.Windows.Controls.Extensions;
+using CarpaClient.Plug;
+using CarpaClient.CreateMenu;
 
 namespace SelneFen.CreateMenu
 {

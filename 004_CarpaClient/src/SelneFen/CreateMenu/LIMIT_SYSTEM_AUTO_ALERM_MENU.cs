@@ -1,6 +1,6 @@
-using Galbenia.Windows.Controls.XiWa;
 using Galbenia.Windows.Controls;
-using SelneFen.Plug;
+using CarpaClient.Plug;
+using CarpaClient.CreateMenu;
 
 namespace SelneFen.CreateMenu
 {

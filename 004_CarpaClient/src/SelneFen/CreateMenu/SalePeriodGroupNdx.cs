@@ -2,7 +2,7 @@ using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using Carpa.Collections;
 using SelneFen.Report.SalePeriod;
-using Galbenia.Windows.Controls.Extensions;
+using CarpaClient.CreateMenu;
 
 namespace SelneFen.CreateMenu
 {

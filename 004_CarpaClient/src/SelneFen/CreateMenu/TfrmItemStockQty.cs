@@ -1,7 +1,7 @@
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using SelneFen.Report;
-using Galbenia.Windows.Controls.Extensions;
+using CarpaClient.CreateMenu;
 
 namespace SelneFen.CreateMenu
 {

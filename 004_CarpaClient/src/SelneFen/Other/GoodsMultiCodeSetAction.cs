@@ -7,7 +7,7 @@ using Carpa.Net;
 using Galbenia.Windows.Common;
 using SelneFen.Common;
 using SelneFen;
-using Galbenia.ClientLoad;
+using CarpaClient.Other;
 
 namespace SelneFen.Other
 {

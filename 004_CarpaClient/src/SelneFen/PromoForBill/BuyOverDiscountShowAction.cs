@@ -3,17 +3,16 @@ using System.Collections.Generic;
 using System.ComponentModel;
 
 using Carpa.Collections;
-using Galbenia.Utils;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
 
 using CarpaServer.PromoForBill;
-using GalbeniaServer.SalesSale;
+using CarpaClient.PromoForBill;
 
 namespace SelneFen.PromoForBill{
 
-    using SelneFen.Plug;
+    using CarpaClient.Plug;
 
 	/// <summary>
 	/// Spend-threshold discount dialog that returns the chosen promotion row to the bill through

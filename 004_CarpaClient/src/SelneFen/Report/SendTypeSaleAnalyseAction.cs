@@ -13,9 +13,8 @@ using SelneFen.SysUtils;
 using SelneFen.Controls;
 using DalreMex.Base;
 using DalreMex.SysUtils;
-using DalreMex.Interface;
-using DalreMex.AppUtils;
 using CheckBox = Galbenia.Windows.Controls.CheckBox;
+using Control = Galbenia.Windows.Controls.Control;
 
 namespace SelneFen.Report
 {

@@ -8,11 +8,10 @@ using System.Windows;
 using System.Text;
 using SelneFen.Common;
 using SelneFen.Base;
-using SelneFen.Logined;
-using Galbenia.ClientLoad;
 using Carpa.Collections;
 using Galbenia.Windows.Common;
 using SelneFen;
+using CarpaClient.SMS;
 
 namespace SelneFen.SMS
 {

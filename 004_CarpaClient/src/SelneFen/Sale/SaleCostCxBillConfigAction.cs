@@ -1,9 +1,9 @@
 using Carpa.Collections;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Controls.Extensions;
 using Galbenia.Windows.Gaml;
 using CarpaServer.Sale.Proxy;
+using CarpaClient.Sale;
 
 namespace SelneFen.Sale
 {

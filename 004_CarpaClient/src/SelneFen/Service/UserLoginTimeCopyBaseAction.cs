@@ -2,7 +2,8 @@ using System;
 using System.Windows;
 using Galbenia.Windows.Controls;
 using CarpaServer.Service.Proxy;
-using SelneFen.Plug;
+using CarpaClient.Plug;
+using CarpaClient.Service;
 
 
 namespace SelneFen.Service

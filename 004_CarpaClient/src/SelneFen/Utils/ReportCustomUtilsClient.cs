@@ -6,6 +6,7 @@ using Galbenia.Windows.Gaml;
 using Carpa.Net;
 using Carpa.Collections;
 using CarpaServer.Utils.Proxy;
+using CarpaClient.Plug;
 using Galbenia.Windows;
 
 namespace SelneFen.Utils

@@ -4,14 +4,15 @@ using System.Collections.Generic;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
-using SelneFen.MyWorkflow;
 using CarpaServer.Common.Proxy;
 using SelneFen.Common;
-using SelneFen.Plug;
+using CarpaClient.Plug;
 using GalbeniaServer.Authorization.Proxy;
 using CarpaServer.Vch.Proxy;
 using Carpa.Collections;
 using SelneFen.QP.Vch;
+using CarpaClient.Vch;
+using CarpaClient.vch;
 
 namespace SelneFen.Vch
 {

@@ -10,23 +10,19 @@ using Galbenia.Windows.Gaml;
 using System.Collections.Generic;
 using Carpa.Net;
 using SelneFen.Common;
-using SelneFen.DataAction;
 using CarpaServer.Vch.Proxy;
 using CarpaServer.Common.Proxy;
 using SelneFen.Utils;
 using System.Collections;
-using Galbenia.Coms;
 using Galbenia.Windows;
-using Galbenia.Reflection;
-using SelneFen.Vch.PriceRules;
-using Galbenia.Utility;
+using CarpaClient.Vch.PriceRules;
 using System.Linq;
-using Galbenia.Json;
-using SelneFen.Plug;
+using CarpaClient.Plug;
 using Math = SelneFen.Utils.Math;
 using Button = Galbenia.Windows.Controls.Button;
 using DataGrid = Galbenia.Windows.Controls.DataGrid;
 using MessageBox = Galbenia.Windows.Common.MessageBox;
+using CarpaClient.Vch;
 
 
 namespace SelneFen.Vch

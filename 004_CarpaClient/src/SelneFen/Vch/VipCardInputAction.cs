@@ -4,13 +4,13 @@ using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
 using SelneFen.Common;
-using SelneFen.Plug;
-using gApplication.Libraries;
+using CarpaClient.Plug;
 using SelneFen.Utils;
 using CarpaServer.Vch.Proxy;
 using System.Windows.Input;
 using System;
 using System.Windows;
+using CarpaClient.Vch;
 
 namespace SelneFen.Vch
 {

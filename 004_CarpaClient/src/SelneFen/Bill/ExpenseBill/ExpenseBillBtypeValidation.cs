@@ -1,15 +1,12 @@
 using SelneFen.Bill.ExpenseBill;
 using SelneFen;
-using SelneFenScheme;
 using SelneFenScheme.Bill;
 using CarpaServer.Common;
 using GalbeniaServerScheme.Bill.Proxy;
 using Galbenia.Windows;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Common;
-using Scheduler;
 using System.Windows;
-using Galbenia.Windows.Common.Messages;
 using SelneFen.Report;
 
 namespace SelneFen.Bill.ExpenseBill

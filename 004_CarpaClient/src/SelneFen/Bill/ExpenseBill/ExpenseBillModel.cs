@@ -1,8 +1,6 @@
 using GalbeniaServer.Bill.Proxy;
 using Carpa.Collections;
 using SelneFen.Bill;
-using SelneFen.SysSetting;
-using GalbeniaServer.Bill;
 using CarpaServer.Common.Proxy;
 using SelneFenScheme.Bill;
 using CarpaServer.Common;
@@ -11,8 +9,8 @@ using System.Windows.Controls;
 using SelneFen;
 using GalbeniaServerScheme.Bill.Proxy;
 using Galbenia.Windows.Controls;
-using SelneFenScheme;
 using SelneFen.Report;
+using CarpaClient.Bill;
 namespace SelneFen.Bill.ExpenseBill
 {
     /// <summary>

@@ -1,7 +1,6 @@
 using System.Json;
 using Galbenia.Windows.Controls;
-using SelneFen.Component;
-using Grasp.Controls;
+using CarpaClient.Bill;
 
 namespace SelneFen.Bill.FranchiserBill
 {

@@ -1,4 +1,3 @@
-using SelneFenCommon.Info;
 using SelneFen.Common;
 using Carpa.Net;
 using SelneFen;
@@ -7,6 +6,7 @@ using Galbenia.Windows.Gaml;
 using GalbeniaServer.Other.EShop.Proxy;
 using Galbenia.Windows.Common;
 using Carpa.Collections;
+using CarpaClient.Other.EShop;
 namespace SelneFen.Other.EShop
 {
     public class EshopVersionAction : PageAction<EshopVersionForm, EshopVersionServiceProxy>

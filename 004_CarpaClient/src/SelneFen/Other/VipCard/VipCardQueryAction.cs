@@ -4,7 +4,6 @@ using SelneFen;
 using GalbeniaServer.Other.VipCard.Proxy;
 using Galbenia.Windows.Controls;
 using SelneFen.Common;
-using SelneFenCommon.Info;
 using System.ComponentModel;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Gaml;
@@ -14,6 +13,7 @@ using System.Windows.Input;
 using System.Windows;
 using Carpa.Net;
 using System.Windows.Browser;
+using CarpaClient.Other.VipCard;
 namespace SelneFen.Other.VipCard
 {
     public class VipCardQueryAction : PageAction<VipCardQueryForm, VipCardQueryServiceProxy>

@@ -7,7 +7,8 @@ using Galbenia.Windows.Controls;
 using Galbenia.Windows.Common;
 using CarpaServer.QP.Base.Proxy;
 
-using SelneFen.QP.QPSelector;
+using CarpaClient.QP.QPSelector;
+using CarpaClient.QP.QP_Bill_Selector;
 
 namespace SelneFen.QP.QP_Bill_Selector
 {

@@ -1,9 +1,9 @@
 using Carpa.Collections;
-using Galbenia.Navigations;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
 using CarpaServer.QP.Stat.Proxy;
+using CarpaClient.QP.Stat;
 
 namespace SelneFen.QP.Stat
 {
