@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using Carpa.Collections;
 using Galbenia.Windows.Controls;
-using Carpa.ComponentModel;
 using CarpaClient.Plug;
 using System.Windows.Controls;
 using Galbenia.Common;

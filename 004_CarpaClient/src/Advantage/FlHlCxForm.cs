@@ -6,7 +6,6 @@ using CarpaClient.Utils;
 using Galbenia.Windows.Controls;
 using Carpa.Silverlight.Framework;
 using CarpaServer.Common;
-using CarpaClient.AccountService;
 
 namespace CarpaClient.Advantage
 {

@@ -1,8 +1,5 @@
 using System;
 using Carpa.Collections;
-using Carpa.Data;
-using Carpa.Data.Query;
-using Carpa.Data.Query.Bean;
 using Galbenia.Windows.Controls;
 using CarpaServer.Advantage.Proxy;
 using Galbenia.Windows.Gaml;

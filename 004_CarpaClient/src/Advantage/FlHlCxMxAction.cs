@@ -2,11 +2,9 @@ using System;
 using Galbenia.Windows.Gaml;
 using Galbenia.Windows.Controls;
 using CarpaServer.Advantage.Proxy;
-using Carpa.Popedom;
 using CarpaClient.Report;
 using Galbenia.Windows.Common;
 using System.Windows;
-using CarpaClient.Printer;
 using Carpa.Collections;
 
 namespace CarpaClient.Advantage

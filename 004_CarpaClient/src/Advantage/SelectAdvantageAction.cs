@@ -7,13 +7,11 @@ using System.Windows.Media.Animation;
 using Carpa;
 using Carpa.Collections;
 using Galbenia.Windows.Common;
-using Galbenia.Windows.Core;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
 using CarpaServer.Advantage.Proxy;
 
 
-using Galbenia.Windows.Controls.DataGrid2.OlapGrid2;
 namespace CarpaClient.Advantage
 {
 	/// <summary>

@@ -3,8 +3,6 @@ using System.ServiceModel.DomainServices.Client;
 using System.ServiceModel.DomainServices.Client.ApplicationServices;
 using System.Windows.Controls;
 using Carpa.Collections;
-using Carpa.Logger;
-using Galbenia.Windows.BaseOcx;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
 using CarpaServer.Attendance.Proxy;

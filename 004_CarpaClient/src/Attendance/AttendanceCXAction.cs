@@ -5,7 +5,6 @@ using Carpa.Collections;
 using CarpaClient.Report;
 using CarpaClient.Common;
 using CarpaClient.Plug;
-using Galbenia.Windows.GridTools;
 using Galbenia.Windows.Gaml;
 
 namespace CarpaClient.Attendance

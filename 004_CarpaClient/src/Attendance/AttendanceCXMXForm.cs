@@ -1,7 +1,6 @@
 using System;
 using CarpaClient.Controls;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Controls.Extensions;
 namespace CarpaClient.Attendance
 {
 	/// <summary>

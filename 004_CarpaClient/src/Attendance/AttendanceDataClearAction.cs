@@ -6,17 +6,14 @@ using System.Windows;
 
 using Carpa.Collections;
 using Carpa.Net;
-using Carpa.Script;
 using Galbenia.Windows;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Data;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Gaml;
 
 using CarpaClient.Plug;
 using CarpaClient.Attendance;
 using CarpaServer.Attendance.Proxy;
-using CarpaClient.SalaryManage;
 
 namespace CarpaClient.Attendance
 {

@@ -3,17 +3,12 @@ using System.ServiceModel.DomainServices.Client.ApplicationServices;
 using System.Windows.Controls;
 
 using Carpa.Collections;
-using Carpa.Logger;
 using Carpa.Silverlight;
-using Galbenia.Windows.BaseOcx;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
 using CarpaServer.Attendance.Proxy;
 using CarpaServer.Base.Proxy;
 using CarpaServer.Common.Proxy;
-using CarpaServer.Scheduling.Proxy;
-using CarpaServer.System.Proxy;
-using Galbenia.Windows.Controls.Extensions;
 
 namespace CarpaClient.Attendance {
     /// <summary>

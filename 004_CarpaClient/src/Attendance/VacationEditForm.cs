@@ -1,12 +1,8 @@
 using System;
 using CarpaClient;
 using CarpaClient.Attendance;
-using Carpa.Controls.Command;
-using Carpa.Data.Pagination;
-using Carpa.Services;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Controls.Primitives;
-using Galbenia.Windows.Interactivity;
 
 namespace CarpaClient.Attendance
 {

@@ -1,12 +1,10 @@
 using System;
 using System.Windows.Controls;
 using CarpaClient.Attendance;
-using CarpaClient.SalaryManage;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Common;
 using CarpaClient.Plug;
 using CarpaServer.Attendance.Proxy;
-using Galbenia.Windows.Data;
 using Galbenia.Windows;
 using Galbenia.Windows.Gaml;
 using System.Windows;

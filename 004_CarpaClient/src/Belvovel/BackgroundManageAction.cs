@@ -3,12 +3,9 @@ using System.Windows;
 using Carpa.Collections;
 using Carpa.Net;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Controls.Extensions;
-using Galbenia.Windows.Controls.XiWa.Reference;
 using Galbenia.Windows.Gaml;
 using Galbenia.Windows.Common;
 using CarpaClient.Utils;
-using CarpaServer.Monitor;
 using CarpaServer.Belvovel.Proxy;
 
 namespace CarpaClient.Belvovel

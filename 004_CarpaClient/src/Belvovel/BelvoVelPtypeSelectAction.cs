@@ -2,11 +2,9 @@ using System;
 using Galbenia.Windows.Controls;
 using CarpaServer.Belvovel.Proxy;
 using Galbenia.Windows.Gaml;
-using Carpa.Configuration;
 using CarpaClient.Base;
 using Galbenia.Windows.Common;
 using Carpa.Collections;
-using Carpa.Runtime.Context;
 
 namespace CarpaClient.Belvovel
 {

@@ -4,7 +4,6 @@ namespace CarpaClient.Belvovel {
     using System.Windows.Controls;
     using System.Windows.Ink;
     using System.Windows.Media.Animation;
-    using Galbenia.Windows.Controls.Extensions;
     using Galbenia.Windows.Controls;
     using System.Windows.Browser;
     

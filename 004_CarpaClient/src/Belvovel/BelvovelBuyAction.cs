@@ -1,12 +1,10 @@
 using System;
 using System.Collections.Generic;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Controls.XiWa;
 using Carpa.Collections;
 using CarpaClient.Plug;
 using CarpaClient.Common;
 using CarpaServer;
-using CarpaServer.Services.Plug;
 using Carpa.Net;
 using CarpaServer.Belvovel;
 using CarpaServer.Belvovel.Proxy;

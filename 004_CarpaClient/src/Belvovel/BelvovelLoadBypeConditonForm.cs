@@ -10,12 +10,7 @@
 
 using System;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Controls.BeetleGrid;
-using Galbenia.Windows.Controls.Extensions;
 using CarpaClient.Controls;
-using Carpa.BaseOcx;
-using CarpaClient.BaseOcx;
-using CarpaClient.BaseOcx.Phone;
 
 
 namespace CarpaClient.Belvovel {

@@ -6,14 +6,10 @@ using Galbenia.Windows;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
-using Galbenia.Windows.Printing;
 using CarpaClient;
 using CarpaClient.Common;
 using CarpaClient.Plug;
 using CarpaServer.Belvovel.Proxy;
-using Galbenia.Windows.GridView;
-using Galbenia.Windows.InfoQuery;
-using Galbenia.Windows.Data.CommonQuery;
 using System.ComponentModel;
 
 namespace CarpaClient.Belvovel

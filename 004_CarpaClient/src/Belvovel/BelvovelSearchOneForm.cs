@@ -11,12 +11,7 @@
 using System;
 using System.ComponentModel;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Controls.BeetleGrid;
-using Galbenia.Windows.Controls.Extensions;
 using CarpaClient.Controls;
-using Carpa.BaseOcx;
-using CarpaClient.BaseOcx;
-using CarpaClient.BaseOcx.Phone;
 
 
 namespace CarpaClient.Belvovel {

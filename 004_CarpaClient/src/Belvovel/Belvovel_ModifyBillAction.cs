@@ -6,18 +6,7 @@ using Galbenia.Windows.Gaml;
 using CarpaClient;
 using CarpaClient.Common;
 using CarpaClient.Plug;
-using CarpaClient.Sh;
-using Galbenia.Windows.GridView;
 using CarpaServer.Common.Proxy;
-using CarpaServer.Sh.Proxy;
-using Galbenia.Windows.InfoQuery;
-using Galbenia.Windows.Controls.Development;
-using Galbenia.Windows.Data.CommonQuery;
-using Galbenia.Windows.Data.Linq;
-using AuGeServer;
-using Galbenia.Windows.Data;
-using Carpa.IO;
-using Galbenia.Windows.Printing.Export;
 using CarpaServer.Belvovel.Proxy;
 
 namespace CarpaClient.Belvovel

@@ -4,8 +4,6 @@ using System.Windows.Controls;
 using System.Windows.Ink;
 using System.Windows.Media.Animation;
 using Galbenia.Windows.Controls;
-using Carpa.Proxy;
-using CarpaClient.CarpaModule;
 using CarpaClient.Controls;
 
 namespace CarpaClient.Belvovel {

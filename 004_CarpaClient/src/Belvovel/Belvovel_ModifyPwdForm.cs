@@ -3,11 +3,8 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Ink;
 using System.Windows.Media.Animation;
-using Carpa.Media;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Controls.Extensions;
 using Galbenia.Windows.Controls.Primitives;
-using Galbenia.Windows.Controls.XiWa;
 namespace  CarpaClient.Belvovel{public  class Belvovel_ModifyPwdForm : Form{
 	internal Galbenia.Windows.Controls.TextEdit merchantname; 
 	internal Galbenia.Windows.Controls.PasswordEdit pwd; 

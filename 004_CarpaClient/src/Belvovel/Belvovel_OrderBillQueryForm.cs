@@ -5,7 +5,6 @@ namespace CarpaClient.Belvovel {
     using System.Diagnostics;
     using System.Windows;
     using Galbenia.Windows.Controls;
-    using Galbenia.Windows.Media;
 
 
     /// <summary>

@@ -2,13 +2,10 @@ using System;
 using Galbenia.Windows.Controls;
 using CarpaServer.Belvovel.Proxy;
 using Galbenia.Windows.Gaml;
-using Carpa.Configuration;
 using CarpaClient.Base;
 using Galbenia.Windows.Common;
 using Carpa.Collections;
-using Carpa.Runtime.Context;
 using CarpaClient.Plug;
-using Carpa.Security;
 
 namespace CarpaClient.Belvovel
 {

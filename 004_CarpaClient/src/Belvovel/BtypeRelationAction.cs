@@ -8,12 +8,9 @@ namespace CarpaClient.Belvovel
     using Galbenia.Windows.Common;
     using Galbenia.Windows.Gaml;
     using CarpaClient.Plug;
-    using Galbenia.Windows.Controls.Extensions;
     using CarpaServer;
     using CarpaServer.Common;
     using CarpaServer.Belvovel.Proxy;
-    using CarpaServer.Sys.Proxy;
-    using Carpa.Support.UIKernel.Validater;
     using CarpaClient.Utils;
     using Carpa.Net;
 

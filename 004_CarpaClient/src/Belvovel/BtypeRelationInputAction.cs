@@ -1,16 +1,13 @@
 using System;
 using System.Data;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Controls.XiWa;
 using Carpa.Collections;
-using Carpa.Data.Sql;
 using Galbenia.Windows.Gaml;
 using CarpaClient.Common;
 using CarpaClient.Plug;
 using CarpaServer;
 using CarpaServer.Belvovel;
 using CarpaServer.Belvovel.Proxy;
-using CarpaServer.BasicData;
 
 namespace CarpaClient.Belvovel
 {

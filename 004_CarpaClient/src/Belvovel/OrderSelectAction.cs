@@ -6,7 +6,6 @@ using Carpa.Net;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
-using Galbenia.Windows.Panel;
 using Galbenia.Common;
 using CarpaClient.Plug;
 using CarpaServer.Belvovel;

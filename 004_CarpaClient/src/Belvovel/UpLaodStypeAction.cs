@@ -3,14 +3,11 @@ using System.Collections.Generic;
 using Galbenia.Windows.Gaml;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Common;
-using Carpa.Runtime.Context;
 using CarpaServer.Belvovel.Proxy;
 using Carpa.Collections;
 using CarpaClient.Plug;
 using CarpaClient.WdShop;
 using System.Collections;
-using Carpa.Configuration;
-using CarpaClient.Public;
 using CarpaClient.Base;
 
 namespace CarpaClient.Belvovel

@@ -2,7 +2,6 @@ using System;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Browser;
-using Galbenia.Web.Controls;
 using CarpaClient.Plug;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Gaml;

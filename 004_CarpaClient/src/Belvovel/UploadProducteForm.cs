@@ -2,7 +2,6 @@ using System;
 using System.Windows;
 using Carpa.Silverlight;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Controls.Behaviors;
 
 namespace CarpaClient.Belvovel {
     /// <summary>

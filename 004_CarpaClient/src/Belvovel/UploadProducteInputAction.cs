@@ -6,7 +6,6 @@ using System.Windows.Media.Animation;
 using CarpaClient.Plug;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Test;
 using Carpa.Collections;
 
 namespace CarpaClient.Belvovel

@@ -8,22 +8,13 @@ using System.Windows.Printing;
 using Carpa.Collections;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Common;
-using Carpa.Data;
 using Carpa.Net;
-using Carpa.Security;
-using Carpa.OCX;
 using Galbenia.Windows.Gaml;
-using Galbenia.Windows.Controls.XiWa;
-using Galbenia.Windows.Controls.Extensions;
-using Galbenia.Windows.Controls.XiWa.XiWaMessages;
 using Visifire.Charts;
-using Carpa.Excel;
 using CarpaServer.Buy.Proxy;
 using CarpaClient.Stat;
 using Galbenia.Windows.Controls.Primitives;
 using CarpaClient.Plug;
-using Carpa.Net.SecurityClient;
-using CommonAttribute.Filter;
 
 
 namespace CarpaClient.Buy

@@ -4,14 +4,11 @@ using System.Windows.Controls;
 using System.Windows.Ink;
 using System.Windows.Media.Animation;
 using CarpaClient.Controls;
-using CarpaClient.i18n;
 using CarpaClient.Utils;
 using Carpa;
 using Carpa.Silverlight.Framework;
 using Carpa.Silverlight;
-using CarpaServiceModel.InternalFrame;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Controls.XiWa;
 
 namespace CarpaClient.Buy {
 	/// <summary>

@@ -1,11 +1,7 @@
 using System;
-using Carpa.Data;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Controls.Extensions;
-using Galbenia.Windows.Controls.XiWa.XiWaMessages;
 using Galbenia.Windows.Gaml;
 using CarpaClient.Plug;
-using Carpa.Net.SecurityClient;
 using CarpaServer.Buy.Proxy;
 using Carpa.Collections;
 using Galbenia.Windows.Common;

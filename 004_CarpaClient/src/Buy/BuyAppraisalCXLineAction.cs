@@ -3,7 +3,6 @@ using Galbenia.Windows.Controls;
 using Carpa.Collections;
 using Galbenia.Windows.Gaml;
 using CarpaServer.Buy.Proxy;
-using ServerUtils;
 using CarpaClient.Common;
 using CarpaClient.Plug;
 using CarpaClient.Stat;

@@ -9,7 +9,6 @@ using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
 using System.Windows.Controls.Primitives;
 using System.Windows.Controls;
-using Galbenia.Windows.Binding;
 
 using CarpaServer.Buy.Proxy;
 using CarpaClient.Common;

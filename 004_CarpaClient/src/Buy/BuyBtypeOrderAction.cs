@@ -2,11 +2,9 @@ using System;
 using System.Collections.Generic;
 using System.Windows.Controls;
 
-using Carpa.Application;
 using Galbenia.Windows.Gaml;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Common;
-using Galbenia.Windows.Data;
 using Carpa.Net;
 using Galbenia.Web;
 using Carpa.Collections;

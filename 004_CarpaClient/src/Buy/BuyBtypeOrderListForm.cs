@@ -1,7 +1,5 @@
 using System;
 using Galbenia.Windows.Controls;
-using CarpaClient.ProxyCalc;
-using Galbenia.Windows.Controls.Extensions;
 
 namespace CarpaClient.Buy
 {

@@ -2,23 +2,12 @@ using System;
 using System.Windows;
 using System.Windows.Controls;
 using Carpa.Collections;
-using Carpa.Exceptions;
-using Carpa.Rpc.WebService;
-using Carpa.Utility;
-using Carpa.Xsd;
 using Galbenia.Windows.Controls;
 using CarpaClient.Plug;
-using CarpaClient.ServiceInvoker;
 using CarpaClient.Utils;
 using CarpaServer.Buy.Proxy;
-using CarpaClient.Utils.WebRef;
-using Carpa.Data;
-using Galbenia.Windows.Papers;
-using CarpaServer.Ctm.Proxy;
 using CarpaClient.Report;
 using Carpa.Silverlight;
-using Galbenia.Windows.TreeViewEx;
-using Galbenia.Windows.Controls.TreeViewEx;
 
 
 namespace CarpaClient.Buy

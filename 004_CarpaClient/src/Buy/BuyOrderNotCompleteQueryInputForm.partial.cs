@@ -1,7 +1,6 @@
 using System;
 using Galbenia.Windows.Controls;
 using CarpaClient.Controls;
-using Galbenia.Windows.Tools.Schemes;
 
 namespace CarpaClient.Buy
 {

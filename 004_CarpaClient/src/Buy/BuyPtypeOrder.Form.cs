@@ -7,7 +7,6 @@ using System.Windows.Ink;
 using System.Windows.Media.Animation;
 
 using Galbenia.Windows.Controls;
-using FzDrp.Client.Bill;
 using CarpaClient.Base;
 using CarpaClient;
 

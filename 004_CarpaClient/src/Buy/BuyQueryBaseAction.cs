@@ -5,10 +5,7 @@ using Carpa.Collections;
 using CarpaClient.Plug;
 using System.Windows.Controls;
 using Galbenia.Windows.Gaml;
-using CarpaServer.Buy.Entity;
 using CarpaServer.Buy.Proxy;
-using CarpaClient.Inventory;
-using CarpaClient.Utils.WinForm;
 using CarpaClient.Sale;
 
 namespace CarpaClient.Buy

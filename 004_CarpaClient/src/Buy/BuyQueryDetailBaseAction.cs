@@ -1,5 +1,4 @@
 using Carpa;
-using Carpa.Plug;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
 using CarpaServer.Buy.Proxy;

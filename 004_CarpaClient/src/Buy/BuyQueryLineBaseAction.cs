@@ -1,20 +1,16 @@
 using System;
 
 using Carpa.Collections;
-using Carpa.Data;
 using CarpaClient.Plug;
 using Galbenia.Windows.Gaml;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using Carpa.Net;
 using CarpaClient.Utils;
-using Carpa.Down.Common.BaseTraveler;
 using CarpaClient.Common;
 
 using CarpaServer.Buy.Proxy;
-using Galbenia.Windows.Controls.Extensions;
 using CarpaClient.SysUtils;
-using CarpaClient.BasicInfo;
 
 using HashObject = Carpa.Collections.HashObject;
 

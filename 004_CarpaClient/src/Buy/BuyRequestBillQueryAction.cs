@@ -8,7 +8,6 @@ using CarpaClient.Base;
 using CarpaServer.Buy.Proxy;
 using Carpa.Collections;
 using Galbenia.Windows.Gaml;
-using Carpa.Data.Services;
 using CarpaClient.Common;
 
 namespace CarpaClient.Buy

@@ -1,11 +1,8 @@
 using Carpa.Silverlight.Framework;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Data;
 using Galbenia.Windows.Framework;
 using CarpaServer.Buy.Proxy;
-using Galbenia.Windows.Common.Extensions;
 using Carpa.Collections;
-using Galbenia.Windows.Controls.Extensions;
 using CarpaClient.Plug;
 
 namespace CarpaClient.Buy

@@ -2,13 +2,10 @@ using System;
 using Carpa.Silverlight.Framework;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
-using CarpaServer.Buy.Metadata;
 using Carpa.Collections;
 using Carpa.Net;
-using Galbenia.Windows.Plug;
 using Galbenia.Windows.Common;
 using CarpaClient.Utils;
-using CarpaClient.Utils.OcxParts;
 using CarpaClient;
 
 namespace CarpaClient.Buy

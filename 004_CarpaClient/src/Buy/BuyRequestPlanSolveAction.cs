@@ -12,8 +12,6 @@ using Galbenia.Windows.Common;
 using CarpaClient.Plug;
 using Carpa.Net;
 using CarpaServer.Buy.Proxy;
-using CarpaClient.Scheme;
-using CarpaServer.BaseInfo.Proxy;
 using DataGrid = Galbenia.Windows.Controls.DataGrid;
 using MessageBox = Galbenia.Windows.Common.MessageBox;
  

@@ -2,12 +2,8 @@ using System;
 using CarpaClient;
 using CarpaClient.Buy;
 using CarpaClient.Controls;
-using Carpa.Controls.Command;
-using Carpa.Data.Pagination;
-using Carpa.Services;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Controls.Primitives;
-using Galbenia.Windows.Interactivity;
 
 namespace CarpaClient.Buy
 {

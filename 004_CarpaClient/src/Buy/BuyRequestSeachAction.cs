@@ -7,10 +7,8 @@ using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
 
 using CarpaClient.Buy;
-using CarpaClient.Trade;
 using CarpaClient.Common;
 
-using Carpa.Silverlight.Common;
 using Galbenia.Windows.Common;
 
 using CarpaServer.Buy.Proxy;

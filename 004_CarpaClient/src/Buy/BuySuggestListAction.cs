@@ -7,9 +7,6 @@ using CarpaClient.Common;
 using Carpa.Net;
 using CarpaClient.Selector;
 using CarpaServer.Buy.Proxy;
-using Galbenia.Windows.DataModel;
-using CarpaClient.QueryPatternDragDrop;
-using CarpaServer.Reports.Proxy;
 using System.Collections;
 using CarpaClient.vch;
 

@@ -9,7 +9,6 @@ using Galbenia.Windows.Gaml;
 using CommonAttribute;
 using CarpaClient.Plug;
 using CarpaClient.Sale;
-using CarpaServer.Buy.DataAccess;
 using CarpaServer.Buy.Proxy;
 using Carpa.Collections; 
 namespace CarpaClient.Buy

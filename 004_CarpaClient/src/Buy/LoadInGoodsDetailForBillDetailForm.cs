@@ -6,7 +6,6 @@ namespace CarpaClient.Buy
 	using System.Diagnostics;
 	using Galbenia.Windows.Controls;
 	using Galbenia.Windows.Controls.Primitives;
-	using Carpa.Data;
 	using CarpaClient.Controls;
 	
 	/// <summary>

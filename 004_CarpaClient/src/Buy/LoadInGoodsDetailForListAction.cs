@@ -9,7 +9,6 @@ using Galbenia.Windows.Gaml;
 using CarpaClient.vch;
 using CarpaClient.Selector;
 using CarpaServer.Buy.Proxy;
-using Carpa.Reflect;
 using CarpaClient.Account;
 using MessageBox = Galbenia.Windows.Common.MessageBox;
 

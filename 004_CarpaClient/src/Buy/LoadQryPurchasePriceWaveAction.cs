@@ -2,20 +2,11 @@ using System;
 using System.IO.IsolatedStorage;
 
 using Carpa.Collections;
-using Carpa.Data;
-using Carpa.Extension;
-using Carpa.Handlers;
-using Carpa.IO;
-using Carpa.Language;
 using Carpa.Net;
-using Carpa.Text;
-using Carpa.Toolkit;
 using Galbenia.Windows;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Controls.Extensions;
 using Galbenia.Windows.Gaml;
-using Galbenia.Windows.Utility;
 using System.Windows.Browser;
 using System.Windows;
 using System.Windows.Controls.Primitives;
@@ -23,13 +14,9 @@ using System.Windows.Controls;
 using System.Windows.Graphics;
 using System.Windows.Printing;
 using System.Windows.Resources;
-using Carpa.AOP.CallHandler;
-using Galbenia.Windows.Localization;
-using Galbenia.Windows.Particular;
 
 using CarpaServer.Buy.Proxy;
 using CarpaClient.Selector;
-using CarpaServer.Basic.Proxy;
 using CarpaClient.Controls;
 
 namespace CarpaClient.Buy

@@ -1,24 +1,13 @@
 using Galbenia.Windows.Controls;
 using System.Windows;
-using Galbenia.Windows.Controls.XiWa;
-using Galbenia.Windows.Reports.Specialty;
-using Galbenia.Windows.Controls.XiWa.Editors;
 using CarpaClient.BillCenter;
 using Carpa.Collections;
 using CarpaClient.Selector;
 using Galbenia.Windows;
 using Galbenia.Windows.Gaml;
 using Galbenia.Windows.Common;
-using Carpa.Resources;
-using CarpaClient.Studio.OrderManager;
-using Carpa.Text;
-using CarpaClient.DressCommon;
 using CarpaClient.Controls;
 using Carpa;
-using CarpaClient.DressReport.Dress;
-using CarpaClient.ReportTools;
-using Galbenia.Windows.Tools;
-using CarpaClient.DressForms;
 using System.Windows.Browser;
 using CarpaServer.Buy.Proxy;
 

@@ -1,16 +1,12 @@
 using CarpaServer.Buy.Proxy;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
-using Beetle.Client.Common.Action;
 using Galbenia.Windows.Common;
 using Carpa.Collections;
 using CarpaClient.Base;
-using Galbenia.Windows.Services.Proxy;
 using CarpaClient.Plug;
-using Galbenia.Windows.Common.UI;
 using System.Windows.Controls;
 using Carpa.Net;
-using CarpaClient.Analysis;
 using CarpaClient.Common;
 using System.Windows;
 using System.Windows.Browser;

@@ -5,12 +5,8 @@ using Carpa.Collections;
 using Carpa.Net;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
-using Galbenia.Windows.GV2;
-using Galbenia.Windows.Reporting;
 using CarpaClient.Common;
-using CarpaClient.MasterData;
 using CarpaServer.Buy.Proxy;
-using Carpa.Assert;
 using CarpaClient.Plug;
 
 namespace CarpaClient.Buy {

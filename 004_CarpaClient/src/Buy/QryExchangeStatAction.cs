@@ -1,7 +1,6 @@
 using System;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.DataModel;
 using Carpa.Net;
 using CarpaClient.Common;
 using CarpaClient.Selector;

@@ -3,7 +3,6 @@ using Galbenia.Windows.Gaml;
 using Carpa.Collections;
 using Galbenia.Windows.Controls;
 using CarpaServer.Buy.Proxy;
-using Carpa.Threading;
 using CarpaClient.Print;
 using CarpaClient.Account;
 using CarpaClient.Selector;

@@ -4,8 +4,6 @@ namespace CarpaClient.Buy {
     using System.Windows.Controls;
     using Galbenia.Windows.Controls;
     using Galbenia.Windows.Gaml;
-    using Galbenia.Windows.Overlays;
-    using Galbenia.Windows.Resources;
     using Carpa.Net;
     using Carpa.Collections;
     using Galbenia.Windows.Common;

@@ -1,8 +1,6 @@
 using System;
-using Carpa.Script.Formula;
 using Galbenia.Windows;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Controls.Data;
 using CarpaClient.Controls;
 
 namespace CarpaClient.Buy {

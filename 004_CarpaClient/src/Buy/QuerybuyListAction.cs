@@ -11,7 +11,6 @@ using Galbenia.Windows.Gaml;
 using CarpaClient.vch;
 using CarpaServer.Buy.Proxy;
 using CarpaClient.Account;
-using Carpa.Reflect;
 using MessageBox = Galbenia.Windows.Common.MessageBox;
 
 //@CodeCopy

@@ -5,9 +5,6 @@ using System.Windows.Ink;
 using System.Windows.Media.Animation; 
 using Carpa.Silverlight.Framework;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Controls.Api;
-using Carpa.Utility;
-using Galbenia.Windows.Controls.Api.Interfaces;
 
 
 

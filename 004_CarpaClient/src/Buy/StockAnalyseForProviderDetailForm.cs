@@ -5,7 +5,6 @@ using System.Windows.Ink;
 using System.Windows.Media.Animation;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Controls.Primitives;
-using Carpa.Data;
 using CarpaClient.Common;
 using Galbenia.Common;
 

@@ -3,8 +3,6 @@ using System.Windows;
 using System.Windows.Media.Animation;
 using Galbenia.Windows;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Controls.Data;
-using Carpa.Script.Formula;
 using CarpaClient.Controls;
 
 namespace CarpaClient.Buy {

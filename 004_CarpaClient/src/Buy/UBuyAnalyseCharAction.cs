@@ -7,7 +7,6 @@ using Galbenia.Windows;
 using Galbenia.Windows.Common;
 using Carpa.Collections;
 using System.Collections;
-using Galbenia.Windows.Data;
 using CarpaServer.Buy.Proxy;
 using Galbenia.Windows.Gaml;
 using CarpaClient.Controls;

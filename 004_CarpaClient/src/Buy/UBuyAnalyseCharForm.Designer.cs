@@ -2,10 +2,7 @@ namespace CarpaClient.Buy {
     using System;
     using System.Windows.Browser;
     using Galbenia.Windows.Controls;
-    using Galbenia.Windows.Controls.Extensions;
-    using Galbenia.Windows.Controls.XiWa;
     using CarpaServer.Proxy;
-    using Carpa.BaseOcx;
 
 
     public class UBuyAnalyseCharForm: Form {

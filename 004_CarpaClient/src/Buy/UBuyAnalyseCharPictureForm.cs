@@ -1,11 +1,7 @@
 namespace CarpaClient.Buy {
-    using Carpa.Data;
-    using Carpa.Data.Client;
     using Galbenia.Windows.Controls;
     using CarpaClient;
-    using CarpaClient.Client;
     using System;
-    using Galbenia.Windows.Controls.Events;
 
     /// <summary>
     /// The chart screen has a radio list that switches the view and a button that saves the chart

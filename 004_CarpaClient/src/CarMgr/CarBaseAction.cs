@@ -7,7 +7,6 @@ using Galbenia.Windows.Common;
 using CarpaClient.Common;
 using Galbenia.Windows.Gaml;
 using CarpaClient.Plug;
-using Galbenia.Windows.Printing;
 
 namespace CarpaClient.CarMgr
 {

@@ -1,9 +1,5 @@
 using System;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Data;
-using Galbenia.Windows.Base;
-using Carpa.Silverlight.Base;
-using Carpa.MetaData;
 using System.Windows;
 using System.ComponentModel;
 

@@ -1,7 +1,6 @@
 using System;
 
 using Carpa.Collections;
-using Carpa.Plug;
 using Galbenia.Windows.Gaml;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;

@@ -4,7 +4,6 @@ using System.Windows.Controls;
 using System.Windows.Ink;
 using System.Windows.Media.Animation;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Controls.DataSource;
 using CarpaServer.Proxy;
 namespace CarpaClient.CarMgr
 {

@@ -1,8 +1,6 @@
 namespace CarpaClient.CarMgr {
 	using System;
 	using Carpa.Silverlight.Framework;
-	using Carpa.Silverlight.Framework.Library;
-	using Carpa.Silverlight.Framework.Library.Constraint;
 	using Galbenia.Windows.Controls;
 	using System.Windows.Controls;
 	using System.Windows;

@@ -1,8 +1,6 @@
 using System.Windows;
 using System.Windows.Controls;
 using Carpa.Silverlight.Framework;
-using Carpa.Silverlight.Framework.Library;
-using Carpa.Silverlight.Framework.Library.Constraint;
 using Galbenia.Windows.Controls;
 
 

@@ -1,6 +1,5 @@
 using System;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Controls.XiWa;
 using System.Windows.Controls;
 
 namespace CarpaClient.CarMgr

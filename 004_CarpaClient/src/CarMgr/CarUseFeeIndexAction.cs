@@ -8,8 +8,6 @@ using Galbenia.Windows.Common;
 using Galbenia.Windows.Gaml;
 using CarpaClient.Plug;
 using CarpaClient.Base;
-using CarpaClient.ContractBase;
-using CarpaClient.CustomerBase;
 using CarpaClient.QP.Vch;
 using CarpaClient.Utils;
 using CarpaClient.Vch;

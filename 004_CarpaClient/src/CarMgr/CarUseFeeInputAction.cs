@@ -2,14 +2,12 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using Carpa.Collections;
-using Carpa.DataSource;
 using Carpa.Net;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
 using CarpaClient.Plug;
 using CarpaClient.Utils;
-using CarpaServer.CarMgr.ClientData;
 using CarpaServer.CarMgr.Proxy;
 
 namespace CarpaClient.CarMgr

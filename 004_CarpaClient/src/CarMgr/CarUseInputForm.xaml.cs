@@ -3,14 +3,11 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Ink;
 using System.Windows.Media.Animation;
-using Galbenia.Windows.Controls.Action;
 using System.Windows.Browser;
 using Galbenia.Windows;
 using CarpaClient.Vch;
 using Galbenia.Windows.Controls;
 using CarpaServer.Proxy;
-using CarpaClient.Command;
-using Carpa.Silverlight.Command;
 using CarpaClient.Utils;
 using Button = Galbenia.Windows.Controls.Button;
 

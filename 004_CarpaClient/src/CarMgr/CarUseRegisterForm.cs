@@ -1,10 +1,7 @@
 using System.Windows;
 using System.Windows.Controls;
 using Carpa.Silverlight.Framework;
-using Carpa.Silverlight.Framework.Library;
-using Carpa.Silverlight.Framework.Library.Constraint;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Controls.Extensions;
 using CarpaClient.Vch;
 using CarpaServer.CarMgr.Proxy;
 using CarpaClient.Common;

@@ -1,10 +1,7 @@
 namespace CarpaClient.CarMgr {
 	using System;
 	using Carpa.Silverlight.Framework;
-	using Carpa.Silverlight.Framework.Library;
-	using Carpa.Silverlight.Framework.Library.Constraint;
 	using Galbenia.Windows.Controls;
-	using Galbenia.Windows.Controls.Extensions;
 	using System.Windows.Controls;
 	using System.Windows;
 	using CarpaClient.Common;

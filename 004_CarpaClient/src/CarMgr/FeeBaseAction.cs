@@ -4,7 +4,6 @@ using Galbenia.Windows.Gaml;
 using Carpa.Silverlight.Framework;
 using Carpa.Collections;
 using Carpa.Net;
-using CarpaServer.CarMgr.Metadata;
 using CarpaClient.Plug;
 using Galbenia.Windows.Common;
 namespace CarpaClient.CarMgr

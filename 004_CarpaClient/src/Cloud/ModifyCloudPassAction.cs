@@ -4,8 +4,6 @@ using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
 using CarpaClient;
-using CarpaClientScheme.Cloud;
-using CarpaServer.Cloud.Proxy;
 using Carpa;
 
 namespace CarpaClient.Cloud

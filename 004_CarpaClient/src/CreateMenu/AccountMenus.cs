@@ -10,7 +10,7 @@ namespace CarpaClient.CreateMenu
 {
     class TfrmDealFlowNoFDlyNdx : BaseMenu
     {
-        internal override void ExecuteCreatPage()
+        public override void ExecuteCreatPage()
         {
             UIUtils.CheckError(SysData.GetSysData("iniover").ToString() == "0", "系统未开账，不能操作！");
             DealFlowNoFDlyNdxAction action = new DealFlowNoFDlyNdxAction();
@@ -20,7 +20,7 @@ namespace CarpaClient.CreateMenu
 
     class TfrmTradProLAcc : BaseMenu
     {
-        internal override void ExecuteCreatPage()
+        public override void ExecuteCreatPage()
         {
             UIUtils.CheckError(SysData.GetSysData("iniover").ToString() == "0", "系统未开账，不能结转损益！");
             TradProLAccAction action = new TradProLAccAction();
@@ -30,7 +30,7 @@ namespace CarpaClient.CreateMenu
 
     class frmAcMonthEnd : BaseMenu
     {
-        internal override void ExecuteCreatPage()
+        public override void ExecuteCreatPage()
         {
             LimitUtils.Limit(1416, OperatorLimit.Browse, 1);
             UIUtils.CheckError(PageManager.MDIForms.Length > 1, "月结账前，请先关闭所有打开的窗口！");

@@ -8,7 +8,7 @@ namespace CarpaClient.CreateMenu
 {
     class TfrmGroupPtypeList : BaseMenu
     {
-        internal override void ExecuteCreatPage()
+        public override void ExecuteCreatPage()
         {
             GroupPtypeListAction action = new GroupPtypeListAction();
             action.ExecuteMDI();
@@ -17,7 +17,7 @@ namespace CarpaClient.CreateMenu
 
     class TfrmBomPlan : BaseMenu
     {
-        internal override void ExecuteCreatPage()
+        public override void ExecuteCreatPage()
         {
             IHashObject param = new HashObject();
             param["vchcode"] = 0;

@@ -5,7 +5,7 @@ namespace CarpaClient.CreateMenu
     /// </summary>
     class Calculator : BaseMenu
     {
-        internal override void ExecuteCreatPage()
+        public override void ExecuteCreatPage()
         {
             if (!CarpaClient.Other.Calculator.IsCalcOpen)
             {
@@ -24,7 +24,7 @@ namespace CarpaClient.CreateMenu
     /// </summary>
     class Calendar : BaseMenu
     {
-        internal override void ExecuteCreatPage()
+        public override void ExecuteCreatPage()
         {
             if (!CarpaClient.Other.Calendar.IsCalcOpen)
             {

@@ -10,7 +10,7 @@ namespace CarpaClient.CreateMenu
 {
 	internal class TSaleTypeConstrue_Ptype : BaseMenu
 	{	
-		internal override void ExecuteCreatPage()
+		public override void ExecuteCreatPage()
 		{
 			InputBasePageAction action = new InputBasePageAction();
 			InputMode mode = new InputMode();
@@ -41,7 +41,7 @@ namespace CarpaClient.CreateMenu
 	
 	internal class TSaleTypeConstrue_Etype : BaseMenu
 	{
-		internal override void ExecuteCreatPage()
+		public override void ExecuteCreatPage()
 		{
 			InputBasePageAction action = new InputBasePageAction();
 			InputMode mode = new InputMode();
@@ -70,7 +70,7 @@ namespace CarpaClient.CreateMenu
 	
 	internal class TSaleZX_Ptype : BaseMenu
 	{
-		internal override void ExecuteCreatPage()
+		public override void ExecuteCreatPage()
 		{
 			
 			string cmode = ExecuteParam.GetValue<string>("btcmode");
@@ -112,7 +112,7 @@ namespace CarpaClient.CreateMenu
 	
 	internal class TPkuCunList_Ptype : BaseMenu
 	{
-		internal override void ExecuteCreatPage()
+		public override void ExecuteCreatPage()
 		{
 			Carpa.Collections.IHashObject ParamDict = new Carpa.Collections.HashObject();
             Carpa.Collections.HashObject userparams = new Carpa.Collections.HashObject();
@@ -155,7 +155,7 @@ namespace CarpaClient.CreateMenu
 	internal class TfrmOneBuyAnaly : BaseMenu
 	{
 		
-		internal override void ExecuteCreatPage()
+		public override void ExecuteCreatPage()
 		{
 			// Stops without opening anything when the current user lacks query rights for this
 			// entry; the same check guards the single-ware analysis.
@@ -200,7 +200,7 @@ namespace CarpaClient.CreateMenu
 	internal class TfrmOneWareAnaly : BaseMenu
 	{
 		
-		internal override void ExecuteCreatPage()
+		public override void ExecuteCreatPage()
 		{
 			if (!CarpaClient.Common.LimitUtils.Limit(237, CarpaServer.Common.Proxy.OperatorLimit.查询, 1))
             {
@@ -233,7 +233,7 @@ namespace CarpaClient.CreateMenu
 	
 	internal class Tfyfb : BaseMenu
 	{	
-		internal override void ExecuteCreatPage()
+		public override void ExecuteCreatPage()
 		{
 			InputBasePageAction action = new InputBasePageAction();
 			InputMode mode = new InputMode();
@@ -259,7 +259,7 @@ namespace CarpaClient.CreateMenu
 	
 	internal class TAccountYearFee : BaseMenu
 	{
-		internal override void ExecuteCreatPage()
+		public override void ExecuteCreatPage()
 		{
 			CarpaClient.Report.AccountYearFee f = new CarpaClient.Report.AccountYearFee();	
 			f.ExecuteMDI();
@@ -268,7 +268,7 @@ namespace CarpaClient.CreateMenu
 	
 	internal class TAccountCashBank : BaseMenu
 	{
-		internal override void ExecuteCreatPage()
+		public override void ExecuteCreatPage()
 		{
 			CarpaClient.Report.AccountCashBank accountCashBank = new CarpaClient.Report.AccountCashBank();
 			// Menu parameters must be copied before the cmode test, because that test reads them
@@ -288,7 +288,7 @@ namespace CarpaClient.CreateMenu
 		
 	internal class TAccountZCFZPHB : BaseMenu
 	{
-		internal override void ExecuteCreatPage()
+		public override void ExecuteCreatPage()
 		{
 			CarpaClient.Report.BalanceSheet balanceSheet = new BalanceSheet();
 
@@ -307,7 +307,7 @@ namespace CarpaClient.CreateMenu
 	
 	internal class TVipCardConsumeQuery : BaseMenu
 	{
-		internal override void ExecuteCreatPage()
+		public override void ExecuteCreatPage()
 		{
 			CarpaClient.Other.VipCard.VipQueryCond_WithVIPTypeAction actionCond = new CarpaClient.Other.VipCard.VipQueryCond_WithVIPTypeAction();
 			actionCond.PageParams["CondType"] = 11;
@@ -329,7 +329,7 @@ namespace CarpaClient.CreateMenu
 	
 	internal class TVIPValueManagement : BaseMenu
 	{
-		internal override void ExecuteCreatPage()
+		public override void ExecuteCreatPage()
 		{
 			CarpaClient.Other.VipCard.VipQueryCond_WithVIPTypeAction actionCond = new CarpaClient.Other.VipCard.VipQueryCond_WithVIPTypeAction();
 			actionCond.PageParams["CondType"] = 12;
@@ -355,7 +355,7 @@ namespace CarpaClient.CreateMenu
 	
 	internal class TVipstaic : BaseMenu
 	{
-		internal override void ExecuteCreatPage()
+		public override void ExecuteCreatPage()
 		{
 			CarpaClient.Other.VipCard.VipQueryCondAction actionCond = new CarpaClient.Other.VipCard.VipQueryCondAction();
 			actionCond.PageParams["CondType"] = 0;
@@ -377,7 +377,7 @@ namespace CarpaClient.CreateMenu
 	
 	internal class TVipCardQryPay : BaseMenu
 	{
-		internal override void ExecuteCreatPage()
+		public override void ExecuteCreatPage()
 		{
 			CarpaClient.Other.VipCard.VipQueryCondAction actionCond = new CarpaClient.Other.VipCard.VipQueryCondAction();
 			actionCond.PageParams["CondType"] = 1;
@@ -397,7 +397,7 @@ namespace CarpaClient.CreateMenu
 	
 	internal class TfrmVipCardPayManger : BaseMenu
 	{
-		internal override void ExecuteCreatPage()
+		public override void ExecuteCreatPage()
 		{
 			CarpaClient.Other.VipCard.VipCardQueryAction actionCond = new CarpaClient.Other.VipCard.VipCardQueryAction();
 			actionCond.PageParams["CondType"] = 0;
@@ -416,7 +416,7 @@ namespace CarpaClient.CreateMenu
 	
 	internal class TVipQryBirthday : BaseMenu
 	{
-		internal override void ExecuteCreatPage()
+		public override void ExecuteCreatPage()
 		{
 			CarpaClient.Other.VipCard.VipQueryCondDaysAction actionCond = new CarpaClient.Other.VipCard.VipQueryCondDaysAction();
 			actionCond.ExecuteModal();
@@ -437,7 +437,7 @@ namespace CarpaClient.CreateMenu
 	
 	internal class TVipQryUpdate : BaseMenu
 	{
-		internal override void ExecuteCreatPage()
+		public override void ExecuteCreatPage()
 		{
 			CarpaClient.Other.VipCard.VipUpdateQueryExt vipUpdateQueryExt = new CarpaClient.Other.VipCard.VipUpdateQueryExt();
 			vipUpdateQueryExt.ExecuteMDI();
@@ -447,7 +447,7 @@ namespace CarpaClient.CreateMenu
 	
 	internal class TAccountJYQK : BaseMenu
 	{
-		internal override void ExecuteCreatPage()
+		public override void ExecuteCreatPage()
 		{
 			CarpaClient.Report.AccountBusiness accountBusiness = new AccountBusiness();
 			accountBusiness.ExecuteMDI();
@@ -456,7 +456,7 @@ namespace CarpaClient.CreateMenu
 	
 	internal class TRetailQuery_Ptype : BaseMenu
 	{
-		internal override void ExecuteCreatPage()
+		public override void ExecuteCreatPage()
 		{
 			InputBasePageAction action = new InputBasePageAction();
 			// Switches the product picker to "palltypemode" before the dialog opens, so the choice

@@ -9,7 +9,7 @@ namespace CarpaClient.CreateMenu
 {
     class EshopRegister : BaseMenu
     {
-        internal override void ExecuteCreatPage()
+        public override void ExecuteCreatPage()
         {
             AppUtilsClient.CheckActiveThrowMessage();
             EshopRegisterAction action = new EshopRegisterAction();
@@ -19,7 +19,7 @@ namespace CarpaClient.CreateMenu
 
     class TfrmBindDZT : BaseMenu
     {
-        internal override void ExecuteCreatPage()
+        public override void ExecuteCreatPage()
         {
             AppUtilsClient.CheckActiveThrowMessage();
             PageAction action = new EshopRegisterBindAction();
@@ -29,7 +29,7 @@ namespace CarpaClient.CreateMenu
 
     class EshopSetPwd : BaseMenu
     {
-        internal override void ExecuteCreatPage()
+        public override void ExecuteCreatPage()
         {
             AppUtilsClient.CheckActiveThrowMessage();
             string appkey = new EShopLoginServiceProxy().appkey();
@@ -39,7 +39,7 @@ namespace CarpaClient.CreateMenu
 
     class EshopLogin : BaseMenu
     {
-        internal override void ExecuteCreatPage()
+        public override void ExecuteCreatPage()
         {
             AppUtilsClient.CheckActiveThrowMessage();
             EShopLoginServiceProxy proxy = new EShopLoginServiceProxy();
@@ -52,7 +52,7 @@ namespace CarpaClient.CreateMenu
 
     class TfrmUpPtype : BaseMenu
     {
-        internal override void ExecuteCreatPage()
+        public override void ExecuteCreatPage()
         {
             AppUtilsClient.CheckActiveThrowMessage();
             UIUtils.CheckError(string.IsNullOrEmpty(new EShopLoginServiceProxy().appkey()), "请先注册店账通!");
@@ -63,7 +63,7 @@ namespace CarpaClient.CreateMenu
 
     class TfrmUpdateKEtype : BaseMenu
     {
-        internal override void ExecuteCreatPage()
+        public override void ExecuteCreatPage()
         {
             AppUtilsClient.CheckActiveThrowMessage();
             UIUtils.CheckError(string.IsNullOrEmpty(new EShopLoginServiceProxy().appkey()), "请先注册店账通!");
@@ -77,7 +77,7 @@ namespace CarpaClient.CreateMenu
 
     class TfrmAbortDZT : BaseMenu
     {
-        internal override void ExecuteCreatPage()
+        public override void ExecuteCreatPage()
         {
             AppUtilsClient.CheckActiveThrowMessage();
             string mode = ExecuteParam.GetValue<string>("mode").ToUpper();
@@ -95,7 +95,7 @@ namespace CarpaClient.CreateMenu
 
     class EshopRenewalGoods : BaseMenu
     {
-        internal override void ExecuteCreatPage()
+        public override void ExecuteCreatPage()
         {
             AppUtilsClient.CheckActiveThrowMessage();
             UIUtils.CheckError(string.IsNullOrEmpty(new EShopLoginServiceProxy().appkey()), "请先注册店账通!");
@@ -106,7 +106,7 @@ namespace CarpaClient.CreateMenu
 
     class EshopUpdateGoodsStock : BaseMenu
     {
-        internal override void ExecuteCreatPage()
+        public override void ExecuteCreatPage()
         {
             AppUtilsClient.CheckActiveThrowMessage();
             UIUtils.CheckError(string.IsNullOrEmpty(new EShopLoginServiceProxy().appkey()), "请先注册店账通!");
@@ -117,7 +117,7 @@ namespace CarpaClient.CreateMenu
 
     class EshopItemConfigure : BaseMenu
     {
-        internal override void ExecuteCreatPage()
+        public override void ExecuteCreatPage()
         {
             AppUtilsClient.CheckActiveThrowMessage();
             UIUtils.CheckError(string.IsNullOrEmpty(new EShopLoginServiceProxy().appkey()), "请先注册店账通!");
@@ -128,7 +128,7 @@ namespace CarpaClient.CreateMenu
 
     class EshopApply : BaseMenu
     {
-        internal override void ExecuteCreatPage()
+        public override void ExecuteCreatPage()
         {
             AppUtilsClient.CheckActiveThrowMessage();
             EshopApplyAction action = new EshopApplyAction();
@@ -138,7 +138,7 @@ namespace CarpaClient.CreateMenu
 
     class TDownTime : BaseMenu
     {
-        internal override void ExecuteCreatPage()
+        public override void ExecuteCreatPage()
         {
             AppUtilsClient.CheckActiveThrowMessage();
             UIUtils.CheckError(string.IsNullOrEmpty(new EShopLoginServiceProxy().appkey()), "请先注册店账通!");
@@ -150,7 +150,7 @@ namespace CarpaClient.CreateMenu
 
     class EshopPayMenoy : BaseMenu
     {
-        internal override void ExecuteCreatPage()
+        public override void ExecuteCreatPage()
         {
             AppUtilsClient.CheckActiveThrowMessage();
             HtmlPage.Window.Eval("window.open('http://pay.example/Charge.aspx?productid=10','_blank')");

@@ -10,7 +10,7 @@ namespace CarpaClient.CreateMenu
         /// <summary>
         /// 创建页面
         /// </summary>
-        internal override void ExecuteCreatPage()
+        public override void ExecuteCreatPage()
         {
             BrowserUtils.Navigate("http://www.vendor.example/");
         }

@@ -10,7 +10,7 @@ namespace CarpaClient.CreateMenu
     /// </summary>
     class ImportExcel : BaseMenu
     {
-        internal override void ExecuteCreatPage()
+        public override void ExecuteCreatPage()
         {
             AppUtilsClient.CheckActiveThrowMessage();
             string filename = string.Empty;

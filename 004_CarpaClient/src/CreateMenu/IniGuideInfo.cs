@@ -9,7 +9,7 @@ namespace CarpaClient.CreateMenu
     /// </summary>
     class IniGuideInfo : BaseMenu
     {
-        internal override void ExecuteCreatPage()
+        public override void ExecuteCreatPage()
         {
             CarpaClient.Other.IniGuideInfoAction action = new CarpaClient.Other.IniGuideInfoAction();
             action.PageParams["state"] = "view";

@@ -8,7 +8,7 @@ namespace CarpaClient.CreateMenu
     /// </summary>
     internal class LIMIT_PRICE_TRACK : BaseMenu
     {
-        internal override void ExecuteCreatPage()
+        public override void ExecuteCreatPage()
         {
             new ActionFormEvent().doExecuteModal(new PriceTrackInputAction(), _Form);
         }

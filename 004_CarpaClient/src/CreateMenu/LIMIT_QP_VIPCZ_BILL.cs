@@ -8,7 +8,7 @@ namespace CarpaClient.CreateMenu
     /// </summary>
     internal class LIMIT_QP_VIPCZ_BILL : BaseMenu
     {
-        internal override void ExecuteCreatPage()
+        public override void ExecuteCreatPage()
         {
             new ActionFormEvent().doExecuteModal(new CarpaClient.QP.Nvip.VipAddMoneyBillAction(), _Form);
         }

@@ -8,7 +8,7 @@ namespace CarpaClient.CreateMenu
 {
     class TDDCallBoard : BaseMenu
     {
-        internal override void ExecuteCreatPage()
+        public override void ExecuteCreatPage()
         {
             AppUtilsClient.CheckActiveThrowMessage();
             DDCallBoardAction action = new DDCallBoardAction();
@@ -18,7 +18,7 @@ namespace CarpaClient.CreateMenu
 
     class TDDMessageSet : BaseMenu
     {
-        internal override void ExecuteCreatPage()
+        public override void ExecuteCreatPage()
         {
             AppUtilsClient.CheckActiveThrowMessage();
             DDMessageSetAction action = new DDMessageSetAction();
@@ -28,7 +28,7 @@ namespace CarpaClient.CreateMenu
 
     class TWxMessageSet : BaseMenu
     {
-        internal override void ExecuteCreatPage()
+        public override void ExecuteCreatPage()
         {
             AppUtilsClient.CheckActiveThrowMessage();
             WxTemplateMessageSetAction action = new WxTemplateMessageSetAction();
@@ -38,7 +38,7 @@ namespace CarpaClient.CreateMenu
 
     class TDDSendHistory : BaseMenu
     {
-        internal override void ExecuteCreatPage()
+        public override void ExecuteCreatPage()
         {
             AppUtilsClient.CheckActiveThrowMessage();
             DDSendHistory action = new DDSendHistory();
@@ -50,7 +50,7 @@ namespace CarpaClient.CreateMenu
 
     class TSetSMSApi : BaseMenu
     {
-        internal override void ExecuteCreatPage()
+        public override void ExecuteCreatPage()
         {
             AppUtilsClient.CheckActiveThrowMessage();
             SMSAccountSetAction action = new SMSAccountSetAction();
@@ -60,7 +60,7 @@ namespace CarpaClient.CreateMenu
 
     class TSendSMS : BaseMenu
     {
-        internal override void ExecuteCreatPage()
+        public override void ExecuteCreatPage()
         {
             AppUtilsClient.CheckActiveThrowMessage();
             SMSSendBoardAction action = new SMSSendBoardAction();
@@ -70,7 +70,7 @@ namespace CarpaClient.CreateMenu
 
     class TSMSTemplateSet : BaseMenu
     {
-        internal override void ExecuteCreatPage()
+        public override void ExecuteCreatPage()
         {
             AppUtilsClient.CheckActiveThrowMessage();
             SMSTemplateSetAction action = new SMSTemplateSetAction();
@@ -80,7 +80,7 @@ namespace CarpaClient.CreateMenu
 
     class TSMSSendHistory : BaseMenu
     {
-        internal override void ExecuteCreatPage()
+        public override void ExecuteCreatPage()
         {
             AppUtilsClient.CheckActiveThrowMessage();
             DDSendHistory action = new DDSendHistory();

@@ -7,7 +7,7 @@ namespace CarpaClient.CreateMenu
     /// </summary>
     class OnlineHelp: BaseMenu
     {
-        internal override void ExecuteCreatPage()
+        public override void ExecuteCreatPage()
         {
             HelpOcx helpocx = new HelpOcx();
             helpocx.UseHelpChm("欢迎");

@@ -4,7 +4,7 @@ namespace CarpaClient.CreateMenu
 {
     public class OutSystem : BaseMenu
     {
-        internal override void ExecuteCreatPage()
+        public override void ExecuteCreatPage()
         {
             // Logs the user out of the system.
             SystemCommon.OutSystem();

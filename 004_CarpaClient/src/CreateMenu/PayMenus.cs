@@ -6,7 +6,7 @@ namespace CarpaClient.CreateMenu
 {
     class TfrmAliPaySeting : BaseMenu
     {
-        internal override void ExecuteCreatPage()
+        public override void ExecuteCreatPage()
         {
             AppUtilsClient.CheckActiveThrowMessage();
             AlipaySetingAction action = new AlipaySetingAction();
@@ -16,7 +16,7 @@ namespace CarpaClient.CreateMenu
 
     class TfrmWxSeting : BaseMenu
     {
-        internal override void ExecuteCreatPage()
+        public override void ExecuteCreatPage()
         {
             AppUtilsClient.CheckActiveThrowMessage();
             WxSetingAction action = new WxSetingAction();
@@ -26,7 +26,7 @@ namespace CarpaClient.CreateMenu
 
     class TDownloadWxBill : BaseMenu
     {
-        internal override void ExecuteCreatPage()
+        public override void ExecuteCreatPage()
         {
             AppUtilsClient.CheckActiveThrowMessage();
             WxAccountStatementQueryAction parmsaction = new WxAccountStatementQueryAction();

@@ -9,7 +9,7 @@ namespace CarpaClient.CreateMenu
     /// </summary>
     internal class PosInfo : BaseMenu
     {
-        internal override void ExecuteCreatPage()
+        public override void ExecuteCreatPage()
         {
             new ActionFormEvent().doExecuteMDI(new CarpaClient.Base.PosInfoAction(), _Form);
 

@@ -8,7 +8,7 @@ namespace CarpaClient.CreateMenu
 {
     class TGetAndReturnProfitsManager : BaseMenu
     {
-        internal override void ExecuteCreatPage()
+        public override void ExecuteCreatPage()
         {
             InputBasePageAction queryaction = new InputBasePageAction();
             InputMode inputMode = new InputMode();
@@ -30,7 +30,7 @@ namespace CarpaClient.CreateMenu
 
     class TBtypeProfitQuery : BaseMenu
     {
-        internal override void ExecuteCreatPage()
+        public override void ExecuteCreatPage()
         {
             int intMode = ExecuteParam.GetValue<int>("mode", 0);
             InputBasePageAction action = new InputBasePageAction();

@@ -5,7 +5,7 @@ namespace CarpaClient.CreateMenu
     /// </summary>
     class TAcFinanceConfig:BaseMenu
     {
-        internal override void ExecuteCreatPage()
+        public override void ExecuteCreatPage()
         {
             CarpaClient.Other.AcFinanceConfigAction action = new CarpaClient.Other.AcFinanceConfigAction();
             action.ExecuteModal(); 

@@ -16,7 +16,7 @@ namespace CarpaClient.CreateMenu
         /// <summary>
         /// 执行创建
         /// </summary>
-        internal override void ExecuteCreatPage()
+        public override void ExecuteCreatPage()
         {
             var mode = new InputMode
             {

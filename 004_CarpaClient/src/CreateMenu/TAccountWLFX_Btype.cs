@@ -6,7 +6,7 @@ namespace CarpaClient.CreateMenu
     /// </summary>
     class TAccountWLFX_Btype : BaseMenu
     {
-        internal override void ExecuteCreatPage()
+        public override void ExecuteCreatPage()
         {
             var actionInput = new CarpaClientScheme.Input.InputBasePageAction();
             var modeInput = new CarpaClientScheme.Input.InputMode();

@@ -9,7 +9,7 @@ namespace CarpaClient.CreateMenu
         /// Opens the report at once, with no condition dialog; every filter comes from the menu
         /// parameters.
         /// </summary>
-        internal override void ExecuteCreatPage()
+        public override void ExecuteCreatPage()
         {
             var flag = ExecuteParam.GetValue<int>("flag");
             var mode = ExecuteParam.GetValue<int>("mode");

@@ -10,7 +10,7 @@ namespace CarpaClient.CreateMenu
         /// <summary>
         /// Like the new-goods entry, but it first asks for period and customer conditions.
         /// </summary>
-        internal override void ExecuteCreatPage()
+        public override void ExecuteCreatPage()
         {
             var flag = ExecuteParam.GetValue<int>("flag");
             var mode = ExecuteParam.GetValue<int>("mode");

@@ -8,7 +8,7 @@ namespace CarpaClient.CreateMenu
         /// <summary>
         /// Opens the report at once; mode 0 gives cmode "S", every other mode gives "C".
         /// </summary>
-        internal override void ExecuteCreatPage()
+        public override void ExecuteCreatPage()
         {
             var flag = ExecuteParam.GetValue<int>("flag");
             var mode = ExecuteParam.GetValue<int>("mode");

@@ -7,7 +7,7 @@ namespace CarpaClient.CreateMenu
         /// <summary>
         /// Opens the relation page with only the operator id and no right check.
         /// </summary>
-        internal override void ExecuteCreatPage()
+        public override void ExecuteCreatPage()
         {
             CarpaClient.Report.AtypeFtypeRelate rptAtypeFtypeRelate = new CarpaClient.Report.AtypeFtypeRelate();
 

@@ -10,7 +10,7 @@ namespace CarpaClient.CreateMenu
 
     internal class TBalanceAssist : BaseMenu
     {
-        internal override void ExecuteCreatPage()
+        public override void ExecuteCreatPage()
         {
             // Stops while "iniover" is "0", before "cmode" is read, so nothing opens until the
             // books are opened.

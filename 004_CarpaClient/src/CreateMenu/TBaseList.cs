@@ -18,7 +18,7 @@ namespace CarpaClient.CreateMenu
         /// then checks base-list rights before the page is built. A FixedMode value that is not an
         /// integer throws here.
         /// </summary>
-        internal override void ExecuteCreatPage()
+        public override void ExecuteCreatPage()
         {
             IHashObject param = ExecuteParam;
             string mode = param.GetValue<string>("mode", string.Empty).ToUpper();

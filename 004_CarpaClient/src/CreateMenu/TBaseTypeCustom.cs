@@ -30,7 +30,7 @@ namespace CarpaClient.CreateMenu
         /// Opens custom base-type setup as a modal dialog. No right check is made here, and the
         /// menu passes no parameters.
         /// </summary>
-        internal override void ExecuteCreatPage()
+        public override void ExecuteCreatPage()
         {
             CarpaClient.Custom.CustomTypeAction frmCustomUnitType = new CarpaClient.Custom.CustomTypeAction();
             frmCustomUnitType.ExecuteModal();

@@ -19,7 +19,7 @@ namespace CarpaClient.CreateMenu
 {
     class TBillSale : CarpaClient.CreateMenu.BaseMenu
     {
-        internal override void ExecuteCreatPage()
+        public override void ExecuteCreatPage()
         {
             // ExecuteParam already holds the bill type settings; they are passed on unchanged, as
             // in most of the bill entries below.
@@ -30,7 +30,7 @@ namespace CarpaClient.CreateMenu
 
     class TBillBuy : CarpaClient.CreateMenu.BaseMenu
     {
-        internal override void ExecuteCreatPage()
+        public override void ExecuteCreatPage()
         {
             IHashObject vchInfo = ExecuteParam;
             ShowBillHelper.ShowBill(vchInfo);
@@ -39,7 +39,7 @@ namespace CarpaClient.CreateMenu
 
     class TBillComOth : CarpaClient.CreateMenu.BaseMenu
     {
-        internal override void ExecuteCreatPage()
+        public override void ExecuteCreatPage()
         {
             IHashObject vchInfo = ExecuteParam;
             ShowBillHelper.ShowBill(vchInfo);
@@ -48,7 +48,7 @@ namespace CarpaClient.CreateMenu
 
     class TBillComOthFin : CarpaClient.CreateMenu.BaseMenu
     {
-        internal override void ExecuteCreatPage()
+        public override void ExecuteCreatPage()
         {
             IHashObject vchInfo = ExecuteParam;
             ShowBillHelper.ShowBill(vchInfo);
@@ -57,7 +57,7 @@ namespace CarpaClient.CreateMenu
 
     class TBillExpense : CarpaClient.CreateMenu.BaseMenu
     {
-        internal override void ExecuteCreatPage()
+        public override void ExecuteCreatPage()
         {
             // Unlike the entries around it, this one checks the bill type before opening it.
             IHashObject config = ExecuteParam;
@@ -74,7 +74,7 @@ namespace CarpaClient.CreateMenu
 
     class TBillOrder : CarpaClient.CreateMenu.BaseMenu
     {
-        internal override void ExecuteCreatPage()
+        public override void ExecuteCreatPage()
         {
             IHashObject vchInfo = ExecuteParam;
             ShowBillHelper.ShowBill(vchInfo);
@@ -83,7 +83,7 @@ namespace CarpaClient.CreateMenu
 
     class TBillLend : CarpaClient.CreateMenu.BaseMenu
     {
-        internal override void ExecuteCreatPage()
+        public override void ExecuteCreatPage()
         {
             IHashObject vchInfo = ExecuteParam;
             ShowBillHelper.ShowBill(vchInfo);
@@ -92,7 +92,7 @@ namespace CarpaClient.CreateMenu
 
     class TBillChange : CarpaClient.CreateMenu.BaseMenu
     {
-        internal override void ExecuteCreatPage()
+        public override void ExecuteCreatPage()
         {
             IHashObject vchInfo = ExecuteParam;
             ShowBillHelper.ShowBill(vchInfo);
@@ -101,7 +101,7 @@ namespace CarpaClient.CreateMenu
 
     class TBillCount : CarpaClient.CreateMenu.BaseMenu
     {
-        internal override void ExecuteCreatPage()
+        public override void ExecuteCreatPage()
         {
             IHashObject vchInfo = ExecuteParam;
             ShowBillHelper.ShowBill(vchInfo);
@@ -110,7 +110,7 @@ namespace CarpaClient.CreateMenu
 
     class TBillSwitch : CarpaClient.CreateMenu.BaseMenu
     {
-        internal override void ExecuteCreatPage()
+        public override void ExecuteCreatPage()
         {
             IHashObject vchInfo = ExecuteParam;
             ShowBillHelper.ShowBill(vchInfo);
@@ -119,7 +119,7 @@ namespace CarpaClient.CreateMenu
 
     class TBillProduce : CarpaClient.CreateMenu.BaseMenu
     {
-        internal override void ExecuteCreatPage()
+        public override void ExecuteCreatPage()
         {
             IHashObject vchInfo = ExecuteParam;
             ShowBillHelper.ShowBill(vchInfo);
@@ -128,7 +128,7 @@ namespace CarpaClient.CreateMenu
 
     class TBillProdDraw : CarpaClient.CreateMenu.BaseMenu
     {
-        internal override void ExecuteCreatPage()
+        public override void ExecuteCreatPage()
         {
             IHashObject vchInfo = ExecuteParam;
             ShowBillHelper.ShowBill(vchInfo);
@@ -137,7 +137,7 @@ namespace CarpaClient.CreateMenu
 
     class TBillProdFin : CarpaClient.CreateMenu.BaseMenu
     {
-        internal override void ExecuteCreatPage()
+        public override void ExecuteCreatPage()
         {
             IHashObject vchInfo = ExecuteParam;
             ShowBillHelper.ShowBill(vchInfo);
@@ -146,7 +146,7 @@ namespace CarpaClient.CreateMenu
 
     class TRetailSetting : CarpaClient.CreateMenu.BaseMenu
     {
-        internal override void ExecuteCreatPage()
+        public override void ExecuteCreatPage()
         {
             //浏览器判断
             UIUtils.CheckError(!CarpaBrowser.IsRunning, "您当前的浏览器不是任我行浏览器，不能使用零售配置！");
@@ -167,7 +167,7 @@ namespace CarpaClient.CreateMenu
         /// </summary>
         private static bool confirming;
 
-        internal override void ExecuteCreatPage()
+        public override void ExecuteCreatPage()
         {
             // Ignores clicks that arrive while the confirmation dialog is still waiting for an
             // answer.
@@ -222,7 +222,7 @@ namespace CarpaClient.CreateMenu
 
     class TCourseManage : CarpaClient.CreateMenu.BaseMenu
     {
-        internal override void ExecuteCreatPage()
+        public override void ExecuteCreatPage()
         {
             // This setting switches between the general query condition screen and the course
             // specific one.
@@ -242,7 +242,7 @@ namespace CarpaClient.CreateMenu
 
     class TfrmDraftBrowse : CarpaClient.CreateMenu.BaseMenu
     {
-        internal override void ExecuteCreatPage()
+        public override void ExecuteCreatPage()
         {
             if (SysCon.GetSysCon((int)SysCons.LampOperaterRptSearch))
             {
@@ -273,7 +273,7 @@ namespace CarpaClient.CreateMenu
 
     class TBillPosCombPromo : CarpaClient.CreateMenu.BaseMenu
     {
-        internal override void ExecuteCreatPage()
+        public override void ExecuteCreatPage()
         {
             AppUtilsClient.CheckActiveThrowMessage();
             BillPosCombPromoAction a = new BillPosCombPromoAction();
@@ -284,7 +284,7 @@ namespace CarpaClient.CreateMenu
 
     class TBillPosGiftPromo : CarpaClient.CreateMenu.BaseMenu
     {
-        internal override void ExecuteCreatPage()
+        public override void ExecuteCreatPage()
         {
             AppUtilsClient.CheckActiveThrowMessage();
             BillPosGiftPromoAction a = new BillPosGiftPromoAction();
@@ -295,7 +295,7 @@ namespace CarpaClient.CreateMenu
 
     class TBillPosFullPromo : CarpaClient.CreateMenu.BaseMenu
     {
-        internal override void ExecuteCreatPage()
+        public override void ExecuteCreatPage()
         {
             AppUtilsClient.CheckActiveThrowMessage();
             BillPosFullPromoAction a = new BillPosFullPromoAction();
@@ -306,7 +306,7 @@ namespace CarpaClient.CreateMenu
 
     class TfrmVchAskQuote : CarpaClient.CreateMenu.BaseMenu
     {
-        internal override void ExecuteCreatPage()
+        public override void ExecuteCreatPage()
         {
             IHashObject vchInfo = ExecuteParam;
             // Only the vchmode value "ask" gives an ask bill; any other value, or no value, opens
@@ -318,7 +318,7 @@ namespace CarpaClient.CreateMenu
 
     class TBillApply : CarpaClient.CreateMenu.BaseMenu
     {
-        internal override void ExecuteCreatPage()
+        public override void ExecuteCreatPage()
         {
             IHashObject vchInfo = ExecuteParam;
             ShowBillHelper.ShowBill(vchInfo);
@@ -327,7 +327,7 @@ namespace CarpaClient.CreateMenu
 
     class TBillRation : CarpaClient.CreateMenu.BaseMenu
     {
-        internal override void ExecuteCreatPage()
+        public override void ExecuteCreatPage()
         {
             IHashObject vchInfo = ExecuteParam;
             ShowBillHelper.ShowBill(vchInfo);
@@ -336,7 +336,7 @@ namespace CarpaClient.CreateMenu
 
     class TfrmProductTask : CarpaClient.CreateMenu.BaseMenu
     {
-        internal override void ExecuteCreatPage()
+        public override void ExecuteCreatPage()
         {
             IHashObject vchInfo = ExecuteParam;
             // Always overrides the bill type to production schedule, whatever the caller passed
@@ -350,7 +350,7 @@ namespace CarpaClient.CreateMenu
 
     class TBillItemSale : CarpaClient.CreateMenu.BaseMenu
     {
-        internal override void ExecuteCreatPage()
+        public override void ExecuteCreatPage()
         {
             IHashObject vchInfo = ExecuteParam;
             ShowBillHelper.ShowBill(vchInfo);
@@ -359,7 +359,7 @@ namespace CarpaClient.CreateMenu
 
     class TStockBillInOut : CarpaClient.CreateMenu.BaseMenu
     {
-        internal override void ExecuteCreatPage()
+        public override void ExecuteCreatPage()
         {
             IHashObject vchInfo = ExecuteParam;
             ShowBillHelper.ShowBill(vchInfo);
@@ -368,7 +368,7 @@ namespace CarpaClient.CreateMenu
 
     class TfrmProdCostDistribute : CarpaClient.CreateMenu.BaseMenu
     {
-        internal override void ExecuteCreatPage()
+        public override void ExecuteCreatPage()
         {
             IHashObject vchInfo = ExecuteParam;
             ShowBillHelper.ShowBill(vchInfo);
@@ -378,7 +378,7 @@ namespace CarpaClient.CreateMenu
 
     class TStockBillAllot : CarpaClient.CreateMenu.BaseMenu
     {
-        internal override void ExecuteCreatPage()
+        public override void ExecuteCreatPage()
         {
             IHashObject vchInfo = ExecuteParam;
             ShowBillHelper.ShowBill(vchInfo);
@@ -387,7 +387,7 @@ namespace CarpaClient.CreateMenu
 
     class TfrmBillDist : CarpaClient.CreateMenu.BaseMenu
     {
-        internal override void ExecuteCreatPage()
+        public override void ExecuteCreatPage()
         {
             IHashObject vchInfo = ExecuteParam;
             ShowBillHelper.ShowBill(vchInfo);
@@ -396,7 +396,7 @@ namespace CarpaClient.CreateMenu
 
     class TfrmGetProfitBill : CarpaClient.CreateMenu.BaseMenu
     {
-        internal override void ExecuteCreatPage()
+        public override void ExecuteCreatPage()
         {
             IHashObject vchInfo = ExecuteParam;
             ShowBillHelper.ShowBill(vchInfo);
@@ -405,7 +405,7 @@ namespace CarpaClient.CreateMenu
 
     class TfrmReturnProfitBill : CarpaClient.CreateMenu.BaseMenu
     {
-        internal override void ExecuteCreatPage()
+        public override void ExecuteCreatPage()
         {
             IHashObject vchInfo = ExecuteParam;
             ShowBillHelper.ShowBill(vchInfo);
@@ -414,7 +414,7 @@ namespace CarpaClient.CreateMenu
 
     class TBillFranchiserApply : CarpaClient.CreateMenu.BaseMenu
     {
-        internal override void ExecuteCreatPage()
+        public override void ExecuteCreatPage()
         {
             IHashObject vchInfo = ExecuteParam;
             ShowBillHelper.ShowBill(vchInfo);
@@ -423,7 +423,7 @@ namespace CarpaClient.CreateMenu
 
     class TBillFranchiserRation : CarpaClient.CreateMenu.BaseMenu
     {
-        internal override void ExecuteCreatPage()
+        public override void ExecuteCreatPage()
         {
             IHashObject vchInfo = ExecuteParam;
             ShowBillHelper.ShowBill(vchInfo);
@@ -432,7 +432,7 @@ namespace CarpaClient.CreateMenu
 
     class TBillFranchiserStockIn : CarpaClient.CreateMenu.BaseMenu
     {
-        internal override void ExecuteCreatPage()
+        public override void ExecuteCreatPage()
         {
             IHashObject vchInfo = ExecuteParam;
             ShowBillHelper.ShowBill(vchInfo);

@@ -9,7 +9,7 @@ namespace CarpaClient.CreateMenu
     /// </summary>
     internal class TBomMrpList : BaseMenu
     {
-        internal override void ExecuteCreatPage()
+        public override void ExecuteCreatPage()
         {
             InputBasePageAction action = new InputBasePageAction();
             InputMode mode = new InputMode();

@@ -10,7 +10,7 @@ namespace CarpaClient.CreateMenu
     /// </summary>
     internal class TBomPtypeCollect : BaseMenu
     {
-        internal override void ExecuteCreatPage()
+        public override void ExecuteCreatPage()
         {
             InputBasePageAction action = new InputBasePageAction();
             // This is the shared selector mode, not a copy, so adding the unit below also affects

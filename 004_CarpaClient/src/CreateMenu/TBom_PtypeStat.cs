@@ -12,7 +12,7 @@ namespace CarpaClient.CreateMenu
     /// </summary>
     internal class TBom_PtypeStat : BaseMenu
     {
-        internal override void ExecuteCreatPage()
+        public override void ExecuteCreatPage()
         {
             InputBasePageAction action = new InputBasePageAction();
             // Cloning keeps the Finance_Ptype unit out of the shared selector mode that other

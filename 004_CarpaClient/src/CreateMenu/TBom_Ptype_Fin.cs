@@ -11,7 +11,7 @@ namespace CarpaClient.CreateMenu
     /// </summary>
     internal class TBom_Ptype_Fin : BaseMenu
     {
-        internal override void ExecuteCreatPage()
+        public override void ExecuteCreatPage()
         {
             InputBasePageAction action = new InputBasePageAction();
             action.Form.Ptype.Mode = GraspSelectorManager.FindSelector(action.Form.Ptype.TypeName, action.Form.Ptype.ModeName);

@@ -8,7 +8,7 @@ namespace CarpaClient.CreateMenu
     /// </summary>
     class TBtypeSaleSKStatistics : BaseMenu
     {
-        internal override void ExecuteCreatPage()
+        public override void ExecuteCreatPage()
         {
             CarpaClientScheme.Input.InputBasePageAction action = new CarpaClientScheme.Input.InputBasePageAction();
             CarpaClientScheme.Input.InputMode tempInputMode = new CarpaClientScheme.Input.InputMode();

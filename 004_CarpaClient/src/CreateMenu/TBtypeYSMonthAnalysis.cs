@@ -14,7 +14,7 @@ namespace CarpaClient.CreateMenu
     /// </summary>
     class TBtypeYSMonthAnalysis : BaseMenu
     {
-        internal override void ExecuteCreatPage()
+        public override void ExecuteCreatPage()
         {
             InputSpecialPageAction action = new InputSpecialPageAction();
           

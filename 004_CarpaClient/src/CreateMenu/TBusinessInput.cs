@@ -20,7 +20,7 @@ namespace CarpaClient.CreateMenu
 {
     class TBusinessInput : CarpaClient.CreateMenu.BaseMenu
     {
-        internal override void ExecuteCreatPage()
+        public override void ExecuteCreatPage()
         {
             // Opens the unit list, with nothing preselected, as a modal picker; the chosen row
             // decides which bill opens.

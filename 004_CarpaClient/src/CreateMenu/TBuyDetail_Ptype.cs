@@ -15,7 +15,7 @@ namespace CarpaClient.CreateMenu
         /// Purchase detail summary by goods. Bill code is an extra filter here, and the Rtype
         /// picker uses the "rtypeclass" mode.
         /// </summary>
-        internal override void ExecuteCreatPage()
+        public override void ExecuteCreatPage()
         {
             InputBasePageAction action = new InputBasePageAction();
             var mode = new InputMode

@@ -11,7 +11,7 @@ namespace CarpaClient.CreateMenu
     /// </summary>
     internal class TBuyMakeInvoice : BaseMenu
     {
-        internal override void ExecuteCreatPage()
+        public override void ExecuteCreatPage()
         {
             BuyMakeInvoiceCondAction InputAction = new BuyMakeInvoiceCondAction();
             string str = base.ExecuteParam.GetValue<string>("mode");

@@ -17,7 +17,7 @@ using GraspControls;
 
 namespace CarpaClient.CreateMenu {
     class TBuyOrderDetail : BaseMenu {
-        internal override void ExecuteCreatPage() {
+        public override void ExecuteCreatPage() {
             InputBasePageAction queryPageAction = new InputBasePageAction();
             queryPageAction.Form.Etype.Label = "经手人";
             InputMode queryMode = new InputMode();
@@ -59,7 +59,7 @@ namespace CarpaClient.CreateMenu {
         }
     }
     class TBuyOrderDly : BaseMenu {
-        internal override void ExecuteCreatPage() {
+        public override void ExecuteCreatPage() {
             TBuyOrderDlyCondFormAction queryPageAction = new TBuyOrderDlyCondFormAction();
             InputMode queryMode = new InputMode();
             queryMode.DataMode = InputDataMode.Query;
@@ -91,7 +91,7 @@ namespace CarpaClient.CreateMenu {
         }
     }
     class TBuyOrderQueryDly : BaseMenu {
-        internal override void ExecuteCreatPage() {
+        public override void ExecuteCreatPage() {
             QryDataOrderQuery action = new QryDataOrderQuery();
             // This menu reads its selector from "flag", not "mode". The "mode" page param below is
             // a fixed "L".
@@ -117,7 +117,7 @@ namespace CarpaClient.CreateMenu {
         }
     }
     class TfrmSaleOrderProdCount : BaseMenu {
-        internal override void ExecuteCreatPage() {
+        public override void ExecuteCreatPage() {
             InputBasePageAction queryPageAction = new InputBasePageAction();
             // BatchBillClear is added to the clone, not to the instance FindSelector returns.
             queryPageAction.Form.Ptype.Mode = GraspSelectorManager.FindSelector("ptype", "palltypemode").Clone();
@@ -145,7 +145,7 @@ namespace CarpaClient.CreateMenu {
         }
     }
     class TfrmQryDataVchStat : BaseMenu {
-        internal override void ExecuteCreatPage() {
+        public override void ExecuteCreatPage() {
             // The lambdas below capture vchtype, so the report gets the same value that chose the
             // branch. Any value not listed in the cases opens nothing.
             int vchtype = ExecuteParam.GetValue<int>("lvchtype");
@@ -273,7 +273,7 @@ namespace CarpaClient.CreateMenu {
     }
 
     class TArAp_Dtype : BaseMenu {
-        internal override void ExecuteCreatPage() {
+        public override void ExecuteCreatPage() {
             InputBasePageAction queryPageAction = new InputBasePageAction();
             InputMode queryMode = new InputMode();
             queryMode.DataMode = InputDataMode.Query;
@@ -293,7 +293,7 @@ namespace CarpaClient.CreateMenu {
         }
     }
     class TArAp_Rtype : BaseMenu {
-        internal override void ExecuteCreatPage() {
+        public override void ExecuteCreatPage() {
             InputBasePageAction queryPageAction = new InputBasePageAction();
             InputMode queryMode = new InputMode();
             queryMode.DataMode = InputDataMode.Query;
@@ -313,7 +313,7 @@ namespace CarpaClient.CreateMenu {
         }
     }
     class TArAp_Etype : BaseMenu {
-        internal override void ExecuteCreatPage() {
+        public override void ExecuteCreatPage() {
             InputBasePageAction queryPageAction = new InputBasePageAction();
             InputMode queryMode = new InputMode();
             queryMode.DataMode = InputDataMode.Query;
@@ -332,7 +332,7 @@ namespace CarpaClient.CreateMenu {
         }
     }
     class TArAp_Btype : BaseMenu {
-        internal override void ExecuteCreatPage() {
+        public override void ExecuteCreatPage() {
             InputBasePageAction queryPageAction = new InputBasePageAction();
             queryPageAction.Form.Btype.Mode = GraspSelectorManager.FindSelector("btype", "balltypemode").Clone();
             // Units are added to the clone, not to the instance FindSelector returns.

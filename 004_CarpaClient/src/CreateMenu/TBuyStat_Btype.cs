@@ -15,7 +15,7 @@ namespace CarpaClient.CreateMenu
         /// Purchase statistics menu entry that opens GoodsBuyBtypeStat. It shares the dialog setup
         /// and typeMode with TBuyStat_Ptype and differs only in "mode" "I" and the page opened.
         /// </summary>
-        internal override void ExecuteCreatPage()
+        public override void ExecuteCreatPage()
         {
             InputBasePageAction action = new InputBasePageAction();
             var mode = new InputMode

@@ -15,7 +15,7 @@ namespace CarpaClient.CreateMenu
         /// Goods purchase statistics menu entry. On OK it opens GoodsBuyStat with the purchase mode
         /// "B".
         /// </summary>
-        internal override void ExecuteCreatPage()
+        public override void ExecuteCreatPage()
         {
             InputBasePageAction action = new InputBasePageAction();
             var mode = new InputMode

@@ -9,7 +9,7 @@ namespace CarpaClient.CreateMenu
     /// </summary>
     class TCallBoardForm : BaseMenu
     {
-        internal override void ExecuteCreatPage()
+        public override void ExecuteCreatPage()
         {
             CarpaClient.Crm.CallBoardForm Frm_index = new CarpaClient.Crm.CallBoardForm();
             Frm_index.ExecuteMDI();

@@ -8,7 +8,7 @@ namespace CarpaClient.CreateMenu
     /// </summary>
     internal class TCashPrepare : BaseMenu
     {
-        internal override void ExecuteCreatPage()
+        public override void ExecuteCreatPage()
         {
             CachSelAction action = new CachSelAction();
             action.Form.Ok += (sender1, e1) => 

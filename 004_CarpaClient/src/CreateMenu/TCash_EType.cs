@@ -9,7 +9,7 @@ namespace CarpaClient.CreateMenu
 {
     class TCash_EType : BaseMenu
     {
-        internal override void ExecuteCreatPage()
+        public override void ExecuteCreatPage()
         {
             // Employee cash report: a special input dialog of type 3, then a group chooser.
             var inputAction = new InputSpecialPageAction();

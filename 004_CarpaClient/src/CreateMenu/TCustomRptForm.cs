@@ -9,7 +9,7 @@ namespace CarpaClient.CreateMenu
     /// </summary>
     internal class TCustomRptForm : BaseMenu
     {
-        internal override void ExecuteCreatPage()
+        public override void ExecuteCreatPage()
         {
             // Stops here before the books are opened, when "iniover" is "0".
             UIUtils.CheckError(((CarpaClient.SysData.GetSysData("iniover")).ToString() == "0"), "尚未开账，不能查询！");

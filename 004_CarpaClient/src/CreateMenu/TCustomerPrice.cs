@@ -9,7 +9,7 @@ namespace CarpaClient.CreateMenu
     /// </summary>
     class TCustomerPrice : BaseMenu
     {
-        internal override void ExecuteCreatPage()
+        public override void ExecuteCreatPage()
         {
             InputBasePageAction action = new InputBasePageAction();
             InputMode param = new InputMode();

@@ -27,7 +27,7 @@ namespace CarpaClient.CreateMenu
         /// Opens the period configuration as a modal dialog. No right check is made here, and
         /// nothing is refreshed after the dialog closes.
         /// </summary>
-        internal override void ExecuteCreatPage()
+        public override void ExecuteCreatPage()
         {
             CarpaClient.Finance.FPeriodConfigAction fPeriodAction = new CarpaClient.Finance.FPeriodConfigAction();
             fPeriodAction.ExecuteModal();

@@ -15,7 +15,7 @@ namespace CarpaClient.CreateMenu
     /// </summary>
     class TFranchiserRationList : BaseMenu
     {
-        internal override void  ExecuteCreatPage()
+        public override void  ExecuteCreatPage()
         {
  	        InputSpecialPageAction action = new InputSpecialPageAction();
             // The warehouse caption depends on MenType. MenType 2 gets one wording and every other

@@ -16,7 +16,7 @@ namespace CarpaClient.CreateMenu
     /// </summary>
     class TFranchiserSaleStatistic : BaseMenu
     {
-        internal override void ExecuteCreatPage()
+        public override void ExecuteCreatPage()
         {
             InputSpecialPageAction action = new InputSpecialPageAction();
             InputMode tempInputMode = new InputMode();

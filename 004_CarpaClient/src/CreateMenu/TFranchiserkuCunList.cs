@@ -14,7 +14,7 @@ namespace CarpaClient.CreateMenu
     /// </summary>
     class TFranchiserkuCunList : BaseMenu
     {
-        internal override void ExecuteCreatPage()
+        public override void ExecuteCreatPage()
         {
             InputSpecialPageAction action = new InputSpecialPageAction();
 

@@ -10,7 +10,7 @@ namespace CarpaClient.CreateMenu
         /// <summary>
         /// Two-step flow: the condition dialog, then a group chooser, then the sales layout report.
         /// </summary>
-        internal override void ExecuteCreatPage()
+        public override void ExecuteCreatPage()
         {
             var cmode1 = this.ExecuteParam.GetValue<string>("cmode1");
             var cmode2 = this.ExecuteParam.GetValue<string>("cmode2");

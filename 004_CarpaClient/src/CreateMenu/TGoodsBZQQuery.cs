@@ -7,7 +7,7 @@ namespace CarpaClient.CreateMenu
     /// </summary>
     class TGoodsBZQQuery : BaseMenu 
     {
-        internal override void ExecuteCreatPage()
+        public override void ExecuteCreatPage()
         {
             // The chooser's own PageParams, not a separate result, carry the conditions into the
             // report.

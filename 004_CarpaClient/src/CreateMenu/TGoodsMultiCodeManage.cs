@@ -8,7 +8,7 @@ namespace CarpaClient.CreateMenu
     /// </summary>
     class TGoodsMultiCodeManage : BaseMenu
     { 
-        internal override void ExecuteCreatPage()
+        public override void ExecuteCreatPage()
         {
             // Stops the command here with a message when the activity check fails.
             AppUtilsClient.CheckActiveThrowMessage();

@@ -4,7 +4,7 @@ namespace CarpaClient.CreateMenu
 {
     class TGoodsNegativeQuery : BaseMenu
     {
-        internal override void ExecuteCreatPage()
+        public override void ExecuteCreatPage()
         {
             var action = new CarpaClientScheme.Input.InputBasePageAction();
             action.Form.Ptype.ModeName ="pnoserver";

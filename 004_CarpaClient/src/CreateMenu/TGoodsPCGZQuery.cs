@@ -6,7 +6,7 @@ namespace CarpaClient.CreateMenu
 {
     class TGoodsPCGZQuery : BaseMenu
     {
-        internal override void ExecuteCreatPage()
+        public override void ExecuteCreatPage()
         {
             // Goods batch tracking; it may ask for batches before opening the report.
             frmQueryTermAction action = new frmQueryTermAction();

@@ -26,7 +26,7 @@ namespace CarpaClient.CreateMenu
         /// With no ExecuteParam the mode defaults to "1", which skips the warehouse dialog and goes
         /// straight to goods selection; only mode "2" asks for warehouses first.
         /// </summary>
-        internal override void ExecuteCreatPage()
+        public override void ExecuteCreatPage()
         {
             string mode = ExecuteParam == null ? "1" : ExecuteParam.GetValue<string>("mode");
 

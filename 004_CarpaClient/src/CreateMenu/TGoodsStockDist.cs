@@ -16,7 +16,7 @@ namespace CarpaClient.CreateMenu
     /// </summary>
     class TGoodsStockDist : BaseMenu
     {
-        internal override void ExecuteCreatPage()
+        public override void ExecuteCreatPage()
         {
             GoodsStockDist formAction = new GoodsStockDist();
             MyQueryAction queryAction = new MyQueryAction();

@@ -12,7 +12,7 @@ namespace CarpaClient.CreateMenu
     class TImportBarCode : BaseMenu
     {
 
-        internal override void ExecuteCreatPage()
+        public override void ExecuteCreatPage()
         {
             AppUtilsClient.CheckActiveThrowMessage();
             string[] btn = { "确定(Y)", "取消(N)" };

@@ -26,7 +26,7 @@ namespace CarpaClient.CreateMenu
         /// Opens receivable and payable opening balances only when the user holds that right;
         /// otherwise returns quietly.
         /// </summary>
-        internal override void ExecuteCreatPage()
+        public override void ExecuteCreatPage()
         {
             #region 添加权限检查
             if (!CarpaClient.Common.LimitUtils.Limit((int)LimitType.srtyconst.UNITREKIINITBS, OperatorLimit.LimitPlat))

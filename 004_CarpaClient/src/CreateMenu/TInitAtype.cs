@@ -9,7 +9,7 @@ namespace CarpaClient.CreateMenu
         /// Each mode G, Z and C has its own right check. Any other mode skips the checks and still
         /// opens the page.
         /// </summary>
-        internal override void ExecuteCreatPage()
+        public override void ExecuteCreatPage()
         {
             // A missing mode throws on ToUpper.
             string cmode = ExecuteParam.GetValue<string>("mode").ToUpper();

@@ -17,7 +17,7 @@ namespace CarpaClient.CreateMenu
     /// </summary>
     internal class TJMDRationDetailStat : BaseMenu
     {
-        internal override void ExecuteCreatPage()
+        public override void ExecuteCreatPage()
         {
             InputSpecialPageAction action = new InputSpecialPageAction();
             action.Form.Ktype.Label = "配送仓库";

@@ -15,7 +15,7 @@ namespace CarpaClient.CreateMenu
     /// </summary>
     class TJMDRationQuery : BaseMenu
     {
-        internal override void ExecuteCreatPage()
+        public override void ExecuteCreatPage()
         {
             InputSpecialPageAction action = new InputSpecialPageAction();
             action.Form.Ktype.Label = "配送仓库";

@@ -14,7 +14,7 @@ namespace CarpaClient.CreateMenu
     /// </summary>
     internal class TOutPkuCun : BaseMenu
     {
-        internal override void ExecuteCreatPage()
+        public override void ExecuteCreatPage()
         {
             frmOutPkuCun cun = new frmOutPkuCun();
             int num = base.ExecuteParam.GetValue<int>("flag");

@@ -4,7 +4,7 @@ namespace CarpaClient.CreateMenu
 {
     internal class TOverStockQuery : BaseMenu
     {
-        internal override void ExecuteCreatPage()
+        public override void ExecuteCreatPage()
         {
             var chooseAction = new frmQryOverStockChooseAction();
             // The report shares the chooser's parameter object, so setting "operator" also changes

@@ -15,7 +15,7 @@ namespace CarpaClient.CreateMenu
         /// Purchase price trend by goods. The dialog asks only for goods and partner, with no date
         /// or warehouse, and BillMode is None.
         /// </summary>
-        internal override void ExecuteCreatPage()
+        public override void ExecuteCreatPage()
         {
             InputBasePageAction action = new InputBasePageAction();
             var mode = new InputMode

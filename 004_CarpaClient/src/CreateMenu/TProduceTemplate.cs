@@ -5,7 +5,7 @@ namespace CarpaClient.CreateMenu
         /// <summary>
         /// Opens the report page directly, with no condition dialog.
         /// </summary>
-        internal override void ExecuteCreatPage()
+        public override void ExecuteCreatPage()
         {
             var action = new CarpaClient.Report.ProduceTemplate();
             action.ExecuteMDI();

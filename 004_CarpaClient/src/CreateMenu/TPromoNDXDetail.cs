@@ -20,7 +20,7 @@ namespace CarpaClient.CreateMenu
     /// </summary>
     class TPromoNDXDetail : BaseMenu
     {
-        internal override void ExecuteCreatPage()
+        public override void ExecuteCreatPage()
         {
             InputOrderPageAction formAction = new InputOrderPageAction();
 

@@ -22,7 +22,7 @@ namespace CarpaClient.CreateMenu
     /// </summary>
     class TPromoNDXptype : BaseMenu
     {
-        internal override void ExecuteCreatPage()
+        public override void ExecuteCreatPage()
         {
             InputBasePageAction formAction = new InputBasePageAction();
 

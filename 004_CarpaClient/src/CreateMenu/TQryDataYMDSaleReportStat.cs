@@ -11,7 +11,7 @@ namespace CarpaClient.CreateMenu
     /// </summary>
     internal class TQryDataYMDSaleReportStat : BaseMenu
     {
-        internal override void ExecuteCreatPage()
+        public override void ExecuteCreatPage()
         {
             QryDataYMDCondAction Action = new QryDataYMDCondAction();
             Action.PageParams["mode"] = "Y";

@@ -11,7 +11,7 @@ namespace CarpaClient.CreateMenu
     /// </summary>
     internal class TVchAskQuotePrice : BaseMenu
     {
-        internal override void ExecuteCreatPage()
+        public override void ExecuteCreatPage()
         {
             // Read before the dialog opens so the Ok handler can capture it and write it back into
             // the result.
@@ -59,7 +59,7 @@ namespace CarpaClient.CreateMenu
     /// </summary>
     internal class TQrySalePromotionManagement : BaseMenu
     {
-        internal override void ExecuteCreatPage()
+        public override void ExecuteCreatPage()
         {
             CarpaClient.Common.TBrCondSaleAnalyAction action = new CarpaClient.Common.TBrCondSaleAnalyAction();
             CarpaClientScheme.Input.InputMode mode = new CarpaClientScheme.Input.InputMode {
@@ -100,7 +100,7 @@ namespace CarpaClient.CreateMenu
     /// </summary>
     internal class TGet_EType : BaseMenu
     {
-        internal override void ExecuteCreatPage()
+        public override void ExecuteCreatPage()
         {
             CarpaClientScheme.Input.InputBasePageAction action = new CarpaClientScheme.Input.InputBasePageAction();
             CarpaClientScheme.Input.InputMode mode = new CarpaClientScheme.Input.InputMode {
@@ -127,7 +127,7 @@ namespace CarpaClient.CreateMenu
 
     internal class TGet_BType : BaseMenu
     {
-        internal override void ExecuteCreatPage()
+        public override void ExecuteCreatPage()
         {
             CarpaClientScheme.Input.InputBasePageAction action = new CarpaClientScheme.Input.InputBasePageAction();
             CarpaClientScheme.Input.InputMode mode = new CarpaClientScheme.Input.InputMode {
@@ -154,7 +154,7 @@ namespace CarpaClient.CreateMenu
     /// </summary>
     internal class TGet_DType : BaseMenu
     {
-        internal override void ExecuteCreatPage()
+        public override void ExecuteCreatPage()
         {
             CarpaClientScheme.Input.InputBasePageAction action = new CarpaClientScheme.Input.InputBasePageAction();
             CarpaClientScheme.Input.InputMode mode = new CarpaClientScheme.Input.InputMode {
@@ -178,7 +178,7 @@ namespace CarpaClient.CreateMenu
     /// </summary>
     internal class TGet_RType : BaseMenu
     {
-        internal override void ExecuteCreatPage()
+        public override void ExecuteCreatPage()
         {
             CarpaClientScheme.Input.InputBasePageAction action = new CarpaClientScheme.Input.InputBasePageAction();
             CarpaClientScheme.Input.InputMode mode = new CarpaClientScheme.Input.InputMode {
@@ -203,7 +203,7 @@ namespace CarpaClient.CreateMenu
     /// </summary>
     internal class TQryPromotionManagement : BaseMenu
     {
-        internal override void ExecuteCreatPage()
+        public override void ExecuteCreatPage()
         {
             CarpaClient.Common.TBrCondSaleAnalyAction action = new CarpaClient.Common.TBrCondSaleAnalyAction();
             CarpaClientScheme.Input.InputMode mode = new CarpaClientScheme.Input.InputMode {

@@ -11,7 +11,7 @@ namespace CarpaClient.CreateMenu
     /// </summary>
     internal class TAccountCQARAP : BaseMenu
     {
-        internal override void ExecuteCreatPage()
+        public override void ExecuteCreatPage()
         {
             // CheckError passes only when BalanceMode is "1". Any other setting stops the menu
             // here, before the report opens.
@@ -39,7 +39,7 @@ namespace CarpaClient.CreateMenu
     /// </summary>
     internal class TGoodsWarnQueryUnit : BaseMenu
     {
-        internal override void ExecuteCreatPage()
+        public override void ExecuteCreatPage()
         {
             // When nifup is 0 the message reports the upper limit, and any other value reports the
             // lower limit.
@@ -98,7 +98,7 @@ namespace CarpaClient.CreateMenu
     /// </summary>
     internal class TfrmWarnConfig : BaseMenu
     {
-        internal override void ExecuteCreatPage()
+        public override void ExecuteCreatPage()
         {
             IHashObject obj2 = new HashObject();
             obj2["parid"] = "";
@@ -113,7 +113,7 @@ namespace CarpaClient.CreateMenu
 
     internal class TQueryQNJXCBDB : BaseMenu
     {
-        internal override void ExecuteCreatPage()
+        public override void ExecuteCreatPage()
         {
             CarpaClientScheme.Input.InputBasePageAction action = new CarpaClientScheme.Input.InputBasePageAction();
             // The warehouse label is set before the mode is built. This menu selects only
@@ -148,7 +148,7 @@ namespace CarpaClient.CreateMenu
     /// </summary>
     internal class TfrmReportBossInfo : BaseMenu
     {
-        internal override void ExecuteCreatPage()
+        public override void ExecuteCreatPage()
         {
             CarpaClientScheme.Input.InputBasePageAction inputAction = new CarpaClientScheme.Input.InputBasePageAction();
             CarpaClientScheme.Input.InputMode mode = new CarpaClientScheme.Input.InputMode {
@@ -168,7 +168,7 @@ namespace CarpaClient.CreateMenu
 
     internal class TQueryJXCDayReport : BaseMenu
     {
-        internal override void ExecuteCreatPage()
+        public override void ExecuteCreatPage()
         {
             CarpaClient.Report.ReportPage.QueryJXCDayReportConAction queryAction = new CarpaClient.Report.ReportPage.QueryJXCDayReportConAction();
             // The selector mode is cloned before a unit is added, so the registered shared
@@ -196,7 +196,7 @@ namespace CarpaClient.CreateMenu
     /// </summary>
     internal class TDummyStockQuery : BaseMenu
     {
-        internal override void ExecuteCreatPage()
+        public override void ExecuteCreatPage()
         {
             CarpaClientScheme.Input.InputBasePageAction action = new CarpaClientScheme.Input.InputBasePageAction();
             action.Form.Ptype.ModeName = "pclassnoserver";

@@ -14,7 +14,7 @@ namespace CarpaClient.CreateMenu
     class TQueryCenter : BaseMenu
     {
 
-        internal override void ExecuteCreatPage()
+        public override void ExecuteCreatPage()
         {
             SearchCenterAction action = new SearchCenterAction();
             // The "isqeury" key is passed on under the same spelling the search page reads.

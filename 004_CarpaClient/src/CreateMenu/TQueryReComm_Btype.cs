@@ -6,7 +6,7 @@ namespace CarpaClient.CreateMenu
 {
     class TQueryReComm_Btype : BaseMenu
     {
-        internal override void ExecuteCreatPage()
+        public override void ExecuteCreatPage()
         {
             var mode = ExecuteParam.GetValue<int>("mode");
             var action = new CarpaClientScheme.Input.InputBasePageAction();

@@ -16,7 +16,7 @@ namespace CarpaClient.CreateMenu
     /// </summary>
     class TApplyGoodsForm : BaseMenu
     {
-        internal override void ExecuteCreatPage()
+        public override void ExecuteCreatPage()
         {
             var action = new InputOrderPageAction();
             var inputMode = new InputMode();
@@ -63,7 +63,7 @@ namespace CarpaClient.CreateMenu
     /// </summary>
     class TRationManage1 : BaseMenu
     {
-        internal override void ExecuteCreatPage()
+        public override void ExecuteCreatPage()
         {
             var action = new InputOrderPageAction();
             var inputMode = new InputMode();

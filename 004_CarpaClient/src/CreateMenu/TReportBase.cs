@@ -21,7 +21,7 @@ namespace CarpaClient.CreateMenu
     /// </summary>
     class TBuyPlan_Ptype : BaseMenu
     {
-        internal override void ExecuteCreatPage()
+        public override void ExecuteCreatPage()
         {
             var action = new BuyPlanPtypeCondAction();
             // The selector mode is cloned so that adding isgift and removing size below changes
@@ -56,7 +56,7 @@ namespace CarpaClient.CreateMenu
     /// </summary>
     class TGoodsPtypeQuery : BaseMenu
     {
-        internal override void ExecuteCreatPage()
+        public override void ExecuteCreatPage()
         {
             var action = new GoodsPtypeQueryAction();
             action.ExecuteMDI();
@@ -70,7 +70,7 @@ namespace CarpaClient.CreateMenu
     /// </summary>
     class TStatLendBrrow_Ptype : BaseMenu
     {
-        internal override void ExecuteCreatPage()
+        public override void ExecuteCreatPage()
         {
             var action = new InputBasePageAction();
             var _InputMode = new InputMode();
@@ -109,7 +109,7 @@ namespace CarpaClient.CreateMenu
     /// </summary>
     class TStatLendBrrowBack_Ptype : BaseMenu
     {
-        internal override void ExecuteCreatPage()
+        public override void ExecuteCreatPage()
         {
            
             var action = new InputBasePageAction();
@@ -144,7 +144,7 @@ namespace CarpaClient.CreateMenu
     /// </summary>
     class TStatLendBrrowSale_Ptype : BaseMenu
     {
-        internal override void ExecuteCreatPage()
+        public override void ExecuteCreatPage()
         {
              var action = new InputBasePageAction();
             var _InputMode = new InputMode();
@@ -173,7 +173,7 @@ namespace CarpaClient.CreateMenu
 
     class TQueryLendBrrow : BaseMenu
     {
-        internal override void ExecuteCreatPage()
+        public override void ExecuteCreatPage()
         {
             var returnRowData = new HashObject();
             var OperLogAction = new QueryLendBrrow();
@@ -190,7 +190,7 @@ namespace CarpaClient.CreateMenu
     /// </summary>
     class TZhangWaiKuCun : BaseMenu
     {
-        internal override void ExecuteCreatPage()
+        public override void ExecuteCreatPage()
         {
             var action = new ZhangWaiKuCun();
             action.ExecuteMDI();
@@ -202,7 +202,7 @@ namespace CarpaClient.CreateMenu
     /// </summary>
     class TRationQuery : BaseMenu
     {
-        internal override void ExecuteCreatPage()
+        public override void ExecuteCreatPage()
         {
 
             var action = new InputBasePageAction();
@@ -246,7 +246,7 @@ namespace CarpaClient.CreateMenu
     /// </summary>
     class TRationDetailStat : BaseMenu
     {
-        internal override void ExecuteCreatPage()
+        public override void ExecuteCreatPage()
         {
             var action = new InputBasePageAction();
             action.Form.Ktype.Label = "配送仓库";

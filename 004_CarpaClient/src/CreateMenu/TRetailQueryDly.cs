@@ -19,7 +19,7 @@ namespace CarpaClient.CreateMenu
 
         #region ICreateMenu 成员
 
-        internal override void ExecuteCreatPage()
+        public override void ExecuteCreatPage()
         {
             var action = new InputSpecialPageAction();
             action.Form.Etype.Label = "经手人";

@@ -15,7 +15,7 @@ namespace CarpaClient.CreateMenu
     /// </summary>
     class TSNTrackQuery : BaseMenu
     {
-        internal override void ExecuteCreatPage()
+        public override void ExecuteCreatPage()
         {
             SNTrackConditionAction formAction = new SNTrackConditionAction();
             formAction.Form.Ok += (sender1, e1) =>

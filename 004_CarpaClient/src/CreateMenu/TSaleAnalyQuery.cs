@@ -13,7 +13,7 @@ namespace CarpaClient.CreateMenu
     /// </summary>
     class TSaleAnalyQuery : BaseMenu
     {
-        internal override void ExecuteCreatPage()
+        public override void ExecuteCreatPage()
         {
             TBrCondSaleAnalyAction action = new TBrCondSaleAnalyAction();
             InputMode mode = new InputMode { DataMode = InputDataMode.NoBill, Units = { InputUnit.Ptype, InputUnit.Warehouse, InputUnit.Unit, InputUnit.Employee }, Lable = { InputUnit.EndDate, InputUnit.Ptype, InputUnit.Warehouse, InputUnit.Unit, InputUnit.Employee } };

@@ -15,7 +15,7 @@ namespace CarpaClient.CreateMenu
         /// <summary>
         /// 执行创建
         /// </summary>
-        internal override void ExecuteCreatPage()
+        public override void ExecuteCreatPage()
         {
             var action = new InputBasePageAction();
             var mode = new InputMode

@@ -15,7 +15,7 @@ namespace CarpaClient.CreateMenu
         /// Sales detail summary by goods. It mirrors TBuyDetail_Ptype except for BillMode Sale and
         /// "mode" "S".
         /// </summary>
-        internal override void ExecuteCreatPage()
+        public override void ExecuteCreatPage()
         {
             InputBasePageAction action = new InputBasePageAction();
             var mode = new InputMode

@@ -14,7 +14,7 @@ namespace CarpaClient.CreateMenu
         /// <summary>
         /// 销售进销存
         /// </summary>
-        internal override void ExecuteCreatPage()
+        public override void ExecuteCreatPage()
         {
             TypeMode typeMode = TypeMode.Ptype;
             // An unknown cmode leaves typeMode at TypeMode.Ptype. That value matches no case in

@@ -15,7 +15,7 @@ namespace CarpaClient.CreateMenu
         /// Sales statistics by partner. It sends typeMode BtypeSaleOrder and "mode" "O", unlike the
         /// "S" used by the goods sales statistics.
         /// </summary>
-        internal override void ExecuteCreatPage()
+        public override void ExecuteCreatPage()
         {
             InputBasePageAction action = new InputBasePageAction();
             var mode = new InputMode

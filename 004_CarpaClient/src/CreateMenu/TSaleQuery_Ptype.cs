@@ -14,7 +14,7 @@ namespace CarpaClient.CreateMenu
         /// <summary>
         /// Sales statistics by goods. It adds the P_Type input, which the title does not show.
         /// </summary>
-        internal override void ExecuteCreatPage()
+        public override void ExecuteCreatPage()
         {
             InputBasePageAction action = new InputBasePageAction();
             var mode = new InputMode

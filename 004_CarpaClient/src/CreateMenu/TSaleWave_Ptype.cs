@@ -12,7 +12,7 @@ namespace CarpaClient.CreateMenu
 {
     class TSaleWave_Ptype : BaseMenu
     {
-        internal override void ExecuteCreatPage()
+        public override void ExecuteCreatPage()
         {
             TypeMode typeMode = TypeMode.Ptype;
             string cmode = this.ExecuteParam.GetValue<string>("@cmode");

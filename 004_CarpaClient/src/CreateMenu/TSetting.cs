@@ -13,7 +13,7 @@ namespace CarpaClient.CreateMenu
         /// <summary>
         /// Opens the bill style settings modally, but only after the activity check.
         /// </summary>
-        internal override void ExecuteCreatPage()
+        public override void ExecuteCreatPage()
         {
             AppUtilsClient.CheckActiveThrowMessage();
             BillStyleConfigAction P = new BillStyleConfigAction();
@@ -29,7 +29,7 @@ namespace CarpaClient.CreateMenu
         /// <summary>
         /// Opens the bill layout settings modally, but only after the activity check.
         /// </summary>
-        internal override void ExecuteCreatPage()
+        public override void ExecuteCreatPage()
         {
             AppUtilsClient.CheckActiveThrowMessage();
             UserLayoutSettingAction P = new UserLayoutSettingAction();
@@ -46,7 +46,7 @@ namespace CarpaClient.CreateMenu
         /// <summary>
         /// Opens the business flow settings after the activity check.
         /// </summary>
-        internal override void ExecuteCreatPage()
+        public override void ExecuteCreatPage()
         {
             AppUtilsClient.CheckActiveThrowMessage();
             BusinessFlowAction P = new BusinessFlowAction();
@@ -62,7 +62,7 @@ namespace CarpaClient.CreateMenu
         /// <summary>
         /// Opens the serial number definition dialog after the activity check.
         /// </summary>
-        internal override void ExecuteCreatPage()
+        public override void ExecuteCreatPage()
         {
             AppUtilsClient.CheckActiveThrowMessage();
             SNDefAction P = new SNDefAction();
@@ -78,7 +78,7 @@ namespace CarpaClient.CreateMenu
         /// <summary>
         /// Opens the bill print settings after the activity check.
         /// </summary>
-        internal override void ExecuteCreatPage()
+        public override void ExecuteCreatPage()
         {
             AppUtilsClient.CheckActiveThrowMessage();
             FrmPrintBillAction P = new FrmPrintBillAction();

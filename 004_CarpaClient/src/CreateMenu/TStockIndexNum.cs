@@ -15,7 +15,7 @@ namespace CarpaClient.CreateMenu
     /// </summary>
     class TStockIndexNum : BaseMenu
     {
-        internal override void ExecuteCreatPage()
+        public override void ExecuteCreatPage()
         {
             StockIndexCondAction formAction = new StockIndexCondAction();
             formAction.Form.Ok += (sender1, e1) =>

@@ -12,7 +12,7 @@ namespace CarpaClient.CreateMenu
 
     internal class TSubsidiaryLedgerAssist : BaseMenu
     {
-        internal override void ExecuteCreatPage()
+        public override void ExecuteCreatPage()
         {
             string cMode = ExecuteParam.GetValue<string>("cmode").ToUpper();
             // Each of the three known modes needs its own use permission; any other mode skips the

@@ -9,7 +9,7 @@ namespace CarpaClient.CreateMenu
     /// </summary>
     class TUpdateToAc : BaseMenu
     {
-        internal override void ExecuteCreatPage()
+        public override void ExecuteCreatPage()
         {
             // Requires the year-end close to be done, with iniover equal to 1, and all windows to
             // be closed before starting.

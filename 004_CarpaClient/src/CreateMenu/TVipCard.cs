@@ -19,7 +19,7 @@ namespace CarpaClient.CreateMenu
     /// </summary>
     public class TVipCardTypeManage : CarpaClient.CreateMenu.BaseMenu
     {
-        internal override void ExecuteCreatPage()
+        public override void ExecuteCreatPage()
         {
             VipCardTypeManage action = new VipCardTypeManage();
             action.ExecuteMDI();
@@ -31,7 +31,7 @@ namespace CarpaClient.CreateMenu
     /// </summary>
     public class TVipCardAutoDiscountManage : CarpaClient.CreateMenu.BaseMenu
     {
-        internal override void ExecuteCreatPage()
+        public override void ExecuteCreatPage()
         {
             VipAutoDiscount action = new VipAutoDiscount();
             action.ExecuteMDI();
@@ -43,7 +43,7 @@ namespace CarpaClient.CreateMenu
     /// </summary>
     public class TVipCardManage : CarpaClient.CreateMenu.BaseMenu
     {
-        internal override void ExecuteCreatPage()
+        public override void ExecuteCreatPage()
         {
             // CondType 10 picks the condition form variant that filters by member card type. The
             // management page opens only after the user confirms that form.
@@ -71,7 +71,7 @@ namespace CarpaClient.CreateMenu
     /// </summary>
     public class TVipCardInfo : CarpaClient.CreateMenu.BaseMenu
     {
-        internal override void ExecuteCreatPage()
+        public override void ExecuteCreatPage()
         {
             AppUtilsClient.CheckActiveThrowMessage();
             VipCardInputAction action = new VipCardInputAction();
@@ -88,7 +88,7 @@ namespace CarpaClient.CreateMenu
 
     public class TfrmSendsms : CarpaClient.CreateMenu.BaseMenu
     {
-        internal override void ExecuteCreatPage()
+        public override void ExecuteCreatPage()
         {
             FrmSendsmsAction action = new FrmSendsmsAction();
             action.ExecuteModal();
@@ -97,7 +97,7 @@ namespace CarpaClient.CreateMenu
 
     public class TBarCodePrint : CarpaClient.CreateMenu.BaseMenu
     {
-        internal override void ExecuteCreatPage()
+        public override void ExecuteCreatPage()
         {
             BarCodePrint action = new BarCodePrint();
             action.ExecuteMDI();
@@ -106,7 +106,7 @@ namespace CarpaClient.CreateMenu
 
     public class TcheckInfo : CarpaClient.CreateMenu.BaseMenu
     {
-        internal override void ExecuteCreatPage()
+        public override void ExecuteCreatPage()
         {
             AppUtilsClient.CheckActiveThrowMessage();
             CheckInfoAction action = new CheckInfoAction();

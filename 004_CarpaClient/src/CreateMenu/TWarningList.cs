@@ -22,7 +22,7 @@ namespace CarpaClient.CreateMenu
                 return new WarningListServiceProxy();
             }
         } 
-        internal override void ExecuteCreatPage()
+        public override void ExecuteCreatPage()
         {
             AppUtilsClient.CheckActiveThrowMessage();
             CarpaClient.Other.WarningListAction action = new CarpaClient.Other.WarningListAction();

@@ -8,7 +8,7 @@ namespace CarpaClient.CreateMenu
     /// </summary>
     class TYWTJ : BaseMenu
     {
-        internal override void ExecuteCreatPage()
+        public override void ExecuteCreatPage()
         {
             var flag=this.ExecuteParam.GetValue<int>("flag");
             var actionInput = new CarpaClientScheme.Input.InputBasePageAction();

@@ -9,7 +9,7 @@ namespace CarpaClient.CreateMenu
 {
     public class TYearMonthEndInfo : BaseMenu
     {
-        internal override void ExecuteCreatPage()
+        public override void ExecuteCreatPage()
         {
             YearMonthEndInfo action = new YearMonthEndInfo();
 

@@ -16,7 +16,7 @@ namespace CarpaClient.CreateMenu
     /// </summary>
     class TZLfenz : BaseMenu
     {
-        internal override void ExecuteCreatPage()
+        public override void ExecuteCreatPage()
         {
             UIUtils.CheckError(CarpaClient.SysData.GetSysData("BalanceMode").ToString() == "1", "系统采用的结算方式不是“按单结算”，不能使用本功能！");
 

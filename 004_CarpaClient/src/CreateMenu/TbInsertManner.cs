@@ -8,7 +8,7 @@ namespace CarpaClient.CreateMenu
     /// </summary>
     internal class TbInsertManner : BaseMenu
     {
-        internal override void ExecuteCreatPage()
+        public override void ExecuteCreatPage()
         {
             PageManager.ShowPage("~/Test/TbInsert.gaml");
         }

@@ -12,7 +12,7 @@ namespace CarpaClient.CreateMenu
 {
     class TbuyOrder : BaseMenu
     {
-        internal override void ExecuteCreatPage()
+        public override void ExecuteCreatPage()
         {
             // An unknown or missing "@cmode" falls back to goods, but "mode" on line 472 still
             // carries the raw value.

@@ -8,7 +8,7 @@ namespace CarpaClient.CreateMenu
     /// </summary>
     internal class TfrmAccountDocumentQuery : BaseMenu
     {
-        internal override void ExecuteCreatPage()
+        public override void ExecuteCreatPage()
         {
             DocumentQueryTypeAction InputAction = new DocumentQueryTypeAction();
             InputAction.Form.Ok += (sender1, e1) => 

@@ -16,7 +16,7 @@ namespace CarpaClient.CreateMenu
     {
         #region ICreateMenu 成员
 
-        internal override void ExecuteCreatPage()
+        public override void ExecuteCreatPage()
         {
             // Throws through CheckError unless the BalanceMode setting is "0", so the dialog never
             // opens under other modes.

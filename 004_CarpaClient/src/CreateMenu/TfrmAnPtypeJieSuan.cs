@@ -16,7 +16,7 @@ namespace CarpaClient.CreateMenu
     {
         #region ICreateMenu 成员
 
-        internal override void ExecuteCreatPage()
+        public override void ExecuteCreatPage()
         {
             // Throws through CheckError unless BalanceMode is "2", which is the counterpart of the
             // by-bill entry's "0".

@@ -13,7 +13,7 @@ namespace CarpaClient.CreateMenu
 	{
 		#region ICreateMenu 成员
 		
-        internal override void ExecuteCreatPage()
+        public override void ExecuteCreatPage()
         {
         	var action = new SelectYearInfoAction();
 			// The menu's ExecuteParam is passed into the dialog first.

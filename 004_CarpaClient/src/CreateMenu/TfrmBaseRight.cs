@@ -7,7 +7,7 @@ namespace CarpaClient.CreateMenu
 {
     public class TfrmBaseRight : BaseMenu
     {
-        internal override void ExecuteCreatPage()
+        public override void ExecuteCreatPage()
         {
             // Throws when the account check fails, so nothing opens.
             AppUtilsClient.CheckActiveThrowMessage();

@@ -23,7 +23,7 @@ namespace CarpaClient.CreateMenu
     /// </summary>
     class TfrmBillDown : CarpaClient.CreateMenu.BaseMenu
     {
-        internal override void ExecuteCreatPage()
+        public override void ExecuteCreatPage()
         {
             // Stops with a message before any screen is built when the client is not active.
             CarpaClient.AppUtilsClient.CheckActiveThrowMessage();

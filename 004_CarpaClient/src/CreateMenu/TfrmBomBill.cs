@@ -9,7 +9,7 @@ namespace CarpaClient.CreateMenu
     /// </summary>
     class TfrmBomBill : BaseMenu
     {
-        internal override void ExecuteCreatPage()
+        public override void ExecuteCreatPage()
         {
             CarpaClient.Other.BomBillAction action = new CarpaClient.Other.BomBillAction();
             action.ExecuteModal();

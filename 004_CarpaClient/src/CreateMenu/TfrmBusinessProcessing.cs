@@ -13,7 +13,7 @@ namespace CarpaClient.CreateMenu
 {
     class TfrmBusinessProcessing : BaseMenu
     {
-        internal override void ExecuteCreatPage()
+        public override void ExecuteCreatPage()
         {
             AppUtilsClient.CheckActiveThrowMessage();
             //判断是否绑定电商

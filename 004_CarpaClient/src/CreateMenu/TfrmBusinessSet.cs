@@ -13,7 +13,7 @@ namespace CarpaClient.CreateMenu
 {
     class TfrmBusinessSet : BaseMenu
     {
-        internal override void ExecuteCreatPage()
+        public override void ExecuteCreatPage()
         {
             AppUtilsClient.CheckActiveThrowMessage();
             AppUtilsClient.CheckActiveThrowMessage();

@@ -13,7 +13,7 @@ namespace CarpaClient.CreateMenu
     {
         #region ICreateMenu 成员
 
-        internal override void ExecuteCreatPage()
+        public override void ExecuteCreatPage()
         {
             var action = new StockCheckQuery();
             action.PageParams["pdmode"] ="PY";

@@ -9,7 +9,7 @@ namespace CarpaClient.CreateMenu
 
     internal class TfrmColumnarAccount : BaseMenu
     {
-        internal override void ExecuteCreatPage()
+        public override void ExecuteCreatPage()
         {
             // Stops here with the message while "iniover" is "0", so no dialog opens until the
             // books are opened.

@@ -12,7 +12,7 @@ namespace CarpaClient.CreateMenu
         /// Each report opened from this menu gets a dialog with the same units and labels, and DATE
         /// appears only as a label.
         /// </summary>
-        internal override void ExecuteCreatPage()
+        public override void ExecuteCreatPage()
         {
             InputBasePageAction action = new InputBasePageAction();
             InputMode mode = new InputMode {

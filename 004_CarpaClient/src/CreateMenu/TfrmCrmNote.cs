@@ -5,7 +5,7 @@ namespace CarpaClient.CreateMenu
 {
     class TfrmCrmNote : BaseMenu
     {
-        internal override void ExecuteCreatPage()
+        public override void ExecuteCreatPage()
         {
             // Opens the CRM schedule page by its path.
             PageManager.ShowPage("~/Crm/FrmCrmSchedule.xaml");

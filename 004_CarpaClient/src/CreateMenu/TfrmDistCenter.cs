@@ -9,7 +9,7 @@ namespace CarpaClient.CreateMenu
 
     internal class TfrmDistCenter : BaseMenu
     {
-        internal override void ExecuteCreatPage()
+        public override void ExecuteCreatPage()
         {
             InputBasePageAction action = new InputBasePageAction();
             // The selector is cloned before Remark is added, so the shared registered selector

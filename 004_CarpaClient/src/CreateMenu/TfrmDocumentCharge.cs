@@ -5,7 +5,7 @@ namespace CarpaClient.CreateMenu
     /// </summary>
     class TfrmDocumentCharge:BaseMenu
     {
-        internal override void ExecuteCreatPage()
+        public override void ExecuteCreatPage()
         {
             CarpaClient.Other.DocumentChargeAction action = new CarpaClient.Other.DocumentChargeAction();
             action.ExecuteModal();

@@ -9,7 +9,7 @@ namespace CarpaClient.CreateMenu
     /// </summary>
     internal class TfrmDocumentCheck : BaseMenu
     {
-        internal override void ExecuteCreatPage()
+        public override void ExecuteCreatPage()
         {
             DocumentCheckTypeAction action = new DocumentCheckTypeAction();
             base.ExecuteParam.CopyTo(action.PageParams);

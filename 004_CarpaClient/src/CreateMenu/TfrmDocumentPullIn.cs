@@ -9,7 +9,7 @@ namespace CarpaClient.CreateMenu
     /// </summary>
     internal class TfrmDocumentPullIn : BaseMenu
     {
-        internal override void ExecuteCreatPage()
+        public override void ExecuteCreatPage()
         {
             DocumentPullInCondAction InputAction = new DocumentPullInCondAction();
             InputAction.ExecuteModal();

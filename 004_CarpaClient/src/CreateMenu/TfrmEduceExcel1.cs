@@ -12,7 +12,7 @@ namespace CarpaClient.CreateMenu
     /// </summary>
     class TfrmEduceExcel1 : BaseMenu
     {
-        internal override void ExecuteCreatPage()
+        public override void ExecuteCreatPage()
         {
             AppUtilsClient.CheckActiveThrowMessage();
             string documents = ExecuteParam.GetValue<string>("documents", string.Empty);

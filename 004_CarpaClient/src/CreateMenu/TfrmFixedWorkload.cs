@@ -12,7 +12,7 @@ namespace CarpaClient.CreateMenu
 
     internal class TfrmFixedWorkload : BaseMenu
     {
-        internal override void ExecuteCreatPage()
+        public override void ExecuteCreatPage()
         {
             // "FixedMode" must parse as an integer; 0 means non-card fixed assets, which this
             // report rejects.

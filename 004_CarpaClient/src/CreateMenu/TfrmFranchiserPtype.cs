@@ -23,7 +23,7 @@ namespace CarpaClient.CreateMenu
     /// </summary>
     class TfrmFranchiserPtype : CarpaClient.CreateMenu.BaseMenu
     {
-        internal override void ExecuteCreatPage()
+        public override void ExecuteCreatPage()
         {
             // Same activity check as the other menu entries, so an inactive client never reaches
             // the screen.

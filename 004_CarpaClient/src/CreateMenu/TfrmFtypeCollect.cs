@@ -9,7 +9,7 @@ namespace CarpaClient.CreateMenu
     /// </summary>
     internal class TfrmFtypeCollect : BaseMenu
     {
-        internal override void ExecuteCreatPage()
+        public override void ExecuteCreatPage()
         {
             // When "iniover" is "0", the error is raised and the dialog never opens.
             UIUtils.CheckError(CarpaClient.SysData.GetSysData("iniover").ToString() == "0", "系统未开账不能查询数据！");

@@ -7,7 +7,7 @@ namespace CarpaClient.CreateMenu
 
     internal class TfrmISOrderSelect : BaseMenu
     {
-        internal override void ExecuteCreatPage()
+        public override void ExecuteCreatPage()
         {
             // No dialog is shown; the report opens at once with empty dates, "00000" for the three
             // type ids, and the current user as operator.

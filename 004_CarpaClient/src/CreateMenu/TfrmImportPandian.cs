@@ -9,7 +9,7 @@ namespace CarpaClient.CreateMenu
     /// </summary>
     class TfrmImportPandian : BaseMenu
     {
-        internal override void ExecuteCreatPage()
+        public override void ExecuteCreatPage()
         {
             AppUtilsClient.CheckActiveThrowMessage();
             InventoryOcx ocx = new InventoryOcx();

@@ -24,7 +24,7 @@ namespace CarpaClient.CreateMenu
         /// <summary>
         /// Returns without opening the page when the user lacks the opening-stock right.
         /// </summary>
-        internal override void ExecuteCreatPage()
+        public override void ExecuteCreatPage()
         {
             #region 添加权限检查
             if (!CarpaClient.Common.LimitUtils.Limit((int)LimitType.srtyconst.UNITREKIINIGOODSSTOCK, OperatorLimit.LimitPlat))

@@ -25,7 +25,7 @@ namespace CarpaClient.CreateMenu
         /// <summary>
         /// islend 0 and 1 each check their own right and pick a fixed warehouse id.
         /// </summary>
-        internal override void ExecuteCreatPage()
+        public override void ExecuteCreatPage()
         {
             // Any other islend skips the right check and keeps the default warehouse id 00000.
             string ktypeid = "00000";

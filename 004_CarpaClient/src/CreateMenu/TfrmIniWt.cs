@@ -26,7 +26,7 @@ namespace CarpaClient.CreateMenu
         /// Only cmode values 1, 5 and 9 check a right. Any other value opens the page with no
         /// check.
         /// </summary>
-        internal override void ExecuteCreatPage()
+        public override void ExecuteCreatPage()
         {
             // Reads cmode, not mode as the other menus do. A missing value throws on ToUpper.
             string cmode = ExecuteParam.GetValue<string>("cmode").ToUpper();

@@ -33,7 +33,7 @@ namespace CarpaClient.CreateMenu
         /// isass 0 and ftypeid 00000 start the page on its default view. No right check is made
         /// here, unlike the other opening-balance menus.
         /// </summary>
-        internal override void ExecuteCreatPage()
+        public override void ExecuteCreatPage()
         {
             CarpaClient.Finance.FrmInitAccount frmInitAccount = new CarpaClient.Finance.FrmInitAccount();
             frmInitAccount.PageParams["isass"] = 0;

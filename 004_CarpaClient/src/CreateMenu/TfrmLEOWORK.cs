@@ -18,7 +18,7 @@ namespace CarpaClient.CreateMenu
     /// </summary>
     class TfrmLEOWORK : BaseMenu
     {
-        internal override void ExecuteCreatPage()
+        public override void ExecuteCreatPage()
         {
             InputSpecialPageAction formAction = new InputSpecialPageAction();
 

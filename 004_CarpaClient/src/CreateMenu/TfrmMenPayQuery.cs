@@ -23,7 +23,7 @@ namespace CarpaClient.CreateMenu
         /// The Ok handler is attached before ExecuteModal, so it is in place when the dialog closes
         /// with Ok.
         /// </summary>
-        internal override void ExecuteCreatPage()
+        public override void ExecuteCreatPage()
         {
             var action = new InputSpecialPageAction();
             action.Form.Etype.Label = "收银员";

@@ -5,7 +5,7 @@ namespace CarpaClient.CreateMenu
 {
     public class TfrmModifyPwd : BaseMenu
     {
-        internal override void ExecuteCreatPage()
+        public override void ExecuteCreatPage()
         {
             ModifyUserPasswordAction action = new ModifyUserPasswordAction();
             // Does not open a second password dialog if one is already showing.

@@ -10,7 +10,7 @@ namespace CarpaClient.CreateMenu
 {
     class TfrmOnRBind : BaseMenu
     {
-        internal override void ExecuteCreatPage()
+        public override void ExecuteCreatPage()
         {
             AppUtilsClient.CheckActiveThrowMessage();
             OnRBindAction action = new OnRBindAction();

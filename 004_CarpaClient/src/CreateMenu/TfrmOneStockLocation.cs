@@ -19,7 +19,7 @@ namespace CarpaClient.CreateMenu
     internal class TfrmOneStockLocation : BaseMenu
     {
         
-        internal override void ExecuteCreatPage()
+        public override void ExecuteCreatPage()
         {
             InputBasePageAction iaction = new InputBasePageAction();
             // The item selector mode name is set before the dialog is built.

@@ -23,7 +23,7 @@ namespace CarpaClient.CreateMenu
         /// Shows the condition form modally, then opens the bill list with whatever page parameters
         /// that form collected once the user confirms it.
         /// </summary>
-        internal override void ExecuteCreatPage()
+        public override void ExecuteCreatPage()
         {
             AppUtilsClient.CheckActiveThrowMessage();
             ConditonErpbillAction action = new ConditonErpbillAction();

@@ -10,7 +10,7 @@ namespace CarpaClient.CreateMenu
     /// </summary>
     class TfrmOutportBill : BaseMenu
     {
-        internal override void ExecuteCreatPage()
+        public override void ExecuteCreatPage()
         {
             AppUtilsClient.CheckActiveThrowMessage();
             ExpBillOcx.RunImpExpBill("Exp");

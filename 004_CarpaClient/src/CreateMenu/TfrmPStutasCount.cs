@@ -7,7 +7,7 @@ namespace CarpaClient.CreateMenu
 
     internal class TfrmPStutasCount : BaseMenu
     {
-        internal override void ExecuteCreatPage()
+        public override void ExecuteCreatPage()
         {
             PStutasCondsAction action = new PStutasCondsAction();
             action.Form.Ok += delegate (object sender1, CancelEventArgs e1) {

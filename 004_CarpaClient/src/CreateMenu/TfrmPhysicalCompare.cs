@@ -11,7 +11,7 @@ namespace CarpaClient.CreateMenu
 
     internal class TfrmPhysicalCompare : BaseMenu
     {
-        internal override void ExecuteCreatPage()
+        public override void ExecuteCreatPage()
         {
             InputBasePageAction action = new InputBasePageAction();
             // DataMode is left at its default here, unlike the other dialogs from this menu.

@@ -16,7 +16,7 @@ namespace CarpaClient.CreateMenu
     /// </summary>
     class TfrmPhysicalDistUnit : BaseMenu
     {
-        internal override void ExecuteCreatPage()
+        public override void ExecuteCreatPage()
         {
             PhysicalDistUnit formAction = new PhysicalDistUnit();
             MyQueryAction queryAction = new MyQueryAction();

@@ -17,7 +17,7 @@ namespace CarpaClient.CreateMenu
     {
         #region ICreateMenu 成员
 
-        internal override void ExecuteCreatPage()
+        public override void ExecuteCreatPage()
         {
             var inputaction = new InputBasePageAction();
             var mode = new InputMode();

@@ -10,7 +10,7 @@ namespace CarpaClient.CreateMenu
     /// </summary>
     internal class TfrmProductionPlane : BaseMenu
     {
-        internal override void ExecuteCreatPage()
+        public override void ExecuteCreatPage()
         {
             InputBasePageAction action = new InputBasePageAction();
             action.Form.Etype.Label = "经手人";

@@ -19,7 +19,7 @@ namespace CarpaClient.CreateMenu
     /// </summary>
     class TfrmQryPickUpStat : BaseMenu
     {
-        internal override void ExecuteCreatPage()
+        public override void ExecuteCreatPage()
         {
             string nMode = this.ExecuteParam.GetValue<string>("mode");
 

@@ -15,7 +15,7 @@ namespace CarpaClient.CreateMenu
     /// </summary>
     class TfrmQryRetail : BaseMenu
     {
-        internal override void ExecuteCreatPage()
+        public override void ExecuteCreatPage()
         {
             InputSpecialPageAction formAction = new InputSpecialPageAction();
 

@@ -8,7 +8,7 @@ namespace CarpaClient.CreateMenu
 
     internal class TfrmQueryBillDist : BaseMenu
     {
-        internal override void ExecuteCreatPage()
+        public override void ExecuteCreatPage()
         {
             InputBasePageAction action = new InputBasePageAction();
             // Labels show date, btype and DEP2 while only btype and DEP2 are input units.

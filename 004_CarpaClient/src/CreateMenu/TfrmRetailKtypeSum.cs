@@ -19,7 +19,7 @@ namespace CarpaClient.CreateMenu
     {
         #region ICreateMenu 成员
 
-        internal override void ExecuteCreatPage()
+        public override void ExecuteCreatPage()
         {
             var action = new InputBasePageAction();
             // The palltypemode product selector is set before the dialog is built from the mode.

@@ -18,7 +18,7 @@ namespace CarpaClient.CreateMenu
     {
         #region ICreateMenu 成员
 
-        internal override void ExecuteCreatPage()
+        public override void ExecuteCreatPage()
         {
             var action = new InputSpecialPageAction();
             action.Form.Title = "零售时段分析查询条件";    

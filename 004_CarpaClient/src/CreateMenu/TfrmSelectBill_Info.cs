@@ -15,7 +15,7 @@ namespace CarpaClient.CreateMenu
     /// </summary>
     class TfrmSelectBill_Info : BaseMenu
     {
-        internal override void ExecuteCreatPage()
+        public override void ExecuteCreatPage()
         {
              
             // Throws if "modescbill" is missing, because ToUpper is called on the result.

@@ -5,7 +5,7 @@ namespace CarpaClient.CreateMenu
     /// </summary>
     class TfrmStockAnalyse_Period : BaseMenu
     {
-        internal override void ExecuteCreatPage()
+        public override void ExecuteCreatPage()
         {
             var actionInput = new CarpaClientScheme.Input.InputBasePageAction();
             // The "pnoserver" goods selector mode is set before the dialog is shown.

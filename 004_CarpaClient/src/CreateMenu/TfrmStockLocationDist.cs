@@ -19,7 +19,7 @@ namespace CarpaClient.CreateMenu
     /// </summary>
     internal class TfrmStockLocationDist : BaseMenu
     {
-        internal override void ExecuteCreatPage()
+        public override void ExecuteCreatPage()
         {
             InputBasePageAction iaction = new InputBasePageAction();
             InputMode mode = new InputMode();

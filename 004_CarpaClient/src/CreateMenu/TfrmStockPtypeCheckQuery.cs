@@ -14,7 +14,7 @@ namespace CarpaClient.CreateMenu
     {
         #region ICreateMenu 成员
 
-        internal override void ExecuteCreatPage()
+        public override void ExecuteCreatPage()
         {
             var action = new StockCheckQuery();
             action.ExecuteMDI();

@@ -8,7 +8,7 @@ namespace CarpaClient.CreateMenu
 {
     public class TfrmSyscon : BaseMenu
     {
-        internal override void ExecuteCreatPage()
+        public override void ExecuteCreatPage()
         {
             AppUtilsClient.CheckActiveThrowMessage();
 

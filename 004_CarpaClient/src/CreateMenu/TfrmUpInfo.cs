@@ -10,7 +10,7 @@ namespace CarpaClient.CreateMenu
 {
     class TfrmUpInfo : BaseMenu
     {
-        internal override void ExecuteCreatPage()
+        public override void ExecuteCreatPage()
         {
             AppUtilsClient.CheckActiveThrowMessage();
             string mode = ExecuteParam.GetValue<string>("mode");

@@ -10,7 +10,7 @@ namespace CarpaClient.CreateMenu
 {
     class TfrmUpStocksQty : BaseMenu
     {
-        internal override void ExecuteCreatPage()
+        public override void ExecuteCreatPage()
         {
             AppUtilsClient.CheckActiveThrowMessage();
             ErpStockQueryQueryAction ac = new ErpStockQueryQueryAction();

@@ -6,7 +6,7 @@ namespace CarpaClient.CreateMenu
 {
     public class TfrmUserPriceLimit : BaseMenu
     {
-        internal override void ExecuteCreatPage()
+        public override void ExecuteCreatPage()
         {
             // Throws and stops when the account check fails.
             AppUtilsClient.CheckActiveThrowMessage();

@@ -20,7 +20,7 @@ namespace CarpaClient.CreateMenu
 {
     public class TfrmVipProjStore : CarpaClient.CreateMenu.BaseMenu
     { 
-        internal override void ExecuteCreatPage()
+        public override void ExecuteCreatPage()
         {
             AppUtilsClient.CheckActiveThrowMessage();
             VIPProjAction action = new VIPProjAction();
@@ -35,7 +35,7 @@ namespace CarpaClient.CreateMenu
 
     public class TfrmVipProjUse : CarpaClient.CreateMenu.BaseMenu
     {
-        internal override void ExecuteCreatPage()
+        public override void ExecuteCreatPage()
         {
             AppUtilsClient.CheckActiveThrowMessage();
             VIPProjAction action = new VIPProjAction();
@@ -52,7 +52,7 @@ namespace CarpaClient.CreateMenu
     /// </summary>
     public class TfrmVipProjQry : CarpaClient.CreateMenu.BaseMenu
     {               
-        internal override void ExecuteCreatPage()
+        public override void ExecuteCreatPage()
         {
             VipProjCondAction actionCond = new VipProjCondAction();
             actionCond.ExecuteModal();

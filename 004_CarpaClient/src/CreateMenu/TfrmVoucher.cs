@@ -8,7 +8,7 @@ namespace CarpaClient.CreateMenu
     /// </summary>
     internal class TfrmVoucher : BaseMenu
     {
-        internal override void ExecuteCreatPage()
+        public override void ExecuteCreatPage()
         {
             HHVoucher form = new HHVoucher();
             PageManager.ShowMDIForm(form);

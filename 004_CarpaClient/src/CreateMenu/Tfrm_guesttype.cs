@@ -8,7 +8,7 @@ namespace CarpaClient.CreateMenu
     {
         #region BaseMenu 成员
 
-        internal override void ExecuteCreatPage()
+        public override void ExecuteCreatPage()
         {
             // This check runs before the guest type dialog is built, so the dialog is not opened
             // when it throws.

@@ -8,7 +8,7 @@ namespace CarpaClient.CreateMenu
 {
     class Tfrmguest : BaseMenu
     {
-        internal override void ExecuteCreatPage()
+        public override void ExecuteCreatPage()
         {
             FrmGuest  frmguest = new FrmGuest();
 

@@ -8,7 +8,7 @@ namespace CarpaClient.CreateMenu
 {
     class Tfrmlinkmanager : BaseMenu
     {
-        internal override void ExecuteCreatPage()
+        public override void ExecuteCreatPage()
         {
             FrmLinkManager  frmlinkmanager  = new FrmLinkManager ();
             // Same rule as the customer page but with right 412: an empty guestid or the current

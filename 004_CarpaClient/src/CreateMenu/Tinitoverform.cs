@@ -26,7 +26,7 @@ namespace CarpaClient.CreateMenu
         /// <summary>
         /// Opens the modal dialog that finishes opening-balance setup.
         /// </summary>
-        internal override void ExecuteCreatPage()
+        public override void ExecuteCreatPage()
         {
             CarpaClient.Base.InitOverAction initpage = new CarpaClient.Base.InitOverAction();
             initpage.ExecuteModal();

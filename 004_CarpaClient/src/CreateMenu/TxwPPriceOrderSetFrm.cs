@@ -7,7 +7,7 @@ namespace CarpaClient.CreateMenu
     public class TxwPPriceOrderSetFrm : BaseMenu
     {
         
-        internal override void ExecuteCreatPage()
+        public override void ExecuteCreatPage()
         {
             // Throws and stops when the account check fails.
             AppUtilsClient.CheckActiveThrowMessage();

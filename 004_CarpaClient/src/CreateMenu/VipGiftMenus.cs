@@ -12,7 +12,7 @@ namespace CarpaClient.CreateMenu
 {
     public class TfrmVipGiftUse : BaseMenu
     {
-        internal override void ExecuteCreatPage()
+        public override void ExecuteCreatPage()
         {
             AppUtilsClient.CheckActiveThrowMessage();
             LimitUtils.Limit(793, OperatorLimit.Edit, 1);
@@ -23,7 +23,7 @@ namespace CarpaClient.CreateMenu
 
     public class TfrmVipGiftInfo : BaseMenu
     {
-        internal override void ExecuteCreatPage()
+        public override void ExecuteCreatPage()
         {
             InputBasePageAction action = new InputBasePageAction();
             InputMode inputMode = new InputMode();

@@ -6,7 +6,7 @@ namespace CarpaClient.CreateMenu
 {
     class TfrmWxPublicBinding : BaseMenu
     {
-        internal override void ExecuteCreatPage()
+        public override void ExecuteCreatPage()
         {
             AppUtilsClient.CheckActiveThrowMessage();
             WxPublicBindingAction action = new WxPublicBindingAction();
@@ -16,7 +16,7 @@ namespace CarpaClient.CreateMenu
 
     class TfrmWxPublicCardList : BaseMenu
     {
-        internal override void ExecuteCreatPage()
+        public override void ExecuteCreatPage()
         {
             AppUtilsClient.CheckActiveThrowMessage();
             WxPublicCardList action = new WxPublicCardList();
@@ -26,7 +26,7 @@ namespace CarpaClient.CreateMenu
 
     class TfrmWxPublicSetting : BaseMenu
     {
-        internal override void ExecuteCreatPage()
+        public override void ExecuteCreatPage()
         {
             AppUtilsClient.CheckActiveThrowMessage();
             WxPublicSettingAction action = new WxPublicSettingAction();

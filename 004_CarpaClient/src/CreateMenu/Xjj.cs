@@ -15,7 +15,7 @@ namespace CarpaClient.CreateMenu
     /// </summary>
     public class TfrmXJJQry : BaseMenu
     {
-        internal override void ExecuteCreatPage()
+        public override void ExecuteCreatPage()
         {
             InputSpecialPageAction iaction = new InputSpecialPageAction();
             InputMode mode = new InputMode();
@@ -41,7 +41,7 @@ namespace CarpaClient.CreateMenu
     /// </summary>
     public class TfrmXJJList : BaseMenu
     {
-        internal override void ExecuteCreatPage()
+        public override void ExecuteCreatPage()
         {
             InputSpecialPageAction iaction = new InputSpecialPageAction();
             InputMode mode = new InputMode();

@@ -6,11 +6,9 @@ using Galbenia.Windows.Controls;
 using CarpaServer.Crm.Proxy;
 using Carpa.Collections;
 using CarpaServer.Common.Proxy;
-using Galbenia.Windows.Charts.Services;
 using CarpaClient.Common;
 using CarpaClient;
 using CarpaClientScheme.Report;
-using Galbenia.Windows.Data;
 using CarpaClient.Common;
 
 namespace CarpaClient.Crm

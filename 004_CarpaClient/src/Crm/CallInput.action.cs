@@ -1,7 +1,6 @@
 using Galbenia.Windows.Gaml;
 using Galbenia.Windows.Controls;
 using CarpaServer.Crm.Proxy;
-using Carpa.Data;
 using Carpa.Collections;
 
 namespace CarpaClient.Crm

@@ -2,7 +2,6 @@ using Carpa.Collections;
 using Carpa.Net;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Currency;
 using Galbenia.Windows.Gaml;
 using CarpaClient.SA;
 using CarpaServer.Crm.Proxy;

@@ -6,24 +6,15 @@ namespace CarpaClient.Crm {
     using System.Windows.Controls;
     using System.Windows.Controls.Primitives;
     using Carpa.Collections;
-    using Carpa.DebugInfo;
     using Galbenia.Common;
-    using Carpa.Formula;
     using Carpa.Net;
     using Galbenia.Serialization;
     using Galbenia.Web;
     using Galbenia.Windows.Common;
     using Galbenia.Windows.Controls;
-    using Galbenia.Windows.Data;
     using Galbenia.Windows.Gaml;
-    using Galbenia.Windows.UITest;
-    using Galbenia.Windows.Xml;
     using CarpaClient;
     using CarpaClient.Print;
-    using Galbenia.Windows.Controls.Extensions.MessageBox;
-    using Galbenia.Windows.Controls.Extensions.Clocks;
-    using Galbenia.Windows.Controls.Extensions.Gadgets;
-    using Carpa.Resources;
     using CarpaClient.Plug;
     using CarpaServer.Crm.Proxy;
 

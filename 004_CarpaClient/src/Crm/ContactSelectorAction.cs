@@ -7,7 +7,6 @@ using System.Windows.Media.Animation;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Common;
 using System.Windows.Controls;
-using Carpa.IO;
 using Carpa.Collections;
 using Galbenia.Windows.Gaml;
 using CarpaClient.Plug;

@@ -2,12 +2,9 @@ using System;
 using System.Windows;
 using Galbenia.Windows.Controls;
 using CarpaClient;
-using CarpaClient.UI;
 using GraspControls;
 using CarpaServer.Proxy;
-using Galbenia.Windows.Controls.Extensions;
 using Newtonsoft.Json.Linq;
-using Galbenia.Windows.Controls.XiWa;
 
 namespace CarpaClient.Crm
 {

@@ -3,7 +3,6 @@ using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
 using CarpaClient.Crm;
-using CarpaClientScheme.Bill;
 using CarpaServer.Crm.Proxy;
 using System;
 using System.Windows;

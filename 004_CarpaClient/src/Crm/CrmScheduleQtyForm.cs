@@ -1,9 +1,5 @@
 using System;
 using Galbenia.Windows.Controls;
-using Carpa.Layout;
-using Carpa.Data;
-using Carpa.DataDock;
-using Carpa.Util;
 using GraspControls;
 using CarpaClient;
 

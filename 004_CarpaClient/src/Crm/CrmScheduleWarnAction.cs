@@ -5,7 +5,6 @@ using CarpaServer.Crm.Proxy;
 using Carpa.Collections;
 using Galbenia.Windows.Gaml;
 using CarpaClient;
-using CarpaClientScheme.Notify;
 
 namespace CarpaClient.Crm
 {

@@ -1,15 +1,12 @@
 using System;
 using Carpa.Collections;
 using Galbenia.Common;
-using Carpa.Data;
 using Carpa.Net;
 using Galbenia.Windows;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
 using CarpaServer.Crm.Proxy;
-using CarpaServer.SFA.Proxy;
-using Carpa.Security;
 
 namespace CarpaClient.Crm
 {

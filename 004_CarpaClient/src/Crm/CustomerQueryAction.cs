@@ -2,7 +2,6 @@ using System;
 using System.Windows;
 using CarpaServer.Crm;
 using CarpaServer.Crm.Proxy;
-using CarpaClient.Windows;
 using Carpa.Collections;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;

@@ -9,7 +9,6 @@ using Galbenia.Windows.Controls;
 using CarpaServer.Crm.Proxy;
 using CarpaClient;
 using MyScheduler;
-using Carpa.Data;
 
 namespace CarpaClient.Crm
 {

@@ -18,7 +18,6 @@ using CarpaClient.Common;
 using CarpaClient.Common;
 using CarpaServer.Common.Proxy;
 using System.ComponentModel;
-using CarpaServer.CrmCommon.Proxy;
 using Button = Galbenia.Windows.Controls.Button;
 
 namespace CarpaClient.Crm

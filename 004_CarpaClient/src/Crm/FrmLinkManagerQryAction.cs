@@ -10,20 +10,13 @@ using System.Windows.Browser;
 using CarpaClient;
 using CarpaClient.Common;
 using Carpa.Net;
-using CarpaServerCommon.Common;
 using CarpaClientScheme.Report;
-using Galbenia.Windows.Controls.Extensions;
 using Galbenia.Windows.Gaml;
 using System.Windows.Controls;
 using System.Windows.Messaging;
 using CarpaServer.Common.Proxy;
-using Proxy.CarpaServerScheme.Crm;
 using CarpaServer.Crm.Proxy;
-using Galbenia.Windows.Controls.Export;
 
-using Galbenia.Windows.Controls.Export.Commands;
-using Carpa.Json;
-using CarpaClientCommon.Common.Core;
 using Galbenia.Windows.Controls.Primitives;
 
 namespace CarpaClient.Crm

@@ -16,7 +16,6 @@ using Carpa;
 
 using Carpa.Collections;
 
-using Galbenia.Windows.Actions;
 
 using Galbenia.Windows.Common;
 
@@ -24,9 +23,7 @@ using Galbenia.Windows.Controls;
 
 using Galbenia.Windows.Gaml;
 
-using Galbenia.Windows.Opf;
 
-using Galbenia.Windows.Classes;
 
 using Carpa.Net;
 
@@ -40,13 +37,10 @@ using CarpaClient;
 
 using CarpaClient.Common;
 
-using CarpaClientCommon.Core;
 
-using CarpaClientCommon.Model;
 
 using CarpaServer.Common.Proxy;
 
-using QSP.Server.Core;
 
 using CarpaClient.Tc;
 

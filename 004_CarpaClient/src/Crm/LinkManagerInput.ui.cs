@@ -1,7 +1,5 @@
 using System;
 
-using Carpa.Hosting.Windows;
-using Carpa.Data;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows;
 using GraspControls;

@@ -2,7 +2,6 @@ using System;
 using Carpa;
 using Carpa.Collections;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Controls.Extensions;
 using CarpaClient;
 using CarpaClient;
 using CarpaClient.Common;

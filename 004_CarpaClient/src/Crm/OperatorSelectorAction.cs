@@ -6,8 +6,6 @@ using Galbenia.Windows;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Gaml;
-using Carpa.Data;
-using Carpa.Security;
 using Carpa.Net;
 using CarpaServer.Crm.Proxy;
 using CarpaServer.IMServer.Proxy;

@@ -8,10 +8,7 @@ using Galbenia.Windows.Common;
 using CarpaServer.Crm.Proxy;
 using Galbenia.Windows.Gaml;
 using Galbenia.Windows;
-using Carpa.Components;
-using Carpa.IO;
 using CarpaClient.IM;
-using CarpaClient.Commons;
 using CommonAttribute;
 
 namespace CarpaClient.Crm

@@ -6,8 +6,6 @@ using Carpa.Net;
 using Galbenia.Windows.Common;
 using MyScheduler;
 using CarpaClient.Plug;
-using Carpa.Lang;
-using Carpa.Runtime;
 using System.Windows.Controls;
 using System.Windows;
 

@@ -5,10 +5,8 @@ using Carpa.Collections;
 using Carpa.Net;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Controls.Extensions;
 using CarpaClient.Plug;
 using CarpaServer.Crm.Proxy;
-using Galbenia.Windows.Controls.XiWa;
 using Galbenia.Windows.Gaml;
 using CarpaClient.Utils;
 

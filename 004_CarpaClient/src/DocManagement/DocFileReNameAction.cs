@@ -5,11 +5,9 @@ using System.Windows;
 using Galbenia.Windows.Gaml;
 using Galbenia.Windows.Controls;
 using Carpa.Collections;
-using Carpa.Collections.Generic;
 using Carpa.Net;
 using System.Windows.Controls;
 using CarpaClient.Utils;
-using CarpaServer.DocManagement.Entity;
 using CarpaServer.DocManagement.Proxy;
 
 namespace CarpaClient.DocManagement

@@ -5,7 +5,6 @@ using System.Windows.Controls;
 using System.Windows.Browser;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
-using Carpa.CarpaServer.Proxy;
 using Carpa.Collections;
 using CarpaClient.Plug;
 using CarpaClient.Utils;

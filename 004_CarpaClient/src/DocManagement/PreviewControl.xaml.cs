@@ -9,7 +9,6 @@ using System.Net;
 using System.IO;
 using System.Windows.Markup;
 using Galbenia.Windows.Controls;
-using XPSDocumentsControl.XpsDocument;
 using Galbenia.Windows.Common;
 using System.Windows.Controls.Primitives;
 using CarpaServer.DocManagement.Proxy;

@@ -2,7 +2,6 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Ink;
 using System.Windows.Media.Animation;
-using Carpa.Silverlight.Framework.Cache;
 using CarpaClient.Utils;
 using Galbenia.Windows.Controls;
 namespace CarpaClient.Email

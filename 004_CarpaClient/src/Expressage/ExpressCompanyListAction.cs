@@ -6,7 +6,6 @@ using Galbenia.Windows.Controls;
 using Galbenia.Windows.Common;
 using CarpaClient.Expressage;
 using CarpaServer.Expressage.Proxy;
-using CarpaClient.PopWindow;
 using Galbenia.Windows.Gaml;
 using Carpa.Collections;
 using System.Windows.Controls.Primitives;

@@ -5,7 +5,6 @@ using CarpaClient.Plug;
 using System;
 using CarpaClient.ImportOCX;
 using CarpaClient.Finance;
-using CarpaClient.UserInfoConfig;
 
 
 #endregion

@@ -3,7 +3,6 @@ using Galbenia.Windows.Controls;
 using CarpaClient.GiveBill;
 using CarpaClient.ImportOCX;
 using CarpaClient.Plug;
-using CarpaClient.UserInfoConfig;
 
 using System;
 using Carpa.Collections;

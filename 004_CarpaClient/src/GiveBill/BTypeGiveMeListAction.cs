@@ -5,7 +5,6 @@ namespace CarpaClient.GiveBill
 	using Galbenia.Windows.Controls;
 	using Carpa.Collections;
 	using Galbenia.Windows.Gaml;
-	using Carpa.Serializations;
 	using CarpaClient.Plug;
 	using CarpaServer.GiveBill.Proxy;
 

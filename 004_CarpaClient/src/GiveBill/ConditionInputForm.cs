@@ -5,7 +5,6 @@ using System.Windows.Media.Animation;
 using CarpaClient.Utils;
 using Carpa.Silverlight.Framework;
 using CarpaServer.Common;
-using CarpaClient.AccountService;
 using Galbenia.Windows.Controls;
 
 namespace CarpaClient.GiveBill

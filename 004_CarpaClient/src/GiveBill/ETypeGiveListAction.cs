@@ -4,19 +4,15 @@ using Galbenia.Windows.Common;
 using Galbenia.Windows.Gaml;
 
 
-using Galbenia.Windows.Xaml;
 using Carpa.Collections;
 using Galbenia.Windows;
 using System.Runtime.CompilerServices;
-using Galbenia.Windows.Controls.Themes;
 using System.Windows;
 
 using CarpaServer.GiveBill.Proxy;
 
 using Galbenia.Windows.Controls.Primitives;
-using Galbenia.Windows.Controls.XiWa;
 using System.Windows.Controls;
-using CarpaClient.Components;
 using CarpaClient.Plug;
 
 namespace CarpaClient.GiveBill

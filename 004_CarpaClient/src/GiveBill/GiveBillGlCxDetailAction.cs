@@ -5,17 +5,13 @@ using System.Windows.Ink;
 using System.Windows.Media.Animation;
 using System.ComponentModel;
 
-using DalviZa.Attribute;
 
-using Carpa.Drawing;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
-using Carpa.Tools;
 using CarpaServer;
 using CarpaServer.GiveBill.Proxy;
 using CarpaClient.Plug;
 using Carpa.Collections;
-using Carpa.Data;
 
 namespace CarpaClient.GiveBill
 {

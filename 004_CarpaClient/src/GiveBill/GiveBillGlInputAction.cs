@@ -1,5 +1,4 @@
 using System;
-using Beetle.WCF.Common.Data.Entity;
 using Galbenia.Windows.Gaml;
 using Galbenia.Windows.Controls;
 using Carpa.Collections;

@@ -3,7 +3,6 @@ using Galbenia.Windows.Controls;
 using Galbenia.Windows.Controls.Primitives;
 using Galbenia.Windows;
 using CarpaClient.GiveBill;
-using CarpaClient.Tools;
 using CarpaClient.Utils;
 
 namespace CarpaClient.GiveBill

@@ -3,7 +3,6 @@ using Galbenia.Windows.Gaml;
 using Galbenia.Windows.Controls;
 using Carpa.Net;
 using Carpa.Collections;
-using Carpa.Xml;
 using CarpaServer.GiveBill.Proxy;
 using CarpaClient.Utils;
 using Galbenia.Windows.Common;

@@ -16,7 +16,6 @@ using Galbenia.Windows.Common;
 using System.Collections;
 using Carpa.Net;
 using AlsaLix;
-using Carpa.Extensions;
 using System.IO;
 using CarpaClient.Plug;
 using Primitives = System.Windows.Controls.Primitives;

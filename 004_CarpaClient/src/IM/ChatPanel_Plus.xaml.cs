@@ -20,10 +20,7 @@ using CarpaClient.Test;
 using CarpaClient.Plug;
 using CarpaClient.Utils;
 using AlsaLix;
-using CarpaClient.Framework.Actions;
 using Carpa.Collections;
-using Galbenia.Windows.Controls.Grids;
-using CarpaClient.Framework;
 
 namespace CarpaClient.IM
 {

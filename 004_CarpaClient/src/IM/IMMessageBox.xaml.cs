@@ -10,19 +10,13 @@ using System.Windows.Input;
 using System.Windows.Media.Animation;
 using Galbenia.Windows.Controls;
 using Carpa.Collections;
-using Carpa.Silverlight.Framework.BaseControl;
 using Galbenia.Windows.Common;
 using CarpaClient;
 using CarpaClient.Common;
 using CarpaClient.Plug;
-using CarpaServer.ClientLog.Proxy;
 using System.Windows.Threading;
-using CarpaServer.BaseSet.Proxy;
-using CarpaClient.QPInit;
 using CarpaClient.Vch;
 using Carpa.Silverlight.Framework;
-using Carpa.Silverlight.Framework.Common.FormViewer;
-using CarpaClientLibrary;
 using CarpaClient.Base;
 namespace CarpaClient.IM
 {

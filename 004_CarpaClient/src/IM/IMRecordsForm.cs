@@ -1,6 +1,5 @@
 namespace CarpaClient.IM {
     using System;
-    using Carpa.Metadata;
     using Galbenia.Windows.Controls;
 
 

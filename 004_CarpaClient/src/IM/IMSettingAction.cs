@@ -1,15 +1,12 @@
 using System;
-using Beetle.WCF.Common.Data.Entity;
 using Galbenia.Windows.Gaml;
 using Galbenia.Windows.Controls;
 using Carpa.Collections;
 using CarpaServer.IM.Proxy;
 using CarpaClient.IM;
 using System.Windows.Controls;
-using Carpa.Client;
 using System.Windows;
 using CarpaClient.Plug;
-using CarpaClient.BookAboutMe;
 using Galbenia.Windows.Common;
 using Carpa.Net;
 

@@ -6,7 +6,6 @@ using CarpaServer.ImportService.Proxy;
 using System.Collections;
 using Galbenia.Common;
 using System.Windows.Browser;
-using Galbenia.Windows.Controls.Excel;
 using CarpaClient.Vch;
 using Carpa.Collections;
 

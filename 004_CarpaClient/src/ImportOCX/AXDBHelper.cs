@@ -7,10 +7,7 @@ using Galbenia.Windows.Controls;
 using CarpaServer.ImportOCX.Proxy;
 using Carpa.Net;
 using Galbenia.Windows.Common;
-using Galbenia.Windows.Controls.Extensions;
 using Carpa.Collections;
-using Galbenia.Serialization.Json;
-using Carpa.Collections.Xml;
 using Galbenia.Serialization;
 
 namespace CarpaClient.ImportOCX

@@ -4,7 +4,6 @@ namespace CarpaClient.ImportOCX
     using Galbenia.Common;
     using Galbenia.Windows.Controls;
     using Galbenia.Windows.Gaml;
-    using Galbenia.Windows.IM;
     using CarpaServer.ImportOCX.Proxy;
 
     public class DownLoadAction : PageAction<DownLoadForm, DownLoadServiceProxy>

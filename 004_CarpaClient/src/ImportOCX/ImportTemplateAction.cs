@@ -1,9 +1,7 @@
 using System;
 using Galbenia.Windows.Controls;
 using CarpaServer.ImportOCX.Proxy;
-using Carpa.Net.Direct;
 using Galbenia.Windows.Gaml;
-using Carpa.Net.Http;
 using System.Windows;
 using Galbenia.Windows.Common;
 using Galbenia.Windows;

@@ -1,6 +1,5 @@
 using System;
 using System.ComponentModel;
-using Beetle.WCF.Common.Data.Entity;
 using Galbenia.Windows.Gaml;
 using Galbenia.Windows.Controls;
 using Carpa.Collections;

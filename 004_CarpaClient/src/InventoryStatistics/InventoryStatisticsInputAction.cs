@@ -8,7 +8,6 @@ using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using Carpa.Collections;
 using CarpaServer.InventoryStatistics.Proxy;
-using CarpaClient.Sys;
 using CarpaClient.Utils;
 
 namespace CarpaClient.InventoryStatistics

@@ -24,11 +24,9 @@ using CarpaClient.Plug;
 
 using Galbenia.Windows.Controls;
 
-using Galbenia.Windows.InternalUtils;
 
 using Galbenia.Windows.Common;
 
-using Galbenia.Windows.Extensions;
 
 using MessageBox = Galbenia.Windows.Common.MessageBox;
 

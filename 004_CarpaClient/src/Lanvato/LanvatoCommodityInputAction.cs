@@ -3,17 +3,14 @@ using System.Windows;
 
 using Carpa.Collections;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Core;
 
 using CarpaClient.Plug;
 using CarpaClient.Report;
-using Galbenia.Windows.Trace;
 
 using CarpaClient.Base;
 using CarpaClient.Utils;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Gaml;
-using Carpa.Utils;
 namespace CarpaClient.Lanvato
 {
     /// <summary>

@@ -10,12 +10,7 @@ using Carpa.Collections;
 using Carpa.Net;
 using CarpaClient.Plug;
 using CarpaServer.Vch.Proxy;
-using CarpaServer.Vch.Model;
-using CarpaServer.Customer.Model;
-using CarpaServer.Inv.Model;
 using CarpaServer.LendBorrow.Proxy;
-using CarpaServer.LendBorrow.Model;
-using CarpaServer.Customer.Proxy;
 
 
 /// <summary>

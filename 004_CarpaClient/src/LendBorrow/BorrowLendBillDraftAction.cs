@@ -10,7 +10,6 @@ using Carpa.Net;
 using CarpaClient.Common;
 using CarpaClient.Plug;
 using CarpaClient.Utils;
-using Galbenia.Windows.Command;
 
 namespace CarpaClient.LendBorrow
 {

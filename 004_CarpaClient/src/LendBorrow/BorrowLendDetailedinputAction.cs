@@ -1,5 +1,4 @@
 using System;
-using CarpaClient.LendBorrow.UI;
 using CarpaClient.Plug;
 using CarpaServer.LendBorrow.Proxy;
 using Galbenia.Windows.Controls;

@@ -1,6 +1,5 @@
 namespace CarpaClient.LendBorrow {
     using System;
-    using Carpa.Metadata;
     using Galbenia.Windows.Controls;
 
 

@@ -2,10 +2,8 @@ using System;
 using Galbenia.Windows.Controls;
 using CarpaServer.LendBorrow.Proxy;
 using Carpa.Net;
-using CarpaClient.Base.Filters;
 using Galbenia.Windows.Gaml;
 using Carpa.Collections;
-using CarpaClient.Base.SingleForm;
 using Galbenia.Windows.Common;
 using CarpaClient.Plug;
 

@@ -2,10 +2,8 @@ using System;
 using System.Windows.Controls;
 using Galbenia.Windows;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Data;
 using Galbenia.Windows.Common;
 using Carpa.Collections;
-using Carpa.Utils;
 using Galbenia.Windows.Gaml;
 using CarpaClient.Plug;
 

@@ -2,7 +2,6 @@ using System;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
 using CarpaServer.LendBorrow.Proxy;
-using Galbenia.Windows.Services;
 using System.Windows.Controls;
 
 

@@ -1,14 +1,8 @@
 namespace CarpaClient.LendBorrow
 {
     using System;
-    using CarpaServer.LendBorrow.Attributes;
     using Carpa.Collections;
-    using Carpa.Client;
-    using Carpa.Data;
     using Carpa.Net;
-    using Carpa.Net.Interfaces;
-    using Carpa.Resources;
-    using Carpa.Security.AE;
     using Galbenia.Windows;
     using Galbenia.Windows.Common;
     using Galbenia.Windows.Controls;

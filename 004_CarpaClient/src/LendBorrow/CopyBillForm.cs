@@ -3,10 +3,7 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Ink;
 using System.Windows.Media.Animation;
-using Carpa.Client;
-using Carpa.Silverlight.Framework.Runtime;
 using Galbenia.Windows.Controls;
-using XiWaInterface;
 
 namespace CarpaClient.LendBorrow
 {

@@ -9,9 +9,7 @@ namespace CarpaClient.LendBorrow
     using System.Windows.Media.Animation;
     using System.Text.RegularExpressions;
     using Galbenia.Windows.Controls;
-    using Galbenia.Windows.Controls.Commands;
     using Carpa.Net;
-    using Carpa.Data;
     using Carpa.Collections;
     using Galbenia.Windows.Common;
     using CarpaClient.Commission;
@@ -19,7 +17,6 @@ namespace CarpaClient.LendBorrow
     using CarpaServer.LendBorrow.Proxy;
     using CarpaClient.Plug;
     using CarpaClient.Vch;
-    using CarpaServer.Public;
     using CarpaServer.Service.Proxy;
 
 

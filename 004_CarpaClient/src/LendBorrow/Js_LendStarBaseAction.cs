@@ -4,19 +4,16 @@ using System.Windows;
 using System.Windows.Controls;
 
 using Carpa.Net;
-using Carpa.Data;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Common;
 using Carpa.Collections;
 
 using CarpaClient.Plug;
-using CarpaClient.UserInfoConfig;
 using CarpaClient.Service;
 using CarpaClient.ImportOCX;
 using CarpaClient.Account;
 
 using CarpaServer.LendBorrow.Proxy;
-using CarpaServer.UserInfo.Proxy;
 
 namespace CarpaClient.LendBorrow
 {

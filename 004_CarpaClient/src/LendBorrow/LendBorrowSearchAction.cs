@@ -8,10 +8,7 @@ using CarpaClient.Plug;
 using Carpa.Collections;
 
 using CarpaServer.Base.Proxy;
-using Carpa.Silverlight.Framework.Application;
-using Galbenia.Windows.Config;
 using System.Windows;
-using Galbenia.Windows.Config.Biz;
 using CarpaClient.QP.Base;
 using CarpaClient.Common;
 

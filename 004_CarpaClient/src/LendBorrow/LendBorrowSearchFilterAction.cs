@@ -2,12 +2,10 @@ using System;
 using Carpa.Collections;
 using Galbenia.Windows;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Xaml;
 using Galbenia.Windows.Gaml;
 using Galbenia.Windows.Common;
 using Carpa.Net;
 using CarpaClient;
-using CarpaClient.Sport;
 using CarpaClient.Plug;
 
 using CarpaServer.LendBorrow.Proxy;

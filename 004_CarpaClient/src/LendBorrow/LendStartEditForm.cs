@@ -3,17 +3,7 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Ink;
 using System.Windows.Media.Animation;
-using Carpa.Service.Common;
 using Galbenia.Windows.Controls; 
-using Carpa.CarBase;
-using Carpa.CarBase.Model.Stock;
-using Carpa.CarBase.Model.OP;
-using Carpa.CarBase.Model.Task;
-using Carpa.CarBase.Model.Crm;
-using Carpa.CarBase.Model.Finance;
-using Carpa.CarBase.Model.ML;
-using Carpa.CarBase.Model.ReportForm;
-using Carpa.CarBase.Model.Ny;
 
 namespace CarpaClient.LendBorrow 
 {

@@ -4,7 +4,6 @@ using System.Windows.Controls;
 using System.Windows.Ink;
 using System.Windows.Media.Animation;
 using Galbenia.Windows.Controls;
-using Carpa.Silverlight.Framework.Core;
 namespace CarpaClient.LendBorrow
 {
     // 表单类：LineProductQuery

@@ -1,5 +1,4 @@
 namespace CarpaClient.LendBorrow {
-    using Carpa.Extensions;
     using Galbenia.Windows.Controls;
     
     

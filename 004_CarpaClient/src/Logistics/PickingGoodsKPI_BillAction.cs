@@ -1,26 +1,12 @@
 using System;
 using System.Windows;
-using CarpaClient.Global;
-using Carpa.Resource;
 using CarpaClient.Plug;
 using System.Windows.Resources;
 using Carpa;
-using Carpa.Utility;
-using Carpa.Validation;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
-using Carpa.Silverlight.Core.Service;
-using Carpa.Silverlight.Framework.View;
-using Carpa.Silverlight.Framework.EventAggregation;
-using Carpa.Silverlight.Framework.Service;
-using Carpa.Data;
 using Carpa.Collections;
-using Galbenia.Windows.Controls.Extensions;
-using CarpaClient.Messages.Storage;
-using CarpaClient.Messages;
-using CarpaServer.HelpStandard.Proxy;
 using CarpaServer.Logistics.Proxy;
-using CarpaClient.Messages.Print;
 
 namespace CarpaClient.Logistics
 {

@@ -1,44 +1,22 @@
 using System;
-using Carpa.BaseOcx;
 using Carpa.Collections;
-using Carpa.Data;
-using Galbenia.Windows.Collections;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
-using Galbenia.Windows.Media.Imaging;
-using Galbenia.Windows.Zip;
 
 namespace CarpaClient.Logistics
 {
     using System.Windows.Controls;
-    using Galbenia.Windows.Builder;
-    using Galbenia.Windows.Collections;
     using Galbenia.Windows.Common;
-    using Galbenia.Windows.Compat;
     using Galbenia.Windows.Controls;
-    using Galbenia.Windows.Data;
-    using Galbenia.Windows.Drawing;
-    using Galbenia.Windows.Utils;
     using CarpaClient.Logistics;
     using CarpaClient.Utils;
     using CarpaServer.Logistics.Proxy;
     using Carpa.Collections;
     using Galbenia.Windows.Gaml;
     using System.Windows;
-    using Enums;
     using Galbenia.Web;
-    using Galbenia.Windows.Documents;
-    using Galbenia.Windows.ExtendGrid;
-    using Galbenia.Windows.Formula;
-    using Galbenia.Windows.Messaging;
-    using Galbenia.Windows.Navigation;
-    using Galbenia.Windows.Storages;
-    using Galbenia.Windows.Interfaces;
-    using Galbenia.Windows.Media.Imaging;
-    using Galbenia.Windows.Reflection;
     using System.Windows.Browser;
     using Action = System.Action;
-    using Galbenia.Windows.Printing;
     using CarpaClient.Plug;
 
     /// <summary>

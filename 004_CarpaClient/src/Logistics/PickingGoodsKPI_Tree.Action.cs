@@ -10,9 +10,7 @@ using Galbenia.Windows.Controls;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Gaml;
 using Galbenia.Windows;
-using Carpa.Algorithm;
 using CarpaServer.Logistics.Proxy;
-using Galbenia.Windows.Script;
 /// <summary>
 /// 配货员效率统计
 /// </summary>

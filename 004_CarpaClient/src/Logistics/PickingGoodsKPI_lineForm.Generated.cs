@@ -1,7 +1,6 @@
 using System;
 using System.Windows;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Controls.Internal;
 
 namespace CarpaClient.Logistics
 {

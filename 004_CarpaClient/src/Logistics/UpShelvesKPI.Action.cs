@@ -4,21 +4,14 @@ using System.Windows;
 using System.Windows.Ink;
 using System.Windows.Media.Animation;
 using Carpa.Collections;
-using Carpa.Data;
-using Carpa.Data.Engine;
-using Carpa.Data.Expression;
 using Carpa.Silverlight.Framework;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Gaml;
-using Galbenia.Windows.Services;
 
 using CarpaServer.Logistics.Proxy;
-using CarpaServer.Logistics.Constants;
 using CarpaClient.Plug;
 
-using Carpa.Proxy;
-using Carpa.Security.Permission;
 using CarpaClient.Common;
 /****************************************
 *Create Date：2015/12/18 17:54:55

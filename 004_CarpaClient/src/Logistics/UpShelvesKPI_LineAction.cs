@@ -1,12 +1,8 @@
 using System;
 using Carpa.Collections;
-using Carpa.Data;
-using Galbenia.Windows.Collections;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Documents;
 using Galbenia.Windows.Gaml;
-using Galbenia.Windows.Media.Imaging;
 
 namespace CarpaClient.Logistics
 {

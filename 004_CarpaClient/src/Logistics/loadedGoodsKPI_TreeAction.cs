@@ -8,12 +8,8 @@ using Carpa.Net;
 using CarpaClient.Plug;
 using Galbenia.Windows.Common;
 using System.Windows;
-using Galbenia.Windows.Controls.Editors;
 using CarpaClient.Base;
-using Galbenia.Windows.Common.Tree.Controls;
-using CarpaClient.Component;
 using CarpaClient.Utils;
-using SLVisifire.Gauges;
 
 namespace CarpaClient.Logistics
 {    

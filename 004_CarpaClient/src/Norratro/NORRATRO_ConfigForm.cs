@@ -5,12 +5,7 @@ namespace CarpaClient.Norratro {
     using System.Windows.Media.Animation;
     using CarpaClient.Controls;
     using Galbenia.Windows.Controls;
-    using Beetle.Sl;
-    using Beetle.Sl.Utils;
-    using CarpaClient.Proxy.CarpaServer;
     using CarpaClient.Stock;
-    using CarpaClient.UserControls;
-    using CarpaClient.Control;
     
     
     /// <summary>

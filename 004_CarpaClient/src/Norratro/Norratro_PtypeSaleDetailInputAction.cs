@@ -2,23 +2,14 @@ using System;
 using System.Windows;
 using System.Windows.Controls;
 using Carpa.Collections;
-using Carpa.Exceptions;
-using Carpa.Rpc.WebService;
-using Carpa.Utility;
-using Carpa.Xsd;
 using Galbenia.Windows.Controls;
 using CarpaClient.Plug;
-using CarpaClient.ServiceInvoker;
 using CarpaClient.Utils;
 using Galbenia.Windows.Gaml;
-using Galbenia.Windows.Papers;
 using CarpaServer.Norratro.Proxy;
 using CarpaClient.Norratro;
-using CarpaClient.Utils.WebRef;
 using CarpaClient.Report;
 using Carpa.Silverlight;
-using Galbenia.Windows.TreeViewEx;
-using Galbenia.Windows.Controls.TreeViewEx;
 
 namespace CarpaClient.Norratro
 {

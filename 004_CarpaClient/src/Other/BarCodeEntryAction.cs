@@ -9,10 +9,8 @@ using Galbenia.Windows.Common;
 using Carpa.Net;
 using CarpaClient.Tc;
 using CarpaClient;
-using CarpaClientScheme.Bill;
 using CarpaServer.Other.Proxy;
 using CarpaServer.Common.Proxy;
-using CarpaServerScheme.Bill.Proxy;
 using GraspControls;
 using GraspControls.Tc;
 

@@ -9,7 +9,6 @@ using CarpaClient;
 using CarpaClient.Common;
 using CarpaServer.Common.Proxy;
 using CarpaServer.Other.Proxy;
-using CarpaServerScheme.Bill.Proxy;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Gaml;

@@ -8,7 +8,6 @@ using Galbenia.Windows.Gaml;
 using CarpaClient.BillRunner;
 using CarpaServer.Other.Proxy;
 using CarpaServer.Common.Proxy;
-using CarpaServerScheme.Lib;
 using Carpa.Collections;
 using Carpa.Net;
 using Galbenia.Windows.Common;

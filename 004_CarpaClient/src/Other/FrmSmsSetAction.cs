@@ -9,7 +9,6 @@ using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using GraspControls;
 using CarpaClient;
-using CarpaClientScheme.Bill;
 using Carpa.Net;
 using CarpaServer.Other.Proxy;
 using System.Windows.Browser;

@@ -13,7 +13,6 @@ namespace CarpaClient.Other
     using CarpaClientScheme.Report;
     using CarpaClientScheme;
     using CarpaServer.Other.Proxy;
-    using CarpaClientScheme.Profits.Get_and_return_profits;
     using GraspControls;
     using CarpaClient.Common;
     using CarpaServer.Common.Proxy;

@@ -3,8 +3,6 @@ using Carpa.Collections;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml.Attributes;
 using CarpaClient;
-using CarpaClientSchemes._Init;
-using CarpaClientSchemes;
 using CarpaServer.Other.Proxy;
 using Galbenia.Windows.Common;
 

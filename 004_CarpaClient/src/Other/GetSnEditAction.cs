@@ -14,7 +14,6 @@ using CarpaServer.Other.Proxy;
 using CarpaServer.Common.Proxy;
 using CarpaClient;
 using CarpaClient.Common;
-using CarpaClientScheme.Other;
 
 namespace CarpaClient.Other
 {

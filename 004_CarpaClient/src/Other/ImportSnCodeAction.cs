@@ -10,9 +10,6 @@ using CarpaClient.Common;
 using CarpaClientScheme.Input;
 using CarpaServer.Other.Proxy;
 using CarpaServer.Common.Proxy;
-using CarpaServerScheme.Limit;
-using CarpaServerScheme.Common;
-using CarpaTempScheme;
 
 namespace CarpaClient.Other
 {

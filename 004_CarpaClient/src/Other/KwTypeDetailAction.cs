@@ -9,7 +9,6 @@ using Galbenia.Windows.Controls;
 using CarpaClient;
 using CarpaClient.Common;
 using CarpaClient.Common;
-using CarpaServer.Billing.Proxy;
 using GraspControls.Tc;
 using GraspControls;
 using CarpaServer.Other.Proxy;

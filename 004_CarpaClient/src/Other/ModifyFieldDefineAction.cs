@@ -10,7 +10,6 @@ using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
 using CarpaServer.Other.Proxy;
 using Carpa.Collections;
-using CarpaServer.Custom.Proxy;
 using Galbenia.Windows;
 using Carpa.Net;
 using CarpaClient;

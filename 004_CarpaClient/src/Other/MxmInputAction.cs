@@ -8,7 +8,6 @@ using Galbenia.Windows.Controls;
 using System.ComponentModel;
 using Galbenia.Windows.Common;
 using CarpaClient;
-using CarpaClientScheme.Bill;
 using System.Windows;
 using CarpaServer.Other.Proxy;
 using Carpa.Net;

@@ -16,7 +16,6 @@ using CarpaServer.Other.Proxy;
 using CarpaServer.Common.Proxy;
 using CarpaClient;
 using CarpaClient.Common;
-using CarpaClientScheme.Bill;
 
 
 namespace CarpaClient.Other

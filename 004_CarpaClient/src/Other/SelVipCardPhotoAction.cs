@@ -5,10 +5,8 @@ using System.Windows;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
 using Carpa.Collections;
-using CarpaClientScheme.Base;
 using CarpaServer.Other.Proxy;
 using CarpaServer.Common.Proxy;
-using CarpaClientScheme.Model;
 
 /// <summary>
 /// Dialog action that loads the card photo selection form from its layout file.

@@ -7,7 +7,6 @@ using Galbenia.Windows.Controls;
 using Galbenia.Windows.Common;
 using CarpaClient;
 using CarpaClientScheme;
-using CarpaClientScheme.Bill;
 using System.Collections;
 using CarpaServer.Other.Proxy;
 using CarpaServer.Common;

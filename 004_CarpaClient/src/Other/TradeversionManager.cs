@@ -7,7 +7,6 @@ using Carpa.Collections;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using CarpaClient;
-using CarpaClientScheme.Bill;
 using CarpaServer.Common.Proxy;
 using GraspControls;
 using DataGrid = Galbenia.Windows.Controls.DataGrid;

@@ -14,7 +14,6 @@ using System.Collections;
 using CarpaServer.Common.Proxy;
 using CarpaServer.Base.Proxy;
 using CarpaServer.Other.Proxy;
-using CarpaServer.Other.VipCard.Proxy;
 using CarpaClient.Other.VipCard;
 using GraspControls;
 

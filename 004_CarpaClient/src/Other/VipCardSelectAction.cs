@@ -6,7 +6,6 @@ using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
 using Carpa.Net;
 using Carpa.Collections;
-using CarpaServerScheme.Base;
 using CarpaClientScheme;
 using CarpaClient;
 using CarpaClient.Common;
@@ -15,9 +14,6 @@ using CarpaServer.Other.Proxy;
 using CarpaServer.Common.Proxy;
 using CarpaClient.Bill.RetailBill;
 using CarpaClient.Common;
-using CarpaServerScheme.Bill.Proxy;
-using CarpaClientScheme.Bill;
-using CarpaServerScheme.Other.Proxy;
 
 namespace CarpaClient.Other
 {

@@ -4,7 +4,6 @@ using System.Linq;
 using Galbenia.Windows.Controls;
 using CarpaClient.Common;
 using CarpaClient.Tc;
-using CarpaClientCommon.Proxy;
 using CarpaServer.Common.Proxy;
 using Galbenia.Windows.Gaml;
 using CarpaClient;

@@ -15,12 +15,10 @@ using Galbenia.Common;
 using Carpa.Collections;
 using CarpaClient.Common;
 using CarpaClient;
-using CarpaClientScheme.Other;
 using CarpaClient.Common;
 using CarpaClient.BillRunner;
 using CarpaServer.Other.Proxy;
 using CarpaServer.Common.Proxy;
-using CarpaServerCommon.Common.Proxy;
 using MenuItem = Galbenia.Windows.Controls.MenuItem;
 
 namespace CarpaClient.Other

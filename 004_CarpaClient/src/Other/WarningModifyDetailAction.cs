@@ -7,7 +7,6 @@ using Galbenia.Windows.Common;
 using Galbenia.Windows.Gaml;
 using CarpaServer.Common.Proxy;
 using CarpaServer.Other.Proxy;
-using CarpaServerScheme.Other;
 
 namespace CarpaClient.Other
 {

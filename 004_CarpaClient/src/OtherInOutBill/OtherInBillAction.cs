@@ -6,7 +6,6 @@ using System.Windows;
 using System.Windows.Controls;
 
 using Carpa.Collections;
-using Carpa.Service.Proxy;
 using Galbenia.Windows.Controls;
 using CarpaServer.Common.Proxy;
 using CarpaClient;
@@ -16,9 +15,7 @@ using CarpaClient.Vch;
 using CarpaServer.OtherInOutBill.Proxy;
 using CarpaClient.Common;
 using CarpaClient.Service;
-using CarpaClient.Financial.Common;
 using CarpaClient.QP.Vch;
-using CarpaClient.Dialog;
 
 namespace CarpaClient.OtherInOutBill
 {

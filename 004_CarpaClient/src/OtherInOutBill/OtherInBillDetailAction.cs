@@ -5,9 +5,6 @@ using Carpa.Silverlight;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
-using Galbenia.Windows.Gaml.Service;
-using Galbenia.Windows.Print;
-using PrintUtils;
 using CarpaClient.Common;
 using System;
 

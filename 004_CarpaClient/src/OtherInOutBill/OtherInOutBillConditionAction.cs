@@ -4,10 +4,7 @@ using CarpaClient.Plug;
 using Carpa.Silverlight;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Gaml;
-using Galbenia.Windows.Gaml.Service;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Component;
-using Silverlight.Resource.CommonResource;
 using System.Windows.Controls;
 
 namespace CarpaClient.OtherInOutBill

@@ -2,7 +2,6 @@ namespace CarpaClient.OtherInOutBill
 {
     using Galbenia.Windows.Controls;
     using CarpaClient.OtherInOutBill;
-    using CarpaClient.Properties;
     using System.IO.IsolatedStorage;
     using System.Windows.Browser;
 

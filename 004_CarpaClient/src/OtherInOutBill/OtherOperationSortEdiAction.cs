@@ -9,16 +9,9 @@ using System.Runtime.Serialization.Json;
 
 using Carpa.Silverlight.Framework;
 using Carpa.Net;
-using Carpa.Net.Http;
 using Carpa.Collections;
 using Galbenia.Windows.Gaml;
 using Galbenia.Windows.Common;
-using Carpa.Net.Storage;
-using Carpa.IO;
-using Carpa.Utility;
-using Embed.Drawing.Image;
-using Embed.Components.Encoder.ImageEncoder;
-using Embed.Components.Common;
 
 #if WinLib
 using Visifire.Charts;
@@ -34,29 +27,21 @@ using System.Windows.Media.Animation;
 #endif
 
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Controls.Extensions;
-using Carpa.Window;
-using Galbenia.Windows.Forms;
 
 
 using Galbenia.Windows.Gaml;
 
 
-using Carpa.IO.RAR;
 
 using CarpaServer.OtherInOutBill.Proxy;
 
 using GProgressBar;
 
-using Carpa.Client.Plugins;
 
-using Scheduler.Content.CtrlInput;
-using Scheduler.Content.CtrlOutput;
 
 
 using CarpaClient.Controls;
 
-using Galbenia.Windows.Controls.Extensions.Behaviors;
 
 
 

@@ -3,9 +3,6 @@ using Galbenia.Windows.Controls;
 using Carpa.Net;
 using Galbenia.Windows.Gaml;
 using Galbenia.Windows.Common;
-using Galbenia.Windows.Reflection;
-using Galbenia.Windows.Tree;
-using Galbenia.Windows.Core;
 using Carpa.Collections;
 using CommonAttribute;
 

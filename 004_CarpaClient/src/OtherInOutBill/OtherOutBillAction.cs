@@ -10,7 +10,6 @@ using CarpaServer.OtherInOutBill.Proxy;
 using Carpa.Net;
 using CarpaClient.Vch.PriceRules;
 using CarpaClient.Vch;
-using Galbenia.Windows.CarpaServiceData;
 
 namespace CarpaClient.OtherInOutBill
 {

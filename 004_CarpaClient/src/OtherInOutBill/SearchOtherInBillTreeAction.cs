@@ -7,9 +7,7 @@ using CarpaClient.Vch;
 using CarpaClient.Utils;
 using Carpa.Collections;
 using Galbenia.Windows.Framework;
-using CarpaServer.FinanceObj.Proxy;
 using Galbenia.Windows.Common;
-using CarpaServer.BaseData.Proxy;
 using CarpaServer.OtherInOutBill.Proxy;
 using System.Collections.Generic;
 

@@ -8,7 +8,6 @@ using CarpaClient.Plug;
 using Carpa.Net;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
-using GLanguage;
 using CarpaServer.OtherInOutBill.Proxy;
 
 #endregion

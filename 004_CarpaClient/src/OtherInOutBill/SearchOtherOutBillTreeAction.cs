@@ -1,26 +1,12 @@
 namespace CarpaClient.OtherInOutBill {
-	using CarpaClient.OtherInOutBill.Exts;
 	using CarpaServer.OtherInOutBill.Proxy;
-	using Carpa.DataAccess;
-	using Carpa.DataAccess.Executes;
-	using Carpa.DataAccess.Providers;
-	using Carpa.Collections.Generic;
 	using Carpa.Collections;
-	using Carpa.Commands;
-	using Carpa.Core;
-	using Carpa.Services.Rpc;
-	using Carpa.Utility;
 	using Galbenia.Windows.Controls;
-	using Galbenia.Windows.Controls.Extensions;
 	using Galbenia.Windows.Gaml;
-	using Galbenia.Windows.Rpc;
-	using Galbenia.Windows.Events;
 	using CarpaClient.Plug;
 	using System;
 	using System.Windows;
 	using System.Windows.Controls;
-	using Carpa.Client.Reporting;
-	using Galbenia.Windows.Resources;
 	using System.Collections.Generic;
 
     /// <summary>

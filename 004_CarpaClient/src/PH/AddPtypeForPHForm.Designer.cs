@@ -3,10 +3,7 @@ using System.Windows.Controls;
 using System.Windows.Ink;
 using System.Windows.Media.Animation;
 using Galbenia.Windows;
-using Galbenia.Windows.Client;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Controls.XiWa;
-using Galbenia.Windows.Resources;
 using CarpaClient.Controls;
 
 namespace CarpaClient.PH {

@@ -2,20 +2,11 @@ using System.Collections;
 using System;
 using System.IO.IsolatedStorage;
 using Carpa.Collections;
-using Carpa.Data;
-using Carpa.Extension;
-using Carpa.Handlers;
-using Carpa.IO;
-using Carpa.Language;
 using Carpa.Net;
-using Carpa.Text;
-using Carpa.Toolkit;
 using Galbenia.Windows;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Controls.Extensions;
 using Galbenia.Windows.Gaml;
-using Galbenia.Windows.Utility;
 using System.Collections.Generic;
 using System.Windows.Browser;
 using System.Windows;
@@ -24,19 +15,14 @@ using System.Windows.Controls;
 using System.Windows.Graphics;
 using System.Windows.Printing;
 using System.Windows.Resources;
-using Carpa.AOP.CallHandler;
-using Galbenia.Windows.Localization;
 
 using CarpaClient;
 using CarpaServer.PH.Proxy;
-using CarpaServer.Basic.Proxy;
 using CarpaClient.vch;
 using CarpaClient.Common;
-using Galbenia.Windows.Particular;
 using CarpaClient.Controls;
 using CarpaClient.Selector;
 using Point = System.Windows.Point;
-using Galbenia.Windows.Controls.XiWa;
 
 namespace CarpaClient.PH
 {

@@ -4,11 +4,9 @@ using System.ComponentModel;
 using System.Windows;
 using System.Windows.Controls;
 
-using Carpa.Application;
 using Galbenia.Windows.Gaml;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Common;
-using Galbenia.Windows.Data;
 using Carpa.Net;
 using Galbenia.Web;
 using Carpa.Collections;

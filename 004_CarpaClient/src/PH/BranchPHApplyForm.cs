@@ -4,14 +4,7 @@ using System.Windows.Controls;
 using System.Windows.Ink;
 using System.Windows.Media.Animation;
 using System.Json;
-using Carpa.Service;
-using Carpa.Client;
-using Carpa.Client.Print;
-using Carpa.Client.UI.Form;
-using Carpa.Client.UI.Commands;
-using Carpa.Client.UI.Action.Search;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Controls.Extensions;
 using CarpaClient.Controls;
 using CarpaClient.Base;
 

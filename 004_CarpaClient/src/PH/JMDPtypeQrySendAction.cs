@@ -4,27 +4,15 @@ using System.Collections.Generic;
 using System.Json;
 
 using Carpa;
-using Carpa.Controls;
 using Carpa.Collections;
-using Carpa.Services;
-using Carpa.Utils;
 
 using Galbenia.Windows;
 using Galbenia.Windows.Common;
-using Galbenia.Windows.Services;
 using Galbenia.Windows.Gaml;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Controls.Primitives;
-using Galbenia.Windows.Printing;
-using Galbenia.Windows.Html;
-using Galbenia.Windows.Utils;
 
-using Galbenia.Windows.Documents;
-using Galbenia.Windows.Media;
-using Galbenia.Windows.Media.Animation;
 
-using Galbenia.Windows.Data;
-using Galbenia.Windows.Colab;
 using CarpaClient.Controls;
 using CarpaClient.Selector;
 using CarpaClient.Utils;

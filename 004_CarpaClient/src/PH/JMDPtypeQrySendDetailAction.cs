@@ -5,7 +5,6 @@ using Carpa.Collections;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using CarpaClient.vch;
-using CarpaServer.Database;
 using CarpaServer.PH.Proxy;
 using Galbenia.Windows.Gaml;
 #endregion

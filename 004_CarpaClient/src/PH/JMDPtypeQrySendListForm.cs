@@ -12,11 +12,9 @@ namespace CarpaClient.PH
 	using System.Windows.Resources;
 	using System.Windows.Threading;
 	using Carpa;
-	using Carpa.Controls;
 	using Galbenia.Windows;
 	using Galbenia.Windows.Controls;
 	using Galbenia.Windows.Controls.Primitives;
-	using Galbenia.Windows.Interactivity;
 
 	/// <summary>
 	/// Dispatch list screen with send branch, receiving branch, stock, product, state and display

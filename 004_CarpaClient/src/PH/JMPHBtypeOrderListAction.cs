@@ -1,17 +1,9 @@
 using System;
 using System.Collections.Generic;
-using Carpa.BaseOcx.Vch;
-using Carpa.Core.FM;
 using Carpa.Net;
 using Galbenia.Windows;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Controls.Extensions;
-using Galbenia.Windows.Controls.XiWa;
-using Galbenia.Windows.Css;
-using FzDrp.Client;
-using Silverlight.Biz.Client.Vch;
-using Silverlight.Common.Client.Vch;
 using System.Collections;
 using CarpaClient.vch;
 using CarpaClient.Selector;

@@ -1,7 +1,6 @@
 #region
 
 using System.Collections;
-using Carpa.Utils;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
 using CarpaClient.Controls;

@@ -3,13 +3,9 @@ namespace CarpaClient.PH
 	using System;
 	using System.Collections;
 	using Carpa.Collections;
-	using Carpa.JScript.Interpreter;
 	using Galbenia.Windows.Controls;
 	using Galbenia.Windows.Common;
-	using Galbenia.Windows.Core;
-	using Galbenia.Windows.GamlParser;
 	using Galbenia.Windows.Gaml;
-	using Galbenia.Windows.Gaml.Html;
 	using CarpaServer;
 	using CarpaServer.PH.Proxy;
 	using CarpaServer.SysUtils;

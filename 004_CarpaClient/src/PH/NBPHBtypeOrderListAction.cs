@@ -1,10 +1,7 @@
 using System;
 using Carpa.Collections;
-using Carpa.Utility;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Controls.Dialog;
-using Galbenia.Windows.Data;
 using CarpaServer.PH.Proxy;
 using System.Collections.Generic;
 using System.Windows.Controls;

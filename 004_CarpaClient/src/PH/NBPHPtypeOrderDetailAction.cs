@@ -3,19 +3,11 @@ using System.Collections;
 using System.Collections.Generic;
 
 using Carpa.Collections;
-using Carpa.ComponentModel;
-using Carpa.Data;
-using Carpa.Validation;
-using Carpa.Validation.Rules;
 using Galbenia.Windows;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Gaml;
 
-using CarpaClient.Partner;
-using CarpaClient.Catg;
-using CarpaClient.Product;
-using CarpaClient.Product.Command;
 using CarpaClient.Controls;
 using CarpaClient.Selector;
 using CarpaClient.vch;

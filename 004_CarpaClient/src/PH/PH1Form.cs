@@ -1,10 +1,8 @@
 using System.Windows;
 using System.Windows.Ink;
 using System.Windows.Media.Animation;
-using CarpaClient.Logic;
 using Galbenia.Windows.Controls;
 using CarpaServer.Proxy;
-using FzDrp.Client;
 
 namespace CarpaClient.PH
 {

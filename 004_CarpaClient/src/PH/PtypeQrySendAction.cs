@@ -3,14 +3,11 @@ using System.Collections;
 using System.Collections.Generic;
 
 using Carpa;
-using Carpa.Data;
 using Carpa.Collections;
-using Carpa.Utils;
 using Galbenia.Windows;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
 using Galbenia.Windows.Common;
-using Carpa.Intf;
 using Carpa.Net;
 
 using CarpaServer.PH.Proxy;

@@ -2,7 +2,6 @@ namespace CarpaClient.PH
 {
     using CarpaClient.Controls;
     using Galbenia.Windows.Controls;
-    using Galbenia.Windows.Data;
     using System;
     using System.Diagnostics;
     using System.Runtime.CompilerServices;

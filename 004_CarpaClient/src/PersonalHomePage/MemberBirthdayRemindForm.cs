@@ -3,7 +3,6 @@ namespace CarpaClient.PersonalHomePage
 	using System.Windows;
 	using Galbenia.Windows.Controls;
 	using Galbenia.Windows.Controls.Primitives;
-	using Galbenia.Windows.Controls.Extensions;
 	using Carpa;
 	using CarpaClient.Utils;
 	

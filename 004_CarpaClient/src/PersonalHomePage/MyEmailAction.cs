@@ -5,13 +5,9 @@ using System.Windows.Ink;
 using System.Windows.Media.Animation;
 
 using Carpa.Collections;
-using Carpa.Gaml.Interaction;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
-using CarpaServer.Common.Function;
-using CarpaServer.DaoFactory;
-using CarpaServer.Service.Impl;
 
 namespace CarpaClient.PersonalHomePage
 {

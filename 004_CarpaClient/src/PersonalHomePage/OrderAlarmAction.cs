@@ -1,6 +1,5 @@
 namespace CarpaClient.PersonalHomePage {
     using Carpa.Collections;
-    using Carpa.Data;
     using Carpa.Net;
     using Galbenia.Windows.Common;
     using Galbenia.Windows.Controls;

@@ -12,7 +12,6 @@ using Galbenia.Windows.Controls;
 using CarpaServer.PersonalHomePage.Proxy;
 using Carpa.Collections;
 using Visifire.Charts;
-using Galbenia.Serialization.Json;
 
 namespace CarpaClient.PersonalHomePage
 {

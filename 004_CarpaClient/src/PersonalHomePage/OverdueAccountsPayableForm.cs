@@ -2,7 +2,6 @@ namespace CarpaClient.PersonalHomePage
 {
     using Galbenia.Windows.Controls;
     using CarpaClient.PersonalHomePage;
-    using CarpaClient.Properties;
     using System.IO.IsolatedStorage;
     using System.Windows.Browser;
 

@@ -7,7 +7,6 @@ using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
 using Carpa.Collections;
 using CarpaServer.PersonalHomePage.Proxy;
-using Galbenia.Windows.Render;
 using CarpaClient.Common;
 using CommonAttribute;
 using Galbenia.Windows.Common;

@@ -1,8 +1,6 @@
 using System;
 using Carpa.Collections;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Controls.Extensions;
-using Galbenia.Windows.Controls.FormViewUI;
 using Galbenia.Windows.Gaml;
 
 using CarpaClient.Plug;

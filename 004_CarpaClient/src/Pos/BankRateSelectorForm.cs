@@ -5,7 +5,6 @@ namespace CarpaClient.Pos
     using System.Windows.Ink;
     using System.Windows.Media.Animation;
     using CarpaClient.Controls;
-    using CarpaClient.Global;
     using Galbenia.Windows.Controls;
 
     /// <summary>

@@ -5,20 +5,13 @@ using System.Windows.Ink;
 using System.Windows.Media.Animation;
 
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Controls.Xiwa;
-using Galbenia.Windows.Controls.Extensions;
 using Galbenia.Windows.Common;
-using Carpa.Drawing;
-using Carpa.IO;
-using Galbenia.Windows.Printing;
 using Galbenia.Windows.Gaml;
 using Carpa.Collections;
-using Carpa.Net.Json;
 using Carpa.Net;
 using Galbenia.Common;
 using CarpaClient;
 using CarpaServer.Pos.Proxy;
-using Galbenia.Windows.Common.ZoomPanel;
 using CarpaClient.Plug;
 using CarpaClient.Utils;
 

@@ -1,7 +1,6 @@
 using System;
 using Carpa.Collections;
 using Galbenia.Common;
-using Carpa.Plug;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
 using CarpaServer.Pos.Proxy;

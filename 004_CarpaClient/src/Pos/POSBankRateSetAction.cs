@@ -4,10 +4,8 @@ using CarpaServer.Pos.Proxy;
 using Carpa.Net;
 using CarpaClient.Plug;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Controls.Editors;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Gaml;
-using Beetle.Sl.EditorControl;
 
 namespace CarpaClient.Pos
 {    

@@ -7,11 +7,8 @@ using CarpaClient.Selector;
 using Galbenia.Windows.Gaml;
 using CarpaClient.SysUtils;
 using Galbenia.Windows.Common;
-using Carpa.Utility;
-using CarpaClient.Pub;
 using DalreMex.AppUtils;
 using CarpaServer.Pos.Proxy;
-using CarpaClient.StdApp;
 
 namespace CarpaClient.Pos
 {

@@ -9,12 +9,9 @@ using CarpaClient.Common;
 using Carpa.Collections;
 using Galbenia.Windows.Controls.Primitives;
 
-using CarpaClient.Prints;
 using CarpaServer.Pos.Proxy;
 using System.ServiceModel;
 using System.ServiceModel.Configuration;
-using CarpaServer.Common.Interface;
-using CarpaServer.Pos.Interface;
 
 namespace CarpaClient.Pos
 {

@@ -6,7 +6,6 @@ using Galbenia.Windows.Controls;
 using CarpaClient.SysUtils;
 using Galbenia.Windows.Gaml;
 using Galbenia.Windows.Common;
-using Carpa.Utility;
 using CarpaClient.Selector;
 using CarpaServer.Pos.Proxy;
 

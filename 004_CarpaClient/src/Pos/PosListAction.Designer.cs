@@ -1,7 +1,6 @@
 namespace CarpaClient.Pos
 {
     using Carpa.Collections;
-    using Carpa.Drawing;
     using Galbenia.Windows.Controls;
     using CarpaClient.Pos;
     using System;

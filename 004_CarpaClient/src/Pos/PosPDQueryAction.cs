@@ -4,19 +4,13 @@ using System.Collections.Generic;
 
 using Carpa;
 using Carpa.Collections;
-using Carpa.ComponentModel;
-using Carpa.Data;
 using Carpa.Net;
 using Galbenia.Windows;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
 
-using CarpaClient.BaseTypeSet;
 
-using CarpaServer.ActionInfo;
-using CarpaServer.Catg.Proxy;
-using CarpaServer.SC;
 
 using CarpaServer.Pos.Proxy;
 

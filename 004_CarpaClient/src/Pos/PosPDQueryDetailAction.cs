@@ -2,13 +2,9 @@ namespace CarpaClient.Pos
 {
 	using System;
 	using Carpa.Collections;
-	using Carpa.JScript.Interpreter;
 	using Galbenia.Windows.Controls;
 	using Galbenia.Windows.Common;
-	using Galbenia.Windows.Core;
-	using Galbenia.Windows.GamlParser;
 	using Galbenia.Windows.Gaml;
-	using Galbenia.Windows.Gaml.Html;
 	using CarpaServer;
 	using CarpaServer.Pos.Proxy;
 	using CarpaServer.SysUtils;

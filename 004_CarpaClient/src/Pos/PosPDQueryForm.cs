@@ -1,10 +1,6 @@
 namespace CarpaClient.Pos {
-    using Carpa.Data;
-    using Carpa.Data.Client;
     using Galbenia.Windows.Controls;
-    using Galbenia.Windows.Controls.Events;
     using CarpaClient;
-    using CarpaClient.Client;
     using System;
 
     /// <summary>

@@ -4,10 +4,8 @@ using System.Windows.Controls;
 using System.Windows;
 using Carpa.Collections;
 using Carpa.Net;
-using Carpa.Diagnostics;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Common;
-using Galbenia.Windows.Render;
 using CarpaServer.Pos.Proxy;
 using Galbenia.Windows.Gaml;
 

@@ -2,7 +2,6 @@ using System;
 using Galbenia.Windows.Gaml;
 using Carpa.Collections;
 using Galbenia.Windows.Controls;
-using Carpa.Threading;
 using System.Windows.Controls;
 using CarpaServer.Pos.Proxy;
 using CarpaClient.Selector;

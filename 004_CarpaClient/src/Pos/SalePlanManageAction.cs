@@ -1,14 +1,10 @@
 using Carpa;
 using Carpa.Collections;
-using Carpa.Text;
-using Carpa.Validation;
-using Carpa.Validation.Rules;
 using Galbenia.Windows;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Gaml;
 
-using CarpaClient.Money;
 
 using CarpaServer.Pos.Proxy;
 

@@ -1,11 +1,8 @@
-using Carpa.Silverlight.Utility;
 using System.Windows.Browser;
 using Carpa.Silverlight;
-using Galbenia.Windows.Controls.XiWa;
 using Galbenia.Windows.Controls;
 using System.Windows;
 using System;
-using Carpa.Silverlight.Runtime;
 
 namespace CarpaClient.PriceInfo {
 /// <summary>

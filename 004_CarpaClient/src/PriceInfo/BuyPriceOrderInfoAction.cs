@@ -2,7 +2,6 @@ using System;
 using System.Windows;
 using System.Windows.Controls;
 using Carpa.Collections;
-using Carpa.Data;
 using Carpa.Net;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Common;

@@ -6,7 +6,6 @@ using System.Text.RegularExpressions;
 using Carpa.Collections;
 using CommonAttribute;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.GAML;
 using Carpa.Net;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Gaml;

@@ -1,10 +1,5 @@
 using System;
-using CarpaClient.Global;
-using Carpa.Client;
-using Carpa.Resources;
 using Galbenia.Windows.Controls;
-using CarpaClient.Renderers;
-using Carpa.Proxy.CarpaServer;
 namespace CarpaClient.PriceInfo
 {
     // <summary>

@@ -6,8 +6,6 @@ using System.Windows.Controls;
 
 using Carpa.Collections;
 using Carpa.Silverlight;
-using Carpa.Silverlight.Controls;
-using Carpa.Silverlight.Conversion;
 
 using Galbenia.Windows;
 using Galbenia.Windows.Gaml;

@@ -2,7 +2,6 @@ using System;
 using Carpa.Collections;
 using CommonAttribute;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.GAML;
 using Carpa.Net;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Gaml;

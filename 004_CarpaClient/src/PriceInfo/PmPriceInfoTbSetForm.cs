@@ -3,8 +3,6 @@ using System.Windows;
 using System.Windows.Ink;
 using System.Windows.Media.Animation;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Controls.Data;
-using CarpaServer.SlServices;
 using CarpaClient.Utils;
   
 namespace CarpaClient.PriceInfo {

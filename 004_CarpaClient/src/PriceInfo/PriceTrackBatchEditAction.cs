@@ -3,14 +3,10 @@ using Carpa.Collections;
 using Galbenia.Common;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
-using CarpaClient.Common.Enums;
 using Galbenia.Windows;
-using Galbenia.Windows.Commands;
-using CarpaServer.Goods.Proxy;
 using CarpaClient.Plug;
 using CarpaClient.Utils;
 using System.Windows;
-using CarpaClient.Goods;
 namespace CarpaClient.PriceInfo
 {
     public class PriceTrackBatchEditAction : PageAction<PriceTrackBatchEditForm, CarpaServer.PriceInfo.Proxy.PriceTrackBatchEditServiceProxy>

@@ -10,10 +10,8 @@ using CarpaServer.PriceInfo.Proxy;
 using CommonAttribute;
 using Carpa.Collections;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Render;
 using Galbenia.Windows.Gaml;
 using Carpa.Net;
-using Carpa.Diagnostics;
 using Galbenia.Windows.Common;
 
 namespace CarpaClient.PriceInfo

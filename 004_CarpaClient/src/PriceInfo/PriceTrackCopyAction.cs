@@ -1,7 +1,6 @@
 using System;
 
 using Carpa.Collections;
-using Carpa.SilverlightControls;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Controls.Primitives;

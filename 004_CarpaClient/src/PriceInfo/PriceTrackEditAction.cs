@@ -4,15 +4,9 @@ using System.Windows.Browser;
 using System.Windows.Controls;
 using System.Windows.Media.Animation;
 using Galbenia.Windows.Common;
-using CarpaClient.Controls.SLControls;
-using CarpaClient.CarpaServer.CommonDataSearch;
-using Galbenia.Windows.Serializers;
 using CarpaClient.Utils;
 using CarpaClient.PriceInfo;
-using CarpaClient.BasicData;
-using CarpaClient.CarpaServer.BillCommon;
 using Carpa.Collections;
-using Galbenia.Windows.Client;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
 

@@ -3,12 +3,9 @@
 using System;
 using Carpa.Silverlight.Framework;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Messages;
 using Galbenia.Windows.Gaml;
-using CarpaClient.Plug.Navigate;
 using CarpaClient.Plug;
 using CarpaServer.PriceInfo.Proxy;
-using Galbenia.Windows.Client;
 using System.Windows.Controls;
 using CarpaClient.Utils;
 #endregion

@@ -2,8 +2,6 @@ namespace CarpaClient.PriceInfo
 {
     using System;
     using Carpa;
-    using Carpa.Data;
-    using Carpa.Utility;
     using Galbenia.Web;
     using Galbenia.Windows.Controls;
     

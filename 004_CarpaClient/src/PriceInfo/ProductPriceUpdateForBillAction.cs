@@ -4,8 +4,6 @@ using System.Collections.Generic;
 using System.Linq;
 
 using Carpa.Collections;
-using Carpa.Compatible;
-using Carpa.Data;
 using Galbenia.Windows;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;

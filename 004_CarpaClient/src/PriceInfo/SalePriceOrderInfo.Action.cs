@@ -2,7 +2,6 @@ using System.Collections;
 using System.Collections.Generic;
 using System.ComponentModel;
 
-using Carpa.Algorithm;
 using Carpa.Collections;
 using Carpa.Net;
 using Galbenia.Windows.Controls;

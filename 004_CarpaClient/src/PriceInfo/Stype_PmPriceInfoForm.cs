@@ -4,8 +4,6 @@ using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
 
 using Galbenia.Windows.Controls;
-using Carpa.Base.XWInterface;
-using Carpa.Base;
 using CarpaClient.Common;
 
 namespace CarpaClient.PriceInfo

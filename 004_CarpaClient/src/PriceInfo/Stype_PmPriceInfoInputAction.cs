@@ -1,21 +1,9 @@
 namespace CarpaClient.PriceInfo {
 	using System.Windows.Controls;
-    using CarpaClient.PriceInfo.Exts;
     using CarpaServer.PriceInfo.Proxy;
     using Carpa.Collections;
-    using Carpa.DataAccess;
-    using Carpa.DataAccess.Executes;
-    using Carpa.DataAccess.Providers;
-    using Carpa.Collections.Generic;
-    using Carpa.Commands;
-    using Carpa.Core;
-    using Carpa.Services.Rpc;
-    using Carpa.Utility;
     using Galbenia.Windows.Controls;
-    using Galbenia.Windows.Controls.Extensions;
     using Galbenia.Windows.Gaml;
-    using Galbenia.Windows.Rpc;
-    using Galbenia.Windows.Events;
     using CarpaClient.Plug;
     using System;
 

@@ -2,8 +2,6 @@ using System;
 using Galbenia.Windows.Controls;
 using CarpaClient.Controls;
 using CarpaClient.Common;
-using Carpa.Silverlight.Framework.WindowElements;
-using Carpa.Silverlight.Services;
 
 namespace CarpaClient.PriceInfo
 {

@@ -3,9 +3,6 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Ink;
 using System.Windows.Media.Animation;
-using CarpaClient.BaseInfo;
-using CarpaEntry.Client;
-using Carpa.Proxy2;
 
 namespace CarpaClient.PriceProtect
 {

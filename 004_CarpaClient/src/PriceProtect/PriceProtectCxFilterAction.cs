@@ -1,9 +1,7 @@
 using Galbenia.Windows.Gaml;
 using Galbenia.Windows.Controls;
 
-using CarpaCommon.PriceProtect.DTO;
 using CarpaServer.PriceProtect.Proxy;
-using Galbenia.Windows.Tools;
 
 namespace CarpaClient.PriceProtect
 {

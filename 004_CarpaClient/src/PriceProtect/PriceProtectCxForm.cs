@@ -6,7 +6,6 @@ using System.Windows.Browser;
 using Carpa.Silverlight.Framework;
 using Galbenia.Windows.Controls;
 using Carpa.Silverlight;
-using Galbenia.Windows.Controls.XiWa;
 
 namespace CarpaClient.PriceProtect 
 {

@@ -6,11 +6,8 @@ using Galbenia.Windows;
 using Galbenia.Windows.Controls;
 using Carpa.Collections;
 using System.ComponentModel;
-using Carpa.Workbench;
-using Carpa.Workbench.Framework;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Gaml;
-using Carpa.Workbench.Client;
 using CarpaClient.Plug;
 using CarpaServer.PriceProtect.Proxy;
 

@@ -7,12 +7,7 @@ using System.Windows.Media.Animation;
 using Galbenia.Windows.Controls;
 using Carpa.Net;
 using Galbenia.Windows.Common;
-using Galbenia.Windows.Data;
-using Galbenia.Windows.Passport;
-using Galbenia.Windows.Report.Data;
-using Carpa.Net.Service;
 using CarpaServer.PriceProtect.Proxy;
-using Galbenia.Windows.Report;
 using Galbenia.Common;
 
 

@@ -3,7 +3,6 @@ using Carpa.Collections;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
 using CarpaClient.Plug;
-using CarpaServer.PriceProtect.Footstone.PriceProtect;
 using CarpaServer.PriceProtect.Proxy;
 
 namespace CarpaClient.PriceProtect

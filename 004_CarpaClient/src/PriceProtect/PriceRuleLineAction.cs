@@ -9,8 +9,6 @@ using System.Windows.Media.Animation;
 using Carpa.Collections;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Controls.Extensions;
-using Carpa.Collections.DataBinding;
 using Carpa.Net;
 using Galbenia.Windows.Gaml;
 using CarpaClient.Plug;

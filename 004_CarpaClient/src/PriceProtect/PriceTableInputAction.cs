@@ -4,7 +4,6 @@ using CarpaClient.Plug;
 using Carpa.Collections;
 using Galbenia.Windows;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Data;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Gaml;
 namespace CarpaClient.PriceProtect

@@ -7,7 +7,6 @@ using Carpa.Collections;
 using Galbenia.Common;
 using Galbenia.Windows.Common;
 using System.Windows.Browser;
-using CarpaClient.MainPanel;
 using CarpaClient.Utils;
 
 

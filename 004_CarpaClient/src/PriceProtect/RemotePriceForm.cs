@@ -4,8 +4,6 @@ using System.Windows.Controls;
 using System.Windows.Ink;
 using System.Windows.Media.Animation;
 using Galbenia.Windows.Controls;
-using Carpa.Silverlight.Navigation;
-using Carpa.BaseOcx;
 namespace CarpaClient.PriceProtect
 {
     /// <summary>

@@ -1,10 +1,8 @@
 using System;
 using Galbenia.Windows.Controls;
-using Carpa.Printer;
 using Carpa.Collections;
 using Galbenia.Windows.Common;
 using Carpa.Net;
-using Galbenia.Windows.Controls.Extensions;
 using Galbenia.Windows.Gaml;
 using CarpaServer.PriceProtect.Proxy;
 

@@ -1,6 +1,5 @@
 namespace CarpaClient.PriceProtect {
     using System;
-    using Carpa.Metadata;
     using Galbenia.Windows.Controls;
 
 

@@ -2,17 +2,12 @@ namespace CarpaClient.PriceSet
 {
 	using System;
 	using Carpa.Collections;
-	using Carpa.JScript.Interpreter;
 	using Galbenia.Windows.Controls;
 	using Galbenia.Windows.Common;
-	using Galbenia.Windows.Core;
-	using Galbenia.Windows.GamlParser;
 	using Galbenia.Windows.Gaml;
-	using Galbenia.Windows.Gaml.Html;
 	using CarpaServer;
 	using CarpaServer.PriceSet.Proxy;
 	using CarpaServer.SysUtils;
-    using CarpaClient.Pub;
 	/// <summary>
 	/// Lets the user pick one of three tracing modes and opens the discount tracking page in that
 	/// mode.

@@ -12,11 +12,9 @@ namespace CarpaClient.PriceSet
 	using System.Windows.Resources;
 	using System.Windows.Threading;
 	using Carpa;
-	using Carpa.Controls;
 	using Galbenia.Windows;
 	using Galbenia.Windows.Controls;
 	using Galbenia.Windows.Controls.Primitives;
-	using Galbenia.Windows.Interactivity;
 
 	/// <summary>
 	/// Price trace selection dialog: a radio list and an OK button.

@@ -1,13 +1,10 @@
 using System;
 
 using Carpa;
-using Carpa.Data;
 using Carpa.Collections;
-using Carpa.Utils;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
 using Galbenia.Windows.Common;
-using Carpa.Intf;
 using Carpa.Net;
 
 using CarpaServer.PriceSet.Proxy;

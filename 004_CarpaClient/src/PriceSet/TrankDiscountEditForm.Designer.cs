@@ -2,9 +2,7 @@ namespace CarpaClient.PriceSet
 {
 	using System;
 	using CarpaClient.PriceSet;
-	using Carpa.Client.Infrastructure;
 	using Galbenia.Windows.Controls;
-	using Carpa.XS.Rewrite.Js;
 	public class TrankDiscountEditForm : Galbenia.Windows.Controls.Form
 	{
 		internal Galbenia.Windows.Controls.XWSelectorEdit sBtype;

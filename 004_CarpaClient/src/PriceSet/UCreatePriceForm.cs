@@ -2,12 +2,7 @@ using System;
 using System.Windows;
 using System.Windows.Ink;
 using System.Windows.Media.Animation;
-using Carpa.Service;
-using Carpa.Client;
-using Carpa.Client.UI.Commands;
-using Carpa.Client.UI.Form;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Controls.Extensions;
 
 namespace CarpaClient.PriceSet
 {

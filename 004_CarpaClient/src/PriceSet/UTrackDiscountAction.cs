@@ -12,7 +12,6 @@ using CarpaClient.SysUtils;
 using CarpaServer;
 using DalreMex.Base;
 using DalreMex.SysUtils;
-using DalreMex.Uis;
 using System.Windows.Controls;
 using CarpaClient;
 using Carpa.Net;

@@ -3,8 +3,6 @@ using Carpa.Collections;
 using Galbenia.Windows;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
-using CarpaClient.Global;
-using CarpaClient.NewBaseInfo;
 using CarpaServer.PriceSet.Proxy;
 using Galbenia.Windows.Gaml;
 

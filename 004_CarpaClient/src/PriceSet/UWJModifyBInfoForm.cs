@@ -4,10 +4,8 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Ink;
 using System.Windows.Media.Animation;
-using Proxy.SC_Server;
 using CarpaServer.Stock.Proxy;
 using CarpaServer.Proxy;
-using Proxy.CarpaServer.PriceCalculateType;
 namespace CarpaClient.PriceSet
 {
     /// <summary>

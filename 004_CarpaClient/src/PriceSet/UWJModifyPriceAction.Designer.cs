@@ -1,7 +1,6 @@
 namespace CarpaClient.PriceSet
 {
     using Carpa.Collections;
-    using Carpa.Drawing;
     using Galbenia.Windows.Controls;
     using CarpaClient.PriceSet;
     using System;

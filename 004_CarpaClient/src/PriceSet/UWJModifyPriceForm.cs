@@ -1,7 +1,6 @@
 namespace CarpaClient.PriceSet
 {
     using Galbenia.Windows.Controls;
-    using Galbenia.Windows.Data;
     using System;
     using System.Diagnostics;
     using System.Runtime.CompilerServices;

@@ -2,16 +2,11 @@ using System;
 
 using Carpa;
 using Carpa.Collections;
-using Carpa.Text;
-using Carpa.Validation;
-using Carpa.Validation.Rules;
 using Galbenia.Windows;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Controls.Extensions;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Gaml;
 
-using CarpaClient.Money;
 using CarpaClient.Controls;
 
 using CarpaServer.PriceSet.Proxy;

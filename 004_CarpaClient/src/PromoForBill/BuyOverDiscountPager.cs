@@ -8,20 +8,15 @@ using System.Windows.Media.Animation;
 using CarpaClient;
 using Galbenia.Windows.Controls;
 using CarpaClient.Report;
-using CarpaClient.Report.Actions;
  
 using Carpa.Collections;
  
 
-using Carpa.Silverlight.Core;
  
 using System.ComponentModel;
 using System.Collections;
 
 using CarpaClient.Vch;
-using CarpaClient.BillBaseQuery.Proxy;
-using CarpaClient.Master;
-using CarpaClient.Master.Proxy;
 using CarpaClient.Plug;
 
 

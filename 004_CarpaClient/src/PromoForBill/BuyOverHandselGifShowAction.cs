@@ -6,14 +6,10 @@ namespace CarpaClient.PromoForBill
     using CarpaClient.PromoForBill;
     using CarpaServer.PromoForBill.Proxy;
     using Carpa.Collections;
-    using Galbenia.Windows.Collections;
     using Galbenia.Windows.Gaml;
     using System.Collections;
     using System.Collections.Generic;
     using Galbenia.Windows.Common;
-    using Galbenia.Windows.Navigation;
-    using Galbenia.Windows.Media.Imaging;
-    using Carpa.Data;
 
     /// <summary>
     /// Gift picker for a spend-threshold promotion. The chosen gifts go back through

@@ -7,10 +7,8 @@ using Carpa.Net;
 using CarpaClient.Plug;
 using CarpaClient.Vch;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Controls.Editors;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Gaml;
-using Beetle.Sl.EditorControl;
 
 
 namespace CarpaClient.PromoForBill

@@ -1,11 +1,9 @@
 using System;
-using Carpa.Bson;
 using Carpa.Collections;
 using Galbenia.Common;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
 using Galbenia.Windows.Common;
-using Carpa.Service.Common;
 using CarpaServer.PromoForBill.Proxy;
 
 using Carpa.Silverlight.Framework;

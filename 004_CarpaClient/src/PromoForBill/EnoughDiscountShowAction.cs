@@ -4,7 +4,6 @@ using System.Linq;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
 using Carpa.Collections;
-using Carpa.Controls;
 using Carpa.Net;
 using CarpaClient.Plug;
 using System.ComponentModel;

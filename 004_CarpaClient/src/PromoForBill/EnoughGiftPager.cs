@@ -4,7 +4,6 @@ using CarpaClient.Plug;
 using CarpaClient.Utils;
 using CarpaClient.Vch;
 using CarpaClient.Vch.Extensions;
-using CarpaClient.Window;
 using CarpaServer.PromoForBill.Proxy;
 using Galbenia.Windows.Controls;
 using System.Collections;

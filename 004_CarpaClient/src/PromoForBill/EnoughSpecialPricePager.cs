@@ -1,12 +1,9 @@
 using System;
 using System.Collections.Generic;
-using Carpa.Bill.Module;
 using Carpa.Collections;
-using CarpaClient.PromoCommon;
 using CarpaClient.Utils;
 using CarpaClient.Vch;
 using CarpaClient.Plug;
-using Carpa.ExpressionParser;
 using CarpaServer.PromoForBill.Proxy;
 using Galbenia.Windows.Controls;
 using IList = System.Collections.IList;

@@ -4,18 +4,14 @@ using Carpa.Collections;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
 using CarpaClient.Plug;
-using Galbenia.Windows.Input;
 using CarpaServer;
 using CarpaServer.PromoForBill;
 using CarpaServer.PromoForBill.Proxy;
 using System.ComponentModel;
 using CarpaClient.Utils;
-using Galbenia.Windows.Controls.XiWa;
-using CarpaClient.Utils.ToolEx;
 using System.Linq;
 using Carpa.Silverlight.Framework;
 using System.Windows.Controls;
-using CarpaServer.Abattoir.DTO.PageQuery;
 using CarpaClient.Common;
 
 namespace CarpaClient.PromoForBill

@@ -2,17 +2,12 @@ using System;
 using System.Windows.Controls;
 using Carpa;
 using Carpa.Collections;
-using Carpa.Geom;
 using Galbenia.Windows.Controls;
 using CarpaServer.PromoForBill.Proxy;
 using Galbenia.Windows.Gaml;
 using System.Windows;
-using Carpa.Data;
 using Condition = Carpa.Data.Condition;
-using Carpa.Tool;
 using System.ComponentModel;
-using Carpa.Services;
-using Carpa.Data.Fetching;
 
 namespace CarpaClient.PromoForBill 
 {  

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Collections;
 using Carpa.Net;
-using Carpa.Binding;
 using Galbenia.Windows.Controls;
 using CarpaServer.Proxy;
 using Carpa.Collections;

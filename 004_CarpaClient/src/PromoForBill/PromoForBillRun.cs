@@ -7,17 +7,13 @@ namespace CarpaClient.PromoForBill
     using Galbenia.Common;
     using Galbenia.Windows.Common;
     using Galbenia.Windows.Controls;
-    using Galbenia.Windows.Controls.Children;
-    using Galbenia.Windows.Controls.Extensions;
     using Galbenia.Windows.Controls.Primitives;
     using Galbenia.Windows.Gaml;
-    using CarpaClient.Authority;
     using CarpaClient.Init;
     using CarpaClient.Plug;
     using CarpaClient.PromoForBill;
     using CarpaClient.Vch;
     using CarpaServer.PromoForBill.Proxy;
-    using Silverlight.Framework.Client.UI.ActivityDialogs;
     
     /// <summary>
     /// Runs promotions for a bill. It groups the bill lines by product, shows the promotion list

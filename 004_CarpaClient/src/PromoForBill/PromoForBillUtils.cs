@@ -1,9 +1,7 @@
 using System.Collections.Generic;
 using Galbenia.Windows.Controls;
 using Carpa.Net;
-using Carpa.Messages;
 using System.Windows.Controls;
-using Galbenia.Windows.Controls.Extensions;
 
 namespace CarpaClient.PromoForBill
 {

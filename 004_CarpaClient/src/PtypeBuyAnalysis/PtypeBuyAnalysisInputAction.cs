@@ -6,7 +6,6 @@ using CarpaClient.Plug;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
-using GLanguage;
 using CarpaServer.PtypeBuyAnalysis.Proxy;
 
 #endregion

@@ -1,9 +1,6 @@
 using Carpa.Silverlight;
 using Carpa.Silverlight.Framework;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Controls.XiWa;
-using Galbenia.Windows.Controls.Extensions;
-using Galbenia.Windows.Shared;
 
 using System;
 using System.Windows;
@@ -18,17 +15,8 @@ using CarpaClient.QP.Vch;
 using CarpaClient.Vch;
 using CarpaClient.Stock;
 using CarpaClient.Tray;
-using CarpaClient.Gsp;
-using CarpaClient.Bachshop;
-using CarpaClient.Guide;
 using CarpaClient.Print;
-using CarpaClient.Rpt;
 using CarpaClient.Base;
-using CarpaClient.Dfsp;
-using CarpaClient.Bi.BPM;
-using CarpaClient.Bi.BPM.Html;
-using CarpaClient.ReportDesigner;
-using CarpaClient.OnLinePrint;
 
 namespace CarpaClient.PtypeSaleAnalysis
 {

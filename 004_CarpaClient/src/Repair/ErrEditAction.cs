@@ -7,7 +7,6 @@ using CarpaClient;
 using Primitives = Galbenia.Windows.Controls.Primitives;
 using CarpaServer.Repair.Proxy;
 using Carpa.Net;
-using Galbenia.Windows.Controls.Resources;
 using CarpaClient.Plug;
 using Galbenia.Common;
 

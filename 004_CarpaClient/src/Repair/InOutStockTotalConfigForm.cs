@@ -1,8 +1,6 @@
 namespace CarpaClient.Repair
 {
     using System;
-    using Carpa.CommonAttribute.ActionPropertyAttribute;
-    using Carpa.CommonAttribute.FormPropertyAttribute;
     using Galbenia.Windows.Controls;
     using Galbenia.Windows.Controls.Primitives;
     

@@ -7,8 +7,6 @@ using Galbenia.Windows.Gaml;
 using CarpaClient.Plug;
 using CarpaServer.Repair;
 using CarpaServer.Repair.Proxy;
-using Galbenia.Windows.Controls.XiWa;
-using Carpa.Tools;
 
 namespace CarpaClient.Repair
 {

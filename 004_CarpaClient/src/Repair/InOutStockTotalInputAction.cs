@@ -6,24 +6,14 @@ using System.Windows.Controls.Primitives;
 using Carpa.Collections;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
-using CarpaServer.BaseReport.Proxy;
-using CarpaServer.BaseReport.Proxy.ReportPreSource3;
-using CarpaServer.Sales.Proxy;
 using CarpaServer.Buy.Proxy;
 using CarpaServer.Repair.Proxy;
-using CarpaServer.Storage.Proxy;
 using CarpaServer.Service.Proxy;
-using CarpaServer.Data.Proxy;
-using CarpaServer.Financial.Proxy;
 using CarpaClient.Base;
 using CarpaClient.Common;
-using CarpaClient.Financial;
 using CarpaClient.Vch;
-using CarpaClient.Reptx;
-using CarpaClient.Filter;
 
 
-using Common;
  
 
 namespace CarpaClient.Repair

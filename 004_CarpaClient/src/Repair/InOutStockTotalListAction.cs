@@ -2,13 +2,11 @@ using System;
 using System.Windows;
 using CarpaClient.Plug;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Extensions;
 using Galbenia.Windows.Gaml;
 using CarpaServer.Repair.Proxy;
 using CarpaClient;
 using Galbenia.Windows.Common;
 using Carpa.Collections;
-using Galbenia.Windows.Resources;
 
 namespace CarpaClient.Repair
 {

@@ -6,11 +6,8 @@ using Carpa.Collections;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
 using Galbenia.Windows.Common;
-using Carpa.Services.QueryExpression;
 using CarpaClient.Common;
 using CarpaClient.Plug;
-using CarpaServer.Repair.DataStructures;
-using CarpaServer.Common.DataStructures;
 
 namespace CarpaClient.Repair
 {

@@ -5,8 +5,6 @@ using System.Windows.Ink;
 using System.Windows.Media.Animation;
 
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Controls.Action;
-using CarpaServer.Action.BusinessCover;
 using CarpaClient.Repair;
 
 namespace CarpaClient.Repair

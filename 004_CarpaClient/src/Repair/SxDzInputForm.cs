@@ -3,7 +3,6 @@ using System.Windows;
 using System.Windows.Ink;
 using System.Windows.Media.Animation;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Controls.Extensions;
 using System.Windows.Browser;
 
 namespace CarpaClient.Repair

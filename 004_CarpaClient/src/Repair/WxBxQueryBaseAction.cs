@@ -2,16 +2,12 @@ using System;
 using System.Collections;
 using Galbenia.Windows.Gaml;
 using Carpa.Collections;
-using Carpa.Security;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Controls.Extensions;
-using CarpaServer.MySql.Proxy;
 using CarpaClient.Plug;
 using CarpaClient.Report;
 using CarpaServer.Common.Proxy;
 using CarpaServer.Report.Proxy;
-using CarpaClient.Setting;
 using CarpaClient.Print;
 using CarpaServer.Repair.Proxy;
 

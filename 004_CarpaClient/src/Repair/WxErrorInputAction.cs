@@ -7,7 +7,6 @@ using Galbenia.Windows;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Gaml;
 using CarpaClient.Plug;
-using CarpaClient.Plug.UFOVoucher;
 
 namespace CarpaClient.Repair
 {

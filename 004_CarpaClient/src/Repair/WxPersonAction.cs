@@ -6,18 +6,11 @@ using System.Windows.Controls.Primitives;
 using Carpa.Collections;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
-using CarpaServer.BaseReport.Proxy;
-using CarpaServer.BaseReport.Proxy.ReportPreSource3;
-using CarpaServer.Sales.Proxy;
 using CarpaServer.Buy.Proxy;
 using CarpaServer.Repair.Proxy;
-using CarpaServer.Storage.Proxy;
 using CarpaServer.Service.Proxy;
-using CarpaServer.Data.Proxy;
-using CarpaServer.Financial.Proxy;
 using CarpaClient.Base;
 using CarpaClient.Common;
-using CarpaClient.Financial;
 using CarpaClient.Vch;
 
 namespace CarpaClient.Repair {

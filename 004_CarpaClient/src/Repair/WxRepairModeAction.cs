@@ -1,11 +1,8 @@
 using System;
 using Carpa.Collections;
-using Carpa.Data.WebServiceWrapper;
 using Carpa.Net;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Gaml;
-using CarpaClient.Basis;
-using CarpaServer.Basis;
 using CarpaServer.Repair.Proxy;
 using Galbenia.Windows.Controls;
 

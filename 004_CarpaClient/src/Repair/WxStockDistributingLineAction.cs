@@ -6,7 +6,6 @@ using Galbenia.Windows.Gaml;
 using Carpa.Collections;
 using Carpa.Net;
 using CarpaServer.Service;
-using CarpaServer.Basic;
 using CarpaServer.Repair;
 using CarpaServer.Repair.Proxy;
 using CarpaClient.Plug;

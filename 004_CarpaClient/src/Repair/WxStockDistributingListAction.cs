@@ -2,17 +2,12 @@ using System;
 using System.Windows;
 using CarpaServer.Repair;
 using CarpaServer.Repair.Proxy;
-using CarpaClient.Windows;
 using Carpa.Collections;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
 using Galbenia.Windows.Common;
-using Carpa.Services.QueryExpression;
 using CarpaClient.Common;
 using CarpaClient.Plug;
-using CarpaServer.Repair.DataStructures;
-using CarpaServer.Common.DataStructures;
-using CarpaServer.Invoice.DataStructures;
 using CarpaServer.Invoice.Proxy;
 
 namespace CarpaClient.Repair

@@ -5,8 +5,6 @@ using Galbenia.Windows.Gaml;
 using Carpa.Collections;
 using Carpa.Net;
 using CarpaServer.Service;
-using CarpaServer.Basic;
-using CarpaServer.Basic.Proxy;
 using CarpaServer.Repair.Proxy;
 using CarpaClient.Plug;
 using CarpaClient.Service;

@@ -5,12 +5,9 @@ using CarpaClient.Plug;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
 using CarpaServer.Repair.Proxy;
-using Carpa.Diagnostics;
 using Galbenia.Common;
 using CarpaClient.Common;
 using Galbenia.Windows.Common;
-using Galbenia.Windows.Plug;
-using Galbenia.Windows.Controls.XiWa;
 using Carpa.Net;
 
 namespace CarpaClient.Repair

@@ -5,20 +5,14 @@ using System.Windows.Ink;
 using System.Windows.Media.Animation;
 
 using Carpa.Collections;
-using Carpa.EventArgs;
 using Carpa.Net;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 
-using Galbenia.Windows.Controls.Extensions.Controls;
-using Galbenia.Windows.Controls.Extensions.Events;
-using Galbenia.Windows.Controls.Extensions.Actions;
 using Galbenia.Windows.Gaml;
-using Weldato.Edocument;
 
 using CarpaClient.Plug;
 
-using CarpaServer.Basic.Proxy;
 using CarpaServer.Stock.Proxy;
 using CarpaServer.Repair.Proxy;
 

@@ -8,12 +8,8 @@ using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
 using System.ComponentModel;
 using Galbenia.Windows.Common;
-using Carpa.Services.QueryExpression;
 using CarpaClient.Common;
 using CarpaClient.Plug;
-using CarpaServer.Repair.DataStructures;
-using CarpaServer.Common.DataStructures;
-using CarpaServer.Invoice.DataStructures;
 using CarpaServer.Invoice.Proxy;
 
 namespace CarpaClient.Repair

@@ -1,7 +1,6 @@
 using System.Windows.Controls;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
-using Galbenia.Windows.Security;
 
 
 namespace CarpaClient.Repair

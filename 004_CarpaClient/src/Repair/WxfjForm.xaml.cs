@@ -2,10 +2,8 @@ using System;
 using System.Windows;
 using System.Windows.Controls;
 using CarpaClient.Controls;
-using CarpaClient.Proxy;
 using Galbenia.Windows.Controls;
 using CarpaClient.Utils;
-using Carpa.Silverlight.Utils.Authorization;
 
 namespace CarpaClient.Repair
 {

@@ -7,11 +7,8 @@ using Carpa.Collections;
 using Carpa.Net;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Controls.Accessors;
 using Galbenia.Windows.Gaml;
-using Galbenia.Windows.Controls.Extensions;
 using CarpaClient.Common;
-using CarpaClient.Common.Console;
 using CarpaServer.Repair.Proxy;
 using CarpaClient.Plug;
 

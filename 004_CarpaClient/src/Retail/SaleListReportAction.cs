@@ -2,16 +2,12 @@ using System;
 using System.ServiceModel.DomainServices.Client;
 using System.Windows.Controls;
 using Carpa.Collections;
-using Carpa.Reflection;
-using Carpa.ServiceModel.DomainServices.Client;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
 using CarpaServer.Retail.Proxy;
 using CarpaClient;
 using CarpaClient.Selector;
-using Carpa.Values;
-using FzDrp.Client;
 using CarpaClient.SysUtils;
 using CarpaClient.vch;
 

@@ -1,6 +1,5 @@
 namespace CarpaClient.Retail {
     using System;
-    using Carpa.Controls;
     using Carpa.Silverlight;
     using Galbenia.Windows.Controls;
     

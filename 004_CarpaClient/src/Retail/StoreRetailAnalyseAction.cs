@@ -9,10 +9,8 @@ using Galbenia.Windows.Common;
 using Galbenia.Windows.Gaml;
 
 using CarpaClient.Controls;
-using CarpaClient.FzDrpControls;
 using CarpaClient.SysUtils;
 
-using CarpaServer.Material.Proxy;
 using DalreMex.AppUtils;
 using DalreMex.SysUtils;
 

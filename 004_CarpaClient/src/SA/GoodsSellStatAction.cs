@@ -8,8 +8,6 @@ using System.ComponentModel;
 using CommonAttribute;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Common;
-using Galbenia.Windows.Controls.XiWa;
-using Galbenia.Windows.Controls.Extensions;
 using Galbenia.Windows.Gaml;
 using CarpaClient.Plug;
 using Carpa.Net;

@@ -7,7 +7,6 @@ using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
 using Galbenia.Windows.Common;
 using CarpaServer.SA.Proxy;
-using CarpaServer.Binder.Proxy;
 
 namespace CarpaClient.SA
 {

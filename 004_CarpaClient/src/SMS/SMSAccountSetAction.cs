@@ -8,14 +8,9 @@ using Carpa.Collections;
 using Galbenia.Common;
 using Galbenia.Windows;
 using Galbenia.Windows.Common;
-using Galbenia.Windows.Controls.Input;
-using Galbenia.Windows.Credential;
 
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
-using CarpaServer.SMS.Proxy;
-using Galbenia.Windows.Controls.Extensions;
-using Carpa.Xml;
 using GraspControls;
 using CarpaClient;
 using Carpa.Net;

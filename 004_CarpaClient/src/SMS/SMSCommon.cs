@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using CarpaServer.SMS.Proxy;
 using System.Windows;
 using System.Windows.Controls;
 using Galbenia.Windows.Controls;
@@ -8,9 +7,7 @@ using Galbenia.Windows.Gaml;
 using CarpaClient;
 using Galbenia.Windows.Common;
 using Carpa.Collections;
-using Carpa.Utility;
 using Carpa.Net;
-using Carpa.Data;
 using CarpaClient.Common;
 
 

@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using Galbenia.Windows.Controls;
-using CarpaServer.SMS.Proxy;
 using System.Json;
 using Carpa.Collections;
 using System.Windows.Controls;

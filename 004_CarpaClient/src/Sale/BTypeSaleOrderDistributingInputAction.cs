@@ -8,14 +8,11 @@ using Carpa.Collections;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Gaml;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Controls.Extensions;
-using Galbenia.Windows.Controls.XiWa.Validators;
 
 using CarpaClient;
 using CarpaClient.Plug;
 using CarpaServer;
 using CarpaServer.Proxy;
-using CarpaServer.Attributes;
 using CarpaServer.Sale.Proxy;
 using CarpaServer.Stat;
 using CarpaServer.Stat.Proxy;

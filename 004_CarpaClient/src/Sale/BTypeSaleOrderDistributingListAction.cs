@@ -1,13 +1,10 @@
 using System;
 using System.Collections.Generic;
-using Carpa.Classes;
-using Carpa.ComponentModel;
 using Carpa.Net;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using CarpaClient.Common;
 using CarpaServer.Sale.Proxy;
-using CarpaClient.PageParams;
 using CarpaClient.Stock;
 using CarpaClient.Plug;
 

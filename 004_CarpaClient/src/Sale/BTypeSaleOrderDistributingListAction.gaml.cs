@@ -1,16 +1,9 @@
-using Carpa.Classes;
-using Carpa.ComponentModel;
 using Carpa.Net;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using CarpaClient.Common;
 using Galbenia.Windows.Gaml;
-using CarpaClient.CommonReport;
-using CarpaClient.PageParams;
-using Galbenia.Windows.Objects;
-using CarpaClient.Search;
 using CarpaClient.Stock;
-using CarpaClient.SubsidiaryWindow;
 
 namespace CarpaClient.Sale
 {

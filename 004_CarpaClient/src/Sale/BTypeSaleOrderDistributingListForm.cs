@@ -4,7 +4,6 @@ using System.Windows.Controls;
 using System.Windows.Ink;
 using System.Windows.Media.Animation;
 using Galbenia.Windows.Controls;
-using Carpa.Silverlight.Common;
 namespace CarpaClient.Sale {
     /// <summary>
     /// Form for the sales order distribution report. It fetches each named control from the loaded

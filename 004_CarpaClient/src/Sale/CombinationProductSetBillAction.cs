@@ -2,13 +2,9 @@ namespace CarpaClient.Sale
 {
     using Carpa.Collections;
     using Carpa.Net;
-    using Carpa.Utils;
     using Galbenia.Windows;
-    using Galbenia.Windows.Builder;
     using Galbenia.Windows.Common;
     using Galbenia.Windows.Controls;
-    using Galbenia.Windows.Controls.XiWa;
-    using Galbenia.Windows.Data;
     using Galbenia.Windows.Gaml;
     using CarpaClient.Common;
     using CarpaClient.Utils;

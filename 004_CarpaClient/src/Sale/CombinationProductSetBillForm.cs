@@ -4,7 +4,6 @@ using System.Windows.Ink;
 using System.Windows.Media.Animation;
 using CarpaClient;
 using Galbenia.Windows.Controls;
-using Carpa.Utils;
 using Carpa;
 using CommonAttribute;
 using CarpaClient.Controls;

@@ -1,5 +1,3 @@
-using Carpa.ClientAction;
-using Carpa.Tools;
 using Galbenia.Windows.Controls;
 
 namespace CarpaClient.Sale

@@ -2,15 +2,11 @@ using System;
 using System.ComponentModel;
 using System.Windows.Controls;
 using Carpa.Collections;
-using Silverlight.Resource.CommonResource;
 using CarpaClient.Plug;
 using Carpa.Silverlight;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
-using Galbenia.Windows.Gaml.Service;
-using Galbenia.Windows.Print;
-using PrintUtils;
 
 namespace CarpaClient.Sale
 {

@@ -6,10 +6,6 @@ using System.Windows.Media.Animation;
 
 
 using Galbenia.Windows.Controls;
-using CarpaClient.Links;
-using CarpaServer.ServceCentre.SystemManager;
-using CarpaClient.WindowsBase.ControlHelper;
-using Carpa.Proxy;
 using Galbenia.Windows.Controls.Primitives;
 using GProgressBar;
 

@@ -2,12 +2,9 @@ using System;
 using System.Data;
 using System.Windows;
 using System.Windows.Controls;
-using Carpa.Collections.ObjectModel;
 using Galbenia.Common;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Controls.Input;
 using Galbenia.Windows.Gaml;
-using CarpaClient.Core;
 using CarpaClient.Utils;
 using Limit = CarpaServer.Common.Const.Limit;
 

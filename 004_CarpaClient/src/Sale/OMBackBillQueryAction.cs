@@ -2,7 +2,6 @@ using System;
 using Galbenia.Windows.Common;
 using CarpaClient.Common;
 using Carpa.Collections;
-using Carpa.Script;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
 using CarpaClient.Plug;

@@ -1,6 +1,4 @@
 using Galbenia.Windows.Controls;
-using Carpa.Tools;
-using Carpa.ClientAction;
 using CarpaClient;
 
 namespace CarpaClient.Sale

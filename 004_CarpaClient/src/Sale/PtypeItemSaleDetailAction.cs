@@ -1,7 +1,6 @@
 using System;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows;
-using Carpa.Silverlight.Framework.Extensions;
 
 namespace CarpaClient.Sale
 {

@@ -5,8 +5,6 @@ using System.Windows.Media.Animation;
 using Carpa.Collections;
 using Galbenia.Windows.Controls;
 using Carpa.Silverlight;
-using CarpaClient.Sale.Forms;
-using CarpaClient.Plug.Pager.Action;
 using CarpaServer.Sale.Proxy;
 using CarpaClient.Common;
 using Galbenia.Windows.Gaml;

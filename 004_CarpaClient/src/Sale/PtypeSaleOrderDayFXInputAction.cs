@@ -10,7 +10,6 @@ using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
 using CarpaClient.Base;
 using CarpaClient.Plug;
-using CarpaServer.Sale.EntityHash.EntityMTR;
 using CarpaServer.Sale.Proxy;
 
 namespace CarpaClient.Sale {

@@ -4,7 +4,6 @@ using System.Windows.Controls;
 using System.Windows.Ink;
 using System.Windows.Media.Animation;
 using Galbenia.Windows.Controls;
-using Carpa.Silverlight.Common;
 namespace CarpaClient.Sale {
     /// <summary>
     /// Query-condition dialog for daily product sales orders. Its fields include the date range,

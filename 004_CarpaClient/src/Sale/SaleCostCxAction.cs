@@ -1,7 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Carpa.Core;
-using Carpa.Application;
 using Carpa.Collections;
 using Galbenia.Windows;
 using Galbenia.Windows.Controls;

@@ -3,7 +3,6 @@ using CarpaClient.Plug;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
 using CarpaServer.Sale.Proxy;
-using Carpa.Diagnostics;
 using Galbenia.Common;
 using CarpaClient.Common;
 using CarpaClient;

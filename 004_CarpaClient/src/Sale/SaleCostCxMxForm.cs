@@ -1,8 +1,5 @@
 using Carpa.Silverlight.Framework;
-using Carpa.Silverlight.Framework.Actions;
-using Carpa.Silverlight.Framework.Services;
 
-using Beetle.Windows.Controls.NeutralTips;
 
 
 using CarpaClient.Utils;

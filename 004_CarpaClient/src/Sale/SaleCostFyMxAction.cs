@@ -5,10 +5,8 @@ using System.Windows.Media.Animation;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using Carpa.Collections;
-using Galbenia.Windows.Controls.Extensions;
 using Galbenia.Windows.Gaml;
 using CarpaServer.Sale.Proxy;
-using Carpa.Plug;
 using CarpaClient.Utils;  
 
 namespace CarpaClient.Sale

@@ -1,9 +1,6 @@
 using Carpa.Silverlight.Framework;
-using Carpa.Silverlight.Framework.Actions;
-using Carpa.Silverlight.Framework.Services;
 using CarpaClient.Sale;
 using Galbenia.Windows.Controls;
-using CarpaClient.StockSch;
 
 namespace CarpaClient.Sale
 {

@@ -1,7 +1,6 @@
 using System;
 using System.Windows;
 using System.Windows.Controls;
-using CarpaClient.Proxy;
 using Galbenia.Windows.Controls;
 using CarpaClient.Utils;
 using CarpaClient.Controls;

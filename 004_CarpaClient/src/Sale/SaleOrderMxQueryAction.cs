@@ -1,15 +1,12 @@
 using System;
 
-using Carpa.Controls.Client;
 
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
-using Galbenia.Windows.Controls.Extensions;
 using Carpa.Collections;
 using CarpaServer.Sale.Proxy;
 using CarpaClient.Base;
 using CarpaClient.Plug;
-using CarpaClient.Edp.Com;
 
 namespace CarpaClient.Sale
 {

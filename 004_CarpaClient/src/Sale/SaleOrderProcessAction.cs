@@ -1,5 +1,4 @@
 using System.Windows;
-using CarpaClient.Ufida.Client.Scm;
 using CarpaServer.Sale.Proxy;
 using Carpa.Collections;
 using Galbenia.Windows;

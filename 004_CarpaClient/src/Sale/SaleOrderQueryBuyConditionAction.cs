@@ -3,16 +3,11 @@ using System.Windows;
 using System.Windows.Controls;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Common;
-using Carpa.Data;
 using Carpa.Silverlight;
 using Carpa.Collections;
-using Carpa.TypeConvert;
-using Galbenia.Windows.Formula;
 using Galbenia.Windows.Gaml;
 
 using CarpaClient.Base;
-using CarpaClient.Convert;
-using CarpaClient.DataEntry.Sale;
 using CarpaClient.Sale;
 using CarpaClient.Utils;
 
@@ -20,7 +15,6 @@ using CarpaServer.Service.Proxy;
 using CarpaServer.Sale.Proxy;
 using CarpaServer.Common;
 using CarpaClient.Plug;
-using CarpaClient.Permission;
 
 
 namespace CarpaClient.Sale

@@ -5,7 +5,6 @@ using System.Windows.Ink;
 using System.Windows.Media.Animation;
 using Galbenia.Windows.Controls;
 using Carpa.Silverlight.Framework;
-using Carpa.Silverlight.Framework.behaviac;
 
 namespace CarpaClient.Sale
 {

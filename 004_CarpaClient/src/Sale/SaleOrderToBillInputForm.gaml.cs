@@ -10,27 +10,15 @@ using CarpaServer.Sale.Proxy;
 using CarpaClient.Common;
 
 using Galbenia.Windows.Controls;
-using Carpa.Utils;
-using Galbenia.Windows.Controls.Utils;
-using CarpaServer.Ele.Proxy;
 using CarpaClient.Selector;
-using Galbenia.Windows.Controls.Events;
-using Galbenia.Windows.Api;
 
 using CarpaClient.Base;
 using CarpaServer.Common.Proxy;
-using Galbenia.Windows.Installer;
 using Carpa.Collections;
 using Galbenia.Windows;
-using Galbenia.Windows.Controls.Act;
 using Galbenia.Windows.Gaml;
-using Carpa.Data;
-using Carpa.IO;
-using Galbenia.Windows.BaseOcx;
-using Carpa.Beetle.Collections;
 
 using System.Windows.Printing;
-using CarpaClient.Scm;
 
 
 namespace CarpaClient.Sale

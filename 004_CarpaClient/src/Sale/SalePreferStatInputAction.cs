@@ -1,10 +1,8 @@
 using System.Collections.Generic;
 using System.Windows;
-using CarpaClient.Ufida.Client.Scm;
 using CarpaClient.Plug;
 using CarpaServer.Sale.Proxy;
 using Carpa.Collections;
-using Carpa.Data;
 using Galbenia.Windows;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;

@@ -1,12 +1,4 @@
 using System;
-using Carpa.Data;
-using Carpa.Client;
-using Carpa.Client.Action;
-using Carpa.Client.Message;
-using Carpa.Client.Form;
-using Carpa.Client.Event;
-using CarpaClient.Message;
-using Carpa.Message;
 using Galbenia.Windows.Controls;
 
 

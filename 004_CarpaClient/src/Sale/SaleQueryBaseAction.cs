@@ -10,7 +10,6 @@ using CarpaClient.Plug;
 using CarpaServer.Sale.Proxy;
 using Galbenia.Common;
 using System.Windows;
-using Galbenia.Windows.Controls.XiWa;
 using Carpa.Net;
 using System.Windows.Browser;
 

@@ -2,12 +2,10 @@ namespace CarpaClient.Sale
 {
     using Galbenia.Windows.Controls;
     using System;
-    using Carpa.Data;
     using System.Windows;
     using System.Windows.Ink;
     using System.Windows.Media.Animation;
     using System.Windows.Resources;
-    using Galbenia.Windows.Controls.XiWa;
 
     /// <summary>
     /// Query input screen. Scheme controls are looked up and kept, but only the confirm button is

@@ -6,15 +6,10 @@ using Galbenia.Windows.Gaml;
 using Galbenia.Windows.Common;
 using Carpa.Net;
 using Carpa.Collections;
-using Carpa.Data;
-using CarpaClient.BaseInfo;
 using CarpaClient.Plug;
 using System.Windows;
-using Galbenia.Windows.Controls.Docked;
 using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
-using CarpaClient.Utils.Docked;
-using Galbenia.Windows.Controls.XiWa;
 
 namespace CarpaClient.Sale
 {

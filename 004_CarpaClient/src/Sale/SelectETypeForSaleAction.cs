@@ -11,7 +11,6 @@ using Galbenia.Windows.Gaml;
 using CarpaClient.Base;
 using CarpaClient.Plug;
 using CarpaServer.Common;
-using CarpaServer.Sale.EntityHash;
 
 namespace CarpaClient.Sale {
     public class SelectETypeForSaleAction : PageAction<SelectETypeForSaleForm, CarpaServer.Sale.Proxy.SelectETypeForSaleServiceProxy> {

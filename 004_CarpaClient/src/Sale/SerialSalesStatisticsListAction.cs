@@ -5,9 +5,6 @@ using Galbenia.Windows.Common;
 using Galbenia.Windows.Gaml;
 using Carpa.Net;
 using CarpaClient.Plug;
-using CarpaComponent;
-using CarpaComponent.CarpaDataGrid;
-using CarpaComponent.CarpaMessageBox;
 using Galbenia.Windows.Controls.Primitives;
 namespace CarpaClient.Sale
 {

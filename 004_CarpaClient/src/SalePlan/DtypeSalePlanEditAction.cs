@@ -4,8 +4,6 @@ using System.Collections.Generic;
 using System.Linq;
 using Galbenia.Windows.Controls;
 using Carpa.Collections;
-using Galbenia.Serialization.Json;
-using Carpa.Utils;
 using Galbenia.Windows.Common;
 using System.Windows.Controls;
 using System.ComponentModel;

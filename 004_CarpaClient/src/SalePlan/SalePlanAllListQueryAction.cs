@@ -2,24 +2,14 @@ using System;
 using System.Windows;
 using System.Windows.Controls;
 using Carpa.Collections;
-using Carpa.Formula;
-using Carpa.Json;
-using Carpa.Silverlight.Controls.Ext;
-using Carpa.Silverlight.Windows;
-using Carpa.Silverlight.Windows.Controls;
 using Galbenia.Windows.Common;
-using Galbenia.Windows.Configuration;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
-using Galbenia.Windows.Handlers;
-using CarpaClient.Hi;
 using CarpaClient.Plug;
 using CarpaClient.Utils;
-using CarpaCommonLib;
 using CarpaServer.Base.Proxy;
 using CarpaServer.SalePlan.Proxy;
 using Carpa.Silverlight;
-using Carpa.Silverlight.Resources;
 
 namespace CarpaClient.SalePlan
 {

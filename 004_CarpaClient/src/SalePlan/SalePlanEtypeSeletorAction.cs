@@ -1,10 +1,8 @@
 using System;
 using System.Collections.Generic;
 
-using Carpa.Controls.Client;
 
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Controls.Extensions;
 using Galbenia.Windows.Gaml;
 
 

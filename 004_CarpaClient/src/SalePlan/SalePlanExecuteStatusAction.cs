@@ -1,10 +1,8 @@
 using System;
 using System.Windows.Ink;
 using System.Windows.Media.Animation;
-using Galbenia.Windows.Base;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Controls.Extensions;
 using Galbenia.Windows.Gaml;
 using CarpaClient.Plug;
 using CarpaServer.SalePlan.Proxy;

@@ -2,9 +2,7 @@ namespace CarpaClient.SalePlan
 {
 	using System;
 	using CarpaClient.SalePlan;
-	using Carpa.Client.Infrastructure;
 	using Galbenia.Windows.Controls;
-	using Carpa.XS.Rewrite.Js;
 	public class SalePlanFinishReportForm : Galbenia.Windows.Controls.Form
 	{
 		internal Galbenia.Windows.Controls.DropDownEdit nupname;

@@ -8,7 +8,6 @@ using System.Windows;
 using System.Collections.Generic;
 using System.Windows.Controls;
 using Carpa.Collections;
-using Galbenia.Windows.Controls.Extensions;
 
 namespace CarpaClient.SalePlan
 {

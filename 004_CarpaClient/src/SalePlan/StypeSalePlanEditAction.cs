@@ -7,15 +7,11 @@ using System.Windows;
 using System.Windows.Media.Animation;
 using System.Windows.Controls;
 
-using Galbenia.Serialization.Json;
 using Carpa.Collections;
 using Carpa.Net;
-using Carpa.BaseOcx;
 
 using Galbenia.Windows;
 using Galbenia.Windows.Gaml;
-using Galbenia.Windows.Client;
-using Galbenia.Windows.Server;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using CarpaClient.Plug;

@@ -1,5 +1,4 @@
 using System;
-using Carpa.SLService;
 using Galbenia.Windows.Controls;
 using CarpaClient.Controls;
 

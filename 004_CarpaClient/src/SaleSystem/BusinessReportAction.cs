@@ -9,7 +9,6 @@ using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
 using CarpaClient.Selector;
 
-using CarpaServer.SaleSystem.Service;
 using CarpaServer.SaleSystem.Proxy;
 
 namespace CarpaClient.SaleSystem

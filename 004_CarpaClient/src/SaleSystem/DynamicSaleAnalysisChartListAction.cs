@@ -7,7 +7,6 @@ using Galbenia.Windows;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
-using CarpaServer.SaleSystem.Service;
 using CarpaServer.SaleSystem.Proxy;
 using CarpaClient.Selector;
 namespace CarpaClient.SaleSystem

@@ -4,7 +4,6 @@ using CarpaClient.Account;
 using Carpa;
 using Galbenia.Windows;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Controls.Xaml;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Gaml;
 using Carpa.Net;

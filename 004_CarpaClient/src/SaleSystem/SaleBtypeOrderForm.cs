@@ -6,7 +6,6 @@ namespace CarpaClient.SaleSystem
 	using System.Diagnostics;
 	using Galbenia.Windows.Controls;
 	using Galbenia.Windows.Controls.Primitives;
-	using Carpa.Data;
 	
 	/// <summary>
 	/// Sales order view by unit, with drill-down buttons that move between grid layers.

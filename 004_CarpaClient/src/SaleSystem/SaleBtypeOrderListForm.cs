@@ -6,7 +6,6 @@ namespace CarpaClient.SaleSystem
 	using System.Diagnostics;
 	using Galbenia.Windows.Controls;
 	using Galbenia.Windows.Controls.Primitives;
-	using Carpa.Data;
 	
 	/// <summary>
 	/// Sales order list grouped by unit; __button2 switches to the view grouped by product.

@@ -8,9 +8,7 @@ using Carpa.Net;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
 using Galbenia.Windows.Common;
-using Galbenia.Windows.Controls.XiWa;
 using CarpaServer.SaleSystem.Proxy;
-using CarpaServer.SaleSystem.Data;
 using CarpaClient.Selector;
 
 namespace CarpaClient.SaleSystem

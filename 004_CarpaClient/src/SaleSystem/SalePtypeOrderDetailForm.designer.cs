@@ -9,8 +9,6 @@ namespace CarpaClient.SaleSystem
     using System.Windows.Markup;
     using System.Windows.Media.Animation;
     using Carpa;
-    using Carpa.Data;
-    using Carpa.WebPart;
     using Galbenia.Windows.Controls;
     
     /// <summary>

@@ -6,23 +6,19 @@ using System.Windows.Controls;
 using System.Windows.Documents;
 using System.Windows.Ink;
 using System.Windows.Media.Animation;
-using Carpa.Core;
 using Carpa.Collections;
 using Galbenia.Windows.Common;
 using Carpa.Net;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
-using Galbenia.Windows.Utility;
 
 using CarpaClient.Selector;
 
 using CarpaServer.SaleSystem.Proxy;
-using CarpaClient.BaseArchive.Proxy;
 
 namespace CarpaClient.SaleSystem
 {
     using System.Windows.Controls.Primitives;
-    using Galbenia.Windows.Controls.XiWa;
 	
 	/// <summary>
 	/// SalePtypeOrderListAction页面操作类

@@ -3,22 +3,15 @@ using System.Collections.Generic;
 using System.Collections;
 
 using Carpa;
-using Carpa.Data;
 using Carpa.Collections;
-using Carpa.Controls;
 using Galbenia.Common;
-using Carpa.Data.XPO;
-using Carpa.Data.DynamicVariable;
 using Carpa.Net;
 using Galbenia.Windows;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Services;
 
 using CarpaServer;
 using CarpaServer.SaleSystem.Proxy;
-using XWeb.Core.Common;
-using XFrame.Core.Enumerations;
 using CarpaClient.Selector ;
 namespace CarpaClient.SaleSystem
 {

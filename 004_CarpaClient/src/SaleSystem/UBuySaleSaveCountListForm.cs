@@ -1,10 +1,6 @@
 using Carpa.Silverlight;
-using Carpa.Diagnostics;
-using Carpa.DataBinding;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Controls.Extensions;
 using Galbenia.Windows.Controls.Primitives;
-using Carpa.BaseOcx;
 namespace CarpaClient.SaleSystem
 {
     #region UBuySaleSaveCountListForm

@@ -5,7 +5,6 @@ namespace CarpaClient.SaleSystem
     using System.Windows;
     using System.Windows.Ink;
     using System.Windows.Media.Animation;
-    using Carpa.BaseOcx;
     using Galbenia.Windows.Controls;
     using Galbenia.Windows.Controls.Primitives;
     

@@ -9,7 +9,6 @@ using Galbenia.Windows;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Gaml;
 using Galbenia.Windows.Controls;
-using CarpaClient.Controls.Fields;
 using MessageBox = Galbenia.Windows.Common.MessageBox;
 
 namespace CarpaClient.SaleSystem

@@ -4,33 +4,10 @@ using System.Windows.Browser;
 using System.Windows.Controls.Primitives;
 using System.Windows.Ink;
 using System.Windows.Media.Animation;
-using Carpa.Cascades;
-using Carpa.CaseUI;
-using Carpa.Data;
-using Carpa.Data.Query;
-using Carpa.Resolvers;
-using Carpa.Resolvers.Binders;
-using Carpa.StandardActions;
-using Carpa.Utility;
-using Carpa.Widgets;
-using Carpa.Widgets.ActiveQuery;
-using Carpa.Widgets.Data;
-using Galbenia.Windows.Extensions;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Controls.Sugar;
 using CarpaClient.Common;
 using CarpaClient.Controls;
-using CarpaClient.Controls.HupXml;
-using FzDrp.Client;
 using Carpa;
-using Carpa.Data.Xml;
-using Carpa.Xml;
-    using Carpa.StandardActions;
-    using Carpa.Widgets.ActiveQuery;
-    using Carpa.Widgets.Data;
-    using Carpa.Data;
-    using FzDrp.Client;
-    using Carpa.Utility;
 
 namespace CarpaClient.SaleSystem
 {

@@ -1,7 +1,6 @@
 namespace CarpaClient.SaleSystem
 {
     using System;
-    using Carpa.BaseOcx;
     using Galbenia.Windows.Controls;
 
     /// <summary>

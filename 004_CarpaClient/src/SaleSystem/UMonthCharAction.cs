@@ -6,7 +6,6 @@ using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
 using CarpaServer.SaleSystem.Proxy;
 using Carpa.Collections;
-using Galbenia.Windows.Controls.Extensions;
 using CarpaClient.Selector;
 
 namespace CarpaClient.SaleSystem

@@ -2,9 +2,7 @@ namespace CarpaClient.SaleSystem
 {
 	using System;
 	using CarpaClient.SaleSystem;
-	using Carpa.Client.Infrastructure;
 	using Galbenia.Windows.Controls;
-	using Carpa.XS.Rewrite.Js;
 	public class UMonthCharForm : Galbenia.Windows.Controls.Form
 	{
 		internal Galbenia.Windows.Controls.Chart chart;

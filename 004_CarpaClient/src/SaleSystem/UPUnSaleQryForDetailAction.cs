@@ -6,7 +6,6 @@ using Carpa.Collections;
 using CarpaClient.Selector;
 using Galbenia.Windows;
 using Galbenia.Windows.Gaml;
-using Galbenia.Windows.Controls.Extensions;
 using System.Windows.Controls;
 using Galbenia.Windows.Common;
 

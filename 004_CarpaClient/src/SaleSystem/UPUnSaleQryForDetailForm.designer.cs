@@ -9,10 +9,6 @@ namespace CarpaClient.SaleSystem
     using System.Windows.Markup;
     using System.Windows.Media.Animation;
     using Carpa;
-    using Carpa.Action;
-    using Carpa.Client.UI;
-    using Carpa.Data;
-    using Carpa.Resource;
     using Galbenia.Windows.Controls;
     
     /// <summary>

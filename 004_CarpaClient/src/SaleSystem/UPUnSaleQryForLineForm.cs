@@ -1,5 +1,4 @@
 using System;
-using CarpaClient.QueryCenter;
 namespace CarpaClient.SaleSystem {
     /// <summary>
     /// Unsold product query form with eight numbered selector slots, each sOtype paired with an

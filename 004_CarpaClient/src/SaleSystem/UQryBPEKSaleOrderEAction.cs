@@ -1,13 +1,10 @@
 using System;
 using Galbenia.Windows.Controls;
 using Carpa.Collections;
-using Carpa.Miscellaneous;
 using System.Windows.Controls;
-using Carpa.Core;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Gaml;
 using CarpaClient.Selector;
-using Carpa.DB;
 
 namespace CarpaClient.SaleSystem
 {

@@ -6,9 +6,7 @@ using CarpaClient.Selector;
 using Galbenia.Windows;
 using CarpaServer.SaleSystem.Proxy;
 using CarpaClient.vch;
-using CarpaClient.BaseData;
 using System.Windows.Controls;
-using Galbenia.Windows.Tree;
 
 namespace CarpaClient.SaleSystem
 {

@@ -3,19 +3,15 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Ink;
 using System.Windows.Media.Animation;
-using Carpa.Core;
 using Carpa.Collections;
 using Galbenia.Windows.Common;
 using Carpa.Net;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
-using Galbenia.Windows.Utility;
 
 using CarpaClient.Selector;
 
 using CarpaServer.SaleSystem.Proxy;
-using Galbenia.Windows.Controls.XiWa;
-using CarpaClient.Util;
 namespace CarpaClient.SaleSystem
 {
     /// <summary>

@@ -1,5 +1,4 @@
 using System;
-using CarpaClient.QueryCenter;
 
 namespace CarpaClient.SaleSystem {
     /// <summary>

@@ -4,7 +4,6 @@ using Galbenia.Windows.Controls;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Gaml;
 using Carpa.Net;
-using Carpa.Data;
 using CarpaClient;
 using CarpaClient.Selector;
 using CarpaClient.Controls;

@@ -2,9 +2,7 @@ namespace CarpaClient.SaleSystem
 {
 	using System;
 	using CarpaClient.SaleSystem;
-	using Carpa.Client.Infrastructure;
 	using Galbenia.Windows.Controls;
-	using Carpa.XS.Rewrite.Js;
 	public class UQrySaleListBForm : Galbenia.Windows.Controls.Form
 	{
 		internal Galbenia.Windows.Controls.XWGrid grid;

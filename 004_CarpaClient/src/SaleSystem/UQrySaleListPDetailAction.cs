@@ -5,9 +5,7 @@ using Galbenia.Windows;
 using Galbenia.Windows.Controls;
 using Carpa.Net;
 using CarpaServer.SaleSystem.Proxy;
-using CarpaClient.Reports;
 using CarpaClient.Controls;
-using CarpaClient.XtSystem.Controls;
 using Galbenia.Windows.Gaml;
 
 

@@ -4,17 +4,13 @@ namespace CarpaClient.SaleSystem
     using Carpa.Collections;
     using System;
     using Galbenia.Windows;
-    using Galbenia.Windows.Aero;
     using Galbenia.Windows.Controls;
-    using Galbenia.Windows.Controls.Behaviors;
-    using Galbenia.Windows.Extensions;
     using System.Diagnostics;
     using System.Windows;
     using System.Windows.Browser;
     using System.Windows.Interop;
     using System.Windows.Markup;
     using System.Windows.Resources;
-    using Galbenia.Serialization.Json;
 
     /// <summary>
     /// Sales detail view. It has no query button, so the grid content is set up by the action. The

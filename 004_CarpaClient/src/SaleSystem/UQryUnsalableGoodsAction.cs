@@ -3,7 +3,6 @@ using Galbenia.Windows.Controls;
 using Carpa.Collections;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Gaml;
-using Carpa.DB;
 using CarpaClient.Selector;
 using CarpaServer.SaleSystem.Proxy;
 using Carpa.Net;

@@ -9,9 +9,6 @@ namespace CarpaClient.SaleSystem
     using System.Windows.Markup;
     using System.Windows.Media.Animation;
     using Carpa;
-    using Carpa.Action;
-    using Carpa.Data;
-    using Carpa.Resource;
     using Galbenia.Windows.Controls;
     
     /// <summary>

@@ -1,5 +1,4 @@
 using System;
-using CarpaClient.QueryCenter;
 namespace CarpaClient.SaleSystem {
     /// <summary>
     /// Daily sales statistics form; the action reads Branch and sKtype when doStat runs.

@@ -2,14 +2,11 @@ using System;
 using System.ServiceModel.DomainServices.Client;
 using System.Windows.Controls;
 using Carpa.Collections;
-using Carpa.Reflection;
-using Carpa.ServiceModel.DomainServices.Client;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
 using CarpaServer.SaleSystem.Proxy;
 using CarpaClient;
-using FzDrp.Client;
 using CarpaClient.SysUtils;
 using CarpaClient.Selector;
 namespace CarpaClient.SaleSystem

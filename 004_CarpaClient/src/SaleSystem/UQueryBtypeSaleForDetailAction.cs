@@ -2,8 +2,6 @@ using System;
 using System.ServiceModel.DomainServices.Client;
 using System.Windows.Controls;
 using Carpa.Collections;
-using Carpa.Reflection;
-using Carpa.ServiceModel.DomainServices.Client;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;

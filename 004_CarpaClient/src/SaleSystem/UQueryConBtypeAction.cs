@@ -5,9 +5,6 @@ using  Galbenia.Windows.Controls;
 using  Galbenia.Windows.Common;
 using  Galbenia.Windows.Gaml;
 using  Carpa.Collections;
-using  Galbenia.Windows.Proxy;
-using  Galbenia.Windows.Actions;
-using  Galbenia.Windows.Rpt;
 ///<summary>
 ///类名：配套统计分析2
 ///</summary>

@@ -1,7 +1,5 @@
 using System;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Controls.Extensions;
-using CarpaClient.ProxyCalc;
 
 namespace CarpaClient.SaleSystem
 {

@@ -4,7 +4,6 @@ using Galbenia.Windows.Controls;
 using Carpa.Collections;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Gaml;
-using Carpa.Utility;
 using CarpaClient.Selector;
 
 namespace CarpaClient.SaleSystem

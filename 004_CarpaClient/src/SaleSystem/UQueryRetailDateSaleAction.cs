@@ -6,11 +6,7 @@ using  Galbenia.Windows.Common;
 using  Galbenia.Windows.Gaml;
 using  Carpa.Collections;
 using  System.Data;
-using  Galbenia.Windows.Proxy;
-using  Galbenia.Windows.Actions;
-using  Galbenia.Windows.Rpt;
 using CarpaClient.Selector;
-using Galbenia.Windows.Controls.XiWa;
 using MessageBox = Galbenia.Windows.Common.MessageBox;
 ///<summary>
 ///类名：每日零售统计查询

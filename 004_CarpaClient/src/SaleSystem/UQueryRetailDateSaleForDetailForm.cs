@@ -6,7 +6,6 @@ using System.Windows.Ink;
 using System.Windows.Media.Animation;
 using CarpaServer.Stock.Proxy;
 using CarpaServer.Proxy;
-using Proxy.CarpaServer.PriceCalculateType;
 namespace CarpaClient.SaleSystem
 {
     /// <summary>

@@ -3,7 +3,6 @@ using System.Windows.Controls;
 using Carpa.Collections;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Controls.XiWa;
 using Galbenia.Windows.Gaml;
 using CarpaClient.Selector;
 using CarpaServer.SaleSystem.Proxy;

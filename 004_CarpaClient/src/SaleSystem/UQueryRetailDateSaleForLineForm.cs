@@ -1,5 +1,4 @@
 using System;
-using CarpaClient.QueryCenter;
 namespace CarpaClient.SaleSystem {
     /// <summary>
     /// Retail date sales form; BranchGroup is a panel, not a selector, so branch input is grouped

@@ -4,7 +4,6 @@ using Carpa.Collections;
 using Galbenia.Windows.Controls;
 using System;
 using Galbenia.Windows.Common;
-using Galbenia.XiWa.Business;
 using CarpaClient.Selector;
 using CarpaClient.vch;
 

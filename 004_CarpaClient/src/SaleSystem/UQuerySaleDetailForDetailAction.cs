@@ -9,7 +9,6 @@ using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Controls.Primitives;
 using Galbenia.Windows.Gaml;
-using Galbenia.Windows.Web;
 using CarpaClient.Common;
 using CarpaClient.Controls;
 using CarpaClient.vch;

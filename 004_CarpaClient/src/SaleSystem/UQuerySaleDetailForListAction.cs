@@ -10,7 +10,6 @@ using Galbenia.Windows.Common;
 using Galbenia.Windows.Gaml;
 using Galbenia.Windows.Controls;
 using CarpaClient.vch;
-using CarpaClient.Operator;
 using CarpaClient.Selector;
 using MessageBox = Galbenia.Windows.Common.MessageBox;
 namespace CarpaClient.SaleSystem

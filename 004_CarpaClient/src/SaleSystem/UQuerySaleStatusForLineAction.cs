@@ -7,7 +7,6 @@ using Galbenia.Windows;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
-using Galbenia.Windows.ReportFilter;
 using CarpaClient.Selector;
 
 using CarpaServer.SaleSystem.Proxy;

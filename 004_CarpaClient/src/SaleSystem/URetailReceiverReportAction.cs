@@ -7,7 +7,6 @@ using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Controls.Primitives;
 using Galbenia.Windows.Gaml;
-using Galbenia.Windows.Web;
 using CarpaClient.Common;
 using CarpaClient.Controls;
 using CarpaServer.SaleSystem.Proxy;

@@ -5,7 +5,6 @@ using System.Windows.Controls;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Common;
 using Carpa.Net;
-using Carpa.Data;
 using Carpa.Collections;
 using CarpaClient.Selector;
 using CarpaClient.Controls;

@@ -10,14 +10,9 @@ using Carpa;
 using Carpa.Collections;
 using Carpa.Net;
 using Galbenia.Windows.Gaml;
-using Galbenia.Windows.GamlSys;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Controls.XiWa;
 
-using Galbenia.Windows.Controls.Extensions.Border;
-using Galbenia.Windows.Controls.Extensions;
-using FzDrp.Client.Applications.DataProcess;
 using CarpaServer.SaleSystem;
 using CarpaServer.SaleSystem.Proxy;
 using CarpaClient.Selector;

@@ -7,13 +7,8 @@ using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
 using Carpa.Net;
 using CarpaClient.Common;
-using CarpaClient.Config;
 using CarpaServer.SaleSystem.Proxy;
-using CarpaClient.Odqc;
 using CarpaClient.Selector;
-using CarpaClient.ArrivalSystem;
-using CarpaClient.BuySystem;
-using FzDrp;
 namespace CarpaClient.SaleSystem
 {
     /// <summary>

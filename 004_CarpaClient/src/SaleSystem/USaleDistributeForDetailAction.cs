@@ -8,7 +8,6 @@ using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
 using CarpaClient.Selector;
-using CarpaClient.XtSystem.Proxy;
 
 using CarpaServer.SaleSystem.Proxy;
 using CarpaClient.Controls;

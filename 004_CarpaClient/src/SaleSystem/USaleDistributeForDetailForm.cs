@@ -12,11 +12,9 @@ namespace CarpaClient.SaleSystem
 	using System.Windows.Resources;
 	using System.Windows.Threading;
 	using Carpa;
-	using Carpa.Controls;
 	using Galbenia.Windows;
 	using Galbenia.Windows.Controls;
 	using Galbenia.Windows.Controls.Primitives;
-	using Galbenia.Windows.Interactivity;
 
 	/// <summary>
 	/// Sales distribution screen: filters, a paged grid and two buttons, all wired to

@@ -5,7 +5,6 @@ using CarpaServer.SaleSystem;
 using Galbenia.Windows.Gaml;
 using Galbenia.Windows.Controls;
 using Carpa.Collections;
-using ICW.Dialogs;
 using Carpa.Net;
 using Galbenia.Windows.Common;
 using CarpaServer.SaleSystem.Proxy;

@@ -1,8 +1,6 @@
 using System.ServiceModel.DomainServices.Client;
 using System.Windows.Controls;
 using Carpa.Collections;
-using Carpa.Reflection;
-using Carpa.ServiceModel.DomainServices.Client;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;

@@ -12,11 +12,9 @@ namespace CarpaClient.SaleSystem
 	using System.Windows.Resources;
 	using System.Windows.Threading;
 	using Carpa;
-	using Carpa.Controls;
 	using Galbenia.Windows;
 	using Galbenia.Windows.Controls;
 	using Galbenia.Windows.Controls.Primitives;
-	using Galbenia.Windows.Interactivity;
 
 	/// <summary>
 	/// Grid-only detail screen; nothing is wired here, so all behaviour comes from the grid markup

@@ -3,7 +3,6 @@ namespace SelneFen
     using System;
     using Carpa.Collections;
     using Galbenia.Windows.Gaml;
-    using SelneFenScheme.Service;
     using SelneFen;
     using SelneFen;
     using Galbenia.Windows.Controls;

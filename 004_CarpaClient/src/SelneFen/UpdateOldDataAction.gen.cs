@@ -5,7 +5,6 @@ namespace SelneFen
 {
     using Carpa.Collections;
     using Galbenia.Windows.Gaml;
-    using SelneFenScheme.Service;
     using SelneFen;
     using SelneFen;
     using Galbenia.Windows.Controls;

@@ -11,7 +11,6 @@ using Galbenia.Windows.Gaml;
 using CarpaServer.Serial.Proxy;
 using Galbenia.Common;
 using CarpaClient.Plug;
-using CarpaClient.Storage;
 
 namespace CarpaClient.Serial
 {

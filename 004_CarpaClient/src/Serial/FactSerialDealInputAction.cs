@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Windows.Controls;
-using Carpa.Data;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
@@ -9,7 +8,6 @@ using CarpaServer.Serial.Proxy;
 using Galbenia.Common;
 using Carpa.Collections;
 using System.Data;
-using CarpaClient.Windows;
 
 namespace CarpaClient.Serial
 {

@@ -3,16 +3,13 @@ using System.Windows;
 using System.Windows.Ink;
 using System.Windows.Media.Animation;
 using Carpa.Collections;
-using Carpa.Data;
 using Galbenia.Serialization;
 using CarpaServer;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Common;
-using Galbenia.Windows.Controls.Extensions;
 using Galbenia.Windows.Gaml;
 using CarpaServer.Serial;
 using CarpaServer.Serial.Proxy;
-using CarpaServer.Users;
 using CarpaClient.Plug;
 
 namespace CarpaClient.Serial {

@@ -4,7 +4,6 @@ using System.Collections;
 using System.Linq;
 using Galbenia.Windows.Gaml;
 using Galbenia.Windows.Controls;
-using CarpaClient.Func;
 using CarpaServer.Serial.Proxy;
 using Carpa.Collections;
 

@@ -2,8 +2,6 @@ using System;
 using Carpa.Collections;
 using Galbenia.Common;
 using Galbenia.Windows.Gaml;
-using Carpa.Data;
-using Carpa.Reflection;
 using Carpa.Net;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;

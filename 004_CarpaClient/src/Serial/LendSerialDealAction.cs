@@ -1,7 +1,6 @@
 using Carpa.Collections;
 using Carpa.Net;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Controls.Extensions;
 using Galbenia.Windows.Gaml;
 using CarpaClient.Plug;
 using CarpaServer.Serial.Proxy;

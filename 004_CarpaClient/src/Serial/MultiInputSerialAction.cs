@@ -5,18 +5,12 @@ using Carpa;
 using Galbenia.Common;
 using Carpa.Collections;
 using Galbenia.Windows.Gaml;
-using Galbenia.Windows.Gaml.Data;
 using Galbenia.Windows.Controls;
 using Carpa.Net;
 using Galbenia.Windows.Common;
-using Carpa.Data;
 using CarpaServer;
-using CarpaClient.ArchSku;
 using CarpaClient.Utils;
 using CarpaServer.Serial.Proxy;
-using CarpaServer.PriceAdjust.Proxy;
-using CarpaClient.PriceAdjust;
-using CarpaClient.PriceAdjust.Single;
 using CarpaClient.Plug;
 using CarpaClient.Vch;
 

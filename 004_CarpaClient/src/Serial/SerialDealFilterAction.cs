@@ -5,7 +5,6 @@ namespace CarpaClient.Serial
 	using Galbenia.Windows.Controls;
 	using Carpa.Collections;
 	using Galbenia.Windows.Gaml;
-	using Carpa.Serializations;
 	using CarpaClient.Plug;
 	using CarpaServer.Serial.Proxy;
 	public class SerialDealFilterAction : PageAction<SerialDealFilterForm, SerialDealFilterServiceProxy>

@@ -1,15 +1,12 @@
 using System;
 using Galbenia.Common;
-using Carpa.Data.Model;
 using Carpa.Net;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Gaml;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Controls.DataForm;
 using CarpaServer.Serial.Proxy;
 using Carpa.Collections;
 using CarpaClient.Common;
-using CarpaClient.Carpa.Common;
 using System.Windows.Controls;
 using CarpaClient.Plug;
 

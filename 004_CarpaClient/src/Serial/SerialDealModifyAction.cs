@@ -4,7 +4,6 @@ namespace CarpaClient.Serial
     using Galbenia.Common;
     using Galbenia.Windows.Common;
     using Galbenia.Windows.Gaml;
-    using CarpaClient.Sales;
     using System;
     using System.Windows.Automation;
     using System.Windows.Controls;

@@ -5,8 +5,6 @@ using System.Collections;
 using Carpa.Collections;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Common;
-using Galbenia.Windows.Events;
-using Galbenia.Windows.ViewModels;
 using CarpaClient.Vch;
 using CarpaClient.Service;
 using CarpaServer.Serial.Proxy;

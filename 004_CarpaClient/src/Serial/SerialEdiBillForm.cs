@@ -4,7 +4,6 @@ using System.Windows.Controls;
 using System.Windows.Documents;
 using System.Windows.Ink;
 using System.Windows.Media.Animation;
-using CarpaClient.Windows;
 using Galbenia.Windows.Controls;
 namespace CarpaClient.Serial
 {

@@ -9,12 +9,8 @@ using Carpa.Collections;
 using System.Collections.Generic;
 using CarpaServer.Serial.Proxy;
 using CarpaServer.Common.Proxy;
-using MSDimension;
-using Galbenia.Windows.Context;
-using Galbenia.Windows.Assist.CompositeFilter;
 using System.Collections;
 using CarpaClient.Common;
-using Galbenia.Windows.Assist;
 using Galbenia.Windows.Gaml;
 using CarpaClient.Utils;
 

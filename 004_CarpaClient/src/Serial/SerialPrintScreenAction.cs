@@ -2,7 +2,6 @@ using System;
 using System.Windows;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
-using CarpaServer.Common.Utils;
 using Carpa.Collections;
 
 namespace CarpaClient.Serial

@@ -3,15 +3,11 @@ using System.Windows;
 using System.Windows.Ink;
 using System.Windows.Media.Animation;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Controls.Extensions;
 using Carpa.Silverlight;
 using Carpa.Silverlight.Framework;
-using CarpaClient.Server;
 using System.Windows.Controls.Primitives;
 using CarpaClient.Controls;
 using CarpaClient.Common;
-using CarpaClient.Framework;
-using CarpaClient.Proxy;
 using CarpaClient.Utils;
 
 

@@ -5,7 +5,6 @@ using System.Linq;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows;
 using Galbenia.Windows.Gaml;
-using Carpa.Proxy;
 using Carpa.Collections;
 using Galbenia.Windows.Common;
 

@@ -9,7 +9,6 @@ using Carpa.Collections;
 using CarpaServer.Service.Proxy;
 using CarpaServer.Stock.Proxy;
 using CarpaServer.Base.Proxy;
-using CarpaServer.Param.Proxy;
 using Galbenia.Common;
 using CarpaClient.Stock;
 using Galbenia.Windows.Common;

@@ -6,7 +6,6 @@ namespace CarpaClient.Service
     using System.Windows.Ink;
     using System.Windows.Media.Animation;
     using System.Windows.Resources;
-    using Carpa.Proxy;
     /// <summary>
     /// 建账窗口
     /// </summary>

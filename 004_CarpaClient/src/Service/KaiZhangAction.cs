@@ -5,8 +5,6 @@ using System.Windows.Controls;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
-using CarpaServer.System.Proxy;
-using CarpaServer.Table.Proxy;
 using Galbenia.Windows;
 using Carpa.Collections;
 using Carpa.Net;

@@ -3,7 +3,6 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Ink;
 using System.Windows.Media.Animation;
-using Carpa.Soa.Client.Proxy;
 using Galbenia.Windows.Controls;
 using CarpaClient.Common;
 using CarpaServer.Proxy;

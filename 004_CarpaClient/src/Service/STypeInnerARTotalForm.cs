@@ -6,7 +6,6 @@ using Galbenia.Windows.Controls;
 using Carpa.Silverlight;
 using Carpa.Silverlight.Framework;
 using CarpaClient.Common;
-using CarpaClient.Proxy;
 using CarpaClient.Utils;
 using CarpaClient.Controls;
 

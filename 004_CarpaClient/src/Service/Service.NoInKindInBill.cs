@@ -8,7 +8,6 @@ using Carpa.Silverlight.Framework;
 using System.Windows.Controls.Primitives;
 using CarpaClient.Controls;
 using CarpaClient.Common;
-using CarpaClient.Proxy;
 using CarpaClient.Utils;
 
 

@@ -1,7 +1,6 @@
 using System;
 using System.Windows;
 using System.Windows.Browser;     
-using CarpaClient.Service.Proxy;
 using Galbenia.Windows.Controls;
 
 namespace CarpaClient.Service

@@ -8,7 +8,6 @@ using Carpa.Silverlight;
 using Galbenia.Windows.Gaml;
 using Carpa.Collections;
 using CarpaServer.Service.Proxy;
-using CarpaServer.Param.Proxy;
 using Galbenia.Common;
 using Galbenia.Windows.Common;
 using CarpaClient.Base;

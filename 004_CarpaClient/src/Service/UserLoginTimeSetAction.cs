@@ -6,8 +6,6 @@ using Carpa.Collections;
 using Carpa.Net;
 using CarpaServer.Service;
 using CarpaServer.Service.Proxy;
-using CarpaServer.Basic.Proxy;
-using CarpaServer.Busi.Proxy;
 
 namespace CarpaClient.Service
 {

@@ -2,7 +2,6 @@ using System;
 using System.Windows;
 using System.Windows.Browser;
 using Galbenia.Windows.Controls;
-using CarpaClient.Service.Proxy;
 
 namespace CarpaClient.Service
 {

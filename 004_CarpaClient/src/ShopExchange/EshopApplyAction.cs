@@ -2,12 +2,9 @@ using System;
 using Galbenia.Windows.Controls;
 using CarpaClient.Plug;
 using CarpaServer.ShopExchange.Proxy;
-using CarpaClient.QP.Energy;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Ink;
-using CarpaClient.QP.Regola;
-using CarpaServer.QP.Regola.Proxy;
 using Galbenia.Windows.Gaml;
 
 namespace CarpaClient.ShopExchange

@@ -1,11 +1,9 @@
 using System;
-using Galbenia.Windows.GUI;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows;
 using Galbenia.Windows.Gaml;
 using CarpaClient.Plug;
 using Carpa.Collections;
-using Carpa.Data;
 using CarpaClient;
 using Galbenia.Common;
 using Carpa.Net;

@@ -1,10 +1,8 @@
 using System;
-using Carpa.SilverlightExtension;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
 using CarpaServer.ShopExchange.Proxy;
 using CarpaClient.Plug;
-using Galbenia.Windows.Controls.Helper;
 
 namespace CarpaClient.ShopExchange
 {

@@ -2,17 +2,13 @@ using System;
 using System.Collections.Generic;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
-using Galbenia.Windows.Common.Dialogs;
 using Galbenia.Windows.Common;
 using Carpa.Collections;
 using Carpa.Net;
-using Carpa.Json;
 using CarpaClient.Common;
-using CarpaClient.Common.A8.ErpSynchr;
 using CarpaClient.Plug;
 using CarpaServer.ShopExchange;
 using CarpaServer.ShopExchange.Proxy;
-using CarpaClient.Extensions;
 using CommonAttribute;
 
 namespace CarpaClient.ShopExchange

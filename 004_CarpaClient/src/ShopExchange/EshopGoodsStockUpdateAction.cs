@@ -9,7 +9,6 @@ using CarpaServer.ShopExchange.Proxy;
 using CarpaClient.Plug;
 using Galbenia.Windows.Common;
 using Carpa.Net;
-using Carpa.RefObject;
 
 namespace CarpaClient.ShopExchange
 {

@@ -2,15 +2,8 @@ using System;
 using Galbenia.Windows.Controls;
 using System.Windows;           
 using Carpa.Silverlight.Framework;    
-using Carpa.ApplicationModules;
-using Carpa.Validations;
-using Carpa.Core;
-using Carpa.Core.Session;
-using Carpa.Core.ExpressionEngine;
-using Carpa.Utils;
 using System.Windows.Controls;
 using System.Windows.Browser;
-using Scheduler;
 
 namespace CarpaClient.ShopExchange
 {

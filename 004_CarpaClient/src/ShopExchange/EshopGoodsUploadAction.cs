@@ -2,7 +2,6 @@ using System;
 using System.Windows;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
-using Carpa.Utils;
 using CommonAttribute;
 using Galbenia.Windows.Common;
 using Carpa.Collections;

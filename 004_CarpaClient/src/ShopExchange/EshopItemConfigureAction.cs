@@ -1,19 +1,11 @@
 using System;
 using System.Windows.Controls;
 using Carpa.Collections;
-using Carpa.CriteriaHelper;
-using Carpa.Flash.Utils;
-using Carpa.ModalAction;
 using Carpa.Net;
 using Carpa.Silverlight;
-using Carpa.Silverlight.MVC;
 using Galbenia.Windows.Common;
-using Galbenia.Windows.Component.ModalAction;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
-using Galbenia.Windows.Gaml.Grammar;
-using Galbenia.Windows.Gaml.Service;
-using Silverlight.Action;
 using CarpaClient.Common;
 
 

@@ -1,6 +1,5 @@
 using System;
 
-using Carpa.Controls.Client;
 
 using Galbenia.Windows.Controls;
 using Carpa.Net;

@@ -3,11 +3,7 @@ using System.Windows;
 using System.Windows.Ink;
 using System.Windows.Media.Animation;
 using CarpaClient.Sale;
-using Carpa.Aide;
 using Galbenia.Windows.Controls;
-using Carpa.IoC;
-using Carpa.Client.Core.Service;
-using Galbenia.Windows.Controls.Extensions;
 namespace CarpaClient.ShopExchange
 {
 	/// <summary>

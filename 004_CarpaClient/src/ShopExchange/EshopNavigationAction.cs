@@ -4,7 +4,6 @@ using Carpa.Net;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
-using Galbenia.Windows.Common.Imp;
 using CarpaClient.Common;
 using CarpaServer.ShopExchange.Proxy;
 

@@ -4,8 +4,6 @@ using System.Windows.Ink;
 using System.Windows.Media.Animation;
 using Galbenia.Windows.Controls;
 using Carpa.Silverlight;
-using CarpaClient.CarpaClientService;
-using CarpaClient.Client;
 
 namespace CarpaClient.ShopExchange
 {

@@ -11,7 +11,6 @@ namespace CarpaClient.ShopExchange
     using System.Collections.Generic;
 
     using Carpa.Collections;	
-    using Carpa.Configuration;
     using Galbenia.Windows;
     using Galbenia.Windows.Common;
     using Galbenia.Windows.Controls;

@@ -4,12 +4,9 @@ using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
 using Carpa.Collections;
-using Carpa.Lang;
 using CarpaClient.Common;
 using CarpaServer.ShopExchange;
 using CarpaServer.ShopExchange.Proxy;
-using Carpa.Validation;
-using CarpaClient.Common.Dialogs;
 
 namespace CarpaClient.ShopExchange
 {

@@ -3,7 +3,6 @@ using Galbenia.Windows.Gaml;
 using Galbenia.Windows.Common;
 using Carpa.Collections;
 using Carpa.Net;
-using Carpa.Json;
 using CarpaServer.ShopExchange;
 using CarpaServer.ShopExchange.Proxy;
 

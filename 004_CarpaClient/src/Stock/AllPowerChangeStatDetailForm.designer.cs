@@ -9,11 +9,7 @@ namespace CarpaClient.Stock
     using System.Windows.Markup;
     using System.Windows.Media.Animation;
     using Carpa;
-    using Carpa.Action;
-    using Carpa.Data;
-    using Carpa.Resource;
     using Galbenia.Windows.Controls;
-    using Carpa.WebPart;
     
     /// <summary>
     /// 类CarpaClient.Stock.AllPowerChangeStatDetailForm 的摘要说明。

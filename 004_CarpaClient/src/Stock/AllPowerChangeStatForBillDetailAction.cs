@@ -1,12 +1,7 @@
 using System;
 using System.Windows.Controls;
 using Carpa.Collections;
-using Carpa.UI.Generic;
-using Carpa.Utils;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Controls.Extensions;
-using Galbenia.Windows.DynamicApp;
-using Galbenia.Windows.Data;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Gaml;
 using CarpaClient.Controls;

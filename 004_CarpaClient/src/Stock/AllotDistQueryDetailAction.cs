@@ -1,11 +1,8 @@
 using System;
 using Carpa.Collections;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Controls.Xiwa.Tools;
 using Galbenia.Windows.Gaml;
-using Galbenia.Windows.Skin;
 using Galbenia.Windows.Common;
-using Galbenia.Windows.Controls.Toolkit;
 using Carpa.Net;
 
 namespace CarpaClient.Stock

@@ -2,7 +2,6 @@ using System;
 using System.Windows;
 using System.Windows.Controls;
 using CarpaClient.Controls;
-using CarpaClient.Proxy;
 using Galbenia.Windows.Controls;
 using CarpaClient.Utils;
 

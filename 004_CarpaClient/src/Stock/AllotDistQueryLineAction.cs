@@ -4,12 +4,9 @@ using System.Windows;
 using System.Windows.Resources;
 using Carpa.Collections;
 using Carpa.Net;
-using Carpa.Reflection;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Controls.Extensions;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Gaml;
-using Galbenia.Windows.Shell;
 using Galbenia.Windows.Controls.Primitives;
 using CarpaClient.Plug;
 

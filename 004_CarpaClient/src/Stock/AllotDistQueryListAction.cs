@@ -5,7 +5,6 @@ using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
 using Galbenia.Windows.Common;
 using Carpa.Collections;
-using Galbenia.Windows.Security;
 using Carpa.Net;
 using CommonAttribute;
 using CarpaClient.Plug;

@@ -1,9 +1,7 @@
 namespace CarpaClient.Stock
 {
     using Galbenia.Windows.Controls;
-    using CarpaClient.Properties;
     using System.IO.IsolatedStorage;
-    using Galbenia.Windows.Controls.Extensions;
     using CarpaClient.Stock;
     using CarpaClient.Utils;
     using System;

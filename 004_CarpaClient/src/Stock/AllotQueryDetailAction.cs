@@ -1,15 +1,10 @@
 using System;
-using Carpa.AsynchronousIO.CommonParameters;
 using Carpa.Collections;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
 using CarpaServer.Stock.Proxy;
-using Galbenia.Windows.AppFrame;
-using Galbenia.Windows.Configuration;
-using Galbenia.Windows.Data.Printing;
 using CarpaClient.Plug;
-using CarpaClient.ServiceProxy;
 using Galbenia.Windows;
 
 namespace CarpaClient.Stock

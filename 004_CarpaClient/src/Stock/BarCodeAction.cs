@@ -1,19 +1,14 @@
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Controls.DataModel;
-using Galbenia.Windows.Controls.Extensions;
-using Carpa.Data;
 using Galbenia.Windows.Gaml;
 using Carpa.Collections;
 using System;
 using Galbenia.Web;
 using Carpa.Net;
-using CarpaClient.Stock.DataModel;
 using CarpaClient.Common;
 using CarpaClient.Plug;
 using System.ComponentModel.Composition;
 using CarpaServer.Stock.Proxy;
-using CarpaClient.Base.DataModel;
 
 namespace CarpaClient.Stock
 {

@@ -4,8 +4,6 @@ using Carpa.Collections;
 using Galbenia.Windows.Gaml;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Common;
-using Galbenia.Windows.Core;
-using Galbenia.Windows.Font;
 namespace CarpaClient.Stock
 {
     public class BarCodeRelevanceAction : ReportBasePager<BarCodeRelevanceForm, CarpaServer.Stock.Proxy.BarCodeRelevanceServiceProxy>

@@ -4,9 +4,7 @@ using System.Windows.Controls;
 using System.Windows.Ink;
 using System.Windows.Media.Animation;
 using Galbenia.Windows.Controls;
-using Carpa.Proxy;
 using CarpaClient.Controls;
-using CarpaClient.CarpaModule;
 
 namespace CarpaClient.Stock
 {

@@ -5,11 +5,6 @@ namespace CarpaClient.Stock {
     using System.Windows.Media.Animation;
     using CarpaClient.Controls;
     using Galbenia.Windows.Controls;
-    using Beetle.Sl;
-    using Beetle.Sl.Utils;
-    using CarpaClient.Proxy.CarpaServer;
-    using CarpaClient.UserControls;
-    using CarpaClient.Control;
     using System.ComponentModel;
     
     

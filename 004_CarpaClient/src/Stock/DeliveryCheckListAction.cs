@@ -2,7 +2,6 @@ using Carpa.Collections;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
-using Carpa.Data;
 using CarpaClient.Plug;
 using CarpaServer.Stock.Proxy;
 

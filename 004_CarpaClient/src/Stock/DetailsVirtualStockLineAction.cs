@@ -1,6 +1,5 @@
 using System;
 
-using Carpa.Data;
 using Galbenia.Windows;
 using Galbenia.Windows.Gaml;
 using Galbenia.Windows.Controls;

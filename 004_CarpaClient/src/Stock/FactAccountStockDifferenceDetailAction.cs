@@ -1,23 +1,13 @@
 using System;
 
 using Carpa.Collections;
-using Carpa.Entities;
-using Carpa.Mapping;
 using Carpa.Net;
-using Carpa.Rules;
-using Carpa.Validation;
 using Galbenia.Common;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Gaml;
 using Galbenia.Windows.Controls;
 using CarpaClient.Plug;
 
-using Galbenia.Windows.Controls.Converters;
-using Carpa.Resources;
-using CarpaClient.Purchase;
-using CarpaClient.Storage;
-using CarpaClient.Data.Document;
-using CarpaClient.Tools;
 
 namespace CarpaClient.Stock
 {

@@ -1,16 +1,11 @@
 using System;
 using Carpa.Collections;
-using Carpa.Entities;
-using Carpa.Mapping;
 using Carpa.Net;
-using Carpa.Rules;
-using Carpa.Validation;
 using Galbenia.Common;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Gaml;
 using Galbenia.Windows.Controls;
 using CarpaClient.Plug;
-using CarpaClient.Data.Document;
 
 namespace CarpaClient.Stock
 {

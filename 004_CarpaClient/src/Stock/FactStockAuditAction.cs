@@ -4,36 +4,22 @@ using System.Collections;
 using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
-using Carpa.Attribute;
-using Carpa.Car;
-using Carpa.Car.Data;
-using Carpa.Car.Extension;
 using Carpa.Collections;
-using Carpa.Data;
 using Galbenia.Windows.Common;
-using Carpa.Data.Expression;
 using Galbenia.Windows.Controls;
 using CarpaServer.Proxy;
-using Galbenia.Windows.Data;
 using Galbenia.Windows.Gaml;
 using CarpaClient.Stock;
 using CarpaClient.AC;
 using CarpaServer.Stock;
 using CarpaServer.Vch;
 using CarpaClient.Report;
-using Carpa.Log;
 using CarpaClient.Plug;
 using CarpaServer.Report;
-using CarpaClient.Reporting;
 using CarpaClient.Vch;
-using CarpaClient.VchTemplate;
-using Carpa.Utility;
 using CarpaServer.Stock.Proxy;
-using CarpaClient.AC.BankReconciliation;
 using CarpaClient.Common;
 using CarpaServer.Vch.Proxy;
-using CarpaClient.AsyncWork;
-using CarpaClient.Stock.FirstStock;
 
 namespace CarpaClient.Stock
 {

@@ -6,15 +6,12 @@ using Galbenia.Windows.Common;
 using Galbenia.Windows.Gaml;
 using Galbenia.Windows.Controls;
 using Carpa.Collections;
-using Carpa.SMT.OA;
 using CarpaServer.Stock.Proxy;
 using CarpaClient.Common;
 using CarpaClient.Vch;
 using CarpaClient.Auditing;
 using CarpaClient.Utils;
 using CarpaClient.Plug;
-using Galbenia.Windows.Helpers;
-using CarpaClient.Sales;
 using CarpaClient.AC;
 namespace CarpaClient.Stock
 {

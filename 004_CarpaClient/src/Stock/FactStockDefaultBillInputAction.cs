@@ -8,11 +8,8 @@ using System;
 using Carpa.Net;
 using Galbenia.Windows;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Core;
-using Galbenia.Windows.DevTools;
 using Galbenia.Windows.Gaml;
 using CarpaServer.Stock.Proxy;
-using CarpaClient.Data;
 using CarpaClient.Plug;
 
 namespace CarpaClient.Stock

@@ -8,8 +8,6 @@ using Galbenia.Windows.Controls;
 using Carpa.Collections;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Gaml;
-using Galbenia.Windows.Gslf;
-using CarpaClient.Utils.Cache;
 using CarpaClient;
 using CarpaClient.Utils;
 using CarpaClient.Plug;

@@ -5,7 +5,6 @@ namespace CarpaClient.Stock
     using System.Windows.Browser;
     using CarpaClient;
     using Carpa.Silverlight;
-    using Carpa.Silverlight.Ui;
     using Galbenia.Windows.Controls;
     
     /// <summary>

@@ -9,8 +9,6 @@ using Galbenia.Common;
 using Carpa.Collections;
 using Galbenia.Windows.Gaml;
 using Carpa.Net;
-using Carpa.Plugin;
-using Carpa.Reflection;
 using CarpaClient.QP;
 using CarpaServer.Stock.Proxy;
 

@@ -5,7 +5,6 @@ using System.Windows.Ink;
 using System.Windows.Media.Animation;
 
 using Galbenia.Windows.Controls;
-using CarpaClient.Links;
 
 namespace CarpaClient.Stock
 {

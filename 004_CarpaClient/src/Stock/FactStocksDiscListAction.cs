@@ -1,12 +1,10 @@
 using System;
 using System.ComponentModel;
-using Carpa.ThemeManager;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
 using CarpaServer.Stock.Proxy;
 using Carpa.Collections;
-using CarpaClient.Windows;
 
 namespace CarpaClient.Stock
 {

@@ -1,7 +1,6 @@
 using Galbenia.Windows.Controls;
 using Galbenia.Windows;
 using Galbenia.Windows.Gaml;
-using Carpa.Proxy;
 using Carpa.Collections;
 using Galbenia.Windows.Common;
 

@@ -1,14 +1,11 @@
 namespace CarpaClient.Stock
 {
     using Galbenia.Windows.Controls;
-    using Galbenia.Windows.Controls.Extensions;
     using Galbenia.Windows.Gaml;
-    using CarpaClient.Authority;
     using CarpaClient.Init;
     using CarpaClient.Stock;
     using CarpaClient.Utils;
     using CarpaServer.Stock.Proxy;
-    using Silverlight.Framework.Client.UI.ActivityDialogs;
 
     /// <summary>
     /// Stock balance report with free items. Export and print are governed by the storage balance

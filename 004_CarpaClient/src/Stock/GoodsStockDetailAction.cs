@@ -5,7 +5,6 @@ using Galbenia.Windows.Gaml;
 using Galbenia.Windows.Controls;
 using Carpa.Collections;
 using Galbenia.Windows;
-using Galbenia.Windows.Data.Expressions;
 
 using CarpaServer.Stock;
 
@@ -13,7 +12,6 @@ using CarpaServer.Stock.Proxy;
 using CarpaClient.Selector;
 using CarpaClient.Controls;
 
-using Galbenia.Windows.Data;
 
 namespace CarpaClient.Stock
 {

@@ -9,14 +9,10 @@ using Galbenia.Windows;
 using Carpa.Collections;
 using Galbenia.Windows.Common;
 using CarpaClient.Controls;
-using CarpaClient.ReportServices;
 using Carpa.Net;
 using SD = System.Data;
 using ST = System.Text;
-using Galbenia.Windows.Service;
-using CarpaClient.Append;
 using CarpaClient.Service;
-using Carpa.Reports.Grid;
 
 namespace CarpaClient.Stock
 {

@@ -10,7 +10,6 @@ using CarpaClient.Service;
 using Carpa.Collections;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
-using Carpa.Extensions;
 using Galbenia.Windows.Common;
 using Galbenia.Windows;
 using Carpa.Net;

@@ -1,7 +1,6 @@
 namespace CarpaClient.Stock
 {
     using System;
-    using Carpa.BaseOcx;
     using Galbenia.Windows.Controls;
     using CarpaClient.Controls;
     using CarpaClient.SaleSystem;

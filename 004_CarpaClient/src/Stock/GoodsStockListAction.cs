@@ -4,15 +4,10 @@ using System.Windows.Controls;
 using Galbenia.Windows.Gaml;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Common;
-using Carpa.CSharp.Extensions;
-using Carpa.Extensions;
 using Carpa.Collections;
 using Carpa.Net;
-using Carpa.Utility;
-using Carpa.EntLib.QueryParam;
 using CarpaClient.Common;
 using Galbenia.Windows;
-using Galbenia.Windows.Controls.ListControl;
 using CarpaClient.Selector;
 using System.Collections;
 

@@ -6,18 +6,13 @@ using Carpa;
 using Carpa.Collections;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Controls.Extensions;
-using Galbenia.Windows.Controls.XiWa;
 using Galbenia.Windows.Gaml;
 using System.Windows.Resources;
 using Galbenia.Windows.Controls.Primitives;
 using CarpaServer;
 using System.Data;
-using Carpa.BaseOcx;
 using Carpa;
-using CarpaClient.Std;
 using CarpaClient.Selector;
-using Galbenia.Windows.Controls.Menu;
 using CarpaClient.Service;
 using CarpaServer.Stock.Proxy;
 

@@ -4,8 +4,6 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Controls.Extensions;
-using Galbenia.Windows.Controls.XiWa;  
 namespace CarpaClient.Stock
 {
 	public class HistoryGoodsDateForm : Galbenia.Windows.Controls.Form

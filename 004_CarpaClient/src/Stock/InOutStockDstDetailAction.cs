@@ -8,7 +8,6 @@ using Galbenia.Windows.Gaml;
 using Galbenia.Windows.Common;
 using System.Windows.Controls;
 using Galbenia.Windows;
-using CarpaClient.businessProcess;
 
 namespace CarpaClient.Stock
 {

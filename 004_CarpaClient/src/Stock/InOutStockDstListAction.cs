@@ -6,7 +6,6 @@ using CarpaClient.Stock;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
 using CarpaClient.Selector;
-using CarpaClient.Ktype;
 using CarpaClient.Service;
 using System.Windows.Controls;
 

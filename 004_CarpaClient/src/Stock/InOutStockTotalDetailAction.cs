@@ -4,11 +4,9 @@ using System.Windows.Controls;
 
 using Carpa.Collections;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Controls.Extensions.Controls;
 using CarpaServer.Stock.Proxy;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Gaml;
-using Weldato.Edocument;
 
 namespace CarpaClient.Stock
 {

@@ -4,16 +4,12 @@ using System.Windows.Controls;
 using System.Windows.Ink;
 using System.Windows.Media.Animation;
 
-using DalviZa.Attribute;
-using Galbenia.Windows.Data;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
-using Carpa.Tools;
 using CarpaServer;
 using CarpaServer.Stock.Proxy;
 using CarpaClient.Plug;
 using Carpa.Collections;
-using Carpa.Data;
 
 namespace CarpaClient.Stock
 {

@@ -1,10 +1,7 @@
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Controls.Providers;
 using System;
-using CarpaClient.BaseUI;
 using CarpaClient.Controls;
 using System.ComponentModel;
-using Galbenia.Windows.Controls.Extensions;
 using System.Windows;
 namespace CarpaClient.Stock
 {

@@ -2,15 +2,11 @@ using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
 using CarpaClient.Vch;
 using System;
-using CarpaClient.Doc;
-using Galbenia.Windows.Print;
 using CarpaServer.Common.Proxy;
-using CarpaClient.Doc.Proxy;
 using CarpaClient.Utils;
 using CarpaServer.Stock.Proxy;
 using System.Windows.Controls;
 using System.Windows;
-using Galbenia.Windows._Internal;
 using Carpa.Collections;
 
 namespace CarpaClient.Stock

@@ -9,16 +9,12 @@ using System;
 using CarpaClient.Vch.PriceRules;
 using Carpa.Collections;
 using CarpaClient.QP.Stat;
-using Carpa.Globalization;
 using Galbenia.Windows.Common;
 using CarpaServer.Vch.Proxy;
 using System.Collections.Generic;
 using CarpaClient.Plug;
-using CarpaClient.Declare;
 using CarpaClient.QP.Vch;
 using Carpa.Net;
-using CarpaClient.Declare.Stat;
-using Galbenia.Windows.Config;
 using CarpaServer.Common.Proxy;
 
 

@@ -2,16 +2,13 @@ using System;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Gaml;
-using Galbenia.Windows.Xaml;
 using Carpa.Collections;
 using Galbenia.Windows;
 using System.Runtime.CompilerServices;
-using Galbenia.Windows.Controls.Themes;
 using System.Windows;
 using CarpaServer.Stock.Proxy;
 
 using Galbenia.Windows.Controls.Primitives;
-using Galbenia.Windows.Controls.XiWa;
 using System.Windows.Controls;
 using System.Text;
 using CarpaClient.Plug;

@@ -7,12 +7,9 @@ using Galbenia.Windows.Controls;
 using CarpaServer.Stock.Proxy;
 using CarpaClient.Utils;
 using Carpa.Collections;
-using Carpa.Core;
 using Galbenia.Windows.Common;
-using CarpaClient.Config;
 using System.ComponentModel;
 using CarpaClient.Common;
-using Carpa.Core.Message;
 using CarpaClient.Plug;
 using Galbenia.Windows.Gaml;
 

@@ -2,8 +2,6 @@ using System.Windows.Controls;
 
 using CarpaServer.Stock.Proxy;
 
-using Carpa.Grid;
-using Carpa.Schema;
 using Carpa.Collections;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;

@@ -2,13 +2,11 @@ namespace CarpaClient.Stock
 {
 	using CarpaClient;
 	using Galbenia.Windows.Controls;
-	using Carpa.Service.Contracts;
 	using System;
 	using System.Windows;
 	using System.Windows.Ink;
 	using System.Windows.Media.Animation;
 	using CarpaServer.Proxy;
-	using Galbenia.Windows.Controls.Extensions;
 
 
 

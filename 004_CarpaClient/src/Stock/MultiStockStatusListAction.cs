@@ -5,22 +5,15 @@ using System.Windows.Controls;
 using Carpa;
 using Carpa.Collections;
 using Galbenia.Common;
-using Carpa.Data;
-using Carpa.Stock;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Controls.XiWa;
-using Galbenia.Windows.Controls.Extensions;
 using Carpa.Net;
 using Carpa.Silverlight;
-using Galbenia.Windows.Controls.Xwp;
 using Galbenia.Windows.Gaml;
 
 using CarpaClient.Common;
 using CarpaClient.Plug;
 using CarpaClient.Sale;
-using CarpaClient.Stock.Xwp;
-using CarpaClient.Xwp;
 using CarpaClient.Utils;
 
 using CarpaServer.Stock.Proxy;

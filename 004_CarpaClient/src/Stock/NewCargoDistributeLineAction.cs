@@ -2,14 +2,10 @@ using Galbenia.Windows.Controls;
 using CarpaClient.Plug;
 using CarpaServer.Stock.Proxy;
 using Galbenia.Windows.Common;
-using Galbenia.Windows.Data;
 using Galbenia.Windows.Gaml;
-using Galbenia.Windows.Actions;
 using CarpaClient.Stat;
-using Carpa.ComponentModel.Extensions;
 using System;
 using System.Windows.Browser;
-using Carpa.Interface.Extensions;
 using Carpa.Collections;
 using System.Windows;
 namespace CarpaClient.Stock

@@ -1,15 +1,9 @@
 using System;
 using System.Windows.Controls;
-using Carpa.Client;
 using Galbenia.Windows.Controls;
 using CarpaClient.Controls;
 using System.Windows;
-using Carpa.Client.Core;
-using Carpa.Utility;
 using System.Windows.Controls.Data;
-using Carpa.Proxy;
-using Galbenia.Windows.Controls.Extensions;
-using Carpa.Client.Application;
 
 namespace CarpaClient.Stock
 {

@@ -2,15 +2,12 @@ using System;
 using CarpaClient.Common;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Controls.Extensions;
-using Carpa.Data;
 using Galbenia.Windows.Gaml;
 ///////////////////////////////////////////////////////////////
 //    * 创建时间   : 2016/10/17
 //    * 描    述   : 库存分布状况表
 ///////////////////////////////////////////////////////////////
 using Carpa.Collections;
-using CarpaClient.Stat.DataModel;
 using CarpaClient.Plug;
 
 namespace CarpaClient.Stock

@@ -3,18 +3,10 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Ink;
 using System.Windows.Media.Animation;
-using Carpa.Silverlight.Framework.Components;
 using CarpaClient.Stock;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Controls.Download.Core;
-using Galbenia.Windows.Controls.Utilities;
 using System.Net.NetworkInformation;
-using Beetle.Sl.EditorControl;
 using Carpa.Silverlight.Framework;
-using InputValidator;
-using Galbenia.Windows.Controls.Extensions;
-using Galbenia.Windows.Controls.Themes;
-using Galbenia.Windows.Controls.Material;
 using CarpaClient.Utils;
 using XWChart = Galbenia.Windows.Controls.Material.XWChart;
 

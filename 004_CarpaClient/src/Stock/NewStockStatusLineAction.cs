@@ -10,7 +10,6 @@ using Galbenia.Windows.Gaml;
 using Galbenia.Windows;
 using CarpaClient.Serial;
 using Galbenia.Windows.Common;
-using Galbenia.Windows.Controls.Leaf;
 using CarpaClient.Utils;
 namespace CarpaClient.Stock
 {

@@ -4,8 +4,6 @@ using CarpaClient.Stock;
 using Galbenia.Windows.Controls;
 using CarpaServer.Stock.Proxy;
 using CarpaServer.Proxy;
-using Carpa.BaseOcx;
-using CarpaClient.Windows.Dialog;
 using Galbenia.Windows;
 using Carpa.Collections;
 using Galbenia.Windows.Common;

@@ -2,7 +2,6 @@ using System;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Controls.Data;
-using Carpa.Client;
 using Galbenia.Windows.Controls;
 using CarpaClient.Controls;
 

@@ -1,7 +1,6 @@
 using System;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Controls.Primitives;
-using Carpa.Data;
 using Galbenia.Common;
 using System.Windows;
 using CarpaClient.Common;

@@ -2,9 +2,7 @@ namespace CarpaClient.Stock
 {
 	using System;
 	using CarpaClient.Stock;
-	using Carpa.Client.Infrastructure;
 	using Galbenia.Windows.Controls;
-	using Carpa.XS.Rewrite.Js;
 	public class OtherStockInOutQueryForm : Galbenia.Windows.Controls.Form
 	{
 		internal Galbenia.Windows.Controls.DateEdit startdate;

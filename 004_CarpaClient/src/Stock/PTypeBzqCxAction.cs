@@ -1,18 +1,11 @@
 using System;
-using Carpa.AsynchronousIO.CommonParameters;
 using Carpa.Collections;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
 using CarpaServer.Stock.Proxy;
-using Galbenia.Windows.AppFrame;
-using Galbenia.Windows.Configuration;
-using Galbenia.Windows.Data;
 using Galbenia.Windows;
-using Galbenia.Windows.Data.Printing;
 using CarpaClient.Plug;
-using CarpaClient.ServiceProxy;
-using CarpaClient.Vch.Base;
 
 namespace CarpaClient.Stock
 {

@@ -1,15 +1,10 @@
 using System;
-using Carpa.AsynchronousIO.CommonParameters;
 using Carpa.Collections;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
 using CarpaServer.Stock.Proxy;
-using Galbenia.Windows.AppFrame;
-using Galbenia.Windows.Configuration;
-using Galbenia.Windows.Data;
 using Galbenia.Windows;
-using Galbenia.Windows.Data.Printing;
 using CarpaClient.Plug;
 
 namespace CarpaClient.Stock

@@ -6,7 +6,6 @@ namespace CarpaClient.Stock
     using Galbenia.Windows.Controls;
     using Galbenia.Windows.Gaml;
     using CarpaClient.Plug;
-    using CarpaClient.Sales;
     using System;
     using System.Collections.Generic;
     using System.Windows.Automation;

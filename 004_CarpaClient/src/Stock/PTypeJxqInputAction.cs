@@ -4,7 +4,6 @@ using Galbenia.Windows.Gaml;
 using CarpaServer.Stock.Proxy;
 using Carpa.Collections;
 using CarpaClient.Plug;
-using ClientPos;
 
 
 namespace CarpaClient.Stock

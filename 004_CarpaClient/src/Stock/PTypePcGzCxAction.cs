@@ -4,17 +4,10 @@ using Galbenia.Windows.Gaml;
 using CarpaClient.Plug;
 using CarpaClient;
 using Galbenia.Windows.Common; 
-using CarpaClient.Object.Attribute;
 using Carpa.Collections;
-using Galbenia.Windows.Controls.Extensions;
 using System.Windows;
 using CarpaServer.Stock;
-using CarpaServer.Stock.Entity;
-using CarpaServer.Basic;
-using CarpaServer.Basic.Entity;
-using CarpaServer.Nvip.Entity;
 using CarpaServer.Nvip;
-using Carpa.Silverlight.Common;
 using System.IO;
 using Carpa.Silverlight;
 

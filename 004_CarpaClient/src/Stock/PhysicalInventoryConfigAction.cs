@@ -6,10 +6,8 @@ using System.Text;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows;
 using Galbenia.Windows.Gaml;
-using Carpa.Proxy;
 using Carpa.Collections;
 using Galbenia.Windows.Common;
-using Galbenia.Windows.Common.Bool;
 
 namespace CarpaClient.Stock
 {

@@ -8,9 +8,7 @@ using Galbenia.Windows.Gaml;
 using CarpaServer.Proxy;
 using CarpaServer.Stock.Proxy;
 using Carpa.Net;
-using Carpa.Reflection;
 using Carpa.Collections;
-using Carpa.Authority;
 using CarpaClient.Plug;
 
 namespace CarpaClient.Stock

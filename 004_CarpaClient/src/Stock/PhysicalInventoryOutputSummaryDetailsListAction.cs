@@ -2,7 +2,6 @@ using System;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows;
 using Galbenia.Windows.Gaml;
-using Carpa.Proxy;
 using Carpa.Collections;
 using Galbenia.Windows.Common;
 using CarpaClient.Plug;

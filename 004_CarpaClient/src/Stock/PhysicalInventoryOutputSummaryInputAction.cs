@@ -9,28 +9,15 @@ namespace CarpaClient.Stock
     using System.Windows.Controls.Input.Toolkit;
     using Carpa.Collections;
     using Galbenia.Common;
-    using Carpa.CustomException;
-    using Carpa.Service.Model;
-    using Carpa.Silverlight.Framework.Services;
-    using Carpa.Silverlight.Framework.Services.Client;
-    using Carpa.Silverlight.Framework.UI.Controls;
-    using Carpa.Silverlight.Framework.UI.Dialogs;
-    using Carpa.Silverlight.Framework.UI.Menu.Model;
     using Galbenia.Windows.Common;
     using Galbenia.Windows.Controls;
-    using Galbenia.Windows.Controls.Children;
-    using Galbenia.Windows.Controls.DataModel;
-    using Galbenia.Windows.Controls.Extensions;
     using Galbenia.Windows.Controls.Primitives;
     using Galbenia.Windows.Gaml;
-    using CarpaClient.Authority;
     using CarpaClient.Init;
     using CarpaClient.Plug;
     using CarpaClient.Stock;
-    using CarpaClient.Sys;
     using CarpaClient.Utils;
     using CarpaServer.Stock.Proxy;
-    using Silverlight.Framework.Client.UI.ActivityDialogs;
     
     /// <summary>
     /// Filter dialog for the physical inventory output summary; on confirm it opens the list

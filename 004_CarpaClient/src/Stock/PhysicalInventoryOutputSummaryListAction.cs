@@ -7,7 +7,6 @@ using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
 using CarpaServer.Stock.Proxy;
-using XiWa.AddIns.ReportForm.MenuPrintExports;
 using CarpaClient.Plug;
 
 namespace CarpaClient.Stock

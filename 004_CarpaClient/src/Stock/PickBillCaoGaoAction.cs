@@ -8,15 +8,12 @@ using Galbenia.Windows.Controls;
 using Carpa.Collections;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Gaml;
-using Galbenia.Windows.Gslf;
-using CarpaClient.Utils.Cache;
 using CarpaClient;
 using CarpaClient.Utils;
 using CarpaClient.Plug;
 using CarpaClient.Vch;
 using CarpaServer.Stock.Proxy;
 using CarpaServer.Vch.Proxy;
-using CarpaServer.License.Proxy;
 using System.IO;
 //$import
 

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows;
 using Galbenia.Windows.Gaml;
-using Carpa.Proxy;
 using Carpa.Collections;
 using Galbenia.Windows.Common;
 using Galbenia.Common;

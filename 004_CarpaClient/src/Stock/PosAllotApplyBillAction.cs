@@ -5,10 +5,8 @@ namespace CarpaClient.Stock
     using CarpaClient.Utils;
     using CarpaClient.Vch;
     using Carpa.Collections;
-    using Galbenia.Windows.Actions;
     using Galbenia.Windows.Common;
     using Galbenia.Windows.Controls;
-    using Galbenia.Windows.Controls.DataPacks;
     using Galbenia.Windows.Gaml;
     using CarpaServer.Common.Proxy;
     using CarpaServer.Stock.Proxy;

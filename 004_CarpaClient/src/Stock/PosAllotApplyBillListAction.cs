@@ -10,16 +10,11 @@ using CarpaClient.Vch;
 using Galbenia.Windows.Common;
 using System.Windows.Controls;
 using CarpaClient.Controls;
-using Carpa.Service;
 using CarpaClient.Test;
 using Galbenia.Windows.Gaml;
-using Galbenia.Windows.Security;
 using CarpaClient.AC;
-using Carpa.Client;
 using CarpaClient.Plug;
 using Carpa.Net;
-using Carpa.Data;
-using CarpaClient.Admin;
 
 namespace CarpaClient.Stock
 {

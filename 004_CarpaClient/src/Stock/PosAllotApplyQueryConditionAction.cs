@@ -8,13 +8,8 @@ using Galbenia.Windows.Gaml;
 using System.Windows;
 using System.Collections;
 using CarpaServer.Stock.Proxy;
-using CarpaServer.File.Proxy;
 using Galbenia.Common;
 using Galbenia.Windows.Common;
-using Galbenia.Windows.Data;
-using CarpaServer.Framework.Proxy;
-using Carpa.Components;
-using CarpaClient.QP.Common;
 using CarpaClient.Plug;
 
 namespace CarpaClient.Stock

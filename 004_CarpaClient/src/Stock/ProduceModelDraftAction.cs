@@ -1,6 +1,5 @@
 using Carpa;
 using Carpa.Collections;
-using Carpa.Safety.Printing;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;

@@ -4,9 +4,7 @@ using Galbenia.Windows.Gaml;
 using CarpaClient.Plug;
 using Carpa.Collections;
 using CarpaServer.Base.Proxy;
-using Galbenia.Windows.Config;
 using System.Windows;
-using Galbenia.Windows.Config.Biz;
 
 namespace CarpaClient.Stock {
     public class PtypeItemSearchAction : ReportBasePager<PtypeItemSearchForm, CarpaServer.Stock.Proxy.PtypeItemSearchServiceProxy> {

@@ -8,26 +8,16 @@ using System.Windows.Ink;
 using System.Windows.Media.Animation;
 
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Controls.Xiwa;
-using Galbenia.Windows.Controls.Extensions;
 using Galbenia.Windows.Common;
-using Carpa.Drawing;
-using Carpa.IO;
-using Galbenia.Windows.Printing;
 using Galbenia.Windows.Gaml;
 using Carpa.Collections;
-using Carpa.Net.Json;
 using Carpa.Net;
 using System.Text;
 using Galbenia.Common;
 using CarpaClient;
 using CarpaServer.Stock.Proxy;
-using Galbenia.Windows.Common.ZoomPanel;
 using CarpaClient.Utils;
-using Csgm.Drawing;
 using System.Windows.Browser;
-using Galbenia.Windows.Controls.Toolbar;
-using Galbenia.Windows.Controls.Menu;
 using CarpaClient.Plug;
 
 namespace CarpaClient.Stock

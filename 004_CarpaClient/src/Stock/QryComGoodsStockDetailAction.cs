@@ -1,8 +1,6 @@
 using System;
 using System.Collections;
 using Carpa;
-using Carpa.Data;
-using Carpa.Data.Linq;
 using Galbenia.Windows;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Common;

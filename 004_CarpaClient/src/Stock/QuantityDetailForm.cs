@@ -6,7 +6,6 @@ namespace CarpaClient.Stock
 	using System.Diagnostics;
 	using Galbenia.Windows.Controls;
 	using Galbenia.Windows.Controls.Primitives;
-	using Carpa.Data;
 	
 	/// <summary>
 	/// Read-only quantity detail grid; no events are wired here.

@@ -1,11 +1,7 @@
 using System;
 
 using Carpa.Collections;
-using Carpa.Entities;
-using Carpa.Mapping;
 using Carpa.Net;
-using Carpa.Rules;
-using Carpa.Validation;
 using Galbenia.Common;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Gaml;

@@ -1,17 +1,12 @@
 using System;
 using System.Collections;
 using Carpa.Collections;
-using Carpa.Data.Attribute;
 using Galbenia.Windows;
-using Carpa.Selector;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Controls.XiWa;
 using Galbenia.Windows.Gaml;
-using Galbenia.Windows.Serialization;
 using CarpaServer.Stock.Proxy;
 using System.Windows.Controls;
-using XiWa;
 using CarpaClient.Controls;
 using CarpaClient.Selector;
 

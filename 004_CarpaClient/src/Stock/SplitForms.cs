@@ -4,12 +4,8 @@ using System.Windows.Controls;
 using System.Windows.Ink;
 using System.Windows.Media.Animation;
 using Galbenia.Windows.Controls;
-using Carpa.Proxy;
 using CarpaClient.Vch;
-using Galbenia.Windows.Controls.XiWa;
-using Galbenia.Windows.Controls.Extensions;
 using CarpaClient.Controls;
-using CarpaClient.CarpaModule;
 
 namespace CarpaClient.Stock
 {

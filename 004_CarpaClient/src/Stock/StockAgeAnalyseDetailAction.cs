@@ -9,7 +9,6 @@ using CarpaClient.Common;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using Carpa.Collections;
-using Carpa.Silverlight.Common;
 using Galbenia.Windows.Gaml;
 using Galbenia.Common;
 namespace CarpaClient.Stock

@@ -5,7 +5,6 @@ using System.Windows.Ink;
 using System.Windows.Media.Animation;
 using Galbenia.Windows.Controls;
 using CarpaServer.Stock.Proxy;
-using CarpaClient.Config;
 using Carpa.Collections;
 using CarpaClient.SelectScheme;
 using CarpaClient.Plug;

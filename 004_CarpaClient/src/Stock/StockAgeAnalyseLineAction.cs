@@ -11,7 +11,6 @@ using Galbenia.Windows.Gaml;
 using CarpaClient.Plug;
 using CarpaServer.Stock.Proxy;
 using Galbenia.Windows.Common;
-using CarpaClient.Printing;
 namespace CarpaClient.Stock
 {
     /// <summary>

@@ -6,7 +6,6 @@ using System.Windows.Media.Animation;
 using CarpaServer.Stock.Proxy;
 using Galbenia.Windows.Gaml;
 using Carpa.Silverlight.Framework;
-using CarpaServer.Sys.Entity;
 using CarpaClient.Utils;
 
 namespace CarpaClient.Stock

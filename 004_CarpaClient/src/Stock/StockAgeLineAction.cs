@@ -1,12 +1,9 @@
 using System;
 using System.Collections.Generic;
-using Carpa.Plug;
-using Carpa.Collections.Generic;
 using Carpa.Collections;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
 using System.Windows.Controls;
-using Galbenia.Windows.GarLib;
 using CarpaServer.Stock.Proxy;
 using CarpaClient.Plug;
 using CarpaClient.Common;

@@ -1,10 +1,7 @@
 using System.ComponentModel;
 using CarpaServer.Stock.Proxy;
 
-using Carpa.Data;
 using Carpa.Collections;
-using Carpa.Grid;
-using Carpa.Schema;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
 using CarpaClient;

@@ -8,13 +8,10 @@ using System;
 using Carpa.Net;
 using Galbenia.Windows;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Core;
-using Galbenia.Windows.DevTools;
 using Galbenia.Windows.Gaml;
 using CarpaServer.Stock.Proxy;
 using CarpaClient.Plug;
 using Galbenia.Windows.Common;
-using CarpaClient.Data;
 
 namespace CarpaClient.Stock
 {

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using Galbenia.Windows.Controls;
 using CarpaServer.Stock.Proxy;
 using Carpa.Collections;
-using CarpaClient.Filters;
 using Galbenia.Windows.Common;
 using CarpaClient.Plug;
 using CarpaClient.Common;

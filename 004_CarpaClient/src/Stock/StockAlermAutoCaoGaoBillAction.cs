@@ -2,26 +2,17 @@ using System;
 using System.Windows.Browser;
 using Carpa;
 using Carpa.Collections;
-using Carpa.Data;
 using Carpa.Net;
-using Carpa.Stock;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Controls.Xwp;
 using Galbenia.Windows.Gaml;
 
 using CarpaServer.Stock;
 using CarpaServer.Stock.Proxy;
 
 using CarpaClient.Common;
-using CarpaClient.Mtm2012;
 using CarpaClient.Sale;
-using CarpaClient.Stock.Xwp;
-using CarpaClient.Sys;
-using CarpaClient.Mutiltax;
 using CarpaClient.Utils;
-using CarpaClient.Zenrolor;
-using CarpaClient.Xwp;
 using System.Windows.Controls;
 using System.Windows;
 namespace CarpaClient.Stock

@@ -1,14 +1,11 @@
 using System;
 using System.Windows;
-using Carpa.Data.Model;
 using Carpa.Net;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Gaml;
-using CarpaClient.Carpa.Common;
 using CarpaClient.Common;
 using CarpaClient.Plug;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Controls.DataForm;
 using CarpaServer.Stock.Proxy;
 using Carpa.Collections;
 

@@ -7,13 +7,10 @@ namespace CarpaClient.Stock
     using System.Windows.Media.Animation;
 
     using Galbenia.Windows.Controls;
-    using Galbenia.Windows.Controls.XiWa;
     using CarpaClient.Utils;
     using Carpa.Silverlight;
     using Carpa.Silverlight.Framework;
 
-    using Carpa.Silverlight.Proxy.CarpaServer;
-    using BaseConfig;
 
 	/// <summary>
 	/// Stock alert input form with three radio options. Only the OK button is wired; the radio

@@ -7,13 +7,10 @@ namespace CarpaClient.Stock
     using System.Windows.Media.Animation;
 
     using Galbenia.Windows.Controls;
-    using Galbenia.Windows.Controls.XiWa;
     using CarpaClient.Utils;
     using Carpa.Silverlight;
     using Carpa.Silverlight.Framework;
 
-    using Carpa.Silverlight.Proxy.CarpaServer;
-    using BoardClient;
 
 	/// <summary>
 	/// Stock alert setting form with an editable grid. The hidden fields carry product identity and

@@ -8,12 +8,8 @@ using Galbenia.Windows.Gaml;
 using CarpaClient.Plug;
 using CarpaClient.Common;
 using CarpaClient.Serial;
-using Galbenia.Windows.Controls.XiWa;
 using System.Windows;
-using Galbenia.Windows.Controls.XiWa.Controls;
-using Carpa.Collections.Specialized;
 using CarpaClient.Sale;
-using CarpaClient.Purchase;
 
 namespace CarpaClient.Stock
 {

@@ -5,7 +5,6 @@ using System.Windows.Ink;
 using System.Windows.Media.Animation;
 using CarpaServer.Stock.Proxy;
 using Galbenia.Windows.Controls;
-using CarpaClient.Config;
 using Carpa.Collections;
 using CarpaClient.Plug;
 using Galbenia.Windows.Common;

@@ -8,7 +8,6 @@ using Galbenia.Windows.Common;
 using CarpaClient.Plug;
 using CarpaClient.Vch;
 using Carpa.Collections;
-using Carpa.Format;
 
 namespace CarpaClient.Stock
 {

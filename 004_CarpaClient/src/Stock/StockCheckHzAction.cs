@@ -13,9 +13,6 @@ using Carpa.Net;
 using CarpaClient.Other;
 using Galbenia.Windows.Common;
 using CarpaServer;
-using Carpa.Printing;
-using Carpa.Collections.Pager;
-using Carpa.Text;
 using CarpaServer.Stock.Proxy;
 
 namespace CarpaClient.Stock

@@ -6,7 +6,6 @@ using System.Windows.Ink;
 using System.Windows.Media.Animation;
 using Carpa.Collections;
 using Galbenia.Windows.Controls;
-using CarpaClient.Config;
 using CarpaClient.Plug;
 using CarpaServer.Stock.Proxy;
 using Galbenia.Windows.Common;

@@ -2,12 +2,10 @@ namespace CarpaClient.Stock
 {
     using Galbenia.Windows.Controls;
     using System;
-    using Carpa.Data;
     using System.Windows;
     using System.Windows.Ink;
     using System.Windows.Media.Animation;
     using System.Windows.Resources;
-    using Galbenia.Windows.Controls.XiWa;
 
     /// <summary>
     /// Options are read by the action on confirm; the radio buttons carry no handlers of their own.

@@ -3,7 +3,6 @@ using System.ComponentModel;
 using Carpa.Collections;
 using Galbenia.Windows.Controls;
 using CarpaClient.Plug;
-using CarpaClient.Util.Tool.Commom;
 using CarpaServer.Stock.Proxy;
 
 namespace CarpaClient.Stock

@@ -1,16 +1,12 @@
 using System;
 using System.Collections;
 using Carpa.Collections;
-using Carpa.Controls;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Gaml;
 using CarpaClient.Controls;
-using FzDrp.Client.Branch;
 using CarpaClient.vch;
-using Galbenia.Windows.Printing;
 using Carpa.Net;
-using Galbenia.Windows.Controls.Charts;
 using CarpaClient.Service;
 
 namespace CarpaClient.Stock

@@ -3,22 +3,9 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Ink;
 using System.Windows.Media.Animation;
-using Carpa.Client;
-using Carpa.Client.AppFramework;
-using Carpa.Data;
-using Carpa.Data.ADO;
-using Carpa.Resources;
-using Carpa.Soa.Client;
-using Carpa.Soa.Client.Proxy;
-using Carpa.Utility;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Controls.Dialogs;
-using Galbenia.Windows.Controls.XiWa;
-using Carpa.WebCall.Client.Controls.XiWa;
-using CarpaClient.Extensions;
 using CarpaClient.Controls;
 using CarpaServer.Proxy;
-using Galbenia.Windows.Controls.Extensions;
 
 namespace CarpaClient.Stock
 {

@@ -2,11 +2,8 @@ using System;
 using System.Windows.Controls;
 
 using CarpaServer.Stock.Proxy;
-using CarpaServer.BaseData.Proxy;
 
 using Carpa.Collections;
-using Carpa.Data;
-using Carpa.Schema;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Gaml;

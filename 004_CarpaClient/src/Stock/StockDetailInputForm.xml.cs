@@ -3,11 +3,9 @@ using System.Windows;
 using System.Windows.Ink;
 using System.Windows.Media.Animation;
 using Galbenia.Windows.Controls;
-using Carpa.Utils;
 using Carpa.Silverlight;
 using CarpaServer.Proxy;
 using CarpaClient.Utils;
-using Galbenia.Windows.Controls.XiWa;
 
 namespace CarpaClient.Stock
 {

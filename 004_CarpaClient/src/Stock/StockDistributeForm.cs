@@ -5,10 +5,7 @@ using System.Windows.Media.Animation;
 using MyMath = System.Math;
 using Carpa.Silverlight;
 using Galbenia.Windows.Controls;
-using CarpaClient.Server;
-using CarpaClient.Util;
 using CarpaClient.Utils;
-using Carpa.Silverlight.Framework.Core;
 using CarpaClient.Controls;
 
 namespace CarpaClient.Stock

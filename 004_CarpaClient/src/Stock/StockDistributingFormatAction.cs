@@ -2,7 +2,6 @@ using System;
 using Carpa.Net;
 using CarpaClient.Base;
 using CarpaServer.Stock.Proxy;
-using CarpaServer.Stock.Entity;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
 

@@ -9,7 +9,6 @@ using System.Windows.Ink;
 using System.Windows.Media.Animation;
 using Carpa.Collections;
 using Galbenia.Common;
-using Carpa.Media;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
 using CarpaClient.Common;
@@ -19,9 +18,7 @@ using CarpaClient.Utils;
 using CarpaClient.Vch;
 using CarpaServer.Stock.Proxy;
 using CarpaServer.Vch.Proxy;
-using Galbenia.Windows.Controls.Extensions;
 using Galbenia.Windows.Common;
-using CarpaClient.StockType;
 
 namespace CarpaClient.Stock
 {

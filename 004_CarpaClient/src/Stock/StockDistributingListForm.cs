@@ -1,16 +1,11 @@
 namespace CarpaClient.Stock
 {
     using Galbenia.Windows.Controls;
-    using Galbenia.Windows.Controls.Extensions;
     using System;
     using System.Windows;
     using System.Windows.Ink;
     using System.Windows.Media.Animation;
     using System.Windows.Resources;
-    using Galbenia.Windows.Controls.XiWa;
-    using Carpa.Reports;
-    using Carpa.Proxy;
-    using Carpa.Data;
 
     /// <summary>
     /// Paged distribution list with layer navigation, printing and sorting.

@@ -6,19 +6,10 @@ using System.Windows.Media.Animation;
 using Carpa;
 using Carpa.Collections;
 using Carpa.Net;
-using Galbenia.Windows.Actions;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Actions.Screening;
-using Galbenia.Windows.Controls.PageControls;
-using Galbenia.Windows.Controls.DataControls;
-using Galbenia.Windows.Controls.Event;
-using Galbenia.Windows.Controls.Extensions;
-using Galbenia.Windows.Controls.layout;
-using Galbenia.Windows.Controls.XiWa.Actions.Grid;
 using Galbenia.Windows.Gaml;
 using CarpaClient.Plug;
 using CarpaServer.Stock.Proxy;
-using CarpaUtility;
 using CarpaClient;
 
 namespace CarpaClient.Stock

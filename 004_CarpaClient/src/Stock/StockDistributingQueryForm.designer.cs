@@ -2,18 +2,6 @@ using System;
 using System.Windows;
 using Galbenia.Windows.Controls;
 using Carpa.Silverlight;
-using Carpa.Silverlight.Controls;
-using Galbenia.Windows.Controls.Extensions;
-using Carpa.Models;
-using Carpa.Services;
-using Carpa.Services.Carpa;
-using Carpa.Services.Carpa.Factory;
-using Carpa.Services.Carpa.Syntax;
-using Galbenia.Windows.Controls.XiWa.Components;
-using Carpa.Models.Stat;
-using Carpa.Models.Stock;
-using Carpa.Models.Carpa;
-using Galbenia.Windows.Controls.XiWa;
 
 namespace CarpaClient.Stock {
     public class StockDistributingQueryForm: Galbenia.Windows.Controls.Form {

@@ -1,19 +1,12 @@
 using System;
 using System.Collections.Generic;
 
-using Weldato.Edocument;
-using Weldato.Edocument.Forms.Xls;
 
 using Carpa.Collections;
-using Carpa.EventArgs;
 using Carpa.Net;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Controls.Extensions.Actions;
-using Galbenia.Windows.Controls.Extensions.Forms;
 using CarpaClient.Plug;
-using CarpaServer.Basic.Proxy;
-using Beetle.Sl.EditorControl;
 using Galbenia.Windows.Gaml;
 
 using CarpaServer.Stock.Proxy;

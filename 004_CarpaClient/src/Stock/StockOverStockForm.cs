@@ -12,11 +12,9 @@ namespace CarpaClient.Stock
 	using System.Windows.Resources;
 	using System.Windows.Threading;
 	using Carpa;
-	using Carpa.Controls;
 	using Galbenia.Windows;
 	using Galbenia.Windows.Controls;
 	using Galbenia.Windows.Controls.Primitives;
-	using Galbenia.Windows.Interactivity;
 
 	/// <summary>
 	/// Overstock report screen; the first button loads StockGrid and the second opens warning

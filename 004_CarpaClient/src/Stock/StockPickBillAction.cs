@@ -8,11 +8,8 @@ using System.Windows.Controls;
 using Carpa;
 using Carpa.Collections;
 using Galbenia.Common;
-using Carpa.Components;
-using Carpa.ComponentModel;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Controls.XiWa;
 using Galbenia.Windows.Gaml;
 
 using CarpaClient.Vch;
@@ -23,8 +20,6 @@ using CarpaClient.Vch.Extensions;
 
 using CarpaClient.Utils;
 using CarpaClient.Common;
-using CarpaClient.QP.PTypeGroup;
-using CarpaClient.Worksheet.Serial;
 using CarpaClient.QP.Stat;
 
 namespace CarpaClient.Stock

@@ -3,7 +3,6 @@ using System;
 using CarpaServer.Stock.Proxy;
 using Galbenia.Windows.Gaml;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Controls.Data;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Browser;

@@ -10,7 +10,6 @@ using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using Carpa.Collections;
 using CarpaClient.Common;
-using Carpa.Silverlight.Common;
 using Galbenia.Common;
 using CommonAttribute;
 namespace CarpaClient.Stock

@@ -5,16 +5,8 @@ namespace CarpaClient.Stock
     using Carpa.Silverlight;
     using Galbenia.Windows;
     using Galbenia.Windows.Controls;
-    using Galbenia.Windows.Controls.Data;
-    using Galbenia.Windows.Controls.Extensions.Reporting;
-    using Galbenia.Windows.Controls.Input;
     using Galbenia.Windows.Gaml;
-    using Galbenia.Windows.Gaml.Binding;
-    using Galbenia.Windows.Gaml.Binding.ViewModel;
     using CarpaClient.Base;
-    using CarpaClient.CarpaServer.Base;
-    using CarpaClient.CarpaServer.Stock;
-    using CarpaClient.HROA;
     using CarpaClient.Plug;
     using CarpaServer.Stock.Proxy;
     using System;

@@ -1,7 +1,5 @@
 using System.Windows;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Controls.XiWa;
-using Carpa.Utility;
 using Carpa.Silverlight.Framework;
 using CarpaClient.Bill;
 using CarpaServer.Proxy;

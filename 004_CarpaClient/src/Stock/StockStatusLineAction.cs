@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using CarpaClient.BaseController;
 using Galbenia.Windows.Controls;
 using CarpaServer.Stock.Proxy;
 using Galbenia.Windows.Gaml;
@@ -10,7 +9,6 @@ using CarpaClient.Common;
 using Carpa.Collections;
 using Galbenia.Windows.Common;
 using Galbenia.Common;
-using Carpa.Silverlight.ClientService;
 namespace CarpaClient.Stock
 {
     public class StockStatusLineAction : ReportBasePager<StockStatusLineForm, StockStatusLineServiceProxy>

@@ -6,8 +6,6 @@ using System.Windows.Ink;
 using System.Windows.Media.Animation;
 using System.Windows.Browser;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Controls.Printing;
-using Proxy.Carpa;
 using CarpaServer.Proxy;
 using CarpaClient.Controls;
 using Carpa.Silverlight.Framework;

@@ -1,14 +1,11 @@
 using System;
-using Carpa.AsynchronousIO.CommonParameters;
 using Carpa.Collections;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Controls.Primitives;
 using Galbenia.Windows.Gaml;
-using Galbenia.Windows.Debug;
 using CarpaClient.Plug;
 using CarpaServer.Stock.Proxy;
-using CarpaClient.Data;
 
 namespace CarpaClient.Stock
 {

@@ -5,7 +5,6 @@ using System.Windows.Documents;
 using System.Windows.Ink;
 using System.Windows.Media.Animation;
 using Galbenia.Windows.Controls;
-using CarpaClient.XiWa.Process;
 using CarpaClient.Controls;
 using Label = Galbenia.Windows.Controls.Label;
 using Button = Galbenia.Windows.Controls.Button;

@@ -2,18 +2,11 @@ using System;
 using System.Collections;
 using Carpa.Collections;
 using Carpa.Net;
-using Carpa.Selector;
 using Galbenia.Windows;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Controls.XiWa;
 using Galbenia.Windows.Gaml;
-using Carpa.Runtime;
-using Carpa.Runtime.Serialization;
-using Carpa.Types;
-using Galbenia.Windows.Serialization;
 using CarpaServer.Stock.Proxy;
-using XiWa;
 
 namespace CarpaClient.Stock
 {

@@ -1,11 +1,7 @@
 using CarpaServer.Stock.Proxy;
 
 using Carpa.Collections;
-using Carpa.Data.Common;
-using Carpa.Grid;
-using Carpa.Schema;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Controls.Charts;
 using Galbenia.Windows.Gaml;
 using CarpaClient.Base;
 using CarpaClient.Plug;

@@ -1,11 +1,8 @@
 using System;
-using CarpaClient.ColProps;
 using Carpa.Silverlight;
 using Galbenia.Windows.Controls;
 using System.Windows;
-using Carpa.Proxy.CarpaServer.Stock.Dto;
 using CarpaClient.Utils;
-using Carpa.Proxy.CarpaServer.Msg;
 
 namespace CarpaClient.Stock
 {

@@ -7,12 +7,10 @@ namespace CarpaClient.Stock
     using System.Windows.Media.Animation;
 
     using Galbenia.Windows.Controls;
-    using Galbenia.Windows.Controls.XiWa;
     using CarpaClient.Utils;
     using Carpa.Silverlight;
     using Carpa.Silverlight.Framework;
 
-    using Carpa.Silverlight.Proxy.CarpaServer;
 
 	/// <summary>
 	/// List form for stock movement. It connects loading, querying and drill-down to

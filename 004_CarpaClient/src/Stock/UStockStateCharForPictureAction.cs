@@ -1,10 +1,6 @@
 using System;
-using Carpa.UI.Generic;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.DynamicApp;
 using Galbenia.Windows.Gaml;
-using Galbenia.Windows.UI.Map;
-using CarpaClient.Charts;
 
 namespace CarpaClient.Stock
 {

@@ -1,7 +1,5 @@
 using System;
 using Carpa;
-using Carpa.Data;
-using Carpa.Data.Linq;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Gaml;

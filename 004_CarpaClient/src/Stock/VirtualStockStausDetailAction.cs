@@ -1,6 +1,5 @@
 using System;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.PageUI;
 using CarpaServer.Stock.Proxy;
 using Galbenia.Windows.Gaml;
 using Galbenia.Windows.Common;

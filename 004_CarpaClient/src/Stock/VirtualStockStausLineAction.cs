@@ -1,7 +1,6 @@
 using System.Windows;
 using Carpa.Collections;
 using Galbenia.Common;
-using Carpa.Data;
 using Carpa.Net;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;

@@ -7,14 +7,10 @@ namespace CarpaClient.Stock
     using System.Windows.Media.Animation;
 
     using Galbenia.Windows.Controls;
-    using Galbenia.Windows.Controls.XiWa;
     using CarpaClient.Utils;
     using Carpa.Silverlight;
     using Carpa.Silverlight.Framework;
 
-    using DictionaryClass;
-    using CarpaClient.Controls.StockManager;
-    using Carpa.Silverlight.Proxy.CarpaServer;
 
 	/// <summary>
 	/// Virtual stock status list. The hidden fields hold context such as the stock and type ids for

@@ -2,19 +2,12 @@ namespace CarpaClient.SysGongGao
 {
     using System;
     using System.Collections.Generic;
-    using Carpa.Client;
     using Carpa.Collections;
-    using Carpa.Data;
-    using Carpa.Globalization;
-    using Carpa.IO;
-    using Carpa.Timing;
     using Galbenia.Web;
     using Galbenia.Windows;
     using Galbenia.Windows.Common;
     using Galbenia.Windows.Controls;
-    using Galbenia.Windows.Controls.Integration;
     using Galbenia.Windows.Gaml;
-    using Galbenia.Windows.Resources;
     using CarpaClient.Plug;
     using CarpaServer.SysGongGao.Proxy;
     

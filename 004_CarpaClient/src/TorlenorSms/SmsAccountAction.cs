@@ -5,10 +5,8 @@ using Galbenia.Windows;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
-using Galbenia.Windows.Styles;
 using CarpaClient.TorlenorSms;
 using CarpaServer.TorlenorSms.Proxy;
-using XX.CommonControl;
 using Galbenia.Windows.Controls;
 
 

@@ -7,12 +7,8 @@ using System.Linq;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
-using Carpa.Classes;
-using Carpa.ComponentModel;
 using CarpaClient.Common;
 using Carpa.Net;
-using CarpaClient.PageParams;
-using CarpaClient.Favorite;
 using CarpaClient.Plug;
 using CarpaServer.TorlenorSms.Proxy;
 #endregion

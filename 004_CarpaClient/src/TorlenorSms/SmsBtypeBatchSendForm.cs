@@ -2,28 +2,13 @@ using System;
 using System.Windows;
 using System.Windows.Ink;
 using System.Windows.Media.Animation;
-using Carpa.Client;
 using Carpa.Silverlight;
 using Carpa.Silverlight.Action;
-using Carpa.Silverlight.Compiler;
-using Carpa.Silverlight.Core;
-using Carpa.Silverlight.Service;
-using Carpa.Silverlight.WebClient;
-using Carpa.Utility;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Controls.Primitives;
-using Galbenia.Windows.Controls.XiWa;
-using Proxy.CarpaServer.Schemes;
 using System.Windows.Browser;
-using Carpa.Silverlight.Designer;
 using System.ComponentModel;
-using Proxy.CarpaServer.BaseManager;
 using CarpaServer.TorlenorSms.Proxy;
-using Proxy.CarpaServer.Checkout;
-using Proxy.CarpaServer.Flow;
-using Carpa.CarpaClient.Utils;
-using Proxy.CarpaServer.Hr;
-using Galbenia.Windows.Controls.Extensions;
 
 
 namespace CarpaClient.TorlenorSms

@@ -5,13 +5,9 @@ using System.Windows.Ink;
 using System.Windows.Media.Animation;
 using Galbenia.Common;
 using Carpa.Collections;
-using Carpa.Services;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
-using Galbenia.Windows.Platform;
-using Carpa.Utils;
-using Galbenia.Windows.Extend;
 using CarpaServer.TorlenorSms.Proxy;
 
 namespace CarpaClient.TorlenorSms

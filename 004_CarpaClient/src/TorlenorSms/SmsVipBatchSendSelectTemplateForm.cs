@@ -5,9 +5,6 @@ using System.Windows.Media.Animation;
 using Galbenia.Windows.Controls;
 using Carpa.Silverlight;
 using Galbenia.XiWa;
-using Carpa.Silverlight.Actions;
-using Carpa.Silverlight.Providers;
-using Carpa.Core;
 
 namespace CarpaClient.TorlenorSms
 {

@@ -1,6 +1,5 @@
 using System;
 using Carpa.Collections;
-using Carpa.CCods.Server;
 using Galbenia.Common;
 using Carpa.Net;
 using Galbenia.Windows;

@@ -1,7 +1,6 @@
 using System;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
-using CarpaClient.Config;
 using CarpaServer.Tray.Proxy;
 using Carpa.Net;
 using CommonAttribute;

@@ -3,12 +3,9 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Ink;
 using System.Windows.Media.Animation;
-using Carpa.Base;
-using Association.Utils;
 using Carpa.Collections;
 using CarpaServer.Tray.Proxy;
 using Galbenia.Windows.Gaml;
-using Carpa.Plugin;
 
 namespace CarpaClient.Tray {
 	/// <summary>

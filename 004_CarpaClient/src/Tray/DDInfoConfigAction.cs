@@ -5,7 +5,6 @@ using Galbenia.Windows.Controls;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Gaml;
 using System;
-using Carpa.ExceptionHandling;
 using Galbenia.Windows.Controls.Primitives;
 using Carpa.Collections;
 using System.Text.RegularExpressions;

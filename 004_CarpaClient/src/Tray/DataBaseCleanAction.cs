@@ -1,12 +1,10 @@
 using System;
 using System.Windows;
-using Galbenia.Windows.GamlControl;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Common;
 using Carpa.Net;
 using Carpa.Collections;
 using System.Windows.Controls;
-using Carpa.ComponentModel;
 using Carpa.Silverlight;
 namespace CarpaClient.Tray
 {

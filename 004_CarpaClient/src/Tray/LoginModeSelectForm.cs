@@ -1,9 +1,7 @@
 using System;
-using CarpaClient.ColProps;
 using Carpa.Silverlight;
 using Galbenia.Windows.Controls;
 using System.Windows;
-using Carpa.Proxy.CarpaServer.Dictionary;
 
 namespace CarpaClient.Tray
 {

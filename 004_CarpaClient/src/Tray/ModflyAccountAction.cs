@@ -7,10 +7,8 @@ using Galbenia.Windows.Common;
 using Galbenia.Windows.Gaml;
 using System;
 using System.ComponentModel;
-using Carpa.ExceptionHandling;
 using Galbenia.Windows.Controls.Primitives;
 using Carpa.Collections;
-using Carpa.Runtime.Serialization;
 
 namespace CarpaClient.Tray
 {

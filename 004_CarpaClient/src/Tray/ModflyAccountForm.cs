@@ -8,14 +8,10 @@ namespace CarpaClient.Tray
     using System.Windows.Media.Animation;
 
     using Galbenia.Windows.Controls;
-    using Galbenia.Windows.Controls.Extensions;
-    using Galbenia.Windows.Controls.XiWa;
     using CarpaClient.Utils;
     using Carpa.Silverlight;
     using Carpa.Silverlight.Framework;
 
-    using Carpa.Silverlight.Proxy.CarpaServer;
-    using Carpa.Silverlight.Proxy.CarpaServer.BoardAdapter;
 
 	/// <summary>
 	/// Form that binds the account settings controls by name and connects them to handlers on

@@ -5,28 +5,8 @@ using System.Windows.Controls;
 using System.Windows.Ink;
 using System.Windows.Media.Animation;
 using Carpa.Silverlight;
-using Carpa.Silverlight.Controls;
-using Carpa.Silverlight.Core;
-using Carpa.Silverlight.Forms;
-using Carpa.Silverlight.Forms.Actions;
-using Carpa.Silverlight.Controls.Actions;
-using Carpa.Silverlight.Controls.Inputs;
-using Carpa.Silverlight.Controls.PropertyGrid;
-using Carpa.Silverlight.Controls.DataGrid;
-using Carpa.Silverlight.Controls.Design;
-using Carpa.Silverlight.Controls.Tab;
-using Carpa.Silverlight.Controls.Combos;
-using Carpa.Silverlight.Controls.Interfaces;
-using Carpa.Silverlight.Controls.Panels;
-using Carpa.Silverlight.Controls.Resources;
-using Carpa.Silverlight.Controls.Dojo;
-using Carpa.Silverlight.Events;
-using Carpa.Silverlight.Script.Expression ;
-using Carpa.Controls;
 using CarpaServer.Proxy;
-using Carpa.Json;
 using CarpaClient.Utils;
-using CarpaClient.Moudles;
 
 namespace CarpaClient.Tray
 {

@@ -6,7 +6,6 @@ using CarpaServer.Tray.Proxy;
 using Carpa;
 using Carpa.Collections;
 using Carpa.Net;
-using Galbenia.Serialization.Json;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;

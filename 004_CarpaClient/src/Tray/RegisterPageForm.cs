@@ -1,8 +1,5 @@
 using System;
-using Galbenia.Windows.XiWa;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Controls.Commands;
-using Carpa.Silverlight.Windows.Controls.AspNet;
 using CarpaClient;
 
 namespace CarpaClient.Tray

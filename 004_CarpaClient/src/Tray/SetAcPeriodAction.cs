@@ -9,7 +9,6 @@ using CarpaServer.Tray.Proxy;
 using Carpa.Net;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Gaml;
-using CarpaServer.GL.Model;
 using Galbenia.Windows;
 using System.Linq;
 

@@ -3,11 +3,8 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Ink;
 using System.Windows.Media.Animation;
-using Carpa.Media;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Controls.Extensions;
 using Galbenia.Windows.Controls.Primitives;
-using Galbenia.Windows.Controls.XiWa;
 namespace  CarpaClient.Tray{public  class SetAcPeriodForm : Form{
 	internal Galbenia.Windows.Controls.HiddenField IsInitial; 
 	internal Galbenia.Windows.Controls.SpinEdit SFyear; 

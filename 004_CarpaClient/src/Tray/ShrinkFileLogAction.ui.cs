@@ -6,12 +6,9 @@ namespace CarpaClient.Tray
     using System.Windows.Media.Effects;
     using System.Windows.Media.Animation;
     using Galbenia.Windows.Controls;
-    using Galbenia.Windows.Controls.Extensions;
     using Galbenia.Windows.Common;
-    using Galbenia.Windows.Media;
     using Carpa.Collections;
     using Carpa.Net;
-    using Carpa.Reflection;
     using CarpaClient.Plug;
     using table = CarpaClient.Tray.ShrinkFileLogForm;
     using CarpaServer.Tray.Proxy;

@@ -1,13 +1,10 @@
 using System;
 using System.Windows;
-using Galbenia.Windows.GamlControl;
 using Galbenia.Windows.Controls;
 using Carpa.Silverlight;
 using System.Windows.Browser;
 using Galbenia.Windows.Common;
-using Galbenia.Windows.Aero;
 using Galbenia.Windows.Gaml;
-using Carpa.Linq;
 
 namespace CarpaClient.Tray
 {

@@ -2,7 +2,6 @@ using System;
 using Galbenia.Windows.Controls;
 using System.Windows;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Controls.Extensions;
 using CarpaClient;
 using CarpaClient.Common;
 namespace CarpaClient.Tray

@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using Carpa.Collections;
-using Carpa.Json;
 using Carpa.Net;
 using CarpaServer.Tray.Proxy;
 using Galbenia.Windows.Controls;

@@ -2,11 +2,6 @@ using System;
 using System.Windows;
 using System.Windows.Browser;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Helper;
-using Galbenia.Windows.Controls.Extensions;
-using CarpaClient.Service.Proxy;
-using Carpa.Client.Shared;
-using Carpa.Client.Framework;
 using CarpaClient.Utils;
 
 namespace CarpaClient.Tray

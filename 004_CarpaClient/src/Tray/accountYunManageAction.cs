@@ -6,14 +6,10 @@ namespace CarpaClient.Tray
     using System.Collections.Generic;
     using Carpa.Collections;
     using Carpa.Net;
-    using Carpa.Net.Interfaces;
-    using Carpa.Security;
     using Galbenia.Windows;
     using Galbenia.Windows.Common;
     using Galbenia.Windows.Controls;
     using Galbenia.Windows.Gaml;
-    using Galbenia.Windows.Resources;
-    using Carpa.Content;
     using CarpaServer.Tray;
     using CarpaServer.Tray.Proxy;
     using CarpaClient.Tray;

@@ -6,7 +6,6 @@ using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
 using CarpaClient.Common;
-using CarpaServer.Common.Application.Proxy;
 using CarpaServer.WMS.Proxy;
 
 namespace CarpaClient.WMS

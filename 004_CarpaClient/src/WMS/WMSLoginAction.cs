@@ -3,7 +3,6 @@ using Carpa.Net;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
-using Galbenia.Windows.Local;
 using CarpaServer.WMS.Proxy;
 
 namespace CarpaClient.WMS {

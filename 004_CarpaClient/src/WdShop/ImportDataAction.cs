@@ -11,8 +11,6 @@ namespace CarpaClient.WdShop
     using Carpa.Collections;
     using Galbenia.Windows.Common;
     using Galbenia.Windows.Controls;
-    using Galbenia.Windows.Controls.Extensions;
-    using Galbenia.Windows.Controls.XiWa;
     using Galbenia.Windows.Gaml;
 
     public class ImportDataAction

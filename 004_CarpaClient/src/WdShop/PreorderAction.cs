@@ -1,14 +1,11 @@
 using Galbenia.Windows.Gaml;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Common;
-using Carpa.Runtime.Context;
 using CarpaClient.WdShop;
 using CarpaServer.WdShop.Proxy;
 using Carpa.Collections;
 using CarpaClient.Plug;
 using CarpaClient.WdShop;
-using Carpa.Configuration;
-using CarpaClient.Public;
 using CarpaClient.Base;
 
 namespace CarpaClient.WdShop

@@ -2,10 +2,7 @@ using System;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Controls.Primitives;
 using Galbenia.Windows.Gaml;
-using CarpaClient.Map;
-using Carpa.ResultSets;
 using CarpaServer.WdShop.Proxy;
-using Carpa.Utils;
 
 namespace CarpaClient.WdShop
 {

@@ -3,15 +3,12 @@ using System.Collections.Generic;
 using Galbenia.Windows.Gaml;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Common;
-using Carpa.Runtime.Context;
 using CarpaClient.WdShop;
 using CarpaServer.WdShop.Proxy;
 using Carpa.Collections;
 using CarpaClient.Plug;
 using CarpaClient.WdShop;
 using System.Collections;
-using Carpa.Configuration;
-using CarpaClient.Public;
 using CarpaClient.Base;
 
 namespace CarpaClient.WdShop

@@ -1,6 +1,5 @@
 using System;
 using System.Windows.Controls;
-using Carpa.Client;
 using Galbenia.Windows.Controls;
 using CarpaClient.Controls;
 using System.Windows;

@@ -1,6 +1,4 @@
-using Carpa.App.Global;
 using Carpa.Collections;
-using Carpa.Plugins.Actions;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using CarpaClient.Plug;

@@ -4,22 +4,13 @@ using System;
 using CarpaClient.Plug;
 using CarpaClient.SelectScheme;
 using CarpaServer.WdShop.Proxy;
-using ComponentCarpa.DataGridExport;
 using Galbenia.Common;
 using Galbenia.Windows.Common;
 using Carpa.Collections;
-using Carpa.Data;
-using Carpa.Data.Expressions;
-using Carpa.Data.Orm;
 using Carpa.Net;
-using Carpa.Net.Demand;
-using Carpa.Net.Exceptions;
 using Galbenia.Windows;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Controls.Data;
 using Galbenia.Windows.Gaml;
-using Galbenia.Windows.Gaml.Compiler;
-using Galbenia.Windows.Messages;
 
 
 namespace CarpaClient.WdShop

@@ -3,7 +3,6 @@ using System.Collections;
 using CarpaClient.Plug;
 using Carpa.Collections;
 using Carpa.Net;
-using Carpa.Security;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;

@@ -1,16 +1,13 @@
 using System;
 
-using Carpa.ServiceModel;
 using Carpa.Net;
 
 using Galbenia.Windows.Common;
 using Carpa.Collections;
-using Carpa.Application;
 using CarpaClient.Common;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
 using Galbenia.Common;
-using FzDrp.Client;
 
 namespace CarpaClient.WebShop
 {

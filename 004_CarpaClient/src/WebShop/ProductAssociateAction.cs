@@ -1,11 +1,9 @@
 using System;
 using System.Windows.Controls;
 using Carpa.Collections;
-using Carpa.JSON;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
-using CarpaCommon.Base.Protocol;
 using CarpaServer.WebShop.Proxy;
 
 namespace CarpaClient.WebShop

@@ -1,8 +1,6 @@
 using System;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Controls.Extensions;
 
-using CarpaClient.ProxyCalc;
 namespace CarpaClient.WebShop
 {
 	/// <summary>

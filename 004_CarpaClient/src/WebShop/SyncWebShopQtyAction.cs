@@ -5,7 +5,6 @@ using Galbenia.Windows;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
-using Galbenia.Windows.Simulator;
 using CarpaServer.WebShop.Proxy;
 using Carpa.Collections;
 namespace CarpaClient.WebShop

@@ -7,8 +7,6 @@ using Galbenia.Windows.Common;
 using CarpaServer.WebShop.Proxy;
 using Carpa.Net;
 using System.Collections;
-using Galbenia.Windows.Data;
-using Carpa.Net.Proxies;
 
 namespace CarpaClient.WebShop
 {

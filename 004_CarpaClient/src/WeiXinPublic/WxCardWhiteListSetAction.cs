@@ -1,10 +1,8 @@
 using System;
-using Carpa.Extensions.ExpressionVisitors;
 using Carpa.Collections;
 using Carpa.Net;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
-using CarpaServer.WeiXinPublic.Proxy;
 using Galbenia.Windows.Gaml;
 
 

@@ -4,7 +4,6 @@ namespace CarpaClient.WeiXinPublic
     using Galbenia.Windows.Controls;
     using Primitives = Galbenia.Windows.Controls.Primitives;
     using GraspControls;
-    using Galbenia.Windows.Controls.Controls1;
     
     
     public partial class WxCardWhiteListSetForm : Form

@@ -1,16 +1,12 @@
 using System;
 using System.Collections.Generic;
 using CarpaClient.Common;
-using CarpaClientScheme.Common;
 using Carpa.Collections;
 using CarpaClient;
 using System.Windows.Controls;
 using CarpaClient.Common;
-using CarpaServer.WeiXinPublic.Proxy;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Common;
-using CarpaClientCommon.SC;
-using Carpa.Services;
 using Galbenia.Windows.Gaml;
 using Carpa.Net;
 using System.IO;

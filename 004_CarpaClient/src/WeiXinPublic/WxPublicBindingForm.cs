@@ -3,11 +3,8 @@ namespace CarpaClient.WeiXinPublic
     using System;
     using System.Windows;
     using Galbenia.Windows.Controls;
-    using Galbenia.Windows.Controls.Dialogs;
     using CarpaClient.Common;
-    using Proxy.CarpaServerScheme;
     using GraspControls;
-    using CarpaClient.Weixin.BaiduFileAchieve;
     using System.Windows.Browser;
     
     /// <summary>

@@ -7,7 +7,6 @@ namespace CarpaClient.WeiXinPublic {
     using CarpaClient.Common;
     using CarpaClientScheme;
     using CarpaClientScheme.Report;
-    using CarpaServer.WeiXinPublic.Proxy;
     using CarpaServer.Common.Proxy;
     using GraspControls;
     using System;

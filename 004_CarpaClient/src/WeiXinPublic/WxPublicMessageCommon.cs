@@ -2,15 +2,11 @@ namespace CarpaClient.WeiXinPublic
 {
     using Carpa;
     using Carpa.Collections;
-    using Carpa.Data;
     using Carpa.Net;
-    using Carpa.Utility;
     using Galbenia.Windows.Common;
-    using Galbenia.Windows.Connectivity;
     using Galbenia.Windows.Controls;
     using Galbenia.Windows.Gaml;
     using CarpaClient;
-    using CarpaServer.WeiXinPublic.Proxy;
     using System;
     using System.Collections;
     using System.Collections.Generic;

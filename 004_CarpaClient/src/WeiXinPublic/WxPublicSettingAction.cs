@@ -7,15 +7,11 @@ namespace CarpaClient.WeiXinPublic {
 	using GraspControls;
 	
 	using Carpa;
-	using Carpa.Utility;
 	using Carpa.Collections;
-	using Carpa.Data;
 	using Galbenia.Web;
 	using Galbenia.Windows.Gaml;
 	using Galbenia.Windows.Common;
 	using Galbenia.Windows.Controls;
-	using Galbenia.Windows.Connectivity;
-	using CarpaServer.WeiXinPublic.Proxy;
 	
 	/// <summary>
 	/// Settings page for the public account, paired with its service proxy; the form layout comes

@@ -6,7 +6,6 @@ namespace CarpaClient.WeiXinPublic
     using System.Windows.Media.Animation;
     using System;
     using Galbenia.Windows.Controls;
-    using Galbenia.Windows.Controls.Extensions;
 
     /// <summary>
     /// Template-message setup; eight placeholder buttons share one handler.

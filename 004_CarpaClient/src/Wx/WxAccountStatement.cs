@@ -12,7 +12,6 @@ using Galbenia.Windows.Controls.Primitives;
 using CarpaClient;
 using CarpaClientScheme.Report;
 using Galbenia.Windows.Common;
-using CarpaServer.Wx.Proxy;
 using CarpaClient;
 using GraspControls;
 namespace CarpaClient.Wx

@@ -1,15 +1,11 @@
 using System;
 using CarpaClient.Common;
-using CarpaClientScheme.Common;
 using Carpa.Collections;
 using CarpaClient;
 using System.Windows.Controls;
 using CarpaClient.Common;
-using CarpaServer.Wx.Proxy;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Common;
-using CarpaClientCommon.SC;
-using Carpa.Services;
 using Galbenia.Windows.Gaml;
 
 namespace CarpaClient.Wx

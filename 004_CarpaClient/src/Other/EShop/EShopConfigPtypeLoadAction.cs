@@ -7,7 +7,6 @@ using Carpa.Net;
 using Galbenia.Windows.Common;
 using CarpaClient.Tc;
 using CarpaClient;
-using CarpaServer.Other.EShop.Proxy;
 using GraspControls;
 using System.ComponentModel;
 using CarpaClient.Common;

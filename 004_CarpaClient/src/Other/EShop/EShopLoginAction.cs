@@ -9,7 +9,6 @@ using Galbenia.Windows.Gaml;
 using Carpa.Net;
 using CarpaClient;
 using CarpaClient.Common;
-using CarpaServer.Other.EShop.Proxy;
 using System.Windows;
 using System.Windows.Browser;
 

@@ -3,7 +3,6 @@ using Galbenia.Windows.Gaml;
 using Galbenia.Windows.Common;
 using System;
 using System.Collections.Generic;
-using CarpaServer.Other.EShop.Proxy;
 using CarpaClient;
 using Carpa.Collections;
 using System.Collections;

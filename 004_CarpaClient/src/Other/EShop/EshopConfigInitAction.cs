@@ -9,8 +9,6 @@ using Carpa.Collections;
 using Galbenia.Windows;
 using Carpa.Net;
 using CarpaClient;
-using CarpaClientScheme.Business;
-using CarpaServer.Other.EShop.Proxy;
 
 namespace CarpaClient.Other.EShop
 {

@@ -10,7 +10,6 @@ using Galbenia.Windows.Gaml;
 using Carpa.Net;
 using CarpaClient;
 using CarpaClient.Common;
-using CarpaServer.Other.EShop.Proxy;
 using System.Windows;
 
 namespace CarpaClient.Other.EShop

@@ -7,7 +7,6 @@ namespace CarpaClient.Other.EShop
     using Galbenia.Windows.Controls;
     using Galbenia.Windows.Gaml;
     using CarpaClient;
-    using CarpaServer.Other.EShop.Proxy;
     using System;
     using System.Collections.Generic;
 

@@ -4,7 +4,6 @@ using Galbenia.Windows.Common;
 using Galbenia.Windows.Gaml;
 using Carpa.Collections;
 using Galbenia.Windows.Controls;
-using CarpaServer.Other.EShop.Proxy;
 using Carpa.Net;
 using CarpaClient;
 using System.Text.RegularExpressions;

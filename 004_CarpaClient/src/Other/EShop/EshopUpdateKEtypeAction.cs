@@ -6,7 +6,6 @@ using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
 using CarpaClient;
 using CarpaClient.Common;
-using CarpaServer.Other.EShop.Proxy;
 
 namespace CarpaClient.Other.EShop
 {

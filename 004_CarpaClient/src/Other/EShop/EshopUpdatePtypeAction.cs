@@ -9,7 +9,6 @@ namespace CarpaClient.Other.EShop
     using CarpaClient;
     using CarpaClient.Common;
     using CarpaClientScheme.Input;
-    using CarpaServer.Other.EShop.Proxy;
     using System;
     using System.Collections;
     using System.Collections.Generic;

@@ -16,7 +16,6 @@ using CarpaClient.Report;
 using CarpaClient;
 using CarpaClient.Common;
 using CarpaServer.Common.Proxy;
-using CarpaServer.Other.RoyaltyManager.Proxy;
 
 namespace CarpaClient.Other.RoyaltyManager
 {

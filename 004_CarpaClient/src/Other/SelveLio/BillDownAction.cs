@@ -6,7 +6,6 @@ using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
 using Galbenia.Windows.Common;
 using CarpaClient.Common;
-using CarpaServer.Other.SelveLio.Proxy;
 
 namespace CarpaClient.Other.SelveLio
 {

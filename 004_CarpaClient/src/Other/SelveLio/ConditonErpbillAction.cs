@@ -7,7 +7,6 @@ namespace CarpaClient.Other.SelveLio
     using Galbenia.Windows.Gaml;
     using CarpaClient.Tc;
     using CarpaClient;
-    using CarpaServer.Other.SelveLio.Proxy;
     using GraspControls;
     using GraspControls.Tc;
     using System;

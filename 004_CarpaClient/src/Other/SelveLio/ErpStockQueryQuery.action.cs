@@ -3,7 +3,6 @@ using System;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
 
-using CarpaServer.Other.SelveLio.Proxy;
 using CarpaClient.Tc;
 
 namespace CarpaClient.Other.SelveLio {

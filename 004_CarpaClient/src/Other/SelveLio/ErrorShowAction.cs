@@ -8,11 +8,8 @@ using Galbenia.Windows.Gaml;
 using CarpaClient.Common;
 using CarpaServer.Common.Proxy;
 using Carpa.Collections;
-using CarpaServer.PosSet.Proxy;
 using CarpaServer.Report.Proxy;
 using CarpaClient;
-using CarpaServer.Basic.Proxy;
-using CarpaServer.Other.SelveLio.Proxy;
 
 namespace CarpaClient.Other.SelveLio
 {

@@ -3,14 +3,12 @@ using System.Windows;
 using System.Windows.Browser;
 using System.Windows.Controls;
 using System.Windows.Media.Animation;
-using CarpaServer.Other.SelveLio.Proxy;
 using Carpa.Collections;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
 using CarpaClient;
 using CarpaClient.Common;
-using CarpaServerScheme.Report.Proxy;
 using CarpaClient.Other.SelveLio;
 namespace CarpaClient.Other.SelveLio
 {

@@ -4,7 +4,6 @@ using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
 using CarpaClient;
 using CarpaClient.Common;
-using CarpaServer.Other.SelveLio.Proxy;
 using System;
 using System.Collections;
 using System.Collections.Generic;

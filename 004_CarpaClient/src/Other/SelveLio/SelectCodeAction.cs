@@ -3,7 +3,6 @@ using System.Collections;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
-using CarpaServer.Other.SelveLio.Proxy;
 using SelneFen.Other.SelveLio;
 
 

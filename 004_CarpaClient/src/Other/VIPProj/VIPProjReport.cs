@@ -8,7 +8,6 @@ namespace CarpaClient.Other.VIPProj
     using CarpaClient;
     using CarpaClient.Common;
     using CarpaClientScheme.Report;
-    using CarpaServer.Other.VIPProj.Proxy;
     using CarpaServer.Common.Proxy;
     using CarpaClient.Common;
 

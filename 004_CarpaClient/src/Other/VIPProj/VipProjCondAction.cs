@@ -5,8 +5,6 @@ using CarpaClient;
 using Carpa.Collections;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
-using CarpaServer.Other.VIPProj.Proxy;
-using CarpaServer.Other.VipCard.Proxy;
 using Galbenia.Windows.Common;
 using CarpaClient.Common;
 using CarpaClient.Tc;

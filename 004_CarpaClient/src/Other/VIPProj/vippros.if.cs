@@ -10,7 +10,6 @@ using Galbenia.Windows.Gaml;
 using CarpaClient.Common;
 using CarpaClient;
 using CarpaClient.Common;
-using CarpaServer.Other.VIPProj.Proxy;
 using CarpaServer.Common.Proxy;
 using GraspControls;
 using BillOpenState = CarpaServer.Common.Proxy.BillOpenState;

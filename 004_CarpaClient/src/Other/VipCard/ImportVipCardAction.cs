@@ -4,7 +4,6 @@ using Carpa.Net;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Gaml;
-using CarpaServer.Other.VipCard.Proxy;
 using Carpa.Collections;
 using System.Windows.Controls;
 

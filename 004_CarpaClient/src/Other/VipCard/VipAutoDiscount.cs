@@ -12,7 +12,6 @@ using Galbenia.Windows.Controls;
 using CarpaClient;
 using CarpaClient.Common;
 using CarpaClientScheme.Report;
-using CarpaServer.Other.VipCard.Proxy;
 using CarpaServer.Common;
 using CarpaServer.Common.Proxy;
 using GraspControls;

@@ -10,11 +10,7 @@ using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
 using CarpaClient.Common;
 using CarpaClient;
-using CarpaClientScheme.Common;
-using CarpaClient.Scheme.Common.Proxy;
-using CarpaClientScheme.CarpaServer.SystemCategory.Proxy;
 using Carpa.Silverlight;
-using CarpaServer.Other.VipCard.Proxy;
 
 namespace CarpaClient.Other.VipCard
 {

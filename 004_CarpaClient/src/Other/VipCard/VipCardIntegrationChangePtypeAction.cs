@@ -21,7 +21,6 @@ namespace CarpaClient.Other.VipCard
     using CarpaClient.Common;
     using CarpaServer.Common.Proxy;
     using CarpaClient.Report;
-    using CarpaServer.Other.VipCard.Proxy;
     using GraspControls;
     using GraspControls.Tc;
 

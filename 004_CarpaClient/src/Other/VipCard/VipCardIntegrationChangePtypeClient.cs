@@ -10,11 +10,8 @@ using Galbenia.Windows.Common;
 using Galbenia.Windows.Gaml;
 using GProgressBar;
 using CarpaClient;
-using CarpaServer.Other.VipCard.Proxy;
 using CarpaClient.Base;
-using CarpaServerScheme.Bill.Proxy;
 using CarpaServer.Common.Proxy;
-using CarpaClientScheme.Other;
 using CarpaClient.Common;
 
 namespace CarpaClient.Other.VipCard

@@ -1,12 +1,10 @@
 using CarpaClient.Bill;
-using CarpaClientScheme.Bill;
 using CarpaClient;
 using CarpaServer.Common.Proxy;
 using CarpaClientScheme.Input;
 using CarpaClient.Common;
 using Carpa.Collections;
 using Galbenia.Windows.Common;
-using CarpaServer.Other.VipCard.Proxy;
 using Galbenia.Windows.Controls;
 
 namespace CarpaClient.Other.VipCard

@@ -10,7 +10,6 @@ using CarpaServer.Common.Proxy;
 using CarpaClientScheme.Report;
 using GraspControls;
 using CarpaClient.Common;
-using CarpaServer.Other.VipCard.Proxy;
 using CarpaClient;
 using CarpaClient.Common;
 using Galbenia.Windows.Common;

@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using CarpaClient;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
-using CarpaServer.Other.VipCard.Proxy;
 using Carpa.Collections;
 using CarpaClient;
 using Carpa.Net;

@@ -7,7 +7,6 @@ namespace CarpaClient.Other.VipCard
     using CarpaClient.Common;
     using CarpaClientScheme.Input;
     using CarpaClientScheme.Report;
-    using CarpaServer.Other.VipCard.Proxy;
     using CarpaServer.Common.Proxy;
     using GraspControls;
     using System;

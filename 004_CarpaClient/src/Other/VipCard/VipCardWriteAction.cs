@@ -3,7 +3,6 @@ using CarpaClient;
 using Carpa.Collections;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
-using CarpaServer.Other.VipCard.Proxy;
 using Galbenia.Windows.Common;
 using CarpaClient.Common;
 using CarpaClient.Tc;

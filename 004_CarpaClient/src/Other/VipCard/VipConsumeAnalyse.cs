@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using Galbenia.Windows.Controls;
 using GraspControls;
 using CarpaClientScheme.Report;
-using CarpaServer.Other.VipCard.Proxy;
 using CarpaServer.Common.Proxy;
 using Carpa.Collections;
 using CarpaClientScheme;

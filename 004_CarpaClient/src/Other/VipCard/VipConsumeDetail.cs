@@ -8,7 +8,6 @@ using CarpaClient.Common;
 using CarpaClientScheme.Report;
 using Carpa.Collections;
 using Galbenia.Windows.Controls;
-using CarpaServer.Other.VipCard.Proxy;
 using GraspControls;
 using CarpaServer.Common.Proxy;
 

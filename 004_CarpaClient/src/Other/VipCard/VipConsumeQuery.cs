@@ -10,13 +10,9 @@ using Galbenia.Windows.Gaml;
 using GraspControls;
 using CarpaClient.Other;
 using CarpaClientScheme.Report;
-using CarpaClientScheme.RowLimitHelp;
 using CarpaClient.Common;
 using CarpaServer.Common.Proxy;
-using CarpaServer.Order.Proxy;
 using CarpaServer.Report.Proxy;
-using CarpaClientScheme.Order;
-using CarpaServer.Other.VipCard.Proxy;
 using CarpaClientScheme.Input;
 
 /// <summary>

@@ -8,7 +8,6 @@ using CarpaClientScheme.Report;
 using CarpaServer.Common.Proxy;
 using System.Collections.Generic;
 using System.Windows;
-using CarpaServer.Other.VipCard.Proxy;
 using CarpaClient.Common;
 using GraspControls;
 

@@ -17,9 +17,7 @@ using CarpaServer.Common;
 using CarpaServer.Common.Proxy;
 
 using CarpaClientScheme;
-using CarpaClientScheme.Report.Editor;
 
-using CarpaServer.Other.VipCard.Proxy;
 using System.Windows.Controls;
 namespace CarpaClient.Other.VipCard
 {

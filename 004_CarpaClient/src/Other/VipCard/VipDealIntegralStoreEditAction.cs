@@ -7,7 +7,6 @@ using Galbenia.Windows.Controls;
 using CarpaClient.Base;
 using CarpaClient;
 using CarpaClient.Common;
-using CarpaServer.Other.VipCard.Proxy;
 using CarpaServer.Common.Proxy;
 
 namespace CarpaClient.Other.VipCard

@@ -3,7 +3,6 @@ using Carpa;
 using Carpa.Collections;
 using Galbenia.Windows.Gaml;
 using Galbenia.Windows.Controls;
-using CarpaServer.Other.VipCard.Proxy;
 
 
 namespace CarpaClient.Other.VipCard

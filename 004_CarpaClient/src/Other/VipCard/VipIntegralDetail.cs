@@ -5,7 +5,6 @@ using Galbenia.Windows.Controls;
 using CarpaServer.Common.Proxy;
 using CarpaClientScheme.Report;
 using Galbenia.Windows.Gaml;
-using CarpaServer.Other.VipCard.Proxy;
 using CarpaClient.BillRunner;
 using CarpaClient;
 using CarpaClient.Common;

@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
 using CarpaClientScheme.Report;
-using CarpaServer.Other.VipCard.Proxy;
-using CarpaClientScheme.Common;
 using Galbenia.Windows.Controls;
 using CarpaClient.Common;
 using System.Windows;

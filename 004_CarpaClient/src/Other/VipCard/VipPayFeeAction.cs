@@ -23,16 +23,10 @@ using CarpaClient.Tc;
 using CarpaClient;
 using CarpaClient.Common;
 using CarpaClientScheme;
-using CarpaClientScheme.Wx;
-using CarpaClientScheme.Alipay;
 using CarpaServer.Common.Proxy;
-using CarpaServerScheme.Front;
 using CarpaClient.SMS;
 using CarpaClient.Base;
 using CarpaClient.WeiXinPublic;
-using CarpaServerScheme.Bill.Proxy;
-using CarpaServerScheme.Bill;
-using CarpaServer.Other.VipCard.Proxy;
 
 namespace CarpaClient.Other.VipCard{
 	public class VipPayFeeAction : PageAction<VipPayFeeForm, VipPayFeeServiceProxy>{

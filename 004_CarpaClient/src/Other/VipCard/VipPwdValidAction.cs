@@ -8,11 +8,7 @@ using Carpa.Net;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
 using CarpaClient.Common;
-using CarpaClientScheme.Common;
-using CarpaClient.Scheme.Common.Proxy;
-using CarpaClientScheme.CarpaServer.SystemCategory.Proxy;
 using Carpa.Silverlight;
-using CarpaServer.Other.VipCard.Proxy;
 
 namespace CarpaClient.Other.VipCard
 {

@@ -9,7 +9,6 @@ using CarpaClient.Report;
 using CarpaClient.Common;
 using CarpaClient.Common;
 using CarpaClientScheme.Report;
-using CarpaServer.Other.VipCard.Proxy;
 using CarpaServer.Common.Proxy;
 
 namespace CarpaClient.Other.VipCard

@@ -1,19 +1,12 @@
 using System;
-using CarpaClientScheme.AER.Etype;
 using System.Windows;
-using CarpaClientScheme.Folder;
-using CarpaClientScheme.Biz;
-using CarpaClientScheme.Biz.Business;
 using CarpaClient.Common;
 using CarpaClient;
 using Galbenia.Windows.Controls;
 using Carpa.Collections;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Gaml;
-using CarpaClientScheme.Other.VipCard;
-using CarpaClientScheme.AerMaint;
 using CarpaClientScheme.Report;
-using CarpaServer.Other.VipCard.Proxy;
 
 namespace CarpaClient.Other.VipCard
 {

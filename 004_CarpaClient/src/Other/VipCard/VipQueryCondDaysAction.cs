@@ -5,9 +5,7 @@ using Galbenia.Windows.Controls;
 using CarpaClientScheme;
 using CarpaClientScheme.Input;
 using CarpaClient.Common;
-using CarpaClientScheme.Common;
 using Carpa.Net;
-using CarpaClientScheme.Base;
 
 namespace CarpaClient.Other.VipCard
 {

@@ -9,7 +9,6 @@ using Galbenia.Windows.Common;
 using CarpaClient.Common;
 using CarpaServer.Common.Proxy;
 using Carpa.Collections;
-using CarpaServer.Other.VipCard.Proxy;
 using CarpaClient;
 using SelneFen.Other.VipCard;
 

@@ -5,7 +5,6 @@ using System.Windows.Browser;
 using System.Windows.Controls;
 using CarpaClient.Common;
 using CarpaClientScheme.Report;
-using CarpaServer.Other.VipCard.Proxy;
 using CarpaServer.Common.Proxy;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Controls.Primitives;

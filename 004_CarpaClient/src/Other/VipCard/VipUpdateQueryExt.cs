@@ -7,7 +7,6 @@ using CarpaClientScheme.Report;
 using CarpaClient.Common;
 using Carpa.Collections;
 using Galbenia.Windows.Common;
-using CarpaServer.Other.VipCard.Proxy;
 using System.Collections;
 using CarpaServer.Common.Proxy;
 using CarpaClient;

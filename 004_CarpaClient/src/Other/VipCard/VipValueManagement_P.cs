@@ -12,7 +12,6 @@ using CarpaClient.Common;
 using CarpaClientScheme.Input;
 using CarpaClientScheme.Report;
 using CarpaServer.Common.Proxy;
-using CarpaServer.Other.VipCard.Proxy;
 using Galbenia.Windows.Common;
 using Carpa.Net;
 

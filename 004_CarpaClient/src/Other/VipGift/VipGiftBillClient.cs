@@ -8,11 +8,7 @@ namespace CarpaClient.Other.VipGift
     using CarpaClient;
     using CarpaClient.Common;
     using CarpaClientScheme;
-    using CarpaClientScheme.Other;
-    using CarpaServer.Other.VipGift.Proxy;
-    using CarpaServerCommon.Common.Proxy;
     using CarpaServer.Common.Proxy;
-    using CarpaServerScheme.Bill.Proxy;
     using System;
     using System.ComponentModel;
     using System.Windows.Controls;

@@ -6,7 +6,6 @@ using Galbenia.Windows.Gaml;
 using Galbenia.Windows.Common;
 using Carpa.Net;
 using Carpa.Collections;
-using CarpaServer.Other.VipGift.Proxy;
 using GraspControls;
 using GraspControls.Tc;
 using CarpaServer.Common.Proxy;

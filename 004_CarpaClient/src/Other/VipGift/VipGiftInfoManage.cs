@@ -11,7 +11,6 @@ using CarpaClient.Common;
 using CarpaClient.Common;
 using CarpaClient;
 using CarpaServer.Common.Proxy;
-using CarpaServer.Other.VipGift.Proxy;
 using Galbenia.Windows.Common;
 using CarpaClientScheme.Input;
 using CarpaClient.Tc;

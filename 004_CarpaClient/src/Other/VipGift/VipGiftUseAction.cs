@@ -14,17 +14,12 @@ using CarpaClient.Tc;
 using CarpaClient;
 using CarpaClient.Common;
 using CarpaServer.Other.Proxy;
-using CarpaServer.Other.VipCard.Proxy;
-using CarpaServer.Other.VipGift.Proxy;
 using CarpaServer.Common.Proxy;
-using CarpaServerScheme.Bill.Proxy;
 
 using GraspControls;
 using GraspControls.Tc;
-using CarpaClientCommon.Common.Proxy;
 using CarpaClient.BillRunner;
 using Newtonsoft.Json;
-using CarpaServerCommon.Common.Proxy;
 
 namespace CarpaClient.Other.VipGift
 {

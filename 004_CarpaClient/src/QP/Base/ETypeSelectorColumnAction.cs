@@ -8,13 +8,10 @@ using System.Linq;
 using System.Windows.Controls;
 using Carpa.Collections;
 using CarpaClient.Plug;
-using Carpa.Data.Rule;
-using Carpa.Messages;
 using Carpa.Net;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Gaml;
-using GLanguage;
 using CarpaServer.QP.Base.Proxy;
 using CarpaClient.QP.QPSelector;
 

@@ -3,7 +3,6 @@ namespace CarpaClient.QP.Base
     using System;
     using Galbenia.Windows.Controls;
     using System.Windows;
-    using CarpaClient.ServerProxy;
 
     /// <summary>
     /// Binds the expense/comment list screen to ExpAndCommentAction. The Action property must hold

@@ -1,13 +1,11 @@
 using System;
 using System.Globalization;
-using Beetle.WCF.Common.Data.Entity;
 using Galbenia.Windows.Gaml;
 using Galbenia.Windows.Controls;
 using Carpa.Collections;
 using CarpaServer.QP.Base.Proxy;
 using CarpaClient.QP.Base;
 using System.Collections.Generic;
-using Carpa.Client;
 using Carpa.Net;
 using Galbenia.Windows.Common;
 using System.Windows;

@@ -2,8 +2,6 @@ using System;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media.Animation;
-using Carpa.Proxy2;
-using Carpa.Client;
 
 namespace CarpaClient.QP.Base
 {

@@ -8,7 +8,6 @@ using System.Windows.Ink;
 using System.Windows.Media;
 using System.Windows.Media.Animation;
 using System.Xml.Linq;
-using Galbenia.Windows.Controls.Extensions;
 using CarpaServer.QP.Nvip.Proxy;
 using Galbenia.Windows.Common;
 using Galbenia.Common;
@@ -18,7 +17,6 @@ using CarpaClient.QP.QP_Bill_Selector;
 using CarpaClient.Plug;
 using Carpa.Collections;
 using Carpa.Net;
-using AppUtils.Client;
 using CarpaClient.Vch;
 
 namespace CarpaClient.QP.Nvip

@@ -2,7 +2,6 @@ using System;
 using Carpa.Collections;
 using Galbenia.Windows.Controls;
 using CarpaClient.Plug;
-using CarpaServer.QP.Nvip.CommonDataAccess.BasicSearch;
 using CarpaServer.QP.Nvip.Proxy;
 
 

@@ -7,7 +7,6 @@ using Carpa.Net;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
-using GLanguage;
 using CarpaServer.QP.Nvip.Proxy;
 
 #endregion

@@ -24,8 +24,6 @@ using Galbenia.Windows.Gaml;
 using System.ComponentModel;
 using CarpaServer.Vch.Proxy;
 using CarpaClient.AC;
-using CarpaClient.Test.Vchinput;
-using CarpaClient.Common.Controls;
 using MessageBox = Galbenia.Windows.Common.MessageBox;
 namespace CarpaClient.QP.Nvip
 {

@@ -4,12 +4,7 @@ namespace CarpaClient.QP.Nvip
 	using System.Collections.Generic;
 	using System.ComponentModel;
 	using Carpa.Collections;
-	using Carpa.Data;
 	using Galbenia.Windows.Controls;
-	using Galbenia.Windows.Parameters;
-	using Carpa.Formula;
-	using Galbenia.Windows.Controls.Data;
-	using Galbenia.Windows.Services;
 	using Galbenia.Windows.Gaml;
 	using System.Windows.Browser;
 	using Galbenia.Windows.Common;

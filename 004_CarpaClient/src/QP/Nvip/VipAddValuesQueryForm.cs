@@ -1,6 +1,5 @@
 namespace CarpaClient.QP.Nvip {
     using System;
-    using Carpa.Metadata;
     using Galbenia.Windows.Controls;
 
 

@@ -1,5 +1,4 @@
 using Carpa.Collections;
-using Carpa.SilverlightControls;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Controls.Primitives;

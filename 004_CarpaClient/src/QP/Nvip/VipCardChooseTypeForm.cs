@@ -1,7 +1,5 @@
 using System.Windows;
-using Carpa.Utils;
 using Galbenia.Windows.Controls;
-using CarpaClient.Common.Constants;
 using CarpaClient.Plug;
 using Carpa.Collections;
 using Galbenia.Windows.Gaml;

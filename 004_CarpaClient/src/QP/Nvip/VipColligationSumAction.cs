@@ -8,7 +8,6 @@ using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
 using CarpaServer.QP.Nvip.Proxy;
 using CarpaClient.Common;
-using CarpaClient.Export;
 using CarpaClient.Plug;
 
 namespace CarpaClient.QP.Nvip

@@ -8,16 +8,11 @@ using CarpaClient.Plug;
 using Galbenia.Windows.Gaml;
 using System.IO;
 using CarpaClient.Utils;
-using Galbenia.Windows.Controls.XiWa;
 using Galbenia.Windows;
 using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
-using Scheduler;
 using System.Windows.Resources;
-using Galbenia.Windows.Print;
 using Carpa.Net;
-using Carpa.Data;
-using Galbenia.Windows.Metadata;
 
 namespace CarpaClient.QP.Nvip
 {

@@ -1,10 +1,8 @@
 using System;
 using System.Windows;
 using System.Windows.Controls;
-using CarpaClient.Proxy;
 using Galbenia.Windows.Controls;
 using CarpaClient.Utils;
-using Carpa.Silverlight.Utils.Authorization;
 using CarpaClient.Controls;
 namespace CarpaClient.QP.Nvip
 {

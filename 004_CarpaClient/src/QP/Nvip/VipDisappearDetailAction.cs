@@ -5,7 +5,6 @@ using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows;
 using Galbenia.Windows.Gaml;
-using Carpa.Client;
 using Galbenia.Common;
 using Carpa.Net;
 using CarpaClient.Plug;

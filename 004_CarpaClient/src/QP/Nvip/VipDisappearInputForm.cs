@@ -1,10 +1,8 @@
 namespace CarpaClient.QP.Nvip
 {
     using Galbenia.Windows.Controls;
-    using CarpaClient.Properties;
     using System.IO.IsolatedStorage;
     using System.Windows.Browser;
-    using Galbenia.Windows.Controls.Extensions;
     using CarpaClient.QP.Nvip;
     using CarpaClient.Utils;
 

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using Carpa.Collections;
 using Galbenia.Windows;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Xaml;
 using Galbenia.Windows.Gaml;
 using Galbenia.Windows.Common;
 using Carpa.Net;

@@ -4,11 +4,7 @@ namespace CarpaClient.QP.Nvip
 	using Carpa;
 	using CarpaClient.Controls;
 	using Carpa.Collections;
-	using Carpa.Data;
-	using Carpa.Resources;
-	using Carpa.Utils;
 	using Galbenia.Windows.Controls;
-	using Galbenia.Windows.Controls.Extensions;
 	
 	public partial class VipPlAddMoneyBillForm : Form
 	{

@@ -1,14 +1,11 @@
 namespace CarpaClient.QP.Nvip
 {
     using Galbenia.Windows.Controls;
-    using Galbenia.Windows.Controls.Extensions;
     using System;
-    using Carpa.Data;
     using System.Windows;
     using System.Windows.Ink;
     using System.Windows.Media.Animation;
     using System.Windows.Resources;
-    using Galbenia.Windows.Controls.XiWa;
 
     /// <summary>
     /// Hidden fields hold the chosen card's values for the caller to read after confirm.

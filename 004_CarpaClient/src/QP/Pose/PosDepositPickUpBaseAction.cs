@@ -6,8 +6,6 @@ using Galbenia.Windows.Gaml;
 using Carpa.Net;
 using CarpaClient.Plug;
 using CarpaClient.Utils;
-using Galbenia.Windows.CarpaChartControl;
-using CarpaComponent.CarpaMessageBox;
 namespace CarpaClient.QP.Pose
 {
     /// <summary>

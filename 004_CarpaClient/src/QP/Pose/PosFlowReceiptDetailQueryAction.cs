@@ -1,22 +1,15 @@
 using System;
 using Carpa;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Binder;
 using Galbenia.Windows.Gaml;
 using Carpa.Collections;
 using Galbenia.Windows.Common;
-using Carpa.Utility;
 using CarpaClient.Utils;
 using System.Windows;
 
-using CarpaServer.Binder.Proxy;
 using CarpaServer.QP.Pose.Proxy;
 
-using Carpa.Behaviors;
-using Carpa.Caching;
 using System.Windows.Controls;
-using Galbenia.Windows.Common.Toolkit;
-using CarpaServer.QP.Query.Proxy;
 using CarpaClient.Plug;
 
 namespace CarpaClient.QP.Pose

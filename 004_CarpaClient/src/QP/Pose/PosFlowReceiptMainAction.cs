@@ -15,7 +15,6 @@ using CarpaServer.Common.Proxy;
 
 using CarpaClient.Common;
 using CarpaServer.QP.Pose.Proxy;
-using Galbenia.Windows.Forms;
 
 namespace CarpaClient.QP.Pose
 {

@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Windows.Controls;
-using Carpa.Utils;
 using CarpaClient.Plug;
 using Galbenia.Windows.Controls;
 using Carpa.Collections;

@@ -1,6 +1,5 @@
 using System;
 using System.Windows.Browser;
-using Carpa.SLService;
 using Galbenia.Windows.Controls;
 
 namespace CarpaClient.QP.Pose

@@ -6,7 +6,6 @@ using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
 using CarpaClient.Plug;
 using CarpaClient.SelectScheme;
-using CarpaClient.Util;
 using CarpaServer.QP.Pose.Proxy;
 using System.Windows;
 

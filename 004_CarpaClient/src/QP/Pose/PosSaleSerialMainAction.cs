@@ -4,7 +4,6 @@ using Galbenia.Windows.Gaml;
 using Galbenia.Windows.Common;
 using Carpa.Net;
 using Carpa.Collections;
-using CarpaClient.BaseInfo;
 using CarpaClient.Plug;
 
 namespace CarpaClient.QP.Pose

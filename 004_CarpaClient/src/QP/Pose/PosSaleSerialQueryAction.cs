@@ -1,10 +1,6 @@
 using System;
-using Carpa.Data;
-using Carpa.Data.SqlCreator;
 using Carpa.Collections;
 using Galbenia.Windows.Gaml;
-using Carpa.Silverlight.MVC;
-using Carpa.SqlFunction;
 using Carpa.Silverlight;
 using Galbenia.Windows.Controls;
 using System.Windows.Controls;

@@ -5,15 +5,12 @@ using System.Windows.Resources;
 using System.Collections;
 using System.Collections.Generic;
 using Carpa.Net;
-using Carpa.Plug;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Controls.Primitives;
 using Carpa.Collections;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Gaml;
-using CarpaScript;
 using CarpaClient.Utils;
-using CarpaCharts;
 using CarpaServer.QP.Pose.Proxy;
 using CarpaServer.QP.Pose;
 

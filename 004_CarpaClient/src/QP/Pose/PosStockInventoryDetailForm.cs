@@ -5,8 +5,6 @@ using System.Windows.Ink;
 using System.Windows.Media.Animation;
 using Galbenia.Windows.Controls;
 using Carpa.Silverlight.Framework;
-using Carpa.Silverlight.Framework.behaviac;
-using Proxy.Carpa.Server.Service.QP.Pose;
 using System.Windows.Controls.Primitives;
 
 namespace CarpaClient.QP.Pose

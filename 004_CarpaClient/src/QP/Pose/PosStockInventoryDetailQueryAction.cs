@@ -5,7 +5,6 @@ using Carpa.Collections;
 using CarpaClient.Plug;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
-using GLanguage;
 using CarpaServer.QP.Pose.Proxy;
 
 #endregion

@@ -5,10 +5,8 @@ using Galbenia.Windows.Controls;
 using Carpa.Collections;
 using Galbenia.Windows.Common;
 using CarpaClient.Plug;
-using CarpaServer.QP.Pose.Footstone.Pose;
 using CarpaServer.QP.Pose.Proxy;
 
-using Carpa.Client.Security;
 
 namespace CarpaClient.QP.Pose
 {

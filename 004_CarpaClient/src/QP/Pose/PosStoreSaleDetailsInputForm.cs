@@ -1,13 +1,10 @@
 using System.Windows;
 using Carpa;
-using Carpa.Data;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows;
 using System;
 using System.Windows.Browser;
 using System.Windows.Controls;
-using Galbenia.Windows.Controls.Extensions;
-using Galbenia.Windows.Extensions;
 
 namespace CarpaClient.QP.Pose
 {

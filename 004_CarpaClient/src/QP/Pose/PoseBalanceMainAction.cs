@@ -1,14 +1,11 @@
 using System;
 using System.Windows;
 using Carpa.Collections;
-using Carpa.Data;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
 using CarpaClient.Plug;
-using CarpaServer.QP.Common.Proxy;
 using CarpaServer.QP.Pose.Proxy;
-using CarpaClient.Sys.Main;
 namespace CarpaClient.QP.Pose
 {
     /// <summary>

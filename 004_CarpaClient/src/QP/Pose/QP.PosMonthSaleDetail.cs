@@ -3,16 +3,10 @@ using System.Windows;
 using System.Windows.Ink;
 using System.Windows.Media.Animation;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Controls.Extensions;
-using CarpaClient.Server;
 using Carpa.Silverlight.Framework;
 using CarpaClient.Common;
-using CarpaClient.Framework;
 using CarpaClient.Utils;
 using CarpaClient.Controls;
-using CarpaClient.Proxy;
-using CarpaClient.Common.Class;
-using CarpaClient.Common.Framework;
 
 namespace CarpaClient.QP.Pose
 {

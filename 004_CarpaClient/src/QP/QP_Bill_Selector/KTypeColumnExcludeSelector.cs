@@ -1,6 +1,5 @@
 using System;
 using Galbenia.Windows.Common;
-using Galbenia.Windows.Controls.Extensions;
 using Galbenia.Windows.Controls;
 using CarpaClient.Plug;
 

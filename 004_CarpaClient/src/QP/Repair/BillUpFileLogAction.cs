@@ -2,10 +2,8 @@ using Galbenia.Windows.Controls;
 using CarpaClient.Plug;
 using Carpa.Collections;
 using Galbenia.Windows.Gaml;
-using Galbenia.Windows.Common.Dialogs;
 using Galbenia.Windows.Common;
 using Carpa.Net;
-using Carpa.Json;
 using CarpaServer.QP.Repair;
 using CarpaServer.QP.Repair.Proxy;
 

@@ -1,5 +1,4 @@
 using Galbenia.Windows.Controls;
-using CarpaClient.QP.Main;
 using CarpaClient.Plug;
 using CarpaServer.QP.Repair.Proxy;
 using Galbenia.Windows.Gaml;

@@ -3,11 +3,7 @@ namespace CarpaClient.QP.Repair
 	using System;
 	using Carpa;
 	using Carpa.Collections;
-	using Carpa.Data;
-	using Carpa.Resources;
-	using Carpa.Utils;
 	using Galbenia.Windows.Controls;
-	using Galbenia.Windows.Controls.Extensions;
 	
 	public partial class CentChangeListForm : Form
 	{

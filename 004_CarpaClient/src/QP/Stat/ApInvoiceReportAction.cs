@@ -3,7 +3,6 @@ using CarpaServer.QP.Stat;
 using CarpaServer.QP.Stat.Proxy;
 using Carpa.Collections;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Documents;
 using Galbenia.Windows.Gaml;
 namespace CarpaClient.QP.Stat
 {

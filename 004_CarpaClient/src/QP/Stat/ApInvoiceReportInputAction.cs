@@ -4,7 +4,6 @@ using Galbenia.Windows.Gaml;
 using CarpaServer.QP.Stat.Proxy;
 using CarpaClient.Utils;
 using Carpa.Collections;
-using CarpaClient.Framework.Plug;
 using CarpaClient.Plug;
 using CarpaClient.DoubleCheck;
 

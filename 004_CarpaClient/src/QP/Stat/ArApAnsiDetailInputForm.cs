@@ -4,7 +4,6 @@ using System.Windows.Controls;
 using System.Windows.Ink;
 using System.Windows.Media.Animation;
 using Galbenia.Windows.Controls;
-using Carpa.Silverlight.Common;
 namespace CarpaClient.QP.Stat {
     /// <summary>
     /// Query-condition dialog for the receivables and payables detail. It takes a date range,

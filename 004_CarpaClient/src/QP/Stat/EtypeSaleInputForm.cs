@@ -2,12 +2,10 @@ namespace CarpaClient.QP.Stat
 {
     using Galbenia.Windows.Controls;
     using System;
-    using Carpa.Data;
     using System.Windows;
     using System.Windows.Ink;
     using System.Windows.Media.Animation;
     using System.Windows.Resources;
-    using Galbenia.Windows.Controls.XiWa;
 
     /// <summary>
     /// Only the bill selector and OK carry handlers; scheme buttons are looked up but not wired

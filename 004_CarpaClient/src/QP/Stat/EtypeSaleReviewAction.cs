@@ -8,12 +8,10 @@ using CarpaClient.Plug;
 using Galbenia.Windows.Gaml;
 using System.IO;
 using CarpaClient.Utils;
-using Galbenia.Windows.Controls.XiWa;
 using Galbenia.Windows;
 using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
 
-using Scheduler;
 
 namespace CarpaClient.QP.Stat
 {

@@ -1,13 +1,9 @@
 using System;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Extensions;
 using Galbenia.Windows.Gaml;
 using CarpaServer.QP.Stat.Proxy;
 using CarpaClient;
 using CarpaClient.Plug;
-using Galbenia.Windows.Model.Services;
-using Galbenia.Windows.Interface;
-using Galbenia.Windows.Resources;
 
 namespace CarpaClient.QP.Stat
 {

@@ -3,7 +3,6 @@ using System.Windows.Controls;
 using System.Windows.Media.Animation;
 using Galbenia.Windows.Controls;
 using Carpa.Silverlight.Framework;
-using Galbenia.Windows.Controls.Extensions;
 using Carpa.Silverlight;
 
 

@@ -4,7 +4,6 @@ using System.Windows;
 using System.Windows.Controls;
 using CarpaServer.QP.Stat.Proxy;
 using Carpa.Collections;
-using Carpa.Converter;
 using Carpa.Net;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;

@@ -4,11 +4,7 @@ using System.Windows.Documents;
 using System.Windows.Ink;
 using System.Windows.Media.Animation;
 using CarpaClient.Sale;
-using Carpa.Aide;
 using Galbenia.Windows.Controls;
-using Carpa.IoC;
-using Carpa.Client.Core.Service;
-using Galbenia.Windows.Controls.Extensions;
 namespace CarpaClient.QP.Stat
 {
 	/// <summary>

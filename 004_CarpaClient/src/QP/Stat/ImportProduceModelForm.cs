@@ -1,8 +1,6 @@
 using System;
 using System.Windows;
-using Carpa.Utils;
 using Galbenia.Windows.Controls;
-using CarpaClient.Common.Constants;
 using CarpaClient.Plug;
 using Carpa.Collections;
 using Galbenia.Windows.Gaml;

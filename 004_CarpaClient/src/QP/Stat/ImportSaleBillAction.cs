@@ -10,8 +10,6 @@ using CarpaServer.QP.Stat.Proxy;
 using System.Managers;
 using System.Text;
 using System.Collections;
-using Carpa.Data;
-using Carpa.Client;
 using System.Windows.TypeExtend;
 
 namespace CarpaClient.QP.Stat

@@ -1,10 +1,8 @@
 using System;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Controls.Extensions;
 using System.Windows;
 using Carpa.Silverlight;
 using Carpa.Silverlight.Framework;
-using Galbenia.Windows.Controls.Grid;
 using Galbenia.Windows.Controls.Primitives;
 
 namespace CarpaClient.QP.Stat

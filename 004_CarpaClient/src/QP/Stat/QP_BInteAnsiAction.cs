@@ -1,24 +1,14 @@
 using System;
 using System.Windows.Controls;
 using Carpa.Collections;
-using Carpa.Formula;
-using Carpa.Silverlight.Windows;
-using Carpa.Silverlight.Windows.Controls;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
-using Galbenia.Windows.Handlers;
 using CarpaClient.Plug;
 using CarpaServer.QP.Stat.Proxy;
 using Carpa.Silverlight;
-using Carpa.Silverlight.Resources;
-using Carpa.Silverlight.Controls.Ext;
-using Carpa.Json;
 using System.Windows;
 using System.Collections.Generic;
-using CarpaClient.Hi;
-using Galbenia.Windows.Configuration;
-using CarpaClient.Account.Actions;
 using CarpaClient.Account;
 using CarpaClient.Utils;
 
@@ -26,7 +16,6 @@ namespace CarpaClient.QP.Stat
 {
 	using CarpaClient.Base;
 	using System.IO;
-	using Carpa.Silverlight.Windows.Controls.Chrome;
 
 	public class QP_BInteAnsiAction : ReportBasePager<QP_BInteAnsiForm, QP_BInteAnsiServiceProxy>
 	{

@@ -4,7 +4,6 @@ using System.Windows.Ink;
 using System.Windows.Media.Animation;
 using Galbenia.Windows.Controls;
 using Carpa.Silverlight;
-using CarpaClient.CarpaClientService;
 
 namespace CarpaClient.QP.Stat
 {

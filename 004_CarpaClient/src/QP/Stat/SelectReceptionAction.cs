@@ -8,8 +8,6 @@ using System.Windows.Media.Animation;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Gaml;
-using Galbenia.Windows.Controls.Extensions;
-using Galbenia.Windows.Controls.Extensions.Print;
 using Carpa.Collections;
 
 namespace CarpaClient.QP.Stat

@@ -3,7 +3,6 @@ using Carpa.Collections;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
 using Galbenia.Windows.Common;
-using Galbenia.Windows.Controls.Editors;
 using CarpaServer.QP.Stat.Proxy;
 
 namespace CarpaClient.QP.Stat

@@ -4,7 +4,6 @@ using System.Windows.Controls;
 using Carpa.Collections;
 using Galbenia.Windows.Controls;
 using CarpaClient.Plug;
-using CarpaServer.QP.Stat.Entity;
 using CarpaServer.QP.Stat.Proxy;
 using Galbenia.Windows.Gaml;
 

@@ -4,8 +4,6 @@ using System.Windows.Controls;
 using System.Windows.Ink;
 using System.Windows.Media.Animation;
 using CarpaClient.Controls;
-using CarpaClient.Single;
-using Carpa.Proxy2;
 
 namespace CarpaClient.QP.Stat
 {

@@ -6,7 +6,6 @@ using Galbenia.Windows.Gaml;
 using CarpaServer.QP.Stat;
 using Proxy = CarpaServer.QP.Stat.Proxy;
 using CarpaClient.Plug;
-using CarpaClient.Search;
 
 namespace CarpaClient.QP.Stat
 {

@@ -3,9 +3,7 @@ using Galbenia.Windows.Controls;
 using CarpaClient.Plug;
 using CarpaServer.QP.Stat.Proxy;
 using Galbenia.Windows.Gaml;
-using CarpaClient.Plug.Platform;
 using Carpa.Collections;
-using CarpaClient.Plug.Client;
 using CarpaClient.Stat;
 
 namespace CarpaClient.QP.Stat

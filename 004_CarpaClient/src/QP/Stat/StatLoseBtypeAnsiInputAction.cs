@@ -7,7 +7,6 @@ using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
 using CarpaServer.QP.Stat.Proxy;
-using CarpaClient.Export;
 using CarpaClient.Plug;
 
 namespace CarpaClient.QP.Stat

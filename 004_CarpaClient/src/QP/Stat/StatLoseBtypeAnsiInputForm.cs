@@ -1,6 +1,4 @@
 using Carpa.Silverlight.Framework;
-using Carpa.Silverlight.Framework.Actions;
-using Carpa.Silverlight.Framework.Services;
 using CarpaClient.QP.Stat;
 using Galbenia.Windows.Controls;
 

@@ -1,10 +1,8 @@
 namespace CarpaClient.QP.Stat
 {
     using Galbenia.Windows.Controls;
-    using CarpaClient.Properties;
     using System.IO.IsolatedStorage;
     using System.Windows.Browser;
-    using Galbenia.Windows.Controls.Extensions;
     using CarpaClient.QP.Stat;
     using CarpaClient.Utils;
     using System;

@@ -1,13 +1,10 @@
 using System;
 using CarpaServer.QP.Stat.Proxy;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Interface;
 using Galbenia.Windows.Gaml;
 using Galbenia.Windows.Common;
 using Carpa.Collections;
 using System;
-using Galbenia.Windows.Resources;
-using Galbenia.Windows.Resource;
 using CarpaClient.Plug;
 
 namespace CarpaClient.QP.Stat

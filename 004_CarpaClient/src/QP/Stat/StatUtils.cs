@@ -5,8 +5,6 @@ using Galbenia.Common;
 using CarpaClient.Plug;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.ObjectNet;
-using Carpa.DoEvents;
 
 namespace CarpaClient.QP.Stat
 {

@@ -5,7 +5,6 @@ using Galbenia.Windows.Common;
 using Galbenia.Windows.Gaml;
 using Galbenia.Common;
 using Carpa.Net;
-using Carpa.Propertys;
 
 namespace CarpaClient.QP.Stat
 {

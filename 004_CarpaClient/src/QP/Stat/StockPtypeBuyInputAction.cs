@@ -9,11 +9,9 @@ using CarpaClient.Plug;
 using Galbenia.Windows.Gaml;
 using System.IO;
 using CarpaClient.Utils;
-using Galbenia.Windows.Controls.XiWa;
 using Galbenia.Windows;
 using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
-using Scheduler;
 using Galbenia.Common;
 
 namespace CarpaClient.QP.Stat

@@ -14,7 +14,6 @@ using System.ComponentModel;
 using CarpaServer.Common.Proxy;
 using CarpaClient.Utils;
 using Galbenia.Windows.Gaml;
-using CarpaClient.QP.Paper;
 
 
 namespace CarpaClient.QP.Vch

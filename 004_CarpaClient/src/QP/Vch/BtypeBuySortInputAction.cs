@@ -6,8 +6,6 @@ using Carpa.Collections;
 using Galbenia.Windows.Common;
 using CarpaServer.QP.Vch.Proxy;
 using System.Windows.Controls;
-using Galbenia.Windows.Interface;
-using Galbenia.Windows.Resources;
 using CarpaClient.Plug;
 
 namespace CarpaClient.QP.Vch

@@ -5,7 +5,6 @@ using Galbenia.Windows.Controls;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Gaml;
 using Carpa.Net;
-using Carpa.Propertys;
 using CarpaClient.Plug;
 
 namespace CarpaClient.QP.Vch

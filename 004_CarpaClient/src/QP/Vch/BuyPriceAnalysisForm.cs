@@ -5,7 +5,6 @@ namespace CarpaClient.QP.Vch
     using System.Windows.Ink;
     using System.Windows.Media.Animation;
     using CarpaClient.Controls;
-    using CarpaClient.Global;
     using Galbenia.Windows.Controls;
     
     /// <summary>

@@ -8,7 +8,6 @@ using Galbenia.Common;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
-using Galbenia.Windows.Ole;
 using CarpaClient.Plug;
 using CarpaServer.QP.Vch.Proxy;
 

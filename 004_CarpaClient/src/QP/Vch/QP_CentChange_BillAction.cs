@@ -3,8 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 
 using Carpa.Collections;
-using Carpa.Messaging;
-using Carpa.Messaging.Directory;
 using Carpa.Net;
 using Carpa.Silverlight;
 using Galbenia.Windows.Common;

@@ -5,7 +5,6 @@ using Carpa.Silverlight;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
-using Galbenia.Windows.Gaml.Service;
 using CarpaClient.Common;
 using System.Collections.Generic;
 using System.Collections;

@@ -4,16 +4,12 @@ using System.Windows;
 using System.Windows.Controls;
 using CarpaServer.QP.Vch.Proxy;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Controls.Input;
 using Galbenia.Windows.Gaml;
 using CarpaClient.Plug;
 using CarpaClient.Common;
 using CarpaClient.Utils;
 using Galbenia.Common;
 using Carpa.Collections;
-using Carpa.Collections.ObjectModel;
-using CarpaClient.Utils.Common;
-using CarpaClient.Core;
 
 namespace CarpaClient.QP.Vch
 {

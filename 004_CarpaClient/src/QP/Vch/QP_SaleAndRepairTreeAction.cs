@@ -1,22 +1,14 @@
 using System;
 using System.IO;
 using System.Windows;
-using Beetle.Sl.EditorControl;
 using Carpa.Collections;
-using Carpa.Silverlight.Windows;
-using Carpa.Silverlight.Windows.Controls;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Handlers;
 using CarpaClient.Plug;
 using CarpaServer.QP.Vch.Proxy;
 using Carpa.Silverlight;
 using Galbenia.Windows;
-using Galbenia.Windows.Configuration;
-using Carpa.Silverlight.Resources;
-using CarpaClient.Entity;
 using CarpaClient.Utils;
-using CarpaCommonLib;
 using CarpaServer.Base.Proxy;
 
 namespace CarpaClient.QP.Vch

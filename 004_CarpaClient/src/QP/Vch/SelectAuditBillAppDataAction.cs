@@ -4,7 +4,6 @@ using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
 using CarpaServer.QP.Vch.Proxy;
 using Carpa.Collections;
-using RWLUI.Common;
 
 namespace CarpaClient.QP.Vch
 {

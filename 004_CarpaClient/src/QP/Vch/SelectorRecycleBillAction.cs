@@ -7,12 +7,10 @@ using CarpaServer.QP.Vch.Proxy;
 using CarpaClient.Plug;
 using Galbenia.Windows.Gaml;
 using CarpaClient.Utils;
-using Galbenia.Windows.Controls.XiWa;
 using Galbenia.Windows;
 using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
 
-using Scheduler;
 
 namespace CarpaClient.QP.Vch
 {

@@ -4,10 +4,7 @@ using System.Windows.Controls;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
 using CarpaServer.QP.Vch.Proxy;
-using CarpaServer.QP.Vch.Views;
 using Carpa.Collections;
-using CarpaUtils.Execute;
-using XiWa.Sl.Qp.Print;
 using Galbenia.Windows.Common;
 
 namespace CarpaClient.QP.Vch

@@ -6,7 +6,6 @@ using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using Carpa.Net;
 using Galbenia.Windows.Gaml;
-using Galbenia.Windows.Controls.Gamls;
 using Carpa.Collections;
 using MessageBox = Galbenia.Windows.Common.MessageBox;
 using VSDepartmentParamer = CarpaServer.QP.Vbase.VSDepartmentParamerBean;

@@ -12,8 +12,6 @@ namespace SelneFen.Base
     using CarpaClientScheme.Report;
     using CarpaServer.Common;
     using CarpaServer.Common.Proxy;
-    using GalbeniaServerScheme.Base;
-    using GalbeniaServerScheme.Service;
     using Image = System.Windows.Controls.Image;
     using SelneFen.Other;
     using SelneFen;

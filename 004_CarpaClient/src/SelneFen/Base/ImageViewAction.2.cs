@@ -8,7 +8,6 @@ namespace SelneFen.Base
     using SelneFen;
     using Galbenia.Windows.Gaml;
     using CarpaServer.Base.Proxy;
-    using GalbeniaServerScheme.Base;
     using System.Windows;
     using System.Windows.Browser;
     using SelneFen;

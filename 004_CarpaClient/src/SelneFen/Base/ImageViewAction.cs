@@ -15,7 +15,6 @@ namespace SelneFen.Base
     using SelneFen;
 using SelneFen.Common;
 
-using GalbeniaServerScheme.Service;
 using CarpaServer.Common;
 using CarpaServer.Base.Proxy;
 

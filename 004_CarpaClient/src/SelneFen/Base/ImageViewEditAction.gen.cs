@@ -19,7 +19,6 @@ using SelneFen.Common;
 using SelneFen.Base;
 using Galbenia.Windows.Common;
 
-using GalbeniaServerScheme.Service;
 using CarpaServer.Common;
 using CarpaServer.Base.Proxy;
 

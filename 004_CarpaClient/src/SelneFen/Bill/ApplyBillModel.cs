@@ -1,8 +1,6 @@
 using SelneFen.Bill;
 using CarpaServer.Common.Proxy;
-using SelneFenScheme.Bill;
 using CarpaServer.Common;
-using SelneFenScheme.BillImport;
 using System.Windows.Controls;
 using CarpaClient.Bill;
 

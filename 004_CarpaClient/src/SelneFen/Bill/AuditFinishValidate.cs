@@ -6,13 +6,8 @@ using System.Windows.Controls;
 using Carpa.Net;
 using Carpa.Collections;
 using Galbenia.Windows.Controls;
-using SelneFenScheme.Bill;
-using SelneFenScheme.Bill.Uilts;
-using GalbeniaServerScheme.Bill.BExpress;
-using GalbeniaServerScheme.Bill.Proxy;
 using SelneFen.Common;
 using SelneFen;
-using GalbeniaServerScheme.Bill.AddCost;
 using CarpaServer.Common.Proxy;
 
 using ClientBillUtils = SelneFenCommon.ClientBillUtils;

@@ -1,7 +1,3 @@
-using SelneFenScheme.Bill;
-using SelneFenScheme.Bill.Uilts;
-using GalbeniaServerScheme.Bill.BExpress;
-using GalbeniaServerScheme.Bill.Proxy;
 using System.Json;
 using Carpa.Collections;
 using Carpa.Net;

@@ -5,8 +5,6 @@ using Galbenia.Windows.Common;
 using SelneFen;
 
 using Carpa.Collections;
-using GalbeniaServerScheme.Bill.Proxy;
-using SelneFenScheme.Bill;
 using Carpa.Net;
 using SelneFen.Other;
 using CarpaServer.Common.Proxy;

@@ -8,9 +8,7 @@ using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using SelneFen.Other;
 using SelneFen;
-using SelneFenScheme.Bill;
 using CarpaServer.Common.Proxy;
-using GalbeniaServerScheme.Bill.Proxy;
 using System.Windows.Media.Effects;
 
 namespace SelneFen.Bill

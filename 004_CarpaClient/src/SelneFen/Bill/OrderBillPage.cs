@@ -5,15 +5,12 @@ using System.Windows;
 using Carpa.Collections;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Common;
-using GalbeniaServer.Bill.Proxy;
 using CarpaServer.Common.Proxy;
 using SelneFen;
 using SelneFen.Common;
 using CarpaClient.BillRunner;
-using SelneFenScheme.Bill;
 using CarpaServer.Common;
 using Newtonsoft.Json;
-using GalbeniaServerScheme.Common;
 
 namespace SelneFen.Bill
 {

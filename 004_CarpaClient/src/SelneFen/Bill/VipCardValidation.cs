@@ -1,18 +1,11 @@
 using System;
 using Carpa.Collections;
-using SelneFenScheme.Bill;
 using Galbenia.Windows.Controls;
-using SelneFenScheme.Bill.Uilts;
 using System.Windows.Controls;
 using Galbenia.Windows.Common;
 using System.Windows;
-using GalbeniaServerScheme.Bill.BExpress;
-using GalbeniaServerScheme.Bill.Sale;
 using SelneFen;
-using SelneFenScheme.Bill.ClientBillDocuments.BillDocuments.Goods.ClientBillDocumentClasses;
-using GalbeniaServerScheme.Bill.Proxy;
 using SelneFen.Common;
-using GalbeniaServerScheme.Bill.DiningRoom;
 using CarpaServer.Common.Proxy;
 
 using ClientBillUtils = SelneFenScheme.Bill.Uilts.ClientBillUtils;

@@ -6,7 +6,6 @@ using Galbenia.Windows.Controls;
 using CarpaServer.Common;
 using CarpaServer.Common.Proxy;
 using SelneFen.Base;
-using GalbeniaServer.Dubiz.Proxy;
 using CarpaClient.Common;
 
 namespace SelneFen.Common

@@ -11,7 +11,7 @@ namespace SelneFen.CreateMenu
     public class HHUpdateBase : BaseMenu
     {
         private static WebServiceSucceedEventHandler<bool> dsf;
-        internal override void ExecuteCreatPage()
+        public override void ExecuteCreatPage()
         {
             AppUtilsClient.CheckActiveThrowMessage();
             HHUpBaseServiceProxy proxy = new HHUpBaseServiceProxy();

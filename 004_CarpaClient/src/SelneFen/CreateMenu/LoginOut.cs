@@ -5,7 +5,7 @@ namespace SelneFen.CreateMenu
 {
     public class LoginOut : BaseMenu
     {
-        internal override void ExecuteCreatPage()
+        public override void ExecuteCreatPage()
         {
             // Logout needs no activation or open-window check.
             SystemCommon.DoLoginOut();

@@ -11,7 +11,7 @@ namespace SelneFen.CreateMenu
     internal class SalePeriodGroupNdx : BaseMenu
     {
 
-        internal override void ExecuteCreatPage()
+        public override void ExecuteCreatPage()
         {
             new SalePeriodGroup() { PageParams = ExecuteParam }.ExecuteMDI();
         }

@@ -15,7 +15,7 @@ namespace SelneFen.CreateMenu
     /// </summary>
     internal class SalePlanFinish : BaseMenu
     {
-        internal override void ExecuteCreatPage()
+        public override void ExecuteCreatPage()
         {
             // "mode" must be present. Lowercase letters are normalised first.
             string mode = ExecuteParam.GetValue<string>("mode").ToUpper();

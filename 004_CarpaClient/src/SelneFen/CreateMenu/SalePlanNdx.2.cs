@@ -13,7 +13,7 @@ namespace SelneFen.CreateMenu
     /// </summary>
     internal class SalePlanNdx : BaseMenu
     {
-        internal override void ExecuteCreatPage()
+        public override void ExecuteCreatPage()
         {
             // "mode" must be present, because ToUpper on a missing value fails. Lowercase letters
             // are normalised before the switch.

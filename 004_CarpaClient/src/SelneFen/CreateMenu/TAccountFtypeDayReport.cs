@@ -13,7 +13,7 @@ namespace SelneFen.CreateMenu
     /// </summary>
     internal class TAccountFtypeDayReport : BaseMenu
     {
-        internal override void ExecuteCreatPage()
+        public override void ExecuteCreatPage()
         {
             UIUtils.CheckError(SysData.GetSysData("iniover").ToString() == "0", "系统未开账不能查询数据！");
             AccountFtypeDayReportCondAction inputAction = new AccountFtypeDayReportCondAction();

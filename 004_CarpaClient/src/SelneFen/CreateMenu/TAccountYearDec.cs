@@ -13,7 +13,7 @@ namespace SelneFen.CreateMenu
     /// </summary>
     internal class TAccountYearDec : BaseMenu
     {
-        internal override void ExecuteCreatPage()
+        public override void ExecuteCreatPage()
         {
             AccountYearDecCondAction inputAction = new AccountYearDecCondAction();
             inputAction.Form.Ok += new EventHandler<System.ComponentModel.CancelEventArgs>((sender1, e1) =>

@@ -13,7 +13,7 @@ namespace SelneFen.CreateMenu
     /// </summary>
     internal class TBtypeBuyAndSaleAnalysis : BaseMenu
     {
-        internal override void ExecuteCreatPage()
+        public override void ExecuteCreatPage()
         {
             InputBasePageAction action = new InputBasePageAction();
             // The shared selector mode is cloned before costmode is set, so the registered

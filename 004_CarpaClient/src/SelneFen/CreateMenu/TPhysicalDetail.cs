@@ -16,7 +16,7 @@ namespace SelneFen.CreateMenu
     /// </summary>
     internal class TPhysicalDetail : BaseMenu
     {
-        internal override void ExecuteCreatPage()
+        public override void ExecuteCreatPage()
         {
             InputBasePageAction action = new InputBasePageAction();
             InputMode model = new InputMode();

@@ -13,7 +13,7 @@ namespace SelneFen.CreateMenu
     /// </summary>
     internal class TPhysicalStockInOut : BaseMenu
     {
-        internal override void ExecuteCreatPage()
+        public override void ExecuteCreatPage()
         {
             InputBasePageAction action = new InputBasePageAction();
             InputMode model = new InputMode();

@@ -16,7 +16,7 @@ namespace SelneFen.CreateMenu
     /// </summary>
     internal class TPtypeStockoutAnalysis : BaseMenu
     {
-        internal override void ExecuteCreatPage()
+        public override void ExecuteCreatPage()
         {             
             InputSpecialPageAction action = new InputSpecialPageAction();
             action.Form.Ptype.Mode = CalmebexSelectorManager.FindSelector(action.Form.Ptype.TypeName, action.Form.Ptype.ModeName);

@@ -16,7 +16,7 @@ namespace SelneFen.CreateMenu
     /// </summary>
     internal class TResultAllocation : BaseMenu
     {
-        internal override void ExecuteCreatPage()
+        public override void ExecuteCreatPage()
         {
             InputBasePageAction inputAction = new InputBasePageAction();
             InputMode mode = new InputMode();

@@ -5,7 +5,7 @@ namespace SelneFen.CreateMenu
 {
     public class TUpdate7X : BaseMenu
     {
-        internal override void ExecuteCreatPage()
+        public override void ExecuteCreatPage()
         {
             AppUtilsClient.CheckActiveThrowMessage();
             UpdateOldDataAction action = new UpdateOldDataAction();

@@ -6,7 +6,7 @@ namespace SelneFen.CreateMenu
 {
     public class TUpdatePJ : BaseMenu
     {
-        internal override void ExecuteCreatPage()
+        public override void ExecuteCreatPage()
         {
             AppUtilsClient.CheckActiveThrowMessage();
             UpdateOldDataAction action = new UpdateOldDataAction();

@@ -6,7 +6,7 @@ namespace SelneFen.CreateMenu
 {
     public class TfrmDilgDBBackup : BaseMenu
     {
-        internal override void ExecuteCreatPage()
+        public override void ExecuteCreatPage()
         {
             AppUtilsClient.CheckActiveThrowMessage();
 

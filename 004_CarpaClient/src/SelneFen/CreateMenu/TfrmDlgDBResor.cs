@@ -8,7 +8,7 @@ namespace SelneFen.CreateMenu
 {
     public class TfrmDlgDBResor : BaseMenu
     {
-        internal override void ExecuteCreatPage()
+        public override void ExecuteCreatPage()
         {
             AppUtilsClient.CheckActiveThrowMessage();
 

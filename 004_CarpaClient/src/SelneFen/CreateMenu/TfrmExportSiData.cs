@@ -5,7 +5,7 @@ namespace SelneFen.CreateMenu
 {
     public class TfrmExportSiData : BaseMenu
     {
-        internal override void ExecuteCreatPage()
+        public override void ExecuteCreatPage()
         {
             // Export runs with no activation or open-window check.
             frmExportSiData action = new frmExportSiData();

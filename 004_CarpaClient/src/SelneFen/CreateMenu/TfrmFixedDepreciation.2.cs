@@ -14,7 +14,7 @@ namespace SelneFen.CreateMenu
     /// </summary>
     internal class TfrmFixedDepreciation : BaseMenu
     {
-        internal override void ExecuteCreatPage()
+        public override void ExecuteCreatPage()
         {
             UIUtils.CheckError(int.Parse(SysData.GetSysData("FixedMode").ToString()) == 0, "在非卡片式固定资产方式下不能使用此功能！");
             UIUtils.CheckError(SysData.GetSysData("iniover").ToString() == "0", "尚未开账，不能使用此功能！");

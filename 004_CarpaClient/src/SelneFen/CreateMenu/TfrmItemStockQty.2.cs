@@ -9,7 +9,7 @@ namespace SelneFen.CreateMenu
     /// </summary>
     internal class TfrmItemStockQty : BaseMenu
     {
-        internal override void ExecuteCreatPage()
+        public override void ExecuteCreatPage()
         {
             ItemStockQtyAction action = new ItemStockQtyAction();
             action.PageParams["istypeid"] = "00000";

@@ -17,7 +17,7 @@ namespace SelneFen.CreateMenu
     /// </summary>
     internal class TfrmPhysicalRemaining : BaseMenu
     {
-        internal override void ExecuteCreatPage()
+        public override void ExecuteCreatPage()
         {
             if (SysCon.UseStockLocation)
             {

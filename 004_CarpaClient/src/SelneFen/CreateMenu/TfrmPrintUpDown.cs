@@ -6,7 +6,7 @@ namespace SelneFen.CreateMenu
 {
     public class TfrmPrintUpDown : BaseMenu
     {
-        internal override void ExecuteCreatPage()
+        public override void ExecuteCreatPage()
         {
             // Template transfer requires activation but allows open windows.
             AppUtilsClient.CheckActiveThrowMessage();

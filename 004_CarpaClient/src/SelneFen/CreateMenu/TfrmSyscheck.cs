@@ -8,7 +8,7 @@ namespace SelneFen.CreateMenu
 {
     public class TfrmSyscheck : BaseMenu
     {
-        internal override void ExecuteCreatPage()
+        public override void ExecuteCreatPage()
         {
             // Operator change skips the activation check but still requires all windows closed.
             UIUtils.CheckError(AppUtilsClient.IsCloseAllForm(), "更换操作员前，请先关闭所有打开的窗口！");

@@ -10,7 +10,7 @@ namespace SelneFen.CreateMenu
 {
     public class uHHMonthEnd : BaseMenu
     {
-        internal override void ExecuteCreatPage()
+        public override void ExecuteCreatPage()
         {
             AppUtilsClient.CheckActiveThrowMessage();
             UIUtils.CheckError(AppUtilsClient.IsCloseAllForm(), "月结存前，请先关闭所有打开的窗口！");

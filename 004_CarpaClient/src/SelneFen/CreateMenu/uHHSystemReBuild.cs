@@ -10,7 +10,7 @@ namespace SelneFen.CreateMenu
 {
     public class uHHSystemReBuild : BaseMenu
     {
-        internal override void ExecuteCreatPage()
+        public override void ExecuteCreatPage()
         {
             AppUtilsClient.CheckActiveThrowMessage();
             // Rebuild proceeds only when no other window is open; otherwise CheckError stops here

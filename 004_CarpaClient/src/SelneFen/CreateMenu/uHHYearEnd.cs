@@ -11,7 +11,7 @@ namespace SelneFen.CreateMenu
 {
     public class uHHYearEnd : BaseMenu
     {
-        internal override void ExecuteCreatPage()
+        public override void ExecuteCreatPage()
         {
             AppUtilsClient.CheckActiveThrowMessage();
             UIUtils.CheckError(AppUtilsClient.IsCloseAllForm(), "年结存前，请先关闭所有打开的窗口！");

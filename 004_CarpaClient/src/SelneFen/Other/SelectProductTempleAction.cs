@@ -6,7 +6,6 @@ using Galbenia.Windows.Controls;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Gaml;
 using SelneFen;
-using SelneFenScheme.Bill;
 
 using CarpaServer.Other.Proxy;
 using CarpaClient.Other;

@@ -14,7 +14,6 @@ using Galbenia.Windows.Gaml;
 using Carpa.Net;
 
 using CarpaServer.Repair.Proxy;
-using SelneFen.Matrl.Proxy;
 
 using SelneFen.Common;
 using SelneFen.LendBorrow;

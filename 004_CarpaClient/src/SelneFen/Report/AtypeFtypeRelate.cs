@@ -10,7 +10,6 @@ using Carpa.Silverlight;
 using System.Collections.Generic;
 using SelneFen.Common;
 using CarpaClient.Tc;
-using GalbeniaServer.Finance.Proxy;
 using Carpa.Collections;
 using Newtonsoft.Json.Linq;
 using Galbenia.Windows.Common;

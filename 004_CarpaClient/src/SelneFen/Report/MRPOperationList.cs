@@ -2,7 +2,6 @@ namespace SelneFen.Report
 {
     using Galbenia;
     using Carpa.Collections;
-    using Galbenia.Framework.Proxy;
     using Carpa.Net;
     using Galbenia.Windows.Common;
     using Galbenia.Windows.Controls;

@@ -17,7 +17,6 @@ using Galbenia.Windows;
 using Newtonsoft.Json;
 using GraspControls;
 using CarpaClient.BillRunner;
-using SelneFenScheme.Query;
 using System.Windows.Interactivity;
 using CarpaServer.Report.Proxy;
 namespace SelneFen.Report

@@ -15,7 +15,6 @@ using CarpaClientScheme.Input;
 using CarpaClient.BillRunner;
 using SelneFen.Report.ReportPage;
 using CarpaServer.Report.Proxy;
-using GalbeniaServerScheme.Other.Proxy;
 using System.ComponentModel;
 using System.Windows;
 using System.Windows.Input;

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using Galbenia.Windows.Controls;
 using System.Collections;
 using Galbenia.Windows.Gaml;
-using GalbeniaServer.SMS.Proxy;
 using System.Windows;
 using System.Text;
 using SelneFen.Common;

@@ -4,7 +4,6 @@ using Galbenia.Windows.Controls;
 using SelneFen.Base;
 using CarpaClient.Tc;
 using SelneFen.Common;
-using GalbeniaServer.Common.Tc.Proxy;
 using System.Windows.Controls;
 using System.Windows.Browser;
 using System.Windows.Controls.Primitives;

@@ -7,7 +7,6 @@ using CarpaClient.Plug;
 using CarpaServer.Common.Proxy;
 using CarpaServer.Vch.Proxy;
 using System.Windows;
-using GalbeniaServer.ServerUtils.Proxy;
 using Carpa.Collections;
 using SelneFen.QP.Vch;
 using CarpaClient.Vch;

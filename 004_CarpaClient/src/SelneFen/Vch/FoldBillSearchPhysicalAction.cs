@@ -19,7 +19,6 @@ namespace SelneFen.Vch
     using CarpaServer.Common.Proxy;
     using SelneFen.Report;
     using SelneFen.Common;
-    using SelneFenScheme.Service;
     using CarpaServer.Proxy;
     using CarpaServer.Vch.Proxy;
     using Carpa.Net;

@@ -21,7 +21,6 @@ namespace SelneFen.Vch
     using CarpaServer.Common.Proxy;
     using SelneFen.Report;
     using SelneFen.Common;
-    using SelneFenScheme.Service;
     using CarpaServer.Proxy;
     using CarpaServer.Vch.Proxy;
 

@@ -7,7 +7,6 @@ using Galbenia.Windows.Gaml;
 using CarpaServer.Common.Proxy;
 using SelneFen.Common;
 using CarpaClient.Plug;
-using GalbeniaServer.Authorization.Proxy;
 using CarpaServer.Vch.Proxy;
 using Carpa.Collections;
 using SelneFen.QP.Vch;

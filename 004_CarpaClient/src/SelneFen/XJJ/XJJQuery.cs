@@ -8,13 +8,11 @@ namespace SelneFen.XJJ
     using GraspControls;
     using CarpaClientScheme.Input;
     using CarpaClientScheme.Report;
-    using SelneFenScheme.Service;
     using Galbenia.Windows.Common;
     using Galbenia.Windows.Controls;
     using Galbenia.Windows.Controls.Primitives;
     using CarpaServer.Common.Proxy;
     using SelneFen.Common;
-    using GalbeniaServer.XJJ.Proxy;
     using SelneFen.Common;
 
     /// <summary>

@@ -3,7 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using Galbenia.Windows.Controls;
-using Carpa.Data;
 using Galbenia.Windows.Gaml;
 using CarpaServer.Stock.PanDian.Proxy;
 using CarpaClient.Selector;

@@ -4,9 +4,7 @@ using System.Collections.Generic;
 using Carpa;
 using Carpa.Collections;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Data;
 using Galbenia.Windows.Gaml;
-using Galbenia.Windows.Data.Expressions;
 
 using Exp = Galbenia.Windows.Data.Expressions;
 using Galbenia.Windows.Controls.Primitives;

@@ -1,10 +1,6 @@
 namespace CarpaClient.Stock.PanDian {
-    using Carpa.Data;
-    using Carpa.Data.Client;
     using Galbenia.Windows.Controls;
-    using Galbenia.Windows.Controls.Events;
     using CarpaClient;
-    using CarpaClient.Client;
     using CarpaClient.Controls;
     using System;
 

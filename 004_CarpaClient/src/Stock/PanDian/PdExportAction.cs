@@ -1,6 +1,5 @@
 using System;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Context;
 using Galbenia.Windows.Gaml;
 
 using CarpaServer.Stock.PanDian;

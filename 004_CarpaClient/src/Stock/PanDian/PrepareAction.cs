@@ -5,7 +5,6 @@ using CarpaServer.Stock.PanDian.Proxy;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Gaml;
-using CarpaServer.Comm.Proxy;
 
 namespace CarpaClient.Stock.PanDian
 {

@@ -6,8 +6,6 @@ using Carpa.Collections;
 using Galbenia.Windows.Gaml;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Controls.Primitives;
-using Galbenia.Windows.Controls.XiWa;
-using Galbenia.Windows.Controls.Extensions;
 using Galbenia.Windows.Common;
 using Carpa.Net;
 using CarpaClient.Controls;

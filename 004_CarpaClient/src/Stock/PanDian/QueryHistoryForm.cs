@@ -6,7 +6,6 @@ namespace CarpaClient.Stock.PanDian
     using System.Windows.Controls;
     using System.Windows.Ink;
     using System.Windows.Media.Animation;
-    using Carpa.BaseOcx;
     using Galbenia.Windows.Controls;
     using Galbenia.Windows.Controls.Primitives;
     

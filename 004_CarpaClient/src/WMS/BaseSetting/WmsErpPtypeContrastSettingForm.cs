@@ -2,16 +2,12 @@ using System;
 using System.Windows;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
-using Galbenia.Windows.Styles;
-using XX.CommonControl;
 using Galbenia.Windows;
 using CarpaClient.Controls;
 using System.Windows.Controls;
 using System.Windows.Interactivity;
-using Galbenia.Windows.Interactivity;
 using CarpaServer.Proxy;
 using Carpa.Collections;
-using CarpaServer.WMS.Entity;
 namespace CarpaClient.WMS.BaseSetting
 {
     /// <summary>

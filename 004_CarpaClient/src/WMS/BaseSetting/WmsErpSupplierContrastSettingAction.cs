@@ -4,8 +4,6 @@ using Galbenia.Windows.Gaml;
 using CarpaClient;
 using System;
 using System.Collections;
-using CarpaServer.WMS.BaseSetting.Rule;
-using CarpaServer.WMS.BaseSetting.OptType;
 using Carpa.Collections;
 using Carpa.Net;
 using CarpaServer.WMS.BaseSetting.Proxy;

@@ -10,7 +10,6 @@ using System.Collections;
 using CarpaClient.Plug;
 using CarpaClient.Common;
 using CarpaServer.WMS.BaseSync.Proxy;
-using CarpaServer.BaseData.Proxy;
 
 
 namespace CarpaClient.WMS.BaseSync

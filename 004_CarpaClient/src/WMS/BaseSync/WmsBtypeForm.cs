@@ -2,8 +2,6 @@ using System;
 using System.Windows;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
-using Galbenia.Windows.Styles;
-using XX.CommonControl;
 using Galbenia.Windows;
 using CarpaClient.Controls;
 

@@ -7,8 +7,6 @@ using CarpaServer.WMS.BaseSync.Proxy;
 using Galbenia.Windows.Common;
 using CarpaClient.Common;
 using CarpaClient.Plug;
-using CarpaServer.WMS.SyncModel;
-using CarpaClient.Common.Plug;
 using CarpaServer.WMS.BillSync.Proxy;
 
 namespace CarpaClient.WMS.BillSync

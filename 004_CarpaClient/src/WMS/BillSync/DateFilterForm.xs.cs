@@ -5,7 +5,6 @@ using System.Windows.Ink;
 using System.Windows.Media.Animation;
 using Galbenia.Windows.Controls;
 using CarpaClient.Utils;
-using Galbenia.Windows.Security;
 using Galbenia.Windows.Controls;
 using CarpaServer.Proxy;
 

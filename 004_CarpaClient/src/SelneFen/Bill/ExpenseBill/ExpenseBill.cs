@@ -8,19 +8,13 @@ using SelneFen.Other;
 using Galbenia.Windows.Common;
 using SelneFen.Common;
 using SelneFen.Custom;
-using SelneFenScheme.Bill;
-using SelneFenScheme.BillForm;
 using CarpaServer.Common;
 using CarpaServer.Common.Proxy;
-using GalbeniaServerScheme.Bill.Proxy;
 using Galbenia.Windows.Controls;
 using SelneFen.Report;
 using Carpa.Collections;
-using GalbeniaServer.Bill.Proxy;
 using Galbenia.Windows;
 using SelneFen.Stock;
-using SelneFenScheme.Bill.Proxy;
-using SelneFenScheme.Office;
 using CarpaClient.Bill;
 
 namespace SelneFen.Bill.ExpenseBill

@@ -1,8 +1,6 @@
 using SelneFen.Bill.ExpenseBill;
 using SelneFen;
-using SelneFenScheme.Bill;
 using CarpaServer.Common;
-using GalbeniaServerScheme.Bill.Proxy;
 using Galbenia.Windows;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Common;

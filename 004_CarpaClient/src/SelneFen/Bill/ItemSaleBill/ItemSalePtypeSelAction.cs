@@ -11,7 +11,6 @@ using GraspControls.Tc;
 using SelneFen;
 using SelneFen.Common;
 using CarpaClient.Tc;
-using GalbeniaServer.Bill.ItemSaleBill.Proxy;
 using CarpaServer.Common.Proxy;
 using SelneFen.Common;
 using CarpaClient.Bill.ItemSaleBill;

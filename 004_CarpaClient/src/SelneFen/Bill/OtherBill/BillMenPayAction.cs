@@ -11,7 +11,6 @@ namespace SelneFen.Bill.OtherBill
     using SelneFen.Common;
     using CarpaClient.Tc;
     using SelneFen;
-    using GalbeniaServer.Bill.OtherBill.Proxy;
     using CarpaServer.Common.Proxy;
     using GraspControls;
     using System;

@@ -6,7 +6,6 @@ using Carpa.Collections;
 using Galbenia.Windows;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
-using GalbeniaServer.Bill.RetailBill.Proxy;
 using CarpaClient.Bill.RetailBill;
 
 namespace SelneFen.Bill.RetailBill {

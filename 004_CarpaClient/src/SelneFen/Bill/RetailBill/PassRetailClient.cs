@@ -12,19 +12,11 @@ using Galbenia.Windows.Controls;
 using SelneFen;
 using CarpaServer.Common.Proxy;
 using CarpaServer.Base.Proxy;
-using GalbeniaServer.Bill.RetailBill.Proxy;
 using SelneFen.Base;
 using SelneFen.Common;
 using CarpaServer.Other.Proxy;
-using GalbeniaServer.Other.VipCard.Proxy;
 using CarpaClient.WeiXinPublic;
 using SelneFen.SMS;
-using SelneFenScheme.Alipay;
-using SelneFenScheme.Wx;
-using SelneFenScheme.Other;
-using GalbeniaServerScheme.Wx.Proxy;
-using GalbeniaServerScheme.Alipay.Proxy;
-using GalbeniaServerScheme.Bill.Proxy;
 using CarpaClient.Bill.RetailBill;
 
 namespace SelneFen.Bill.RetailBill

@@ -10,8 +10,6 @@ using GraspControls;
 using SelneFen.Other;
 using SelneFen;
 using SelneFen.Common;
-using SelneFenScheme.Proxy;
-using GalbeniaServer.Tc.Proxy;
 using CarpaClient.Bill.RetailBill;
 
 namespace SelneFen.Bill.RetailBill

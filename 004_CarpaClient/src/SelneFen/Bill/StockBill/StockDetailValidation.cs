@@ -1,9 +1,7 @@
 using System;
 using System.Collections.Generic;
 using SelneFen;
-using SelneFenScheme.Bill;
 using CarpaServer.Common.Proxy;
-using GalbeniaServerScheme.Bill.Proxy;
 using Galbenia.Windows.Common;
 
 namespace SelneFen.Bill.StockBill

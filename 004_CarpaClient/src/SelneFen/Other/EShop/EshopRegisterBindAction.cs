@@ -5,7 +5,6 @@ using Carpa.Net;
 using SelneFen;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
-using GalbeniaServer.Other.EShop.Proxy;
 using Galbenia.Windows.Common;
 using Carpa.Collections;
 using CarpaClient.Other.EShop;

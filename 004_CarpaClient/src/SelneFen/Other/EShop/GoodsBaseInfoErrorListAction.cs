@@ -2,7 +2,6 @@ using System.Windows.Controls;
 using SelneFen;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
-using GalbeniaServer.Other.EShop.Proxy;
 using SelneFen.Common;
 using Galbenia.Windows.Common;
 using CarpaServer.Common.Proxy;

@@ -2,8 +2,6 @@ using System.Windows;
 using System.Windows.Controls;
 using Galbenia.Windows.Controls;
 using SelneFen.Bill;
-using SelneFenScheme.Bill;
-using GalbeniaServer.Other.VipCard.Proxy;
 
 
 namespace SelneFen.Other.VipCard

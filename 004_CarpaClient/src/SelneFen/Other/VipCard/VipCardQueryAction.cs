@@ -1,7 +1,6 @@
 using System;
 using Carpa.Collections;
 using SelneFen;
-using GalbeniaServer.Other.VipCard.Proxy;
 using Galbenia.Windows.Controls;
 using SelneFen.Common;
 using System.ComponentModel;

@@ -7,7 +7,6 @@ using Galbenia.Windows.Gaml;
 using SelneFen.Bill;
 using CarpaClient.Tc;
 using SelneFen.Common;
-using GalbeniaServer.Other.VipCard.Proxy;
 using CarpaServer.Common.Proxy;
 using CarpaClient.Other.VipCard;
 

@@ -7,7 +7,6 @@ using System.Windows.Controls.Primitives;
 using System.Windows.Documents;
 using SelneFen;
 using SelneFen.Common;
-using SelneFenScheme.DataImport;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
 using GraspControls;
@@ -17,7 +16,6 @@ using Carpa.Collections;
 using System.Collections;
 using Galbenia.Windows.Common;
 using CarpaClientScheme.Report;
-using GalbeniaServer.Other.VipGift.Proxy;
 
 
 

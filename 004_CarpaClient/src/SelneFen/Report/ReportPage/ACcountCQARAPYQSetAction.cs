@@ -1,6 +1,5 @@
 using Galbenia.Windows.Controls;
 using SelneFen;
-using GalbeniaServer.Report.ReportPage.Proxy;
 using CarpaServer.Report.Proxy;
 using Carpa.Net;
 using Carpa.Collections;

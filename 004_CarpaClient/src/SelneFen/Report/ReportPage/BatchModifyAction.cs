@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Windows;
-using GalbeniaServer.Report.ReportPage.Proxy;
 using Carpa.Collections;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
@@ -11,7 +10,6 @@ using Galbenia.Windows.Controls.Primitives;
 using SelneFen;
 using System.Text;
 using CarpaServer.Base.Proxy;
-using GalbeniaServer.Bill.OtherBill.Proxy;
 using CarpaClient.Report.ReportPage;
 
 namespace SelneFen.Report.ReportPage

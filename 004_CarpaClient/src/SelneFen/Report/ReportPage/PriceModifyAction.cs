@@ -8,7 +8,6 @@ using Galbenia.Windows.Gaml;
 using Galbenia.Windows.Controls;
 using SelneFen;
 using SelneFen.Common;
-using GalbeniaServer.Report.ReportPage.Proxy;
 using CarpaServer.Common.Proxy;
 using System.Windows.Threading;
 using System;

@@ -1,6 +1,5 @@
 using Galbenia.Windows.Controls;
 using SelneFen;
-using GalbeniaServer.Report.ReportPage.Proxy;
 using CarpaClient.Report.ReportPage;
 
 

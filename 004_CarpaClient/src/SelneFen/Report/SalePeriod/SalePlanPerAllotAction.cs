@@ -2,7 +2,6 @@ using Galbenia.Windows.Controls;
 using SelneFen.Common;
 using SelneFen;
 using SelneFen.Common;
-using GalbeniaServer.Report.SalePeriod.Proxy;
 using Carpa.Collections;
 using System.Collections.Generic;
 using Galbenia.Windows.Common;

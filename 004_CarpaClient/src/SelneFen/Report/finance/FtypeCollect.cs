@@ -10,7 +10,6 @@ using Galbenia.Windows.Controls;
 namespace SelneFen.Report.finance
 {
     using CarpaClientScheme.Report;
-    using GalbeniaServer.Report.finance.Proxy;
     using SelneFen;
     using SelneFen.Common;
     using CarpaServer.Common.Proxy;
