@@ -817,6 +817,24 @@ namespace CarpaServer
         }
 
         /// <summary>
+        /// 文本按字节计的长度（Encoding.Default，同加密狗数据的读写）
+        /// </summary>
+        public static int StrLengthByByte(string text)
+        {
+            return Encoding.Default.GetByteCount(text ?? "");
+        }
+
+        /// <summary>
+        /// 按字节截取文本：从第 start 个字节起取 length 个字节（Encoding.Default），超出部分不取
+        /// </summary>
+        public static string SubstringByByte(string text, int start, int length)
+        {
+            byte[] bytes = Encoding.Default.GetBytes(text ?? "");
+            if (start >= bytes.Length || length <= 0) return string.Empty;
+            return Encoding.Default.GetString(bytes, start, Math.Min(length, bytes.Length - start));
+        }
+
+        /// <summary>
         /// 是否有未开账的分支机构
         /// </summary>
         public static bool IfExitNoStartStype()

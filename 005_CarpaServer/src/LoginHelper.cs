@@ -12,6 +12,7 @@ using System.Web;
 using Microsoft.Win32;
 using CarpaServer.Dog;
 using CarpaServer.Common;
+using Galbenia.Logging;
 using QuanoLia;
 
 namespace CarpaServer

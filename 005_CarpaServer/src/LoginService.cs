@@ -306,19 +306,19 @@ namespace CarpaServer
 
             XWNumberTypes numberTypes = new XWNumberTypes();
             ResgisterNumberTypes(numberTypes, "qty", "数量", AppUtils.ConfigNum.Pub_Qty,
-                                 NumberRoundMode.Round, XWNumberFormat.Normal);
+                                 NumberRoundMode.Normal, XWNumberFormat.Normal);
             ResgisterNumberTypes(numberTypes, "total", "金额", AppUtils.ConfigNum.Pub_Total,
-                                  NumberRoundMode.Round, XWNumberFormat.Normal);
+                                  NumberRoundMode.Normal, XWNumberFormat.Normal);
             ResgisterNumberTypes(numberTypes, "price", "单价", AppUtils.ConfigNum.Pub_Price,
-                                 NumberRoundMode.Round, XWNumberFormat.Normal);
+                                 NumberRoundMode.Normal, XWNumberFormat.Normal);
             ResgisterNumberTypes(numberTypes, "discount", "折扣",AppUtils.ConfigNum.Pub_Discount,
-                                 NumberRoundMode.Round, XWNumberFormat.Normal);
+                                 NumberRoundMode.Normal, XWNumberFormat.Normal);
             ResgisterNumberTypes(numberTypes, "tax", "税率", AppUtils.ConfigNum.Pub_Tax,
-                                 NumberRoundMode.Round, XWNumberFormat.Normal);
+                                 NumberRoundMode.Normal, XWNumberFormat.Normal);
             ResgisterNumberTypes(numberTypes, "rate", "抽成率",AppUtils.ConfigNum.Pub_Rate,
-                                 NumberRoundMode.Round, XWNumberFormat.Normal);
+                                 NumberRoundMode.Normal, XWNumberFormat.Normal);
             ResgisterNumberTypes(numberTypes, "unitrate", "换算率", 6,
-                                 NumberRoundMode.Round, XWNumberFormat.Normal);
+                                 NumberRoundMode.Normal, XWNumberFormat.Normal);
             
             var userName = HttpContext.Current.Session[XWSettings.ProfileKeySessionVarName].ToString();
             result.Add(userName, numberTypes);

@@ -100,7 +100,7 @@ namespace CarpaServer
         public static string BuyOrderCode { get { return _BuyOrderCode; } }
         public static bool FxOrNet { get { return _FxOrNet == "1"; } }
         public static string Version { get { return _Version; } }
-        public static string AllowNegativeStock { get { return _AllowNegativeStock; } }
+        public static bool AllowNegativeStock { get { return _AllowNegativeStock == "1"; } }
         public static string Edition { get { return _Edition; } }
         public static string AssessType { get { return _AssessType; } }
         public static string NeedAssessMoney { get { return _NeedAssessMoney; } }

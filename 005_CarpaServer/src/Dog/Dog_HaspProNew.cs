@@ -1,4 +1,5 @@
 using System;
+using Carpa.Manage.Dog;
 
 namespace CarpaServer.Dog
 {

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Web;
 using System.Data.SqlClient;
 using CarpaServer.Common;
+using Galbenia.Logging;
 
 namespace CarpaServer.Dog
 {

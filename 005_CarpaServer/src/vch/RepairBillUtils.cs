@@ -1,0 +1,89 @@
+using Galbenia.Web.Script;
+using CarpaServer.Repair;
+
+namespace CarpaServer.Vch
+{
+    /// <summary>
+    /// 维修单据帮助类：维修单据页面的下拉选项（value/text，同 WxJJInputService 的状态列表）与故障描述的查找。
+    /// 各代码的含义取自过账检查与维修单据查询：
+    /// 维修方式 wx_Bill_JieJian.RepairMode（PassWxSend、PassWxReplace、PassVchBatch_Helper 的检查与提示），
+    /// 状态 WxBillListPagerSource.getState，是否保修 Detail.baoXiu，维修属性 wxProperty（维修单据导入）。
+    /// </summary>
+    public static class RepairBillUtils
+    {
+        private static IHashObjectList CreateList(object[] values, string[] texts)
+        {
+            IHashObjectList list = new HashObjectList();
+            for (int i = 0; i < values.Length; i++)
+            {
+                IHashObject item = new HashObject();
+                item["value"] = values[i];
+                item["text"] = texts[i];
+                list.Add(item);
+            }
+            return list;
+        }
+
+        private static IHashObjectList CreateStateList(int count, string flag)
+        {
+            object[] values = new object[count];
+            string[] texts = new string[count];
+            for (int i = 0; i < count; i++)
+            {
+                values[i] = i;
+                texts[i] = WxBillListPagerSource.getState(i, flag);
+            }
+            return CreateList(values, texts);
+        }
+
+        /// <summary>
+        /// 维修方式：0 空，1 维修，2 送修，3 换机
+        /// </summary>
+        public static IHashObjectList GetRepairMode()
+        {
+            return CreateList(new object[] { 0, 1, 2, 3 }, new string[] { "空", "维修", "送修", "换机" });
+        }
+
+        /// <summary>
+        /// 接件单商品的状态：待修理、已换机、维修完成、已送修、已送修返回、已取件
+        /// </summary>
+        public static IHashObjectList GetState()
+        {
+            return CreateStateList(6, "0");
+        }
+
+        /// <summary>
+        /// 报修单商品的状态：待上门维修、已上门维修
+        /// </summary>
+        public static IHashObjectList GetCallState()
+        {
+            return CreateStateList(2, "1");
+        }
+
+        /// <summary>
+        /// 是否保修：-1 否，0 非保内，1 保内
+        /// </summary>
+        public static IHashObjectList GetBaoXiu()
+        {
+            return CreateList(new object[] { -1, 0, 1 }, new string[] { "否", "非保内", "保内" });
+        }
+
+        /// <summary>
+        /// 维修属性：0 正常商品，1 维修商品
+        /// </summary>
+        public static IHashObjectList GetWxProperty()
+        {
+            return CreateList(new object[] { 0, 1 }, new string[] { "正常商品", "维修商品" });
+        }
+
+        /// <summary>
+        /// 按录入的编号或拼音码查找故障描述（条件同 SelectErrDesDataSource），只有一条匹配时返回该条，否则返回 null
+        /// </summary>
+        public static IHashObject GetErrDes(DbHelper dbHelper, IHashObject filterStr)
+        {
+            dbHelper.AddParameter("filterstr", "%" + filterStr.GetValue<string>("FilterStr", "") + "%");
+            IHashObjectList data = dbHelper.Select("SELECT * FROM wx_ErrDescription WHERE ErrCode LIKE @filterstr OR ErrPyCode LIKE @filterstr ORDER BY ErrCode");
+            return data.Count == 1 ? data[0] : null;
+        }
+    }
+}
