@@ -23,6 +23,16 @@ namespace Galbenia.Web.Script
 
     public class ColumnExpandInfoList : List<ColumnExpandInfo>
     {
+        /// <summary>
+        /// Adds an expansion named name and returns it for its fields to be filled.
+        /// </summary>
+        public ColumnExpandInfo Add(string name)
+        {
+            ColumnExpandInfo info = new ColumnExpandInfo();
+            info.Name = name;
+            Add(info);
+            return info;
+        }
     }
 
     /// <summary>

@@ -1166,6 +1166,21 @@ namespace CarpaServer.Base{
 
 
         /// <summary>
+        /// 列表页的 SelE：表名（DbName，同 XTypeToString 的名称）、parid、ifDeleted 与操作员（chvOperatorID）取自查询参数
+        /// </summary>
+        public static DataTable SelE(IHashObject queryParams)
+        {
+            using (DbHelper db = AppUtils.CreateDbHelper())
+            {
+                int r = 0;
+                DataTable dt = db.ExecuteProcedureAndReturnValue("SelE", ref r, queryParams.GetValue<string>("parid", "00000"),
+                    queryParams.GetValue<string>("DbName"), queryParams.GetValue<int>("ifDeleted", 0), queryParams.GetValue<string>("chvOperatorID"));
+                CheckError(r != 0, "SelE 异常:retValue:{0}", r);
+                return dt;
+            }
+        }
+
+        /// <summary>
         /// Same as SelE, but runs SelAtype. The error text still says SelE.
         /// </summary>
         public static DataTable SelEAtype(DbHelper db, BaseTypeOfDeleteBaseInfo type, string parid, int ifDeleted, string userId)

@@ -6,6 +6,7 @@ using System.Text;
 using Galbenia.Web;
 using Galbenia.Web.Script;
 using CarpaServer.DbPage;
+using CarpaClient.SysUtils;
 using CarpaServer.SysUtils;
 
 namespace CarpaServer.Report

@@ -5,6 +5,7 @@ using Galbenia.Web;
 using Galbenia.Web.Script;
 using CarpaServer;
 using CarpaServer.DbPage;
+using CarpaClient.SysUtils;
 using CarpaServer.SysUtils;
 
 namespace CarpaServer.Report
