@@ -37,7 +37,7 @@ namespace Galbenia.Web.Script
 
     /// <summary>
     /// Cells of one column, from row Index on, merged with their neighbours where the values of
-    /// StartField to EndField agree, showing ShowField.
+    /// StartField to EndField agree, showing ShowField aligned by TextAlign.
     /// </summary>
     public class CellMergeItem
     {
@@ -54,6 +54,7 @@ namespace Galbenia.Web.Script
         public string EndField { get; set; }
         public string ShowField { get; set; }
         public int RowSpan { get; set; }
+        public HAlign TextAlign { get; set; }
     }
 
     public class CellMergeItemCollection : List<CellMergeItem>

@@ -38,7 +38,7 @@ namespace CarpaServer.Help
             if (string.IsNullOrEmpty(connectionString)) return null;
 
             connectionString = Encryption.Decrypt(connectionString);
-            dbHelper = AppUtils.CreateServerDbHelper(connectionString);
+            dbHelper = AppUtils.CreateDbHelper(connectionString);
             return dbHelper.ExecuteProcedure(procName, param);
         }
 

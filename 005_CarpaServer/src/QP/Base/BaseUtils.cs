@@ -28,6 +28,14 @@ namespace CarpaServer.QP.Base
         }
 
         /// <summary>
+        /// 按编号找基础资料（同 CarpaServer.Base.BaseUtils.getBase）
+        /// </summary>
+        public static IHashObject getBase(IHashObject pdata)
+        {
+            return CarpaServer.Base.BaseUtils.getBase(pdata);
+        }
+
+        /// <summary>
         /// 检查对应类型的编码是否存在
         /// </summary>
         /// <returns></returns>
