@@ -45,6 +45,17 @@ namespace CarpaServer.Base{
             }
             return "";
         }
+
+        /// <summary>
+        /// 取上级路径（自建数据库连接）
+        /// </summary>
+        public static string GetParentPath(string typeId, BaseTypeOfDeleteBaseInfo xtype)
+        {
+            using (DbHelper db = AppUtils.CreateDbHelper())
+            {
+                return GetParentPath(db, typeId, xtype);
+            }
+        }
         
         /// <summary>
         /// Builds the display path of a base record through FZGetBasicPath. Returns an empty string

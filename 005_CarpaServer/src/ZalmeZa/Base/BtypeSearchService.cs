@@ -41,7 +41,7 @@ namespace CarpaServer.Base
             this.Context["obj"] = ihao;
 
             // 设置标题
-            this.Context["title"] = AppUtils.GetBtypeTitle(parid);
+            this.Context["title"] = BaseUtils.GetBtypeTitle(parid);
 
             // 根据是否为加盟店界面显示不同类型的单据数据
             this.Context["SELECTTYPE"] = jmtype == 0 ? "15" : "16";
