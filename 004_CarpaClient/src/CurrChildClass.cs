@@ -11,7 +11,7 @@ using Galbenia.Windows.Common;
 
 namespace CarpaClient
 {
-    public class CurrChildClass
+    public partial class CurrChildClass
     {
         public static MainServiceProxy Service
         {
@@ -47,19 +47,6 @@ namespace CarpaClient
             timer.Start();
         }
         private static bool isClosed = false;
-        /// <summary>
-        /// 在Browser中监听页面关闭
-        /// </summary>
-        public static void AttachPageBeforeUnload()
-        {
-            // While debugging no close prompt or logout is wired, so a debug session can reload
-            // without ending the login.
-            if (!BrowserUtils.IsDebugging)
-            {
-                HtmlPage.Window.AttachEvent("beforeunload", Page_BeforeUnload);
-                HtmlPage.Window.AttachEvent("unload", Page_Unload);
-            }
-        }
         public static void DetachPageBeforeUnload()
         {
             // Only beforeunload is removed; the unload handler stays attached and still logs out
@@ -89,15 +76,6 @@ namespace CarpaClient
                     e.EventObject.SetProperty("returnValue", "离开本页将会立即退出本系统！");
                 }
             }
-        }
-        private static void Page_Unload(object sender, HtmlEventArgs e)
-        {
-            // Stop the timer first so it does not fire while the page is going away.
-            if (MainAction.iMNoSockUtils.Timer != null) MainAction.iMNoSockUtils.Timer.Stop();
-            if (isClosed)
-                Service.CloseWindowLogout();
-            else
-                Service.RefreshWindow();
         }
         /// <summary>
         /// 关闭浏览器

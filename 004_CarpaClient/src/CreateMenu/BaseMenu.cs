@@ -1,4 +1,5 @@
 using System;
+using Carpa.Collections;
 
 namespace CarpaClient.CreateMenu
 {
@@ -14,6 +15,10 @@ namespace CarpaClient.CreateMenu
         public Galbenia.Windows.Controls.Form _Form;
         public EventArgs _evt;
         public object _sender;
+        /// <summary>
+        /// The parameters of the menu entry (MenuUtils.ShowPage), read by the pages it opens.
+        /// </summary>
+        public IHashObject ExecuteParam;
 
         public abstract void ExecuteCreatPage();
 

@@ -6,6 +6,7 @@ using Carpa.Collections;
 using CarpaClient.Plug;
 using Galbenia.Windows.Common;
 using CarpaClient.Vch;
+using CarpaServer.Vch.Proxy;
 
 
 namespace CarpaClient.CreateMenu
@@ -19,7 +20,7 @@ namespace CarpaClient.CreateMenu
         public SystemRebuildAction action;
         public override void ExecuteCreatPage()
         {
-            MenuUtils utils = new MenuUtils();
+            MenuUtilsProxy utils = new MenuUtilsProxy();
             bool flag = utils.ReportServer("");
             UIUtils.CheckError(flag, "您启用了报表服务器分离配置,【系统重建】前请确认已清除复制.");
             // Here the window check comes second, unlike year-end closing, so the report-server

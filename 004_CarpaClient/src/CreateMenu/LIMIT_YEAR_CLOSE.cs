@@ -2,7 +2,9 @@ using System.Windows;
 using System.Windows.Controls;
 using Galbenia.Windows.Common;
 using CarpaClient.Vch;
+using CarpaServer.Vch.Proxy;
 using CarpaClient.Tray;
+using SelneFen.Tray;
 using CarpaClient.Plug;
 using Galbenia.Windows.Controls;
 
@@ -21,7 +23,7 @@ namespace CarpaClient.CreateMenu
             // Runs first so the user is told to close windows before anything else is checked.
             UIUtils.CheckError(CurrChildClass.HasChildForms(), "在进行【年结存】操作时需要关闭所有打开的窗口\n\n" +
                 "系统检测到您还有窗口未关闭，请关闭后重试！");
-            MenuUtils utils = new MenuUtils();
+            MenuUtilsProxy utils = new MenuUtilsProxy();
             // The result goes straight to CheckError; a failing check stops the command with the
             // report-server message.
             bool flag = utils.ReportServer("");

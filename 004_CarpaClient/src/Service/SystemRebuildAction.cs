@@ -1,4 +1,5 @@
 using System;
+using Carpa.Collections;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Common;
 using CarpaClient.Service;

@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows;
@@ -17,6 +18,20 @@ namespace Galbenia.Windows.Controls
         /// <summary>
         /// The page area among the elements of the main form.
         /// </summary>
+        public MDIPanel()
+        {
+            base.Loaded += delegate
+            {
+                EventHandler handler = Loaded;
+                if (handler != null) handler(this, EventArgs.Empty);
+            };
+        }
+
+        /// <summary>
+        /// Raised when the page area is in the layout (the main page opens its start page then).
+        /// </summary>
+        public new event EventHandler Loaded;
+
         internal static MDIPanel Find(DependencyObject parent)
         {
             foreach (object child in LogicalTreeHelper.GetChildren(parent))
