@@ -480,7 +480,7 @@ namespace CarpaClient
                 // The login page gets whatever user hash the server put in the context. This may
                 // be null.
                 var user = (IHashObject)Galbenia.Windows.Application.ServerContext["user"];
-                PageManager.Navigate("LoginPage.xaml", user);
+                PageManager.Navigate("Login/V1Login.xaml", user);
             }
         }
 

@@ -22,9 +22,9 @@ namespace CarpaClient.Login
         {
             get
             {
-                // Each read builds a new LoginPage and returns its proxy, so callers do not share
+                // Each read builds a new LoginAction and returns its proxy, so callers do not share
                 // one instance. Initialize reads it twice.
-                return (new LoginPage()).Service;
+                return (new LoginAction()).Service;
             }
         }
 

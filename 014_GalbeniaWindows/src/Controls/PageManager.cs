@@ -57,6 +57,14 @@ namespace Galbenia.Windows.Controls
         }
 
         /// <summary>
+        /// Makes the page at url, opened with pageParams, the application's main page.
+        /// </summary>
+        public static void Navigate(string url, IHashObject pageParams)
+        {
+            Open(url, pageParams, null, Navigate);
+        }
+
+        /// <summary>
         /// Views whose address starts with the folder path are looked up in assembly.
         /// </summary>
         public static void RegisterPathMap(string path, Assembly assembly)
