@@ -1,3 +1,4 @@
+using SelneFen.Belvovel;
 using System;
 using System.Collections.Generic;
 using Galbenia.Windows.Controls;

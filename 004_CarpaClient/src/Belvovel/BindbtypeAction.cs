@@ -1,11 +1,9 @@
+using SelneFen.Belvovel;
 using System;
 using System.Windows;
 using System.Windows.Browser;
 using System.Windows.Controls;
-using System.Windows.Controls.Data;
 using System.Windows.Controls.Primitives;
-using System.Windows.Ria.Services;
-using System.Windows.Patterns.BindingPattern;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Gaml;

@@ -1,3 +1,4 @@
+using SelneFen.Cloud;
 using System.Windows;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;

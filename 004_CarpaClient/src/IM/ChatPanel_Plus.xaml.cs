@@ -25,13 +25,6 @@ using Carpa.Collections;
 namespace CarpaClient.IM
 {
     /// <summary>
-    /// 发送消息事件委托
-    /// </summary>
-    /// <param name="sender"></param>
-    /// <param name="e"></param>
-    public delegate void SendEventHandler(object sender, RoutedEventArgs e);
-
-    /// <summary>
     /// 该类是消息会话窗口，继承UserControl类
     /// </summary>
     public partial class ChatPanel_Plus : UserControl

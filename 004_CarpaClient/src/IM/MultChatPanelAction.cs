@@ -1,3 +1,4 @@
+using SelneFen.IM;
 namespace CarpaClient.IM
 {
     using Carpa.Collections;

@@ -9,7 +9,6 @@ using System.Windows.Media.Animation;
 using CarpaClient.Base;
 using System.IO;
 using System.Windows.Browser;
-using System.Windows.Printing;
 using Carpa.Collections;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Controls.Primitives;

@@ -1,5 +1,3 @@
-using DataGrid = Galbenia.Windows.Controls.DataGrid;
-using Label = Galbenia.Windows.Controls.Label;
 namespace CarpaClient.NewOA
 {
     using System;
@@ -9,6 +7,8 @@ namespace CarpaClient.NewOA
     using Galbenia.Windows.Controls;
     using CarpaClient.Controls;
     using CarpaClient.Utils;
+    using DataGrid = Galbenia.Windows.Controls.DataGrid;
+    using Label = Galbenia.Windows.Controls.Label;
 
 
     /// <summary>

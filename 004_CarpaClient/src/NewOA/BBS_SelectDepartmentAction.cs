@@ -1,3 +1,4 @@
+using CommonAttribute;
 using System;
 using System.ComponentModel;
 using Carpa.Collections;

@@ -1,4 +1,3 @@
-using DataGrid = Galbenia.Windows.Controls.DataGrid;
 namespace CarpaClient.NewOA
 {
     using System;
@@ -7,6 +6,7 @@ namespace CarpaClient.NewOA
     using System.Windows.Ink;
     using Galbenia.Windows.Controls;
     using CarpaClient.Utils;
+    using DataGrid = Galbenia.Windows.Controls.DataGrid;
 
 
     /// <summary>

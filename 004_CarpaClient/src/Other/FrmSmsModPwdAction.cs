@@ -2,7 +2,6 @@ using System;
 using System.Windows;
 using System.Windows.Browser;
 using System.Windows.Controls;
-using System.Windows.Graphics;
 using System.Windows.Media.Animation;
 
 using Carpa;

@@ -6,7 +6,6 @@ using Galbenia.Windows.Controls;
 using Galbenia.Windows.Controls.Primitives;
 using GraspControls;
 using CarpaServer.Common.Proxy;
-using System.Windows.Graphics.Control;
 
 namespace CarpaClient.Other {
     public partial class MRPOperationForm : Galbenia.Windows.Controls.Form {

@@ -2,7 +2,6 @@ using System;
 using System.Windows;
 using System.Windows.Browser;
 using System.Windows.Controls;
-using System.Windows.Graphics;
 using System.Windows.Input;
 using System.Windows.Media.Animation;
 
@@ -16,6 +15,7 @@ using Galbenia.Windows.Controls.Primitives;
 
 using GraspControls;
 using CarpaClientScheme.Input;
+using InputMode = CarpaClientScheme.Input.InputMode;
 using CarpaServer.Proxy;
 using CarpaServer.Other.Proxy;
 

@@ -21,8 +21,8 @@ namespace CarpaClient.SA
 		/// The two stacks are pushed and popped together, one entry for each drill-down level, so
 		/// their counts always match.
 		/// </summary>
-		Carpa.Collections.Stack _pageIndexStack = new Carpa.Collections.Stack();
-		Carpa.Collections.Stack _pageParamStack = new Carpa.Collections.Stack();
+		System.Collections.Stack _pageIndexStack = new System.Collections.Stack();
+		System.Collections.Stack _pageParamStack = new System.Collections.Stack();
 		/// <summary>
 		/// Drill parameters are filtered by product id, or by customer id for the customer report.
 		/// </summary>

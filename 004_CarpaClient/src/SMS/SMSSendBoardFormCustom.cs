@@ -3,7 +3,6 @@ using System.Windows.Controls;
 using Galbenia.Windows.Controls;
 using System.Windows.Browser;
 using CarpaClient.Common;
-using System.Net.Browser;
 
 namespace CarpaClient.SMS
 {

@@ -12,7 +12,6 @@ using System.Windows.Media.Animation;
 using System.ComponentModel;
 using CarpaClient.Service;
 using Galbenia.Windows.Common;
-using System.Windows.Printing;
 using System.Collections;
 using CarpaServer.Proxy;
 using Galbenia.Windows.Gaml;

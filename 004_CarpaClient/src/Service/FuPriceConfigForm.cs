@@ -4,7 +4,6 @@ using System.Windows.Ink;
 using System.Windows.Media.Animation;
 using Galbenia.Windows.Controls;
 using System.Json;
-using System.Json.Serialization;
 using Galbenia.Windows;
 
 namespace CarpaClient.Service

@@ -4,9 +4,7 @@ using System.Windows.Controls;
 using System.Windows.Ink;
 using System.Windows.Media.Animation;
 using System.Windows.Browser;
-using System.Windows.Controls.Base;
 using System.Windows.Controls.Primitives;
-using System.Windows.Controls.Data;
 
 using Galbenia.Windows.Controls;
 using CarpaClient;

@@ -5,7 +5,6 @@ using CarpaServer.Proxy;
 using CarpaClient.Common;
 using System.Windows.Ink;
 using System.Windows.Browser;
-using DataEntity = Carpa.Data.Entity;
 
 namespace CarpaClient.Service
 {

@@ -12,7 +12,6 @@ using CarpaServer;
 using System.Windows.Browser;
 using System.Windows;
 using CarpaClient.Common;
-using System.Windows.Printing;
 using CarpaClient.Other;
 
 namespace CarpaClient.Service

@@ -1,3 +1,4 @@
+using SelneFen.Tray;
 using System;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;

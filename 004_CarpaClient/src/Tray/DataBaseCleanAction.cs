@@ -1,3 +1,4 @@
+using SelneFen.Tray;
 using System;
 using System.Windows;
 using Galbenia.Windows.Controls;

@@ -5,7 +5,6 @@ using Galbenia.Windows.Gaml;
 using Carpa.Collections;
 using Carpa.Net;
 using System.Collections.Generic;
-using System.Windows.Controls.Data;
 using System.Windows.Controls.Primitives;
 using CarpaServer.Tray.Proxy;
 using System.Collections;

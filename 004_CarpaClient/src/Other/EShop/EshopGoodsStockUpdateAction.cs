@@ -1,3 +1,4 @@
+using CarpaServer.ShopExchange.Proxy;
 using System;
 using System.Collections.Generic;
 using Carpa;

@@ -1,3 +1,4 @@
+using CarpaServer.ShopExchange.Proxy;
 namespace CarpaClient.Other.EShop
 {
     using Carpa;

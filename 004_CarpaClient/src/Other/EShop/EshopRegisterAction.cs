@@ -1,3 +1,4 @@
+using CarpaServer.ShopExchange.Proxy;
 using System;
 using Galbenia.Windows;
 using Galbenia.Windows.Common;

@@ -1,4 +1,3 @@
-using CheckBox = Galbenia.Windows.Controls.CheckBox;
 namespace CarpaClient.Other.EShop {
     using System;
     using System.Windows;
@@ -6,6 +5,7 @@ namespace CarpaClient.Other.EShop {
     using System.Windows.Controls;
     using Galbenia.Windows.Controls;
     using Galbenia.Windows.Controls.Primitives;
+    using CheckBox = Galbenia.Windows.Controls.CheckBox;
     
     public partial class EshopUpdatePtypeForm : Form {
         

@@ -23,7 +23,7 @@ namespace CarpaClient.Other.VipCard
             return 377;
         }
 
-        public override global::CarpaServerCommon.Proxy.OperatorLimit LimitType()
+        public override global::CarpaServer.Common.Proxy.OperatorLimit LimitType()
         {
             return CarpaServer.Common.Proxy.OperatorLimit.Print;
         }

@@ -13,7 +13,6 @@ using Carpa.Collections;
 using Carpa.Net;
 using System.Collections;
 using System.Windows.Browser;
-using System.Windows.Printing;
 using CarpaServer.Common.Proxy;
 using SelneFen.Common;
 

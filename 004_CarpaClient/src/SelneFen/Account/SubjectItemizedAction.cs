@@ -1,3 +1,4 @@
+using CarpaClient;
 using System;
 using System.Collections;
 using System.Collections.Generic;

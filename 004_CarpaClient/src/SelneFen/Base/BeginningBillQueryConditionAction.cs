@@ -1,3 +1,4 @@
+using CarpaClient;
 #region Using Directives
 
 using System;

@@ -1,3 +1,4 @@
+using CarpaClient.Base;
 #region Using Directives
 
 using System;

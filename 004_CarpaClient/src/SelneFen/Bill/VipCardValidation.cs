@@ -8,7 +8,6 @@ using SelneFen;
 using SelneFen.Common;
 using CarpaServer.Common.Proxy;
 
-using ClientBillUtils = SelneFenScheme.Bill.Uilts.ClientBillUtils;
 
 namespace SelneFen.Bill
 {

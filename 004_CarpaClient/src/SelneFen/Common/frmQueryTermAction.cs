@@ -1,3 +1,4 @@
+using CarpaClient.Common;
 using System;
 
 using Galbenia.Windows;

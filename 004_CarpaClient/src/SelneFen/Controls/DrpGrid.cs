@@ -11,6 +11,7 @@ using Galbenia.Windows.Controls;
 using System.Collections.ObjectModel;
 using System.Reflection;
 using CarpaClient.Controls;
+using UInt32Converter = CarpaClient.Controls.UInt32Converter;
 
 #endregion
 

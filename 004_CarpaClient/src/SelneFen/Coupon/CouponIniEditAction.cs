@@ -1,3 +1,4 @@
+using ZalmeZa.Coupon.Proxy;
 using System;
 using System.Collections;
 

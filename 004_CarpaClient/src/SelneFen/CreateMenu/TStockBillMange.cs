@@ -1,3 +1,4 @@
+using GraspControls;
 using System;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;

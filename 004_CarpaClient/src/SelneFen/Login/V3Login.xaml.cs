@@ -11,7 +11,6 @@ using Galbenia.Windows;
 using System.IO;
 using System.Collections.Generic;
 using System.Windows.Browser;
-using System.Runtime.InteropServices.Automation;
 using System.Windows.Media.Imaging;
 using System.Collections;
 using Galbenia.Common;

@@ -1,3 +1,4 @@
+using CarpaClient;
 using Carpa.Collections;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;

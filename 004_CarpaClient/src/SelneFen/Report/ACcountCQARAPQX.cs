@@ -18,7 +18,7 @@ namespace SelneFen.Report
     /// <summary>
     /// 超期未收款/超期未付款页面
     /// </summary>
-    public class ACcountCQARAPQX : ReportPage<ACcountCQARAPQXServiceProxy>
+    public class ACcountCQARAPQX : CarpaClientScheme.Report.ReportPage<ACcountCQARAPQXServiceProxy>
     {
         /// <summary>
         /// A flag of 0 selects the receivable view and any other value the payable view. It drives

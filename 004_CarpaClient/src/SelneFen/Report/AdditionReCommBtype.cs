@@ -27,7 +27,7 @@ namespace SelneFen.Report
     /// Consignment balance page for customers or suppliers. "mode" = 1 picks the entrust side, and
     /// "flag" = 1 shows a flat list instead of the btype tree.
     /// </summary>
-    public class AdditionReCommBtype : ReportPage<AdditionReCommBtypeServiceProxy>
+    public class AdditionReCommBtype : CarpaClientScheme.Report.ReportPage<AdditionReCommBtypeServiceProxy>
     {
         bool IsList
         {

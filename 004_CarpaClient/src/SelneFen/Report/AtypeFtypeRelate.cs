@@ -1,9 +1,7 @@
 using System;
 using System.Collections;
-using System.Net.Browser;
 using System.Windows;
 using System.Windows.Controls;
-using System.Windows.Messaging;
 using System.Windows.Browser;
 using Galbenia.Windows.Controls;
 using Carpa.Silverlight;
@@ -20,7 +18,7 @@ using GraspControls;
 
 namespace SelneFen.Report
 {
-    public class AtypeFtypeRelate : ReportPage<AtypeFtypeRelateServiceProxy>
+    public class AtypeFtypeRelate : CarpaClientScheme.Report.ReportPage<AtypeFtypeRelateServiceProxy>
     {
         int ChangeFlag { get; set; }
         int SaveFlag { get; set; }

@@ -13,7 +13,7 @@ namespace SelneFen.Report
     /// <summary>
     /// 余额表的客户端代码
     /// </summary>
-    public class BalanceSheet : ReportPage<BalanceSheetServiceProxy>
+    public class BalanceSheet : CarpaClientScheme.Report.ReportPage<BalanceSheetServiceProxy>
     {
 
 

@@ -18,7 +18,7 @@ namespace SelneFen.Report
 	/// <summary>
 	/// 零售商品明细账本
 	/// </summary>
-	public class BookResaleGoods : ReportPage<BookResaleGoodsServiceProxy>
+	public class BookResaleGoods : CarpaClientScheme.Report.ReportPage<BookResaleGoodsServiceProxy>
 	{
         public override int Limit()
         {

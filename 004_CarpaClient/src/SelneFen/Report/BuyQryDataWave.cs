@@ -18,7 +18,7 @@ namespace SelneFen.Report
     /// 进货波动分析表的页面
     /// 有商品、单位、职员、仓库、地区、部门6种模式
     /// </summary>
-    public class BuyQryDataWave : ReportPage<QryDataWaveProxy>
+    public class BuyQryDataWave : CarpaClientScheme.Report.ReportPage<QryDataWaveProxy>
     {
          
          public override void Initialize()

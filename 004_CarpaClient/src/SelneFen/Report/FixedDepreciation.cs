@@ -22,7 +22,7 @@ namespace SelneFen.Report
     /// <summary>
     /// 固定资产计提折旧
     /// </summary>
-    public class FixedDepreciation : ReportPage<FixedDepreciationServiceProxy>
+    public class FixedDepreciation : CarpaClientScheme.Report.ReportPage<FixedDepreciationServiceProxy>
     {
         /// <summary>
         /// 1：计提折旧；2：反计提；3：累计折旧表

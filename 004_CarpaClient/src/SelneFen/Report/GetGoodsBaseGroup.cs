@@ -18,7 +18,7 @@ using CarpaServer.Common.Proxy;
 
 namespace SelneFen.Report
 {
-    public partial class GetGoodsBaseGroup : ReportPage<GetBaseGroupServiceProxy>
+    public partial class GetGoodsBaseGroup : CarpaClientScheme.Report.ReportPage<GetBaseGroupServiceProxy>
     {
         private static IList<string> priceNameList = new List<string>();
         private static IHashObject allObj = new HashObject();

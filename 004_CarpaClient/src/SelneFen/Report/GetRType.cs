@@ -20,7 +20,7 @@ namespace SelneFen.Report
     /// </summary>
     [EntryMeta("地区回款统计", "Report.地区回款统计", "Limit")]
     [EntryMeta("地区回款统计列表", "Report.地区回款统计列表", "Limit")]
-    public class GetRType : ReportPage<GetRTypeServiceProxy>
+    public class GetRType : CarpaClientScheme.Report.ReportPage<GetRTypeServiceProxy>
     {
         /// <summary>
         /// 是否列表

@@ -15,7 +15,7 @@ using Button = Galbenia.Windows.Controls.Button;
 
 namespace SelneFen.Report
 {
-  public class GoodsBuyBtypeStat : ReportPage<GoodsBuyBtypeStatServiceProxy>
+  public class GoodsBuyBtypeStat : CarpaClientScheme.Report.ReportPage<GoodsBuyBtypeStatServiceProxy>
   {
      public override void Initialize()
      {

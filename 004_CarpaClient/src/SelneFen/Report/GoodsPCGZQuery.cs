@@ -18,7 +18,7 @@ namespace SelneFen.Report
     /// the permission number returned from Limit.
     /// </summary>
     [EntryMeta("商品批次跟踪", "Report.商品批次跟踪", "Limit")]
-    public class GoodsPCGZQuery : ReportPage<GoodsPCGZQueryServiceProxy>
+    public class GoodsPCGZQuery : CarpaClientScheme.Report.ReportPage<GoodsPCGZQueryServiceProxy>
     {
 
         /// <summary>

@@ -11,7 +11,7 @@ using ColumnBase = Galbenia.Windows.Controls.Column;
 
 namespace SelneFen.Report
 {
-    public class GoodsRetailTotalAnalyseAction : SysUtils.ReportTemplateAction
+    public class GoodsRetailTotalAnalyseAction : CarpaClient.SysUtils.ReportTemplateAction
     {
         public HashObject _queryParams = null;
 

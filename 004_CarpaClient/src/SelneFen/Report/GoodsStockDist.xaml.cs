@@ -20,7 +20,7 @@ using Galbenia.Windows.Common;
 
 namespace SelneFen.Report
 {
-    public class GoodsStockDist : ReportPage<GoodsStockDistServiceProxy>
+    public class GoodsStockDist : CarpaClientScheme.Report.ReportPage<GoodsStockDistServiceProxy>
     {
         /// <summary>
         /// 当前价格方式

@@ -22,7 +22,7 @@ namespace SelneFen.Report
     using System.Windows;
     using System.Windows.Controls;
 
-    public class MRPOperationList : ReportPage<MRPOperationListServiceProxy>
+    public class MRPOperationList : CarpaClientScheme.Report.ReportPage<MRPOperationListServiceProxy>
     {
         public override void Initialize()
         {

@@ -28,7 +28,7 @@ namespace SelneFen.Report
     /// <summary>
     /// 价格折扣跟踪
     /// </summary>
-    public partial class PriceDiscountTracking : ReportPage<PriceDiscountTrackingServiceProxy>
+    public partial class PriceDiscountTracking : CarpaClientScheme.Report.ReportPage<PriceDiscountTrackingServiceProxy>
     {
         //记录打印行标记
         private IList<string> isPrint = new List<string>();

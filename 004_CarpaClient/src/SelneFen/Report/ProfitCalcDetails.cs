@@ -17,11 +17,10 @@ using Galbenia.Windows;
 using Newtonsoft.Json;
 using GraspControls;
 using CarpaClient.BillRunner;
-using System.Windows.Interactivity;
 using CarpaServer.Report.Proxy;
 namespace SelneFen.Report
 {
-	public partial class ProfitCalcDetails : ReportPage<ProfitCalcDetailsServiceProxy>
+	public partial class ProfitCalcDetails : CarpaClientScheme.Report.ReportPage<ProfitCalcDetailsServiceProxy>
 	{
 		public override void Initialize()
 		{

@@ -15,7 +15,7 @@ namespace SelneFen.Report
     /// <summary>
     /// Sale cost detail report with one row per sale line.
     /// </summary>
-    public class QryDataGoodsSaleCostDetail : ReportPage<QryDataGoodsSaleCostDetailServiceProxy>
+    public class QryDataGoodsSaleCostDetail : CarpaClientScheme.Report.ReportPage<QryDataGoodsSaleCostDetailServiceProxy>
     {
         public override void Initialize()
         {

@@ -22,7 +22,7 @@ using SelneFen;
 using CarpaServer.Report.Proxy;
 namespace SelneFen.Report
 {
-	public partial class QryPickUpStat: ReportPage<QryPickUpStatServiceProxy>
+	public partial class QryPickUpStat: CarpaClientScheme.Report.ReportPage<QryPickUpStatServiceProxy>
 	{
 		public override void Initialize()
 		{

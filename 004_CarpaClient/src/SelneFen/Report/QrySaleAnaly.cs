@@ -14,7 +14,7 @@ namespace SelneFen.Report
     /// Sales comparison report by product ("mode" = "p", the default) or by customer, as a tree or
     /// a flat list ("flag" non-zero).
     /// </summary>
-    public class QrySaleAnaly : ReportPage<QrySaleAnalyServiceProxy>
+    public class QrySaleAnaly : CarpaClientScheme.Report.ReportPage<QrySaleAnalyServiceProxy>
     {
         private bool IsList { get { return PageParams.GetValue<int>("flag", 0) != 0; } }
 

@@ -1,4 +1,4 @@
-using SelneFen.SysUtils;
+using CarpaClient.SysUtils;
 namespace SelneFen.Report
 {
     using System;

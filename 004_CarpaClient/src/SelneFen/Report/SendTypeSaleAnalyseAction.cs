@@ -9,7 +9,7 @@ using System.Windows.Ink;
 using System.Windows.Media.Animation;
 using Galbenia.Windows.Controls;
 using Carpa.Collections;
-using SelneFen.SysUtils;
+using CarpaClient.SysUtils;
 using SelneFen.Controls;
 using DalreMex.Base;
 using DalreMex.SysUtils;

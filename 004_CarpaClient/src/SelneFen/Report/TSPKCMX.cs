@@ -11,7 +11,7 @@ using GraspControls;
 
 namespace SelneFen.Report {
 
-    public class TSPKCMX : ReportPage<TSPKCMXServiceProxy> {
+    public class TSPKCMX : CarpaClientScheme.Report.ReportPage<TSPKCMXServiceProxy> {
         #region Overrides of Page
 
         public override Int32 Limit() {

@@ -1,5 +1,5 @@
 using CarpaClient.SysUtils;
-namespace SelneFen.SysUtils
+namespace CarpaClient.SysUtils
 {
     #region
 

@@ -20,7 +20,6 @@ using CarpaServer.Common.Proxy;
 using CarpaServer.Utils;
 using CarpaServer.Utils.Proxy;
 using CarpaServer.Vch.Proxy;
-using Math = Galbenia.Windows.Math;
 using CarpaClient.Plug;
 using CarpaClient.Vch;
 

@@ -6,7 +6,6 @@ using Galbenia.Windows.Controls;
 using SelneFen.Controls;
 using SelneFen;
 using SelneFen.Vch;
-using System.Net.Browser;
 using Carpa.Silverlight.Framework;
 using CarpaClient.Controls;
 

@@ -1,6 +1,5 @@
 using System.Windows;
 using System.Windows.Controls;
-using System.Windows.Ria;
 using Carpa.Silverlight.Framework;
 using Galbenia.Windows.Controls;
 using SelneFen.Controls;

@@ -1,7 +1,6 @@
 using System;
 using System.Windows;
 using System.Windows.Controls;
-using System.Windows.Ria;
 using Galbenia.Windows.Controls;
 using SelneFen.Utils;
 using Carpa.Silverlight.Framework;

@@ -1,3 +1,4 @@
+using CarpaServer.Vch.Proxy;
 using System;
 using System.Collections;
 using System.Collections.Generic;

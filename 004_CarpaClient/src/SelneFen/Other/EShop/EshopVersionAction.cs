@@ -1,3 +1,4 @@
+using CarpaServer.ShopExchange.Proxy;
 using SelneFen.Common;
 using Carpa.Net;
 using SelneFen;

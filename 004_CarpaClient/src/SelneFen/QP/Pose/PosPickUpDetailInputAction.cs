@@ -1,3 +1,4 @@
+using CarpaClient;
 using System;
 using System.Collections.Generic;
 using System.Windows;
@@ -104,7 +105,7 @@ namespace SelneFen.QP.Pose
                 Form.EndTime.Value = "00:00:00";
             }
         }
-        protected override void doBeforeSchemeDataBind(SelneFen.SelectScheme.SchemeAppEventArgs e)
+        protected override void doBeforeSchemeDataBind(CarpaClient.SelectScheme.SchemeAppEventArgs e)
         {
             IHashObject oData = e.DataSource;
             // Saved schemes store the checkbox as text, so the comparison is done on the

@@ -1,3 +1,4 @@
+using CarpaClient.Report.ReportPage;
 using System.Collections;
 using System.Collections.Generic;
 using System.Windows;
