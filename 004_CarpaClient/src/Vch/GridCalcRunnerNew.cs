@@ -73,6 +73,41 @@ namespace CarpaClient.Vch
                 row[field] = null;
         }
 
+        /// <summary>
+        /// 副单位显示：unitone 为基本单位，unittwo 为辅助单位（1unittwo=unitrate unitone），isunittwo 为1时数量按辅助单位录入。
+        /// 例如比率12、数量30个：assistantunit 为"2箱6个"，assistantunit1 为"2.5箱"。没有双单位或比率为0时不处理。
+        /// </summary>
+        public void SetAssistantUnit(IHashObject row)
+        {
+            string unitone = row.GetValue<string>("unitone", null), unittwo = row.GetValue<string>("unittwo", null);
+            decimal rate = row.GetValue<decimal>("unitrate", 0);
+            if (string.IsNullOrEmpty(unitone) || string.IsNullOrEmpty(unittwo) || rate == 0)
+                return;
+            decimal? qty = row.GetValue<decimal?>("qty", null);
+            if (qty == null)
+            {
+                row["assistantunit"] = null;
+                row["assistantunit1"] = null;
+                return;
+            }
+            decimal whole, inTwo, remainder;
+            if (row.GetValue<int>("isunittwo", 0) == 1)
+            {
+                whole = System.Math.Floor(qty.Value);
+                inTwo = qty.Value;
+                remainder = Math.roundTo((qty.Value - whole) * rate, 4);
+            }
+            else
+            {
+                // 负数按绝对值取整，保持数量的符号：-30 得 -2 箱 -6 个
+                whole = System.Math.Sign(qty.Value) * System.Math.Floor(System.Math.Abs(qty.Value) / rate);
+                inTwo = Math.roundTo(qty.Value / rate, 4);
+                remainder = qty.Value - whole * rate;
+            }
+            row["assistantunit"] = string.Format("{0}{1}{2}{3}", whole, unittwo, remainder.ToString("0.####"), unitone);
+            row["assistantunit1"] = string.Format("{0}{1}", inTwo.ToString("0.####"), unittwo);
+        }
+
         private bool ToLocal(IHashObject row, string curmField, string field)
         {
             decimal? value = row.GetValue<decimal?>(curmField, null);

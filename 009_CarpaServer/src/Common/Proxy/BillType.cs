@@ -557,7 +557,12 @@ namespace CarpaServer.Common.Proxy
         /// <summary>
         /// The put-money adjustment bill that the client names (AppUtils.GetQueyType); no code above is it
         /// </summary>
-        PutMoneyAdjustBill = 451
+        PutMoneyAdjustBill = 451,
+        /// <summary>
+        /// The earlier credit-purchase bill that the client's AssistantUnitRunner.GetCostPrice names; no code
+        /// of the server is it, so no bill it loads carries this value
+        /// </summary>
+        金蝶系统以前赊购 = 452
         #endregion
     }
 
