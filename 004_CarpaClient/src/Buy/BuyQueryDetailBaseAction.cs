@@ -4,6 +4,7 @@ using Galbenia.Windows.Gaml;
 using CarpaServer.Buy.Proxy;
 using CarpaClient.Common;
 using System;
+using CarpaClient.Account;
 
 namespace CarpaClient.Buy
 {

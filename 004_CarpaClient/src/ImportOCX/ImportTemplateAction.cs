@@ -6,6 +6,7 @@ using System.Windows;
 using Galbenia.Windows.Common;
 using Galbenia.Windows;
 using CarpaClient.Plug;
+using SelneFen.ImportOCX;
 
 namespace CarpaClient.ImportOCX
 {

@@ -1,3 +1,4 @@
+using SelneFen.LendBorrow;
 namespace CarpaClient.LendBorrow
 {
     using System;

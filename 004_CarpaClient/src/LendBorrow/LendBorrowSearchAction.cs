@@ -11,6 +11,7 @@ using CarpaServer.Base.Proxy;
 using System.Windows;
 using CarpaClient.QP.Base;
 using CarpaClient.Common;
+using CarpaClient.Account;
 
 namespace CarpaClient.LendBorrow
 {

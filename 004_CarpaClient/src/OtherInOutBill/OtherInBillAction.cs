@@ -86,7 +86,7 @@ namespace CarpaClient.OtherInOutBill
 			grid.FindColumn("curmsaleprice").FooterReplaceText = "****";
 		}
 
-		protected override bool doSaveCheck(Bill data)
+		protected override bool doSaveCheck(CarpaClient.Vch.Bill data)
 		{
 			// Order matters: the base checks run first, and the detail check relies on the head
 			// check having already rejected a null or empty detail list.

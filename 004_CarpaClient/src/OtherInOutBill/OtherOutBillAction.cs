@@ -106,7 +106,7 @@ namespace CarpaClient.OtherInOutBill
             ComputePtypePrice(rowData, selectedData);
         }
 
-        protected override bool doSaveCheck(Bill data)
+        protected override bool doSaveCheck(CarpaClient.Vch.Bill data)
         {
             // Short-circuits left to right, so only the first failing check shows its alert and
             // later checks are not run.
@@ -117,7 +117,7 @@ namespace CarpaClient.OtherInOutBill
         /// Checks in a fixed order and stops at the first empty field. The details check here also
         /// protects CheckDetailsData, which would fail on a null details list.
         /// </summary>
-        private bool CheckHeadData(Bill data)
+        private bool CheckHeadData(CarpaClient.Vch.Bill data)
         {
             if (UIUtils.CheckAlert(String.IsNullOrEmpty(data.dealbtypeid),
                 "往来单位不能为空！"))
@@ -145,7 +145,7 @@ namespace CarpaClient.OtherInOutBill
             return true;
         }
 
-        private bool CheckDetailsData(Bill data)
+        private bool CheckDetailsData(CarpaClient.Vch.Bill data)
         {
             // Assumes details is non-null and non-empty, which CheckHeadData verifies first
             // through doSaveCheck.

@@ -10,6 +10,7 @@ using Galbenia.Windows.Framework;
 using Galbenia.Windows.Common;
 using CarpaServer.OtherInOutBill.Proxy;
 using System.Collections.Generic;
+using SelneFen.OtherInOutBill;
 
 namespace CarpaClient.OtherInOutBill
 {

@@ -1,3 +1,4 @@
+using SelneFen.OtherInOutBill;
 namespace CarpaClient.OtherInOutBill {
 	using CarpaServer.OtherInOutBill.Proxy;
 	using Carpa.Collections;

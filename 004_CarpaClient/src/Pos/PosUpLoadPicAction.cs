@@ -8,6 +8,7 @@ using Galbenia.Windows.Controls;
 using Galbenia.Windows.Common;
 using CarpaServer.Pos.Proxy;
 using Galbenia.Windows.Gaml;
+using SelneFen.Pos;
 
 namespace CarpaClient.Pos
 {

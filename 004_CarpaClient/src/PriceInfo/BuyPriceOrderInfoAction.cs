@@ -9,6 +9,7 @@ using Galbenia.Windows.Gaml;
 using System.Collections.Generic;
 using System.Collections;
 using CarpaServer.PriceInfo.Proxy;
+using SelneFen.PriceInfo;
 namespace CarpaClient.PriceInfo
 {
     //BuyPriceOrderInfo action

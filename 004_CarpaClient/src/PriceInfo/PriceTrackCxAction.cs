@@ -16,6 +16,7 @@ using CarpaClient.ImportOCX;
 using CarpaClient.Common;
 using CarpaClient.Plug;
 using CarpaServer.Common;
+using CarpaClient.Auditing;
 
 namespace CarpaClient.PriceInfo
 {

@@ -13,6 +13,7 @@ using Carpa.Collections;
 using Carpa.Net;
 using Galbenia.Windows.Common;
 using CarpaServer.PriceInfo.Proxy;
+using SelneFen.PriceInfo;
 namespace CarpaClient.PriceInfo
 {
     /// <summary>商品价格更新Action 。</summary>

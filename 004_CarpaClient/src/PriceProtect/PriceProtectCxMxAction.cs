@@ -3,6 +3,7 @@ using Carpa.Collections;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
 using CarpaServer.PriceProtect.Proxy;
+using SelneFen.PriceProtect;
 
 namespace CarpaClient.PriceProtect
 {

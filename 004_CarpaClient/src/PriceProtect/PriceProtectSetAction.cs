@@ -12,6 +12,7 @@ using CarpaServer;
 using CarpaClient.Plug;
 using CarpaServer.PriceProtect.Proxy;
 using CarpaClient.Utils;
+using CarpaClient.Commission;
 
 namespace CarpaClient.PriceProtect
 {

@@ -4,6 +4,7 @@ using Carpa.Collections;
 using CarpaServer.Sale.Proxy;
 using Galbenia.Windows.Gaml;
 using CarpaClient.Plug;
+using SelneFen.Sale;
 
 namespace CarpaClient.Sale
 {

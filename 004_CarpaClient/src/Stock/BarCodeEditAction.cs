@@ -13,6 +13,7 @@ using CarpaServer.Stock.Proxy;
 using Carpa.Collections;
 using Carpa.Net;
 using System.Collections;
+using SelneFen.Stock;
 
 namespace CarpaClient.Stock
 {

@@ -5,6 +5,7 @@ using CarpaServer.Stock.Proxy;
 using Galbenia.Windows.Common;
 using Carpa.Collections;
 using CarpaClient.Plug;
+using SelneFen.Stock;
 
 namespace CarpaClient.Stock
 {

@@ -455,7 +455,7 @@ namespace CarpaClient.Stock
             });
         }
         //保存草稿成功后需要做的事情
-        private void AfterSave(string billcode, Bill data)
+        private void AfterSave(string billcode, CarpaClient.Vch.Bill data)
         {
             string Msg = string.IsNullOrEmpty(billcode) ? "要货申请单保存成功！" : (string.Format("编号为：{0} 的单据保存成功！", billcode));
             // The print-after-save decision is keyed on BillType.GetReviseApplyBill, not on

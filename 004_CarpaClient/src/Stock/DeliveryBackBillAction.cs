@@ -125,13 +125,13 @@ namespace CarpaClient.Stock
 
         }
 
-        protected override bool doSaveCheck(Bill data)
+        protected override bool doSaveCheck(CarpaClient.Vch.Bill data)
         {
             if (base.doSaveCheck(data) == false) return false;
             return CheckDetailsData(data);
         }
 
-        private bool CheckDetailsData(Bill data) {
+        private bool CheckDetailsData(CarpaClient.Vch.Bill data) {
             for(int i=0;i<data.details.Count;i++) {
                 BillDetail detail = data.details[i];
 

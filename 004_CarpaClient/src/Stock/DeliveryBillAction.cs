@@ -116,7 +116,7 @@ namespace CarpaClient.Stock
             }
         }
         #region 保存时做验证
-        protected override bool doSaveCheck(Bill data)
+        protected override bool doSaveCheck(CarpaClient.Vch.Bill data)
         {
             return base.doSaveCheck(data) && CheckDetailsData(data);
         }
@@ -125,7 +125,7 @@ namespace CarpaClient.Stock
         /// Checks each line in order and stops at the first fault, moving the focus to the cell at
         /// fault. A bill with no lines passes.
         /// </summary>
-        private bool CheckDetailsData(Bill data)
+        private bool CheckDetailsData(CarpaClient.Vch.Bill data)
         {
             for (int i = 0; i < data.details.Count; i++)
             {

@@ -74,14 +74,14 @@ namespace CarpaClient.Stock
         }
 
 
-        protected override bool doSaveCheck(Bill data)
+        protected override bool doSaveCheck(CarpaClient.Vch.Bill data)
         {
             // The base checks run first; the per-row quantity checks run only when they pass, and
             // the first failing row ends the save.
             return base.doSaveCheck(data) && CheckDetailsData(data);
         }
 
-        private bool CheckDetailsData(Bill data)
+        private bool CheckDetailsData(CarpaClient.Vch.Bill data)
         {
             IList dataItems = Form.Grid.SaveData();
 

@@ -4,6 +4,7 @@ using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
 
 using CarpaServer.Stock.Proxy;
+using CarpaClient.Repair;
 
 
 namespace CarpaClient.Stock {

@@ -147,12 +147,12 @@ namespace CarpaClient.Stock
             datagrid.FindColumn("costtotal").FooterReplaceText = "****";
 
         }
-        protected override bool doSaveCheck(Bill data)
+        protected override bool doSaveCheck(CarpaClient.Vch.Bill data)
         {
             return base.doSaveCheck(data) && CheckDetailsData(data);
         }
 
-        private bool CheckDetailsData(Bill data)
+        private bool CheckDetailsData(CarpaClient.Vch.Bill data)
         {
             // Each check shows an alert and stops at the first failing line, returning the result
             // of FocusColumn. Row numbers in the messages are 1-based, taken from __rowIndex + 1.

@@ -8,6 +8,7 @@ using Galbenia.Windows.Common;
 using Carpa.Net;
 using Galbenia.Windows.Gaml;
 using System.Windows;
+using SelneFen.Stock;
 
 namespace CarpaClient.Stock
 {

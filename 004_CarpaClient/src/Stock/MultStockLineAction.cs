@@ -10,6 +10,7 @@ using Galbenia.Windows.Gaml;
 using CarpaClient.Plug;
 using CarpaServer.Stock.Proxy;
 using Galbenia.Windows.Common;
+using SelneFen.Stock;
 namespace CarpaClient.Stock
 {
     /// <summary>

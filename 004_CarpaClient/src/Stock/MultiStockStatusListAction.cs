@@ -17,6 +17,7 @@ using CarpaClient.Sale;
 using CarpaClient.Utils;
 
 using CarpaServer.Stock.Proxy;
+using SelneFen.Stock;
 
 namespace CarpaClient.Stock
 {

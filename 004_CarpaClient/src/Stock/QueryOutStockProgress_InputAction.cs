@@ -7,6 +7,7 @@ using Galbenia.Windows.Common;
 using Galbenia.Windows.Gaml;
 using Galbenia.Windows.Controls;
 using CarpaClient.Plug;
+using SelneFen.Stock;
 
 namespace CarpaClient.Stock
 {

@@ -4,6 +4,7 @@ using Galbenia.Windows.Common;
 using CarpaClient.Common;
 using CarpaClient.Plug;
 using CarpaServer.Stock.Proxy;
+using SelneFen.Stock;
 
 namespace CarpaClient.Stock {
     public class SingleStockSelectorAction : PageAction<SingleStockSelectorForm, SingleStockSelectorServiceProxy> {

@@ -9,6 +9,7 @@ using Galbenia.Windows.Common;
 using Galbenia.Windows.Common.Internal;
 using Galbenia.Windows.Controls.Primitives;
 using System;
+using SelneFen.Stock;
 namespace CarpaClient.Stock {
 
   public class StockAgeSerialNumQueryAction : PageAction<StockAgeSerialNumQueryForm,StockAgeSerialNumQueryServiceProxy>

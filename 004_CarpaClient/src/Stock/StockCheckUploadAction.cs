@@ -8,6 +8,7 @@ using Carpa.Collections;
 using Galbenia.Windows.Common;
 using System.Collections.Generic;
 using System;
+using SelneFen.Stock;
 namespace CarpaClient.Stock
 {
     /// <summary>

@@ -286,14 +286,14 @@ namespace CarpaClient.Stock
             DataGrid gridMain = Form.Grid;
         }
 
-        protected override bool doSaveCheck(Bill data)
+        protected override bool doSaveCheck(CarpaClient.Vch.Bill data)
         {
             // The line checks run only if the base checks pass.
             return base.doSaveCheck(data) && CheckDetailsData(data);
         }
 
 
-        private bool CheckDetailsData(Bill data)
+        private bool CheckDetailsData(CarpaClient.Vch.Bill data)
         {
             // Stops at the first failing line and focuses the failing cell. Checks run in the
             // order item, quantity, slot. __rowIndex is 0-based, so index 2 is reported as 第3行.

@@ -6,6 +6,7 @@ using Galbenia.Windows.Controls.Primitives;
 using Galbenia.Windows.Gaml;
 using CarpaClient.Plug;
 using CarpaServer.Stock.Proxy;
+using SelneFen.Stock;
 
 namespace CarpaClient.Stock
 {

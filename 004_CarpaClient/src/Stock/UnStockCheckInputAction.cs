@@ -6,6 +6,7 @@ using CarpaClient.Plug;
 using Galbenia.Common;
 using Carpa.Collections;
 using Galbenia.Windows.Common;
+using SelneFen.Stock;
 
 
 namespace CarpaClient.Stock

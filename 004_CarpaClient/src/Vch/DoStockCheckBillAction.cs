@@ -15,6 +15,7 @@ using System.Linq;
 using CarpaClient.ImportOCX;
 using Carpa.Net;
 using CarpaServer.Common.Proxy;
+using SelneFen.Vch;
 
 namespace CarpaClient.Vch {
 	/// <summary>

@@ -13,6 +13,7 @@ using CarpaClient.QP.Vch;
 using Carpa.Silverlight;
 using Galbenia.Windows.Gaml;
 using Galbenia.Windows.Common;
+using SelneFen.Vch;
 
 namespace CarpaClient.Vch
 {

@@ -21,7 +21,7 @@ namespace CarpaClient.Vch
 
     #endregion Using Directives
 
-    public abstract class GoodsBillAction<TForm, TService> : BillBaseAction<TForm, TService>, IGoodsService
+    public abstract partial class GoodsBillAction<TForm, TService> : BillBaseAction<TForm, TService>, IGoodsService
         where TForm : Galbenia.Windows.Controls.Form
         where TService : GoodsBillServiceProxy
     {
@@ -35,9 +35,25 @@ namespace CarpaClient.Vch
 
         protected SerialPanelRunner SerialPanelRunner { get; set; }
 
+        /// <summary>
+        /// Built on first read from the form and this action, with the header flags of ServerContext
+        /// ("IfUseMulKtype", "billstate"), as the bill actions of SelneFen.Vch build theirs.
+        /// </summary>
         public override GoodsBillUI Pack
         {
-            get { return pack; }
+            get
+            {
+                if (pack == null)
+                {
+                    pack = new GoodsBillUI(Form, this, TriggerCurrency)
+                    {
+                        _IfUseMulKtype = Convert.ToBoolean(ServerContext["IfUseMulKtype"] ?? false),
+                        _auditFlag = (BillState)ServerContext["billstate"] == BillState.已复核
+                    };
+                    pack.AuditValue = pack._auditFlag ? 1 : 0;
+                }
+                return pack;
+            }
         }
 
 

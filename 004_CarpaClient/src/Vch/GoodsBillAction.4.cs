@@ -21,10 +21,7 @@ namespace CarpaClient.Vch
         where TForm : Form
         where TService : GoodsBillServiceProxy
     {
-        private GoodsBillUI pack;
-        public GridCalcRunnerNew GridCalcRunner { get; set; }
 
-        public override GoodsBillUI Pack { get; }
 
         // 多账户收款
         public void doMultAtypeSelect(object sender, EventArgs e)

@@ -17,7 +17,7 @@ namespace CarpaClient.Vch
     /// </summary>
     /// <typeparam name="TForm"></typeparam>
     /// <typeparam name="TService"></typeparam>
-    public abstract class GoodsBillAction<TForm, TService> : BillBaseAction<TForm, TService>,
+    public abstract partial class GoodsBillAction<TForm, TService> : BillBaseAction<TForm, TService>,
         IGoodsService
         where TForm : Galbenia.Windows.Controls.Form
         where TService : GoodsBillServiceProxy
@@ -386,17 +386,6 @@ namespace CarpaClient.Vch
             return false;
         }
 
-        /// <summary>
-        /// Holds the bill UI that Pack returns.
-        /// </summary>
-        GoodsBillUI pack;
-        /// <summary>
-        /// 单据UI.
-        /// </summary>
-        public override GoodsBillUI Pack
-        {
-            get { return this.pack; }
-        }
 
         /// <summary>
         /// 判断是否是序列化单据.

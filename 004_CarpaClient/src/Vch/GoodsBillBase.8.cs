@@ -20,17 +20,6 @@ namespace CarpaClient.vch
     /// </summary>
     public partial class GoodsBillBase : IGoodsBill
     {
-        protected string _VchType;
-        protected VchUtils_OperateBill.VchOpenType _VchOpenType;
-        protected GoodsBillForm _BillForm;
-        protected GoodsBillServiceProxy _BillService;
-        protected Carpa.Collections.IHashObject _BillData;
-        protected bool _BillModified;
-        protected Carpa.Collections.IHashObject _StockQty_Control;       //库存qty检查方法内有ptypeid关键字，设此字段做避免
-        protected Carpa.Collections.IHashObject _LoadOrder;              //记录加载订单时的参数
-        protected string _opTypeDefault;
-        private Carpa.Collections.IHashObject _tempUniqueCodeParams;   //批量明细逐个确认码格对话框中记录对话框值的临时对象,在表格回填时使用。
-        protected decimal _OldPreferential;
 
         #region "表体业务逻辑"
 

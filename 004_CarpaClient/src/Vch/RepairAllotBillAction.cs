@@ -1,3 +1,4 @@
+using SelneFen.Vch;
 namespace CarpaClient.Vch {
     using Carpa.Collections;
     using CarpaClient.Plug;

@@ -5,6 +5,7 @@ using Galbenia.Windows.Controls;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Gaml;
 using CarpaServer.Vch.Proxy;
+using SelneFen.Vch;
 
 namespace CarpaClient.Vch
 {

@@ -8,6 +8,7 @@ using Galbenia.Windows.Gaml;
 using CarpaServer.Common.Proxy;
 using CarpaServer.Vch.Proxy;
 using CarpaClient.Vch.PriceRules;
+using SelneFen.Vch;
 
 
 namespace CarpaClient.Vch

@@ -15,6 +15,7 @@ using CarpaServer.Common.Proxy;
 
 using CarpaClient.Common;
 using CarpaServer.QP.Pose.Proxy;
+using SelneFen.QP.Pose;
 
 namespace CarpaClient.QP.Pose
 {

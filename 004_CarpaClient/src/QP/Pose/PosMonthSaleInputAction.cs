@@ -1,3 +1,4 @@
+using SelneFen.QP.Pose;
 namespace CarpaClient.QP.Pose
 {
     using System;

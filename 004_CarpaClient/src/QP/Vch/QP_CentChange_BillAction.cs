@@ -415,7 +415,7 @@ namespace CarpaClient.QP.Vch
 
       
         #region 单据提交前校验
-        protected override bool doSaveCheck(Bill data)
+        protected override bool doSaveCheck(CarpaClient.Vch.Bill data)
         {
             // Approved bills being changed skip the two points balance checks below but still go
             // through every required field check.

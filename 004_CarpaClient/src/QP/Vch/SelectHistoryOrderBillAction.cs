@@ -12,6 +12,7 @@ using Carpa.Collections;
 using Carpa.Silverlight;
 using CarpaClient.Plug;
 using Fpe = CarpaServer.QP.Enum.FormPoseEnum;
+using SelneFen.QP.Vch;
 
 namespace CarpaClient.QP.Vch
 {

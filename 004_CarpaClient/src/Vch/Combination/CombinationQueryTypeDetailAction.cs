@@ -5,6 +5,7 @@ using Galbenia.Windows.Controls.Primitives;
 using CarpaServer.Vch.Combination.Proxy;
 using CarpaClient.Plug;
 using Carpa.Collections;
+using SelneFen.Vch.Combination;
 
 namespace CarpaClient.Vch.Combination
 {
