@@ -15,6 +15,7 @@ using CarpaClient.Vch;
 using CarpaClient.Plug;
 
 using CarpaServer.AC.Proxy;
+using ListItem = Galbenia.Windows.Controls.ListItem;
 namespace CarpaClient.AC
 {
 	public class AcSubjectAccountingItemCombinationReportInputAction : ReportBasePager<AcSubjectAccountingItemCombinationReportInputForm, AcSubjectAccountingItemCombinationReportInputServiceProxy>

@@ -12,6 +12,7 @@ using Galbenia.Windows.Common;
 using CarpaClient.SelectScheme;
 using Galbenia.Windows;
 using Galbenia.Windows.Gaml;
+using ListItem = Galbenia.Windows.Controls.ListItem;
 namespace CarpaClient.AC
 {
     /// <summary>

@@ -16,6 +16,7 @@ using CarpaServer.AC.Proxy;
 using CarpaServer.Common.Proxy;
 using CarpaClient.Common;
 using CarpaClient.Vch;
+using DataGrid = Galbenia.Windows.Controls.DataGrid;
 
 namespace CarpaClient.AC
 {

@@ -1,5 +1,3 @@
-using AppUtilsClient = CarpaClient.Utils.AppUtilsClient;
-using GridPagerRefresh = CarpaClient.Utils.GridPagerRefresh;
 using Carpa.Collections;
 using Carpa.Net;
 using Galbenia.Windows.Common;

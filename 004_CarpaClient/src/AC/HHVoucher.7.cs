@@ -20,6 +20,7 @@ using CarpaServer.Common.Proxy;
 using CarpaServer.AC.Proxy;
 
 using CarpaClient.Controls;
+using Label = Galbenia.Windows.Controls.Label;
 
 namespace CarpaClient.AC
 {

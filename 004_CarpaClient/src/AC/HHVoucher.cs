@@ -13,6 +13,7 @@ using CarpaServer.AC.Proxy;
 using System.Windows.Threading;
 using System.Linq;
 using GraspControls;
+using Label = Galbenia.Windows.Controls.Label;
 
 namespace CarpaClient.AC
 {

@@ -18,7 +18,6 @@ namespace CarpaClient.AC
 using ArrayList = System.Collections.ArrayList;
 using Label = Galbenia.Windows.Controls.Label;
 
-	[WebServiceProxyType(typeof(CarpaServer.AC.Proxy.VoucherBillServiceProxy))]
 	public partial class SpecialtyUIVoucherBill : Form
 	{
         private void AddGridCellControl(IHashObject Controls)

@@ -1,7 +1,6 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using Arction = CarpaClient.Plug.Action;
 using CarpaClient.Plug;
 using CarpaClient.Utils;
 using Galbenia.Windows.Controls;

@@ -12,6 +12,7 @@ using System.Windows.Controls;
 using CarpaServer.Common.Proxy;
 using CarpaClient.Utils;
 using CarpaClient.Vch;
+using DataGrid = Galbenia.Windows.Controls.DataGrid;
 
 namespace CarpaClient.AC
 {

@@ -18,6 +18,8 @@ using Galbenia.Windows;
 using CarpaClient.Plug;
 using CarpaServer.AC;
 using Carpa.Net;
+using DataGrid = Galbenia.Windows.Controls.DataGrid;
+using MessageBox = Galbenia.Windows.Common.MessageBox;
 
 namespace CarpaClient.AC
 {

@@ -16,6 +16,7 @@ using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
 using CarpaServer.AC.Proxy;
 using MessageBox = Galbenia.Windows.Common.MessageBox;
+using ListItem = Galbenia.Windows.Controls.ListItem;
 
 namespace CarpaClient.AC
 {

@@ -16,6 +16,7 @@ using System.Windows.Controls;
 using CarpaClient.Common;
 using Galbenia.Windows.Common;
 using CarpaServer.Account.Proxy;
+using DataGrid = Galbenia.Windows.Controls.DataGrid;
 namespace CarpaClient.Account
 {
     /// <summary>

@@ -7,7 +7,6 @@ using CarpaClient.Common;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
 using CarpaClient.Selector;
-using TxControl = Galbenia.Windows.TxControls;
 
 namespace CarpaClient.Account
 {

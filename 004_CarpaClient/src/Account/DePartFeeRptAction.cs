@@ -8,6 +8,7 @@ using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
 using CarpaClient.Selector;
 using CarpaServer.Account.Proxy;
+using MessageBox = Galbenia.Windows.Common.MessageBox;
 namespace CarpaClient.Account
 {
 	//网络费用分析 Action

@@ -1,6 +1,5 @@
 using System;
 using Galbenia.Windows.Controls;
-using FormMemory=CarpaClient.Utils.FormMemory;
 using CarpaServer.Account.Proxy;
 using Carpa.Collections;
 using System.Windows.Controls;

@@ -15,6 +15,7 @@ using CarpaClient.Controls;
 using CarpaClient.Plug;
 using CarpaClient.Vch;
 using CarpaServer.Account.Proxy;
+using MessageBox = Galbenia.Windows.Common.MessageBox;
 
 
 namespace CarpaClient.Account

@@ -11,7 +11,6 @@ using CarpaClient.Selector;
 
 using Carpa.Collections;
 
-using DictOptions = Galbenia.Windows.Controls.ControlOption;
 
 
 namespace CarpaClient.Account

@@ -12,6 +12,8 @@ namespace CarpaClient.Account {
    using Galbenia.Windows.Gaml;
    using CarpaClient.Common;
    using CarpaClient.Plug;
+   using Control = Galbenia.Windows.Controls.Control;
+   using MessageBox = Galbenia.Windows.Common.MessageBox;
 
 
    /// <summary>

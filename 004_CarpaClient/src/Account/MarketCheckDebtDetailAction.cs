@@ -7,6 +7,7 @@ using CarpaServer.Account.Proxy;
 using Galbenia.Windows.Common;
 using Carpa.Net;
 using CarpaClient.vch;
+using MessageBox = Galbenia.Windows.Common.MessageBox;
 
 namespace CarpaClient.Account
 {

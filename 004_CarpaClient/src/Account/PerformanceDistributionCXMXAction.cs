@@ -13,6 +13,7 @@ using System.IO.IsolatedStorage;
 
 
 using CarpaClient.Common;
+using MessageBox = Galbenia.Windows.Common.MessageBox;
 
 
 namespace CarpaClient.Account

@@ -16,6 +16,7 @@ using CarpaServer.Account.Proxy;
 using Carpa.Net;
 using MessageBox = Galbenia.Windows.Common.MessageBox;
 using RadioButton = Galbenia.Windows.Controls.RadioButton;
+using ListItem = Galbenia.Windows.Controls.ListItem;
 namespace CarpaClient.Account
 {
 	public class QuerySubsidiaryLedgerAction : ReportBasePager<QuerySubsidiaryLedgerForm, QuerySubsidiaryLedgerServiceProxy>

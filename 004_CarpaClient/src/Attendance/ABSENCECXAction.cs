@@ -1,6 +1,4 @@
 using System;
-using System.ServiceModel.DomainServices.Client;
-using System.ServiceModel.DomainServices.Client.ApplicationServices;
 using System.Windows.Controls;
 using Carpa.Collections;
 using Galbenia.Windows.Controls;

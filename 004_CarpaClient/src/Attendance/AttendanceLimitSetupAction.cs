@@ -1,5 +1,3 @@
-using System.ServiceModel.DomainServices.Client;
-using System.ServiceModel.DomainServices.Client.ApplicationServices;
 using System.Windows.Controls;
 
 using Carpa.Collections;

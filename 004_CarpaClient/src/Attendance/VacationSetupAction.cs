@@ -8,7 +8,6 @@ using CarpaServer.Attendance.Proxy;
 using Galbenia.Windows;
 using Galbenia.Windows.Gaml;
 using System.Windows;
-using Galbenia.Windows.Controls.Chart.Exchanger;
 using Carpa.Collections;
 
 namespace CarpaClient.Attendance

@@ -12,6 +12,7 @@ using CarpaServer.CarMgr.Proxy;
 using Carpa.Collections;
 
 using CarpaClient.Base;
+using MessageBox = Galbenia.Windows.Common.MessageBox;
 namespace CarpaClient.CarMgr
 {
     public class FeeEditAction : PageAction<FeeEditForm, FeeEditServiceProxy>

@@ -13,8 +13,6 @@ using System.Windows.Controls;
 
 using CarpaServer.Common.Proxy;
 using CarpaClient.Plug;
-using DataTable=Carpa.Data.DataTable;
-using List = Galbenia.Windows.Controls.List;
 using MessageBox = Galbenia.Windows.Common.MessageBox;
 using CarpaClient.Utils;
 using CarpaServer.Coupon.Proxy;

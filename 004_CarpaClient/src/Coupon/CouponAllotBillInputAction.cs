@@ -4,6 +4,7 @@ using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
 using CarpaClient.Plug;
 using CarpaServer.Coupon.Proxy;
+using SelneFen.Coupon;
 
 namespace CarpaClient.Coupon
 {

@@ -16,7 +16,6 @@ using CarpaClient.Coupon;
 using CarpaClient.Plug;
 using CarpaServer.Coupon.Proxy;
 using CarpaClient.Utils;
-using DataTable=Carpa.Data.DataTable;
 using MessageBox = Galbenia.Windows.Common.MessageBox;
 namespace CarpaClient.Coupon
 {

@@ -10,6 +10,7 @@ using Galbenia.Windows.Common;
 using CarpaClient.Plug;
 using CarpaClient.Utils;
 using CarpaClient;
+using SelneFen.Coupon;
 
 namespace CarpaClient.Coupon
 {

@@ -6,6 +6,7 @@ using Galbenia.Windows.Controls;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Gaml;
 using CarpaServer.Coupon.Proxy;
+using SelneFen.Coupon;
 
 namespace CarpaClient.Coupon
 {

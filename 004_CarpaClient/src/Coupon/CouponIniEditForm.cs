@@ -5,6 +5,7 @@ namespace CarpaClient.Coupon
 	using Galbenia.Windows.Controls.Primitives;
 	using Carpa;
 	using CarpaClient.Utils;
+	using SelneFen.Coupon;
 	
 	/// <summary>
 	/// Binds coupon edit, with the coupon codes grid and add, modify and delete buttons; coupon,

@@ -9,6 +9,7 @@ namespace CarpaClient.Coupon
     using Galbenia.Windows.Gaml;
     using System;
     using System.ComponentModel;
+    using SelneFen.Coupon;
 
     /// <summary>
     /// Opening-stock voucher list; printing and exporting are allowed only by the permission flags

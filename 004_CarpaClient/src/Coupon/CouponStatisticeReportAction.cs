@@ -8,6 +8,7 @@ using CarpaClient.Plug;
 using Galbenia.Windows.Common;
 using System.Windows;
 using CarpaClient.Base;
+using SelneFen.Coupon;
 
 namespace CarpaClient.Coupon
 {    

@@ -70,7 +70,7 @@ namespace CarpaClient.Coupon{
             this.btnShowBill = this.GetControl<Galbenia.Windows.Controls.Button>("btnShowBill");
             this.selall = this.GetControl<Galbenia.Windows.Controls.Button>("selall");
 
-            CarpaClient.Coupon.CouponbillReportShowAction action = ((CarpaClient.Coupon.CouponbillReportShowAction)(this.Action));
+            SelneFen.Coupon.CouponbillReportShowAction action = ((SelneFen.Coupon.CouponbillReportShowAction)(this.Action));
             this.grid.RowRendering += new System.EventHandler<Galbenia.Windows.Controls.DataGridRowRenderingEventArgs>(action.doRowRendering);
             this.grid.RowDoubleClick += new System.EventHandler(action.ModifyBill);
             _button1.Click += new System.EventHandler(action.doInput);

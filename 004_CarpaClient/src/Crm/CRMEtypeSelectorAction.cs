@@ -3,7 +3,7 @@ namespace CarpaClient.Crm
     using Carpa.Collections;
     using Galbenia.Windows.Controls;
     using Galbenia.Windows.Gaml;
-    using CarpaServer.Crm.Proxy;
+    using ZalmeZa.Crm.Proxy;
     using System;
 
     public class CRMEtypeSelectorAction : PageAction<CRMEtypeSelectorForm, CRMEtypeSelectorServiceProxy>

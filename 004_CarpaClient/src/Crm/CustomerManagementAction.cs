@@ -11,6 +11,7 @@ using CarpaServer.Crm;
 using CarpaClient.Common;
 using System.Windows.Browser;
 using CarpaClient.Utils;
+using MessageBox = Galbenia.Windows.Common.MessageBox;
 
 namespace CarpaClient.Crm
 {

@@ -5,7 +5,6 @@ using Carpa.Collections;
 using CarpaClientScheme;
 using Galbenia.Windows.Common;
 using System.Windows;
-using System.Windows.Printing;
 using System.Windows.Browser;
 using CarpaClient;
 using CarpaClient.Common;
@@ -13,7 +12,6 @@ using Carpa.Net;
 using CarpaClientScheme.Report;
 using Galbenia.Windows.Gaml;
 using System.Windows.Controls;
-using System.Windows.Messaging;
 using CarpaServer.Common.Proxy;
 using CarpaServer.Crm.Proxy;
 

@@ -8,6 +8,8 @@ using MyScheduler;
 using CarpaClient.Plug;
 using System.Windows.Controls;
 using System.Windows;
+using MessageBox = Galbenia.Windows.Common.MessageBox;
+using SechedulerEventArgs = Galbenia.Windows.Controls.SechedulerEventArgs;
 
 namespace CarpaClient.Crm
 {

@@ -9,6 +9,7 @@ using CarpaClient.Plug;
 using CarpaServer.Crm.Proxy;
 using Galbenia.Windows.Gaml;
 using CarpaClient.Utils;
+using MessageBox = Galbenia.Windows.Common.MessageBox;
 
 namespace CarpaClient.Crm
 {

@@ -12,6 +12,7 @@ using Carpa.Net;
 
 using CarpaClient.Plug;
 using CarpaServer.Nvip;
+using MessageBox = Galbenia.Windows.Common.MessageBox;
 namespace CarpaClient.Nvip
 {
     /// <summary>

@@ -12,6 +12,7 @@ namespace CarpaClient.Nvip
     using Galbenia.Windows.Controls;
     using Galbenia.Windows.Gaml;
     using System;
+    using Math = CarpaClient.Math;
 
     /// <summary>
     /// Loyalty point adjustment bill: picks a member card, validates handler, amount and date, then

@@ -12,8 +12,6 @@ using System.Windows.Browser;
 using System.Windows;
 using System.Windows.Controls.Primitives;
 using System.Windows.Controls;
-using System.Windows.Graphics;
-using System.Windows.Printing;
 using System.Windows.Resources;
 
 using CarpaClient;
@@ -23,6 +21,7 @@ using CarpaClient.Common;
 using CarpaClient.Controls;
 using CarpaClient.Selector;
 using Point = System.Windows.Point;
+using MessageBox = Galbenia.Windows.Common.MessageBox;
 
 namespace CarpaClient.PH
 {

@@ -3,7 +3,6 @@ using System.Collections;
 using Galbenia.Windows.Controls;
 using Carpa.Net;
 using Carpa.Collections;
-using System.Windows.Print;
 using System.Windows;
 using Galbenia.Windows.Common;
 using System.Windows.Controls;

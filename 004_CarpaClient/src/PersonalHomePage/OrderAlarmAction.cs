@@ -10,7 +10,6 @@ namespace CarpaClient.PersonalHomePage {
     using CarpaServer.Vch.Proxy;
     using System;
     using System.Collections.Generic;
-    using System.Net.Browser;
     using System.Windows;
     using System.Windows.Browser;
     using System.Windows.Controls;

@@ -1,5 +1,4 @@
 using System;
-using System.ServiceModel;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Controls.Primitives;

@@ -21,6 +21,7 @@ using System.Collections.Generic;
 using CarpaClient.Common;
 using Carpa.Silverlight;
 using CarpaClient.BillRunner;
+using InputMode = CarpaClientScheme.Input.InputMode;
 
 namespace CarpaClient.Report
 {

@@ -13,7 +13,6 @@ using CarpaClient.Tc;
 using GraspControls.Tc;
 using CarpaClientScheme.Input;
 using GraspControls;
-using DataColumnParam = GraspControls.DataColumnParam;
 using CarpaClient.Common;
 using CarpaClient.Common;
 using CarpaClientScheme;

@@ -16,6 +16,8 @@ using CarpaClient.Controls;
 using CarpaClient;
 using Carpa.Net;
 using CarpaServer.Query.Proxy;
+using Button = Galbenia.Windows.Controls.Button;
+using ListItem = Galbenia.Windows.Controls.ListItem;
 namespace CarpaClient.Report
 {
     public partial class BookBaseDetail : ReportPage<BookBaseDetailServiceProxy>

@@ -15,6 +15,7 @@ namespace CarpaClient.Report
     using System.Collections.Generic;
     using System.Windows;
     using System.Windows.Controls;
+    using DataGrid = Galbenia.Windows.Controls.DataGrid;
 
     public class BookPromoNDX : ReportPage<BookPromoNDXServiceProxy>
     {

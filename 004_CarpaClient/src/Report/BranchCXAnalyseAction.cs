@@ -73,9 +73,9 @@ namespace CarpaClient.Report
         }
 		protected override void InitRptGridColumns(XWGrid grid)
         {
-            List<FzDrpColumnBase> columns = new List<FzDrpColumnBase>()
+            List<TorvoDexColumnBase> columns = new List<TorvoDexColumnBase>()
             {
-                new FzDrpColumnBase(){
+                new TorvoDexColumnBase(){
                     TypeName = "bctype",
                     DataField = "branchid",
                     DisplayFields = "bcusercode,bcfullname",
@@ -84,20 +84,20 @@ namespace CarpaClient.Report
                     IsVisible = true,
                     ColumnType=typeof(XWBaseInfoColumn).ToString()
                 },
-                new FzDrpColumnBase(){
+                new TorvoDexColumnBase(){
                     Caption="促销方案",
                     DataField="BillName",
                     ColumnName = "BillName",
                     IsVisible=true,ColumnType=typeof(TextColumn).ToString(),Width=200
                 },
-                new FzDrpColumnBase(){
+                new TorvoDexColumnBase(){
                     Caption="销售数量",
                     DataField="FinallQty",
                     TypeName="qty",
                     RoundMode = DataDigits.Digits_QtyRound,
                     IsVisible=true,ColumnType=typeof(XWNumberColumn).ToString(),Width=150
                 },
-                new FzDrpColumnBase(){
+                new TorvoDexColumnBase(){
                     Caption="销售金额",
                     DataField="FinallyTotal",
                     TypeName="total",
@@ -106,7 +106,7 @@ namespace CarpaClient.Report
                     ColumnType=typeof(XWNumberColumn).ToString(),
                     Width=150
                 },
-                new FzDrpColumnBase(){
+                new TorvoDexColumnBase(){
                     Caption="成本金额",
                     DataField="FinallyCost",
                     TypeName="total",
@@ -115,7 +115,7 @@ namespace CarpaClient.Report
                     ColumnType=typeof(XWNumberColumn).ToString(),
                     Width=150
                 },
-                new FzDrpColumnBase(){
+                new TorvoDexColumnBase(){
                     Caption="毛利额",
                     DataField="FinallGain",
                     TypeName="total",

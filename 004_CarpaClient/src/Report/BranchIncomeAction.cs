@@ -18,6 +18,7 @@ using CarpaClient;
 using Control = System.Windows.Controls.Control;
 using CheckBox = Galbenia.Windows.Controls.CheckBox;
 using Button = Galbenia.Windows.Controls.Button;
+using DataGrid = Galbenia.Windows.Controls.DataGrid;
 
 namespace CarpaClient.Report
 {
@@ -61,89 +62,89 @@ namespace CarpaClient.Report
             // The group headers (ColumnType Column) carry no DataField and only hold children. The
             // leaf DataFields are the keys that showFields, the detail checklist and the chart
             // hash all match against.
-            List<FzDrpColumnBase> columns = new List<FzDrpColumnBase>(){
+            List<TorvoDexColumnBase> columns = new List<TorvoDexColumnBase>(){
                     
-                       new FzDrpColumnBase { TypeName="bctype", DataField = "branchid", DisplayFields="bcfullname",DisplayCaptions="职员编号,职员全名", ColumnName="bctype",IsVisible = true, ColumnType = typeof(XWBaseInfoColumn).ToString() },
+                       new TorvoDexColumnBase { TypeName="bctype", DataField = "branchid", DisplayFields="bcfullname",DisplayCaptions="职员编号,职员全名", ColumnName="bctype",IsVisible = true, ColumnType = typeof(XWBaseInfoColumn).ToString() },
                        
-                        new FzDrpColumnBase { Caption = "销售总额", TypeName="total",DataField="alltotal", RoundMode=AppUtils.DataDigits.Digits_QtyRound, IsVisible = true, ColumnType = typeof(XWNumberColumn).ToString() },
+                        new TorvoDexColumnBase { Caption = "销售总额", TypeName="total",DataField="alltotal", RoundMode=AppUtils.DataDigits.Digits_QtyRound, IsVisible = true, ColumnType = typeof(XWNumberColumn).ToString() },
                        
-                        new FzDrpColumnBase { Caption = "零售收款", 
+                        new TorvoDexColumnBase { Caption = "零售收款", 
                                               ColumnName="retailtotal", 
                                               IsVisible = true,
                                               ColumnType = typeof(Column).ToString(),
-                                              Children=new List<FzDrpColumnBase>(){
-                                                    new FzDrpColumnBase { Caption = "现金", TypeName="total", DataField = "retatotal_cash", RoundMode=AppUtils.DataDigits.Digits_QtyRound, IsVisible = true, ColumnType = typeof(XWNumberColumn).ToString() },
-                                                    new FzDrpColumnBase { Caption = "银行", TypeName="total", DataField = "retatotal_bank", RoundMode=AppUtils.DataDigits.Digits_QtyRound, IsVisible = true, ColumnType = typeof(XWNumberColumn).ToString() },
-                                                    new FzDrpColumnBase { Caption = "代金劵", TypeName="total", DataField = "retatotal_book", RoundMode=AppUtils.DataDigits.Digits_QtyRound, IsVisible = true, ColumnType = typeof(XWNumberColumn).ToString() },
-                                                    new FzDrpColumnBase { Caption = "储值卡", TypeName="total", DataField = "retatotal_card", RoundMode=AppUtils.DataDigits.Digits_QtyRound, IsVisible = true, ColumnType = typeof(XWNumberColumn).ToString() } 
+                                              Children=new List<TorvoDexColumnBase>(){
+                                                    new TorvoDexColumnBase { Caption = "现金", TypeName="total", DataField = "retatotal_cash", RoundMode=AppUtils.DataDigits.Digits_QtyRound, IsVisible = true, ColumnType = typeof(XWNumberColumn).ToString() },
+                                                    new TorvoDexColumnBase { Caption = "银行", TypeName="total", DataField = "retatotal_bank", RoundMode=AppUtils.DataDigits.Digits_QtyRound, IsVisible = true, ColumnType = typeof(XWNumberColumn).ToString() },
+                                                    new TorvoDexColumnBase { Caption = "代金劵", TypeName="total", DataField = "retatotal_book", RoundMode=AppUtils.DataDigits.Digits_QtyRound, IsVisible = true, ColumnType = typeof(XWNumberColumn).ToString() },
+                                                    new TorvoDexColumnBase { Caption = "储值卡", TypeName="total", DataField = "retatotal_card", RoundMode=AppUtils.DataDigits.Digits_QtyRound, IsVisible = true, ColumnType = typeof(XWNumberColumn).ToString() } 
                                               }
                        },
 
-                        new FzDrpColumnBase { Caption = "销售收款", 
+                        new TorvoDexColumnBase { Caption = "销售收款", 
                                               ColumnName="saletotal", 
                                               IsVisible = true,
                                               ColumnType = typeof(Column).ToString(),
-                                              Children=new List<FzDrpColumnBase>(){
-                                                    new FzDrpColumnBase {Caption = "现金",TypeName="total", DataField="saletotal_cash", RoundMode=AppUtils.DataDigits.Digits_QtyRound, IsVisible = true, ColumnType = typeof(XWNumberColumn).ToString() },
-                                                    new FzDrpColumnBase {Caption = "银行",TypeName="total", DataField="saletotal_bank", RoundMode=AppUtils.DataDigits.Digits_QtyRound, IsVisible = true, ColumnType = typeof(XWNumberColumn).ToString() },
-                                                    new FzDrpColumnBase {Caption = "储值卡",TypeName="total", DataField="saletotal_card", RoundMode=AppUtils.DataDigits.Digits_QtyRound, IsVisible = true, ColumnType = typeof(XWNumberColumn).ToString() } 
+                                              Children=new List<TorvoDexColumnBase>(){
+                                                    new TorvoDexColumnBase {Caption = "现金",TypeName="total", DataField="saletotal_cash", RoundMode=AppUtils.DataDigits.Digits_QtyRound, IsVisible = true, ColumnType = typeof(XWNumberColumn).ToString() },
+                                                    new TorvoDexColumnBase {Caption = "银行",TypeName="total", DataField="saletotal_bank", RoundMode=AppUtils.DataDigits.Digits_QtyRound, IsVisible = true, ColumnType = typeof(XWNumberColumn).ToString() },
+                                                    new TorvoDexColumnBase {Caption = "储值卡",TypeName="total", DataField="saletotal_card", RoundMode=AppUtils.DataDigits.Digits_QtyRound, IsVisible = true, ColumnType = typeof(XWNumberColumn).ToString() } 
                                               }
                                             },
                     
-                        new FzDrpColumnBase { Caption = "加盟收款", 
+                        new TorvoDexColumnBase { Caption = "加盟收款", 
                                               ColumnName="jointotal", 
                                               IsVisible = true,
                                               ColumnType = typeof(Column).ToString(),
-                                              Children=new List<FzDrpColumnBase>(){
-                                                    new FzDrpColumnBase {Caption = "现金",TypeName="total", DataField="jointotal_cash", RoundMode=AppUtils.DataDigits.Digits_QtyRound, IsVisible = true, ColumnType = typeof(XWNumberColumn).ToString() },
-                                                    new FzDrpColumnBase {Caption = "银行",TypeName="total", DataField="jointotal_bank", RoundMode=AppUtils.DataDigits.Digits_QtyRound, IsVisible = true, ColumnType = typeof(XWNumberColumn).ToString() } 
+                                              Children=new List<TorvoDexColumnBase>(){
+                                                    new TorvoDexColumnBase {Caption = "现金",TypeName="total", DataField="jointotal_cash", RoundMode=AppUtils.DataDigits.Digits_QtyRound, IsVisible = true, ColumnType = typeof(XWNumberColumn).ToString() },
+                                                    new TorvoDexColumnBase {Caption = "银行",TypeName="total", DataField="jointotal_bank", RoundMode=AppUtils.DataDigits.Digits_QtyRound, IsVisible = true, ColumnType = typeof(XWNumberColumn).ToString() } 
                                                     
                                               }
                                             },
                     
-                        new FzDrpColumnBase { Caption = "销售类型收款合计", 
+                        new TorvoDexColumnBase { Caption = "销售类型收款合计", 
                                               ColumnName="saletypetotal", 
                                               IsVisible = true,
                                               ColumnType = typeof(Column).ToString(),
-                                              Children=new List<FzDrpColumnBase>(){
-                                                    new FzDrpColumnBase {Caption = "现金",TypeName="total", DataField="saletypetotal_cash", RoundMode=AppUtils.DataDigits.Digits_QtyRound, IsVisible = true, ColumnType = typeof(XWNumberColumn).ToString() },
-                                                    new FzDrpColumnBase {Caption = "银行",TypeName="total", DataField="saletypetotal_bank", RoundMode=AppUtils.DataDigits.Digits_QtyRound, IsVisible = true, ColumnType = typeof(XWNumberColumn).ToString() },
-                                                    new FzDrpColumnBase {Caption = "代金劵",TypeName="total", DataField="saletypetotal_book", RoundMode=AppUtils.DataDigits.Digits_QtyRound, IsVisible = true, ColumnType = typeof(XWNumberColumn).ToString() },
-                                                    new FzDrpColumnBase {Caption = "储值卡",TypeName="total", DataField="saletypetotal_card", RoundMode=AppUtils.DataDigits.Digits_QtyRound, IsVisible = true, ColumnType = typeof(XWNumberColumn).ToString() } 
+                                              Children=new List<TorvoDexColumnBase>(){
+                                                    new TorvoDexColumnBase {Caption = "现金",TypeName="total", DataField="saletypetotal_cash", RoundMode=AppUtils.DataDigits.Digits_QtyRound, IsVisible = true, ColumnType = typeof(XWNumberColumn).ToString() },
+                                                    new TorvoDexColumnBase {Caption = "银行",TypeName="total", DataField="saletypetotal_bank", RoundMode=AppUtils.DataDigits.Digits_QtyRound, IsVisible = true, ColumnType = typeof(XWNumberColumn).ToString() },
+                                                    new TorvoDexColumnBase {Caption = "代金劵",TypeName="total", DataField="saletypetotal_book", RoundMode=AppUtils.DataDigits.Digits_QtyRound, IsVisible = true, ColumnType = typeof(XWNumberColumn).ToString() },
+                                                    new TorvoDexColumnBase {Caption = "储值卡",TypeName="total", DataField="saletypetotal_card", RoundMode=AppUtils.DataDigits.Digits_QtyRound, IsVisible = true, ColumnType = typeof(XWNumberColumn).ToString() } 
                                               }
                                             },
-                        new FzDrpColumnBase { Caption = "收款单收款", 
+                        new TorvoDexColumnBase { Caption = "收款单收款", 
                                               ColumnName="formtotal", 
                                               IsVisible = true,
                                               ColumnType = typeof(Column).ToString(),
-                                              Children=new List<FzDrpColumnBase>(){
-                                                    new FzDrpColumnBase {Caption = "现金",TypeName="total", DataField="formtotal_cash", RoundMode=AppUtils.DataDigits.Digits_QtyRound, IsVisible = true, ColumnType = typeof(XWNumberColumn).ToString() },
-                                                    new FzDrpColumnBase {Caption = "银行",TypeName="total", DataField="formtotal_bank", RoundMode=AppUtils.DataDigits.Digits_QtyRound, IsVisible = true, ColumnType = typeof(XWNumberColumn).ToString() } 
+                                              Children=new List<TorvoDexColumnBase>(){
+                                                    new TorvoDexColumnBase {Caption = "现金",TypeName="total", DataField="formtotal_cash", RoundMode=AppUtils.DataDigits.Digits_QtyRound, IsVisible = true, ColumnType = typeof(XWNumberColumn).ToString() },
+                                                    new TorvoDexColumnBase {Caption = "银行",TypeName="total", DataField="formtotal_bank", RoundMode=AppUtils.DataDigits.Digits_QtyRound, IsVisible = true, ColumnType = typeof(XWNumberColumn).ToString() } 
                                                     
                                               }
                                             },
                     
-                        new FzDrpColumnBase { Caption = "VIP充值收款", 
+                        new TorvoDexColumnBase { Caption = "VIP充值收款", 
                                               ColumnName="viptotal",
                                               IsVisible = true,
                                               ColumnType = typeof(Column).ToString(),
-                                              Children=new List<FzDrpColumnBase>(){
-                                                    new FzDrpColumnBase {Caption = "现金",TypeName="total", DataField="viptotal_cash", RoundMode=AppUtils.DataDigits.Digits_QtyRound, IsVisible = true, ColumnType = typeof(XWNumberColumn).ToString() },
-                                                    new FzDrpColumnBase {Caption = "银行",TypeName="total", DataField="viptotal_bank", RoundMode=AppUtils.DataDigits.Digits_QtyRound, IsVisible = true, ColumnType = typeof(XWNumberColumn).ToString() } 
+                                              Children=new List<TorvoDexColumnBase>(){
+                                                    new TorvoDexColumnBase {Caption = "现金",TypeName="total", DataField="viptotal_cash", RoundMode=AppUtils.DataDigits.Digits_QtyRound, IsVisible = true, ColumnType = typeof(XWNumberColumn).ToString() },
+                                                    new TorvoDexColumnBase {Caption = "银行",TypeName="total", DataField="viptotal_bank", RoundMode=AppUtils.DataDigits.Digits_QtyRound, IsVisible = true, ColumnType = typeof(XWNumberColumn).ToString() } 
                                                     
                                               }
                                             },
-                       new FzDrpColumnBase { Caption = "收款合计", 
+                       new TorvoDexColumnBase { Caption = "收款合计", 
                                               ColumnName="salealltotal", 
                                               IsVisible = true,
                                               ColumnType = typeof(Column).ToString(),
-                                              Children=new List<FzDrpColumnBase>(){
-                                                    new FzDrpColumnBase {Caption = "现金", TypeName="total",DataField="salealltotal_cash", RoundMode=AppUtils.DataDigits.Digits_QtyRound, IsVisible = true, ColumnType = typeof(XWNumberColumn).ToString() },
-                                                    new FzDrpColumnBase {Caption = "银行", TypeName="total",DataField="salealltotal_bank", RoundMode=AppUtils.DataDigits.Digits_QtyRound, IsVisible = true, ColumnType = typeof(XWNumberColumn).ToString() },
-                                                    new FzDrpColumnBase {Caption = "代金劵", TypeName="total",DataField="salealltotal_book", RoundMode=AppUtils.DataDigits.Digits_QtyRound, IsVisible = true, ColumnType = typeof(XWNumberColumn).ToString() },
-                                                    new FzDrpColumnBase {Caption = "储值卡", TypeName="total",DataField="salealltotal_card", RoundMode=AppUtils.DataDigits.Digits_QtyRound, IsVisible = true, ColumnType = typeof(XWNumberColumn).ToString() },
-                                                    new FzDrpColumnBase {Caption = "预收账款", TypeName="total",DataField="salealltotal_yszk", RoundMode=AppUtils.DataDigits.Digits_QtyRound, IsVisible = true, ColumnType = typeof(XWNumberColumn).ToString() },
-                                                    new FzDrpColumnBase {Caption = "优惠", TypeName="total",DataField="salealltotal_youh", RoundMode=AppUtils.DataDigits.Digits_QtyRound, IsVisible = true, ColumnType = typeof(XWNumberColumn).ToString() }
+                                              Children=new List<TorvoDexColumnBase>(){
+                                                    new TorvoDexColumnBase {Caption = "现金", TypeName="total",DataField="salealltotal_cash", RoundMode=AppUtils.DataDigits.Digits_QtyRound, IsVisible = true, ColumnType = typeof(XWNumberColumn).ToString() },
+                                                    new TorvoDexColumnBase {Caption = "银行", TypeName="total",DataField="salealltotal_bank", RoundMode=AppUtils.DataDigits.Digits_QtyRound, IsVisible = true, ColumnType = typeof(XWNumberColumn).ToString() },
+                                                    new TorvoDexColumnBase {Caption = "代金劵", TypeName="total",DataField="salealltotal_book", RoundMode=AppUtils.DataDigits.Digits_QtyRound, IsVisible = true, ColumnType = typeof(XWNumberColumn).ToString() },
+                                                    new TorvoDexColumnBase {Caption = "储值卡", TypeName="total",DataField="salealltotal_card", RoundMode=AppUtils.DataDigits.Digits_QtyRound, IsVisible = true, ColumnType = typeof(XWNumberColumn).ToString() },
+                                                    new TorvoDexColumnBase {Caption = "预收账款", TypeName="total",DataField="salealltotal_yszk", RoundMode=AppUtils.DataDigits.Digits_QtyRound, IsVisible = true, ColumnType = typeof(XWNumberColumn).ToString() },
+                                                    new TorvoDexColumnBase {Caption = "优惠", TypeName="total",DataField="salealltotal_youh", RoundMode=AppUtils.DataDigits.Digits_QtyRound, IsVisible = true, ColumnType = typeof(XWNumberColumn).ToString() }
                                               }
                       }
                                           

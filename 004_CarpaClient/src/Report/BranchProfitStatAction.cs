@@ -59,20 +59,20 @@ namespace CarpaClient.Report
         protected override void InitRptGridColumns(XWGrid grid)
         {
             //基本信息
-            IList new_columns = new List<DalreMex.Base.FzDrpColumnBase>()
+            IList new_columns = new List<DalreMex.Base.TorvoDexColumnBase>()
             {
-                new FzDrpColumnBase() { TypeName ="bctype",DataField = "branchid", DisplayFields = "bcusercode,bcfullname",ColumnName = "bctype",IsVisible=true, ColumnType = typeof(XWBaseInfoColumn).ToString() },//往来单位（bctype、往来单位【编码、名称】）
-                new FzDrpColumnBase() { Caption = "销售数量",DataField = "qty", ColumnName = "Qty",IsVisible=true, ColumnType = typeof(XWNumberColumn).ToString(),TypeName = "qty" ,RoundMode = DataDigits.Digits_QtyRound},
-                new FzDrpColumnBase() { Caption = "销售金额",DataField = "total", ColumnName = "Total",IsVisible=true, ColumnType = typeof(XWNumberColumn).ToString(),TypeName = "total" ,RoundMode = DataDigits.Digits_QtyRound},
-                new FzDrpColumnBase() { Caption = "销售比重(%)",DataField = "totalproportion", ColumnName = "TotalProportion",IsVisible=true, ColumnType = typeof(XWNumberColumn).ToString() ,DecimalScale = 2,RoundMode = DataDigits.Digits_QtyRound},
-                new FzDrpColumnBase() { Caption = "税额",DataField = "taxmoney", ColumnName = "TaxMoney",IsVisible=true, ColumnType = typeof(XWNumberColumn).ToString(),TypeName = "total" ,RoundMode = DataDigits.Digits_QtyRound},
-                new FzDrpColumnBase() { Caption = "成本金额",DataField = "costtotal", ColumnName = "CostTotal",IsVisible=true, ColumnType = typeof(XWNumberColumn).ToString(),TypeName = "total" ,RoundMode = DataDigits.Digits_QtyRound},
-                new FzDrpColumnBase() { Caption = "价税合计",DataField = "tax_total", ColumnName = "Tax_total",IsVisible=true, ColumnType = typeof(XWNumberColumn).ToString(),TypeName = "total" ,RoundMode = DataDigits.Digits_QtyRound},
-                new FzDrpColumnBase() { Caption = "毛利额",DataField = "profit", ColumnName = "Profit",IsVisible=true, ColumnType = typeof(XWNumberColumn).ToString(),TypeName = "total" ,RoundMode = DataDigits.Digits_QtyRound},
-                new FzDrpColumnBase() { Caption = "毛利比重(%)",DataField = "profitproportion", ColumnName = "ProfitProportion",IsVisible=true, ColumnType = typeof(XWNumberColumn).ToString(),DecimalScale = 2,RoundMode = DataDigits.Digits_QtyRound},
-                new FzDrpColumnBase() { Caption = "毛利率(%)",DataField = "profittax", ColumnName = "ProfitTax",IsVisible=true, ColumnType = typeof(XWNumberColumn).ToString(),DecimalScale = 2 ,RoundMode = DataDigits.Digits_QtyRound},
-                new FzDrpColumnBase() { Caption = "费用",DataField = "costmoney", ColumnName = "CostMoney",IsVisible=true, ColumnType = typeof(XWNumberColumn).ToString(),TypeName = "total" ,RoundMode = DataDigits.Digits_QtyRound},
-                new FzDrpColumnBase() { Caption = "利润",DataField = "netprofit", ColumnName = "NetProfit",IsVisible=true, ColumnType = typeof(XWNumberColumn).ToString(),TypeName = "total" ,RoundMode = DataDigits.Digits_QtyRound},
+                new TorvoDexColumnBase() { TypeName ="bctype",DataField = "branchid", DisplayFields = "bcusercode,bcfullname",ColumnName = "bctype",IsVisible=true, ColumnType = typeof(XWBaseInfoColumn).ToString() },//往来单位（bctype、往来单位【编码、名称】）
+                new TorvoDexColumnBase() { Caption = "销售数量",DataField = "qty", ColumnName = "Qty",IsVisible=true, ColumnType = typeof(XWNumberColumn).ToString(),TypeName = "qty" ,RoundMode = DataDigits.Digits_QtyRound},
+                new TorvoDexColumnBase() { Caption = "销售金额",DataField = "total", ColumnName = "Total",IsVisible=true, ColumnType = typeof(XWNumberColumn).ToString(),TypeName = "total" ,RoundMode = DataDigits.Digits_QtyRound},
+                new TorvoDexColumnBase() { Caption = "销售比重(%)",DataField = "totalproportion", ColumnName = "TotalProportion",IsVisible=true, ColumnType = typeof(XWNumberColumn).ToString() ,DecimalScale = 2,RoundMode = DataDigits.Digits_QtyRound},
+                new TorvoDexColumnBase() { Caption = "税额",DataField = "taxmoney", ColumnName = "TaxMoney",IsVisible=true, ColumnType = typeof(XWNumberColumn).ToString(),TypeName = "total" ,RoundMode = DataDigits.Digits_QtyRound},
+                new TorvoDexColumnBase() { Caption = "成本金额",DataField = "costtotal", ColumnName = "CostTotal",IsVisible=true, ColumnType = typeof(XWNumberColumn).ToString(),TypeName = "total" ,RoundMode = DataDigits.Digits_QtyRound},
+                new TorvoDexColumnBase() { Caption = "价税合计",DataField = "tax_total", ColumnName = "Tax_total",IsVisible=true, ColumnType = typeof(XWNumberColumn).ToString(),TypeName = "total" ,RoundMode = DataDigits.Digits_QtyRound},
+                new TorvoDexColumnBase() { Caption = "毛利额",DataField = "profit", ColumnName = "Profit",IsVisible=true, ColumnType = typeof(XWNumberColumn).ToString(),TypeName = "total" ,RoundMode = DataDigits.Digits_QtyRound},
+                new TorvoDexColumnBase() { Caption = "毛利比重(%)",DataField = "profitproportion", ColumnName = "ProfitProportion",IsVisible=true, ColumnType = typeof(XWNumberColumn).ToString(),DecimalScale = 2,RoundMode = DataDigits.Digits_QtyRound},
+                new TorvoDexColumnBase() { Caption = "毛利率(%)",DataField = "profittax", ColumnName = "ProfitTax",IsVisible=true, ColumnType = typeof(XWNumberColumn).ToString(),DecimalScale = 2 ,RoundMode = DataDigits.Digits_QtyRound},
+                new TorvoDexColumnBase() { Caption = "费用",DataField = "costmoney", ColumnName = "CostMoney",IsVisible=true, ColumnType = typeof(XWNumberColumn).ToString(),TypeName = "total" ,RoundMode = DataDigits.Digits_QtyRound},
+                new TorvoDexColumnBase() { Caption = "利润",DataField = "netprofit", ColumnName = "NetProfit",IsVisible=true, ColumnType = typeof(XWNumberColumn).ToString(),TypeName = "total" ,RoundMode = DataDigits.Digits_QtyRound},
             };
 
             // Columns go through the per-user helper instead of straight into the grid, so user

@@ -101,9 +101,9 @@ namespace CarpaClient.Report
         /// </summary>
         protected override void InitRptGridColumns(XWGrid grid)
         {
-            List<FzDrpColumnBase> metaData = new List<FzDrpColumnBase>
+            List<TorvoDexColumnBase> metaData = new List<TorvoDexColumnBase>
                                                  {
-                                                     new FzDrpColumnBase
+                                                     new TorvoDexColumnBase
                                                          {
                                                              TypeName = "bctype",
                                                              DataField = "branchid",
@@ -112,7 +112,7 @@ namespace CarpaClient.Report
                                                              IsVisible=true,
                                                              ColumnType = typeof (XWBaseInfoColumn).ToString()
                                                          },
-                                                        new FzDrpColumnBase
+                                                        new TorvoDexColumnBase
                                                              {
                                                                      TypeName = "ptype",
                                                                     DataField = "ptypeid1",
@@ -122,7 +122,7 @@ namespace CarpaClient.Report
                                                                     IsVisible=true,
                                                                     ColumnType = typeof (XWBaseInfoColumn).ToString()
                                                                  },
-                                                                 new FzDrpColumnBase
+                                                                 new TorvoDexColumnBase
                                                                  {
                                                                      TypeName = "ptype",
                                                                     DataField = "ptypeid2",
@@ -132,7 +132,7 @@ namespace CarpaClient.Report
                                                                     IsVisible=true,
                                                                     ColumnType = typeof (XWBaseInfoColumn).ToString()
                                                                  },
-                                                                 new FzDrpColumnBase
+                                                                 new TorvoDexColumnBase
                                                                  {
                                                                      TypeName = "ptype",
                                                                     DataField = "ptypeid3",
@@ -142,7 +142,7 @@ namespace CarpaClient.Report
                                                                     IsVisible=true,
                                                                     ColumnType = typeof (XWBaseInfoColumn).ToString()
                                                                  },
-                                                                new FzDrpColumnBase
+                                                                new TorvoDexColumnBase
                                                                  {
                                                                      TypeName = "ptype",
                                                                      DataField = "ptypeid",
@@ -151,7 +151,7 @@ namespace CarpaClient.Report
                                                                      IsVisible=true,
                                                                      ColumnType = typeof (XWBaseInfoColumn).ToString()
                                                                  },
-                                                                 new FzDrpColumnBase
+                                                                 new TorvoDexColumnBase
                                                                  {
                                                                      TypeName = "pctype",
                                                                      DataField = "colorid",
@@ -160,7 +160,7 @@ namespace CarpaClient.Report
                                                                      IsVisible=true,
                                                                      ColumnType = typeof (XWBaseInfoColumn).ToString()
                                                                  },
-                                                                 new FzDrpColumnBase
+                                                                 new TorvoDexColumnBase
                                                                  {
                                                                      TypeName = "pstype",
                                                                      DataField = "sizeid",
@@ -169,114 +169,114 @@ namespace CarpaClient.Report
                                                                      IsVisible=true,
                                                                      ColumnType = typeof (XWBaseInfoColumn).ToString()
                                                                  },
-                                                new FzDrpColumnBase
+                                                new TorvoDexColumnBase
                                                 {
                                                    DataField="assist1",
                                                    ColumnName="assist1",
                                                    IsVisible=false,
                                                    ColumnType=typeof(TextColumn).ToString()
                                                 },
-                                                new FzDrpColumnBase
+                                                new TorvoDexColumnBase
                                                 {
                                                    DataField="assist2",
                                                    ColumnName="assist2",
                                                    IsVisible=false,
                                                    ColumnType=typeof(TextColumn).ToString()
                                                 },
-                                                new FzDrpColumnBase
+                                                new TorvoDexColumnBase
                                                 {
                                                    DataField="assist3",
                                                    ColumnName="assist3",
                                                    IsVisible=false,
                                                    ColumnType=typeof(TextColumn).ToString()
                                                 },
-                                                new FzDrpColumnBase
+                                                new TorvoDexColumnBase
                                                 {
                                                    DataField="assist4",
                                                    ColumnName="assist4",
                                                    IsVisible=false,
                                                    ColumnType=typeof(TextColumn).ToString()
                                                 },
-                                                new FzDrpColumnBase
+                                                new TorvoDexColumnBase
                                                 {
                                                    DataField="assist5",
                                                    ColumnName="assist5",
                                                    IsVisible=false,
                                                    ColumnType=typeof(TextColumn).ToString()
                                                 },
-                                                new FzDrpColumnBase
+                                                new TorvoDexColumnBase
                                                 {
                                                    DataField="assist6",
                                                    ColumnName="assist6",
                                                    IsVisible=false,
                                                    ColumnType=typeof(TextColumn).ToString()
                                                 },
-                                                 new FzDrpColumnBase
+                                                 new TorvoDexColumnBase
                                                 {
                                                    DataField="assist7",
                                                    ColumnName="assist7",
                                                    IsVisible=false,
                                                    ColumnType=typeof(TextColumn).ToString()
                                                 },
-                                                 new FzDrpColumnBase
+                                                 new TorvoDexColumnBase
                                                 {
                                                    DataField="assist8",
                                                    ColumnName="assist8",
                                                    IsVisible=false,
                                                    ColumnType=typeof(TextColumn).ToString()
                                                 },
-                                                 new FzDrpColumnBase
+                                                 new TorvoDexColumnBase
                                                 {
                                                     Caption="零售",
                                                     ColumnName="ls",
                                                     IsVisible=true,
                                                     ColumnType=typeof(Column).ToString(),
-                                                    Children=new List<FzDrpColumnBase>
+                                                    Children=new List<TorvoDexColumnBase>
                                                     {
-                                                        new FzDrpColumnBase{TypeName="qty",Caption="零售数量", DataField = "lsqty", RoundMode = DataDigits.Digits_QtyRound, IsVisible = true,ColumnType = typeof (XWNumberColumn).ToString()},
-         new FzDrpColumnBase{TypeName="qty",Caption="零售退货", DataField = "lsthqty", RoundMode = DataDigits.Digits_QtyRound, IsVisible = true,ColumnType = typeof (XWNumberColumn).ToString()},
-         new FzDrpColumnBase{TypeName="qty",Caption="实际零售", DataField = "sjlsqty", RoundMode = DataDigits.Digits_QtyRound,IsVisible = true,ColumnType = typeof (XWNumberColumn).ToString()}
+                                                        new TorvoDexColumnBase{TypeName="qty",Caption="零售数量", DataField = "lsqty", RoundMode = DataDigits.Digits_QtyRound, IsVisible = true,ColumnType = typeof (XWNumberColumn).ToString()},
+         new TorvoDexColumnBase{TypeName="qty",Caption="零售退货", DataField = "lsthqty", RoundMode = DataDigits.Digits_QtyRound, IsVisible = true,ColumnType = typeof (XWNumberColumn).ToString()},
+         new TorvoDexColumnBase{TypeName="qty",Caption="实际零售", DataField = "sjlsqty", RoundMode = DataDigits.Digits_QtyRound,IsVisible = true,ColumnType = typeof (XWNumberColumn).ToString()}
                                                     }
                                                 },
-                                                new FzDrpColumnBase
+                                                new TorvoDexColumnBase
                                                 {
                                                     Caption="入库",
                                                     ColumnName="rk",
                                                     IsVisible=true,
                                                     ColumnType=typeof(Column).ToString(),
-                                                    Children=new List<FzDrpColumnBase>
+                                                    Children=new List<TorvoDexColumnBase>
                                                     {
-                                                        new FzDrpColumnBase{TypeName="qty",Caption="采购入库", DataField = "cgrkqty", RoundMode = DataDigits.Digits_QtyRound, IsVisible = false,ColumnType = typeof (XWNumberColumn).ToString()},
+                                                        new TorvoDexColumnBase{TypeName="qty",Caption="采购入库", DataField = "cgrkqty", RoundMode = DataDigits.Digits_QtyRound, IsVisible = false,ColumnType = typeof (XWNumberColumn).ToString()},
            
-					new FzDrpColumnBase{TypeName="qty",Caption="配货入库", DataField = "phrkqty", RoundMode = DataDigits.Digits_QtyRound, IsVisible = true,ColumnType = typeof (XWNumberColumn).ToString()},
-					new FzDrpColumnBase{TypeName="qty",Caption="配货调配入库", DataField = "dprkqty", RoundMode = DataDigits.Digits_QtyRound, IsVisible = true,ColumnType = typeof (XWNumberColumn).ToString()},
-					new FzDrpColumnBase{TypeName="qty",Caption="配货退货入库", DataField = "thrkqty", RoundMode = DataDigits.Digits_QtyRound, IsVisible = true,ColumnType = typeof (XWNumberColumn).ToString()},
-					new FzDrpColumnBase{TypeName="qty",Caption="销售退货入库", DataField = "xsthrkqty", RoundMode = DataDigits.Digits_QtyRound, IsVisible = false,ColumnType = typeof (XWNumberColumn).ToString()},
-					new FzDrpColumnBase{TypeName="qty",Caption="加盟配货退货入库", DataField = "jmthrkqty",RoundMode = DataDigits.Digits_QtyRound,  IsVisible = false,ColumnType = typeof (XWNumberColumn).ToString()},
-					new FzDrpColumnBase{TypeName="qty",Caption="入库合计", DataField = "rktotalqty", RoundMode = DataDigits.Digits_QtyRound, IsVisible = true,ColumnType = typeof (XWNumberColumn).ToString()}
+					new TorvoDexColumnBase{TypeName="qty",Caption="配货入库", DataField = "phrkqty", RoundMode = DataDigits.Digits_QtyRound, IsVisible = true,ColumnType = typeof (XWNumberColumn).ToString()},
+					new TorvoDexColumnBase{TypeName="qty",Caption="配货调配入库", DataField = "dprkqty", RoundMode = DataDigits.Digits_QtyRound, IsVisible = true,ColumnType = typeof (XWNumberColumn).ToString()},
+					new TorvoDexColumnBase{TypeName="qty",Caption="配货退货入库", DataField = "thrkqty", RoundMode = DataDigits.Digits_QtyRound, IsVisible = true,ColumnType = typeof (XWNumberColumn).ToString()},
+					new TorvoDexColumnBase{TypeName="qty",Caption="销售退货入库", DataField = "xsthrkqty", RoundMode = DataDigits.Digits_QtyRound, IsVisible = false,ColumnType = typeof (XWNumberColumn).ToString()},
+					new TorvoDexColumnBase{TypeName="qty",Caption="加盟配货退货入库", DataField = "jmthrkqty",RoundMode = DataDigits.Digits_QtyRound,  IsVisible = false,ColumnType = typeof (XWNumberColumn).ToString()},
+					new TorvoDexColumnBase{TypeName="qty",Caption="入库合计", DataField = "rktotalqty", RoundMode = DataDigits.Digits_QtyRound, IsVisible = true,ColumnType = typeof (XWNumberColumn).ToString()}
 					
                                                     }
                                                 },
-                                                new FzDrpColumnBase
+                                                new TorvoDexColumnBase
                                                 {
                                                     Caption="出库",
                                                     ColumnName="ck",
                                                     IsVisible=true,
                                                     ColumnType=typeof(Column).ToString(),
-                                                    Children=new List<FzDrpColumnBase>
+                                                    Children=new List<TorvoDexColumnBase>
                                                     {
-                                                        new FzDrpColumnBase{TypeName="qty",Caption="销售出库", DataField = "xsckqty", RoundMode = DataDigits.Digits_QtyRound, IsVisible = false,ColumnType = typeof (XWNumberColumn).ToString()},
+                                                        new TorvoDexColumnBase{TypeName="qty",Caption="销售出库", DataField = "xsckqty", RoundMode = DataDigits.Digits_QtyRound, IsVisible = false,ColumnType = typeof (XWNumberColumn).ToString()},
            
-					new FzDrpColumnBase{TypeName="qty",Caption="配货出库", DataField = "phckqty", RoundMode = DataDigits.Digits_QtyRound, IsVisible = true,ColumnType = typeof (XWNumberColumn).ToString()},
-					new FzDrpColumnBase{TypeName="qty",Caption="配货调配出库", DataField = "dpckqty", RoundMode = DataDigits.Digits_QtyRound, IsVisible = true,ColumnType = typeof (XWNumberColumn).ToString()},
-					new FzDrpColumnBase{TypeName="qty",Caption="配货退货出库", DataField = "thckqty", RoundMode = DataDigits.Digits_QtyRound, IsVisible = true,ColumnType = typeof (XWNumberColumn).ToString()},
-					new FzDrpColumnBase{TypeName="qty",Caption="加盟配货出库", DataField = "jmphckqty", RoundMode = DataDigits.Digits_QtyRound, IsVisible = false,ColumnType = typeof (XWNumberColumn).ToString()},
-					new FzDrpColumnBase{TypeName="qty",Caption="出库合计", DataField = "cktotalqty", RoundMode = DataDigits.Digits_QtyRound, IsVisible = true,ColumnType = typeof (XWNumberColumn).ToString()}
+					new TorvoDexColumnBase{TypeName="qty",Caption="配货出库", DataField = "phckqty", RoundMode = DataDigits.Digits_QtyRound, IsVisible = true,ColumnType = typeof (XWNumberColumn).ToString()},
+					new TorvoDexColumnBase{TypeName="qty",Caption="配货调配出库", DataField = "dpckqty", RoundMode = DataDigits.Digits_QtyRound, IsVisible = true,ColumnType = typeof (XWNumberColumn).ToString()},
+					new TorvoDexColumnBase{TypeName="qty",Caption="配货退货出库", DataField = "thckqty", RoundMode = DataDigits.Digits_QtyRound, IsVisible = true,ColumnType = typeof (XWNumberColumn).ToString()},
+					new TorvoDexColumnBase{TypeName="qty",Caption="加盟配货出库", DataField = "jmphckqty", RoundMode = DataDigits.Digits_QtyRound, IsVisible = false,ColumnType = typeof (XWNumberColumn).ToString()},
+					new TorvoDexColumnBase{TypeName="qty",Caption="出库合计", DataField = "cktotalqty", RoundMode = DataDigits.Digits_QtyRound, IsVisible = true,ColumnType = typeof (XWNumberColumn).ToString()}
 					
                                                     }
                                                 },
-                                                 new FzDrpColumnBase{TypeName="qty",Caption="实际入库", DataField = "sjrktotalqty", ColumnName="sjrktotalqty",RoundMode = DataDigits.Digits_QtyRound, IsVisible = true,ColumnType = typeof (XWNumberColumn).ToString()},
-					new FzDrpColumnBase{Caption="售罄率%", DataField = "sqlpercent",ColumnName="sqlpercent",DecimalScale=2, RoundMode = DataDigits.Digits_QtyRound, IsVisible = true,ColumnType = typeof (XWNumberColumn).ToString()}
+                                                 new TorvoDexColumnBase{TypeName="qty",Caption="实际入库", DataField = "sjrktotalqty", ColumnName="sjrktotalqty",RoundMode = DataDigits.Digits_QtyRound, IsVisible = true,ColumnType = typeof (XWNumberColumn).ToString()},
+					new TorvoDexColumnBase{Caption="售罄率%", DataField = "sqlpercent",ColumnName="sqlpercent",DecimalScale=2, RoundMode = DataDigits.Digits_QtyRound, IsVisible = true,ColumnType = typeof (XWNumberColumn).ToString()}
                                              };
 
             // User column customisation is applied to the metadata before the product assist

@@ -134,33 +134,33 @@ namespace CarpaClient.Report
 
         protected override void InitRptGridColumns(XWGrid grid)
         {
-            IList columnConfigList = new List<FzDrpColumnBase>(){
-                      new FzDrpColumnBase() { TypeName = "btype",DataField="btypeid",DisplayFields="busercode,bfullname",DisplayCaptions="供应商编号,供应商名称",
+            IList columnConfigList = new List<TorvoDexColumnBase>(){
+                      new TorvoDexColumnBase() { TypeName = "btype",DataField="btypeid",DisplayFields="busercode,bfullname",DisplayCaptions="供应商编号,供应商名称",
                                                 ColumnName="btype", IsVisible=true, ColumnType=typeof(Galbenia.Windows.Controls.XWBaseInfoColumn).ToString()},
-                      new FzDrpColumnBase() { TypeName = "ptype",DataField="ptypeid1",DisplayCaptions="商品类别1编号,商品类别1名称", DisplayFields="pusercode,pfullname",
+                      new TorvoDexColumnBase() { TypeName = "ptype",DataField="ptypeid1",DisplayCaptions="商品类别1编号,商品类别1名称", DisplayFields="pusercode,pfullname",
                                                 ColumnName="ptypeid1", IsVisible=true, ColumnType=typeof(Galbenia.Windows.Controls.XWBaseInfoColumn).ToString()},
-                      new FzDrpColumnBase() { TypeName = "ptype",DataField="ptypeid2",DisplayCaptions="商品类别2编号,商品类别2名称", DisplayFields="pusercode,pfullname",
+                      new TorvoDexColumnBase() { TypeName = "ptype",DataField="ptypeid2",DisplayCaptions="商品类别2编号,商品类别2名称", DisplayFields="pusercode,pfullname",
                                                 ColumnName="ptypeid2", IsVisible=true, ColumnType=typeof(Galbenia.Windows.Controls.XWBaseInfoColumn).ToString()},
-                      new FzDrpColumnBase() { TypeName = "ptype",DataField="ptypeid3",DisplayCaptions="商品类别3编号,商品类别3名称", DisplayFields="pusercode,pfullname",
+                      new TorvoDexColumnBase() { TypeName = "ptype",DataField="ptypeid3",DisplayCaptions="商品类别3编号,商品类别3名称", DisplayFields="pusercode,pfullname",
                                                 ColumnName="ptypeid3", IsVisible=true, ColumnType=typeof(Galbenia.Windows.Controls.XWBaseInfoColumn).ToString()},
-                      new FzDrpColumnBase() { TypeName = "ptype",DataField="ptypeid",DisplayFields="pusercode,pfullname",
+                      new TorvoDexColumnBase() { TypeName = "ptype",DataField="ptypeid",DisplayFields="pusercode,pfullname",
                                                 ColumnName="ptype", IsVisible=true, ColumnType=typeof(Galbenia.Windows.Controls.XWBaseInfoColumn).ToString()},
-                      new FzDrpColumnBase() { TypeName = "pctype",DataField="colorid",DisplayFields="pcusercode,pcfullname",
+                      new TorvoDexColumnBase() { TypeName = "pctype",DataField="colorid",DisplayFields="pcusercode,pcfullname",
                                                 ColumnName="colorid", IsVisible=true, ColumnType=typeof(Galbenia.Windows.Controls.XWBaseInfoColumn).ToString()},
-                      new FzDrpColumnBase() { TypeName = "pstype",DataField="sizeid",DisplayFields="psusercode,psfullname",
+                      new TorvoDexColumnBase() { TypeName = "pstype",DataField="sizeid",DisplayFields="psusercode,psfullname",
                                                 ColumnName="sizeid", IsVisible=true, ColumnType=typeof(Galbenia.Windows.Controls.XWBaseInfoColumn).ToString()},
-                      new FzDrpColumnBase() {DataField="assist1",ColumnName="assist1",IsVisible=true,ColumnType=typeof(Galbenia.Windows.Controls.TextColumn).ToString()},
-                      new FzDrpColumnBase() {DataField="assist2",ColumnName="assist2",IsVisible=true,ColumnType=typeof(Galbenia.Windows.Controls.TextColumn).ToString()},
-                      new FzDrpColumnBase() {DataField="assist3",ColumnName="assist3",IsVisible=true,ColumnType=typeof(Galbenia.Windows.Controls.TextColumn).ToString()},
-                      new FzDrpColumnBase() {DataField="assist4",ColumnName="assist4",IsVisible=true,ColumnType=typeof(Galbenia.Windows.Controls.TextColumn).ToString()},
-                      new FzDrpColumnBase() {DataField="assist5",ColumnName="assist5",IsVisible=true,ColumnType=typeof(Galbenia.Windows.Controls.TextColumn).ToString()},
-                      new FzDrpColumnBase() {DataField="assist6",ColumnName="assist6",IsVisible=true,ColumnType=typeof(Galbenia.Windows.Controls.TextColumn).ToString()},
-                      new FzDrpColumnBase() {DataField="assist7",ColumnName="assist7",IsVisible=true,ColumnType=typeof(Galbenia.Windows.Controls.TextColumn).ToString()},
-                      new FzDrpColumnBase() {DataField="assist8",ColumnName="assist8",IsVisible=true,ColumnType=typeof(Galbenia.Windows.Controls.TextColumn).ToString()},
-                      new FzDrpColumnBase() { Caption = "机构名称", ColumnName = "distributecolumn",IsVisible = true,ColumnType=typeof(Galbenia.Windows.Controls.Column).ToString(),
-                           Children = new List<FzDrpColumnBase>(){
-                                          new FzDrpColumnBase() { Caption = "数量", DataField = "qty" ,TypeName="qty", RoundMode= DataDigits.Digits_QtyRound,IsVisible=true,ColumnType=typeof(Galbenia.Windows.Controls.XWNumberColumn).ToString() },
-                                          new FzDrpColumnBase() { Caption = "金额", DataField = "total" ,TypeName="total",RoundMode=DataDigits.Digits_TotalRound,IsVisible = true,ColumnType=typeof(Galbenia.Windows.Controls.XWNumberColumn).ToString() }
+                      new TorvoDexColumnBase() {DataField="assist1",ColumnName="assist1",IsVisible=true,ColumnType=typeof(Galbenia.Windows.Controls.TextColumn).ToString()},
+                      new TorvoDexColumnBase() {DataField="assist2",ColumnName="assist2",IsVisible=true,ColumnType=typeof(Galbenia.Windows.Controls.TextColumn).ToString()},
+                      new TorvoDexColumnBase() {DataField="assist3",ColumnName="assist3",IsVisible=true,ColumnType=typeof(Galbenia.Windows.Controls.TextColumn).ToString()},
+                      new TorvoDexColumnBase() {DataField="assist4",ColumnName="assist4",IsVisible=true,ColumnType=typeof(Galbenia.Windows.Controls.TextColumn).ToString()},
+                      new TorvoDexColumnBase() {DataField="assist5",ColumnName="assist5",IsVisible=true,ColumnType=typeof(Galbenia.Windows.Controls.TextColumn).ToString()},
+                      new TorvoDexColumnBase() {DataField="assist6",ColumnName="assist6",IsVisible=true,ColumnType=typeof(Galbenia.Windows.Controls.TextColumn).ToString()},
+                      new TorvoDexColumnBase() {DataField="assist7",ColumnName="assist7",IsVisible=true,ColumnType=typeof(Galbenia.Windows.Controls.TextColumn).ToString()},
+                      new TorvoDexColumnBase() {DataField="assist8",ColumnName="assist8",IsVisible=true,ColumnType=typeof(Galbenia.Windows.Controls.TextColumn).ToString()},
+                      new TorvoDexColumnBase() { Caption = "机构名称", ColumnName = "distributecolumn",IsVisible = true,ColumnType=typeof(Galbenia.Windows.Controls.Column).ToString(),
+                           Children = new List<TorvoDexColumnBase>(){
+                                          new TorvoDexColumnBase() { Caption = "数量", DataField = "qty" ,TypeName="qty", RoundMode= DataDigits.Digits_QtyRound,IsVisible=true,ColumnType=typeof(Galbenia.Windows.Controls.XWNumberColumn).ToString() },
+                                          new TorvoDexColumnBase() { Caption = "金额", DataField = "total" ,TypeName="total",RoundMode=DataDigits.Digits_TotalRound,IsVisible = true,ColumnType=typeof(Galbenia.Windows.Controls.XWNumberColumn).ToString() }
                                      }
                       }
                  };

@@ -16,6 +16,7 @@ using System.Xml.Serialization;
 using DalreMex.Base;
 using Control = System.Windows.Controls.Control;
 using CheckBox = Galbenia.Windows.Controls.CheckBox;
+using DataGrid = Galbenia.Windows.Controls.DataGrid;
 
 namespace CarpaClient.Report
 {
@@ -118,8 +119,8 @@ namespace CarpaClient.Report
         {
             // The order of this list is the order of the columns. The distributecolumn group holds
             // the measures whose children SetRptGridBeforeRefresh matches by the last '_' segment.
-            List<FzDrpColumnBase> collection = new List<FzDrpColumnBase>() {
-               new FzDrpColumnBase() {
+            List<TorvoDexColumnBase> collection = new List<TorvoDexColumnBase>() {
+               new TorvoDexColumnBase() {
                                            TypeName = T_BTYPE.TypeName,
                                            DataField = T_BTYPE.BTYPEID,
                                            DisplayCaptions = "客户编号,客户名称",
@@ -128,7 +129,7 @@ namespace CarpaClient.Report
                                            IsVisible = true,
                                            ColumnType = typeof(XWBaseInfoColumn).ToString()
                                    },
-                new FzDrpColumnBase() {
+                new TorvoDexColumnBase() {
                                            TypeName =  T_ETYPE.TypeName,
                                            DataField = T_ETYPE.ETYPEID,
                                            DisplayFields = "eusercode,efullname",
@@ -137,7 +138,7 @@ namespace CarpaClient.Report
                                            IsVisible = true,
                                            ColumnType = typeof(XWBaseInfoColumn).ToString()
                                    },
-                new FzDrpColumnBase() {
+                new TorvoDexColumnBase() {
                                            TypeName = T_PTYPE.TypeName,
                                            DataField = T_PTYPE.PTYPEID1,
                                            DisplayCaptions = "商品类别1编号,商品类别1名称",
@@ -146,7 +147,7 @@ namespace CarpaClient.Report
                                            IsVisible = true,
                                            ColumnType = typeof(XWBaseInfoColumn).ToString()
                                    },
-                new FzDrpColumnBase() {
+                new TorvoDexColumnBase() {
                                            TypeName =  T_PTYPE.TypeName,
                                            DataField =  T_PTYPE.PTYPEID2,
                                            DisplayCaptions = "商品类别2编号,商品类别2名称",
@@ -155,7 +156,7 @@ namespace CarpaClient.Report
                                            IsVisible = true,
                                            ColumnType = typeof(XWBaseInfoColumn).ToString()
                                    },
-                new FzDrpColumnBase() {
+                new TorvoDexColumnBase() {
                                            TypeName =  T_PTYPE.TypeName,
                                            DataField =  T_PTYPE.PTYPEID3,
                                            DisplayCaptions = "商品类别3编号,商品类别3名称",
@@ -164,7 +165,7 @@ namespace CarpaClient.Report
                                            IsVisible = true,
                                            ColumnType = typeof(XWBaseInfoColumn).ToString()
                                    },
-                new FzDrpColumnBase() {
+                new TorvoDexColumnBase() {
                                            TypeName =  T_PTYPE.TypeName,
                                            DataField =  T_PTYPE.PTYPEID,
                                            DisplayFields =  T_PTYPE.PUSERCODE + "," + T_PTYPE.PFULLNAME,
@@ -172,7 +173,7 @@ namespace CarpaClient.Report
                                            IsVisible = true,
                                            ColumnType = typeof(XWBaseInfoColumn).ToString()
                                    },
-                new FzDrpColumnBase() {
+                new TorvoDexColumnBase() {
                                            TypeName =  T_PCTYPE.TypeName,
                                            DataField =  T_PCTYPE.COLORID,
                                            DisplayFields =  T_PCTYPE.PCUSERCODE + "," + T_PCTYPE.PCFULLNAME,
@@ -180,7 +181,7 @@ namespace CarpaClient.Report
                                            IsVisible = true,
                                            ColumnType = typeof(XWBaseInfoColumn).ToString()
                                    },
-                new FzDrpColumnBase() {
+                new TorvoDexColumnBase() {
                                            TypeName =  T_PSTYPE.TypeName,
                                            DataField =  T_PSTYPE.SIZEID,
                                            DisplayFields =  T_PSTYPE.PSUSERCODE + "," + T_PSTYPE.PSFULLNAME,
@@ -188,61 +189,61 @@ namespace CarpaClient.Report
                                            IsVisible = true,
                                            ColumnType = typeof(XWBaseInfoColumn).ToString()
                                    },
-                new FzDrpColumnBase() {
+                new TorvoDexColumnBase() {
                                    DataField = T_PTYPE.ASSIST1,
                                    ColumnName =  T_PTYPE.ASSIST1,
                                    IsVisible = false,
                                    ColumnType = typeof(TextColumn).ToString()
                                    },
-                  new FzDrpColumnBase() {
+                  new TorvoDexColumnBase() {
                                    DataField =  T_PTYPE.ASSIST2,
                                    ColumnName =  T_PTYPE.ASSIST2,
                                    IsVisible = false,
                                    ColumnType = typeof(TextColumn).ToString()
                                    },
-                   new FzDrpColumnBase() {
+                   new TorvoDexColumnBase() {
                                    DataField =  T_PTYPE.ASSIST3,
                                    ColumnName =  T_PTYPE.ASSIST3,
                                    IsVisible = false,
                                    ColumnType = typeof(TextColumn).ToString()
                                    },
-                   new FzDrpColumnBase() {
+                   new TorvoDexColumnBase() {
                                    DataField =  T_PTYPE.ASSIST4,
                                    ColumnName =  T_PTYPE.ASSIST4,
                                    IsVisible = false,
                                    ColumnType = typeof(TextColumn).ToString()
                                    },
-                   new FzDrpColumnBase() {
+                   new TorvoDexColumnBase() {
                                    DataField =  T_PTYPE.ASSIST5,
                                    ColumnName =  T_PTYPE.ASSIST5,
                                    IsVisible = false,
                                    ColumnType = typeof(TextColumn).ToString()
                                    },
-                   new FzDrpColumnBase() {
+                   new TorvoDexColumnBase() {
                                    DataField =  T_PTYPE.ASSIST6,
                                    ColumnName =  T_PTYPE.ASSIST6,
                                    IsVisible = false,
                                    ColumnType = typeof(TextColumn).ToString()
                                    },
-                   new FzDrpColumnBase() {
+                   new TorvoDexColumnBase() {
                                    DataField =  T_PTYPE.ASSIST7,
                                    ColumnName =  T_PTYPE.ASSIST7,
                                    IsVisible = false,
                                    ColumnType = typeof(TextColumn).ToString()
                                    },
-                    new FzDrpColumnBase() {
+                    new TorvoDexColumnBase() {
                                       DataField =  T_PTYPE.ASSIST8,
                                       ColumnName =  T_PTYPE.ASSIST8,
                                       IsVisible = false,
                                       ColumnType = typeof(TextColumn).ToString()
                                       },
-               new FzDrpColumnBase(){ 
+               new TorvoDexColumnBase(){ 
                                    Caption = "",
                                    ColumnName = "distributecolumn",
                                    IsVisible = true,
                                    ColumnType = typeof(Column).ToString(),
-                                   Children = new List<FzDrpColumnBase>(){
-                       new FzDrpColumnBase() {
+                                   Children = new List<TorvoDexColumnBase>(){
+                       new TorvoDexColumnBase() {
                                           // The TypeName and DataField values here must match the
                                           // keys put into ddistdetailfield and the Y-axis
                                           // captions.
@@ -253,7 +254,7 @@ namespace CarpaClient.Report
                                           IsVisible = true,
                                           ColumnType = typeof(XWNumberColumn).ToString()
                                       },
-                      new FzDrpColumnBase() {
+                      new TorvoDexColumnBase() {
                                           Caption = "价税合计",
                                           TypeName = T_PTYPEFORSALE.TOTAL,
                                           DataField = T_PTYPEFORSALE.TOTAL,

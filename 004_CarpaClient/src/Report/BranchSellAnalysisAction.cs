@@ -58,90 +58,90 @@ namespace CarpaClient.Report
                 MessageBox.Show("您还没有设置【默认方案】，请在“跨帐套查询->方案管理”里面设置一个默认方案。");
                 return;
             }
-                List<FzDrpColumnBase> columns = new List<FzDrpColumnBase>() 
+                List<TorvoDexColumnBase> columns = new List<TorvoDexColumnBase>() 
                 {
-                    new FzDrpColumnBase() { TypeName = "bctype", DataField = "branchid",
+                    new TorvoDexColumnBase() { TypeName = "bctype", DataField = "branchid",
                     DisplayCaptions = "机构编号,机构名称",
                     DisplayFields = "bcusercode,bcfullname",
                     ColumnName = "bctype",
                     IsVisible = true,
                     ColumnType = typeof(XWBaseInfoColumn).ToString()},
 
-                    new FzDrpColumnBase() { TypeName = "ptype", DataField = "ptypeid1",
+                    new TorvoDexColumnBase() { TypeName = "ptype", DataField = "ptypeid1",
                     DisplayCaptions = "商品类别1编号,商品类别1名称",
                     DisplayFields = "pusercode,pfullname",
                     ColumnName = "ptypeid1",
                     IsVisible = true,
                     ColumnType = typeof(XWBaseInfoColumn).ToString()},
 
-                    new FzDrpColumnBase() { TypeName = "ptype", DataField = "ptypeid2",
+                    new TorvoDexColumnBase() { TypeName = "ptype", DataField = "ptypeid2",
                     DisplayCaptions = "商品类别2编号,商品类别2名称",
                     DisplayFields = "pusercode,pfullname",
                     ColumnName = "ptypeid2",
                     IsVisible = true,
                     ColumnType = typeof(XWBaseInfoColumn).ToString()},
 
-                    new FzDrpColumnBase() { TypeName = "ptype", DataField = "ptypeid3",
+                    new TorvoDexColumnBase() { TypeName = "ptype", DataField = "ptypeid3",
                     DisplayCaptions = "商品类别3编号,商品类别3名称",
                     DisplayFields = "pusercode,pfullname",
                     ColumnName = "ptypeid3",
                     IsVisible = true,
                     ColumnType = typeof(XWBaseInfoColumn).ToString()},
 
-                    new FzDrpColumnBase() { TypeName = "ptype", DataField = "ptypeid",
+                    new TorvoDexColumnBase() { TypeName = "ptype", DataField = "ptypeid",
                     DisplayFields = "pusercode,pfullname",
                     ColumnName = "ptype",
                     IsVisible = true,
                     ColumnType = typeof(XWBaseInfoColumn).ToString()},
 
-                    new FzDrpColumnBase() { TypeName = "pctype", DataField = "colorid",
+                    new TorvoDexColumnBase() { TypeName = "pctype", DataField = "colorid",
                     DisplayFields = "pcusercode,pcfullname",
                     ColumnName = "colorid",
                     IsVisible = true,
                     ColumnType = typeof(XWBaseInfoColumn).ToString()},
 
-                    new FzDrpColumnBase() { TypeName = "pstype", DataField = "sizeid",
+                    new TorvoDexColumnBase() { TypeName = "pstype", DataField = "sizeid",
                     DisplayFields = "psusercode,psfullname",
                     ColumnName = "sizeid",
                     IsVisible = true,
                     ColumnType = typeof(XWBaseInfoColumn).ToString()},
 
-                    new FzDrpColumnBase() { TypeName = "ptype", DataField = "assist1",
+                    new TorvoDexColumnBase() { TypeName = "ptype", DataField = "assist1",
                     DisplayFields = "assist1",
                     ColumnName = "assist1",
                     IsVisible = true,
                     ColumnType = typeof(XWBaseInfoColumn).ToString()},
-                    new FzDrpColumnBase() { TypeName = "ptype", DataField = "assist2",
+                    new TorvoDexColumnBase() { TypeName = "ptype", DataField = "assist2",
                     DisplayFields = "assist2",
                     ColumnName = "assist2",
                     IsVisible = true,
                     ColumnType = typeof(XWBaseInfoColumn).ToString()},
-                    new FzDrpColumnBase() { TypeName = "ptype", DataField = "assist3",
+                    new TorvoDexColumnBase() { TypeName = "ptype", DataField = "assist3",
                     DisplayFields = "assist3",
                     ColumnName = "assist3",
                     IsVisible = true,
                     ColumnType = typeof(XWBaseInfoColumn).ToString()},
-                    new FzDrpColumnBase() { TypeName = "ptype", DataField = "assist4",
+                    new TorvoDexColumnBase() { TypeName = "ptype", DataField = "assist4",
                     DisplayFields = "assist4",
                     ColumnName = "assist4",
                     IsVisible = true,
                     ColumnType = typeof(XWBaseInfoColumn).ToString()},
-                    new FzDrpColumnBase() { TypeName = "ptype", DataField = "assist5",
+                    new TorvoDexColumnBase() { TypeName = "ptype", DataField = "assist5",
                     DisplayFields = "assist5",
                     ColumnName = "assist5",
                     IsVisible = true,
                     ColumnType = typeof(XWBaseInfoColumn).ToString()},
-                    new FzDrpColumnBase() { TypeName = "ptype", DataField = "assist6",
+                    new TorvoDexColumnBase() { TypeName = "ptype", DataField = "assist6",
                     DisplayFields = "assist6",
                     ColumnName = "assist6",
                     IsVisible = true,
                     ColumnType = typeof(XWBaseInfoColumn).ToString()},
-                    new FzDrpColumnBase() { TypeName = "ptype", DataField = "assist7",
+                    new TorvoDexColumnBase() { TypeName = "ptype", DataField = "assist7",
                     DisplayFields = "assist7",
                     ColumnName = "assist7",
                     IsVisible = true,
                     ColumnType = typeof(XWBaseInfoColumn).ToString()},
-                    new FzDrpColumnBase() { TypeName = "ptype", DataField = "assist8",
+                    new TorvoDexColumnBase() { TypeName = "ptype", DataField = "assist8",
                     DisplayFields = "assist8",
                     ColumnName = "assist8",
                     IsVisible = true,
@@ -157,19 +157,19 @@ namespace CarpaClient.Report
                     // The group header takes the ledger's display name and is keyed by its
                     // database name, so two ledgers sharing a database name would give duplicate
                     // column names.
-                    FzDrpColumnBase column = new FzDrpColumnBase()
+                    TorvoDexColumnBase column = new TorvoDexColumnBase()
                     {
                         Caption = obj2.GetValue<string>("projztname"),
                         ColumnName = obj2.GetValue<string>("projdbname"),
                         IsVisible = true,
                         ColumnType = typeof(Galbenia.Windows.Controls.Column).ToString(),
-                        Children = new List<FzDrpColumnBase>() 
+                        Children = new List<TorvoDexColumnBase>() 
                         { 
-                            new FzDrpColumnBase() {  Caption = "销量", DataField = "xl" + i, DecimalScale = AppUtils.Pub_Qty, RoundMode = DataDigits.Digits_QtyRound,IsVisible = true, ColumnType = typeof(NumberColumn).ToString() },
-                            new FzDrpColumnBase() {  Caption = "销量比", DataField = "xlb" + i, DecimalScale = AppUtils.Pub_Qty, RoundMode = DataDigits.Digits_QtyRound,IsVisible = true, ColumnType = typeof(NumberColumn).ToString() },
-                            new FzDrpColumnBase() {  Caption = "均价", DataField = "jj" + i, DecimalScale = AppUtils.Pub_Qty, RoundMode = DataDigits.Digits_QtyRound,IsVisible = true, ColumnType = typeof(NumberColumn).ToString() },
-                            new FzDrpColumnBase() {  Caption = "金额", DataField = "je" + i, DecimalScale = AppUtils.Pub_Qty, RoundMode = DataDigits.Digits_QtyRound,IsVisible = true, ColumnType = typeof(NumberColumn).ToString() },
-                            new FzDrpColumnBase() {  Caption = "金额比", DataField = "jeb" + i, DecimalScale = AppUtils.Pub_Qty, RoundMode = DataDigits.Digits_QtyRound,IsVisible = true, ColumnType = typeof(NumberColumn).ToString() } 
+                            new TorvoDexColumnBase() {  Caption = "销量", DataField = "xl" + i, DecimalScale = AppUtils.Pub_Qty, RoundMode = DataDigits.Digits_QtyRound,IsVisible = true, ColumnType = typeof(NumberColumn).ToString() },
+                            new TorvoDexColumnBase() {  Caption = "销量比", DataField = "xlb" + i, DecimalScale = AppUtils.Pub_Qty, RoundMode = DataDigits.Digits_QtyRound,IsVisible = true, ColumnType = typeof(NumberColumn).ToString() },
+                            new TorvoDexColumnBase() {  Caption = "均价", DataField = "jj" + i, DecimalScale = AppUtils.Pub_Qty, RoundMode = DataDigits.Digits_QtyRound,IsVisible = true, ColumnType = typeof(NumberColumn).ToString() },
+                            new TorvoDexColumnBase() {  Caption = "金额", DataField = "je" + i, DecimalScale = AppUtils.Pub_Qty, RoundMode = DataDigits.Digits_QtyRound,IsVisible = true, ColumnType = typeof(NumberColumn).ToString() },
+                            new TorvoDexColumnBase() {  Caption = "金额比", DataField = "jeb" + i, DecimalScale = AppUtils.Pub_Qty, RoundMode = DataDigits.Digits_QtyRound,IsVisible = true, ColumnType = typeof(NumberColumn).ToString() } 
                         }
                     };
                     columns.Add(column);

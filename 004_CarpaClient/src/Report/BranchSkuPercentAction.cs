@@ -46,9 +46,9 @@ namespace CarpaClient.Report
 
         protected override void InitRptGridColumns(XWGrid grid)
         {
-            var columns = new List<FzDrpColumnBase>
+            var columns = new List<TorvoDexColumnBase>
             {
-                new FzDrpColumnBase
+                new TorvoDexColumnBase
                 {
                     // One base-info column bound to branchid shows two captions, code and full
                     // name, from the matching display fields.
@@ -60,7 +60,7 @@ namespace CarpaClient.Report
                     IsVisible = true,
                     ColumnType = typeof(XWBaseInfoColumn).ToString(),
                 },
-                new FzDrpColumnBase
+                new TorvoDexColumnBase
                 {
                     Caption = "销售sku",
                     DataField = "salesku",
@@ -70,7 +70,7 @@ namespace CarpaClient.Report
                     IsVisible = true,
                     ColumnType = typeof(XWNumberColumn).ToString()
                 },
-                new FzDrpColumnBase
+                new TorvoDexColumnBase
                 {
                     Caption = "库存sku",
                     DataField = "stocksku",
@@ -79,7 +79,7 @@ namespace CarpaClient.Report
                     IsVisible = true,
                     ColumnType = typeof(XWNumberColumn).ToString()
                 },
-                new FzDrpColumnBase
+                new TorvoDexColumnBase
                 {
                     Caption = "动销比%",
                     DataField = "dynamicpercent",
@@ -88,7 +88,7 @@ namespace CarpaClient.Report
                     IsVisible = true,
                     ColumnType = typeof(XWNumberColumn).ToString()
                 },
-                new FzDrpColumnBase
+                new TorvoDexColumnBase
                 {
                     Caption = "排名",
                     DataField = "levelorder",

@@ -18,6 +18,7 @@ using CarpaClient.Common;
 using CarpaClient.Common;
 using CarpaClient.Other;
 using CarpaClient.BillRunner;
+using InputMode = CarpaClientScheme.Input.InputMode;
 
 namespace CarpaClient.Report
 {

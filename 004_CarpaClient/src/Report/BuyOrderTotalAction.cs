@@ -15,6 +15,7 @@ using DalreMex.SysUtils;
 using Carpa.Silverlight;
 using CarpaClient.Utils;
 using Control = Galbenia.Windows.Controls.Control;
+using DataGrid = Galbenia.Windows.Controls.DataGrid;
 
 namespace CarpaClient.Report
 {
@@ -102,96 +103,96 @@ namespace CarpaClient.Report
         /// </summary>
         protected override void InitRptGridColumns(XWGrid grid)
         {
-            List<FzDrpColumnBase> columns = new List<FzDrpColumnBase>
+            List<TorvoDexColumnBase> columns = new List<TorvoDexColumnBase>
 			{
-		        new FzDrpColumnBase
+		        new TorvoDexColumnBase
                 {
                    TypeName="btype", DataField="btypeid", DisplayCaptions="供应商编号,供应商名称", DisplayFields="busercode,bfullname", ColumnName="btype",IsVisible=true,ColumnType=typeof(XWBaseInfoColumn).ToString()
 
                 },
-                  new FzDrpColumnBase
+                  new TorvoDexColumnBase
                 {
                    TypeName="etype", DataField="etypeid", DisplayCaptions="经手人编号,经手人名称", DisplayFields="eusercode,efullname", ColumnName="etype",IsVisible=true,ColumnType=typeof(XWBaseInfoColumn).ToString()
 
                 },
-                   new FzDrpColumnBase
+                   new TorvoDexColumnBase
                 {
                     TypeName="ptype", DataField="ptypeid1", DisplayCaptions="商品类别1编号,商品类别1名称", DisplayFields="pusercode,pfullname", ColumnName="ptypeid1",IsVisible=true,ColumnType=typeof(XWBaseInfoColumn).ToString()
 
                 },
-                    new FzDrpColumnBase
+                    new TorvoDexColumnBase
                 {
                     TypeName="ptype",  DataField="ptypeid2", DisplayCaptions="商品类别2编号,商品类别2名称", DisplayFields="pusercode,pfullname", ColumnName="ptypeid2",IsVisible=true,ColumnType=typeof(XWBaseInfoColumn).ToString()
 
                 },
-                    new FzDrpColumnBase
+                    new TorvoDexColumnBase
                 {
                    TypeName="ptype",  DataField="ptypeid3", DisplayCaptions="商品类别3编号,商品类别3名称", DisplayFields="pusercode,pfullname", ColumnName="ptypeid3",IsVisible=true,ColumnType=typeof(XWBaseInfoColumn).ToString()
 
                 },
-                    new FzDrpColumnBase
+                    new TorvoDexColumnBase
                 {
                    TypeName="ptype", DataField="ptypeid", DisplayFields="pusercode,pfullname", ColumnName="ptype",IsVisible=true,ColumnType=typeof(XWBaseInfoColumn).ToString()
 
                 },
-                new FzDrpColumnBase
+                new TorvoDexColumnBase
                 {
                    TypeName="pctype",  DataField="colorid", DisplayFields="pcusercode,pcfullname", ColumnName="colorid",IsVisible=true,ColumnType=typeof(XWBaseInfoColumn).ToString()
 
                 },
-                new FzDrpColumnBase
+                new TorvoDexColumnBase
                 {
                     TypeName="pstype",  DataField="sizeid", DisplayFields="psusercode,psfullname", ColumnName="sizeid",IsVisible=true,ColumnType=typeof(XWBaseInfoColumn).ToString()
 
                 },
-	           new FzDrpColumnBase
+	           new TorvoDexColumnBase
                 {
                     TypeName="ptype", DataField="assist1",  DisplayFields="assist1", ColumnName="assist1",IsVisible=true,ColumnType=typeof(XWBaseInfoColumn).ToString()
                 },
-                   new FzDrpColumnBase
+                   new TorvoDexColumnBase
                 {
                    TypeName="ptype", DataField="assist2",  DisplayFields="assist2", ColumnName="assist2",IsVisible=true,ColumnType=typeof(XWBaseInfoColumn).ToString()
 
                 },
-                    new FzDrpColumnBase
+                    new TorvoDexColumnBase
                 {
                     TypeName="ptype",  DataField="assist3",  DisplayFields="assist3", ColumnName="assist3",IsVisible=true,ColumnType=typeof(XWBaseInfoColumn).ToString()
 
                 },
-                    new FzDrpColumnBase
+                    new TorvoDexColumnBase
                 {
                     TypeName="ptype",  DataField="assist4",  DisplayFields="assist4", ColumnName="assist4",IsVisible=true,ColumnType=typeof(XWBaseInfoColumn).ToString()
 
                 },
-                    new FzDrpColumnBase
+                    new TorvoDexColumnBase
                 {
                     TypeName="ptype", DataField="assist5",  DisplayFields="assist5", ColumnName="assist5",IsVisible=true,ColumnType=typeof(XWBaseInfoColumn).ToString()
 
                 },
-                new FzDrpColumnBase
+                new TorvoDexColumnBase
                 {
                     TypeName="ptype", DataField="assist6",  DisplayFields="assist6", ColumnName="assist6",IsVisible=true,ColumnType=typeof(XWBaseInfoColumn).ToString()
 
                 },
-                new FzDrpColumnBase
+                new TorvoDexColumnBase
                 {
                     TypeName="ptype",  DataField="assist7",  DisplayFields="assist7", ColumnName="assist7",IsVisible=true,ColumnType=typeof(XWBaseInfoColumn).ToString()
 
                 },
-                new FzDrpColumnBase
+                new TorvoDexColumnBase
                 {
                    TypeName="ptype",  DataField="assist8",  DisplayFields="assist8", ColumnName="assist8",IsVisible=true,ColumnType=typeof(XWBaseInfoColumn).ToString()
 
                 },
-				new FzDrpColumnBase
+				new TorvoDexColumnBase
 				{
 					Caption = "订货",
 					ColumnName = "dh",
                     IsVisible=true,
 					ColumnType = typeof(Column).ToString(),
-					Children=new List<FzDrpColumnBase>
+					Children=new List<TorvoDexColumnBase>
 					{
-				        new FzDrpColumnBase
+				        new TorvoDexColumnBase
 				        {
 				            Caption = "数量",
 				            DataField = "dhqty",
@@ -200,7 +201,7 @@ namespace CarpaClient.Report
 					        IsVisible=true,
 					        ColumnType = typeof(NumberColumn).ToString()
 				        },
-				         new FzDrpColumnBase
+				         new TorvoDexColumnBase
 				        {
 				            Caption = "无税金额",
 				            DataField = "dhtotal",
@@ -209,7 +210,7 @@ namespace CarpaClient.Report
 					        IsVisible=false,
 					        ColumnType = typeof(NumberColumn).ToString()
 				        },
-			         new FzDrpColumnBase
+			         new TorvoDexColumnBase
 				        {
 				            Caption = "参考单价",
 				            DataField = "dhrefprice",
@@ -218,7 +219,7 @@ namespace CarpaClient.Report
 					        IsVisible=false,
 					        ColumnType = typeof(NumberColumn).ToString()
 				        },
-				        new FzDrpColumnBase
+				        new TorvoDexColumnBase
 				        {
 				            Caption = "参考金额",
 				            DataField = "dhreftotal",
@@ -227,7 +228,7 @@ namespace CarpaClient.Report
 					        IsVisible=true,
 					        ColumnType = typeof(NumberColumn).ToString()
 				        },
-				        new FzDrpColumnBase
+				        new TorvoDexColumnBase
 				        {
 				            Caption = "折扣率",
 				            DataField = "dhdiscount1",
@@ -236,7 +237,7 @@ namespace CarpaClient.Report
 					        IsVisible=true,
 					        ColumnType = typeof(NumberColumn).ToString()
 				        },
-				        new FzDrpColumnBase
+				        new TorvoDexColumnBase
 				        {
 				            Caption = "无税单价",
 				            DataField = "dhprice",
@@ -245,7 +246,7 @@ namespace CarpaClient.Report
 					        IsVisible=false,
 					        ColumnType = typeof(NumberColumn).ToString()
 				        },
-				        new FzDrpColumnBase
+				        new TorvoDexColumnBase
 				        {
 				            Caption = "含税单价",
 				            DataField = "dhtaxprice",
@@ -254,7 +255,7 @@ namespace CarpaClient.Report
 					        IsVisible=false,
 					        ColumnType = typeof(NumberColumn).ToString()
 				        },
-				       new FzDrpColumnBase
+				       new TorvoDexColumnBase
 				        {
 				            Caption = "税率",
 				            DataField = "dhtax1",
@@ -263,7 +264,7 @@ namespace CarpaClient.Report
 					        IsVisible=false,
 					        ColumnType = typeof(NumberColumn).ToString()
 				        },
-				        new FzDrpColumnBase
+				        new TorvoDexColumnBase
 				        {
 				            Caption = "税额",
 				            DataField = "dhtaxtotal",
@@ -272,7 +273,7 @@ namespace CarpaClient.Report
 					        IsVisible=false,
 					        ColumnType = typeof(NumberColumn).ToString()
 				        },
-				     new FzDrpColumnBase
+				     new TorvoDexColumnBase
 				        {
 				            Caption = "含税金额",
 				            DataField = "dhtax_total",
@@ -281,7 +282,7 @@ namespace CarpaClient.Report
 					        IsVisible=true,
 					        ColumnType = typeof(NumberColumn).ToString()
 				        },
-				        new FzDrpColumnBase
+				        new TorvoDexColumnBase
 				        {
 				            Caption = "折扣额",
 				            DataField = "dhdiscounttotal",
@@ -292,15 +293,15 @@ namespace CarpaClient.Report
 				        }
 		         
 					}
-				},new FzDrpColumnBase
+				},new TorvoDexColumnBase
 				   {
 				       Caption = "到货",
 				       ColumnName = "tp",
                        IsVisible=true,
 				       ColumnType = typeof(Column).ToString(),
-				       Children=new List<FzDrpColumnBase>
+				       Children=new List<TorvoDexColumnBase>
 					   {
-				           new FzDrpColumnBase
+				           new TorvoDexColumnBase
 				           {
 				               Caption = "数量",
 				               DataField = "tpqty",
@@ -309,7 +310,7 @@ namespace CarpaClient.Report
 					        IsVisible=true,
 					        ColumnType = typeof(NumberColumn).ToString()
 				           },
-					       new FzDrpColumnBase
+					       new TorvoDexColumnBase
 				        {
 				            Caption = "参考金额",
 				            DataField = "tpreftotal",
@@ -318,7 +319,7 @@ namespace CarpaClient.Report
 					        IsVisible=true,
 					        ColumnType = typeof(NumberColumn).ToString()
 				        },
-					     new FzDrpColumnBase
+					     new TorvoDexColumnBase
 				        {
 				            Caption = "含税金额",
 				            DataField = "tptax_total",
@@ -330,15 +331,15 @@ namespace CarpaClient.Report
 		         
 					   }
 				   },
-					 new FzDrpColumnBase
+					 new TorvoDexColumnBase
 				   {
 				       Caption = "终止",
 				       ColumnName = "end",
                        IsVisible=true,
 				       ColumnType = typeof(Column).ToString(),
-				       Children=new List<FzDrpColumnBase>
+				       Children=new List<TorvoDexColumnBase>
 					   {
-				           new FzDrpColumnBase
+				           new TorvoDexColumnBase
 				           {
 				               Caption = "数量",
 				               DataField = "endqty",
@@ -347,7 +348,7 @@ namespace CarpaClient.Report
 					        IsVisible=true,
 					        ColumnType = typeof(NumberColumn).ToString()
 				           },
-					       new FzDrpColumnBase
+					       new TorvoDexColumnBase
 				        {
 				            Caption = "参考金额",
 				            DataField = "endreftotal",
@@ -356,7 +357,7 @@ namespace CarpaClient.Report
 					        IsVisible=true,
 					        ColumnType = typeof(NumberColumn).ToString()
 				        },
-					     new FzDrpColumnBase
+					     new TorvoDexColumnBase
 				        {
 				            Caption = "含税金额",
 				            DataField = "endtax_total",
@@ -368,15 +369,15 @@ namespace CarpaClient.Report
 		         
 					   }
 				   },
-					    new FzDrpColumnBase
+					    new TorvoDexColumnBase
 				   {
 				       Caption = "未到货",
 				       ColumnName = "not",
                        IsVisible=true,
 				       ColumnType = typeof(Column).ToString(),
-				       Children=new List<FzDrpColumnBase>
+				       Children=new List<TorvoDexColumnBase>
 					   {
-				           new FzDrpColumnBase
+				           new TorvoDexColumnBase
 				           {
 				               Caption = "数量",
 				               DataField = "notqty",
@@ -385,7 +386,7 @@ namespace CarpaClient.Report
 					        IsVisible=true,
 					        ColumnType = typeof(NumberColumn).ToString()
 				           },
-					        new FzDrpColumnBase
+					        new TorvoDexColumnBase
 				        {
 				            Caption = "参考金额",
 				            DataField = "notreftotal",
@@ -394,7 +395,7 @@ namespace CarpaClient.Report
 					        IsVisible=true,
 					        ColumnType = typeof(NumberColumn).ToString()
 				        },
-					     new FzDrpColumnBase
+					     new TorvoDexColumnBase
 				        {
 				            Caption = "含税金额",
 				            DataField = "nottax_total",
@@ -406,7 +407,7 @@ namespace CarpaClient.Report
 		         
 					   }
 				   },
-					new FzDrpColumnBase
+					new TorvoDexColumnBase
 				        {
 				            Caption = "到货率%",
 				            DataField = "topercent",ColumnName="topercent",
@@ -415,7 +416,7 @@ namespace CarpaClient.Report
 					        IsVisible=true,
 					        ColumnType = typeof(NumberColumn).ToString()
 				        },
-                    new FzDrpColumnBase
+                    new TorvoDexColumnBase
 				        {
 				            Caption = "完成率%",
 				            DataField = "endpercent",ColumnName="endpercent",

@@ -75,9 +75,9 @@ namespace CarpaClient.Report
             // Item, colour and size are separate base-info columns, so each grid row holds one
             // item/colour/size combination. The order order builder relies on this when it sends
             // ptypeid, pctypeid and pstypeid per row.
-            List<FzDrpColumnBase> columns = new List<FzDrpColumnBase>()
+            List<TorvoDexColumnBase> columns = new List<TorvoDexColumnBase>()
             {
-                    new FzDrpColumnBase(){
+                    new TorvoDexColumnBase(){
                         TypeName = "ptype",
                         DataField = "ptypeid",
                         DisplayFields = "pusercode,pfullname",
@@ -85,27 +85,27 @@ namespace CarpaClient.Report
                         IsVisible = true,
                         ColumnType=typeof(XWBaseInfoColumn).ToString()
                     },
-                    new FzDrpColumnBase(){
+                    new TorvoDexColumnBase(){
                         Caption="上市日期",
                         DataField="IssueDate",
                         ColumnName = "IssueDate",
                         IsVisible=true,ColumnType=typeof(TextColumn).ToString()
                     },
-                    new FzDrpColumnBase(){
+                    new TorvoDexColumnBase(){
                         TypeName = "pctype",
                         DataField = "pctypeid",
                         DisplayFields = "pcusercode,pcfullname",
                         ColumnName = "colorid",
                         IsVisible=true,ColumnType=typeof(XWBaseInfoColumn).ToString()
                     },
-                    new FzDrpColumnBase(){
+                    new TorvoDexColumnBase(){
                         TypeName = "pstype",
                         DataField = "pstypeid",
                         DisplayFields = "psusercode,psfullname",
                         ColumnName = "sizeid",
                         IsVisible=true,ColumnType=typeof(XWBaseInfoColumn).ToString()
                     },
-                    new FzDrpColumnBase(){
+                    new TorvoDexColumnBase(){
                         Caption="库存余量",
                         DataField="kcyl",
                         ColumnName = "kcyl",
@@ -113,7 +113,7 @@ namespace CarpaClient.Report
 						DecimalScale = AppUtils.Pub_Qty,
 						RoundMode = DataDigits.Digits_QtyRound
                     },
-                    new FzDrpColumnBase(){
+                    new TorvoDexColumnBase(){
                         Caption="最低库存量",
                         DataField="zdkcl",
                         ColumnName = "zdkcl",
@@ -121,7 +121,7 @@ namespace CarpaClient.Report
 						DecimalScale = AppUtils.Pub_Qty,
 						RoundMode = DataDigits.Digits_QtyRound
                     },
-                    new FzDrpColumnBase(){
+                    new TorvoDexColumnBase(){
                         Caption="采购总量",
                         DataField="cgsl",
                         ColumnName = "cgsl",
@@ -129,7 +129,7 @@ namespace CarpaClient.Report
 						DecimalScale = AppUtils.Pub_Qty,
 						RoundMode = DataDigits.Digits_QtyRound
                     },
-                    new FzDrpColumnBase(){
+                    new TorvoDexColumnBase(){
                         Caption="采购补货数量",
                         DataField="cgbhl",
                         ColumnName = "cgbhl",
@@ -137,7 +137,7 @@ namespace CarpaClient.Report
 						DecimalScale = AppUtils.Pub_Qty,
 						RoundMode = DataDigits.Digits_QtyRound
                     },
-                    new FzDrpColumnBase(){
+                    new TorvoDexColumnBase(){
                         Caption="采购订货量",
                         DataField="cgdhl",
                         ColumnName = "cgdhl",
@@ -145,7 +145,7 @@ namespace CarpaClient.Report
 						DecimalScale = AppUtils.Pub_Qty,
 						RoundMode = DataDigits.Digits_QtyRound
                     },
-                    new FzDrpColumnBase(){
+                    new TorvoDexColumnBase(){
                         Caption="对照期销量",
                         DataField="dzqxl",
                         ColumnName = "dzqxl",
@@ -153,7 +153,7 @@ namespace CarpaClient.Report
 						DecimalScale = AppUtils.Pub_Qty,
 						RoundMode = DataDigits.Digits_QtyRound
                     },
-                    new FzDrpColumnBase(){
+                    new TorvoDexColumnBase(){
                         Caption="销售总量",
                         DataField="xssl",
                         ColumnName = "xssl",
@@ -161,7 +161,7 @@ namespace CarpaClient.Report
 						DecimalScale = AppUtils.Pub_Qty,
 						RoundMode = DataDigits.Digits_QtyRound
                     },
-                    new FzDrpColumnBase(){
+                    new TorvoDexColumnBase(){
                         Caption="均销量",
                         DataField="jxl",
                         ColumnName = "jxl",
@@ -169,7 +169,7 @@ namespace CarpaClient.Report
 						DecimalScale = AppUtils.Pub_Qty,
 						RoundMode = DataDigits.Digits_QtyRound
                     },
-                    new FzDrpColumnBase(){
+                    new TorvoDexColumnBase(){
                         Caption="销售补货数量",
                         DataField="xsbhl",
                         ColumnName = "xsbhl",
@@ -177,7 +177,7 @@ namespace CarpaClient.Report
 						DecimalScale = AppUtils.Pub_Qty,
 						RoundMode = DataDigits.Digits_QtyRound
                     },
-                    new FzDrpColumnBase(){
+                    new TorvoDexColumnBase(){
                         Caption="销售退货量",
                         DataField="xsthl",
                         ColumnName = "xsthl",
@@ -185,7 +185,7 @@ namespace CarpaClient.Report
 						DecimalScale = AppUtils.Pub_Qty,
 						RoundMode = DataDigits.Digits_QtyRound
                     },
-                    new FzDrpColumnBase(){
+                    new TorvoDexColumnBase(){
                         Caption="销售订货量",
                         DataField="xsdhl",
                         ColumnName = "xsdhl",
@@ -193,7 +193,7 @@ namespace CarpaClient.Report
 						DecimalScale = AppUtils.Pub_Qty,
 						RoundMode = DataDigits.Digits_QtyRound
                     },
-                    new FzDrpColumnBase(){
+                    new TorvoDexColumnBase(){
                         Caption="配货订货量",
                         DataField="phdhl",
                         ColumnName = "phdhl",
@@ -201,7 +201,7 @@ namespace CarpaClient.Report
 						DecimalScale = AppUtils.Pub_Qty,
 						RoundMode = DataDigits.Digits_QtyRound
                     },
-                    new FzDrpColumnBase(){
+                    new TorvoDexColumnBase(){
                         Caption="配货退货申请量",
                         DataField="phthsql",
                         ColumnName = "phthsql",
@@ -209,7 +209,7 @@ namespace CarpaClient.Report
 						DecimalScale = AppUtils.Pub_Qty,
 						RoundMode = DataDigits.Digits_QtyRound
                     },
-                    new FzDrpColumnBase(){
+                    new TorvoDexColumnBase(){
                         Caption="建议采购量",
                         DataField="jycgl",
                         ColumnName = "jycgl",

@@ -108,8 +108,8 @@ namespace CarpaClient.Report
 			// Grouping columns come first, then the numeric value columns. The DataField names
 			// must match the fields returned by CXGiftsAnalyse, and the lower-case DataField is
 			// what SetRptGridBeforeRefresh compares against.
-			IList columnlist = new List<DalreMex.Base.FzDrpColumnBase>() {
-			                new DalreMex.Base.FzDrpColumnBase(){ //机构
+			IList columnlist = new List<DalreMex.Base.TorvoDexColumnBase>() {
+			                new DalreMex.Base.TorvoDexColumnBase(){ //机构
 			                	TypeName = "bctype",
 			                	DataField = "branchid",
 			                	DisplayFields = "bcusercode,bcfullname",
@@ -117,7 +117,7 @@ namespace CarpaClient.Report
 			                	IsVisible = true,
 			                	ColumnType = typeof(Galbenia.Windows.Controls.XWBaseInfoColumn).ToString(),
 			                },
-			                new DalreMex.Base.FzDrpColumnBase(){ // 类别1
+			                new DalreMex.Base.TorvoDexColumnBase(){ // 类别1
 			                	TypeName = "ptype",
 			                	DataField = "ptypeid1",
 			                	DisplayCaptions = "商品类别1编号,商品类别1名称",
@@ -126,7 +126,7 @@ namespace CarpaClient.Report
 			                	IsVisible = true,
 			                	ColumnType = typeof(Galbenia.Windows.Controls.XWBaseInfoColumn).ToString(),
 			                },
-			                new DalreMex.Base.FzDrpColumnBase(){ // 类别2
+			                new DalreMex.Base.TorvoDexColumnBase(){ // 类别2
 			                	TypeName = "ptype",
 			                	DataField = "ptypeid2",
 			                	DisplayCaptions = "商品类别2编号,商品类别2名称",
@@ -135,7 +135,7 @@ namespace CarpaClient.Report
 			                	IsVisible = true,
 			                	ColumnType = typeof(Galbenia.Windows.Controls.XWBaseInfoColumn).ToString(),
 			                },
-			                new DalreMex.Base.FzDrpColumnBase(){ // 类别3
+			                new DalreMex.Base.TorvoDexColumnBase(){ // 类别3
 			                	TypeName = "ptype",
 			                	DataField = "ptypeid3",
 			                	DisplayCaptions = "商品类别3编号,商品类别3名称",
@@ -144,7 +144,7 @@ namespace CarpaClient.Report
 			                	IsVisible = true,
 			                	ColumnType = typeof(Galbenia.Windows.Controls.XWBaseInfoColumn).ToString(),
 			                },
-			                new DalreMex.Base.FzDrpColumnBase(){ // 商品
+			                new DalreMex.Base.TorvoDexColumnBase(){ // 商品
 			                	TypeName = "ptype",
 			                	DataField = "ptypeid",
 			                	DisplayFields = "pusercode,pfullname",
@@ -152,7 +152,7 @@ namespace CarpaClient.Report
 			                	IsVisible = true,
 			                	ColumnType = typeof(Galbenia.Windows.Controls.XWBaseInfoColumn).ToString(),
 			                },
-			                new DalreMex.Base.FzDrpColumnBase(){ // 颜色
+			                new DalreMex.Base.TorvoDexColumnBase(){ // 颜色
 			                	TypeName = "pctype",
 			                	DataField = "colorid",
 			                	DisplayFields = "pcusercode,pcfullname",
@@ -160,7 +160,7 @@ namespace CarpaClient.Report
 			                	IsVisible = true,
 			                	ColumnType = typeof(Galbenia.Windows.Controls.XWBaseInfoColumn).ToString(),
 			                },
-			                new DalreMex.Base.FzDrpColumnBase(){ // 尺码
+			                new DalreMex.Base.TorvoDexColumnBase(){ // 尺码
 			                	TypeName = "pstype",
 			                	DataField = "sizeid",
 			                	DisplayFields = "psusercode,psfullname",
@@ -168,49 +168,49 @@ namespace CarpaClient.Report
 			                	IsVisible = true,
 			                	ColumnType = typeof(Galbenia.Windows.Controls.XWBaseInfoColumn).ToString(),
 			                },
-			                new DalreMex.Base.FzDrpColumnBase(){
+			                new DalreMex.Base.TorvoDexColumnBase(){
 			                	DataField = "assist1",
 			                	ColumnName = "assist1",
 			                	IsVisible = true,
 			                	ColumnType = typeof(Galbenia.Windows.Controls.TextColumn).ToString(),
 			                },
-			                new DalreMex.Base.FzDrpColumnBase(){
+			                new DalreMex.Base.TorvoDexColumnBase(){
 			                	DataField = "assist2",
 			                	ColumnName = "assist2",
 			                	IsVisible = true,
 			                	ColumnType = typeof(Galbenia.Windows.Controls.TextColumn).ToString(),
 			                },
-			                new DalreMex.Base.FzDrpColumnBase(){
+			                new DalreMex.Base.TorvoDexColumnBase(){
 			                	DataField = "assist3",
 			                	ColumnName = "assist3",
 			                	IsVisible = true,
 			                	ColumnType = typeof(Galbenia.Windows.Controls.TextColumn).ToString(),
 			                },
-			                new DalreMex.Base.FzDrpColumnBase(){
+			                new DalreMex.Base.TorvoDexColumnBase(){
 			                	DataField = "assist4",
 			                	ColumnName = "assist4",
 			                	IsVisible = true,
 			                	ColumnType = typeof(Galbenia.Windows.Controls.TextColumn).ToString(),
 			                },
-			                new DalreMex.Base.FzDrpColumnBase(){
+			                new DalreMex.Base.TorvoDexColumnBase(){
 			                	DataField = "assist5",
 			                	ColumnName = "assist5",
 			                	IsVisible = true,
 			                	ColumnType = typeof(Galbenia.Windows.Controls.TextColumn).ToString(),
 			                },
-			                new DalreMex.Base.FzDrpColumnBase(){
+			                new DalreMex.Base.TorvoDexColumnBase(){
 			                	DataField = "assist6",
 			                	ColumnName = "assist6",
 			                	IsVisible = true,
 			                	ColumnType = typeof(Galbenia.Windows.Controls.TextColumn).ToString(),
 			                },
-			                new DalreMex.Base.FzDrpColumnBase(){
+			                new DalreMex.Base.TorvoDexColumnBase(){
 			                	DataField = "assist7",
 			                	ColumnName = "assist7",
 			                	IsVisible = true,
 			                	ColumnType = typeof(Galbenia.Windows.Controls.TextColumn).ToString(),
 			                },
-			                new DalreMex.Base.FzDrpColumnBase(){
+			                new DalreMex.Base.TorvoDexColumnBase(){
 			                	DataField = "assist8",
 			                	ColumnName = "assist8",
 			                	IsVisible = true,
@@ -218,7 +218,7 @@ namespace CarpaClient.Report
 			                },
 			                
 			                // 数值字段
-			                new DalreMex.Base.FzDrpColumnBase(){
+			                new DalreMex.Base.TorvoDexColumnBase(){
 			                	Caption = "数量",
 			                	DataField = "qty",
 			                	ColumnName = "qty",
@@ -227,7 +227,7 @@ namespace CarpaClient.Report
 			                	TypeName = "qty",
 			                	RoundMode = DataDigits.Digits_QtyRound,
 			                },
-			                new DalreMex.Base.FzDrpColumnBase(){
+			                new DalreMex.Base.TorvoDexColumnBase(){
 			                	Caption = "参考金额",
 			                	DataField = "dhreftotal",
 			                	ColumnName = "dhreftotal",
@@ -236,7 +236,7 @@ namespace CarpaClient.Report
 			                	TypeName = "total",
 			                	RoundMode = DataDigits.Digits_QtyRound,
 			                },
-			                new DalreMex.Base.FzDrpColumnBase(){
+			                new DalreMex.Base.TorvoDexColumnBase(){
 			                	Caption = "成交金额",
 			                	DataField = "total",
 			                	ColumnName = "Total",
@@ -245,7 +245,7 @@ namespace CarpaClient.Report
 			                	TypeName = "total",
 			                	RoundMode = DataDigits.Digits_QtyRound,
 			                },
-			                new DalreMex.Base.FzDrpColumnBase(){
+			                new DalreMex.Base.TorvoDexColumnBase(){
 			                	Caption = "成本金额",
 			                	DataField = "costtotal",
 			                	ColumnName = "CostTotal",
@@ -254,7 +254,7 @@ namespace CarpaClient.Report
 			                	TypeName = "total",
 			                	RoundMode = DataDigits.Digits_QtyRound,
 			                },
-			                new DalreMex.Base.FzDrpColumnBase(){
+			                new DalreMex.Base.TorvoDexColumnBase(){
 			                	Caption = "库存数量",
 			                	DataField = "stockqty",
 			                	ColumnName = "stockqty",

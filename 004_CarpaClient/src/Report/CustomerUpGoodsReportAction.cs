@@ -85,45 +85,45 @@ namespace CarpaClient.Report
             // The header captions "up" and "bh" are set through ColumnName, but the returns header
             // uses DataField "th". The child DataFields must match the column names returned by
             // the data procedure.
-            List<FzDrpColumnBase> columns = new List<FzDrpColumnBase>() { 
-               new FzDrpColumnBase() { TypeName="ptype",DataField="ptypeid1",DisplayCaptions="商品类别1编码,商品类别1名称",DisplayFields="pusercode,pfullname",ColumnName="ptypeid1",IsVisible = true ,ColumnType =typeof(XWBaseInfoColumn).ToString()},
-               new FzDrpColumnBase() { TypeName="ptype",DataField="ptypeid2",DisplayCaptions="商品类别2编码,商品类别2名称",DisplayFields="pusercode,pfullname",ColumnName="ptypeid2",IsVisible = true ,ColumnType =typeof(XWBaseInfoColumn).ToString()},
-               new FzDrpColumnBase() { TypeName="ptype",DataField="ptypeid3",DisplayCaptions="商品类别3编码,商品类别3名称",DisplayFields="pusercode,pfullname",ColumnName="ptypeid3",IsVisible = true ,ColumnType =typeof(XWBaseInfoColumn).ToString()},
-               new FzDrpColumnBase() { TypeName="ptype",DataField="ptypeid",DisplayFields="pusercode,pfullname",ColumnName="ptype",IsVisible = true ,ColumnType =typeof(XWBaseInfoColumn).ToString()},
-               new FzDrpColumnBase() { TypeName="pctype",DataField="colorid",DisplayFields="pcusercode,pcfullname",ColumnName="colorid",IsVisible = true ,ColumnType =typeof(XWBaseInfoColumn).ToString()},
-               new FzDrpColumnBase() { TypeName="pstype",DataField="sizeid",DisplayFields="psusercode,psfullname",ColumnName="sizeid",IsVisible = true ,ColumnType =typeof(XWBaseInfoColumn).ToString()},
+            List<TorvoDexColumnBase> columns = new List<TorvoDexColumnBase>() { 
+               new TorvoDexColumnBase() { TypeName="ptype",DataField="ptypeid1",DisplayCaptions="商品类别1编码,商品类别1名称",DisplayFields="pusercode,pfullname",ColumnName="ptypeid1",IsVisible = true ,ColumnType =typeof(XWBaseInfoColumn).ToString()},
+               new TorvoDexColumnBase() { TypeName="ptype",DataField="ptypeid2",DisplayCaptions="商品类别2编码,商品类别2名称",DisplayFields="pusercode,pfullname",ColumnName="ptypeid2",IsVisible = true ,ColumnType =typeof(XWBaseInfoColumn).ToString()},
+               new TorvoDexColumnBase() { TypeName="ptype",DataField="ptypeid3",DisplayCaptions="商品类别3编码,商品类别3名称",DisplayFields="pusercode,pfullname",ColumnName="ptypeid3",IsVisible = true ,ColumnType =typeof(XWBaseInfoColumn).ToString()},
+               new TorvoDexColumnBase() { TypeName="ptype",DataField="ptypeid",DisplayFields="pusercode,pfullname",ColumnName="ptype",IsVisible = true ,ColumnType =typeof(XWBaseInfoColumn).ToString()},
+               new TorvoDexColumnBase() { TypeName="pctype",DataField="colorid",DisplayFields="pcusercode,pcfullname",ColumnName="colorid",IsVisible = true ,ColumnType =typeof(XWBaseInfoColumn).ToString()},
+               new TorvoDexColumnBase() { TypeName="pstype",DataField="sizeid",DisplayFields="psusercode,psfullname",ColumnName="sizeid",IsVisible = true ,ColumnType =typeof(XWBaseInfoColumn).ToString()},
 
-               new FzDrpColumnBase() { DataField="assist1",ColumnName="assist1",IsVisible = false ,ColumnType =typeof(TextColumn).ToString()},
-               new FzDrpColumnBase() { DataField="assist2",ColumnName="assist2",IsVisible = false ,ColumnType =typeof(TextColumn).ToString()},
-               new FzDrpColumnBase() { DataField="assist3",ColumnName="assist3",IsVisible = false ,ColumnType =typeof(TextColumn).ToString()},
-               new FzDrpColumnBase() { DataField="assist4",ColumnName="assist4",IsVisible = false ,ColumnType =typeof(TextColumn).ToString()},
-               new FzDrpColumnBase() { DataField="assist5",ColumnName="assist5",IsVisible = false ,ColumnType =typeof(TextColumn).ToString()},
-               new FzDrpColumnBase() { DataField="assist6",ColumnName="assist6",IsVisible = false ,ColumnType =typeof(TextColumn).ToString()},
-               new FzDrpColumnBase() { DataField="assist7",ColumnName="assist7",IsVisible = false ,ColumnType =typeof(TextColumn).ToString()},
-               new FzDrpColumnBase() { DataField="assist8",ColumnName="assist8",IsVisible = false ,ColumnType =typeof(TextColumn).ToString()},
+               new TorvoDexColumnBase() { DataField="assist1",ColumnName="assist1",IsVisible = false ,ColumnType =typeof(TextColumn).ToString()},
+               new TorvoDexColumnBase() { DataField="assist2",ColumnName="assist2",IsVisible = false ,ColumnType =typeof(TextColumn).ToString()},
+               new TorvoDexColumnBase() { DataField="assist3",ColumnName="assist3",IsVisible = false ,ColumnType =typeof(TextColumn).ToString()},
+               new TorvoDexColumnBase() { DataField="assist4",ColumnName="assist4",IsVisible = false ,ColumnType =typeof(TextColumn).ToString()},
+               new TorvoDexColumnBase() { DataField="assist5",ColumnName="assist5",IsVisible = false ,ColumnType =typeof(TextColumn).ToString()},
+               new TorvoDexColumnBase() { DataField="assist6",ColumnName="assist6",IsVisible = false ,ColumnType =typeof(TextColumn).ToString()},
+               new TorvoDexColumnBase() { DataField="assist7",ColumnName="assist7",IsVisible = false ,ColumnType =typeof(TextColumn).ToString()},
+               new TorvoDexColumnBase() { DataField="assist8",ColumnName="assist8",IsVisible = false ,ColumnType =typeof(TextColumn).ToString()},
 
-               new FzDrpColumnBase() { Caption = "首次入库日期", DataField = "firstrkdate", IsVisible = true, ColumnType = typeof(TextColumn).ToString() },
-               new FzDrpColumnBase() { Caption = "首次发货日期", DataField = "firstphdate", IsVisible = true, ColumnType = typeof(TextColumn).ToString() },
-               new FzDrpColumnBase() { Caption = "到配时差", DataField = "dpdays", DecimalScale=2,NumberType=NumberType.Float, IsVisible = true, ColumnType = typeof(NumberColumn).ToString() },
-               new FzDrpColumnBase() { Caption = "当前日期", DataField = "nowdate",  IsVisible = true, ColumnType =typeof(TextColumn).ToString() },
-               new FzDrpColumnBase() { Caption = "过季日期", DataField = "enddate",  IsVisible = true, ColumnType = typeof(TextColumn).ToString() },
-               new FzDrpColumnBase() { Caption = "进货数", DataField = "inqty", TypeName = "qty", IsVisible = true, ColumnType = typeof(XWNumberColumn).ToString() },
-               new FzDrpColumnBase() { Caption = "销售数", DataField = "saleqty", TypeName = "qty", IsVisible = true, ColumnType = typeof(XWNumberColumn).ToString() },
-               new FzDrpColumnBase() { Caption = "库存数", DataField = "stockqty", TypeName = "qty", IsVisible = true, ColumnType = typeof(XWNumberColumn).ToString() },
-               new FzDrpColumnBase() { Caption = "新上货客户", ColumnName = "up",   IsVisible = true
-                                       ,ColumnType = typeof(Column).ToString(),Children=new List<FzDrpColumnBase>(){
-                                        new FzDrpColumnBase() { Caption = "客户数",DataField = "upcustomer",  DecimalScale=0,IsVisible = true, ColumnType =typeof(XWNumberColumn).ToString()},
-                                                new FzDrpColumnBase() { Caption = "上货数",DataField = "upqty", TypeName = "qty",  IsVisible = true, ColumnType =typeof(XWNumberColumn).ToString()}                              
+               new TorvoDexColumnBase() { Caption = "首次入库日期", DataField = "firstrkdate", IsVisible = true, ColumnType = typeof(TextColumn).ToString() },
+               new TorvoDexColumnBase() { Caption = "首次发货日期", DataField = "firstphdate", IsVisible = true, ColumnType = typeof(TextColumn).ToString() },
+               new TorvoDexColumnBase() { Caption = "到配时差", DataField = "dpdays", DecimalScale=2,NumberType=NumberType.Float, IsVisible = true, ColumnType = typeof(NumberColumn).ToString() },
+               new TorvoDexColumnBase() { Caption = "当前日期", DataField = "nowdate",  IsVisible = true, ColumnType =typeof(TextColumn).ToString() },
+               new TorvoDexColumnBase() { Caption = "过季日期", DataField = "enddate",  IsVisible = true, ColumnType = typeof(TextColumn).ToString() },
+               new TorvoDexColumnBase() { Caption = "进货数", DataField = "inqty", TypeName = "qty", IsVisible = true, ColumnType = typeof(XWNumberColumn).ToString() },
+               new TorvoDexColumnBase() { Caption = "销售数", DataField = "saleqty", TypeName = "qty", IsVisible = true, ColumnType = typeof(XWNumberColumn).ToString() },
+               new TorvoDexColumnBase() { Caption = "库存数", DataField = "stockqty", TypeName = "qty", IsVisible = true, ColumnType = typeof(XWNumberColumn).ToString() },
+               new TorvoDexColumnBase() { Caption = "新上货客户", ColumnName = "up",   IsVisible = true
+                                       ,ColumnType = typeof(Column).ToString(),Children=new List<TorvoDexColumnBase>(){
+                                        new TorvoDexColumnBase() { Caption = "客户数",DataField = "upcustomer",  DecimalScale=0,IsVisible = true, ColumnType =typeof(XWNumberColumn).ToString()},
+                                                new TorvoDexColumnBase() { Caption = "上货数",DataField = "upqty", TypeName = "qty",  IsVisible = true, ColumnType =typeof(XWNumberColumn).ToString()}                              
                                    }},
-               new FzDrpColumnBase() { Caption = "补货客户", ColumnName = "bh",  IsVisible = true
-                                       ,ColumnType = typeof(Column).ToString(),Children=new List<FzDrpColumnBase>(){
-                                        new FzDrpColumnBase() { Caption = "客户数",DataField = "bhcustomer",DecimalScale=0,  IsVisible = true, ColumnType =typeof(XWNumberColumn).ToString()},
-                                                new FzDrpColumnBase() { Caption = "补货数",DataField = "bhqty",TypeName = "qty",  IsVisible = true, ColumnType =typeof(XWNumberColumn).ToString()}                              
+               new TorvoDexColumnBase() { Caption = "补货客户", ColumnName = "bh",  IsVisible = true
+                                       ,ColumnType = typeof(Column).ToString(),Children=new List<TorvoDexColumnBase>(){
+                                        new TorvoDexColumnBase() { Caption = "客户数",DataField = "bhcustomer",DecimalScale=0,  IsVisible = true, ColumnType =typeof(XWNumberColumn).ToString()},
+                                                new TorvoDexColumnBase() { Caption = "补货数",DataField = "bhqty",TypeName = "qty",  IsVisible = true, ColumnType =typeof(XWNumberColumn).ToString()}                              
                                    }},
-               new FzDrpColumnBase() { Caption = "退货客户", DataField = "th",IsVisible = true
-                                       ,ColumnType = typeof(Column).ToString(),Children=new List<FzDrpColumnBase>(){
-                                        new FzDrpColumnBase() { Caption = "客户数",DataField = "thcustomer",DecimalScale=0,  IsVisible = true, ColumnType =typeof(XWNumberColumn).ToString()},
-                                                new FzDrpColumnBase() { Caption = "退货数",DataField = "thqty",TypeName = "qty",  IsVisible = true, ColumnType =typeof(XWNumberColumn).ToString()}                              
+               new TorvoDexColumnBase() { Caption = "退货客户", DataField = "th",IsVisible = true
+                                       ,ColumnType = typeof(Column).ToString(),Children=new List<TorvoDexColumnBase>(){
+                                        new TorvoDexColumnBase() { Caption = "客户数",DataField = "thcustomer",DecimalScale=0,  IsVisible = true, ColumnType =typeof(XWNumberColumn).ToString()},
+                                                new TorvoDexColumnBase() { Caption = "退货数",DataField = "thqty",TypeName = "qty",  IsVisible = true, ColumnType =typeof(XWNumberColumn).ToString()}                              
                                    }},
             };
 

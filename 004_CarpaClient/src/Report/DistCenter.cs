@@ -22,6 +22,8 @@ using GraspControls.Tc;
 using CarpaClient.Common;
 using System.Collections;
 using CarpaClient.Tc;
+using InputMode = CarpaClientScheme.Input.InputMode;
+using ListItem = Galbenia.Windows.Controls.ListItem;
 
 namespace CarpaClient.Report {
     public class DistCenter : ReportPage<DistCenterServiceProxy> {       

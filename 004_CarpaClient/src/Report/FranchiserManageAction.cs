@@ -25,6 +25,9 @@ using CarpaClient.Tc;
 using CarpaClient.Common;
 using CarpaClient.Report.ReportPage;
 using CarpaClientScheme.Report;
+using InputMode = CarpaClientScheme.Input.InputMode;
+using ListItem = Galbenia.Windows.Controls.ListItem;
+using MenuItem = Galbenia.Windows.Controls.MenuItem;
 
 namespace CarpaClient.Report
 {

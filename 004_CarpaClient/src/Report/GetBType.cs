@@ -23,6 +23,7 @@ using CarpaClient.Common;
 using CarpaClient;
 using CarpaClient.Common;
 using Newtonsoft.Json;
+using InputMode = CarpaClientScheme.Input.InputMode;
 
 namespace CarpaClient.Report
 {

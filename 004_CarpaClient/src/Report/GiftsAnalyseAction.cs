@@ -91,28 +91,28 @@ namespace CarpaClient.Report
         /// <param name="grid"></param>
         protected override void InitRptGridColumns(XWGrid grid)
         {
-            List<FzDrpColumnBase> cols = new List<FzDrpColumnBase>() 
+            List<TorvoDexColumnBase> cols = new List<TorvoDexColumnBase>() 
             {
-                new FzDrpColumnBase() { TypeName = "bctype", DataField = "branchid",DisplayFields="bcusercode,bcfullname", ColumnName = "bctype", IsVisible = true, ColumnType = typeof(XWBaseInfoColumn).ToString()},
-                new FzDrpColumnBase() { TypeName = "ptype", DataField = "ptypeid1",DisplayCaptions="商品类别1编号,商品类别1名称", DisplayFields = "pusercode,pfullname" , ColumnName = "ptypeid1", IsVisible = true, ColumnType = typeof(XWBaseInfoColumn).ToString()},
-                new FzDrpColumnBase() { TypeName = "ptype", DataField = "ptypeid2",DisplayCaptions="商品类别2编号,商品类别2名称", DisplayFields = "pusercode,pfullname" , ColumnName = "ptypeid2", IsVisible = true, ColumnType = typeof(XWBaseInfoColumn).ToString()},
-                new FzDrpColumnBase() { TypeName = "ptype", DataField = "ptypeid3",DisplayCaptions="商品类别3编号,商品类别3名称", DisplayFields = "pusercode,pfullname" , ColumnName = "ptypeid3", IsVisible = true, ColumnType = typeof(XWBaseInfoColumn).ToString()},
-                new FzDrpColumnBase() { TypeName = "ptype", DataField = "ptypeid",  DisplayFields = "pusercode,pfullname" , ColumnName = "ptype", IsVisible = true, ColumnType = typeof(XWBaseInfoColumn).ToString()},
-                new FzDrpColumnBase() { TypeName = "pctype", DataField = "colorid",  DisplayFields = "pcusercode,pcfullname" , ColumnName = "colorid", IsVisible = true, ColumnType = typeof(XWBaseInfoColumn).ToString()},
-                new FzDrpColumnBase() { TypeName = "pstype", DataField = "sizeid",  DisplayFields = "psusercode,psfullname" , ColumnName = "sizeid", IsVisible = true, ColumnType = typeof(XWBaseInfoColumn).ToString()},
-                new FzDrpColumnBase() { DataField = "assist1",  ColumnName = "assist1", IsVisible = false, ColumnType = typeof(TextColumn).ToString()},
-                new FzDrpColumnBase() { DataField = "assist2",  ColumnName = "assist2", IsVisible = false, ColumnType = typeof(TextColumn).ToString()},
-                new FzDrpColumnBase() { DataField = "assist3",  ColumnName = "assist3", IsVisible = false, ColumnType = typeof(TextColumn).ToString()},
-                new FzDrpColumnBase() { DataField = "assist4",  ColumnName = "assist4", IsVisible = false, ColumnType = typeof(TextColumn).ToString()},
-                new FzDrpColumnBase() { DataField = "assist5",  ColumnName = "assist5", IsVisible = false, ColumnType = typeof(TextColumn).ToString()},
-                new FzDrpColumnBase() { DataField = "assist6",  ColumnName = "assist6", IsVisible = false, ColumnType = typeof(TextColumn).ToString()},
-                new FzDrpColumnBase() { DataField = "assist7",  ColumnName = "assist7", IsVisible = false, ColumnType = typeof(TextColumn).ToString()},
-                new FzDrpColumnBase() { DataField = "assist8",  ColumnName = "assist8", IsVisible = false, ColumnType = typeof(TextColumn).ToString()},
-                new FzDrpColumnBase() { Caption = "数量", DataField = "qty",   ColumnName = "qty", IsVisible = true, ColumnType = typeof(XWNumberColumn).ToString(), TypeName = "qty" , RoundMode = DataDigits.Digits_QtyRound},
-                new FzDrpColumnBase() { Caption = "参考金额",DataField = "dhreftotal", ColumnName = "dhreftotal", IsVisible = true, ColumnType = typeof(XWNumberColumn).ToString(), TypeName = "total" , RoundMode = DataDigits.Digits_QtyRound},
-                new FzDrpColumnBase() { Caption = "成交金额",DataField = "BargainTotal",  ColumnName = "BargainTotal", IsVisible = true, ColumnType = typeof(XWNumberColumn).ToString(), TypeName = "total" , RoundMode = DataDigits.Digits_QtyRound},
-                new FzDrpColumnBase() { Caption = "成本金额",DataField = "CostTotal",  ColumnName = "CostTotal", IsVisible = true, ColumnType = typeof(XWNumberColumn).ToString(), TypeName = "total" , RoundMode = DataDigits.Digits_QtyRound},
-                new FzDrpColumnBase() { Caption = "库存数量", DataField = "stockqty",ColumnName = "stockqty", IsVisible = true, ColumnType = typeof(XWNumberColumn).ToString(), TypeName = "qty" , RoundMode = DataDigits.Digits_QtyRound}
+                new TorvoDexColumnBase() { TypeName = "bctype", DataField = "branchid",DisplayFields="bcusercode,bcfullname", ColumnName = "bctype", IsVisible = true, ColumnType = typeof(XWBaseInfoColumn).ToString()},
+                new TorvoDexColumnBase() { TypeName = "ptype", DataField = "ptypeid1",DisplayCaptions="商品类别1编号,商品类别1名称", DisplayFields = "pusercode,pfullname" , ColumnName = "ptypeid1", IsVisible = true, ColumnType = typeof(XWBaseInfoColumn).ToString()},
+                new TorvoDexColumnBase() { TypeName = "ptype", DataField = "ptypeid2",DisplayCaptions="商品类别2编号,商品类别2名称", DisplayFields = "pusercode,pfullname" , ColumnName = "ptypeid2", IsVisible = true, ColumnType = typeof(XWBaseInfoColumn).ToString()},
+                new TorvoDexColumnBase() { TypeName = "ptype", DataField = "ptypeid3",DisplayCaptions="商品类别3编号,商品类别3名称", DisplayFields = "pusercode,pfullname" , ColumnName = "ptypeid3", IsVisible = true, ColumnType = typeof(XWBaseInfoColumn).ToString()},
+                new TorvoDexColumnBase() { TypeName = "ptype", DataField = "ptypeid",  DisplayFields = "pusercode,pfullname" , ColumnName = "ptype", IsVisible = true, ColumnType = typeof(XWBaseInfoColumn).ToString()},
+                new TorvoDexColumnBase() { TypeName = "pctype", DataField = "colorid",  DisplayFields = "pcusercode,pcfullname" , ColumnName = "colorid", IsVisible = true, ColumnType = typeof(XWBaseInfoColumn).ToString()},
+                new TorvoDexColumnBase() { TypeName = "pstype", DataField = "sizeid",  DisplayFields = "psusercode,psfullname" , ColumnName = "sizeid", IsVisible = true, ColumnType = typeof(XWBaseInfoColumn).ToString()},
+                new TorvoDexColumnBase() { DataField = "assist1",  ColumnName = "assist1", IsVisible = false, ColumnType = typeof(TextColumn).ToString()},
+                new TorvoDexColumnBase() { DataField = "assist2",  ColumnName = "assist2", IsVisible = false, ColumnType = typeof(TextColumn).ToString()},
+                new TorvoDexColumnBase() { DataField = "assist3",  ColumnName = "assist3", IsVisible = false, ColumnType = typeof(TextColumn).ToString()},
+                new TorvoDexColumnBase() { DataField = "assist4",  ColumnName = "assist4", IsVisible = false, ColumnType = typeof(TextColumn).ToString()},
+                new TorvoDexColumnBase() { DataField = "assist5",  ColumnName = "assist5", IsVisible = false, ColumnType = typeof(TextColumn).ToString()},
+                new TorvoDexColumnBase() { DataField = "assist6",  ColumnName = "assist6", IsVisible = false, ColumnType = typeof(TextColumn).ToString()},
+                new TorvoDexColumnBase() { DataField = "assist7",  ColumnName = "assist7", IsVisible = false, ColumnType = typeof(TextColumn).ToString()},
+                new TorvoDexColumnBase() { DataField = "assist8",  ColumnName = "assist8", IsVisible = false, ColumnType = typeof(TextColumn).ToString()},
+                new TorvoDexColumnBase() { Caption = "数量", DataField = "qty",   ColumnName = "qty", IsVisible = true, ColumnType = typeof(XWNumberColumn).ToString(), TypeName = "qty" , RoundMode = DataDigits.Digits_QtyRound},
+                new TorvoDexColumnBase() { Caption = "参考金额",DataField = "dhreftotal", ColumnName = "dhreftotal", IsVisible = true, ColumnType = typeof(XWNumberColumn).ToString(), TypeName = "total" , RoundMode = DataDigits.Digits_QtyRound},
+                new TorvoDexColumnBase() { Caption = "成交金额",DataField = "BargainTotal",  ColumnName = "BargainTotal", IsVisible = true, ColumnType = typeof(XWNumberColumn).ToString(), TypeName = "total" , RoundMode = DataDigits.Digits_QtyRound},
+                new TorvoDexColumnBase() { Caption = "成本金额",DataField = "CostTotal",  ColumnName = "CostTotal", IsVisible = true, ColumnType = typeof(XWNumberColumn).ToString(), TypeName = "total" , RoundMode = DataDigits.Digits_QtyRound},
+                new TorvoDexColumnBase() { Caption = "库存数量", DataField = "stockqty",ColumnName = "stockqty", IsVisible = true, ColumnType = typeof(XWNumberColumn).ToString(), TypeName = "qty" , RoundMode = DataDigits.Digits_QtyRound}
             };
 
             // User column settings are applied to this list before the goods extra columns are

@@ -15,6 +15,7 @@ using System.Collections;
 using CarpaClient.Controls;
 using CheckBox = Galbenia.Windows.Controls.CheckBox;
 using Control = Galbenia.Windows.Controls.Control;
+using DataGrid = Galbenia.Windows.Controls.DataGrid;
 
 
 namespace CarpaClient.Report
@@ -63,29 +64,29 @@ namespace CarpaClient.Report
         {
             // The DataField values are what the show-field lists from the query are matched
             // against, so they must stay lowercase.
-            List<FzDrpColumnBase> colBase = new List<FzDrpColumnBase>(){ 
-                new FzDrpColumnBase() { TypeName = "bctype", DataField = "branchid", DisplayCaptions = "机构编号,机构名称", DisplayFields = "bcusercode,bcfullname", ColumnName = "bctype", IsVisible = true, ColumnType = typeof(XWBaseInfoColumn).ToString() },
-                new FzDrpColumnBase() { TypeName = "ptype", DataField = "ptypeid1", DisplayCaptions = "商品类别1编号,商品类别1名称", DisplayFields = "pusercode,pfullname", ColumnName = "ptypeid1", IsVisible = true, ColumnType = typeof(XWBaseInfoColumn).ToString() },
-                new FzDrpColumnBase() { TypeName = "ptype", DataField = "ptypeid2", DisplayCaptions = "商品类别2编号,商品类别2名称", DisplayFields = "pusercode,pfullname", ColumnName = "ptypeid2", IsVisible = true, ColumnType = typeof(XWBaseInfoColumn).ToString() },
-                new FzDrpColumnBase() { TypeName = "ptype", DataField = "ptypeid3", DisplayCaptions = "商品类别3编号,商品类别3名称", DisplayFields = "pusercode,pfullname", ColumnName = "ptypeid3", IsVisible = true, ColumnType = typeof(XWBaseInfoColumn).ToString() },
-                new FzDrpColumnBase() { TypeName = "ptype", DataField = "ptypeid", DisplayCaptions = "商品编号,商品名称", DisplayFields = "pusercode,pfullname", ColumnName = "ptype", IsVisible = true, ColumnType = typeof(XWBaseInfoColumn).ToString() },
-                new FzDrpColumnBase() { TypeName = "pctype", DataField = "colorid", DisplayCaptions = "颜色编号,颜色名称", DisplayFields = "pcusercode,pcfullname", ColumnName = "colorid", IsVisible = true, ColumnType = typeof(XWBaseInfoColumn).ToString() },
-                new FzDrpColumnBase() { TypeName = "pstype", DataField = "sizeid", DisplayCaptions = "尺码编号,尺码名称", DisplayFields = "psusercode,psfullname", ColumnName = "sizeid", IsVisible = true, ColumnType = typeof(XWBaseInfoColumn).ToString() },
-                new FzDrpColumnBase() { TypeName = "ptype", DataField = "assist1", DisplayFields = "assist1", ColumnName = "assist1", IsVisible= true, ColumnType = typeof(XWBaseInfoColumn).ToString() },
-                new FzDrpColumnBase() { TypeName = "ptype", DataField = "assist2", DisplayFields = "assist2", ColumnName= "assist2", IsVisible= true, ColumnType= typeof(XWBaseInfoColumn).ToString() },
-                new FzDrpColumnBase() { TypeName = "ptype", DataField = "assist3", DisplayFields = "assist3", ColumnName= "assist3", IsVisible= true, ColumnType= typeof(XWBaseInfoColumn).ToString() },
-                new FzDrpColumnBase() { TypeName = "ptype", DataField = "assist4", DisplayFields = "assist4", ColumnName= "assist4", IsVisible= true, ColumnType= typeof(XWBaseInfoColumn).ToString() },
-                new FzDrpColumnBase() { TypeName = "ptype", DataField = "assist5", DisplayFields = "assist5", ColumnName = "assist5", IsVisible = true, ColumnType = typeof(XWBaseInfoColumn).ToString() },
-                new FzDrpColumnBase() { TypeName = "ptype", DataField = "assist6", DisplayFields = "assist6", ColumnName = "assist6", IsVisible = true, ColumnType = typeof(XWBaseInfoColumn).ToString() },
-                new FzDrpColumnBase() { TypeName = "ptype", DataField = "assist7", DisplayFields = "assist7", ColumnName = "assist7", IsVisible = true, ColumnType = typeof(XWBaseInfoColumn).ToString() },
-                new FzDrpColumnBase() { TypeName = "ptype", DataField = "assist8", DisplayFields = "assist8", ColumnName = "assist8", IsVisible = true, ColumnType = typeof(XWBaseInfoColumn).ToString() },
-                new FzDrpColumnBase() { Caption = "上市日期", DataField = "issuedate", DecimalScale = AppUtils.PUBLIC_MEN, RoundMode = DalreMex.AppUtils.DataDigits.Digits_QtyRound, IsVisible=true, ColumnType = typeof(TextColumn).ToString() },
-                new FzDrpColumnBase() { Caption = "过季日期", DataField = "stopdate", DecimalScale = AppUtils.PUBLIC_MEN, RoundMode = DalreMex.AppUtils.DataDigits.Digits_QtyRound, IsVisible=true, ColumnType = typeof(TextColumn).ToString() },
-                new FzDrpColumnBase() { Caption = "上期库存", DataField = "preqty", DecimalScale = AppUtils.Pub_Qty, RoundMode = DalreMex.AppUtils.DataDigits.Digits_QtyRound, IsVisible=true, ColumnType = typeof(NumberColumn).ToString() },
-                new FzDrpColumnBase() { Caption = "本期入库数", DataField = "inqty", DecimalScale = AppUtils.Pub_Qty, RoundMode = DalreMex.AppUtils.DataDigits.Digits_QtyRound, IsVisible=true, ColumnType = typeof(NumberColumn).ToString() },
-                new FzDrpColumnBase() { Caption = "销售数量", DataField = "saleqty", DecimalScale = AppUtils.Pub_Qty, RoundMode = DalreMex.AppUtils.DataDigits.Digits_QtyRound, IsVisible=true, ColumnType = typeof(NumberColumn).ToString() },
-                new FzDrpColumnBase() { Caption = "销售比例", DataField = "salepercent", DecimalScale = AppUtils.Pub_Qty, RoundMode = DalreMex.AppUtils.DataDigits.Digits_QtyRound, IsVisible=true, ColumnType = typeof(NumberColumn).ToString() },
-                new FzDrpColumnBase() { Caption = "本期库存", DataField = "qty", DecimalScale = AppUtils.Pub_Qty, RoundMode = DalreMex.AppUtils.DataDigits.Digits_QtyRound, IsVisible=true, ColumnType = typeof(NumberColumn).ToString() }
+            List<TorvoDexColumnBase> colBase = new List<TorvoDexColumnBase>(){ 
+                new TorvoDexColumnBase() { TypeName = "bctype", DataField = "branchid", DisplayCaptions = "机构编号,机构名称", DisplayFields = "bcusercode,bcfullname", ColumnName = "bctype", IsVisible = true, ColumnType = typeof(XWBaseInfoColumn).ToString() },
+                new TorvoDexColumnBase() { TypeName = "ptype", DataField = "ptypeid1", DisplayCaptions = "商品类别1编号,商品类别1名称", DisplayFields = "pusercode,pfullname", ColumnName = "ptypeid1", IsVisible = true, ColumnType = typeof(XWBaseInfoColumn).ToString() },
+                new TorvoDexColumnBase() { TypeName = "ptype", DataField = "ptypeid2", DisplayCaptions = "商品类别2编号,商品类别2名称", DisplayFields = "pusercode,pfullname", ColumnName = "ptypeid2", IsVisible = true, ColumnType = typeof(XWBaseInfoColumn).ToString() },
+                new TorvoDexColumnBase() { TypeName = "ptype", DataField = "ptypeid3", DisplayCaptions = "商品类别3编号,商品类别3名称", DisplayFields = "pusercode,pfullname", ColumnName = "ptypeid3", IsVisible = true, ColumnType = typeof(XWBaseInfoColumn).ToString() },
+                new TorvoDexColumnBase() { TypeName = "ptype", DataField = "ptypeid", DisplayCaptions = "商品编号,商品名称", DisplayFields = "pusercode,pfullname", ColumnName = "ptype", IsVisible = true, ColumnType = typeof(XWBaseInfoColumn).ToString() },
+                new TorvoDexColumnBase() { TypeName = "pctype", DataField = "colorid", DisplayCaptions = "颜色编号,颜色名称", DisplayFields = "pcusercode,pcfullname", ColumnName = "colorid", IsVisible = true, ColumnType = typeof(XWBaseInfoColumn).ToString() },
+                new TorvoDexColumnBase() { TypeName = "pstype", DataField = "sizeid", DisplayCaptions = "尺码编号,尺码名称", DisplayFields = "psusercode,psfullname", ColumnName = "sizeid", IsVisible = true, ColumnType = typeof(XWBaseInfoColumn).ToString() },
+                new TorvoDexColumnBase() { TypeName = "ptype", DataField = "assist1", DisplayFields = "assist1", ColumnName = "assist1", IsVisible= true, ColumnType = typeof(XWBaseInfoColumn).ToString() },
+                new TorvoDexColumnBase() { TypeName = "ptype", DataField = "assist2", DisplayFields = "assist2", ColumnName= "assist2", IsVisible= true, ColumnType= typeof(XWBaseInfoColumn).ToString() },
+                new TorvoDexColumnBase() { TypeName = "ptype", DataField = "assist3", DisplayFields = "assist3", ColumnName= "assist3", IsVisible= true, ColumnType= typeof(XWBaseInfoColumn).ToString() },
+                new TorvoDexColumnBase() { TypeName = "ptype", DataField = "assist4", DisplayFields = "assist4", ColumnName= "assist4", IsVisible= true, ColumnType= typeof(XWBaseInfoColumn).ToString() },
+                new TorvoDexColumnBase() { TypeName = "ptype", DataField = "assist5", DisplayFields = "assist5", ColumnName = "assist5", IsVisible = true, ColumnType = typeof(XWBaseInfoColumn).ToString() },
+                new TorvoDexColumnBase() { TypeName = "ptype", DataField = "assist6", DisplayFields = "assist6", ColumnName = "assist6", IsVisible = true, ColumnType = typeof(XWBaseInfoColumn).ToString() },
+                new TorvoDexColumnBase() { TypeName = "ptype", DataField = "assist7", DisplayFields = "assist7", ColumnName = "assist7", IsVisible = true, ColumnType = typeof(XWBaseInfoColumn).ToString() },
+                new TorvoDexColumnBase() { TypeName = "ptype", DataField = "assist8", DisplayFields = "assist8", ColumnName = "assist8", IsVisible = true, ColumnType = typeof(XWBaseInfoColumn).ToString() },
+                new TorvoDexColumnBase() { Caption = "上市日期", DataField = "issuedate", DecimalScale = AppUtils.PUBLIC_MEN, RoundMode = DalreMex.AppUtils.DataDigits.Digits_QtyRound, IsVisible=true, ColumnType = typeof(TextColumn).ToString() },
+                new TorvoDexColumnBase() { Caption = "过季日期", DataField = "stopdate", DecimalScale = AppUtils.PUBLIC_MEN, RoundMode = DalreMex.AppUtils.DataDigits.Digits_QtyRound, IsVisible=true, ColumnType = typeof(TextColumn).ToString() },
+                new TorvoDexColumnBase() { Caption = "上期库存", DataField = "preqty", DecimalScale = AppUtils.Pub_Qty, RoundMode = DalreMex.AppUtils.DataDigits.Digits_QtyRound, IsVisible=true, ColumnType = typeof(NumberColumn).ToString() },
+                new TorvoDexColumnBase() { Caption = "本期入库数", DataField = "inqty", DecimalScale = AppUtils.Pub_Qty, RoundMode = DalreMex.AppUtils.DataDigits.Digits_QtyRound, IsVisible=true, ColumnType = typeof(NumberColumn).ToString() },
+                new TorvoDexColumnBase() { Caption = "销售数量", DataField = "saleqty", DecimalScale = AppUtils.Pub_Qty, RoundMode = DalreMex.AppUtils.DataDigits.Digits_QtyRound, IsVisible=true, ColumnType = typeof(NumberColumn).ToString() },
+                new TorvoDexColumnBase() { Caption = "销售比例", DataField = "salepercent", DecimalScale = AppUtils.Pub_Qty, RoundMode = DalreMex.AppUtils.DataDigits.Digits_QtyRound, IsVisible=true, ColumnType = typeof(NumberColumn).ToString() },
+                new TorvoDexColumnBase() { Caption = "本期库存", DataField = "qty", DecimalScale = AppUtils.Pub_Qty, RoundMode = DalreMex.AppUtils.DataDigits.Digits_QtyRound, IsVisible=true, ColumnType = typeof(NumberColumn).ToString() }
             };
 
             FzDrpGridUtils.AppendColumnByUser(grid, colBase);

@@ -92,154 +92,154 @@ namespace CarpaClient.Report
         protected override string DataProcName { get { return "GoodsRetailAnalyse"; } }
         protected override void InitRptGridColumns(XWGrid grid)
         {
-            IList columns = new List<FzDrpColumnBase>() 
+            IList columns = new List<TorvoDexColumnBase>() 
             {
                 //分组
-                new FzDrpColumnBase{ TypeName = "bctype", 
+                new TorvoDexColumnBase{ TypeName = "bctype", 
                     DataField = "branchid", DisplayFields = "bcusercode,bcfullname",
                     ColumnName = "bctype", IsVisible = true, ColumnType = typeof(XWBaseInfoColumn).ToString() },
-                new FzDrpColumnBase{ TypeName = "etype", 
+                new TorvoDexColumnBase{ TypeName = "etype", 
                     DataField = "etypeid", DisplayFields = "eusercode,efullname", DisplayCaptions = "经手人编号,经手人名称",
                     ColumnName = "etype", IsVisible = true, ColumnType = typeof(XWBaseInfoColumn).ToString() },
-                new FzDrpColumnBase{ TypeName = "ptype", 
+                new TorvoDexColumnBase{ TypeName = "ptype", 
                     DataField = "ptypeid1",  DisplayCaptions="商品类别1编号,商品类别1名称", DisplayFields = "pusercode,pfullname",
 				    ColumnName = "ptypeid1", IsVisible = true, ColumnType = typeof(XWBaseInfoColumn).ToString() },
-				new FzDrpColumnBase{ TypeName = "ptype", 
+				new TorvoDexColumnBase{ TypeName = "ptype", 
                     DataField = "ptypeid2",  DisplayCaptions="商品类别2编号,商品类别2名称", DisplayFields = "pusercode,pfullname",
 				    ColumnName = "ptypeid2", IsVisible = true, ColumnType = typeof(XWBaseInfoColumn).ToString() },
-				new FzDrpColumnBase{ TypeName = "ptype", 
+				new TorvoDexColumnBase{ TypeName = "ptype", 
                     DataField = "ptypeid3",  DisplayCaptions="商品类别3编号,商品类别3名称", DisplayFields = "pusercode,pfullname",
 				    ColumnName = "ptypeid3", IsVisible = true, ColumnType = typeof(XWBaseInfoColumn).ToString() },
-				new FzDrpColumnBase{ TypeName = "ptype", 
+				new TorvoDexColumnBase{ TypeName = "ptype", 
                     DataField = "ptypeid",  DisplayFields = "pusercode,pfullname",
 				    ColumnName = "ptype", IsVisible = true, ColumnType = typeof(XWBaseInfoColumn).ToString() },
-                new FzDrpColumnBase{ TypeName = "pctype", 
+                new TorvoDexColumnBase{ TypeName = "pctype", 
                     DataField = "colorid", DisplayFields = "pcusercode,pcfullname",
 				    ColumnName = "colorid", IsVisible = true, ColumnType = typeof(XWBaseInfoColumn).ToString() },
-				new FzDrpColumnBase{ TypeName = "pstype", 
+				new TorvoDexColumnBase{ TypeName = "pstype", 
                     DataField = "sizeid", DisplayFields = "psusercode,psfullname",
 				    ColumnName = "sizeid", IsVisible = true, ColumnType = typeof(XWBaseInfoColumn).ToString() },
-                new FzDrpColumnBase{
+                new TorvoDexColumnBase{
                     DataField = "assist1", 
 				    ColumnName = "assist1", IsVisible = true, ColumnType = typeof(TextColumn).ToString() },
-                new FzDrpColumnBase{
+                new TorvoDexColumnBase{
                     DataField = "assist2", 
 				    ColumnName = "assist2", IsVisible = true, ColumnType = typeof(TextColumn).ToString() },
-                new FzDrpColumnBase{
+                new TorvoDexColumnBase{
                     DataField = "assist3", 
 				    ColumnName = "assist3", IsVisible = true, ColumnType = typeof(TextColumn).ToString() },
-                new FzDrpColumnBase{
+                new TorvoDexColumnBase{
                     DataField = "assist4", 
 				    ColumnName = "assist4", IsVisible = true, ColumnType = typeof(TextColumn).ToString() },
-                new FzDrpColumnBase{
+                new TorvoDexColumnBase{
                     DataField = "assist5", 
 				    ColumnName = "assist5", IsVisible = true, ColumnType = typeof(TextColumn).ToString() },
-                new FzDrpColumnBase{
+                new TorvoDexColumnBase{
                     DataField = "assist6", 
 				    ColumnName = "assist6", IsVisible = true, ColumnType = typeof(TextColumn).ToString() },
-                new FzDrpColumnBase{
+                new TorvoDexColumnBase{
                     DataField = "assist7", 
 				    ColumnName = "assist7", IsVisible = true, ColumnType = typeof(TextColumn).ToString() },
-                new FzDrpColumnBase{
+                new TorvoDexColumnBase{
                     DataField = "assist8", 
 				    ColumnName = "assist8", IsVisible = true, ColumnType = typeof(TextColumn).ToString() },
                 //数据统计
-                 new FzDrpColumnBase
+                 new TorvoDexColumnBase
                         { Caption = "零售销售", 
                             ColumnName = "lsxs", 
 				            IsVisible = true, 
                             ColumnType = typeof(Column).ToString(), 
-                            Children = new List<FzDrpColumnBase> 
+                            Children = new List<TorvoDexColumnBase> 
                                 {
-                                    new FzDrpColumnBase{ Caption="数量",
+                                    new TorvoDexColumnBase{ Caption="数量",
                                         DataField="saleqty",   
                                         TypeName = "qty", 
                                         RoundMode = DataDigits.Digits_QtyRound, 
 								        IsVisible = true, 
                                         ColumnType = typeof(XWNumberColumn).ToString() },
-                                    new FzDrpColumnBase{ Caption="参考金额",
+                                    new TorvoDexColumnBase{ Caption="参考金额",
                                         DataField="saletotal",  
                                         TypeName = "total",
                                         RoundMode = DataDigits.Digits_QtyRound, 
 								        IsVisible = true, 
                                         ColumnType = typeof(XWNumberColumn).ToString() }
                             } },
-                     new FzDrpColumnBase
+                     new TorvoDexColumnBase
                         { Caption = "零售退货", 
                             ColumnName = "lsth", 
 				            IsVisible = true, 
                             ColumnType = typeof(Column).ToString(), 
-                            Children = new List<FzDrpColumnBase> 
+                            Children = new List<TorvoDexColumnBase> 
                                 {
-                                    new FzDrpColumnBase{ Caption="数量",
+                                    new TorvoDexColumnBase{ Caption="数量",
                                         DataField="backqty",   
                                         TypeName = "qty", 
                                         RoundMode = DataDigits.Digits_QtyRound, 
 								        IsVisible = true, 
                                         ColumnType = typeof(XWNumberColumn).ToString() },
-                                    new FzDrpColumnBase{ Caption="参考金额",
+                                    new TorvoDexColumnBase{ Caption="参考金额",
                                         DataField="backtotal",  
                                         TypeName = "total",
                                         RoundMode = DataDigits.Digits_QtyRound, 
 								        IsVisible = true, 
                                         ColumnType = typeof(XWNumberColumn).ToString() }
                             } },
-                       new FzDrpColumnBase
+                       new TorvoDexColumnBase
                         { Caption = "实际销售", 
                             ColumnName = "sjxs", 
 				            IsVisible = true, 
                             ColumnType = typeof(Column).ToString(), 
-                            Children = new List<FzDrpColumnBase> 
+                            Children = new List<TorvoDexColumnBase> 
                                 {
-                                    new FzDrpColumnBase{ Caption="数量",
+                                    new TorvoDexColumnBase{ Caption="数量",
                                         DataField="qty",   
                                         TypeName = "qty", 
                                         RoundMode = DataDigits.Digits_QtyRound, 
 								        IsVisible = true, 
                                         ColumnType = typeof(XWNumberColumn).ToString() },
-                                    new FzDrpColumnBase{ Caption="参考金额",
+                                    new TorvoDexColumnBase{ Caption="参考金额",
                                         DataField="total",  
                                         TypeName = "total",
                                         RoundMode = DataDigits.Digits_QtyRound, 
 								        IsVisible = true, 
                                         ColumnType = typeof(XWNumberColumn).ToString() },
-                                    new FzDrpColumnBase{ Caption="平均折扣%",
+                                    new TorvoDexColumnBase{ Caption="平均折扣%",
                                         DataField="discount",  
                                         TypeName = "dis",
                                         RoundMode = DataDigits.Digits_QtyRound, 
 								        IsVisible = true, 
                                         ColumnType = typeof(XWNumberColumn).ToString() },
-                                    new FzDrpColumnBase{ Caption="平均单价",
+                                    new TorvoDexColumnBase{ Caption="平均单价",
                                         DataField="price",   
                                         TypeName = "price",
                                         RoundMode = DataDigits.Digits_QtyRound, 
 								        IsVisible = true, 
                                         ColumnType = typeof(XWNumberColumn).ToString() },
-                                    new FzDrpColumnBase{ Caption="价税合计",
+                                    new TorvoDexColumnBase{ Caption="价税合计",
                                         DataField="tax_total",   
                                         TypeName = "total",
                                         RoundMode = DataDigits.Digits_QtyRound, 
 								        IsVisible = true, 
                                         ColumnType = typeof(XWNumberColumn).ToString() },
-                                    new FzDrpColumnBase{ Caption="抽成额",
+                                    new TorvoDexColumnBase{ Caption="抽成额",
                                         DataField="deducttotal",   
                                         TypeName = "total",
                                         RoundMode = DataDigits.Digits_QtyRound, 
 								        IsVisible = !AppUtils.IsJmOperator, 
                                         ColumnType = typeof(XWNumberColumn).ToString() },
-                                    new FzDrpColumnBase{ Caption="税额",
+                                    new TorvoDexColumnBase{ Caption="税额",
                                         DataField="taxtotal",   
                                         TypeName = "tax",
                                         RoundMode = DataDigits.Digits_QtyRound, 
 								        IsVisible = true, 
                                         ColumnType = typeof(XWNumberColumn).ToString() },
-                                    new FzDrpColumnBase{ Caption="毛利额",
+                                    new TorvoDexColumnBase{ Caption="毛利额",
                                         DataField="profittotal",   
                                         TypeName = "total",
                                         RoundMode = DataDigits.Digits_QtyRound, 
 								        IsVisible = true, 
                                         ColumnType = typeof(XWNumberColumn).ToString() },
-                                    new FzDrpColumnBase{ Caption="毛利额占比%",
+                                    new TorvoDexColumnBase{ Caption="毛利额占比%",
                                         DataField="profitrate",   
                                         DecimalScale=2,
                                         RoundMode = DataDigits.Digits_QtyRound, 

@@ -16,6 +16,7 @@ using CarpaClient.Bill.OtherBill;
 using CarpaClient.Common;
 using CarpaClient.Base;
 using MenuItem = Galbenia.Windows.Controls.MenuItem;
+using DataGrid = Galbenia.Windows.Controls.DataGrid;
 
 namespace CarpaClient.Report
 {

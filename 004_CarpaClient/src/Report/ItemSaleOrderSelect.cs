@@ -24,6 +24,9 @@ using CarpaServer.Report.Proxy;
 using Carpa.Net;
 using GraspControls;
 using CarpaClient.Report;
+using InputMode = CarpaClientScheme.Input.InputMode;
+using Label = Galbenia.Windows.Controls.Label;
+using ListItem = Galbenia.Windows.Controls.ListItem;
 namespace CarpaClient.Report
 {
     /// <summary>

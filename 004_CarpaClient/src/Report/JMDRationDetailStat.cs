@@ -12,6 +12,7 @@ using CarpaClientScheme.Input;
 using Carpa.Collections;
 using CarpaClient.BillRunner;
 using CarpaServer.Common.Proxy;
+using DataGrid = Galbenia.Windows.Controls.DataGrid;
 
 
 namespace CarpaClient.Report

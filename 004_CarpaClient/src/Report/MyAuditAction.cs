@@ -20,6 +20,8 @@ using CarpaClientScheme.Report;
 using CarpaClient.Other;
 using CarpaServer.Report;
 using System.Collections;
+using DataGrid = Galbenia.Windows.Controls.DataGrid;
+using MenuItem = Galbenia.Windows.Controls.MenuItem;
 
 namespace CarpaClient.Report
 {

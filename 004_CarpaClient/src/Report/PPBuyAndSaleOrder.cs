@@ -8,10 +8,6 @@ using Galbenia.Windows.Controls;
 using CarpaClientScheme.Report;
 using CarpaClientScheme.Input;
 
-using BaseInfo = CarpaClient.Common.BaseInfo;
-using Bills = CarpaClient.Common.BillsUtils;
-using BillsDetail = CarpaClient.Bills;
-using BASEINFO = CarpaServer.BaseInfo;
 
 using CarpaClient;
 using CarpaClient.Common;
@@ -20,13 +16,11 @@ using Galbenia.Windows.Common;
 using Carpa.Collections;
 
 using CarpaServer.Report.Proxy;
-using Tag = CarpaServer.Public.Tag;
 
 using REPORT = CarpaServer.Report;
 using CarpaClient.Reportp;
 using CarpaClientScheme;
 using CarpaServer.Common.Proxy;
-using ASRS = CarpaServer.BaseInfo.Proxy;
 using GraspControls;
 
 namespace CarpaClient.Report

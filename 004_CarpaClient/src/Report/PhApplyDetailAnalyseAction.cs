@@ -12,6 +12,7 @@ using DalreMex.Base;
 using DalreMex.SysUtils;
 using CheckBox = Galbenia.Windows.Controls.CheckBox;
 using Control = Galbenia.Windows.Controls.Control;
+using DataGrid = Galbenia.Windows.Controls.DataGrid;
 
 
 namespace CarpaClient.Report
@@ -78,53 +79,53 @@ namespace CarpaClient.Report
         /// <param name="grid">表格</param>
         protected override void InitRptGridColumns(XWGrid grid)
         {
-            List<FzDrpColumnBase> columns = new List<FzDrpColumnBase>
+            List<TorvoDexColumnBase> columns = new List<TorvoDexColumnBase>
             {
                 //定义Lookup列，用于其它列的显示字段查找使用，不能删除
-                new FzDrpColumnBase() { TypeName = "ptype", DataField = "ptypeid", DisplayFields = "pusercode,pfullname", ColumnName = "ptype", IsVisible = true, ColumnType = typeof(XWBaseInfoColumn).ToString() },
-                new FzDrpColumnBase() { TypeName = "bctype", DataField = "branchid", DisplayCaptions = "申请机构编号,申请机构", DisplayFields = "bcusercode,bcfullname", ColumnName = "bctype", IsVisible = true, ColumnType = typeof(XWBaseInfoColumn).ToString() },
-                new FzDrpColumnBase() { TypeName = "etype", DataField = "etypeid", DisplayCaptions = "经手人编号,经手人", DisplayFields = "eusercode,efullname", ColumnName = "etype", IsVisible = true, ColumnType = typeof(XWBaseInfoColumn).ToString() },
+                new TorvoDexColumnBase() { TypeName = "ptype", DataField = "ptypeid", DisplayFields = "pusercode,pfullname", ColumnName = "ptype", IsVisible = true, ColumnType = typeof(XWBaseInfoColumn).ToString() },
+                new TorvoDexColumnBase() { TypeName = "bctype", DataField = "branchid", DisplayCaptions = "申请机构编号,申请机构", DisplayFields = "bcusercode,bcfullname", ColumnName = "bctype", IsVisible = true, ColumnType = typeof(XWBaseInfoColumn).ToString() },
+                new TorvoDexColumnBase() { TypeName = "etype", DataField = "etypeid", DisplayCaptions = "经手人编号,经手人", DisplayFields = "eusercode,efullname", ColumnName = "etype", IsVisible = true, ColumnType = typeof(XWBaseInfoColumn).ToString() },
              
-               new FzDrpColumnBase(){ Caption = "录单日期", DataField = "billdate", IsVisible = true, ColumnType = typeof(TextColumn).ToString() },
-	           new FzDrpColumnBase(){ Caption = "单据编号", DataField = "billnumber", IsVisible = true, ColumnType = typeof(TextColumn).ToString() },
-	           new FzDrpColumnBase(){ Caption = "交货日期", DataField = "todate", NumberType = NumberType.YearMonthDay, IsVisible = true, ColumnType = typeof(TextColumn).ToString() },
-	           new FzDrpColumnBase(){ Caption = "单据类型", DataField = "vchtype", IsVisible = true, ColumnType = typeof(TextColumn).ToString() },
-	           new FzDrpColumnBase(){ Caption = "审核状态", DataField = "ifaduit", IsVisible = true, ColumnType = typeof(TextColumn).ToString() },
-			   new FzDrpColumnBase(){ Caption = "发/退类型", DataField = "fttype", IsVisible = true, ColumnType = typeof(TextColumn).ToString() },
+               new TorvoDexColumnBase(){ Caption = "录单日期", DataField = "billdate", IsVisible = true, ColumnType = typeof(TextColumn).ToString() },
+	           new TorvoDexColumnBase(){ Caption = "单据编号", DataField = "billnumber", IsVisible = true, ColumnType = typeof(TextColumn).ToString() },
+	           new TorvoDexColumnBase(){ Caption = "交货日期", DataField = "todate", NumberType = NumberType.YearMonthDay, IsVisible = true, ColumnType = typeof(TextColumn).ToString() },
+	           new TorvoDexColumnBase(){ Caption = "单据类型", DataField = "vchtype", IsVisible = true, ColumnType = typeof(TextColumn).ToString() },
+	           new TorvoDexColumnBase(){ Caption = "审核状态", DataField = "ifaduit", IsVisible = true, ColumnType = typeof(TextColumn).ToString() },
+			   new TorvoDexColumnBase(){ Caption = "发/退类型", DataField = "fttype", IsVisible = true, ColumnType = typeof(TextColumn).ToString() },
 
 
-               new FzDrpColumnBase() { Caption = "订货", ColumnName="dh", IsVisible = true, ColumnType = typeof(Column).ToString(),Children = new List<FzDrpColumnBase>(){
-                   new FzDrpColumnBase(){ Caption = "数量", DataField = "dhqty", IsVisible = true, ColumnType = typeof(XWNumberColumn).ToString() },
-                    new FzDrpColumnBase(){ Caption = "报价", DataField = "dhprice", IsVisible = true, ColumnType = typeof(XWNumberColumn).ToString() },
-                    new FzDrpColumnBase(){ Caption = "金额", DataField = "dhtotal", IsVisible = true, ColumnType = typeof(XWNumberColumn).ToString() },
-                    new FzDrpColumnBase(){ Caption = "折扣%", DataField = "dhdiscount", IsVisible = true, ColumnType = typeof(TextColumn).ToString() },
-                    new FzDrpColumnBase(){ Caption = "折后单价", DataField = "dhzhprice", IsVisible = true, ColumnType = typeof(XWNumberColumn).ToString() },
-                    new FzDrpColumnBase(){ Caption = "折后金额", DataField = "dhzhtotal", IsVisible = true, ColumnType = typeof(XWNumberColumn).ToString() },
-                    new FzDrpColumnBase(){ Caption = "参考单价", DataField = "dhrefprice", IsVisible = true, ColumnType = typeof(XWNumberColumn).ToString() },
-                    new FzDrpColumnBase(){ Caption = "参考金额", DataField = "dhreftotal", IsVisible = true, ColumnType = typeof(XWNumberColumn).ToString() },	                   
+               new TorvoDexColumnBase() { Caption = "订货", ColumnName="dh", IsVisible = true, ColumnType = typeof(Column).ToString(),Children = new List<TorvoDexColumnBase>(){
+                   new TorvoDexColumnBase(){ Caption = "数量", DataField = "dhqty", IsVisible = true, ColumnType = typeof(XWNumberColumn).ToString() },
+                    new TorvoDexColumnBase(){ Caption = "报价", DataField = "dhprice", IsVisible = true, ColumnType = typeof(XWNumberColumn).ToString() },
+                    new TorvoDexColumnBase(){ Caption = "金额", DataField = "dhtotal", IsVisible = true, ColumnType = typeof(XWNumberColumn).ToString() },
+                    new TorvoDexColumnBase(){ Caption = "折扣%", DataField = "dhdiscount", IsVisible = true, ColumnType = typeof(TextColumn).ToString() },
+                    new TorvoDexColumnBase(){ Caption = "折后单价", DataField = "dhzhprice", IsVisible = true, ColumnType = typeof(XWNumberColumn).ToString() },
+                    new TorvoDexColumnBase(){ Caption = "折后金额", DataField = "dhzhtotal", IsVisible = true, ColumnType = typeof(XWNumberColumn).ToString() },
+                    new TorvoDexColumnBase(){ Caption = "参考单价", DataField = "dhrefprice", IsVisible = true, ColumnType = typeof(XWNumberColumn).ToString() },
+                    new TorvoDexColumnBase(){ Caption = "参考金额", DataField = "dhreftotal", IsVisible = true, ColumnType = typeof(XWNumberColumn).ToString() },	                   
                    
 			   }},
               
-               new FzDrpColumnBase() { Caption = "配货", ColumnName="ph", IsVisible = true, ColumnType = typeof(Column).ToString(),Children = new List<FzDrpColumnBase>(){
-                   new FzDrpColumnBase(){ Caption = "数量", DataField = "phqty", IsVisible = true, ColumnType = typeof(XWNumberColumn).ToString() },
-                    new FzDrpColumnBase(){ Caption = "参考金额", DataField = "phreftotal", IsVisible = true, ColumnType = typeof(XWNumberColumn).ToString() }                
+               new TorvoDexColumnBase() { Caption = "配货", ColumnName="ph", IsVisible = true, ColumnType = typeof(Column).ToString(),Children = new List<TorvoDexColumnBase>(){
+                   new TorvoDexColumnBase(){ Caption = "数量", DataField = "phqty", IsVisible = true, ColumnType = typeof(XWNumberColumn).ToString() },
+                    new TorvoDexColumnBase(){ Caption = "参考金额", DataField = "phreftotal", IsVisible = true, ColumnType = typeof(XWNumberColumn).ToString() }                
                    
 			   }},
 
-               new FzDrpColumnBase() { Caption = "未配货", ColumnName="wph", IsVisible = true, ColumnType = typeof(Column).ToString(),Children = new List<FzDrpColumnBase>(){
-                   new FzDrpColumnBase(){ Caption = "数量", DataField = "wphqty", IsVisible = true, ColumnType = typeof(XWNumberColumn).ToString() },
-                    new FzDrpColumnBase(){ Caption = "参考金额", DataField = "wphreftotal", IsVisible = true, ColumnType = typeof(XWNumberColumn).ToString() }                
+               new TorvoDexColumnBase() { Caption = "未配货", ColumnName="wph", IsVisible = true, ColumnType = typeof(Column).ToString(),Children = new List<TorvoDexColumnBase>(){
+                   new TorvoDexColumnBase(){ Caption = "数量", DataField = "wphqty", IsVisible = true, ColumnType = typeof(XWNumberColumn).ToString() },
+                    new TorvoDexColumnBase(){ Caption = "参考金额", DataField = "wphreftotal", IsVisible = true, ColumnType = typeof(XWNumberColumn).ToString() }                
                    
 			   }},
                
-               new FzDrpColumnBase() { Caption = "终止", DataField="end", IsVisible = true, ColumnType = typeof(Column).ToString(),Children = new List<FzDrpColumnBase>(){
-                   new FzDrpColumnBase(){ Caption = "数量", DataField = "endqty", IsVisible = true, ColumnType = typeof(XWNumberColumn).ToString() },
-                    new FzDrpColumnBase(){ Caption = "参考金额", DataField = "endreftotal", IsVisible = true, ColumnType = typeof(XWNumberColumn).ToString() }                
+               new TorvoDexColumnBase() { Caption = "终止", DataField="end", IsVisible = true, ColumnType = typeof(Column).ToString(),Children = new List<TorvoDexColumnBase>(){
+                   new TorvoDexColumnBase(){ Caption = "数量", DataField = "endqty", IsVisible = true, ColumnType = typeof(XWNumberColumn).ToString() },
+                    new TorvoDexColumnBase(){ Caption = "参考金额", DataField = "endreftotal", IsVisible = true, ColumnType = typeof(XWNumberColumn).ToString() }                
                    
 			   }},
 
-               new FzDrpColumnBase(){ Caption = "配货率", DataField = "phrate", IsVisible = true, ColumnType = typeof(XWNumberColumn).ToString() },
-	           new FzDrpColumnBase(){ Caption = "完成率", DataField = "finishrate", IsVisible = true, ColumnType = typeof(XWNumberColumn).ToString() }
+               new TorvoDexColumnBase(){ Caption = "配货率", DataField = "phrate", IsVisible = true, ColumnType = typeof(XWNumberColumn).ToString() },
+	           new TorvoDexColumnBase(){ Caption = "完成率", DataField = "finishrate", IsVisible = true, ColumnType = typeof(XWNumberColumn).ToString() }
 
             };
 

@@ -68,10 +68,10 @@ namespace CarpaClient.Report
         /// </summary>
         protected override void InitRptGridColumns(XWGrid grid)
         {
-            List<DalreMex.Base.FzDrpColumnBase> columnList = new List<DalreMex.Base.FzDrpColumnBase>()
+            List<DalreMex.Base.TorvoDexColumnBase> columnList = new List<DalreMex.Base.TorvoDexColumnBase>()
             {
                 #region 基本信息列
-                new DalreMex.Base.FzDrpColumnBase() 
+                new DalreMex.Base.TorvoDexColumnBase() 
                 { 
                     // Both branch columns use the bctype type. Only DataField ("branchid2" for the
                     // allocating branch, "branchid" for the applying branch) tells them apart.
@@ -83,7 +83,7 @@ namespace CarpaClient.Report
                     IsVisible = true,
                     ColumnType = typeof(XWBaseInfoColumn).ToString()
                 },
-                new DalreMex.Base.FzDrpColumnBase() 
+                new DalreMex.Base.TorvoDexColumnBase() 
                 { 
                     TypeName ="bctype", 
                     DataField = "branchid" ,                                            
@@ -96,7 +96,7 @@ namespace CarpaClient.Report
 
 
                 #region 商品类别列
-                new DalreMex.Base.FzDrpColumnBase()
+                new DalreMex.Base.TorvoDexColumnBase()
                 {
                     TypeName = "ptype",
                     DataField = "ptypeid1",
@@ -106,7 +106,7 @@ namespace CarpaClient.Report
                     IsVisible = true,
                     ColumnType = typeof(XWBaseInfoColumn).ToString()
                 },
-                new DalreMex.Base.FzDrpColumnBase()
+                new DalreMex.Base.TorvoDexColumnBase()
                 {
                     TypeName = "ptype",
                     DataField = "ptypeid2",
@@ -116,7 +116,7 @@ namespace CarpaClient.Report
                     IsVisible = true,
                     ColumnType = typeof(XWBaseInfoColumn).ToString()
                 },
-                new DalreMex.Base.FzDrpColumnBase()
+                new DalreMex.Base.TorvoDexColumnBase()
                 {
                     TypeName = "ptype",
                     DataField = "ptypeid3",
@@ -128,7 +128,7 @@ namespace CarpaClient.Report
                 },
                 #endregion
 
-                new DalreMex.Base.FzDrpColumnBase() 
+                new DalreMex.Base.TorvoDexColumnBase() 
                 { 
                     TypeName ="etype", 
                     DataField = "etypeid" ,
@@ -138,7 +138,7 @@ namespace CarpaClient.Report
                     IsVisible = true,
                     ColumnType = typeof(XWBaseInfoColumn).ToString()
                 },
-                new DalreMex.Base.FzDrpColumnBase() 
+                new DalreMex.Base.TorvoDexColumnBase() 
                 { 
                     TypeName ="ptype",
                     DataField ="ptypeid",
@@ -147,7 +147,7 @@ namespace CarpaClient.Report
                     IsVisible = true,
                     ColumnType = typeof(XWBaseInfoColumn).ToString()
                 },
-                new DalreMex.Base.FzDrpColumnBase() 
+                new DalreMex.Base.TorvoDexColumnBase() 
                 { 
                     TypeName ="pctype",
                     DataField ="colorid",
@@ -156,7 +156,7 @@ namespace CarpaClient.Report
                     IsVisible = true,
                     ColumnType = typeof(XWBaseInfoColumn).ToString()                    
                 },
-                new DalreMex.Base.FzDrpColumnBase()
+                new DalreMex.Base.TorvoDexColumnBase()
                 { 
                     TypeName ="pstype",
                     DataField ="sizeid",
@@ -167,7 +167,7 @@ namespace CarpaClient.Report
                 },
 
                 #region 辅助属性
-                new DalreMex.Base.FzDrpColumnBase()
+                new DalreMex.Base.TorvoDexColumnBase()
                 {
                     TypeName = "ptype",
                     DataField = "assist1",
@@ -176,7 +176,7 @@ namespace CarpaClient.Report
                     IsVisible = true,
                     ColumnType = typeof(XWBaseInfoColumn).ToString()
                 },
-                new DalreMex.Base.FzDrpColumnBase()
+                new DalreMex.Base.TorvoDexColumnBase()
                 {
                     TypeName = "ptype",
                     DataField = "assist2",
@@ -185,7 +185,7 @@ namespace CarpaClient.Report
                     IsVisible = true,
                     ColumnType = typeof(XWBaseInfoColumn).ToString()
                 },
-                new DalreMex.Base.FzDrpColumnBase()
+                new DalreMex.Base.TorvoDexColumnBase()
                 {
                     TypeName = "ptype",
                     DataField = "assist3",
@@ -194,7 +194,7 @@ namespace CarpaClient.Report
                     IsVisible = true,
                     ColumnType = typeof(XWBaseInfoColumn).ToString()
                 },
-                new DalreMex.Base.FzDrpColumnBase()
+                new DalreMex.Base.TorvoDexColumnBase()
                 {
                     TypeName = "ptype",
                     DataField = "assist4",
@@ -203,7 +203,7 @@ namespace CarpaClient.Report
                     IsVisible = true,
                     ColumnType = typeof(XWBaseInfoColumn).ToString()
                 },
-                new DalreMex.Base.FzDrpColumnBase()
+                new DalreMex.Base.TorvoDexColumnBase()
                 {
                     TypeName = "ptype",
                     DataField = "assist5",
@@ -212,7 +212,7 @@ namespace CarpaClient.Report
                     IsVisible = true,
                     ColumnType = typeof(XWBaseInfoColumn).ToString()
                 },
-                new DalreMex.Base.FzDrpColumnBase()
+                new DalreMex.Base.TorvoDexColumnBase()
                 {
                     TypeName = "ptype",
                     DataField = "assist6",
@@ -221,7 +221,7 @@ namespace CarpaClient.Report
                     IsVisible = true,
                     ColumnType = typeof(XWBaseInfoColumn).ToString()
                 },
-                new DalreMex.Base.FzDrpColumnBase()
+                new DalreMex.Base.TorvoDexColumnBase()
                 {
                     TypeName = "ptype",
                     DataField = "assist7",
@@ -230,7 +230,7 @@ namespace CarpaClient.Report
                     IsVisible = true,
                     ColumnType = typeof(XWBaseInfoColumn).ToString()
                 },
-                new DalreMex.Base.FzDrpColumnBase()
+                new DalreMex.Base.TorvoDexColumnBase()
                 {
                     TypeName = "ptype",
                     DataField = "assist8",
@@ -245,15 +245,15 @@ namespace CarpaClient.Report
 
 
                 #region 数据列
-                new DalreMex.Base.FzDrpColumnBase()
+                new DalreMex.Base.TorvoDexColumnBase()
                 {
                     Caption = "订货",
                     ColumnName = "dh",
                     IsVisible = true,
                     ColumnType = typeof(Column).ToString(),
-                    Children = new List<DalreMex.Base.FzDrpColumnBase>()
+                    Children = new List<DalreMex.Base.TorvoDexColumnBase>()
                     {
-                        new DalreMex.Base.FzDrpColumnBase()
+                        new DalreMex.Base.TorvoDexColumnBase()
                         {
                             // Leaf DataFields under each group ("dhqty", "phqty" and so on) are
                             // the exact names that GetShowFieldsB produces. The two must be kept
@@ -265,7 +265,7 @@ namespace CarpaClient.Report
                             IsVisible = true,
                             ColumnType = typeof(NumberColumn).ToString()
                         },
-                        new DalreMex.Base.FzDrpColumnBase()
+                        new DalreMex.Base.TorvoDexColumnBase()
                         {
                             Caption = "报价",
                             DataField = "dhprice",
@@ -274,7 +274,7 @@ namespace CarpaClient.Report
                             IsVisible = true,
                             ColumnType = typeof(NumberColumn).ToString()
                         },
-                        new DalreMex.Base.FzDrpColumnBase()
+                        new DalreMex.Base.TorvoDexColumnBase()
                         {
                             Caption = "金额",
                             DataField = "dhtotal",
@@ -283,7 +283,7 @@ namespace CarpaClient.Report
                             IsVisible = true,
                             ColumnType = typeof(NumberColumn).ToString()
                         },
-                        new DalreMex.Base.FzDrpColumnBase()
+                        new DalreMex.Base.TorvoDexColumnBase()
                         {
                             Caption = "折扣",
                             DataField = "dhdiscount",
@@ -292,7 +292,7 @@ namespace CarpaClient.Report
                             IsVisible = true,
                             ColumnType = typeof(NumberColumn).ToString()
                         },
-                        new DalreMex.Base.FzDrpColumnBase()
+                        new DalreMex.Base.TorvoDexColumnBase()
                         {
                             Caption = "折后单价",
                             DataField = "dhzhdj",
@@ -301,7 +301,7 @@ namespace CarpaClient.Report
                             IsVisible = true,
                             ColumnType = typeof(NumberColumn).ToString()
                         },
-                        new DalreMex.Base.FzDrpColumnBase()
+                        new DalreMex.Base.TorvoDexColumnBase()
                         {
                             Caption = "折后金额",
                             DataField = "dhzhje",
@@ -310,7 +310,7 @@ namespace CarpaClient.Report
                             IsVisible = true,
                             ColumnType = typeof(NumberColumn).ToString()
                         },
-                        new DalreMex.Base.FzDrpColumnBase()
+                        new DalreMex.Base.TorvoDexColumnBase()
                         {
                             Caption = "参考单价",
                             DataField = "dhckdj",
@@ -319,7 +319,7 @@ namespace CarpaClient.Report
                             IsVisible = true,
                             ColumnType = typeof(NumberColumn).ToString()
                         },
-                        new DalreMex.Base.FzDrpColumnBase()
+                        new DalreMex.Base.TorvoDexColumnBase()
                         {
                             Caption = "参考金额",
                             DataField = "dhckje",
@@ -330,15 +330,15 @@ namespace CarpaClient.Report
                         }
                     }
                 },
-                new DalreMex.Base.FzDrpColumnBase()
+                new DalreMex.Base.TorvoDexColumnBase()
                 {
                     Caption = "配货",
                     ColumnName = "ph",
                     IsVisible = true,
                     ColumnType  = typeof(Column).ToString(),
-                    Children = new List<DalreMex.Base.FzDrpColumnBase>()
+                    Children = new List<DalreMex.Base.TorvoDexColumnBase>()
                     {
-                        new DalreMex.Base.FzDrpColumnBase()
+                        new DalreMex.Base.TorvoDexColumnBase()
                         {
                             // The allocated, unallocated and stopped groups all use ColumnName
                             // "ph". Visibility is decided by DataField, not by this name.
@@ -349,7 +349,7 @@ namespace CarpaClient.Report
                             IsVisible = true,
                             ColumnType = typeof(NumberColumn).ToString()
                         },
-                         new DalreMex.Base.FzDrpColumnBase()
+                         new DalreMex.Base.TorvoDexColumnBase()
                         {
                             Caption = "参考金额",
                             DataField = "phckje",
@@ -360,15 +360,15 @@ namespace CarpaClient.Report
                         },
                     }
                 },
-                 new DalreMex.Base.FzDrpColumnBase()
+                 new DalreMex.Base.TorvoDexColumnBase()
                 {
                     Caption = "未配货",
                     ColumnName = "ph",
                     IsVisible = true,
                     ColumnType  = typeof(Column).ToString(),
-                    Children = new List<DalreMex.Base.FzDrpColumnBase>()
+                    Children = new List<DalreMex.Base.TorvoDexColumnBase>()
                     {
-                        new DalreMex.Base.FzDrpColumnBase()
+                        new DalreMex.Base.TorvoDexColumnBase()
                         {
                             Caption = "数量",
                             DataField = "wphqty",
@@ -377,7 +377,7 @@ namespace CarpaClient.Report
                             IsVisible = true,
                             ColumnType = typeof(NumberColumn).ToString()
                         },
-                         new DalreMex.Base.FzDrpColumnBase()
+                         new DalreMex.Base.TorvoDexColumnBase()
                         {
                             Caption = "参考金额",
                             DataField = "wphckje",
@@ -388,15 +388,15 @@ namespace CarpaClient.Report
                         },
                     }
                 },
-                 new DalreMex.Base.FzDrpColumnBase()
+                 new DalreMex.Base.TorvoDexColumnBase()
                 {
                     Caption = "终止",
                     ColumnName = "ph",
                     IsVisible = true,
                     ColumnType  = typeof(Column).ToString(),
-                    Children = new List<DalreMex.Base.FzDrpColumnBase>()
+                    Children = new List<DalreMex.Base.TorvoDexColumnBase>()
                     {
-                        new DalreMex.Base.FzDrpColumnBase()
+                        new DalreMex.Base.TorvoDexColumnBase()
                         {
                             // "zzqty" and "zzckje" come from the same "qty" and "ckje" expansions
                             // as the other groups, so they show and hide together with them.
@@ -407,7 +407,7 @@ namespace CarpaClient.Report
                             IsVisible = true,
                             ColumnType = typeof(NumberColumn).ToString()
                         },
-                         new DalreMex.Base.FzDrpColumnBase()
+                         new DalreMex.Base.TorvoDexColumnBase()
                         {
                             Caption = "参考金额",
                             DataField = "zzckje",
@@ -418,7 +418,7 @@ namespace CarpaClient.Report
                         },
                     }
                 },
-                 new DalreMex.Base.FzDrpColumnBase()
+                 new DalreMex.Base.TorvoDexColumnBase()
                 {
                     Caption = "配货率",
                     DataField = "phl1",
@@ -427,7 +427,7 @@ namespace CarpaClient.Report
                     IsVisible = true,
                     ColumnType = typeof(NumberColumn).ToString()
                 },
-                 new DalreMex.Base.FzDrpColumnBase()
+                 new DalreMex.Base.TorvoDexColumnBase()
                 {
                     Caption = "完成率",
                     DataField = "wcl1",
@@ -436,15 +436,15 @@ namespace CarpaClient.Report
                     IsVisible = true,
                     ColumnType = typeof(NumberColumn).ToString()
                 },
-                  new DalreMex.Base.FzDrpColumnBase()
+                  new DalreMex.Base.TorvoDexColumnBase()
                 {
                     Caption = "退货",
                     ColumnName = "th",
                     IsVisible = true,
                     ColumnType  = typeof(Column).ToString(),
-                    Children = new List<DalreMex.Base.FzDrpColumnBase>()
+                    Children = new List<DalreMex.Base.TorvoDexColumnBase>()
                     {
-                        new DalreMex.Base.FzDrpColumnBase()
+                        new DalreMex.Base.TorvoDexColumnBase()
                         {
                             // The returned group holds "wcl2". The "wcl" option in GetShowFieldsB
                             // expands to both "wcl1" and "wcl2", so the completion rate above and
@@ -456,7 +456,7 @@ namespace CarpaClient.Report
                             IsVisible = true,
                             ColumnType = typeof(NumberColumn).ToString()
                         },
-                         new DalreMex.Base.FzDrpColumnBase()
+                         new DalreMex.Base.TorvoDexColumnBase()
                         {
                             Caption = "参考金额",
                             DataField = "thckje",
@@ -465,7 +465,7 @@ namespace CarpaClient.Report
                             IsVisible = true,
                             ColumnType = typeof(NumberColumn).ToString()
                         },
-                        new DalreMex.Base.FzDrpColumnBase()
+                        new DalreMex.Base.TorvoDexColumnBase()
                         {
                             Caption = "完成数量",
                             DataField = "thwcqty",
@@ -474,7 +474,7 @@ namespace CarpaClient.Report
                             IsVisible = true,
                             ColumnType = typeof(NumberColumn).ToString()
                         },
-                        new DalreMex.Base.FzDrpColumnBase()
+                        new DalreMex.Base.TorvoDexColumnBase()
                         {
                             Caption = "完成参考金额",
                             DataField = "thwcckje",
@@ -483,7 +483,7 @@ namespace CarpaClient.Report
                             IsVisible = true,
                             ColumnType = typeof(NumberColumn).ToString()
                         },
-                         new DalreMex.Base.FzDrpColumnBase()
+                         new DalreMex.Base.TorvoDexColumnBase()
                         {
                             Caption = "退货完成率",
                             DataField = "wcl2",

@@ -20,6 +20,8 @@ using CarpaServer.Report.Proxy;
 using GraspControls;
 using CarpaClientScheme.Input;
 using CarpaClient.BillRunner;
+using DataGrid = Galbenia.Windows.Controls.DataGrid;
+using InputMode = CarpaClientScheme.Input.InputMode;
 
 namespace CarpaClient.Report {
 	/// <summary>

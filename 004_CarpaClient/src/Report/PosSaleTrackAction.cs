@@ -100,9 +100,9 @@ namespace CarpaClient.Report
             // Product and colour columns come first, then the size group with sales and stock
             // children, then the sales-to-stock ratio. The user's preference settings decide the
             // final order and visibility.
-            List<FzDrpColumnBase> fzDrpColumns = new List<FzDrpColumnBase>
+            List<TorvoDexColumnBase> fzDrpColumns = new List<TorvoDexColumnBase>
             {
-                new FzDrpColumnBase
+                new TorvoDexColumnBase
                 {
                     TypeName = "ptype",
                     DataField = "ptypeid",
@@ -112,7 +112,7 @@ namespace CarpaClient.Report
                     IsVisible = true,
                     ColumnType = typeof(XWBaseInfoColumn).ToString(),
                 },
-                new FzDrpColumnBase
+                new TorvoDexColumnBase
                 {
                     TypeName = "pctype",
                     DataField = "colorid",
@@ -121,15 +121,15 @@ namespace CarpaClient.Report
                     IsVisible = true,
                     ColumnType = typeof(XWBaseInfoColumn).ToString()
                 },
-                new FzDrpColumnBase
+                new TorvoDexColumnBase
                 {
                     Caption = "尺码",
                     ColumnName = "DistributingExpand",
                     IsVisible = true,
                     ColumnType = typeof(Column).ToString(),
-                    Children = new List<FzDrpColumnBase>
+                    Children = new List<TorvoDexColumnBase>
                     {
-                        new FzDrpColumnBase
+                        new TorvoDexColumnBase
                         {
                             Caption = "销售数量",
                             DataField = "saleqty",
@@ -138,7 +138,7 @@ namespace CarpaClient.Report
                             IsVisible = true,
                             ColumnType = typeof(XWNumberColumn).ToString()
                         },
-                        new FzDrpColumnBase
+                        new TorvoDexColumnBase
                         {
                             Caption = "库存数量",
                             DataField = "stockqty",
@@ -149,7 +149,7 @@ namespace CarpaClient.Report
                         }
                     } 
                 },
-                 new FzDrpColumnBase
+                 new TorvoDexColumnBase
                  {
                      Caption = "销存比",
                      DataField = "ssPercent",

@@ -12,6 +12,7 @@ using CarpaClient.SysUtils;
 using CarpaClient.Controls;
 using CheckBox = Galbenia.Windows.Controls.CheckBox;
 using Control = Galbenia.Windows.Controls.Control;
+using DataGrid = Galbenia.Windows.Controls.DataGrid;
 
 namespace CarpaClient.Report
 {
@@ -139,10 +140,10 @@ namespace CarpaClient.Report
         /// </summary>
         protected override void InitRptGridColumns(XWGrid grid)
         {
-            var parameterColumns = new List<FzDrpColumnBase>()
+            var parameterColumns = new List<TorvoDexColumnBase>()
             {
                 //机构字段
-                new FzDrpColumnBase()
+                new TorvoDexColumnBase()
                 {
                     TypeName="bctype",
                     DataField="branchid",
@@ -154,7 +155,7 @@ namespace CarpaClient.Report
                     ColumnType = typeof(XWBaseInfoColumn).ToString()
                 },
                 //商品类别1字段
-                new FzDrpColumnBase()
+                new TorvoDexColumnBase()
                 {
                     TypeName="ptype",
                     DataField="ptypeid1",
@@ -165,7 +166,7 @@ namespace CarpaClient.Report
                     ColumnType = typeof(XWBaseInfoColumn).ToString()
                 },
                 //商品类别2字段
-                new FzDrpColumnBase()
+                new TorvoDexColumnBase()
                 {
                     TypeName="ptype",
                     DataField="ptypeid2",
@@ -176,7 +177,7 @@ namespace CarpaClient.Report
                     ColumnType = typeof(XWBaseInfoColumn).ToString()
                 },
                 //商品类别3字段
-                new FzDrpColumnBase()
+                new TorvoDexColumnBase()
                 {
                     TypeName="ptype",
                     DataField="ptypeid3",
@@ -187,7 +188,7 @@ namespace CarpaClient.Report
                     ColumnType = typeof(XWBaseInfoColumn).ToString()
                 },
                 //商品字段
-                new FzDrpColumnBase()
+                new TorvoDexColumnBase()
                 {
                     TypeName="ptype",
                     DataField="ptypeid",
@@ -197,7 +198,7 @@ namespace CarpaClient.Report
                     ColumnType = typeof(XWBaseInfoColumn).ToString()
                 },
                 //颜色
-                new FzDrpColumnBase()
+                new TorvoDexColumnBase()
                 {
                     TypeName="pctype",
                     DataField="colorid",
@@ -207,7 +208,7 @@ namespace CarpaClient.Report
                     ColumnType = typeof(XWBaseInfoColumn).ToString()
                 },
                 //规格
-                new FzDrpColumnBase()
+                new TorvoDexColumnBase()
                 {
                     TypeName="pstype",
                     DataField="sizeid",
@@ -217,71 +218,71 @@ namespace CarpaClient.Report
                     ColumnType = typeof(XWBaseInfoColumn).ToString()
                 },
                 //辅助属性
-                new FzDrpColumnBase()
+                new TorvoDexColumnBase()
                 {
                     DataField="assist1",
                     ColumnName="assist1",
                     IsVisible = false,
                     ColumnType = typeof(TextColumn).ToString()
                 },
-                new FzDrpColumnBase()
+                new TorvoDexColumnBase()
                 {
                     DataField="assist2",
                      ColumnName="assist2",
                     IsVisible = false,
                     ColumnType = typeof(TextColumn).ToString()
                 },
-                new FzDrpColumnBase()
+                new TorvoDexColumnBase()
                 {
                     DataField="assist3",
                     ColumnName="assist3",
                     IsVisible = false,
                     ColumnType = typeof(TextColumn).ToString()
                 },
-                new FzDrpColumnBase()
+                new TorvoDexColumnBase()
                 {
                     DataField="assist4",
                    ColumnName="assist4",
                     IsVisible = false,
                     ColumnType = typeof(TextColumn).ToString()
                 },
-                new FzDrpColumnBase()
+                new TorvoDexColumnBase()
                 {
                     DataField="assist5",
                     ColumnName="assist5",
                    IsVisible = false,
                    ColumnType = typeof(TextColumn).ToString()
                 },
-                new FzDrpColumnBase()
+                new TorvoDexColumnBase()
                 {
                     DataField="assist6",
                     ColumnName="assist6",
                     IsVisible = false,
                     ColumnType = typeof(TextColumn).ToString()
                 },
-                new FzDrpColumnBase()
+                new TorvoDexColumnBase()
                 {
                     DataField="assist7",
                     ColumnName="assist7",
                     IsVisible = false,
                     ColumnType = typeof(TextColumn).ToString()
                 },
-                new FzDrpColumnBase()
+                new TorvoDexColumnBase()
                 {
                     DataField="assist8",
                     ColumnName="assist8",
                     IsVisible = false,
                     ColumnType = typeof(TextColumn).ToString()
                 },
-                new FzDrpColumnBase()
+                new TorvoDexColumnBase()
                 {
                     Caption = "折扣档次",
                     ColumnName = "zkd",
                     IsVisible = true,
                     ColumnType = typeof(Column).ToString(),
-                    Children = new List<FzDrpColumnBase>()
+                    Children = new List<TorvoDexColumnBase>()
                     {
-                        new FzDrpColumnBase()
+                        new TorvoDexColumnBase()
                         {
                             // qty uses the quantity rounding; total and mle both use the amount
                             // rounding, with TypeName "total".
@@ -292,7 +293,7 @@ namespace CarpaClient.Report
                             IsVisible = true,
                             ColumnType = typeof(XWNumberColumn).ToString()
                         },
-                        new FzDrpColumnBase()
+                        new TorvoDexColumnBase()
                         {
                             Caption  = "销售金额",
                             DataField = "total",
@@ -301,7 +302,7 @@ namespace CarpaClient.Report
                             IsVisible = true,
                             ColumnType = typeof(XWNumberColumn).ToString()
                         },
-                        new FzDrpColumnBase()
+                        new TorvoDexColumnBase()
                         {
                             Caption  = "毛利额",
                             DataField = "mle",

@@ -100,55 +100,55 @@ namespace CarpaClient.Report
 
         protected override void InitRptGridColumns(XWGrid grid)
         {
-            var sourceDict = new List<FzDrpColumnBase>() { 
-                new FzDrpColumnBase{ TypeName = "btype", DataField = "btypeid", DisplayFields = "busercode,bfullname", DisplayCaptions = "主供应商编号,主供应商名称", ColumnName = "btypeid", IsVisible = true, ColumnType = typeof(XWBaseInfoColumn).ToString() }, 
+            var sourceDict = new List<TorvoDexColumnBase>() { 
+                new TorvoDexColumnBase{ TypeName = "btype", DataField = "btypeid", DisplayFields = "busercode,bfullname", DisplayCaptions = "主供应商编号,主供应商名称", ColumnName = "btypeid", IsVisible = true, ColumnType = typeof(XWBaseInfoColumn).ToString() }, 
 
-               new FzDrpColumnBase{ TypeName="bctype",DataField="branchid", DisplayFields="bcusercode,bcfullname", ColumnName="bctype", IsVisible = true ,ColumnType=typeof(XWBaseInfoColumn).ToString()}, 
+               new TorvoDexColumnBase{ TypeName="bctype",DataField="branchid", DisplayFields="bcusercode,bcfullname", ColumnName="bctype", IsVisible = true ,ColumnType=typeof(XWBaseInfoColumn).ToString()}, 
 
-               new FzDrpColumnBase{ TypeName="ptype",DataField="ptypeid1", DisplayCaptions="商品类别1编号,商品类别1名称",DisplayFields="pusercode,pfullname", ColumnName="ptypeid1", IsVisible = true,ColumnType=typeof(XWBaseInfoColumn).ToString() }, 
-               new FzDrpColumnBase{ TypeName="ptype",DataField="ptypeid2", DisplayCaptions="商品类别2编号,商品类别2名称",DisplayFields="pusercode,pfullname", ColumnName="ptypeid2", IsVisible =true ,ColumnType=typeof(XWBaseInfoColumn).ToString()}, 
-               new FzDrpColumnBase{ TypeName="ptype",DataField="ptypeid3", DisplayCaptions="商品类别3编号,商品类别3名称",DisplayFields="pusercode,pfullname", ColumnName="ptypeid3", IsVisible = true,ColumnType=typeof(XWBaseInfoColumn).ToString() }, 
-               new FzDrpColumnBase{ TypeName="ptype",DataField="ptypeid", DisplayFields="pusercode,pfullname", ColumnName="ptype", IsVisible = true ,ColumnType=typeof(XWBaseInfoColumn).ToString()}, 
-               new FzDrpColumnBase{ TypeName="pctype",DataField="colorid",DisplayFields="pcusercode,pcfullname", ColumnName="colorid", IsVisible = true ,ColumnType=typeof(XWBaseInfoColumn).ToString()}, 
-               new FzDrpColumnBase{ TypeName="pstype",DataField="sizeid", DisplayFields="psusercode,psfullname", ColumnName="sizeid", IsVisible = true ,ColumnType=typeof(XWBaseInfoColumn).ToString()}, 
+               new TorvoDexColumnBase{ TypeName="ptype",DataField="ptypeid1", DisplayCaptions="商品类别1编号,商品类别1名称",DisplayFields="pusercode,pfullname", ColumnName="ptypeid1", IsVisible = true,ColumnType=typeof(XWBaseInfoColumn).ToString() }, 
+               new TorvoDexColumnBase{ TypeName="ptype",DataField="ptypeid2", DisplayCaptions="商品类别2编号,商品类别2名称",DisplayFields="pusercode,pfullname", ColumnName="ptypeid2", IsVisible =true ,ColumnType=typeof(XWBaseInfoColumn).ToString()}, 
+               new TorvoDexColumnBase{ TypeName="ptype",DataField="ptypeid3", DisplayCaptions="商品类别3编号,商品类别3名称",DisplayFields="pusercode,pfullname", ColumnName="ptypeid3", IsVisible = true,ColumnType=typeof(XWBaseInfoColumn).ToString() }, 
+               new TorvoDexColumnBase{ TypeName="ptype",DataField="ptypeid", DisplayFields="pusercode,pfullname", ColumnName="ptype", IsVisible = true ,ColumnType=typeof(XWBaseInfoColumn).ToString()}, 
+               new TorvoDexColumnBase{ TypeName="pctype",DataField="colorid",DisplayFields="pcusercode,pcfullname", ColumnName="colorid", IsVisible = true ,ColumnType=typeof(XWBaseInfoColumn).ToString()}, 
+               new TorvoDexColumnBase{ TypeName="pstype",DataField="sizeid", DisplayFields="psusercode,psfullname", ColumnName="sizeid", IsVisible = true ,ColumnType=typeof(XWBaseInfoColumn).ToString()}, 
                // assist
-               new FzDrpColumnBase{ DataField = "assist1", ColumnName = "assist1", IsVisible = false, ColumnType = typeof(TextColumn).ToString() },
-               new FzDrpColumnBase{ DataField = "assist2", ColumnName = "assist2", IsVisible = false, ColumnType = typeof(TextColumn).ToString() },
-               new FzDrpColumnBase{ DataField = "assist3", ColumnName = "assist3", IsVisible = false, ColumnType = typeof(TextColumn).ToString() },
-               new FzDrpColumnBase{ DataField = "assist4", ColumnName = "assist4", IsVisible = false, ColumnType = typeof(TextColumn).ToString() },
-               new FzDrpColumnBase{ DataField = "assist5", ColumnName = "assist5", IsVisible = false, ColumnType = typeof(TextColumn).ToString() },
-               new FzDrpColumnBase{ DataField = "assist6", ColumnName = "assist6", IsVisible = false, ColumnType = typeof(TextColumn).ToString() },
-               new FzDrpColumnBase{ DataField = "assist7", ColumnName = "assist7", IsVisible = false, ColumnType = typeof(TextColumn).ToString() },
-               new FzDrpColumnBase{ DataField = "assist8", ColumnName = "assist8", IsVisible = false, ColumnType = typeof(TextColumn).ToString() },
+               new TorvoDexColumnBase{ DataField = "assist1", ColumnName = "assist1", IsVisible = false, ColumnType = typeof(TextColumn).ToString() },
+               new TorvoDexColumnBase{ DataField = "assist2", ColumnName = "assist2", IsVisible = false, ColumnType = typeof(TextColumn).ToString() },
+               new TorvoDexColumnBase{ DataField = "assist3", ColumnName = "assist3", IsVisible = false, ColumnType = typeof(TextColumn).ToString() },
+               new TorvoDexColumnBase{ DataField = "assist4", ColumnName = "assist4", IsVisible = false, ColumnType = typeof(TextColumn).ToString() },
+               new TorvoDexColumnBase{ DataField = "assist5", ColumnName = "assist5", IsVisible = false, ColumnType = typeof(TextColumn).ToString() },
+               new TorvoDexColumnBase{ DataField = "assist6", ColumnName = "assist6", IsVisible = false, ColumnType = typeof(TextColumn).ToString() },
+               new TorvoDexColumnBase{ DataField = "assist7", ColumnName = "assist7", IsVisible = false, ColumnType = typeof(TextColumn).ToString() },
+               new TorvoDexColumnBase{ DataField = "assist8", ColumnName = "assist8", IsVisible = false, ColumnType = typeof(TextColumn).ToString() },
                
-            new FzDrpColumnBase{ Caption = "进货", ColumnName = "JH", IsVisible = true ,ColumnType=typeof(Column).ToString() , Children = new List<FzDrpColumnBase>{
-               new FzDrpColumnBase{ Caption = "采购进货", ColumnName = "CGJH", IsVisible = true ,ColumnType=typeof(Column).ToString() , Children = new List<FzDrpColumnBase>{
-                       new FzDrpColumnBase{ Caption="数量",DataField="cgjhqty",TypeName="qty",RoundMode = AppUtils.DataDigits.Digits_QtyRound,IsVisible = true ,ColumnType=typeof(XWNumberColumn).ToString()}, 
-                       new FzDrpColumnBase{ Caption="参考金额",DataField="cgjhtotal",TypeName="total",RoundMode = AppUtils.DataDigits.Digits_QtyRound ,IsVisible = true ,ColumnType=typeof(XWNumberColumn).ToString()}, 
+            new TorvoDexColumnBase{ Caption = "进货", ColumnName = "JH", IsVisible = true ,ColumnType=typeof(Column).ToString() , Children = new List<TorvoDexColumnBase>{
+               new TorvoDexColumnBase{ Caption = "采购进货", ColumnName = "CGJH", IsVisible = true ,ColumnType=typeof(Column).ToString() , Children = new List<TorvoDexColumnBase>{
+                       new TorvoDexColumnBase{ Caption="数量",DataField="cgjhqty",TypeName="qty",RoundMode = AppUtils.DataDigits.Digits_QtyRound,IsVisible = true ,ColumnType=typeof(XWNumberColumn).ToString()}, 
+                       new TorvoDexColumnBase{ Caption="参考金额",DataField="cgjhtotal",TypeName="total",RoundMode = AppUtils.DataDigits.Digits_QtyRound ,IsVisible = true ,ColumnType=typeof(XWNumberColumn).ToString()}, 
                     }
                 },
 
-                new FzDrpColumnBase{ Caption = "配货进货", ColumnName = "PHJH", IsVisible = true ,ColumnType=typeof(Column).ToString() , Children = new List<FzDrpColumnBase>{
-                       new FzDrpColumnBase{ Caption="数量",DataField="phjhqty",TypeName="qty",RoundMode = AppUtils.DataDigits.Digits_QtyRound,IsVisible = true ,ColumnType=typeof(XWNumberColumn).ToString()}, 
-                       new FzDrpColumnBase{ Caption="参考金额",DataField="phjhtotal",TypeName="total",RoundMode = AppUtils.DataDigits.Digits_QtyRound ,IsVisible = true ,ColumnType=typeof(XWNumberColumn).ToString()}, 
+                new TorvoDexColumnBase{ Caption = "配货进货", ColumnName = "PHJH", IsVisible = true ,ColumnType=typeof(Column).ToString() , Children = new List<TorvoDexColumnBase>{
+                       new TorvoDexColumnBase{ Caption="数量",DataField="phjhqty",TypeName="qty",RoundMode = AppUtils.DataDigits.Digits_QtyRound,IsVisible = true ,ColumnType=typeof(XWNumberColumn).ToString()}, 
+                       new TorvoDexColumnBase{ Caption="参考金额",DataField="phjhtotal",TypeName="total",RoundMode = AppUtils.DataDigits.Digits_QtyRound ,IsVisible = true ,ColumnType=typeof(XWNumberColumn).ToString()}, 
                     }
                 },
             
-                new FzDrpColumnBase{ Caption = "调配进货", ColumnName = "DPJH", IsVisible = true ,ColumnType=typeof(Column).ToString() , Children = new List<FzDrpColumnBase>{
-                       new FzDrpColumnBase{ Caption="数量",DataField="dpjhqty",TypeName="qty",RoundMode = AppUtils.DataDigits.Digits_QtyRound,IsVisible = true ,ColumnType=typeof(XWNumberColumn).ToString()}, 
-                       new FzDrpColumnBase{ Caption="参考金额",DataField="dpjhtotal",TypeName="total",RoundMode = AppUtils.DataDigits.Digits_QtyRound ,IsVisible = true ,ColumnType=typeof(XWNumberColumn).ToString()}, 
+                new TorvoDexColumnBase{ Caption = "调配进货", ColumnName = "DPJH", IsVisible = true ,ColumnType=typeof(Column).ToString() , Children = new List<TorvoDexColumnBase>{
+                       new TorvoDexColumnBase{ Caption="数量",DataField="dpjhqty",TypeName="qty",RoundMode = AppUtils.DataDigits.Digits_QtyRound,IsVisible = true ,ColumnType=typeof(XWNumberColumn).ToString()}, 
+                       new TorvoDexColumnBase{ Caption="参考金额",DataField="dpjhtotal",TypeName="total",RoundMode = AppUtils.DataDigits.Digits_QtyRound ,IsVisible = true ,ColumnType=typeof(XWNumberColumn).ToString()}, 
                     }
                 },
             
-                new FzDrpColumnBase{ Caption = "退货进货", ColumnName = "THJH", IsVisible = true ,ColumnType=typeof(Column).ToString() , Children = new List<FzDrpColumnBase>{
-                       new FzDrpColumnBase{ Caption="数量",DataField="thjhqty",TypeName="qty",RoundMode = AppUtils.DataDigits.Digits_QtyRound,IsVisible = true ,ColumnType=typeof(XWNumberColumn).ToString()}, 
-                       new FzDrpColumnBase{ Caption="参考金额",DataField="thjhtotal",TypeName="total",RoundMode = AppUtils.DataDigits.Digits_QtyRound ,IsVisible = true ,ColumnType=typeof(XWNumberColumn).ToString()}, 
+                new TorvoDexColumnBase{ Caption = "退货进货", ColumnName = "THJH", IsVisible = true ,ColumnType=typeof(Column).ToString() , Children = new List<TorvoDexColumnBase>{
+                       new TorvoDexColumnBase{ Caption="数量",DataField="thjhqty",TypeName="qty",RoundMode = AppUtils.DataDigits.Digits_QtyRound,IsVisible = true ,ColumnType=typeof(XWNumberColumn).ToString()}, 
+                       new TorvoDexColumnBase{ Caption="参考金额",DataField="thjhtotal",TypeName="total",RoundMode = AppUtils.DataDigits.Digits_QtyRound ,IsVisible = true ,ColumnType=typeof(XWNumberColumn).ToString()}, 
                     }
                 },
 
-                new FzDrpColumnBase{ Caption = "进货合计", ColumnName = "JHHJ", IsVisible = true ,ColumnType=typeof(Column).ToString() , Children = new List<FzDrpColumnBase>{
-                       new FzDrpColumnBase{ Caption="数量",DataField="jhhjqty",TypeName="qty",RoundMode = AppUtils.DataDigits.Digits_QtyRound,IsVisible = true ,ColumnType=typeof(XWNumberColumn).ToString()}, 
-                       new FzDrpColumnBase{ Caption="参考金额",DataField="jhhjtotal",TypeName="total",RoundMode = AppUtils.DataDigits.Digits_QtyRound ,IsVisible = true ,ColumnType=typeof(XWNumberColumn).ToString()}, 
+                new TorvoDexColumnBase{ Caption = "进货合计", ColumnName = "JHHJ", IsVisible = true ,ColumnType=typeof(Column).ToString() , Children = new List<TorvoDexColumnBase>{
+                       new TorvoDexColumnBase{ Caption="数量",DataField="jhhjqty",TypeName="qty",RoundMode = AppUtils.DataDigits.Digits_QtyRound,IsVisible = true ,ColumnType=typeof(XWNumberColumn).ToString()}, 
+                       new TorvoDexColumnBase{ Caption="参考金额",DataField="jhhjtotal",TypeName="total",RoundMode = AppUtils.DataDigits.Digits_QtyRound ,IsVisible = true ,ColumnType=typeof(XWNumberColumn).ToString()}, 
                     }
                 },
             
@@ -156,38 +156,38 @@ namespace CarpaClient.Report
                }},
 
 
-               new FzDrpColumnBase{ Caption = "销售", ColumnName = "XS", IsVisible = true ,ColumnType=typeof(Column).ToString() , Children = new List<FzDrpColumnBase>{
-               new FzDrpColumnBase{ Caption = "零售", ColumnName = "LS", IsVisible = true ,ColumnType=typeof(Column).ToString() , Children = new List<FzDrpColumnBase>{
-                       new FzDrpColumnBase{ Caption="数量",DataField="lsqty",TypeName="qty",RoundMode = AppUtils.DataDigits.Digits_QtyRound,IsVisible = true ,ColumnType=typeof(XWNumberColumn).ToString()}, 
-                       new FzDrpColumnBase{ Caption="参考金额",DataField="lstotal",TypeName="total",RoundMode = AppUtils.DataDigits.Digits_QtyRound ,IsVisible = true ,ColumnType=typeof(XWNumberColumn).ToString()}, 
+               new TorvoDexColumnBase{ Caption = "销售", ColumnName = "XS", IsVisible = true ,ColumnType=typeof(Column).ToString() , Children = new List<TorvoDexColumnBase>{
+               new TorvoDexColumnBase{ Caption = "零售", ColumnName = "LS", IsVisible = true ,ColumnType=typeof(Column).ToString() , Children = new List<TorvoDexColumnBase>{
+                       new TorvoDexColumnBase{ Caption="数量",DataField="lsqty",TypeName="qty",RoundMode = AppUtils.DataDigits.Digits_QtyRound,IsVisible = true ,ColumnType=typeof(XWNumberColumn).ToString()}, 
+                       new TorvoDexColumnBase{ Caption="参考金额",DataField="lstotal",TypeName="total",RoundMode = AppUtils.DataDigits.Digits_QtyRound ,IsVisible = true ,ColumnType=typeof(XWNumberColumn).ToString()}, 
                     }
                 },
 
-                new FzDrpColumnBase{ Caption = "批发销售", ColumnName = "PFXS", IsVisible = true ,ColumnType=typeof(Column).ToString() , Children = new List<FzDrpColumnBase>{
-                       new FzDrpColumnBase{ Caption="数量",DataField="pfxsqty",TypeName="qty",RoundMode = AppUtils.DataDigits.Digits_QtyRound,IsVisible = true ,ColumnType=typeof(XWNumberColumn).ToString()}, 
-                       new FzDrpColumnBase{ Caption="参考金额",DataField="pfxstotal",TypeName="total",RoundMode = AppUtils.DataDigits.Digits_QtyRound ,IsVisible = true ,ColumnType=typeof(XWNumberColumn).ToString()}, 
+                new TorvoDexColumnBase{ Caption = "批发销售", ColumnName = "PFXS", IsVisible = true ,ColumnType=typeof(Column).ToString() , Children = new List<TorvoDexColumnBase>{
+                       new TorvoDexColumnBase{ Caption="数量",DataField="pfxsqty",TypeName="qty",RoundMode = AppUtils.DataDigits.Digits_QtyRound,IsVisible = true ,ColumnType=typeof(XWNumberColumn).ToString()}, 
+                       new TorvoDexColumnBase{ Caption="参考金额",DataField="pfxstotal",TypeName="total",RoundMode = AppUtils.DataDigits.Digits_QtyRound ,IsVisible = true ,ColumnType=typeof(XWNumberColumn).ToString()}, 
                     }
                 },
             
-                new FzDrpColumnBase{ Caption = "加盟配货", ColumnName = "JMPH", IsVisible = true ,ColumnType=typeof(Column).ToString() , Children = new List<FzDrpColumnBase>{
-                       new FzDrpColumnBase{ Caption="数量",DataField="jmphqty",TypeName="qty",RoundMode = AppUtils.DataDigits.Digits_QtyRound,IsVisible = true ,ColumnType=typeof(XWNumberColumn).ToString()}, 
-                       new FzDrpColumnBase{ Caption="参考金额",DataField="jmphtotal",TypeName="total",RoundMode = AppUtils.DataDigits.Digits_QtyRound, IsVisible = true,ColumnType=typeof(XWNumberColumn).ToString()}, 
+                new TorvoDexColumnBase{ Caption = "加盟配货", ColumnName = "JMPH", IsVisible = true ,ColumnType=typeof(Column).ToString() , Children = new List<TorvoDexColumnBase>{
+                       new TorvoDexColumnBase{ Caption="数量",DataField="jmphqty",TypeName="qty",RoundMode = AppUtils.DataDigits.Digits_QtyRound,IsVisible = true ,ColumnType=typeof(XWNumberColumn).ToString()}, 
+                       new TorvoDexColumnBase{ Caption="参考金额",DataField="jmphtotal",TypeName="total",RoundMode = AppUtils.DataDigits.Digits_QtyRound, IsVisible = true,ColumnType=typeof(XWNumberColumn).ToString()}, 
                     }
                 },
             
-                new FzDrpColumnBase{ Caption = "销售合计", ColumnName = "XSHJ", IsVisible = true ,ColumnType=typeof(Column).ToString() , Children = new List<FzDrpColumnBase>{
-                       new FzDrpColumnBase{ Caption="数量",DataField="xshjqty",TypeName="qty",RoundMode = AppUtils.DataDigits.Digits_QtyRound,IsVisible = true ,ColumnType=typeof(XWNumberColumn).ToString()}, 
-                       new FzDrpColumnBase{ Caption="参考金额",DataField="xshjtotal",TypeName="total",RoundMode = AppUtils.DataDigits.Digits_QtyRound, IsVisible = true,ColumnType=typeof(XWNumberColumn).ToString()}, 
+                new TorvoDexColumnBase{ Caption = "销售合计", ColumnName = "XSHJ", IsVisible = true ,ColumnType=typeof(Column).ToString() , Children = new List<TorvoDexColumnBase>{
+                       new TorvoDexColumnBase{ Caption="数量",DataField="xshjqty",TypeName="qty",RoundMode = AppUtils.DataDigits.Digits_QtyRound,IsVisible = true ,ColumnType=typeof(XWNumberColumn).ToString()}, 
+                       new TorvoDexColumnBase{ Caption="参考金额",DataField="xshjtotal",TypeName="total",RoundMode = AppUtils.DataDigits.Digits_QtyRound, IsVisible = true,ColumnType=typeof(XWNumberColumn).ToString()}, 
                     }
                 },
             
                }},
 
-               new FzDrpColumnBase{ Caption = "库存", ColumnName = "KC", IsVisible = true ,ColumnType=typeof(Column).ToString() , Children = new List<FzDrpColumnBase>{
-                       new FzDrpColumnBase{ Caption="上期数量",DataField="kcsqqty",TypeName="qty",RoundMode = AppUtils.DataDigits.Digits_QtyRound,IsVisible = true ,ColumnType=typeof(XWNumberColumn).ToString()}, 
-                       new FzDrpColumnBase{ Caption="上期参考金额",DataField="kcsqtotal",TypeName="total",RoundMode = AppUtils.DataDigits.Digits_QtyRound ,IsVisible = true ,ColumnType=typeof(XWNumberColumn).ToString()}, 
-                       new FzDrpColumnBase{ Caption="本期数量",DataField="kcqty",TypeName="qty",RoundMode = AppUtils.DataDigits.Digits_QtyRound, IsVisible = true,ColumnType=typeof(XWNumberColumn).ToString()}, 
-                       new FzDrpColumnBase{ Caption="本期参考金额",DataField="kctotal",TypeName="total",RoundMode = AppUtils.DataDigits.Digits_QtyRound,IsVisible = true ,ColumnType=typeof(XWNumberColumn).ToString()}, 
+               new TorvoDexColumnBase{ Caption = "库存", ColumnName = "KC", IsVisible = true ,ColumnType=typeof(Column).ToString() , Children = new List<TorvoDexColumnBase>{
+                       new TorvoDexColumnBase{ Caption="上期数量",DataField="kcsqqty",TypeName="qty",RoundMode = AppUtils.DataDigits.Digits_QtyRound,IsVisible = true ,ColumnType=typeof(XWNumberColumn).ToString()}, 
+                       new TorvoDexColumnBase{ Caption="上期参考金额",DataField="kcsqtotal",TypeName="total",RoundMode = AppUtils.DataDigits.Digits_QtyRound ,IsVisible = true ,ColumnType=typeof(XWNumberColumn).ToString()}, 
+                       new TorvoDexColumnBase{ Caption="本期数量",DataField="kcqty",TypeName="qty",RoundMode = AppUtils.DataDigits.Digits_QtyRound, IsVisible = true,ColumnType=typeof(XWNumberColumn).ToString()}, 
+                       new TorvoDexColumnBase{ Caption="本期参考金额",DataField="kctotal",TypeName="total",RoundMode = AppUtils.DataDigits.Digits_QtyRound,IsVisible = true ,ColumnType=typeof(XWNumberColumn).ToString()}, 
                     }
                 },
                

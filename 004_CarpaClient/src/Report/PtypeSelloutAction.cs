@@ -86,34 +86,34 @@ namespace CarpaClient.Report {
 			if(ztList.Count==0) Galbenia.Windows.Common.MessageBox.Show("当前无默认帐套，请设置默认帐套");
 			// These fixed columns are registered once. Which of them show is decided each refresh
 			// by SetRptGridBeforeRefresh.
-			var columnCollection = new List<FzDrpColumnBase> {
-				   new FzDrpColumnBase{ TypeName="ptype", DataField="ptypeid1", DisplayCaptions="商品类别1编号,商品类别1名称",DisplayFields = "pusercode,pfullname",
+			var columnCollection = new List<TorvoDexColumnBase> {
+				   new TorvoDexColumnBase{ TypeName="ptype", DataField="ptypeid1", DisplayCaptions="商品类别1编号,商品类别1名称",DisplayFields = "pusercode,pfullname",
 					 ColumnName = "ptypeid1", IsVisible = true,ColumnType = typeof(XWBaseInfoColumn).ToString() },
-				   new FzDrpColumnBase{ TypeName="ptype", DataField="ptypeid2", DisplayCaptions="商品类别2编号,商品类别2名称",DisplayFields = "pusercode,pfullname",
+				   new TorvoDexColumnBase{ TypeName="ptype", DataField="ptypeid2", DisplayCaptions="商品类别2编号,商品类别2名称",DisplayFields = "pusercode,pfullname",
 					 ColumnName = "ptypeid2", IsVisible = true,ColumnType = typeof(XWBaseInfoColumn).ToString() },
-				   new FzDrpColumnBase{ TypeName="ptype", DataField="ptypeid3", DisplayCaptions="商品类别3编号,商品类别3名称",DisplayFields = "pusercode,pfullname",
+				   new TorvoDexColumnBase{ TypeName="ptype", DataField="ptypeid3", DisplayCaptions="商品类别3编号,商品类别3名称",DisplayFields = "pusercode,pfullname",
 					 ColumnName = "ptypeid3", IsVisible = true,ColumnType = typeof(XWBaseInfoColumn).ToString() },
-				   new FzDrpColumnBase{ TypeName="ptype", DataField="ptypeid", DisplayFields = "pusercode,pfullname",
+				   new TorvoDexColumnBase{ TypeName="ptype", DataField="ptypeid", DisplayFields = "pusercode,pfullname",
 					 ColumnName = "ptype", IsVisible = true,ColumnType = typeof(XWBaseInfoColumn).ToString() },
-				   new FzDrpColumnBase{ TypeName="pctype", DataField="colorid", DisplayFields = "pcusercode,pcfullname",
+				   new TorvoDexColumnBase{ TypeName="pctype", DataField="colorid", DisplayFields = "pcusercode,pcfullname",
 					 ColumnName = "colorid", IsVisible = true,ColumnType = typeof(XWBaseInfoColumn).ToString() },
-				   new FzDrpColumnBase{ TypeName="pstype", DataField="sizeid", DisplayFields = "psusercode,psfullname",
+				   new TorvoDexColumnBase{ TypeName="pstype", DataField="sizeid", DisplayFields = "psusercode,psfullname",
 					 ColumnName = "sizeid", IsVisible = true,ColumnType = typeof(XWBaseInfoColumn).ToString() },
-				   new FzDrpColumnBase{ TypeName="ptype", DataField="assist1", DisplayFields = "assist1",
+				   new TorvoDexColumnBase{ TypeName="ptype", DataField="assist1", DisplayFields = "assist1",
 					 ColumnName = "assist1", IsVisible = true,ColumnType = typeof(XWBaseInfoColumn).ToString() },
-				   new FzDrpColumnBase{ TypeName="ptype", DataField="assist2", DisplayFields = "assist2",
+				   new TorvoDexColumnBase{ TypeName="ptype", DataField="assist2", DisplayFields = "assist2",
 					 ColumnName = "assist2", IsVisible = true,ColumnType = typeof(XWBaseInfoColumn).ToString() },
-				   new FzDrpColumnBase{ TypeName="ptype", DataField="assist3", DisplayFields = "assist3",
+				   new TorvoDexColumnBase{ TypeName="ptype", DataField="assist3", DisplayFields = "assist3",
 					 ColumnName = "assist3", IsVisible = true,ColumnType = typeof(XWBaseInfoColumn).ToString() },
-				   new FzDrpColumnBase{ TypeName="ptype", DataField="assist4", DisplayFields = "assist4",
+				   new TorvoDexColumnBase{ TypeName="ptype", DataField="assist4", DisplayFields = "assist4",
 					 ColumnName = "assist4", IsVisible = true,ColumnType = typeof(XWBaseInfoColumn).ToString() },
-				   new FzDrpColumnBase{ TypeName="ptype", DataField="assist5", DisplayFields = "assist5",
+				   new TorvoDexColumnBase{ TypeName="ptype", DataField="assist5", DisplayFields = "assist5",
 					 ColumnName = "assist5", IsVisible = true,ColumnType = typeof(XWBaseInfoColumn).ToString() },
-				   new FzDrpColumnBase{ TypeName="ptype", DataField="assist6", DisplayFields = "assist6",
+				   new TorvoDexColumnBase{ TypeName="ptype", DataField="assist6", DisplayFields = "assist6",
 					 ColumnName = "assist6", IsVisible = true,ColumnType = typeof(XWBaseInfoColumn).ToString() },
-				   new FzDrpColumnBase{ TypeName="ptype", DataField="assist7", DisplayFields = "assist7",
+				   new TorvoDexColumnBase{ TypeName="ptype", DataField="assist7", DisplayFields = "assist7",
 					 ColumnName = "assist7", IsVisible = true,ColumnType = typeof(XWBaseInfoColumn).ToString() },
-				   new FzDrpColumnBase{ TypeName="ptype", DataField="assist8", DisplayFields = "assist8",
+				   new TorvoDexColumnBase{ TypeName="ptype", DataField="assist8", DisplayFields = "assist8",
 					 ColumnName = "assist8", IsVisible = true,ColumnType = typeof(XWBaseInfoColumn).ToString() }
 			
 			};
@@ -121,17 +121,17 @@ namespace CarpaClient.Report {
 			// must use the same order and suffix, e.g. "saleqty0" and "total0" for the first set.
 			for (int k = 0; k < ztList.Count; k++) {
 				IHashObject item = (IHashObject)ztList[k];
-				var ztColumn = new FzDrpColumnBase {
+				var ztColumn = new TorvoDexColumnBase {
 					Caption = item.GetValue<string>("projztname"),
 					ColumnName = item.GetValue<string>("projztname"),
 					IsVisible = true,
 					ColumnType = typeof(Galbenia.Windows.Controls.Column).ToString(),
-					Children = new List<FzDrpColumnBase> { 
-						 new FzDrpColumnBase{ Caption="销售数量", DataField="saleqty"+k.ToString(), DecimalScale=AppUtils.Pub_Qty, RoundMode=AppUtils.DataDigits.Digits_QtyRound,IsVisible = true,ColumnType = typeof(NumberColumn).ToString() },
-						 new FzDrpColumnBase{ Caption="数量占比", DataField="percentquantity"+k.ToString(), DecimalScale=AppUtils.Pub_Qty, RoundMode=AppUtils.DataDigits.Digits_QtyRound, IsVisible = true,ColumnType = typeof(NumberColumn).ToString() },
-						 new FzDrpColumnBase{ Caption="均价", DataField="saleprice"+k.ToString(), DecimalScale=AppUtils.Pub_Qty, RoundMode=AppUtils.DataDigits.Digits_QtyRound, IsVisible = true,ColumnType = typeof(NumberColumn).ToString() },
-						 new FzDrpColumnBase{ Caption="金额", DataField="total"+k.ToString(), DecimalScale=AppUtils.Pub_Qty, RoundMode=AppUtils.DataDigits.Digits_QtyRound, IsVisible = true,ColumnType = typeof(NumberColumn).ToString() },
-						 new FzDrpColumnBase{ Caption="金额占比", DataField="percentttl"+k.ToString(), DecimalScale=AppUtils.Pub_Qty, RoundMode=AppUtils.DataDigits.Digits_QtyRound, IsVisible = true,ColumnType = typeof(NumberColumn).ToString() }
+					Children = new List<TorvoDexColumnBase> { 
+						 new TorvoDexColumnBase{ Caption="销售数量", DataField="saleqty"+k.ToString(), DecimalScale=AppUtils.Pub_Qty, RoundMode=AppUtils.DataDigits.Digits_QtyRound,IsVisible = true,ColumnType = typeof(NumberColumn).ToString() },
+						 new TorvoDexColumnBase{ Caption="数量占比", DataField="percentquantity"+k.ToString(), DecimalScale=AppUtils.Pub_Qty, RoundMode=AppUtils.DataDigits.Digits_QtyRound, IsVisible = true,ColumnType = typeof(NumberColumn).ToString() },
+						 new TorvoDexColumnBase{ Caption="均价", DataField="saleprice"+k.ToString(), DecimalScale=AppUtils.Pub_Qty, RoundMode=AppUtils.DataDigits.Digits_QtyRound, IsVisible = true,ColumnType = typeof(NumberColumn).ToString() },
+						 new TorvoDexColumnBase{ Caption="金额", DataField="total"+k.ToString(), DecimalScale=AppUtils.Pub_Qty, RoundMode=AppUtils.DataDigits.Digits_QtyRound, IsVisible = true,ColumnType = typeof(NumberColumn).ToString() },
+						 new TorvoDexColumnBase{ Caption="金额占比", DataField="percentttl"+k.ToString(), DecimalScale=AppUtils.Pub_Qty, RoundMode=AppUtils.DataDigits.Digits_QtyRound, IsVisible = true,ColumnType = typeof(NumberColumn).ToString() }
 				}};
 				columnCollection.Add(ztColumn);
 			}

@@ -78,9 +78,9 @@ namespace CarpaClient.Report
 
         protected override void InitRptGridColumns(XWGrid grid)
         {
-            IList cs = new List<FzDrpColumnBase>()
+            IList cs = new List<TorvoDexColumnBase>()
                            {
-                               new FzDrpColumnBase()
+                               new TorvoDexColumnBase()
                                    {
                                        TypeName = "ptype",
                                        DataField = "ptypeid1",
@@ -90,7 +90,7 @@ namespace CarpaClient.Report
                                        IsVisible = true,
                                        ColumnType = typeof (XWBaseInfoColumn).ToString()
                                    },
-                               new FzDrpColumnBase()
+                               new TorvoDexColumnBase()
                                    {
                                        TypeName = "ptype",
                                        DataField = "ptypeid2",
@@ -100,7 +100,7 @@ namespace CarpaClient.Report
                                        IsVisible = true,
                                        ColumnType = typeof (XWBaseInfoColumn).ToString()
                                    },
-                               new FzDrpColumnBase()
+                               new TorvoDexColumnBase()
                                    {
                                        TypeName = "ptype",
                                        DataField = "ptypeid3",
@@ -110,7 +110,7 @@ namespace CarpaClient.Report
                                        IsVisible = true,
                                        ColumnType = typeof (XWBaseInfoColumn).ToString()
                                    },
-                               new FzDrpColumnBase()
+                               new TorvoDexColumnBase()
                                    {
                                        TypeName = "ptype",
                                        DataField = "ptypeid",
@@ -119,7 +119,7 @@ namespace CarpaClient.Report
                                        IsVisible = true,
                                        ColumnType = typeof (XWBaseInfoColumn).ToString()
                                    },
-                               new FzDrpColumnBase()
+                               new TorvoDexColumnBase()
                                    {
                                     TypeName = "pctype",
                                     DataField = "colorid",
@@ -128,7 +128,7 @@ namespace CarpaClient.Report
                                     IsVisible = true,
                                     ColumnType = typeof (XWBaseInfoColumn).ToString()
                                    },
-                               new FzDrpColumnBase()
+                               new TorvoDexColumnBase()
                                    {
                                        TypeName = "pstype",
                                        DataField = "sizeid",
@@ -137,56 +137,56 @@ namespace CarpaClient.Report
                                        IsVisible = true,
                                        ColumnType = typeof (XWBaseInfoColumn).ToString()
                                    },
-                               new FzDrpColumnBase()
+                               new TorvoDexColumnBase()
                                {
                                    DataField = "assist1",
                                    ColumnName = "assist1",
                                    IsVisible = false,
                                    ColumnType = typeof(TextColumn).ToString()
                                },
-                               new FzDrpColumnBase()
+                               new TorvoDexColumnBase()
                                {
                                    DataField = "assist2",
                                    ColumnName = "assist2",
                                    IsVisible = false,
                                    ColumnType = typeof(TextColumn).ToString()
                                } ,
-                               new FzDrpColumnBase()
+                               new TorvoDexColumnBase()
                                {
                                    DataField = "assist3",
                                    ColumnName = "assist3",
                                    IsVisible = false,
                                    ColumnType = typeof(TextColumn).ToString()
                                },
-                               new FzDrpColumnBase()
+                               new TorvoDexColumnBase()
                                {
                                    DataField = "assist4",
                                    ColumnName = "assist4",
                                    IsVisible = false,
                                    ColumnType = typeof(TextColumn).ToString()
                                } ,
-                               new FzDrpColumnBase()
+                               new TorvoDexColumnBase()
                                {
                                    DataField = "assist5",
                                    ColumnName = "assist5",
                                    IsVisible = false,
                                    ColumnType = typeof(TextColumn).ToString()
                                } ,
-                               new FzDrpColumnBase()
+                               new TorvoDexColumnBase()
                                {
                                    DataField = "assist6",
                                    ColumnName = "assist6",
                                    IsVisible = false,
                                    ColumnType = typeof(TextColumn).ToString()
                                },
-                               new FzDrpColumnBase()
+                               new TorvoDexColumnBase()
                                {
                                    DataField = "assist7",
                                    ColumnName = "assist7",
                                    IsVisible = false,
                                    ColumnType = typeof(TextColumn).ToString()
                                } ,
-                               new FzDrpColumnBase()
+                               new TorvoDexColumnBase()
                                {
                                    DataField = "assist8",
                                    ColumnName = "assist8",
@@ -194,15 +194,15 @@ namespace CarpaClient.Report
                                    ColumnType = typeof(TextColumn).ToString()
                                },
                                #region 报表自定义分组栏
-                               new FzDrpColumnBase()
+                               new TorvoDexColumnBase()
                                {
                                    Caption = "零售",
                                    ColumnName = "ls",
                                    IsVisible = true,
                                    ColumnType = typeof(Column).ToString(),
-                                   Children = new List<FzDrpColumnBase>()
+                                   Children = new List<TorvoDexColumnBase>()
                                    {
-                                       new FzDrpColumnBase()
+                                       new TorvoDexColumnBase()
                                            {
                                                Caption = "零售数量",
                                                TypeName = "qty",
@@ -211,7 +211,7 @@ namespace CarpaClient.Report
                                                IsVisible = true,
                                                ColumnType = typeof (XWNumberColumn).ToString()
                                            },                                       
-                                       new FzDrpColumnBase()
+                                       new TorvoDexColumnBase()
                                            {
                                                Caption = "零售退货",
                                                TypeName = "qty",
@@ -220,7 +220,7 @@ namespace CarpaClient.Report
                                                IsVisible = true,
                                                ColumnType = typeof (XWNumberColumn).ToString()
                                            },
-                                       new FzDrpColumnBase()
+                                       new TorvoDexColumnBase()
                                            {
                                                Caption = "实际零售",
                                                TypeName = "qty",
@@ -232,15 +232,15 @@ namespace CarpaClient.Report
 
                                    }
                                },
-                               new FzDrpColumnBase()
+                               new TorvoDexColumnBase()
                                {
                                    Caption = "销售",
                                    ColumnName = "xs",
                                    IsVisible = true,
                                    ColumnType = typeof(Column).ToString(),
-                                   Children = new List<FzDrpColumnBase>()
+                                   Children = new List<TorvoDexColumnBase>()
                                    {
-                                       new FzDrpColumnBase()
+                                       new TorvoDexColumnBase()
                                            {
                                                Caption = "销售数量",
                                                TypeName = "qty",
@@ -249,7 +249,7 @@ namespace CarpaClient.Report
                                                IsVisible = true,
                                                ColumnType = typeof (XWNumberColumn).ToString()
                                            },
-                                       new FzDrpColumnBase()
+                                       new TorvoDexColumnBase()
                                            {
                                                Caption = "销售退货",
                                                TypeName = "qty",
@@ -258,7 +258,7 @@ namespace CarpaClient.Report
                                                IsVisible = true,
                                                ColumnType = typeof (XWNumberColumn).ToString()
                                            },
-                                           new FzDrpColumnBase()
+                                           new TorvoDexColumnBase()
                                            {
                                                Caption = "实际销售",
                                                TypeName = "qty",
@@ -269,15 +269,15 @@ namespace CarpaClient.Report
                                            }
                                    }
                                },
-                               new FzDrpColumnBase()
+                               new TorvoDexColumnBase()
                                {
                                    Caption = "加盟配货",
                                    ColumnName = "jmph",
                                    IsVisible = true,
                                    ColumnType = typeof(Column).ToString(),
-                                   Children = new List<FzDrpColumnBase>()
+                                   Children = new List<TorvoDexColumnBase>()
                                    {
-                                       new FzDrpColumnBase()
+                                       new TorvoDexColumnBase()
                                            {
                                                Caption = "配货数量",
                                                TypeName = "qty",
@@ -286,7 +286,7 @@ namespace CarpaClient.Report
                                                IsVisible = true,
                                                ColumnType = typeof (XWNumberColumn).ToString()
                                            },
-                                       new FzDrpColumnBase()
+                                       new TorvoDexColumnBase()
                                            {
                                                Caption = "退货数量",
                                                TypeName = "qty",
@@ -295,7 +295,7 @@ namespace CarpaClient.Report
                                                IsVisible = true,
                                                ColumnType = typeof (XWNumberColumn).ToString()
                                            },
-                                       new FzDrpColumnBase()
+                                       new TorvoDexColumnBase()
                                            {
                                                Caption = "实际配货",
                                                TypeName = "qty",
@@ -306,7 +306,7 @@ namespace CarpaClient.Report
                                            }
                                    }
                                },
-                               new FzDrpColumnBase()
+                               new TorvoDexColumnBase()
                                {
                                    Caption = "实际出库",
                                    TypeName = "qty",
@@ -316,16 +316,16 @@ namespace CarpaClient.Report
                                    ColumnType = typeof (XWNumberColumn).ToString()
                                
                                    },                     
-                               new FzDrpColumnBase()
+                               new TorvoDexColumnBase()
                                {
                                    Caption = "采购",
                                    ColumnName = "cg",
                                    IsVisible = true,
                                    ColumnType = typeof(Column).ToString(),
-                                   Children = new List<FzDrpColumnBase>()
+                                   Children = new List<TorvoDexColumnBase>()
                                    {
 
-                                       new FzDrpColumnBase()
+                                       new TorvoDexColumnBase()
                                            {
                                                Caption = "采购数量",
                                                TypeName = "qty",
@@ -334,7 +334,7 @@ namespace CarpaClient.Report
                                                IsVisible = true,
                                                ColumnType = typeof (XWNumberColumn).ToString()
                                            },
-                                       new FzDrpColumnBase()
+                                       new TorvoDexColumnBase()
                                            {
                                                Caption = "采购退货",
                                                TypeName = "qty",
@@ -345,7 +345,7 @@ namespace CarpaClient.Report
                                            }
                                    }
                                },
-                                new FzDrpColumnBase()
+                                new TorvoDexColumnBase()
                                    {
                                        Caption = "实际入库",
                                        TypeName = "qty",
@@ -355,7 +355,7 @@ namespace CarpaClient.Report
                                        ColumnType = typeof (XWNumberColumn).ToString()
                                    
                                    },
-                               new FzDrpColumnBase()
+                               new TorvoDexColumnBase()
                                    {
                                        Caption = "售罄率%",
                                        DataField = "sqlpercent",

@@ -18,6 +18,7 @@ using DalreMex.SysUtils;
 using Button = Galbenia.Windows.Controls.Button;
 using CheckBox = Galbenia.Windows.Controls.CheckBox;
 using Control = System.Windows.Controls.Control;
+using DataGrid = Galbenia.Windows.Controls.DataGrid;
 
 namespace CarpaClient.Report
 {
@@ -260,35 +261,35 @@ namespace CarpaClient.Report
         /// </summary>
         protected override void InitRptGridColumns(Galbenia.Windows.Controls.XWGrid grid)
         {
-            List<FzDrpColumnBase> columns = new List<FzDrpColumnBase>()
+            List<TorvoDexColumnBase> columns = new List<TorvoDexColumnBase>()
         {
-                new FzDrpColumnBase(){TypeName="btype",DataField="btypeid", DisplayCaptions = "供应商", DisplayFields="bfullname", ColumnName="btype", IsVisible=true,ColumnType=typeof(XWBaseInfoColumn).ToString()} ,
-                new FzDrpColumnBase(){TypeName="etype",DataField="etypeid", DisplayCaptions = "经手人", DisplayFields="efullname", ColumnName="etype", IsVisible=true,ColumnType=typeof(XWBaseInfoColumn).ToString()} ,
-                new FzDrpColumnBase(){TypeName="ptype",DataField="ptypeid1",DisplayCaptions = "商品类别1编号,商品类别1名称", DisplayFields="pusercode,pfullname",ColumnName = "ptypeid1",IsVisible = true,ColumnType = typeof(XWBaseInfoColumn).ToString()} ,
-                new FzDrpColumnBase(){TypeName="ptype",DataField="ptypeid2",DisplayCaptions = "商品类别2编号,商品类别2名称", DisplayFields="pusercode,pfullname",ColumnName = "ptypeid2",IsVisible = true,ColumnType = typeof(XWBaseInfoColumn).ToString()} ,
-                new FzDrpColumnBase(){TypeName="ptype",DataField="ptypeid3",DisplayCaptions = "商品类别3编号,商品类别3名称", DisplayFields="pusercode,pfullname",ColumnName = "ptypeid3",IsVisible = true,ColumnType = typeof(XWBaseInfoColumn).ToString()} ,
-                new FzDrpColumnBase(){TypeName="ptype",DataField="ptypeid",DisplayCaptions = "商品编号,商品名称", DisplayFields="pusercode,pfullname",ColumnName = "ptypeid",IsVisible = true,ColumnType = typeof(XWBaseInfoColumn).ToString()} ,
-                new FzDrpColumnBase(){TypeName="pctype",DataField="colorid", DisplayFields = "pcusercode,pcfullname",ColumnName="colorid", IsVisible=true,ColumnType=typeof(XWBaseInfoColumn).ToString()},
-                new FzDrpColumnBase(){TypeName="pstype",DataField="sizeid", DisplayFields = "psusercode,psfullname",ColumnName="sizeid", IsVisible=true,ColumnType=typeof(XWBaseInfoColumn).ToString()},
-                new FzDrpColumnBase(){DataField="assist1",ColumnName = "assist1",IsVisible = true,ColumnType = typeof(TextColumn).ToString()} ,
-                new FzDrpColumnBase(){DataField="assist2",ColumnName = "assist2",IsVisible = true,ColumnType = typeof(TextColumn).ToString()} ,
-                new FzDrpColumnBase(){DataField="assist3",ColumnName = "assist3",IsVisible = true,ColumnType = typeof(TextColumn).ToString()} ,
-                new FzDrpColumnBase(){DataField="assist4",ColumnName = "assist4",IsVisible = true,ColumnType = typeof(TextColumn).ToString()} ,
-                new FzDrpColumnBase(){DataField="assist5",ColumnName = "assist5",IsVisible = true,ColumnType = typeof(TextColumn).ToString()} ,
-                new FzDrpColumnBase(){DataField="assist6",ColumnName = "assist6",IsVisible = true,ColumnType = typeof(TextColumn).ToString()} ,
-                new FzDrpColumnBase(){DataField="assist7",ColumnName = "assist7",IsVisible = true,ColumnType = typeof(TextColumn).ToString()} ,
-                new FzDrpColumnBase(){DataField="assist8",ColumnName = "assist8",IsVisible = true,ColumnType = typeof(TextColumn).ToString()} ,
-                new FzDrpColumnBase() { Caption = "尺码", ColumnName="qtyDetail",IsVisible = false,ColumnType = typeof(Column).ToString() ,Children =new List<FzDrpColumnBase>(){
-                    new FzDrpColumnBase(){ColumnName="qtyExpand",TypeName="qty",RoundMode=DalreMex.AppUtils.DataDigits.Digits_QtyRound,IsVisible = true,ColumnType = typeof(XWNumberColumn).ToString()}
+                new TorvoDexColumnBase(){TypeName="btype",DataField="btypeid", DisplayCaptions = "供应商", DisplayFields="bfullname", ColumnName="btype", IsVisible=true,ColumnType=typeof(XWBaseInfoColumn).ToString()} ,
+                new TorvoDexColumnBase(){TypeName="etype",DataField="etypeid", DisplayCaptions = "经手人", DisplayFields="efullname", ColumnName="etype", IsVisible=true,ColumnType=typeof(XWBaseInfoColumn).ToString()} ,
+                new TorvoDexColumnBase(){TypeName="ptype",DataField="ptypeid1",DisplayCaptions = "商品类别1编号,商品类别1名称", DisplayFields="pusercode,pfullname",ColumnName = "ptypeid1",IsVisible = true,ColumnType = typeof(XWBaseInfoColumn).ToString()} ,
+                new TorvoDexColumnBase(){TypeName="ptype",DataField="ptypeid2",DisplayCaptions = "商品类别2编号,商品类别2名称", DisplayFields="pusercode,pfullname",ColumnName = "ptypeid2",IsVisible = true,ColumnType = typeof(XWBaseInfoColumn).ToString()} ,
+                new TorvoDexColumnBase(){TypeName="ptype",DataField="ptypeid3",DisplayCaptions = "商品类别3编号,商品类别3名称", DisplayFields="pusercode,pfullname",ColumnName = "ptypeid3",IsVisible = true,ColumnType = typeof(XWBaseInfoColumn).ToString()} ,
+                new TorvoDexColumnBase(){TypeName="ptype",DataField="ptypeid",DisplayCaptions = "商品编号,商品名称", DisplayFields="pusercode,pfullname",ColumnName = "ptypeid",IsVisible = true,ColumnType = typeof(XWBaseInfoColumn).ToString()} ,
+                new TorvoDexColumnBase(){TypeName="pctype",DataField="colorid", DisplayFields = "pcusercode,pcfullname",ColumnName="colorid", IsVisible=true,ColumnType=typeof(XWBaseInfoColumn).ToString()},
+                new TorvoDexColumnBase(){TypeName="pstype",DataField="sizeid", DisplayFields = "psusercode,psfullname",ColumnName="sizeid", IsVisible=true,ColumnType=typeof(XWBaseInfoColumn).ToString()},
+                new TorvoDexColumnBase(){DataField="assist1",ColumnName = "assist1",IsVisible = true,ColumnType = typeof(TextColumn).ToString()} ,
+                new TorvoDexColumnBase(){DataField="assist2",ColumnName = "assist2",IsVisible = true,ColumnType = typeof(TextColumn).ToString()} ,
+                new TorvoDexColumnBase(){DataField="assist3",ColumnName = "assist3",IsVisible = true,ColumnType = typeof(TextColumn).ToString()} ,
+                new TorvoDexColumnBase(){DataField="assist4",ColumnName = "assist4",IsVisible = true,ColumnType = typeof(TextColumn).ToString()} ,
+                new TorvoDexColumnBase(){DataField="assist5",ColumnName = "assist5",IsVisible = true,ColumnType = typeof(TextColumn).ToString()} ,
+                new TorvoDexColumnBase(){DataField="assist6",ColumnName = "assist6",IsVisible = true,ColumnType = typeof(TextColumn).ToString()} ,
+                new TorvoDexColumnBase(){DataField="assist7",ColumnName = "assist7",IsVisible = true,ColumnType = typeof(TextColumn).ToString()} ,
+                new TorvoDexColumnBase(){DataField="assist8",ColumnName = "assist8",IsVisible = true,ColumnType = typeof(TextColumn).ToString()} ,
+                new TorvoDexColumnBase() { Caption = "尺码", ColumnName="qtyDetail",IsVisible = false,ColumnType = typeof(Column).ToString() ,Children =new List<TorvoDexColumnBase>(){
+                    new TorvoDexColumnBase(){ColumnName="qtyExpand",TypeName="qty",RoundMode=DalreMex.AppUtils.DataDigits.Digits_QtyRound,IsVisible = true,ColumnType = typeof(XWNumberColumn).ToString()}
                 }}
-                ,new FzDrpColumnBase(){Caption = "采购数量",TypeName="qty",RoundMode=DalreMex.AppUtils.DataDigits.Digits_QtyRound,DataField="qty",ColumnName = "qty",IsVisible = true,ColumnType = typeof(XWNumberColumn).ToString()} ,
-                new FzDrpColumnBase(){Caption = "采购金额",DataField="cgtotal", TypeName="total",RoundMode=DalreMex.AppUtils.DataDigits.Digits_QtyRound,IsVisible = true,ColumnType = typeof(XWNumberColumn).ToString()} ,
-                new FzDrpColumnBase(){Caption = "采购均价",DataField="buyprice",TypeName="price",RoundMode=DalreMex.AppUtils.DataDigits.Digits_QtyRound,IsVisible = true,ColumnType = typeof(XWNumberColumn).ToString()} ,
-                new FzDrpColumnBase(){Caption = "税额", DataField="taxtotal",DecimalScale=AppUtils.Pub_Total,RoundMode=DalreMex.AppUtils.DataDigits.Digits_QtyRound,IsVisible = true,ColumnType = typeof(XWNumberColumn).ToString()} ,
-                new FzDrpColumnBase(){Caption = "含税单价", DataField="taxprice",TypeName="price",RoundMode=DalreMex.AppUtils.DataDigits.Digits_QtyRound,IsVisible = true,ColumnType = typeof(XWNumberColumn).ToString()} ,
-                new FzDrpColumnBase(){Caption = "价税合计", DataField="tax_total",TypeName="total",RoundMode=DalreMex.AppUtils.DataDigits.Digits_QtyRound,IsVisible = true,ColumnType = typeof(XWNumberColumn).ToString()} ,
-                new FzDrpColumnBase(){Caption = "参考金额", DataField="reprice",TypeName="total",RoundMode=DalreMex.AppUtils.DataDigits.Digits_QtyRound,IsVisible = true,ColumnType = typeof(XWNumberColumn).ToString()},
-                new FzDrpColumnBase(){Caption = "上市日期",DataField="startdate",IsVisible = true,ColumnType = typeof(TextColumn).ToString()}
+                ,new TorvoDexColumnBase(){Caption = "采购数量",TypeName="qty",RoundMode=DalreMex.AppUtils.DataDigits.Digits_QtyRound,DataField="qty",ColumnName = "qty",IsVisible = true,ColumnType = typeof(XWNumberColumn).ToString()} ,
+                new TorvoDexColumnBase(){Caption = "采购金额",DataField="cgtotal", TypeName="total",RoundMode=DalreMex.AppUtils.DataDigits.Digits_QtyRound,IsVisible = true,ColumnType = typeof(XWNumberColumn).ToString()} ,
+                new TorvoDexColumnBase(){Caption = "采购均价",DataField="buyprice",TypeName="price",RoundMode=DalreMex.AppUtils.DataDigits.Digits_QtyRound,IsVisible = true,ColumnType = typeof(XWNumberColumn).ToString()} ,
+                new TorvoDexColumnBase(){Caption = "税额", DataField="taxtotal",DecimalScale=AppUtils.Pub_Total,RoundMode=DalreMex.AppUtils.DataDigits.Digits_QtyRound,IsVisible = true,ColumnType = typeof(XWNumberColumn).ToString()} ,
+                new TorvoDexColumnBase(){Caption = "含税单价", DataField="taxprice",TypeName="price",RoundMode=DalreMex.AppUtils.DataDigits.Digits_QtyRound,IsVisible = true,ColumnType = typeof(XWNumberColumn).ToString()} ,
+                new TorvoDexColumnBase(){Caption = "价税合计", DataField="tax_total",TypeName="total",RoundMode=DalreMex.AppUtils.DataDigits.Digits_QtyRound,IsVisible = true,ColumnType = typeof(XWNumberColumn).ToString()} ,
+                new TorvoDexColumnBase(){Caption = "参考金额", DataField="reprice",TypeName="total",RoundMode=DalreMex.AppUtils.DataDigits.Digits_QtyRound,IsVisible = true,ColumnType = typeof(XWNumberColumn).ToString()},
+                new TorvoDexColumnBase(){Caption = "上市日期",DataField="startdate",IsVisible = true,ColumnType = typeof(TextColumn).ToString()}
 
               
             };

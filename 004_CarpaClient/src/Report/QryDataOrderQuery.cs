@@ -21,6 +21,9 @@ namespace CarpaClient.Report
     using System.Windows;
     using System.Windows.Controls;
     using System.Windows.Input;
+    using DataGrid = Galbenia.Windows.Controls.DataGrid;
+    using InputMode = CarpaClientScheme.Input.InputMode;
+    using Label = Galbenia.Windows.Controls.Label;
 
     /// <summary>
     /// Order query page shared by purchase and sales orders; the page parameter "vchtype" picks the

@@ -22,6 +22,8 @@ using CarpaServer.Common.Proxy;
 using Carpa.Net;
 using GraspControls;
 using CarpaServer.Bill.OtherBill.Proxy;
+using InputMode = CarpaClientScheme.Input.InputMode;
+using ListItem = Galbenia.Windows.Controls.ListItem;
 
 namespace CarpaClient.Report
 {

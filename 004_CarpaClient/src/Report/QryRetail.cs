@@ -16,6 +16,9 @@ using CarpaClient.Common;
 using CarpaClient.Report.ReportPage;
 using CarpaClientScheme.Input;
 using CarpaClient;
+using DataGrid = Galbenia.Windows.Controls.DataGrid;
+using InputMode = CarpaClientScheme.Input.InputMode;
+using ListItem = Galbenia.Windows.Controls.ListItem;
 
 namespace CarpaClient.Report
 {

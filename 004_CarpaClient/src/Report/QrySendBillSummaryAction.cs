@@ -15,6 +15,7 @@ using DalreMex.SysUtils;
 using CheckBox = Galbenia.Windows.Controls.CheckBox;
 using Button = Galbenia.Windows.Controls.Button;
 using Control = Galbenia.Windows.Controls.Control;
+using DataGrid = Galbenia.Windows.Controls.DataGrid;
 
 namespace CarpaClient.Report
 {
@@ -82,47 +83,47 @@ namespace CarpaClient.Report
 
         protected override void InitRptGridColumns(XWGrid grid)
         {
-            List<FzDrpColumnBase> columnList = new List<FzDrpColumnBase>()
+            List<TorvoDexColumnBase> columnList = new List<TorvoDexColumnBase>()
             {
-                new FzDrpColumnBase(){TypeName = "bctype", DataField = "branchid2", DisplayCaptions = "配货机构编号,配货机构名称", DisplayFields = "bcusercode,bcfullname", ColumnName = "branchid2", IsVisible = true, ColumnType = typeof(XWBaseInfoColumn).ToString()},
-                new FzDrpColumnBase(){TypeName = "bctype", DataField = "branchid", DisplayCaptions = "申请机构编号,申请机构名称", DisplayFields = "bcusercode,bcfullname", ColumnName = "branchid", IsVisible = true, ColumnType = typeof(XWBaseInfoColumn).ToString()},
-                new FzDrpColumnBase(){TypeName = "etype", DataField = "etypeid", DisplayFields = "eusercode,efullname", DisplayCaptions = "经手人编号,经手人名称", ColumnName = "etype", IsVisible = true, ColumnType = typeof(XWBaseInfoColumn).ToString()},
-                new FzDrpColumnBase(){TypeName = "ptype", DataField = "ptypeid1", DisplayCaptions = "商品类别1编号,商品类别1名称", DisplayFields = "pusercode,pfullname", ColumnName = "ptypeid1", IsVisible = true, ColumnType = typeof(XWBaseInfoColumn).ToString()},
-                new FzDrpColumnBase(){TypeName = "ptype", DataField = "ptypeid2", DisplayCaptions = "商品类别2编号,商品类别2名称", DisplayFields = "pusercode,pfullname", ColumnName = "ptypeid2", IsVisible = true, ColumnType = typeof(XWBaseInfoColumn).ToString()},
-                new FzDrpColumnBase(){TypeName = "ptype", DataField = "ptypeid3", DisplayCaptions = "商品类别3编号,商品类别3名称", DisplayFields = "pusercode,pfullname", ColumnName = "ptypeid3", IsVisible = true, ColumnType = typeof(XWBaseInfoColumn).ToString()},
-                new FzDrpColumnBase(){TypeName = "ptype", DataField = "ptypeid", DisplayFields = "pusercode,pfullname", ColumnName = "ptype", IsVisible = true, ColumnType = typeof(XWBaseInfoColumn).ToString()},
-                new FzDrpColumnBase(){TypeName = "pctype", DataField = "colorid", DisplayFields = "pcusercode,pcfullname", ColumnName = "colorid", IsVisible = true, ColumnType = typeof(XWBaseInfoColumn).ToString()},
-                new FzDrpColumnBase(){TypeName = "pstype", DataField = "sizeid", DisplayFields = "psusercode,psfullname", ColumnName = "sizeid", IsVisible = true, ColumnType = typeof(XWBaseInfoColumn).ToString()},
-                new FzDrpColumnBase(){DataField="assist1",ColumnName="assist1",IsVisible=false,ColumnType=typeof(TextColumn).ToString()},
-                new FzDrpColumnBase(){DataField="assist2",ColumnName="assist2",IsVisible=false,ColumnType=typeof(TextColumn).ToString()},
-                new FzDrpColumnBase(){DataField="assist3",ColumnName="assist3",IsVisible=false,ColumnType=typeof(TextColumn).ToString()},
-                new FzDrpColumnBase(){DataField="assist4",ColumnName="assist4",IsVisible=false,ColumnType=typeof(TextColumn).ToString()},
-                new FzDrpColumnBase(){DataField="assist5",ColumnName="assist5",IsVisible=false,ColumnType=typeof(TextColumn).ToString()},
-                new FzDrpColumnBase(){DataField="assist6",ColumnName="assist6",IsVisible=false,ColumnType=typeof(TextColumn).ToString()},
-                new FzDrpColumnBase(){DataField="assist7",ColumnName="assist7",IsVisible=false,ColumnType=typeof(TextColumn).ToString()},
-                new FzDrpColumnBase(){DataField="assist8",ColumnName="assist8",IsVisible=false,ColumnType=typeof(TextColumn).ToString()},
-                new FzDrpColumnBase(){Caption = "配货", ColumnName = "ph", IsVisible = true, ColumnType = typeof(Column).ToString(), Children = new List<FzDrpColumnBase>()
+                new TorvoDexColumnBase(){TypeName = "bctype", DataField = "branchid2", DisplayCaptions = "配货机构编号,配货机构名称", DisplayFields = "bcusercode,bcfullname", ColumnName = "branchid2", IsVisible = true, ColumnType = typeof(XWBaseInfoColumn).ToString()},
+                new TorvoDexColumnBase(){TypeName = "bctype", DataField = "branchid", DisplayCaptions = "申请机构编号,申请机构名称", DisplayFields = "bcusercode,bcfullname", ColumnName = "branchid", IsVisible = true, ColumnType = typeof(XWBaseInfoColumn).ToString()},
+                new TorvoDexColumnBase(){TypeName = "etype", DataField = "etypeid", DisplayFields = "eusercode,efullname", DisplayCaptions = "经手人编号,经手人名称", ColumnName = "etype", IsVisible = true, ColumnType = typeof(XWBaseInfoColumn).ToString()},
+                new TorvoDexColumnBase(){TypeName = "ptype", DataField = "ptypeid1", DisplayCaptions = "商品类别1编号,商品类别1名称", DisplayFields = "pusercode,pfullname", ColumnName = "ptypeid1", IsVisible = true, ColumnType = typeof(XWBaseInfoColumn).ToString()},
+                new TorvoDexColumnBase(){TypeName = "ptype", DataField = "ptypeid2", DisplayCaptions = "商品类别2编号,商品类别2名称", DisplayFields = "pusercode,pfullname", ColumnName = "ptypeid2", IsVisible = true, ColumnType = typeof(XWBaseInfoColumn).ToString()},
+                new TorvoDexColumnBase(){TypeName = "ptype", DataField = "ptypeid3", DisplayCaptions = "商品类别3编号,商品类别3名称", DisplayFields = "pusercode,pfullname", ColumnName = "ptypeid3", IsVisible = true, ColumnType = typeof(XWBaseInfoColumn).ToString()},
+                new TorvoDexColumnBase(){TypeName = "ptype", DataField = "ptypeid", DisplayFields = "pusercode,pfullname", ColumnName = "ptype", IsVisible = true, ColumnType = typeof(XWBaseInfoColumn).ToString()},
+                new TorvoDexColumnBase(){TypeName = "pctype", DataField = "colorid", DisplayFields = "pcusercode,pcfullname", ColumnName = "colorid", IsVisible = true, ColumnType = typeof(XWBaseInfoColumn).ToString()},
+                new TorvoDexColumnBase(){TypeName = "pstype", DataField = "sizeid", DisplayFields = "psusercode,psfullname", ColumnName = "sizeid", IsVisible = true, ColumnType = typeof(XWBaseInfoColumn).ToString()},
+                new TorvoDexColumnBase(){DataField="assist1",ColumnName="assist1",IsVisible=false,ColumnType=typeof(TextColumn).ToString()},
+                new TorvoDexColumnBase(){DataField="assist2",ColumnName="assist2",IsVisible=false,ColumnType=typeof(TextColumn).ToString()},
+                new TorvoDexColumnBase(){DataField="assist3",ColumnName="assist3",IsVisible=false,ColumnType=typeof(TextColumn).ToString()},
+                new TorvoDexColumnBase(){DataField="assist4",ColumnName="assist4",IsVisible=false,ColumnType=typeof(TextColumn).ToString()},
+                new TorvoDexColumnBase(){DataField="assist5",ColumnName="assist5",IsVisible=false,ColumnType=typeof(TextColumn).ToString()},
+                new TorvoDexColumnBase(){DataField="assist6",ColumnName="assist6",IsVisible=false,ColumnType=typeof(TextColumn).ToString()},
+                new TorvoDexColumnBase(){DataField="assist7",ColumnName="assist7",IsVisible=false,ColumnType=typeof(TextColumn).ToString()},
+                new TorvoDexColumnBase(){DataField="assist8",ColumnName="assist8",IsVisible=false,ColumnType=typeof(TextColumn).ToString()},
+                new TorvoDexColumnBase(){Caption = "配货", ColumnName = "ph", IsVisible = true, ColumnType = typeof(Column).ToString(), Children = new List<TorvoDexColumnBase>()
                     {
-                        new FzDrpColumnBase(){Caption = "数量", DataField = "qty_1", TypeName = "qty", RoundMode=AppUtils.DataDigits.Digits_QtyRound, IsVisible = true, ColumnType = typeof(XWNumberColumn).ToString()},
-                        new FzDrpColumnBase(){Caption = "辅助数量", DataField = "aidqty_1", TypeName = "qty", RoundMode=AppUtils.DataDigits.Digits_QtyRound, IsVisible = false, ColumnType = typeof(XWNumberColumn).ToString()},
-                        new FzDrpColumnBase(){Caption = "参考金额", DataField = "total_1", TypeName = "total", RoundMode=AppUtils.DataDigits.Digits_QtyRound, IsVisible = true, ColumnType = typeof(XWNumberColumn).ToString()},
-                        new FzDrpColumnBase(){Caption = "配货占比(%)", DataField = "percent_1", DecimalScale=2,RoundMode=AppUtils.DataDigits.Digits_QtyRound, IsVisible = true, ColumnType = typeof(XWNumberColumn).ToString()},
+                        new TorvoDexColumnBase(){Caption = "数量", DataField = "qty_1", TypeName = "qty", RoundMode=AppUtils.DataDigits.Digits_QtyRound, IsVisible = true, ColumnType = typeof(XWNumberColumn).ToString()},
+                        new TorvoDexColumnBase(){Caption = "辅助数量", DataField = "aidqty_1", TypeName = "qty", RoundMode=AppUtils.DataDigits.Digits_QtyRound, IsVisible = false, ColumnType = typeof(XWNumberColumn).ToString()},
+                        new TorvoDexColumnBase(){Caption = "参考金额", DataField = "total_1", TypeName = "total", RoundMode=AppUtils.DataDigits.Digits_QtyRound, IsVisible = true, ColumnType = typeof(XWNumberColumn).ToString()},
+                        new TorvoDexColumnBase(){Caption = "配货占比(%)", DataField = "percent_1", DecimalScale=2,RoundMode=AppUtils.DataDigits.Digits_QtyRound, IsVisible = true, ColumnType = typeof(XWNumberColumn).ToString()},
                     }
                 },
-                new FzDrpColumnBase(){Caption = "退货", ColumnName = "th", IsVisible = true, ColumnType = typeof(Column).ToString(), Children = new List<FzDrpColumnBase>()
+                new TorvoDexColumnBase(){Caption = "退货", ColumnName = "th", IsVisible = true, ColumnType = typeof(Column).ToString(), Children = new List<TorvoDexColumnBase>()
                     {
-                        new FzDrpColumnBase(){Caption = "数量", DataField = "qty_2", TypeName = "qty", RoundMode=AppUtils.DataDigits.Digits_QtyRound, IsVisible = true, ColumnType = typeof(XWNumberColumn).ToString()},
-                        new FzDrpColumnBase(){Caption = "辅助数量", DataField = "aidqty_2", TypeName = "qty", RoundMode=AppUtils.DataDigits.Digits_QtyRound, IsVisible = false, ColumnType = typeof(XWNumberColumn).ToString()},
-                        new FzDrpColumnBase(){Caption = "参考金额", DataField = "total_2", TypeName = "total", RoundMode=AppUtils.DataDigits.Digits_QtyRound, IsVisible = true, ColumnType = typeof(XWNumberColumn).ToString()},
-                        new FzDrpColumnBase(){Caption = "退货占比(%)", DataField = "percent_2", DecimalScale=2,RoundMode=AppUtils.DataDigits.Digits_QtyRound, IsVisible = true, ColumnType = typeof(XWNumberColumn).ToString()},
+                        new TorvoDexColumnBase(){Caption = "数量", DataField = "qty_2", TypeName = "qty", RoundMode=AppUtils.DataDigits.Digits_QtyRound, IsVisible = true, ColumnType = typeof(XWNumberColumn).ToString()},
+                        new TorvoDexColumnBase(){Caption = "辅助数量", DataField = "aidqty_2", TypeName = "qty", RoundMode=AppUtils.DataDigits.Digits_QtyRound, IsVisible = false, ColumnType = typeof(XWNumberColumn).ToString()},
+                        new TorvoDexColumnBase(){Caption = "参考金额", DataField = "total_2", TypeName = "total", RoundMode=AppUtils.DataDigits.Digits_QtyRound, IsVisible = true, ColumnType = typeof(XWNumberColumn).ToString()},
+                        new TorvoDexColumnBase(){Caption = "退货占比(%)", DataField = "percent_2", DecimalScale=2,RoundMode=AppUtils.DataDigits.Digits_QtyRound, IsVisible = true, ColumnType = typeof(XWNumberColumn).ToString()},
                     }
                 },
-                new FzDrpColumnBase(){Caption = "实配", ColumnName = "sp", IsVisible = true, ColumnType = typeof(Column).ToString(), Children = new List<FzDrpColumnBase>()
+                new TorvoDexColumnBase(){Caption = "实配", ColumnName = "sp", IsVisible = true, ColumnType = typeof(Column).ToString(), Children = new List<TorvoDexColumnBase>()
                     {
-                        new FzDrpColumnBase(){Caption = "数量", DataField = "qty_3", TypeName = "qty", RoundMode=AppUtils.DataDigits.Digits_QtyRound, IsVisible = true, ColumnType = typeof(XWNumberColumn).ToString()},
-                        new FzDrpColumnBase(){Caption = "辅助数量", DataField = "aidqty_3", TypeName = "qty", RoundMode=AppUtils.DataDigits.Digits_QtyRound, IsVisible = false, ColumnType = typeof(XWNumberColumn).ToString()},
-                        new FzDrpColumnBase(){Caption = "参考金额", DataField = "total_3", TypeName = "total", RoundMode=AppUtils.DataDigits.Digits_QtyRound, IsVisible = true, ColumnType = typeof(XWNumberColumn).ToString()},
-                        new FzDrpColumnBase(){Caption = "实配占比(%)", DataField = "percent_3", DecimalScale=2,RoundMode=AppUtils.DataDigits.Digits_QtyRound, IsVisible = true, ColumnType = typeof(XWNumberColumn).ToString()},
+                        new TorvoDexColumnBase(){Caption = "数量", DataField = "qty_3", TypeName = "qty", RoundMode=AppUtils.DataDigits.Digits_QtyRound, IsVisible = true, ColumnType = typeof(XWNumberColumn).ToString()},
+                        new TorvoDexColumnBase(){Caption = "辅助数量", DataField = "aidqty_3", TypeName = "qty", RoundMode=AppUtils.DataDigits.Digits_QtyRound, IsVisible = false, ColumnType = typeof(XWNumberColumn).ToString()},
+                        new TorvoDexColumnBase(){Caption = "参考金额", DataField = "total_3", TypeName = "total", RoundMode=AppUtils.DataDigits.Digits_QtyRound, IsVisible = true, ColumnType = typeof(XWNumberColumn).ToString()},
+                        new TorvoDexColumnBase(){Caption = "实配占比(%)", DataField = "percent_3", DecimalScale=2,RoundMode=AppUtils.DataDigits.Digits_QtyRound, IsVisible = true, ColumnType = typeof(XWNumberColumn).ToString()},
                     }
                 },
             };

@@ -60,19 +60,19 @@ namespace CarpaClient.Report
 
         protected override void InitRptGridColumns(XWGrid grid)
         {
-            List<FzDrpColumnBase> columns = new List<FzDrpColumnBase>(){
-               new FzDrpColumnBase(){TypeName = "ptype", DataField = "ptypeid", DisplayFields="pusercode,pfullname",ColumnName = "ptype", IsVisible = true, ColumnType = typeof(XWBaseInfoColumn).ToString()}
-               ,new FzDrpColumnBase(){TypeName = "bctype", DataField = "branchid", DisplayFields = "bcusercode,bcfullname",DisplayCaptions="申请机构编号,申请机构名称",ColumnName = "bctype", IsVisible = true, ColumnType = typeof(XWBaseInfoColumn).ToString()}
-               ,new FzDrpColumnBase(){TypeName = "etype", DataField = "etypeid", DisplayFields  = "eusercode,efullname",DisplayCaptions="经手人编号,经手人名称",ColumnName = "etype", IsVisible = true, ColumnType = typeof(XWBaseInfoColumn).ToString()}
-               ,new FzDrpColumnBase(){Caption = "录单日期", DataField = "CreateDate", ColumnName = "CreateDate", IsVisible = true, ColumnType = typeof(TextColumn).ToString()}
-               ,new FzDrpColumnBase(){Caption = "单据编号", DataField = "Number", ColumnName = "Number", IsVisible = true, ColumnType = typeof(TextColumn).ToString()}
-               ,new FzDrpColumnBase(){Caption = "单据类型", DataField = "TypeName", ColumnName = "TypeName", IsVisible = true, ColumnType = typeof(TextColumn).ToString()}
-               ,new FzDrpColumnBase(){Caption = "收/退货类型", DataField = "OperName", ColumnName = "OperName", IsVisible = true, ColumnType = typeof(TextColumn).ToString()}
-               ,new FzDrpColumnBase(){Caption = "数量", DataField = "Qty", ColumnName = "Qty", IsVisible = true, ColumnType = typeof(NumberColumn).ToString(), DecimalScale = AppUtils.Pub_Qty, RoundMode = AppUtils.DataDigits.Digits_QtyRound }
-               ,new FzDrpColumnBase(){Caption = "报价", DataField = "Price", ColumnName = "Price", IsVisible = true, ColumnType = typeof(NumberColumn).ToString(), DecimalScale = AppUtils.Pub_Qty, RoundMode = AppUtils.DataDigits.Digits_QtyRound }
-               ,new FzDrpColumnBase(){Caption = "金额", DataField = "Total", ColumnName = "Total", IsVisible = true, ColumnType = typeof(NumberColumn).ToString(), DecimalScale = AppUtils.Pub_Qty, RoundMode = AppUtils.DataDigits.Digits_QtyRound }
-               ,new FzDrpColumnBase(){Caption = "参考单价", DataField = "dhrefprice", ColumnName = "dhrefprice", IsVisible = true, ColumnType = typeof(NumberColumn).ToString(), DecimalScale = AppUtils.Pub_Qty, RoundMode=AppUtils.DataDigits.Digits_QtyRound }
-               ,new FzDrpColumnBase(){Caption = "参考金额", DataField = "dhreftotal", ColumnName = "dhreftotal", IsVisible = true, ColumnType = typeof(NumberColumn).ToString() }
+            List<TorvoDexColumnBase> columns = new List<TorvoDexColumnBase>(){
+               new TorvoDexColumnBase(){TypeName = "ptype", DataField = "ptypeid", DisplayFields="pusercode,pfullname",ColumnName = "ptype", IsVisible = true, ColumnType = typeof(XWBaseInfoColumn).ToString()}
+               ,new TorvoDexColumnBase(){TypeName = "bctype", DataField = "branchid", DisplayFields = "bcusercode,bcfullname",DisplayCaptions="申请机构编号,申请机构名称",ColumnName = "bctype", IsVisible = true, ColumnType = typeof(XWBaseInfoColumn).ToString()}
+               ,new TorvoDexColumnBase(){TypeName = "etype", DataField = "etypeid", DisplayFields  = "eusercode,efullname",DisplayCaptions="经手人编号,经手人名称",ColumnName = "etype", IsVisible = true, ColumnType = typeof(XWBaseInfoColumn).ToString()}
+               ,new TorvoDexColumnBase(){Caption = "录单日期", DataField = "CreateDate", ColumnName = "CreateDate", IsVisible = true, ColumnType = typeof(TextColumn).ToString()}
+               ,new TorvoDexColumnBase(){Caption = "单据编号", DataField = "Number", ColumnName = "Number", IsVisible = true, ColumnType = typeof(TextColumn).ToString()}
+               ,new TorvoDexColumnBase(){Caption = "单据类型", DataField = "TypeName", ColumnName = "TypeName", IsVisible = true, ColumnType = typeof(TextColumn).ToString()}
+               ,new TorvoDexColumnBase(){Caption = "收/退货类型", DataField = "OperName", ColumnName = "OperName", IsVisible = true, ColumnType = typeof(TextColumn).ToString()}
+               ,new TorvoDexColumnBase(){Caption = "数量", DataField = "Qty", ColumnName = "Qty", IsVisible = true, ColumnType = typeof(NumberColumn).ToString(), DecimalScale = AppUtils.Pub_Qty, RoundMode = AppUtils.DataDigits.Digits_QtyRound }
+               ,new TorvoDexColumnBase(){Caption = "报价", DataField = "Price", ColumnName = "Price", IsVisible = true, ColumnType = typeof(NumberColumn).ToString(), DecimalScale = AppUtils.Pub_Qty, RoundMode = AppUtils.DataDigits.Digits_QtyRound }
+               ,new TorvoDexColumnBase(){Caption = "金额", DataField = "Total", ColumnName = "Total", IsVisible = true, ColumnType = typeof(NumberColumn).ToString(), DecimalScale = AppUtils.Pub_Qty, RoundMode = AppUtils.DataDigits.Digits_QtyRound }
+               ,new TorvoDexColumnBase(){Caption = "参考单价", DataField = "dhrefprice", ColumnName = "dhrefprice", IsVisible = true, ColumnType = typeof(NumberColumn).ToString(), DecimalScale = AppUtils.Pub_Qty, RoundMode=AppUtils.DataDigits.Digits_QtyRound }
+               ,new TorvoDexColumnBase(){Caption = "参考金额", DataField = "dhreftotal", ColumnName = "dhreftotal", IsVisible = true, ColumnType = typeof(NumberColumn).ToString() }
            };
             FzDrpGridUtils.AppendColumnByUser(grid, columns);
 

@@ -31,24 +31,24 @@ namespace CarpaClient.Report
 
         protected override void InitRptGridColumns(XWGrid grid)
         {
-            List<FzDrpColumnBase> columns = new List<FzDrpColumnBase>() {                  
-                  new FzDrpColumnBase(){ Width = 75,Caption = "录单日期", DataField = "date",IsVisible = true,ColumnType = typeof(TextColumn).ToString()},                         
-                    new FzDrpColumnBase(){ Width = 80,Caption = "单据编号", DataField = "number",IsVisible = true,ColumnType =typeof(TextColumn).ToString()},       
-                    new FzDrpColumnBase(){ TypeName="vchtype", DataField = "vchtypeid",DisplayFields="vfullname", DisplayCaptions="单据类型",  ColumnName="vchtype",IsVisible = true, ColumnType =typeof(XWBaseInfoColumn).ToString()},                                        
-                    new FzDrpColumnBase(){ TypeName="bctype", DataField = "branchid",DisplayFields="bcusercode,bcfullname", DisplayCaptions="机构编码,机构名称",ColumnName="bctype" ,IsVisible = true, ColumnType = typeof(XWBaseInfoColumn).ToString()}, 
-                    new FzDrpColumnBase(){  TypeName="etype", DataField = "etypeid",DisplayFields="eusercode,efullname", DisplayCaptions="经手人编码,经手人名称",ColumnName="etype" ,IsVisible = true, ColumnType =typeof(XWBaseInfoColumn).ToString()},                 
-                    new FzDrpColumnBase(){ TypeName="ptype", DataField = "ptypeid",DisplayFields="pusercode,pfullname", DisplayCaptions="商品编码,商品名称",ColumnName="ptype" ,IsVisible = true, ColumnType =typeof(XWBaseInfoColumn).ToString()},    
-                    new FzDrpColumnBase() { Caption = "数量", DataField="djqty", DecimalScale= AppUtils.Pub_Qty, RoundMode = DataDigits.Digits_QtyRound, IsVisible = true, ColumnType =typeof(NumberColumn).ToString() }, 
-                    new FzDrpColumnBase() { Caption = "报价", DataField="djprice", DecimalScale= AppUtils.Pub_Ftotal, RoundMode = DataDigits.Digits_QtyRound, IsVisible = true, ColumnType =typeof(NumberColumn).ToString() }, 
-                    new FzDrpColumnBase() { Caption = "金额", DataField="djtotal", DecimalScale= AppUtils.Pub_Ftotal, RoundMode = DataDigits.Digits_QtyRound, IsVisible = true, ColumnType =typeof(NumberColumn).ToString() }, 
-                    new FzDrpColumnBase() { Caption = "折扣%", DataField="djdiscount", DecimalScale= AppUtils.Pub_Qty, RoundMode = DataDigits.Digits_QtyRound, IsVisible = true, ColumnType =typeof(NumberColumn).ToString() },
-                    new FzDrpColumnBase() { Caption = "折后单价", DataField="discountprice", DecimalScale= AppUtils.Pub_Ftotal, RoundMode = DataDigits.Digits_QtyRound, IsVisible = true, ColumnType =typeof(NumberColumn).ToString() }, 
-                    new FzDrpColumnBase() { Caption = "折后金额", DataField="discounttotal", DecimalScale= AppUtils.Pub_Ftotal, RoundMode = DataDigits.Digits_QtyRound, IsVisible = true, ColumnType =typeof(NumberColumn).ToString() },
-                    new FzDrpColumnBase() { Caption = "vip折扣%", DataField="vipdiscount", DecimalScale= AppUtils.Pub_Qty, RoundMode = DataDigits.Digits_QtyRound, IsVisible = true, ColumnType =typeof(NumberColumn).ToString() },
-                    new FzDrpColumnBase() { Caption = "成交金额", DataField="cjtotal", DecimalScale= AppUtils.Pub_Ftotal, RoundMode = DataDigits.Digits_QtyRound, IsVisible = true, ColumnType =typeof(NumberColumn).ToString() },  
-                    new FzDrpColumnBase() { Caption = "抽成额", DataField="cctotal", DecimalScale= AppUtils.Pub_Ftotal, RoundMode = DataDigits.Digits_QtyRound, IsVisible = true, ColumnType =typeof(NumberColumn).ToString() }, 
-                    new FzDrpColumnBase() { Caption = "参考单价", DataField="refprice", DecimalScale= AppUtils.Pub_Ftotal, RoundMode = DataDigits.Digits_QtyRound, IsVisible = true, ColumnType =typeof(NumberColumn).ToString() }, 
-                    new FzDrpColumnBase() { Caption = "参考金额", DataField="reftotal", DecimalScale= AppUtils.Pub_Ftotal, RoundMode = DataDigits.Digits_QtyRound, IsVisible = true, ColumnType =typeof(NumberColumn).ToString() }      
+            List<TorvoDexColumnBase> columns = new List<TorvoDexColumnBase>() {                  
+                  new TorvoDexColumnBase(){ Width = 75,Caption = "录单日期", DataField = "date",IsVisible = true,ColumnType = typeof(TextColumn).ToString()},                         
+                    new TorvoDexColumnBase(){ Width = 80,Caption = "单据编号", DataField = "number",IsVisible = true,ColumnType =typeof(TextColumn).ToString()},       
+                    new TorvoDexColumnBase(){ TypeName="vchtype", DataField = "vchtypeid",DisplayFields="vfullname", DisplayCaptions="单据类型",  ColumnName="vchtype",IsVisible = true, ColumnType =typeof(XWBaseInfoColumn).ToString()},                                        
+                    new TorvoDexColumnBase(){ TypeName="bctype", DataField = "branchid",DisplayFields="bcusercode,bcfullname", DisplayCaptions="机构编码,机构名称",ColumnName="bctype" ,IsVisible = true, ColumnType = typeof(XWBaseInfoColumn).ToString()}, 
+                    new TorvoDexColumnBase(){  TypeName="etype", DataField = "etypeid",DisplayFields="eusercode,efullname", DisplayCaptions="经手人编码,经手人名称",ColumnName="etype" ,IsVisible = true, ColumnType =typeof(XWBaseInfoColumn).ToString()},                 
+                    new TorvoDexColumnBase(){ TypeName="ptype", DataField = "ptypeid",DisplayFields="pusercode,pfullname", DisplayCaptions="商品编码,商品名称",ColumnName="ptype" ,IsVisible = true, ColumnType =typeof(XWBaseInfoColumn).ToString()},    
+                    new TorvoDexColumnBase() { Caption = "数量", DataField="djqty", DecimalScale= AppUtils.Pub_Qty, RoundMode = DataDigits.Digits_QtyRound, IsVisible = true, ColumnType =typeof(NumberColumn).ToString() }, 
+                    new TorvoDexColumnBase() { Caption = "报价", DataField="djprice", DecimalScale= AppUtils.Pub_Ftotal, RoundMode = DataDigits.Digits_QtyRound, IsVisible = true, ColumnType =typeof(NumberColumn).ToString() }, 
+                    new TorvoDexColumnBase() { Caption = "金额", DataField="djtotal", DecimalScale= AppUtils.Pub_Ftotal, RoundMode = DataDigits.Digits_QtyRound, IsVisible = true, ColumnType =typeof(NumberColumn).ToString() }, 
+                    new TorvoDexColumnBase() { Caption = "折扣%", DataField="djdiscount", DecimalScale= AppUtils.Pub_Qty, RoundMode = DataDigits.Digits_QtyRound, IsVisible = true, ColumnType =typeof(NumberColumn).ToString() },
+                    new TorvoDexColumnBase() { Caption = "折后单价", DataField="discountprice", DecimalScale= AppUtils.Pub_Ftotal, RoundMode = DataDigits.Digits_QtyRound, IsVisible = true, ColumnType =typeof(NumberColumn).ToString() }, 
+                    new TorvoDexColumnBase() { Caption = "折后金额", DataField="discounttotal", DecimalScale= AppUtils.Pub_Ftotal, RoundMode = DataDigits.Digits_QtyRound, IsVisible = true, ColumnType =typeof(NumberColumn).ToString() },
+                    new TorvoDexColumnBase() { Caption = "vip折扣%", DataField="vipdiscount", DecimalScale= AppUtils.Pub_Qty, RoundMode = DataDigits.Digits_QtyRound, IsVisible = true, ColumnType =typeof(NumberColumn).ToString() },
+                    new TorvoDexColumnBase() { Caption = "成交金额", DataField="cjtotal", DecimalScale= AppUtils.Pub_Ftotal, RoundMode = DataDigits.Digits_QtyRound, IsVisible = true, ColumnType =typeof(NumberColumn).ToString() },  
+                    new TorvoDexColumnBase() { Caption = "抽成额", DataField="cctotal", DecimalScale= AppUtils.Pub_Ftotal, RoundMode = DataDigits.Digits_QtyRound, IsVisible = true, ColumnType =typeof(NumberColumn).ToString() }, 
+                    new TorvoDexColumnBase() { Caption = "参考单价", DataField="refprice", DecimalScale= AppUtils.Pub_Ftotal, RoundMode = DataDigits.Digits_QtyRound, IsVisible = true, ColumnType =typeof(NumberColumn).ToString() }, 
+                    new TorvoDexColumnBase() { Caption = "参考金额", DataField="reftotal", DecimalScale= AppUtils.Pub_Ftotal, RoundMode = DataDigits.Digits_QtyRound, IsVisible = true, ColumnType =typeof(NumberColumn).ToString() }      
                  
 
             };

@@ -10,6 +10,7 @@ using CarpaClient.Controls;
 using CarpaClient.SysUtils;
 using CarpaClient.Common;
 using Control = Galbenia.Windows.Controls.Control;
+using DataGrid = Galbenia.Windows.Controls.DataGrid;
 
 namespace CarpaClient.Report
 {
@@ -83,9 +84,9 @@ namespace CarpaClient.Report
             // Fields with a TypeName and DisplayFields expand into a code and a name column; the
             // plain text and number columns below are the detail amounts picked through
             // "ddistdetailfield".
-            List<DalreMex.Base.FzDrpColumnBase> lst = new List<DalreMex.Base.FzDrpColumnBase>()
+            List<DalreMex.Base.TorvoDexColumnBase> lst = new List<DalreMex.Base.TorvoDexColumnBase>()
             {
-                new DalreMex.Base.FzDrpColumnBase()
+                new DalreMex.Base.TorvoDexColumnBase()
                 {
                     TypeName = "bctype",
                     DataField = "branchid",
@@ -95,7 +96,7 @@ namespace CarpaClient.Report
                     IsVisible = true,
                     ColumnType = typeof(XWBaseInfoColumn).ToString()
                 },
-                new DalreMex.Base.FzDrpColumnBase()
+                new DalreMex.Base.TorvoDexColumnBase()
                 {
                     TypeName = "etype",
                     DataField = "etypeid",
@@ -105,7 +106,7 @@ namespace CarpaClient.Report
                     IsVisible = true,
                     ColumnType = typeof(XWBaseInfoColumn).ToString()
                 },
-                new DalreMex.Base.FzDrpColumnBase()
+                new DalreMex.Base.TorvoDexColumnBase()
                 {
                     TypeName = "ptype",
                     DataField = "ptypeid1",
@@ -115,7 +116,7 @@ namespace CarpaClient.Report
                     IsVisible = true,
                     ColumnType = typeof(XWBaseInfoColumn).ToString()
                 },
-                new DalreMex.Base.FzDrpColumnBase()
+                new DalreMex.Base.TorvoDexColumnBase()
                 {
                     TypeName = "ptype",
                     DataField = "ptypeid2",
@@ -125,7 +126,7 @@ namespace CarpaClient.Report
                     IsVisible = true,
                     ColumnType = typeof(XWBaseInfoColumn).ToString()
                 },
-                new DalreMex.Base.FzDrpColumnBase()
+                new DalreMex.Base.TorvoDexColumnBase()
                 {
                     TypeName = "ptype",
                     DataField = "ptypeid3",
@@ -135,7 +136,7 @@ namespace CarpaClient.Report
                     IsVisible = true,
                     ColumnType = typeof(XWBaseInfoColumn).ToString()
                 },
-                new DalreMex.Base.FzDrpColumnBase()
+                new DalreMex.Base.TorvoDexColumnBase()
                 {
                     TypeName = "ptype",
                     DataField = "ptypeid",
@@ -144,7 +145,7 @@ namespace CarpaClient.Report
                     IsVisible = true,
                     ColumnType = typeof(XWBaseInfoColumn).ToString()
                 },
-                new DalreMex.Base.FzDrpColumnBase()
+                new DalreMex.Base.TorvoDexColumnBase()
                 {
                     TypeName = "pctype",
                     DataField = "colorid",
@@ -153,7 +154,7 @@ namespace CarpaClient.Report
                     IsVisible = true,
                     ColumnType = typeof(XWBaseInfoColumn).ToString()
                 },
-                new DalreMex.Base.FzDrpColumnBase()
+                new DalreMex.Base.TorvoDexColumnBase()
                 {
                     TypeName = "pstype",
                     DataField = "sizeid",
@@ -162,7 +163,7 @@ namespace CarpaClient.Report
                     IsVisible = true,
                     ColumnType = typeof(XWBaseInfoColumn).ToString()
                 },
-                new DalreMex.Base.FzDrpColumnBase()
+                new DalreMex.Base.TorvoDexColumnBase()
                 {
                     TypeName = "ptype",
                     DataField = "assist1",
@@ -171,7 +172,7 @@ namespace CarpaClient.Report
                     IsVisible = true,
                     ColumnType = typeof(XWBaseInfoColumn).ToString()
                 },
-                new DalreMex.Base.FzDrpColumnBase()
+                new DalreMex.Base.TorvoDexColumnBase()
                 {
                     TypeName = "ptype",
                     DataField = "assist2",
@@ -180,7 +181,7 @@ namespace CarpaClient.Report
                     IsVisible = true,
                     ColumnType = typeof(XWBaseInfoColumn).ToString()
                 },
-                new DalreMex.Base.FzDrpColumnBase()
+                new DalreMex.Base.TorvoDexColumnBase()
                 {
                     TypeName = "ptype",
                     DataField = "assist3",
@@ -189,7 +190,7 @@ namespace CarpaClient.Report
                     IsVisible = true,
                     ColumnType = typeof(XWBaseInfoColumn).ToString()
                 },
-                new DalreMex.Base.FzDrpColumnBase()
+                new DalreMex.Base.TorvoDexColumnBase()
                 {
                     TypeName = "ptype",
                     DataField = "assist4",
@@ -198,7 +199,7 @@ namespace CarpaClient.Report
                     IsVisible = true,
                     ColumnType = typeof(XWBaseInfoColumn).ToString()
                 },
-                new DalreMex.Base.FzDrpColumnBase()
+                new DalreMex.Base.TorvoDexColumnBase()
                 {
                     TypeName = "ptype",
                     DataField = "assist5",
@@ -207,7 +208,7 @@ namespace CarpaClient.Report
                     IsVisible = true,
                     ColumnType = typeof(XWBaseInfoColumn).ToString()
                 },
-                new DalreMex.Base.FzDrpColumnBase()
+                new DalreMex.Base.TorvoDexColumnBase()
                 {
                     TypeName = "ptype",
                     DataField = "assist6",
@@ -216,7 +217,7 @@ namespace CarpaClient.Report
                     IsVisible = true,
                     ColumnType = typeof(XWBaseInfoColumn).ToString()
                 },
-                new DalreMex.Base.FzDrpColumnBase()
+                new DalreMex.Base.TorvoDexColumnBase()
                 {
                     TypeName = "ptype",
                     DataField = "assist7",
@@ -225,7 +226,7 @@ namespace CarpaClient.Report
                     IsVisible = true,
                     ColumnType = typeof(XWBaseInfoColumn).ToString()
                 },
-                new DalreMex.Base.FzDrpColumnBase()
+                new DalreMex.Base.TorvoDexColumnBase()
                 {
                     TypeName = "ptype",
                     DataField = "assist8",
@@ -234,68 +235,68 @@ namespace CarpaClient.Report
                     IsVisible = true,
                     ColumnType = typeof(XWBaseInfoColumn).ToString()
                 },
-                new DalreMex.Base.FzDrpColumnBase()
+                new DalreMex.Base.TorvoDexColumnBase()
                 {
                     Caption = "数量",
                     DataField = "djqty",
                     IsVisible = true,
                     ColumnType = typeof(TextColumn).ToString()
-                },new DalreMex.Base.FzDrpColumnBase()
+                },new DalreMex.Base.TorvoDexColumnBase()
                 {
                     Caption = "报价",
                     DataField = "djprice",
                     IsVisible = true,
                     ColumnType = typeof(TextColumn).ToString()
-                },new DalreMex.Base.FzDrpColumnBase()
+                },new DalreMex.Base.TorvoDexColumnBase()
                 {
                     Caption = "金额",
                     DataField = "djtotal",
                     NumberType =NumberType.直接显示, 
                     IsVisible = true,
                     ColumnType = typeof(NumberColumn).ToString()
-                },new DalreMex.Base.FzDrpColumnBase()
+                },new DalreMex.Base.TorvoDexColumnBase()
                 {
                     Caption = "折扣%",
                     DataField = "djdiscount",
                     IsVisible = true,
                     ColumnType = typeof(TextColumn).ToString()
-                },new DalreMex.Base.FzDrpColumnBase()
+                },new DalreMex.Base.TorvoDexColumnBase()
                 {
                     Caption = "折后单价",
                     DataField = "discountprice",
                     IsVisible = true,
                     ColumnType = typeof(TextColumn).ToString()
-                },new DalreMex.Base.FzDrpColumnBase()
+                },new DalreMex.Base.TorvoDexColumnBase()
                 {
                     Caption = "折后金额",
                     DataField = "discounttotal",
                     IsVisible = true,
                     ColumnType = typeof(XWNumberColumn).ToString()
-                },new DalreMex.Base.FzDrpColumnBase()
+                },new DalreMex.Base.TorvoDexColumnBase()
                 {
                     Caption = "vip折扣%",
                     DataField = "vipdiscount",
                     IsVisible = true,
                     ColumnType = typeof(XWNumberColumn).ToString()
-                },new DalreMex.Base.FzDrpColumnBase()
+                },new DalreMex.Base.TorvoDexColumnBase()
                 {
                     Caption = "成交金额",
                     DataField = "cjtotal",
                     IsVisible = true,
                     ColumnType = typeof(TextColumn).ToString()
-                },new DalreMex.Base.FzDrpColumnBase()
+                },new DalreMex.Base.TorvoDexColumnBase()
                 {
                     Caption = "抽成额",
                     DataField = "cctotal",
                     IsVisible = true,
                     ColumnType = typeof(XWNumberColumn).ToString()
-                },new DalreMex.Base.FzDrpColumnBase()
+                },new DalreMex.Base.TorvoDexColumnBase()
                 {
                     Caption = "参考单价",
                     DataField = "refprice",
                     IsVisible = true,
                     ColumnType = typeof(XWNumberColumn).ToString()
-                },new DalreMex.Base.FzDrpColumnBase()
+                },new DalreMex.Base.TorvoDexColumnBase()
                 {
                     Caption = "参考金额",
                     DataField = "reftotal",

@@ -16,6 +16,7 @@ namespace CarpaClient.Report
     using System.Windows.Controls;
     using CheckBox = Galbenia.Windows.Controls.CheckBox;
 using Control = Galbenia.Windows.Controls.Control;
+using DataGrid = Galbenia.Windows.Controls.DataGrid;
 
     public class RetailContrastAanlyseAction : ReportTemplateAction
     {
@@ -118,8 +119,8 @@ using Control = Galbenia.Windows.Controls.Control;
 
         protected override void InitRptGridColumns(XWGrid grid)
         {
-            List<FzDrpColumnBase> list = new List<FzDrpColumnBase> {
-                new FzDrpColumnBase {
+            List<TorvoDexColumnBase> list = new List<TorvoDexColumnBase> {
+                new TorvoDexColumnBase {
                     TypeName = "btype",
                     DataField = "btypeid",
                     DisplayFields = "busercode,bfullname",
@@ -128,7 +129,7 @@ using Control = Galbenia.Windows.Controls.Control;
                     IsVisible = true,
                     ColumnType = typeof(XWBaseInfoColumn).ToString()
                 },
-                new FzDrpColumnBase {
+                new TorvoDexColumnBase {
                     TypeName = "bctype",
                     DataField = "branchid",
                     DisplayFields = "bcusercode,bcfullname",
@@ -137,7 +138,7 @@ using Control = Galbenia.Windows.Controls.Control;
                     IsVisible = true,
                     ColumnType = typeof(XWBaseInfoColumn).ToString()
                 },
-                new FzDrpColumnBase {
+                new TorvoDexColumnBase {
                     TypeName = "ptype",
                     DataField = "ptypeid1",
                     DisplayCaptions = "商品类别1编号,商品类别1名称",
@@ -146,7 +147,7 @@ using Control = Galbenia.Windows.Controls.Control;
                     IsVisible = true,
                     ColumnType = typeof(XWBaseInfoColumn).ToString()
                 },
-                new FzDrpColumnBase {
+                new TorvoDexColumnBase {
                     TypeName = "ptype",
                     DataField = "ptypeid2",
                     DisplayCaptions = "商品类别2编号,商品类别2名称",
@@ -155,7 +156,7 @@ using Control = Galbenia.Windows.Controls.Control;
                     IsVisible = true,
                     ColumnType = typeof(XWBaseInfoColumn).ToString()
                 },
-                new FzDrpColumnBase {
+                new TorvoDexColumnBase {
                     TypeName = "ptype",
                     DataField = "ptypeid3",
                     DisplayCaptions = "商品类别3编号,商品类别3名称",
@@ -164,7 +165,7 @@ using Control = Galbenia.Windows.Controls.Control;
                     IsVisible = true,
                     ColumnType = typeof(XWBaseInfoColumn).ToString()
                 },
-                new FzDrpColumnBase {
+                new TorvoDexColumnBase {
                     TypeName = "ptype",
                     DataField = "ptypeid",
                     DisplayFields = "pusercode,pfullname",
@@ -172,7 +173,7 @@ using Control = Galbenia.Windows.Controls.Control;
                     IsVisible = true,
                     ColumnType = typeof(XWBaseInfoColumn).ToString()
                 },
-                new FzDrpColumnBase {
+                new TorvoDexColumnBase {
                     TypeName = "pctype",
                     DataField = "colorid",
                     DisplayFields = "pcusercode,pcfullname",
@@ -180,7 +181,7 @@ using Control = Galbenia.Windows.Controls.Control;
                     IsVisible = true,
                     ColumnType = typeof(XWBaseInfoColumn).ToString()
                 },
-                new FzDrpColumnBase {
+                new TorvoDexColumnBase {
                     TypeName = "pstype",
                     DataField = "sizeid",
                     DisplayFields = "psusercode,psfullname",
@@ -188,103 +189,103 @@ using Control = Galbenia.Windows.Controls.Control;
                     IsVisible = true,
                     ColumnType = typeof(XWBaseInfoColumn).ToString()
                 },
-                new FzDrpColumnBase {
+                new TorvoDexColumnBase {
                     DataField = "assist1",
                     ColumnName = "assist1",
                     IsVisible = false,
                     ColumnType = typeof(TextColumn).ToString()
                 },
-                new FzDrpColumnBase {
+                new TorvoDexColumnBase {
                     DataField = "assist2",
                     ColumnName = "assist2",
                     IsVisible = false,
                     ColumnType = typeof(TextColumn).ToString()
                 },
-                new FzDrpColumnBase {
+                new TorvoDexColumnBase {
                     DataField = "assist3",
                     ColumnName = "assist3",
                     IsVisible = false,
                     ColumnType = typeof(TextColumn).ToString()
                 },
-                new FzDrpColumnBase {
+                new TorvoDexColumnBase {
                     DataField = "assist4",
                     ColumnName = "assist4",
                     IsVisible = false,
                     ColumnType = typeof(TextColumn).ToString()
                 },
-                new FzDrpColumnBase {
+                new TorvoDexColumnBase {
                     DataField = "assist5",
                     ColumnName = "assist5",
                     IsVisible = false,
                     ColumnType = typeof(TextColumn).ToString()
                 },
-                new FzDrpColumnBase {
+                new TorvoDexColumnBase {
                     DataField = "assist6",
                     ColumnName = "assist6",
                     IsVisible = false,
                     ColumnType = typeof(TextColumn).ToString()
                 },
-                new FzDrpColumnBase {
+                new TorvoDexColumnBase {
                     DataField = "assist7",
                     ColumnName = "assist7",
                     IsVisible = false,
                     ColumnType = typeof(TextColumn).ToString()
                 },
-                new FzDrpColumnBase {
+                new TorvoDexColumnBase {
                     DataField = "assist8",
                     ColumnName = "assist8",
                     IsVisible = false,
                     ColumnType = typeof(TextColumn).ToString()
                 },
-                new FzDrpColumnBase {
+                new TorvoDexColumnBase {
                     Caption = "上    期",
                     ColumnName = "before",
                     IsVisible = true,
                     ColumnType = typeof(Column).ToString(),
-                    Children = new List<FzDrpColumnBase> { 
-                        new FzDrpColumnBase {
+                    Children = new List<TorvoDexColumnBase> { 
+                        new TorvoDexColumnBase {
                             Caption = "零售数量",
                             DataField = "beforesaleqty",
                             TypeName = "qty",
                             RoundMode = DataDigits.Digits_QtyRound,
                             IsVisible = true,
                             ColumnType = typeof(XWNumberColumn).ToString()
-                        }, new FzDrpColumnBase { Caption = "零售退货数量", DataField = "beforereturnqty", TypeName = "qty", RoundMode = DataDigits.Digits_QtyRound, IsVisible = true, ColumnType = typeof(XWNumberColumn).ToString() }, new FzDrpColumnBase { Caption = "数量合计", DataField = "beforetotalqty", TypeName = "qty", RoundMode = DataDigits.Digits_QtyRound, IsVisible = true, ColumnType = typeof(XWNumberColumn).ToString() }, new FzDrpColumnBase { Caption = "参考金额", DataField = "beforetotal", TypeName = "total", RoundMode = DataDigits.Digits_TotalRound, IsVisible = true, ColumnType = typeof(XWNumberColumn).ToString() }
+                        }, new TorvoDexColumnBase { Caption = "零售退货数量", DataField = "beforereturnqty", TypeName = "qty", RoundMode = DataDigits.Digits_QtyRound, IsVisible = true, ColumnType = typeof(XWNumberColumn).ToString() }, new TorvoDexColumnBase { Caption = "数量合计", DataField = "beforetotalqty", TypeName = "qty", RoundMode = DataDigits.Digits_QtyRound, IsVisible = true, ColumnType = typeof(XWNumberColumn).ToString() }, new TorvoDexColumnBase { Caption = "参考金额", DataField = "beforetotal", TypeName = "total", RoundMode = DataDigits.Digits_TotalRound, IsVisible = true, ColumnType = typeof(XWNumberColumn).ToString() }
                      }
                 },
-                new FzDrpColumnBase {
+                new TorvoDexColumnBase {
                     Caption = "本    期",
                     ColumnName = "current",
                     IsVisible = true,
                     ColumnType = typeof(Column).ToString(),
-                    Children = new List<FzDrpColumnBase> { 
-                        new FzDrpColumnBase {
+                    Children = new List<TorvoDexColumnBase> { 
+                        new TorvoDexColumnBase {
                             Caption = "零售数量",
                             DataField = "currentsaleqty",
                             TypeName = "qty",
                             RoundMode = DataDigits.Digits_QtyRound,
                             IsVisible = true,
                             ColumnType = typeof(XWNumberColumn).ToString()
-                        }, new FzDrpColumnBase { Caption = "零售退货数量", DataField = "currentreturnqty", TypeName = "qty", RoundMode = DataDigits.Digits_QtyRound, IsVisible = true, ColumnType = typeof(XWNumberColumn).ToString() }, new FzDrpColumnBase { Caption = "数量合计", DataField = "currenttotalqty", TypeName = "qty", RoundMode = DataDigits.Digits_QtyRound, IsVisible = true, ColumnType = typeof(XWNumberColumn).ToString() }, new FzDrpColumnBase { Caption = "参考金额", DataField = "currenttotal", TypeName = "total", RoundMode = DataDigits.Digits_TotalRound, IsVisible = true, ColumnType = typeof(XWNumberColumn).ToString() }
+                        }, new TorvoDexColumnBase { Caption = "零售退货数量", DataField = "currentreturnqty", TypeName = "qty", RoundMode = DataDigits.Digits_QtyRound, IsVisible = true, ColumnType = typeof(XWNumberColumn).ToString() }, new TorvoDexColumnBase { Caption = "数量合计", DataField = "currenttotalqty", TypeName = "qty", RoundMode = DataDigits.Digits_QtyRound, IsVisible = true, ColumnType = typeof(XWNumberColumn).ToString() }, new TorvoDexColumnBase { Caption = "参考金额", DataField = "currenttotal", TypeName = "total", RoundMode = DataDigits.Digits_TotalRound, IsVisible = true, ColumnType = typeof(XWNumberColumn).ToString() }
                      }
                 },
-                new FzDrpColumnBase {
+                new TorvoDexColumnBase {
                     Caption = "对    比",
                     ColumnName = "contrast",
                     IsVisible = true,
                     ColumnType = typeof(Column).ToString(),
-                    Children = new List<FzDrpColumnBase> { 
-                        new FzDrpColumnBase {
+                    Children = new List<TorvoDexColumnBase> { 
+                        new TorvoDexColumnBase {
                             Caption = "增长量",
                             DataField = "increaseqty",
                             TypeName = "qty",
                             RoundMode = DataDigits.Digits_QtyRound,
                             IsVisible = true,
                             ColumnType = typeof(XWNumberColumn).ToString()
-                        }, new FzDrpColumnBase { Caption = "增长率(%)", DecimalScale = 2, DataField = "qtypercent", RoundMode = DataDigits.Digits_QtyRound, IsVisible = true, ColumnType = typeof(XWNumberColumn).ToString() }, new FzDrpColumnBase { Caption = "金额增长", DataField = "increasetotal", TypeName = "total", RoundMode = DataDigits.Digits_TotalRound, IsVisible = true, ColumnType = typeof(XWNumberColumn).ToString() }, new FzDrpColumnBase { Caption = "金额增长率(%)", DecimalScale = 2, DataField = "totalpercent", RoundMode = DataDigits.Digits_QtyRound, IsVisible = true, ColumnType = typeof(XWNumberColumn).ToString() }
+                        }, new TorvoDexColumnBase { Caption = "增长率(%)", DecimalScale = 2, DataField = "qtypercent", RoundMode = DataDigits.Digits_QtyRound, IsVisible = true, ColumnType = typeof(XWNumberColumn).ToString() }, new TorvoDexColumnBase { Caption = "金额增长", DataField = "increasetotal", TypeName = "total", RoundMode = DataDigits.Digits_TotalRound, IsVisible = true, ColumnType = typeof(XWNumberColumn).ToString() }, new TorvoDexColumnBase { Caption = "金额增长率(%)", DecimalScale = 2, DataField = "totalpercent", RoundMode = DataDigits.Digits_QtyRound, IsVisible = true, ColumnType = typeof(XWNumberColumn).ToString() }
                      }
                 },
-                new FzDrpColumnBase {
+                new TorvoDexColumnBase {
                     Caption = "前期排名",
                     DataField = "beforerank",
                     TypeName = "total",
@@ -292,7 +293,7 @@ using Control = Galbenia.Windows.Controls.Control;
                     IsVisible = true,
                     ColumnType = typeof(XWNumberColumn).ToString()
                 },
-                new FzDrpColumnBase {
+                new TorvoDexColumnBase {
                     Caption = "本期排名",
                     DataField = "currentrank",
                     TypeName = "total",

@@ -5,7 +5,6 @@ using Carpa.Collections;
 using Galbenia.Windows.Controls;
 using DalreMex.Base;
 using DalreMex.SysUtils;
-using DataDigits = DalreMex.AppUtils.DataDigits;
 
 using CarpaClient.SysUtils;
 using CarpaClient.Controls;
@@ -109,22 +108,22 @@ namespace CarpaClient.Report
         /// </summary>
         protected override void InitRptGridColumns(XWGrid grid)
         {
-            List<FzDrpColumnBase> columns = new List<FzDrpColumnBase>()
+            List<TorvoDexColumnBase> columns = new List<TorvoDexColumnBase>()
                                                  {                                  
-                                                  new FzDrpColumnBase(){TypeName="ptype",DataField="ptypeid",DisplayFields="pusercode,pfullname",ColumnName="ptypeid",IsVisible=true,ColumnType=typeof(XWBaseInfoColumn).ToString()},
-                                                  new FzDrpColumnBase(){Caption="平均库龄",DataField="stockageavg",TypeName="qty",RoundMode = DataDigits.Digits_QtyRound,IsVisible=true,ColumnType=typeof(XWNumberColumn).ToString()},
-                                                  new FzDrpColumnBase()
+                                                  new TorvoDexColumnBase(){TypeName="ptype",DataField="ptypeid",DisplayFields="pusercode,pfullname",ColumnName="ptypeid",IsVisible=true,ColumnType=typeof(XWBaseInfoColumn).ToString()},
+                                                  new TorvoDexColumnBase(){Caption="平均库龄",DataField="stockageavg",TypeName="qty",RoundMode = DalreMex.AppUtils.DataDigits.Digits_QtyRound,IsVisible=true,ColumnType=typeof(XWNumberColumn).ToString()},
+                                                  new TorvoDexColumnBase()
                                                       {
                                                           Caption = "库龄间隔", ColumnName = "DistributingExpand", IsVisible = true, ColumnType = typeof(Column).ToString(),
-                                                          Children = new List<FzDrpColumnBase>()
+                                                          Children = new List<TorvoDexColumnBase>()
                                                               {
-                                                                  new FzDrpColumnBase() { Caption = "库存数量", DataField = "qty",  TypeName="qty",RoundMode = DataDigits.Digits_QtyRound, IsVisible = true, ColumnType = typeof(XWNumberColumn).ToString() },
-                                                                  new FzDrpColumnBase() { Caption = "库存金额", DataField = "total", TypeName="total", DecimalScale = AppUtils.Pub_Total, RoundMode = DataDigits.Digits_TotalRound, IsVisible = true, ColumnType = typeof(XWNumberColumn).ToString() },
-                                                                  new FzDrpColumnBase() { Caption = "零售金额", DataField = "retailtotal", TypeName="total", RoundMode = DataDigits.Digits_QtyRound, IsVisible = true, ColumnType = typeof(XWNumberColumn).ToString() },
+                                                                  new TorvoDexColumnBase() { Caption = "库存数量", DataField = "qty",  TypeName="qty",RoundMode = DalreMex.AppUtils.DataDigits.Digits_QtyRound, IsVisible = true, ColumnType = typeof(XWNumberColumn).ToString() },
+                                                                  new TorvoDexColumnBase() { Caption = "库存金额", DataField = "total", TypeName="total", DecimalScale = AppUtils.Pub_Total, RoundMode = DalreMex.AppUtils.DataDigits.Digits_TotalRound, IsVisible = true, ColumnType = typeof(XWNumberColumn).ToString() },
+                                                                  new TorvoDexColumnBase() { Caption = "零售金额", DataField = "retailtotal", TypeName="total", RoundMode = DalreMex.AppUtils.DataDigits.Digits_QtyRound, IsVisible = true, ColumnType = typeof(XWNumberColumn).ToString() },
                                                               }
                                                       },
-                                                   new FzDrpColumnBase(){Caption="库存均价",DataField="price",TypeName="price",RoundMode = DataDigits.Digits_QtyRound,IsVisible=true,ColumnType=typeof(XWNumberColumn).ToString()},
-                                                   new FzDrpColumnBase(){Caption="零售价",DataField="retailprice",TypeName="price",RoundMode = DataDigits.Digits_QtyRound,IsVisible=true,ColumnType=typeof(XWNumberColumn).ToString()},
+                                                   new TorvoDexColumnBase(){Caption="库存均价",DataField="price",TypeName="price",RoundMode = DalreMex.AppUtils.DataDigits.Digits_QtyRound,IsVisible=true,ColumnType=typeof(XWNumberColumn).ToString()},
+                                                   new TorvoDexColumnBase(){Caption="零售价",DataField="retailprice",TypeName="price",RoundMode = DalreMex.AppUtils.DataDigits.Digits_QtyRound,IsVisible=true,ColumnType=typeof(XWNumberColumn).ToString()},
                                                  };
             // The column list is handed to FzDrpGridUtils.AppendColumnByUser, which adds these
             // columns to the grid.

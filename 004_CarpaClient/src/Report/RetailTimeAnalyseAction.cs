@@ -130,10 +130,10 @@ namespace CarpaClient.Report
         {
             // Base-info columns come first, then assist1 to assist8, then the "distributecolumn"
             // parent whose qty and total children are the figures shown in each slot.
-            List<DalreMex.Base.FzDrpColumnBase> columns = new List<DalreMex.Base.FzDrpColumnBase>()  
+            List<DalreMex.Base.TorvoDexColumnBase> columns = new List<DalreMex.Base.TorvoDexColumnBase>()  
 			{   
                 //商品信息,基本信息分别从基础数据中读取	 
-				new DalreMex.Base.FzDrpColumnBase()   
+				new DalreMex.Base.TorvoDexColumnBase()   
 				{
 					TypeName = "bctype", 
                     DataField = "branchid",
@@ -142,7 +142,7 @@ namespace CarpaClient.Report
 					IsVisible = true, 
 					ColumnType = typeof(XWBaseInfoColumn).ToString() 
 				},  
-				new DalreMex.Base.FzDrpColumnBase()   
+				new DalreMex.Base.TorvoDexColumnBase()   
 				{   
 					TypeName = "ptype",  
                     DataField = "ptypeid1",
@@ -153,7 +153,7 @@ namespace CarpaClient.Report
 					ColumnType = typeof(XWBaseInfoColumn).ToString() 
 				}, 
 
-                new DalreMex.Base.FzDrpColumnBase()   
+                new DalreMex.Base.TorvoDexColumnBase()   
 				{   
 					TypeName = "ptype",  
                     DataField = "ptypeid2",
@@ -164,7 +164,7 @@ namespace CarpaClient.Report
 					ColumnType = typeof(XWBaseInfoColumn).ToString() 
 				}, 
 
-                new DalreMex.Base.FzDrpColumnBase()   
+                new DalreMex.Base.TorvoDexColumnBase()   
 				{   
 					TypeName = "ptype",  
                     DataField = "ptypeid3",
@@ -175,7 +175,7 @@ namespace CarpaClient.Report
 					ColumnType = typeof(XWBaseInfoColumn).ToString() 
 				}, 
 
-                new DalreMex.Base.FzDrpColumnBase()   
+                new DalreMex.Base.TorvoDexColumnBase()   
 				{   
 					TypeName = "ptype", 
                     DataField = "ptypeid", 
@@ -184,7 +184,7 @@ namespace CarpaClient.Report
 					IsVisible = true, 
 					ColumnType = typeof(XWBaseInfoColumn).ToString() 
 				},  
-                new DalreMex.Base.FzDrpColumnBase()   
+                new DalreMex.Base.TorvoDexColumnBase()   
 				{   
 					TypeName = "pctype", 
                     DataField = "colorid", 
@@ -193,7 +193,7 @@ namespace CarpaClient.Report
 					IsVisible = true, 
 					ColumnType = typeof(XWBaseInfoColumn).ToString() 
 				},  
-                new DalreMex.Base.FzDrpColumnBase()   
+                new DalreMex.Base.TorvoDexColumnBase()   
 				{   
 					TypeName = "pstype", 
                     DataField = "sizeid", 
@@ -203,56 +203,56 @@ namespace CarpaClient.Report
 					ColumnType = typeof(XWBaseInfoColumn).ToString() 
 				}, 
 
-                new DalreMex.Base.FzDrpColumnBase()   
+                new DalreMex.Base.TorvoDexColumnBase()   
 				{   
 					DataField = "assist1", 
 					ColumnName = "assist1", 
 					IsVisible = false, 
 					ColumnType = typeof(TextColumn).ToString() 
 				},
-                new DalreMex.Base.FzDrpColumnBase()   
+                new DalreMex.Base.TorvoDexColumnBase()   
 				{   
 					DataField = "assist2", 
 					ColumnName = "assist2", 
 					IsVisible = false, 
 					ColumnType = typeof(TextColumn).ToString() 
 				},
-                new DalreMex.Base.FzDrpColumnBase()   
+                new DalreMex.Base.TorvoDexColumnBase()   
 				{   
 					DataField = "assist3", 
 					ColumnName = "assist3", 
 					IsVisible = false, 
 					ColumnType = typeof(TextColumn).ToString() 
 				},
-                new DalreMex.Base.FzDrpColumnBase()   
+                new DalreMex.Base.TorvoDexColumnBase()   
 				{   
 					DataField = "assist4", 
 					ColumnName = "assist4", 
 					IsVisible = false, 
 					ColumnType = typeof(TextColumn).ToString() 
 				},
-                new DalreMex.Base.FzDrpColumnBase()   
+                new DalreMex.Base.TorvoDexColumnBase()   
 				{   
 					DataField = "assist5", 
 					ColumnName = "assist5", 
 					IsVisible = false, 
 					ColumnType = typeof(TextColumn).ToString() 
 				},
-                new DalreMex.Base.FzDrpColumnBase()   
+                new DalreMex.Base.TorvoDexColumnBase()   
 				{   
 					DataField = "assist6", 
 					ColumnName = "assist6", 
 					IsVisible = false, 
 					ColumnType = typeof(TextColumn).ToString() 
 				},
-                new DalreMex.Base.FzDrpColumnBase()   
+                new DalreMex.Base.TorvoDexColumnBase()   
 				{   
 					DataField = "assist7", 
 					ColumnName = "assist7", 
 					IsVisible = false, 
 					ColumnType = typeof(TextColumn).ToString() 
 				},
-                new DalreMex.Base.FzDrpColumnBase()   
+                new DalreMex.Base.TorvoDexColumnBase()   
 				{   
 					DataField = "assist8", 
 					ColumnName = "assist8", 
@@ -260,15 +260,15 @@ namespace CarpaClient.Report
 					ColumnType = typeof(TextColumn).ToString() 
 				},
 
-                new DalreMex.Base.FzDrpColumnBase()   
+                new DalreMex.Base.TorvoDexColumnBase()   
 				{ 
 					Caption = "",
 					ColumnName = "distributecolumn", 
 					IsVisible = true, 
 					ColumnType = typeof (Column).ToString(),
-					Children = new List<DalreMex.Base.FzDrpColumnBase>()
+					Children = new List<DalreMex.Base.TorvoDexColumnBase>()
 						{
-							new DalreMex.Base.FzDrpColumnBase()   
+							new DalreMex.Base.TorvoDexColumnBase()   
 							{ 
 								Caption = "销售数量",
                                 TypeName = "qty",
@@ -277,7 +277,7 @@ namespace CarpaClient.Report
 								IsVisible = true, 
 								ColumnType = typeof(XWNumberColumn).ToString() 
 							},  
-							new DalreMex.Base.FzDrpColumnBase()   
+							new DalreMex.Base.TorvoDexColumnBase()   
 							{ 
 								Caption = "销售金额",
                                 TypeName = "total",

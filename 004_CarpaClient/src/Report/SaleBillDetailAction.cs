@@ -16,7 +16,6 @@ using Button = Galbenia.Windows.Controls.Button;
 using CheckBox = Galbenia.Windows.Controls.CheckBox;
 using Control = System.Windows.Controls.Control;
 using MessageBox = System.Windows.MessageBox;
-using DataDigits = DalreMex.AppUtils.DataDigits;
 
 namespace CarpaClient.Report
 {
@@ -194,41 +193,41 @@ namespace CarpaClient.Report
         /// </summary>
         protected override void InitRptGridColumns(XWGrid grid)
         {
-            List<FzDrpColumnBase> fzDrpColumns = new List<FzDrpColumnBase>()
+            List<TorvoDexColumnBase> fzDrpColumns = new List<TorvoDexColumnBase>()
             {
                 //按一个基础资料显示全部属性示例
-                new FzDrpColumnBase { TypeName = "ptype", DataField = "ptypeid", DisplayFields = "pusercode,pfullname",DisplayCaptions = "商品编码,商品名称",ColumnName = "ptype",IsVisible=true,ColumnType=typeof(XWBaseInfoColumn).ToString()},
+                new TorvoDexColumnBase { TypeName = "ptype", DataField = "ptypeid", DisplayFields = "pusercode,pfullname",DisplayCaptions = "商品编码,商品名称",ColumnName = "ptype",IsVisible=true,ColumnType=typeof(XWBaseInfoColumn).ToString()},
                 //按一个基础资料显示部分属性示例
-                new FzDrpColumnBase { TypeName = "btype", DataField = "btypeid", DisplayCaptions = "客户编号,客户名称",DisplayFields = "busercode,bfullname",ColumnName = "btype",IsVisible=true,ColumnType=typeof(XWBaseInfoColumn).ToString()},
+                new TorvoDexColumnBase { TypeName = "btype", DataField = "btypeid", DisplayCaptions = "客户编号,客户名称",DisplayFields = "busercode,bfullname",ColumnName = "btype",IsVisible=true,ColumnType=typeof(XWBaseInfoColumn).ToString()},
                 //按一个基础资料显示部分属性示例
-                new FzDrpColumnBase { TypeName = "etype", DataField = "etypeid", DisplayFields = "eusercode,efullname",DisplayCaptions = "经手人编码,经手人名称",ColumnName = "etype",IsVisible=true,ColumnType=typeof(XWBaseInfoColumn).ToString()},
+                new TorvoDexColumnBase { TypeName = "etype", DataField = "etypeid", DisplayFields = "eusercode,efullname",DisplayCaptions = "经手人编码,经手人名称",ColumnName = "etype",IsVisible=true,ColumnType=typeof(XWBaseInfoColumn).ToString()},
                 //普通列示例，除了数据接字段都为默认
-                new FzDrpColumnBase { Width = 80, Caption = "单据编号", DataField = "number", IsVisible = true, ColumnType=typeof(TextColumn).ToString() },
-                new FzDrpColumnBase { TypeName = "vchtype", DataField = "vchtypeid", DisplayFields = "vfullname", DisplayCaptions = "单据类型", ColumnName = "vchtype", IsVisible = true, ColumnType = typeof(XWBaseInfoColumn).ToString() },
-                new FzDrpColumnBase { Caption = "发/退货类型", DataField = "opername", IsVisible = true,ColumnType = typeof(TextColumn).ToString() },
-                new FzDrpColumnBase { TypeName = "qty",Caption = "数量", DataField = "qty", RoundMode = DataDigits.Digits_QtyRound, IsVisible = true,ColumnType=typeof(XWNumberColumn).ToString() },
-                new FzDrpColumnBase { TypeName = "price", Caption = "单价", DataField = "price", RoundMode = DataDigits.Digits_QtyRound, IsVisible = true,ColumnType=typeof(XWNumberColumn).ToString() },
-                new FzDrpColumnBase { TypeName = "price", Caption = "金额", DataField = "total", RoundMode = DataDigits.Digits_QtyRound, IsVisible = true,ColumnType=typeof(XWNumberColumn).ToString() },
-                new FzDrpColumnBase { TypeName = "price", Caption = "参考单价", DataField = "refprice", RoundMode = DataDigits.Digits_QtyRound, IsVisible = true,ColumnType=typeof(XWNumberColumn).ToString() },
-                new FzDrpColumnBase { TypeName = "total", Caption = "参考金额", DataField = "reftotal", RoundMode = DataDigits.Digits_QtyRound, IsVisible = true,ColumnType=typeof(XWNumberColumn).ToString() },
-                new FzDrpColumnBase { TypeName = "discount", Caption = "折扣%", DataField = "discount", RoundMode = DataDigits.Digits_QtyRound, IsVisible = true,ColumnType=typeof(XWNumberColumn).ToString() },
-                new FzDrpColumnBase { TypeName = "price", Caption = "折后单价", DataField = "discountprice", RoundMode = DataDigits.Digits_QtyRound, IsVisible = true,ColumnType=typeof(XWNumberColumn).ToString() },
-                new FzDrpColumnBase { TypeName = "total", Caption = "折后金额", DataField = "discounttotal", RoundMode = DataDigits.Digits_QtyRound, IsVisible = true,ColumnType=typeof(XWNumberColumn).ToString() },
-                new FzDrpColumnBase { TypeName = "discount", Caption = "VIP折扣%", DataField = "vipdiscount", RoundMode = DataDigits.Digits_QtyRound, IsVisible = true,ColumnType=typeof(XWNumberColumn).ToString() },
-                new FzDrpColumnBase { TypeName = "total", Caption = "折让", DataField = "convert1", RoundMode = DataDigits.Digits_QtyRound, IsVisible = true,ColumnType=typeof(XWNumberColumn).ToString() },
-                new FzDrpColumnBase { TypeName = "total", Caption = "成交金额", DataField = "bargaintotal", RoundMode = DataDigits.Digits_QtyRound, IsVisible = true,ColumnType=typeof(XWNumberColumn).ToString() },
-                new FzDrpColumnBase { TypeName = "tax",Caption = "税率%", DataField = "tax", RoundMode = DataDigits.Digits_QtyRound, IsVisible = true,ColumnType=typeof(XWNumberColumn).ToString() },
-                new FzDrpColumnBase { TypeName = "total",Caption = "税额", DataField = "taxtotal", RoundMode = DataDigits.Digits_QtyRound, IsVisible = true,ColumnType=typeof(XWNumberColumn).ToString() },
-                new FzDrpColumnBase { TypeName = "price",Caption = "含税单价", DataField = "taxprice", RoundMode = DataDigits.Digits_QtyRound, IsVisible = true,ColumnType=typeof(XWNumberColumn).ToString() },
-                new FzDrpColumnBase { TypeName = "total",Caption = "含税金额", DataField = "salemoney", RoundMode = DataDigits.Digits_QtyRound, IsVisible = true,ColumnType=typeof(XWNumberColumn).ToString() },
-                new FzDrpColumnBase { Caption = "单据编号", DataField = "vchcode",IsVisible=false,ColumnType=typeof(TextColumn).ToString() },
-                new FzDrpColumnBase { Caption = "是否草稿", DataField = "draft",IsVisible=false,ColumnType=typeof(TextColumn).ToString() },
-                new FzDrpColumnBase { Caption = "录单人", DataField = "inputno",IsVisible=false,ColumnType=typeof(TextColumn).ToString() },
-                new FzDrpColumnBase { Caption = "是否红冲", DataField = "redold",IsVisible=false,ColumnType=typeof(TextColumn).ToString() }
+                new TorvoDexColumnBase { Width = 80, Caption = "单据编号", DataField = "number", IsVisible = true, ColumnType=typeof(TextColumn).ToString() },
+                new TorvoDexColumnBase { TypeName = "vchtype", DataField = "vchtypeid", DisplayFields = "vfullname", DisplayCaptions = "单据类型", ColumnName = "vchtype", IsVisible = true, ColumnType = typeof(XWBaseInfoColumn).ToString() },
+                new TorvoDexColumnBase { Caption = "发/退货类型", DataField = "opername", IsVisible = true,ColumnType = typeof(TextColumn).ToString() },
+                new TorvoDexColumnBase { TypeName = "qty",Caption = "数量", DataField = "qty", RoundMode = DalreMex.AppUtils.DataDigits.Digits_QtyRound, IsVisible = true,ColumnType=typeof(XWNumberColumn).ToString() },
+                new TorvoDexColumnBase { TypeName = "price", Caption = "单价", DataField = "price", RoundMode = DalreMex.AppUtils.DataDigits.Digits_QtyRound, IsVisible = true,ColumnType=typeof(XWNumberColumn).ToString() },
+                new TorvoDexColumnBase { TypeName = "price", Caption = "金额", DataField = "total", RoundMode = DalreMex.AppUtils.DataDigits.Digits_QtyRound, IsVisible = true,ColumnType=typeof(XWNumberColumn).ToString() },
+                new TorvoDexColumnBase { TypeName = "price", Caption = "参考单价", DataField = "refprice", RoundMode = DalreMex.AppUtils.DataDigits.Digits_QtyRound, IsVisible = true,ColumnType=typeof(XWNumberColumn).ToString() },
+                new TorvoDexColumnBase { TypeName = "total", Caption = "参考金额", DataField = "reftotal", RoundMode = DalreMex.AppUtils.DataDigits.Digits_QtyRound, IsVisible = true,ColumnType=typeof(XWNumberColumn).ToString() },
+                new TorvoDexColumnBase { TypeName = "discount", Caption = "折扣%", DataField = "discount", RoundMode = DalreMex.AppUtils.DataDigits.Digits_QtyRound, IsVisible = true,ColumnType=typeof(XWNumberColumn).ToString() },
+                new TorvoDexColumnBase { TypeName = "price", Caption = "折后单价", DataField = "discountprice", RoundMode = DalreMex.AppUtils.DataDigits.Digits_QtyRound, IsVisible = true,ColumnType=typeof(XWNumberColumn).ToString() },
+                new TorvoDexColumnBase { TypeName = "total", Caption = "折后金额", DataField = "discounttotal", RoundMode = DalreMex.AppUtils.DataDigits.Digits_QtyRound, IsVisible = true,ColumnType=typeof(XWNumberColumn).ToString() },
+                new TorvoDexColumnBase { TypeName = "discount", Caption = "VIP折扣%", DataField = "vipdiscount", RoundMode = DalreMex.AppUtils.DataDigits.Digits_QtyRound, IsVisible = true,ColumnType=typeof(XWNumberColumn).ToString() },
+                new TorvoDexColumnBase { TypeName = "total", Caption = "折让", DataField = "convert1", RoundMode = DalreMex.AppUtils.DataDigits.Digits_QtyRound, IsVisible = true,ColumnType=typeof(XWNumberColumn).ToString() },
+                new TorvoDexColumnBase { TypeName = "total", Caption = "成交金额", DataField = "bargaintotal", RoundMode = DalreMex.AppUtils.DataDigits.Digits_QtyRound, IsVisible = true,ColumnType=typeof(XWNumberColumn).ToString() },
+                new TorvoDexColumnBase { TypeName = "tax",Caption = "税率%", DataField = "tax", RoundMode = DalreMex.AppUtils.DataDigits.Digits_QtyRound, IsVisible = true,ColumnType=typeof(XWNumberColumn).ToString() },
+                new TorvoDexColumnBase { TypeName = "total",Caption = "税额", DataField = "taxtotal", RoundMode = DalreMex.AppUtils.DataDigits.Digits_QtyRound, IsVisible = true,ColumnType=typeof(XWNumberColumn).ToString() },
+                new TorvoDexColumnBase { TypeName = "price",Caption = "含税单价", DataField = "taxprice", RoundMode = DalreMex.AppUtils.DataDigits.Digits_QtyRound, IsVisible = true,ColumnType=typeof(XWNumberColumn).ToString() },
+                new TorvoDexColumnBase { TypeName = "total",Caption = "含税金额", DataField = "salemoney", RoundMode = DalreMex.AppUtils.DataDigits.Digits_QtyRound, IsVisible = true,ColumnType=typeof(XWNumberColumn).ToString() },
+                new TorvoDexColumnBase { Caption = "单据编号", DataField = "vchcode",IsVisible=false,ColumnType=typeof(TextColumn).ToString() },
+                new TorvoDexColumnBase { Caption = "是否草稿", DataField = "draft",IsVisible=false,ColumnType=typeof(TextColumn).ToString() },
+                new TorvoDexColumnBase { Caption = "录单人", DataField = "inputno",IsVisible=false,ColumnType=typeof(TextColumn).ToString() },
+                new TorvoDexColumnBase { Caption = "是否红冲", DataField = "redold",IsVisible=false,ColumnType=typeof(TextColumn).ToString() }
             };
             // This hidden column is added after the list initialiser but is handled exactly like
             // the others.
-            fzDrpColumns.Add(new FzDrpColumnBase { Caption = "是否红冲产生新单", DataField = "redword", IsVisible = false, ColumnType = typeof(TextColumn).ToString() });
+            fzDrpColumns.Add(new TorvoDexColumnBase { Caption = "是否红冲产生新单", DataField = "redword", IsVisible = false, ColumnType = typeof(TextColumn).ToString() });
 
             FzDrpGridUtils.AppendColumnByUser(grid, fzDrpColumns);
         }

@@ -14,6 +14,7 @@ using DalreMex.Base;
 using DalreMex.SysUtils;
 using CheckBox = Galbenia.Windows.Controls.CheckBox;
 using Control = Galbenia.Windows.Controls.Control;
+using DataGrid = Galbenia.Windows.Controls.DataGrid;
 
 namespace CarpaClient.Report
 {
@@ -98,10 +99,10 @@ namespace CarpaClient.Report
 
         protected override void InitRptGridColumns(XWGrid grid)
         {
-            List<FzDrpColumnBase> dList = new List<FzDrpColumnBase>
+            List<TorvoDexColumnBase> dList = new List<TorvoDexColumnBase>
             {
                 #region 客户信息
-                new FzDrpColumnBase
+                new TorvoDexColumnBase
                 {
                     TypeName = "btype",
                     DataField = "btypeid",
@@ -114,7 +115,7 @@ namespace CarpaClient.Report
                 #endregion
 
                 #region 机构信息
-                new FzDrpColumnBase
+                new TorvoDexColumnBase
                 {
                     TypeName = "bctype",
                     DataField = "branchid",
@@ -127,7 +128,7 @@ namespace CarpaClient.Report
                 #endregion
 
               #region 商品信息
-                new FzDrpColumnBase
+                new TorvoDexColumnBase
                 {
                     TypeName = "ptype",
                     DataField = "ptypeid1",
@@ -137,7 +138,7 @@ namespace CarpaClient.Report
                     IsVisible = true,
                     ColumnType = typeof (XWBaseInfoColumn).ToString()
                 },
-                new FzDrpColumnBase
+                new TorvoDexColumnBase
                 {
                     TypeName = "ptype",
                     DataField = "ptypeid2",
@@ -147,7 +148,7 @@ namespace CarpaClient.Report
                     IsVisible = true,
                     ColumnType = typeof (XWBaseInfoColumn).ToString()
                 },
-                new FzDrpColumnBase
+                new TorvoDexColumnBase
                 {
                     TypeName = "ptype",
                     DataField = "ptypeid3",
@@ -157,7 +158,7 @@ namespace CarpaClient.Report
                     IsVisible = true,
                     ColumnType = typeof (XWBaseInfoColumn).ToString()
                 },
-                new FzDrpColumnBase
+                new TorvoDexColumnBase
                 {
                     TypeName = "ptype",
                     DataField = "ptypeid",
@@ -170,7 +171,7 @@ namespace CarpaClient.Report
                 #endregion
 
               #region 商品颜色尺码
-                new FzDrpColumnBase
+                new TorvoDexColumnBase
                 {
                     TypeName = "pctype",
                     DataField = "colorid",
@@ -179,7 +180,7 @@ namespace CarpaClient.Report
                     IsVisible = true,
                     ColumnType = typeof (XWBaseInfoColumn).ToString()
                 },
-                new FzDrpColumnBase
+                new TorvoDexColumnBase
                 {
                     TypeName = "pstype",
                     DataField = "sizeid",
@@ -191,56 +192,56 @@ namespace CarpaClient.Report
                 #endregion
 
               #region 商品自定义属性
-                new FzDrpColumnBase
+                new TorvoDexColumnBase
                 {
                     DataField = "assist1",
                     ColumnName = "assist1",
                     IsVisible = false,
                     ColumnType = typeof(TextColumn).ToString()
                 },
-                new FzDrpColumnBase
+                new TorvoDexColumnBase
                 {
                     DataField = "assist2",
                     ColumnName = "assist2",
                     IsVisible = false,
                     ColumnType = typeof(TextColumn).ToString()
                 },
-                 new FzDrpColumnBase
+                 new TorvoDexColumnBase
                 {
                     DataField = "assist3",
                     ColumnName = "assist3",
                     IsVisible = false,
                     ColumnType = typeof(TextColumn).ToString()
                 },
-                 new FzDrpColumnBase
+                 new TorvoDexColumnBase
                 {
                     DataField = "assist4",
                     ColumnName = "assist4",
                     IsVisible = false,
                     ColumnType = typeof(TextColumn).ToString()
                 },
-                 new FzDrpColumnBase
+                 new TorvoDexColumnBase
                 {
                     DataField = "assist5",
                     ColumnName = "assist5",
                     IsVisible = false,
                     ColumnType = typeof(TextColumn).ToString()
                 },
-                 new FzDrpColumnBase
+                 new TorvoDexColumnBase
                 {
                     DataField = "assist6",
                     ColumnName = "assist6",
                     IsVisible = false,
                     ColumnType = typeof(TextColumn).ToString()
                 },
-                 new FzDrpColumnBase
+                 new TorvoDexColumnBase
                 {
                     DataField = "assist7",
                     ColumnName = "assist7",
                     IsVisible = false,
                     ColumnType = typeof(TextColumn).ToString()
                 },
-                 new FzDrpColumnBase
+                 new TorvoDexColumnBase
                 {
                     DataField = "assist8",
                     ColumnName = "assist8",
@@ -250,15 +251,15 @@ namespace CarpaClient.Report
                 #endregion
 
               #region 业务数量
-                new FzDrpColumnBase
+                new TorvoDexColumnBase
                 {
                     Caption = "尺码",
                     ColumnName = "qtyDetail",
                     IsVisible = false,
                     ColumnType = typeof (Column).ToString(),
-                    Children = new List<FzDrpColumnBase>
+                    Children = new List<TorvoDexColumnBase>
                     {
-                        new FzDrpColumnBase
+                        new TorvoDexColumnBase
                         {
                             ColumnName = "saleqtyExpand",
                             TypeName = "qty",
@@ -268,7 +269,7 @@ namespace CarpaClient.Report
                         }
                     }
                 },
-                new FzDrpColumnBase
+                new TorvoDexColumnBase
                 {
                     TypeName = "qty",
                     Caption = "销售数量",
@@ -277,7 +278,7 @@ namespace CarpaClient.Report
                     IsVisible = true,
                     ColumnType = typeof (XWNumberColumn).ToString()
                 },
-                new FzDrpColumnBase
+                new TorvoDexColumnBase
                 {
                     TypeName = "total",
                     Caption = "销售金额",
@@ -286,7 +287,7 @@ namespace CarpaClient.Report
                     IsVisible = true,
                     ColumnType = typeof (XWNumberColumn).ToString()
                 },
-                new FzDrpColumnBase
+                new TorvoDexColumnBase
                 {
                     TypeName = "price",
                     Caption = "销售均价",
@@ -295,7 +296,7 @@ namespace CarpaClient.Report
                     IsVisible = true,
                     ColumnType = typeof (XWNumberColumn).ToString()
                 },
-                new FzDrpColumnBase
+                new TorvoDexColumnBase
                 {
                     TypeName = "total",
                     Caption = "税额",
@@ -304,7 +305,7 @@ namespace CarpaClient.Report
                     IsVisible = true,
                     ColumnType = typeof (XWNumberColumn).ToString()
                 },
-                new FzDrpColumnBase
+                new TorvoDexColumnBase
                 {
                     TypeName = "price",
                     Caption = "含税单价",
@@ -313,7 +314,7 @@ namespace CarpaClient.Report
                     IsVisible = true,
                     ColumnType = typeof (XWNumberColumn).ToString()
                 },
-                 new FzDrpColumnBase
+                 new TorvoDexColumnBase
                 {
                     TypeName = "total",
                     Caption = "抽成额",
@@ -322,7 +323,7 @@ namespace CarpaClient.Report
                     IsVisible = true,
                     ColumnType = typeof (XWNumberColumn).ToString()
                 },
-                new FzDrpColumnBase
+                new TorvoDexColumnBase
                 {
                     TypeName = "total",
                     Caption = "价税合计",
@@ -331,7 +332,7 @@ namespace CarpaClient.Report
                     IsVisible = true,
                     ColumnType = typeof (XWNumberColumn).ToString()
                 },
-                 new FzDrpColumnBase
+                 new TorvoDexColumnBase
                 {
                     TypeName = "total",
                     Caption = "参考金额",
@@ -340,7 +341,7 @@ namespace CarpaClient.Report
                     IsVisible = true,
                     ColumnType = typeof (XWNumberColumn).ToString()
                 },
-                  new FzDrpColumnBase
+                  new TorvoDexColumnBase
                 {
                     Caption = "销售量比重%",
                     DataField = "xslbz",
@@ -349,7 +350,7 @@ namespace CarpaClient.Report
                     IsVisible = true,
                     ColumnType = typeof (XWNumberColumn).ToString()
                   },
-                   new FzDrpColumnBase
+                   new TorvoDexColumnBase
                 {
                     Caption = "价税合计比重%",
                     DataField = "jshjbz",

@@ -13,6 +13,7 @@ using CarpaClient.Selector;
 using CarpaClient.SysUtils;
 using CheckBox = Galbenia.Windows.Controls.CheckBox;
 using Control = System.Windows.Controls.Control;
+using DataGrid = Galbenia.Windows.Controls.DataGrid;
 
 namespace CarpaClient.Report
 {
@@ -79,20 +80,20 @@ namespace CarpaClient.Report
         /// </summary>
         protected override void InitRptGridColumns(XWGrid grid)
         {
-            var newColumns = new List<FzDrpColumnBase>
+            var newColumns = new List<TorvoDexColumnBase>
                  {
-                     new FzDrpColumnBase {Caption = "录单日期", DataField = "date", IsVisible = true, ColumnType = typeof(XWNumberColumn).ToString()},
-                     new FzDrpColumnBase {Caption = "单据编号", DataField = "number", IsVisible = true, ColumnType = typeof(XWNumberColumn).ToString()},
-                     new FzDrpColumnBase {TypeName = "bctype", DataField = "branchid", DisplayCaptions = "机构编号,机构名称", DisplayFields = "bcusercode,bcfullname", ColumnName = "bctype", IsVisible = true, ColumnType = typeof(XWBaseInfoColumn).ToString()},
-                     new FzDrpColumnBase {TypeName = "ktype", DataField = "ktypeid", DisplayCaptions = "仓库编号,仓库名称", DisplayFields = "kusercode,kfullname", ColumnName = "ktype", IsVisible = true, ColumnType = typeof(XWBaseInfoColumn).ToString()},
-                     new FzDrpColumnBase {TypeName = "btype", DataField = "btypeid", DisplayCaptions = "客户编号,客户名称", DisplayFields = "busercode,bfullname", ColumnName = "btype", IsVisible = true, ColumnType = typeof(XWBaseInfoColumn).ToString()},
-                     new FzDrpColumnBase {TypeName = "etype", DataField = "etypeid", DisplayCaptions = "经手人编号,经手人名称", DisplayFields = "eusercode,efullname", ColumnName = "ectype", IsVisible = true, ColumnType = typeof(XWBaseInfoColumn).ToString()},
+                     new TorvoDexColumnBase {Caption = "录单日期", DataField = "date", IsVisible = true, ColumnType = typeof(XWNumberColumn).ToString()},
+                     new TorvoDexColumnBase {Caption = "单据编号", DataField = "number", IsVisible = true, ColumnType = typeof(XWNumberColumn).ToString()},
+                     new TorvoDexColumnBase {TypeName = "bctype", DataField = "branchid", DisplayCaptions = "机构编号,机构名称", DisplayFields = "bcusercode,bcfullname", ColumnName = "bctype", IsVisible = true, ColumnType = typeof(XWBaseInfoColumn).ToString()},
+                     new TorvoDexColumnBase {TypeName = "ktype", DataField = "ktypeid", DisplayCaptions = "仓库编号,仓库名称", DisplayFields = "kusercode,kfullname", ColumnName = "ktype", IsVisible = true, ColumnType = typeof(XWBaseInfoColumn).ToString()},
+                     new TorvoDexColumnBase {TypeName = "btype", DataField = "btypeid", DisplayCaptions = "客户编号,客户名称", DisplayFields = "busercode,bfullname", ColumnName = "btype", IsVisible = true, ColumnType = typeof(XWBaseInfoColumn).ToString()},
+                     new TorvoDexColumnBase {TypeName = "etype", DataField = "etypeid", DisplayCaptions = "经手人编号,经手人名称", DisplayFields = "eusercode,efullname", ColumnName = "ectype", IsVisible = true, ColumnType = typeof(XWBaseInfoColumn).ToString()},
 
-                     new FzDrpColumnBase {Caption = "数量", DataField = "qty", TypeName = "qty", RoundMode = DalreMex.AppUtils.DataDigits.Digits_QtyRound, IsVisible = true, ColumnType = typeof(XWNumberColumn).ToString()},
-                     new FzDrpColumnBase {Caption = "销售金额", DataField = "bargaintotal", TypeName = "total", RoundMode = DalreMex.AppUtils.DataDigits.Digits_QtyRound, IsVisible = true, ColumnType = typeof(XWNumberColumn).ToString()},
-                     new FzDrpColumnBase {Caption = "销售成本", DataField = "costtotal", TypeName = "total", RoundMode = DalreMex.AppUtils.DataDigits.Digits_QtyRound, IsVisible = true, ColumnType = typeof(XWNumberColumn).ToString()},
-                     new FzDrpColumnBase {Caption = "毛利额", DataField = "profit_total", TypeName = "total", RoundMode = DalreMex.AppUtils.DataDigits.Digits_QtyRound, IsVisible = true, ColumnType = typeof(XWNumberColumn).ToString()},
-                     new FzDrpColumnBase {Caption = "摘要", DataField = "summary", DecimalScale = AppUtils.Pub_Qty, RoundMode = DalreMex.AppUtils.DataDigits.Digits_QtyRound, IsVisible = true, ColumnType = typeof(XWNumberColumn).ToString()}
+                     new TorvoDexColumnBase {Caption = "数量", DataField = "qty", TypeName = "qty", RoundMode = DalreMex.AppUtils.DataDigits.Digits_QtyRound, IsVisible = true, ColumnType = typeof(XWNumberColumn).ToString()},
+                     new TorvoDexColumnBase {Caption = "销售金额", DataField = "bargaintotal", TypeName = "total", RoundMode = DalreMex.AppUtils.DataDigits.Digits_QtyRound, IsVisible = true, ColumnType = typeof(XWNumberColumn).ToString()},
+                     new TorvoDexColumnBase {Caption = "销售成本", DataField = "costtotal", TypeName = "total", RoundMode = DalreMex.AppUtils.DataDigits.Digits_QtyRound, IsVisible = true, ColumnType = typeof(XWNumberColumn).ToString()},
+                     new TorvoDexColumnBase {Caption = "毛利额", DataField = "profit_total", TypeName = "total", RoundMode = DalreMex.AppUtils.DataDigits.Digits_QtyRound, IsVisible = true, ColumnType = typeof(XWNumberColumn).ToString()},
+                     new TorvoDexColumnBase {Caption = "摘要", DataField = "summary", DecimalScale = AppUtils.Pub_Qty, RoundMode = DalreMex.AppUtils.DataDigits.Digits_QtyRound, IsVisible = true, ColumnType = typeof(XWNumberColumn).ToString()}
                  };
             FzDrpGridUtils.AppendColumnByUser(grid, newColumns);
         }

@@ -50,61 +50,61 @@ using Control = Galbenia.Windows.Controls.Control;
             // Each group column (DH, To, END, N) holds only header children. The children's
             // DataField values must match the names used in ddistdetailfield and in the chart
             // measure list.
-            List<FzDrpColumnBase> baseList = new List<FzDrpColumnBase>
+            List<TorvoDexColumnBase> baseList = new List<TorvoDexColumnBase>
             {
-               new FzDrpColumnBase { TypeName = "ptype", DataField = "ptypeid", DisplayFields = "pusercode,pfullname", ColumnName = "ptype", IsVisible = true, ColumnType = typeof(XWBaseInfoColumn).ToString() },
-               new FzDrpColumnBase { TypeName = "btype", DataField = "btypeid", DisplayFields = "busercode,bfullname", DisplayCaptions = "客户编码,客户名称", ColumnName = "btype", IsVisible = true, ColumnType = typeof(XWBaseInfoColumn).ToString() },
-               new FzDrpColumnBase { TypeName = "etype", DataField = "etypeid", DisplayFields = "eusercode,efullname", DisplayCaptions = "经手人编号,经手人名称", ColumnName = "etype", IsVisible = true, ColumnType = typeof(XWBaseInfoColumn).ToString() },
-               new FzDrpColumnBase { Caption = "录单日期", DataField = "date", ColumnName = "date", IsVisible = true, ColumnType = typeof(TextColumn).ToString() },
-               new FzDrpColumnBase { Caption = "单据编号", DataField = "number", ColumnName = "number", Width = 150, IsVisible = true, ColumnType = typeof(TextColumn).ToString() },
-               new FzDrpColumnBase { Caption = "交货日期", DataField = "todate", ColumnName = "todate", IsVisible = true, ColumnType = typeof(TextColumn).ToString() },
-               new FzDrpColumnBase { Caption = "收货类型", DataField = "opername", ColumnName = "opername", IsVisible = true, ColumnType = typeof(TextColumn).ToString() },
-               new FzDrpColumnBase { Caption = "审核状态", DataField = "ifaudit", ColumnName = "ifaudit", IsVisible = true, ColumnType = typeof(TextColumn).ToString() },
-               new FzDrpColumnBase { Caption = "订货", ColumnName = "DH", IsVisible = true, ColumnType = typeof(Column).ToString(),
-                                                  Children = new List<FzDrpColumnBase>
+               new TorvoDexColumnBase { TypeName = "ptype", DataField = "ptypeid", DisplayFields = "pusercode,pfullname", ColumnName = "ptype", IsVisible = true, ColumnType = typeof(XWBaseInfoColumn).ToString() },
+               new TorvoDexColumnBase { TypeName = "btype", DataField = "btypeid", DisplayFields = "busercode,bfullname", DisplayCaptions = "客户编码,客户名称", ColumnName = "btype", IsVisible = true, ColumnType = typeof(XWBaseInfoColumn).ToString() },
+               new TorvoDexColumnBase { TypeName = "etype", DataField = "etypeid", DisplayFields = "eusercode,efullname", DisplayCaptions = "经手人编号,经手人名称", ColumnName = "etype", IsVisible = true, ColumnType = typeof(XWBaseInfoColumn).ToString() },
+               new TorvoDexColumnBase { Caption = "录单日期", DataField = "date", ColumnName = "date", IsVisible = true, ColumnType = typeof(TextColumn).ToString() },
+               new TorvoDexColumnBase { Caption = "单据编号", DataField = "number", ColumnName = "number", Width = 150, IsVisible = true, ColumnType = typeof(TextColumn).ToString() },
+               new TorvoDexColumnBase { Caption = "交货日期", DataField = "todate", ColumnName = "todate", IsVisible = true, ColumnType = typeof(TextColumn).ToString() },
+               new TorvoDexColumnBase { Caption = "收货类型", DataField = "opername", ColumnName = "opername", IsVisible = true, ColumnType = typeof(TextColumn).ToString() },
+               new TorvoDexColumnBase { Caption = "审核状态", DataField = "ifaudit", ColumnName = "ifaudit", IsVisible = true, ColumnType = typeof(TextColumn).ToString() },
+               new TorvoDexColumnBase { Caption = "订货", ColumnName = "DH", IsVisible = true, ColumnType = typeof(Column).ToString(),
+                                                  Children = new List<TorvoDexColumnBase>
                                                              {
-                                                                 new FzDrpColumnBase { Caption = "数量", DataField = "dhqty", DecimalScale = DataDigits.Digits_Qty, RoundMode = DataDigits.Digits_QtyRound, IsVisible = true, ColumnType = typeof(NumberColumn).ToString() },
-                                                                 new FzDrpColumnBase { Caption = "报价", DataField = "bjprice", DecimalScale = DataDigits.Digits_Price, RoundMode = DataDigits.Digits_PriceRound, IsVisible = true, ColumnType = typeof(NumberColumn).ToString() },
-                                                                 new FzDrpColumnBase { Caption = "金额", DataField = "alltotal", DecimalScale = DataDigits.Digits_Price, RoundMode = DataDigits.Digits_PriceRound, IsVisible = true, ColumnType = typeof(NumberColumn).ToString() },
-                                                                 new FzDrpColumnBase { Caption = "参考单价", DataField = "dhrefprice", DecimalScale = DataDigits.Digits_Price, RoundMode = DataDigits.Digits_PriceRound, IsVisible = true, ColumnType = typeof(NumberColumn).ToString() },
-                                                                 new FzDrpColumnBase { Caption = "参考金额", DataField = "dhreftotal", DecimalScale = DataDigits.Digits_Total, RoundMode = DataDigits.Digits_TotalRound, IsVisible = true, ColumnType = typeof(NumberColumn).ToString() },
-                                                                 new FzDrpColumnBase { Caption = "折扣(%)", DataField = "dhdiscount", DecimalScale = DataDigits.Digits_Discount, RoundMode = DataDigits.Digits_DiscountRound, IsVisible = true, ColumnType = typeof(NumberColumn).ToString() },
-                                                                 new FzDrpColumnBase { Caption = "折扣额", DataField = "dhdiscounttotal", DecimalScale = DataDigits.Digits_Total, RoundMode = DataDigits.Digits_TotalRound, IsVisible = false, ColumnType = typeof(NumberColumn).ToString() },
-                                                                 new FzDrpColumnBase { Caption = "含税单价", DataField = "dhtaxprice", DecimalScale = DataDigits.Digits_Price, RoundMode = DataDigits.Digits_PriceRound, IsVisible = false, ColumnType = typeof(NumberColumn).ToString() },
-                                                                 new FzDrpColumnBase { Caption = "含税金额", DataField = "dhtax_total", DecimalScale = DataDigits.Digits_Total, RoundMode = DataDigits.Digits_TotalRound, IsVisible = true, ColumnType = typeof(NumberColumn).ToString() },
-                                                                 new FzDrpColumnBase { Caption = "无税单价", DataField = "dhprice", DecimalScale = DataDigits.Digits_Price, RoundMode = DataDigits.Digits_PriceRound, IsVisible = false, ColumnType = typeof(NumberColumn).ToString() },
-                                                                 new FzDrpColumnBase { Caption = "无税金额", DataField = "dhtotal", DecimalScale = DataDigits.Digits_Total, RoundMode = DataDigits.Digits_TotalRound, IsVisible = false, ColumnType = typeof(NumberColumn).ToString() },
-                                                                 new FzDrpColumnBase { Caption = "税率", DataField = "dhtax1", DecimalScale = DataDigits.Digits_Discount, RoundMode = DataDigits.Digits_DiscountRound, IsVisible = false, ColumnType = typeof(NumberColumn).ToString() },
-                                                                 new FzDrpColumnBase { Caption = "税额", DataField = "dhtaxtotal", DecimalScale = DataDigits.Digits_Total, RoundMode = DataDigits.Digits_TotalRound, IsVisible = false, ColumnType = typeof(NumberColumn).ToString() }
+                                                                 new TorvoDexColumnBase { Caption = "数量", DataField = "dhqty", DecimalScale = DataDigits.Digits_Qty, RoundMode = DataDigits.Digits_QtyRound, IsVisible = true, ColumnType = typeof(NumberColumn).ToString() },
+                                                                 new TorvoDexColumnBase { Caption = "报价", DataField = "bjprice", DecimalScale = DataDigits.Digits_Price, RoundMode = DataDigits.Digits_PriceRound, IsVisible = true, ColumnType = typeof(NumberColumn).ToString() },
+                                                                 new TorvoDexColumnBase { Caption = "金额", DataField = "alltotal", DecimalScale = DataDigits.Digits_Price, RoundMode = DataDigits.Digits_PriceRound, IsVisible = true, ColumnType = typeof(NumberColumn).ToString() },
+                                                                 new TorvoDexColumnBase { Caption = "参考单价", DataField = "dhrefprice", DecimalScale = DataDigits.Digits_Price, RoundMode = DataDigits.Digits_PriceRound, IsVisible = true, ColumnType = typeof(NumberColumn).ToString() },
+                                                                 new TorvoDexColumnBase { Caption = "参考金额", DataField = "dhreftotal", DecimalScale = DataDigits.Digits_Total, RoundMode = DataDigits.Digits_TotalRound, IsVisible = true, ColumnType = typeof(NumberColumn).ToString() },
+                                                                 new TorvoDexColumnBase { Caption = "折扣(%)", DataField = "dhdiscount", DecimalScale = DataDigits.Digits_Discount, RoundMode = DataDigits.Digits_DiscountRound, IsVisible = true, ColumnType = typeof(NumberColumn).ToString() },
+                                                                 new TorvoDexColumnBase { Caption = "折扣额", DataField = "dhdiscounttotal", DecimalScale = DataDigits.Digits_Total, RoundMode = DataDigits.Digits_TotalRound, IsVisible = false, ColumnType = typeof(NumberColumn).ToString() },
+                                                                 new TorvoDexColumnBase { Caption = "含税单价", DataField = "dhtaxprice", DecimalScale = DataDigits.Digits_Price, RoundMode = DataDigits.Digits_PriceRound, IsVisible = false, ColumnType = typeof(NumberColumn).ToString() },
+                                                                 new TorvoDexColumnBase { Caption = "含税金额", DataField = "dhtax_total", DecimalScale = DataDigits.Digits_Total, RoundMode = DataDigits.Digits_TotalRound, IsVisible = true, ColumnType = typeof(NumberColumn).ToString() },
+                                                                 new TorvoDexColumnBase { Caption = "无税单价", DataField = "dhprice", DecimalScale = DataDigits.Digits_Price, RoundMode = DataDigits.Digits_PriceRound, IsVisible = false, ColumnType = typeof(NumberColumn).ToString() },
+                                                                 new TorvoDexColumnBase { Caption = "无税金额", DataField = "dhtotal", DecimalScale = DataDigits.Digits_Total, RoundMode = DataDigits.Digits_TotalRound, IsVisible = false, ColumnType = typeof(NumberColumn).ToString() },
+                                                                 new TorvoDexColumnBase { Caption = "税率", DataField = "dhtax1", DecimalScale = DataDigits.Digits_Discount, RoundMode = DataDigits.Digits_DiscountRound, IsVisible = false, ColumnType = typeof(NumberColumn).ToString() },
+                                                                 new TorvoDexColumnBase { Caption = "税额", DataField = "dhtaxtotal", DecimalScale = DataDigits.Digits_Total, RoundMode = DataDigits.Digits_TotalRound, IsVisible = false, ColumnType = typeof(NumberColumn).ToString() }
                                                              }
                },
-               new FzDrpColumnBase { Caption = "发货", ColumnName = "To", IsVisible = true, ColumnType = typeof(Column).ToString(),
-                                                  Children = new List<FzDrpColumnBase>
+               new TorvoDexColumnBase { Caption = "发货", ColumnName = "To", IsVisible = true, ColumnType = typeof(Column).ToString(),
+                                                  Children = new List<TorvoDexColumnBase>
                                                              {
-                                                                 new FzDrpColumnBase { Caption = "数量", DataField = "tpqty", DecimalScale = DataDigits.Digits_Qty, RoundMode = DataDigits.Digits_QtyRound, IsVisible = true, ColumnType = typeof(NumberColumn).ToString() },
-                                                                 new FzDrpColumnBase { Caption = "参考金额", DataField = "tpreftotal", DecimalScale = DataDigits.Digits_Total, RoundMode = DataDigits.Digits_TotalRound, IsVisible = true, ColumnType = typeof(NumberColumn).ToString() },
-                                                                 new FzDrpColumnBase { Caption = "含税金额", DataField = "tptax_total", DecimalScale = DataDigits.Digits_Total, RoundMode = DataDigits.Digits_TotalRound, IsVisible = true, ColumnType = typeof(NumberColumn).ToString() }
+                                                                 new TorvoDexColumnBase { Caption = "数量", DataField = "tpqty", DecimalScale = DataDigits.Digits_Qty, RoundMode = DataDigits.Digits_QtyRound, IsVisible = true, ColumnType = typeof(NumberColumn).ToString() },
+                                                                 new TorvoDexColumnBase { Caption = "参考金额", DataField = "tpreftotal", DecimalScale = DataDigits.Digits_Total, RoundMode = DataDigits.Digits_TotalRound, IsVisible = true, ColumnType = typeof(NumberColumn).ToString() },
+                                                                 new TorvoDexColumnBase { Caption = "含税金额", DataField = "tptax_total", DecimalScale = DataDigits.Digits_Total, RoundMode = DataDigits.Digits_TotalRound, IsVisible = true, ColumnType = typeof(NumberColumn).ToString() }
                                                              }
                },
-               new FzDrpColumnBase { Caption = "终止", ColumnName = "END", IsVisible = true, ColumnType = typeof(Column).ToString(),
-                                                  Children = new List<FzDrpColumnBase>
+               new TorvoDexColumnBase { Caption = "终止", ColumnName = "END", IsVisible = true, ColumnType = typeof(Column).ToString(),
+                                                  Children = new List<TorvoDexColumnBase>
                                                              {
-                                                                 new FzDrpColumnBase { Caption = "数量", DataField = "endqty", DecimalScale = DataDigits.Digits_Qty, RoundMode = DataDigits.Digits_QtyRound, IsVisible = true, ColumnType = typeof(NumberColumn).ToString() },
-                                                                 new FzDrpColumnBase { Caption = "参考金额", DataField = "endreftotal", DecimalScale = DataDigits.Digits_Total, RoundMode = DataDigits.Digits_TotalRound, IsVisible = true, ColumnType = typeof(NumberColumn).ToString() },
-                                                                 new FzDrpColumnBase { Caption = "含税金额", DataField = "endtax_total", DecimalScale = DataDigits.Digits_Total, RoundMode = DataDigits.Digits_TotalRound, IsVisible = true, ColumnType = typeof(NumberColumn).ToString() }
+                                                                 new TorvoDexColumnBase { Caption = "数量", DataField = "endqty", DecimalScale = DataDigits.Digits_Qty, RoundMode = DataDigits.Digits_QtyRound, IsVisible = true, ColumnType = typeof(NumberColumn).ToString() },
+                                                                 new TorvoDexColumnBase { Caption = "参考金额", DataField = "endreftotal", DecimalScale = DataDigits.Digits_Total, RoundMode = DataDigits.Digits_TotalRound, IsVisible = true, ColumnType = typeof(NumberColumn).ToString() },
+                                                                 new TorvoDexColumnBase { Caption = "含税金额", DataField = "endtax_total", DecimalScale = DataDigits.Digits_Total, RoundMode = DataDigits.Digits_TotalRound, IsVisible = true, ColumnType = typeof(NumberColumn).ToString() }
                                                              }
                },
-               new FzDrpColumnBase { Caption = "未发货", ColumnName = "N", IsVisible = true, ColumnType = typeof(Column).ToString(),
-                                                  Children = new List<FzDrpColumnBase>
+               new TorvoDexColumnBase { Caption = "未发货", ColumnName = "N", IsVisible = true, ColumnType = typeof(Column).ToString(),
+                                                  Children = new List<TorvoDexColumnBase>
                                                              {
-                                                                 new FzDrpColumnBase { Caption = "数量", DataField = "notqty", DecimalScale = DataDigits.Digits_Qty, RoundMode = DataDigits.Digits_QtyRound, IsVisible = true, ColumnType = typeof(NumberColumn).ToString() },
-                                                                 new FzDrpColumnBase { Caption = "参考金额", DataField = "notreftotal", DecimalScale = DataDigits.Digits_Total, RoundMode = DataDigits.Digits_TotalRound, IsVisible = true, ColumnType = typeof(NumberColumn).ToString() },
-                                                                 new FzDrpColumnBase { Caption = "含税金额", DataField = "nottax_total", DecimalScale = DataDigits.Digits_Total, RoundMode = DataDigits.Digits_TotalRound, IsVisible = true, ColumnType = typeof(NumberColumn).ToString() }
+                                                                 new TorvoDexColumnBase { Caption = "数量", DataField = "notqty", DecimalScale = DataDigits.Digits_Qty, RoundMode = DataDigits.Digits_QtyRound, IsVisible = true, ColumnType = typeof(NumberColumn).ToString() },
+                                                                 new TorvoDexColumnBase { Caption = "参考金额", DataField = "notreftotal", DecimalScale = DataDigits.Digits_Total, RoundMode = DataDigits.Digits_TotalRound, IsVisible = true, ColumnType = typeof(NumberColumn).ToString() },
+                                                                 new TorvoDexColumnBase { Caption = "含税金额", DataField = "nottax_total", DecimalScale = DataDigits.Digits_Total, RoundMode = DataDigits.Digits_TotalRound, IsVisible = true, ColumnType = typeof(NumberColumn).ToString() }
                                                              }
                },
-               new FzDrpColumnBase { Caption = "到货率(%)", DataField = "topercent", ColumnName = "topercent", DecimalScale = DataDigits.Digits_Discount, RoundMode = DataDigits.Digits_DiscountRound, IsVisible = true, ColumnType = typeof(NumberColumn).ToString() },
-               new FzDrpColumnBase { Caption = "完成率(%)", DataField = "endpercent", ColumnName = "endpercent", DecimalScale = DataDigits.Digits_Discount, RoundMode = DataDigits.Digits_DiscountRound, IsVisible = true, ColumnType = typeof(NumberColumn).ToString() },
-               new FzDrpColumnBase { Caption = "摘要", DataField = "summary", ColumnName = "summary", Width = 200, IsVisible = true, ColumnType = typeof(TextColumn).ToString() }
+               new TorvoDexColumnBase { Caption = "到货率(%)", DataField = "topercent", ColumnName = "topercent", DecimalScale = DataDigits.Digits_Discount, RoundMode = DataDigits.Digits_DiscountRound, IsVisible = true, ColumnType = typeof(NumberColumn).ToString() },
+               new TorvoDexColumnBase { Caption = "完成率(%)", DataField = "endpercent", ColumnName = "endpercent", DecimalScale = DataDigits.Digits_Discount, RoundMode = DataDigits.Digits_DiscountRound, IsVisible = true, ColumnType = typeof(NumberColumn).ToString() },
+               new TorvoDexColumnBase { Caption = "摘要", DataField = "summary", ColumnName = "summary", Width = 200, IsVisible = true, ColumnType = typeof(TextColumn).ToString() }
             };
 
             // The column list is handed to FzDrpGridUtils.AppendColumnByUser, which adds these

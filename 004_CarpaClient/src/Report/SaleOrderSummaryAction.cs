@@ -9,6 +9,7 @@ using Carpa.Collections;
 using DalreMex.Base;
 using DalreMex.SysUtils;
 using Control = Galbenia.Windows.Controls.Control;
+using DataGrid = Galbenia.Windows.Controls.DataGrid;
 
 namespace CarpaClient.Report
 {
@@ -100,63 +101,63 @@ namespace CarpaClient.Report
             // the category level in SetRptGridBeforeRefresh. Keep that naming if levels are added.
             // The DataFields of the amount columns must match the names listed in
             // QueryItemExtHandler and InitChartYSelectorItems.
-            IList columnConfigs = new List<FzDrpColumnBase>()  {
-                new FzDrpColumnBase() { TypeName = "btype", DataField = "btypeid", DisplayCaptions = "客户编号,客户名称", DisplayFields = "busercode,bfullname", ColumnName = "btype", IsVisible =true, ColumnType = typeof(XWBaseInfoColumn).ToString() }, 
-                new FzDrpColumnBase() { TypeName = "bctype", DataField = "branchid", DisplayCaptions = "机构编号,机构名称", DisplayFields = "bcusercode,bcfullname", ColumnName = "bctype", IsVisible =true, ColumnType = typeof(XWBaseInfoColumn).ToString() }, 
-                new FzDrpColumnBase() { TypeName = "etype", DataField = "etypeid", DisplayCaptions = "经手人编号,经手人名称", DisplayFields = "eusercode,efullname", ColumnName = "etype", IsVisible =true, ColumnType = typeof(XWBaseInfoColumn).ToString() }, 
-                new FzDrpColumnBase() { TypeName = "ptype", DataField = "ptypeid1", DisplayCaptions = "商品类别1编号,商品类别1名称", DisplayFields = "pusercode,pfullname", ColumnName = "ptypeid1", IsVisible =true, ColumnType = typeof(XWBaseInfoColumn).ToString() }, 
-                new FzDrpColumnBase() { TypeName = "ptype", DataField = "ptypeid2", DisplayCaptions = "商品类别2编号,商品类别2名称", DisplayFields = "pusercode,pfullname", ColumnName = "ptypeid2", IsVisible =true, ColumnType = typeof(XWBaseInfoColumn).ToString() }, 
-                new FzDrpColumnBase() { TypeName = "ptype", DataField = "ptypeid3", DisplayCaptions = "商品类别3编号,商品类别3名称", DisplayFields = "pusercode,pfullname", ColumnName = "ptypeid3", IsVisible =true, ColumnType = typeof(XWBaseInfoColumn).ToString() }, 
+            IList columnConfigs = new List<TorvoDexColumnBase>()  {
+                new TorvoDexColumnBase() { TypeName = "btype", DataField = "btypeid", DisplayCaptions = "客户编号,客户名称", DisplayFields = "busercode,bfullname", ColumnName = "btype", IsVisible =true, ColumnType = typeof(XWBaseInfoColumn).ToString() }, 
+                new TorvoDexColumnBase() { TypeName = "bctype", DataField = "branchid", DisplayCaptions = "机构编号,机构名称", DisplayFields = "bcusercode,bcfullname", ColumnName = "bctype", IsVisible =true, ColumnType = typeof(XWBaseInfoColumn).ToString() }, 
+                new TorvoDexColumnBase() { TypeName = "etype", DataField = "etypeid", DisplayCaptions = "经手人编号,经手人名称", DisplayFields = "eusercode,efullname", ColumnName = "etype", IsVisible =true, ColumnType = typeof(XWBaseInfoColumn).ToString() }, 
+                new TorvoDexColumnBase() { TypeName = "ptype", DataField = "ptypeid1", DisplayCaptions = "商品类别1编号,商品类别1名称", DisplayFields = "pusercode,pfullname", ColumnName = "ptypeid1", IsVisible =true, ColumnType = typeof(XWBaseInfoColumn).ToString() }, 
+                new TorvoDexColumnBase() { TypeName = "ptype", DataField = "ptypeid2", DisplayCaptions = "商品类别2编号,商品类别2名称", DisplayFields = "pusercode,pfullname", ColumnName = "ptypeid2", IsVisible =true, ColumnType = typeof(XWBaseInfoColumn).ToString() }, 
+                new TorvoDexColumnBase() { TypeName = "ptype", DataField = "ptypeid3", DisplayCaptions = "商品类别3编号,商品类别3名称", DisplayFields = "pusercode,pfullname", ColumnName = "ptypeid3", IsVisible =true, ColumnType = typeof(XWBaseInfoColumn).ToString() }, 
 
-                new FzDrpColumnBase() { TypeName = "ptype", DataField = "ptypeid", DisplayFields = "pusercode,pfullname", ColumnName = "ptype", IsVisible =true, ColumnType = typeof(XWBaseInfoColumn).ToString()},
-                new FzDrpColumnBase() { TypeName = "pctype",DataField="colorid", DisplayFields = "pcusercode,pcfullname", ColumnName = "colorid", IsVisible =true, ColumnType = typeof(XWBaseInfoColumn).ToString()}, 
-                new FzDrpColumnBase() { TypeName = "pstype", DataField="sizeid", DisplayFields = "psusercode,psfullname", ColumnName = "sizeid", IsVisible =true, ColumnType = typeof(XWBaseInfoColumn).ToString()}, 
+                new TorvoDexColumnBase() { TypeName = "ptype", DataField = "ptypeid", DisplayFields = "pusercode,pfullname", ColumnName = "ptype", IsVisible =true, ColumnType = typeof(XWBaseInfoColumn).ToString()},
+                new TorvoDexColumnBase() { TypeName = "pctype",DataField="colorid", DisplayFields = "pcusercode,pcfullname", ColumnName = "colorid", IsVisible =true, ColumnType = typeof(XWBaseInfoColumn).ToString()}, 
+                new TorvoDexColumnBase() { TypeName = "pstype", DataField="sizeid", DisplayFields = "psusercode,psfullname", ColumnName = "sizeid", IsVisible =true, ColumnType = typeof(XWBaseInfoColumn).ToString()}, 
                 
-                new FzDrpColumnBase() { TypeName = "ptype", DataField = "assist1", DisplayFields = "assist1", ColumnName = "assist1", IsVisible =true, ColumnType = typeof(XWBaseInfoColumn).ToString() }, 
-                new FzDrpColumnBase() { TypeName = "ptype", DataField = "assist2", DisplayFields = "assist2", ColumnName = "assist2", IsVisible =true, ColumnType = typeof(XWBaseInfoColumn).ToString() }, 
-                new FzDrpColumnBase() { TypeName = "ptype", DataField = "assist3", DisplayFields = "assist3", ColumnName = "assist3", IsVisible =true, ColumnType = typeof(XWBaseInfoColumn).ToString() }, 
-                new FzDrpColumnBase() { TypeName = "ptype", DataField = "assist4", DisplayFields = "assist4", ColumnName = "assist4", IsVisible =true, ColumnType = typeof(XWBaseInfoColumn).ToString() }, 
-                new FzDrpColumnBase() { TypeName = "ptype", DataField = "assist5", DisplayFields = "assist5", ColumnName = "assist5", IsVisible =true, ColumnType = typeof(XWBaseInfoColumn).ToString() }, 
-                new FzDrpColumnBase() { TypeName = "ptype", DataField = "assist6", DisplayFields = "assist6", ColumnName = "assist6", IsVisible =true, ColumnType = typeof(XWBaseInfoColumn).ToString() }, 
-                new FzDrpColumnBase() { TypeName = "ptype", DataField = "assist7", DisplayFields = "assist7", ColumnName = "assist7", IsVisible =true, ColumnType = typeof(XWBaseInfoColumn).ToString() }, 
-                new FzDrpColumnBase() { TypeName = "ptype", DataField = "assist8", DisplayFields = "assist8", ColumnName = "assist8", IsVisible =true, ColumnType = typeof(XWBaseInfoColumn).ToString() }, 
+                new TorvoDexColumnBase() { TypeName = "ptype", DataField = "assist1", DisplayFields = "assist1", ColumnName = "assist1", IsVisible =true, ColumnType = typeof(XWBaseInfoColumn).ToString() }, 
+                new TorvoDexColumnBase() { TypeName = "ptype", DataField = "assist2", DisplayFields = "assist2", ColumnName = "assist2", IsVisible =true, ColumnType = typeof(XWBaseInfoColumn).ToString() }, 
+                new TorvoDexColumnBase() { TypeName = "ptype", DataField = "assist3", DisplayFields = "assist3", ColumnName = "assist3", IsVisible =true, ColumnType = typeof(XWBaseInfoColumn).ToString() }, 
+                new TorvoDexColumnBase() { TypeName = "ptype", DataField = "assist4", DisplayFields = "assist4", ColumnName = "assist4", IsVisible =true, ColumnType = typeof(XWBaseInfoColumn).ToString() }, 
+                new TorvoDexColumnBase() { TypeName = "ptype", DataField = "assist5", DisplayFields = "assist5", ColumnName = "assist5", IsVisible =true, ColumnType = typeof(XWBaseInfoColumn).ToString() }, 
+                new TorvoDexColumnBase() { TypeName = "ptype", DataField = "assist6", DisplayFields = "assist6", ColumnName = "assist6", IsVisible =true, ColumnType = typeof(XWBaseInfoColumn).ToString() }, 
+                new TorvoDexColumnBase() { TypeName = "ptype", DataField = "assist7", DisplayFields = "assist7", ColumnName = "assist7", IsVisible =true, ColumnType = typeof(XWBaseInfoColumn).ToString() }, 
+                new TorvoDexColumnBase() { TypeName = "ptype", DataField = "assist8", DisplayFields = "assist8", ColumnName = "assist8", IsVisible =true, ColumnType = typeof(XWBaseInfoColumn).ToString() }, 
                 
-                new FzDrpColumnBase() { Caption="订货", ColumnName = "dh",IsVisible =true,ColumnType = typeof(Column).ToString(),Children= new List<FzDrpColumnBase>(){
-                    new FzDrpColumnBase() { Caption = "数量", DataField = "dhsl",  DecimalScale = AppUtils.Pub_Qty,  RoundMode = DalreMex.AppUtils.DataDigits.Digits_QtyRound, IsVisible =true, ColumnType = typeof(NumberColumn).ToString() }, 
-                    new FzDrpColumnBase() { Caption = "参考单价", DataField = "ckdhdj",  DecimalScale = AppUtils.Pub_Qty,  RoundMode = DalreMex.AppUtils.DataDigits.Digits_QtyRound, IsVisible =true, ColumnType = typeof(NumberColumn).ToString() }, 
-                    new FzDrpColumnBase() { Caption = "参考金额", DataField = "dhckje",  DecimalScale = AppUtils.Pub_Qty,  RoundMode = DalreMex.AppUtils.DataDigits.Digits_QtyRound, IsVisible =true, ColumnType = typeof(NumberColumn).ToString() }, 
-                    new FzDrpColumnBase() { Caption = "报价", DataField = "dhbj",  DecimalScale = AppUtils.Pub_Qty,  RoundMode = DalreMex.AppUtils.DataDigits.Digits_QtyRound, IsVisible =true, ColumnType = typeof(NumberColumn).ToString() }, 
-                    new FzDrpColumnBase() { Caption = "折扣", DataField = "dhzk",  DecimalScale = AppUtils.Pub_Qty,  RoundMode = DalreMex.AppUtils.DataDigits.Digits_QtyRound, IsVisible =true, ColumnType = typeof(NumberColumn).ToString() }, 
-                    new FzDrpColumnBase() { Caption = "含税单价", DataField = "dhhsdj",  DecimalScale = AppUtils.Pub_Qty,  RoundMode = DalreMex.AppUtils.DataDigits.Digits_QtyRound, IsVisible =true, ColumnType = typeof(NumberColumn).ToString() }, 
-                    new FzDrpColumnBase() { Caption = "含税金额", DataField = "dhhsje",  DecimalScale = AppUtils.Pub_Qty,  RoundMode = DalreMex.AppUtils.DataDigits.Digits_QtyRound, IsVisible =true, ColumnType = typeof(NumberColumn).ToString() }, 
-                    new FzDrpColumnBase() { Caption = "折扣额", DataField = "dhzke",  DecimalScale = AppUtils.Pub_Qty,  RoundMode = DalreMex.AppUtils.DataDigits.Digits_QtyRound, IsVisible =true, ColumnType = typeof(NumberColumn).ToString() },
-                    new FzDrpColumnBase() { Caption = "无税单价", DataField = "dhwsdj",  DecimalScale = AppUtils.Pub_Qty,  RoundMode = DalreMex.AppUtils.DataDigits.Digits_QtyRound, IsVisible =true, ColumnType = typeof(NumberColumn).ToString() }, 
-                    new FzDrpColumnBase() { Caption = "无税金额", DataField = "dhwsje",  DecimalScale = AppUtils.Pub_Qty,  RoundMode = DalreMex.AppUtils.DataDigits.Digits_QtyRound, IsVisible =true, ColumnType = typeof(NumberColumn).ToString() }, 
-                    new FzDrpColumnBase() { Caption = "税率", DataField = "dhsl1",  DecimalScale = AppUtils.Pub_Qty,  RoundMode = DalreMex.AppUtils.DataDigits.Digits_QtyRound, IsVisible =true, ColumnType = typeof(NumberColumn).ToString() }, 
-                    new FzDrpColumnBase() { Caption = "税额", DataField = "dhse",  DecimalScale = AppUtils.Pub_Qty,  RoundMode = DalreMex.AppUtils.DataDigits.Digits_QtyRound, IsVisible =true, ColumnType = typeof(NumberColumn).ToString() }, 
-                    new FzDrpColumnBase() { Caption = "金额", DataField = "dhje",  DecimalScale = AppUtils.Pub_Qty,  RoundMode = DalreMex.AppUtils.DataDigits.Digits_QtyRound, IsVisible =true, ColumnType = typeof(NumberColumn).ToString() }, 
+                new TorvoDexColumnBase() { Caption="订货", ColumnName = "dh",IsVisible =true,ColumnType = typeof(Column).ToString(),Children= new List<TorvoDexColumnBase>(){
+                    new TorvoDexColumnBase() { Caption = "数量", DataField = "dhsl",  DecimalScale = AppUtils.Pub_Qty,  RoundMode = DalreMex.AppUtils.DataDigits.Digits_QtyRound, IsVisible =true, ColumnType = typeof(NumberColumn).ToString() }, 
+                    new TorvoDexColumnBase() { Caption = "参考单价", DataField = "ckdhdj",  DecimalScale = AppUtils.Pub_Qty,  RoundMode = DalreMex.AppUtils.DataDigits.Digits_QtyRound, IsVisible =true, ColumnType = typeof(NumberColumn).ToString() }, 
+                    new TorvoDexColumnBase() { Caption = "参考金额", DataField = "dhckje",  DecimalScale = AppUtils.Pub_Qty,  RoundMode = DalreMex.AppUtils.DataDigits.Digits_QtyRound, IsVisible =true, ColumnType = typeof(NumberColumn).ToString() }, 
+                    new TorvoDexColumnBase() { Caption = "报价", DataField = "dhbj",  DecimalScale = AppUtils.Pub_Qty,  RoundMode = DalreMex.AppUtils.DataDigits.Digits_QtyRound, IsVisible =true, ColumnType = typeof(NumberColumn).ToString() }, 
+                    new TorvoDexColumnBase() { Caption = "折扣", DataField = "dhzk",  DecimalScale = AppUtils.Pub_Qty,  RoundMode = DalreMex.AppUtils.DataDigits.Digits_QtyRound, IsVisible =true, ColumnType = typeof(NumberColumn).ToString() }, 
+                    new TorvoDexColumnBase() { Caption = "含税单价", DataField = "dhhsdj",  DecimalScale = AppUtils.Pub_Qty,  RoundMode = DalreMex.AppUtils.DataDigits.Digits_QtyRound, IsVisible =true, ColumnType = typeof(NumberColumn).ToString() }, 
+                    new TorvoDexColumnBase() { Caption = "含税金额", DataField = "dhhsje",  DecimalScale = AppUtils.Pub_Qty,  RoundMode = DalreMex.AppUtils.DataDigits.Digits_QtyRound, IsVisible =true, ColumnType = typeof(NumberColumn).ToString() }, 
+                    new TorvoDexColumnBase() { Caption = "折扣额", DataField = "dhzke",  DecimalScale = AppUtils.Pub_Qty,  RoundMode = DalreMex.AppUtils.DataDigits.Digits_QtyRound, IsVisible =true, ColumnType = typeof(NumberColumn).ToString() },
+                    new TorvoDexColumnBase() { Caption = "无税单价", DataField = "dhwsdj",  DecimalScale = AppUtils.Pub_Qty,  RoundMode = DalreMex.AppUtils.DataDigits.Digits_QtyRound, IsVisible =true, ColumnType = typeof(NumberColumn).ToString() }, 
+                    new TorvoDexColumnBase() { Caption = "无税金额", DataField = "dhwsje",  DecimalScale = AppUtils.Pub_Qty,  RoundMode = DalreMex.AppUtils.DataDigits.Digits_QtyRound, IsVisible =true, ColumnType = typeof(NumberColumn).ToString() }, 
+                    new TorvoDexColumnBase() { Caption = "税率", DataField = "dhsl1",  DecimalScale = AppUtils.Pub_Qty,  RoundMode = DalreMex.AppUtils.DataDigits.Digits_QtyRound, IsVisible =true, ColumnType = typeof(NumberColumn).ToString() }, 
+                    new TorvoDexColumnBase() { Caption = "税额", DataField = "dhse",  DecimalScale = AppUtils.Pub_Qty,  RoundMode = DalreMex.AppUtils.DataDigits.Digits_QtyRound, IsVisible =true, ColumnType = typeof(NumberColumn).ToString() }, 
+                    new TorvoDexColumnBase() { Caption = "金额", DataField = "dhje",  DecimalScale = AppUtils.Pub_Qty,  RoundMode = DalreMex.AppUtils.DataDigits.Digits_QtyRound, IsVisible =true, ColumnType = typeof(NumberColumn).ToString() }, 
                 }}, 
 
-                new FzDrpColumnBase() { Caption="发货", ColumnName = "fh", IsVisible =true,ColumnType = typeof(Column).ToString(),Children = new List<FzDrpColumnBase>(){
-                    new FzDrpColumnBase() { Caption = "数量", DataField = "fhsl",  DecimalScale = AppUtils.Pub_Qty,  RoundMode = DalreMex.AppUtils.DataDigits.Digits_QtyRound, IsVisible =true, ColumnType = typeof(NumberColumn).ToString() }, 
-                    new FzDrpColumnBase() { Caption = "含税金额", DataField = "fhhsje",  DecimalScale = AppUtils.Pub_Qty,  RoundMode = DalreMex.AppUtils.DataDigits.Digits_QtyRound, IsVisible =true, ColumnType = typeof(NumberColumn).ToString() }, 
-                    new FzDrpColumnBase() { Caption = "参考金额", DataField = "fhckje",  DecimalScale = AppUtils.Pub_Qty,  RoundMode = DalreMex.AppUtils.DataDigits.Digits_QtyRound, IsVisible =true, ColumnType = typeof(NumberColumn).ToString() }, 
+                new TorvoDexColumnBase() { Caption="发货", ColumnName = "fh", IsVisible =true,ColumnType = typeof(Column).ToString(),Children = new List<TorvoDexColumnBase>(){
+                    new TorvoDexColumnBase() { Caption = "数量", DataField = "fhsl",  DecimalScale = AppUtils.Pub_Qty,  RoundMode = DalreMex.AppUtils.DataDigits.Digits_QtyRound, IsVisible =true, ColumnType = typeof(NumberColumn).ToString() }, 
+                    new TorvoDexColumnBase() { Caption = "含税金额", DataField = "fhhsje",  DecimalScale = AppUtils.Pub_Qty,  RoundMode = DalreMex.AppUtils.DataDigits.Digits_QtyRound, IsVisible =true, ColumnType = typeof(NumberColumn).ToString() }, 
+                    new TorvoDexColumnBase() { Caption = "参考金额", DataField = "fhckje",  DecimalScale = AppUtils.Pub_Qty,  RoundMode = DalreMex.AppUtils.DataDigits.Digits_QtyRound, IsVisible =true, ColumnType = typeof(NumberColumn).ToString() }, 
                 }}, 
 
-                new FzDrpColumnBase() { Caption="终止", ColumnName = "zz", IsVisible =true,ColumnType = typeof(Column).ToString(),Children = new List<FzDrpColumnBase>(){
-                    new FzDrpColumnBase() { Caption = "数量", DataField = "zzsl",  DecimalScale = AppUtils.Pub_Qty,  RoundMode = DalreMex.AppUtils.DataDigits.Digits_QtyRound, IsVisible =true, ColumnType = typeof(NumberColumn).ToString() }, 
-                    new FzDrpColumnBase() { Caption = "含税金额", DataField = "zzhsje",  DecimalScale = AppUtils.Pub_Qty,  RoundMode = DalreMex.AppUtils.DataDigits.Digits_QtyRound, IsVisible =true, ColumnType = typeof(NumberColumn).ToString() }, 
-                    new FzDrpColumnBase() { Caption = "参考金额", DataField = "zzckje",  DecimalScale = AppUtils.Pub_Qty,  RoundMode = DalreMex.AppUtils.DataDigits.Digits_QtyRound, IsVisible =true, ColumnType = typeof(NumberColumn).ToString() }, 
+                new TorvoDexColumnBase() { Caption="终止", ColumnName = "zz", IsVisible =true,ColumnType = typeof(Column).ToString(),Children = new List<TorvoDexColumnBase>(){
+                    new TorvoDexColumnBase() { Caption = "数量", DataField = "zzsl",  DecimalScale = AppUtils.Pub_Qty,  RoundMode = DalreMex.AppUtils.DataDigits.Digits_QtyRound, IsVisible =true, ColumnType = typeof(NumberColumn).ToString() }, 
+                    new TorvoDexColumnBase() { Caption = "含税金额", DataField = "zzhsje",  DecimalScale = AppUtils.Pub_Qty,  RoundMode = DalreMex.AppUtils.DataDigits.Digits_QtyRound, IsVisible =true, ColumnType = typeof(NumberColumn).ToString() }, 
+                    new TorvoDexColumnBase() { Caption = "参考金额", DataField = "zzckje",  DecimalScale = AppUtils.Pub_Qty,  RoundMode = DalreMex.AppUtils.DataDigits.Digits_QtyRound, IsVisible =true, ColumnType = typeof(NumberColumn).ToString() }, 
                 }}, 
 
-                new FzDrpColumnBase() { Caption="未发货", ColumnName = "wfh", IsVisible =true,ColumnType = typeof(Column).ToString(),Children = new List<FzDrpColumnBase>(){
-                    new FzDrpColumnBase() { Caption = "数量", DataField = "wfhsl",  DecimalScale = AppUtils.Pub_Qty,  RoundMode = DalreMex.AppUtils.DataDigits.Digits_QtyRound, IsVisible =true, ColumnType = typeof(NumberColumn).ToString() }, 
-                    new FzDrpColumnBase() { Caption = "含税金额", DataField = "wfhhsje",  DecimalScale = AppUtils.Pub_Qty,  RoundMode = DalreMex.AppUtils.DataDigits.Digits_QtyRound, IsVisible =true, ColumnType = typeof(NumberColumn).ToString() }, 
-                    new FzDrpColumnBase() { Caption = "参考金额", DataField = "wfhckje",  DecimalScale = AppUtils.Pub_Qty,  RoundMode = DalreMex.AppUtils.DataDigits.Digits_QtyRound, IsVisible =true, ColumnType = typeof(NumberColumn).ToString() }, 
+                new TorvoDexColumnBase() { Caption="未发货", ColumnName = "wfh", IsVisible =true,ColumnType = typeof(Column).ToString(),Children = new List<TorvoDexColumnBase>(){
+                    new TorvoDexColumnBase() { Caption = "数量", DataField = "wfhsl",  DecimalScale = AppUtils.Pub_Qty,  RoundMode = DalreMex.AppUtils.DataDigits.Digits_QtyRound, IsVisible =true, ColumnType = typeof(NumberColumn).ToString() }, 
+                    new TorvoDexColumnBase() { Caption = "含税金额", DataField = "wfhhsje",  DecimalScale = AppUtils.Pub_Qty,  RoundMode = DalreMex.AppUtils.DataDigits.Digits_QtyRound, IsVisible =true, ColumnType = typeof(NumberColumn).ToString() }, 
+                    new TorvoDexColumnBase() { Caption = "参考金额", DataField = "wfhckje",  DecimalScale = AppUtils.Pub_Qty,  RoundMode = DalreMex.AppUtils.DataDigits.Digits_QtyRound, IsVisible =true, ColumnType = typeof(NumberColumn).ToString() }, 
                 }}, 
 
-                new FzDrpColumnBase() { Caption = "发货率%", DataField = "fhl",  DecimalScale = AppUtils.Pub_Qty,  RoundMode = DalreMex.AppUtils.DataDigits.Digits_QtyRound, IsVisible =true, ColumnType = typeof(NumberColumn).ToString() }, 
-                new FzDrpColumnBase() { Caption = "完成率%", DataField = "wcl",  DecimalScale = AppUtils.Pub_Qty,  RoundMode = DalreMex.AppUtils.DataDigits.Digits_QtyRound, IsVisible =true, ColumnType = typeof(NumberColumn).ToString() }, 
+                new TorvoDexColumnBase() { Caption = "发货率%", DataField = "fhl",  DecimalScale = AppUtils.Pub_Qty,  RoundMode = DalreMex.AppUtils.DataDigits.Digits_QtyRound, IsVisible =true, ColumnType = typeof(NumberColumn).ToString() }, 
+                new TorvoDexColumnBase() { Caption = "完成率%", DataField = "wcl",  DecimalScale = AppUtils.Pub_Qty,  RoundMode = DalreMex.AppUtils.DataDigits.Digits_QtyRound, IsVisible =true, ColumnType = typeof(NumberColumn).ToString() }, 
             };
             // The configured list is handed on whole; the user's column settings are applied by
             // AppendColumnByUser.

@@ -9,6 +9,7 @@ using System.Windows.Ink;
 using System.Windows.Media.Animation;
 using Galbenia.Windows.Controls;
 using CarpaClient.SysUtils;
+using DataGrid = Galbenia.Windows.Controls.DataGrid;
 
 namespace CarpaClient.Report
 {
@@ -459,45 +460,45 @@ namespace CarpaClient.Report
         /// <param name="grid"></param>
         protected override void InitRptGridColumns(Galbenia.Windows.Controls.XWGrid grid)
         {
-            List<DalreMex.Base.FzDrpColumnBase> defaultColumns = new List<DalreMex.Base.FzDrpColumnBase>
+            List<DalreMex.Base.TorvoDexColumnBase> defaultColumns = new List<DalreMex.Base.TorvoDexColumnBase>
             {
-                new DalreMex.Base.FzDrpColumnBase { TypeName = "btype", DataField = "btypeid", DisplayCaptions = "客户编号,客户名称" ,DisplayFields = "busercode,bfullname" ,ColumnName="btype",IsVisible = true,ColumnType=typeof(Galbenia.Windows.Controls.XWBaseInfoColumn).ToString() },
-                new DalreMex.Base.FzDrpColumnBase { TypeName = "bctype", DataField = "branchid", DisplayFields = "bcusercode,bcfullname" ,ColumnName="bctype",IsVisible = true,ColumnType=typeof(Galbenia.Windows.Controls.XWBaseInfoColumn).ToString() },
-                new DalreMex.Base.FzDrpColumnBase { TypeName = "btype", DataField = "btypeid1", DisplayCaptions = "供应商编号,供应商名称" ,DisplayFields = "busercode,bfullname" ,ColumnName="btype1",IsVisible = true,ColumnType=typeof(Galbenia.Windows.Controls.XWBaseInfoColumn).ToString() },
-                new DalreMex.Base.FzDrpColumnBase { TypeName = "etype", DataField = "etypeid", DisplayCaptions = "经手人编号,经手人名称" ,DisplayFields = "eusercode,efullname" ,ColumnName="etype",IsVisible = true,ColumnType=typeof(Galbenia.Windows.Controls.XWBaseInfoColumn).ToString() },
-                new DalreMex.Base.FzDrpColumnBase { TypeName = "ktype", DataField = "ktypeid", DisplayFields = "kusercode,kfullname" ,DisplayCaptions = "仓库编号,仓库名称"  ,ColumnName="ktype",IsVisible = true,ColumnType=typeof(Galbenia.Windows.Controls.XWBaseInfoColumn).ToString() },
+                new DalreMex.Base.TorvoDexColumnBase { TypeName = "btype", DataField = "btypeid", DisplayCaptions = "客户编号,客户名称" ,DisplayFields = "busercode,bfullname" ,ColumnName="btype",IsVisible = true,ColumnType=typeof(Galbenia.Windows.Controls.XWBaseInfoColumn).ToString() },
+                new DalreMex.Base.TorvoDexColumnBase { TypeName = "bctype", DataField = "branchid", DisplayFields = "bcusercode,bcfullname" ,ColumnName="bctype",IsVisible = true,ColumnType=typeof(Galbenia.Windows.Controls.XWBaseInfoColumn).ToString() },
+                new DalreMex.Base.TorvoDexColumnBase { TypeName = "btype", DataField = "btypeid1", DisplayCaptions = "供应商编号,供应商名称" ,DisplayFields = "busercode,bfullname" ,ColumnName="btype1",IsVisible = true,ColumnType=typeof(Galbenia.Windows.Controls.XWBaseInfoColumn).ToString() },
+                new DalreMex.Base.TorvoDexColumnBase { TypeName = "etype", DataField = "etypeid", DisplayCaptions = "经手人编号,经手人名称" ,DisplayFields = "eusercode,efullname" ,ColumnName="etype",IsVisible = true,ColumnType=typeof(Galbenia.Windows.Controls.XWBaseInfoColumn).ToString() },
+                new DalreMex.Base.TorvoDexColumnBase { TypeName = "ktype", DataField = "ktypeid", DisplayFields = "kusercode,kfullname" ,DisplayCaptions = "仓库编号,仓库名称"  ,ColumnName="ktype",IsVisible = true,ColumnType=typeof(Galbenia.Windows.Controls.XWBaseInfoColumn).ToString() },
 
-                new DalreMex.Base.FzDrpColumnBase { TypeName = "ptype", DataField = "ptypeid1", DisplayCaptions = "商品类别1编号,商品类别1名称", DisplayFields = "pusercode,pfullname", ColumnName = "ptypeid1", IsVisible = true, ColumnType = typeof(Galbenia.Windows.Controls.XWBaseInfoColumn).ToString() },
-                new DalreMex.Base.FzDrpColumnBase { TypeName = "ptype", DataField = "ptypeid2", DisplayCaptions = "商品类别2编号,商品类别2名称", DisplayFields = "pusercode,pfullname", ColumnName = "ptypeid2", IsVisible = true, ColumnType = typeof(Galbenia.Windows.Controls.XWBaseInfoColumn).ToString() },
-                new DalreMex.Base.FzDrpColumnBase { TypeName = "ptype", DataField = "ptypeid3", DisplayCaptions = "商品类别3编号,商品类别3名称", DisplayFields = "pusercode,pfullname", ColumnName = "ptypeid3", IsVisible = true, ColumnType = typeof(Galbenia.Windows.Controls.XWBaseInfoColumn).ToString() },
-                new DalreMex.Base.FzDrpColumnBase { TypeName = "ptype", DataField = "ptypeid", DisplayFields = "pusercode,pfullname",ColumnName="ptype",IsVisible = true,ColumnType=typeof(Galbenia.Windows.Controls.XWBaseInfoColumn).ToString() },
+                new DalreMex.Base.TorvoDexColumnBase { TypeName = "ptype", DataField = "ptypeid1", DisplayCaptions = "商品类别1编号,商品类别1名称", DisplayFields = "pusercode,pfullname", ColumnName = "ptypeid1", IsVisible = true, ColumnType = typeof(Galbenia.Windows.Controls.XWBaseInfoColumn).ToString() },
+                new DalreMex.Base.TorvoDexColumnBase { TypeName = "ptype", DataField = "ptypeid2", DisplayCaptions = "商品类别2编号,商品类别2名称", DisplayFields = "pusercode,pfullname", ColumnName = "ptypeid2", IsVisible = true, ColumnType = typeof(Galbenia.Windows.Controls.XWBaseInfoColumn).ToString() },
+                new DalreMex.Base.TorvoDexColumnBase { TypeName = "ptype", DataField = "ptypeid3", DisplayCaptions = "商品类别3编号,商品类别3名称", DisplayFields = "pusercode,pfullname", ColumnName = "ptypeid3", IsVisible = true, ColumnType = typeof(Galbenia.Windows.Controls.XWBaseInfoColumn).ToString() },
+                new DalreMex.Base.TorvoDexColumnBase { TypeName = "ptype", DataField = "ptypeid", DisplayFields = "pusercode,pfullname",ColumnName="ptype",IsVisible = true,ColumnType=typeof(Galbenia.Windows.Controls.XWBaseInfoColumn).ToString() },
 
-                new DalreMex.Base.FzDrpColumnBase { TypeName = "pctype", DataField = "colorid", DisplayFields = "pcusercode,pcfullname" ,ColumnName="colorid",IsVisible = true,ColumnType=typeof(Galbenia.Windows.Controls.XWBaseInfoColumn).ToString() },
-                new DalreMex.Base.FzDrpColumnBase { TypeName = "pstype", DataField = "sizeid", DisplayFields = "psusercode,psfullname" ,ColumnName="sizeid",IsVisible = true,ColumnType=typeof(Galbenia.Windows.Controls.XWBaseInfoColumn).ToString() },
+                new DalreMex.Base.TorvoDexColumnBase { TypeName = "pctype", DataField = "colorid", DisplayFields = "pcusercode,pcfullname" ,ColumnName="colorid",IsVisible = true,ColumnType=typeof(Galbenia.Windows.Controls.XWBaseInfoColumn).ToString() },
+                new DalreMex.Base.TorvoDexColumnBase { TypeName = "pstype", DataField = "sizeid", DisplayFields = "psusercode,psfullname" ,ColumnName="sizeid",IsVisible = true,ColumnType=typeof(Galbenia.Windows.Controls.XWBaseInfoColumn).ToString() },
 
-                new DalreMex.Base.FzDrpColumnBase { DataField = "assist1",ColumnName="assist1",IsVisible = false,ColumnType=typeof(Galbenia.Windows.Controls.TextColumn).ToString() },
-                new DalreMex.Base.FzDrpColumnBase { DataField = "assist2",ColumnName="assist2",IsVisible = false,ColumnType=typeof(Galbenia.Windows.Controls.TextColumn).ToString() },
-                new DalreMex.Base.FzDrpColumnBase { DataField = "assist3",ColumnName="assist3",IsVisible = false,ColumnType=typeof(Galbenia.Windows.Controls.TextColumn).ToString() },
-                new DalreMex.Base.FzDrpColumnBase { DataField = "assist4",ColumnName="assist4",IsVisible = false,ColumnType=typeof(Galbenia.Windows.Controls.TextColumn).ToString() },
-                new DalreMex.Base.FzDrpColumnBase { DataField = "assist5",ColumnName="assist5",IsVisible = false,ColumnType=typeof(Galbenia.Windows.Controls.TextColumn).ToString() },
-                new DalreMex.Base.FzDrpColumnBase { DataField = "assist6",ColumnName="assist6",IsVisible = false,ColumnType=typeof(Galbenia.Windows.Controls.TextColumn).ToString() },
-                new DalreMex.Base.FzDrpColumnBase { DataField = "assist7",ColumnName="assist7",IsVisible = false,ColumnType=typeof(Galbenia.Windows.Controls.TextColumn).ToString() },
-                new DalreMex.Base.FzDrpColumnBase { DataField = "assist8",ColumnName="assist8",IsVisible = false,ColumnType=typeof(Galbenia.Windows.Controls.TextColumn).ToString() },
+                new DalreMex.Base.TorvoDexColumnBase { DataField = "assist1",ColumnName="assist1",IsVisible = false,ColumnType=typeof(Galbenia.Windows.Controls.TextColumn).ToString() },
+                new DalreMex.Base.TorvoDexColumnBase { DataField = "assist2",ColumnName="assist2",IsVisible = false,ColumnType=typeof(Galbenia.Windows.Controls.TextColumn).ToString() },
+                new DalreMex.Base.TorvoDexColumnBase { DataField = "assist3",ColumnName="assist3",IsVisible = false,ColumnType=typeof(Galbenia.Windows.Controls.TextColumn).ToString() },
+                new DalreMex.Base.TorvoDexColumnBase { DataField = "assist4",ColumnName="assist4",IsVisible = false,ColumnType=typeof(Galbenia.Windows.Controls.TextColumn).ToString() },
+                new DalreMex.Base.TorvoDexColumnBase { DataField = "assist5",ColumnName="assist5",IsVisible = false,ColumnType=typeof(Galbenia.Windows.Controls.TextColumn).ToString() },
+                new DalreMex.Base.TorvoDexColumnBase { DataField = "assist6",ColumnName="assist6",IsVisible = false,ColumnType=typeof(Galbenia.Windows.Controls.TextColumn).ToString() },
+                new DalreMex.Base.TorvoDexColumnBase { DataField = "assist7",ColumnName="assist7",IsVisible = false,ColumnType=typeof(Galbenia.Windows.Controls.TextColumn).ToString() },
+                new DalreMex.Base.TorvoDexColumnBase { DataField = "assist8",ColumnName="assist8",IsVisible = false,ColumnType=typeof(Galbenia.Windows.Controls.TextColumn).ToString() },
 
-                new DalreMex.Base.FzDrpColumnBase { Caption = "零售价", DataField = "retailprice",TypeName ="price",RoundMode=DalreMex.AppUtils.DataDigits.Digits_QtyRound,IsVisible = true, ColumnType=typeof(Galbenia.Windows.Controls.XWNumberColumn).ToString() },
-                new DalreMex.Base.FzDrpColumnBase { Caption = "零售金额", DataField = "retailtotal",TypeName ="total",RoundMode=DalreMex.AppUtils.DataDigits.Digits_QtyRound,IsVisible = true, ColumnType=typeof(Galbenia.Windows.Controls.XWNumberColumn).ToString() },
-                new DalreMex.Base.FzDrpColumnBase { Caption = "销售数量", DataField = "saleqty" ,TypeName ="qty",RoundMode=DalreMex.AppUtils.DataDigits.Digits_QtyRound,IsVisible = true, ColumnType=typeof(Galbenia.Windows.Controls.XWNumberColumn).ToString() },
-                new DalreMex.Base.FzDrpColumnBase { Caption = "折前金额", DataField = "zqtotal",TypeName ="total",RoundMode=DalreMex.AppUtils.DataDigits.Digits_QtyRound,IsVisible = true,ColumnType=typeof(Galbenia.Windows.Controls.XWNumberColumn).ToString() },
-                new DalreMex.Base.FzDrpColumnBase { Caption = "销售金额", DataField = "saletotal" ,TypeName ="total",RoundMode=DalreMex.AppUtils.DataDigits.Digits_QtyRound,IsVisible = true,ColumnType=typeof(Galbenia.Windows.Controls.XWNumberColumn).ToString() },
-                new DalreMex.Base.FzDrpColumnBase { Caption = "参考金额", DataField = "dhreftotal" ,TypeName ="total",RoundMode=DalreMex.AppUtils.DataDigits.Digits_QtyRound,IsVisible = true,ColumnType=typeof(Galbenia.Windows.Controls.XWNumberColumn).ToString() },
-                new DalreMex.Base.FzDrpColumnBase { Caption = "销售折扣额", DataField = "salezqtotal" ,TypeName ="total",RoundMode=DalreMex.AppUtils.DataDigits.Digits_QtyRound,IsVisible = true,ColumnType=typeof(Galbenia.Windows.Controls.XWNumberColumn).ToString() },
-                new DalreMex.Base.FzDrpColumnBase { Caption = "税额", DataField = "taxtotal" ,TypeName ="tax",RoundMode=DalreMex.AppUtils.DataDigits.Digits_QtyRound,IsVisible = true ,ColumnType=typeof(Galbenia.Windows.Controls.XWNumberColumn).ToString()},
-                new DalreMex.Base.FzDrpColumnBase { Caption = "成本金额", DataField = "costtotal",TypeName ="total",RoundMode=DalreMex.AppUtils.DataDigits.Digits_QtyRound,IsVisible = true ,ColumnType=typeof(Galbenia.Windows.Controls.XWNumberColumn).ToString()},
-                new DalreMex.Base.FzDrpColumnBase { Caption = "价税合计", DataField = "pricetaxtotal",TypeName ="total",RoundMode=DalreMex.AppUtils.DataDigits.Digits_QtyRound,IsVisible = true,ColumnType=typeof(Galbenia.Windows.Controls.XWNumberColumn).ToString() },
-                new DalreMex.Base.FzDrpColumnBase { Caption = "毛利额", DataField = "mltotal",TypeName ="total",RoundMode=DalreMex.AppUtils.DataDigits.Digits_QtyRound,IsVisible = true,ColumnType=typeof(Galbenia.Windows.Controls.XWNumberColumn).ToString() },
-                new DalreMex.Base.FzDrpColumnBase { Caption = "销售金额比重(%)", DataField = "saletotalbz",DecimalScale=2 ,RoundMode=DalreMex.AppUtils.DataDigits.Digits_QtyRound,IsVisible = true, ColumnType=typeof(Galbenia.Windows.Controls.XWNumberColumn).ToString() },
-                new DalreMex.Base.FzDrpColumnBase { Caption = "毛利比重(%)", DataField = "mlbz" ,DecimalScale=2,RoundMode=DalreMex.AppUtils.DataDigits.Digits_QtyRound,IsVisible = true,  ColumnType=typeof(Galbenia.Windows.Controls.XWNumberColumn).ToString() },
-                new DalreMex.Base.FzDrpColumnBase { Caption = "毛利率(%)", DataField = "mlrate" ,DecimalScale=2,RoundMode=DalreMex.AppUtils.DataDigits.Digits_QtyRound,IsVisible = true, ColumnType=typeof(Galbenia.Windows.Controls.XWNumberColumn).ToString() }
+                new DalreMex.Base.TorvoDexColumnBase { Caption = "零售价", DataField = "retailprice",TypeName ="price",RoundMode=DalreMex.AppUtils.DataDigits.Digits_QtyRound,IsVisible = true, ColumnType=typeof(Galbenia.Windows.Controls.XWNumberColumn).ToString() },
+                new DalreMex.Base.TorvoDexColumnBase { Caption = "零售金额", DataField = "retailtotal",TypeName ="total",RoundMode=DalreMex.AppUtils.DataDigits.Digits_QtyRound,IsVisible = true, ColumnType=typeof(Galbenia.Windows.Controls.XWNumberColumn).ToString() },
+                new DalreMex.Base.TorvoDexColumnBase { Caption = "销售数量", DataField = "saleqty" ,TypeName ="qty",RoundMode=DalreMex.AppUtils.DataDigits.Digits_QtyRound,IsVisible = true, ColumnType=typeof(Galbenia.Windows.Controls.XWNumberColumn).ToString() },
+                new DalreMex.Base.TorvoDexColumnBase { Caption = "折前金额", DataField = "zqtotal",TypeName ="total",RoundMode=DalreMex.AppUtils.DataDigits.Digits_QtyRound,IsVisible = true,ColumnType=typeof(Galbenia.Windows.Controls.XWNumberColumn).ToString() },
+                new DalreMex.Base.TorvoDexColumnBase { Caption = "销售金额", DataField = "saletotal" ,TypeName ="total",RoundMode=DalreMex.AppUtils.DataDigits.Digits_QtyRound,IsVisible = true,ColumnType=typeof(Galbenia.Windows.Controls.XWNumberColumn).ToString() },
+                new DalreMex.Base.TorvoDexColumnBase { Caption = "参考金额", DataField = "dhreftotal" ,TypeName ="total",RoundMode=DalreMex.AppUtils.DataDigits.Digits_QtyRound,IsVisible = true,ColumnType=typeof(Galbenia.Windows.Controls.XWNumberColumn).ToString() },
+                new DalreMex.Base.TorvoDexColumnBase { Caption = "销售折扣额", DataField = "salezqtotal" ,TypeName ="total",RoundMode=DalreMex.AppUtils.DataDigits.Digits_QtyRound,IsVisible = true,ColumnType=typeof(Galbenia.Windows.Controls.XWNumberColumn).ToString() },
+                new DalreMex.Base.TorvoDexColumnBase { Caption = "税额", DataField = "taxtotal" ,TypeName ="tax",RoundMode=DalreMex.AppUtils.DataDigits.Digits_QtyRound,IsVisible = true ,ColumnType=typeof(Galbenia.Windows.Controls.XWNumberColumn).ToString()},
+                new DalreMex.Base.TorvoDexColumnBase { Caption = "成本金额", DataField = "costtotal",TypeName ="total",RoundMode=DalreMex.AppUtils.DataDigits.Digits_QtyRound,IsVisible = true ,ColumnType=typeof(Galbenia.Windows.Controls.XWNumberColumn).ToString()},
+                new DalreMex.Base.TorvoDexColumnBase { Caption = "价税合计", DataField = "pricetaxtotal",TypeName ="total",RoundMode=DalreMex.AppUtils.DataDigits.Digits_QtyRound,IsVisible = true,ColumnType=typeof(Galbenia.Windows.Controls.XWNumberColumn).ToString() },
+                new DalreMex.Base.TorvoDexColumnBase { Caption = "毛利额", DataField = "mltotal",TypeName ="total",RoundMode=DalreMex.AppUtils.DataDigits.Digits_QtyRound,IsVisible = true,ColumnType=typeof(Galbenia.Windows.Controls.XWNumberColumn).ToString() },
+                new DalreMex.Base.TorvoDexColumnBase { Caption = "销售金额比重(%)", DataField = "saletotalbz",DecimalScale=2 ,RoundMode=DalreMex.AppUtils.DataDigits.Digits_QtyRound,IsVisible = true, ColumnType=typeof(Galbenia.Windows.Controls.XWNumberColumn).ToString() },
+                new DalreMex.Base.TorvoDexColumnBase { Caption = "毛利比重(%)", DataField = "mlbz" ,DecimalScale=2,RoundMode=DalreMex.AppUtils.DataDigits.Digits_QtyRound,IsVisible = true,  ColumnType=typeof(Galbenia.Windows.Controls.XWNumberColumn).ToString() },
+                new DalreMex.Base.TorvoDexColumnBase { Caption = "毛利率(%)", DataField = "mlrate" ,DecimalScale=2,RoundMode=DalreMex.AppUtils.DataDigits.Digits_QtyRound,IsVisible = true, ColumnType=typeof(Galbenia.Windows.Controls.XWNumberColumn).ToString() }
             };
 
             // User column settings are applied on top of these defaults before the product assist

@@ -9,6 +9,7 @@ using CarpaClient.SysUtils;
 using CarpaClient.Controls;
 using Control = System.Windows.Controls.Control;
 using CheckBox = Galbenia.Windows.Controls.CheckBox;
+using DataGrid = Galbenia.Windows.Controls.DataGrid;
 
 namespace CarpaClient.Report
 {
@@ -90,46 +91,46 @@ namespace CarpaClient.Report
             // and DisplayFields; where no captions are given, as for ptypeid, colour, size and the
             // assist columns, captions are left to the grid utilities. The amount, cost and share
             // columns use the quantity precision and rounding settings, not a money setting.
-            List<DalreMex.Base.FzDrpColumnBase> list = new List<DalreMex.Base.FzDrpColumnBase>(){
+            List<DalreMex.Base.TorvoDexColumnBase> list = new List<DalreMex.Base.TorvoDexColumnBase>(){
                 //basic columns
-                new DalreMex.Base.FzDrpColumnBase(){TypeName="btype", DataField="btypeid", DisplayCaptions ="客户编号,客户名称", DisplayFields="busercode,bfullname", ColumnName ="btype", IsVisible=true, ColumnType= typeof(XWBaseInfoColumn).ToString()},
-                new DalreMex.Base.FzDrpColumnBase(){TypeName="etype", DataField="etypeid", DisplayCaptions ="经手人编号,经手人名称", DisplayFields="eusercode,efullname", ColumnName ="etype", IsVisible=true, ColumnType= typeof(XWBaseInfoColumn).ToString()},
-                new DalreMex.Base.FzDrpColumnBase(){TypeName="ptype", DataField="ptypeid1", DisplayCaptions ="商品类别1编号,商品类别1名称", DisplayFields="pusercode,pfullname", ColumnName ="ptypeid1", IsVisible=true, ColumnType= typeof(XWBaseInfoColumn).ToString()},
-                new DalreMex.Base.FzDrpColumnBase(){TypeName="ptype", DataField="ptypeid2", DisplayCaptions ="商品类别2编号,商品类别2名称", DisplayFields="pusercode,pfullname", ColumnName ="ptypeid2", IsVisible=true, ColumnType= typeof(XWBaseInfoColumn).ToString()},
-                new DalreMex.Base.FzDrpColumnBase(){TypeName="ptype", DataField="ptypeid3", DisplayCaptions ="商品类别3编号,商品类别3名称", DisplayFields="pusercode,pfullname", ColumnName ="ptypeid3", IsVisible=true, ColumnType= typeof(XWBaseInfoColumn).ToString()},
-                new DalreMex.Base.FzDrpColumnBase(){TypeName="ptype", DataField="ptypeid", DisplayFields="pusercode,pfullname", ColumnName ="ptype", IsVisible=true, ColumnType= typeof(XWBaseInfoColumn).ToString()},
-                new DalreMex.Base.FzDrpColumnBase(){TypeName="pctype", DataField="colorid", DisplayFields="pcusercode,pcfullname", ColumnName ="colorid", IsVisible=true, ColumnType= typeof(XWBaseInfoColumn).ToString()},
-                new DalreMex.Base.FzDrpColumnBase(){TypeName="pstype", DataField="sizeid", DisplayFields="psusercode,psfullname", ColumnName ="sizeid", IsVisible=true, ColumnType= typeof(XWBaseInfoColumn).ToString()},
+                new DalreMex.Base.TorvoDexColumnBase(){TypeName="btype", DataField="btypeid", DisplayCaptions ="客户编号,客户名称", DisplayFields="busercode,bfullname", ColumnName ="btype", IsVisible=true, ColumnType= typeof(XWBaseInfoColumn).ToString()},
+                new DalreMex.Base.TorvoDexColumnBase(){TypeName="etype", DataField="etypeid", DisplayCaptions ="经手人编号,经手人名称", DisplayFields="eusercode,efullname", ColumnName ="etype", IsVisible=true, ColumnType= typeof(XWBaseInfoColumn).ToString()},
+                new DalreMex.Base.TorvoDexColumnBase(){TypeName="ptype", DataField="ptypeid1", DisplayCaptions ="商品类别1编号,商品类别1名称", DisplayFields="pusercode,pfullname", ColumnName ="ptypeid1", IsVisible=true, ColumnType= typeof(XWBaseInfoColumn).ToString()},
+                new DalreMex.Base.TorvoDexColumnBase(){TypeName="ptype", DataField="ptypeid2", DisplayCaptions ="商品类别2编号,商品类别2名称", DisplayFields="pusercode,pfullname", ColumnName ="ptypeid2", IsVisible=true, ColumnType= typeof(XWBaseInfoColumn).ToString()},
+                new DalreMex.Base.TorvoDexColumnBase(){TypeName="ptype", DataField="ptypeid3", DisplayCaptions ="商品类别3编号,商品类别3名称", DisplayFields="pusercode,pfullname", ColumnName ="ptypeid3", IsVisible=true, ColumnType= typeof(XWBaseInfoColumn).ToString()},
+                new DalreMex.Base.TorvoDexColumnBase(){TypeName="ptype", DataField="ptypeid", DisplayFields="pusercode,pfullname", ColumnName ="ptype", IsVisible=true, ColumnType= typeof(XWBaseInfoColumn).ToString()},
+                new DalreMex.Base.TorvoDexColumnBase(){TypeName="pctype", DataField="colorid", DisplayFields="pcusercode,pcfullname", ColumnName ="colorid", IsVisible=true, ColumnType= typeof(XWBaseInfoColumn).ToString()},
+                new DalreMex.Base.TorvoDexColumnBase(){TypeName="pstype", DataField="sizeid", DisplayFields="psusercode,psfullname", ColumnName ="sizeid", IsVisible=true, ColumnType= typeof(XWBaseInfoColumn).ToString()},
 
-                new DalreMex.Base.FzDrpColumnBase(){TypeName="ptype", DataField="assist1", DisplayFields="assist1", ColumnName ="assist1", IsVisible=true, ColumnType= typeof(XWBaseInfoColumn).ToString()},
-                new DalreMex.Base.FzDrpColumnBase(){TypeName="ptype", DataField="assist2", DisplayFields="assist2", ColumnName ="assist2", IsVisible=true, ColumnType= typeof(XWBaseInfoColumn).ToString()},
-                new DalreMex.Base.FzDrpColumnBase(){TypeName="ptype", DataField="assist3", DisplayFields="assist3", ColumnName ="assist3", IsVisible=true, ColumnType= typeof(XWBaseInfoColumn).ToString()},
-                new DalreMex.Base.FzDrpColumnBase(){TypeName="ptype", DataField="assist4", DisplayFields="assist4", ColumnName ="assist4", IsVisible=true, ColumnType= typeof(XWBaseInfoColumn).ToString()},
-                new DalreMex.Base.FzDrpColumnBase(){TypeName="ptype", DataField="assist5", DisplayFields="assist5", ColumnName ="assist5", IsVisible=true, ColumnType= typeof(XWBaseInfoColumn).ToString()},
-                new DalreMex.Base.FzDrpColumnBase(){TypeName="ptype", DataField="assist6", DisplayFields="assist6", ColumnName ="assist6", IsVisible=true, ColumnType= typeof(XWBaseInfoColumn).ToString()},
-                new DalreMex.Base.FzDrpColumnBase(){TypeName="ptype", DataField="assist7", DisplayFields="assist7", ColumnName ="assist7", IsVisible=true, ColumnType= typeof(XWBaseInfoColumn).ToString()},
-                new DalreMex.Base.FzDrpColumnBase(){TypeName="ptype", DataField="assist8", DisplayFields="assist8", ColumnName ="assist8", IsVisible=true, ColumnType= typeof(XWBaseInfoColumn).ToString()},
+                new DalreMex.Base.TorvoDexColumnBase(){TypeName="ptype", DataField="assist1", DisplayFields="assist1", ColumnName ="assist1", IsVisible=true, ColumnType= typeof(XWBaseInfoColumn).ToString()},
+                new DalreMex.Base.TorvoDexColumnBase(){TypeName="ptype", DataField="assist2", DisplayFields="assist2", ColumnName ="assist2", IsVisible=true, ColumnType= typeof(XWBaseInfoColumn).ToString()},
+                new DalreMex.Base.TorvoDexColumnBase(){TypeName="ptype", DataField="assist3", DisplayFields="assist3", ColumnName ="assist3", IsVisible=true, ColumnType= typeof(XWBaseInfoColumn).ToString()},
+                new DalreMex.Base.TorvoDexColumnBase(){TypeName="ptype", DataField="assist4", DisplayFields="assist4", ColumnName ="assist4", IsVisible=true, ColumnType= typeof(XWBaseInfoColumn).ToString()},
+                new DalreMex.Base.TorvoDexColumnBase(){TypeName="ptype", DataField="assist5", DisplayFields="assist5", ColumnName ="assist5", IsVisible=true, ColumnType= typeof(XWBaseInfoColumn).ToString()},
+                new DalreMex.Base.TorvoDexColumnBase(){TypeName="ptype", DataField="assist6", DisplayFields="assist6", ColumnName ="assist6", IsVisible=true, ColumnType= typeof(XWBaseInfoColumn).ToString()},
+                new DalreMex.Base.TorvoDexColumnBase(){TypeName="ptype", DataField="assist7", DisplayFields="assist7", ColumnName ="assist7", IsVisible=true, ColumnType= typeof(XWBaseInfoColumn).ToString()},
+                new DalreMex.Base.TorvoDexColumnBase(){TypeName="ptype", DataField="assist8", DisplayFields="assist8", ColumnName ="assist8", IsVisible=true, ColumnType= typeof(XWBaseInfoColumn).ToString()},
 
                 //report columns
-                new DalreMex.Base.FzDrpColumnBase(){Caption= "销售合计",ColumnName ="xshj", ColumnType = typeof(Column).ToString(), IsVisible = true,
-                    Children = new List<DalreMex.Base.FzDrpColumnBase>(){
-                        new DalreMex.Base.FzDrpColumnBase{Caption = "数量", DataField="qtyxshj",DecimalScale=AppUtils.Pub_Qty,RoundMode=DalreMex.AppUtils.DataDigits.Digits_QtyRound,IsVisible =true,ColumnType = typeof(NumberColumn).ToString()},
-                        new DalreMex.Base.FzDrpColumnBase{Caption = "金额", DataField="totalxshj",DecimalScale=AppUtils.Pub_Qty,RoundMode=DalreMex.AppUtils.DataDigits.Digits_QtyRound,IsVisible =true,ColumnType = typeof(NumberColumn).ToString()},
+                new DalreMex.Base.TorvoDexColumnBase(){Caption= "销售合计",ColumnName ="xshj", ColumnType = typeof(Column).ToString(), IsVisible = true,
+                    Children = new List<DalreMex.Base.TorvoDexColumnBase>(){
+                        new DalreMex.Base.TorvoDexColumnBase{Caption = "数量", DataField="qtyxshj",DecimalScale=AppUtils.Pub_Qty,RoundMode=DalreMex.AppUtils.DataDigits.Digits_QtyRound,IsVisible =true,ColumnType = typeof(NumberColumn).ToString()},
+                        new DalreMex.Base.TorvoDexColumnBase{Caption = "金额", DataField="totalxshj",DecimalScale=AppUtils.Pub_Qty,RoundMode=DalreMex.AppUtils.DataDigits.Digits_QtyRound,IsVisible =true,ColumnType = typeof(NumberColumn).ToString()},
 
                 }},
-                new DalreMex.Base.FzDrpColumnBase(){Caption= "退货合计",ColumnName ="thhj", ColumnType = typeof(Column).ToString(), IsVisible = true,
-                    Children = new List<DalreMex.Base.FzDrpColumnBase>(){
-                        new DalreMex.Base.FzDrpColumnBase{Caption = "数量", DataField="qtythhj",DecimalScale=AppUtils.Pub_Qty,RoundMode=DalreMex.AppUtils.DataDigits.Digits_QtyRound,IsVisible =true,ColumnType = typeof(NumberColumn).ToString()},
-                        new DalreMex.Base.FzDrpColumnBase{Caption = "金额", DataField="totalthhj",DecimalScale=AppUtils.Pub_Qty,RoundMode=DalreMex.AppUtils.DataDigits.Digits_QtyRound,IsVisible =true,ColumnType = typeof(NumberColumn).ToString()}}},
-                new DalreMex.Base.FzDrpColumnBase(){Caption= "实际销售",ColumnName ="sjxs", ColumnType = typeof(Column).ToString(), IsVisible = true,
-                    Children = new List<DalreMex.Base.FzDrpColumnBase>(){
-                        new DalreMex.Base.FzDrpColumnBase{Caption = "数量", DataField="qtysjxs",DecimalScale=AppUtils.Pub_Qty,RoundMode=DalreMex.AppUtils.DataDigits.Digits_QtyRound,IsVisible =true,ColumnType = typeof(NumberColumn).ToString()},
-                        new DalreMex.Base.FzDrpColumnBase{Caption = "金额", DataField="totalsjxs",DecimalScale=AppUtils.Pub_Qty,RoundMode=DalreMex.AppUtils.DataDigits.Digits_QtyRound,IsVisible =true,ColumnType = typeof(NumberColumn).ToString()}}},
-                new DalreMex.Base.FzDrpColumnBase(){Caption= "成本金额",DataField="cbje",DecimalScale=AppUtils.Pub_Qty,RoundMode=DalreMex.AppUtils.DataDigits.Digits_QtyRound, IsVisible = true, ColumnType = typeof(NumberColumn).ToString()},
-                new DalreMex.Base.FzDrpColumnBase(){Caption= "毛利金额",DataField="mlje",DecimalScale=AppUtils.Pub_Qty,RoundMode=DalreMex.AppUtils.DataDigits.Digits_QtyRound, IsVisible = true, ColumnType = typeof(NumberColumn).ToString()},
+                new DalreMex.Base.TorvoDexColumnBase(){Caption= "退货合计",ColumnName ="thhj", ColumnType = typeof(Column).ToString(), IsVisible = true,
+                    Children = new List<DalreMex.Base.TorvoDexColumnBase>(){
+                        new DalreMex.Base.TorvoDexColumnBase{Caption = "数量", DataField="qtythhj",DecimalScale=AppUtils.Pub_Qty,RoundMode=DalreMex.AppUtils.DataDigits.Digits_QtyRound,IsVisible =true,ColumnType = typeof(NumberColumn).ToString()},
+                        new DalreMex.Base.TorvoDexColumnBase{Caption = "金额", DataField="totalthhj",DecimalScale=AppUtils.Pub_Qty,RoundMode=DalreMex.AppUtils.DataDigits.Digits_QtyRound,IsVisible =true,ColumnType = typeof(NumberColumn).ToString()}}},
+                new DalreMex.Base.TorvoDexColumnBase(){Caption= "实际销售",ColumnName ="sjxs", ColumnType = typeof(Column).ToString(), IsVisible = true,
+                    Children = new List<DalreMex.Base.TorvoDexColumnBase>(){
+                        new DalreMex.Base.TorvoDexColumnBase{Caption = "数量", DataField="qtysjxs",DecimalScale=AppUtils.Pub_Qty,RoundMode=DalreMex.AppUtils.DataDigits.Digits_QtyRound,IsVisible =true,ColumnType = typeof(NumberColumn).ToString()},
+                        new DalreMex.Base.TorvoDexColumnBase{Caption = "金额", DataField="totalsjxs",DecimalScale=AppUtils.Pub_Qty,RoundMode=DalreMex.AppUtils.DataDigits.Digits_QtyRound,IsVisible =true,ColumnType = typeof(NumberColumn).ToString()}}},
+                new DalreMex.Base.TorvoDexColumnBase(){Caption= "成本金额",DataField="cbje",DecimalScale=AppUtils.Pub_Qty,RoundMode=DalreMex.AppUtils.DataDigits.Digits_QtyRound, IsVisible = true, ColumnType = typeof(NumberColumn).ToString()},
+                new DalreMex.Base.TorvoDexColumnBase(){Caption= "毛利金额",DataField="mlje",DecimalScale=AppUtils.Pub_Qty,RoundMode=DalreMex.AppUtils.DataDigits.Digits_QtyRound, IsVisible = true, ColumnType = typeof(NumberColumn).ToString()},
 
-                new DalreMex.Base.FzDrpColumnBase(){Caption= "销售数量比重",DataField="xsslbz", DecimalScale=AppUtils.Pub_Qty,RoundMode=DalreMex.AppUtils.DataDigits.Digits_QtyRound,IsVisible = true,ColumnType = typeof(NumberColumn).ToString()},
-                new DalreMex.Base.FzDrpColumnBase(){Caption= "毛利比重",DataField="mlbz", DecimalScale=AppUtils.Pub_Qty,RoundMode=DalreMex.AppUtils.DataDigits.Digits_QtyRound,IsVisible = true,ColumnType = typeof(NumberColumn).ToString()},
+                new DalreMex.Base.TorvoDexColumnBase(){Caption= "销售数量比重",DataField="xsslbz", DecimalScale=AppUtils.Pub_Qty,RoundMode=DalreMex.AppUtils.DataDigits.Digits_QtyRound,IsVisible = true,ColumnType = typeof(NumberColumn).ToString()},
+                new DalreMex.Base.TorvoDexColumnBase(){Caption= "毛利比重",DataField="mlbz", DecimalScale=AppUtils.Pub_Qty,RoundMode=DalreMex.AppUtils.DataDigits.Digits_QtyRound,IsVisible = true,ColumnType = typeof(NumberColumn).ToString()},
             };
             
             // Passes the column definitions to the shared utility, which may add them to the grid

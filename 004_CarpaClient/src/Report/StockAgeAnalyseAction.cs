@@ -17,6 +17,7 @@ using MessageBox = Galbenia.Windows.Common.MessageBox;
 using Button = Galbenia.Windows.Controls.Button;
 using CheckBox = Galbenia.Windows.Controls.CheckBox;
 using Control = System.Windows.Controls.Control;
+using Label = Galbenia.Windows.Controls.Label;
 
 namespace CarpaClient.Report
 {
@@ -165,43 +166,43 @@ namespace CarpaClient.Report
 
         protected override void InitRptGridColumns(XWGrid grid)
         {
-            var columns = new List<FzDrpColumnBase>()
+            var columns = new List<TorvoDexColumnBase>()
             {
-                new FzDrpColumnBase()
+                new TorvoDexColumnBase()
                 {
                 TypeName = "ptype", DataField = "ptypeid", DisplayFields = "pusercode,pfullname", ColumnName = "ptypeid", IsVisible = true, ColumnType = typeof(XWBaseInfoColumn).ToString()
                 },
 
-                new FzDrpColumnBase()
+                new TorvoDexColumnBase()
                 {
                     Caption = "平均库龄",  DataField = "stockageavg", TypeName="qty", RoundMode = DataDigits.Digits_QtyRound, IsVisible = true, ColumnType = typeof(XWNumberColumn).ToString()
                 },
-                new FzDrpColumnBase()
+                new TorvoDexColumnBase()
                 {
                     Caption = "库存均价",  DataField = "price", TypeName="price", ReplaceText = rePlaceText, RoundMode = DataDigits.Digits_QtyRound, IsVisible = true, ColumnType = typeof(XWNumberColumn).ToString()
                 },
 
-                new FzDrpColumnBase()
+                new TorvoDexColumnBase()
                 {
                     Caption = "零售价",  DataField = "retailprice", TypeName="price", RoundMode = DataDigits.Digits_QtyRound, IsVisible = true, ColumnType = typeof(XWNumberColumn).ToString()
                 }, 
                 
-                new FzDrpColumnBase()
+                new TorvoDexColumnBase()
                 {
                     Caption = "", ColumnName = "DistributingExpand", IsVisible = true, ColumnType = typeof(Column).ToString(),
-                    Children = new List<FzDrpColumnBase>()
+                    Children = new List<TorvoDexColumnBase>()
                     {
-                        new FzDrpColumnBase()
+                        new TorvoDexColumnBase()
                         {
                             Caption = "库存数量",  DataField = "qty", TypeName = "qty", RoundMode = DataDigits.Digits_QtyRound, IsVisible = true, ColumnType = typeof(XWNumberColumn).ToString()
                         },
 
-                        new FzDrpColumnBase()
+                        new TorvoDexColumnBase()
                         {
                             Caption = "库存金额",  DataField = "total", TypeName = "total", ReplaceText = rePlaceText, DecimalScale = AppUtils.Pub_Total, RoundMode = DataDigits.Digits_TotalRound, IsVisible = true, ColumnType = typeof(XWNumberColumn).ToString()
                         },
 
-                        new FzDrpColumnBase()
+                        new TorvoDexColumnBase()
                         {
                             Caption = "零售金额",  DataField = "retailtotal", TypeName = "total", RoundMode = DataDigits.Digits_QtyRound, IsVisible = true, ColumnType = typeof(XWNumberColumn).ToString()
                         }

@@ -37,8 +37,8 @@ namespace CarpaClient.Report
         /// <param name="grid"></param>
         override protected void InitRptGridColumns(XWGrid grid)
         {
-            List<FzDrpColumnBase> columns = new List<FzDrpColumnBase>() { 
-                new FzDrpColumnBase
+            List<TorvoDexColumnBase> columns = new List<TorvoDexColumnBase>() { 
+                new TorvoDexColumnBase
                     {
                         // The supplier is a base-info column keyed by btypeid, which shows the
                         // code and full name side by side.
@@ -50,7 +50,7 @@ namespace CarpaClient.Report
                         IsVisible = true,
                         ColumnType = typeof(XWBaseInfoColumn).ToString()
                     },
-                new FzDrpColumnBase
+                new TorvoDexColumnBase
                     {
                         Caption = "采购数量",
                         TypeName = "qty",
@@ -59,7 +59,7 @@ namespace CarpaClient.Report
                         IsVisible = true,
                         ColumnType = typeof(XWNumberColumn).ToString()        
                     },
-                new FzDrpColumnBase
+                new TorvoDexColumnBase
                     {
                         Caption = "采购金额",
                         TypeName = "total",
@@ -68,7 +68,7 @@ namespace CarpaClient.Report
                         IsVisible = true,
                         ColumnType = typeof(XWNumberColumn).ToString()
                     },
-                new FzDrpColumnBase
+                new TorvoDexColumnBase
                     {
                         Caption = "税额",
                         TypeName = "total",
@@ -77,7 +77,7 @@ namespace CarpaClient.Report
                         IsVisible = true,
                         ColumnType = typeof(XWNumberColumn).ToString()
                     },
-                new FzDrpColumnBase
+                new TorvoDexColumnBase
                     {
                         Caption = "价税合计",
                         TypeName = "total",
@@ -86,7 +86,7 @@ namespace CarpaClient.Report
                         IsVisible = true,
                         ColumnType = typeof(XWNumberColumn).ToString()
                     },
-                    new FzDrpColumnBase
+                    new TorvoDexColumnBase
                     {
                         Caption = "参考金额",
                         TypeName = "total",
@@ -95,7 +95,7 @@ namespace CarpaClient.Report
                         IsVisible = true,
                         ColumnType = typeof(XWNumberColumn).ToString()
                     },
-                    new FzDrpColumnBase
+                    new TorvoDexColumnBase
                     {
                         Caption = "采购比重%",
                         DataField = "jhbz",

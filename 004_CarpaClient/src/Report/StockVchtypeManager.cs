@@ -22,6 +22,7 @@ using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using CarpaClient.Common;
 using CarpaServer.User.Proxy;
+using InputMode = CarpaClientScheme.Input.InputMode;
 
 namespace CarpaClient.Report
 {

@@ -86,34 +86,34 @@ namespace CarpaClient.Report
             // The branch and warehouse columns come first, then the sales, opening and closing
             // groups, each with a quantity and a cost amount. The turnover column comes last. Cost
             // fields contain "total", which the masking step keys on.
-            var columns = new List<FzDrpColumnBase> 
+            var columns = new List<TorvoDexColumnBase> 
             { 
-                 new FzDrpColumnBase {TypeName="bctype",DataField="branchid",DisplayFields="bcusercode,bcfullname",Width=110,ColumnName="bctype",IsVisible=true,ColumnType = typeof(XWBaseInfoColumn).ToString()},
-			     new FzDrpColumnBase {TypeName="ktype",DataField="ktypeid",DisplayFields="kusercode,kfullname",Width=110, DisplayCaptions="仓库编号,仓库名称", ColumnName="ktype",IsVisible=true ,ColumnType = typeof(XWBaseInfoColumn).ToString()},
+                 new TorvoDexColumnBase {TypeName="bctype",DataField="branchid",DisplayFields="bcusercode,bcfullname",Width=110,ColumnName="bctype",IsVisible=true,ColumnType = typeof(XWBaseInfoColumn).ToString()},
+			     new TorvoDexColumnBase {TypeName="ktype",DataField="ktypeid",DisplayFields="kusercode,kfullname",Width=110, DisplayCaptions="仓库编号,仓库名称", ColumnName="ktype",IsVisible=true ,ColumnType = typeof(XWBaseInfoColumn).ToString()},
 
-                 new FzDrpColumnBase{Caption="销售",ColumnName="SL",IsVisible=true,ColumnType=typeof(Column).ToString(),
-                     Children=new List<FzDrpColumnBase>
+                 new TorvoDexColumnBase{Caption="销售",ColumnName="SL",IsVisible=true,ColumnType=typeof(Column).ToString(),
+                     Children=new List<TorvoDexColumnBase>
                            {
-                            new FzDrpColumnBase{Caption="数量",DataField="qty",TypeName="qty",RoundMode=DataDigits.Digits_QtyRound,IsVisible=true,ColumnType=typeof(XWNumberColumn).ToString()},
-                            new FzDrpColumnBase{Caption="成本金额",DataField="costtotal",TypeName="total",RoundMode=DataDigits.Digits_TotalRound,IsVisible=true,ColumnType=typeof(XWNumberColumn).ToString()},
+                            new TorvoDexColumnBase{Caption="数量",DataField="qty",TypeName="qty",RoundMode=DataDigits.Digits_QtyRound,IsVisible=true,ColumnType=typeof(XWNumberColumn).ToString()},
+                            new TorvoDexColumnBase{Caption="成本金额",DataField="costtotal",TypeName="total",RoundMode=DataDigits.Digits_TotalRound,IsVisible=true,ColumnType=typeof(XWNumberColumn).ToString()},
                            }
                        },
-                      new FzDrpColumnBase{Caption="期初",ColumnName="Begin",IsVisible=true,ColumnType=typeof(Column).ToString(),
-                     Children=new List<FzDrpColumnBase>
+                      new TorvoDexColumnBase{Caption="期初",ColumnName="Begin",IsVisible=true,ColumnType=typeof(Column).ToString(),
+                     Children=new List<TorvoDexColumnBase>
                            {
-                            new FzDrpColumnBase{Caption="数量",DataField="begin_qty",TypeName="qty",RoundMode=DataDigits.Digits_QtyRound,IsVisible=true,ColumnType=typeof(XWNumberColumn).ToString()},
-                            new FzDrpColumnBase{Caption="成本金额",DataField="begin_costtotal",TypeName="total",RoundMode=DataDigits.Digits_TotalRound,IsVisible=true,ColumnType=typeof(XWNumberColumn).ToString()},
+                            new TorvoDexColumnBase{Caption="数量",DataField="begin_qty",TypeName="qty",RoundMode=DataDigits.Digits_QtyRound,IsVisible=true,ColumnType=typeof(XWNumberColumn).ToString()},
+                            new TorvoDexColumnBase{Caption="成本金额",DataField="begin_costtotal",TypeName="total",RoundMode=DataDigits.Digits_TotalRound,IsVisible=true,ColumnType=typeof(XWNumberColumn).ToString()},
                            }
                        },
-                        new FzDrpColumnBase{Caption="期末",ColumnName="End",IsVisible=true,ColumnType=typeof(Column).ToString(),
-                     Children=new List<FzDrpColumnBase>
+                        new TorvoDexColumnBase{Caption="期末",ColumnName="End",IsVisible=true,ColumnType=typeof(Column).ToString(),
+                     Children=new List<TorvoDexColumnBase>
                            {
-                            new FzDrpColumnBase{Caption="数量",DataField="end_qty",TypeName="qty",RoundMode=DataDigits.Digits_QtyRound,IsVisible=true,ColumnType=typeof(XWNumberColumn).ToString()},
-                            new FzDrpColumnBase{Caption="成本金额",DataField="end_costtotal",TypeName="total",RoundMode=DataDigits.Digits_TotalRound,IsVisible=true,ColumnType=typeof(XWNumberColumn).ToString()},
+                            new TorvoDexColumnBase{Caption="数量",DataField="end_qty",TypeName="qty",RoundMode=DataDigits.Digits_QtyRound,IsVisible=true,ColumnType=typeof(XWNumberColumn).ToString()},
+                            new TorvoDexColumnBase{Caption="成本金额",DataField="end_costtotal",TypeName="total",RoundMode=DataDigits.Digits_TotalRound,IsVisible=true,ColumnType=typeof(XWNumberColumn).ToString()},
                            }
                        },
 
-                        new FzDrpColumnBase{Caption="库存周转率",DataField="volocity",ColumnName="volocity",DecimalScale=2,RoundMode=DataDigits.Digits_DiscountRound,IsVisible=true  ,ColumnType=typeof(XWNumberColumn).ToString()},
+                        new TorvoDexColumnBase{Caption="库存周转率",DataField="volocity",ColumnName="volocity",DecimalScale=2,RoundMode=DataDigits.Digits_DiscountRound,IsVisible=true  ,ColumnType=typeof(XWNumberColumn).ToString()},
                };
 
             //auto add columns by User

@@ -16,6 +16,7 @@ using CarpaClientScheme.Input;
 using CarpaClient.Report;
 using Galbenia.Windows.Controls.Primitives;
 using GraspControls;
+using DataGrid = Galbenia.Windows.Controls.DataGrid;
 
 namespace CarpaClient.Report
 {

@@ -15,6 +15,7 @@ using DalreMex.SysUtils;
 using CarpaServer.Service.Proxy;
 using CheckBox = Galbenia.Windows.Controls.CheckBox;
 using Control = Galbenia.Windows.Controls.Control;
+using DataGrid = Galbenia.Windows.Controls.DataGrid;
 
 namespace CarpaClient.Report
 {
@@ -70,80 +71,80 @@ namespace CarpaClient.Report
 
 		protected override void InitRptGridColumns(XWGrid grid)
 		{
-			var columnList = new List<FzDrpColumnBase>
+			var columnList = new List<TorvoDexColumnBase>
 			                 	{
-									new FzDrpColumnBase()
+									new TorvoDexColumnBase()
 									{
 										
 										TypeName = "btype", DataField = "btypeid", DisplayCaptions = "供应商编号,供应商名称", 
 										DisplayFields = "busercode,bfullname", ColumnName = "btype", IsVisible = true, 
 										ColumnType = typeof(XWBaseInfoColumn).ToString()
 									},
-									new FzDrpColumnBase{Caption = "单据编号", DataField = "billnumber", IsVisible = true, 
+									new TorvoDexColumnBase{Caption = "单据编号", DataField = "billnumber", IsVisible = true, 
 										ColumnType = typeof(TextColumn).ToString()}, 
-									new FzDrpColumnBase{Caption = "收货类型", DataField = "shtype", IsVisible = true, 
+									new TorvoDexColumnBase{Caption = "收货类型", DataField = "shtype", IsVisible = true, 
 										ColumnType = typeof(TextColumn).ToString()}, 
-									new FzDrpColumnBase{Caption = "录单日期", DataField = "billdate", IsVisible = true, 
+									new TorvoDexColumnBase{Caption = "录单日期", DataField = "billdate", IsVisible = true, 
 										ColumnType = typeof(TextColumn).ToString()}, 
-									new FzDrpColumnBase{Caption = "交货日期", DataField = "todate", IsVisible = true, 
+									new TorvoDexColumnBase{Caption = "交货日期", DataField = "todate", IsVisible = true, 
 										ColumnType = typeof(TextColumn).ToString()},
-									new FzDrpColumnBase
+									new TorvoDexColumnBase
 										{
 											Caption = "订单", ColumnName = "dd", IsVisible = true, 
-											ColumnType = typeof(Column).ToString(),Children = new List<FzDrpColumnBase>
+											ColumnType = typeof(Column).ToString(),Children = new List<TorvoDexColumnBase>
 										   {
-												new FzDrpColumnBase{Caption = "数量", DataField = "ddqty", IsVisible = true, 
+												new TorvoDexColumnBase{Caption = "数量", DataField = "ddqty", IsVisible = true, 
 													ColumnType = typeof(XWNumberColumn).ToString()}, 
-												new FzDrpColumnBase{Caption = "金额", DataField = "ddtotal", IsVisible = true, 
+												new TorvoDexColumnBase{Caption = "金额", DataField = "ddtotal", IsVisible = true, 
 													ColumnType = typeof(XWNumberColumn).ToString()}	}
 										},
-									new FzDrpColumnBase
+									new TorvoDexColumnBase
 										{
 											Caption = "准时交货", ColumnName = "zsjh", IsVisible = true, 
-											ColumnType = typeof(Column).ToString(),Children = new List<FzDrpColumnBase>
+											ColumnType = typeof(Column).ToString(),Children = new List<TorvoDexColumnBase>
 										   {
-												new FzDrpColumnBase{Caption = "数量", DataField = "zsjhqty", IsVisible = true, 
+												new TorvoDexColumnBase{Caption = "数量", DataField = "zsjhqty", IsVisible = true, 
 													ColumnType = typeof(XWNumberColumn).ToString()}, 
-												new FzDrpColumnBase{Caption = "金额", DataField = "zsjhtotal", IsVisible = true, 
+												new TorvoDexColumnBase{Caption = "金额", DataField = "zsjhtotal", IsVisible = true, 
 													ColumnType = typeof(XWNumberColumn).ToString()}, 
-												new FzDrpColumnBase{Caption = "准时交货率", DataField = "zsjhl", IsVisible = true, 
+												new TorvoDexColumnBase{Caption = "准时交货率", DataField = "zsjhl", IsVisible = true, 
 													ColumnType = typeof(XWNumberColumn).ToString()}	}
 										},
-									new FzDrpColumnBase
+									new TorvoDexColumnBase
 										{
 											Caption = "延时交货", ColumnName = "ysjh", IsVisible = true, 
-											ColumnType = typeof(Column).ToString(),Children = new List<FzDrpColumnBase>
+											ColumnType = typeof(Column).ToString(),Children = new List<TorvoDexColumnBase>
 										   {
-												new FzDrpColumnBase{Caption = "数量", DataField = "ysjhqty", IsVisible = true, 
+												new TorvoDexColumnBase{Caption = "数量", DataField = "ysjhqty", IsVisible = true, 
 													ColumnType = typeof(XWNumberColumn).ToString()}, 
-												new FzDrpColumnBase{Caption = "金额", DataField = "ysjhtotal", IsVisible = true, 
+												new TorvoDexColumnBase{Caption = "金额", DataField = "ysjhtotal", IsVisible = true, 
 													ColumnType = typeof(XWNumberColumn).ToString()}, 
-												new FzDrpColumnBase{Caption = "延时交货率", DataField = "ysjhl", IsVisible = true, 
+												new TorvoDexColumnBase{Caption = "延时交货率", DataField = "ysjhl", IsVisible = true, 
 													ColumnType = typeof(XWNumberColumn).ToString()}	}
 										},
-									new FzDrpColumnBase
+									new TorvoDexColumnBase
 										{
 											Caption = "终止", ColumnName = "end", IsVisible = true, 
-											ColumnType = typeof(Column).ToString(),Children = new List<FzDrpColumnBase>
+											ColumnType = typeof(Column).ToString(),Children = new List<TorvoDexColumnBase>
 										   {
-												new FzDrpColumnBase{Caption = "数量", DataField = "endqty", IsVisible = true, 
+												new TorvoDexColumnBase{Caption = "数量", DataField = "endqty", IsVisible = true, 
 													ColumnType = typeof(XWNumberColumn).ToString()}, 
-												new FzDrpColumnBase{Caption = "金额", DataField = "endtotal", IsVisible = true, 
+												new TorvoDexColumnBase{Caption = "金额", DataField = "endtotal", IsVisible = true, 
 													ColumnType = typeof(XWNumberColumn).ToString()}	}
 										},
-									new FzDrpColumnBase
+									new TorvoDexColumnBase
 										{
 											Caption = "到货", DataField = "get", IsVisible = true, 
-											ColumnType = typeof(Column).ToString(),Children = new List<FzDrpColumnBase>
+											ColumnType = typeof(Column).ToString(),Children = new List<TorvoDexColumnBase>
 										   {
-												new FzDrpColumnBase{Caption = "数量", DataField = "getqty", IsVisible = true, 
+												new TorvoDexColumnBase{Caption = "数量", DataField = "getqty", IsVisible = true, 
 													ColumnType = typeof(XWNumberColumn).ToString()}, 
-												new FzDrpColumnBase{Caption = "金额", DataField = "gettotal", IsVisible = true, 
+												new TorvoDexColumnBase{Caption = "金额", DataField = "gettotal", IsVisible = true, 
 													ColumnType = typeof(XWNumberColumn).ToString()}	}
 										},
-									new FzDrpColumnBase{Caption = "已付款金额", DataField = "yfktotal", IsVisible = true, 
+									new TorvoDexColumnBase{Caption = "已付款金额", DataField = "yfktotal", IsVisible = true, 
 										ColumnType = typeof(XWNumberColumn).ToString()}, 
-									new FzDrpColumnBase{Caption = "未付款金额", DataField = "wfktotal", IsVisible = true, 
+									new TorvoDexColumnBase{Caption = "未付款金额", DataField = "wfktotal", IsVisible = true, 
 										ColumnType = typeof(XWNumberColumn).ToString()}
 			                 	};
 			FzDrpGridUtils.AppendColumnByUser(grid, columnList);

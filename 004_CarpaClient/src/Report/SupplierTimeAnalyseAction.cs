@@ -16,7 +16,6 @@ using Galbenia.Windows.Common;
 using System.Collections;
 using DalreMex.SysUtils;
 using DalreMex.Base;
-using DataDigits = DalreMex.AppUtils.DataDigits;
 using Control = Galbenia.Windows.Controls.Control;
 
 namespace CarpaClient.Report
@@ -101,46 +100,46 @@ namespace CarpaClient.Report
             // The grouped headers (订单, 准时交货, 延时交货, 终止, 到货) are parent columns with no data field.
             // Their children carry the data fields that the query's ddistdetailfield selection and
             // the chart Y-axis keys refer to, so those names must stay in step.
-            List<FzDrpColumnBase> columns = new List<FzDrpColumnBase>
+            List<TorvoDexColumnBase> columns = new List<TorvoDexColumnBase>
               {
-                  new FzDrpColumnBase { TypeName = "btype", DataField = "btypeid", DisplayFields = "busercode,bfullname", DisplayCaptions = "供应商编号,供应商名称",ColumnName="btype", IsVisible = true,ColumnType = typeof(XWBaseInfoColumn).ToString() },
-                  new FzDrpColumnBase { Caption = "单据编号", DataField = "number", ColumnName = "number",IsVisible = true,ColumnType = typeof(Galbenia.Windows.Controls.TextColumn).ToString() },
-                  new FzDrpColumnBase { Caption = "录单日期", DataField = "date", ColumnName = "date",IsVisible = true,ColumnType = typeof(Galbenia.Windows.Controls.TextColumn).ToString() },
-                  new FzDrpColumnBase { Caption = "交货日期", DataField = "todate", ColumnName = "todate",IsVisible = true,ColumnType = typeof(Galbenia.Windows.Controls.TextColumn).ToString() },
-                  new FzDrpColumnBase{Caption = "订单",ColumnName = "dd",IsVisible = true,ColumnType = typeof(Galbenia.Windows.Controls.Column).ToString(),
-                   Children = new List<FzDrpColumnBase>{
-                      new FzDrpColumnBase {Caption = "数量", DataField = "qty",TypeName = "qty", IsVisible = true,ColumnType = typeof(XWNumberColumn).ToString(),RoundMode = DataDigits.Digits_QtyRound},
-                      new FzDrpColumnBase {Caption = "参考金额",  DataField = "total",TypeName = "total",IsVisible = true, ColumnType = typeof(XWNumberColumn).ToString(),RoundMode = DataDigits.Digits_QtyRound}                            
+                  new TorvoDexColumnBase { TypeName = "btype", DataField = "btypeid", DisplayFields = "busercode,bfullname", DisplayCaptions = "供应商编号,供应商名称",ColumnName="btype", IsVisible = true,ColumnType = typeof(XWBaseInfoColumn).ToString() },
+                  new TorvoDexColumnBase { Caption = "单据编号", DataField = "number", ColumnName = "number",IsVisible = true,ColumnType = typeof(Galbenia.Windows.Controls.TextColumn).ToString() },
+                  new TorvoDexColumnBase { Caption = "录单日期", DataField = "date", ColumnName = "date",IsVisible = true,ColumnType = typeof(Galbenia.Windows.Controls.TextColumn).ToString() },
+                  new TorvoDexColumnBase { Caption = "交货日期", DataField = "todate", ColumnName = "todate",IsVisible = true,ColumnType = typeof(Galbenia.Windows.Controls.TextColumn).ToString() },
+                  new TorvoDexColumnBase{Caption = "订单",ColumnName = "dd",IsVisible = true,ColumnType = typeof(Galbenia.Windows.Controls.Column).ToString(),
+                   Children = new List<TorvoDexColumnBase>{
+                      new TorvoDexColumnBase {Caption = "数量", DataField = "qty",TypeName = "qty", IsVisible = true,ColumnType = typeof(XWNumberColumn).ToString(),RoundMode = DalreMex.AppUtils.DataDigits.Digits_QtyRound},
+                      new TorvoDexColumnBase {Caption = "参考金额",  DataField = "total",TypeName = "total",IsVisible = true, ColumnType = typeof(XWNumberColumn).ToString(),RoundMode = DalreMex.AppUtils.DataDigits.Digits_QtyRound}                            
                       }
                   },
-                   new FzDrpColumnBase{Caption = "准时交货",ColumnName = "zsjh",IsVisible = true,ColumnType = typeof(Galbenia.Windows.Controls.Column).ToString(),
-                   Children = new List<FzDrpColumnBase>{
-                      new FzDrpColumnBase {Caption = "数量", DataField = "toQty",TypeName = "qty", IsVisible = true,ColumnType = typeof(XWNumberColumn).ToString(),RoundMode = DataDigits.Digits_QtyRound},
-                      new FzDrpColumnBase {Caption = "参考金额",  DataField = "toTotal",TypeName = "total",IsVisible = true, ColumnType = typeof(XWNumberColumn).ToString(),RoundMode = DataDigits.Digits_QtyRound},                            
-                      new FzDrpColumnBase {Caption = "准时交货率(%)", DataField = "toRate",DecimalScale=2, IsVisible = true,ColumnType = typeof(XWNumberColumn).ToString(),RoundMode = DataDigits.Digits_QtyRound}
+                   new TorvoDexColumnBase{Caption = "准时交货",ColumnName = "zsjh",IsVisible = true,ColumnType = typeof(Galbenia.Windows.Controls.Column).ToString(),
+                   Children = new List<TorvoDexColumnBase>{
+                      new TorvoDexColumnBase {Caption = "数量", DataField = "toQty",TypeName = "qty", IsVisible = true,ColumnType = typeof(XWNumberColumn).ToString(),RoundMode = DalreMex.AppUtils.DataDigits.Digits_QtyRound},
+                      new TorvoDexColumnBase {Caption = "参考金额",  DataField = "toTotal",TypeName = "total",IsVisible = true, ColumnType = typeof(XWNumberColumn).ToString(),RoundMode = DalreMex.AppUtils.DataDigits.Digits_QtyRound},                            
+                      new TorvoDexColumnBase {Caption = "准时交货率(%)", DataField = "toRate",DecimalScale=2, IsVisible = true,ColumnType = typeof(XWNumberColumn).ToString(),RoundMode = DalreMex.AppUtils.DataDigits.Digits_QtyRound}
                       }
                   },
-                  new FzDrpColumnBase{Caption = "延时交货",ColumnName = "ysjh",IsVisible = true,ColumnType = typeof(Galbenia.Windows.Controls.Column).ToString(),
-                   Children = new List<FzDrpColumnBase>{
-                      new FzDrpColumnBase {Caption = "数量", DataField = "delayQty",TypeName = "qty", IsVisible = true,ColumnType = typeof(XWNumberColumn).ToString(),RoundMode = DataDigits.Digits_QtyRound},
-                      new FzDrpColumnBase {Caption = "参考金额",  DataField = "delayTotal",TypeName = "total",IsVisible = true, ColumnType = typeof(XWNumberColumn).ToString(),RoundMode = DataDigits.Digits_QtyRound},                            
-                      new FzDrpColumnBase {Caption = "延时交货率(%)", DataField = "delayRate",DecimalScale=2, IsVisible = true,ColumnType = typeof(XWNumberColumn).ToString(),RoundMode = DataDigits.Digits_QtyRound}
+                  new TorvoDexColumnBase{Caption = "延时交货",ColumnName = "ysjh",IsVisible = true,ColumnType = typeof(Galbenia.Windows.Controls.Column).ToString(),
+                   Children = new List<TorvoDexColumnBase>{
+                      new TorvoDexColumnBase {Caption = "数量", DataField = "delayQty",TypeName = "qty", IsVisible = true,ColumnType = typeof(XWNumberColumn).ToString(),RoundMode = DalreMex.AppUtils.DataDigits.Digits_QtyRound},
+                      new TorvoDexColumnBase {Caption = "参考金额",  DataField = "delayTotal",TypeName = "total",IsVisible = true, ColumnType = typeof(XWNumberColumn).ToString(),RoundMode = DalreMex.AppUtils.DataDigits.Digits_QtyRound},                            
+                      new TorvoDexColumnBase {Caption = "延时交货率(%)", DataField = "delayRate",DecimalScale=2, IsVisible = true,ColumnType = typeof(XWNumberColumn).ToString(),RoundMode = DalreMex.AppUtils.DataDigits.Digits_QtyRound}
                       }
                   },
-                     new FzDrpColumnBase{Caption = "终止",ColumnName = "zz",IsVisible = true,ColumnType = typeof(Galbenia.Windows.Controls.Column).ToString(),
-                   Children = new List<FzDrpColumnBase>{
-                      new FzDrpColumnBase {Caption = "数量", DataField = "stopQty",TypeName = "qty", IsVisible = true,ColumnType = typeof(XWNumberColumn).ToString(),RoundMode = DataDigits.Digits_QtyRound},
-                      new FzDrpColumnBase {Caption = "参考金额",  DataField = "stopTotal",TypeName = "total",IsVisible = true, ColumnType = typeof(XWNumberColumn).ToString(),RoundMode = DataDigits.Digits_QtyRound}                            
+                     new TorvoDexColumnBase{Caption = "终止",ColumnName = "zz",IsVisible = true,ColumnType = typeof(Galbenia.Windows.Controls.Column).ToString(),
+                   Children = new List<TorvoDexColumnBase>{
+                      new TorvoDexColumnBase {Caption = "数量", DataField = "stopQty",TypeName = "qty", IsVisible = true,ColumnType = typeof(XWNumberColumn).ToString(),RoundMode = DalreMex.AppUtils.DataDigits.Digits_QtyRound},
+                      new TorvoDexColumnBase {Caption = "参考金额",  DataField = "stopTotal",TypeName = "total",IsVisible = true, ColumnType = typeof(XWNumberColumn).ToString(),RoundMode = DalreMex.AppUtils.DataDigits.Digits_QtyRound}                            
                       }
                   },
-                  new FzDrpColumnBase{Caption = "到货",ColumnName = "zz",IsVisible = true,ColumnType = typeof(Galbenia.Windows.Controls.Column).ToString(),
-                   Children = new List<FzDrpColumnBase>{
-                      new FzDrpColumnBase {Caption = "数量", DataField = "completeQty",TypeName = "qty", IsVisible = true,ColumnType = typeof(XWNumberColumn).ToString(),RoundMode = DataDigits.Digits_QtyRound},
-                      new FzDrpColumnBase {Caption = "参考金额",  DataField = "completeTotal",TypeName = "total",IsVisible = true, ColumnType = typeof(XWNumberColumn).ToString(),RoundMode = DataDigits.Digits_QtyRound}                            
+                  new TorvoDexColumnBase{Caption = "到货",ColumnName = "zz",IsVisible = true,ColumnType = typeof(Galbenia.Windows.Controls.Column).ToString(),
+                   Children = new List<TorvoDexColumnBase>{
+                      new TorvoDexColumnBase {Caption = "数量", DataField = "completeQty",TypeName = "qty", IsVisible = true,ColumnType = typeof(XWNumberColumn).ToString(),RoundMode = DalreMex.AppUtils.DataDigits.Digits_QtyRound},
+                      new TorvoDexColumnBase {Caption = "参考金额",  DataField = "completeTotal",TypeName = "total",IsVisible = true, ColumnType = typeof(XWNumberColumn).ToString(),RoundMode = DalreMex.AppUtils.DataDigits.Digits_QtyRound}                            
                       }
                   },
-              new FzDrpColumnBase {Caption = "已付金额", DataField = "payMoney", ColumnName = "payMoney",IsVisible = true,ColumnType = typeof(XWNumberColumn).ToString()  ,TypeName = "total" ,RoundMode = DataDigits.Digits_QtyRound},
-              new FzDrpColumnBase {Caption = "未付金额", DataField = "nopayMoney", ColumnName = "nopayMoney",IsVisible = true,ColumnType = typeof(XWNumberColumn).ToString()  ,TypeName = "total" ,RoundMode = DataDigits.Digits_QtyRound}
+              new TorvoDexColumnBase {Caption = "已付金额", DataField = "payMoney", ColumnName = "payMoney",IsVisible = true,ColumnType = typeof(XWNumberColumn).ToString()  ,TypeName = "total" ,RoundMode = DalreMex.AppUtils.DataDigits.Digits_QtyRound},
+              new TorvoDexColumnBase {Caption = "未付金额", DataField = "nopayMoney", ColumnName = "nopayMoney",IsVisible = true,ColumnType = typeof(XWNumberColumn).ToString()  ,TypeName = "total" ,RoundMode = DalreMex.AppUtils.DataDigits.Digits_QtyRound}
               };
 
             // Adds the columns to the grid, taking the user's column settings into account.

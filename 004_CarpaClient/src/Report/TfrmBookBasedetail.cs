@@ -31,6 +31,7 @@ using Carpa.Collections;
 using GraspControls.Tc;
 using Carpa.Net;
 using CarpaClient.Common;
+using InputMode = CarpaClientScheme.Input.InputMode;
 namespace CarpaClient.Report
 {
 	/// <summary>

@@ -8,6 +8,7 @@ using Galbenia.Windows.Controls;
 using DalreMex.Base;
 using DalreMex.SysUtils;
 using Carpa.Collections;
+using DataGrid = Galbenia.Windows.Controls.DataGrid;
 
 namespace CarpaClient.Report
 {
@@ -39,9 +40,9 @@ namespace CarpaClient.Report
 
         protected override void InitRptGridColumns(XWGrid grid)
         {
-            List<FzDrpColumnBase> tempColumnInfo = new List<FzDrpColumnBase>()
+            List<TorvoDexColumnBase> tempColumnInfo = new List<TorvoDexColumnBase>()
 			{
-				new FzDrpColumnBase(){
+				new TorvoDexColumnBase(){
 					TypeName="btype",
 					DataField="btypeid",
 					DisplayCaptions="客户编号,客户名称",
@@ -50,7 +51,7 @@ namespace CarpaClient.Report
 					IsVisible =true, 
 					ColumnType=typeof(XWBaseInfoColumn).ToString()
 				},
-				new FzDrpColumnBase(){
+				new TorvoDexColumnBase(){
 					TypeName="bctype",
 					DataField="branchid",
 					DisplayCaptions="机构编号,机构名称",
@@ -59,7 +60,7 @@ namespace CarpaClient.Report
 					IsVisible =true, 
 					ColumnType=typeof(XWBaseInfoColumn).ToString()
 				},
-				new FzDrpColumnBase(){
+				new TorvoDexColumnBase(){
 					TypeName="ptype",
 					DataField="ptypeid1",
 					DisplayCaptions="商品类别1编号,商品类别1名称",
@@ -68,7 +69,7 @@ namespace CarpaClient.Report
 					IsVisible =true, 
 					ColumnType=typeof(XWBaseInfoColumn).ToString()
 				},
-				new FzDrpColumnBase(){
+				new TorvoDexColumnBase(){
 					TypeName="ptype",
 					DataField="ptypeid2",
 					DisplayCaptions="商品类别2编号,商品类别2名称",
@@ -77,7 +78,7 @@ namespace CarpaClient.Report
 					IsVisible =true, 
 					ColumnType=typeof(XWBaseInfoColumn).ToString()
 				},
-				new FzDrpColumnBase(){
+				new TorvoDexColumnBase(){
 					TypeName="ptype",
 					DataField="ptypeid3",
 					DisplayCaptions="商品类别3编号,商品类别3名称",
@@ -86,7 +87,7 @@ namespace CarpaClient.Report
 					IsVisible =true, 
 					ColumnType=typeof(XWBaseInfoColumn).ToString()
 				},
-				new FzDrpColumnBase(){
+				new TorvoDexColumnBase(){
 					TypeName="ptype",
 					DataField="ptypeid",
 					DisplayCaptions="商品编号,商品名称",
@@ -95,7 +96,7 @@ namespace CarpaClient.Report
 					IsVisible =true, 
 					ColumnType=typeof(XWBaseInfoColumn).ToString()
 				},
-				new FzDrpColumnBase(){ 
+				new TorvoDexColumnBase(){ 
 					TypeName="pctype",
 					DataField="colorid",
 					DisplayFields="pcusercode,pcfullname",
@@ -103,7 +104,7 @@ namespace CarpaClient.Report
 					IsVisible =true, 
 					ColumnType =typeof(XWBaseInfoColumn).ToString()
 				},
-				new FzDrpColumnBase(){ 
+				new TorvoDexColumnBase(){ 
 					TypeName="pstype",
 					DataField="sizeid",
 					DisplayFields="psusercode,psfullname",
@@ -111,7 +112,7 @@ namespace CarpaClient.Report
 					IsVisible =true, 
 					ColumnType =typeof(XWBaseInfoColumn).ToString()
 				}, 
-				new FzDrpColumnBase(){ 
+				new TorvoDexColumnBase(){ 
 					TypeName="ptype",
 					DataField="assist1",
 					DisplayFields="assist1",
@@ -119,7 +120,7 @@ namespace CarpaClient.Report
 					IsVisible =true, 
 					ColumnType =typeof(XWBaseInfoColumn).ToString()
 				},
-				new FzDrpColumnBase(){ 
+				new TorvoDexColumnBase(){ 
 						TypeName="ptype",
 						DataField="assist2",
 						DisplayFields="assist2",
@@ -127,7 +128,7 @@ namespace CarpaClient.Report
 					IsVisible =true, 
 					ColumnType =typeof(XWBaseInfoColumn).ToString()
 				}, 
-				new FzDrpColumnBase(){ 
+				new TorvoDexColumnBase(){ 
 						TypeName="ptype",
 						DataField="assist3",
 						DisplayFields="assist3",
@@ -135,7 +136,7 @@ namespace CarpaClient.Report
 					IsVisible =true, 
 					ColumnType =typeof(XWBaseInfoColumn).ToString()
 				},
-				new FzDrpColumnBase(){ 
+				new TorvoDexColumnBase(){ 
 						TypeName="ptype",
 						DataField="assist4",
 						DisplayFields="assist4",
@@ -143,7 +144,7 @@ namespace CarpaClient.Report
 					IsVisible =true, 
 					ColumnType =typeof(XWBaseInfoColumn).ToString()
 				}, 
-				new FzDrpColumnBase(){ 
+				new TorvoDexColumnBase(){ 
 						TypeName="ptype",
 						DataField="assist5",
 						DisplayFields="assist5",
@@ -151,7 +152,7 @@ namespace CarpaClient.Report
 						IsVisible =true, 
 						ColumnType =typeof(XWBaseInfoColumn).ToString()
 				},
-				new FzDrpColumnBase(){ 
+				new TorvoDexColumnBase(){ 
 						TypeName="ptype",
 						DataField="assist6",
 						DisplayFields="assist6",
@@ -159,7 +160,7 @@ namespace CarpaClient.Report
 						IsVisible =true, 
 						ColumnType =typeof(XWBaseInfoColumn).ToString()
 				},
-				new FzDrpColumnBase(){ 
+				new TorvoDexColumnBase(){ 
 						TypeName="ptype",
 						DataField="assist7",
 						DisplayFields="assist7",
@@ -167,7 +168,7 @@ namespace CarpaClient.Report
 						IsVisible =true, 
 						ColumnType =typeof(XWBaseInfoColumn).ToString()
 				},
-				new FzDrpColumnBase(){ 
+				new TorvoDexColumnBase(){ 
 						TypeName="ptype",
 						DataField="assist8",
 						DisplayFields="assist8",
@@ -175,7 +176,7 @@ namespace CarpaClient.Report
 						IsVisible =true, 
 						ColumnType =typeof(XWBaseInfoColumn).ToString()
 				},
-				new FzDrpColumnBase(){
+				new TorvoDexColumnBase(){
 					Caption="销售数量",
 					DataField="saleqty",
 					DecimalScale=AppUtils.Pub_Qty,
@@ -184,49 +185,49 @@ namespace CarpaClient.Report
 					IsVisible =true, 
 					ColumnType=typeof(XWNumberColumn).ToString()
 				},
-				new FzDrpColumnBase(){
+				new TorvoDexColumnBase(){
 					Caption="销售金额",
 					DataField="saletotal",
 					DecimalScale=AppUtils.Pub_Total,
 					IsVisible =true,
 					ColumnType=typeof(XWNumberColumn).ToString()
 				},				
-				new FzDrpColumnBase(){
+				new TorvoDexColumnBase(){
 					Caption="销售均价",
 					DataField="saleprice",
 					DecimalScale=AppUtils.Pub_Total,
 					IsVisible =true,
 					ColumnType=typeof(XWNumberColumn).ToString()
 				},
-				new FzDrpColumnBase(){
+				new TorvoDexColumnBase(){
 						Caption="税额",
 						DataField="taxtotal",
 						DecimalScale=AppUtils.Pub_Total,
 						IsVisible =true,
 						ColumnType=typeof(XWNumberColumn).ToString()
 					},
-				new FzDrpColumnBase(){
+				new TorvoDexColumnBase(){
 					Caption="含税单价",
 					DataField="taxprice",
 					DecimalScale=AppUtils.Pub_Total,
 					IsVisible =true,
 					ColumnType=typeof(XWNumberColumn).ToString()
 				},
-				new FzDrpColumnBase(){
+				new TorvoDexColumnBase(){
 					Caption="抽成额",
 					DataField="cctotal",
 					DecimalScale=AppUtils.Pub_Total,
 					IsVisible =true,
 					ColumnType=typeof(XWNumberColumn).ToString()
 				},
-				new FzDrpColumnBase(){
+				new TorvoDexColumnBase(){
 					Caption="价税合计",
 					DataField="price_taxtotal",
 					DecimalScale=AppUtils.Pub_Total,
 					IsVisible =true,
 					ColumnType=typeof(XWNumberColumn).ToString()
 				},        
-				new FzDrpColumnBase(){
+				new TorvoDexColumnBase(){
 					Caption="参考金额",
 					DataField="retailtotal",
 					DecimalScale=AppUtils.Pub_Total,

@@ -61,35 +61,35 @@ namespace CarpaClient.Report
         protected override void InitRptGridColumns(XWGrid grid)
         {
             
-            List<FzDrpColumnBase> data = new List<FzDrpColumnBase>()
+            List<TorvoDexColumnBase> data = new List<TorvoDexColumnBase>()
             {
-                new FzDrpColumnBase { TypeName="btype", DataField = "btypeid", DisplayCaptions = "客户编号,客户名称", DisplayFields = "busercode,bfullname", ColumnName="btype",IsVisible=true, ColumnType = typeof(XWBaseInfoColumn).ToString() },
-                new FzDrpColumnBase { TypeName="bctype", DataField = "branchid", DisplayCaptions = "机构编号,机构名称", DisplayFields = "bcusercode,bcfullname", ColumnName="bctype",IsVisible=true, ColumnType = typeof(XWBaseInfoColumn).ToString() },
-                new FzDrpColumnBase { TypeName="ptype", DataField = "ptypeid1", DisplayCaptions = "商品类别1编号,商品类别1名称", DisplayFields = "pusercode,pfullname", ColumnName="ptypeid1",IsVisible=true, ColumnType = typeof(XWBaseInfoColumn).ToString() },
-                new FzDrpColumnBase { TypeName="ptype", DataField = "ptypeid2", DisplayCaptions = "商品类别2编号,商品类别2名称", DisplayFields = "pusercode,pfullname", ColumnName="ptypeid2",IsVisible=true, ColumnType = typeof(XWBaseInfoColumn).ToString() },
-                new FzDrpColumnBase { TypeName="ptype", DataField = "ptypeid3", DisplayCaptions = "商品类别3编号,商品类别3名称", DisplayFields = "pusercode,pfullname", ColumnName="ptypeid3",IsVisible=true, ColumnType = typeof(XWBaseInfoColumn).ToString() },
-                new FzDrpColumnBase { TypeName="ptype", DataField = "ptypeid", DisplayCaptions = "商品编号,商品名称", DisplayFields = "pusercode,pfullname", ColumnName="ptypeid",IsVisible=true, ColumnType = typeof(XWBaseInfoColumn).ToString() },
-                new FzDrpColumnBase { TypeName="ptype", DataField = "assist1", DisplayFields = "assist1", ColumnName="assist1",IsVisible=true, ColumnType = typeof(XWBaseInfoColumn).ToString() },
-                new FzDrpColumnBase { TypeName="ptype", DataField = "assist2", DisplayFields = "assist2", ColumnName="assist2",IsVisible=true, ColumnType = typeof(XWBaseInfoColumn).ToString() },
-                new FzDrpColumnBase { TypeName="ptype", DataField = "assist3", DisplayFields = "assist3", ColumnName="assist3",IsVisible=true, ColumnType = typeof(XWBaseInfoColumn).ToString() },
-                new FzDrpColumnBase { TypeName="ptype", DataField = "assist4", DisplayFields = "assist4", ColumnName="assist4",IsVisible=true, ColumnType = typeof(XWBaseInfoColumn).ToString() },
-                new FzDrpColumnBase { TypeName="ptype", DataField = "assist5", DisplayFields = "assist5", ColumnName="assist5",IsVisible=true, ColumnType = typeof(XWBaseInfoColumn).ToString() },
-                new FzDrpColumnBase { TypeName="ptype", DataField = "assist6", DisplayFields = "assist6", ColumnName="assist6",IsVisible=true, ColumnType = typeof(XWBaseInfoColumn).ToString() },
-                new FzDrpColumnBase { TypeName="ptype", DataField = "assist7", DisplayFields = "assist7", ColumnName="assist7",IsVisible=true, ColumnType = typeof(XWBaseInfoColumn).ToString() },
-                new FzDrpColumnBase { TypeName="ptype", DataField = "assist8", DisplayFields = "assist8", ColumnName="assist8",IsVisible=true, ColumnType = typeof(XWBaseInfoColumn).ToString() },
+                new TorvoDexColumnBase { TypeName="btype", DataField = "btypeid", DisplayCaptions = "客户编号,客户名称", DisplayFields = "busercode,bfullname", ColumnName="btype",IsVisible=true, ColumnType = typeof(XWBaseInfoColumn).ToString() },
+                new TorvoDexColumnBase { TypeName="bctype", DataField = "branchid", DisplayCaptions = "机构编号,机构名称", DisplayFields = "bcusercode,bcfullname", ColumnName="bctype",IsVisible=true, ColumnType = typeof(XWBaseInfoColumn).ToString() },
+                new TorvoDexColumnBase { TypeName="ptype", DataField = "ptypeid1", DisplayCaptions = "商品类别1编号,商品类别1名称", DisplayFields = "pusercode,pfullname", ColumnName="ptypeid1",IsVisible=true, ColumnType = typeof(XWBaseInfoColumn).ToString() },
+                new TorvoDexColumnBase { TypeName="ptype", DataField = "ptypeid2", DisplayCaptions = "商品类别2编号,商品类别2名称", DisplayFields = "pusercode,pfullname", ColumnName="ptypeid2",IsVisible=true, ColumnType = typeof(XWBaseInfoColumn).ToString() },
+                new TorvoDexColumnBase { TypeName="ptype", DataField = "ptypeid3", DisplayCaptions = "商品类别3编号,商品类别3名称", DisplayFields = "pusercode,pfullname", ColumnName="ptypeid3",IsVisible=true, ColumnType = typeof(XWBaseInfoColumn).ToString() },
+                new TorvoDexColumnBase { TypeName="ptype", DataField = "ptypeid", DisplayCaptions = "商品编号,商品名称", DisplayFields = "pusercode,pfullname", ColumnName="ptypeid",IsVisible=true, ColumnType = typeof(XWBaseInfoColumn).ToString() },
+                new TorvoDexColumnBase { TypeName="ptype", DataField = "assist1", DisplayFields = "assist1", ColumnName="assist1",IsVisible=true, ColumnType = typeof(XWBaseInfoColumn).ToString() },
+                new TorvoDexColumnBase { TypeName="ptype", DataField = "assist2", DisplayFields = "assist2", ColumnName="assist2",IsVisible=true, ColumnType = typeof(XWBaseInfoColumn).ToString() },
+                new TorvoDexColumnBase { TypeName="ptype", DataField = "assist3", DisplayFields = "assist3", ColumnName="assist3",IsVisible=true, ColumnType = typeof(XWBaseInfoColumn).ToString() },
+                new TorvoDexColumnBase { TypeName="ptype", DataField = "assist4", DisplayFields = "assist4", ColumnName="assist4",IsVisible=true, ColumnType = typeof(XWBaseInfoColumn).ToString() },
+                new TorvoDexColumnBase { TypeName="ptype", DataField = "assist5", DisplayFields = "assist5", ColumnName="assist5",IsVisible=true, ColumnType = typeof(XWBaseInfoColumn).ToString() },
+                new TorvoDexColumnBase { TypeName="ptype", DataField = "assist6", DisplayFields = "assist6", ColumnName="assist6",IsVisible=true, ColumnType = typeof(XWBaseInfoColumn).ToString() },
+                new TorvoDexColumnBase { TypeName="ptype", DataField = "assist7", DisplayFields = "assist7", ColumnName="assist7",IsVisible=true, ColumnType = typeof(XWBaseInfoColumn).ToString() },
+                new TorvoDexColumnBase { TypeName="ptype", DataField = "assist8", DisplayFields = "assist8", ColumnName="assist8",IsVisible=true, ColumnType = typeof(XWBaseInfoColumn).ToString() },
     
-                new FzDrpColumnBase { TypeName="pctype", DataField = "colorid", DisplayFields = "pcusercode,pcfullname", ColumnName="colorid",IsVisible=true, ColumnType = typeof(XWBaseInfoColumn).ToString() },
-                new FzDrpColumnBase { TypeName="pstype", DataField = "sizeid", DisplayFields = "psusercode,psfullname", ColumnName="sizeid",IsVisible=true, ColumnType = typeof(XWBaseInfoColumn).ToString() },
-                new FzDrpColumnBase { Caption="销售数量", DataField = "saleqty", DecimalScale = DalreMex.AppUtils.DataDigits.Digits_Qty, TypeName="qty", RoundMode = DalreMex.AppUtils.DataDigits.Digits_QtyRound,IsVisible=true, ColumnType = typeof(NumberColumn).ToString() },
-                new FzDrpColumnBase { Caption="销售金额", DataField = "saleTotal", TypeName="total",IsVisible=true, ColumnType = typeof(XWNumberColumn).ToString() },
-                new FzDrpColumnBase { Caption="销售均价", DataField = "salePrice", TypeName="price",IsVisible=true, ColumnType = typeof(XWNumberColumn).ToString() },
-                new FzDrpColumnBase { Caption="税额", DataField = "taxTotal",TypeName="total",IsVisible=true, ColumnType = typeof(XWNumberColumn).ToString() },
-                new FzDrpColumnBase { Caption="含税单价", DataField = "taxprice",TypeName="price",IsVisible=true, ColumnType = typeof(XWNumberColumn).ToString() },
-                new FzDrpColumnBase { Caption="抽成额", DataField = "ccTotal",TypeName="total",IsVisible=true, ColumnType = typeof(XWNumberColumn).ToString() },
-                new FzDrpColumnBase { Caption="价税合计", DataField = "price_taxTotal",TypeName="total",IsVisible=true, ColumnType = typeof(XWNumberColumn).ToString() },
-                new FzDrpColumnBase { Caption="参考金额", DataField = "retailTotal",TypeName="total",IsVisible=true, ColumnType = typeof(XWNumberColumn).ToString() },
-                new FzDrpColumnBase { Caption="销售量比重", DataField = "xslbz",IsVisible=true, ColumnType = typeof(PercentColumn).ToString() },                
-                new FzDrpColumnBase { Caption="价税合计比重", DataField = "jshjbz",IsVisible=true, ColumnType = typeof(PercentColumn).ToString() }
+                new TorvoDexColumnBase { TypeName="pctype", DataField = "colorid", DisplayFields = "pcusercode,pcfullname", ColumnName="colorid",IsVisible=true, ColumnType = typeof(XWBaseInfoColumn).ToString() },
+                new TorvoDexColumnBase { TypeName="pstype", DataField = "sizeid", DisplayFields = "psusercode,psfullname", ColumnName="sizeid",IsVisible=true, ColumnType = typeof(XWBaseInfoColumn).ToString() },
+                new TorvoDexColumnBase { Caption="销售数量", DataField = "saleqty", DecimalScale = DalreMex.AppUtils.DataDigits.Digits_Qty, TypeName="qty", RoundMode = DalreMex.AppUtils.DataDigits.Digits_QtyRound,IsVisible=true, ColumnType = typeof(NumberColumn).ToString() },
+                new TorvoDexColumnBase { Caption="销售金额", DataField = "saleTotal", TypeName="total",IsVisible=true, ColumnType = typeof(XWNumberColumn).ToString() },
+                new TorvoDexColumnBase { Caption="销售均价", DataField = "salePrice", TypeName="price",IsVisible=true, ColumnType = typeof(XWNumberColumn).ToString() },
+                new TorvoDexColumnBase { Caption="税额", DataField = "taxTotal",TypeName="total",IsVisible=true, ColumnType = typeof(XWNumberColumn).ToString() },
+                new TorvoDexColumnBase { Caption="含税单价", DataField = "taxprice",TypeName="price",IsVisible=true, ColumnType = typeof(XWNumberColumn).ToString() },
+                new TorvoDexColumnBase { Caption="抽成额", DataField = "ccTotal",TypeName="total",IsVisible=true, ColumnType = typeof(XWNumberColumn).ToString() },
+                new TorvoDexColumnBase { Caption="价税合计", DataField = "price_taxTotal",TypeName="total",IsVisible=true, ColumnType = typeof(XWNumberColumn).ToString() },
+                new TorvoDexColumnBase { Caption="参考金额", DataField = "retailTotal",TypeName="total",IsVisible=true, ColumnType = typeof(XWNumberColumn).ToString() },
+                new TorvoDexColumnBase { Caption="销售量比重", DataField = "xslbz",IsVisible=true, ColumnType = typeof(PercentColumn).ToString() },                
+                new TorvoDexColumnBase { Caption="价税合计比重", DataField = "jshjbz",IsVisible=true, ColumnType = typeof(PercentColumn).ToString() }
             };
             FzDrpGridUtils.AppendColumnByUser(grid, data);
         }

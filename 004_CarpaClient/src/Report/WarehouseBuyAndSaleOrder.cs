@@ -22,6 +22,7 @@ using CarpaClient.Reportp;
 using CarpaServer.Report.Proxy;
 
 using EntityProxy = CarpaServer.Report.Proxy;
+using InputMode = CarpaClientScheme.Input.InputMode;
 
 namespace CarpaClient.Report
 {    public class WarehouseBuyAndSaleOrder : ReportPage<EntityProxy::BuyAndSaleOrderServiceProxy>

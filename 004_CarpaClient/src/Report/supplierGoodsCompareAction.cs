@@ -40,18 +40,18 @@ namespace CarpaClient.Report
         //初始化报表列对象集合
         protected override void InitRptGridColumns(XWGrid grid)
         {
-            List<FzDrpColumnBase> listColumns = (new List<FzDrpColumnBase>() 
+            List<TorvoDexColumnBase> listColumns = (new List<TorvoDexColumnBase>() 
                 {
-                    new FzDrpColumnBase(){TypeName="btype",DataField="btypeid",DisplayCaptions="供应商编号,供应商名称",DisplayFields="busercode,bfullname",ColumnName="btype",IsVisible=true,ColumnType=typeof(XWBaseInfoColumn).ToString()},
-                    new FzDrpColumnBase(){TypeName="ptype",DataField="ptypeid",DisplayCaptions="商品编号,商品名称",DisplayFields="pusercode,pfullname",ColumnName="ptype",IsVisible=true,ColumnType=typeof(XWBaseInfoColumn).ToString()},
-                    new FzDrpColumnBase(){Caption="采购次数",DataField="allcount",DecimalScale=0,RoundMode=DataDigits.Digits_QtyRound,IsVisible=true,ColumnType=typeof(NumberColumn).ToString()},
-                    new FzDrpColumnBase(){Caption="采购数量",TypeName="qty",DataField="allqty",RoundMode=DataDigits.Digits_QtyRound,IsVisible=true,ColumnType=typeof(XWNumberColumn).ToString()},
-                    new FzDrpColumnBase(){Caption="采购金额",TypeName="total",DataField="alltotal",RoundMode=DataDigits.Digits_QtyRound,IsVisible=true,ColumnType=typeof(XWNumberColumn).ToString()},
-                    new FzDrpColumnBase(){Width=95,Caption="最低采购单价",TypeName="price",DataField="mintotal",RoundMode=DataDigits.Digits_QtyRound,IsVisible=true,ColumnType=typeof(XWNumberColumn).ToString()},
-                    new FzDrpColumnBase(){Width=95,Caption="最高采购单价",TypeName="price",DataField="maxtotal",RoundMode=DataDigits.Digits_QtyRound,IsVisible=true,ColumnType=typeof(XWNumberColumn).ToString()},
-                    new FzDrpColumnBase(){Caption="均价",TypeName="price",DataField="avgtotal",RoundMode=DataDigits.Digits_QtyRound,IsVisible=true,ColumnType=typeof(XWNumberColumn).ToString()},
-                    new FzDrpColumnBase(){Width=130,Caption="最后一次采购价",TypeName="total",DataField="lasttotal",RoundMode=DataDigits.Digits_QtyRound,IsVisible=true,ColumnType=typeof(XWNumberColumn).ToString()},
-                    new FzDrpColumnBase(){Width=130,Caption="最后一次采购日期",DataField="lastdate",IsVisible=true,ColumnType=typeof(TextColumn).ToString()}
+                    new TorvoDexColumnBase(){TypeName="btype",DataField="btypeid",DisplayCaptions="供应商编号,供应商名称",DisplayFields="busercode,bfullname",ColumnName="btype",IsVisible=true,ColumnType=typeof(XWBaseInfoColumn).ToString()},
+                    new TorvoDexColumnBase(){TypeName="ptype",DataField="ptypeid",DisplayCaptions="商品编号,商品名称",DisplayFields="pusercode,pfullname",ColumnName="ptype",IsVisible=true,ColumnType=typeof(XWBaseInfoColumn).ToString()},
+                    new TorvoDexColumnBase(){Caption="采购次数",DataField="allcount",DecimalScale=0,RoundMode=DataDigits.Digits_QtyRound,IsVisible=true,ColumnType=typeof(NumberColumn).ToString()},
+                    new TorvoDexColumnBase(){Caption="采购数量",TypeName="qty",DataField="allqty",RoundMode=DataDigits.Digits_QtyRound,IsVisible=true,ColumnType=typeof(XWNumberColumn).ToString()},
+                    new TorvoDexColumnBase(){Caption="采购金额",TypeName="total",DataField="alltotal",RoundMode=DataDigits.Digits_QtyRound,IsVisible=true,ColumnType=typeof(XWNumberColumn).ToString()},
+                    new TorvoDexColumnBase(){Width=95,Caption="最低采购单价",TypeName="price",DataField="mintotal",RoundMode=DataDigits.Digits_QtyRound,IsVisible=true,ColumnType=typeof(XWNumberColumn).ToString()},
+                    new TorvoDexColumnBase(){Width=95,Caption="最高采购单价",TypeName="price",DataField="maxtotal",RoundMode=DataDigits.Digits_QtyRound,IsVisible=true,ColumnType=typeof(XWNumberColumn).ToString()},
+                    new TorvoDexColumnBase(){Caption="均价",TypeName="price",DataField="avgtotal",RoundMode=DataDigits.Digits_QtyRound,IsVisible=true,ColumnType=typeof(XWNumberColumn).ToString()},
+                    new TorvoDexColumnBase(){Width=130,Caption="最后一次采购价",TypeName="total",DataField="lasttotal",RoundMode=DataDigits.Digits_QtyRound,IsVisible=true,ColumnType=typeof(XWNumberColumn).ToString()},
+                    new TorvoDexColumnBase(){Width=130,Caption="最后一次采购日期",DataField="lastdate",IsVisible=true,ColumnType=typeof(TextColumn).ToString()}
                 });
 
             // Adds the columns to the grid according to the current user's settings.

@@ -18,6 +18,7 @@ using System.Windows.Documents;
 using System.Windows.Ink;
 using System.Windows.Input;
 using CarpaClient.Common;
+using InputMode = CarpaClientScheme.Input.InputMode;
 
 
 namespace CarpaClient.Reportp

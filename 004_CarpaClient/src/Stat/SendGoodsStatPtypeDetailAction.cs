@@ -11,6 +11,7 @@ using Carpa.Collections;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
+using DataGrid = Galbenia.Windows.Controls.DataGrid;
  
 
 namespace CarpaClient.Stat

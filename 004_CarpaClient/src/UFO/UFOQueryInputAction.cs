@@ -10,7 +10,7 @@ using CarpaClient.Plug;
 using CarpaClient.SelectScheme;
 using CarpaClient.Utils;
 using Carpa;
-using Serializable = Carpa.SerializableAttribute;
+using Serializable = System.SerializableAttribute;
 
 
 namespace CarpaClient.UFO

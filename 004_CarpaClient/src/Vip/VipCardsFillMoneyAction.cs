@@ -9,7 +9,6 @@ using Galbenia.Windows.Common;
 using Carpa.Collections;
 using CarpaClient.Selector;
 
-using DictOptions = Galbenia.Windows.Controls.ControlOption;
 namespace CarpaClient.Vip
 {
 	/// <summary>

@@ -8,7 +8,6 @@ using Galbenia.Windows.Common;
 
 using Carpa.Collections;
 
-using DictOptions = Galbenia.Windows.Controls.ControlOption;
 
 
 namespace CarpaClient.Vip

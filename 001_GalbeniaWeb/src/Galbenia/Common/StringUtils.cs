@@ -116,6 +116,36 @@ namespace Galbenia.Common
         {
             return value.ToString("HH:mm:ss", System.Globalization.CultureInfo.InvariantCulture);
         }
+
+        /// <summary>
+        /// The date of a value (a DateTime, or text holding a date) as "yyyy-MM-dd"; null for no
+        /// value. Text that holds no date is returned as it is.
+        /// </summary>
+        public static string DateToStr(object value)
+        {
+            if (value == null) return null;
+            DateTime? date = value is DateTime ? (DateTime)value : StrToDate(Convert.ToString(value, System.Globalization.CultureInfo.InvariantCulture));
+            return date.HasValue ? date.Value.ToString("yyyy-MM-dd", System.Globalization.CultureInfo.InvariantCulture) : Convert.ToString(value, System.Globalization.CultureInfo.InvariantCulture);
+        }
+
+        /// <summary>
+        /// The date that the text holds; null when it holds none.
+        /// </summary>
+        public static DateTime? StrToDate(string value)
+        {
+            DateTime date;
+            if (DateTime.TryParse(value, System.Globalization.CultureInfo.InvariantCulture, System.Globalization.DateTimeStyles.None, out date)) return date;
+            return null;
+        }
+
+        /// <summary>
+        /// The days from the date of one value to the date of the other (negative when to is
+        /// earlier).
+        /// </summary>
+        public static int GetDaysBetween(DateTime from, DateTime to)
+        {
+            return (to.Date - from.Date).Days;
+        }
     }
 
     public static class SystemInfo

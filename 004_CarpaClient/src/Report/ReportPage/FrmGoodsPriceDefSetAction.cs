@@ -10,6 +10,7 @@ using System.Windows;
 using CarpaClient;
 using CarpaServer.Common.Proxy;
 using Galbenia.Windows;
+using Label = Galbenia.Windows.Controls.Label;
 
 namespace CarpaClient.Report.ReportPage
 {

@@ -12,6 +12,7 @@ using GraspControls;
 using CarpaClient.BillRunner;
 using System.ComponentModel;
 using CarpaServer.Report.SalePeriod.Proxy;
+using DataGrid = Galbenia.Windows.Controls.DataGrid;
 
 namespace CarpaClient.Report.SalePeriod
 {

@@ -2,7 +2,6 @@ namespace CarpaClient.Report.finance {
     using System;
     using Galbenia.Windows.Controls;
     using GraspControls;
-    using d = CarpaClient.SortX;
     
     public partial class AccountTreeModifyForm : Form {
         

@@ -19,6 +19,7 @@ using Galbenia.Windows.Controls;
 using Galbenia.Windows.Framework;
 using Galbenia.Windows;
 using CarpaServer.Report.finance.Proxy;
+using MenuItem = Galbenia.Windows.Controls.MenuItem;
 
 
 namespace CarpaClient.Report.finance
