@@ -14,6 +14,8 @@ using Galbenia.Windows.Gaml;
 using CarpaClient.vch;
 using CarpaClient.Selector;
 using CarpaServer.BillCenter.Proxy;
+using DataGrid = Galbenia.Windows.Controls.DataGrid;
+using MessageBox = Galbenia.Windows.Common.MessageBox;
 
 namespace CarpaClient.BillCenter
 {

@@ -13,6 +13,7 @@ using System.Collections;
 using Galbenia.Windows.Gaml.Attributes;
 using CarpaClient.Selector;
 using CarpaServer.BillCenter.Proxy;
+using DataGrid = Galbenia.Windows.Controls.DataGrid;
 
 namespace CarpaClient.BillCenter
 {

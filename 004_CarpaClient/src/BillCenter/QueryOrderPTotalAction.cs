@@ -5,6 +5,7 @@ using Galbenia.Windows.Controls;
 using CarpaServer.BillCenter.Proxy;
 using System.Windows.Controls;
 using Galbenia.Windows.Gaml;
+using DataGrid = Galbenia.Windows.Controls.DataGrid;
 
 namespace CarpaClient.BillCenter
 {

@@ -10,6 +10,7 @@ using Galbenia.Windows.Gaml;
 using CarpaServer.BillCenter.Proxy;
 using System.Collections;
 using System.Windows.Controls;
+using DataGrid = Galbenia.Windows.Controls.DataGrid;
 
 namespace CarpaClient.BillCenter
 {

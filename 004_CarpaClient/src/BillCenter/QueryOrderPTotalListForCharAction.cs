@@ -11,6 +11,8 @@ using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
 using CarpaServer.BillCenter.Proxy;
 using CarpaClient.Account;
+using DataGrid = Galbenia.Windows.Controls.DataGrid;
+using ListItem = Galbenia.Windows.Controls.ListItem;
 using MessageBox = Galbenia.Windows.Common.MessageBox;
 
 //@CodeCopy

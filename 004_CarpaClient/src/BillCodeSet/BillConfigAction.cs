@@ -6,6 +6,8 @@ using CarpaServer.BillCodeSet.Proxy;
 using Galbenia.Windows.Gaml;
 using Carpa.Net;
 using Carpa.Collections;
+using DataGrid = Galbenia.Windows.Controls.DataGrid;
+using TreeView = Galbenia.Windows.Controls.TreeView;
 
 namespace CarpaClient.BillCodeSet
 {

@@ -10,6 +10,7 @@ namespace CarpaClient.PromoForBill
     using System.Collections;
     using System.Collections.Generic;
     using Galbenia.Windows.Common;
+    using SelneFen.PromoForBill;
 
     /// <summary>
     /// Gift picker for a spend-threshold promotion. The chosen gifts go back through

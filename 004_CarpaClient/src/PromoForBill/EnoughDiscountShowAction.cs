@@ -8,6 +8,7 @@ using Carpa.Net;
 using CarpaClient.Plug;
 using System.ComponentModel;
 using Galbenia.Windows.Common;
+using SelneFen.PromoForBill;
 namespace CarpaClient.PromoForBill
 {
     /// <summary>

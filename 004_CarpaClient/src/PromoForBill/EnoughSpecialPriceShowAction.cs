@@ -13,6 +13,7 @@ using System.Linq;
 using Carpa.Silverlight.Framework;
 using System.Windows.Controls;
 using CarpaClient.Common;
+using SelneFen.PromoForBill;
 
 namespace CarpaClient.PromoForBill
 {

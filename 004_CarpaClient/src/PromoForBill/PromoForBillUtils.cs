@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using Galbenia.Windows.Controls;
 using Carpa.Net;
+using Carpa.Collections;
 using System.Windows.Controls;
 
 namespace CarpaClient.PromoForBill

@@ -40,13 +40,13 @@ namespace CarpaClient.Serial
         }
 
 		#region 事件处理
-		void  doRowMouseEnter(Object sender, DataGridRowMouseEnterEventArgs e)
+		internal void doRowMouseEnter(Object sender, DataGridRowMouseEnterEventArgs e)
 		{
 			var str = "双击可修改或查看具体信息";
 			new SetTipCustomerTraveler(str).SetTipCustomer(sender,e);
 		}
 
-		void  doCellRendering(Object sender, DataGridCellRenderingEventArgs e)
+		internal void doCellRendering(Object sender, DataGridCellRenderingEventArgs e)
 		{
 			if(e.RowData != null)
             {
@@ -60,7 +60,7 @@ namespace CarpaClient.Serial
 			}
 		}
 
-		void  doModify(Object sender, EventArgs e)
+		internal void doModify(Object sender, EventArgs e)
 		{
 			var row = Form.grid.SelectedRowData;
 			if (null == row)
@@ -79,13 +79,13 @@ namespace CarpaClient.Serial
             };
 		}
 
-		void  doInput(Object sender, EventArgs e)
+		internal void doInput(Object sender, EventArgs e)
 		{
 			var action = ObjectFactory.Create<PageAction>(typeof(FactSerialDealInputAction));
 			action.ExecuteModal();
 		}
 
-		void  doTrace(Object sender, EventArgs e)
+		internal void doTrace(Object sender, EventArgs e)
 		{
 			var row = Form.grid.SelectedRowData;
 			if (null == row)
@@ -99,7 +99,7 @@ namespace CarpaClient.Serial
 			action.ExecuteMDI();
 		}
 
-		void  doFilter(Object sender, EventArgs e)
+		internal void doFilter(Object sender, EventArgs e)
 		{
 			var action = ObjectFactory.Create<PageAction>(typeof(SerialDealFilterAction));
 			action.PageParams["durl"] = "~/Serial/FactSerialDeal.gaml";
@@ -117,7 +117,7 @@ namespace CarpaClient.Serial
 	        };
 		}
 
-		void  doDelSerial(Object sender, EventArgs e)
+		internal void doDelSerial(Object sender, EventArgs e)
 		{
 			var row = Form.grid.SelectedRowData;
 			if (null == row)

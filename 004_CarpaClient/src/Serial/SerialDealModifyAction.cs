@@ -7,6 +7,7 @@ namespace CarpaClient.Serial
     using System;
     using System.Windows.Automation;
     using System.Windows.Controls;
+    using SelneFen.Serial;
 
     /// <summary>
     /// Edits one serial-number record and saves it; cargoid, itemid and durl come from page

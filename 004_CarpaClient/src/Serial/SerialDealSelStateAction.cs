@@ -4,6 +4,7 @@ using Carpa.Collections;
 using Galbenia.Windows;
 using Galbenia.Windows.Controls;
 using CarpaServer.Serial.Proxy;
+using SelneFen.Serial;
 
 namespace CarpaClient.Serial
 {

@@ -266,6 +266,15 @@ namespace Galbenia.Windows.Controls
         }
 
         /// <summary>
+        /// Runs the query again with its parameters, from the first page; loaded runs once the
+        /// page is shown.
+        /// </summary>
+        public void Refresh(Action loaded)
+        {
+            Refresh(QueryParams, loaded);
+        }
+
+        /// <summary>
         /// Runs the query with these parameters from the first page; loaded runs once the page is
         /// shown.
         /// </summary>

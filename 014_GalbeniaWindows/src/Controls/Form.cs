@@ -318,6 +318,14 @@ namespace Galbenia.Windows.Controls
         }
 
         /// <summary>
+        /// The form's Cancel: closes it without its OK (Closing may keep it open).
+        /// </summary>
+        public void DoCancel()
+        {
+            Close(false);
+        }
+
+        /// <summary>
         /// Closes the form; Closing may keep it open, unless force is set.
         /// </summary>
         public void Close(bool force)
