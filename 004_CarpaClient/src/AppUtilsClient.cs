@@ -220,5 +220,41 @@ namespace CarpaClient {
 			return auditingBillTypeFlag;
 		} 
 		#endregion
+
+        #region 基本信息缓存
+        /// <summary>
+        /// The cached row of a base-info kind (ptype, btype, etype, ktype, ...) with that id; an
+        /// empty row when none is cached, so its values read as their defaults.
+        /// </summary>
+        public static IHashObject GetbaseInfoCach(string baseType, string typeid) {
+            return Galbenia.Windows.Common.XWClientBaseInfoCache.GetRowData(baseType, typeid) ?? new HashObject();
+        }
+
+        /// <summary>
+        /// One field of the cached base-info row (e.g. "etype", id, "efullname"); null when the row
+        /// is not cached.
+        /// </summary>
+        public static object GetBaseInfoCacheKeyValue(string baseType, string typeid, string field) {
+            IHashObject row = Galbenia.Windows.Common.XWClientBaseInfoCache.GetRowData(baseType, typeid);
+            return row == null ? null : row[field];
+        }
+        #endregion
+
+        /// <summary>
+        /// The client's network address, as the server saw it at the start (bill numbers are
+        /// reserved per client).
+        /// </summary>
+        public static string MacAddress {
+            get { return ClientMAC; }
+        }
+
+        /// <summary>
+        /// When the condition holds, puts the focus on the control and stops with the message.
+        /// </summary>
+        public static void CheckMessageAndForcus(bool condition, string message, System.Windows.Controls.Control control) {
+            if (!condition) return;
+            if (control != null) control.Focus();
+            Galbenia.Windows.Common.UIUtils.CheckError(true, message);
+        }
     }
 }

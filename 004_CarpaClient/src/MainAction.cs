@@ -201,7 +201,15 @@ namespace CarpaClient
             menu._sender = sender;
             menu._evt = e;
             menu.ExecuteCreatPage();
-            Form.Dispatcher.BeginInvoke(new Action(() => Service.AddEventLog(className, id => { })));
+            // The use is logged after the page opens; the rebuild and the year-end closing keep
+            // the log entry's id.
+            Form.Dispatcher.BeginInvoke(new Action(() => Service.AddEventLog(className, id =>
+            {
+                LIMIT_RESET reset = menu as LIMIT_RESET;
+                if (reset != null && reset.action != null) reset.action.logid = id;
+                LIMIT_YEAR_CLOSE yearClose = menu as LIMIT_YEAR_CLOSE;
+                if (yearClose != null && yearClose.action != null) yearClose.action.logid = id;
+            })));
         }
 
         /// <summary>
@@ -322,9 +330,10 @@ namespace CarpaClient
             ShowMenu(sender, e, "Calculator", null);
         }
 
+        /// <summary>The navigation desktop (its settings open from there).</summary>
         internal void doNav(object sender, EventArgs e)
         {
-            PageManager.ShowModal("NavSetting.xaml");
+            PageManager.ShowPage("~/NavigatePage.xaml");
         }
 
         internal void DoShowIndexPage(object sender, EventArgs e)

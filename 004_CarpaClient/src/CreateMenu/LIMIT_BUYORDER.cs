@@ -7,7 +7,7 @@ namespace CarpaClient.CreateMenu
     /// <summary>
     /// 订货单
     /// </summary>
-    public class LIMIT_BUYORDER : CarpaParent.BaseMenu
+    public class LIMIT_BUYORDER : BaseMenu
     {
         public override void ExecuteCreatPage()
         {

@@ -7,7 +7,7 @@ namespace CarpaClient.CreateMenu
     /// <summary>
     /// 订货单查询
     /// </summary>
-    public class LIMIT_BUYORDER_SEARCH : CarpaParent.BaseMenu
+    public class LIMIT_BUYORDER_SEARCH : BaseMenu
     {
         public override void ExecuteCreatPage()
         {

@@ -8,7 +8,7 @@ namespace CarpaClient.CreateMenu
     /// <summary>
     /// 采购退货
     /// </summary>
-    public class LIMIT_BUY_BACK_VCHTYPE : CarpaParent.BaseMenu
+    public class LIMIT_BUY_BACK_VCHTYPE : BaseMenu
     {
         public override void ExecuteCreatPage()
         {

@@ -8,7 +8,7 @@ namespace CarpaClient.CreateMenu
     /// <summary>
     /// Menu entry for goods exchange; opens its bill as an MDI page.
     /// </summary>
-    public class LIMIT_BUY_GOODSEXCHANGE : CarpaParent.BaseMenu
+    public class LIMIT_BUY_GOODSEXCHANGE : BaseMenu
     {
         public override void ExecuteCreatPage()
         {

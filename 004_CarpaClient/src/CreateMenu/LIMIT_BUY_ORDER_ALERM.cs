@@ -7,7 +7,7 @@ namespace CarpaClient.CreateMenu
     /// <summary>
     /// 订货单过期提前提醒
     /// </summary>
-    public class LIMIT_BUY_ORDER_ALERM : CarpaParent.BaseMenu
+    public class LIMIT_BUY_ORDER_ALERM : BaseMenu
     {
         public override void ExecuteCreatPage()
         {

@@ -9,7 +9,7 @@ namespace CarpaClient.CreateMenu
     /// <summary>
     /// 采购流水账
     /// </summary>
-    public class LIMIT_BUY_REPORT : CarpaParent.BaseMenu
+    public class LIMIT_BUY_REPORT : BaseMenu
     {
         public override void ExecuteCreatPage()
         {

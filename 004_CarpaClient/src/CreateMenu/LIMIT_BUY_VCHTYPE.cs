@@ -8,7 +8,7 @@ namespace CarpaClient.CreateMenu
     /// <summary>
     /// 采购
     /// </summary>
-    public class LIMIT_BUY_VCHTYPE : CarpaParent.BaseMenu
+    public class LIMIT_BUY_VCHTYPE : BaseMenu
     {
 
         public override void ExecuteCreatPage()

@@ -8,7 +8,7 @@ namespace CarpaClient.CreateMenu
     /// <summary>
     /// 商品退货单
     /// </summary>
-    public class LIMIT_COMMISSION_BUY_BACK_VCHTYPE : CarpaParent.BaseMenu
+    public class LIMIT_COMMISSION_BUY_BACK_VCHTYPE : BaseMenu
     {
         public override void ExecuteCreatPage()
         {

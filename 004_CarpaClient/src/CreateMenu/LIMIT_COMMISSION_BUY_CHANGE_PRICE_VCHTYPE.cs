@@ -8,7 +8,7 @@ namespace CarpaClient.CreateMenu
     /// <summary>
     /// 商品调价单
     /// </summary>
-    public class LIMIT_COMMISSION_BUY_CHANGE_PRICE_VCHTYPE : CarpaParent.BaseMenu
+    public class LIMIT_COMMISSION_BUY_CHANGE_PRICE_VCHTYPE : BaseMenu
     {
         public override void ExecuteCreatPage()
         {

@@ -8,7 +8,7 @@ namespace CarpaClient.CreateMenu
     /// <summary>
     /// 商品收款确认单
     /// </summary>
-    public class LIMIT_COMMISSION_BUY_GATHERING_VCHTYPE : CarpaParent.BaseMenu
+    public class LIMIT_COMMISSION_BUY_GATHERING_VCHTYPE : BaseMenu
     {
         public override void ExecuteCreatPage()
         {

@@ -8,7 +8,7 @@ namespace CarpaClient.CreateMenu
     /// <summary>
     /// 商品进场单
     /// </summary>
-    public class LIMIT_COMMISSION_BUY_SEND_VCHTYPE : CarpaParent.BaseMenu
+    public class LIMIT_COMMISSION_BUY_SEND_VCHTYPE : BaseMenu
     {
         public override void ExecuteCreatPage()
         {

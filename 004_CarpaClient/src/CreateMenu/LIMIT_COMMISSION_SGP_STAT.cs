@@ -4,7 +4,7 @@ using CarpaClient.Commission;
 using Carpa.Collections;
 namespace CarpaClient.CreateMenu
 {
-    public class LIMIT_COMMISSION_SGP_STAT : CarpaParent.BaseMenu
+    public class LIMIT_COMMISSION_SGP_STAT : BaseMenu
     {
         public override void ExecuteCreatPage()
         {

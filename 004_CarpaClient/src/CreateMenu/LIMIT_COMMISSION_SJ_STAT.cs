@@ -4,7 +4,7 @@ using CarpaClient.Commission;
 using Carpa.Collections;
 namespace CarpaClient.CreateMenu
 {
-    public class LIMIT_COMMISSION_SJ_STAT : CarpaParent.BaseMenu
+    public class LIMIT_COMMISSION_SJ_STAT : BaseMenu
     {
         public override void ExecuteCreatPage()
         {

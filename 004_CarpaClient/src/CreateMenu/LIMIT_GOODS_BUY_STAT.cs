@@ -9,7 +9,7 @@ namespace CarpaClient.CreateMenu
     /// <summary>
     /// 商品统计
     /// </summary>
-    public class LIMIT_GOODS_BUY_STAT : CarpaParent.BaseMenu
+    public class LIMIT_GOODS_BUY_STAT : BaseMenu
     {
         public override void ExecuteCreatPage()
         {

@@ -8,7 +8,7 @@ namespace CarpaClient.CreateMenu
     /// <summary>
     /// 付款
     /// </summary>
-    public class LIMIT_PAY_VCHTYPE : CarpaParent.BaseMenu
+    public class LIMIT_PAY_VCHTYPE : BaseMenu
     {
         public override void ExecuteCreatPage()
         {

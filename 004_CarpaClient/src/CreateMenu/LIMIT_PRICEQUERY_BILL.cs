@@ -8,7 +8,7 @@ namespace CarpaClient.CreateMenu
     /// <summary>
     /// 客户询价
     /// </summary>
-    public class LIMIT_PRICEQUERY_BILL : CarpaParent.BaseMenu
+    public class LIMIT_PRICEQUERY_BILL : BaseMenu
     {
         public override void ExecuteCreatPage()
         {

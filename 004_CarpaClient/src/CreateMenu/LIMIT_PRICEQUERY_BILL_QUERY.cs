@@ -8,7 +8,7 @@ namespace CarpaClient.CreateMenu
     /// <summary>
     /// 我的询价
     /// </summary>
-    public class LIMIT_PRICEQUERY_BILL_QUERY : CarpaParent.BaseMenu
+    public class LIMIT_PRICEQUERY_BILL_QUERY : BaseMenu
     {
         public override void ExecuteCreatPage()
         {
