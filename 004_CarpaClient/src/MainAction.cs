@@ -355,18 +355,14 @@ namespace CarpaClient
 
         #region 状态栏与定时器
         /// <summary>
-        /// Shows the current period and the operator's branch (after a period change).
+        /// Shows the operator's branch (the default branch of the query pages) and the current
+        /// period (after a period change).
         /// </summary>
         public void RefreshPeriodStatus()
         {
-            Service.getPeriod(result =>
-            {
-                if (result == null) return;
-                Form.period.Text = result.GetValue<string>("period", string.Empty);
-                DefaultStypeId = result.GetValue<string>("stypeid", DefaultStypeId);
-                DefaultStypeName = result.GetValue<string>("sfullname", DefaultStypeName);
-                Form.Stype.Text = DefaultStypeName;
-            });
+            DefaultStypeId = UserInfo.StypeID;
+            DefaultStypeName = UserInfo.SFullName;
+            Form.Stype.Text = DefaultStypeName;
             new RefreshPeriodClass(Form).RefreshPeriod();
         }
 
