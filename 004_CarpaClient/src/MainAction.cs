@@ -301,9 +301,10 @@ namespace CarpaClient
         #endregion
 
         #region 工具栏
+        /// <summary>The operator clocks in (attendance) through the main page's service.</summary>
         internal void DoRegist(object sender, EventArgs e)
         {
-            PageManager.ShowPage("~/Attendance/AttendanceRegist.gaml", null);
+            Service.AttendanceRegist(() => MessageBox.Show("打卡成功！"));
         }
 
         internal void doIM(object sender, EventArgs e)
