@@ -220,5 +220,52 @@ namespace CarpaClient {
 			return auditingBillTypeFlag;
 		} 
 		#endregion
+
+        #region 基本信息缓存
+        /// <summary>
+        /// The cached row of a base-info kind (ptype, btype, etype, ktype, ...) with that id; an
+        /// empty row when none is cached, so its values read as their defaults.
+        /// </summary>
+        public static IHashObject GetbaseInfoCach(string baseType, string typeid) {
+            return Galbenia.Windows.Common.XWClientBaseInfoCache.GetRowData(baseType, typeid) ?? new HashObject();
+        }
+
+        /// <summary>
+        /// One field of the cached base-info row (e.g. "etype", id, "efullname"); null when the row
+        /// is not cached.
+        /// </summary>
+        public static object GetBaseInfoCacheKeyValue(string baseType, string typeid, string field) {
+            IHashObject row = Galbenia.Windows.Common.XWClientBaseInfoCache.GetRowData(baseType, typeid);
+            return row == null ? null : row[field];
+        }
+        #endregion
+
+        /// <summary>
+        /// The client's network address, as the server saw it at the start (bill numbers are
+        /// reserved per client).
+        /// </summary>
+        public static string MacAddress {
+            get { return ClientMAC; }
+        }
+
+        /// <summary>
+        /// When the condition holds, puts the focus on the control and stops with the message.
+        /// </summary>
+        public static void CheckMessageAndForcus(bool condition, string message, System.Windows.Controls.Control control) {
+            if (!condition) return;
+            if (control != null) control.Focus();
+            Galbenia.Windows.Common.UIUtils.CheckError(true, message);
+        }
+
+        /// <summary>
+        /// Whether the grid has a row holding data at rowIndex (-1: the selected row); when it has
+        /// none, a message asks for one unless showMessage is 0 (the page then stops quietly).
+        /// </summary>
+        public static bool CheckGridRow(Galbenia.Windows.Controls.DataGrid grid, int rowIndex = -1, int showMessage = 1) {
+            int index = rowIndex < 0 ? grid.SelectedRowIndex : rowIndex;
+            bool hasRow = index >= 0 && index < grid.RowCount && grid.GetRowData(index) != null;
+            if (!hasRow && showMessage != 0) Galbenia.Windows.Common.MessageBox.Show("请先选择一行数据！");
+            return hasRow;
+        }
     }
 }

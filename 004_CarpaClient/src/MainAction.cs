@@ -201,7 +201,15 @@ namespace CarpaClient
             menu._sender = sender;
             menu._evt = e;
             menu.ExecuteCreatPage();
-            Form.Dispatcher.BeginInvoke(new Action(() => Service.AddEventLog(className, id => { })));
+            // The use is logged after the page opens; the rebuild and the year-end closing keep
+            // the log entry's id.
+            Form.Dispatcher.BeginInvoke(new Action(() => Service.AddEventLog(className, id =>
+            {
+                LIMIT_RESET reset = menu as LIMIT_RESET;
+                if (reset != null && reset.action != null) reset.action.logid = id;
+                LIMIT_YEAR_CLOSE yearClose = menu as LIMIT_YEAR_CLOSE;
+                if (yearClose != null && yearClose.action != null) yearClose.action.logid = id;
+            })));
         }
 
         /// <summary>
@@ -293,9 +301,10 @@ namespace CarpaClient
         #endregion
 
         #region 工具栏
+        /// <summary>The operator clocks in (attendance) through the main page's service.</summary>
         internal void DoRegist(object sender, EventArgs e)
         {
-            PageManager.ShowPage("~/Attendance/AttendanceRegist.gaml", null);
+            Service.AttendanceRegist(() => MessageBox.Show("打卡成功！"));
         }
 
         internal void doIM(object sender, EventArgs e)
@@ -322,9 +331,10 @@ namespace CarpaClient
             ShowMenu(sender, e, "Calculator", null);
         }
 
+        /// <summary>The navigation desktop (its settings open from there).</summary>
         internal void doNav(object sender, EventArgs e)
         {
-            PageManager.ShowModal("NavSetting.xaml");
+            PageManager.ShowPage("~/NavigatePage.xaml");
         }
 
         internal void DoShowIndexPage(object sender, EventArgs e)
@@ -346,18 +356,14 @@ namespace CarpaClient
 
         #region 状态栏与定时器
         /// <summary>
-        /// Shows the current period and the operator's branch (after a period change).
+        /// Shows the operator's branch (the default branch of the query pages) and the current
+        /// period (after a period change).
         /// </summary>
         public void RefreshPeriodStatus()
         {
-            Service.getPeriod(result =>
-            {
-                if (result == null) return;
-                Form.period.Text = result.GetValue<string>("period", string.Empty);
-                DefaultStypeId = result.GetValue<string>("stypeid", DefaultStypeId);
-                DefaultStypeName = result.GetValue<string>("sfullname", DefaultStypeName);
-                Form.Stype.Text = DefaultStypeName;
-            });
+            DefaultStypeId = UserInfo.StypeID;
+            DefaultStypeName = UserInfo.SFullName;
+            Form.Stype.Text = DefaultStypeName;
             new RefreshPeriodClass(Form).RefreshPeriod();
         }
 
