@@ -8,6 +8,7 @@ using CarpaServer.Serial.Proxy;
 using Galbenia.Common;
 using Carpa.Collections;
 using System.Data;
+using CarpaClient.Plug;
 
 namespace CarpaClient.Serial
 {

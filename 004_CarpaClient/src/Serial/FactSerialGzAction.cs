@@ -6,6 +6,7 @@ using Galbenia.Windows.Gaml;
 using Galbenia.Windows.Controls;
 using CarpaServer.Serial.Proxy;
 using Carpa.Collections;
+using Galbenia.Windows.Common;
 
 namespace CarpaClient.Serial
 {

@@ -7,7 +7,6 @@ using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Controls.Primitives;
 using Proxy = CarpaServer.Serial.Proxy;
-using ProxyT = CarpaServer.Template.Proxy;
 using System.Windows.Browser;
 
 namespace CarpaClient.Serial
