@@ -29,9 +29,9 @@ namespace CarpaClient.Bill
 
     /// <summary>
     /// The action of a goods bill page's form: the form, the page it belongs to
-    /// (TargetPageAction), the bill's state and the bill service.
+    /// (TargetPageAction), the bill's state and the page service.
     /// </summary>
-    public class GoodsBasePageAction : PageAction<GoodsBasePageForm, BillWebServiceProxy>
+    public class GoodsBasePageAction : PageAction<GoodsBasePageForm, GoodsBasePageServiceProxy>
     {
         private GoodsBillState _goodsBillState;
 
