@@ -27,6 +27,7 @@ namespace CarpaClient.Bill.OtherBill
     using CarpaClient.Other;
 	using CarpaServer.Bill.Proxy;
 	using CarpaServer.Other.Proxy;
+	using CarpaServer.Bill.OtherBill.Proxy;
 	
 	///<summary>
 	///POS组合促销单

@@ -8,6 +8,7 @@ using CarpaServer.Common.Proxy;
 using Galbenia.Common;
 using CarpaClient;
 using System.Windows.Controls;
+using CarpaServer.Bill.OtherBill.Proxy;
 namespace CarpaClient.Bill.OtherBill
 {
     public partial class BillPosGiftPromoAction : PageAction<BillPosGiftPromoForm, BillPosGiftPromoServiceProxy>

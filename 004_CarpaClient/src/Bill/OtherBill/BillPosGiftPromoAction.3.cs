@@ -19,6 +19,7 @@ using GraspControls;
 using CarpaClient.Other;
 using CarpaServer;
 using Carpa.Collections;
+using CarpaServer.Bill.OtherBill.Proxy;
 
 namespace CarpaClient.Bill.OtherBill
 {

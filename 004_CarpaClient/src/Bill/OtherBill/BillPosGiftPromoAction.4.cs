@@ -11,6 +11,7 @@ using CarpaClient.Bill;
 using GraspControls;
 using GraspControls.Tc;
 using CarpaClient.Tc;
+using CarpaServer.Bill.OtherBill.Proxy;
 
 namespace CarpaClient.Bill.OtherBill
 {

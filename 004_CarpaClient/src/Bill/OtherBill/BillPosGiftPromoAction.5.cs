@@ -17,6 +17,7 @@ using CarpaClient.Common;
 using System.Windows.Automation;
 using Galbenia.Windows.Controls.Primitives;
 using System.Windows.Threading;
+using CarpaServer.Bill.OtherBill.Proxy;
 
 namespace CarpaClient.Bill.OtherBill
 {

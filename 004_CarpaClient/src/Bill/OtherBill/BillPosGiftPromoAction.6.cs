@@ -12,6 +12,7 @@ using Galbenia.Windows.Controls;
 using System.Windows;
 using Galbenia.Windows.Controls.Primitives;
 using System.Windows.Threading;
+using CarpaServer.Bill.OtherBill.Proxy;
 
 namespace CarpaClient.Bill.OtherBill
 {

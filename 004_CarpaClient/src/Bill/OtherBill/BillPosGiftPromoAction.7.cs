@@ -12,6 +12,7 @@ using CarpaClient;
 using XWGrid = Galbenia.Windows.Controls.XWGrid;
 using System.ComponentModel;
 using CarpaServer.Common.Proxy;
+using CarpaServer.Bill.OtherBill.Proxy;
 
 namespace CarpaClient.Bill.OtherBill
 {

@@ -14,6 +14,7 @@ namespace CarpaClient.Bill.OtherBill
     using System.Collections.Generic;
     using System.ComponentModel;
     using System.Windows;
+    using CarpaServer.Bill.OtherBill.Proxy;
 
     public partial class BillPosGiftPromoAction : PageAction<BillPosGiftPromoForm, BillPosGiftPromoServiceProxy>
     {

@@ -14,6 +14,7 @@ using CarpaClient;
 using CarpaClient.Common;
 using CarpaServer.Other.Proxy;
 using CarpaServer.Common.Proxy;
+using CarpaServer.Bill.OtherBill.Proxy;
 
 namespace CarpaClient.Bill.OtherBill
 {
