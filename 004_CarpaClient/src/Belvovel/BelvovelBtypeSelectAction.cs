@@ -8,6 +8,7 @@ using Galbenia.Windows.Gaml;
 using CarpaServer.Belvovel.Proxy;
 using Carpa.Collections;
 using Galbenia.Windows.Controls;
+using MessageBox = Galbenia.Windows.Common.MessageBox;
 
 
 namespace CarpaClient.Belvovel

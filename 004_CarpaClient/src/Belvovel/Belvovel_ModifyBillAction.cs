@@ -1,3 +1,4 @@
+using Carpa.Collections;
 using Carpa.Net;
 using Galbenia.Windows;
 using Galbenia.Windows.Common;

@@ -1,3 +1,4 @@
+using CarpaServer.Cloud.Proxy;
 using System;
 using System.Collections.Generic;
 using System.Windows;

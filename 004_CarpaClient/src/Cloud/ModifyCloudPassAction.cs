@@ -1,3 +1,4 @@
+using CarpaServer.Cloud.Proxy;
 using System;
 using Carpa.Collections;
 using Galbenia.Windows.Common;

@@ -1,3 +1,5 @@
+using CarpaServer.Cloud.Proxy;
+using CarpaClient.Tray;
 using SelneFen.Cloud;
 using System.Windows;
 using Galbenia.Windows.Controls;

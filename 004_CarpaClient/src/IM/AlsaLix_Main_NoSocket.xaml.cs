@@ -20,6 +20,7 @@ using System.IO;
 using CarpaClient.Plug;
 using Primitives = System.Windows.Controls.Primitives;
 using Label = Galbenia.Windows.Controls.Label;
+using Run = System.Windows.Documents.Run;
 
 namespace CarpaClient.IM
 {

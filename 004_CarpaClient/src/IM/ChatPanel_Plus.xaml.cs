@@ -21,6 +21,7 @@ using CarpaClient.Plug;
 using CarpaClient.Utils;
 using AlsaLix;
 using Carpa.Collections;
+using Run = System.Windows.Documents.Run;
 
 namespace CarpaClient.IM
 {

@@ -20,6 +20,8 @@ using CarpaClient.Plug;
 using CarpaServer.Lanvato.Proxy;
 using CarpaServer.Base.Proxy;
 using CarpaClient.ImportOCX;
+using DataGrid = Galbenia.Windows.Controls.DataGrid;
+using MessageBox = Galbenia.Windows.Common.MessageBox;
 
 
 namespace CarpaClient.Lanvato

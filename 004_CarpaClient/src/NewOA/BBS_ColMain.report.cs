@@ -14,6 +14,7 @@ namespace CarpaClient.NewOA
 	using CarpaClient.Plug;
 	using table = CarpaClient.NewOA.BBS_ColMainForm;
 	using CarpaServer.NewOA.Proxy;
+	using MessageBox = Galbenia.Windows.Common.MessageBox;
     
     
     /// <summary>

@@ -1,3 +1,4 @@
+using Galbenia.Windows.Common;
 using System;
 using Galbenia.Windows;
 using Galbenia.Windows.Controls;

@@ -1,3 +1,4 @@
+using SelneFen.NewOA;
 namespace CarpaClient.NewOA {
     using Galbenia.Windows.Controls;
     

@@ -6,6 +6,7 @@ namespace CarpaClient.NewOA
     using System.Windows.Ink;
     using Galbenia.Windows.Controls;
     using CarpaClient.Utils;
+    using Button = Galbenia.Windows.Controls.Button;
 
 
     /// <summary>

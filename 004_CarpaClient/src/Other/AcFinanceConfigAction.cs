@@ -9,6 +9,7 @@ using CarpaServer.Common.Proxy;
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using DataGridLength = System.Windows.Controls.DataGridLength;
 
 namespace CarpaClient.Other
 {

@@ -9,6 +9,7 @@ using System.Windows.Controls;
 using Carpa.Collections;
 using CarpaServer.Common.Proxy;
 using Galbenia.Windows.Gaml;
+using Button = Galbenia.Windows.Controls.Button;
 
 namespace CarpaClient.Other
 {

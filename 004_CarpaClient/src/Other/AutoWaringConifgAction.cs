@@ -12,6 +12,7 @@ using Galbenia.Windows.Gaml;
 using Galbenia.Windows.Common;
 using Carpa.Net;
 using CarpaServer.Other.Proxy;
+using Button = Galbenia.Windows.Controls.Button;
 
 namespace CarpaClient.Other
 {

@@ -1,3 +1,4 @@
+using CarpaClient.Vch;
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -15,6 +16,8 @@ using CarpaClient.Common;
 using CarpaServer.Common.Proxy;
 using System.Security.Cryptography;
 using Carpa.Collections;
+using DataGrid = Galbenia.Windows.Controls.DataGrid;
+using MenuItem = Galbenia.Windows.Controls.MenuItem;
 
 namespace CarpaClient.Other
 {

@@ -1,3 +1,4 @@
+using CarpaClient.Vch;
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -15,6 +16,7 @@ using Galbenia.Windows.Gaml;
 using Carpa.Collections;
 using Carpa.Net;
 using CarpaClient.Common;
+using DataGridLength = System.Windows.Controls.DataGridLength;
 
 namespace CarpaClient.Other
 {

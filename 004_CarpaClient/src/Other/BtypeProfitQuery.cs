@@ -13,6 +13,7 @@ using CarpaClient.Common;
 using System.Windows;
 using CarpaClient.BillRunner;
 using GraspControls;
+using DataGridLength = System.Windows.Controls.DataGridLength;
 
 
 namespace CarpaClient.Other

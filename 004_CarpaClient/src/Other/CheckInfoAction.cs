@@ -1,3 +1,5 @@
+using CarpaClient.Vch;
+using SelneFen.Utils;
 using System;
 using System.Collections;
 using System.Collections.Generic;

@@ -6,6 +6,7 @@ namespace CarpaClient.Other
 	using System.Windows.Media.Animation;
 	using System;
 	using Galbenia.Windows.Controls;
+	using Label = Galbenia.Windows.Controls.Label;
 
     /// <summary>
     /// Shows one debt-collection record with its process steps; only ProcessBill is interactive.

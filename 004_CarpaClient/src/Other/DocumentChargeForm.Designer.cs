@@ -1,3 +1,4 @@
+using SelneFen.Other;
 using System;
 using System.Xml.Serialization;
 using Galbenia.Windows.Controls;

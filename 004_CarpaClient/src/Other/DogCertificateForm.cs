@@ -6,6 +6,7 @@ namespace CarpaClient.Other
 	using System.Windows.Media.Animation;
 	using System;
 	using Galbenia.Windows.Controls;
+	using Label = Galbenia.Windows.Controls.Label;
 
     /// <summary>
     /// Display-only form: two labels and no event wiring.

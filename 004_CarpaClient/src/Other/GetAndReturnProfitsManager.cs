@@ -16,6 +16,7 @@ namespace CarpaClient.Other
     using GraspControls;
     using CarpaClient.Common;
     using CarpaServer.Common.Proxy;
+    using DataGridLength = System.Windows.Controls.DataGridLength;
     /// <summary>
     /// 获返利方案管理
     /// </summary>

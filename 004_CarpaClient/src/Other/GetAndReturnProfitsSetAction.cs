@@ -1,3 +1,4 @@
+using CarpaClient.Vch;
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -23,6 +24,7 @@ using CarpaClient.Report;
 using GraspControls;
 using GraspControls.Tc;
 using Carpa;
+using DataGridLength = System.Windows.Controls.DataGridLength;
 
 namespace CarpaClient.Other
 {

@@ -1,3 +1,4 @@
+using SelneFen.Other;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;

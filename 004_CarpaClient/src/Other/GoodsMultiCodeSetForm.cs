@@ -1,3 +1,4 @@
+using SelneFen.Other;
 using GraspControls;
 using System;
 using Galbenia.Windows.Controls;

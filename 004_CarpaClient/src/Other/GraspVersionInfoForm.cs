@@ -6,6 +6,7 @@ namespace CarpaClient.Other
 	using System.Windows.Media.Animation;
 	using System;
 	using Galbenia.Windows.Controls;
+	using Label = Galbenia.Windows.Controls.Label;
 
     /// <summary>
     /// About form listing product, version, licence and contact details; its labels are filled by

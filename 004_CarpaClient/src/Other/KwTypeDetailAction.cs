@@ -1,3 +1,4 @@
+using CarpaClient.Vch;
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -15,6 +16,7 @@ using CarpaServer.Other.Proxy;
 using CarpaServer.Base.Proxy;
 using CarpaServer.Common.Proxy;
 using System.Windows;
+using DataGridLength = System.Windows.Controls.DataGridLength;
 
 namespace CarpaClient.Other
 {

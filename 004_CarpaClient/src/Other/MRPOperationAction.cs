@@ -1,3 +1,4 @@
+using CarpaClient.Vch;
 using System;
 using System.Linq;
 using System.Collections;
@@ -17,6 +18,7 @@ using CarpaClient.Tc;
 using CarpaClient.BillRunner;
 using CarpaServer.Other.Proxy;
 using CarpaServer.Common.Proxy;
+using DataGridLength = System.Windows.Controls.DataGridLength;
 
 namespace CarpaClient.Other
 {

@@ -1,3 +1,4 @@
+using CarpaClient.Vch;
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -11,6 +12,7 @@ using CarpaClient;
 using System.Windows;
 using CarpaServer.Other.Proxy;
 using Carpa.Net;
+using DataGridLength = System.Windows.Controls.DataGridLength;
 
 namespace CarpaClient.Other
 {

@@ -6,6 +6,7 @@ namespace CarpaClient.Other
 	using System.Windows.Media.Animation;
 	using System;
 	using Galbenia.Windows.Controls;
+	using Label = Galbenia.Windows.Controls.Label;
 
     /// <summary>
     /// Code-behind for a form whose layout defines controls by name; every field below is looked up

@@ -1,3 +1,4 @@
+using CarpaClient.Vch;
 using System;
 using System.Collections;
 using System.Collections.Generic;

@@ -16,6 +16,7 @@ using CarpaClient;
 using CarpaClient.Common;
 using CarpaClient.Common;
 using CarpaServer.Common.Proxy;
+using DataGrid = Galbenia.Windows.Controls.DataGrid;
 namespace CarpaClient.Other
 {
     public class StockLocationChangeAction : PageAction<StockLocationChangeForm, StockLocationChangeServiceProxy>

@@ -1,3 +1,4 @@
+using CarpaClient.Vch;
 #region Using directives
 
 using System;

@@ -1,3 +1,4 @@
+using SelneFen.Custom;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;

@@ -1,3 +1,4 @@
+using SelneFen.Other;
 using CarpaClient.Common;
 using System;
 using Galbenia.Windows.Controls;

@@ -1,3 +1,4 @@
+using CarpaClient.Vch;
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -15,6 +16,7 @@ using CarpaClient.Tc;
 using GraspControls.Tc;
 using Carpa;
 using Galbenia.Windows.Controls; 
+using DataGrid = Galbenia.Windows.Controls.DataGrid;
 namespace CarpaClient.Other
 {
     /// <summary>

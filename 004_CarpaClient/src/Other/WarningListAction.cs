@@ -1,3 +1,5 @@
+using CarpaClient.Vch;
+using SelneFen.Utils;
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -20,6 +22,7 @@ using CarpaClient.BillRunner;
 using CarpaServer.Other.Proxy;
 using CarpaServer.Common.Proxy;
 using MenuItem = Galbenia.Windows.Controls.MenuItem;
+using DataGridColumn = Galbenia.Windows.Controls.DataGridColumn;
 
 namespace CarpaClient.Other
 {

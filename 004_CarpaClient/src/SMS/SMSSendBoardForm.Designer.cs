@@ -1,3 +1,4 @@
+using SelneFen.SMS;
 namespace CarpaClient.SMS
 {
     partial class SMSSendBoardForm : Galbenia.Windows.Controls.Form

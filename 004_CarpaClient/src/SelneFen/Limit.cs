@@ -20,7 +20,7 @@ namespace SelneFen
 				// and membership bills and queries. Each print flag has a matching export flag
 				// further down under the same stem, and the two are read independently, so one can
 				// be allowed without the other.
-				return GetValue(OperatorLimit.BTYPE_ANALYSE_QUERY_PRINT);
+				return GetValue(OperatorLimit.LIMIT_BTYPE_ANALYSE_QUERY_PRINT);
 			}
 		}
 
@@ -28,7 +28,7 @@ namespace SelneFen
 		{
 			get
 			{
-				return GetValue(OperatorLimit.DEPARTMENT_SALE_DIST_PRINT);
+				return GetValue(OperatorLimit.LIMIT_DEPARTMENT_SALE_DIST_PRINT);
 			}
 		}
 
@@ -36,7 +36,7 @@ namespace SelneFen
 		{
 			get
 			{
-				return GetValue(OperatorLimit.DEP_SALE_SORT_PRINT);
+				return GetValue(OperatorLimit.LIMIT_DEP_SALE_SORT_PRINT);
 			}
 		}
 
@@ -44,7 +44,7 @@ namespace SelneFen
 		{
 			get
 			{
-				return GetValue(OperatorLimit.DEPARTMENT_BUYQUERY_PRINT);
+				return GetValue(OperatorLimit.LIMIT_DEPARTMENT_BUYQUERY_PRINT);
 			}
 		}
 
@@ -52,7 +52,7 @@ namespace SelneFen
 		{
 			get
 			{
-				return GetValue(OperatorLimit.INCOME_DEPARTMENT_SEARCH_PRINT);
+				return GetValue(OperatorLimit.LIMIT_INCOME_DEPARTMENT_SEARCH_PRINT);
 			}
 		}
 
@@ -60,7 +60,7 @@ namespace SelneFen
 		{
 			get
 			{
-				return GetValue(OperatorLimit.DEPARTMENT_EXPENSE_QUERY_PRINT);
+				return GetValue(OperatorLimit.LIMIT_DEPARTMENT_EXPENSE_QUERY_PRINT);
 			}
 		}
 
@@ -68,7 +68,7 @@ namespace SelneFen
 		{
 			get
 			{
-				return GetValue(OperatorLimit.DEPARTMENT_SYBQUERY_PRINT);
+				return GetValue(OperatorLimit.LIMIT_DEPARTMENT_SYBQUERY_PRINT);
 			}
 		}
 
@@ -80,7 +80,7 @@ namespace SelneFen
 		{
 			get
 			{
-				return GetValue(OperatorLimit.VIP_JFCL_BILL_PRINT);
+				return GetValue(OperatorLimit.LIMIT_VIP_JFCL_BILL_PRINT);
 			}
 		}
 
@@ -88,7 +88,7 @@ namespace SelneFen
 		{
 			get
 			{
-				return GetValue(OperatorLimit.VIP_XFTZ_BILL_PRINT);
+				return GetValue(OperatorLimit.LIMIT_VIP_XFTZ_BILL_PRINT);
 			}
 		}
 
@@ -96,7 +96,7 @@ namespace SelneFen
 		{
 			get
 			{
-				return GetValue(OperatorLimit.QP_VIPCZ_BILL_PRINT);
+				return GetValue(OperatorLimit.LIMIT_QP_VIPCZ_BILL_PRINT);
 			}
 		}
 
@@ -104,7 +104,7 @@ namespace SelneFen
 		{
 			get
 			{
-				return GetValue(OperatorLimit.QP_CENTCHANGE_BILL_PRINT);
+				return GetValue(OperatorLimit.LIMIT_QP_CENTCHANGE_BILL_PRINT);
 			}
 		}
 
@@ -112,7 +112,7 @@ namespace SelneFen
 		{
 			get
 			{
-				return GetValue(OperatorLimit.VIPGOODSSIGN_MANAGE_PRINT);
+				return GetValue(OperatorLimit.LIMIT_VIPGOODSSIGN_MANAGE_PRINT);
 			}
 		}
 
@@ -120,7 +120,7 @@ namespace SelneFen
 		{
 			get
 			{
-				return GetValue(OperatorLimit.VIPJFSET_MANAGE_PRINT);
+				return GetValue(OperatorLimit.LIMIT_VIPJFSET_MANAGE_PRINT);
 			}
 		}
 
@@ -128,7 +128,7 @@ namespace SelneFen
 		{
 			get
 			{
-				return GetValue(OperatorLimit.VIPCARD_TYPE_MANAGE_PRINT);
+				return GetValue(OperatorLimit.LIMIT_VIPCARD_TYPE_MANAGE_PRINT);
 			}
 		}
 
@@ -136,7 +136,7 @@ namespace SelneFen
 		{
 			get
 			{
-				return GetValue(OperatorLimit.QP_VIPCARDSET_PRINT);
+				return GetValue(OperatorLimit.LIMIT_QP_VIPCARDSET_PRINT);
 			}
 		}
 
@@ -144,7 +144,7 @@ namespace SelneFen
 		{
 			get
 			{
-				return GetValue(OperatorLimit.VIPCARD_CONSUME_MANAGE_PRINT);
+				return GetValue(OperatorLimit.LIMIT_VIPCARD_CONSUME_MANAGE_PRINT);
 			}
 		}
 
@@ -152,7 +152,7 @@ namespace SelneFen
 		{
 			get
 			{
-				return GetValue(OperatorLimit.VIP_QUERYCZ_PRINT);
+				return GetValue(OperatorLimit.LIMIT_VIP_QUERYCZ_PRINT);
 			}
 		}
 
@@ -160,7 +160,7 @@ namespace SelneFen
 		{
 			get
 			{
-				return GetValue(OperatorLimit.QP_VIPTYPESET_PRINT);
+				return GetValue(OperatorLimit.LIMIT_QP_VIPTYPESET_PRINT);
 			}
 		}
 
@@ -168,7 +168,7 @@ namespace SelneFen
 		{
 			get
 			{
-				return GetValue(OperatorLimit.QP_NVIP_VIPDETAILQUERY_PRINT);
+				return GetValue(OperatorLimit.LIMIT_QP_NVIP_VIPDETAILQUERY_PRINT);
 			}
 		}
 
@@ -176,7 +176,7 @@ namespace SelneFen
 		{
 			get
 			{
-				return GetValue(OperatorLimit.QP_VIPCZ_SEARCH_PRINT);
+				return GetValue(OperatorLimit.LIMIT_QP_VIPCZ_SEARCH_PRINT);
 			}
 		}
 
@@ -184,7 +184,7 @@ namespace SelneFen
 		{
 			get
 			{
-				return GetValue(OperatorLimit.QP_JFDHCX_PRINT);
+				return GetValue(OperatorLimit.LIMIT_QP_JFDHCX_PRINT);
 			}
 		}
 
@@ -192,7 +192,7 @@ namespace SelneFen
 		{
 			get
 			{
-				return GetValue(OperatorLimit.QP_NIVP_REACHDAYALERT_PRINT);
+				return GetValue(OperatorLimit.LIMIT_QP_NIVP_REACHDAYALERT_PRINT);
 			}
 		}
 
@@ -200,7 +200,7 @@ namespace SelneFen
 		{
 			get
 			{
-				return GetValue(OperatorLimit.QP_NIVP_EVENTALERT_PRINT);
+				return GetValue(OperatorLimit.LIMIT_QP_NIVP_EVENTALERT_PRINT);
 			}
 		}
 
@@ -208,7 +208,7 @@ namespace SelneFen
 		{
 			get
 			{
-				return GetValue(OperatorLimit.QP_NIVP_BIRTHDAYALERT_PRINT);
+				return GetValue(OperatorLimit.LIMIT_QP_NIVP_BIRTHDAYALERT_PRINT);
 			}
 		}
 
@@ -216,7 +216,7 @@ namespace SelneFen
 		{
 			get
 			{
-				return GetValue(OperatorLimit.QP_NIVP_DISAPPEAR_PRINT);
+				return GetValue(OperatorLimit.LIMIT_QP_NIVP_DISAPPEAR_PRINT);
 			}
 		}
 
@@ -224,7 +224,7 @@ namespace SelneFen
 		{
 			get
 			{
-				return GetValue(OperatorLimit.QP_NIVP_SUM_PRINT);
+				return GetValue(OperatorLimit.LIMIT_QP_NIVP_SUM_PRINT);
 			}
 		}
 
@@ -236,7 +236,7 @@ namespace SelneFen
 		{
 			get
 			{
-				return GetValue(OperatorLimit.WX_ENGAGE_BILL_PRINT);
+				return GetValue(OperatorLimit.LIMIT_WX_ENGAGE_BILL_PRINT);
 			}
 		}
 
@@ -244,7 +244,7 @@ namespace SelneFen
 		{
 			get
 			{
-				return GetValue(OperatorLimit.WX_SELF_BILL_PRINT);
+				return GetValue(OperatorLimit.LIMIT_WX_SELF_BILL_PRINT);
 			}
 		}
 
@@ -252,7 +252,7 @@ namespace SelneFen
 		{
 			get
 			{
-				return GetValue(OperatorLimit.WX_GETBACK_BILL_PRINT);
+				return GetValue(OperatorLimit.LIMIT_WX_GETBACK_BILL_PRINT);
 			}
 		}
 
@@ -260,7 +260,7 @@ namespace SelneFen
 		{
 			get
 			{
-				return GetValue(OperatorLimit.WX_REPLACE_BILL_PRINT);
+				return GetValue(OperatorLimit.LIMIT_WX_REPLACE_BILL_PRINT);
 			}
 		}
 
@@ -268,7 +268,7 @@ namespace SelneFen
 		{
 			get
 			{
-				return GetValue(OperatorLimit.WX_SEND_BILL_PRINT);
+				return GetValue(OperatorLimit.LIMIT_WX_SEND_BILL_PRINT);
 			}
 		}
 
@@ -276,7 +276,7 @@ namespace SelneFen
 		{
 			get
 			{
-				return GetValue(OperatorLimit.WX_SENDBACK_BILL_PRINT);
+				return GetValue(OperatorLimit.LIMIT_WX_SENDBACK_BILL_PRINT);
 			}
 		}
 
@@ -284,7 +284,7 @@ namespace SelneFen
 		{
 			get
 			{
-				return GetValue(OperatorLimit.WX_CALL_BILL_PRINT);
+				return GetValue(OperatorLimit.LIMIT_WX_CALL_BILL_PRINT);
 			}
 		}
 
@@ -292,7 +292,7 @@ namespace SelneFen
 		{
 			get
 			{
-				return GetValue(OperatorLimit.WX_GOTO_BILL_PRINT);
+				return GetValue(OperatorLimit.LIMIT_WX_GOTO_BILL_PRINT);
 			}
 		}
 
@@ -300,7 +300,7 @@ namespace SelneFen
 		{
 			get
 			{
-				return GetValue(OperatorLimit.WX_IN_BILL_PRINT);
+				return GetValue(OperatorLimit.LIMIT_WX_IN_BILL_PRINT);
 			}
 		}
 
@@ -308,7 +308,7 @@ namespace SelneFen
 		{
 			get
 			{
-				return GetValue(OperatorLimit.WX_OUT_BILL_PRINT);
+				return GetValue(OperatorLimit.LIMIT_WX_OUT_BILL_PRINT);
 			}
 		}
 
@@ -316,7 +316,7 @@ namespace SelneFen
 		{
 			get
 			{
-				return GetValue(OperatorLimit.WX_MOVE_BILL_PRINT);
+				return GetValue(OperatorLimit.LIMIT_WX_MOVE_BILL_PRINT);
 			}
 		}
 
@@ -324,7 +324,7 @@ namespace SelneFen
 		{
 			get
 			{
-				return GetValue(OperatorLimit.WX_HUIFANG_BILL_PRINT);
+				return GetValue(OperatorLimit.LIMIT_WX_HUIFANG_BILL_PRINT);
 			}
 		}
 
@@ -332,7 +332,7 @@ namespace SelneFen
 		{
 			get
 			{
-				return GetValue(OperatorLimit.WX_GOOSSTOCKS_QUERY_PRINT);
+				return GetValue(OperatorLimit.LIMIT_WX_GOOSSTOCKS_QUERY_PRINT);
 			}
 		}
 
@@ -340,7 +340,7 @@ namespace SelneFen
 		{
 			get
 			{
-				return GetValue(OperatorLimit.WX_DISTRIBUTING_QUERY_PRINT);
+				return GetValue(OperatorLimit.LIMIT_WX_DISTRIBUTING_QUERY_PRINT);
 			}
 		}
 
@@ -348,7 +348,7 @@ namespace SelneFen
 		{
 			get
 			{
-				return GetValue(OperatorLimit.WX_JXC_QUERY_PRINT);
+				return GetValue(OperatorLimit.LIMIT_WX_JXC_QUERY_PRINT);
 			}
 		}
 
@@ -356,7 +356,7 @@ namespace SelneFen
 		{
 			get
 			{
-				return GetValue(OperatorLimit.WX_ENGAGE_QUERY_PRINT);
+				return GetValue(OperatorLimit.LIMIT_WX_ENGAGE_QUERY_PRINT);
 			}
 		}
 
@@ -364,7 +364,7 @@ namespace SelneFen
 		{
 			get
 			{
-				return GetValue(OperatorLimit.WX_SEND_QUERY_PRINT);
+				return GetValue(OperatorLimit.LIMIT_WX_SEND_QUERY_PRINT);
 			}
 		}
 
@@ -372,7 +372,7 @@ namespace SelneFen
 		{
 			get
 			{
-				return GetValue(OperatorLimit.WX_ACCOUNT_QUERY_PRINT);
+				return GetValue(OperatorLimit.LIMIT_WX_ACCOUNT_QUERY_PRINT);
 			}
 		}
 
@@ -380,7 +380,7 @@ namespace SelneFen
 		{
 			get
 			{
-				return GetValue(OperatorLimit.WX_SEND_ACCOUNT_QUERY_PRINT);
+				return GetValue(OperatorLimit.LIMIT_WX_SEND_ACCOUNT_QUERY_PRINT);
 			}
 		}
 
@@ -388,7 +388,7 @@ namespace SelneFen
 		{
 			get
 			{
-				return GetValue(OperatorLimit.WX_BX_QUERY_PRINT);
+				return GetValue(OperatorLimit.LIMIT_WX_BX_QUERY_PRINT);
 			}
 		}
 
@@ -400,7 +400,7 @@ namespace SelneFen
 		{
 			get
 			{
-				return GetValue(OperatorLimit.VCH_DRAFT_PRINT);
+				return GetValue(OperatorLimit.LIMIT_VCH_DRAFT_PRINT);
 			}
 		}
 
@@ -408,7 +408,7 @@ namespace SelneFen
 		{
 			get
 			{
-				return GetValue(OperatorLimit.VCH_SEARCH_PRINT);
+				return GetValue(OperatorLimit.LIMIT_VCH_SEARCH_PRINT);
 			}
 		}
 
@@ -416,7 +416,7 @@ namespace SelneFen
 		{
 			get
 			{
-				return GetValue(OperatorLimit.SALE_DAYREPORT_PRINT);
+				return GetValue(OperatorLimit.LIMIT_SALE_DAYREPORT_PRINT);
 			}
 		}
 
@@ -424,7 +424,7 @@ namespace SelneFen
 		{
 			get
 			{
-				return GetValue(OperatorLimit.VCH_STAT_PRINT);
+				return GetValue(OperatorLimit.LIMIT_VCH_STAT_PRINT);
 			}
 		}
 
@@ -432,7 +432,7 @@ namespace SelneFen
 		{
 			get
 			{
-				return GetValue(OperatorLimit.PTYPE_MULTICODE_PRINT);
+				return GetValue(OperatorLimit.LIMIT_PTYPE_MULTICODE_PRINT);
 			}
 		}
 
@@ -440,7 +440,7 @@ namespace SelneFen
 		{
 			get
 			{
-				return GetValue(OperatorLimit.INI_GOODS_PRINT);
+				return GetValue(OperatorLimit.LIMIT_INI_GOODS_PRINT);
 			}
 		}
 
@@ -448,7 +448,7 @@ namespace SelneFen
 		{
 			get
 			{
-				return GetValue(OperatorLimit.INI_AR_PRINT);
+				return GetValue(OperatorLimit.LIMIT_INI_AR_PRINT);
 			}
 		}
 
@@ -456,7 +456,7 @@ namespace SelneFen
 		{
 			get
 			{
-				return GetValue(OperatorLimit.INI_AP_PRINT);
+				return GetValue(OperatorLimit.LIMIT_INI_AP_PRINT);
 			}
 		}
 
@@ -464,7 +464,7 @@ namespace SelneFen
 		{
 			get
 			{
-				return GetValue(OperatorLimit.COMMISSION_STOCK_WT_START_PRINT);
+				return GetValue(OperatorLimit.LIMIT_COMMISSION_STOCK_WT_START_PRINT);
 			}
 		}
 
@@ -472,7 +472,7 @@ namespace SelneFen
 		{
 			get
 			{
-				return GetValue(OperatorLimit.COMMISSION_STOCK_ST_START_PRINT);
+				return GetValue(OperatorLimit.LIMIT_COMMISSION_STOCK_ST_START_PRINT);
 			}
 		}
 
@@ -480,7 +480,7 @@ namespace SelneFen
 		{
 			get
 			{
-				return GetValue(OperatorLimit.LENDSTAR_PRINT);
+				return GetValue(OperatorLimit.LIMIT_LENDSTAR_PRINT);
 			}
 		}
 
@@ -488,7 +488,7 @@ namespace SelneFen
 		{
 			get
 			{
-				return GetValue(OperatorLimit.WX_INI_GOODSSTOCKS_QUERY_PRINT);
+				return GetValue(OperatorLimit.LIMIT_WX_INI_GOODSSTOCKS_QUERY_PRINT);
 			}
 		}
 
@@ -496,7 +496,7 @@ namespace SelneFen
 		{
 			get
 			{
-				return GetValue(OperatorLimit.INI_FIXED_PRINT);
+				return GetValue(OperatorLimit.LIMIT_INI_FIXED_PRINT);
 			}
 		}
 
@@ -504,7 +504,7 @@ namespace SelneFen
 		{
 			get
 			{
-				return GetValue(OperatorLimit.INI_EXPENSE_ALLOCATE_PRINT);
+				return GetValue(OperatorLimit.LIMIT_INI_EXPENSE_ALLOCATE_PRINT);
 			}
 		}
 
@@ -512,7 +512,7 @@ namespace SelneFen
 		{
 			get
 			{
-				return GetValue(OperatorLimit.INI_BANK_PRINT);
+				return GetValue(OperatorLimit.LIMIT_INI_BANK_PRINT);
 			}
 		}
 
@@ -520,7 +520,7 @@ namespace SelneFen
 		{
 			get
 			{
-				return GetValue(OperatorLimit.INI_ZWINI_PRINT);
+				return GetValue(OperatorLimit.LIMIT_INI_ZWINI_PRINT);
 			}
 		}
 
@@ -528,7 +528,7 @@ namespace SelneFen
 		{
 			get
 			{
-				return GetValue(OperatorLimit.INI_ACCOUNT_REPORT_PRINT);
+				return GetValue(OperatorLimit.LIMIT_INI_ACCOUNT_REPORT_PRINT);
 			}
 		}
 
@@ -536,7 +536,7 @@ namespace SelneFen
 		{
 			get
 			{
-				return GetValue(OperatorLimit.MONTH_CLOSE_PRINT);
+				return GetValue(OperatorLimit.LIMIT_MONTH_CLOSE_PRINT);
 			}
 		}
 
@@ -544,7 +544,7 @@ namespace SelneFen
 		{
 			get
 			{
-				return GetValue(OperatorLimit.CRM_CLIENT_MANAGE_PRINT);
+				return GetValue(OperatorLimit.LIMIT_CRM_CLIENT_MANAGE_PRINT);
 			}
 		}
 
@@ -552,7 +552,7 @@ namespace SelneFen
 		{
 			get
 			{
-				return GetValue(OperatorLimit.CRM_LINKMAN_MANAGE_PRINT);
+				return GetValue(OperatorLimit.LIMIT_CRM_LINKMAN_MANAGE_PRINT);
 			}
 		}
 
@@ -560,7 +560,7 @@ namespace SelneFen
 		{
 			get
 			{
-				return GetValue(OperatorLimit.QP_BOSSLIST_PRINT);
+				return GetValue(OperatorLimit.LIMIT_QP_BOSSLIST_PRINT);
 			}
 		}
 
@@ -568,7 +568,7 @@ namespace SelneFen
 		{
 			get
 			{
-				return GetValue(OperatorLimit.SALEINFO_DAYFX_PRINT);
+				return GetValue(OperatorLimit.LIMIT_SALEINFO_DAYFX_PRINT);
 			}
 		}
 
@@ -576,7 +576,7 @@ namespace SelneFen
 		{
 			get
 			{
-				return GetValue(OperatorLimit.SALEINFO_MONTHFX_PRINT);
+				return GetValue(OperatorLimit.LIMIT_SALEINFO_MONTHFX_PRINT);
 			}
 		}
 
@@ -584,7 +584,7 @@ namespace SelneFen
 		{
 			get
 			{
-				return GetValue(OperatorLimit.QP_YYDAYREPORT_PRINT);
+				return GetValue(OperatorLimit.LIMIT_QP_YYDAYREPORT_PRINT);
 			}
 		}
 
@@ -592,7 +592,7 @@ namespace SelneFen
 		{
 			get
 			{
-				return GetValue(OperatorLimit.QP_YYMONTHREPORT_PRINT);
+				return GetValue(OperatorLimit.LIMIT_QP_YYMONTHREPORT_PRINT);
 			}
 		}
 
@@ -600,7 +600,7 @@ namespace SelneFen
 		{
 			get
 			{
-				return GetValue(OperatorLimit.QP_YYYEARREPORT_PRINT);
+				return GetValue(OperatorLimit.LIMIT_QP_YYYEARREPORT_PRINT);
 			}
 		}
 
@@ -613,7 +613,7 @@ namespace SelneFen
 		{
 			get
 			{
-				return GetValue(OperatorLimit.PTYPE_RECEIVABLEBALANCE_BILL);
+				return GetValue(OperatorLimit.LIMIT_PTYPE_RECEIVABLEBALANCE_BILL);
 			}
 		}
 
@@ -621,7 +621,7 @@ namespace SelneFen
 		{
 			get
 			{
-				return GetValue(OperatorLimit.PTYPE_PAYBALANCE_BILL);
+				return GetValue(OperatorLimit.LIMIT_PTYPE_PAYBALANCE_BILL);
 			}
 		}
 
@@ -634,7 +634,7 @@ namespace SelneFen
 		{
 			get
 			{
-				return GetValue(OperatorLimit.SERIALEDIVILL_VCHTYPE_BILL);
+				return GetValue(OperatorLimit.LIMIT_SERIALEDIVILL_VCHTYPE_BILL);
 			}
 		}
 
@@ -642,7 +642,7 @@ namespace SelneFen
 		{
 			get
 			{
-				return GetValue(OperatorLimit.SERIALEDIVILL_VCHTYPE_VCHPASS);
+				return GetValue(OperatorLimit.LIMIT_SERIALEDIVILL_VCHTYPE_VCHPASS);
 			}
 		}
 
@@ -650,7 +650,7 @@ namespace SelneFen
 		{
 			get
 			{
-				return GetValue(OperatorLimit.SERIALEDIVILL_VCHTYPE_LOAD);
+				return GetValue(OperatorLimit.LIMIT_SERIALEDIVILL_VCHTYPE_LOAD);
 			}
 		}
 
@@ -658,7 +658,7 @@ namespace SelneFen
 		{
 			get
 			{
-				return GetValue(OperatorLimit.SERIALEDIVILL_VCHTYPE_PRINT);
+				return GetValue(OperatorLimit.LIMIT_SERIALEDIVILL_VCHTYPE_PRINT);
 			}
 		}
 
@@ -666,7 +666,7 @@ namespace SelneFen
 		{
 			get
 			{
-				return GetValue(OperatorLimit.OTHERINBILLL_VCHTYPE_BILL);
+				return GetValue(OperatorLimit.LIMIT_OTHERINBILLL_VCHTYPE_BILL);
 			}
 		}
 
@@ -674,7 +674,7 @@ namespace SelneFen
 		{
 			get
 			{
-				return GetValue(OperatorLimit.OTHERINBILLL_VCHTYPE_VCHPASS);
+				return GetValue(OperatorLimit.LIMIT_OTHERINBILLL_VCHTYPE_VCHPASS);
 			}
 		}
 
@@ -682,7 +682,7 @@ namespace SelneFen
 		{
 			get
 			{
-				return GetValue(OperatorLimit.OTHERINBILLL_VCHTYPE_LOAD);
+				return GetValue(OperatorLimit.LIMIT_OTHERINBILLL_VCHTYPE_LOAD);
 			}
 		}
 
@@ -690,7 +690,7 @@ namespace SelneFen
 		{
 			get
 			{
-				return GetValue(OperatorLimit.OTHERINBILLL_VCHTYPE_PRINT);
+				return GetValue(OperatorLimit.LIMIT_OTHERINBILLL_VCHTYPE_PRINT);
 			}
 		}
 
@@ -702,7 +702,7 @@ namespace SelneFen
 		{
 			get
 			{
-				return GetValue(OperatorLimit.OTHEROUTBILL_VCHTYPE);
+				return GetValue(OperatorLimit.LIMIT_OTHEROUTBILL_VCHTYPE);
 			}
 		}
 
@@ -710,7 +710,7 @@ namespace SelneFen
 		{
 			get
 			{
-				return GetValue(OperatorLimit.OTHEROUTBILL_VCHTYPE_VCHPASS);
+				return GetValue(OperatorLimit.LIMIT_OTHEROUTBILL_VCHTYPE_VCHPASS);
 			}
 		}
 
@@ -718,7 +718,7 @@ namespace SelneFen
 		{
 			get
 			{
-				return GetValue(OperatorLimit.OTHEROUTBILL_VCHTYPE_LOAD);
+				return GetValue(OperatorLimit.LIMIT_OTHEROUTBILL_VCHTYPE_LOAD);
 			}
 		}
 
@@ -726,7 +726,7 @@ namespace SelneFen
 		{
 			get
 			{
-				return GetValue(OperatorLimit.OTHEROUTBILL_VCHTYPE_PRINT);
+				return GetValue(OperatorLimit.LIMIT_OTHEROUTBILL_VCHTYPE_PRINT);
 			}
 		}
 
@@ -739,7 +739,7 @@ namespace SelneFen
 		{
 			get
 			{
-				return GetValue(OperatorLimit.OTHERINBILLL_VCHTYPE_QUERY);
+				return GetValue(OperatorLimit.LIMIT_OTHERINBILLL_VCHTYPE_QUERY);
 			}
 		}
 
@@ -747,7 +747,7 @@ namespace SelneFen
 		{
 			get
 			{
-				return GetValue(OperatorLimit.OTHEROUTBILLL_VCHTYPE_QUERY);
+				return GetValue(OperatorLimit.LIMIT_OTHEROUTBILLL_VCHTYPE_QUERY);
 			}
 		}
 
@@ -755,7 +755,7 @@ namespace SelneFen
 		{
 			get
 			{
-				return GetValue(OperatorLimit.OTHERINOUTBILLL_VCHTYPE_QUERY);
+				return GetValue(OperatorLimit.LIMIT_OTHERINOUTBILLL_VCHTYPE_QUERY);
 			}
 		}
 
@@ -763,7 +763,7 @@ namespace SelneFen
 		{
 			get
 			{
-				return GetValue(OperatorLimit.OTHERINBILLL_VCHTYPE_QUERY_PRINT);
+				return GetValue(OperatorLimit.LIMIT_OTHERINBILLL_VCHTYPE_QUERY_PRINT);
 			}
 		}
 
@@ -771,7 +771,7 @@ namespace SelneFen
 		{
 			get
 			{
-				return GetValue(OperatorLimit.OTHEROUTBILLL_VCHTYPE_QUERY_PRINT);
+				return GetValue(OperatorLimit.LIMIT_OTHEROUTBILLL_VCHTYPE_QUERY_PRINT);
 			}
 		}
 
@@ -779,7 +779,7 @@ namespace SelneFen
 		{
 			get
 			{
-				return GetValue(OperatorLimit.OTHERINOUTBILLL_VCHTYPE_QUERY_PRINT);
+				return GetValue(OperatorLimit.LIMIT_OTHERINOUTBILLL_VCHTYPE_QUERY_PRINT);
 			}
 		}
 
@@ -791,7 +791,7 @@ namespace SelneFen
 		{
 			get
 			{
-				return GetValue(OperatorLimit.PTYPE_SALE_SUM_QUERY);
+				return GetValue(OperatorLimit.LIMIT_PTYPE_SALE_SUM_QUERY);
 			}
 		}
 
@@ -799,7 +799,7 @@ namespace SelneFen
 		{
 			get
 			{
-				return GetValue(OperatorLimit.PTYPE_SALE_SUM_QUERY_PRINT);
+				return GetValue(OperatorLimit.LIMIT_PTYPE_SALE_SUM_QUERY_PRINT);
 			}
 		}
 
@@ -807,7 +807,7 @@ namespace SelneFen
 		{
 			get
 			{
-				return GetValue(OperatorLimit.BTYPE_SALE_SUM_QUERY);
+				return GetValue(OperatorLimit.LIMIT_BTYPE_SALE_SUM_QUERY);
 			}
 		}
 
@@ -815,7 +815,7 @@ namespace SelneFen
 		{
 			get
 			{
-				return GetValue(OperatorLimit.BTYPE_SALE_SUM_QUERY_PRINT);
+				return GetValue(OperatorLimit.LIMIT_BTYPE_SALE_SUM_QUERY_PRINT);
 			}
 		}
 
@@ -823,7 +823,7 @@ namespace SelneFen
 		{
 			get
 			{
-				return GetValue(OperatorLimit.SALEPREFER_STAT_QUERY);
+				return GetValue(OperatorLimit.LIMIT_SALEPREFER_STAT_QUERY);
 			}
 		}
 
@@ -835,7 +835,7 @@ namespace SelneFen
 		{
 			get
 			{
-				return GetValue(OperatorLimit.ESALEPREFER_STAT_QUERY_PRINT);
+				return GetValue(OperatorLimit.LIMIT_ESALEPREFER_STAT_QUERY_PRINT);
 			}
 		}
 
@@ -843,7 +843,7 @@ namespace SelneFen
 		{
 			get
 			{
-				return GetValue(OperatorLimit.STOCKAGE_ANALYSE_QUERY);
+				return GetValue(OperatorLimit.LIMIT_STOCKAGE_ANALYSE_QUERY);
 			}
 		}
 
@@ -851,7 +851,7 @@ namespace SelneFen
 		{
 			get
 			{
-				return GetValue(OperatorLimit.STOCKAGE_ANALYSE_QUERY_PRINT);
+				return GetValue(OperatorLimit.LIMIT_STOCKAGE_ANALYSE_QUERY_PRINT);
 			}
 		}
 
@@ -863,7 +863,7 @@ namespace SelneFen
 		{
 			get
 			{
-				return GetValue(OperatorLimit.STOCKAGE_ANALYSE_DATARANGE_QUERY);
+				return GetValue(OperatorLimit.LIMIT_STOCKAGE_ANALYSE_DATARANGE_QUERY);
 			}
 		}
 
@@ -871,7 +871,7 @@ namespace SelneFen
 		{
 			get
 			{
-				return GetValue(OperatorLimit.STOCKAGE_ANALYSE_DATARANGE_QUERY_PRINT);
+				return GetValue(OperatorLimit.LIMIT_STOCKAGE_ANALYSE_DATARANGE_QUERY_PRINT);
 			}
 		}
 
@@ -879,7 +879,7 @@ namespace SelneFen
 		{
 			get
 			{
-				return GetValue(OperatorLimit.SALE_GETMONEY_CONDITION_QUERY);
+				return GetValue(OperatorLimit.LIMIT_SALE_GETMONEY_CONDITION_QUERY);
 			}
 		}
 
@@ -887,7 +887,7 @@ namespace SelneFen
 		{
 			get
 			{
-				return GetValue(OperatorLimit.SALE_GETMONEY_CONDITION_QUERY_PRINT);
+				return GetValue(OperatorLimit.LIMIT_SALE_GETMONEY_CONDITION_QUERY_PRINT);
 			}
 		}
 
@@ -895,7 +895,7 @@ namespace SelneFen
 		{
 			get
 			{
-				return GetValue(OperatorLimit.SALE_PLAN_QUERY);
+				return GetValue(OperatorLimit.LIMIT_SALE_PLAN_QUERY);
 			}
 		}
 
@@ -903,7 +903,7 @@ namespace SelneFen
 		{
 			get
 			{
-				return GetValue(OperatorLimit.SALE_PLAN_QUERY_PRINT);
+				return GetValue(OperatorLimit.LIMIT_SALE_PLAN_QUERY_PRINT);
 			}
 		}
 
@@ -911,7 +911,7 @@ namespace SelneFen
 		{
 			get
 			{
-				return GetValue(OperatorLimit.SALE_PLAN_EXEC_QUERY);
+				return GetValue(OperatorLimit.LIMIT_SALE_PLAN_EXEC_QUERY);
 			}
 		}
 
@@ -919,7 +919,7 @@ namespace SelneFen
 		{
 			get
 			{
-				return GetValue(OperatorLimit.SALE_PLAN_EXEC_QUERY_PRINT);
+				return GetValue(OperatorLimit.LIMIT_SALE_PLAN_EXEC_QUERY_PRINT);
 			}
 		}
 
@@ -927,7 +927,7 @@ namespace SelneFen
 		{
 			get
 			{
-				return GetValue(OperatorLimit.SALE_PLAN_DATERANGE_QUERY);
+				return GetValue(OperatorLimit.LIMIT_SALE_PLAN_DATERANGE_QUERY);
 			}
 		}
 
@@ -935,7 +935,7 @@ namespace SelneFen
 		{
 			get
 			{
-				return GetValue(OperatorLimit.SALE_PLAN_DATERANGE_QUERY_PRINT);
+				return GetValue(OperatorLimit.LIMIT_SALE_PLAN_DATERANGE_QUERY_PRINT);
 			}
 		}
 
@@ -943,7 +943,7 @@ namespace SelneFen
 		{
 			get
 			{
-				return GetValue(OperatorLimit.STYPE_SALE_INFO_QUERY);
+				return GetValue(OperatorLimit.LIMIT_STYPE_SALE_INFO_QUERY);
 			}
 		}
 
@@ -951,7 +951,7 @@ namespace SelneFen
 		{
 			get
 			{
-				return GetValue(OperatorLimit.STYPE_SALE_INFO_QUERY_PRINT);
+				return GetValue(OperatorLimit.LIMIT_STYPE_SALE_INFO_QUERY_PRINT);
 			}
 		}
 
@@ -959,7 +959,7 @@ namespace SelneFen
 		{
 			get
 			{
-				return GetValue(OperatorLimit.DTYPE_SALE_INFO_QUERY);
+				return GetValue(OperatorLimit.LIMIT_DTYPE_SALE_INFO_QUERY);
 			}
 		}
 
@@ -967,7 +967,7 @@ namespace SelneFen
 		{
 			get
 			{
-				return GetValue(OperatorLimit.DTYPE_SALE_INFO_QUERY_PRINT);
+				return GetValue(OperatorLimit.LIMIT_DTYPE_SALE_INFO_QUERY_PRINT);
 			}
 		}
 
@@ -975,7 +975,7 @@ namespace SelneFen
 		{
 			get
 			{
-				return GetValue(OperatorLimit.ETYPE_SALE_INFO_QUERY);
+				return GetValue(OperatorLimit.LIMIT_ETYPE_SALE_INFO_QUERY);
 			}
 		}
 
@@ -983,7 +983,7 @@ namespace SelneFen
 		{
 			get
 			{
-				return GetValue(OperatorLimit.ETYPE_SALE_INFO_QUERY_PRINT);
+				return GetValue(OperatorLimit.LIMIT_ETYPE_SALE_INFO_QUERY_PRINT);
 			}
 		}
 
@@ -995,7 +995,7 @@ namespace SelneFen
 		{
 			get
 			{
-				return GetValue(OperatorLimit.INCOME_SEARCH_EXPORT);
+				return GetValue(OperatorLimit.LIMIT_INCOME_SEARCH_EXPORT);
 			}
 		}
 
@@ -1003,7 +1003,7 @@ namespace SelneFen
 		{
 			get
 			{
-				return GetValue(OperatorLimit.INCOME_EMPLOYEE_SEARCH_EXPORT);
+				return GetValue(OperatorLimit.LIMIT_INCOME_EMPLOYEE_SEARCH_EXPORT);
 			}
 		}
 
@@ -1011,7 +1011,7 @@ namespace SelneFen
 		{
 			get
 			{
-				return GetValue(OperatorLimit.EXPENSE_SEARCH_EXPORT);
+				return GetValue(OperatorLimit.LIMIT_EXPENSE_SEARCH_EXPORT);
 			}
 		}
 
@@ -1019,7 +1019,7 @@ namespace SelneFen
 		{
 			get
 			{
-				return GetValue(OperatorLimit.EXPENSE_EMPLOYEE_SEARCH_EXPORT);
+				return GetValue(OperatorLimit.LIMIT_EXPENSE_EMPLOYEE_SEARCH_EXPORT);
 			}
 		}
 
@@ -1027,7 +1027,7 @@ namespace SelneFen
 		{
 			get
 			{
-				return GetValue(OperatorLimit.BTYPE_DWFYBB_EXPORT);
+				return GetValue(OperatorLimit.LIMIT_BTYPE_DWFYBB_EXPORT);
 			}
 		}
 
@@ -1035,7 +1035,7 @@ namespace SelneFen
 		{
 			get
 			{
-				return GetValue(OperatorLimit.EXPENSE_ALLOCATE_SEARCH_EXPORT);
+				return GetValue(OperatorLimit.LIMIT_EXPENSE_ALLOCATE_SEARCH_EXPORT);
 			}
 		}
 
@@ -1043,7 +1043,7 @@ namespace SelneFen
 		{
 			get
 			{
-				return GetValue(OperatorLimit.CASH_BANK_SEARCH_EXPORT);
+				return GetValue(OperatorLimit.LIMIT_CASH_BANK_SEARCH_EXPORT);
 			}
 		}
 
@@ -1051,7 +1051,7 @@ namespace SelneFen
 		{
 			get
 			{
-				return GetValue(OperatorLimit.PROFIT_SEARCH_EXPORT);
+				return GetValue(OperatorLimit.LIMIT_PROFIT_SEARCH_EXPORT);
 			}
 		}
 
@@ -1059,7 +1059,7 @@ namespace SelneFen
 		{
 			get
 			{
-				return GetValue(OperatorLimit.ASSET_SEARCH_EXPORT);
+				return GetValue(OperatorLimit.LIMIT_ASSET_SEARCH_EXPORT);
 			}
 		}
 
@@ -1067,7 +1067,7 @@ namespace SelneFen
 		{
 			get
 			{
-				return GetValue(OperatorLimit.EMPINC_QUERY_EXPORT);
+				return GetValue(OperatorLimit.LIMIT_EMPINC_QUERY_EXPORT);
 			}
 		}
 
@@ -1075,7 +1075,7 @@ namespace SelneFen
 		{
 			get
 			{
-				return GetValue(OperatorLimit.AREA_EXPENSE_QUERY_EXPORT);
+				return GetValue(OperatorLimit.LIMIT_AREA_EXPENSE_QUERY_EXPORT);
 			}
 		}
 
@@ -1088,7 +1088,7 @@ namespace SelneFen
 		{
 			get
 			{
-				return GetValue(OperatorLimit.BTYPE_ANALYSE_QUERY_EXPORT);
+				return GetValue(OperatorLimit.LIMIT_BTYPE_ANALYSE_QUERY_EXPORT);
 			}
 		}
 
@@ -1096,7 +1096,7 @@ namespace SelneFen
 		{
 			get
 			{
-				return GetValue(OperatorLimit.DEPARTMENT_SALE_DIST_EXPORT);
+				return GetValue(OperatorLimit.LIMIT_DEPARTMENT_SALE_DIST_EXPORT);
 			}
 		}
 
@@ -1104,7 +1104,7 @@ namespace SelneFen
 		{
 			get
 			{
-				return GetValue(OperatorLimit.DEP_SALE_SORT_EXPORT);
+				return GetValue(OperatorLimit.LIMIT_DEP_SALE_SORT_EXPORT);
 			}
 		}
 
@@ -1112,7 +1112,7 @@ namespace SelneFen
 		{
 			get
 			{
-				return GetValue(OperatorLimit.DEPARTMENT_BUYQUERY_EXPORT);
+				return GetValue(OperatorLimit.LIMIT_DEPARTMENT_BUYQUERY_EXPORT);
 			}
 		}
 
@@ -1120,7 +1120,7 @@ namespace SelneFen
 		{
 			get
 			{
-				return GetValue(OperatorLimit.INCOME_DEPARTMENT_SEARCH_EXPORT);
+				return GetValue(OperatorLimit.LIMIT_INCOME_DEPARTMENT_SEARCH_EXPORT);
 			}
 		}
 
@@ -1128,7 +1128,7 @@ namespace SelneFen
 		{
 			get
 			{
-				return GetValue(OperatorLimit.DEPARTMENT_EXPENSE_QUERY_EXPORT);
+				return GetValue(OperatorLimit.LIMIT_DEPARTMENT_EXPENSE_QUERY_EXPORT);
 			}
 		}
 
@@ -1136,7 +1136,7 @@ namespace SelneFen
 		{
 			get
 			{
-				return GetValue(OperatorLimit.DEPARTMENT_SYBQUERY_EXPORT);
+				return GetValue(OperatorLimit.LIMIT_DEPARTMENT_SYBQUERY_EXPORT);
 			}
 		}
 
@@ -1144,7 +1144,7 @@ namespace SelneFen
 		{
 			get
 			{
-				return GetValue(OperatorLimit.VIP_JFCL_BILL_EXPORT);
+				return GetValue(OperatorLimit.LIMIT_VIP_JFCL_BILL_EXPORT);
 			}
 		}
 
@@ -1152,7 +1152,7 @@ namespace SelneFen
 		{
 			get
 			{
-				return GetValue(OperatorLimit.VIP_XFTZ_BILL_EXPORT);
+				return GetValue(OperatorLimit.LIMIT_VIP_XFTZ_BILL_EXPORT);
 			}
 		}
 
@@ -1160,7 +1160,7 @@ namespace SelneFen
 		{
 			get
 			{
-				return GetValue(OperatorLimit.QP_VIPCZ_BILL_EXPORT);
+				return GetValue(OperatorLimit.LIMIT_QP_VIPCZ_BILL_EXPORT);
 			}
 		}
 
@@ -1168,7 +1168,7 @@ namespace SelneFen
 		{
 			get
 			{
-				return GetValue(OperatorLimit.QP_CENTCHANGE_BILL_EXPORT);
+				return GetValue(OperatorLimit.LIMIT_QP_CENTCHANGE_BILL_EXPORT);
 			}
 		}
 
@@ -1176,7 +1176,7 @@ namespace SelneFen
 		{
 			get
 			{
-				return GetValue(OperatorLimit.VIPGOODSSIGN_MANAGE_EXPORT);
+				return GetValue(OperatorLimit.LIMIT_VIPGOODSSIGN_MANAGE_EXPORT);
 			}
 		}
 
@@ -1184,7 +1184,7 @@ namespace SelneFen
 		{
 			get
 			{
-				return GetValue(OperatorLimit.VIPJFSET_MANAGE_EXPORT);
+				return GetValue(OperatorLimit.LIMIT_VIPJFSET_MANAGE_EXPORT);
 			}
 		}
 
@@ -1192,7 +1192,7 @@ namespace SelneFen
 		{
 			get
 			{
-				return GetValue(OperatorLimit.VIPCARD_TYPE_MANAGE_EXPORT);
+				return GetValue(OperatorLimit.LIMIT_VIPCARD_TYPE_MANAGE_EXPORT);
 			}
 		}
 
@@ -1200,7 +1200,7 @@ namespace SelneFen
 		{
 			get
 			{
-				return GetValue(OperatorLimit.QP_VIPCARDSET_EXPORT);
+				return GetValue(OperatorLimit.LIMIT_QP_VIPCARDSET_EXPORT);
 			}
 		}
 
@@ -1208,7 +1208,7 @@ namespace SelneFen
 		{
 			get
 			{
-				return GetValue(OperatorLimit.VIPCARD_CONSUME_MANAGE_EXPORT);
+				return GetValue(OperatorLimit.LIMIT_VIPCARD_CONSUME_MANAGE_EXPORT);
 			}
 		}
 
@@ -1216,7 +1216,7 @@ namespace SelneFen
 		{
 			get
 			{
-				return GetValue(OperatorLimit.VIP_QUERYCZ_EXPORT);
+				return GetValue(OperatorLimit.LIMIT_VIP_QUERYCZ_EXPORT);
 			}
 		}
 
@@ -1224,7 +1224,7 @@ namespace SelneFen
 		{
 			get
 			{
-				return GetValue(OperatorLimit.QP_VIPTYPESET_EXPORT);
+				return GetValue(OperatorLimit.LIMIT_QP_VIPTYPESET_EXPORT);
 			}
 		}
 
@@ -1232,7 +1232,7 @@ namespace SelneFen
 		{
 			get
 			{
-				return GetValue(OperatorLimit.QP_NVIP_VIPDETAILQUERY_EXPORT);
+				return GetValue(OperatorLimit.LIMIT_QP_NVIP_VIPDETAILQUERY_EXPORT);
 			}
 		}
 
@@ -1240,7 +1240,7 @@ namespace SelneFen
 		{
 			get
 			{
-				return GetValue(OperatorLimit.QP_VIPCZ_SEARCH_EXPORT);
+				return GetValue(OperatorLimit.LIMIT_QP_VIPCZ_SEARCH_EXPORT);
 			}
 		}
 
@@ -1248,7 +1248,7 @@ namespace SelneFen
 		{
 			get
 			{
-				return GetValue(OperatorLimit.QP_JFDHCX_EXPORT);
+				return GetValue(OperatorLimit.LIMIT_QP_JFDHCX_EXPORT);
 			}
 		}
 
@@ -1256,7 +1256,7 @@ namespace SelneFen
 		{
 			get
 			{
-				return GetValue(OperatorLimit.QP_NIVP_REACHDAYALERT_EXPORT);
+				return GetValue(OperatorLimit.LIMIT_QP_NIVP_REACHDAYALERT_EXPORT);
 			}
 		}
 
@@ -1264,7 +1264,7 @@ namespace SelneFen
 		{
 			get
 			{
-				return GetValue(OperatorLimit.QP_NIVP_EVENTALERT_EXPORT);
+				return GetValue(OperatorLimit.LIMIT_QP_NIVP_EVENTALERT_EXPORT);
 			}
 		}
 
@@ -1272,7 +1272,7 @@ namespace SelneFen
 		{
 			get
 			{
-				return GetValue(OperatorLimit.QP_NIVP_BIRTHDAYALERT_EXPORT);
+				return GetValue(OperatorLimit.LIMIT_QP_NIVP_BIRTHDAYALERT_EXPORT);
 			}
 		}
 
@@ -1280,7 +1280,7 @@ namespace SelneFen
 		{
 			get
 			{
-				return GetValue(OperatorLimit.QP_NIVP_DISAPPEAR_EXPORT);
+				return GetValue(OperatorLimit.LIMIT_QP_NIVP_DISAPPEAR_EXPORT);
 			}
 		}
 
@@ -1288,7 +1288,7 @@ namespace SelneFen
 		{
 			get
 			{
-				return GetValue(OperatorLimit.QP_NIVP_SUM_EXPORT);
+				return GetValue(OperatorLimit.LIMIT_QP_NIVP_SUM_EXPORT);
 			}
 		}
 
@@ -1300,7 +1300,7 @@ namespace SelneFen
 		{
 			get
 			{
-				return GetValue(OperatorLimit.WX_ENGAGE_BILL_EXPORT);
+				return GetValue(OperatorLimit.LIMIT_WX_ENGAGE_BILL_EXPORT);
 			}
 		}
 
@@ -1308,7 +1308,7 @@ namespace SelneFen
 		{
 			get
 			{
-				return GetValue(OperatorLimit.WX_SELF_BILL_EXPORT);
+				return GetValue(OperatorLimit.LIMIT_WX_SELF_BILL_EXPORT);
 			}
 		}
 
@@ -1316,7 +1316,7 @@ namespace SelneFen
 		{
 			get
 			{
-				return GetValue(OperatorLimit.WX_GETBACK_BILL_EXPORT);
+				return GetValue(OperatorLimit.LIMIT_WX_GETBACK_BILL_EXPORT);
 			}
 		}
 
@@ -1324,7 +1324,7 @@ namespace SelneFen
 		{
 			get
 			{
-				return GetValue(OperatorLimit.WX_REPLACE_BILL_EXPORT);
+				return GetValue(OperatorLimit.LIMIT_WX_REPLACE_BILL_EXPORT);
 			}
 		}
 
@@ -1332,7 +1332,7 @@ namespace SelneFen
 		{
 			get
 			{
-				return GetValue(OperatorLimit.WX_SEND_BILL_EXPORT);
+				return GetValue(OperatorLimit.LIMIT_WX_SEND_BILL_EXPORT);
 			}
 		}
 
@@ -1340,7 +1340,7 @@ namespace SelneFen
 		{
 			get
 			{
-				return GetValue(OperatorLimit.WX_SENDBACK_BILL_EXPORT);
+				return GetValue(OperatorLimit.LIMIT_WX_SENDBACK_BILL_EXPORT);
 			}
 		}
 
@@ -1348,7 +1348,7 @@ namespace SelneFen
 		{
 			get
 			{
-				return GetValue(OperatorLimit.WX_CALL_BILL_EXPORT);
+				return GetValue(OperatorLimit.LIMIT_WX_CALL_BILL_EXPORT);
 			}
 		}
 
@@ -1356,7 +1356,7 @@ namespace SelneFen
 		{
 			get
 			{
-				return GetValue(OperatorLimit.WX_GOTO_BILL_EXPORT);
+				return GetValue(OperatorLimit.LIMIT_WX_GOTO_BILL_EXPORT);
 			}
 		}
 
@@ -1364,7 +1364,7 @@ namespace SelneFen
 		{
 			get
 			{
-				return GetValue(OperatorLimit.WX_IN_BILL_EXPORT);
+				return GetValue(OperatorLimit.LIMIT_WX_IN_BILL_EXPORT);
 			}
 		}
 
@@ -1372,7 +1372,7 @@ namespace SelneFen
 		{
 			get
 			{
-				return GetValue(OperatorLimit.WX_OUT_BILL_EXPORT);
+				return GetValue(OperatorLimit.LIMIT_WX_OUT_BILL_EXPORT);
 			}
 		}
 
@@ -1380,7 +1380,7 @@ namespace SelneFen
 		{
 			get
 			{
-				return GetValue(OperatorLimit.WX_MOVE_BILL_EXPORT);
+				return GetValue(OperatorLimit.LIMIT_WX_MOVE_BILL_EXPORT);
 			}
 		}
 
@@ -1388,7 +1388,7 @@ namespace SelneFen
 		{
 			get
 			{
-				return GetValue(OperatorLimit.WX_HUIFANG_BILL_EXPORT);
+				return GetValue(OperatorLimit.LIMIT_WX_HUIFANG_BILL_EXPORT);
 			}
 		}
 
@@ -1396,7 +1396,7 @@ namespace SelneFen
 		{
 			get
 			{
-				return GetValue(OperatorLimit.WX_GOOSSTOCKS_QUERY_EXPORT);
+				return GetValue(OperatorLimit.LIMIT_WX_GOOSSTOCKS_QUERY_EXPORT);
 			}
 		}
 
@@ -1404,7 +1404,7 @@ namespace SelneFen
 		{
 			get
 			{
-				return GetValue(OperatorLimit.WX_DISTRIBUTING_QUERY_EXPORT);
+				return GetValue(OperatorLimit.LIMIT_WX_DISTRIBUTING_QUERY_EXPORT);
 			}
 		}
 
@@ -1412,7 +1412,7 @@ namespace SelneFen
 		{
 			get
 			{
-				return GetValue(OperatorLimit.WX_JXC_QUERY_EXPORT);
+				return GetValue(OperatorLimit.LIMIT_WX_JXC_QUERY_EXPORT);
 			}
 		}
 
@@ -1420,7 +1420,7 @@ namespace SelneFen
 		{
 			get
 			{
-				return GetValue(OperatorLimit.WX_ENGAGE_QUERY_EXPORT);
+				return GetValue(OperatorLimit.LIMIT_WX_ENGAGE_QUERY_EXPORT);
 			}
 		}
 
@@ -1428,7 +1428,7 @@ namespace SelneFen
 		{
 			get
 			{
-				return GetValue(OperatorLimit.WX_SEND_QUERY_EXPORT);
+				return GetValue(OperatorLimit.LIMIT_WX_SEND_QUERY_EXPORT);
 			}
 		}
 
@@ -1436,7 +1436,7 @@ namespace SelneFen
 		{
 			get
 			{
-				return GetValue(OperatorLimit.WX_ACCOUNT_QUERY_EXPORT);
+				return GetValue(OperatorLimit.LIMIT_WX_ACCOUNT_QUERY_EXPORT);
 			}
 		}
 
@@ -1444,7 +1444,7 @@ namespace SelneFen
 		{
 			get
 			{
-				return GetValue(OperatorLimit.WX_SEND_ACCOUNT_QUERY_EXPORT);
+				return GetValue(OperatorLimit.LIMIT_WX_SEND_ACCOUNT_QUERY_EXPORT);
 			}
 		}
 
@@ -1452,7 +1452,7 @@ namespace SelneFen
 		{
 			get
 			{
-				return GetValue(OperatorLimit.WX_BX_QUERY_EXPORT);
+				return GetValue(OperatorLimit.LIMIT_WX_BX_QUERY_EXPORT);
 			}
 		}
 	}

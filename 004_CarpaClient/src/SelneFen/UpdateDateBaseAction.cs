@@ -97,7 +97,7 @@ namespace SelneFen
                     // and client version are all equal; any mismatch reports failure.
                     if (version != newversion || version != oldversion || newversion != oldversion)
                     {
-                        SelneFen.GraspMessageBox.Show("升级数据库失败！", 1, () => 
+                        CarpaClient.GraspMessageBox.Show("升级数据库失败！", 1, () => 
                         {
                             // IsUpdate records the outcome for the caller, and DoOk closes the
                             // dialog in both the success and failure branches.
@@ -110,7 +110,7 @@ namespace SelneFen
                     // The company record is updated with the confirmed version only after the
                     // three versions have been checked.
                     this.Service.UpdateGraspCwzt(db, version,tradeName);
-                        SelneFen.GraspMessageBox.Show("升级成功！", 2,()=>
+                        CarpaClient.GraspMessageBox.Show("升级成功！", 2,()=>
                         {
                             this.IsUpdate = true;
                             this.Form.DoOk();

@@ -8,6 +8,7 @@ using Galbenia.Windows.Common;
 using Carpa.Collections;
 using CarpaClient.Plug;
 using SelneFen.Service;
+using MessageBox = Galbenia.Windows.Common.MessageBox;
 
 namespace CarpaClient.Service
 {

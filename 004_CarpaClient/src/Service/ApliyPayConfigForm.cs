@@ -1,3 +1,4 @@
+using SelneFen.Service;
 using System.Windows;
 using Carpa;
 using Galbenia.Windows.Controls;

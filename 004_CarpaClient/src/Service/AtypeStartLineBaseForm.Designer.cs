@@ -1,3 +1,4 @@
+using SelneFen.Service;
 namespace CarpaClient.Service
 {
 

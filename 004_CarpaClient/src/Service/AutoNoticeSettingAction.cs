@@ -1,3 +1,4 @@
+using Galbenia.Windows.Common;
 namespace CarpaClient.Service
 {
     using Carpa.Collections;

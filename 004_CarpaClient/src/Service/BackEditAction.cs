@@ -15,6 +15,7 @@ using Galbenia.Windows.Controls;
 using CarpaServer.Service;
 using CarpaServer.Service.Proxy;
 using CarpaClient.Selector;
+using MessageBox = Galbenia.Windows.Common.MessageBox;
 
 
 namespace CarpaClient.Service

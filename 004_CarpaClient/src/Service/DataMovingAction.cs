@@ -17,6 +17,7 @@ using CarpaServer.Proxy;
 using Galbenia.Windows.Gaml;
 using Button = Galbenia.Windows.Controls.Button;
 using MessageBox = Galbenia.Windows.Common.MessageBox;
+using DataGrid = Galbenia.Windows.Controls.DataGrid;
 
 
 namespace CarpaClient.Service

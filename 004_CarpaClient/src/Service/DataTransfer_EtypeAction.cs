@@ -13,6 +13,7 @@ using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
 using CarpaClient.Base;
 using MessageBox = Galbenia.Windows.Common.MessageBox;
+using DataGrid = Galbenia.Windows.Controls.DataGrid;
 
 namespace CarpaClient.Service
 {

@@ -14,6 +14,7 @@ using Galbenia.Windows.Gaml;
 using CarpaClient.Base;
 using CarpaClient.Plug;
 using CarpaServer.Service.Proxy;
+using DataGrid = Galbenia.Windows.Controls.DataGrid;
 
 namespace CarpaClient.Service {
     /// <summary>

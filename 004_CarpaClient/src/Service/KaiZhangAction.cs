@@ -10,6 +10,7 @@ using Carpa.Collections;
 using Carpa.Net;
 using System.Collections.Generic;
 using CarpaServer.Service.Proxy;
+using MessageBox = Galbenia.Windows.Common.MessageBox;
 
 //【建账】页面
 

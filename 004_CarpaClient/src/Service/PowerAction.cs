@@ -13,6 +13,7 @@ using Galbenia.Windows;
 using System.Collections;
 using CarpaServer.Service.Proxy; 
 using MessageBox = Galbenia.Windows.Common.MessageBox;
+using TreeView = Galbenia.Windows.Controls.TreeView;
 namespace CarpaClient.Service
 {
 	public class PowerAction : PageAction<PowerForm, PowerServiceProxy>

@@ -9,6 +9,7 @@ using Galbenia.Windows.Gaml;
 using CarpaClient.Common;
 using CarpaClient.Utils;
 using CarpaClient.Service;
+using DataGridLength = System.Windows.Controls.DataGridLength;
 
 namespace CarpaClient.Service
 {

@@ -15,6 +15,7 @@ using Carpa.Net;
 using System.ComponentModel;
 using CarpaClient.Plug;
 using CarpaClient.Base;
+using MessageBox = Galbenia.Windows.Common.MessageBox;
 
 namespace CarpaClient.Service
 {

@@ -12,6 +12,7 @@ using Carpa.Collections;
 using Carpa.Net;
 using DataGridRowEventArgs = Galbenia.Windows.Controls.DataGridRowEventArgsBase;
 using CarpaClient.Utils;
+using DataGridLength = System.Windows.Controls.DataGridLength;
 
 namespace CarpaClient.Service
 {

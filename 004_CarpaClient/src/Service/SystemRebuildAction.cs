@@ -1,3 +1,4 @@
+using Carpa.Collections;
 using System;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Common;

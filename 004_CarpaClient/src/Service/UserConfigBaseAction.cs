@@ -1,3 +1,4 @@
+using SelneFen.Service;
 using System;
 using System.Windows.Controls;
 using Carpa.Collections;

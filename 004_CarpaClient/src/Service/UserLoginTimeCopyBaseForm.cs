@@ -1,3 +1,4 @@
+using SelneFen.Service;
 using Galbenia.Windows.Controls;
 
 namespace CarpaClient.Service

@@ -1,3 +1,4 @@
+using Carpa.Collections;
 using System;
 using CarpaClient.Common;
 using Galbenia.Windows.Controls;

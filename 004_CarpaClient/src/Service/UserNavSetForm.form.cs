@@ -8,6 +8,7 @@ using Galbenia.Windows.Controls;
 using CarpaServer.Proxy;
 using CheckBox = Galbenia.Windows.Controls.CheckBox;
 using RadioButton = Galbenia.Windows.Controls.RadioButton;
+using Button = Galbenia.Windows.Controls.Button;
 
 namespace CarpaClient.Service
 {

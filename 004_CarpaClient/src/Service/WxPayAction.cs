@@ -6,6 +6,7 @@ using Galbenia.Windows.Gaml;
 using Galbenia.Windows.Common;
 using System.Windows;
 using CarpaServer.Service.Proxy;
+using MessageBox = Galbenia.Windows.Common.MessageBox;
 
 namespace CarpaClient.Service
 {

@@ -1,3 +1,4 @@
+using Carpa.Collections;
 #pragma warning disable 1591
 #region 引用
 using System;

@@ -1,3 +1,4 @@
+using Galbenia.Windows.Gaml;
 using SelneFen.Tray;
 using System;
 using System.Windows;

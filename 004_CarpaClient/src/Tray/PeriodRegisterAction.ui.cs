@@ -12,6 +12,7 @@ namespace CarpaClient.Tray
     using CarpaClient.Plug;
     using table = CarpaClient.Tray.PeriodRegisterForm;
     using CarpaServer.Tray.Proxy;
+    using MessageBox = Galbenia.Windows.Common.MessageBox;
     
     
     /// <summary>

@@ -1,3 +1,4 @@
+using CarpaServer.WeiXinPublic.Proxy;
 using System;
 using Carpa.Collections;
 using Carpa.Net;

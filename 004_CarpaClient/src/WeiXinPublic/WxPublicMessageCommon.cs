@@ -1,3 +1,4 @@
+using CarpaServer.WeiXinPublic.Proxy;
 namespace CarpaClient.WeiXinPublic
 {
     using Carpa;

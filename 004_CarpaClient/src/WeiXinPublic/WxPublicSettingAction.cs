@@ -1,3 +1,4 @@
+using CarpaServer.WeiXinPublic.Proxy;
 namespace CarpaClient.WeiXinPublic {
 	using System.Windows;
 	using System.Windows.Controls;

@@ -1,3 +1,4 @@
+using CarpaServer.Wx.Proxy;
 using System;
 using System.Collections.Generic;
 using Galbenia.Windows.Controls;

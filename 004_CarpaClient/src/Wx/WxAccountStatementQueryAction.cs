@@ -1,3 +1,4 @@
+using CarpaServer.Wx.Proxy;
 using System;
 using CarpaClient.Common;
 using Carpa.Collections;

@@ -1,3 +1,5 @@
+using CarpaServer.Other.EShop.Proxy;
+using SelneFen.Other.EShop;
 using System;
 using Carpa;
 using Carpa.Collections;

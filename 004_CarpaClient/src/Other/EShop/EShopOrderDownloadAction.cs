@@ -1,3 +1,4 @@
+using CarpaServer.Other.EShop.Proxy;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
 using Galbenia.Windows.Common;

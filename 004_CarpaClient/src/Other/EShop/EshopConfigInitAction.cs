@@ -1,3 +1,4 @@
+using CarpaServer.Other.EShop.Proxy;
 using System;
 using System.Windows.Controls;
 using CarpaServer;

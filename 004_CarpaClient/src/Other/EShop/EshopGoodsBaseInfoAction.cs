@@ -1,3 +1,4 @@
+using CarpaServer.Other.EShop.Proxy;
 using CarpaServer.ShopExchange.Proxy;
 using System;
 using System.Collections;
@@ -12,6 +13,7 @@ using CarpaClient.Common;
 using CarpaServer.Other.Proxy;
 using Carpa.Net;
 using GraspControls;
+using DataGridLength = System.Windows.Controls.DataGridLength;
 
 namespace CarpaClient.Other.EShop
 {

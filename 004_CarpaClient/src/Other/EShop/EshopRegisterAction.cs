@@ -1,3 +1,5 @@
+using CarpaServer.Other.EShop.Proxy;
+using CarpaClient.Common;
 using CarpaServer.ShopExchange.Proxy;
 using System;
 using Galbenia.Windows;

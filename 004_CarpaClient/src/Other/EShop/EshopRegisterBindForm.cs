@@ -1,3 +1,4 @@
+using SelneFen.Other.EShop;
 using System;
 using System.Windows;
 using System.Windows.Controls;

@@ -1,3 +1,4 @@
+using CarpaServer.Other.EShop.Proxy;
 namespace CarpaClient.Other.EShop
 {
     using Carpa.Collections;

@@ -1,3 +1,4 @@
+using SelneFen.Other.EShop;
 using System;
 using Galbenia.Windows.Controls;
 using GraspControls;

@@ -1,3 +1,4 @@
+using CarpaServer.Other.SelveLio.Proxy;
 namespace CarpaClient.Other.SelveLio
 {
     using Carpa.Collections;

@@ -1,3 +1,4 @@
+using CarpaServer.Other.SelveLio.Proxy;
 using Carpa.Collections;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;

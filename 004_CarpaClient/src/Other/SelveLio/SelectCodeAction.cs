@@ -1,3 +1,4 @@
+using CarpaServer.Other.SelveLio.Proxy;
 using System;
 using System.Collections;
 using Galbenia.Windows.Common;

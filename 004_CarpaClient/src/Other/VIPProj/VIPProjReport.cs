@@ -1,3 +1,4 @@
+using CarpaServer.Other.VIPProj.Proxy;
 namespace CarpaClient.Other.VIPProj
 {
     using System;

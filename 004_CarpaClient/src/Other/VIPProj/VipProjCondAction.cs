@@ -1,3 +1,6 @@
+using CarpaServer.Other.VIPProj.Proxy;
+using CarpaServer.Other.VipCard.Proxy;
+using SelneFen.Other.VipCard;
 using System;
 using System.Collections;
 using System.Collections.Generic;

@@ -1,3 +1,5 @@
+using CarpaServer.Other.VIPProj.Proxy;
+using CarpaClient.Vch;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -13,6 +15,7 @@ using CarpaClient.Common;
 using CarpaServer.Common.Proxy;
 using GraspControls;
 using BillOpenState = CarpaServer.Common.Proxy.BillOpenState;
+using DataGridLength = System.Windows.Controls.DataGridLength;
 
 namespace CarpaClient.Other.VIPProj
 {

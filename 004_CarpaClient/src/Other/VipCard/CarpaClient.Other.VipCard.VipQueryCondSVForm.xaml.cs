@@ -1,3 +1,4 @@
+using SelneFen.Other.VipCard;
 using System;
 using System.Windows;
 using System.Windows.Controls;

@@ -1,3 +1,4 @@
+using CarpaServer.Other.VipCard.Proxy;
 using System;
 using System.Linq;
 using System.Collections;

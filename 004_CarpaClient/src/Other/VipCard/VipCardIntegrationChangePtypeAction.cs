@@ -1,3 +1,6 @@
+using CarpaServer.Other.VipCard.Proxy;
+using CarpaClient.Tc;
+using CarpaClient.Vch;
 using System;
 using System.Collections.Generic;
 using System.Collections;
@@ -23,6 +26,7 @@ namespace CarpaClient.Other.VipCard
     using CarpaClient.Report;
     using GraspControls;
     using GraspControls.Tc;
+    using DataGridLength = System.Windows.Controls.DataGridLength;
 
     /// <summary>
     /// Page logic for redeeming a member card's points for goods. It loads the card, lets staff

@@ -1,3 +1,5 @@
+using CarpaServer.Other.VipCard.Proxy;
+using CarpaClient.Vch;
 using System;
 using System.ComponentModel;
 using System.Collections;

@@ -1,3 +1,4 @@
+using CarpaServer.Other.VipCard.Proxy;
 using CarpaClient.Bill;
 using CarpaClient;
 using CarpaServer.Common.Proxy;

@@ -1,3 +1,5 @@
+using CarpaServer.Other.VipCard.Proxy;
+using SelneFen.Other.VipCard;
 using System;
 using System.Collections;
 using System.Collections.Generic;

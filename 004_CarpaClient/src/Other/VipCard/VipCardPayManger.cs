@@ -1,3 +1,5 @@
+using CarpaServer.Other.VipCard.Proxy;
+using SelneFen.Other.VipCard;
 namespace CarpaClient.Other.VipCard
 {
     using Carpa.Collections;
@@ -14,6 +16,7 @@ namespace CarpaClient.Other.VipCard
     using System.ComponentModel;
     using System.Windows;
     using System.Windows.Controls;
+    using DataGrid = Galbenia.Windows.Controls.DataGrid;
 
     public class VipCardPayManger : ReportPage<VipCardPayMangerServiceProxy>
     {

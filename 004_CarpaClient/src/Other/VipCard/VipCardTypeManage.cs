@@ -13,6 +13,7 @@ using CarpaClientScheme.Report;
 using CarpaServer.Other.Proxy;
 using GraspControls;
 using CarpaClient;
+using Button = Galbenia.Windows.Controls.Button;
 
 namespace CarpaClient.Other.VipCard
 {

@@ -1,3 +1,4 @@
+using CarpaServer.Other.VipCard.Proxy;
 using Galbenia.Windows;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;

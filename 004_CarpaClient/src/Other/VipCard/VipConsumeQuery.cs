@@ -1,3 +1,4 @@
+using CarpaServer.Other.VipCard.Proxy;
 namespace CarpaClient.Other.VipCard
 {
 using System;

@@ -1,3 +1,4 @@
+using CarpaServer.Other.VipCard.Proxy;
 using Carpa;
 using Carpa.Collections;
 using Galbenia.Windows;

@@ -1,3 +1,4 @@
+using CarpaServer.Other.VipCard.Proxy;
 using System;
 using Carpa;
 using Carpa.Collections;

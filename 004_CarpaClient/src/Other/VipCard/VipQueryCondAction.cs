@@ -1,3 +1,5 @@
+using CarpaServer.Other.VipCard.Proxy;
+using SelneFen.Other.VipCard;
 using System;
 using System.Windows;
 using CarpaClient.Common;

@@ -1,3 +1,4 @@
+using CarpaServer.Other.VipCard.Proxy;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -1,3 +1,5 @@
+using CarpaServer.Other.VipGift.Proxy;
+using CarpaClient.Vch;
 namespace CarpaClient.Other.VipGift
 {
     using Carpa.Collections;

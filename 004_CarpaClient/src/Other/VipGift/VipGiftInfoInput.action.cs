@@ -1,3 +1,4 @@
+using CarpaServer.Other.VipGift.Proxy;
 using System;
 using System.Windows;
 

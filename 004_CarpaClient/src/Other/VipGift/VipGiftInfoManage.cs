@@ -1,3 +1,5 @@
+using CarpaServer.Other.VipGift.Proxy;
+using SelneFen.Other.VipGift;
 using System;
 using System.ComponentModel;
 using System.Collections;

@@ -1,3 +1,7 @@
+using CarpaServer.Other.VipCard.Proxy;
+using CarpaServer.Other.VipGift.Proxy;
+using CarpaClient.Vch;
+using SelneFen.Other.VipCard;
 using System;
 using System.Collections;
 using System.Collections.Generic;

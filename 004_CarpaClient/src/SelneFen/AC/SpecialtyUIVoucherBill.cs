@@ -1,3 +1,6 @@
+using CarpaClient;
+using CarpaClient.AC;
+using CarpaClient.Controls;
 using System;
 using System.Windows;
 using System.Windows.Ink;
@@ -15,6 +18,7 @@ using System.Collections;
 using System.Windows.Browser;
 using CarpaServer.Common.Proxy;
 using SelneFen.Common;
+using Label = Galbenia.Windows.Controls.Label;
 
 
 namespace SelneFen.AC

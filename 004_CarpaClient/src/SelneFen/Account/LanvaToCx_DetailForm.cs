@@ -1,3 +1,4 @@
+using CarpaClient.Account;
 using CarpaClient.Controls;
 namespace SelneFen.Account
 {

@@ -1,3 +1,4 @@
+using CarpaClient.Account;
 namespace SelneFen.Account
 {
     using Galbenia;

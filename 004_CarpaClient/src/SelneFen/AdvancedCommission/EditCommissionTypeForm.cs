@@ -1,3 +1,4 @@
+using CarpaClient.AdvancedCommission;
 namespace SelneFen.AdvancedCommission
 {
     using Galbenia;

@@ -1,3 +1,4 @@
+using CarpaClient.Base;
 namespace SelneFen.Base
 {
     using Galbenia;

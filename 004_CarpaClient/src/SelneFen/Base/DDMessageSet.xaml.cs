@@ -1,3 +1,4 @@
+using CarpaClient.Base;
 using System;
 using System.Windows;
 using System.Windows.Controls;

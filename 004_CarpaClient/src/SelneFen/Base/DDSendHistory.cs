@@ -1,3 +1,6 @@
+using CarpaClient;
+using CarpaClient.Base;
+using CarpaClient.Common;
 using System;
 using System.Collections.Generic;
 using Galbenia.Windows.Controls;
@@ -9,6 +12,7 @@ using GraspControls;
 using SelneFen;
 using Carpa.Collections;
 using Galbenia.Windows.Common;
+using DataGridLength = System.Windows.Controls.DataGridLength;
 
 namespace SelneFen.Base
 {
@@ -126,7 +130,7 @@ namespace SelneFen.Base
             var oldPageIndex = MainForm.Grid.Pager.PageIndex;
             MainForm.Grid.Pager.RefreshPage(PageParams, oldPageIndex, () =>
             {
-                SelneFen.Common.ReportCommon.SelectOldIndex(MainForm.Grid, selectRowIndex);
+                CarpaClient.Common.ReportCommon.SelectOldIndex(MainForm.Grid, selectRowIndex);
 
             });
         }
@@ -198,7 +202,7 @@ namespace SelneFen.Base
                                 String M_cNote = data.GetValue<String>("sendmessage", "");
                                 String M_cMemberMobileTel = data.GetValue<String>("sendeusercode", "");
                                 String M_cManager = data.GetValue<String>("flag", "");
-                                SelneFen.SMS.SMSCommon.SendSMS(M_cMemberMobileTel, M_cNote, smsID, M_cManager);
+                                CarpaClient.SMS.SMSCommon.SendSMS(M_cMemberMobileTel, M_cNote, smsID, M_cManager);
                                 
                             }
                             else
@@ -206,7 +210,7 @@ namespace SelneFen.Base
                                 String smsID = data.GetValue<String>("id", "0");
                                 String sContent = data.GetValue<String>("sendmessage", "");
                                 String sReceiver = data.GetValue<String>("sendeusercode", "");
-                                DDCommon.SendMessage(sReceiver, sContent,smsID, SelneFenCommon.UserInfo.DataBase);
+                                DDCommon.SendMessage(sReceiver, sContent,smsID, CarpaClient.UserInfo.DataBase);
                                 
                             }
 
@@ -265,7 +269,7 @@ namespace SelneFen.Base
             // may now point at a different row once the filter changes.
             MainForm.Grid.Pager.RefreshPage(PageParams, oldPageIndex, () =>
             {
-                SelneFen.Common.ReportCommon.SelectOldIndex(MainForm.Grid, selectRowIndex);
+                CarpaClient.Common.ReportCommon.SelectOldIndex(MainForm.Grid, selectRowIndex);
                 // Focus returns to the filter after the rebind so that keyboard filter changes can
                 // continue.
                 this.MainForm.FindControl<DropDownEdit>("Filter").Focus();

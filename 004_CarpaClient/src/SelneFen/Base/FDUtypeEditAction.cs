@@ -1,3 +1,5 @@
+using CarpaClient;
+using CarpaClient.Report;
 namespace SelneFen.Base
 {
     using System;
@@ -257,7 +259,7 @@ namespace SelneFen.Base
             // create.
             if (this.Form.IncreaseNumber.IsChecked == true)
             {
-                SelneFen.Common.ReportCommon.UserCodeAutoUp("fdu",parID, this.Form.UserCode);
+                CarpaClient.Common.ReportCommon.UserCodeAutoUp("fdu",parID, this.Form.UserCode);
             }
             this.Form.FullName.Focus();
         }

@@ -4,6 +4,7 @@ using Galbenia.Windows.Controls;
 using Galbenia.Windows.Common;
 using CarpaServer.Base.Proxy;
 using CarpaClient.Base;
+using MessageBox = Galbenia.Windows.Common.MessageBox;
 
 namespace SelneFen.Base
 {

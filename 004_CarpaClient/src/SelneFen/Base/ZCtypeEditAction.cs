@@ -1,3 +1,7 @@
+using CarpaClient;
+using CarpaClient.Common;
+using CarpaClient.Custom;
+using CarpaClient.Report;
 using System;
 using Carpa.Collections;
 using Galbenia.Windows.Controls;

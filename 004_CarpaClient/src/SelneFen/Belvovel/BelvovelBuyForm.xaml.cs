@@ -1,3 +1,4 @@
+using CarpaClient.Belvovel;
 using System;
 using System.Windows.Controls;
 using SelneFen.Belvovel;

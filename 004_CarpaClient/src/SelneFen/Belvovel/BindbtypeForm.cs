@@ -1,3 +1,4 @@
+using CarpaClient.Belvovel;
 using System;
 namespace SelneFen.Belvovel
 {

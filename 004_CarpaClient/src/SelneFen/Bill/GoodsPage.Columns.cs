@@ -1,3 +1,6 @@
+using CarpaClient;
+using CarpaClient.Other;
+using CarpaClient.Vch;
 using System;
 
 using Galbenia.Windows.Controls;

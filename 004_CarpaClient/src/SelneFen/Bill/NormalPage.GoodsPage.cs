@@ -1,3 +1,6 @@
+using CarpaClient;
+using CarpaClient.Other;
+using CarpaClient.Vch;
 using System;
 using System.Windows;
 using System.Windows.Controls;
@@ -274,17 +277,17 @@ namespace SelneFen.Bill
                 expandparam = expandparam + "," + VchModel.BillDate;
             }
             par["ptypeid"] = rowData.GetValue<string>("ptypeid");
-            par["btypeid"] = SelneFen.FormatData.ObjToString(this.Form.Btype.Value);
+            par["btypeid"] = CarpaClient.FormatData.ObjToString(this.Form.Btype.Value);
             // The row's own warehouse is used only in multi-warehouse mode and only when it is
             // filled in; otherwise the header warehouse is used.
-            par["ktypeid"] = this.CheckMutiKtype() && !CustomString.Empty(rowData.GetValue<string>("ktypeid", string.Empty)) ? rowData.GetValue<string>("ktypeid") : SelneFen.FormatData.ObjToString(this.Form.Ktype.Value);
+            par["ktypeid"] = this.CheckMutiKtype() && !CustomString.Empty(rowData.GetValue<string>("ktypeid", string.Empty)) ? rowData.GetValue<string>("ktypeid") : CarpaClient.FormatData.ObjToString(this.Form.Ktype.Value);
             if (SelneFen.VchTypeHelper.RationVchtype(this.VchModel.VchType))  //调拨
             {
                 par["ndxktypeid"] = this.Form.Ktype.Value;
                 par["ndxktypeid2"] = this.Form.Ktype2.Value;
 
                 if (this.VchModel.VchType == VchType.ItemExchange)
-                    par["ndxktypeid2"] = this.CheckMutiKtype() && !CustomString.Empty(rowData.GetValue<string>("ktypeid", string.Empty)) ? rowData.GetValue<string>("ktypeid") : SelneFen.FormatData.ObjToString(this.Form.Ktype.Value);
+                    par["ndxktypeid2"] = this.CheckMutiKtype() && !CustomString.Empty(rowData.GetValue<string>("ktypeid", string.Empty)) ? rowData.GetValue<string>("ktypeid") : CarpaClient.FormatData.ObjToString(this.Form.Ktype.Value);
 
                 // For transfer and in/out bills the server vchtype is taken from the form's own
                 // VchType field, replacing any value chosen above, so these checks must stay after
@@ -352,7 +355,7 @@ namespace SelneFen.Bill
                     }
                 }
                 // 参与促销
-                if (SelneFen.FormatData.StringToInt32(rowData.GetValue<string>("promovchcode", String.Empty), 0) != 0)
+                if (CarpaClient.FormatData.StringToInt32(rowData.GetValue<string>("promovchcode", String.Empty), 0) != 0)
                 {
                     //新的计算价格就好了
                     rowData[VchColConGetFeild("price")] = result.GetValue<decimal>("traceprice", 0M);
@@ -394,7 +397,7 @@ namespace SelneFen.Bill
                 // when it parses to 0 (or is not a number), the bill's DefDiscount is used,
                 // otherwise defDiscount stays 0. A string with fewer than four fields throws
                 // IndexOutOfRangeException here.
-                if (SelneFen.FormatData.StringToInt32(result["expandvalue"].ToString().Split(',')[3], 0) == 0)
+                if (CarpaClient.FormatData.StringToInt32(result["expandvalue"].ToString().Split(',')[3], 0) == 0)
                 {
                     defDiscount = this.VchModel.DefDiscount;
                 }

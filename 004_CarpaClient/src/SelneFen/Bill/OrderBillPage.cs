@@ -1,3 +1,7 @@
+using CarpaServer.Bill.Proxy;
+using CarpaClient;
+using CarpaClient.Bill;
+using CarpaClient.Vch;
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -378,7 +382,7 @@ namespace SelneFen.Bill
         {
             var olddata = data.GetValue<IHashObject>("olddata");
             data["vchcode"] = VchModel.VchCode;
-            data["date"] = SelneFen.FormatData.DateTimeToDate(Convert.ToDateTime(VchModel.BillDate));
+            data["date"] = CarpaClient.FormatData.DateTimeToDate(Convert.ToDateTime(VchModel.BillDate));
             data["number"] = VchModel.BillNumber; 
             data["vchtype"] = VchModel.VchType;
             data["comment"] = Form.Mtype.Text;
@@ -483,13 +487,13 @@ namespace SelneFen.Bill
             detail["sltypeid"] = data.GetValue<string>("sltypeid", string.Empty);
             detail["ptypeid"] = data.GetValue<string>("ptypeid", string.Empty);
             detail["kwtypeid"] = data.GetValue<string>("kwtypeid", string.Empty);
-            detail["prodate"] = SelneFen.FormatData.StringToDate(data.GetValue<string>("prodate", string.Empty));
+            detail["prodate"] = CarpaClient.FormatData.StringToDate(data.GetValue<string>("prodate", string.Empty));
             // When the delivery date column is shown, a blank line date falls back to the header
             // delivery date. When it is hidden, every line takes the header date.
             if (IsDisJhDate())
-                detail["jhdate"] = CustomString.Empty(data.GetValue<string>("jhdate", string.Empty)) ? SelneFen.FormatData.StringToDate(VchModel.GatheringDate) : SelneFen.FormatData.StringToDate(data.GetValue<string>("jhdate", string.Empty));
+                detail["jhdate"] = CustomString.Empty(data.GetValue<string>("jhdate", string.Empty)) ? CarpaClient.FormatData.StringToDate(VchModel.GatheringDate) : CarpaClient.FormatData.StringToDate(data.GetValue<string>("jhdate", string.Empty));
             else
-                detail["jhdate"] = SelneFen.FormatData.StringToDate(VchModel.GatheringDate);
+                detail["jhdate"] = CarpaClient.FormatData.StringToDate(VchModel.GatheringDate);
             detail["usefulenddate"] = data.GetValue<string>("usefulenddate", string.Empty);
             // "qty" holds the base-unit quantity while "assqty" keeps the quantity as entered, so
             // both units survive the save.
@@ -520,7 +524,7 @@ namespace SelneFen.Bill
             detail["taxtotal"] = FormatData.FormatTotal(data.GetValue<decimal>("taxtotal", 0));
             detail["tax_total"] = FormatData.FormatTotal(data.GetValue<decimal>(VchColConGetFeild("hantaxtotal"), 0));
             detail["comment"] = data.GetValue<string>("vchmemo", string.Empty);
-            detail["date"] = SelneFen.FormatData.DateTimeToDate(Convert.ToDateTime(VchModel.BillDate));
+            detail["date"] = CarpaClient.FormatData.DateTimeToDate(Convert.ToDateTime(VchModel.BillDate));
             detail["usedtype"] = 1;
             detail["period"] = 0;
             detail["unitrate"] = FormatData.FormatUnitRate(data.GetValue<decimal>("urate", 0)); ;
@@ -702,10 +706,10 @@ namespace SelneFen.Bill
             }
             else
             {
-                if (SelneFen.SysData.TraDevVersion == 3)
+                if (CarpaClient.SysData.TraDevVersion == 3)
                 {
                     menus.Add(GridMenu.CreateMenu("序列号", Shortcut.None, true,
-                                                  !SelneFenCommon.AppUtilsClient.IsEnableSnMenu(grid.SelectedRowData) ? false : isEnabled1));
+                                                  !CarpaClient.AppUtilsClient.IsEnableSnMenu(grid.SelectedRowData) ? false : isEnabled1));
                 }
             }
 

@@ -1,3 +1,5 @@
+using CarpaClient;
+using CarpaClient.Base;
 using System;
 using System.Collections;
 using Carpa.Collections;

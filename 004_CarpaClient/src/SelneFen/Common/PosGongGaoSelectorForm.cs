@@ -1,3 +1,4 @@
+using CarpaClient.Common;
 namespace SelneFen.Common
 {
     using Galbenia;

@@ -1,3 +1,4 @@
+using CarpaClient.Common;
 using System;
 using System.Windows;
 using System.Windows.Browser;

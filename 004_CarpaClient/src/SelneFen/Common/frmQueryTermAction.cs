@@ -1,3 +1,4 @@
+using CarpaClient;
 using CarpaClient.Common;
 using System;
 

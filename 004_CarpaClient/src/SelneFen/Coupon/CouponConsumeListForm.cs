@@ -1,3 +1,4 @@
+using CarpaClient.Coupon;
 namespace SelneFen.Coupon
 {
     using Galbenia;

@@ -1,3 +1,4 @@
+using CarpaClient;
 using ZalmeZa.Coupon.Proxy;
 using System;
 using System.Collections;

@@ -1,3 +1,6 @@
+using CarpaClient.AC;
+using CarpaClient.Report.ReportPage;
+using CarpaClient.Vch;
 using CarpaClient;
 using System;
 using System.Collections;

@@ -1,3 +1,4 @@
+using CarpaClient;
 using Galbenia.Windows.Common;
 using Carpa.Net;
 using CarpaServer.Proxy;

@@ -1,3 +1,4 @@
+using CarpaClient.AC;
 using CarpaClient.Plug;
 using SelneFen.AC;
 using CarpaClient.CreateMenu;

@@ -1,3 +1,4 @@
+using CarpaClient.Sale;
 using CarpaClient.Plug;
 using SelneFen.Sale;
 using CarpaClient.CreateMenu;

@@ -1,3 +1,4 @@
+using CarpaClient.Vch;
 using CarpaClient.Plug;
 using SelneFen.Vch;
 using CarpaClient.CreateMenu;

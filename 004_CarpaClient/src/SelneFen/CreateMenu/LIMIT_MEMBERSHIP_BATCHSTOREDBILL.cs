@@ -1,3 +1,5 @@
+using CarpaClient;
+using CarpaClient.QP.Nvip;
 using CarpaClient.Plug;
 using SelneFen.QP.Nvip;
 using Galbenia.Windows.Common;

@@ -1,3 +1,4 @@
+using CarpaClient;
 using CarpaClient.Plug;
 using SelneFen.PriceInfo;
 using Carpa.Collections;

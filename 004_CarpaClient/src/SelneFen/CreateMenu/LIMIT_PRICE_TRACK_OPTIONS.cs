@@ -1,3 +1,5 @@
+using CarpaClient;
+using CarpaClient.PriceInfo;
 using SelneFen.PriceInfo;
 using CarpaClient.Plug;
 using CarpaClient.CreateMenu;

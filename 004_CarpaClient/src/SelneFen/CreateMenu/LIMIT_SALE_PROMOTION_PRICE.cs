@@ -1,3 +1,5 @@
+using CarpaClient;
+using CarpaClient.PriceProtect;
 using CarpaClient.Plug;
 using SelneFen.PriceProtect;
 using CarpaClient.CreateMenu;

@@ -1,3 +1,5 @@
+using CarpaClient;
+using CarpaClient.Serial;
 using CarpaClient.Plug;
 using SelneFen.Serial;
 using CarpaClient.CreateMenu;

@@ -1,3 +1,4 @@
+using CarpaClient;
 using Galbenia.Windows.Controls;
 using CarpaClient.Plug;
 using CarpaClient.CreateMenu;

@@ -1,3 +1,4 @@
+using CarpaClient.Common;
 using SelneFen.Common;
 using CarpaClient.CreateMenu;
 

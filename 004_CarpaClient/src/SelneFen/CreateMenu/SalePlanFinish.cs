@@ -1,3 +1,4 @@
+using CarpaClient.Report.SalePeriod;
 using System;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;

@@ -1,3 +1,5 @@
+using CarpaClient;
+using CarpaClient.Report.finance;
 using System;
 using Galbenia.Windows.Controls;
 using Carpa.Collections;

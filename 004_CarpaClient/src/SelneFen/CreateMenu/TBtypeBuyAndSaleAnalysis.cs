@@ -1,3 +1,4 @@
+using CarpaClient.Report;
 using System;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;

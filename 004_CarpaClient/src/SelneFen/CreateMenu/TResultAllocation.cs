@@ -1,3 +1,5 @@
+using CarpaClient;
+using CarpaClient.Report;
 using System;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;

@@ -1,3 +1,5 @@
+using CarpaClient;
+using CarpaClient.Report;
 using GraspControls;
 using System;
 using Galbenia.Windows.Common;

@@ -1,3 +1,4 @@
+using CarpaClient;
 using SelneFen;
 using CarpaClient.CreateMenu;
 

@@ -1,3 +1,5 @@
+using CarpaClient;
+using CarpaClient.Report;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using Carpa.Collections;

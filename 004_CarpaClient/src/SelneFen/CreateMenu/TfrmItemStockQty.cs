@@ -1,3 +1,4 @@
+using CarpaClient.Report;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using SelneFen.Report;

@@ -1,3 +1,6 @@
+using CarpaClient;
+using CarpaClient.Common;
+using CarpaClient.Report;
 using System;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;

@@ -1,3 +1,4 @@
+using CarpaClient;
 using Galbenia.Windows.Common;
 using SelneFen;
 using CarpaClient.CreateMenu;

@@ -1,3 +1,5 @@
+using CarpaClient;
+using CarpaClient.Other;
 using Galbenia.Windows.Common;
 using SelneFen.Other;
 using SelneFen;

@@ -1,3 +1,5 @@
+using CarpaClient;
+using CarpaServer.Service.Proxy;
 using Galbenia.Windows.Common;
 using SelneFen.Base;
 using SelneFen;

@@ -1,3 +1,4 @@
+using CarpaClient;
 using SelneFen.Base;
 using SelneFen;
 using Galbenia.Windows.Common;

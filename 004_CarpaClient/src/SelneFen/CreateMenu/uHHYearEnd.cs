@@ -1,3 +1,5 @@
+using CarpaClient;
+using CarpaClient.Base;
 using SelneFen;
 using Galbenia.Windows.Common;
 using SelneFen.Base;

@@ -1,3 +1,4 @@
+using CarpaClient.Help;
 namespace SelneFen.Help
 {
     using Galbenia.Windows.Controls;

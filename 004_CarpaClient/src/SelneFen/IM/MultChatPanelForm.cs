@@ -1,3 +1,4 @@
+using CarpaClient.IM;
 namespace SelneFen.IM
 {
     using Galbenia;

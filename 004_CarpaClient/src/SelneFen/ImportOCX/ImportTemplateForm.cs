@@ -1,3 +1,4 @@
+using CarpaClient.ImportOCX;
 namespace SelneFen.ImportOCX
 {
     using Galbenia.Windows.Controls;

@@ -1,3 +1,4 @@
+using CarpaClient.Init;
 using System;
 using System.Windows;
 using System.Windows.Controls;

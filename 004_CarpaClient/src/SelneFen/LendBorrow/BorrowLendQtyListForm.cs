@@ -1,3 +1,4 @@
+using CarpaClient.LendBorrow;
 namespace SelneFen.LendBorrow
 {
     using Galbenia.Windows.Controls;

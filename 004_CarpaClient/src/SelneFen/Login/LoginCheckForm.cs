@@ -1,3 +1,4 @@
+using CarpaClient.Login;
 namespace SelneFen.Login
 {
     using Galbenia;

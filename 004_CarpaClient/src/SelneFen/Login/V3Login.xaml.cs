@@ -1,3 +1,4 @@
+using CarpaClient;
 using System;
 using System.Windows;
 using System.Windows.Controls;
@@ -20,6 +21,7 @@ using Carpa.Silverlight;
 using CarpaClient.Plug;
 using CarpaClient.Print;
 using CarpaClient.Login;
+using Application = System.Windows.Application;
 
 
 namespace SelneFen.Login

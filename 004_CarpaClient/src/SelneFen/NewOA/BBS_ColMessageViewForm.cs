@@ -1,3 +1,4 @@
+using CarpaClient.NewOA;
 namespace SelneFen.NewOA
 {
     using Galbenia;

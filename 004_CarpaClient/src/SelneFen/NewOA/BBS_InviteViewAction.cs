@@ -1,3 +1,4 @@
+using CarpaServer.Proxy;
 using System;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;

@@ -1,3 +1,4 @@
+using CarpaClient.Nvip;
 namespace SelneFen.Nvip
 {
     using Galbenia.Windows.Controls;

@@ -1,3 +1,4 @@
+using CarpaClient.Other;
 using System;
 using Galbenia.Windows.Controls;
 

@@ -1,3 +1,5 @@
+using CarpaClient;
+using CarpaClient.Common;
 using System;
 using System.Windows;
 using Galbenia;

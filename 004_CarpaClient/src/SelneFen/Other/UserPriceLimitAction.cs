@@ -37,7 +37,7 @@ namespace SelneFen.Other
             base.Initialize();
             Form.Title = "价格字段分配";
 
-            Form.chkStart.IsEnabled = SelneFenCommon.UserInfo.UserID == "00000";
+            Form.chkStart.IsEnabled = CarpaClient.UserInfo.UserID == "00000";
             Form.chkStart.IsChecked = SelneFen.SysCon.GetSysCon(92);
             ChangeUser();
             

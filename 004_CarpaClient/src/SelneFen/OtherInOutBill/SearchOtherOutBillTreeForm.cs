@@ -1,3 +1,4 @@
+using CarpaClient.OtherInOutBill;
 namespace SelneFen.OtherInOutBill
 {
     using Galbenia.Windows.Controls;

@@ -1,3 +1,4 @@
+using CarpaClient.PersonalHomePage;
 namespace SelneFen.PersonalHomePage
 {
     using Galbenia.Windows.Controls;

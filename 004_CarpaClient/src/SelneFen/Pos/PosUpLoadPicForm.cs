@@ -1,3 +1,4 @@
+using CarpaClient.Pos;
 namespace SelneFen.Pos
 {
     using Galbenia;

@@ -1,3 +1,4 @@
+using CarpaClient.PriceInfo;
 namespace SelneFen.PriceInfo
 {
     using Galbenia;

@@ -1,3 +1,4 @@
+using CarpaClient.PromoForBill;
 using System;
 using System.Windows;
 using System.Windows.Ink;

@@ -1,3 +1,4 @@
+using CarpaClient.PromoForBill;
 namespace SelneFen.PromoForBill
 {
     using Galbenia.Windows.Controls;

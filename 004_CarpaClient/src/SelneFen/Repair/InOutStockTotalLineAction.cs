@@ -1,3 +1,4 @@
+using CarpaClient.Common;
 using CarpaClient;
 using Carpa.Collections;
 using Galbenia.Windows.Common;

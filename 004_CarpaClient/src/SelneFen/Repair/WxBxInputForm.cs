@@ -1,3 +1,4 @@
+using CarpaClient.Repair;
 using System;
 namespace SelneFen.Repair
 {

@@ -1,3 +1,6 @@
+using CarpaClient;
+using CarpaClient.Common;
+using CarpaClient.LendBorrow;
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -19,6 +22,7 @@ using SelneFen.Common;
 using SelneFen.LendBorrow;
 using CarpaClient.Plug;
 using CarpaClient.Repair;
+using DataGridLength = System.Windows.Controls.DataGridLength;
 
 namespace SelneFen.Repair
 {
@@ -475,7 +479,7 @@ namespace SelneFen.Repair
                     // only after the user confirms.
                     MessageBoxConfirm.ConfirmOk("当前序列号共 " + result["serialCount"] + " 个\n\n是否继续？", () =>
                     {
-                        var action = ObjectFactory.Create<PageAction>(typeof(SelneFen.Service.SerialStartAction), new object[0]);
+                        var action = ObjectFactory.Create<PageAction>(typeof(CarpaClient.Service.SerialStartAction), new object[0]);
                         // The query parameters go to the serial entry page as they are. toKtypeid,
                         // sent empty to the query, is then set to this warehouse.
                         validData.CopyTo(action.PageParams);

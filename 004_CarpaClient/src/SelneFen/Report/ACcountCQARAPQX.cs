@@ -1,3 +1,5 @@
+using CarpaClient;
+using CarpaClient.Common;
 #pragma warning disable 0105
 using System;
 using System.Collections;

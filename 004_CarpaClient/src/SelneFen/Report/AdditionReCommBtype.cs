@@ -1,3 +1,6 @@
+using CarpaClient;
+using CarpaClient.Common;
+using CarpaClient.Report;
 using System;
 using System.Collections.Generic;
 using System.Windows;
@@ -20,6 +23,8 @@ using CarpaClient.BillRunner;
 using CarpaClientScheme.Input;
 using Galbenia.Windows.Common;
 using CarpaServer.Common.Proxy;
+using InputMode = CarpaClientScheme.Input.InputMode;
+using ListItem = Galbenia.Windows.Controls.ListItem;
 
 namespace SelneFen.Report
 {

@@ -1,3 +1,5 @@
+using CarpaServer.Finance.Proxy;
+using CarpaClient.Common;
 using System;
 using System.Collections;
 using System.Windows;
@@ -43,14 +45,14 @@ namespace SelneFen.Report
             MainForm.Grid.ConfigID = 989;
             base.Initialize();
             IList<Column> cols = new List<Column>();
-            cols.Add(SelneFen.Common.HHColumn.TextColumn("atypeid", "atypeid", false, true, System.Windows.HorizontalAlignment.Left, 0));
-            Column coldlrq = SelneFen.Common.HHColumn.TextColumn("业务科目编号", "ausercode", true, true, System.Windows.HorizontalAlignment.Left, 0);
+            cols.Add(CarpaClient.Common.HHColumn.TextColumn("atypeid", "atypeid", false, true, System.Windows.HorizontalAlignment.Left, 0));
+            Column coldlrq = CarpaClient.Common.HHColumn.TextColumn("业务科目编号", "ausercode", true, true, System.Windows.HorizontalAlignment.Left, 0);
             coldlrq.TextAlign = System.Windows.HorizontalAlignment.Left;
             cols.Add(coldlrq);
-            Column coldlr = SelneFen.Common.HHColumn.TextColumn("业务科目全名", "afullname", true, true, System.Windows.HorizontalAlignment.Left, 0);
+            Column coldlr = CarpaClient.Common.HHColumn.TextColumn("业务科目全名", "afullname", true, true, System.Windows.HorizontalAlignment.Left, 0);
             coldlr.TextAlign = System.Windows.HorizontalAlignment.Left;
             cols.Add(coldlr);
-            cols.Add(SelneFen.Common.HHColumn.TextColumn("ftypeid", "ftypeid", false, true, System.Windows.HorizontalAlignment.Left, 0));
+            cols.Add(CarpaClient.Common.HHColumn.TextColumn("ftypeid", "ftypeid", false, true, System.Windows.HorizontalAlignment.Left, 0));
             GraspXWSelectorColumn col1 = new GraspXWSelectorColumn()
             {
                 TypeName = "ftype",
@@ -77,9 +79,9 @@ namespace SelneFen.Report
             (col2.Selector as GraspSelector).AfterEnterPress = DoPtypeEnterPress;
             col2.Change += DoNameRowChange;
             cols.Add(col2);
-            cols.Add(SelneFen.Common.HHColumn.IntColumn("ordno", "ordno", false, true));
-            cols.Add(SelneFen.Common.HHColumn.IntColumn("vchtypeModel", "vchtypemodel", false, true));
-            cols.Add(SelneFen.Common.HHColumn.IntColumn("editflag", "editflag", false, true));
+            cols.Add(CarpaClient.Common.HHColumn.IntColumn("ordno", "ordno", false, true));
+            cols.Add(CarpaClient.Common.HHColumn.IntColumn("vchtypeModel", "vchtypemodel", false, true));
+            cols.Add(CarpaClient.Common.HHColumn.IntColumn("editflag", "editflag", false, true));
             return cols;
         }
 
@@ -220,7 +222,7 @@ namespace SelneFen.Report
             if (ChangeFlag == 1)
             {
                 e.Cancel = true;
-                SelneFen.GraspMessageBox.Ask("设置已修改，是否要保存？", new string[] { "是(Y) ", "否(N)", "取消(C)" }, true,
+                CarpaClient.GraspMessageBox.Ask("设置已修改，是否要保存？", new string[] { "是(Y) ", "否(N)", "取消(C)" }, true,
                     (result) =>
                     {
                         // -1 and 2 (Cancel) leave the form open. 0 (Yes) closes only if SaveData
@@ -260,7 +262,7 @@ namespace SelneFen.Report
                 return;
             }
             string ftypeid = data.GetValue<string>("ftypeid", string.Empty);
-            e.Text = SelneFenCommon.AppUtilsClient.GetBaseInfoCacheKeyValue(
+            e.Text = CarpaClient.AppUtilsClient.GetBaseInfoCacheKeyValue(
                 "ftype", ftypeid, "ffullname").ToString();
         }
         /// <summary>
@@ -278,7 +280,7 @@ namespace SelneFen.Report
                 return;
             }
             string ftypeid = data.GetValue<string>("ftypeid", string.Empty);
-            e.Text = SelneFenCommon.AppUtilsClient.GetBaseInfoCacheKeyValue(
+            e.Text = CarpaClient.AppUtilsClient.GetBaseInfoCacheKeyValue(
                 "ftype", ftypeid, "fusercode").ToString();
         }
         /// <summary>
@@ -388,18 +390,18 @@ namespace SelneFen.Report
                     // deleted. The message reads the code and name from the client cache by
                     // atypeid.
                     case -1:
-                        string afullname = SelneFenCommon.AppUtilsClient.GetBaseInfoCacheKeyValue(
+                        string afullname = CarpaClient.AppUtilsClient.GetBaseInfoCacheKeyValue(
                             "atype", atypeid, "afullname").ToString();
-                        string ausercode = SelneFenCommon.AppUtilsClient.GetBaseInfoCacheKeyValue(
+                        string ausercode = CarpaClient.AppUtilsClient.GetBaseInfoCacheKeyValue(
                             "atype", atypeid, "ausercode").ToString();
                         UIUtils.CheckError(true, "业务科目编号：" + ausercode + "业务科目全名：" + afullname + "已经被分类或删除,不能保存！");
                         return false;
                     // A result of -2 is the same report for the accounting account, looked up by
                     // the ftypeid that was just sent.
                     case -2:
-                        string ffullname = SelneFenCommon.AppUtilsClient.GetBaseInfoCacheKeyValue(
+                        string ffullname = CarpaClient.AppUtilsClient.GetBaseInfoCacheKeyValue(
                           "ftype", ftypeid, "ffullname").ToString();
-                        string fusercode = SelneFenCommon.AppUtilsClient.GetBaseInfoCacheKeyValue(
+                        string fusercode = CarpaClient.AppUtilsClient.GetBaseInfoCacheKeyValue(
                             "ftype", ftypeid, "fusercode").ToString();
                         UIUtils.CheckError(true, "会计科目编号：" + fusercode + "会计科目全名：" + ffullname + "已经被分类或删除,不能保存！");
                         return false;

@@ -1,3 +1,5 @@
+using CarpaClient.Common;
+using CarpaClient.Report;
 using System;
 using System.Collections.Generic;
 using System.Windows;

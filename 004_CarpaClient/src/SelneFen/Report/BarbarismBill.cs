@@ -1,3 +1,5 @@
+using CarpaClient;
+using CarpaClient.Common;
 using System;
 using System.Collections.Generic;
 using System.Windows;

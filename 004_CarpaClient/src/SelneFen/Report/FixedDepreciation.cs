@@ -1,3 +1,9 @@
+using CarpaClient;
+using CarpaClient.Common;
+using CarpaClient.Report;
+using CarpaClient.Report.ReportPage;
+using CarpaClient.Utils;
+using CarpaClient.Vch;
 using System;
 using System.Windows;
 using System.Windows.Controls;

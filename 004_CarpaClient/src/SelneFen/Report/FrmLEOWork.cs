@@ -1,3 +1,5 @@
+using CarpaClient;
+using CarpaClient.Common;
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -10,6 +12,7 @@ using CarpaClientScheme.Input;
 using System.Windows.Input;
 using System.Windows;
 using CarpaClient.Tc;
+using InputMode = CarpaClientScheme.Input.InputMode;
 namespace SelneFen.Report
 {
     public  class FrmLEOWORK : SelneFenScheme.Report.ReportPage<CarpaServer.Report.Proxy.FrmLEOWORKServiceProxy>
@@ -125,7 +128,7 @@ namespace SelneFen.Report
             MainForm.Grid.Pager.RefreshPage(
                 PageParams,
                 baseIndex,
-                () => SelneFen.Common.ReportCommon.SelectOldIndex(MainForm.Grid, rowindex));
+                () => CarpaClient.Common.ReportCommon.SelectOldIndex(MainForm.Grid, rowindex));
         }
 
         #endregion
@@ -141,7 +144,7 @@ namespace SelneFen.Report
             Pmode.DataMode = InputDataMode.Multi;
             Pmode.Units.Add(InputUnit.Code);
             Pmode.Lable.Add (InputUnit.Fullname);
-            action.Form.Mdtype.Mode = SelneFen.Tc.GraspSelectorManager.FindSelector(
+            action.Form.Mdtype.Mode = CarpaClient.Tc.GraspSelectorManager.FindSelector(
                             action.Form.Mdtype.TypeName, action.Form.Mdtype.ModeName);
             // Limits the store selector to mentype 3 and 4.
             action.Form.Mdtype.Mode.Param["mentype"] = "3,4";

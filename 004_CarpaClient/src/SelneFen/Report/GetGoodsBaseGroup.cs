@@ -1,3 +1,6 @@
+using CarpaClient;
+using CarpaClient.Common;
+using CarpaClient.Report;
 #region
 
 using System;
@@ -486,7 +489,7 @@ namespace SelneFen.Report
             // what DoMod reads as the set of records to change.
             MainForm.Grid.IsReadOnly = false;
             MainForm.Grid.IsModifyOnly = true;
-            var chooseColumn = SelneFen.Common.HHColumn.MultSelectColumn(true, "选择", "selected", true, false);
+            var chooseColumn = CarpaClient.Common.HHColumn.MultSelectColumn(true, "选择", "selected", true, false);
             chooseColumn.AllowHide = false;
             columns.Add(chooseColumn);
         }

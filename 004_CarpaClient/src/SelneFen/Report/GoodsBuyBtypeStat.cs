@@ -1,3 +1,6 @@
+using CarpaClient;
+using CarpaClient.Common;
+using CarpaClient.Report;
 using System.Collections.Generic;
 using System.Windows;
 using Carpa.Collections;

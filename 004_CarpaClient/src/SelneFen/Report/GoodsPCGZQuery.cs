@@ -1,3 +1,5 @@
+using CarpaClient;
+using CarpaClient.Common;
 using System.Collections.Generic;
 using System.Windows;
 using Carpa.Collections;
@@ -10,6 +12,7 @@ using SelneFen.Common;
 using CarpaClientScheme.Report;
 using CarpaServer.Report.Proxy;
 using CarpaServer.Common.Proxy;
+using DataGridLength = System.Windows.Controls.DataGridLength;
 
 namespace SelneFen.Report
 {

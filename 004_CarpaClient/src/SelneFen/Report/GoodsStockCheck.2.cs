@@ -1,3 +1,5 @@
+using CarpaClient;
+using CarpaClient.Vch;
 namespace SelneFen.Report
 {
     using Carpa.Collections;
@@ -203,8 +205,8 @@ namespace SelneFen.Report
                     gvrowData["checkedunitqty"] = SelneFenCommon.ClientBillUtils.GetBillMixQty(ptypeid, -1, pqty, 1, billCheckFlag.not_bill_check_bill);
                     if (SysData.TraDevVersion == 2)
                     {//配管 单位库存和库存显示有问题
-                        decimal pgholinqty = SelneFen.FormatData.FormatQty(gvrowData.GetValue<decimal>("pgholinqty", 0));
-                        decimal stockpgholinqty = SelneFen.FormatData.FormatQty(gvrowData.GetValue<decimal>("stockpgholinqty", 0));
+                        decimal pgholinqty = CarpaClient.FormatData.FormatQty(gvrowData.GetValue<decimal>("pgholinqty", 0));
+                        decimal stockpgholinqty = CarpaClient.FormatData.FormatQty(gvrowData.GetValue<decimal>("stockpgholinqty", 0));
                         gvrowData["pgqty"] = pgholinqty - stockpgholinqty;
                     }
                     gvrowData["plqty"] = pqty - pstockqty;
@@ -239,7 +241,7 @@ namespace SelneFen.Report
             if (DataGridFixControl.FindRowData(base.MainForm.Grid, aRow).GetValue<int>("snmancode") == (int)snmancode.自动)
             {
                 IHashObject inData = new HashObject();
-                inData["price"] = this.IsPYmode ? 0 : SelneFen.FormatData.FormatPrice(DataGridFixControl.FindRowData(base.MainForm.Grid, aRow).GetValue<decimal>("price", 0));
+                inData["price"] = this.IsPYmode ? 0 : CarpaClient.FormatData.FormatPrice(DataGridFixControl.FindRowData(base.MainForm.Grid, aRow).GetValue<decimal>("price", 0));
                 inData["jobnumber"] = DataGridFixControl.FindRowData(base.MainForm.Grid, aRow).GetValue<string>("jobnumber", string.Empty);
                 inData["outfactorydate"] = DataGridFixControl.FindRowData(base.MainForm.Grid, aRow).GetValue<string>("outfactorydate", string.Empty);
                 inData["usefulenddate"] = DataGridFixControl.FindRowData(base.MainForm.Grid, aRow).GetValue<string>("usefulenddate", string.Empty);
@@ -269,7 +271,7 @@ namespace SelneFen.Report
                 }
             }
 
-            SelneFen.Common.ReportCommon.setsn(base.MainForm.Grid, aRow, resultData);
+            CarpaClient.Common.ReportCommon.setsn(base.MainForm.Grid, aRow, resultData);
         }
 
         /// <summary>
@@ -318,7 +320,7 @@ namespace SelneFen.Report
                        && PtypeData.GetValue<string>("outfactorydate", "").Equals(tmp.GetValue<string>("outfactorydate", ""))
                        && PtypeData.GetValue<string>("usefulenddate", "").Equals(tmp.GetValue<string>("usefulenddate", ""))
                        && (SysData.TraDevVersion != 4 || FormatData.GetHashObject<string>(PtypeData, "goodsbatchid", string.Empty).Equals(FormatData.GetHashObject<string>(tmp, "goodsbatchid", string.Empty)))
-                       && (double.Parse(Math.Abs(SelneFen.FormatData.FormatPrice(PtypeData.GetValue<decimal>("price")) - SelneFen.FormatData.FormatPrice(tmp.GetValue<decimal>("price"))).ToString()) < 0.000000001)
+                       && (double.Parse(Math.Abs(CarpaClient.FormatData.FormatPrice(PtypeData.GetValue<decimal>("price")) - CarpaClient.FormatData.FormatPrice(tmp.GetValue<decimal>("price"))).ToString()) < 0.000000001)
                      )
                     {
                         return index;
@@ -418,8 +420,8 @@ namespace SelneFen.Report
                     ptypeData["stockpgholinqty"] = stockData.GetValue<decimal>("pgholinqty");
                     ptypeData["pgholinqty"] = stockData.GetValue<decimal>("pgholinqty");
                 }
-                decimal pholinqty = SelneFen.FormatData.FormatQty(ptypeData.GetValue<decimal>("pgholinqty", 0));
-                decimal pstockpgholinqty = SelneFen.FormatData.FormatQty(ptypeData.GetValue<decimal>("stockpgholinqty", 0));
+                decimal pholinqty = CarpaClient.FormatData.FormatQty(ptypeData.GetValue<decimal>("pgholinqty", 0));
+                decimal pstockpgholinqty = CarpaClient.FormatData.FormatQty(ptypeData.GetValue<decimal>("stockpgholinqty", 0));
                 ptypeData["pgqty"] = pholinqty - pstockpgholinqty;
             }
 

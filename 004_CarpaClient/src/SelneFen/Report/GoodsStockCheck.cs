@@ -1,3 +1,5 @@
+using CarpaClient;
+using CarpaClient.Other;
 using System;
 using GraspControls;
 using System.Windows;

@@ -1,3 +1,8 @@
+using CarpaClient;
+using CarpaClient.Common;
+using CarpaClient.Other;
+using CarpaClient.Report;
+using CarpaClient.Report.ReportPage;
 using System;
 using System.Collections;
 using System.Collections.Generic;

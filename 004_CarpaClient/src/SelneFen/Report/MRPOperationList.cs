@@ -1,3 +1,6 @@
+using CarpaClient;
+using CarpaClient.Common;
+using CarpaClient.Other;
 namespace SelneFen.Report
 {
     using Galbenia;

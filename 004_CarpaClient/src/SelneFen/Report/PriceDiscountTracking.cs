@@ -1,3 +1,6 @@
+using CarpaClient;
+using CarpaClient.Common;
+using CarpaClient.Report;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -22,6 +25,9 @@ using Carpa.Net;
 using CarpaClient.Tc;
 using CarpaServer.Common;
 using CarpaServer.Common.Proxy;
+using DataGrid = Galbenia.Windows.Controls.DataGrid;
+using ListItem = Galbenia.Windows.Controls.ListItem;
+using MenuItem = Galbenia.Windows.Controls.MenuItem;
 
 namespace SelneFen.Report
 {
@@ -799,7 +805,7 @@ namespace SelneFen.Report
                             {
                                 return -1;
                             }
-                            modifyPrice["costprice"] = SelneFen.FormatData.FormatPrice(Convert.ToDecimal(resultValue));
+                            modifyPrice["costprice"] = CarpaClient.FormatData.FormatPrice(Convert.ToDecimal(resultValue));
                         }
                         else
                         {
@@ -811,24 +817,24 @@ namespace SelneFen.Report
                         {
                             return -1;
                         }
-                        modifyPrice["saleprice"] = SelneFen.FormatData.FormatPrice(Convert.ToDecimal(resultValue));
+                        modifyPrice["saleprice"] = CarpaClient.FormatData.FormatPrice(Convert.ToDecimal(resultValue));
                         break;
                     case 3://进货折扣
                         // The discount is formatted first and then range-checked, so it must be in
                         // (0, 10] after rounding. A value that rounds to 0 is rejected, and
                         // exactly 10 is accepted.
-                        if (SelneFen.FormatData.FormatDiscount(Convert.ToDecimal(resultValue)) <= 0 || SelneFen.FormatData.FormatDiscount(Convert.ToDecimal(resultValue)) > 10)
+                        if (CarpaClient.FormatData.FormatDiscount(Convert.ToDecimal(resultValue)) <= 0 || CarpaClient.FormatData.FormatDiscount(Convert.ToDecimal(resultValue)) > 10)
                         {
                             return -2;
                         }
-                        modifyPrice["buydiscount"] = SelneFen.FormatData.FormatDiscount(Convert.ToDecimal(resultValue)).ToString();
+                        modifyPrice["buydiscount"] = CarpaClient.FormatData.FormatDiscount(Convert.ToDecimal(resultValue)).ToString();
                         break;
                     case 4://售货折扣
-                        if (SelneFen.FormatData.FormatDiscount(Convert.ToDecimal(resultValue)) <= 0 || SelneFen.FormatData.FormatDiscount(Convert.ToDecimal(resultValue)) > 10)
+                        if (CarpaClient.FormatData.FormatDiscount(Convert.ToDecimal(resultValue)) <= 0 || CarpaClient.FormatData.FormatDiscount(Convert.ToDecimal(resultValue)) > 10)
                         {
                             return -2;
                         }
-                        modifyPrice["salediscount"] = SelneFen.FormatData.FormatDiscount(Convert.ToDecimal(resultValue)).ToString();
+                        modifyPrice["salediscount"] = CarpaClient.FormatData.FormatDiscount(Convert.ToDecimal(resultValue)).ToString();
                         break;
                 }
                 return index;

@@ -1,3 +1,4 @@
+using CarpaClient.Common;
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -91,7 +92,7 @@ namespace SelneFen.Report
 			}
 			// Hides the grid's refresh control; RefreshGridPage below is also overridden to do
 			// nothing.
-			SelneFen.Common.ReportCommon.HideRefresh(MainForm.Grid);
+			CarpaClient.Common.ReportCommon.HideRefresh(MainForm.Grid);
 			MainForm.Grid.RowDoubleClick += new EventHandler(DoGridDoubleClick);
 			MainForm.Grid.BeforeDataBind += new EventHandler(DoBeforeDataBind);
 		}
@@ -163,7 +164,7 @@ namespace SelneFen.Report
 			{
 				return;
 			}
-			SelneFen.Common.ReportCommon.ReplaceToMack(MainForm.Grid, new string[] { "total", "calctotal" });
+			CarpaClient.Common.ReportCommon.ReplaceToMack(MainForm.Grid, new string[] { "total", "calctotal" });
 		}
 		#endregion
 		#region 重写基类方法

@@ -1,3 +1,6 @@
+using CarpaClient;
+using CarpaClient.Common;
+using CarpaClient.Report;
 using System;
 using System.Windows;
 using System.Collections.Generic;

@@ -1,3 +1,7 @@
+using CarpaClient;
+using CarpaClient.Common;
+using CarpaClient.Report;
+using GraspControls.Tc;
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -20,6 +24,8 @@ using SelneFen.Common;
 using CarpaClient.Tc;
 using SelneFen;
 using CarpaServer.Report.Proxy;
+using InputMode = CarpaClientScheme.Input.InputMode;
+using ListItem = Galbenia.Windows.Controls.ListItem;
 namespace SelneFen.Report
 {
 	public partial class QryPickUpStat: CarpaClientScheme.Report.ReportPage<QryPickUpStatServiceProxy>
@@ -103,7 +109,7 @@ namespace SelneFen.Report
 			MainForm.BaseInfoTreeView.TypeName = "etype";
 			MainForm.Grid.ParentIdParam = "etypeid";
 			MainForm.Grid.TypeIdField = "etypeid";           
-			SelneFen.Common.ReportCommon.ForBack(MainForm, true, "sztypeid", "");
+			CarpaClient.Common.ReportCommon.ForBack(MainForm, true, "sztypeid", "");
 			MainForm.Grid.BeforeDataBind += new EventHandler(DoBeforeBind);
 			MainForm.Grid.Loaded += new System.Windows.RoutedEventHandler(DoLoaded);
 		}
@@ -137,7 +143,7 @@ namespace SelneFen.Report
 			// tree level; the grid page and selected row are restored after the reload.
 			PageParams["etypeid"] = atypeid != "" ? atypeid : PageParams.GetValue<string>("etypeid");
 			var rowindex = MainForm.Grid.SelectedRowIndex;var page = MainForm.Grid.Pager.PageIndex;MainForm.Grid.Pager.RefreshPage(PageParams, page, () => {   
-     			SelneFen.Common.ReportCommon.SelectOldIndex(MainForm.Grid, rowindex);
+     			CarpaClient.Common.ReportCommon.SelectOldIndex(MainForm.Grid, rowindex);
 			});
 		}
 		#endregion
@@ -147,12 +153,12 @@ namespace SelneFen.Report
 		{
 			var action = new InputSpecialPageAction();
 			action.Form.BaseTypePanel.Caption="条件查询";
-			var etypeMode = SelneFen.Tc.GraspSelectorManager.FindSelector(action.Form.Etype.TypeName, action.Form.Etype.ModeName).Clone();
+			var etypeMode = CarpaClient.Tc.GraspSelectorManager.FindSelector(action.Form.Etype.TypeName, action.Form.Etype.ModeName).Clone();
 			// The selectors are cloned before ReportSearch is removed, so the shared selector from
 			// the manager keeps its units.
 			etypeMode.Units.Remove(SelectorUnit.ReportSearch);
             action.Form.Etype.Mode = etypeMode;
-			var dtypeMode = SelneFen.Tc.GraspSelectorManager.FindSelector(action.Form.Dtype.TypeName, action.Form.Dtype.ModeName).Clone();
+			var dtypeMode = CarpaClient.Tc.GraspSelectorManager.FindSelector(action.Form.Dtype.TypeName, action.Form.Dtype.ModeName).Clone();
 			dtypeMode.Units.Remove(SelectorUnit.ReportSearch);
 			action.Form.Dtype.Mode = dtypeMode;
 			
@@ -175,10 +181,10 @@ namespace SelneFen.Report
 					// parent, so the tree opens at the level that contains the chosen node.
 					var sztypeid = PageParams.GetValue<string>("etypeid");
 					PageParams["sztypeid"] = sztypeid;
-					PageParams["etypeid"] = SelneFen.Common.ReportCommon.GetParentId(sztypeid);
+					PageParams["etypeid"] = CarpaClient.Common.ReportCommon.GetParentId(sztypeid);
 					// The tree is refreshed before the grid reloads so both use the parameters
 					// just copied from the dialog.
-					SelneFen.Common.ReportCommon.RefreshTree(MainForm);
+					CarpaClient.Common.ReportCommon.RefreshTree(MainForm);
 					this.LoadBrGridData();
 					MainAction.UpdateLable(action.result);
 				};
@@ -221,14 +227,14 @@ namespace SelneFen.Report
 			// the cost and gross profit columns are masked.
 			if (LimitUtils.Limit((int)FunID.Report_SearchTotal, OperatorLimit.CHECK))
 				return;
-			SelneFen.Common.ReportCommon.ReplaceToMack(MainForm.Grid, new string[]{"costtoal","salelv"});
+			CarpaClient.Common.ReportCommon.ReplaceToMack(MainForm.Grid, new string[]{"costtoal","salelv"});
 		}
 		public override void IsShowTree()
 		{
 			// "etypeid2" holds the parent of the chosen node and is passed to IsTreeHide to decide
 			// whether the tree is shown.
-			PageParams["etypeid2"] = SelneFen.Common.ReportCommon.GetParentId(PageParams.GetValue<string>("sztypeid"));
-			SelneFen.Common.ReportCommon.IsTreeHide(MainForm, "etypeid2");
+			PageParams["etypeid2"] = CarpaClient.Common.ReportCommon.GetParentId(PageParams.GetValue<string>("sztypeid"));
+			CarpaClient.Common.ReportCommon.IsTreeHide(MainForm, "etypeid2");
 		}
         /// <summary>
         /// A fixed 10-wide spacer between the header labels.

@@ -1,3 +1,6 @@
+using CarpaClient;
+using CarpaClient.Common;
+using CarpaClient.Report;
 using System.Collections.Generic;
 using Galbenia.Windows.Controls;
 using SelneFen.Common;
@@ -7,6 +10,7 @@ using GraspControls;
 using SelneFen;
 using SelneFen.Common;
 using System.Windows;
+using DataGridLength = System.Windows.Controls.DataGridLength;
 
 namespace SelneFen.Report
 {

@@ -1,3 +1,5 @@
+using CarpaClient;
+using CarpaClient.Common;
 using Carpa.Collections;
 using Galbenia.Windows.Controls;
 using CarpaClient.BillRunner;

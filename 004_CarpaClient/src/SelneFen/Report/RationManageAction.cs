@@ -1,3 +1,7 @@
+using CarpaClient;
+using CarpaClient.Common;
+using CarpaClient.Report.ReportPage;
+using CarpaClient.Vch;
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -22,10 +26,13 @@ using System.Windows.Ink;
 using System.Windows.Documents;
 using GraspControls;
 using CarpaClient.Report;
+using InputMode = CarpaClientScheme.Input.InputMode;
+using ListItem = Galbenia.Windows.Controls.ListItem;
+using DataGridLength = System.Windows.Controls.DataGridLength;
 
 namespace SelneFen.Report
 {
-	public  class RationManageAction : SelneFenScheme.Report.ReportBase<SelneFen.Report.RationManageForm, GalbeniaServer.Report.Proxy.RationManageServiceProxy>
+	public  class RationManageAction : SelneFenScheme.Report.ReportBase<CarpaClient.Report.RationManageForm, GalbeniaServer.Report.Proxy.RationManageServiceProxy>
 	{
 		
 		// Fields
@@ -117,7 +124,7 @@ namespace SelneFen.Report
 				int pageIndex = this.Grid.Pager.PageIndex;
 				this.Grid.Pager.RefreshPage(base.PageParams, pageIndex, delegate
 				{
-					SelneFen.Common.ReportCommon.SelectOldIndex(Grid, rowindex);
+					CarpaClient.Common.ReportCommon.SelectOldIndex(Grid, rowindex);
 					IHashObject selectedRowData = this.Grid.SelectedRowData;
 					this.LoadBasciInfoData((selectedRowData == null) ? -1 : selectedRowData.GetValue<int>("vchcode", 0));
 				});
@@ -161,7 +168,7 @@ namespace SelneFen.Report
 			int rowindex = Grid.SelectedRowIndex;
 			int pageIndex = Grid.Pager.PageIndex;
 			Grid.Pager.RefreshPage(base.PageParams, pageIndex, () => {
-				SelneFen.Common.ReportCommon.SelectOldIndex(Grid, rowindex);
+				CarpaClient.Common.ReportCommon.SelectOldIndex(Grid, rowindex);
 				IHashObject selectedRowData = Grid.SelectedRowData;
 				// A vchcode of -1 is passed when nothing is selected, so the item query returns no
 				// lines instead of lines from the last bill.
@@ -192,7 +199,7 @@ namespace SelneFen.Report
 			int rowindex = DownGrid.SelectedRowIndex;
 			int pageIndex = DownGrid.Pager.PageIndex;
 			DownGrid.Pager.RefreshPage(base.PageParams, pageIndex, () => {
-				SelneFen.Common.ReportCommon.SelectOldIndex(DownGrid, rowindex);
+				CarpaClient.Common.ReportCommon.SelectOldIndex(DownGrid, rowindex);
 				// filterEdit is set only by DoFilterChange. After a filter change, focus returns
 				// to the drop-down the user just used; otherwise it goes to the bill grid. The
 				// field is then cleared so the next refresh moves focus back to the grid.
@@ -262,7 +269,7 @@ namespace SelneFen.Report
 			base.Form.BillGrid.AllowGrouping = false;
 			base.Form.BillGrid.AllowCollapse = false;
 			base.Form.BillGrid.ShowFooter = false;
-			SelneFen.Common.ReportCommon.SetReportMode(base.Form.BillGrid, 0);
+			CarpaClient.Common.ReportCommon.SetReportMode(base.Form.BillGrid, 0);
 		}
 
 		public void IniRationBackGridData()
@@ -309,7 +316,7 @@ namespace SelneFen.Report
 			base.Form.BillGrid2.AllowGrouping = false;
 			base.Form.BillGrid2.AllowCollapse = false;
 			base.Form.BillGrid2.ShowFooter = false;
-			SelneFen.Common.ReportCommon.SetReportMode(base.Form.BillGrid2, 0);
+			CarpaClient.Common.ReportCommon.SetReportMode(base.Form.BillGrid2, 0);
 		}
 
 		public void IniGoodsGridData()
@@ -319,7 +326,7 @@ namespace SelneFen.Report
 			base.Form.GoodsGrid.Columns.Add(HHColumn.PtypeColumn("pusercode,pfullname", "", "ptypeid", true, true, "*@#$%8", false));
 			// The extra location-type column is added only when TraDevVersion equals 4, so column
 			// order and count depend on that setting.
-			if (SelneFen.SysData.TraDevVersion == 4)
+			if (CarpaClient.SysData.TraDevVersion == 4)
 			{
 				base.Form.GoodsGrid.Columns.Add(HHColumn.KWtypeColumn("kwusercode,kwfullname", "", "kwtypeid", true, true, false, false, false));
 			}
@@ -363,13 +370,13 @@ namespace SelneFen.Report
 			base.Form.GoodsGrid.Columns.Add(HHColumn.QtyColumn("dlyorder", "dlyorder", false, true));
 			// The secondary-unit quantity is visible only when TraDevVersion equals 1, but the
 			// column is always added so the grid layout stays consistent.
-			base.Form.GoodsGrid.Columns.Add(HHColumn.QtyColumn("副单位数量", "sideqty", (SelneFen.SysData.TraDevVersion == 1) ? true : false, true));
+			base.Form.GoodsGrid.Columns.Add(HHColumn.QtyColumn("副单位数量", "sideqty", (CarpaClient.SysData.TraDevVersion == 1) ? true : false, true));
 			base.Form.GoodsGrid.Columns.Add(HHColumn.TextColumn("状态", "pstutas", true, true, HorizontalAlignment.Left, 0));
 			ReportCommon.ReportIniGridDsfData(base.Form.GoodsGrid, false);
 			base.Form.GoodsGrid.AllowDistributing = false;
 			base.Form.GoodsGrid.AllowGrouping = false;
 			base.Form.GoodsGrid.AllowCollapse = false;
-			SelneFen.Common.ReportCommon.SetReportMode(base.Form.GoodsGrid, 0);
+			CarpaClient.Common.ReportCommon.SetReportMode(base.Form.GoodsGrid, 0);
 		}
 
 		public void IniGoodsGridData2()
@@ -377,7 +384,7 @@ namespace SelneFen.Report
 			base.Form.GoodsGrid2.Columns.Clear();
 			base.Form.GoodsGrid2.ConfigID = 0x364;
 			base.Form.GoodsGrid2.Columns.Add(HHColumn.PtypeColumn("pusercode,pfullname", "", "ptypeid", true, true, "*@#$%8", false));
-			if (SelneFen.SysData.TraDevVersion == 4)
+			if (CarpaClient.SysData.TraDevVersion == 4)
 			{
 				base.Form.GoodsGrid2.Columns.Add(HHColumn.KWtypeColumn("kwusercode,kwfullname", "", "kwtypeid", true, true, false, false, false));
 			}
@@ -416,13 +423,13 @@ namespace SelneFen.Report
 			base.Form.GoodsGrid2.Columns.Add(HHColumn.TextColumn("条码", "barcode", true, true, HorizontalAlignment.Left, 0));
 			base.Form.GoodsGrid2.Columns.Add(HHColumn.PtypeColumn("unit2", "", "ptypeid", true, true, "*@#$%8", false));
 			base.Form.GoodsGrid2.Columns.Add(HHColumn.QtyColumn("dlyorder", "dlyorder", false, true));
-			base.Form.GoodsGrid2.Columns.Add(HHColumn.QtyColumn("副单位数量", "sideqty", (SelneFen.SysData.TraDevVersion == 1) ? true : false, true));
+			base.Form.GoodsGrid2.Columns.Add(HHColumn.QtyColumn("副单位数量", "sideqty", (CarpaClient.SysData.TraDevVersion == 1) ? true : false, true));
 			base.Form.GoodsGrid2.Columns.Add(HHColumn.TextColumn("状态", "pstutas", true, true, HorizontalAlignment.Left, 0));
 			ReportCommon.ReportIniGridDsfData(base.Form.GoodsGrid2,false);
 			base.Form.GoodsGrid2.AllowDistributing = false;
 			base.Form.GoodsGrid2.AllowGrouping = false;
 			base.Form.GoodsGrid2.AllowCollapse = false;
-			SelneFen.Common.ReportCommon.SetReportMode(base.Form.GoodsGrid2, 0);
+			CarpaClient.Common.ReportCommon.SetReportMode(base.Form.GoodsGrid2, 0);
 		}
 
 		public void SetAuditColumn()
@@ -601,7 +608,7 @@ namespace SelneFen.Report
 				int rowindex = this.Grid.SelectedRowIndex;
 				int pageIndex = this.Grid.Pager.PageIndex;
 				this.Grid.Pager.RefreshPage(base.PageParams, pageIndex, () => {
-					SelneFen.Common.ReportCommon.SelectOldIndex(Grid, rowindex);
+					CarpaClient.Common.ReportCommon.SelectOldIndex(Grid, rowindex);
 					IHashObject selectedRowData = this.Grid.SelectedRowData;
 					LoadBasciInfoData((selectedRowData == null) ? -1 : selectedRowData.GetValue<int>("vchcode", 0));
 				});
@@ -610,7 +617,7 @@ namespace SelneFen.Report
 
 		internal void DoQuery(object sender, EventArgs e)
 		{
-			var action = new SelneFen.Common.InputOrderPageAction();
+			var action = new CarpaClient.Common.InputOrderPageAction();
 			InputMode inputMode = new InputMode();
 			inputMode.DataMode = InputDataMode.List;
 			inputMode.Units.Add(InputUnit.Date);
@@ -683,10 +690,10 @@ namespace SelneFen.Report
 						{
 							IHashObject hashObject = new HashObject();
 							hashObject["vchcode"] = vchcode;
-							hashObject["operatorid"] = SelneFenCommon.UserInfo.UserID;
+							hashObject["operatorid"] = CarpaClient.UserInfo.UserID;
 							base.Service.SaveRationCheck(hashObject, delegate
 							{
-								SelneFen.GraspMessageBox.Show("验收成功,按确认继续!", delegate
+								CarpaClient.GraspMessageBox.Show("验收成功,按确认继续!", delegate
 								{
 									this.RefreshData();
 								});
@@ -761,7 +768,7 @@ namespace SelneFen.Report
 						}
 						// When the current user is the bill's input or posting operator, one right
 						// is checked; for anyone else's bill, a different right is checked.
-						UIUtils.CheckError((selectedRowData.GetValue<string>("inputno") == SelneFenCommon.UserInfo.UserID) || (selectedRowData.GetValue<string>("postno") == SelneFenCommon.UserInfo.UserID) ? !LimitUtils.Limit(0x194, CarpaServer.Common.Proxy.OperatorLimit.Detail, 1) : !LimitUtils.Limit(0x1b5, CarpaServer.Common.Proxy.OperatorLimit.Detail, 1));
+						UIUtils.CheckError((selectedRowData.GetValue<string>("inputno") == CarpaClient.UserInfo.UserID) || (selectedRowData.GetValue<string>("postno") == CarpaClient.UserInfo.UserID) ? !LimitUtils.Limit(0x194, CarpaServer.Common.Proxy.OperatorLimit.Detail, 1) : !LimitUtils.Limit(0x1b5, CarpaServer.Common.Proxy.OperatorLimit.Detail, 1));
 						UIUtils.CheckError(this.Grid.SelectedRowData.GetValue<string>("rowfontcolor") == "T", "对不起，这张单据已经是红冲单据，不能再反冲！");
 						RedReasonInputAction action = new RedReasonInputAction();
 						((PageAction)action).ExecuteModal();

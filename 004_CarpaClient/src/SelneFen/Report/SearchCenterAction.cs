@@ -1,3 +1,4 @@
+using CarpaClient.CreateMenu;
 using System;
 using SelneFen.CreateMenu;
 using Galbenia.Windows.Controls;

@@ -1,3 +1,5 @@
+using CarpaClient;
+using CarpaClient.Common;
 using System;
 using Carpa.Collections;
 using Galbenia.Windows.Controls;

@@ -1,3 +1,4 @@
+using CarpaClient.ReportSelectorBase;
 using System;
 using System.Windows;
 using System.Windows.Browser;

@@ -1,3 +1,4 @@
+using CarpaClient.SA;
 namespace SelneFen.SA
 {
 

@@ -1,3 +1,6 @@
+using CarpaServer.SMS.Proxy;
+using CarpaClient;
+using CarpaClient.Common;
 using System;
 using System.Collections.Generic;
 using Galbenia.Windows.Controls;

@@ -13,7 +13,7 @@ namespace SelneFen.Sale
         /// <summary>
         /// The grid is the app's own RFGrid, not the library XWGrid used on the other forms.
         /// </summary>
-        internal SelneFen.Controls.RFGrid grid;
+        internal CarpaClient.Controls.RFGrid grid;
         internal Galbenia.Windows.Controls.Button orderToBillBtn;
         internal Galbenia.Windows.Controls.Button btnDraftData;
 
@@ -24,7 +24,7 @@ namespace SelneFen.Sale
             startdate = GetControl<Galbenia.Windows.Controls.Label>("startdate");
             enddate = GetControl<Galbenia.Windows.Controls.Label>("enddate");
             stype = GetControl<Galbenia.Windows.Controls.TextLabel>("stype");
-            grid = GetControl<SelneFen.Controls.RFGrid>("grid");
+            grid = GetControl<CarpaClient.Controls.RFGrid>("grid");
             var 按钮1 = GetControl<Galbenia.Windows.Controls.Button>("__button1");
             var 按钮2 = GetControl<Galbenia.Windows.Controls.Button>("__button2");
             orderToBillBtn = GetControl<Galbenia.Windows.Controls.Button>("orderToBillBtn");

@@ -1,3 +1,4 @@
+using CarpaClient.Common;
 using CarpaClient;
 using System;
 using System.Collections.Generic;

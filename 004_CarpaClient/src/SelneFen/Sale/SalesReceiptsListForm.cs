@@ -1,3 +1,4 @@
+using CarpaClient.Sale;
 namespace SelneFen.Sale
 {
 

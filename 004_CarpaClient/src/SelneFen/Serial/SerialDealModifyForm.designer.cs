@@ -63,8 +63,8 @@ namespace SelneFen.Serial {
             this.p11 = base.GetControl<Galbenia.Windows.Controls.HPanel>("p11");
             Galbenia.Windows.Controls.Button __button1;
             __button1 = base.GetControl<Galbenia.Windows.Controls.Button>("__button1");
-            SelneFen.Serial.SerialDealModifyAction informAction;
-            informAction = ((SelneFen.Serial.SerialDealModifyAction)(this.Action));
+            CarpaClient.Serial.SerialDealModifyAction informAction;
+            informAction = ((CarpaClient.Serial.SerialDealModifyAction)(this.Action));
             __button1.Click += new System.EventHandler(informAction.doConfirm);
         }
     }

@@ -1,3 +1,4 @@
+using CarpaClient.Serial;
 using System.Windows;
 using System.Xml.Serialization;
 using System.Windows.Media.Animation;

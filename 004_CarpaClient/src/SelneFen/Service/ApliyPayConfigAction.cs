@@ -1,3 +1,4 @@
+using CarpaClient;
 using CarpaClient.Service;
 namespace SelneFen.Service {
     using System;

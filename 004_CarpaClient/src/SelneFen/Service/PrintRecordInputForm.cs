@@ -1,3 +1,4 @@
+using CarpaClient.Service;
 namespace SelneFen.Service
 {
 

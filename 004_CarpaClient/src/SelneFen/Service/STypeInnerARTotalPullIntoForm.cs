@@ -1,3 +1,4 @@
+using CarpaClient.Service;
 #region Using Directive
 
 using System;

@@ -16,8 +16,8 @@ namespace SelneFen.Service {
             this.all = base.GetControl<Galbenia.Windows.Controls.RadioButton>("all");
             this.pos = base.GetControl<Galbenia.Windows.Controls.RadioButton>("pos");
             this.btnOk = base.GetControl<Galbenia.Windows.Controls.OkButton>("btnOk");
-            SelneFen.Service.SelectOptionAction informAction;
-            informAction = ((SelneFen.Service.SelectOptionAction)(this.Action));
+            CarpaClient.Service.SelectOptionAction informAction;
+            informAction = ((CarpaClient.Service.SelectOptionAction)(this.Action));
         }
     }
 }

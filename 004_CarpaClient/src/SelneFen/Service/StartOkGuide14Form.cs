@@ -1,3 +1,4 @@
+using CarpaClient.Service;
 using System;
 using System.Windows;
 using System.Windows.Ink;

@@ -1,3 +1,4 @@
+using CarpaClient.Service;
 using System;
 namespace SelneFen.Service
 {

@@ -19,8 +19,8 @@ namespace SelneFen.Service {
             __button2 = base.GetControl<Galbenia.Windows.Controls.Button>("__button2");
             Galbenia.Windows.Controls.Button __button3;
             __button3 = base.GetControl<Galbenia.Windows.Controls.Button>("__button3");
-            SelneFen.Service.UserLoginTimeBaseAction informAction;
-            informAction = ((SelneFen.Service.UserLoginTimeBaseAction)(this.Action));
+            CarpaClient.Service.UserLoginTimeBaseAction informAction;
+            informAction = ((CarpaClient.Service.UserLoginTimeBaseAction)(this.Action));
             this.grid.RowDoubleClick += new System.EventHandler(informAction.doDoubleClick);
             __button1.Click += new System.EventHandler(informAction.showTimeSettings);
             __button2.Click += new System.EventHandler(informAction.loginTimeCopy);

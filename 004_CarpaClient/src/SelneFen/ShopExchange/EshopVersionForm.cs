@@ -1,3 +1,4 @@
+using SelneFen.Other.EShop;
 namespace SelneFen.ShopExchange
 {
 

@@ -1,3 +1,4 @@
+using SelneFen.Other.EShop;
 using System;
 using System.Windows.Controls;
 using System.Windows;
@@ -43,7 +44,7 @@ namespace SelneFen.ShopExchange
         {
             // Registration opens modally and this login form closes right after, so the user does
             // not come back to it.
-            PageAction ch = SelneFen.Plug.ObjectFactory.Create<PageAction>(typeof(EshopRegisterAction), new object[0]);
+            PageAction ch = CarpaClient.Plug.ObjectFactory.Create<PageAction>(typeof(EshopRegisterAction), new object[0]);
             ch.ExecuteModal();
             base.Form.Close();
         }
@@ -64,7 +65,7 @@ namespace SelneFen.ShopExchange
         public void login(object sender, EventArgs e)
         {
             // Login opens the binding page modally, then closes this form like register does.
-            PageAction ch = SelneFen.Plug.ObjectFactory.Create<PageAction>(typeof(EshopRegisterBindAction), new object[0]);
+            PageAction ch = CarpaClient.Plug.ObjectFactory.Create<PageAction>(typeof(EshopRegisterBindAction), new object[0]);
             ch.ExecuteModal();
             base.Form.Close();
         }

@@ -1,3 +1,4 @@
+using CarpaClient;
 using System;
 using System.Windows.Controls;
 using System.Windows;

@@ -86,7 +86,7 @@ namespace SelneFen.Stat
         public void doShowDetail(object sender, EventArgs e)
         {
             // 弹出对应商品对应业务往来明细
-            PageAction ac = SelneFen.Plug.ObjectFactory.Create<PageAction>(typeof(BuyBackDetailBaseAction), new object[0]);
+            PageAction ac = CarpaClient.Plug.ObjectFactory.Create<PageAction>(typeof(BuyBackDetailBaseAction), new object[0]);
             IHashObject pars = new HashObject();
             pars["KTypeID"] = PageParams["ktypeid"].ToString();
             pars["Stypeid"] = PageParams["stypeid"].ToString();

@@ -1,3 +1,4 @@
+using CarpaClient.Stat;
 using System;
 using System.Windows.Controls;
 using Galbenia.Windows.Controls;
@@ -17,7 +18,7 @@ namespace SelneFen.Stat
             this.llable = this.GetControl<Galbenia.Windows.Controls.Label>("llable");
             this.startdate = this.GetControl<Galbenia.Windows.Controls.Label>("startdate");
             this.enddate = this.GetControl<Galbenia.Windows.Controls.Label>("enddate");
-            this.grid = this.GetControl<SelneFen.Controls.RFGrid>("grid");
+            this.grid = this.GetControl<CarpaClient.Controls.RFGrid>("grid");
             this.btnPrint = this.GetControl<Galbenia.Windows.Controls.XWPrintButton>("btnPrint");
             this.printPannel = this.GetControl<Galbenia.Windows.Controls.HSpacer>("printPannel");
             this.btnRed = this.GetControl<Galbenia.Windows.Controls.Button>("btnRed");

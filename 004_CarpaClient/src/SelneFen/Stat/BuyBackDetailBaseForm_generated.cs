@@ -11,7 +11,7 @@ namespace SelneFen.Stat
         
         internal Galbenia.Windows.Controls.Label enddate;
         
-        internal SelneFen.Controls.RFGrid grid;
+        internal CarpaClient.Controls.RFGrid grid;
         
         internal Galbenia.Windows.Controls.XWPrintButton btnPrint;
         

@@ -1,3 +1,4 @@
+using CarpaClient.Stat;
 using CarpaClient;
 using System;
 using System.Windows;

@@ -20,7 +20,7 @@ namespace SelneFen.Stat
             this.inputType = this.GetControl<Galbenia.Windows.Controls.HiddenField>("inputType");
             this.lblReport = this.GetControl<Galbenia.Windows.Controls.Label>("lblReport");
             this.lblData = this.GetControl<Galbenia.Windows.Controls.Label>("lblData");
-            this.grid = this.GetControl<SelneFen.Controls.RFGrid>("grid");
+            this.grid = this.GetControl<CarpaClient.Controls.RFGrid>("grid");
             this.btnPrint = this.GetControl<Galbenia.Windows.Controls.XWPrintButton>("btnPrint");
             this.tReport = this.GetControl<Galbenia.Windows.Controls.ReportAction>("tReport");
             this.btnRed = this.GetControl<Galbenia.Windows.Controls.Button>("btnRed");

@@ -21,7 +21,7 @@ namespace SelneFen.Stat
         /// The same RFGrid type as the other report forms, so the NonNextLayerDoubleClick and
         /// SummaryLoaded events are available.
         /// </summary>
-        internal SelneFen.Controls.RFGrid grid;
+        internal CarpaClient.Controls.RFGrid grid;
         
         internal Galbenia.Windows.Controls.XWPrintButton btnPrint;
         

@@ -131,7 +131,7 @@ namespace SelneFen.Stat
             // 发出商品出库单 402 发出商品退货单 403两种类型中选择
             codeid = "402,403";
             name = "发出商品出库单,发出商品退货单";
-            PageAction ac = SelneFen.Plug.ObjectFactory.Create<PageAction>(typeof(BillConfigAction), new object[0]);
+            PageAction ac = CarpaClient.Plug.ObjectFactory.Create<PageAction>(typeof(BillConfigAction), new object[0]);
 
             ac.PageParams["billType"] = codeid;
             ac.PageParams["billName"] = name;

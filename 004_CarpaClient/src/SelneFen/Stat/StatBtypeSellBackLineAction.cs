@@ -80,7 +80,7 @@ namespace SelneFen.Stat
         public void doShowDetail(object sender, EventArgs e)
         {
             // 弹出对应商品对应业务往来明细
-            PageAction ac = SelneFen.Plug.ObjectFactory.Create<PageAction>(typeof(StatTypeDetailBaseAction), new object[0]);
+            PageAction ac = CarpaClient.Plug.ObjectFactory.Create<PageAction>(typeof(StatTypeDetailBaseAction), new object[0]);
             IHashObject pars = new HashObject();
             // ToString on a missing ktypeid or stypeid page parameter fails, so callers must
             // always supply both.

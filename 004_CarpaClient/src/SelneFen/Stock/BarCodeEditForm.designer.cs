@@ -28,8 +28,8 @@ namespace SelneFen.Stock {
             __卍Grid卍dropDownColumn1 = base.GetControl<Galbenia.Windows.Controls.DropDownColumn>("__卍Grid卍dropDownColumn1");
             this.btnSave = base.GetControl<Galbenia.Windows.Controls.Button>("btnSave");
             this.hsCustom = base.GetControl<Galbenia.Windows.Controls.HSpacer>("hsCustom");
-            SelneFen.Stock.BarCodeEditAction informAction;
-            informAction = ((SelneFen.Stock.BarCodeEditAction)(this.Action));
+            CarpaClient.Stock.BarCodeEditAction informAction;
+            informAction = ((CarpaClient.Stock.BarCodeEditAction)(this.Action));
             this.Grid.CellBeginEdit += new System.EventHandler<Galbenia.Windows.Controls.DataGridCellBeginEditEventArgs>(informAction.docellbegin);
             __卍Grid卍xWNumberColumn1.Change += new System.EventHandler<Galbenia.Windows.Controls.ColumnChangeEventArgs>(informAction.OnStartNumChange);
             __卍Grid卍numberColumn1.Change += new System.EventHandler<Galbenia.Windows.Controls.ColumnChangeEventArgs>(informAction.OnEndNumChange);

@@ -7,14 +7,14 @@ namespace SelneFen.Stock {
         
         internal Galbenia.Windows.Controls.Label Title;
         
-        internal SelneFen.Controls.RFGrid grid;
+        internal CarpaClient.Controls.RFGrid grid;
         
         internal Galbenia.Windows.Controls.ReportAction printGrid;
         
         [System.Diagnostics.DebuggerNonUserCodeAttribute()]
         protected override void InitializeAction() {
             this.Title = base.GetControl<Galbenia.Windows.Controls.Label>("Title");
-            this.grid = base.GetControl<SelneFen.Controls.RFGrid>("grid");
+            this.grid = base.GetControl<CarpaClient.Controls.RFGrid>("grid");
             this.printGrid = base.GetControl<Galbenia.Windows.Controls.ReportAction>("printGrid");
             Galbenia.Windows.Controls.Button __button1;
             __button1 = base.GetControl<Galbenia.Windows.Controls.Button>("__button1");

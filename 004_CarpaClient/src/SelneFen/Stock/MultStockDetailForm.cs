@@ -1,3 +1,4 @@
+using CarpaClient.Stock;
 using System;
 namespace SelneFen.Stock
 {
@@ -8,14 +9,14 @@ namespace SelneFen.Stock
 	public class MultStockDetailForm :   Galbenia.Windows.Controls.Form
 	{
 	    internal  Galbenia.Windows.Controls.TextLabel curTotal;
-	    internal  SelneFen.Controls.RFGrid grid;
+	    internal  CarpaClient.Controls.RFGrid grid;
 	    internal  Galbenia.Windows.Controls.XWPrintButton btnPrint;
 	    internal  Galbenia.Windows.Controls.ReportAction btnReport;
 	    internal  Galbenia.Windows.Controls.HSpacer printPannel;
 	protected override void InitializeAction()
 	{
 		this.curTotal = base.GetControl<Galbenia.Windows.Controls.TextLabel>("curTotal");
-		this.grid = base.GetControl<SelneFen.Controls.RFGrid>("grid");
+		this.grid = base.GetControl<CarpaClient.Controls.RFGrid>("grid");
 		this.btnPrint = base.GetControl<Galbenia.Windows.Controls.XWPrintButton>("btnPrint");
 		this.btnReport = base.GetControl<Galbenia.Windows.Controls.ReportAction>("btnReport");
 		this.printPannel = base.GetControl<Galbenia.Windows.Controls.HSpacer>("printPannel");

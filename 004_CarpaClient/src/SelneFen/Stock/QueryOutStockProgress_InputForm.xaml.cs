@@ -1,3 +1,4 @@
+using CarpaClient.Stock;
 using System;
 using System.Windows;
 using System.Windows.Controls;

@@ -1,3 +1,4 @@
+using CarpaClient.Stock;
 using CarpaClient;
 using System;
 using System.Collections.Generic;

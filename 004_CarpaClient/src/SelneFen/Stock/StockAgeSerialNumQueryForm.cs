@@ -1,3 +1,4 @@
+using CarpaClient.Stock;
 using System;
 namespace SelneFen.Stock
 {

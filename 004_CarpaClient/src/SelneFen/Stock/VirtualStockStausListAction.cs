@@ -1,3 +1,4 @@
+using CarpaClient.Sale;
 using CarpaClient;
 using System;
 using System.Collections.Generic;

@@ -1,3 +1,4 @@
+using CarpaClient.Test;
 using System;
 namespace SelneFen.Test
 {

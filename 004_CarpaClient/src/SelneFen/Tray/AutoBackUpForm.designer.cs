@@ -18,8 +18,8 @@ namespace SelneFen.Tray {
             __button3 = base.GetControl<Galbenia.Windows.Controls.Button>("__button3");
             Galbenia.Windows.Controls.CancelButton __cancelButton1;
             __cancelButton1 = base.GetControl<Galbenia.Windows.Controls.CancelButton>("__cancelButton1");
-            SelneFen.Tray.AutoBackUpAction informAction;
-            informAction = ((SelneFen.Tray.AutoBackUpAction)(this.Action));
+            CarpaClient.Tray.AutoBackUpAction informAction;
+            informAction = ((CarpaClient.Tray.AutoBackUpAction)(this.Action));
             this.grid.RowDoubleClick += new System.EventHandler(informAction.DoModfly);
             __button1.Click += new System.EventHandler(informAction.DoAdd);
             __button2.Click += new System.EventHandler(informAction.DoModfly);

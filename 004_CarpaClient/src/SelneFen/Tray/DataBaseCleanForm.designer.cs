@@ -18,8 +18,8 @@ namespace SelneFen.Tray {
             __button3 = base.GetControl<Galbenia.Windows.Controls.Button>("__button3");
             Galbenia.Windows.Controls.CancelButton __cancelButton1;
             __cancelButton1 = base.GetControl<Galbenia.Windows.Controls.CancelButton>("__cancelButton1");
-            SelneFen.Tray.DataBaseCleanAction informAction;
-            informAction = ((SelneFen.Tray.DataBaseCleanAction)(this.Action));
+            CarpaClient.Tray.DataBaseCleanAction informAction;
+            informAction = ((CarpaClient.Tray.DataBaseCleanAction)(this.Action));
             this.grid.RowDoubleClick += new System.EventHandler(informAction.DoModfly);
             __button1.Click += new System.EventHandler(informAction.DoAdd);
             __button2.Click += new System.EventHandler(informAction.DoModfly);

@@ -1,3 +1,6 @@
+using CarpaClient;
+using CarpaClient.ImportOCX;
+using CarpaClient.QP.Vch;
 using CarpaClient.Vch;
 namespace SelneFen.Vch
 {

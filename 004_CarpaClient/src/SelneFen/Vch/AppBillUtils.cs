@@ -1,3 +1,8 @@
+using CarpaClient;
+using CarpaClient.Common;
+using CarpaClient.Controls;
+using CarpaClient.Service;
+using CarpaClient.Test;
 using System;
 using System.Collections;
 using System.Collections.Generic;

@@ -1,3 +1,9 @@
+using CarpaClient;
+using CarpaClient.Common;
+using CarpaClient.Controls;
+using CarpaClient.ImportOCX;
+using CarpaClient.QP.Vch;
+using Galbenia.Windows.Gaml;
 using System;
 using System.Collections;
 using System.Collections.Generic;

@@ -96,10 +96,10 @@ namespace SelneFen.Vch {
 		internal Galbenia.Windows.Controls.VPanel pnlList;
 		internal Galbenia.Windows.Controls.VPanel customPanel;
 		/// <summary>
-		/// Grid is declared as SelneFen.Controls.FXGrid rather than a Galbenia type. It is looked up
+		/// Grid is declared as CarpaClient.Controls.FXGrid rather than a Galbenia type. It is looked up
 		/// by the name "Grid", and that name is also the middle part of every column key.
 		/// </summary>
-		internal SelneFen.Controls.FXGrid Grid;
+		internal CarpaClient.Controls.FXGrid Grid;
 		internal Galbenia.Windows.Controls.Button MultAtypeSelect;
 		internal Galbenia.Windows.Controls.XWSelectorEdit Atype;
 		internal Galbenia.Windows.Controls.NumberEdit preTotal;
@@ -229,7 +229,7 @@ namespace SelneFen.Vch {
 			Galbenia.Windows.Controls.Hotkey __hotkey16=GetControl<Galbenia.Windows.Controls.Hotkey>("__hotkey16");
 			Galbenia.Windows.Controls.Hotkey __hotkey17=GetControl<Galbenia.Windows.Controls.Hotkey>("__hotkey17");
 			Galbenia.Windows.Controls.Hotkey __hotkey18=GetControl<Galbenia.Windows.Controls.Hotkey>("__hotkey18");
-			Grid=GetControl<SelneFen.Controls.FXGrid>("Grid");
+			Grid=GetControl<CarpaClient.Controls.FXGrid>("Grid");
 			// Grid columns are looked up by composite names built from the grid name and the
 			// column name. They are held only in locals, because they are needed here just to
 			// attach column events. Renaming the grid or a column in the layout changes the key

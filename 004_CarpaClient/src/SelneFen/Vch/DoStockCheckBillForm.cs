@@ -1,3 +1,4 @@
+using CarpaClient.Vch;
 using System;
 using System.ComponentModel;
 using Galbenia.Windows.Controls;
@@ -32,7 +33,7 @@ namespace SelneFen.Vch
         internal CheckBox MergeQty;
         internal VPanel pnlList;
         internal VPanel customPanel;
-        internal SelneFen.Controls.FXGrid Grid;
+        internal CarpaClient.Controls.FXGrid Grid;
         internal ExpandablePageControl SerialPanel;
         internal TabPage SerialTab;
         internal Run SerialPanelRun;
@@ -118,7 +119,7 @@ namespace SelneFen.Vch
 
             // The grid must be fetched before its columns and events are wired in the block below,
             // since every handler in that block hangs off this grid or its columns.
-            this.Grid = this.GetControl<SelneFen.Controls.FXGrid>("Grid");
+            this.Grid = this.GetControl<CarpaClient.Controls.FXGrid>("Grid");
             {
                 // Column lookups use the generated names, so numbering follows the layout order
                 // rather than meaning; reordering or adding columns in the layout can shift which

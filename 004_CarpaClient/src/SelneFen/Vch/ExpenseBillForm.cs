@@ -1,3 +1,4 @@
+using CarpaClient.Vch;
 using System;
 using Galbenia.Windows.Controls;
 using Carpa.Silverlight;

@@ -1,3 +1,4 @@
+using CarpaClient.QP.Vch;
 using System;
 using System.Collections.Generic;
 using Galbenia.Windows;

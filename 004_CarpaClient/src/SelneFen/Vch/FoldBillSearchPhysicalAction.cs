@@ -53,7 +53,7 @@ namespace SelneFen.Vch
             UIUtils.CheckError(begin.HasValue && end.HasValue && begin.Value > end.Value, "开始时间不能大于结束时间！");          
             // The dates are saved with an empty callback and the dialog closes right away, without
             // waiting for the save to complete.
-            this.Service.SavaData(this.Form.SaveData.IsChecked, SelneFenCommon.UserInfo.UserID, this.Form.BeginDate.Text, this.Form.EndDate.Text, () => { });
+            this.Service.SavaData(this.Form.SaveData.IsChecked, CarpaClient.UserInfo.UserID, this.Form.BeginDate.Text, this.Form.EndDate.Text, () => { });
             this.Form.DoOk();
         }
     }

@@ -1,3 +1,5 @@
+using CarpaClient;
+using CarpaClient.QP.Vch;
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -218,7 +220,7 @@ namespace SelneFen.Vch
             if (xwSelectorColumns == null) return;
             foreach (XWSelectorColumn xwSelectorColumn in xwSelectorColumns)
             {
-                SelneFen.Common.BtypeColumnSelector selctor = xwSelectorColumn.Selector as SelneFen.Common.BtypeColumnSelector;
+                CarpaClient.Common.BtypeColumnSelector selctor = xwSelectorColumn.Selector as CarpaClient.Common.BtypeColumnSelector;
                 // Only the customer-type selectors are wired up; other kinds are skipped.
                 if (selctor == null) continue;
                 selctor.Pack = this.Pack;

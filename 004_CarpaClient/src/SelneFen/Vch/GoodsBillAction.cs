@@ -1,3 +1,5 @@
+using CarpaClient;
+using CarpaClient.ImportOCX;
 using System;
 using System.Collections;
 using System.Collections.Generic;

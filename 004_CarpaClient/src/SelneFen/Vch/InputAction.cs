@@ -1,3 +1,4 @@
+using CarpaClient;
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -231,7 +232,7 @@ namespace SelneFen.Vch
 			{
 				// The link address for bill type 34 is read from configuration. Without a URL the
 				// user gets an alert and no dialog opens.
-				IHashObject data = SelneFen.Common.CommonUtils.doReturnVchUrl(34);
+				IHashObject data = CarpaClient.Common.CommonUtils.doReturnVchUrl(34);
 				if (data["url"] == null)
 				{
 					UIUtils.CheckAlert(true, "没有找到单据链接地址！");
@@ -286,7 +287,7 @@ namespace SelneFen.Vch
             d["billindextype"] = 0;
             d["billnumberid"] = Form.BillNumberId.Value;
             d["guid"] = Pack.BillGuid;
-            var act = SelneFen.Plug.ObjectFactory.Create<QP.Vch.QP_BillUpFileAction>(typeof(QP.Vch.QP_BillUpFileAction));
+            var act = CarpaClient.Plug.ObjectFactory.Create<QP.Vch.QP_BillUpFileAction>(typeof(QP.Vch.QP_BillUpFileAction));
             d.CopyTo(act.PageParams);
 			act.ExecuteModal();
             // After OK, the attachment marker is rebuilt, and the form is flagged as changed only
@@ -310,7 +311,7 @@ namespace SelneFen.Vch
 			// the import dialog is confirmed.
 			Carpa.Collections.IHashObject bill = Form.SaveData(true).Clone();
 			var billDetails = (IList)bill["details"];
-			var action = SelneFen.Plug.ObjectFactory.Create<Galbenia.Windows.Controls.PageAction>(typeof(QP.Stat.ImportBillAction));
+			var action = CarpaClient.Plug.ObjectFactory.Create<Galbenia.Windows.Controls.PageAction>(typeof(QP.Stat.ImportBillAction));
 			// These bill types can be picked as sources. The current row count is passed to the
 			// import dialog.
 			action.PageParams["billtypes"] = "301,34,6,144,146,305,11,45,140,142,17,21,57,184,185,187,188,178,191,196,197,215,139,126";
@@ -521,7 +522,7 @@ namespace SelneFen.Vch
 					// The buying-unit quantity is cleared so that the unit quantity calculation
 					// fills it in from the row's quantities.
 					itemdata["buyunitqty"] = "";
-					SelneFen.Vch.ClientBillUtils.CalcUnitQty(itemdata);
+					CarpaClient.Vch.ClientBillUtils.CalcUnitQty(itemdata);
 					grid.Add(itemdata);
 				}
 				Form.Grid.DataSource = grid;

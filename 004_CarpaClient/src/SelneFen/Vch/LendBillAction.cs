@@ -1,3 +1,4 @@
+using CarpaClient.QP.Vch;
 using System.Collections.Generic;
 using System.Windows;
 using System.Windows.Browser;

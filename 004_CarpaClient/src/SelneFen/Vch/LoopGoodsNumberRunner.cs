@@ -1,3 +1,4 @@
+using CarpaClient;
 using System.Collections.Generic;
 using System.Collections;
 using System;

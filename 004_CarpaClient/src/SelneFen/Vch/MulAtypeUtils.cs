@@ -1,3 +1,6 @@
+using CarpaClient;
+using CarpaClient.Bill.RetailBill;
+using CarpaClient.Common;
 using System;
 using System.Collections.Generic;
 using CarpaClient.Plug;

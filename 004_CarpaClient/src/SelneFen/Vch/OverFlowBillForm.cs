@@ -74,7 +74,7 @@ namespace SelneFen.Vch
             // field if the action needs to reach it later.
             Galbenia.Windows.Controls.Hotkey __hotkey1 = this.GetControl<Galbenia.Windows.Controls.Hotkey>("__hotkey1");
             Galbenia.Windows.Controls.Hotkey __hotkey2 = this.GetControl<Galbenia.Windows.Controls.Hotkey>("__hotkey2");
-            this.Grid = this.GetControl<SelneFen.Controls.FXGrid>("Grid");
+            this.Grid = this.GetControl<CarpaClient.Controls.FXGrid>("Grid");
             // Grid column names are matched character for character, unusual symbols included.
             // Copy them exactly as they stand when adding or renaming a column in the layout.
             Galbenia.Windows.Controls.XWSelectorColumn __卍Grid卍xWSelectorColumn1 = this.GetControl<Galbenia.Windows.Controls.XWSelectorColumn>("__卍Grid卍xWSelectorColumn1");
@@ -310,7 +310,7 @@ namespace SelneFen.Vch
 
         internal Galbenia.Windows.Controls.VPanel customPanel;
 
-        internal SelneFen.Controls.FXGrid Grid;
+        internal CarpaClient.Controls.FXGrid Grid;
 
         internal Galbenia.Windows.Controls.ExpandablePageControl SerialPanel;
 

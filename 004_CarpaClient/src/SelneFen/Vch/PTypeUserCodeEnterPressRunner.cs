@@ -1,3 +1,4 @@
+using CarpaClient;
 using CarpaClient.Vch;
 namespace SelneFen.Vch
 {
@@ -495,7 +496,7 @@ namespace SelneFen.Vch
                                 }
                                 else
                                 {
-                                    SelneFen.Vch.Extensions.GoodsBillUIExtesion.ComputeBuyBillPTypeDateDimension(this.Pack, newRowData, this.grid);
+                                    CarpaClient.Vch.Extensions.GoodsBillUIExtesion.ComputeBuyBillPTypeDateDimension(this.Pack, newRowData, this.grid);
 
                                     this.RowDataAccountQtyAndVirtualStockQty(newRowData, row);
 
@@ -509,7 +510,7 @@ namespace SelneFen.Vch
                             }
                             else
                             {
-                                SelneFen.Vch.Extensions.GoodsBillUIExtesion.ComputeBuyBillPTypeDateDimension(this.Pack, newRowData, this.grid);
+                                CarpaClient.Vch.Extensions.GoodsBillUIExtesion.ComputeBuyBillPTypeDateDimension(this.Pack, newRowData, this.grid);
 
                                 // With no previous row, the new data acts as both the target and
                                 // the source for the quantity calculation.
@@ -1141,7 +1142,7 @@ namespace SelneFen.Vch
         }
 
         public static void DoSimpleQuery(GoodsBillUI Pack, string datafield, string filterstr
-                                        , DataGrid grid, EnterPressEventArgs e, SelneFen.Common.PType1ColumnSelector obj)
+                                        , DataGrid grid, EnterPressEventArgs e, CarpaClient.Common.PType1ColumnSelector obj)
         {
             HashObject passHash = MakeSimpleParams(Pack, datafield, filterstr, grid);
             passHash["existcombination"] = Pack.UsedCombinationStyle() ? 1 : 0;

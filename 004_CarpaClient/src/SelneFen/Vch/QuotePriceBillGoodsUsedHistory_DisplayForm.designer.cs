@@ -25,8 +25,8 @@ namespace SelneFen.Vch {
             this.btnPrint = base.GetControl<Galbenia.Windows.Controls.XWPrintButton>("btnPrint");
             this.printPannel = base.GetControl<Galbenia.Windows.Controls.HSpacer>("printPannel");
             this.btnshowbill = base.GetControl<Galbenia.Windows.Controls.Button>("btnshowbill");
-            SelneFen.Vch.QuotePriceBillGoodsUsedHistory_DisplayAction informAction;
-            informAction = ((SelneFen.Vch.QuotePriceBillGoodsUsedHistory_DisplayAction)(this.Action));
+            CarpaClient.Vch.QuotePriceBillGoodsUsedHistory_DisplayAction informAction;
+            informAction = ((CarpaClient.Vch.QuotePriceBillGoodsUsedHistory_DisplayAction)(this.Action));
             this.grid.RowDoubleClick += new System.EventHandler(informAction.doShowBill);
             this.grid.RowMouseEnter += new System.EventHandler<Galbenia.Windows.Controls.DataGridRowMouseEnterEventArgs>(informAction.doRowMouseEnter);
             this.btnshowbill.Click += new System.EventHandler(informAction.doShowBill);

@@ -1,3 +1,5 @@
+using CarpaClient;
+using CarpaClient.QP.Vch;
 using System;
 using Carpa.Collections;
 using Galbenia.Windows.Common;
@@ -535,7 +537,7 @@ namespace SelneFen.Vch
             main["billindextype"] = 0;
             main["billnumberid"] = Form.BillNumberId.Value;
             main["guid"] = this.Pack.BillGuid;
-            QP_BillUpFileAction upAction = ObjectFactory.Create<SelneFen.QP.Vch.QP_BillUpFileAction>(typeof(SelneFen.QP.Vch.QP_BillUpFileAction));
+            QP_BillUpFileAction upAction = ObjectFactory.Create<CarpaClient.QP.Vch.QP_BillUpFileAction>(typeof(CarpaClient.QP.Vch.QP_BillUpFileAction));
             main.CopyTo(upAction.PageParams);
             upAction.ExecuteModal();
             upAction.Form.Ok += (sender1, e1) =>
@@ -578,9 +580,9 @@ namespace SelneFen.Vch
 
             // The import task is registered under the current user, and the opening repair pick-up
             // template is sent against that task id.
-            string taskid = SelneFen.ImportOCX.ImportUtils.Add(param);
+            string taskid = CarpaClient.ImportOCX.ImportUtils.Add(param);
 
-            SelneFen.ImportOCX.ImportUtils.SendConfigData("期初维修取件单导入模板.xml", taskid);
+            CarpaClient.ImportOCX.ImportUtils.SendConfigData("期初维修取件单导入模板.xml", taskid);
         }
         #endregion
 

@@ -1,3 +1,4 @@
+using CarpaClient.Vch;
 using System;
 namespace SelneFen.Vch
 {

@@ -1,3 +1,6 @@
+using CarpaClient;
+using CarpaClient.Common;
+using CarpaClient.Utils;
 using System;
 using System.Windows;
 using System.Windows.Controls;

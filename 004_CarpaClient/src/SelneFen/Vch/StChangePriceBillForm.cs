@@ -1,3 +1,4 @@
+using CarpaClient.Vch;
 using System;
 using System.Windows;
 using System.Windows.Ink;

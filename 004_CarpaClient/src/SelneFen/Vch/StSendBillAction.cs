@@ -1,3 +1,10 @@
+using CarpaClient;
+using CarpaClient.Base;
+using CarpaClient.Common;
+using CarpaClient.ImportOCX;
+using CarpaClient.QP.Stat;
+using CarpaClient.QP.Vch;
+using CarpaClient.Utils;
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -406,7 +413,7 @@ namespace SelneFen.Vch
                 && rowData.ContainsKey("typeid"))
                 || rowData["typeid"].ToString() == "",
                 "没有选中商品！");
-            PageAction popup = ObjectFactory.Create<PageAction>(typeof(SelneFen.QP.Vch.SelectHistoryOrderBillAction));
+            PageAction popup = ObjectFactory.Create<PageAction>(typeof(CarpaClient.QP.Vch.SelectHistoryOrderBillAction));
             rowData.CopyTo(popup.PageParams);
             popup.PageParams["stypeid"] = Form.Subsite.Value;
             popup.ExecuteModal();

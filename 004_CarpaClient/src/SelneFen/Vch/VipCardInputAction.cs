@@ -1,3 +1,5 @@
+using CarpaClient;
+using CarpaClient.Common;
 using Carpa.Collections;
 using Carpa.Net;
 using Galbenia.Windows.Common;
@@ -11,6 +13,7 @@ using System.Windows.Input;
 using System;
 using System.Windows;
 using CarpaClient.Vch;
+using MessageBox = Galbenia.Windows.Common.MessageBox;
 
 namespace SelneFen.Vch
 {
@@ -262,8 +265,8 @@ namespace SelneFen.Vch
                 action.PageParams = selectVipParam(form.Tag == null ? "" : form.Tag.ToString(), string.Empty);
                 action.Form.Ok += (obj, cancel) =>
                 {
-                    IHashObject r = ((action as SelneFen.Common.VipCardSelectorAction).Form.grid.SelectedRowData);
-                    r["mincanusecent"] = (action as SelneFen.Common.VipCardSelectorAction).Form.MinCanUseCent.Value;
+                    IHashObject r = ((action as CarpaClient.Common.VipCardSelectorAction).Form.grid.SelectedRowData);
+                    r["mincanusecent"] = (action as CarpaClient.Common.VipCardSelectorAction).Form.MinCanUseCent.Value;
 
                     DoSetValue(r);
 

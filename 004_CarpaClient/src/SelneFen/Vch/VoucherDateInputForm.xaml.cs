@@ -1,3 +1,4 @@
+using CarpaClient.Report.ReportPage;
 using System;
 using System.Windows;
 using System.Windows.Controls;

@@ -62,7 +62,7 @@ namespace SelneFen.Vch
         internal Galbenia.Windows.Controls.TextEdit entryCode;
         internal Galbenia.Windows.Controls.VPanel pnlList;
         internal Galbenia.Windows.Controls.VPanel customPanel;
-        internal SelneFen.Controls.FXGrid Grid;
+        internal CarpaClient.Controls.FXGrid Grid;
         internal Galbenia.Windows.Controls.ExpandablePageControl SerialPanel;
         internal Galbenia.Windows.Controls.Run SerialPanelRun;
         internal Galbenia.Windows.Controls.DropDownEdit UserCodeOrFullName;
@@ -146,7 +146,7 @@ namespace SelneFen.Vch
             // wired below.
             Galbenia.Windows.Controls.Hotkey hotkeyCtrlShiftF2 = GetControl<Galbenia.Windows.Controls.Hotkey>("__hotkey1");
             Galbenia.Windows.Controls.Hotkey hotkeySelectGoods = GetControl<Galbenia.Windows.Controls.Hotkey>("__hotkey2");
-            Grid = GetControl<SelneFen.Controls.FXGrid>("Grid");
+            Grid = GetControl<CarpaClient.Controls.FXGrid>("Grid");
             // These generated names mark the column as belonging to Grid. The number suffix
             // follows the column order in markup, so reordering or inserting columns of the same
             // type changes which column each lookup returns.

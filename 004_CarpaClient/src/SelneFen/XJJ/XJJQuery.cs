@@ -1,3 +1,5 @@
+using CarpaServer.XJJ.Proxy;
+using CarpaClient.Common;
 namespace SelneFen.XJJ
 {
     using System;

@@ -1,3 +1,4 @@
+using CarpaClient.AC.ACReport;
 namespace SelneFen.AC.ACReport
 {
     using Galbenia;

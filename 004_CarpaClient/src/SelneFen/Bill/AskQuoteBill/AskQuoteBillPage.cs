@@ -1,3 +1,7 @@
+using CarpaServer.Bill.Proxy;
+using CarpaClient;
+using CarpaClient.Bill.AskQuoteBill;
+using CarpaClient.Vch;
 using System;
 using System.Linq;
 using System.Collections.Generic;
@@ -428,7 +432,7 @@ namespace SelneFen.Bill.AskQuoteBill
             }
 
             // 商品信息
-            menus.Add(SelneFen.BillRunner.GridMenu.CreateMenu("商品信息", Shortcut.None, false, isEnabled1));
+            menus.Add(CarpaClient.BillRunner.GridMenu.CreateMenu("商品信息", Shortcut.None, false, isEnabled1));
 
             // 保存数据
             menus.Add(SelneFen.BillRunner.GridMenu.CreateMenu("保存数据", Shortcut.Ctrl_D, false, GoodsBillState.BillOpenState != CarpaServer.Common.Proxy.BillOpenState.View));
@@ -556,7 +560,7 @@ namespace SelneFen.Bill.AskQuoteBill
                 // Reference total = qty × reference price, rounded by FormatTotal, for example 3 ×
                 // 12.50 = 37.50. Missing fields count as 0, so a row with no qty gets a reference
                 // total of 0.
-                rowData["sctotal"] = SelneFen.FormatData.FormatTotal(
+                rowData["sctotal"] = CarpaClient.FormatData.FormatTotal(
                     rowData.GetHashObject<decimal>("qty", 0) * rowData.GetHashObject<decimal>("scprice", 0));
 
                 // For an inquiry, margin = reference total − discounted total. For example, 37.50
@@ -567,7 +571,7 @@ namespace SelneFen.Bill.AskQuoteBill
             }
             else if (VchModel.VchType == VchType.PRICE_QUOTE)
             {
-                rowData["sctotal"] = SelneFen.FormatData.FormatTotal(
+                rowData["sctotal"] = CarpaClient.FormatData.FormatTotal(
                     rowData.GetHashObject<decimal>("qty", 0) * rowData.GetHashObject<decimal>("scprice", 0));
 
                 // For a quotation the sign is reversed: margin = discounted total − reference
@@ -590,7 +594,7 @@ namespace SelneFen.Bill.AskQuoteBill
 
             data["mode"] = PageParams.GetValue<string>("mode", string.Empty);
             data["vchcode"] = VchModel.VchCode;
-            data["date"] = SelneFen.FormatData.DateTimeToDate(Convert.ToDateTime(VchModel.BillDate));
+            data["date"] = CarpaClient.FormatData.DateTimeToDate(Convert.ToDateTime(VchModel.BillDate));
             data["number"] = VchModel.BillNumber;
             data["begindate"] = this.Form.StartDate.Text;
             data["enddate"] = this.Form.EndDate.Text;
@@ -635,16 +639,16 @@ namespace SelneFen.Bill.AskQuoteBill
 
             detail["ptypeid"] = oldData.GetValue<string>("ptypeid", string.Empty);
             detail["unit"] = oldData.GetValue<string>("unit", "0");
-            detail["qty"] = SelneFen.FormatData.FormatQty(oldData.GetHashObject<decimal>("qty", 0));
+            detail["qty"] = CarpaClient.FormatData.FormatQty(oldData.GetHashObject<decimal>("qty", 0));
             // The entered price and total are saved as aqprice and aqtotal, formatted the same way
             // as the reference values.
-            detail["aqprice"] = SelneFen.FormatData.FormatPrice(oldData.GetHashObject<decimal>("price", 0));
-            detail["aqtotal"] = SelneFen.FormatData.FormatTotal(oldData.GetHashObject<decimal>("total", 0));
-            detail["scprice"] = SelneFen.FormatData.FormatPrice(oldData.GetHashObject<decimal>("scprice", 0));
-            detail["sctotal"] = SelneFen.FormatData.FormatTotal(oldData.GetHashObject<decimal>("sctotal", 0));
-            detail["discount"] = SelneFen.FormatData.FormatDiscount(oldData.GetHashObject<decimal>("discount", 0));
-            detail["discountprice"] = SelneFen.FormatData.FormatPrice(oldData.GetHashObject<decimal>("discountprice", 0));
-            detail["discounttotal"] = SelneFen.FormatData.FormatTotal(oldData.GetHashObject<decimal>("discounttotal", 0));
+            detail["aqprice"] = CarpaClient.FormatData.FormatPrice(oldData.GetHashObject<decimal>("price", 0));
+            detail["aqtotal"] = CarpaClient.FormatData.FormatTotal(oldData.GetHashObject<decimal>("total", 0));
+            detail["scprice"] = CarpaClient.FormatData.FormatPrice(oldData.GetHashObject<decimal>("scprice", 0));
+            detail["sctotal"] = CarpaClient.FormatData.FormatTotal(oldData.GetHashObject<decimal>("sctotal", 0));
+            detail["discount"] = CarpaClient.FormatData.FormatDiscount(oldData.GetHashObject<decimal>("discount", 0));
+            detail["discountprice"] = CarpaClient.FormatData.FormatPrice(oldData.GetHashObject<decimal>("discountprice", 0));
+            detail["discounttotal"] = CarpaClient.FormatData.FormatTotal(oldData.GetHashObject<decimal>("discounttotal", 0));
             detail["comment"] = string.Empty;
             detail["szstring"] = string.Empty;
             // The row's status text (column key "pstutas") is turned into an integer pstatus.

@@ -1,3 +1,4 @@
+using CarpaServer.Bill.Proxy;
 using Carpa.Collections;
 using SelneFen.Bill;
 using CarpaServer.Common.Proxy;

@@ -1,3 +1,7 @@
+using CarpaServer.Bill.ItemSaleBill.Proxy;
+using CarpaClient;
+using CarpaClient.Common;
+using CarpaClient.Vch;
 using System;
 using System.Collections;
 using System.Collections.Generic;

@@ -1,3 +1,5 @@
+using CarpaServer.Bill.OtherBill.Proxy;
+using CarpaClient;
 using CarpaClient.Bill.OtherBill;
 namespace SelneFen.Bill.OtherBill
 {
@@ -124,25 +126,25 @@ namespace SelneFen.Bill.OtherBill
             base.Form.Grid.Columns.Clear();
             DataGridColumnCollection columns = base.Form.Grid.Columns;
             string otherFields = "收银员编号,收银员全名";
-            columns.Add(SelneFen.Common.HHColumn.EtypeColumn("eusercode,efullname", otherFields, "etypeid", true, true, "*@#$%8", false));
-            base.Form.Grid.Columns.Add(SelneFen.Common.HHColumn.TextColumn("销售日期", "saledate", true, true, HorizontalAlignment.Left, 0));
-            base.Form.Grid.Columns.Add(SelneFen.Common.HHColumn.TextColumn("缴款项目", "paytypename", true, true, HorizontalAlignment.Left, 0));
-            base.Form.Grid.Columns.Add(SelneFen.Common.HHColumn.TextColumn("支付方式", "afullname", true, true, HorizontalAlignment.Left, 0));
-            XWNumberColumn item = (XWNumberColumn)SelneFen.Common.HHColumn.TotalColumn("实收金额", "realtotal", true, true);
+            columns.Add(CarpaClient.Common.HHColumn.EtypeColumn("eusercode,efullname", otherFields, "etypeid", true, true, "*@#$%8", false));
+            base.Form.Grid.Columns.Add(CarpaClient.Common.HHColumn.TextColumn("销售日期", "saledate", true, true, HorizontalAlignment.Left, 0));
+            base.Form.Grid.Columns.Add(CarpaClient.Common.HHColumn.TextColumn("缴款项目", "paytypename", true, true, HorizontalAlignment.Left, 0));
+            base.Form.Grid.Columns.Add(CarpaClient.Common.HHColumn.TextColumn("支付方式", "afullname", true, true, HorizontalAlignment.Left, 0));
+            XWNumberColumn item = (XWNumberColumn)CarpaClient.Common.HHColumn.TotalColumn("实收金额", "realtotal", true, true);
             item.SummaryKind = ColumnSummaryKind.Total;
             base.Form.Grid.Columns.Add(item);
-            XWNumberColumn column = (XWNumberColumn)SelneFen.Common.HHColumn.TotalColumn("已缴金额", "paidtotal", true, true);
+            XWNumberColumn column = (XWNumberColumn)CarpaClient.Common.HHColumn.TotalColumn("已缴金额", "paidtotal", true, true);
             column.SummaryKind = ColumnSummaryKind.Total;
             base.Form.Grid.Columns.Add(column);
-            XWNumberColumn column2 = (XWNumberColumn)SelneFen.Common.HHColumn.TotalColumn("本次缴款", "thistotal", true, false);
+            XWNumberColumn column2 = (XWNumberColumn)CarpaClient.Common.HHColumn.TotalColumn("本次缴款", "thistotal", true, false);
             column2.SummaryKind = ColumnSummaryKind.Total;
             base.Form.Grid.Columns.Add(column2);
-            base.Form.Grid.Columns.Add(SelneFen.Common.HHColumn.MemoColumn("备注", "summary", true, false));
+            base.Form.Grid.Columns.Add(CarpaClient.Common.HHColumn.MemoColumn("备注", "summary", true, false));
             // These are hidden columns. They keep atypeid and paytype in each row so the edit
             // check and the detail save can read them.
-            base.Form.Grid.Columns.Add(SelneFen.Common.HHColumn.FloatColumnVis("atypeid", false, true));
-            base.Form.Grid.Columns.Add(SelneFen.Common.HHColumn.FloatColumnVis("paytype", false, true));
-            SelneFen.Common.ReportCommon.BusinessColumn(new Galbenia.Windows.Controls.XWGrid[] { base.Form.Grid });
+            base.Form.Grid.Columns.Add(CarpaClient.Common.HHColumn.FloatColumnVis("atypeid", false, true));
+            base.Form.Grid.Columns.Add(CarpaClient.Common.HHColumn.FloatColumnVis("paytype", false, true));
+            CarpaClient.Common.ReportCommon.BusinessColumn(new Galbenia.Windows.Controls.XWGrid[] { base.Form.Grid });
         }
 
         private bool LoadBillData(int AVchType, int AVchCode)
@@ -352,7 +354,7 @@ namespace SelneFen.Bill.OtherBill
             {
                 data = e.Data;
             }
-            data["operatorname"] = SelneFenCommon.UserInfo.UserName;
+            data["operatorname"] = CarpaClient.UserInfo.UserName;
             e.Data = data;
         }
 
@@ -386,7 +388,7 @@ namespace SelneFen.Bill.OtherBill
             // the values shown on the form.
             if (string.IsNullOrEmpty(text) && SysCon.AutoSummary)
             {
-                text = "【" + SelneFenCommon.AppUtilsClient.GetBaseInfoCacheKeyValue("etype", base.PageParams.GetValue<string>("etypeid"), "efullname") + "】缴【" + base.PageParams.GetValue<string>("saledate") + "】款";
+                text = "【" + CarpaClient.AppUtilsClient.GetBaseInfoCacheKeyValue("etype", base.PageParams.GetValue<string>("etypeid"), "efullname") + "】缴【" + base.PageParams.GetValue<string>("saledate") + "】款";
             }
             IHashObject param = new HashObject();
             param["operid"] = UserInfo.UserID;
@@ -686,7 +688,7 @@ namespace SelneFen.Bill.OtherBill
                 int selectedRowIndex = base.ParentAction.Form.FindControl<XWGrid>("Grid").SelectedRowIndex;
                 int pageIndex = base.ParentAction.Form.FindControl<XWGrid>("Grid").Pager.PageIndex;
                 base.ParentAction.Form.FindControl<XWGrid>("Grid").Pager.RefreshPage(base.ParentAction.Form.FindControl<XWGrid>("Grid").Form.PageParams, pageIndex, delegate {
-                    SelneFen.Common.ReportCommon.SelectOldIndex(base.ParentAction.Form.FindControl<XWGrid>("Grid"), selectedRowIndex);
+                    CarpaClient.Common.ReportCommon.SelectOldIndex(base.ParentAction.Form.FindControl<XWGrid>("Grid"), selectedRowIndex);
                 });
             }
         }

@@ -1,3 +1,5 @@
+using CarpaServer.Bill.RetailBill.Proxy;
+using CarpaClient;
 using System;
 using System.Windows.Threading;
 using SelneFen;

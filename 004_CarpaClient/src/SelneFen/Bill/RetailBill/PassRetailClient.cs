@@ -1,3 +1,8 @@
+using CarpaServer.Bill.RetailBill.Proxy;
+using CarpaServer.Other.VipCard.Proxy;
+using CarpaClient;
+using CarpaClient.Base;
+using CarpaClient.SMS;
 using CarpaServer.Vch.Proxy;
 using System;
 using System.Collections;

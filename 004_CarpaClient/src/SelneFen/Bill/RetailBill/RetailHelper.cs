@@ -1,3 +1,6 @@
+using CarpaServer.Tc.Proxy;
+using CarpaClient;
+using CarpaClient.Vch;
 using System;
 using System.Collections;
 using System.Collections.Generic;

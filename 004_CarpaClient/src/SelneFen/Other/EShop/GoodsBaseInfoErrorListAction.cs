@@ -1,3 +1,4 @@
+using CarpaServer.Other.EShop.Proxy;
 using System.Windows.Controls;
 using SelneFen;
 using Galbenia.Windows.Controls;

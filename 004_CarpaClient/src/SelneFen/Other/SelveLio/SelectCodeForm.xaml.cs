@@ -1,3 +1,4 @@
+using CarpaClient.Other.SelveLio;
 using System;
 using System.Windows;
 using System.Windows.Controls;

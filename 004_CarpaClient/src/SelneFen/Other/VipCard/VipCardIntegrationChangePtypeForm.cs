@@ -1,3 +1,4 @@
+using CarpaClient.Other.VipCard;
 using System;
 using System.ComponentModel;
 using System.Windows;

@@ -1,3 +1,5 @@
+using CarpaServer.Other.VipCard.Proxy;
+using CarpaClient.Other.VipCard;
 using System.Windows;
 using System.Windows.Controls;
 using Galbenia.Windows.Controls;

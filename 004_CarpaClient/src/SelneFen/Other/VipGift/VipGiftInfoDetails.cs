@@ -1,3 +1,7 @@
+using CarpaServer.Other.VipGift.Proxy;
+using CarpaClient;
+using CarpaClient.Common;
+using CarpaClient.Other.VipGift;
 using System.Collections.Generic;
 using System.Windows;
 using System.Windows.Controls;

@@ -1,3 +1,4 @@
+using CarpaClient.QP.Pose;
 namespace SelneFen.QP.Pose
 {
 

@@ -1,3 +1,4 @@
+using CarpaClient.QP.Vch;
 namespace SelneFen.QP.Vch
 {
     using Galbenia.Windows.Controls;

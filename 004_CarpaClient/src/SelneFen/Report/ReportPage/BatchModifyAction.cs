@@ -1,3 +1,7 @@
+using CarpaServer.Report.ReportPage.Proxy;
+using CarpaClient;
+using CarpaClient.Report;
+using CarpaServer.Bill.OtherBill.Proxy;
 using System;
 using System.Collections;
 using System.Collections.Generic;

@@ -1,3 +1,5 @@
+using CarpaServer.Report.ReportPage.Proxy;
+using CarpaClient;
 using CarpaClient.Report.ReportPage;
 using System.Collections;
 using System.Collections.Generic;

@@ -1,3 +1,5 @@
+using CarpaServer.Report.ReportPage.Proxy;
+using CarpaClient;
 using Galbenia.Windows.Controls;
 using SelneFen;
 using CarpaClient.Report.ReportPage;

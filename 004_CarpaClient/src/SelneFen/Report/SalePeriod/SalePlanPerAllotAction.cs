@@ -1,3 +1,6 @@
+using CarpaServer.Report.SalePeriod.Proxy;
+using CarpaClient;
+using CarpaClient.Common;
 using Galbenia.Windows.Controls;
 using SelneFen.Common;
 using SelneFen;

@@ -1,3 +1,7 @@
+using CarpaServer.Report.finance.Proxy;
+using CarpaClient;
+using CarpaClient.Common;
+using CarpaClient.Report.finance;
 using System;
 using System.Collections;
 using System.Collections.Generic;

@@ -1,3 +1,4 @@
+using CarpaClient.Test.DIYsys;
 using System;
 namespace SelneFen.Test.DIYsys
 {

@@ -1,3 +1,5 @@
+using CarpaClient;
+using CarpaClient.Base;
 using System.Collections.Generic;
 using System.Windows;
 using System.Windows.Controls;
@@ -16,6 +18,8 @@ using CarpaServer.Test.Proxy;
 using Carpa.Net;
 using MessageBox = Galbenia.Windows.Common.MessageBox;
 using CarpaClient.Test;
+using Button = Galbenia.Windows.Controls.Button;
+using ComboBox = Galbenia.Windows.Controls.ComboBox;
 
 
 namespace SelneFen.Test.DiyUi

@@ -1,3 +1,4 @@
+using CarpaClient.Vch.Combination;
 using System;
 using System.Windows.Controls;
 using Galbenia.Windows.Controls;
@@ -18,7 +19,7 @@ namespace SelneFen.Vch.Combination
             this.billType = this.GetControl<Galbenia.Windows.Controls.HiddenField>("billType");
             this.lblReport = this.GetControl<Galbenia.Windows.Controls.Label>("lblReport");
             this.lblData = this.GetControl<Galbenia.Windows.Controls.Label>("lblData");
-            this.grid = this.GetControl<SelneFen.Controls.RFGrid>("grid");
+            this.grid = this.GetControl<CarpaClient.Controls.RFGrid>("grid");
             this.btnPrint = this.GetControl<Galbenia.Windows.Controls.XWPrintButton>("btnPrint");
             this.tReport = this.GetControl<Galbenia.Windows.Controls.ReportAction>("tReport");
             this.printPannel = this.GetControl<Galbenia.Windows.Controls.HSpacer>("printPannel");

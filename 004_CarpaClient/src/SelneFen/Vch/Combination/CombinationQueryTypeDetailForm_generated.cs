@@ -18,7 +18,7 @@ namespace SelneFen.Vch.Combination
         /// <summary>
         /// Uses the project's own RFGrid instead of XWGrid.
         /// </summary>
-        internal SelneFen.Controls.RFGrid grid;
+        internal CarpaClient.Controls.RFGrid grid;
         
         internal Galbenia.Windows.Controls.XWPrintButton btnPrint;
         

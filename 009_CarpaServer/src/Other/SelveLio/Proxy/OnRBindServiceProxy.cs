@@ -1,0 +1,30 @@
+using Carpa.Net;
+
+namespace CarpaServer.Other.SelveLio.Proxy
+{
+    /// <summary>
+    /// The page service of the client's OnRBind page.
+    /// </summary>
+    public class OnRBindServiceProxy : PageServiceProxy
+    {
+        public OnRBindServiceProxy()
+            : base("CarpaServer/CarpaServer.Other.SelveLio.OnRBindService.ajax")
+        {
+        }
+
+        public object bind(Carpa.Collections.IHashObject paramss)
+        {
+            return base.Invoke<object>("bind", new Carpa.Collections.HashObject(new string[] { "paramss" }, new object[] { paramss }));
+        }
+
+        public int ErpCheckerpdataProc(string arg0)
+        {
+            return base.Invoke<int>("ErpCheckerpdataProc", new Carpa.Collections.HashObject(new string[] { "arg0" }, new object[] { arg0 }));
+        }
+
+        public bool GetSQLVersion()
+        {
+            return base.Invoke<bool>("GetSQLVersion", new Carpa.Collections.HashObject());
+        }
+    }
+}

@@ -1,0 +1,20 @@
+using Carpa.Net;
+
+namespace CarpaServer.Proxy
+{
+    /// <summary>
+    /// The page service of the client's HHUpBase page.
+    /// </summary>
+    public class HHUpBaseServiceProxy : PageServiceProxy
+    {
+        public HHUpBaseServiceProxy()
+            : base("CarpaServer/CarpaServer.HHUpBaseService.ajax")
+        {
+        }
+
+        public void Check(Carpa.Net.WebServiceSucceedEventHandler<object> onSuccess)
+        {
+            base.Invoke<object>("Check", new Carpa.Collections.HashObject(), onSuccess);
+        }
+    }
+}

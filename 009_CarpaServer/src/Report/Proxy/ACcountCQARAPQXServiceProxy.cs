@@ -1,0 +1,20 @@
+using Carpa.Net;
+
+namespace CarpaServer.Report.Proxy
+{
+    /// <summary>
+    /// The page service of the client's ACcountCQARAPQX page.
+    /// </summary>
+    public class ACcountCQARAPQXServiceProxy : PageServiceProxy
+    {
+        public ACcountCQARAPQXServiceProxy()
+            : base("CarpaServer/CarpaServer.Report.ACcountCQARAPQXService.ajax")
+        {
+        }
+
+        public void ModifyUnWarnList(Carpa.Collections.IHashObject param, Carpa.Net.WebServiceSucceedEventHandler<object> onSuccess)
+        {
+            base.Invoke<object>("ModifyUnWarnList", new Carpa.Collections.HashObject(new string[] { "param" }, new object[] { param }), onSuccess);
+        }
+    }
+}
