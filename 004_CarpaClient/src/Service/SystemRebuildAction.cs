@@ -1,5 +1,6 @@
 using Carpa.Collections;
 using System;
+using Carpa.Collections;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Common;
 using CarpaClient.Service;
