@@ -1,3 +1,4 @@
+using Carpa.Collections;
 using System;
 using Carpa.Collections;
 using Galbenia.Windows.Controls;
