@@ -82,7 +82,7 @@ namespace CarpaClient.AC
 
         protected override AcComparePeriodViewForm CreateForm()
         {
-            return GamlReader.LoadForm<AcComparePeriodViewForm>("AC/AcComparePeriodView.gaml");
+            return Galbenia.Windows.Gaml.GamlReader.LoadForm<AcComparePeriodViewForm>("AC/AcComparePeriodView.gaml");
         }
     }
 }

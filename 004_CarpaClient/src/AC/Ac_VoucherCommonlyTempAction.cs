@@ -155,7 +155,7 @@ namespace CarpaClient.AC
         #endregion
         protected override Ac_VoucherCommonlyTempForm CreateForm()
         {
-            return GamlReader.LoadForm<Ac_VoucherCommonlyTempForm>("AC/Ac_VoucherCommonlyTemp.gaml");
+            return Galbenia.Windows.Gaml.GamlReader.LoadForm<Ac_VoucherCommonlyTempForm>("AC/Ac_VoucherCommonlyTemp.gaml");
         }
     }
 }

@@ -15,12 +15,12 @@ namespace CarpaClient.AC
 
 
         #region 自动生成
-        HiddenField VerifyID;
+        internal HiddenField VerifyID;
         VPanel SelectorList;
-        VPanel Numberlist;
-        NumberEdit countname;
-        NumberEdit pricname;
-        NumberEdit totalname;
+        internal VPanel Numberlist;
+        internal NumberEdit countname;
+        internal NumberEdit pricname;
+        internal NumberEdit totalname;
         Button btnAdd;
         #endregion
 

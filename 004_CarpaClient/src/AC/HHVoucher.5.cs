@@ -496,7 +496,7 @@ namespace CarpaClient.AC
                 if (ndxRec.fromVchcode != -1)
                 {
                     IHashObject fromOneV = new HashObject();
-                    fromOneV["vchcode"] = Math.Floor(ndxRec.fromVchcode);
+                    fromOneV["vchcode"] = System.Math.Floor(ndxRec.fromVchcode);
                     fromOneV["vchtype"] = ndxRec.fromVchtype;
                     ShowBillHelper.ShowBill(fromOneV, BillOpenState.ReadOnly, null); 
                 }

@@ -21,14 +21,14 @@ namespace CarpaClient.AC
         HiddenField isdynamic;
         SpinEdit fyear;
         SpinEdit fmonth;
-        CheckBox isnaturecheckbox;
+        internal CheckBox isnaturecheckbox;
         /// <summary>
         /// The three radio buttons are bound by the names SE, SS and ZD, which must match the
         /// control names in the page layout.
         /// </summary>
-        RadioButton SE;
-        RadioButton SS;
-        RadioButton ZD;
+        internal RadioButton SE;
+        internal RadioButton SS;
+        internal RadioButton ZD;
         XWGrid grid;
         #endregion
 

@@ -112,7 +112,7 @@ using Label = Galbenia.Windows.Controls.Label;
 				// The original-currency balance uses the row's rate (default 1) and basistype
 				// (default 0) and is rounded to two decimals; it is written both to the row and to
 				// the BL control.
-				BL.Value=row["balanceprice"] = Math.roundTo(rateUse.GetOriginalMoney(),2);
+				BL.Value=row["balanceprice"] = CarpaClient.Math.roundTo(rateUse.GetOriginalMoney(),2);
 			}
 		}
 
@@ -128,8 +128,8 @@ using Label = Galbenia.Windows.Controls.Label;
 				// is added, so the totals match the displayed values.
 				decimal loanprice = Convert.ToDecimal((((row["bt1"] as Border).Child as HPanel).Items[0] as BLTotalControl).Value ?? 0);
 				decimal lendprice = Convert.ToDecimal((((row["bt2"] as Border).Child as HPanel).Items[0] as BLTotalControl).Value ?? 0);
-				loanprice = Math.roundTo(loanprice,2);
-				lendprice = Math.roundTo(lendprice,2);
+				loanprice = CarpaClient.Math.roundTo(loanprice,2);
+				lendprice = CarpaClient.Math.roundTo(lendprice,2);
 				//Table 借方合计
 				if (SumTotalA.Value != null)
 				{

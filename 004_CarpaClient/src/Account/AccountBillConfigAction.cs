@@ -159,7 +159,7 @@ namespace CarpaClient.Account
 
         protected override AccountBillConfigForm CreateForm()
         {
-            return Gaml.GamlReader.LoadForm<AccountBillConfigForm>("Account/AccountBillConfig.gaml");
+            return Galbenia.Windows.Gaml.GamlReader.LoadForm<AccountBillConfigForm>("Account/AccountBillConfig.gaml");
         }
     }
 }

@@ -48,7 +48,7 @@ namespace CarpaClient.Account
 
         protected override ArApAuditAccountDetailForm CreateForm()
         {
-            return GamlReader.LoadForm<ArApAuditAccountDetailForm>("Account/ArApAuditAccountDetail.gaml");
+            return Galbenia.Windows.Gaml.GamlReader.LoadForm<ArApAuditAccountDetailForm>("Account/ArApAuditAccountDetail.gaml");
         }
 
         public override void Initialize()

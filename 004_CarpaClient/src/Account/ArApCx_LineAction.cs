@@ -187,7 +187,7 @@ namespace CarpaClient.Account
 
         protected override ArApCx_LineForm CreateForm()
         {
-            return Gaml.GamlReader.LoadForm<ArApCx_LineForm>("Account/ArApCx_Line.gaml");
+            return Galbenia.Windows.Gaml.GamlReader.LoadForm<ArApCx_LineForm>("Account/ArApCx_Line.gaml");
         }
     }
 }

@@ -163,7 +163,7 @@ namespace CarpaClient.Account
 
         protected override BillDzCxForm CreateForm()
         {
-            return GamlReader.LoadForm<BillDzCxForm>("Account/BillDzCx.gaml");//gaml/Account/BillDzCx.gaml
+            return Galbenia.Windows.Gaml.GamlReader.LoadForm<BillDzCxForm>("Account/BillDzCx.gaml");//gaml/Account/BillDzCx.gaml
         }
     }
 }

@@ -31,7 +31,7 @@ namespace CarpaClient.Account
         public void doShowDetail(object sender, EventArgs e)
         {
             // The detail page receives both etypeid and typeid from the selected row.
-            new DetailTwoTraveler("etypeid", "typeid").ShowDetail(form.grid, ObjectFactory.Create<PageAction>(typeof(DepEmployeeArApDetailAction)));
+            new DetailTwoTraveler("etypeid", "typeid").ShowDetail(Form.grid, ObjectFactory.Create<PageAction>(typeof(DepEmployeeArApDetailAction)));
         }
 
         public void doShowLine(object sender, EventArgs e)
@@ -43,7 +43,7 @@ namespace CarpaClient.Account
 
         public void doFilter(object sender, EventArgs e)
         {
-            new FilterTravelerToAnother("employee").FilterReplace(form.grid, "etypeid", "", ObjectFactory.Create<PageAction>(typeof(DepEmployeeArApLineAction)));
+            new FilterTravelerToAnother("employee").FilterReplace(Form.grid, "etypeid", "", ObjectFactory.Create<PageAction>(typeof(DepEmployeeArApLineAction)));
         }
 
         /// <summary>
@@ -74,7 +74,7 @@ namespace CarpaClient.Account
         {
             // Set while the form loads, so the grid picks its column layout before any rows are
             // bound.
-            form.grid.ConfigID = PageParams["ntype"].ToString() == "1" ? 1 : 2;
+            Form.grid.ConfigID = PageParams["ntype"].ToString() == "1" ? 1 : 2;
         }
 
         public DepEmployeeArApListAction(DepEmployeeArApListForm form)

@@ -29,14 +29,14 @@ namespace CarpaClient.Account
             // Products named "V3" hide the branch field; all others show the branch from the
             // server.
             if (AppUtilsClient.produceName == "V3")
-                form.branch.IsVisible = false;
+                Form.branch.IsVisible = false;
             else
-                form.branch.Text = ServerContext["branch"].ToString();
-            form.department.Text = ServerContext["department"].ToString();
-            form.inidatetime.Text = ServerContext["inidatetime"].ToString();
-            form.zjrange.Text = ServerContext["zjrange"].ToString();
-            form.planstate.Text = ServerContext["planstate"].ToString();
-            form.grid.DataSource = (IList)ServerContext["list"];
+                Form.branch.Text = ServerContext["branch"].ToString();
+            Form.department.Text = ServerContext["department"].ToString();
+            Form.inidatetime.Text = ServerContext["inidatetime"].ToString();
+            Form.zjrange.Text = ServerContext["zjrange"].ToString();
+            Form.planstate.Text = ServerContext["planstate"].ToString();
+            Form.grid.DataSource = (IList)ServerContext["list"];
         }
 
         public void doRender(object sender, DataGridRowRenderingEventArgs e)
@@ -81,7 +81,7 @@ namespace CarpaClient.Account
 
         public void doViewCard(object sender, EventArgs e)
         {
-            IHashObject row = form.grid.SelectedRowData;
+            IHashObject row = Form.grid.SelectedRowData;
             if (row == null) UIUtils.CheckError(true, "请选择数据行");
 
             var action = ObjectFactory.Create<PageAction>(typeof(CarpaClient.Base.FixedassetscardEditAction));
@@ -94,7 +94,7 @@ namespace CarpaClient.Account
 
         public void doViewBill(object sender,EventArgs e)
         {
-            IHashObject row = form.grid.SelectedRowData;
+            IHashObject row = Form.grid.SelectedRowData;
 
             if (row == null) UIUtils.CheckError(true, "请选择数据行!");
 
@@ -102,12 +102,12 @@ namespace CarpaClient.Account
             // flag "1".
             if (!row.GetValue<string>("flag").Equals("1")) UIUtils.CheckError(true, "当前选中行尚未计提折旧");
 
-            new ShowBillTraveler(EShowBillModel.AuditBill).ShowBill(form.grid,0);
+            new ShowBillTraveler(EShowBillModel.AuditBill).ShowBill(Form.grid,0);
         }
 
         public void doViewVoucher(object sender, EventArgs e)
         {
-            IHashObject row = form.grid.SelectedRowData;
+            IHashObject row = Form.grid.SelectedRowData;
 
             if (row == null) UIUtils.CheckError(true, "请选择数据行!");
             if(!row.GetValue<string>("flag").Equals("1")) UIUtils.CheckError(true, "当前选中行尚未计提折旧");
@@ -228,11 +228,11 @@ namespace CarpaClient.Account
         /// </summary>
         public void doDisableRow(object sender, EventArgs e)
         {
-            for (int i = 0; i < form.grid.RecordCount; i++)
+            for (int i = 0; i < Form.grid.RecordCount; i++)
             {
-                IHashObject rowData = form.grid.GetRowData(i);
+                IHashObject rowData = Form.grid.GetRowData(i);
                 if (!(rowData.GetValue<int>("flag", 0) == 2))
-                    form.grid.SetRowEnabled(i, false);
+                    Form.grid.SetRowEnabled(i, false);
             }
         }
 

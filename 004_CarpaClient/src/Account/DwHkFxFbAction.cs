@@ -19,7 +19,7 @@ namespace CarpaClient.Account
         {
             base.Initialize();
             // Throws if startdate or enddate is missing from the page parameters.
-            form.hint.Text = "(" + PageParams["startdate"].ToString() + "至" + PageParams["enddate"].ToString() + ")";
+            Form.hint.Text = "(" + PageParams["startdate"].ToString() + "至" + PageParams["enddate"].ToString() + ")";
         }
 
         public override bool ExportLimit()
@@ -33,7 +33,7 @@ namespace CarpaClient.Account
 
         public void doShowDetail(object sender, EventArgs e)
         {
-            IHashObject row = form.grid.SelectedRowData;
+            IHashObject row = Form.grid.SelectedRowData;
             if (row == null) return;
 
             var action = ObjectFactory.Create<PageAction>(typeof(CarpaClient.Common.GetDateRangeAction));

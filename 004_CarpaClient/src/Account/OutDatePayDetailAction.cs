@@ -22,8 +22,8 @@ namespace CarpaClient.Account
 
             // Stop and cancel buttons appear only for users holding the matching limits; the
             // handlers below do not check the limits again.
-            form.btnStop.IsVisible = Limit.LIMIT_OUTDATE_PAYSTOP;
-            form.btnQx.IsVisible = Limit.LIMIT_OUTDATE_PAYCANCEL;
+            Form.btnStop.IsVisible = Limit.LIMIT_OUTDATE_PAYSTOP;
+            Form.btnQx.IsVisible = Limit.LIMIT_OUTDATE_PAYCANCEL;
 
             string title = string.Empty;
             // Any ntype other than "1" or "2", including an unexpected value, falls through to the
@@ -35,11 +35,11 @@ namespace CarpaClient.Account
             else
                 title = "无付款期限单据列表";
 
-            form.Title = title;
-            form.repname.Text = title;
-            form.printGrid.ReportName = title;
+            Form.Title = title;
+            Form.repname.Text = title;
+            Form.printGrid.ReportName = title;
             // The branch column is shown only when branches are in use.
-            form.grid.FindColumn("stypeid").IsVisible = SysData.IfSType;
+            Form.grid.FindColumn("stypeid").IsVisible = SysData.IfSType;
         }
 
         public override bool ExportLimit()
@@ -56,7 +56,7 @@ namespace CarpaClient.Account
         /// </summary>
         public void doShowBill(object sender, EventArgs e)
         {
-            new ShowBillTraveler(EShowBillModel.AuditBill).ShowBill(form.grid, 0);
+            new ShowBillTraveler(EShowBillModel.AuditBill).ShowBill(Form.grid, 0);
         }
 
         public void doRowMouseEnter(object sender, DataGridRowMouseEnterEventArgs e)
@@ -71,10 +71,10 @@ namespace CarpaClient.Account
         {
             // Result 0 means the stop succeeded and the grid is refreshed; any other code is
             // reported as a failure.
-            StopFun(sender, e, form.grid, delegate(int result)
+            StopFun(sender, e, Form.grid, delegate(int result)
             {
                 if (result == 0)
-                    new ShowAlertMessage(0, "0", "停止单据付款成功").doShowMessageRefreshPage(0, form.grid);
+                    new ShowAlertMessage(0, "0", "停止单据付款成功").doShowMessageRefreshPage(0, Form.grid);
                 else
                     UIUtils.CheckError(true, "停止单据付款失败！");
             }
@@ -109,10 +109,10 @@ namespace CarpaClient.Account
         {
             // Result 0 is success, -1 means the bill had no due date to cancel, and any other code
             // is a failure.
-            QxFun(sender, e, form.grid, delegate(int result)
+            QxFun(sender, e, Form.grid, delegate(int result)
             {
                 if(result == 0)
-                    new ShowAlertMessage(0, "0", "取消单据付款期限成功").doShowMessageRefreshPage(0, form.grid);
+                    new ShowAlertMessage(0, "0", "取消单据付款期限成功").doShowMessageRefreshPage(0, Form.grid);
                 else if(result == -1)
                     UIUtils.CheckError(true, "该单据无付款期限！");
                 else
@@ -161,13 +161,13 @@ namespace CarpaClient.Account
         {
             // The current query is cloned so that setting querytype 3 does not change the pager's
             // stored parameters before the refresh.
-            IHashObject param = form.grid.Pager.QueryParams.Clone();
+            IHashObject param = Form.grid.Pager.QueryParams.Clone();
 
             param["querytype"] = "3";
 
             // Titles change only after the refresh completes, so the heading never describes rows
             // that are not yet loaded.
-            form.grid.Pager.Refresh(param, delegate()
+            Form.grid.Pager.Refresh(param, delegate()
             {
                 string title = "无付款期限单据列表";
                 form.repname.Text = title;

@@ -154,7 +154,7 @@ namespace CarpaClient.AdvancedCommission
         #endregion
         protected override CommissionSchemeEditForm CreateForm()                                                                          
         {                                                                                                                          
-            return GamlReader.LoadForm<CommissionSchemeEditForm>("AdvancedCommission/CommissionSchemeEdit.gaml");                                             
+            return Galbenia.Windows.Gaml.GamlReader.LoadForm<CommissionSchemeEditForm>("AdvancedCommission/CommissionSchemeEdit.gaml");                                             
         }                                                                                                                          
 	}
 

@@ -71,7 +71,7 @@ namespace CarpaClient.AdvancedCommission
         #endregion
         protected override SetCommissionRuleInputForm CreateForm()                                                                          
         {                                                                                                                          
-            return GamlReader.LoadForm<SetCommissionRuleInputForm>("AdvancedCommission/SetCommissionRuleInput.gaml");                                             
+            return Galbenia.Windows.Gaml.GamlReader.LoadForm<SetCommissionRuleInputForm>("AdvancedCommission/SetCommissionRuleInput.gaml");                                             
         }                                                                                                                          
 
     }

@@ -102,7 +102,7 @@ namespace CarpaClient.Advantage
         public FlHlCxAction() { }
         protected override FlHlCxForm CreateForm()
         {
-            return Gaml.GamlReader.LoadForm<FlHlCxForm>("Advantage/FlHlCx.gaml");
+            return Galbenia.Windows.Gaml.GamlReader.LoadForm<FlHlCxForm>("Advantage/FlHlCx.gaml");
         }
     }
 }

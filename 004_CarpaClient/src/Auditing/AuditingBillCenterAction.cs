@@ -24,19 +24,19 @@ namespace CarpaClient.Auditing
             // types than in the company-wide case.
             if (!(bool)base.ServerContext["BCIsEnabled"])
             {
-                SelectorUtils.SetSelectorEditParentId((IControl)this.Form.Employee, base.ServerContext["tcbranchid"].ToString());
-                SelectorUtils.SetSelectorEditParentId((IControl)this.Form.operate, base.ServerContext["tcbranchid"].ToString());
-                SelectorUtils.SetSelectorEditParentId((IControl)this.Form.sBtype, base.ServerContext["tcbranchid"].ToString());
-                SelectorUtils.SetSelectorSqlForWhere((IControl)Form.sVtype, " and  vchtype in(8,11,24,12,45,17,21,9,14,57,16,223,232,234,4,66,115,116,128,129,125,35,36,93,77,126,139,150,251,252,253) ");
+                SelectorUtils.SetSelectorEditParentId(this.Form.Employee, base.ServerContext["tcbranchid"].ToString());
+                SelectorUtils.SetSelectorEditParentId(this.Form.operate, base.ServerContext["tcbranchid"].ToString());
+                SelectorUtils.SetSelectorEditParentId(this.Form.sBtype, base.ServerContext["tcbranchid"].ToString());
+                SelectorUtils.SetSelectorSqlForWhere(Form.sVtype, " and  vchtype in(8,11,24,12,45,17,21,9,14,57,16,223,232,234,4,66,115,116,128,129,125,35,36,93,77,126,139,150,251,252,253) ");
             }
             else
             {
                 // With the company-wide setting on, pickers are rooted at "00000" instead of the
                 // branch id, so choices are not limited to one branch.
-                SelectorUtils.SetSelectorEditParentId((IControl)this.Form.Employee, "00000");
-                SelectorUtils.SetSelectorEditParentId((IControl)this.Form.operate, "00000");
-                SelectorUtils.SetSelectorEditParentId((IControl)this.Form.sBtype, "00000");
-                SelectorUtils.SetSelectorSqlForWhere((IControl)Form.sVtype, " and  vchtype in(8,11,24,12,45,7,34,6,17,21,9,14,57,16,211,218,212,221,222,223,224,232,234,4,66,115,116,128,129,125,35,36,93,77,126,139,150,251,252,78,84,85,100,253) ");
+                SelectorUtils.SetSelectorEditParentId(this.Form.Employee, "00000");
+                SelectorUtils.SetSelectorEditParentId(this.Form.operate, "00000");
+                SelectorUtils.SetSelectorEditParentId(this.Form.sBtype, "00000");
+                SelectorUtils.SetSelectorSqlForWhere(Form.sVtype, " and  vchtype in(8,11,24,12,45,7,34,6,17,21,9,14,57,16,211,218,212,221,222,223,224,232,234,4,66,115,116,128,129,125,35,36,93,77,126,139,150,251,252,78,84,85,100,253) ");
 
  
             }

@@ -59,7 +59,7 @@ namespace CarpaClient.Auditing
         #endregion
         protected override AuditingBillHistoryForm CreateForm()                                                                          
         {                                                                                                                          
-            return GamlReader.LoadForm<AuditingBillHistoryForm>("Auditing/AuditingBillHistory.gaml");                                             
+            return Galbenia.Windows.Gaml.GamlReader.LoadForm<AuditingBillHistoryForm>("Auditing/AuditingBillHistory.gaml");                                             
         }                                                                                                                          
     }
 

@@ -24,14 +24,14 @@ namespace CarpaClient.CarMgr
 		    {
 			    base.Initialize();
 			    //根据条件选择，是否显示相应列
-			    form.grid.FindColumn("stypeid").IsVisible = SysData.IfSType;//分支机构ID
+			    Form.grid.FindColumn("stypeid").IsVisible = SysData.IfSType;//分支机构ID
 			    // Two ranges are shown: the query date range and the registration range passed
 			    // down from the fee total screen.
-			    form.Date.Text = StringHelper.DateToStr(PageParams["startdate"])+"至"+StringHelper.DateToStr(PageParams["enddate"]);
-			    form.DJDate.Text = StringHelper.DateToStr(PageParams["djstartdate"]) + "至" + StringHelper.DateToStr(PageParams["djenddate"]);;
+			    Form.Date.Text = StringHelper.DateToStr(PageParams["startdate"])+"至"+StringHelper.DateToStr(PageParams["enddate"]);
+			    Form.DJDate.Text = StringHelper.DateToStr(PageParams["djstartdate"]) + "至" + StringHelper.DateToStr(PageParams["djenddate"]);;
                 // The original-bill button uses the same use-bill permission as the detail-ledger
                 // button on the total screen.
-                form.btnOriginal.IsVisible = Limit.LIMIT_AUTO_USEBILL_LOAD;
+                Form.btnOriginal.IsVisible = Limit.LIMIT_AUTO_USEBILL_LOAD;
 		    }
 		
 		/// <summary>
@@ -61,7 +61,7 @@ namespace CarpaClient.CarMgr
 		{
 		    // Opens the source bill of the selected row in audit mode, reading the bill from
 		    // column 0 of the grid.
-		    new ShowBillTraveler(EShowBillModel.AuditBill).ShowBill(form.grid, 0);
+		    new ShowBillTraveler(EShowBillModel.AuditBill).ShowBill(Form.grid, 0);
 		}
 		
 		/// <summary>

@@ -30,20 +30,20 @@ namespace CarpaClient.CarMgr
 			    // and column visibility are applied to them.
 			    base.Initialize();
 			    //根据权限，是否显示相应业务
-			    form.btnDetail.IsVisible = Limit.LIMIT_AUTO_EXPENSE_INFO;
+			    Form.btnDetail.IsVisible = Limit.LIMIT_AUTO_EXPENSE_INFO;
 			    // The detail-ledger button shows only with the use-bill permission, independent of
 			    // the expense-info permission that governs the detail button.
-			    form.btnRecoder.IsVisible = Limit.LIMIT_AUTO_USEBILL_LOAD;
+			    Form.btnRecoder.IsVisible = Limit.LIMIT_AUTO_USEBILL_LOAD;
 			    // The branch ID column and branch panel are shown only when branch mode is on, so
 			    // both follow the same flag.
-			    form.Grid.FindColumn("stypeid").IsVisible = SysData.IfSType;//分支机构ID列，
-                form.StypePanal.IsVisible =  SysData.IfSType;
+			    Form.Grid.FindColumn("stypeid").IsVisible = SysData.IfSType;//分支机构ID列，
+                Form.StypePanal.IsVisible =  SysData.IfSType;
                 // An empty or missing branch name is shown as "所辖分支机构", meaning all branches under
                 // the user.
-                form.sfullname.Text = string.IsNullOrEmpty(PageParams.GetValue<string>("sfullname")) ? "所辖分支机构": PageParams.GetValue<string>("sfullname");
+                Form.sfullname.Text = string.IsNullOrEmpty(PageParams.GetValue<string>("sfullname")) ? "所辖分支机构": PageParams.GetValue<string>("sfullname");
                 // The date caption is built as "start至end" from the page parameters passed in by
                 // the query input screen.
-                form.Date.Text = StringHelper.DateToStr(PageParams["startdate"]) + "至" + StringHelper.DateToStr(PageParams["enddate"]);
+                Form.Date.Text = StringHelper.DateToStr(PageParams["startdate"]) + "至" + StringHelper.DateToStr(PageParams["enddate"]);
 		    }
 		
 		/// <summary>
@@ -97,9 +97,9 @@ namespace CarpaClient.CarMgr
 		       // The captions are rebuilt from the dialog's result rather than PageParams, so
 		       // PageParams keeps the original dates after a re-query.
 		       IHashObject ret = action.Form.SaveData(false, true);
-               form.sfullname.Text = string.IsNullOrEmpty(ret.GetValue<string>("sfullname")) ? "所辖分支机构" : ret.GetValue<string>("sfullname");
-               form.Date.Text = StringHelper.DateToStr(ret["startdate"]) + "至" + StringHelper.DateToStr(ret["enddate"]);
-               GridPagerRefresh.doGridPagerRefresh(ret,null,null,form.Grid);
+               Form.sfullname.Text = string.IsNullOrEmpty(ret.GetValue<string>("sfullname")) ? "所辖分支机构" : ret.GetValue<string>("sfullname");
+               Form.Date.Text = StringHelper.DateToStr(ret["startdate"]) + "至" + StringHelper.DateToStr(ret["enddate"]);
+               GridPagerRefresh.doGridPagerRefresh(ret,null,null,Form.Grid);
 		    };
 		}
 		/// <summary>
@@ -110,10 +110,10 @@ namespace CarpaClient.CarMgr
 		public void doDetail(object sender, EventArgs e)
 		{
 		    // With no row selected, nothing opens.
-		    if(form.Grid.SelectedRowData == null)return;
+		    if(Form.Grid.SelectedRowData == null)return;
 		    PageAction action = ObjectFactory.Create<PageAction>(typeof(SelectDateAction));
-		    action.PageParams["carid"] = form.Grid.SelectedRowData["carid"];
-		    action.PageParams["stypeid"] = form.Grid.SelectedRowData["stypeid"];
+		    action.PageParams["carid"] = Form.Grid.SelectedRowData["carid"];
+		    action.PageParams["stypeid"] = Form.Grid.SelectedRowData["stypeid"];
 		    // isDetail set to 1 makes the date dialog lead to the fee detail, which is what
 		    // separates it from the use-record path below.
 		    action.PageParams["isDetail"] = 1;
@@ -127,14 +127,14 @@ namespace CarpaClient.CarMgr
 		/// <param name="e"></param>
 		public void doQueryUseRecoder(object sender, EventArgs e)
 		{
-		    if(form.Grid.SelectedRowData == null)return;
+		    if(Form.Grid.SelectedRowData == null)return;
 		    PageAction action = ObjectFactory.Create<PageAction>(typeof(SelectDateAction));
 		    // The outer report range is passed as djstartdate/djenddate so the detail screen can
 		    // show it separately from the dates picked in the dialog.
 		    action.PageParams["djstartdate"] = this.PageParams["startdate"];
 		    action.PageParams["djenddate"] = this.PageParams["enddate"];
-		    action.PageParams["carid"] = form.Grid.SelectedRowData["carid"];
-		    action.PageParams["stypeid"] = form.Grid.SelectedRowData["stypeid"];
+		    action.PageParams["carid"] = Form.Grid.SelectedRowData["carid"];
+		    action.PageParams["stypeid"] = Form.Grid.SelectedRowData["stypeid"];
 		    action.ExecuteModal();
 		}
         
@@ -143,7 +143,7 @@ namespace CarpaClient.CarMgr
         /// </summary>
         public void doSummaryLoaded(object sender, EventArgs e)
         {
-            new MultiHeadPagerEvent().doFeeTypeSummaryLoaded((XWGrid)sender, form.pgFeeType);
+            new MultiHeadPagerEvent().doFeeTypeSummaryLoaded((XWGrid)sender, Form.pgFeeType);
         }
 
         /// <summary>
@@ -153,7 +153,7 @@ namespace CarpaClient.CarMgr
         public void doFeeTypePageIndexChanged(object sender, EventArgs e)
         {
             new MultiHeadPagerEvent().doPagerIndexChanged(
-                (DataPager)sender, "pageno", form.Grid);
+                (DataPager)sender, "pageno", Form.Grid);
         }
         
         /// <summary>

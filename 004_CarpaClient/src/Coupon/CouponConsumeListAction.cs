@@ -35,14 +35,14 @@ namespace CarpaClient.Coupon
         #region 权限控制 ExportLimit
         public override bool ExportLimit()
         {
-            return Carpa.Client.Utility.Limit.LIMIT_COUPON_CONSUME_EXPORT;
+            return CarpaClient.Limit.LIMIT_COUPON_CONSUME_EXPORT;
         }
         #endregion
 
         #region 权限控制 PrintLimit
         public override bool PrintLimit()
         {
-            return Carpa.Client.Utility.Limit.LIMIT_COUPON_CONSUME_PRINT;
+            return CarpaClient.Limit.LIMIT_COUPON_CONSUME_PRINT;
         }
         #endregion
 

@@ -10,6 +10,7 @@ using CarpaClient.Common;
 using CarpaClient;
 using CarpaClientScheme.Report;
 using CarpaClient.Common;
+using DataGridLength = System.Windows.Controls.DataGridLength;
 
 namespace CarpaClient.Crm
 {

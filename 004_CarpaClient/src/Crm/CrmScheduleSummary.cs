@@ -9,6 +9,7 @@ using CarpaClient.Common;
 using CarpaClient;
 using CarpaClient.Common;
 using Carpa.Collections;
+using DataGridLength = System.Windows.Controls.DataGridLength;
 
 namespace CarpaClient.Crm
 {

@@ -16,9 +16,9 @@ namespace CarpaClient.Nvip
     /// Member goods list; editing is allowed only with LIMIT_VIPGOODSINFO_EDIT, and rows with child
     /// items (sonnum &gt; 0) can only be batch-edited.
     /// </summary>
-    public class VipSpXxSetListAction : ReportBasePager<Galbenia.Windows.Controls.Nvip.VipSpXxSetListForm, CarpaServer.Nvip.Proxy.VipSpXxSetListServiceProxy>
+    public class VipSpXxSetListAction : ReportBasePager<CarpaClient.Nvip.VipSpXxSetListForm, CarpaServer.Nvip.Proxy.VipSpXxSetListServiceProxy>
     {
-        public VipSpXxSetListAction(Galbenia.Windows.Controls.Nvip.VipSpXxSetListForm form) : base(form)
+        public VipSpXxSetListAction(CarpaClient.Nvip.VipSpXxSetListForm form) : base(form)
         {
         }
 
@@ -26,9 +26,9 @@ namespace CarpaClient.Nvip
         {
         }
 
-        protected override Galbenia.Windows.Controls.Nvip.VipSpXxSetListForm CreateForm()
+        protected override CarpaClient.Nvip.VipSpXxSetListForm CreateForm()
         {
-            return GamlReader.LoadForm<Galbenia.Windows.Controls.Nvip.VipSpXxSetListForm>("Nvip/VipSpXxSetList.gaml");
+            return GamlReader.LoadForm<CarpaClient.Nvip.VipSpXxSetListForm>("Nvip/VipSpXxSetList.gaml");
         }
 
         /// <summary>

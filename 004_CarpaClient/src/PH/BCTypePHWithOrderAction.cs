@@ -146,7 +146,7 @@ namespace CarpaClient.PH
                 // multiplied by quantity. For example, price 99.99, discount 85 and 2 decimals
                 // give 84.99; with quantity 3 the total is 254.97. A null discount counts as 0
                 // here, so the total becomes 0.
-                rowData["total"] = (Math.Round(price * (discount / 100), (int)this.ServerContext["ConfigNum_Price"]) * dModNum);
+                rowData["total"] = (System.Math.Round(price * (discount / 100), (int)this.ServerContext["ConfigNum_Price"]) * dModNum);
                 // A row is complete once the planned quantity reaches the unsent quantity.
                 rowData["iscomplete"] =Convert.ToDecimal(dModNum) >= Convert.ToDecimal(rowData["unsendqty"])? 1:0;
             }
@@ -296,7 +296,7 @@ namespace CarpaClient.PH
             rowData["discount"] = discount;
             // Same rounding as SetQtyType: the discounted unit price is rounded first, then
             // multiplied by quantity.
-            rowData["total"] = (Math.Round(price * (discount / 100), (int)this.ServerContext["ConfigNum_Price"]) * dModNum);
+            rowData["total"] = (System.Math.Round(price * (discount / 100), (int)this.ServerContext["ConfigNum_Price"]) * dModNum);
             rowData["iscomplete"] =Convert.ToDecimal(dModNum) >= Convert.ToDecimal(rowData["unsendqty"])? 1:0;
             // The row is written back so the grid shows the normalised values and the new total.
             this.Form.grid.ModifyRowData(index, rowData, true);

@@ -12,7 +12,7 @@ namespace CarpaClient.PersonalHomePage
 	/// </summary>
 	public class MemberBirthdayRemindForm : Form
 	{
-        XWGrid vipbrithgrid;
+        internal XWGrid vipbrithgrid;
         Button buttonfilter;
         Button btnSendMessage;
         protected override void InitializeAction()

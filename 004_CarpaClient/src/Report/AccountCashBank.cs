@@ -9,6 +9,7 @@ using Galbenia.Windows;
 using Galbenia.Windows.Gaml;
 using Galbenia.Common;
 using CarpaServer.Common.Proxy;
+using DataGridLength = System.Windows.Controls.DataGridLength;
 
 namespace CarpaClient.Report
 {

@@ -44,7 +44,7 @@ namespace CarpaClient.Report
             return OperatorLimit.Brower;
         }
 
-        void DoLoading(object sender, EventArgs e)
+        internal void DoLoading(object sender, EventArgs e)
         {
             IniPage();
             Form.PrintReport.ReportName = "要货申请查询";
@@ -336,17 +336,17 @@ namespace CarpaClient.Report
             }
         }
 
-        void DoBillGridRowRendering(object sender, DataGridRowRenderingEventArgs e)
+        internal void DoBillGridRowRendering(object sender, DataGridRowRenderingEventArgs e)
         {
             DoRowRendering(sender, e);
         }
 
-        void DoGoodsGridRowRendering(object sender, EventArgs e)
+        internal void DoGoodsGridRowRendering(object sender, EventArgs e)
         {
 
         }
 
-        void DoLoaded(object sender, EventArgs e)
+        internal void DoLoaded(object sender, EventArgs e)
         {
             this.Form.TabNavigation = System.Windows.Input.KeyboardNavigationMode.Cycle;
         }
@@ -395,7 +395,7 @@ namespace CarpaClient.Report
             ReportCommon.ReportVisbleDsfData(this.Form.GoodsGrid, true);
         }
 
-        void DoQuery(object sender, EventArgs e)
+        internal void DoQuery(object sender, EventArgs e)
         {
             var action = new InputOrderPageAction();
             var mode = new InputMode();
@@ -432,7 +432,7 @@ namespace CarpaClient.Report
             action.ExecuteModal();
         }
 
-        void DoAdd(object sender, EventArgs e)
+        internal void DoAdd(object sender, EventArgs e)
         {
             
             IHashObject param = new HashObject();
@@ -442,7 +442,7 @@ namespace CarpaClient.Report
             ShowBillHelper.ShowBill(param, BillOpenState.Add, null);
         }
 
-        void DoModify(object sender, EventArgs e)
+        internal void DoModify(object sender, EventArgs e)
         {
             if (this.Form.BillGrid.SelectedRowData == null)
             {
@@ -476,7 +476,7 @@ namespace CarpaClient.Report
             }
         }
 
-        void DoDelete(object sender, EventArgs e)
+        internal void DoDelete(object sender, EventArgs e)
         {
             var data = this.Form.BillGrid.SelectedRowData;
             try
@@ -554,7 +554,7 @@ namespace CarpaClient.Report
             }
         }
 
-        void DoComplete(object sender, EventArgs e)
+        internal void DoComplete(object sender, EventArgs e)
         {
             if (this.Form.BillGrid.SelectedRowData == null)
             {
@@ -607,7 +607,7 @@ namespace CarpaClient.Report
             }
         }
 
-        void DoBuild(object sender, EventArgs e)
+        internal void DoBuild(object sender, EventArgs e)
         {
             IHashObject orderhash = this.Form.BillGrid.SelectedRowData;
             if (orderhash == null)
@@ -667,7 +667,7 @@ namespace CarpaClient.Report
             }
         }
 
-        void DoAudit(object sender, EventArgs e)
+        internal void DoAudit(object sender, EventArgs e)
         {
             if (!AppUtilsClient.CheckGridRow(this.Form.BillGrid, -1, 0))
             {
@@ -743,7 +743,7 @@ namespace CarpaClient.Report
             InitBtn();
         }
 
-        void DoBillView(object sender, EventArgs e)
+        internal void DoBillView(object sender, EventArgs e)
         {
             DisBillState(BillOpenState.View);
         }
@@ -766,7 +766,7 @@ namespace CarpaClient.Report
         /// the audit selector is visible, and it is joined after the state part with "and". For
         /// example, Filter index 2 with AuditState index 3 gives "state = 0 and auditstate = 1".
         /// </summary>
-        void DoFilterChange(object sender, EventArgs e)
+        internal void DoFilterChange(object sender, EventArgs e)
         {
             string filter2 = "";
             string filter = "";
@@ -979,7 +979,7 @@ namespace CarpaClient.Report
 
         #region 按钮权限控制
 
-        void DoHelp(object sender, EventArgs e)
+        internal void DoHelp(object sender, EventArgs e)
         {
             HelpOcx help = new HelpOcx();
             help.UseHelpChm(this.Form.Title);
@@ -1001,12 +1001,12 @@ namespace CarpaClient.Report
             }
         }
 
-        void DoFormClosing(object sender, System.ComponentModel.CancelEventArgs e)
+        internal void DoFormClosing(object sender, System.ComponentModel.CancelEventArgs e)
         {
             BusinessComm.WriteLog(this.Form.Title, "关闭", "");
         }
 
-        void DoF5(object sender, EventArgs e)
+        internal void DoF5(object sender, EventArgs e)
         {
             RefershBillGrid();
         }

@@ -374,7 +374,7 @@ namespace CarpaClient.Report
                 // Must match the planqty1/planqty2 expressions in the grid, so the order quantity
                 // equals what the user saw. For example, requireqty 10 and qty 6.5 give 4 when
                 // rounding is on and 3.5 when it is off.
-                var tempqty = isToInt ? Math.Ceiling(requireqty - qty) : requireqty - qty;
+                var tempqty = isToInt ? System.Math.Ceiling(requireqty - qty) : requireqty - qty;
                 var ptypeid = detail.GetValue<string>("ptypeid", string.Empty);
                 pcodeitem["colrowno"] = detail.GetValue<int>("colrowno");
                 pcodeitem["atypeid"] = "0000100001";

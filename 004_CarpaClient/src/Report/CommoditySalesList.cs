@@ -17,7 +17,7 @@ namespace CarpaClient.Report
     /// <summary>
     /// 组合套件商品销售明细表
     /// </summary>
-    public class CommoditySalesList : ReportPage<CommoditySalesListServerProxy>
+    public class CommoditySalesList : ReportPage<CommoditySalesListServiceProxy>
     {
         #region Method
 

@@ -22,6 +22,7 @@ using CarpaClient.Common;
 using Galbenia.Windows.Gaml;
 using CarpaClient.Common;
 using CarpaClient;
+using DataGridLength = System.Windows.Controls.DataGridLength;
 
 namespace CarpaClient.Report
 {

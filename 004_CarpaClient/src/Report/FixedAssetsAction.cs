@@ -1573,8 +1573,8 @@ namespace CarpaClient.Report
                 {
                     if (Form.DepreciationMethod.SelectedIndex == 0 || Form.DepreciationMethod.SelectedIndex == 1 || Form.DepreciationMethod.SelectedIndex == 2 || Form.DepreciationMethod.SelectedIndex == 3)
                     {
-                        Form.ExpectedUse.Value = Convert.ToInt32(Math.Round(Convert.ToDouble(Form.ExpectedUse1.Text))).ToString();
-                        Form.Accrued.Value = Convert.ToInt32(Math.Round(Convert.ToDouble(Form.Accrued1.Text))).ToString();
+                        Form.ExpectedUse.Value = Convert.ToInt32(System.Math.Round(Convert.ToDouble(Form.ExpectedUse1.Text))).ToString();
+                        Form.Accrued.Value = Convert.ToInt32(System.Math.Round(Convert.ToDouble(Form.Accrued1.Text))).ToString();
                     }
                 }
             }

@@ -109,7 +109,7 @@ namespace CarpaClient.Report
         /// Load order matters here. The audit flag is read before IniPage so that the audit-column
         /// visibility in the grid definitions uses the current value.
         /// </summary>
-        void DoLoading(object sender, System.EventArgs e)
+        internal void DoLoading(object sender, System.EventArgs e)
         {
             IsAudit = CheckAuditBill();
             PageParams["audtype"] = IsAudit;
@@ -567,12 +567,12 @@ namespace CarpaClient.Report
             return billRowData.GetValue<int>(fileName);
         }
 
-        void DoBillGridRowRendering(object sender, DataGridRowRenderingEventArgs e)
+        internal void DoBillGridRowRendering(object sender, DataGridRowRenderingEventArgs e)
         {
             DoRowRendering(sender, e);
         }
 
-        void DoLoaded(object sender, EventArgs e)
+        internal void DoLoaded(object sender, EventArgs e)
         {
             Form.TabNavigation = KeyboardNavigationMode.Cycle;
             Form.PageControl.Selected += DoSelect;
@@ -675,7 +675,7 @@ namespace CarpaClient.Report
 
         }
 
-        void DoQuery(object sender, EventArgs e)
+        internal void DoQuery(object sender, EventArgs e)
         {
             InputSpecialPageAction pageAction = new InputSpecialPageAction();
             pageAction.Form.Ktype.Label = "收货仓库";
@@ -727,7 +727,7 @@ namespace CarpaClient.Report
             pageAction.ExecuteModal();
         }
 
-        void DoReceived(object sender, EventArgs e)
+        internal void DoReceived(object sender, EventArgs e)
         {
             try
             {
@@ -901,7 +901,7 @@ namespace CarpaClient.Report
         }
 
 
-        void DiffAccept(object sender, System.EventArgs e)
+        internal void DiffAccept(object sender, System.EventArgs e)
         {
             CarpaClient.AppUtilsClient.CheckActiveThrowMessage();
 
@@ -952,7 +952,7 @@ namespace CarpaClient.Report
         /// </summary>
         /// <param name="sender"></param>
         /// <param name="e"></param>
-        void DoRedDashed(object sender, System.EventArgs e)
+        internal void DoRedDashed(object sender, System.EventArgs e)
         {
             try
             {
@@ -1047,7 +1047,7 @@ namespace CarpaClient.Report
             }
         }
 
-        void DoBillView(object sender, System.EventArgs e)
+        internal void DoBillView(object sender, System.EventArgs e)
         {
             DisBillState(BillOpenState.View);
         }
@@ -1073,7 +1073,7 @@ namespace CarpaClient.Report
 
         DropDownEdit filterEdit = null;
 
-        void DoFilterChange(object sender, System.EventArgs e)
+        internal void DoFilterChange(object sender, System.EventArgs e)
         {
             string FilterStr = "";
 
@@ -1098,7 +1098,7 @@ namespace CarpaClient.Report
             RefreshData();
         }
 
-        void DoFilterChange2(object sender, System.EventArgs e)
+        internal void DoFilterChange2(object sender, System.EventArgs e)
         {
             string FilterStr = "";
 
@@ -1122,7 +1122,7 @@ namespace CarpaClient.Report
             RefreshData();
         }
 
-        void DoHelp(object sender, System.EventArgs e)
+        internal void DoHelp(object sender, System.EventArgs e)
         {
             CarpaClient.HelpOcx helpOcx = new CarpaClient.HelpOcx();
             helpOcx.UseHelpChm("加盟店配送验收");
@@ -1143,12 +1143,12 @@ namespace CarpaClient.Report
              }
         }
 
-        void DoFormClosing(object sender, CancelEventArgs e)
+        internal void DoFormClosing(object sender, CancelEventArgs e)
         {
              CarpaClient.Common.BusinessComm.WriteLog(Form.Title, "关闭", "", 0);
         }
 
-        void DoF5(object sender, EventArgs e)
+        internal void DoF5(object sender, EventArgs e)
         {
             RefreshData();
         }

@@ -207,21 +207,21 @@ namespace CarpaClient.Report
             XWBaseInfoColumn etype = (XWBaseInfoColumn)CarpaClient.Common.HHColumn.EtypeColumn("eusercode,efullname", string.Empty, "etypeid", true, true, "*@#$%8");
             columns.Add(etype);
             //职员职务
-            columns.Add(TextColumn("职员职务", "duty", true, true));
+            columns.Add(CarpaClient.Common.HHColumn.TextColumn("职员职务", "duty", true, true));
             //每单优惠限额
-            columns.Add(TotalColumn("每单优惠限额", "toptotal", true, true));
+            columns.Add(CarpaClient.Common.HHColumn.TotalColumn("每单优惠限额", "toptotal", true, true));
             //最低折扣下限
-            columns.Add(DiscountColumn("最低折扣下限", "lowlimitdiscount", true, true));
+            columns.Add(CarpaClient.Common.HHColumn.DiscountColumn("最低折扣下限", "lowlimitdiscount", true, true));
             //有无图片
-            columns.Add(TextColumn("有无图片", "graph", true, true, HorizontalAlignment.Left));
+            columns.Add(CarpaClient.Common.HHColumn.TextColumn("有无图片", "graph", true, true, HorizontalAlignment.Left));
             //状态
             columns.Add(new DropDownColumn() { Caption = "状态",  DataField = "isstop", ListItems = "0=,1=停用" });
 
             //所属门店
-            columns.Add(TextColumn("所属门店", "savemenname", true, true, HorizontalAlignment.Left));
+            columns.Add(CarpaClient.Common.HHColumn.TextColumn("所属门店", "savemenname", true, true, HorizontalAlignment.Left));
 
             //说明职员下属有关联商品
-            columns.Add(TextColumn(string.Empty, "sonnum", false, true, HorizontalAlignment.Left));
+            columns.Add(CarpaClient.Common.HHColumn.TextColumn(string.Empty, "sonnum", false, true, HorizontalAlignment.Left));
         }
 
         /// <summary>
@@ -230,23 +230,23 @@ namespace CarpaClient.Report
         /// <param name="columns"></param>
         private void AddKtypeColumns(IList<Column> columns)
         {
-            columns.Add(KtypeColumn("kusercode,kfullname", string.Empty, "ktypeid", true, true, "*@#$%8"));
+            columns.Add(CarpaClient.Common.HHColumn.KtypeColumn("kusercode,kfullname", string.Empty, "ktypeid", true, true, "*@#$%8"));
             //状态
             columns.Add(new DropDownColumn() { Caption = "状态", DataField = "isstop", ListItems = "0=,1=停用" });
 
             //所属门店
-            columns.Add(TextColumn("所属门店", "savemenname", true, true, HorizontalAlignment.Left));
+            columns.Add(CarpaClient.Common.HHColumn.TextColumn("所属门店", "savemenname", true, true, HorizontalAlignment.Left));
 
             // The storage-location column is added only when stock locations are enabled and
             // TraDevVersion is not 2.
             if (SysCon.UseStockLocation && SysData.TraDevVersion != 2)
             {
                 //仓库启用货位
-                columns.Add(BoolColumn("货位管理", "usesl", "√", string.Empty, true, true));
+                columns.Add(CarpaClient.Common.HHColumn.BoolColumn("货位管理", "usesl", "√", string.Empty, true, true));
             }
 
             //说明仓库下有关联商品
-            columns.Add(TextColumn(string.Empty, "sonnum", false, true,HorizontalAlignment.Left));
+            columns.Add(CarpaClient.Common.HHColumn.TextColumn(string.Empty, "sonnum", false, true,HorizontalAlignment.Left));
         }
 
         /// <summary>
@@ -255,13 +255,13 @@ namespace CarpaClient.Report
         /// <param name="columns"></param>
         private void AddRtypeColumns(IList<Column> columns)
         {
-            columns.Add(AreatypeColumn("rusercode,rfullname", string.Empty, "rtypeid", true, true, "*@#$%8"));
+            columns.Add(CarpaClient.Common.HHColumn.AreatypeColumn("rusercode,rfullname", string.Empty, "rtypeid", true, true, "*@#$%8"));
             //状态
 
             columns.Add(new DropDownColumn() { Caption = "状态",  DataField = "isstop", ListItems = "0=,1=停用" });
 
             //说明区域下有关联往来单位
-            columns.Add(TextColumn(string.Empty, "sonnum", false, true, HorizontalAlignment.Left));
+            columns.Add(CarpaClient.Common.HHColumn.TextColumn(string.Empty, "sonnum", false, true, HorizontalAlignment.Left));
         }
         /// <summary>
         /// 部门基础基本资料列
@@ -269,12 +269,12 @@ namespace CarpaClient.Report
         /// <param name="columns"></param>
         private void AddDtypeColumns(IList<Column> columns)
         {
-            columns.Add(DtypeColumn("dusercode,dfullname", string.Empty, "dtypeid", true, true, "*@#$%8"));
+            columns.Add(CarpaClient.Common.HHColumn.DtypeColumn("dusercode,dfullname", string.Empty, "dtypeid", true, true, "*@#$%8"));
             //状态
             columns.Add(new DropDownColumn() { Caption = "状态",  DataField = "isstop", ListItems = "0=,1=停用" });
 
             //说明部门下有关联职员
-            columns.Add(TextColumn(string.Empty, "sonnum", false, true, HorizontalAlignment.Left));
+            columns.Add(CarpaClient.Common.HHColumn.TextColumn(string.Empty, "sonnum", false, true, HorizontalAlignment.Left));
         }
 
         /// <summary>
@@ -286,7 +286,7 @@ namespace CarpaClient.Report
             columns.Add(MtypeColumn("musercode,mfullname", string.Empty, "mtypeid", true, true, "*@#$%8"));
 
             //说明部门下有关联摘要
-            columns.Add(TextColumn(string.Empty, "sonnum", false, true, HorizontalAlignment.Left));
+            columns.Add(CarpaClient.Common.HHColumn.TextColumn(string.Empty, "sonnum", false, true, HorizontalAlignment.Left));
         }
 
         /// <summary>
@@ -295,14 +295,14 @@ namespace CarpaClient.Report
         /// <param name="columns"></param>
         private void AddAtypeColumns(IList<Column> columns)
         {
-            var atypeColumn = (XWBaseInfoColumn)AtypeColumn("ausercode,afullname", string.Empty, "atypeid", true, true);
+            var atypeColumn = (XWBaseInfoColumn)CarpaClient.Common.HHColumn.AtypeColumn("ausercode,afullname", string.Empty, "atypeid", true, true);
             // Base-info filtering is turned off for this column only. The other base-info columns
             // keep their defaults.
             atypeColumn.AllowBaseInfoFilter = false;
             columns.Add(atypeColumn);
 
             //说明类型下有关联资料
-            columns.Add(TextColumn(string.Empty, "sonnum", false, true, HorizontalAlignment.Left));
+            columns.Add(CarpaClient.Common.HHColumn.TextColumn(string.Empty, "sonnum", false, true, HorizontalAlignment.Left));
         }
 
         /// <summary>
@@ -314,7 +314,7 @@ namespace CarpaClient.Report
             columns.Add(ZtypeColumn("zusercode,zfullname", string.Empty, "ztypeid", true, true));
 
             //说明类型下有关联资料
-            columns.Add(TextColumn(string.Empty, "sonnum", false, true, HorizontalAlignment.Left));
+            columns.Add(CarpaClient.Common.HHColumn.TextColumn(string.Empty, "sonnum", false, true, HorizontalAlignment.Left));
         }
         /// <summary>
         /// 资金、应收、应付基础基本资料列
@@ -322,15 +322,15 @@ namespace CarpaClient.Report
         /// <param name="columns"></param>
         private void AddCtypeColumns(IList<Column> columns)
         {
-            columns.Add(CtypeColumn("cusercode,cfullname", string.Empty, "ctypeid", true, true));
-            Column t = TextColumn("方向", "cis", true, true, HorizontalAlignment.Left);
+            columns.Add(CarpaClient.Common.HHColumn.CtypeColumn("cusercode,cfullname", string.Empty, "ctypeid", true, true));
+            Column t = CarpaClient.Common.HHColumn.TextColumn("方向", "cis", true, true, HorizontalAlignment.Left);
             // The direction column holds raw codes that are turned into labels for display, so
             // filtering on it is disabled.
             t.AllowFilter = false;
             columns.Add(t);
 
             //说明类型下有关联资料
-            columns.Add(TextColumn(string.Empty, "sonnum", false, true, HorizontalAlignment.Left));
+            columns.Add(CarpaClient.Common.HHColumn.TextColumn(string.Empty, "sonnum", false, true, HorizontalAlignment.Left));
         }
         /// <summary>
         /// 科目基础基本资料列
@@ -340,14 +340,14 @@ namespace CarpaClient.Report
         {
             
             ((DataGrid)base.MainForm.Grid).AllowSort = false;
-            columns.Add(FtypeColumn("fusercode,ffullname", string.Empty, "ftypeid", true, true));
-            Column t = TextColumn("方向", "fdc", true, true, HorizontalAlignment.Left);
+            columns.Add(CarpaClient.Common.HHColumn.FtypeColumn("fusercode,ffullname", string.Empty, "ftypeid", true, true));
+            Column t = CarpaClient.Common.HHColumn.TextColumn("方向", "fdc", true, true, HorizontalAlignment.Left);
             // The fdc column holds raw codes that are shown as 借 or 贷, so filtering on it is
             // disabled.
             t.AllowFilter = false;
             columns.Add(t);
             ////辅助核算项目名称
-            Column t1 = TextColumn("辅助核算", "assacount", true, true, HorizontalAlignment.Left);
+            Column t1 = CarpaClient.Common.HHColumn.TextColumn("辅助核算", "assacount", true, true, HorizontalAlignment.Left);
             // The auxiliary accounting text is computed for each row and is not a stored field, so
             // filtering on it is disabled.
             t1.AllowFilter = false;
@@ -361,7 +361,7 @@ namespace CarpaClient.Report
         private void AddFMtypeColumns(IList<Column> columns)
         {
             columns.Add(FMtypeColumn("fmusercode,fmfullname", string.Empty, "fmtypeid", true, true));
-            columns.Add(TextColumn(string.Empty, "sonnum", false, true, HorizontalAlignment.Left));
+            columns.Add(CarpaClient.Common.HHColumn.TextColumn(string.Empty, "sonnum", false, true, HorizontalAlignment.Left));
             
             
         }
@@ -374,7 +374,7 @@ namespace CarpaClient.Report
         {
             columns.Add(StypeColumn("susercode,sfullname", string.Empty, "stypeid", true, true));
             //说明类型下有关联资料
-            columns.Add(TextColumn(string.Empty, "sonnum", false, true, HorizontalAlignment.Left));
+            columns.Add(CarpaClient.Common.HHColumn.TextColumn(string.Empty, "sonnum", false, true, HorizontalAlignment.Left));
         }
 
         /// <summary>
@@ -384,7 +384,7 @@ namespace CarpaClient.Report
         private void AddSXtypeColumns(IList<Column> columns)
         {
             //说明类型下有关联资料
-            columns.Add(TextColumn(string.Empty, "sonnum", false, true, HorizontalAlignment.Left));
+            columns.Add(CarpaClient.Common.HHColumn.TextColumn(string.Empty, "sonnum", false, true, HorizontalAlignment.Left));
         }
 
         /// <summary>
@@ -395,7 +395,7 @@ namespace CarpaClient.Report
         {
             columns.Add(ZCtypeColumn("zcusercode,zcfullname,platenumber", string.Empty, "zctypeid", true, true));
             //说明类型下有关联资料
-            columns.Add(TextColumn(string.Empty, "sonnum", false, true, HorizontalAlignment.Left));
+            columns.Add(CarpaClient.Common.HHColumn.TextColumn(string.Empty, "sonnum", false, true, HorizontalAlignment.Left));
         }
         /// <summary>
         /// 固定资产类别自建客户供应商基础资料列
@@ -405,9 +405,9 @@ namespace CarpaClient.Report
         {
             // This column is given explicit captions, while the other base-info columns pass an
             // empty caption.
-            columns.Add(FDtypeColumn("fdusercode,fdfullname", "资产类别编号,资产类别全名", "fixedtypeid", true, true));
+            columns.Add(CarpaClient.Common.HHColumn.FDtypeColumn("fdusercode,fdfullname", "资产类别编号,资产类别全名", "fixedtypeid", true, true));
             //说明类型下有关联资料
-            columns.Add(TextColumn(string.Empty, "sonnum", false, true, HorizontalAlignment.Left));
+            columns.Add(CarpaClient.Common.HHColumn.TextColumn(string.Empty, "sonnum", false, true, HorizontalAlignment.Left));
         }
 
         /// <summary>
@@ -416,9 +416,9 @@ namespace CarpaClient.Report
         /// <param name="columns"></param>
         private void AddFDCtypeColumns(IList<Column> columns)
         {
-            columns.Add(FDCtypeColumn("fdcusercode,fdcfullname", string.Empty, "fixedchangetypeid", true, true));
+            columns.Add(CarpaClient.Common.HHColumn.FDCtypeColumn("fdcusercode,fdcfullname", string.Empty, "fixedchangetypeid", true, true));
 
-            Column t = TextColumn("增减方式", "changemode", true, true, HorizontalAlignment.Left);
+            Column t = CarpaClient.Common.HHColumn.TextColumn("增减方式", "changemode", true, true, HorizontalAlignment.Left);
             // changemode holds raw codes that are shown as 增加 or 减少, so filtering on it is
             // disabled.
             t.AllowFilter = false;
@@ -428,14 +428,14 @@ namespace CarpaClient.Report
             // otherwise it is shown as an atype column.
             if (SysData.FINANCE)
             {
-                columns.Add(FtypeColumn("fusercode,ffullname", string.Empty, "ftypeid", true, true));
+                columns.Add(CarpaClient.Common.HHColumn.FtypeColumn("fusercode,ffullname", string.Empty, "ftypeid", true, true));
             }
             else
             {
-                columns.Add(AtypeColumn("ausercode,afullname", string.Empty, "atypeid", true, true));
+                columns.Add(CarpaClient.Common.HHColumn.AtypeColumn("ausercode,afullname", string.Empty, "atypeid", true, true));
             }
             //说明类型下有关联资料
-            columns.Add(TextColumn(string.Empty, "sonnum", false, true, HorizontalAlignment.Left));
+            columns.Add(CarpaClient.Common.HHColumn.TextColumn(string.Empty, "sonnum", false, true, HorizontalAlignment.Left));
         }
         /// <summary>
         /// 固定资产存放地点自建客户供应商基础资料列
@@ -443,9 +443,9 @@ namespace CarpaClient.Report
         /// <param name="columns"></param>
         private void AddFDUtypeColumns(IList<Column> columns)
         {
-            columns.Add(FDUtypeColumn("fduusercode,fdufullname", string.Empty, "fixeduseofid", true, true));
+            columns.Add(CarpaClient.Common.HHColumn.FDUtypeColumn("fduusercode,fdufullname", string.Empty, "fixeduseofid", true, true));
             //说明类型下有关联资料
-            columns.Add(TextColumn(string.Empty, "sonnum", false, true,HorizontalAlignment.Left));
+            columns.Add(CarpaClient.Common.HHColumn.TextColumn(string.Empty, "sonnum", false, true,HorizontalAlignment.Left));
         }
 
         /// <summary>
@@ -455,9 +455,9 @@ namespace CarpaClient.Report
         private void AddLXtypeColumns(IList<Column> columns)
         {
 
-            columns.Add(LXtypeColumn("lxusercode,lxfullname", string.Empty, "lxtypeid", true, true));
+            columns.Add(CarpaClient.Common.HHColumn.LXtypeColumn("lxusercode,lxfullname", string.Empty, "lxtypeid", true, true));
             //说明类型下有关联资料
-            columns.Add(TextColumn(string.Empty, "sonnum", false, true,HorizontalAlignment.Left));
+            columns.Add(CarpaClient.Common.HHColumn.TextColumn(string.Empty, "sonnum", false, true,HorizontalAlignment.Left));
         }
         /// <summary>
         /// 品牌自建客户供应商基础资料列
@@ -466,9 +466,9 @@ namespace CarpaClient.Report
         private void AddPPtypeColumns(IList<Column> columns)
         {
 
-            columns.Add(PPtypeColumn("ppusercode,ppfullname", string.Empty, "pptypeid", true, true));
+            columns.Add(CarpaClient.Common.HHColumn.PPtypeColumn("ppusercode,ppfullname", string.Empty, "pptypeid", true, true));
             //说明类型下有关联资料
-            columns.Add(TextColumn(string.Empty, "sonnum", false, true,HorizontalAlignment.Left));
+            columns.Add(CarpaClient.Common.HHColumn.TextColumn(string.Empty, "sonnum", false, true,HorizontalAlignment.Left));
         }
 
         /// <summary>
@@ -478,9 +478,9 @@ namespace CarpaClient.Report
         private void AddKWtypeColumns(IList<Column> columns)
         {
             // The three trailing false arguments are passed through to KWtypeColumn unchanged.
-            columns.Add(KWtypeColumn("kwusercode,kwfullname", string.Empty, "kwtypeid", true, true, false, false, false));
+            columns.Add(CarpaClient.Common.HHColumn.KWtypeColumn("kwusercode,kwfullname", string.Empty, "kwtypeid", true, true, false, false, false));
             //说明类型下有关联资料
-            columns.Add(TextColumn(string.Empty, "sonnum", false, true,HorizontalAlignment.Left));
+            columns.Add(CarpaClient.Common.HHColumn.TextColumn(string.Empty, "sonnum", false, true,HorizontalAlignment.Left));
         }
 
         /// <summary>
@@ -489,22 +489,22 @@ namespace CarpaClient.Report
         /// <param name="columns"></param>
         private void AddXJtypeColumns(IList<Column> columns)
         {
-            columns.Add(TextColumn("现金券类型", "xjfullname", true, true));
-            columns.Add(TotalColumn("金额", "total", true, true));
-            columns.Add(TotalColumn("消费起点", "begintotal", true, true));
-            columns.Add(BoolColumn("是否指定商品", "isptype", "是", "否", true, true));
-            columns.Add(BoolColumn("是否绑定会员卡", "bingingvip", "是", "否", true, true));
-            columns.Add(BoolColumn("是否允许使用其他类型券", "together", "是", "否", true, true));
-            columns.Add(NumberColumn("每笔张数限制", "usenum", true, true));
+            columns.Add(CarpaClient.Common.HHColumn.TextColumn("现金券类型", "xjfullname", true, true));
+            columns.Add(CarpaClient.Common.HHColumn.TotalColumn("金额", "total", true, true));
+            columns.Add(CarpaClient.Common.HHColumn.TotalColumn("消费起点", "begintotal", true, true));
+            columns.Add(CarpaClient.Common.HHColumn.BoolColumn("是否指定商品", "isptype", "是", "否", true, true));
+            columns.Add(CarpaClient.Common.HHColumn.BoolColumn("是否绑定会员卡", "bingingvip", "是", "否", true, true));
+            columns.Add(CarpaClient.Common.HHColumn.BoolColumn("是否允许使用其他类型券", "together", "是", "否", true, true));
+            columns.Add(CarpaClient.Common.HHColumn.NumberColumn("每笔张数限制", "usenum", true, true));
 
-            columns.Add(TextColumn("指定门店", "menname", true, true));
-            columns.Add(DateColumn("开始日期", "startdata", true, true));
-            columns.Add(DateColumn("结束日期", "enddata", true, true));
+            columns.Add(CarpaClient.Common.HHColumn.TextColumn("指定门店", "menname", true, true));
+            columns.Add(CarpaClient.Common.HHColumn.DateColumn("开始日期", "startdata", true, true));
+            columns.Add(CarpaClient.Common.HHColumn.DateColumn("结束日期", "enddata", true, true));
             //备注
-            columns.Add(MemoColumn("备注", "xjcomment", true, true));
+            columns.Add(CarpaClient.Common.HHColumn.MemoColumn("备注", "xjcomment", true, true));
 
             //说明类型下有关联资料
-            columns.Add(TextColumn(string.Empty, "sonnum", false, true, HorizontalAlignment.Left));
+            columns.Add(CarpaClient.Common.HHColumn.TextColumn(string.Empty, "sonnum", false, true, HorizontalAlignment.Left));
         }
 
         /// <summary>
@@ -514,10 +514,10 @@ namespace CarpaClient.Report
         private void AddSLtypeColumns(IList<Column> columns)
         {
 
-            columns.Add(SLtypeColumn("slusercode,slfullname", string.Empty, "sltypeid", true, true, false, false, false));
+            columns.Add(CarpaClient.Common.HHColumn.SLtypeColumn("slusercode,slfullname", string.Empty, "sltypeid", true, true, false, false, false));
             columns.Add(new DropDownColumn() { Caption = "状态",  DataField = "isstop", ListItems = "0=,1=停用" });
             //说明类型下有关联资料
-            columns.Add(TextColumn(string.Empty, "sonnum", false, true,HorizontalAlignment.Left));
+            columns.Add(CarpaClient.Common.HHColumn.TextColumn(string.Empty, "sonnum", false, true,HorizontalAlignment.Left));
         }
 
         /// <summary>
@@ -527,20 +527,20 @@ namespace CarpaClient.Report
         private void AddBtypeColumns(IList<Column> columns)
         {
             //往来单位编号
-            columns.Add(BtypeColumn("busercode,bfullname,areatypeidname", string.Empty, "btypeid", true, true, "*@#$%8"));
+            columns.Add(CarpaClient.Common.HHColumn.BtypeColumn("busercode,bfullname,areatypeidname", string.Empty, "btypeid", true, true, "*@#$%8"));
             //价格组  √
-            columns.Add(TextColumn("适用价格", "prdisname", true, true));
+            columns.Add(CarpaClient.Common.HHColumn.TextColumn("适用价格", "prdisname", true, true));
             //结算单位  √
-            columns.Add(TextColumn("结算单位", "gatherbtypeid", SysCon.GetSysCon(76), true, HorizontalAlignment.Left));
+            columns.Add(CarpaClient.Common.HHColumn.TextColumn("结算单位", "gatherbtypeid", SysCon.GetSysCon(76), true, HorizontalAlignment.Left));
 
             //状态
             columns.Add(new DropDownColumn() { Caption = "状态",  DataField = "isstop", ListItems = "0=,1=停用" });
 
             // rowindex is a hidden column, so it is loaded with each row but never displayed.
-            columns.Add(TextColumn(string.Empty, "rowindex", false, true));
+            columns.Add(CarpaClient.Common.HHColumn.TextColumn(string.Empty, "rowindex", false, true));
 
             //说明区域下有关联往来单位
-            columns.Add(TextColumn(string.Empty, "sonnum", false, true,HorizontalAlignment.Left));
+            columns.Add(CarpaClient.Common.HHColumn.TextColumn(string.Empty, "sonnum", false, true,HorizontalAlignment.Left));
         }
 
 

@@ -21,7 +21,7 @@ namespace CarpaClient.Report
             IniForm();
         }
 
-        void DoOK(object sender, EventArgs e)
+        internal void DoOK(object sender, EventArgs e)
         {
             // Values are copied out as strings, and a field left empty in the form passes through
             // as it came back from SaveData.

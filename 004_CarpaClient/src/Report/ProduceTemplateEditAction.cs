@@ -413,7 +413,7 @@ namespace CarpaClient.Report
                 }
             }
             minqty = Math.Max(minqty, 0);
-            minqty = Math.Floor(minqty);
+            minqty = System.Math.Floor(minqty);
             Form.ProduceQtyLable.Text = string.Format("可生产量:{0}", minqty);
         }
         

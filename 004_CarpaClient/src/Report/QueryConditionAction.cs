@@ -22,7 +22,7 @@ namespace CarpaClient.Report {
             Form.Ptype.IsVisible = false;
         }
 
-        void Confirm(object sender, EventArgs e) {
+        internal void Confirm(object sender, EventArgs e) {
             IHashObject postdata = Form.SaveData();
             // Each checked voucher-type box sends its Tag as an int. An unchecked box sends -1, so
             // the server always receives all five keys.

@@ -195,7 +195,7 @@ namespace CarpaClient.Report
                 // Rounds up so a trailing partial slot is kept: 8:00 to 13:00 with a 2-hour
                 // interval is 2.5, giving 3 slots.
                 double cishu = totalms / intervalms;
-                int i =int.Parse(Math.Ceiling(cishu).ToString());//次数
+                int i =int.Parse(System.Math.Ceiling(cishu).ToString());//次数
 				for (int j = 0; j < i; j++)
 				{
 					string timestring = (100 + j + 1).ToString().Substring((100 + j + 1).ToString().Length - 2, 2);

@@ -8,16 +8,16 @@ namespace CarpaClient.Stat {
 	/// </summary>
 	public class BtypeBuyBackListForm : Form {
  
-		HiddenField Red;
+		internal HiddenField Red;
 		Label lblTitle;
-		Label startdate;
-		Label enddate;
-		XWGrid grid;
+		internal Label startdate;
+		internal Label enddate;
+		internal XWGrid grid;
 		XWPrintButton btnPrint;
 		HSpacer printPannel;
 		XWPrevLayerButton btnPre;
 		XWNextLayerButton btnNext;
-		Button btnRed;
+		internal Button btnRed;
 		
 		protected override void InitializeAction(){
 

@@ -52,7 +52,7 @@ namespace CarpaClient.Stat
         public StaffCommissionInputAction() {}
         protected override StaffCommissionInputForm CreateForm()
         {
-            return Gaml.GamlReader.LoadForm<StaffCommissionInputForm>("Stat/StaffCommissionInput.gaml");
+            return Galbenia.Windows.Gaml.GamlReader.LoadForm<StaffCommissionInputForm>("Stat/StaffCommissionInput.gaml");
         }
     }
 }

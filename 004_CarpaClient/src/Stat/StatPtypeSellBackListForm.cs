@@ -8,17 +8,17 @@ namespace CarpaClient.Stat {
 	/// </summary>
 	public class StatPtypeSellBackListForm : Form {
 
-		HiddenField ckRed;
+		internal HiddenField ckRed;
 		HiddenField parid;
 		Label titlePage;
-		Label startdate;
-		Label enddate;
-		XWGrid grid;
+		internal Label startdate;
+		internal Label enddate;
+		internal XWGrid grid;
 		XWPrintButton btnPrint;
 		HSpacer printPannel;
 		XWPrevLayerButton btnPre;
 		XWNextLayerButton btnNext;
-		Button btnRed;
+		internal Button btnRed;
 		
 		protected override void InitializeAction(){
 

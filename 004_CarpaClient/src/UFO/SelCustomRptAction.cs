@@ -7,6 +7,7 @@ using Galbenia.Windows.Gaml;
 using Galbenia.Windows.Common;
 using Carpa.Collections;
 using CarpaClientScheme.Report;
+using DataGridLength = System.Windows.Controls.DataGridLength;
 
 namespace CarpaClient.UFO
 {

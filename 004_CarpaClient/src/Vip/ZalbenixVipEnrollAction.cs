@@ -159,7 +159,7 @@ namespace CarpaClient.Vip
 			#endregion
 		}
 		#region 发送带Tag的密码设置消息
-		protected void doshowpsw(object sender, EventArgs e)
+		protected internal void doshowpsw(object sender, EventArgs e)
 		{
 			// The tag is read again here because it may differ from the default "A" once the form
 			// is loaded.
@@ -194,7 +194,7 @@ namespace CarpaClient.Vip
 		#endregion
 		#region 保存
 
-		protected void doSave(object sender, EventArgs e)
+		protected internal void doSave(object sender, EventArgs e)
 		{
 			IHashObject data = Form.SaveData();
             if (Form.teCardNo.Text == "")
@@ -340,7 +340,7 @@ namespace CarpaClient.Vip
 		}
 		#region 自动生成助记码
 
-		protected void _fullNameExit(object sender, EventArgs e)
+		protected internal void _fullNameExit(object sender, EventArgs e)
 		{
 			IHashObject data = Form.SaveData(true);
             // Fills the phonetic code from the holder name when that field is left.

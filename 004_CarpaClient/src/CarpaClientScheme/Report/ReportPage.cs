@@ -87,6 +87,14 @@ namespace CarpaClientScheme.Report
         }
 
         /// <summary>
+        /// Whether the page shows the goods' quantities in their second unit too.
+        /// </summary>
+        public virtual bool IsShowUnit2()
+        {
+            return false;
+        }
+
+        /// <summary>
         /// Shows or hides the base information tree beside the grid.
         /// </summary>
         public virtual void IsShowTree()

@@ -16,6 +16,7 @@ using CarpaClient.Common;
 using CarpaServer.AC.Proxy;
 using CarpaClient.BillRunner;
 using CarpaServer.Report.finance.Proxy;
+using DataGridLength = System.Windows.Controls.DataGridLength;
 
 namespace CarpaClient.Report.finance
 {

@@ -89,7 +89,7 @@ namespace CarpaClient.Report.finance
         #endregion
 
         #region 事件
-        void DoLoading(object sender, EventArgs e)
+        internal void DoLoading(object sender, EventArgs e)
         {
             IniPage();
             Form.GridUp.SelectionChanged += new EventHandler(DoRowChanged);
@@ -125,7 +125,7 @@ namespace CarpaClient.Report.finance
             record["dlyorder"] = rowData.GetValue<string>("dlyorder");
             LoadBasciInfoData(record);
         }
-        void DoLoaded(object sender, EventArgs e)
+        internal void DoLoaded(object sender, EventArgs e)
         {
             // An empty result closes the screen. Execution still goes on to UpdateLabel and the
             // row check, and with no rows SelectedRowData is expected to be null, so nothing more
@@ -160,7 +160,7 @@ namespace CarpaClient.Report.finance
                 Form.GridDown.DataSource = Result;
             });
         }
-        void DoFormClosing(object sender, System.ComponentModel.CancelEventArgs e)
+        internal void DoFormClosing(object sender, System.ComponentModel.CancelEventArgs e)
         {
             BusinessComm.WriteLog(Form.Title, "关闭", "", 0);
         }
@@ -200,7 +200,7 @@ namespace CarpaClient.Report.finance
                     break;
             }
         }
-        void DoF5(object sender, EventArgs e)
+        internal void DoF5(object sender, EventArgs e)
         {
             RefreshData();
         }
@@ -210,7 +210,7 @@ namespace CarpaClient.Report.finance
         {
             Form.LbPer.Text = "查询期间:" + PageParams.GetValue<string>("datestart") + "月至" + PageParams.GetValue<string> ("dateend") + "月";
         }
-        void DoBillGridRowRendering(object sender, DataGridRowRenderingEventArgs e)
+        internal void DoBillGridRowRendering(object sender, DataGridRowRenderingEventArgs e)
         {
             DoRowRendering(sender, e);
         }
@@ -233,7 +233,7 @@ namespace CarpaClient.Report.finance
             }
         }
 
-        void DoQuery(object sender, EventArgs e)
+        internal void DoQuery(object sender, EventArgs e)
         {
             CachSelAction action = new CachSelAction();
             action.Form.Ok += delegate(object sender1, System.ComponentModel.CancelEventArgs e1)
@@ -295,7 +295,7 @@ namespace CarpaClient.Report.finance
             });
             
         }
-        void DoViewBill(object sender, EventArgs e)
+        internal void DoViewBill(object sender, EventArgs e)
         {
             // Opening a voucher needs its own permission (1409), separate from the permission to
             // open this screen.
@@ -307,7 +307,7 @@ namespace CarpaClient.Report.finance
             int Fchcode = Form.GridUp.SelectedRowData.GetValue<int>("vchcode", 0);
             VoucherHelp.CallFormVoucher(Fchcode,BillOpenState.lbsView,0,true,1,0);
         }
-        void DoLock(object sender, EventArgs e)
+        internal void DoLock(object sender, EventArgs e)
         {
             XWGridState gridState = Form.GridUp.XWGridState;
             UIUtils.CheckError(gridState == XWGridState.rgsGroup, "分组状态时,不能操作！");
@@ -339,7 +339,7 @@ namespace CarpaClient.Report.finance
 
 
         }
-        void DoCashRun(object sender, EventArgs e)
+        internal void DoCashRun(object sender, EventArgs e)
         {
             if (!AppUtilsClient.CheckGridRow(Form.GridUp, -1, 0))
             {
@@ -376,7 +376,7 @@ namespace CarpaClient.Report.finance
             };
             action.ExecuteModal();
         }
-        void DoHelp(object sender, EventArgs e)
+        internal void DoHelp(object sender, EventArgs e)
         {
             HelpOcx help = new HelpOcx();
             help.UseHelpChm("现金流量准备");

@@ -77,6 +77,19 @@ namespace Carpa.Collections
             }
         }
 
+        /// <summary>
+        /// Puts each key with the value at the same place (a collection initializer's
+        /// { keys, values } entry).
+        /// </summary>
+        public void Add(string[] keys, object[] values)
+        {
+            if (values.Length != keys.Length) throw new ArgumentException("键与值的个数不一致", "values");
+            for (int i = 0; i < keys.Length; i++)
+            {
+                this[keys[i]] = values[i];
+            }
+        }
+
         public IHashObject Clone()
         {
             return new HashObject(this);
