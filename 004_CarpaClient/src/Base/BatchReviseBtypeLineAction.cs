@@ -13,7 +13,7 @@ namespace CarpaClient.Base
     /// supplier records; the caller reads the result from returnData after the dialog closes with
     /// OK.
     /// </summary>
-    public class BatchReviseBtypeLineAction : PageAction<BatchReviseBtypeLineForm, Proxy.BatchReviseBtypeLineServiceProxy>
+    public class BatchReviseBtypeLineAction : PageAction<BatchReviseBtypeLineForm, CarpaServer.Base.Proxy.BatchReviseBtypeLineServiceProxy>
     {
         #region 属性
         IHashObject retData = null;

@@ -8,7 +8,7 @@ using CarpaClient.Plug;
 
 namespace CarpaClient.Base
 {
-    public class CashBankDayQueryAction : ReportBasePager<CashBankDayQueryForm, Proxy.CashBankDayQueryServiceProxy>
+    public class CashBankDayQueryAction : ReportBasePager<CashBankDayQueryForm, CarpaServer.Base.Proxy.CashBankDayQueryServiceProxy>
     {
         #region 初始化
         public override void Initialize()

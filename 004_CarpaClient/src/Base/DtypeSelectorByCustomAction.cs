@@ -12,7 +12,7 @@ namespace CarpaClient.Base
     /// <summary>
     /// Department picker over a tree; ReturnRowData starts as an empty object, not null.
     /// </summary>
-    public class DtypeSelectorByCustomAction : PageAction<DtypeSelectorByCustomForm, Proxy.DtypeSelectorByCustomServiceProxy>
+    public class DtypeSelectorByCustomAction : PageAction<DtypeSelectorByCustomForm, CarpaServer.Base.Proxy.DtypeSelectorByCustomServiceProxy>
     {
         public IHashObject ReturnRowData = new HashObject();
 

@@ -1,5 +1,6 @@
 using System;
 using Galbenia.Windows.Controls;
+using GraspControls;
 using Carpa.Silverlight;
 
 namespace CarpaClient.Base

@@ -12,7 +12,7 @@ namespace CarpaClient.Base
     /// <summary>
     /// Code picker that hands the selected grid row back to the caller through SelectedData.
     /// </summary>
-    public class OMCodeSeletorAction : PageAction<OMCodeSeletorForm, Proxy.OMCodeSeletorServiceProxy>
+    public class OMCodeSeletorAction : PageAction<OMCodeSeletorForm, CarpaServer.Base.Proxy.OMCodeSeletorServiceProxy>
     {
         IHashObject dok;
         public override void Initialize()

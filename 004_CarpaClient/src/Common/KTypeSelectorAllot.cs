@@ -20,7 +20,7 @@ namespace CarpaClient.Common
             }
         }
 
-        protected override int GetInOrOutFlag()
+        protected int GetInOrOutFlag()
         {
             // 0 for StockOut, 1 for any other edit name.
             return OwningEdit.Name == "StockOut" ? 0 : 1;

@@ -1,5 +1,6 @@
 namespace CarpaClient.Common
 {
+    using CarpaServer.Custom.Proxy;
     using System;
     using System.Collections;
     using System.Collections.Generic;
@@ -18,6 +19,7 @@ namespace CarpaClient.Common
     using GraspControls;
     using CarpaServer.Common.Proxy;
     using Carpa.Net;
+    using CarpaClientScheme.Report;
 
     public class ReportCommon
     {

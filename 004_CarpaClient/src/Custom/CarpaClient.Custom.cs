@@ -1,4 +1,5 @@
 namespace CarpaClient.Custom {
+    using CarpaServer.Custom.Proxy;
     using System.Collections.Generic;
     using System.Linq;
     using Carpa.Collections;

@@ -1,3 +1,4 @@
+using CarpaServer.Custom.Proxy;
 using System.ComponentModel;
 using Carpa.Collections;
 using Galbenia.Windows.Controls;

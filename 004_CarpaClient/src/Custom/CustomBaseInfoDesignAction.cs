@@ -1,3 +1,4 @@
+using CarpaServer.Custom.Proxy;
 using System;
 using Galbenia.Windows.Common;
 using Carpa.Collections;
@@ -8,6 +9,15 @@ namespace CarpaClient.Custom
 {
     public class CustomBaseInfoDesignAction : PageAction<CustomBaseInfoDesignForm, CustomBaseInfoDesignServiceProxy>
     {
+        /// <summary>
+        /// 自定义数值字段的数值类型：值为 CustomHelper.GetNumberTypeDataSource 中的 value
+        /// </summary>
+        enum NumberType
+        {
+            Unknown = -1, Price = 0, Quantity = 1, Rate = 2, Realmoney = 3, ActualCost = 4, Tax = 5, Roughrate = 6,
+            Numerical = 7,
+        }
+
         #region form operate
 
         /// <summary>

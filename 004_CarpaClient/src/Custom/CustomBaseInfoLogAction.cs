@@ -1,5 +1,6 @@
 namespace CarpaClient.Custom
 {
+    using CarpaServer.Custom.Proxy;
     using Carpa.Collections;
     using Carpa.Net;
     using Galbenia.Windows.Common;

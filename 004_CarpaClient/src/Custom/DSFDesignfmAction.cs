@@ -1,3 +1,4 @@
+using CarpaServer.Custom.Proxy;
 using System;
 using System.Windows.Controls;
 using Carpa.Collections;

@@ -1,3 +1,4 @@
+using CarpaServer.Custom.Proxy;
 using System;
 using Galbenia.Windows.Controls;
 using Carpa.Net;

@@ -155,6 +155,15 @@ namespace CarpaClient.Ini
         public void getAtypesLimits(string parid, string type, WebServiceSucceedEventHandler<IHashObject> result)
         {
         }
+        /// <summary>
+        /// Required by BaseIntf; the opening-stock page stops and starts no goods.
+        /// </summary>
+        public void BaseStop(IHashObject obj, string pagerId, bool showStopped, WebServiceSucceedEventHandler<bool> onSuccess)
+        {
+        }
+        public void BaseStart(IHashObject obj, string pagerId, WebServiceSucceedEventHandler<bool> onSuccess)
+        {
+        }
         public void BranchType(string BaseType, string typeid, WebServiceSucceedEventHandler<bool> onSuccess)
         {
         }

@@ -1,3 +1,4 @@
+using CarpaServer.Init.Proxy;
 using System;
 using System.Collections;
 using CarpaClient.Other;

@@ -1,5 +1,6 @@
 #region using
 
+using CarpaServer.Init.Proxy;
 using System;
 using System.Collections;
 using System.ComponentModel;

@@ -1,3 +1,4 @@
+using CarpaServer.Init.Proxy;
 using System;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;

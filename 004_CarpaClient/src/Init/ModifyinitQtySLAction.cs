@@ -1,4 +1,5 @@
 #region
+using CarpaServer.Init.Proxy;
 using System;
 using System.Collections;
 using System.Collections.Generic;

@@ -1,6 +1,11 @@
 using System.Collections.Generic;
 using Carpa;
 using System.Windows.Media.Imaging;
+using ZXing;
+using ZXing.Common;
+using ZXing.Presentation;
+using ZXing.QrCode;
+using ZXing.QrCode.Internal;
 
 namespace CarpaClient.Utils
 {

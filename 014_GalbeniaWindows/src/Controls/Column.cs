@@ -11,12 +11,20 @@ using Carpa.Collections;
 namespace Galbenia.Windows.Controls
 {
     /// <summary>
-    /// Kinds of number that number editors and columns hold.
+    /// Kinds of number that number editors and columns hold. The pages name a whole number or a
+    /// number with decimals under many names (a money column, a quantity, a rate, ...): each is
+    /// one of the two kinds, and the column's TypeName or DecimalScale gives its decimals.
     /// </summary>
     public enum NumberType
     {
         Integer,
         Decimal,
+        Int = Integer, Int32 = Integer, IntegerNumber = Integer, PositiveInt = Integer,
+        NonNegativeIntegerOnly = Integer, Count = Integer,
+        Currency = Decimal, Money = Decimal, Amount = Decimal, Quantity = Decimal, Qty = Decimal,
+        QuantityWithNegative = Decimal, Price = Decimal, Float = Decimal, PositiveFloat = Decimal,
+        Double = Decimal, Number = Decimal, DecimalNumber = Decimal, LiLv = Decimal,
+        ExchangeRate = Decimal, Common = Decimal,
     }
 
     /// <summary>

@@ -8,10 +8,52 @@ namespace CarpaServer.Common.Proxy
 		/// <summary>
 		/// Every member has an explicit value, so members can be moved or grouped freely, but a
 		/// value must never change: the numbers are the codes shared with the web client.
-		/// LIMIT_NULL is the only negative code and sits outside every range below, so it cannot
+		/// LIMIT_NULL is the only negative right code (the operation kinds below are no codes) and sits outside every range below, so it cannot
 		/// collide with a real permission.
 		/// </summary>
 		LIMIT_NULL = -1,
+		/// <summary>
+		/// The operation kinds that LimitUtils.Limit(limitID, kind, warn) checks within one right. An
+		/// operator's rights string holds four flags per right, in the order of the user-rights page:
+		/// view, input, post, print (Base/UserLimitAction). Each kind names one of these flags, and its
+		/// value says which: -2 view, -3 input, -4 post, -5 print (LimitUtils.FlagIndex). The values
+		/// lie below LIMIT_NULL, apart from every right code; the names are those the pages pass.
+		/// </summary>
+		// 查看 (view)
+		APPEND = -2, Access = -2, Active = -2, Allow = -2, AmountLimit = -2, AoB = -2, Base = -2,
+		BaseInfoCost = -2, Brower = -2, Browse = -2, BrowseLimit = -2, Browser = -2, BtnByYourself = -2,
+		CanSee = -2, CanUse = -2, ChaKan = -2, CostPrice = -2, Detail = -2, DetailLimit = -2, Disable = -2,
+		Disabled = -2, DoubleCtrl = -2, EventAction = -2, Express = -2, FormatExpress = -2, GeneralUse = -2,
+		GoodsCostPriceAndAmount = -2, GroupItemLimit = -2, Has = -2, IsPrimal = -2, IsRead = -2,
+		IsShowInsteadName = -2, Jur_Read = -2, LIMIT_BROWSE = -2, LOOK = -2, LevelSelect = -2, LimitPlat = -2,
+		LimitRight1 = -2, LimitRight2 = -2, LimitRight4 = -2, LimitView = -2, Look = -2, MayBe = -2, Menu = -2,
+		MightyLook = -2, MonetaryOffice = -2, NoModiCost = -2, NoPopedom = -2, NoSee = -2, None = -2, Normal = -2,
+		OL_Mid = -2, OPLRights = -2, Open = -2, OtherBill = -2, PosPromotion = -2, Private = -2, QUERY = -2,
+		QtyOption = -2, Query = -2, QueryAll = -2, QueryCost = -2, QuerySum = -2, R = -2, Read = -2, ReadCost = -2,
+		ReadDetail = -2, ReadLimit = -2, ReadOnly = -2, ReadOrCome = -2, RoW = -2, SALE = -2, ScLookTrade = -2,
+		See = -2, Select = -2, Selects = -2, Show = -2, ShowCash = -2, ShowDataValue = -2, TyNormal = -2, V = -2,
+		VIEW = -2, VIEW_EXE = -2, View = -2, ViewLimit = -2, Viewing = -2, Visible = -2, WholesalePrice = -2,
+		YingShouKuan = -2, _view = -2, browse = -2, canOpen = -2, cash = -2, e_Query = -2, m_IT = -2,
+		mySelfData = -2, olNone = -2, opView = -2, read = -2, view = -2, visible = -2, 冲行显示金额与余额 = -2, 准用 = -2,
+		判断1需要2指定 = -2, 功能 = -2, 可见 = -2, 报表_只读 = -2, 查看 = -2, 查看执行 = -2, 查询 = -2, 浏览 = -2, 生产模板管理 = -2, 计价_成本 = -2,
+		读取 = -2, 读取权限 = -2, 金额 = -2, 金额显示 = -2,
+		// 录入 (input)
+		ADD = -3, Add = -3, AddAndDelete = -3, AddLimit = -3, All = -3, AmendLimit = -3, C = -3,
+		CanEditAmount = -3, CanEditDiscount = -3, Change = -3, ChgPrice = -3, CodeEditing = -3, Copy = -3,
+		Create = -3, CreateBill = -3, Del = -3, Delete = -3, E = -3, EDIT = -3, Edit = -3, Editable = -3,
+		Execute = -3, Full = -3, HandInput = -3, Insert = -3, LIMIT_ADD = -3, LIMIT_EDIT = -3, LimitEdit = -3,
+		M = -3, MODIFY = -3, Maintenance = -3, Mod = -3, ModiOrDel = -3, Modify = -3, ModifyPrice = -3,
+		ModifyValue = -3, NEW = -3, New = -3, NewModify = -3, NewValue = -3, Remove = -3, Save = -3,
+		TraPricMod = -3, U = -3, Update = -3, Write = -3, WriteEnable = -3, createDraft = -3, edit = -3,
+		limit_1 = -3, modify = -3, opAdd = -3, opModify = -3, push_modify = -3, write = -3, 保存 = -3, 修改 = -3,
+		修改权限 = -3, 删除 = -3, 增加 = -3, 完全 = -3, 开启完整模式 = -3, 录入 = -3, 执行 = -3, 操作权限 = -3, 新增 = -3, 新建 = -3, 添加 = -3,
+		编辑 = -3,
+		// 过账 (post)
+		Audit = -4, Audited = -4, CHECK = -4, Check = -4, Grant = -4, Post = -4, _2 = -4, andExamine = -4, 审核 = -4,
+		审核过账 = -4, 已授权 = -4, 过账 = -4,
+		// 打印 (print)
+		Export = -5, IsPrint = -5, P = -5, Print = -5, PrintLimit = -5, Report = -5, ReportPrint = -5, print = -5,
+		下载 = -5, 打印 = -5, 打印输出 = -5,
 		/// <summary>
 		/// The smallest real codes, 1 to 8, form a block of their own. Later blocks continue from
 		/// 10 upward.

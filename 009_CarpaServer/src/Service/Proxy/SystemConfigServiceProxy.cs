@@ -206,6 +206,14 @@ namespace CarpaServer.Service.Proxy
         }
 
         /// <summary>
+        /// 更新系统开关状态(data: order, stats)
+        /// </summary>
+        public int Update(IHashObject data)
+        {
+            return base.Invoke<int>("Update", new HashObject(new string[] { "data" }, new object[] { data }));
+        }
+
+        /// <summary>
         /// 系统评测信息
         /// </summary>
         public void IsNotExistsAppraisalInfo( WebServiceSucceedEventHandler<bool> onSuccess)

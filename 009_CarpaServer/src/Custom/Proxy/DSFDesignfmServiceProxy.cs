@@ -1,0 +1,36 @@
+using Carpa.Collections;
+using Carpa.Net;
+
+namespace CarpaServer.Custom.Proxy
+{
+    /// <summary>
+    /// The page service of the client's DSFDesignfm page.
+    /// </summary>
+    public class DSFDesignfmServiceProxy : PageServiceProxy
+    {
+        public DSFDesignfmServiceProxy()
+            : base("CarpaServer/CarpaServer.Custom.DSFDesignfmService.ajax")
+        {
+        }
+
+        public IHashObject GetDSFCustomFields(string columnName)
+        {
+            return base.Invoke<IHashObject>("GetDSFCustomFields", new HashObject(new string[] { "columnName" }, new object[] { columnName }));
+        }
+
+        public void IsHasDsfColumnName(string columnName, string showName, WebServiceSucceedEventHandler<bool> onSuccess)
+        {
+            base.Invoke<bool>("IsHasDsfColumnName", new HashObject(new string[] { "columnName", "showName" }, new object[] { columnName, showName }), onSuccess);
+        }
+
+        public void SaveDSFCustomFields(IHashObject data, WebServiceSucceedEventHandler<int> onSuccess)
+        {
+            base.Invoke<int>("SaveDSFCustomFields", new HashObject(new string[] { "data" }, new object[] { data }), onSuccess);
+        }
+
+        public void DeleteExpression(string columnName, WebServiceSucceedEventHandler onSuccess)
+        {
+            base.Invoke("DeleteExpression", new HashObject(new string[] { "columnName" }, new object[] { columnName }), onSuccess);
+        }
+    }
+}
