@@ -1,6 +1,7 @@
 namespace CarpaClient.Base
 {
     #region 命名空间引用
+    using CarpaServer.Tc.Proxy;
     using Carpa.Collections;
     using Carpa.Net;
     using Galbenia.Windows.Common;

@@ -1,3 +1,4 @@
+using CarpaServer.Tc.Proxy;
 using System;
 using Carpa.Collections;
 using Galbenia.Windows.Common;

@@ -1,5 +1,6 @@
 namespace CarpaClient.Tc
 {
+    using CarpaServer.Tc.Proxy;
     using System;
     using Galbenia.Windows.Controls;
     using Galbenia.Windows.Common;

@@ -1,3 +1,4 @@
+using CarpaServer.Tc.Proxy;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
 using Galbenia.Windows.Common;
