@@ -1,3 +1,5 @@
+using System.Collections;
+using Carpa.Collections;
 using Carpa.Net;
 
 namespace CarpaServer.Tc.Proxy
@@ -10,6 +12,11 @@ namespace CarpaServer.Tc.Proxy
         public SnCodeSelectorServiceProxy()
             : base("CarpaServer/CarpaServer.Tc.SnCodeSelectorService.ajax")
         {
+        }
+
+        public IList GetPtypeSNInput(string vchtype, string ptypeid, string sncode, IHashObject data)
+        {
+            return base.Invoke<IList>("GetPtypeSNInput", new HashObject(new string[] { "vchtype", "ptypeid", "sncode", "data" }, new object[] { vchtype, ptypeid, sncode, data }));
         }
     }
 }
