@@ -1,5 +1,4 @@
 using System;
-using System.ServiceModel.DomainServices.Client;
 using System.Windows.Controls;
 using Carpa.Collections;
 using Galbenia.Windows.Common;

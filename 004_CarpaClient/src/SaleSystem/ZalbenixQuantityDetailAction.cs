@@ -1,4 +1,3 @@
-using System.ServiceModel.DomainServices.Client;
 using System.Windows.Controls;
 using Carpa.Collections;
 using Galbenia.Windows.Common;
