@@ -1,3 +1,4 @@
+using SelneFen;
 using CarpaServer.Cloud.Proxy;
 using System;
 using System.Collections.Generic;

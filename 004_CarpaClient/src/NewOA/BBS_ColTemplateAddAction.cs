@@ -9,6 +9,7 @@ namespace CarpaClient.NewOA
 	using CommonAttribute;
 	using System.Collections.Generic;
 	using Galbenia.Windows.Common;
+	using ArrayList = System.Collections.ArrayList;
 	
 	///<summary>
 	///表单操作实现程序。

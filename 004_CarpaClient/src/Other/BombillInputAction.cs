@@ -1,3 +1,4 @@
+using CarpaServer.Bill.Proxy;
 using CarpaClient.Vch;
 using System;
 using System.Collections;

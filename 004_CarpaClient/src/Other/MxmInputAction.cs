@@ -1,3 +1,4 @@
+using CarpaClient.Bill;
 using CarpaClient.Vch;
 using System;
 using System.Collections;

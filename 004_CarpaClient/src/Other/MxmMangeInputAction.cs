@@ -1,3 +1,4 @@
+using CarpaClient.Bill;
 using System;
 using System.Collections;
 using System.Collections.Generic;

@@ -1,3 +1,5 @@
+using CarpaClient.Bill;
+using CarpaServer.Bill.Proxy;
 using CarpaClient.Vch;
 using System;
 using System.Collections;

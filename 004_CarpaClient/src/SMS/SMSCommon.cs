@@ -10,6 +10,7 @@ using Galbenia.Windows.Common;
 using Carpa.Collections;
 using Carpa.Net;
 using CarpaClient.Common;
+using ArrayList = System.Collections.ArrayList;
 
 
 namespace CarpaClient.SMS

@@ -95,7 +95,7 @@ namespace SelneFen
 
         private string WinMarginLeft()
         {
-            if (GalbeniaBrowser.IsRunning)
+            if (CarpaBrowser.IsRunning)
                 return " left=0,";
             var width = HtmlPage.Window.Eval("screen.width");
             // Centres the 500-wide popup, e.g. screen width 1920 gives left=710; with no screen
@@ -105,7 +105,7 @@ namespace SelneFen
 
         private string WinMarginTop()
         {
-            if (GalbeniaBrowser.IsRunning)
+            if (CarpaBrowser.IsRunning)
                 return " top=0,";
             var width = HtmlPage.Window.Eval("screen.height");
             // Centres on a fixed 200 height rather than the window height, e.g. screen height 1080

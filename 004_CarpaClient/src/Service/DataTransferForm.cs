@@ -1,3 +1,4 @@
+using SelneFen.Tray;
 namespace CarpaClient.Service
 {
     using Galbenia.Windows.Controls;

@@ -9,6 +9,7 @@ using Galbenia.Windows.Gaml;
 using CarpaClient.Common;
 using CarpaServer.Service.Proxy;
 using DataGridLength = System.Windows.Controls.DataGridLength;
+using ArrayList = System.Collections.ArrayList;
 
 namespace CarpaClient.Service
 {

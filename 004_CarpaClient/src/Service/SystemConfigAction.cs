@@ -5,6 +5,7 @@ using Carpa.Collections;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using CarpaServer.Service.Proxy;
+using ArrayList = System.Collections.ArrayList;
 
 namespace CarpaClient.Service
 {

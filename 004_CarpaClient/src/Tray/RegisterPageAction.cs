@@ -10,6 +10,7 @@ using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
 using DogOnlineSaleSystem.Model;
+using ArrayList = System.Collections.ArrayList;
 
 namespace CarpaClient.Tray
 {

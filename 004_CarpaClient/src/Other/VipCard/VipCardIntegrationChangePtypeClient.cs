@@ -1,3 +1,4 @@
+using CarpaServer.Bill.RetailBill.Proxy;
 using CarpaServer.Other.VipCard.Proxy;
 using CarpaClient.Vch;
 using System;

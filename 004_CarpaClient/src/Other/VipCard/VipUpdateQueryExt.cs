@@ -1,3 +1,4 @@
+using CarpaServer.Bill.RetailBill.Proxy;
 using CarpaServer.Other.VipCard.Proxy;
 using System;
 using System.Collections.Generic;

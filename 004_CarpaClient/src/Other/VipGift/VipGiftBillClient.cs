@@ -1,3 +1,4 @@
+using CarpaServer.Bill.RetailBill.Proxy;
 using CarpaServer.Other.VipGift.Proxy;
 using CarpaClient.Vch;
 namespace CarpaClient.Other.VipGift

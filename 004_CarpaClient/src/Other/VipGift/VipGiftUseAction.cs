@@ -1,3 +1,4 @@
+using CarpaServer.Bill.Proxy;
 using CarpaServer.Other.VipCard.Proxy;
 using CarpaServer.Other.VipGift.Proxy;
 using CarpaClient.Vch;

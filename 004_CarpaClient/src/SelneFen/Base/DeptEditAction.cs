@@ -43,7 +43,7 @@ namespace SelneFen.Base
             base.Initialize();
 
             //绑定快捷键crtl + s 响应操作
-            GalbeniaBrowser.RegisterHotKeyMethod(Form, Shortcut.CtrlS, DoCtrlS);
+            CarpaBrowser.RegisterHotKeyMethod(Form, Shortcut.CtrlS, DoCtrlS);
             Form.Loaded += (sender, e) =>
             {
                 oldData = ((IHashObject)Form.DataSource).Clone();

@@ -29,7 +29,7 @@ namespace SelneFen.Base
         public override void Initialize()
         {
             base.Initialize();
-            GalbeniaBrowser.RegisterHotKeyMethod(Form, Shortcut.CtrlS, KJJSave);
+            CarpaBrowser.RegisterHotKeyMethod(Form, Shortcut.CtrlS, KJJSave);
             if (PageParams.GetValue<string>("optype", "") == "m")
             {
                 Form.UserCode.Value = PageParams.GetValue<string>("usercode");

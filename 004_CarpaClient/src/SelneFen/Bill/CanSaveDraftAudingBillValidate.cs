@@ -1,3 +1,4 @@
+using CarpaClient.Bill;
 using System.Json;
 using Carpa.Collections;
 using Carpa.Net;

@@ -1,3 +1,4 @@
+using CarpaClient.Bill;
 using System;
 using Carpa.Collections;
 using Galbenia.Windows.Controls;

@@ -134,7 +134,7 @@ namespace SelneFen.Login
             DownImportTool.MouseLeave += new MouseEventHandler(DownImportTool_MouseLeave);
 
 		    // The browser download is hidden when the page already runs inside that browser.
-		    if (BrowserUtils.IsRunningInGalbeniaBrowser)
+		    if (BrowserUtils.IsRunningInCarpaBrowser)
             {
                 DownBrowser.IsVisible = false;
             }

@@ -1,3 +1,4 @@
+using CarpaClient.Vch;
 using CarpaClient;
 using CarpaClient.Other;
 using System;
@@ -20,6 +21,7 @@ using SelneFen.Other;
 using CarpaClient.Tc;
 using Newtonsoft.Json;
 using CarpaClientScheme.Report;
+using Button = Galbenia.Windows.Controls.Button;
 
 namespace SelneFen.Report
 {

@@ -28,6 +28,7 @@ using CarpaServer.Common.Proxy;
 using DataGrid = Galbenia.Windows.Controls.DataGrid;
 using ListItem = Galbenia.Windows.Controls.ListItem;
 using MenuItem = Galbenia.Windows.Controls.MenuItem;
+using ArrayList = System.Collections.ArrayList;
 
 namespace SelneFen.Report
 {

@@ -24,7 +24,7 @@ namespace SelneFen.Service {
         public override void Initialize() {
             base.Initialize();
             base.Form.Subsite.IsVisible = AppUtilsClient.produceName == "A8";
-            GalbeniaBrowser.RegisterHotKeyMethod(base.Form, Shortcut.CtrlS, new HotKeyMethod(this.DoCtrlS));
+            CarpaBrowser.RegisterHotKeyMethod(base.Form, Shortcut.CtrlS, new HotKeyMethod(this.DoCtrlS));
             // Stores the starting branch so a later change can be compared and undone; haspos
             // records whether saved POS links came with the record.
             if (AppUtilsClient.IsA8Version()) {

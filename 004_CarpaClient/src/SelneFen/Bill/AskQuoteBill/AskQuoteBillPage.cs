@@ -1,3 +1,4 @@
+using CarpaClient.Bill;
 using CarpaServer.Bill.Proxy;
 using CarpaClient;
 using CarpaClient.Bill.AskQuoteBill;

@@ -1,3 +1,4 @@
+using CarpaClient.Bill;
 using SelneFen.Bill.ExpenseBill;
 using SelneFen;
 using CarpaServer.Common;

@@ -1,3 +1,5 @@
+using CarpaClient.Vch;
+using Galbenia.Windows.Controls;
 using System;
 using System.Collections.Generic;
 using Carpa.Collections;

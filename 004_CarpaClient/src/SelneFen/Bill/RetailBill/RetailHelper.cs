@@ -1,3 +1,4 @@
+using CarpaClient.Other;
 using CarpaServer.Tc.Proxy;
 using CarpaClient;
 using CarpaClient.Vch;

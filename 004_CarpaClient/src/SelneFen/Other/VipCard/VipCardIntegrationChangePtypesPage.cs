@@ -1,3 +1,4 @@
+using CarpaClient.Bill;
 using CarpaServer.Other.VipCard.Proxy;
 using CarpaClient.Other.VipCard;
 using System.Windows;

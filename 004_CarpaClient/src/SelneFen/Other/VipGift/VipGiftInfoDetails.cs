@@ -1,3 +1,4 @@
+using CarpaServer.Common.Proxy;
 using CarpaServer.Other.VipGift.Proxy;
 using CarpaClient;
 using CarpaClient.Common;

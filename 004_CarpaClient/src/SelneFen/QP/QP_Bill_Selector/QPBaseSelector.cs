@@ -9,6 +9,7 @@ using CarpaServer.QP.Base.Proxy;
 
 using CarpaClient.QP.QPSelector;
 using CarpaClient.QP.QP_Bill_Selector;
+using ArrayList = System.Collections.ArrayList;
 
 namespace SelneFen.QP.QP_Bill_Selector
 {
