@@ -11,6 +11,7 @@ using Carpa.Collections;
 using Carpa.Net;
 using SelneFen.Other;
 using CarpaServer.Common.Proxy;
+using Math = System.Math;
 
 namespace SelneFen.Bill {
     public abstract partial class GoodsPage<S> : BillPage<S> where S : WebServiceProxy {

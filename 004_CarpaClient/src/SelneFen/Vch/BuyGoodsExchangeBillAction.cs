@@ -23,6 +23,7 @@ using CarpaClient.Vch.Extensions;
 using CarpaClient.Vch.PriceRules;
 using CarpaServer.Common.Proxy;
 using CarpaClient.Vch;
+using Math = CarpaClient.Math;
 
 namespace SelneFen.Vch
 {

@@ -1,3 +1,4 @@
+using CarpaClient;
 using CarpaClient.Bill;
 using SelneFen.Bill.ExpenseBill;
 using SelneFen;

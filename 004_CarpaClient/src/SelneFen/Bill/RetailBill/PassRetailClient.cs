@@ -24,6 +24,7 @@ using CarpaServer.Other.Proxy;
 using CarpaClient.WeiXinPublic;
 using SelneFen.SMS;
 using CarpaClient.Bill.RetailBill;
+using Math = System.Math;
 
 namespace SelneFen.Bill.RetailBill
 {

@@ -1,3 +1,6 @@
+using CarpaClient;
+using CarpaClient.Vch;
+using Galbenia.Windows.Controls;
 using CarpaClient.Bill;
 using System;
 using System.Collections.Generic;

@@ -20,6 +20,7 @@ using MessageBox = Galbenia.Windows.Common.MessageBox;
 using CarpaClient.Test;
 using Button = Galbenia.Windows.Controls.Button;
 using ComboBox = Galbenia.Windows.Controls.ComboBox;
+using Math = CarpaClient.Math;
 
 
 namespace SelneFen.Test.DiyUi
