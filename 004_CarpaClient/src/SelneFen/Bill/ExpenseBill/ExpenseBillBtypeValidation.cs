@@ -1,3 +1,5 @@
+using CarpaClient;
+using CarpaClient.Bill;
 using SelneFen.Bill.ExpenseBill;
 using SelneFen;
 using CarpaServer.Common;
