@@ -4,6 +4,7 @@ using Galbenia.Windows.Framework;
 using CarpaServer.Buy.Proxy;
 using Carpa.Collections;
 using CarpaClient.Plug;
+using ObjectFactory = CarpaClient.Plug.ObjectFactory;
 
 namespace CarpaClient.Buy
 {

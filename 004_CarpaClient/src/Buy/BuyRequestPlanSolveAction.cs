@@ -28,27 +28,27 @@ namespace CarpaClient.Buy
 		public override void Initialize()
 		    {
 			    base.Initialize();
-			    form.startdate.Text = PageParams["startdate"].ToString();
-                form.enddate.Text = PageParams["enddate"].ToString();
+			    Form.startdate.Text = PageParams["startdate"].ToString();
+                Form.enddate.Text = PageParams["enddate"].ToString();
                 // An empty branch name means all branches under the user. This call throws if
                 // "sfullname" is absent, because ToString is called on it directly.
-                form.stype.Text = PageParams["sfullname"].ToString()=="" ? "所辖分支机构": PageParams["sfullname"].ToString();
-                form.stype.IsVisible = SysData.IfSType;
-                form.grid.FindColumn("stypeid").IsVisible = SysData.IfSType;
+                Form.stype.Text = PageParams["sfullname"].ToString()=="" ? "所辖分支机构": PageParams["sfullname"].ToString();
+                Form.stype.IsVisible = SysData.IfSType;
+                Form.grid.FindColumn("stypeid").IsVisible = SysData.IfSType;
                 // Visibility is set both through FindColumn and through the Columns indexer for
                 // the same column.
-                form.grid.Columns["stypeid"].IsVisible = SysData.IfSType;
-                form.btnrecept.IsVisible = Limit.LIMIT_BUYREQUESTBILL_RECEPT;
-                form.btnfeeback.IsVisible = Limit.LIMIT_BUYREQUESTBILL_FEEDBACK;
-                form.btnrepair.IsVisible = Limit.LIMIT_BUYREQUESTBILL_REPAIR;
-                form.btncancle.IsVisible = Limit.LIMIT_BUYREQUESTBILL_CANCEL;
-                form.btndistribute.IsVisible = Limit.LIMIT_BUYREQUESTBILL_DISCTRIBUTE;
-                form.btnreset.IsVisible = Limit.LIMIT_BUYREQUESTBILL_RESET;
+                Form.grid.Columns["stypeid"].IsVisible = SysData.IfSType;
+                Form.btnrecept.IsVisible = Limit.LIMIT_BUYREQUESTBILL_RECEPT;
+                Form.btnfeeback.IsVisible = Limit.LIMIT_BUYREQUESTBILL_FEEDBACK;
+                Form.btnrepair.IsVisible = Limit.LIMIT_BUYREQUESTBILL_REPAIR;
+                Form.btncancle.IsVisible = Limit.LIMIT_BUYREQUESTBILL_CANCEL;
+                Form.btndistribute.IsVisible = Limit.LIMIT_BUYREQUESTBILL_DISCTRIBUTE;
+                Form.btnreset.IsVisible = Limit.LIMIT_BUYREQUESTBILL_RESET;
                 // Without cost-price permission, sale price and total are masked as "****". An
                 // empty replace text shows the real value.
-                form.grid.Columns["saleprice"].ReplaceText = !Limit.LIMIT_CHECKCOSTPRICE ? "****" : "";
-                form.grid.Columns["saletotal"].ReplaceText = !Limit.LIMIT_CHECKCOSTPRICE ? "****" : "";
-                form.btnshowbill.IsVisible = Limit.LIMIT_BUYREQUEST_BILL_QUERY;
+                Form.grid.Columns["saleprice"].ReplaceText = !Limit.LIMIT_CHECKCOSTPRICE ? "****" : "";
+                Form.grid.Columns["saletotal"].ReplaceText = !Limit.LIMIT_CHECKCOSTPRICE ? "****" : "";
+                Form.btnshowbill.IsVisible = Limit.LIMIT_BUYREQUEST_BILL_QUERY;
 		    }
 		
 		/// <summary>
@@ -85,7 +85,7 @@ namespace CarpaClient.Buy
         /// <param name="e"></param>
         public void doShowBill(object sender, EventArgs e)
         {
-            new ShowBillTraveler(EShowBillModel.AuditBill).ShowBill(form.grid, 0);
+            new ShowBillTraveler(EShowBillModel.AuditBill).ShowBill(Form.grid, 0);
         }
 
         /// <summary>
@@ -97,7 +97,7 @@ namespace CarpaClient.Buy
         {
             if ((bool)e.Value)
             {
-                DataGrid dg = form.grid;
+                DataGrid dg = Form.grid;
                 IList test = dg.SequenceSelectedItems;
             }
         }
@@ -121,17 +121,17 @@ namespace CarpaClient.Buy
                 IHashObject ret = actions.Form.SaveData();
                 // These throw if the dialog result has no start or end date, since ToString is
                 // called directly.
-                form.startdate.Text = ret["startdate"].ToString();
-                form.enddate.Text = ret["enddate"].ToString();
+                Form.startdate.Text = ret["startdate"].ToString();
+                Form.enddate.Text = ret["enddate"].ToString();
                 if(string.IsNullOrEmpty(ret.GetValue<string>("sfullname")))
                 {
-                    form.stype.Text = "所辖分支机构";
+                    Form.stype.Text = "所辖分支机构";
                 }
                 else
                 {
-                    form.stype.Text = ret["sfullname"].ToString();
+                    Form.stype.Text = ret["sfullname"].ToString();
                 }
-                GridPagerRefresh.doGridPagerRefresh(ret, null, null, form.grid);
+                GridPagerRefresh.doGridPagerRefresh(ret, null, null, Form.grid);
             };
 		}
 		
@@ -145,7 +145,7 @@ namespace CarpaClient.Buy
 		{
 		    // The state codes are 1 request, 2 receive, 3 feedback, 4 repair, 5 cancel and 6
 		    // assign. An empty selection stops with an error before any service call.
-		    IList listBillNumberId = form.grid.SelectedItems;
+		    IList listBillNumberId = Form.grid.SelectedItems;
 		    UIUtils.CheckError(listBillNumberId.Count <= 0, string.Format("请选择要{0}的单据明细！", update));
             // CheckState may stop by throwing through CheckError or by returning false. Either way
             // no update is sent.
@@ -174,7 +174,7 @@ namespace CarpaClient.Buy
                    MessageBox.Confirm("接收成功,是否直接进行分配？", delegate(bool result)
                    {
                        // The grid refreshes whether or not the user chooses to assign.
-                       form.grid.Pager.Refresh();
+                       Form.grid.Pager.Refresh();
                        if (result)
                        {
                            //进行分配操作
@@ -189,7 +189,7 @@ namespace CarpaClient.Buy
                                // passed in the feedback slot.
                                Service.UpDateState(strIdList, 6, etypeid, delegate()
                                {
-                                   new MessageBoxDelegate().doMessageBoxRefreshGrid("分配成功！", form.grid);
+                                   new MessageBoxDelegate().doMessageBoxRefreshGrid("分配成功！", Form.grid);
                                });
                            };
                        }
@@ -197,7 +197,7 @@ namespace CarpaClient.Buy
                }
                else
                {
-                   new MessageBoxDelegate().doMessageBoxRefreshGrid("更改状态成功！", form.grid);
+                   new MessageBoxDelegate().doMessageBoxRefreshGrid("更改状态成功！", Form.grid);
                }
            });
 		}
@@ -231,7 +231,7 @@ namespace CarpaClient.Buy
 		/// <param name="e"></param>
 		public void DoFeeBack(object sender, EventArgs e)
 		{
-		    IList listBillNumberId = form.grid.SelectedItems;
+		    IList listBillNumberId = Form.grid.SelectedItems;
 		    UIUtils.CheckError(listBillNumberId.Count <= 0, "请选择要反馈的单据明细！");
             // States are checked before the feedback dialog opens, then UpdateState checks them
             // again when Ok is pressed.
@@ -254,7 +254,7 @@ namespace CarpaClient.Buy
 		/// <param name="e"></param>
 		public void DoRepair(object sender, EventArgs e)
 		{
-		    IList listBillNumberId = form.grid.SelectedItems;
+		    IList listBillNumberId = Form.grid.SelectedItems;
 		    
 		    // A repair opens the bill editor on one bill, so every selected line must come from
 		    // the same bill and be in the feedback state.
@@ -281,7 +281,7 @@ namespace CarpaClient.Buy
             billForm.FormParams["ifClose"] = true;
             billForm.Closed += delegate(object sender1, EventArgs e1)
             {
-                this.form.grid.Pager.RefreshPage();
+                this.Form.grid.Pager.RefreshPage();
             };
 		}
 		
@@ -303,7 +303,7 @@ namespace CarpaClient.Buy
 		/// <param name="e"></param>
         public void Dodistribute(object sender, EventArgs e)
         {
-            IList listBillNumberId = form.grid.SelectedItems;
+            IList listBillNumberId = Form.grid.SelectedItems;
             UIUtils.CheckError(listBillNumberId.Count <= 0, "请选择要分配的单据明细！");
             // Only received lines can be assigned.
             if (!CheckState(listBillNumberId, 6)) return;

@@ -21,9 +21,9 @@ namespace CarpaClient.Buy
         {
             base.Initialize();
             // Both date ranges default to a single day, the current system date.
-            form.startdate.Text = form.enddate.Text = SysData.CruDate;
-            form.requeststartdate.Text = form.requestenddate.Text = SysData.CruDate;
-            form.stypePanel.IsVisible = SysData.IfSType;
+            Form.startdate.Text = Form.enddate.Text = SysData.CruDate;
+            Form.requeststartdate.Text = Form.requestenddate.Text = SysData.CruDate;
+            Form.stypePanel.IsVisible = SysData.IfSType;
             
         }
 
@@ -31,7 +31,7 @@ namespace CarpaClient.Buy
         {
            // Form data is collected before the scheme save, so the values saved and the values
            // passed on are the same.
-           IHashObject hsData = form.SaveData(false, true);
+           IHashObject hsData = Form.SaveData(false, true);
            // When the user setting is on, the current inputs are stored as the default scheme for
            // next time.
            if (UserConfig.saveinput)
@@ -41,13 +41,13 @@ namespace CarpaClient.Buy
            // it only closes with Ok and the caller's Ok handler reads the data.
            if (PageParams.GetValue<int>("notre") == 1)
            {
-               form.DoOk();
+               Form.DoOk();
            }
            else
            {
                // Otherwise the plan screen opens with the chosen filters and this input page
                // closes.
-               new ActionFormEvent().doExecuteMdiClose(ObjectFactory.Create<PageAction>(typeof(BuyRequestPlanSolveAction)), hsData, form);
+               new ActionFormEvent().doExecuteMdiClose(ObjectFactory.Create<PageAction>(typeof(BuyRequestPlanSolveAction)), hsData, Form);
            }
         }
 	    

@@ -10,6 +10,7 @@ using CarpaServer.Buy.Proxy;
 using Carpa.Collections;
 using CarpaClient.Report;
 using Carpa.Silverlight.Framework;
+using ObjectFactory = CarpaClient.Plug.ObjectFactory;
 
 namespace CarpaClient.Buy
 {

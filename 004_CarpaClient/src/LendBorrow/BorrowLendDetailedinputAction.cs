@@ -15,12 +15,12 @@ namespace CarpaClient.LendBorrow
             // The store-type panel is only shown when the system uses store types; the product
             // selector below is prefilled either way.
             base.Initialize();
-            form.stypePanel.IsVisible = SysData.IfSType;
-            SelectorEdit stspecies = form.stptype;
+            Form.stypePanel.IsVisible = SysData.IfSType;
+            SelectorEdit stspecies = Form.stptype;
             // The display text goes into the data controller before the selector value is set, so
             // the selector shows the passed name rather than a blank for the passed id. Both
             // default to empty when the caller gave none.
-            form.DataController.SetValue(stspecies.DisplayField, PageParams.GetValue("pfullname", ""));
+            Form.DataController.SetValue(stspecies.DisplayField, PageParams.GetValue("pfullname", ""));
             stspecies.Value = PageParams.GetValue("ptypeid", "");
         }
         #endregion
@@ -28,14 +28,14 @@ namespace CarpaClient.LendBorrow
         public void doConfirm(object sender, EventArgs e)
         {
             if (UserConfig.saveinput) schemeEvent.DefaultSchemeRegClick(true);
-            var data = form.SaveData();
+            var data = Form.SaveData();
             // notre=1 means the form was opened modally by a report that refreshes itself on Ok;
             // otherwise the saved input opens the product detail page and this form closes.
             if (PageParams.GetValue("notre", 0) == 1)
             {
-                form.DoOk();
+                Form.DoOk();
             }
-            else new ActionFormEvent().doExecuteMdiClose( ObjectFactory.Create<PageAction>(typeof(LendBorrow.BorrowLendProductDetailedAction)), data, form);
+            else new ActionFormEvent().doExecuteMdiClose( ObjectFactory.Create<PageAction>(typeof(LendBorrow.BorrowLendProductDetailedAction)), data, Form);
         }
         
         #region 构造函数

@@ -13,6 +13,7 @@ using Carpa.Collections;
 using CarpaClient.Common;
 using Carpa.Net;
 using CarpaServer.LendBorrow.Proxy;
+using DataGrid = Galbenia.Windows.Controls.DataGrid;
 
 namespace CarpaClient.LendBorrow
 {

@@ -12,7 +12,7 @@ namespace CarpaClient.LendBorrow
 	/// </summary>
 	public class LendStartEdit1Form : Form
 	{
-        XWGrid grid;
+        internal XWGrid grid;
         ExpandablePageControl BorrowSerialPanel;
         Run BorrowSerialPanelRunner;
         XWGrid LendGrid;

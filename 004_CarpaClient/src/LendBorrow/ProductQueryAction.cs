@@ -2,7 +2,6 @@ using System;
 using Galbenia.Windows;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Controls.Column;
 using Galbenia.Windows.Gaml;
 using CarpaServer.LendBorrow.Proxy;
 using Carpa.Collections;

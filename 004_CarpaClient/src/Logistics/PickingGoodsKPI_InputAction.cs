@@ -49,10 +49,10 @@ namespace CarpaClient.Logistics
         public override void Initialize()
         {
             base.Initialize();
-            form.startdate.Text = SysData.MonthProcDate;
-            form.enddate.Text = SysData.CruDate;
-            form.stypePanel.IsVisible = SysData.IfSType;
-            form.billTypeName.Params = GetBillTypes();
+            Form.startdate.Text = SysData.MonthProcDate;
+            Form.enddate.Text = SysData.CruDate;
+            Form.stypePanel.IsVisible = SysData.IfSType;
+            Form.billTypeName.Params = GetBillTypes();
         }
         
         /// <summary>
@@ -101,7 +101,7 @@ namespace CarpaClient.Logistics
         
         internal void doConfirm(object sender, System.EventArgs e)
         {
-            IHashObject dataSource = form.SaveData(false, true);
+            IHashObject dataSource = Form.SaveData(false, true);
             if (UserConfig.saveinput)
             {
                 schemeEvent.DefaultSchemeRegClick(true);
@@ -114,13 +114,13 @@ namespace CarpaClient.Logistics
             // tree report.
             if (PageParams.GetValue<int>("notre") == 1)
             {
-                form.DoOk();
+                Form.DoOk();
                 return;
             }
             PageAction act = ObjectFactory.Create<PageAction>(typeof(PickingGoodsKPI_TreeAction));
             act.PageParams = dataSource;
             act.ExecuteMDI();
-            form.DoOk();
+            Form.DoOk();
         }
         
         /// <summary>
@@ -130,9 +130,9 @@ namespace CarpaClient.Logistics
         internal void doFormLoaded(object sender, EventArgs e)
         {
             string dval = GetBillTypes();
-            form.DataController.SetValue(form.billTypeName.DataField, "-1");
-            form.DataController.SetValue(form.billTypeName.DisplayField, GetBillTypeNames());
-            form.billTypeName.Value = dval;
+            Form.DataController.SetValue(Form.billTypeName.DataField, "-1");
+            Form.DataController.SetValue(Form.billTypeName.DisplayField, GetBillTypeNames());
+            Form.billTypeName.Value = dval;
         }
         
         protected override PickingGoodsKPI_InputForm CreateForm()

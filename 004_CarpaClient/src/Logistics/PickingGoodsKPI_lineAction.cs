@@ -4,8 +4,6 @@ using System.Windows.Controls;
 using Carpa.Collections;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Controls.ComboBox;
-using Galbenia.Windows.Controls.XWSelectorEdit;
 using CarpaClient.Common;
 using CarpaClient.Plug;
 using CarpaClient.Utils;

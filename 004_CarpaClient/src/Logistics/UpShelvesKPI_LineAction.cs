@@ -44,8 +44,8 @@ namespace CarpaClient.Logistics
         {
             base.Initialize();
             // Throws if the caller leaves out startdate or enddate.
-            form.startdate.Text = PageParams["startdate"].ToString();
-            form.enddate.Text = PageParams["enddate"].ToString();
+            Form.startdate.Text = PageParams["startdate"].ToString();
+            Form.enddate.Text = PageParams["enddate"].ToString();
         }
         
         /// <summary>
@@ -69,7 +69,7 @@ namespace CarpaClient.Logistics
         internal void doShowDetail(object sender, System.EventArgs e)
         {
             // Drills into the bill-level report for the etypeid of the current row.
-            new DetailTwoTraveler("etypeid", "etypeid").ShowDetail(form.grid, ObjectFactory.Create<PageAction>(typeof(UpShelvesKPI_BillAction)), form.Action);
+            new DetailTwoTraveler("etypeid", "etypeid").ShowDetail(Form.grid, ObjectFactory.Create<PageAction>(typeof(UpShelvesKPI_BillAction)), Form.Action);
         }
         
         protected override UpShelvesKPI_LineForm CreateForm()

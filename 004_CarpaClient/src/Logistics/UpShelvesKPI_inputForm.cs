@@ -17,11 +17,11 @@ namespace CarpaClient.Logistics
         Button saveAsScheme;
         Button delectScheme;
         SpeedButton showScheme;
-        DateEdit startdate;
-        DateEdit enddate;
-        HPanel stypePanel;
+        internal DateEdit startdate;
+        internal DateEdit enddate;
+        internal HPanel stypePanel;
         XWSelectorEdit stypeFullName;
-        XWSelectorEdit billTypeName;
+        internal XWSelectorEdit billTypeName;
         Button defaultScheme;
         protected override void InitializeAction()
         {

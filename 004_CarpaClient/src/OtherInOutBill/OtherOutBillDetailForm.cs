@@ -13,12 +13,12 @@ namespace CarpaClient.OtherInOutBill
 	/// </summary>
 	public class OtherOutBillDetailForm : Form
 	{
-        Label startdate;
-        Label enddate;
+        internal Label startdate;
+        internal Label enddate;
         HPanel HPanel;
         TextLabel ptype;
         TextLabel ktype;
-        RFGrid grid;
+        internal RFGrid grid;
         XWPrintButton print;
         protected override void InitializeAction()
         {

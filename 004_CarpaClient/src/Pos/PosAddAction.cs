@@ -7,7 +7,6 @@ using CarpaClient.Selector;
 using Galbenia.Windows.Gaml;
 using CarpaClient.SysUtils;
 using Galbenia.Windows.Common;
-using DalreMex.AppUtils;
 using CarpaServer.Pos.Proxy;
 
 namespace CarpaClient.Pos

@@ -9,6 +9,7 @@ using CarpaClient.PriceInfo;
 using Carpa.Collections;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
+using MessageBox = Galbenia.Windows.Common.MessageBox;
 
 
 namespace CarpaClient.PriceInfo

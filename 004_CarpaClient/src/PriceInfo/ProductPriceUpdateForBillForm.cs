@@ -15,7 +15,7 @@ namespace CarpaClient.PriceInfo
         HiddenField Source;
         DropDownEdit ednewproperty;
         Label lblshownew1;
-        DropDownEdit edproperty;
+        internal DropDownEdit edproperty;
         DropDownEdit edpflag;
         NumberEdit edpvalues;
         DropDownEdit edfloat;

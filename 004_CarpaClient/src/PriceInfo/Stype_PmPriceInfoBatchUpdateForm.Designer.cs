@@ -2,6 +2,8 @@ using System;
 using System.Windows;
 using System.Windows.Controls;
 using Galbenia.Windows.Controls;
+using Label = Galbenia.Windows.Controls.Label;
+using Button = Galbenia.Windows.Controls.Button;
 
 namespace CarpaClient.PriceInfo {
     public class Stype_PmPriceInfoBatchUpdateForm : Form {

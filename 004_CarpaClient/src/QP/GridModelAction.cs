@@ -396,15 +396,15 @@ namespace CarpaClient.QP
         {
         }
 
-        void Vch.IGoodsService.Save(Carpa.Collections.IHashObject bill, Carpa.Net.WebServiceSucceedEventHandler<System.Collections.IList> onSuccess)
+        void CarpaClient.Vch.IGoodsService.Save(Carpa.Collections.IHashObject bill, Carpa.Net.WebServiceSucceedEventHandler<System.Collections.IList> onSuccess)
         {
         }
 
-        void Vch.IGoodsService.BillAuditing(bool ifConfirm, int billIndexType, int billNumberId, Carpa.Net.WebServiceSucceedEventHandler onSuccess)
+        void CarpaClient.Vch.IGoodsService.BillAuditing(bool ifConfirm, int billIndexType, int billNumberId, Carpa.Net.WebServiceSucceedEventHandler onSuccess)
         {
         }
 
-        void Vch.IGoodsService.GetNewBillCode(Carpa.Collections.IHashObject bill, Carpa.Net.WebServiceSucceedEventHandler<Carpa.Collections.IHashObject> onSuccess)
+        void CarpaClient.Vch.IGoodsService.GetNewBillCode(Carpa.Collections.IHashObject bill, Carpa.Net.WebServiceSucceedEventHandler<Carpa.Collections.IHashObject> onSuccess)
         {
         }
 

@@ -11,7 +11,6 @@ using Galbenia.Windows.Gaml;
 using CarpaClient.Controls;
 using CarpaClient.SysUtils;
 
-using DalreMex.AppUtils;
 using DalreMex.SysUtils;
 
 namespace CarpaClient.Retail

@@ -9,15 +9,15 @@ namespace CarpaClient.Sale {
 	/// </summary>
 	public class SaleOrderMxQueryForm : Form {
 
-		Label hintLabel;
-		Label startdate;
-		Label enddate;
-		TextLabel stype;
-		RFGrid grid;
+		internal Label hintLabel;
+		internal Label startdate;
+		internal Label enddate;
+		internal TextLabel stype;
+		internal RFGrid grid;
 		XWPrintButton btnPrint;
-		ReportAction printGrid;
+		internal ReportAction printGrid;
 		HSpacer printPannel;
-		Button loadOrderBill;
+		internal Button loadOrderBill;
 		
 		protected override void InitializeAction(){
 

@@ -5,9 +5,6 @@ using CarpaServer.Proxy;
 using CarpaClient.Common;
 using System.Windows.Ink;
 using System.Windows.Browser;
-using System.Printing;
-using Proxy;
-using DataEntity = Carpa.Data.Entity;
 
 
 namespace CarpaClient.SaleSystem

@@ -1,6 +1,5 @@
 using System;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Controls.Chart.Schemas;
 
 namespace CarpaClient.SaleSystem
 {

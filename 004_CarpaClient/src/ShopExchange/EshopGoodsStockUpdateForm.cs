@@ -4,6 +4,8 @@ using System.Windows;
 using Carpa.Silverlight.Framework;    
 using System.Windows.Controls;
 using System.Windows.Browser;
+using CheckBox = Galbenia.Windows.Controls.CheckBox;
+using Button = Galbenia.Windows.Controls.Button;
 
 namespace CarpaClient.ShopExchange
 {

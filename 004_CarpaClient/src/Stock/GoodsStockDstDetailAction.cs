@@ -13,6 +13,7 @@ using Galbenia.Windows.Gaml;
 using Galbenia.Windows.Common;
 using Galbenia.Windows;
 using Carpa.Net;
+using ListItem = Galbenia.Windows.Controls.ListItem;
 
 
 namespace CarpaClient.Stock

@@ -25,17 +25,17 @@ namespace CarpaClient.Stock
         public override void Initialize()
         {
             base.Initialize();
-            form.startdate.Value = PageParams.GetValue<string>("startdate", "");
-            form.strStockList.Value = PageParams.GetValue<string>("ktypeid");
+            Form.startdate.Value = PageParams.GetValue<string>("startdate", "");
+            Form.strStockList.Value = PageParams.GetValue<string>("ktypeid");
             // An empty start date means the report shows current stock, so the hint reads
             // "current" rather than a date.
-            form.strhint.Text= PageParams.GetValue<string>("startdate", "") == "" ? "（当前）" : "（" + PageParams.GetValue<string>("startdate", "") + "）";
+            Form.strhint.Text= PageParams.GetValue<string>("startdate", "") == "" ? "（当前）" : "（" + PageParams.GetValue<string>("startdate", "") + "）";
             // Batch detail is only offered when cost accounting is switched on (Costing not 0).
-            form.pcmxBtn.IsVisible = (SysData.Costing == 0 ? false : true);//如果没有选择成本核算，则没有此操作
+            Form.pcmxBtn.IsVisible = (SysData.Costing == 0 ? false : true);//如果没有选择成本核算，则没有此操作
             // Without the cost-price permission the price and total cells show "****" instead of
             // values.
-            form.grid.FindColumn("price").ReplaceText = Limit.LIMIT_CHECKCOSTPRICE ? "" : "****";
-            form.grid.FindColumn("total").ReplaceText = Limit.LIMIT_CHECKCOSTPRICE ? "" : "****";
+            Form.grid.FindColumn("price").ReplaceText = Limit.LIMIT_CHECKCOSTPRICE ? "" : "****";
+            Form.grid.FindColumn("total").ReplaceText = Limit.LIMIT_CHECKCOSTPRICE ? "" : "****";
         }
 
         public override bool ExportLimit()
@@ -52,7 +52,7 @@ namespace CarpaClient.Stock
         {
             if (!Limit.LIMIT_MUTI_GOODS_SEAL_DETAIL_QUERY) return;
             // Drill-down is silently ignored when the user lacks detail-query permission.
-            new DetailTraveler("typeid").ShowDetail(form.grid, ObjectFactory.Create<PageAction>(typeof(MultiStockStatusDetailAction)));
+            new DetailTraveler("typeid").ShowDetail(Form.grid, ObjectFactory.Create<PageAction>(typeof(MultiStockStatusDetailAction)));
         }
         public void doSelectStock(object sender, EventArgs e)
         {
@@ -66,26 +66,26 @@ namespace CarpaClient.Stock
                 IHashObject result = action.Form.SaveData();
                 // Query params are cloned so the new warehouse choice is only applied through
                 // Refresh, keeping other active filters.
-                IHashObject queryParams = form.grid.Pager.QueryParams.Clone();
+                IHashObject queryParams = Form.grid.Pager.QueryParams.Clone();
                 queryParams["ktypeid"] = result["ktypeid"].ToString();
                 queryParams["ktypename"] = result["ktypename"].ToString();
-                if (string.IsNullOrEmpty(form.startdate.Value.ToString()))
+                if (string.IsNullOrEmpty(Form.startdate.Value.ToString()))
                 {
-                    form.strhint.Text = "（当前）";
+                    Form.strhint.Text = "（当前）";
                 }
                 else
                 {
-                    form.strhint.Text = "（" + DateUtils.DateToStr(form.startdate.Value) + "）";
+                    Form.strhint.Text = "（" + DateUtils.DateToStr(Form.startdate.Value) + "）";
                 }
                 // strStockList must follow the refresh params because batch detail and
                 // distribution read the warehouse list from it.
-                form.strStockList.Value = result["ktypeid"];
-                form.grid.Pager.Refresh(queryParams);
+                Form.strStockList.Value = result["ktypeid"];
+                Form.grid.Pager.Refresh(queryParams);
             };
         }       
         public void doDistribute(object sender, EventArgs e)
         {
-            IHashObject row = this.form.grid.SelectedRowData;
+            IHashObject row = this.Form.grid.SelectedRowData;
             if (null == row) return;
             // A row with sonnum above 0 is a category node; querying it can pull every child item,
             // so the user confirms first.
@@ -100,14 +100,14 @@ namespace CarpaClient.Stock
         }
         private void DoQuery(object sender,IHashObject row)
         {
-            IHashObject allParams = this.form.grid.Pager.QueryParams;
+            IHashObject allParams = this.Form.grid.Pager.QueryParams;
             string flag = "2";
             // An empty start date in the current query means current stock: flag becomes "3" and
             // the form's date is written into the live query params, not a copy.
             if (allParams.GetValue<string>("startdate") == "")
             {
                 flag = "3";
-                allParams["startdate"] = form.startdate.Value;
+                allParams["startdate"] = Form.startdate.Value;
             }              
             PageAction action = ObjectFactory.Create<PageAction>(typeof(StockDistributeAction));
             // The menu item's Tag picks the scope: "1" keeps the warehouses this page was opened
@@ -126,18 +126,18 @@ namespace CarpaClient.Stock
         public void doPcMx(object sender, EventArgs e)
         {
             IHashObject pageParams = this.PageParams;
-            IHashObject row = this.form.grid.SelectedRowData;
+            IHashObject row = this.Form.grid.SelectedRowData;
             if (null == row) return;
             // Batch detail works on a single warehouse only, so a comma in the warehouse list is
             // rejected.
-            if (form.strStockList.Value.ToString().IndexOf(",") != -1)
+            if (Form.strStockList.Value.ToString().IndexOf(",") != -1)
                 UIUtils.CheckError(true,"只能选择某一个仓库查看批次详情！");
             else
             {
                 PageAction action = ObjectFactory.Create<PageAction>(typeof(MultiStockPcAction));
                 IHashObject criteria = new HashObject();
                 criteria["ptypeid"] = row["typeid"];               
-                criteria["ktypeid"] = form.strStockList.Value;
+                criteria["ktypeid"] = Form.strStockList.Value;
                 criteria["stypeid"] = PageParams.ContainsKey("stypeid") ? PageParams["stypeid"] : UserInfo.StypeID;
                 action.PageParams["configid"] = ConfigId.MultiStockStatusLine;
                 // PageParams is replaced here, so the configid set just above does not reach the
@@ -153,18 +153,18 @@ namespace CarpaClient.Stock
             // same order and count.
             SortNormalTraveler sorter = new SortNormalTraveler("按商品编号,按商品名称,按账面库存,按库存金额",
                 "a.usercode,a.fullname,a.qty,a.total", "0,1,2,3", "选中即按升序排列（缺省按升序排列）", "0");
-            sorter.Sort(form.grid);
+            sorter.Sort(Form.grid);
         }
         public void doFilter(object sender, EventArgs e)
         {
             // Goods attribute filters are cleared before the filter dialog so an earlier filter
             // does not carry over.
-            this.form.grid.Pager.QueryParams["entrycode"] = "";
-            this.form.grid.Pager.QueryParams["standard"] = "";
-            this.form.grid.Pager.QueryParams["area"] = "";
-            this.form.grid.Pager.QueryParams["type"] = "";
+            this.Form.grid.Pager.QueryParams["entrycode"] = "";
+            this.Form.grid.Pager.QueryParams["standard"] = "";
+            this.Form.grid.Pager.QueryParams["area"] = "";
+            this.Form.grid.Pager.QueryParams["type"] = "";
             FilterTraveler filter = new FilterTraveler("ptype");
-            filter.Filter(this.form.grid);          
+            filter.Filter(this.Form.grid);          
         }
 
         //显示/隐藏无库存
@@ -172,19 +172,19 @@ namespace CarpaClient.Stock
         {
             // The two buttons swap visibility so only the opposite action is offered; showzeroqty
             // "0" hides zero-stock rows.
-            this.form.shownozero.IsVisible = false;
-            this.form.showzero.IsVisible = true;
+            this.Form.shownozero.IsVisible = false;
+            this.Form.showzero.IsVisible = true;
             IHashObject queryParams = new HashObject();
             queryParams["showzeroqty"] = "0";
-            this.form.grid.Pager.Refresh(queryParams);
+            this.Form.grid.Pager.Refresh(queryParams);
          }
         public void doShowZero(object sender, EventArgs e)
         {
-            this.form.shownozero.IsVisible = true;
-            this.form.showzero.IsVisible = false;
+            this.Form.shownozero.IsVisible = true;
+            this.Form.showzero.IsVisible = false;
             IHashObject queryParams = new HashObject();
             queryParams["showzeroqty"] = "1";           
-            this.form.grid.Pager.Refresh(queryParams);
+            this.Form.grid.Pager.Refresh(queryParams);
         }
 
         public void doRowMouseEnter(object sender, DataGridRowMouseEnterEventArgs e)
@@ -201,9 +201,9 @@ namespace CarpaClient.Stock
                 IHashObject result = action.Form.SaveData();
                 // Code and name criteria from the quick filter are cleared so they do not narrow
                 // the dialog's result.
-                this.form.grid.Pager.QueryParams["usercode"] = "";
-                this.form.grid.Pager.QueryParams["fullname"] = "";
-                this.form.grid.Pager.Refresh(result);
+                this.Form.grid.Pager.QueryParams["usercode"] = "";
+                this.Form.grid.Pager.QueryParams["fullname"] = "";
+                this.Form.grid.Pager.Refresh(result);
             };
              
         }
@@ -211,8 +211,8 @@ namespace CarpaClient.Stock
         public void DoFormLoading(object sender, EventArgs e)
         {
             // Without XiWa the goods column lists these info fields explicitly.
-            if (!form.grid.AllowXiWa)
-                ((form.grid.Columns["typeid"]) as XWBaseInfoColumn).DisplayFields = "usercode,fullname,entrycode,standard,type,area,unit1";
+            if (!Form.grid.AllowXiWa)
+                ((Form.grid.Columns["typeid"]) as XWBaseInfoColumn).DisplayFields = "usercode,fullname,entrycode,standard,type,area,unit1";
         }
         #region 多计量单位
         public override void setUnitsProperty()

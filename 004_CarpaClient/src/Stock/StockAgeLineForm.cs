@@ -10,7 +10,7 @@ namespace CarpaClient.Stock {
 		HiddenField Stype; 
 		HiddenField enddate;
 		HPanel HPanel;
-		XWGrid grid;
+		internal XWGrid grid;
 		XWPrintButton btnPrint;
 		HSpacer printPannel;
 		

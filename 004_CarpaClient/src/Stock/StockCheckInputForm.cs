@@ -14,12 +14,12 @@ namespace CarpaClient.Stock {
 		Button delectScheme;
 		SpeedButton showScheme;
 		HPanel timePanel;
-		DateEdit startTime;
-		DateEdit endTime;
+		internal DateEdit startTime;
+		internal DateEdit endTime;
 		XWSelectorEdit ktypeSelector;
-		RadioButton zc;
-		RadioButton wx;
-		RadioButton sc;
+		internal RadioButton zc;
+		internal RadioButton wx;
+		internal RadioButton sc;
 		Button defaultScheme;
 		Button btnOk;
 		

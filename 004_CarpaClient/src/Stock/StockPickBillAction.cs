@@ -21,6 +21,7 @@ using CarpaClient.Vch.Extensions;
 using CarpaClient.Utils;
 using CarpaClient.Common;
 using CarpaClient.QP.Stat;
+using DataGrid = Galbenia.Windows.Controls.DataGrid;
 
 namespace CarpaClient.Stock
 {

@@ -9,10 +9,10 @@ namespace CarpaClient.Stock {
 	/// </summary>
 	public class StypeMoveInOutDetailForm : Form {
 
-		Label lblTitle;
-		RFGrid grid;
+		internal Label lblTitle;
+		internal RFGrid grid;
 		XWPrintButton PrintBtn;
-		ReportAction report;
+		internal ReportAction report;
 		HSpacer printPannel;
 		Button btnDetail;
 		Button btnPtypeDetail;

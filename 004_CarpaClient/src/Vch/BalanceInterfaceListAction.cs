@@ -10,6 +10,7 @@ using Galbenia.Windows.Controls;
 using CarpaClient.Utils;
 using CarpaServer.Vch.Proxy;
 using System.Windows.Browser;
+using MessageBox = Galbenia.Windows.Common.MessageBox;
 
 namespace CarpaClient.Vch
 {

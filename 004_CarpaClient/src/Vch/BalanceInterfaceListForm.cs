@@ -8,16 +8,16 @@ namespace CarpaClient.Vch {
 	/// </summary>
 	public class BalanceInterfaceListForm : Form {
 
-		Label lbl;
-		XWGrid grid;
-		HPanel hpBtn;
+		internal Label lbl;
+		internal XWGrid grid;
+		internal HPanel hpBtn;
 		Button btnConfig;
-		Button btnUpdate;
-		Button btnTemple;
-		Button btnCreate;
-		Button btnDown;
-		Button btnDelete;
-		CancelButton btnCancel;
+		internal Button btnUpdate;
+		internal Button btnTemple;
+		internal Button btnCreate;
+		internal Button btnDown;
+		internal Button btnDelete;
+		internal CancelButton btnCancel;
 		
 		protected override void InitializeAction(){
 

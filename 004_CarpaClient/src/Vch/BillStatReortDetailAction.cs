@@ -21,7 +21,7 @@ namespace CarpaClient.Vch
         public override void Initialize()
         {
             base.Initialize();
-            form.selectptype.Text = PageParams.GetValue<string>("fullname");
+            Form.selectptype.Text = PageParams.GetValue<string>("fullname");
             LimitSet();
         }
 
@@ -46,11 +46,11 @@ namespace CarpaClient.Vch
             {
                 // Users without the cost-price permission see "****" in place of the value; an
                 // empty replacement shows the real value.
-                this.form.grid.FindColumn("baseprice").ReplaceText = Limit.LIMIT_CHECKCOSTPRICE ? "" : "****";
-                this.form.grid.FindColumn("saletotal").ReplaceText = Limit.LIMIT_CHECKCOSTPRICE ? "" : "****";
-                this.form.grid.FindColumn("mtaxprice").ReplaceText = Limit.LIMIT_CHECKCOSTPRICE ? "" : "****";
-                this.form.grid.FindColumn("taxtotal").ReplaceText = Limit.LIMIT_CHECKCOSTPRICE ? "" : "****";
-                this.form.grid.FindColumn("msaleprice").ReplaceText = Limit.LIMIT_CHECKCOSTPRICE ? "" : "****";
+                this.Form.grid.FindColumn("baseprice").ReplaceText = Limit.LIMIT_CHECKCOSTPRICE ? "" : "****";
+                this.Form.grid.FindColumn("saletotal").ReplaceText = Limit.LIMIT_CHECKCOSTPRICE ? "" : "****";
+                this.Form.grid.FindColumn("mtaxprice").ReplaceText = Limit.LIMIT_CHECKCOSTPRICE ? "" : "****";
+                this.Form.grid.FindColumn("taxtotal").ReplaceText = Limit.LIMIT_CHECKCOSTPRICE ? "" : "****";
+                this.Form.grid.FindColumn("msaleprice").ReplaceText = Limit.LIMIT_CHECKCOSTPRICE ? "" : "****";
             }
         }
         public override bool ExportLimit()
@@ -75,7 +75,7 @@ namespace CarpaClient.Vch
         internal void doShowBill(object sender, EventArgs e)
         {
             // Opens the bill for the selected grid row in audit-bill mode.
-            new ShowBillTraveler(EShowBillModel.AuditBill).ShowBill(this.form.grid, 0);
+            new ShowBillTraveler(EShowBillModel.AuditBill).ShowBill(this.Form.grid, 0);
         }
         #region 构造
         public BillStatReortDetailAction(BillStatReortDetailForm form) : base(form) { }

@@ -1,4 +1,3 @@
-using Proxy;
 using CarpaClient.Controls;
 namespace CarpaClient.Vch{
 	/// <summary>

@@ -1,4 +1,3 @@
-using Proxy;
 using Galbenia.Windows.Controls;
 using CarpaClient;
 using CarpaClient.Utils;

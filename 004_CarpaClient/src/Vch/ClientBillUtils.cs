@@ -34,6 +34,7 @@ using CarpaServer.Pos.Proxy;
 using CarpaServer.QP.Proxy;
 using CarpaServer.QP.Vch.Proxy;
 using CarpaServer.Vch.Proxy;
+using ServerContext = Carpa.Collections.IHashObject;
 
 #endregion
 

@@ -7,7 +7,6 @@ using Carpa.Net;
 using Galbenia.Windows;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
-using Galbenia.Windows.Application.Systems;
 using Carpa.Collections;
 using CarpaClient.Controls;
 using CarpaServer.vch.Proxy;

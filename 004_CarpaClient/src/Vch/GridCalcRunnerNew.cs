@@ -59,6 +59,15 @@ namespace CarpaClient.Vch
             TaxPriceChange(row);
         }
 
+        /// <summary>
+        /// 数量改变（由序列号、到货数量等改写数量后）：重算金额、折后金额、含税金额、副单位，以及成本金额
+        /// </summary>
+        public void NewQtyChange(IHashObject row)
+        {
+            QtyChange(row);
+            _CalcCostTotal(row);
+        }
+
         /// <summary>清空行上的各种单价</summary>
         public void ClearAllHashPrice(IHashObject row)
         {

@@ -11,6 +11,8 @@ using Galbenia.Windows.Gaml;
 using CarpaClient.PriceProtect;
 using CarpaServer.Vch.Proxy;
 using Carpa.Net;
+using MessageBox = Galbenia.Windows.Common.MessageBox;
+using DataGrid = Galbenia.Windows.Controls.DataGrid;
 
 
 namespace CarpaClient.Vch

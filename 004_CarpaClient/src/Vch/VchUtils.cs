@@ -8,6 +8,7 @@ using Galbenia.Windows.Common;
 using System;
 using Galbenia.Windows.Controls;
 using CarpaClient.Selector;
+using ServerContext = Carpa.Collections.IHashObject;
 
 namespace CarpaClient.vch
 {

@@ -44,6 +44,15 @@ namespace Tests.Client.Vch
         }
 
         [Fact]
+        public void AQuantitySetFromSerialsAlsoGivesTheCostTotal()
+        {
+            var line = Line("qty", 3m, "price", 10m, "costprice", 6.5m, "costtotal", 0m);
+            new GridCalcRunnerNew().NewQtyChange(line);
+            Assert.Equal(30m, line.GetValue<decimal>("total"));
+            Assert.Equal(19.5m, line.GetValue<decimal>("costtotal"));
+        }
+
+        [Fact]
         public void ClearingTheQuantityClearsTheAmounts()
         {
             var line = Line("qty", "", "price", 10m, "total", 300m, "discounttotal", 255m, "taxtotal", 288.3m, "assistantunit", "2箱6个");

@@ -20,7 +20,7 @@ namespace CarpaClient.QP.Base
 	/// Selector page that returns chosen salespeople to its caller, either one leaf row or a
 	/// multi-selection capped at fifty.
 	/// </summary>
-	public class SaleManSelectorColumnAction : PageAction<SaleManSelectorColumnForm, CarpaServer.QP.Base.Proxy.SaleManSelectorColumnServiceProxy>,IQP_Selector_Action,Galbenia.Windows.Controls.XWSelectorEdit.IXWBaseInfoSelectorPage
+	public class SaleManSelectorColumnAction : PageAction<SaleManSelectorColumnForm, CarpaServer.QP.Base.Proxy.SaleManSelectorColumnServiceProxy>,IQP_Selector_Action,Galbenia.Windows.Controls.IXWBaseInfoSelectorPage
 	{
 		private System.Collections.IList ReturnRowData {get;set;}
 		private bool IsMult {get;set;}

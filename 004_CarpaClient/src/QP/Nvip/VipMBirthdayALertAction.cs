@@ -15,6 +15,7 @@ using System.Windows.Controls.Primitives;
 using Carpa.Net;
 using System.Collections;
 using System.Windows;
+using ObjectFactory = CarpaClient.Plug.ObjectFactory;
 
 namespace CarpaClient.QP.Nvip
 {

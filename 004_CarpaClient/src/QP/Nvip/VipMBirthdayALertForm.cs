@@ -11,7 +11,7 @@ namespace CarpaClient.QP.Nvip
 	/// </summary>
 	public class VipMBirthdayALertForm : Form
 	{
-        XWGrid grid;
+        internal XWGrid grid;
         XWPrintButton btnPrint;
         Button btnSearch;
         Button btnSendMessage;

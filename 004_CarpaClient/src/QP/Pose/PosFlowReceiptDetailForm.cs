@@ -4,6 +4,7 @@ using System.Windows;
 using Carpa.Silverlight.Framework;    
 using System.Windows.Controls;
 using System.Windows.Browser;
+using Label = Galbenia.Windows.Controls.Label;
 
 namespace CarpaClient.QP.Pose
 {

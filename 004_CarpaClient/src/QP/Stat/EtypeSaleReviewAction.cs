@@ -11,6 +11,7 @@ using CarpaClient.Utils;
 using Galbenia.Windows;
 using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
+using ObjectFactory = CarpaClient.Plug.ObjectFactory;
 
 
 namespace CarpaClient.QP.Stat

@@ -13,6 +13,7 @@ using Galbenia.Windows;
 using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
 using Galbenia.Common;
+using ObjectFactory = CarpaClient.Plug.ObjectFactory;
 
 namespace CarpaClient.QP.Stat
 {

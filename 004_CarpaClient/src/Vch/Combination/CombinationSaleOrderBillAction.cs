@@ -23,17 +23,17 @@ namespace CarpaClient.Vch.Combination
         /// </summary>
         private void Init()
         {
-            form.startdate.Text = PageParams["startdate"].ToString();
-            form.enddate.Text = PageParams["enddate"].ToString();
+            Form.startdate.Text = PageParams["startdate"].ToString();
+            Form.enddate.Text = PageParams["enddate"].ToString();
             // An empty branch name means no branch was chosen, so the label shows all branches
             // under this one.
-            form.stype.Text = PageParams["sfullname"].ToString() == "" ? "所辖分支机构" : PageParams["sfullname"].ToString();
-            form.stype.IsVisible = SysData.IfSType;
+            Form.stype.Text = PageParams["sfullname"].ToString() == "" ? "所辖分支机构" : PageParams["sfullname"].ToString();
+            Form.stype.IsVisible = SysData.IfSType;
             string title = "组合品销售订单明细表";
-            form.Title = title;
-            form.hintLabel.Text = title;
-            form.printGrid.ReportName = title;
-            form.loadOrderBill.IsVisible = Limit.LIMIT_SALEORDER_QUERY;
+            Form.Title = title;
+            Form.hintLabel.Text = title;
+            Form.printGrid.ReportName = title;
+            Form.loadOrderBill.IsVisible = Limit.LIMIT_SALEORDER_QUERY;
         }
         #endregion
 
@@ -66,10 +66,10 @@ namespace CarpaClient.Vch.Combination
             // Viewing an order needs both the sale-order and the buy-order query rights, even
             // though the button's visibility follows only the sale-order right.
             if (!Limit.LIMIT_SALEORDER_QUERY || !Limit.LIMIT_BUYORDER_QUERY) return;//需同时具有销售订单和采购订单查询权限
-            var row = form.grid.SelectedRowData;
+            var row = Form.grid.SelectedRowData;
             // Rows without a bill number id, such as summary or empty rows, have no bill to open.
             if (row == null || string.IsNullOrEmpty(row.GetValue("billnumberid", ""))) return;
-            new ShowBillTraveler(EShowBillModel.AuditBill).ShowBill(form.grid, 0);
+            new ShowBillTraveler(EShowBillModel.AuditBill).ShowBill(Form.grid, 0);
         }
         /// <summary>
         /// 行呈现
@@ -92,7 +92,7 @@ namespace CarpaClient.Vch.Combination
         {
             // The current query is cloned so the input form can edit its copy without changing
             // this pager's parameters.
-            var q = form.grid.Pager.QueryParams.Clone();
+            var q = Form.grid.Pager.QueryParams.Clone();
             var action = ObjectFactory.Create<PageAction>(typeof(CombinationSaleOrderBillInputAction));
             // notre=1 tells the input form to close with Ok instead of opening a new report page,
             // so the handler below can refresh this grid.
@@ -106,7 +106,7 @@ namespace CarpaClient.Vch.Combination
             {
                 IHashObject data = action.Form.PageParams;
                 Init();
-                GridPagerRefresh.doGridPagerRefresh(data, null, null, form.grid);
+                GridPagerRefresh.doGridPagerRefresh(data, null, null, Form.grid);
             };
         }
         /// <summary>
@@ -122,10 +122,10 @@ namespace CarpaClient.Vch.Combination
             string[] columnName = "qty,total,taxtotal,fhqty,fhtotal,fhtaxtotal,wfhqty,wfhtotal,wfhtaxtotal,bdhqty,bdhtotal,bdhtaxtotal,yzzqty,yzztotal,yzztaxtotal".Split(',');
             for (int i = 0; i < columnName.Length; i++)
             {
-                if (form.grid.Columns[columnName[i]].SummaryValue != null && form.grid.Columns[columnName[i]].SummaryValue.ToString() != "" && form.grid.Columns[columnName[i]].SummaryValue.ToString() != "0")
+                if (Form.grid.Columns[columnName[i]].SummaryValue != null && Form.grid.Columns[columnName[i]].SummaryValue.ToString() != "" && Form.grid.Columns[columnName[i]].SummaryValue.ToString() != "0")
                 {
-                    decimal val = form.grid.Columns[columnName[i]].SummaryValue.Value;
-                    form.grid.Columns[columnName[i]].SummaryValue = val / 2;
+                    decimal val = Form.grid.Columns[columnName[i]].SummaryValue.Value;
+                    Form.grid.Columns[columnName[i]].SummaryValue = val / 2;
                 }
             }
         }
