@@ -11,6 +11,7 @@ using CarpaClient.Plug;
 using Galbenia.Windows.Gaml;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Common;
+using DataGridLength = System.Windows.Controls.DataGridLength;
 
 namespace CarpaClient.Account
 {

@@ -69,7 +69,7 @@ using DataGrid = Galbenia.Windows.Controls.DataGrid;
             // The parent frame flag is set before navigating, so the download is allowed to start
             // in the parent window.
             HtmlPage.Window.Eval("parent.__allowdownload=true");
-            Galbenia.Common.BrowserUtils.Navigate(URLStr, "_parent", "");
+            Galbenia.Windows.Controls.BrowserUtils.Navigate(URLStr, "_parent", "");
 
         }
 

@@ -34,7 +34,7 @@ namespace CarpaClient.Account
         public void doFormat(object sender, EventArgs e)
         {
             // Switching layout is refused unless the grid is ungrouped and unmerged.
-            if (Form.grid.XWGridState != XWGridState.NoGroup)
+            if (Form.grid.XWGridState != XWGridState.Normal)
             {
                 MessageBox.Show("当前为分组、合并状态下，禁止格式切换");
                 return;

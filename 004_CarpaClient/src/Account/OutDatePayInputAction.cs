@@ -30,8 +30,8 @@ namespace CarpaClient.Account
             // Bill type ids to list; the 212 and 404 entries are added only when the assets or
             // invoice settings are on.
             string params1 = "34,6,161,145,151,150,36,84,170,128,129,450,414";
-            if (CarpaClient.Common.SysData.Assets != "0") params1 = params1 + ",212";
-            if (CarpaClient.Common.SysData.IsInvoice)
+            if (CarpaClient.SysData.Assets != "0") params1 = params1 + ",212";
+            if (CarpaClient.SysData.IsInvoice)
             {
                 params1 = params1 + ",404";
             }

@@ -12,6 +12,7 @@ using CarpaClient.Common;
 using System.Windows.Browser;
 using CarpaClient.Utils;
 using MessageBox = Galbenia.Windows.Common.MessageBox;
+using ArrayList = System.Collections.ArrayList;
 
 namespace CarpaClient.Crm
 {

@@ -5,6 +5,7 @@ using CarpaServer.Nvip.Proxy;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Gaml;
 using CarpaClient.Plug;
+using IHashObject = Carpa.Collections.IHashObject;
 
 namespace CarpaClient.Nvip
 {

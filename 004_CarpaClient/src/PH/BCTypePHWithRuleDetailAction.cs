@@ -208,7 +208,7 @@ namespace CarpaClient.PH
                     foreach (IHashObject row in gridBOfPType)
                     {
                         decimal proportion = Convert.ToDecimal(row["proportion"]);    //获取配货比例
-                        decimal qty = vch.DressMath.roundTo(factnum * (proportion / proportionTotal), (int)ServerContext["ConfigNum_Qty"]);
+                        decimal qty = CarpaClient.DressMath.roundTo(factnum * (proportion / proportionTotal), (int)ServerContext["ConfigNum_Qty"]);
                         qty = qty < 0 ? 0 : qty;
                         // The last row, or any row whose rounded share would push the running sum
                         // past the item quantity, takes exactly what is left. This keeps the sum
@@ -235,7 +235,7 @@ namespace CarpaClient.PH
                     // message shows.
                     if (row.ContainsKey("saleqty"))
                     {
-                        decimal qty = vch.DressMath.roundTo(Convert.ToDecimal(row["saleqty"]), (int)ServerContext["ConfigNum_Qty"]);
+                        decimal qty = CarpaClient.DressMath.roundTo(Convert.ToDecimal(row["saleqty"]), (int)ServerContext["ConfigNum_Qty"]);
                         row["sendqty"] = qty < 0 ? 0 : qty;
                     }
                     else

@@ -27,7 +27,7 @@ namespace CarpaClient.PH
             // cannot stay paired with another parent.
             SelectorUtils.SetSelectorReturnEvent(Form.sOParenttype, new SelectorAfterSelected(SORETURNEVENT));
 
-            IList opid1Items = (IList)((Galbenia.Windows.GamlContext)this.ServerContext)["Opid1"];
+            IList opid1Items = (IList)((Galbenia.Windows.Controls.GamlContext)this.ServerContext)["Opid1"];
             string opid1Source = "";
             string opid1Extra = "";
             VchUtils.GetOpTypeDataSource(opid1Items, out opid1Source, out opid1Extra);
@@ -35,7 +35,7 @@ namespace CarpaClient.PH
             // clear a field it disables.
             Form.Opid1.ListItems = "0=," + opid1Source;
 
-            IList opid3Items = (IList)((Galbenia.Windows.GamlContext)this.ServerContext)["Opid3"];
+            IList opid3Items = (IList)((Galbenia.Windows.Controls.GamlContext)this.ServerContext)["Opid3"];
             string opid3Source = "";
             string opid3Extra = "";
             VchUtils.GetOpTypeDataSource(opid3Items, out opid3Source, out opid3Extra);

@@ -50,7 +50,7 @@ namespace CarpaClient.Repair
         //辅助属性
         private void StypeIsVisible()
         {
-            if (!CarpaClient.Basic.SysData.IfSType)
+            if (!CarpaClient.SysData.IfSType)
                 ((this.Form.grid) as DataGrid).FindColumn("stypeid").IsVisible = false;
         }
 

@@ -714,7 +714,7 @@ namespace CarpaClient.UFO
 						case "ok":
 							// The download page is given the path the server returned, and the
 							// browser navigates there.
-							Galbenia.Common.BrowserUtils.Navigate("~/Vch/ExplainTextFileDownload.gspx?filename=" + ((IDictionary<string, object>)result)[ "filepath"] );
+							Galbenia.Windows.Controls.BrowserUtils.Navigate("~/Vch/ExplainTextFileDownload.gspx?filename=" + ((IDictionary<string, object>)result)[ "filepath"] );
 							
 							if (System.IO.File.Exists(result.GetValue<string>( "filepath" )))    
 							{           System.IO.File.Delete(result.GetValue<string>( "filepath" ));    

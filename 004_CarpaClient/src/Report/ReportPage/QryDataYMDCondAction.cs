@@ -91,7 +91,7 @@ namespace CarpaClient.Report.ReportPage
                     if (month > maxmonth || month < 1)
                     {
                         this.Form.Month.Focus();
-                        UIUtils.CheckError(true, "请输入正确的会计月！");
+                        Galbenia.Windows.Common.UIUtils.CheckError(true, "请输入正确的会计月！");
                     }
                     this.tmpYearperiod = Int32.Parse(this.Form.ChooseYear2.Value.ToString());
                     break;

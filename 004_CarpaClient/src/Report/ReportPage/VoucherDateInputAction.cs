@@ -39,7 +39,7 @@ namespace CarpaClient.Report.ReportPage
             // current period rather than the one shown at load.
             if (this.Form.tDate.Date < this.GetFirstDate())
             {
-                UIUtils.CheckError(true, "凭证日期应该在当前或之后的会计期间！");
+                Galbenia.Windows.Common.UIUtils.CheckError(true, "凭证日期应该在当前或之后的会计期间！");
             }
             IHashObject hobj = new HashObject();
             // The date goes out as yyyy-MM-dd, for example 2024-03-05. Any non-zero reply means it
@@ -50,7 +50,7 @@ namespace CarpaClient.Report.ReportPage
             int ret = Service.IsYearPeriod(hobj);
             if (ret != 0)
             {
-                UIUtils.CheckError(true, "选择的日期不属于当前年度，请重新选择！");
+                Galbenia.Windows.Common.UIUtils.CheckError(true, "选择的日期不属于当前年度，请重新选择！");
             }
             this.Form.DoOk();
         }

@@ -35,7 +35,7 @@ namespace CarpaClient.Report.finance {
             this.OldName = this.GetControl<Galbenia.Windows.Controls.Label>("OldName");
             this.NewName = this.GetControl<Galbenia.Windows.Controls.TextEdit>("NewName");
             GraspControls.GraspButton __graspButton1 = this.GetControl<GraspControls.GraspButton>("__graspButton1");
-            var action = (CarpaClient.finance.AccountTreeModifyAction)this.Action;
+            var action = (CarpaClient.Report.finance.AccountTreeModifyAction)this.Action;
 			__graspButton1.Click+= new EventHandler(action.DoOK);
         }
     }

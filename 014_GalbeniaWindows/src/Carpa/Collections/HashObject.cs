@@ -77,19 +77,6 @@ namespace Carpa.Collections
             }
         }
 
-        /// <summary>
-        /// Puts each key with the value at the same place (a collection initializer's
-        /// { keys, values } entry).
-        /// </summary>
-        public void Add(string[] keys, object[] values)
-        {
-            if (values.Length != keys.Length) throw new ArgumentException("键与值的个数不一致", "values");
-            for (int i = 0; i < keys.Length; i++)
-            {
-                this[keys[i]] = values[i];
-            }
-        }
-
         public IHashObject Clone()
         {
             return new HashObject(this);
@@ -189,6 +176,22 @@ namespace Carpa.Collections
         bool IHashObjectList.IsReadOnly
         {
             get { return false; }
+        }
+    }
+
+    public static class HashObjectExtensions
+    {
+        /// <summary>
+        /// Puts each key with the value at the same place (also a collection initializer's
+        /// { keys, values } entry).
+        /// </summary>
+        public static void Add(this IHashObject hash, string[] keys, object[] values)
+        {
+            if (values.Length != keys.Length) throw new ArgumentException("键与值的个数不一致", "values");
+            for (int i = 0; i < keys.Length; i++)
+            {
+                hash[keys[i]] = values[i];
+            }
         }
     }
 }
