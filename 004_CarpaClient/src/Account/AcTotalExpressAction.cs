@@ -168,7 +168,7 @@ namespace CarpaClient.Account
         /// </summary>
         private bool doCheckExpress(string sql1)
         {
-            Stack stack1 = new Stack();
+            System.Collections.Stack stack1 = new System.Collections.Stack();
             char perChar = ' ';
             string sql = sql1;
             // Spaces are removed before any test. For example, " * a" is still rejected as
