@@ -18,6 +18,7 @@ using CarpaClient.Common;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls.Primitives;
 using CarpaClient.Custom;
+using CarpaServer.Custom.Proxy;
 namespace CarpaClient.Other
 {
     public class ModifyFieldDefineAction : PageAction<ModifyFieldDefineForm, ModifyFieldDefineServiceProxy>

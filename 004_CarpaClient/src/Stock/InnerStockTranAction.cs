@@ -23,6 +23,7 @@ using CarpaClient.QP.Vch;
 using Carpa.Silverlight;
 using CarpaServer.Common;
 using CarpaServer.Vch.Proxy;
+using CarpaServer.SMS.Proxy;
 
 namespace CarpaClient.Stock
 {

@@ -14,6 +14,7 @@ using CarpaServer.Other.Proxy;
 using Carpa.Net;
 using GraspControls;
 using DataGridLength = System.Windows.Controls.DataGridLength;
+using CarpaServer.Init.Proxy;
 
 namespace CarpaClient.Other.EShop
 {
