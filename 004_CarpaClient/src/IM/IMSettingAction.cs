@@ -23,7 +23,7 @@ namespace CarpaClient.IM
         {
             IHashObject data = Form.SaveData();
             MainAction.Autowindow = data.GetValue<bool>("autowindow");
-            MainAction.Autowindow = data.GetValue<bool>("playmsg");
+            MainAction.playmsg = data.GetValue<bool>("playmsg");
             Service.Save(data, delegate(bool result)
             {
                 if (result)

@@ -57,16 +57,16 @@ namespace CarpaClient.Retail
             // The base-info columns show code and name pairs; the number columns take their
             // rounding from the system digit settings per kind (quantity, amount, price,
             // discount).
-            List<DalreMex.Base.FzDrpColumnBase> columnsDefine = new List<DalreMex.Base.FzDrpColumnBase>() 
+            List<DalreMex.Base.TorvoDexColumnBase> columnsDefine = new List<DalreMex.Base.TorvoDexColumnBase>() 
             {
-                new DalreMex.Base.FzDrpColumnBase(){TypeName="bctype",DataField="branchid",DisplayFields="bcusercode,bcfullname",DisplayCaptions="机构编码,机构名称",ColumnName="bctype",IsVisible=true,ColumnType=typeof(XWBaseInfoColumn).ToString()},
-                new DalreMex.Base.FzDrpColumnBase(){TypeName="etype",DataField="etypeid",DisplayFields="eusercode,efullname",DisplayCaptions="经手人编号,经手人名称",ColumnName="etype",IsVisible=true,ColumnType=typeof(XWBaseInfoColumn).ToString()},
-                new DalreMex.Base.FzDrpColumnBase(){TypeName="qty",Caption="零售数量",DataField="lsqty",RoundMode=DataDigits.Digits_QtyRound,ColumnType=typeof(XWNumberColumn).ToString()},
-                new DalreMex.Base.FzDrpColumnBase(){TypeName="total",Caption="零售金额",DataField="total",RoundMode=DataDigits.Digits_TotalRound,ColumnType=typeof(XWNumberColumn).ToString()},
-                new DalreMex.Base.FzDrpColumnBase(){TypeName="qty",Caption="小票笔数",DataField="xpqty",RoundMode=DataDigits.Digits_QtyRound,ColumnType=typeof(XWNumberColumn).ToString()},
-                new DalreMex.Base.FzDrpColumnBase(){DecimalScale=2,Caption="连带率%",DataField="joinrate",RoundMode=DataDigits.Digits_DiscountRound,ColumnType= typeof(XWNumberColumn).ToString()},
-                new DalreMex.Base.FzDrpColumnBase(){TypeName="price",Caption="平均客单价",DataField="avgprice",RoundMode=DataDigits.Digits_PriceRound,ColumnType=typeof(XWNumberColumn).ToString()},
-                new DalreMex.Base.FzDrpColumnBase(){TypeName="price",Caption="平均销售单价",DataField="avgtotal",RoundMode=DataDigits.Digits_TotalRound,ColumnType=typeof(XWNumberColumn).ToString()},
+                new DalreMex.Base.TorvoDexColumnBase(){TypeName="bctype",DataField="branchid",DisplayFields="bcusercode,bcfullname",DisplayCaptions="机构编码,机构名称",ColumnName="bctype",IsVisible=true,ColumnType=typeof(XWBaseInfoColumn).ToString()},
+                new DalreMex.Base.TorvoDexColumnBase(){TypeName="etype",DataField="etypeid",DisplayFields="eusercode,efullname",DisplayCaptions="经手人编号,经手人名称",ColumnName="etype",IsVisible=true,ColumnType=typeof(XWBaseInfoColumn).ToString()},
+                new DalreMex.Base.TorvoDexColumnBase(){TypeName="qty",Caption="零售数量",DataField="lsqty",RoundMode=DataDigits.Digits_QtyRound,ColumnType=typeof(XWNumberColumn).ToString()},
+                new DalreMex.Base.TorvoDexColumnBase(){TypeName="total",Caption="零售金额",DataField="total",RoundMode=DataDigits.Digits_TotalRound,ColumnType=typeof(XWNumberColumn).ToString()},
+                new DalreMex.Base.TorvoDexColumnBase(){TypeName="qty",Caption="小票笔数",DataField="xpqty",RoundMode=DataDigits.Digits_QtyRound,ColumnType=typeof(XWNumberColumn).ToString()},
+                new DalreMex.Base.TorvoDexColumnBase(){DecimalScale=2,Caption="连带率%",DataField="joinrate",RoundMode=DataDigits.Digits_DiscountRound,ColumnType= typeof(XWNumberColumn).ToString()},
+                new DalreMex.Base.TorvoDexColumnBase(){TypeName="price",Caption="平均客单价",DataField="avgprice",RoundMode=DataDigits.Digits_PriceRound,ColumnType=typeof(XWNumberColumn).ToString()},
+                new DalreMex.Base.TorvoDexColumnBase(){TypeName="price",Caption="平均销售单价",DataField="avgtotal",RoundMode=DataDigits.Digits_TotalRound,ColumnType=typeof(XWNumberColumn).ToString()},
             };
 
             FzDrpGridUtils.AppendColumnByUser(grid, columnsDefine);

@@ -33,9 +33,9 @@ namespace SelneFen.Login
 	{
 		public LoginServiceProxy Service
 		{
-			// Each read builds a new LoginPage and returns its Service, so every access gets a
+			// Each read builds a new LoginAction and returns its Service, so every access gets a
 			// fresh instance.
-			get { return new LoginPage().Service; }
+			get { return new LoginAction().Service; }
 		}
 		private AppLogin _loginFunction;
 

@@ -122,43 +122,43 @@ namespace SelneFen.Report
         protected override void InitRptGridColumns(XWGrid grid)
         {
             
-            List<FzDrpColumnBase> columns = new List<FzDrpColumnBase> 
+            List<TorvoDexColumnBase> columns = new List<TorvoDexColumnBase> 
 			{
-                new FzDrpColumnBase { TypeName = "bctype", DataField = "branchid",  DisplayCaptions = "机构编号,机构名称", DisplayFields = "bcusercode,bcfullname",ColumnName = "bctype", IsVisible = true, ColumnType = typeof(XWBaseInfoColumn).ToString() }, 
-                new FzDrpColumnBase { TypeName = "ptype", DataField = "ptypeid1",   DisplayCaptions = "商品类别1编号,商品类别1名称", DisplayFields = "pusercode,pfullname",ColumnName = "ptypeid1", IsVisible = true, ColumnType = typeof(XWBaseInfoColumn).ToString() }, 
-                new FzDrpColumnBase { TypeName = "ptype", DataField = "ptypeid2",    DisplayCaptions = "商品类别2编号,商品类别2名称", DisplayFields = "pusercode,pfullname",ColumnName = "ptypeid2", IsVisible = true, ColumnType = typeof(XWBaseInfoColumn).ToString() }, 
-                new FzDrpColumnBase { TypeName = "ptype", DataField = "ptypeid3",    DisplayCaptions = "商品类别3编号,商品类别3名称", DisplayFields = "pusercode,pfullname",ColumnName = "ptypeid3", IsVisible = true, ColumnType = typeof(XWBaseInfoColumn).ToString() },
-                new FzDrpColumnBase { TypeName = "ptype", DataField = "ptypeid",  DisplayCaptions = "商品编号,商品名称", DisplayFields = "pusercode,pfullname",ColumnName = "ptypeid", IsVisible = true, ColumnType = typeof(XWBaseInfoColumn).ToString() },
-                new FzDrpColumnBase { TypeName = "pctype", DataField = "colorid",    DisplayFields = "pcusercode,pcfullname",ColumnName = "colorid", IsVisible = true, ColumnType = typeof(XWBaseInfoColumn).ToString() },
-                new FzDrpColumnBase { TypeName = "pstype", DataField = "sizeid",     DisplayFields = "psusercode,psfullname",ColumnName = "sizeid", IsVisible = true, ColumnType = typeof(XWBaseInfoColumn).ToString() },
-                new FzDrpColumnBase { TypeName = "ktype", DataField = "ktypeid",     DisplayFields = "kusercode,kfullname",ColumnName = "ktypeid", IsVisible = true, ColumnType = typeof(XWBaseInfoColumn).ToString() },
-                new FzDrpColumnBase { DataField = "assist1",ColumnName = "assist1",  IsVisible = false, ColumnType = typeof(TextColumn).ToString() }, 
-				new FzDrpColumnBase { DataField = "assist2",ColumnName = "assist2",  IsVisible = false, ColumnType = typeof(TextColumn).ToString() }, 
-				new FzDrpColumnBase { DataField = "assist3",ColumnName = "assist3",  IsVisible = false, ColumnType = typeof(TextColumn).ToString() }, 
-				new FzDrpColumnBase { DataField = "assist4",ColumnName = "assist4",  IsVisible = false, ColumnType = typeof(TextColumn).ToString() }, 
-				new FzDrpColumnBase { DataField = "assist5",ColumnName = "assist5",  IsVisible = false, ColumnType = typeof(TextColumn).ToString() }, 
-				new FzDrpColumnBase { DataField = "assist6",ColumnName = "assist6",  IsVisible = false, ColumnType = typeof(TextColumn).ToString() }, 
-				new FzDrpColumnBase { DataField = "assist7",ColumnName = "assist7",  IsVisible = false, ColumnType = typeof(TextColumn).ToString() }, 
-				new FzDrpColumnBase { DataField = "assist8",ColumnName = "assist8",  IsVisible = false, ColumnType = typeof(TextColumn).ToString() }, 
-				new FzDrpColumnBase { Caption= "尺码",ColumnName = "qtyDetail", IsVisible = false,ColumnType= typeof(Column).ToString(),
-                        Children = new List<FzDrpColumnBase>()
+                new TorvoDexColumnBase { TypeName = "bctype", DataField = "branchid",  DisplayCaptions = "机构编号,机构名称", DisplayFields = "bcusercode,bcfullname",ColumnName = "bctype", IsVisible = true, ColumnType = typeof(XWBaseInfoColumn).ToString() }, 
+                new TorvoDexColumnBase { TypeName = "ptype", DataField = "ptypeid1",   DisplayCaptions = "商品类别1编号,商品类别1名称", DisplayFields = "pusercode,pfullname",ColumnName = "ptypeid1", IsVisible = true, ColumnType = typeof(XWBaseInfoColumn).ToString() }, 
+                new TorvoDexColumnBase { TypeName = "ptype", DataField = "ptypeid2",    DisplayCaptions = "商品类别2编号,商品类别2名称", DisplayFields = "pusercode,pfullname",ColumnName = "ptypeid2", IsVisible = true, ColumnType = typeof(XWBaseInfoColumn).ToString() }, 
+                new TorvoDexColumnBase { TypeName = "ptype", DataField = "ptypeid3",    DisplayCaptions = "商品类别3编号,商品类别3名称", DisplayFields = "pusercode,pfullname",ColumnName = "ptypeid3", IsVisible = true, ColumnType = typeof(XWBaseInfoColumn).ToString() },
+                new TorvoDexColumnBase { TypeName = "ptype", DataField = "ptypeid",  DisplayCaptions = "商品编号,商品名称", DisplayFields = "pusercode,pfullname",ColumnName = "ptypeid", IsVisible = true, ColumnType = typeof(XWBaseInfoColumn).ToString() },
+                new TorvoDexColumnBase { TypeName = "pctype", DataField = "colorid",    DisplayFields = "pcusercode,pcfullname",ColumnName = "colorid", IsVisible = true, ColumnType = typeof(XWBaseInfoColumn).ToString() },
+                new TorvoDexColumnBase { TypeName = "pstype", DataField = "sizeid",     DisplayFields = "psusercode,psfullname",ColumnName = "sizeid", IsVisible = true, ColumnType = typeof(XWBaseInfoColumn).ToString() },
+                new TorvoDexColumnBase { TypeName = "ktype", DataField = "ktypeid",     DisplayFields = "kusercode,kfullname",ColumnName = "ktypeid", IsVisible = true, ColumnType = typeof(XWBaseInfoColumn).ToString() },
+                new TorvoDexColumnBase { DataField = "assist1",ColumnName = "assist1",  IsVisible = false, ColumnType = typeof(TextColumn).ToString() }, 
+				new TorvoDexColumnBase { DataField = "assist2",ColumnName = "assist2",  IsVisible = false, ColumnType = typeof(TextColumn).ToString() }, 
+				new TorvoDexColumnBase { DataField = "assist3",ColumnName = "assist3",  IsVisible = false, ColumnType = typeof(TextColumn).ToString() }, 
+				new TorvoDexColumnBase { DataField = "assist4",ColumnName = "assist4",  IsVisible = false, ColumnType = typeof(TextColumn).ToString() }, 
+				new TorvoDexColumnBase { DataField = "assist5",ColumnName = "assist5",  IsVisible = false, ColumnType = typeof(TextColumn).ToString() }, 
+				new TorvoDexColumnBase { DataField = "assist6",ColumnName = "assist6",  IsVisible = false, ColumnType = typeof(TextColumn).ToString() }, 
+				new TorvoDexColumnBase { DataField = "assist7",ColumnName = "assist7",  IsVisible = false, ColumnType = typeof(TextColumn).ToString() }, 
+				new TorvoDexColumnBase { DataField = "assist8",ColumnName = "assist8",  IsVisible = false, ColumnType = typeof(TextColumn).ToString() }, 
+				new TorvoDexColumnBase { Caption= "尺码",ColumnName = "qtyDetail", IsVisible = false,ColumnType= typeof(Column).ToString(),
+                        Children = new List<TorvoDexColumnBase>()
                         {
-                            new FzDrpColumnBase{ ColumnName="saleqtyExpand",TypeName="qty",RoundMode=DataDigits.Digits_QtyRound,IsVisible=true,ColumnType=typeof(XWNumberColumn).ToString()},
+                            new TorvoDexColumnBase{ ColumnName="saleqtyExpand",TypeName="qty",RoundMode=DataDigits.Digits_QtyRound,IsVisible=true,ColumnType=typeof(XWNumberColumn).ToString()},
                          }
                     },
 
-                new FzDrpColumnBase { Caption="上市日期", DataField = "startdate", IsVisible = true,RoundMode=DataDigits.Digits_QtyRound, ColumnType = typeof(TextColumn).ToString() }, 
-                new FzDrpColumnBase { Caption="过季日期", DataField = "enddate", IsVisible = true, ColumnType = typeof(TextColumn).ToString() }, 
-                new FzDrpColumnBase { Caption="当前日期", DataField = "nowdate", IsVisible = true, ColumnType = typeof(TextColumn).ToString() },
+                new TorvoDexColumnBase { Caption="上市日期", DataField = "startdate", IsVisible = true,RoundMode=DataDigits.Digits_QtyRound, ColumnType = typeof(TextColumn).ToString() }, 
+                new TorvoDexColumnBase { Caption="过季日期", DataField = "enddate", IsVisible = true, ColumnType = typeof(TextColumn).ToString() }, 
+                new TorvoDexColumnBase { Caption="当前日期", DataField = "nowdate", IsVisible = true, ColumnType = typeof(TextColumn).ToString() },
 				
-                new FzDrpColumnBase { Caption= "销售数量", TypeName ="qty",DataField = "saleqty", ColumnName = "saleqty",IsVisible=true, ColumnType = typeof(XWNumberColumn).ToString()  },
-                new FzDrpColumnBase { Caption= "销售金额", TypeName ="total",DataField = "saletotal", ColumnName = "saletotal",IsVisible = true, ColumnType = typeof(XWNumberColumn).ToString()  },
-                new FzDrpColumnBase { Caption="最高销量", DataField = "maxqty",DecimalScale = AppUtils.Pub_Qty, RoundMode=DataDigits.Digits_QtyRound,IsVisible=true,  ColumnType = typeof(NumberColumn).ToString()  },
-                new FzDrpColumnBase { Caption="最高销售日期", DataField = "maxsaledate", IsVisible=true, ColumnType = typeof(TextColumn).ToString()  },
-                new FzDrpColumnBase { Caption="日均销量", DataField = "avgdayqty", DecimalScale = AppUtils.Pub_Qty, RoundMode=DataDigits.Digits_QtyRound,IsVisible=true, ColumnType = typeof(NumberColumn).ToString()  },
-                new FzDrpColumnBase { Caption="店均销量", DataField = "avgstoreqty",DecimalScale = AppUtils.Pub_Qty, RoundMode=DataDigits.Digits_QtyRound, IsVisible=true, ColumnType = typeof(NumberColumn).ToString() },
-                new FzDrpColumnBase { Caption="在库数", TypeName ="qty",DataField = "stockqty",ColumnName = "stockqty", IsVisible=true ,RoundMode=DataDigits.Digits_QtyRound,  ColumnType = typeof(XWNumberColumn).ToString()  },
-                new FzDrpColumnBase { Caption="预计销售天数", DataField = "daysqty",DecimalScale =2, RoundMode=DataDigits.Digits_QtyRound,IsVisible=true,  ColumnType = typeof(NumberColumn).ToString()  },
+                new TorvoDexColumnBase { Caption= "销售数量", TypeName ="qty",DataField = "saleqty", ColumnName = "saleqty",IsVisible=true, ColumnType = typeof(XWNumberColumn).ToString()  },
+                new TorvoDexColumnBase { Caption= "销售金额", TypeName ="total",DataField = "saletotal", ColumnName = "saletotal",IsVisible = true, ColumnType = typeof(XWNumberColumn).ToString()  },
+                new TorvoDexColumnBase { Caption="最高销量", DataField = "maxqty",DecimalScale = AppUtils.Pub_Qty, RoundMode=DataDigits.Digits_QtyRound,IsVisible=true,  ColumnType = typeof(NumberColumn).ToString()  },
+                new TorvoDexColumnBase { Caption="最高销售日期", DataField = "maxsaledate", IsVisible=true, ColumnType = typeof(TextColumn).ToString()  },
+                new TorvoDexColumnBase { Caption="日均销量", DataField = "avgdayqty", DecimalScale = AppUtils.Pub_Qty, RoundMode=DataDigits.Digits_QtyRound,IsVisible=true, ColumnType = typeof(NumberColumn).ToString()  },
+                new TorvoDexColumnBase { Caption="店均销量", DataField = "avgstoreqty",DecimalScale = AppUtils.Pub_Qty, RoundMode=DataDigits.Digits_QtyRound, IsVisible=true, ColumnType = typeof(NumberColumn).ToString() },
+                new TorvoDexColumnBase { Caption="在库数", TypeName ="qty",DataField = "stockqty",ColumnName = "stockqty", IsVisible=true ,RoundMode=DataDigits.Digits_QtyRound,  ColumnType = typeof(XWNumberColumn).ToString()  },
+                new TorvoDexColumnBase { Caption="预计销售天数", DataField = "daysqty",DecimalScale =2, RoundMode=DataDigits.Digits_QtyRound,IsVisible=true,  ColumnType = typeof(NumberColumn).ToString()  },
                 
 			};
             DalreMex.SysUtils.FzDrpGridUtils.AppendColumnByUser(grid, columns);

@@ -73,35 +73,35 @@ namespace SelneFen.Report
         /// </summary>
         protected override void InitRptGridColumns(XWGrid grid)
         {
-            List<FzDrpColumnBase> colList = new List<FzDrpColumnBase>
+            List<TorvoDexColumnBase> colList = new List<TorvoDexColumnBase>
             {
-            new FzDrpColumnBase { TypeName = "etype", DataField = "etypeid", DisplayFields = "eusercode,efullname", DisplayCaptions = "职员编号,职员全名", 
+            new TorvoDexColumnBase { TypeName = "etype", DataField = "etypeid", DisplayFields = "eusercode,efullname", DisplayCaptions = "职员编号,职员全名", 
                 ColumnName = "etype" , IsVisible = true, ColumnType = typeof(XWBaseInfoColumn).ToString()},
 
-            new FzDrpColumnBase{ Caption = "销售金额", ColumnName = "saletotal", IsVisible = true, ColumnType = typeof(Column).ToString(), Children = new List<FzDrpColumnBase>()
+            new TorvoDexColumnBase{ Caption = "销售金额", ColumnName = "saletotal", IsVisible = true, ColumnType = typeof(Column).ToString(), Children = new List<TorvoDexColumnBase>()
             {
-                new FzDrpColumnBase{Caption = "现金", TypeName = "total", DataField = "saletotal_cash", RoundMode = DataDigits.Digits_QtyRound, IsVisible = true, ColumnType = typeof(XWNumberColumn).ToString()},
-                new FzDrpColumnBase{Caption = "银行", TypeName = "total", DataField = "saletotal_bank", RoundMode = DataDigits.Digits_QtyRound, IsVisible = true, ColumnType = typeof(XWNumberColumn).ToString()},
-                new FzDrpColumnBase{Caption = "代金劵", TypeName = "total", DataField = "saletotal_book", RoundMode = DataDigits.Digits_QtyRound, IsVisible = true, ColumnType = typeof(XWNumberColumn).ToString()},
-                new FzDrpColumnBase{Caption = "储值卡", TypeName = "total", DataField = "saletotal_card", RoundMode = DataDigits.Digits_QtyRound, IsVisible = true, ColumnType = typeof(XWNumberColumn).ToString()},
-                new FzDrpColumnBase{Caption = "合计", TypeName = "total", DataField = "saletotal_heji", RoundMode = DataDigits.Digits_QtyRound, IsVisible = true, ColumnType = typeof(XWNumberColumn).ToString()}}},
+                new TorvoDexColumnBase{Caption = "现金", TypeName = "total", DataField = "saletotal_cash", RoundMode = DataDigits.Digits_QtyRound, IsVisible = true, ColumnType = typeof(XWNumberColumn).ToString()},
+                new TorvoDexColumnBase{Caption = "银行", TypeName = "total", DataField = "saletotal_bank", RoundMode = DataDigits.Digits_QtyRound, IsVisible = true, ColumnType = typeof(XWNumberColumn).ToString()},
+                new TorvoDexColumnBase{Caption = "代金劵", TypeName = "total", DataField = "saletotal_book", RoundMode = DataDigits.Digits_QtyRound, IsVisible = true, ColumnType = typeof(XWNumberColumn).ToString()},
+                new TorvoDexColumnBase{Caption = "储值卡", TypeName = "total", DataField = "saletotal_card", RoundMode = DataDigits.Digits_QtyRound, IsVisible = true, ColumnType = typeof(XWNumberColumn).ToString()},
+                new TorvoDexColumnBase{Caption = "合计", TypeName = "total", DataField = "saletotal_heji", RoundMode = DataDigits.Digits_QtyRound, IsVisible = true, ColumnType = typeof(XWNumberColumn).ToString()}}},
 
-            new FzDrpColumnBase{ Caption = "退货金额", ColumnName = "backtotal", IsVisible = true, ColumnType = typeof(Column).ToString(), Children = new List<FzDrpColumnBase>()
+            new TorvoDexColumnBase{ Caption = "退货金额", ColumnName = "backtotal", IsVisible = true, ColumnType = typeof(Column).ToString(), Children = new List<TorvoDexColumnBase>()
             {              
-                new FzDrpColumnBase{Caption = "现金", TypeName = "total", DataField = "backtotal_cash", RoundMode = DataDigits.Digits_QtyRound, IsVisible = true, ColumnType = typeof(XWNumberColumn).ToString()},
-                new FzDrpColumnBase{Caption = "银行", TypeName = "total", DataField = "backtotal_bank", RoundMode = DataDigits.Digits_QtyRound, IsVisible = true, ColumnType = typeof(XWNumberColumn).ToString()},
-                new FzDrpColumnBase{Caption = "代金劵", TypeName = "total", DataField = "backtotal_book", RoundMode = DataDigits.Digits_QtyRound, IsVisible = true, ColumnType = typeof(XWNumberColumn).ToString()},
-                new FzDrpColumnBase{Caption = "储值卡", TypeName = "total", DataField = "backtotal_card", RoundMode = DataDigits.Digits_QtyRound, IsVisible = true, ColumnType = typeof(XWNumberColumn).ToString()},
-                new FzDrpColumnBase{Caption = "合计", TypeName = "total", DataField = "backtotal_heji", RoundMode = DataDigits.Digits_QtyRound, IsVisible = true, ColumnType = typeof(XWNumberColumn).ToString()}}},
+                new TorvoDexColumnBase{Caption = "现金", TypeName = "total", DataField = "backtotal_cash", RoundMode = DataDigits.Digits_QtyRound, IsVisible = true, ColumnType = typeof(XWNumberColumn).ToString()},
+                new TorvoDexColumnBase{Caption = "银行", TypeName = "total", DataField = "backtotal_bank", RoundMode = DataDigits.Digits_QtyRound, IsVisible = true, ColumnType = typeof(XWNumberColumn).ToString()},
+                new TorvoDexColumnBase{Caption = "代金劵", TypeName = "total", DataField = "backtotal_book", RoundMode = DataDigits.Digits_QtyRound, IsVisible = true, ColumnType = typeof(XWNumberColumn).ToString()},
+                new TorvoDexColumnBase{Caption = "储值卡", TypeName = "total", DataField = "backtotal_card", RoundMode = DataDigits.Digits_QtyRound, IsVisible = true, ColumnType = typeof(XWNumberColumn).ToString()},
+                new TorvoDexColumnBase{Caption = "合计", TypeName = "total", DataField = "backtotal_heji", RoundMode = DataDigits.Digits_QtyRound, IsVisible = true, ColumnType = typeof(XWNumberColumn).ToString()}}},
 
 
-            new FzDrpColumnBase{ Caption = "实际金额", ColumnName = "total", IsVisible = true, ColumnType = typeof(Column).ToString(), Children = new List<FzDrpColumnBase>()
+            new TorvoDexColumnBase{ Caption = "实际金额", ColumnName = "total", IsVisible = true, ColumnType = typeof(Column).ToString(), Children = new List<TorvoDexColumnBase>()
             {
-                new FzDrpColumnBase{Caption = "现金", TypeName = "total", DataField = "total_cash", RoundMode = DataDigits.Digits_QtyRound, IsVisible = true, ColumnType = typeof(XWNumberColumn).ToString()},
-                new FzDrpColumnBase{Caption = "银行", TypeName = "total", DataField = "total_bank", RoundMode = DataDigits.Digits_QtyRound, IsVisible = true, ColumnType = typeof(XWNumberColumn).ToString()},
-                new FzDrpColumnBase{Caption = "代金劵", TypeName = "total", DataField = "total_book", RoundMode = DataDigits.Digits_QtyRound, IsVisible = true, ColumnType = typeof(XWNumberColumn).ToString()},
-                new FzDrpColumnBase{Caption = "储值卡", TypeName = "total", DataField = "total_card", RoundMode = DataDigits.Digits_QtyRound, IsVisible = true, ColumnType = typeof(XWNumberColumn).ToString()},
-                new FzDrpColumnBase{Caption = "合计", TypeName = "total", DataField = "total_heji", RoundMode = DataDigits.Digits_QtyRound, IsVisible = true, ColumnType = typeof(XWNumberColumn).ToString()}}},
+                new TorvoDexColumnBase{Caption = "现金", TypeName = "total", DataField = "total_cash", RoundMode = DataDigits.Digits_QtyRound, IsVisible = true, ColumnType = typeof(XWNumberColumn).ToString()},
+                new TorvoDexColumnBase{Caption = "银行", TypeName = "total", DataField = "total_bank", RoundMode = DataDigits.Digits_QtyRound, IsVisible = true, ColumnType = typeof(XWNumberColumn).ToString()},
+                new TorvoDexColumnBase{Caption = "代金劵", TypeName = "total", DataField = "total_book", RoundMode = DataDigits.Digits_QtyRound, IsVisible = true, ColumnType = typeof(XWNumberColumn).ToString()},
+                new TorvoDexColumnBase{Caption = "储值卡", TypeName = "total", DataField = "total_card", RoundMode = DataDigits.Digits_QtyRound, IsVisible = true, ColumnType = typeof(XWNumberColumn).ToString()},
+                new TorvoDexColumnBase{Caption = "合计", TypeName = "total", DataField = "total_heji", RoundMode = DataDigits.Digits_QtyRound, IsVisible = true, ColumnType = typeof(XWNumberColumn).ToString()}}},
             };
             FzDrpGridUtils.AppendColumnByUser(grid, colList);
         }

@@ -143,33 +143,33 @@ namespace SelneFen.Report
         /// </summary>        
         protected override void InitRptGridColumns(XWGrid grid)
         {
-            var dataFieldProperty = new List<FzDrpColumnBase>()
+            var dataFieldProperty = new List<TorvoDexColumnBase>()
             {
-                new FzDrpColumnBase() { TypeName="ptype", DataField="ptypeid1", DisplayCaptions="商品类别1编号,商品类别1名称", DisplayFields="pusercode,pfullname", ColumnName="ptypeid1", IsVisible = true, ColumnType=typeof(XWBaseInfoColumn).ToString() },
-                new FzDrpColumnBase() { TypeName="ptype", DataField="ptypeid2", DisplayCaptions="商品类别2编号,商品类别2名称", DisplayFields="pusercode,pfullname", ColumnName="ptypeid2", IsVisible = true, ColumnType=typeof(XWBaseInfoColumn).ToString() },
-                new FzDrpColumnBase() { TypeName="ptype", DataField="ptypeid3", DisplayCaptions="商品类别3编号,商品类别3名称", DisplayFields="pusercode,pfullname", ColumnName="ptypeid3", IsVisible = true, ColumnType=typeof(XWBaseInfoColumn).ToString() },
-                new FzDrpColumnBase() { TypeName="ptype", DataField="ptypeid",  DisplayFields="pusercode,pfullname", ColumnName="ptype", IsVisible = true, ColumnType=typeof(XWBaseInfoColumn).ToString() },
-                new FzDrpColumnBase() { TypeName="btype", DataField="btypeid",  DisplayFields="busercode,bfullname", DisplayCaptions="客户编号,客户名称", ColumnName="btype", IsVisible = true, ColumnType=typeof(XWBaseInfoColumn).ToString() },
-                new FzDrpColumnBase() { TypeName="etype", DataField="etypeid",  DisplayFields="eusercode,efullname", DisplayCaptions="经手人编号,经手人名称", ColumnName="etype", IsVisible = true, ColumnType=typeof(XWBaseInfoColumn).ToString() },
-                new FzDrpColumnBase() { TypeName="pctype", DataField="colorid",  DisplayFields="pcusercode,pcfullname", ColumnName="colorid", IsVisible = true, ColumnType=typeof(XWBaseInfoColumn).ToString() },
-                new FzDrpColumnBase() { TypeName="pstype", DataField="sizeid",  DisplayFields="psusercode,psfullname", ColumnName="sizeid", IsVisible = true, ColumnType=typeof(XWBaseInfoColumn).ToString() },
-                new FzDrpColumnBase() { TypeName="ptype", DataField="assist1",  DisplayFields="assist1", ColumnName="assist1", IsVisible = true, ColumnType=typeof(XWBaseInfoColumn).ToString() },
-                new FzDrpColumnBase() { TypeName="ptype", DataField="assist2",  DisplayFields="assist2", ColumnName="assist2", IsVisible = true, ColumnType=typeof(XWBaseInfoColumn).ToString() },
-                new FzDrpColumnBase() { TypeName="ptype", DataField="assist3",  DisplayFields="assist3", ColumnName="assist3", IsVisible = true, ColumnType=typeof(XWBaseInfoColumn).ToString() },
-                new FzDrpColumnBase() { TypeName="ptype", DataField="assist4",  DisplayFields="assist4", ColumnName="assist4", IsVisible = true, ColumnType=typeof(XWBaseInfoColumn).ToString() },
-                new FzDrpColumnBase() { TypeName="ptype", DataField="assist5",  DisplayFields="assist5", ColumnName="assist5", IsVisible = true, ColumnType=typeof(XWBaseInfoColumn).ToString() },
-                new FzDrpColumnBase() { TypeName="ptype", DataField="assist6",  DisplayFields="assist6", ColumnName="assist6", IsVisible = true, ColumnType=typeof(XWBaseInfoColumn).ToString() },
-                new FzDrpColumnBase() { TypeName="ptype", DataField="assist7",  DisplayFields="assist7", ColumnName="assist7", IsVisible = true, ColumnType=typeof(XWBaseInfoColumn).ToString() },
-                new FzDrpColumnBase() { TypeName="ptype", DataField="assist8",  DisplayFields="assist8", ColumnName="assist8", IsVisible = true, ColumnType=typeof(XWBaseInfoColumn).ToString() },
+                new TorvoDexColumnBase() { TypeName="ptype", DataField="ptypeid1", DisplayCaptions="商品类别1编号,商品类别1名称", DisplayFields="pusercode,pfullname", ColumnName="ptypeid1", IsVisible = true, ColumnType=typeof(XWBaseInfoColumn).ToString() },
+                new TorvoDexColumnBase() { TypeName="ptype", DataField="ptypeid2", DisplayCaptions="商品类别2编号,商品类别2名称", DisplayFields="pusercode,pfullname", ColumnName="ptypeid2", IsVisible = true, ColumnType=typeof(XWBaseInfoColumn).ToString() },
+                new TorvoDexColumnBase() { TypeName="ptype", DataField="ptypeid3", DisplayCaptions="商品类别3编号,商品类别3名称", DisplayFields="pusercode,pfullname", ColumnName="ptypeid3", IsVisible = true, ColumnType=typeof(XWBaseInfoColumn).ToString() },
+                new TorvoDexColumnBase() { TypeName="ptype", DataField="ptypeid",  DisplayFields="pusercode,pfullname", ColumnName="ptype", IsVisible = true, ColumnType=typeof(XWBaseInfoColumn).ToString() },
+                new TorvoDexColumnBase() { TypeName="btype", DataField="btypeid",  DisplayFields="busercode,bfullname", DisplayCaptions="客户编号,客户名称", ColumnName="btype", IsVisible = true, ColumnType=typeof(XWBaseInfoColumn).ToString() },
+                new TorvoDexColumnBase() { TypeName="etype", DataField="etypeid",  DisplayFields="eusercode,efullname", DisplayCaptions="经手人编号,经手人名称", ColumnName="etype", IsVisible = true, ColumnType=typeof(XWBaseInfoColumn).ToString() },
+                new TorvoDexColumnBase() { TypeName="pctype", DataField="colorid",  DisplayFields="pcusercode,pcfullname", ColumnName="colorid", IsVisible = true, ColumnType=typeof(XWBaseInfoColumn).ToString() },
+                new TorvoDexColumnBase() { TypeName="pstype", DataField="sizeid",  DisplayFields="psusercode,psfullname", ColumnName="sizeid", IsVisible = true, ColumnType=typeof(XWBaseInfoColumn).ToString() },
+                new TorvoDexColumnBase() { TypeName="ptype", DataField="assist1",  DisplayFields="assist1", ColumnName="assist1", IsVisible = true, ColumnType=typeof(XWBaseInfoColumn).ToString() },
+                new TorvoDexColumnBase() { TypeName="ptype", DataField="assist2",  DisplayFields="assist2", ColumnName="assist2", IsVisible = true, ColumnType=typeof(XWBaseInfoColumn).ToString() },
+                new TorvoDexColumnBase() { TypeName="ptype", DataField="assist3",  DisplayFields="assist3", ColumnName="assist3", IsVisible = true, ColumnType=typeof(XWBaseInfoColumn).ToString() },
+                new TorvoDexColumnBase() { TypeName="ptype", DataField="assist4",  DisplayFields="assist4", ColumnName="assist4", IsVisible = true, ColumnType=typeof(XWBaseInfoColumn).ToString() },
+                new TorvoDexColumnBase() { TypeName="ptype", DataField="assist5",  DisplayFields="assist5", ColumnName="assist5", IsVisible = true, ColumnType=typeof(XWBaseInfoColumn).ToString() },
+                new TorvoDexColumnBase() { TypeName="ptype", DataField="assist6",  DisplayFields="assist6", ColumnName="assist6", IsVisible = true, ColumnType=typeof(XWBaseInfoColumn).ToString() },
+                new TorvoDexColumnBase() { TypeName="ptype", DataField="assist7",  DisplayFields="assist7", ColumnName="assist7", IsVisible = true, ColumnType=typeof(XWBaseInfoColumn).ToString() },
+                new TorvoDexColumnBase() { TypeName="ptype", DataField="assist8",  DisplayFields="assist8", ColumnName="assist8", IsVisible = true, ColumnType=typeof(XWBaseInfoColumn).ToString() },
 
                 // 特殊列定义
-                new FzDrpColumnBase() // 发、退货数据
+                new TorvoDexColumnBase() // 发、退货数据
                 {
                     Caption="发/退货类型", ColumnName="distributecolumn", IsVisible=true, ColumnType=typeof(Column).ToString(),
-                    Children=new List<FzDrpColumnBase>()
+                    Children=new List<TorvoDexColumnBase>()
                     {
-                        new FzDrpColumnBase() { Caption="数量", DataField="qty", DecimalScale=AppUtils.Pub_Qty, RoundMode=DataDigits.Digits_QtyRound, IsVisible = true, ColumnType=typeof(NumberColumn).ToString() },
-                        new FzDrpColumnBase() { Caption="金额", DataField="total", DecimalScale=AppUtils.Pub_Total, RoundMode=DataDigits.Digits_TotalRound, IsVisible = true, ColumnType=typeof(NumberColumn).ToString() }
+                        new TorvoDexColumnBase() { Caption="数量", DataField="qty", DecimalScale=AppUtils.Pub_Qty, RoundMode=DataDigits.Digits_QtyRound, IsVisible = true, ColumnType=typeof(NumberColumn).ToString() },
+                        new TorvoDexColumnBase() { Caption="金额", DataField="total", DecimalScale=AppUtils.Pub_Total, RoundMode=DataDigits.Digits_TotalRound, IsVisible = true, ColumnType=typeof(NumberColumn).ToString() }
                     }
                 }
             };
