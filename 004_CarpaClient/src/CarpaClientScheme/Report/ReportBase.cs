@@ -23,6 +23,25 @@ namespace CarpaClientScheme.Report
         }
 
         /// <summary>
+        /// Hands the report's right to the form's hidden fields, where the form has them, as
+        /// ReportPage does, so that the server's query checks it.
+        /// </summary>
+        public override void Initialize()
+        {
+            base.Initialize();
+            HiddenField limit = Form.FindControl<HiddenField>("limit");
+            if (limit != null)
+            {
+                limit.Value = Limit();
+            }
+            HiddenField limitType = Form.FindControl<HiddenField>("limittype");
+            if (limitType != null)
+            {
+                limitType.Value = LimitType();
+            }
+        }
+
+        /// <summary>
         /// The number of the right that guards the report; -1 for none.
         /// </summary>
         public virtual int Limit()
