@@ -267,5 +267,13 @@ namespace CarpaClient {
             if (!hasRow && showMessage != 0) Galbenia.Windows.Common.MessageBox.Show("请先选择一行数据！");
             return hasRow;
         }
+
+        /// <summary>
+        /// Stops the page's change with an error while the account set is not activated (the
+        /// server's IfValidateAccount, sent in the sysdata cache; unsent, it reads as not activated).
+        /// </summary>
+        public static void CheckActiveThrowMessage() {
+            Galbenia.Windows.Common.UIUtils.CheckError(!SysData.IfValidateAccount, "您的账套没有被激活，不允许保存数据，请确认后重试！");
+        }
     }
 }

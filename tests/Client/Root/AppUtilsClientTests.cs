@@ -1,6 +1,7 @@
 using Carpa.Collections;
 using CarpaClient;
 using Galbenia.Windows.Common;
+using Galbenia.Windows.Controls;
 using Xunit;
 
 namespace Tests.Client.Root
@@ -28,6 +29,18 @@ namespace Tests.Client.Root
             XWClientBaseInfoCache.InvalidateBaseInfoCache("ktype", "00099");
             Assert.Null(AppUtilsClient.GetBaseInfoCacheKeyValue("ktype", "00099", "kfullname"));
             Assert.Equal(string.Empty, AppUtilsClient.GetbaseInfoCach("ktype", "00099").GetValue<string>("usesl", string.Empty));
+        }
+
+        [Fact]
+        public void PageChangeStopsWhileTheAccountSetIsNotActivated()
+        {
+            new SysData().SetData(new HashObject());
+            Assert.Throws<AbortException>(() => AppUtilsClient.CheckActiveThrowMessage());
+            var sysdata = new HashObject();
+            sysdata["IfValidateAccount"] = false;
+            new SysData().SetData(sysdata);
+            var refused = Assert.Throws<AbortException>(() => AppUtilsClient.CheckActiveThrowMessage());
+            Assert.Contains("没有被激活", refused.Message);
         }
 
         [Fact]
