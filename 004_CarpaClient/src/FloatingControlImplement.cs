@@ -118,7 +118,7 @@ namespace CarpaClient
 
         /// <summary>
         /// Returns the stamp URL for CurrBillState. A state with no entry in the list, such as
-        /// Nothing, yields null, because TryGetValue overwrites the out value with the default.
+        /// SateNull (no state), yields null, because TryGetValue overwrites the out value with the default.
         /// </summary>
         public string GetImageUrl()
         {
@@ -134,27 +134,27 @@ namespace CarpaClient
         {
             // Dictionary.Add throws on a repeated key, so each state may appear only once below.
             Imglist = new Dictionary<BillState, string>();
-            Imglist.Add(BillState.UnCheck, BrowserUtils.GetResourceUrl("images/A8/passvch.png"));
-            Imglist.Add(BillState.UnConfirm, BrowserUtils.GetResourceUrl("images/A8/auditbill.png"));
-            Imglist.Add(BillState.Red, BrowserUtils.GetResourceUrl("images/A8/redbill.png"));
-            Imglist.Add(BillState.OrderFinished, BrowserUtils.GetResourceUrl("images/A8/orderDone.png"));
-            Imglist.Add(BillState.OrderClosed, BrowserUtils.GetResourceUrl("images/A8/orderEnd.png"));
-            Imglist.Add(BillState.ContractInvalid, BrowserUtils.GetResourceUrl("images/A8/OrderBuildSale.png"));
-            Imglist.Add(BillState.ContractValid, BrowserUtils.GetResourceUrl("images/A8/OrderUsing.png"));
-            Imglist.Add(BillState.Incomplete, BrowserUtils.GetResourceUrl("images/QP3s/includefile.png"));
-            Imglist.Add(BillState.VoucherNotRead, BrowserUtils.GetResourceUrl("images/QP3s/inText.png"));
+            Imglist.Add(BillState.PassVch, BrowserUtils.GetResourceUrl("images/A8/passvch.png"));
+            Imglist.Add(BillState.Auditing, BrowserUtils.GetResourceUrl("images/A8/auditbill.png"));
+            Imglist.Add(BillState.RedBill, BrowserUtils.GetResourceUrl("images/A8/redbill.png"));
+            Imglist.Add(BillState.OrderDone, BrowserUtils.GetResourceUrl("images/A8/orderDone.png"));
+            Imglist.Add(BillState.OrderEnd, BrowserUtils.GetResourceUrl("images/A8/orderEnd.png"));
+            Imglist.Add(BillState.OrderBuildSale, BrowserUtils.GetResourceUrl("images/A8/OrderBuildSale.png"));
+            Imglist.Add(BillState.OrderUsing, BrowserUtils.GetResourceUrl("images/A8/OrderUsing.png"));
+            Imglist.Add(BillState.IncludeFile, BrowserUtils.GetResourceUrl("images/QP3s/includefile.png"));
+            Imglist.Add(BillState.InText, BrowserUtils.GetResourceUrl("images/QP3s/inText.png"));
             Imglist.Add(BillState.StopBuy, BrowserUtils.GetResourceUrl("images/QP3s/stopbuy.png"));
-            Imglist.Add(BillState.StopType, BrowserUtils.GetResourceUrl("images/QP3s/ptypestop.png"));
-            Imglist.Add(BillState.SubCompleted, BrowserUtils.GetResourceUrl("images/public/completetotal.png"));
+            Imglist.Add(BillState.PtypeStop, BrowserUtils.GetResourceUrl("images/QP3s/ptypestop.png"));
+            Imglist.Add(BillState.CompleteTotal, BrowserUtils.GetResourceUrl("images/public/completetotal.png"));
             Imglist.Add(BillState.Solved, BrowserUtils.GetResourceUrl("images/public/solved.png"));
 
             Imglist.Add(BillState.Tally, BrowserUtils.GetResourceUrl("images/AC/tally.png"));//理货离岗中止
             Imglist.Add(BillState.ReCheck, BrowserUtils.GetResourceUrl("images/AC/recheck.png"));//复查有差异
-            Imglist.Add(BillState.RecognisedIn, BrowserUtils.GetResourceUrl("images/public/recognisedin.png"));
-            Imglist.Add(BillState.Invalid, BrowserUtils.GetResourceUrl("images/A8/Invaild.png"));
-            Imglist.Add(BillState.Accepted, BrowserUtils.GetResourceUrl("images/A8/accept.png"));
-            Imglist.Add(BillState.Rejected, BrowserUtils.GetResourceUrl("images/A8/reject.png"));
-            Imglist.Add(BillState.Referenced, BrowserUtils.GetResourceUrl("images/A8/refrence.png"));
+            Imglist.Add(BillState.FConfirm, BrowserUtils.GetResourceUrl("images/public/recognisedin.png"));
+            Imglist.Add(BillState.Invaild, BrowserUtils.GetResourceUrl("images/A8/Invaild.png"));
+            Imglist.Add(BillState.Accept, BrowserUtils.GetResourceUrl("images/A8/accept.png"));
+            Imglist.Add(BillState.Reject, BrowserUtils.GetResourceUrl("images/A8/reject.png"));
+            Imglist.Add(BillState.Refrence, BrowserUtils.GetResourceUrl("images/A8/refrence.png"));
         }
 
 
@@ -199,12 +199,12 @@ namespace CarpaClient
             // leaves path null.
             Imglist.TryGetValue("all", out path);
             string name = _prefix + path[0].ToString() + path[1].ToString();
-            // The old stamp is always removed first, so a changed state replaces it and Nothing
+            // The old stamp is always removed first, so a changed state replaces it and SateNull
             // simply clears it.
             ClearPopup(form, name);
-            // This general slot shows any state except Nothing. The specialised methods below each
+            // This general slot shows any state except SateNull (no state). The specialised methods below each
             // show only their own state.
-            if (state == BillState.Nothing)
+            if (state == BillState.SateNull)
                 return;
             FloatingControlImplement popupManager = new FloatingControlImplement(form);
             popupManager.CurrBillState = state;
@@ -220,7 +220,7 @@ namespace CarpaClient
             string name = _prefix + path[0].ToString() + path[1].ToString();
 
             ClearPopup(form, name);
-            if (state == BillState.Nothing)
+            if (state == BillState.SateNull)
                 return;
 
             FloatingControlImplement popupManager = new FloatingControlImplement(form);
@@ -251,7 +251,7 @@ namespace CarpaClient
             string name = _prefix + path[0].ToString() + path[1].ToString();
             ClearPopup(form, name);
             // Only Incomplete shows a stamp here. Any other state just clears this slot.
-            if (state != BillState.Incomplete)  //未读文件
+            if (state != BillState.IncludeFile)  //未读文件
                 return;
             FloatingControlImplement popupManager = new FloatingControlImplement(form);
             popupManager.CurrBillState = state;
@@ -284,7 +284,7 @@ namespace CarpaClient
             ClearPopup(form, name);
             // Only SubCompleted, shown on the parent bill once its sub-bills are complete, keeps a
             // stamp here.
-            if (state != BillState.SubCompleted)  //子单完成后父单
+            if (state != BillState.CompleteTotal)  //子单完成后父单
                 return;
             FloatingControlImplement popupManager = new FloatingControlImplement(form);
             popupManager.CurrBillState = state;
@@ -336,7 +336,7 @@ namespace CarpaClient
             string name = _prefix + path[0].ToString() + path[1].ToString();
             ClearPopup(form, name);
             // Any state other than StopType leaves this slot empty.
-            if (state != BillState.StopType) //船舶种类中断
+            if (state != BillState.PtypeStop) //船舶种类中断
                 return;
             FloatingControlImplement popupManager = new FloatingControlImplement(form);
             popupManager.CurrBillState = state;

@@ -6,6 +6,7 @@ using System;
 using Galbenia.Windows.Common;
 using CarpaServer.Report.Proxy;
 using CarpaClient;
+using SelneFen.Report;
 namespace CarpaClient.CreateMenu
 {
 	internal class TSaleTypeConstrue_Ptype : BaseMenu
@@ -290,7 +291,7 @@ namespace CarpaClient.CreateMenu
 	{
 		public override void ExecuteCreatPage()
 		{
-			CarpaClient.Report.BalanceSheet balanceSheet = new BalanceSheet();
+			SelneFen.Report.BalanceSheet balanceSheet = new BalanceSheet();
 
 			ExecuteParam.CopyTo(balanceSheet.PageParams);
 			
@@ -399,7 +400,7 @@ namespace CarpaClient.CreateMenu
 	{
 		public override void ExecuteCreatPage()
 		{
-			CarpaClient.Other.VipCard.VipCardQueryAction actionCond = new CarpaClient.Other.VipCard.VipCardQueryAction();
+			SelneFen.Other.VipCard.VipCardQueryAction actionCond = new SelneFen.Other.VipCard.VipCardQueryAction();
 			actionCond.PageParams["CondType"] = 0;
 			
 			actionCond.ExecuteModal();

@@ -27,7 +27,7 @@ namespace CarpaClient.CreateMenu
     {
         public override void ExecuteCreatPage()
         {
-            new ActionFormEvent().doExecuteMDI(ObjectFactory.Create<PageAction>(typeof(CarpaClient.Vch.GiveMeBillAction)), _Form);
+            new ActionFormEvent().doExecuteMDI(ObjectFactory.Create<PageAction>(typeof(SelneFen.Vch.GiveMeBillAction)), _Form);
         }
     }
 
@@ -83,7 +83,7 @@ namespace CarpaClient.CreateMenu
     {
         public override void ExecuteCreatPage()
         {
-            new ActionFormEvent().doExecuteMDI(ObjectFactory.Create<PageAction>(typeof(CarpaClient.Vch.AdvantageBillAction)), _Form);
+            new ActionFormEvent().doExecuteMDI(ObjectFactory.Create<PageAction>(typeof(SelneFen.Vch.AdvantageBillAction)), _Form);
         }
     }
 

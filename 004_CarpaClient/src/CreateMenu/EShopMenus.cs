@@ -5,6 +5,8 @@ using Carpa.Collections;
 using CarpaClient.Other.EShop;
 using CarpaClient;
 
+using SelneFen.Other.EShop;
+using CarpaServer.Other.EShop.Proxy;
 namespace CarpaClient.CreateMenu
 {
     class EshopRegister : BaseMenu

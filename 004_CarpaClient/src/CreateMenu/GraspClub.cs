@@ -1,4 +1,4 @@
-using Galbenia.Common;
+using Galbenia.Windows.Controls;
 
 namespace CarpaClient.CreateMenu
 {

@@ -6,6 +6,7 @@ using Galbenia.Windows.Controls;
 using CarpaClient.Plug;
 using CarpaClient.Stock;
 
+using SelneFen.Stock;
 namespace CarpaClient.CreateMenu
 {
     /// <summary>

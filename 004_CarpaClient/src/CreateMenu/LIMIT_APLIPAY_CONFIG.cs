@@ -3,6 +3,7 @@ using CarpaClient.Plug;
 using CarpaClient.Vch;
 using Galbenia.Windows.Controls.Primitives;
 using CarpaClient.Service;
+using SelneFen.Service;
 namespace CarpaClient.CreateMenu
 {
     public class LIMIT_APLIPAY_CONFIG:BaseMenu

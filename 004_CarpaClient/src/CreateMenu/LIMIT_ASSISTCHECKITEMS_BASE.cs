@@ -25,7 +25,7 @@ namespace CarpaClient.CreateMenu {
         public override void ExecuteCreatPage() {
             // The custom assist check item page opens with no parameters, as an MDI child of
             // _Form.
-            new ActionFormEvent().doExecuteMDI(ObjectFactory.Create<PageAction>(typeof(CarpaClient.Base.CustomAssistCheckItemsAction)), _Form);
+            new ActionFormEvent().doExecuteMDI(ObjectFactory.Create<PageAction>(typeof(SelneFen.Base.CustomAssistCheckItemsAction)), _Form);
         }
     }
 }

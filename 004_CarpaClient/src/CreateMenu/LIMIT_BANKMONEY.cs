@@ -6,6 +6,7 @@ using Galbenia.Windows.Controls;
 using CarpaClient.Account;
 using CarpaClient.CreateMenu;
 using CarpaClient.Plug;
+using SelneFen.Account;
 namespace CarpaClient.CreateMenu
 {
 	/// <summary>

@@ -9,6 +9,7 @@ using CarpaClient.Plug;
 using CarpaClient.Common;
 using CarpaClient.Stat;
 
+using SelneFen.Stat;
 namespace CarpaClient.CreateMenu
 {
     /// <summary>

@@ -12,7 +12,7 @@ namespace CarpaClient.CreateMenu
             }
             else
             {
-                Galbenia.Windows.Controls.PageAction page = CarpaClient.Plug.ObjectFactory.Create<Galbenia.Windows.Controls.PageAction>(typeof(CarpaClient.Vch.TransferCostInputAction), new object[0]);
+                Galbenia.Windows.Controls.PageAction page = CarpaClient.Plug.ObjectFactory.Create<Galbenia.Windows.Controls.PageAction>(typeof(CarpaClient.TransferCostInputAction), new object[0]);
                 page.ExecuteModal();
             }
         }

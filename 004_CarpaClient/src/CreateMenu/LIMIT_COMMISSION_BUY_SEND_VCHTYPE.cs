@@ -3,6 +3,7 @@ using CarpaClient.Vch;
 using Galbenia.Windows.Controls;
 using CarpaClient.Plug;
 using Carpa.Collections;
+using SelneFen.Vch;
 namespace CarpaClient.CreateMenu
 {
     /// <summary>

@@ -9,6 +9,7 @@ using CarpaClient.ShopExchange;
 
 
 
+using SelneFen.Other.EShop;
 namespace CarpaClient.CreateMenu
 
 {

@@ -1,3 +1,4 @@
+using SelneFen.Vch;
 namespace CarpaClient.CreateMenu
 {
     using Galbenia.Windows.Controls;

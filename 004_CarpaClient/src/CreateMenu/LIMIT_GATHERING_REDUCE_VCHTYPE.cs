@@ -5,6 +5,7 @@ using CarpaClient.CreateMenu;
 using CarpaClient.Plug;
 using CarpaClient.Vch;
 
+using SelneFen.Vch;
 namespace CarpaClient.CreateMenu
 {
 	/// <summary>

@@ -4,6 +4,7 @@ using Galbenia.Windows.Controls;
 using CarpaClient.Plug;
 using CarpaClient.Buy;
 using CarpaClient.Stat;
+using SelneFen.Stat;
 namespace CarpaClient.CreateMenu
 {
     /// <summary>

@@ -1,3 +1,4 @@
+using SelneFen.Account;
 namespace CarpaClient.CreateMenu
 {
     using Carpa.Collections;

@@ -25,7 +25,7 @@ namespace CarpaClient.CreateMenu {
         public override void ExecuteCreatPage() {
             // The opening-bill query condition opens modally, so it blocks the menu's form until
             // it is closed.
-            new ActionFormEvent().doExecuteModal(ObjectFactory.Create<PageAction>(typeof(CarpaClient.Base.BeginningBillQueryConditionAction)), _Form);
+            new ActionFormEvent().doExecuteModal(ObjectFactory.Create<PageAction>(typeof(SelneFen.Base.BeginningBillQueryConditionAction)), _Form);
         }
     }
 }

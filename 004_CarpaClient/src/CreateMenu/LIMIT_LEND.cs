@@ -9,7 +9,7 @@ namespace CarpaClient.CreateMenu
     {
         public override void ExecuteCreatPage()
         {
-            ObjectFactory.Create<Galbenia.Windows.Controls.PageAction>(typeof(CarpaClient.Vch.LendBillAction)).ExecuteMDI();
+            ObjectFactory.Create<Galbenia.Windows.Controls.PageAction>(typeof(SelneFen.Vch.LendBillAction)).ExecuteMDI();
         }
     }
 }

@@ -19,7 +19,7 @@ namespace CarpaClient.CreateMenu
             hash["parid"] = "00000";
             hash["dbname"] = "areatype";
             hash["t"] = "10";
-            new ActionFormEvent().doExecuteMDI(ObjectFactory.Create<PageAction>(typeof(DataTransferAction)), hash, _Form);
+            new ActionFormEvent().doExecuteMDI(ObjectFactory.Create<PageAction>(typeof(DataTransfer_AreaAction)), hash, _Form);
         }
     }
 }

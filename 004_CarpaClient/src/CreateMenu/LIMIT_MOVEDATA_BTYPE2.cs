@@ -20,7 +20,7 @@ namespace CarpaClient.CreateMenu
             hash["parid"] = "00002";
             hash["dbname"] = "btype";
             hash["t"] = "3";
-            new ActionFormEvent().doExecuteMDI(ObjectFactory.Create<PageAction>(typeof(DataTransferAction)),hash, _Form);
+            new ActionFormEvent().doExecuteMDI(ObjectFactory.Create<PageAction>(typeof(DataTransfer_BtypeAction)),hash, _Form);
         }
     }
 }

@@ -21,7 +21,7 @@ namespace CarpaClient.CreateMenu
             // "t" 17, the last in the 13 to 17 run used by the migration menus.
             ho["t"] = "17";
 
-            new ActionFormEvent().doExecuteMDI(ObjectFactory.Create<PageAction>(typeof(DataTransferAction), new object[0]), ho, _Form);
+            new ActionFormEvent().doExecuteMDI(ObjectFactory.Create<PageAction>(typeof(DataTransfer_XjzhAction), new object[0]), ho, _Form);
         }
     }
 }

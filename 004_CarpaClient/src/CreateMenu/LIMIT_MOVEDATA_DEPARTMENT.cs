@@ -18,7 +18,7 @@ namespace CarpaClient.CreateMenu
             hash["parid"] = "00000";
             hash["dbname"] = "department";
             hash["t"] = "11";
-            new ActionFormEvent().doExecuteMDI(ObjectFactory.Create<PageAction>(typeof(DataTransferAction)), hash, _Form);
+            new ActionFormEvent().doExecuteMDI(ObjectFactory.Create<PageAction>(typeof(DataTransfer_DtypeAction)), hash, _Form);
         }
     }
 }

@@ -19,7 +19,7 @@ namespace CarpaClient.CreateMenu
             hash["parid"] = "00000";
             hash["dbname"] = "employee";
             hash["t"] = "4";
-            new ActionFormEvent().doExecuteMDI(ObjectFactory.Create<PageAction>(typeof(DataTransferAction)),hash, _Form);
+            new ActionFormEvent().doExecuteMDI(ObjectFactory.Create<PageAction>(typeof(DataTransfer_EtypeAction)),hash, _Form);
         }
     }
 }

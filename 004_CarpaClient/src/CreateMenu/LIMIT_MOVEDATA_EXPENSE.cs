@@ -20,7 +20,7 @@ namespace CarpaClient.CreateMenu
             hash["parid"] = "0000400003";
             hash["dbname"] = "ac_items";
             hash["t"] = "8";
-            new ActionFormEvent().doExecuteMDI(ObjectFactory.Create<PageAction>(typeof(DataTransferAction)),hash, _Form);
+            new ActionFormEvent().doExecuteMDI(ObjectFactory.Create<PageAction>(typeof(DataTransfer_FyAction)),hash, _Form);
 
         }
     }

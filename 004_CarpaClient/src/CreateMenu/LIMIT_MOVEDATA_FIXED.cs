@@ -19,7 +19,7 @@ namespace CarpaClient.CreateMenu
             hash["parid"] = "0000100002";
             hash["dbname"] = "ac_items";
             hash["t"] = "9";
-            new ActionFormEvent().doExecuteMDI(ObjectFactory.Create<PageAction>(typeof(DataTransferAction)), hash, _Form);
+            new ActionFormEvent().doExecuteMDI(ObjectFactory.Create<PageAction>(typeof(DataTransfer_GdzcAction)), hash, _Form);
         }
     }
 }

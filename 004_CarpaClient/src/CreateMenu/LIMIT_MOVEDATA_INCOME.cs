@@ -20,7 +20,7 @@ namespace CarpaClient.CreateMenu
             hash["parid"] = "0000300003";
             hash["dbname"] = "ac_items";
             hash["t"] = "7";
-            new ActionFormEvent().doExecuteMDI(ObjectFactory.Create<PageAction>(typeof(DataTransferAction)),hash, _Form);
+            new ActionFormEvent().doExecuteMDI(ObjectFactory.Create<PageAction>(typeof(DataTransfer_QtsrAction)),hash, _Form);
         }
     }
 }

@@ -8,7 +8,7 @@ using CarpaClient.Plug;
 namespace CarpaClient.CreateMenu
 {
     /// <summary>
-    /// Master-data transfer for table "ptype"; "parid" and "t" are passed to DataTransferAction
+    /// Master-data transfer for table "ptype"; "parid" and "t" are passed to DataTransfer_PtypeAction
     /// unchanged.
     /// </summary>
     public class LIMIT_MOVEDATA_PTYPE : BaseMenu
@@ -19,7 +19,7 @@ namespace CarpaClient.CreateMenu
             hash["parid"] = "00000";
             hash["dbname"] = "ptype";
             hash["t"] = "1";
-            new ActionFormEvent().doExecuteMDI(ObjectFactory.Create<PageAction>(typeof(DataTransferAction)),hash, _Form);
+            new ActionFormEvent().doExecuteMDI(ObjectFactory.Create<PageAction>(typeof(DataTransfer_PtypeAction)),hash, _Form);
         }
     }
 }

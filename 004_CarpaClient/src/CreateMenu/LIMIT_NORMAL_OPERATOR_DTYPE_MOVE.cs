@@ -17,7 +17,7 @@ namespace CarpaClient.CreateMenu
             param["parid"] = "00000";
             param["dbname"] = "department";
             param["t"] = "11";
-            new ActionFormEvent().doExecuteMDI(CarpaClient.Plug.ObjectFactory.Create<Galbenia.Windows.Controls.PageAction>(typeof(CarpaClient.Service.DataTransferAction), new object[0]), param, _Form);
+            new ActionFormEvent().doExecuteMDI(CarpaClient.Plug.ObjectFactory.Create<Galbenia.Windows.Controls.PageAction>(typeof(CarpaClient.Service.DataTransfer_DtypeAction), new object[0]), param, _Form);
         }
     }
 
@@ -33,7 +33,7 @@ namespace CarpaClient.CreateMenu
             param["parid"] = "0000100003";
             param["dbname"] = "ac_items";
             param["t"] = "17";
-            new ActionFormEvent().doExecuteMDI(CarpaClient.Plug.ObjectFactory.Create<Galbenia.Windows.Controls.PageAction>(typeof(CarpaClient.Service.DataTransferAction), new object[0]), param, _Form);
+            new ActionFormEvent().doExecuteMDI(CarpaClient.Plug.ObjectFactory.Create<Galbenia.Windows.Controls.PageAction>(typeof(CarpaClient.Service.DataTransfer_XjzhAction), new object[0]), param, _Form);
         }
     }
 

@@ -3,6 +3,7 @@ using CarpaClient.CreateMenu;
 using CarpaClient.Plug;
 using CarpaClient.Vch;
 
+using SelneFen.Vch;
 namespace CarpaClient.CreateMenu{
 /// <summary>
 /// Menu entry that opens the send goods return bill.

@@ -2,6 +2,7 @@ using CarpaClient.Plug;
 using CarpaClient.Stock;
 using Galbenia.Windows.Controls;
 
+using SelneFen.Stock;
 namespace CarpaClient.CreateMenu
 {
     /// <summary>

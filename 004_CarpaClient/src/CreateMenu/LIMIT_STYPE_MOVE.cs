@@ -20,7 +20,7 @@ namespace CarpaClient.CreateMenu
             ho["dbname"] = "stype";
             ho["t"] = "16";
 
-            new ActionFormEvent().doExecuteMDI(ObjectFactory.Create<PageAction>(typeof(DataTransferAction), new object[0]), ho, _Form);
+            new ActionFormEvent().doExecuteMDI(ObjectFactory.Create<PageAction>(typeof(DataTransfer_StypeAction), new object[0]), ho, _Form);
         }
     }
 }

@@ -4,6 +4,7 @@ using Galbenia.Windows.Controls;
 using CarpaClient.Buy;
 using CarpaClient.Stat;
 using CarpaClient.Plug;
+using SelneFen.Stat;
 namespace CarpaClient.CreateMenu
 {
     /// <summary>

@@ -51,7 +51,7 @@ namespace CarpaClient.CreateMenu
         public override void ExecuteCreatPage()
         {
             new ActionFormEvent()
-                .doExecuteMDI(ObjectFactory.Create<PageAction>(typeof (CarpaClient.Vch.RepairGetBackBillAction)),
+                .doExecuteMDI(ObjectFactory.Create<PageAction>(typeof (SelneFen.Vch.RepairGetBackBillAction)),
                               this._Form);
         }
     }
@@ -273,7 +273,7 @@ namespace CarpaClient.CreateMenu
     {
         public override void ExecuteCreatPage()
         {
-            new ActionFormEvent().doExecuteModal(ObjectFactory.Create<PageAction>(typeof(CarpaClient.Repair.SxDzInputAction)), this._Form);
+            new ActionFormEvent().doExecuteModal(ObjectFactory.Create<PageAction>(typeof(SelneFen.Repair.SxDzInputAction)), this._Form);
         }
     }
 

@@ -20,7 +20,7 @@ namespace CarpaClient.CreateMenu
     public class LIMIT_NORMAL_OPERATOR_PTYPE_MOVE : BaseMenu
     {
         /// <summary>
-        /// Every code-transfer menu opens the same DataTransferAction; only parid, dbname and t
+        /// Every code-transfer menu opens the transfer page of its kind (DataTransfer_XxxAction); only parid, dbname and t
         /// differ.
         /// </summary>
         public override void ExecuteCreatPage()
@@ -34,7 +34,7 @@ namespace CarpaClient.CreateMenu
             // t tells the transfer page which kind of data it is; each menu uses its own value
             // from 1 to 10.
             po["t"] = "1";
-            new ActionFormEvent().doExecuteMDI(ObjectFactory.Create<PageAction>(typeof(CarpaClient.Service.DataTransferAction)), po, _Form);
+            new ActionFormEvent().doExecuteMDI(ObjectFactory.Create<PageAction>(typeof(CarpaClient.Service.DataTransfer_PtypeAction)), po, _Form);
 
         }
     }
@@ -52,7 +52,7 @@ namespace CarpaClient.CreateMenu
             po["parid"] = "00001";
             po["dbname"] = "btype";
             po["t"] = "2";
-            new ActionFormEvent().doExecuteMDI(ObjectFactory.Create<PageAction>(typeof(CarpaClient.Service.DataTransferAction)), po, _Form);
+            new ActionFormEvent().doExecuteMDI(ObjectFactory.Create<PageAction>(typeof(CarpaClient.Service.DataTransfer_BtypeAction)), po, _Form);
 
         }
     }
@@ -68,7 +68,7 @@ namespace CarpaClient.CreateMenu
             po["parid"] = "00002";
             po["dbname"] = "btype";
             po["t"] = "3";
-            new ActionFormEvent().doExecuteMDI(ObjectFactory.Create<PageAction>(typeof(CarpaClient.Service.DataTransferAction)), po, _Form);
+            new ActionFormEvent().doExecuteMDI(ObjectFactory.Create<PageAction>(typeof(CarpaClient.Service.DataTransfer_BtypeAction)), po, _Form);
 
         }
     }
@@ -84,7 +84,7 @@ namespace CarpaClient.CreateMenu
             po["parid"] = "00000";
             po["dbname"] = "employee";
             po["t"] = "4";
-            new ActionFormEvent().doExecuteMDI(ObjectFactory.Create<PageAction>(typeof(CarpaClient.Service.DataTransferAction)), po, _Form);
+            new ActionFormEvent().doExecuteMDI(ObjectFactory.Create<PageAction>(typeof(CarpaClient.Service.DataTransfer_EtypeAction)), po, _Form);
 
         }
     }
@@ -100,7 +100,7 @@ namespace CarpaClient.CreateMenu
             po["parid"] = "00000";
             po["dbname"] = "stock";
             po["t"] = "5";
-            new ActionFormEvent().doExecuteMDI(ObjectFactory.Create<PageAction>(typeof(CarpaClient.Service.DataTransferAction)), po, _Form);
+            new ActionFormEvent().doExecuteMDI(ObjectFactory.Create<PageAction>(typeof(CarpaClient.Service.DataTransfer_KtypeAction)), po, _Form);
 
         }
     }
@@ -118,7 +118,7 @@ namespace CarpaClient.CreateMenu
             po["parid"] = "0000100004";
             po["dbname"] = "ac_items";
             po["t"] = "6";
-            new ActionFormEvent().doExecuteMDI(ObjectFactory.Create<PageAction>(typeof(CarpaClient.Service.DataTransferAction)), po, _Form);
+            new ActionFormEvent().doExecuteMDI(ObjectFactory.Create<PageAction>(typeof(CarpaClient.Service.DataTransfer_YhAction)), po, _Form);
 
         }
     }
@@ -134,7 +134,7 @@ namespace CarpaClient.CreateMenu
             po["parid"] = "0000300003";
             po["dbname"] = "ac_items";
             po["t"] = "7";
-            new ActionFormEvent().doExecuteMDI(ObjectFactory.Create<PageAction>(typeof(CarpaClient.Service.DataTransferAction)), po, _Form);
+            new ActionFormEvent().doExecuteMDI(ObjectFactory.Create<PageAction>(typeof(CarpaClient.Service.DataTransfer_QtsrAction)), po, _Form);
 
         }
     }
@@ -150,7 +150,7 @@ namespace CarpaClient.CreateMenu
             po["parid"] = "0000400003";
             po["dbname"] = "ac_items";
             po["t"] = "8";
-            new ActionFormEvent().doExecuteMDI(ObjectFactory.Create<PageAction>(typeof(CarpaClient.Service.DataTransferAction)), po, _Form);
+            new ActionFormEvent().doExecuteMDI(ObjectFactory.Create<PageAction>(typeof(CarpaClient.Service.DataTransfer_FyAction)), po, _Form);
         }
     }
     /// <summary>
@@ -165,7 +165,7 @@ namespace CarpaClient.CreateMenu
             po["parid"] = "0000100002";
             po["dbname"] = "ac_items";
             po["t"] = "9";
-            new ActionFormEvent().doExecuteMDI(ObjectFactory.Create<PageAction>(typeof(CarpaClient.Service.DataTransferAction)), po, _Form);
+            new ActionFormEvent().doExecuteMDI(ObjectFactory.Create<PageAction>(typeof(CarpaClient.Service.DataTransfer_GdzcAction)), po, _Form);
 
         }
     }
@@ -181,7 +181,7 @@ namespace CarpaClient.CreateMenu
             po["parid"] = "00000";
             po["dbname"] = "areatype";
             po["t"] = "10";
-            new ActionFormEvent().doExecuteMDI(ObjectFactory.Create<PageAction>(typeof(CarpaClient.Service.DataTransferAction)), po, _Form);
+            new ActionFormEvent().doExecuteMDI(ObjectFactory.Create<PageAction>(typeof(CarpaClient.Service.DataTransfer_AreaAction)), po, _Form);
 
         }
     }

@@ -308,7 +308,7 @@ namespace CarpaClient.CreateMenu
     {
         public override void ExecuteCreatPage()
         {
-            PageAction dateRangeAction = Plug.ObjectFactory.Create<PageAction>(typeof(CarpaClient.Stat.PTypeSaleDistributingInputAction));
+            PageAction dateRangeAction = Plug.ObjectFactory.Create<PageAction>(typeof(SelneFen.Stat.PTypeSaleDistributingInputAction));
             // The five distribution menus share PTypeSaleDistributingInputAction and differ only
             // in nflag. Four use a single letter, while the area menu passes "AREA", so the values
             // are not all one character.
@@ -322,7 +322,7 @@ namespace CarpaClient.CreateMenu
     {
         public override void ExecuteCreatPage()
         {
-            PageAction dateRangeAction = Plug.ObjectFactory.Create<PageAction>(typeof(CarpaClient.Stat.PTypeSaleDistributingInputAction));
+            PageAction dateRangeAction = Plug.ObjectFactory.Create<PageAction>(typeof(SelneFen.Stat.PTypeSaleDistributingInputAction));
             dateRangeAction.PageParams["nflag"] = "B";
             dateRangeAction.ExecuteModal();
         }
@@ -333,7 +333,7 @@ namespace CarpaClient.CreateMenu
     {
         public override void ExecuteCreatPage()
         {
-            PageAction dateRangeAction = Plug.ObjectFactory.Create<PageAction>(typeof(CarpaClient.Stat.PTypeSaleDistributingInputAction));
+            PageAction dateRangeAction = Plug.ObjectFactory.Create<PageAction>(typeof(SelneFen.Stat.PTypeSaleDistributingInputAction));
             dateRangeAction.PageParams["nflag"] = "E";
             dateRangeAction.ExecuteModal();
         }
@@ -344,7 +344,7 @@ namespace CarpaClient.CreateMenu
     {
         public override void ExecuteCreatPage()
         {
-            PageAction dateRangeAction = Plug.ObjectFactory.Create<PageAction>(typeof(CarpaClient.Stat.PTypeSaleDistributingInputAction));
+            PageAction dateRangeAction = Plug.ObjectFactory.Create<PageAction>(typeof(SelneFen.Stat.PTypeSaleDistributingInputAction));
             dateRangeAction.PageParams["nflag"] = "K";
             dateRangeAction.ExecuteModal();
         }
@@ -355,7 +355,7 @@ namespace CarpaClient.CreateMenu
     {
         public override void ExecuteCreatPage()
         {
-            PageAction dateRangeAction = Plug.ObjectFactory.Create<PageAction>(typeof(CarpaClient.Stat.PTypeSaleDistributingInputAction));
+            PageAction dateRangeAction = Plug.ObjectFactory.Create<PageAction>(typeof(SelneFen.Stat.PTypeSaleDistributingInputAction));
             dateRangeAction.PageParams["nflag"] = "AREA";
             dateRangeAction.ExecuteModal();
         }

@@ -4,6 +4,8 @@ using CarpaClient.SMS;
 using CarpaClient.WeiXinPublic;
 using CarpaClient;
 
+using SelneFen.Base;
+using SelneFen.SMS;
 namespace CarpaClient.CreateMenu
 {
     class TDDCallBoard : BaseMenu

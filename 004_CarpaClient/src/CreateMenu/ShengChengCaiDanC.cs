@@ -7,6 +7,7 @@ using CarpaClient.Plug;
 using CarpaClient.Vch;
 using Carpa.Collections;
 using Galbenia.Windows.Controls;
+using SelneFen.Vch;
 #endregion
 
 namespace CarpaClient.CreateMenu

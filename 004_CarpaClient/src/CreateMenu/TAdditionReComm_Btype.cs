@@ -19,7 +19,7 @@ namespace CarpaClient.CreateMenu
             param["cmode"] = mode == 0 ? "S" : "C";
             param["operator"] = CarpaClient.UserInfo.UserID;
 
-            var action = new CarpaClient.Report.AdditionReCommBtype();
+            var action = new SelneFen.Report.AdditionReCommBtype();
             action.PageParams = param;
             action.ExecuteMDI();
 

@@ -9,7 +9,7 @@ namespace CarpaClient.CreateMenu
         /// </summary>
         public override void ExecuteCreatPage()
         {
-            CarpaClient.Report.AtypeFtypeRelate rptAtypeFtypeRelate = new CarpaClient.Report.AtypeFtypeRelate();
+            SelneFen.Report.AtypeFtypeRelate rptAtypeFtypeRelate = new SelneFen.Report.AtypeFtypeRelate();
 
 
 

@@ -1,3 +1,4 @@
+using SelneFen.Report;
 namespace CarpaClient.CreateMenu
 {
     using CarpaClient.Report;

@@ -14,6 +14,7 @@ using CarpaClient.Tc;
 using CarpaClient.Report;
 using CarpaClient.Common;
 using GraspControls;
+using InputMode = CarpaClientScheme.Input.InputMode;
 
 namespace CarpaClient.CreateMenu {
     class TBuyOrderDetail : BaseMenu {

@@ -7,6 +7,7 @@ using Carpa.Collections;
 using CarpaServer.Common.Proxy;
 using CarpaClient.Report;
 
+using SelneFen.Report;
 namespace CarpaClient.CreateMenu
 {
     class TBuyStat_Btype : BaseMenu

@@ -6,6 +6,7 @@ using CarpaClient.Report;
 using Carpa.Collections;
 using CarpaServer.Common.Proxy;
 
+using SelneFen.Report;
 namespace CarpaClient.CreateMenu
 {
     /// <summary>

@@ -33,7 +33,7 @@ namespace CarpaClient.CreateMenu
                 param1["code"] = -1;
                 param1["operator"] = CarpaClient.UserInfo.UserID;
 
-                CarpaClient.Report.PriceDiscountTracking action1 = new CarpaClient.Report.PriceDiscountTracking();
+                SelneFen.Report.PriceDiscountTracking action1 = new SelneFen.Report.PriceDiscountTracking();
                 action1.PageParams = param1;
                 action1.ExecuteMDI(); 
 

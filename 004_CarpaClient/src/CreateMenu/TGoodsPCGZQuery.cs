@@ -2,6 +2,7 @@ using Galbenia.Windows.Controls;
 using CarpaClient.Common;
 using CarpaClient.Report;
 
+using SelneFen.Common;
 namespace CarpaClient.CreateMenu
 {
     class TGoodsPCGZQuery : BaseMenu

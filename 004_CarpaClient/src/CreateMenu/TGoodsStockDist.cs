@@ -8,6 +8,7 @@ using CarpaClient.Report;
 using CarpaClient.Report.ReportPage;
 using CarpaClient.Common;
 
+using SelneFen.Report;
 namespace CarpaClient.CreateMenu
 {
     /// <summary>

@@ -1,5 +1,6 @@
 using CarpaClient.Report.ReportPage;
 
+using SelneFen.Report.ReportPage;
 namespace CarpaClient.CreateMenu
 {
     internal class TOverStockQuery : BaseMenu

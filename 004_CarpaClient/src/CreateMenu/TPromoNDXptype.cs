@@ -14,6 +14,7 @@ using CarpaClient.Report;
 using GraspControls;
 using CarpaClient.Common;
 
+using SelneFen.Report;
 namespace CarpaClient.CreateMenu
 {
     /// <summary>

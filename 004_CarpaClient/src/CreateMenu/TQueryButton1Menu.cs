@@ -191,7 +191,7 @@ namespace CarpaClient.CreateMenu
                 result["typeid"] = string.Empty;
                 result["cmode"] = "R";
                 result["operator"] = UserInfo.UserID;
-                new CarpaClient.Report.GetRType { PageParams = result }.ExecuteMDI();
+                new SelneFen.Report.GetRType { PageParams = result }.ExecuteMDI();
             };
             action.ExecuteModal();
         }

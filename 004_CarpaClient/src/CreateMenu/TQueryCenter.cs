@@ -6,6 +6,7 @@ using CarpaClient.Report;
 using CarpaClientScheme.Input;
 using CarpaServer.Common.Proxy;
 using CarpaClient.Reportp;
+using SelneFen.Report;
 namespace CarpaClient.CreateMenu
 {
     /// <summary>

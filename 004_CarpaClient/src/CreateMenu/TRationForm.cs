@@ -9,6 +9,7 @@ using CarpaClientScheme.Input;
 using CarpaServer.Report.Proxy;
 using GraspControls;
 using GraspControls.Tc;
+using SelneFen.Report;
 namespace CarpaClient.CreateMenu
 {
     /// <summary>

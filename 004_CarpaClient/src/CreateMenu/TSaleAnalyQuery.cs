@@ -6,6 +6,7 @@ using CarpaClient;
 using Carpa.Collections;
 using CarpaClient.Report;
 
+using SelneFen.Report;
 namespace CarpaClient.CreateMenu
 {
     /// <summary>

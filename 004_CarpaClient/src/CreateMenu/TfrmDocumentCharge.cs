@@ -7,7 +7,7 @@ namespace CarpaClient.CreateMenu
     {
         public override void ExecuteCreatPage()
         {
-            CarpaClient.Other.DocumentChargeAction action = new CarpaClient.Other.DocumentChargeAction();
+            SelneFen.Other.DocumentChargeAction action = new SelneFen.Other.DocumentChargeAction();
             action.ExecuteModal();
         }
     }

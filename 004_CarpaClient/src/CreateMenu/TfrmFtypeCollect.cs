@@ -1,3 +1,4 @@
+using SelneFen.Report.finance;
 namespace CarpaClient.CreateMenu
 {
     using CarpaClient.Report.finance;

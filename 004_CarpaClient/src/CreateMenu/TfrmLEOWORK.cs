@@ -10,6 +10,7 @@ using CarpaServer.Report.Proxy;
 using CarpaClientScheme.Input;
 using CarpaClient.Tc;
 
+using SelneFen.Report;
 namespace CarpaClient.CreateMenu
 {
     /// <summary>
@@ -49,8 +50,8 @@ namespace CarpaClient.CreateMenu
                 if (list.Count > 200)
                 { 
                     string nMsgStr = "会计科目超过了200,数据将只显示前200科目的数据!";
-                    CarpaClient.MessageBoxShowClosedHandler nshow = null;
-                    nshow = new CarpaClient.MessageBoxShowClosedHandler(() =>
+                    Galbenia.Windows.Common.MessageBoxShowClosedHandler nshow = null;
+                    nshow = new Galbenia.Windows.Common.MessageBoxShowClosedHandler(() =>
                     {
                         IHashObject result = formAction.result;
                         FrmLEOWORK action = new FrmLEOWORK();

@@ -11,6 +11,7 @@ using CarpaClient.Tc;
 using GraspControls.Tc;
 using CarpaClientScheme.Input;
 
+using SelneFen.Report;
 namespace CarpaClient.CreateMenu
 {
     /// <summary>

@@ -2,6 +2,7 @@ using CarpaClient.Other;
 using CarpaClient;
 using CarpaClient.Common;
 
+using SelneFen.Other;
 namespace CarpaClient.CreateMenu
 {
     public class TfrmUserPriceLimit : BaseMenu

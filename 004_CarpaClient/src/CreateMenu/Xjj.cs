@@ -1,3 +1,4 @@
+using SelneFen.XJJ;
 namespace CarpaClient.CreateMenu
 {
     using Carpa.Collections;

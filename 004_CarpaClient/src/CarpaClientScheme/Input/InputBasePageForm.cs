@@ -28,6 +28,8 @@ namespace CarpaClientScheme.Input
         internal GraspDateEdit BeginDate;
         internal GraspDateEdit EndDate;
         internal DropDownEdit ListStyle;
+        internal CheckBox QueryByJHDate;
+        internal CheckBox IsAudit;
 
         /// <summary>
         /// The selectors, in the order the dialog shows them.
@@ -56,6 +58,8 @@ namespace CarpaClientScheme.Input
             BeginDate = GetControl<GraspDateEdit>("BeginDate");
             EndDate = GetControl<GraspDateEdit>("EndDate");
             ListStyle = GetControl<DropDownEdit>("ListStyle");
+            QueryByJHDate = GetControl<CheckBox>("QueryByJHDate");
+            IsAudit = GetControl<CheckBox>("IsAudit");
             InputBasePageAction action = (InputBasePageAction)Action;
             Ok += action.DoOK;
         }
