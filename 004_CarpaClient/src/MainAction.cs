@@ -233,7 +233,8 @@ namespace CarpaClient
         internal void DoRigthMenuClick(object sender, EventArgs e)
         {
             int index = Form.PopupMenuRightClick.Items.IndexOf(sender);
-            Form front = PageManager.MDIForms.Count > 0 ? PageManager.MDIForms[PageManager.MDIForms.Count - 1] : null;
+            Form[] forms = PageManager.MDIForms;
+            Form front = forms.Length > 0 ? forms[forms.Length - 1] : null;
             if (index == 0)
             {
                 if (front != null && !IsStartPage(front)) front.Close();
@@ -265,8 +266,8 @@ namespace CarpaClient
         /// <summary>Closes the page in front.</summary>
         internal void DoCancel(object sender, EventArgs e)
         {
-            if (PageManager.MDIForms.Count == 0) return;
-            Form front = PageManager.MDIForms[PageManager.MDIForms.Count - 1];
+            if (PageManager.MDIForms.Length == 0) return;
+            Form front = PageManager.MDIForms[PageManager.MDIForms.Length - 1];
             if (!IsStartPage(front)) front.Close();
         }
 
@@ -283,8 +284,8 @@ namespace CarpaClient
         /// <summary>Reloads the page in front.</summary>
         internal void DoRefresh(object sender, EventArgs e)
         {
-            if (PageManager.MDIForms.Count == 0) return;
-            PageManager.MDIForms[PageManager.MDIForms.Count - 1].Refresh();
+            if (PageManager.MDIForms.Length == 0) return;
+            PageManager.MDIForms[PageManager.MDIForms.Length - 1].Refresh();
         }
 
         /// <summary>Locks the system.</summary>

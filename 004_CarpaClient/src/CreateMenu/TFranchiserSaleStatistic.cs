@@ -36,7 +36,7 @@ namespace CarpaClient.CreateMenu
             {
                 var queryParam = action.result;
                 CarpaClient.Report.FranchiserSaleStatistic page = new Report.FranchiserSaleStatistic();
-                queryParam["treeOrList"] = TreeOrList.ListMode;         
+                queryParam["treeOrList"] = TreeOrList.List;         
                 // An empty id or the root id "00000" means no single store was chosen. Name and id
                 // are then sent empty, and the report is not narrowed to one store.
                 queryParam["menname"] = (queryParam.GetValue<string>("mdtypeid") == "" || queryParam.GetValue<string>("mdtypeid") == "00000") ? "" : queryParam.GetValue<string>("mdfullname");

@@ -33,7 +33,7 @@ namespace CarpaClient.CreateMenu
             action.Form.Ok += (sender1, e1) =>
             {
                 var queryParam = action.result;
-                queryParam["treeOrList"] = TreeOrList.ListMode;
+                queryParam["treeOrList"] = TreeOrList.List;
                 // A fixed price mode and ucode 0 are passed to every run of this report.
                 queryParam["pricemode"] = 1;
                 queryParam["ucode"] = 0;

@@ -96,15 +96,15 @@ namespace CarpaClient.Help
             clt.OpenReadCompleted += new OpenReadCompletedEventHandler(wb_OpenReadCompleted);
             clt.DownloadProgressChanged += new DownloadProgressChangedEventHandler(wb_DownloadProgressChanged);
             if (AppUtilsClient.produceName == "QP" && AppUtilsClient.QPVer == "4")
-                url = Galbenia.Common.BrowserUtils.ConvertUrl("~/HelpDoc/QP3S/管家婆汽配汽修3.0说明书(最终).xps");
+                url = Galbenia.Windows.Controls.BrowserUtils.ConvertUrl("~/HelpDoc/QP3S/管家婆汽配汽修3.0说明书(最终).xps");
             else if (AppUtilsClient.produceName == "QP" && AppUtilsClient.QPVer == "2")
-                url = Galbenia.Common.BrowserUtils.ConvertUrl("~/HelpDoc/QP2S/管家婆汽配汽修2.0说明书(最终).xps");
+                url = Galbenia.Windows.Controls.BrowserUtils.ConvertUrl("~/HelpDoc/QP2S/管家婆汽配汽修2.0说明书(最终).xps");
             else if (AppUtilsClient.produceName == "A8")
-                url = Galbenia.Common.BrowserUtils.ConvertUrl("~/HelpDoc/A8/分销ERP A8说明书.xps");
+                url = Galbenia.Windows.Controls.BrowserUtils.ConvertUrl("~/HelpDoc/A8/分销ERP A8说明书.xps");
             else if (AppUtilsClient.produceName == "V3")
-                url = Galbenia.Common.BrowserUtils.ConvertUrl("~/HelpDoc/V3/分销ERP V3说明书.xps");
+                url = Galbenia.Windows.Controls.BrowserUtils.ConvertUrl("~/HelpDoc/V3/分销ERP V3说明书.xps");
             else
-                url = Galbenia.Common.BrowserUtils.ConvertUrl("~/HelpDoc/V1/分销ERP V1说明书.xps");
+                url = Galbenia.Windows.Controls.BrowserUtils.ConvertUrl("~/HelpDoc/V1/分销ERP V1说明书.xps");
             clt.OpenReadAsync(new Uri(url, UriKind.RelativeOrAbsolute));
         }
 

@@ -149,7 +149,7 @@ namespace CarpaClient.Help
             this.MovieTitle.Text = text1;
             text1 = text1 + ".wmv";
             string FileName = "~/HelpMov/" + text1;
-            FileName = Galbenia.Common.BrowserUtils.ConvertUrl(FileName);
+            FileName = Galbenia.Windows.Controls.BrowserUtils.ConvertUrl(FileName);
             this.MediaPlayer.SourceUrl = new Uri(FileName, UriKind.RelativeOrAbsolute);
         }
 
@@ -165,7 +165,7 @@ namespace CarpaClient.Help
                 this.MovieTitle.Text = text1;
                 text1 = text1 + ".wmv";
                 string url = "~/HelpMov/" + text1;
-                url = Galbenia.Common.BrowserUtils.ConvertUrl(url);
+                url = Galbenia.Windows.Controls.BrowserUtils.ConvertUrl(url);
                 this.DownloadMovie(url);
             }
         }

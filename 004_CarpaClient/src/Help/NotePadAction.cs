@@ -16,7 +16,7 @@ namespace CarpaClient.Help
         public override void Initialize()
         {
             base.Initialize();
-            CarpaBrowser.RegisterHotKeyMethod(this.Form, Shortcut.CTRL_S, DoCtrlS);
+            CarpaBrowser.RegisterHotKeyMethod(this.Form, Shortcut.CtrlS, DoCtrlS);
             // flags "0" means edit mode; the list row's flag text "待处理" maps to 0, any other text
             // to 1.
             if (base.PageParams.GetValue<string>("flags", "-1") == "0")

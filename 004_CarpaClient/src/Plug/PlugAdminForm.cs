@@ -11,14 +11,14 @@ namespace CarpaClient.Plug
 	/// </summary>
 	public class PlugAdminForm : Form
 	{
-        FileUpload fileUpload;
-        XWGrid grid;
-        PageControl infolist;
-        XWGrid gridassembly;
-        XWGrid gridpageinfo;
-        XWGrid gridlimitpoint;
-        HPanel plugdislplay;
-        HPanel backdisplay;
+        internal FileUpload fileUpload;
+        internal XWGrid grid;
+        internal PageControl infolist;
+        internal XWGrid gridassembly;
+        internal XWGrid gridpageinfo;
+        internal XWGrid gridlimitpoint;
+        internal HPanel plugdislplay;
+        internal HPanel backdisplay;
         protected override void InitializeAction()
         {
             fileUpload = GetControl<FileUpload>("fileUpload");

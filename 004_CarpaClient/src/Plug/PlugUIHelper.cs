@@ -99,8 +99,8 @@ namespace CarpaClient.Plug
 
             // Negative offsets are clamped to 0 so the box is never placed above or left of the
             // area.
-            waitingPopup.HorizontalOffset = Math.Max(offsetX, 0);
-            waitingPopup.VerticalOffset = Math.Max(offsetY, 0);
+            waitingPopup.HorizontalOffset = System.Math.Max(offsetX, 0);
+            waitingPopup.VerticalOffset = System.Math.Max(offsetY, 0);
             waitingPopup.IsOpen = true;
         }
 

@@ -8,19 +8,19 @@ namespace CarpaClient.Tray {
 	/// </summary>
 	public class UpLogoImgForm : Form {
 
-		Image logobg;
-		Image khlogo;
-		ImageViewer imglist;
-		FileUpload fileUpload;
-		NumberEdit posisionleft;
-		NumberEdit posisiontop;
-		NumberEdit withsize;
-		NumberEdit hightsize;
-		TextEdit imgusername;
-		FileEdit logoimg;
-		Button btnOk;
-		Button btnDel;
-		Button btnConfirm;
+		internal Image logobg;
+		internal Image khlogo;
+		internal ImageViewer imglist;
+		internal FileUpload fileUpload;
+		internal NumberEdit posisionleft;
+		internal NumberEdit posisiontop;
+		internal NumberEdit withsize;
+		internal NumberEdit hightsize;
+		internal TextEdit imgusername;
+		internal FileEdit logoimg;
+		internal Button btnOk;
+		internal Button btnDel;
+		internal Button btnConfirm;
 		
 		protected override void InitializeAction(){
 

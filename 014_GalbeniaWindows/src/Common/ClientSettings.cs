@@ -27,6 +27,11 @@ namespace Galbenia.Windows.Common
         public static bool PrintOnExecuteForReport { get; set; }
 
         /// <summary>
+        /// A right click shows the host's own context menu; off, the framework's overlays take it.
+        /// </summary>
+        public static bool EnableSilverlightContextMenu { get; set; }
+
+        /// <summary>
         /// Decides whether a control that names editions (VersionTag) or a module (ModuleTag) shows.
         /// </summary>
         internal static IVersionPermitProvider VersionPermitProvider { get; private set; }

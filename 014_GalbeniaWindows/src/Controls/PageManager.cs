@@ -30,11 +30,12 @@ namespace Galbenia.Windows.Controls
         public static Form MainForm { get; private set; }
 
         /// <summary>
-        /// The forms open in the page area, the front one last.
+        /// The forms open in the page area, the front one last (a copy: a caller may close them
+        /// while it walks the array).
         /// </summary>
-        public static IList<Form> MDIForms
+        public static Form[] MDIForms
         {
-            get { return mdiForms.AsReadOnly(); }
+            get { return mdiForms.ToArray(); }
         }
 
         internal static Form ActiveForm
@@ -218,10 +219,13 @@ namespace Galbenia.Windows.Controls
             return FindPopupForms(url).FirstOrDefault();
         }
 
-        public static IList<Form> FindPopupForms(string url)
+        /// <summary>
+        /// The open dialogs whose view is at url.
+        /// </summary>
+        public static Form[] FindPopupForms(string url)
         {
             string path = url.StartsWith("~/", StringComparison.Ordinal) ? url.Substring(2) : url;
-            return popupForms.Where(f => string.Equals(f.Url, path, StringComparison.OrdinalIgnoreCase)).ToList();
+            return popupForms.Where(f => string.Equals(f.Url, path, StringComparison.OrdinalIgnoreCase)).ToArray();
         }
     }
 }

@@ -13,7 +13,7 @@ namespace CarpaClient.Test.DIYsys
             base.Initialize();
             // Ctrl+S acts as a shortcut for OK, but only while the OK button is enabled, so the
             // shortcut cannot bypass whatever disables it.
-            Galbenia.Windows.Common.CarpaBrowser.RegisterHotKeyMethod(Form, Shortcut.CTRL_S, DoCtrlS);
+            Galbenia.Windows.Common.CarpaBrowser.RegisterHotKeyMethod(Form, Shortcut.CtrlS, DoCtrlS);
             InitializeTextEdit();
         }
         private void DoCtrlS()
