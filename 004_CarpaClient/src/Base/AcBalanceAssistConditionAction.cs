@@ -12,6 +12,7 @@ using CarpaClient.Account;
 using Carpa.Collections;
 using Galbenia.Windows.Common;
 using CarpaClient.Plug;
+using ListItem = Galbenia.Windows.Controls.ListItem;
 
 namespace CarpaClient.Base
 {

@@ -9,6 +9,7 @@ using Galbenia.Windows.Controls;
 using System.Text.RegularExpressions;
 using Galbenia.Common;
 using Galbenia.Windows;
+using Galbenia.Windows.Controls.Primitives;
 namespace CarpaClient.Base
 {
     /// <summary>

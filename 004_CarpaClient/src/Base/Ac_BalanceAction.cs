@@ -176,7 +176,7 @@ namespace CarpaClient.Base
         public Ac_BalanceAction() { }
         protected override Ac_BalanceForm CreateForm()
         {
-            return Gaml.GamlReader.LoadForm<Ac_BalanceForm>("Base/Ac_Balance.gaml");
+            return Galbenia.Windows.Gaml.GamlReader.LoadForm<Ac_BalanceForm>("Base/Ac_Balance.gaml");
         }
     }
 }

@@ -8,6 +8,7 @@ using CarpaClient.Utils;
 using Galbenia.Windows.Gaml;
 using Carpa.Collections;
 using System.Collections.Generic;
+using DataGridLength = System.Windows.Controls.DataGridLength;
 
 namespace CarpaClient.Base
 {

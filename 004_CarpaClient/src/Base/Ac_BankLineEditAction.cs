@@ -19,6 +19,8 @@ using Galbenia.Windows.Common.Internal;
 
 using CarpaClient.Vch;
 using DataGrid = Galbenia.Windows.Controls.DataGrid;
+using CarpaClient.Common;
+using MessageBox = Galbenia.Windows.Common.MessageBox;
 
 namespace CarpaClient.Base
 {

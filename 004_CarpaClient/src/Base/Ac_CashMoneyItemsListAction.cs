@@ -10,6 +10,7 @@ using CarpaClient.Plug;
 using Galbenia.Windows;
 using Carpa.Net;
 using CarpaClient.Utils;
+using Galbenia.Windows.Gaml;
 
 namespace CarpaClient.Base
 {                              

@@ -429,7 +429,7 @@ namespace CarpaClient.Base
             IHashObject rows = itemOld;
             // With an empty row and the accounting system not in use, items is left untouched, so
             // the picked account is not merged with any branch data.
-            if (rows.Count <= 0 && Base.SysData.isuseacsystem == false) return;
+            if (rows.Count <= 0 && SysData.isuseacsystem == false) return;
             items["did"] = rows.GetValue<int>("did", 0);
             items["nid"] = rows.GetValue<int>("nid", 0);
             items["isuse"] = rows.GetValue<int>("isuse", 0);

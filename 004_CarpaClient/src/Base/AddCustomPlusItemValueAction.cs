@@ -91,7 +91,7 @@ namespace CarpaClient.Base
             }
             Form.buttonpanel.Render();
             Form.mainpanel.Render();
-            Form.test.Height = Math.Min(100, height);
+            Form.test.Height = System.Math.Min(100, height);
         }
 
         public void doOk(object sender, EventArgs e)

@@ -5,6 +5,7 @@ using Galbenia.Windows.Controls;
 using Galbenia.Windows.Controls.Primitives;
 using CarpaClient.Plug;
 using CarpaServer.Base.Proxy;
+using Galbenia.Windows.Gaml;
 
 
 namespace CarpaClient.Base

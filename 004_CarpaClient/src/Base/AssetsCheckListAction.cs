@@ -9,6 +9,7 @@ using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
 using CarpaClient.Plug;
 using CarpaServer.Base.Proxy;
+using MessageBox = Galbenia.Windows.Common.MessageBox;
 
 namespace CarpaClient.Base
 {

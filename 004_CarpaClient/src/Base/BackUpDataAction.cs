@@ -6,6 +6,7 @@ using CarpaServer.Base.Proxy;
 using CarpaServer.Tray.Proxy;
 using CarpaServer.Common.Proxy;
 using Galbenia.Windows.Common;
+using CarpaClient.Tray;
 
 namespace CarpaClient.Base
 {

@@ -12,6 +12,8 @@ using Galbenia.Windows.Gaml;
 using CarpaServer.Proxy;
 using CarpaClient;
 using CarpaServer.Base.Proxy;
+using SelneFen.Base;
+using CarpaClient.Tray;
 
 namespace CarpaClient.Base
 {

@@ -12,6 +12,7 @@ using Carpa.Collections;
 using CarpaClient;
 
 using Controls = Galbenia.Windows.Controls;
+using DataGridLength = System.Windows.Controls.DataGridLength;
 
 
 namespace CarpaClient.Base

@@ -2,6 +2,7 @@ using System;
 using System.Windows;
 using System.Windows.Media.Animation;
 using Galbenia.Windows.Controls;
+using SelneFen.Base;
 
 namespace CarpaClient.Base
 {

@@ -211,7 +211,7 @@ namespace CarpaClient.Base
             if (PageParams.GetValue<string>("flags") == "N")
             {
                 BaseInfoSelectReport report = new BaseInfoSelectReport();
-                report.PageParams["treeOrList"] = TreeOrList.LIST;
+                report.PageParams["treeOrList"] = TreeOrList.List;
                 report.PageParams["cmode"] = PageParams.GetValue<string>("cmode");
                 report.PageParams["mode"] = PageParams.GetValue<string>("cmode").ToLower();
                 report.PageParams["sztypeid"] = "00000";

@@ -10,6 +10,7 @@ using System.Numerics;
 using CarpaClient.Utils;
 using CarpaClient.Service;
 using Stack = System.Collections.Stack;
+using SelneFen.Base;
 
 namespace CarpaClient.Base
 {
@@ -63,10 +64,10 @@ namespace CarpaClient.Base
 			Galbenia.Windows.Controls.TreeView tree1 = form.GetControl<Galbenia.Windows.Controls.TreeView>("tree1");
 			Galbenia.Windows.Controls.TreeNode node = tree1.SelectedNode;
 			if (node == null) return;
-			PageParams["parid"] = node.Data["typeid"];
+			PageParams["parid"] = ((IHashObject)node.Data)["typeid"];
 			grid.Pager.Refresh(PageParams);
 			grid.UpdateLayout();
-			parentid = node.Data["typeid"].ToString();
+			parentid = ((IHashObject)node.Data)["typeid"].ToString();
 		}
 
 		#endregion
@@ -127,7 +128,7 @@ namespace CarpaClient.Base
 			{
 				// Nodes whose "typeid" already matches are not descended into, because the match
 				// is recorded a few lines below.
-				if (tn.Data["typeid"].ToString() != nowtn.Data["typeid"].ToString() && nowtn.HasChildren)//继续遍历树
+				if (((IHashObject)tn.Data)["typeid"].ToString() != ((IHashObject)nowtn.Data)["typeid"].ToString() && nowtn.HasChildren)//继续遍历树
 				{
 					findselectornode(nowtn.ChildNodes, tn);
 				}
@@ -135,7 +136,7 @@ namespace CarpaClient.Base
 				{
 					break;
 				}
-				if (tn.Data["typeid"].ToString() == nowtn.Data["typeid"].ToString())//目标节点
+				if (((IHashObject)tn.Data)["typeid"].ToString() == ((IHashObject)nowtn.Data)["typeid"].ToString())//目标节点
 				{
 					selectornode = nowtn;
 				}

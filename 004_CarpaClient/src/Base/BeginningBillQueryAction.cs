@@ -11,6 +11,7 @@ using System.Windows.Interop;
 using CarpaServer.Base.Proxy;
 using CarpaClient.Vch;
 using Galbenia.Windows;
+using SelneFen.Base;
 
 namespace CarpaClient.Base
 {

@@ -4,6 +4,7 @@ using Galbenia.Windows.Controls;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Gaml;
 using CarpaServer.Base.Proxy;
+using CarpaClient.Base;
 
 namespace CarpaClient.Base
 {

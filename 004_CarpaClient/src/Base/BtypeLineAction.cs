@@ -11,6 +11,8 @@ using CarpaClient.Finance;
 using CarpaClient.Common;
 using Galbenia.Windows.Common;
 using CarpaClient.Base;
+using MessageBox = Galbenia.Windows.Common.MessageBox;
+using Galbenia.Windows.Gaml;
 
 namespace CarpaClient.Base
 {

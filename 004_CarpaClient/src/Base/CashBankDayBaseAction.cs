@@ -25,22 +25,22 @@ namespace CarpaClient.Base
             base.Initialize();
             // Starts with zero rows shown. The button caption below is derived from this value, so
             // both must change together.
-            form.ToggleZero.Value = 0;
-            form.grid.RefreshExpressionColumns();
+            Form.ToggleZero.Value = 0;
+            Form.grid.RefreshExpressionColumns();
             // The V3 and V1 editions hide the stype column; doSort leaves the matching sort option
             // out for the same editions.
             if (AppUtilsClient.produceName.Equals("V3") || AppUtilsClient.produceName.Equals("V1"))
             {
-                form.grid.Columns["stypeid"].IsVisible = false;
+                Form.grid.Columns["stypeid"].IsVisible = false;
             }
-            var result = form.ToggleZero.Value;
+            var result = Form.ToggleZero.Value;
             if (result.ToString() == "0")
             {
-                form.btnToggleZero.Text = "不显示实收、实付为零";
+                Form.btnToggleZero.Text = "不显示实收、实付为零";
             }
             else
             {
-                form.btnToggleZero.Text = "显示实收、实付为零";
+                Form.btnToggleZero.Text = "显示实收、实付为零";
             }
         
        
@@ -57,44 +57,44 @@ namespace CarpaClient.Base
         {
             // Switching format reloads the grid, which would break a grouped or merged view, so it
             // is refused unless the grid is in its normal state.
-            if (form.grid.XWGridState != XWGridState.Normal)
+            if (Form.grid.XWGridState != XWGridState.Normal)
             {
                 Galbenia.Windows.Common.MessageBox.Show("当前为分组、合并状态下，禁止格式切换");
                 return;
             }
-            string value = form.FormatHInput.Value == null ? string.Empty : form.FormatHInput.Value.ToString();
+            string value = Form.FormatHInput.Value == null ? string.Empty : Form.FormatHInput.Value.ToString();
             IHashObject cond = new HashObject();            
             
-            form.grid.Columns["btypeid"].IsVisible = true;
-            form.grid.Columns["etypeid"].IsVisible = true;
-            form.grid.Columns["atypeid"].IsVisible = true;
-            form.grid.Columns["stypeid"].IsVisible = true;
+            Form.grid.Columns["btypeid"].IsVisible = true;
+            Form.grid.Columns["etypeid"].IsVisible = true;
+            Form.grid.Columns["atypeid"].IsVisible = true;
+            Form.grid.Columns["stypeid"].IsVisible = true;
 
             // The format value is inverted before it goes to the page: an input of "0" sends
             // format 1, and any other value, including an empty input, sends 0.
-            form.PageParams["format"]=value=="0"?1:0;
+            Form.PageParams["format"]=value=="0"?1:0;
             // The zero-row toggle is offered only when the input is not "0"; hiding zero rows is
             // meaningful only in the layout that has receipt and payment columns.
-            form.btnToggleZero.IsVisible = value == "0" ? false : true;
+            Form.btnToggleZero.IsVisible = value == "0" ? false : true;
 
-            form.PageParams["showZero"] = form.ToggleZero.Value;
+            Form.PageParams["showZero"] = Form.ToggleZero.Value;
 
-            form.Refresh();
+            Form.Refresh();
 
             // Hidden again after the refresh; they are shown only while the page reloads, so the
             // columns stay visible to the data load while the user never sees them.
-            form.grid.Columns["btypeid"].IsVisible = false;
-            form.grid.Columns["etypeid"].IsVisible = false;
-            form.grid.Columns["atypeid"].IsVisible = false;
-            form.grid.Columns["stypeid"].IsVisible = false;
+            Form.grid.Columns["btypeid"].IsVisible = false;
+            Form.grid.Columns["etypeid"].IsVisible = false;
+            Form.grid.Columns["atypeid"].IsVisible = false;
+            Form.grid.Columns["stypeid"].IsVisible = false;
         }
         public void doShowBill(object sender, EventArgs e)
         {
-            new ShowBillTraveler(EShowBillModel.AuditBill).ShowBill(form.grid, 0);
+            new ShowBillTraveler(EShowBillModel.AuditBill).ShowBill(Form.grid, 0);
         }
         internal void ToggleReport(object sender, System.EventArgs e)
         {
-            var result = form.ToggleZero.Value;
+            var result = Form.ToggleZero.Value;
 
             IHashObject in1 = new HashObject();
             
@@ -105,16 +105,16 @@ namespace CarpaClient.Base
             if (result.ToString() == "0")
             {
                 in1["hidezero"] = 1;
-                form.ToggleZero.Value = 1;
-                form.btnToggleZero.Text = "显示实收、实付为零";
-                form.grid.Pager.Refresh(in1);
+                Form.ToggleZero.Value = 1;
+                Form.btnToggleZero.Text = "显示实收、实付为零";
+                Form.grid.Pager.Refresh(in1);
             }
             else
             {
                 in1["hidezero"] = 0;
-                form.ToggleZero.Value = 0;
-                form.btnToggleZero.Text = "不显示实收、实付为零";
-                form.grid.Pager.Refresh(in1);
+                Form.ToggleZero.Value = 0;
+                Form.btnToggleZero.Text = "不显示实收、实付为零";
+                Form.grid.Pager.Refresh(in1);
             }
         }
         public void doInput(object sender, EventArgs e)
@@ -148,7 +148,7 @@ namespace CarpaClient.Base
                     defaultIndexes = "0,1,2,3,4,5,6,7";
                     title = "选中即按升序排列（缺省）";
                     selected = "1";
-                    new SortMoreNoRedReturnOneFieldTraveler(names, fieldNames, lastFieldNames, defaultIndexes, title, selected, "orderby").Sort(form.grid);
+                    new SortMoreNoRedReturnOneFieldTraveler(names, fieldNames, lastFieldNames, defaultIndexes, title, selected, "orderby").Sort(Form.grid);
                 }
                 else
                 {
@@ -158,7 +158,7 @@ namespace CarpaClient.Base
                     defaultIndexes = "0,1,2,3";
                     title = "选中即按升序排列（缺省）";
                     selected = "1";
-                    new SortMoreNoRedReturnOneFieldTraveler(names, fieldNames, lastFieldNames, defaultIndexes, title, selected, "orderby").Sort(form.grid);
+                    new SortMoreNoRedReturnOneFieldTraveler(names, fieldNames, lastFieldNames, defaultIndexes, title, selected, "orderby").Sort(Form.grid);
                 }
             }
             else
@@ -173,7 +173,7 @@ namespace CarpaClient.Base
                     defaultIndexes = "0,1,2,3,4,5,6,7,8";
                     title = "选中即按升序排列（缺省）";
                     selected = "1";
-                    new SortMoreNoRedReturnOneFieldTraveler(names, fieldNames, lastFieldNames, defaultIndexes, title, selected, "orderby").Sort(form.grid);
+                    new SortMoreNoRedReturnOneFieldTraveler(names, fieldNames, lastFieldNames, defaultIndexes, title, selected, "orderby").Sort(Form.grid);
                 }
                 else
                 {
@@ -183,7 +183,7 @@ namespace CarpaClient.Base
                     defaultIndexes = "0,1,2,3,4";
                     title = "选中即按升序排列（缺省）";
                     selected = "1";
-                    new SortMoreNoRedReturnOneFieldTraveler(names, fieldNames, lastFieldNames, defaultIndexes, title, selected, "orderby").Sort(form.grid);
+                    new SortMoreNoRedReturnOneFieldTraveler(names, fieldNames, lastFieldNames, defaultIndexes, title, selected, "orderby").Sort(Form.grid);
                 }
             }
         }

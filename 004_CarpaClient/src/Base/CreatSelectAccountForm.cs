@@ -1,6 +1,7 @@
 using System;
 using Galbenia.Windows.Controls;
 using GraspControls;
+using SelneFen.Base;
 
 namespace CarpaClient.Base
 {

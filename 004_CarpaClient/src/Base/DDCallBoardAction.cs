@@ -15,6 +15,7 @@ using CarpaServer.Base.Proxy;
 using System.Linq;
 using CarpaClient;
 using System.Text;
+using SelneFen.Base;
 
 namespace CarpaClient.Base
 {

@@ -13,6 +13,8 @@ using Galbenia.Windows.Gaml;
 using Galbenia.Windows.Common;
 using CarpaClient;
 using GraspControls;
+using DataGridLength = System.Windows.Controls.DataGridLength;
+using SelneFen.Base;
 namespace CarpaClient.Base
 {
     /// <summary>

@@ -6,6 +6,7 @@ using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using CarpaServer.Base.Proxy;
 using CarpaClient.Plug;
+using SelneFen.Base;
 
 namespace CarpaClient.Base
 {

@@ -8,6 +8,7 @@ using CarpaServer.Base;
 using CarpaServer.Base.Proxy;
 using Galbenia.Windows.Common;
 using CarpaClient.Base;
+using SelneFen.Base;
 
 namespace CarpaClient.Base
 {

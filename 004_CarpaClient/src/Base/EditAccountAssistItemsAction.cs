@@ -7,6 +7,7 @@ using Galbenia.Windows.Controls.Primitives;
 using CarpaClient.Plug;
 using CarpaServer.Base.Proxy;
 using Carpa.Collections;
+using Galbenia.Windows.Gaml;
 
 
 

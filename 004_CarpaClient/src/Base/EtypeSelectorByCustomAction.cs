@@ -4,6 +4,7 @@ using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
 using CarpaServer.Base.Proxy;
+using SelneFen.Base;
 
 namespace CarpaClient.Base {
     public class EtypeSelectorByCustomAction:PageAction<EtypeSelectorByCustomForm,EtypeSelectorByCustomServiceProxy> {

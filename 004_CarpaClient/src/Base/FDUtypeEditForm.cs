@@ -1,3 +1,4 @@
+using SelneFen.Base;
 namespace CarpaClient.Base {
 	using System;
 	using Galbenia.Windows.Controls;

@@ -1,6 +1,7 @@
 #pragma warning disable 109 //去除因为automation带来的warning
 using System;
 using Galbenia.Windows.Controls;
+using SelneFen.Base;
 
 namespace CarpaClient.Base 
 {

@@ -11,6 +11,7 @@ using Galbenia.Windows.Common;
 using Carpa.Net;
 using Carpa.Collections;
 using System.Collections;
+using SelneFen.Base;
 
 namespace CarpaClient.Base
 {

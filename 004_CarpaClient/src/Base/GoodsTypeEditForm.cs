@@ -1,6 +1,7 @@
 using System;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Controls.Primitives;
+using SelneFen.Base;
 
 namespace CarpaClient.Base
 {

@@ -11,6 +11,7 @@ using CarpaClient.Other;
 using CarpaServer.AC.Proxy;
 using CarpaClient.Finance;
 using Galbenia.Windows.Common;
+using SelneFen.Base;
 
 namespace CarpaClient.Base
 {

@@ -1,5 +1,6 @@
 using GraspControls;
 using Galbenia.Windows.Controls;
+using SelneFen.Base;
 
 namespace CarpaClient.Base
 {

@@ -13,6 +13,8 @@ using CarpaClient.Tc;
 using GraspControls;
 using GraspControls.Tc;
 using System.Collections;
+using CarpaClientScheme.Input;
+using CarpaClientScheme.Report;
 
 namespace CarpaClient.Base
 {

@@ -1,3 +1,4 @@
+using SelneFen.Base;
 namespace CarpaClient.Base {
     using System;
     using System.Diagnostics;

@@ -3,6 +3,8 @@ using Galbenia.Windows.Controls;
 using Carpa.Collections;
 using Galbenia.Windows.Gaml;
 using CarpaServer.Base.Proxy;
+using SelneFen.Base;
+using CarpaClient.Plug;
 
 namespace CarpaClient.Base
 {

@@ -8,6 +8,7 @@ using Galbenia.Windows.Gaml;
 using CarpaServer.Base.Proxy;
 using CarpaServer.QP.Proxy;
 using CarpaClient.Plug;
+using CarpaClient.Base;
 
 namespace CarpaClient.Base
 {

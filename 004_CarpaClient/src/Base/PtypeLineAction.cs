@@ -11,6 +11,8 @@ using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
 using CarpaServer.Base.Proxy;
+using Application = Galbenia.Windows.Application;
+using MessageBox = Galbenia.Windows.Common.MessageBox;
 namespace CarpaClient.Base
 {
 	/// <summary>

@@ -5,6 +5,7 @@ using Galbenia.Windows.Controls;
 using CarpaServer.Base.Proxy;
 using Carpa.Collections;
 using Galbenia.Windows.Common;
+using CarpaClient.Plug;
 
 namespace CarpaClient.Base
 {

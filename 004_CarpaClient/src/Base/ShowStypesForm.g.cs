@@ -1,3 +1,4 @@
+using CarpaClient.Vch;
 namespace CarpaClient.Base
 {
 	

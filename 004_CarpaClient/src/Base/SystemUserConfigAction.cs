@@ -19,6 +19,7 @@ using CarpaClient.Controls;
 using Control = Galbenia.Windows.Controls.Control;
 using Primitives = Galbenia.Windows.Controls.Primitives;
 using DataGrid = Galbenia.Windows.Controls.DataGrid;
+using SelneFen.Custom;
 
 namespace CarpaClient.Base
 {

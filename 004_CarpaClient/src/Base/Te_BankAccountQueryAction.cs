@@ -9,6 +9,7 @@ using CarpaServer.Base.Proxy;
 using Galbenia.Windows.Common;
 using CarpaClient.Utils;
 using MessageBox = Galbenia.Windows.Common.MessageBox;
+using Galbenia.Windows.Controls;
 
 namespace CarpaClient.Base
 {

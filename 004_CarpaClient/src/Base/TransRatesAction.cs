@@ -19,6 +19,7 @@ using Galbenia.Windows.Controls;
 
 
 using Galbenia.Windows.Gaml;
+using SelneFen.Base;
 
 
 

@@ -9,6 +9,8 @@ using CarpaClient.BillRunner;
 using CarpaServer.Common.Proxy;
 using CarpaClient;
 using CarpaServer.Base.Proxy;
+using CarpaClient.Bill;
+using CarpaServer.Bill.Proxy;
 
 
 namespace CarpaClient.Base

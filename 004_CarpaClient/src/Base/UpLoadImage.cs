@@ -16,6 +16,7 @@ using Galbenia.Windows.Controls;
 using Galbenia.Windows.Common;
 using System.Windows.Media.Imaging;
 using Image = System.Windows.Controls.Image;
+using SelneFen.Base;
 
 namespace CarpaClient.Base
 {

@@ -8,6 +8,7 @@ using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
 using CarpaClient.Utils;
 using CarpaServer.Common.Proxy;
+using CarpaClient.Plug;
 
 namespace CarpaClient.Common
 {

@@ -2,6 +2,7 @@ using System;
 using Carpa.Collections;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
+using CarpaClient.Vch;
 
 namespace CarpaClient.Common
 {
@@ -11,6 +12,11 @@ namespace CarpaClient.Common
     /// </summary>
     public class AcAssetBusinessTypeSelector : BaseTypeSelector
     {
+        /// <summary>
+        /// The bill page the selector serves; its page sets it.
+        /// </summary>
+        public GoodsBillUI Pack { get; set; }
+
         public AcAssetBusinessTypeSelector()
         {
         }

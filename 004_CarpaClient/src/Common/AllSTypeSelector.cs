@@ -5,6 +5,7 @@ using Carpa.Collections;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using CarpaClient.Utils;
+using CarpaClient.Vch;
 namespace CarpaClient.Common
 {
     /// <summary>
@@ -12,6 +13,11 @@ namespace CarpaClient.Common
     /// </summary>
     public class AllSTypeSelector : BaseTypeSelector
     {
+        /// <summary>
+        /// The bill page the selector serves; its page sets it.
+        /// </summary>
+        public GoodsBillUI Pack { get; set; }
+
         protected override object DoSelectorSelected(SelectorSelectedEventArgs e)
         {
             XWSelectorEdit sender = this.OwningEdit;

@@ -5,6 +5,7 @@ using Carpa.Collections;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using CarpaServer.Common.Proxy;
+using CarpaClient.Vch;
 
 namespace CarpaClient.Common
 {
@@ -15,6 +16,11 @@ namespace CarpaClient.Common
     /// </summary>
     public class AssetCardSelectorColumnSelector : BaseTypeSelector
     {
+        /// <summary>
+        /// The bill page the selector serves; its page sets it.
+        /// </summary>
+        public GoodsBillUI Pack { get; set; }
+
 
         /// <summary>
         /// Set in DoButtonClick and read later in DoSelectorSelected. False means the picked cards

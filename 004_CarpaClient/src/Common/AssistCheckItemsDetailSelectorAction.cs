@@ -14,6 +14,7 @@ using Carpa.Collections;
 using System.Windows.Controls.Primitives; 
 using CarpaClient;
 using CarpaServer.Common.Proxy;
+using ZalmeZa.Common.Proxy;
 
 namespace CarpaClient.Common
 {

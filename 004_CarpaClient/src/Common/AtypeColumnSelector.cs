@@ -15,6 +15,11 @@ namespace CarpaClient.Common
     /// </summary>
     public class AtypeColumnSelector : BaseTypeSelector
     {
+        /// <summary>
+        /// The bill page the selector serves; its page sets it.
+        /// </summary>
+        public GoodsBillUI Pack { get; set; }
+
         public DAfterRunner AfterRunner { get; set; }
 
         public DataGrid grid { get; set; }

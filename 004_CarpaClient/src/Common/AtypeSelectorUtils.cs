@@ -11,6 +11,7 @@ using Galbenia.Windows.Gaml;
 
 using CarpaServer.Common.Proxy;
 using System.Collections;
+using MessageBox = Galbenia.Windows.Common.MessageBox;
 
 namespace CarpaClient.Common {
 	/// <summary>

@@ -4,6 +4,7 @@ using Carpa.Collections;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using System.Windows.Controls.Primitives;
+using CarpaClient.Vch;
 
 namespace CarpaClient.Common
 {
@@ -14,6 +15,11 @@ namespace CarpaClient.Common
     /// </summary>
     public class BankSelector : BaseTypeSelector
     {
+        /// <summary>
+        /// The bill page the selector serves; its page sets it.
+        /// </summary>
+        public GoodsBillUI Pack { get; set; }
+
         public override IHashObject RequireData()
         {
             return (action as AtypeSelectorAction).ReturnRowData;

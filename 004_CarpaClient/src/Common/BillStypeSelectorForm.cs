@@ -3,6 +3,7 @@ using System.Windows.Ink;
 using Carpa.Silverlight;
 using CarpaClient;
 using Galbenia.Windows.Controls;
+using SelneFen.Common;
 
 namespace CarpaClient.Common
 {

@@ -21,6 +21,11 @@ namespace CarpaClient.Common
     /// </summary>
     public class BtypeColumnSelector : BaseTypeSelector
     {
+        /// <summary>
+        /// The bill page the selector serves; its page sets it.
+        /// </summary>
+        public GoodsBillUI Pack { get; set; }
+
 
         private DAfterRunner afterRunner;
         /// <summary>

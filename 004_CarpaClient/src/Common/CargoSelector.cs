@@ -11,12 +11,18 @@ using Galbenia.Windows.Controls;
 using Galbenia.Windows.Common;
 using CarpaClient.Vch;
 using CarpaClient;
+using SelneFen.Vch;
 
 namespace CarpaClient.Common{
     /// <summary>
     /// 货位选择
     /// </summary>
     public class CargoSelector : BaseTypeSelector {
+        /// <summary>
+        /// The bill page the selector serves; its page sets it.
+        /// </summary>
+        public GoodsBillUI Pack { get; set; }
+
         private Galbenia.Windows.Controls.DataGrid hkq;
         private CarpaClient.Vch.CargoDAfterRunner hkp;
         public CarpaClient.Vch.CargoDAfterRunner AfterRunner {

@@ -7,6 +7,7 @@ using CarpaClient.Vch;
 using Carpa.Collections;
 using System.Collections.Generic;
 using System.Collections;
+using SelneFen.Vch;
 
 namespace CarpaClient.Common
 {
@@ -17,6 +18,11 @@ namespace CarpaClient.Common
     /// </summary>
     public class CombinationPtypeSelector : BaseTypeSelector
     {
+        /// <summary>
+        /// The bill page the selector serves; its page sets it.
+        /// </summary>
+        public GoodsBillUI Pack { get; set; }
+
         public CombinationPtypeSelector()
             : this(null, null)
         {

@@ -14,6 +14,7 @@ using CarpaServer.Common.Proxy;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Gaml;
+using Control = Galbenia.Windows.Controls.Control;
 
 namespace CarpaClient.Common
 {

@@ -9,6 +9,7 @@ using Carpa.Collections;
 using Galbenia.Windows.Controls;
 using CarpaServer.Common.Proxy;
 using Galbenia.Windows.Common;
+using MessageBox = Galbenia.Windows.Common.MessageBox;
 
 namespace CarpaClient.Common
 {

@@ -5,6 +5,7 @@ using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
 using Galbenia.Windows.Common;
 using CarpaServer.Common.Proxy;
+using ZalmeZa.Common.Proxy;
 
 namespace CarpaClient.Common
 {

@@ -7,6 +7,7 @@ using CarpaClient.Vch;
 using CarpaClient.Utils;
 using System.Collections.Generic;
 using System.Collections;
+using SelneFen.Vch;
 
 namespace CarpaClient.Common
 {
@@ -16,6 +17,11 @@ namespace CarpaClient.Common
     /// </summary>
     public class GoodsNumberColumnSelector : BaseTypeSelector
     {
+        /// <summary>
+        /// The bill page the selector serves; its page sets it.
+        /// </summary>
+        public GoodsBillUI Pack { get; set; }
+
         public GoodsNumberColumnSelector()
             : this(null, null)
         {

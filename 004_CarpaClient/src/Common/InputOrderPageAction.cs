@@ -1,3 +1,4 @@
+using CarpaClientScheme.Input;
 namespace CarpaClient.Common
 {
     using System;

@@ -15,6 +15,7 @@ using CarpaClient;
 using CarpaServer.Common.Proxy;
 using Carpa.Net;
 using Newtonsoft.Json.Linq;
+using CarpaClientScheme.Input;
 
 namespace CarpaClient.Common
 {

@@ -4,6 +4,7 @@ using Carpa.Collections;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using CarpaClient.Utils;
+using CarpaClient.Vch;
 namespace CarpaClient.Common
 {
     /// <summary>
@@ -12,6 +13,11 @@ namespace CarpaClient.Common
     /// </summary>
     public class KTypeSelector : BaseTypeSelector
     {
+        /// <summary>
+        /// The bill page the selector serves; its page sets it.
+        /// </summary>
+        public GoodsBillUI Pack { get; set; }
+
         public bool _IfUseMulKtype = false;
         public override IHashObject RequireData()
         {

@@ -11,6 +11,7 @@ using Galbenia.Windows.Gaml;
 using System.ComponentModel;
 using CarpaClient.Utils;
 using CarpaClient.Stock;
+using SelneFen.Stock;
 
 namespace CarpaClient.Common {
     public class KtypeSelectorForReportAction : PageAction<KtypeSelectorForReportForm, KtypeSelectorForReportServiceProxy> {

@@ -1,3 +1,4 @@
+using CarpaClient.Common;
 namespace CarpaClient.Common
 {
     using System;

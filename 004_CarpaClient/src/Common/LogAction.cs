@@ -8,6 +8,7 @@ using CarpaServer.Common.Proxy;
 using CarpaClient.Plug;
 using CarpaClient.Service;
 using CarpaClient.Tray;
+using SelneFen.Tray;
 
 namespace CarpaClient.Common
 {

@@ -482,97 +482,97 @@ namespace CarpaClient.Common
                         // matching right. The same rights decide the titles in BuySaleColDeal.
                         if (Limit.LIMIT_DEFAULT_BUYPRICE1)
                         {
-                            double prebuyprice1 = Math.Round(data.GetValue<double>("prebuyprice1"), 4);
+                            double prebuyprice1 = System.Math.Round(data.GetValue<double>("prebuyprice1"), 4);
                             datalist.Add(prebuyprice1.ToString());
                         }
                         if (Limit.LIMIT_DEFAULT_BUYPRICE2)
                         {
-                            double prebuyprice2 = Math.Round(data.GetValue<double>("prebuyprice2"), 4);
+                            double prebuyprice2 = System.Math.Round(data.GetValue<double>("prebuyprice2"), 4);
                             datalist.Add(prebuyprice2.ToString());
                         }
                         if (Limit.LIMIT_DEFAULT_BUYPRICE3)
                         {
-                            double prebuyprice3 = Math.Round(data.GetValue<double>("prebuyprice3"), 4);
+                            double prebuyprice3 = System.Math.Round(data.GetValue<double>("prebuyprice3"), 4);
                             datalist.Add(prebuyprice3.ToString());
                         }
                         if (Limit.LIMIT_DEFAULT_BUYPRICE4)
                         {
-                            double prebuyprice4 = Math.Round(data.GetValue<double>("prebuyprice4"), 4);
+                            double prebuyprice4 = System.Math.Round(data.GetValue<double>("prebuyprice4"), 4);
                             datalist.Add(prebuyprice4.ToString());
                         }
                         if (Limit.LIMIT_DEFAULT_BUYPRICE5)
                         {
-                            double prebuyprice5 = Math.Round(data.GetValue<double>("prebuyprice5"), 4);
+                            double prebuyprice5 = System.Math.Round(data.GetValue<double>("prebuyprice5"), 4);
                             datalist.Add(prebuyprice5.ToString());
                         }
                         if (Limit.LIMIT_DEFAULT_TOPBUYPRICE)
                         {
-                            double topbuyprice = Math.Round(data.GetValue<double>("topbuyprice"), 4);
+                            double topbuyprice = System.Math.Round(data.GetValue<double>("topbuyprice"), 4);
                             datalist.Add(topbuyprice.ToString());
                         }
                         if (Limit.LIMIT_DEFAULT_SALEPRICE1)
                         {
-                            double presaleprice1 = Math.Round(data.GetValue<double>("presaleprice1"), 4);
+                            double presaleprice1 = System.Math.Round(data.GetValue<double>("presaleprice1"), 4);
                             datalist.Add(presaleprice1.ToString());
                         }
                         if (Limit.LIMIT_DEFAULT_SALEPRICE2)
                         {
-                            double presaleprice2 = Math.Round(data.GetValue<double>("presaleprice2"), 4);
+                            double presaleprice2 = System.Math.Round(data.GetValue<double>("presaleprice2"), 4);
                             datalist.Add(presaleprice2.ToString());
                         }
                         if (Limit.LIMIT_DEFAULT_SALEPRICE3)
                         {
-                            double presaleprice3 = Math.Round(data.GetValue<double>("presaleprice3"), 4);
+                            double presaleprice3 = System.Math.Round(data.GetValue<double>("presaleprice3"), 4);
                             datalist.Add(presaleprice3.ToString());
                         }
                         if (Limit.LIMIT_DEFAULT_SALEPRICE4)
                         {
-                            double presaleprice4 = Math.Round(data.GetValue<double>("presaleprice4"), 4);
+                            double presaleprice4 = System.Math.Round(data.GetValue<double>("presaleprice4"), 4);
                             datalist.Add(presaleprice4.ToString());
                         }
                         if (Limit.LIMIT_DEFAULT_SALEPRICE5)
                         {
-                            double presaleprice5 = Math.Round(data.GetValue<double>("presaleprice5"), 4);
+                            double presaleprice5 = System.Math.Round(data.GetValue<double>("presaleprice5"), 4);
                             datalist.Add(presaleprice5.ToString());
                         }
                         if (Limit.LIMIT_DEFAULT_SALEPRICE6)
                         {
-                            double presaleprice6 = Math.Round(data.GetValue<double>("presaleprice6"), 4);
+                            double presaleprice6 = System.Math.Round(data.GetValue<double>("presaleprice6"), 4);
                             datalist.Add(presaleprice6.ToString());
                         }
                         if (Limit.LIMIT_DEFAULT_SALEPRICE7)
                         {
-                            double presaleprice7 = Math.Round(data.GetValue<double>("presaleprice7"), 4);
+                            double presaleprice7 = System.Math.Round(data.GetValue<double>("presaleprice7"), 4);
                             datalist.Add(presaleprice7.ToString());
                         }
                         if (Limit.LIMIT_DEFAULT_SALEPRICE8)
                         {
-                            double presaleprice8 = Math.Round(data.GetValue<double>("presaleprice8"), 4);
+                            double presaleprice8 = System.Math.Round(data.GetValue<double>("presaleprice8"), 4);
                             datalist.Add(presaleprice8.ToString());
                         }
                         if (Limit.LIMIT_DEFAULT_SALEPRICE9)
                         {
-                            double presaleprice9 = Math.Round(data.GetValue<double>("presaleprice9"), 4);
+                            double presaleprice9 = System.Math.Round(data.GetValue<double>("presaleprice9"), 4);
                             datalist.Add(presaleprice9.ToString());
                         }
                         if (Limit.LIMIT_DEFAULT_SALEPRICE10)
                         {
-                            double presaleprice10 = Math.Round(data.GetValue<double>("presaleprice10"), 4);
+                            double presaleprice10 = System.Math.Round(data.GetValue<double>("presaleprice10"), 4);
                             datalist.Add(presaleprice10.ToString());
                         }
                         if (Limit.LIMIT_DEFAULT_RETAILPRICE)
                         {
-                            double retailprice = Math.Round(data.GetValue<double>("retailprice"), 4);
+                            double retailprice = System.Math.Round(data.GetValue<double>("retailprice"), 4);
                             datalist.Add(retailprice.ToString());
                         }
                         if (Limit.LIMIT_DEFAULT_TOPSALEPRICE)
                         {
-                            double topsaleprice = Math.Round(data.GetValue<double>("topsaleprice"), 4);
+                            double topsaleprice = System.Math.Round(data.GetValue<double>("topsaleprice"), 4);
                             datalist.Add(topsaleprice.ToString());
                         }
                         if (Limit.LIMIT_DEFAULT_LOWSALEPRICE)
                         {
-                            double lowsaleprice = Math.Round(data.GetValue<double>("lowsaleprice"), 4);
+                            double lowsaleprice = System.Math.Round(data.GetValue<double>("lowsaleprice"), 4);
                             datalist.Add(lowsaleprice.ToString());
                         }
 

@@ -14,6 +14,7 @@ using CarpaServer.Common;
 using CarpaServer.Common.Proxy;
 
 using CarpaClient.Account;
+using DataGrid = Galbenia.Windows.Controls.DataGrid;
 
 namespace CarpaClient.Common
 {

@@ -12,6 +12,7 @@ using Galbenia.Windows.Gaml.Attributes;
 using InterfaceAttribute = Carpa.Interfaces.Base.ModelViewInterface;
 using CarpaClient.Plug;
 using CarpaClient.Base;
+using SelneFen.Base;
 
 namespace CarpaClient.Common
 {

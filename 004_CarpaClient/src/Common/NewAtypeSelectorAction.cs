@@ -1,3 +1,4 @@
+using Galbenia.Windows.Common;
 namespace CarpaClient.Common
 {
     using Carpa.Collections;

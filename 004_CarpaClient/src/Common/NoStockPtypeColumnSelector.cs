@@ -16,6 +16,11 @@ namespace CarpaClient.Common
     /// </summary>
     public class NoStockPtypeColumnSelector : BaseTypeSelector
     {
+        /// <summary>
+        /// The bill page the selector serves; its page sets it.
+        /// </summary>
+        public GoodsBillUI Pack { get; set; }
+
         public NoStockPtypeColumnSelector()
             : this(null, null)
         {

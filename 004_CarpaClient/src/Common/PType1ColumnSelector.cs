@@ -5,6 +5,7 @@ using CarpaClient.Vch;
 using CarpaClient.Utils;
 using CarpaServer.Common.Proxy;
 using Carpa.Collections;
+using SelneFen.Vch;
 
 namespace CarpaClient.Common
 {

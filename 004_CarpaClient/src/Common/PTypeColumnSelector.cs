@@ -11,6 +11,7 @@ using CarpaClient.Common;
 using CarpaClient.Vch;
 using CarpaServer.Common.Proxy;
 using Carpa.Collections;
+using SelneFen.Vch;
 
 namespace CarpaClient.Common
 {
@@ -19,6 +20,11 @@ namespace CarpaClient.Common
     /// </summary>
     public class PtypeColumnSelector : BaseTypeSelector
     {
+        /// <summary>
+        /// The bill page the selector serves; its page sets it.
+        /// </summary>
+        public GoodsBillUI Pack { get; set; }
+
         public bool _IfUseMulKtype = false;
         #region 通过程序段赋值
         public string filterstr;

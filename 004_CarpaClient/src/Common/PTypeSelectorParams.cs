@@ -15,6 +15,7 @@ using CarpaClient.Base;
 using CarpaClient.Vch;
 using CarpaClient.Utils;
 using DataGrid = Galbenia.Windows.Controls.DataGrid;
+using ObjectHashMapper = CarpaServer.Common.ObjectHashMapper;
 namespace CarpaClient.Common
 {
     /// <summary>

@@ -1,3 +1,5 @@
+using CarpaServer.Other.Proxy;
+using DataGridLength = System.Windows.Controls.DataGridLength;
 namespace CarpaClient.Common
 {
     using CarpaServer.Custom.Proxy;

@@ -13,6 +13,7 @@ using CarpaClient.Base;
 using CarpaServer.Common.Proxy;
 using CarpaClient.Plug;
 using Carpa.Net;
+using MessageBox = Galbenia.Windows.Common.MessageBox;
 
 namespace CarpaClient.Common
 {

@@ -1,3 +1,4 @@
+using CommonAttribute;
 namespace CarpaClient.Common
 {
     using Carpa.Collections;

@@ -8,6 +8,7 @@ using Galbenia.Windows.Common;
 using CarpaClient.Utils;
 using CarpaClient.Plug;
 using CarpaClient.Base;
+using DataGrid = Galbenia.Windows.Controls.DataGrid;
 
 namespace CarpaClient.Common
 {

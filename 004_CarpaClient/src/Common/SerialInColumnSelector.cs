@@ -11,6 +11,11 @@ namespace CarpaClient.Common
     /// </summary>
     public class SerialInColumnSelector : BaseTypeSelector
     {
+        /// <summary>
+        /// The bill page the selector serves; its page sets it.
+        /// </summary>
+        public GoodsBillUI Pack { get; set; }
+
         public SerialInColumnSelector()
             : this(null)
         {

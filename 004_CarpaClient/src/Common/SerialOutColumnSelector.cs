@@ -12,6 +12,11 @@ namespace CarpaClient.Common
     /// </summary>
     public class SerialOutColumnSelector : BaseTypeSelector
     {
+        /// <summary>
+        /// The bill page the selector serves; its page sets it.
+        /// </summary>
+        public GoodsBillUI Pack { get; set; }
+
         public SerialOutColumnSelector()
             : this(null, null)
         {

@@ -1,3 +1,4 @@
+using Button = Galbenia.Windows.Controls.Button;
 namespace CarpaClient.Common
 {
     using System;

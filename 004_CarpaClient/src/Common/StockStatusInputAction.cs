@@ -7,6 +7,7 @@ using CarpaServer.Common.Proxy;
 using Carpa.Collections;
 using CarpaClient.Utils;
 using CarpaClient.Plug;
+using CarpaClient.Common;
 
 namespace CarpaClient.Common
 {

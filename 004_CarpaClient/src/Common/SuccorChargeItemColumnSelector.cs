@@ -12,6 +12,11 @@ namespace CarpaClient.Common
 	/// </summary>
 	public class SuccorChargeItemColumnSelector: BaseTypeSelector
 	{
+		/// <summary>
+		/// The bill page the selector serves; its page sets it.
+		/// </summary>
+		public GoodsBillUI Pack { get; set; }
+
 		private DAfterRunner afterRunner;
 		private DataGrid ownerGrid;
 		public DAfterRunner AfterRunner { get { return afterRunner; } set { afterRunner = value; } }

@@ -9,6 +9,7 @@ using Galbenia.Windows.Controls;
 using Carpa.Collections;
 using CarpaClient.Tc;
 using Galbenia.Windows.Common;
+using CarpaClientScheme.Input;
 
 namespace CarpaClient.Common {
     public class TBrCondSaleAnalyAction : PageAction<TBrCondSaleAnalyForm,TBrCondSaleAnalyServiceProxy> {

@@ -12,6 +12,7 @@ using CarpaServer.Common.Proxy;
 
 
 using GraspControls;
+using CarpaClientScheme.Input;
 
 namespace CarpaClient.Common
 {

@@ -1,3 +1,4 @@
+using SelneFen.Common;
 namespace CarpaClient.Common
 {
 using Carpa;

@@ -61,13 +61,13 @@ namespace CarpaClient.Controls
                 // Splits the quantity into a whole part and a fractional part, converting the
                 // fraction by the rate, e.g. qty 2.5 at rate 12 gives 2 and 6. The qty path
                 // multiplies by the rate and the second-unit path divides by it.
-                big = Convert.ToDecimal(Math.Floor(ho.GetValue<double>(DressClientSettings.QtyField)));
+                big = Convert.ToDecimal(System.Math.Floor(ho.GetValue<double>(DressClientSettings.QtyField)));
                 small = (ho.GetValue<decimal>(DressClientSettings.QtyField) - big) * ho.GetValue<decimal>(DressClientSettings.DoubleUnitRateField);
                 dbUnitMark = String.Format("{0}{1}{2}{3}", big.ToString(), ho.GetValue<string>("unit1"), _GetDigitsValue(small, DressClientSettings.QtyField).ToString(), ho.GetValue<string>(DressClientSettings.DoubleUnit2Field));
             }
             else
             {
-                big = Convert.ToDecimal(Math.Floor(ho.GetValue<double>(DressClientSettings.DoubleUnitQtySum2)));
+                big = Convert.ToDecimal(System.Math.Floor(ho.GetValue<double>(DressClientSettings.DoubleUnitQtySum2)));
                 // A zero rate makes this division throw.
                 small = (ho.GetValue<decimal>(DressClientSettings.DoubleUnitQtySum2) - big) / ho.GetValue<decimal>(DressClientSettings.DoubleUnitRateField);
                 dbUnitMark = String.Format("{0}{1}{2}{3}", big.ToString(), ho.GetValue<string>(DressClientSettings.DoubleUnit2Field), _GetDigitsValue(small, DressClientSettings.QtyField).ToString(), ho.GetValue<string>("unit1"));
@@ -574,7 +574,7 @@ namespace CarpaClient.Controls
             // Adds 10^-(5+digits) to the magnitude before rounding, so a value sitting just below
             // a half step still rounds away from zero, e.g. 2.344999999 with 2 digits rounds to
             // 2.35. Applying the sign afterwards makes -1.005 round to -1.01, mirroring 1.005.
-            result = Math.Sign(dValue) * Math.Round(Math.Abs(dValue) + Convert.ToDecimal(Math.Pow(10, -precision - digits)), digits);
+            result = System.Math.Sign(dValue) * System.Math.Round(System.Math.Abs(dValue) + Convert.ToDecimal(System.Math.Pow(10, -precision - digits)), digits);
 
             return result;
         }

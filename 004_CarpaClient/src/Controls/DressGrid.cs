@@ -1298,13 +1298,13 @@ namespace CarpaClient.Controls {
                 Column fieldColumn = Columns[item.Value];
                 if (!headerColumn.Children.Contains(fieldColumn)) return;
             }
-            if (headerColumn.SortOrder == ColumnSortOrder.None || headerColumn.SortOrder == ColumnSortOrder.DESC) {
+            if (headerColumn.SortOrder == ColumnSortOrder.None || headerColumn.SortOrder == ColumnSortOrder.Descending) {
                 SetOrder(headerColumn, true);
-                headerColumn.SortOrder = ColumnSortOrder.ASC;
+                headerColumn.SortOrder = ColumnSortOrder.Ascending;
                 return;
             }
             SetOrder(headerColumn, false);
-            headerColumn.SortOrder = ColumnSortOrder.DESC;
+            headerColumn.SortOrder = ColumnSortOrder.Descending;
 
         }
 
@@ -2214,8 +2214,8 @@ namespace CarpaClient.Controls {
             // Rounds half away from zero on the absolute value, then puts the sign back, so
             // positive and negative amounts round the same way. The tiny offset 10^-(5+digits)
             // pushes an exact midpoint over the line. With digits 2, 2.345 becomes 2.3450001 and
-            // rounds to 2.35, where plain Math.Round would give 2.34; -2.345 gives -2.35.
-            value = (decimal)Math.Sign(dValue) * Math.Round(Math.Abs(dValue) + Convert.ToDecimal(Math.Pow(10, (double)(-_offset - digits))), digits);
+            // rounds to 2.35, where plain System.Math.Round would give 2.34; -2.345 gives -2.35.
+            value = (decimal)System.Math.Sign(dValue) * System.Math.Round(System.Math.Abs(dValue) + Convert.ToDecimal(System.Math.Pow(10, (double)(-_offset - digits))), digits);
             return value;
         }
 
@@ -3154,7 +3154,7 @@ namespace CarpaClient.Controls {
             decimal dUnit1 = 0;
             decimal dUnit2 = 0;
             if (ho.GetValue<bool>(DressClientSettings.SingleUnit)) {
-                dUnit1 = Convert.ToDecimal(Math.Floor(ho.GetValue<double>(DressClientSettings.QtyField)));
+                dUnit1 = Convert.ToDecimal(System.Math.Floor(ho.GetValue<double>(DressClientSettings.QtyField)));
                 dUnit2 = _GetDigitsValue((ho.GetValue<decimal>(DressClientSettings.QtyField) - dUnit1) * ho.GetValue<decimal>(DressClientSettings.DoubleUnitRateField), DressClientSettings.QtyField);
                 strDoubleUnit += dUnit1 == 0 ? "" : DecimalExt.toString(dUnit1);
                 strDoubleUnit += dUnit1 == 0 ? "" : ho.GetValue<string>("unit1");
@@ -3163,7 +3163,7 @@ namespace CarpaClient.Controls {
                 strDoubleUnit += dUnit2 == 0 ? "" : ho.GetValue<string>(DressClientSettings.DoubleUnit2Field);
             }
             else {
-                dUnit1 = Convert.ToDecimal(Math.Floor(ho.GetValue<double>(DressClientSettings.DoubleUnitQtySum2)));
+                dUnit1 = Convert.ToDecimal(System.Math.Floor(ho.GetValue<double>(DressClientSettings.DoubleUnitQtySum2)));
                 dUnit2 = _GetDigitsValue((ho.GetValue<decimal>(DressClientSettings.DoubleUnitQtySum2) - dUnit1) / ho.GetValue<decimal>(DressClientSettings.DoubleUnitRateField), DressClientSettings.QtyField);
                 strDoubleUnit += dUnit1 == 0 ? "" : DecimalExt.toString(dUnit1);
                 strDoubleUnit += dUnit1 == 0 ? "" : ho.GetValue<string>(DressClientSettings.DoubleUnit2Field);

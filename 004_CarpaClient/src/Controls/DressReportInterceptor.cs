@@ -8,6 +8,7 @@ using Carpa.Collections;
 using System.Windows.Browser;
 using CarpaClient.Controls;
 using CarpaServer.Service.Proxy;
+using SelneFen.Controls;
 
 namespace CarpaClient.Controls
 {
@@ -217,7 +218,7 @@ namespace CarpaClient.Controls
         
         // 注意这个函数里也会调整 detailList
         private void InsertSizeIntoDetailList(
-            IHashObjectList detailList,
+            IList detailList,
             IList<string> list, 
             HashSet<string> hs, 
             IDictionary<string, string> expandColumns, 
@@ -899,7 +900,7 @@ namespace CarpaClient.Controls
 
         }
 
-        private void _SetExpandString(IList<string> list, IHashObjectList detailList)
+        private void _SetExpandString(IList<string> list, IList detailList)
         {
             IList sizeList = new ArrayList();
             foreach (IHashObject detail in detailList)

@@ -5,6 +5,7 @@ using System.Collections.Generic;
 using Carpa.Collections;
 using Galbenia.Windows.Controls;
 using CarpaServer.Service.Proxy;
+using SelneFen.Controls;
 
 namespace CarpaClient.Controls
 {

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using Carpa.Collections;
 using Galbenia.Windows.Controls;
+using SelneFen.Controls;
 
 
 

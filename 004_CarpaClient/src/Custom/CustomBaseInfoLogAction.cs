@@ -1,3 +1,4 @@
+using DataGridLength = System.Windows.Controls.DataGridLength;
 namespace CarpaClient.Custom
 {
     using CarpaServer.Custom.Proxy;

@@ -14,6 +14,7 @@ using System.Json;
 using System.Windows.Input;
 using System.Windows.Browser;
 using CarpaServer.Common.Proxy;
+using CarpaClient.Bill;
 
 
 namespace CarpaClient.Custom

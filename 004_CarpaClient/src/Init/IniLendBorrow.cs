@@ -17,6 +17,7 @@ using CarpaClient.Common;
 using CarpaClient.Tc;
 using CarpaClient;
 using CarpaClient.Common;
+using CarpaClientScheme.Report;
 
 namespace CarpaClient.Init
 {

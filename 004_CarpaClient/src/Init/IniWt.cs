@@ -19,6 +19,10 @@ using CarpaClient.Common;
 using CarpaClient.Tc;
 using CarpaClient;
 using CarpaClient.Controls;
+using Button = Galbenia.Windows.Controls.Button;
+using CarpaClientScheme.Report;
+using DataGrid = Galbenia.Windows.Controls.DataGrid;
+using ListItem = Galbenia.Windows.Controls.ListItem;
 namespace CarpaClient.Init {
     public class IniWt : ReportPage<IniWtServiceProxy> {
 

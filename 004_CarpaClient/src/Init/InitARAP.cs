@@ -10,6 +10,7 @@ using CarpaClient;
 using CarpaClient.Common;
 using CarpaServer.Common.Proxy;
 using Galbenia.Windows.Gaml;
+using CarpaClientScheme.Report;
 
 namespace CarpaClient.Init
 {

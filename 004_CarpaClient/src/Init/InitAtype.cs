@@ -9,6 +9,7 @@ using CarpaServer.Common.Proxy;
 using Galbenia.Windows.Common;
 using Carpa.Net;
 using CarpaClient.Common;
+using CarpaClientScheme.Report;
 
 namespace CarpaClient.Init
 {

@@ -39,7 +39,7 @@ namespace CarpaClient.ReportSelectorBase
 
         protected override IHashObject GetEnterPressData()
         {
-            return CarpaClient.ReportService.GetBeyondYearBase(this.editInfo.ToIHashObject());
+            return ReportService.GetBeyondYearBase(this.editInfo.ToIHashObject());
         }
 
         protected override IHashObject GetSelectorSelectedData(Form form)

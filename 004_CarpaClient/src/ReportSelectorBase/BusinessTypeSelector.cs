@@ -24,7 +24,7 @@ namespace CarpaClient.ReportSelectorBase
 
         protected override IHashObject GetEnterPressData()
         {
-            return CarpaClient.ReportService.QueryBusinessType(this.editInfo.ToIHashObject());
+            return ReportService.QueryBusinessType(this.editInfo.ToIHashObject());
         }
 
         protected override IHashObject GetSelectorSelectedData(Form form)

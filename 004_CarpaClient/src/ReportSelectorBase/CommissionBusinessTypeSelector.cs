@@ -23,7 +23,7 @@ namespace CarpaClient.ReportSelectorBase
 
         protected override IHashObject GetEnterPressData()
         {
-            return CarpaClient.ReportService.GetCommissionBusinessType(this.editInfo.ToIHashObject());
+            return ReportService.GetCommissionBusinessType(this.editInfo.ToIHashObject());
         }
 
         protected override IHashObject GetSelectorSelectedData(Form form)

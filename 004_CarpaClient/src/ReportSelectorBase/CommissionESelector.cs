@@ -22,7 +22,7 @@ namespace CarpaClient.ReportSelectorBase
 
         protected override IHashObject GetEnterPressData()
         {
-            return CarpaClient.ReportService.GetCommissionE(this.editInfo.ToIHashObject());
+            return ReportService.GetCommissionE(this.editInfo.ToIHashObject());
         }
 
         protected override IHashObject GetSelectorSelectedData(Form form)

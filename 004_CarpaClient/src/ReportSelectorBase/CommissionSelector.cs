@@ -47,7 +47,7 @@ namespace CarpaClient.ReportSelectorBase
 
         protected override IHashObject GetEnterPressData()
         {
-            return CarpaClient.ReportService.GetCommissionBase(this.editInfo.ToIHashObject());
+            return ReportService.GetCommissionBase(this.editInfo.ToIHashObject());
         }
 
         protected override IHashObject GetSelectorSelectedData(Form form)

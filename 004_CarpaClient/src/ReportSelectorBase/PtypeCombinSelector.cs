@@ -1,6 +1,7 @@
 using System;
 using Galbenia.Windows.Controls;
 using Carpa.Collections;
+using SelneFen.ReportSelectorBase;
 
 namespace CarpaClient.ReportSelectorBase
 {

@@ -61,7 +61,7 @@ namespace CarpaClient.ReportSelectorBase
             base.Initialize();
             // The check column only shows in multi-select mode, so single mode picks only by the
             // selected row.
-            if (base.PageParams.GetValue<bool>("ismore")) form.grid.FindColumn("selected").IsVisible = true;
+            if (base.PageParams.GetValue<bool>("ismore")) Form.grid.FindColumn("selected").IsVisible = true;
             RowData = new HashObject();
         }
         
@@ -73,18 +73,18 @@ namespace CarpaClient.ReportSelectorBase
             if (base.PageParams.GetValue<bool>("ismore"))
             {
                 CombineBaseInfo();
-                form.DoOk();
+                Form.DoOk();
             }
             else
             {
-                IHashObject vr = form.grid.SelectedRowData;
+                IHashObject vr = Form.grid.SelectedRowData;
                 if (vr == null) return;
                 // The commodity edit page can pick a category at any level, so its row is returned
                 // even when it has children.
                 if (PageParams.ContainsKey("durl") && PageParams.GetValue<String>("durl", "") == "LanvatoCommodityEdit.gaml")
                 {
                     RowData = vr;
-                    form.DoOk();
+                    Form.DoOk();
                     return;
                 }
                 // Only a leaf (sonnum 0) can be returned; confirming on a parent expands it
@@ -92,7 +92,7 @@ namespace CarpaClient.ReportSelectorBase
                 if (vr.GetValue<int>("sonnum") == 0)
                 {
                     RowData = vr;
-                    form.DoOk();
+                    Form.DoOk();
                 }
                 else
                 {
@@ -110,7 +110,7 @@ namespace CarpaClient.ReportSelectorBase
         {
             // Fails when nothing was ticked, even if grid rows are highlighted.
             UIUtils.CheckError((dic.Keys.Count == 0), "请选择基本信息！");
-            IList li = form.grid.SelectedItems;
+            IList li = Form.grid.SelectedItems;
             String typeid = "";
             String fullname = "";
             String lastid = "";
@@ -143,24 +143,24 @@ namespace CarpaClient.ReportSelectorBase
         internal void doFilter(object sender, EventArgs e)
         {
             dic.Clear();
-            string value = form.filter.Value.ToString();
+            string value = Form.filter.Value.ToString();
             IHashObject param = new HashObject();
             param["filter"] = value;
             if (!(string.IsNullOrEmpty(value)))
             {
                 param["isShowExpandTree"] = false;
                 param["isCollapse"] = false;
-                form.btnExpandAll.IsEnabled = false;
-                form.btnExpandCurrent.IsEnabled = false;
+                Form.btnExpandAll.IsEnabled = false;
+                Form.btnExpandCurrent.IsEnabled = false;
             }
             else
             {
                 param["isShowExpandTree"] = true;
                 param["isCollapse"] = true;
-                form.btnExpandAll.IsEnabled = true;
-                form.btnExpandCurrent.IsEnabled = true;
+                Form.btnExpandAll.IsEnabled = true;
+                Form.btnExpandCurrent.IsEnabled = true;
             }
-            form.grid.Pager.Refresh(param);
+            Form.grid.Pager.Refresh(param);
         }
         
         /// <summary>
@@ -200,7 +200,7 @@ namespace CarpaClient.ReportSelectorBase
                 if (djd)
                 {
                     row["selected"] = false;
-                    form.grid.ModifyRowData(index, row, true);
+                    Form.grid.ModifyRowData(index, row, true);
                     if (isHeaderCheckBox)
                     {
                         MessageBox.Show("不能选择大类！");
@@ -240,14 +240,14 @@ namespace CarpaClient.ReportSelectorBase
             if (data.GetValue<int>("sonnum", 0) > 0)
             {
                 String kk = data.GetValue<String>("typeid");
-                for (int i = form.grid.SelectedRowIndex; i < form.grid.RecordCount; i++)
+                for (int i = Form.grid.SelectedRowIndex; i < Form.grid.RecordCount; i++)
                 {
-                    IHashObject rd = form.grid.GetRowData(i);
+                    IHashObject rd = Form.grid.GetRowData(i);
                     String dd = rd.GetValue<String>("typeid");
                     if (dd.StartsWith(kk))
                     {
                         rd["selected"] = ifcheck;
-                        form.grid.ModifyRowData(i, rd, true);
+                        Form.grid.ModifyRowData(i, rd, true);
                     }
                     else break;
                 }
@@ -264,16 +264,16 @@ namespace CarpaClient.ReportSelectorBase
             String id = data.GetValue<String>("typeid");
             String id1 = id;
             if (id.Length > 5) id1 = id.Substring(0, id.Length - 5);
-            for (int i = form.grid.RowCount - 1; i >= 0; i--)
+            for (int i = Form.grid.RowCount - 1; i >= 0; i--)
             {
-                IHashObject rd = form.grid.GetRowData(i);
+                IHashObject rd = Form.grid.GetRowData(i);
                 String dd = rd.GetValue<String>("typeid");
                 // Rows whose typeid is a prefix of this one are the row itself and its ancestors.
                 // They are unticked and dropped from dic.
                 if (id.StartsWith(dd))
                 {
                     rd["selected"] = false;
-                    form.grid.ModifyRowData(i, rd, true);
+                    Form.grid.ModifyRowData(i, rd, true);
                     if (dic.ContainsKey(dd)) dic.Remove(dd);
                     continue;
                 }
@@ -286,7 +286,7 @@ namespace CarpaClient.ReportSelectorBase
                 else if (dd.StartsWith(id) && dd.Length > id.Length)
                 {
                     rd["selected"] = false;
-                    form.grid.ModifyRowData(i, rd, true);
+                    Form.grid.ModifyRowData(i, rd, true);
                     if (rd.GetValue<Boolean>("selected") || dic.ContainsKey(dd)) dic.Remove(dd);
                     continue;
                 }
@@ -334,7 +334,7 @@ namespace CarpaClient.ReportSelectorBase
         internal void doOpenCur(object sender, EventArgs e)
         {
             IHashObject param = new HashObject();
-            IHashObject vr = form.grid.SelectedRowData;
+            IHashObject vr = Form.grid.SelectedRowData;
             if (vr == null) return;
             if (vr.GetValue<int>("sonnum") == 0) return;
             if (vr.GetValue<bool>("isexpand")) return;
@@ -347,7 +347,7 @@ namespace CarpaClient.ReportSelectorBase
             IHashObject data = new HashObject();
             data["Command"] = "TreeExpand";
             data["Data"] = param;
-            form.grid.Pager.RefreshState(data);
+            Form.grid.Pager.RefreshState(data);
         }
         
         /// <summary>
@@ -356,7 +356,7 @@ namespace CarpaClient.ReportSelectorBase
         internal void doOpenAll(object sender, EventArgs e)
         {
             IHashObject param = new HashObject();
-            IHashObject vr = form.grid.SelectedRowData;
+            IHashObject vr = Form.grid.SelectedRowData;
             if (vr == null) return;
             int level = vr.GetValue<int>("rowlevel");
             object sonid = vr["typeid"];
@@ -368,7 +368,7 @@ namespace CarpaClient.ReportSelectorBase
             IHashObject data = new HashObject();
             data["Command"] = "TreeExpand";
             data["Data"] = param;
-            form.grid.Pager.RefreshState(data);
+            Form.grid.Pager.RefreshState(data);
         }
         
         internal void doEnterPress(object sender, System.ComponentModel.CancelEventArgs e)
@@ -383,7 +383,7 @@ namespace CarpaClient.ReportSelectorBase
         internal void doRowDbClick(object sender, EventArgs e)
         {
             if (base.PageParams.GetValue<bool>("ismore")) return;
-            IHashObject vr = form.grid.SelectedRowData;
+            IHashObject vr = Form.grid.SelectedRowData;
             if (vr == null) return;
             if (PageParams.ContainsKey("durl") && PageParams.GetValue<String>("durl", "") == "LanvatoCommodityEdit.gaml")
             {
@@ -402,8 +402,8 @@ namespace CarpaClient.ReportSelectorBase
         
         internal void doGridRowSelectChanged(object sender, EventArgs e)
         {
-            if (form.grid.SelectedRowData == null) return;
-            if (form.grid.SelectedRowData.GetValue<int>("sonnum") > 0) form.btnExpandCurrent.IsEnabled = true; else form.btnExpandCurrent.IsEnabled = false;
+            if (Form.grid.SelectedRowData == null) return;
+            if (Form.grid.SelectedRowData.GetValue<int>("sonnum") > 0) Form.btnExpandCurrent.IsEnabled = true; else Form.btnExpandCurrent.IsEnabled = false;
         }
         
         protected override PtypeLanvatoSelectorForm CreateForm()

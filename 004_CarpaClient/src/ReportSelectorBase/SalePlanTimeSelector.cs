@@ -23,7 +23,7 @@ namespace CarpaClient.ReportSelectorBase
 
         protected override IHashObject GetEnterPressData()
         {
-            return CarpaClient.ReportService.GetSalePlanTime(this.editInfo.ToIHashObject());
+            return ReportService.GetSalePlanTime(this.editInfo.ToIHashObject());
         }
 
         protected override IHashObject GetSelectorSelectedData(Form form)

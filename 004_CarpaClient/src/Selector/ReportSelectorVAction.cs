@@ -17,6 +17,7 @@ using Galbenia.Windows.Gaml;
 using CarpaClient.vch;
 using CarpaServer.Selector.Proxy;
 using Carpa.Net;
+using DataGrid = Galbenia.Windows.Controls.DataGrid;
 
 namespace CarpaClient.Selector
 {

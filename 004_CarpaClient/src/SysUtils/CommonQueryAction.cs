@@ -1,3 +1,4 @@
+using ListItem = Galbenia.Windows.Controls.ListItem;
 namespace CarpaClient.SysUtils
 {
     using System;

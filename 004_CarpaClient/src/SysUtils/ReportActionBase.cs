@@ -12,6 +12,8 @@ using CarpaClient.Utils;
 using System.Windows.Media;
 using Control = System.Windows.Controls.Control;
 using MessageBox = Galbenia.Windows.Common.MessageBox;
+using DataGridLength = System.Windows.Controls.DataGridLength;
+using SelneFen.Controls;
 
 namespace CarpaClient.SysUtils
 {

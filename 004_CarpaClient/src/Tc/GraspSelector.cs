@@ -15,6 +15,7 @@ using CarpaServer.Common.Proxy;
 using GraspControls;
 using GraspControls.Tc;
 using Newtonsoft.Json.Linq;
+using SelneFen.Other.VipCard;
 
 namespace CarpaClient.Tc
 {

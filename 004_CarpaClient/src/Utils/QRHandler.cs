@@ -6,6 +6,7 @@ using ZXing.Common;
 using ZXing.Presentation;
 using ZXing.QrCode;
 using ZXing.QrCode.Internal;
+using BarcodeWriter = ZXing.Presentation.BarcodeWriter;
 
 namespace CarpaClient.Utils
 {

@@ -34,6 +34,16 @@ namespace Galbenia.Windows.Controls
             ExpandColumn(columnName, fields, captions);
         }
 
+        /// <summary>
+        /// Expands the column of this name into one column per field of the list, each captioned
+        /// with its field.
+        /// </summary>
+        public void ExpandColumn(string columnName, IList fields)
+        {
+            List<string> names = ToStrings(fields);
+            ExpandColumn(columnName, names, names);
+        }
+
         internal void ExpandColumn(string columnName, IList<string> fields, IList<string> captions)
         {
             Column template = FindColumn(columnName);

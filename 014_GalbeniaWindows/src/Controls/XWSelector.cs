@@ -65,6 +65,14 @@ namespace Galbenia.Windows.Controls
         protected string DefaultSelectorPage { get; set; }
 
         /// <summary>
+        /// The fields an edit (or column) of this type holds its key and its name in when it names
+        /// none; set by Initialize.
+        /// </summary>
+        protected string DefaultDataField { get; set; }
+
+        protected string DefaultDisplayField { get; set; }
+
+        /// <summary>
         /// The edit moves the focus on once a value is picked.
         /// </summary>
         protected bool DefaultAutoFocusNext { get; set; }
@@ -81,6 +89,16 @@ namespace Galbenia.Windows.Controls
             if (initialized) return;
             initialized = true;
             Initialize();
+            if (column != null)
+            {
+                if (string.IsNullOrEmpty(column.DataField)) column.DataField = DefaultDataField;
+                if (string.IsNullOrEmpty(column.DisplayField)) column.DisplayField = DefaultDisplayField;
+            }
+            else if (edit != null)
+            {
+                if (string.IsNullOrEmpty(edit.DataField)) edit.DataField = DefaultDataField;
+                if (string.IsNullOrEmpty(edit.DisplayField)) edit.DisplayField = DefaultDisplayField;
+            }
         }
 
         /// <summary>

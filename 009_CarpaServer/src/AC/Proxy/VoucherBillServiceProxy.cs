@@ -520,5 +520,34 @@ namespace CarpaServer.AC.Proxy
 			return this.Invoke<bool>("adjustaccounts", new Carpa.Collections.HashObject(new string[] { "row" }, new object[] { row }));
 		}
 
+		/// <summary>
+		/// Whether the voucher of this vchcode exists.
+		/// </summary>
+		public void IsHasBill(int vchcode, Carpa.Net.WebServiceSucceedEventHandler<bool> onSuccess)
+		{
+			this.Invoke("IsHasBill", new Carpa.Collections.HashObject(new string[] { "vchcode" }, new object[] { vchcode }), onSuccess, null);
+		}
+
+		public bool IsHasBill(int vchcode)
+		{
+			return this.Invoke<bool>("IsHasBill", new Carpa.Collections.HashObject(new string[] { "vchcode" }, new object[] { vchcode }));
+		}
+
+		/// <summary>
+		/// Whether the business bill was produced from fixed assets.
+		/// </summary>
+		public bool IsFixed(int vchtype, int vchcode)
+		{
+			return this.Invoke<bool>("IsFixed", new Carpa.Collections.HashObject(new string[] { "vchtype", "vchcode" }, new object[] { vchtype, vchcode }));
+		}
+
+		/// <summary>
+		/// The vouchers made from the business bill (rows with their vchcode).
+		/// </summary>
+		public void IsHasVoucher(int vchtype, int vchcode, Carpa.Net.WebServiceSucceedEventHandler<System.Collections.IList> onSuccess)
+		{
+			this.Invoke("IsHasVoucher", new Carpa.Collections.HashObject(new string[] { "vchtype", "vchcode" }, new object[] { vchtype, vchcode }), onSuccess, null);
+		}
+
 	}
 }
