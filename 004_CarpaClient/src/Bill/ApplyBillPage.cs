@@ -26,6 +26,7 @@ using Action = System.Action;
 using System.Security;
 using System.Windows.Browser;
 using System.Windows.Controls.Primitives;
+using MenuItem = Galbenia.Windows.Controls.MenuItem;
 
 namespace CarpaClient.Bill
 {

@@ -12,6 +12,7 @@ using CarpaClient;
 using CarpaClient.Bill;
 using CarpaServer.Common.Proxy;
 using GraspControls;
+using DataGrid = Galbenia.Windows.Controls.DataGrid;
 
 namespace CarpaClient.Bill
 {

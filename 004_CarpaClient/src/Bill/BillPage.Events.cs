@@ -16,6 +16,7 @@ using CarpaServer;
 using System.Windows.Controls;
 using System.Windows.Ink;
 using System.Windows.Input;
+using DataGrid = Galbenia.Windows.Controls.DataGrid;
 
 namespace CarpaClient.Bill {
     public abstract partial class GoodsPage<S> : BillPage<S> where S : WebServiceProxy {

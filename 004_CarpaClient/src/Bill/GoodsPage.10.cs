@@ -18,6 +18,7 @@ using CarpaClient.Bill;
 using CarpaClient;
 using CarpaServer.Common.Proxy;
 using GraspControls;
+using DataGrid = Galbenia.Windows.Controls.DataGrid;
 
 namespace CarpaClient.Bill
 {

@@ -16,6 +16,7 @@ using CarpaClient.Other;
 
 namespace CarpaClient.Bill
 {
+    using Math = System.Math;
     public abstract partial class GoodsPage<S> : BillPage<S> where S : WebServiceProxy
     {
         #region 事件

@@ -32,6 +32,7 @@ using GraspControls;
 
 namespace CarpaClient.Bill
 {
+    using Math = System.Math;
     public abstract partial class GoodsPage<S> : BillPage<S> where S : WebServiceProxy
     {
         #region 出入库调整单 选择模板生成区 出入库调整单专用方法 2016-08-03

@@ -17,6 +17,7 @@ using System.Windows.Browser;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using CarpaClient.Custom;
+using DataGrid = Galbenia.Windows.Controls.DataGrid;
 
 namespace CarpaClient.Bill
 {

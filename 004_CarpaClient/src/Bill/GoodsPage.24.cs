@@ -15,6 +15,7 @@ using CarpaClient.Bill;
 using CarpaClient;
 using Carpa.Silverlight;
 using Galbenia.Common;
+using DataGrid = Galbenia.Windows.Controls.DataGrid;
 
 namespace CarpaClient.Bill {
 	/// <summary>

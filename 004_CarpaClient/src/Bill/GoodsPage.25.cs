@@ -16,6 +16,7 @@ using CarpaClient.Bill;
 using CarpaServer.Common.Proxy;
 using CarpaServer.Bill.Proxy;
 using GraspControls;
+using MenuItem = Galbenia.Windows.Controls.MenuItem;
 
 namespace CarpaClient.Bill
 {

@@ -17,6 +17,8 @@ using CarpaServer.Bill.Proxy;
 
 using CarpaClient.Controls;
 using CarpaClient.Custom;
+using DataGrid = Galbenia.Windows.Controls.DataGrid;
+using Label = Galbenia.Windows.Controls.Label;
 
 
 namespace CarpaClient.Bill

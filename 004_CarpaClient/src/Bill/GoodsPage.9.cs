@@ -13,6 +13,7 @@ using System.Windows.Controls;
 using System.Windows;
 using System.Text;
 using CarpaServer;
+using DataGrid = Galbenia.Windows.Controls.DataGrid;
 
 namespace CarpaClient.Bill
 {

@@ -20,6 +20,7 @@ using CarpaClient;
 using CarpaClient.Print;
 using CarpaClient.Bill;
 using CarpaClient.Other;
+using DataGrid = Galbenia.Windows.Controls.DataGrid;
 
 namespace CarpaClient.Bill
 {

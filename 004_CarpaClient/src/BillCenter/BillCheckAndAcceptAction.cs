@@ -20,6 +20,7 @@ using CarpaClient.Bill;
 using Galbenia.Windows.Common;
 using CarpaClient.Report;
 using MessageBox = Galbenia.Windows.Common.MessageBox;
+using SelectorUtils = CarpaClient.Selector.SelectorUtils;
 
 namespace CarpaClient.BillCenter
 {

@@ -14,6 +14,7 @@ using CarpaServer;
 
 namespace CarpaClient.BillRunner
 {
+    using Math = System.Math;
     /// <summary>
     /// 商品单据的所有操作仅限于商品表格（例如条码打印，再单等）
     /// 方法都必须以DataGrid为参数

@@ -5,6 +5,7 @@ using System.Windows.Browser;
 using System;
 using System.Windows.Ink;
 using System.Windows.Media.Animation;
+using SelneFen.GiveBill;
 namespace CarpaClient.GiveBill
 {
     /// <summary>

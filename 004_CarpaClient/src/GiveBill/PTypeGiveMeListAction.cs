@@ -8,6 +8,7 @@ namespace CarpaClient.GiveBill
     using Galbenia.Windows.Controls;
     using Galbenia.Windows.Gaml;
     using System;
+    using SelneFen.GiveBill;
 
     /// <summary>
     /// Gift report by product; its drill-downs pass on only the grid row's product id.

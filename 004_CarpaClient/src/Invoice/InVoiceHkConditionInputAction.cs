@@ -12,7 +12,7 @@ namespace CarpaClient.Invoice
     /// Condition dialog for invoice matching; confirming opens the matching list in an MDI window
     /// with the entered conditions.
     /// </summary>
-    public class InVoiceHkConditionInputAction : CarpaClient.Utils.ReportBasePager<InVoiceHkConditionInputForm, InVoiceHkConditionInputServiceProxy>
+    public class InVoiceHkConditionInputAction : CarpaClient.ReportBasePager<InVoiceHkConditionInputForm, InVoiceHkConditionInputServiceProxy>
     {
         public override void Initialize()
         {

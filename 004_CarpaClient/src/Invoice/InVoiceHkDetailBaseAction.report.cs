@@ -12,6 +12,7 @@ namespace CarpaClient.Invoice
     using CarpaClient.Plug;
     using table = CarpaClient.Invoice.InVoiceHkDetailBaseForm;
     using CarpaServer.Invoice.Proxy;
+    using DataGridColumn = Galbenia.Windows.Controls.DataGridColumn;
     
     
     /// <summary>

@@ -74,12 +74,12 @@ namespace CarpaClient.Invoice
     {
         // Double-click opens the bill only when the viewBill box is ticked.
         if (!Convert.ToBoolean(Form.viewBill.Value)) return;
-        new CarpaClient.Windows.ShowBillTraveler(CarpaServer.Services.BillContract.EShowBillModel.AuditBill).ShowBill(Form.grid, 0);
+        new CarpaClient.ShowBillTraveler(CarpaClient.EShowBillModel.AuditBill).ShowBill(Form.grid, 0);
     }
 
         public void doRowMouseEnter(object sender, DataGridRowMouseEnterEventArgs e)
     {
-        new CarpaClient.Windows.SetTipCustomerTraveler("鼠标双击查看发票").SetTipCustomer(sender, e);
+        new CarpaClient.SetTipCustomerTraveler("鼠标双击查看发票").SetTipCustomer(sender, e);
     }
         public void doLoading(object sender, EventArgs e)
         {

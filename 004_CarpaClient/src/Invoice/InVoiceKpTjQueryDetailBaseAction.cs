@@ -9,6 +9,7 @@ using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
 using CarpaServer.Invoice.Proxy;
 using CarpaClient.Plug;
+using DataGrid = Galbenia.Windows.Controls.DataGrid;
 
 namespace CarpaClient.Invoice
 {

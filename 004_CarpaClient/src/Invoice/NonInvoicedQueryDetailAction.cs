@@ -4,6 +4,7 @@ using Galbenia.Windows.Gaml;
 using Galbenia.Windows.Controls;
 using CarpaServer.Invoice.Proxy;
 using Galbenia.Windows.Common;
+using CarpaClient.Plug;
 
 namespace CarpaClient.Invoice
 {

@@ -17,10 +17,9 @@ namespace CarpaClient.LendBorrow
         public void doConfirm(object sender, EventArgs e) {
             PageAction page = Plug.ObjectFactory.Create<PageAction>(typeof(BorrowLendQtyLineAction));
             page.PageParams = this.PageParams;
-            // IsChecked is a nullable bool, so Value throws if the state is unset. An empty
-            // ptypeid shows all items; otherwise only the chosen item type is shown.
+            // An empty ptypeid shows all items; otherwise only the chosen item type is shown.
             if
-            (Form.radAll.IsChecked.Value)
+            (Form.radAll.IsChecked)
                 page.PageParams["ptypeid"] = "";
             else
                 page.PageParams["ptypeid"] = Form.PageParams["typeid"];

@@ -14,6 +14,7 @@ using CarpaClient.Common;
 using Carpa.Net;
 using CarpaServer.LendBorrow.Proxy;
 using DataGrid = Galbenia.Windows.Controls.DataGrid;
+using MessageBox = Galbenia.Windows.Common.MessageBox;
 
 namespace CarpaClient.LendBorrow
 {
@@ -129,7 +130,7 @@ namespace CarpaClient.LendBorrow
             if (goodsnumViable)
                 ls.Add("goodsnumber");
 
-			(listDetail as ArrayList).DelNullRow(ls);
+			CommonUtils.DelNullRow(listDetail as ArrayList, ls);
 
 			string strMsg = "第【{0}】行没有填写";
 

@@ -13,12 +13,12 @@ namespace CarpaClient.LendBorrow
 	public class LendStartEdit1Form : Form
 	{
         internal XWGrid grid;
-        ExpandablePageControl BorrowSerialPanel;
-        Run BorrowSerialPanelRunner;
-        XWGrid LendGrid;
-        ExpandablePageControl LendSerialPanel;
-        Run LendSerialPanelRunner;
-        Button btnOk;
+        internal ExpandablePageControl BorrowSerialPanel;
+        internal Run BorrowSerialPanelRunner;
+        internal XWGrid LendGrid;
+        internal ExpandablePageControl LendSerialPanel;
+        internal Run LendSerialPanelRunner;
+        internal Button btnOk;
         protected override void InitializeAction()
         {
             grid = GetControl<XWGrid>("grid");

@@ -16,6 +16,7 @@ using CarpaServer.OtherInOutBill.Proxy;
 using CarpaClient.Common;
 using CarpaClient.Service;
 using CarpaClient.QP.Vch;
+using DataGrid = Galbenia.Windows.Controls.DataGrid;
 
 namespace CarpaClient.OtherInOutBill
 {

@@ -13,6 +13,7 @@ using CarpaClient.Vch;
 
 namespace CarpaClient.OtherInOutBill
 {
+    using Math = System.Math;
     /// <summary>
     /// 其他出库单的交互逻辑类
     /// </summary>

@@ -11,6 +11,7 @@ using Galbenia.Windows.Common;
 using CarpaServer.OtherInOutBill.Proxy;
 using System.Collections.Generic;
 using SelneFen.OtherInOutBill;
+using ObjectFactory = CarpaClient.Plug.ObjectFactory;
 
 namespace CarpaClient.OtherInOutBill
 {

@@ -4,6 +4,7 @@ using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
 using CarpaServer.Common.Proxy;
 using CarpaServer.Pos.Proxy;
+using ZalmeZa.Pos.Proxy;
 
 namespace CarpaClient.Pos
 {

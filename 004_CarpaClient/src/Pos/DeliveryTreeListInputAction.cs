@@ -4,6 +4,7 @@ using Galbenia.Common;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
 using CarpaServer.Pos.Proxy;
+using CarpaClient.Plug;
 
 namespace CarpaClient.Pos
 {

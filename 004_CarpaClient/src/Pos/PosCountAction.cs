@@ -12,6 +12,7 @@ using Galbenia.Windows.Controls.Primitives;
 using CarpaServer.Pos.Proxy;
 using System.ServiceModel;
 using System.ServiceModel.Configuration;
+using DataGrid = Galbenia.Windows.Controls.DataGrid;
 
 namespace CarpaClient.Pos
 {

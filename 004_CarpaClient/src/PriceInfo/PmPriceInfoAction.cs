@@ -10,6 +10,7 @@ using Carpa.Net;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Gaml;
 using System.Windows;
+using CarpaClient.Plug;
 
 namespace CarpaClient.PriceInfo
 {
@@ -17,11 +18,11 @@ namespace CarpaClient.PriceInfo
     /// Paged price list; toolbar visibility and export and print rights come from the user's Limit
     /// flags set in Initialize.
     /// </summary>
-    public class PmPriceInfoAction : ReportBasePager<Galbenia.Windows.Controls.PriceInfo.PmPriceInfoForm, CarpaServer.PriceInfo.Proxy.PmPriceInfoServiceProxy>
+    public class PmPriceInfoAction : ReportBasePager<CarpaClient.PriceInfo.PmPriceInfoForm, CarpaServer.PriceInfo.Proxy.PmPriceInfoServiceProxy>
     {
         private string title = "";
 
-        public PmPriceInfoAction(Galbenia.Windows.Controls.PriceInfo.PmPriceInfoForm form) : base(form)
+        public PmPriceInfoAction(CarpaClient.PriceInfo.PmPriceInfoForm form) : base(form)
         {
         }
 
@@ -29,9 +30,9 @@ namespace CarpaClient.PriceInfo
         {
         }
 
-        protected override Galbenia.Windows.Controls.PriceInfo.PmPriceInfoForm CreateForm()
+        protected override CarpaClient.PriceInfo.PmPriceInfoForm CreateForm()
         {
-            return GamlReader.LoadForm<Galbenia.Windows.Controls.PriceInfo.PmPriceInfoForm>("PriceInfo/PmPriceInfo.gaml");
+            return GamlReader.LoadForm<CarpaClient.PriceInfo.PmPriceInfoForm>("PriceInfo/PmPriceInfo.gaml");
         }
 
         /// <summary>

@@ -11,13 +11,13 @@ namespace CarpaClient.PriceInfo {
 	/// Page action for the price-table settings form; it loads the form layout and saves the form
 	/// data through the settings service.
 	/// </summary>
-	public class PmPriceInfoTbSetAction : PageAction<Galbenia.Windows.Controls.PriceInfo.PmPriceInfoTbSetForm, CarpaServer.PriceInfo.Proxy.PmPriceInfoTbSetServiceProxy> {
-        public PmPriceInfoTbSetAction(Galbenia.Windows.Controls.PriceInfo.PmPriceInfoTbSetForm form) : base(form) {
+	public class PmPriceInfoTbSetAction : PageAction<CarpaClient.PriceInfo.PmPriceInfoTbSetForm, CarpaServer.PriceInfo.Proxy.PmPriceInfoTbSetServiceProxy> {
+        public PmPriceInfoTbSetAction(CarpaClient.PriceInfo.PmPriceInfoTbSetForm form) : base(form) {
         }
         public PmPriceInfoTbSetAction() {
         }
-        protected override Galbenia.Windows.Controls.PriceInfo.PmPriceInfoTbSetForm CreateForm() {
-            return GamlReader.LoadForm<Galbenia.Windows.Controls.PriceInfo.PmPriceInfoTbSetForm>("PriceInfo/PmPriceInfoTbSet.gaml");
+        protected override CarpaClient.PriceInfo.PmPriceInfoTbSetForm CreateForm() {
+            return GamlReader.LoadForm<CarpaClient.PriceInfo.PmPriceInfoTbSetForm>("PriceInfo/PmPriceInfoTbSet.gaml");
         }
         public override void Initialize() {
             base.Initialize();

@@ -9,6 +9,7 @@ using Carpa.Net;
 using Galbenia.Windows.Common;
 using CarpaServer.PriceProtect.Proxy;
 using Galbenia.Common;
+using MessageBox = Galbenia.Windows.Common.MessageBox;
 
 
 namespace CarpaClient.PriceProtect

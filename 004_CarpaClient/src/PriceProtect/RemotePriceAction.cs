@@ -13,6 +13,7 @@ using Galbenia.Common;
 using CarpaServer.PriceProtect.Proxy;
 using CarpaClient.Common;
 using CarpaClient.ImportOCX;
+using CarpaClient.Plug;
 
 namespace CarpaClient.PriceProtect
 {

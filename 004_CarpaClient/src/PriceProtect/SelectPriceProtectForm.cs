@@ -6,6 +6,7 @@ using System.Windows.Browser;
 using Carpa.Silverlight.Framework;
 using Galbenia.Windows.Controls;
 using Carpa.Silverlight;
+using SelneFen.PriceProtect;
 
 namespace CarpaClient.PriceProtect 
 {

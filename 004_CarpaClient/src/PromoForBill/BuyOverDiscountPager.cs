@@ -21,6 +21,7 @@ using CarpaClient.Plug;
 
 
 using CarpaServer.PromoForBill.Proxy;
+using SelneFen.PromoForBill;
 
 namespace CarpaClient.PromoForBill
 {

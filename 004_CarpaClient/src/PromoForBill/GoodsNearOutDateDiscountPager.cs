@@ -13,6 +13,7 @@ using CarpaClient.Plug;
 using CarpaClient.Vch;
 using CarpaServer.PromoForBill.Proxy;
 using CarpaClient.Common;
+using DataGrid = Galbenia.Windows.Controls.DataGrid;
 
 namespace CarpaClient.PromoForBill
 {

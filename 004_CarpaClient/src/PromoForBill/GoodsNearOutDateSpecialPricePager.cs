@@ -10,6 +10,7 @@ using Carpa.Collections;
 using Galbenia.Windows.Controls;
 using CarpaClient.Plug;
 using CarpaClient.Vch;
+using DataGrid = Galbenia.Windows.Controls.DataGrid;
 
 namespace CarpaClient.PromoForBill
 {

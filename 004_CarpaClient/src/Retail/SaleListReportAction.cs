@@ -9,6 +9,7 @@ using CarpaClient;
 using CarpaClient.Selector;
 using CarpaClient.SysUtils;
 using CarpaClient.vch;
+using DataGrid = Galbenia.Windows.Controls.DataGrid;
 
 
 namespace CarpaClient.Retail

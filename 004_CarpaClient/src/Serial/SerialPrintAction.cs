@@ -16,6 +16,7 @@ using CarpaClient.Utils;
 
 namespace CarpaClient.Serial
 {
+    using Math = System.Math;
     /// <summary>
     /// 序列号打印
     /// </summary>

@@ -10,6 +10,7 @@ using CarpaServer.ShopExchange.Proxy;//ShopExchange模块服务代理
 using CarpaClient.Base;//引用Base模块的公用方法
 using Carpa.Net;
 using CarpaClient.Plug;//插件类，可以在其他类中调用其他类
+using MessageBox = Galbenia.Windows.Common.MessageBox;
 
 namespace CarpaClient.ShopExchange
 {

@@ -10,6 +10,7 @@ using CarpaClient.Plug;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
+using MessageBox = Galbenia.Windows.Common.MessageBox;
 
 namespace CarpaClient.ShopExchange
 {

@@ -7,6 +7,7 @@ using Carpa.Collections;
 using CarpaClient.Common;
 using CarpaServer.ShopExchange;
 using CarpaServer.ShopExchange.Proxy;
+using SelneFen.ShopExchange;
 
 namespace CarpaClient.ShopExchange
 {

@@ -5,6 +5,8 @@ using Carpa.Collections;
 using Carpa.Net;
 using CarpaServer.ShopExchange;
 using CarpaServer.ShopExchange.Proxy;
+using CarpaServer.Other.EShop.Proxy;
+using SelneFen.ShopExchange;
 
 namespace CarpaClient.ShopExchange
 {

@@ -3,6 +3,7 @@ namespace CarpaClient.ShopExchange {
     using System.Windows;
     using System.Windows.Ink;
     using System.Windows.Media.Animation;
+    using SelneFen.ShopExchange;
 
     /// <summary>
     /// Login form for the shop exchange. Each of its four buttons is handed straight to a matching

@@ -32,7 +32,7 @@ namespace CarpaClient.Teller
 		{
 			var hobj = new HashObject();
 			// "notre" is passed to the input page as 1 in its page params.
-			hobj.Put("notre", 1);
+			hobj["notre"] = 1;
 			PageAction action = ObjectFactory.Create<PageAction>(typeof(TEMoneyDailyReportInputAction));
 			action.PageParams = hobj;
 			action.ExecuteModal();

@@ -10,6 +10,7 @@ using System.Windows.Controls;
 using CarpaClient;
 using CarpaServer.Common.Proxy;
 using System.Windows.Input;
+using CarpaServer.Other.VipCard.Proxy;
 
 namespace CarpaClient.XJJ 
 {

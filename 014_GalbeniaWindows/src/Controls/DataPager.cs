@@ -305,6 +305,14 @@ namespace Galbenia.Windows.Controls
             RefreshPage(queryParams, pageIndex, null);
         }
 
+        /// <summary>
+        /// Runs the query with these parameters and shows the page shown again; loaded runs once it is in.
+        /// </summary>
+        public void RefreshPage(IHashObject queryParams, Action loaded)
+        {
+            RefreshPage(queryParams, pageIndex, loaded);
+        }
+
         public void RefreshPage(Action loaded)
         {
             if (PagerId == null)

@@ -108,6 +108,12 @@ namespace Galbenia.Windows.Controls
         public bool IsModal { get; internal set; }
 
         /// <summary>
+        /// The form this one was opened from: the form holding the Run it runs in, the owner given
+        /// to ExecuteModal, else the form in front when it was shown over the application.
+        /// </summary>
+        public Form ParentForm { get; internal set; }
+
+        /// <summary>
         /// The form's controls, as its view declares them; controls created later by code are added.
         /// </summary>
         public ControlCollection Controls

@@ -110,6 +110,7 @@ namespace Galbenia.Windows.Controls
         public void ExecuteModal(Form owner)
         {
             Form.IsModal = true;
+            if (owner != null) Form.ParentForm = owner;
             Load(delegate { PageManager.ShowModal(Form); });
         }
 

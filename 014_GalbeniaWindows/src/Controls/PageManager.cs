@@ -198,6 +198,7 @@ namespace Galbenia.Windows.Controls
 
         static void ShowPopup(Form form, Action closed)
         {
+            if (form.ParentForm == null) form.ParentForm = ActiveForm;
             Popup popup = new Popup { Child = form, Placement = PlacementMode.Center, StaysOpen = true };
             popupForms.Add(form);
             popup.IsOpen = true;

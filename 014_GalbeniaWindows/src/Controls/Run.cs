@@ -48,6 +48,7 @@ namespace Galbenia.Windows.Controls
             PageManager.Open(url, PageParams, null, delegate(Form form)
             {
                 ChildForm = form;
+                form.ParentForm = Form;
                 Content = form;
                 if (ChildFormInitialized != null) ChildFormInitialized(this, EventArgs.Empty);
             });

@@ -15,6 +15,7 @@ using CarpaServer.Common.Proxy;
 using CarpaClient.Common;
 using CarpaClient.BillRunner;
 using GraspControls;
+using DataGrid = Galbenia.Windows.Controls.DataGrid;
 
 
 namespace CarpaClient.Bill.DistBill

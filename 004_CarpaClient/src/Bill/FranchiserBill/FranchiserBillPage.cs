@@ -23,6 +23,7 @@ namespace CarpaClient.Bill.FranchiserBill
     using System.Windows;
     using System.Windows.Controls;
     using System.Windows.Input;
+    using MenuItem = Galbenia.Windows.Controls.MenuItem;
 
     /// <summary>
     /// Page for the franchise store bills: store orders, deliveries to stores, delivery returns,

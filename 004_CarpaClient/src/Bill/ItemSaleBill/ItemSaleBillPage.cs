@@ -15,6 +15,7 @@ using System.Windows.Input;
 
 namespace CarpaClient.Bill.ItemSaleBill
 {
+    using Math = System.Math;
     public class ItemSaleBillPage : GoodsPage<ItemSaleBillPageServiceProxy>
     {
         private IList tmpGrid2Details;

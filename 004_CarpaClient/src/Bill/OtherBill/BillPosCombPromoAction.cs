@@ -28,6 +28,8 @@ namespace CarpaClient.Bill.OtherBill
 	using CarpaServer.Bill.Proxy;
 	using CarpaServer.Other.Proxy;
 	using CarpaServer.Bill.OtherBill.Proxy;
+	using DataGrid = Galbenia.Windows.Controls.DataGrid;
+	using MenuItem = Galbenia.Windows.Controls.MenuItem;
 	
 	///<summary>
 	///POS组合促销单

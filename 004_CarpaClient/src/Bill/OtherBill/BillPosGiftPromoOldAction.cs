@@ -26,6 +26,7 @@ using Debug = CarpaClient.Common.Debug;
 
 using CarpaClient.Other;
 using System.ComponentModel;
+using MenuItem = Galbenia.Windows.Controls.MenuItem;
 namespace CarpaClient.Bill.OtherBill
 {
     ///<summary>

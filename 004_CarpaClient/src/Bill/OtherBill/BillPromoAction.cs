@@ -24,6 +24,7 @@ using Galbenia.Windows;
 using System.Windows.Threading;
 using System.Windows;
 using CarpaServer.Bill.Proxy;
+using DataGrid = Galbenia.Windows.Controls.DataGrid;
 
 
 namespace CarpaClient.Bill.OtherBill

@@ -26,6 +26,8 @@ namespace CarpaClient.Bill.OtherBill {
 	using Galbenia.Windows.Gaml;
 	using GraspControls;
 	using GraspControls.Tc;
+	using DataGrid = Galbenia.Windows.Controls.DataGrid;
+	using MenuItem = Galbenia.Windows.Controls.MenuItem;
 		
 	public class BomPlanAction : PageAction<BomPlanForm, BomPlanServiceProxy> {
 

@@ -16,6 +16,7 @@ using CarpaServer.Common.Proxy;
 using GraspControls.Tc;
 using GraspControls;
 using CarpaClient.Common;
+using MenuItem = Galbenia.Windows.Controls.MenuItem;
 
 namespace CarpaClient.Bill.OtherBill
 {

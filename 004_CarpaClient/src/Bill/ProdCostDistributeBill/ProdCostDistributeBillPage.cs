@@ -22,6 +22,7 @@ using GraspControls;
 
 namespace CarpaClient.Bill.ProdCostDistributeBill
 {
+    using Math = System.Math;
     /// <summary>
     /// 生产费用分配单页面
     /// </summary>

@@ -18,6 +18,7 @@ using GraspControls;
 
 namespace CarpaClient.Bill.RetailBill
 {
+    using Math = System.Math;
     /// <summary>
     /// Payment split dialog for a retail bill. Each grid row is a payment account keyed by atypeid,
     /// and the row totals are summed against the bill total from PageParams to get change and cash

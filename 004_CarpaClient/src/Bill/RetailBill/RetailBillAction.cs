@@ -18,9 +18,11 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
 using System.Windows.Threading;
+using MenuItem = Galbenia.Windows.Controls.MenuItem;
 
 namespace CarpaClient.Bill.RetailBill
 {
+    using Math = System.Math;
     /// <summary>
     /// 零售单页面操作
     /// </summary>

@@ -16,6 +16,7 @@ using CarpaServer.Proxy;
 using System.Windows.Browser;
 using Newtonsoft.Json.Linq;
 using Galbenia.Windows.Common;
+using DataGrid = Galbenia.Windows.Controls.DataGrid;
 
 namespace CarpaClient.Bill.RetailBill
 {

@@ -25,6 +25,7 @@ using System.Windows.Threading;
 
 namespace CarpaClient.Bill.SwitchBill
 {
+    using Math = System.Math;
     public class SwitchBillPage : GoodsPage<SwitchBillPageServiceProxy>
     {
         public SelectorMode PtypeMode2;

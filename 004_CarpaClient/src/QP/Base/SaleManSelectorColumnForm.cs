@@ -4,6 +4,7 @@ using System.Windows;
 using Carpa.Silverlight.Framework;    
 using System.Windows.Controls;
 using System.Windows.Browser;
+using Button = Galbenia.Windows.Controls.Button;
 
 namespace CarpaClient.QP.Base
 {

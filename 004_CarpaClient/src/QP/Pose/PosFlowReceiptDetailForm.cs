@@ -5,6 +5,7 @@ using Carpa.Silverlight.Framework;
 using System.Windows.Controls;
 using System.Windows.Browser;
 using Label = Galbenia.Windows.Controls.Label;
+using Button = Galbenia.Windows.Controls.Button;
 
 namespace CarpaClient.QP.Pose
 {

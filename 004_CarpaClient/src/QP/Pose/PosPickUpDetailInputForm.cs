@@ -4,6 +4,7 @@ using System.Windows.Ink;
 using System.Windows.Media.Animation;
 using CarpaClient.Sale;
 using Galbenia.Windows.Controls;
+using SelneFen.QP.Pose;
 namespace CarpaClient.QP.Pose
 {
 	/// <summary>

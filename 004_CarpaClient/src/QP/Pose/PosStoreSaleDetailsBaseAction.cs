@@ -14,6 +14,7 @@ using CarpaClient.Plug;
 using CarpaClient.Base;
 using System.ComponentModel;
 using CarpaClient.Vch;
+using SelneFen.Vch;
 
 namespace CarpaClient.QP.Pose
 {

@@ -4,6 +4,7 @@ using Carpa.Collections;
 using Galbenia.Windows.Common;
 using CarpaClient.QP.Base;
 using CarpaClient.Plug;
+using SelneFen.QP.QP_Bill_Selector;
 
 namespace CarpaClient.QP.QP_Bill_Selector
 {

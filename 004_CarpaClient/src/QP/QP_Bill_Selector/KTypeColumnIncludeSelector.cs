@@ -2,6 +2,7 @@ using System;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using CarpaClient.Plug;
+using SelneFen.QP.QP_Bill_Selector;
 
 namespace CarpaClient.QP.QP_Bill_Selector
 {

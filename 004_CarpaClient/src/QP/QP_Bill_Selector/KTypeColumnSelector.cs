@@ -3,6 +3,7 @@ using CarpaClient.Common;
 using CarpaClient.Plug;
 using Carpa.Collections;
 using Galbenia.Windows.Common;
+using SelneFen.QP.QP_Bill_Selector;
 
 
 namespace CarpaClient.QP.QP_Bill_Selector

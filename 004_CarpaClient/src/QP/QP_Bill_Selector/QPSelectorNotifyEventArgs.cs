@@ -3,6 +3,7 @@
 using System;
 using Carpa.Collections;
 using Galbenia.Windows.Controls;
+using SelneFen.QP.QP_Bill_Selector;
 
 #endregion
 

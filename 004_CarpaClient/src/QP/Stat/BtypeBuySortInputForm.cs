@@ -1,4 +1,5 @@
 using CarpaServer.Report.Proxy;
+using SelneFen.Base;
 namespace CarpaClient.QP.Stat
 {
     /// <summary>

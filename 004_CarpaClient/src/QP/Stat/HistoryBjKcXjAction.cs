@@ -4,6 +4,7 @@ using Galbenia.Windows.Gaml;
 using CarpaServer.QP.Stat.Proxy;
 using CarpaClient;
 using CarpaClient.Plug;
+using Carpa.Collections;
 
 namespace CarpaClient.QP.Stat
 {

@@ -9,6 +9,7 @@ using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
 using CarpaClient.Plug;
+using DataGrid = Galbenia.Windows.Controls.DataGrid;
 
 namespace CarpaClient.QP.Stat
 {

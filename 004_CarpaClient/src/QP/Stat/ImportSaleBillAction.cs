@@ -11,6 +11,7 @@ using System.Managers;
 using System.Text;
 using System.Collections;
 using System.Windows.TypeExtend;
+using DataGrid = Galbenia.Windows.Controls.DataGrid;
 
 namespace CarpaClient.QP.Stat
 {

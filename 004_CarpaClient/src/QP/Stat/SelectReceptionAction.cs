@@ -9,6 +9,7 @@ using Galbenia.Windows.Controls;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Gaml;
 using Carpa.Collections;
+using DataGrid = Galbenia.Windows.Controls.DataGrid;
 
 namespace CarpaClient.QP.Stat
 {

@@ -8,6 +8,7 @@ using CarpaClient.Plug;
 
 using System.Collections;
 using System.Collections.Generic;
+using SelneFen.QP.Stat;
  
 
  
