@@ -12,6 +12,28 @@ namespace CarpaClient
     public class AppUtils
     {
         /// <summary>
+        /// Decimal places of quantities, prices, totals, discounts, tax and unit rates: a bill page
+        /// sets them from its server context (dig_qty, dig_price, ...) when it opens.
+        /// </summary>
+        public static int Pub_Qty, Pub_Price, Pub_Total, Pub_Discount, Pub_Tax, Pub_UnitRate;
+
+        /// <summary>
+        /// The account set's digit and rounding settings (the client cache's DataDigits).
+        /// </summary>
+        public static DalreMex.SysUtils.DataDigits DataDigits
+        {
+            get { return DalreMex.AppUtils.DataDigits; }
+        }
+
+        /// <summary>
+        /// The logged-in operator's id.
+        /// </summary>
+        public static string UserID
+        {
+            get { return UserInfo.UserID; }
+        }
+
+        /// <summary>
         /// 复制到带有Key值的IHashObject中
         /// </summary>
         public static void _copyTo(IHashObject from,ref IHashObject to)

@@ -30,7 +30,7 @@ namespace CarpaClient.AdvancedCommission
             }
             InitForm();
             //绑定Ctrl+s
-            CarpaBrowser.RegisterHotKeyMethod(Form, Shortcut.Ctrl_S, DoCtrlS);
+            CarpaBrowser.RegisterHotKeyMethod(Form, Shortcut.CtrlS, DoCtrlS);
 		}
 
         /// <summary>

@@ -51,6 +51,14 @@ namespace CarpaClient.Plug
             return Factory(type.FullName).Builder<T>(type, args);
         }
 
+        /// <summary>
+        /// Creates an object of type T itself, through the same builders.
+        /// </summary>
+        public static T Create<T>() where T : class
+        {
+            return Create<T>(typeof(T));
+        }
+
         //注册定义类
         public static void Register(String name, String mapClass, Assembly assembly, IObjectBuilder facotry)
         {

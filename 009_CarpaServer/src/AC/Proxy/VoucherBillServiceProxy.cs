@@ -520,5 +520,13 @@ namespace CarpaServer.AC.Proxy
 			return this.Invoke<bool>("adjustaccounts", new Carpa.Collections.HashObject(new string[] { "row" }, new object[] { row }));
 		}
 
+
+		/// <summary>
+		/// Audits or posts a voucher ("operatetype"); "result" below 0 fails with "@retmsg".
+		/// </summary>
+		public Carpa.Collections.IHashObject OperateDocument(Carpa.Collections.IHashObject reqobj)
+		{
+			return this.Invoke<Carpa.Collections.IHashObject>("OperateDocument", new Carpa.Collections.HashObject(new string[] { "reqobj" }, new object[] { reqobj }));
+		}
 	}
 }

@@ -11,5 +11,13 @@ namespace CarpaServer.Report.Proxy
             : base("CarpaServer/CarpaServer.Report.ContactAccountGroupService.ajax")
         {
         }
+
+        /// <summary>
+        /// Puts the bill's lines into group "groupid" (type 0) or takes them out (type 1).
+        /// </summary>
+        public void SetGroup(Carpa.Collections.IHashObject param, WebServiceSucceedEventHandler onSuccess)
+        {
+            Invoke("SetGroup", new[] { "param" }, new object[] { param }, onSuccess);
+        }
     }
 }

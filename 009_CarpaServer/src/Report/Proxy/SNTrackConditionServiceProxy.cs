@@ -11,5 +11,13 @@ namespace CarpaServer.Report.Proxy
             : base("CarpaServer/CarpaServer.Report.SNTrackConditionService.ajax")
         {
         }
+
+        /// <summary>
+        /// Keeps the operator's date range when "save" is checked.
+        /// </summary>
+        public void SavaData(bool save, string userid, string begindate, string enddate, WebServiceSucceedEventHandler onSuccess)
+        {
+            Invoke("SavaData", new[] { "save", "userid", "begindate", "enddate" }, new object[] { save, userid, begindate, enddate }, onSuccess);
+        }
     }
 }

@@ -11,5 +11,13 @@ namespace CarpaServer.Report.Proxy
             : base("CarpaServer/CarpaServer.Report.UnitQtyModeService.ajax")
         {
         }
+
+        /// <summary>
+        /// The operator's price rights rows.
+        /// </summary>
+        public System.Collections.IList GetUserPriceLimitData(string userid)
+        {
+            return Invoke<System.Collections.IList>("GetUserPriceLimitData", new[] { "userid" }, new object[] { userid });
+        }
     }
 }

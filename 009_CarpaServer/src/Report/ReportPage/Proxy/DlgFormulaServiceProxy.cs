@@ -11,5 +11,13 @@ namespace CarpaServer.Report.ReportPage.Proxy
             : base("CarpaServer/CarpaServer.Report.ReportPage.DlgFormulaService.ajax")
         {
         }
+
+        /// <summary>
+        /// Runs the formula's test statement; a negative answer means it failed.
+        /// </summary>
+        public int ExecSql(string strsql)
+        {
+            return Invoke<int>("ExecSql", new[] { "strsql" }, new object[] { strsql });
+        }
     }
 }

@@ -11,5 +11,13 @@ namespace CarpaServer.Report.ReportPage.Proxy
             : base("CarpaServer/CarpaServer.Report.ReportPage.FixedDepreciationQryService.ajax")
         {
         }
+
+        /// <summary>
+        /// The months (period, monthname) of the fiscal year.
+        /// </summary>
+        public System.Collections.IList LoadMonth(int yearperiod)
+        {
+            return Invoke<System.Collections.IList>("LoadMonth", new[] { "yearperiod" }, new object[] { yearperiod });
+        }
     }
 }

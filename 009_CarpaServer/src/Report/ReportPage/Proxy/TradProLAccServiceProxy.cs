@@ -11,5 +11,13 @@ namespace CarpaServer.Report.ReportPage.Proxy
             : base("CarpaServer/CarpaServer.Report.ReportPage.TradProLAccService.ajax")
         {
         }
+
+        /// <summary>
+        /// Turns the period's business into vouchers; "result" below 0 fails with "@retmsg".
+        /// </summary>
+        public Carpa.Collections.IHashObject TradproLacc(Carpa.Collections.IHashObject reqobj)
+        {
+            return Invoke<Carpa.Collections.IHashObject>("TradproLacc", new[] { "reqobj" }, new object[] { reqobj });
+        }
     }
 }

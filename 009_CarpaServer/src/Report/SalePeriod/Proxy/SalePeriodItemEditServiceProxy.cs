@@ -11,5 +11,13 @@ namespace CarpaServer.Report.SalePeriod.Proxy
             : base("CarpaServer/CarpaServer.Report.SalePeriod.SalePeriodItemEditService.ajax")
         {
         }
+
+        /// <summary>
+        /// Saves the plan's head; a negative row number says why it failed.
+        /// </summary>
+        public void SaveHead(Carpa.Collections.IHashObject data, WebServiceSucceedEventHandler<int> onSuccess)
+        {
+            Invoke<int>("SaveHead", new[] { "data" }, new object[] { data }, onSuccess);
+        }
     }
 }

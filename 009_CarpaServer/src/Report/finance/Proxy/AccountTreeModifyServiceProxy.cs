@@ -11,5 +11,13 @@ namespace CarpaServer.Report.finance.Proxy
             : base("CarpaServer/CarpaServer.Report.finance.AccountTreeModifyService.ajax")
         {
         }
+
+        /// <summary>
+        /// Whether an account table of this mode already bears the name.
+        /// </summary>
+        public bool ExsitName(string mode, string name, string cndid)
+        {
+            return Invoke<bool>("ExsitName", new[] { "mode", "name", "cndid" }, new object[] { mode, name, cndid });
+        }
     }
 }
