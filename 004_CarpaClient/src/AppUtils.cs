@@ -34,6 +34,28 @@ namespace CarpaClient
         }
 
         /// <summary>
+        /// The operator's branch and its name.
+        /// </summary>
+        public static string branchid
+        {
+            get { return UserInfo.BranchID; }
+        }
+
+        public static string branchname
+        {
+            get { return UserInfo.BranchName; }
+        }
+
+        /// <summary>
+        /// Whether the operator belongs to a franchise branch (one under 00004), as the server's
+        /// LoginUserInfo.IsJmOperator decides it: such an operator is held to the own branch.
+        /// </summary>
+        public static bool IsJmOperator
+        {
+            get { return Left(branchid, 5) == "00004"; }
+        }
+
+        /// <summary>
         /// 复制到带有Key值的IHashObject中
         /// </summary>
         public static void _copyTo(IHashObject from,ref IHashObject to)

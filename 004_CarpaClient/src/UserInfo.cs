@@ -53,6 +53,20 @@ namespace CarpaClient
             }
         }
 
+        /// <summary>
+        /// The branch the operator signed in to, and its name (the server's session BranchID and
+        /// BranchName, sent with the user's data as "branchid" and "branchname").
+        /// </summary>
+        public static string BranchID
+        {
+            get { return userList.GetValue<string>("branchid", string.Empty); }
+        }
+
+        public static string BranchName
+        {
+            get { return userList.GetValue<string>("branchname", string.Empty); }
+        }
+
         /// <summary>锁屏时间</summary> 
         public static string LockScreenTime
         {
