@@ -13,14 +13,13 @@ using System.Windows.Browser;
 using System.Windows;
 using System.Windows.Controls.Primitives;
 using System.Windows.Controls;
-using System.Windows.Graphics;
-using System.Windows.Printing;
 using System.Windows.Resources;
 
 using CarpaServer.Buy.Proxy;
 using CarpaClient.Selector;
 using CarpaClient.Controls;
 using CarpaClient.vch;
+using MessageBox = Galbenia.Windows.Common.MessageBox;
 
 namespace CarpaClient.Buy
 {

@@ -9,6 +9,7 @@ using CarpaClient.Selector;
 using CarpaServer.Buy.Proxy;
 using System.Collections;
 using CarpaClient.vch;
+using SelectorUtils = CarpaClient.Selector.SelectorUtils;
 
 namespace CarpaClient.Buy
 {

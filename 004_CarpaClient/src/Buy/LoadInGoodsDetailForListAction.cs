@@ -11,6 +11,7 @@ using CarpaClient.Selector;
 using CarpaServer.Buy.Proxy;
 using CarpaClient.Account;
 using MessageBox = Galbenia.Windows.Common.MessageBox;
+using DataGrid = Galbenia.Windows.Controls.DataGrid;
 
 //@CodeCopy
 //MdStart

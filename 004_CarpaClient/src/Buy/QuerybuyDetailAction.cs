@@ -13,6 +13,7 @@ namespace CarpaClient.Buy {
     using System.Collections;
     using CarpaClient.vch;
     using MessageBox = Galbenia.Windows.Common.MessageBox;
+    using DataGrid = Galbenia.Windows.Controls.DataGrid;
 
     public class QuerybuyDetailAction : PageAction<QuerybuyDetailForm, Proxy.QuerybuyDetailServiceProxy> {
         public override void Initialize() {

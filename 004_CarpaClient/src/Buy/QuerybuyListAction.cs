@@ -12,6 +12,7 @@ using CarpaClient.vch;
 using CarpaServer.Buy.Proxy;
 using CarpaClient.Account;
 using MessageBox = Galbenia.Windows.Common.MessageBox;
+using DataGrid = Galbenia.Windows.Controls.DataGrid;
 
 //@CodeCopy
 //MdStart

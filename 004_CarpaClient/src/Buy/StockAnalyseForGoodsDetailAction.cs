@@ -11,6 +11,7 @@ using System.Windows.Controls;
 using CarpaClient.Controls;
 using CarpaClient.vch;
 using Carpa;
+using DataGrid = Galbenia.Windows.Controls.DataGrid;
 
 namespace CarpaClient.Buy
 {

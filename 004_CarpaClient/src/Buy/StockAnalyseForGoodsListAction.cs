@@ -7,6 +7,7 @@ using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
 using CarpaClient.Selector;
 using DropDownEdit = Galbenia.Windows.Controls.DropDownEdit;
+using DataGrid = Galbenia.Windows.Controls.DataGrid;
 
 namespace CarpaClient.Buy
 {

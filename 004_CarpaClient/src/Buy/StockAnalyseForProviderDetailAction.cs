@@ -11,6 +11,7 @@ namespace CarpaClient.Buy {
     using Proxy = CarpaServer.Buy.Proxy;
     using CarpaClient.Controls;
     using MessageBox = Galbenia.Windows.Common.MessageBox;
+    using DataGrid = Galbenia.Windows.Controls.DataGrid;
 
     public class StockAnalyseForProviderDetailAction : PageAction<StockAnalyseForProviderDetailForm, Proxy.StockAnalyseForProviderDetailServiceProxy> {
         public override void Initialize() {

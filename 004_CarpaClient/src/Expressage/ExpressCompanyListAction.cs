@@ -9,6 +9,7 @@ using CarpaServer.Expressage.Proxy;
 using Galbenia.Windows.Gaml;
 using Carpa.Collections;
 using System.Windows.Controls.Primitives;
+using MessageBox = Galbenia.Windows.Common.MessageBox;
 
 namespace CarpaClient.Expressage
 {

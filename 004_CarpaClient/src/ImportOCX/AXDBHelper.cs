@@ -9,6 +9,7 @@ using Carpa.Net;
 using Galbenia.Windows.Common;
 using Carpa.Collections;
 using Galbenia.Serialization;
+using Galbenia.Web.Ajax;
 
 namespace CarpaClient.ImportOCX
 {

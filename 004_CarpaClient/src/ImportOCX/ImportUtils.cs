@@ -111,7 +111,7 @@ namespace CarpaClient.ImportOCX
         /// <param name="hash"></param>
         public static String Add(Carpa.Collections.IHashObject hash)
         {
-            return Galbenia.Serialization.Json.JavaScriptSerializer.CreateInstance().Serialize(hash);
+            return Galbenia.Web.Ajax.JavaScriptSerializer.CreateInstance().Serialize(hash);
         }
 
     }

@@ -167,7 +167,7 @@ namespace CarpaClient.Print
 
         public static HtmlElement CreateOcx(string clsid)
         {
-            return Galbenia.Common.BrowserUtils.CreateOcx(clsid);
+            return Galbenia.Windows.Controls.BrowserUtils.CreateOcx(clsid);
         }
 
         /// <summary>

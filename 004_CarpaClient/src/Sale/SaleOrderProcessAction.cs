@@ -103,7 +103,7 @@ namespace CarpaClient.Sale
         public SaleOrderProcessAction() { }
         protected override SaleOrderProcessForm CreateForm()
         {
-            return Gaml.GamlReader.LoadForm<SaleOrderProcessForm>("Sale/SaleOrderProcess.gaml");
+            return Galbenia.Windows.Gaml.GamlReader.LoadForm<SaleOrderProcessForm>("Sale/SaleOrderProcess.gaml");
         }
 
     }

@@ -18,7 +18,6 @@ using Carpa.Collections;
 using Galbenia.Windows;
 using Galbenia.Windows.Gaml;
 
-using System.Windows.Printing;
 
 
 namespace CarpaClient.Sale

@@ -57,7 +57,7 @@ namespace CarpaClient.Sale
         /// <returns></returns>
         public override bool ExportLimit()
         {
-            return CarpaClient.Plug.Limit.LIMIT_ESALEPREFER_STAT_QUERY_EXPORT;
+            return CarpaClient.Limit.LIMIT_ESALEPREFER_STAT_QUERY_EXPORT;
         }
         /// <summary>
         /// 打印控制权限
@@ -65,7 +65,7 @@ namespace CarpaClient.Sale
         /// <returns></returns>
         public override bool PrintLimit()
         {
-            return CarpaClient.Plug.Limit.LIMIT_ESALEPREFER_STAT_QUERY_PRINT;
+            return CarpaClient.Limit.LIMIT_ESALEPREFER_STAT_QUERY_PRINT;
         }
         /// <summary>
         /// 行提示

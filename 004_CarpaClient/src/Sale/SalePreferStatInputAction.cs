@@ -103,7 +103,7 @@ namespace CarpaClient.Sale
 
        protected override SalePreferStatInputForm CreateForm()
         {
-            return Gaml.GamlReader.LoadForm<SalePreferStatInputForm>("Sale/SalePreferStatInput.gaml");
+            return Galbenia.Windows.Gaml.GamlReader.LoadForm<SalePreferStatInputForm>("Sale/SalePreferStatInput.gaml");
         }
     }
 }

@@ -7,6 +7,7 @@ using Carpa.Collections;
 using Galbenia.Windows.Common;
 using System.Windows.Controls;
 using System.ComponentModel;
+using Galbenia.Web.Ajax;
 
 namespace CarpaClient.SalePlan
 {

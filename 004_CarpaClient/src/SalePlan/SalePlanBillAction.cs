@@ -294,7 +294,7 @@ namespace CarpaClient.SalePlan
                 ((XWGrid)this.Form.Grid).FindColumn("etypecol").Focus();
                 return;
             }
-            sel["salemoney"] = Math.Round(sel.GetValue<decimal>("salecount") * sel.GetValue<decimal>("averagesaleprice"), (int)ServerContext["ConfigNum_Total"]);            
+            sel["salemoney"] = System.Math.Round(sel.GetValue<decimal>("salecount") * sel.GetValue<decimal>("averagesaleprice"), (int)ServerContext["ConfigNum_Total"]);            
             Form.Grid.ModifySelectedRowData(sel);
         }
         /// <summary>

@@ -16,6 +16,7 @@ using CarpaServer.Report;
 using Carpa.Collections;
 using System.ServiceModel.Channels;
 using System.ServiceModel;
+using MessageBox = Galbenia.Windows.Common.MessageBox;
 
 namespace CarpaClient.SalePlan
 {

@@ -8,6 +8,7 @@ using CarpaClient.Plug;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
+using MessageBox = Galbenia.Windows.Common.MessageBox;
 
 namespace CarpaClient.SalePlan
 {

@@ -8,6 +8,7 @@ using System.Windows;
 using System.Collections.Generic;
 using System.Windows.Controls;
 using Carpa.Collections;
+using DataGrid = Galbenia.Windows.Controls.DataGrid;
 
 namespace CarpaClient.SalePlan
 {

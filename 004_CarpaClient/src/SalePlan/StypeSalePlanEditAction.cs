@@ -18,6 +18,7 @@ using CarpaClient.Plug;
 using CarpaServer.SalePlan.Proxy;
 
 using CarpaClient.Utils;
+using Galbenia.Web.Ajax;
 
 using MessageBox = Galbenia.Windows.Common.MessageBox;
 

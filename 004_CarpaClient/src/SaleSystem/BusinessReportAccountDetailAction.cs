@@ -17,6 +17,7 @@ using CarpaServer.Report;
 using Carpa.Collections;
 using System.ServiceModel.Channels;
 using System.ServiceModel;
+using MessageBox = Galbenia.Windows.Common.MessageBox;
 
 namespace CarpaClient.SaleSystem
 {

@@ -10,6 +10,7 @@ using Carpa.Net;
 using Carpa.Collections;
 using CarpaClient.Selector;
 using CarpaServer.SaleSystem.Proxy;
+using DataGrid = Galbenia.Windows.Controls.DataGrid;
 
 namespace CarpaClient.SaleSystem
 {

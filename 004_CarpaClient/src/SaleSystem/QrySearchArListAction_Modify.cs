@@ -10,6 +10,7 @@ using CarpaClient.Controls;
 
 using CarpaClient.SaleSystem;
 using CarpaServer.SaleSystem.Proxy;
+using DataGrid = Galbenia.Windows.Controls.DataGrid;
 
 namespace CarpaClient.SaleSystem
 {

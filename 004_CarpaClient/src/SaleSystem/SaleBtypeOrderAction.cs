@@ -19,6 +19,8 @@ using CarpaServer.Report;
 using Carpa.Collections;
 using System.ServiceModel.Channels;
 using System.ServiceModel;
+using ListItem = Galbenia.Windows.Controls.ListItem;
+using MessageBox = Galbenia.Windows.Common.MessageBox;
 
 namespace CarpaClient.SaleSystem
 {

@@ -15,6 +15,8 @@ using Galbenia.Windows.Gaml;
 using CarpaClient.Selector;
 
 using CarpaServer.SaleSystem.Proxy;
+using ListItem = Galbenia.Windows.Controls.ListItem;
+using MessageBox = Galbenia.Windows.Common.MessageBox;
 
 namespace CarpaClient.SaleSystem
 {

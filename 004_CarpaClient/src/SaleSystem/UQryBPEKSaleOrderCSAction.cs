@@ -1,6 +1,5 @@
 using System;
 using System.Windows.Automation;
-using System.Windows.Printing;
 using Carpa;
 using Carpa.Collections;
 using Galbenia.Windows;

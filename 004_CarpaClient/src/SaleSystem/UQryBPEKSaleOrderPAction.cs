@@ -12,6 +12,7 @@ using Galbenia.Windows.Gaml;
 using CarpaClient.Selector;
 
 using CarpaServer.SaleSystem.Proxy;
+using MessageBox = Galbenia.Windows.Common.MessageBox;
 namespace CarpaClient.SaleSystem
 {
     /// <summary>

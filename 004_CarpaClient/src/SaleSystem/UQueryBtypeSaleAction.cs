@@ -8,6 +8,7 @@ using CarpaServer.SaleSystem.Proxy;
 using CarpaClient;
 using CarpaClient.SysUtils;
 using CarpaClient.Selector;
+using DataGrid = Galbenia.Windows.Controls.DataGrid;
 namespace CarpaClient.SaleSystem
 {
     /// <summary>

@@ -6,6 +6,7 @@ using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
 using CarpaServer.SaleSystem.Proxy;
 using CarpaClient;
+using DataGrid = Galbenia.Windows.Controls.DataGrid;
 
 namespace CarpaClient.SaleSystem
 {

@@ -15,6 +15,7 @@ using CarpaServer.SaleSystem.Proxy;
 using Carpa.Collections;
 using CarpaClient.Selector;
 using MessageBox = Galbenia.Windows.Common.MessageBox;
+using SelectorUtils = CarpaClient.Selector.SelectorUtils;
 
 namespace CarpaClient.SaleSystem
 {

@@ -14,6 +14,7 @@ using Carpa.Collections;
 using CarpaClient.Selector;
 using Carpa.Net;
 using MessageBox = Galbenia.Windows.Common.MessageBox;
+using SelectorUtils = CarpaClient.Selector.SelectorUtils;
 
 namespace CarpaClient.SaleSystem
 {

@@ -20,6 +20,8 @@ using CarpaServer.SaleSystem.Proxy;
 using CarpaClient.Selector;
 
 using CarpaClient.Buy;
+using DataGrid = Galbenia.Windows.Controls.DataGrid;
+using MessageBox = Galbenia.Windows.Common.MessageBox;
 namespace CarpaClient.SaleSystem
 {
 	 /// <summary>
@@ -54,14 +56,14 @@ namespace CarpaClient.SaleSystem
 
         private void Form_Loaded(object sender, EventArgs e)
         {
-            IList xmsource = ((Galbenia.Windows.GamlContext)ServerContext)["xmsource"] as IList; //辅助属性类型
+            IList xmsource = ((Galbenia.Windows.Controls.GamlContext)ServerContext)["xmsource"] as IList; //辅助属性类型
             if (xmsource.Count < 1)
             {
                 MessageBox.Show("未启用任何辅助属性类型不能进行图表分析！");
                 Form.Close();
                 return;
             }
-            IList ptypeattribute = ((Galbenia.Windows.GamlContext)ServerContext)["ptypeattribute"] as IList;  //商品属性
+            IList ptypeattribute = ((Galbenia.Windows.Controls.GamlContext)ServerContext)["ptypeattribute"] as IList;  //商品属性
             if (ptypeattribute.Count < 1)
             {
                 MessageBox.Show("商品未启用辅助属性不能进行图表分析！");

@@ -17,6 +17,8 @@ using CarpaServer.SaleSystem;
 using CarpaServer.SaleSystem.Proxy;
 using CarpaClient.Selector;
 using CarpaClient.Common;
+using MessageBox = Galbenia.Windows.Common.MessageBox;
+using SelectorUtils = CarpaClient.Selector.SelectorUtils;
 
 namespace CarpaClient.SaleSystem
 {
@@ -178,7 +180,7 @@ namespace CarpaClient.SaleSystem
         /// </summary>
         private void InitAttribType()
         {
-            IList list = ((Galbenia.Windows.GamlContext)ServerContext)["AssisttypeList"] as IList;
+            IList list = ((Galbenia.Windows.Controls.GamlContext)ServerContext)["AssisttypeList"] as IList;
             IHashObject HashOTypeattrib1 = list[0] as IHashObject;
             IHashObject HashOTypeattrib2 = list[1] as IHashObject;
             IHashObject HashOTypeattrib3 = list[2] as IHashObject;

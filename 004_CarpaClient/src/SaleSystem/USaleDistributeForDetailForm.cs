@@ -6,7 +6,6 @@ namespace CarpaClient.SaleSystem
 	using System.Windows.Browser;
 	using System.Windows.Controls;
 	using System.Windows.Ink;
-	using System.Windows.Interactivity;
 	using System.Windows.Markup;
 	using System.Windows.Media.Animation;
 	using System.Windows.Resources;

@@ -9,6 +9,7 @@ using System.Windows;
 using Galbenia.Windows.Gaml;
 using CarpaClient.Selector;
 using MessageBox = Galbenia.Windows.Common.MessageBox;
+using SelectorUtils = CarpaClient.Selector.SelectorUtils;
 
 namespace CarpaClient.SaleSystem
 {

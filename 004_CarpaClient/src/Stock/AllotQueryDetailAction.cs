@@ -25,8 +25,8 @@ namespace CarpaClient.Stock
             base.Form.startTime.Text = PageParams["startdate"].ToString();
             base.Form.endTime.Text = PageParams["enddate"].ToString();
 
-            base.Form.grid.FindColumn("costtotal").ReplaceText = CarpaClient.Data.Limit.LIMIT_CHECKCOSTPRICE ? "" : "****";
-            base.Form.grid.FindColumn("costprice").ReplaceText = CarpaClient.Data.Limit.LIMIT_CHECKCOSTPRICE ? "" : "****";
+            base.Form.grid.FindColumn("costtotal").ReplaceText = CarpaClient.Limit.LIMIT_CHECKCOSTPRICE ? "" : "****";
+            base.Form.grid.FindColumn("costprice").ReplaceText = CarpaClient.Limit.LIMIT_CHECKCOSTPRICE ? "" : "****";
             StypeIsVisible();
 
         }
@@ -35,19 +35,19 @@ namespace CarpaClient.Stock
         #region 自定义事件
         public override bool ExportLimit()
         {
-            return CarpaClient.Data.Limit.LIMIT_ALLOT_QUERY_EXPORT;
+            return CarpaClient.Limit.LIMIT_ALLOT_QUERY_EXPORT;
         }
 
         public override bool PrintLimit()
         {
-            return CarpaClient.Data.Limit.LIMIT_ALLOT_QUERY_PRINT;
+            return CarpaClient.Limit.LIMIT_ALLOT_QUERY_PRINT;
         }
         /// <summary>
         /// 分支机构可见性设置
         /// </summary>
         private void StypeIsVisible()
         {
-            if (!CarpaClient.Data.SysData.IfSType)
+            if (!CarpaClient.SysData.IfSType)
                 base.Form.grid.FindColumn("stypeid").IsVisible = false;
         }
         /// <summary>

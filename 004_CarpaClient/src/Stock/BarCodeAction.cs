@@ -7,7 +7,6 @@ using Galbenia.Web;
 using Carpa.Net;
 using CarpaClient.Common;
 using CarpaClient.Plug;
-using System.ComponentModel.Composition;
 using CarpaServer.Stock.Proxy;
 
 namespace CarpaClient.Stock

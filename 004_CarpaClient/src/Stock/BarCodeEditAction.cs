@@ -14,6 +14,7 @@ using Carpa.Collections;
 using Carpa.Net;
 using System.Collections;
 using SelneFen.Stock;
+using MessageBox = Galbenia.Windows.Common.MessageBox;
 
 namespace CarpaClient.Stock
 {

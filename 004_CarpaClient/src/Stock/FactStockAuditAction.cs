@@ -20,6 +20,7 @@ using CarpaClient.Vch;
 using CarpaServer.Stock.Proxy;
 using CarpaClient.Common;
 using CarpaServer.Vch.Proxy;
+using MessageBox = Galbenia.Windows.Common.MessageBox;
 
 namespace CarpaClient.Stock
 {
@@ -164,7 +165,7 @@ namespace CarpaClient.Stock
         {
             // The preview opens only when the server context value "bc" reads "0"; any other value
             // makes the click do nothing.
-            if (((object)((Galbenia.Windows.GamlContext)ServerContext)["bc"]).ToString() == "0")
+            if (((object)((Galbenia.Windows.Controls.GamlContext)ServerContext)["bc"]).ToString() == "0")
             {
                 new ShowBillTraveler(EShowBillModel.AuditBill).ShowBillFromPage(Form.grid, 3, 0);
             }
@@ -701,7 +702,7 @@ namespace CarpaClient.Stock
                     string mgs = string.Empty;
                     // isV3 hides the branch name in the message; otherwise the first entry's
                     // fullname names the branch with no template.
-                    if ((bool)((Galbenia.Windows.GamlContext)ServerContext)["isV3"])
+                    if ((bool)((Galbenia.Windows.Controls.GamlContext)ServerContext)["isV3"])
                     {
                         mgs = string.Format("无模板可选，生成操作中止！");
                     }
@@ -749,7 +750,7 @@ namespace CarpaClient.Stock
                 else
                 {
                     string mgs = string.Empty;
-                    if ((bool)((Galbenia.Windows.GamlContext)ServerContext)["isV3"])
+                    if ((bool)((Galbenia.Windows.Controls.GamlContext)ServerContext)["isV3"])
                     {
                         mgs = string.Format("无模板可选，生成操作中止！");
                     }

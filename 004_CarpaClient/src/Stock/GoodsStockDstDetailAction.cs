@@ -14,6 +14,8 @@ using Galbenia.Windows.Common;
 using Galbenia.Windows;
 using Carpa.Net;
 using ListItem = Galbenia.Windows.Controls.ListItem;
+using DataGrid = Galbenia.Windows.Controls.DataGrid;
+using ListItemCollection = Galbenia.Windows.Controls.ListItemCollection;
 
 
 namespace CarpaClient.Stock

@@ -10,6 +10,8 @@ using CarpaClient.Common;
 using Galbenia.Windows;
 using CarpaClient.Selector;
 using System.Collections;
+using DataGrid = Galbenia.Windows.Controls.DataGrid;
+using SelectorUtils = CarpaClient.Selector.SelectorUtils;
 
 namespace CarpaClient.Stock {
 	public class GoodsStockListAction : PageAction<GoodsStockListForm, CarpaServer.Stock.Proxy.GoodsStockListServiceProxy> {

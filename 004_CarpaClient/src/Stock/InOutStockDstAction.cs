@@ -9,6 +9,7 @@ using Galbenia.Windows.Common;
 using CarpaServer.Stock.Proxy;
 using Galbenia.Windows.Controls;
 using CarpaClient.vch;
+using DataGrid = Galbenia.Windows.Controls.DataGrid;
 
 namespace CarpaClient.Stock {
     public class InOutStockDstAction : PageAction<InOutStockDstForm,InOutStockDstServiceProxy> {

@@ -28,20 +28,20 @@ namespace CarpaClient.Stock
             // An empty warehouse name shows "全部仓库".
             Form.Stock.Text = PageParams.GetValue<string>("kfullname", "") == "" ? "全部仓库" : PageParams.GetValue<string>("kfullname", "");
             //简单的直接修改column信息
-            Form.grid.Columns["LoseTotal"].ReplaceText = Galbenia.Windows.Common.Limit.LIMIT_CHECKCOSTPRICE ? "" : "****";
+            Form.grid.Columns["LoseTotal"].ReplaceText = CarpaClient.Limit.LIMIT_CHECKCOSTPRICE ? "" : "****";
             // Users without the cost price permission see "****" instead of the amounts.
-            Form.grid.Columns["overflowTotal"].ReplaceText = Galbenia.Windows.Common.Limit.LIMIT_CHECKCOSTPRICE ? "" : "****";
-            Form.grid.Columns["StockTotal"].ReplaceText = Galbenia.Windows.Common.Limit.LIMIT_CHECKCOSTPRICE ? "" : "****";
+            Form.grid.Columns["overflowTotal"].ReplaceText = CarpaClient.Limit.LIMIT_CHECKCOSTPRICE ? "" : "****";
+            Form.grid.Columns["StockTotal"].ReplaceText = CarpaClient.Limit.LIMIT_CHECKCOSTPRICE ? "" : "****";
         }
 
         public override bool ExportLimit()
         {
-            return Galbenia.Windows.Common.Limit.LIMIT_LOSTOVERFLOW_GATHER_SEARCH_EXPORT;
+            return CarpaClient.Limit.LIMIT_LOSTOVERFLOW_GATHER_SEARCH_EXPORT;
         }
 
         public override bool PrintLimit()
         {
-            return Galbenia.Windows.Common.Limit.LIMIT_LOSTOVERFLOW_GATHER_SEARCH_PRINT;
+            return CarpaClient.Limit.LIMIT_LOSTOVERFLOW_GATHER_SEARCH_PRINT;
         }
 
         public void doGridPagerRefresh(object sender, EventArgs e)

@@ -30,7 +30,7 @@ namespace CarpaClient.Stock
         /// <returns></returns>
         public override bool ExportLimit()
         {
-            return CarpaClient.Plug.Limit.LIMIT_MULTISTOCK_SEARCH_EXPORT; 
+            return CarpaClient.Limit.LIMIT_MULTISTOCK_SEARCH_EXPORT; 
         }
         /// <summary>
         /// 打印控制权限
@@ -38,7 +38,7 @@ namespace CarpaClient.Stock
         /// <returns></returns>
         public override bool PrintLimit()
         {
-            return CarpaClient.Plug.Limit.LIMIT_MULTISTOCK_SEARCH_PRINT;
+            return CarpaClient.Limit.LIMIT_MULTISTOCK_SEARCH_PRINT;
         }
 
         #region 扩展方法

@@ -11,6 +11,7 @@ using CarpaClient.Plug;
 using CarpaServer.Stock.Proxy;
 using Galbenia.Windows.Common;
 using SelneFen.Stock;
+using MessageBox = Galbenia.Windows.Common.MessageBox;
 namespace CarpaClient.Stock
 {
     /// <summary>

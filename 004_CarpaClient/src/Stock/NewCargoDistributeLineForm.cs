@@ -3,7 +3,6 @@ using System.Windows.Controls;
 using Galbenia.Windows.Controls;
 using CarpaClient.Controls;
 using System.Windows;
-using System.Windows.Controls.Data;
 
 namespace CarpaClient.Stock
 {

@@ -12,6 +12,7 @@ using CarpaClient.Print;
 using System.Collections;
 using System.Windows;
 using CarpaClient.Vch;
+using MessageBox = Galbenia.Windows.Common.MessageBox;
 
 namespace CarpaClient.Stock
 {

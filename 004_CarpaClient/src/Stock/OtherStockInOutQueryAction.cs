@@ -8,6 +8,7 @@ using Galbenia.Windows.Gaml;
 using Galbenia.Windows.Common;
 using System.Windows.Controls;
 using Galbenia.Windows;
+using DataGrid = Galbenia.Windows.Controls.DataGrid;
 
 namespace CarpaClient.Stock
 {

@@ -19,6 +19,8 @@ using CarpaServer.Report;
 using Carpa.Collections;
 using System.ServiceModel.Channels;
 using System.ServiceModel;
+using DataGrid = Galbenia.Windows.Controls.DataGrid;
+using MessageBox = Galbenia.Windows.Common.MessageBox;
 
 
 

@@ -17,10 +17,10 @@ namespace CarpaClient.Stock
         {
             base.Initialize();
             // Without the cost-price right, price and total show as asterisks.
-            base.Form.grid.FindColumn("price").ReplaceText = CarpaClient.Data.Limit.LIMIT_CHECKCOSTPRICE ? "" : "****";
-            base.Form.grid.FindColumn("total").ReplaceText = CarpaClient.Data.Limit.LIMIT_CHECKCOSTPRICE ? "" : "****";
+            base.Form.grid.FindColumn("price").ReplaceText = CarpaClient.Limit.LIMIT_CHECKCOSTPRICE ? "" : "****";
+            base.Form.grid.FindColumn("total").ReplaceText = CarpaClient.Limit.LIMIT_CHECKCOSTPRICE ? "" : "****";
             
-            int costing = CarpaClient.Data.SysData.Costing;
+            int costing = CarpaClient.SysData.Costing;
 
             // When Costing is 0, the price and total columns are hidden, not just masked.
             if (costing == 0)
@@ -34,11 +34,11 @@ namespace CarpaClient.Stock
         #region 自定义事件
         public override bool ExportLimit()
         {
-            return CarpaClient.Data.Limit.LIMIT_GOODSVALIDDATE_QUERY_EXPORT;
+            return CarpaClient.Limit.LIMIT_GOODSVALIDDATE_QUERY_EXPORT;
         }
         public override bool PrintLimit()
         {
-            return CarpaClient.Data.Limit.LIMIT_GOODSVALIDDATE_QUERY_PRINT;
+            return CarpaClient.Limit.LIMIT_GOODSVALIDDATE_QUERY_PRINT;
         }
         public void doInput(object sender, EventArgs e)
         {

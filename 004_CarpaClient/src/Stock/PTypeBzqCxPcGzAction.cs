@@ -17,10 +17,10 @@ namespace CarpaClient.Stock
         {
             base.Initialize();
             // Without the cost-price right, cost values show as asterisks.
-            base.Form.grid.FindColumn("ncostprice").ReplaceText = CarpaClient.Data.Limit.LIMIT_CHECKCOSTPRICE ? "" : "****";
-            base.Form.grid.FindColumn("ncosttotal").ReplaceText = CarpaClient.Data.Limit.LIMIT_CHECKCOSTPRICE ? "" : "****";
+            base.Form.grid.FindColumn("ncostprice").ReplaceText = CarpaClient.Limit.LIMIT_CHECKCOSTPRICE ? "" : "****";
+            base.Form.grid.FindColumn("ncosttotal").ReplaceText = CarpaClient.Limit.LIMIT_CHECKCOSTPRICE ? "" : "****";
 
-            int costing = CarpaClient.Data.SysData.Costing;
+            int costing = CarpaClient.SysData.Costing;
 
             // Totals are shown only when Costing is 0.
             if (costing == 0)
@@ -36,11 +36,11 @@ namespace CarpaClient.Stock
         #region 自定义事件
         public override bool ExportLimit()
         {
-            return CarpaClient.Data.Limit.LIMIT_GOODSNUMBER_TRACK_EXPORT;
+            return CarpaClient.Limit.LIMIT_GOODSNUMBER_TRACK_EXPORT;
         }
         public override bool PrintLimit()
         {
-            return CarpaClient.Data.Limit.LIMIT_GOODSNUMBER_TRACK_PRINT;
+            return CarpaClient.Limit.LIMIT_GOODSNUMBER_TRACK_PRINT;
         }
         internal void doSummaryLoaded(object sender, EventArgs e)
         {

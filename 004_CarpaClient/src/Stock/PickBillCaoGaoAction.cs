@@ -14,6 +14,7 @@ using CarpaClient.Vch;
 using CarpaServer.Stock.Proxy;
 using CarpaServer.Vch.Proxy;
 using System.IO;
+using MessageBox = Galbenia.Windows.Common.MessageBox;
 //$import
 
 namespace CarpaClient.Stock

@@ -15,6 +15,7 @@ using Galbenia.Windows.Gaml;
 using CarpaClient.AC;
 using CarpaClient.Plug;
 using Carpa.Net;
+using DataGrid = Galbenia.Windows.Controls.DataGrid;
 
 namespace CarpaClient.Stock
 {

@@ -9,6 +9,7 @@ using CarpaServer.Stock.Proxy;
 using System.Windows.Controls;
 using CarpaClient.Controls;
 using CarpaClient.Selector;
+using DataGrid = Galbenia.Windows.Controls.DataGrid;
 
 namespace CarpaClient.Stock
 {

@@ -10,6 +10,7 @@ using Carpa.Collections;
 using Carpa.Net;
 using CarpaClient.Selector;
 using CarpaServer.Stock.Proxy;
+using DataGrid = Galbenia.Windows.Controls.DataGrid;
 
 namespace CarpaClient.Stock
 {

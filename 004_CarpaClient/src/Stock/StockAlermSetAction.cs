@@ -11,6 +11,7 @@ using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
 using CarpaClient.ImportOCX;
 using CarpaClient.PriceInfo;
+using MessageBox = Galbenia.Windows.Common.MessageBox;
 
 namespace CarpaClient.Stock
 {

@@ -19,6 +19,7 @@ using CarpaClient.Vch;
 using CarpaServer.Stock.Proxy;
 using CarpaServer.Vch.Proxy;
 using Galbenia.Windows.Common;
+using Button = Galbenia.Windows.Controls.Button;
 
 namespace CarpaClient.Stock
 {

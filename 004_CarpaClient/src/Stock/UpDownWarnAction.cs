@@ -15,6 +15,7 @@ using CarpaClient.Service;
 using CarpaClient.Stock;
 using Carpa.Net;
 using CarpaServer.Stock.Proxy;
+using DataGrid = Galbenia.Windows.Controls.DataGrid;
 
 namespace CarpaClient.Stock
 {

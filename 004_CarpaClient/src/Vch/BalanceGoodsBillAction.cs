@@ -13,6 +13,7 @@ using CarpaClient.Utils;
 using CarpaServer.Vch.Proxy;
 using CarpaServer.Common.Proxy;
 using CarpaServer.Crm.Proxy;
+using MessageBox = Galbenia.Windows.Common.MessageBox;
 
 namespace CarpaClient.Vch
 {

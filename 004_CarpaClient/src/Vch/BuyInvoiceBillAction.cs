@@ -18,6 +18,7 @@ using ArrayList = System.Collections.ArrayList;
 using Galbenia.Windows;
 using CarpaClient.Utils;
 using CarpaClient.Plug;
+using DataGrid = Galbenia.Windows.Controls.DataGrid;
 
 namespace CarpaClient.Vch
 {

@@ -10,6 +10,7 @@ using Galbenia.Windows.Gaml;
 using Carpa.Net;
 using System.ComponentModel;
 using System.Windows.Controls;
+using DataGrid = Galbenia.Windows.Controls.DataGrid;
 
 namespace CarpaClient.vch
 {

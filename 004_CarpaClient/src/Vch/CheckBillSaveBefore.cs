@@ -127,7 +127,7 @@ namespace CarpaClient.Vch
                     return CursorControl.FocusColumn(grid, GridColumnName.Tax, detail.__rowIndex);
                 // The tax rate must be a whole number. For example, 13.5 gives 13.5 - Floor(13.5)
                 // = 0.5 > 0 and is rejected, while 13 passes.
-                if (UIUtils.CheckAlert(IsCheckGridColumn(GridColumnName.Tax, gridColumn) && Math.Abs(Convert.ToDouble(detail.tax) - Math.Floor(Convert.ToDouble(detail.tax))) > 0, rowMsg + "税率，且必须为整数！"))
+                if (UIUtils.CheckAlert(IsCheckGridColumn(GridColumnName.Tax, gridColumn) && System.Math.Abs(Convert.ToDouble(detail.tax) - System.Math.Floor(Convert.ToDouble(detail.tax))) > 0, rowMsg + "税率，且必须为整数！"))
                     return CursorControl.FocusColumn(grid, GridColumnName.Tax, detail.__rowIndex);
                 if (UIUtils.CheckAlert(IsCheckGridColumn(GridColumnName.Total, gridColumn) && AppUtils.IsNullOrZero(detail.nsaletotal) && detail.nsaletotal != 0, rowMsg + "金额！"))
                     return CursorControl.FocusColumn(grid, GridColumnName.Total, detail.__rowIndex);

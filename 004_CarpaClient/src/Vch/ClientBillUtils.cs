@@ -35,6 +35,9 @@ using CarpaServer.QP.Proxy;
 using CarpaServer.QP.Vch.Proxy;
 using CarpaServer.Vch.Proxy;
 using ServerContext = Carpa.Collections.IHashObject;
+using Button = Galbenia.Windows.Controls.Button;
+using CheckBox = Galbenia.Windows.Controls.CheckBox;
+using MenuItem = Galbenia.Windows.Controls.MenuItem;
 
 #endregion
 

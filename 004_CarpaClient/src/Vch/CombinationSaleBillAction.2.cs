@@ -234,12 +234,12 @@ namespace CarpaClient.Vch
                 // branch.
                 if (UIUtils.CheckAlert((rowC.GetValue<decimal?>("qty", null) == 0 || rowC.GetValue<decimal?>("qty", null) == null), string.Format("上表体第{0}行商品未填写数量，请确认后重试！", (i))))
                 {
-                    ((CarpaClient.Grid.DataGrid)Form.GridCombination).FindColumn("qty").Focus();
+                    ((Galbenia.Windows.Controls.DataGrid)Form.GridCombination).FindColumn("qty").Focus();
                     return false;
                 }
                 else if (UIUtils.CheckAlert((rowC.GetValue<decimal>("qty", 0) < 0), "上表体第{0}行商品数量小于0，请确认后重试！", i))
                 {
-                    ((CarpaClient.Grid.DataGrid)Form.GridCombination).FindColumn("qty").Focus();
+                    ((Galbenia.Windows.Controls.DataGrid)Form.GridCombination).FindColumn("qty").Focus();
                     return false;
                 }
 
@@ -251,19 +251,19 @@ namespace CarpaClient.Vch
                     if (((int)ptypeInfo.GetValue<int>("isstop", 0)).Equals(1))
                     {
                         UIUtils.CheckAlert(true, string.Format("上表体第{0}行组合品模板被停用，请确认后重试！", i));
-                        ((CarpaClient.Grid.DataGrid)Form.GridCombination).FindColumn("usercode").Focus();
+                        ((Galbenia.Windows.Controls.DataGrid)Form.GridCombination).FindColumn("usercode").Focus();
                         return false;
                     }
                     if (((int)ptypeInfo.GetValue<int>("ischeck", 0)).Equals(0))
                     {
                         UIUtils.CheckAlert(true, string.Format("上表体第{0}行组合品模板未审核，请确认后重试！", i));
-                        ((CarpaClient.Grid.DataGrid)Form.GridCombination).FindColumn("usercode").Focus();
+                        ((Galbenia.Windows.Controls.DataGrid)Form.GridCombination).FindColumn("usercode").Focus();
                         return false;
                     }
                     if (((int)ptypeInfo.GetValue<int>("deleted", 0)).Equals(1))
                     {
                         UIUtils.CheckAlert(true, string.Format("上表体第{0}行商品被停用，请确认后重试！", i));
-                        ((CarpaClient.Grid.DataGrid)Form.GridCombination).FindColumn("usercode").Focus();
+                        ((Galbenia.Windows.Controls.DataGrid)Form.GridCombination).FindColumn("usercode").Focus();
                         return false;
                     }
                 }
@@ -273,21 +273,21 @@ namespace CarpaClient.Vch
                 if (string.IsNullOrEmpty(rowC.GetValue<string>("typeid", string.Empty)))
                 {
                     UIUtils.CheckAlert(true, string.Format("上表体第{0}行未选择商品！", i));
-                    ((CarpaClient.Grid.DataGrid)Form.GridCombination).FindColumn("usercode").Focus();
+                    ((Galbenia.Windows.Controls.DataGrid)Form.GridCombination).FindColumn("usercode").Focus();
                     return false;
                 }
 
                 if (rowC.GetValue<decimal?>("mqty", null) == null)
                 {
                     UIUtils.CheckAlert(true, string.Format("上表体第{0}行未输入商品销售数量！", i));
-                    ((CarpaClient.Grid.DataGrid)Form.GridCombination).FindColumn("mqty").Focus();
+                    ((Galbenia.Windows.Controls.DataGrid)Form.GridCombination).FindColumn("mqty").Focus();
                     return false;
                 }
 
                 if (rowC.GetValue<decimal?>("curmsaleprice", null) == null)
                 {
                     UIUtils.CheckAlert(true, string.Format("上表体第{0}行未输入商品销售单价！", i));
-                    ((CarpaClient.Grid.DataGrid)Form.GridCombination).FindColumn("curmsaleprice").Focus();
+                    ((Galbenia.Windows.Controls.DataGrid)Form.GridCombination).FindColumn("curmsaleprice").Focus();
                     return false;
                 }
 
@@ -297,7 +297,7 @@ namespace CarpaClient.Vch
             decimal? combinationNtaxtotalSummaryValue = new Decimal?(0);
             decimal? mainNtaxtotalSummaryValue = new Decimal?(0);
 
-            combinationNtaxtotalSummaryValue = ((CarpaClient.Grid.DataGrid)Form.GridCombination).FindColumn("ntaxtotal").SummaryValue;
+            combinationNtaxtotalSummaryValue = ((Galbenia.Windows.Controls.DataGrid)Form.GridCombination).FindColumn("ntaxtotal").SummaryValue;
             mainNtaxtotalSummaryValue = (Form.Grid).FindColumn("ntaxtotal").SummaryValue;
 
             // These are nullable comparisons. Two null summaries count as equal, but a null

@@ -3,6 +3,7 @@ using System.Windows.Controls;
 using Galbenia.Windows.Controls;
 using CarpaServer.Common.Proxy;
 using System.Collections.Generic;
+using Control = Galbenia.Windows.Controls.Control;
 
 namespace CarpaClient.Vch {
 	/// <summary>
@@ -106,7 +107,7 @@ namespace CarpaClient.Vch {
 					tb.Text = item.Label;
 					// This gives one width per visible control: label text width plus control
 					// width plus 27 of padding. Column fitting reads these in child order.
-					ControlWidthList.Add(Math.Ceiling(tb.ActualWidth) + controlWidth + 27);
+					ControlWidthList.Add(System.Math.Ceiling(tb.ActualWidth) + controlWidth + 27);
 				}
 
 				if (item.IsVisible && !string.IsNullOrEmpty(item.Label) && item.Label.Length > longestCount) {
@@ -114,7 +115,7 @@ namespace CarpaClient.Vch {
 					tblongest.Text = item.Label;
 				}
 			}
-			return Math.Ceiling(tblongest.ActualWidth);
+			return System.Math.Ceiling(tblongest.ActualWidth);
 		}
 
 		private int ControlCount() {
@@ -143,7 +144,7 @@ namespace CarpaClient.Vch {
 			// The estimate assumes every column is as wide as the widest label. For example, a
 			// width of 1000 with 148 + 55 + 27 = 230 per column gives 4. Wider counts are then
 			// tested up from 5.
-			int ret = (int)Math.Floor(windowFormWidth / (controlWidth + controlMaxLable + 27));
+			int ret = (int)System.Math.Floor(windowFormWidth / (controlWidth + controlMaxLable + 27));
 			int retint = ret + 1;
 			for (int columnCount = retint; columnCount <= controlCount; columnCount++) {
 				double[] arr = new double[columnCount];
@@ -172,7 +173,7 @@ namespace CarpaClient.Vch {
 		}
 
 		private double GetVPanelHeight() {
-			int rowCount = (int)Math.Ceiling((double)controlCount / (double)columnCount);
+			int rowCount = (int)System.Math.Ceiling((double)controlCount / (double)columnCount);
 			double[] rowHeight = { 40, 65, 90, 115, 145, 165, 190, 215 };
 			double[] rowHeightPC = { 55, 80, 105, 140, 160, 180, 205, 230 };
 			int maxCount = 0;

@@ -24,7 +24,7 @@ namespace CarpaClient.Vch
             // then opened for download.
             Service.UploadText(Form.explaintxt.Text,Form.printaction.ReportName,filename =>
             {
-                Galbenia.Common.BrowserUtils.Navigate("~/Vch/ExplainTextFileDownload.gspx?filename=" + filename);
+                Galbenia.Windows.Controls.BrowserUtils.Navigate("~/Vch/ExplainTextFileDownload.gspx?filename=" + filename);
             });
         }
 

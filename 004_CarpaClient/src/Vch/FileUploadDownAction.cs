@@ -98,7 +98,7 @@ namespace CarpaClient.Vch
             // Inside CarpaBrowser the download opens in the current frame; otherwise it opens in a
             // new window.
             var target = (CarpaBrowser.IsRunning) ? "_self" : "_blank";
-            Galbenia.Common.BrowserUtils.Navigate("~/Base/FileDown.gspx?id=" + rowdata["id"] + "&type=down" , target, "");
+            Galbenia.Windows.Controls.BrowserUtils.Navigate("~/Base/FileDown.gspx?id=" + rowdata["id"] + "&type=down" , target, "");
         }
         public FileUploadDownAction(FileUploadDownForm form) : base(form)
         {

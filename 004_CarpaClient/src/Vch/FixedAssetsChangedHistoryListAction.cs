@@ -14,6 +14,7 @@ using CarpaClient.AC;
 using CarpaClient.Plug;
 using CarpaClient.Vch;
 using CarpaClient.Account;
+using MessageBox = Galbenia.Windows.Common.MessageBox;
 
 namespace CarpaClient.Vch
 {

@@ -12,6 +12,7 @@ using Carpa.Collections;
 using CarpaClient.Plug;
 using CarpaClient.Base;
 using CarpaClient.AC;
+using MessageBox = Galbenia.Windows.Common.MessageBox;
 
 namespace CarpaClient.Vch
 {

@@ -13,6 +13,9 @@ using CarpaServer.Common.Proxy;
 using CarpaServer.Vch.Proxy;
 using CarpaServer.Vch.Proxy;
 using BillType = CarpaServer.Common.Proxy.BillType;
+using CheckBox = Galbenia.Windows.Controls.CheckBox;
+using DataGrid = Galbenia.Windows.Controls.DataGrid;
+using MenuItem = Galbenia.Windows.Controls.MenuItem;
 
 namespace CarpaClient.Vch
 {

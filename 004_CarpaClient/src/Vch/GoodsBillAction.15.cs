@@ -11,6 +11,8 @@ using DataGrid = Galbenia.Windows.Controls.DataGrid;
 using CarpaClient;
 using CarpaClient.Utils;
 using CarpaClient.Vch;
+using Button = Galbenia.Windows.Controls.Button;
+using MenuItem = Galbenia.Windows.Controls.MenuItem;
 namespace CarpaClient.Vch
 {
     /// <summary>

@@ -15,6 +15,7 @@ using CarpaServer.Vch.Proxy;
 using System.Windows;
 using CarpaServer.Print.Proxy;
 using System.Linq.Expressions;
+using CheckBox = Galbenia.Windows.Controls.CheckBox;
 
 namespace CarpaClient.Vch
 {

@@ -17,6 +17,8 @@ using CarpaClient.Controls;
 using MessageBox = Galbenia.Windows.Common.MessageBox;
 using Button = Galbenia.Windows.Controls.Button;
 using CheckBox = Galbenia.Windows.Controls.CheckBox;
+using DataGrid = Galbenia.Windows.Controls.DataGrid;
+using SelectorUtils = CarpaClient.Selector.SelectorUtils;
 
 namespace CarpaClient.vch
 {

@@ -20,6 +20,7 @@ namespace CarpaClient.Vch
 
     using CarpaClient.Utils;
     using CarpaClient;
+    using Math = System.Math;
 
     #endregion
 

@@ -13,6 +13,7 @@ using CarpaServer.vch.Proxy;
 
 
 using CarpaClient.Controls;
+using MessageBox = Galbenia.Windows.Common.MessageBox;
 
 namespace CarpaClient.vch
 {

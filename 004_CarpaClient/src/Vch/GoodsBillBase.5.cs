@@ -395,7 +395,7 @@ namespace CarpaClient.vch
 
             if (ho.GetValue<bool>(DressClientSettings.SingleUnit))
             {
-                dbGSum = Convert.ToDecimal(Math.Floor(ho.GetValue<double>(DressClientSettings.QtyField)));
+                dbGSum = Convert.ToDecimal(System.Math.Floor(ho.GetValue<double>(DressClientSettings.QtyField)));
                 dbGSum2 = DressMath.roundTo((ho.GetValue<decimal>(DressClientSettings.QtyField) - dbGSum) * ho.GetValue<decimal>(DressClientSettings.DoubleUnitRateField), AppUtils.Pub_Qty);
                 retStr += dbGSum == 0 ? "" : dbGSum.toString();
                 retStr += dbGSum == 0 ? "" : ho.GetValue<string>("unit1");
@@ -405,7 +405,7 @@ namespace CarpaClient.vch
             }
             else
             {
-                dbGSum = Convert.ToDecimal(Math.Floor(ho.GetValue<double>(DressClientSettings.DoubleUnitQtySum2)));
+                dbGSum = Convert.ToDecimal(System.Math.Floor(ho.GetValue<double>(DressClientSettings.DoubleUnitQtySum2)));
                 // Otherwise the whole part is in the second unit and the fraction is divided by
                 // the rate back into unit1.
                 dbGSum2 = DressMath.roundTo((ho.GetValue<decimal>(DressClientSettings.DoubleUnitQtySum2) - dbGSum) / ho.GetValue<decimal>(DressClientSettings.DoubleUnitRateField), AppUtils.Pub_Qty);

@@ -34,10 +34,10 @@ namespace CarpaClient.vch
             _BillForm.DataController.SetValue("comment", Bill.GetValue<string>("comment"));//reloadtmp载入价格表依赖于BillData所以需要设置
 
             //INFO头设置
-            if (((Galbenia.Windows.GamlContext)_BillForm.ServerContext).VariableExists("InfoHeadField"))
+            if (((Galbenia.Windows.Controls.GamlContext)_BillForm.ServerContext).VariableExists("InfoHeadField"))
             {
                 bool isYSYFTotal = false;
-                IList lstInfoField = (IList)((Galbenia.Windows.GamlContext)_BillForm.ServerContext)["InfoHeadField"];
+                IList lstInfoField = (IList)((Galbenia.Windows.Controls.GamlContext)_BillForm.ServerContext)["InfoHeadField"];
                 if (lstInfoField != null && lstInfoField.Count > 0)
                 {
                     foreach (IHashObject infoField in lstInfoField)
@@ -113,9 +113,9 @@ namespace CarpaClient.vch
 
 
             //INFO菜单设置
-            if (((Galbenia.Windows.GamlContext)_BillForm.ServerContext).VariableExists("InfoMenuField"))
+            if (((Galbenia.Windows.Controls.GamlContext)_BillForm.ServerContext).VariableExists("InfoMenuField"))
             {
-                IList lstInfoField = (IList)((Galbenia.Windows.GamlContext)_BillForm.ServerContext)["InfoMenuField"];
+                IList lstInfoField = (IList)((Galbenia.Windows.Controls.GamlContext)_BillForm.ServerContext)["InfoMenuField"];
                 if (lstInfoField != null && lstInfoField.Count > 0)
                 {
                     foreach (IHashObject infoField in lstInfoField)
@@ -252,7 +252,7 @@ namespace CarpaClient.vch
                 throw new Exception(ex.Message);
             }
             //核查INFO头字段是否合法
-            IList lstInfoHeadField = (IList)((Galbenia.Windows.GamlContext)_BillForm.ServerContext)["InfoHeadField"];
+            IList lstInfoHeadField = (IList)((Galbenia.Windows.Controls.GamlContext)_BillForm.ServerContext)["InfoHeadField"];
             // Every head info field is checked, in list order; the first failure stops the save
             // and focuses its control when that control is enabled.
             foreach (IHashObject info in lstInfoHeadField)
@@ -276,9 +276,9 @@ namespace CarpaClient.vch
 
             #region 检查各自金额的时候需要录入相关信息
 
-            if (((Galbenia.Windows.GamlContext)_BillForm.ServerContext).VariableExists("InfoMenuField"))
+            if (((Galbenia.Windows.Controls.GamlContext)_BillForm.ServerContext).VariableExists("InfoMenuField"))
             {
-                IList lstInfoMenuField = (IList)((Galbenia.Windows.GamlContext)_BillForm.ServerContext)["InfoMenuField"];
+                IList lstInfoMenuField = (IList)((Galbenia.Windows.Controls.GamlContext)_BillForm.ServerContext)["InfoMenuField"];
                 if (lstInfoMenuField != null && lstInfoMenuField.Count > 0)
                 {
 

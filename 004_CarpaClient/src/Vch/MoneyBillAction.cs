@@ -11,8 +11,10 @@ using Galbenia.Windows.Common;
 using Carpa.Net;
 using CarpaClient.Controls;
 using CarpaServer.vch.Proxy;
-using AppUtils = CarpaClient.Controls.AppUtils;
+using AppUtils = CarpaClient.AppUtils;
 using CarpaClient;
+using Button = Galbenia.Windows.Controls.Button;
+using MessageBox = Galbenia.Windows.Common.MessageBox;
 
 namespace CarpaClient.vch {
 	public class MoneyBillAction : PageAction<MoneyBillForm, MoneyBillServiceProxy> {

@@ -14,6 +14,7 @@ using Galbenia.Windows.Controls;
 using DataGrid = Galbenia.Windows.Controls.DataGrid;
 using CarpaClient.Selector;
 using CarpaServer.vch.Proxy;
+using MessageBox = Galbenia.Windows.Common.MessageBox;
 
 namespace CarpaClient.vch{
     public class MoneyBillBase:IMoneyBill{

@@ -325,7 +325,7 @@ namespace CarpaClient.Vch
                 // discounted price of 0.
                 decimal.TryParse((string)rowData.GetValue<string>("price"), out rowPrice);
                 decimal.TryParse((string)rowData.GetValue<string>("discount"), out discount);
-                rowData["discountprice"] = Galbenia.Windows.Controls.Math.roundTo(rowPrice * discount, 4);
+                rowData["discountprice"] = CarpaClient.Math.roundTo(rowPrice * discount, 4);
             }
             else
             {
@@ -353,12 +353,12 @@ namespace CarpaClient.Vch
                     // by zero.
                     if (rowPrice != 0)
                     {
-                        rowData["discount"] = Galbenia.Windows.Controls.Math.roundTo(rowDiscountPrice/rowPrice,4);
+                        rowData["discount"] = CarpaClient.Math.roundTo(rowDiscountPrice/rowPrice,4);
                     }
                 }
                 else
                 {
-                    rowData["price"] = Galbenia.Windows.Controls.Math.roundTo(rowDiscountPrice / discount, 4);
+                    rowData["price"] = CarpaClient.Math.roundTo(rowDiscountPrice / discount, 4);
                 }
             }
             else

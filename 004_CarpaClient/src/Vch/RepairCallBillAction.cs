@@ -237,7 +237,7 @@ namespace CarpaClient.Vch {
                     // The secondary quantity is qty divided by unit rate and rounded to quantity
                     // digits, e.g. qty 10 with rate 4 gives 2.5 before rounding.
                     decimal? nullable = (nullable3.HasValue && nullable4.HasValue) ? new decimal?(nullable3.GetValueOrDefault() / nullable4.GetValueOrDefault()) : null;
-                    obj2[str] = Math.roundTo(nullable, DigitConfig.GetRountDigit(DigitType.Qty));
+                    obj2[str] = CarpaClient.Math.roundTo(nullable, DigitConfig.GetRountDigit(DigitType.Qty));
                 }
             }
         }

@@ -22,6 +22,8 @@ using CarpaServer.Common.Proxy;
 using CarpaClient.Utils;
 
 using CarpaClient.Plug;
+using DataGrid = Galbenia.Windows.Controls.DataGrid;
+using Label = Galbenia.Windows.Controls.Label;
 namespace CarpaClient.Vch{
 /// <summary>
 /// 维修请求单Action

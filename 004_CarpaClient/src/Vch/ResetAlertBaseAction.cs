@@ -32,19 +32,19 @@ namespace CarpaClient.Vch
             Form.grid.Columns["reachqty"].Caption = type == "sale" ? "已发货数量" : "已采购数量";
             Form.dateTitle.Label = type == "sale" ? "交货时间：" : "到货时间："; 
             // Postpone, cancel and restore all share one alert-setting permission per order type.
-            Form.DelayAlert.IsVisible = type == "sale" ? Carpa.Security.Limit.LIMIT_SALE_ORDER_ALERM_SET : Carpa.Security.Limit.LIMIT_BUY_ORDER_ALERM_SET;
-            Form.CancelAlert.IsVisible = type == "sale" ? Carpa.Security.Limit.LIMIT_SALE_ORDER_ALERM_SET : Carpa.Security.Limit.LIMIT_BUY_ORDER_ALERM_SET;
-            Form.ResetAlert.IsVisible = type == "sale" ? Carpa.Security.Limit.LIMIT_SALE_ORDER_ALERM_SET : Carpa.Security.Limit.LIMIT_BUY_ORDER_ALERM_SET;
+            Form.DelayAlert.IsVisible = type == "sale" ? CarpaClient.Limit.LIMIT_SALE_ORDER_ALERM_SET : CarpaClient.Limit.LIMIT_BUY_ORDER_ALERM_SET;
+            Form.CancelAlert.IsVisible = type == "sale" ? CarpaClient.Limit.LIMIT_SALE_ORDER_ALERM_SET : CarpaClient.Limit.LIMIT_BUY_ORDER_ALERM_SET;
+            Form.ResetAlert.IsVisible = type == "sale" ? CarpaClient.Limit.LIMIT_SALE_ORDER_ALERM_SET : CarpaClient.Limit.LIMIT_BUY_ORDER_ALERM_SET;
         }
 
         public override bool ExportLimit()
         {
-            return PageParams.GetValue<string>("type","")=="sale"? Carpa.Security.Limit.LIMIT_SALE_ORDER_ALERM_EXPORT: Carpa.Security.Limit.LIMIT_BUY_ORDER_ALERM_EXPORT;
+            return PageParams.GetValue<string>("type","")=="sale"? CarpaClient.Limit.LIMIT_SALE_ORDER_ALERM_EXPORT: CarpaClient.Limit.LIMIT_BUY_ORDER_ALERM_EXPORT;
         }
 
         public override bool PrintLimit()
         {
-            return PageParams.GetValue<string>("type", "") == "sale" ? Carpa.Security.Limit.LIMIT_SALE_ORDER_ALERM_PRINT : Carpa.Security.Limit.LIMIT_BUY_ORDER_ALERM_PRINT;
+            return PageParams.GetValue<string>("type", "") == "sale" ? CarpaClient.Limit.LIMIT_SALE_ORDER_ALERM_PRINT : CarpaClient.Limit.LIMIT_BUY_ORDER_ALERM_PRINT;
         }
 
         /// <summary>

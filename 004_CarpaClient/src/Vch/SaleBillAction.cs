@@ -13,6 +13,8 @@ using CarpaClient.Vch.PriceRules;
 using CarpaClient.Vch.Extensions;
 using Galbenia.Windows;
 using CarpaClient.PromoForBill;
+using CheckBox = Galbenia.Windows.Controls.CheckBox;
+using DataGrid = Galbenia.Windows.Controls.DataGrid;
 
 namespace CarpaClient.Vch
 {

@@ -64,7 +64,7 @@ namespace CarpaClient.Vch
             // When the customer forbids price changes, price, total and price type are locked, and
             // the header discount is forced to the customer's sale discount in the text, the value
             // and the bound data alike.
-            var data = (HashObject)((Galbenia.Windows.GamlContext)ServerContext)["bill"];
+            var data = (HashObject)((Galbenia.Windows.Controls.GamlContext)ServerContext)["bill"];
             if (data.GetValue<Boolean>("cannotmodifyprice", false))
             {
                 // 明细列表中的价格和表体的价税合计设置为只读
@@ -103,7 +103,7 @@ namespace CarpaClient.Vch
                 }
             };
             #region  表格可否编辑
-            var gridReadOnly = ((Galbenia.Windows.GamlContext)ServerContext).VariableExists("OrderGridReadOnly") ? (bool)ServerContext["OrderGridReadOnly"] : true;
+            var gridReadOnly = ((Galbenia.Windows.Controls.GamlContext)ServerContext).VariableExists("OrderGridReadOnly") ? (bool)ServerContext["OrderGridReadOnly"] : true;
             // The server flag can only make the grid editable, never read-only: when
             // OrderGridReadOnly is true the grid keeps its current state, and when false the grid
             // is forced editable. A missing flag counts as true.
@@ -255,7 +255,7 @@ namespace CarpaClient.Vch
             // false, or an order loaded through LoadOrderBill, then locks the header and leaves
             // only the grid editable.
             var modified = gridReadOnly != "1";
-            if (((Galbenia.Windows.GamlContext)ServerContext).VariableExists("OrderGridReadOnly"))
+            if (((Galbenia.Windows.Controls.GamlContext)ServerContext).VariableExists("OrderGridReadOnly"))
             {
                 if (!(bool)ServerContext["OrderGridReadOnly"] || IsLoadOrder)
                 {

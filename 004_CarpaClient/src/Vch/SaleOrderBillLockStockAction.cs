@@ -12,6 +12,7 @@ using CarpaClient.Vch.Model;
 
 using CarpaServer;
 using CarpaServer.Vch.Proxy;
+using Galbenia.Web.Ajax;
 
 namespace CarpaClient.Vch
 {

@@ -17,6 +17,7 @@ using CarpaServer.Common.Proxy;
 using System.Collections;
 using System.Data;
 using CarpaClient.Common;
+using Control = Galbenia.Windows.Controls.Control;
 #region Generate by Snippet/Extyx
 /// <summary> 
 /// 运行录入序列号的回车事件

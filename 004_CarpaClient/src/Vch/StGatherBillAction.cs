@@ -23,6 +23,7 @@ using CarpaServer.Vch.Proxy;
 using CarpaClient.Plug;
 
 using CarpaClient.QP.Vch;
+using ListItem = Galbenia.Windows.Controls.ListItem;
 
 namespace CarpaClient.Vch
 {

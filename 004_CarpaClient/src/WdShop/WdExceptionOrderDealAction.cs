@@ -86,7 +86,7 @@ namespace CarpaClient.WdShop
 
         protected override WdExceptionOrderDealForm CreateForm()
         {
-            return Gaml.GamlReader.LoadForm<WdExceptionOrderDealForm>("WdShop/WdExceptionOrderDeal.gaml");
+            return Galbenia.Windows.Gaml.GamlReader.LoadForm<WdExceptionOrderDealForm>("WdShop/WdExceptionOrderDeal.gaml");
         }
 
         /// <summary>

@@ -8,6 +8,7 @@ using Galbenia.Windows.Controls.Primitives;
 using Galbenia.Windows.Gaml;
 using CarpaServer.WebShop.Proxy;
 using Carpa.Collections;
+using MessageBox = Galbenia.Windows.Common.MessageBox;
 
 namespace CarpaClient.WebShop
 {

@@ -6,6 +6,7 @@ using System.Windows;
 using CarpaServer.WebShop.Proxy;
 using Galbenia.Windows.Common;
 using Carpa.Net;
+using MessageBox = Galbenia.Windows.Common.MessageBox;
 
 namespace CarpaClient.WebShop
 {

@@ -7,6 +7,7 @@ using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
 using CarpaServer.WebShop.Proxy;
 using Carpa.Collections;
+using MessageBox = Galbenia.Windows.Common.MessageBox;
 namespace CarpaClient.WebShop
 {
 	//同步网店商品数量 Action

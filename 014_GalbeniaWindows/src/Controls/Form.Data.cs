@@ -154,6 +154,26 @@ namespace Galbenia.Windows.Controls
         }
 
         /// <summary>
+        /// Takes in the named controls that code has placed in the form's layout since its view was
+        /// built, so that FindControl finds them and the form's data reads them.
+        /// </summary>
+        public void ResetControls()
+        {
+            RegisterTree(this);
+        }
+
+        void RegisterTree(DependencyObject parent)
+        {
+            foreach (object child in LogicalTreeHelper.GetChildren(parent))
+            {
+                FrameworkElement element = child as FrameworkElement;
+                if (element != null && !string.IsNullOrEmpty(element.Name) && !namedElements.ContainsKey(element.Name)) RegisterElement(element.Name, element);
+                DependencyObject node = child as DependencyObject;
+                if (node != null) RegisterTree(node);
+            }
+        }
+
+        /// <summary>
         /// Takes a control out of the form: out of its layout and of its controls.
         /// </summary>
         public void RemoveControl(object control)

@@ -17,6 +17,7 @@ using CarpaClient.Selector;
 
 using CarpaServer.Proxy;
 using CarpaClient.Common;
+using SelectorUtils = CarpaClient.Selector.SelectorUtils;
 
 namespace CarpaClient.Stock.PanDian
 {

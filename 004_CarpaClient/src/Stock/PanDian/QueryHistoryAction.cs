@@ -10,7 +10,7 @@ using Galbenia.Windows.Common;
 using Carpa.Net;
 using CarpaClient.Controls;
 using CarpaServer.Stock.PanDian.Proxy;
-using AppUtils = CarpaClient.Controls.AppUtils;
+using AppUtils = CarpaClient.AppUtils;
 using CarpaClient;
 
 namespace CarpaClient.Stock.PanDian {

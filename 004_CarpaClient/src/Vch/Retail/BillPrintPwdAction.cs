@@ -11,8 +11,9 @@ using Galbenia.Windows.Common;
 using Carpa.Net;
 using CarpaClient.Controls;
 using CarpaServer.vch.Retail.Proxy;
-using AppUtils = CarpaClient.Controls.AppUtils;
+using AppUtils = CarpaClient.AppUtils;
 using CarpaClient;
+using MessageBox = Galbenia.Windows.Common.MessageBox;
 
 namespace CarpaClient.vch.Retail {
 	public class BillPrintPwdAction : PageAction<BillPrintPwdForm, BillPrintPwdServiceProxy> {

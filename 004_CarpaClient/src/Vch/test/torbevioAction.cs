@@ -101,7 +101,7 @@ namespace CarpaClient.Vch.test
             // gives 170.00.
             if (rows.GetValue<decimal>("discount") != 0)
             {
-                rows["discounttotal"] = Math.roundTo(rows.GetValue<decimal>("total") * rows.GetValue<decimal>("discount"), 2);
+                rows["discounttotal"] = CarpaClient.Math.roundTo(rows.GetValue<decimal>("total") * rows.GetValue<decimal>("discount"), 2);
                 e.Column.OwningGrid.ModifyRowData(e.RowIndex, rows, true);
             }
         }
@@ -112,7 +112,7 @@ namespace CarpaClient.Vch.test
             var rows = e.RowData as IHashObject;
             if (rows.GetValue<decimal>("discount") != 0)
             {
-                rows["discounttotal"] = Math.roundTo(rows.GetValue<decimal>("total") * rows.GetValue<decimal>("discount"), 2);
+                rows["discounttotal"] = CarpaClient.Math.roundTo(rows.GetValue<decimal>("total") * rows.GetValue<decimal>("discount"), 2);
             }
             // Unlike the amount handler, the row is refreshed even when the rate is zero.
             e.Column.OwningGrid.ModifyRowData(e.RowIndex, rows, true);
@@ -131,13 +131,13 @@ namespace CarpaClient.Vch.test
             // the amount is derived from the rate to 2 places: 170 / 0.85 = 200.00.
             if (rows["total"] != null && rows.GetValue<decimal>("total") != 0)
             {
-                rows["discount"] = Math.roundTo(rows.GetValue<decimal>("discounttotal") / rows.GetValue<decimal>("total"), 4);
+                rows["discount"] = CarpaClient.Math.roundTo(rows.GetValue<decimal>("discounttotal") / rows.GetValue<decimal>("total"), 4);
             }
             else
             {
                 if (rows["discount"] != null && rows.GetValue<decimal>("discount") != 0)
                 {
-                    rows["total"] = Math.roundTo(rows.GetValue<decimal>("discounttotal") / rows.GetValue<decimal>("discount"), 2);
+                    rows["total"] = CarpaClient.Math.roundTo(rows.GetValue<decimal>("discounttotal") / rows.GetValue<decimal>("discount"), 2);
                 }
             }
             e.Column.OwningGrid.ModifyRowData(e.RowIndex, rows, true);

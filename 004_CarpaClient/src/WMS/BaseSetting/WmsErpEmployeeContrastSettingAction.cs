@@ -1,7 +1,6 @@
 using System;
 using System.Collections;
 using System.Windows;
-using System.Windows.Controls.Input;
 
 using Carpa.Collections;
 using Carpa.Net;
@@ -11,6 +10,7 @@ using Galbenia.Windows.Gaml;
 
 using CarpaServer;
 using CarpaServer.WMS.BaseSetting.Proxy;
+using MessageBox = Galbenia.Windows.Common.MessageBox;
 
 namespace CarpaClient.WMS.BaseSetting
 {

@@ -12,6 +12,7 @@ namespace CarpaClient.WMS.BaseSetting
     using System.Collections;
     using System.ComponentModel;
     using System.Windows;
+    using MessageBox = Galbenia.Windows.Common.MessageBox;
 
     /// <summary>
     /// Screen that maps warehouse items to ERP items. isEdit is 1 after any ERP cell change and

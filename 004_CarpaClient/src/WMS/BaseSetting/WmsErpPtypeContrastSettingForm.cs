@@ -5,7 +5,6 @@ using Galbenia.Windows.Gaml;
 using Galbenia.Windows;
 using CarpaClient.Controls;
 using System.Windows.Controls;
-using System.Windows.Interactivity;
 using CarpaServer.Proxy;
 using Carpa.Collections;
 namespace CarpaClient.WMS.BaseSetting

@@ -15,6 +15,7 @@ using Carpa.Collections;
 using System.Collections;
 using System.Collections.Generic;
 using Carpa.Net;
+using MessageBox = Galbenia.Windows.Common.MessageBox;
 
 namespace CarpaClient.WMS.BaseSync
 {

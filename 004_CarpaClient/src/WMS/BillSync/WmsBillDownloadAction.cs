@@ -15,6 +15,7 @@ using CarpaClient.Base;
 using CarpaServer.WMS.BillSync.Proxy;
 using CarpaClient.Plug;
 using Carpa.Net;
+using MessageBox = Galbenia.Windows.Common.MessageBox;
 
 namespace CarpaClient.WMS.BillSync
 {
