@@ -138,6 +138,24 @@ namespace Tests.ClientFramework
         }
 
         [Fact]
+        public async Task AsyncFailureWithoutOnFailureGoesToTheProxysFailedCallback()
+        {
+            string error = serializer.Serialize(new _ScriptWebServiceError("服务不可用", "at X", "System.Exception"));
+            using (LocalServer server = new LocalServer((p, body) => LocalServer.Reply.Error(error)))
+            {
+                BrowserUtils.RootUri = server.Root;
+                TaskCompletionSource<Exception> failed = new TaskCompletionSource<Exception>();
+                DocAndImgShowServiceProxy proxy = new DocAndImgShowServiceProxy();
+                proxy.FailedCallback = ex => failed.SetResult(ex);
+
+                proxy.GetDocCount(7, count => failed.SetResult(null));
+
+                Assert.Same(failed.Task, await Task.WhenAny(failed.Task, Task.Delay(10000)));
+                Assert.Equal("服务不可用", Assert.IsType<ServiceException>(await failed.Task).Message);
+            }
+        }
+
+        [Fact]
         public void AddressesResolveAgainstTheServerRoot()
         {
             BrowserUtils.RootUri = new Uri("http://127.0.0.1:8080/erp/");

@@ -11,6 +11,7 @@ using CarpaClient.Plug;
 using CarpaServer.NewOA.Proxy;
 using CarpaServer.NewOA;
 using Galbenia.Windows.Controls.Primitives;
+using CarpaClient.NewOA;
 
 namespace CarpaClient.NewOA {
     /// 

@@ -5,6 +5,7 @@ using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
 using CarpaServer.NewOA.Proxy;
+using CarpaClient.Plug;
 
 namespace CarpaClient.NewOA
 {

@@ -149,7 +149,7 @@ namespace SelneFen
                 data["database"] = this.PageParams.GetValue<string>("database"); 
                 // Backup runs the same pre-check dialog as upgrade, and the backup dialog opens
                 // only after that check's Ok.
-                var backupAction = new Base.BackUpDataAction();
+                var backupAction = new CarpaClient.Base.BackUpDataAction();
                 backupAction.PageParams["database"] =this.PageParams.GetValue<string>("database");
                 backupAction.ExecuteModal();
             };

@@ -123,7 +123,20 @@ namespace AlsaLix
         /// <summary>
         /// 审核单据
         /// </summary>
-        AuditingBill = 11
+        AuditingBill = 11,
+        /// <summary>
+        /// 订单消息 (the client's chat history shows it as text with the bill's link; no file gives
+        /// its code: numbered after the others, as the two Auditing members are)
+        /// </summary>
+        OrderMessage = 12,
+        /// <summary>
+        /// 文本消息 (shown as OrderMessage is; numbered after the others)
+        /// </summary>
+        TextMessage = 13,
+        /// <summary>
+        /// 申请单据 (the IM history opens its bill as AuditingBill's; numbered after the others)
+        /// </summary>
+        AskForBill = 14
     }
 
     /// <summary>

@@ -46,6 +46,14 @@ namespace Galbenia.Windows.Controls
         }
 
         /// <summary>
+        /// True while a debugger is attached to the client.
+        /// </summary>
+        public static bool IsDebugging
+        {
+            get { return System.Diagnostics.Debugger.IsAttached; }
+        }
+
+        /// <summary>
         /// Opens url ("~/...", relative to the application's root, or absolute) in a new browser window.
         /// </summary>
         public static void Navigate(string url)

@@ -171,6 +171,19 @@ namespace Galbenia.Windows.Controls
 
         public new event EventHandler LostFocus;
 
+        /// <summary>
+        /// A key pressed while the control has the focus, as the pages attach it
+        /// (EventHandler&lt;KeyEventArgs&gt;).
+        /// </summary>
+        public new event EventHandler<System.Windows.Input.KeyEventArgs> KeyDown;
+
+        protected override void OnKeyDown(System.Windows.Input.KeyEventArgs e)
+        {
+            base.OnKeyDown(e);
+            EventHandler<System.Windows.Input.KeyEventArgs> handler = KeyDown;
+            if (handler != null) handler(this, e);
+        }
+
         protected override void OnLostFocus(RoutedEventArgs e)
         {
             base.OnLostFocus(e);

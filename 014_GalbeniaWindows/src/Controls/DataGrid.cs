@@ -21,6 +21,15 @@ namespace Galbenia.Windows.Controls
     [ContentProperty("Columns")]
     public partial class DataGrid : Control, IControl, IFormInject, IServerContextControl, IDataBoundControl
     {
+        /// <summary>
+        /// A key pressed in the grid: the grid's pages attach a KeyEventHandler, as to any element.
+        /// </summary>
+        public new event System.Windows.Input.KeyEventHandler KeyDown
+        {
+            add { AddHandler(UIElement.KeyDownEvent, value); }
+            remove { RemoveHandler(UIElement.KeyDownEvent, value); }
+        }
+
         readonly System.Windows.Controls.DataGrid view;
         readonly System.Windows.Controls.DockPanel layout = new System.Windows.Controls.DockPanel { LastChildFill = true };
         readonly System.Windows.Controls.WrapPanel footer = new System.Windows.Controls.WrapPanel { Visibility = Visibility.Collapsed };

@@ -963,7 +963,7 @@ namespace CarpaClient.Other.VIPProj
                 }
             }
 
-            var action = new CarpaClient.Other.VipCard.VipQueryCondSVAction();
+            var action = new SelneFen.Other.VipCard.VipQueryCondSVAction();
             action.PageParams["CondFlag"] = 1;
             action.PageParams["szcard"] = szcard;
             action.PageParams["szname"] = szname;

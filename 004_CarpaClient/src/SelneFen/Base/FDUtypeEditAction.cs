@@ -91,7 +91,7 @@ namespace SelneFen.Base
             parID = this.PageParams.GetValue<string>("parid", "00000");
             // Must run after typeIDR and parID are read from the params, since the generated user
             // code depends on them.
-            Common.ReportCommon.UserCodeAutoUp("fdu", this.status, parID, typeIDR, this.Form.IncreaseNumber, this.Form.UserCode);
+            CarpaClient.Common.ReportCommon.UserCodeAutoUp("fdu", this.status, parID, typeIDR, this.Form.IncreaseNumber, this.Form.UserCode);
 
             Other.BaseTypeHelp.RegisterLableClick(this.Form);
         }
@@ -252,7 +252,7 @@ namespace SelneFen.Base
                 // Non-new modes reload a fresh copy of the original record, so the copy held in
                 // fdutypeCopyInfo is never modified by the form.
                 this.Form.DataSource = this.fdutypeCopyInfo.Clone(true);
-                Custom.CustomHelper.SetBsfData(this.Form, this.fdutypeCustomInfo);
+                CarpaClient.Custom.CustomHelper.SetBsfData(this.Form, this.fdutypeCustomInfo);
             }
 
             // With auto-number checked, the next code is generated for the same parent after each

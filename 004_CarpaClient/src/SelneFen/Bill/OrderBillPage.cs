@@ -200,13 +200,13 @@ namespace SelneFen.Bill
             if (VchModel.VchType == VchType.SALEORDER)
             {
                 //权限控制列的可编辑性
-                if (!Common.LimitUtils.Limit(795,
+                if (!CarpaClient.Common.LimitUtils.Limit(795,
                                                      OperatorLimit.读取权限))
                 {
                     ClientBillUtils.SetBillFieldLimitReadOnly(Form.Grid, "price", "total", "hantaxprice", "hantaxtotal");
                 }
                 //权限控制列的可编辑性
-                if (!Common.LimitUtils.Limit(796,
+                if (!CarpaClient.Common.LimitUtils.Limit(796,
                                                      OperatorLimit.读取权限))
                 {
                     ClientBillUtils.SetBillFieldLimitReadOnly(Form.Grid, "discount", "discountprice", "discounttotal");
@@ -264,7 +264,7 @@ namespace SelneFen.Bill
                 case BillOpenState.NEW:
                 case BillOpenState.DRAFTTONEW:
                     {
-                        if (Common.LimitUtils.Limit((int)VchModel.VchType, OperatorLimit.修改权限))
+                        if (CarpaClient.Common.LimitUtils.Limit((int)VchModel.VchType, OperatorLimit.修改权限))
                         {
                             GoodsBillState.BillCurrentState = BillCurrentState.EDITING;
                             GoodsBillState.BillReadOnlyFlag = false;
@@ -292,12 +292,12 @@ namespace SelneFen.Bill
             // before the base class applies it.
             if (GoodsBillState.BillOpenState == BillOpenState.DRAFTTONEW)
             {
-                if (Common.LimitUtils.Limit((int)VchModel.VchType, OperatorLimit.修改权限))
+                if (CarpaClient.Common.LimitUtils.Limit((int)VchModel.VchType, OperatorLimit.修改权限))
                     GoodsBillState.BillReadOnlyFlag = false;
                 else
                     GoodsBillState.BillReadOnlyFlag = true;
             }
-            if (VchModel.VchType == VchType.SALEORDER && !Common.LimitUtils.Limit(796,OperatorLimit.读取权限))
+            if (VchModel.VchType == VchType.SALEORDER && !CarpaClient.Common.LimitUtils.Limit(796,OperatorLimit.读取权限))
             {
                 Form.DefDiscount.IsReadOnly = true;
             }
@@ -339,20 +339,20 @@ namespace SelneFen.Bill
         {
             // Each check that uses the third argument returns quietly when it fails, so the
             // deposit bill is not opened without both order-edit and deposit-read rights.
-            if (!Common.LimitUtils.Limit((int)VchModel.VchType, OperatorLimit.修改权限, 1))
+            if (!CarpaClient.Common.LimitUtils.Limit((int)VchModel.VchType, OperatorLimit.修改权限, 1))
                 return;
 
             // The type of the follow-up deposit bill depends on whether this is a purchase or a
             // sales order.
             var fromVchType = VchModel.VchType == VchType.PURORDER ? 66 : 4;
 
-            if (!Common.LimitUtils.Limit(fromVchType, OperatorLimit.读取权限, 1))
+            if (!CarpaClient.Common.LimitUtils.Limit(fromVchType, OperatorLimit.读取权限, 1))
                 return;
 
-            if (!Common.LimitUtils.Limit(fromVchType, OperatorLimit.修改权限) &&
-                !Common.LimitUtils.Limit(fromVchType, OperatorLimit.操作权限))
+            if (!CarpaClient.Common.LimitUtils.Limit(fromVchType, OperatorLimit.修改权限) &&
+                !CarpaClient.Common.LimitUtils.Limit(fromVchType, OperatorLimit.操作权限))
             {
-                UIUtils.CheckError(true, Common.LimitUtils.GetVchLimit(fromVchType));
+                UIUtils.CheckError(true, CarpaClient.Common.LimitUtils.GetVchLimit(fromVchType));
             }
 
             // Only an unsaved bill is marked. The mark makes the save path open the deposit bill
@@ -715,7 +715,7 @@ namespace SelneFen.Bill
 
             if (VchModel.VchType == VchType.SALEORDER)
             {
-                if (Common.LimitUtils.Limit(795,OperatorLimit.读取权限))
+                if (CarpaClient.Common.LimitUtils.Limit(795,OperatorLimit.读取权限))
                 {
                     // Choosing a price is offered only while the price column has focus and the
                     // bill is not opened for editing.

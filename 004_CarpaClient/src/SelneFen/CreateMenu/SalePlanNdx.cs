@@ -7,6 +7,7 @@ using SelneFen.Report.SalePeriod;
 using SelneFen.Common;
 using SelneFen;
 using CarpaClient.CreateMenu;
+using CarpaClient.Common;
 
 namespace SelneFen.CreateMenu
 {

@@ -9,6 +9,7 @@ using CarpaClientScheme.Input;
 using SelneFen.Common;
 using SelneFen;
 using CarpaClient.CreateMenu;
+using CarpaClient.Common;
 
 namespace SelneFen.CreateMenu
 {

@@ -12,6 +12,7 @@ using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using CarpaServer.Common.Proxy;
 using SelneFen;
+using CarpaClient;
 
 namespace SelneFen.Custom {
     /// <summary>

@@ -11,6 +11,7 @@ using Galbenia.Windows.Gaml;
 using Carpa.Collections;
 using CarpaServer.GiveBill.Proxy;
 using CarpaClient.GiveBill;
+using CarpaClient.Plug;
 
 namespace SelneFen.GiveBill
 {

@@ -12,6 +12,7 @@ using SelneFen.Common;
 using CarpaServer.Common.Proxy;
 using SelneFen;
 using CarpaClient.Other;
+using CarpaClient.Common;
 namespace SelneFen.Other
 {
     public class UserPriceLimitAction : PageAction<UserPriceLimitForm, UserPriceLimitServiceProxy>
@@ -38,7 +39,7 @@ namespace SelneFen.Other
             Form.Title = "价格字段分配";
 
             Form.chkStart.IsEnabled = CarpaClient.UserInfo.UserID == "00000";
-            Form.chkStart.IsChecked = SelneFen.SysCon.GetSysCon(92);
+            Form.chkStart.IsChecked = CarpaClient.SysCon.GetSysCon(92);
             ChangeUser();
             
             Form.GridPrice.RowDoubleClick += new EventHandler(DoRowDoubleClick);
@@ -73,7 +74,7 @@ namespace SelneFen.Other
             {
                 return;
             }
-            SelneFen.SysCon.SetSysCon(92, Form.chkStart.IsChecked);
+            CarpaClient.SysCon.SetSysCon(92, Form.chkStart.IsChecked);
         }
 
         internal void DoRowDoubleClick(object sender, EventArgs e)

@@ -166,7 +166,7 @@ namespace SelneFen.Report
             MainForm.Grid.Change += Grid_Change;
             // The grid becomes read-only and the button is disabled when permission 1405 is
             // missing. Both checks pass 0 as the last argument.
-            if (!SelneFen.Common.LimitUtils.Limit(1405,
+            if (!CarpaClient.Common.LimitUtils.Limit(1405,
                 OperatorLimit.Base, 0))
             {
                 MainForm.Grid.IsReadOnly = true;
@@ -214,7 +214,7 @@ namespace SelneFen.Report
             }
             // Without permission 1405 the grid is read-only, so changes are ignored and no
             // question is asked.
-            if (!SelneFen.Common.LimitUtils.Limit(1405,
+            if (!CarpaClient.Common.LimitUtils.Limit(1405,
            OperatorLimit.Base, 0))
             {
                 ChangeFlag = 0;
@@ -338,7 +338,7 @@ namespace SelneFen.Report
         /// </summary>
         internal void DoOK(object sender, EventArgs e)
         {
-            if (!SelneFen.Common.LimitUtils.Limit(1405,
+            if (!CarpaClient.Common.LimitUtils.Limit(1405,
                 OperatorLimit.Base, 1))
             {
                 return;

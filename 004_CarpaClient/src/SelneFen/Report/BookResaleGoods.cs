@@ -41,20 +41,20 @@ namespace SelneFen.Report
 
             MainForm.Grid.ConfigID = 1507;
             var columns = new List<Column>();
-            columns.Add(Common.HHColumn.DateColumn("单据日期", "date"));
-            columns.Add(Common.HHColumn.VchTypeColumn("vfullname", "", "vchtype"));
-            columns.Add(Common.HHColumn.TextColumn("单据编号", "number"));
-            columns.Add(Common.HHColumn.PtypeColumn("pusercode,pfullname,unit1", "商品编号,商品全名,基本单位", "ptypeid", true, true, "*@#$%8", false));
-            columns.Add(Common.HHColumn.QtyColumn("数量", "qty"));
+            columns.Add(CarpaClient.Common.HHColumn.DateColumn("单据日期", "date"));
+            columns.Add(CarpaClient.Common.HHColumn.VchTypeColumn("vfullname", "", "vchtype"));
+            columns.Add(CarpaClient.Common.HHColumn.TextColumn("单据编号", "number"));
+            columns.Add(CarpaClient.Common.HHColumn.PtypeColumn("pusercode,pfullname,unit1", "商品编号,商品全名,基本单位", "ptypeid", true, true, "*@#$%8", false));
+            columns.Add(CarpaClient.Common.HHColumn.QtyColumn("数量", "qty"));
             // The secondary-unit quantity column depends on SysData.TraDevVersion being 1.
-            columns.Add(Common.HHColumn.QtyColumn("副单位数量", "sideqty", SysData.TraDevVersion == 1));
+            columns.Add(CarpaClient.Common.HHColumn.QtyColumn("副单位数量", "sideqty", SysData.TraDevVersion == 1));
             // Unit price is derived from the row rather than stored: total 120 over qty 4 gives
             // 30, displayed with the price decimal setting.
-            columns.Add(Common.HHColumn.ExpressionNumberColumn("单价", "price", "total/qty", DitDefInfo.DitPrice, "price"));
-            columns.Add(Common.HHColumn.TotalColumn("金额", "total"));
+            columns.Add(CarpaClient.Common.HHColumn.ExpressionNumberColumn("单价", "price", "total/qty", DitDefInfo.DitPrice, "price"));
+            columns.Add(CarpaClient.Common.HHColumn.TotalColumn("金额", "total"));
             // Discounted price follows the same rule: discounttotal 108 over qty 4 gives 27.
-            columns.Add(Common.HHColumn.ExpressionNumberColumn("折后单价", "discountprice", "discounttotal/qty", DitDefInfo.DitPrice, "price"));
-            columns.Add(Common.HHColumn.TotalColumn("折后金额", "discounttotal"));
+            columns.Add(CarpaClient.Common.HHColumn.ExpressionNumberColumn("折后单价", "discountprice", "discounttotal/qty", DitDefInfo.DitPrice, "price"));
+            columns.Add(CarpaClient.Common.HHColumn.TotalColumn("折后金额", "discounttotal"));
 
 
             return columns;

@@ -15,7 +15,7 @@ using CarpaClient.Tc;
 using InputMode = CarpaClientScheme.Input.InputMode;
 namespace SelneFen.Report
 {
-    public  class FrmLEOWORK : SelneFenScheme.Report.ReportPage<CarpaServer.Report.Proxy.FrmLEOWORKServiceProxy>
+    public  class FrmLEOWORK : CarpaClientScheme.Report.ReportPage<CarpaServer.Report.Proxy.FrmLEOWORKServiceProxy>
     {
 
         /// <summary>

@@ -106,10 +106,10 @@ namespace SelneFen.Report
             // Opens the query dialog with the goods selector and the date label, then refreshes
             // the grid on confirmation.
             var action = new frmQueryTermAction();
-            var mode = new SelneFenScheme.Input.InputMode();
-              mode.DataMode = SelneFenScheme.Input.InputDataMode.Default;
-            mode.Units.Add(SelneFenScheme.Input.InputUnit.Goods);
-            mode.Lable.Add(SelneFenScheme.Input.InputUnit.Date);
+            var mode = new CarpaClientScheme.Input.InputMode();
+              mode.DataMode = CarpaClientScheme.Input.InputDataMode.Default;
+            mode.Units.Add(CarpaClientScheme.Input.InputUnit.Goods);
+            mode.Lable.Add(CarpaClientScheme.Input.InputUnit.Date);
             action.PageParams["mode"] = mode;
 
             action.Form.Ok += (object sender1, System.ComponentModel.CancelEventArgs e1) =>
@@ -178,7 +178,7 @@ namespace SelneFen.Report
             MainForm.FindControl<TextLabel>("PH").Text = string.IsNullOrEmpty(PageParams.GetValue<string>("jobnumber")) ? "全部批号" : PageParams.GetValue<string>("jobnumber");
             // Operators holding permission 403 see prices and amounts; for everyone else the total
             // and price columns are hidden before each bind.
-            if (SelneFen.Common.LimitUtils.Limit(403, OperatorLimit.BrowseLimit, 0))
+            if (CarpaClient.Common.LimitUtils.Limit(403, OperatorLimit.BrowseLimit, 0))
             {
                 return;
             }
@@ -194,7 +194,7 @@ namespace SelneFen.Report
             MainForm.Grid.AllowGrouping = true;
             MainForm.Grid.AllowCollapse = true;
             // The same permission 403 also controls whether grid distributing is allowed.
-            if (!SelneFen.Common.LimitUtils.Limit(403, OperatorLimit.BrowseLimit, 0))
+            if (!CarpaClient.Common.LimitUtils.Limit(403, OperatorLimit.BrowseLimit, 0))
             {
                 MainForm.Grid.AllowDistributing = false;
             }

@@ -7,6 +7,7 @@ using Galbenia.Windows.Controls;
 using SelneFen.Controls;
 using DalreMex.Base;
 using DalreMex.SysUtils;
+using CarpaClient;
 using ColumnBase = Galbenia.Windows.Controls.Column;
 
 namespace SelneFen.Report

@@ -1,5 +1,6 @@
 using CarpaClient;
 using CarpaClient.Vch;
+using CarpaClient.Common;
 namespace SelneFen.Report
 {
     using Carpa.Collections;

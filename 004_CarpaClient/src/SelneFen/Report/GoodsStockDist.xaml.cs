@@ -398,7 +398,7 @@ namespace SelneFen.Report
         }
         internal void DoMyQuery(object sender, EventArgs e)
         {
-            Report.ReportPage.MyQueryAction queryAction = new MyQueryAction();
+            CarpaClient.Report.ReportPage.MyQueryAction queryAction = new MyQueryAction();
             queryAction.Form.Ok += (sender2, e2) =>
             {
                 if (queryAction.reflag == 0)

@@ -163,12 +163,12 @@ namespace SelneFen.Report
         //查询条件按钮
         internal void DoConditionQuery(object sender, EventArgs e)
         {
-            SelneFenScheme.Input.InputBasePageAction action = new SelneFenScheme.Input.InputBasePageAction();
-            SelneFenScheme.Input.InputMode m = new SelneFenScheme.Input.InputMode();
-            m.DataMode = SelneFenScheme.Input.InputDataMode.录入和选择;
-            m.Units.Add(SelneFenScheme.Input.InputUnit.贸易往来单位);
-            m.Units.Add(SelneFenScheme.Input.InputUnit.商品自身属性);
-            m.BillMode = SelneFenScheme.Input.InputBillMode.表头;
+            CarpaClientScheme.Input.InputBasePageAction action = new CarpaClientScheme.Input.InputBasePageAction();
+            CarpaClientScheme.Input.InputMode m = new CarpaClientScheme.Input.InputMode();
+            m.DataMode = CarpaClientScheme.Input.InputDataMode.录入和选择;
+            m.Units.Add(CarpaClientScheme.Input.InputUnit.贸易往来单位);
+            m.Units.Add(CarpaClientScheme.Input.InputUnit.商品自身属性);
+            m.BillMode = CarpaClientScheme.Input.InputBillMode.表头;
             action.PageParams["mode"] = m;
             action.Form.Ok += new EventHandler<System.ComponentModel.CancelEventArgs>((sender1, e1) =>
             {
@@ -948,7 +948,7 @@ namespace SelneFen.Report
             /// <param name="e"></param>
             internal void DoFilterBut(object sender, EventArgs e)
             {
-                ReportPage.FilterBoxAction action = new ReportPage.FilterBoxAction();
+                CarpaClient.Report.ReportPage.FilterBoxAction action = new CarpaClient.Report.ReportPage.FilterBoxAction();
                 System.Collections.IList filterNames = new ArrayList();
                 IHashObject columBztypeid = new HashObject();
                 columBztypeid["cname"] = "单位编号";

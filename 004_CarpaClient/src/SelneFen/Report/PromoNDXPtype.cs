@@ -136,7 +136,7 @@ namespace SelneFen.Report
             if (!AppUtilsClient.CheckGridRow(MainForm.Grid, -1, 0)) return;
             // Opening the ledger detail requires browse permission on limit 314, which is separate
             // from this page's own query limit.
-            if (!Common.LimitUtils.Limit(314, OperatorLimit.Browse, 1)) return;
+            if (!CarpaClient.Common.LimitUtils.Limit(314, OperatorLimit.Browse, 1)) return;
 
             IHashObject SelectedData = MainForm.Grid.SelectedRowData;
             IHashObject param = new HashObject();

@@ -173,7 +173,7 @@ namespace SelneFen.Report
         #region 方法
         void CheckLimit()
         {
-            if (SelneFen.Common.LimitUtils.Limit(403))
+            if (CarpaClient.Common.LimitUtils.Limit(403))
             {
 				return;
 			}
@@ -194,17 +194,17 @@ namespace SelneFen.Report
         internal void DoConditionQuery(object sender, System.EventArgs e)
         {
             var action = new TBrCondSaleAnalyAction();
-            var mode = new SelneFenScheme.Input.InputMode();
-            mode.DataMode = SelneFenScheme.Input.InputDataMode.OnlyDate;
-            mode.Units.Add(SelneFenScheme.Input.InputUnit.StoreType);
-            mode.Units.Add(SelneFenScheme.Input.InputUnit.BrandType);
-            mode.Units.Add(SelneFenScheme.Input.InputUnit.DeptType);
-            mode.Units.Add(SelneFenScheme.Input.InputUnit.EmpType);
-            mode.Lable.Add(SelneFenScheme.Input.InputUnit.PtypeType);
-            mode.Lable.Add(SelneFenScheme.Input.InputUnit.StoreType);
-            mode.Lable.Add(SelneFenScheme.Input.InputUnit.BrandType);
-            mode.Lable.Add(SelneFenScheme.Input.InputUnit.DeptType);
-            mode.Lable.Add(SelneFenScheme.Input.InputUnit.EmpType);
+            var mode = new CarpaClientScheme.Input.InputMode();
+            mode.DataMode = CarpaClientScheme.Input.InputDataMode.OnlyDate;
+            mode.Units.Add(CarpaClientScheme.Input.InputUnit.StoreType);
+            mode.Units.Add(CarpaClientScheme.Input.InputUnit.BrandType);
+            mode.Units.Add(CarpaClientScheme.Input.InputUnit.DeptType);
+            mode.Units.Add(CarpaClientScheme.Input.InputUnit.EmpType);
+            mode.Lable.Add(CarpaClientScheme.Input.InputUnit.PtypeType);
+            mode.Lable.Add(CarpaClientScheme.Input.InputUnit.StoreType);
+            mode.Lable.Add(CarpaClientScheme.Input.InputUnit.BrandType);
+            mode.Lable.Add(CarpaClientScheme.Input.InputUnit.DeptType);
+            mode.Lable.Add(CarpaClientScheme.Input.InputUnit.EmpType);
             action.PageParams["mode"] = mode;
             // New conditions reset the filter to "show all", copy the dialog's result into the
             // page parameters, and restart the tree from the chosen type before reloading.

@@ -17,7 +17,7 @@ namespace SelneFen.Report
     /// Detail ledger of distributed goods; the franchise variant, selected by pstype "JMD", uses
     /// its own permission, grid configuration, title and help file.
     /// </summary>
-    public class RationDetail : SelneFenScheme.Report.ReportPage<RationDetailServiceProxy>
+    public class RationDetail : CarpaClientScheme.Report.ReportPage<RationDetailServiceProxy>
     {
         public bool IsJMD
         {

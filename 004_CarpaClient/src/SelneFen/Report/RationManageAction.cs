@@ -32,7 +32,7 @@ using DataGridLength = System.Windows.Controls.DataGridLength;
 
 namespace SelneFen.Report
 {
-	public  class RationManageAction : SelneFenScheme.Report.ReportBase<CarpaClient.Report.RationManageForm, GalbeniaServer.Report.Proxy.RationManageServiceProxy>
+	public  class RationManageAction : CarpaClientScheme.Report.ReportBase<CarpaClient.Report.RationManageForm, GalbeniaServer.Report.Proxy.RationManageServiceProxy>
 	{
 		
 		// Fields
@@ -331,7 +331,7 @@ namespace SelneFen.Report
 				base.Form.GoodsGrid.Columns.Add(HHColumn.KWtypeColumn("kwusercode,kwfullname", "", "kwtypeid", true, true, false, false, false));
 			}
 			base.Form.GoodsGrid.Columns.Add(HHColumn.KtypeColumn("kusercode,kfullname", "配送仓库编号,配送仓库全名", "ktypeid", true, true, "*@#$%8", false));
-			if (SelneFen.SysCon.UseStockLocation)
+			if (CarpaClient.SysCon.UseStockLocation)
 			{
 				DataGrid grid = base.Form.GoodsGrid;
 				
@@ -389,7 +389,7 @@ namespace SelneFen.Report
 				base.Form.GoodsGrid2.Columns.Add(HHColumn.KWtypeColumn("kwusercode,kwfullname", "", "kwtypeid", true, true, false, false, false));
 			}
 			base.Form.GoodsGrid2.Columns.Add(HHColumn.KtypeColumn("kusercode,kfullname", "收货仓库编号,收货仓库全名", "ktypeid", true, true, "*@#$%8", false));
-			if (SelneFen.SysCon.UseStockLocation)
+			if (CarpaClient.SysCon.UseStockLocation)
 			{
 				DataGrid grid = base.Form.GoodsGrid2;
 				

@@ -1,4 +1,5 @@
 using CarpaClient.SysUtils;
+using CarpaClient;
 namespace SelneFen.Report
 {
     using System;

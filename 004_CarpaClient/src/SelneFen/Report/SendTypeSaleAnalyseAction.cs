@@ -13,6 +13,7 @@ using CarpaClient.SysUtils;
 using SelneFen.Controls;
 using DalreMex.Base;
 using DalreMex.SysUtils;
+using CarpaClient;
 using CheckBox = Galbenia.Windows.Controls.CheckBox;
 using Control = Galbenia.Windows.Controls.Control;
 using DataGrid = Galbenia.Windows.Controls.DataGrid;

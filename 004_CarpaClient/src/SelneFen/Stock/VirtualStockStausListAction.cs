@@ -240,7 +240,7 @@ namespace SelneFen.Stock
         /// </summary>
         public void DoSelect(object sender, EventArgs e)
         {
-            new CreateMenu.LIMIT_VIRTUALSTOCKSTATUS() { _Form = this.Form }.ExecuteCreatPage();
+            new CarpaClient.CreateMenu.LIMIT_VIRTUALSTOCKSTATUS() { _Form = this.Form }.ExecuteCreatPage();
         }
 
         public void doShowExplain(object sender, EventArgs e)

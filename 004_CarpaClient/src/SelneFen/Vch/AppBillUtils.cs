@@ -920,7 +920,7 @@ namespace SelneFen.Vch
         public static void dobtnBillLog(GoodsBillUI Pack)
         {
             if (Pack.BillAssistant.IsVisible == false) return;
-            new QP.Stat.StatUtils().GetBillLog((Pack.BillNumberId.Value ?? "").ToString(),(int)Pack.BillType);
+            new CarpaClient.QP.Stat.StatUtils().GetBillLog((Pack.BillNumberId.Value ?? "").ToString(),(int)Pack.BillType);
         }
         public static void doSendMessage(GoodsBillUI Pack)
         {

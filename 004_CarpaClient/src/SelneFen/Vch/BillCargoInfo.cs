@@ -7,6 +7,7 @@ using System.Collections.Generic;
 using System.Collections;
 using System.Windows;
 using CarpaClient.Vch;
+using CarpaClient;
 
 
 

@@ -12,6 +12,7 @@ using Carpa.Collections;
 using SelneFen.QP.Vch;
 using CarpaClient.Vch;
 using CarpaClient.vch;
+using CarpaClient;
 namespace SelneFen.Vch
 {
     public class ExpenseHappenBillAction : MoneyBillAction<ExpenseHappenBillForm, ExpenseHappenBillServiceProxy>

@@ -287,7 +287,7 @@ namespace SelneFen.Vch
             d["billindextype"] = 0;
             d["billnumberid"] = Form.BillNumberId.Value;
             d["guid"] = Pack.BillGuid;
-            var act = CarpaClient.Plug.ObjectFactory.Create<QP.Vch.QP_BillUpFileAction>(typeof(QP.Vch.QP_BillUpFileAction));
+            var act = CarpaClient.Plug.ObjectFactory.Create<CarpaClient.QP.Vch.QP_BillUpFileAction>(typeof(CarpaClient.QP.Vch.QP_BillUpFileAction));
             d.CopyTo(act.PageParams);
 			act.ExecuteModal();
             // After OK, the attachment marker is rebuilt, and the form is flagged as changed only
@@ -330,8 +330,8 @@ namespace SelneFen.Vch
 				bill["kfullname"] = "";
 				Form.Stock.Value = "";
 				Form.Stock.Text = "";
-				new QP.Stat.StatUtils().RefreshGridKtype(Form.Stock, Form.Grid);
-				new QP.Stat.StatUtils().ClearAccountQty(billDetails);
+				new CarpaClient.QP.Stat.StatUtils().RefreshGridKtype(Form.Stock, Form.Grid);
+				new CarpaClient.QP.Stat.StatUtils().ClearAccountQty(billDetails);
 				var assistBill = action.Form.SaveData();
                 IList headobj = (IList)assistBill["SelectedItems1"];
                 // Each selected header overwrites the explanation in turn, so the last one
@@ -346,13 +346,13 @@ namespace SelneFen.Vch
                 for (int i = 0, c = dbillobj.Count; i < c; i++)
                 {
 					Carpa.Collections.IHashObject jobj = (Carpa.Collections.HashObject)dbillobj[i];
-					jobj = new QP.Stat.StatUtils().doImportBillRowData(jobj);
+					jobj = new CarpaClient.QP.Stat.StatUtils().doImportBillRowData(jobj);
 					// Each imported row is laid over a fresh set of detail defaults, so any key
 					// the source row lacks still gets the same starting value as a hand-entered
 					// row, such as a unit rate of 1.
 					var defaults = new Carpa.Collections.HashObject(); 
 					_initDetailData(defaults);
-					var c1 = Utils.StringHelper.CombineHash(defaults, jobj);
+					var c1 = CarpaClient.Utils.StringHelper.CombineHash(defaults, jobj);
 					// With no header warehouse, the stock count and cargo space from the source
 					// document would not match this bill, so they are blanked.
 					if(string.IsNullOrEmpty(Form.Stock.Text))
@@ -468,13 +468,13 @@ namespace SelneFen.Vch
 			// and again after loading, so stale rows are never appended twice.
 			Service.DeleteImportInfo(UserInfo.UserID, "126");
 			IHashObject config = new Carpa.Collections.HashObject();
-			config.Add(ImportOCX.ConfigKeyData.UserID, userid);
+			config.Add(CarpaClient.ImportOCX.ConfigKeyData.UserID, userid);
 			config.Add("billtype", "126");
 			config.Add("stypeid", Form.Subsite.Value);
 			config.Add("btypeid", Form.Btype.Value);
 			config.Add("denominated", Form.Denominated.Value);
 			config.Add("operator", UserInfo.UserID);
-			ImportOCX.ImportUtils.SendConfigData("获赠单模版.xml", ImportOCX.ImportUtils.Add(config));
+			CarpaClient.ImportOCX.ImportUtils.SendConfigData("获赠单模版.xml", CarpaClient.ImportOCX.ImportUtils.Add(config));
 			IList details = Service.ShowImportInfoGiveBill(UserInfo.UserID, "126", Form.Subsite.Value.ToString());
 			if (details.Count > 0)
 			{

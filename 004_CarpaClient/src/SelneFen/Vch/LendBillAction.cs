@@ -14,6 +14,7 @@ using CarpaServer.Vch.Proxy;
 using CarpaServer.Common.Proxy;
 using CarpaServer.Plug;
 using CarpaClient.Vch;
+using CarpaClient;
 namespace SelneFen.Vch
 {
 	public class LendBillAction:GoodsBillAction<LendBillForm, LendBillServiceProxy>

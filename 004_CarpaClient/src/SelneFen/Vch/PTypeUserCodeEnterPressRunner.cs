@@ -665,7 +665,7 @@ namespace SelneFen.Vch
                 paramHash.Add("cid", row.ContainsKey("cid") ? row["cid"] : Pack.Currency.Value);
                 paramHash.Add("unitid", row["unitid"]);
 
-                if (Utils.PriceTrackConfig.DBCKPriceTrack)
+                if (CarpaClient.Utils.PriceTrackConfig.DBCKPriceTrack)
                 {
                     object obj = ((CarpaServer.Vch.Proxy.GoodsBillServiceProxy)Pack.Form.Service).GetStypeMoveBillPriceTrack(paramHash);
                     // A null or DBNull price leaves the existing sale price in place.
@@ -728,7 +728,7 @@ namespace SelneFen.Vch
             }
             
             int rowindex = grid.SelectedRowIndex;
-            string mUnitStr = new Utils.BillUnitHelper().GetUnitField(Pack, data).GetValue<string>("munit");
+            string mUnitStr = new CarpaClient.Utils.BillUnitHelper().GetUnitField(Pack, data).GetValue<string>("munit");
             // The row being edited is skipped, so a scan never merges into itself. Only the first
             // row that matches gets the increment, and the search stops there.
             for (int i=0,RowCount= grid.RecordCount; i<RowCount; i++)
@@ -914,28 +914,28 @@ namespace SelneFen.Vch
             switch (saleorbuy)
             {
                 case "sale":
-                    if (Utils.PriceTrackConfig.SaleBtypeFlag == 1)
+                    if (CarpaClient.Utils.PriceTrackConfig.SaleBtypeFlag == 1)
                     {
                         param.denominated = param.btypeid;
                         param.denominatedname = param.btypetrack;
                     }
-                    if ((Utils.PriceTrackConfig.SaleBtypeFlag != -1) && (BillTypeExt.IsPriceTrackBill(param.AsBillType())))
+                    if ((CarpaClient.Utils.PriceTrackConfig.SaleBtypeFlag != -1) && (BillTypeExt.IsPriceTrackBill(param.AsBillType())))
                     {
                         addfilter = true;
-                        curBtypeFlag = Utils.PriceTrackConfig.SaleBtypeFlag;
+                        curBtypeFlag = CarpaClient.Utils.PriceTrackConfig.SaleBtypeFlag;
                     }
                     break;
                 case "buy":
-                    curBtypeFlag = Utils.PriceTrackConfig.BuyBtypeFlag;
-                    if (Utils.PriceTrackConfig.BuyBtypeFlag == 1)
+                    curBtypeFlag = CarpaClient.Utils.PriceTrackConfig.BuyBtypeFlag;
+                    if (CarpaClient.Utils.PriceTrackConfig.BuyBtypeFlag == 1)
                     {
                         param.denominated = param.btypeid;
                         param.denominatedname = param.btypetrack;
                     }
-                    if ((Utils.PriceTrackConfig.BuyBtypeFlag != -1) && (BillTypeExt.IsPriceTrackBill(param.AsBillType())))
+                    if ((CarpaClient.Utils.PriceTrackConfig.BuyBtypeFlag != -1) && (BillTypeExt.IsPriceTrackBill(param.AsBillType())))
                     {
                         addfilter = true;
-                        curBtypeFlag = Utils.PriceTrackConfig.BuyBtypeFlag;
+                        curBtypeFlag = CarpaClient.Utils.PriceTrackConfig.BuyBtypeFlag;
                     }
 
                     break;
@@ -987,7 +987,7 @@ namespace SelneFen.Vch
                 UIUtils.CheckError(true, ktypeErrorMsg);
 
             }
-            if (Pack.BillType == CarpaServer.Common.Proxy.BillType.MOVE && Utils.PriceTrackConfig.DBCKPriceTrack)
+            if (Pack.BillType == CarpaServer.Common.Proxy.BillType.MOVE && CarpaClient.Utils.PriceTrackConfig.DBCKPriceTrack)
             {
                 if (Pack.stockInEdit.Value == null)
                 {
@@ -998,7 +998,7 @@ namespace SelneFen.Vch
                     UIUtils.CheckError(true, "请先选择入库仓库");
                 }
             }
-            if (Pack.BillType == CarpaServer.Common.Proxy.BillType.ALLOT && Utils.PriceTrackConfig.DBRKPriceTrack)
+            if (Pack.BillType == CarpaServer.Common.Proxy.BillType.ALLOT && CarpaClient.Utils.PriceTrackConfig.DBRKPriceTrack)
             {
                 if (Pack.stockOutEdit.Value == null)
                 {

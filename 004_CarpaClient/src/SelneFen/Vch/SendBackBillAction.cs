@@ -349,7 +349,7 @@ namespace SelneFen.Vch
 
         public void doShowHisSaleInfo(object sender, EventArgs e)
         {
-            new QP.Stat.StatUtils().doShowHisSaleInfo(Form.Grid.SelectedRowData, Form.Btype.Value.ToString(), Form, Form.Subsite.Value.ToString(), Form.BillType.Value.ToString());
+            new CarpaClient.QP.Stat.StatUtils().doShowHisSaleInfo(Form.Grid.SelectedRowData, Form.Btype.Value.ToString(), Form, Form.Subsite.Value.ToString(), Form.BillType.Value.ToString());
         }
 
         #endregion
@@ -489,7 +489,7 @@ namespace SelneFen.Vch
             args["billnumberid"] = Form.BillNumberId.Value;
             args["guid"] = Pack.BillGuid;
 
-            var upAction = ObjectFactory.Create<QP.Vch.QP_BillUpFileAction>(typeof(QP.Vch.QP_BillUpFileAction));
+            var upAction = ObjectFactory.Create<CarpaClient.QP.Vch.QP_BillUpFileAction>(typeof(CarpaClient.QP.Vch.QP_BillUpFileAction));
             args.CopyTo(upAction.PageParams);
             upAction.ExecuteModal();
             upAction.Form.Ok += (s1, e1) =>
@@ -631,8 +631,8 @@ namespace SelneFen.Vch
             parameter.Add("UserID", UserInfo.UserID);
             // The opening-balance import sends only the user ID, with the opening-balance
             // template.
-            var importRowKey = ImportOCX.ImportUtils.Add(parameter);
-            ImportOCX.ImportUtils.SendConfigData("期初未开票发出商品退货单导入模板.xml", importRowKey);
+            var importRowKey = CarpaClient.ImportOCX.ImportUtils.Add(parameter);
+            CarpaClient.ImportOCX.ImportUtils.SendConfigData("期初未开票发出商品退货单导入模板.xml", importRowKey);
         }
 
         /// <summary>
@@ -879,7 +879,7 @@ namespace SelneFen.Vch
                 for (int i = 0, len = SelectedItems.Count; i < len; i++)
                 {
                     IHashObject row = (HashObject)SelectedItems[i];
-                    row = new QP.Stat.StatUtils().doImportBillRowData(row);
+                    row = new CarpaClient.QP.Stat.StatUtils().doImportBillRowData(row);
                     var data1 = new HashObject();
                     // Each imported row starts from this bill's default detail values and is then
                     // overlaid with the source row's fields.
@@ -967,10 +967,10 @@ namespace SelneFen.Vch
             Service.DeleteImportInfo(UserInfo.UserID, "403");
 
             var parameter = new HashObject();
-            parameter.Add(ImportOCX.ConfigKeyData.UserID, uID);
+            parameter.Add(CarpaClient.ImportOCX.ConfigKeyData.UserID, uID);
             parameter.Add("billtype", "403");
-            var importRowKey = ImportOCX.ImportUtils.Add(parameter);
-            ImportOCX.ImportUtils.SendConfigData("发出商品退货单模板.xml", importRowKey);
+            var importRowKey = CarpaClient.ImportOCX.ImportUtils.Add(parameter);
+            CarpaClient.ImportOCX.ImportUtils.SendConfigData("发出商品退货单模板.xml", importRowKey);
             // The price-type name chosen here drives which price the server fills into the
             // imported rows.
             var pricetype = GetPricetype(Form.PriceType.Value);

@@ -20,7 +20,7 @@ namespace SelneFen.XJJ
     /// <summary>
     /// XJJQuery
     /// </summary>
-    public class XJJQuery : SelneFenScheme.Report.ReportPage<XJJQueryServiceProxy>
+    public class XJJQuery : CarpaClientScheme.Report.ReportPage<XJJQueryServiceProxy>
     {
         /// <summary>
         /// 返回帮助文件名称
@@ -93,7 +93,7 @@ namespace SelneFen.XJJ
             {
                 // Runs only after the asynchronous refresh completes, when the new rows exist to
                 // be selected.
-                Common.ReportCommon.SelectOldIndex(this.MainForm.Grid, rowindex);
+                CarpaClient.Common.ReportCommon.SelectOldIndex(this.MainForm.Grid, rowindex);
                 this.MainForm.FindControl<DropDownEdit>("Filter").Focus();// 筛选下拉菜单获取焦点 
             });
         }
@@ -144,7 +144,7 @@ namespace SelneFen.XJJ
                 // Chosen conditions are merged into this page's params before the grid reload, so
                 // the refresh uses them.
                 action.result.CopyTo(this.PageParams);
-                Common.ReportCommon.RefreshGridData(this.MainForm.Grid);
+                CarpaClient.Common.ReportCommon.RefreshGridData(this.MainForm.Grid);
                 this.MainAction.UpdateLable(PageParams);
             };
             action.ExecuteModal();

@@ -75,6 +75,17 @@ namespace Carpa.Net
         public int Timeout { get; set; }
 
         /// <summary>
+        /// The id the server gave the page's request (its context's "__RequestId"); pages hand it
+        /// on to the proxies they create for the same page.
+        /// </summary>
+        public ulong RequestId { get; set; }
+
+        /// <summary>
+        /// The report of a failed async call that passes no onFailure (else HandleError).
+        /// </summary>
+        public WebServiceFailedEventHandler FailedCallback { get; set; }
+
+        /// <summary>
         /// Whether a call of this proxy is waiting for its answer.
         /// </summary>
         public bool IsBusy
@@ -156,7 +167,7 @@ namespace Carpa.Net
         }
 
         /// <summary>
-        /// Without onFailure, a failure goes to HandleError.
+        /// Without onFailure, a failure goes to FailedCallback, else to HandleError.
         /// </summary>
         protected void Invoke<T>(string methodName, IHashObject parameters, WebServiceSucceedEventHandler<T> onSuccess, WebServiceFailedEventHandler onFailure)
         {
@@ -174,6 +185,7 @@ namespace Carpa.Net
                 catch (Exception ex)
                 {
                     if (onFailure != null) onFailure(ex);
+                    else if (FailedCallback != null) FailedCallback(ex);
                     else HandleError(ex);
                     return;
                 }
@@ -337,7 +349,11 @@ namespace Carpa.Net
         /// </summary>
         internal void GetServerContextData(string formId, IHashObject clientInfo, WebServiceSucceedEventHandler<IHashObject> onSuccess)
         {
-            Invoke("_GetServerContextData", new HashObject(new[] { "formId", "clientInfo" }, formId, clientInfo), onSuccess);
+            Invoke<IHashObject>("_GetServerContextData", new HashObject(new[] { "formId", "clientInfo" }, formId, clientInfo), delegate(IHashObject data)
+            {
+                if (data != null && data.ContainsKey("__RequestId")) RequestId = Convert.ToUInt64(data["__RequestId"]);
+                onSuccess(data);
+            });
         }
     }
 }

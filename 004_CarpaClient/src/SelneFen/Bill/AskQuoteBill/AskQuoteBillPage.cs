@@ -15,6 +15,7 @@ using SelneFen;
 using GraspControls;
 using CarpaServer.Common;
 using System.Windows;
+using CarpaClient.Common;
 
 namespace SelneFen.Bill.AskQuoteBill
 {

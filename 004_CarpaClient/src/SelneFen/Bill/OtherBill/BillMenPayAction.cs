@@ -410,7 +410,7 @@ namespace SelneFen.Bill.OtherBill
                 this.FVchcode = returnParam.GetValue<int>("retvchcode");
                 // The number counter is advanced only for slips that started new, so re-saving an
                 // existing slip keeps its number sequence as it is.
-                if (this.bNewBill && SelneFen.SysCon.BillAutoNumber)
+                if (this.bNewBill && CarpaClient.SysCon.BillAutoNumber)
                 {
                     base.Service.IncVchNumber(this.FVchtype, AppUtilsClient.MacAddress);
                 }
@@ -423,7 +423,7 @@ namespace SelneFen.Bill.OtherBill
                     SelneFen.Common.BusinessComm.WriteLog(base.Form.Title, "保存单据", "单据号：" + base.Form.BillNumber.Text.Trim(), this.FVchcode);
                     // IsPrintPost value 1 requests printing after the save. It is set to 2 before
                     // printing so the request is handled only once.
-                    if ((Convert.ToString(base.Form.IsPrintPost.Value) == "1") && SelneFen.SysCon.PrintBeforeSave)
+                    if ((Convert.ToString(base.Form.IsPrintPost.Value) == "1") && CarpaClient.SysCon.PrintBeforeSave)
                     {
                         base.Form.IsPrintPost.Value = 2;
                         base.Form.Print.DoClick();
@@ -431,7 +431,7 @@ namespace SelneFen.Bill.OtherBill
                     // With SameBillContinue on, a new slip resets the form for the next entry
                     // instead of closing. Otherwise the slip becomes Active and the form closes
                     // with OK.
-                    if ((this.BillState == BillOpenState.New) && SelneFen.SysCon.SameBillContinue)
+                    if ((this.BillState == BillOpenState.New) && CarpaClient.SysCon.SameBillContinue)
                     {
                         base.Form.Refresh();
                         base.Form.Dtype.Value = "";

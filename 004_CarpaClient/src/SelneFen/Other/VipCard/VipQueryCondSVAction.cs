@@ -10,6 +10,7 @@ using CarpaClient.Tc;
 using SelneFen.Common;
 using CarpaServer.Common.Proxy;
 using CarpaClient.Other.VipCard;
+using CarpaClient.Common;
 
 namespace SelneFen.Other.VipCard
 {

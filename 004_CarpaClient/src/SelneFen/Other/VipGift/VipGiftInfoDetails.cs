@@ -134,7 +134,7 @@ namespace SelneFen.Other.VipGift
         {
             if (this.MainForm.Grid.SelectedRowData == null)
                 return;
-            SelneFen.Common.LimitUtils.Limit(793, CarpaServer.Common.Proxy.OperatorLimit.Query, 1);
+            CarpaClient.Common.LimitUtils.Limit(793, CarpaServer.Common.Proxy.OperatorLimit.Query, 1);
             var rowdata = this.MainForm.Grid.SelectedRowData;
 
             var ndx_vchcode = rowdata.GetValue<string>("ndx_vchcode", string.Empty);

@@ -14,6 +14,7 @@ using SelneFen.Common;
 using CarpaServer.Common.Proxy;
 using System.Windows.Threading;
 using System;
+using CarpaClient.Common;
 namespace SelneFen.Report.ReportPage {
     public class PriceModifyAction : PageAction<PriceModifyForm, PriceModifyServiceProxy> {
         private const int RetailPriceLimitCode = 403;
@@ -228,7 +229,7 @@ namespace SelneFen.Report.ReportPage {
                 PageParams["minprice"] = (list[5] as IHashObject).GetValue<decimal>(reciedprice);
                 j = 6;
             }
-            var gsClient = new GalbeniaServer.Report.Proxy.GoodsPrePriceManagementServiceProxy();
+            var gsClient = new CarpaServer.Report.Proxy.GoodsPrePriceManagementServiceProxy();
             var prtypes = gsClient.SelectFromPriceType();
             foreach (IHashObject hobjectEx in prtypes) {
                 if ((list[j] as IHashObject).GetValue<string>("type") != hobjectEx.GetValue<string>("prdisname")) {
@@ -278,7 +279,7 @@ namespace SelneFen.Report.ReportPage {
                 Form.Grid.FindColumn("price").IsReadOnly = true;
                 Form.Grid.Width = 500;
             }
-            var gsClient = new GalbeniaServer.Report.Proxy.GoodsPrePriceManagementServiceProxy();
+            var gsClient = new CarpaServer.Report.Proxy.GoodsPrePriceManagementServiceProxy();
             var prtypes = gsClient.SelectSaveTmptab(IsKtype);
             var list = Form.Grid.DataSource;
             for (var i = 0 ; i < prtypes.Count ; i++) {
