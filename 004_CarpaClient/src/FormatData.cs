@@ -112,6 +112,43 @@ namespace CarpaClient
 			return StringToDecimal(Convert.ToString(value, CultureInfo.InvariantCulture));
 		}
 
+		/// <summary>
+		/// 整数文本；null、空文本或非整数为 defaultValue
+		/// </summary>
+		public static int StringToInt32(this string text, int defaultValue = 0)
+		{
+			int value;
+			if (text == null || !int.TryParse(text.Trim(), NumberStyles.Integer, CultureInfo.InvariantCulture, out value))
+			{
+				return defaultValue;
+			}
+			return value;
+		}
+
+		/// <summary>
+		/// 对象转整数：数字取其整数值(超出范围为 defaultValue)，其余按文本转换；null 为 defaultValue
+		/// </summary>
+		public static int ObjToInt32(object value, int defaultValue = 0)
+		{
+			if (value == null || value is DBNull) return defaultValue;
+			if (value is int) return (int)value;
+			if (value is IConvertible && !(value is string) && !(value is bool))
+			{
+				decimal number;
+				try { number = Convert.ToDecimal(value, CultureInfo.InvariantCulture); }
+				catch (FormatException) { return defaultValue; }
+				catch (InvalidCastException) { return defaultValue; }
+				catch (OverflowException) { return defaultValue; }
+				return number >= int.MinValue && number <= int.MaxValue ? (int)number : defaultValue;
+			}
+			return StringToInt32(Convert.ToString(value, CultureInfo.InvariantCulture), defaultValue);
+		}
+
+		public static int ToInt32(object value, int defaultValue = 0)
+		{
+			return ObjToInt32(value, defaultValue);
+		}
+
 		public static string ObjToString(object value)
 		{
 			return value == null ? string.Empty : value.ToString();

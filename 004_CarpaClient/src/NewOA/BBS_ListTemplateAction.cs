@@ -56,7 +56,7 @@ namespace CarpaClient.NewOA
 
         public void DoOnRowMouseEnter(object sender, DataGridRowMouseEnterEventArgs e)
         {
-            new CarpaClient.Windows.SetTipCustomerTraveler("鼠标双击查看文章详情").SetTipCustomer(sender, e);
+            new CarpaClient.SetTipCustomerTraveler("鼠标双击查看文章详情").SetTipCustomer(sender, e);
         }
         //设置未读信息为蓝色
         public void DoCellRendering(object sender, DataGridCellRenderingEventArgs e)

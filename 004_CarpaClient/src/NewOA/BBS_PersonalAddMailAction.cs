@@ -92,7 +92,7 @@ namespace CarpaClient.NewOA
             if (this.Form.upHp.IsVisible && !string.IsNullOrEmpty(this.Form.upEdit.Text))
             {
                 string msgstr = "未上传选中文件\n确定：直接发送\n取消：返回上传";
-                Action action = () => { this.Send(); };
+                MessageBoxShowClosedHandler action = () => { this.Send(); };
                 MessageBox.ConfirmOk(msgstr, action);
             }
             else

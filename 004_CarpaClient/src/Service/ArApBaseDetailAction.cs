@@ -9,20 +9,20 @@ namespace CarpaClient.Service
         public override void Initialize()
         {
             base.Initialize();
-            this.Form.stypepanel.IsVisible = CarpaClient.Common.SysData.IfSType;
+            this.Form.stypepanel.IsVisible = CarpaClient.SysData.IfSType;
             // An empty "sfullname" falls back to the all-branches caption; a missing key throws
             // before this comparison.
             this.Form.stype.Text = this.PageParams["sfullname"].ToString() == "" ? "所辖分支机构"
                 : this.PageParams["sfullname"].ToString();
-            this.Form.stype.IsVisible = CarpaClient.Common.SysData.IfSType;
+            this.Form.stype.IsVisible = CarpaClient.SysData.IfSType;
             this.Form.Title = this.PageParams["type"].ToString() == "1" ? "应收明细" : "应付明细";
             this.Form.labletitle.Text = this.PageParams["type"].ToString() == "1" ? "应收明细" : "应付明细";
             this.Form.grid.Columns["ysyf"].Caption = this.PageParams["type"].ToString() == "1" ? "应收/预收金额" : "应付/预付金额";
             // Currency, rate and original-amount columns show only when foreign currency is
             // enabled.
-            this.Form.grid.Columns["cfullname"].IsVisible = CarpaClient.Common.SysData.IsForeignCurrency;
-            this.Form.grid.Columns["rate"].IsVisible = CarpaClient.Common.SysData.IsForeignCurrency;
-            this.Form.grid.Columns["total"].IsVisible = CarpaClient.Common.SysData.IsForeignCurrency;
+            this.Form.grid.Columns["cfullname"].IsVisible = CarpaClient.SysData.IsForeignCurrency;
+            this.Form.grid.Columns["rate"].IsVisible = CarpaClient.SysData.IsForeignCurrency;
+            this.Form.grid.Columns["total"].IsVisible = CarpaClient.SysData.IsForeignCurrency;
         }
 
         public override bool ExportLimit()

@@ -25,21 +25,21 @@ namespace CarpaClient.Service
             base.Initialize();
             // Both typeid and bTypeLx must be present in page params; ToString on a missing value
             // throws.
-            form.typeid.Value = this.PageParams["typeid"].ToString();
-            form.bTypeLx.Value = this.PageParams["bTypeLx"].ToString();
+            Form.typeid.Value = this.PageParams["typeid"].ToString();
+            Form.bTypeLx.Value = this.PageParams["bTypeLx"].ToString();
             // bTypeLx "1" means receivable and prepaid-received wording; any other value gets
             // payable and prepaid wording.
-            this.form.Title = PageParams["bTypeLx"].ToString() == "1" ? "应收期初" : "应付期初";
-            this.form.repName.Text = PageParams["bTypeLx"].ToString() == "1" ? "应收期初" : "应付期初";
-            this.form.total.Label = PageParams["bTypeLx"].ToString() == "1" ? "期初应收：" : "期初应付：";
-            this.form.pretotal.Label = PageParams["bTypeLx"].ToString() == "1" ? "期初预收：" : "期初预付：";
+            this.Form.Title = PageParams["bTypeLx"].ToString() == "1" ? "应收期初" : "应付期初";
+            this.Form.repName.Text = PageParams["bTypeLx"].ToString() == "1" ? "应收期初" : "应付期初";
+            this.Form.total.Label = PageParams["bTypeLx"].ToString() == "1" ? "期初应收：" : "期初应付：";
+            this.Form.pretotal.Label = PageParams["bTypeLx"].ToString() == "1" ? "期初预收：" : "期初预付：";
             // The branch panel only shows when branches are enabled.
-            this.form.sTypeHPanel.IsVisible = SysData.IfSType;
-            this.form.grid.Columns["totalname"].Caption = PageParams["bTypeLx"].ToString() == "1" ? "期初应收" : "期初应付";
-            this.form.grid.Columns["pretotalname"].Caption = PageParams["bTypeLx"].ToString() == "1" ? "期初预收" : "期初预付";
+            this.Form.sTypeHPanel.IsVisible = SysData.IfSType;
+            this.Form.grid.Columns["totalname"].Caption = PageParams["bTypeLx"].ToString() == "1" ? "期初应收" : "期初应付";
+            this.Form.grid.Columns["pretotalname"].Caption = PageParams["bTypeLx"].ToString() == "1" ? "期初预收" : "期初预付";
             // The grid holds the per-currency breakdown and is shown only when foreign currency is
             // enabled.
-            this.form.grid.IsVisible = SysData.IsForeignCurrency;
+            this.Form.grid.IsVisible = SysData.IsForeignCurrency;
         }
         public BtypeStartEditAction(BtypeStartEditForm form)
             : base(form)

@@ -517,7 +517,7 @@ namespace CarpaClient.Service
                 strMsg = "您是否要将：\n" + strTName + "等\n搬移到:\n" + str2 + "\n" + strVName;
 
                 // For the vehicle-plate caption, user codes are shown instead of full names.
-                if (((Galbenia.Windows.GamlContext)ServerContext)["numCaption"].ToString().Equals("维修车辆车牌号"))
+                if (((Galbenia.Windows.Controls.GamlContext)ServerContext)["numCaption"].ToString().Equals("维修车辆车牌号"))
                 {
                     strMsg = "您是否要将：\n\u3000\u3000【 " + arraycode[0] + " 】等\n搬移到:\n\u3000\u3000【 " + row["usercode"] + " 】\n" + strVName;
                 }

@@ -415,7 +415,7 @@ namespace CarpaClient.Service
                     data["dbname"] = ((Galbenia.Windows.Controls.EditControl)Form.dbName).Value;
                     string showMessageText = "您是否要将：\n" + strNameC + "等\n搬移到:\n" + strPtyid + "\n" + SelectedType;
                     // For this caption the prompt shows usercode values instead of full names.
-                    if (((Galbenia.Windows.GamlContext)ServerContext)["numCaption"].ToString().Equals("维修车辆车牌号"))
+                    if (((Galbenia.Windows.Controls.GamlContext)ServerContext)["numCaption"].ToString().Equals("维修车辆车牌号"))
                     {
                         showMessageText = "您是否要将：\n　　【 " + arraycode[0] + " 】等\n搬移到:\n　　【 " + node["usercode"] + " 】\n" + SelectedType;
                     }

@@ -144,7 +144,7 @@ namespace CarpaClient.Service
         public ItemsIniEditAction() { }
         protected override ItemsIniEditForm CreateForm()
         {
-            return Gaml.GamlReader.LoadForm<ItemsIniEditForm>("Service/ItemsIniEdit.gaml");
+            return Galbenia.Windows.Gaml.GamlReader.LoadForm<ItemsIniEditForm>("Service/ItemsIniEdit.gaml");
         }
 
     }

@@ -928,7 +928,7 @@ namespace CarpaClient.Service
 
         internal void doFormLoaded(object sender, EventArgs e)
         {
-            Size desktopsize = Galbenia.Common.BrowserUtils.GetScreenAvailSize();
+            Size desktopsize = Galbenia.Windows.Controls.BrowserUtils.GetScreenAvailSize();
             //主表单
             Form.billHeadGrid.Height = Form.billPageControl.Height - 100;
             Form.grid.Height = Form.billPageControl.Height - 100;

@@ -25,7 +25,7 @@ namespace CarpaClient.Service {
             ((Galbenia.Windows.Controls.Control)base.Form.enName).IsVisible = false;
         }
         private void FormEnable() {
-            bool enabled = (System.Convert.ToBoolean(((Galbenia.Windows.GamlContext)base.ServerContext)["IsEnabled"]) && Limit.LIMIT_CHECKCOSTPRICE);
+            bool enabled = (System.Convert.ToBoolean(((Galbenia.Windows.Controls.GamlContext)base.ServerContext)["IsEnabled"]) && Limit.LIMIT_CHECKCOSTPRICE);
             ((System.Windows.Controls.Control)base.Form.Ptypqty).IsEnabled = enabled;
             bool isVisible = ((Galbenia.Windows.Controls.Control)base.Form.nqty).IsVisible;
             if (isVisible) {
@@ -39,7 +39,7 @@ namespace CarpaClient.Service {
             ((System.Windows.Controls.Control)base.Form.gridstype).IsEnabled = enabled;
             ((System.Windows.Controls.Control)base.Form.gridgroup).IsEnabled = enabled;
             if (Limit.LIMIT_INI_STOCKAGE) {
-                Carpa.Collections.HashObject ho = ((Galbenia.Windows.GamlContext)base.ServerContext)["obj"] as Carpa.Collections.HashObject;
+                Carpa.Collections.HashObject ho = ((Galbenia.Windows.Controls.GamlContext)base.ServerContext)["obj"] as Carpa.Collections.HashObject;
                 if ((ho != null)) {
                     if ((ho["detailstock"] == null)) {
                         base.Form.tbstock.IsVisible = false;
@@ -216,7 +216,7 @@ namespace CarpaClient.Service {
                 args["total"] = 0;
             }
             ((Galbenia.Windows.Controls.EditControl)base.Form.Ptyptotal).Value = args["total"];
-            if (System.Convert.ToBoolean(((Galbenia.Windows.GamlContext)base.ServerContext)["floatnum"])) {
+            if (System.Convert.ToBoolean(((Galbenia.Windows.Controls.GamlContext)base.ServerContext)["floatnum"])) {
                 decimal d = System.Convert.ToDecimal(((Galbenia.Windows.Controls.EditControl)((Galbenia.Windows.Controls.NumberEdit)sender)).Value);
                 decimal rate = (((object)((Galbenia.Windows.Controls.EditControl)base.Form.ddlRate).Value == null) ? ((decimal)(1)) : decimal.Parse(((object)((Galbenia.Windows.Controls.EditControl)base.Form.ddlRate).Value).ToString()));
                 base.Service.NqtyRate(base.PageParams.GetValue<string>("typeid", ""), ((Carpa.Net.WebServiceSucceedEventHandler<decimal>)(delegate (decimal v) {

@@ -7,6 +7,7 @@ using Galbenia.Windows.Gaml;
 using Carpa.Collections;
 using CarpaClient.Vch;
 using CarpaClient.Serial;
+using MultiInputSerialAction = CarpaClient.Serial.MultiInputSerialAction;
 using CarpaServer.Service.Proxy;
 
 namespace CarpaClient.Service

@@ -22,7 +22,7 @@ namespace CarpaClient.Service
             base.Initialize();
             // The start button is disabled for users without the start permission, so doStart only
             // runs when it is granted.
-            this.form.btnSTART.IsEnabled = Limit.LIMIT_START;
+            this.Form.btnSTART.IsEnabled = Limit.LIMIT_START;
         }
         public void doStart(object sender, EventArgs e)
         {

@@ -28,11 +28,11 @@ namespace CarpaClient.Service
             // the QP goods permission.
             if (AppUtilsClient.produceName == "A8" || AppUtilsClient.produceName == "V3")
             {
-                this.form.btnPtype.IsEnabled = Limit.LIMIT_GOODS_BASE;
+                this.Form.btnPtype.IsEnabled = Limit.LIMIT_GOODS_BASE;
             }
             else
             {
-                this.form.btnPtype.IsEnabled = Limit.LIMIT_QP_PTYPE;
+                this.Form.btnPtype.IsEnabled = Limit.LIMIT_QP_PTYPE;
             }
         }
         public void doPtype(object sender, EventArgs e)

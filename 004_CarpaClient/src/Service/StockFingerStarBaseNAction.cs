@@ -8,6 +8,7 @@ using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
 using CarpaClient.Common;
 using CarpaServer.Service.Proxy;
+using Math = System.Math;
 using DataGridLength = System.Windows.Controls.DataGridLength;
 using ArrayList = System.Collections.ArrayList;
 

@@ -642,7 +642,7 @@ namespace CarpaClient.Service
                         {
                             downloadFlag = true;
                         }
-                        Uri uri = new Uri(Galbenia.Common.BrowserUtils.ConvertUrl(url));
+                        Uri uri = new Uri(Galbenia.Windows.Controls.BrowserUtils.ConvertUrl(url));
                         System.Net.WebClient proxy = new System.Net.WebClient();
                         proxy.OpenReadCompleted += new System.Net.OpenReadCompletedEventHandler(OnOpenReadCompleted);
                         proxy.OpenReadAsync(uri);

@@ -11,7 +11,7 @@ using Galbenia.Windows.Common;
 using Carpa.Net;
 using CarpaClient.Controls;
 using CarpaServer.Service.Proxy;
-using AppUtils = CarpaClient.Controls.AppUtils;
+using AppUtils = CarpaClient.AppUtils;
 using CarpaClient;
 
 namespace CarpaClient.Service {

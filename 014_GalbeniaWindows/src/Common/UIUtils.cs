@@ -87,14 +87,15 @@ namespace Galbenia.Windows.Common
 
         /// <summary>
         /// Ends the operation with the message (String.Format of message and args) when condition
-        /// holds: the user sees it and nothing after the check runs.
+        /// holds: the user sees it and nothing after the check runs. Also called on the condition:
+        /// (x == "").CheckError("...").
         /// </summary>
         public static void CheckError(bool condition)
         {
             if (condition) throw new AbortException();
         }
 
-        public static void CheckError(bool condition, string message, params object[] args)
+        public static void CheckError(this bool condition, string message, params object[] args)
         {
             if (condition) throw new AbortException(args.Length == 0 ? message : string.Format(message, args));
         }

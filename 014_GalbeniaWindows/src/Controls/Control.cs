@@ -169,6 +169,15 @@ namespace Galbenia.Windows.Controls
             return true;
         }
 
+        public new event EventHandler GotFocus;
+
+        protected override void OnGotFocus(RoutedEventArgs e)
+        {
+            base.OnGotFocus(e);
+            EventHandler handler = GotFocus;
+            if (handler != null) handler(this, EventArgs.Empty);
+        }
+
         public new event EventHandler LostFocus;
 
         /// <summary>

@@ -164,6 +164,11 @@ namespace Galbenia.Windows.Controls
         public event EventHandler<CancelEventArgs> Ok;
 
         /// <summary>
+        /// Raised by DoCancel; a handler that sets Cancel keeps the form open.
+        /// </summary>
+        public event EventHandler<CancelEventArgs> Cancel;
+
+        /// <summary>
         /// The designer part of a form: takes its controls from the view and binds their events to
         /// the action. Runs when the form is given to its action.
         /// </summary>
@@ -318,10 +323,15 @@ namespace Galbenia.Windows.Controls
         }
 
         /// <summary>
-        /// The form's Cancel: closes it without its OK (Closing may keep it open).
+        /// The form's Cancel: raises Cancel, and closes the form without its OK unless a handler
+        /// cancelled it (Closing may keep it open).
         /// </summary>
         public void DoCancel()
         {
+            CancelEventArgs e = new CancelEventArgs();
+            EventHandler<CancelEventArgs> handler = Cancel;
+            if (handler != null) handler(this, e);
+            if (e.Cancel) return;
             Close(false);
         }
 

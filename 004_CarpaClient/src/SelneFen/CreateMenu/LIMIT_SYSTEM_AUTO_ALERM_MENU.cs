@@ -17,7 +17,7 @@ namespace SelneFen.CreateMenu
         {
             // Same modal opening as the other menus, written with fully qualified names because
             // this file imports a different namespace set.
-            new Galbenia.Windows.Controls.Extensions.ActionFormEvent().doExecuteModal(ObjectFactory.Create<PageAction>(typeof(AlarmAction)),this._Form);
+            new CarpaClient.ActionFormEvent().doExecuteModal(ObjectFactory.Create<PageAction>(typeof(AlarmAction)),this._Form);
         }
     }
 }

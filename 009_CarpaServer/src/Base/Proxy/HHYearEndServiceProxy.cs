@@ -90,5 +90,10 @@ namespace CarpaServer.Base.Proxy
         {
             Invoke<bool>("CheckRetailSaleBill", new HashObject(new string[] {"checkType"}, checkType), onSuccess);
         }
+
+        public bool CheckRetailSaleBill(string checkType)
+        {
+            return Invoke<bool>("CheckRetailSaleBill", new HashObject(new string[] {"checkType"}, checkType));
+        }
     }
 }

@@ -16,6 +16,11 @@ namespace CarpaServer.Base.Proxy
             Invoke<bool>("GetInitOver", new HashObject(), onSuccess);
         }
 
+        public bool GetInitOver()
+        {
+            return Invoke<bool>("GetInitOver", new HashObject());
+        }
+
         public bool IsServicePtype()
         {
             return Invoke<bool>("IsServicePtype", new HashObject());

@@ -5,6 +5,7 @@ using Carpa.Collections;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Common;
 using CarpaClient.QP.QP_Bill_Selector;
+using Math = CarpaClient.Math;
 
 namespace SelneFen.QP.QP_Bill_Selector
 {
