@@ -57,6 +57,10 @@ namespace Galbenia.Windows.Controls
         None,
         Ascending,
         Descending,
+        // The names the report grids use for the same orders.
+        Unsorted = None,
+        ASC = Ascending,
+        DESC = Descending,
     }
 
     /// <summary>
