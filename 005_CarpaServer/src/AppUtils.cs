@@ -265,6 +265,15 @@ namespace CarpaServer
             return Convert.ToDateTime(date).ToString("yyyy-MM-dd");
         }
 
+        /// <summary>
+        /// 日期转为 yyyy-MM-dd；空值为 emptyValue
+        /// </summary>
+        public static string DateToStr(object date, string emptyValue)
+        {
+            string text = DateToStr(date);
+            return text == "" ? emptyValue : text;
+        }
+
         #endregion
 
         #region 数字

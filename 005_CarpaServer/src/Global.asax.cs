@@ -50,6 +50,8 @@ namespace CarpaServer
             Settings.RegisterClientCacheProvider(SysData1ClientCacheProvider.CacheName, new SysData1ClientCacheProvider());
             Settings.RegisterClientCacheProvider(UserConfigClientCacheProvider.CacheName, new UserConfigClientCacheProvider());
             Settings.RegisterClientCacheProvider(UserInfoClientCacheProvider.CacheName, new UserInfoClientCacheProvider());
+            Settings.RegisterClientCacheProvider(OperatorLimitClientCacheProvider.CacheName, new OperatorLimitClientCacheProvider());
+            Settings.RegisterClientCacheProvider(SysConClientCacheProvider.CacheName, new SysConClientCacheProvider());
 
             // 应用西娃扩展
             XWSettings.RegisterProfileBaseInfoProvider(new ProfileBaseInfoProvider());//登记在xw中的数据

@@ -65,12 +65,14 @@ namespace CarpaServer
         {
             userCacheTools.InvalidateCache();
             Galbenia.Web.Script.Settings.InvalidateClientCache("userinfo");
+            Galbenia.Web.Script.Settings.InvalidateClientCache(OperatorLimitClientCacheProvider.CacheName);
         }
 
         public static void InvalidateUserCache(String UserID)
         {
             userCacheTools.InvalidateUserCache(UserID);
             Galbenia.Web.Script.Settings.InvalidateClientCache("userinfo");
+            Galbenia.Web.Script.Settings.InvalidateClientCache(OperatorLimitClientCacheProvider.CacheName);
         }
 
         public static String lim

@@ -55,6 +55,7 @@ namespace Galbenia.Web.Script
         public string ShowField { get; set; }
         public int RowSpan { get; set; }
         public HAlign TextAlign { get; set; }
+        public string TextBgColor { get; set; }
     }
 
     public class CellMergeItemCollection : List<CellMergeItem>

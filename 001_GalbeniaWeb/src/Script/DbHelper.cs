@@ -278,6 +278,15 @@ namespace Galbenia.Web.Script
         }
 
         /// <summary>
+        /// Runs sql with names[i] as the parameter of value values[i].
+        /// </summary>
+        public object ExecuteScalerSQL(string sql, string[] names, object[] values)
+        {
+            for (int i = 0; i < names.Length; i++) AddParameter(names[i], values[i]);
+            return ExecuteScalerSQL(sql);
+        }
+
+        /// <summary>
         /// The first column of the first row as an int; no row or a null value gives 0.
         /// </summary>
         public int ExecuteIntSQL(string sql)
@@ -289,6 +298,11 @@ namespace Galbenia.Web.Script
         public IHashObjectList Select(string sql)
         {
             return ToHashObjectList(ExecuteSQL(sql));
+        }
+
+        public IHashObjectList Select(string sql, IHashObject parameters)
+        {
+            return ToHashObjectList(ExecuteSQL(sql, parameters));
         }
 
         /// <summary>
@@ -356,6 +370,14 @@ namespace Galbenia.Web.Script
             }
             return ExecuteNonQuerySQL("INSERT INTO [" + tableName + "] (" + String.Join(", ", columns.ToArray())
                 + ") VALUES (" + String.Join(", ", names.ToArray()) + ")");
+        }
+
+        /// <summary>
+        /// Inserts one row: fields[i] is the column of values[i].
+        /// </summary>
+        public int Insert(string tableName, string[] fields, object[] values)
+        {
+            return Insert(tableName, new HashObject(fields, values));
         }
 
         /// <summary>
@@ -479,6 +501,16 @@ namespace Galbenia.Web.Script
             DataTable table = ExecuteProcedure(procedureName, values);
             returnValue = ReturnValue();
             return table;
+        }
+
+        /// <summary>
+        /// Runs the procedure with the parameters added before and gives its RETURN value.
+        /// </summary>
+        public int ExecuteProcedureAndReturnValue(string procedureName)
+        {
+            int returnValue = 0;
+            ExecuteProcedureAndReturnValue(procedureName, ref returnValue);
+            return returnValue;
         }
 
         public DataTable ExecuteProcedureAndOutputParameter(string procedureName, out IHashObject outputs, params object[] values)

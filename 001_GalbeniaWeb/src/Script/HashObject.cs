@@ -86,6 +86,11 @@ namespace Galbenia.Web.Script
             foreach (KeyValuePair<string, object> pair in this) target[pair.Key] = pair.Value;
         }
 
+        public void Add(string[] keys, object[] values)
+        {
+            for (int i = 0; i < keys.Length; i++) Add(keys[i], values[i]);
+        }
+
         public T GetValue<T>(string key)
         {
             return GetValue<T>(key, default(T));

@@ -31,5 +31,10 @@ namespace Galbenia.Web.Script
         /// Puts every key and value of this object into target, over the values it had.
         /// </summary>
         void CopyTo(IHashObject target);
+
+        /// <summary>
+        /// Adds each key with the value at its position.
+        /// </summary>
+        void Add(string[] keys, object[] values);
     }
 }

@@ -12,7 +12,7 @@ namespace CarpaServer.Account {
         {
             base.Initialize();
             Context["PTypeJsCxListDataSource"] = new PTypeJsCxListDataSource(PageParams);
-            Context["IsForeignCurrency"] = Base.SysData.IsForeignCurrency;
+            Context["IsForeignCurrency"] = SysData.IsForeignCurrency;
 
             SetContext(PageParams);
         }
@@ -23,7 +23,7 @@ namespace CarpaServer.Account {
         private void SetContext(IHashObject PageParams)
         {
             //进入实销模式才有显示不显示成本
-            bool byCpCostPrice = Base.Limit.LIMIT_CHECKCOSTPRICE;//是否启用成本限
+            bool byCpCostPrice = Limit.LIMIT_CHECKCOSTPRICE;//是否启用成本限
             // PageParams must contain ntype, startdate and enddate; a missing key would fail at
             // ToString here and below.
             if (PageParams["ntype"].ToString() == "0")
@@ -60,15 +60,15 @@ namespace CarpaServer.Account {
     public class PTypeJsCxListDataSource : Galbenia.XiWa.Script.XWDbPagerDataSource
     {
         public PTypeJsCxListDataSource(IHashObject pageParams) :
-            base(CarpaServer.Base.UserInfo.ConnectionString)
+            base(UserInfo.ConnectionString)
         {
             // queryParams is the page's own hash, so the keys added here are also seen by the
             // caller.
             queryParams = pageParams;
-            queryParams["OperatorId"] = CarpaServer.Base.UserInfo.UserID;
+            queryParams["OperatorId"] = UserInfo.UserID;
             queryParams["usercode"] = "";
             queryParams["fullname"] = "";
-            CarpaServer.Account.AppUtils.setDefaultValue(queryParams, "ptypeid", CarpaServer.Base.UserInfo.PublicManPty);
+            AppUtils.setDefaultValue(queryParams, "ptypeid", UserInfo.PublicManPty);
             //拆分后兼容代码  往来单位Id传两个
             queryParams["GBTypeId"] = queryParams["btypeid"];//往来单位Id
             queryParams["QueryType"] = queryParams["ntype"];//obj.description  0 发货单  1其他收款单      1 收货    2 其他付款单
@@ -95,7 +95,7 @@ namespace CarpaServer.Account {
             items.Add("uncompletetotal");
             // The local-currency totals are summed when a currency cid is chosen or foreign
             // currency is off; with foreign currency on and cid 0 they are left out.
-            if (queryParams.GetValue<int>("cid", 0) != 0 || !Base.SysData.IsForeignCurrency)
+            if (queryParams.GetValue<int>("cid", 0) != 0 || !SysData.IsForeignCurrency)
             {
                 items.Add("ntotal");
                 items.Add("ncompletetotal");
@@ -131,8 +131,8 @@ namespace CarpaServer.Account {
      public override void Initialize()
      {
          base.Initialize();
-         Context["startdate"] = CarpaServer.Account.AppUtils.CheckMonthProcDate();
-         Context["enddate"] = CarpaServer.Account.AppUtils.GetCruDate();
+         Context["startdate"] = AppUtils.CheckMonthProcDate();
+         Context["enddate"] = AppUtils.GetCruDate();
          Context["btypeall"] = 3;
          Context["btypename"] = "往来单位：";
 
@@ -175,9 +175,9 @@ namespace CarpaServer.Account {
          obj3["dvalue"] = "profit";
          obj3["dtext"] = "  利润";
          list.Add(obj3);
-         using (Galbenia.Web.Script.DbHelper dbHelper = Account.AppUtils.CreateDbHelper())
+         using (Galbenia.Web.Script.DbHelper dbHelper = AppUtils.CreateDbHelper())
          {
-             dbHelper.AddParameter("@etypeid", Base.UserInfo.UserID);
+             dbHelper.AddParameter("@etypeid", UserInfo.UserID);
              // The pseudo item ids Payed and UnPayed get fixed names, since they have no ac_items
              // row; deleted items are excluded.
              System.Data.DataTable dt = dbHelper.ExecuteSQL("select e.etypeid,e.atypeid,case when e.atypeid='Payed' then '收回赊货金额' when e.atypeid='UnPayed' then '未收赊货金额' else  a.fullname end as fullname  from \r\n                                    EmpIncSet e left join ac_items a on cast(a.nid as varchar)=e.atypeID where e.etypeid=@etypeid and isnull(a.deleted,0)=0  order by atypeid");
@@ -208,7 +208,7 @@ namespace CarpaServer.Account {
         {
             base.Initialize();
             Context["DwHkFxLineDataSource"] = new DwHkFxLineDataSource(PageParams);
-            Context["IsForeignCurrency"] = Base.SysData.IsForeignCurrency;
+            Context["IsForeignCurrency"] = SysData.IsForeignCurrency;
         }
     }
 
@@ -216,15 +216,15 @@ namespace CarpaServer.Account {
     public class DwHkFxLineDataSource : Galbenia.XiWa.Script.XWDbPagerDataSource
     {
         public DwHkFxLineDataSource(IHashObject pageParams) :
-            base(CarpaServer.Base.UserInfo.ConnectionString)
+            base(UserInfo.ConnectionString)
         {
             queryParams = pageParams;
             queryParams["BTypeCode"] = "";
             queryParams["BTypeName"] = "";
             queryParams["szOrderBy"] = "";
             // Passes the operator's BtypeAll setting to the procedure as "1" or "0".
-            queryParams["ifUnite"] = Base.UserConfig.BtypeAll ? "1" : "0";
-            queryParams["OperatorID"] = CarpaServer.Base.UserInfo.UserID;
+            queryParams["ifUnite"] = UserConfig.BtypeAll ? "1" : "0";
+            queryParams["OperatorID"] = UserInfo.UserID;
             // The procedure reads the creation-date range under its own parameter names, copied
             // from cstartdate and cenddate.
             queryParams["datSCreateDate"] = queryParams["cstartdate"];
@@ -248,7 +248,7 @@ namespace CarpaServer.Account {
             items.Add("arp");
             items.Add("arlimit");
             items.Add("times");
-            if (queryParams.GetValue<int>("cid", 0) != 0 || !Base.SysData.IsForeignCurrency)
+            if (queryParams.GetValue<int>("cid", 0) != 0 || !SysData.IsForeignCurrency)
             {
                 items.Add("nxs");
                 items.Add("nothertotal");
@@ -269,7 +269,7 @@ namespace CarpaServer.Account {
         {
             base.Initialize();
             Context["DwHkFxDetailDataSource"] = new DwHkFxFbDataSource(PageParams);
-            Context["IsForeignCurrency"] = Base.SysData.IsForeignCurrency;
+            Context["IsForeignCurrency"] = SysData.IsForeignCurrency;
         }
     }
 
@@ -278,10 +278,10 @@ namespace CarpaServer.Account {
     public class DwHkFxFbDataSource : Galbenia.XiWa.Script.XWDbPagerDataSource
     {
         public DwHkFxFbDataSource(IHashObject pageParams) :
-            base(CarpaServer.Base.UserInfo.ConnectionString)
+            base(UserInfo.ConnectionString)
         {
             queryParams = pageParams;
-            queryParams["OperatorID"] = CarpaServer.Base.UserInfo.UserID;
+            queryParams["OperatorID"] = UserInfo.UserID;
             queryParams["szOrderBy"] = "";
         }
         protected override DataTable DoQuery(DbHelper dbHelper)
@@ -289,7 +289,7 @@ namespace CarpaServer.Account {
             // With expensetoar on, bill type 36 is appended to the requested types, e.g. "1,-3"
             // becomes "1,-3,36". The change is written back into queryParams, so each further
             // DoQuery on the same source appends it again.
-            if (Base.SysData.expensetoar == 1)
+            if (SysData.expensetoar == 1)
             {
                 string billtypeid = queryParams.GetValue<string>("BillTypeId");
                 billtypeid += ",36";
@@ -302,7 +302,7 @@ namespace CarpaServer.Account {
         public override void AddSummaryItems(SummaryItemCollection items)
         {
             items.Add("sum_total");
-            if (queryParams.GetValue<int>("cid", 0) != 0 || !Base.SysData.IsForeignCurrency)
+            if (queryParams.GetValue<int>("cid", 0) != 0 || !SysData.IsForeignCurrency)
                 items.Add("nsum_total");
         }
     }
@@ -318,8 +318,8 @@ namespace CarpaServer.Account {
             // ntype "1" sets sk and clears fk; any other value does the reverse.
             Context["sk"] = ntype == "1" ? true : false;
             Context["fk"] = ntype == "1" ?  false : true;
-            Context["showV3"] = (CarpaServer.Base.AppUtils.productName == "V3" || CarpaServer.Base.AppUtils.productName == "A8");
-            Context["expensetoar"] = Base.SysData.expensetoar == 1 ? true : false;
+            Context["showV3"] = (AppUtils.productName == "V3" || AppUtils.productName == "A8");
+            Context["expensetoar"] = SysData.expensetoar == 1 ? true : false;
         }
 
     }

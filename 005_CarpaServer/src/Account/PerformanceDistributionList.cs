@@ -121,7 +121,7 @@ namespace CarpaServer.Account
         {
             dbHelper.AddParameter("@billnumberid", queryParams["billnumberid"].ToString());
             // Rows with a zero total are hidden from the sharing detail.
-            return dbHelper.ExecuteDataTableSQL("SELECT * FROM PerformanceDistribution WHERE Total <> 0 AND BillNumberId = @billnumberid");
+            return dbHelper.ExecuteSQL("SELECT * FROM PerformanceDistribution WHERE Total <> 0 AND BillNumberId = @billnumberid");
         }
 
         public override void AddSummaryItems(SummaryItemCollection items)

@@ -57,7 +57,7 @@ namespace CarpaServer.Account
                 queryParams["IsSum"] = 0;
             }
 
-            table = dbHelper.ExecuteProcedure2("Web_QueryYsYfCxLine", queryParams);
+            table = dbHelper.ExecuteProcedure("Web_QueryYsYfCxLine", queryParams);
             return table;
         }
 

@@ -16,7 +16,7 @@ namespace CarpaServer.Base
             IHashObject obj = new HashObject();
 
             string TypeID = PageParams.GetValue<string>("typeid", "0");
-            obj = BaseUtils.GetBaseHashObject(mode, TypeID);
+            obj = BaseUtils.GetBaseHashObject(mode, TypeID, "");
 
             obj["typeid"] = TypeID;
             obj["parid"] = parid;

@@ -19,7 +19,7 @@ namespace CarpaServer.Base
 		[WebMethod]
 		public void Save(HashObject obj)
 		{
-			this.AppUtilsFunction.ExecuteReturnValueProcedure("Gp_InsertTaxInfo", obj);
+			AppUtilsFunction.ExecuteReturnValueProcedure("Gp_InsertTaxInfo", obj);
 		}
 	}
 }

@@ -30,7 +30,7 @@ namespace CarpaServer.Pos
             Context["BranchIsEnabled"] = !flag;
 
             Context["info"] = info;
-            Context["enablePrint"] = AppUtils.UserLimit.POSSYLSCX_DY;
+            Context["enablePrint"] = UserLimit.POSSYLSCX_DY;
 
             Context["datasource"] = new PosCashLineDataSource(PageParams);
         }

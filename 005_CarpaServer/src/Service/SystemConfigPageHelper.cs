@@ -450,6 +450,7 @@ namespace CarpaServer.Service
                 // order and stats are ints, so building the SQL by concatenation adds only digits.
                 string strSql = "update syscon set stats =" + stats.ToString() + " where [order] =" + order.ToString();
                 dbHelper.ExecuteNonQuerySQL(strSql);
+                Settings.InvalidateClientCache(SysConClientCacheProvider.CacheName);
                 // After the update, switch 105 returns 3 and switch 111 set to 0 returns 4, so the
                 // caller can react; any other switch returns 0.
                 if (order == 105)

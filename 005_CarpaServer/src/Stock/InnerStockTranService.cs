@@ -142,7 +142,7 @@ namespace CarpaServer.Stock
                         // example, qty 2 at unitrate 12 is sent as 24.
                         if (Convert.ToString(item["isunittwo"]) == "1")  //如果采用了辅助单位，则要计算数量
                         {
-                            qty = Galbenia.Web.Script.AppUtils.Round(Convert.ToDecimal(item["qty"]) * Convert.ToDecimal(item["unitrate"]), 4);
+                            qty = AppUtils.Round(Convert.ToDecimal(item["qty"]) * Convert.ToDecimal(item["unitrate"]), 4);
                         }
                         dbHelper.AddParameter("chvPtypeId", item["typeid"]);
                         dbHelper.AddParameter("chvKtypeId", ktypeid);
@@ -153,17 +153,17 @@ namespace CarpaServer.Stock
                         // stale.
                         if (costDt.Count != 0)
                         {
-                            details[i]["costprice"] = Galbenia.Web.Script.AppUtils.Round(Convert.ToDecimal(costDt[0]["costprice"]), 4);
+                            details[i]["costprice"] = AppUtils.Round(Convert.ToDecimal(costDt[0]["costprice"]), 4);
                             if (Convert.ToString(item["isunittwo"]) == "1")  //如果采用了辅助单位，则要计算金额
                             {
                                 // The base-unit cost is scaled back to the auxiliary unit. A cost
                                 // of 1.5 at unitrate 12 gives 18, and 18 × qty 2 gives costtotal
                                 // 36.
-                                details[i]["costprice"] = Galbenia.Web.Script.AppUtils.Round(Convert.ToDecimal(costDt[0]["costprice"]) * Convert.ToDecimal(item["unitrate"]), 4);
+                                details[i]["costprice"] = AppUtils.Round(Convert.ToDecimal(costDt[0]["costprice"]) * Convert.ToDecimal(item["unitrate"]), 4);
                             }
                             // Price is rounded to 4 decimals and total to 2. The total uses the
                             // row's own qty, not the converted one.
-                            details[i]["costtotal"] = Galbenia.Web.Script.AppUtils.Round(Convert.ToDecimal(details[i]["costprice"]) * Convert.ToDecimal(details[i]["qty"]), 2);
+                            details[i]["costtotal"] = AppUtils.Round(Convert.ToDecimal(details[i]["costprice"]) * Convert.ToDecimal(details[i]["qty"]), 2);
                         }
                         else
                         {
@@ -199,7 +199,7 @@ namespace CarpaServer.Stock
                         qty = Convert.ToDecimal(item["qty"]);
                         if (Convert.ToString(item["isunittwo"]) == "1")  //如果采用了辅助单位，则要计算数量
                         {
-                            qty = Galbenia.Web.Script.AppUtils.Round(Convert.ToDecimal(item["qty"]) * Convert.ToDecimal(item["unitrate"]), 4);
+                            qty = AppUtils.Round(Convert.ToDecimal(item["qty"]) * Convert.ToDecimal(item["unitrate"]), 4);
                         }
                         dbHelper.AddParameter("chvPtypeId", item["typeid"]);
                         dbHelper.AddParameter("chvKtypeId", item["ktypeid"]);
@@ -208,12 +208,12 @@ namespace CarpaServer.Stock
                         costDt = dbHelper.ProcedureSelect("Web_CalculateCostPrice");
                         if (costDt.Count != 0)
                         {
-                            details[i]["costprice"] = Galbenia.Web.Script.AppUtils.Round(Convert.ToDecimal(costDt[0]["costprice"]), 4);
+                            details[i]["costprice"] = AppUtils.Round(Convert.ToDecimal(costDt[0]["costprice"]), 4);
                             if (Convert.ToString(item["isunittwo"]) == "1")  //如果采用了辅助单位，则要计算金额
                             {
-                                details[i]["costprice"] = Galbenia.Web.Script.AppUtils.Round(Convert.ToDecimal(costDt[0]["costprice"]) * Convert.ToDecimal(item["unitrate"]), 4);
+                                details[i]["costprice"] = AppUtils.Round(Convert.ToDecimal(costDt[0]["costprice"]) * Convert.ToDecimal(item["unitrate"]), 4);
                             }
-                            details[i]["costtotal"] = Galbenia.Web.Script.AppUtils.Round(Convert.ToDecimal(details[i]["costprice"]) * Convert.ToDecimal(details[i]["qty"]), 2);
+                            details[i]["costtotal"] = AppUtils.Round(Convert.ToDecimal(details[i]["costprice"]) * Convert.ToDecimal(details[i]["qty"]), 2);
                         }
                         else
                         {
@@ -262,7 +262,7 @@ namespace CarpaServer.Stock
                     qty = Convert.ToDecimal(itemsData["qty"]);
                     if (Convert.ToString(itemsData["isunittwo"]) == "1")  //如果采用了辅助单位，则要计算数量
                     {
-                        qty = Galbenia.Web.Script.AppUtils.Round(Convert.ToDecimal(itemsData["qty"]) * Convert.ToDecimal(itemsData["unitrate"]), 4);
+                        qty = AppUtils.Round(Convert.ToDecimal(itemsData["qty"]) * Convert.ToDecimal(itemsData["unitrate"]), 4);
                     }
                     dbHelper.AddParameter("chvPtypeId", itemsData["typeid"]);
                     dbHelper.AddParameter("chvKtypeId", ktypeid);
@@ -271,12 +271,12 @@ namespace CarpaServer.Stock
                     IHashObjectList costDt = dbHelper.ProcedureSelect("Web_CalculateCostPrice");
                     if (costDt.Count != 0)
                     {
-                        itemsData["costprice"] = Galbenia.Web.Script.AppUtils.Round(Convert.ToDecimal(costDt[0]["costprice"]), 4);
+                        itemsData["costprice"] = AppUtils.Round(Convert.ToDecimal(costDt[0]["costprice"]), 4);
                         if (Convert.ToString(itemsData["isunittwo"]) == "1")  //如果采用了辅助单位，则要计算金额
                         {
-                            itemsData["costprice"] = Galbenia.Web.Script.AppUtils.Round(Convert.ToDecimal(costDt[0]["costprice"]) * Convert.ToDecimal(itemsData["unitrate"]), 4);
+                            itemsData["costprice"] = AppUtils.Round(Convert.ToDecimal(costDt[0]["costprice"]) * Convert.ToDecimal(itemsData["unitrate"]), 4);
                         }
-                        itemsData["costtotal"] = Galbenia.Web.Script.AppUtils.Round(Convert.ToDecimal(itemsData["costprice"]) * Convert.ToDecimal(itemsData["qty"]), 2);
+                        itemsData["costtotal"] = AppUtils.Round(Convert.ToDecimal(itemsData["costprice"]) * Convert.ToDecimal(itemsData["qty"]), 2);
                     }
                     else
                     {

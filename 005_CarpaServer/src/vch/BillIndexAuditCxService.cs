@@ -72,7 +72,7 @@ namespace CarpaServer.Vch
                 }
                 catch (Exception ex)
                 {
-                    Carpa.Logging.Log.Error(string.Format("{0}执行复制草稿算法出错！{1}", UserInfo.UserName, ex.Message));
+                    Galbenia.Logging.Log.Error(string.Format("{0}执行复制草稿算法出错！{1}", UserInfo.UserName, ex.Message));
                     throw new Exception("执行复制草稿算法出错！");
                 }
 

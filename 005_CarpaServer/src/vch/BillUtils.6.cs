@@ -12,7 +12,7 @@ using Galbenia.Web.Script;
 namespace CarpaServer.Vch {
     public static partial class BillUtils {        
         // 计算进货单中出库成本       
-        public static IHashObjectList GetCost(HashObjectList details) {
+        public static IHashObjectList GetCost(IHashObjectList details) {
             // One helper serves every row. The list passed in is changed in place and returned.
             using (DbHelper dbHelper = AppUtils.CreateDbHelper()) {
                 decimal qty = 0;

@@ -96,6 +96,7 @@ namespace CarpaServer.vch
                         }
                     }
                     dbHelper.CommitTransaction();
+                    Settings.InvalidateClientCache(SysConClientCacheProvider.CacheName);
                 }
                 catch
                 {

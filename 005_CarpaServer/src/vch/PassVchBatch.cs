@@ -337,7 +337,7 @@ namespace CarpaServer.Vch
             // with no spaces.
             if (Array.IndexOf(isSendUnitNumberBillType.Split(','), bill.billtype.ToString()) != -1)
             {
-                isUserTableFields = new bool[] { UserConfig.IfUseGoodsNumber, Common.SysData.IsFreeItem, true };
+                isUserTableFields = new bool[] { UserConfig.IfUseGoodsNumber, SysData.IsFreeItem, true };
                 tableName = this.getDetailTableName(bill.billtype);
 
                 if (Array.IndexOf("126,139,305".Split(','), bill.billtype.ToString()) != -1)
@@ -375,13 +375,13 @@ namespace CarpaServer.Vch
                     utils.CheckBillIndexCargo(bill.ktypeidout, this.GetCargoId(bill.billnumberid, bill.billtype), bill.billcode);
                     return;
                 }
-                isUserTableFields = new bool[] { UserConfig.IfUseGoodsNumber, Common.SysData.IsFreeItem, false };
+                isUserTableFields = new bool[] { UserConfig.IfUseGoodsNumber, SysData.IsFreeItem, false };
                 tableName = this.getDetailTableName(bill.billtype);
                 submitFlag = 1;
             }
             else if (Array.IndexOf(notUsearNumber.Split(','), bill.billtype.ToString()) != -1)
             {
-                isUserTableFields = new bool[] { false, Common.SysData.IsFreeItem, false };
+                isUserTableFields = new bool[] { false, SysData.IsFreeItem, false };
                 tableName = this.getDetailTableName(bill.billtype);
             }
             else if (Array.IndexOf(ifWXBillType.Split(','), bill.billtype.ToString()) != -1)
@@ -389,11 +389,11 @@ namespace CarpaServer.Vch
                 // For loss and overflow bills, the third flag is on only when ifWX is 0.
                 if (bill.ifWX == 0)
                 {
-                    isUserTableFields = new bool[] { UserConfig.IfUseGoodsNumber, Common.SysData.IsFreeItem, true };
+                    isUserTableFields = new bool[] { UserConfig.IfUseGoodsNumber, SysData.IsFreeItem, true };
                 }
                 else
                 {
-                    isUserTableFields = new bool[] { UserConfig.IfUseGoodsNumber, Common.SysData.IsFreeItem, false };
+                    isUserTableFields = new bool[] { UserConfig.IfUseGoodsNumber, SysData.IsFreeItem, false };
                 }
                 tableName = this.getDetailTableName(bill.billtype);
                 submitFlag = 3;

@@ -284,7 +284,7 @@ namespace CarpaServer.vch
         {
             using (DbHelper dbHelper = AppUtils.CreateDbHelper())
             {
-                return VchServiceUtils_BaseInfo.GetPackDetailByPackID(dbHelper, packid); ;
+                return (IList)VchServiceUtils_BaseInfo.GetPackDetailByPackID(dbHelper, packid); ;
             }
         }
 

@@ -53,7 +53,7 @@ namespace CarpaServer.QP.Base
         {
             int rValue = 0;
             BaseInfoItem item = BaseUtils.GetBaseInfo("QP_RepairItems", data["typeid"].ToString(), 1);
-            using (Galbenia.Web.Script.DbHelper dbHelper = Galbenia.Web.Script.AppUtils.CreateDbHelper())
+            using (Galbenia.Web.Script.DbHelper dbHelper = AppUtils.CreateDbHelper())
             {
                 dbHelper.AddParameter("@typeid", data["typeid"].ToString());
                 dbHelper.AddParameter("@usercode", "");

@@ -93,7 +93,7 @@ namespace CarpaServer.QP.Pose
 
         private int DataOpertion(IHashObject obj)
         {
-            int nRet = Common.AppUtilsFunction.ExecuteReturnValueProcedure("Gp_PosRetailCashAddMod", obj);
+            int nRet = AppUtilsFunction.ExecuteReturnValueProcedure("Gp_PosRetailCashAddMod", obj);
             return nRet;
         }
     }

@@ -253,7 +253,7 @@ namespace CarpaServer.QP.Vch
             IHashObjectList HobjList = new HashObjectList();
             if (obj.GetValue<int>("BillnumberId", -1) != -1)
             {
-                using (Galbenia.Web.Script.DbHelper sqldb = Galbenia.Web.Script.AppUtils.CreateDbHelper())
+                using (Galbenia.Web.Script.DbHelper sqldb = AppUtils.CreateDbHelper())
                 {
                     StringBuilder strb = new StringBuilder();
                     strb.Append(" SELECT B.ETypeID,usercode,fullname  FROM  BILLINDEX  A ");
@@ -299,7 +299,7 @@ namespace CarpaServer.QP.Vch
         {
             using (DbHelper db = AppUtils.CreateDbHelper())
             {
-                return CarpaServer.QP.BillUtils.QPBillUtils.GetAutoPrintInfo(db, typeId);
+                return QPBillUtils.GetAutoPrintInfo(db, typeId);
             }
         }
         /// <summary>
@@ -512,7 +512,7 @@ namespace CarpaServer.QP.Vch
         {
             IHashObject bill = new HashObject();
             DataTable dt = null;
-            using (Galbenia.Web.Script.DbHelper sqldb = Galbenia.Web.Script.AppUtils.CreateDbHelper())
+            using (Galbenia.Web.Script.DbHelper sqldb = AppUtils.CreateDbHelper())
             {
                 dt = sqldb.ExecuteProcedure("QP_web_getAtype", new object[] { UserInfo.UserID, usercode });
             }
