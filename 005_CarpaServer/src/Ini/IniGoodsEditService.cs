@@ -40,7 +40,7 @@ namespace CarpaServer.Ini
             // Without KCQC_CBCK, cost figures are replaced by "****". Editing needs KCQC_XG and
             // also requires that the warehouse's opening stock has not been closed.
             Context["ReplaceText"] = UserLimit.KCQC_CBCK ? "" : "****";
-            Context["enableEdit"] = UserLimit.KCQC_XG && !AppUtils.GetKtypeIniOver(ktypeid);
+            Context["enableEdit"] = UserLimit.KCQC_XG && !Service.ServiceUtils.GetIniKflag(ktypeid);
         }
 
         private void InitData(string ptypeid, string ktypeid, string branchid)
@@ -114,7 +114,7 @@ namespace CarpaServer.Ini
                 qty += hoi.GetValue<decimal>("qty", 0);
             }
             price = qty == 0 ? 0 : total / qty;
-            return AppUtils.FormatNumberZero(price, "price", 0);
+            return Convert.ToDecimal(AppUtils.FormatNumberZero(price, "price", 0));
         }
 
         private decimal GetTotal(IHashObjectList list)
@@ -126,7 +126,7 @@ namespace CarpaServer.Ini
                 total += hoi.GetValue<decimal>("total", 0);
             }
 
-            return AppUtils.FormatNumberZero(total, "total", 0);
+            return Convert.ToDecimal(AppUtils.FormatNumberZero(total, "total", 0));
         }
 
         /// <summary>
