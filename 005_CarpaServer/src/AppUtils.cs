@@ -736,6 +736,17 @@ namespace CarpaServer
         }
 
         /// <summary>
+        /// 商品分组（SalabilityPtype，PtypeGroupPageHelper.SaveGroup 保存的）：组号 groupid、组名 groupname，按组号
+        /// </summary>
+        public static IHashObjectList GetGroups()
+        {
+            using (DbHelper db = CreateDbHelper())
+            {
+                return db.Select("SELECT DISTINCT GroupId, GroupName FROM SalabilityPtype ORDER BY GroupId");
+            }
+        }
+
+        /// <summary>
         /// 昨天，yyyy-MM-dd
         /// </summary>
         public static string GetYesterday()

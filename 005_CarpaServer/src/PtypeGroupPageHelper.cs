@@ -3,7 +3,7 @@ using System.Data;
 using Galbenia.Web.Ajax;
 using Galbenia.Web.Script;
 using Galbenia.Web.UI;
-using ZalmeZa;
+using CarpaServer;
 using System.Xml.XPath;
 using Galbenia.Web;
 using Galbenia.XiWa.Script;
