@@ -129,6 +129,22 @@ namespace Galbenia.Common
         }
 
         /// <summary>
+        /// The date as "yyyy-MM-dd".
+        /// </summary>
+        public static string DateToStr(this DateTime value)
+        {
+            return value.ToString("yyyy-MM-dd", System.Globalization.CultureInfo.InvariantCulture);
+        }
+
+        /// <summary>
+        /// Whether the value is a date, or text holding one.
+        /// </summary>
+        public static bool CheckIsDate(this object value)
+        {
+            return value is DateTime || (value != null && StrToDate(Convert.ToString(value, System.Globalization.CultureInfo.InvariantCulture)).HasValue);
+        }
+
+        /// <summary>
         /// The date that the text holds; null when it holds none.
         /// </summary>
         public static DateTime? StrToDate(string value)

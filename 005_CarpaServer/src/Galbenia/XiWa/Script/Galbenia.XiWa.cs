@@ -17,6 +17,11 @@ namespace Galbenia.XiWa.Script {
 		public DressDbPagerDataSource(string connectionString) : base(connectionString) {
 		}
 
+		public IHashObject QueryParams {
+			get { return queryParams; }
+			set { queryParams = value; }
+		}
+
 		public override object GetQueryParams() {
 			return queryParams;
 		}
