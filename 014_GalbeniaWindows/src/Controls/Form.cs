@@ -108,6 +108,12 @@ namespace Galbenia.Windows.Controls
         public bool IsModal { get; internal set; }
 
         /// <summary>
+        /// The form this one was opened from: the form holding the Run it runs in, the owner given
+        /// to ExecuteModal, else the form in front when it was shown over the application.
+        /// </summary>
+        public Form ParentForm { get; internal set; }
+
+        /// <summary>
         /// The form's controls, as its view declares them; controls created later by code are added.
         /// </summary>
         public ControlCollection Controls
@@ -162,6 +168,11 @@ namespace Galbenia.Windows.Controls
         /// Raised by DoOk; a handler that sets Cancel keeps the form open.
         /// </summary>
         public event EventHandler<CancelEventArgs> Ok;
+
+        /// <summary>
+        /// Raised by DoCancel; a handler that sets Cancel keeps the form open.
+        /// </summary>
+        public event EventHandler<CancelEventArgs> Cancel;
 
         /// <summary>
         /// The designer part of a form: takes its controls from the view and binds their events to
@@ -318,10 +329,15 @@ namespace Galbenia.Windows.Controls
         }
 
         /// <summary>
-        /// The form's Cancel: closes it without its OK (Closing may keep it open).
+        /// The form's Cancel: raises Cancel, and closes the form without its OK unless a handler
+        /// cancelled it (Closing may keep it open).
         /// </summary>
         public void DoCancel()
         {
+            CancelEventArgs e = new CancelEventArgs();
+            EventHandler<CancelEventArgs> handler = Cancel;
+            if (handler != null) handler(this, e);
+            if (e.Cancel) return;
             Close(false);
         }
 
