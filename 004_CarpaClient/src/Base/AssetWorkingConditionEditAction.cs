@@ -23,7 +23,7 @@ namespace CarpaClient.Base
             Form.Loaded += new EventHandler(Form_Loaded);
 
             //添加ctrl+s快捷键处理
-            CarpaBrowser.RegisterHotKeyMethod(Form, (Shortcut)(Keys.Control | Keys.S), new Galbenia.Windows.Common.Internal.HotKeyMethod(DoCtrlS));
+            CarpaBrowser.RegisterHotKeyMethod(Form, Shortcut.CtrlS, new Galbenia.Windows.Common.Internal.HotKeyMethod(DoCtrlS));
         }
 
         //ctrl+s处理(保存)

@@ -16,7 +16,7 @@ namespace CarpaClient.Base
 
         #region 自动生成
         Label typePath;
-        XWGrid grid;
+        internal XWGrid grid;
         ReportAction branchReport;
         HSpacer printPannel;
         XWNextLayerButton layername;
@@ -25,8 +25,8 @@ namespace CarpaClient.Base
         Button btnEdit;
         Button btnQuery;
         Button btnShowStopped;
-        Button btnStart;
-        Button btnStop;
+        internal Button btnStart;
+        internal Button btnStop;
         Button btnDelete;
         Button btnImport;
         Button btnQueryHistory;

@@ -177,7 +177,7 @@ namespace CarpaClient.Base
                                    "  [ 取消 ] 即放弃停用此信息";
 
             // All checks and the stop call run only after the user confirms.
-            CarpaClient.MessageBoxConfirm.ConfirmOk(strMessage,()=>
+            MessageBoxConfirm.ConfirmOk(strMessage,()=>
             { 
                 String branchid = data.GetValue<String>("branchid");
                 ////这段代码判断门店是否绑定了pos终端

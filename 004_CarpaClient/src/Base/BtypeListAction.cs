@@ -425,11 +425,11 @@ namespace CarpaClient.Base
         {
             if (PageParams["parid"].ToString().Substring(0, 5) == "00001")
             {
-                ImportUtils.SendConfigData("客户模板.xml");
+                ImportUtils.SendConfigData("客户模板.xml", null);
             }
             else 
             {
-                ImportUtils.SendConfigData("供货商档案导入模板.xml");
+                ImportUtils.SendConfigData("供货商档案导入模板.xml", null);
             }
             // The cache update and refresh follow sending the template so imported records show in
             // the list.

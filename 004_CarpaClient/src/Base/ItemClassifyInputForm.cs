@@ -30,7 +30,7 @@ namespace CarpaClient.Base
         Button saveAsScheme;
         Button delectScheme;
         SpeedButton showScheme;
-        HPanel stypePanel;
+        internal HPanel stypePanel;
         XWSelectorEdit stypeFullName;
         Button defaultScheme;
         #endregion

@@ -16,7 +16,7 @@ namespace CarpaClient.Base
     {
 
         #region 自动生成变量声明
-        XWGrid grid;
+        internal XWGrid grid;
         #endregion
 
 

@@ -18,7 +18,7 @@ namespace CarpaClient.Base
 
 
         #region 自动生成
-        HPanel SearchPnl;
+        internal HPanel SearchPnl;
         TextEdit txtSearch;
         internal XWGrid grid;
         #endregion

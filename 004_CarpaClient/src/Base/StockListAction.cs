@@ -336,7 +336,7 @@ namespace CarpaClient.Base
         {
             // Sends the warehouse import template config. The cache update and grid refresh follow
             // at once, in that order.
-            ImportUtils.SendConfigData("存货仓库导入模板.xml");
+            ImportUtils.SendConfigData("存货仓库导入模板.xml", null);
             Service.UpdateCache();
             Form.grid.Pager.Refresh();
         }

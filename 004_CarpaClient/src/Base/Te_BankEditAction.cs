@@ -22,7 +22,7 @@ namespace CarpaClient.Base
                 PageReadOnly();
             }
             //注册快捷键
-            CarpaBrowser.RegisterHotKeyMethod(Form, (Shortcut)(Keys.S | Keys.CONTROL), DoCtrlS);
+            CarpaBrowser.RegisterHotKeyMethod(Form, Shortcut.CtrlS, DoCtrlS);
         }
 
         #region "快捷键"

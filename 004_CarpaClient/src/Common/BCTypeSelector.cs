@@ -21,8 +21,8 @@ namespace CarpaClient.Common
 
         public override string RequirePageName()
         {
-            ((SelectorEdit)this.dhi).SelectorPageParams["BTypeLx"] = "2";
-            ((SelectorEdit)this.dhi).SelectorPageParams["IsCarrier"] = "1";
+            ((SelectorEdit)this.OwningEdit).SelectorPageParams["BTypeLx"] = "2";
+            ((SelectorEdit)this.OwningEdit).SelectorPageParams["IsCarrier"] = "1";
             return "~/Common/BtypeSelector.gaml";
         }
 

@@ -21,7 +21,7 @@ namespace CarpaClient.Common
 
         public override string RequirePageName()
         {
-            ((SelectorEdit)this.dhi).SelectorPageParams["BTypeLx"] = "2";
+            ((SelectorEdit)this.OwningEdit).SelectorPageParams["BTypeLx"] = "2";
             return "~/Common/BtypeSelector.gaml";
         }
 

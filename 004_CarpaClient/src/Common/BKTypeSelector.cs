@@ -19,7 +19,7 @@ namespace CarpaClient.Common
         {
             // BTypeLx = "1" is set whenever the page name is asked for, so it always reaches the
             // page.
-            dhi.SelectorPageParams["BTypeLx"] = "1";
+            OwningEdit.SelectorPageParams["BTypeLx"] = "1";
             return "~/Common/BtypeSelector.gaml";
         }
 

@@ -21,7 +21,7 @@ namespace CarpaClient.Common
                 // The row keeps its other fields; only dtypeid and dfullname change.
                 row["dtypeid"] = ret["typeid"];
                 row["dfullname"] = ret["fullname"];
-                dhi.Selector.OwningGrid.ModifyRowData(OwningGrid.SelectedRowIndex, row, true);
+                OwningEdit.Selector.OwningGrid.ModifyRowData(OwningGrid.SelectedRowIndex, row, true);
                 return ret;
             }
             return null;

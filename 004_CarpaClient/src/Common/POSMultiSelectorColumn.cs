@@ -10,6 +10,7 @@ using CarpaServer.Common.Proxy;
 using CarpaClient.Plug;
 using CarpaServer.Vch.Proxy;
 using Carpa.Collections;
+using CarpaClient.Selector;
 
 namespace CarpaClient.Common
 {
@@ -19,6 +20,11 @@ namespace CarpaClient.Common
     /// </summary>
     public class POSMultiSelectorColumn : BaseTypeSelector
     {
+        /// <summary>
+        /// Called after Enter has been handled in the edit; the page that uses the selector sets it.
+        /// </summary>
+        public SelectorAfterEnterPress AfterEnterPress { get; set; }
+
         /// <summary>
         /// Set by DoButtonClick and read later in DoSelectorSelected: true appends one row per
         /// chosen store, false overwrites the current row.

@@ -16,8 +16,8 @@ namespace CarpaClient.Common
         {
             // The base builds the parameters first; the filter and page set here override them.
             base.DoButtonClick();
-            dhi.SelectorPageParams["filter"] = OwningEdit.Text;
-            dhi.SelectorPage = RequirePageName();
+            OwningEdit.SelectorPageParams["filter"] = OwningEdit.Text;
+            OwningEdit.SelectorPage = RequirePageName();
         }
 
         protected override object DoSelectorSelected(Galbenia.Windows.Controls.SelectorSelectedEventArgs e)

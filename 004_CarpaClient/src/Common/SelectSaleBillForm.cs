@@ -22,19 +22,19 @@ namespace CarpaClient.Common
         #region 自动生成
         HiddenField hdnBillType;
         HiddenField hdnBtypeLx;
-        DateEdit startDate;
-        DateEdit endDate;
+        internal DateEdit startDate;
+        internal DateEdit endDate;
         Button btnQuery;
-        XWSelectorEdit stypeSel;
-        DropDownEdit Currency;
+        internal XWSelectorEdit stypeSel;
+        internal DropDownEdit Currency;
         XWSelectorEdit DSelector;
         XWSelectorEdit BSelector;
         XWSelectorEdit ESelector;
         XWSelectorEdit Department;
         TextEdit billcode;
-        XWSelectorEdit ptypeFullName;
-        TextEdit serial;
-        XWGrid grid;
+        internal XWSelectorEdit ptypeFullName;
+        internal TextEdit serial;
+        internal XWGrid grid;
         #endregion
 
 

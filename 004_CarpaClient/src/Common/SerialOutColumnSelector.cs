@@ -3,6 +3,7 @@ using Galbenia.Windows.Common;
 using CarpaClient.Vch;
 using CarpaClient.Utils;
 using Carpa.Collections;
+using CarpaClient.Selector;
 
 
 namespace CarpaClient.Common
@@ -12,6 +13,11 @@ namespace CarpaClient.Common
     /// </summary>
     public class SerialOutColumnSelector : BaseTypeSelector
     {
+        /// <summary>
+        /// Called after Enter has been handled in the edit; the page that uses the selector sets it.
+        /// </summary>
+        public SelectorAfterEnterPress AfterEnterPress { get; set; }
+
         /// <summary>
         /// The bill page the selector serves; its page sets it.
         /// </summary>

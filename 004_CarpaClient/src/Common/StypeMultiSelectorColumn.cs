@@ -8,6 +8,7 @@ using CarpaServer.WMS.BaseSetting.Proxy;
 using Galbenia.Windows.Common;
 
 using System.Windows.Controls.Primitives;
+using CarpaClient.Selector;
 
 namespace CarpaClient.Common {
     /// <summary>
@@ -28,6 +29,11 @@ namespace CarpaClient.Common {
     /// </remarks>
     public class StypeMultiSelectorColumn : BaseTypeSelector
     {
+        /// <summary>
+        /// Called after Enter has been handled in the edit; the page that uses the selector sets it.
+        /// </summary>
+        public SelectorAfterEnterPress AfterEnterPress { get; set; }
+
         private bool ifMult = false;
         BillPublicServiceProxy _service = new BillPublicServiceProxy();
         public StypeMultiSelectorColumn()

@@ -21,9 +21,9 @@ namespace CarpaClient.Common
 
 
         #region 自动生成
-        HiddenField BusinessType;
-        TextEdit Search;
-        XWGrid grid;
+        internal HiddenField BusinessType;
+        internal TextEdit Search;
+        internal XWGrid grid;
         #endregion
 
 

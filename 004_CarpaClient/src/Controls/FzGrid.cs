@@ -129,8 +129,8 @@ namespace CarpaClient.Controls
                 // Columns without a parent are skipped. Both parent and column are reset, so at
                 // most the clicked column shows a sort state afterwards.
                 if (c.Parent == null) continue;
-                c.Parent.SortOrder = ColumnSortOrder.Unsorted;
-                c.SortOrder = ColumnSortOrder.Unsorted;
+                c.Parent.SortOrder = ColumnSortOrder.None;
+                c.SortOrder = ColumnSortOrder.None;
             }
         }
 
@@ -148,7 +148,7 @@ namespace CarpaClient.Controls
             {
                 this.DoBeforeProcessSort(clickColumn);
                 // If the clicked column is still Unsorted after clearing, no event is raised.
-                if (clickColumn.SortOrder == ColumnSortOrder.Unsorted) return;
+                if (clickColumn.SortOrder == ColumnSortOrder.None) return;
 
                 string dataFiled = clickColumn.DataField;   //数据列域
                 string columnName = clickColumn.ColumnName;    //列名

@@ -154,8 +154,8 @@ namespace CarpaClient.Custom {
                     // Warehouse offers up to two matched controls, "Ktype" and "Ktype2"; each is
                     // added only if MatchTypeSource has an entry with that controlname, so the
                     // list may hold just the grid.
-                    Carpa.Collections.IHashObject kobj = CarpaClientCommon.ClientBillUtils.TransformList(this.MatchTypeSource).FirstOrDefault(o=>o.GetValue<string>("controlname", string.Empty) == "Ktype");
-                    Carpa.Collections.IHashObject koutobj = CarpaClientCommon.ClientBillUtils.TransformList(this.MatchTypeSource).FirstOrDefault(o=>o.GetValue<string>("controlname", string.Empty) == "Ktype2");
+                    Carpa.Collections.IHashObject kobj = CarpaClient.Vch.ClientBillUtils.TransformList(this.MatchTypeSource).FirstOrDefault(o=>o.GetValue<string>("controlname", string.Empty) == "Ktype");
+                    Carpa.Collections.IHashObject koutobj = CarpaClient.Vch.ClientBillUtils.TransformList(this.MatchTypeSource).FirstOrDefault(o=>o.GetValue<string>("controlname", string.Empty) == "Ktype2");
                     if ((kobj != null)) {
                         source.Add(kobj);
                     }
@@ -176,7 +176,7 @@ namespace CarpaClient.Custom {
                     this.Form.ParamType.Label = "职员";
                     this.Form.ParamType.IsVisible = true;
                     this.Form.Days.IsVisible = false;
-                    Carpa.Collections.IHashObject eobj = CarpaClientCommon.ClientBillUtils.TransformList(this.MatchTypeSource).FirstOrDefault(o=>o.GetValue<string>("controlname", string.Empty) == "Etype");
+                    Carpa.Collections.IHashObject eobj = CarpaClient.Vch.ClientBillUtils.TransformList(this.MatchTypeSource).FirstOrDefault(o=>o.GetValue<string>("controlname", string.Empty) == "Etype");
                     if ((eobj != null)) {
                         source.Add(eobj);
                     }
@@ -187,7 +187,7 @@ namespace CarpaClient.Custom {
                     this.Form.ParamType.Label = "往来单位";
                     this.Form.ParamType.IsVisible = true;
                     this.Form.Days.IsVisible = false;
-                    Carpa.Collections.IHashObject tobj = CarpaClientCommon.ClientBillUtils.TransformList(this.MatchTypeSource).FirstOrDefault(o=>o.GetValue<string>("controlname", string.Empty) == "Btype");
+                    Carpa.Collections.IHashObject tobj = CarpaClient.Vch.ClientBillUtils.TransformList(this.MatchTypeSource).FirstOrDefault(o=>o.GetValue<string>("controlname", string.Empty) == "Btype");
                     if ((tobj != null)) {
                         source.Add(tobj);
                     }
@@ -218,7 +218,7 @@ namespace CarpaClient.Custom {
             // Finds the business parameter whose basictype equals the selected entry's
             // matchbasictype (5 warehouse, 2 goods, 4 staff, 3 partner). If ParamType has no
             // selection, or no parameter matches, the next line dereferences null.
-            Carpa.Collections.IHashObject bparam = CarpaClientCommon.ClientBillUtils.TransformList(this.BusinessParams).FirstOrDefault(o=>o.GetValue<int>("basictype", 0) == selectType.GetValue<int>("matchbasictype", 0));
+            Carpa.Collections.IHashObject bparam = CarpaClient.Vch.ClientBillUtils.TransformList(this.BusinessParams).FirstOrDefault(o=>o.GetValue<int>("basictype", 0) == selectType.GetValue<int>("matchbasictype", 0));
             // Records the chosen control name ("Ktype", "Ktype2", "Etype", "Btype" or "Base_GRID")
             // on the parameter, tagged with SelectedVchtype as its group.
             bparam["matchcontrol"] = this.Form.ParamType.Value;
@@ -229,7 +229,7 @@ namespace CarpaClient.Custom {
         internal void Days_Change(object sender, System.EventArgs e) {
             // The day-count parameter is found by its caption text, not by basictype, so the
             // caption in BusinessParams must equal "最近天数" exactly.
-            Carpa.Collections.IHashObject bparam = CarpaClientCommon.ClientBillUtils.TransformList(this.BusinessParams).FirstOrDefault(o=>o.GetValue<string>("paramcaption", string.Empty) == "最近天数");
+            Carpa.Collections.IHashObject bparam = CarpaClient.Vch.ClientBillUtils.TransformList(this.BusinessParams).FirstOrDefault(o=>o.GetValue<string>("paramcaption", string.Empty) == "最近天数");
             // Stores the control's text, not a number, as the day value.
             bparam["value"] = this.Form.Days.Text;
         }

@@ -362,7 +362,7 @@ namespace CarpaClient.Lanvato
         {
             UIUtils.CheckError(!Limit.LIMIT_BASE_LANVATOCOMMODITY_IMPORT, "您没有商品品牌导入权限！");
             // The import is driven by the named template file.
-            ImportUtils.SendConfigData("商品品牌导入模板.xml");
+            ImportUtils.SendConfigData("商品品牌导入模板.xml", null);
             this.Form.grid.Pager.Refresh();
 
         }

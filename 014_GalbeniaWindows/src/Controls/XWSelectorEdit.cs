@@ -89,6 +89,14 @@ namespace Galbenia.Windows.Controls
             return result;
         }
 
+        /// <summary>
+        /// The options of a column's Params (a text, or nothing).
+        /// </summary>
+        public static IHashObject ParseParams(object text)
+        {
+            return ParseParams(text as string);
+        }
+
         protected override void OnButtonClick()
         {
             XWSelector current = Selector;
