@@ -549,5 +549,13 @@ namespace CarpaServer.AC.Proxy
 			this.Invoke("IsHasVoucher", new Carpa.Collections.HashObject(new string[] { "vchtype", "vchcode" }, new object[] { vchtype, vchcode }), onSuccess, null);
 		}
 
+
+		/// <summary>
+		/// Audits or posts a voucher ("operatetype"); "result" below 0 fails with "@retmsg".
+		/// </summary>
+		public Carpa.Collections.IHashObject OperateDocument(Carpa.Collections.IHashObject reqobj)
+		{
+			return this.Invoke<Carpa.Collections.IHashObject>("OperateDocument", new Carpa.Collections.HashObject(new string[] { "reqobj" }, new object[] { reqobj }));
+		}
 	}
 }
