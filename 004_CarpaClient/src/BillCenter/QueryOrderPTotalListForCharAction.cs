@@ -112,7 +112,7 @@ namespace CarpaClient.BillCenter
             string mode1 = "";
             // The mode sent to the server is "attrib" followed by the selected item's value, e.g.
             // value 2 gives "attrib2".
-            mode1 = "attrib" + (((List<ListItem>)this.Form.xmdrp.Items)[this.Form.xmdrp.SelectedIndex].Value).ToString();
+            mode1 = "attrib" + ((this.Form.xmdrp.Items)[this.Form.xmdrp.SelectedIndex].Value).ToString();
             IHashObject queryParams = this.Form.SaveData();
             queryParams["mode"] = mode1;
             this.Form.GetControl<DataGrid>("grid").Pager.Refresh(queryParams);
@@ -142,7 +142,7 @@ namespace CarpaClient.BillCenter
                 row = (IHashObject)griddata[i];
                 // Every row gets the value of the current measure choice so the chart page knows
                 // whether to plot qty or total.
-                row["sjdrp"] = ((List<ListItem>)this.Form.sjdrp.Items)[this.Form.sjdrp.SelectedIndex].Value.ToString();
+                row["sjdrp"] = (this.Form.sjdrp.Items)[this.Form.sjdrp.SelectedIndex].Value.ToString();
                 griddata2.Add(row);
             }
             PageAction DrawBarAction = new QueryOrderPTotalListForCharForPictureAction();

@@ -150,7 +150,7 @@ namespace CarpaClient.PriceInfo
                 }
                 else
                 {
-                    new PriceInfo.ShowAlertMessage(r, codes, names).doShowMessage();
+                    new CarpaClient.ShowAlertMessage(r, codes, names).doShowMessage();
                 }
 
 

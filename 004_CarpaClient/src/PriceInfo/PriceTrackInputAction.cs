@@ -36,7 +36,7 @@ namespace CarpaClient.PriceInfo
             parms["cname"] = Form.accurrency.Text;
             // Stores "uid" back as an int, with 0 when it is absent.
             parms["uid"] = parms.GetValue<int>("uid", 0);
-            parms["showzero"] = Form.showzero.IsChecked ? "1" : "0";
+            parms["showzero"] = Form.showzero.IsChecked == true ? "1" : "0";
             if (UserConfig.saveinput)
             {
                 schemeEvent.DefaultSchemeRegClick(true);

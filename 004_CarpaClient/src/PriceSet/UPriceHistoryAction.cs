@@ -19,12 +19,12 @@ namespace CarpaClient.PriceSet
 
         internal void doStat(object sender, EventArgs e)
         {
-            HashObject queryParams = Form.SaveData();
+            IHashObject queryParams = Form.SaveData();
             // The query is refused when the start date is after the end date. An empty date string
             // converts through Convert.ToDateTime and is not checked separately.
             if (Convert.ToDateTime(queryParams.GetValue<string>("startdate", "")) > Convert.ToDateTime(queryParams.GetValue<string>("enddate", "")))
             {
-                Common.MessageBox.Show("开始日期不能大于结束日期！");
+                Galbenia.Windows.Common.MessageBox.Show("开始日期不能大于结束日期！");
                 return;
             }
             // Paging restarts using the saved form values as the query.

@@ -43,7 +43,7 @@ namespace CarpaClient.PromoForBill
         public override void Initialize()
         {
             base.Initialize();
-            form.lblGiftsType.Text = (string.Format("最多可选{0}种赠品", form.GiftsType.Text));
+            Form.lblGiftsType.Text = (string.Format("最多可选{0}种赠品", Form.GiftsType.Text));
         }
         
         #region IPromoReturn<IHashObject> 成员
@@ -60,7 +60,7 @@ namespace CarpaClient.PromoForBill
         public void doConfirm(object sender, EventArgs e)
         {
             // SaveData is read so ticks that are still being edited are included.
-            IList gridData = form.grid.SaveData();
+            IList gridData = Form.grid.SaveData();
             string ptypeId = string.Empty;
             string total = string.Empty;
             decimal totalmoney = 0;
@@ -83,7 +83,7 @@ namespace CarpaClient.PromoForBill
                     ptypeData["ntotal"] = total;
                     ptypeData["qty"] = qty;
                     ptypeData["isgift"] = 1;
-                    ptypeData["base"] = ((string)form.FullName.Text) + "送赠品";
+                    ptypeData["base"] = ((string)Form.FullName.Text) + "送赠品";
                     ptypeData["id"] = data.GetValue<int>("id");
                     #region 零售
                     // Retail bills carry no tax rate; other bills take the row's default rate.
@@ -100,8 +100,8 @@ namespace CarpaClient.PromoForBill
             IHashObject ptypelist = new HashObject();
             ptypelist["ptypelist"] = list;
             this.selectedRowData = ptypelist;
-            this.selectedRowData["promotionmsg"] = string.Format("参与促销活动{0}，添{1}元,送赠品", form.FullName.Text, totalmoney.ToString("0.00"));
-            form.DoOk();
+            this.selectedRowData["promotionmsg"] = string.Format("参与促销活动{0}，添{1}元,送赠品", Form.FullName.Text, totalmoney.ToString("0.00"));
+            Form.DoOk();
         }
         
         /// <summary>
@@ -110,15 +110,15 @@ namespace CarpaClient.PromoForBill
         public void doCheckedChange(object sender, ColumnChangeEventArgs e)
         {
             IHashObject data = (IHashObject)e.RowData;
-            IHashObject fromData = (IHashObject)form.DataSource;
-            int cnt = int.Parse(form.GiftsType.Text);
+            IHashObject fromData = (IHashObject)Form.DataSource;
+            int cnt = int.Parse(Form.GiftsType.Text);
             IList detail = (IList)fromData["details"];
             int currentIndex = e.Column.OwningGrid.SelectedRowIndex;
             // detail is assumed to be in ascending buytotal order. Index 0 is the lowest
             // threshold, and the grid's selected row indexes into it.
             decimal totalmoney = ((IHashObject)detail[currentIndex]).GetValue<decimal>("buytotal");
             bool Checked = data.GetValue<bool>("checked");
-            decimal sum = Convert.ToDecimal(form.TotalMoney.Text);
+            decimal sum = Convert.ToDecimal(Form.TotalMoney.Text);
             decimal money = -1;
             if (Checked)
             {
@@ -160,7 +160,7 @@ namespace CarpaClient.PromoForBill
         private decimal GetSelTotal(IList gridData)
         {
             decimal ret = -1;
-            decimal curMoney = Convert.ToDecimal(form.TotalMoney.Text);
+            decimal curMoney = Convert.ToDecimal(Form.TotalMoney.Text);
             for (int i = 0; i < gridData.Count; i++)
             {
                 IHashObject row = (IHashObject)gridData[i];

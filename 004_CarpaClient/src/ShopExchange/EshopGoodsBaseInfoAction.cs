@@ -10,6 +10,7 @@ using CarpaClient.Plug;
 using CarpaServer.ShopExchange;
 using CarpaServer.ShopExchange.Proxy;
 using CommonAttribute;
+using ArrayList = System.Collections.ArrayList;
 
 namespace CarpaClient.ShopExchange
 {

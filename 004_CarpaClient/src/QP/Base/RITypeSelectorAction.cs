@@ -23,7 +23,7 @@ namespace CarpaClient.QP.Base
     /// Tree picker for item types. In single mode, picking a node that has children goes down a
     /// level. In multi mode the checked rows are returned together.
     /// </summary>
-    public class RITypeSelectorAction : PageAction<RITypeSelectorForm, Proxy.RITypeSelectorServiceProxy>, IQP_Selector_Action
+    public class RITypeSelectorAction : PageAction<RITypeSelectorForm, RITypeSelectorServiceProxy>, IQP_Selector_Action
     {
 
         #region current memeber

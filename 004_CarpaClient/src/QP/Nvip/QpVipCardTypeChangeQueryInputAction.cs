@@ -19,7 +19,7 @@ namespace CarpaClient.QP.Nvip
 	/// <summary>
 	/// Input form for the card-type change query.
 	/// </summary>
-	public class QpVipCardTypeChangeQueryInputAction : ReportBasePager<QpVipCardTypeChangeQueryInputForm, Proxy.QpVipCardTypeChangeQueryInputServiceProxy>
+	public class QpVipCardTypeChangeQueryInputAction : ReportBasePager<QpVipCardTypeChangeQueryInputForm, CarpaServer.Service.Proxy.QpVipCardTypeChangeQueryInputServiceProxy>
 	{
         #region Event
 
@@ -58,7 +58,7 @@ namespace CarpaClient.QP.Nvip
 
             if (UserConfig.saveinput)
             {
-                schemeEvent.DefaultSchemeRegClick();
+                schemeEvent.DefaultSchemeRegClick(true);
             }
             // notre = 1 returns the conditions to the caller; any other value opens
             // QpVipCardTypeChangeQueryAction in place of this form.

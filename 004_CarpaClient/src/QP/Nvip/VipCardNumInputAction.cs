@@ -21,7 +21,7 @@ namespace CarpaClient.QP.Nvip
     /// <summary>
     /// Input form that gathers the membership card query conditions before the result page opens.
     /// </summary>
-    public class VipCardNumInputAction : ReportBasePager<VipCardNumInputForm, Proxy.VipCardNumInputServiceProxy>
+    public class VipCardNumInputAction : ReportBasePager<VipCardNumInputForm, VipCardNumInputServiceProxy>
     {
         #region Event
 
@@ -64,7 +64,7 @@ namespace CarpaClient.QP.Nvip
             // default scheme before the form closes.
             if (UserConfig.saveinput)
             {
-                schemeEvent.DefaultSchemeRegClick();
+                schemeEvent.DefaultSchemeRegClick(true);
             }
             // When opened with notre = 1, the form just closes with OK and hands its data back to
             // the caller; otherwise it closes and opens VipCardNumAction with the saved

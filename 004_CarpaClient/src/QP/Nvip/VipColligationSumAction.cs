@@ -55,7 +55,7 @@ namespace CarpaClient.QP.Nvip
                 }
                 else
                 {
-                    new ActionFormEvent().doExecuteMDI<VipColligationSumAction>(queryParams, this.Form);
+                    new ActionFormEvent().doExecuteMDI(CarpaClient.Plug.ObjectFactory.Create<PageAction>(typeof(VipColligationSumAction)), queryParams, this.Form);
                 }
             };
         }

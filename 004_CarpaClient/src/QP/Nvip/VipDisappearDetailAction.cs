@@ -48,7 +48,7 @@ namespace CarpaClient.QP.Nvip
             IHashObject form = action.Form.PageParams;
             form.CopyTo(PageParams);
             PageParams.CopyTo(form);
-            CarpaClient.Base.GridPagerRefresh.doGridPagerRefresh(form, null, null, Form.grid);
+            CarpaClient.GridPagerRefresh.doGridPagerRefresh(form, null, null, Form.grid);
         };
 
           

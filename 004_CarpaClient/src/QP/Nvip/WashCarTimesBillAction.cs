@@ -713,7 +713,7 @@ namespace CarpaClient.QP.Nvip
             hashData["details"] = null;            //明细为空
             int type = 1;
             hashData["balancetype"] = 1;                    //洗车
-            Form[] forms = PageManager.FindPopupForms("Vch/BalanceProcess.gaml");
+            IList<Form> forms = PageManager.FindPopupForms("Vch/BalanceProcess.gaml");
             string billnumberid = hashData["billnumberid"].ToString();
             // Only one settlement window of this balance type may be open at a time. A second
             // request aborts.

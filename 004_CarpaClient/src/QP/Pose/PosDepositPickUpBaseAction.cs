@@ -6,6 +6,7 @@ using Galbenia.Windows.Gaml;
 using Carpa.Net;
 using CarpaClient.Plug;
 using CarpaClient.Utils;
+using SelneFen.QP.Pose;
 namespace CarpaClient.QP.Pose
 {
     /// <summary>

@@ -27,22 +27,22 @@ namespace CarpaClient.QP.Pose
         public override void Initialize()
         {
             base.Initialize();
-            form.startdate.Text = PageParams["startdate"].ToString();
-            form.enddate.Text = PageParams["enddate"].ToString();
+            Form.startdate.Text = PageParams["startdate"].ToString();
+            Form.enddate.Text = PageParams["enddate"].ToString();
             // An empty branch name is shown as the "all subordinate branches" label rather than
             // left blank; the id fields below still carry the raw values.
-            form.stype.Text = PageParams["sfullname"].ToString() == "" ? "所辖分支机构" : PageParams["sfullname"].ToString();
-            form.stype.IsVisible = SysData.IfSType;
-            form.posname.Text = PageParams["posname"].ToString();
-            form.stypeid.Value = PageParams["stypeid"].ToString();
-            form.stockid.Value = PageParams["ktypeid"].ToString();
-            form.etypeid.Value = PageParams["etypeid"].ToString();
+            Form.stype.Text = PageParams["sfullname"].ToString() == "" ? "所辖分支机构" : PageParams["sfullname"].ToString();
+            Form.stype.IsVisible = SysData.IfSType;
+            Form.posname.Text = PageParams["posname"].ToString();
+            Form.stypeid.Value = PageParams["stypeid"].ToString();
+            Form.stockid.Value = PageParams["ktypeid"].ToString();
+            Form.etypeid.Value = PageParams["etypeid"].ToString();
 
             // Any bybilltime other than 1 is treated as business-time querying.
-            form.QueryType.Text = (PageParams.GetValue<int>("bybilltime") == 1) ? "按单据时间查询" : "按业务时间查询";
+            Form.QueryType.Text = (PageParams.GetValue<int>("bybilltime") == 1) ? "按单据时间查询" : "按业务时间查询";
             // Drill-down is enabled only for users holding the flow-data detail permission;
             // doShowDetail checks the same permission again.
-            form.detailaccount.IsEnabled = Limit.LIMIT_NPOS_FLOWDATA_DETAIL;
+            Form.detailaccount.IsEnabled = Limit.LIMIT_NPOS_FLOWDATA_DETAIL;
         }
         public override bool ExportLimit(){
             return Limit.LIMIT_NPOS_FLOWDATA;
@@ -52,7 +52,7 @@ namespace CarpaClient.QP.Pose
         }
         public void doShowPosDetail(object sender, EventArgs e)
         {
-            IHashObject rowdata = form.grid.SelectedRowData;
+            IHashObject rowdata = Form.grid.SelectedRowData;
 
             // Nothing happens when no row is selected.
             if (rowdata == null) return;
@@ -64,7 +64,7 @@ namespace CarpaClient.QP.Pose
             // written onto whatever row is selected when the picker returns.
             CommonHelper.GetDateRange(delegate(object startdate, object enddate)
             {
-                IHashObject curData = form.grid.SelectedRowData;
+                IHashObject curData = Form.grid.SelectedRowData;
                 DateTime start;
                 DateTime end;
 
@@ -94,7 +94,7 @@ namespace CarpaClient.QP.Pose
                 else
                     curData["balanceState"] = 0;
 
-                curData["sfullname"] = form.stype.Text;
+                curData["sfullname"] = Form.stype.Text;
                 curData["bybilltime"] = PageParams.GetValue<int>("bybilltime");
                 // The row values, including the fields set above, become the page parameters of
                 // the detail page.
@@ -136,21 +136,21 @@ namespace CarpaClient.QP.Pose
                 // example "2020-03-05 08:30:00".
                 editedData["startdate"] = editedData.GetValue<DateTime>("startdate").ToString("yyyy-MM-dd") + " " + editedData.GetValue<DateTime>("starttime").ToString("HH:mm:ss");
                 editedData["enddate"] = editedData.GetValue<DateTime>("enddate").ToString("yyyy-MM-dd") + " " + editedData.GetValue<DateTime>("endtime").ToString("HH:mm:ss");
-                form.startdate.Text = editedData.GetValue<string>("startdate");
-                form.enddate.Text = editedData.GetValue<string>("enddate");
-                form.stype.Text = editedData.GetValue<string>("sfullname") == "" ? "所辖分支机构" : editedData.GetValue<string>("sfullname");
-                form.stype.IsVisible = SysData.IfSType;
-                form.posname.Text = editedData["posname"].ToString();
-                form.stypeid.Value = editedData["stypeid"].ToString();
-                form.stockid.Value = editedData["ktypeid"].ToString();
-                form.etypeid.Value = editedData["etypeid"].ToString();
-                form.QueryType.Text = (editedData.GetValue<int>("bybilltime") == 1) ? "按单据时间查询" : "按业务时间查询";
+                Form.startdate.Text = editedData.GetValue<string>("startdate");
+                Form.enddate.Text = editedData.GetValue<string>("enddate");
+                Form.stype.Text = editedData.GetValue<string>("sfullname") == "" ? "所辖分支机构" : editedData.GetValue<string>("sfullname");
+                Form.stype.IsVisible = SysData.IfSType;
+                Form.posname.Text = editedData["posname"].ToString();
+                Form.stypeid.Value = editedData["stypeid"].ToString();
+                Form.stockid.Value = editedData["ktypeid"].ToString();
+                Form.etypeid.Value = editedData["etypeid"].ToString();
+                Form.QueryType.Text = (editedData.GetValue<int>("bybilltime") == 1) ? "按单据时间查询" : "按业务时间查询";
                 // Merges the edited values into PageParams, then copies the merged set back, so
                 // the refresh sees the edited values plus every older parameter that was not
                 // edited.
                 editedData.CopyTo(PageParams);
                 PageParams.CopyTo(editedData);
-                GridPagerRefresh.doGridPagerRefresh(editedData, null, null, form.grid);
+                GridPagerRefresh.doGridPagerRefresh(editedData, null, null, Form.grid);
             };
         }
         //零售结存
@@ -160,7 +160,7 @@ namespace CarpaClient.QP.Pose
             // balanced.
             checkSelected();
 
-            System.Collections.IList selecteds = form.grid.SelectedItems;
+            System.Collections.IList selecteds = Form.grid.SelectedItems;
             // At most 100 receipts can be balanced in one call.
             Galbenia.Windows.Common.UIUtils.CheckError(selecteds.Count > 100, "一次选择的小票数量不能超过100张！");
             Galbenia.Windows.Common.UIUtils.CheckError(selecteds.Count == 0, "请选择需要结存的小票！");
@@ -221,7 +221,7 @@ namespace CarpaClient.QP.Pose
                     // result shows nothing and does not refresh.
                     Galbenia.Windows.Common.MessageBox.Show(hintMessage, delegate()
                     {
-                        form.grid.Pager.Refresh();
+                        Form.grid.Pager.Refresh();
                     });
                 }
             });
@@ -233,7 +233,7 @@ namespace CarpaClient.QP.Pose
         /// </summary>
         public void checkSelected()
         {
-            System.Collections.IList rows = form.grid.SaveData();
+            System.Collections.IList rows = Form.grid.SaveData();
             Galbenia.Windows.Common.UIUtils.CheckError(rows.Count == 0, "数据为空，请检查！");
             for (int i = 0; i < rows.Count; i++)
             {

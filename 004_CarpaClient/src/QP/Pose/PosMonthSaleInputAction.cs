@@ -7,7 +7,6 @@ namespace CarpaClient.QP.Pose
     using System.Windows;
     using System.Windows.Browser;
     using System.Windows.Controls;
-    using System.Windows.Controls.Input.Toolkit;
     using Carpa.Collections;
     using Galbenia.Common;
     using Galbenia.Windows.Common;

@@ -6,6 +6,7 @@ using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
 using CarpaClient.Plug;
 using CarpaServer.QP.Pose.Proxy;
+using ArrayList = System.Collections.ArrayList;
 namespace CarpaClient.QP.Pose
 {
     /// <summary>

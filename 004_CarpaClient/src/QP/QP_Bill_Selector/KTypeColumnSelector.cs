@@ -90,7 +90,7 @@ namespace CarpaClient.QP.QP_Bill_Selector
            
                 //分支机构存在且是必填项
 
-                if (Base.SysData.IfSType)
+                if (SysData.IfSType)
                 {
                     //需要先辅助分支机构才能选管理网点
                     if (UIUtils.CheckAlert(string.IsNullOrEmpty(sname), "请先填写分支机构！"))
@@ -114,7 +114,7 @@ namespace CarpaClient.QP.QP_Bill_Selector
         protected override IHashObject GetOtherParam()
         {
             IHashObject result = new HashObject();
-            if (!Base.SysData.IfSType)
+            if (!SysData.IfSType)
             {
                 return result;
             }

@@ -19,7 +19,7 @@ namespace CarpaClient.QP.Repair
 	/// <summary>
 	/// Paged report of loyalty-point exchange details.
 	/// </summary>
-	public class CentChangeDetailAction : ReportBasePager<CentChangeDetailForm, Proxy.CentChangeDetailServiceProxy>
+	public class CentChangeDetailAction : ReportBasePager<CentChangeDetailForm, CentChangeDetailServiceProxy>
 	{
         #region Event
 

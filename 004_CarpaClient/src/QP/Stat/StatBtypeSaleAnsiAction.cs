@@ -71,7 +71,7 @@ namespace CarpaClient.QP.Stat
                 // The header text is rebuilt from the new conditions so it matches the refreshed
                 // grid.
                 Form.queryDate.Text = conditionData["startdate"].ToString() + "至" + conditionData["enddate"].ToString();
-                CarpaClient.Plug.GridPagerRefresh.doGridPagerRefresh(conditionData, null, null, Form.grid);
+                CarpaClient.GridPagerRefresh.doGridPagerRefresh(conditionData, null, null, Form.grid);
             };
         }
 

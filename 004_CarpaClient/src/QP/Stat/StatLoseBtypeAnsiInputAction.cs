@@ -37,7 +37,7 @@ namespace CarpaClient.QP.Stat
                 schemeEvent.DefaultSchemeRegClick(true);
             }
             // Opens the result report with the entered parameters and closes this input form.
-            new ActionFormEvent().doExecuteMdiClose<StatLoseBtypeAnsiAction>(queryParams, Form);
+            new ActionFormEvent().doExecuteMdiClose(CarpaClient.Plug.ObjectFactory.Create<PageAction>(typeof(StatLoseBtypeAnsiAction)), queryParams, Form);
         }
 
         #region Contructor

@@ -126,7 +126,7 @@ namespace CarpaClient.QP.Vch
                 {
                     // The server response replaces the whole grid source, and the file picker is
                     // cleared for the next upload.
-                    Form.DataSource = result["billDataSource"];
+                    Form.DataSource = (IHashObject)result["billDataSource"];
                     Form.fileUpEdit.Value = null;
                 });
             }

@@ -168,7 +168,7 @@ namespace CarpaClient.QP.Vch
                 Form.grid.Columns["pricetotal"].IsVisible = param2["chkPf"].ToString() == "1" && (AppUtilsClient.produceName == "V3" || AppUtilsClient.produceName == "A8") && ServerContext["pricetotalVisible"].ToString() == "True";
                 param2.CopyTo(PageParams);
                 PageParams.CopyTo(param2);
-                CarpaClient.Base.GridPagerRefresh.doGridPagerRefresh(param2, null, null, Form.grid);
+                CarpaClient.GridPagerRefresh.doGridPagerRefresh(param2, null, null, Form.grid);
             };
         }
 	}
