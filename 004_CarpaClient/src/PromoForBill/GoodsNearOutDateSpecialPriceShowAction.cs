@@ -6,7 +6,6 @@ using Galbenia.Windows.Controls;
 using CarpaServer.PromoForBill.Proxy;
 using Galbenia.Windows.Gaml;
 using System.Windows;
-using Condition = Carpa.Data.Condition;
 using System.ComponentModel;
 
 namespace CarpaClient.PromoForBill 

@@ -25,7 +25,7 @@ namespace CarpaClient.QP.Base
         {
             base.Initialize();
             //注册热键保存
-            CarpaBrowser.RegisterHotKeyMethod(Form, Shortcut.CTRL_S, DoCtrlS);
+            CarpaBrowser.RegisterHotKeyMethod(Form, Shortcut.CtrlS, DoCtrlS);
             //设置界面数据
             Form.Loaded += (sender, e) =>
             {
