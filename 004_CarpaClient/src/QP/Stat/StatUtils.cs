@@ -67,7 +67,7 @@ namespace CarpaClient.QP.Stat
             }
             // This runs after the assistant unit fields are cleared and the relation is rebuilt,
             // so the runner sees fresh inputs.
-            Vch.AssistantUnitRunner.Run(row);
+            CarpaClient.Vch.AssistantUnitRunner.Run(row);
             // A row with an empty nunit gets its unitrate cleared, so no stale rate survives
             // without a unit. Both keys must exist for this to apply.
             if (row.ContainsKey("nunit") && row.ContainsKey("unitrate"))
@@ -93,7 +93,7 @@ namespace CarpaClient.QP.Stat
             row["unitrelation"] = row["unitone"] == null || string.IsNullOrEmpty(row["unitone"].ToString()) || row["unittwo"] == null || string.IsNullOrEmpty(row["unittwo"].ToString()) ? "" : string.Format("{0}{1}{2}{3}{4}",
                 "1", row["unittwo"], "=", NumberUtils.Format(row["unitrate1"], 0, 4), row["unitone"]);//辅助单位关系
             row["customercode"] = "";
-            Vch.AssistantUnitRunner.Run(row);
+            CarpaClient.Vch.AssistantUnitRunner.Run(row);
             return row;
         }
         /// <summary>
@@ -168,10 +168,10 @@ namespace CarpaClient.QP.Stat
         /// </summary>
         public void PreSettle(IHashObject data, string billtype)
         {
-            PageAction frm = ObjectFactory.Create<PageAction>(typeof(Vch.PreSettleBillAction));
+            PageAction frm = ObjectFactory.Create<PageAction>(typeof(CarpaClient.Vch.PreSettleBillAction));
             var edata = new HashObject();
             if (billtype == "buy")
-                frm = ObjectFactory.Create<PageAction>(typeof(Vch.PreSettlePayBillAction));
+                frm = ObjectFactory.Create<PageAction>(typeof(CarpaClient.Vch.PreSettlePayBillAction));
             edata["etypeid"] = data.GetValue<string>("etypeid", "");
             edata["efullname"] = data.GetValue<string>("efullname", "");
             edata["dtypeid"] = data.GetValue<string>("dtypeid", "");
@@ -250,7 +250,7 @@ namespace CarpaClient.QP.Stat
                 if (!string.IsNullOrEmpty(row.GetValue<string>("typeid")))
                 {
                     //如果是采购入库单 修改表头不修改表体
-                    if (edit.Form is Vch.BuyOrderBillForm && !string.IsNullOrEmpty(row.GetValue<string>("ktypeid", string.Empty)))
+                    if (edit.Form is SelneFen.Vch.BuyOrderBillForm && !string.IsNullOrEmpty(row.GetValue<string>("ktypeid", string.Empty)))
                     {
                         // On a purchase order form, a row that already has a warehouse keeps it.
                         // Only rows without one take the header's warehouse.

@@ -45,7 +45,7 @@ namespace CarpaClient.QP.Vch {
             global::Galbenia.Windows.Controls.Button __button1 = base.GetControl<global::Galbenia.Windows.Controls.Button>("__button1");
             // The cast throws InvalidCastException if this form is opened with any other action
             // type, so the form and QP_SaleAndRepairInputAction must always be paired.
-            global::CarpaClient.QP.QP_SaleAndRepairInputAction action = ((global::CarpaClient.QP.QP_SaleAndRepairInputAction)(this.Action));
+            global::CarpaClient.QP.Vch.QP_SaleAndRepairInputAction action = ((global::CarpaClient.QP.Vch.QP_SaleAndRepairInputAction)(this.Action));
             ((global::Galbenia.Windows.Controls.Primitives.ButtonEditBase)(this.sbillType)).ButtonClick += new global::System.EventHandler(action.doBillSelect);
             // SelectorSelected passes SelectorSelectedEventArgs, so doBillSelectSelected must take
             // that argument type and not plain EventArgs.
@@ -72,7 +72,7 @@ namespace CarpaClient.QP.Vch {
             this.grid = base.GetControl<global::Galbenia.Windows.Controls.XWGrid>("grid");
             global::Galbenia.Windows.Controls.Button __button1 = base.GetControl<global::Galbenia.Windows.Controls.Button>("__button1");
             // The cast throws if the Action is not a QP_SaleAndRepairDetailAction.
-            global::CarpaClient.QP.QP_SaleAndRepairDetailAction action = ((global::CarpaClient.QP.QP_SaleAndRepairDetailAction)(this.Action));
+            global::CarpaClient.QP.Vch.QP_SaleAndRepairDetailAction action = ((global::CarpaClient.QP.Vch.QP_SaleAndRepairDetailAction)(this.Action));
             ((global::Galbenia.Windows.Controls.DataGrid)(this.grid)).RowRendering += new global::System.EventHandler<Galbenia.Windows.Controls.DataGridRowRenderingEventArgs>(action.doRowRendering);
             // doShowBill is also attached to __button1's Click, so a double-click on the grid and
             // the button press run the same handler. The handler must therefore work with either
