@@ -33,6 +33,28 @@ namespace CarpaClient
             get { return UserInfo.UserID; }
         }
 
+        public static string UserName
+        {
+            get { return UserInfo.UserName; }
+        }
+
+        /// <summary>
+        /// The connection string the OA pages are opened with: the main page's server context
+        /// (MainService's "OaConnstr"); empty before the main page has loaded.
+        /// </summary>
+        public static string OaConnstr
+        {
+            get { return PageManager.MainForm == null ? string.Empty : PageManager.MainForm.ServerContext.GetValue<string>("OaConnstr", string.Empty); }
+        }
+
+        /// <summary>
+        /// A value escaped to stand as one parameter of a page address.
+        /// </summary>
+        public static string SimpleUrlEncode(string value)
+        {
+            return Uri.EscapeDataString(value ?? string.Empty);
+        }
+
         /// <summary>
         /// The operator's branch and its name.
         /// </summary>

@@ -275,5 +275,21 @@ namespace CarpaClient {
         public static void CheckActiveThrowMessage() {
             Galbenia.Windows.Common.UIUtils.CheckError(!SysData.IfValidateAccount, "您的账套没有被激活，不允许保存数据，请确认后重试！");
         }
+
+        /// <summary>
+        /// One field of the rows, their values joined by commas (a list of ids for the server).
+        /// </summary>
+        public static string convertListToString(System.Collections.IList rows, string field) {
+            var values = new System.Collections.Generic.List<string>();
+            foreach (IHashObject row in rows) values.Add(Convert.ToString(row[field]));
+            return string.Join(",", values.ToArray());
+        }
+
+        /// <summary>
+        /// The account set's current date (the server's CruDate), not the computer's.
+        /// </summary>
+        public static DateTime GetCruDate() {
+            return Convert.ToDateTime(SysData.CruDate);
+        }
     }
 }

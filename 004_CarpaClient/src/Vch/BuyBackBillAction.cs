@@ -499,7 +499,7 @@ namespace CarpaClient.Vch
             }
             else
             {
-                ((NumberEditBase)Pack.Form.FindControl<NumberEdit>("AfterPreference")).ReplaceText = null;
+                ((NumberEdit)Pack.Form.FindControl<NumberEdit>("AfterPreference")).ReplaceText = null;
             }
             if (replaytext) Form.AfterPreference.ReplaceText = "****";
         }

@@ -1234,8 +1234,8 @@ namespace CarpaClient.Vch
             else
             {
                 
-                ((Galbenia.Windows.Controls.NumberEditBase)Pack.Form.FindControl<Galbenia.Windows.Controls.NumberEdit>("AfterPreference")).ReplaceText = null;
-                ((Galbenia.Windows.Controls.NumberEditBase)Pack.Form.FindControl<Galbenia.Windows.Controls.NumberEdit>("TotalInmoney")).ReplaceText = null;
+                ((Galbenia.Windows.Controls.NumberEdit)Pack.Form.FindControl<Galbenia.Windows.Controls.NumberEdit>("AfterPreference")).ReplaceText = null;
+                ((Galbenia.Windows.Controls.NumberEdit)Pack.Form.FindControl<Galbenia.Windows.Controls.NumberEdit>("TotalInmoney")).ReplaceText = null;
             }
         }
 

@@ -9,6 +9,7 @@ using System;
 using Galbenia.Windows.Controls;
 using CarpaClient.Selector;
 using ServerContext = Carpa.Collections.IHashObject;
+using DataGridLength = System.Windows.Controls.DataGridLength;
 
 namespace CarpaClient.vch
 {
@@ -47,12 +48,12 @@ namespace CarpaClient.vch
                                                        objControlConfig["tag"].ToString();
             }
 
-            if (objControl is NumberEditBase)
+            if (objControl is NumberEdit)
             {
                 if (!string.IsNullOrEmpty(objControlConfig.GetValue<string>("minvalue")))
-                    (objControl as NumberEditBase).MinValue = objControlConfig.GetValue<decimal>("minvalue");
+                    (objControl as NumberEdit).MinValue = objControlConfig.GetValue<decimal>("minvalue");
                 if (!string.IsNullOrEmpty(objControlConfig.GetValue<string>("maxvalue")))
-                    (objControl as NumberEditBase).MaxValue = objControlConfig.GetValue<decimal>("maxvalue");
+                    (objControl as NumberEdit).MaxValue = objControlConfig.GetValue<decimal>("maxvalue");
             }
 
             if (objControl is DropDownEdit)
