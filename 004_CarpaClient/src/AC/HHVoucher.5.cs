@@ -17,6 +17,7 @@ using CarpaClient;
 using CarpaClient.BillRunner;
 using CarpaClient.Controls;
 using CarpaClient.Report;
+using SelneFen.Report;
 
 namespace CarpaClient.AC
 {

@@ -9,6 +9,7 @@ using Galbenia.Windows.Common;
 using CarpaClient.Plug;
 using Carpa.Net;
 using System.ComponentModel;
+using SelneFen.Account;
 
 namespace CarpaClient.Account
 {

@@ -10,6 +10,7 @@ using CarpaClient.SelectScheme;
 using System.Windows.Controls;
 using System.Windows;
 using Galbenia.Windows.Controls.Primitives;
+using SelneFen.Account;
 namespace CarpaClient.Account
 {
     public class YsYfCxDetailAction : ReportBasePager<YsYfCxDetailForm, YsYfCxDetailServiceProxy>

@@ -4,6 +4,7 @@ using Galbenia.Windows.Controls;
 using CarpaClient.Plug;
 using CarpaServer.Account.Proxy;
 using Galbenia.Windows.Common;
+using SelneFen.Account;
 
 
 namespace CarpaClient.Account

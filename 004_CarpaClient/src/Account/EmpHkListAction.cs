@@ -15,6 +15,7 @@ using Galbenia.Windows.Controls;
 using Carpa.Silverlight;
 using Galbenia.Windows.Gaml;
 using CarpaClient;
+using SelneFen.Account;
 
 
 #endregion

@@ -6,6 +6,7 @@ using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
 using CarpaClient.Plug;
 using CarpaServer.Account.Proxy;
+using SelneFen.Account;
 
 namespace CarpaClient.Account
 {

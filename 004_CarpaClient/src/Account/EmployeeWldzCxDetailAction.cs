@@ -3,6 +3,7 @@ using CarpaServer.Account.Proxy;
 using Galbenia.Windows.Gaml;
 using CarpaClient.Utils;
 using Galbenia.Windows.Controls;
+using SelneFen.Account;
 
 namespace CarpaClient.Account
 {

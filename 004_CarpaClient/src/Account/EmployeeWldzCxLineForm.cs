@@ -1,6 +1,7 @@
 using Galbenia.Windows.Controls;
 using CarpaClient.Common;
 using CarpaClient.Controls;
+using SelneFen.Account;
 
 namespace CarpaClient.Account
 {

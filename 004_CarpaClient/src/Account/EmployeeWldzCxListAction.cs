@@ -12,6 +12,7 @@ using CarpaClient.Common;
 using CarpaClient.Controls;
 using CarpaClient.Plug;
 using CarpaServer.Account.Proxy;
+using SelneFen.Account;
 using MessageBox = Galbenia.Windows.Common.MessageBox;
 
 

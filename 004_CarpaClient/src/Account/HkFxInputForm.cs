@@ -5,6 +5,7 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Ink;
 using System.Windows.Media.Animation;
+using SelneFen.Account;
 namespace CarpaClient.Account
 {
     /// <summary>

@@ -13,6 +13,7 @@ using CarpaClient.Controls;
 using CarpaClient.Custom;
 
 using CarpaClient.Common;
+using SelneFen.Account;
 
 
 namespace CarpaClient.Account

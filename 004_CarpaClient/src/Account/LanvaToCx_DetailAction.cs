@@ -1,3 +1,4 @@
+using SelneFen.Account;
 namespace CarpaClient.Account
 {
     using System;

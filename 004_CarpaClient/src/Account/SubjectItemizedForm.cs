@@ -1,3 +1,4 @@
+using SelneFen.Account;
 #pragma warning disable 1591
 
 namespace CarpaClient.Account {

@@ -5,6 +5,7 @@ using CarpaServer.AdvancedCommission.Proxy;
 using Galbenia.Windows.Gaml;
 using Galbenia.Windows.Common;
 using Carpa.Net;
+using SelneFen.AdvancedCommission;
 namespace CarpaClient.AdvancedCommission
 {
     /// <summary>

@@ -11,6 +11,7 @@ using Carpa.Net;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Gaml;
 using CarpaClient.Plug;
+using SelneFen.Auditing;
 
 namespace CarpaClient.Auditing
 {

@@ -16,6 +16,7 @@ using CarpaClient.Plug;
 using CarpaClient.Common;
 using CarpaClient.QP.Vch;
 using System.ComponentModel;
+using SelneFen.Vch;
 using MessageBox = Galbenia.Windows.Common.MessageBox;
 
 

@@ -1,3 +1,4 @@
+using SelneFen.Base;
 namespace CarpaClient.Commission
 {
     using System;

@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
+using SelneFen.Vch;
 
 namespace CarpaClient.Coupon
 {

@@ -1,4 +1,5 @@
 using System;
+using SelneFen.Nvip;
 
 namespace CarpaClient.Nvip
 {

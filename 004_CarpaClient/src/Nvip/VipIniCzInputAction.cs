@@ -5,6 +5,7 @@ using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
 using CarpaClient.Plug;
 using CarpaServer.Nvip.Proxy;
+using SelneFen.Nvip;
 
 namespace CarpaClient.Nvip
 {

@@ -8,6 +8,7 @@ using System.Windows.Controls;
 using CarpaClient.Plug;
 using CarpaClient.PersonalHomePage;
 using Galbenia.Windows.Common;
+using SelneFen.PersonalHomePage;
 
 
 

@@ -11,6 +11,7 @@ using CarpaClient.Common;
 using CommonAttribute;
 using Galbenia.Windows.Common;
 using Carpa;
+using SelneFen.PersonalHomePage;
 
 namespace CarpaClient.PersonalHomePage
 {

@@ -11,6 +11,7 @@ using CarpaServer.Service.Proxy;
 using CarpaClient.Base;
 using CarpaClient.Common;
 using CarpaClient.Vch;
+using SelneFen.Repair;
 
 
  

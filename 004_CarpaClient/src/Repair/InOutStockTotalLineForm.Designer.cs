@@ -1,3 +1,4 @@
+using SelneFen.Repair;
 namespace CarpaClient.Repair
 {
     public class  InOutStockTotalLineForm : Galbenia.Windows.Controls.Form

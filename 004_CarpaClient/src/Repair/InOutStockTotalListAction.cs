@@ -7,6 +7,7 @@ using CarpaServer.Repair.Proxy;
 using CarpaClient;
 using Galbenia.Windows.Common;
 using Carpa.Collections;
+using SelneFen.Repair;
 
 namespace CarpaClient.Repair
 {

@@ -21,6 +21,7 @@ using Galbenia.Windows.Common;
 using CarpaServer.Service.Proxy;
 using CarpaClient.Stock;
 using CarpaServer.Repair.Proxy;
+using SelneFen.Repair;
 
 namespace CarpaClient.Repair
 {

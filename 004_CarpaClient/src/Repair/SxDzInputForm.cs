@@ -4,6 +4,7 @@ using System.Windows.Ink;
 using System.Windows.Media.Animation;
 using Galbenia.Windows.Controls;
 using System.Windows.Browser;
+using SelneFen.Repair;
 
 namespace CarpaClient.Repair
 {

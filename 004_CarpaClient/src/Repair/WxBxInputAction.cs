@@ -11,6 +11,7 @@ using Galbenia.Windows.Gaml;
 using CarpaServer.Stock.Proxy;
 using Galbenia.Windows.Controls.Primitives;
 using CarpaServer.Repair.Proxy;
+using SelneFen.Repair;
 
 namespace CarpaClient.Repair
 {

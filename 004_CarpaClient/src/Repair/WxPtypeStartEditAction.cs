@@ -7,6 +7,7 @@ using CarpaServer.Common;
 using CarpaServer.Repair;
 using CarpaServer.Repair.Proxy;
 using CarpaClient.Repair;
+using SelneFen.Repair;
 
 namespace CarpaClient.Repair
 {

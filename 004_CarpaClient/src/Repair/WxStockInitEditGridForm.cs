@@ -1,3 +1,4 @@
+using SelneFen.Repair;
 namespace CarpaClient.Repair
 {
 	using System;

@@ -16,6 +16,7 @@ using CarpaServer.Sale.Proxy;
 using CarpaServer.Stock;
 using CarpaServer.Stock.Proxy;
 using System.IO;
+using SelneFen.Stock;
 
 namespace CarpaClient.Repair
 {

@@ -9,6 +9,7 @@ using Galbenia.Common;
 using CarpaClient.Common;
 using Galbenia.Windows.Common;
 using Carpa.Net;
+using SelneFen.Stock;
 
 namespace CarpaClient.Repair
 {

@@ -7,6 +7,7 @@ using CarpaClient;
 using Primitives = Galbenia.Windows.Controls.Primitives;
 using CarpaServer.Repair.Proxy;
 using CarpaClient.Plug;
+using SelneFen.Repair;
 
 
 namespace CarpaClient.Repair

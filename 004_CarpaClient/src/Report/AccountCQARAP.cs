@@ -13,6 +13,8 @@ using CarpaClientScheme.Report;
 using CarpaServer.Report.Proxy;
 using CarpaServer.Common.Proxy;
 using GraspControls;
+using SelneFen.Report;
+using SelneFen.Report.ReportPage;
 
 namespace CarpaClient.Report
 {

@@ -1,4 +1,5 @@
 using System;
+using SelneFen.Report;
 
 namespace CarpaClient.Report {
     

@@ -17,6 +17,7 @@ using Carpa.Collections;
 
 using CarpaClient.Common;
 using System.Net.NetworkInformation;
+using SelneFen.Report;
 using Label = Galbenia.Windows.Controls.Label;
 
 

@@ -8,6 +8,7 @@ using Galbenia.Windows.Controls;
 using Galbenia.Windows.Common;
 using CarpaClient;
 using CarpaServer.Common.Proxy;
+using SelneFen.Base;
 
 namespace CarpaClient.Report {
     public partial class GetGoodsBaseGroup : ReportPage<GetBaseGroupServiceProxy> {

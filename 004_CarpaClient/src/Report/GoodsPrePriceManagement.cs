@@ -22,6 +22,7 @@ using CarpaClient;
 using CarpaClient.Common;
 using CarpaServer.Common.Proxy;
 using CarpaClient.Common;
+using SelneFen.Report.ReportPage;
 using DataGrid = Galbenia.Windows.Controls.DataGrid;
 using ListItem = Galbenia.Windows.Controls.ListItem;
 using MenuItem = Galbenia.Windows.Controls.MenuItem;

@@ -18,6 +18,7 @@ using CarpaClient;
 using CarpaServer.Common.Proxy;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
+using SelneFen.Report;
 using MenuItem = Galbenia.Windows.Controls.MenuItem;
 
 namespace CarpaClient.Report

@@ -15,6 +15,7 @@ using CarpaClientScheme.Report;
 using CarpaServer.Report.Proxy;
 using CarpaServer.Common.Proxy;
 using GraspControls;
+using SelneFen.Report;
 using InputMode = CarpaClientScheme.Input.InputMode;
 
 namespace CarpaClient.Report

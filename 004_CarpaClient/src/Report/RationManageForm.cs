@@ -1,6 +1,7 @@
 using System;
 using Galbenia.Windows.Controls;
 using GraspControls;
+using SelneFen.Report;
 
 namespace CarpaClient.Report
 {

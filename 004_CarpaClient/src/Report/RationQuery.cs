@@ -1,3 +1,4 @@
+using SelneFen.Report;
 namespace CarpaClient.Report
 {
     using Carpa.Collections;

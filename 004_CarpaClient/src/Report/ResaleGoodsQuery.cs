@@ -16,6 +16,7 @@ using CarpaServer.Report.Proxy;
 using CarpaServer.Common.Proxy;
 using CarpaClientScheme.Report;
 using GraspControls;
+using SelneFen.Report;
 
 #endregion
 

@@ -3,6 +3,7 @@ using System.Windows.Controls;
 
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
+using SelneFen.Report;
 
 namespace CarpaClient.Report
 {

@@ -1,3 +1,4 @@
+using SelneFen.Other.SelveLio;
 namespace CarpaClient.Report
 {
 	using CarpaClient.Common;

@@ -12,6 +12,7 @@ using CarpaClientScheme.Input;
 using Carpa.Collections;
 using System;
 using CarpaClient.Report.ReportPage;
+using SelneFen.Report.ReportPage;
 using DataGrid = Galbenia.Windows.Controls.DataGrid;
 
 namespace CarpaClient.Report

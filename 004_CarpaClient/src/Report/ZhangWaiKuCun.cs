@@ -16,6 +16,7 @@ using System.Windows.Controls;
 using System.Windows;
 using CarpaClient.Common;
 using CarpaClient;
+using SelneFen.Report;
 
 
 namespace CarpaClient.Report

@@ -1,3 +1,4 @@
+using SelneFen.Stat;
 namespace CarpaClient.Stat
 {
 	using CarpaClient;

@@ -7,6 +7,7 @@ using Carpa.Collections;
 using CarpaClient.Plug;
 using System.Windows;
 using System.Windows.Browser;
+using SelneFen.Stat;
 
 
 namespace CarpaClient.Stat

@@ -11,6 +11,7 @@ using CarpaServer.Stat.Proxy;
 using CarpaClient.Plug;
 using CarpaClient.Service;
 using CarpaClient.Utils;
+using SelneFen.Stat;
 
 namespace CarpaClient.Stat
 {

@@ -5,6 +5,7 @@ using Galbenia.Windows.Controls;
 using CarpaClient.Plug;
 using Carpa.Collections;
 using CarpaClient.Common;
+using SelneFen.Stat;
 
 namespace CarpaClient.Stat
 {

@@ -4,6 +4,7 @@ using System.Windows.Controls;
 using Galbenia.Windows.Controls;
 using CarpaClient.Utils;
 using CarpaClient.Controls;
+using SelneFen.Stat;
 namespace CarpaClient.Stat
 {
     public class QueryTypeBuyInputForm : Form

@@ -1,3 +1,4 @@
+using SelneFen.Stat;
 #pragma warning disable 1591
 
 namespace CarpaClient.Stat {

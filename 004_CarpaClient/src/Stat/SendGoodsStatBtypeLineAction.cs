@@ -8,6 +8,7 @@ using System.Windows.Browser;
 using CarpaClient.Vch;
 using System.Windows;
 using Galbenia.Windows.Gaml;
+using SelneFen.Stat;
 
 
 namespace CarpaClient.Stat

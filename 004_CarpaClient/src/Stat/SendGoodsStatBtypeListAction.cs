@@ -8,6 +8,7 @@ using System.Collections.Generic;
 using Galbenia.Windows.Gaml;
 using Carpa.Collections;
 using System.ComponentModel;
+using SelneFen.Stat;
 namespace CarpaClient.Stat
 {
     public class SendGoodsStatBtypeListAction : ReportBasePager<SendGoodsStatBtypeListForm, SendGoodsStatBtypeListServiceProxy>

@@ -16,6 +16,7 @@ using Carpa.Collections;
 using CarpaClient.Plug;
 using CarpaClient;
 using CarpaClient.Common;
+using SelneFen.Stat;
 
 using Proxy = CarpaServer.Stat.Proxy;
 

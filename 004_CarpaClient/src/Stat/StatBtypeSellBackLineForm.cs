@@ -1,5 +1,6 @@
 using System;
 using Galbenia.Windows.Controls;
+using SelneFen.Stat;
 
 namespace CarpaClient.Stat {
 	/// <summary>

@@ -6,6 +6,7 @@ using CarpaServer.Stat.Proxy;
 using Carpa.Collections;
 using CarpaClient.Plug;
 using System.Windows;
+using SelneFen.Stat;
 
 
 namespace CarpaClient.Stat

@@ -1,6 +1,7 @@
 using System;
 using Carpa.Collections;
 using Galbenia.Windows.Controls;
+using SelneFen.Stat;
 
 namespace CarpaClient.Stat
 {

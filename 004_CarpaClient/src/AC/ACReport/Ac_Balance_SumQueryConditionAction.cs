@@ -1,3 +1,4 @@
+using SelneFen.AC.ACReport;
 namespace CarpaClient.AC.ACReport
 {
     using CarpaClient;

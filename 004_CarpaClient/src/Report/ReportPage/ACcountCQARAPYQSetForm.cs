@@ -3,6 +3,7 @@ using System.Windows;
 using Galbenia.Windows.Controls;
 using System.Windows.Controls;
 using GraspControls;
+using SelneFen.Report.ReportPage;
 
 namespace CarpaClient.Report.ReportPage
 {

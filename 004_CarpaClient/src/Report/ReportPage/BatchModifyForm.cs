@@ -6,6 +6,7 @@ using Galbenia.Windows.Controls;
 using GraspControls;
 using Carpa;
 using Galbenia.Windows.Controls.Primitives;
+using SelneFen.Report.ReportPage;
 
 namespace CarpaClient.Report.ReportPage
 {

@@ -9,6 +9,7 @@ using CarpaServer.Proxy;
 using Galbenia.Windows.Gaml;
 using System.Windows.Browser;
 using CarpaServer.Report.ReportPage.Proxy;
+using SelneFen.Report.ReportPage;
 
 namespace CarpaClient.Report.ReportPage
 {

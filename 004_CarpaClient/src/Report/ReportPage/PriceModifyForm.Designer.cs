@@ -1,6 +1,7 @@
 using System;
 using Galbenia.Windows.Controls;
 using GraspControls;
+using SelneFen.Report.ReportPage;
 
 namespace CarpaClient.Report.ReportPage
 {

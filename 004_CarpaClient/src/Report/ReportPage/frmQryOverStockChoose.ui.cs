@@ -1,3 +1,4 @@
+using SelneFen.Report.ReportPage;
 namespace CarpaClient.Report.ReportPage {
     using System;
     using System.Windows;

@@ -14,6 +14,7 @@ using CarpaClient.Tc;
 using CarpaServer.Common;
 using CarpaClient;
 using CarpaServer.Service.Proxy;
+using SelneFen.Report.SalePeriod;
 
 namespace CarpaClient.Report.SalePeriod
 {

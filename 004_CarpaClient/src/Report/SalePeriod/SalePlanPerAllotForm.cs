@@ -8,6 +8,7 @@ using CarpaClient;
 using CarpaClientScheme;
 using CarpaClient;
 using CarpaServer.Common.Proxy;
+using SelneFen.Report.SalePeriod;
 
 namespace CarpaClient.Report.SalePeriod
 {
