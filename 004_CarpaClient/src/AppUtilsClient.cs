@@ -58,6 +58,14 @@ namespace CarpaClient {
         }
         
         /// <summary>
+        /// The first len characters of the text (all of it when shorter; null reads as empty), for
+        /// titles and names shown cut down.
+        /// </summary>
+        public static string CopyLeft(string str, int len) {
+            return AppUtils.Left(str ?? string.Empty, len);
+        }
+
+        /// <summary>
         /// 是否包含某版本
         /// </summary>
         /// <param name="list">产品及版本,格式:产品一版本一,产品一版本二</param>

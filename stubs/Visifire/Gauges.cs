@@ -36,6 +36,9 @@ namespace Visifire.Gauges
         public double Minimum { get; set; }
 
         public double Maximum { get; set; }
+
+        /// <summary>The format of the scale's labels.</summary>
+        public string ValueFormatString { get; set; }
     }
 
     /// <summary>What a gauge points at or shows.</summary>

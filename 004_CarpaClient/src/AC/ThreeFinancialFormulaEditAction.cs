@@ -239,7 +239,7 @@ namespace CarpaClient.AC
                 int istrart = _valformula.TrimEnd(',').LastIndexOf(',') + 1;
                 // With no sign in the text, Math.Max clamps the -1 index to 0 and the whole
                 // display text is cleared.
-                this.Form.txtFormula.Text =_textformula.Substring(0, Math.Max(0, index > index2 ? index : index2));
+                this.Form.txtFormula.Text =_textformula.Substring(0, System.Math.Max(0, index > index2 ? index : index2));
                 this.Form.hdValueFormula.Value = _valformula.Substring(0, istrart);
             }
         }

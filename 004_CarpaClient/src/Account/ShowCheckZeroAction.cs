@@ -9,6 +9,7 @@ using Carpa.Net;
 
 using CarpaClient;
 using CarpaServer.Account.Proxy;
+using ToggleButton = System.Windows.Controls.Primitives.ToggleButton;
 
 namespace CarpaClient.Account
 {

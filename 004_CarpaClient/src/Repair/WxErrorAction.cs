@@ -81,7 +81,7 @@ namespace CarpaClient.Repair {
       // The whole selected row goes to the service, and on success only that row is removed from
       // the grid instead of reloading the page.
       Service.Del(row, delegate(bool result) {
-        new ShowAlertMessage(MessageBoxButton.OK, "0", "故障删除成功")
+        new ShowAlertMessage((int)MessageBoxButton.OK, "0", "故障删除成功")
          .doShowMessageDelSelectedRow(0, Form.grid);
       });
     }    

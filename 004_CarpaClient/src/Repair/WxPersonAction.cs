@@ -35,7 +35,7 @@ namespace CarpaClient.Repair {
     /// </summary>
     private void DelegateUpdatePerson(bool Result) {
       if (Result) {
-        new ShowAlertMessage(MessageBoxButton.OK, "0", "修改维修人成功")
+        new ShowAlertMessage((int)MessageBoxButton.OK, "0", "修改维修人成功")
           .doShowMessageDelegateOkCancel(0, Form, true, false);
       }
     }

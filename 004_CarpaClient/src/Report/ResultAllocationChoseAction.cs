@@ -36,7 +36,7 @@ namespace CarpaClient.Report
                if (iAllocationType == 1 && base.Form.ResultAllocationType.SelectedIndex == 0)
                {
                    string msg = "本单已按商品分配过，继续按单分配，原分配信息将被覆盖，\r\n是否继续？";
-                   Action action = () => { base.Form.DoOk(); };
+                   Galbenia.Windows.Common.MessageBoxShowClosedHandler action = () => { base.Form.DoOk(); };
                    GraspMessageBox.ConfirmOk(msg, action);
                }
                else

@@ -16,6 +16,13 @@ namespace CarpaClient.Utils {
     /// overload returns null for null.
     /// </summary>
     public static class DigitConfigExtension {
+        /// <summary>
+        /// The value rounded to the given number of decimals (as CarpaClient.Math.roundTo).
+        /// </summary>
+        public static decimal roundTo(this decimal v, int digits) {
+            return Galbenia.Common.NumberUtils.Round(v, digits);
+        }
+
         public static decimal ToQty(this decimal v) {
             return DigitConfig.FormattingData(v, DigitType.Qty);
         }

@@ -46,6 +46,14 @@ namespace Galbenia.Windows.Controls
 
         public string AxisYTitle { get; set; }
 
+        /// <summary>Whether the chart is drawn in 3D (also in a mode other than _3D).</summary>
+        public bool View3D
+        {
+            get { return view3D; }
+            set { view3D = value; chart.View3D = value || mode == ChartMode._3D; }
+        }
+        bool view3D;
+
         /// <summary>The number of decimals the values are shown with.</summary>
         public int DecimalScale { get; set; }
 
@@ -74,7 +82,7 @@ namespace Galbenia.Windows.Controls
         {
             chart.Series.Clear();
             totalYValue.Clear();
-            chart.View3D = mode == ChartMode._3D;
+            chart.View3D = view3D || mode == ChartMode._3D;
             if (dataSource == null) return;
             string[] colors = string.IsNullOrEmpty(ColorSetType) ? new string[0] : ColorSetType.Split(',');
             int index = 0;
@@ -85,7 +93,7 @@ namespace Galbenia.Windows.Controls
                     LegendText = item.Title,
                     RenderAs = RenderOf(item.Mode == ChartMode.Bar ? mode : item.Mode),
                     Color = colors.Length > 0 ? ChartDataSource.ParseBrush(colors[index % colors.Length].Trim()) : item.GetBrush(),
-                    YValueFormatString = YValueFormatString,
+                    YValueFormatString = item.YValueFormatString ?? YValueFormatString,
                     ShowInLegend = item.Mode != ChartMode.hidpie,
                 };
                 double[] values = item.Data.Values.ToArray();

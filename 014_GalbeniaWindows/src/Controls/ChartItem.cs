@@ -53,6 +53,9 @@ namespace Galbenia.Windows.Controls
 
         public double BorderThickness { get; set; }
 
+        /// <summary>The format of this series' values; null takes the chart's.</summary>
+        public string YValueFormatString { get; set; }
+
         public void AddCoordinate(string label, decimal value)
         {
             AddCoordinate(label, (double)value);
