@@ -21,11 +21,6 @@ namespace Galbenia.Windows.Controls
         }
 
         /// <summary>
-        /// The selector page is kept open between picks.
-        /// </summary>
-        public bool DefaultCacheSelectorPage { get; set; }
-
-        /// <summary>
         /// The type of the bill the selector picks for, which the selectors pass to their pages.
         /// </summary>
         public int BillType { get; set; }

@@ -65,6 +65,11 @@ namespace Galbenia.Windows.Controls
         protected string DefaultSelectorPage { get; set; }
 
         /// <summary>
+        /// The selector page is kept open between picks.
+        /// </summary>
+        public bool DefaultCacheSelectorPage { get; set; }
+
+        /// <summary>
         /// The edit moves the focus on once a value is picked.
         /// </summary>
         protected bool DefaultAutoFocusNext { get; set; }

@@ -11,7 +11,7 @@ using CarpaClient.QP.QPSelector;
 using CarpaClient.QP.QP_Bill_Selector;
 using ArrayList = System.Collections.ArrayList;
 
-namespace SelneFen.QP.QP_Bill_Selector
+namespace CarpaClient.QP.QP_Bill_Selector
 {
     /// <summary>
     /// Base for the shop's selectors. Subclasses give the lookup page; the base picks single or
