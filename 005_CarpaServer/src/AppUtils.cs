@@ -265,6 +265,15 @@ namespace CarpaServer
             return Convert.ToDateTime(date).ToString("yyyy-MM-dd");
         }
 
+        /// <summary>
+        /// 日期转为 yyyy-MM-dd；空值为 emptyValue
+        /// </summary>
+        public static string DateToStr(object date, string emptyValue)
+        {
+            string text = DateToStr(date);
+            return text == "" ? emptyValue : text;
+        }
+
         #endregion
 
         #region 数字
@@ -724,6 +733,17 @@ namespace CarpaServer
         public static string getServerInfo(int flag)
         {
             return null;
+        }
+
+        /// <summary>
+        /// 商品分组（SalabilityPtype，PtypeGroupPageHelper.SaveGroup 保存的）：组号 groupid、组名 groupname，按组号
+        /// </summary>
+        public static IHashObjectList GetGroups()
+        {
+            using (DbHelper db = CreateDbHelper())
+            {
+                return db.Select("SELECT DISTINCT GroupId, GroupName FROM SalabilityPtype ORDER BY GroupId");
+            }
         }
 
         /// <summary>
