@@ -747,6 +747,19 @@ namespace CarpaServer
         }
 
         /// <summary>
+        /// 操作员（loginuser）及其职员名称：etypeid、fullname；只列当前用户权限范围内的（FN_GetPowerRangeEList，同操作日志的查询）
+        /// </summary>
+        public static IHashObjectList GetOperators()
+        {
+            using (DbHelper db = CreateDbHelper())
+            {
+                db.AddParameter("@userid", UserInfo.UserID);
+                return db.Select("SELECT l.etypeid, e.FullName FROM loginuser l INNER JOIN employee e ON e.typeId = l.etypeid"
+                    + " WHERE l.etypeid IN (SELECT typeid FROM FN_GetPowerRangeEList(@userid, '')) ORDER BY l.etypeid");
+            }
+        }
+
+        /// <summary>
         /// 昨天，yyyy-MM-dd
         /// </summary>
         public static string GetYesterday()

@@ -18,8 +18,8 @@ namespace CarpaServer.Buy
         {
             base.Initialize();
             Context["title"] = "商品采购明细表";
-            DateTime baginDate = AppUtils.CheckMonthProcDate();
-            DateTime endDate = AppUtils.GetCruDate();
+            DateTime baginDate = Convert.ToDateTime(AppUtils.CheckMonthProcDate());
+            DateTime endDate = Convert.ToDateTime(AppUtils.GetCruDate());
             Context["StartDate"] = baginDate;
             Context["Enddate"] = endDate;
             Context["obj"] = PageParams;

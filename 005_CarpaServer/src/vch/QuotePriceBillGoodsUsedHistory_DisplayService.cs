@@ -23,7 +23,7 @@ namespace CarpaServer.Vch
 
 			// The procedure gets the logged-in user as chvOperatorId, so the history is queried
 			// per operator.
-			this.QueryParams[ "chvOperatorId" ] = this.UserInfo.UserID;
+			this.QueryParams[ "chvOperatorId" ] = UserInfo.UserID;
 			this.PagerDataProcessor = new QuotePriceBillGoodsUsedHistory_DisplayXWDbPagerDataProcessor();
 		}
 
