@@ -306,7 +306,7 @@ namespace CarpaClient.Crm
                         Form.writeTo.Text = "";
                         Form.writeTo.Value = "";
                         Form.needRefresh.Value = 1;
-                        ((List<IHashObject>)(HashObjectList)Form.schedulerlist.Value).Add(o);
+                        ((HashObjectList)Form.schedulerlist.Value).Add(o);
                         Form.ActiveControl = "title";
                     });
                 }

@@ -186,7 +186,7 @@ namespace CarpaClient.PH
         {
             var record = Form.grid.SelectedRowData;
             // Total rows are skipped because they do not stand for a single order.
-            if (record == null || record.IsTotalRow()) return;
+            if (record == null || DressGrid.IsTotalRow(record)) return;
             // The whole selected row is passed as the page parameters for the order page.
             var action = new JMPHBtypeOrderAction {PageParams = record};
             action.ExecuteMDI();
