@@ -15,7 +15,7 @@ using UInt32Converter = CarpaClient.Controls.UInt32Converter;
 
 #endregion
 
-namespace SelneFen.Controls
+namespace CarpaClient.Controls
 {
 	/// <summary>
 	/// 具有特殊表格线的单据表格，即进销存体系的表格特性实现

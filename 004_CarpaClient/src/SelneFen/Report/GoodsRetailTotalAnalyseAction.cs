@@ -5,6 +5,7 @@ using System.Windows;
 using Carpa.Collections;
 using Galbenia.Windows.Controls;
 using SelneFen.Controls;
+using CarpaClient.Controls;
 using DalreMex.Base;
 using DalreMex.SysUtils;
 using CarpaClient;

@@ -22,6 +22,7 @@ namespace SelneFen.Report
     using DalreMex.SysUtils;
 
     using SelneFen.Controls;
+    using CarpaClient.Controls;
 
     using Control = System.Windows.Controls.Control;
     using CheckBox = Galbenia.Windows.Controls.CheckBox;

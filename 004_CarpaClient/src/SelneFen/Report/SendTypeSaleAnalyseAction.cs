@@ -11,6 +11,7 @@ using Galbenia.Windows.Controls;
 using Carpa.Collections;
 using CarpaClient.SysUtils;
 using SelneFen.Controls;
+using CarpaClient.Controls;
 using DalreMex.Base;
 using DalreMex.SysUtils;
 using CarpaClient;
