@@ -32,6 +32,17 @@ namespace Galbenia.Windows.Common
             });
         }
 
+        /// <summary>
+        /// As Show, over the owner form.
+        /// </summary>
+        public static void Show(string text, Form owner, MessageBoxShowClosedHandler onClosed)
+        {
+            MessageDialog.Open(text, new[] { "确定" }, true, delegate(int result)
+            {
+                if (onClosed != null) onClosed();
+            }, null, owner);
+        }
+
         public static void Alert(string text)
         {
             Show(text, null);
@@ -121,9 +132,10 @@ namespace Galbenia.Windows.Common
                 Open(text, buttons, true, closed);
             }
 
-            public static void Open(string text, string[] buttons, bool firstIsDefault, Action<int> closed, UIElement input = null)
+            public static void Open(string text, string[] buttons, bool firstIsDefault, Action<int> closed, UIElement input = null, Form owner = null)
             {
                 MessageDialog dialog = new MessageDialog();
+                if (owner != null) dialog.ParentForm = owner;
                 StackPanel row = new StackPanel { Orientation = Orientation.Horizontal, HorizontalAlignment = HorizontalAlignment.Right, Margin = new Thickness(0, 12, 0, 0) };
                 for (int i = 0; i < buttons.Length; i++)
                 {

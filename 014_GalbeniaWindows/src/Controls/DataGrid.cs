@@ -211,6 +211,25 @@ namespace Galbenia.Windows.Controls
         }
 
         /// <summary>
+        /// Runs loaded once the grid is loaded into the view: at once when it is already.
+        /// </summary>
+        public void WaitForLoaded(Action loaded)
+        {
+            if (IsLoaded)
+            {
+                loaded();
+                return;
+            }
+            RoutedEventHandler handler = null;
+            handler = delegate
+            {
+                Loaded -= handler;
+                loaded();
+            };
+            Loaded += handler;
+        }
+
+        /// <summary>
         /// The server context value of the grid: a pager's information from the page service, or
         /// the rows themselves.
         /// </summary>

@@ -114,6 +114,15 @@ namespace Galbenia.Windows.Controls
         public Form ParentForm { get; internal set; }
 
         /// <summary>
+        /// While true the form takes no input (a long job fills it); false gives it back.
+        /// </summary>
+        public bool IsTemporaryDisabled
+        {
+            get { return !IsEnabled; }
+            set { IsEnabled = !value; }
+        }
+
+        /// <summary>
         /// The form's controls, as its view declares them; controls created later by code are added.
         /// </summary>
         public ControlCollection Controls
@@ -144,6 +153,53 @@ namespace Galbenia.Windows.Controls
                     UIElement element = FindControl(value) as UIElement;
                     if (element != null) element.Focus();
                 }
+            }
+        }
+
+        /// <summary>
+        /// The size of the form's area as it is laid out.
+        /// </summary>
+        public Size ClientSize
+        {
+            get { return new Size(ActualWidth, ActualHeight); }
+        }
+
+        /// <summary>
+        /// Raised with each character the user types in the form; a handler that sets Handled
+        /// drops it.
+        /// </summary>
+        public event EventHandler<KeyPressEventArgs> KeyPress;
+
+        protected override void OnPreviewTextInput(System.Windows.Input.TextCompositionEventArgs e)
+        {
+            base.OnPreviewTextInput(e);
+            EventHandler<KeyPressEventArgs> handler = KeyPress;
+            if (handler == null || e.Text == null) return;
+            foreach (char c in e.Text)
+            {
+                KeyPressEventArgs args = new KeyPressEventArgs(c);
+                handler(this, args);
+                if (args.Handled) e.Handled = true;
+            }
+        }
+
+        /// <summary>
+        /// The control of this form that holds the keyboard focus (the nearest control around the
+        /// focused element, e.g. the grid whose cell is edited); null when the focus is elsewhere.
+        /// </summary>
+        public Control FocusedControl
+        {
+            get
+            {
+                Control found = null;
+                DependencyObject element = System.Windows.Input.Keyboard.FocusedElement as DependencyObject;
+                while (element != null)
+                {
+                    if (element == this) return found;
+                    if (found == null) found = element as Control;
+                    element = (element is System.Windows.Media.Visual ? System.Windows.Media.VisualTreeHelper.GetParent(element) : null) ?? LogicalTreeHelper.GetParent(element);
+                }
+                return null;
             }
         }
 
@@ -221,6 +277,14 @@ namespace Galbenia.Windows.Controls
         public object GetControl(string name)
         {
             return GetControl<object>(name);
+        }
+
+        /// <summary>
+        /// The first control of type T in the form's view (in the order of the view), or null.
+        /// </summary>
+        public T FindFirstControl<T>() where T : DependencyObject
+        {
+            return Galbenia.Windows.Common.UIUtils.FindChildren<T>(this).FirstOrDefault();
         }
 
         /// <summary>

@@ -4,11 +4,26 @@ using System.Globalization;
 namespace Galbenia.Windows.Controls
 {
     /// <summary>
+    /// What the editors of numbers share: the limits of the value and the text shown in its place.
+    /// </summary>
+    public class NumberEditBase : TextEditBase
+    {
+        public decimal? MaxValue { get; set; }
+
+        public decimal? MinValue { get; set; }
+
+        /// <summary>
+        /// The text shown instead of the number, where one is given.
+        /// </summary>
+        public string ReplaceText { get; set; }
+    }
+
+    /// <summary>
     /// An editor of a number: the typed text is parsed, kept within MinValue..MaxValue and rounded
     /// to DecimalScale places by RoundMode (an Integer NumberType keeps no decimals); TypeName names
     /// the configured number type it follows. Value is the decimal, or null when empty.
     /// </summary>
-    public class NumberEdit : TextEditBase
+    public class NumberEdit : NumberEditBase
     {
         public NumberEdit()
         {
@@ -31,19 +46,10 @@ namespace Galbenia.Windows.Controls
 
         public NumberType NumberType { get; set; }
 
-        public decimal? MaxValue { get; set; }
-
-        public decimal? MinValue { get; set; }
-
         /// <summary>
         /// Whether a calculator can be opened from the editor.
         /// </summary>
         public bool ShowCalculator { get; set; }
-
-        /// <summary>
-        /// The text shown instead of the number, where one is given.
-        /// </summary>
-        public string ReplaceText { get; set; }
 
         protected override object ParseText(string text)
         {

@@ -100,10 +100,24 @@ namespace GraspControls
     }
 
     /// <summary>
-    /// The user-defined field of the bill screens (its kind in EditKind).
+    /// The user-defined field of the bill screens (its kind in EditKind, also named GraspEditKind);
+    /// as a selector it keeps the selector's settings as GraspXWSelectorEdit does.
     /// </summary>
     public class GraspDynamicEdit : XWDynamicEdit
     {
+        public GraspEditKind GraspEditKind
+        {
+            get { return EditKind; }
+            set { EditKind = value; }
+        }
+
+        public string ModeName { get; set; }
+
+        public int Subjecttype { get; set; }
+
+        public int SelfBtID { get; set; }
+
+        public string ListType { get; set; }
     }
 
     public class GraspTextLabel : TextLabel

@@ -182,6 +182,18 @@ namespace Carpa.Collections
     public static class HashObjectExtensions
     {
         /// <summary>
+        /// Copies each entry into target; without overwrite a key target already holds keeps
+        /// its value.
+        /// </summary>
+        public static void CopyTo(this Galbenia.Web.Script.IHashObject hash, Galbenia.Web.Script.IHashObject target, bool overwrite)
+        {
+            foreach (KeyValuePair<string, object> entry in hash)
+            {
+                if (overwrite || !target.ContainsKey(entry.Key)) target[entry.Key] = entry.Value;
+            }
+        }
+
+        /// <summary>
         /// Puts each key with the value at the same place (also a collection initializer's
         /// { keys, values } entry).
         /// </summary>
