@@ -157,6 +157,12 @@ namespace Galbenia.Windows.Controls
         }
 
         /// <summary>
+        /// The id under which the form's configuration is saved; the form asks its page service
+        /// for it (as "__ConfigGUID") when it loads its server context, and gets it as "__Config".
+        /// </summary>
+        public int ConfigID { get; set; }
+
+        /// <summary>
         /// The size of the form's area as it is laid out.
         /// </summary>
         public Size ClientSize

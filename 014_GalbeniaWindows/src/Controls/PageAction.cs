@@ -187,6 +187,7 @@ namespace Galbenia.Windows.Controls
             IHashObject clientInfo = new HashObject();
             clientInfo["__Params"] = PageParams;
             clientInfo[ClientSettings.ClientCachesKey] = ClientSettings.GetClientCacheVersions();
+            if (form.ConfigID != 0) clientInfo["__ConfigGUID"] = form.ConfigID.ToString();
             foreach (var pair in form.ServerContextControls)
             {
                 clientInfo[pair.Key] = pair.Value.RequireClientInfo() ?? new HashObject();
