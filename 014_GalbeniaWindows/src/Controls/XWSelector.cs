@@ -65,6 +65,11 @@ namespace Galbenia.Windows.Controls
         protected string DefaultSelectorPage { get; set; }
 
         /// <summary>
+        /// The selector page is kept open between picks.
+        /// </summary>
+        public bool DefaultCacheSelectorPage { get; set; }
+
+        /// <summary>
         /// The fields an edit (or column) of this type holds its key and its name in when it names
         /// none; set by Initialize.
         /// </summary>
