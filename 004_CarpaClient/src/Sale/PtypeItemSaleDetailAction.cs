@@ -4,7 +4,7 @@ using Galbenia.Windows;
 
 namespace CarpaClient.Sale
 {
-    public class PtypeItemSaleDetailAction : CarpaClient.Sale.ReportBasePager<PtypeItemSaleDetailForm, CarpaClient.CarpaServer.Sale.Proxy.PtypeItemSaleDetailServiceProxy>
+    public class PtypeItemSaleDetailAction : CarpaClient.ReportBasePager<PtypeItemSaleDetailForm, CarpaServer.Sale.Proxy.PtypeItemSaleDetailServiceProxy>
     {
         public override void Initialize()
         {

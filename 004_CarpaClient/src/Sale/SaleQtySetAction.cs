@@ -24,11 +24,11 @@ namespace CarpaClient.Sale
 			base.Initialize();
             // The default range runs from the month processing date to the current date held in
             // SysData.
-            Form.startdate.Text = ReportSelectorBase.SysData.MonthProcDate;
-            Form.enddate.Text = ReportSelectorBase.SysData.CruDate;
+            Form.startdate.Text = CarpaClient.SysData.MonthProcDate;
+            Form.enddate.Text = CarpaClient.SysData.CruDate;
             // The combination bill options appear only when combination products are enabled.
-            Form.combill.IsVisible = ReportSelectorBase.SysData.CombinAtionProduct;
-            Form.comsalebackbill.IsVisible = ReportSelectorBase.SysData.CombinAtionProduct;
+            Form.combill.IsVisible = CarpaClient.SysData.CombinAtionProduct;
+            Form.comsalebackbill.IsVisible = CarpaClient.SysData.CombinAtionProduct;
         }
 
         public void doConfirm(object sender, EventArgs e)

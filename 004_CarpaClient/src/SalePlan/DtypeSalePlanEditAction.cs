@@ -863,29 +863,29 @@ namespace CarpaClient.SalePlan
         /// </summary>
         public void doGetDtype(object sender, SelectorEnterPressEventArgs e)
         {
-            if (((SelectorCancelEventArgs)e).Edit.Text != "" && !((SelectorCancelEventArgs)e).Edit.IsTextChanged)        //判断当用户输入了值但再次回车时不会出现重新匹配数据
+            if (e.Edit.Text != "" && !e.Edit.IsTextChanged)        //判断当用户输入了值但再次回车时不会出现重新匹配数据
             {
                 ((System.ComponentModel.CancelEventArgs)e).Cancel = true;
             }
             else
             {
-                string fullname = ((SelectorCancelEventArgs)e).Edit.Text;
+                string fullname = e.Edit.Text;
                 if (fullname == "") return;
                 IHashObject row = Service.Search(fullname,"11"); //根据输入的值查找符合条件的部门
                 if (row == null || row["typeid"].ToString() == "") return;
                 // The department found is the one already in the cell, so nothing needs to change.
-                if (Convert.ToString(((SelectorCancelEventArgs)e).Edit.Value) == row["typeid"].ToString()) //如果求出值和当前值一样，直接返回
+                if (Convert.ToString(e.Edit.Value) == row["typeid"].ToString()) //如果求出值和当前值一样，直接返回
                 {
                     return;
                 }
                 else
                 {
-                    ((SelectorCancelEventArgs)e).Edit.Value = row["typeid"].ToString();
-                    ((SelectorCancelEventArgs)e).Edit.Text = row["fullname"].ToString();
+                    e.Edit.Value = row["typeid"].ToString();
+                    e.Edit.Text = row["fullname"].ToString();
                     IHashObject rowdata = Form.grid.SelectedRowData;
                     if (rowdata == null) rowdata = new HashObject();
-                    rowdata[((SelectorCancelEventArgs)e).Edit.DataField] = ((SelectorCancelEventArgs)e).Edit.Value;
-                    rowdata[((SelectorCancelEventArgs)e).Edit.DisplayField] = ((SelectorCancelEventArgs)e).Edit.Text;
+                    rowdata[e.Edit.DataField] = e.Edit.Value;
+                    rowdata[e.Edit.DisplayField] = e.Edit.Text;
 
                     IList data = Form.grid.SaveData();
                     int selectindex = Form.grid.SelectedRowIndex;
@@ -895,7 +895,7 @@ namespace CarpaClient.SalePlan
                     int i = 0;
                     foreach (IHashObject row1 in data)
                     {
-                        if (row1.GetValue<string>("dtypeid","") == ((SelectorCancelEventArgs)e).Edit.Value.ToString() && i != selectindex)
+                        if (row1.GetValue<string>("dtypeid","") == e.Edit.Value.ToString() && i != selectindex)
                         {
                             MessageBox.Show("部门重复！");
                             Form.grid.ClearSelectedRowData();

@@ -324,7 +324,7 @@ namespace CarpaClient.SalePlan
                     }
                     else if(resultData.GetValue<int>("state") == 2)
                     {
-                        MessageBox.Show(((XWEditBase)this.Form.nplanname).Text+"对应的其它单据已经包含以下执行机构:\n"+resultData.GetValue<string>("branchname")+"\n本单不能重复包含以上机构！",
+                        MessageBox.Show(((EditBase)this.Form.nplanname).Text+"对应的其它单据已经包含以下执行机构:\n"+resultData.GetValue<string>("branchname")+"\n本单不能重复包含以上机构！",
                             delegate()
                             {
                                 ((XWGrid)this.Form.Grid).SetSelectedRowIndex(resultData.GetValue<int>("rowindex")- 1, false);
@@ -348,7 +348,7 @@ namespace CarpaClient.SalePlan
                             });
                     else if (resultData.GetValue<int>("state") == 2)
                     {
-                        MessageBox.Show(((XWEditBase)this.Form.nplanname).Text + "对应的其它单据已经包含以下执行机构:\n" + resultData.GetValue<string>("branchname") + "\n本单不能重复包含以上机构！",
+                        MessageBox.Show(((EditBase)this.Form.nplanname).Text + "对应的其它单据已经包含以下执行机构:\n" + resultData.GetValue<string>("branchname") + "\n本单不能重复包含以上机构！",
                             delegate()
                             {
                                 ((XWGrid)this.Form.Grid).SetSelectedRowIndex(resultData.GetValue<int>("rowindex")- 1, false);
@@ -387,7 +387,7 @@ namespace CarpaClient.SalePlan
                             });
                     else if (resultData.GetValue<int>("state") == 2)
                     {
-                        MessageBox.Show(((XWEditBase)this.Form.nplanname).Text + "对应的其它单据已经包含以下执行机构:\n" + resultData.GetValue<string>("branchname") + "\n本单不能重复包含以上机构！",
+                        MessageBox.Show(((EditBase)this.Form.nplanname).Text + "对应的其它单据已经包含以下执行机构:\n" + resultData.GetValue<string>("branchname") + "\n本单不能重复包含以上机构！",
                             delegate()
                             {
                                 ((XWGrid)this.Form.Grid).SetSelectedRowIndex(resultData.GetValue<int>("rowindex") - 1, false);
@@ -411,7 +411,7 @@ namespace CarpaClient.SalePlan
                             });
                     else if (resultData.GetValue<int>("state") == 2)
                     {
-                        MessageBox.Show(((XWEditBase)this.Form.nplanname).Text + "对应的其它单据已经包含以下执行机构:\n" + resultData.GetValue<string>("branchname") + "\n本单不能重复包含以上机构！",
+                        MessageBox.Show(((EditBase)this.Form.nplanname).Text + "对应的其它单据已经包含以下执行机构:\n" + resultData.GetValue<string>("branchname") + "\n本单不能重复包含以上机构！",
                             delegate()
                             {
                                 ((XWGrid)this.Form.Grid).SetSelectedRowIndex(resultData.GetValue<int>("rowindex") - 1, false);

@@ -46,7 +46,7 @@ namespace CarpaClient.Stock
 
             // Reversal is hidden when billstatus is 0; every other status shows it.
             Form.btnRedBack.IsVisible = PageParams.GetValue<int>("billstatus") == 0 ? false : true;
-            Form.grid.Columns["stypeid"].IsVisible = CarpaClient.Plug.SysData.IfSType;
+            Form.grid.Columns["stypeid"].IsVisible = CarpaClient.SysData.IfSType;
         }
 
         public void doSelAll(object sender, EventArgs e)

@@ -863,7 +863,7 @@ namespace CarpaClient.Vch
                         this.Form.grid.ModifyRowData(rowIndex, data, true);
                         this.Form.grid.Focus();
                     });
-                    throw new Galbenia.Common.AbortException();
+                    throw new Galbenia.Windows.Controls.AbortException();
                 }
             }
 

@@ -258,7 +258,7 @@ namespace CarpaClient.Vch
                     });
                     // The abort stops further handling of this edit; the row itself is cleared
                     // later in the message box callback.
-                    throw new Galbenia.Common.AbortException();
+                    throw new Galbenia.Windows.Controls.AbortException();
                 }
                 // The amount is quantity times tax price rounded to 2 decimals, for example 3 ×
                 // 1.235 = 3.705, which becomes 3.71.
@@ -288,7 +288,7 @@ namespace CarpaClient.Vch
                     data["completegoodqty"] = null;
                     grid.ModifyRowData(rowIndex, data, true);
                 });
-                throw new Galbenia.Common.AbortException();
+                throw new Galbenia.Windows.Controls.AbortException();
             }
             // The footer text is copied directly here, whereas the other handlers format the
             // summary value.

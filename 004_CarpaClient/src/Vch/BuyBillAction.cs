@@ -78,8 +78,8 @@ namespace CarpaClient.Vch
 
             ((Galbenia.Windows.Controls.RowDeleteColumn)(object)((Galbenia.Windows.Controls.DataGrid)base.Form.Grid).FindColumn("deleteColumn")).Click += SaleOrderBillAction_Click;
 
-            ((CarpaClient.Common.BaseTypeSelector)(object)base.Form.Btype.Selector).AfterEnterPress = new CarpaClient.Common.AfterSelectorEnterPress(doBtypeSelectorEnterPress);
-            ((CarpaClient.Common.BaseTypeSelector)(object)base.Form.Denominated.Selector).AfterEnterPress = new CarpaClient.Common.AfterSelectorEnterPress(doBtypeSelectorEnterPress);
+            ((Galbenia.Windows.Controls.BaseTypeSelector)(object)base.Form.Btype.Selector).AfterEnterPress = new CarpaClient.Common.AfterSelectorEnterPress(doBtypeSelectorEnterPress);
+            ((Galbenia.Windows.Controls.BaseTypeSelector)(object)base.Form.Denominated.Selector).AfterEnterPress = new CarpaClient.Common.AfterSelectorEnterPress(doBtypeSelectorEnterPress);
 
             (base.Form.TotalInmoney as Control).GotFocus += noCostEditFocus;
             // When a draft that already has a branch is loaded and the server context does not

@@ -42,7 +42,7 @@ namespace CarpaClient.Vch
         public override void Initialize()
         {
             base.Initialize();
-            ((CarpaClient.Common.BaseTypeSelector)Form.Btype.Selector).AfterEnterPress = doBtypeSelectorEnterPress;
+            ((Galbenia.Windows.Controls.BaseTypeSelector)Form.Btype.Selector).AfterEnterPress = doBtypeSelectorEnterPress;
             Form.Grid.SelectedRowDeleting += Grid_SelectedRowDeleting;
             ((RowDeleteColumn)Form.Grid.FindColumn("deleteColumn")).Click += SaleOrderBillAction_Click;
 

@@ -72,11 +72,11 @@ namespace CarpaClient.Vch
                     ((GoodsBillServiceProxy)Service).ImportFromProduceModel(
                        modelAction.ReturnRowData.GetValue<string>("ptemptypenid"),
                        Form.Stock.Value.ToString(),
-                       CarpaClient.Common.UserInfo.UserID, false,
+                       CarpaClient.UserInfo.UserID, false,
                        billDetails, 1.ToString(), true,
                        new Carpa.Net.WebServiceSucceedEventHandler<IList>((result =>
                        {
-                           this.Form.OriginalDetailData = CarpaClient.Common.UserInfo.SerializeHashObject(result);
+                           this.Form.OriginalDetailData = CarpaClient.UserInfo.SerializeHashObject(result);
                            this.Form.Grid.DataSource = result;
                        }))
                     );

@@ -264,10 +264,10 @@ namespace CarpaClient.Vch
                                     e.FocusNext = false;
                                     e.Cancel = true;
                                 }
-                                else if (CarpaClient.Vch.Extensions.Serials.SerialLengthCheck(selectedData, filterstr) ||
-                                   CarpaClient.Vch.Extensions.Serials.SerialCountCheck(selectedData) ||
-                                   CarpaClient.Vch.Extensions.Serials.SerialSameCheck(selectedData, filterstr) ||
-                                   CarpaClient.Vch.Extensions.Serials.SerialSameGridCheck(grid, filterstr))
+                                else if (CarpaClient.Vch.Serials.SerialLengthCheck(selectedData, filterstr) ||
+                                   CarpaClient.Vch.Serials.SerialCountCheck(selectedData) ||
+                                   CarpaClient.Vch.Serials.SerialSameCheck(selectedData, filterstr) ||
+                                   CarpaClient.Vch.Serials.SerialSameGridCheck(grid, filterstr))
                                 {
                                     e.FocusNext = false;
                                     e.Cancel = true;
@@ -602,8 +602,8 @@ namespace CarpaClient.Vch
                                 }
                                 else
                                 {
-                                    if (CarpaClient.Vch.Extensions.Serials.SerialSameCheck(selectedData, tmpSerial) ||
-                                        CarpaClient.Vch.Extensions.Serials.SerialSameGridCheck(grid, tmpSerial))
+                                    if (CarpaClient.Vch.Serials.SerialSameCheck(selectedData, tmpSerial) ||
+                                        CarpaClient.Vch.Serials.SerialSameGridCheck(grid, tmpSerial))
                                     {
                                         e.Cancel = true;
                                         e.FocusNext = false;
@@ -629,7 +629,7 @@ namespace CarpaClient.Vch
                                     // nstate is the display text for the numeric state.
                                     // Convert.ToInt32 would throw if state is missing or
                                     // non-numeric.
-                                    selectedDataCopy["nstate"] = CarpaClient.Vch.Extensions.Serials.getstate(Convert.ToInt32(result["state"]));
+                                    selectedDataCopy["nstate"] = CarpaClient.Vch.Serials.getstate(Convert.ToInt32(result["state"]));
                                     selectedDataCopy["gfullname"] = result["gfullname"];
                                     selectedDataCopy["btypeid1"] = result["btypeid1"];
                                     selectedDataCopy["inktypetime"] = result["inktypetime"];
@@ -658,7 +658,7 @@ namespace CarpaClient.Vch
                             else
                             {
                                 //如果当前选中行的序列号有对应的商品的序列号则直接提示，否则新增一行
-                                if (CarpaClient.Vch.Extensions.Serials.SerialSameGridCheck(grid, tmpSerial))
+                                if (CarpaClient.Vch.Serials.SerialSameGridCheck(grid, tmpSerial))
                                 {
                                     e.Cancel = true;
                                     e.FocusNext = false;
@@ -690,8 +690,8 @@ namespace CarpaClient.Vch
                             {
                                 e.Edit.Text = "";
 
-                                if (CarpaClient.Vch.Extensions.Serials.SerialSameCheck(selectedData, tmpSerial) ||
-                                    CarpaClient.Vch.Extensions.Serials.SerialSameGridCheck(grid, tmpSerial))
+                                if (CarpaClient.Vch.Serials.SerialSameCheck(selectedData, tmpSerial) ||
+                                    CarpaClient.Vch.Serials.SerialSameGridCheck(grid, tmpSerial))
                                 {
                                     e.Cancel = true;
                                     e.FocusNext = false;
@@ -717,8 +717,8 @@ namespace CarpaClient.Vch
                                         var selectedrowdataInGrid = grid.GetRowData(SelectedRow);
                                         if (selectedrowdataInGrid != null)
                                         {
-                                            var customparam = new CarpaClient.Vch.Extensions.Serials.serialParam();
-                                            var serialparam = new CarpaClient.Vch.Extensions.Serials.serialParam();
+                                            var customparam = new CarpaClient.Vch.Serials.serialParam();
+                                            var serialparam = new CarpaClient.Vch.Serials.serialParam();
                                             customparam.FromHash(selectedrowdataInGrid);
                                             serialparam.FromHash(resultc);
                                             // Match rules: the row is not in the large unit; the
@@ -781,8 +781,8 @@ namespace CarpaClient.Vch
                                         {
                                             var selectedrowdataInGrid = grid.GetRowData(i);
                                             if (selectedrowdataInGrid == null) continue;
-                                            var customparam = new CarpaClient.Vch.Extensions.Serials.serialParam();
-                                            var serialparam = new CarpaClient.Vch.Extensions.Serials.serialParam();
+                                            var customparam = new CarpaClient.Vch.Serials.serialParam();
+                                            var serialparam = new CarpaClient.Vch.Serials.serialParam();
                                             customparam.FromHash(selectedrowdataInGrid);
                                             serialparam.FromHash(resultc);
                                             if (customparam != null && customparam.isunittwo == 0 && customparam.typeid == serialparam.typeid
@@ -1593,7 +1593,7 @@ namespace CarpaClient.Vch
                             {
                                 #region 序列号不同
                                 //如果序列号已在网格中存在则不处理
-                                if (CarpaClient.Vch.Extensions.Serials.SerialSameGridCheck(grid, Convert.ToString(result["serial"])))
+                                if (CarpaClient.Vch.Serials.SerialSameGridCheck(grid, Convert.ToString(result["serial"])))
                                 {
                                     e.Cancel = true;
                                     e.FocusNext = false;
@@ -1679,8 +1679,8 @@ namespace CarpaClient.Vch
                                         {
                                             var tmpLineData = grid.GetRowData(i);
                                             if (tmpLineData == null) continue;
-                                            var customparam = new CarpaClient.Vch.Extensions.Serials.serialParam();
-                                            var serialparam = new CarpaClient.Vch.Extensions.Serials.serialParam();
+                                            var customparam = new CarpaClient.Vch.Serials.serialParam();
+                                            var serialparam = new CarpaClient.Vch.Serials.serialParam();
                                             customparam.FromHash(tmpLineData);
                                             serialparam.FromHash(resultc);
                                             if (customparam != null && customparam.isunittwo == 0 && customparam.typeid == serialparam.typeid

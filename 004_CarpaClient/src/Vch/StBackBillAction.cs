@@ -88,7 +88,7 @@ namespace CarpaClient.Vch
             // The bill query shows only for a saved bill, that is one whose id is not -1, and only
             // when the bill-check limit is granted.
             Form.btnQueryBill.IsVisible = (int)Form.BillNumberId.Value != -1 && 
-                CarpaClient.Vch.Limit.LIMIT_BILLCENTEROT_BILLCHECK;
+                CarpaClient.Limit.LIMIT_BILLCENTEROT_BILLCHECK;
             if (b)
                 RateVisible();
         }
@@ -261,7 +261,7 @@ namespace CarpaClient.Vch
                     // zeros, so 2 shows as "2".
                     newData["conversionrelationship"] = string.Format("1 {0} = {1} {2}", newData.GetValue<string>("munit", ""), newData.GetValue<decimal>("munitrate", 1).ToString("0.########"),
                                                         newData.GetValue<string>("unit", ""));
-                    if (!CarpaClient.Vch.Limit.LIMIT_CHECKCOSTPRICE && !data.GetValue<bool>("noprice", false))
+                    if (!CarpaClient.Limit.LIMIT_CHECKCOSTPRICE && !data.GetValue<bool>("noprice", false))
                     {
                         newData["nocostlimit"] = true;
                     }
