@@ -24,7 +24,7 @@ namespace CarpaClient.SysUtils
     /// </summary>
     public abstract class ReportActionBase<TForm, TService> : FzDrpButtonBaseAction<TForm, TService>
         where TForm : Galbenia.Windows.Controls.Form
-        where TService : ReportServiceBaseProxy
+        where TService : ReportServiceBaseProxy, new()
     {
         public ReportActionBase(TForm form) : base(form) { }
         public ReportActionBase() { }
