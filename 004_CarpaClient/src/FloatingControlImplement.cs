@@ -250,7 +250,7 @@ namespace CarpaClient
             Imglist.TryGetValue("includefile", out path);
             string name = _prefix + path[0].ToString() + path[1].ToString();
             ClearPopup(form, name);
-            // Only Incomplete shows a stamp here. Any other state just clears this slot.
+            // Only IncludeFile shows a stamp here. Any other state just clears this slot.
             if (state != BillState.IncludeFile)  //未读文件
                 return;
             FloatingControlImplement popupManager = new FloatingControlImplement(form);
@@ -282,7 +282,7 @@ namespace CarpaClient
             // ClearCompleteTotalPopup only reaches the default slot.
             string name = _prefix + x + y;
             ClearPopup(form, name);
-            // Only SubCompleted, shown on the parent bill once its sub-bills are complete, keeps a
+            // Only CompleteTotal, shown on the parent bill once its sub-bills are complete, keeps a
             // stamp here.
             if (state != BillState.CompleteTotal)  //子单完成后父单
                 return;
@@ -335,7 +335,7 @@ namespace CarpaClient
             Imglist.TryGetValue("ptypestop", out path);
             string name = _prefix + path[0].ToString() + path[1].ToString();
             ClearPopup(form, name);
-            // Any state other than StopType leaves this slot empty.
+            // Any state other than PtypeStop leaves this slot empty.
             if (state != BillState.PtypeStop) //船舶种类中断
                 return;
             FloatingControlImplement popupManager = new FloatingControlImplement(form);
