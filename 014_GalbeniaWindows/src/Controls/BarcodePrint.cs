@@ -41,6 +41,12 @@ namespace Galbenia.Windows.Controls
             PageObject.Call(ElementId, "Print", columns, widths, labels);
         }
 
+        /// <summary>Prints the labels as many times as copies says.</summary>
+        public void Print(int copies)
+        {
+            for (int i = 0; i < copies; i++) Print();
+        }
+
         /// <summary>Opens the printer control's label settings.</summary>
         public void Config()
         {

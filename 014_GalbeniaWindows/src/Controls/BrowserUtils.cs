@@ -38,6 +38,20 @@ namespace Galbenia.Windows.Controls
         }
 
         /// <summary>
+        /// An ActiveX control of the hosting page, by its class id: an object element added to the
+        /// page's body, whose script members are the control's.
+        /// </summary>
+        public static HtmlElement CreateOcx(string clsid)
+        {
+            HtmlElement ocx = HtmlPage.Document.CreateElement("object");
+            ocx.SetAttribute("classid", "clsid:" + clsid);
+            ocx.SetAttribute("width", "0");
+            ocx.SetAttribute("height", "0");
+            HtmlPage.Document.Body.AppendChild(ocx);
+            return ocx;
+        }
+
+        /// <summary>
         /// True when the client runs in the product's own browser (which tells its version).
         /// </summary>
         public static bool IsRunningInCarpaBrowser

@@ -54,6 +54,21 @@ namespace Galbenia.Windows.Controls
         }
         bool view3D;
 
+        /// <summary>The chart is drawn flat: the reverse of View3D.</summary>
+        public bool ViewPlane
+        {
+            get { return !View3D; }
+            set { View3D = !value; }
+        }
+
+        /// <summary>Whether the series are listed in the legend (the default); a hidpie series never is.</summary>
+        public bool ShowInLegend
+        {
+            get { return showInLegend; }
+            set { showInLegend = value; Refresh(); }
+        }
+        bool showInLegend = true;
+
         /// <summary>The number of decimals the values are shown with.</summary>
         public int DecimalScale { get; set; }
 
@@ -94,7 +109,7 @@ namespace Galbenia.Windows.Controls
                     RenderAs = RenderOf(item.Mode == ChartMode.Bar ? mode : item.Mode),
                     Color = colors.Length > 0 ? ChartDataSource.ParseBrush(colors[index % colors.Length].Trim()) : item.GetBrush(),
                     YValueFormatString = item.YValueFormatString ?? YValueFormatString,
-                    ShowInLegend = item.Mode != ChartMode.hidpie,
+                    ShowInLegend = showInLegend && item.Mode != ChartMode.hidpie,
                 };
                 double[] values = item.Data.Values.ToArray();
                 for (int i = 0; i < values.Length; i++)

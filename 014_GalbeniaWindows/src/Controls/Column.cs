@@ -40,13 +40,15 @@ namespace Galbenia.Windows.Controls
     }
 
     /// <summary>
-    /// What a column's summary row shows.
+    /// What a column's summary row shows; Total, SUM, Amount, Number and SumInColumn are the
+    /// pages' names for Sum.
     /// </summary>
     public enum ColumnSummaryKind
     {
         None,
         Sum,
         Avg,
+        Total = Sum, SUM = Sum, Amount = Sum, Number = Sum, SumInColumn = Sum,
     }
 
     /// <summary>

@@ -652,6 +652,14 @@ namespace Galbenia.Windows.Controls
     }
 
     /// <summary>
+    /// A number column that carries an Expression over the row's fields (the bill pages' number
+    /// columns are of this kind); it is computed from it where IsFormulaColumn is set.
+    /// </summary>
+    public class XWExpressionNumberColumn : XWNumberColumn
+    {
+    }
+
+    /// <summary>
     /// A number column computed from a formula of the row's fields.
     /// </summary>
     public class XWExpressionTextColumn : XWNumberColumn

@@ -121,7 +121,7 @@ namespace Galbenia.Windows.Controls
             EventHandler<DataGridGetRowNoEventArgs> getRowNo = GetRowNo;
             if (getRowNo != null) getRowNo(this, no);
             container.Header = no.RowNo;
-            view.HeadersVisibility = NeedRowIndex || getRowNo != null ? DataGridHeadersVisibility.All : DataGridHeadersVisibility.Column;
+            ShowHeaders();
             DataGridRowRenderingEventArgs e = new DataGridRowRenderingEventArgs(index, row);
             EventHandler<DataGridRowRenderingEventArgs> rendering = RowRendering;
             if (rendering != null) rendering(this, e);
@@ -136,6 +136,18 @@ namespace Galbenia.Windows.Controls
             container.PreviewMouseMove -= OnRowMouseMove;
             container.PreviewMouseMove += OnRowMouseMove;
             if (container.IsLoaded) PrepareCells(container);
+        }
+
+        /// <summary>
+        /// The row headers hold the rows' numbers when they are asked for and ShowRowNo allows them;
+        /// the column headers show unless ShowHeader is off.
+        /// </summary>
+        void ShowHeaders()
+        {
+            DataGridHeadersVisibility headers = DataGridHeadersVisibility.None;
+            if (ShowRowNo && (NeedRowIndex || GetRowNo != null)) headers |= DataGridHeadersVisibility.Row;
+            if (ShowHeader) headers |= DataGridHeadersVisibility.Column;
+            view.HeadersVisibility = headers;
         }
 
         void OnRowLoaded(object sender, RoutedEventArgs e)

@@ -321,7 +321,26 @@ namespace Galbenia.Windows.Controls
 
         void IDataBoundControl.SaveData(IFormDataController dataController, bool ignoreValidation)
         {
+            if (!ignoreValidation && IsEnabled && IsVisible) CheckValue();
             if (!string.IsNullOrEmpty(DataField)) dataController.SetValue(DataField, SaveData());
+        }
+
+        /// <summary>
+        /// Raised before the form's data is saved, with the grid's saved rows as the value; a
+        /// handler that sets Result to false stops the save with its Message.
+        /// </summary>
+        public event EventHandler<ValidateEventArgs> Validate;
+
+        /// <summary>
+        /// Raises Validate; throws with the message shown to the user when a handler refuses the rows.
+        /// </summary>
+        public void CheckValue()
+        {
+            EventHandler<ValidateEventArgs> handler = Validate;
+            if (handler == null) return;
+            ValidateEventArgs e = new ValidateEventArgs(SaveData());
+            handler(this, e);
+            if (!e.Result) throw new InvalidOperationException(e.Message ?? string.Format("{0}的值无效！", Name));
         }
 
         /// <summary>
@@ -495,7 +514,47 @@ namespace Galbenia.Windows.Controls
         /// <summary>
         /// The row headers show the rows' numbers (as GetRowNo handlers give them).
         /// </summary>
-        public bool NeedRowIndex { get; set; }
+        public bool NeedRowIndex
+        {
+            get { return needRowIndex; }
+            set
+            {
+                needRowIndex = value;
+                ShowHeaders();
+            }
+        }
+
+        bool needRowIndex;
+
+        /// <summary>
+        /// False hides the rows' numbers, even where NeedRowIndex or a GetRowNo handler asks for them.
+        /// </summary>
+        public bool ShowRowNo
+        {
+            get { return showRowNo; }
+            set
+            {
+                showRowNo = value;
+                ShowHeaders();
+            }
+        }
+
+        bool showRowNo = true;
+
+        /// <summary>
+        /// The column headers are shown (the default).
+        /// </summary>
+        public bool ShowHeader
+        {
+            get { return showHeader; }
+            set
+            {
+                showHeader = value;
+                ShowHeaders();
+            }
+        }
+
+        bool showHeader = true;
 
         /// <summary>
         /// Rows may be changed but none added or deleted.
@@ -886,6 +945,20 @@ namespace Galbenia.Windows.Controls
             state.Level = level;
             state.Expanded = expanded;
             RefreshRow(rowIndex);
+        }
+
+        /// <summary>
+        /// Drops the tree levels and expand states that SetRowColumnExpandInfo gave the rows.
+        /// </summary>
+        public void ClearRowsExpandInfo()
+        {
+            foreach (RowState state in rowStates.Values)
+            {
+                state.ExpandColumn = null;
+                state.Level = 0;
+                state.Expanded = null;
+            }
+            RefreshView();
         }
 
         internal RowState FindState(IHashObject row)

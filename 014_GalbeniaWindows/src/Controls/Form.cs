@@ -209,6 +209,24 @@ namespace Galbenia.Windows.Controls
             }
         }
 
+        Control lastFocused;
+
+        protected override void OnGotKeyboardFocus(System.Windows.Input.KeyboardFocusChangedEventArgs e)
+        {
+            base.OnGotKeyboardFocus(e);
+            Control focused = FocusedControl;
+            if (focused != null) lastFocused = focused;
+        }
+
+        /// <summary>
+        /// Gives the focus back to the control of the form that held it last (after code moved it
+        /// elsewhere, e.g. through the grid's rows).
+        /// </summary>
+        public void FocusActiveControl()
+        {
+            if (lastFocused != null) lastFocused.Focus();
+        }
+
         /// <summary>
         /// Raised when the form's view is built and before its server context loads.
         /// </summary>

@@ -60,6 +60,30 @@ namespace Galbenia.Windows.Controls
             set { Visibility = value ? Visibility.Visible : Visibility.Collapsed; }
         }
 
+        /// <summary>
+        /// The rows as ListItems text ("value=text,value=text"): each becomes a row of DataSource
+        /// with its DataValueField and DataTextField.
+        /// </summary>
+        public string ListItems
+        {
+            get { return listItems; }
+            set
+            {
+                listItems = value;
+                HashObjectList rows = new HashObjectList();
+                foreach (ListItem item in ItemList.Parse(value))
+                {
+                    HashObject row = new HashObject();
+                    row[dataValueField] = item.Value;
+                    row[dataTextField] = item.Text;
+                    rows.Add(row);
+                }
+                DataSource = rows;
+            }
+        }
+
+        string listItems;
+
         /// <summary>The value of the selected row; setting it selects the row with that value.</summary>
         public object Value
         {

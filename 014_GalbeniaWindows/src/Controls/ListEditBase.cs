@@ -1,12 +1,13 @@
 using System;
 using System.Collections;
+using System.Collections.Generic;
 using System.Collections.Specialized;
 using Carpa.Collections;
 
 namespace Galbenia.Windows.Controls
 {
     /// <summary>
-    /// The choices of a list editor: given directly, as ListItems text ("1:text;2:text") or bound
+    /// The choices of a list editor: given directly, as ListItems text ("1=text,2=text") or bound
     /// from DataSource rows by DataTextField and DataValueField. ListItemRendering (raised with the
     /// editor as sender) lets a handler change each item's text, icon and colours as it is made.
     /// </summary>
@@ -41,15 +42,26 @@ namespace Galbenia.Windows.Controls
             {
                 listItems = value;
                 items.Clear();
-                if (string.IsNullOrEmpty(value)) return;
-                foreach (string entry in value.Split(new[] { ';', ',' }, StringSplitOptions.RemoveEmptyEntries))
-                {
-                    int colon = entry.IndexOf(':');
-                    string itemValue = colon < 0 ? entry : entry.Substring(0, colon);
-                    string text = colon < 0 ? entry : entry.Substring(colon + 1);
-                    items.Add(Render(new ListItem { Value = itemValue.Trim(), Text = text.Trim() }));
-                }
+                foreach (ListItem item in Parse(value)) items.Add(Render(item));
             }
+        }
+
+        /// <summary>
+        /// The items of a ListItems text: entries separated by commas (or semicolons), each
+        /// "value=text" ("0=" is the value 0 with no text; an entry without "=" is both).
+        /// </summary>
+        public static List<ListItem> Parse(string listItems)
+        {
+            List<ListItem> parsed = new List<ListItem>();
+            if (string.IsNullOrEmpty(listItems)) return parsed;
+            foreach (string entry in listItems.Split(new[] { ';', ',' }, StringSplitOptions.RemoveEmptyEntries))
+            {
+                int eq = entry.IndexOf('=');
+                string itemValue = eq < 0 ? entry : entry.Substring(0, eq);
+                string text = eq < 0 ? entry : entry.Substring(eq + 1);
+                parsed.Add(new ListItem { Value = itemValue.Trim(), Text = text.Trim() });
+            }
+            return parsed;
         }
 
         public IEnumerable DataSource
@@ -91,7 +103,7 @@ namespace Galbenia.Windows.Controls
     }
 
     /// <summary>
-    /// An editor that picks from Items: given directly, as ListItems text ("1:text;2:text") or bound
+    /// An editor that picks from Items: given directly, as ListItems text ("1=text,2=text") or bound
     /// from DataSource rows by DataTextField and DataValueField. ListItemRendering lets a handler
     /// change each item's text, icon and colours as it is made.
     /// </summary>

@@ -97,6 +97,9 @@ namespace Galbenia.Windows.Controls
         DropDownList,
         List,
         ReadOnly,
+        Dropdown = DropDown,
+        NotEditable = DropDownList, Static = DropDownList, BaseDropDownList = DropDownList, IconDropDownList = DropDownList,
+        ListBox = List, SimpleList = List,
     }
 
     /// <summary>

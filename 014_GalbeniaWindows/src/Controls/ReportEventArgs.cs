@@ -27,10 +27,10 @@ namespace Galbenia.Windows.Controls
         }
 
         /// <summary>
-        /// Adds a field, or places it after the field whose data field is after; hidden fields
-        /// go to the report's data but are not laid out.
+        /// Adds a field (to the report's head unless isFooter), or places it after the field whose
+        /// data field is after; hidden fields go to the report's data but are not laid out.
         /// </summary>
-        public void AddMasterField(string name, string dataField, bool isFooter, bool hidden = false, string after = null)
+        public void AddMasterField(string name, string dataField, bool isFooter = false, bool hidden = false, string after = null)
         {
             var field = new MasterFieldData { name = name, dataField = dataField, isFooter = isFooter, hidden = hidden, after = after };
             int index = after == null ? -1 : masterFields.FindIndex(f => f.dataField == after);

@@ -9,13 +9,17 @@ using Carpa.Collections;
 namespace Galbenia.Windows.Controls
 {
     /// <summary>
-    /// The states a grid's rows are in.
+    /// The states a grid's rows are in: as loaded, grouped (分组) or merged (合并); the other names
+    /// are the pages' names for these three.
     /// </summary>
     public enum XWGridState
     {
         Normal,
         Group,
         Merge,
+        None = Normal, 正常状态 = Normal, SHOW = Normal,
+        group = Group, GroupColumn = Group, GroupAttribute = Group, rgsGroup = Group,
+        merge = Merge, Combine = Merge, GroupTotalColumn = Merge, MergeAll = Merge, rgsSum = Merge,
     }
 
     /// <summary>

@@ -107,7 +107,7 @@ namespace GraspControls
     /// keep their own state on it (the fields a formula does not add to, the value before an
     /// edit, how the last change came).
     /// </summary>
-    public class GraspExpressionTextColumn : XWNumberColumn
+    public class GraspExpressionTextColumn : XWExpressionNumberColumn
     {
         public GraspExpressionTextColumn()
         {
