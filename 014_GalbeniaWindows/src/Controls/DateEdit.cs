@@ -47,15 +47,11 @@ namespace Galbenia.Windows.Controls
         }
 
         /// <summary>
-        /// The date, or DateTime.MinValue when none is given.
+        /// The date; null when none is given.
         /// </summary>
-        public DateTime Date
+        public DateTime? Date
         {
-            get
-            {
-                DateTime? date = ToDate(Value);
-                return date.HasValue ? date.Value : DateTime.MinValue;
-            }
+            get { return ToDate(Value); }
             set { Value = value; }
         }
 
