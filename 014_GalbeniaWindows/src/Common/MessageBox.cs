@@ -103,6 +103,30 @@ namespace Galbenia.Windows.Common
         }
 
         /// <summary>
+        /// Asks for a text; with isFocus the value shown is selected for overtyping, and chars
+        /// other than All let only digits be typed. The handler gets the text on OK.
+        /// </summary>
+        public static void Prompt(string text, string value, bool isFocus, CharsKind chars, MessageBoxPromptClosedHandler<string> onOk)
+        {
+            TextBox input = new TextBox { Text = value ?? string.Empty };
+            if (isFocus) input.Loaded += delegate { input.SelectAll(); };
+            if (chars != CharsKind.All)
+            {
+                input.PreviewTextInput += delegate(object sender, System.Windows.Input.TextCompositionEventArgs e)
+                {
+                    foreach (char c in e.Text)
+                    {
+                        if (!char.IsDigit(c)) e.Handled = true;
+                    }
+                };
+            }
+            MessageDialog.Open(text, new[] { "确定", "取消" }, true, delegate(int result)
+            {
+                if (result == 0 && onOk != null) onOk(input.Text);
+            }, input);
+        }
+
+        /// <summary>
         /// Asks for a number, rounded to digits decimals; the handler gets it on OK, null when
         /// nothing or no number was entered. With isFocus the value shown is selected for
         /// overtyping.

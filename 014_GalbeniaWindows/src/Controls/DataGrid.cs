@@ -74,6 +74,7 @@ namespace Galbenia.Windows.Controls
             UseDefaultNumberFormat = true;
             SummaryText = "合计";
             view.ItemsSource = rows;
+            ShowHeaders();
             HookView();
         }
 
