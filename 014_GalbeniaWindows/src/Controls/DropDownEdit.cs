@@ -17,7 +17,7 @@ namespace Galbenia.Windows.Controls
     {
         readonly ItemList list;
         readonly ToggleButton button = new ToggleButton { Content = "▾", Focusable = false };
-        readonly ListBox listBox = new ListBox();
+        readonly System.Windows.Controls.ListBox listBox = new System.Windows.Controls.ListBox();
         readonly Popup popup = new Popup { StaysOpen = false, Placement = PlacementMode.Bottom };
         DropDownStyle dropDownStyle;
         bool syncing;

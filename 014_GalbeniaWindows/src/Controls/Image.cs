@@ -148,7 +148,7 @@ namespace Galbenia.Windows.Controls
     /// </summary>
     public class ImageViewer : Control
     {
-        readonly ListBox listBox = new ListBox();
+        readonly System.Windows.Controls.ListBox listBox = new System.Windows.Controls.ListBox();
         IList dataSource;
 
         public ImageViewer()

@@ -7,18 +7,23 @@ using Carpa.Collections;
 namespace Galbenia.Windows.Controls
 {
     /// <summary>
-    /// A list of the rows of DataSource, each shown by its DataTextField and valued by its
-    /// DataValueField; Value and Text are those of the selected row. Change is raised when the
-    /// selection changes, Click and DoubleClick when an item is clicked.
+    /// A list of ListItems: added to Items, given as ListItems text ("value=text,...") or made from
+    /// the rows of DataSource, each shown by its DataTextField and valued by its DataValueField;
+    /// Value and Text are those of the selected item. Change is raised when the selection
+    /// changes, Click and DoubleClick when an item is clicked.
     /// </summary>
     public class ListBox : System.Windows.Controls.ListBox
     {
-        string dataTextField = "text";
-        string dataValueField = "value";
-        IList dataSource;
+        readonly ItemList list;
 
         public ListBox()
         {
+            list = new ItemList(this, delegate { });
+            list.DataTextField = "text";
+            list.DataValueField = "value";
+            DisplayMemberPath = "Text";
+            SelectedValuePath = "Value";
+            ItemsSource = list.Items;
             SelectionChanged += delegate { if (Change != null) Change(this, EventArgs.Empty); };
             MouseLeftButtonUp += delegate { if (Click != null) Click(this, EventArgs.Empty); };
             MouseDoubleClick += delegate { if (DoubleClick != null) DoubleClick(this, EventArgs.Empty); };
@@ -30,28 +35,33 @@ namespace Galbenia.Windows.Controls
 
         public event EventHandler DoubleClick;
 
+        /// <summary>
+        /// The list's items; the list shows them as they are added and removed.
+        /// </summary>
+        public new ListItemCollection Items
+        {
+            get { return list.Items; }
+        }
+
         public string DataTextField
         {
-            get { return dataTextField; }
-            set { dataTextField = value; DisplayMemberPath = "[" + value + "]"; }
+            get { return list.DataTextField; }
+            set { list.DataTextField = value; }
         }
 
         public string DataValueField
         {
-            get { return dataValueField; }
-            set { dataValueField = value; SelectedValuePath = "[" + value + "]"; }
+            get { return list.DataValueField; }
+            set { list.DataValueField = value; }
         }
 
+        /// <summary>
+        /// The rows the items are made from (the item's Data is its row).
+        /// </summary>
         public IList DataSource
         {
-            get { return dataSource; }
-            set
-            {
-                dataSource = value;
-                DisplayMemberPath = "[" + dataTextField + "]";
-                SelectedValuePath = "[" + dataValueField + "]";
-                ItemsSource = value;
-            }
+            get { return list.DataSource as IList; }
+            set { list.DataSource = value; }
         }
 
         public bool IsVisible
@@ -61,28 +71,13 @@ namespace Galbenia.Windows.Controls
         }
 
         /// <summary>
-        /// The rows as ListItems text ("value=text,value=text"): each becomes a row of DataSource
-        /// with its DataValueField and DataTextField.
+        /// The items as ListItems text ("value=text,value=text").
         /// </summary>
         public string ListItems
         {
-            get { return listItems; }
-            set
-            {
-                listItems = value;
-                HashObjectList rows = new HashObjectList();
-                foreach (ListItem item in ItemList.Parse(value))
-                {
-                    HashObject row = new HashObject();
-                    row[dataValueField] = item.Value;
-                    row[dataTextField] = item.Text;
-                    rows.Add(row);
-                }
-                DataSource = rows;
-            }
+            get { return list.ListItems; }
+            set { list.ListItems = value; }
         }
-
-        string listItems;
 
         /// <summary>The value of the selected row; setting it selects the row with that value.</summary>
         public object Value
@@ -94,22 +89,22 @@ namespace Galbenia.Windows.Controls
         /// <summary>The number of items shown.</summary>
         public int ItemCount
         {
-            get { return Items.Count; }
+            get { return list.Items.Count; }
         }
 
-        /// <summary>Shows the rows of DataSource again after they were changed in place.</summary>
+        /// <summary>Makes the items again from the rows of DataSource after they were changed in place.</summary>
         public void RefreshItems()
         {
-            Items.Refresh();
+            if (list.DataSource != null) list.DataSource = list.DataSource;
         }
 
-        /// <summary>The text of the selected row.</summary>
+        /// <summary>The text of the selected item.</summary>
         public string Text
         {
             get
             {
-                var row = SelectedItem as IHashObject;
-                return row != null ? Convert.ToString(row.GetValue(dataTextField)) : SelectedItem as string;
+                ListItem item = SelectedItem as ListItem;
+                return item == null ? null : item.Text;
             }
         }
     }
