@@ -74,6 +74,14 @@ namespace CarpaServer
             return GetDataBaseList(connStr, out masterConnStr);
         }
         /// <summary>
+        /// 获取账套列表 (name, order, database of each account set), as GetDataBaseList finds them
+        /// </summary>
+        public static IHashObjectList GetAccountList()
+        {
+            string masterConnStr;
+            return GetDataBaseList(out masterConnStr);
+        }
+        /// <summary>
         /// 获取登录类型
         /// </summary>
         /// <returns></returns>

@@ -383,7 +383,7 @@ namespace CarpaServer
         public static bool CloseQuickPrint { get { return _CloseQuickPrint == "1"; } }
         public static bool IfUsePUnitRate { get { return _IfUsePUnitRate == "1"; } }
         public static bool IfUsePAssistantUnit { get { return _IfUsePAssistantUnit == "1"; } }
-        public static bool IfUsePAllotCostPrice { get { return _IfUsePAllotCostPrice == "1"; } }
+        public static string IfUsePAllotCostPrice { get { return _IfUsePAllotCostPrice; } }
         public static bool CostPriceSaleBack { get { return _CostPriceSaleBack == "1"; } }
         public static bool CostPriceBuyBack { get { return _CostPriceBuyBack == "1"; } }
         public static bool QtySaleBack { get { return _QtySaleBack == "1"; } }
@@ -445,11 +445,11 @@ namespace CarpaServer
         public static bool AlertBillCodeRepeat { get { return _AlertBillCodeRepeat == "1"; } }
         public static bool isAuditingMessage { get { return _isAuditingMessage == "1"; } }
         public static bool UseRelectronWeigh { get { return _UseRelectronWeigh == "1"; } }
-        public static bool TopBuyPriceCheck { get { return _TopBuyPriceCheck == "1"; } }
+        public static int TopBuyPriceCheck { get { return Convert.ToInt32(_TopBuyPriceCheck); } }
         public static bool SaleOrderArLimit { get { return _SaleOrderArLimit == "1"; } }
         public static bool QGCtrl { get { return _QGCtrl == "1"; } }
         public static bool MinCanUseCent { get { return _MinCanUseCent == "1"; } }
-        public static bool LowSalePriceCheck { get { return _LowSalePriceCheck == "1"; } }
+        public static int LowSalePriceCheck { get { return Convert.ToInt32(_LowSalePriceCheck); } }
         public static string BillCodeCreateTime { get { return _BillCodeCreateTime; } }
         public static string VirtualStockBillType { get { return _VirtualStockBillType; } }
         public static string DraftPosting { get { return _DraftPosting; } }

@@ -4,14 +4,19 @@ using Galbenia.Web;
 namespace CarpaServer
 {
     /// <summary>
-    /// Sends UserInfo.Data to the client under the cache name "userinfo".
+    /// Sends UserInfo.Data to the client under the cache name "userinfo", with the branch the
+    /// operator signed in to ("branchid", "branchname": the session's, so on a copy of the data).
     /// </summary>
     public class UserInfoClientCacheProvider : IClientCacheProvider
     {
         public const string CacheName = "userinfo";
         public object GetData()
         {
-            return UserInfo.Data;
+            IHashObject data = new HashObject();
+            UserInfo.Data.CopyTo(data);
+            data["branchid"] = AppUtils.UserInfo.BranchID;
+            data["branchname"] = AppUtils.UserInfo.BranchName;
+            return data;
         }
     }
 }

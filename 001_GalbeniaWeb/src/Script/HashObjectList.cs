@@ -14,7 +14,7 @@ namespace Galbenia.Web.Script
         {
         }
 
-        public void Add(string[] keys, object[] values)
+        public void Add(string[] keys, params object[] values)
         {
             Add(new HashObject(keys, values));
         }

@@ -334,16 +334,24 @@ namespace CarpaServer.Auditing
         /// <returns>true 是，false 否</returns>
         public static bool IsSpecialAuditer(int billtype)
         {
-            if (AppUtils.UserInfo.UserID == "00000") return true;//如果操作员为管理员，直接返回true
-            string sqlString = "SELECT count(B.ETypeID) FROM AuditingFlowDetail B,AuditingFlowSet A WHERE A.AuditingID = B.AuditingID \r\n                            AND B.ETypeID = @etypeid AND B.AuditingStep = 0 AND A.BillType = @billtype";
             using (var dbHelper = AppUtils.CreateDbHelper())
             {
-                dbHelper.AddParameter("@etypeid", AppUtils.UserInfo.UserID);
-                dbHelper.AddParameter("@billtype", billtype);
-                int cuont = dbHelper.ExecuteIntSQL(sqlString);
-                if (cuont == 0) return false;
-                else return true;
+                return IsSpecialAuditer(dbHelper, billtype);
             }
+        }
+
+        /// <summary>
+        /// The same check on the caller's connection (the bill pages ask it while their DbHelper is open).
+        /// </summary>
+        public static bool IsSpecialAuditer(DbHelper dbHelper, int billtype)
+        {
+            if (AppUtils.UserInfo.UserID == "00000") return true;//如果操作员为管理员，直接返回true
+            string sqlString = "SELECT count(B.ETypeID) FROM AuditingFlowDetail B,AuditingFlowSet A WHERE A.AuditingID = B.AuditingID \r\n                            AND B.ETypeID = @etypeid AND B.AuditingStep = 0 AND A.BillType = @billtype";
+            dbHelper.AddParameter("@etypeid", AppUtils.UserInfo.UserID);
+            dbHelper.AddParameter("@billtype", billtype);
+            int cuont = dbHelper.ExecuteIntSQL(sqlString);
+            if (cuont == 0) return false;
+            else return true;
         }
     }
 }

@@ -57,7 +57,7 @@ namespace CarpaServer.Common
 
         private void SetContext(IHashObject PageParams, String strflag)
         {
-            CarpaServer.Auditing.AuditingUtils.CheckInfo();
+            ServerInfo.CheckInfo();
             Context["strUserCode"] = new CommonUtils().GetBaseTypeInfo(PageParams["btypelx"].ToString(), strflag)["strUserCode"];
             Context["strFullName"] = new CommonUtils().GetBaseTypeInfo(PageParams["btypelx"].ToString(), strflag)["strFullName"];
             Context["strReportName"] = new CommonUtils().GetBaseTypeInfo(PageParams["btypelx"].ToString(), strflag)["strReportName"];

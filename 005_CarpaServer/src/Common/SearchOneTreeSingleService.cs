@@ -48,7 +48,7 @@ namespace CarpaServer.Common
         }
         private void SetContext(IHashObject PageParams)
         {
-            AuditingUtils.CheckInfo();
+            ServerInfo.CheckInfo();
             Context["sysCount"] = 5;
             Context["sysInputCount"] = 30;
 

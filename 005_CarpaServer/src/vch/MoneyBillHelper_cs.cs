@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using CarpaServer.Common;
 using Galbenia.Web.Script;
 using CarpaServer.Service;
+using CarpaServer.AC;
 using System.Data;
 
 namespace CarpaServer.Vch

@@ -5,6 +5,7 @@ using Galbenia.Web.Ajax;
 using Galbenia.Web.Script;
 using CarpaServer.Common;
 using CarpaServer.Service;
+using CarpaServer.AC;
 using CarpaServer.Vch;
 
 namespace CarpaServer.QP.Vch
