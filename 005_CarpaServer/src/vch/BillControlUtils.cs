@@ -39,7 +39,7 @@ namespace CarpaServer.Vch
         /// Keys match case-insensitively and the first match decides. Its value must equal
         /// trueValue exactly. defaulValue applies only when the key is absent.
         /// </summary>
-        public static bool GetGridConfigBool(IHashObject configObj, string subName, string trueValue, bool defaulValue)
+        public static bool GetGridConfigBool(IHashObject configObj, string subName, string trueValue, bool defaulValue = false)
         {
             foreach (KeyValuePair<string, object> item in configObj)
             {

@@ -141,7 +141,7 @@ namespace CarpaServer.Vch
         /// <param name="i"></param>
         /// <param name="err"></param>
         /// <param name="args"></param>
-        public static void CreateVirtualStockConfirm(bool condition, int i, string err, params object[] args)
+        public static void CreateVirtualStockConfirm(bool condition, int i = 0, string err = "", params object[] args)
         {
             if (condition) throw PassVch_CheckException.CreateVirtualStockConfirm(string.Format(err, args), i);
         }
