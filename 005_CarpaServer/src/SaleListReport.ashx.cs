@@ -8,6 +8,7 @@ namespace CarpaServer
   using System.Data;
   using System.Data.SqlClient;
   using CarpaServer.Vch;
+  using CarpaServer.Account;
 
 
 	[NeedLogin]

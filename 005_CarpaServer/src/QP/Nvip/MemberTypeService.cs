@@ -37,7 +37,7 @@ namespace CarpaServer.QP.Nvip
 
         public override IHashObjectList SaveBill(IHashObject bill)
         {
-            Vch.PassVchOverflow pass = new Vch.PassVchOverflow();
+            CarpaServer.Vch.PassVchOverflow pass = new CarpaServer.Vch.PassVchOverflow();
             return pass.Pass(bill);
         }
     }

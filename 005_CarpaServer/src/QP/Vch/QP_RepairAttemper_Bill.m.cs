@@ -46,7 +46,7 @@ namespace CarpaServer.QP.Vch
         /// </summary>
         private void ContextColumns()
         {
-            var authority = new Service.OperatorBillAuthority(UserInfo.UserID, "195");
+            var authority = new CarpaServer.Service.OperatorBillAuthority(UserInfo.UserID, "195");
             Context["standardmanhourVisible"] = authority.CanShow("standardmanhour");
             Context["checkmanhourVisible"] = authority.CanShow("checkmanhour");
             Context["manhourexpenseVisible"] = authority.CanShow("manhourexpense");
@@ -172,7 +172,7 @@ namespace CarpaServer.QP.Vch
         {
             // Posting, checking and number handling are done by PassVchRepairAttemper; its result
             // list is handed back to the page as it is.
-            var passVch = new Vch.PassVchRepairAttemper();
+            var passVch = new CarpaServer.Vch.PassVchRepairAttemper();
 
             var results = passVch.Pass(bill);
 
