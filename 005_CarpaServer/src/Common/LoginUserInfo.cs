@@ -662,5 +662,40 @@ namespace CarpaServer.Common
             }
         }
         #endregion
+
+        #region OA rights
+        /// <summary>
+        /// The right string of an operator in an OA catalog (OA_Right.RightString; "" when the operator has no row there).
+        /// </summary>
+        public string OA_GetRightString(string catalogId, string userId)
+        {
+            using (DbHelper dbHelper = AppUtils.CreateDbHelper())
+            {
+                dbHelper.AddParameter("@catalogid", catalogId);
+                dbHelper.AddParameter("@etypeid", userId);
+                IHashObject row = dbHelper.SelectFirstRow("SELECT RightString FROM OA_Right WHERE CatalogID = @catalogid AND ETypeID_EmployeeTypeID = @etypeid");
+                return row == null ? string.Empty : Convert.ToString(row["RightString"]);
+            }
+        }
+
+        /// <summary>
+        /// Whether right string holds the right: one character a right, "1" at the right's position
+        /// (BBS_RIGHT_READ the first, as BBS_ArticleRightListService writes them).
+        /// </summary>
+        public bool OA_IsRightCatalog(OperatorLimit right, string rightString)
+        {
+            int index = (int)right - 1;
+            return rightString != null && index >= 0 && index < rightString.Length && rightString[index] == '1';
+        }
+
+        /// <summary>
+        /// As OA_IsRightCatalog; a catalog listed without a right row of its own ('NULL': every catalog for the
+        /// system administrator, the root's children for the others, as the desktop's query lists them) is open.
+        /// </summary>
+        public bool OA_IsRight(OperatorLimit right, string rightString)
+        {
+            return rightString == "NULL" || OA_IsRightCatalog(right, rightString);
+        }
+        #endregion
     }
 }
