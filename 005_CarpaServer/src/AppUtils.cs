@@ -812,6 +812,14 @@ namespace CarpaServer
         }
 
         /// <summary>
+        /// 检查基础资料表 table 中全名为 fullName 的记录存在（同 GetBaseInfo 按 TypeID 的检查）
+        /// </summary>
+        public static void GetBaseTypeidInfo(string table, string fullName)
+        {
+            CheckError(GetBaseTypeid(table, fullName) == string.Empty, "该记录已不存在，可能已被其他操作员删除！");
+        }
+
+        /// <summary>
         /// 分支机构是否启用验收（Branch.CheckAndAccept 为 1）
         /// </summary>
         public static bool GetBranchCheckAndAccept(string branchId)
