@@ -766,5 +766,18 @@ namespace CarpaServer.Vch
             return false;
         }
 
+        /// <summary>
+        /// 校验错误（VchUtils.CheckError）
+        /// </summary>
+        protected static void CheckError(bool condition, string err, params object[] args)
+        {
+            VchUtils.CheckError(condition, err, args);
+        }
+
+        protected static void CheckError(bool condition, Exception innerException, string err, params object[] args)
+        {
+            VchUtils.CheckError(condition, innerException, err, args);
+        }
+
     }
 }
