@@ -18,6 +18,9 @@ using CarpaClient.Vch;
 using CarpaClient.ReportSelectorBase;
 using CarpaServer.AC.Proxy;
 using CarpaClient.Coupon;
+using SelneFen.Common;
+using SelneFen.QP.QP_Bill_Selector;
+using SalePlanSelector = CarpaClient.Common.SalePlanSelector;
 
 namespace CarpaClient
 {

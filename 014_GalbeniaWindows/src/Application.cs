@@ -30,6 +30,7 @@ namespace Galbenia.Windows
             {
                 if (e.Args.Length > 0) LoadInitParams(e.Args[0]);
                 Initialize();
+                if (Galbenia.Windows.Common.ThemeManager.IsRegistered(Galbenia.Windows.Common.ClientSettings.DefaultSkinName)) Galbenia.Windows.Common.ThemeManager.ApplyTheme(Galbenia.Windows.Common.ClientSettings.DefaultSkinName);
                 DoStartup();
             };
         }

@@ -7,6 +7,8 @@ using System.Threading;
 using System.Windows;
 using Carpa.Collections;
 using System.Text;
+using Galbenia.Web.Ajax;
+using SelneFen.IM;
 using CarpaClient.IM;
 using CarpaClient.Test.IM;
 

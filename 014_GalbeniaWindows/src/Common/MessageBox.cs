@@ -26,7 +26,7 @@ namespace Galbenia.Windows.Common
 
         public static void Show(string text, MessageBoxShowClosedHandler onClosed)
         {
-            MessageDialog.Open(text, new[] { "确定" }, delegate(int result)
+            MessageDialog.Open(text, new[] { ClientSettings.OkButtonText }, delegate(int result)
             {
                 if (onClosed != null) onClosed();
             });
@@ -37,7 +37,7 @@ namespace Galbenia.Windows.Common
         /// </summary>
         public static void Show(string text, Form owner, MessageBoxShowClosedHandler onClosed)
         {
-            MessageDialog.Open(text, new[] { "确定" }, true, delegate(int result)
+            MessageDialog.Open(text, new[] { ClientSettings.OkButtonText }, true, delegate(int result)
             {
                 if (onClosed != null) onClosed();
             }, null, owner);
@@ -53,7 +53,7 @@ namespace Galbenia.Windows.Common
         /// </summary>
         public static void Confirm(string text, MessageBoxConfirmClosedHandler onClosed)
         {
-            MessageDialog.Open(text, new[] { "确定", "取消" }, delegate(int result)
+            MessageDialog.Open(text, new[] { ClientSettings.OkButtonText, ClientSettings.CancelButtonText }, delegate(int result)
             {
                 if (onClosed != null) onClosed(result == 0);
             });
@@ -96,7 +96,7 @@ namespace Galbenia.Windows.Common
         public static void Prompt(string text, string value, MessageBoxPromptClosedHandler<string> onOk)
         {
             TextBox input = new TextBox { Text = value ?? string.Empty };
-            MessageDialog.Open(text, new[] { "确定", "取消" }, true, delegate(int result)
+            MessageDialog.Open(text, new[] { ClientSettings.OkButtonText, ClientSettings.CancelButtonText }, true, delegate(int result)
             {
                 if (result == 0 && onOk != null) onOk(input.Text);
             }, input);
@@ -111,7 +111,7 @@ namespace Galbenia.Windows.Common
         {
             TextBox input = new TextBox { Text = value.HasValue ? value.Value.ToString() : string.Empty };
             if (isFocus) input.Loaded += delegate { input.SelectAll(); };
-            MessageDialog.Open(text, new[] { "确定", "取消" }, true, delegate(int result)
+            MessageDialog.Open(text, new[] { ClientSettings.OkButtonText, ClientSettings.CancelButtonText }, true, delegate(int result)
             {
                 if (result != 0 || onOk == null) return;
                 decimal number;

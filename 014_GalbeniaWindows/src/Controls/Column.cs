@@ -94,6 +94,8 @@ namespace Galbenia.Windows.Controls
             AllowHide = true;
             AllowSummary = true;
             IsTabStop = true;
+            HeaderAlign = Galbenia.Windows.Common.ClientSettings.GridColumnDefaultHeaderAlign;
+            if (Galbenia.Windows.Common.ClientSettings.GridColumnDefaultWidth > 0) Width = Galbenia.Windows.Common.ClientSettings.GridColumnDefaultWidth;
             Binding = new Binding { Mode = BindingMode.OneWay, Converter = new CellTextConverter(this) };
         }
 

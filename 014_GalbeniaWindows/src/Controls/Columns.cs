@@ -716,6 +716,7 @@ namespace Galbenia.Windows.Controls
             IsReadOnly = true;
             AllowSort = false;
             ReplaceText = "×";
+            AllowAppendRowByClickHeader = Galbenia.Windows.Common.ClientSettings.RowDeleteColumnDefaultAllowAppendRow;
         }
 
         public bool AllowAppendRowByClickHeader { get; set; }

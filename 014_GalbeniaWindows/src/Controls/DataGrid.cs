@@ -68,6 +68,7 @@ namespace Galbenia.Windows.Controls
             AllowFilter = true;
             AllowReorder = true;
             AllowHideColumn = true;
+            Height = Galbenia.Windows.Common.ClientSettings.GridDefaultHeight;
             AllowResetConfig = true;
             AllowCopyCellText = true;
             AllowDisplayNumberFormat = true;

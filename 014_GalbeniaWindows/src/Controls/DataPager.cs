@@ -28,7 +28,7 @@ namespace Galbenia.Windows.Controls
         {
             ShowItemCount = true;
             ShowPageSize = true;
-            ShowRefreshButton = true;
+            ShowRefreshButton = Galbenia.Windows.Common.ClientSettings.GridPagerDefaultShowRefreshButton;
             StackPanel bar = new StackPanel { Orientation = Orientation.Horizontal };
             bar.Children.Add(PageButton("|<", delegate { return 0; }));
             bar.Children.Add(PageButton("<", delegate { return pageIndex - 1; }));
