@@ -12,9 +12,9 @@ namespace CarpaServer.Other.EShop.Proxy
         {
         }
 
-        public object appkey()
+        public string appkey()
         {
-            return base.Invoke<object>("appkey", new Carpa.Collections.HashObject());
+            return base.Invoke<string>("appkey", new Carpa.Collections.HashObject());
         }
 
         public void loginUrl(Carpa.Net.WebServiceSucceedEventHandler<object> onSuccess)
