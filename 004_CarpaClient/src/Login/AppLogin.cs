@@ -15,6 +15,7 @@ using CarpaClient.Service;
 using CarpaClient.DoubleCheck;
 using CarpaClient.Plug;
 using MessageBox = Galbenia.Windows.Common.MessageBox;
+using Application = System.Windows.Application;
 using ServerContext = Carpa.Collections.IHashObject;
 
 namespace CarpaClient.Login
@@ -222,7 +223,7 @@ namespace CarpaClient.Login
                 return;
             }
 
-            if (loginMode == LoginModeEnum.CarpaServer)
+            if (loginMode == LoginModeEnum.GeneralLogin)
             {
                 //传统登录方式必须要检查是否选择账套
                 if (database.Text.Trim() == string.Empty)
@@ -615,7 +616,7 @@ namespace CarpaClient.Login
         internal void LoginModeChange()
         {
             loginMode = Service.GetloginMode();
-            DisplayTray.Visibility = loginMode == LoginModeEnum.CarpaServer ? System.Windows.Visibility.Visible : System.Windows.Visibility.Collapsed;
+            DisplayTray.Visibility = loginMode == LoginModeEnum.GeneralLogin ? System.Windows.Visibility.Visible : System.Windows.Visibility.Collapsed;
             // QP raises the name panel to a top margin of 50, while other products use 140.
             int margin = productName().Equals("QP") ? 50 : 140;
             Stackname.Margin = new Thickness(20.00, margin, 0.00, 0.00);
@@ -624,7 +625,7 @@ namespace CarpaClient.Login
         internal void LoginModeChange(LoginModeEnum mode)
         {
             loginMode = mode;
-            DisplayTray.Visibility = loginMode == LoginModeEnum.CarpaServer ? System.Windows.Visibility.Visible : System.Windows.Visibility.Collapsed;
+            DisplayTray.Visibility = loginMode == LoginModeEnum.GeneralLogin ? System.Windows.Visibility.Visible : System.Windows.Visibility.Collapsed;
             // This overload always uses 140 whatever the product is.
             Stackname.Margin = new Thickness(20.00, 140.00, 0.00, 0.00);
         }

@@ -12,6 +12,7 @@ using Carpa.Net;
 using Carpa.Collections;
 using Galbenia.Windows;
 using Galbenia.Windows.Common;
+using Application = System.Windows.Application;
 
 namespace CarpaClient.Login
 {
@@ -61,16 +62,16 @@ namespace CarpaClient.Login
                 DisplayObj = displayObj,
                 password = password,
                 Stackname = Stackname,
-                WinTarget = string.Format("{0}ERPV{1}",((Galbenia.Windows.GamlContext)ServerContext)["productName"].ToString(),((Galbenia.Windows.GamlContext)ServerContext)["sysEdition"].ToString()),
+                WinTarget = string.Format("{0}ERPV{1}",((Galbenia.Windows.Controls.GamlContext)ServerContext)["productName"].ToString(),((Galbenia.Windows.Controls.GamlContext)ServerContext)["sysEdition"].ToString()),
                 DisplayTray = displayTray,
                 _reFreshVerificationCode = ReFreshVerificationCode
             };
             // The login mode comes from the server and is applied to the helper before data and
             // handlers are bound.
             _loginFunction.LoginModeChange((LoginModeEnum)ServerContext["loginmode"]);
-            DataSource = ServerContext["user"];
+            DataSource = (IHashObject)ServerContext["user"];
             Img_Login.Click += DoLogin;
-            database.DataSource = ServerContext["dbList"];
+            database.DataSource = (System.Collections.IEnumerable)ServerContext["dbList"];
             // The server's selectedIndex picks the default account set in the list.
             database.SelectedIndex = Convert.ToInt16(ServerContext["selectedIndex"]);
             VerificatCanvs.Visibility = Convert.ToInt16(ServerContext["verification"]) == 1 ? Visibility.Visible : Visibility.Collapsed;
@@ -139,7 +140,7 @@ namespace CarpaClient.Login
 
             // Inside the dedicated browser, its download link is hidden, since it is already
             // running there.
-            if (Galbenia.Common.BrowserUtils.IsRunningInCarpaBrowser)
+            if (Galbenia.Windows.Controls.BrowserUtils.IsRunningInCarpaBrowser)
             {
                 DownBrowser.IsVisible = false;
                 DownBrowserImage.Visibility = Visibility.Collapsed;
@@ -251,7 +252,7 @@ namespace CarpaClient.Login
             {
                 BitmapImage img = new BitmapImage();
 
-                System.Collections.IDictionary dict = ((Galbenia.Windows.GamlContext)ServerContext)["logoinfo"] as System.Collections.IDictionary;
+                System.Collections.IDictionary dict = ((Galbenia.Windows.Controls.GamlContext)ServerContext)["logoinfo"] as System.Collections.IDictionary;
 
                 // If any of the three keys is missing, the method returns before khlogo is
                 // touched, and the customer logo stays empty.
@@ -376,7 +377,7 @@ namespace CarpaClient.Login
         private void doDownImportTool(object sender, EventArgs e)
         {
             string downLoadUri = "";
-            string s = CarpaClient.Utils.AppUtilsClient.ClientOSInfo;
+            string s = CarpaClient.AppUtilsClient.ClientOSInfo;
             string OSName = GetOSNameByUserAgent(s);
 
             // The token checks run on the raw user agent, while the OS name comes from
