@@ -246,6 +246,14 @@ namespace CarpaClient {
             IHashObject row = Galbenia.Windows.Common.XWClientBaseInfoCache.GetRowData(baseType, typeid);
             return row == null ? null : row[field];
         }
+
+        /// <summary>
+        /// The costing mode of a product (its cached base-info row's "costmode"); null when the row
+        /// is not cached.
+        /// </summary>
+        public static object GetCostModel(string ptypeid) {
+            return GetBaseInfoCacheKeyValue("ptype", ptypeid, "costmode");
+        }
         #endregion
 
         /// <summary>
@@ -298,6 +306,21 @@ namespace CarpaClient {
         /// </summary>
         public static DateTime GetCruDate() {
             return Convert.ToDateTime(SysData.CruDate);
+        }
+
+        /// <summary>
+        /// Whether the warehouse keeps its goods by location (1) or not (0), as the server's
+        /// BusinessCommService answers.
+        /// </summary>
+        public static int IsKtypeUseSL(string ktypeid) {
+            return new CarpaServer.Other.Proxy.BusinessCommServiceProxy().IsKtypeUseSL(ktypeid);
+        }
+
+        /// <summary>
+        /// The same answer as a flag: the warehouse keeps its goods by location.
+        /// </summary>
+        public static bool KTypeUseSL(string ktypeid) {
+            return IsKtypeUseSL(ktypeid) == 1;
         }
     }
 }

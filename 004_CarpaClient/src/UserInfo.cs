@@ -24,6 +24,9 @@ namespace CarpaClient
 
         private static IHashObject userList;
 
+        /// <summary>登录日期：本操作员的资料首次送到时(即登录时)的日期</summary>
+        private static string loginDate;
+
         #endregion 声明变量
         #region 接口实现
 
@@ -37,7 +40,14 @@ namespace CarpaClient
             {
                 throw new Exception(string.Format("不可预期的缓存值", ""));
             }
-            userList = (IHashObject)value;
+            IHashObject data = (IHashObject)value;
+            // A re-send of the same operator's data (the server invalidates it after a change)
+            // keeps the day of login; another operator's data is a new login.
+            if (loginDate == null || userList == null || data.GetValue<string>("userID", string.Empty) != UserID)
+            {
+                loginDate = DateTime.Today.ToString("yyyy-MM-dd");
+            }
+            userList = data;
         }
 
         #endregion 接口实现
@@ -133,6 +143,26 @@ namespace CarpaClient
             get
             {
                 return userList.GetValue<string>("userID", string.Empty);
+            }
+        }
+
+        /// <summary>登录日期(yyyy-MM-dd)：新单据、查询条件的默认日期</summary>
+        public static string LoginDate
+        {
+            get
+            {
+                return loginDate;
+            }
+        }
+
+        /// <summary>
+        /// 当前账套的数据库名(服务端会话的 database，随用户资料以 "database" 送来)
+        /// </summary>
+        public static string DataBase
+        {
+            get
+            {
+                return userList.GetValue<string>("database", string.Empty);
             }
         }
 

@@ -31,5 +31,39 @@ namespace CarpaServer.Other.Proxy
         {
             base.Invoke("SaveSysData", new Carpa.Collections.HashObject(new string[] { "arg0", "ktype" }, new object[] { arg0, ktype }));
         }
+
+        /// <summary>
+        /// Writes one entry of the operation log (the OperateLog page's module, action and
+        /// remark; the server adds the operator, the time and the address). onSuccess may be null.
+        /// </summary>
+        public void WriteLog(string funName, string actName, string comment, int vchcode, WebServiceSucceedEventHandler onSuccess)
+        {
+            base.Invoke("WriteLog", new Carpa.Collections.HashObject(new string[] { "funName", "actName", "comment", "vchcode" }, new object[] { funName, actName, comment, vchcode }), onSuccess);
+        }
+
+        /// <summary>
+        /// The same entry, written before the call returns.
+        /// </summary>
+        public void WriteLog(string funName, string actName, string comment, int vchcode)
+        {
+            base.Invoke("WriteLog", new Carpa.Collections.HashObject(new string[] { "funName", "actName", "comment", "vchcode" }, new object[] { funName, actName, comment, vchcode }));
+        }
+
+        /// <summary>
+        /// Writes an error the client met ("operation;message").
+        /// </summary>
+        public void WriteErrorLog(string message, WebServiceSucceedEventHandler onSuccess)
+        {
+            base.Invoke("WriteErrorLog", new Carpa.Collections.HashObject(new string[] { "message" }, new object[] { message }), onSuccess);
+        }
+
+        /// <summary>
+        /// Logs a change of a custom field's data type (the CustomBaseInfoLog page's groupid,
+        /// controlname, beforeedit, afteredit; the server adds the operator and the date).
+        /// </summary>
+        public void CustomChangeWriteLog(int groupid, string controlName, string beforeEdit, string afterEdit, int vchcode, WebServiceSucceedEventHandler onSuccess)
+        {
+            base.Invoke("CustomChangeWriteLog", new Carpa.Collections.HashObject(new string[] { "groupid", "controlname", "beforeedit", "afteredit", "vchcode" }, new object[] { groupid, controlName, beforeEdit, afterEdit, vchcode }), onSuccess);
+        }
     }
 }
