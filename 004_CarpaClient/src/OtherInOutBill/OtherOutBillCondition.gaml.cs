@@ -27,7 +27,7 @@ namespace CarpaClient.OtherInOutBill
             // The default scheme is saved before the form closes or navigates away.
             if (UserConfig.saveinput)
             {
-                CarpaClient.CommonEvent.schemeEvent.DefaultSchemeRegClick(true);
+                schemeEvent.DefaultSchemeRegClick(true);
             }
             // "notre" == 1 means the caller takes the result through OK and no list page is
             // opened. A missing "notre" falls through to opening the tree.
@@ -37,7 +37,7 @@ namespace CarpaClient.OtherInOutBill
             }
             else
             {
-                new CarpaClient.CommonEvent.ActionFormEvent().doExecuteMdiClose(CarpaClient.Plug.ObjectFactory.Create<PageAction>(typeof(CarpaClient.OtherInOutBill.SearchOtherOutBillTreeAction), new object[0]), hashObject, base.Form);
+                new CarpaClient.ActionFormEvent().doExecuteMdiClose(CarpaClient.Plug.ObjectFactory.Create<PageAction>(typeof(CarpaClient.OtherInOutBill.SearchOtherOutBillTreeAction), new object[0]), hashObject, base.Form);
             }
         }
 

@@ -35,17 +35,17 @@ namespace CarpaClient.PriceInfo
             // scheme controls.
             if (UserConfig.saveinput && (base.PageParams["resel"].ToString() == "0"))
             {
-                CarpaClient.CommonEvent.schemeEvent.DefaultSchemeRegClick(true);
+                schemeEvent.DefaultSchemeRegClick(true);
             }
             if (base.PageParams["resel"].ToString() == "0")
             {
                 // This closes the dialog and opens the price list in the MDI area, handing it the
                 // saved conditions.
-                new CarpaClient.CommonEvent.ActionFormEvent().doExecuteMdiClose(CarpaClient.Plug.ObjectFactory.Create<PageAction>(typeof(CarpaClient.PriceInfo.BtypePriceInfoAction), new object[0]), saveConditionParams, base.Form);
+                new CarpaClient.ActionFormEvent().doExecuteMdiClose(CarpaClient.Plug.ObjectFactory.Create<PageAction>(typeof(CarpaClient.PriceInfo.BtypePriceInfoAction), new object[0]), saveConditionParams, base.Form);
             }
             else if (base.PageParams["resel"].ToString() == "2")
             {
-                Galbenia.Common.MessageBoxConfirm.MessageBoxConfirmOkHandler handle = null;
+                Galbenia.Windows.Controls.MessageBoxConfirm.MessageBoxConfirmOkHandler handle = null;
                 string cstr = "确定要将当前的物价信息复制给所选的分支机构吗？";
                 // The check always passes here, because handle was just set to null. The OK action
                 // always runs through the confirm box.
@@ -53,7 +53,7 @@ namespace CarpaClient.PriceInfo
                 {
                     handle = () => base.Form.DoOk();
                 }
-                Galbenia.Common.MessageBoxConfirm.ConfirmOk(cstr, handle);
+                Galbenia.Windows.Controls.MessageBoxConfirm.ConfirmOk(cstr, handle);
             }
             else
             {

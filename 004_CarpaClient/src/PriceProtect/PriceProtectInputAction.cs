@@ -8,7 +8,6 @@ using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
 using CarpaClient.Plug;
 using Proxy = CarpaServer.PriceProtect.Proxy;
-using ProxyT = CarpaServer.Template.Proxy;
 using System.Windows;
 
 namespace CarpaClient.PriceProtect
