@@ -65,6 +65,19 @@ namespace CarpaClient
         }
 
         /// <summary>
+        /// Refreshes grid once the form of action closes, and puts the focus back on the row at
+        /// selectedRowIndex once the page is in again.
+        /// </summary>
+        public void doClosedRefreshPage(DataGrid grid, PageAction action, int selectedRowIndex)
+        {
+            action.Form.Closed += delegate
+            {
+                if (grid.HasPager) grid.Pager.RefreshPage(delegate { grid.SetSelectedRowIndex(selectedRowIndex); });
+                else RefreshGrid(grid);
+            };
+        }
+
+        /// <summary>
         /// Refreshes grid once the form of action is confirmed with OK.
         /// </summary>
         public void doOkRefreshPage(DataGrid grid, PageAction action)

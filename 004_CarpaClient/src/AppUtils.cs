@@ -56,6 +56,22 @@ namespace CarpaClient
         }
 
         /// <summary>
+        /// An entry code typed with full-width characters (DBC case): the ideographic space
+        /// becomes a space, the full-width forms U+FF01..U+FF5E their ASCII characters.
+        /// </summary>
+        public static string ConvertToDBCCase(string value)
+        {
+            if (value == null) return null;
+            char[] chars = value.ToCharArray();
+            for (int i = 0; i < chars.Length; i++)
+            {
+                if (chars[i] == '\u3000') chars[i] = ' ';
+                else if (chars[i] >= '\uFF01' && chars[i] <= '\uFF5E') chars[i] = (char)(chars[i] - 0xFEE0);
+            }
+            return new string(chars);
+        }
+
+        /// <summary>
         /// The operator's branch and its name.
         /// </summary>
         public static string branchid

@@ -32,6 +32,15 @@ namespace CarpaClient
         /// <param name="grid">线性查询线性的表</param>
         public void ShowLine(DataGrid grid, PageAction LineAction)
         {
+            ShowLine(grid, LineAction, null);
+        }
+
+        /// <summary>
+        /// 显示线性: showMode "Modaless" opens the line page as a modeless window, any other
+        /// value in the page area.
+        /// </summary>
+        public void ShowLine(DataGrid grid, PageAction LineAction, string showMode)
+        {
             IHashObject row = grid.SelectedRowData;
             if (null == row) return;
 
@@ -45,7 +54,7 @@ namespace CarpaClient
                 // query.
                 if (IsSelectAll) queryParams[fieldtypeid] = defaulttypeid; else queryParams[fieldtypeid] = row[rowtypeid];
                 queryParams.CopyTo(LineAction.PageParams);
-                LineAction.ExecuteMDI();
+                if (showMode == "Modaless") LineAction.ExecuteModaless(); else LineAction.ExecuteMDI();
             });
         }
     }

@@ -3,6 +3,7 @@ using Galbenia.Windows.Controls;
 using Carpa.Collections;
 using Galbenia.Windows.Gaml;
 using CarpaServer.Buy.Proxy;
+using ZalmeZa.Buy.Proxy;
 using CarpaClient.Common;
 using CarpaClient.Plug;
 using CarpaClient.Stat;

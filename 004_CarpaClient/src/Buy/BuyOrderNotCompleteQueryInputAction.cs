@@ -66,7 +66,7 @@ namespace CarpaClient.Buy
 
         protected override BuyOrderNotCompleteQueryInputForm CreateForm()
         {
-            return Carpa.Windows.Gaml.GamlReader.LoadForm<BuyOrderNotCompleteQueryInputForm>("Buy/BuyOrderNotCompleteQueryInput.gaml");
+            return Galbenia.Windows.Gaml.GamlReader.LoadForm<BuyOrderNotCompleteQueryInputForm>("Buy/BuyOrderNotCompleteQueryInput.gaml");
         }
 
     }

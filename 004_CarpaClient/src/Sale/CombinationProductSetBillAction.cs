@@ -1,6 +1,7 @@
 namespace CarpaClient.Sale
 {
     using Carpa.Collections;
+    using SelneFen.Vch;
     using Carpa.Net;
     using Galbenia.Windows;
     using Galbenia.Windows.Common;

@@ -6,7 +6,6 @@ using Galbenia.Common;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
 using CarpaClient.Utils;
-using Limit = CarpaServer.Common.Const.Limit;
 
 namespace CarpaClient.Sale
 {

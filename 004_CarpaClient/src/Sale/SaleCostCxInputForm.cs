@@ -1,4 +1,5 @@
 using System;
+using SelneFen.Sale;
 using Galbenia.Windows.Controls;
 using Carpa.Silverlight.Framework;
 using System.Windows.Browser;

@@ -1,4 +1,5 @@
 using System;
+using SelneFen.Sale;
 using System.Windows;
 using System.Windows.Controls;
 using CarpaClient.Controls;

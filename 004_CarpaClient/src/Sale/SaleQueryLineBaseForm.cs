@@ -1,6 +1,7 @@
 namespace CarpaClient.Sale
 {
     using System;
+    using SelneFen.Sale;
     using System.Windows;
     using System.Windows.Ink;
     using System.Windows.Media.Animation;

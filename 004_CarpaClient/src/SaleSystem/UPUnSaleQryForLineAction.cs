@@ -27,7 +27,7 @@ namespace CarpaClient.SaleSystem
         {
             // Assumes "AssisttypeList" holds at least eight entries; fewer, or a missing key,
             // throws before any selector is set up.
-            IList listType = Base.ServerContext["AssisttypeList"] as IList;
+            IList listType = base.ServerContext["AssisttypeList"] as IList;
             IHashObject hasType1 = listType[0] as IHashObject;
             IHashObject hasType2 = listType[1] as IHashObject;
             IHashObject hasType3 = listType[2] as IHashObject;

@@ -9,6 +9,7 @@ using Carpa.Net;
 using CarpaClient.Common;
 using CarpaServer.SaleSystem.Proxy;
 using CarpaClient.Selector;
+using ReportSelector = CarpaClient.Selector.ReportSelector;
 namespace CarpaClient.SaleSystem
 {
     /// <summary>

@@ -1,4 +1,5 @@
 using System;
+using SelneFen.Stock;
 using Galbenia.Windows.Controls;
 
 namespace CarpaClient.Stock

@@ -1,4 +1,5 @@
 using System;
+using SelneFen.Stock;
 using System.Collections.Generic;
 using System.Windows;
 using Galbenia.Windows.Controls;

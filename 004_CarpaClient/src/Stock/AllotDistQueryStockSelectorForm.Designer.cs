@@ -1,4 +1,5 @@
 using Galbenia.Windows.Controls;
+using SelneFen.Stock;
 namespace CarpaClient.Stock
 {
 

@@ -1,4 +1,5 @@
 using System;
+using SelneFen.Stock;
 using Carpa.Silverlight;
 using Galbenia.Windows.Controls;
 using System.Windows;

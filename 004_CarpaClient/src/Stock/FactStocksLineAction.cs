@@ -1,4 +1,5 @@
 using System;
+using SelneFen.Stock;
 using System.Collections.Generic;
 using Carpa.Collections;
 using Galbenia.Windows.Common;

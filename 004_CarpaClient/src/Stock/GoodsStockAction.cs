@@ -5,6 +5,7 @@ using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
 using Galbenia.Windows.Common;
 using CarpaClient.Selector;
+using ReportSelector = CarpaClient.Selector.ReportSelector;
 using CarpaClient.Common;
 using CarpaServer.Stock.Proxy;
 using Carpa.Collections;

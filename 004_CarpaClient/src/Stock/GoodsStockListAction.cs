@@ -9,6 +9,7 @@ using Carpa.Net;
 using CarpaClient.Common;
 using Galbenia.Windows;
 using CarpaClient.Selector;
+using ReportSelector = CarpaClient.Selector.ReportSelector;
 using System.Collections;
 using DataGrid = Galbenia.Windows.Controls.DataGrid;
 using SelectorUtils = CarpaClient.Selector.SelectorUtils;

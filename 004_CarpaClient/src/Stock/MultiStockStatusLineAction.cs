@@ -1,4 +1,5 @@
 using System;
+using SelneFen.Stock;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Ink;

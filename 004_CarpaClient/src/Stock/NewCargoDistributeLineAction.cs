@@ -55,7 +55,7 @@ namespace CarpaClient.Stock
 
         public void doRowMouseEnter(object sender, DataGridRowMouseEnterEventArgs e)
         {
-            Galbenia.Windows.Actions.SetTipLineTraveler setTipLine = new Galbenia.Windows.Actions.SetTipLineTraveler();
+            CarpaClient.SetTipLineTraveler setTipLine = new CarpaClient.SetTipLineTraveler();
             setTipLine.Set(sender, e);
         }
 

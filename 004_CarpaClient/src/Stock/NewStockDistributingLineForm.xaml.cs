@@ -8,7 +8,6 @@ using Galbenia.Windows.Controls;
 using System.Net.NetworkInformation;
 using Carpa.Silverlight.Framework;
 using CarpaClient.Utils;
-using XWChart = Galbenia.Windows.Controls.Material.XWChart;
 
 namespace CarpaClient.Stock
 {

@@ -1,4 +1,5 @@
 using System;
+using SelneFen.Stock;
 using System.Collections.Generic;
 using Galbenia.Windows.Controls;
 using CarpaClient.Base;
@@ -259,7 +260,7 @@ namespace CarpaClient.Stock
 			}
 			if (row.GetValue<int>("sonnum") > 0)
 			{
-				Galbenia.Windows.Common.MessageBoxConfirm.ConfirmOk("选择节点商品可能导致出现大数据量而造成查询时间很久，请确认后继续！",
+				Galbenia.Windows.Controls.MessageBoxConfirm.ConfirmOk("选择节点商品可能导致出现大数据量而造成查询时间很久，请确认后继续！",
 				() =>
 				{
 					DoQuery(sender, row);

@@ -1,5 +1,6 @@
 namespace CarpaClient.Stock {
     using System;
+    using SelneFen.Stock;
     using System.Windows;
     using System.Windows.Controls;
     using System.Windows.Ink;

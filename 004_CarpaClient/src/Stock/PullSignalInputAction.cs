@@ -1,4 +1,5 @@
 using System;
+using System.Collections;
 using Carpa.Collections;
 using Galbenia.Common;
 using Galbenia.Windows.Controls;

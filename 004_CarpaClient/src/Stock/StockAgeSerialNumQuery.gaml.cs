@@ -5,6 +5,7 @@ using Carpa.Collections;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
 using CarpaClient;
+using CarpaClient.Plug;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Common.Internal;
 using Galbenia.Windows.Controls.Primitives;

@@ -5,6 +5,7 @@
 */
 
 using System;
+using SelneFen.Stock;
 using Carpa.Net;
 using Galbenia.Windows;
 using Galbenia.Windows.Controls;

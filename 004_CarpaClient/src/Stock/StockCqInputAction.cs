@@ -44,7 +44,7 @@ namespace CarpaClient.Stock
                 Form.billTypeName.Label = "入库单类型："; //查询栏上的“入库单类型：”标签
 
                 // Comma-separated bill type ids offered by the type selector for this query.
-                Form.billTypeName.Params = (object)"17,21,188,142,45,201,144,400,403,34,126,161,160,16,215,46";
+                Form.billTypeName.Params = "17,21,188,142,45,201,144,400,403,34,126,161,160,16,215,46";
 
             }
             else
@@ -54,7 +54,7 @@ namespace CarpaClient.Stock
                 Form.kTypeName.Label = "出库仓库："; //查询栏上的“出库仓库：”标签
                 Form.billTypeName.Label = "出库单类型："; //查询栏上的“出库单类型：”标签
 
-                Form.billTypeName.Params = (object)"11,402,17,21,187,140,6,161,202,146,139,183,160,16,401,12";
+                Form.billTypeName.Params = "11,402,17,21,187,140,6,161,202,146,139,183,160,16,401,12";
 
             }
             Form.Title = title;

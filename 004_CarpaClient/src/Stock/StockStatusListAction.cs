@@ -1,4 +1,5 @@
 using System;
+using SelneFen.Stock;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
 using Galbenia.Windows.Common;

@@ -1,4 +1,5 @@
 using System.Windows;
+using SelneFen.Stock;
 using Carpa.Collections;
 using Galbenia.Common;
 using Carpa.Net;

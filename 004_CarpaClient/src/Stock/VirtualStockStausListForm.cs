@@ -1,6 +1,7 @@
 namespace CarpaClient.Stock
 {
     using System;
+    using SelneFen.Stock;
     using System.Windows;
     using System.Windows.Controls;
     using System.Windows.Ink;

@@ -1,4 +1,5 @@
 using System;
+using SelneFen.Vch;
 using System.ComponentModel;
 using System.Windows;
 using Galbenia.Windows;

@@ -1,6 +1,7 @@
 using System;
 using CarpaServer.Vch.Proxy;
 using Galbenia.Windows.Controls;
+using Galbenia.Windows.Gaml;
 using Carpa.Net;
 using Carpa.Collections;
 using System.Xml.Serialization;

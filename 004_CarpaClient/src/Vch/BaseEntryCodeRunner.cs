@@ -1,4 +1,5 @@
 using System;
+using SelneFen.Vch;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;

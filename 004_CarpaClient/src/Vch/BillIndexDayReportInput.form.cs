@@ -61,7 +61,7 @@ namespace CarpaClient.Vch
             }
             else
             {
-                ActionFormEvent ofrm = new CarpaClient.Vch.ActionFormEvent();
+                ActionFormEvent ofrm = new CarpaClient.ActionFormEvent();
                 ofrm.doExecuteMdiClose(
                         ObjectFactory.Create<PageAction>(typeof(CarpaClient.Vch.BillIndexDayReportCxAction)),
                        formData,

@@ -1,6 +1,7 @@
 #region
 
 using System;
+using SelneFen.Vch;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;

@@ -1,6 +1,7 @@
 namespace CarpaClient.Vch
 {
     using System;
+    using SelneFen.Vch;
     using System.Windows;
     using Galbenia.Windows.Controls;
     using CarpaClient.Controls;

@@ -1,4 +1,5 @@
 using System;
+using SelneFen.Vch;
 using System.IO;
 using System.Windows;
 using System.Windows.Controls;

@@ -1,4 +1,5 @@
 using System;
+using SelneFen.Vch;
 using System.Linq;
 using Carpa.Collections;
 using CarpaClient.Utils;

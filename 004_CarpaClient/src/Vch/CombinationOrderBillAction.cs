@@ -1,6 +1,7 @@
 namespace CarpaClient.Vch
 {
     using CarpaClient;
+    using SelneFen.Vch;
     using CarpaClient.AC;
     using CarpaClient.Base;
     using CarpaClient.Common;

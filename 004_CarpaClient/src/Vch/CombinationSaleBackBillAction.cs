@@ -1,4 +1,5 @@
 using CarpaClient.Utils;
+using SelneFen.Vch;
 using CarpaClient.Vch.Extensions;
 using CarpaClient.Common;
 using Carpa.Collections;

@@ -2,6 +2,7 @@ namespace CarpaClient.Vch
 {
     #region DynamicAssembly
     using System.Collections;
+    using SelneFen.Vch;
     using System.Collections.Generic;
     using System.Windows;
     using System.Windows.Controls;

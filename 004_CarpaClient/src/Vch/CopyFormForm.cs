@@ -1,4 +1,5 @@
 using System;
+using SelneFen.Vch;
 using System.Windows;
 using System.Windows.Ink;
 using System.Windows.Media.Animation;

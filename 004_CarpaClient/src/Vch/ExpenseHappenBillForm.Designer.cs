@@ -1,4 +1,5 @@
 using System;
+using SelneFen.Vch;
 using Galbenia.Windows.Controls;
 namespace CarpaClient.Vch
 {

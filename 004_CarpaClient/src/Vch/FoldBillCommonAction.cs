@@ -1,4 +1,5 @@
 using Galbenia.Windows.Controls;
+using SelneFen.Vch;
 using CarpaServer.Vch.Proxy;
 using System.Collections;
 using System.Collections.Generic;

@@ -1,6 +1,7 @@
 namespace CarpaClient.Vch
 {
     using System;
+    using SelneFen.Vch;
     using Galbenia.Windows.Controls;
     using Primitives = Galbenia.Windows.Controls.Primitives;
     using GraspControls;

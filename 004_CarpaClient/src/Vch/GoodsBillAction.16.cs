@@ -1,4 +1,5 @@
 using System;
+using SelneFen.Vch;
 using System.Collections.Generic;
 using System.Windows.Browser;
 using System.Collections;

@@ -255,7 +255,7 @@ namespace CarpaClient.vch
             IGoodsBill bill = null;
             try
             {
-                Type tbillType = Type.GetType(VchConfig.VchClassType[Form.ServerContext["VchType"].ToString()]);
+                Type tbillType = Type.GetType((string)VchConfig.VchClassType[Form.ServerContext["VchType"].ToString()]);
                 if (tbillType == null)
                 {
                     UIUtils.CheckAlert(true, "客户端单据类型不在定义范围，不能打开单据！");
@@ -1150,7 +1150,7 @@ namespace CarpaClient.vch
             KeyValuePair<string, object> kvbreak = new KeyValuePair<string, object>("usercode", "合计");//每组数据最后一行的标志
             for (int i = 0; i < e.List.Count; i++)
             {
-                IHashObject so = e.List[i];
+                IHashObject so = (IHashObject)e.List[i];
                 if (so.Contains(kvbreak))
                 {
                     currentRowIndex = 0;

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using SelneFen.vch;
 using CarpaClient.Controls;
 using Carpa.Collections;
 using Galbenia.Windows;

@@ -1,4 +1,5 @@
 using System;
+using SelneFen.vch;
 using System.Windows.Threading;
 using System.Collections;
 using System.Collections.Generic;

@@ -1,6 +1,7 @@
 #region
 
 using System;
+using SelneFen.vch;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;

@@ -1,4 +1,5 @@
 using System;
+using SelneFen.vch;
 using Galbenia.Windows.Controls;
 using CarpaServer.vch.Proxy;
 using Carpa.Collections;

@@ -1,6 +1,7 @@
 namespace CarpaClient.vch
 {
   using System;
+  using SelneFen.vch;
   using System.Collections.Generic;
   using System.Collections;
 

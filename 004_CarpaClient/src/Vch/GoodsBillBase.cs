@@ -1,4 +1,5 @@
 using System;
+using SelneFen.vch;
 using System.Windows;
 using System.Windows.Controls;
 using System.Collections;

@@ -167,7 +167,7 @@ namespace CarpaClient.vch {
             {
                 // The client class name is looked up by VchType; a type not in VchConfig throws
                 // and the bill stays null.
-                Type type = Type.GetType(VchConfig.VchClassType[Form.ServerContext["VchType"].ToString()]);
+                Type type = Type.GetType((string)VchConfig.VchClassType[Form.ServerContext["VchType"].ToString()]);
                 if (type  == null)
                 {
                     UIUtils.CheckAlert(true, "客户端单据类型不在定义范围，不能打开单据！");

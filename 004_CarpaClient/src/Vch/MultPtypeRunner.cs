@@ -1,4 +1,5 @@
 using System;
+using SelneFen.Vch;
 using System.Collections;
 using Carpa.Collections;
 using Galbenia.Windows.Controls;

@@ -1,4 +1,5 @@
 using System;
+using SelneFen.vch;
 using System.Collections;
 using System.Windows;
 using Galbenia.Windows.Common;

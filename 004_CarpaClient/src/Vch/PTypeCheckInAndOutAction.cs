@@ -477,7 +477,7 @@ namespace CarpaClient.vch
 
                             //因为前面左边的grid删除了一行负数，右边删除的也应该是一行
                             if (changeNewValue < 0)
-                                DeleteRightGridMutiBarData(Math.Abs(changeNewValue), string.Format("{0}{1}{2}", ptypeID, colorId, sizeId));
+                                DeleteRightGridMutiBarData(System.Math.Abs(changeNewValue), string.Format("{0}{1}{2}", ptypeID, colorId, sizeId));
                         }
                         else
                         {
@@ -532,7 +532,7 @@ namespace CarpaClient.vch
 
                         //因为前面左边的grid删除了一行负数，右边删除的也应该是一行
                         if (changeNewValue < 0)
-                            DeleteRightGridMutiBarData(Math.Abs(changeNewValue), string.Format("{0}{1}{2}", resultData.GetValue<string>("ptypeid"), resultData.GetValue<int>("colorid"), resultData.GetValue<int>("sizeid")));
+                            DeleteRightGridMutiBarData(System.Math.Abs(changeNewValue), string.Format("{0}{1}{2}", resultData.GetValue<string>("ptypeid"), resultData.GetValue<int>("colorid"), resultData.GetValue<int>("sizeid")));
                     }
                     else
                     {

@@ -3,7 +3,6 @@ using Carpa.Collections;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
 using CarpaServer.Vch.Proxy;
-using Scheme = CarpaClient.Tools.Scheme;
 using CarpaClient.Vch.Helper;
 using CarpaClient.Plug;
 using CarpaClient.Utils;

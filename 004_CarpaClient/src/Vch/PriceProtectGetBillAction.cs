@@ -1,4 +1,5 @@
 using System;
+using SelneFen.PriceProtect;
 using System.Collections.Generic;
 using System.Collections;
 using Carpa.Collections;

@@ -1,4 +1,5 @@
 using System;
+using SelneFen.Vch;
 using Carpa.Collections;
 using CarpaClient.PromoForBill;
 using Galbenia.Windows.Controls;

@@ -1,4 +1,5 @@
 using System;
+using SelneFen.Vch.Model;
 using System.Collections;
 using System.Collections.Generic;
 

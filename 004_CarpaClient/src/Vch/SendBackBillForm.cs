@@ -1,6 +1,7 @@
 namespace CarpaClient.Vch
 {
     using Galbenia.Windows.Controls;
+    using SelneFen.Vch;
     
     
     /// <summary>

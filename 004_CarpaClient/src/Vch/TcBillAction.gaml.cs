@@ -1,4 +1,5 @@
 using System;
+using SelneFen.Vch;
 using System.Windows;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Gaml;

@@ -188,7 +188,7 @@ namespace CarpaClient.vch
             // A negative amount is added to the rows instead of being subtracted; the split itself
             // always works on the absolute value.
             bool dFlag = (dPreferential < 0) ? true : false;
-            dPreferential = Math.Abs(dPreferential);
+            dPreferential = System.Math.Abs(dPreferential);
             decimal dPreferentialSave = dPreferential;
 
             int nMaxIndex = -1;

@@ -6,7 +6,6 @@ using Carpa.Collections;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
 
-using Exp = Galbenia.Windows.Data.Expressions;
 using Galbenia.Windows.Controls.Primitives;
 using Galbenia.Windows;
 

@@ -211,7 +211,7 @@ namespace CarpaClient.Vch.Combination
 
         public void doRowMouseEnter(object sender, DataGridRowMouseEnterEventArgs e)
         {
-            new CarpaClient.Travelers.SetTipDetailTraveler().Set(sender, e);
+            new CarpaClient.SetTipDetailTraveler().Set(sender, e);
 
         }
 
@@ -283,12 +283,12 @@ namespace CarpaClient.Vch.Combination
         {
             // Opens the source bill of the selected row. The button for it is shown only when all
             // four bill search rights are held.
-            new CarpaClient.Travelers.ShowBillTraveler(EShowBillModel.AuditBill).ShowBill((DataGrid)Form.grid, 0);
+            new CarpaClient.ShowBillTraveler(EShowBillModel.AuditBill).ShowBill((DataGrid)Form.grid, 0);
         }
 
         public void doRowRendering(object sender, DataGridRowRenderingEventArgs e)
         {
-            new CarpaClient.Travelers.ShowRowRenderingTraveler().ShowRowRendering(sender, e);
+            new CarpaClient.ShowRowRenderingTraveler().ShowRowRendering(sender, e);
 
         }
         /// <summary>
