@@ -49,14 +49,14 @@ namespace CarpaClient.Service
                 Form.QueryPtype.IsEnabled = false;
             }
         }
-        protected override bool doSaveCheck(Bill data)
+        protected override bool doSaveCheck(CarpaClient.Vch.Bill data)
         {
             
             // Row checks run only after the head passes, so only one alert is shown per attempt.
             return CheckHead(data) && CheckDetails(data);
         }
 
-        private bool CheckHead(Bill data)
+        private bool CheckHead(CarpaClient.Vch.Bill data)
         {
             // The date is flagged only when a date field exists and the value is still
             // DateTime.MinValue.
@@ -78,7 +78,7 @@ namespace CarpaClient.Service
             return true;
         }
 
-        private bool CheckDetails(Bill data)
+        private bool CheckDetails(CarpaClient.Vch.Bill data)
         {
             // Stops at the first invalid row, and focus is not moved to that row.
             for (int i = 0; i < data.details.Count; i++)

@@ -49,7 +49,7 @@ namespace CarpaClient.Service
                 Form.QueryPtype.IsEnabled = false;
             }
         }
-        protected override bool doSaveCheck(Bill data)
+        protected override bool doSaveCheck(CarpaClient.Vch.Bill data)
         {
             
             // The && short-circuit means row checks run only after the head passes, so only one
@@ -57,7 +57,7 @@ namespace CarpaClient.Service
             return CheckHead(data) && CheckDetails(data);
         }
 
-        private bool CheckHead(Bill data)
+        private bool CheckHead(CarpaClient.Vch.Bill data)
         {
             // The date counts as missing only when the form has a date field (Pack.BillDate) and
             // the value is still DateTime.MinValue.
@@ -80,7 +80,7 @@ namespace CarpaClient.Service
             
         }
 
-        private bool CheckDetails(Bill data)
+        private bool CheckDetails(CarpaClient.Vch.Bill data)
         {
             // The first bad row returns false at once. Rows after it are not checked until the
             // next save.

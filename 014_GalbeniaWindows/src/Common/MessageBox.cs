@@ -123,7 +123,7 @@ namespace Galbenia.Windows.Common
         /// The dialog: the text, an input when given, and a row of buttons; Escape closes it
         /// without an answer.
         /// </summary>
-        sealed class MessageDialog : Form
+        internal sealed class MessageDialog : Form
         {
             int result = -1;
 

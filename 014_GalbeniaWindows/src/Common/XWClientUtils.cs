@@ -1,12 +1,18 @@
 using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Windows;
 using System.Windows.Browser;
+using System.Windows.Controls;
+using Carpa.Collections;
 using Galbenia.Windows.Controls;
 
 namespace Galbenia.Windows.Common
 {
     /// <summary>
     /// The client's helpers for self-defined (XiWa) data: the import of rows through the browser's
-    /// import component, which reads its template from the server's import service.
+    /// import component, which reads its template from the server's import service, and the
+    /// designer of a form's custom fields.
     /// </summary>
     public static class XWClientUtils
     {
@@ -31,6 +37,57 @@ namespace Galbenia.Windows.Common
             {
                 IsImporting = false;
             }
+        }
+
+        /// <summary>
+        /// The designer of the form's panel panelName: a row for each custom edit (XWDynamicEdit)
+        /// of the panel, whether it shows and, where AllowModifyLabel allows, its caption. OK puts
+        /// the rows on the edits and saves them as the form's layout; the form raises
+        /// SaveFormConfigSuccessed once the server has it. The designer offers these two settings
+        /// only; the base-info type and the flag (false at every call) are not read.
+        /// </summary>
+        public static void FormDesign(Form form, string panelName, string baseInfoType, bool flag)
+        {
+            FormDesign(form, panelName, flag, baseInfoType);
+        }
+
+        public static void FormDesign(Form form, string panelName, bool flag, string baseInfoType)
+        {
+            DependencyObject panel = form.FindControl(panelName) as DependencyObject;
+            List<XWDynamicEdit> edits = panel == null ? new List<XWDynamicEdit>() : UIUtils.FindChildren<XWDynamicEdit>(panel).ToList();
+            List<System.Windows.Controls.CheckBox> shown = new List<System.Windows.Controls.CheckBox>();
+            List<System.Windows.Controls.TextBox> captions = new List<System.Windows.Controls.TextBox>();
+            StackPanel rows = new StackPanel();
+            foreach (XWDynamicEdit edit in edits)
+            {
+                System.Windows.Controls.CheckBox check = new System.Windows.Controls.CheckBox { Content = edit.Name, IsChecked = edit.IsVisible, MinWidth = 96, VerticalAlignment = VerticalAlignment.Center };
+                System.Windows.Controls.TextBox caption = new System.Windows.Controls.TextBox { Text = edit.Label ?? string.Empty, Width = 160, IsEnabled = edit.AllowModifyLabel };
+                StackPanel row = new StackPanel { Orientation = Orientation.Horizontal, Margin = new Thickness(0, 2, 0, 2) };
+                row.Children.Add(check);
+                row.Children.Add(caption);
+                rows.Children.Add(row);
+                shown.Add(check);
+                captions.Add(caption);
+            }
+            ScrollViewer content = new ScrollViewer { Content = rows, MaxHeight = 360, VerticalScrollBarVisibility = ScrollBarVisibility.Auto };
+            MessageBox.MessageDialog.Open("自定义属性", new[] { "确定", "取消" }, true, delegate(int result)
+            {
+                if (result != 0) return;
+                IHashObject visible = new HashObject();
+                IHashObject labels = new HashObject();
+                for (int i = 0; i < edits.Count; i++)
+                {
+                    edits[i].IsVisible = shown[i].IsChecked == true;
+                    if (edits[i].AllowModifyLabel) edits[i].Label = captions[i].Text;
+                    visible[edits[i].Name] = edits[i].IsVisible;
+                    labels[edits[i].Name] = edits[i].Label;
+                }
+                IHashObject data = new HashObject();
+                data["Panel"] = panelName;
+                data["ControlsVisible"] = visible;
+                data["ControlsCaption"] = labels;
+                form.SaveFormConfig(data);
+            }, content, form);
         }
     }
 }

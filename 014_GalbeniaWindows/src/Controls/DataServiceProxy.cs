@@ -57,6 +57,11 @@ namespace Galbenia.Windows.Controls
             Invoke<System.Collections.IList>("GetPagerSummary", new HashObject("pagerId", pagerId), onSuccess);
         }
 
+        public void SaveFormConfig(string formId, IHashObject data, WebServiceSucceedEventHandler onSuccess)
+        {
+            Invoke("SaveFormConfig", new HashObject("formId", formId, "data", data), onSuccess);
+        }
+
         public void SaveGridConfig(string gridId, IHashObject data)
         {
             Invoke("SaveGridConfig", new HashObject("gridId", gridId, "data", data), (WebServiceSucceedEventHandler)null);

@@ -163,6 +163,24 @@ namespace Galbenia.Windows.Controls
         public int ConfigID { get; set; }
 
         /// <summary>
+        /// Raised once the layout set in the form's designer (XWClientUtils.FormDesign) is saved.
+        /// </summary>
+        public event EventHandler SaveFormConfigSuccessed;
+
+        /// <summary>
+        /// Saves data as the form's layout for the user (the server's DataService.SaveFormConfig,
+        /// under ConfigID) and raises SaveFormConfigSuccessed when the server has it.
+        /// </summary>
+        internal void SaveFormConfig(IHashObject data)
+        {
+            DataServiceProxy.Instance.SaveFormConfig(ConfigID.ToString(), data, delegate
+            {
+                EventHandler handler = SaveFormConfigSuccessed;
+                if (handler != null) handler(this, EventArgs.Empty);
+            });
+        }
+
+        /// <summary>
         /// The size of the form's area as it is laid out.
         /// </summary>
         public Size ClientSize

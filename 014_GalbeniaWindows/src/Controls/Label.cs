@@ -92,6 +92,13 @@ namespace Galbenia.Windows.Controls
     }
 
     /// <summary>
+    /// A label showing the name of the base-info record its value holds.
+    /// </summary>
+    public class XWBaseInfoLabel : Label
+    {
+    }
+
+    /// <summary>
     /// A label whose text is HTML.
     /// </summary>
     public class JHtmlLabel : Label

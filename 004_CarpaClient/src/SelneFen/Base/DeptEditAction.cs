@@ -13,12 +13,11 @@ using Carpa.Collections;
 using Galbenia.Windows.Common.Internal;
 using Galbenia.Windows;
 using CarpaClient.Plug;
-using SelneFen.Custom;
 using SelneFen.Report;
 using CarpaClient.Finance;
 using SelneFen.Utils;
 using CarpaClient.Base;
-namespace SelneFen.Base
+namespace CarpaClient.Base
 {
     public class DeptEditAction : PageAction<DeptEditForm, CarpaServer.Base.Proxy.DeptEditServiceProxy>
     {

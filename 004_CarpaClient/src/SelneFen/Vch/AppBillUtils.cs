@@ -42,7 +42,7 @@ namespace SelneFen.Vch
 
         public T GetBill<T>(IHashObject data_)
         {
-            IBill data = new Bill();
+            IBill data = new CarpaClient.Vch.Bill();
             data.FromHash(data_);
             // Convert.ChangeType requires T to be a type that Bill can be converted to; otherwise
             // it throws.

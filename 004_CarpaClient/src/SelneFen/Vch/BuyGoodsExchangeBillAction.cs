@@ -312,7 +312,7 @@ namespace SelneFen.Vch
         {
             Service.LoadOldBuyBill(billnumberId, billtype, ktypeid, idStr, onSuccess);
         }
-        protected override bool doSaveCheck(Bill data)
+        protected override bool doSaveCheck(CarpaClient.Vch.Bill data)
         {
             // The alert-day limit is checked only when the field has text, and it must lie in
             // 0..9998. The in grid and the out grid are then validated separately, tagged 1 and 2.

@@ -58,7 +58,7 @@ namespace SelneFen.Vch
 
         }
 
-        protected override bool doSaveCheck(Bill data)
+        protected override bool doSaveCheck(CarpaClient.Vch.Bill data)
         {
             // Detail checks run only when the base check passes.
             return base.doSaveCheck(data) && CheckDetailsData(data);
@@ -69,7 +69,7 @@ namespace SelneFen.Vch
         /// </summary>
         /// <param name="dt"></param>
         /// <returns></returns>
-        private bool CheckDetailsData(Bill data)
+        private bool CheckDetailsData(CarpaClient.Vch.Bill data)
         {
             return CursorControl.CheckMoneyDetailsData(data, Form.Grid, this.Pack.BillType);
         }

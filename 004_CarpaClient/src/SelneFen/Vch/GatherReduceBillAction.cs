@@ -75,7 +75,7 @@ namespace SelneFen.Vch
             }
         }
 
-        protected override bool doSaveCheck(Bill data)
+        protected override bool doSaveCheck(CarpaClient.Vch.Bill data)
         {
             // Detail checks run only when the base check passes.
             return base.doSaveCheck(data) && CursorControl.CheckMoneyDetailsData(data,Form.Grid,this.Pack.BillType);

@@ -175,7 +175,7 @@ namespace SelneFen.Vch
 		/// The save is stopped if the base checks fail or any row's quantity or unit rate fails the
 		/// grid check.
 		/// </summary>
-		protected override bool doSaveCheck(Bill data)
+		protected override bool doSaveCheck(CarpaClient.Vch.Bill data)
 		{
 			if (base.doSaveCheck(data) == false) return false;
 
@@ -187,7 +187,7 @@ namespace SelneFen.Vch
 
 
 
-		private bool CheckDetailsData(Bill data)
+		private bool CheckDetailsData(CarpaClient.Vch.Bill data)
 		{
 			if (!CursorControl.CheckQtyAndUnitrate(data,Form.Grid))
 				return false;

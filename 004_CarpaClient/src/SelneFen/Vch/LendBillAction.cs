@@ -70,13 +70,13 @@ namespace SelneFen.Vch
 			form.btnClose.IsEnabled=!isReadOnly;
 			form.Grid.IsReadOnly=!isReadOnly;
 		}
-		protected override bool doSaveCheck(Bill data)
+		protected override bool doSaveCheck(CarpaClient.Vch.Bill data)
 		{
 			// The checks short-circuit in order, so only the first failing check raises an alert.
 			return base.doSaveCheck(data)&&CheckHeadData(data)&&CheckDetailsData(data);
 		}
 		
-		private bool CheckHeadData(Bill data)
+		private bool CheckHeadData(CarpaClient.Vch.Bill data)
 		{
 			// Each failed check shows its message and returns the cursor helper's result for the
 			// offending control, in the order partner, warehouse, then items.
@@ -87,7 +87,7 @@ namespace SelneFen.Vch
 			return true;
 		}
 		
-		private bool CheckDetailsData(Bill data)
+		private bool CheckDetailsData(CarpaClient.Vch.Bill data)
 		{
 			return CursorControl.CheckQtyAndUnitrate(data,Form.Grid);
 		}

@@ -170,7 +170,7 @@ namespace SelneFen.Vch
         #endregion
 
         #region 保存额外检查
-        protected override bool doSaveCheck(Bill data)
+        protected override bool doSaveCheck(CarpaClient.Vch.Bill data)
         {
             // A payment term is checked only when one is typed; it must be from 0 to 9998. For
             // example, 9999 and -1 are both refused and focus returns to the field.
@@ -183,7 +183,7 @@ namespace SelneFen.Vch
             return base.doSaveCheck(data) && CheckDetailsData(data);
         }
 
-        private bool CheckDetailsData(Bill data)
+        private bool CheckDetailsData(CarpaClient.Vch.Bill data)
         {
             IList Data = Form.Grid.SaveData();
             foreach (IHashObject chevkData in Data)

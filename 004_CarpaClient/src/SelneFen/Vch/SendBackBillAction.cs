@@ -299,13 +299,13 @@ namespace SelneFen.Vch
         /// </summary>
         /// <param name="data"></param>
         /// <returns></returns>
-        protected override bool doSaveCheck(Bill data)
+        protected override bool doSaveCheck(CarpaClient.Vch.Bill data)
         {
             // Row checks run only after the base checks pass, because && short-circuits.
             return base.doSaveCheck(data) && CheckDetailsData(data);
         }
 
-        private bool CheckDetailsData(Bill data)
+        private bool CheckDetailsData(CarpaClient.Vch.Bill data)
         {
             var details = data.details;
             for (int i = 0; i < details.Count; i++)

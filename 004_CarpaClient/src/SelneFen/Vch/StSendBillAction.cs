@@ -124,7 +124,7 @@ namespace SelneFen.Vch
         }
 
         ///<summary>保存时服务器端检查的函数，覆盖基类函数</summary>
-        protected override bool doSaveCheck(Bill data)
+        protected override bool doSaveCheck(CarpaClient.Vch.Bill data)
         {
             return base.doSaveCheck(data)
                 && CursorControl.CheckDetailsData(data, Form.Grid, Pack.BillType, 0);
