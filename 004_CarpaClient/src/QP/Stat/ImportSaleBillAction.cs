@@ -7,10 +7,8 @@ using Galbenia.Windows.Gaml;
 using CarpaClient.Plug;
 using CarpaClient.Vch;
 using CarpaServer.QP.Stat.Proxy;
-using System.Managers;
 using System.Text;
 using System.Collections;
-using System.Windows.TypeExtend;
 using DataGrid = Galbenia.Windows.Controls.DataGrid;
 
 namespace CarpaClient.QP.Stat
