@@ -6,6 +6,7 @@ using CarpaServer.PromoForBill.Proxy;
 using Carpa.Net;
 using CarpaClient.Plug;
 using CarpaClient.Vch;
+using CarpaClient.Utils;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Gaml;

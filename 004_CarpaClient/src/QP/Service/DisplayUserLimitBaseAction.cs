@@ -198,10 +198,10 @@ namespace CarpaClient.QP.Service
             if (this.PageParams.GetValue<string>("allerp") == "true")
                 return;
             // Without operator type data the full set is left as it is.
-            if (((Galbenia.Windows.GamlContext)ServerContext)["optype"] == null) return;
+            if (((Galbenia.Windows.Controls.GamlContext)ServerContext)["optype"] == null) return;
 
             // 设置pos 权限
-            if ((((Galbenia.Windows.GamlContext)ServerContext)["optype"] as IHashObject).GetValue<bool>("iserp")
+            if ((((Galbenia.Windows.Controls.GamlContext)ServerContext)["optype"] as IHashObject).GetValue<bool>("iserp")
                 && this.PageParams.GetValue<string>("allpos") != "true")
                 return;
 
@@ -1204,7 +1204,7 @@ namespace CarpaClient.QP.Service
 
             // Each add-on gets its own menu button and tab. Numbering continues after the largest
             // existing button name and tag.
-            IList pluglist = (IList)((Galbenia.Windows.GamlContext)ServerContext)["pluglist"];
+            IList pluglist = (IList)((Galbenia.Windows.Controls.GamlContext)ServerContext)["pluglist"];
             int btnindex = 0;
             int tag = 0;
             CreateBtnIndex(ref btnindex, ref tag);
