@@ -316,7 +316,7 @@ namespace CarpaClient.ShopExchange
             if (hashObject == null) return;
             // Only the itemid column is checked by the rules below. Every other column is left
             // editable.
-            if (!AppUtils.CheckExists(e.Column.DataField, new string[] { "itemid" })) return;
+            if (!AppUtils.CheckExists(e.Column.DataField, "itemid")) return;
             if (hashObject == null) return;
             if (isenable || rowvalue == null)
             {
