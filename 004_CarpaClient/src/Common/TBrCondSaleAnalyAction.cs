@@ -10,6 +10,7 @@ using Carpa.Collections;
 using CarpaClient.Tc;
 using Galbenia.Windows.Common;
 using CarpaClientScheme.Input;
+using InputMode = CarpaClientScheme.Input.InputMode;
 
 namespace CarpaClient.Common {
     public class TBrCondSaleAnalyAction : PageAction<TBrCondSaleAnalyForm,TBrCondSaleAnalyServiceProxy> {

@@ -19,6 +19,13 @@ namespace CarpaServer.Base.Proxy
             base.Invoke<string>(m, new HashObject(n, p), onSuccess);
         }
         /// <summary>
+        /// The same path, returned when the call completes.
+        /// </summary>
+        public string GetPath(string typeId)
+        {
+            return base.Invoke<string>("GetPath", new HashObject(new string[] { "typeId" }, new object[] { typeId }));
+        }
+        /// <summary>
         /// pagerId travels with obj so the server can tell which paged list the delete applies to.
         /// </summary>
         public void Delete(IHashObject obj, string pagerId, Carpa.Net.WebServiceSucceedEventHandler<bool> onSuccess)

@@ -21,12 +21,20 @@ namespace CarpaServer.Base.Proxy
 		
 		
 		/// <summary>
-		/// Only the callback form exists, unlike GetTypeidAll, which can also block.
+		/// The path of the category, given to the callback; the form below returns it.
 		/// </summary>
 		public void GetPath(System.String typeId,WebServiceSucceedEventHandler<System.String> onSuccess)
         {
             Invoke<System.String>("GetPath",new HashObject(new String[]{"typeId"},new Object[]{typeId}),onSuccess,null);
         }
+
+		/// <summary>
+		/// The same path, returned when the call completes.
+		/// </summary>
+		public string GetPath(string typeId)
+		{
+			return Invoke<string>("GetPath", new HashObject(new String[] { "typeId" }, new Object[] { typeId }));
+		}
 		
 		
 		public void GetSerVisible(WebServiceSucceedEventHandler<System.Boolean> onSuccess)

@@ -17,6 +17,14 @@ namespace CarpaServer.Base.Proxy
 		}
 
 		/// <summary>
+		/// The same path, returned when the call completes.
+		/// </summary>
+		public string GetPath(string typeId)
+		{
+			return Invoke<string>("GetPath", new Carpa.Collections.HashObject(new string[] { "typeId" }, new object[] { typeId }));
+		}
+
+		/// <summary>
 		/// The pager id is sent together with the rows so the server can match them to the list
 		/// they came from.
 		/// </summary>

@@ -28,5 +28,12 @@ public void Addmenu(System.Collections.IList _params, System.Int32 type, WebServ
 {
 base.Invoke<System.Collections.IList>("Addmenu",new HashObject(new string[]{"_params","type"},new object[]{_params,type}),onSuccess,null);
 }
+/// <summary>
+/// Adds the menus to the operator's often-used functions (the server's Addmenu(_params)).
+/// </summary>
+public void Addmenu(System.Collections.IList _params, WebServiceSucceedEventHandler<System.Collections.IList> onSuccess)
+{
+base.Invoke<System.Collections.IList>("Addmenu",new HashObject(new string[]{"_params"},new object[]{_params}),onSuccess,null);
+}
 }
 }
