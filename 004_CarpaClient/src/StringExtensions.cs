@@ -17,6 +17,14 @@ namespace CarpaClient
 		{
 			return string.IsNullOrWhiteSpace(v);
 		}
+
+		/// <summary>
+		/// Whether the text is one of the items of a comma list ("57,9"), as AppUtils.CheckExists.
+		/// </summary>
+		public static bool CheckExists(this string chkStr, string arrStr)
+		{
+			return AppUtils.CheckExists(chkStr, arrStr);
+		}
 	}
 	
 }

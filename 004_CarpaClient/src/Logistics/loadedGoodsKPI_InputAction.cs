@@ -34,7 +34,7 @@ namespace CarpaClient.Logistics
             // on this snapshot.
             IHashObject data = this.Form.SaveData(false, true);
             //是否默认登记
-            if (this.UserConfig.saveinput)
+            if (UserConfig.saveinput)
             {
                 schemeEvent.DefaultSchemeRegClick(true);
             }

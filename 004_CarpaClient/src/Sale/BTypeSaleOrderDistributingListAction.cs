@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using Carpa.Collections;
 using Carpa.Net;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;

@@ -19,7 +19,7 @@ namespace CarpaClient.SalePlan
     /// Detail report of sales-plan execution, paged from the server through
     /// SalePlanDetailServiceProxy.
     /// </summary>
-    public class SalePlanDetailAction : ReportBasePager<SalePlanDetailForm, Proxy.SalePlanDetailServiceProxy>
+    public class SalePlanDetailAction : ReportBasePager<SalePlanDetailForm, SalePlanDetailServiceProxy>
     {
         #region Event
         public SalePlanDetailAction(SalePlanDetailForm form):base(form)

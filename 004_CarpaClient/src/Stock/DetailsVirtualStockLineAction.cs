@@ -55,7 +55,7 @@ namespace CarpaClient.Stock
         #endregion
         internal void doFilter(object sender, EventArgs e)
         {
-            SearchOneTreeSingleAction action = ObjFty.New<SearchOneTreeSingleAction>();
+            SearchOneTreeSingleAction action = (SearchOneTreeSingleAction)ObjFty.New<SearchOneTreeSingleAction>();
             action.PageParams["strflag"] = "P";
             action.PageParams["durl"] = "DetailsVirtualStockLine.gaml";
             action.PageParams["tag"] = "";

@@ -5,6 +5,7 @@ using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
 using CarpaServer.Stock.Proxy;
 using Carpa.Collections;
+using CarpaClient.Plug;
 
 namespace CarpaClient.Stock
 {

@@ -23,7 +23,7 @@ namespace CarpaClient.Stock
 		/// <summary>
 		/// Closes the dialog through the form's Ok path so whoever opened it gets the filter.
 		/// </summary>
-		void  doConfirm(object sender, EventArgs e)
+		internal void  doConfirm(object sender, EventArgs e)
 		{
 			Form.DoOk();
 		}

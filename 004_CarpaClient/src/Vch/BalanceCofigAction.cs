@@ -3,6 +3,7 @@ using System.Collections;
 using Carpa;
 using Galbenia.Common;
 using Carpa.Collections;
+using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
 using CarpaServer.Vch.Proxy;
