@@ -40,13 +40,15 @@ namespace Galbenia.Windows.Controls
     }
 
     /// <summary>
-    /// What a column's summary row shows.
+    /// What a column's summary row shows; Total, SUM, Amount, Number and SumInColumn are the
+    /// pages' names for Sum.
     /// </summary>
     public enum ColumnSummaryKind
     {
         None,
         Sum,
         Avg,
+        Total = Sum, SUM = Sum, Amount = Sum, Number = Sum, SumInColumn = Sum,
     }
 
     /// <summary>
@@ -94,6 +96,8 @@ namespace Galbenia.Windows.Controls
             AllowHide = true;
             AllowSummary = true;
             IsTabStop = true;
+            HeaderAlign = Galbenia.Windows.Common.ClientSettings.GridColumnDefaultHeaderAlign;
+            if (Galbenia.Windows.Common.ClientSettings.GridColumnDefaultWidth > 0) Width = Galbenia.Windows.Common.ClientSettings.GridColumnDefaultWidth;
             Binding = new Binding { Mode = BindingMode.OneWay, Converter = new CellTextConverter(this) };
         }
 
