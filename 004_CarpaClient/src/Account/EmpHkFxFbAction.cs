@@ -7,6 +7,7 @@ namespace CarpaClient.Account {
    
    using Carpa.Collections;
    using Galbenia.Common;
+   using CarpaClient.Plug;
 
    /// <summary>
    /// 业务员回款分析返点 设计时生成

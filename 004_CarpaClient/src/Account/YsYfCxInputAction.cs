@@ -7,6 +7,7 @@ using CarpaServer.Account.Proxy;
 using Carpa.Collections;
 using CarpaClient.Account;
 
+using CarpaClient.Plug;
 namespace CarpaClient.Account
 {
     /// <summary>

@@ -12,7 +12,7 @@ using Galbenia.Windows.Gaml;
 using System;
 using System.Text;
 using CarpaServer.Common.Proxy;
-using Label = Galbenia.Windows.Controls.Label;
+using Label = System.Windows.Controls.Label;
 namespace CarpaClient.Controls
 {
     [WebServiceProxyType(typeof(ViewAcountServiceExProxy))]

@@ -472,7 +472,7 @@ namespace CarpaClient.Controls
                 // that type's rows.
                 IHashObject newRow = this.CopyRow(oldRow);
                 newRow["typeid"] = typeID;
-                this.SetSizeName(newRow, sizeListDic[typeID]);
+                SetSizeName(newRow, sizeListDic[typeID]);
                 // The row goes in at the start of its run, just before the first row of the group.
                 item["index"] = fromIndex;
                 item["newrow"] = newRow;

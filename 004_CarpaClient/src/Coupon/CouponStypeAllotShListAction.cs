@@ -6,6 +6,7 @@ using Galbenia.Windows.Gaml;
 
 using CarpaServer.Coupon.Proxy;
 
+using CarpaClient.Plug;
 namespace CarpaClient.Coupon
 {
     /// <summary>

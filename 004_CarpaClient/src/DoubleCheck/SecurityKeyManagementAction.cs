@@ -7,6 +7,7 @@ using Carpa.Net;
 using System.Windows.Browser;
 using Galbenia.Windows.Common;
 
+using CarpaClient.Plug;
 namespace CarpaClient.DoubleCheck
 {
     /// <summary>

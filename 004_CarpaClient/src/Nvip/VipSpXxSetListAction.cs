@@ -10,6 +10,7 @@ using Galbenia.Windows.Gaml;
 using System.Windows;
 using CarpaClient.Base; 
 
+using CarpaClient.Plug;
 namespace CarpaClient.Nvip
 {
     /// <summary>

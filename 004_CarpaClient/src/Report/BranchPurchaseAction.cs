@@ -18,6 +18,7 @@ using DalreMex.Base;
 
 #endregion
 
+using CarpaClient.SysUtils;
 namespace CarpaClient.Report
 {
     /// <summary>

@@ -8,9 +8,10 @@ using Galbenia.Windows.Controls;
 using DalreMex.Base;
 using DalreMex.SysUtils;
 using CheckBox = Galbenia.Windows.Controls.CheckBox;
-using Control = Galbenia.Windows.Controls.Control;
+using Control = System.Windows.Controls.Control;
 #endregion
 
+using CarpaClient.SysUtils;
 namespace CarpaClient.Report
 {
     public class BuyOrderDetailAction : CarpaClient.SysUtils.ReportTemplateAction

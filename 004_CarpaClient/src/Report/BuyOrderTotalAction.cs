@@ -14,7 +14,7 @@ using DalreMex.Base;
 using DalreMex.SysUtils;
 using Carpa.Silverlight;
 using CarpaClient.Utils;
-using Control = Galbenia.Windows.Controls.Control;
+using Control = System.Windows.Controls.Control;
 using DataGrid = Galbenia.Windows.Controls.DataGrid;
 
 namespace CarpaClient.Report

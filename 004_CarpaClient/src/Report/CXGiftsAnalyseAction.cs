@@ -265,7 +265,7 @@ namespace CarpaClient.Report
 			                }
 			    	};
 			// The product assist columns are added after the user-defined columns are appended.
-			DalreMex.SysUtils.FzDrpGridUtils.AppendColumnByUser(grid, columnlist);
+			CarpaClient.SysUtils.FzDrpGridUtils.AppendColumnByUser(grid, columnlist);
 			AddPtypeAssists(grid);
 		}
 		

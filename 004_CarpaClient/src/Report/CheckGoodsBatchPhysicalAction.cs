@@ -114,7 +114,7 @@ namespace CarpaClient.Report
             }
             if (CarpaClient.SysCon.UseStockLocation)
             {
-                if (CarpaClientCommon.ClientBillUtils.IsSLKtype(PageParams.GetValue<string>("ktypeid")) || (PageParams.GetValue<string>("IsSLtypeVisible", "0") == "1"))
+                if (CarpaClient.Common.ClientBillUtils.IsSLKtype(PageParams.GetValue<string>("ktypeid")) || (PageParams.GetValue<string>("IsSLtypeVisible", "0") == "1"))
                 {
                     Form.SLtype.IsVisible = true;
                     Form.ChangeSL.IsVisible = true;
@@ -839,7 +839,7 @@ namespace CarpaClient.Report
                         }
                         else
                         {
-                            CarpaClientCommon.ClientBillUtils.detailDisplay(ref mxm, pgqty, inqty, 0);
+                            CarpaClient.Common.ClientBillUtils.detailDisplay(ref mxm, pgqty, inqty, 0);
                         }
 
                         holInqty += inqty;

@@ -988,7 +988,7 @@ namespace CarpaClient.Report
                     int vchcode = GetFieldValue("vchcode");
                     // Bills that already have an accounting voucher cannot be reversed. vchtype
                     // must match the current tab for this lookup.
-                    if (CarpaClientCommon.ClientBillUtils.IsVchcodeFVchcode(vchcode, vchtype))
+                    if (CarpaClient.Common.ClientBillUtils.IsVchcodeFVchcode(vchcode, vchtype))
                     {
                         GraspMessageBox.Show("该单据已生成会计凭证，不能红冲！");
                         return;

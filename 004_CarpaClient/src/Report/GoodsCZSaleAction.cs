@@ -14,10 +14,11 @@ using Galbenia.Windows;
 using System.Collections;
 using CarpaClient.Controls;
 using CheckBox = Galbenia.Windows.Controls.CheckBox;
-using Control = Galbenia.Windows.Controls.Control;
+using Control = System.Windows.Controls.Control;
 using DataGrid = Galbenia.Windows.Controls.DataGrid;
 
 
+using CarpaClient.SysUtils;
 namespace CarpaClient.Report
 {
     /// <summary>

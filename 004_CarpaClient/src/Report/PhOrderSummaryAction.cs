@@ -499,7 +499,7 @@ namespace CarpaClient.Report
 
             // The list is handed over only after every entry is built. The grid's columns exist
             // only from this point on.
-            DalreMex.SysUtils.FzDrpGridUtils.AppendColumnByUser(grid, columnList);
+            CarpaClient.SysUtils.FzDrpGridUtils.AppendColumnByUser(grid, columnList);
         }
 
         #endregion

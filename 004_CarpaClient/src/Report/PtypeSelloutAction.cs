@@ -12,7 +12,7 @@ using CarpaClient.SysUtils;
 using DalreMex;
 using DalreMex.Base;
 using DalreMex.SysUtils;
-using Control = Galbenia.Windows.Controls.Control;
+using Control = System.Windows.Controls.Control;
 
 namespace CarpaClient.Report {
 	public class PtypeSelloutAction : ReportTemplateAction {

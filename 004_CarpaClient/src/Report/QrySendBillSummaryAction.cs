@@ -14,7 +14,7 @@ using System.Windows;
 using DalreMex.SysUtils;
 using CheckBox = Galbenia.Windows.Controls.CheckBox;
 using Button = Galbenia.Windows.Controls.Button;
-using Control = Galbenia.Windows.Controls.Control;
+using Control = System.Windows.Controls.Control;
 using DataGrid = Galbenia.Windows.Controls.DataGrid;
 
 namespace CarpaClient.Report

@@ -13,7 +13,7 @@ using System.Windows;
 using DalreMex.SysUtils;
 using DalreMex.Base;
 using CheckBox = Galbenia.Windows.Controls.CheckBox;
-using Control = Galbenia.Windows.Controls.Control;
+using Control = System.Windows.Controls.Control;
 
 namespace CarpaClient.Report
 {

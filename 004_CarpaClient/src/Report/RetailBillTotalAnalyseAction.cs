@@ -9,7 +9,7 @@ using System.Windows;
 using CarpaClient.Controls;
 using CarpaClient.SysUtils;
 using CarpaClient.Common;
-using Control = Galbenia.Windows.Controls.Control;
+using Control = System.Windows.Controls.Control;
 using DataGrid = Galbenia.Windows.Controls.DataGrid;
 
 namespace CarpaClient.Report

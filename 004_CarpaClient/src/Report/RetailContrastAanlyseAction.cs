@@ -15,7 +15,7 @@ namespace CarpaClient.Report
     using System.Windows.Browser;
     using System.Windows.Controls;
     using CheckBox = Galbenia.Windows.Controls.CheckBox;
-using Control = Galbenia.Windows.Controls.Control;
+using Control = System.Windows.Controls.Control;
 using DataGrid = Galbenia.Windows.Controls.DataGrid;
 
     public class RetailContrastAanlyseAction : ReportTemplateAction

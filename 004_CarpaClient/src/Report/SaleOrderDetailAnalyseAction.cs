@@ -9,7 +9,7 @@ namespace CarpaClient.Report
     using DalreMex.Base;
     using DalreMex.SysUtils;
     using Carpa.Collections;
-using Control = Galbenia.Windows.Controls.Control;
+using Control = System.Windows.Controls.Control;
 
     public class SaleOrderDetailAnalyseAction : ReportTemplateAction
     {

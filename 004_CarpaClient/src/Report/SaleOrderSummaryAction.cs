@@ -8,7 +8,7 @@ using Galbenia.Windows.Controls;
 using Carpa.Collections;
 using DalreMex.Base;
 using DalreMex.SysUtils;
-using Control = Galbenia.Windows.Controls.Control;
+using Control = System.Windows.Controls.Control;
 using DataGrid = Galbenia.Windows.Controls.DataGrid;
 
 namespace CarpaClient.Report

@@ -503,7 +503,7 @@ namespace CarpaClient.Report
 
             // User column settings are applied on top of these defaults before the product assist
             // columns are added.
-            DalreMex.SysUtils.FzDrpGridUtils.AppendColumnByUser(grid, defaultColumns);
+            CarpaClient.SysUtils.FzDrpGridUtils.AppendColumnByUser(grid, defaultColumns);
 
             AddPtypeAssists(grid);
 

@@ -135,7 +135,7 @@ namespace CarpaClient.Report
             
             // Passes the column definitions to the shared utility, which may add them to the grid
             // according to the user's settings.
-            DalreMex.SysUtils.FzDrpGridUtils.AppendColumnByUser(grid, list);
+            CarpaClient.SysUtils.FzDrpGridUtils.AppendColumnByUser(grid, list);
         }
 
         /// <summary>

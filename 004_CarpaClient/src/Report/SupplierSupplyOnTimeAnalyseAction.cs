@@ -14,7 +14,7 @@ using DalreMex.Base;
 using DalreMex.SysUtils;
 using CarpaServer.Service.Proxy;
 using CheckBox = Galbenia.Windows.Controls.CheckBox;
-using Control = Galbenia.Windows.Controls.Control;
+using Control = System.Windows.Controls.Control;
 using DataGrid = Galbenia.Windows.Controls.DataGrid;
 
 namespace CarpaClient.Report

@@ -16,7 +16,7 @@ using Galbenia.Windows.Common;
 using System.Collections;
 using DalreMex.SysUtils;
 using DalreMex.Base;
-using Control = Galbenia.Windows.Controls.Control;
+using Control = System.Windows.Controls.Control;
 
 namespace CarpaClient.Report
 {

@@ -60,7 +60,7 @@ namespace CarpaClient.Report
 
                                 new DalreMex.Base.TorvoDexColumnBase(){Caption="价税合计比重",DataField="jshjbz" ,IsVisible = true,ColumnType=  typeof(PercentColumn).ToString()}
             };
-            DalreMex.SysUtils.FzDrpGridUtils.AppendColumnByUser(grid, cols);
+            CarpaClient.SysUtils.FzDrpGridUtils.AppendColumnByUser(grid, cols);
         }
 
         public override void InitChartXSelectorItems(Galbenia.Windows.Controls.DropDownEdit selector, Carpa.Collections.IHashObject queryParams)

@@ -10,6 +10,7 @@ using DalreMex.SysUtils;
 using Carpa.Collections;
 using DataGrid = Galbenia.Windows.Controls.DataGrid;
 
+using CarpaClient.SysUtils;
 namespace CarpaClient.Report
 {
     public class UQuerySaleStatus2Action : SysUtils.ReportTemplateAction

@@ -11,6 +11,7 @@ using Carpa.Collections;
 using CarpaServer.Stat.Proxy;
 
 
+using CarpaClient.Plug;
 namespace CarpaClient.Stat
 {
 	/// <summary>

@@ -10,6 +10,7 @@ using Galbenia.Windows.Gaml;
 using Carpa.Collections;
 using CarpaServer.Stat.Proxy;
 
+using CarpaClient.Plug;
 namespace CarpaClient.Stat
 {
     /// <summary>

@@ -1,4 +1,3 @@
-using ListItem = Galbenia.Windows.Controls.ListItem;
 namespace CarpaClient.SysUtils
 {
     using System;
@@ -20,6 +19,7 @@ namespace CarpaClient.SysUtils
     using CarpaServer.SysUtils.Proxy;
 using DataGrid = Galbenia.Windows.Controls.DataGrid;
     using CheckBox = Galbenia.Windows.Controls.CheckBox;
+    using ListItem = Galbenia.Windows.Controls.ListItem;
     using Control = System.Windows.Controls.Control;
     using MessageBox = Galbenia.Windows.Common.MessageBox;
 

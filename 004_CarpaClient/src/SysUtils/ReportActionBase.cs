@@ -58,6 +58,12 @@ namespace CarpaClient.SysUtils
 
         protected HashObject OprTimeRange { get { return _oprTimeRange; } }
 
+        /// <summary>
+        /// The account set's digit and rounding settings, which the report pages round their
+        /// quantities, prices and totals with.
+        /// </summary>
+        protected DalreMex.SysUtils.DataDigits DataDigits { get { return AppUtils.DataDigits; } }
+
         protected virtual string DataProcName { get { return ""; } }
 
         protected string PriceTypeField { get; set; }

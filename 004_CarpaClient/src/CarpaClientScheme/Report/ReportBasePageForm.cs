@@ -31,6 +31,7 @@ namespace CarpaClientScheme.Report
         internal Button Screening;
         internal Button Print;
         internal Button Help;
+        internal new Button Close;
         internal ReportAction PrintReport;
         internal HiddenField limit;
         internal HiddenField limittype;
@@ -57,6 +58,7 @@ namespace CarpaClientScheme.Report
             BottomRightRight = GetControl<HPanel>("BottomRightRight");
             Screening = FindControl<Button>("Screening");
             Help = FindControl<Button>("Help");
+            Close = FindControl<Button>("Close");
             Print = FindControl<Button>("Print");
             PrintReport = GetControl<ReportAction>("PrintReport");
             limit = GetControl<HiddenField>("limit");

@@ -17,6 +17,8 @@ using UInt32Converter = CarpaClient.Controls.UInt32Converter;
 
 namespace CarpaClient.Controls
 {
+	using Math = System.Math;
+
 	/// <summary>
 	/// 具有特殊表格线的单据表格，即进销存体系的表格特性实现
 	/// </summary>
