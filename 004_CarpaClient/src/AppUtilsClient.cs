@@ -294,6 +294,14 @@ namespace CarpaClient {
         }
 
         /// <summary>
+        /// Whether a page is open besides the main page (the check that month-end closing makes
+        /// on PageManager.MDIForms before it runs).
+        /// </summary>
+        public static bool IsCloseAllForm() {
+            return PageManager.MDIForms.Length > 1;
+        }
+
+        /// <summary>
         /// The account set's current date (the server's CruDate), not the computer's.
         /// </summary>
         public static DateTime GetCruDate() {

@@ -63,15 +63,15 @@ namespace CarpaClient.Other
                 IHashObject obj3 = dataSource[i] as IHashObject;
                 if (i == 0)
                 {
-                    obj3["qty"] = CarpaClientCommon.ClientBillUtils.GetBillMixQty(strPtypeId, 3, new decimal?(num3), 0, 0);
+                    obj3["qty"] = CarpaClient.Vch.ClientBillUtils.GetBillMixQty(strPtypeId, 3, new decimal?(num3), 0, 0);
                 }
                 else if (i == 1)
                 {
-                    obj3["qty"] = CarpaClientCommon.ClientBillUtils.GetBillMixQty(strPtypeId, 4, new decimal?(num3), 0, 0);
+                    obj3["qty"] = CarpaClient.Vch.ClientBillUtils.GetBillMixQty(strPtypeId, 4, new decimal?(num3), 0, 0);
                 }
                 else
                 {
-                    obj3["qty"] = CarpaClientCommon.ClientBillUtils.GetBillMixQty(strPtypeId, 5, new decimal?(num3), 0, 0);
+                    obj3["qty"] = CarpaClient.Vch.ClientBillUtils.GetBillMixQty(strPtypeId, 5, new decimal?(num3), 0, 0);
                 }
             }
         }

@@ -1090,15 +1090,15 @@ namespace CarpaClient.Other
                 //不包含入库、盘点的情况
                 if (holstatus == 3)
                 {
-                    CarpaClientCommon.ClientBillUtils.detailDisplay(ref returnValue, spdetail, souyqty, iscutValue);
+                    CarpaClient.Vch.ClientBillUtils.detailDisplay(ref returnValue, spdetail, souyqty, iscutValue);
                 }
                 else if (mode == "F")
                 {
-                    CarpaClientCommon.ClientBillUtils.detailFranDisplay(ref returnValue, spdetail, souyqty, sacceptqty, iscutValue);
+                    CarpaClient.Vch.ClientBillUtils.detailFranDisplay(ref returnValue, spdetail, souyqty, sacceptqty, iscutValue);
                 }
                 else
                 {
-                    CarpaClientCommon.ClientBillUtils.detailStockDisplay(ref returnValue, spdetail, soqty, souyqty, iscutValue.ToString());
+                    CarpaClient.Vch.ClientBillUtils.detailStockDisplay(ref returnValue, spdetail, soqty, souyqty, iscutValue.ToString());
                 }
             }
 
@@ -1110,7 +1110,7 @@ namespace CarpaClient.Other
             {
                 // For delivery, all six totals are replaced by the values derived from the encoded
                 // string, but only when the result is not empty.
-                IHashObject result = CarpaClientCommon.ClientBillUtils.GetFranPGUnitTOQty(PageParams.GetValue<string>("ptypeid", ""), ref returnValue);
+                IHashObject result = CarpaClient.Vch.ClientBillUtils.GetFranPGUnitTOQty(PageParams.GetValue<string>("ptypeid", ""), ref returnValue);
                 if (result != null && result.Count > 0)
                 {
                     Qty = result.GetValue<decimal>("qty");
@@ -1123,10 +1123,10 @@ namespace CarpaClient.Other
             }
             else
             {
-                CarpaClientCommon.ClientBillUtils.GetPGPtypeTOQty(PageParams.GetValue<string>("ptypeid", ""), ref returnValue, holstatus, holstatus - 1, ref HolQty, ref PgQty, ref Qty);
+                CarpaClient.Vch.ClientBillUtils.GetPGPtypeTOQty(PageParams.GetValue<string>("ptypeid", ""), ref returnValue, holstatus, holstatus - 1, ref HolQty, ref PgQty, ref Qty);
             }
 
-            pgDetailStr = CarpaClientCommon.ClientBillUtils.GetDisplaypgDetail(returnValue, holstatus, mode);
+            pgDetailStr = CarpaClient.Vch.ClientBillUtils.GetDisplaypgDetail(returnValue, holstatus, mode);
             Form.DoOk();
         }
         internal void DoDisAllot(object send, EventArgs e)
@@ -1518,7 +1518,7 @@ namespace CarpaClient.Other
                      if (FormatData.StringToQty(source[i * num], 0) - Convert.ToDecimal(spgdetail) != 0 ||
                          FormatData.StringToQty(source[(i * num) + 2], 0) != 0)
                      {
-                         CarpaClientCommon.ClientBillUtils.detailStockDisplay(ref resultStr, FormatData.StringToQty(source[i * num], 0), FormatData.StringToQty(source[(i * num) + 1], 0), FormatData.StringToQty(source[(i * num) + 2], 0), strNum.ToString());
+                         CarpaClient.Vch.ClientBillUtils.detailStockDisplay(ref resultStr, FormatData.StringToQty(source[i * num], 0), FormatData.StringToQty(source[(i * num) + 1], 0), FormatData.StringToQty(source[(i * num) + 2], 0), strNum.ToString());
                      }
                  }
                  else
@@ -1526,7 +1526,7 @@ namespace CarpaClient.Other
                      if (FormatData.StringToQty(source[i * num], 0) - Convert.ToDecimal(spgdetail) != 0 ||
                          FormatData.StringToQty(source[(i * num) + 1], 0) != 0)
                      {
-                         CarpaClientCommon.ClientBillUtils.detailDisplay(ref resultStr, FormatData.StringToQty(source[i * num], 0), FormatData.StringToQty(source[(i * num) + 1], 0), strNum);
+                         CarpaClient.Vch.ClientBillUtils.detailDisplay(ref resultStr, FormatData.StringToQty(source[i * num], 0), FormatData.StringToQty(source[(i * num) + 1], 0), strNum);
                      }
                  }
              }
@@ -1537,11 +1537,11 @@ namespace CarpaClient.Other
              {
                  if (mode == "D")
                  {
-                     CarpaClientCommon.ClientBillUtils.detailStockDisplay(ref resultStr, FormatData.FormatQty(spgdetail), surplus, pgqty * FormatData.FormatQty(spgdetail), "0");
+                     CarpaClient.Vch.ClientBillUtils.detailStockDisplay(ref resultStr, FormatData.FormatQty(spgdetail), surplus, pgqty * FormatData.FormatQty(spgdetail), "0");
                  }
                  else
                  {
-                     CarpaClientCommon.ClientBillUtils.detailDisplay(ref resultStr, FormatData.FormatQty(spgdetail), pgqty * FormatData.FormatQty(spgdetail), 0);
+                     CarpaClient.Vch.ClientBillUtils.detailDisplay(ref resultStr, FormatData.FormatQty(spgdetail), pgqty * FormatData.FormatQty(spgdetail), 0);
                  }
              }
              else
@@ -1550,7 +1550,7 @@ namespace CarpaClient.Other
                  // exists, so that stock can be counted.
                  if (mode == "D" && surplus != 0)
                  {
-                     CarpaClientCommon.ClientBillUtils.detailStockDisplay(ref resultStr, FormatData.FormatQty(spgdetail), surplus, pgqty * FormatData.FormatQty(spgdetail), "0");
+                     CarpaClient.Vch.ClientBillUtils.detailStockDisplay(ref resultStr, FormatData.FormatQty(spgdetail), surplus, pgqty * FormatData.FormatQty(spgdetail), "0");
                  }
              }
              return resultStr;
@@ -1578,7 +1578,7 @@ namespace CarpaClient.Other
                  if (FormatData.StringToQty(source[i * num], 0) - Convert.ToDecimal(spgdetail) != 0 ||
                      FormatData.StringToQty(source[(i * num) + 1], 0) != 0)                     
                  {                   
-                      CarpaClientCommon.ClientBillUtils.detailFranDisplay(ref resultStr, FormatData.StringToQty(source[i * num], 0), FormatData.StringToQty(source[(i * num) + 1], 0), FormatData.StringToQty(source[(i * num) + 2], 0),strNum);
+                      CarpaClient.Vch.ClientBillUtils.detailFranDisplay(ref resultStr, FormatData.StringToQty(source[i * num], 0), FormatData.StringToQty(source[(i * num) + 1], 0), FormatData.StringToQty(source[(i * num) + 2], 0),strNum);
                  }
              }
 
@@ -1586,7 +1586,7 @@ namespace CarpaClient.Other
              // packages are converted with the same rate.
              if (pgqty > 0)
              {
-                 CarpaClientCommon.ClientBillUtils.detailFranDisplay(ref resultStr, FormatData.FormatQty(spgdetail), pgqty * FormatData.FormatQty(spgdetail), accpgqty * FormatData.FormatQty(spgdetail), 0);
+                 CarpaClient.Vch.ClientBillUtils.detailFranDisplay(ref resultStr, FormatData.FormatQty(spgdetail), pgqty * FormatData.FormatQty(spgdetail), accpgqty * FormatData.FormatQty(spgdetail), 0);
              }
 
              return resultStr;

@@ -378,7 +378,7 @@ namespace CarpaClient.Other
             if (column.OwningGrid.Name == "MainGrid")
             {
                // isEnableBatch is worked out here but nothing in this method reads it.
-               bool isEnableBatch = CarpaClientCommon.ClientBillUtils.GetRowIsNull(column, "sl2fullname", "sl2usercode");
+               bool isEnableBatch = CarpaClient.Vch.ClientBillUtils.GetRowIsNull(column, "sl2fullname", "sl2usercode");
                if ((column.DataField == "sl2fullname") || (column.DataField == "sl2usercode"))
                {
                     // The selector mode is rebuilt on each open, so a product filter from an
@@ -391,7 +391,7 @@ namespace CarpaClient.Other
                     column.Mode.Param["ptypeid"] = pId;
                     // Only in TraDevVersion 4, and only for products IsKwManCode accepts, is the
                     // search run in "KW" mode; every other case clears smode.
-                    if (CarpaClient.SysData.TraDevVersion == 4 && CarpaClientCommon.ClientBillUtils.IsKwManCode(pId))
+                    if (CarpaClient.SysData.TraDevVersion == 4 && CarpaClient.Vch.ClientBillUtils.IsKwManCode(pId))
                     {
                         column.Mode.Param["smode"] = "KW";
                     }

@@ -163,7 +163,7 @@ namespace CarpaClient.Service
             IHashObject ho = Form.grid1.GetRowData(row);
             //获取合计
             if (string.IsNullOrEmpty(ho.GetValue<string>("price")) && string.IsNullOrEmpty(ho.GetValue<string>("qty"))) ho["total"] = null;
-            else ho["total"] = Math.Round(ho.GetValue<double>("price", 0) * ho.GetValue<double>("qty", 0), 4);
+            else ho["total"] = System.Math.Round(ho.GetValue<double>("price", 0) * ho.GetValue<double>("qty", 0), 4);
             Form.grid1.ModifyRowData(row, ho, true);
         }
 
@@ -459,7 +459,7 @@ namespace CarpaClient.Service
                 Service.NqtyRate(PageParams.GetValue<string>("typeid"), delegate(decimal v)
                 {
                     if (string.IsNullOrEmpty(ho.GetValue<string>("qty"))) ho["nqty"] = null;
-                    else ho["nqty"] = Math.Round(Convert.ToDecimal(ho["qty"]) * v, 4);
+                    else ho["nqty"] = System.Math.Round(Convert.ToDecimal(ho["qty"]) * v, 4);
                     Form.grid2.ModifyRowData(row, ho, true);
                 });
             }

@@ -148,7 +148,7 @@ namespace CarpaClient.Other.VipGift {
            // "A" marks a new record and "M" a modification; the service gets the mode in DealMode.
            var mode = billOpenState == BillOpenState.Insert?"A":"M";
            var saveParam = Form.SaveData();
-           saveParam["OperatorID"] = global::CarpaClientCommon.UserInfo.UserID;
+           saveParam["OperatorID"] = global::CarpaClient.UserInfo.UserID;
            saveParam["DealMode"] = mode;
            // FGUID is empty when the page was opened without an "ID".
            saveParam["FGUID"] = PageParams.GetValue<string>("ID", string.Empty);

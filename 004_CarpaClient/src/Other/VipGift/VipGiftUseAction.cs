@@ -2075,7 +2075,7 @@ namespace CarpaClient.Other.VipGift
             {
                 if (SysData.TraDevVersion == 2 && !VchTypeHelper.NoDetailVchtypes(this.vchType))
                 {
-                    if (CarpaClientCommon.ClientBillUtils.IspgManCode(_data.GetValue<int>("pgmancode"), 1) || CarpaClientCommon.ClientBillUtils.IspgManCode(_data.GetValue<int>("pgmancode"), 2))
+                    if (CarpaClient.Vch.ClientBillUtils.IspgManCode(_data.GetValue<int>("pgmancode"), 1) || CarpaClient.Vch.ClientBillUtils.IspgManCode(_data.GetValue<int>("pgmancode"), 2))
                     {
                         if (VchTypeHelper.PGSaleVchtypes(vchType))
                         {                          
@@ -2096,15 +2096,15 @@ namespace CarpaClient.Other.VipGift
             }
             if (SysData.TraDevVersion == 2 && e.Column.DataField == "pgholinqty")
             {
-                if (!CarpaClientCommon.ClientBillUtils.IspgManCode(_data.GetValue<int>("pgmancode"), 0))
+                if (!CarpaClient.Vch.ClientBillUtils.IspgManCode(_data.GetValue<int>("pgmancode"), 0))
                 {
                     e.Cancel = true;
                 }
-                if (CarpaClientCommon.ClientBillUtils.IspgManCode(_data.GetValue<int>("pgmancode"), 1))
+                if (CarpaClient.Vch.ClientBillUtils.IspgManCode(_data.GetValue<int>("pgmancode"), 1))
                 {
                     e.Cancel = true;
                 }
-                if (CarpaClientCommon.ClientBillUtils.IspgManCode(_data.GetValue<int>("pgmancode"), 2) && VchTypeHelper.PGSaleVchtypes(vchType))
+                if (CarpaClient.Vch.ClientBillUtils.IspgManCode(_data.GetValue<int>("pgmancode"), 2) && VchTypeHelper.PGSaleVchtypes(vchType))
                 {
                     e.Cancel = true;
                 }
@@ -2117,7 +2117,7 @@ namespace CarpaClient.Other.VipGift
             {
                 if (e.Column.DataField == "kwusercode" || e.Column.DataField == "kwfullname")
                 {
-                    if (!CarpaClientCommon.ClientBillUtils.IsKwManCode(_data.GetValue<string>("ptypeid", string.Empty)))
+                    if (!CarpaClient.Vch.ClientBillUtils.IsKwManCode(_data.GetValue<string>("ptypeid", string.Empty)))
                     {
                         e.Cancel = true;
                     }
@@ -2137,7 +2137,7 @@ namespace CarpaClient.Other.VipGift
 
                 if (VchTypeHelper.SelectJobVchtypes(vchType))
                 {
-                    if (this.vchType == VchType.EG_TRANSFER_OUT_ORDER && CarpaClientCommon.ClientBillUtils.IspgManCode(rowData.GetValue<int>("pgmancode"), 2))
+                    if (this.vchType == VchType.EG_TRANSFER_OUT_ORDER && CarpaClient.Vch.ClientBillUtils.IspgManCode(rowData.GetValue<int>("pgmancode"), 2))
                     {
                         return;
                     }
@@ -3109,7 +3109,7 @@ namespace CarpaClient.Other.VipGift
             if (SysData.TraDevVersion == 2 && !VchTypeHelper.NoDetailVchtypes(vchType))
             {
                 
-                    if (CarpaClientCommon.ClientBillUtils.IspgManCode(row.GetValue<int>("pgmancode", 0), 0) || row.GetValue<int>("pgmancode", 0) == 1 || row.GetValue<int>("pgmancode", 0) == 2)
+                    if (CarpaClient.Vch.ClientBillUtils.IspgManCode(row.GetValue<int>("pgmancode", 0), 0) || row.GetValue<int>("pgmancode", 0) == 1 || row.GetValue<int>("pgmancode", 0) == 2)
                     {
                         ClearpgDetailData(newRowData);
                     }

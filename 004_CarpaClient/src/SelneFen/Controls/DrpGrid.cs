@@ -1667,7 +1667,7 @@ namespace CarpaClient.Controls
 					// Level DisplayDimension + j + 1 lives at caches[DisplayDimension + j - 1].
 					int index = Convert.ToInt32(DisplayDimension) + j - 1;
 					IList cache = caches[index];
-					maxCounts[j] = Math.Max(maxCounts[j], cache.Count);
+					maxCounts[j] = System.Math.Max(maxCounts[j], cache.Count);
 				}
 			}
 			return maxCounts;
@@ -2779,7 +2779,7 @@ namespace CarpaClient.Controls
 			foreach (IHashObject item in childs)
 			{
 				// Absolute value, so a child with a negative qty is ranked by its size.
-				x = Math.Abs(item.GetValue<decimal>(mainField));
+				x = System.Math.Abs(item.GetValue<decimal>(mainField));
 				if (x > result)
 				{
 					ho = item;
