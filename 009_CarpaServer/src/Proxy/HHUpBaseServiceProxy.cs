@@ -12,9 +12,9 @@ namespace CarpaServer.Proxy
         {
         }
 
-        public void Check(Carpa.Net.WebServiceSucceedEventHandler<object> onSuccess)
+        public void Check(Carpa.Net.WebServiceSucceedEventHandler<bool> onSuccess)
         {
-            base.Invoke<object>("Check", new Carpa.Collections.HashObject(), onSuccess);
+            base.Invoke<bool>("Check", new Carpa.Collections.HashObject(), onSuccess);
         }
     }
 }

@@ -235,7 +235,7 @@ namespace CarpaClient.Other.VIPProj
         /// </summary>
         private void SetOtherInfo()
         {
-            IList dt = Form.VipCardType.DataSource;
+            IList dt = (IList)Form.VipCardType.DataSource;
         }
         /// <summary>
         /// PageAction构造函数

@@ -228,7 +228,7 @@ namespace CarpaClient.Other.VipCard
 
         private void SetOtherInfo()
         {
-            IList list = this.Form.VipCardType.DataSource;
+            IList list = (IList)this.Form.VipCardType.DataSource;
         }
 
         internal void DoReadCard(object sender, EventArgs e)

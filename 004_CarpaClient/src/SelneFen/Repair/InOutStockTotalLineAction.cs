@@ -68,7 +68,7 @@ namespace SelneFen.Repair
         {
 
             // Config is blocked while the grid is grouped or merged.
-            if (Form.grid.XWGridState != XWGridState.None)
+            if (Form.grid.XWGridState != XWGridState.Normal)
             {
                 MessageBox.Show("分组与合并状态下，不能进行表格配置！");
             }

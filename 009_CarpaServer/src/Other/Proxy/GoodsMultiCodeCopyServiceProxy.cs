@@ -12,9 +12,9 @@ namespace CarpaServer.Other.Proxy
         {
         }
 
-        public void CodeCopyPtype(Carpa.Collections.IHashObject data, Carpa.Net.WebServiceSucceedEventHandler<object> onSuccess)
+        public void CodeCopyPtype(Carpa.Collections.IHashObject data, Carpa.Net.WebServiceSucceedEventHandler<int> onSuccess)
         {
-            base.Invoke<object>("CodeCopyPtype", new Carpa.Collections.HashObject(new string[] { "data" }, new object[] { data }), onSuccess);
+            base.Invoke<int>("CodeCopyPtype", new Carpa.Collections.HashObject(new string[] { "data" }, new object[] { data }), onSuccess);
         }
     }
 }

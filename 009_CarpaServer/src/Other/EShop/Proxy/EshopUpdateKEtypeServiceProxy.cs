@@ -17,9 +17,9 @@ namespace CarpaServer.Other.EShop.Proxy
             return base.Invoke<bool>("CheckBaseInfo", new Carpa.Collections.HashObject(new string[] { "sgl", "typeid" }, new object[] { sgl, typeid }));
         }
 
-        public void UpdateBaseInfo(System.Collections.IList list, string cachekey, Carpa.Net.WebServiceSucceedEventHandler<object> onSuccess)
+        public void UpdateBaseInfo(System.Collections.IList list, string cachekey, Carpa.Net.WebServiceSucceedEventHandler<bool> onSuccess)
         {
-            base.Invoke<object>("UpdateBaseInfo", new Carpa.Collections.HashObject(new string[] { "list", "cachekey" }, new object[] { list, cachekey }), onSuccess);
+            base.Invoke<bool>("UpdateBaseInfo", new Carpa.Collections.HashObject(new string[] { "list", "cachekey" }, new object[] { list, cachekey }), onSuccess);
         }
     }
 }
