@@ -5,7 +5,6 @@ using Carpa.Collections;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
-using SelneFen.Bill;
 using CarpaClient.Tc;
 using SelneFen.Common;
 using CarpaServer.Common.Proxy;
