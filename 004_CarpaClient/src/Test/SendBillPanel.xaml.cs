@@ -7,6 +7,7 @@ using Carpa.Collections;
 using Galbenia.Windows.Controls;
 using System.Windows.Controls.Primitives;
 using CarpaClient.IM;
+using Button = System.Windows.Controls.Button;
 
 namespace CarpaClient.Test
 {
