@@ -12,6 +12,12 @@ namespace CarpaClient.Vch
     {
         private readonly GoodsBillUI pack;
 
+        /// <summary>
+        /// The price fields a calculation in progress marks (NumericComputeStateScope sets it and
+        /// clears it when the scope ends).
+        /// </summary>
+        public NumericComputeState State { get; set; }
+
         public GridCalcRunnerNew(GoodsBillUI pack)
             : base(pack)
         {

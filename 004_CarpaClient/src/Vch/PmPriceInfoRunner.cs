@@ -170,7 +170,7 @@ namespace CarpaClient.Vch
 
 								// A basistype of 0 selects ratio-to-price conversion; any other
 								// value selects price-to-ratio.
-								var extRuleType = ( ( int )( ( int )( Pack.Form.FindControl<DropDownEdit>( "Currency" ).SelectedItem as IHashObject )[ "basistype" ] == 0 ? EXCHANGE_RATE_RULE.ratiotoprice : EXCHANGE_RATE_RULE.pricetoratio ) );
+								var extRuleType = ( ( int )( ( int )( Pack.Form.FindControl<DropDownEdit>( "Currency" ).SelectedItem as IHashObject )[ "basistype" ] == 0 ? EXCHANGE_RATE_RULE.MULTIPLY : EXCHANGE_RATE_RULE.DIVIDE ) );
 
 								decimal? price = new CurrencyRateUse().GetOriginalMoney( returnitem.GetValue<decimal>( priceField ), rate, ( EXCHANGE_RATE_RULE )extRuleType ).ToPrice();
 								// The returned price includes tax and is divided down by the row's
