@@ -137,7 +137,7 @@ namespace CarpaClient.vch
             _StockQty_Control["Grid"] = _BillForm.Grid;
             _StockQty_Control["Ktype"] = _BillForm.Ktype;
             //查询类型
-            if ((_VchOpenType == VchUtils_OperateBill.VchOpenType.Add || _VchOpenType == VchUtils_OperateBill.VchOpenType.Edit) && _BillForm.ServerContext.VariableExists("OpTypeItems") && _BillForm.ServerContext["OpTypeItems"] != null)
+            if ((_VchOpenType == VchUtils_OperateBill.VchOpenType.New || _VchOpenType == VchUtils_OperateBill.VchOpenType.Edit) && _BillForm.ServerContext.VariableExists("OpTypeItems") && _BillForm.ServerContext["OpTypeItems"] != null)
             {
                 VchUtils.GetOpTypeDataSource((IList)_BillForm.ServerContext["OpTypeItems"], out _opTypeListItem, out _opTypeDefault);
                 // Bill types 251 and 252 get no default barter type. OtherInitializeSelf also
