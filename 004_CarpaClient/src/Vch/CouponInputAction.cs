@@ -52,7 +52,7 @@ namespace CarpaClient.Vch
             // When saving input is on, the current entries are saved as the default query scheme
             // before the list opens.
             if (UserConfig.saveinput)
-                schemeEvent.DefaultSchemeRegClick();
+                schemeEvent.DefaultSchemeRegClick(true);
 
             // The same parameters go to this page and to the new list page. The list then opens as
             // its own window and this input form closes.
