@@ -94,6 +94,15 @@ namespace CarpaClient
         }
 
         /// <summary>
+        /// Whether the text is made of digits and Latin letters only, as a member card's password must
+        /// be ("新密码只能为数字或字母"); an empty or missing text is not.
+        /// </summary>
+        public static bool IsNumberOrChar(string text)
+        {
+            return !string.IsNullOrEmpty(text) && text.All(c => (c >= '0' && c <= '9') || (c >= 'a' && c <= 'z') || (c >= 'A' && c <= 'Z'));
+        }
+
+        /// <summary>
         /// 复制到带有Key值的IHashObject中
         /// </summary>
         public static void _copyTo(IHashObject from,ref IHashObject to)

@@ -155,7 +155,7 @@ namespace CarpaClient.Account
             {
                 var data = action.Form.SaveData();//查询参数
                 var queryParams = Form.grid.Pager.QueryParams;//表格参数
-                var oAction = ObjectFactory.Create<PageAction>(typeof(WebClient.Ufiva.Account.ArApCx_DetailAction));//查看明细帐的action
+                var oAction = ObjectFactory.Create<PageAction>(typeof(CarpaClient.Account.ArApCx_DetailAction));//查看明细帐的action
                 // The ledger gets a clone, so its parameters don't write back into this page; grid
                 // query parameters are then layered over it, and the dialog's dates and store win
                 // last.

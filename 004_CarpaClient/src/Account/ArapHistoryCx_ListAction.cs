@@ -83,7 +83,7 @@ namespace CarpaClient.Account
             // so the category check is repeated.
             UIUtils.CheckError((Convert.ToInt32(row["sonnum"]) > 0), "不能选择某类往来单位查看明细账本！");
 
-            new DetailTraveler("typeid").ShowDetail(this.Form.grid, ObjectFactory.Create<PageAction>(typeof(WebClient.Ufiva.Account.ArApCx_DetailAction)));
+            new DetailTraveler("typeid").ShowDetail(this.Form.grid, ObjectFactory.Create<PageAction>(typeof(CarpaClient.Account.ArApCx_DetailAction)));
         }
         //查看对账帐
         public void doShowLine(object sender, EventArgs e)

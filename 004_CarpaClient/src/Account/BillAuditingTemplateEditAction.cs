@@ -35,7 +35,7 @@ namespace CarpaClient.Account
             base.Initialize();
 
             //热键
-            CarpaBrowser.RegisterHotKeyMethod(Form, Shortcut.Ctrl_S, DoCtrlS);
+            CarpaBrowser.RegisterHotKeyMethod(Form, Shortcut.CtrlS, DoCtrlS);
 
             Form.grid.IsReadOnly = false;
 

@@ -107,7 +107,7 @@ namespace CarpaClient.Account
 
 
 
-            Galbenia.Windows.Common.ActionFormEvent ac = new ActionFormEvent();
+            CarpaClient.ActionFormEvent ac = new CarpaClient.ActionFormEvent();
             // Opens the list page with the conditions and closes this condition page.
             ac.doExecuteMdiClose(ObjectFactory.Create<PageAction>(typeof(CashBankCombListAction)), condtionData, this.Form);
         }

@@ -28,7 +28,7 @@ namespace CarpaClient.Account {
         /// </summary>
         public override bool ExportLimit()
         {
-            return CarpaClient.Utils.Limit.LIMIT_CASHBANKCOMB_EXPORT;
+            return CarpaClient.Limit.LIMIT_CASHBANKCOMB_EXPORT;
         }
 
         /// <summary>
@@ -36,7 +36,7 @@ namespace CarpaClient.Account {
         /// </summary>
         public override bool PrintLimit()
         {
-            return CarpaClient.Utils.Limit.LIMIT_CASHBANKCOMB_PRINT;
+            return CarpaClient.Limit.LIMIT_CASHBANKCOMB_PRINT;
         }
 
         /// <summary>

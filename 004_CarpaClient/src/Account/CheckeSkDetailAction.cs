@@ -41,11 +41,11 @@ namespace CarpaClient.Account
 
        public override bool ExportLimit()
         {
-            return CarpaClient.Plug.Limit.LIMIT_BILLCHECKE_ARAP_EXPORT;
+            return CarpaClient.Limit.LIMIT_BILLCHECKE_ARAP_EXPORT;
         }
         public override bool PrintLimit()
         {
-            return CarpaClient.Plug.Limit.LIMIT_BILLCHECKE_ARAP_PRINT;
+            return CarpaClient.Limit.LIMIT_BILLCHECKE_ARAP_PRINT;
         }
 
         public void doShowBill(object sender, EventArgs e)

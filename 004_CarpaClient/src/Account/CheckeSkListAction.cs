@@ -130,7 +130,7 @@ namespace CarpaClient.Account
 				return;
 			// The button's own action runs only after the user confirms, because printing every
 			// employee can overload the print manager.
-			MessageBoxConfirm.ConfirmOk(
+			Galbenia.Windows.Controls.MessageBoxConfirm.ConfirmOk(
 				"您选择了打印所有职员的收款状况，如果数据量大\n\n可能导致打印管理器无法响应，是否继续？",
 				()=>
 				{

@@ -14,6 +14,7 @@ using CarpaServer.Account.Proxy;
 using CarpaClient.Plug;
 using ArrayList = System.Collections.ArrayList;
 
+using Galbenia.Windows.Controls.Primitives;
 namespace CarpaClient.Account
 {
     public class CostBillAuditingTemplateEditAction : ReportBasePager<CostBillAuditingTemplateEditForm, CostBillAuditingTemplateEditServiceProxy>, IVoucherService, IGoodsService

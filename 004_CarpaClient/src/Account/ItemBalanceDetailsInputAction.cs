@@ -49,7 +49,7 @@ namespace CarpaClient.Account
             }
             else
             {
-                new CarpaClient.Common.ActionFormEvent().doExecuteMdiClose(
+                new CarpaClient.ActionFormEvent().doExecuteMdiClose(
                     ObjectFactory.Create<PageAction>(typeof(ItemBalanceDetailsAction)), data, Form);
             }
         }

@@ -36,17 +36,17 @@ namespace CarpaClient.Account
             // Only the exact string "0" picks the receipt export right; a missing "ntype" throws
             // here instead of falling through.
             if (PageParams["ntype"].ToString() == "0")
-                return CarpaClient.Plug.Limit.LIMIT_PTYP_SKJSFX_EXPORT;
+                return CarpaClient.Limit.LIMIT_PTYP_SKJSFX_EXPORT;
 
-            return CarpaClient.Plug.Limit.LIMIT_PTYP_FKJSFX_EXPORT;
+            return CarpaClient.Limit.LIMIT_PTYP_FKJSFX_EXPORT;
         }
         public override bool PrintLimit()
         {
             // Same "ntype" split as ExportLimit, so print and export always follow the same side.
             if (PageParams["ntype"].ToString() == "0")
-                return CarpaClient.Plug.Limit.LIMIT_PTYP_SKJSFX_PRINT;
+                return CarpaClient.Limit.LIMIT_PTYP_SKJSFX_PRINT;
 
-            return CarpaClient.Plug.Limit.LIMIT_PTYP_FKJSFX_PRINT;
+            return CarpaClient.Limit.LIMIT_PTYP_FKJSFX_PRINT;
         }
         public void doShowBill(object sender, EventArgs e)
         {

@@ -166,7 +166,7 @@ namespace CarpaClient.Account
 
         public void doConfirm(object sender, EventArgs e)
         {
-            FilledData data = Form.SaveData(false, true);
+            IHashObject data = Form.SaveData(false, true);
             // The report reads the year under "year", so the saved fiscal year is copied to that
             // key.
             data["year"] = data["fyear"];

@@ -28,7 +28,7 @@ namespace CarpaClient.Account
         {
             // Saved before validation so the collected values are the ones the analysis window
             // receives.
-            FilledData data = Form.SaveData();
+            IHashObject data = Form.SaveData();
 
             if (Form.StartDate.Value == null)
             {

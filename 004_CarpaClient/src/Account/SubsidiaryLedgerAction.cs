@@ -241,7 +241,7 @@ namespace CarpaClient.Account
                 // Detail mode selects the first child of the first root that has children.
                 // Otherwise the first branch is followed down to its first leaf. Either way, only
                 // one node is selected across all roots.
-                if (PageParams.GetValue("isdetail").ToLower().Equals("true") || PageParams.GetValue("isdetail1", false))
+                if (PageParams.GetValue<string>("isdetail").ToLower().Equals("true") || PageParams.GetValue("isdetail1", false))
                 {
                     if (tn.HasChildren && !isSelected)
                     {

@@ -10,6 +10,7 @@ using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
 
+using CarpaServer.Common.Proxy;
 namespace CarpaClient.Report
 {
     //业务费用分布查询

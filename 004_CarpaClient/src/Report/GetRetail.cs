@@ -12,6 +12,7 @@ using CarpaServer.Report.Proxy;
 using GraspControls;
 using System.Collections;
 
+using Galbenia.Windows.Common;
 namespace CarpaClient.Report
 {
     public class GetRetail : ReportPage<GetRetailServiceProxy>

@@ -19,6 +19,7 @@ using GraspControls;
 
 #endregion
 
+using System.Collections;
 namespace CarpaClient.Report
 {
 	public class PhysicalDistUnit : CarpaClientScheme.Report.ReportPage<CarpaServer.Report.Proxy.PhysicalDistUnitServiceProxy>

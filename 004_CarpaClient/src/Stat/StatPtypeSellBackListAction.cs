@@ -28,7 +28,7 @@ namespace CarpaClient.Stat
         /// <returns></returns>
         public override bool ExportLimit()
         {
-            return CarpaClient.Plug.Limit.LIMIT_PTYPE_SALE_SUM_QUERY_EXPORT;
+            return CarpaClient.Limit.LIMIT_PTYPE_SALE_SUM_QUERY_EXPORT;
         }
         /// <summary>
         /// 打印控制权限
@@ -36,7 +36,7 @@ namespace CarpaClient.Stat
         /// <returns></returns>
         public override bool PrintLimit()
         {
-            return CarpaClient.Plug.Limit.LIMIT_PTYPE_SALE_SUM_QUERY_PRINT;
+            return CarpaClient.Limit.LIMIT_PTYPE_SALE_SUM_QUERY_PRINT;
 
         }
         /// <summary>

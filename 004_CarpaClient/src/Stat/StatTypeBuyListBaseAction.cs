@@ -311,7 +311,7 @@ namespace CarpaClient.Stat
                 hashParams.CopyTo(base.PageParams);
                 // The two comma lists are matched by position, so each form key maps to the server
                 // parameter in the same slot and both lists must stay the same length and order.
-                Common.GridPagerRefresh.doGridPagerRefresh(hashParams, "startDate,endDate,ptypeid,btypeid,etypeid,ktypeid,dtypeid,billType,chkPf,comment,zy", "chvStartDate,chvEndDate,chvPTypeId,chvBTypeId,chvETypeId,chvKTypeId,chvDTypeId,chvBilltype,chvPF,chvComment,chvZY", Form.grid);
+                GridPagerRefresh.doGridPagerRefresh(hashParams, "startDate,endDate,ptypeid,btypeid,etypeid,ktypeid,dtypeid,billType,chkPf,comment,zy", "chvStartDate,chvEndDate,chvPTypeId,chvBTypeId,chvETypeId,chvKTypeId,chvDTypeId,chvBilltype,chvPF,chvComment,chvZY", Form.grid);
             };
 
         }

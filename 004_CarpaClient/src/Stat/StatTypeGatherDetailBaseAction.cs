@@ -287,7 +287,7 @@ namespace CarpaClient.Stat
 
 		public void doRowRendering(object sender, Galbenia.Windows.Controls.DataGridRowRenderingEventArgs e)
         {
-            new CarpaClient.Plug.ShowRowRenderingTraveler().ShowRowRendering(sender, e);
+            new CarpaClient.ShowRowRenderingTraveler().ShowRowRendering(sender, e);
 		
         }
 

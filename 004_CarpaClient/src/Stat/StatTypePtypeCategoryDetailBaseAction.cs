@@ -232,7 +232,7 @@ namespace CarpaClient.Stat
 
         public void doRowMouseEnter(object sender, Galbenia.Windows.Controls.DataGridRowMouseEnterEventArgs e)
         {
-            new CarpaClient.Common.SetTipDetailTraveler().Set(sender, e);
+            new CarpaClient.SetTipDetailTraveler().Set(sender, e);
         }
 
         /// <summary>
@@ -261,14 +261,14 @@ namespace CarpaClient.Stat
 
         public void doShowBill(object sender, EventArgs e)
         {
-            new CarpaClient.Common.ShowBillTraveler(EShowBillModel.AuditBill).ShowBill(Form.grid, 0);
+            new CarpaClient.ShowBillTraveler(EShowBillModel.AuditBill).ShowBill(Form.grid, 0);
         }
         public void doFilter(object sender, EventArgs e)
         {
             if (this.PageParams.GetValue<string>("inputType") != "S")
-                new CarpaClient.Common.FilterTraveler("checke").FilterChecke(Form.grid);
+                new CarpaClient.FilterTraveler("checke").FilterChecke(Form.grid);
             else
-                new CarpaClient.Common.FilterTraveler("salesman").FilterChecke(Form.grid);
+                new CarpaClient.FilterTraveler("salesman").FilterChecke(Form.grid);
         }
 
         public void doBillType(object sender, EventArgs e)
@@ -284,7 +284,7 @@ namespace CarpaClient.Stat
 
         public void doRowRendering(object sender, Galbenia.Windows.Controls.DataGridRowRenderingEventArgs e)
         {
-            new CarpaClient.Common.ShowRowRenderingTraveler().ShowRowRendering(sender, e);
+            new CarpaClient.ShowRowRenderingTraveler().ShowRowRendering(sender, e);
         }
 
         /// <summary>

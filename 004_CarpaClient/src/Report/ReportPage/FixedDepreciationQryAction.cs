@@ -10,6 +10,7 @@ using Galbenia.Windows.Common;
 using CarpaServer.Report.ReportPage.Proxy;
 
 
+using GraspControls;
 namespace CarpaClient.Report.ReportPage
 {
     /// <summary>
