@@ -277,7 +277,7 @@ namespace CarpaClient {
         /// Whether the grid has a row holding data at rowIndex (-1: the selected row); when it has
         /// none, a message asks for one unless showMessage is 0 (the page then stops quietly).
         /// </summary>
-        public static bool CheckGridRow(Galbenia.Windows.Controls.DataGrid grid, int rowIndex = -1, int showMessage = 1) {
+        public static bool CheckGridRow(this Galbenia.Windows.Controls.DataGrid grid, int rowIndex = -1, int showMessage = 1) {
             int index = rowIndex < 0 ? grid.SelectedRowIndex : rowIndex;
             bool hasRow = index >= 0 && index < grid.RowCount && grid.GetRowData(index) != null;
             if (!hasRow && showMessage != 0) Galbenia.Windows.Common.MessageBox.Show("请先选择一行数据！");

@@ -53,6 +53,11 @@ namespace CarpaClient
 			MessageBox.Prompt(text, value, onOk);
 		}
 
+		public static void Prompt(string caption, string text, string value, MessageBoxPromptClosedHandler<string> onOk, bool isFocus, Galbenia.Windows.Controls.CharsKind chars = Galbenia.Windows.Controls.CharsKind.All)
+		{
+			MessageBox.Prompt(text, value, isFocus, chars, onOk);
+		}
+
 		public static void Prompt(string caption, string text, decimal? value, int digits, bool isFocus, MessageBoxPromptClosedHandler<decimal?> onOk)
 		{
 			MessageBox.Prompt(text, value, digits, isFocus, onOk);

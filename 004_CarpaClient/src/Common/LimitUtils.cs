@@ -89,6 +89,17 @@ namespace CarpaClient.Common
             return Limit(limitID, kind, 0);
         }
 
+        public static bool Limit(int limitID, OperatorLimit kind, bool warn)
+        {
+            return Limit(limitID, kind, warn ? 1 : 0);
+        }
+
+        /// <summary>当前操作员是否有该权限的查看权限(不提示)</summary>
+        public static bool Limit(int limitID)
+        {
+            return Limit(limitID, OperatorLimit.LIMIT_BROWSE, 0);
+        }
+
         /// <summary>当前操作员是否有权限，没有时 message 为提示文字</summary>
         public static bool GetLimitMessage(int limitID, OperatorLimit kind, out string message)
         {

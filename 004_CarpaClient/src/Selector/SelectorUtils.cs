@@ -192,7 +192,7 @@ namespace CarpaClient.Selector
         /// </summary>
         /// <param name="edit">选择器</param>
         /// <param name="ParentControlId">选择器父类Id</param>
-        public static void SetSelectorEditParentId(XWSelectorEdit edit, string ParentControlId)
+        public static void SetSelectorEditParentId(this XWSelectorEdit edit, string ParentControlId)
         {
             edit.SelectorPageParams["parentcontrolid"] = ParentControlId;
         }
@@ -222,7 +222,7 @@ namespace CarpaClient.Selector
         /// </summary>
         /// <param name="edit">选择器</param>
         /// <param name="SelectType">选择类型  1为供货商,2为客户,3为地点,30为零售客户,31为会员客户,32为商超客户,33.串联供货单位,4为门店类型组，5为门店类型，6为属性，7为地点类型,8为岗位类型,9为费用类型</param>
-        public static void SetSelectorSelectType(XWSelectorEdit edit, string SelectType)
+        public static void SetSelectorSelectType(this XWSelectorEdit edit, string SelectType)
         {
             edit.SelectorPageParams["selecttype"] = SelectType;
         }
@@ -232,7 +232,7 @@ namespace CarpaClient.Selector
         /// </summary>
         /// <param name="edit">选择器</param>
         /// <param name="SqlForWhere">SQL的Where条件</param>
-        public static void SetSelectorSqlForWhere(XWSelectorEdit edit, string SqlForWhere)
+        public static void SetSelectorSqlForWhere(this XWSelectorEdit edit, string SqlForWhere)
         {
             edit.SelectorPageParams["sqlforwhere"] = SqlForWhere;
         }
@@ -269,7 +269,7 @@ namespace CarpaClient.Selector
         /// </summary>
         /// <param name="edit">选择器</param>
         /// <param name="ReturnEvent">返回事件</param>
-        public static void SetSelectorReturnEvent(XWSelectorEdit edit, SelectorAfterSelected ReturnEvent)
+        public static void SetSelectorReturnEvent(this XWSelectorEdit edit, SelectorAfterSelected ReturnEvent)
         {
             (edit.Selector as ReportSelector).AfterSelected = ReturnEvent;
         }

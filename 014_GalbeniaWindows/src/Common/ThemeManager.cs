@@ -14,11 +14,6 @@ namespace Galbenia.Windows.Common
         static readonly Dictionary<string, Uri> themes = new Dictionary<string, Uri>(StringComparer.OrdinalIgnoreCase);
         static ResourceDictionary current;
 
-        /// <summary>
-        /// The name of the theme applied last.
-        /// </summary>
-        public static string CurrentTheme { get; private set; }
-
         public static void RegisterTheme(string name, Assembly assembly, string path)
         {
             if (string.IsNullOrEmpty(name)) throw new ArgumentNullException("name");
@@ -43,7 +38,6 @@ namespace Galbenia.Windows.Common
             if (current != null) dictionaries.Remove(current);
             dictionaries.Add(theme);
             current = theme;
-            CurrentTheme = name;
         }
     }
 }
