@@ -156,7 +156,7 @@ namespace CarpaClient
         }
 
         /// <summary>
-        /// 当前账套的数据库名(服务端会话的 database，随用户资料以 "database" 送来)
+        /// 当前账套的数据库名(服务端会话的 Database，随用户资料以 "database" 送来)
         /// </summary>
         public static string DataBase
         {
