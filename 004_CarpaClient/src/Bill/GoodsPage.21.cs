@@ -89,7 +89,7 @@ namespace CarpaClient.Bill
                 return new Galbenia.Windows.Controls.TextColumn {
                     Caption = caption,
                     DataField = datafield,
-                    Width = new Galbenia.Windows.Controls.DataGridLength(120),
+                    Width = new System.Windows.Controls.DataGridLength(120),
                     MaxLength = 100,
                     IsReadOnly = isReadOnly,
                     IsVisible = isVisible
@@ -106,7 +106,7 @@ namespace CarpaClient.Bill
                 return new Galbenia.Windows.Controls.TextColumn {
                     Caption = caption,
                     DataField = datafield,
-                    Width = new Galbenia.Windows.Controls.DataGridLength(120),
+                    Width = new System.Windows.Controls.DataGridLength(120),
                     MaxLength = 100,
                     IsReadOnly = isReadOnly,
                     IsVisible = isVisible
@@ -123,7 +123,7 @@ namespace CarpaClient.Bill
                 return new Galbenia.Windows.Controls.TextColumn {
                     Caption = caption,
                     DataField = datafield,
-                    Width = new Galbenia.Windows.Controls.DataGridLength(120),
+                    Width = new System.Windows.Controls.DataGridLength(120),
                     MaxLength = 100,
                     IsReadOnly = isReadOnly,
                     IsVisible = isVisible
@@ -140,7 +140,7 @@ namespace CarpaClient.Bill
                 return new Galbenia.Windows.Controls.TextColumn {
                     Caption = caption,
                     DataField = datafield,
-                    Width = new Galbenia.Windows.Controls.DataGridLength(120),
+                    Width = new System.Windows.Controls.DataGridLength(120),
                     MaxLength = 100,
                     IsReadOnly = isReadOnly,
                     IsVisible = isVisible
@@ -157,7 +157,7 @@ namespace CarpaClient.Bill
                 return new Galbenia.Windows.Controls.TextColumn {
                     Caption = caption,
                     DataField = datafield,
-                    Width = new Galbenia.Windows.Controls.DataGridLength(120),
+                    Width = new System.Windows.Controls.DataGridLength(120),
                     MaxLength = 100,
                     IsReadOnly = isReadOnly,
                     IsVisible = isVisible
@@ -176,7 +176,7 @@ namespace CarpaClient.Bill
                 return new XWNumberColumn {
                     Caption = caption,
                     DataField = datafield,
-                    Width = new Galbenia.Windows.Controls.DataGridLength(120),
+                    Width = new System.Windows.Controls.DataGridLength(120),
                     IsReadOnly = isReadOnly,
                     IsVisible = isVisible
                 };
@@ -196,7 +196,7 @@ namespace CarpaClient.Bill
                 return new XWNumberColumn {
                     Caption = caption,
                     DataField = datafield,
-                    Width = new Galbenia.Windows.Controls.DataGridLength(120),
+                    Width = new System.Windows.Controls.DataGridLength(120),
                     IsReadOnly = isReadOnly,
                     IsVisible = isVisible
                 };
@@ -212,7 +212,7 @@ namespace CarpaClient.Bill
                 return new XWNumberColumn {
                     Caption = caption,
                     DataField = datafield,
-                    Width = new Galbenia.Windows.Controls.DataGridLength(120),
+                    Width = new System.Windows.Controls.DataGridLength(120),
                     IsReadOnly = isReadOnly,
                     IsVisible = isVisible,
                 };
@@ -228,7 +228,7 @@ namespace CarpaClient.Bill
                 return new XWNumberColumn {
                     Caption = caption,
                     DataField = datafield,
-                    Width = new Galbenia.Windows.Controls.DataGridLength(120),
+                    Width = new System.Windows.Controls.DataGridLength(120),
                     IsReadOnly = isReadOnly,
                     IsVisible = isVisible
                 };
@@ -244,7 +244,7 @@ namespace CarpaClient.Bill
                 return new XWNumberColumn {
                     Caption = caption,
                     DataField = datafield,
-                    Width = new Galbenia.Windows.Controls.DataGridLength(120),
+                    Width = new System.Windows.Controls.DataGridLength(120),
                     IsReadOnly = isReadOnly,
                     IsVisible = isVisible
                 };
@@ -260,7 +260,7 @@ namespace CarpaClient.Bill
                 return new XWNumberColumn {
                     Caption = caption,
                     DataField = datafield,
-                    Width = new Galbenia.Windows.Controls.DataGridLength(120),
+                    Width = new System.Windows.Controls.DataGridLength(120),
                     IsReadOnly = isReadOnly,
                     IsVisible = isVisible
                 };
@@ -276,7 +276,7 @@ namespace CarpaClient.Bill
                 return new XWNumberColumn {
                     Caption = caption,
                     DataField = datafield,
-                    Width = new Galbenia.Windows.Controls.DataGridLength(120),
+                    Width = new System.Windows.Controls.DataGridLength(120),
                     IsReadOnly = isReadOnly,
                     IsVisible = isVisible,
                 };
@@ -293,7 +293,7 @@ namespace CarpaClient.Bill
                 return new Galbenia.Windows.Controls.TextColumn {
                     Caption = caption,
                     DataField = datafield,
-                    Width = new Galbenia.Windows.Controls.DataGridLength(120),
+                    Width = new System.Windows.Controls.DataGridLength(120),
                     MaxLength = 100,
                     IsReadOnly = isReadOnly,
                     IsVisible = isVisible
@@ -310,7 +310,7 @@ namespace CarpaClient.Bill
                 return new XWNumberColumn {
                     Caption = caption,
                     DataField = datafield,
-                    Width = new Galbenia.Windows.Controls.DataGridLength(120),
+                    Width = new System.Windows.Controls.DataGridLength(120),
                     IsReadOnly = isReadOnly,
                     IsVisible = isVisible,
                 };
@@ -326,7 +326,7 @@ namespace CarpaClient.Bill
                 return new XWNumberColumn {
                     Caption = caption,
                     DataField = datafield,
-                    Width = new Galbenia.Windows.Controls.DataGridLength(120),
+                    Width = new System.Windows.Controls.DataGridLength(120),
                     IsReadOnly = isReadOnly,
                     IsVisible = isVisible
                 };
@@ -342,7 +342,7 @@ namespace CarpaClient.Bill
                 return new XWNumberColumn {
                     Caption = caption,
                     DataField = datafield,
-                    Width = new Galbenia.Windows.Controls.DataGridLength(120),
+                    Width = new System.Windows.Controls.DataGridLength(120),
                     IsReadOnly = isReadOnly,
                     IsVisible = isVisible
                 };

@@ -578,7 +578,7 @@ namespace CarpaClient.Common
             if (isExe >= 1)
             {
                 isExe = 0;
-                throw new Galbenia.Common.AbortException();
+                throw new Galbenia.Windows.Controls.AbortException();
             }
             // Every path that finishes the checks must set isExe back to 0, either directly or in
             // a message callback; otherwise the next edit is aborted.
@@ -605,7 +605,7 @@ namespace CarpaClient.Common
                 );
                 // AbortException stops the edit from being committed while the message is still
                 // showing.
-                throw new Galbenia.Common.AbortException();
+                throw new Galbenia.Windows.Controls.AbortException();
             }
             // Bill type 160 is the one type where negative amounts are allowed; doBtnOkClick skips
             // the same rule for it.
@@ -619,7 +619,7 @@ namespace CarpaClient.Common
                        this.Form.grid.ModifyRowData(index, rowdata, true);
                    }
                 );
-                throw new Galbenia.Common.AbortException();
+                throw new Galbenia.Windows.Controls.AbortException();
             }
             // The stored-value limit is waived when the bill is opened through modifyauditbill =
             // 1, or when the bill type appears in backBillTypes. The same conditions are used in
@@ -634,7 +634,7 @@ namespace CarpaClient.Common
                         this.Form.grid.ModifyRowData(index, rowdata, true);
                     }
                 );
-                throw new Galbenia.Common.AbortException();
+                throw new Galbenia.Windows.Controls.AbortException();
             }
 
             // Totalled before the per-row check; the grid sum still excludes cash rows and rows
@@ -652,7 +652,7 @@ namespace CarpaClient.Common
                        this.Form.grid.ModifyRowData(index, rowdata, true);
                    }
                 );
-                throw new Galbenia.Common.AbortException();
+                throw new Galbenia.Windows.Controls.AbortException();
             }
             // Checks the non-cash total across all rows. For example, with a bill of 100, cards of
             // 60 and 50 give 110 and the second entry is rejected.
@@ -666,7 +666,7 @@ namespace CarpaClient.Common
                        this.Form.grid.ModifyRowData(index, rowdata, true);
                    }
                 );
-                throw new Galbenia.Common.AbortException();
+                throw new Galbenia.Windows.Controls.AbortException();
             }
             isExe = 0;
         }

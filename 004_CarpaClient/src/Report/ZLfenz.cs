@@ -46,7 +46,7 @@ namespace CarpaClient.Report
                 Caption = "",
                 ColumnName = "DistributingColumn",
                 TextAlign = System.Windows.HorizontalAlignment.Right,
-                Width = new Galbenia.Windows.Controls.DataGridLength(100),
+                Width = new System.Windows.Controls.DataGridLength(100),
                 MaxValue = 1000000000,
                 MinValue = -1000000000,
                 DisplayEmptyForZero = true,

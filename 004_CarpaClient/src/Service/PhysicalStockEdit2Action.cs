@@ -121,18 +121,18 @@ namespace CarpaClient.Service
             var do_nothing = true;
             if (do_nothing && goodsNumberCol.IsVisible)
             {
-                goodsNumberCol.Width = new Galbenia.Windows.Controls.DataGridLength(goodsNumberCol.Width.Value + width);
+                goodsNumberCol.Width = new System.Windows.Controls.DataGridLength(goodsNumberCol.Width.Value + width);
                 do_nothing = false;
             }
 
             if (do_nothing && cargoCol.IsVisible)
             {
-                cargoCol.Width = new Galbenia.Windows.Controls.DataGridLength(cargoCol.Width.Value + width);
+                cargoCol.Width = new System.Windows.Controls.DataGridLength(cargoCol.Width.Value + width);
                 do_nothing = false;
             }
             if (do_nothing && itemCol.IsVisible)
             {
-                itemCol.Width = new Galbenia.Windows.Controls.DataGridLength(itemCol.Width.Value + width);
+                itemCol.Width = new System.Windows.Controls.DataGridLength(itemCol.Width.Value + width);
                 do_nothing = false;
             }
             //获取自由项electorControl

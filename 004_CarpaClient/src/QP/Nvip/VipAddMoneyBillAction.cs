@@ -771,7 +771,7 @@ namespace CarpaClient.QP.Nvip
                         if (savecount > 2)
                         {
                             savecount = 0;
-                            throw new Galbenia.Common.AbortException("系统自动生成单据失败，请用户自行修改本单据的流水号或修改单据编号生成规则！");
+                            throw new Galbenia.Windows.Controls.AbortException("系统自动生成单据失败，请用户自行修改本单据的流水号或修改单据编号生成规则！");
                         }
                         // A null bill code from the server aborts at once. Saving again with the
                         // old number would only hit the same duplicate error.
@@ -785,7 +785,7 @@ namespace CarpaClient.QP.Nvip
                         }
                         else
                         {
-                            throw new Galbenia.Common.AbortException("自动更新单据编号失败！请检查数据再提交！");
+                            throw new Galbenia.Windows.Controls.AbortException("自动更新单据编号失败！请检查数据再提交！");
 
                         }
                     });
@@ -1538,7 +1538,7 @@ namespace CarpaClient.QP.Nvip
                 // Only one balance window of type 1 is allowed. A second open attempt aborts.
                 if (item.PageParams["balancetype"].ToString() == balanceType.ToString())
                 {
-                    throw new Galbenia.Common.AbortException("窗口已经打开");
+                    throw new Galbenia.Windows.Controls.AbortException("窗口已经打开");
                 }
             }
 

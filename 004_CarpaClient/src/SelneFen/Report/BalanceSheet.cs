@@ -67,17 +67,17 @@ namespace SelneFen.Report
             // line on the left with a liability or equity line on the right.
             gridColumns.Add(HHColumn.TextColumn("TypeidL", "typeidl", false, true, HorizontalAlignment.Left, 0));
             Column fullnamel = HHColumn.TextColumn("资产类", "fullnamel", true, true, HorizontalAlignment.Left, 0);
-            fullnamel.Width = new Galbenia.Windows.Controls.DataGridLength(150);
+            fullnamel.Width = new System.Windows.Controls.DataGridLength(150);
             gridColumns.Add(fullnamel);
             Column totall = HHColumn.TotalColumn("累计金额(资产类)", "totall", true, true);
-            totall.Width = new Galbenia.Windows.Controls.DataGridLength(150);
+            totall.Width = new System.Windows.Controls.DataGridLength(150);
             gridColumns.Add(totall);
             gridColumns.Add(HHColumn.TextColumn("TypeidR", "typeidr", false, true, HorizontalAlignment.Left, 0));
             Column fullnamer = HHColumn.TextColumn("负债及权益类", "fullnamer", true, true, HorizontalAlignment.Left, 0);
-            fullnamer.Width = new Galbenia.Windows.Controls.DataGridLength(150);
+            fullnamer.Width = new System.Windows.Controls.DataGridLength(150);
             gridColumns.Add(fullnamer);
             Column totalr = HHColumn.TotalColumn("累计金额(负债及权益类)", "totalr", true, true);
-            totalr.Width = new Galbenia.Windows.Controls.DataGridLength(150);
+            totalr.Width = new System.Windows.Controls.DataGridLength(150);
             gridColumns.Add(totalr);
 
             return gridColumns;
