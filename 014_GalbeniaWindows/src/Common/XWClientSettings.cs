@@ -95,14 +95,5 @@ namespace Galbenia.Windows.Common
             }
             if (!fields.Contains(field)) fields.Add(field);
         }
-
-        /// <summary>
-        /// The fields added for a base-info type (none when nothing was added).
-        /// </summary>
-        public static string[] GetBaseInfoDisplayFields(string baseType)
-        {
-            List<string> fields;
-            return baseInfoDisplayFields.TryGetValue(baseType, out fields) ? fields.ToArray() : new string[0];
-        }
     }
 }
