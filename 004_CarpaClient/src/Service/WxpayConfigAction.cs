@@ -174,6 +174,7 @@ namespace CarpaClient.Service
             Form.Subsite.Text = sfullname;
         }
 
+        /// <summary>The account and a new row need nothing here (as on ApliyPayConfigAction and AllInPayAction).</summary>
         public void doAtypeChange(object sender, EventArgs e)
         {
         }

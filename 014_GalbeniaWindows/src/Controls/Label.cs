@@ -92,7 +92,8 @@ namespace Galbenia.Windows.Controls
     }
 
     /// <summary>
-    /// A label showing the name of the base-info record its value holds.
+    /// The label kind that the custom-field forms place for a base-info field; CostomFieldUtils finds
+    /// these labels on a form and sets or clears their text.
     /// </summary>
     public class XWBaseInfoLabel : Label
     {
