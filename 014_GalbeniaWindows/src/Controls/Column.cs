@@ -24,7 +24,8 @@ namespace Galbenia.Windows.Controls
         Currency = Decimal, Money = Decimal, Amount = Decimal, Quantity = Decimal, Qty = Decimal,
         QuantityWithNegative = Decimal, Price = Decimal, Float = Decimal, PositiveFloat = Decimal,
         Double = Decimal, Number = Decimal, DecimalNumber = Decimal, LiLv = Decimal,
-        ExchangeRate = Decimal, Common = Decimal,
+        ExchangeRate = Decimal, Common = Decimal, Group = Decimal, 直接显示 = Decimal,
+        Decimal0 = Integer,
     }
 
     /// <summary>

@@ -20,6 +20,8 @@ namespace Galbenia.Windows.Controls
         readonly TextBlock status = new TextBlock { VerticalAlignment = VerticalAlignment.Center, Margin = new Thickness(6, 0, 6, 0) };
         IList memoryItems;
         object[] orders;
+        readonly List<IHashObject> filterItems = new List<IHashObject>();
+        bool filterChanged;
         int pageIndex;
         int pageSize = 20;
         int itemCount;
@@ -209,6 +211,8 @@ namespace Galbenia.Windows.Controls
             PagerId = info.GetValue<string>("PagerId");
             memoryItems = null;
             orders = null;
+            filterItems.Clear();
+            filterChanged = false;
             QueryParams = info.GetValue<IHashObject>("QueryParams") ?? new HashObject();
             QueryState = info.GetValue("QueryState");
             DataSourceSettings = info.GetValue<IHashObject>("Settings");
@@ -401,6 +405,38 @@ namespace Galbenia.Windows.Controls
         }
 
         /// <summary>
+        /// The conditions the server filters all items by ({dataField, type, value}, the server's
+        /// DataFilterItem); Filter sends them.
+        /// </summary>
+        internal IList<IHashObject> FilterItems
+        {
+            get { return filterItems; }
+        }
+
+        /// <summary>
+        /// Filters all items on the server by FilterItems (none: all items again) and shows the
+        /// first page.
+        /// </summary>
+        internal void Filter()
+        {
+            filterChanged = true;
+            Load(null, 0, null);
+        }
+
+        /// <summary>
+        /// The filter to send: FilterItems once they changed, else null (the server keeps its own).
+        /// </summary>
+        IHashObject TakeFilter()
+        {
+            if (!filterChanged) return null;
+            filterChanged = false;
+            IHashObject filter = new HashObject();
+            filter["items"] = filterItems.ToArray();
+            filter["append"] = false;
+            return filter;
+        }
+
+        /// <summary>
         /// Fetches the summaries of all items for the grid's footer.
         /// </summary>
         internal void LoadSummary()
@@ -427,7 +463,7 @@ namespace Galbenia.Windows.Controls
         internal void FetchPage(Action<IList> fetched)
         {
             if (PagerId == null) return;
-            DataServiceProxy.Instance.GetPagerData(PagerId, null, orders, PageItemIndex, ShowAll ? -1 : pageSize, delegate(IHashObject result)
+            DataServiceProxy.Instance.GetPagerData(PagerId, null, orders, TakeFilter(), PageItemIndex, ShowAll ? -1 : pageSize, delegate(IHashObject result)
             {
                 fetched(result == null ? new List<object>() : (result.GetValue<IList>("itemList") ?? new List<object>()));
             }, Failed);
@@ -438,7 +474,7 @@ namespace Galbenia.Windows.Controls
             if (queryParams != null) QueryParams = queryParams;
             BeginLoading();
             int first = ShowAll ? 0 : index * pageSize;
-            DataServiceProxy.Instance.GetPagerData(PagerId, queryParams, orders, first, ShowAll ? -1 : pageSize, delegate(IHashObject result)
+            DataServiceProxy.Instance.GetPagerData(PagerId, queryParams, orders, TakeFilter(), first, ShowAll ? -1 : pageSize, delegate(IHashObject result)
             {
                 if (queryParams != null && result.ContainsKey("queryState")) QueryState = result.GetValue("queryState");
                 Loaded(result, index);

@@ -19,16 +19,17 @@ namespace Galbenia.Windows.Controls
 
         /// <summary>
         /// count items from first (a negative count asks for all); queryParams null keeps the
-        /// query, orders null keeps the order. The reply holds itemList and itemCount, and
-        /// pageIndex and queryState when the source gives them.
+        /// query, orders null keeps the order, filter null keeps the filter ({items, append}).
+        /// The reply holds itemList and itemCount, and pageIndex and queryState when the source
+        /// gives them.
         /// </summary>
-        public void GetPagerData(string pagerId, IHashObject queryParams, object[] orders, int first, int count, WebServiceSucceedEventHandler<IHashObject> onSuccess, WebServiceFailedEventHandler onFailure)
+        public void GetPagerData(string pagerId, IHashObject queryParams, object[] orders, IHashObject filter, int first, int count, WebServiceSucceedEventHandler<IHashObject> onSuccess, WebServiceFailedEventHandler onFailure)
         {
             IHashObject parameters = new HashObject();
             parameters["pagerId"] = pagerId;
             parameters["queryParams"] = queryParams;
             parameters["orders"] = orders;
-            parameters["filter"] = null;
+            parameters["filter"] = filter;
             parameters["first"] = first;
             parameters["count"] = count;
             Invoke<IHashObject>("GetPagerData", parameters, onSuccess, onFailure);

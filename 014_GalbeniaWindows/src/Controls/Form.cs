@@ -30,6 +30,7 @@ namespace Galbenia.Windows.Controls
         public Form()
         {
             ShowCloseButton = true;
+            AllowMove = true;
             base.Loaded += delegate(object sender, RoutedEventArgs e)
             {
                 if (shown) return;
@@ -100,6 +101,12 @@ namespace Galbenia.Windows.Controls
         public string Title { get; set; }
 
         public bool ShowCloseButton { get; set; }
+
+        /// <summary>
+        /// Whether the user may drag the form, shown as a dialog, to another place (true unless
+        /// set otherwise; a lock screen sets false).
+        /// </summary>
+        public bool AllowMove { get; set; }
 
         /// <summary>
         /// Whether the form is shown as a modal dialog (ExecuteModal) rather than in the main

@@ -97,6 +97,15 @@ namespace Galbenia.Windows.Controls
     /// </summary>
     public class XWBaseInfoLabel : Label
     {
+        /// <summary>
+        /// Shows the value the form's data now holds under DataField again, after code changed
+        /// the data (a draft or a member card loaded into the bill) without binding the form anew.
+        /// </summary>
+        public void UpdataDisplayData()
+        {
+            Form form = Form;
+            if (form != null) ((IDataBoundControl)this).DataBind(form.DataController);
+        }
     }
 
     /// <summary>

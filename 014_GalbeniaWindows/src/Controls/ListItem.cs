@@ -97,8 +97,9 @@ namespace Galbenia.Windows.Controls
         DropDownList,
         List,
         ReadOnly,
-        Dropdown = DropDown,
+        Dropdown = DropDown, Standard = DropDown, Simple = DropDown, Search = DropDown,
         NotEditable = DropDownList, Static = DropDownList, BaseDropDownList = DropDownList, IconDropDownList = DropDownList,
+        DroppedDownList = DropDownList,
         ListBox = List, SimpleList = List,
     }
 
@@ -109,5 +110,6 @@ namespace Galbenia.Windows.Controls
     {
         Vertical,
         Horizontal,
+        X = Horizontal,
     }
 }

@@ -201,6 +201,7 @@ namespace Galbenia.Windows.Controls
         {
             if (form.ParentForm == null) form.ParentForm = ActiveForm;
             Popup popup = new Popup { Child = form, Placement = PlacementMode.Center, StaysOpen = true };
+            AllowDrag(form, popup);
             popupForms.Add(form);
             popup.IsOpen = true;
             form.SetHost(delegate
@@ -210,6 +211,35 @@ namespace Galbenia.Windows.Controls
                 popup.Child = null;
                 closed();
             });
+        }
+
+        /// <summary>
+        /// A press on the dialog's own surface (not taken by one of its controls) drags it while
+        /// its form's AllowMove holds.
+        /// </summary>
+        static void AllowDrag(Form form, Popup popup)
+        {
+            Point? last = null;
+            form.MouseLeftButtonDown += delegate(object sender, System.Windows.Input.MouseButtonEventArgs e)
+            {
+                if (e.Handled || !form.AllowMove) return;
+                last = form.PointToScreen(e.GetPosition(form));
+                form.CaptureMouse();
+            };
+            form.MouseMove += delegate(object sender, System.Windows.Input.MouseEventArgs e)
+            {
+                if (last == null) return;
+                Point now = form.PointToScreen(e.GetPosition(form));
+                popup.HorizontalOffset += now.X - last.Value.X;
+                popup.VerticalOffset += now.Y - last.Value.Y;
+                last = now;
+            };
+            form.MouseLeftButtonUp += delegate
+            {
+                if (last == null) return;
+                last = null;
+                form.ReleaseMouseCapture();
+            };
         }
 
         /// <summary>

@@ -10,14 +10,16 @@ namespace Galbenia.Windows.Controls
 {
     /// <summary>
     /// The states a grid's rows are in: as loaded, grouped (分组) or merged (合并); the other names
-    /// are the pages' names for these three.
+    /// are the pages' names for these three (the rows as loaded are the table the user edits:
+    /// Editable, ModifyTable, STATE_GRID).
     /// </summary>
     public enum XWGridState
     {
         Normal,
         Group,
         Merge,
-        None = Normal, 正常状态 = Normal, SHOW = Normal,
+        None = Normal, 正常状态 = Normal, SHOW = Normal, NoGroup = Normal,
+        Editable = Normal, ModifyTable = Normal, STATE_GRID = Normal,
         group = Group, GroupColumn = Group, GroupAttribute = Group, rgsGroup = Group,
         merge = Merge, Combine = Merge, GroupTotalColumn = Merge, MergeAll = Merge, rgsSum = Merge,
     }
@@ -247,6 +249,7 @@ namespace Galbenia.Windows.Controls
             XWGridPopopMenuEventArgs args = new XWGridPopopMenuEventArgs(menu, this);
             EventHandler<XWGridPopopMenuEventArgs> loading = PopopMenuLoading;
             if (loading != null) loading(this, args);
+            AddFilterItems(menu);
             if (AllowExport)
             {
                 MenuItem export = new MenuItem { Text = "导出到 Excel" };
@@ -257,6 +260,76 @@ namespace Galbenia.Windows.Controls
             if (loaded != null) loaded(this, args);
             menu.PopupAt(e.GetPosition(null));
             e.Handled = true;
+        }
+
+        #endregion
+
+        #region Filters
+
+        /// <summary>
+        /// The conditions the user filtered the rows by through the popup menu (右键过滤), as
+        /// text: "field = 'value'" for a cell's value, "field like 'value'" for a text the field
+        /// contains; empty when the rows are not filtered.
+        /// </summary>
+        public List<string> Filters
+        {
+            get
+            {
+                List<string> filters = new List<string>();
+                if (!HasPager) return filters;
+                foreach (IHashObject item in Pager.FilterItems)
+                {
+                    bool like = item.GetValue<Galbenia.Web.Script.DataFilterType>("type") == Galbenia.Web.Script.DataFilterType.Like;
+                    filters.Add(string.Format(like ? "{0} like '{1}'" : "{0} = '{1}'", item.GetValue<string>("dataField"), item.GetValue<string>("value")));
+                }
+                return filters;
+            }
+        }
+
+        /// <summary>
+        /// The popup menu's filter items, for the focused cell's column where the grid and the
+        /// column allow filtering the rows of the page service's data source.
+        /// </summary>
+        void AddFilterItems(PopupMenu menu)
+        {
+            Column column = FocusedColumn;
+            if (!AllowFilter || !HasPager || column == null || !column.AllowFilter || string.IsNullOrEmpty(column.DataField)) return;
+            IHashObject row = SelectedRowData;
+            if (row != null)
+            {
+                MenuItem equal = new MenuItem { Text = "按当前值过滤" };
+                equal.Click += delegate { AddFilter(column.DataField, Galbenia.Web.Script.DataFilterType.Equals, Convert.ToString(row.GetValue(column.DataField))); };
+                menu.Items.Add(equal);
+            }
+            MenuItem like = new MenuItem { Text = "按包含的文字过滤..." };
+            like.Click += delegate
+            {
+                Galbenia.Windows.Common.MessageBox.Prompt(string.Format("{0}包含的文字：", column.Caption), string.Empty, delegate(string text)
+                {
+                    if (!string.IsNullOrEmpty(text)) AddFilter(column.DataField, Galbenia.Web.Script.DataFilterType.Like, text);
+                });
+            };
+            menu.Items.Add(like);
+            if (Pager.FilterItems.Count > 0)
+            {
+                MenuItem clear = new MenuItem { Text = "取消过滤" };
+                clear.Click += delegate
+                {
+                    Pager.FilterItems.Clear();
+                    Pager.Filter();
+                };
+                menu.Items.Add(clear);
+            }
+        }
+
+        void AddFilter(string dataField, Galbenia.Web.Script.DataFilterType type, string value)
+        {
+            IHashObject item = new HashObject();
+            item["dataField"] = dataField;
+            item["type"] = type;
+            item["value"] = value;
+            Pager.FilterItems.Add(item);
+            Pager.Filter();
         }
 
         #endregion

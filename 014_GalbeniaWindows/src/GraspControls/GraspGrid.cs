@@ -12,6 +12,12 @@ namespace GraspControls
     public class GraspGrid : XWGrid
     {
         /// <summary>
+        /// The row field the report's layers match a record's id by, where it is not TypeIdField;
+        /// empty when TypeIdField is the one.
+        /// </summary>
+        public string Typeid { get; set; }
+
+        /// <summary>
         /// Selects the row at rowIndex again once the rows were reloaded (the last row when fewer
         /// are left); the row there may be another record.
         /// </summary>
@@ -100,6 +106,22 @@ namespace GraspControls
                 IsSelectOnly = IsSelectOnly,
             };
         }
+    }
+
+    /// <summary>
+    /// A column of the bill pages whose value the grid computes from Expression over the row's
+    /// fields (a tax rate shown as a percentage: "taxrate*100").
+    /// </summary>
+    public class GraspAutoXWExpressionTextColumn : XWExpressionTextColumn
+    {
+    }
+
+    /// <summary>
+    /// The expiry-date column of the bill pages (有效期至): a date column between MinValue and
+    /// MaxValue.
+    /// </summary>
+    public class GraspMouthDateColumn : DateColumn
+    {
     }
 
     /// <summary>
