@@ -38,6 +38,7 @@ namespace Galbenia.Windows.Common
             if (current != null) dictionaries.Remove(current);
             dictionaries.Add(theme);
             current = theme;
+            Galbenia.Windows.Controls.Theme.Current = new Galbenia.Windows.Controls.Theme(theme);
         }
     }
 }

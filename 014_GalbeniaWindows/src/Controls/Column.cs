@@ -76,6 +76,26 @@ namespace Galbenia.Windows.Controls
             get { return Visibility == Visibility.Visible; }
             set { Visibility = value ? Visibility.Visible : Visibility.Collapsed; }
         }
+
+        /// <summary>
+        /// The focus stops at the column when it moves on with Enter.
+        /// </summary>
+        public bool IsTabStop { get; set; }
+
+        /// <summary>
+        /// The column is offered when the user lays out the grid.
+        /// </summary>
+        public bool DesignVisible { get; set; }
+
+        /// <summary>
+        /// The visibility the user's saved layout gave the column; null when it has none.
+        /// </summary>
+        public bool? ConfigVisible { get; set; }
+
+        /// <summary>
+        /// The user may hide the column.
+        /// </summary>
+        public bool AllowHide { get; set; }
     }
 
     /// <summary>
@@ -179,19 +199,10 @@ namespace Galbenia.Windows.Controls
         public bool IsEnabled { get; set; }
 
         /// <summary>
-        /// The focus stops at the column when it moves on with Enter.
+        /// The focus lands on this column, rather than on the first editable one, when it moves
+        /// down to the next row.
         /// </summary>
-        public bool IsTabStop { get; set; }
-
-        /// <summary>
-        /// The column is offered when the user lays out the grid.
-        /// </summary>
-        public bool DesignVisible { get; set; }
-
-        /// <summary>
-        /// The visibility the user's saved layout gave the column; null when it has none.
-        /// </summary>
-        public bool? ConfigVisible { get; set; }
+        public bool IsNeedFocus { get; set; }
 
         /// <summary>
         /// The column shows in the grid's printed report.
@@ -208,8 +219,6 @@ namespace Galbenia.Windows.Controls
             get { return CanUserSort; }
             set { CanUserSort = value; }
         }
-
-        public bool AllowHide { get; set; }
 
         public bool AllowReorder
         {

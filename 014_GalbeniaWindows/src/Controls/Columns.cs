@@ -499,6 +499,12 @@ namespace Galbenia.Windows.Controls
         /// </summary>
         public event EventHandler<SelectorButtonClickEventArgs> ButtonClick;
 
+        /// <summary>
+        /// A cell's editor is about to open its selector page: a handler may set the page and its
+        /// parameters on the args' Edit, or cancel.
+        /// </summary>
+        public event EventHandler<SelectorInitEventArgs> SelectorInit;
+
         internal override string TextField
         {
             get { return string.IsNullOrEmpty(DisplayField) ? DataField : DisplayField; }
@@ -547,6 +553,11 @@ namespace Galbenia.Windows.Controls
             {
                 EventHandler<SelectorButtonClickEventArgs> handler = ButtonClick;
                 if (handler != null) handler(this, new SelectorButtonClickEventArgs(edit));
+            };
+            edit.SelectorInit += delegate(object sender, SelectorInitEventArgs e)
+            {
+                EventHandler<SelectorInitEventArgs> handler = SelectorInit;
+                if (handler != null) handler(this, e);
             };
             return edit;
         }

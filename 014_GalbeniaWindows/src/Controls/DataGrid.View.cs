@@ -368,7 +368,16 @@ namespace Galbenia.Windows.Controls
 
         public void FocusNextRowFirstEditColumn()
         {
-            FocusCell(NextRowIndex(), FirstVisibleColumn(true));
+            Column needFocus = null;
+            foreach (Column column in columns)
+            {
+                if (column.IsNeedFocus && column.IsVisible)
+                {
+                    needFocus = column;
+                    break;
+                }
+            }
+            FocusCell(NextRowIndex(), needFocus ?? FirstVisibleColumn(true));
         }
 
         int NextRowIndex()
@@ -534,6 +543,12 @@ namespace Galbenia.Windows.Controls
                 {
                     e.Handled = true;
                     DeleteSelectedRow();
+                    return;
+                }
+                if (e.Key == Key.Insert && Keyboard.Modifiers == ModifierKeys.Shift && IsCanInsertRowByHotKey && !IsReadOnly && !IsModifyOnly)
+                {
+                    e.Handled = true;
+                    InsertRowData(Math.Max(0, SelectedRowIndex));
                     return;
                 }
             }

@@ -63,6 +63,7 @@ namespace Galbenia.Windows.Controls
             columns = new DataGridColumnCollection(this);
             OldSelectedRowIndex = -1;
             IsCanDeleteRowByHotKey = true;
+            IsCanInsertRowByHotKey = true;
             AllowSort = true;
             AllowExport = true;
             AllowFilter = true;
@@ -512,6 +513,11 @@ namespace Galbenia.Windows.Controls
         /// Shift+Delete deletes the row that holds the focus.
         /// </summary>
         public bool IsCanDeleteRowByHotKey { get; set; }
+
+        /// <summary>
+        /// Shift+Insert inserts a blank row before the row that holds the focus.
+        /// </summary>
+        public bool IsCanInsertRowByHotKey { get; set; }
 
         /// <summary>
         /// The row headers show the rows' numbers (as GetRowNo handlers give them).

@@ -35,6 +35,7 @@ namespace Galbenia.Windows.Controls
         DateTime currentDateTime = DateTime.Today;
         DateTime todayDate = DateTime.Today;
         SchedulerMode schedulerMode = SchedulerMode.Month;
+        bool isVisibleDeleteIco = true;
 
         public Scheduler()
         {
@@ -121,6 +122,21 @@ namespace Galbenia.Windows.Controls
                     IEnumerable list = value["list"] as IEnumerable;
                     if (list != null) schedules.AddRange(list.OfType<IHashObject>());
                 }
+                Render();
+            }
+        }
+
+        /// <summary>
+        /// The schedules that are not read-only show their delete button (×); true unless set
+        /// otherwise.
+        /// </summary>
+        public bool IsVisibleDeleteIco
+        {
+            get { return isVisibleDeleteIco; }
+            set
+            {
+                if (isVisibleDeleteIco == value) return;
+                isVisibleDeleteIco = value;
                 Render();
             }
         }
@@ -215,7 +231,7 @@ namespace Galbenia.Windows.Controls
             {
                 IHashObject item = schedule;
                 var row = new DockPanel();
-                if (!Convert.ToBoolean(item["isReadOnly"]))
+                if (IsVisibleDeleteIco && !Convert.ToBoolean(item["isReadOnly"]))
                 {
                     var delete = new System.Windows.Controls.Button { Content = "×" };
                     delete.Click += delegate { Raise(DeleteButtonClick, date, item); };

@@ -97,16 +97,27 @@ namespace Galbenia.Windows.Controls
     }
 
     /// <summary>
-    /// Enter in a selector cell's Edit.
+    /// A key in a selector's Edit whose default action Cancel stops; Edit is that editor.
     /// </summary>
-    public class SelectorEnterPressEventArgs : EnterPressEventArgs
+    public class SelectorCancelEventArgs : EnterPressEventArgs
     {
-        public SelectorEnterPressEventArgs(SelectorEdit edit)
+        public SelectorCancelEventArgs(SelectorEdit edit)
         {
             Edit = edit;
         }
 
         public SelectorEdit Edit { get; private set; }
+    }
+
+    /// <summary>
+    /// Enter in a selector cell's Edit.
+    /// </summary>
+    public class SelectorEnterPressEventArgs : SelectorCancelEventArgs
+    {
+        public SelectorEnterPressEventArgs(SelectorEdit edit)
+            : base(edit)
+        {
+        }
     }
 
     /// <summary>

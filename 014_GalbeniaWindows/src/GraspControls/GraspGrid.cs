@@ -18,6 +18,28 @@ namespace GraspControls
         public string Typeid { get; set; }
 
         /// <summary>
+        /// Called with the clicked column once the grid sorted its own rows by it (a report
+        /// regroups its rows then).
+        /// </summary>
+        public Action<Column> AfterProcessSort { get; set; }
+
+        protected override void DoProcessSort(Column clickColumn)
+        {
+            bool paged = HasPager && Pager.PageCount > 1;
+            base.DoProcessSort(clickColumn);
+            if (!paged && AfterProcessSort != null) AfterProcessSort(clickColumn);
+        }
+
+        /// <summary>
+        /// Shows the column's cells again after code changed the rows' values in place.
+        /// </summary>
+        public void DoRefreshColumnContent(Column column)
+        {
+            if (column == null || !Columns.Contains(column)) return;
+            for (int i = 0; i < RowCount; i++) RefreshRow(i);
+        }
+
+        /// <summary>
         /// Selects the row at rowIndex again once the rows were reloaded (the last row when fewer
         /// are left); the row there may be another record.
         /// </summary>
