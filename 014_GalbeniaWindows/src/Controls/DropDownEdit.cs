@@ -148,7 +148,7 @@ namespace Galbenia.Windows.Controls
         /// <summary>
         /// The picked item's text; setting it picks the item of that text.
         /// </summary>
-        public string SelectedText
+        public override string SelectedText
         {
             get
             {

@@ -97,6 +97,14 @@ namespace Galbenia.Windows.Controls
             set { base.Value = value == null || value is DBNull || (value is string && ((string)value).Length == 0) ? null : (object)ToNumber(Convert.ToString(value, CultureInfo.InvariantCulture)); }
         }
 
+        /// <summary>
+        /// The value as a number; null when the editor holds none.
+        /// </summary>
+        public decimal? Decimal
+        {
+            get { return Value as decimal?; }
+        }
+
         protected override string FormatValue(object value)
         {
             if (value == null) return string.Empty;

@@ -142,6 +142,15 @@ namespace Galbenia.Windows.Controls
             set { textBox.SelectionStart = value; }
         }
 
+        /// <summary>
+        /// The selected part of the text; setting it replaces that part.
+        /// </summary>
+        public virtual string SelectedText
+        {
+            get { return textBox.SelectedText; }
+            set { textBox.SelectedText = value ?? string.Empty; }
+        }
+
         public void SelectAll()
         {
             textBox.SelectAll();
