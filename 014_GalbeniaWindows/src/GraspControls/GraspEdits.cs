@@ -139,8 +139,4 @@ namespace GraspControls
     public class GraspRadioButtonList : RadioButtonList
     {
     }
-
-    public class CalmebexXWSelectorEdit : XWSelectorEdit
-    {
-    }
 }
