@@ -1,6 +1,7 @@
 using System;
 using Carpa.Collections;
 using Galbenia.Windows.Common;
+using Galbenia.Windows.Controls;
 using CarpaClient.Vch;
 using CarpaServer.QP.Nvip.Proxy;
 

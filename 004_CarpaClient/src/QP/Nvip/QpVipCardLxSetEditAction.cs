@@ -12,7 +12,6 @@ using Galbenia.Windows.Gaml;
 using Carpa.Net;
 using System.Windows.Browser;
 using MessageBox = Galbenia.Windows.Common.MessageBox;
-using Staff = CarpaClient.StaffEnum;
 using CarpaClient.QP.Nvip;
 using CarpaServer.QP.Nvip.Proxy;
 using CarpaServer.QP.Nvip;

@@ -19,7 +19,7 @@ namespace CarpaClient.QP.Nvip
 	/// <summary>
 	/// Input form for the card-type change query.
 	/// </summary>
-	public class QpVipCardTypeChangeQueryInputAction : ReportBasePager<QpVipCardTypeChangeQueryInputForm, CarpaServer.Service.Proxy.QpVipCardTypeChangeQueryInputServiceProxy>
+	public class QpVipCardTypeChangeQueryInputAction : ReportBasePager<QpVipCardTypeChangeQueryInputForm, CarpaServer.QP.Nvip.Proxy.QpVipCardTypeChangeQueryInputServiceProxy>
 	{
         #region Event
 

@@ -9,6 +9,7 @@ using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
 using Carpa.Silverlight;
 using CarpaClient.Plug;
+using SelneFen.QP.Pose;
 using CarpaClient.Utils;
 
 using CarpaServer.Common.Proxy;

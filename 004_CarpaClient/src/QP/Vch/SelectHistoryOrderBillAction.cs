@@ -11,7 +11,6 @@ using Galbenia.Windows.Gaml;
 using Carpa.Collections;
 using Carpa.Silverlight;
 using CarpaClient.Plug;
-using Fpe = CarpaServer.QP.Enum.FormPoseEnum;
 using SelneFen.QP.Vch;
 
 namespace CarpaClient.QP.Vch

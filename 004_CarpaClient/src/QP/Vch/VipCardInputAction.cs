@@ -8,10 +8,6 @@ using Carpa.Net;
 using Galbenia.Windows.Gaml;
 using Carpa.Collections;
 using MessageBox = Galbenia.Windows.Common.MessageBox;
-using VSDepartmentParamer = CarpaServer.QP.Vbase.VSDepartmentParamerBean;
-using VSDepartmentParamerMF = CarpaServer.QP.Vbase.VSDepartmentParamerBeanMF;
-using VSShopParamer = CarpaServer.QP.Vbase.VSShopParamerBean;
-using VSCompanyParamer = CarpaServer.QP.Vbase.VSCompanyParamerBean;
 
 namespace CarpaClient.QP.Vch
 {
