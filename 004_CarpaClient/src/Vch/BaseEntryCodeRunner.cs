@@ -15,9 +15,9 @@ using Carpa.Silverlight;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using CarpaServer.OtherInOutBill.Proxy;
-using Math = CarpaClient.Utils.Math;
+using Math = CarpaClient.Math;
 using ArrayList = System.Collections.ArrayList;
-using Hashtable = Carpa.Collections.Hashtable;
+using Hashtable = System.Collections.Hashtable;
 
 namespace CarpaClient.Vch
 {

@@ -16,7 +16,6 @@ using CarpaClient.Vch.Extensions;
 using CarpaServer.Common;
 using CarpaServer.Common.Proxy;
 using CarpaServer.Vch.Proxy;
-using Carpa.Silverlight.Framework.Global; using Const = CarpaServer.Common.Const;
 #endregion
 
 namespace CarpaClient.Vch

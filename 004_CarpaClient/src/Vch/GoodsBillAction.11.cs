@@ -25,38 +25,6 @@ namespace CarpaClient.Vch
         where TForm : Galbenia.Windows.Controls.Form
         where TService : GoodsBillServiceProxy
     {
-        private GoodsBillUI pack;
-
-        public GridCalcRunnerNew GridCalcRunner { get; set; }
-
-        protected ButtonClickRunner ButtonClickRunner { get; set; }
-
-        protected HotKeyRunner HotKeyRunner { get; set; }
-
-        protected SerialPanelRunner SerialPanelRunner { get; set; }
-
-        /// <summary>
-        /// Built on first read from the form and this action, with the header flags of ServerContext
-        /// ("IfUseMulKtype", "billstate"), as the bill actions of SelneFen.Vch build theirs.
-        /// </summary>
-        public override GoodsBillUI Pack
-        {
-            get
-            {
-                if (pack == null)
-                {
-                    pack = new GoodsBillUI(Form, this, TriggerCurrency)
-                    {
-                        _IfUseMulKtype = Convert.ToBoolean(ServerContext["IfUseMulKtype"] ?? false),
-                        _auditFlag = (BillState)ServerContext["billstate"] == BillState.已复核
-                    };
-                    pack.AuditValue = pack._auditFlag ? 1 : 0;
-                }
-                return pack;
-            }
-        }
-
-
         public void noCostEditFocus(Object sender, EventArgs e)
         {
             if (string.IsNullOrEmpty(((NumberEdit)sender).ReplaceText)) return;

@@ -478,6 +478,12 @@ namespace CarpaClient.Vch
         {
         }
 
+        void IGoodsService.ShowWaiting(System.Windows.UIElement waitingParentElement, string waitingText)
+        {
+            var service = this.Service;
+            service.ShowWaiting(waitingParentElement, waitingText);
+        }
+
         void IGoodsService.Save(IHashObject bill, WebServiceSucceedEventHandler<System.Collections.IList> onSuccess)
         {
             var service = this.Service;

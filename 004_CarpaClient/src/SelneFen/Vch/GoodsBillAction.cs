@@ -16,7 +16,7 @@ using SelneFen.ImportOCX;
 using CarpaClient.Vch.PriceRules;
 using CarpaClient.Vch;
 
-namespace SelneFen.Vch
+namespace CarpaClient.Vch
 {
     /// <summary>
     /// 为所有符合 1
@@ -34,7 +34,6 @@ namespace SelneFen.Vch
         /// 有可能是固定数值．
         /// </summary>
         private string[] _kInfo;
-        protected bool isMulKtype;
         protected bool isLoadDraft;
         private string currentStockId;
 
