@@ -8,20 +8,20 @@ using CarpaServer.Other.Proxy;
 
 namespace CarpaClient.Other
 {
-	public class CalmebexVersionInfoAction : PageAction<CalmebexVersionInfoForm, CalmebexVersionInfoServiceProxy>
+	public class GraspVersionInfoAction : PageAction<GraspVersionInfoForm, CalmebexVersionInfoServiceProxy>
 	{
-        public CalmebexVersionInfoAction(CalmebexVersionInfoForm form)
+        public GraspVersionInfoAction(GraspVersionInfoForm form)
             : base(form)
         {
         }
 
-        public CalmebexVersionInfoAction()
+        public GraspVersionInfoAction()
         {
         }
 
-        protected override CalmebexVersionInfoForm CreateForm()
+        protected override GraspVersionInfoForm CreateForm()
         {
-            return GamlReader.LoadForm<CalmebexVersionInfoForm>("Other/CalmebexVersionInfo.gaml");
+            return GamlReader.LoadForm<GraspVersionInfoForm>("Other/CalmebexVersionInfo.gaml");
         }
 
         public override void Initialize()

@@ -18,7 +18,7 @@ namespace SelneFen
     /// <summary>
     /// 帐套升级Action
     /// </summary>
-    public partial class UpdateOldDataAction : Galbenia.Windows.Controls.PageAction<UpdateOldDataForm, GalbeniaServer.Proxy.UpdateOldDataServiceProxy>
+    public partial class UpdateOldDataAction : Galbenia.Windows.Controls.PageAction<UpdateOldDataForm, CarpaServer.Proxy.UpdateOldDataServiceProxy>
     {
         public UpdateOldDataAction(UpdateOldDataForm form)
             : base(form)

@@ -18,7 +18,7 @@ namespace SelneFen.CreateMenu
             InputBasePageAction action = new InputBasePageAction();
             // The shared selector mode is cloned before costmode is set, so the registered
             // instance is not changed for other screens.
-            action.Form.Ptype.Mode = SelneFen.Tc.CalmebexSelectorManager.FindSelector("ptype", "palltypemode").Clone();
+            action.Form.Ptype.Mode = CarpaClient.Tc.GraspSelectorManager.FindSelector("ptype", "palltypemode").Clone();
             action.Form.Ptype.Mode.Param["costmode"] = "3";
             InputMode model = new InputMode();
             model.DataMode = InputDataMode.Single;

@@ -19,10 +19,10 @@ namespace SelneFen.CreateMenu
         public override void ExecuteCreatPage()
         {             
             InputSpecialPageAction action = new InputSpecialPageAction();
-            action.Form.Ptype.Mode = CalmebexSelectorManager.FindSelector(action.Form.Ptype.TypeName, action.Form.Ptype.ModeName);
+            action.Form.Ptype.Mode = GraspSelectorManager.FindSelector(action.Form.Ptype.TypeName, action.Form.Ptype.ModeName);
             // This adds the delivery unit to the selector instance returned by FindSelector. It is
             // not cloned.
-            action.Form.Ptype.Mode.Units.Add(CalmebexControls.Tc.SelectorUnit.Unit_Ptype_Deliver);
+            action.Form.Ptype.Mode.Units.Add(GraspControls.Tc.SelectorUnit.Unit_Ptype_Deliver);
             InputMode model = new InputMode();
             model.DataMode = InputDataMode.Single;
             model.BillMode = InputBillMode.NoBill;

@@ -28,10 +28,10 @@ namespace SelneFen.CreateMenu
             action.Form.Etype.Label = "经手人";
             action.Form.Ktype.Label = "仓库";
             action.PageParams["mode"] = model;
-            CalmebexSelector calmebexSelector = (CalmebexSelector)action.Form.LXtype.Selector;
+            GraspSelector calmebexSelector = (GraspSelector)action.Form.LXtype.Selector;
             // Multi-select results from the lxtype selector go through TcSelectorSelected, which
             // writes a comma-joined id list into the field.
-            calmebexSelector.bindDataSelf += new CalmebexSelector.BindDataSelf(TcSelectorSelected);
+            calmebexSelector.bindDataSelf += new GraspSelector.BindDataSelf(TcSelectorSelected);
             action.Form.Ok += new EventHandler<System.ComponentModel.CancelEventArgs>((sender1, e1) =>
             {
                 // The dialog result is copied into a fresh object, so the keys added below go only
@@ -70,7 +70,7 @@ namespace SelneFen.CreateMenu
         /// Joins the ids and full names of the selected rows into parallel comma lists and pushes
         /// them into the edit and its bound fields. An empty selection leaves the edit unchanged.
         /// </summary>
-        internal void TcSelectorSelected(CalmebexXWSelectorEdit edit, IHashObjectList list, bool isSelected)
+        internal void TcSelectorSelected(GraspXWSelectorEdit edit, IHashObjectList list, bool isSelected)
         {
             if (list.Count > 0)
             {

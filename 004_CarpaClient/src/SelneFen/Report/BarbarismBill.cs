@@ -28,7 +28,7 @@ namespace SelneFen.Report
     /// Report page listing original vouchers as a flat list, with creator and poster names filled
     /// in on the client before the grid binds.
     /// </summary>
-    public class BarbarismBill : CarpaClientScheme.Report.ReportPage<GalbeniaServer.Report.Proxy.BarbarismBillServiceProxy>
+    public class BarbarismBill : CarpaClientScheme.Report.ReportPage<CarpaServer.Report.Proxy.BarbarismBillServiceProxy>
     {
         public override void Initialize()
         {

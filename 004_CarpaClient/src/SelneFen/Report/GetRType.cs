@@ -245,21 +245,21 @@ namespace SelneFen.Report
             // bindings. The list page works from the parameters it was opened with.
             if (!IsList)
             {
-                var btConditionQuery = new CalmebexControls.CalmebexButton();
+                var btConditionQuery = new GraspControls.GraspButton();
                 btConditionQuery.Text = "查询条件";
                 btConditionQuery.Name = "ConditionQuery";
                 btConditionQuery.Click += new System.EventHandler(this.DoConditionQuery);
                 Form.Controls.Add(btConditionQuery);
                 MainForm.BottomLeft.Items.Add(btConditionQuery);
 
-                var btShowList = new CalmebexControls.CalmebexButton();
+                var btShowList = new GraspControls.GraspButton();
                 btShowList.Text = "列表";
                 btShowList.Name = "ShowList";
                 btShowList.Click += new System.EventHandler(this.DoShowList);
                 Form.Controls.Add(btShowList);
                 MainForm.BottomLeft.Items.Add(btShowList);
 
-                var btDetaillist = new CalmebexControls.CalmebexButton();
+                var btDetaillist = new GraspControls.GraspButton();
                 btDetaillist.Text = "明细账本";
                 btDetaillist.Name = "Detail";
                 btDetaillist.Click += new System.EventHandler(this.DoDetail);

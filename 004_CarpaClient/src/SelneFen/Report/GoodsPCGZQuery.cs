@@ -239,14 +239,14 @@ namespace SelneFen.Report
             Form.Controls.Add(phLable);
             MainForm.SecondLeft.Items.Add(phLable);
 
-             var btConditionQuery = new CalmebexControls.CalmebexButton();
+             var btConditionQuery = new GraspControls.GraspButton();
             btConditionQuery.Text = "查询条件";
             btConditionQuery.Name = "ConditionQuery";
             btConditionQuery.Click += new System.EventHandler(this.DoConditionQuery);
             Form.Controls.Add(btConditionQuery);
             MainForm.BottomLeft.Items.Add(btConditionQuery);
 
-            var btShowBill = new CalmebexControls.CalmebexButton();
+            var btShowBill = new GraspControls.GraspButton();
             btShowBill.Text = "查看单据";
             btShowBill.Name = "ShowBill";
             btShowBill.Click += new System.EventHandler(this.DoShowBill);

@@ -27,7 +27,7 @@ using SelneFen;
 
 namespace SelneFen.Report
 {
-    public class PromoNDXPtype : CarpaClientScheme.Report.ReportPage<GalbeniaServer.Report.Proxy.PromoNDXPtypeServiceProxy>
+    public class PromoNDXPtype : CarpaClientScheme.Report.ReportPage<CarpaServer.Report.Proxy.PromoNDXPtypeServiceProxy>
     {
         /// <summary>
         /// Any "flag" value other than "0" gives the flat list form. A missing flag counts as "0",

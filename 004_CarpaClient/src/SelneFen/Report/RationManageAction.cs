@@ -32,7 +32,7 @@ using DataGridLength = System.Windows.Controls.DataGridLength;
 
 namespace SelneFen.Report
 {
-	public  class RationManageAction : CarpaClientScheme.Report.ReportBase<CarpaClient.Report.RationManageForm, GalbeniaServer.Report.Proxy.RationManageServiceProxy>
+	public  class RationManageAction : CarpaClientScheme.Report.ReportBase<CarpaClient.Report.RationManageForm, CarpaServer.Report.Proxy.RationManageServiceProxy>
 	{
 		
 		// Fields

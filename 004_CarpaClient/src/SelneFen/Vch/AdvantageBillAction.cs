@@ -81,7 +81,7 @@ namespace SelneFen.Vch
                 base.Form.Import.IsVisible = false;
             }
         }
-        protected override bool doSaveCheck(GalbeniaServer.Common.Proxy.Bill data)
+        protected override bool doSaveCheck(CarpaClient.Vch.Bill data)
         {
             // The alert period is checked only when the field has text, so an empty field never
             // blocks saving. The allowed range is 0 to 9998 inclusive.
@@ -99,18 +99,18 @@ namespace SelneFen.Vch
             }
             return false;
         }
-        private bool CheckHeadData(GalbeniaServer.Common.Proxy.Bill data)
+        private bool CheckHeadData(CarpaClient.Vch.Bill data)
         {
             return CursorControl.CheckMultAtype(data, Pack);
         }
-        private bool CheckDetailsData(GalbeniaServer.Common.Proxy.Bill data)
+        private bool CheckDetailsData(CarpaClient.Vch.Bill data)
         {
             // Running sum of line rebate amounts. A line with no total adds zero, so the sum stays
             // non-null however many lines there are; with no lines it stays 0.
             decimal? nullable = new decimal?(0M);
             for (int i = 0; i < data.details.Count; i++)
             {
-                GalbeniaServer.Common.Proxy.BillDetail detail = data.details[i];
+                CarpaClient.Vch.BillDetail detail = data.details[i];
                 decimal? nullable2 = nullable;
                 decimal? nullable3 = detail.total.HasValue ? detail.total : 0M;
                 // Nullable addition written out in long form. The result is null only if either

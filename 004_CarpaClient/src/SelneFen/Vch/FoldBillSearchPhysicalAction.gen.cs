@@ -24,7 +24,7 @@ namespace SelneFen.Vch
     using CarpaServer.Proxy;
     using CarpaServer.Vch.Proxy;
 
-    public partial class FoldBillSearchPhysicalAction : Galbenia.Windows.Controls.PageAction<FoldBillSearchPhysicalForm, GalbeniaServer.Vch.Proxy.FoldBillSearchPhysicalServiceProxy>
+    public partial class FoldBillSearchPhysicalAction : Galbenia.Windows.Controls.PageAction<FoldBillSearchPhysicalForm, CarpaServer.Vch.Proxy.FoldBillSearchPhysicalServiceProxy>
     {
         public FoldBillSearchPhysicalAction(FoldBillSearchPhysicalForm form)
             : base(form)

@@ -1,6 +1,6 @@
 using CarpaClient;
 using CarpaClient.Vch;
-namespace SelneFen.Vch
+namespace CarpaClient.Vch
 {
     using Carpa.Collections;
     using Carpa.Silverlight;

@@ -22,14 +22,14 @@ namespace SelneFen.Bill.RetailBill
     public class RetailHelper
     {
         private RetailBillAction retailBillAction;
-        private GalbeniaServerScheme.Bill.Proxy.BillWebServiceProxy proxy;
+        private CarpaServer.Bill.Proxy.BillWebServiceProxy proxy;
         private SnCodeSelectorServiceProxy snProxy;
         private IList<string> configColumnName = new List<string>();
 
         public RetailHelper(RetailBillAction pageAction)
         {
             retailBillAction = pageAction;
-            proxy = new GalbeniaServerScheme.Bill.Proxy.BillWebServiceProxy();
+            proxy = new CarpaServer.Bill.Proxy.BillWebServiceProxy();
             snProxy = new SnCodeSelectorServiceProxy();
         }
 

@@ -68,7 +68,7 @@ namespace SelneFen.Report.ReportPage {
                     var prices = Service.IsExistPriceAuditEx(mode, PageParams.GetValue<string>("typeid"), PageParams.GetValue<string>("ucode"), PageParams.GetValue<string>("ktypeid"));
                     if (prices) {
                         IsClickTrue = false;
-                        CalmebexMessageBox.Confirm("该商品已经存在审核记录,是否继续修改?", dls);
+                        GraspMessageBox.Confirm("该商品已经存在审核记录,是否继续修改?", dls);
                         return;
                     }
                 }
