@@ -428,7 +428,7 @@ namespace CarpaClient.Other
             IHashObject hq = new HashObject();
             hq["NodeName"] = (node.Data as IHashObject).GetValue("bmfullname", string.Empty);
             hq["NodeID"] = (node.Data as IHashObject).GetValue("bmtypeid", string.Empty);
-            hq["BomTreeStatus"] = BomTreeStatus.Add;
+            hq["BomTreeStatus"] = BomTreeStatus.New;
             BomTreeAction bomTreeAction = new BomTreeAction();
             bomTreeAction.PageParams = hq;
             // The Ok handler is attached after ExecuteModal returns and reloads the tree focused

@@ -1,7 +1,6 @@
 using System;
 using Carpa.Collections;
 using Carpa.Net;
-using CarpaServer.Other;
 using CarpaServer.Other.Proxy;
 using CarpaServer.Common.Proxy;
 using Galbenia.Windows.Controls;

@@ -10,7 +10,7 @@ namespace CarpaClient.Other.EShop
     /// <summary>
     /// Help page action that walks through connecting online shops, one step at a time.
     /// </summary>
-    public class EshopApplyAction : PageAction<EshopApplyForm, CarpaServer.Other.EShop.Proxy.EshopApplyServiceProxy>
+    public class EshopApplyAction : PageAction<EshopApplyForm, CarpaServer.ShopExchange.Proxy.EshopApplyServiceProxy>
     {
         
         public override void Initialize()

@@ -11,5 +11,10 @@ namespace CarpaServer.Report.Proxy
             : base("CarpaServer/CarpaServer.Report.UpdateOnelyInfoService.ajax")
         {
         }
+
+        public void GetAllErpConfig()
+        {
+            base.Invoke("GetAllErpConfig", new Carpa.Collections.HashObject());
+        }
     }
 }
