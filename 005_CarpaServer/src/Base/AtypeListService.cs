@@ -78,6 +78,23 @@ namespace CarpaServer.Base
             string branchId = obj.GetValue<string>("branchid", "0000100001");
             return BaseUtils.DeleteBase(obj["typeid"].ToString(), "atype", "atype", branchId);
         }
+        [WebMethod, NeedSyncProxy]
+        public string GetPath(string typeId)
+        {
+            return BaseUtils.GetParentPath(typeId, BaseTypeOfDeleteBaseInfo.Atype);
+        }
+        [WebMethod]
+        public bool Stop(HashObject obj, string pagerId, bool stop)
+        {
+            InvalidatePagerDataSourceCache(pagerId);
+            return BaseUtils.Stop(obj, BaseTypeOfDeleteBaseInfo.Atype);
+        }
+        [WebMethod]
+        public bool Start(HashObject obj, string pagerId)
+        {
+            InvalidatePagerDataSourceCache(pagerId);
+            return BaseUtils.Start(obj, BaseTypeOfDeleteBaseInfo.Atype);
+        }
         [WebMethod]
         public bool BranchType(string BaseType, string typeid)
         {

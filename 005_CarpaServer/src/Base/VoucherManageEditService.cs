@@ -189,12 +189,19 @@ namespace CarpaServer.Base
 	}
 
 	[NeedLogin]
-	public class AreaLineService : PageService
+	public class AreaLineService : DbPageService
 	{
 		public override void Initialize()
 		{
 			base.Initialize();
 			Context["list"] = new AreaLinePagerDataSource(PageParams);
+		}
+
+		[WebMethod]
+		public bool Delete(HashObject obj, string pagerId)
+		{
+			InvalidatePagerDataSourceCache(pagerId);
+			return BaseUtils.DeleteBase(obj, BaseTypeOfDeleteBaseInfo.AreaType);
 		}
 	}
 
