@@ -8,12 +8,19 @@ using CarpaServer.Common;
 namespace CarpaServer.Base
 {
     [NeedLogin]
-    public  class DeptLineService : PageService
+    public  class DeptLineService : DbPageService
     {
         public override void Initialize()
         {
             base.Initialize();
             this.Context["list"] = new DeptLinePagerDataSource(this.PageParams);
+        }
+
+        [WebMethod]
+        public bool Delete(HashObject obj, string pagerId)
+        {
+            InvalidatePagerDataSourceCache(pagerId);
+            return BaseUtils.DeleteBase(obj["typeid"].ToString(), "department", "dtype", "");
         }
 
         [WebMethod]

@@ -41,6 +41,12 @@ namespace CarpaServer.Base
             Context["dataSource"] = new DeptListPagerSource(PageParams);
         }
 
+        [WebMethod, NeedSyncProxy]
+        public string GetPath(string typeId)
+        {
+            return BaseUtils.GetParentPath(typeId, BaseTypeOfDeleteBaseInfo.Department);
+        }
+
         // 查询路径
         [WebMethod]
         public string FzGetPath(string mode, string typeid)

@@ -45,6 +45,12 @@ namespace CarpaServer.Base
             Context["enableInport"] = UserLimit.ZY_ZYDR;
         }
 
+        [WebMethod, NeedSyncProxy]
+        public string GetPath(string typeId)
+        {
+            return BaseUtils.GetParentPath(typeId, BaseTypeOfDeleteBaseInfo.Employee);
+        }
+
         [WebMethod]
         public string FzGetPath(string mode,string typeid)
         {

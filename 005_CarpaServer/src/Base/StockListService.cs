@@ -73,6 +73,12 @@ namespace CarpaServer.Base
             XWProfileCache.Current.InvalidateBaseInfoCache("ktype");
         }
 
+        [WebMethod, NeedSyncProxy]
+        public string GetPath(string typeId)
+        {
+            return BaseUtils.GetParentPath(typeId, BaseTypeOfDeleteBaseInfo.Stock);
+        }
+
         /// <summary>
         /// 获取选中节点的全路名
         /// 属性没有End11后缀
