@@ -62,6 +62,15 @@ namespace CarpaServer.Base
             Context["chkVisible"] = (PageParams.ContainsKey("IsBillShow") && PageParams.GetValue<bool>("IsBillShow")) || typeid != "";
         }
 
+        [WebMethod, NeedSyncProxy]
+        public string ExistsFullName(HashObject obj)
+        {
+            using (DbHelper dbHelper = AppUtils.CreateDbHelper())
+            {
+                return BaseUtils.ExistsFullName(dbHelper, BaseTypeOfDeleteBaseInfo.Atype, obj.GetValue<string>("typeid", ""), obj["fullname"]);
+            }
+        }
+
         [WebMethod]
         [NeedSyncProxy]
         public IHashObject ExistsUserCode(HashObject obj)

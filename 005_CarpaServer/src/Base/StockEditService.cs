@@ -56,6 +56,15 @@ namespace CarpaServer.Base
         }
 
         [WebMethod, NeedSyncProxy]
+        public string ExistsFullName(HashObject obj)
+        {
+            using (DbHelper dbHelper = AppUtils.CreateDbHelper())
+            {
+                return BaseUtils.ExistsFullName(dbHelper, BaseTypeOfDeleteBaseInfo.Stock, obj.GetValue<string>("typeid", ""), obj["fullname"]);
+            }
+        }
+
+        [WebMethod, NeedSyncProxy]
         public IHashObject ExistsUserCode(HashObject obj)
         {
             using (DbHelper dbHelper = AppUtils.CreateDbHelper())

@@ -49,6 +49,15 @@ namespace CarpaServer.Base
             return value == null ? null : value.Replace("'", "''");
         }
 
+        [WebMethod, NeedSyncProxy]
+        public string ExistsFullName(HashObject obj)
+        {
+            using (DbHelper dbHelper = AppUtils.CreateDbHelper())
+            {
+                return BaseUtils.ExistsFullName(dbHelper, BaseTypeOfDeleteBaseInfo.Employee, obj.GetValue<string>("typeid", ""), obj["fullname"]);
+            }
+        }
+
         /// <summary>
         /// 判断客户自编号
         /// </summary>
