@@ -15,7 +15,7 @@ namespace CarpaServer.Base
     /// Department list page. Saving is passed to DeptPageHelper.
     /// </summary>
     [NeedLogin]
-    public class DeptQueryResultService : PageService
+    public class DeptQueryResultService : DbPageService
     {
         #region Overrides of PageService
 
@@ -30,6 +30,13 @@ namespace CarpaServer.Base
         public bool Save(HashObject obj)
         {
             return DeptPageHelper.Save(obj);
+        }
+
+        [WebMethod]
+        public bool Delete(HashObject obj, string pagerId)
+        {
+            InvalidatePagerDataSourceCache(pagerId);
+            return BaseUtils.DeleteBase(obj["typeid"].ToString(), "department", "dtype", "");
         }
 
         #endregion

@@ -46,6 +46,12 @@ namespace CarpaServer.Base
         }
 
         [WebMethod, NeedSyncProxy]
+        public bool GetSerVisible()
+        {
+            return AppUtils.CheckCanSerial() || AppUtils.GetEdition() == "6";
+        }
+
+        [WebMethod, NeedSyncProxy]
         public string GetPath(string typeId)
         {
             return BaseUtils.GetParentPath(typeId, BaseTypeOfDeleteBaseInfo.Employee);

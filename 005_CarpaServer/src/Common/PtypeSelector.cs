@@ -340,6 +340,12 @@ namespace CarpaServer.Common
         }
 
         [WebMethod]
+        public string GetPath(string typeId)
+        {
+            return CarpaServer.Base.BaseUtils.GetParentPath(typeId, CarpaServer.Base.BaseTypeOfDeleteBaseInfo.Ptype);
+        }
+
+        [WebMethod]
         public System.Data.DataTable GetPtypeAll(IHashObject pageParams)
         {
             var result = SelectorUtilsService.GetBaseInfoAll(pageParams);
