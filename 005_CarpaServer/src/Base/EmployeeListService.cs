@@ -45,6 +45,18 @@ namespace CarpaServer.Base
             Context["enableInport"] = UserLimit.ZY_ZYDR;
         }
 
+        [WebMethod, NeedSyncProxy]
+        public bool GetSerVisible()
+        {
+            return AppUtils.CheckCanSerial() || AppUtils.GetEdition() == "6";
+        }
+
+        [WebMethod, NeedSyncProxy]
+        public string GetPath(string typeId)
+        {
+            return BaseUtils.GetParentPath(typeId, BaseTypeOfDeleteBaseInfo.Employee);
+        }
+
         [WebMethod]
         public string FzGetPath(string mode,string typeid)
         {
