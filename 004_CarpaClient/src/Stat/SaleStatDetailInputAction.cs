@@ -61,7 +61,7 @@ namespace CarpaClient.Stat
             }
             else
             {
-                PageAction s = ObjectFactory.Create<PageAction>(typeof(Stat.StatTypeDetailBaseAction));
+                PageAction s = ObjectFactory.Create<PageAction>(typeof(StatTypeDetailBaseAction));
                 s.PageParams = pageData;
                 s.ExecuteMDI();
                 Form.DoOk();
