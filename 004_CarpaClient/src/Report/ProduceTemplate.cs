@@ -22,7 +22,7 @@ using CarpaServer.Common.Proxy;
 
 namespace CarpaClient.Report
 {
-    public class ProduceTemplate : ReportPage<ProduceTemplateServiceProxy>
+    public class ProduceTemplate : CarpaClientScheme.Report.ReportPage<ProduceTemplateServiceProxy>
     {
         public override int Limit()
         {

@@ -20,7 +20,7 @@ namespace CarpaClient.Stat
 
             // The date range defaults to the first day of the month through the current date.
             this.Form.startDate.Text = SysData.MothFirstDay;
-            this.Form.endDate.Text = AppUtilsClient.GetCruDate();
+            this.Form.endDate.Text = AppUtilsClient.GetCruDate().ToShortDateString();
         }
 
         internal void doBillSelect(object sender, EventArgs e)

@@ -38,7 +38,7 @@ namespace CarpaClient.Stat
 		/// </summary>
 		private void ini()
 		{
-			string str = PageParams.GetValue("querytype");
+			string str = PageParams.GetValue<string>("querytype");
 			string rptpvTTName = "mfavptype";
 			string rmbTTName = UserConfig.BtypeAll ? "rmbtype" : "rmgtype";
 			string rmeTTName = "rmetype";
