@@ -9,6 +9,7 @@ namespace CarpaClient {
     using System.Windows.Media.Imaging;
     using Carpa.Collections;
     using Galbenia.Common;
+    using CarpaClient.CarpaServices.BaseService;
     using Galbenia.Windows.Common;
     using Galbenia.Windows.Controls;
     using Galbenia.Windows.Gaml;

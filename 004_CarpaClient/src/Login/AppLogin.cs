@@ -17,6 +17,7 @@ using CarpaClient.Plug;
 using MessageBox = Galbenia.Windows.Common.MessageBox;
 using Application = System.Windows.Application;
 using ServerContext = Carpa.Collections.IHashObject;
+using CarpaClient.CarpaServices.BaseService;
 
 namespace CarpaClient.Login
 {

@@ -17,7 +17,7 @@ namespace CarpaClient.NavUrl
             // The stype panel is shown only when the product name is "A8".
             Form.stypePanel.IsVisible = AppUtilsClient.produceName == "A8" ? true : false;
         }
-        void doOk(object sender, EventArgs e)
+        internal void doOk(object sender, EventArgs e)
         {
             Form.DoOk();
         }

@@ -19,6 +19,7 @@ using CarpaClient.Plug;
 using CarpaServer;
 using CarpaServer.Proxy;
 using CarpaServer.NavUrl.Proxy;
+using ZalmeZa.NavUrl.Proxy;
 using CarpaClient.CreateMenu;
 using CarpaServer.Start.Proxy;
 

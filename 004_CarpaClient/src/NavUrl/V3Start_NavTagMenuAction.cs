@@ -11,6 +11,7 @@ using CarpaClient.CreateMenu;
 using CarpaServer.Start.Proxy;
 using CarpaServer.Proxy;
 using CarpaClient.Common;
+using CarpaClient.Plug;
 
 namespace CarpaClient.NavUrl
 {
@@ -43,7 +44,7 @@ namespace CarpaClient.NavUrl
             NavTag = base.PageParams.GetValue<int>("navtag", 0);
         }
 
-        void doAddBill(object sender, EventArgs e)
+        internal void doAddBill(object sender, EventArgs e)
         {
           
             // Adding shortcuts does nothing when SysData.IsInvocation is 0.
@@ -148,7 +149,7 @@ namespace CarpaClient.NavUrl
 
         }
 
-        void doLoad(object sender, EventArgs e)
+        internal void doLoad(object sender, EventArgs e)
         {
            Service.QueryPersonalWorkTable(NavTag, (IList list) =>
             {

@@ -30,8 +30,7 @@ namespace CarpaClient.Tray
         {
             // Rejects confirm only when all three boxes are unchecked; the casts assume IsChecked
             // is never null.
-            if (UIUtils.CheckError(!(bool)Form.forceModify.IsChecked && !(bool)Form.joinLogin.IsChecked && !(bool)Form.genLogin.IsChecked, "请选择登录配置模式"))
-                return;
+            UIUtils.CheckError(!(bool)Form.forceModify.IsChecked && !(bool)Form.joinLogin.IsChecked && !(bool)Form.genLogin.IsChecked, "请选择登录配置模式");
 
             int mode = 0;
             // genLogin wins when checked, so mode 1 is sent only when genLogin is clear.

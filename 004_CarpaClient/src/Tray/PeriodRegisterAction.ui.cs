@@ -133,7 +133,7 @@ namespace CarpaClient.Tray
             Service.Register(data
                 , result =>
                 {
-                    MessageBox.Show(TrayAppUtilsClient.GetWebDogMsg(result));
+                    MessageBox.Show(TrayAppUtilsClient.GetWebDogMsg(Convert.ToInt32(result)));
                 }
                 );
         }

@@ -9,6 +9,7 @@ using Carpa.Net;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
+using Galbenia.Web.Ajax;
 using DogOnlineSaleSystem.Model;
 using ArrayList = System.Collections.ArrayList;
 

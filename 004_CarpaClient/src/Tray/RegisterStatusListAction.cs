@@ -16,8 +16,8 @@ namespace CarpaClient.Tray
 
         internal void doQuery(object sender, EventArgs e)
         {
-            string dogno = form.txtDogNo.Text;
-            string registercode = form.txtRegisterCode.Text;
+            string dogno = Form.txtDogNo.Text;
+            string registercode = Form.txtRegisterCode.Text;
             // Both the key number and the verification code are required before the service is
             // called.
             Galbenia.Windows.Common.UIUtils.CheckError(string.IsNullOrEmpty(dogno), "查询狗号不能为空！");
@@ -26,7 +26,7 @@ namespace CarpaClient.Tray
             // The status box shows the server's reply text exactly as returned.
             Service.DoVerificaDogInfo(dogno, registercode, delegate(string result)
             {
-                form.txtDogStatus.Text = result;
+                Form.txtDogStatus.Text = result;
             });
 
 
@@ -35,7 +35,7 @@ namespace CarpaClient.Tray
         internal void doClearStatus(object sender, EventArgs e)
         {
 
-            this.form.txtDogStatus.Text = "";
+            this.Form.txtDogStatus.Text = "";
         }
 
 
