@@ -7,6 +7,7 @@ namespace CarpaClient.CreateMenu
     using CarpaClient.Account;
     using CarpaClient.Plug;
     using CarpaClient.Vch;
+    using CarpaServer.Vch.Proxy;
     using System;
     using System.ComponentModel;
 
@@ -44,13 +45,13 @@ namespace CarpaClient.CreateMenu
             }
             else
             {
-                MenuUtils menuUtils = new MenuUtils();
+                MenuUtilsProxy menuUtils = new MenuUtilsProxy();
                 // When the account has not been opened, an error is shown and no report is opened.
-                if (!menuUtils.Service.V3Account())
+                if (!menuUtils.V3Account())
                 {
                     UIUtils.CheckError(true, "系统尚未开账");
                 }
-                else if ((SysData.Assets == "1") && menuUtils.Service.V3Ini())
+                else if ((SysData.Assets == "1") && menuUtils.V3Ini())
                 {
                     PageAction action2 = ObjectFactory.Create<PageAction>(typeof(Js_BassetReportBaseAction), new object[0]);
                     action2.PageParams["input"] = "LIMIT_ASSET_SEARCH";

@@ -34,7 +34,7 @@ namespace CarpaClient.SysGongGao
             // When saving input is enabled, the current entries are stored as the default scheme
             // for next time.
             if (UserConfig.saveinput)
-                SearchGongGaoAction.schemeEvent.DefaultSchemeRegClick(true);
+                schemeEvent.DefaultSchemeRegClick(true);
             PageAction action = ObjectFactory.Create<PageAction>(typeof(GongGaoListAction));
             // The announcement list opens as an MDI window with the search inputs as its page
             // parameters.

@@ -45,7 +45,7 @@ namespace CarpaClient.Wx
             Parms["modetype"] = this.Form.BillState.Value;
 
             //根据选中的账户获得绑定的微信商户号
-            CarpaServerScheme.Bill.Proxy.BillWebServiceProxy probillnet = new CarpaServerScheme.Bill.Proxy.BillWebServiceProxy();
+            CarpaServer.Bill.Proxy.BillWebServiceProxy probillnet = new CarpaServer.Bill.Proxy.BillWebServiceProxy();
             string atypeId = this.Form.Atype.Value.ToString();
             // The statement is looked up by the merchant id bound to the account; an account with
             // no binding is rejected.
