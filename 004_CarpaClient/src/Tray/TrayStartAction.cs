@@ -38,7 +38,7 @@ namespace CarpaClient.Tray
 					action = Plug.ObjectFactory.Create<PageAction>(typeof(ShrinkFileLogAction));
 					break;
 				case "ManageAllZT":
-					action = Plug.ObjectFactory.Create<PageAction>(typeof(accountManageAction));
+					action = Plug.ObjectFactory.Create<PageAction>(typeof(AccountManageAction));
 					action.PageParams["type"] = "manage";
 					break;
 				case "ManageAllYunZT":
@@ -46,7 +46,7 @@ namespace CarpaClient.Tray
 					action.PageParams["type"] = "manage";
 					break;
 				case "DataTransfer":
-					action = Plug.ObjectFactory.Create<PageAction>(typeof(accountManageAction));
+					action = Plug.ObjectFactory.Create<PageAction>(typeof(AccountManageAction));
 					action.PageParams["type"] = "data";
 					break;
 				case "CreateNewZT":
