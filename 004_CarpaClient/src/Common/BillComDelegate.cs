@@ -11,7 +11,5 @@ namespace CarpaClient.Common
     /// </summary>
     public delegate void SetSelectedRowData(ref IHashObject rowdata, IHashObject currentrowdata);
 
-    public delegate void AfterSelectorEnterPress(object sender, EnterPressEventArgs e, IHashObject data);//选择或者回车之后
-   
     public delegate void RefAccount(object sender, EventArgs e);
 }

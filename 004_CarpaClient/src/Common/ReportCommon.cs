@@ -48,12 +48,12 @@ namespace CarpaClient.Common
             if (isIncrease == 1)
             {
                 IncreaseNumber.IsChecked = true;
-                if (status == BaseTypePageStatus.add)
+                if (status == BaseTypePageStatus.Add)
                 {
                     // When adding, the new code is the parent's user code with "01" appended.
                     UserCode.Text = AppUtilsClient.GetBaseInfoCacheKeyValue(type + "type", typeId, type + "usercode") + "01";
                 }
-                else if (status == BaseTypePageStatus.browse || status == BaseTypePageStatus.edit)
+                else if (status == BaseTypePageStatus.View || status == BaseTypePageStatus.Modify)
                 {
                     // With no stored sibling code, numbering starts at "01".
                     if (string.IsNullOrEmpty(obj.GetValue<string>("usercode", "")))
@@ -322,9 +322,9 @@ namespace CarpaClient.Common
         public static void PBHideRightClick(XWGrid grid, int rIndex)
         {
             // The add, hide and reset-column options are enabled only when rIndex is zero or null.
-            grid.AllowAddColumn = AppUtilsClient.IsNullOrZero(rIndex);
-            grid.AllowHideColumn = AppUtilsClient.IsNullOrZero(rIndex);
-            grid.AllowResetConfig = AppUtilsClient.IsNullOrZero(rIndex);
+            grid.AllowAddColumn = AppUtils.IsNullOrZero(rIndex);
+            grid.AllowHideColumn = AppUtils.IsNullOrZero(rIndex);
+            grid.AllowResetConfig = AppUtils.IsNullOrZero(rIndex);
         }
         /// <summary>
         /// 设置信息录入框中带选择窗的Edit显示值
@@ -1187,7 +1187,7 @@ namespace CarpaClient.Common
         public static void IsShowBack(ReportBasePageForm form)
         {
             // Tree mode and a non-zero flag leave the caption as it is.
-            if (form.PageParams.GetValue<TreeOrList>("treeOrList", TreeOrList.list) == TreeOrList.tree)
+            if (form.PageParams.GetValue<TreeOrList>("treeOrList", TreeOrList.List) == TreeOrList.Tree)
             {
                 return;
             }
@@ -1204,7 +1204,7 @@ namespace CarpaClient.Common
 
         public static void IsShowBackHasTopId(ReportBasePageForm form)
         {
-            if (form.PageParams.GetValue<TreeOrList>("treeOrList", TreeOrList.list) == TreeOrList.tree)
+            if (form.PageParams.GetValue<TreeOrList>("treeOrList", TreeOrList.List) == TreeOrList.Tree)
             {
                 return;
             }
@@ -1289,7 +1289,7 @@ namespace CarpaClient.Common
             }
             // The flag parameter, when present, decides tree mode: 1 means tree. Without it,
             // treeOrList decides.
-            bool flag = form.PageParams.ContainsKey("flag") ? form.PageParams.GetValue<int>("flag", 0) == 1 ? true : false : form.PageParams.GetValue<TreeOrList>("treeOrList", TreeOrList.list) == TreeOrList.tree ? true : false;
+            bool flag = form.PageParams.ContainsKey("flag") ? form.PageParams.GetValue<int>("flag", 0) == 1 ? true : false : form.PageParams.GetValue<TreeOrList>("treeOrList", TreeOrList.List) == TreeOrList.Tree ? true : false;
             if (flag)
             {
                 IsShowBoard(form, false);
@@ -1857,7 +1857,7 @@ namespace CarpaClient.Common
         public static IList GetChartDataSource(IHashObject obj, CarpaClient.Report.ShowChartField field)
         {
             IList list = new ArrayList();
-            if (field == CarpaClient.Report.ShowChartField.Qty)
+            if (field == CarpaClient.Report.ShowChartField.Count)
             {
                 IHashObject objQty = new HashObject();
                 objQty["title"] = "数量";
@@ -2238,14 +2238,14 @@ namespace CarpaClient.Common
         /// <param name="Mode">B、E: 开始日期和结束日期</param>
         public static void SetFtypePeriodDate(GraspDateEdit date, string Mode = "B", string Periods = "-1")
         {
-            string periodyear = SysData.AcYearPeriod;
+            string periodyear = SysData.AcYearPeriod.ToString();
             string Periods1 = "0";
             if (Periods == "-1")
             {
                 // "-1" means the current period. Before initialisation is done, the initial period
                 // is used instead.
-                Periods1 = SysData.IniOver == 0 ? SysData.IniAcPeriod : SysData.AcPeriod;
-                periodyear = SysData.AcYearPeriod;
+                Periods1 = (SysData.IniOver == 0 ? SysData.IniAcPeriod : SysData.AcPeriod).ToString("00");
+                periodyear = SysData.AcYearPeriod.ToString();
             }
             else
             {
