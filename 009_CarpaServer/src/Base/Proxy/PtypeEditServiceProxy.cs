@@ -477,5 +477,17 @@ namespace CarpaServer.Base.Proxy {
         public void DelAttachFile() {
             Invoke("DelAttachFile", new HashObject());
         }
+
+        public IHashObject GetBigPcode(string parID, string type) {
+            return Invoke<IHashObject>("GetBigPcode", new HashObject(new string[] { "parID", "type" }, new object[] { parID, type }));
+        }
+
+        public IHashObject GetSlBigPcode(string parID, string type, string ktypeid) {
+            return Invoke<IHashObject>("GetSlBigPcode", new HashObject(new string[] { "parID", "type", "ktypeid" }, new object[] { parID, type, ktypeid }));
+        }
+
+        public void DoIncreaseNumberChange(int isIncrease) {
+            Invoke("DoIncreaseNumberChange", new HashObject(new string[] { "isIncrease" }, new object[] { isIncrease }));
+        }
     }
 }

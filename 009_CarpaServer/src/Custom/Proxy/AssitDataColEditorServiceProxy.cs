@@ -23,5 +23,15 @@ namespace CarpaServer.Custom.Proxy
         {
             base.Invoke<int>("AddBusinessColumn", new HashObject(new string[] { "data" }, new object[] { data }), onSuccess);
         }
+
+        public void DelBusinessColumn(int configID, string dataField, string gridName, WebServiceSucceedEventHandler onSuccess)
+        {
+            base.Invoke("DelBusinessColumn", new HashObject(new string[] { "configID", "dataField", "gridName" }, new object[] { configID, dataField, gridName }), onSuccess);
+        }
+
+        public object GetBusinessColumnValue(IHashObject data)
+        {
+            return base.Invoke<object>("GetBusinessColumnValue", new HashObject(new string[] { "data" }, new object[] { data }));
+        }
     }
 }

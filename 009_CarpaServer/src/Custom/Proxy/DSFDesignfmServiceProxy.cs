@@ -32,5 +32,10 @@ namespace CarpaServer.Custom.Proxy
         {
             base.Invoke("DeleteExpression", new HashObject(new string[] { "columnName" }, new object[] { columnName }), onSuccess);
         }
+
+        public System.Collections.IList GetDSFAllCustomFields()
+        {
+            return base.Invoke<System.Collections.IList>("GetDSFAllCustomFields", new HashObject());
+        }
     }
 }

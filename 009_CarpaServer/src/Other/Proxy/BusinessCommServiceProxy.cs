@@ -65,5 +65,15 @@ namespace CarpaServer.Other.Proxy
         {
             base.Invoke("CustomChangeWriteLog", new Carpa.Collections.HashObject(new string[] { "groupid", "controlname", "beforeedit", "afteredit", "vchcode" }, new object[] { groupid, controlName, beforeEdit, afterEdit, vchcode }), onSuccess);
         }
+
+        public System.Collections.IList GetDSFAllCustomFields()
+        {
+            return base.Invoke<System.Collections.IList>("GetDSFAllCustomFields", new Carpa.Collections.HashObject());
+        }
+
+        public System.Collections.IList GetVSFCustomFields()
+        {
+            return base.Invoke<System.Collections.IList>("GetVSFCustomFields", new Carpa.Collections.HashObject());
+        }
     }
 }

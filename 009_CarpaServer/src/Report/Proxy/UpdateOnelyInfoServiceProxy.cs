@@ -11,5 +11,10 @@ namespace CarpaServer.Report.Proxy
             : base("CarpaServer/CarpaServer.Report.UpdateOnelyInfoService.ajax")
         {
         }
+
+        public string GetErpConfig(string name)
+        {
+            return base.Invoke<string>("GetErpConfig", new Carpa.Collections.HashObject(new string[] { "name" }, new object[] { name }));
+        }
     }
 }
