@@ -16,5 +16,10 @@ namespace CarpaServer.Report.Proxy
         {
             base.Invoke("GetAllErpConfig", new Carpa.Collections.HashObject());
         }
+
+        public string GetErpConfig(string name)
+        {
+            return base.Invoke<string>("GetErpConfig", new Carpa.Collections.HashObject(new string[] { "name" }, new object[] { name }));
+        }
     }
 }
