@@ -52,11 +52,12 @@ namespace CarpaClient.Plug
         }
 
         /// <summary>
-        /// Creates an object of type T itself, through the same builders.
+        /// Creates an object of type T itself with the given constructor arguments, through the
+        /// same builders.
         /// </summary>
-        public static T Create<T>() where T : class
+        public static T Create<T>(params Object[] args) where T : class
         {
-            return Create<T>(typeof(T));
+            return Create<T>(typeof(T), args);
         }
 
         //注册定义类

@@ -19,7 +19,7 @@ using CarpaServer.Common.Proxy;
 
 #endregion
 
-namespace SelneFen.Report
+namespace CarpaClient.Report
 {
     public partial class GetGoodsBaseGroup : CarpaClientScheme.Report.ReportPage<GetBaseGroupServiceProxy>
     {

@@ -163,7 +163,7 @@ namespace SelneFen.Report
                 new TorvoDexColumnBase { Caption="预计销售天数", DataField = "daysqty",DecimalScale =2, RoundMode=DataDigits.Digits_QtyRound,IsVisible=true,  ColumnType = typeof(NumberColumn).ToString()  },
                 
 			};
-            DalreMex.SysUtils.FzDrpGridUtils.AppendColumnByUser(grid, columns);
+            CarpaClient.SysUtils.FzDrpGridUtils.AppendColumnByUser(grid, columns);
             AddPtypeAssists(grid);
         }
 

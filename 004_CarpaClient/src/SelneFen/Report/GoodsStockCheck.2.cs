@@ -1,7 +1,7 @@
 using CarpaClient;
 using CarpaClient.Vch;
 using CarpaClient.Common;
-namespace SelneFen.Report
+namespace CarpaClient.Report
 {
     using Carpa.Collections;
     using Carpa.Net;

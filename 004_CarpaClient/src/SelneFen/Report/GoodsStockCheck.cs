@@ -23,7 +23,7 @@ using Newtonsoft.Json;
 using CarpaClientScheme.Report;
 using Button = Galbenia.Windows.Controls.Button;
 
-namespace SelneFen.Report
+namespace CarpaClient.Report
 {
     public partial class GoodsStockCheck : BaseReportPage<GoodsStockCheckServiceProxy>
     {

@@ -131,7 +131,7 @@ namespace SelneFen.Report
         {
             _queryControlDict = queryControlDict;
             _queryCheckBoxDict = queryCheckBoxDict;
-            XWDropDownEdit querySchema = Form.ChildForms[0].GetControl<XWDropDownEdit>("QuerySchema");
+            DropDownEdit querySchema = Form.ChildForms[0].GetControl<DropDownEdit>("QuerySchema");
             querySchema.Change +=new EventHandler(QuerySchema_Change);
             Button btnClear = Form.ChildForms[0].GetControl<Button>("BtnClear");
             btnClear.Click +=new EventHandler(BtnClear_Click);

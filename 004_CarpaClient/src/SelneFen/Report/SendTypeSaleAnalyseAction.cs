@@ -16,7 +16,7 @@ using DalreMex.Base;
 using DalreMex.SysUtils;
 using CarpaClient;
 using CheckBox = Galbenia.Windows.Controls.CheckBox;
-using Control = Galbenia.Windows.Controls.Control;
+using Control = System.Windows.Controls.Control;
 using DataGrid = Galbenia.Windows.Controls.DataGrid;
 
 namespace SelneFen.Report

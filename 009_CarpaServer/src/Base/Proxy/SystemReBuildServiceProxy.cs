@@ -20,5 +20,10 @@ namespace CarpaServer.Base.Proxy
         {
             Invoke("SetInitOver", new HashObject());
         }
+
+        public void CanSaleDraftS(string flag, WebServiceSucceedEventHandler<bool> onSuccess)
+        {
+            Invoke<bool>("CanSaleDraftS", new HashObject(new string[] { "flag" }, new object[] { flag }), onSuccess);
+        }
     }
 }

@@ -21,6 +21,11 @@ namespace CarpaServer.Service.Proxy
             Invoke("Save", new HashObject("data", data, "headData", headData), onSuccess, null);
         }
 
+        public void Save(IHashObject data, WebServiceSucceedEventHandler onSuccess)
+        {
+            Invoke("Save", new HashObject("data", data), onSuccess, null);
+        }
+
         public void Save(IHashObject data, IHashObject headData)
         {
             Invoke("Save", new HashObject("data", data, "headData", headData));
