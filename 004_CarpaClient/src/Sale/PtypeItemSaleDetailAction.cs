@@ -49,18 +49,18 @@ namespace CarpaClient.Sale
         public void doRowRendering(object sender, DataGridRowRenderingEventArgs e)
         {
 
-            new CarpaClient.Tools.ShowRowRenderingTraveler().ShowRowRendering(sender, e);
+            new CarpaClient.ShowRowRenderingTraveler().ShowRowRendering(sender, e);
         }
 
         public void doRowMouseEnter(Object sender, DataGridRowMouseEnterEventArgs e)
         {
-            new CarpaClient.Tools.SetTipDetailTraveler().Set(sender, e);
+            new CarpaClient.SetTipDetailTraveler().Set(sender, e);
         }
 
         public void doShowBill(object sender, EventArgs e)
         {
             // The bill is opened from the selected grid row in audit mode.
-            new CarpaClient.Tools.ShowBillTraveler(EShowBillModel.AuditBill).ShowBill(Form.grid, 0);
+            new CarpaClient.ShowBillTraveler(EShowBillModel.AuditBill).ShowBill(Form.grid, 0);
         }
 
         public void doOrder(object sender, EventArgs e)
@@ -76,7 +76,7 @@ namespace CarpaClient.Sale
 
 
 
-            new CarpaClient.Tools.SortMoreNoRedTraveler(name, columnname_a, columnname_d, orderbyvalue_1,
+            new CarpaClient.SortMoreNoRedTraveler(name, columnname_a, columnname_d, orderbyvalue_1,
                  hintmessagea, orderbyvalue_2).SortReplaceField(Form.grid, "orderby", "asc");
         }
         protected override void SetContrlVisbileBySystem()

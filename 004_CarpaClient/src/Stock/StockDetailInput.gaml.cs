@@ -11,6 +11,7 @@ using CarpaClient;
 using CarpaClient.Base;
 using CarpaClient.Selector;
 using CarpaClient.Vch;
+using CarpaClient.Plug;
 using Galbenia.Windows.Common.Internal;
 using Galbenia.Windows.Controls.Primitives;
 namespace CarpaClient.Stock {

@@ -55,15 +55,15 @@ namespace CarpaClient.Stock
             // The cast assumes this form is always paired with a StockDetailInputAction; any other
             // action type makes the cast throw here.
             StockDetailInputAction action = (StockDetailInputAction)Action;
-            // All seven option controls share one handler, so doOptionClick has to work out which
-            // control raised the click from its sender.
-            zmkc.Click += action.doOptionClick;
-            jj.Click += action.doOptionClick;
-            jc.Click += action.doOptionClick;
-            rkqty.Click += action.doOptionClick;
-            ckqty.Click += action.doOptionClick;
-            ycgdhqty.Click += action.doOptionClick;
-            yxsdhqty.Click += action.doOptionClick;
+            // All seven option controls share one handler: doChange re-applies the rules between
+            // the choices from their checked states.
+            zmkc.Click += action.doChange;
+            jj.Click += action.doChange;
+            jc.Click += action.doChange;
+            rkqty.Click += action.doChange;
+            ckqty.Click += action.doChange;
+            ycgdhqty.Click += action.doChange;
+            yxsdhqty.Click += action.doChange;
             // The confirm button is looked up by its generated name "__button1", so reordering
             // buttons in the markup can change which button this is.
             confirmButton.Click += action.doConfirm;

@@ -86,9 +86,10 @@ namespace CarpaClient.vch
         /// <summary>
         /// Builds grid columns from config entries keyed by "type" ("0" to "4"); entries with other
         /// types are skipped. Every entry must carry "type", "datafield" and "label", or the
-        /// indexers fail.
+        /// indexers fail. Without an index the columns are appended (0), as the selector pages
+        /// (ReportSelectorVAction, VchPCSelectorVAction) ask for them.
         /// </summary>
-        public static void SetGridColumn(DataGrid CurGrid, IList lstGridField, int nColInIdx)
+        public static void SetGridColumn(DataGrid CurGrid, IList lstGridField, int nColInIdx = 0)
         {
             if (CurGrid == null || lstGridField == null || lstGridField.Count == 0)
                 return;
