@@ -59,12 +59,12 @@ namespace CarpaClient.Stock
         /// </summary>
         internal void doSummaryLoaded(object sender, EventArgs e)
         {
-            new CarpaClient.Stat.QP.MultiHeadPagerEvent().doSummaryLoaded((sender as XWGrid), Form.pgCustomer);
+            new CarpaClient.MultiHeadPagerEvent().doSummaryLoaded((sender as XWGrid), Form.pgCustomer);
         }
 
         internal void doCustomerPageIndexChanged(object sender, EventArgs e)
         {
-            new CarpaClient.Stat.QP.MultiHeadPagerEvent().doPagerIndexChanged(sender as Galbenia.Windows.Controls.DataPager, "intBpageNo", Form.grid);
+            new CarpaClient.MultiHeadPagerEvent().doPagerIndexChanged(sender as Galbenia.Windows.Controls.DataPager, "intBpageNo", Form.grid);
         }
 
         /// <summary>
@@ -77,7 +77,7 @@ namespace CarpaClient.Stock
 
             if (!bt.IsVisible) return;
 
-            CarpaClient.MessageBoxConfirm.ConfirmOk("您选择了打印所有商品的实物库存货位分布状况，如果数据量大\n\n可能导致打印管理器无法响应，是否继续？", () =>
+            Galbenia.Windows.Controls.MessageBoxConfirm.ConfirmOk("您选择了打印所有商品的实物库存货位分布状况，如果数据量大\n\n可能导致打印管理器无法响应，是否继续？", () =>
             {
                 (sender as Galbenia.Windows.Controls.Button).Action.Execute();
             });

@@ -392,7 +392,7 @@ namespace CarpaClient.Stock
 
         private void CallServiceVoucherCreate(IHashObject atidObject, string billids, int billtype)
         {
-            ((WebServiceProxy)Service).Timeout = 999999;
+            ((Carpa.Net.WebServiceProxy)Service).Timeout = 999999;
             Service.BatchCreateVoucher(billids, billtype, atidObject, list =>
             {
                 bool ifDefici = false;

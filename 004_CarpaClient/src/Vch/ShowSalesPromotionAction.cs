@@ -7,6 +7,7 @@ using CarpaClient.Utils;
 using CarpaServer.Vch.Proxy;
 using Carpa;
 using Galbenia.Windows.Common;
+using MessageBoxConfirm = Galbenia.Windows.Controls.MessageBoxConfirm;
 
 namespace CarpaClient.Vch
 {
