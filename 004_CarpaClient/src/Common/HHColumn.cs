@@ -382,6 +382,36 @@ namespace CarpaClient.Common
             return BaseInfo("lxtype", displayFields, displayCaptions, dataField, isVisible, isReadOnly, tagName4UserDefineItem, allowExpand);
         }
 
+        public static Column MtypeColumn(string displayFields, string displayCaptions = "", string dataField = "mtypeid",
+            bool isVisible = true, bool isReadOnly = true, string tagName4UserDefineItem = "", bool allowExpand = false)
+        {
+            return BaseInfo("mtype", displayFields, displayCaptions, dataField, isVisible, isReadOnly, tagName4UserDefineItem, allowExpand);
+        }
+
+        public static Column ZtypeColumn(string displayFields, string displayCaptions = "", string dataField = "ztypeid",
+            bool isVisible = true, bool isReadOnly = true, string tagName4UserDefineItem = "", bool allowExpand = false)
+        {
+            return BaseInfo("ztype", displayFields, displayCaptions, dataField, isVisible, isReadOnly, tagName4UserDefineItem, allowExpand);
+        }
+
+        public static Column FMtypeColumn(string displayFields, string displayCaptions = "", string dataField = "fmtypeid",
+            bool isVisible = true, bool isReadOnly = true, string tagName4UserDefineItem = "", bool allowExpand = false)
+        {
+            return BaseInfo("fmtype", displayFields, displayCaptions, dataField, isVisible, isReadOnly, tagName4UserDefineItem, allowExpand);
+        }
+
+        public static Column StypeColumn(string displayFields, string displayCaptions = "", string dataField = "stypeid",
+            bool isVisible = true, bool isReadOnly = true, string tagName4UserDefineItem = "", bool allowExpand = false)
+        {
+            return BaseInfo("stype", displayFields, displayCaptions, dataField, isVisible, isReadOnly, tagName4UserDefineItem, allowExpand);
+        }
+
+        public static Column ZCtypeColumn(string displayFields, string displayCaptions = "", string dataField = "zctypeid",
+            bool isVisible = true, bool isReadOnly = true, string tagName4UserDefineItem = "", bool allowExpand = false)
+        {
+            return BaseInfo("zctype", displayFields, displayCaptions, dataField, isVisible, isReadOnly, tagName4UserDefineItem, allowExpand);
+        }
+
         /// <summary>
         /// 门店
         /// </summary>
