@@ -11,6 +11,7 @@ using Carpa.Collections;
 using System.Windows.Browser;
 using CarpaServer.Common.Proxy;
 using GraspControls;
+using CarpaClientScheme.Report;
 using System.Windows;
 
 namespace CarpaClient.XJJ

@@ -7,6 +7,7 @@ using CarpaClient;
 using CarpaClient.Common;
 using GraspControls.Tc;
 using Carpa.Net;
+using CarpaServer.Bill.InvoiceBill.Proxy;
 
 namespace CarpaClient.Bill.InvoiceBill
 {

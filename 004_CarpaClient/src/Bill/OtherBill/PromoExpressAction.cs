@@ -7,6 +7,7 @@ using System.Windows;
 using System.Collections.Generic;
 using Galbenia.Windows.Common;
 using System.Collections;
+using CarpaServer.Bill.OtherBill.Proxy;
 
 namespace CarpaClient.Bill.OtherBill
 {

@@ -1,6 +1,7 @@
 using System;
 using Galbenia.Windows.Controls;
 using Carpa.Collections;
+using CarpaServer.Bill.OtherBill.Proxy;
 
 namespace CarpaClient.Bill.OtherBill
 {
@@ -22,7 +23,7 @@ namespace CarpaClient.Bill.OtherBill
             {
                 Caption = "促销单名称",
                 DataField = "billname",
-                Width = new DataGridLength(90),
+                Width = new System.Windows.Controls.DataGridLength(90),
                 MaxLength = 100,
                 IsReadOnly = true,
                 IsVisible = true
@@ -31,7 +32,7 @@ namespace CarpaClient.Bill.OtherBill
             {
                 Caption = "录单日期",
                 DataField = "billdate",
-                Width = new DataGridLength(80),
+                Width = new System.Windows.Controls.DataGridLength(80),
                 MaxLength = 100,
                 IsReadOnly = true,
                 IsVisible = true
@@ -39,13 +40,13 @@ namespace CarpaClient.Bill.OtherBill
             // The author column shows code and full name from the "etypeid" field; the other
             // arguments are passed to EtypeColumn as they stand.
             column = CarpaClient.Common.HHColumn.EtypeColumn("eusercode,efullname", "制单人编号,制单人全名", "etypeid", true, true, "*@#$%8", false);
-            column.Width = new DataGridLength(90);
+            column.Width = new System.Windows.Controls.DataGridLength(90);
             this.Form.Grid.Columns.Add(column);
             this.Form.Grid.Columns.Add(new TextColumn
             {
                 Caption = "促销开始日期",
                 DataField = "promostartdate",
-                Width = new DataGridLength(100),
+                Width = new System.Windows.Controls.DataGridLength(100),
                 MaxLength = 100,
                 IsReadOnly = true,
                 IsVisible = true
@@ -54,7 +55,7 @@ namespace CarpaClient.Bill.OtherBill
             {
                 Caption = "促销截止日期",
                 DataField = "promoenddate",
-                Width = new DataGridLength(100),
+                Width = new System.Windows.Controls.DataGridLength(100),
                 MaxLength = 100,
                 IsReadOnly = true,
                 IsVisible = true

@@ -6,6 +6,7 @@ namespace CarpaClient.Bill.RetailBill {
   using Galbenia.Windows.Controls;
   using Galbenia.Windows.Gaml;
   using System;
+  using CarpaServer.Bill.RetailBill.Proxy;
 
   public class RetailHotKeyAction : PageAction<RetailHotKeyForm, RetailHotKeyServiceProxy> {
     public override void Initialize() {

@@ -6,6 +6,7 @@ using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
 using CarpaClient;
 using Galbenia.Windows.Common;
+using CarpaServer.Bill.RetailBill.Proxy;
 
 namespace CarpaClient.Bill.RetailBill
 {

@@ -1,6 +1,7 @@
 using System;
 using Galbenia.Windows.Controls;
 using CarpaClient;
+using CarpaServer.Bill.RetailBill.Proxy;
 
 namespace CarpaClient.Bill.RetailBill
 {

@@ -180,11 +180,11 @@ namespace CarpaClient.QP.Stat
 			// client-edit right and "00002" the supplier-edit right. Any other prefix leaves the
 			// button state unchanged, and Substring throws if btypeid is shorter than five
 			// characters.
-			if (row.GetValue("btypeid").Substring(0, 5) == "00001")
+			if (row.GetValue<string>("btypeid").Substring(0, 5) == "00001")
 			{
 				Form.setCredit.IsEnabled = Limit.LIMIT_CLIENT_BASE_EDIT;
 			}
-			if (row.GetValue("btypeid").Substring(0, 5) == "00002")
+			if (row.GetValue<string>("btypeid").Substring(0, 5) == "00002")
 			{
 				Form.setCredit.IsEnabled = Limit.LIMIT_SUPPLY_BASE_EDIT;
 			}
