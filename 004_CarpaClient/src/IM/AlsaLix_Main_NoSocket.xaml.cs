@@ -604,8 +604,8 @@ namespace CarpaClient.IM
                 Monitor.Enter(chatPanelLst = chatPanelLst, ref lockTaken);
                 if (chatPanelLst.Count == 0)
                 {
-                    cpp.HorizontalOffset = App.Current.Host.Content.ActualWidth / 2 - 300;
-                    cpp.VerticalOffset = App.Current.Host.Content.ActualHeight / 2 - 250;
+                    cpp.HorizontalOffset = Application.Current.Host.Content.ActualWidth / 2 - 300;
+                    cpp.VerticalOffset = Application.Current.Host.Content.ActualHeight / 2 - 250;
                 }
                 else
                 {
@@ -613,7 +613,7 @@ namespace CarpaClient.IM
                     // last one's start point reaches the host edge, then goes back to centre. For
                     // example, a host 1200 wide gives a centre X of 1200 / 2 - 300 = 300, and the
                     // next windows start at 315, 330 and so on.
-                    if (chatPanelLst[chatPanelLst.Count - 1].InitX - 10 < App.Current.Host.Content.ActualWidth && chatPanelLst[chatPanelLst.Count - 1].InitY - 10 < App.Current.Host.Content.ActualHeight)
+                    if (chatPanelLst[chatPanelLst.Count - 1].InitX - 10 < Application.Current.Host.Content.ActualWidth && chatPanelLst[chatPanelLst.Count - 1].InitY - 10 < Application.Current.Host.Content.ActualHeight)
                     {
                         cpp.HorizontalOffset = chatPanelLst[chatPanelLst.Count - 1].InitX + 15;
                         cpp.VerticalOffset = chatPanelLst[chatPanelLst.Count - 1].InitY + 15;
@@ -624,8 +624,8 @@ namespace CarpaClient.IM
                     }
                     else
                     {
-                        cpp.HorizontalOffset = App.Current.Host.Content.ActualWidth / 2 - 300;
-                        cpp.VerticalOffset = App.Current.Host.Content.ActualHeight / 2 - 250;
+                        cpp.HorizontalOffset = Application.Current.Host.Content.ActualWidth / 2 - 300;
+                        cpp.VerticalOffset = Application.Current.Host.Content.ActualHeight / 2 - 250;
                     }
                 }
             }
@@ -840,10 +840,10 @@ namespace CarpaClient.IM
                     x1 = 0;
                 }
 
-                if ((double)popUp.GetValue(Primitives.Popup.VerticalOffsetProperty) > App.Current.Host.Content.ActualHeight - this.Height)//Silverlight容器底部拖动限制
+                if ((double)popUp.GetValue(Primitives.Popup.VerticalOffsetProperty) > Application.Current.Host.Content.ActualHeight - this.Height)//Silverlight容器底部拖动限制
                 {
                     y1 = virtualX + x - beginX;
-                    x1 = App.Current.Host.Content.ActualHeight - this.Height;
+                    x1 = Application.Current.Host.Content.ActualHeight - this.Height;
                 }
 
                 if ((double)popUp.GetValue(Primitives.Popup.HorizontalOffsetProperty) < 0)//Silverlight容器左边拖动限制
@@ -852,9 +852,9 @@ namespace CarpaClient.IM
                     x1 = virtualY + y - beginY;
                 }
 
-                if ((double)popUp.GetValue(Primitives.Popup.HorizontalOffsetProperty) > App.Current.Host.Content.ActualWidth - this.Width)//Silverlight容器右边拖动限制
+                if ((double)popUp.GetValue(Primitives.Popup.HorizontalOffsetProperty) > Application.Current.Host.Content.ActualWidth - this.Width)//Silverlight容器右边拖动限制
                 {
-                    y1 = App.Current.Host.Content.ActualWidth - this.Width;
+                    y1 = Application.Current.Host.Content.ActualWidth - this.Width;
                     x1 = virtualY + y - beginY;
                 }
                 popUp.SetValue(Primitives.Popup.HorizontalOffsetProperty, y1);

@@ -30,7 +30,7 @@ namespace CarpaClient.Service
             UIUtils.CheckError(ho.GetValue<string>("templatetype") == "" || ho.GetValue<string>("templatetype") == null, "请先选择模板类型！");
             // Template type "0" needs no document type, matching TemplateChange, which clears and
             // disables that field for type "0".
-            if (Form.SMSTemplateType.SelectedItem.GetValue<string>("templatetype") != "0")
+            if (((IHashObject)Form.SMSTemplateType.SelectedItem).GetValue<string>("templatetype") != "0")
                 UIUtils.CheckError(ho.GetValue<string>("smsbilltype") == "" || ho.GetValue<string>("smsbilltype") == null, "请先选择单据类型！");
             UIUtils.CheckError(ho.GetValue<string>("smstemplatecontent") == "" || ho.GetValue<string>("smstemplatecontent") == null, "请先填写短信内容！");
             // The Contains check runs first so a missing placeholder gets its own message before
@@ -88,12 +88,12 @@ namespace CarpaClient.Service
             // is selected.
             UIUtils.CheckError(Form.SMSTemplateBillType.SelectedIndex == -1, "请先选择单据类型！");
             PageAction action = ObjectFactory.Create<PageAction>(typeof(SMSShowParamsAction));
-            action.PageParams["billtype"] = Form.SMSTemplateBillType.SelectedItem.GetValue<string>("smsbilltype");
+            action.PageParams["billtype"] = ((IHashObject)Form.SMSTemplateBillType.SelectedItem).GetValue<string>("smsbilltype");
             action.ExecuteModal();
         }
         internal void TemplateChange(object sender, EventArgs e)
         {
-            if (Form.SMSTemplateType.SelectedItem.GetValue<string>("templatetype") == "0")
+            if (((IHashObject)Form.SMSTemplateType.SelectedItem).GetValue<string>("templatetype") == "0")
             {
                 // Both Value and Text are cleared so no stale document type is saved with a type
                 // "0" template.

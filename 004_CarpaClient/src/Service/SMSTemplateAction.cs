@@ -24,7 +24,7 @@ namespace CarpaClient.Service
 		}
 
 		#region 事件处理
-		void  doAdd(object sender, EventArgs e)
+		internal void  doAdd(object sender, EventArgs e)
 		{
 			var action = ObjectFactory.Create<PageAction>(typeof(SMSEditTemplateAction));
             action.Form.Ok += (sender1,e1) => {
@@ -37,7 +37,7 @@ namespace CarpaClient.Service
 		/// The selected row is passed without an "update" flag, so the editor takes its values as a
 		/// new template to insert.
 		/// </summary>
-		void  doReplicate(object sender, EventArgs e)
+		internal void  doReplicate(object sender, EventArgs e)
 		{
 			UIUtils.CheckError(Form.grid.SelectedRowData == null, "请先选择一行数据！");
             var action = ObjectFactory.Create<PageAction>(typeof(SMSEditTemplateAction));
@@ -52,7 +52,7 @@ namespace CarpaClient.Service
 		/// Edit works on a clone so the "update" flag is added only to the dialog's parameters and
 		/// never to the grid row.
 		/// </summary>
-		void  doEdit(object sender, EventArgs e)
+		internal void  doEdit(object sender, EventArgs e)
 		{
 			UIUtils.CheckError(Form.grid.SelectedRowData == null, "请先选择一行数据！");
 			var action = ObjectFactory.Create<PageAction>(typeof(SMSEditTemplateAction));
@@ -69,7 +69,7 @@ namespace CarpaClient.Service
 			action.ExecuteModal();
 		}
 
-		void  doDelete(object sender, EventArgs e)
+		internal void  doDelete(object sender, EventArgs e)
 		{
 			UIUtils.CheckError(Form.grid.SelectedRowData == null, "请先选择一行数据！");
 			MessageBox.Confirm("即将删除选中短信模板，是否继续？", 

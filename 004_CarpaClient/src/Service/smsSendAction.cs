@@ -34,7 +34,7 @@ namespace CarpaClient.Service
             {
                 if (re == 1)
                 {
-                    List<ListItem> temp = Form.template.Items;
+                    IList<ListItem> temp = Form.template.Items;
                     foreach (ListItem item in temp)
                     {
                         if (item.Value.ToString() != id)
@@ -149,7 +149,7 @@ namespace CarpaClient.Service
                 if (re >= 1)
                 {
 
-                    List<ListItem> temp = Form.template.Items;
+                    IList<ListItem> temp = Form.template.Items;
                     foreach (ListItem item in temp)
                     {
                         HashObject misInfo = new HashObject();

@@ -101,7 +101,7 @@ namespace CarpaClient.Other.SelveLio
                         var re1 = Service.bind(paramss);
                         string Message = re1.GetValue<string>("message", "");
                         BusinessComm.WriteLog(Form.Title, "完成", "", 0);
-                        GraspMessageBox.Show(Message, (o) =>
+                        GraspMessageBox.Show(Message, () =>
                         {
                             // The dialog closes only when the bind result code is 0; a missing
                             // code counts as -1, so the dialog stays open and the message is still
@@ -121,7 +121,7 @@ namespace CarpaClient.Other.SelveLio
                     var re = Service.bind(paramss);
                     string Message = re.GetValue<string>("message", "");
                     BusinessComm.WriteLog(Form.Title, "完成", "", 0);
-                    GraspMessageBox.Show(Message, (o) =>
+                    GraspMessageBox.Show(Message, () =>
                     {
                         if (re.GetValue<int>("code", -1) == 0)  
                         {

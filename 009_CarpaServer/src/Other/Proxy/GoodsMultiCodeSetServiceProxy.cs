@@ -11,5 +11,20 @@ namespace CarpaServer.Other.Proxy
             : base("CarpaServer/CarpaServer.Other.GoodsMultiCodeSetService.ajax")
         {
         }
+
+        public bool Ischeckcalss(string arg0, string btypeid)
+        {
+            return base.Invoke<bool>("Ischeckcalss", new Carpa.Collections.HashObject(new string[] { "arg0", "btypeid" }, new object[] { arg0, btypeid }));
+        }
+
+        public bool Ischeckdel(string arg0, string btypeid)
+        {
+            return base.Invoke<bool>("Ischeckdel", new Carpa.Collections.HashObject(new string[] { "arg0", "btypeid" }, new object[] { arg0, btypeid }));
+        }
+
+        public void CheckMsg(Carpa.Collections.IHashObject obj, Carpa.Net.WebServiceSucceedEventHandler<bool> onSuccess)
+        {
+            base.Invoke<bool>("CheckMsg", new Carpa.Collections.HashObject(new string[] { "obj" }, new object[] { obj }), onSuccess);
+        }
     }
 }

@@ -9,6 +9,13 @@ namespace CarpaServer.Service.Proxy {
 	public class SMSTemplateServiceProxy : Carpa.Net.PageServiceProxy {
 		public SMSTemplateServiceProxy() : base("CarpaServer/CarpaServer.Service.SMSTemplateService.ajax") { }
 		/// <summary>
+		/// The delete the template list page sends: the local id only.
+		/// </summary>
+		public void DeleteSMSTemplate(System.Int32 id,Carpa.Net.WebServiceSucceedEventHandler<System.String> onSuccess) {
+			Carpa.Collections.IHashObject data = new Carpa.Collections.HashObject(new string[] { "id" }, new object[] { id });
+			Invoke<System.String>("DeleteSMSTemplate", data, onSuccess, null);
+		}
+		/// <summary>
 		/// Both the local id and hyyuntemplateid are sent so the server can identify the template
 		/// by either key.
 		/// </summary>

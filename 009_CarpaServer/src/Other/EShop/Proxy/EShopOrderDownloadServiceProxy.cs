@@ -17,14 +17,14 @@ namespace CarpaServer.Other.EShop.Proxy
             return base.Invoke<Carpa.Collections.IHashObject>("CheckDownLoadOrderData", new Carpa.Collections.HashObject(new string[] { "startDate", "endDate" }, new object[] { startDate, endDate }));
         }
 
-        public void DownLoadOrderData(System.Collections.IList orderDownLoadeshoporders, System.Collections.IList goodsRetrunBilleshoporders, bool isTrue, string ktypeID, string startdate, string nowdatetime, Carpa.Net.WebServiceSucceedEventHandler<object> onSuccess)
+        public void DownLoadOrderData(System.Collections.IList orderDownLoadeshoporders, System.Collections.IList goodsRetrunBilleshoporders, bool isTrue, string ktypeID, string startdate, string nowdatetime, Carpa.Net.WebServiceSucceedEventHandler<string> onSuccess)
         {
-            base.Invoke<object>("DownLoadOrderData", new Carpa.Collections.HashObject(new string[] { "orderDownLoadeshoporders", "goodsRetrunBilleshoporders", "isTrue", "ktypeID", "startdate", "nowdatetime" }, new object[] { orderDownLoadeshoporders, goodsRetrunBilleshoporders, isTrue, ktypeID, startdate, nowdatetime }), onSuccess);
+            base.Invoke<string>("DownLoadOrderData", new Carpa.Collections.HashObject(new string[] { "orderDownLoadeshoporders", "goodsRetrunBilleshoporders", "isTrue", "ktypeID", "startdate", "nowdatetime" }, new object[] { orderDownLoadeshoporders, goodsRetrunBilleshoporders, isTrue, ktypeID, startdate, nowdatetime }), onSuccess);
         }
 
-        public void DownLoadYUNF(string startDate, string endDate, Carpa.Net.WebServiceSucceedEventHandler<object> onSuccess)
+        public void DownLoadYUNF(string startDate, string endDate, Carpa.Net.WebServiceSucceedEventHandler<string> onSuccess)
         {
-            base.Invoke<object>("DownLoadYUNF", new Carpa.Collections.HashObject(new string[] { "startDate", "endDate" }, new object[] { startDate, endDate }), onSuccess);
+            base.Invoke<string>("DownLoadYUNF", new Carpa.Collections.HashObject(new string[] { "startDate", "endDate" }, new object[] { startDate, endDate }), onSuccess);
         }
 
         public void SetUpdateQty(Carpa.Collections.IHashObject iSetUpdateQty)

@@ -12,9 +12,9 @@ namespace CarpaServer.Other.SelveLio.Proxy
         {
         }
 
-        public object bind(Carpa.Collections.IHashObject paramss)
+        public Carpa.Collections.IHashObject bind(Carpa.Collections.IHashObject paramss)
         {
-            return base.Invoke<object>("bind", new Carpa.Collections.HashObject(new string[] { "paramss" }, new object[] { paramss }));
+            return base.Invoke<Carpa.Collections.IHashObject>("bind", new Carpa.Collections.HashObject(new string[] { "paramss" }, new object[] { paramss }));
         }
 
         public int ErpCheckerpdataProc(string arg0)
