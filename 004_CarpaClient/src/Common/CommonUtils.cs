@@ -272,10 +272,10 @@ namespace CarpaClient.Common
         /// <summary>
         /// 导入
         /// </summary>
+        /// <param name="acReport"></param>
         /// <param name="typeid"></param>
         /// <param name="filterString"></param>
-        /// <param name="acReport"></param>
-        public static void RunImport(string typeid, string filterString, ReportAction acReport)
+        public static void RunImport(ReportAction acReport, string typeid, string filterString)
         {
             // The import runs only after the report action's install check passes. Otherwise it
             // returns quietly with no error.
