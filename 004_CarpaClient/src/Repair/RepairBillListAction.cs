@@ -53,11 +53,11 @@ namespace CarpaClient.Repair
         public void doShowBill(object sender, EventArgs e)
 		{
 
-            new CarpaClient.Windows.ShowBillTraveler(CarpaServer.Services.BillContract.EShowBillModel.AuditBill).ShowBill(Form.grid, 0);
+            new CarpaClient.ShowBillTraveler(EShowBillModel.AuditBill).ShowBill(Form.grid, 0);
 		}
         public void RowMouseEnter(object sender, DataGridRowMouseEnterEventArgs e)
         {
-             new CarpaClient.Windows.SetTipCustomerTraveler("标鼠双击查看原始单据").SetTipCustomer(sender, e);
+             new CarpaClient.SetTipCustomerTraveler("标鼠双击查看原始单据").SetTipCustomer(sender, e);
         }
         /// <summary>
         /// 数据渲染

@@ -48,7 +48,7 @@ namespace CarpaClient.Repair
         /// <param name="e">事件参数</param>
     public void doShowDetail(object sender, EventArgs e)
     {
-        new CarpaClient.Windows.DetailTwoTraveler("ptypeid", "typeid").ShowDetail(Form.grid, ObjectFactory.Create<PageAction>(typeof(WxSxDetailBaseAction)));
+        new CarpaClient.DetailTwoTraveler("ptypeid", "typeid").ShowDetail(Form.grid, ObjectFactory.Create<PageAction>(typeof(WxSxDetailBaseAction)));
     }
         /// <summary>
         /// 双击打开设备信息
@@ -57,7 +57,7 @@ namespace CarpaClient.Repair
         /// <param name="e">事件参数</param>
     public void doShowLine(object sender, EventArgs e)
     {
-        new CarpaClient.Windows.LineTwoTraveler("ptype", "ptypeid", "typeid", "").ShowLine(Form.grid, ObjectFactory.Create<PageAction>(typeof(WxSxLineBaseAction)));
+        new CarpaClient.LineTwoTraveler("ptype", "ptypeid", "typeid", "").ShowLine(Form.grid, ObjectFactory.Create<PageAction>(typeof(WxSxLineBaseAction)));
     }
 
         /// <summary>
@@ -114,7 +114,7 @@ namespace CarpaClient.Repair
 
     public void RowMouseEnter(object sender, DataGridRowMouseEnterEventArgs e)
     {
-        new CarpaClient.Windows.SetTipListTraveler().Set(sender, e);
+        new CarpaClient.SetTipListTraveler().Set(sender, e);
     }
         public void doGridPagerRefresh(object sender, EventArgs e)
         {
