@@ -134,7 +134,7 @@ namespace CarpaClient.Repair
 
         /// <summary>
         /// Loads the selected goods as the bill of billtype takes them; the bill opens only once
-        /// the result arrives, and not when no selected row suits that bill.
+        /// the result arrives.
         /// </summary>
         private void OpenBill(int billtype, Action<IList> open)
         {
@@ -142,7 +142,6 @@ namespace CarpaClient.Repair
             SelectedRows(out ids, out billids);
             Service.PtypeOpertate(ids, billtype, delegate(IList result)
             {
-                UIUtils.CheckError(result == null || result.Count == 0, "选中的接件商品不能做此单据！");
                 open(result);
             });
         }
