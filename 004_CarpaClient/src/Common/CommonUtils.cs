@@ -270,12 +270,20 @@ namespace CarpaClient.Common
         #region 导入导出
 
         /// <summary>
+        /// 导入, with the report action first, as most pages call it.
+        /// </summary>
+        public static void RunImport(ReportAction acReport, string typeid, string filterString)
+        {
+            RunImport(typeid, filterString, acReport);
+        }
+
+        /// <summary>
         /// 导入
         /// </summary>
-        /// <param name="acReport"></param>
         /// <param name="typeid"></param>
         /// <param name="filterString"></param>
-        public static void RunImport(ReportAction acReport, string typeid, string filterString)
+        /// <param name="acReport"></param>
+        public static void RunImport(string typeid, string filterString, ReportAction acReport)
         {
             // The import runs only after the report action's install check passes. Otherwise it
             // returns quietly with no error.
