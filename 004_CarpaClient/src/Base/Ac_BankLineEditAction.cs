@@ -28,7 +28,7 @@ namespace CarpaClient.Base
     /// Bank account edit page: validates input, checks online-store sync before saving, blocks row
     /// deletion and locks fields by permission and row state.
     /// </summary>
-    public class Ac_BankLineEditAction : PageAction<Ac_BankLineEditForm, Ac_BankLineEditServiceProxy>, IVoucherService, IGoodsService,IFindGridRowStype
+    public class Ac_BankLineEditAction : PageAction<Ac_BankLineEditForm, Ac_BankLineEditServiceProxy>, IVoucherService, IGoodsService, GridAtypeColumnSelector.IFindGridRowStype
     {
         public IHashObject GetStockName(string typeid)
         {
@@ -483,7 +483,7 @@ namespace CarpaClient.Base
 
         #endregion
 
-        DataGrid IFindGridRowStype.Grid
+        DataGrid GridAtypeColumnSelector.IFindGridRowStype.Grid
         {
             get
             {
@@ -495,7 +495,7 @@ namespace CarpaClient.Base
 
             }
         }
-        string IFindGridRowStype.DataField
+        string GridAtypeColumnSelector.IFindGridRowStype.DataField
         {
             get
             {
