@@ -24,7 +24,7 @@ namespace CarpaClient
          {
              base.Initialize();
              // Runs the alert check when the form is set up, with no sender.
-             Service.Page.doLoaded(this, null);
+             ((AlarmAction)Action).doLoaded(this, null);
          }
          protected override void OnDisposed()
          {

@@ -6,7 +6,6 @@ using System.Windows.Controls.Primitives;
 using GraspControls;
 using Galbenia.Windows.Controls;
 using CarpaClient;
-using JsonExDataCollection = Carpa.Collections.JsonExDataCollection;
 
 namespace CarpaClient
 {

@@ -18,6 +18,11 @@ namespace CarpaClient
 			MessageBox.Show(text, onClosed);
 		}
 
+		public static void Show(string text, int icon, MessageBoxShowClosedHandler onClosed)
+		{
+			MessageBox.Show(text, onClosed);
+		}
+
 		public static void Show(string text, string caption)
 		{
 			MessageBox.Show(text);

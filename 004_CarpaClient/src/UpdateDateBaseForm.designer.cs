@@ -1,5 +1,6 @@
 using Galbenia.Windows.Controls;
 using GraspControls;
+using SelneFen;
 
 namespace CarpaClient {
     

@@ -9,6 +9,7 @@ using CarpaClient.Base;
 using Galbenia.Windows.Controls;
 using CarpaServer.Proxy;
 using Galbenia.Windows.Common;
+using SelneFen;
 
 namespace CarpaClient
 {

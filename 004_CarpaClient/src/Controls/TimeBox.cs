@@ -1,4 +1,5 @@
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using System.Windows;
 using System.Windows.Controls;
@@ -10,6 +11,7 @@ using System.Windows.Media.Animation;
 using Carpa.Collections;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
+using Galbenia.Web.Ajax;
 using Control = Galbenia.Windows.Controls.Control;
 
 namespace CarpaClient.Controls
@@ -164,7 +166,7 @@ namespace CarpaClient.Controls
             minute.LostFocus += new RoutedEventHandler(ElementLostFocus);
             second.LostFocus += new RoutedEventHandler(ElementLostFocus);
 
-            this.LostFocus += new RoutedEventHandler(TimeBox_LostFocus);
+            this.LostFocus += new EventHandler(TimeBox_LostFocus);
 
             hour.KeyDown += new KeyEventHandler(ElementKeyDown);
             minute.KeyDown += new KeyEventHandler(ElementKeyDown);

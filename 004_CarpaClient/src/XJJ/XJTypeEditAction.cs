@@ -103,7 +103,7 @@ namespace CarpaClient.XJJ
             // registered mode stays unchanged.
             SelectorMode mdMode = GraspSelectorManager.FindSelector(Form.Mdtype.TypeName, Form.Mdtype.ModeName).Clone();
         
-            IParamValueCollection param = mdMode.Param;
+            IHashObject param = mdMode.Param;
             param["mentype"] = "3";
 
             mdMode.Units.Add(SelectorUnit.BaseTypeSearch);

@@ -27,9 +27,9 @@ namespace CarpaServer.Proxy
             return base.Invoke<string>("GetVersion", new Carpa.Collections.HashObject(new string[] { "db" }, new object[] { db }));
         }
 
-        public void UpdateData(object data, Carpa.Net.WebServiceSucceedEventHandler<object> onSuccess)
+        public void UpdateData(object data, Carpa.Net.WebServiceSucceedEventHandler<int> onSuccess)
         {
-            base.Invoke<object>("UpdateData", new Carpa.Collections.HashObject(new string[] { "data" }, new object[] { data }), onSuccess);
+            base.Invoke<int>("UpdateData", new Carpa.Collections.HashObject(new string[] { "data" }, new object[] { data }), onSuccess);
         }
 
         public void UpdateGraspCwzt(object db, string version, string tradeName)
