@@ -213,6 +213,29 @@ namespace Galbenia.Windows.Common
             Trace.WriteLine(ex.ToString());
         }
 
+        /// <summary>
+        /// Writes message to the server's error log (the server framework's AdminService.Log, which
+        /// adds the client's address, session and browser). A log that cannot be written is traced
+        /// here and shows nothing, so that the caller's own report still follows.
+        /// </summary>
+        public static void ServerLog(string message)
+        {
+            new AdminServiceProxy().Log(message, delegate(Exception ex) { LogException(ex); });
+        }
+
+        sealed class AdminServiceProxy : Carpa.Net.PageServiceProxy
+        {
+            public AdminServiceProxy()
+                : base("Galbenia.Web/Galbenia.Web.Admin.AdminService.ajax")
+            {
+            }
+
+            public void Log(string message, Carpa.Net.WebServiceFailedEventHandler onFailure)
+            {
+                Invoke("Log", new Carpa.Collections.HashObject(new[] { "message" }, message), null, onFailure);
+            }
+        }
+
         sealed class WaitingProgressor : IWaitingProgressor
         {
             readonly Popup popup = new Popup();

@@ -1,5 +1,4 @@
 using Carpa.Collections;
-using CarpaClient.Common;
 
 namespace Galbenia.Windows.Controls
 {
@@ -16,11 +15,6 @@ namespace Galbenia.Windows.Controls
         /// </summary>
         protected PageAction action;
 
-        /// <summary>
-        /// The Enter press that opened the selector page, until the page is confirmed.
-        /// </summary>
-        EnterPressEventArgs enterPress;
-
         public BaseTypeSelector()
         {
             DefaultCacheSelectorPage = true;
@@ -35,11 +29,6 @@ namespace Galbenia.Windows.Controls
         /// 1 when the selector lists only the records the user's limits allow.
         /// </summary>
         public int CheckLimit { get; set; }
-
-        /// <summary>
-        /// Called with the picked row when the page that an Enter in the edit opened is confirmed.
-        /// </summary>
-        public AfterSelectorEnterPress AfterEnterPress { get; set; }
 
         /// <summary>
         /// The selector page; by default the selector's DefaultSelectorPage.
@@ -96,21 +85,13 @@ namespace Galbenia.Windows.Controls
             SetOtherRequestParams(pageParams);
         }
 
-        protected override void DoEnterPress(EnterPressEventArgs e)
-        {
-            enterPress = e;
-        }
-
         protected override object DoSelectorSelected(SelectorSelectedEventArgs e)
         {
             action = e.Form.Action;
-            EnterPressEventArgs enter = enterPress;
-            enterPress = null;
             IHashObject data = RequireData();
             if (data == null) return null;
             object text = data.ContainsKey("fullname") ? data["fullname"] : null;
             SetSelectorEdit(OwningEdit, data.ContainsKey("typeid") ? data["typeid"] : null, text == null ? null : text.ToString());
-            if (enter != null && AfterEnterPress != null) AfterEnterPress(OwningEdit, enter, data);
             return data;
         }
     }

@@ -54,6 +54,16 @@ namespace Galbenia.Windows.Controls
 
         public string ReportName { get; set; }
 
+        readonly List<ReportFields> items = new List<ReportFields>();
+
+        /// <summary>
+        /// The groups of master fields that the report's view lists (and pages add to).
+        /// </summary>
+        public IList<ReportFields> Items
+        {
+            get { return items; }
+        }
+
         /// <summary>
         /// The button of the form that runs the report (the one whose Action it is); null when none.
         /// </summary>
@@ -221,6 +231,10 @@ namespace Galbenia.Windows.Controls
                     master.AddMasterField(reportControl.ReportField, field, false);
                     master.Data[field] = reportControl.ReportText;
                 }
+            }
+            foreach (ReportField field in items.SelectMany(group => group.Fields))
+            {
+                master.AddMasterField(field.FieldName, field.DataField, false, !field.IsVisible);
             }
             if (GetMasterData != null) GetMasterData(this, master);
 

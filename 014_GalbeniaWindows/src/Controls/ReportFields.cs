@@ -65,6 +65,39 @@ namespace Galbenia.Windows.Controls
         public ReportImageInfo imageInfo;
     }
 
+    /// <summary>
+    /// A group of master fields that the report's view lists (ReportAction.Items), which the
+    /// report offers besides the form's report controls.
+    /// </summary>
+    public class ReportFields
+    {
+        readonly List<ReportField> fields = new List<ReportField>();
+
+        public IList<ReportField> Fields
+        {
+            get { return fields; }
+        }
+    }
+
+    /// <summary>
+    /// A master field of a report: shown under FieldName, its value read from the form's data
+    /// under DataField; one that is not IsVisible is on the report hidden, until the template
+    /// shows it.
+    /// </summary>
+    public class ReportField
+    {
+        public ReportField()
+        {
+            IsVisible = true;
+        }
+
+        public string FieldName { get; set; }
+
+        public string DataField { get; set; }
+
+        public bool IsVisible { get; set; }
+    }
+
     internal static class ReportFieldList
     {
         public static int IndexOf(IList<MasterFieldData> fields, string name)

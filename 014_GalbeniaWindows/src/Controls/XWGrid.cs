@@ -322,6 +322,22 @@ namespace Galbenia.Windows.Controls
             }
         }
 
+        GridFilterPanel filterPanel;
+
+        /// <summary>
+        /// Whether the grid's view shows a panel of the filters the user set; pages that remove a
+        /// column then take its filters off through FilterPanel.
+        /// </summary>
+        public bool UseFilterPanel { get; set; }
+
+        /// <summary>
+        /// The filters the user set on the grid's columns.
+        /// </summary>
+        public GridFilterPanel FilterPanel
+        {
+            get { return filterPanel ?? (filterPanel = new GridFilterPanel(this)); }
+        }
+
         void AddFilter(string dataField, Galbenia.Web.Script.DataFilterType type, string value)
         {
             IHashObject item = new HashObject();
@@ -437,5 +453,34 @@ namespace Galbenia.Windows.Controls
         public IHashObject RowData { get; private set; }
 
         public string ParentId { get; private set; }
+    }
+
+    /// <summary>
+    /// The filters that the user set on the columns of a grid (its popup menu's filter items).
+    /// </summary>
+    public class GridFilterPanel
+    {
+        readonly XWGrid grid;
+
+        internal GridFilterPanel(XWGrid grid)
+        {
+            this.grid = grid;
+        }
+
+        /// <summary>
+        /// Takes off the filters on the field (a column that goes) and shows the rows again
+        /// without them.
+        /// </summary>
+        public void DeleteFilters(string dataField)
+        {
+            if (!grid.HasPager) return;
+            IList<IHashObject> items = grid.Pager.FilterItems;
+            int count = items.Count;
+            for (int i = items.Count - 1; i >= 0; i--)
+            {
+                if (string.Equals(items[i].GetValue<string>("dataField"), dataField, StringComparison.OrdinalIgnoreCase)) items.RemoveAt(i);
+            }
+            if (items.Count != count) grid.Pager.Filter();
+        }
     }
 }

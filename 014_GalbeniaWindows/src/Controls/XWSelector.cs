@@ -1,5 +1,6 @@
 using System;
 using Carpa.Collections;
+using CarpaClient.Common;
 
 namespace Galbenia.Windows.Controls
 {
@@ -14,6 +15,11 @@ namespace Galbenia.Windows.Controls
     public class XWSelector
     {
         bool initialized;
+
+        /// <summary>
+        /// The Enter press that opened the selector page, until the page is confirmed.
+        /// </summary>
+        EnterPressEventArgs enterPress;
 
         /// <summary>
         /// The edit the selector serves.
@@ -42,6 +48,11 @@ namespace Galbenia.Windows.Controls
         /// The options the edits take when they name none ("name=value" pairs, as Params).
         /// </summary>
         public string DefaultParams { get; set; }
+
+        /// <summary>
+        /// Called with the picked row when the page that an Enter in the edit opened is confirmed.
+        /// </summary>
+        public AfterSelectorEnterPress AfterEnterPress { get; set; }
 
         /// <summary>
         /// The parameters the selector page is opened with: the edit's (the column's in a grid).
@@ -168,11 +179,16 @@ namespace Galbenia.Windows.Controls
         internal void EnterPress(EnterPressEventArgs e)
         {
             DoEnterPress(e);
+            enterPress = e.Cancel ? null : e;
         }
 
         internal void SelectorSelected(SelectorSelectedEventArgs e)
         {
+            EnterPressEventArgs enter = enterPress;
+            enterPress = null;
             SelectedData = DoSelectorSelected(e);
+            IHashObject data = SelectedData as IHashObject;
+            if (enter != null && data != null && AfterEnterPress != null) AfterEnterPress(OwningEdit, enter, data);
         }
 
         internal void AfterDataBind()
