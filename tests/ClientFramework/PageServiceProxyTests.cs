@@ -107,6 +107,25 @@ namespace Tests.ClientFramework
         }
 
         [Fact]
+        public async Task ServerLogWritesTheMessageToTheServersAdminLog()
+        {
+            TaskCompletionSource<string> logged = new TaskCompletionSource<string>();
+            using (LocalServer server = new LocalServer((p, body) =>
+            {
+                logged.TrySetResult(p + " " + serializer.Deserialize<Galbenia.Web.Script.HashObject>(body)["message"]);
+                return LocalServer.Reply.Ok("null");
+            }))
+            {
+                BrowserUtils.RootUri = server.Root;
+
+                Galbenia.Windows.Common.UIUtils.ServerLog("导入控件出错");
+
+                Assert.Same(logged.Task, await Task.WhenAny(logged.Task, Task.Delay(10000)));
+                Assert.Equal("/Galbenia.Web/Galbenia.Web.Admin.AdminService.ajax/Log 导入控件出错", await logged.Task);
+            }
+        }
+
+        [Fact]
         public void LaterCallsCarryTheSessionCookieTheServerSet()
         {
             using (LocalServer server = new LocalServer((p, body) =>
