@@ -278,6 +278,7 @@ namespace GraspControls.Tc
         Unit3,
         Unit4,
         UnitName,
+        Unit_Ptype_Deliver,
         UserCodeSrarch,
         UserCodeorFullnameSearch,
         VIPCash,
