@@ -13,4 +13,20 @@ namespace Galbenia.Windows.Controls
             return value.Length > length ? value.Substring(0, length) : value;
         }
     }
+
+    /// <summary>
+    /// Helpers the client's pages call on the controls they look up.
+    /// </summary>
+    public static class ControlExtensions
+    {
+        /// <summary>
+        /// The control a form's FindControl found or, when the form has none of that name, a new
+        /// one that stands on no form, so that what is set on it changes nothing:
+        /// form.FindControl&lt;MenuItem&gt;("btnImport").MaybeNull().IsEnabled = false.
+        /// </summary>
+        public static T MaybeNull<T>(this T control) where T : class, new()
+        {
+            return control ?? new T();
+        }
+    }
 }

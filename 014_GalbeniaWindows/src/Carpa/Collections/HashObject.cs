@@ -194,6 +194,15 @@ namespace Carpa.Collections
         }
 
         /// <summary>
+        /// The data as T (null when it is no T), as pages take an event's row:
+        /// e.RowData.As&lt;IHashObject&gt;().
+        /// </summary>
+        public static T As<T>(this IHashObject hash) where T : class
+        {
+            return hash as T;
+        }
+
+        /// <summary>
         /// Puts each key with the value at the same place (also a collection initializer's
         /// { keys, values } entry).
         /// </summary>
