@@ -133,6 +133,15 @@ namespace Galbenia.Windows.Controls
         }
 
         /// <summary>
+        /// Sets the value of another control without raising its Change (an editor that stands in
+        /// for a control keeps the two in step).
+        /// </summary>
+        internal void SetValueOf(EditControl control, object value)
+        {
+            control.SetValueSilently(value);
+        }
+
+        /// <summary>
         /// Whether the value counts as empty for Required.
         /// </summary>
         protected virtual bool IsEmptyValue(object value)

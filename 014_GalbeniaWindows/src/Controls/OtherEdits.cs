@@ -44,7 +44,87 @@ namespace Galbenia.Windows.Controls
     /// </summary>
     public class XWDynamicEdit : TextEditBase
     {
+        TextEditBase innerEdit;
+
         public GraspControls.GraspEditKind EditKind { get; set; }
+
+        /// <summary>
+        /// The places a number field keeps and shows.
+        /// </summary>
+        public int DecimalScale { get; set; }
+
+        /// <summary>
+        /// The kind of number a number field holds.
+        /// </summary>
+        public NumberType NumberType { get; set; }
+
+        /// <summary>
+        /// What a date field holds: a date, a time or both.
+        /// </summary>
+        public ValueType ValueType { get; set; }
+
+        /// <summary>
+        /// The editor of EditKind that the user edits in this edit's place (a NumberEdit, DateEdit
+        /// or selector edit, else a TextEdit), made when first asked for with this edit's Tag and
+        /// settings. Its value and text are this edit's, both ways.
+        /// </summary>
+        public TextEditBase InnerEdit
+        {
+            get
+            {
+                if (innerEdit != null) return innerEdit;
+                TextEditBase edit = CreateInnerEdit();
+                edit.Tag = Tag;
+                edit.Label = Label;
+                edit.MaxByteLength = MaxByteLength;
+                edit.IsReadOnly = IsReadOnly;
+                SetValueOf(edit, Value);
+                edit.Text = Text;
+                edit.Change += delegate
+                {
+                    Text = edit.Text;
+                    Value = edit.Value;
+                };
+                edit.TextChanged += delegate { Text = edit.Text; };
+                innerEdit = edit;
+                Content = edit;
+                return edit;
+            }
+        }
+
+        /// <summary>
+        /// The editor that InnerEdit shows for EditKind.
+        /// </summary>
+        protected virtual TextEditBase CreateInnerEdit()
+        {
+            switch (EditKind)
+            {
+                case GraspControls.GraspEditKind.NumberEdit:
+                    return new NumberEdit { DecimalScale = DecimalScale, NumberType = NumberType };
+                case GraspControls.GraspEditKind.DateEdit:
+                    return new DateEdit { ValueType = ValueType };
+                case GraspControls.GraspEditKind.SelectorEdit:
+                    return new XWSelectorEdit { TypeName = BaseInfoTypeName ?? TypeName };
+                default:
+                    return new TextEdit();
+            }
+        }
+
+        public override bool IsReadOnly
+        {
+            get { return base.IsReadOnly; }
+            set
+            {
+                base.IsReadOnly = value;
+                if (innerEdit != null) innerEdit.IsReadOnly = value;
+            }
+        }
+
+        protected override void OnValueChanged()
+        {
+            base.OnValueChanged();
+            if (innerEdit != null && !Equals(innerEdit.Value, Value)) SetValueOf(innerEdit, Value);
+        }
 
         public string BaseInfoTypeName { get; set; }
 

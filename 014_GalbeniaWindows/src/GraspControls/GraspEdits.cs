@@ -118,6 +118,15 @@ namespace GraspControls
         public int SelfBtID { get; set; }
 
         public string ListType { get; set; }
+
+        /// <summary>
+        /// A selector field picks in the selector mode that ModeName names.
+        /// </summary>
+        protected override TextEditBase CreateInnerEdit()
+        {
+            if (EditKind != GraspEditKind.SelectorEdit) return base.CreateInnerEdit();
+            return new GraspXWSelectorEdit { TypeName = BaseInfoTypeName ?? TypeName, ModeName = ModeName };
+        }
     }
 
     public class GraspTextLabel : TextLabel
