@@ -121,6 +121,23 @@ namespace Galbenia.Windows.Controls
     }
 
     /// <summary>
+    /// The value of a text cell's editor, as the pages read it off TextColumnEnterPressEventArgs.Edit.
+    /// </summary>
+    public static class TextCellEditorExtensions
+    {
+        extension(System.Windows.Controls.TextBox edit)
+        {
+            /// <summary>
+            /// The text typed into the cell: a text column's value.
+            /// </summary>
+            public object Value
+            {
+                get { return edit.Text; }
+            }
+        }
+    }
+
+    /// <summary>
     /// A column of true/false values shown as a tick; a click on an editable cell toggles it.
     /// </summary>
     public class CheckBoxColumn : Column

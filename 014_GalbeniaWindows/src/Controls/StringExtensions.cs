@@ -12,6 +12,14 @@ namespace Galbenia.Windows.Controls
         {
             return value.Length > length ? value.Substring(0, length) : value;
         }
+
+        /// <summary>
+        /// The format with its {0}, {1}, ... filled in from args (String.Format).
+        /// </summary>
+        public static string Formats(this string format, params object[] args)
+        {
+            return string.Format(format, args);
+        }
     }
 
     /// <summary>
