@@ -7,7 +7,7 @@ using System.Windows.Input;
 using System.Windows.Media.Animation;
 namespace CarpaClient.Utils
 {
-    public class StringHelper
+    public static class StringHelper
     {
         public static String DateToStr(Object date)
         {
@@ -24,7 +24,7 @@ namespace CarpaClient.Utils
             return ((DateTime)date).ToString("yyyy-MM-dd");
         }
 
-        public static IHashObject CombineHash(IHashObject d1, IHashObject d2)
+        public static IHashObject CombineHash(this IHashObject d1, IHashObject d2)
         {
             IHashObject r = new HashObject();
 
