@@ -285,7 +285,7 @@ namespace CarpaServer.Vch
             sw.StartLap("Save().SaveSeed()");
             // The seed is saved when BillCodeCreateTime is "0" or "2", unlike the retail bill,
             // which saves it only for "0".
-            if (this.UserConfig.BillCodeCreateTime == "0" || this.UserConfig.BillCodeCreateTime == "2") 
+            if (UserConfig.BillCodeCreateTime == "0" || UserConfig.BillCodeCreateTime == "2") 
                 utils.SaveSeed();
             sw.StopLap("Save().SaveSeed()");
 		}
@@ -362,7 +362,7 @@ namespace CarpaServer.Vch
             if (string.IsNullOrEmpty(detial.btypeid)) return;
             string typeId = "";
             ErrorMsgUtil.ErrorMsgKey result = ErrorMsgUtil.ErrorMsgKey.NoError;
-            result = BaseInfoCheck.RelatedPartyCheck(typeId, detial.btypeid, paramBase.bTypeAll, RelatedPartyType.Supplier, this.UserInfo.UserID, dbHelper);
+            result = BaseInfoCheck.RelatedPartyCheck(typeId, detial.btypeid, paramBase.bTypeAll, RelatedPartyType.Supplier, UserInfo.UserID, dbHelper);
             VchUtils.CheckError(result != ErrorMsgUtil.ErrorMsgKey.NoError, ErrorMsgUtil.GetSingleton().GetErrorMsgByKey(result));
         }
 

@@ -37,9 +37,9 @@ namespace CarpaServer.Vch
                 // The INSERT gives no column list, so the value order must match the ShareFeeBill
                 // column order exactly.
                 string sql = "INSERT INTO ShareFeeBill VALUES(@billnumberid,@billtype,@FromBillNumberID,@frombillid,@comment)";
-                foreach (Bill.Detail d in bill.Details2)
+                foreach (Detail d in bill.Details2)
                 {
-                    Bill.Detail item = (Bill.Detail)d;
+                    Detail item = (Detail)d;
                     try
                     {
                         // Parameters are added again on every pass, so the helper is assumed to
@@ -66,9 +66,9 @@ namespace CarpaServer.Vch
                 // Same positional rule as above: the value order must match the ShareSourceBill
                 // columns.
                 string sql = "INSERT INTO ShareSourceBill VALUES(@billnumberid,@billtype,@FromBillNumberID,@frombillid,@FromBillType,@ShareFee,@comment)";
-                foreach (Bill.Detail d in bill.Details)
+                foreach (Detail d in bill.Details)
                 {
-                    Bill.Detail item = (Bill.Detail)d;
+                    Detail item = (Detail)d;
                     try
                     {
 
@@ -125,9 +125,9 @@ namespace CarpaServer.Vch
             for (int i = 0; i < fieldsShareSourceBill.Length; i++)
                 dtShareSourceBill.Columns.Add(fieldsShareSourceBill[i]);
 
-            foreach (Bill.Detail d in bill.Details2)
+            foreach (Detail d in bill.Details2)
             {
-                Bill.Detail item = d;
+                Detail item = d;
                 DataRow row = dtShareFeeBill.NewRow();
                 int i = 0;
                 // The i++ order must follow the fields array order, otherwise values land in the
@@ -138,9 +138,9 @@ namespace CarpaServer.Vch
                 dtShareFeeBill.Rows.Add(row);
             }
 
-            foreach (Bill.Detail d in bill.Details)
+            foreach (Detail d in bill.Details)
             {
-                Bill.Detail item = d;
+                Detail item = d;
                 DataRow row = dtShareSourceBill.NewRow();
                 int i = 0;
                 row[fieldsShareSourceBill[i++]] = item.frombillnumberid;
@@ -196,9 +196,9 @@ namespace CarpaServer.Vch
         {
             decimal total = 0;
 
-            foreach (Bill.Detail d in this.bill.Details2)
+            foreach (Detail d in this.bill.Details2)
             {
-                Bill.Detail item = (Bill.Detail)d;
+                Detail item = (Detail)d;
 
                 //验证前置选单是否仍然存在
                 string sql = "select  top 1 cwcheck from billindex where billnumberid=@billnumberid";
@@ -220,9 +220,9 @@ namespace CarpaServer.Vch
                 total += item.total;
             }
 
-            foreach (Bill.Detail d in this.bill.Details)
+            foreach (Detail d in this.bill.Details)
             {
-                Bill.Detail item = (Bill.Detail)d;
+                Detail item = (Detail)d;
 
                 //验证前置选单是否仍然存在
                 string sql = "select  top 1 cwcheck from billindex where billnumberid=@billnumberid";

@@ -67,7 +67,7 @@ namespace CarpaServer.Vch
              * 创建POS零售单配置 --begin
              */
             dbHelper.AddParameter("@chvFlag", "2");
-            dbHelper.AddParameter("@chvOperatorID", this.UserInfo.UserID);
+            dbHelper.AddParameter("@chvOperatorID", UserInfo.UserID);
             dbHelper.AddParameter("@chvBTypeID", bill.btypeid);
             dbHelper.AddParameter("@chvKTypeID", bill.ktypeid);
             dbHelper.AddParameter("@chvATypeID", bill.atypeid);
@@ -81,7 +81,7 @@ namespace CarpaServer.Vch
              * 创建POS零售单配置 --end
              */
 
-            if (this.UserConfig.BillCodeCreateTime == "0")
+            if (UserConfig.BillCodeCreateTime == "0")
                 utils.SaveSeed();
 
             #region 单据进待审核表、配置表中的每人每天允许未过账单据张数
@@ -160,7 +160,7 @@ namespace CarpaServer.Vch
             string ReasonStr = string.Empty;
             bool Pass = true;
             dbHelper.AddParameter("@billnumberid", bill.billnumberid);
-            dbHelper.AddParameter("@operatorid", this.UserInfo.UserID);
+            dbHelper.AddParameter("@operatorid", UserInfo.UserID);
             dbHelper.AddParameter("@billindextype", BillIndexType);
             dbHelper.AddParameter("@showReasonMx", "1");
             IHashObjectList rok_Table = dbHelper.ProcedureSelect("GP_BillAudtingCheckReason");

@@ -49,7 +49,7 @@ namespace CarpaServer.Vch
         {
             // New bills start from goods-bill template 207 with fapiaotype 1 and tax 17. Both
             // totals start as null, not 0.
-            IHashObject bill = dbHelper.NewGoodsBill(207);
+            IHashObject bill = BillUtils.NewGoodsBill(dbHelper, 207);
             bill["fapiaotype"] = 1;
             bill["tax"] = 17;
             bill["totalmoney"] = null;
@@ -59,12 +59,12 @@ namespace CarpaServer.Vch
 
         public override IHashObject LoadBill(int billnumberId)
         {
-            IHashObject bill = dbHelper.LoadFaPiaoBillIndex(billnumberId);
+            IHashObject bill = BillUtils.LoadFaPiaoBillIndex(dbHelper, billnumberId);
             // An unknown id returns null before any details are loaded.
             if (bill == null)
                 return null;
 
-            dbHelper.LoadWxFaPiaoDetails(bill);
+            QPBillUtils.LoadWxFaPiaoDetails(dbHelper, bill);
             return bill;
         }
 
@@ -77,7 +77,7 @@ namespace CarpaServer.Vch
 
         public IHashObject LoadWxBill(string billnumberIds)
         {
-            return dbHelper.InvoiceLoadWxBill(billnumberIds);
+            return QPBillUtils.InvoiceLoadWxBill(dbHelper, billnumberIds);
         }
     }
 }

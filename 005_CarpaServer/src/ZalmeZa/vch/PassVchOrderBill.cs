@@ -28,7 +28,7 @@ namespace CarpaServer.Vch
         }
         protected override void Save()
         {
-            StopWatchLog sw = StopWatchLog.GetStopWatch(this.UserInfo.UserID);
+            StopWatchLog sw = StopWatchLog.GetStopWatch(UserInfo.UserID);
             sw.StartLap("Save().OrderIndexSave()");
             // The header is saved first. For a new bill (billnumberid == -1) it sets billnumberid,
             // which the line save and attachment link below write into every row.
@@ -43,7 +43,7 @@ namespace CarpaServer.Vch
             sw.StartLap("Save().SaveSeed()");
             // The bill-code seed is saved only for BillCodeCreateTime "0" or "2". Other settings
             // leave it untouched here.
-            if (this.UserConfig.BillCodeCreateTime == "0" || this.UserConfig.BillCodeCreateTime == "2")
+            if (UserConfig.BillCodeCreateTime == "0" || UserConfig.BillCodeCreateTime == "2")
             {
                 this.utils.SaveSeed();
             }
