@@ -499,7 +499,7 @@ namespace CarpaServer.Base
             {
                 // The missing-product error comes before the permission check, so the two failures
                 // give different messages.
-                AppUtils.CheckError(typeid != "" && BaseUtils.BaseInfoNotExist("Ptype", typeid), "商品已被删除！");
+                AppUtils.CheckError(typeid != "" && CarpaServer.QP.Base.BaseUtils.BaseInfoNotExist("Ptype", typeid), "商品已被删除！");
                 string combinSql = " and a.typeid in (select typeid from  F_BaseGetManPTypeAll('" + UserInfo.UserID + "'))";
                 result = GetInfo(typeid, combinSql);
 

@@ -190,7 +190,7 @@ namespace CarpaServer.Base
                 // For an existing typeid, a deleted record fails first, then one outside the
                 // operator's managed ktypes. An empty typeid skips both checks and falls through
                 // to defaults.
-                AppUtils.CheckError(typeId != "" && BaseUtils.BaseInfoNotExist("stock", typeId), "仓库已被删除！");
+                AppUtils.CheckError(typeId != "" && CarpaServer.QP.Base.BaseUtils.BaseInfoNotExist("stock", typeId), "仓库已被删除！");
                 dr = AppUtilsFunction.SelectFirstRow("select  typeid,parid,leveal,sonnum,soncount,fullname,[name],usercode,comment," +
                                                 "deleted,[add],tel,linkman,pycode,xiwamaxnumber,stypeid,sfullname=(Select fullname From stype where typeid=stock.stypeid) from stock " +
                                                 "where typeid='" + ToSqlText(typeId) + "' and typeid in (select typeid from  F_BaseGetManKTypeAll('" + UserInfo.UserID + "'))");

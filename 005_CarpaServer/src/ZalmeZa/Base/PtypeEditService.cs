@@ -127,13 +127,13 @@ namespace CarpaServer.Base
             this.Context["sizeDataSource"] = BaseUtils.GetColorSizeData(typeid == "" ? (tempCopyTypeid == "" ? "00000" : tempCopyTypeid) : typeid, "FZGetPSize","P");
             this.Context["sizeDataSource1"] = BaseUtils.GetSizeData(typeid == "" ? (copyTypeid == "" ? "00000" : copyTypeid) : typeid, sizegroupid);
             // 查询辅助表中的尺码
-            this.Context["sizes"] = AppUtils.GetColorSizeData(typeid == "" ? (copyTypeid == "" ? "00000" : copyTypeid) : typeid, "FZGetPSize", "A");
+            this.Context["sizes"] = BaseUtils.GetColorSizeData(typeid == "" ? (copyTypeid == "" ? "00000" : copyTypeid) : typeid, "FZGetPSize", "A");
 
             // 颜色数据
             this.Context["colorDataSource"] = BaseUtils.GetColorSizeData(typeid == "" ? (copyTypeid == "" ? "00000" : copyTypeid) : typeid, "FZGetPColor","P");
             this.Context["colorDataSource1"] = BaseUtils.GetColorSizeData(typeid == "" ? (copyTypeid == "" ? "00000" : copyTypeid) : typeid, "FZGetPColor", "A");
             // 查询辅助表中的颜色
-            this.Context["colors"] = AppUtils.GetColorSizeData(typeid == "" ? (copyTypeid == "" ? "00000" : copyTypeid) : typeid, "FZGetPColor", "A");
+            this.Context["colors"] = BaseUtils.GetColorSizeData(typeid == "" ? (copyTypeid == "" ? "00000" : copyTypeid) : typeid, "FZGetPColor", "A");
             // 检查能否修改因超出小数位数抹掉尾数而导致产品单位数量变更的状态
             this.Context["canChangeUnitMode"] = CanChangeUnitMode();
         }
@@ -326,32 +326,32 @@ namespace CarpaServer.Base
                     }
                 }
             }
-            return PtypePageHelper.Add(obj, priceList, discountList, assistList);
+            return global::PtypePageHelper.Add(obj, priceList, discountList, assistList);
         }
 
         [WebMethod]
         public int Save(HashObject obj, IHashObject[] priceList, IHashObject[] discountList, IHashObject[] assistList, bool isDeleteUniq)
         {
-            return PtypePageHelper.Save(obj, priceList, discountList, assistList, isDeleteUniq);
+            return global::PtypePageHelper.Save(obj, priceList, discountList, assistList, isDeleteUniq);
         }
 
         [WebMethod]
         public bool CheckCSUsed(string mode, int csid, string typeid)
         {
-            return PtypePageHelper.CheckCSUsed(mode, csid, typeid);
+            return global::PtypePageHelper.CheckCSUsed(mode, csid, typeid);
         }
 
         [WebMethod]
         public IHashObject CheckCSListUsed(string mode, IHashObject[] csid,string typeid)
         {
-            return PtypePageHelper.CheckCSListUsed(mode, csid, typeid);
+            return global::PtypePageHelper.CheckCSListUsed(mode, csid, typeid);
         }
         
 
         [WebMethod]
         public bool CheckBaseUsed(string dbname, string typeid)
         {
-            return PtypePageHelper.CheckBaseUsed(dbname, typeid);
+            return global::PtypePageHelper.CheckBaseUsed(dbname, typeid);
         }
 
         /// <summary>
@@ -386,7 +386,7 @@ namespace CarpaServer.Base
         [WebMethod]
         public IHashObjectList GetColorSizeGroup(string groupid, string type)
         {
-            return PtypePageHelper.GetColorSizeGroup(groupid,type);
+            return global::PtypePageHelper.GetColorSizeGroup(groupid,type);
         }
         #region 检查能否修改商品停用状态
         [WebMethod]
