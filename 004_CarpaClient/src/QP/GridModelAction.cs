@@ -384,6 +384,11 @@ namespace CarpaClient.QP
 
         #region IGoodsService Members
 
+        void IGoodsService.ShowWaiting(System.Windows.UIElement waitingParentElement, string waitingText)
+        {
+            base.Service.ShowWaiting(waitingParentElement, waitingText);
+        }
+
         public void ChangeBillDateGetNewBillCode(Carpa.Collections.IHashObject bill, Carpa.Net.WebServiceSucceedEventHandler<Carpa.Collections.IHashObject> onSuccess)
         {
         }
