@@ -1,3 +1,4 @@
+using CarpaClient.QP.Nvip;
 namespace SelneFen.QP.Nvip
 {
     using Galbenia.Windows.Controls;
