@@ -66,7 +66,7 @@ namespace CarpaClient.Base
                     IHashObject newData = oldData.Clone();
                     // The next code is generated from the one just saved, so consecutive adds get
                     // successive codes.
-                    newData["usercode"] = Common.BaseUtilsClient.AutoNumber(data.GetValue<string>("usercode"));
+                    newData["usercode"] = BaseUtilsClient.AutoNumber(data.GetValue<string>("usercode"));
                     this.Form.DataSource = newData;
                     this.Form.edUserCode.Focus();
                 });

@@ -35,7 +35,7 @@ namespace CarpaClient.Base
                 Form.edchnoeditprice.IsEnabled = false;
                 Form.edlbeditprice.IsEnabled = false;
             }
-            CarpaBrowser.RegisterHotKeyMethod(Form, Shortcut.Key_Ctrl_S, DoCtrlS);
+            CarpaBrowser.RegisterHotKeyMethod(Form, Shortcut.CtrlS, DoCtrlS);
 
             this.Form.Loaded += (sender, e) =>
             {
@@ -62,8 +62,8 @@ namespace CarpaClient.Base
 
             //停用
             FloatingControlImplement.ClearAllPopup(this.Form);
-            FloatingControlImplement.CreatePopupPtypeStop(this.Form,
-                ServerContext["ifStop"].Equals(true) ? BillState.Stopped : BillState.Normal);
+            if (ServerContext["ifStop"].Equals(true))
+                FloatingControlImplement.CreatePopupPtypeStop(this.Form, BillState.PtypeStop);
 
             //对账or收款日期为空时，到账or付款预警日期设置为只读
             if (Form.skdzdays.Value == null || ServerContext["ifStop"].Equals(true))

@@ -426,7 +426,7 @@ namespace CarpaClient.Base
             IHashObject temp = (IHashObject)Form.imglist.SelectedItem;
             IHashObject data = Form.SaveData();
             string etypeid = data.GetValue<string>("typeid");
-            Common.MessageBoxConfirm.ConfirmOk("是否要删除照片？",delegate()
+            MessageBoxConfirm.ConfirmOk("是否要删除照片？",delegate()
             {
                 // The selection is checked only after the user confirms. temp is read before that
                 // check, inside the service request.

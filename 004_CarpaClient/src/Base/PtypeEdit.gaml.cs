@@ -440,7 +440,7 @@ namespace CarpaClient.Base
             args["rsprocedurename"] = "Web_DefaultStock";
 
             // An exact match on the typed text fills the row without opening the selector.
-            HashObject result = Service.IsPrecise(row.GetValue<string>("stypeid", ""), e.Edit.Text);
+            IHashObject result = Service.IsPrecise(row.GetValue<string>("stypeid", ""), e.Edit.Text);
             if (result.GetValue<bool>("state", false))
             {
                 row["ktypeid"] = result["typeid"];

@@ -67,9 +67,11 @@ namespace CarpaClient.Base
             FloatingControlImplement.ClearAllPopup(Form);
 
             //新建商品时，在页面显示暂时停止进货，暂停资格功能
-            FloatingControlImplement.CreatePopupStopBuy(Form, ServerContext["stopbuy"].Equals(1) ? BillState.ZTTHZT : BillState.NOZTTHZT);
+            if (ServerContext["stopbuy"].Equals(1))
+                FloatingControlImplement.CreatePopupStopBuy(Form, BillState.StopBuy);
             //暂停销售
-            FloatingControlImplement.CreatePopupPtypeStop(Form, ServerContext["ptypestop"].Equals(true) ? BillState.ZTXSZT : BillState.NOZTXSZT);
+            if (ServerContext["ptypestop"].Equals(true))
+                FloatingControlImplement.CreatePopupPtypeStop(Form, BillState.PtypeStop);
 
             Form.inicanmodify.Value = SysData.iniCanModify;
 

@@ -13,6 +13,8 @@ using CarpaClient;
 using CarpaClient.Plug;
 using CarpaServer.Base.Proxy;
 using Galbenia.Windows;
+using System.Windows;
+using MessageBox = Galbenia.Windows.Common.MessageBox;
 
 namespace CarpaClient.Base
 {
@@ -337,7 +339,7 @@ namespace CarpaClient.Base
         public void doEnterPress(object sender, EnterPressEventArgs e)
         {
             var filterObject = new HashObject();
-            var valueObject = new HashObject();
+            IHashObject valueObject = new HashObject();
             filterObject["tname"] = "stype";
             filterObject["usercode"] = this.Form.stype.Text;
             valueObject = Service.getBase(filterObject);
