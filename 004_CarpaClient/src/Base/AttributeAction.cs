@@ -62,7 +62,7 @@ namespace CarpaClient.Base
         internal void doRowMouseEnter(object sender, DataGridRowMouseEnterEventArgs e)
         {
             bool enabled = this.Form.btnEdit.IsEnabled;
-            new SetTipBaseTraveler(enabled).SetTipBaseSearch(sender, e);
+            new SetTipBaseTraveler(enabled).SetTipBase(sender, e);
         }
 
         public void FzGetPath(string mode, string typeid, WebServiceSucceedEventHandler<string> onSuccess)

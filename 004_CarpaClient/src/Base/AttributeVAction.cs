@@ -84,7 +84,7 @@ namespace CarpaClient.Base
             bool isEnadle = Form.btnEdit.IsEnabled;
             
             SetTipBaseTraveler tipBaseTraveler = new SetTipBaseTraveler(isEnadle);
-            tipBaseTraveler.SetTipBaseSearch(sender, e);
+            tipBaseTraveler.SetTipBase(sender, e);
         }
 
        

@@ -197,7 +197,7 @@ namespace CarpaClient.Base
 			baseinfo.SaveTreeIsShow(dbname, tree1.IsVisible);
 		}
 
-		public void doAdd(Galbenia.Windows.Controls.Form form, string BaseType, int flag, string parid)
+		public void doAdd(Galbenia.Windows.Controls.Form form, string BaseType, int flag, string parid = "")
 		{
 			DataGrid grid = form.GetControl<DataGrid>("grid");
 			IHashObject data = grid.SelectedRowData;
@@ -463,6 +463,11 @@ namespace CarpaClient.Base
 		#region 编辑方法(doEdit)
 		/// <param name="enableEdit">是否进入编辑状态</param>
 		/// <param name="type">以下是数据类型(1：字符型；2：数字型；4：日期时间型；8：逻辑型；16:非基础资料账户受限业务数据)</param>
+		public void doEdit(Galbenia.Windows.Controls.Form form, string BaseType, string typeid, bool enableEdit, int type)
+		{
+			doEdit(form, BaseType, typeid, enableEdit, type.ToString());
+		}
+
 		public void doEdit(Galbenia.Windows.Controls.Form form, string BaseType, string typeid, bool enableEdit, string type, string flag = "")
 		{
 			if (typeid == "")
@@ -693,6 +698,12 @@ namespace CarpaClient.Base
 
         public void doDelete(XWGrid grid)
         {
+            doDelete(grid, grid.PagerClientId);
+        }
+
+        /// <param name="pagerId">the pager named to BaseDelete for this page</param>
+        public void doDelete(XWGrid grid, string pagerId)
+        {
             var data = grid.SelectedRowData;
             int index = grid.SelectedRowIndex;
             if (data == null)
@@ -710,7 +721,7 @@ namespace CarpaClient.Base
 			MessageBoxConfirm.ConfirmOk(alertMsg,
 				() =>
 				{
-					baseIntf.BaseDelete(data, grid.PagerClientId, result =>
+					baseIntf.BaseDelete(data, pagerId, result =>
 					{
 						if (result)
 						{

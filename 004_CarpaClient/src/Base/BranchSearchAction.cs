@@ -120,7 +120,7 @@ namespace CarpaClient.Base
             }
 
             SetTipBaseTraveler t = new SetTipBaseTraveler(btnenabled);
-            t.SetTipBaseSearch(sender, e);
+            t.SetTipBase(sender, e);
         }
         #endregion
         #endregion

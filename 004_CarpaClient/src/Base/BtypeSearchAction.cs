@@ -97,7 +97,7 @@ namespace CarpaClient.Base
             bool btnenabled = (bool)Form.enableEdit.Value;
             SetTipBaseTraveler t = new SetTipBaseTraveler(btnenabled);
 
-            t.SetTipBaseSearch(sender, e);
+            t.SetTipBase(sender, e);
         }
         #endregion
         #endregion

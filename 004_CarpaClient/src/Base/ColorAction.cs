@@ -71,7 +71,7 @@ namespace CarpaClient.Base
         internal void doRowMouseEnter(object sender, DataGridRowMouseEnterEventArgs e)
         {
             bool limit = Form.btnEdit.IsEnabled;
-            new SetTipBaseTraveler(limit).SetTipBaseSearch(sender, e);
+            new SetTipBaseTraveler(limit).SetTipBase(sender, e);
         }
         #region BaseIntf 成员
         /// <summary>

@@ -72,7 +72,7 @@ namespace CarpaClient.Base
         internal void doRowMouseEnter(object sender, DataGridRowMouseEnterEventArgs e)
         {
             bool b = Form.btnEdit.IsEnabled;
-            new SetTipBaseTraveler(b).SetTipBaseSearch(sender, e);
+            new SetTipBaseTraveler(b).SetTipBase(sender, e);
         }
         
         public void FzGetPath(string mode, string typeid, WebServiceSucceedEventHandler<string> onSuccess)

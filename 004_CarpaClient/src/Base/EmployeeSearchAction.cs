@@ -135,7 +135,7 @@ namespace CarpaClient.Base {
         internal void doRowMouseEnter(object sender, DataGridRowMouseEnterEventArgs e) {
             // This cast needs enableEdit to hold a Boolean; a null value throws here.
             Boolean enableEdit = (Boolean)Form.enableEdit.Value;
-            (new SetTipBaseTraveler(enableEdit)).SetTipBaseSearch(sender, e);
+            (new SetTipBaseTraveler(enableEdit)).SetTipBase(sender, e);
 
 
         }

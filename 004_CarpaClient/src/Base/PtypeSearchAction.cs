@@ -99,7 +99,7 @@ namespace CarpaClient.Base {
             valChecked = ((bool)Form.enableEdit.Value);
             SetTipBaseTraveler traveler;
             traveler = new SetTipBaseTraveler(valChecked);
-            traveler.SetTipBaseSearch(sender, e);
+            traveler.SetTipBase(sender, e);
         }
         
         /// <summary>

@@ -167,7 +167,7 @@ namespace CarpaClient.Base
 		internal void doRowMouseEnter(object sender, DataGridRowMouseEnterEventArgs e)
 		{
 			bool enabled = this.Form.btnEdit.IsEnabled;
-			new SetTipBaseTraveler(enabled).SetTipBaseSearch(sender, e);
+			new SetTipBaseTraveler(enabled).SetTipBase(sender, e);
 		}
 		#endregion
 

@@ -71,7 +71,7 @@ namespace CarpaClient.Base
 
             bool canEdit = Form.btnEdit.IsEnabled;
             SetTipBaseTraveler traveler = new SetTipBaseTraveler(canEdit);
-            traveler.SetTipBaseSearch(sender, e);
+            traveler.SetTipBase(sender, e);
         }
 
         public void FzGetPath(string mode, string typeid,WebServiceSucceedEventHandler<string> onSuccess)

@@ -103,7 +103,7 @@ namespace CarpaClient.Base
 		{
 			// enableEdit must hold a bool, otherwise the cast throws.
 			bool enableEdit = (bool)base.Form.enableEdit.Value;
-			new SetTipBaseTraveler(enableEdit).SetTipBaseSearch(sender, e);
+			new SetTipBaseTraveler(enableEdit).SetTipBase(sender, e);
 		}
 
 		#region 类别管理的服务器端方法的外包方法
