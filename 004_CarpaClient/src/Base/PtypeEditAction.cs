@@ -192,7 +192,7 @@ namespace CarpaClient.Base
         {
             Service.getPriceNameSet((list) =>
             {
-                fgk(list);
+                DoSetControlName(list);
             });
         }
 
@@ -391,6 +391,48 @@ namespace CarpaClient.Base
                 // InvalidCastException.
                 var selectorEdit = (SelectorEdit)controls[i];
                 selectorEdit.IsReadOnly = isreadonly;
+            }
+        }
+
+        /// <summary>
+        /// 基本计量单位选择：回车且改过文字时以其为过滤条件，选择页由控件的 Tag 指定
+        /// </summary>
+        public void doBaseUnitSelect(object sender, EventArgs e)
+        {
+            var filterControl = (SelectorEdit)sender;
+            string filter;
+            if (filterControl.IsEnterPressed && filterControl.IsTextChanged)
+                filter = filterControl.Text;
+            else
+                filter = "";
+            filterControl.SelectorPageParams["filter"] = filter;
+            filterControl.SelectorPageParams["isvisible"] = false;
+            filterControl.SelectorPage = filterControl.Tag.ToString();
+        }
+
+        /// <summary>
+        /// 选中基本计量单位后，各单位（进货、销售、库存、销售辅助）都取这个单位，同 SetUnitDefalutRow
+        /// </summary>
+        public void doBaseUnitDataSelectorSelected(object sender, SelectorSelectedEventArgs e)
+        {
+            var row = ((PtypeUnitSelectAction)e.Form.Action).ReturnData;
+            Control[] controls = new Control[]
+            {
+                Form.BaseUnit,
+                Form.BuyUnit,
+                Form.SaleUnit,
+                Form.StockUnit,
+                Form.SaleAuxiliaryUnit
+            };
+            SetBaseUnitControllerValue(controls, row["fullname"].ToString(), row["unitsid"].ToString());
+        }
+
+        private void SetBaseUnitControllerValue(Control[] controls, string unitsName, string unitsNameId)
+        {
+            foreach (SelectorEdit control in controls)
+            {
+                Form.DataController.SetValue(control.DisplayField, unitsName);
+                control.Value = unitsNameId;
             }
         }
 

@@ -156,7 +156,7 @@ namespace CarpaClient.Common
         private string GetGridRowStypeId(IFindGridRowStype stype)
         {
             int selectRowIndex = stype.Grid.SelectedRowIndex;
-            HashObject data = stype.Grid.FindRowData(selectRowIndex) ?? new HashObject();
+            IHashObject data = stype.Grid.FindRowData(selectRowIndex) ?? new HashObject();
             if (!data.ContainsKey(stype.DataField) || string.IsNullOrEmpty(data.GetValue(stype.DataField, string.Empty))) return "";
             return data.GetValue(stype.DataField, string.Empty);
         }
