@@ -108,14 +108,14 @@ namespace CarpaClient.Base
             Form.otypeParentId8.Value = Atypeho["typeid"].ToString();
 
             // Limits each selector to entries under its own type id.
-            SelectorUtils.SetSelectorEditParentId(Form.sOtype1, Atypeao["typeid"].ToString());
-            SelectorUtils.SetSelectorEditParentId(Form.sOtype2, Atypebo["typeid"].ToString());
-            SelectorUtils.SetSelectorEditParentId(Form.sOtype3, Atypeco["typeid"].ToString());
-            SelectorUtils.SetSelectorEditParentId(Form.sOtype4, Atypedo["typeid"].ToString());
-            SelectorUtils.SetSelectorEditParentId(Form.sOtype5, Atypeeo["typeid"].ToString());
-            SelectorUtils.SetSelectorEditParentId(Form.sOtype6, Atypefo["typeid"].ToString());
-            SelectorUtils.SetSelectorEditParentId(Form.sOtype7, Atypego["typeid"].ToString());
-            SelectorUtils.SetSelectorEditParentId(Form.sOtype8, Atypeho["typeid"].ToString());
+            CarpaClient.Selector.SelectorUtils.SetSelectorEditParentId(Form.sOtype1, Atypeao["typeid"].ToString());
+            CarpaClient.Selector.SelectorUtils.SetSelectorEditParentId(Form.sOtype2, Atypebo["typeid"].ToString());
+            CarpaClient.Selector.SelectorUtils.SetSelectorEditParentId(Form.sOtype3, Atypeco["typeid"].ToString());
+            CarpaClient.Selector.SelectorUtils.SetSelectorEditParentId(Form.sOtype4, Atypedo["typeid"].ToString());
+            CarpaClient.Selector.SelectorUtils.SetSelectorEditParentId(Form.sOtype5, Atypeeo["typeid"].ToString());
+            CarpaClient.Selector.SelectorUtils.SetSelectorEditParentId(Form.sOtype6, Atypefo["typeid"].ToString());
+            CarpaClient.Selector.SelectorUtils.SetSelectorEditParentId(Form.sOtype7, Atypego["typeid"].ToString());
+            CarpaClient.Selector.SelectorUtils.SetSelectorEditParentId(Form.sOtype8, Atypeho["typeid"].ToString());
         }
 
         internal void ShowData(object sender, EventArgs e)

@@ -32,13 +32,13 @@ namespace CarpaClient.Ini
 
 
                 // Franchise operators see only branch type "16"; everyone else sees "31".
-                SelectorUtils.SetSelectorSelectType(Form.Branch, "16");//若果是加盟操作员就只显示自己的类别
+                CarpaClient.Selector.SelectorUtils.SetSelectorSelectType(Form.Branch, "16");//若果是加盟操作员就只显示自己的类别
 
             }
             else
             {
 
-                SelectorUtils.SetSelectorSelectType(Form.Branch, "31");
+                CarpaClient.Selector.SelectorUtils.SetSelectorSelectType(Form.Branch, "31");
             }
         }
 
