@@ -121,6 +121,39 @@ namespace CarpaClient.Base
             customFieldUtils.Service.AddCustomConfigUser(DoSuperformDesign);
         }
 
+        /// <summary>
+        /// 自定义属性：有在线服务时先取在线职员交 CustomFieldSetting 检查，否则直接设计（同其他基础资料编辑页）
+        /// </summary>
+        public void doAddCustom(object sender, EventArgs e)
+        {
+            if (MainAction.iMNoSockUtils != null)
+                MainAction.iMNoSockUtils.Service.GetOnlineUsers(string.Empty, CustomFieldSetting);
+            else
+                CustomFieldSetting(null);
+        }
+
+        /// <summary>
+        /// 关闭时未保存的商品（无 typeid）删除按随机号暂存的图片（同职员编辑页）
+        /// </summary>
+        public void doClosing(object sender, System.ComponentModel.CancelEventArgs e)
+        {
+            if (Convert.ToString(Form.edTypeid.Value) == "")
+                Service.DelTemp(Form.edRandom.Value.ToString());
+        }
+
+        /// <summary>
+        /// 清空单位明细各行的条码
+        /// </summary>
+        private void ClearGridEntryCode()
+        {
+            for (int i = 0; i < Form.grid.RowCount; i++)
+            {
+                IHashObject row = Form.grid.GetRowData(i);
+                row["entrycode"] = "";
+                Form.grid.ModifyRowData(i, row, true);
+            }
+        }
+
         private void DoSuperformDesign( )
         {
             XWClientUtils.FormDesign(Form, "VpanelCostom", "ptype", false);
