@@ -122,6 +122,27 @@ namespace CarpaClient.Base
         }
 
         /// <summary>
+        /// 页面加载：记录编辑前的数据（快捷键保存比较全名、拼音码时用），焦点到编号
+        /// </summary>
+        public void doLoad(object sender, EventArgs e)
+        {
+            Cancel_TextChanged(sender, e);
+            doEdCode();
+        }
+
+        /// <summary>
+        /// 确定：快捷键保存进行中时由 _fullNameExit 再点确定；否则先检查价格和单位明细，再按
+        /// CheckWdModify 的链（同步检查、全名重复检查、保存）保存
+        /// </summary>
+        public void doOk(object sender, EventArgs e)
+        {
+            if (isShortcut) return;
+            CheckPriceMin();
+            CheckUnitData();
+            CheckWdModify(Form.SaveData(false, true));
+        }
+
+        /// <summary>
         /// 自定义属性：有在线服务时先取在线职员交 CustomFieldSetting 检查，否则直接设计（同其他基础资料编辑页）
         /// </summary>
         public void doAddCustom(object sender, EventArgs e)
