@@ -16,7 +16,7 @@ namespace CarpaClient.Base {
     /// opens the asset business type list with it.
     /// </summary>
     [CommonAttribute.ExtendMap()]
-    public class AssetBusinessTypeConditionAction : Galbenia.Windows.Controls.ReportBasePager<AssetBusinessTypeConditionForm, AssetBusinessTypeConditionServiceProxy> { 
+    public class AssetBusinessTypeConditionAction : CarpaClient.ReportBasePager<AssetBusinessTypeConditionForm, AssetBusinessTypeConditionServiceProxy> { 
         public override void Initialize() {
             base.Initialize();
         }  

@@ -51,19 +51,19 @@ namespace CarpaClient.Base
                 // An empty rate skips the check. Otherwise it must lie in 0..50 inclusive, so 50
                 // passes and 50.01 fails. float.Parse throws on non-numeric text.
                 if (remainsrate != "")
-                   this.CheckError(float.Parse(remainsrate) < 0 || float.Parse(remainsrate) > 50, "预计残值率必须是大于等于0或者小于等于50之间的两位小数值");
+                   UIUtils.CheckError(float.Parse(remainsrate) < 0 || float.Parse(remainsrate) > 50, "预计残值率必须是大于等于0或者小于等于50之间的两位小数值");
                        
                 // An empty life skips the check. Otherwise it must be a whole number from 1 to 30
                 // inclusive. int.Parse throws on text that is not an integer.
                 if (duryear != "")
-                    this.CheckError(int.Parse(base.Form.duryear.Value.ToString()) < 1 || int.Parse(base.Form.duryear.Value.ToString()) > 30, "预计使用年限必须是大于0或者小于等于30的整数");
+                    UIUtils.CheckError(int.Parse(base.Form.duryear.Value.ToString()) < 1 || int.Parse(base.Form.duryear.Value.ToString()) > 30, "预计使用年限必须是大于0或者小于等于30的整数");
                 // The form is disabled while the save is in progress.
                 base.Service.AutoDisableOwningForm = true;
                 base.Service.DoSave(data, result =>
                 {
                     // A result of -1 means the save failed. The message says modify for type "3"
                     // and add otherwise.
-                    this.CheckError(result == -1, string.Format("信息'{0}'失败！", (data["type"].ToString() != "3" ? "添加" : "修改")));
+                    UIUtils.CheckError(result == -1, string.Format("信息'{0}'失败！", (data["type"].ToString() != "3" ? "添加" : "修改")));
                     if (data["type"].ToString() == "3") new ShowAlertMessage(1,"1","信息修改成功").doShowMessageDelegateOkCancel(1, this.Form, true, false);
                     else MessageBox.Show("信息添加成功!", () =>
                     {

@@ -28,12 +28,12 @@ namespace CarpaClient.Base
         //导出
         public override bool ExportLimit()
         {
-            return Common.Limit.LIMIT_PRICENAMESET_EXPORT;
+            return Limit.LIMIT_PRICENAMESET_EXPORT;
         }
         //打印
         public override bool PrintLimit()
         {
-            return Common.Limit.LIMIT_PRICENAMESET_PRINT;
+            return Limit.LIMIT_PRICENAMESET_PRINT;
         }
         #endregion Limit
 
