@@ -427,6 +427,17 @@ namespace CarpaClient.Base
             SetBaseUnitControllerValue(controls, row["fullname"].ToString(), row["unitsid"].ToString());
         }
 
+        /// <summary>
+        /// 辅助、销售、进货、库存单位选中后：取单位换算页（doUnitSelect 打开的 UnitConvertSet）返回的行
+        /// </summary>
+        public void doUnitDataSelectorSelected(object sender, SelectorSelectedEventArgs e)
+        {
+            var selector = (SelectorEdit)sender;
+            IHashObject row = (IHashObject)((UnitConvertSetForm)e.Form).ReturnData.Value;
+            Form.DataController.SetValue(selector.DisplayField, row["fullname"].ToString());
+            selector.Value = row["unitsid"].ToString();
+        }
+
         private void SetBaseUnitControllerValue(Control[] controls, string unitsName, string unitsNameId)
         {
             foreach (SelectorEdit control in controls)
