@@ -438,6 +438,22 @@ namespace CarpaClient.Base
             selector.Value = row["unitsid"].ToString();
         }
 
+        /// <summary>
+        /// 供应商回车：按录入的编号取没有下级的往来单位填入（同分支机构编辑页的单位回车）
+        /// </summary>
+        public void doEnterPress(object sender, EnterPressEventArgs e)
+        {
+            IHashObject filter = new HashObject();
+            filter["tname"] = "btype";
+            filter["usercode"] = Form.selectBtype.Text;
+            IHashObject value = Service.getBase(filter);
+            if (value == null || value.Count == 0 || Convert.ToInt32(value["sonnum"]) != 0)
+                return;
+            Form.selectBtype.Value = value.GetValue<string>("typeid", "");
+            Form.selectBtype.Text = value.GetValue<string>("fullname", "");
+            e.Cancel = true;
+        }
+
         private void SetBaseUnitControllerValue(Control[] controls, string unitsName, string unitsNameId)
         {
             foreach (SelectorEdit control in controls)
