@@ -67,9 +67,11 @@ namespace CarpaClient.Base
             FloatingControlImplement.ClearAllPopup(Form);
 
             //新建商品时，在页面显示暂时停止进货，暂停资格功能
-            FloatingControlImplement.CreatePopupStopBuy(Form, ServerContext["stopbuy"].Equals(1) ? BillState.ZTTHZT : BillState.NOZTTHZT);
+            if (ServerContext["stopbuy"].Equals(1))
+                FloatingControlImplement.CreatePopupStopBuy(Form, BillState.StopBuy);
             //暂停销售
-            FloatingControlImplement.CreatePopupPtypeStop(Form, ServerContext["ptypestop"].Equals(true) ? BillState.ZTXSZT : BillState.NOZTXSZT);
+            if (ServerContext["ptypestop"].Equals(true))
+                FloatingControlImplement.CreatePopupPtypeStop(Form, BillState.PtypeStop);
 
             Form.inicanmodify.Value = SysData.iniCanModify;
 
@@ -190,7 +192,7 @@ namespace CarpaClient.Base
         {
             Service.getPriceNameSet((list) =>
             {
-                fgk(list);
+                DoSetControlName(list);
             });
         }
 
@@ -389,6 +391,75 @@ namespace CarpaClient.Base
                 // InvalidCastException.
                 var selectorEdit = (SelectorEdit)controls[i];
                 selectorEdit.IsReadOnly = isreadonly;
+            }
+        }
+
+        /// <summary>
+        /// 基本计量单位选择：回车且改过文字时以其为过滤条件，选择页由控件的 Tag 指定
+        /// </summary>
+        public void doBaseUnitSelect(object sender, EventArgs e)
+        {
+            var filterControl = (SelectorEdit)sender;
+            string filter;
+            if (filterControl.IsEnterPressed && filterControl.IsTextChanged)
+                filter = filterControl.Text;
+            else
+                filter = "";
+            filterControl.SelectorPageParams["filter"] = filter;
+            filterControl.SelectorPageParams["isvisible"] = false;
+            filterControl.SelectorPage = filterControl.Tag.ToString();
+        }
+
+        /// <summary>
+        /// 选中基本计量单位后，各单位（进货、销售、库存、销售辅助）都取这个单位，同 SetUnitDefalutRow
+        /// </summary>
+        public void doBaseUnitDataSelectorSelected(object sender, SelectorSelectedEventArgs e)
+        {
+            var row = ((PtypeUnitSelectAction)e.Form.Action).ReturnData;
+            Control[] controls = new Control[]
+            {
+                Form.BaseUnit,
+                Form.BuyUnit,
+                Form.SaleUnit,
+                Form.StockUnit,
+                Form.SaleAuxiliaryUnit
+            };
+            SetBaseUnitControllerValue(controls, row["fullname"].ToString(), row["unitsid"].ToString());
+        }
+
+        /// <summary>
+        /// 辅助、销售、进货、库存单位选中后：取单位换算页（doUnitSelect 打开的 UnitConvertSet）返回的行
+        /// </summary>
+        public void doUnitDataSelectorSelected(object sender, SelectorSelectedEventArgs e)
+        {
+            var selector = (SelectorEdit)sender;
+            IHashObject row = (IHashObject)((UnitConvertSetForm)e.Form).ReturnData.Value;
+            Form.DataController.SetValue(selector.DisplayField, row["fullname"].ToString());
+            selector.Value = row["unitsid"].ToString();
+        }
+
+        /// <summary>
+        /// 供应商回车：按录入的编号取没有下级的往来单位填入（同分支机构编辑页的单位回车）
+        /// </summary>
+        public void doEnterPress(object sender, EnterPressEventArgs e)
+        {
+            IHashObject filter = new HashObject();
+            filter["tname"] = "btype";
+            filter["usercode"] = Form.selectBtype.Text;
+            IHashObject value = Service.getBase(filter);
+            if (value == null || value.Count == 0 || Convert.ToInt32(value["sonnum"]) != 0)
+                return;
+            Form.selectBtype.Value = value.GetValue<string>("typeid", "");
+            Form.selectBtype.Text = value.GetValue<string>("fullname", "");
+            e.Cancel = true;
+        }
+
+        private void SetBaseUnitControllerValue(Control[] controls, string unitsName, string unitsNameId)
+        {
+            foreach (SelectorEdit control in controls)
+            {
+                Form.DataController.SetValue(control.DisplayField, unitsName);
+                control.Value = unitsNameId;
             }
         }
 
