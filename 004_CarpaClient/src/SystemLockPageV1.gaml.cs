@@ -6,6 +6,7 @@ using Galbenia.Windows.Controls;
 using CarpaClient.DoubleCheck;
 using CarpaClient.Plug;
 using CarpaClient.Start;
+using SelneFen.Start;
 using CarpaClient.Utils;
 using CarpaServer.Proxy;
 using CarpaServer.IMServer.Proxy;

@@ -9,6 +9,7 @@ using Carpa.Silverlight;
 using CarpaClient.DoubleCheck;
 using System.Collections;
 using CarpaClient.Start;
+using SelneFen.Start;
 using Galbenia.Windows.Gaml;
 using System.Windows;
 
@@ -143,7 +144,7 @@ namespace CarpaClient
                         {
                             TopMenuLock("false");
                             CurrChildClass.DetachPageBeforeUnload();
-                            System.Windows.Browser.HtmlPage.Window.Eval(string.Format("window.parent.top.location.href = 'Default.gspx?paramTo=changeuser&__MAC={0}'", Carpa.Silverlight.AppUtilsClient.ClientMAC));
+                            System.Windows.Browser.HtmlPage.Window.Eval(string.Format("window.parent.top.location.href = 'Default.gspx?paramTo=changeuser&__MAC={0}'", AppUtilsClient.ClientMAC));
                         });
                     });
 
