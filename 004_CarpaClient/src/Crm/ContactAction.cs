@@ -30,8 +30,8 @@ namespace CarpaClient.Crm
         public override void Initialize()
         {
             base.Initialize();
-            // Ctrl+S (Cmd+S on Mac) triggers the same save as the confirm button.
-            CarpaBrowser.RegisterHotKeyMethod(this.Form, (Shortcut)Keys.S | Shortcut.CtrlCmd, new Galbenia.Windows.Common.Internal.HotKeyMethod(this.DoCtrlS)); 
+            // Ctrl+S triggers the same save as the confirm button.
+            CarpaBrowser.RegisterHotKeyMethod(this.Form, Shortcut.CtrlS, new Galbenia.Windows.Common.Internal.HotKeyMethod(this.DoCtrlS)); 
         }
 
         public override bool ExportLimit()

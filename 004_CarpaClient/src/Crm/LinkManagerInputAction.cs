@@ -5,6 +5,7 @@ using Galbenia.Windows.Controls;
 using CarpaClient;
 using CarpaClient;
 using CarpaClient.Common;
+using Galbenia.Windows.Common;
 using CarpaClient.Utils;
 using CarpaServer.Crm.Proxy;
 

@@ -25,7 +25,7 @@ namespace CarpaClient.DocManagement
             IHashObject pageparams = this.PageParams;
             // PageParams is updated in place, so the chosen folder's typeid travels to the server
             // as "newpathid" with the page parameters.
-            pageparams["newpathid"] = Form.tree.SelectedNode.Data["typeid"];
+            pageparams["newpathid"] = ((IHashObject)Form.tree.SelectedNode.Data)["typeid"];
 
             // The success message is shown only from this callback, after the server move returns.
             Service.DocMoveFile(pageparams, delegate

@@ -8,7 +8,7 @@ namespace CarpaClient.Test {
 	/// </summary>
 	public class findCarpaPage1Form : Form {
 
-		HiddenField flag;
+		internal HiddenField flag;
 		DateEdit startdate;
 		DateEdit enddate;
 		HPanel stypePanel;
