@@ -26,7 +26,6 @@ using CarpaClient.Bill;
 using CarpaServer.Common.Proxy;
 using CarpaServer.Bill.Proxy;
 using CarpaClientScheme.Report;
-using SelneFen.Bill.OtherBill;
 using SelneFen.Other.VipCard;
 
 namespace CarpaClient.BillRunner

@@ -26,10 +26,8 @@ using CarpaClient;
 using CarpaClient.Common;
 using CarpaServer.Common.Proxy;
 using CarpaServer.Bill.Proxy;
-using SelneFen.Bill.AskQuoteBill;
 using CarpaServer.Other.Proxy;
 using SelneFen.Report;
-using SelneFen.Bill;
 
 namespace CarpaClient.BillRunner
 {

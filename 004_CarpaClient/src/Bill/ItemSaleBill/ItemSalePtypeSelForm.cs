@@ -2,7 +2,6 @@ using CarpaClient.Common;
 using System;
 using Galbenia.Windows.Controls;
 using GraspControls;
-using SelneFen.Bill.ItemSaleBill;
 
 namespace CarpaClient.Bill.ItemSaleBill
 {

@@ -4,7 +4,7 @@ using CarpaServer.Common;
 using System.Windows.Controls;
 using CarpaClient.Bill;
 
-namespace SelneFen.Bill
+namespace CarpaClient.Bill
 {
     /// <summary>
     /// 调拨申请Model

@@ -14,7 +14,7 @@ using CarpaServer.Common.Proxy;
 
 using ClientBillUtils = SelneFenCommon.ClientBillUtils;
 
-namespace SelneFen.Bill
+namespace CarpaClient.Bill
 {
     /// <summary>
     /// Validation step run before a goods voucher is posted; it passes only when the configured

@@ -3,7 +3,7 @@ using System.Json;
 using Carpa.Collections;
 using Carpa.Net;
 
-namespace SelneFen.Bill
+namespace CarpaClient.Bill
 {
     /// <summary>
     /// Blocks saving a draft whose approval the server reports as already done.

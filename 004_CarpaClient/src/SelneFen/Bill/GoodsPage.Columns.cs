@@ -13,7 +13,7 @@ using SelneFen.Other;
 using CarpaServer.Common.Proxy;
 using Math = System.Math;
 
-namespace SelneFen.Bill {
+namespace CarpaClient.Bill {
     public abstract partial class GoodsPage<S> : BillPage<S> where S : WebServiceProxy {
         public partial class BillColumns : IDisposable {
             private void CalcASKQUOCkTotal(IHashObject rowData) {

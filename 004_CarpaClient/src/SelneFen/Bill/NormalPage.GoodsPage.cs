@@ -15,7 +15,7 @@ using SelneFen;
 using CarpaServer.Common.Proxy;
 using System.Windows.Media.Effects;
 
-namespace SelneFen.Bill
+namespace CarpaClient.Bill
 {
     /// <summary>
     /// 单据业务逻辑处理

@@ -16,7 +16,7 @@ using CarpaClient.BillRunner;
 using CarpaServer.Common;
 using Newtonsoft.Json;
 
-namespace SelneFen.Bill
+namespace CarpaClient.Bill
 {
     public class OrderBillPage : GoodsPage<OrderBillPageServiceProxy>
     {

@@ -11,7 +11,7 @@ using SelneFen.Common;
 using CarpaServer.Common.Proxy;
 
 
-namespace SelneFen.Bill
+namespace CarpaClient.Bill
 {
     /// <summary>
     /// Checks the attached membership card's validity and spending limits before the voucher

@@ -17,7 +17,7 @@ using CarpaServer.Common;
 using System.Windows;
 using CarpaClient.Common;
 
-namespace SelneFen.Bill.AskQuoteBill
+namespace CarpaClient.Bill.AskQuoteBill
 {
     /// <summary>
     /// 询价单据
@@ -415,18 +415,18 @@ namespace SelneFen.Bill.AskQuoteBill
             // 选择单价
             bool isPrice = grid.FocusedColumn.DataField == "price" && isEnabled1
                         && GoodsBillState.BillOpenState != CarpaServer.Common.Proxy.BillOpenState.View;
-            menus.Add(SelneFen.BillRunner.GridMenu.CreateMenu("选择单价", Shortcut.None, true, isPrice));
+            menus.Add(CarpaClient.BillRunner.GridMenu.CreateMenu("选择单价", Shortcut.None, true, isPrice));
 
             // 赠品
             if (VchTypeHelper.CheckExists(VchModel.VchType, VchType.PRICE_ASK, VchType.PRICE_QUOTE))
             {
                 if (VchModel.IsRetail)
                 {
-                    menus.Add(SelneFen.BillRunner.GridMenu.CreateMenu("赠品", Shortcut.Alt_S, true, false));
+                    menus.Add(CarpaClient.BillRunner.GridMenu.CreateMenu("赠品", Shortcut.Alt_S, true, false));
                 }
                 else
                 {
-                    menus.Add(SelneFen.BillRunner.GridMenu.CreateMenu("赠品", Shortcut.Alt_S, true,
+                    menus.Add(CarpaClient.BillRunner.GridMenu.CreateMenu("赠品", Shortcut.Alt_S, true,
                         isEnabled 
                         && GoodsBillState.BillCurrentState != CarpaServer.Common.Proxy.BillCurrentState.See 
                         && !isReadOnly1));
@@ -437,15 +437,15 @@ namespace SelneFen.Bill.AskQuoteBill
             menus.Add(CarpaClient.BillRunner.GridMenu.CreateMenu("商品信息", Shortcut.None, false, isEnabled1));
 
             // 保存数据
-            menus.Add(SelneFen.BillRunner.GridMenu.CreateMenu("保存数据", Shortcut.Ctrl_D, false, GoodsBillState.BillOpenState != CarpaServer.Common.Proxy.BillOpenState.View));
+            menus.Add(CarpaClient.BillRunner.GridMenu.CreateMenu("保存数据", Shortcut.Ctrl_D, false, GoodsBillState.BillOpenState != CarpaServer.Common.Proxy.BillOpenState.View));
 
             if (VchModel.VchType == VchType.PRICE_ASK)
             {
-                menus.Add(SelneFen.BillRunner.GridMenu.CreateMenu("历史进价", Shortcut.None, false, isEnabled1));
+                menus.Add(CarpaClient.BillRunner.GridMenu.CreateMenu("历史进价", Shortcut.None, false, isEnabled1));
             }
             else
             {
-                menus.Add(SelneFen.BillRunner.GridMenu.CreateMenu("历史售价", Shortcut.None, false, isEnabled1));
+                menus.Add(CarpaClient.BillRunner.GridMenu.CreateMenu("历史售价", Shortcut.None, false, isEnabled1));
             }
         }
 

@@ -3,7 +3,7 @@ using System;
 using System.Collections.Generic;
 using System.Windows;
 using System.Windows.Controls;
-using SelneFen.Bill.ExpenseBill;
+using CarpaClient.Bill.ExpenseBill;
 using SelneFen;
 using SelneFen.Other;
 using Galbenia.Windows.Common;
@@ -18,7 +18,7 @@ using Galbenia.Windows;
 using SelneFen.Stock;
 using CarpaClient.Bill;
 
-namespace SelneFen.Bill.ExpenseBill
+namespace CarpaClient.Bill.ExpenseBill
 {
     /// <summary>
     /// 费用处理单

@@ -1,6 +1,6 @@
 using CarpaClient;
 using CarpaClient.Bill;
-using SelneFen.Bill.ExpenseBill;
+using CarpaClient.Bill.ExpenseBill;
 using SelneFen;
 using CarpaServer.Common;
 using Galbenia.Windows;
@@ -9,7 +9,7 @@ using Galbenia.Windows.Common;
 using System.Windows;
 using SelneFen.Report;
 
-namespace SelneFen.Bill.ExpenseBill
+namespace CarpaClient.Bill.ExpenseBill
 {
     /// <summary>
     /// 往来单位为空的验证

@@ -8,7 +8,7 @@ using SelneFen;
 using Galbenia.Windows.Controls;
 using SelneFen.Report;
 using CarpaClient.Bill;
-namespace SelneFen.Bill.ExpenseBill
+namespace CarpaClient.Bill.ExpenseBill
 {
     /// <summary>
     /// 费用处理单Model

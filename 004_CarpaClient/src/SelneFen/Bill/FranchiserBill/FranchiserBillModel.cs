@@ -2,7 +2,7 @@ using System.Json;
 using Galbenia.Windows.Controls;
 using CarpaClient.Bill;
 
-namespace SelneFen.Bill.FranchiserBill
+namespace CarpaClient.Bill.FranchiserBill
 {
     /// <summary>
     /// Adds no members; all state and behaviour come from BillModel.

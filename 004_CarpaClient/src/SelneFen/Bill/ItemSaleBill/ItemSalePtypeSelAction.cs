@@ -19,7 +19,7 @@ using CarpaServer.Common.Proxy;
 using SelneFen.Common;
 using CarpaClient.Bill.ItemSaleBill;
 
-namespace SelneFen.Bill.ItemSaleBill
+namespace CarpaClient.Bill.ItemSaleBill
 {
     /// <summary>
     /// 商品选择页面动作

@@ -1,7 +1,7 @@
 using CarpaServer.Bill.OtherBill.Proxy;
 using CarpaClient;
 using CarpaClient.Bill.OtherBill;
-namespace SelneFen.Bill.OtherBill
+namespace CarpaClient.Bill.OtherBill
 {
     using Carpa.Collections;
     using Carpa.Net;

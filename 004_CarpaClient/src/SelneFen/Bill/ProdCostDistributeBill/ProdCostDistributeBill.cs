@@ -3,14 +3,14 @@ using Galbenia.Windows.Controls;
 using System;
 using System.Collections.Generic;
 using Carpa.Collections;
-using SelneFen.Bill.ProdCostDistributeBill;
+using CarpaClient.Bill.ProdCostDistributeBill;
 using SelneFen;
 using CarpaServer.Common.Proxy;
 using System.Collections;
 using CarpaClient.Bill;
 using CarpaClient.Bill.ProdCostDistributeBill;
 
-namespace SelneFen.Bill.ProdCostDistributeBill
+namespace CarpaClient.Bill.ProdCostDistributeBill
 {
     public class ProdCostDistributeBill : BaseBill
     {

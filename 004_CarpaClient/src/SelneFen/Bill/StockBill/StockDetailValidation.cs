@@ -8,7 +8,7 @@ using SelneFen;
 using CarpaServer.Common.Proxy;
 using Galbenia.Windows.Common;
 
-namespace SelneFen.Bill.StockBill
+namespace CarpaClient.Bill.StockBill
 {
     public class StockDetailValidation : GoodsValidation, IExecuteInvoker
     {
