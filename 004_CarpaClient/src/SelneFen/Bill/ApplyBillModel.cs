@@ -1,4 +1,4 @@
-using SelneFen.Bill;
+using CarpaClient.Bill;
 using CarpaServer.Common.Proxy;
 using CarpaServer.Common;
 using System.Windows.Controls;

@@ -1,6 +1,6 @@
 using CarpaServer.Bill.Proxy;
 using Carpa.Collections;
-using SelneFen.Bill;
+using CarpaClient.Bill;
 using CarpaServer.Common.Proxy;
 using CarpaServer.Common;
 using System.Windows.Controls;
