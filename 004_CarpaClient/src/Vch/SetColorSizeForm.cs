@@ -90,5 +90,13 @@ namespace CarpaClient.vch
         public SetColorSizeForm()
         {
         }
+
+        /// <summary>
+        /// 彩色尺码录入结果（Sum、returndata、packList 等，由 SetColorSizeAction 确定时填写）
+        /// </summary>
+        public Carpa.Collections.IHashObject ResultCSQty
+        {
+            get { return ((SetColorSizeAction)(object)Action)._Result; }
+        }
     }
 }
