@@ -33,7 +33,7 @@ namespace SelneFen.Vch
             // cloned first so other pages keep their own.
             if (type == "KRD" || type == "KCD" || type == "KDD")
             {
-                var mode = Tc.GraspSelectorManager.FindSelector(this.Form.Ptype.TypeName, this.Form.Ptype.ModeName).Clone();
+                var mode = CarpaClient.Tc.GraspSelectorManager.FindSelector(this.Form.Ptype.TypeName, this.Form.Ptype.ModeName).Clone();
                 mode.Units.Add(GraspControls.Tc.SelectorUnit.NoAndModelSvr);
                 this.Form.Ptype.Mode = mode;
 
