@@ -1,6 +1,7 @@
 using System;
 using System.Windows.Controls;
 using Galbenia.Windows.Controls;
+using Galbenia.Windows.Common;
 using CarpaServer.Common.Proxy;
 using System.Collections.Generic;
 using Control = Galbenia.Windows.Controls.Control;

@@ -105,7 +105,7 @@ namespace CarpaClient.Vch
                 base.Form.grid.FindColumn("deleted").DesignVisible = false;
                 ((System.Windows.FrameworkElement) base.Form.grid).Width = 670.0;
                 FloatingControlImplement.ClearAllPopup(base.Form);
-                FloatingControlImplement.CreatePopup(base.Form, BillState.Disabled);
+                FloatingControlImplement.CreatePopup(base.Form, BillState.Invaild);
             }
         }
 

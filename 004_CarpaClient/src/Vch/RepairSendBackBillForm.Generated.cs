@@ -263,7 +263,7 @@ namespace CarpaClient.Vch {
             // The cast throws InvalidCastException if the form's Action is not a
             // RepairSendBackBillAction, so this form only works with that action type. Every
             // handler below is an instance method on this one object.
-            RepairSendBackBillAction RepairSendBackBillAction = ((RepairSendBackBillAction)(this.Action));
+            RepairSendBackBillAction RepairSendBackBillAction = ((CarpaClient.Vch.RepairSendBackBillAction)(this.Action));
             // All lookups above must finish before any wiring. Each "+=" dereferences a field or
             // local that is assigned only by those lookups.
             this.Change += new System.EventHandler(RepairSendBackBillAction.doFormChange);
