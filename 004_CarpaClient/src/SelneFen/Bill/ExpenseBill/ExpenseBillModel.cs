@@ -1,6 +1,6 @@
 using CarpaServer.Bill.Proxy;
 using Carpa.Collections;
-using SelneFen.Bill;
+using CarpaClient.Bill;
 using CarpaServer.Common.Proxy;
 using CarpaServer.Common;
 using System.Windows.Controls;
@@ -8,7 +8,7 @@ using SelneFen;
 using Galbenia.Windows.Controls;
 using SelneFen.Report;
 using CarpaClient.Bill;
-namespace SelneFen.Bill.ExpenseBill
+namespace CarpaClient.Bill.ExpenseBill
 {
     /// <summary>
     /// 费用处理单Model
