@@ -7,7 +7,6 @@ using Carpa.Collections;
 using Galbenia.Windows.Gaml;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
-using CarpaClientService = CarpaClient.Common.CarpaClientService;
 
 
 using CarpaClient;
