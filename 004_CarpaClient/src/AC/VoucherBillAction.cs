@@ -736,5 +736,109 @@ namespace CarpaClient.AC
             Form.FindControl<TextLabel>("total").Text = string.Format("{0:0.00}", Math.Abs(LendTotal - LoanTotal));
         }
 
+        #region 实现账户接口
+        /// <summary>
+        /// The account selectors of the voucher grid ask the page for an account's accounting items.
+        /// </summary>
+        public IHashObject GetAccountIdentity(IHashObject data)
+        {
+            return Service.GetAccountIdentity(data);
+        }
+
+        public IHashObject QueryBaseInfo(HashObject param)
+        {
+            return Service.QueryBaseInfo(param);
+        }
+
+        public void ShowWaiting(System.Windows.UIElement waitingParentElement, string waitingText)
+        {
+            ((WebServiceProxy)this.Service).ShowWaiting(waitingParentElement, waitingText);
+        }
+        #endregion
+
+        #region 商品接口（不支持）
+        /// <summary>
+        /// Goods operations are not used on the voucher page and throw if called.
+        /// </summary>
+        void IGoodsService.Save(IHashObject bill, WebServiceSucceedEventHandler<IList> onSuccess)
+        {
+            throw new NotSupportedException();
+        }
+
+        void IGoodsService.BillAuditing(bool ifConfirm, int billIndexType, int billNumberId, WebServiceSucceedEventHandler onSuccess)
+        {
+            throw new NotSupportedException();
+        }
+
+        void IGoodsService.GetNewBillCode(IHashObject bill, WebServiceSucceedEventHandler<IHashObject> onSuccess)
+        {
+            throw new NotSupportedException();
+        }
+
+        IHashObject IGoodsService.BillQueryBaseInfo(string dbtype, string queryCode)
+        {
+            throw new NotSupportedException();
+        }
+
+        IHashObject IGoodsService.GetBtypePrintInfo(string btypeId, string stypeId)
+        {
+            throw new NotSupportedException();
+        }
+
+        IHashObject IGoodsService.GridQueryInfo(HashObject param)
+        {
+            throw new NotSupportedException();
+        }
+
+        IHashObject IGoodsService.QueryPtypeEntryCode(HashObject param)
+        {
+            throw new NotSupportedException();
+        }
+
+        void IGoodsService.QueryPtypeEntryCodeAndPtypeExt(HashObject info, WebServiceSucceedEventHandler<IList> onSuccess)
+        {
+            throw new NotSupportedException();
+        }
+
+        void IGoodsService.QueryPtypeBaseInfoByAllData(HashObject info, WebServiceSucceedEventHandler<IList> onSuccess)
+        {
+            throw new NotSupportedException();
+        }
+
+        IList IGoodsService.GetCustomerCode(string btypeid, IList details)
+        {
+            throw new NotSupportedException();
+        }
+
+        IHashObject IGoodsService.GetStockPrintInfo(IHashObject stockIn)
+        {
+            throw new NotSupportedException();
+        }
+
+        void IGoodsService.ChangeBillDateGetNewBillCode(IHashObject bill, WebServiceSucceedEventHandler<IHashObject> onSuccess)
+        {
+            throw new NotSupportedException();
+        }
+
+        void IGoodsService.ChangeEtypeKtypeGetNewBillCode(IHashObject bill, WebServiceSucceedEventHandler<IHashObject> onSuccess)
+        {
+            throw new NotSupportedException();
+        }
+
+        void IGoodsService.QueryPtypeVipDiscountPrice(IList bill, string vipCountType, decimal CardTypeDiscount, WebServiceSucceedEventHandler<IList> onSuccess)
+        {
+            throw new NotSupportedException();
+        }
+
+        void IGoodsService.QueryRITypeVipDiscountPrice(IList bill, IHashObject VipInfo, WebServiceSucceedEventHandler<IList> onSuccess)
+        {
+            throw new NotSupportedException();
+        }
+
+        void IGoodsService.LoadOldBill(string billnumberId, int billtype, string ktypeid, string idStr, WebServiceSucceedEventHandler<IHashObject> onSuccess)
+        {
+            throw new NotSupportedException();
+        }
+        #endregion
     }
 }

@@ -21,7 +21,7 @@ using SelneFen.Common;
 using Label = Galbenia.Windows.Controls.Label;
 
 
-namespace SelneFen.AC
+namespace CarpaClient.AC
 {
     public partial class SpecialtyUIVoucherBill : Form
     {
