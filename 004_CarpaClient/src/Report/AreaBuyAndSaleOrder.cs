@@ -315,7 +315,7 @@ namespace CarpaClient.Report
 				parms["Period"]="2";
 			}
 			parms["operator"] = UserInfo.UserID;// 操作员
-			parms["typeMode"]= PageParams.GetValue<CarpaServer.Common.Proxy.TypeMode>("typeMode");
+			parms["typeMode"]= PageParams.GetValue<TypeMode>("typeMode");
 			parms.CopyTo(action.PageParams);
 			action.PageParams["datemode"] = InputDataMode.ForwardPeriod;
 			List<InputUnit> lable = new List<InputUnit>();

@@ -208,7 +208,7 @@ namespace CarpaClient.Report
                 selectResult.CopyTo(action.PageParams);
                 action.PageParams["modeflag"] = "M";
                 action.PageParams["mode"] = "B";
-                action.PageParams["typeMode"] = CarpaServer.Common.Proxy.TypeMode.Type0;
+                action.PageParams["typeMode"] = TypeMode.Type0;
                 action.PageParams["vchtype"] = 0;
                 // The detailed ledger is opened for one fixed account id with every other type
                 // filter emptied, so only the partner and the chosen period narrow it.
@@ -269,7 +269,7 @@ namespace CarpaClient.Report
             string rtypeid = this.PageParams.GetValue<string>("rtypeid");
             // An empty or root region id means no region filter and uses Type0; any other region
             // switches the query to Type3.
-            this.PageParams["typeMode"] = (rtypeid == "" || rtypeid == "00000") ? CarpaServer.Common.Proxy.TypeMode.Type0 : CarpaServer.Common.Proxy.TypeMode.Type3;
+            this.PageParams["typeMode"] = (rtypeid == "" || rtypeid == "00000") ? TypeMode.Type0 : TypeMode.Type3;
             ReportCommon.IsTreeHide(this.MainForm, "btypeid");
 
         }

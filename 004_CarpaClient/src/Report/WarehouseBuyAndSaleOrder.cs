@@ -31,7 +31,7 @@ namespace CarpaClient.Report
         {
             get
             {
-                if (PageParams.GetValue<CarpaServer.Common.Proxy.TypeMode>("typeMode") != CarpaServer.Common.Proxy.TypeMode.KtypeBuyOrder)
+                if (PageParams.GetValue<TypeMode>("typeMode") != TypeMode.KtypeBuyOrder)
                 {
                     return false;
                 }
@@ -279,7 +279,7 @@ namespace CarpaClient.Report
             }
             data2["operator"] = UserInfo.UserID;
             data2["mode"] = PageParams.GetValue<string>("mode");
-            data2["typeMode"] = PageParams.GetValue<CarpaServer.Common.Proxy.TypeMode>("typeMode");
+            data2["typeMode"] = PageParams.GetValue<TypeMode>("typeMode");
             data2.CopyTo(pageAction.PageParams);
             //是否带明细
             pageAction.PageParams["datemode"] = InputDataMode.Detail;
@@ -429,11 +429,11 @@ namespace CarpaClient.Report
             {
                 // The product ranking uses the generic BuyOrder or SaleOrder mode rather than this
                 // page's warehouse mode.
-                data2["typeMode"] = CarpaServer.Common.Proxy.TypeMode.BuyOrder;
+                data2["typeMode"] = TypeMode.BuyOrder;
             }
             else
             {
-                data2["typeMode"] = CarpaServer.Common.Proxy.TypeMode.SaleOrder;
+                data2["typeMode"] = TypeMode.SaleOrder;
             }
             
             new GoodsBuyAndSaleOrder() { PageParams = data2 }.ExecuteMDI();
