@@ -71,7 +71,7 @@ namespace CarpaClient.AC
             }
             // Ok is raised only when the server reports success, so the dialog stays open after a
             // failure.
-            this.Service.UpdateBillIndexAtid(dataSource, billIDs, sdate, edate, delegate (bool result) {
+            this.Service.UpdateBillIndexAtid(dataSource, billIDs, PageParams.GetValue<string>("stypeid", string.Empty), sdate, edate, delegate (bool result) {
                 if (result)
                 {
                     this.Form.DoOk();

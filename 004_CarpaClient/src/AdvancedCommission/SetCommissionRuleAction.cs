@@ -347,7 +347,7 @@ namespace CarpaClient.AdvancedCommission
 
             MessageBoxConfirm.ConfirmOk(tip, 
                 ()=>{
-                    Service.CopyAddBill(billnumberid, ()=>{
+                    Service.CopyAddBill(billnumberid, UserInfo.UserID, ()=>{
                         MessageBox.Show("复制成功!", () =>
                         {
                             this.Form.grid.Pager.RefreshPage();

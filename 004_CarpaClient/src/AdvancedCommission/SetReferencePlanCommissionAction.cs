@@ -349,7 +349,7 @@ namespace CarpaClient.AdvancedCommission
                     hashData["billcode"].ToString()
                     + "】,是否继续？";
             MessageBoxConfirm.ConfirmOk(tipMessage,
-                () => this.Service.CopyAddBill(billnumberid,
+                () => this.Service.CopyAddBill(billnumberid, UserInfo.UserID,
                     () => MessageBox.Show("复制成功!", () => this.Form.grid.Pager.RefreshPage())));
         }
 

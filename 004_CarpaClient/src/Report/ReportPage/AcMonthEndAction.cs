@@ -102,7 +102,7 @@ namespace CarpaClient.Report.ReportPage
         public void MonthCloseAllFile()
         {
             // Period 12 is not closed here; the year-end close handles it.
-            UIUtils.CheckError(SysData.AcPeriod == "12", "当前已是本年度最后一个会计月，不需要月结，结账请进行年结存操作！");
+            UIUtils.CheckError(SysData.AcPeriod == 12, "当前已是本年度最后一个会计月，不需要月结，结账请进行年结存操作！");
             VoucherBillServiceProxy proxy = new VoucherBillServiceProxy();
             Carpa.Collections.IHashObject result = new Carpa.Collections.HashObject();
             // fullyear 0 limits the check to the current month.

@@ -40,6 +40,14 @@ namespace CarpaServer.AC.Proxy
 		}
 
 		/// <summary>
+		/// True when every business document of the month (fullyear 0) or of the year (fullyear 1) has its voucher.
+		/// </summary>
+		public bool CheckMonthVchToVou(Carpa.Collections.IHashObject data)
+		{
+			return this.Invoke<bool>("CheckMonthVchToVou", new Carpa.Collections.HashObject(new string[] { "data" }, new object[] { data }));
+		}
+
+		/// <summary>
 		/// 获取税
 		/// </summary>
 		/// <param name="cid">科目id</param>
