@@ -48,6 +48,41 @@ namespace CarpaClient
         }
 
         /// <summary>
+        /// Decimal places of totals in foreign currency: the main page's server context
+        /// (MainService's "Pub_Ftotal", the numberformat of the total column); 0 before the main
+        /// page has loaded.
+        /// </summary>
+        public static int Pub_Ftotal
+        {
+            get { return PageManager.MainForm == null ? 0 : PageManager.MainForm.ServerContext.GetValue<int>("Pub_Ftotal", 0); }
+        }
+
+        /// <summary>
+        /// Whether member cards are IC cards read by a card machine (the system setting chkVipIC),
+        /// as the server holds it now: a page shows its read-card button only then.
+        /// </summary>
+        public static bool IsVipICCard
+        {
+            get { return new CarpaServer.Proxy.MainServiceProxy().GetVipICInfo().GetValue<bool>("IsVipICCard", false); }
+        }
+
+        /// <summary>
+        /// Bills posted by a batch post from the bill center: the bill center sets both to 0 before
+        /// it starts, each bill page counts a bill that posted in PassOkNum, and the bill center
+        /// reports the count when the batch ends.
+        /// </summary>
+        public static int PassOkNum, PassAuditNum;
+
+        /// <summary>
+        /// The length of a text in the database's encoding (a non-ASCII character takes two), as a
+        /// card number's prefix is held to it.
+        /// </summary>
+        public static int GetStringLen(string text)
+        {
+            return TextEditBase.GetByteLength(text);
+        }
+
+        /// <summary>
         /// A value escaped to stand as one parameter of a page address.
         /// </summary>
         public static string SimpleUrlEncode(string value)
@@ -372,6 +407,28 @@ namespace CarpaClient
                 return Convert.ToDecimal(number).ToString("##############0.##");
             else
                 return Convert.ToDecimal(number).ToString("##############0.####");
+        }
+
+        /// <summary>
+        /// A number rounded to the decimal places of its kind (qty, price, total, discount, tax,
+        /// unitrate; any other kind takes zero places), without thousands separators or trailing
+        /// zeros.
+        /// </summary>
+        public static string FormatNumberZeroString(object number, string numberType, int zero = 0)
+        {
+            if (number == null || number == DBNull.Value || number.ToString().Trim() == "") return "0";
+            int digits;
+            switch ((numberType ?? "").ToLower())
+            {
+                case "qty": digits = Pub_Qty; break;
+                case "price": digits = Pub_Price; break;
+                case "total": digits = Pub_Total; break;
+                case "discount": digits = Pub_Discount; break;
+                case "tax": digits = Pub_Tax; break;
+                case "unitrate": digits = Pub_UnitRate; break;
+                default: digits = zero; break;
+            }
+            return System.Math.Round(Convert.ToDecimal(number), digits, MidpointRounding.AwayFromZero).ToString("0." + new string('#', System.Math.Max(digits, 1)));
         }
 
         public static string FormatNumberZero(object number, int zero)

@@ -60,7 +60,7 @@ namespace CarpaClient.Other
             this.Form.HolderName.Text = vipPwdAlterObj.GetValue<string>("szHolder");
             // In Create mode ChangeTitle hides the old-password box. Otherwise it shows it, so the
             // focus step below lands on the first visible box.
-            if (vipPwdAlterObj.GetValue<VipPwdAlterMode>("cMode") == VipPwdAlterMode.Create)
+            if (vipPwdAlterObj.GetValue<VipPwdAlterMode>("cMode") == VipPwdAlterMode.New)
             {
                 this.ChangeTitle("录入储值密码", false);
                 this.Form.OldPassword.IsVisible = false;
@@ -108,7 +108,7 @@ namespace CarpaClient.Other
                 obj2["Pwd"] = this.Form.NewPassword.Text.Trim().ToUpper();
                 // In Create mode the form is confirmed before the server replies, and the reply's
                 // DoOk runs as well.
-                if (vipPwdAlterObj.GetValue<VipPwdAlterMode>("cMode") == VipPwdAlterMode.Create)
+                if (vipPwdAlterObj.GetValue<VipPwdAlterMode>("cMode") == VipPwdAlterMode.New)
                 {
                     base.Form.DoOk();
                 }

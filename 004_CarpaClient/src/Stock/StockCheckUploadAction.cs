@@ -61,7 +61,7 @@ namespace CarpaClient.Stock
                         {
                             // The failed rows are put into the error box only after the user
                             // closes the message, so they can be selected with Ctrl+A and copied.
-                            base.Form.errinfo.Text = result[1].ToString();
+                            base.Form.mo.Text = result[1].ToString();
                         }
                         );
                     }

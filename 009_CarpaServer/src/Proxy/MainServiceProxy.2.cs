@@ -33,6 +33,10 @@ namespace CarpaServer.Proxy {
             Invoke<int>("CheckPasswordModifyTime", new HashObject(new string[]{"userid"},new object[]{userid}), onSuccess, null);
         }
         
+        public IHashObject GetVipICInfo() {
+            return Invoke<IHashObject>("GetVipICInfo", new HashObject());
+        }
+        
         public void getManStypefperiod(WebServiceSucceedEventHandler<IHashObject> onSuccess) {
             Invoke<IHashObject>("getManStypefperiod", new HashObject(), onSuccess, null);
         }

@@ -14,11 +14,11 @@ namespace CarpaServer.Nvip.Proxy {
 		/// 处理会员申请类型规则设置
 		/// </summary>
 		/// <param name="data"></param>
-		/// <returns>true 成功 false 失败</returns>
-		public void DealLxSet(IHashObject data, WebServiceSucceedEventHandler<bool> onSuccess) {
+		/// <returns>0 成功, 负数为失败的原因</returns>
+		public void DealLxSet(IHashObject data, WebServiceSucceedEventHandler<int> onSuccess) {
 			// The parameter name "data" is sent as the key and must keep matching the server side;
 			// the result arrives only through onSuccess.
-			Invoke<bool>("DealLxSet", new HashObject(new string[] { "data" }, new object[] { data }), onSuccess, null);
+			Invoke<int>("DealLxSet", new HashObject(new string[] { "data" }, new object[] { data }), onSuccess, null);
 		}
 
 		/// <summary>
