@@ -433,8 +433,8 @@ namespace CarpaClient.Base
             action.ExecuteModal();
             action.Form.Ok += delegate(object sender2, CancelEventArgs e2)
             {
-                string unitname = SelectedRecord.GetValue<string>("fullname");
-                if (SelectedRecord.GetValue<int>("unitsid", -1) != -1)
+                string unitname = action.ReturnData.GetValue<string>("fullname");
+                if (action.ReturnData.GetValue<int>("unitsid", -1) != -1)
                 {
                     if (!isModify)
                         e.Edit.Text = unitname;
@@ -447,12 +447,12 @@ namespace CarpaClient.Base
                         // not in use becomes "delete".
                         if (row.GetValue<string>("ptypeid", "") != "")
                         {
-                            row.SetValue("unitsid", SelectedRecord.GetValue<int>("unitsid", -1));
-                            row.SetValue("ratetype", Convert.ToInt32(SelectedRecord.GetValue<int>("ratetype", 0)), this);
-                            row.SetValue("rate", SelectedRecord.GetValue<int>("rate", -1));
-                            row.SetValue("isdefaultunit", SelectedRecord.GetValue<bool>("isdefaultunit", false), this);
+                            row.SetValue("unitsid", action.ReturnData.GetValue<int>("unitsid", -1));
+                            row.SetValue("ratetype", Convert.ToInt32(action.ReturnData.GetValue<int>("ratetype", 0)), this);
+                            row.SetValue("rate", action.ReturnData.GetValue<int>("rate", -1));
+                            row.SetValue("isdefaultunit", action.ReturnData.GetValue<bool>("isdefaultunit", false), this);
                             var ptypeunitsid = row.GetValue<string>("ptypeunitsid", "");
-                            if (SelectedRecord.GetValue<bool>("isuseunit", false))
+                            if (action.ReturnData.GetValue<bool>("isuseunit", false))
                             {
                                 row.SetValue("state", "insert");
                                 if (ptypeunitsid != "")
@@ -473,13 +473,13 @@ namespace CarpaClient.Base
                             if (rowIndex != 0 && row.GetValue<int>("ratetype", 0) == 1)
                             {
                                 base.PageParams.SetValue<int>("oldassunits", row.GetValue<int>("unitsid", 0));
-                                base.PageParams.SetValue<int>("newassunits", SelectedRecord.GetValue<int>("unitsid", -1));
+                                base.PageParams.SetValue<int>("newassunits", action.ReturnData.GetValue<int>("unitsid", -1));
                             }
-                            row.SetValue("unitsid", SelectedRecord.GetValue<int>("unitsid", -1));
-                            row.SetValue("ratetype", Convert.ToInt32(SelectedRecord.GetValue<int>("ratetype", 0)), this);
-                            row.SetValue("rate", SelectedRecord.GetValue<int>("rate", -1));
-                            row.SetValue("isdefaultunit", SelectedRecord.GetValue<bool>("isdefaultunit", false), this);
-                            if (SelectedRecord.GetValue<bool>("isuseunit", false))
+                            row.SetValue("unitsid", action.ReturnData.GetValue<int>("unitsid", -1));
+                            row.SetValue("ratetype", Convert.ToInt32(action.ReturnData.GetValue<int>("ratetype", 0)), this);
+                            row.SetValue("rate", action.ReturnData.GetValue<int>("rate", -1));
+                            row.SetValue("isdefaultunit", action.ReturnData.GetValue<bool>("isdefaultunit", false), this);
+                            if (action.ReturnData.GetValue<bool>("isuseunit", false))
                                 row.SetValue("state", "insert");
                             else
                                 row.SetValue("state", "delete");
@@ -489,8 +489,8 @@ namespace CarpaClient.Base
                             // the row that was just appended.
                             e.Cancel = true;
                         }
-                        e.Edit.Text = SelectedRecord.GetValue<string>("fullname");
-                        e.Edit.Value = SelectedRecord.GetValue<int>("unitsid");
+                        e.Edit.Text = action.ReturnData.GetValue<string>("fullname");
+                        e.Edit.Value = action.ReturnData.GetValue<int>("unitsid");
                         e.Edit.ValueField = "unitsid";
                         e.Edit.DisplayField = "fullname";
                         isChange = true; //必须，因为unitsid为隐藏字段，unitsfullname为显示字段,选择完刷新前会调用datagrid的RowValueChanged事件所以，导致指定字段赋值失败
