@@ -1210,7 +1210,7 @@ namespace CarpaClient.Vch
             IHashObject lanvatoInfo = this.PageParams.GetValue<HashObject>("lanvatototalinfo", new HashObject());
             IList rowLanvatoInfo = row.GetValue<HashObjectList>("lanvatobalance", new HashObjectList());
 
-            LanvatoBalanceAction action = ObjFty.New<LanvatoBalanceAction>();
+            LanvatoBalanceAction action = ObjFty.NewT<LanvatoBalanceAction>();
 
             action.PageParams["billcode"] = row["billcode"];
             action.PageParams["billname"] = ((BillType)row.GetValue<int>("billtype", 0)).CheckBillInfo(2);
