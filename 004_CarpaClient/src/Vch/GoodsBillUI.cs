@@ -221,7 +221,7 @@ namespace CarpaClient.Vch
         public CheckBox chkCombinationStyle { get { return Find<CheckBox>("chkCombinationStyle"); } }
         public CheckBox chkLendToSale { get { return Find<CheckBox>("chkLendToSale"); } }
         public EditBase Comment { get { return Find<EditBase>("Comment"); } }
-        public EditBase CompleteTotal { get { return Find<EditBase>("CompleteTotal"); } }
+        public NumberEdit CompleteTotal { get { return Find<NumberEdit>("CompleteTotal"); } }
         public TextEdit Contrast { get { return Find<TextEdit>("Contrast"); } }
         public CheckBox costSaleCheck { get { return Find<CheckBox>("costSaleCheck"); } }
         public Button CouponInput { get { return Find<Button>("CouponInput"); } }
