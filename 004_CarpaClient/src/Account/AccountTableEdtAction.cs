@@ -98,6 +98,17 @@ namespace CarpaClient.Account
 			base.Form.Grid.DataSource = hashObjectList;
 		}
         
+		/// <summary>
+		/// Ctrl+S does what the OK button does, so a read-only table cannot be saved by the shortcut either.
+		/// </summary>
+		private void doCtrlS()
+		{
+			if (base.Form.btn_OK.IsEnabled)
+			{
+				base.Form.Dispatcher.BeginInvoke(() => base.Form.btn_OK.DoClick());
+			}
+		}
+
 		public void doSave(object sender, EventArgs e)
 		{
 			IList list = base.Form.Grid.SaveData();

@@ -44,7 +44,7 @@ namespace CarpaClient.Auditing
             // rather than by substring.
             UIUtils.CheckError(Array.IndexOf(stypeto.Split(','), stypefrom) != -1, "目标分支机构不能包含目标源分支机构。");
             IList allList = ((DataGrid)Form.grid).SaveData();
-            var ser = Galbenia.Serialization.Json.JavaScriptSerializer.CreateInstance();
+            var ser = Galbenia.Web.Ajax.JavaScriptSerializer.CreateInstance();
             // A deep copy made through a JSON round trip, so rows can be removed from alllist
             // while allList is still being walked by index.
             IList alllist = ser.Deserialize<IList>(ser.Serialize(allList));
