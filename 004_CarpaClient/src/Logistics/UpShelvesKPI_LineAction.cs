@@ -53,12 +53,12 @@ namespace CarpaClient.Logistics
         /// </summary>
         public override bool ExportLimit()
         {
-            return Enums.Limit.LIMIT_STORAGE_KPIUPSHELVES_EXPORT;
+            return Limit.LIMIT_STORAGE_KPIUPSHELVES_EXPORT;
         }
         
         public override bool PrintLimit()
         {
-            return Enums.Limit.LIMIT_STORAGE_KPIUPSHELVES_PRINT;
+            return Limit.LIMIT_STORAGE_KPIUPSHELVES_PRINT;
         }
         
         internal void doRowMouseEnter(object sender, DataGridRowMouseEnterEventArgs e)
