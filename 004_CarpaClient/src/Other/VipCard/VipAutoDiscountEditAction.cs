@@ -44,7 +44,7 @@ namespace CarpaClient.Other.VipCard
             Form.AutoID.Value = 0;
             // Only edit mode fills the fields from the page parameters; new mode keeps AutoID at
             // 0.
-            if (pageStatus != (int)PageStatus.New)
+            if (pageStatus != (int)PageStatus.Add)
             {
                 Form.AutoID.Value = PageParams.GetValue<string>("autoid");
                 Form.VipCardType.Value = PageParams.GetValue<string>("cardtypeid");
@@ -62,7 +62,7 @@ namespace CarpaClient.Other.VipCard
                 Form.Comment.Text = PageParams.GetValue<string>("comment");
 
             }
-            if (pageStatus == (int)PageStatus.New)
+            if (pageStatus == (int)PageStatus.Add)
             {
                 IList list = (IList)ServerContext["VipCardTypeDataSource"];
                 // New mode needs at least one card type to choose from, so it stops here when the
@@ -129,7 +129,7 @@ namespace CarpaClient.Other.VipCard
         {
             // Only new tiers take their lower bound from the card type; edits keep the loaded
             // range.
-            if ((PageStatus)Form.PageStatus.Value != PageStatus.New)
+            if ((PageStatus)Form.PageStatus.Value != PageStatus.Add)
             {
                 return;
             }
@@ -165,11 +165,11 @@ namespace CarpaClient.Other.VipCard
             }
             switch (obj.GetValue<int>("PageStatus"))
             {
-                case (int)PageStatus.New:
+                case (int)PageStatus.Add:
                     obj["EditType"] = "A";
                     break;
 
-                case (int)PageStatus.Edit:
+                case (int)PageStatus.Modify:
                     obj["EditType"] = "M";
                     break;
                 default:
@@ -179,7 +179,7 @@ namespace CarpaClient.Other.VipCard
             Service.DoSave(obj, (int result) =>
                 {
                     // Edit mode closes after saving; new mode stays open for the next tier.
-                    if ((int)obj.GetValue<PageStatus>("PageStatus") != (int)PageStatus.New)
+                    if ((int)obj.GetValue<PageStatus>("PageStatus") != (int)PageStatus.Add)
                     {
                         Form.DoOk();
                     }
