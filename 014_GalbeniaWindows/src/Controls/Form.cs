@@ -109,6 +109,28 @@ namespace Galbenia.Windows.Controls
         public bool AllowMove { get; set; }
 
         /// <summary>
+        /// Whether Enter in an editor moves the focus to the form's editor with the next TabIndex
+        /// (over the whole form) rather than to the next one in the layout.
+        /// </summary>
+        public bool FocusNextControlDependOnTabIndex { get; set; }
+
+        /// <summary>
+        /// Focuses the form's enabled, shown tab stop that follows from in TabIndex order (the
+        /// lowest TabIndex above its own, or an equal one later on the form); false when none does.
+        /// </summary>
+        internal bool FocusNextByTabIndex(System.Windows.Controls.Control from)
+        {
+            List<System.Windows.Controls.Control> stops = Elements.OfType<System.Windows.Controls.Control>()
+                .Where(c => c == from || (c.IsTabStop && c.IsEnabled && c.IsVisible)).Distinct().ToList();
+            int position = stops.IndexOf(from);
+            System.Windows.Controls.Control next = stops
+                .Where((c, i) => c.TabIndex > from.TabIndex || (c.TabIndex == from.TabIndex && i > position))
+                .OrderBy(c => c.TabIndex).FirstOrDefault();
+            TextEditBase edit = next as TextEditBase;
+            return next != null && (edit != null ? edit.TextEditor.Focus() : next.Focus());
+        }
+
+        /// <summary>
         /// Whether the form is shown as a modal dialog (ExecuteModal) rather than in the main
         /// window's page area.
         /// </summary>

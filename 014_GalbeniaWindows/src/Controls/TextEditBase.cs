@@ -212,7 +212,10 @@ namespace Galbenia.Windows.Controls
         /// </summary>
         public void FocusNext()
         {
-            if (IsTabOnEnter) textBox.MoveFocus(new TraversalRequest(FocusNavigationDirection.Next));
+            if (!IsTabOnEnter) return;
+            Form form = Form;
+            if (form != null && form.FocusNextControlDependOnTabIndex && form.FocusNextByTabIndex(this)) return;
+            textBox.MoveFocus(new TraversalRequest(FocusNavigationDirection.Next));
         }
 
         void OnBoxKeyDown(object sender, KeyEventArgs e)
