@@ -1,10 +1,10 @@
-using SelneFen.Bill;
+using CarpaClient.Bill;
 using CarpaServer.Common.Proxy;
 using CarpaServer.Common;
 using System.Windows.Controls;
 using CarpaClient.Bill;
 
-namespace SelneFen.Bill
+namespace CarpaClient.Bill
 {
     /// <summary>
     /// 调拨申请Model
