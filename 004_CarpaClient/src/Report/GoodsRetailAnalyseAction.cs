@@ -417,7 +417,7 @@ namespace CarpaClient.Report
                 // 过滤allib 中的抽成额
                 IHashObjectList dlist = clist.DataSource as IHashObjectList;
                 IHashObject item = null;
-                foreach (var li in dlist)
+                foreach (IHashObject li in dlist)
                 {
                     // The entry is found by its caption text, not its key. Only the first match is
                     // removed.
