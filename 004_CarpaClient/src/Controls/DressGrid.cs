@@ -689,6 +689,31 @@ namespace CarpaClient.Controls {
             base.AppendRowData(rowData);
         }
 
+        /// <summary>
+        /// Moves the focus to a column of the row at rowIndex (a row past the end is the last
+        /// row) and starts editing the cell when it is editable.
+        /// </summary>
+        public void FocusRowColumn(int rowIndex, string columnNameOrDataField) {
+            SetSelectedRowIndex(rowIndex, false);
+            FocusSelectedRowColumn(columnNameOrDataField);
+        }
+
+        /// <summary>
+        /// Starts editing the cell of the row at rowIndex in the named column.
+        /// </summary>
+        public void StartEdit(int rowIndex, string columnNameOrDataField) {
+            FocusRowColumn(rowIndex, columnNameOrDataField);
+        }
+
+        /// <summary>
+        /// Starts editing again the cell that holds the focus in the selected row.
+        /// </summary>
+        public void EditSelectedCell() {
+            Column column = FocusedColumn;
+            if (column == null) return;
+            FocusSelectedRowColumn(string.IsNullOrEmpty(column.ColumnName) ? column.DataField : column.ColumnName);
+        }
+
         public void InsertRowData(int rowIndex, object rowData) {
             FixRowData(rowData);
             alreadyModify = true;
