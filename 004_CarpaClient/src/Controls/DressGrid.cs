@@ -690,6 +690,21 @@ namespace CarpaClient.Controls {
         }
 
         /// <summary>
+        /// Appends the rows an import returns (each filled by the server for this grid's mode);
+        /// a row that carries its item's colour and size lists puts them in the cache first, as
+        /// the bill's own item fill does.
+        /// </summary>
+        public void ImportGoods(IList goodsList) {
+            if (goodsList == null) return;
+            foreach (IHashObject row in goodsList) {
+                if (row["_colorList"] != null) {
+                    ModifyColorSizeCache(row["typeid"].ToString(), row["_colorList"] as IList, row["_sizeList"] as IList);
+                }
+                AppendRowData(row);
+            }
+        }
+
+        /// <summary>
         /// Moves the focus to a column of the row at rowIndex (a row past the end is the last
         /// row) and starts editing the cell when it is editable.
         /// </summary>
