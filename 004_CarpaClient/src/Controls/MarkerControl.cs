@@ -5,6 +5,7 @@ using System.Windows.Controls;
 using System.Windows.Input;
 using System.Windows.Media;
 using Galbenia.Windows.Controls;
+using Galbenia.Web.Ajax;
 using CarpaClient.Utils;
 using System.Collections.Generic;
 using Carpa.Collections;

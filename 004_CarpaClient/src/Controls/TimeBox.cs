@@ -10,6 +10,7 @@ using System.Windows.Media.Animation;
 using Carpa.Collections;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
+using Galbenia.Web.Ajax;
 using Control = Galbenia.Windows.Controls.Control;
 
 namespace CarpaClient.Controls
@@ -83,7 +84,7 @@ namespace CarpaClient.Controls
 
         private bool flag = false;//是否需要初始化
 
-        private System.Collections.Hashtable keysValues = new Hashtable();
+        private System.Collections.Hashtable keysValues = new System.Collections.Hashtable();
 
         private string timeValue = string.Empty;
 
@@ -164,7 +165,7 @@ namespace CarpaClient.Controls
             minute.LostFocus += new RoutedEventHandler(ElementLostFocus);
             second.LostFocus += new RoutedEventHandler(ElementLostFocus);
 
-            this.LostFocus += new RoutedEventHandler(TimeBox_LostFocus);
+            this.LostFocus += new EventHandler(TimeBox_LostFocus);
 
             hour.KeyDown += new KeyEventHandler(ElementKeyDown);
             minute.KeyDown += new KeyEventHandler(ElementKeyDown);
