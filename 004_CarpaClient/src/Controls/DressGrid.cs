@@ -697,8 +697,9 @@ namespace CarpaClient.Controls {
         public void ImportGoods(IList goodsList) {
             if (goodsList == null) return;
             foreach (IHashObject row in goodsList) {
-                if (row["_colorList"] != null) {
-                    ModifyColorSizeCache(row["typeid"].ToString(), row["_colorList"] as IList, row["_sizeList"] as IList);
+                IList colorList = row.GetValue<IList>("_colorList");
+                if (colorList != null) {
+                    ModifyColorSizeCache(row.GetValue<string>("typeid"), colorList, row.GetValue<IList>("_sizeList"));
                 }
                 AppendRowData(row);
             }
