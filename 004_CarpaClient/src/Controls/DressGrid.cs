@@ -689,6 +689,47 @@ namespace CarpaClient.Controls {
             base.AppendRowData(rowData);
         }
 
+        /// <summary>
+        /// Appends the rows an import returns (each filled by the server for this grid's mode);
+        /// a row that carries its item's colour and size lists puts them in the cache first, as
+        /// the bill's own item fill does.
+        /// </summary>
+        public void ImportGoods(IList goodsList) {
+            if (goodsList == null) return;
+            foreach (IHashObject row in goodsList) {
+                IList colorList = row.GetValue<IList>("_colorList");
+                if (colorList != null) {
+                    ModifyColorSizeCache(row.GetValue<string>("typeid"), colorList, row.GetValue<IList>("_sizeList"));
+                }
+                AppendRowData(row);
+            }
+        }
+
+        /// <summary>
+        /// Moves the focus to a column of the row at rowIndex (a row past the end is the last
+        /// row) and starts editing the cell when it is editable.
+        /// </summary>
+        public void FocusRowColumn(int rowIndex, string columnNameOrDataField) {
+            SetSelectedRowIndex(rowIndex, false);
+            FocusSelectedRowColumn(columnNameOrDataField);
+        }
+
+        /// <summary>
+        /// Starts editing the cell of the row at rowIndex in the named column.
+        /// </summary>
+        public void StartEdit(int rowIndex, string columnNameOrDataField) {
+            FocusRowColumn(rowIndex, columnNameOrDataField);
+        }
+
+        /// <summary>
+        /// Starts editing again the cell that holds the focus in the selected row.
+        /// </summary>
+        public void EditSelectedCell() {
+            Column column = FocusedColumn;
+            if (column == null) return;
+            FocusSelectedRowColumn(string.IsNullOrEmpty(column.ColumnName) ? column.DataField : column.ColumnName);
+        }
+
         public void InsertRowData(int rowIndex, object rowData) {
             FixRowData(rowData);
             alreadyModify = true;
