@@ -12,6 +12,7 @@ namespace CarpaClient.Bill.RetailBill
     using System.Collections.Generic;
     using System.Windows;
     using System.Windows.Controls.Primitives;
+    using CarpaServer.Bill.RetailBill.Proxy;
 
     /// <summary>
     /// Dialog that lists bills on hold in grid1 and shows the selected bill's items in grid2.

@@ -16,6 +16,8 @@ using System.ComponentModel;
 using GraspControls;
 using GraspControls.Tc;
 
+using CarpaServer.Bill.RetailBill.Proxy;
+
 namespace CarpaClient.Bill.RetailBill
 {
     public class LableAutoPrintSetAction : PageAction<LableAutoPrintSetForm, LableAutoPrintSetServiceProxy>

@@ -11,6 +11,8 @@ using CarpaClient;
 using CarpaClient.Common;
 using CarpaServer.Common.Proxy;
 
+using CarpaServer.Bill.RetailBill.Proxy;
+
 namespace CarpaClient.Bill.RetailBill
 {
     public class RetailRePrintAction : PageAction<RetailRePrintForm,RetailRePrintServiceProxy>

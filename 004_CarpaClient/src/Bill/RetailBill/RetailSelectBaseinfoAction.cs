@@ -9,6 +9,8 @@ using CarpaClient;
 using Galbenia.Windows.Gaml;
 using Galbenia.Windows.Common;
 
+using CarpaServer.Bill.RetailBill.Proxy;
+
 namespace CarpaClient.Bill.RetailBill
 {
     /// <summary>
