@@ -105,6 +105,15 @@ namespace CarpaClient.Vch
                 Form.Discount.Value = config["discount"];
             };
         }
+
+        /// <summary>
+        /// POS打印 (btnPosPrint): opens the POS control's device settings, as the POS retail
+        /// settings pages do.
+        /// </summary>
+        public void doConfig(object sender, EventArgs e)
+        {
+            Form.posPrint.Config();
+        }
         #endregion
 
         #region 快捷键
