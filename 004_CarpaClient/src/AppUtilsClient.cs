@@ -79,6 +79,13 @@ namespace CarpaClient {
             return System.Array.IndexOf(arr, str) >= 0;
         }
 
+        /// <summary>
+        /// 是否符合手机号规则：11 位数字(同 PersonalHomePage/PhoneMessageAction.checkModel)，不提示
+        /// </summary>
+        public static bool checkPhoneNumberIsValid(string phone) {
+            return !string.IsNullOrEmpty(phone) && System.Text.RegularExpressions.Regex.IsMatch(phone, @"^[0-9]{11}$");
+        }
+
 
         public static bool CheckCanSerial(){
             if(AppUtilsClient.produceName=="V3"){

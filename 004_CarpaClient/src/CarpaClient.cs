@@ -441,4 +441,19 @@ namespace CarpaClient
             selector.SelectorPage = "~/Common/SearchOne.gaml";
         }
     }
+    /// <summary>
+    /// 多选的基本信息选择器：参数同 SearchOneBillDataSelectorInitTraveler，选择页为多选的 SearchMoreInfo
+    /// </summary>
+    public class SearchMoreBillDataSelectorInitTraveler : SearchOneBillDataSelectorInitTraveler
+    {
+        public SearchMoreBillDataSelectorInitTraveler(string btypelx, string durl, string dbilltypeflag)
+            : base(btypelx, durl, dbilltypeflag)
+        {
+        }
+        public new void doBillDataSelectorInit(object sender, EventArgs e)
+        {
+            base.doBillDataSelectorInit(sender, e);
+            ((SelectorEdit)sender).SelectorPage = "~/Common/SearchMoreInfo.gaml";
+        }
+    }
 }

@@ -28,6 +28,17 @@ namespace CarpaClient
 			MessageBox.Show(text);
 		}
 
+		/// <summary>
+		/// 只有确定按钮的提示框，关闭后回调；defaultButtonResult 为 true 时回车即确定(同 Ask)。
+		/// </summary>
+		public static void Show(string text, string caption, bool defaultButtonResult, MessageBoxShowClosedHandler onClosed)
+		{
+			MessageBox.Ask(text, new[] { ClientSettings.OkButtonText }, defaultButtonResult, delegate(int result)
+			{
+				if (onClosed != null) onClosed();
+			});
+		}
+
 		public static void Confirm(string text, MessageBoxConfirmClosedHandler onClosed)
 		{
 			MessageBox.Confirm(text, onClosed);

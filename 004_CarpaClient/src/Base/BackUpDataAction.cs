@@ -70,7 +70,7 @@ namespace CarpaClient.Base
         private void BackUpData(string DataItem, string DataBase)
         {
             Service.ShowWaiting(Form, "请稍候数据库正在备份...");
-            Service.BackupDataBase(DataItem, DataBase, result =>
+            Service.backupData(new Carpa.Collections.HashObject(new string[] { "sPath", "databaseName" }, new object[] { DataItem, DataBase }), result =>
             {
                 if (result)
                 {

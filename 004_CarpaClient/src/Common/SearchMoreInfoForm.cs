@@ -7,7 +7,7 @@ namespace CarpaClient.Common
 	public class SearchMoreInfoForm : Galbenia.Windows.Controls.Form
 	{		
 		#region Auto Generated Code
-		internal Galbenia.Windows.Controls.HiddenField userid, sysInputCount, typeid, fullname, partypeid, big, SelectList;
+		internal Galbenia.Windows.Controls.HiddenField userid, sysInputCount, typeid, fullname, cellphone, partypeid, big, SelectList;
 		internal Galbenia.Windows.Controls.CheckBox showstop;
 		internal Galbenia.Windows.Controls.TextEdit filter;
 		internal Galbenia.Windows.Controls.TextEdit usercode, pfullname, entrycode, dwgno, area, type, generaltype, generaldwgno;
@@ -20,6 +20,7 @@ namespace CarpaClient.Common
 			this.sysInputCount = this.GetControl<Galbenia.Windows.Controls.HiddenField>("sysInputCount");
 			this.typeid = this.GetControl<Galbenia.Windows.Controls.HiddenField>("typeid");
 			this.fullname = this.GetControl<Galbenia.Windows.Controls.HiddenField>("fullname");
+			this.cellphone = this.GetControl<Galbenia.Windows.Controls.HiddenField>("cellphone");
 			this.partypeid = this.GetControl<Galbenia.Windows.Controls.HiddenField>("partypeid");
 			this.big = this.GetControl<Galbenia.Windows.Controls.HiddenField>("big");
 			this.SelectList = this.GetControl<Galbenia.Windows.Controls.HiddenField>("SelectList");
