@@ -23,7 +23,7 @@ using CarpaClient.Base;
 using CarpaClient.Auditing;
 using CarpaClient.Account;
 using CarpaClient.Commission;
-using DataGrid = Galbenia.Windows.Controls.DataGrid;
+using DataGrid = System.Windows.Controls.DataGrid;
 
 namespace CarpaClient {
     [WebServiceProxyType(typeof(StartOkServiceProxy))]

@@ -19,7 +19,7 @@ using Carpa.Net;
 using CarpaClient.Account;
 using CarpaClient.LendBorrow;
 using CarpaClient.Commission;
-using DataGrid = Galbenia.Windows.Controls.DataGrid;
+using DataGrid = System.Windows.Controls.DataGrid;
 
 namespace CarpaClient
 {
