@@ -9,7 +9,6 @@ using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
 using Galbenia.Windows.Controls.Primitives;
-using XceedDataGrid=Galbenia.Windows.Controls.XiWa;
 using CarpaClient;
 using CarpaClient.Common;
 using GraspControls;
@@ -54,7 +53,7 @@ namespace CarpaClient.Common
                 bool isBackup = (days >= autoBakupDays && autoBakupDays != 0) || (autoBakupDays == -1);
                 if (isBackup)
                 {
-                    CarpaServer.Base.Proxy.BackUpDataServiceProxy Service1 = new CarpaServer.Base.Proxy.BackUpDataServiceProxy();
+                    CarpaServer.Tray.Proxy.BackUpDataServiceProxy Service1 = new CarpaServer.Tray.Proxy.BackUpDataServiceProxy();
                     if (Service1.IsWebHostSepre())//web程序具体数据库程序分离
                     {
                         string strMessage = "Web服务器跟数据库服务器分离，不能完成备份！";
@@ -67,7 +66,7 @@ namespace CarpaClient.Common
                     {
                         // The browser closes only when the backup reports success; on failure the
                         // user stays logged in.
-                        Service1.BackupDataBase("", UserInfo.DataBase, (result1) =>
+                        Service1.backupData(new Carpa.Collections.HashObject(new string[] { "sPath", "databaseName" }, new object[] { "", UserInfo.DataBase }), (result1) =>
                         {
                             if (result1)
                             {

@@ -16,5 +16,15 @@ namespace CarpaServer.Proxy
         {
             base.Invoke<bool>("Check", new Carpa.Collections.HashObject(), onSuccess);
         }
+
+        public void UseCostMode(Carpa.Net.WebServiceSucceedEventHandler<int> onSuccess)
+        {
+            base.Invoke<int>("UseCostMode", new Carpa.Collections.HashObject(), onSuccess);
+        }
+
+        public void UpDataInformation(string dbName, Carpa.Net.WebServiceSucceedEventHandler<int> onSuccess)
+        {
+            base.Invoke<int>("UpDataInformation", new Carpa.Collections.HashObject(new string[] { "dbName" }, new object[] { dbName }), onSuccess);
+        }
     }
 }

@@ -131,6 +131,10 @@ namespace CarpaServer.Proxy {
         public void Logout(WebServiceSucceedEventHandler<bool> onSuccess) {
             Invoke<bool>("Logout", new HashObject(), onSuccess, null);
         }
+
+        public void Logout(WebServiceSucceedEventHandler onSuccess) {
+            Invoke("Logout", new HashObject(), onSuccess, null);
+        }
         
         public void CloseWindowLogout(WebServiceSucceedEventHandler onSuccess) {
             Invoke("CloseWindowLogout", new HashObject(), onSuccess, null);
