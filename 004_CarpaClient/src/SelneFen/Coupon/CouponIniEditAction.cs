@@ -45,7 +45,7 @@ namespace SelneFen.Coupon {
             base.Initialize();
 
             //打印导出权限控制
-            Form.Grid.AllowExport = Limit.LIMIT_INI_COUPON_REPORT;
+            Form.Grid.AllowExport = CarpaClient.Limit.LIMIT_INI_COUPON_REPORT;
         }
 
         public void DoEditCouponCodeInfo(object sender, EventArgs e)

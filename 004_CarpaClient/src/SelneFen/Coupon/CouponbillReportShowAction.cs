@@ -57,7 +57,7 @@ namespace SelneFen.Coupon
         {
             base.Initialize();
             // The reversal button shows if the user holds either of the two reversal rights.
-            Form.btnRedWord.IsVisible = Limit.LIMIT_REDWORD || Limit.LIMIT_REDOTHER_BILL;//优惠券单据红冲权限
+            Form.btnRedWord.IsVisible = CarpaClient.Limit.LIMIT_REDWORD || CarpaClient.Limit.LIMIT_REDOTHER_BILL;//优惠券单据红冲权限
             Form.btnCreateVoucher.IsVisible = SysData.isuseacsystem;
             Form.btnCreateVoucherOneByOne.IsVisible = SysData.isuseacsystem;
             Form.grid.FindColumn("stypename").IsVisible = SysData.IfSType;
@@ -107,12 +107,12 @@ namespace SelneFen.Coupon
         #region 权限
         public override bool PrintLimit()
         {
-            return Limit.LIMIT_COUPON_BILL_PRINT;
+            return CarpaClient.Limit.LIMIT_COUPON_BILL_PRINT;
         }
 
         public override bool ExportLimit()
         {
-            return Limit.LIMIT_COUPON_BILL_EXPORT;
+            return CarpaClient.Limit.LIMIT_COUPON_BILL_EXPORT;
         }
 
         #endregion
@@ -184,7 +184,7 @@ namespace SelneFen.Coupon
             UIUtils.CheckError(data["redword"].ToString() == "1" || data["redword"].ToString() == "2", "单据已经红冲，不允许再次操作！");
             // A nonzero posid marks a document uploaded from POS. Reversing it needs the
             // POS-upload modify right.
-            UIUtils.CheckError(data["posid"].ToString() != "0" && !Limit.LIMIT_POS_ALLOTMODIFY_UPBILL, "没有修改POS端上传单据权限，不允许红冲！");
+            UIUtils.CheckError(data["posid"].ToString() != "0" && !CarpaClient.Limit.LIMIT_POS_ALLOTMODIFY_UPBILL, "没有修改POS端上传单据权限，不允许红冲！");
             // A document that already has an accounting voucher must have that voucher deleted
             // before it can be reversed.
             UIUtils.CheckError(Service.HasCreateVoucher(data.GetValue<string>("billnumberid"), data.GetValue<int>("billtype")), "当前单据已进行财务核算，不能进行红冲，请联系财务人员进行凭证删除");
@@ -481,38 +481,38 @@ namespace SelneFen.Coupon
             {
                 if (billtype == 423)
                 {
-                    UIUtils.CheckError(!Limit.LIMIT_COUPON_INBILL_QUERY, "您没有添加优惠券入库单查看的权限！");
+                    UIUtils.CheckError(!CarpaClient.Limit.LIMIT_COUPON_INBILL_QUERY, "您没有添加优惠券入库单查看的权限！");
                 }
                 if (billtype == 424)
                 {
-                    UIUtils.CheckError(!Limit.LIMIT_COUPON_OUTBILL_QUERY, "您没有添加优惠券出库单查看的权限！");
+                    UIUtils.CheckError(!CarpaClient.Limit.LIMIT_COUPON_OUTBILL_QUERY, "您没有添加优惠券出库单查看的权限！");
                 }
                 if (billtype == 425)
                 {
-                    UIUtils.CheckError(!Limit.LIMIT_COUPON_ALLOTBILL_QUERY, "您没有添加优惠券调拨单查看的权限！");
+                    UIUtils.CheckError(!CarpaClient.Limit.LIMIT_COUPON_ALLOTBILL_QUERY, "您没有添加优惠券调拨单查看的权限！");
                 }
                 if (billtype == 426)
                 {
-                    UIUtils.CheckError(!Limit.LIMIT_COUPON_BACKBILL_QUERY, "您没有添加优惠券退货单查看的权限！");
+                    UIUtils.CheckError(!CarpaClient.Limit.LIMIT_COUPON_BACKBILL_QUERY, "您没有添加优惠券退货单查看的权限！");
                 }
             }
             else
             {
                 if (billtype == 423)
                 {
-                    UIUtils.CheckError(!Limit.LIMIT_COUPON_INBILL_VCHTYPE, "您没有添加优惠券入库单调阅的权限！");
+                    UIUtils.CheckError(!CarpaClient.Limit.LIMIT_COUPON_INBILL_VCHTYPE, "您没有添加优惠券入库单调阅的权限！");
                 }
                 if (billtype == 424)
                 {
-                    UIUtils.CheckError(!Limit.LIMIT_COUPON_OUTBILL_VCHTYPE, "您没有添加优惠券出库单调阅的权限！");
+                    UIUtils.CheckError(!CarpaClient.Limit.LIMIT_COUPON_OUTBILL_VCHTYPE, "您没有添加优惠券出库单调阅的权限！");
                 }
                 if (billtype == 425)
                 {
-                    UIUtils.CheckError(!Limit.LIMIT_COUPON_ALLOTBILL_VCHTYPE, "您没有添加优惠券调拨单调阅的权限！");
+                    UIUtils.CheckError(!CarpaClient.Limit.LIMIT_COUPON_ALLOTBILL_VCHTYPE, "您没有添加优惠券调拨单调阅的权限！");
                 }
                 if (billtype == 426)
                 {
-                    UIUtils.CheckError(!Limit.LIMIT_COUPON_BACKBILL_VCHTYPE, "您没有添加优惠券退货单调阅的权限！");
+                    UIUtils.CheckError(!CarpaClient.Limit.LIMIT_COUPON_BACKBILL_VCHTYPE, "您没有添加优惠券退货单调阅的权限！");
                 }
             }
         }

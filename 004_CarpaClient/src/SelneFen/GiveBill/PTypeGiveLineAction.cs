@@ -29,21 +29,21 @@ namespace SelneFen.GiveBill
 			this.Form.startdate.Text = PageParams["startdate"].ToString();
 			this.Form.enddate.Text = PageParams["enddate"].ToString();
             // Cost columns show "****" unless the user holds the cost-price right.
-            this.Form.grid.Columns["costprice"].ReplaceText = Limit.LIMIT_CHECKCOSTPRICE ? "" : "****";//权限
-            this.Form.grid.Columns["costtotal"].ReplaceText = Limit.LIMIT_CHECKCOSTPRICE ? "" : "****";//权限
+            this.Form.grid.Columns["costprice"].ReplaceText = CarpaClient.Limit.LIMIT_CHECKCOSTPRICE ? "" : "****";//权限
+            this.Form.grid.Columns["costtotal"].ReplaceText = CarpaClient.Limit.LIMIT_CHECKCOSTPRICE ? "" : "****";//权限
 		}
 
         #region 导出（权限控制）
         public override bool ExportLimit()
         {
-            return Limit.LIMIT_GIVE_P_VCHTYPE_EXPORT;
+            return CarpaClient.Limit.LIMIT_GIVE_P_VCHTYPE_EXPORT;
         }
         #endregion
 
         #region 打印（权限控制）
         public override bool PrintLimit()
         {
-            return Limit.LIMIT_GIVE_P_VCHTYPE_PRINT;
+            return CarpaClient.Limit.LIMIT_GIVE_P_VCHTYPE_PRINT;
         }
         #endregion
 

@@ -48,12 +48,12 @@ namespace SelneFen.Logistics
 
         public override bool ExportLimit()
         {
-            return Limit.LIMIT_STOCK_EMPLOYEE_ZC_KPI_EXPORT;
+            return CarpaClient.Limit.LIMIT_STOCK_EMPLOYEE_ZC_KPI_EXPORT;
         }
 
         public override bool PrintLimit()
         {
-            return Limit.LIMIT_STOCK_EMPLOYEE_ZC_KPI_PRINT;
+            return CarpaClient.Limit.LIMIT_STOCK_EMPLOYEE_ZC_KPI_PRINT;
         }
 
         internal void doRowMouseEnter(object sender, DataGridRowMouseEnterEventArgs e)

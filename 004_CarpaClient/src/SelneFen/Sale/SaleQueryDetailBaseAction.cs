@@ -41,16 +41,16 @@ namespace SelneFen.Sale
             if(PageParams.GetValue<string>("qx")=="1")
             {
                 //返回商品资料界面跳过来的操作权限
-                return Limit.LIMIT_FREEITEM_SALE_SEARCH_EXPORT;
+                return CarpaClient.Limit.LIMIT_FREEITEM_SALE_SEARCH_EXPORT;
             }
             else
             {//其他界面跳过来的操作
                 // Maps saleflag to the export permission for by-day, by-month and sales-record
                 // queries.
                 Dictionary<string, Boolean> dictionary = new Dictionary<string, Boolean>() {
-                           { "1",Limit.LIMIT_SALE_DAY_EXPORT},
-                           { "2",Limit.LIMIT_SALE_MOTH_EXPORT},
-                           { "3",Limit.LIMIT_SALE_REPORT_EXPORT} };
+                           { "1",CarpaClient.Limit.LIMIT_SALE_DAY_EXPORT},
+                           { "2",CarpaClient.Limit.LIMIT_SALE_MOTH_EXPORT},
+                           { "3",CarpaClient.Limit.LIMIT_SALE_REPORT_EXPORT} };
                 Boolean flag;
                 // PageParams["saleflag"] is read without a default, unlike in Initialize, so it
                 // must be present when qx is not "1".
@@ -72,14 +72,14 @@ namespace SelneFen.Sale
             if (PageParams.GetValue<string>("qx") == "1")
             {
                 //返回商品资料界面跳过来的操作权限
-                return Limit.LIMIT_FREEITEM_SALE_SEARCH_PRINT;
+                return CarpaClient.Limit.LIMIT_FREEITEM_SALE_SEARCH_PRINT;
             }
             else
             {//其他界面跳过来的操作
                 Dictionary<string, Boolean> dictionary = new Dictionary<string, Boolean>() {
-                           { "1",Limit.LIMIT_SALE_DAY_PRINT},//销售明细-按天查询
-                           { "2",Limit.LIMIT_SALE_MOTH_PRINT},//销售明细-按月查询
-                           { "3",Limit.LIMIT_SALE_REPORT_PRINT} };//销售明细-销售记录查询
+                           { "1",CarpaClient.Limit.LIMIT_SALE_DAY_PRINT},//销售明细-按天查询
+                           { "2",CarpaClient.Limit.LIMIT_SALE_MOTH_PRINT},//销售明细-按月查询
+                           { "3",CarpaClient.Limit.LIMIT_SALE_REPORT_PRINT} };//销售明细-销售记录查询
                 Boolean flag;
                 // Uses the same saleflag mapping as export; an unknown value allows printing.
                 if (dictionary.TryGetValue(PageParams["saleflag"].ToString(), out flag))

@@ -41,9 +41,9 @@ namespace SelneFen.Sale
         public override bool ExportLimit()
         {
             Dictionary<string, bool> dicLimit = new Dictionary<string, bool>();
-            dicLimit.Add("1", Limit.LIMIT_SALE_DAY_EXPORT);
-            dicLimit.Add("2", Limit.LIMIT_SALE_MOTH_EXPORT);
-            dicLimit.Add("3", Limit.LIMIT_SALE_REPORT_EXPORT);
+            dicLimit.Add("1", CarpaClient.Limit.LIMIT_SALE_DAY_EXPORT);
+            dicLimit.Add("2", CarpaClient.Limit.LIMIT_SALE_MOTH_EXPORT);
+            dicLimit.Add("3", CarpaClient.Limit.LIMIT_SALE_REPORT_EXPORT);
             bool limit;
             if (dicLimit.TryGetValue(PageParams["saleflag"].ToString(), out limit))
             {
@@ -58,9 +58,9 @@ namespace SelneFen.Sale
         public override bool PrintLimit()
         {
             Dictionary<string, bool> prtLimit = new Dictionary<string, bool>();
-            prtLimit.Add("1", Limit.LIMIT_SALE_DAY_PRINT);
-            prtLimit.Add("2", Limit.LIMIT_SALE_MOTH_PRINT);
-            prtLimit.Add("3", Limit.LIMIT_SALE_REPORT_PRINT);
+            prtLimit.Add("1", CarpaClient.Limit.LIMIT_SALE_DAY_PRINT);
+            prtLimit.Add("2", CarpaClient.Limit.LIMIT_SALE_MOTH_PRINT);
+            prtLimit.Add("3", CarpaClient.Limit.LIMIT_SALE_REPORT_PRINT);
             bool limit;
             if (prtLimit.TryGetValue(PageParams["saleflag"].ToString(), out limit))
             {

@@ -45,7 +45,7 @@ namespace SelneFen.Service {
 
             // Edit mode without edit permission: every input and the OK button are locked, so the
             // record is read-only.
-            if ((!Limit.LIMIT_ALIPAYSET_EDIT) && (base.Form.operatetype.Value.ToString() == "2")) {//没有修改权限
+            if ((!CarpaClient.Limit.LIMIT_ALIPAYSET_EDIT) && (base.Form.operatetype.Value.ToString() == "2")) {//没有修改权限
                 base.Form.AlipayCode.IsEnabled = false;
                 base.Form.AlipayName.IsEnabled = false;
                 base.Form.Subsite.IsEnabled = false;

@@ -117,7 +117,7 @@ namespace SelneFen.Service
 
         public override bool ExportLimit()
         {
-            return Limit.LIMIT_INI_ZWINI_REPORT;
+            return CarpaClient.Limit.LIMIT_INI_ZWINI_REPORT;
         }
 
         public override bool PrintLimit()

@@ -25,7 +25,7 @@ namespace SelneFen.Stock
             Form.endTime.Text = SysData.CruDate;
             Form.stypePanel.IsVisible = SysData.IfSType;
 
-            if (!Limit.LIMIT_AUDITING_BILL_BTYPE)
+            if (!CarpaClient.Limit.LIMIT_AUDITING_BILL_BTYPE)
                 Form.etype.Params = "islimit=0";
         }
 

@@ -33,7 +33,7 @@ namespace SelneFen.Stock
             Form.startdate.Text = SysData.MothFirstDay;
             Form.enddate.Text = SysData.CruDate;
             // Without this right, the employee selector is given islimit=0.
-            if (!Limit.LIMIT_AUDITING_BILL_BTYPE)
+            if (!CarpaClient.Limit.LIMIT_AUDITING_BILL_BTYPE)
                 Form.etype.Params = "islimit=0";
         }
 

@@ -43,11 +43,11 @@ namespace SelneFen.Stock
             // Unit index 3 turns off the double-unit switch; doonchange keeps this same rule
             // whenever the unit changes.
             Form.BtnShowUnit.IsEnabled = Form.unit.SelectedIndex == 3 ? false : true;
-            Form.BtnSeExpress.IsVisible = Limit.LIMIT_VIRTUALSTOCKSTATUS_EXPRESS_SET;
+            Form.BtnSeExpress.IsVisible = CarpaClient.Limit.LIMIT_VIRTUALSTOCKSTATUS_EXPRESS_SET;
             //成本和金额根据权限，进行展示
             Form.grid.FindColumn("price").ReplaceText = ShowCostPrice();
             Form.grid.FindColumn("costtotal").ReplaceText = ShowCostPrice();
-            Form.grid.FindColumn("recprice").ReplaceText = Limit.LIMIT_CHECKRECPRICE ? "" : "****";
+            Form.grid.FindColumn("recprice").ReplaceText = CarpaClient.Limit.LIMIT_CHECKRECPRICE ? "" : "****";
         }
 
         /// <summary>
@@ -67,7 +67,7 @@ namespace SelneFen.Stock
         /// <returns></returns>
         private string ShowCostPrice()
         {
-            return Limit.LIMIT_CHECKCOSTPRICE ? "" : "****";
+            return CarpaClient.Limit.LIMIT_CHECKCOSTPRICE ? "" : "****";
         }
 
         /// <summary>
@@ -75,14 +75,14 @@ namespace SelneFen.Stock
         /// </summary>
         public override bool ExportLimit()
         {
-            return Limit.LIMIT_VIRTUALSTOCKSTATUS_EXPORT;
+            return CarpaClient.Limit.LIMIT_VIRTUALSTOCKSTATUS_EXPORT;
         }
         /// <summary>
         /// 打印权限
         /// </summary>
         public override bool PrintLimit()
         {
-            return Limit.LIMIT_VIRTUALSTOCKSTATUS_PRINT;
+            return CarpaClient.Limit.LIMIT_VIRTUALSTOCKSTATUS_PRINT;
         }
 
         /// <summary>
@@ -330,7 +330,7 @@ namespace SelneFen.Stock
         {
             if (this.Form.grid.SelectedRowData == null) return;
 
-            if (!Limit.LIMIT_VIRTUALSTOCKSTATUS_DETAIL_QUERY) return;
+            if (!CarpaClient.Limit.LIMIT_VIRTUALSTOCKSTATUS_DETAIL_QUERY) return;
 
             // Synchronous save so the detail page gets the current filter values as its base
             // parameters.
