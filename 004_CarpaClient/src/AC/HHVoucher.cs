@@ -105,7 +105,7 @@ namespace CarpaClient.AC
         private string flagName = "";
         private bool _modified;
 
-        private BLTotalColumnProperty property = new BLTotalColumnProperty();
+        private CarpaClient.Controls.BLTotalColumnProperty property = new CarpaClient.Controls.BLTotalColumnProperty();
         public int selectindex;
         private int oldselectindex;
         private double StackPanelWidth;

@@ -93,7 +93,7 @@ namespace CarpaClient.Account
             if (PageParams["ntype"].ToString() == "B")
             {
                 Form.grid.Columns["typeid"].TypeName = "btype";
-                Form.grid.Columns["typeid"].DisplayCaptions = "结算单位编号,结算单位名称";
+                ((XWBaseInfoColumn)Form.grid.Columns["typeid"]).DisplayCaptions = "结算单位编号,结算单位名称";
             }
             else
             {

@@ -350,8 +350,8 @@ namespace CarpaClient.Base
             // used.
             action.Form.Ok += delegate(object s, CancelEventArgs arg)
                     {
-                        Galbenia.Windows.Common.GamlWindow gamlWindow = s as Galbenia.Windows.Common.GamlWindow;
-                        ISelectorSingle baseForm = gamlWindow.PageAction.Form as ISelectorSingle;
+                        Galbenia.Windows.Controls.Form gamlWindow = s as Galbenia.Windows.Controls.Form;
+                        ISelectorSingle baseForm = gamlWindow.Action.Form as ISelectorSingle;
                         List<HashObject> result = baseForm.SelectedRows;
 
                         if (result != null)
@@ -464,8 +464,8 @@ namespace CarpaClient.Base
 
             action.Form.Ok += delegate(object s, CancelEventArgs arg)
             {
-                Galbenia.Windows.Common.GamlWindow gamlWindow = s as Galbenia.Windows.Common.GamlWindow;
-                ISelectorSingle baseForm = gamlWindow.PageAction.Form as ISelectorSingle;
+                Galbenia.Windows.Controls.Form gamlWindow = s as Galbenia.Windows.Controls.Form;
+                ISelectorSingle baseForm = gamlWindow.Action.Form as ISelectorSingle;
                 List<HashObject> selectList = baseForm.SelectedRows;
 
                 if (selectList != null)

@@ -280,7 +280,7 @@ namespace CarpaClient.Base
                 {
                     if (result2)
                     {
-                        Close();
+                        Form.Close();
                     }
                     else
                     {
@@ -311,8 +311,8 @@ namespace CarpaClient.Base
                 {
                     if (result2)
                     {
-                        Args["category"] = "NEW";
-                        Form.DialogResult = true;
+                        PageParams["category"] = "NEW";
+                        Form.DoOk();
                     }
                     else
                     {
@@ -320,7 +320,7 @@ namespace CarpaClient.Base
                     }
                     // The form closes on both success and failure, unlike the update path, which
                     // stays open on failure.
-                    Close();
+                    Form.Close();
                 });
             }
             else
@@ -333,14 +333,14 @@ namespace CarpaClient.Base
                 {
                     if (result2)
                     {
-                        Args["category"] = "NEW";
-                        Form.DialogResult = true;
+                        PageParams["category"] = "NEW";
+                        Form.DoOk();
                     }
                     else
                     {
                         MessageBox.Show("保存商品失败！");
                     }
-                    Close();
+                    Form.Close();
                 });
             }
         }

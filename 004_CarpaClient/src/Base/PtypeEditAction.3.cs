@@ -448,9 +448,9 @@ namespace CarpaClient.Base
                         if (row.GetValue<string>("ptypeid", "") != "")
                         {
                             row.SetValue("unitsid", action.ReturnData.GetValue<int>("unitsid", -1));
-                            row.SetValue("ratetype", Convert.ToInt32(action.ReturnData.GetValue<int>("ratetype", 0)), this);
+                            row.SetValue("ratetype", Convert.ToInt32(action.ReturnData.GetValue<int>("ratetype", 0)));
                             row.SetValue("rate", action.ReturnData.GetValue<int>("rate", -1));
-                            row.SetValue("isdefaultunit", action.ReturnData.GetValue<bool>("isdefaultunit", false), this);
+                            row.SetValue("isdefaultunit", action.ReturnData.GetValue<bool>("isdefaultunit", false));
                             var ptypeunitsid = row.GetValue<string>("ptypeunitsid", "");
                             if (action.ReturnData.GetValue<bool>("isuseunit", false))
                             {
@@ -464,7 +464,7 @@ namespace CarpaClient.Base
                             else
                                 row.SetValue("state", "delete");
 
-                            (this.Form.grid as DataGrid).AppendRowData(row, rowIndex);
+                            (this.Form.grid as DataGrid).InsertRowData(rowIndex, row);
                         }
                         else
                         {
@@ -472,19 +472,19 @@ namespace CarpaClient.Base
                             // unitsid are kept in PageParams for later use.
                             if (rowIndex != 0 && row.GetValue<int>("ratetype", 0) == 1)
                             {
-                                base.PageParams.SetValue<int>("oldassunits", row.GetValue<int>("unitsid", 0));
-                                base.PageParams.SetValue<int>("newassunits", action.ReturnData.GetValue<int>("unitsid", -1));
+                                base.PageParams["oldassunits"] = row.GetValue<int>("unitsid", 0);
+                                base.PageParams["newassunits"] = action.ReturnData.GetValue<int>("unitsid", -1);
                             }
                             row.SetValue("unitsid", action.ReturnData.GetValue<int>("unitsid", -1));
-                            row.SetValue("ratetype", Convert.ToInt32(action.ReturnData.GetValue<int>("ratetype", 0)), this);
+                            row.SetValue("ratetype", Convert.ToInt32(action.ReturnData.GetValue<int>("ratetype", 0)));
                             row.SetValue("rate", action.ReturnData.GetValue<int>("rate", -1));
-                            row.SetValue("isdefaultunit", action.ReturnData.GetValue<bool>("isdefaultunit", false), this);
+                            row.SetValue("isdefaultunit", action.ReturnData.GetValue<bool>("isdefaultunit", false));
                             if (action.ReturnData.GetValue<bool>("isuseunit", false))
                                 row.SetValue("state", "insert");
                             else
                                 row.SetValue("state", "delete");
 
-                            (this.Form.grid as DataGrid).AppendRowData(row, rowIndex);
+                            (this.Form.grid as DataGrid).InsertRowData(rowIndex, row);
                             // Cancelling here keeps the selector from applying its own value over
                             // the row that was just appended.
                             e.Cancel = true;

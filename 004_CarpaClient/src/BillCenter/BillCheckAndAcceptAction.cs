@@ -45,32 +45,32 @@ namespace CarpaClient.BillCenter
 		public override void Initialize()
 		{
 			base.Initialize();
-			SelectorUtils.SetSelectorSelectType(Form.Branch, "31");
-			SelectorUtils.SetSelectorEditClearChildrenControls(Form.Branch, "Ktype");
-			SelectorUtils.SetSelectorSelectType(Form.Branch2, AppUtils.IsJmOperator ? "11" : "31");
-			SelectorUtils.SetSelectorEditClearChildrenControls(Form.Branch2, "Ktype2");
-			SelectorUtils.SetSelectorIsOnlyList(Form.Vtype, true);
+			CarpaClient.Selector.SelectorUtils.SetSelectorSelectType(Form.Branch, "31");
+			CarpaClient.Selector.SelectorUtils.SetSelectorEditClearChildrenControls(Form.Branch, "Ktype");
+			CarpaClient.Selector.SelectorUtils.SetSelectorSelectType(Form.Branch2, AppUtils.IsJmOperator ? "11" : "31");
+			CarpaClient.Selector.SelectorUtils.SetSelectorEditClearChildrenControls(Form.Branch2, "Ktype2");
+			CarpaClient.Selector.SelectorUtils.SetSelectorIsOnlyList(Form.Vtype, true);
 
 			if (AppUtils.IsJmOperator)
-				SelectorUtils.SetSelectorSqlForWhere(Form.Vtype, " and vchtype in (232)");
+				CarpaClient.Selector.SelectorUtils.SetSelectorSqlForWhere(Form.Vtype, " and vchtype in (232)");
 			else
-				SelectorUtils.SetSelectorSqlForWhere(Form.Vtype, " and vchtype in (212,218,230,232,224)");
+				CarpaClient.Selector.SelectorUtils.SetSelectorSqlForWhere(Form.Vtype, " and vchtype in (212,218,230,232,224)");
 
 			if (AppUtils.IsJmOperator)
 			{
 				Form.InputNo.IsEnabled = false;
 				Form.Acceptor.IsEnabled = false;
-				SelectorUtils.SetSelectorEditParentId(Form.Etype, AppUtils.branchid); //制单人
-				SelectorUtils.SetSelectorEditParentId(Form.InputNo, AppUtils.branchid); //制单人
-				SelectorUtils.SetSelectorEditParentId(Form.Acceptor, AppUtils.branchid); //验收人
-				SelectorUtils.SetSelectorEditParentId(Form.InputNo4, AppUtils.branchid); //录单人
+				CarpaClient.Selector.SelectorUtils.SetSelectorEditParentId(Form.Etype, AppUtils.branchid); //制单人
+				CarpaClient.Selector.SelectorUtils.SetSelectorEditParentId(Form.InputNo, AppUtils.branchid); //制单人
+				CarpaClient.Selector.SelectorUtils.SetSelectorEditParentId(Form.Acceptor, AppUtils.branchid); //验收人
+				CarpaClient.Selector.SelectorUtils.SetSelectorEditParentId(Form.InputNo4, AppUtils.branchid); //录单人
 			}
 			else
 			{
-				SelectorUtils.SetSelectorEditParentId(Form.Etype, "00000"); //制单人
-				SelectorUtils.SetSelectorEditParentId(Form.InputNo, "00000"); //制单人
-				SelectorUtils.SetSelectorEditParentId(Form.Acceptor, "00001"); //验收人
-				SelectorUtils.SetSelectorEditParentId(Form.InputNo4, "00000"); //录单人
+				CarpaClient.Selector.SelectorUtils.SetSelectorEditParentId(Form.Etype, "00000"); //制单人
+				CarpaClient.Selector.SelectorUtils.SetSelectorEditParentId(Form.InputNo, "00000"); //制单人
+				CarpaClient.Selector.SelectorUtils.SetSelectorEditParentId(Form.Acceptor, "00001"); //验收人
+				CarpaClient.Selector.SelectorUtils.SetSelectorEditParentId(Form.InputNo4, "00000"); //录单人
 			}
 
 		}

@@ -9,7 +9,6 @@ using Galbenia.Windows;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Gaml.Attributes;
-using InterfaceAttribute = Carpa.Interfaces.Base.ModelViewInterface;
 using CarpaClient.Plug;
 using CarpaClient.Base;
 using SelneFen.Base;
@@ -33,7 +32,7 @@ namespace CarpaClient.Common
 
         public override bool PrintLimit()
         {
-            return Carpa.Client.Utility.Limit.LIMIT_BARCODEM_PRINT;
+            return CarpaClient.Limit.LIMIT_BARCODEM_PRINT;
         }
 
         #endregion

@@ -139,7 +139,7 @@ namespace CarpaClient.Common
                 // server's ExtBillType list, the last query's audit filter was 2 or 1, the draft
                 // was saved by another user, LIMIT_DRAFTREADONLY_BILLPASS is set, and the
                 // draft-readonly edit limit does not also apply.
-                if (!this.ExtShowBill && (((this.IfAudit == 2) || (this.IfAudit == 1)) && (selectedRowData["checke"].ToString() != base.UserInfo.UserID)) && Limit.LIMIT_DRAFTREADONLY_BILLPASS && !(Limit.LIMIT_DRAFTREADONLY && ClientBillUtils.GetDraftEditLimit(int.Parse(str))))
+                if (!this.ExtShowBill && (((this.IfAudit == 2) || (this.IfAudit == 1)) && (selectedRowData["checke"].ToString() != UserInfo.UserID)) && Limit.LIMIT_DRAFTREADONLY_BILLPASS && !(Limit.LIMIT_DRAFTREADONLY && ClientBillUtils.GetDraftEditLimit(int.Parse(str))))
                 {
                     this.doShowBill(new Button(), null);
                 }
@@ -160,11 +160,11 @@ namespace CarpaClient.Common
                     // Drafts the current user saved in one of the listed types open read-only
                     // unless LIMIT_MYSELF_DRAFTREADONLY together with the edit limit allows
                     // editing. This applies only when the last query's audit filter was 2 or -1.
-                    if ((((this.IfAudit == 2) || (this.IfAudit == -1)) && flag) && (selectedRowData["checke"].ToString() == base.UserInfo.UserID) && !(Limit.LIMIT_MYSELF_DRAFTREADONLY && ClientBillUtils.GetDraftEditLimit(int.Parse(str))))
+                    if ((((this.IfAudit == 2) || (this.IfAudit == -1)) && flag) && (selectedRowData["checke"].ToString() == UserInfo.UserID) && !(Limit.LIMIT_MYSELF_DRAFTREADONLY && ClientBillUtils.GetDraftEditLimit(int.Parse(str))))
                     {
                         this.doShowBill(new Button(), null);
                     }
-                    else if ((((this.IfAudit == 2) || (this.IfAudit == -1)) && flag) && (selectedRowData["checke"].ToString() != base.UserInfo.UserID) && !(Limit.LIMIT_DRAFTREADONLY && ClientBillUtils.GetDraftEditLimit(int.Parse(str))))
+                    else if ((((this.IfAudit == 2) || (this.IfAudit == -1)) && flag) && (selectedRowData["checke"].ToString() != UserInfo.UserID) && !(Limit.LIMIT_DRAFTREADONLY && ClientBillUtils.GetDraftEditLimit(int.Parse(str))))
                     {
                         this.doShowBill(new Button(), null);
                     }

@@ -9,7 +9,6 @@ using CarpaClient.Vch;
 using Carpa.Collections;
 using Galbenia.Windows.Controls;
 using System.Windows;
-using XWTreeView = Galbenia.Windows.Controls.XpTreeView;
 using ExtendMapAttribute = CommonAttribute.ExtendMapAttribute;
 using System.Linq.Expressions;
 using CarpaClient.Auditing;

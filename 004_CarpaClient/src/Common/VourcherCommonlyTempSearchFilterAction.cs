@@ -11,7 +11,7 @@ namespace CarpaClient.Common
     /// Filter dialog whose caller reads filterParams after OK; until then it holds an empty
     /// HashObject.
     /// </summary>
-    public class VourcherCommonlyTempSearchFilterAction : PageAction<VourcherCommonlyTempSearchFilterForm, CarpaServer.Common.Proxy.VourcherCommonlyTempSearchFilterServiceProxy>
+    public class VourcherCommonlyTempSearchFilterAction : PageAction<VourcherCommonlyTempSearchFilterForm, ZalmeZa.Common.Proxy.VourcherCommonlyTempSearchFilterServiceProxy>
     {
         public override void Initialize()
         {

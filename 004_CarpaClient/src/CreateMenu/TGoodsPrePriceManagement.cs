@@ -51,7 +51,7 @@ namespace CarpaClient.CreateMenu
                 ptypePageAction.PageParams["ktypeid"] = string.Empty;
                 ptypePageAction.Form.Ok += delegate(object sender1, CancelEventArgs e1)
                 {
-                    IHashObjectList rowDatas = ptypePageAction.Form.Action.ReturnRowDataList;
+                    IHashObjectList rowDatas = (ptypePageAction.Form.Action as CarpaClient.Tc.TcBasePageAction).ReturnRowDataList;
                     // Pressing OK with nothing selected returns without opening the goods dialog.
                     if (rowDatas == null || rowDatas.Count < 1)
                         return;
@@ -106,7 +106,7 @@ namespace CarpaClient.CreateMenu
             ptypePageAction.PageParams["ptypeid"] = string.Empty;
             ptypePageAction.Form.Ok += delegate(object sender1, CancelEventArgs e1)
             {
-                IHashObjectList rowDatas = ptypePageAction.Form.Action.ReturnRowDataList;
+                IHashObjectList rowDatas = (ptypePageAction.Form.Action as CarpaClient.Tc.TcBasePageAction).ReturnRowDataList;
                 List<IHashObject> rowDatasCondNoparent = new List<IHashObject>();
                 // Only leaf goods (sonnum 0) are kept; rows with sub-items are dropped, so a
                 // selection of parent classes alone opens nothing.

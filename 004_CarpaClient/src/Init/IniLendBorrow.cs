@@ -201,7 +201,7 @@ namespace CarpaClient.Init
             actionBP.PageParams["btypeid"] = string.Empty;
             actionBP.Form.Ok += delegate(object sender1, CancelEventArgs e1)
             {               
-                IHashObjectList returnData = actionBP.Form.Action.ReturnRowDataList;
+                IHashObjectList returnData = (actionBP.Form.Action as CarpaClient.Tc.TcBasePageAction).ReturnRowDataList;
                 // Only the first selected row of the partner picker is used.
                 string bTypeID = (returnData[0].GetValue<string>("btypeid")).ToString();
                 // An empty partner full name is shown as "全部单位".

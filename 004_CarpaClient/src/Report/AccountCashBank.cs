@@ -74,7 +74,7 @@ namespace CarpaClient.Report
             }
             IList<Column> columns = new List<Column>();
 
-            var atype = CarpaClient.Common.HHColumn.AtypeColumn("ausercode,afullname", "", "atypeid"
+            var atype = (XWBaseInfoColumn)CarpaClient.Common.HHColumn.AtypeColumn("ausercode,afullname", "", "atypeid"
                 , true, true);
             // Rows expand on the account full name, which makes this the column carrying the tree.
             atype.RowExpandField = "afullname";

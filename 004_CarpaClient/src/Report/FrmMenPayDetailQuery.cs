@@ -13,7 +13,6 @@ using CarpaServer.Common.Proxy;
 using Galbenia.Windows.Common;
 using CarpaClient.Bill.OtherBill;
 using CarpaServer.Bill.OtherBill.Proxy;
-using SelneFen.Bill.OtherBill;
 using GridConfigType = CarpaServer.Common.Proxy.GridConfigType;
 
 namespace CarpaClient.Report

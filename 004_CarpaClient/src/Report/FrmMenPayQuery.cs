@@ -18,7 +18,6 @@ using CarpaServer.Report.Proxy;
 using CarpaServer.Common.Proxy;
 using GraspControls;
 using CarpaServer.BillAction.Report.Proxy;
-using SelneFen.Bill.OtherBill;
 namespace CarpaClient.Report
 {
     /// <summary>

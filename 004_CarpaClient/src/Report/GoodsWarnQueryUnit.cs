@@ -110,7 +110,7 @@ namespace CarpaClient.Report
                 // Adjustments belong to the goods of the previously chosen warehouse, so they are
                 // dropped before the new one loads.
                 modifyData.Clear();
-                IHashObjectList rowDatas = action.Form.Action.ReturnRowDataList;
+                IHashObjectList rowDatas = (action.Form.Action as CarpaClient.Tc.TcBasePageAction).ReturnRowDataList;
                 // An empty warehouse id from the selector falls back to "00000", which is also the
                 // parent id given to the selector above.
                 base.PageParams["ktypeid"] = rowDatas[0].GetValue<string>("ktypeid").ToString() == "" ? "00000" : rowDatas[0].GetValue<string>("ktypeid").ToString();

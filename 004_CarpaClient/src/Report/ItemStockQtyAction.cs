@@ -218,7 +218,7 @@ namespace CarpaClient.Report
             action.PageParams["basetype"] = "k";
             action.Form.Ok += (sender1, e1) =>
             {
-                var rows = action.Form.Action.ReturnRowDataList;
+                var rows = (action.Form.Action as CarpaClient.Tc.TcBasePageAction).ReturnRowDataList;
                 // Only the first selected row is used. If OK returns no rows, this indexing
                 // throws.
                 this.PageParams["ktypeid"] = rows[0].GetValue<string>("ktypeid").ToString();

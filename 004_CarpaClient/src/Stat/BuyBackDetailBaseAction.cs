@@ -93,7 +93,7 @@ namespace CarpaClient.Stat {
     }
 
     public void doLoading(object sender, System.EventArgs e) {
-      IPageParams ip = base.PageParams;
+      IHashObject ip = base.PageParams;
 
       string title = ip["inputType"].ToString();
       string fix = string.Empty;

@@ -1,4 +1,4 @@
-using Carpa.Silverlight.Framework.Web;using CarpaClient.Controls;using Galbenia.Windows.Controls.XiWa;using System;using System.Collections;using System.Collections.Generic;using System.Linq;using Carpa.Sl.Controls;using System.Windows.Controls;using SvrClient.Report;
+using CarpaClient.Controls;using System;using System.Collections;using System.Collections.Generic;using System.Linq;using System.Windows.Controls;
 using Galbenia.Windows.Controls;
 namespace CarpaClient.Vch { 
 /// <summary>

@@ -794,7 +794,7 @@ namespace CarpaClient.vch
             // Labels are built after the user picks a barcode template in the selector. If the
             // selector returns nothing, the method ends quietly. The bill data from SaveData is
             // sent to the server together with the selected template id.
-            SelectorUtils.NoControlCallSelector((sender1, e1, selecteddata) =>
+            CarpaClient.Selector.SelectorUtils.NoControlCallSelector((sender1, e1, selecteddata) =>
             {
                 if (selecteddata == null || selecteddata.GetValue<int>("returndatacount") == 0) return;
 

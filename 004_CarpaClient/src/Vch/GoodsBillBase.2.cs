@@ -630,7 +630,7 @@ namespace CarpaClient.vch
                 (confirm) =>
                 {
                     if (!confirm.Value) return;
-                    IList lstData = curGrid.DataProvider.Data as IList;
+                    IList lstData = curGrid.DataSource as IList;
                     if (lstData != null && lstData.Count > 0)
                         foreach (Object data in lstData)
                             (data as HashObject)["opid"] = ddColumn.DefaultValue;
@@ -686,7 +686,7 @@ namespace CarpaClient.vch
                     (confirm) =>
                     {
                         if (!confirm.Value) return;
-                        IList lstData = curGrid.DataProvider.Data as IList;
+                        IList lstData = curGrid.DataSource as IList;
                         if (lstData != null && lstData.Count > 0)
                             foreach (Object data in lstData)
                                 (data as HashObject)[DressClientSettings.FieldMap.OpID] = ddColumn.DefaultValue;

@@ -100,7 +100,7 @@ namespace CarpaClient.Vch
 
             DataGrid grid = this.Form.Grid;
 
-            GridColumn total = grid.FindColumn("total");
+            Column total = grid.FindColumn("total");
             total.FooterReplaceText = "****";
         }
 

@@ -112,7 +112,7 @@ namespace CarpaClient.Vch {
         #endregion
 
         #region 数据验证
-        protected override bool doSaveCheck (Galbenia.Windows.Controls.Bill data)
+        protected override bool doSaveCheck (CarpaClient.Vch.Bill data)
         {
             // Detail quantity and unit-rate checks run only if the base checks pass.
             return base.doSaveCheck (data) && CheckDetailsData (data);
@@ -123,7 +123,7 @@ namespace CarpaClient.Vch {
          * 多单位存在 但每一条辅单位信息无数量。也保存。
          * 或辅单位没有,数量不为空
          **/
-        private bool CheckDetailsData (Galbenia.Windows.Controls.Bill data)
+        private bool CheckDetailsData (CarpaClient.Vch.Bill data)
         {
             return CursorControl.CheckQtyAndUnitrate (data, Form.Grid);
         }

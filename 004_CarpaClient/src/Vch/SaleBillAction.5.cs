@@ -484,7 +484,7 @@ namespace CarpaClient.Vch
         /// Pre-order upload runs only for flag 1 saves while the pay-on-the-spot box is shown. A
         /// null reply, or any other save, falls through to the normal completion at the end.
         /// </summary>
-        protected override void AfterSaveRunner_Ok(CarpaClient.Bill data, Carpa.Collections.IHashObject data_, Galbenia.Windows.Common.SaveResult result_)
+        protected override void AfterSaveRunner_Ok(CarpaClient.Vch.Bill data, Carpa.Collections.IHashObject data_, CarpaClient.Vch.SaveResult result_)
         {
             if (data.flag == 1 && Form.PayOnTheSpot.IsVisible)
             {

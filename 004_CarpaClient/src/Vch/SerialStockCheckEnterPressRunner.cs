@@ -332,7 +332,7 @@ namespace CarpaClient.Vch
                     // The server recomputes stock quantities for the whole grid, and each returned
                     // row replaces the row at the same index. The list is taken to be in grid row
                     // order.
-                    IList listrow = Service.GetStockQtyForStockCheck(this.grid.SaveData(), ((DataChangeableEditControl)this.Pack.Form.FindControl("Stock")).Value.ToString(), ((ToggleButton)this.Pack.Form.FindControl("IfWx")).IsChecked, ((DataChangeableEditControl)this.Pack.Form.FindControl("StockQtyEndDate")).Value.ToString(), true);
+                    IList listrow = Service.GetStockQtyForStockCheck(this.grid.SaveData(), ((EditControl)this.Pack.Form.FindControl("Stock")).Value.ToString(), ((ToggleButton)this.Pack.Form.FindControl("IfWx")).IsChecked, ((EditControl)this.Pack.Form.FindControl("StockQtyEndDate")).Value.ToString(), true);
                     for (int i = 0; i < listrow.Count; ++i)
                         this.grid.ModifyRowData(i, listrow[i], true);
                     new SerialPanelRunner(Pack).SerialPanelLoadData(grid.SelectedRowData, "stockcheckserial");
@@ -400,9 +400,9 @@ namespace CarpaClient.Vch
                     // Stock is fetched per row only when an end date is set and the converted row
                     // has no stock quantity yet. The returned values overwrite the matching
                     // fields.
-                    if (((DataChangeableEditControl)this.Pack.Form.FindControl("StockQtyEndDate")).Value != null && resultnew.GetValue<int>("stockqty", 0) == 0)
+                    if (((EditControl)this.Pack.Form.FindControl("StockQtyEndDate")).Value != null && resultnew.GetValue<int>("stockqty", 0) == 0)
                     {
-                        Service.GetRowStockQty(resultnew, ((DataChangeableEditControl)this.Pack.Form.FindControl("Stock")).Value.ToString(), ((ToggleButton)this.Pack.Form.FindControl("IfWx")).IsChecked, ((DataChangeableEditControl)this.Pack.Form.FindControl("StockQtyEndDate")).Value.ToString(), true).CopyTo(resultnew);
+                        Service.GetRowStockQty(resultnew, ((EditControl)this.Pack.Form.FindControl("Stock")).Value.ToString(), ((ToggleButton)this.Pack.Form.FindControl("IfWx")).IsChecked, ((EditControl)this.Pack.Form.FindControl("StockQtyEndDate")).Value.ToString(), true).CopyTo(resultnew);
                     }
                     // A missing cargo id ("", null or "0") falls back to the cargo space set up
                     // for the row's stock.
@@ -426,7 +426,7 @@ namespace CarpaClient.Vch
                     // and the default Enter would act on it again.
                     e.Cancel = true;
                     e.FocusNext = false;
-                    IList listrow = Service.GetStockQtyForStockCheck(this.grid.SaveData(), ((DataChangeableEditControl)this.Pack.Form.FindControl("Stock")).Value.ToString(), ((ToggleButton)this.Pack.Form.FindControl("IfWx")).IsChecked, ((DataChangeableEditControl)this.Pack.Form.FindControl("StockQtyEndDate")).Value.ToString(), true);
+                    IList listrow = Service.GetStockQtyForStockCheck(this.grid.SaveData(), ((EditControl)this.Pack.Form.FindControl("Stock")).Value.ToString(), ((ToggleButton)this.Pack.Form.FindControl("IfWx")).IsChecked, ((EditControl)this.Pack.Form.FindControl("StockQtyEndDate")).Value.ToString(), true);
                     for (int i = 0; i < listrow.Count; ++i)
                         this.grid.ModifyRowData(i, listrow[i], true);
                     // Once the grid holds any row, the count method can no longer be changed.

@@ -374,14 +374,14 @@ namespace CarpaClient.Bill.ChangeBill
                 // The serial-number menu is enabled only when the selected row allows it.
                 menus.Add(GridMenu.CreateMenu("序列号", Shortcut.None, true, AppUtilsClient.IsEnableSnMenu(grid.SelectedRowData) ? isEnabled1 : false));
             }
-            menus.Add(GridMenu.CreateMenu("存为草稿", Shortcut.Alt_V, true, isEnabled));
-            menus.Add(GridMenu.CreateMenu("直接过账", Shortcut.Ctrl_Enter, false, GoodsBillState.BillOpenState != BillOpenState.Calculate));
+            menus.Add(GridMenu.CreateMenu("存为草稿", Shortcut.AltV, true, isEnabled));
+            menus.Add(GridMenu.CreateMenu("直接过账", Shortcut.CtrlEnter, false, GoodsBillState.BillOpenState != BillOpenState.Calculate));
             if (VchTypeHelper.CheckExists(VchModel.VchType, VchType.ChangeToGoods))
             {
-                menus.Add(GridMenu.CreateMenu("赠品", Shortcut.Alt_S, true, isEnabled1 && GoodsBillState.BillOpenState != BillOpenState.Calculate));
+                menus.Add(GridMenu.CreateMenu("赠品", Shortcut.AltS, true, isEnabled1 && GoodsBillState.BillOpenState != BillOpenState.Calculate));
             }
             menus.Add(GridMenu.CreateMenu("商品信息", Shortcut.None, true, isEnabled1));
-            menus.Add(GridMenu.CreateMenu("商品分布", Shortcut.Alt_E, false, isEnabled1));
+            menus.Add(GridMenu.CreateMenu("商品分布", Shortcut.AltE, false, isEnabled1));
         }
 
         protected override void DealRowDataAfter(IHashObject rowData)

@@ -767,12 +767,12 @@ namespace CarpaClient.Bill.DistBill
         {
             base.AddGridPopopMenu(menus, isEnabled1, isEnabled, grid);
 
-            menus.Add(GridMenu.CreateMenu("保存数据", Shortcut.Alt_J, true, GoodsBillState.BillOpenState != BillOpenState.Query));
+            menus.Add(GridMenu.CreateMenu("保存数据", Shortcut.AltJ, true, GoodsBillState.BillOpenState != BillOpenState.Query));
 
             if (grid.Name != "Grid")
             {
                 menus.Add(GridMenu.CreateMenu("商品信息", default(Shortcut), true, isEnabled1));
-                menus.Add(GridMenu.CreateMenu("商品分布", Shortcut.Ctrl_F6, false, isEnabled1));
+                menus.Add(GridMenu.CreateMenu("商品分布", Shortcut.CtrlF6, false, isEnabled1));
             }
 
         }

@@ -575,15 +575,15 @@ namespace CarpaClient.Bill.OtherBill
 			if(ClientBillUtils.GridColumnIsExist(this.Form.Grid,"pusercode"))
 			{
 				GraspXWSelectorColumn pusercode = this.Form.Grid.Columns["pusercode"] as GraspXWSelectorColumn;
-				pusercode.Selector.AfterEnterPress = TcSearch;
-				pusercode.Selector.selectorCollForTc += delegate(bool isEnterPrice) { UpdateTcMode(pusercode,isEnterPrice); };
+				((CarpaClient.Tc.GraspSelector)pusercode.Selector).AfterEnterPress = TcSearch;
+				((CarpaClient.Tc.GraspSelector)pusercode.Selector).selectorCollForTc += delegate(bool isEnterPrice) { UpdateTcMode(pusercode,isEnterPrice); };
 			}
 			
 			if(ClientBillUtils.GridColumnIsExist(this.Form.Grid,"pfullname"))
 			{
 				GraspXWSelectorColumn pfullname = this.Form.Grid.Columns["pfullname"] as GraspXWSelectorColumn;
-				pfullname.Selector.AfterEnterPress = TcSearch;
-				pfullname.Selector.selectorCollForTc += delegate(bool isEnterPrice) { UpdateTcMode(pfullname,isEnterPrice); };
+				((CarpaClient.Tc.GraspSelector)pfullname.Selector).AfterEnterPress = TcSearch;
+				((CarpaClient.Tc.GraspSelector)pfullname.Selector).selectorCollForTc += delegate(bool isEnterPrice) { UpdateTcMode(pfullname,isEnterPrice); };
 			}
 			
 			if (SysData.TraDevVersion == 4) 
@@ -591,15 +591,15 @@ namespace CarpaClient.Bill.OtherBill
 				if (ClientBillUtils.GridColumnIsExist(this.Form.Grid,"kwusercode"))
 				{
 					GraspXWSelectorColumn kwusercode = this.Form.Grid.Columns["kwusercode"] as GraspXWSelectorColumn;
-					kwusercode.Selector.AfterEnterPress = TcSearch;
-					kwusercode.Selector.selectorCollForTc += delegate(bool isEnterPrice) { UpdateTcMode(kwusercode, isEnterPrice); };
+					((CarpaClient.Tc.GraspSelector)kwusercode.Selector).AfterEnterPress = TcSearch;
+					((CarpaClient.Tc.GraspSelector)kwusercode.Selector).selectorCollForTc += delegate(bool isEnterPrice) { UpdateTcMode(kwusercode, isEnterPrice); };
 				}
 				
 				if (ClientBillUtils.GridColumnIsExist(this.Form.Grid,"kwfullname"))
 				{
 					GraspXWSelectorColumn kwfullname = this.Form.Grid.Columns["kwfullname"] as GraspXWSelectorColumn;
-					kwfullname.Selector.AfterEnterPress = TcSearch;
-					kwfullname.Selector.selectorCollForTc += delegate(bool isEnterPrice) { UpdateTcMode(kwfullname, isEnterPrice); };
+					((CarpaClient.Tc.GraspSelector)kwfullname.Selector).AfterEnterPress = TcSearch;
+					((CarpaClient.Tc.GraspSelector)kwfullname.Selector).selectorCollForTc += delegate(bool isEnterPrice) { UpdateTcMode(kwfullname, isEnterPrice); };
 				}
 			}
 			

@@ -104,8 +104,8 @@ namespace CarpaClient.Bill.OtherBill
                 // pickers as well.
                 pusercode.SelectorSelected += new EventHandler<SelectorSelectedEventArgs>(TcSelectorSelected);
                 pusercode.Mode = ptypeMode;
-                (pusercode.Selector).AfterEnterPress = TcSearch;
-                (pusercode.Selector).selectorCollForTc += (isEnterPrice) =>
+                ((CarpaClient.Tc.GraspSelector)pusercode.Selector).AfterEnterPress = TcSearch;
+                ((CarpaClient.Tc.GraspSelector)pusercode.Selector).selectorCollForTc += (isEnterPrice) =>
                 {
                     UpdateTcMode(pusercode, isEnterPrice);
                 };
@@ -122,8 +122,8 @@ namespace CarpaClient.Bill.OtherBill
                 };
                 pfullname.SelectorSelected += new EventHandler<SelectorSelectedEventArgs>(TcSelectorSelected);
                 pfullname.Mode = ptypeMode;
-                (pfullname.Selector).AfterEnterPress = TcSearch;
-                (pfullname.Selector).selectorCollForTc += (isEnterPrice) =>
+                ((CarpaClient.Tc.GraspSelector)pfullname.Selector).AfterEnterPress = TcSearch;
+                ((CarpaClient.Tc.GraspSelector)pfullname.Selector).selectorCollForTc += (isEnterPrice) =>
                 {
                     UpdateTcMode(pfullname, isEnterPrice);
                 };
@@ -271,8 +271,8 @@ namespace CarpaClient.Bill.OtherBill
                 var column = Form.Grid.Columns["pusercode"] as GraspXWSelectorColumn;
                 column.SelectorSelected += new EventHandler<SelectorSelectedEventArgs>(TcSelectorSelected);
                 column.Mode = ptypeMode;
-                (column.Selector).AfterEnterPress = TcSearch;
-                (column.Selector).selectorCollForTc += (isEnterPrice) =>
+                ((CarpaClient.Tc.GraspSelector)column.Selector).AfterEnterPress = TcSearch;
+                ((CarpaClient.Tc.GraspSelector)column.Selector).selectorCollForTc += (isEnterPrice) =>
                 {
                     UpdateTcMode(column, isEnterPrice);
                 };
@@ -282,8 +282,8 @@ namespace CarpaClient.Bill.OtherBill
                 var column = Form.Grid.Columns["pfullname"] as GraspXWSelectorColumn;
                 column.SelectorSelected += new EventHandler<SelectorSelectedEventArgs>(TcSelectorSelected);
                 column.Mode = ptypeMode;
-                (column.Selector).AfterEnterPress = TcSearch;
-                (column.Selector).selectorCollForTc += (isEnterPrice) =>
+                ((CarpaClient.Tc.GraspSelector)column.Selector).AfterEnterPress = TcSearch;
+                ((CarpaClient.Tc.GraspSelector)column.Selector).selectorCollForTc += (isEnterPrice) =>
                 {
                     UpdateTcMode(column, isEnterPrice);
                 };
@@ -294,7 +294,7 @@ namespace CarpaClient.Bill.OtherBill
                 if (ClientBillUtils.GridColumnIsExist(Form.Grid, "kwusercode"))
                 {
                     var column = Form.Grid.Columns["kwusercode"] as GraspXWSelectorColumn;
-                    (column.Selector).selectorCollForTc += (isEnterPrice) =>
+                    ((CarpaClient.Tc.GraspSelector)column.Selector).selectorCollForTc += (isEnterPrice) =>
                     {
                         UpdateTcMode(column, isEnterPrice);
                     };
@@ -302,7 +302,7 @@ namespace CarpaClient.Bill.OtherBill
                 if (ClientBillUtils.GridColumnIsExist(Form.Grid, "kwfullname"))
                 {
                     var column = Form.Grid.Columns["kwfullname"] as GraspXWSelectorColumn;
-                    (column.Selector).selectorCollForTc += (isEnterPrice) =>
+                    ((CarpaClient.Tc.GraspSelector)column.Selector).selectorCollForTc += (isEnterPrice) =>
                     {
                         UpdateTcMode(column, isEnterPrice);
                     };

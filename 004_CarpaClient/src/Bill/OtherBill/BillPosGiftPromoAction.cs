@@ -15,6 +15,7 @@ using CarpaClient.Common;
 using CarpaServer.Other.Proxy;
 using CarpaServer.Common.Proxy;
 using CarpaServer.Bill.OtherBill.Proxy;
+using GraspControls.Tc;
 using ListItem = Galbenia.Windows.Controls.ListItem;
 
 namespace CarpaClient.Bill.OtherBill

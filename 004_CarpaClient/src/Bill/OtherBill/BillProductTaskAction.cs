@@ -1500,7 +1500,7 @@ namespace CarpaClient.Bill.OtherBill
 
             decimal prodqty = FormatData.ObjToDecimal(Form.ProdQty.Value);
             // Values within 1e-11 of zero count as zero, before the sign check below.
-            if (Convert.ToDouble(XwMath.Abs(prodqty)) < 0.00000000001)
+            if (Convert.ToDouble(CarpaClient.Math.Abs(prodqty)) < 0.00000000001)
             {
                 UIUtils.CheckError(true, Form.ProdQty.Label + "不能为零！");
             }

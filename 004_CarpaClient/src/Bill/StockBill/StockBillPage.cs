@@ -401,12 +401,12 @@ namespace CarpaClient.Bill.StockBill
             // editable.
             if (SysData.TraDevVersion == 3 && !VchTypeHelper.NoSNVchtypes(((IBillModel)VchModel).VchType))
             {
-                menus.Add(GridMenu.CreateMenu("序列号", Shortcut.NONE, true, AppUtilsClient.IsEnableSnMenu(grid.SelectedRowData) ? isEnabled1 : false));
+                menus.Add(GridMenu.CreateMenu("序列号", Shortcut.None, true, AppUtilsClient.IsEnableSnMenu(grid.SelectedRowData) ? isEnabled1 : false));
             }
             // Direct posting (F12) is disabled only for audited documents; it does not depend on
             // whether the grid is editable.
             menus.Add(GridMenu.CreateMenu("直接过账", Shortcut.F12, false, GoodsBillState.BillOpenState == BillOpenState.ModCheck ? false : true));
-            menus.Add(GridMenu.CreateMenu("商品信息", Shortcut.NONE, true, isEnabled1));
+            menus.Add(GridMenu.CreateMenu("商品信息", Shortcut.None, true, isEnabled1));
             menus.Add(GridMenu.CreateMenu("实物仓库分布", Shortcut.F6, false, isEnabled1));
         }
 

@@ -346,7 +346,7 @@ namespace CarpaClient.Base
             this.btnDetailsEdit = this.GetControl<Galbenia.Windows.Controls.Button>("btnDetailsEdit");
             this.btnDetailsSort = this.GetControl<Galbenia.Windows.Controls.Button>("btnDetailsSort");
             this.btnDetailsDeleted = this.GetControl<Galbenia.Windows.Controls.Button>("btnDetailsDeleted");
-            var action = (CustomAssistCheckItemsAction)this.Action;
+            var action = (SelneFen.Base.CustomAssistCheckItemsAction)this.Action;
             // doItemChange follows selection changes in the item grid, so moving between items
             // goes through it.
             this.ItemGrid.SelectionChanged += new System.EventHandler(action.doItemChange);

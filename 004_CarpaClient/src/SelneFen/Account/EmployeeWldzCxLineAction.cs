@@ -38,11 +38,11 @@ namespace SelneFen.Account
 
         public override bool ExportLimit()
         {
-            return Limit.LIMIT_EMPLOYEEWLDZ_QUERY_EXPORT;
+            return CarpaClient.Limit.LIMIT_EMPLOYEEWLDZ_QUERY_EXPORT;
         }
         public override bool PrintLimit()
         {
-            return Limit.LIMIT_EMPLOYEEWLDZ_QUERY_PRINT;
+            return CarpaClient.Limit.LIMIT_EMPLOYEEWLDZ_QUERY_PRINT;
         }
         private void Init()
         {

@@ -49,7 +49,7 @@ namespace SelneFen.Account
 
         public override bool PrintLimit()
         {
-            return Limit.LIMIT_ASSET_SEARCH_PRINT;
+            return CarpaClient.Limit.LIMIT_ASSET_SEARCH_PRINT;
         }
 
         public void doGetReportMasterData(object sender, ReportGetMasterDataEventArgs e)

@@ -75,12 +75,12 @@ namespace SelneFen.Account
         }
         public override bool ExportLimit()
         {
-            return Limit.LIMIT_SUBJECT_GATHER_EXPORT;
+            return CarpaClient.Limit.LIMIT_SUBJECT_GATHER_EXPORT;
         }
 
         public override bool PrintLimit()
         {
-            return Limit.LIMIT_SUBJECT_GATHER_PRINT;
+            return CarpaClient.Limit.LIMIT_SUBJECT_GATHER_PRINT;
         }
 
 

@@ -19,7 +19,7 @@ namespace SelneFen.Base
 			base.Initialize();
 			// Copying settings to all users is enabled only when the user holds the copy-all
 			// permission.
-			Form.checkallop.IsEnabled = Limit.LIMIT_CUSTOMCOLUMN_COPYALL;
+			Form.checkallop.IsEnabled = CarpaClient.Limit.LIMIT_CUSTOMCOLUMN_COPYALL;
 		}
 		internal void doConfirm(object sender, EventArgs e)
 		{

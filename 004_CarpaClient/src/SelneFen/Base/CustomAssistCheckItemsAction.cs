@@ -39,16 +39,16 @@ namespace SelneFen.Base
         {
             // Each section and button follows a separate permission flag; copy-add shares the add
             // permission.
-            base.Form.ItemVBlock.IsVisible = Limit.LIMIT_ASSISTCHECKITEMS_BASE;
-            base.Form.btnAdd.IsEnabled = Limit.LIMIT_ASSISTCHECKITEMS_BASE_ADDNEW;
-            base.Form.btnEdit.IsEnabled = Limit.LIMIT_ASSISTCHECKITEMS_BASE_EDIT;
-            base.Form.btnDeleted.IsEnabled = Limit.LIMIT_ASSISTCHECKITEMS_BASE_DELETE;
-            base.Form.DetailsVBlock.IsVisible = Limit.LIMIT_ASSISTCHECKITEMSDETAIL_BASE;
-            base.Form.btnDetailsAdd.IsEnabled = Limit.LIMIT_ASSISTCHECKITEMSDETAIL_ADDNEW;
-            base.Form.btnDetailsCopyAdd.IsEnabled = Limit.LIMIT_ASSISTCHECKITEMSDETAIL_ADDNEW;
-            base.Form.btnDetailsEdit.IsEnabled = Limit.LIMIT_ASSISTCHECKITEMSDETAIL_EDIT;
-            base.Form.btnDetailsSort.IsEnabled = Limit.LIMIT_ASSISTCHECKITEMSDETAIL_ADDSORT;
-            base.Form.btnDetailsDeleted.IsEnabled = Limit.LIMIT_ASSISTCHECKITEMSDETAIL_DELETE;
+            base.Form.ItemVBlock.IsVisible = CarpaClient.Limit.LIMIT_ASSISTCHECKITEMS_BASE;
+            base.Form.btnAdd.IsEnabled = CarpaClient.Limit.LIMIT_ASSISTCHECKITEMS_BASE_ADDNEW;
+            base.Form.btnEdit.IsEnabled = CarpaClient.Limit.LIMIT_ASSISTCHECKITEMS_BASE_EDIT;
+            base.Form.btnDeleted.IsEnabled = CarpaClient.Limit.LIMIT_ASSISTCHECKITEMS_BASE_DELETE;
+            base.Form.DetailsVBlock.IsVisible = CarpaClient.Limit.LIMIT_ASSISTCHECKITEMSDETAIL_BASE;
+            base.Form.btnDetailsAdd.IsEnabled = CarpaClient.Limit.LIMIT_ASSISTCHECKITEMSDETAIL_ADDNEW;
+            base.Form.btnDetailsCopyAdd.IsEnabled = CarpaClient.Limit.LIMIT_ASSISTCHECKITEMSDETAIL_ADDNEW;
+            base.Form.btnDetailsEdit.IsEnabled = CarpaClient.Limit.LIMIT_ASSISTCHECKITEMSDETAIL_EDIT;
+            base.Form.btnDetailsSort.IsEnabled = CarpaClient.Limit.LIMIT_ASSISTCHECKITEMSDETAIL_ADDSORT;
+            base.Form.btnDetailsDeleted.IsEnabled = CarpaClient.Limit.LIMIT_ASSISTCHECKITEMSDETAIL_DELETE;
         }
 
         internal void doItemChange(object sender, EventArgs e)

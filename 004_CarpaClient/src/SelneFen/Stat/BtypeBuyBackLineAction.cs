@@ -45,9 +45,9 @@ namespace SelneFen.Stat
             Form.enddate.Text = this.PageParams["enddate"].ToString();
             // Without the cost price right, the tax total, in money and back money columns are
             // masked with asterisks.
-            this.Form.grid.Columns["taxtotal"].ReplaceText = Limit.LIMIT_CHECKCOSTPRICE ? "" : "****";
-            this.Form.grid.Columns["inmoney"].ReplaceText = Limit.LIMIT_CHECKCOSTPRICE ? "" : "****";
-            this.Form.grid.Columns["backmoney"].ReplaceText = Limit.LIMIT_CHECKCOSTPRICE ? "" : "****";
+            this.Form.grid.Columns["taxtotal"].ReplaceText = CarpaClient.Limit.LIMIT_CHECKCOSTPRICE ? "" : "****";
+            this.Form.grid.Columns["inmoney"].ReplaceText = CarpaClient.Limit.LIMIT_CHECKCOSTPRICE ? "" : "****";
+            this.Form.grid.Columns["backmoney"].ReplaceText = CarpaClient.Limit.LIMIT_CHECKCOSTPRICE ? "" : "****";
         }
         /// <summary>
         /// 是否有导出权限
@@ -55,7 +55,7 @@ namespace SelneFen.Stat
         /// <returns></returns>
         public override bool ExportLimit()
         {
-            return Limit.LIMIT_BTYPE_BUYBACK_QUERY_EXPORT;
+            return CarpaClient.Limit.LIMIT_BTYPE_BUYBACK_QUERY_EXPORT;
         }
 
         /// <summary>
@@ -64,7 +64,7 @@ namespace SelneFen.Stat
         /// <returns></returns>
         public override bool PrintLimit()
         {
-            return Limit.LIMIT_BTYPE_BUYBACK_QUERY_PRINT;
+            return CarpaClient.Limit.LIMIT_BTYPE_BUYBACK_QUERY_PRINT;
         }
 
         /// <summary>

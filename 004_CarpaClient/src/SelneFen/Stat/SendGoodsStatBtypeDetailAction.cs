@@ -49,9 +49,9 @@ namespace SelneFen.Stat
         {
             // Without the cost price right, these three cost columns show asterisks instead of
             // their values; with it the replacement text is empty and values show.
-            this.Form.grid.Columns["costprice"].ReplaceText = Limit.LIMIT_CHECKCOSTPRICE ? "" : "****";
-            this.Form.grid.Columns["costtotal"].ReplaceText = Limit.LIMIT_CHECKCOSTPRICE ? "" : "****";
-            this.Form.grid.Columns["invoicecosttotal"].ReplaceText = Limit.LIMIT_CHECKCOSTPRICE ? "" : "****";
+            this.Form.grid.Columns["costprice"].ReplaceText = CarpaClient.Limit.LIMIT_CHECKCOSTPRICE ? "" : "****";
+            this.Form.grid.Columns["costtotal"].ReplaceText = CarpaClient.Limit.LIMIT_CHECKCOSTPRICE ? "" : "****";
+            this.Form.grid.Columns["invoicecosttotal"].ReplaceText = CarpaClient.Limit.LIMIT_CHECKCOSTPRICE ? "" : "****";
         }
 
         /// <summary>
@@ -60,7 +60,7 @@ namespace SelneFen.Stat
         /// <returns></returns>
         public override bool ExportLimit()
         {
-            return Limit.LIMIT_SALEREPORT_SENDPTYPESTATISTICS_EXPORT;
+            return CarpaClient.Limit.LIMIT_SALEREPORT_SENDPTYPESTATISTICS_EXPORT;
         }
 
         /// <summary>
@@ -69,7 +69,7 @@ namespace SelneFen.Stat
         /// <returns></returns>
         public override bool PrintLimit()
         {
-            return Limit.LIMIT_SALEREPORT_SENDPTYPESTATISTICS_PRINT;
+            return CarpaClient.Limit.LIMIT_SALEREPORT_SENDPTYPESTATISTICS_PRINT;
         }
 
         //分页
@@ -89,8 +89,8 @@ namespace SelneFen.Stat
                 string billType = o["billtype"].ToString();
                 // CheckError with true is expected to stop here, so a user lacking the right for a
                 // 402 or 403 bill never reaches the bill viewer below.
-                if (billType == "402" && !Limit.LIMIT_SALEBILL_SENDPTYPEOUTBILL_QUERY) UIUtils.CheckError(true, "您没有查看该原始单据[发出商品出库单]的权限！");
-                if (billType == "403" && !Limit.LIMIT_SALEBILL_SENDPTYPEBACKBILL_QUERY) UIUtils.CheckError(true, "您没有查看该原始单据[发出商品退货单]的权限！");
+                if (billType == "402" && !CarpaClient.Limit.LIMIT_SALEBILL_SENDPTYPEOUTBILL_QUERY) UIUtils.CheckError(true, "您没有查看该原始单据[发出商品出库单]的权限！");
+                if (billType == "403" && !CarpaClient.Limit.LIMIT_SALEBILL_SENDPTYPEBACKBILL_QUERY) UIUtils.CheckError(true, "您没有查看该原始单据[发出商品退货单]的权限！");
             }
 
             // This runs even when no row is selected; the null check above only guards the rights

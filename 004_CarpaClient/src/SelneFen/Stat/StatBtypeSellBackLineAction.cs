@@ -50,7 +50,7 @@ namespace SelneFen.Stat
         /// <returns></returns>
         public override bool ExportLimit()
         {
-            return Limit.LIMIT_BTYPE_SALE_SUM_QUERY_EXPORT;
+            return CarpaClient.Limit.LIMIT_BTYPE_SALE_SUM_QUERY_EXPORT;
         }
 
         /// <summary>

@@ -77,7 +77,7 @@ namespace SelneFen.Vch
                 Pack.lblTitle.Text = "期初返利执行单";
                 // The first line gates import on a permission. The second line then hides import
                 // on the opening bill regardless of that result.
-                base.Form.Import.IsVisible = base.Form.Import.IsVisible && Limit.LIMIT_INI_BILLS_IMPORT;
+                base.Form.Import.IsVisible = base.Form.Import.IsVisible && CarpaClient.Limit.LIMIT_INI_BILLS_IMPORT;
                 base.Form.Import.IsVisible = false;
             }
         }

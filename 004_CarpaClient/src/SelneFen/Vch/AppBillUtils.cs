@@ -528,14 +528,14 @@ namespace SelneFen.Vch
             if (!isdraft)//不是草稿
             {
                 controlName = "";
-                if (!Limit.LIMIT_MODIFYBILL)
+                if (!CarpaClient.Limit.LIMIT_MODIFYBILL)
                 {
                     // The trailing comma is later trimmed before the split, so an empty list or a
                     // single name both work.
                     controlName = "modifyBill,";
                 }
                 bool canRedWord = false;
-                if (Limit.LIMIT_REDWORD || Limit.LIMIT_REDOTHER_BILL)
+                if (CarpaClient.Limit.LIMIT_REDWORD || CarpaClient.Limit.LIMIT_REDOTHER_BILL)
                 {
                     if (ifyearbill == null || ifyearbill.Value.ToString() != "1")
                     {
@@ -629,7 +629,7 @@ namespace SelneFen.Vch
             IControl btnAddPrintCount = Pack.Form.FindControl<IControl>("btnAddPrintCount");
             // Add-print-count stays hidden for user "00001", when the bill type has no full print
             // count, or when the right is missing.
-            if (btnAddPrintCount != null && (UserInfo.UserID == "00001" || UserConfig.BillFullPrintCount(Pack.BillType) <= 0 || !Limit.LIMIT_BILL_ADDPRINTCOUNT))
+            if (btnAddPrintCount != null && (UserInfo.UserID == "00001" || UserConfig.BillFullPrintCount(Pack.BillType) <= 0 || !CarpaClient.Limit.LIMIT_BILL_ADDPRINTCOUNT))
                 btnAddPrintCount.IsVisible = false;
             if (Pack.Employee != null)
             {
@@ -883,7 +883,7 @@ namespace SelneFen.Vch
                         }
 
                         //修改单据日期权限控制
-                        if (ctl.Name == "BillDate" && !Limit.LIMIT_UPDATE_BILLDATE)
+                        if (ctl.Name == "BillDate" && !CarpaClient.Limit.LIMIT_UPDATE_BILLDATE)
                         {
                             (ctl as DateEdit).IsReadOnly = true;
                             continue;

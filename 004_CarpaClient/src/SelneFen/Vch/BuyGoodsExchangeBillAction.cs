@@ -118,7 +118,7 @@ namespace SelneFen.Vch
                 Pack.lblTitle.Text = "期初未结算采购换货单";
                 // This import visibility is overridden right after, at line 115, where import is
                 // always hidden in opening-balance mode.
-                Form.Import.IsVisible = Form.Import.IsVisible && Limit.LIMIT_INI_BILLS_IMPORT;
+                Form.Import.IsVisible = Form.Import.IsVisible && CarpaClient.Limit.LIMIT_INI_BILLS_IMPORT;
                 if (Form.GridOut.FindColumn("goodsnumber") is XWSelectorColumn)
                     (Form.GridOut.FindColumn("goodsnumber") as XWSelectorColumn).AllowHandInput = true;
 
@@ -163,7 +163,7 @@ namespace SelneFen.Vch
             form.btnClose.IsEnabled = !ifneed2edit;
             // Bill query is shown only for a saved bill, where BillNumberId is not -1, and only
             // for users with the check permission.
-            form.btnQueryBill.IsVisible = ((int)Form.BillNumberId.Value) != -1 && Limit.LIMIT_BILLCENTEROT_BILLCHECK;
+            form.btnQueryBill.IsVisible = ((int)Form.BillNumberId.Value) != -1 && CarpaClient.Limit.LIMIT_BILLCENTEROT_BILLCHECK;
             if (ifneed2edit)
                 RateVisible();
             // Runs on every refresh, so the opening-balance layout is applied again after the
@@ -681,7 +681,7 @@ namespace SelneFen.Vch
         /// </summary>
         private void SelectPrice(bool ifInGridSelectPrice)
         {
-            if (!Limit.LIMIT_BUYPRICECHOISE)
+            if (!CarpaClient.Limit.LIMIT_BUYPRICECHOISE)
             {
                 return;
             }
@@ -725,7 +725,7 @@ namespace SelneFen.Vch
                 return;
             DataGrid grid = null;
             grid = Pack.GridOut;
-            if (!Limit.LIMIT_SALEPRCECHOISE)
+            if (!CarpaClient.Limit.LIMIT_SALEPRCECHOISE)
             {
                 return;
             }
@@ -759,7 +759,7 @@ namespace SelneFen.Vch
                 return;
             DataGrid grid = null;
             grid = Pack.GridIn;
-            if (!Limit.LIMIT_SALEPRCECHOISE)
+            if (!CarpaClient.Limit.LIMIT_SALEPRCECHOISE)
             {
                 return;
             }

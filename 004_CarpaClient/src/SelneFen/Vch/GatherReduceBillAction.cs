@@ -64,7 +64,7 @@ namespace SelneFen.Vch
 
             // Import can only be switched off here, never on, and only when the user lacks the
             // import right.
-            this.Form.Import.IsVisible = this.Form.Import.IsVisible && Limit.LIMIT_INI_BILLS_IMPORT;
+            this.Form.Import.IsVisible = this.Form.Import.IsVisible && CarpaClient.Limit.LIMIT_INI_BILLS_IMPORT;
             (this.Pack.NChargeOffTotal as TextEditBase).IsReadOnly = true;
 
             DataGrid grid = this.Pack.Grid;

@@ -70,7 +70,7 @@ namespace SelneFen.Vch
                 Form.Title = "期初维修取件单";
                 Pack.lblTitle.Text = "期初维修取件单";
                 Form.SetVisible.IsVisible = false;
-                Form.Import.IsVisible = Form.Import.IsVisible && Limit.LIMIT_INI_BILLS_IMPORT;
+                Form.Import.IsVisible = Form.Import.IsVisible && CarpaClient.Limit.LIMIT_INI_BILLS_IMPORT;
                 XWSelectorColumn goodsNumber = Form.Grid.FindColumn("goodsnumber") as XWSelectorColumn;
                 // On opening bills the goods number can be typed by hand, since no intake is
                 // loaded.

@@ -109,7 +109,7 @@ namespace SelneFen.Vch
                 Form.Grid.FindColumn("costtotal").IsVisible = true;
                 Form.Title = "期初未开票发出商品退货单";
                 Pack.lblTitle.Text = "期初未开票发出商品退货单";
-                Form.Import.IsVisible = Form.Import.IsVisible && Limit.LIMIT_INI_BILLS_IMPORT;
+                Form.Import.IsVisible = Form.Import.IsVisible && CarpaClient.Limit.LIMIT_INI_BILLS_IMPORT;
                 Form.NCompleteTotal.IsVisible = false;
                 (Form.Grid.FindColumn("goodsnumber") as XWSelectorColumn).AllowHandInput = true;
             }
@@ -162,7 +162,7 @@ namespace SelneFen.Vch
             Form.auditBill.IsVisible = !IsEnableState;
             Form.Currency.IsEnabled = IsEnableState && SysData.IsForeignCurrency;
             Form.Grid.IsReadOnly = !IsEnableState;
-            Form.btnQueryBill.IsVisible = ((int)Form.BillNumberId.Value != -1) && Limit.LIMIT_BILLCENTEROT_BILLCHECK;
+            Form.btnQueryBill.IsVisible = ((int)Form.BillNumberId.Value != -1) && CarpaClient.Limit.LIMIT_BILLCENTEROT_BILLCHECK;
 
             if (IsEnableState)
             {
@@ -529,7 +529,7 @@ namespace SelneFen.Vch
                 // read-only, regardless of the edit state.
                 Form.Tax.IsEnabled = (bool)ServerContext["taxReadOnly"] ? false : IsEnableState;
            		Form.Discount.IsEnabled = (bool)ServerContext["discountReadOnly"] ? false : IsEnableState;
-                Form.PriceType.IsReadOnly = !IsEnableState || !Limit.LIMIT_SALEPRCECHOISE;
+                Form.PriceType.IsReadOnly = !IsEnableState || !CarpaClient.Limit.LIMIT_SALEPRCECHOISE;
             }
         }
 
@@ -607,7 +607,7 @@ namespace SelneFen.Vch
         //选择价格
         public void doSelectPrice(object sender,EventArgs e)
         {
-            if (!Limit.LIMIT_SALEPRCECHOISE) { return; }
+            if (!CarpaClient.Limit.LIMIT_SALEPRCECHOISE) { return; }
             // Price selection is not offered on opening-balance bills, on read-only grids, on rows
             // without an item, or on gift lines.
             if (PageParams.GetValue<string>("isini") == "1") return;
@@ -890,7 +890,7 @@ namespace SelneFen.Vch
                     // The conversion text shows up to eight decimals with trailing zeros dropped,
                     // for example "1 box = 12 pcs". A missing rate counts as 1.
                     rowData["conversionrelationship"] = string.Format("1 {0} = {1} {2}", rowData.GetValue<string>("munit", ""), rowData.GetValue<decimal>("munitrate", 1).ToString("0.########"), rowData.GetValue<string>("unit", ""));
-                    if (!Limit.LIMIT_CHECKCOSTPRICE && !IData.GetValue<bool>("noprice", false))
+                    if (!CarpaClient.Limit.LIMIT_CHECKCOSTPRICE && !IData.GetValue<bool>("noprice", false))
                     {
                         rowData["nocostlimit"] = true;
                     }

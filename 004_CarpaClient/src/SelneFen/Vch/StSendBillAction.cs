@@ -54,7 +54,7 @@ namespace SelneFen.Vch
 
             // The check box stays enabled only if the form already enabled it and the user holds
             // the right to enter current prices when stocking in.
-            Form.costSaleCheck.IsEnabled = Form.costSaleCheck.IsEnabled && Limit.LIMIT_BUY_ALLOWCURRENTPRICEINSTORAGE;
+            Form.costSaleCheck.IsEnabled = Form.costSaleCheck.IsEnabled && CarpaClient.Limit.LIMIT_BUY_ALLOWCURRENTPRICEINSTORAGE;
 
             PriceHandler = BuyPriceHandlerFacotry.Default.Create(Pack, GridCalcRunner);
         }
@@ -106,7 +106,7 @@ namespace SelneFen.Vch
 
             Form.auditBill.IsVisible = !isReadAndWrite;
 
-            if (!Limit.LIMIT_CHECKCOSTPRICE)
+            if (!CarpaClient.Limit.LIMIT_CHECKCOSTPRICE)
             {
                 Form.costSaleCheck.IsEnabled = false;
             }
@@ -114,7 +114,7 @@ namespace SelneFen.Vch
             // The bill query button only appears for a saved bill (id not -1) and when the user
             // has the bill-centre check right.
             this.Form.btnQueryBill.IsVisible = Convert.ToInt32(this.Form.BillNumberId.Value) != -1
-                && Limit.LIMIT_BILLCENTEROT_BILLCHECK;
+                && CarpaClient.Limit.LIMIT_BILLCENTEROT_BILLCHECK;
 
             this.Form.Discount.IsEnabled = !Form.costSaleCheck.IsChecked;
             CostSetColumnEnabled(!Form.costSaleCheck.IsChecked);
@@ -469,7 +469,7 @@ namespace SelneFen.Vch
                         rd["curmsaleprice"] = 0;
                         GridCalcRunner.CurmSalePriceChange(rd);
                     }
-                    if (!Limit.LIMIT_CHECKCOSTPRICE && !rowData.GetValue<bool>("noprice", false))
+                    if (!CarpaClient.Limit.LIMIT_CHECKCOSTPRICE && !rowData.GetValue<bool>("noprice", false))
                     {
                         rd["nocostlimit"] = true;
                     }
@@ -497,7 +497,7 @@ namespace SelneFen.Vch
                 bill["details"] = billDetails;
                 // Cost figures are masked only when the user has no cost-price right and the
                 // import did not ask for prices to be left out.
-                bill["nocostlimit"] = !Limit.LIMIT_CHECKCOSTPRICE && !rowData.GetValue<bool>("noprice", false);
+                bill["nocostlimit"] = !CarpaClient.Limit.LIMIT_CHECKCOSTPRICE && !rowData.GetValue<bool>("noprice", false);
                 Form.DataSource = bill;
                 ((GoodsBillServiceProxy)Service).IfReGetBillCode((int)Pack.BillType, "仓库编号", result =>
                 {

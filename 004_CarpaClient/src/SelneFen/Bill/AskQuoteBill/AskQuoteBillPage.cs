@@ -422,11 +422,11 @@ namespace CarpaClient.Bill.AskQuoteBill
             {
                 if (VchModel.IsRetail)
                 {
-                    menus.Add(CarpaClient.BillRunner.GridMenu.CreateMenu("赠品", Shortcut.Alt_S, true, false));
+                    menus.Add(CarpaClient.BillRunner.GridMenu.CreateMenu("赠品", Shortcut.AltS, true, false));
                 }
                 else
                 {
-                    menus.Add(CarpaClient.BillRunner.GridMenu.CreateMenu("赠品", Shortcut.Alt_S, true,
+                    menus.Add(CarpaClient.BillRunner.GridMenu.CreateMenu("赠品", Shortcut.AltS, true,
                         isEnabled 
                         && GoodsBillState.BillCurrentState != CarpaServer.Common.Proxy.BillCurrentState.See 
                         && !isReadOnly1));
@@ -437,7 +437,7 @@ namespace CarpaClient.Bill.AskQuoteBill
             menus.Add(CarpaClient.BillRunner.GridMenu.CreateMenu("商品信息", Shortcut.None, false, isEnabled1));
 
             // 保存数据
-            menus.Add(CarpaClient.BillRunner.GridMenu.CreateMenu("保存数据", Shortcut.Ctrl_D, false, GoodsBillState.BillOpenState != CarpaServer.Common.Proxy.BillOpenState.View));
+            menus.Add(CarpaClient.BillRunner.GridMenu.CreateMenu("保存数据", Shortcut.CtrlD, false, GoodsBillState.BillOpenState != CarpaServer.Common.Proxy.BillOpenState.View));
 
             if (VchModel.VchType == VchType.PRICE_ASK)
             {

@@ -679,16 +679,16 @@ namespace CarpaClient.Bill.OtherBill
 
         internal void DoFormClosed(object sender, EventArgs e)
         {
-            if (base.ParentAction != null)
+            if (this.ParentAction != null)
             {
                 // The parent's filter parameter is reset to 0 before its list is reloaded.
-                base.ParentAction.PageParams["filter"] = 0;
+                this.ParentAction.PageParams["filter"] = 0;
                 // The selected row and page index are read before the parent list refreshes. The
                 // callback uses them to select the same row again once the page has reloaded.
-                int selectedRowIndex = base.ParentAction.Form.FindControl<XWGrid>("Grid").SelectedRowIndex;
-                int pageIndex = base.ParentAction.Form.FindControl<XWGrid>("Grid").Pager.PageIndex;
-                base.ParentAction.Form.FindControl<XWGrid>("Grid").Pager.RefreshPage(base.ParentAction.Form.FindControl<XWGrid>("Grid").Form.PageParams, pageIndex, delegate {
-                    CarpaClient.Common.ReportCommon.SelectOldIndex(base.ParentAction.Form.FindControl<XWGrid>("Grid"), selectedRowIndex);
+                int selectedRowIndex = this.ParentAction.Form.FindControl<XWGrid>("Grid").SelectedRowIndex;
+                int pageIndex = this.ParentAction.Form.FindControl<XWGrid>("Grid").Pager.PageIndex;
+                this.ParentAction.Form.FindControl<XWGrid>("Grid").Pager.RefreshPage(this.ParentAction.Form.FindControl<XWGrid>("Grid").Form.PageParams, pageIndex, delegate {
+                    CarpaClient.Common.ReportCommon.SelectOldIndex(this.ParentAction.Form.FindControl<XWGrid>("Grid"), selectedRowIndex);
                 });
             }
         }
