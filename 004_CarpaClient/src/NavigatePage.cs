@@ -827,7 +827,7 @@ namespace CarpaClient
                     break;
             }
             // An unknown tag leaves url empty, which is still passed to Navigate.
-            Galbenia.Common.BrowserUtils.Navigate(url, string.Empty, string.Empty);
+            Galbenia.Windows.Controls.BrowserUtils.Navigate(url, string.Empty, string.Empty);
         }
 
         ///   <summary>
@@ -868,7 +868,7 @@ namespace CarpaClient
                 if (Name == "管家婆")
                 {
                    string url = "http://www.vendor.example/";
-                   Galbenia.Common.BrowserUtils.Navigate(url, string.Empty, string.Empty);
+                   Galbenia.Windows.Controls.BrowserUtils.Navigate(url, string.Empty, string.Empty);
                    return;
                 }
                 else

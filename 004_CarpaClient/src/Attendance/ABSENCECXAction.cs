@@ -8,7 +8,7 @@ using CarpaServer.Common.Proxy;
 using CarpaClient.Plug;
 
 namespace CarpaClient.Attendance {
-    public class ABSENCECXAction : Galbenia.Windows.Controls.ReportBasePager<ABSENCECXForm, ABSENCECXServiceProxy> { 
+    public class ABSENCECXAction : CarpaClient.ReportBasePager<ABSENCECXForm, ABSENCECXServiceProxy> { 
         public override void Initialize() {
             base.Initialize();
             // PageParams must hold "startdate", "enddate" and "sfullname"; a missing key or null

@@ -540,7 +540,7 @@ namespace CarpaClient.Base
             // in the same window.
             HtmlElement somethingInTheWayToTheMoonForm = currentDocument.CreateElement("form");
             somethingInTheWayToTheMoonForm.SetAttribute("method", "get");
-            somethingInTheWayToTheMoonForm.SetAttribute("action", Galbenia.Common.BrowserUtils.ConvertUrl("~/Base/Export.gspx"));
+            somethingInTheWayToTheMoonForm.SetAttribute("action", Galbenia.Windows.Controls.BrowserUtils.ConvertUrl("~/Base/Export.gspx"));
             somethingInTheWayToTheMoonForm.SetAttribute("target", "_self");
             exportDataElement = currentDocument.CreateElement("input");
             exportDataElement.SetAttribute("id", "__exportData");

@@ -80,7 +80,7 @@ namespace CarpaClient.Common
             //是否有进出会计成本管理，调用时库存设为可见
             ptype.stockvisable = (grid.FindColumn("accountqty") ?? new Column()).IsVisible;
             //临时调价单（是否草稿单状态，草稿单需显示库存信息）
-            if (Pack.BillType == BillType.ChangePriceV && ((Galbenia.Windows.GamlContext)Pack.Form.ServerContext).VariableExists("ifDraft") && !((bool)((Galbenia.Windows.GamlContext)Pack.Form.ServerContext)["ifDraft"]))
+            if (Pack.BillType == BillType.ChangePriceV && ((Galbenia.Windows.Controls.GamlContext)Pack.Form.ServerContext).VariableExists("ifDraft") && !((bool)((Galbenia.Windows.Controls.GamlContext)Pack.Form.ServerContext)["ifDraft"]))
             {
                 // On a change-price bill, stock is hidden only when the ifDraft variable exists
                 // and is false; draft bills keep stock visible.

@@ -140,8 +140,8 @@ namespace CarpaClient.Common
                 Form.timePanel.IsVisible = (true);
                 Form.startTime.IsVisible = (true);
                 Form.endTime.IsVisible = (true);
-                Form.startTime.Value = Carpa.CarpaSystem.SysData.MothFirstDay;
-                Form.endTime.Value = Carpa.CarpaSystem.SysData.CruDate;
+                Form.startTime.Value = CarpaClient.SysData.MothFirstDay;
+                Form.endTime.Value = CarpaClient.SysData.CruDate;
                 Form.ktypeSelector.IsVisible = (false);
                 return;
             }
@@ -150,8 +150,8 @@ namespace CarpaClient.Common
             if (_isNew == true)
             {
                 Form.ktypePanel.IsVisible = (!_isNew);
-                Form.startTime.Value = Carpa.CarpaSystem.SysData.MothFirstDay;
-                Form.endTime.Value = Carpa.CarpaSystem.SysData.CruDate;
+                Form.startTime.Value = CarpaClient.SysData.MothFirstDay;
+                Form.endTime.Value = CarpaClient.SysData.CruDate;
             }
             else
             {
@@ -164,8 +164,8 @@ namespace CarpaClient.Common
             }
             // Both branches end with the dates set to the first day of the month and the current
             // date.
-            Form.startTime.Value = Carpa.CarpaSystem.SysData.MothFirstDay;
-            Form.endTime.Value = Carpa.CarpaSystem.SysData.CruDate;
+            Form.startTime.Value = CarpaClient.SysData.MothFirstDay;
+            Form.endTime.Value = CarpaClient.SysData.CruDate;
         }
 
         /// <summary>

@@ -308,7 +308,7 @@ namespace CarpaClient.Report
         {
         	// When no permission list is present, cost is shown by default. The same default
         	// applies when the CXZPFX_CBCK key is missing.
-        	Carpa.Collections.IHashObject values = ((Galbenia.Windows.GamlContext)ServerContext)["ReportPowerList"] as Carpa.Collections.IHashObject;;
+        	Carpa.Collections.IHashObject values = ((Galbenia.Windows.Controls.GamlContext)ServerContext)["ReportPowerList"] as Carpa.Collections.IHashObject;;
         	bool Used = values == null ? true : values.GetValue<bool>("CXZPFX_CBCK", true);
         	IHashObject valueHo = new HashObject{
         		{new string[]{
@@ -355,7 +355,7 @@ namespace CarpaClient.Report
             // This assumes the grid is a DrpGrid. Any other grid type fails with a null reference.
             CarpaClient.Controls.DrpGrid drpgrid = grid as global::CarpaClient.Controls.DrpGrid;
             drpgrid.ClearVisibleColumns();
-            Carpa.Collections.IHashObject values = ((Galbenia.Windows.GamlContext)ServerContext)["ReportPowerList"] as Carpa.Collections.IHashObject;;
+            Carpa.Collections.IHashObject values = ((Galbenia.Windows.Controls.GamlContext)ServerContext)["ReportPowerList"] as Carpa.Collections.IHashObject;;
         	bool Used = values == null ? true : values.GetValue<bool>("CXZPFX_CBCK", true);
             string fld = queryParams.GetValue<string>("dlistfield", "");
             string s = (string.IsNullOrEmpty(fld) ? "" : ",");

@@ -1,5 +1,6 @@
 using System;
 using Galbenia.Windows.Controls;
+using GraspControls;
 using CarpaClientScheme.Report;
 using CarpaServer.Report.Proxy;
 using CarpaClient;
