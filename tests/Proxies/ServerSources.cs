@@ -13,7 +13,7 @@ namespace Tests.Proxies
     static class ServerSources
     {
         static readonly Regex Token = new Regex(@"\bnamespace\s+([\w.]+)\s*\{|\b(?:class|struct|interface)\s+(\w+)|[{}]");
-        static readonly Regex WebMethod = new Regex(@"\[\s*(?:[\w.]*\.)?WebMethod(?:Attribute)?\b[^\]]*\]\s*(?:\[[^\]]*\]\s*)*(?:(?:public|internal|protected|private|static|virtual|override|new)\s+)*[\w.<>\[\], ?]+?\s+(\w+)\s*\(([^)]*)\)");
+        static readonly Regex WebMethod = new Regex(@"\[\s*(?:[^\]]*?,\s*)?(?:[\w.]*\.)?WebMethod(?:Attribute)?\b[^\]]*\]\s*(?:\[[^\]]*\]\s*)*(?:(?:public|internal|protected|private|static|virtual|override|new)\s+)*[\w.<>\[\], ?]+?\s+(\w+)\s*\(([^)]*)\)");
 
         public static Dictionary<string, Dictionary<string, List<string[]>>> Read(string folder)
         {
