@@ -40,6 +40,15 @@ namespace Galbenia.Windows.Common
         }
 
         /// <summary>
+        /// Hands report styles downloaded from the server (the style files' text) to the page's
+        /// print control, which keeps the client's local report styles.
+        /// </summary>
+        public static void AppendReportStyles(string styles)
+        {
+            PageObject.Call("CPrint", "AppendReportStyles", styles ?? string.Empty);
+        }
+
+        /// <summary>
         /// The designer of the form's panel panelName: a row for each custom edit (XWDynamicEdit)
         /// of the panel, whether it shows and, where AllowModifyLabel allows, its caption. OK puts
         /// the rows on the edits and saves them as the form's layout; the form raises

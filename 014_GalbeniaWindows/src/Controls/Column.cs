@@ -26,6 +26,8 @@ namespace Galbenia.Windows.Controls
         Double = Decimal, Number = Decimal, DecimalNumber = Decimal, LiLv = Decimal,
         ExchangeRate = Decimal, Common = Decimal, Group = Decimal, 直接显示 = Decimal,
         Decimal0 = Integer,
+        /// <summary>A date held as its year-month-day number (yyyyMMdd).</summary>
+        YearMonthDay = Integer,
     }
 
     /// <summary>

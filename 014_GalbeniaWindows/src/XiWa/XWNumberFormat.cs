@@ -11,5 +11,15 @@ namespace Galbenia.XiWa.Script.Proxy
         ZeroPostfix,
         UpperCase,
         Semicolon,
+
+        /// <summary>
+        /// The names the pages give a grid's or column's format: a plain number (N0, N4,
+        /// DecimalXWNumber; its decimals come from the number type) is the system format, a
+        /// money amount the accounting one.
+        /// </summary>
+        N0 = Normal,
+        N4 = Normal,
+        DecimalXWNumber = Normal,
+        Money = Account,
     }
 }
