@@ -40,6 +40,14 @@ namespace Galbenia.Windows.Common
         }
 
         /// <summary>
+        /// Opens the page of the self-defined data: its types, and the records of each.
+        /// </summary>
+        public static void SelfDataEdit()
+        {
+            new SelfDataAction().Execute();
+        }
+
+        /// <summary>
         /// Hands report styles downloaded from the server (the style files' text) to the page's
         /// print control, which keeps the client's local report styles.
         /// </summary>

@@ -117,11 +117,12 @@ namespace Galbenia.Windows.Controls
 
         /// <summary>
         /// The report goes to the report service's control rather than to the print control; by
-        /// default as ClientSettings.DefaultUseBelnoRel says.
+        /// default as the user chose (ConfigManager.UserConfig["UseBelnoRel"], the system
+        /// settings page's print style), else as ClientSettings.DefaultUseBelnoRel says.
         /// </summary>
         public bool UseBelnoRel
         {
-            get { return useBelnoRel ?? ClientSettings.DefaultUseBelnoRel; }
+            get { return useBelnoRel ?? (Galbenia.Common.ConfigManager.UserConfig["UseBelnoRel"] as bool?) ?? ClientSettings.DefaultUseBelnoRel; }
             set
             {
                 useBelnoRel = value;
