@@ -1112,6 +1112,15 @@ namespace Galbenia.Windows.Controls
         }
 
         /// <summary>
+        /// How many buttons with page numbers the pager shows.
+        /// </summary>
+        public int PagerNumericButtonCount
+        {
+            get { return Pager.NumericButtonCount; }
+            set { Pager.NumericButtonCount = value; }
+        }
+
+        /// <summary>
         /// The rows a page holds.
         /// </summary>
         public int PagerPageSize

@@ -25,6 +25,8 @@ namespace Galbenia.Windows.Controls
         int pageIndex;
         int pageSize = 20;
         int itemCount;
+        int numericButtonCount;
+        readonly StackPanel numericButtons = new StackPanel { Orientation = Orientation.Horizontal };
 
         public DataPager()
         {
@@ -34,6 +36,7 @@ namespace Galbenia.Windows.Controls
             StackPanel bar = new StackPanel { Orientation = Orientation.Horizontal };
             bar.Children.Add(PageButton("|<", delegate { return 0; }));
             bar.Children.Add(PageButton("<", delegate { return pageIndex - 1; }));
+            bar.Children.Add(numericButtons);
             bar.Children.Add(status);
             bar.Children.Add(PageButton(">", delegate { return pageIndex + 1; }));
             bar.Children.Add(PageButton(">|", delegate { return PageCount - 1; }));
@@ -68,6 +71,19 @@ namespace Galbenia.Windows.Controls
             set
             {
                 pageSize = Math.Max(1, value);
+                ShowStatus();
+            }
+        }
+
+        /// <summary>
+        /// How many buttons with page numbers the pager shows, around the page shown; 0 for none.
+        /// </summary>
+        public int NumericButtonCount
+        {
+            get { return numericButtonCount; }
+            set
+            {
+                numericButtonCount = Math.Max(0, value);
                 ShowStatus();
             }
         }
@@ -190,6 +206,16 @@ namespace Galbenia.Windows.Controls
         {
             string count = ShowItemCount ? string.Format(" 共{0}{1}", itemCount, string.IsNullOrEmpty(summaryLabel) ? "条" : "条" + summaryLabel) : "";
             status.Text = string.Format("{0}/{1}{2}", PageCount == 0 ? 0 : pageIndex + 1, PageCount, count);
+            numericButtons.Children.Clear();
+            int shown = Math.Min(numericButtonCount, PageCount);
+            int first = Math.Max(0, Math.Min(pageIndex - shown / 2, PageCount - shown));
+            for (int i = first; i < first + shown; i++)
+            {
+                int page = i;
+                System.Windows.Controls.Button button = PageButton((page + 1).ToString(), delegate { return page; });
+                button.IsEnabled = page != pageIndex;
+                numericButtons.Children.Add(button);
+            }
         }
 
         /// <summary>
