@@ -20,6 +20,11 @@ namespace Galbenia.Windows.Controls
         {
             return string.Format(format, args);
         }
+
+        public static string FormatString(this string format, params object[] args)
+        {
+            return string.Format(format, args);
+        }
     }
 
     /// <summary>

@@ -70,6 +70,11 @@ namespace GraspControls
         }
 
         /// <summary>
+        /// The grid holds a column whose cells its formula computes (the formula editor sets it).
+        /// </summary>
+        public bool HasExpressionTextColumn { get; set; }
+
+        /// <summary>
         /// A formula column's GetCellValue handler: the value of the column's Expression over the
         /// row.
         /// </summary>
