@@ -26,7 +26,7 @@ namespace Galbenia.Windows.Controls
             {
                 Form.Types.DisplayMemberPath = "[name]";
                 Form.Types.ItemsSource = types;
-                object shown = Form.Grid.Pager.QueryParams.GetValue("_id");
+                object shown = Form.Grid.Pager.QueryParams == null ? null : Form.Grid.Pager.QueryParams.GetValue("_id");
                 foreach (IHashObject type in types ?? new ArrayList())
                 {
                     if (Convert.ToString(type.GetValue("_id")) == Convert.ToString(shown)) Form.Types.SelectedItem = type;
