@@ -417,6 +417,19 @@ namespace Galbenia.Windows.Controls
     }
 
     /// <summary>
+    /// A number column of percentages: the cell shows its number (already in percent, as the
+    /// reports' shares are) followed by "%".
+    /// </summary>
+    public class PercentColumn : NumberColumn
+    {
+        protected override string FormatValue(object value)
+        {
+            string text = base.FormatValue(value);
+            return string.IsNullOrEmpty(text) || GridRows.ToDecimal(value) == null ? text : text + "%";
+        }
+    }
+
+    /// <summary>
     /// Enter was pressed in a number column's cell; Edit is the cell's editor.
     /// </summary>
     public class NumberColumnEnterPressEventArgs : DataGridCellEventArgsBase
