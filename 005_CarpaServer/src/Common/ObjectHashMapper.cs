@@ -108,6 +108,24 @@ namespace CarpaServer.Common
         }
 
 
+        /// <summary>
+        /// Turns the rows a page sends (hash objects) into mapped objects of type T, one for each
+        /// row, filled by FromHash; no rows give null.
+        /// </summary>
+        public IList<T> ConvertToPropertItem<T>(object[] items) where T : ObjectHashMapper, new()
+        {
+            if (items == null)
+                return null;
+            IList<T> list = new List<T>();
+            foreach (IHashObject item in items)
+            {
+                T field = new T();
+                field.FromHash(item);
+                list.Add(field);
+            }
+            return list;
+        }
+
         public void ToContext(ScriptContext context)
         {
             Type type = this.GetType();

@@ -44,6 +44,10 @@ namespace CarpaServer.DbPage
         /// </summary>
         IList<string> hiddenFields;
         /// <summary>
+        /// Show fields whose distributed columns get no sum in the summary row.
+        /// </summary>
+        IList<string> noSummaryFields;
+        /// <summary>
         /// 扩展后的信息
         /// </summary>
         IDictionary<string, IList<string>> expandInfos;
@@ -100,6 +104,7 @@ namespace CarpaServer.DbPage
             showFields = new List<string>() { };
             distributingExpandColumnName = "DistributingExpand";
             hiddenFields = new List<string>() { };
+            noSummaryFields = new List<string>() { };
             allowSort = true;
             // Clears the shared static key list, which affects any other instance that is still
             // running a query.
@@ -169,6 +174,13 @@ namespace CarpaServer.DbPage
         public IList<string> HiddenFields
         {
             get { return hiddenFields; }
+        }
+        /// <summary>
+        /// Show fields left out of the summary row (each column of theirs, per distributing key).
+        /// </summary>
+        public IList<string> NoSummaryFields
+        {
+            get { return noSummaryFields; }
         }
         /// <summary>
         /// 获取或设置分布的扩展列的自定义名称
@@ -386,9 +398,14 @@ namespace CarpaServer.DbPage
                     {
                         continue;
                     }
-                    foreach (string fieldName in item.Value)
+                    // item.Value holds one column for each show field, in the show fields' order.
+                    for (int j = 0; j < item.Value.Count; j++)
                     {
-                        items.Add(fieldName);
+                        if (j < showFields.Count && noSummaryFields.Contains(showFields[j]))
+                        {
+                            continue;
+                        }
+                        items.Add(item.Value[j]);
                     }
                 }
                 // Integer division plus one, e.g. 10 entries of 5 per page give 3, one more than
