@@ -1,6 +1,7 @@
 using Galbenia.Web.Script;
 using System.Data;
 using CarpaServer.SysUtils;
+using CarpaClient.SysUtils;
 
 
 namespace CarpaServer.Report
