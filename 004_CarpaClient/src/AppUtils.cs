@@ -417,6 +417,14 @@ namespace CarpaClient
         public static string FormatNumberZeroString(object number, string numberType, int zero = 0)
         {
             if (number == null || number == DBNull.Value || number.ToString().Trim() == "") return "0";
+            return FormatNumberZero(number, numberType, zero).ToString("0.############################");
+        }
+
+        /// <summary>
+        /// The number rounded to the decimal places of its kind, as FormatNumberZeroString shows it.
+        /// </summary>
+        public static decimal FormatNumberZero(object number, string numberType, int zero)
+        {
             int digits;
             switch ((numberType ?? "").ToLower())
             {
@@ -428,7 +436,7 @@ namespace CarpaClient
                 case "unitrate": digits = Pub_UnitRate; break;
                 default: digits = zero; break;
             }
-            return System.Math.Round(Convert.ToDecimal(number), digits, MidpointRounding.AwayFromZero).ToString("0." + new string('#', System.Math.Max(digits, 1)));
+            return System.Math.Round(Convert.ToDecimal(number), digits, MidpointRounding.AwayFromZero);
         }
 
         public static string FormatNumberZero(object number, int zero)

@@ -1,5 +1,6 @@
 using System;
 using Galbenia.Windows.Controls;
+using Galbenia.Windows.Common;
 using Carpa.Collections;
 using Carpa.Net;
 

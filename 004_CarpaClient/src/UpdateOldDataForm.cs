@@ -5,6 +5,7 @@ using System.Windows.Ink;
 using System.Windows.Media.Animation;
 using Galbenia.Windows.Controls;
 using GraspControls;
+using SelneFen;
 
 namespace CarpaClient
 {

@@ -4,6 +4,7 @@ using System.Windows.Controls;
 using CarpaServer.Common.Proxy;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Common;
+using Galbenia.Windows.Gaml;
 using CarpaServer.Proxy;
 using CarpaServer.Base.Proxy;
 using CarpaClient.Report;
