@@ -7,6 +7,7 @@ namespace CarpaClient
     using Carpa.Net;
     using System.Windows;
     using CarpaServer.Proxy;
+    using CarpaServer.Cloud.Proxy;
     using CarpaClient;
     
     

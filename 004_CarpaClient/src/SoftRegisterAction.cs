@@ -7,6 +7,7 @@ using Carpa.Collections;
 using Galbenia.Windows.Controls;
 using CarpaClient;
 using CarpaServer.Proxy;
+using CarpaServer.Cloud.Proxy;
 using CarpaClient.Common;
 using Carpa.Net;
 using Galbenia.Windows.Gaml;
