@@ -14,6 +14,7 @@ using Carpa.Collections;
 using Galbenia.Windows.Common;
 using CarpaClient.CreateMenu;
 using Button = Galbenia.Windows.Controls.Button;
+using Label = Galbenia.Windows.Controls.Label;
 using MessageBox = Galbenia.Windows.Common.MessageBox;
 
 namespace CarpaClient
@@ -173,7 +174,7 @@ namespace CarpaClient
             // The layout is saved under the current user and the TraDevVersion value, then the
             // window closes.
             Service.SaveIconConfig(this.navName, CarpaClient.UserInfo.UserID,
-                                (string)CarpaClient.SysData.TraDevVersion, this.GetButtonsConfig());
+                                CarpaClient.SysData.TraDevVersion.ToString(), this.GetButtonsConfig());
             this.Close();
         }
 
@@ -322,7 +323,7 @@ namespace CarpaClient
                         isSelected = true;
                         
                         Service.SaveIconConfig(navName, obj.GetValue<string>("etypeid", String.Empty),
-                                (string)CarpaClient.SysData.TraDevVersion, this.GetButtonsConfig());
+                                CarpaClient.SysData.TraDevVersion.ToString(), this.GetButtonsConfig());
                     }
                 }
                 // The dialog stays open when nothing is ticked, so the user can make a selection
@@ -360,7 +361,7 @@ namespace CarpaClient
         private void OK_Click(object sender, EventArgs e)
         {
             Service.SaveIconConfig(this.navName, CarpaClient.UserInfo.UserID,
-                                (string)CarpaClient.SysData.TraDevVersion, this.GetButtonsConfig());
+                                CarpaClient.SysData.TraDevVersion.ToString(), this.GetButtonsConfig());
         }
 
         private void btnRestoreDefault_Click(object sender, EventArgs e)
