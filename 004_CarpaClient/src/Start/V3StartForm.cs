@@ -5,6 +5,7 @@ namespace CarpaClient.Start {
     using System;
     using System.Windows;
     using Galbenia.Windows.Controls;
+    using SelneFen.Start;
 
     /// <summary>
     /// Form for the start screen. The markup names every control, and this class fetches each one
