@@ -15,7 +15,7 @@ namespace CarpaClient.Common {
         /// <summary>
         /// 商品表基本页面操作类型
         /// </summary>
-        public CarpaClientScheme.Bill.GoodsBasePageAction baseAction { get; set; }
+        public CarpaClient.Bill.GoodsBasePageAction baseAction { get; set; }
 
         public override void Initialize() {
             base.Initialize();;

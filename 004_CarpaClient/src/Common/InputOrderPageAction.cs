@@ -2,6 +2,7 @@ using CarpaClientScheme.Input;
 namespace CarpaClient.Common
 {
     using System;
+    using System.Windows;
     using CarpaServer.Common.Proxy;
     using GraspControls;
     using Galbenia.Windows.Common;
@@ -11,6 +12,7 @@ namespace CarpaClient.Common
     using Carpa.Net;
     using CarpaClient.Base;
     using System.Windows.Input;
+    using InputMode = CarpaClientScheme.Input.InputMode;
     /// <summary>
     /// Query-condition dialog. Which selectors, date fields and bill-kind boxes appear is driven by
     /// the InputMode passed in the "mode" page parameter. DoOK fills the public result for the

@@ -13,7 +13,6 @@ using Galbenia.Windows.Gaml;
 using Carpa.Net;
 using CarpaServer;
 
-using Attribute = CarpaCommon.Attribute;
 using CarpaClient.Common;
 
 namespace CarpaClient.Common

@@ -17,7 +17,7 @@ using MessageBox = Galbenia.Windows.Common.MessageBox;
 
 namespace CarpaClient.Common
 {
-    public class SearchPTypeFreeCustomItemAction : PageAction<SearchPTypeFreeCustomItemForm, CarpaServer.Common.Proxy.SearchPTypeFreeCustomItemServiceProxy>
+    public class SearchPTypeFreeCustomItemAction : PageAction<SearchPTypeFreeCustomItemForm, ZalmeZa.Common.Proxy.SearchPTypeFreeCustomItemServiceProxy>
     {
         public IHashObject resultData;
 

@@ -1,4 +1,3 @@
-using Button = Galbenia.Windows.Controls.Button;
 namespace CarpaClient.Common
 {
     using System;
@@ -8,6 +7,7 @@ namespace CarpaClient.Common
     using Galbenia.Windows.Controls;
     using CarpaClient.Utils;
 using Label = Galbenia.Windows.Controls.Label;
+using Button = Galbenia.Windows.Controls.Button;
     
     /// <summary>
     /// Shows how stock is spread across sites for one product. The query runs on __button1, and

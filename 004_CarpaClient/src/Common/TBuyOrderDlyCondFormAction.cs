@@ -6,7 +6,6 @@ using Carpa.Silverlight;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Controls.Primitives;
-using FileInfo = CarpaClient.Common.FileInfo;
 using CarpaClient;
 using CarpaServer.Common.Proxy;
 
