@@ -28,7 +28,7 @@ namespace CarpaClient.Belvovel
             var data1 = Form.SaveData(false);
             if (UserConfig.saveinput)
             {
-                schemeEvent.DefaultSchemeRegClick();
+                schemeEvent.DefaultSchemeRegClick(true);
             }
             // A page parameter "notre" of 1 means the caller only wants the dialog result, so the
             // upload action is not opened.
