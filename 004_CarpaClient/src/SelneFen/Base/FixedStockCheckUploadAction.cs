@@ -11,7 +11,7 @@ using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
 using CarpaClient.Plug;
 using SelneFen.Vch;
-using SelneFen.Custom;
+using CarpaClient.Custom;
 using SelneFen.Utils;
 using System.Collections;
 using System.Collections.Generic;

@@ -55,7 +55,7 @@ namespace SelneFen.Report
 			Form.Type.IsVisible = IsQeury;
 			Form.Title = IsQeury ? "查询中心" : "决策中心";
 			Form.FromLable.Text = Form.Title;
-			SelneFen.Common.BusinessComm.WriteLog(Form.Title, "查看", "", 0);
+			CarpaClient.Common.BusinessComm.WriteLog(Form.Title, "查看", "", 0);
 		}
 		#endregion
 		
@@ -190,7 +190,7 @@ namespace SelneFen.Report
 		}
 		internal void DoCloseing(object sender, System.ComponentModel.CancelEventArgs e)
 		{
-			SelneFen.Common.BusinessComm.WriteLog(Form.Title, "关闭", "", 0);	
+			CarpaClient.Common.BusinessComm.WriteLog(Form.Title, "关闭", "", 0);	
 		}
 		#endregion
 		#endregion

@@ -1,4 +1,5 @@
 using System;
+using CarpaClient.ShopExchange;
 using System.Windows;
 using System.Windows.Browser;
 using System.Resources;
