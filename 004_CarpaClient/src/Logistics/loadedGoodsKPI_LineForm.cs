@@ -1,5 +1,7 @@
 using Galbenia.Windows.Controls;
 
+using SelneFen.Logistics;
+
 namespace CarpaClient.Logistics
 {
 	#region 装货KPI计算表单

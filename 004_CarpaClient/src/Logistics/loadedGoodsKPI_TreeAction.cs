@@ -10,6 +10,7 @@ using Galbenia.Windows.Common;
 using System.Windows;
 using CarpaClient.Base;
 using CarpaClient.Utils;
+using SelneFen.Logistics;
 
 namespace CarpaClient.Logistics
 {    

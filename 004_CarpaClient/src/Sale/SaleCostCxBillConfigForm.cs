@@ -24,7 +24,7 @@ namespace CarpaClient.Sale
             b4 = GetControl<Galbenia.Windows.Controls.CheckBox>("b4");
             b5 = GetControl<Galbenia.Windows.Controls.CheckBox>("b5");
             Galbenia.Windows.Controls.Button __button1 = GetControl<Galbenia.Windows.Controls.Button>("__button1");
-            CarpaClient.Sale.SaleCostCxBillConfigAction __action = (CarpaClient.Sale.SaleCostCxBillConfigAction)Action;
+            SelneFen.Sale.SaleCostCxBillConfigAction __action = (SelneFen.Sale.SaleCostCxBillConfigAction)Action;
             __button1.Click += __action.doConfirm;
         }
     }

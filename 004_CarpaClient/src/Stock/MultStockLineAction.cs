@@ -23,8 +23,8 @@ namespace CarpaClient.Stock
         public override void Initialize()
         {
             base.Initialize();
-            Grid.Columns["price"].ReplaceText = Limit.LIMIT_CHECKCOSTPRICE ? "" : "****";
-            Grid.Columns["total"].ReplaceText = Limit.LIMIT_CHECKCOSTPRICE ? "" : "****";
+            Form.grid.Columns["price"].ReplaceText = Limit.LIMIT_CHECKCOSTPRICE ? "" : "****";
+            Form.grid.Columns["total"].ReplaceText = Limit.LIMIT_CHECKCOSTPRICE ? "" : "****";
         }
 
         public override bool ExportLimit()
@@ -56,7 +56,7 @@ namespace CarpaClient.Stock
                     return;
                 }
             }
-            IHashObject sel = Grid.SelectedRowData;
+            IHashObject sel = Form.grid.SelectedRowData;
             if (sel == null) return;
             sel["ptypeid"] = PageParams["ptypeid"];
             if (string.IsNullOrEmpty(sel["typeid"].ToString()))
@@ -65,14 +65,14 @@ namespace CarpaClient.Stock
                 return;
             }
             if (sel != null)
-                Grid.Pager.QueryParams["configid"] = sel.GetValue<int>("sonnum", 0) > 0 ? 1 : 0;
+                Form.grid.Pager.QueryParams["configid"] = sel.GetValue<int>("sonnum", 0) > 0 ? 1 : 0;
             else
-                Grid.Pager.QueryParams["configid"] =  0;
+                Form.grid.Pager.QueryParams["configid"] =  0;
 
 
             if (!sel.ContainsKey("stypeid"))
             {
-                sel["stypeid"] = Grid.Pager.QueryParams["stypeid"];
+                sel["stypeid"] = Form.grid.Pager.QueryParams["stypeid"];
             }
 
             if (sel.GetValue<string>("ktypeid") == null)
@@ -118,8 +118,8 @@ namespace CarpaClient.Stock
             IHashObject obj = PageParams;
             obj["group"] = 0;
             obj["proot"] = "";
-            Grid.Pager.Refresh(obj);
-            Grid.AllowSort = true;
+            Form.grid.Pager.Refresh(obj);
+            Form.grid.AllowSort = true;
         }
 
         public MultStockLineAction(MultStockLineForm form)

@@ -179,7 +179,7 @@ namespace CarpaClient.Vch
             this.btnQueryAtype = this.GetControl<Galbenia.Windows.Controls.Button>("btnQueryAtype");
             this.btnClose = this.GetControl<Galbenia.Windows.Controls.CloseButton>("btnClose");
             this.Import = this.GetControl<Galbenia.Windows.Controls.Button>("Import");
-            CarpaClient.Vch.GatherReduceBillAction thisAction = ((CarpaClient.Vch.GatherReduceBillAction)(this.Action));
+            SelneFen.Vch.GatherReduceBillAction thisAction = ((SelneFen.Vch.GatherReduceBillAction)(this.Action));
             this.Change += new System.EventHandler(thisAction.doFormChange);
             this.Closing += new System.EventHandler<System.ComponentModel.CancelEventArgs>(thisAction.doFormClose);
             this.Loaded += new System.EventHandler(thisAction.OnLoaded);

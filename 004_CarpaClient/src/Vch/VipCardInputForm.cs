@@ -1,5 +1,7 @@
 #pragma warning disable 1591
 
+using SelneFen.Vch;
+
 namespace CarpaClient.Vch {
     
     /// <summary>

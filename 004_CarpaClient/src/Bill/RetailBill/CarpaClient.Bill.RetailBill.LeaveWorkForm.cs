@@ -63,7 +63,7 @@ namespace CarpaClient.Bill.RetailBill {
             this.btnOK = this.GetControl<GraspControls.GraspButton>("btnOK");
             this.BtnClose = this.GetControl<GraspControls.GraspCancelButton>("BtnClose");
             // The cast requires the form's Action to be a LeaveWorkAction.
-            CarpaClient.Bill.RetailBill.LeaveWorkAction attachedAction = ((CarpaClient.Bill.RetailBill.LeaveWorkAction)(this.Action));
+            SelneFen.Bill.RetailBill.LeaveWorkAction attachedAction = ((SelneFen.Bill.RetailBill.LeaveWorkAction)(this.Action));
             // OK goes to doOK, in lower case. The handler name must match its casing in the action
             // exactly.
             this.btnOK.Click += new System.EventHandler(attachedAction.doOK);

@@ -3,6 +3,7 @@ using System.Windows;
 using System.Windows.Browser;
 using System.Resources;
 using Galbenia.Windows.Controls;
+using CarpaClient.ShopExchange;
 
 namespace SelneFen.ShopExchange
 {
