@@ -141,7 +141,8 @@ namespace CarpaClient.Common
             if (masterData == null)
                 Form.detailGrid.DataSource = null;
             else
-                Form.detailGrid.DataSource = Service.GetDetailSource(masterData.GetValue<string>("billnumberid"));
+                // The rows are allot apply bills, type 22, whose page doConfirm opens too.
+                Form.detailGrid.DataSource = Service.GetDetailSource(masterData.GetValue<string>("billnumberid"), 22);
         }
     }
 }
