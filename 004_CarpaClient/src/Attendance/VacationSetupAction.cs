@@ -26,11 +26,11 @@ namespace CarpaClient.Attendance
         }
         public override bool ExportLimit()
         {
-            return CarpaClient.SalaryManage.Limit.LIMIT_TIMEWORK_HOLODY_SET_EXPORT;
+            return CarpaClient.Limit.LIMIT_TIMEWORK_HOLODY_SET_EXPORT;
         }
         public override bool PrintLimit()
         {
-            return CarpaClient.SalaryManage.Limit.LIMIT_TIMEWORK_HOLODY_SET_PRINT;
+            return CarpaClient.Limit.LIMIT_TIMEWORK_HOLODY_SET_PRINT;
         }
 
         public void doAdd(object sender, EventArgs e)
@@ -60,7 +60,7 @@ namespace CarpaClient.Attendance
         public void doModify(object sender, EventArgs e)
         {
             // Without edit permission the call silently does nothing.
-            if (!CarpaClient.SalaryManage.Limit.LIMIT_TIMEWORK_HOLODY_SET_EDIT) return;
+            if (!CarpaClient.Limit.LIMIT_TIMEWORK_HOLODY_SET_EDIT) return;
             IHashObject row = ((Galbenia.Windows.Controls.DataGrid)this.Form.grid).SelectedRowData;
             if (row == null) return;
             // Unlike copy, this indexes stypeid_fullname without checking that the key exists.
