@@ -2,6 +2,7 @@ using CarpaClient.Common;
 using System;
 using Galbenia.Windows.Controls;
 using GraspControls;
+using SelneFen.Other.EShop;
 
 namespace CarpaClient.Other.EShop
 {

@@ -54,7 +54,7 @@ namespace CarpaClient.Other.VipCard
              
                 // When DitDiscount - 2 is 0 or less, the rate has no decimal places, so the passed
                 // rate is rounded to a whole number, e.g. 95.6 shows as 96.
-                Form.DiscountRate.Text = DitDefInfo.DitDiscount - 2 > 0 ? PageParams.GetValue<string>("discountrate") : XwMath.RoundTo(PageParams.GetValue<decimal>("discountrate"), 0).ToString();
+                Form.DiscountRate.Text = DitDefInfo.DitDiscount - 2 > 0 ? PageParams.GetValue<string>("discountrate") : CarpaClient.Math.roundTo(PageParams.GetValue<decimal>("discountrate"), 0).ToString();
 
 
 
