@@ -15,7 +15,6 @@ namespace CarpaClient
         public static Stream OpenRead(this WebClient webClient, Uri address)
         {
             Stream stream = null;
-            webClient.AllowReadStreamBuffering = true;
             AutoResetEvent autoResetEvent = new AutoResetEvent(false);
             // Waiting on the UI thread would deadlock, because the completed event is raised on
             // that thread.

@@ -99,7 +99,6 @@ namespace CarpaClient.DocManagement
         {
             // Buffering lets the completed stream be read as a whole by the viewer.
             WebClient wb = new WebClient();
-            wb.AllowReadStreamBuffering = true;
             this.xpsViewer.DocumentHeight = Application.Current.Host.Content.ActualHeight - menuHeight;
             this.progressBar.Visibility = Visibility.Collapsed;
             wb.OpenReadCompleted += new OpenReadCompletedEventHandler(wb_OpenReadCompleted);

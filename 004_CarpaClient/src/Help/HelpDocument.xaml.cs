@@ -92,7 +92,6 @@ namespace CarpaClient.Help
         {
             string url;
             WebClient clt = new WebClient();
-            clt.AllowReadStreamBuffering = true;
             clt.OpenReadCompleted += new OpenReadCompletedEventHandler(wb_OpenReadCompleted);
             clt.DownloadProgressChanged += new DownloadProgressChangedEventHandler(wb_DownloadProgressChanged);
             if (AppUtilsClient.produceName == "QP" && AppUtilsClient.QPVer == "4")

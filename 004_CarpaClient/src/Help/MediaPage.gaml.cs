@@ -174,7 +174,6 @@ namespace CarpaClient.Help
         {
             WebClient wb = new WebClient();
             // With buffering on, the whole response is read before the completed event fires.
-            wb.AllowReadStreamBuffering = true;
             wb.OpenReadCompleted += new OpenReadCompletedEventHandler(this.wb_OpenReadCompleted);
             wb.OpenReadAsync(new Uri(url, UriKind.RelativeOrAbsolute));
         }
