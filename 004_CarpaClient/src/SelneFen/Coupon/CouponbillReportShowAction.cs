@@ -1,5 +1,4 @@
 using CarpaClient.AC;
-using CarpaClient.Report.ReportPage;
 using CarpaClient.Vch;
 using CarpaClient;
 using System;
