@@ -11,7 +11,7 @@ using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
 using CarpaClient.Plug;
 using SelneFen.Vch;
-using CarpaClient.Custom;
+using SelneFen.Custom;
 using SelneFen.Utils;
 using System.Collections;
 using System.Collections.Generic;

@@ -1,6 +1,7 @@
 using CarpaClient;
 using CarpaClient.Plug;
 using SelneFen.PriceProtect;
+using CarpaClient.PriceProtect;
 using Carpa.Collections;
 using CarpaClient.CreateMenu;
 
