@@ -62,7 +62,7 @@ namespace Galbenia.Common
                 {
                     using (StreamReader reader = new StreamReader(new IsolatedStorageFileStream(FileName, FileMode.Open, store)))
                     {
-                        IHashObject saved = JavaScriptSerializer.CreateInstance().Deserialize<HashObject>(reader.ReadToEnd());
+                        System.Collections.Generic.IDictionary<string, object> saved = JavaScriptSerializer.CreateInstance().DeserializeObject(reader.ReadToEnd()) as System.Collections.Generic.IDictionary<string, object>;
                         if (saved != null)
                         {
                             foreach (string key in saved.Keys) values[key] = saved[key];
