@@ -144,6 +144,11 @@ namespace Carpa.Collections
         new void Clear();
 
         new void RemoveAt(int index);
+
+        /// <summary>
+        /// The rows as the client's hash objects (foreach over the list).
+        /// </summary>
+        new IEnumerator<IHashObject> GetEnumerator();
     }
 
     public class HashObjectList : Galbenia.Web.Script.HashObjectList, IHashObjectList
@@ -171,6 +176,17 @@ namespace Carpa.Collections
                 return row;
             }
             set { base[index] = value; }
+        }
+
+        /// <summary>
+        /// The rows in order as the client's hash objects, as the indexer gives them.
+        /// </summary>
+        public new IEnumerator<IHashObject> GetEnumerator()
+        {
+            for (int i = 0; i < Count; i++)
+            {
+                yield return this[i];
+            }
         }
 
         bool IHashObjectList.IsReadOnly
