@@ -210,6 +210,17 @@ namespace Carpa.Collections
         }
 
         /// <summary>
+        /// Copies each entry into target, over the values it holds (as CopyTo into a hash object).
+        /// </summary>
+        public static void CopyTo(this Galbenia.Web.Script.IHashObject hash, IDictionary<string, object> target)
+        {
+            foreach (KeyValuePair<string, object> entry in hash)
+            {
+                target[entry.Key] = entry.Value;
+            }
+        }
+
+        /// <summary>
         /// The data as T (null when it is no T), as pages take an event's row:
         /// e.RowData.As&lt;IHashObject&gt;().
         /// </summary>
