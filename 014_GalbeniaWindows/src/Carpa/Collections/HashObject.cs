@@ -144,6 +144,11 @@ namespace Carpa.Collections
         new void Clear();
 
         new void RemoveAt(int index);
+
+        /// <summary>
+        /// The rows as the client's hash objects (foreach over the list).
+        /// </summary>
+        new IEnumerator<IHashObject> GetEnumerator();
     }
 
     public class HashObjectList : Galbenia.Web.Script.HashObjectList, IHashObjectList
@@ -173,6 +178,17 @@ namespace Carpa.Collections
             set { base[index] = value; }
         }
 
+        /// <summary>
+        /// The rows in order as the client's hash objects, as the indexer gives them.
+        /// </summary>
+        public new IEnumerator<IHashObject> GetEnumerator()
+        {
+            for (int i = 0; i < Count; i++)
+            {
+                yield return this[i];
+            }
+        }
+
         bool IHashObjectList.IsReadOnly
         {
             get { return false; }
@@ -190,6 +206,17 @@ namespace Carpa.Collections
             foreach (KeyValuePair<string, object> entry in hash)
             {
                 if (overwrite || !target.ContainsKey(entry.Key)) target[entry.Key] = entry.Value;
+            }
+        }
+
+        /// <summary>
+        /// Copies each entry into target, over the values it holds (as CopyTo into a hash object).
+        /// </summary>
+        public static void CopyTo(this Galbenia.Web.Script.IHashObject hash, IDictionary<string, object> target)
+        {
+            foreach (KeyValuePair<string, object> entry in hash)
+            {
+                target[entry.Key] = entry.Value;
             }
         }
 
