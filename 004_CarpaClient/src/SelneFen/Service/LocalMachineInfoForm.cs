@@ -1,4 +1,5 @@
 using System;
+using CarpaClient.Service;
 namespace SelneFen.Service
 {
 	/// <summary>
