@@ -15,6 +15,16 @@ namespace CarpaClient.Utils
         public const string CacheName = "pricetrackconfig";
 
         /// <summary>
+        /// 价格跟踪取的值（BuyPriceTrackField、SalePriceTrackField 的取值，价格跟踪规则按它们取值）：
+        /// 1售价，2折扣，3折扣和售价，4折后售价，5含税售价（连同税率、折扣）
+        /// </summary>
+        public const int PriceTrackPrice = 1;
+        public const int PriceTrackDiscount = 2;
+        public const int PriceTrackPriceAndDiscount = 3;
+        public const int PriceTrackDiscountPrice = 4;
+        public const int PriceTrackPUDT = 5;
+
+        /// <summary>
         /// Assigning null stores an empty table instead, so the getters below never run against a
         /// null Data.
         /// </summary>

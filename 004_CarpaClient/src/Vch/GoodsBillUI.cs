@@ -171,6 +171,24 @@ namespace CarpaClient.Vch
             data[nameField] = edit.Text;
         }
 
+        /// <summary>
+        /// 表格当前的仓库：{名称, 编号}。入库表格取入库仓库，出库表格取出库仓库，其它取表头仓库（没有时取出库、
+        /// 入库仓库）；没有仓库控件或还没选仓库时为null。
+        /// </summary>
+        public static string[] _GetCurentKInfo(DataGrid grid, GoodsBillUI pack)
+        {
+            XWSelectorEdit edit;
+            if (grid != null && grid == pack.GridIn)
+                edit = pack.stockInEdit;
+            else if (grid != null && grid == pack.GridOut)
+                edit = pack.stockOutEdit;
+            else
+                edit = pack.stockEdit ?? pack.stockOutEdit ?? pack.stockInEdit;
+            if (edit == null || edit.Value == null || edit.Value.ToString() == string.Empty)
+                return null;
+            return new string[] { edit.Text, edit.Value.ToString() };
+        }
+
         /// <summary>单据设置中该项的值（用户配置）</summary>
         public string GetBillSetValue(string name)
         {

@@ -28,6 +28,37 @@ namespace CarpaClient.Vch
         {
         }
 
+        /// <summary>有单据界面（由单据构造）时为true</summary>
+        public bool HasPack
+        {
+            get { return pack != null; }
+        }
+
+        /// <summary>单据的页面服务（单据窗体的Service），没有单据界面时为null</summary>
+        public Carpa.Net.PageServiceProxy PackService
+        {
+            get { return pack == null ? null : pack.Form.Service; }
+        }
+
+        /// <summary>单据窗体的ServerContext</summary>
+        public IHashObject PackServerContext
+        {
+            get { return pack.Form.ServerContext; }
+        }
+
+        /// <summary>单据窗体当前的表头数据</summary>
+        public IHashObject PackSaveData
+        {
+            get { return pack.Form.SaveData(); }
+        }
+
+        /// <summary>重新应用单据的币种（取价前汇率要是当前的）</summary>
+        public void refreshCurrency()
+        {
+            if (pack != null)
+                pack.TriggerCurrency();
+        }
+
         /// <summary>单据汇率：表头汇率的值，没有汇率（本币单据）时为1</summary>
         public decimal ExchangeRate
         {
@@ -72,6 +103,58 @@ namespace CarpaClient.Vch
         {
             QtyChange(row);
             _CalcCostTotal(row);
+        }
+
+        /// <summary>
+        /// 辅助计量数量改变（mqty，单位munit，1munit=munitrate个基本单位）：求基本数量和辅助单位数量后重算。
+        /// 例如3箱、比率12：qty为36。
+        /// </summary>
+        public void MQtyChange(IHashObject row)
+        {
+            decimal? mqty = row.GetValue<decimal?>("mqty", null);
+            decimal rate = row.GetValue<decimal>("munitrate", 1);
+            row["qty"] = mqty == null || rate == 1 ? mqty : (mqty * rate).ToQty();
+            _calcNQty(row);
+            NewQtyChange(row);
+            SetAssistantUnit(row);
+        }
+
+        /// <summary>基本数量折成辅助计量数量：比率为0时不变，为1时相同，例如36个、比率12为3箱</summary>
+        public void _calcMQty(IHashObject row)
+        {
+            decimal rate = row.GetValue<decimal>("munitrate", 0);
+            if (rate == 0)
+                return;
+            decimal? qty = row.GetValue<decimal?>("qty", null);
+            row["mqty"] = qty == null || rate == 1 ? qty : (qty / rate).ToQty();
+        }
+
+        /// <summary>
+        /// 基本数量折成辅助单位数量（nqty，单位nunit，1nunit=unitrate个基本单位）：没有辅助单位时清空，
+        /// 比率为0（按主计量单位管理）时为0
+        /// </summary>
+        public void _calcNQty(IHashObject row)
+        {
+            decimal? qty = row.GetValue<decimal?>("qty", null);
+            if (qty == null)
+            {
+                row["nqty"] = null;
+                return;
+            }
+            if (string.IsNullOrEmpty(row.GetValue<string>("nunit", null)))
+            {
+                row["unitrate"] = null;
+                row["nqty"] = null;
+                return;
+            }
+            decimal rate = row.GetValue<decimal>("unitrate", 0);
+            if (rate == 0)
+            {
+                row["unitrate"] = 0;
+                row["nqty"] = 0;
+            }
+            else
+                row["nqty"] = rate == 1 ? qty : (qty / rate).ToQty();
         }
 
         /// <summary>清空行上的各种单价</summary>
