@@ -366,7 +366,11 @@ namespace CarpaClient.Vch
             IHashObject _data = grd.FindRowData(rowIndex);
             if (null == _data)
                 return;
-
+            TotalChange(_data);
+            grd.ModifyRowData(rowIndex, _data, true);
+        }
+        public void TotalChange(IHashObject _data)
+        {
             if (!_data.ContainsKey("qty"))
                 return;
             // qty given as "0" is rejected by its text, so the division below cannot be by zero
@@ -395,7 +399,6 @@ namespace CarpaClient.Vch
             {
                 _data["taxtotal"] = _data["discounttotal"];
             }
-            grd.ModifyRowData(rowIndex, _data, true);
         }
         public void doDiscountTotalChange(object sender, ColumnChangeEventArgs e)
         {

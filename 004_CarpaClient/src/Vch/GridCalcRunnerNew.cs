@@ -157,6 +157,23 @@ namespace CarpaClient.Vch
                 row["nqty"] = rate == 1 ? qty : (qty / rate).ToQty();
         }
 
+        /// <summary>整单折扣写入行的折扣后：按折扣重算折后单价、含税单价和金额（折扣为空时不处理）</summary>
+        public void AllDiscountChange(IHashObject row)
+        {
+            if (string.IsNullOrEmpty(row.GetValue<string>("discount")))
+                return;
+            _calcDiscountPrice(row);
+            _calcTaxPrice(row);
+        }
+
+        /// <summary>整单税率写入行的税率后：重算含税单价和金额（税率为空时不处理）</summary>
+        public void AllTaxChange(IHashObject row)
+        {
+            if (string.IsNullOrEmpty(row.GetValue<string>("tax")))
+                return;
+            _calcTaxPrice(row);
+        }
+
         /// <summary>清空行上的各种单价</summary>
         public void ClearAllHashPrice(IHashObject row)
         {
