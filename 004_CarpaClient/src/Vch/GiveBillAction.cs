@@ -123,13 +123,13 @@ namespace CarpaClient.Vch
 			// An empty detail list does not simply fail here: the result of the goods check on the
 			// grid decides the save. A null list counts as not empty and passes.
 			if (UIUtils.CheckAlert(data.details != null && data.details.Count == 0, "没有填写商品！"))
-				return this.CursorControl.CheckPtype(this.Form.Grid);
+				return CursorControl.CheckPtype(this.Form.Grid);
 			return true;
 		}
 
 		private bool CheckDetailsData(Bill data)
 		{
-			return this.CursorControl.CheckQtyAndUnitrate(data, this.Form.Grid);
+			return CursorControl.CheckQtyAndUnitrate(data, this.Form.Grid);
 		}
 
 		public override void _doRefresh()
