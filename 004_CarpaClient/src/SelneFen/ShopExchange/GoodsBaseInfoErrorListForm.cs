@@ -1,9 +1,9 @@
 using System;
+using CarpaClient.ShopExchange;
 using System.Windows;
 using System.Windows.Browser;
 using System.Resources;
 using Galbenia.Windows.Controls;
-using CarpaClient.ShopExchange;
 
 namespace SelneFen.ShopExchange
 {
