@@ -68,7 +68,7 @@ namespace CarpaClient.AC
             // With voucher date type 3 the user must supply a voucher date first; creation then
             // runs only from that dialog's Ok handler, after its saved data is merged into the
             // request.
-            if (CarpaClient.Utils.SysData.voucherdatetype == 3)
+            if (CarpaClient.SysData.voucherdatetype == 3)
             {
                 VoucherDateInputAction action = CarpaClient.Plug.ObjectFactory.Create<VoucherDateInputAction>(typeof(VoucherDateInputAction));
                 // The handler is attached before ExecuteModal so it is in place when the dialog

@@ -42,7 +42,7 @@ namespace CarpaClient.AdvancedCommission
                 Carpa.Collections.IHashObject   x1 = action.Form.SaveData ();
                 // PageParams must be updated before the labels below are read, because they read
                 // their values back from PageParams.
-                x1.CopyTo ((System.Collections.Generic.IDictionary <string, object >)this.PageParams);
+                x1.CopyTo (this.PageParams);
                 GridPagerRefresh.doGridPagerRefresh (x1, string.Empty, string.Empty, this.Form.grid);
                 this.Form.stypeid.Text = this.PageParams.GetValue <string >("stypeid");
                 // An empty branch name is shown as the fixed caption for all subordinate branches.

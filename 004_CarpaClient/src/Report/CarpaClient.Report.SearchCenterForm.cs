@@ -53,7 +53,7 @@ namespace CarpaClient.Report {
             this.Close = this.GetControl<GraspControls.GraspCancelButton>("Close");
             // The cast requires the form's Action to be a SearchCenterAction. Otherwise it throws
             // before any handler is attached.
-            CarpaClient.Report.SearchCenterAction attachedAction = ((CarpaClient.Report.SearchCenterAction)(this.Action));
+            SelneFen.Report.SearchCenterAction attachedAction = ((SelneFen.Report.SearchCenterAction)(this.Action));
             // Closing supplies CancelEventArgs, so DoCloseing can stop the dialog from closing.
             this.Closing += new System.EventHandler<System.ComponentModel.CancelEventArgs>(attachedAction.DoCloseing);
             this.Type.Change += new System.EventHandler(attachedAction.DoTypeChange);

@@ -13,7 +13,6 @@ using CarpaClientScheme.Report;
 using CarpaServer.Report.Proxy;
 using GraspControls;
 using Galbenia.Windows.Gaml;
-using CarpaClient.BillRunner;
 using Carpa.Silverlight;
 using System.Windows.Controls;
 

@@ -1,4 +1,4 @@
-using CarpaClient.Report.ReportPage;
+using CarpaClient.Vch;
 using System;
 using System.Windows;
 using System.Windows.Controls;
