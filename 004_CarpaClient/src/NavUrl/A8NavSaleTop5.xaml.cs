@@ -11,6 +11,7 @@ using CarpaServer.Start.Proxy;
 using Carpa.Silverlight;
 using CarpaClient.Plug;
 using System.Collections.Generic;
+using SelneFen.NavUrl;
 
 
 namespace CarpaClient.NavUrl
