@@ -65,7 +65,7 @@ namespace CarpaClient.Report.ReportPage
             GraspControls.GraspOkButton okButton = this.GetControl<GraspControls.GraspOkButton>("__graspOkButton1");
             // The cast fails at runtime if the form is given any action other than
             // BatchModifyAction.
-            global::CarpaClient.Report.ReportPage.BatchModifyAction __action = (global::CarpaClient.Report.ReportPage.BatchModifyAction)this.Action;
+            global::SelneFen.Report.ReportPage.BatchModifyAction __action = (global::SelneFen.Report.ReportPage.BatchModifyAction)this.Action;
             ((Galbenia.Windows.Controls.EditBase)(this.ColumnName)).Change += new System.EventHandler(__action.DoChange);
             ((Galbenia.Windows.Controls.Primitives.ButtonBase)(okButton)).Click += new System.EventHandler(__action.DoOK);
         }

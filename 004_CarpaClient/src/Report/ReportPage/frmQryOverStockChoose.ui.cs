@@ -28,7 +28,7 @@ namespace CarpaClient.Report.ReportPage {
             this.BaseValue = this.GetControl<NumberEdit>("BaseValue");
             GraspControls.GraspOkButton _graspOkButton1 = this.GetControl<GraspControls.GraspOkButton>("__graspOkButton1");
             // The cast requires frmQryOverStockChooseAction as the form's action.
-            CarpaClient.Report.ReportPage.frmQryOverStockChooseAction Action = ((CarpaClient.Report.ReportPage.frmQryOverStockChooseAction)(this.Action));
+            SelneFen.Report.ReportPage.frmQryOverStockChooseAction Action = ((SelneFen.Report.ReportPage.frmQryOverStockChooseAction)(this.Action));
             // Changing Backlog notifies the action, which can then adjust the dependent BaseValue
             // input.
             this.Backlog.Change += new System.EventHandler(Action.DoBacklogChange);
