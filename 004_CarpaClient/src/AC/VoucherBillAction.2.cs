@@ -39,6 +39,31 @@ namespace CarpaClient.AC
 
         bool isCreateVoucherFloatingControl = true;
 
+        /// <summary>
+        /// The voucher form (the pieces name it m_Form as well as Form).
+        /// </summary>
+        private VoucherBillForm m_Form
+        {
+            get { return Form; }
+        }
+
+        /// <summary>
+        /// The voucher grid's row at rowIndex, null past its rows.
+        /// </summary>
+        private IHashObject GetRowData(int rowIndex)
+        {
+            return Form.Grid.GetRowData(rowIndex);
+        }
+
+        /// <summary>
+        /// value rounded half away from zero to digits decimals (the voucher's debit and credit
+        /// totals and the balance checks compare amounts at 2).
+        /// </summary>
+        private static decimal GetDecimalDigits(decimal value, int digits)
+        {
+            return System.Math.Round(value, digits, MidpointRounding.AwayFromZero);
+        }
+
         #region 构造函数
         public VoucherBillAction(VoucherBillForm form)
             : base(form)
