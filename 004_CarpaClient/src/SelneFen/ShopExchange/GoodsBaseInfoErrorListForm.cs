@@ -1,8 +1,10 @@
 using System;
+using CarpaClient.ShopExchange;
 using System.Windows;
 using System.Windows.Browser;
 using System.Resources;
 using Galbenia.Windows.Controls;
+using CarpaClient.ShopExchange;
 
 namespace SelneFen.ShopExchange
 {
