@@ -12,7 +12,6 @@ using SelneFen.NavUrl;
 using Carpa.Silverlight;
 using CarpaClient.Plug;
 using System.Collections.Generic;
-using SelneFen.NavUrl;
 
 
 namespace CarpaClient.NavUrl
