@@ -1,5 +1,4 @@
 using System;
-using Carpa.Collections;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
 using CarpaServer.WdShop.Proxy;
@@ -7,33 +6,20 @@ using CarpaServer.WdShop.Proxy;
 namespace CarpaClient.WdShop
 {
     /// <summary>
-    /// 微店订单与ERP订单核对: opened from the order download page (BillCheck); the query button
-    /// refreshes the grid with the filter type, the date range and whether only unmatched orders
-    /// are shown.
+    /// Shop order against ERP bill check (WdShop/WdErpOrderCompare.gaml), opened by the shop order
+    /// download page's bill check: the query button reloads the grid with the form's filter
+    /// (filter type, dates, show unmatched only).
     /// </summary>
     public class WdErpOrderCompareAction : PageAction<WdErpOrderCompareForm, WdErpOrderCompareServiceProxy>
     {
-        public override void Initialize()
-        {
-            base.Initialize();
-            Form.startdate.Text = SysData.MothFirstDay;
-            Form.enddate.Text = SysData.CruDate;
-        }
-
         internal void doQueryCond(object sender, EventArgs e)
         {
-            IHashObject param = Form.SaveData();
-            Form.grid.Pager.Refresh(param);
+            Form.grid.Pager.Refresh(Form.SaveData());
         }
 
-        public WdErpOrderCompareAction(WdErpOrderCompareForm form)
-            : base(form)
-        {
-        }
+        public WdErpOrderCompareAction(WdErpOrderCompareForm form) : base(form) { }
 
-        public WdErpOrderCompareAction()
-        {
-        }
+        public WdErpOrderCompareAction() { }
 
         protected override WdErpOrderCompareForm CreateForm()
         {

@@ -21,7 +21,6 @@ namespace CarpaClient.Vch
         public override void Initialize()
         {
             base.Initialize();
-            Form.date.Text = SysData.CruDate;
             Form.stypePanel.IsVisible = SysData.IfSType;
         }
 
