@@ -8,6 +8,7 @@ using Carpa.Net;
 using Carpa.Collections;
 using CarpaServer.Start;
 using CarpaServer.Start.Proxy;
+using SelneFen.NavUrl;
 using Carpa.Silverlight;
 using CarpaClient.Plug;
 using System.Collections.Generic;

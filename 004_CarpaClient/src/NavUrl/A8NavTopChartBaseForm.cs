@@ -2,6 +2,7 @@ using System;
 using System.Windows;
 using System.Windows.Controls;
 using Galbenia.Windows.Controls;
+using SelneFen.NavUrl;
 namespace CarpaClient.NavUrl {
     /// <summary>
     /// Form for the top-ranking dashboard chart. It has the same controls as the receivables chart
