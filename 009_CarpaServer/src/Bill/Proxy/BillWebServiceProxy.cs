@@ -16,6 +16,12 @@ namespace CarpaServer.Bill.Proxy
         {
         }
 
+        /// <summary>The WeChat merchant id bound to the account atypeId; empty when none is bound.</summary>
+        public string GetAtypeWxMchID(string atypeId)
+        {
+            return Invoke<string>("GetAtypeWxMchID", new HashObject(new string[] { "atypeId" }, new object[] { atypeId }));
+        }
+
         /// <summary>Whether the bill number of the bill (vchcode, vchtype, billnumber, nwork, ...) is already taken.</summary>
         public bool IsExistVchNumber(IHashObject data)
         {

@@ -11,5 +11,14 @@ namespace CarpaServer.Report.Proxy
             : base("CarpaServer/CarpaServer.Report.AccountCQARAPService.ajax")
         {
         }
+
+        /// <summary>
+        /// Changes the warning of a receivable/payable (param: method, id, type, typeid, mode,
+        /// todate); onSuccess gets the stored procedure's result, 0 when it succeeded.
+        /// </summary>
+        public void ModifyUnWarnList(Carpa.Collections.IHashObject param, WebServiceSucceedEventHandler<int> onSuccess)
+        {
+            Invoke<int>("ModifyUnWarnList", new Carpa.Collections.HashObject(new string[] { "param" }, new object[] { param }), onSuccess);
+        }
     }
 }
