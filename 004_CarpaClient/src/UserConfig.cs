@@ -105,7 +105,7 @@ namespace CarpaClient
         public static bool isAuditingMessage { get { return Flag("isAuditingMessage"); } }
         public static bool IsPosStart { get { return Flag("IsPosStart"); } }
         public static bool JSCannotBeRedWord { get { return Flag("JSCannotBeRedWord"); } }
-        public static bool LowSalePriceCheck { get { return Flag("LowSalePriceCheck"); } }
+        public static int LowSalePriceCheck { get { return Number("LowSalePriceCheck"); } }
         public static string LowSalePriceCheckPassWord { get { return Text("LowSalePriceCheckPassWord"); } }
         public static string MerchantId { get { return Text("MerchantId"); } }
         public static string MerchantName { get { return Text("MerchantName"); } }
@@ -151,7 +151,7 @@ namespace CarpaClient
         public static string smsPwd { get { return Text("smsPwd"); } }
         public static string SMSSendTime { get { return Text("SMSSendTime"); } }
         public static int StockCheckPurchase { get { return Number("StockCheckPurchase"); } }
-        public static bool TopBuyPriceCheck { get { return Flag("TopBuyPriceCheck"); } }
+        public static int TopBuyPriceCheck { get { return Number("TopBuyPriceCheck"); } }
         public static string TopBuyPriceCheckPassWord { get { return Text("TopBuyPriceCheckPassWord"); } }
         public static bool UpgradePoint { get { return Flag("UpgradePoint"); } }
         public static bool USECOUPONBILLBACKALL { get { return Flag("USECOUPONBILLBACKALL"); } }

@@ -47,11 +47,11 @@ namespace CarpaClient.Base
 			// permission; otherwise edit permission alone decides between view and edit.
 			if (Limit.LIMIT_TELLER_BANKACCOUNT_EDIT == false || selected.GetValue<int>("isdestroy") == 1)
 			{
-				openPageParams["type"] = (int)Enums.OpenPageType.view;
+				openPageParams["type"] = 4;//查看 (Te_BankAccountListAction: 编辑 3, 查看 4)
 			}
 			else
 			{
-				openPageParams["type"] = (int)Enums.OpenPageType.edit;
+				openPageParams["type"] = 3;//编辑
 			}
 			var edit = ObjFty.New<Te_BankAccountEditAction>();
 			edit.PageParams = openPageParams;
@@ -135,11 +135,11 @@ namespace CarpaClient.Base
 			var openPageParams = selected;
 			if( Limit.LIMIT_TELLER_BANKACCOUNT_EDIT == false || selected.GetValue<int>( "isdestroy" ) == 1 )
 			{
-				openPageParams["type"] = (int)Enums.OpenPageType.view;
+				openPageParams["type"] = 4;//查看 (Te_BankAccountListAction: 编辑 3, 查看 4)
 			}
 			else
 			{
-				openPageParams["type"] = (int)Enums.OpenPageType.edit;
+				openPageParams["type"] = 3;//编辑
 			}
 			var edit = ObjFty.New<Te_BankAccountEditAction>();
 			edit.PageParams = openPageParams;

@@ -293,7 +293,7 @@ namespace CarpaClient.Common
             int cardtype = data.GetValue<int>("nid");
             if (cardtype == 34)
             {
-                PageAction vipAction = ObjectFactory.Create<PageAction>(typeof(CarpaClient.Vch.VipCardInputAction));
+                PageAction vipAction = ObjectFactory.Create<PageAction>(typeof(SelneFen.Vch.VipCardInputAction));
 
                 vipAction.PageParams["billdate"] = PageParams["billdate"];
                 int mult = this.PageParams.GetValue<int>("IsMult");
@@ -707,7 +707,7 @@ namespace CarpaClient.Common
                 return;
 
 
-            PageAction vipAction = ObjectFactory.Create<PageAction>(typeof(CarpaClient.Vch.VipCardInputAction));
+            PageAction vipAction = ObjectFactory.Create<PageAction>(typeof(SelneFen.Vch.VipCardInputAction));
 
             vipAction.PageParams["billdate"] = PageParams["billdate"];
             vipAction.ExecuteModal();

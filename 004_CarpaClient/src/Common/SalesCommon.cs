@@ -228,7 +228,7 @@ namespace CarpaClient.Common
             {
                 case "Grid_KT":
                     grid.ConfigID = 1515;
-                    BaseInfoColumn Column_KTypeId = new XWBaseInfoColumn { TypeName = "ktype", DataField = "ktypeid", DisplayFields = "", DisableFields = "kusercode,kfullname", IsReadOnly = true, OnlyExpandVisible = true };
+                    XWBaseInfoColumn Column_KTypeId = new XWBaseInfoColumn { TypeName = "ktype", DataField = "ktypeid", DisplayFields = "", DisableFields = "kusercode,kfullname", IsReadOnly = true, OnlyExpandVisible = true };
                     grid.Columns.Add(Column_KTypeId);
                     Column_KUSERCODE = new GraspXWSelectorColumn() { TypeName = "ktype", ModeName = "", Mode = mode1 };
                     {
@@ -252,7 +252,7 @@ namespace CarpaClient.Common
                     break;
                 case "Grid_BT":
                     grid.ConfigID = 1516;
-                    BaseInfoColumn Column_BTypeId = new XWBaseInfoColumn { TypeName = "btype", DataField = "btypeid", DisplayFields = "", DisableFields = "busercode,bfullname", IsReadOnly = true, OnlyExpandVisible = true };
+                    XWBaseInfoColumn Column_BTypeId = new XWBaseInfoColumn { TypeName = "btype", DataField = "btypeid", DisplayFields = "", DisableFields = "busercode,bfullname", IsReadOnly = true, OnlyExpandVisible = true };
                     grid.Columns.Add(Column_BTypeId);
                     Column_BUSERCODE = new GraspXWSelectorColumn() { TypeName = "btype", ModeName = "", Mode = mode1 };
                     {

@@ -6,6 +6,8 @@ using System.Windows.Controls;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using Carpa.Net;
+using Galbenia.Windows.Controls.XiWa.UI;
+using GraspControls;
 
 
 namespace CarpaClient.Custom
@@ -20,7 +22,7 @@ namespace CarpaClient.Custom
         public int vchtype=0;
         public string columnName;
         public int billType = 0;
-        public CalmebexGrid xwGrid = new CalmebexGrid();
+        public GraspGrid xwGrid = new GraspGrid();
 
         /// <param name="xwGrid">XWGrid类型的datagrid控件对象</param>
         /// <param name="dataFieldName">数据库名称，对应于column.DataField属性</param>
@@ -87,7 +89,7 @@ namespace CarpaClient.Custom
                 numberColumn.Width = col.Width;
                 // The replacement is inserted after the selected column before that column is
                 // removed, so the selected column must still exist at this point.
-                this.xwGrid.CalmebexAddColumnAfter(numberColumn, this.xwGrid.SelectedColumn);
+                this.xwGrid.AddColumnAfter(numberColumn, this.xwGrid.SelectedColumn);
                 this.xwGrid.Columns.Remove(this.xwGrid.SelectedColumn);
                 this.xwGrid.HasExpressionTextColumn = true;
 

@@ -13,6 +13,7 @@ using Galbenia.Windows.Common;
 using System.Windows.Controls.Primitives;
 using CarpaServer.DocManagement.Proxy;
 using Galbenia.Common;
+using XPSDocumentsControl.XpsDocument;
 
 
 namespace CarpaClient.DocManagement 

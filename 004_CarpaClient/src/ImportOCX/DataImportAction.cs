@@ -548,7 +548,7 @@ namespace CarpaClient.ImportOCX
                                 TipMsg(fullname);
                                 return;
                             }
-                            PageAction gatherReduceBillForm = ObjectFactory.Create<PageAction>(typeof(CarpaClient.Vch.GatherReduceBillAction));
+                            PageAction gatherReduceBillForm = ObjectFactory.Create<PageAction>(typeof(SelneFen.Vch.GatherReduceBillAction));
                             gatherReduceBillForm.PageParams["isini"] = "1";
                             gatherReduceBillForm.PageParams["dr"] = "dr";
                             gatherReduceBillForm.ExecuteMDI();

@@ -105,8 +105,8 @@ namespace CarpaClient.Init
                 Width = 120,
                 Mode = sltypesel
             };
-            slwusercode.Selector.bindDataSelf += DoBindDataSelf;
-            slwusercode.Selector.selectorCollForTc += (isEnterPrice) =>
+            ((CarpaClient.Tc.GraspSelector)slwusercode.Selector).bindDataSelf += DoBindDataSelf;
+            ((CarpaClient.Tc.GraspSelector)slwusercode.Selector).selectorCollForTc += (isEnterPrice) =>
             {
                 UpdateTcMode(slwusercode, isEnterPrice);
             };
@@ -121,8 +121,8 @@ namespace CarpaClient.Init
                 Width = 150,
                 Mode = sltypesel
             };
-            slfullname.Selector.bindDataSelf += DoBindDataSelf;
-            slfullname.Selector.selectorCollForTc += (isEnterPrice) =>
+            ((CarpaClient.Tc.GraspSelector)slfullname.Selector).bindDataSelf += DoBindDataSelf;
+            ((CarpaClient.Tc.GraspSelector)slfullname.Selector).selectorCollForTc += (isEnterPrice) =>
             {
                 UpdateTcMode(slfullname, isEnterPrice);
             };
@@ -564,8 +564,8 @@ namespace CarpaClient.Init
             if (ClientBillUtils.GridColumnIsExist(Form.MainGrid, "slusercode"))
             {
                 GraspXWSelectorColumn kwusercode = Form.MainGrid.Columns["slusercode"] as GraspXWSelectorColumn;
-                kwusercode.Selector.bindDataSelf += DoBindDataSelf;
-                kwusercode.Selector.selectorCollForTc += (isEnterPrice) =>
+                ((CarpaClient.Tc.GraspSelector)kwusercode.Selector).bindDataSelf += DoBindDataSelf;
+                ((CarpaClient.Tc.GraspSelector)kwusercode.Selector).selectorCollForTc += (isEnterPrice) =>
                 {
                     UpdateTcMode(kwusercode, isEnterPrice);
                 };
@@ -573,8 +573,8 @@ namespace CarpaClient.Init
             if (ClientBillUtils.GridColumnIsExist(Form.MainGrid, "slfullname"))
             {
                 GraspXWSelectorColumn kwfullname = Form.MainGrid.Columns["slfullname"] as GraspXWSelectorColumn;
-                kwfullname.Selector.bindDataSelf += DoBindDataSelf;
-                kwfullname.Selector.selectorCollForTc += (isEnterPrice) =>
+                ((CarpaClient.Tc.GraspSelector)kwfullname.Selector).bindDataSelf += DoBindDataSelf;
+                ((CarpaClient.Tc.GraspSelector)kwfullname.Selector).selectorCollForTc += (isEnterPrice) =>
                 {
                     UpdateTcMode(kwfullname, isEnterPrice);
                 };

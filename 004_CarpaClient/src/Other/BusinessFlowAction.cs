@@ -1270,7 +1270,7 @@ namespace CarpaClient.Other
                 string msgStr = "是否保存当前修改？";
                 string[] buttonCaption = new string[] { "是(Y) ", "否(N)", "取消(C)" };
                 bool highLight = true;
-                CarpaClient.MessageBoxAskClosedHandler closeHandler = (result) =>
+                Galbenia.Windows.Common.MessageBoxAskClosedHandler closeHandler = (result) =>
                 {
                     // -1 and 2 (Cancel) keep the form open, 0 saves before closing, and any other
                     // answer closes without saving.
@@ -1541,7 +1541,7 @@ namespace CarpaClient.Other
                     if (isUpdate && auditType == 0 && newAuidType == 1)
                     {
                         string msgStr = "还存在未审核完成的" + vchtypeName + "，不能修改审核方式！";
-                        CarpaClient.MessageBoxShowClosedHandler closeHandler = () =>
+                        Galbenia.Windows.Common.MessageBoxShowClosedHandler closeHandler = () =>
                             {
                                 auditType = 0;
                                 base.Form.RadAuditType.SelectedIndex = 0;

@@ -43,7 +43,7 @@ namespace CarpaClient.Other
 
                 // On a wrong password the field is cleared and focused so the user can try again,
                 // and the dialog stays open.
-                GraspMessageBox.Show("密码错误，请重新录入！", MessageBoxIcon.Hint, MessageBoxButtons.OK, () =>
+                GraspMessageBox.Show("密码错误，请重新录入！", () =>
                 {
                     this.Form.Password.Text = string.Empty;
                     this.Form.Password.Focus();

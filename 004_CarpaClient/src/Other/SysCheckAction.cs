@@ -33,7 +33,7 @@ namespace CarpaClient.Other
             // leaves the picker with no items.
             foreach (IHashObject tmp in ServerContext["userinfo"] as IList)
             {
-                hobj = new HashEntity();
+                hobj = new HashObject();
                 hobj["etypeid"] = tmp["etypeid"];
                 hobj["eusercode"] = tmp["eusercode"];
                 hobj["efullname"] = tmp["efullname"];

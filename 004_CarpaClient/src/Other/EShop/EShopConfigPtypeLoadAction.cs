@@ -102,7 +102,7 @@ namespace CarpaClient.Other.EShop
                     return;
                 }
 
-                IHashObjectList list = action.Form.Action.ReturnRowDataList;
+                IHashObjectList list = ((TcBasePageAction)action.Form.Action).ReturnRowDataList;
 
                 var pusercode = list[0].GetValue<string>("pusercode").ToString();
                 var pfullname = list[0].GetValue<string>("pfullname").ToString();
@@ -138,7 +138,7 @@ namespace CarpaClient.Other.EShop
             // true, so the download continues.
             Service.UpdateEshopPtype(list, Form.UpDateOnLine.IsChecked, msg =>
                                                  {
-                                                     UIUtils.CheckError(!string.IsNullOrEmpty(msg), msg);
+                                                     UIUtils.CheckError(!string.IsNullOrEmpty((string)msg), (string)msg);
                                                      result = true;
                                                      Form.Close(true);
                                                  });

@@ -1,4 +1,5 @@
 using CarpaClient.Common;
+using SelneFen.Other.EShop;
 using System;
 using Galbenia.Windows.Controls;
 using GraspControls;

@@ -328,7 +328,7 @@ namespace SelneFen.Coupon
             // fields are merged into the request before the voucher is created.
             if (SysData.voucherdatetype == 3)
             {
-                PageAction<VoucherDateInputForm> action = ObjectFactory.Create<VoucherDateInputAction>(typeof(VoucherDateInputAction));
+                PageAction<SelneFen.Vch.VoucherDateInputForm> action = ObjectFactory.Create<CarpaClient.Vch.VoucherDateInputAction>(typeof(CarpaClient.Vch.VoucherDateInputAction));
                 action.Form.Ok += delegate(object sender1, System.ComponentModel.CancelEventArgs e1)
                 {
                     //日期参数
@@ -359,7 +359,7 @@ namespace SelneFen.Coupon
 
             if (SysData.voucherdatetype == 3)
             {
-                PageAction<VoucherDateInputForm> action = ObjectFactory.Create<VoucherDateInputAction>(typeof(VoucherDateInputAction));
+                PageAction<SelneFen.Vch.VoucherDateInputForm> action = ObjectFactory.Create<CarpaClient.Vch.VoucherDateInputAction>(typeof(CarpaClient.Vch.VoucherDateInputAction));
                 action.Form.Ok += delegate(object sender1, System.ComponentModel.CancelEventArgs e1)
                 {
                     //日期参数

@@ -1,6 +1,7 @@
 using CarpaClient;
 using CarpaClient.Plug;
 using SelneFen.PriceInfo;
+using CarpaClient.PriceInfo;
 using Carpa.Collections;
 using CarpaClient.CreateMenu;
 

@@ -80,11 +80,11 @@ namespace SelneFen.Login
 		    _loginFunction.LoginModeChange(
 				(LoginModeEnum)ServerContext["loginmode"] );
 
-			DataSource = ServerContext["user"];
+			DataSource = (IHashObject)ServerContext["user"];
 
 			Img_Login.Click += new EventHandler( DoLogin );
 
-			database.DataSource = ServerContext["dbList"];
+			database.DataSource = (System.Collections.IEnumerable)ServerContext["dbList"];
 			database.SelectedIndex = Convert.ToInt16( ServerContext["selectedIndex"] );
 			// Only the value 1 shows the verification code box.
 			VerificatCanvs.Visibility = Convert.ToInt16( ServerContext["verification"] ) == 1 ? Visibility.Visible : Visibility.Collapsed;

@@ -28,6 +28,11 @@ namespace CarpaServer.Custom.Proxy
             base.Invoke<int>("SaveDSFCustomFields", new HashObject(new string[] { "data" }, new object[] { data }), onSuccess);
         }
 
+        public void SetExpression(int vchtype, string columnName, string expression, int classid, WebServiceSucceedEventHandler onSuccess)
+        {
+            base.Invoke("SetExpression", new HashObject(new string[] { "vchtype", "columnName", "expression", "classid" }, new object[] { vchtype, columnName, expression, classid }), onSuccess);
+        }
+
         public void DeleteExpression(string columnName, WebServiceSucceedEventHandler onSuccess)
         {
             base.Invoke("DeleteExpression", new HashObject(new string[] { "columnName" }, new object[] { columnName }), onSuccess);

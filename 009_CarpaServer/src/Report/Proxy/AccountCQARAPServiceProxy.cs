@@ -11,5 +11,10 @@ namespace CarpaServer.Report.Proxy
             : base("CarpaServer/CarpaServer.Report.AccountCQARAPService.ajax")
         {
         }
+
+        public void ModifyUnWarnList(Carpa.Collections.IHashObject param, WebServiceSucceedEventHandler<int> onSuccess)
+        {
+            base.Invoke<int>("ModifyUnWarnList", new Carpa.Collections.HashObject(new string[] { "param" }, new object[] { param }), onSuccess);
+        }
     }
 }

@@ -17,9 +17,9 @@ namespace CarpaServer.Report.Proxy
             base.Invoke<System.Collections.IList>("GetGrid", new Carpa.Collections.HashObject(new string[] { "reportName" }, new object[] { reportName }), onSuccess);
         }
 
-        public void GetTreeData(int xq, object arg1)
+        public void GetTreeData(int xq, Carpa.Net.WebServiceSucceedEventHandler<object> onSuccess)
         {
-            base.Invoke("GetTreeData", new Carpa.Collections.HashObject(new string[] { "xq", "arg1" }, new object[] { xq, arg1 }));
+            base.Invoke<object>("GetTreeData", new Carpa.Collections.HashObject(new string[] { "xq" }, new object[] { xq }), onSuccess);
         }
     }
 }
