@@ -32,9 +32,9 @@ namespace CarpaClient.Service
             // match.
             if (this.ServerContext["mstypeid"].ToString() == "00000"&&SysData.IfSType)
             {
-                (Form.stypeFullName as Base_StypeSelectorEdit).DisplayField = "全部分支机构";
-                Form.DataController.SetValue((Form.stypeFullName as Base_StypeSelectorEdit).DataField, "00000");
-                Form.DataController.SetValue((Form.stypeFullName as Base_StypeSelectorEdit).DisplayField, "全部分支机构");
+                (Form.stypeFullName as XWSelectorEdit).DisplayField = "全部分支机构";
+                Form.DataController.SetValue((Form.stypeFullName as XWSelectorEdit).DataField, "00000");
+                Form.DataController.SetValue((Form.stypeFullName as XWSelectorEdit).DisplayField, "全部分支机构");
                 Form.stypeFullName.Value = "00000";
             }
             // The branch panel and the single current-freeze-date field are shown as alternatives,
