@@ -38,15 +38,6 @@ namespace CarpaServer.Custom.Proxy
             base.Invoke("DeleteExpression", new HashObject(new string[] { "columnName" }, new object[] { columnName }), onSuccess);
         }
 
-        /// <summary>
-        /// Stores the calculation expression of column columnName of the bill type vchtype's grid
-        /// (classid: the bill type, 1 for a grid other than the bill's own).
-        /// </summary>
-        public void SetExpression(int vchtype, string columnName, string expression, int classid, WebServiceSucceedEventHandler onSuccess)
-        {
-            base.Invoke("SetExpression", new HashObject(new string[] { "vchtype", "columnName", "expression", "classid" }, new object[] { vchtype, columnName, expression, classid }), onSuccess);
-        }
-
         public System.Collections.IList GetDSFAllCustomFields()
         {
             return base.Invoke<System.Collections.IList>("GetDSFAllCustomFields", new HashObject());
