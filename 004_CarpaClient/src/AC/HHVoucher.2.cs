@@ -435,7 +435,7 @@ namespace CarpaClient.AC
                     bt2.isFirstFocus = true;
                     bt2.Focus();
                 }
-                CarpaClient.MessageBoxShowClosedHandler action = null;
+                Galbenia.Windows.Common.MessageBoxShowClosedHandler action = null;
                 if (e != null)
                 {
                     // Digit keys on the main row (49 to 57) and the numeric pad (97 to 105) are
@@ -513,7 +513,7 @@ namespace CarpaClient.AC
                         GetLendOrLoanPriceTotal(bt1, bt2);
                     }
                 }
-                CarpaClient.MessageBoxShowClosedHandler action = null;
+                Galbenia.Windows.Common.MessageBoxShowClosedHandler action = null;
                 if (e != null)
                 {
                     if ((49 <= e.PlatformKeyCode && e.PlatformKeyCode <= 57) || (97 <= e.PlatformKeyCode && e.PlatformKeyCode <= 105))

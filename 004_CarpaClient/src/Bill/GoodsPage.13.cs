@@ -33,7 +33,7 @@ namespace CarpaClient.Bill
     {
         internal void MultAccount(object sender, EventArgs e)
         {
-            CalmebexNumberEdit atypeBase;
+            GraspNumberEdit atypeBase;
             //全额值
             if (!VchTypeHelper.CheckExists(VchModel.VchType, CarpaServer.Common.Proxy.VchType.采购单, CarpaServer.Common.Proxy.VchType.退货单, CarpaServer.Common.Proxy.VchType.委托代销))
                 atypeBase = Form.GatherTotal;

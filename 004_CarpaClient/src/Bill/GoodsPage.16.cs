@@ -586,7 +586,7 @@ namespace CarpaClient.Bill
             var tmpAction=new Galbenia.Windows.Controls.XiWa.UI.ColumnExpressionAction(grid);
             // The stored expression is turned into readable form before being shown for editing.
             string tmpStr = tmpAction.ConvertToReadable(expression);
-            new GraspColumnExpressionAction(grid, column.DataField, column.ColumnName, tmpStr, decimalPlacesLen) { vchtype = (int)VchModel.VchType, billType = temp, columnName = column.DataField, xwGrid = grid }.ExecuteModal();
+            new CarpaClient.Custom.CalmebexColumnExpressionAction(grid, column.DataField, column.ColumnName, tmpStr, decimalPlacesLen) { vchtype = (int)VchModel.VchType, billType = temp, columnName = column.DataField, xwGrid = grid }.ExecuteModal();
         }
         /// <summary>
         /// 删除单据杂项字段公式

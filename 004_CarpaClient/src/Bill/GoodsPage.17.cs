@@ -440,7 +440,7 @@ namespace CarpaClient.Bill
             if (column is XWNumberColumn)
             {
                 XWNumberColumn numcol = column as XWNumberColumn;
-                if (numcol.isFormulaColumn)
+                if (numcol.IsFormulaColumn)
                 {
                     // Formula evaluation is turned off for rental bills, and for the main grid of
                     // purchase order and arrival bills. Those columns stay plain number columns.

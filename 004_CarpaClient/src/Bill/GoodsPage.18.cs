@@ -720,7 +720,7 @@ namespace CarpaClient.Bill
                     string msg = "运算结果金额列超出允许的值，系统将自动还原为修改前的值!";
                     // Once the message closes, the barcode entry window opens again so the user
                     // can keep scanning.
-                    CarpaClient.MessageBoxShowClosedHandler handler = () => { DoBarCodeEntry(Form.BarCodeEntry, new EventArgs()); };
+                    Galbenia.Windows.Common.MessageBoxShowClosedHandler handler = () => { DoBarCodeEntry(Form.BarCodeEntry, new EventArgs()); };
                     GraspMessageBox.Show(msg, handler);
                     row["price"] = 0;
                     //并重算表格中该商品行的金额

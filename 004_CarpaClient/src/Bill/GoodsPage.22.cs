@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using Galbenia.Windows.Controls;
+using DataGridLength = System.Windows.Controls.DataGridLength;
 using GraspControls;
 using System.Windows;
 using System;

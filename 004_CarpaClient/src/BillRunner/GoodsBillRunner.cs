@@ -50,7 +50,7 @@ namespace CarpaClient.BillRunner
                     "否(N)"
                 },
                 true,
-                 new CarpaClient.MessageBoxAskClosedHandler(
+                 new Galbenia.Windows.Common.MessageBoxAskClosedHandler(
                     (result) =>
                     {
                         // 1 is the "No" button and -1 is the box being dismissed; only 0 (Yes)

@@ -1,3 +1,4 @@
+using System.Windows;
 using Carpa.Collections;
 using Galbenia.Windows.Controls;
 using CarpaClient;
@@ -176,7 +177,7 @@ bool isSelectChange=false;
             searchTime.Name="SearchTime";
             searchTime.Text=string.Format("{0} 至 {1}",PageParams.GetValue<string>("begindate"),PageParams.GetValue<string>("enddate"));
             MainForm.Controls.Add(searchTime);
-            ((System.Windows.Controls.ItemsControl)MainForm.SecondLeft).Items.Add(searchTime);
+            MainForm.SecondLeft.Items.Add(searchTime);
 
             //客户资料
             TextLabel customer=new TextLabel();
@@ -185,7 +186,7 @@ bool isSelectChange=false;
             customer.Name="BtypeName";
             customer.Text=PageParams.GetValue<string>("bfullname");
             MainForm.Controls.Add(customer);
-            ((System.Windows.Controls.ItemsControl)MainForm.ThirdLeft).Items.Add(customer);
+            MainForm.ThirdLeft.Items.Add(customer);
 
             //客户余额
             TextLabel preTotal=new TextLabel();
@@ -193,7 +194,7 @@ bool isSelectChange=false;
             preTotal.Width=200;
             preTotal.Name="Total";
             MainForm.Controls.Add(preTotal);
-            ((System.Windows.Controls.ItemsControl)MainForm.ThirdLeft).Items.Add(preTotal);
+            MainForm.ThirdLeft.Items.Add(preTotal);
 
             //组号排序
             CheckBox Group=new CheckBox();
@@ -202,7 +203,7 @@ bool isSelectChange=false;
             Group.Name="Group";
             Group.Click+=DoGroupClick;
             MainForm.Controls.Add(Group);
-            ((System.Windows.Controls.ItemsControl)MainForm.ThirdRight).Items.Add(Group);
+            MainForm.ThirdRight.Items.Add(Group);
 
             //对账方式
             DropDownEdit cmode=new DropDownEdit();
@@ -214,7 +215,7 @@ bool isSelectChange=false;
 
             cmode.Change+=DoContactTypeChange;
             MainForm.Controls.Add(cmode);
-            ((System.Windows.Controls.ItemsControl)MainForm.ThirdRight).Items.Add(cmode);
+            MainForm.ThirdRight.Items.Add(cmode);
             ListItem list1=new ListItem();
             list1.Text="按商品对账";
             list1.Value="0";
@@ -235,7 +236,7 @@ bool isSelectChange=false;
 
             filter.Change+=DoFilterChange;
             MainForm.Controls.Add(filter);
-            ((System.Windows.Controls.ItemsControl)MainForm.ThirdRight).Items.Add(filter);
+            MainForm.ThirdRight.Items.Add(filter);
             LoadFilterItems();
 
             //查询
@@ -244,7 +245,7 @@ bool isSelectChange=false;
             search.Name="Search";
             search.Click+=DoSearch;
             MainForm.Controls.Add(search);
-            ((System.Windows.Controls.ItemsControl)MainForm.BottomLeft).Items.Add(search);
+            MainForm.BottomLeft.Items.Add(search);
 
             //查看单据
             Button ReadBill=new Button();
@@ -252,7 +253,7 @@ bool isSelectChange=false;
             ReadBill.Name="ReadBill";
             ReadBill.Click+=DoClickReadBill;
             MainForm.Controls.Add(ReadBill);
-            ((System.Windows.Controls.ItemsControl)MainForm.BottomLeft).Items.Add(ReadBill);
+            MainForm.BottomLeft.Items.Add(ReadBill);
 
             //组号设置
             Button setgroup=new Button();
@@ -260,7 +261,7 @@ bool isSelectChange=false;
             setgroup.Name="SetGroup";
             setgroup.Click+=DoSetGroupId;
             MainForm.Controls.Add(setgroup);
-            ((System.Windows.Controls.ItemsControl)MainForm.BottomLeft).Items.Add(setgroup);
+            MainForm.BottomLeft.Items.Add(setgroup);
 
             if(PageParams.GetValue<string>("cmode")=="S") {
                 CarpaClient.Common.ReportCommon.GetPUserCode(MainForm);
@@ -402,7 +403,7 @@ bool isSelectChange=false;
             string[] customButtonTexts=new string[] { "是(Y)","否(N)","取消(C)" };
 
             bool defaultButtonResult=true;
-            CarpaClient.MessageBoxAskClosedHandler closed=delegate(int action) {
+            Galbenia.Windows.Common.MessageBoxAskClosedHandler closed=delegate(int action) {
                 if(action==0) {
                     var list=CreateList(changeList);
                     base.Service.SaveChange(list,() => {
@@ -505,7 +506,7 @@ bool isSelectChange=false;
             string messageText="数据已经改变,是否保存？";
             string[] customButtonTexts=new string[] { "是(Y)","否(N)" };
             bool defaultButtonResult=true;
-            CarpaClient.MessageBoxAskClosedHandler closed=delegate(int onOK) {
+            Galbenia.Windows.Common.MessageBoxAskClosedHandler closed=delegate(int onOK) {
                 //保存
                 if(onOK==0) {
                     //组建参数入库
@@ -539,7 +540,7 @@ bool isSelectChange=false;
             string messageText="数据已经改变,是否保存？";
             string[] customButtonTexts=new string[] { "是(Y)","否(N)" };
             bool defaultButtonResult=true;
-            CarpaClient.MessageBoxAskClosedHandler closed=delegate(int onOK) {
+            Galbenia.Windows.Common.MessageBoxAskClosedHandler closed=delegate(int onOK) {
                 //保存
                 if(onOK==0) {
                     //组建参数入库
@@ -602,7 +603,7 @@ bool isSelectChange=false;
             string messageText="数据已经改变,是否保存？";
             string[] customButtonTexts=new string[] { "是(Y)","否(N)" };
             bool defaultButtonResult=true;
-            CarpaClient.MessageBoxAskClosedHandler closed=delegate(int onOK) {
+            Galbenia.Windows.Common.MessageBoxAskClosedHandler closed=delegate(int onOK) {
                 //保存
                 if(onOK==0) {
                     //组建参数入库
@@ -659,7 +660,7 @@ bool isSelectChange=false;
             string messageText="数据已经改变,是否保存？";
             string[] customButtonTexts=new string[] { "是(Y)","否(N)" };
             bool defaultButtonResult=true;
-            CarpaClient.MessageBoxAskClosedHandler closed=delegate(int onOK) {
+            Galbenia.Windows.Common.MessageBoxAskClosedHandler closed=delegate(int onOK) {
                 //保存
                 if(onOK==0) {
                     //组建参数入库
@@ -718,7 +719,7 @@ bool isSelectChange=false;
             string messageText="数据已改变是否保存？";
             string[] customButtonTexts=new string[] { "是(Y)","否(N)","取消(C)" };
             bool defaultButtonResult=true;
-            CarpaClient.MessageBoxAskClosedHandler closed=delegate(int oaction) {
+            Galbenia.Windows.Common.MessageBoxAskClosedHandler closed=delegate(int oaction) {
                 //保存
                 if(oaction==0) {
                     //组建参数入库
@@ -809,7 +810,7 @@ bool isSelectChange=false;
             string messageText="数据已改变是否保存？";
             string[] customButtonTexts=new string[] { "是(Y)","否(N)","取消(C)" };
             bool defaultButtonResult=true;
-            CarpaClient.MessageBoxAskClosedHandler closed=delegate(int oaction) {
+            Galbenia.Windows.Common.MessageBoxAskClosedHandler closed=delegate(int oaction) {
                 //保存
                 if(oaction==0) {
                     //组建参数入库
@@ -1071,7 +1072,7 @@ bool isSelectChange=false;
             //取消标记切换时把只能输入的开票金额修改为空--如果金额非空才弹出框
             if(Convert.ToDecimal(rowdata["invocetotal"])!=0) {
                 string  StrCancelBillingLabel = "如果取消标记，开票金额将被清零！是否继续？";
-                CarpaClient.MessageBoxConfirmClosedHandler messageboxclosed = delegate(bool onOK)
+                Galbenia.Windows.Common.MessageBoxConfirmClosedHandler messageboxclosed = delegate(bool onOK)
                 {
                     if(!onOK)
                         return;

@@ -1009,21 +1009,21 @@ namespace CarpaClient.Report
             item4.Value = 4;
             filter.Items.Add(item4);
             ((Form)MainForm).Controls.Add(filter);
-            ((ItemsControl)MainForm.SecongRight).Items.Add(filter);
+            MainForm.SecongRight.Items.Add(filter);
             //选择商品
             GraspButton butPtype = new GraspButton();
             butPtype.Text = "选择商品";
             butPtype.Name = "ChoosePtype";
             butPtype.Click += new EventHandler(DoChoosePtype);
             ((Form)MainForm).Controls.Add(butPtype);
-            ((ItemsControl)MainForm.BottomLeft).Items.Add(butPtype);
+            MainForm.BottomLeft.Items.Add(butPtype);
             //修改售价
             GraspButton butUpdatePrice = new GraspButton();
             butUpdatePrice.Text = "修改售价";
             butUpdatePrice.Name = "UpdatePrice";
             butUpdatePrice.Click += new EventHandler(DoUpdatePrice);
             ((Form)MainForm).Controls.Add(butUpdatePrice);
-            ((ItemsControl)MainForm.BottomLeft).Items.Add(butUpdatePrice);
+            MainForm.BottomLeft.Items.Add(butUpdatePrice);
             //物价生成
             if (!IsKtype)
             {
@@ -1032,7 +1032,7 @@ namespace CarpaClient.Report
                 butCreatPrice.Name = "BuildPrice";
                 butCreatPrice.Click += new EventHandler(DoBuildPrice);
                 ((Form)MainForm).Controls.Add(butCreatPrice);
-                ((ItemsControl)MainForm.BottomLeft).Items.Add(butCreatPrice);
+                MainForm.BottomLeft.Items.Add(butCreatPrice);
             }
             else
             {
@@ -1041,7 +1041,7 @@ namespace CarpaClient.Report
                 butchooseKtype.Name = "ChooseKtype";
                 butchooseKtype.Click += new EventHandler(DoChooseKtype);
                 ((Form)MainForm).Controls.Add(butchooseKtype);
-                ((ItemsControl)MainForm.BottomLeft).Items.Add(butchooseKtype);
+                MainForm.BottomLeft.Items.Add(butchooseKtype);
             }
             //待审核
             GraspButton butPriceAudit = new GraspButton();
@@ -1051,21 +1051,21 @@ namespace CarpaClient.Report
             // The pending-audit button is shown only when price audit is enabled.
             butPriceAudit.IsVisible = SysCon.PriceAudit;
             ((Form)MainForm).Controls.Add(butPriceAudit);
-            ((ItemsControl)MainForm.BottomLeft).Items.Add(butPriceAudit);
+            MainForm.BottomLeft.Items.Add(butPriceAudit);
             //调整历史
             GraspButton butHistory = new GraspButton();
             butHistory.Text = "调整历史";
             butHistory.Name = "HistoryBtn";
             butHistory.Click += new EventHandler(DoHistory);
             ((Form)MainForm).Controls.Add(butHistory);
-            ((ItemsControl)MainForm.BottomLeft).Items.Add(butHistory);
+            MainForm.BottomLeft.Items.Add(butHistory);
             //调整明细
             GraspButton butDetail = new GraspButton();
             butDetail.Text = "调整明细";
             butDetail.Name = "DetailBtn";
             butDetail.Click += new EventHandler(DoDetail);
             ((Form)MainForm).Controls.Add(butDetail);
-            ((ItemsControl)MainForm.BottomLeft).Items.Add(butDetail);
+            MainForm.BottomLeft.Items.Add(butDetail);
             //表格事件
             ((DataGrid)MainForm.Grid).PagerShowRefreshButton = false;
             ((DataGrid)MainForm.Grid).RowDoubleClick += new EventHandler(DoRowDoubleClick);

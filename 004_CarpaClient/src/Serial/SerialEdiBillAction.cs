@@ -113,7 +113,7 @@ namespace CarpaClient.Serial
 			{
 				var col = grid.FindColumn(fieldname);
 				if (col != null)
-					((col as TextColumn) as TextEditColumnBase).FilterChars
+					((col as TextColumn) as TextColumnBase).FilterChars
 						= filterstr;
 			}
 		}

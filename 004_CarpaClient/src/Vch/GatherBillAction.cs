@@ -20,7 +20,7 @@ using CarpaClient.Vch;
 using CarpaClient.Vch.Extensions;
 using CarpaServer.Vch.Proxy;
 using CarpaServer.Common.Proxy;
-using Math = Carpa.Math;
+using Math = System.Math;
 
 namespace CarpaClient.Vch
 {

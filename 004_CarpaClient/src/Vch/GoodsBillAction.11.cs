@@ -347,7 +347,7 @@ namespace CarpaClient.Vch
             {
                 // The entered number is applied through the calc runner so that the dependent
                 // amounts are recomputed.
-                this.GridCalcRunner.UpBillData(e2.RowData, action.GetData("inputnumber"));
+                this.GridCalcRunner.UpBillData(e2.RowData, ((BasicNumberInputAction)action).qty);
             };
             action.ExecuteModal();
         }

@@ -15,7 +15,7 @@ using CarpaClient.Utils;
 using CarpaClient.QP.Vch;
 namespace CarpaClient.Vch
 {
-    using CommonAttribute = Carpa.Features.CommonAttribute;
+    using CommonAttribute = global::CommonAttribute;
 
     [CommonAttribute.ExtendMap]
     public class RepairSendBillAction : GoodsBillAction<RepairSendBillForm, RepairSendBillServiceProxy>

@@ -353,7 +353,7 @@ namespace CarpaClient.Vch
             data["billindextype"] = 0;
             data["billnumberid"] = Form.BillNumberId.Value;
             data["guid"] = Pack.BillGuid;
-            var upAction = ObjFty.New<QP_BillUpFileAction>();
+            var upAction = ObjFty.NewT<QP_BillUpFileAction>();
 
             data.CopyTo(upAction.PageParams);
             upAction.ExecuteModal();

@@ -537,7 +537,7 @@ namespace CarpaClient.XJJ
                 column.Mode.Units.Add(SelectorUnit.ClearOnClosed);
                 column.Mode.Units.Add(SelectorUnit.Advanced);
                 column.Mode.Units.Add(SelectorUnit.BaseTypeSearch);
-                string selectedText = (column.Selector.OwningEdit as XWEdit).Text;
+                string selectedText = (column.Selector.OwningEdit as EditBase).Text;
                 if (selectedText != string.Empty)
                 {
                     column.Mode.Units.Remove(SelectorUnit.Clear);

@@ -331,7 +331,7 @@ namespace CarpaClient.Bill.OtherBill
                         gridUpSelectedRowData.GetValue("qty", 0.0d) == 0)
                     {
                         this.Grid.Focus();
-                        column.Selector.isEnterPrice = false;
+                        ((CarpaClient.Tc.GraspSelector)column.Selector).isEnterPrice = false;
                         UIUtils.CheckError(true, 
                             string.Format("上表体当前行的{0}为空，不能选择赠品!", GetPatternName()));
                     }
@@ -346,7 +346,7 @@ namespace CarpaClient.Bill.OtherBill
                     if (data.Count <= 0)
                     {
                         this.Grid.Focus();
-                        column.Selector.isEnterPrice = false;
+                        ((CarpaClient.Tc.GraspSelector)column.Selector).isEnterPrice = false;
                         UIUtils.CheckError(true,
                             string.Format("上表体的商品信息为空，不能选择赠品!", GetPatternName()));
                     }
@@ -360,7 +360,7 @@ namespace CarpaClient.Bill.OtherBill
                         ghostRowData.GetValue<string>("ptypeid", "") == "")
                     {
                         this.Grid.Focus();
-                        column.Selector.isEnterPrice = false;
+                        ((CarpaClient.Tc.GraspSelector)column.Selector).isEnterPrice = false;
                         UIUtils.CheckError(true,
                             string.Format("上表体当前行的商品信息为空，不能选择赠品!", GetPatternName()));
                     }
@@ -424,7 +424,7 @@ namespace CarpaClient.Bill.OtherBill
                     column.Mode.Param["ptypeid"] = ptypeid;
                     column.Mode.Param["ktypeid"] = FormatData.ObjToString(Form.Ktype.Value);
                     column.Mode.Param["smode"] = "KW";
-                    column.Selector.focusColumn = "addtotal";
+                    ((CarpaClient.Tc.GraspSelector)column.Selector).focusColumn = "addtotal";
                 }
             }
         }

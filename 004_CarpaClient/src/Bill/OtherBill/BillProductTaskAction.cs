@@ -22,6 +22,7 @@ using System.Collections.Generic;
 using System.Collections;
 using System.ComponentModel;
 using CarpaClient.Common;
+using DataGridLength = System.Windows.Controls.DataGridLength;
 
 
 #endregion

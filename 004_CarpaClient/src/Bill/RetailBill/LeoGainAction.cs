@@ -320,7 +320,7 @@ namespace CarpaClient.Bill.RetailBill
             if (Convert.ToDouble(this.charge - new decimal(100)) > -0.000000001)
             {
                 string msg = this.vchtype == VchType.PT006 ? "收款金额超出。" : "付款金额超出。";
-                CarpaClient.MessageBoxShowClosedHandler temp1 = () =>
+                Galbenia.Windows.Common.MessageBoxShowClosedHandler temp1 = () =>
                     {
                         IList source = this.Form.grid.SaveData();
                         foreach (IHashObject row in source)

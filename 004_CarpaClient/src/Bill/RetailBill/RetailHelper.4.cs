@@ -398,7 +398,7 @@ namespace CarpaClient.Bill.RetailBill
             {
 
                 string str = "您已经录入了信息，提取新单将作废当前单据，是否确定？";
-                CarpaClient.MessageBoxConfirmClosedHandler confirm = ok =>
+                Galbenia.Windows.Common.MessageBoxConfirmClosedHandler confirm = ok =>
                 {
                     if (!ok)
                     {

@@ -102,7 +102,7 @@ namespace CarpaClient.Report.finance
             if (Form.FindControl<Galbenia.Windows.Controls.CheckBox>("EndLevel").IsChecked)
             {
                 Form.BeginTypeLevel.SelectedIndex = 0;
-                Form.EndTypeLevel.SelectedIndex = Form.EndTypeLevel.DataSource.Count - 1;
+                Form.EndTypeLevel.SelectedIndex = Form.EndTypeLevel.Items.Count - 1;
                 Form.BeginTypeLevel.IsEnabled = false;
                 Form.EndTypeLevel.IsEnabled = false;
             }
