@@ -32,7 +32,7 @@ namespace CarpaClient.Account
             this.repLabel = this.GetControl<Galbenia.Windows.Controls.Label>("repLabel");
             this.grid = this.GetControl<Galbenia.Windows.Controls.XWGrid>("grid");
             Galbenia.Windows.Controls.Button __button1 = this.GetControl<Galbenia.Windows.Controls.Button>("__button1");
-            global::CarpaClient.Account.InnerArQueryLineAction action = ((global::CarpaClient.Account.InnerArQueryLineAction)(this.Action));
+            global::SelneFen.Account.InnerArQueryLineAction action = ((global::SelneFen.Account.InnerArQueryLineAction)(this.Action));
             // A double-click only reaches doShowDetail on a row with no next layer. The unnamed
             // button below opens the same detail for the selected row.
             this.grid.NonNextLayerDoubleClick += new System.EventHandler(action.doShowDetail);
