@@ -344,7 +344,7 @@ namespace CarpaClient.Coupon
             SelectorEdit editor = sender as SelectorEdit;
             if (editor == null) return;
             if (editor.Name.ToLower() == "comment")
-                (Pack.Form.DataSource as HashObject)[Pack.Comment.DisplayField] = Pack.Comment.Text;//合作伙伴
+                (Pack.Form.DataSource as HashObject)[((SelectorEdit)Pack.Comment).DisplayField] = Pack.Comment.Text;//合作伙伴
         }
 
         public void doComEnterPress(object sender, EnterPressEventArgs e)

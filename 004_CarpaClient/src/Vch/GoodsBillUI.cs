@@ -249,7 +249,7 @@ namespace CarpaClient.Vch
         public EditBase CusID { get { return Find<EditBase>("CusID"); } }
         public XWSelectorEdit Denominated { get { return Find<XWSelectorEdit>("Denominated"); } }
         public XWSelectorEdit Department { get { return Find<XWSelectorEdit>("Department"); } }
-        public EditBase Discount { get { return Find<EditBase>("Discount"); } }
+        public NumberEdit Discount { get { return Find<NumberEdit>("Discount"); } }
         public CheckBox DoStockCheckBillMergeQty { get { return Find<CheckBox>("DoStockCheckBillMergeQty"); } }
         public EditBase Draft { get { return Find<EditBase>("Draft"); } }
         public XWSelectorEdit DynamicBtype1 { get { return Find<XWSelectorEdit>("DynamicBtype1"); } }
@@ -258,7 +258,7 @@ namespace CarpaClient.Vch
         public XWSelectorEdit Employee { get { return Find<XWSelectorEdit>("Employee"); } }
         public TextEdit ErrDes { get { return Find<TextEdit>("ErrDes"); } }
         public EditBase ExchangeRate { get { return Find<EditBase>("ExchangeRate"); } }
-        public EditBase Explain { get { return Find<EditBase>("Explain"); } }
+        public SelectorEdit Explain { get { return Find<SelectorEdit>("Explain"); } }
         public TextEdit FaPiaoCode { get { return Find<TextEdit>("FaPiaoCode"); } }
         public TextEdit FreightAddr { get { return Find<TextEdit>("FreightAddr"); } }
         public TextEdit FreightPerson { get { return Find<TextEdit>("FreightPerson"); } }
