@@ -1112,7 +1112,7 @@ bool isSelectChange=false;
         var initirowdata=(Carpa.Collections.IHashObject)this.initiList[((DataGrid)MainForm.Grid).SelectedRowIndex];
         // The original document total is taken as an absolute value, so a negative total still
         // allows a full invoiced amount of the same size.
-        decimal total=Math.Abs(initirowdata.GetValue<decimal>("total"));//原始总金额
+        decimal total=(decimal)Math.Abs(initirowdata.GetValue<decimal>("total"));//原始总金额
         decimal originalTotal=initirowdata.GetValue<decimal>("invocetotal",0); //db原始开票金额
         var rowdata=((DataGrid)MainForm.Grid).SelectedRowData;  //画面数值
         //按单据对账时不允许录入部分开票金额
@@ -1127,7 +1127,7 @@ bool isSelectChange=false;
             }
 
         //开票金额改变后计算未开票金额
-        decimal temp=Math.Abs(rowdata.GetValue<decimal>("radd"))+Math.Abs(rowdata.GetValue<decimal>("rdec"))-Math.Abs(rowdata.GetValue<decimal>("invocetotal"));
+        decimal temp=(decimal)(Math.Abs(rowdata.GetValue<decimal>("radd"))+Math.Abs(rowdata.GetValue<decimal>("rdec"))-Math.Abs(rowdata.GetValue<decimal>("invocetotal")));
         rowdata["uninvocetotal"]=temp;
         // The row is recorded in the pending change list, so it is offered for saving on refresh,
         // search, group setting or close.
