@@ -3,7 +3,6 @@ using SelneFen.Other.EShop;
 using System;
 using Galbenia.Windows.Controls;
 using GraspControls;
-using SelneFen.Other.EShop;
 
 namespace CarpaClient.Other.EShop
 {
