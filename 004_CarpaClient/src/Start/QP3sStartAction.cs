@@ -6,8 +6,8 @@ using Galbenia.Windows.Gaml;
 namespace CarpaClient.Start
 {
     /// <summary>
-    /// The QP3s edition's start page, as QP2sStartAction: tab activation goes to StartApp; the nav
-    /// buttons open their pages themselves.
+    /// The QP3s edition's start page, as QP2sStartAction: tab activation goes to StartApp; its
+    /// doShowPage is empty as QP2sStartAction's is, so the nav buttons wired to it open nothing yet.
     /// </summary>
     public class QP3sStartAction : PageAction<QP3sStartForm, QP3sStartServiceProxy>
     {
