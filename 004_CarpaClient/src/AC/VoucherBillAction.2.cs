@@ -56,12 +56,12 @@ namespace CarpaClient.AC
         }
 
         /// <summary>
-        /// value rounded half away from zero to digits decimals (the voucher's debit and credit
+        /// value rounded to digits decimals as the project rounds (the voucher's debit and credit
         /// totals and the balance checks compare amounts at 2).
         /// </summary>
         private static decimal GetDecimalDigits(decimal value, int digits)
         {
-            return System.Math.Round(value, digits, MidpointRounding.AwayFromZero);
+            return Math.roundTo(value, digits);
         }
 
         #region 构造函数
