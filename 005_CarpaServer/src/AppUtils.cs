@@ -1062,6 +1062,37 @@ namespace CarpaServer
 
         #endregion
 
+        #region 短信
+
+        /// <summary>
+        /// 短信账号：用户配置（UserConfig）中的 smsAccount，客户端的 UserConfig.smsAccount 读的也是此项
+        /// </summary>
+        public static string GetSmsAccount()
+        {
+            return UserConfigBase.DicData.GetValue<string>("smsAccount", string.Empty);
+        }
+
+        /// <summary>
+        /// 短信账号的密码：用户配置中的 smsPwd（客户端以 UserConfig.smsPwd 验证账号）
+        /// </summary>
+        public static string GetSmsPassword()
+        {
+            return UserConfigBase.DicData.GetValue<string>("smsPwd", string.Empty);
+        }
+
+        /// <summary>
+        /// 短信模板（SmsTemplate）：各项有 id、message，同短信发送页删除、保存模板后重建的列表
+        /// </summary>
+        public static IHashObjectList GetSmsTemplate()
+        {
+            using (DbHelper db = CreateDbHelper())
+            {
+                return db.Select("SELECT [id] AS id, message FROM SmsTemplate");
+            }
+        }
+
+        #endregion
+
         #region Web.config
 
         public static string GetWebConfigKeyValue(string key)

@@ -81,7 +81,7 @@ namespace CarpaServer.dog
         /// <param name="info">验证信息</param>
         private void SaveValidate(String type, String info)
         {
-            using (DbHelper db = AppUtils.CreateServerDbHelper(connectionString))
+            using (DbHelper db = AppUtils.CreateDbHelper(connectionString))
             {
                 String sql =
                         " UPDATE sysdata SET SubValue=@validatetype WHERE SubName='validatetype'" + Environment.NewLine +

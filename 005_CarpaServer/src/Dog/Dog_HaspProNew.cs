@@ -149,6 +149,10 @@ namespace CarpaServer.Dog
 
         public string strUserCardNo;
         /// <summary>
+        /// 证书号（授权库证书信息的 CertCode）
+        /// </summary>
+        public string CentificateNo;
+        /// <summary>
         /// 字符串处理使用null和""表示
         /// </summary>
         public string strRegClientName;
@@ -182,6 +186,7 @@ namespace CarpaServer.Dog
             strDogID = "";
             strDogType = "";
             strUserCardNo = "";
+            CentificateNo = "";
 
             strRegClientName = "";
 

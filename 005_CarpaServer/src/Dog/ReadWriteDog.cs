@@ -133,6 +133,9 @@ namespace CarpaServer.Dog
 
                         dogInfo.strUserCardNo = reg.UserCardNo;                     //USBkey卡号
                         dogInfo.strRegDate = reg.RegDate;                           //注册日期
+                        QuanoLia.CertInfo? certInfo = QuanoLia.GSecurityLib.GetCertInfo(0);
+                        if (certInfo.HasValue)
+                            dogInfo.CentificateNo = certInfo.Value.CertCode;        //证书号
 
 
                         //升级判断
