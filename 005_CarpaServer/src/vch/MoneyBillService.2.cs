@@ -127,7 +127,7 @@ namespace CarpaServer.Vch
 
                 // ispass is true only when the accounting system is in use and the bill state is
                 // confirmedCC or RedBill.
-                Context["ispass"] = SysData.isuseacsystem && (BillUtils.GetBillState(PageParams.GetValue<string>("BillnumberId"), Convert.ToInt32(bill["billtype"])) == BillState.confirmedCC || BillUtils.GetBillState(PageParams.GetValue<string>("BillnumberId"), Convert.ToInt32(bill["billtype"])) == BillState.RedBill);
+                Context["ispass"] = SysData.isuseacsystem && (BillUtils.GetBillState(PageParams.GetValue<string>("BillnumberId"), Convert.ToInt32(bill["billtype"])) == BillState.PassVch || BillUtils.GetBillState(PageParams.GetValue<string>("BillnumberId"), Convert.ToInt32(bill["billtype"])) == BillState.RedBill);
              
                 Context["IMSwitch"] = AppUtils.GetWebConfigKeyValue("IMSwitch");
 

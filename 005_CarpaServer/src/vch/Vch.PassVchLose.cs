@@ -30,7 +30,7 @@ namespace CarpaServer.Vch
 					dbHelper.AddParameter("@intIsUnit2", goods.isunittwo);
 					dbHelper.AddParameter("@Serial", utils.CheckSerialStr(goods));
 					// Input cost price is passed only for bills flagged Checked; otherwise 0.
-					dbHelper.AddParameter("@InputCostPrice", bill.flag == (int)BillFlags.Checked ? goods.inputcostprice : 0);
+					dbHelper.AddParameter("@InputCostPrice", bill.flag == 1 ? goods.inputcostprice : 0);
 
 					dbHelper.AddParameter("@GoodsNumber", goods.goodsnumber);
 					dbHelper.AddParameter("@ProduceDate", goods.producedate);
@@ -108,7 +108,7 @@ namespace CarpaServer.Vch
 				dr[cols[colIndex++]] = goods.Base;
 				dr[cols[colIndex++]] = goods.isunittwo;
                 dr[cols[colIndex++]] = utils.CheckSerialStr(goods);
-				dr[cols[colIndex++]] = bill.flag == (int)BillFlags.Checked ? goods.inputcostprice : 0;
+				dr[cols[colIndex++]] = bill.flag == 1 ? goods.inputcostprice : 0;
 
 				dr[cols[colIndex++]] = goods.goodsnumber;
 				dr[cols[colIndex++]] = goods.producedate;

@@ -89,7 +89,7 @@ namespace CarpaServer.Vch
         protected override void Auditing()
         {
             base.Auditing();
-            if (UserConfig.BillCodeCreateTime == "2" && bill.flag == DocState.Audit)
+            if (UserConfig.BillCodeCreateTime == "2" && bill.flag == 1)
             {
                 utils.SaveSeed();
             }
