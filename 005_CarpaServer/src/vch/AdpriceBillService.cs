@@ -31,7 +31,7 @@ namespace CarpaServer.Vch
             this.Context["BillUpFileVisible"] = UserInfo.IsAdmin ? true : Limit.LIMIT_BILL_UPLOADFILES;
 
             // Column visibility comes from the operator's rights on the ADPRICE bill type.
-            CarpaServer.Service.OperatorBillAuthority ba = new CarpaServer.Service.OperatorBillAuthority(UserInfo.UserID, Convert.ToString(VchType.ADPRICE));
+            CarpaServer.Service.OperatorBillAuthority ba = new CarpaServer.Service.OperatorBillAuthority(UserInfo.UserID, Convert.ToString((int)CarpaServer.Common.BillType.CHANGE_PRICE_VCHTYPE));
 
             this.Context["qtyVisible"] = ba.CanShow("qty");
             this.Context["priceVisible"] = ba.CanShow("price");

@@ -21,7 +21,7 @@ namespace CarpaServer.Vch
             base.Context["VaildataSave"] = Limit.LIMIT_GATHERING_REDUCE_VCHPASS;
             // Admins always get the upload button, whatever the upload limit says.
             base.Context["BillUpFileVisible"] = UserInfo.IsAdmin ? true : Limit.LIMIT_BILL_UPLOADFILES;
-            OperatorBillAuthority authority = new OperatorBillAuthority(UserInfo.UserID, Convert.ToString((int)enumBillType.GatherReduce));
+            OperatorBillAuthority authority = new OperatorBillAuthority(UserInfo.UserID, Convert.ToString((int)CarpaServer.Common.BillType.GETMONEY_REDUCE_VCHTYPE));
             //是否显示外币、本币收款
             base.Context["totalVisible"] = authority.CanShow("total") && SysData.IsForeignCurrency;
             // Unlike totalVisible, these two depend only on the operator's column rights.
@@ -74,7 +74,7 @@ namespace CarpaServer.Vch
                 return null;
             }
 
-            billData["billincludefile"] = BillUtils.BillIsIncludeFile(billnumberId.ToString(), (int)enumBillType.GatherReduce);
+            billData["billincludefile"] = BillUtils.BillIsIncludeFile(billnumberId.ToString(), (int)CarpaServer.Common.BillType.GETMONEY_REDUCE_VCHTYPE);
             BillUtils.LoadBtypeMoneyBill(dbHelper, billData, "AdDebtBill");
             return billData;
         }

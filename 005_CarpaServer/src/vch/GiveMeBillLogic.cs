@@ -63,7 +63,7 @@ namespace CarpaServer.Vch
         {
             IHashObject currencyItem = GetSysBaseAccountCurrency();
 
-            IHashObject item = BillUtils.NewGoodsBill(dbHelper, VchType.GiveMeBill);
+            IHashObject item = BillUtils.NewGoodsBill(dbHelper, (int)CarpaServer.Common.BillType.GIVEME_VCHTYPE);
             // Header fields are copied from the related bill's parameters. The warehouse is only
             // changed when a key is present; the other fields become "" when missing.
             if (myBuyBillParam != null)
@@ -108,7 +108,7 @@ namespace CarpaServer.Vch
             IHashObject billIndex = BillUtils.LoadBillIndex(dbHelper, billnumberId);
             // If the bill number is unknown, null is returned and no details are loaded.
             if (billIndex == null) return null;
-            billIndex["billincludefile"] = BillUtils.BillIsIncludeFile(billnumberId.ToString(), VchType.GiveMeBill);
+            billIndex["billincludefile"] = BillUtils.BillIsIncludeFile(billnumberId.ToString(), (int)CarpaServer.Common.BillType.GIVEME_VCHTYPE);
             BillUtils.LoadBuySaleBillDetails(dbHelper, billIndex, "GiveMeBill", "1");
             return billIndex;
         }

@@ -25,7 +25,7 @@ namespace CarpaServer.Vch
 
             #region 明细表列的权限控制
             // Column visibility is looked up per user for the lend-return bill type.
-            OperatorBillAuthority operatorBillAuthority = new OperatorBillAuthority(UserInfo.UserID, Convert.ToString((int)BillType.LendBackBill));
+            OperatorBillAuthority operatorBillAuthority = new OperatorBillAuthority(UserInfo.UserID, Convert.ToString((int)CarpaServer.Common.BillType.LENDBACK_VCHTYPE));
             Context["qtyVisible"] = operatorBillAuthority.CanShow("qty");
             Context["baseVisible"] = operatorBillAuthority.CanShow("base");
             #endregion
@@ -75,7 +75,7 @@ namespace CarpaServer.Vch
         {
             IHashObject systemInfo = this.GetSysBaseAccountCurrency();
 
-            IHashObject billIndex = BillUtils.NewGoodsBill(dbHelper, (int)BillType.LendBackBill);
+            IHashObject billIndex = BillUtils.NewGoodsBill(dbHelper, (int)CarpaServer.Common.BillType.LENDBACK_VCHTYPE);
 
             // System base-currency fields are copied into every new and loaded bill index.
             systemInfo.CopyTo(billIndex);
@@ -92,7 +92,7 @@ namespace CarpaServer.Vch
             // A missing bill returns null before the attachment flag, details or currency are
             // added.
             if (billIndex == null) return null;
-            billIndex["billincludefile"] = BillUtils.BillIsIncludeFile(billnumberId.ToString(), (int)BillType.LendBackBill);
+            billIndex["billincludefile"] = BillUtils.BillIsIncludeFile(billnumberId.ToString(), (int)CarpaServer.Common.BillType.LENDBACK_VCHTYPE);
 
             // Details are loaded under the "LendBill" name.
             BillUtils.LoadLendBorrowBill(dbHelper, billIndex, "LendBill");

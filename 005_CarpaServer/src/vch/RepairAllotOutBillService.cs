@@ -16,7 +16,7 @@ namespace CarpaServer.Vch
 			Context["LoadAuditBill"] = Limit.LIMIT_WX_OUT_BILL_LOAD;
 			Context["VaildataSave"] = Limit.LIMIT_WX_OUT_BILL_VCHPASS;
 			Context["BillUpFileVisible"] = UserInfo.IsAdmin ? true : Limit.LIMIT_BILL_UPLOADFILES;
-			OperatorBillAuthority roAuthority = new OperatorBillAuthority(UserInfo.UserID, Convert.ToString((int)VchType.服务维修调拨));
+			OperatorBillAuthority roAuthority = new OperatorBillAuthority(UserInfo.UserID, Convert.ToString((int)CarpaServer.Common.BillType.WX_OUT_VCHTYPE));
 			Context["qtyVisible"] = roAuthority.CanShow("qty");
 			Context["priceVisible"] = roAuthority.CanShow("price");
 			Context["totalVisible"] = roAuthority.CanShow("total");
@@ -79,7 +79,7 @@ namespace CarpaServer.Vch
 		public override IHashObject NewBill()
 		{ 
 			IHashObject acCurrency = GetSysBaseAccountCurrency();
-			IHashObject bill = BillUtils.NewGoodsBill(dbHelper, (int)VchType.服务维修调拨);
+			IHashObject bill = BillUtils.NewGoodsBill(dbHelper, (int)CarpaServer.Common.BillType.WX_OUT_VCHTYPE);
 			acCurrency.CopyTo(bill);
 			return bill;
 		}
@@ -96,7 +96,7 @@ namespace CarpaServer.Vch
 			bill["ktypeidin"] = bill["ktypeid2"];
 			bill["kfullnameout"] = bill["kfullname"];
 			bill["ktypeidout"] = bill["ktypeid"];
-			bill["billincludefile"] = BillUtils.BillIsIncludeFile(billnumberId.ToString(), (int)VchType.服务维修调拨);
+			bill["billincludefile"] = BillUtils.BillIsIncludeFile(billnumberId.ToString(), (int)CarpaServer.Common.BillType.WX_OUT_VCHTYPE);
 			RepairBillUtils.LoadMoveBillDetails(dbHelper, bill);
 			// Without the cost-price limit, the bill and every detail line are flagged
 			// nocostlimit. An empty detail list leaves only the bill flag set.

@@ -28,10 +28,10 @@ namespace CarpaServer.Vch
 			Context["BillUpFileVisible"] = UserInfo.IsAdmin ? true : Limit.LIMIT_BILL_UPLOADFILES;
 			// Authority keys are the bill type number plus an "In" or "Out" suffix, so the two
 			// grids are checked separately.
-			OperatorBillAuthority roInAuthority = new OperatorBillAuthority(UserInfo.UserID, Convert.ToString((int)VchType.服务维修登记) + "In");
+			OperatorBillAuthority roInAuthority = new OperatorBillAuthority(UserInfo.UserID, Convert.ToString((int)CarpaServer.Common.BillType.WX_GOTO_VCHTYPE) + "In");
 			Context["qtyInVisible"] = roInAuthority.CanShow("qty");
             Context["commentInVisible"] = roInAuthority.CanShow("comment");
-			OperatorBillAuthority roOutAuthority = new OperatorBillAuthority(UserInfo.UserID, Convert.ToString((int)VchType.服务维修登记) + "Out");
+			OperatorBillAuthority roOutAuthority = new OperatorBillAuthority(UserInfo.UserID, Convert.ToString((int)CarpaServer.Common.BillType.WX_GOTO_VCHTYPE) + "Out");
 			Context["qtyOutVisible"] = roOutAuthority.CanShow("qty");
 			Context["priceOutVisible"] = roOutAuthority.CanShow("price");
 			Context["totalOutVisible"] = roOutAuthority.CanShow("total");
@@ -82,7 +82,7 @@ namespace CarpaServer.Vch
 		public override IHashObject NewBill()
 		{ 
 			IHashObject acCurrency = GetSysBaseAccountCurrency();
-			IHashObject bill = BillUtils.NewGoodsBill(dbHelper, (int)VchType.服务维修登记);
+			IHashObject bill = BillUtils.NewGoodsBill(dbHelper, (int)CarpaServer.Common.BillType.WX_GOTO_VCHTYPE);
 			acCurrency.CopyTo(bill);
 			return bill;
 		}
@@ -100,7 +100,7 @@ namespace CarpaServer.Vch
 			bill["kfullnamein"] = bill["kfullname2"];
 			bill["ktypeidout"] = bill["ktypeid"];
 			bill["kfullnameout"] = bill["kfullname"];
-			bill["billincludefile"] = BillUtils.BillIsIncludeFile(billnumberId.ToString(), (int)VchType.服务维修登记);
+			bill["billincludefile"] = BillUtils.BillIsIncludeFile(billnumberId.ToString(), (int)CarpaServer.Common.BillType.WX_GOTO_VCHTYPE);
 			return bill;
 		}
 		

@@ -32,7 +32,7 @@ namespace CarpaServer.Vch
             // The base-currency fields are fetched first and then copied onto the freshly created
             // bill.
             IHashObject arIo = GetSysBaseAccountCurrency();
-            IHashObject io = BillUtils.NewGoodsBill(dbHelper, (int)VchType.零售单);
+            IHashObject io = BillUtils.NewGoodsBill(dbHelper, (int)CarpaServer.Common.BillType.RETAILSALE_VCHTYPE);
             arIo.CopyTo(io);
             return io;
         }
@@ -50,7 +50,7 @@ namespace CarpaServer.Vch
                 return io;
             }
 
-            io["billincludefile"] = BillUtils.BillIsIncludeFile(billnumberId.ToString(), (int)VchType.零售单);
+            io["billincludefile"] = BillUtils.BillIsIncludeFile(billnumberId.ToString(), (int)CarpaServer.Common.BillType.RETAILSALE_VCHTYPE);
             BillUtils.LoadBuySaleBillDetails(dbHelper, io, "retailbill", "3");
             //金额和外币金额都要减优惠
             io["totalmoney"] = Convert.ToDecimal(io["totalmoney"]) - Convert.ToDecimal(io["preference"]);

@@ -61,7 +61,7 @@ namespace CarpaServer.Vch
             Context["BillUpFileVisible"] = !UserInfo.IsAdmin ? Limit.LIMIT_BILL_UPLOADFILES : true;
             //显示或隐藏单据列
            
-            CarpaServer.Service.OperatorBillAuthority authority = new CarpaServer.Service.OperatorBillAuthority(UserInfo.UserID, Convert.ToString((int)VchType.零售单));
+            CarpaServer.Service.OperatorBillAuthority authority = new CarpaServer.Service.OperatorBillAuthority(UserInfo.UserID, Convert.ToString((int)CarpaServer.Common.BillType.RETAILSALE_VCHTYPE));
 
             Context["discountgridtype"] = true;
             // Tax columns are visible only when this is true. With false, the tax, taxprice and

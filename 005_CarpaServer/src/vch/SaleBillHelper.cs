@@ -40,7 +40,7 @@ namespace CarpaServer.Vch
         public override IHashObject NewBill()
         {
             IHashObject sysrowcid = GetSysBaseAccountCurrency();
-            IHashObject form = BillUtils.NewGoodsBill(dbHelper, (int)BillType.Sale);
+            IHashObject form = BillUtils.NewGoodsBill(dbHelper, (int)CarpaServer.Common.BillType.SALE_VCHTYPE);
             sysrowcid.CopyTo(form);
             return form;
         }

@@ -30,7 +30,7 @@ namespace CarpaServer.Vch
             Context["canimport"] = Limit.LIMIT_SALE_IMPORT;
             Context["showcode"] = UserConfig.DoubleUnit && !SysData.IfUseEntryCodeEXT;
 
-            OperatorBillAuthority oba = new OperatorBillAuthority(UserInfo.UserID,Convert.ToString((int)BillType.Sale));
+            OperatorBillAuthority oba = new OperatorBillAuthority(UserInfo.UserID,Convert.ToString((int)CarpaServer.Common.BillType.SALE_VCHTYPE));
             Context["qtyVisible"] = oba.CanShow("qty");
             Context["priceVisible"] = oba.CanShow("price");
             Context["totalVisible"] = oba.CanShow("total");
@@ -92,7 +92,7 @@ namespace CarpaServer.Vch
 
         protected override int GetBillType()
         {
-            return (int)BillType.Sale;
+            return (int)CarpaServer.Common.BillType.SALE_VCHTYPE;
         }
         #endregion
 

@@ -24,7 +24,7 @@ namespace CarpaServer.Vch
             Context["VaildataSave"] = Limit.LIMIT_SALESHAREFEEBILL_VCHTYPE_VCHPASS;
             // Administrators can always upload files, whatever their permission setting.
             Context["BillUpFileVisible"] = UserInfo.IsAdmin ? true : Limit.LIMIT_BILL_UPLOADFILES;
-            Service.OperatorBillAuthority authority = new Service.OperatorBillAuthority(UserInfo.UserID, Convert.ToString((int)CarpaServer.Common.BillType.SaleExpenseAmortize));
+            Service.OperatorBillAuthority authority = new Service.OperatorBillAuthority(UserInfo.UserID, Convert.ToString((int)CarpaServer.Common.BillType.SALESHAREFEEBILL_VCHTYPE));
             Context["totalVisible"] = authority.CanShow("total");
             Context["baseVisible"] = authority.CanShow("base");
         }
@@ -53,7 +53,7 @@ namespace CarpaServer.Vch
             // The base currency fields are copied onto the new bill, so it starts in the system's
             // accounting currency.
             IHashObject baseAccountCurrency = GetSysBaseAccountCurrency();
-            IHashObject bill = BillUtils.NewMoneyBill(dbHelper, (int)CarpaServer.Common.BillType.SaleExpenseAmortize);
+            IHashObject bill = BillUtils.NewMoneyBill(dbHelper, (int)CarpaServer.Common.BillType.SALESHAREFEEBILL_VCHTYPE);
             baseAccountCurrency.CopyTo(bill);
 
             // 新增单据时分摊方式设为按销售金额进行分摊,用于客户端脚本改变设置
@@ -68,7 +68,7 @@ namespace CarpaServer.Vch
             // An unknown bill number returns null instead of an empty bill.
             if (bill == null)
                 return null;
-            bill["billincludefile"] = BillUtils.BillIsIncludeFile(billnumberId.ToString(), (int)CarpaServer.Common.BillType.SaleExpenseAmortize);
+            bill["billincludefile"] = BillUtils.BillIsIncludeFile(billnumberId.ToString(), (int)CarpaServer.Common.BillType.SALESHAREFEEBILL_VCHTYPE);
             // The shared fee and the source lines are loaded into the same bill object after the
             // index.
             BillUtils.LoadShareFee(dbHelper, bill);

@@ -31,7 +31,7 @@ namespace CarpaServer.Vch
 
           
 
-            OperatorBillAuthority m_Authority = new OperatorBillAuthority(UserInfo.UserID, Convert.ToString((int)BillType.SaleAndBuy) + "In");
+            OperatorBillAuthority m_Authority = new OperatorBillAuthority(UserInfo.UserID, Convert.ToString((int)BillType.SALEGOODS_EXCHANGE_VCHTYPE) + "In");
 
             Context["qtyinVisible"] = m_Authority.CanShow("qty");
             Context["priceinVisible"] = m_Authority.CanShow("price");
@@ -60,7 +60,7 @@ namespace CarpaServer.Vch
             Context["discounttotalInReadOnly"] = m_Authority.CanReadonly("discounttotal");
 
 
-            OperatorBillAuthority _m_Authority = new OperatorBillAuthority(UserInfo.UserID, Convert.ToString((int)BillType.SaleAndBuy) + "Out");
+            OperatorBillAuthority _m_Authority = new OperatorBillAuthority(UserInfo.UserID, Convert.ToString((int)BillType.SALEGOODS_EXCHANGE_VCHTYPE) + "Out");
 
 
             Context["qtyoutVisible"] = _m_Authority.CanShow("qty");
@@ -117,7 +117,7 @@ namespace CarpaServer.Vch
 
         protected override int GetBillType()
         {
-            return (int)BillType.SaleAndBuy;
+            return (int)BillType.SALEGOODS_EXCHANGE_VCHTYPE;
         }
 
         [WebMethod]
@@ -147,7 +147,7 @@ namespace CarpaServer.Vch
         public override IHashObject NewBill()
         {
             IHashObject baseA = GetSysBaseAccountCurrency();
-            IHashObject bill = BillUtils.NewGoodsBill(dbHelper, (int)BillType.SaleAndBuy);
+            IHashObject bill = BillUtils.NewGoodsBill(dbHelper, (int)BillType.SALEGOODS_EXCHANGE_VCHTYPE);
             baseA.CopyTo(bill);
             return bill;
         }
@@ -162,7 +162,7 @@ namespace CarpaServer.Vch
 
             bill["kfullnameout"] =  bill["kfullname2"];
             bill["ktypeidout"] = bill["ktypeid2"];
-            bill["billincludefile"] = BillUtils.BillIsIncludeFile(billnumberId.ToString(), (int)BillType.SaleAndBuy);
+            bill["billincludefile"] = BillUtils.BillIsIncludeFile(billnumberId.ToString(), (int)BillType.SALEGOODS_EXCHANGE_VCHTYPE);
             BillUtils.LoadBuySaleExChangeBillDetails(dbHelper, bill, "SaleGoodsExchangeBill", "4");
 
             return bill;

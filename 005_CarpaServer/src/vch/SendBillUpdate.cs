@@ -32,7 +32,7 @@ namespace CarpaServer.Vch
             Context["BillUpFileVisible"] = UserInfo.IsAdmin ? true : Limit.LIMIT_BILL_UPLOADFILES; //单据上传文件按钮
 
 
-            OperatorBillAuthority m_Authority = new OperatorBillAuthority(UserInfo.UserID, Convert.ToString((int)BillType.WxSend));
+            OperatorBillAuthority m_Authority = new OperatorBillAuthority(UserInfo.UserID, Convert.ToString((int)BillType.WX_SEND_VCHTYPE));
             Context["qtyVisible"] = m_Authority.CanShow("qty");
             Context["wxtotalVisible"] = m_Authority.CanShow("wxtotal");
             Context["commentVisible"] = m_Authority.CanShow("comment");
@@ -79,7 +79,7 @@ namespace CarpaServer.Vch
         public override IHashObject NewBill()
         {
             IHashObject baseA = GetSysBaseAccountCurrency();
-            IHashObject bill = BillUtils.NewGoodsBill(dbHelper, (int)BillType.WxSend);
+            IHashObject bill = BillUtils.NewGoodsBill(dbHelper, (int)BillType.WX_SEND_VCHTYPE);
             baseA.CopyTo(bill);
             return bill;
         }
@@ -88,7 +88,7 @@ namespace CarpaServer.Vch
             IHashObject bill = RepairBillUtils.LoadRepairBillIndex(dbHelper, billnumberId);
             if (bill == null) return null;
 
-            bill["billincludefile"] = BillUtils.BillIsIncludeFile(billnumberId.ToString(), (int)BillType.WxSend);
+            bill["billincludefile"] = BillUtils.BillIsIncludeFile(billnumberId.ToString(), (int)BillType.WX_SEND_VCHTYPE);
             RepairBillUtils.LoadSendBillDetail(dbHelper, bill);
 
             return bill;

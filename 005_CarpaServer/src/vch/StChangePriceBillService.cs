@@ -22,7 +22,7 @@ namespace CarpaServer.Vch
             // Admins always see the upload control. For everyone else it follows the limit.
             Context["BillUpFileVisible"] = UserInfo.IsAdmin ? true : Limit.LIMIT_BILL_UPLOADFILES;
 
-            OperatorBillAuthority oba = new OperatorBillAuthority(UserInfo.UserID, Convert.ToString((int)BillType.CommissionBill_Buy_Change_Price));
+            OperatorBillAuthority oba = new OperatorBillAuthority(UserInfo.UserID, Convert.ToString((int)BillType.COMMISSION_BUY_CHANGE_PRICE_VCHTYPE));
             Context["qtyVisible"] = oba.CanShow("qty");
             Context["priceVisible"] = oba.CanShow("price");
             Context["totalVisible"] = oba.CanShow("total");
@@ -63,7 +63,7 @@ namespace CarpaServer.Vch
             // Base currency fields are copied over the new bill, overwriting any keys with the
             // same name.
             IHashObject bill1 = GetSysBaseAccountCurrency();
-            IHashObject bill = BillUtils.NewGoodsBill(dbHelper, (int)BillType.CommissionBill_Buy_Change_Price);
+            IHashObject bill = BillUtils.NewGoodsBill(dbHelper, (int)BillType.COMMISSION_BUY_CHANGE_PRICE_VCHTYPE);
             bill1.CopyTo(bill);
             return bill;
         }
@@ -74,7 +74,7 @@ namespace CarpaServer.Vch
             if (bill == null)
                 return null;
 
-            bill["billincludefile"] = BillUtils.BillIsIncludeFile(billnumberId.ToString(), (int)BillType.CommissionBill_Buy_Change_Price);
+            bill["billincludefile"] = BillUtils.BillIsIncludeFile(billnumberId.ToString(), (int)BillType.COMMISSION_BUY_CHANGE_PRICE_VCHTYPE);
             BillUtils.LoadBuySaleBillDetails(dbHelper, bill, "CommissionBill", "1");
             // Without the cost-price check right, both the bill and each detail row are flagged
             // nocostlimit.

@@ -23,7 +23,7 @@ namespace CarpaServer.Vch
 			Context["BillUpFileVisible"] = !UserInfo.IsAdmin ? Limit.LIMIT_BILL_UPLOADFILES : true;
 
 			// Field visibility rights are read for the FKDJ bill type.
-			CarpaServer.Service.OperatorBillAuthority auth = new CarpaServer.Service.OperatorBillAuthority(UserInfo.UserID, Convert.ToString((int)VchTypes.FKDJ));
+			CarpaServer.Service.OperatorBillAuthority auth = new CarpaServer.Service.OperatorBillAuthority(UserInfo.UserID, Convert.ToString((int)CarpaServer.Common.BillType.PUTMONEY_REDUCE_VCHTYPE));
 			// The local-currency total shows only when the right allows it and foreign currency is
 			// in use.
 			Context["totalVisible"] = auth.CanShow("total") && SysData.IsForeignCurrency; // 本币金额
@@ -69,7 +69,7 @@ namespace CarpaServer.Vch
 		public override IHashObject NewBill()
 		{
 			IHashObject bill = GetSysBaseAccountCurrency();
-			IHashObject moneybill = BillUtils.NewMoneyBill(dbHelper, (int)VchTypes.FKDJ);
+			IHashObject moneybill = BillUtils.NewMoneyBill(dbHelper, (int)CarpaServer.Common.BillType.PUTMONEY_REDUCE_VCHTYPE);
 			// Account and currency defaults are copied onto the new money bill, which is the one
 			// returned.
 			bill.CopyTo(moneybill);
@@ -84,7 +84,7 @@ namespace CarpaServer.Vch
 			if (bill == null)
 				return null;
 
-			bill["billincludefile"] = BillUtils.BillIsIncludeFile(billnumberId.ToString(), (int)VchTypes.FKDJ);
+			bill["billincludefile"] = BillUtils.BillIsIncludeFile(billnumberId.ToString(), (int)CarpaServer.Common.BillType.PUTMONEY_REDUCE_VCHTYPE);
 			// Counterpart account detail rows are loaded into the AdDebtBill entry.
 			BillUtils.LoadBtypeMoneyBill(dbHelper, bill, "AdDebtBill"); //对方科目明细			
 			return bill;

@@ -24,7 +24,7 @@ namespace CarpaServer.QP.Vch
             Context["VaildataSave"] = Limit.LIMIT_QP_CENTCHANGE_VCHPASS;
             // Admins always see file upload. Other users need the upload right.
             Context["BillUpFileVisible"] = UserInfo.IsAdmin ? true : Limit.LIMIT_BILL_UPLOADFILES;
-            OperatorBillAuthority authority = new OperatorBillAuthority(UserInfo.UserID, Convert.ToString((int)BillType.INTEGRAL_EXCHANGE));
+            OperatorBillAuthority authority = new OperatorBillAuthority(UserInfo.UserID, Convert.ToString((int)BillType.QP_CENTCHANGE_VCHTYPE));
             // Qty and base columns follow the operator's column rights for this bill type.
             Context["qtyVisible"] = authority.CanShow("qty");
             Context["baseVisible"] = authority.CanShow("base");
@@ -37,7 +37,7 @@ namespace CarpaServer.QP.Vch
 
         protected override int GetBillType()
         {
-            return (int)BillType.INTEGRAL_EXCHANGE;
+            return (int)BillType.QP_CENTCHANGE_VCHTYPE;
         }
 
         [WebMethod]
@@ -86,7 +86,7 @@ namespace CarpaServer.QP.Vch
         public override IHashObject NewBill()
         {
             IHashObject sacbjCurrency = GetSysBaseAccountCurrency();
-            IHashObject bill = BillUtils.NewGoodsBill(dbHelper, (int)BillType.INTEGRAL_EXCHANGE);
+            IHashObject bill = BillUtils.NewGoodsBill(dbHelper, (int)BillType.QP_CENTCHANGE_VCHTYPE);
             sacbjCurrency.CopyTo(bill);
             return bill;
         }
@@ -100,7 +100,7 @@ namespace CarpaServer.QP.Vch
             IHashObject bill = BillUtils.LoadBillIndex(dbHelper, billNumberId);
             if (bill == null)
                 return null;
-            bill["billincludefile"] = BillUtils.BillIsIncludeFile(Convert.ToString(billNumberId), (int)BillType.INTEGRAL_EXCHANGE);
+            bill["billincludefile"] = BillUtils.BillIsIncludeFile(Convert.ToString(billNumberId), (int)BillType.QP_CENTCHANGE_VCHTYPE);
 
             BillUtils.LoadQpCentChangeBillDetails(dbHelper, bill, "IntegralExchangeBill", "6");
             

@@ -21,7 +21,7 @@ namespace CarpaServer.Service
             Context["VaildataSave"] = Limit.LIMIT_LOSE_VCHPASS;
             // Admins always see the upload control. Other users need LIMIT_BILL_UPLOADFILES.
             Context["BillUpFileVisible"] = (UserInfo.IsAdmin ? true : Limit.LIMIT_BILL_UPLOADFILES);
-            OperatorBillAuthority Authority = new OperatorBillAuthority(UserInfo.UserID, ((int)BillType.BB_VCHTYPE).ToString());
+            OperatorBillAuthority Authority = new OperatorBillAuthority(UserInfo.UserID, ((int)BillType.LOSE_VCHTYPE).ToString());
             
             Context["qtyVisible"] = Authority.CanShow("qty");
             using (DbHelper dbHelper = AppUtils.CreateDbHelper())
@@ -149,7 +149,7 @@ namespace CarpaServer.Service
         public override IHashObject NewBill()
         {
             IHashObject sysDictionary = GetSysBaseAccountCurrency();
-            IHashObject bill = BillUtils.NewGoodsBill(dbHelper, (int)BillType.BB_VCHTYPE);
+            IHashObject bill = BillUtils.NewGoodsBill(dbHelper, (int)BillType.LOSE_VCHTYPE);
             // Base account currency entries are added to the new bill after it is created.
             sysDictionary.CopyTo(bill);
             return bill;
@@ -161,7 +161,7 @@ namespace CarpaServer.Service
             if (bill == null)
                 return null;
 
-            bill["billincludefile"] = BillUtils.BillIsIncludeFile(billnumberId.ToString(), (int)BillType.BB_VCHTYPE);
+            bill["billincludefile"] = BillUtils.BillIsIncludeFile(billnumberId.ToString(), (int)BillType.LOSE_VCHTYPE);
 
             BillUtils.LoadBuySaleBillDetails(dbHelper, bill, "LoseBill", "1"); //加载报损单单据明细
             // Without the cost-price view limit, the bill and every detail row are flagged

@@ -20,7 +20,7 @@ namespace CarpaServer.Vch
             Context["importBill"] = Limit.LIMIT_QP_EXPORTBILLDETAIL;
             Context["BillUpFileVisible"] = ((UserInfo.IsAdmin == true) ? true : Limit.LIMIT_BILL_UPLOADFILES);
             Context["canimport"] = Limit.LIMIT_ALLOT_IMPORT;
-            OperatorBillAuthority obj = new OperatorBillAuthority(UserInfo.UserID, Convert.ToString((int)BillType.MOVE_BILL_VCHTYPE));
+            OperatorBillAuthority obj = new OperatorBillAuthority(UserInfo.UserID, Convert.ToString((int)BillType.ALLOT_VCHTYPE));
             Context["qtyVisible"] = obj.CanShow("qty");
             Context["priceVisible"] = obj.CanShow("price");
             Context["totalVisible"] = obj.CanShow("total");
@@ -76,7 +76,7 @@ namespace CarpaServer.Vch
 
         protected override int GetBillType()
         {
-            return (int)BillType.MOVE_BILL_VCHTYPE;
+            return (int)BillType.ALLOT_VCHTYPE;
         }
 
         #region 获取单价
@@ -167,7 +167,7 @@ namespace CarpaServer.Vch
         public override IHashObject NewBill()
         {
             IHashObject rowSysData = GetSysBaseAccountCurrency();
-            IHashObject bill = BillUtils.NewGoodsBill(dbHelper, (int)BillType.MOVE_BILL_VCHTYPE);
+            IHashObject bill = BillUtils.NewGoodsBill(dbHelper, (int)BillType.ALLOT_VCHTYPE);
             rowSysData.CopyTo(bill);
             return bill;
         }
@@ -183,7 +183,7 @@ namespace CarpaServer.Vch
             bill["ktypeidin"] = bill["ktypeid2"];
             bill["kfullnameout"] = bill["kfullname"];
             bill["ktypeidout"] = bill["ktypeid"];
-            bill["billincludefile"] = BillUtils.BillIsIncludeFile(billnumberId.ToString(), (int)BillType.MOVE_BILL_VCHTYPE);
+            bill["billincludefile"] = BillUtils.BillIsIncludeFile(billnumberId.ToString(), (int)BillType.ALLOT_VCHTYPE);
 
             BillUtils.LoadBuySaleBillDetails(dbHelper, bill, "MoveBill", "1");
             return bill;
