@@ -267,6 +267,14 @@ namespace Galbenia.Web.Script
             return ExecuteSQL(sql);
         }
 
+        /// <summary>
+        /// Runs the query's statement with its parameters.
+        /// </summary>
+        public DataTable ExecuteSQL(SelectQuery query)
+        {
+            return ExecuteSQL(query.Sql, query.Parameters);
+        }
+
         public int ExecuteNonQuerySQL(string sql)
         {
             return Run(PrepareSql(sql), sql, delegate(SqlCommand cmd) { return cmd.ExecuteNonQuery(); }, 0);
