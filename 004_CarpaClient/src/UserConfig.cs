@@ -65,6 +65,26 @@ namespace CarpaClient
             set { data["UseCardReaderEquipment"] = value ? "1" : "0"; }
         }
 
+        /// <summary>
+        /// 会员卡读卡器类型：会员参数设置页按控件名保存各项(UseCardReaderEquipment、VipCardDoNotInput 等)，
+        /// 读卡器选项存为 CardReaderSelector，"0"~"3" 依次为 RD、RF、RF330、UDRR310(同该页检测读卡器)，
+        /// 其他为 None(不用读卡器)
+        /// </summary>
+        public static Vch.EVipCardType VipCardType
+        {
+            get
+            {
+                switch (Text("CardReaderSelector"))
+                {
+                    case "0": return Vch.EVipCardType.RD;
+                    case "1": return Vch.EVipCardType.RF;
+                    case "2": return Vch.EVipCardType.RF330;
+                    case "3": return Vch.EVipCardType.UDRR310;
+                    default: return Vch.EVipCardType.None;
+                }
+            }
+        }
+
         #region 配置
         public static bool AfterSaveNoAlert { get { return Flag("AfterSaveNoAlert"); } }
         public static bool alertbillcodechange { get { return Flag("alertbillcodechange"); } }

@@ -5,7 +5,6 @@ using Galbenia.Windows.Controls;
 using CarpaClient.Report;
 using CarpaClientScheme.Input;
 using CarpaServer.Common.Proxy;
-using CarpaClient.Reportp;
 using SelneFen.Report;
 namespace CarpaClient.CreateMenu
 {

@@ -30,7 +30,7 @@ namespace CarpaClient.QP.Nvip {
         /// </summary>
         private bool ReadVipCardInfo()
         {
-            var reader = new Vch.VipCardReaderRunner(UserConfig.VipCardType);
+            var reader = new CarpaClient.Vch.VipCardReaderRunner(UserConfig.VipCardType);
             reader.VipCardReaderInit(0);
             if (!reader.IsInitSucc)
             {

@@ -167,7 +167,7 @@ namespace SelneFen.Other
 
         internal void DoHelp(object sender, EventArgs e)
         {
-            HelpOcx ho = new HelpOcx();
+            CarpaClient.HelpOcx ho = new CarpaClient.HelpOcx();
             ho.UseHelpChm("价格字段分配");
         }
     }

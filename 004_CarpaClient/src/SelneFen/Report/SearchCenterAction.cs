@@ -5,6 +5,7 @@ using Galbenia.Windows.Controls;
 using CarpaServer.Report.Proxy;
 using Galbenia.Windows.Gaml;
 using System.IO;
+using Carpa.Collections;
 using CarpaClientScheme.Report;
 using CarpaClient.Report;
 
@@ -81,7 +82,7 @@ namespace SelneFen.Report
 		}
 		internal void DoListClick(object sender, EventArgs e)
 		{
-			var data = Form.TheList.Items[Form.TheList.SelectedIndex].Data;
+			var data = Form.TheList.Items[Form.TheList.SelectedIndex].Data as IHashObject;
 			if (data == null)
 			{
 				return;
@@ -105,7 +106,7 @@ namespace SelneFen.Report
 		}
 		internal void DoListDoubleClick(object sender, EventArgs e)
 		{
-			var data = Form.TheList.Items[Form.TheList.SelectedIndex].Data;
+			var data = Form.TheList.Items[Form.TheList.SelectedIndex].Data as IHashObject;
 			if (data == null)
 			{
 				return;
@@ -132,7 +133,7 @@ namespace SelneFen.Report
 			{
 				return;
 			}
-			var data = node.Data;
+			var data = node.Data as IHashObject;
 			var menu = new MenuFactory<BaseMenu> { ClassName = data.GetValue<string>("classname") }.ReturnMenu();
 			if (menu == null)
 			{
@@ -152,7 +153,7 @@ namespace SelneFen.Report
 			{
 				return;
 			}
-			var report = node.Data.GetValue<string>("reportname", "");
+			var report = ((IHashObject)node.Data).GetValue<string>("reportname", "");
 			if (string.IsNullOrEmpty(report))
 			{
 				return;
@@ -185,7 +186,7 @@ namespace SelneFen.Report
 		
 		internal void DoHelp(object sender, EventArgs e)
 		{
-			var helpOcx = new SelneFen.HelpOcx();
+			var helpOcx = new CarpaClient.HelpOcx();
 			helpOcx.UseHelpChm(Form.Title);
 		}
 		internal void DoCloseing(object sender, System.ComponentModel.CancelEventArgs e)

@@ -212,7 +212,7 @@ namespace SelneFen.Other.VipCard
 
         internal void DoReadCard(object sender, EventArgs e)
         {
-            CardOcx card = CardOcx.CreateInstance();
+            CarpaClient.CardOcx card = CarpaClient.CardOcx.CreateInstance();
             if (card == null) return;
             Form.Cardno.Text = card.ReadCard();
             Form.Cardno.Focus();
