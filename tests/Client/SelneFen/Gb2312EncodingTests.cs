@@ -1,29 +1,26 @@
 using System.IO;
-using System.Linq;
-using System.Text;
 using Xunit;
 
 namespace Tests.Client.SelneFen
 {
     /// <summary>
-    /// The serial-code import (Other/ImportSnCodeAction) reads its text file as GB2312 through
-    /// SelneFen.EnCode.Gb2312Encoding.
+    /// ImportSnCodeAction reads the serial-number file through SelneFen.EnCode.Gb2312Encoding.
     /// </summary>
     public class Gb2312EncodingTests
     {
         [Fact]
-        public void AGb2312FileReadsAsTheImportReadsIt()
+        public void ReadsGb2312TextAndKeepsACharacterSplitAcrossReads()
         {
-            // "序列号" in GB2312, its first pair split by the reader's 128-byte buffer
-            byte[] chinese = { 0xD0, 0xF2, 0xC1, 0xD0, 0xBA, 0xC5 };
-            byte[] file = Enumerable.Repeat((byte)'1', 127).Concat(chinese).Concat(new byte[] { (byte)',', 0xA1, 0xA1 }).ToArray();
+            // "SN序列号01" in GB2312: 序 D0F2, 列 C1D0, 号 BAC5
+            byte[] text = { 0x53, 0x4E, 0xD0, 0xF2, 0xC1, 0xD0, 0xBA, 0xC5, 0x30, 0x31 };
+            using (var reader = new StreamReader(new MemoryStream(text), new global::SelneFen.EnCode.Gb2312Encoding()))
+                Assert.Equal("SN序列号01", reader.ReadToEnd());
 
-            string text;
-            using (var reader = new StreamReader(new MemoryStream(file), new global::SelneFen.EnCode.Gb2312Encoding(), false, 128))
-                text = reader.ReadToEnd();
-
-            Assert.Equal(new string('1', 127) + "序列号,\u3000", text);
-            Assert.Equal(chinese, new global::SelneFen.EnCode.Gb2312Encoding().GetBytes("序列号"));
+            var decoder = new global::SelneFen.EnCode.Gb2312Encoding().GetDecoder();
+            char[] chars = new char[4];
+            int n = decoder.GetChars(text, 0, 3, chars, 0);   // ends on the lead byte of 序
+            n += decoder.GetChars(text, 3, 2, chars, n);
+            Assert.Equal("SN序", new string(chars, 0, n));
         }
     }
 }

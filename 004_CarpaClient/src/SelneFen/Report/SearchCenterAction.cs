@@ -5,7 +5,6 @@ using Galbenia.Windows.Controls;
 using CarpaServer.Report.Proxy;
 using Galbenia.Windows.Gaml;
 using System.IO;
-using Carpa.Collections;
 using CarpaClientScheme.Report;
 using CarpaClient.Report;
 
@@ -82,7 +81,7 @@ namespace SelneFen.Report
 		}
 		internal void DoListClick(object sender, EventArgs e)
 		{
-			var data = Form.TheList.Items[Form.TheList.SelectedIndex].Data as IHashObject;
+			var data = Form.TheList.Items[Form.TheList.SelectedIndex].Data as Carpa.Collections.IHashObject;
 			if (data == null)
 			{
 				return;
@@ -106,7 +105,7 @@ namespace SelneFen.Report
 		}
 		internal void DoListDoubleClick(object sender, EventArgs e)
 		{
-			var data = Form.TheList.Items[Form.TheList.SelectedIndex].Data as IHashObject;
+			var data = Form.TheList.Items[Form.TheList.SelectedIndex].Data as Carpa.Collections.IHashObject;
 			if (data == null)
 			{
 				return;
@@ -133,7 +132,7 @@ namespace SelneFen.Report
 			{
 				return;
 			}
-			var data = node.Data as IHashObject;
+			var data = node.Data as Carpa.Collections.IHashObject;
 			var menu = new MenuFactory<BaseMenu> { ClassName = data.GetValue<string>("classname") }.ReturnMenu();
 			if (menu == null)
 			{
@@ -153,7 +152,7 @@ namespace SelneFen.Report
 			{
 				return;
 			}
-			var report = ((IHashObject)node.Data).GetValue<string>("reportname", "");
+			var report = ((Carpa.Collections.IHashObject)node.Data).GetValue<string>("reportname", "");
 			if (string.IsNullOrEmpty(report))
 			{
 				return;
