@@ -113,7 +113,7 @@ namespace CarpaClient
             XWSelectorManager.RegisterSelector("ACSelectorColumn", typeof(AcAccountSelector));
             XWSelectorManager.RegisterSelector("depmeanselector", typeof(DepmeanSelector));
             XWSelectorManager.RegisterSelector("cargoselectorcolumn", typeof(CargoSelector));
-            XWSelectorManager.RegisterSelector("goodsnumbercolumn", typeof(GoodsNumberSelector));
+            XWSelectorManager.RegisterSelector("goodsnumbercolumn", typeof(GoodsNumberColumnSelector));
             XWSelectorManager.RegisterSelector("pricetablecolumn", typeof(PriceTableSelector));
             XWSelectorManager.RegisterSelector("ACSelectorEdit", typeof(AcAccountSelector));
             XWSelectorManager.RegisterSelector("newatypecolumn", typeof(NewAtypeColumnTypeSelector));
@@ -148,7 +148,7 @@ namespace CarpaClient
             XWSelectorManager.RegisterSelector("acassetbusinesstype", typeof(AcAssetBusinessTypeSelector));
             XWSelectorManager.RegisterSelector("priceruleemployeecolumn", typeof(BillEtypeMultColumnSelector));
             XWSelectorManager.RegisterSelector("pricerulebtypecolumn", typeof(PriceRuleBtypeSelector));
-            XWSelectorManager.RegisterSelector("ktypeforpricecolumn", typeof(BillKtypeColumnSelector));
+            XWSelectorManager.RegisterSelector("ktypeforpricecolumn", typeof(KtypeInfoColumn));
             XWSelectorManager.RegisterSelector("billstype", typeof(BillStypeSelector));
             XWSelectorManager.RegisterSelector("billetypeedit", typeof(BillEtypeEidtSelector));
             XWSelectorManager.RegisterSelector("btypesimplecolumn", typeof(BtypeSimpleColumnSelector));
@@ -258,7 +258,7 @@ namespace CarpaClient
             XWSelectorManager.RegisterSelector("rcustomtype", typeof(CustomItemTypeSelector));
             XWSelectorManager.RegisterSelector("reportitem", typeof(PtypeItemSelector));
             XWSelectorManager.RegisterSelector("selectselfdatatypedata", typeof(SelectSelfDataTypeData));
-            XWSelectorManager.RegisterSelector("ptypefreecustomitem", typeof(BillFreeCustomItemTypeSelector));
+            XWSelectorManager.RegisterSelector("ptypefreecustomitem", typeof(FreeCustomItemTypeSelector));
             XWSelectorManager.RegisterSelector("pricebasefreecustomitem", typeof(PriceBaseByFreeItemSelector));
             XWSelectorManager.RegisterSelector("pricebasedataselector", typeof(PriceBaseDataSelector));
             XWSelectorManager.RegisterSelector("currencytype", typeof(CurrencySelector));

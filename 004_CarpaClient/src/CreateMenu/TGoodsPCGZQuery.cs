@@ -1,6 +1,7 @@
 using Galbenia.Windows.Controls;
 using CarpaClient.Common;
 using CarpaClient.Report;
+using SelneFen.Report;
 
 using SelneFen.Common;
 namespace CarpaClient.CreateMenu
