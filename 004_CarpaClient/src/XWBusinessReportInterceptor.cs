@@ -4,6 +4,7 @@ using CarpaClient.vch;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Gaml;
 using CarpaClient.vch.Retail;
+using SelneFen.vch;
 using Galbenia.Windows;
 using Carpa.Collections;
 using Carpa.Net;

@@ -302,7 +302,7 @@ namespace CarpaClient.Base
             AppUtilsClient.CheckMessageAndForcus(currAtype.Value.ToString() == string.Empty,
                                                  currAtype.Label + "不能为空！", currAtype);
             bool Result = false;
-            CarpaServer.Base.Proxy.GetBasicInformationProxy proxy = new CarpaServer.Base.Proxy.GetBasicInformationProxy();
+            CarpaServer.Other.Proxy.GetBasicInformationProxy proxy = new CarpaServer.Other.Proxy.GetBasicInformationProxy();
             Result = proxy.CheckBaseDelete(currMode, currAtype.Value.ToString());
             UIUtils.CheckError(Result, currAtype.Label + "已经被删除，不能保存！");
 

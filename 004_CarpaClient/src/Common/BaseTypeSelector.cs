@@ -148,7 +148,7 @@ namespace CarpaClient.Common
             }
         }
 
-        private CarpaServer.Common.Proxy.AssistCheckItemsDetailSelectorServiceProxy Service = new CarpaServer.Common.Proxy.AssistCheckItemsDetailSelectorServiceProxy();
+        private ZalmeZa.Common.Proxy.AssistCheckItemsDetailSelectorServiceProxy Service = new ZalmeZa.Common.Proxy.AssistCheckItemsDetailSelectorServiceProxy();
         public AssistCheckItemsDetail()
         {
         }

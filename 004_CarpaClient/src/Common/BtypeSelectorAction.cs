@@ -29,8 +29,8 @@ namespace CarpaClient.Common
             Form.btnPre.IsVisible = ifEmpty;
             Form.btnNext.IsVisible = ifEmpty;
 
-            Form.KbtypeLimit.Value = CarpaClient.Utils.Limit.LIMIT_CLIENT_BASE_ADDNEW;
-            Form.GbtypeLimit.Value = CarpaClient.Utils.Limit.LIMIT_SUPPLY_BASE_ADDNEW;
+            Form.KbtypeLimit.Value = CarpaClient.Limit.LIMIT_CLIENT_BASE_ADDNEW;
+            Form.GbtypeLimit.Value = CarpaClient.Limit.LIMIT_SUPPLY_BASE_ADDNEW;
             // The type code comes from BtypeClass, so an empty BTypeLx parameter or the show-all
             // setting turns into "3" here.
             Form.BTypeLx.Value = BtypeClass(PageParams);
@@ -312,7 +312,7 @@ namespace CarpaClient.Common
         {
             // For these two product names an empty stypeid is defaulted to "00001" before the grid
             // config is chosen.
-            if (CarpaClient.Utils.AppUtilsClient.produceName == "V3" || CarpaClient.Utils.AppUtilsClient.produceName == "QP")
+            if (CarpaClient.AppUtilsClient.produceName == "V3" || CarpaClient.AppUtilsClient.produceName == "QP")
             {
                 if (!PageParams.ContainsKey("stypeid")
                     || PageParams["stypeid"].ToString() == ""

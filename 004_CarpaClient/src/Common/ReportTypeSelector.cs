@@ -556,13 +556,13 @@ namespace CarpaClient.Common
                     issevice = "0";
                 // These forms get "1" whenever the bill type in their page params allows service
                 // goods. A few of them get "1" always, and this overrides the dropdown choice.
-                if ((OwningEdit.Form.Action is CarpaClient.QP.Vch.SelectHistoryOrderBillAction && CarpaClient.Vch.AppBillUtils.isShowServiceGoods((BillType)Form.Action.PageParams.GetValue<int>("billtype", 0))) ||
-                    (OwningEdit.Form.Action is CarpaClient.QP.Stat.StatHisSaleInfoAction && CarpaClient.Vch.AppBillUtils.isShowServiceGoods((BillType)Form.Action.PageParams.GetValue<int>("billtype", 0))) ||
-                    (OwningEdit.Form.Action is LoadOrderBillAction && CarpaClient.Vch.AppBillUtils.isShowServiceGoods((BillType)Form.Action.PageParams.GetValue<int>("oldbilltype", 0))) ||
+                if ((OwningEdit.Form.Action is CarpaClient.QP.Vch.SelectHistoryOrderBillAction && SelneFen.Vch.AppBillUtils.isShowServiceGoods((BillType)Form.Action.PageParams.GetValue<int>("billtype", 0))) ||
+                    (OwningEdit.Form.Action is CarpaClient.QP.Stat.StatHisSaleInfoAction && SelneFen.Vch.AppBillUtils.isShowServiceGoods((BillType)Form.Action.PageParams.GetValue<int>("billtype", 0))) ||
+                    (OwningEdit.Form.Action is LoadOrderBillAction && SelneFen.Vch.AppBillUtils.isShowServiceGoods((BillType)Form.Action.PageParams.GetValue<int>("oldbilltype", 0))) ||
                     OwningEdit.Form.Action is CarpaClient.QP.Repair.CentChangeInputAction ||
-                    (OwningEdit.Form.Action is CarpaClient.QP.Stat.HistoryBjKcXjAction && CarpaClient.Vch.AppBillUtils.isShowServiceGoods((BillType)Form.Action.PageParams.GetValue<int>("billtype", 0))) ||
-                    (OwningEdit.Form.Action is CarpaClient.QP.Vch.BuyPriceAnalysisAction && CarpaClient.Vch.AppBillUtils.isShowServiceGoods((BillType)Form.Action.PageParams.GetValue<int>("billtype", 0))) ||
-                    (OwningEdit.Form.Action is CarpaClient.QP.Stat.StatVkInfoAction && CarpaClient.Vch.AppBillUtils.isShowServiceGoods((BillType)Form.Action.PageParams.GetValue<int>("billtype", 0))) ||
+                    (OwningEdit.Form.Action is CarpaClient.QP.Stat.HistoryBjKcXjAction && SelneFen.Vch.AppBillUtils.isShowServiceGoods((BillType)Form.Action.PageParams.GetValue<int>("billtype", 0))) ||
+                    (OwningEdit.Form.Action is CarpaClient.QP.Vch.BuyPriceAnalysisAction && SelneFen.Vch.AppBillUtils.isShowServiceGoods((BillType)Form.Action.PageParams.GetValue<int>("billtype", 0))) ||
+                    (OwningEdit.Form.Action is CarpaClient.QP.Stat.StatVkInfoAction && SelneFen.Vch.AppBillUtils.isShowServiceGoods((BillType)Form.Action.PageParams.GetValue<int>("billtype", 0))) ||
                     (OwningEdit.Form.Action is OldBillAction && ((OldBillAction)OwningEdit.Form.Action).PageParams.GetValue<BillType?>("currentBillType") == BillType.AttemperBill) ||
                     ( OwningEdit.Form.Action  is PosInfoEditAction)  ||
                     OwningEdit.Form.Action is CarpaClient.Nvip.VipSpXxSetInputAction
@@ -580,7 +580,7 @@ namespace CarpaClient.Common
                 if (billTypeField != null)
                 {
                     if (((object)billTypeField.Value) != null)
-                        if (CarpaClient.Vch.AppBillUtils.isShowServiceGoods((BillType)billTypeField.Value) == false)
+                        if (SelneFen.Vch.AppBillUtils.isShowServiceGoods((BillType)billTypeField.Value) == false)
                         {
                             issevice = "0";
                         }
@@ -596,7 +596,7 @@ namespace CarpaClient.Common
                         // A non-numeric Ntype is ignored and leaves the flag unchanged.
                         if (int.TryParse(ntypeFiled.Value.ToString(), out i))
                         {
-                            if (CarpaClient.Vch.AppBillUtils.isShowServiceGoods((BillType)i))
+                            if (SelneFen.Vch.AppBillUtils.isShowServiceGoods((BillType)i))
                             {
                                 issevice = "1";
                             }

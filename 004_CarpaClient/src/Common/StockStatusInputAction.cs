@@ -83,7 +83,7 @@ namespace CarpaClient.Common
             // Runs after the title is set and before the per-report visibility rules, which can
             // then turn on extra controls for particular reports.
             KinOutStockListSetControl();
-            Form.stypePanel.IsVisible = CarpaClient.Utils.SysData.IfSType;
+            Form.stypePanel.IsVisible = CarpaClient.SysData.IfSType;
             // Both reports accept the stopped-item flag and the product category; StockstatusList
             // and FactStocksList read isshowstop.
             if (PageParams.GetValue<string>("durl") == "~/Stock/StockStatusList.gaml" || PageParams.GetValue<string>("durl") == "~/Stock/FactStocksList.gaml")
@@ -157,9 +157,9 @@ namespace CarpaClient.Common
             {
                 // Here _isNew is false, so all three are always false whatever IfSType holds; the
                 // conditional does not change the result.
-                Form.timePanel.IsVisible = (CarpaClient.Utils.SysData.IfSType == false ? false : _isNew);
-                Form.startTime.IsVisible = (CarpaClient.Utils.SysData.IfSType == false ? false : _isNew);
-                Form.endTime.IsVisible = (CarpaClient.Utils.SysData.IfSType == false ? false : _isNew);
+                Form.timePanel.IsVisible = (CarpaClient.SysData.IfSType == false ? false : _isNew);
+                Form.startTime.IsVisible = (CarpaClient.SysData.IfSType == false ? false : _isNew);
+                Form.endTime.IsVisible = (CarpaClient.SysData.IfSType == false ? false : _isNew);
                 Form.ktypeSelector.IsVisible = (!_isNew);
             }
             // Both branches end with the dates set to the first day of the month and the current
@@ -314,7 +314,7 @@ namespace CarpaClient.Common
 
         void VirtualStockStausList()
         {
-            PageAction _pageAction = ObjectFactory.Create<PageAction>(typeof(CarpaClient.Stock.VirtualStockStausListAction));
+            PageAction _pageAction = ObjectFactory.Create<PageAction>(typeof(SelneFen.Stock.VirtualStockStausListAction));
             IHashObject para = Form.SaveData();
             AppedParams(para);
             para.CopyTo(_pageAction.PageParams);
@@ -406,7 +406,7 @@ namespace CarpaClient.Common
                 action.PageParams["chkDx"] = "0";
                 action.PageParams["chkDiscountQuery"] = "0";
                 // With combination products on, the bill types list gains 12 and 46.
-                if (CarpaClient.Utils.SysData.Iscombinationproduct)
+                if (CarpaClient.SysData.Iscombinationproduct)
                     action.PageParams["billType"] = "11,305,45,141,160,215,402,403,405,12,46";
                 else
                     action.PageParams["billType"] = "11,305,45,141,160,215,402,403,405";
@@ -452,7 +452,7 @@ namespace CarpaClient.Common
                 action.PageParams["chkXs"] = "";
                 action.PageParams["chkDx"] = "0";
                 action.PageParams["chkDiscountQuery"] = "0";
-                if (CarpaClient.Utils.SysData.Iscombinationproduct)
+                if (CarpaClient.SysData.Iscombinationproduct)
                     action.PageParams["billType"] = "11,305,45,141,160,215,402,403,405,12,46";
                 else
                     action.PageParams["billType"] = "11,305,45,141,160,215,402,403,405";
@@ -496,7 +496,7 @@ namespace CarpaClient.Common
                 action.PageParams["chkXs"] = "";
                 action.PageParams["chkDx"] = "0";
                 action.PageParams["chkDiscountQuery"] = "0";
-                if (CarpaClient.Utils.SysData.Iscombinationproduct)
+                if (CarpaClient.SysData.Iscombinationproduct)
                     action.PageParams["billType"] = "11,305,45,141,160,215,402,403,405,12,46";
                 else
                     action.PageParams["billType"] = "11,305,45,141,160,215,402,403,405";
@@ -540,7 +540,7 @@ namespace CarpaClient.Common
                 action.PageParams["chkXs"] = "";
                 action.PageParams["chkDx"] = "0";
                 action.PageParams["chkDiscountQuery"] = "0";
-                if (CarpaClient.Utils.SysData.Iscombinationproduct)
+                if (CarpaClient.SysData.Iscombinationproduct)
                     action.PageParams["billType"] = "11,305,45,141,160,215,402,403,405,12,46";
                 else
                     action.PageParams["billType"] = "11,305,45,141,160,215,402,403,405";
@@ -584,7 +584,7 @@ namespace CarpaClient.Common
                 action.PageParams["chkXs"] = "";
                 action.PageParams["chkDx"] = "0";
                 action.PageParams["chkDiscountQuery"] = "0";
-                if (CarpaClient.Utils.SysData.Iscombinationproduct)
+                if (CarpaClient.SysData.Iscombinationproduct)
                     action.PageParams["billType"] = "11,305,45,141,160,215,402,403,405,12,46";
                 else
                     action.PageParams["billType"] = "11,305,45,141,160,215,402,403,405";
@@ -628,7 +628,7 @@ namespace CarpaClient.Common
                 action.PageParams["chkXs"] = "";
                 action.PageParams["chkDx"] = "0";
                 action.PageParams["chkDiscountQuery"] = "0";
-                if (CarpaClient.Utils.SysData.Iscombinationproduct)
+                if (CarpaClient.SysData.Iscombinationproduct)
                     action.PageParams["billType"] = "11,305,45,141,160,215,402,403,405,12,46";
                 else
                     action.PageParams["billType"] = "11,305,45,141,160,215,402,403,405";

@@ -79,7 +79,7 @@ namespace CarpaClient.CreateMenu
         {
             // This opens the cost-estimate dialog with no preset parameters. Any filters come only
             // from the dialog itself.
-            Plug.ObjectFactory.Create<PageAction>(typeof(Sale.SaleCostCxInputAction)).ExecuteModal();
+            Plug.ObjectFactory.Create<PageAction>(typeof(SelneFen.Sale.SaleCostCxInputAction)).ExecuteModal();
         }
     }
 

@@ -2639,7 +2639,7 @@ namespace CarpaClient.Tc
                     fm.Form.Closed += ActionClosed;
                     break;
                 case "zc":
-                    var zc = new CarpaClient.Base.ZCtypeEditAction();
+                    var zc = new SelneFen.Base.ZCtypeEditAction();
                     zc.TargetForm = this.Form;
                     zc.PageParams = obj;
                     zc.Status = status;
@@ -2663,7 +2663,7 @@ namespace CarpaClient.Tc
                     fdc.Form.Closed += ActionClosed;
                     break;
                 case "fdu":
-                    var fdu = new CarpaClient.Base.FDUtypeEditAction();
+                    var fdu = new SelneFen.Base.FDUtypeEditAction();
                     fdu.TargetForm = this.Form;
                     fdu.PageParams = obj;
                     fdu.Status = status;
@@ -2751,7 +2751,7 @@ namespace CarpaClient.Tc
                     b = fm.newAddSucceed;
                     break;
                 case "zc":
-                    CarpaClient.Base.ZCtypeEditAction zc = (CarpaClient.Base.ZCtypeEditAction)((CarpaClient.Base.ZCtypeEditForm)sender).Action;
+                    SelneFen.Base.ZCtypeEditAction zc = (SelneFen.Base.ZCtypeEditAction)((CarpaClient.Base.ZCtypeEditForm)sender).Action;
                     b = zc.newAddSucceed;
                     break;
                 case "fd":
@@ -2763,7 +2763,7 @@ namespace CarpaClient.Tc
                     b = fdc.newAddSucceed;
                     break;
                 case "fdu":
-                    CarpaClient.Base.FDUtypeEditAction fdu = (CarpaClient.Base.FDUtypeEditAction)((CarpaClient.Base.FDUtypeEditForm)sender).Action;
+                    SelneFen.Base.FDUtypeEditAction fdu = (SelneFen.Base.FDUtypeEditAction)((CarpaClient.Base.FDUtypeEditForm)sender).Action;
                     b = fdu.newAddSucceed;
                     break;
                 case "pp":
