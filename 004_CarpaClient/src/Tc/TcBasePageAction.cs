@@ -2390,13 +2390,13 @@ namespace CarpaClient.Tc
                     obj["flag"] = "son";
                     // On a blank row the new record's index is one above the current one.
                     obj["rowindex"] = rowdata == null ? -1 : string.IsNullOrEmpty(rowdata.GetValue(sztypeid, string.Empty)) ? Form.Grid.SelectedRowIndex - 1 : Form.Grid.SelectedRowIndex;
-                    obj["mode"] = BaseTypePageStatus.New;
+                    obj["mode"] = BaseTypePageStatus.Add;
                     obj["parid"] = tempParid;
                     obj["typeid"] = tempTypeId;
                     obj["atype"] = 1;
                     obj["ReadOnly"] = false;
                     obj["istc"] = true;
-                    EditPageAction(obj, type, BaseTypePageStatus.New);
+                    EditPageAction(obj, type, BaseTypePageStatus.Add);
                 });
             }
             else
@@ -2406,13 +2406,13 @@ namespace CarpaClient.Tc
                 IHashObject obj = new HashObject();
                 obj["flag"] = "son";
                 obj["rowindex"] = rowdata == null ? -1 : string.IsNullOrEmpty(rowdata.GetValue(sztypeid, string.Empty)) ? Form.Grid.SelectedRowIndex - 1 : Form.Grid.SelectedRowIndex;
-                obj["mode"] = BaseTypePageStatus.New;
+                obj["mode"] = BaseTypePageStatus.Add;
                 obj["parid"] = tempParid;
                 obj["typeid"] = tempTypeId;
                 obj["atype"] = 1;
                 obj["ReadOnly"] = false;
                 obj["istc"] = true;
-                EditPageAction(obj, type, BaseTypePageStatus.New);
+                EditPageAction(obj, type, BaseTypePageStatus.Add);
             }
         }
 
@@ -2579,7 +2579,7 @@ namespace CarpaClient.Tc
                     break;
                 case "a":
                     string s = obj.GetValue<string>("typeid");
-                    UIUtils.CheckError(status == BaseTypePageStatus.New && s.Length == 5, "系统行不能新增！");
+                    UIUtils.CheckError(status == BaseTypePageStatus.Add && s.Length == 5, "系统行不能新增！");
                     //卡片式固定资产不能在此新增!
                     if (SysData.GetSysData("FixedMode").ToString() == "1" && s.Substring(0, s.Length - 5) == "0000100002")
                     {
@@ -2601,12 +2601,12 @@ namespace CarpaClient.Tc
                     z.Form.Closed += ActionClosed;
                     break;
                 case "f":
-                    UIUtils.CheckError(status == BaseTypePageStatus.New && obj.GetValue<string>("typeid").Length == 5, "系统行不能新增！");
+                    UIUtils.CheckError(status == BaseTypePageStatus.Add && obj.GetValue<string>("typeid").Length == 5, "系统行不能新增！");
                     CarpaServer.Finance.Proxy.AcFtypeEditServiceProxy edit = new CarpaServer.Finance.Proxy.AcFtypeEditServiceProxy();
                     var len = edit.GetLevLen(obj.GetValue<string>("parid"));
                     // A new or copied account at level one shows a reminder before the edit form
                     // opens.
-                    var flag = ((status == BaseTypePageStatus.New) || (status == BaseTypePageStatus.Copy)) && len == 1;
+                    var flag = ((status == BaseTypePageStatus.Add) || (status == BaseTypePageStatus.Copy)) && len == 1;
                     if (flag)
                     {
                         string msg = "请及时调整资产负债表等财务报表，增加对应科目。";
