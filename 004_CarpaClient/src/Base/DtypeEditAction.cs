@@ -67,7 +67,7 @@ namespace CarpaClient.Base
 			// A missing parent id falls back to "00000", the same default the field starts with.
 			parID = PageParams.GetValue<string>("parid","00000"); 
 			ReportCommon.UserCodeAutoUp("d", status, parID, typeIDR, Form.IncreaseNumber, Form.UserCode, "");
-			BaseTypeHelp.RegisterLableClick(Form);
+			SelneFen.Other.BaseTypeHelp.RegisterLableClick(Form);
 
 		}
 		private void SetCustomInfo(IHashObject obj )

@@ -122,7 +122,7 @@ namespace CarpaClient.Base
             ReportCommon.UserCodeAutoUp("e", status, parID, typeIDR,
                 this.Form.IncreaseNumber, this.Form.UserCode, "");
 
-            BaseTypeHelp.RegisterLableClick(this.Form);
+            SelneFen.Other.BaseTypeHelp.RegisterLableClick(this.Form);
 
             // 根据屏幕高度设置自定义字段显示高度
             if ((double)HtmlPage.Window.Eval("screen.height") <= 800)

@@ -97,7 +97,7 @@ namespace CarpaClient.Base
             // Must run after parID and typeIDR are read, because the next code is derived from
             // both.
             ReportCommon.UserCodeAutoUp("fdc", status, parID, typeIDR, Form.IncreaseNumber, Form.UserCode, "");
-            BaseTypeHelp.RegisterLableClick(Form);
+            SelneFen.Other.BaseTypeHelp.RegisterLableClick(Form);
         }
 
         private void ATcSelectorSelected(object sender, SelectorSelectedEventArgs e)

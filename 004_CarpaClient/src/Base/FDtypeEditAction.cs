@@ -69,7 +69,7 @@ namespace CarpaClient.Base
             parID = PageParams.GetValue<string>("parid", "00000");
             //注册用户编码更改
             Common.ReportCommon.UserCodeAutoUp("fd", status, parID, typeIDR, Form.IncreaseNumber, Form.UserCode);
-            BaseTypeHelp.RegisterLableClick(this.Form);
+            SelneFen.Other.BaseTypeHelp.RegisterLableClick(this.Form);
         }
 
         internal void DoFormLoaded(object sender, EventArgs e)

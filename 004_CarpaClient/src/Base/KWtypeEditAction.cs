@@ -136,7 +136,7 @@ namespace CarpaClient.Base
             // page status.
             CarpaClient.Common.ReportCommon.UserCodeAutoUp("kw", status, parID, typeIDR, Form.IncreaseNumber, Form.UserCode,"");
 
-            CarpaClient.Other.BaseTypeHelp.RegisterLableClick(Form);
+            SelneFen.Other.BaseTypeHelp.RegisterLableClick(Form);
         }
         #endregion
         #region 私有方法

@@ -85,7 +85,7 @@ namespace CarpaClient.Base
             // automatic code increment depends on it.
             parID = PageParams.GetValue<string>("parid", "00000");//自动编码增量使用
             CarpaClient.Common.ReportCommon.UserCodeAutoUp("k", status, parID, typeIDR, Form.IncreaseNumber, Form.UserCode, "");
-            BaseTypeHelp.RegisterLableClick(Form);
+            SelneFen.Other.BaseTypeHelp.RegisterLableClick(Form);
             Form.BeloneMen.Change += new EventHandler(BeloneMen_Change);
             // The storage-location option is shown and wired only when the system uses storage
             // locations and TraDevVersion is not 2; in every other case its change handler is

@@ -92,7 +92,7 @@ namespace CarpaClient.Base {
             ReportCommon.UserCodeAutoUp("lx", status, parID, typeIDR, this.Form.IncreaseNumber, this.Form.UserCode, "");
 
             //注册帮助页面
-            Other.BaseTypeHelp.RegisterLableClick(this.Form);
+            SelneFen.Other.BaseTypeHelp.RegisterLableClick(this.Form);
         }
         private void InitForm() {
             //焦点控制

@@ -67,7 +67,7 @@ namespace CarpaClient.Base
 			parID = PageParams.GetValue<string>("parid", "00000");
 
 			ReportCommon.UserCodeAutoUp("m", status, parID, typeIDR, Form.IncreaseNumber, Form.UserCode, "");
-			BaseTypeHelp.RegisterLableClick(Form);
+			SelneFen.Other.BaseTypeHelp.RegisterLableClick(Form);
 
 		}
 

@@ -82,7 +82,7 @@ namespace CarpaClient.Base
 
 			ReportCommon.UserCodeAutoUp("pp", status, parID, typeIDR, this.Form.IncreaseNumber, this.Form.UserCode, "");
 
-			BaseTypeHelp.RegisterLableClick(this.Form);
+			SelneFen.Other.BaseTypeHelp.RegisterLableClick(this.Form);
 		}
 		internal void DoFormLoaded(object sender, EventArgs e)
 		{

@@ -86,7 +86,7 @@ namespace CarpaClient.Base
 			this.typeIDR = base.PageParams.GetValue<string>("typeid");
 			this.parID = base.PageParams.GetValue<string>("parid", "00000");
 			ReportCommon.UserCodeAutoUp("r", this.status, this.parID, this.typeIDR, base.Form.IncreaseNumber, base.Form.UserCode, string.Empty);
-			BaseTypeHelp.RegisterLableClick(base.Form);
+			SelneFen.Other.BaseTypeHelp.RegisterLableClick(base.Form);
 		}
 
 		internal void DoFormLoaded(object sender, EventArgs e)

@@ -62,7 +62,7 @@ namespace CarpaClient.Base
             // Numbering uses the fixed root "00000" as the parent and is scoped to the warehouse
             // ID.
             ReportCommon.UserCodeAutoUp("sl", this.Status, "00000", "00000", Form.IncreaseNumber, Form.UserCode, Form.PageParams.GetValue<string>("ktypeid",""));
-            BaseTypeHelp.RegisterLableClick(Form);
+            SelneFen.Other.BaseTypeHelp.RegisterLableClick(Form);
         }
 
         /// <summary>

@@ -77,7 +77,7 @@ namespace CarpaClient.Base
             // The code is generated only after typeIDR and parID are read from the page params,
             // because the call depends on both.
             ReportCommon.UserCodeAutoUp("z", this.Status, parID, typeIDR, Form.IncreaseNumber, Form.UserCode, "");
-            BaseTypeHelp.RegisterLableClick(Form);
+            SelneFen.Other.BaseTypeHelp.RegisterLableClick(Form);
         }
 
         #region 窗体表单事件
