@@ -126,7 +126,7 @@ namespace CarpaServer.Vch
                 Context["billcompletetotal"] = BillUtils.Billincompletetotal(PageParams.GetValue<string>("BillnumberId"), bill["billtype"].ToString());
 
                 // ispass is true only when the accounting system is in use and the bill state is
-                // confirmedCC or RedBill.
+                // PassVch or RedBill.
                 Context["ispass"] = SysData.isuseacsystem && (BillUtils.GetBillState(PageParams.GetValue<string>("BillnumberId"), Convert.ToInt32(bill["billtype"])) == BillState.PassVch || BillUtils.GetBillState(PageParams.GetValue<string>("BillnumberId"), Convert.ToInt32(bill["billtype"])) == BillState.RedBill);
              
                 Context["IMSwitch"] = AppUtils.GetWebConfigKeyValue("IMSwitch");
