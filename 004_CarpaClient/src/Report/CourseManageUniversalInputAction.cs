@@ -314,7 +314,7 @@ namespace CarpaClient.Report
 
         internal void DoHelp(object sender, EventArgs e)
         {
-            Common.HelpOcx help = new Common.HelpOcx();
+            CarpaClient.HelpOcx help = new CarpaClient.HelpOcx();
             help.UseHelpChm("单据万能查询");
         }
 

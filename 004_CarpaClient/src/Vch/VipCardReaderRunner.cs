@@ -22,7 +22,7 @@ namespace CarpaClient.Vch
         /// Opens the reader (device 0 with no prompt at the pages; 1 from the parameters page's
         /// check) and tells whether it opened; no reader opens here.
         /// </summary>
-        public bool VipCardReaderInit(int mode)
+        public bool VipCardReaderInit(int mode = 0)
         {
             IsInitSucc = false;
             return IsInitSucc;
