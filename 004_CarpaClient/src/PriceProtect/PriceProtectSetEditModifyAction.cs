@@ -77,7 +77,7 @@ namespace CarpaClient.PriceProtect
                     {
                         this.Form.pControl.SelectedTabIndex=1;
                     
-                        this.Form.t1.Text= "尊敬的"+this.Form.btypeFullName.Text+":";
+                        this.Form.t1.Content = "尊敬的"+this.Form.btypeFullName.Text+":";
                     
                         // An empty branch name means the adjustment covers every branch, so the
                         // notice says so instead of leaving a blank.
@@ -86,19 +86,19 @@ namespace CarpaClient.PriceProtect
                         // The branch is named in the notice only when branches are enabled,
                         // matching the visibility set in Initialize.
                         if(SysData.IfSType)
-                            this.Form.t2.Text = "    本公司("+branch+")对"+this.Form.ptypeFullName.Text+"进行了批发调价，新的批发价格为"+this.Form.newprice.Text+"元。";
+                            this.Form.t2.Content = "    本公司("+branch+")对"+this.Form.ptypeFullName.Text+"进行了批发调价，新的批发价格为"+this.Form.newprice.Text+"元。";
                         else
-                            this.Form.t2.Text = "    本公司对" + this.Form.ptypeFullName.Text + "进行了批发调价，新的批发价格为" + this.Form.newprice.Text + "元。";
+                            this.Form.t2.Content = "    本公司对" + this.Form.ptypeFullName.Text + "进行了批发调价，新的批发价格为" + this.Form.newprice.Text + "元。";
                     
                         // The period dates come from the form fields, so they match the dates sent
                         // to the server in the same format.
-                        this.Form.t3.Text = "请将从"+DateUtils.DateToStr( this.Form.startdate.Text)+"到"+DateUtils.DateToStr( this.Form.enddate.Text)+"之间从我公司购进但至今仍未售出的";
+                        this.Form.t3.Content = "请将从"+DateUtils.DateToStr( this.Form.startdate.Text)+"到"+DateUtils.DateToStr( this.Form.enddate.Text)+"之间从我公司购进但至今仍未售出的";
                     
-                        this.Form.t4.Text = this.Form.ptypeFullName.Text+"在"+DateUtils.DateToStr( this.Form.jzdate.Text) +"前报过来，以领取价格补贴。";
+                        this.Form.t4.Content = this.Form.ptypeFullName.Text+"在"+DateUtils.DateToStr( this.Form.jzdate.Text) +"前报过来，以领取价格补贴。";
                     
-                        this.Form.t5.Text= this.Form.company.Value.ToString();
+                        this.Form.t5.Content = this.Form.company.Value.ToString();
                     
-                        this.Form.t6.Text = (Convert.ToDateTime(DateTime.Now).ToShortDateString());
+                        this.Form.t6.Content = (Convert.ToDateTime(DateTime.Now).ToShortDateString());
                         
                     }
                      else

@@ -184,12 +184,12 @@ namespace CarpaClient.Report
        
         private void DoGridLoaded(object sender, EventArgs e)
         {
-            Form.Grid.SetReportMode(ReportMode.UserConfig);
-            Form.P.SetReportMode(ReportMode.UserConfig);
-            Form.PKK.SetReportMode(ReportMode.UserConfig);
-            Form.PK.SetReportMode(ReportMode.UserConfig);
-            Form.A.SetReportMode(ReportMode.UserConfig);
-            Form.AtypeGrid.SetReportMode(ReportMode.UserConfig);
+            ReportCommon.SetReportMode(Form.Grid, ReportMode.UserConfig);
+            ReportCommon.SetReportMode(Form.P, ReportMode.UserConfig);
+            ReportCommon.SetReportMode(Form.PKK, ReportMode.UserConfig);
+            ReportCommon.SetReportMode(Form.PK, ReportMode.UserConfig);
+            ReportCommon.SetReportMode(Form.A, ReportMode.UserConfig);
+            ReportCommon.SetReportMode(Form.AtypeGrid, ReportMode.UserConfig);
             this.SetAuditState();
             Form.Grid.AllowFilter = false;
             Form.Grid.AllowExpression = false;

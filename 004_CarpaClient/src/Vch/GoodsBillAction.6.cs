@@ -338,14 +338,14 @@ namespace CarpaClient.Vch
             }
             // The bill is saved only after the user confirms. After the save, refresh is enabled
             // and cash gathering is disabled until the next step.
-            MessageBox.Confirm(string.Format(confirmInfo,"确定"), delegate(object sender1, MessageBoxEventArgs e1)
+            MessageBox.Confirm(string.Format(confirmInfo,"确定"), delegate(bool e1)
             {
-                if (e1.DialogResult != DialogResults.OK)
+                if (!e1)
                 {
                     return;
                 }
                 // "['WinQrCodeMsgs']" is handed to SaveData as its third argument.
-                this.SaveData(pack.btnSave, e1, "['WinQrCodeMsgs']");
+                this.SaveData(pack.btnSave, EventArgs.Empty, "['WinQrCodeMsgs']");
                 pack.btnRefresh.IsEnabled = true;
                 pack.btnCashGathering.IsEnabled = false;
             }

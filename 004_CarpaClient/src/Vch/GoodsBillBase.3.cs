@@ -526,10 +526,10 @@ namespace CarpaClient.vch
             DressGrid ChangingGrid = _GridChangingNoEnd.GetValue<string>("griddatafield") == "details" ? _BillForm.Grid as DressGrid : _BillForm.Grid2 as DressGrid;
 
             //提示
-            MessageBox.Confirm("当前有单元格正处于值改变中，确定将继续操作该单元格，取消将放弃单元格改变并继续当前操作！", (MessageBoxClosedEventArgs ce) =>
+            MessageBox.Confirm("当前有单元格正处于值改变中，确定将继续操作该单元格，取消将放弃单元格改变并继续当前操作！", (bool ce) =>
             {
                 //确定，放弃此次完成操作的信息
-                if (ce.DialogResult == true)
+                if (ce)
                 {
                     _GridChangingNoEnd.Clear();
                     ChangingGrid.Focus();

@@ -227,7 +227,7 @@ namespace CarpaClient.vch
 
             //总数量
             _BillData["qty"] =
-                (_BillForm.Grid.DisplayMode != Carpa.Core.DisplayMode.Select) ? (_BillForm.Grid.Columns["qty"].SummaryValue ?? 0) : (_BillForm.Grid.Columns["qtySelect"].SummaryValue ?? 0);
+                (_BillForm.Grid.DisplayMode != DressDisplayMode.Master) ? (_BillForm.Grid.Columns["qty"].SummaryValue ?? 0) : (_BillForm.Grid.Columns["qtySelect"].SummaryValue ?? 0);
             //总金额
             _BillData["total"] = _BillForm.Grid.Columns[_BillIndexTotalFieldName].SummaryValue ?? 0;
             //核查日期是否合法

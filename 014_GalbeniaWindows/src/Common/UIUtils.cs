@@ -165,6 +165,19 @@ namespace Galbenia.Windows.Common
         }
 
         /// <summary>
+        /// Clears the select-all tick of the grid's check columns (LimitColumn.ColumnIsSelected):
+        /// once a row's tick is taken back, the column no longer has every row ticked.
+        /// </summary>
+        public static void DataGridColIsCheckedClear(Galbenia.Windows.Controls.DataGrid grid)
+        {
+            foreach (Column column in grid.Columns)
+            {
+                LimitColumn limit = column as LimitColumn;
+                if (limit != null) limit.ColumnIsSelected = false;
+            }
+        }
+
+        /// <summary>
         /// Runs action on the UI thread once milliseconds have passed.
         /// </summary>
         public static void DelayCall(int milliseconds, Action action)
