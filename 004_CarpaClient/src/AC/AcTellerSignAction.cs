@@ -10,6 +10,7 @@ using CarpaClient.AC;
 using Galbenia.Windows.Gaml;
 using CarpaServer.Account.Proxy;
 using System.Collections;
+using Carpa.Net;
 
 
 

@@ -23,6 +23,7 @@ using CarpaClient.Base;
 using CarpaClient.WeiXinPublic;
 using CarpaClient.SMS;
 using CarpaClient.Report;
+using GraspControls;
 
 namespace CarpaClient.Bill
 {

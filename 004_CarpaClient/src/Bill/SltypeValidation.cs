@@ -5,6 +5,7 @@ using CarpaClient.Bill;
 using CarpaServer.Common.Proxy;
 using CarpaServer.Bill.Proxy;
 using System.Collections;
+using Carpa.Collections;
 
 namespace CarpaClient.Bill
 {

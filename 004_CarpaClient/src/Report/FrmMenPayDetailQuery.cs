@@ -11,6 +11,8 @@ using CarpaClient.Tc;
 using CarpaClient.Common;
 using CarpaServer.Common.Proxy;
 using Galbenia.Windows.Common;
+using Carpa.Collections;
+using GraspControls;
 using CarpaClient.Bill.OtherBill;
 using CarpaServer.Bill.OtherBill.Proxy;
 using GridConfigType = CarpaServer.Common.Proxy.GridConfigType;

@@ -602,7 +602,7 @@ namespace CarpaClient.Bill.RetailBill
                     {
                         return;
                     }
-                    DoHotKeySelect(keyWord, "", Key.Alt);
+                    DoHotKeySelect(keyWord, "", Key.LeftAlt);
                 }
             }
 
@@ -1251,7 +1251,7 @@ namespace CarpaClient.Bill.RetailBill
         /// </summary>
         /// <param name="aStr"></param>
         /// <param name="defaultKey"></param>
-        private void DoHotKeySelect(string aStr, string defaultKey = "", Key pressedKey = Key.Alt)
+        private void DoHotKeySelect(string aStr, string defaultKey = "", Key pressedKey = Key.LeftAlt)
         {
             string hotKeyStr = string.Empty;
             if (string.IsNullOrEmpty(defaultKey))
