@@ -103,7 +103,7 @@ namespace CarpaClient.Base
 			var image = new WriteableBitmap(this.Form.Photo, new ScaleTransform());
 			var file = this.FormParams.GetValue<IHashObject>("fileInfo");
 
-			var byarray = image.GetByte(90);
+			var byarray = FluxJpaegHelper.GetByte(image, 90);
 			var proxy = new UploadImageServiceProxy();
 			proxy.CreateCompressFile(file, byarray, (IHashObject result) =>
 			    {
