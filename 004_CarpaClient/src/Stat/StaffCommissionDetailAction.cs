@@ -60,7 +60,7 @@ namespace CarpaClient.Stat
              {
                 box = "11,45,305,141,160,4,215";
              }
-             PopupForm popup = action.Form;
+             Galbenia.Windows.Controls.Form popup = action.Form;
              // The handler is attached before ExecuteModal, so it is in place when the user
              // confirms. The chosen types are written back to the filter box and drive the grid
              // refresh.

@@ -6,7 +6,7 @@ using System.Windows.Controls;
 using System.Windows.Ink;
 using System.Windows.Media.Animation;
 using Galbenia.Windows.Controls;
-using PagedCollectionView = System.ComponentModel.PagedCollectionView;
+using PagedCollectionView = System.Windows.Data.PagedCollectionView;
 using SortDescriptionCollection = System.ComponentModel.SortDescriptionCollection;
 
 namespace CarpaClient.Vch

@@ -239,7 +239,7 @@ namespace CarpaClient.Vch
         /// <param name="e"></param>
         public void doAddPrintCount(object sender, EventArgs e)
         {
-            string stockid = ((TextBox) pack.BillNumberId).Value.ToString();
+            string stockid = ((HiddenField) pack.BillNumberId).Value.ToString();
             // "-1" in the bill number field marks an unsaved bill, which has no print record to
             // raise.
             UIUtils.CheckError(stockid == "-1", "新开单状态下，无需增加打印次数！");
@@ -248,7 +248,7 @@ namespace CarpaClient.Vch
             UIUtils.CheckError(UserConfig.BillFullPrintCount(pack.BillType) <= 0, "没有设置打印次数限制，无需增加打印次数！");
             // Each click raises the stored print count by exactly one.
             int addcount = 1;
-            var billTypeNum = TypeConvert.ToInt(((TextBox) pack.BillTypeEdit).Value);
+            var billTypeNum = TypeConvert.ToInt(((HiddenField) pack.BillTypeEdit).Value);
             Service.AddPrintCount(addcount, stockid, billTypeNum.ToString(),
                                   OnAddPrintCountSucceed);
         }

@@ -71,7 +71,7 @@ namespace SelneFen.Report.finance
             // The built-in summary text is cleared; the voucher totals are shown in the labels
             // added below.
             this.MainForm.Grid.SummaryText = string.Empty;
-            ((Grid)this.MainForm.Grid).BeforeDataBind += new EventHandler(DoGridBeforeDataBind);
+            ((DataGrid)this.MainForm.Grid).BeforeDataBind += new EventHandler(DoGridBeforeDataBind);
             //界面上查询期间
             GraspLabel QueryLable = new GraspLabel();
             QueryLable.Name = "QueryLable";
