@@ -9,6 +9,7 @@ namespace CarpaClient.Account
 	using Carpa.Collections;
 	using Galbenia.Windows.Controls;
 	using Galbenia.Windows.Gaml;
+	using UIUtils = Galbenia.Windows.Common.UIUtils;
 	using CarpaClient.Plug;
 	using CarpaClient.Vch;
 	using CarpaServer.Common.Proxy;

@@ -10,6 +10,7 @@ using Galbenia.Windows.Controls;
 using CarpaServer.Common.Proxy;
 using CarpaClient;
 using Galbenia.Windows.Common;
+using Galbenia.Windows.Gaml;
 using CarpaClient.Plug;
 using CarpaClient.Vch;
 using CarpaServer.OtherInOutBill.Proxy;

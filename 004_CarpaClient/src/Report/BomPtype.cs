@@ -12,6 +12,7 @@ using CarpaServer.Common.Proxy;
 using Carpa.Collections;
 using Galbenia.Windows.Controls;
 using GraspControls;
+using SelectorUnit = GraspControls.Tc.SelectorUnit;
 
 namespace CarpaClient.Report
 {

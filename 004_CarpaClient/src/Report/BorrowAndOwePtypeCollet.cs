@@ -12,6 +12,7 @@ using Galbenia.Windows.Controls;
 using CarpaClient.Common;
 using CarpaClientScheme.Report;
 using GraspControls;
+using UIUtils = Galbenia.Windows.Common.UIUtils;
 using CarpaClient.Common;
 using CarpaClientScheme.Input;
 using InputMode = CarpaClientScheme.Input.InputMode;

@@ -8,6 +8,7 @@ using CarpaServer.Common.Proxy;
 using Galbenia.Windows.Common;
 using Carpa.Collections;
 using GraspControls;
+using SelectorUnit = GraspControls.Tc.SelectorUnit;
 using CarpaClient.Tc;
 using CarpaServer.Report.Proxy;
 using CarpaClient.Common;

@@ -15,6 +15,7 @@ using CarpaClient.Common;
 using CarpaClient.Utils;
 using CarpaServer.Report.Proxy;
 using GraspControls;
+using SelectorUnit = GraspControls.Tc.SelectorUnit;
 using CarpaClient.Utils;
 using Carpa.Net;
 

@@ -14,6 +14,7 @@ using CarpaClientScheme.Report;
 using CarpaServer.Report.Proxy;
 using CarpaServer.Common.Proxy;
 using GraspControls;
+using SelectorUnit = GraspControls.Tc.SelectorUnit;
 using ArrayList = System.Collections.ArrayList;
 
 namespace CarpaClient.Report

@@ -5,6 +5,7 @@ using System.Collections;
 using Carpa.Collections;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Common;
+using Galbenia.Windows.Gaml;
 using CarpaClient.Vch;
 using CarpaClient.Service;
 using CarpaServer.Serial.Proxy;

@@ -8,6 +8,7 @@ using CarpaServer.Vch.Proxy;
 using CarpaServer.Common.Proxy;
 using CarpaClient.Common;
 using Galbenia.Windows.Common;
+using Galbenia.Windows.Gaml;
 using System.Collections;
 using CarpaClient.Utils;
 

@@ -10,6 +10,8 @@ using System.Collections;
 using System.Collections.Generic;
 using Carpa.Collections;
 using GraspControls;
+using SelectorUnit = GraspControls.Tc.SelectorUnit;
+using CustomString = Galbenia.Windows.Common.CustomString;
 using Carpa.Net;
 using System.Windows.Input;
 
