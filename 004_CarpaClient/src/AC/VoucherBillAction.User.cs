@@ -36,7 +36,7 @@ namespace CarpaClient.AC
             var bill = new Carpa.Collections.HashObject();
             if (_modified)
             {
-                MessageBox.Ask("当前凭证已修改或是尚未保存，是否要保存当前凭证？", new string[] { "是", "否", "取消" }, true, (msg, result) =>
+                MessageBox.Ask("当前凭证已修改或是尚未保存，是否要保存当前凭证？", new string[] { "是", "否", "取消" }, true, result =>
                 {
                     Service.Refresh(data, re1 =>
                     {
@@ -77,7 +77,7 @@ namespace CarpaClient.AC
                 {
                     new ClearCacheAction().ModifyColumnWidth(Form, 110);
                 });
-                else MessageBox.Show("凭证保存成功", msg =>
+                else MessageBox.Show("凭证保存成功", () =>
                 {
                     new ClearCacheAction().ModifyColumnWidth(Form, 110);
                 });
@@ -306,7 +306,7 @@ namespace CarpaClient.AC
             // A conversion mismatch only warns. The user may still save.
             if (!isEqualsPrice)
             {
-                MessageBox.Ask("原币金额与借贷金额的换算不正确，是否继续？", new string[] { "是", "否" }, true, (msg, r) =>
+                MessageBox.Ask("原币金额与借贷金额的换算不正确，是否继续？", new string[] { "是", "否" }, true, r =>
                 {
                     EventDoSavedata(bill, e);
                 });
@@ -399,7 +399,7 @@ namespace CarpaClient.AC
             if (!CheckData(bill)) return;
             if (!isEqualsPrice)
             {
-                MessageBox.Ask("原币金额与借贷金额的换算不正确，是否继续？", new string[] { "是", "否" }, true, (msg, result) =>
+                MessageBox.Ask("原币金额与借贷金额的换算不正确，是否继续？", new string[] { "是", "否" }, true, result =>
                 {
                     doEventRefreshSave(bill, data);
                 });
@@ -463,7 +463,7 @@ namespace CarpaClient.AC
                     {
                         new ClearCacheAction().ModifyColumnWidth(Form, 110);
                     });
-                    else MessageBox.Show("凭证保存成功", msg =>
+                    else MessageBox.Show("凭证保存成功", () =>
                     {
                         new ClearCacheAction().ModifyColumnWidth(Form, 110);
                     });

@@ -521,7 +521,7 @@ namespace CarpaClient.Vch
                     return;
                 }
                 var message = "更改单据头" + tooltip + "后，是否自动刷新表体商品价格信息？";
-                MessageBoxConfirm.ConfirmOk(message, (confirmSender, confirmArgs) =>
+                MessageBoxConfirm.ConfirmOk(message, () =>
                 {
                     RefreshPrice(grid);
                 });

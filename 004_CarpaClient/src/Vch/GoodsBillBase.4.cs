@@ -172,11 +172,11 @@ namespace CarpaClient.vch {
                         string Msg = "尺码明细数量小于配码数量，如继续将清空配码信息，是否继续？";
 
                         //询问用户是否继续操作，如否取消
-                        MessageBox.Confirm(Msg, (o, arg) => {
+                        MessageBox.Confirm(Msg, (bool ok) => {
                             // On confirm the pack is cleared and the quantities are rebuilt, then
                             // packs are assigned again; on cancel the lowered value stays in the
                             // row.
-                            if (!arg.Cancel && !arg.SelfCancel)
+                            if (ok)
                             {//用户选择继续
                                 decimal orgqty = rowdata.GetValue<decimal>(e.Column.DataField);
                                 e.Value = orgqty;
@@ -304,8 +304,8 @@ namespace CarpaClient.vch {
                 //询问用户是否继续先输入此列
                 if (!GridChangingNoEnd_OnCheck(CurGrid, e.RowIndex, DataField, false)) {
                     e.Cancel = true;
-                    MessageBox.Confirm(string.Format("是否编辑第 {0} 行的 {1} ？", e.RowIndex + 1, e.Column.Caption), (o, arg) => {
-                        if (!arg.Cancel && !arg.SelfCancel)//用户选择继续
+                    MessageBox.Confirm(string.Format("是否编辑第 {0} 行的 {1} ？", e.RowIndex + 1, e.Column.Caption), (bool ok) => {
+                        if (ok)//用户选择继续
                         {
                             GridChangingNoEnd_OnPress(e.RowIndex, DataField);
                             if (CurGrid.SelectedRowIndex != e.RowIndex)

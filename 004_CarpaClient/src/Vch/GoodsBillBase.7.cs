@@ -155,7 +155,7 @@ namespace CarpaClient.vch
               IHashObject tempcurPtypeUniqueMark = curPtypeUniqueMark;
               MessageBox.Ask(
                 strMsg, new String[] { "确  定" },
-                (s, ev) =>
+                ev =>
                 {
                   RowData_ReturnLstEx(ref indexTemp, CurGrid, ResultData, OperParams.GetValue<int>("OperType"),
                     ref strTempOldTypeId, ref tempCurPtypeList, ref tempcurPtypeUniqueMark, uniqueMsgShow);

@@ -134,9 +134,9 @@ namespace CarpaClient.Vch
                     }
                     else
                     {
-                        MessageBox.Confirm(promptStr, (b, s) =>
+                        MessageBox.Confirm(promptStr, (bool b) =>
                         {
-                            if (b == MessageBoxResult.OK)
+                            if (b)
                             {
                                 base.doVaildata(sender, e);
                             }
@@ -510,7 +510,7 @@ namespace CarpaClient.Vch
                             var msg = string.Format(
                                 "预订单上传失败，原因如下：\n\t{0}",
                                 jobnumber.GetValue<string>("errmsg"));
-                            MessageBox.Show(msg, (r, s) => { });
+                            MessageBox.Show(msg, () => { });
                         }
                     }
                     else if (Form.PayOnTheSpot.IsChecked)
