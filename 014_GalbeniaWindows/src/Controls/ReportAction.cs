@@ -279,7 +279,12 @@ namespace Galbenia.Windows.Controls
 
         HashObject DetailTable(ReportExecuteAction executeAction, DataGrid grid)
         {
-            IList rows = grid.SaveData();
+            IHashObjectList rows = grid.SaveData() as IHashObjectList;
+            if (rows == null)
+            {
+                rows = new HashObjectList();
+                foreach (IHashObject row in grid.SaveData()) rows.Add(row);
+            }
             foreach (IHashObject row in rows)
             {
                 if (InitDetailData != null) InitDetailData(this, new ReportInitDetailDataEventArgs(grid, row));

@@ -51,7 +51,7 @@ namespace Galbenia.Windows.Controls
     {
         readonly List<DetailFieldData> detailFields = new List<DetailFieldData>();
 
-        public ReportInitDetailListEventArgs(ReportExecuteAction executeAction, IList list)
+        public ReportInitDetailListEventArgs(ReportExecuteAction executeAction, IHashObjectList list)
         {
             ExecuteAction = executeAction;
             List = list;
@@ -59,8 +59,8 @@ namespace Galbenia.Windows.Controls
 
         public ReportExecuteAction ExecuteAction { get; private set; }
 
-        /// <summary>The detail rows, one hash object each.</summary>
-        public IList List { get; set; }
+        /// <summary>The detail rows, one hash object each (the pages read, change and replace them as such).</summary>
+        public IHashObjectList List { get; set; }
 
         public IList<DetailFieldData> DetailFields
         {
