@@ -476,7 +476,7 @@ namespace CarpaClient.Vch
                 bool isSet = true;
                 for (int i = 0, count = priceTypeEdit.ItemCount; i < count; i++)
                 {
-                    ListItem item = ((List<ListItem>)priceTypeEdit.Items)[i];
+                    ListItem item = priceTypeEdit.Items[i];
                     if (item.Value.ToString() == result["buyprice"].ToString())
                     {
                         priceTypeEdit.Value = result["buyprice"];

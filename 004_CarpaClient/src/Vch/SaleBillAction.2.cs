@@ -402,7 +402,7 @@ namespace CarpaClient.Vch
                 // "0.0000000000" counts as found even when no item matches.
                 for (int i = 0, count = priceType.ItemCount; i < count; i++)
                 {
-                    ListItem item = ((List<ListItem>)priceType.Items)[i];
+                    ListItem item = priceType.Items[i];
                     if (item.Value.ToString() == result["price"].ToString())
                     {
                         priceType.Value = result["price"];
