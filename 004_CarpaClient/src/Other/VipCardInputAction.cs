@@ -462,7 +462,7 @@ namespace CarpaClient.Other
         internal void DoDelPhoto(object sender, EventArgs e)
         {
             // With no picture, or a picture of zero height, the click is ignored without asking.
-            if (Form.ImagePhoto.ImageSource == null || Form.ImagePhoto.ImageSource.PixelHeight == 0)
+            if (Form.ImagePhoto.ImageSource == null || (Form.ImagePhoto.ImageSource as System.Windows.Media.Imaging.BitmapSource).PixelHeight == 0)
             {
                 return;
             }
