@@ -95,7 +95,7 @@ namespace CarpaClient.Report {
 			var physicalvch = new HashObject();
 			var goodsqtyDetails = new HashObjectList();
 			var physicalDetails = new HashObjectList();
-			foreach (var map in (MainForm.Grid as DataGrid).SaveData()) {
+			foreach (IHashObject map in (MainForm.Grid as DataGrid).SaveData()) {
 				var dif = map.GetValue<decimal>("QTY3");
 				// A negative difference (book below physical) goes to the commodity adjustment
 				// with a positive quantity; for example -3 becomes 3.
