@@ -400,7 +400,7 @@ namespace CarpaClient.Common
 
         protected override SelectAuditBillForm CreateForm()
         {
-            return Gaml.GamlReader.LoadForm<SelectAuditBillForm>("Common/SelectAuditBill.gaml");
+            return Galbenia.Windows.Gaml.GamlReader.LoadForm<SelectAuditBillForm>("Common/SelectAuditBill.gaml");
         }
         #endregion
     }

@@ -38,7 +38,7 @@ namespace CarpaClient.Vch
             FixedAddBillForm form = Form;
             // A value of "1" marks the bill as read-only. Every other value, including null,
             // leaves it editable.
-            string f = StringUtils.Cast<string>(form.hdnGridReadOnly.Value);
+            string f = CustomNumber.Cast<string>(form.hdnGridReadOnly.Value);
             bool e = f != "1";
             IControl[] ctlH = new IControl[]{
                 form.BillDate,
@@ -226,7 +226,7 @@ namespace CarpaClient.Vch
             if (!Form.btnUpFile.IsVisible || !Form.btnUpFile.IsEnabled || !Form.BillAssistant.IsVisible)
                 return;
             IHashObject data = new Carpa.Collections.HashObject();
-            data["readonly"] = StringUtils.Cast<string>(Form.hdnGridReadOnly.Value);
+            data["readonly"] = CustomNumber.Cast<string>(Form.hdnGridReadOnly.Value);
             data["billtype"] = Form.BillType.Value;
             data["billindextype"] = 0;
             data["billnumberid"] = Form.BillNumberId.Value;
@@ -803,11 +803,11 @@ namespace CarpaClient.Vch
         public void doFormLoaded(object sender, EventArgs e)
         {
             #region 如果单据是修改出来的再处理:资产编号数据处理，表体税额税价税合计的字段处理
-            string gridReadOnly = StringUtils.Cast<string>(Form.hdnGridReadOnly.Value);//网格可编辑标识
+            string gridReadOnly = CustomNumber.Cast<string>(Form.hdnGridReadOnly.Value);//网格可编辑标识
             bool isModify = gridReadOnly != "1";
             // A missing BillNumberId becomes -1, so only bills that were saved before (id > 0)
             // take this branch.
-            if (Convert.ToDecimal(StringUtils.Cast<string>(Form.BillNumberId.Value) ?? "-1") > 0) //如果单据为修改出来的
+            if (Convert.ToDecimal(CustomNumber.Cast<string>(Form.BillNumberId.Value) ?? "-1") > 0) //如果单据为修改出来的
             {
                 int beType = GetBusinessTypeByAuditType();
                 bool isBuy = beType == 1 || beType == 2;

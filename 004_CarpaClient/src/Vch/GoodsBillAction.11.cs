@@ -90,7 +90,7 @@ namespace CarpaClient.Vch
                             {
                                 switch (result)
                                 {
-                                    case MessageBoxResult.Ok:
+                                    case true:
                                         // Clearing the serial also clears the barcode and resets
                                         // `computenumber` to 0, and the new item fields are copied
                                         // from the first selected entry. The row is left unchanged
@@ -103,7 +103,7 @@ namespace CarpaClient.Vch
                                         grid.SelectedRowData["computenumber"] = 0;
 
                                         break; ;
-                                    case MessageBoxResult.Cancel:
+                                    case false:
                                         break;
                                 }
                             }

@@ -110,7 +110,7 @@ namespace CarpaClient.Bill.OtherBill
 
 		protected override BillPosCombPromoForm CreateForm()
 		{
-			return Gaml.GamlReader.LoadForm<BillPosCombPromoForm>("Bill/OtherBill/BillPosCombPromo.gaml");
+			return Galbenia.Windows.Gaml.GamlReader.LoadForm<BillPosCombPromoForm>("Bill/OtherBill/BillPosCombPromo.gaml");
 		}
 
 		public override void Initialize()
