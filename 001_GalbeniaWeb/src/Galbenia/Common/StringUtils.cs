@@ -87,6 +87,44 @@ namespace Galbenia.Common
         }
 
         /// <summary>
+        /// The bytes a text takes in the database's encoding: one for an ASCII character, two for
+        /// any other (as the client's edits count them).
+        /// </summary>
+        public static int GetByteLength(string text)
+        {
+            int length = 0;
+            foreach (char c in text ?? String.Empty) length += c < 128 ? 1 : 2;
+            return length;
+        }
+
+        /// <summary>
+        /// The first length bytes of text, counted as GetByteLength counts them; a character that
+        /// would not fit whole is left out.
+        /// </summary>
+        public static string SubstringByByte(this string text, int length)
+        {
+            return SubstringByByte(text, 0, length);
+        }
+
+        /// <summary>
+        /// length bytes of text from byte start on, counted as GetByteLength counts them; only
+        /// characters that fit whole in that span are taken.
+        /// </summary>
+        public static string SubstringByByte(string text, int start, int length)
+        {
+            StringBuilder part = new StringBuilder();
+            int position = 0;
+            foreach (char c in text ?? String.Empty)
+            {
+                int size = c < 128 ? 1 : 2;
+                if (position >= start && position + size <= start + length) part.Append(c);
+                position += size;
+                if (position >= start + length) break;
+            }
+            return part.ToString();
+        }
+
+        /// <summary>
         /// The client hides some values (product keys, file names) with a scheme whose key this
         /// code does not hold; such values are refused, not decoded.
         /// </summary>
