@@ -26,6 +26,9 @@ using System.Collections.Generic;
 using Button = System.Windows.Controls.Button;
 using Control = Galbenia.Windows.Controls.Control;
 using Image = Galbenia.Windows.Controls.Image;
+using Label = Galbenia.Windows.Controls.Label;
+using MenuItem = Galbenia.Windows.Controls.MenuItem;
+using Application = System.Windows.Application;
 
 namespace CarpaClient
 {

@@ -99,6 +99,14 @@ namespace Carpa.Net
         internal PageAction OwningAction { get; set; }
 
         /// <summary>
+        /// The next call shows a waiting box (without text) until it has answered.
+        /// </summary>
+        public void ShowWaiting(System.Windows.UIElement waitingParentElement)
+        {
+            ShowWaiting(waitingParentElement, null);
+        }
+
+        /// <summary>
         /// The next call shows waitingText in a waiting box until it has answered.
         /// </summary>
         public void ShowWaiting(System.Windows.UIElement waitingParentElement, string waitingText)
