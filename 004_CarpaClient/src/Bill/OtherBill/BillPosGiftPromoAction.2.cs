@@ -442,7 +442,7 @@ namespace CarpaClient.Bill.OtherBill
             // Jumping to a numbered bill is blocked while there are unsaved edits on a non-empty
             // grid.
             UIUtils.CheckError((this.billCurrentState == BillCurrentState.Edit && this.saveTag) && !this.GridIsEmpty(), "当前单据已经被修改，请先处理完当前单据！");
-            GraspMessageBox.Prompt("输入", "请输入要调入的单据的编号", this.Form.PromoNumber.Text, new MessageBoxPromptClosedHandler(ShowViewCodebill));
+            GraspMessageBox.Prompt("输入", "请输入要调入的单据的编号", this.Form.PromoNumber.Text, new MessageBoxPromptClosedHandler<string>(ShowViewCodebill));
         }
 
         /// <summary>
