@@ -29,6 +29,17 @@ namespace Galbenia.Windows.Controls
             MouseDoubleClick += delegate { if (DoubleClick != null) DoubleClick(this, EventArgs.Empty); };
         }
 
+        /// <summary>
+        /// Moves the keyboard focus into the list; with delay, once the input in hand is done, as
+        /// Control.Focus(delay) does.
+        /// </summary>
+        public bool Focus(bool delay)
+        {
+            if (!delay) return Focus();
+            Dispatcher.BeginInvoke(new Func<bool>(Focus), System.Windows.Threading.DispatcherPriority.Input);
+            return true;
+        }
+
         public event EventHandler Change;
 
         public event EventHandler Click;
