@@ -153,6 +153,29 @@ namespace System.Windows
         }
 
         public event EventHandler FullScreenChanged;
+
+        EventHandler resized;
+        Window resizeSource;
+
+        /// <summary>
+        /// The content area changed its size (the main window was resized).
+        /// </summary>
+        public event EventHandler Resized
+        {
+            add
+            {
+                resized += value;
+                Window window = application.MainWindow;
+                if (window == null || window == resizeSource) return;
+                resizeSource = window;
+                window.SizeChanged += delegate
+                {
+                    EventHandler handler = resized;
+                    if (handler != null) handler(this, EventArgs.Empty);
+                };
+            }
+            remove { resized -= value; }
+        }
     }
 
     /// <summary>
