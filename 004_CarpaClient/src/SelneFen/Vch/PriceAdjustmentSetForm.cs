@@ -1,4 +1,5 @@
 using System;
+using CarpaClient.Vch;
 namespace SelneFen.Vch
 {
 	/// <summary>
