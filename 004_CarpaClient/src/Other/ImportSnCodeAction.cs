@@ -127,7 +127,7 @@ namespace CarpaClient.Other
         {
             // The file is read as GB2312. FileText holds the whole file, and a single read
             // replaces any earlier text.
-            using (StreamReader sr = new StreamReader(fs, new EnCode.Gb2312Encoding()))
+            using (StreamReader sr = new StreamReader(fs, new SelneFen.EnCode.Gb2312Encoding()))
             {
                 FileText = string.Empty;
                 FileText = sr.ReadToEnd();

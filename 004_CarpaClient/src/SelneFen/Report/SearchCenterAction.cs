@@ -81,7 +81,7 @@ namespace SelneFen.Report
 		}
 		internal void DoListClick(object sender, EventArgs e)
 		{
-			var data = Form.TheList.Items[Form.TheList.SelectedIndex].Data;
+			var data = Form.TheList.Items[Form.TheList.SelectedIndex].Data as Carpa.Collections.IHashObject;
 			if (data == null)
 			{
 				return;
@@ -105,7 +105,7 @@ namespace SelneFen.Report
 		}
 		internal void DoListDoubleClick(object sender, EventArgs e)
 		{
-			var data = Form.TheList.Items[Form.TheList.SelectedIndex].Data;
+			var data = Form.TheList.Items[Form.TheList.SelectedIndex].Data as Carpa.Collections.IHashObject;
 			if (data == null)
 			{
 				return;
@@ -132,7 +132,7 @@ namespace SelneFen.Report
 			{
 				return;
 			}
-			var data = node.Data;
+			var data = node.Data as Carpa.Collections.IHashObject;
 			var menu = new MenuFactory<BaseMenu> { ClassName = data.GetValue<string>("classname") }.ReturnMenu();
 			if (menu == null)
 			{
@@ -152,7 +152,7 @@ namespace SelneFen.Report
 			{
 				return;
 			}
-			var report = node.Data.GetValue<string>("reportname", "");
+			var report = ((Carpa.Collections.IHashObject)node.Data).GetValue<string>("reportname", "");
 			if (string.IsNullOrEmpty(report))
 			{
 				return;
