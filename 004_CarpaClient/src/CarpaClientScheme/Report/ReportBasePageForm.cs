@@ -6,7 +6,8 @@ namespace CarpaClientScheme.Report
     /// <summary>
     /// The form of the report pages (Report/ReportBasePage.gaml): the title, four rows of bars
     /// above the grid (left and right), the base information tree beside the grid, the bottom
-    /// bars and the print action; ReportPage fills them.
+    /// bars and the print action; ReportPage fills them. Grid2 is the second grid under it that
+    /// pages with detail lines fill (AppendGrid2Columns) and show.
     /// </summary>
     public class ReportBasePageForm : Form
     {
@@ -24,6 +25,7 @@ namespace CarpaClientScheme.Report
         internal HSpacer BaseInfoTreeSpacer;
         internal GridBlock GridBlock;
         internal GraspGrid Grid;
+        internal GraspGrid Grid2;
         internal HPanel BottomFirst;
         internal HPanel BottomLeft;
         internal HPanel BottomRightLeft;
@@ -52,6 +54,7 @@ namespace CarpaClientScheme.Report
             BaseInfoTreeSpacer = GetControl<HSpacer>("BaseInfoTreeSpacer");
             GridBlock = FindControl<GridBlock>("GridBlock");
             Grid = GetControl<GraspGrid>("Grid");
+            Grid2 = FindControl<GraspGrid>("Grid2");
             BottomFirst = FindControl<HPanel>("BottomFirst");
             BottomLeft = GetControl<HPanel>("BottomLeft");
             BottomRightLeft = GetControl<HPanel>("BottomRightLeft");

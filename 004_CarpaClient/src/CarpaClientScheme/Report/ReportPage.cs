@@ -13,7 +13,7 @@ namespace CarpaClientScheme.Report
     /// <summary>
     /// What the report pages share: the page loads its form (TForm, from its view), whose grid
     /// pages through the rows that the page service (TProxy) returns for PageParams. Initialize
-    /// adds the page's columns (AppendGridColumns), notes its right (Limit, LimitType) in the
+    /// adds the page's columns (AppendGridColumns, and AppendGrid2Columns for a second grid), notes its right (Limit, LimitType) in the
     /// form for printing, lets the page build its controls (InitPage) and show or hide its tree
     /// (IsShowTree), and lists the query conditions named by PageParams["lable"] (UpdateLable).
     /// </summary>
@@ -56,6 +56,14 @@ namespace CarpaClientScheme.Report
         /// The columns of the grid, in order.
         /// </summary>
         protected abstract IList<Column> AppendGridColumns();
+
+        /// <summary>
+        /// Adds the columns of the second grid (Grid2), for the pages that show detail lines in
+        /// it; the others have none.
+        /// </summary>
+        public virtual void AppendGrid2Columns()
+        {
+        }
 
         /// <summary>
         /// Sets the title and adds the page's own controls and handlers.
@@ -132,6 +140,7 @@ namespace CarpaClientScheme.Report
             {
                 grid.Columns.Add(column);
             }
+            AppendGrid2Columns();
             Form.GetControl<HiddenField>("limit").Value = Limit();
             Form.GetControl<HiddenField>("limittype").Value = LimitType();
             InitPage();
