@@ -1,3 +1,5 @@
+using CarpaClient.ReportSelectorBase;
+
 namespace SelneFen.ReportSelectorBase
 {
 
