@@ -178,7 +178,7 @@ namespace SelneFen.Vch
             // The cast fails with InvalidCastException unless the form's Action is a
             // RepairAllotBillAction. The lookups above have already run by then, but no event has
             // been wired yet.
-            RepairAllotBillAction action = (RepairAllotBillAction)Action;
+            CarpaClient.Vch.RepairAllotBillAction action = (CarpaClient.Vch.RepairAllotBillAction)Action;
             // The handlers are added with += on every call. Each run of this method adds one more
             // subscription to every event.
             Change += action.doFormChange;
