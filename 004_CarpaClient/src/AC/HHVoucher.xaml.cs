@@ -14,7 +14,6 @@ namespace CarpaClient.AC
     using CarpaClient.Controls;
     using CarpaClient;
     using CarpaServer.AC.Proxy;
-    using HH = Horizon.CarpaClient.FilterHeadHandler<CarpaServerScheme.AC.BmVoucher>;
 
 
 
