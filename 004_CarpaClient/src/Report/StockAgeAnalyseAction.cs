@@ -211,7 +211,7 @@ namespace CarpaClient.Report
                 }
             };
 
-            grid.AppendColumnByUser(columns);
+            grid.AppendColumnByUser(columns.ConvertAll(c => (Column)TorvoDexColumnBase.CreateTorvoDexColumn(c)));
         }
 
         protected override void SetRptGridBeforeRefresh(XWGrid grid, Carpa.Collections.HashObject queryParams)

@@ -105,7 +105,7 @@ namespace CarpaClient.Report
                         ColumnType = typeof(NumberColumn).ToString()
                     }
             };
-            grid.AppendColumnByUser(columns);
+            grid.AppendColumnByUser(columns.ConvertAll(c => (Column)TorvoDexColumnBase.CreateTorvoDexColumn(c)));
         }
 
         /// <summary>
