@@ -185,7 +185,7 @@ namespace SelneFen.Report
 		
 		internal void DoHelp(object sender, EventArgs e)
 		{
-			var helpOcx = new SelneFen.HelpOcx();
+			var helpOcx = new CarpaClient.HelpOcx();
 			helpOcx.UseHelpChm(Form.Title);
 		}
 		internal void DoCloseing(object sender, System.ComponentModel.CancelEventArgs e)
