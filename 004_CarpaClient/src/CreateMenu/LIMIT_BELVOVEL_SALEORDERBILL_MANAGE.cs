@@ -3,6 +3,7 @@ using CarpaClient.Plug;
 using Galbenia.Windows.Controls;
 
 using CarpaClient.Vch;
+using SelneFen.Vch;
 
 
 

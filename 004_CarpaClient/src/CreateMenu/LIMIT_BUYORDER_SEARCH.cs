@@ -1,5 +1,6 @@
 using CarpaClient;
 using CarpaClient.Vch;
+using SelneFen.Vch;
 using CarpaClient.Plug;
 using Galbenia.Windows.Controls;
 namespace CarpaClient.CreateMenu

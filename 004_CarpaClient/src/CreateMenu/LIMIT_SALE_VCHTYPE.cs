@@ -2,6 +2,7 @@ using Carpa.Collections;
 using Galbenia.Windows.Controls;
 using CarpaClient.Plug;
 using CarpaClient.Vch;
+using SelneFen.Vch;
 using System.Windows;
 
 namespace CarpaClient.CreateMenu
