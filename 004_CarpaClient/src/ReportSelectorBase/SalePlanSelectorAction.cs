@@ -4,6 +4,7 @@ using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
 using CarpaClient.Plug;
 using CarpaClient.Common;
+using SalePlanSelectorForm = SelneFen.ReportSelectorBase.SalePlanSelectorForm;
 
 
 namespace CarpaClient.ReportSelectorBase
