@@ -126,6 +126,17 @@ namespace Galbenia.Windows.Controls
         public bool IsTextChanged { get; set; }
 
         /// <summary>
+        /// The user may rename the field's caption (a click on the caption opens the rename).
+        /// </summary>
+        public bool CanModifyCaption { get; set; }
+
+        /// <summary>
+        /// The caption the user gave the field, kept apart from the Label it is shown with;
+        /// empty while the field has its own caption.
+        /// </summary>
+        public string HHHint { get; set; }
+
+        /// <summary>
         /// The last value was asked for by Enter rather than by the button or code.
         /// </summary>
         public bool IsEnterPressed { get; protected set; }
