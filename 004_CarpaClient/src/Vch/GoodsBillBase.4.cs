@@ -183,11 +183,11 @@ namespace CarpaClient.vch {
                                 // Set before modifying the row so the grid treats the following
                                 // changes as an add.
                                 CurGrid._isAdding = true;
-                                rowdata.SetValue<string>("packname", "");
-                                rowdata.SetValue<int>("packqty", 0);
-                                rowdata.SetValue<string>("packid", "");
-                                rowdata.SetValue<string>("packnote", "");
-                                rowdata.SetValue<IList>("colorSizeQty", CurGrid.CloneColorSizeQty(rowdata.GetValue<IList>("oldcolorSizeQty"), e.Column.DataField, e.Value, orgqty, rowdata.GetValue<decimal>("packqty")));
+                                rowdata.SetValue("packname", "");
+                                rowdata.SetValue("packqty", 0);
+                                rowdata.SetValue("packid", "");
+                                rowdata.SetValue("packnote", "");
+                                rowdata.SetValue("colorSizeQty", CurGrid.CloneColorSizeQty(rowdata.GetValue<IList>("oldcolorSizeQty"), e.Column.DataField, e.Value, orgqty, rowdata.GetValue<decimal>("packqty")));
                                 
                                 CurGrid.ModifySelectedRowData(rowdata);
                                 CurGrid.GrdDataRow_PropertyChanged(CurGrid, new System.ComponentModel.PropertyChangedEventArgs("qty"));
