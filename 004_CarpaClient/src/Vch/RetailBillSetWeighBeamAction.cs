@@ -40,18 +40,11 @@ namespace CarpaClient.Vch
         }
 
         /// <summary>
-        /// A scale barcode is digits, so the identifying code takes digits only.
+        /// The identifying code keeps within its length as it is typed, as when the length box is left.
         /// </summary>
         public void doChangeRcode(object sender, EventArgs e)
         {
-            string code = Form.RecogniseCode.Text ?? "";
-            string digits = string.Empty;
-            foreach (char c in code) if (char.IsDigit(c)) digits += c;
-            if (digits != code)
-            {
-                UIUtils.CheckAlert(true, "辨识码只能为数字！");
-                Form.RecogniseCode.Text = digits;
-            }
+            doLostFocus(sender, e);
         }
 
         public void doConfirm(object sender, EventArgs e)
