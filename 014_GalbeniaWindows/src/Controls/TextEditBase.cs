@@ -261,14 +261,11 @@ namespace Galbenia.Windows.Controls
         }
 
         /// <summary>
-        /// The bytes a text takes in the database's encoding: one for an ASCII character, two for
-        /// any other.
+        /// The bytes a text takes in the database's encoding, as StringUtils counts them.
         /// </summary>
         public static int GetByteLength(string text)
         {
-            int length = 0;
-            foreach (char c in text ?? string.Empty) length += c < 128 ? 1 : 2;
-            return length;
+            return Galbenia.Common.StringUtils.GetByteLength(text);
         }
 
         public override bool Focus()
