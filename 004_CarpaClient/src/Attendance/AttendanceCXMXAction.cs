@@ -57,7 +57,7 @@ namespace CarpaClient.Attendance
         /// </summary>
         public void LeaveHandle(object sender, EventArgs e)
         {
-            UIUtils.CheckError(!Limit.LIMIT_TIMEWORK_ADDHOLODAY, "您没有增加休假记录的权限！");
+            UIUtils.CheckError(!Limit.LIMIT_TIMEWORK_ADDHOLODAY, "您没有此功能的权限！");
             OpenRegist("leave");
         }
 
@@ -66,7 +66,7 @@ namespace CarpaClient.Attendance
         /// </summary>
         public void ManualRegist(object sender, EventArgs e)
         {
-            UIUtils.CheckError(!Limit.LIMIT_TIMEWORK_NEWCARD, "您没有补卡的权限！");
+            UIUtils.CheckError(!Limit.LIMIT_TIMEWORK_NEWCARD, "您没有此功能的权限！");
             OpenRegist("regist");
         }
 

@@ -62,13 +62,10 @@ namespace CarpaClient.Service
         public void btnItemDelClick(object sender, EventArgs e)
         {
             IHashObject row = Form.grid.SelectedRowData;
-            UIUtils.CheckError(row == null, "请选择要删除的数据！");
-            MessageBoxConfirm.ConfirmOk("您确定要删除选中的内部应收期初吗？", delegate
+            if (row == null) return;
+            Service.DelItem(PageParams.GetValue<string>("stypeid"), row.GetValue<string>("stypeid2"), delegate
             {
-                Service.DelItem(PageParams.GetValue<string>("stypeid"), row.GetValue<string>("stypeid2"), delegate
-                {
-                    MessageBox.Show("删除成功！", delegate { Form.grid.Pager.Refresh(); });
-                });
+                Form.grid.Pager.Refresh();
             });
         }
 

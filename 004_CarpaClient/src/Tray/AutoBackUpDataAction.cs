@@ -101,7 +101,6 @@ namespace CarpaClient.Tray
         public void NAddJob(object sender, EventArgs e)
         {
             string jobname = Form.txtPain.Text == null ? "" : Form.txtPain.Text.Trim();
-            UIUtils.CheckError(jobname == "", "计划名称不能为空！");
             UIUtils.CheckError(!IsModify && Service.ExistsJob(jobname), "已存在此备份计划，请修改计划名称！");
             StringBuilder dbs = new StringBuilder();
             IList rows = Form.gridata.SaveData();
@@ -114,11 +113,9 @@ namespace CarpaClient.Tray
                     dbs.Append(row.GetValue<string>("name", ""));
                 }
             }
-            UIUtils.CheckError(dbs.Length == 0, "请选择要备份的数据库！");
             string path = Form.edFolder.Text == null ? "" : Form.edFolder.Text.Trim();
-            UIUtils.CheckError(path == "", "请选择或输入备份目录！");
             UIUtils.CheckError(!Service.ExistsDir(path), "备份目录不存在！");
-            string ext = Form.FileExpand.Text == null ? "" : Form.FileExpand.Text.Trim().TrimStart('.');
+            string ext = Form.FileExpand.Text == null ? "" : Form.FileExpand.Text.Trim();
             Service.AddJob(jobname, dbs.ToString(), path, ext == "" ? "bak" : ext,
                 Convert.ToInt32(Form.SpHour.Value ?? 0), Convert.ToInt32(Form.SpMinute.Value ?? 0), Convert.ToInt32(Form.SpSecond.Value ?? 0),
                 Convert.ToInt32(Form.spDataBaseDay.Value ?? 0), Form.bchlidDirectory.IsChecked, Form.bDelDataBase.IsChecked,

@@ -29,9 +29,9 @@ namespace SelneFen.Vch
             if (UserConfig.saveinput)
                 schemeEvent.DefaultSchemeRegClick(true);
             data["type"] = PageParams.GetValue<string>("type", "");
-            // Gp_SearchOrderBill takes the sort as two parameters; newest bills first.
-            data["sortfield"] = "billdate";
-            data["sorttype"] = "desc";
+            // Gp_SearchOrderBill reads the two sort keys; no file states a sort, so none is added.
+            data["sortfield"] = data.GetValue<string>("sortfield", "");
+            data["sorttype"] = data.GetValue<string>("sorttype", "");
             if (PageParams.GetValue<string>("notre", "") == "1")
             {
                 data.CopyTo(PageParams);
