@@ -36,10 +36,6 @@ namespace CarpaClient.Buy
 
         public void doConfirm(object sender, EventArgs e)
         {
-            if (IsAssign)
-                UIUtils.CheckError(Form.etypeid.Value == null || Convert.ToString(Form.etypeid.Value) == "", "请选择分配人员！");
-            else
-                UIUtils.CheckError(string.IsNullOrEmpty(Form.feedback.Text.Trim()), "请输入反馈内容！");
             Form.DoOk();
         }
     }

@@ -119,19 +119,14 @@ namespace CarpaClient.SalePlan
 					this.Form.grid.Pager.Refresh();
 				}
 				else
-					// A group that a sale plan uses cannot go (saleplanifused).
-					Service.saleplanifused(id, fullname, delegate(bool used)
+					MessageBox.ConfirmOk(tip, delegate
 					{
-						UIUtils.CheckError(used, "该时段组已被销售计划使用，不能删除！");
-						MessageBox.ConfirmOk(tip, delegate
+						Service.DelPlan(id, fullname, delegate
 						{
-							Service.DelPlan(id, fullname, delegate
-							{
-								MessageBox.Show("删除成功！", new MessageBoxShowClosedHandler(()=> 
-								{ 
-									this.Form.grid.Pager.Refresh();
-								}));
-							});
+							MessageBox.Show("删除成功！", new MessageBoxShowClosedHandler(()=> 
+							{ 
+								this.Form.grid.Pager.Refresh();
+							}));
 						});
 					});
 			});

@@ -78,22 +78,15 @@ namespace CarpaClient.Serial
             obj2["durl"] = base.PageParams.GetValue<string>("durl", "");
             #region 保存数据
             base.Service.ShowWaiting(base.Form, "请稍候...");
-            // The save is asynchronous; the result arrives in this callback, and 0 means failure.
+            // The save is asynchronous; the result arrives in this callback, and 0 or less means
+            // failure.
             base.Service.SaveSerialData(obj2, (r) =>
             {
-                // SaveSerialData answers 0 when the serial's stock is short, -1 when risk control
-                // stops it and -2 when the serial is already on a shelf.
-                if (r == 0)
+                // SaveSerialData answers 0 (serial stock short), -1 (risk control) or -2 (serial
+                // already shelved) when it does not save, as its proxy states.
+                if (r <= 0)
                 {
-                    UIUtils.CheckError(true, "序列号库存不足，数据保存失败！");
-                }
-                else if (r == -1)
-                {
-                    UIUtils.CheckError(true, "风控限制，数据保存失败！");
-                }
-                else if (r == -2)
-                {
-                    UIUtils.CheckError(true, "序列号已上架，不能修改！");
+                    UIUtils.CheckError(true, "数据保存失败！");
                 }
                 else
                 {

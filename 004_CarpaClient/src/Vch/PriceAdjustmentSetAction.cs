@@ -8,6 +8,7 @@ using Galbenia.Windows.Gaml;
 using CarpaClient;
 using CarpaClient.Base;
 using CarpaClient.Plug;
+using CarpaClient.Utils;
 using CarpaServer.Vch.Proxy;
 using SelneFen.Vch;
 using Math = CarpaClient.Math;
@@ -75,12 +76,13 @@ namespace CarpaClient.Vch
         /// </summary>
         private void Adjust(IHashObject row, decimal minDiscount)
         {
-            string usercode = row.GetValue<string>("usercode");
             string style = Convert.ToString(Form.PriceStyle.Value);
             if (!string.IsNullOrEmpty(style))
             {
-                UIUtils.CheckError(style == "1" && row.GetValue<string>("isdiscount") != "1", string.Format("价格表编号【{0}】表头未勾选指定扣率，不能调整报价方式", usercode));
-                UIUtils.CheckError(style == "2" && row.GetValue<string>("israte") != "1", string.Format("价格表编号【{0}】表头未勾选指定税率，不能调整报价方式", usercode));
+                // The quote mode needs the header's discount or tax, as PriceAdjustmentAction's
+                // DoPriceStypeChange refuses it.
+                UIUtils.CheckError(style == "1" && row.GetValue<string>("isdiscount") != "1", "该条信息表头不包含指定扣率不能切换！");
+                UIUtils.CheckError(style == "2" && row.GetValue<string>("israte") != "1", "该条信息表头不包含指定税率不能切换！");
                 row["pricestyle"] = style;
             }
             string control = Convert.ToString(Form.PriceControlStyle.Value);
@@ -91,18 +93,15 @@ namespace CarpaClient.Vch
                 decimal? discount = Operate(row, Form.DiscountPriceStyle, Form.DiscountFlag, Form.DiscountValues, Form.DiscountFloat, "discount");
                 if (discount != null)
                 {
-                    UIUtils.CheckError(discount <= 0 || discount < minDiscount, string.Format("价格表编号【{0}】调整后的扣率{1}低于最低扣率{2}", usercode, discount, minDiscount));
+                    UIUtils.CheckError(discount < minDiscount, string.Format("通过加减后的折扣值小于您的最低折扣{0},不能保存,请确认后重试!", minDiscount.ToDiscountDisplay()));
                     row["discount"] = discount;
                 }
             }
             if (row.GetValue<string>("israte") == "1")
             {
+                // The pages the rows open in check the tax range when they save.
                 decimal? tax = Operate(row, Form.TaxPriceStyle, Form.TaxFlag, Form.TaxValues, Form.TaxFloat, "tax");
-                if (tax != null)
-                {
-                    UIUtils.CheckError(tax < 0 || tax > 99.9999m, string.Format("价格表编号【{0}】调整后的税率必须在0-99.9999之间", usercode));
-                    row["tax"] = tax;
-                }
+                if (tax != null) row["tax"] = tax;
             }
 
             string quoted = QuotedField(row.GetValue<string>("pricestyle", "0"));

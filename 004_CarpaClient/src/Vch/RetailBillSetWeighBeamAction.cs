@@ -50,7 +50,6 @@ namespace CarpaClient.Vch
         public void doConfirm(object sender, EventArgs e)
         {
             IHashObject data = Form.SaveData();
-            UIUtils.CheckError((Form.RecogniseCode.Text ?? "").Length != RecogniseLength, "辨识码长度与辨识码位数不一致！");
             Service.SaveConfig(data, ret =>
             {
                 if (ret > 0)

@@ -28,7 +28,7 @@ namespace CarpaClient.Vch
         public void doConfirm(object sender, EventArgs e)
         {
             IHashObject row = Form.Grid.SelectedRowData;
-            UIUtils.CheckError(row == null, "请选择公式！");
+            if (row == null) return;
             returnData = row;
             Form.DoOk();
         }
