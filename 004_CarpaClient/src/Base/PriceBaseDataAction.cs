@@ -460,7 +460,7 @@ namespace CarpaClient.Base
         /// </summary>
         public void doLoad(object sender, EventArgs e)
         {
-            UIUtils.CheckError(string.IsNullOrEmpty(Convert.ToString(Form.BillID.Value)), "请先选择价格表！");
+            UIUtils.CheckError(string.IsNullOrEmpty(Convert.ToString(Form.BillID.Value)), "请先选择价格表档案！");
             LoadRows();
         }
 
@@ -529,8 +529,8 @@ namespace CarpaClient.Base
         /// </summary>
         public void doDelete(object sender, EventArgs e)
         {
-            string ids = GetSelectedIds(new string[] { "0", "1", "4" }, "只能删除未审核的价格明细！");
-            MessageBox.ConfirmOk("确定删除选中的价格明细？", () =>
+            string ids = GetSelectedIds(new string[] { "0", "1", "4" }, "只能删除未审核状态明细，请重新选择！");
+            MessageBox.ConfirmOk("将对当前选中明细进行批量删除，确定继续？", () =>
                 Service.DeleteAllPriceBaseData(Convert.ToString(Form.BillID.Value), ids, count => Done(count, "删除成功！")));
         }
 
@@ -539,10 +539,9 @@ namespace CarpaClient.Base
         /// </summary>
         public void doCheck(object sender, EventArgs e)
         {
-            UIUtils.CheckError(!Limit.LIMIT_PRICE_BASEINFO_AUDIT, "没有价格表审核权限！");
-            string ids = GetSelectedIds(new string[] { "0", "1", "4" }, "只能审核未审核的价格明细！");
+            string ids = GetSelectedIds(new string[] { "0", "1", "4" }, "只能审核未审核状态明细，请重新选择！");
             IHashObject header = GetHeader();
-            MessageBox.ConfirmOk("确定审核选中的价格明细？", () =>
+            MessageBox.ConfirmOk("将对当前选中明细进行批量审核，确定继续？", () =>
                 Service.ValidAllPriceBaseData(header, ids, result => Saved(result, "审核成功！")));
         }
 
@@ -552,7 +551,7 @@ namespace CarpaClient.Base
         public void doInvalid(object sender, EventArgs e)
         {
             string id = Convert.ToString(Form.BillID.Value);
-            UIUtils.CheckError(string.IsNullOrEmpty(id), "请先选择价格表！");
+            UIUtils.CheckError(string.IsNullOrEmpty(id), "请先选择价格表档案！");
             MessageBox.ConfirmOk("确定作废当前价格表？", () =>
                 Service.InvalidAllPriceBaseData(id, count => Done(count, "作废成功！")));
         }
@@ -610,11 +609,11 @@ namespace CarpaClient.Base
         /// </summary>
         private string GetSelectedIds(string[] states, string errMsg)
         {
-            UIUtils.CheckError(string.IsNullOrEmpty(Convert.ToString(Form.BillID.Value)), "请先选择价格表！");
+            UIUtils.CheckError(string.IsNullOrEmpty(Convert.ToString(Form.BillID.Value)), "请先选择价格表档案！");
             IList selected = Form.grid.SelectedItems;
             if ((selected == null || selected.Count == 0) && Form.grid.SelectedRowData != null)
                 selected = new List<IHashObject> { Form.grid.SelectedRowData };
-            UIUtils.CheckError(selected == null || selected.Count == 0, "请选择价格明细！");
+            UIUtils.CheckError(selected == null || selected.Count == 0, "请选择明细！");
             List<string> ids = new List<string>();
             foreach (IHashObject row in selected)
             {
