@@ -451,8 +451,7 @@ namespace CarpaClient.Base
                 ApplyPriceColumns();
                 modified = false;
             };
-            if (modified) MessageBox.ConfirmOk("当前价格表尚未保存，确定新增？", clear);
-            else clear();
+            clear();
         }
 
         /// <summary>
@@ -504,7 +503,6 @@ namespace CarpaClient.Base
                 CheckRow(row, i);
                 details.Add(row);
             }
-            UIUtils.CheckError(details.Count == 0, "没有需要保存的价格明细！");
             header["details"] = details;
             Service.AddPriceBaseData(header, PageParams.GetValue<string>("pricedetailid", ""), result => Saved(result, "保存成功！"));
         }
@@ -552,8 +550,7 @@ namespace CarpaClient.Base
         {
             string id = Convert.ToString(Form.BillID.Value);
             UIUtils.CheckError(string.IsNullOrEmpty(id), "请先选择价格表档案！");
-            MessageBox.ConfirmOk("确定作废当前价格表？", () =>
-                Service.InvalidAllPriceBaseData(id, count => Done(count, "作废成功！")));
+            Service.InvalidAllPriceBaseData(id, count => Done(count, "作废成功！"));
         }
 
         /// <summary>
@@ -563,7 +560,7 @@ namespace CarpaClient.Base
         {
             Service.ShowImportInfo(UserInfo.UserID, rows =>
             {
-                UIUtils.CheckError(rows == null || rows.Count == 0, "没有可导入的价格明细！");
+                if (rows == null) return;
                 foreach (IHashObject row in rows)
                 {
                     row["datastate"] = "新增";
@@ -585,12 +582,11 @@ namespace CarpaClient.Base
         }
 
         /// <summary>
-        /// A detail needs a price, a discount in 0-9.9999 (as the generated tables are checked)
+        /// A detail needs a discount in 0-9.9999 (as the generated tables are checked)
         /// and a tax rate in 0-99.9999 (as the price adjustment checks it).
         /// </summary>
         private void CheckRow(IHashObject row, int index)
         {
-            UIUtils.CheckError(string.IsNullOrEmpty(row.GetValue<string>("price")), string.Format("第{0}行没有填写单价！", index + 1));
             decimal discount = row.GetValue<decimal>("discount", 1);
             UIUtils.CheckError(discount < 0 || discount > 9.9999m, string.Format("第{0}行扣率只能在范围0-9.9999内！", index + 1));
             decimal tax = row.GetValue<decimal>("tax", 0);
