@@ -527,7 +527,7 @@ namespace CarpaClient.Base
         /// </summary>
         public void doDelete(object sender, EventArgs e)
         {
-            string ids = GetSelectedIds(new string[] { "0", "1", "4" }, "只能删除未审核状态明细，请重新选择！");
+            string ids = GetSelectedIds(new string[] { "1", "4" }, "只能删除未审核状态明细，请重新选择！");
             MessageBox.ConfirmOk("将对当前选中明细进行批量删除，确定继续？", () =>
                 Service.DeleteAllPriceBaseData(Convert.ToString(Form.BillID.Value), ids, count => Done(count, "删除成功！")));
         }
@@ -537,7 +537,7 @@ namespace CarpaClient.Base
         /// </summary>
         public void doCheck(object sender, EventArgs e)
         {
-            string ids = GetSelectedIds(new string[] { "0", "1", "4" }, "只能审核未审核状态明细，请重新选择！");
+            string ids = GetSelectedIds(new string[] { "1", "4" }, "只能审核未审核状态明细，请重新选择！");
             IHashObject header = GetHeader();
             MessageBox.ConfirmOk("将对当前选中明细进行批量审核，确定继续？", () =>
                 Service.ValidAllPriceBaseData(header, ids, result => Saved(result, "审核成功！")));
