@@ -244,6 +244,14 @@ namespace CarpaServer
         }
 
         /// <summary>
+        /// 日期选择页的起始日期：同 CheckMonthProcDate（月结起始日期，服务端 SysData.MonthProcDate）
+        /// </summary>
+        public static string CheckMonthProcDate2()
+        {
+            return CheckMonthProcDate();
+        }
+
+        /// <summary>
         /// 系统启用日期：月结表（MonthProc）第一个期间的开始日期，yyyy-MM-dd；未开账时为空串
         /// </summary>
         public static string CheckSysStartDate()
@@ -1058,6 +1066,28 @@ namespace CarpaServer
         public static IHashObject ConvertDataRowToHashObject(DataRow row)
         {
             return DbHelper.DataRowToObject(row);
+        }
+
+        /// <summary>
+        /// 以 columns（列名 => 类型名，如 "System.Int32"）建表，rows 的各项（IHashObject）各成一行：
+        /// 项中与列同名（DataTable 列名不分大小写）的值填入该列，缺的列为 DBNull
+        /// </summary>
+        public static DataTable CreateDataTable(Dictionary<string, string> columns, IList rows)
+        {
+            DataTable table = new DataTable();
+            foreach (KeyValuePair<string, string> column in columns)
+                table.Columns.Add(column.Key, Type.GetType(column.Value, true));
+            foreach (IHashObject item in rows)
+            {
+                DataRow row = table.NewRow();
+                foreach (KeyValuePair<string, object> field in item)
+                {
+                    if (table.Columns.Contains(field.Key))
+                        row[field.Key] = field.Value ?? DBNull.Value;
+                }
+                table.Rows.Add(row);
+            }
+            return table;
         }
 
         #endregion
