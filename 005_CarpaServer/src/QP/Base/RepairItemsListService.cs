@@ -52,7 +52,7 @@ namespace CarpaServer.QP.Base
         public int DelData(IHashObject data)
         {
             int rValue = 0;
-            BaseInfoItem item = BaseUtils.GetBaseInfo("QP_RepairItems", data["typeid"].ToString(), 1);
+            AppUtils.GetBaseInfo("QP_RepairItems", data["typeid"].ToString(), 1);
             using (Galbenia.Web.Script.DbHelper dbHelper = AppUtils.CreateDbHelper())
             {
                 dbHelper.AddParameter("@typeid", data["typeid"].ToString());
