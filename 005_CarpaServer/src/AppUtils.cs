@@ -244,14 +244,6 @@ namespace CarpaServer
         }
 
         /// <summary>
-        /// 日期选择页的起始日期：同 CheckMonthProcDate（月结起始日期，服务端 SysData.MonthProcDate）
-        /// </summary>
-        public static string CheckMonthProcDate2()
-        {
-            return CheckMonthProcDate();
-        }
-
-        /// <summary>
         /// 系统启用日期：月结表（MonthProc）第一个期间的开始日期，yyyy-MM-dd；未开账时为空串
         /// </summary>
         public static string CheckSysStartDate()

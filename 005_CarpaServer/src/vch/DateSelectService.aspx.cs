@@ -8,7 +8,7 @@ namespace CarpaServer.vch
         {
             base.Initialize();
 
-            Context["startDate"] = AppUtils.CheckMonthProcDate2() ;
+            Context["startDate"] = AppUtils.CheckMonthProcDate() ;
             // End date is today as a yyyy-MM-dd string, giving the picker a range from
             // month-processing start to now.
             Context["endDate"] = System.DateTime.Now.ToString("yyyy-MM-dd");
