@@ -550,19 +550,366 @@ namespace CarpaServer.Common.Proxy
         COUPON_STYPE_INBILL_VCHTYPE = 428,                 //门店购劵入库
         COUPON_STYPE_OUTBILL_VCHTYPE = 429,                 //门内购劵出库
         /// <summary>
-        /// This is the highest value and the last member. A jump from 429 to 450 leaves the codes
+        /// This is the highest code that the server numbers. A jump from 429 to 450 leaves the codes
         /// in between unassigned.
         /// </summary>
         WLCancelAfterVerification = 450, //物流运输单
-        /// <summary>
-        /// The put-money adjustment bill that the client names (AppUtils.GetQueyType); no code above is it
-        /// </summary>
-        PutMoneyAdjustBill = 451,
-        /// <summary>
-        /// The earlier credit-purchase bill that the client's AssistantUnitRunner.GetCostPrice names; no code
-        /// of the server is it, so no bill it loads carries this value
-        /// </summary>
-        金蝶系统以前赊购 = 452
+
+        // Other names of the members above, each read from its spelling, the member's comment, CommonUtils._vchUrl or the use named at its end.
+        收款单 = GATHERING_VCHTYPE,  // comment of GATHERING_VCHTYPE
+        Gather = GATHERING_VCHTYPE, GatheringBill = GATHERING_VCHTYPE, RT_GATHERING = GATHERING_VCHTYPE,  // spelling
+        ExpenseHappenVouchType = EXPENSE_HAPPEN_VCHTYPE, RT_EXPENSE_HAPPEN = EXPENSE_HAPPEN_VCHTYPE,  // spelling
+        BuyBack = BUYBACK_VCHTYPE, RT_BUY_BACK = BUYBACK_VCHTYPE,  // spelling
+        BillOtherOut = LOSE_VCHTYPE,  // ClientBillUtils case "报损单", _vchUrl 9
+        报损单 = LOSE_VCHTYPE,  // _vchUrl "报损单"
+        LoseBill = LOSE_VCHTYPE, RT_LOSE = LOSE_VCHTYPE,  // spelling
+        费用分摊单 = EXPENSE_ALLOCATE_VCHTYPE,  // comment of EXPENSE_ALLOCATE_VCHTYPE
+        ExpenseAllocateVouchType = EXPENSE_ALLOCATE_VCHTYPE, RT_EXPENSE_ALLOCATE = EXPENSE_ALLOCATE_VCHTYPE,  // spelling
+        销售单 = SALE_VCHTYPE,  // comment of SALE_VCHTYPE
+        RT_SALE = SALE_VCHTYPE, SALE = SALE_VCHTYPE, Sale = SALE_VCHTYPE, SaleBill = SALE_VCHTYPE, SaleBillType = SALE_VCHTYPE, VchSalesBill = SALE_VCHTYPE, btSaleBill = SALE_VCHTYPE,  // spelling
+        CombinationSale = COMBINATION_SALEBILL_VCHTYPE, CombinationSaleBill = COMBINATION_SALEBILL_VCHTYPE,  // spelling
+        BillOtherIn = GET_VCHTYPE,  // ClientBillUtils case "报溢单", _vchUrl 14
+        报溢单 = GET_VCHTYPE,  // _vchUrl "报溢单"
+        RT_GET = GET_VCHTYPE,  // spelling
+        调拨单 = ALLOT_VCHTYPE,  // comment of ALLOT_VCHTYPE
+        ALLOT = ALLOT_VCHTYPE, BILLALLOT = ALLOT_VCHTYPE, RT_ALLOT = ALLOT_VCHTYPE,  // spelling
+        调价单 = PRICE_ALLOT_VCHTYPE,  // comment of PRICE_ALLOT_VCHTYPE
+        PriceAllot = PRICE_ALLOT_VCHTYPE, RT_PRICE_ALLOT = PRICE_ALLOT_VCHTYPE,  // spelling
+        采购入库单 = BUY_VCHTYPE,  // comment of BUY_VCHTYPE
+        采购单 = BUY_VCHTYPE,  // comment of BUY_VCHTYPE (005)
+        BUY = BUY_VCHTYPE, Buy = BUY_VCHTYPE, BuyBill = BUY_VCHTYPE, RT_BUY = BUY_VCHTYPE, btBuyBill = BUY_VCHTYPE,  // spelling
+        Cash_Expense = CASH_EXPENSE_VCHTYPE, RT_CASH_EXPENSE = CASH_EXPENSE_VCHTYPE,  // spelling
+        费用单 = EXPENSE_VCHTYPE,  // comment of EXPENSE_VCHTYPE
+        Bill_Expense = EXPENSE_VCHTYPE, RT_EXPENSE = EXPENSE_VCHTYPE,  // spelling
+        RT_SALE_BACK = SALEBACK_VCHTYPE, SaleBack = SALEBACK_VCHTYPE, SaleBackBill = SALEBACK_VCHTYPE, VchSalesBackBill = SALEBACK_VCHTYPE,  // spelling
+        CombinationSaleBack = COMBINATION_SALEBACKBILL_VCHTYPE,  // spelling
+        成本调价单 = CHANGE_PRICE_VCHTYPE,  // _vchUrl "成本调价单"
+        ChangePriceBill = CHANGE_PRICE_VCHTYPE, RT_CHANGE_PRICE = CHANGE_PRICE_VCHTYPE,  // spelling
+        RT_FUNDSIN = PAYMENT_VCHTYPE,  // BillPrintLimitUtils "付款单"
+        付款单 = PAYMENT_VCHTYPE,  // _vchUrl "付款单"
+        Pay = PAYMENT_VCHTYPE, PayBill = PAYMENT_VCHTYPE,  // _vchUrl page Vch/PayBill
+        BillPayment = PAYMENT_VCHTYPE,  // spelling
+        BorrowBill = BORROW_VCHTYPE, RT_BORROW = BORROW_VCHTYPE,  // spelling
+        RT_BORROWBACK = BORROWBACK_VCHTYPE,  // spelling
+        Money_Change = MONEY_CHANGE_VCHTYPE, RT_MONEY_CHANGE = MONEY_CHANGE_VCHTYPE,  // spelling
+        FixedDepreciationVouchType = FIXED_DEPRECIATION_VCHTYPE,  // spelling
+        RT_FIXED_DEPRECIATION_BILL = FIXED_DEPRECIATION_VCHTYPE,  // spelling; its right is LIMIT_FIXED_DEPRECIATION_VCHTYPE_PRINT
+        FixedBuyVouchType = FIXED_BUY_VCHTYPE, RT_FIXED_BUY = FIXED_BUY_VCHTYPE,  // spelling
+        FixedSaleVouchType = FIXED_SALE_VCHTYPE, RT_FIXED_SALE = FIXED_SALE_VCHTYPE,  // spelling
+        RT_LEND = LEND_VCHTYPE,  // spelling
+        RT_LENDBACK = LENDBACK_VCHTYPE,  // spelling
+        其他收入单 = OTHER_INCOME_VCHTYPE,  // comment of OTHER_INCOME_VCHTYPE (005)
+        Other_Income = OTHER_INCOME_VCHTYPE, RT_OTHER_INCOME = OTHER_INCOME_VCHTYPE,  // spelling
+        Gathering_Reduce = GETMONEY_REDUCE_VCHTYPE, RT_GATHERING_REDUCE = GETMONEY_REDUCE_VCHTYPE,  // _vchUrl page Vch/GatherReduceBill
+        Gathering_Add = GETMONEY_ADD_VCHTYPE, RT_GATHERING_ADD = GETMONEY_ADD_VCHTYPE,  // _vchUrl page Vch/GatherAddBill
+        GIVE_ME = GIVEME_VCHTYPE, RT_GIVEME = GIVEME_VCHTYPE,  // spelling
+        Pay_Add = PUTMONEY_ADD_VCHTYPE, RT_PAY_ADD = PUTMONEY_ADD_VCHTYPE,  // _vchUrl page Vch/PayAddBill
+        Pay_Reduce = PUTMONEY_REDUCE_VCHTYPE, RT_PAY_REDUCE = PUTMONEY_REDUCE_VCHTYPE,  // _vchUrl page Vch/PayReduceBill
+        GIVE = GIVE_VCHTYPE, RT_GIVE = GIVE_VCHTYPE,  // spelling
+        CommissionSaleSend = COMMISSION_SALE_SEND_VCHTYPE, CommissionSaleSendBill = COMMISSION_SALE_SEND_VCHTYPE, RT_COMMISSION_SALE_SEND = COMMISSION_SALE_SEND_VCHTYPE,  // spelling
+        CommissionSaleGathering = COMMISSION_SALE_GATHERING_VCHTYPE, CommissionSaleGatheringBill = COMMISSION_SALE_GATHERING_VCHTYPE, RT_COMMISSION_SALE_GATHERING = COMMISSION_SALE_GATHERING_VCHTYPE,  // spelling
+        CommissionSaleBack = COMMISSION_SALE_BACK_VCHTYPE, CommissionSaleBackBill = COMMISSION_SALE_BACK_VCHTYPE, RT_COMMISSION_SALE_BACK = COMMISSION_SALE_BACK_VCHTYPE,  // spelling
+        CommissionSaleChangePriceBill = COMMISSION_SALE_CHANGE_PRICE_VCHTYPE, RT_COMMISSION_SALE_CHANGE_PRICE = COMMISSION_SALE_CHANGE_PRICE_VCHTYPE,  // spelling
+        CommissionBuySend = COMMISSION_BUY_SEND_VCHTYPE, RT_COMMISSION_BUY_SEND = COMMISSION_BUY_SEND_VCHTYPE,  // spelling
+        CommissionBuyGathering = COMMISSION_BUY_GATHERING_VCHTYPE, RT_COMMISSION_BUY_GATHERING = COMMISSION_BUY_GATHERING_VCHTYPE,  // spelling
+        CommissionBuyBack = COMMISSION_BUY_BACK_VCHTYPE, RT_COMMISSION_BUY_BACK = COMMISSION_BUY_BACK_VCHTYPE,  // spelling
+        RT_COMMISSION_BUY_CHANGE_PRICE = COMMISSION_BUY_CHANGE_PRICE_VCHTYPE,  // spelling
+        RT_ADVANTAGE = ADVANTAGE_VCHTYPE,  // spelling
+        Price_Protect = PRICEPROTECT_VCHTYPE, RT_PRICEPROTECT = PRICEPROTECT_VCHTYPE,  // spelling
+        RT_ADVANTAGE_GET_VCH = ADVANTAGE_GET_VCHTYPE,  // spelling
+        RT_PRICEPROTECT_GET = PRICEPROTECT_GET_VCHTYPE,  // spelling
+        RT_ACCOUNT_CREDENCE = ACCOUNT_CREDENCE_VCHTYPE,  // spelling
+        RT_SALE_GOODSEXCHANGE = SALEGOODS_EXCHANGE_VCHTYPE, SaleGoodsExchange = SALEGOODS_EXCHANGE_VCHTYPE,  // spelling
+        BuyGoodsExchange = BUYGOODS_EXCHANGE_VCHTYPE, RT_BUY_GOODSEXCHANGE = BUYGOODS_EXCHANGE_VCHTYPE,  // spelling
+        InvoiceBill = INVOICE_SALE_VCHTYPE,  // ClientBillUtils case "销售发票", _vchUrl 162
+        RT_INVOICE_SALEBILL = INVOICE_SALE_VCHTYPE,  // spelling
+        Buy_InvoiceBill = INVOICE_BUY_VCHTYPE,  // _vchUrl page Vch/BuyInvoiceBill
+        RT_INVOICE_BUYBILL = INVOICE_BUY_VCHTYPE,  // spelling
+        REPAIRRECEIVE = WX_JIEJIAN_VCHTYPE, REPAIR_RECEIVE = WX_JIEJIAN_VCHTYPE, RepairReceive = WX_JIEJIAN_VCHTYPE, RepairReceiveBill = WX_JIEJIAN_VCHTYPE,  // _vchUrl page Vch/RepairReceiveBill
+        selfBillType = WX_SELF_VCHTYPE,  // ClientBillUtils case "维修单", _vchUrl 166
+        REPAIR_SELF = WX_SELF_VCHTYPE,  // _vchUrl page Vch/RepairSelfBill
+        RT_WX_SELF_BILL = WX_SELF_VCHTYPE,  // spelling
+        REPAIR_GETBACK = WX_GETBACK_VCHTYPE,  // _vchUrl page Vch/RepairGetBackBill
+        RT_WX_GETBACK_BILL = WX_GETBACK_VCHTYPE,  // spelling
+        getBackBillType = WX_GETBACK_VCHTYPE,  // spelling without WX_; ClientBillUtils case right LIMIT_WX_GETBACK_BILL
+        REPAIR_CHANGE = WX_REPLACE_VCHTYPE,  // _vchUrl page Vch/RepairChangeBill
+        RT_WX_REPLACE_BILL = WX_REPLACE_VCHTYPE,  // spelling
+        replaceBillType = WX_REPLACE_VCHTYPE,  // spelling without WX_; ClientBillUtils case right LIMIT_WX_REPLACE_BILL
+        REPAIR_SEND = WX_SEND_VCHTYPE, RepairSendBill = WX_SEND_VCHTYPE,  // _vchUrl page Vch/RepairSendBill
+        RT_WX_SEND_BILL = WX_SEND_VCHTYPE,  // spelling
+        sendBillType = WX_SEND_VCHTYPE,  // spelling without WX_; ClientBillUtils case right LIMIT_WX_SEND_BILL
+        REPAIR_SENDBACK = WX_SENDBACK_VCHTYPE,  // _vchUrl page Vch/RepairSendBackBill
+        RT_WX_SENDBACK_BILL = WX_SENDBACK_VCHTYPE,  // spelling
+        sendBackBillType = WX_SENDBACK_VCHTYPE,  // spelling without WX_; ClientBillUtils case right LIMIT_WX_SENDBACK_BILL
+        REPAIR_CALL = WX_CALL_VCHTYPE,  // _vchUrl page Vch/RepairCallBill
+        RT_WX_CALL_BILL = WX_CALL_VCHTYPE,  // spelling
+        callBillType = WX_CALL_VCHTYPE,  // spelling without WX_; ClientBillUtils case right LIMIT_WX_CALL_BILL
+        REPAIR_GOTO = WX_GOTO_VCHTYPE,  // _vchUrl page Vch/RepairGoToBill
+        RT_WX_GOTO_BILL = WX_GOTO_VCHTYPE,  // spelling
+        gotoBillType = WX_GOTO_VCHTYPE,  // spelling without WX_; ClientBillUtils case right LIMIT_WX_GOTO_BILL
+        REPAIR_ALLOTIN = WX_IN_VCHTYPE,  // _vchUrl page Vch/RepairAllotInBill
+        RT_WX_IN_BILL = WX_IN_VCHTYPE,  // spelling
+        inBillType = WX_IN_VCHTYPE,  // spelling without WX_; ClientBillUtils case right LIMIT_WX_IN_BILL
+        REPAIR_ALLOTOUT = WX_OUT_VCHTYPE,  // _vchUrl page Vch/RepairAllotOutBill
+        RT_WX_OUT_BILL = WX_OUT_VCHTYPE,  // spelling
+        outBillType = WX_OUT_VCHTYPE,  // spelling without WX_; ClientBillUtils case right LIMIT_WX_OUT_BILL
+        REPAIR_ALLOT = WX_MOVE_VCHTYPE, Repair_Allot = WX_MOVE_VCHTYPE,  // _vchUrl page Vch/RepairAllotBill
+        RT_WX_MOVE_BILL = WX_MOVE_VCHTYPE,  // spelling
+        moveBillType = WX_MOVE_VCHTYPE,  // spelling without WX_; ClientBillUtils case right LIMIT_WX_MOVE_BILL
+        SM_QP_REPAIR_INTPRICE = QP_WX_EVALUATION_VCHTYPE,  // _vchUrl page QP/Vch/QP_Repair_IntPriceBill
+        RT_QP_FIRSTREPAIR = QP_WX_QUICKREPAIR_VCHTYPE,  // _vchUrl page QP/Vch/QP_FirstRepair_Bill
+        VipAddMoneyBill = QP_VIP_CZMONEY_VCHTYPE,  // _vchUrl page QP/Nvip/VipAddMoneyBill
+        会员充值单 = QP_VIP_CZMONEY_VCHTYPE,  // comment of QP_VIP_CZMONEY_VCHTYPE
+        QP_CENTWORTHCHANGE = QP_CENTCHANGE_VCHTYPE,  // ClientBillUtils case "积分兑换单"
+        SM_QP_CENTCHANGE = QP_CENTCHANGE_VCHTYPE,  // spelling
+        QuotePrice = PRICERESPONSE_VCHTYPE,  // PriceTrackConfig flag "quotepricebill" (PriceRespone)
+        PriceResponseType = PRICERESPONSE_VCHTYPE, ST_PRICERESPONSE = PRICERESPONSE_VCHTYPE,  // spelling
+        AskPrice = PRICEQUERY_VCHTYPE,  // PriceTrackConfig flag "askpricebill" (PriceQuery)
+        PriceQueryBillType = PRICEQUERY_VCHTYPE, ST_PRICEQUERY = PRICEQUERY_VCHTYPE,  // spelling
+        RT_INSURANCEBILL = QP_INSURANCEBILL_VCHTYPE,  // _vchUrl page QP/Vch/InsuranceBill
+        RT_STYPE_ALLOTOUT = STYPE_ALLOTOUT_VCHTYPE, StypeAllotOut = STYPE_ALLOTOUT_VCHTYPE,  // spelling
+        RT_STYPE_ALLOTIN = STYPE_ALLOTIN_VCHTYPE, StypeAllotIn = STYPE_ALLOTIN_VCHTYPE,  // spelling
+        预收款单 = PREGATHER_VCHTYPE,  // _vchUrl "预收款单"
+        PreSettle = PREGATHER_VCHTYPE,  // _vchUrl page Vch/PreSettleBill
+        RT_PREGATHER = PREGATHER_VCHTYPE,  // spelling
+        预付款单 = PREPAY_VCHTYPE,  // _vchUrl "预付款单"
+        PreSettlePay = PREPAY_VCHTYPE,  // _vchUrl page Vch/PreSettlePayBill
+        RT_PREPAY = PREPAY_VCHTYPE,  // spelling
+        RT_MATERIALOUTSTOCK = QP_PICKING_VCHTYPE,  // _vchUrl page QP/Vch/MaterialOutStock
+        RT_BACKINGOUTBILL = QP_BACKINGOUT_VCHTYPE,  // _vchUrl page QP/Vch/BackingOutBill
+        RT_TOOLINSTOCK = QP_REPAIRTOOLSIN_VCHTYPE,  // _vchUrl page QP/Vch/ToolInStockBill
+        RT_TOOLOUTSTOCK = QP_REPAIRTOOLSOUT_VCHTYPE,  // _vchUrl page QP/Vch/ToolOutStockBill
+        RT_QP_REPAIRBALANCEBILL = QP_RECEPTIONREG_VCHTYPE,  // _vchUrl page QP/Vch/RepairBalanceBill
+        RT_QP_SUCCORBILL = QP_SUCCOR_VCHTYPE,  // spelling
+        RT_MATERIALBACKSTOCK = QP_PICKINGBACK_VCHTYPE,  // _vchUrl page QP/Vch/MaterialBackStock
+        RT_QP_REPAIRTALKBACK = QP_REPAIRTALKBACK_VCHTYPE,  // spelling
+        AD_QP_THREEPACKETSBILL = QP_ThreePacketsBill_VCHTYPE,  // spelling
+        其他入库单 = OTHERINBILLL_VCHTYPE,  // _vchUrl "其他入库单"
+        OTHER_INBILL = OTHERINBILLL_VCHTYPE, RT_OTHERINBILL = OTHERINBILLL_VCHTYPE,  // _vchUrl page OtherInOutBill/OtherInBill
+        N_Otherinbill = OTHERINBILLL_VCHTYPE,  // spelling
+        其他出库单 = OTHEROUTBILL_VCHTYPE,  // _vchUrl "其他出库单"
+        N_OTHEROUTBILL = OTHEROUTBILL_VCHTYPE, OTHER_OUT = OTHEROUTBILL_VCHTYPE, OtherOutBill = OTHEROUTBILL_VCHTYPE, RT_OTHEROUTBILL = OTHEROUTBILL_VCHTYPE,  // spelling
+        RT_SERIALEDIVILL = SERIALEDIVILL_VCHTYPE, SerialEdiVill_vchType = SERIALEDIVILL_VCHTYPE,  // spelling
+        BuyRequest = BUYREQUESTBILL_VCHTYPE, BuyRequestBillType = BUYREQUESTBILL_VCHTYPE, RT_BUYREQUEST = BUYREQUESTBILL_VCHTYPE,  // spelling
+        BuyShareFeeBill = BUYSHAREFEEBILL_VCHTYPE, RT_BUYSHAREFEEBILL = BUYSHAREFEEBILL_VCHTYPE,  // spelling
+        RT_SALESHAREFEEBILL = SALESHAREFEEBILL_VCHTYPE, SalesShareFeeBill = SALESHAREFEEBILL_VCHTYPE,  // spelling
+        AD_QP_INVOICE_SALEBILL = QP_INVOICE_SALE_VCHTYPE,  // spelling
+        Voucher = VoucherBill_PassVch,  // _vchUrl page AC/VoucherBill
+        FixedAddBillType = FIXED_ADD_VCHTYPE, RT_FIXED_ADD = FIXED_ADD_VCHTYPE,  // spelling
+        FixedReduceBillType = FIXED_REDUCE_VCHTYPE, RT_FIXED_REDUCE = FIXED_REDUCE_VCHTYPE,  // spelling
+        RT_RETAILSALEBACK = RetailBackBill,  // BillPrintLimitUtils "零售退货"
+        OverflowBill = RetailBackBill,  // ButtonClickRunner.doOldBill case "零售退货"
+        RetailSaleBackBill = RetailBackBill,  // ClientBillUtils case "零售退货"
+        零售退货 = RetailBackBill,  // comment of RetailBackBill, _vchUrl 215
+        BT_SO_SELLORDER_AUDIT = SALEORDER_VCHTYPE,  // BillStatReortDetailAction "销售订单"
+        QuoteAskBillType = SALEORDER_VCHTYPE,  // ClientBillUtils case "销售订单"
+        RT_SALEORDER = SALEORDER_VCHTYPE, SALE_ORDER = SALEORDER_VCHTYPE, SaleOrder = SALEORDER_VCHTYPE, SaleOrderBill = SALEORDER_VCHTYPE, SalesOrder = SALEORDER_VCHTYPE, VchSalesOrderBill = SALEORDER_VCHTYPE,  // spelling
+        BT_PO_ORDER_AUDIT = BUYORDER_VCHTYPE,  // BillStatReortDetailAction "采购订单"
+        采购订单 = BUYORDER_VCHTYPE,  // comment of BUYORDER_VCHTYPE
+        BUY_ORDER = BUYORDER_VCHTYPE, BuyOrder = BUYORDER_VCHTYPE, BuyOrderBillType = BUYORDER_VCHTYPE, RT_BUYORDER = BUYORDER_VCHTYPE,  // spelling
+        Sotp03 = RETAILSALE_VCHTYPE,  // PrintRunner.SetAllowPrint "零售单"
+        RETAILBILL_VCHTYPE = RETAILSALE_VCHTYPE, Retail = RETAILSALE_VCHTYPE, RetailBill = RETAILSALE_VCHTYPE,  // _vchUrl page Vch/RetailBill
+        零售单 = RETAILSALE_VCHTYPE,  // comment of RETAILSALE_VCHTYPE
+        BillRetail = RETAILSALE_VCHTYPE, RT_RETAILSALE = RETAILSALE_VCHTYPE, RetailSaleBill = RETAILSALE_VCHTYPE,  // spelling
+        盘点单 = StockCheck_VCHTYPE,  // _vchUrl "盘点单"
+        DoStockCheckBill = StockCheck_VCHTYPE,  // _vchUrl page Vch/DoStockCheckBill
+        N_Stockcheckbill = StockCheck_VCHTYPE, STOCKCHECK = StockCheck_VCHTYPE, StockCheck = StockCheck_VCHTYPE,  // spelling
+        资金调拨单 = CAPITAL_TRANSFER,  // _vchUrl "资金调拨单"
+        CombinationSaleOrder = COMBINATION_ORDERBILL_VCHTYPE,  // PriceTrackConfig flag "combinationorderbill"
+        DeliveryApply = DELIVERYAPPLYBILL_VCHTYPE,  // spelling
+        DeliveryBill = DElIVERYBILL_VCHTYPE,  // spelling
+        借出单 = APPRAISAL_VCHTYPE,  // comment of APPRAISAL_VCHTYPE
+        Appraisal = APPRAISAL_VCHTYPE,  // spelling
+        AppraisalBack = APPRAISAL_BACK_VCHTYPE,  // spelling
+        StockBorrow = SEND_VCHTYPE,  // ClientBillUtils case "借入单"
+        借入单 = SEND_VCHTYPE,  // comment of SEND_VCHTYPE
+        Send = SEND_VCHTYPE,  // spelling
+        SendBack = SEND_BACK_VCHTYPE, SendBackBill = SEND_BACK_VCHTYPE,  // spelling
+        BuyReceipt = BUY_RECEIPT_VCHTYPE,  // spelling
+        AD_STOCK_UPSHELVES = ONSHELVESBILL_VCHTYPE, StockUpShelves = ONSHELVESBILL_VCHTYPE,  // _vchUrl page Stock/StockUPShelves
+        拣货单 = PICKBILL_VCHTYPE,  // comment of PICKBILL_VCHTYPE
+        PickBill = PICKBILL_VCHTYPE,  // spelling
+        StockAllot = LIMIT_STORAGE_ALLOTBILL_QUERY,  // _vchUrl page Stock/StockAllot
+        优惠券入库单 = COUPON_INBILL_VCHTYPE,  // _vchUrl "优惠券入库单"
+        CouponInBillType = COUPON_INBILL_VCHTYPE, RT_COUPON_IN_BILL = COUPON_INBILL_VCHTYPE,  // spelling
+        CouponOutBillType = COUPON_OUTBILL_VCHTYPE, RT_COUPON_OUT_BILL = COUPON_OUTBILL_VCHTYPE,  // spelling
+        CouponAllotBillType = COUPON_ALLOTBILL_VCHTYPE, RT_COUPON_ALLOT_BILL = COUPON_ALLOTBILL_VCHTYPE,  // spelling
+        CouponBackBillType = COUPON_BACKBILL_VCHTYPE, RT_COUPON_BACK_BILL = COUPON_BACKBILL_VCHTYPE,  // spelling
+
+        // No file numbers the codes below: each is a code of its own, from 1001 on, above every bill code a file states (997, ShowBillHelper).
+        PutMoneyAdjustBill = 1001, 金蝶系统以前赊购 = 1002, ADPriceOrder = 1003, ADPricingAdjust = 1004, ADTender = 1005,
+        AD_BTYPEBILL_BUYTEMPESINVOICEBILL = 1006, AD_BTYPEBILL_SALESENDPTYPEINVOICEBILL = 1007, AD_BUYBILL_TEMPESBACKBILL = 1008, AD_BUYBILL_TEMPESSTORAGEBILL = 1009, AD_COMBSET_ORDERBILL = 1010,
+        AD_COMBSET_OUTORDERBILL = 1011, AD_COMBSET_RETURNORDERBILL = 1012, AD_SALEBILL_SENDPTYPEBACKBILL = 1013, AD_SALEBILL_SENDPTYPEOUTBILL = 1014, AD_STOCK_DISTRIBUTION = 1015,
+        AD_STOCK_PICKING = 1016, AD_TELLER_FUNDSMOVEBILL = 1017, APPOINTMENT_VCHTYPE = 1018, APTOTALSEARCH = 1019, ARTICLERETUR_VCHTYPE = 1020,
+        ARTOTALSEARCH = 1021, ASSEMBLE = 1022, ASSEMBLINGBILL = 1023, ASSEMBLY_BILL = 1024, ASSEMBLY_VSALE = 1025,
+        Ac_VoucherCommonlyBill = 1026, AccountCreditVouchType = 1027, AccountCreditplan = 1028, AdSeasonCorpStockBuy = 1029, Adjust = 1030,
+        Allocation = 1031, AllotWarn = 1032, AmendmentBill = 1033, AmountOutStockBill = 1034, AppraisalBillBack = 1035,
+        ArapCharge = 1036, AssembleReport = 1037, AssemblyBill = 1038, AssemsBill = 1039, AttemperBill = 1040,
+        AuditedSale_Resolve = 1041, BACKBILL_VCHTYPE = 1042, BACKTICKET_VCHTYPE = 1043, BACK_FREEZE_CHARGE_OFF = 1044, BACK_FREEZE_CHARGE_OFF_SALE = 1045,
+        BILLTYPE_BROKEN_CONVERSION = 1046, BILLTYPE_DF_WCNB = 1047, BILLTYPE_DF_WCWM = 1048, BILLTYPE_SP_CHECK = 1049, BILLTYPE_SP_DATECHECK = 1050,
+        BILLTYPE_SP_TRANSFER = 1051, BILLTYPE_SUPER_BORROW_IN = 1052, BILLTYPE_TRANSFER_OUT = 1053, BILLTYPE_TRANSFER_STOCK = 1054, BILLTYPE_TRA_DETAIL = 1055,
+        BILLTYPE_ZZDB = 1056, BJD = 1057, BORROW_STOCK = 1058, BT1210 = 1059, BTFD = 1060,
+        BT_FM_EXPORT_BUY_AUDIT = 1061, BT_FM_EXPORT_SELL_AUDIT = 1062, BT_MA_IN_APPROCH_AUDIT = 1063, BT_MA_IN_AUDIT = 1064, BT_MA_OUT_AUDIT = 1065,
+        BT_PO_BUY_AUDIT = 1066, BT_PO_BUY_RETURN_AUDIT = 1067, BT_SO_SELLOUT_RETURN_AUDIT = 1068, BT_SO_SELLOUT_STOCK_AUDIT = 1069, BUY_DELIVERY_COST = 1070,
+        BUY_HOLD = 1071, BUY_INPUT = 1072, BUY_PLAN = 1073, BUY_REJECT = 1074, BUY_RETURN = 1075,
+        BalanceAssembly = 1076, BalanceBill = 1077, BalanceCheck = 1078, BalanceInput = 1079, BalanceOutput = 1080,
+        BalanceProcess = 1081, BalanceSplit = 1082, Balance_Cost = 1083, BankIncomeOrExpenseBill = 1084, BarRelieveBill = 1085,
+        BatchStoredBillType = 1086, Bill = 1087, BillAddTicheng = 1088, BillBalanceAccount = 1089, BillCGO = 1090,
+        BillCgddxq = 1091, BillCgfp = 1092, BillCgjsRet = 1093, BillConsign = 1094, BillDelReg = 1095,
+        BillFKD = 1096, BillIn = 1097, BillMaintain = 1098, BillMaintainRet = 1099, BillOtherInAssetValue = 1100,
+        BillOut = 1101, BillPosSale = 1102, BillPosSaleRet = 1103, BillPrice = 1104, BillPyd = 1105,
+        BillQksyd = 1106, BillRepair = 1107, BillRepairRet = 1108, BillRk = 1109, BillSKD = 1110,
+        BillSOTP04 = 1111, BillSPPF = 1112, BillSYJSyj = 1113, BillService = 1114, BillServiceRet = 1115,
+        BillSoc = 1116, BillSotpRet = 1117, BillSsyj = 1118, BillSsyjRet = 1119, BillSyyj = 1120,
+        BillTypeBasicSale = 1121, BillTypeBasicShare = 1122, BillTypePurchaseBack = 1123, BillTypePurchaseMove = 1124, BillTypePurchaseOrder = 1125,
+        BillTypeSaleOrder = 1126, BillXsddxq = 1127, BillXsfp = 1128, BillXsjs = 1129, BillZV = 1130,
+        BillZj = 1131, BillZt = 1132, BillZtRet = 1133, Bill_ASSEMBLINGBILL = 1134, Bill_OperationPrice = 1135,
+        Bill_PRODUCTMAT = 1136, Bill_PalletCheckBill = 1137, Bill_TURNMATEAIL = 1138, Bill_USINGTURN = 1139, Bill_USINGTURNRET = 1140,
+        Bill_WASTEMAT = 1141, Blue = 1142, BreakBill = 1143, BringLadingBill = 1144, BusinessTrip = 1145,
+        BuyChange = 1146, BuyConsign = 1147, BuyOutBill = 1148, BuyReturnBill = 1149, BuyReturnOutBill = 1150,
+        BuySalePurchesBill = 1151, BuySeriesInvoiceBill = 1152, BuyTempesBackBill = 1153, BuyTempesStorageBill = 1154, BuyaskBill = 1155,
+        CCD = 1156, CFP = 1157, CH = 1158, CHECK = 1159, CHECKIN_VCHTYPE = 1160,
+        CHECKOUT_VCHTYPE = 1161, CHECK_ASSEMBLY = 1162, CHECK_DEMOLITION = 1163, CHECK_FLIT_IN = 1164, CHECK_FLIT_OUT = 1165,
+        CLFY = 1166, CLSY = 1167, CM_REPAIR = 1168, COLLECTION_TRANSFERBILL = 1169, COMBINATION = 1170,
+        COST_CHANGE_SHEET = 1171, CRM_CONSULT = 1172, CRM_CONSULT_BACK = 1173, CRM_MAINTAIN = 1174, CString16 = 1175,
+        CString160 = 1176, CString161 = 1177, CString187 = 1178, CString188 = 1179, CString195 = 1180,
+        CString196 = 1181, CString412 = 1182, CString413 = 1183, CString414 = 1184, CZ = 1185,
+        CZD = 1186, CZG = 1187, Cash = 1188, CashDeposit = 1189, CashDepositRewardsCard = 1190,
+        CashWithdrawal = 1191, CashWithdrawalRewardsCard = 1192, CgdbGm = 1193, Cgjs = 1194, ChangePriceV = 1195,
+        Charge = 1196, CheckCount = 1197, CheckStockBill = 1198, CombSetOutOrderType = 1199, CombSetReturnOrderType = 1200,
+        CombSetType = 1201, Combination = 1202, CombinationBill = 1203, CombinationProductSetBill = 1204, CommissionPurchaseBackBill = 1205,
+        CommissionPurchaseChangePriceBill = 1206, CommissionPurchaseGatheringBill = 1207, CommissionPurchaseSendBill = 1208, CommissionSaleBill = 1209, Common = 1210,
+        ConsignmentOutInStockBill = 1211, ConsignmentReturnsBill = 1212, CostAdjustBill = 1213, CostChange = 1214, CouponOutGift = 1215,
+        DBCk = 1216, DBLPaymentReceipt = 1217, DBLSupplierSettlement = 1218, DBRk = 1219, DISASSEMBLY_BILL = 1220,
+        DISASSEMBLY_VSALE = 1221, DISMANTLING_BILL = 1222, DataImportTicheng = 1223, DbBill = 1224, Deal = 1225,
+        DealCommission = 1226, DealCommissionRet = 1227, DeliverGoodsType = 1228, DeliveryQuotation = 1229, DeliveryShip = 1230,
+        Demdcut = 1231, Demdcut_Apply = 1232, DetachedNumber = 1233, DiffRpt = 1234, DirectSale = 1235,
+        Direct_Sales = 1236, DisassemsBill = 1237, DraftBill = 1238, DrugsBill = 1239, DynamicBtypeBill = 1240,
+        ENTRYBILL_VCHTYPE = 1241, EXCHANGEBACK_VCHTYPE = 1242, EXCHANGEIN_VCHTYPE = 1243, EXCHANGEIN_VOUCHER = 1244, EXCHANGEON_VCHTYPE = 1245,
+        EXCHANGEOUT_VOUCHER = 1246, EXTENDEDREPAIRIN_VCHTYPE = 1247, ElectronicPriceLabel = 1248, EngageBillType = 1249, EnhanceBusinessBill = 1250,
+        EquipStockOut = 1251, EscortCodePrint = 1252, ExchangeBill = 1253, ExchangeCh = 1254, ExchangeInBill = 1255,
+        ExchangeOutBill = 1256, Export = 1257, FACTURE_PURCHASE = 1258, FACTURE_RSALE = 1259, FACTURE_VSALE = 1260,
+        FC = 1261, FCT = 1262, FIXED_ASSETS_DEPRECIATION = 1263, FIXED_ASSETS_DEPRECIATION_SCDZD = 1264, FIXED_ASSETS_REPAIR = 1265,
+        FJ = 1266, FQ = 1267, FREEZE_CHARGE_OFF = 1268, FREEZE_CHARGE_OFF_SALE = 1269, FY = 1270,
+        FZ = 1271, FactoryImportTicheng = 1272, FdBill = 1273, FdBillCh = 1274, FixedDepreciationBillType = 1275,
+        Fkd = 1276, Flow = 1277, FormatBill = 1278, FormulaBill = 1279, GB = 1280,
+        GG = 1281, GIN_VCHTYPE = 1282, GIVED = 1283, GJC = 1284, GJR = 1285,
+        GOUT_VCHTYPE = 1286, GR = 1287, GT = 1288, GetReviseApplyBill = 1289, GoldBill = 1290,
+        GoldInventoryTransfer = 1291, GoodsBillAddPack = 1292, GoodsIn = 1293, Green = 1294, GroupGoldBill = 1295,
+        HBBJD = 1296, HOLD = 1297, HQ = 1298, HS = 1299, IMOVEBILL_VCHTYPE = 1300,
+        INITORENTERINVENTORY_YHJ = 1301, INPAIRITCKET_VCHTYPE = 1302, INREPAIR_VCHTYPE = 1303, INTEMP = 1304, IP = 1305,
+        IbSaleBill = 1306, InBill = 1307, InCheck = 1308, InCheckAllCancel = 1309, InCheckCancel = 1310,
+        InCheckInto = 1311, InDepository = 1312, InitPurChase = 1313, InitSale = 1314, InitSaleBill = 1315,
+        InnerStockPierceBill = 1316, InventRpt = 1317, InventoryAdjust = 1318, InventoryAdjustOut = 1319, InventoryBill = 1320,
+        InvoicePurchase = 1321, JB = 1322, JD = 1323, JFD = 1324, JG = 1325,
+        JK = 1326, JT = 1327, JYD = 1328, JobIN = 1329, KeWaiPeiChuan = 1330,
+        LLD = 1331, LLT = 1332, LOAD = 1333, LP = 1334, LS = 1335,
+        LabelPrint = 1336, LeisureReport = 1337, LoadOrderSaleCombination = 1338, LpinviteBidPlan = 1339, MARKETING_ORGANIZATION = 1340,
+        MDBill = 1341, MDBillCh = 1342, MDOrderBill = 1343, MDPtypeQuery = 1344, MDRetailBill = 1345,
+        MODELS = 1346, MOVE = 1347, MOVEMONEYBILL = 1348, MaterialConsumption = 1349, MeasureBill = 1350,
+        MessDealingsPurchaseBill = 1351, MessDealingsSellBill = 1352, Money = 1353, MoveBill = 1354, N_ORDERadjustment = 1355,
+        N_Purchasebillret = 1356, N_Ywda = 1357, N_Ywdb = 1358, NewAllotWarn = 1359, NoSaleApplyBill = 1360,
+        NoTaxType = 1361, Normal = 1362, OET_PBILL = 1363, OET_PORDER = 1364, OET_SBILL = 1365,
+        OET_SORDER = 1366, OFFER_PURCHASE_BACK = 1367, OFFER_WAYMEND = 1368, OMSales = 1369, OUTREPAIR_VCHTYPE = 1370,
+        OUTSNSETBILL_VCHTYPE = 1371, OUT_STORE = 1372, OpenBalanceAssemble = 1373, OpenInventory = 1374, Order = 1375,
+        OrderBill = 1376, OrderCh = 1377, OrderEnquiryPrice = 1378, OrderGather = 1379, OutBill = 1380,
+        OutCheckAllCancel = 1381, OutCheckCancel = 1382, OutCheckInfo = 1383, OutCheckInto = 1384, OutRetailBill = 1385,
+        OutSale = 1386, OutStockBill = 1387, PACKING = 1388, PAIROUTTICKET_VCHTYPE = 1389, PBKD = 1390,
+        PERSONALCOLLAR_VOUCHER = 1391, POBK = 1392, POSA = 1393, POSBigPurchaseRetail = 1394, POSBigPurchaseWholesale = 1395,
+        POSBigWholesale = 1396, POSDelivery = 1397, POSFP = 1398, POSO = 1399, POSPurchaseRetail = 1400,
+        POSPurchaseRetailReject = 1401, POSPurchaseWholesale = 1402, POSPurchaseWholesaleReject = 1403, POSRFP = 1404, POSRetail = 1405,
+        POSRetailReject = 1406, POSWholesale = 1407, POSWholesaleReject = 1408, POSZ = 1409, POS_LOSEPAYMENTORDER = 1410,
+        POS_ORDERALLOCATION = 1411, POS_ORDERSALE = 1412, POS_RETAIL = 1413, POS_SALES = 1414, PRIVATE_SALES = 1415,
+        PRODUCTMAT = 1416, PROVIDER_RESHIPMENT = 1417, PROVIDER_RETURN = 1418, PSMYB = 1419, PURCHARSE_FOR_STAGE_FOREIGN = 1420,
+        PURCHASE = 1421, PURCHASECHANGEPRICE_VOUCHER = 1422, PURCHASECHARGEOFF_VOUCHER = 1423, PURCHASERETURN_VOUCHER = 1424, PURCHASE_QUOTATION = 1425,
+        PURCHASE_QUOTE = 1426, PURCHASE_QUOTE_ASK = 1427, PURCHASE_VOUCHER = 1428, PUR_SERIAL = 1429, P_ReceiveBill = 1430,
+        PackagingCostSingle = 1431, PackagingXSingle = 1432, PaymentReceipt = 1433, PoAskdocumentid = 1434, PosSaleBill = 1435,
+        Pregather_Add = 1436, Prepay_Add = 1437, PriceAdjust = 1438, PriceAdjustBill = 1439, PriceNoTax = 1440,
+        Price_Protect_Apply = 1441, PricingAdjust = 1442, PricingVouchers = 1443, PrimaryIncome = 1444, PrimaryPay = 1445,
+        ProductDraftBill = 1446, ProductOutBill = 1447, ProductionIncidentBill = 1448, PtypepriceaskBill = 1449, PurReturnGub = 1450,
+        Purch_Apply = 1451, Purchase = 1452, PurchaseAllot = 1453, PurchaseApplyBill = 1454, PurchaseBd = 1455,
+        PurchaseBill = 1456, PurchaseBillEX = 1457, PurchaseBillType = 1458, PurchaseCashBill = 1459, PurchaseContract = 1460,
+        PurchaseDemand = 1461, PurchaseDemandEx = 1462, PurchaseHandReturn = 1463, PurchaseInnerApplyBill = 1464, PurchaseIsoOrder = 1465,
+        PurchaseNotify = 1466, PurchaseOrder = 1467, PurchaseOrderInStockBill = 1468, PurchasePlan = 1469, PurchaseProxyPlanBill = 1470,
+        PurchaseReject = 1471, PurchaseReplaceType = 1472, PurchaseReturn = 1473, PurchaseReturnBillType = 1474, PurchaseReturnWarehouse = 1475,
+        PurchaseSaleExpress = 1476, PurchaseWarehouse = 1477, PurchaseWarehouseDetail = 1478, QG = 1479, QP_VIPCZ = 1480,
+        QS = 1481, QpSale = 1482, QuoteBill = 1483, RB = 1484, REOUT_VCHTYPE = 1485,
+        REPAIREXCHANGE_VCHTYPE = 1486, REPAIRINTICKET_VCHTYPE = 1487, REPAIRIN_VCHTYPE = 1488, REPAIROUTTICKET_VCHTYPE = 1489, REPAIROUT_VCHTYPE = 1490,
+        REPAIR_WX = 1491, REPLIES = 1492, REP_STOCK = 1493, REP_USE = 1494, RERUN_VCHTYPE = 1495,
+        RETAILBACKDIGEST_VCHTYPE = 1496, RETAILDIGEST_VCHTYPE = 1497, RETURNED_PURCHASE = 1498, RT_AUTO_EXPENSE_BILL = 1499, RT_AUTO_USEBILL = 1500,
+        RT_FIXED_DEPRECIATION = 1501, RT_PRODUCT = 1502, RT_QP_CALLBACK = 1503, RT_QP_CARWASH = 1504, RT_VOURCH = 1505,
+        RT_WX_ENGAGE_BILL = 1506, RebateBill = 1507, ReceiptNoticeBill = 1508, ReceiveGoodsType = 1509, ReceivedOrder = 1510,
+        ReceivedRequestOrder = 1511, ReceivedReturnOrder = 1512, RefundBill = 1513, Regime = 1514, Repair = 1515,
+        RepairBill = 1516, Repair_Consume = 1517, Repair_Give = 1518, Repair_Makeup = 1519, Repair_Order = 1520,
+        RequestPurchase = 1521, RequestSaleEx = 1522, RequireSaleApplyBill = 1523, RequiretReturn = 1524, RestBill = 1525,
+        RetailPickBill = 1526, RetailReturn = 1527, RetailReturnPickBill = 1528, RetalRebates = 1529, RetalSell = 1530,
+        Return = 1531, ReturnReceive = 1532, Return_Purch_Appl = 1533, SALE_CONFIRM = 1534, SALE_DELIVERY_COST = 1535,
+        SALE_FOR_STAGE_FOREIGN = 1536, SALE_HOLD = 1537, SALE_LOAN = 1538, SALE_LOAN_REJECT = 1539, SALE_ORDER_RETURN = 1540,
+        SALE_OUTPUT = 1541, SALE_PLAN = 1542, SALE_QUOTE = 1543, SALE_REJECT = 1544, SALE_RETURN = 1545,
+        SALE_SALEMUSTER = 1546, SALE_STORECOST = 1547, SAL_CHANGE = 1548, SAL_CONTRACT = 1549, SBKD = 1550,
+        SC_Insp_Bill = 1551, SEARCH = 1552, SELLBACKBILL_VCHTYPE = 1553, SELLBILL_VCHTYPE = 1554, SELLDIGEST_VCHTYPE = 1555,
+        SELLTICKET_VCHTYPE = 1556, SHAREFEEBILL = 1557, SHAREFEEBILL_RSCOST = 1558, SHOP = 1559, SHOPING_DELIVERY_COST = 1560,
+        SHOP_STOCKOUT = 1561, SI = 1562, SJ = 1563, SLAVERIU_APPLY = 1564, SM_INCENTIVEBILL = 1565,
+        SM_MEMBERSHIP_BATCHSTOREDBILL = 1566, SM_QP_VIPCZ = 1567, SM_QP_VIPXCCZ = 1568, SOBILL = 1569, SP = 1570,
+        SPD = 1571, SPURCHASE = 1572, SPURCHASERED = 1573, SS = 1574, ST = 1575,
+        STKIOVOUCHER_QUERY = 1576, STOCKADJUNG = 1577, STOCKINBILL = 1578, STOCKOUTBILL = 1579, STORAGE_BREAKAGE = 1580,
+        STORAGE_DELIVERY = 1581, STORAGE_OVERFLOW = 1582, STORAGE_RECEIPT = 1583, S_CHECK = 1584, S_CHECK_ASSEMBLY = 1585,
+        S_CHECK_DEMOLITION = 1586, S_CHECK_FLIT_IN = 1587, S_CHECK_FLIT_OUT = 1588, S_LendBill = 1589, SaleAllot = 1590,
+        SaleApplyBill = 1591, SaleApplyReturnBill = 1592, SaleBd = 1593, SaleBuyPurchesBill = 1594, SaleCheck = 1595,
+        SaleCheckAllCancel = 1596, SaleCheckCancel = 1597, SaleCombinationOrder = 1598, SaleConsign = 1599, SaleCorrectBill = 1600,
+        SaleDemand = 1601, SaleDemandEx = 1602, SaleInnerReturnApplyBill = 1603, SaleInvoiceEX = 1604, SalePay = 1605,
+        SaleQuoteAsk = 1606, SaleReplaceType = 1607, SaleRetail = 1608, SaleRetailBill = 1609, SaleReturn = 1610,
+        SaleReturnBill = 1611, SaleSendPtypeBackBill = 1612, SaleSendPtypeOutBill = 1613, SaleinnerApplyBill = 1614, SalesAdviceBill = 1615,
+        SalesContract = 1616, SalesNotify = 1617, SalesOrderConfig = 1618, SalesOrderStockOutBill = 1619, SalesOutStockStatistics = 1620,
+        SalesQuota = 1621, SalesReturnBill = 1622, SalesReturnBillType = 1623, SalesReturnInStockBill = 1624, SalesReturnOut = 1625,
+        SalesSendPtypeInvoiceBill = 1626, SalesWarehouse = 1627, SalesWarehuseBill = 1628, SellReceipt = 1629, SendRest = 1630,
+        Send_Retail = 1631, SerialTransfer = 1632, SerialedivilleType = 1633, SettleappAskBill = 1634, SingleZero_CheckBill = 1635,
+        SnAffirmOrder = 1636, Sotp06 = 1637, Sotp07 = 1638, Sotp12 = 1639, Sotp12XSO = 1640,
+        Sotp27 = 1641, StkIn = 1642, StockAssetValueReduce = 1643, StockBackBorrow = 1644, StockBackReturn = 1645,
+        StockCensusBill = 1646, StockCensusCh = 1647, StockChange = 1648, StockChangeDist = 1649, StockChangeOut = 1650,
+        StockChangeRequest = 1651, StockChanging = 1652, StockChangingOut = 1653, StockCheckProfitBill = 1654, StockChecking = 1655,
+        StockDecyNotReturn = 1656, StockDistribution = 1657, StockOverflow = 1658, StockPicking = 1659, StockQueryBill = 1660,
+        StockRetailQueryBill = 1661, StockReturn = 1662, StockTakingPlanBill = 1663, StockTakingReceiveBill = 1664, StockTransVoucher = 1665,
+        StockTransfer = 1666, StockTransferBill = 1667, StockTransferah3Bill = 1668, StocketransferWayBillBill = 1669, StocksCheckSingle = 1670,
+        StorageAllotBill = 1671, StorageBill = 1672, SubsiteRequirements = 1673, SupplierSettlement = 1674, TALLY = 1675,
+        TALLY_GO = 1676, TALLY_RETURN = 1677, TL = 1678, TRANSFER_VOUCHER = 1679, Tax = 1680,
+        TcBillData = 1681, Test = 1682, Token = 1683, TranLogisticsIn = 1684, TranLogisticsOut = 1685,
+        TransferBill = 1686, TransverseCh = 1687, TransverseOut = 1688, UOEXDeliveryOrder = 1689, UOEXStockCheck = 1690,
+        USE_STOCK = 1691, Uasf = 1692, Uasr = 1693, VchCashSalesBill = 1694, VchChangeGoodsBill = 1695,
+        VchDSChangePriceBill = 1696, VchGoodsCheckAdjustBill = 1697, VchGoodsCheckBill = 1698, VchTransferGoodsBill = 1699, Vch_AllotApply = 1700,
+        Vch_WkFormula = 1701, Vch_WkTicket = 1702, Vch_stockin_ReplacePrice = 1703, Vch_stockout_Loss = 1704, Vch_stockout_MoveSale = 1705,
+        Vch_stockout_ReplacePrice = 1706, Vch_stockout_Transform = 1707, Vehicle = 1708, VichoderCustomerEX = 1709, VichoderSupplierEX = 1710,
+        VipCardRecord = 1711, VipCentToMoneyBill = 1712, VipCharge = 1713, WASTEMAT = 1714, WEnhanceBusinessBill = 1715,
+        WF = 1716, WGH = 1717, WGJ = 1718, WI = 1719, WJ = 1720,
+        WQJ = 1721, WSF = 1722, WSW = 1723, WSX = 1724, WT = 1725,
+        WWX = 1726, WXBill = 1727, WXHF = 1728, WXJJD = 1729, WYHBD = 1730,
+        WYSHDH = 1731, WholesaleCoupons = 1732, WithdrawalBill = 1733, XD = 1734, XF = 1735,
+        XFH = 1736, XFP = 1737, XH = 1738, XJD = 1739, XK = 1740,
+        XT = 1741, YJ = 1742, YZ = 1743, ZHXK = 1744, ZHXT = 1745,
+        ZJDyh = 1746, ZK = 1747, drafting_advantage_bill = 1748, sale11 = 1749, sale_Consignment = 1750,
+        ssdhd = 1751, ssthd = 1752, POS_特价调整单 = 1753, POS零售 = 1754, 价格调整单 = 1755,
+        优惠券入库退货单 = 1756, 优惠券发放退货录入单 = 1757, 会员充扣单 = 1758, 会员扣款单 = 1759, 会员扣费单 = 1760,
+        会员换卡单 = 1761, 会员积分兑换单 = 1762, 会员积分调整单 = 1763, 会员退卡单 = 1764, 储值卡充值单 = 1765,
+        储值卡退款单 = 1766, 入库单 = 1767, 入库单据 = 1768, 内部调拨单 = 1769, 内部调拨退货单 = 1770,
+        凉菜退菜 = 1771, 出入库信号单 = 1772, 出库单 = 1773, 分割单 = 1774, 加盟退货单 = 1775,
+        加盟配货单 = 1776, 单位换算表 = 1777, 单据类型_采购退货单 = 1778, 厨打点菜 = 1779, 厨打退货 = 1780,
+        商品拆分单 = 1781, 回款单据 = 1782, 基础数据 = 1783, 外币兑换单 = 1784, 委外加工出库单 = 1785,
+        委外加工退料单 = 1786, 委外发料 = 1787, 委外退料 = 1788, 委托发货单 = 1789, 委托退货单 = 1790,
+        季节订货单 = 1791, 完工入库单 = 1792, 库存盘点 = 1793, 快销单据 = 1794, 快销退货 = 1795,
+        成品退货单 = 1796, 批发单 = 1797, 批发退货单 = 1798, 折扣库存调价单 = 1799, 拆分单 = 1800,
+        拆车单 = 1801, 提货券回收单 = 1802, 提货券销售单 = 1803, 收据 = 1804, 服务单据 = 1805,
+        正常单 = 1806, 溢余单 = 1807, 溢余红冲单 = 1808, 点菜单 = 1809, 现场促销 = 1810,
+        生产领料单 = 1811, 盘点汇总单 = 1812, 礼券回收单 = 1813, 礼券销售单 = 1814, 组装单 = 1815,
+        自动配货 = 1816, 订单 = 1817, 订货单 = 1818, 订货退单 = 1819, 调价单据 = 1820,
+        调拨申请单 = 1821, 进出单 = 1822, 进货单 = 1823, 进货退单 = 1824, 连锁日清 = 1825,
+        退菜单 = 1826, 退货 = 1827, 部品发料单 = 1828, 部品报废单 = 1829, 部品退料单 = 1830,
+        配货单 = 1831, 采购上期结存历史 = 1832, 采购价格单 = 1833, 采购入库 = 1834, 采购入库单历史 = 1835,
+        采购入库历史 = 1836, 采购入库退货历史 = 1837, 采购申请单 = 1838, 采购订单历史 = 1839, 采购订单标准 = 1840,
+        采购订单简易 = 1841, 采购订货 = 1842, 采购订货历史 = 1843, 采购退货申请单 = 1844, 销售 = 1845,
+        销售价格单 = 1846, 销售出库 = 1847, 销售单据 = 1848, 销售订货 = 1849, 销售退货 = 1850,
+        销售退货申请单 = 1851, 门店要货 = 1852, 零售 = 1853, 零售单_体验 = 1854, 零售单据 = 1855,
+        零售退货单_体验 = 1856, 预算支出 = 1857, 预算收入 = 1858, 领料分析表 = 1859, 领料单 = 1860,
+        餐饮零售 = 1861, 验收 = 1862, 验退 = 1863,
         #endregion
     }
 
