@@ -198,12 +198,12 @@ namespace CarpaClient.Bill
             string expandparam = string.Empty;
             int vchType = 0;
 
-            if (SelneFen.VchTypeHelper.BillBuys(this.VchModel.VchType))
+            if (CarpaClient.VchTypeHelper.BillBuys(this.VchModel.VchType))
             {
                 expandparam = "";
                 vchType = (int)CarpaServer.Common.Proxy.VchType.PurchaseMosaic;
             }
-            if (SelneFen.VchTypeHelper.BillOrders(this.VchModel.VchType))
+            if (CarpaClient.VchTypeHelper.BillOrders(this.VchModel.VchType))
             {
                 expandparam = "";
                 if (VchModel.VchType == VchType.Dingcan)
@@ -215,7 +215,7 @@ namespace CarpaClient.Bill
                     vchType = (int)CarpaServer.Common.Proxy.VchType.PurchaseMosaic;
                 }
             }
-            if (SelneFen.VchTypeHelper.BillSales(this.VchModel.VchType))
+            if (CarpaClient.VchTypeHelper.BillSales(this.VchModel.VchType))
             {
               
                 if (VchModel.VchType==VchType.Purchase)
@@ -230,19 +230,19 @@ namespace CarpaClient.Bill
                     expandparam = String.IsNullOrEmpty(Convert.ToString(this.Form.lblVipCardID.Value)) ? "0" : Convert.ToString(this.Form.lblVipCardID.Value) + ",";
                 }
 
-                if(SelneFen.VchTypeHelper.CheckExists(this.VchModel.VchType,CarpaServer.Common.Proxy.VchType.Inbound,CarpaServer.Common.Proxy.VchType.SaleBill,CarpaServer.Common.Proxy.VchType.AJSaleReturn,CarpaServer.Common.Proxy.VchType.CCZKAOSBalance))//零售单
+                if(CarpaClient.VchTypeHelper.CheckExists(this.VchModel.VchType,CarpaServer.Common.Proxy.VchType.Inbound,CarpaServer.Common.Proxy.VchType.SaleBill,CarpaServer.Common.Proxy.VchType.AJSaleReturn,CarpaServer.Common.Proxy.VchType.CCZKAOSBalance))//零售单
                 {
                       vchType= (int)CarpaServer.Common.Proxy.VchType.PurchaseMosaic;
                 }
                
 
 
-                if (SelneFen.VchTypeHelper.CheckExists(this.VchModel.VchType, CarpaServer.Common.Proxy.VchType.Purchase, CarpaServer.Common.Proxy.VchType.Sales, CarpaServer.Common.Proxy.VchType.CCZKAOSBalance1,CarpaServer.Common.Proxy.VchType.CCZKYCBalance,CarpaServer.Common.Proxy.VchType.OutstockChange))//批发单
+                if (CarpaClient.VchTypeHelper.CheckExists(this.VchModel.VchType, CarpaServer.Common.Proxy.VchType.Purchase, CarpaServer.Common.Proxy.VchType.Sales, CarpaServer.Common.Proxy.VchType.CCZKAOSBalance1,CarpaServer.Common.Proxy.VchType.CCZKYCBalance,CarpaServer.Common.Proxy.VchType.OutstockChange))//批发单
                 {
                     vchType = (int)CarpaServer.Common.Proxy.VchType.Purchase;
                 }
             }
-            if (SelneFen.VchTypeHelper.BillSwitchs(VchModel.VchType))
+            if (CarpaClient.VchTypeHelper.BillSwitchs(VchModel.VchType))
             {
                 expandparam = "";
                 if (VchModel.VchType == VchType.BranchPriceHandling)
@@ -254,7 +254,7 @@ namespace CarpaClient.Bill
                     vchType = (int)CarpaServer.Common.Proxy.VchType.PurchaseMosaic;
                 }
             }
-            if (SelneFen.VchTypeHelper.AskQuoteVchtypes(VchModel.VchType))
+            if (CarpaClient.VchTypeHelper.AskQuoteVchtypes(VchModel.VchType))
             {
                 expandparam = "";
                 if (VchModel.VchType == VchType.ReplyPrice)
@@ -266,7 +266,7 @@ namespace CarpaClient.Bill
                     vchType = (int)CarpaServer.Common.Proxy.VchType.Purchase;
                 }
             }
-            if (SelneFen.VchTypeHelper.IsItemBill(VchModel.VchType)) //单品
+            if (CarpaClient.VchTypeHelper.IsItemBill(VchModel.VchType)) //单品
             {
                 vchType = (int)CarpaServer.Common.Proxy.VchType.Purchase;
                 expandparam = string.Empty;
@@ -282,7 +282,7 @@ namespace CarpaClient.Bill
             // The row's own warehouse is used only in multi-warehouse mode and only when it is
             // filled in; otherwise the header warehouse is used.
             par["ktypeid"] = this.CheckMutiKtype() && !CustomString.Empty(rowData.GetValue<string>("ktypeid", string.Empty)) ? rowData.GetValue<string>("ktypeid") : CarpaClient.FormatData.ObjToString(this.Form.Ktype.Value);
-            if (SelneFen.VchTypeHelper.RationVchtype(this.VchModel.VchType))  //调拨
+            if (CarpaClient.VchTypeHelper.RationVchtype(this.VchModel.VchType))  //调拨
             {
                 par["ndxktypeid"] = this.Form.Ktype.Value;
                 par["ndxktypeid2"] = this.Form.Ktype2.Value;
@@ -295,7 +295,7 @@ namespace CarpaClient.Bill
                 // the others.
                 vchType = (int)Form.VchType.Value;
             }
-            if (SelneFen.VchTypeHelper.FranchiserVchtypes(this.VchModel.VchType))  //出入库
+            if (CarpaClient.VchTypeHelper.FranchiserVchtypes(this.VchModel.VchType))  //出入库
             {
                 par["ndxktypeid"] = this.Form.Ktype.Value;
                 vchType = (int)Form.VchType.Value;
@@ -327,7 +327,7 @@ namespace CarpaClient.Bill
             // the two bill types listed, which keep the server's discount.
             if (!IsDisDiscount())
             {
-                if (!(SelneFen.VchTypeHelper.CheckExists(this.VchModel.VchType, VchType.ReplyPrice, VchType.OrderByGoodsTraceNoSale)))
+                if (!(CarpaClient.VchTypeHelper.CheckExists(this.VchModel.VchType, VchType.ReplyPrice, VchType.OrderByGoodsTraceNoSale)))
                 {
                     result["tracediscount"] = 1;
                 }
@@ -343,11 +343,11 @@ namespace CarpaClient.Bill
                 rowData["vchmemo"] = string.Empty;
             }
 
-            if (SelneFen.VchTypeHelper.BillSales(this.VchModel.VchType) || this.VchModel.VchType == VchType.Dingcan || this.VchModel.VchType == VchType.GoodsMix)
+            if (CarpaClient.VchTypeHelper.BillSales(this.VchModel.VchType) || this.VchModel.VchType == VchType.Dingcan || this.VchModel.VchType == VchType.GoodsMix)
             {
                 if (!CustomString.Empty(result.GetValue<string>("expandvalue", String.Empty)))
                 {
-                    if (SelneFen.VchTypeHelper.CheckExists(this.VchModel.VchType, VchType.Purchase, VchType.Dingcan, VchType.GoodsMix))
+                    if (CarpaClient.VchTypeHelper.CheckExists(this.VchModel.VchType, VchType.Purchase, VchType.Dingcan, VchType.GoodsMix))
                     {
                         // The promotion code is the third comma-separated field of expandvalue; a
                         // value such as "8,a,12,0" gives "12". Fewer than three fields throws
@@ -385,7 +385,7 @@ namespace CarpaClient.Bill
 
             // These purchase-order, import and picking bills keep the price already on the row
             // instead of the tracked price.
-            if (!(SelneFen.VchTypeHelper.CheckExists(this.VchModel.VchType, VchType.PurchaseOrder, VchType.BillOfImportation, VchType.MaterialPicking,VchType.ItemStockProduce)))
+            if (!(CarpaClient.VchTypeHelper.CheckExists(this.VchModel.VchType, VchType.PurchaseOrder, VchType.BillOfImportation, VchType.MaterialPicking,VchType.ItemStockProduce)))
             {
                 rowData[VchColConGetFeild("price")] = result.GetValue<decimal>("traceprice", 0M);
             }
@@ -404,11 +404,11 @@ namespace CarpaClient.Bill
                 }
 
             }
-            if (SelneFen.VchTypeHelper.FranchiserVchtypes(this.VchModel.VchType))
+            if (CarpaClient.VchTypeHelper.FranchiserVchtypes(this.VchModel.VchType))
             {
                 defDiscount = this.VchModel.DefDiscount;
             }
-            if (!SelneFen.VchTypeHelper.RationVchtype(this.VchModel.VchType))
+            if (!CarpaClient.VchTypeHelper.RationVchtype(this.VchModel.VchType))
             {
                 // Sale bills take the tracked discount only when a default discount exists or the
                 // system pursues discounts; every other bill type gets discount 1 adjusted by the
@@ -425,7 +425,7 @@ namespace CarpaClient.Bill
                     rowData["discount"] = AppUtilsClient.CheckDefDiscount(this.VchModel.VchType, defDiscount, 1);
                 }
             }
-            if (SelneFen.VchTypeHelper.BillSales(this.VchModel.VchType) || this.VchModel.VchType == VchType.GoodsMix)
+            if (CarpaClient.VchTypeHelper.BillSales(this.VchModel.VchType) || this.VchModel.VchType == VchType.GoodsMix)
             {
                 if (!CustomString.Empty(result.GetValue<string>("expandvalue", String.Empty)))
                 {
@@ -439,7 +439,7 @@ namespace CarpaClient.Bill
                 }
             }
             //领料 内部领料加工单领用用标准成本
-            if (this.VchModel.VchType == VchType.MaterialPicking || SelneFen.VchTypeHelper.ProduceVchtype(this.VchModel.VchType) )
+            if (this.VchModel.VchType == VchType.MaterialPicking || CarpaClient.VchTypeHelper.ProduceVchtype(this.VchModel.VchType) )
             {
                 rowData["discount"] = 1;                      
             }               

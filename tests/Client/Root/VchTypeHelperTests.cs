@@ -1,0 +1,23 @@
+using CarpaClient;
+using CarpaServer.Common.Proxy;
+using Xunit;
+
+namespace Tests.Client.Root
+{
+    /// <summary>
+    /// The bill-type sets the bill pages branch on, read from the codes the server sends with a bill.
+    /// </summary>
+    public class VchTypeHelperTests
+    {
+        [Fact]
+        public void OrderSetHoldsTheOrderBillsItsCallersName()
+        {
+            // PrintRunner saves an order before printing ("您确定要保存订单并打印吗？"), GoodsPage.13 saves 采购订单 unposted.
+            Assert.True(VchTypeHelper.OrderVchtypes((VchType)300));
+            Assert.True(VchTypeHelper.OrderVchtypes((VchType)301));
+            Assert.True(VchTypeHelper.OrderVchtypes(VchType.SaleOrder));
+            Assert.False(VchTypeHelper.OrderVchtypes((VchType)11));
+            Assert.False(VchTypeHelper.OrderVchtypes(VchType.OrderBy));
+        }
+    }
+}
