@@ -628,6 +628,30 @@ namespace CarpaClient
         {
             get { return GetValue(OperatorLimit.LIMIT_EXPENSE_COMPANYBRANDDETAILS_PRINT); }
         }
+        public static bool LIMIT_EXPENSE_COMPANYBRANDDETAILS_QUERY
+        {
+            get { return GetValue(OperatorLimit.LIMIT_EXPENSE_COMPANYBRANDDETAILS_QUERY); }
+        }
+        public static bool LIMIT_EXPENSE_COMPANYBRAND_EXPORT
+        {
+            get { return GetValue(OperatorLimit.LIMIT_EXPENSE_COMPANYBRAND_EXPORT); }
+        }
+        public static bool LIMIT_EXPENSE_COMPANYBRAND_PRINT
+        {
+            get { return GetValue(OperatorLimit.LIMIT_EXPENSE_COMPANYBRAND_PRINT); }
+        }
+        public static bool LIMIT_BTYPE_GHS_SHENG
+        {
+            get { return GetValue(OperatorLimit.LIMIT_BTYPE_GHS_SHENG); }
+        }
+        public static bool LIMIT_BTYPE_GHS_SHI
+        {
+            get { return GetValue(OperatorLimit.LIMIT_BTYPE_GHS_SHI); }
+        }
+        public static bool LIMIT_BTYPE_GHS_XIAN
+        {
+            get { return GetValue(OperatorLimit.LIMIT_BTYPE_GHS_XIAN); }
+        }
         public static bool LIMIT_EXPENSE_EMPLOYEE_SEARCH_EXPORT
         {
             get { return GetValue(OperatorLimit.LIMIT_EXPENSE_EMPLOYEE_SEARCH_EXPORT); }

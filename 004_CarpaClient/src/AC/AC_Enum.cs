@@ -6,7 +6,8 @@ namespace CarpaClient.AC
     public enum ELendOrLoan
     {
         Lend = 0,
-        Loan = 1
+        Loan = 1,
+        ltLoan = Loan
     }
 
 	/// <summary>

@@ -63,10 +63,15 @@ namespace CarpaClient.Common
                 + limitString.Substring((limitID + 1) * FlagCount);
         }
 
-        /// <summary>权限字符串 limitString 中，权限编号 limitID 是否有 kind 种权限</summary>
+        /// <summary>权限字符串 limitString 中，权限编号 limitID 是否有 kind 种权限；不是四种之一的 kind 没有权限位</summary>
         public static bool GetLimit(int limitID, int kind, string limitString)
         {
-            return GetLimitStr(limitID, limitString, string.Empty)[FlagIndex(kind)] == '1';
+            int index = -2 - kind;
+            if (index < 0 || index >= FlagCount)
+            {
+                return false;
+            }
+            return GetLimitStr(limitID, limitString, string.Empty)[index] == '1';
         }
 
         /// <summary>当前操作员是否有权限；没有权限且 warn 不为0时提示并中止操作</summary>

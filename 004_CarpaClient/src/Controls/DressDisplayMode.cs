@@ -7,6 +7,12 @@ namespace CarpaClient.Controls
     {
         Master = 0,
         Standard = 1,
-        Detail = 2
+        Detail = 2,
+        // no file numbers these codes
+        Dream = 3,
+        MT = 4,
+        MH = 5,
+        PType = 6,
+        Coloran = 7
     }
 }

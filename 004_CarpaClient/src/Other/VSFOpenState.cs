@@ -7,6 +7,8 @@ namespace CarpaClient.Other
     {
         NEW = 0,
         MODIFY = 1,
-        MATCH = 2
+        MATCH = 2,
+        /// <summary>追加：新增显示字段(UserLayoutSettingAction 以 NEW 打开)</summary>
+        APPEND = NEW
     }
 }

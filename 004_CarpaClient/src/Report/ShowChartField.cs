@@ -7,6 +7,8 @@ namespace CarpaClient.Report
     {
         Count,
         Money,
-        Both
+        Both,
+        /// <summary>数量</summary>
+        Qty = Count
     }
 }

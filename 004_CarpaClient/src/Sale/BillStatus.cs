@@ -9,7 +9,13 @@ namespace CarpaClient.Sale
       All=0,
 		YJS = 1,
 		WJS = 2,
-		UnKnow = 3
+		UnKnow = 3,
+		// the query form's radios all, yjs and wjs (SalesReceiptsQueryInputAction)
+		all = All,
+		dsh = YJS,
+		ysh = WJS,
+		// no file numbers these codes
+		tj = 4
 	}
 
 

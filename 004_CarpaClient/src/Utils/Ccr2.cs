@@ -64,6 +64,10 @@ namespace CarpaClient.Utils
         /// <summary>
         /// 打印
         /// </summary>
-        Print
+        Print,
+        /// <summary>
+        /// 保存后退出：关闭窗体时先保存(HHVoucher_Closing 设为 close)，保存后关闭
+        /// </summary>
+        saveAndExit = close
     };
 }

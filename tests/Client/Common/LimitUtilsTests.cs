@@ -31,6 +31,8 @@ namespace Tests.Client.Common
             Assert.True(LimitUtils.Limit(2, OperatorLimit.Add));
             Assert.True(LimitUtils.Limit(2, OperatorLimit.过账));
             Assert.False(LimitUtils.Limit(0, OperatorLimit.View));
+            // a kind that names none of the four flags finds none
+            Assert.False(LimitUtils.Limit(1, OperatorLimit.OtherLimit1, 0));
             // a right past the end of the string is not granted
             Assert.False(LimitUtils.Limit(9, OperatorLimit.View));
             string message;

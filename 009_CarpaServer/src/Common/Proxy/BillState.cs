@@ -87,7 +87,34 @@ namespace CarpaServer.Common.Proxy
         /// <summary>
         /// 参照
         /// </summary>
-        Refrence
+        Refrence,
+        // The server's codes (005 CarpaServer.Common.BillState) under the names the bill pages use.
+        // After an upload with files, CreatePopupIncludeFile shows its stamp only for IncludeFile
+        // (7, "billincludefile"; AllotBillAction passes (BillState)7):
+        Accounted = IncludeFile, AddNew = IncludeFile, AlreadyAddFile = IncludeFile,
+        AttachmentFile = IncludeFile, Audit = IncludeFile, Auditied = IncludeFile, BillDraft = IncludeFile,
+        Change = IncludeFile, CheckedCopyIni = IncludeFile, DRAFT = IncludeFile, Disable = IncludeFile,
+        Doing = IncludeFile, Draft = IncludeFile, EDITED = IncludeFile, Edit = IncludeFile,
+        FormIncludeFile = IncludeFile, HaveUpload = IncludeFile, HaveUploadAttachment = IncludeFile,
+        InUse = IncludeFile, Jine = IncludeFile, LOAD = IncludeFile, LoadDraft = IncludeFile,
+        Modify = IncludeFile, NoApproved = IncludeFile, NotApproved = IncludeFile, NotReview = IncludeFile,
+        OrderDocumentPart = IncludeFile, Over = IncludeFile, P = IncludeFile, SAVED = IncludeFile,
+        SAVE_DATA = IncludeFile, SHOWMODE = IncludeFile, Save = IncludeFile, StockAccounting = IncludeFile,
+        StockBill = IncludeFile, Submited = IncludeFile, UN_SAVE = IncludeFile, USING = IncludeFile,
+        UpFile = IncludeFile, Update = IncludeFile, UploaAttachments = IncludeFile, Used = IncludeFile,
+        ViewFile = IncludeFile, drafting_advantage_bill = IncludeFile, hasFile = IncludeFile,
+        isalter = IncludeFile, 两联单2 = IncludeFile, 填制 = IncludeFile, 实际值 = IncludeFile, 已变更 = IncludeFile,
+        已审核 = IncludeFile, 已附件 = IncludeFile, 已记帐 = IncludeFile,
+        // Auditing, as SaleOrderBillAction's AuditingBill and the same test in CombinationOrderBillAction
+        AuditingBill = Auditing, OrderInProcess = Auditing,
+        // PassVch 已审核 (005) and 过账: the audited (AuditValue 1) and posted (ifcheck "t") stamps
+        Pass = PassVch, APPROVAL = PassVch, Audited = PassVch, OrderNotChecked = PassVch, TcBillDataDone = PassVch,
+        // 红冲, 作废 (the Invalid button), the recognisedin stamp, 复核 and 记账 (the voucher stamps)
+        REDPAPER = RedBill, Void = Invaild, Rejected = Reject, RECOGNISED = FConfirm, 复核 = ReCheck, 记账 = Tally,
+        // no file numbers these codes
+        Close = 21, CreateBy, Endlose, Finish, Modified, NoChange, OrderChecked, OrderOut, OrderPartOut,
+        OrderSubOut, ReadOnly, ReversePuchWarehousing, SaleDelivery, SaleInvoice, ToBeDelivered, Updated,
+        ValuationSettleAccounts, ZHURU, 已入档, 已复核, 未复核
     }
 
 }

@@ -9,6 +9,14 @@ namespace CarpaServer.Common.Proxy
         Tree,
         List,
         /// <summary>a flat list of the chosen class's own records, without its sub-classes' records</summary>
-        List_NotContainChild
+        List_NotContainChild,
+        列表 = List,
+        /// <summary>the tree a page shows when no treeOrList is given (BtypeYSMonthAnalysis)</summary>
+        NODE = Tree,
+        /// <summary>分组: back from the list to the class tree (GetGoodsBaseGroup's ListShow, "设置成tree模式")</summary>
+        GrpTree = Tree,
+        // no file numbers these codes
+        None = 3,
+        SonListOnSon = 4
     }
 }

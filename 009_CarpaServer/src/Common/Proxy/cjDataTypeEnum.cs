@@ -26,7 +26,12 @@ namespace CarpaServer.Common.Proxy /*cjDataTypeEnum */
         sbtNone,
         sbtCash,
         sbtBank,
-        sbtTotal
+        sbtTotal,
+        Cash = sbtCash,
+        Bank = sbtBank,
+        // no file numbers these codes; numbered in the order TcBasePageAction.GetSubjectTypeParid lists them
+        Sys = 4, Prop, BP, Goods, Serv, PrePay, AccPay, PreRect, AccRec, AccGift, Property, Cap, Profit,
+        Turnover, Normal, Loss, AllIncome, AllExpend, Subsidies, Refundable, AllCost, Projimcome, Counteract
     }
     public enum TDBSubjectType
     {

@@ -2,11 +2,13 @@ namespace CarpaServer.Utils.Proxy
 {
     public enum CargoNameList
     {
-        CargoId, InCargoId, OutCargoId
+        CargoId, InCargoId, OutCargoId,
+        cargoid = CargoId, incargoid = InCargoId, outcargoid = OutCargoId
     }
     public enum GridNameList
     {
-        Grid, GridIn, GridOut
+        Grid, GridIn, GridOut,
+        grid = Grid, grid_in = GridIn, grid_out = GridOut
     }
     /// <summary>
     /// Starts at 1, so presaleprice1 is 1 and retailprice is 11. These values differ from
@@ -23,7 +25,11 @@ namespace CarpaServer.Utils.Proxy
     /// </summary>
     public enum BtypeTypeEnum
     {
-        Btype=1, Dealbtype=2
+        Btype=1, Dealbtype=2,
+        // 结算单位 is the dealbtype (BillBtypeProcessAction: 0=往来单位，1=结算单位)
+        Settlement = Dealbtype, 结算 = Dealbtype,
+        // no file numbers these codes
+        Sell = 3, Custom = 4, provider = 5, 供应商 = 6, all = 7, None = 8
     }
     public enum LoginModeEnum
     {
