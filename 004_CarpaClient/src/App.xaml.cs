@@ -80,7 +80,7 @@ namespace CarpaClient
             XWSelectorManager.RegisterSelector("atypein", typeof(AtypeInSelector));
             XWSelectorManager.RegisterSelector("maacategory", typeof(AssistantMSelector));
             XWSelectorManager.RegisterSelector("aacategory", typeof(AssistantAccountingCategorySelector));
-            XWSelectorManager.RegisterSelector("aacategorycolumn", typeof(AssistantAccountingCategoryColumnSelector));
+            XWSelectorManager.RegisterSelector("aacategorycolumn", typeof(AssistColumnSelector));
             XWSelectorManager.RegisterSelector("aassistcolumn", typeof(AssistColumnSelector));
             XWSelectorManager.RegisterSelector("aassistdetailscolumn", typeof(AssistDetailsColumnSelector));
             XWSelectorManager.RegisterSelector("ktypecolumn", typeof(KTypeColumnSelector));
