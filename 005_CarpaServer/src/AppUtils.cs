@@ -1115,6 +1115,202 @@ namespace CarpaServer
 
         #endregion
 
+        #region 注册、主页与各页的选择列表
+
+        /// <summary>
+        /// 短信账号设置页（PGN_SmsMessage）的数据：account 为保存过的短信账号（setSms 存入、GetSmsAccount 读出的）；
+        /// 密码以密文存放，不读出
+        /// </summary>
+        public static IHashObject GetSms()
+        {
+            IHashObject sms = new HashObject();
+            sms["account"] = GetSmsAccount();
+            return sms;
+        }
+
+        /// <summary>
+        /// 是否为试用（未注册）版：服务器读到的注册（SysData1 的 ZCFlag 为 "1"）与加密狗号（DogNo）缺一即是，
+        /// 同 ClientUtils、BuyUtils 的判断
+        /// </summary>
+        public static bool IsEvaluationApp()
+        {
+            return SysData1.ZCFlag != "1" || string.IsNullOrEmpty(SysData1.DogNo);
+        }
+
+        /// <summary>
+        /// 主页打开后要显示并随即关闭窗口的消息（客户端 MainAction 读 OutputMessageAndClose）
+        /// </summary>
+        public static void OutputMessageAndClose(Galbenia.Web.Ajax.ServerContext context, string message)
+        {
+            context["OutputMessageAndClose"] = message;
+        }
+
+        /// <summary>
+        /// 主页交给客户端的两项设置（MainService 的 PUBLIC_MEN、pub_BranchIsSale）。没有文件说明它们从何读入，
+        /// 在有人设置前保持默认值
+        /// </summary>
+        public static int PUBLIC_MEN { get; set; }
+        public static bool pub_BranchIsSale { get; set; }
+
+        /// <summary>
+        /// 域名解析出的第一个 IPv4 地址；解析不出时为空串
+        /// </summary>
+        public static string getIpFromDomain(string domain)
+        {
+            try
+            {
+                foreach (System.Net.IPAddress address in System.Net.Dns.GetHostAddresses(domain))
+                {
+                    if (address.AddressFamily == System.Net.Sockets.AddressFamily.InterNetwork)
+                        return address.ToString();
+                }
+            }
+            catch (System.Net.Sockets.SocketException)
+            {
+            }
+            return string.Empty;
+        }
+
+        /// <summary>
+        /// 上传给厂商服务（upCustomerData1）的客户数据：服务器读到的注册信息（SysData1），依 SysData1 列出的次序
+        /// </summary>
+        public static object[] uData()
+        {
+            return new object[] { SysData1.ZCFlag, SysData1.DogNo, SysData1.Company, SysData1.AreaName, SysData1.SeriaNo,
+                SysData1.ZCDate, SysData1.UseDate, SysData1.OPCounter, SysData1.AccountNum };
+        }
+
+        /// <summary>
+        /// 期初单据的开始日期：系统启用日期（CheckSysStartDate）；未开账时为当前日期
+        /// </summary>
+        public static string GetIniBillDate()
+        {
+            string startDate = CheckSysStartDate();
+            return string.IsNullOrEmpty(startDate) ? GetCruDate() : startDate;
+        }
+
+        /// <summary>
+        /// 有没有 DIY 订制单（DiyIndex，DIY 系统存入的），有时销售单显示“调入 DIY 草稿”
+        /// </summary>
+        public static bool CheckIfShowdiy()
+        {
+            using (DbHelper db = CreateDbHelper())
+            {
+                return db.SelectFirstRow("SELECT TOP 1 1 AS flag FROM DiyIndex") != null;
+            }
+        }
+
+        /// <summary>
+        /// 机构类型列表（types 为逗号分隔的类型号，空串为全部）：各项有 id、name，
+        /// 名称为同号前缀机构的名称（BaseUtils.GetBCTitle："00003" 商场专柜、"00004" 加盟店、"00007" 自营店，0 无名称）
+        /// </summary>
+        public static IHashObjectList GetBranchTypeList(string types)
+        {
+            IHashObjectList list = new HashObjectList();
+            foreach (string type in (string.IsNullOrEmpty(types) ? "0,3,4,7" : types).Split(','))
+            {
+                int id = Convert.ToInt32(type.Trim());
+                list.Add(new HashObject(new string[] { "id", "name" }, new object[] { id, CarpaServer.Base.BaseUtils.GetBCTitle("0000" + id) }));
+            }
+            return list;
+        }
+
+        /// <summary>
+        /// POS 机（PosInfo）：posid、usercode、fullname，同 POS 选择页的，按 PosID
+        /// </summary>
+        public static IHashObjectList GetPosList()
+        {
+            using (DbHelper db = CreateDbHelper())
+            {
+                return db.Select("SELECT PosID AS posid, UserCode AS usercode, FullName AS fullname FROM PosInfo ORDER BY PosID");
+            }
+        }
+
+        /// <summary>
+        /// POS 配置（CommonPosConfig，POS 科目设置页按 Rec 读写的），按 Rec
+        /// </summary>
+        public static IHashObjectList GetPosConfig()
+        {
+            using (DbHelper db = CreateDbHelper())
+            {
+                return db.Select("SELECT * FROM CommonPosConfig ORDER BY Rec");
+            }
+        }
+
+        /// <summary>
+        /// 会员卡类型的“是否停用”：isstop 为 "0" 是（已停用，ifstop 为 1）、"1" 否，同卡类型页读出的；addEmpty 非 0 时首项为空
+        /// </summary>
+        public static IHashObjectList GetIsSop(int addEmpty)
+        {
+            return ChoiceList(addEmpty, "0", "是", "1", "否");
+        }
+
+        /// <summary>
+        /// 会员卡类型的计算方式：type "0" 折扣、"1" 价格，同卡类型页的；addEmpty 非 0 时首项为空
+        /// </summary>
+        public static IHashObjectList GetCardType(int addEmpty)
+        {
+            return ChoiceList(addEmpty, "0", "折扣", "1", "价格");
+        }
+
+        /// <summary>
+        /// 成本模式（Ptype.CostMode），名称同商品资料查询的：0 加权平均法、1 先进先出法、2 后进先出法、3 手工指定法
+        /// </summary>
+        public static IHashObjectList GetCostMode()
+        {
+            return ChoiceList(0, 0, "加权平均法", 1, "先进先出法", 2, "后进先出法", 3, "手工指定法");
+        }
+
+        /// <summary>
+        /// 条码格式（Ptype.FORMATID），名称同商品资料查询的
+        /// </summary>
+        public static IHashObjectList GetBarCodeFormat()
+        {
+            return ChoiceList(0, "bsc", "商品条码＋尺码＋颜色", "bcs", "商品条码＋颜色＋尺码");
+        }
+
+        /// <summary>
+        /// 颜色尺码配置（Ptype.CSPZ），同订货会导入定的：0 非均色非均码、1 非均色均码、2 均色非均码、3 均色均码
+        /// </summary>
+        public static IHashObjectList GetColorConfig()
+        {
+            return ChoiceList(0, 0, "非均色非均码", 1, "非均色均码", 2, "均色非均码", 3, "均色均码");
+        }
+
+        private static IHashObjectList ChoiceList(int addEmpty, params object[] idsAndNames)
+        {
+            IHashObjectList list = new HashObjectList();
+            if (addEmpty != 0)
+                list.Add(new HashObject(new string[] { "id", "displayname" }, new object[] { "", "" }));
+            for (int i = 0; i < idsAndNames.Length; i += 2)
+                list.Add(new HashObject(new string[] { "id", "displayname" }, new object[] { idsAndNames[i], idsAndNames[i + 1] }));
+            return list;
+        }
+
+        /// <summary>
+        /// 往来单位的商场扣率：价格类型中第 kind 种（1 S、2 D、3 B、4 K、5 M，同 GetPtypePriceTypes），首项为空
+        /// </summary>
+        public static IHashObjectList GetMarketDiscounts(int kind)
+        {
+            return GetPriceList("SDBKM".Substring(kind - 1, 1), true, "");
+        }
+
+        /// <summary>
+        /// 分支机构 typeid 已被使用（Gp_StypeIsUsed 的返回值非 0）时，不能在其下分类
+        /// </summary>
+        public static void GetStypeIsUsedToOther(string baseType, string typeid)
+        {
+            using (DbHelper db = CreateDbHelper())
+            {
+                int returnValue = 0;
+                db.AddParameter("TypeId", typeid);
+                db.ExecuteProcedureAndReturnValue("[Gp_StypeIsUsed]", ref returnValue);
+                CheckError(returnValue != 0, "此记录已被使用过，不能再分类");
+            }
+        }
+
+        #endregion
+
         #region Web.config
 
         public static string GetWebConfigKeyValue(string key)

@@ -1,6 +1,7 @@
 using System;
 using CarpaServer.Base;
 using CarpaServer.AC;
+using EvteVex.SysUtils;
 public class ClientUtils
 {
     public static void upLogInfo()
@@ -13,7 +14,7 @@ public class ClientUtils
         // call is made.
         if (CarpaServer.SysData1.ZCFlag != "1" || string.IsNullOrEmpty(CarpaServer.SysData1.DogNo)||string.IsNullOrEmpty(CarpaServer.AppUtils.getIpFromDomain("www.vendor.example")))
         {
-            CarpaServer.AppUtils.updateSysdata("2", info,
+            CarpaServer.Buy.BuyUtils.updateSysdata("2", info,
                                                CarpaServer.AC.AcUtils.getReIp(), extra);
             return;
         }
@@ -37,7 +38,7 @@ public class ClientUtils
         finally
         {
             // Runs on every path of the try, so the outcome of the call is always recorded.
-            CarpaServer.AppUtils.updateSysdata(status,
+            CarpaServer.Buy.BuyUtils.updateSysdata(status,
                                                info, wsd, extra);
         }
     }

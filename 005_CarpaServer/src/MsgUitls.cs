@@ -44,6 +44,28 @@ namespace CarpaServer
         }
 
         /// <summary>
+        /// A user's new OA messages: the rows that Web_OA_CheckNewMsg gives for the user, the procedure with
+        /// which the main page reads the type of the first new message (MainHelper.GetFirstMessageType).
+        /// </summary>
+        public static int GetOAMsgCount(string userId, DbHelper dbHelper)
+        {
+            dbHelper.AddParameter("@chvUserTypeID", userId);
+            dbHelper.AddParameter("@intMAXIDLESECOND", 3 * 60);
+            System.Data.DataTable table = dbHelper.ExecuteProcedure("Web_OA_CheckNewMsg");
+            return table == null ? 0 : table.Rows.Count;
+        }
+
+        /// <summary>
+        /// A user's CRM messages: the Crm_Message rows sent to the user (ReceiverTypeID), which the schedules
+        /// send (spCRM_MsgSendBatch) and the schedule page lists by receiver.
+        /// </summary>
+        public static int GetCrmMsgCount(string userId, DbHelper dbHelper)
+        {
+            dbHelper.AddParameter("@userid", userId);
+            return dbHelper.ExecuteIntSQL("SELECT COUNT(1) FROM Crm_Message WHERE ReceiverTypeID = @userid");
+        }
+
+        /// <summary>
         /// The signed-in user's count of new messages.
         /// </summary>
         [WebMethod]

@@ -158,6 +158,14 @@ namespace CarpaServer
             }
         }
 
+        /// <summary>
+        /// 操作员只能查看、不能修改：没有文件给出这一权限的来源，按无编号的权限处理，除管理员外都只读
+        /// </summary>
+        public static bool ReadOnly
+        {
+            get { return !IsAdmin; }
+        }
+
         public static int UserDeRowCount
         {
             get { return Data.GetValue<Int32>("userDeRowCount".ToLower(), 14); }

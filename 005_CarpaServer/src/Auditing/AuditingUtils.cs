@@ -353,5 +353,17 @@ namespace CarpaServer.Auditing
             if (cuont == 0) return false;
             else return true;
         }
+
+        /// <summary>
+        /// 得到时间戳和时间段：此刻与当天（零点到次日零点）
+        /// </summary>
+        public static AuditingInfo getClientInfo()
+        {
+            AuditingInfo info = new AuditingInfo();
+            info.TimeStamp = DateTime.Now;
+            info.PeriodStart = info.TimeStamp.Date;
+            info.PeriodEnd = info.PeriodStart.AddDays(1);
+            return info;
+        }
     }
 }

@@ -770,7 +770,7 @@ namespace CarpaServer.Selector
                 }
                 if (count == 1)
                 {
-                    CarpaServer.Account.ServerUser.upLogInfo();
+                    global::ClientUtils.upLogInfo();
                 }
             }
             catch

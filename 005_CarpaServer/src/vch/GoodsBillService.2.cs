@@ -48,7 +48,7 @@ namespace CarpaServer.Vch
         public override void Initialize()
         {
             base.Initialize();
-            MsgUitls.getClientInfo();
+            AuditingUtils.getClientInfo();
             using (DbHelper dbHelper = AppUtils.CreateDbHelper())
             {
                 //列表中的单据如果不是草稿状态也不能修改

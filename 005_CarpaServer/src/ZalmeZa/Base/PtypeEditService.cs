@@ -200,7 +200,7 @@ namespace CarpaServer.Base
                 }
                 if (flag == 1)
                 {
-                    CarpaServer.Account.ServerUser.upLogInfo();
+                    global::ClientUtils.upLogInfo();
                 }
             }
             catch { }
