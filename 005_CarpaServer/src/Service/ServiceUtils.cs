@@ -268,6 +268,35 @@ namespace CarpaServer.Service
             return CountIniSerial(ktypeid, ptypeid, "25");
         }
 
+        /// <summary>
+        /// 维修商品在维修仓库的期初数量（Wx_IniGoodsStocks，同期初序列号页读的）：dqty；baseType 为期初的资料类型（ptype）
+        /// </summary>
+        public static IHashObject IniGetWxdbf(string baseType, string ptypeid, string ktypeid)
+        {
+            using (DbHelper dbHelper = AppUtils.CreateDbHelper())
+            {
+                dbHelper.AddParameter("@ktypeid", ktypeid ?? "");
+                dbHelper.AddParameter("@ptypeid", ptypeid ?? "");
+                return dbHelper.SelectFirstRow("SELECT ISNULL(SUM(Qty), 0) AS dqty FROM Wx_IniGoodsStocks WHERE KtypeID=@ktypeid AND PTypeID=@ptypeid");
+            }
+        }
+
+        /// <summary>
+        /// 保存维修商品的期初数量（Wx_IniGoodsStocks）
+        /// </summary>
+        public static bool IniModifyWxDbf(string ptypeid, string ktypeid, decimal qty)
+        {
+            using (DbHelper dbHelper = AppUtils.CreateDbHelper())
+            {
+                dbHelper.AddParameter("@ktypeid", ktypeid ?? "");
+                dbHelper.AddParameter("@ptypeid", ptypeid ?? "");
+                dbHelper.AddParameter("@qty", qty);
+                return dbHelper.ExecuteNonQuerySQL("IF EXISTS(SELECT 1 FROM Wx_IniGoodsStocks WHERE KtypeID=@ktypeid AND PTypeID=@ptypeid) "
+                    + "UPDATE Wx_IniGoodsStocks SET Qty=@qty WHERE KtypeID=@ktypeid AND PTypeID=@ptypeid "
+                    + "ELSE INSERT INTO Wx_IniGoodsStocks (KtypeID, PTypeID, Qty) VALUES (@ktypeid, @ptypeid, @qty)") > 0;
+            }
+        }
+
         private static int CountIniSerial(string ktypeid, string ptypeid, string states)
         {
             using (DbHelper dbHelper = AppUtils.CreateDbHelper())

@@ -8,6 +8,7 @@ using Galbenia.XiWa.Script;
 
 using CarpaServer.AC;
 using CarpaServer.Service;
+using CarpaServer.PanelPrint;
 
 namespace CarpaServer.Vch {
     /// <summary>

@@ -69,6 +69,14 @@ namespace CarpaServer.Vch
         }
 
         /// <summary>
+        /// 回收状态（明细的 recyclestate）：1 回收（Detail.recyclestate 的说明），0 无名称
+        /// </summary>
+        public static IHashObjectList GetRecycleState()
+        {
+            return CreateList(new object[] { 0, 1 }, new string[] { "", "回收" });
+        }
+
+        /// <summary>
         /// 维修属性：0 正常商品，1 维修商品
         /// </summary>
         public static IHashObjectList GetWxProperty()

@@ -220,6 +220,21 @@ namespace CarpaServer.ImportService.BillModel
 
             AcAccountWithCurrency = 0x2000,//医疗或其他应用应收应付科目
 
+            // 导入模型按另一名称称呼的上列各项
+            StypeIDChecker = Stype,
+            DealBtypeIDChecker = DealBtype,
+            BtypeIDChecker = Btype,
+            EtypeIDChecker = Etype,
+            DtypeIDChecker = Department,
+            DTypeId = Department,
+            CurrencyIDChecker = Currency,
+            AcAccountIDChecker = AcAccountWithCurrency,
+
+            // 没有文件给这几项编号：各占一位，BaseChecker 不查它们
+            BillDateChecker = 0x4000,
+            BillDate = BillDateChecker,
+            Comment = 0x8000,
+            NCompleteIDChecker = 0x10000,
         }
 
         /// <summary>
