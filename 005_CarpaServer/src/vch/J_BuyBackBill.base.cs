@@ -8,7 +8,6 @@ using Galbenia.XiWa.Script;
 
 using CarpaServer.AC;
 using CarpaServer.Service;
-using CarpaServer.PanelPrint;
 
 namespace CarpaServer.Vch {
     /// <summary>

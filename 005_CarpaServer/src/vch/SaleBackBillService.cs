@@ -5,7 +5,6 @@ using Galbenia.Web.Ajax;
 using System.Web.UI;
 using CarpaServer.AC;
 using CarpaServer.Service;
-using CarpaServer.PanelPrint;
 using CarpaServer.Report;
 namespace CarpaServer.Vch
 {

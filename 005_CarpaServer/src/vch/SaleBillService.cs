@@ -4,7 +4,6 @@ using System.Collections;
 using Galbenia.Web.Script;
 using Galbenia.Web.Ajax;
 using CarpaServer.Service;
-using CarpaServer.PanelPrint;
 using CarpaServer.Base;
 using System.Data;
 namespace CarpaServer.Vch

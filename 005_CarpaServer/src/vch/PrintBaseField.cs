@@ -1,6 +1,6 @@
 using Galbenia.Web.Script;
 
-namespace CarpaServer.PanelPrint
+namespace CarpaServer.Vch
 {
     /// <summary>
     /// 单据打印所用的基本信息：选定仓库或往来单位的记录（打印取其电话、地址等字段，同 BillUtils.GetStockPrintInfo 读的 stock 记录）
