@@ -69,6 +69,14 @@ namespace CarpaServer.Vch
         }
 
         /// <summary>
+        /// 维修单据的表头：同其他单据的表头（BillUtils.LoadBillIndex，GP_NSelectBillIndex），维修品调入单的帮助类也这样读；无此单据时为 null
+        /// </summary>
+        public static IHashObject LoadRepairBillIndex(DbHelper dbHelper, int billnumberId)
+        {
+            return BillUtils.LoadBillIndex(dbHelper, billnumberId);
+        }
+
+        /// <summary>
         /// 回收状态（明细的 recyclestate）：1 回收（Detail.recyclestate 的说明），0 无名称
         /// </summary>
         public static IHashObjectList GetRecycleState()
