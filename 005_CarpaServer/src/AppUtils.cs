@@ -716,6 +716,18 @@ namespace CarpaServer
         }
 
         /// <summary>
+        /// 单据自定义列（costom1…）的值转为保存的文本，同 ObjectHashMapper.FromDic 给单据的字符串字段所做：日期为 yyyy-MM-dd，空值为空串
+        /// </summary>
+        public static object CustormConvert(string fieldName, object value)
+        {
+            if (value == null || value is DBNull)
+                return string.Empty;
+            if (value is DateTime)
+                return ((DateTime)value).ToString("yyyy-MM-dd");
+            return Convert.ToString(value);
+        }
+
+        /// <summary>
         /// 日期为最大值（表示无日期）时为 emptyValue，否则原样返回
         /// </summary>
         public static string MaxDateTimeToEmpty(string date, string emptyValue = "")

@@ -136,5 +136,11 @@ namespace CarpaServer.Common
 		CAR_EXPENSE_VCHTYPE = 209,//车辆费登记
 		VoucherBill_PassVch = 210,//数量金额凭证单
 
+        PRODUCEMODELBACK = PRODUCE_MOUDLE_VCHTYPE,//生产模板（DoProduceModelBill 的单据，客户端单据表 127）
+        //No file numbers these codes: own codes after the highest stated (452, the client's BillType)
+        XRK_VCHTYPE = 453,
+        TXRK_VCHTYPE = 454,
+        XFRK_VCHTYPE = 455,
+
     }
 }

@@ -96,7 +96,7 @@ namespace CarpaServer.Vch
                 // The DbHelper is disposed before the print count is fetched.
                 resutl.Add("lodeBill", buyorderhelper.LoadBill(data.GetValue<int>("billnumberid")));
             }
-            var printHelper = new CarpaServer.PanelPrint.PrintHelperService();
+            var printHelper = new CarpaServer.Vch.PrintHelperService();
             resutl.Add("printCount", printHelper.GetBillPrintCount(data.GetValue<string>("billnumberid"), data.GetValue<string>("billtype")));
             return resutl;
         }

@@ -8,6 +8,7 @@ using Galbenia.Web.Script;
 using Galbenia.Web.Ajax;
 using System.Net.Sockets;
 using System.Data;
+using CarpaServer.Common;
 using CarpaServer.Service;
 
 namespace CarpaServer.Vch
@@ -220,7 +221,7 @@ namespace CarpaServer.Vch
 
         public override IHashObject NewBill()
         {
-            return BillUtils.NewGoodsBill(dbHelper, BillType.PRODUCEMODELBACK);
+            return BillUtils.NewGoodsBill(dbHelper, (int)BillType.PRODUCEMODELBACK);
         }
 
         /// <summary>

@@ -14,7 +14,7 @@ namespace CarpaServer.Vch
     {
         protected override Bill Convert2Class(IHashObject hashBill)
         {
-            StockBill bill = PassVch_Helper.ConvertCarWashBill(hashBill);
+            Bill bill = PassVch_Helper.ConvertCarWashBill(hashBill);
             return bill;
         }
 

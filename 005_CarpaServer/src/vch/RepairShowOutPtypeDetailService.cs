@@ -57,6 +57,10 @@ namespace CarpaServer.Vch {
 
         }
 
+        protected override IGoodsBillHelper CreateBillHelper(DbHelper dbHelper) {
+            return new RepairGetBackBillHelper(dbHelper);
+        }
+
         /// <summary>
         /// Paged data source for the lent-part detail grid. It keeps the page parameters as its
         /// query parameters.

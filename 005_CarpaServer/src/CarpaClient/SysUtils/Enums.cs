@@ -36,4 +36,14 @@ namespace CarpaClient.SysUtils
     /// 报表设计器扩展处理接口定义
     /// </summary>
     public delegate Boolean ReportParamExtHandler(IHashObject paramMetaDataItem, IHashObject queryParams, DataTable paramTable);
+
+    /// <summary>
+    /// 单据状态（零售计划单的审核、终止）
+    /// </summary>
+    public enum VchState
+    {
+        //No file numbers these codes: own codes after 0, the default of an unset state
+        VS_AUDITED = 1,
+        VS_STOPPED = 2
+    }
 }

@@ -69,7 +69,7 @@ namespace CarpaServer.Vch.test
     }
 
    
-    public class torbevioBillHelper : MoneyBillHelper
+    public class torbevioBillHelper : PayBillHelper
     {
         public torbevioBillHelper(DbHelper dbHelper) : base(dbHelper) { }
 
