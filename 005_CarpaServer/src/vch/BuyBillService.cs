@@ -254,7 +254,7 @@ namespace CarpaServer.Vch
             // stock record for typeid.
             obj["billcode"] = IfReGetBillCode(billtype, contrlName);
 
-            obj["baseinfo"] = new CarpaServer.Vch.PrintBaseField().GetBaseInfo(CarpaServer.Vch.PrintBaseField.BaseType.Stock, typeid);
+            obj["baseinfo"] = new CarpaServer.PanelPrint.PrintBaseField().GetBaseInfo(CarpaServer.PanelPrint.PrintBaseField.BaseType.Stock, typeid);
             return obj;
         }
     }
