@@ -9,6 +9,7 @@ using CarpaClient.Base;
 using CarpaClient.Cloud;
 using CarpaClient.Common;
 using CarpaServer.Proxy;
+using CarpaServer.Cloud.Proxy;
 
 namespace CarpaClient
 {

@@ -337,5 +337,22 @@ namespace CarpaClient {
         public static bool KTypeUseSL(string ktypeid) {
             return IsKtypeUseSL(ktypeid) == 1;
         }
+
+        /// <summary>
+        /// The name checks of the account pages, the tray's (TrayAppUtilsClient): CheckInputName is
+        /// true when the name holds a punctuation mark it refuses, IsNumber when the text starts
+        /// with a digit, IsSpace when it holds a space.
+        /// </summary>
+        public static bool CheckInputName(string name) {
+            return CarpaClient.Tray.TrayAppUtilsClient.DCheckInputName(name);
+        }
+
+        public static bool IsNumber(string text) {
+            return CarpaClient.Tray.TrayAppUtilsClient.IsNumber(text);
+        }
+
+        public static bool IsSpace(string text) {
+            return text != null && text.Contains(" ");
+        }
     }
 }

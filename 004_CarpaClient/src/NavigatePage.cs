@@ -29,6 +29,7 @@ using Image = Galbenia.Windows.Controls.Image;
 using Label = Galbenia.Windows.Controls.Label;
 using MenuItem = Galbenia.Windows.Controls.MenuItem;
 using Application = System.Windows.Application;
+using CarpaClient.Vch;
 
 namespace CarpaClient
 {
@@ -168,7 +169,7 @@ namespace CarpaClient
             decimal total;
             foreach (IHashObject row in list)
             {
-                CarpaClientCommon.ClientBillUtils.SetAtypeValue(row, row.GetValue<string>("atypeid"));
+                CarpaClient.Vch.ClientBillUtils.SetAtypeValue(row, row.GetValue<string>("atypeid"));
                 ttl1 = CarpaClient.FormatData.FormatTotal(row.GetValue<decimal>("ttl"));
                 ttl2 = CarpaClient.FormatData.FormatTotal(row.GetValue<decimal>("ttl00"));
                 total = ttl1 + ttl2;

@@ -15,6 +15,7 @@ using GraspControls.Tc;
 using System.Collections;
 using CarpaClientScheme.Input;
 using CarpaClientScheme.Report;
+using CarpaClient.Vch;
 
 namespace CarpaClient.Base
 {

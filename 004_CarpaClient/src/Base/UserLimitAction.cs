@@ -18,6 +18,7 @@ namespace CarpaClient.Base
     using CarpaServer.Report.Proxy;
     using System.Windows;
     using CarpaClient.Tc;
+    using CarpaClient.Vch;
     #endregion
     public class UserLimitAction : PageAction<UserLimitForm, CarpaServer.Base.Proxy.UserLimitServiceProxy>// *权限设置 窗体基类*
     {

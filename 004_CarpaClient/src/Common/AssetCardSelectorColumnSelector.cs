@@ -67,7 +67,7 @@ namespace CarpaClient.Common
             //检查币种
             string cid = string.Empty;
             // BillType.失效 skips the currency check, so cid is sent as an empty string.
-            if (Pack.BillType != BillType.失效)
+            if (Pack.BillType != CarpaServer.Common.Proxy.BillType.失效)
             {
                 cid = (Pack.Currency.Value ?? "").ToString();
                 UIUtils.CheckError(string.IsNullOrEmpty(cid), "请选择币种!");
@@ -77,7 +77,7 @@ namespace CarpaClient.Common
             string businessTypeId = string.Empty;
             // Business type is required only when the pack has a business type selector and the
             // bill is neither 折旧 nor 失效.
-            if (Pack.BillType != BillType.折旧 && Pack.BillType != BillType.失效)
+            if (Pack.BillType != CarpaServer.Common.Proxy.BillType.折旧 && Pack.BillType != CarpaServer.Common.Proxy.BillType.失效)
             {
                 if (Pack.AssetBusinessTypeSelect != null)
                 {
@@ -154,7 +154,7 @@ namespace CarpaClient.Common
             // row can take any rate. Example: first row rate 6.5 and matched card rate 7 gives the
             // alert.
             if (!(rowdata != null && rowdata.Count > 0 && pal.Count == 1) && pal.Count >= 1
-                 && this.Pack.BillType == BillType.资产相关
+                 && this.Pack.BillType == CarpaServer.Common.Proxy.BillType.资产相关
                )
             {
                 decimal pp_rate = 0m;
@@ -204,7 +204,7 @@ namespace CarpaClient.Common
 
             // Set after the hook runs, so a 失效 bill always gets panstate "0" whatever the handler
             // wrote.
-            if (this.Pack.BillType == BillType.失效)//如果是弃置单需要把盘点状态设为已经盘点
+            if (this.Pack.BillType == CarpaServer.Common.Proxy.BillType.失效)//如果是弃置单需要把盘点状态设为已经盘点
                 rowdata["panstate"] = "0";
             OwningGrid.ModifySelectedRowData(rowdata);//修改当前行数据
             // Cancel together with FocusNext accepts the value and moves to the next cell.
@@ -223,7 +223,7 @@ namespace CarpaClient.Common
 
             //检查币种
             string cid = string.Empty;
-            if (Pack.BillType != BillType.失效)//弃置单不检查币种
+            if (Pack.BillType != CarpaServer.Common.Proxy.BillType.失效)//弃置单不检查币种
             {
                 cid = (Pack.Currency.Value ?? "").ToString();
                 UIUtils.CheckError(string.IsNullOrEmpty(cid), "请选择币种!");
@@ -231,7 +231,7 @@ namespace CarpaClient.Common
 
             //2007-05-29 检查业务类型：减值、折旧、废弃、停用可不选业务类型
             string businessTypeId = string.Empty;
-            if (Pack.BillType != BillType.折旧 && Pack.BillType != BillType.失效)
+            if (Pack.BillType != CarpaServer.Common.Proxy.BillType.折旧 && Pack.BillType != CarpaServer.Common.Proxy.BillType.失效)
             {
                 if (Pack.AssetBusinessTypeSelect != null)
                 {
@@ -345,7 +345,7 @@ namespace CarpaClient.Common
             // the current row, or appended.
             foreach (IHashObject row in rets)
             {
-                if (this.Pack.BillType == BillType.失效)//如果是弃置单需要把盘点状态设为已经盘点
+                if (this.Pack.BillType == CarpaServer.Common.Proxy.BillType.失效)//如果是弃置单需要把盘点状态设为已经盘点
                     row["panstate"] = "0";
 
                 //缓存选择的资产卡片
@@ -365,7 +365,7 @@ namespace CarpaClient.Common
                 {
                     // 检查汇率
                     if (!(rowdata != null && rowdata.Count > 0 && rden.Count == 1)
-                         && Pack.BillType == BillType.资产相关)
+                         && Pack.BillType == CarpaServer.Common.Proxy.BillType.资产相关)
                     {
                         decimal pp_rate = row.GetValue<decimal>("rate", 0m);
                         if (rden.Count > 0)

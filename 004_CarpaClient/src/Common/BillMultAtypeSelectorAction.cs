@@ -544,7 +544,7 @@ namespace CarpaClient.Common
                         continue;
                     }
 
-                    IHashObject vipcardinfo = this.Service.GetVipInfo(data.GetValue<string>("vipcardcode"));//会员的ID
+                    IHashObject vipcardinfo = this.Service.GetVipInfo(data.GetValue<string>("vipcardcode"), PageParams.GetValue<string>("stypeid", ""));//会员的ID
                     //是会员卡的储值卡
                     if (vipcardinfo != null && vipcardinfo.GetValue<string>("iscz") == "1")
                     {

@@ -296,7 +296,7 @@ namespace CarpaClient.Common
                     dr["btypeid"] = data.GetValue<string>("typeid", "");
                     dr["bfullname"] = data.GetValue<string>("fullname", "");
 
-                    if (Pack.BillType != BillType.CARPA_VIP_BILLTYPE)
+                    if (Pack.BillType != CarpaServer.Common.Proxy.BillType.CARPA_VIP_BILLTYPE)
                     {
                         dr["typeid"] = data.GetValue<string>("typeid", "");
                         dr["usercode"] = data.GetValue<string>("usercode", "");

@@ -276,10 +276,10 @@ namespace CarpaClient.Common
                 }
             }
             OwningEdit.SelectorPageParams["combinationptypeidstr"] = combinationptypeidstr;
-            if ((Pack.BillType == BillType.PApBalance
-                || Pack.BillType == BillType.PArBalance
-                || Pack.BillType == BillType.SProStocks
-                || Pack.BillType == BillType.SptStockAdj) && string.IsNullOrEmpty(combinationptypeidstr))
+            if ((Pack.BillType == CarpaServer.Common.Proxy.BillType.PApBalance
+                || Pack.BillType == CarpaServer.Common.Proxy.BillType.PArBalance
+                || Pack.BillType == CarpaServer.Common.Proxy.BillType.SProStocks
+                || Pack.BillType == CarpaServer.Common.Proxy.BillType.SptStockAdj) && string.IsNullOrEmpty(combinationptypeidstr))
             {
                 UIUtils.CheckError(true, "上表体中没有选择任何组合品，请确认后重试！");
             }

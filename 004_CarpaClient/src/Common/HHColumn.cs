@@ -238,6 +238,45 @@ namespace CarpaClient.Common
         }
         #endregion
 
+        #region 序列号、整件
+        /// <summary>
+        /// 序列号串(打印)；SnDemoPrintColumn 为序列号备注串
+        /// </summary>
+        public static Column SnNoPrintColumn(string caption, string dataField, bool isVisible = true, bool isReadOnly = true)
+        {
+            return MemoColumn(caption, dataField, isVisible, isReadOnly);
+        }
+
+        public static Column SnDemoPrintColumn(string caption, string dataField, bool isVisible = true, bool isReadOnly = true)
+        {
+            return MemoColumn(caption, dataField, isVisible, isReadOnly);
+        }
+
+        /// <summary>
+        /// 整件数量：数量的位数，调用者需要时再合计；ReportPGholInQtyColumn 为总件数，
+        /// ReportCheckPGholInQtyColumn 为盘点总件数，ReportPGManCodeColumn 为整件的明细码
+        /// </summary>
+        public static Column ReportPGholQtyColumn(string caption, string dataField, bool isVisible = true, bool isReadOnly = true)
+        {
+            return Number(caption, dataField, DitDefInfo.DitQty, "qty", false, isVisible, isReadOnly, HorizontalAlignment.Right);
+        }
+
+        public static Column ReportPGholInQtyColumn(string caption, string dataField, bool isVisible = true, bool isReadOnly = true)
+        {
+            return ReportPGholQtyColumn(caption, dataField, isVisible, isReadOnly);
+        }
+
+        public static Column ReportCheckPGholInQtyColumn(string caption, string dataField, bool isVisible = true, bool isReadOnly = true)
+        {
+            return ReportPGholQtyColumn(caption, dataField, isVisible, isReadOnly);
+        }
+
+        public static Column ReportPGManCodeColumn(string caption, string dataField, bool isVisible = true, bool isReadOnly = true)
+        {
+            return TextColumn(caption, dataField, isVisible, isReadOnly);
+        }
+        #endregion
+
         #region 单据的可编辑列
         public static Column BillQtyColumn(string caption = "数量", string dataField = "qty", bool isVisible = true, bool isReadOnly = false)
         {

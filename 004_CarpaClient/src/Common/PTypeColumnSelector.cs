@@ -130,7 +130,7 @@ namespace CarpaClient.Common
             {
                 ptypeSelectorParams["existcombination"] = 1;
             }
-            if (Pack.BillType == BillType.TOBILLTYPE)
+            if (Pack.BillType == CarpaServer.Common.Proxy.BillType.TOBILLTYPE)
                 ptypeSelectorParams["cargoid"] = dr.GetValue<string>("incargoid", "");
 
             bool isCargoVisible = this.OwningGrid.FindColumn("cargoid") != null && (this.OwningGrid.FindColumn("cargoid").DesignVisible || this.OwningGrid.FindColumn("cargoid").IsVisible)
@@ -141,7 +141,7 @@ namespace CarpaClient.Common
 
             XWSelectorEdit cargoIdEdit = Pack.Form.FindControl<XWSelectorEdit>("CargoId");
             if (cargoIdEdit != null)
-                ptypeSelectorParams["cargoid"] = Pack.BillType == BillType.CARPA_BILL_CACHEMOVEBILL_BILLTYPE ? "" : cargoIdEdit.Value;
+                ptypeSelectorParams["cargoid"] = Pack.BillType == CarpaServer.Common.Proxy.BillType.CARPA_BILL_CACHEMOVEBILL_BILLTYPE ? "" : cargoIdEdit.Value;
 
             if (!AppBillUtils.isShowServiceGoods(Pack.BillType))
             {
@@ -154,7 +154,7 @@ namespace CarpaClient.Common
 
 
             ptypeSelectorParams["ishaveto"] = "1";
-            if (Pack.BillType == BillType.CARPA_VIP_SALE_BILLTYPE)
+            if (Pack.BillType == CarpaServer.Common.Proxy.BillType.CARPA_VIP_SALE_BILLTYPE)
             {
                 ptypeSelectorParams["isap"] = 1;
             }

@@ -1,5 +1,6 @@
 using CarpaServer.Other.Proxy;
 using DataGridLength = System.Windows.Controls.DataGridLength;
+using CarpaClient.Vch;
 namespace CarpaClient.Common
 {
     using CarpaServer.Custom.Proxy;

@@ -10,6 +10,7 @@ using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using System.Globalization;
 using System.ComponentModel;
+using CarpaClient.Vch;
 
 namespace CarpaClient.Init
 {

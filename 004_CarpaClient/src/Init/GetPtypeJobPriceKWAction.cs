@@ -9,6 +9,7 @@ using CarpaClient;
 using System.Globalization;
 using CarpaClient.Other;
 using SelneFen.Init;
+using CarpaClient.Vch;
 
 namespace CarpaClient.Init
 {

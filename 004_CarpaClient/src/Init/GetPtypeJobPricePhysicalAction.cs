@@ -11,6 +11,7 @@ using System.Collections;
 using System.Globalization;
 using CarpaClient.Common;
 using Galbenia.Windows.Gaml;
+using CarpaClient.Vch;
 
 namespace CarpaClient.Init
 {

@@ -19,6 +19,7 @@ using GraspControls.Tc;
 using CarpaClient.Tc;
 using CarpaClient.Other;
 using Carpa.Collections;
+using CarpaClient.Vch;
 
 
 namespace CarpaClient.Init

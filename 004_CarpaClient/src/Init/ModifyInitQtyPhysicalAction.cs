@@ -12,6 +12,7 @@ using CarpaClient;
 using CarpaServer.Report.Proxy;
 using GraspControls;
 using GraspControls.Tc;
+using CarpaClient.Vch;
 
 namespace CarpaClient.Init
 {

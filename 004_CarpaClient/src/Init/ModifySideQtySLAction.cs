@@ -11,6 +11,7 @@ using GraspControls;
 using GraspControls.Tc;
 using Galbenia.Windows.Common;
 using CarpaClient;
+using CarpaClient.Vch;
 
 namespace CarpaClient.Init
 {

@@ -16,6 +16,7 @@ using CarpaClient.Tc;
 using GraspControls.Tc;
 using CarpaClient.Common;
 using GraspControls;
+using CarpaClient.Vch;
 #endregion
 
 namespace CarpaClient.Init

@@ -20,6 +20,7 @@ using System.Text;
 using CarpaClient.Common;
 using GraspControls;
 using GraspControls.Tc;
+using CarpaClient.Vch;
 
 namespace CarpaClient.Init
 {

@@ -19,6 +19,7 @@ using CarpaServer.Base.Proxy;
 using System.ComponentModel;
 using System.Windows.Threading;
 using CarpaClient.Tc;
+using CarpaClient.Vch;
 
 namespace CarpaClient.Init
 {

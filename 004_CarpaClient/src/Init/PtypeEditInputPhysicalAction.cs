@@ -18,6 +18,7 @@ using CarpaServer.Proxy;
 using CarpaServer.Base.Proxy;
 using System.Windows.Browser;
 using System.Windows.Controls;
+using CarpaClient.Vch;
 
 
 namespace CarpaClient.Init

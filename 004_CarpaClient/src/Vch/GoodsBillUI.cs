@@ -196,6 +196,13 @@ namespace CarpaClient.Vch
             return config == null ? string.Empty : config.GetValue<string>(name, string.Empty);
         }
 
+        /// <summary>选择器选中的编号和名称写入单据上的选择框</summary>
+        public void SetSelectorEdit(XWSelectorEdit edit, string typeid, string fullname)
+        {
+            edit.Text = fullname ?? string.Empty;
+            edit.Value = typeid;
+        }
+
         private T Find<T>(string name) where T : class
         {
             return form.FindControl<T>(name);

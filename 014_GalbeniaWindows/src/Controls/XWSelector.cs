@@ -40,6 +40,14 @@ namespace Galbenia.Windows.Controls
         }
 
         /// <summary>
+        /// The form the edit (or the grid of the column) stands on.
+        /// </summary>
+        public Form Form
+        {
+            get { return OwningEdit != null ? OwningEdit.Form : OwningGrid == null ? null : OwningGrid.Form; }
+        }
+
+        /// <summary>
         /// The data taken from the selector page at the last pick.
         /// </summary>
         public object SelectedData { get; private set; }
