@@ -100,7 +100,7 @@ namespace CarpaClient.Base
 		{
 			// Captures the photo control as rendered, so the uploaded image has the on-screen
 			// size, not the original pixel size.
-			var image = new WriteableBitmap(this.Form.Photo, new ScaleTransform());
+			var image = WriteableBitmap.FromElement(this.Form.Photo, new ScaleTransform());
 			var file = this.FormParams.GetValue<IHashObject>("fileInfo");
 
 			var byarray = FluxJpaegHelper.GetByte(image, 90);

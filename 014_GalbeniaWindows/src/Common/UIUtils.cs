@@ -192,6 +192,22 @@ namespace Galbenia.Windows.Common
         }
 
         /// <summary>
+        /// The plain values of a page's data (neither a list nor a nested object): the values its
+        /// editors show, on which its lists depend.
+        /// </summary>
+        public static Carpa.Collections.IHashObject GetDependValues(Carpa.Collections.IHashObject data)
+        {
+            Carpa.Collections.IHashObject values = new Carpa.Collections.HashObject();
+            if (data == null) return values;
+            foreach (KeyValuePair<string, object> pair in data)
+            {
+                if (pair.Value is System.Collections.IEnumerable && !(pair.Value is string)) continue;
+                values[pair.Key] = pair.Value;
+            }
+            return values;
+        }
+
+        /// <summary>
         /// Asks OK or Cancel and waits for the answer; true for OK.
         /// </summary>
         public static bool Confirm(string message)

@@ -132,6 +132,13 @@ namespace Galbenia.Windows.Controls
         public string TypeName { get; set; }
 
         /// <summary>
+        /// The field whose caption the column shows (flnull for none), and its category.
+        /// </summary>
+        public FieldsList FieldsList { get; set; }
+
+        public BasicType BasicType { get; set; }
+
+        /// <summary>
         /// The column's name (its ColumnName).
         /// </summary>
         public string Name

@@ -31,6 +31,7 @@ namespace Galbenia.Windows.Controls
             textBox.LostFocus += delegate { CommitText(); };
             Content = textBox;
             IsTabOnEnter = true;
+            Loaded += TextEditBase_Loaded;
         }
 
         protected virtual TextBox CreateTextBox()
@@ -135,6 +136,22 @@ namespace Galbenia.Windows.Controls
         /// empty while the field has its own caption.
         /// </summary>
         public string HHHint { get; set; }
+
+        /// <summary>
+        /// The field whose caption the editor shows (flnull for none).
+        /// </summary>
+        public FieldsList FieldsList { get; set; }
+
+        /// <summary>
+        /// Shows the caption of the editor's field as it stands (the user's, where renamed); run
+        /// when the editor loads, and again when a caption was renamed.
+        /// </summary>
+        public void TextEditBase_Loaded(object sender, RoutedEventArgs e)
+        {
+            if (FieldsList == FieldsList.flnull) return;
+            string caption = FieldHelp.AFieldsArray[FieldsList].DisplayCaption;
+            if (!string.IsNullOrEmpty(caption)) Label = caption;
+        }
 
         /// <summary>
         /// The last value was asked for by Enter rather than by the button or code.

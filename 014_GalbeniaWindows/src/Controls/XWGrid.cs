@@ -351,11 +351,18 @@ namespace Galbenia.Windows.Controls
         #endregion
 
         /// <summary>
-        /// Gives the columns the captions the user set for them (the grid's saved layout).
+        /// Gives the columns the captions the user set for them (the grid's saved layout, and the
+        /// renamed caption of a column's field).
         /// </summary>
         public void GetSelfCaptiuon(object sender, EventArgs e)
         {
             ApplyConfig();
+            foreach (Column column in Columns)
+            {
+                if (column.FieldsList == FieldsList.flnull) continue;
+                string caption = FieldHelp.AFieldsArray[column.FieldsList].DisplayCaption;
+                if (!string.IsNullOrEmpty(caption)) column.Caption = caption;
+            }
         }
 
         /// <summary>

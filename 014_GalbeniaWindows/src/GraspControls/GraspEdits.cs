@@ -48,6 +48,25 @@ namespace GraspControls
         public string removeType { get; set; }
 
         public string sztypeid { get; set; }
+
+        /// <summary>
+        /// Enter found the record (data) without showing the selector page (form, with its grid):
+        /// the edit remembers it as the value Enter picked.
+        /// </summary>
+        public void EnterRemeber(Form form, DataGrid grid, IHashObject data)
+        {
+            EnterPressData = data;
+            IsEnterPressed = true;
+        }
+
+        /// <summary>
+        /// Draws the edit anew, once a grid column's settings were copied onto it.
+        /// </summary>
+        public void DoRendering()
+        {
+            InvalidateMeasure();
+            InvalidateVisual();
+        }
     }
 
     /// <summary>

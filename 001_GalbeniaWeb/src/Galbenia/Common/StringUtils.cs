@@ -125,12 +125,39 @@ namespace Galbenia.Common
         }
 
         /// <summary>
-        /// The client hides some values (product keys, file names) with a scheme whose key this
-        /// code does not hold; such values are refused, not decoded.
+        /// The form in which the client sends a value that travels in a URL (the name of an
+        /// uploaded file): the UTF-8 bytes of text, each XOR the byte of key at its place (key
+        /// repeated), as hex digits. SimpleDecrypt with the same key gives text back.
         /// </summary>
-        public static string SimpleDecrypt(string text, string key)
+        public static string SimpleEncrypt(string text, string key)
         {
-            throw new InvalidOperationException("无法解密：服务器没有这个值的解密方法");
+            byte[] bytes = XorKey(Encoding.UTF8.GetBytes(text ?? String.Empty), key);
+            StringBuilder hex = new StringBuilder(bytes.Length * 2);
+            foreach (byte b in bytes) hex.Append(b.ToString("x2"));
+            return hex.ToString();
+        }
+
+        /// <summary>
+        /// The text that SimpleEncrypt turned into value with the same key; a value that is no
+        /// such hex text is refused (FormatException).
+        /// </summary>
+        public static string SimpleDecrypt(string value, string key)
+        {
+            value = value ?? String.Empty;
+            if (value.Length % 2 != 0) throw new FormatException("无法解密：长度不对");
+            byte[] bytes = new byte[value.Length / 2];
+            for (int i = 0; i < bytes.Length; i++)
+            {
+                bytes[i] = Convert.ToByte(value.Substring(i * 2, 2), 16);
+            }
+            return Encoding.UTF8.GetString(XorKey(bytes, key));
+        }
+
+        static byte[] XorKey(byte[] bytes, string key)
+        {
+            byte[] keyBytes = Encoding.UTF8.GetBytes(String.IsNullOrEmpty(key) ? " " : key);
+            for (int i = 0; i < bytes.Length; i++) bytes[i] ^= keyBytes[i % keyBytes.Length];
+            return bytes;
         }
     }
 

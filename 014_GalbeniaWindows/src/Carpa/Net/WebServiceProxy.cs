@@ -203,6 +203,20 @@ namespace Carpa.Net
         }
 
         /// <summary>
+        /// The form that reports success and failure alike to onCompleted.
+        /// </summary>
+        protected void Invoke<T>(string methodName, IHashObject parameters, EventHandler<WebServiceEventArgs<T>> onCompleted)
+        {
+            Invoke<T>(methodName, parameters, delegate(T result)
+            {
+                if (onCompleted != null) onCompleted(this, new WebServiceEventArgs<T>(result));
+            }, delegate(Exception ex)
+            {
+                if (onCompleted != null) onCompleted(this, new WebServiceEventArgs<T>(ex));
+            });
+        }
+
+        /// <summary>
         /// The forms that take the parameters' names and values paired by position.
         /// </summary>
         protected void Invoke(string methodName, string[] names, object[] values, WebServiceSucceedEventHandler onSuccess)
