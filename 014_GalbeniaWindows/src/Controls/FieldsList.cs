@@ -75,7 +75,9 @@ namespace Galbenia.Windows.Controls
 
         // No file numbers these codes (own codes after the table's highest, 386); the ag names
         // run in the order of BaseTypeHelp's category ranges, each category's first field before
-        // the next one's, the fields taken from VSF after agPartnerName, agMaxFields last.
+        // the next one's, the fields taken from VSF after agPartnerName, agMaxFields last. One
+        // code stays free before agPartnerName: BaseTypeHelp.GetBasicTypeByField gives VSF from
+        // agPartnerName - 1 on, before it tests Extend3.
         acode = 387,
         bcode,
         dcode,
@@ -120,7 +122,7 @@ namespace Galbenia.Windows.Controls
         agExtendField1,
         agExtendField2,
         agExtendField3,
-        agPartnerName,
+        agPartnerName = agExtendField3 + 2,
         agTransPathName,
         agTransTonnage,
         agTransUnitPrice,
