@@ -51,12 +51,11 @@ namespace GraspControls
 
         /// <summary>
         /// Enter found the record (data) without showing the selector page (form, with its grid):
-        /// the edit remembers it as the value Enter picked.
+        /// the edit remembers it as what Enter picked (EnterPressData).
         /// </summary>
         public void EnterRemeber(Form form, DataGrid grid, IHashObject data)
         {
             EnterPressData = data;
-            IsEnterPressed = true;
         }
 
         /// <summary>
