@@ -15,7 +15,7 @@ namespace CarpaClient.Base
     /// operation; the display button shows the stopped rows (GetStopInformation). Rights, row
     /// colours and hints are those of the base lists beside it (AreaListAction).
     /// </summary>
-    public class PGoodsDepositoryAction : PageAction<PGoodsDepositoryForm, PGoodsDepositoryServiceProxy>
+    public class PGoodsDepositoryAction : ReportBasePager<PGoodsDepositoryForm, PGoodsDepositoryServiceProxy>
     {
         /// <summary>
         /// Whether the stopped rows are shown.
@@ -58,6 +58,16 @@ namespace CarpaClient.Base
             GetButton("btnDelete").IsEnabled = Limit.LIMIT_DEPOSITORY_BASE_DELETE;
             GetButton("btnImport").IsVisible = Limit.LIMIT_DEPOSITORY_BASE_EXPORTIN;
             GetButton("btnImport").IsEnabled = Limit.LIMIT_DEPOSITORY_BASE_EXPORTIN;
+        }
+
+        public override bool ExportLimit()
+        {
+            return Limit.LIMIT_DEPOSITORY_BASE_EXPORT;
+        }
+
+        public override bool PrintLimit()
+        {
+            return Limit.LIMIT_DEPOSITORY_BASE_PRINT;
         }
 
         /// <summary>
