@@ -67,11 +67,11 @@ namespace CarpaClient
         }
 
         /// <summary>
-        /// Bills posted by a batch post from the bill center: the bill center sets both to 0 before
+        /// Bills posted by a batch post from the bill center: the bill center sets these to 0 before
         /// it starts, each bill page counts a bill that posted in PassOkNum, and the bill center
         /// reports the count when the batch ends.
         /// </summary>
-        public static int PassOkNum, PassAuditNum;
+        public static int PassOkNum, PassAuditNum, PassErrorNum;
 
         /// <summary>
         /// The length of a text in the database's encoding (a non-ASCII character takes two), as a

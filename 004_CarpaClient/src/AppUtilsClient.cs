@@ -337,5 +337,17 @@ namespace CarpaClient {
         public static bool KTypeUseSL(string ktypeid) {
             return IsKtypeUseSL(ktypeid) == 1;
         }
+
+        /// <summary>
+        /// Whether a code holds digits only (a subject's user code may hold nothing else).
+        /// </summary>
+        public static bool IsNumOnly(string code)
+        {
+            foreach (char c in code)
+            {
+                if (c < '0' || c > '9') return false;
+            }
+            return true;
+        }
     }
 }

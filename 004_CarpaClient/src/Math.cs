@@ -59,6 +59,14 @@ namespace CarpaClient
         }
 
         /// <summary>
+        /// The absolute value of an amount that is there, as System.Math gives it.
+        /// </summary>
+        public static decimal Abs(decimal d)
+        {
+            return System.Math.Abs(d);
+        }
+
+        /// <summary>
         /// Any text that does not parse, including null or empty, yields 0 rather than an
         /// exception.
         /// </summary>

@@ -300,7 +300,7 @@ namespace CarpaClient.Auditing
                  {
                      if (isConfirm)
                      {
-                         this.Service.WithdrawAudit(billnumberid, (result) =>
+                         this.Service.WithdrawAudit(billnumberid, billindextype, (result) =>
                               {
                                   // A result of -1 means the bill was audited after the list
                                   // loaded, so it can no longer be withdrawn.

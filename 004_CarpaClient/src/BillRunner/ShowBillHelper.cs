@@ -38,9 +38,9 @@ namespace CarpaClient.BillRunner
         /// 通过IHashObject打开单据
         /// </summary>
         /// <param name="data">一行单据数据</param>
-        /// <param name="billOpenState">状态</param>
+        /// <param name="billOpenState">状态 (the menus, which pass none, open a new bill)</param>
         /// <param name="parentAction">父页面</param>
-        public static void ShowBill(IHashObject data, BillOpenState billOpenState, PageAction parentAction = null)
+        public static void ShowBill(IHashObject data, BillOpenState billOpenState = BillOpenState.New, PageAction parentAction = null)
         {
             // Opening for view skips the active check. New, modify, copy and the other states must
             // pass it first and throw from inside it if they fail.

@@ -600,7 +600,7 @@ namespace CarpaClient.Coupon
         //载入审核过的单据
         public virtual void doLoadAuditBill(object sender, EventArgs e)
         {
-            CarpaClient.Vch.AppBillUtils.doLoadAuditBill(Pack);
+            SelneFen.Vch.AppBillUtils.doLoadAuditBill(Pack);
             this._refreshUI();
         }
 

@@ -22,7 +22,7 @@ namespace CarpaClient.CreateMenu
                     // Index 0 is the first button, "确定(Y)". Any other choice cancels.
                     if (result == 0)
                     {
-                        CarpaServerCommon.Common.Proxy.BusinessCommServiceProxy proxy = new CarpaServerCommon.Common.Proxy.BusinessCommServiceProxy();
+                        CarpaServer.Other.Proxy.BusinessCommServiceProxy proxy = new CarpaServer.Other.Proxy.BusinessCommServiceProxy();
                         proxy.ImportBarCode(
                             delegate(bool isSuccess)
                             {

@@ -7,6 +7,7 @@ using CarpaClient.Other.SelveLio;
 using CarpaClient;
 using Galbenia.Windows.Common;
 using CarpaServer.Report.Proxy;
+using CarpaServer.Other.SelveLio.Proxy;
 using Galbenia.Common;
 
 namespace CarpaClient.CreateMenu

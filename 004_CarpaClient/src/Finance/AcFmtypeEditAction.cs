@@ -66,7 +66,7 @@ namespace CarpaClient.Finance
             // Fills or increments the user code from the parent id and type id for this status,
             // tied to the IncreaseNumber checkbox.
             CarpaClient.Common.ReportCommon.UserCodeAutoUp("fm", status, parID, typeIDR, Form.IncreaseNumber, Form.UserCode, "");
-            CarpaClient.Other.BaseTypeHelp.RegisterLableClick(Form);
+            SelneFen.Other.BaseTypeHelp.RegisterLableClick(Form);
         }
 
         #region InitForm

@@ -130,7 +130,7 @@ namespace CarpaClient.Finance
 			// auxiliary flags were added or removed.
 			SetDeftypeidAssist();
 			GetParidAssist(parID);
-			BaseTypeHelp.RegisterLableClick(Form);
+			SelneFen.Other.BaseTypeHelp.RegisterLableClick(Form);
 		}
 
 		private void InitForm()

@@ -70,7 +70,7 @@ namespace CarpaClient.Finance
             typeIDR = PageParams.GetValue<string>("typeid");
             parID = PageParams.GetValue<string>("parid", "00000");
             ReportCommon.UserCodeAutoUp("s", status, parID, typeIDR, Form.IncreaseNumber, Form.UserCode, "");
-            BaseTypeHelp.RegisterLableClick(Form);
+            SelneFen.Other.BaseTypeHelp.RegisterLableClick(Form);
         }
 
         internal void DoFormLoaded(object sender, EventArgs e)

@@ -76,7 +76,7 @@ namespace CarpaClient.Finance
             // Proposes the next user code under parID when auto-increment is used; it runs after
             // InitForm so the form controls are already set up.
             ReportCommon.UserCodeAutoUp("c", status, parID, typeIDR, Form.IncreaseNumber, Form.UserCode, "");
-            Other.BaseTypeHelp.RegisterLableClick(Form);
+            SelneFen.Other.BaseTypeHelp.RegisterLableClick(Form);
         }
 
 

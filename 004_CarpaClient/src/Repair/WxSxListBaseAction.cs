@@ -11,6 +11,7 @@ using Galbenia.Windows.Common;
 using CarpaClient.Common;
 using CarpaClient.Plug;
 using CarpaServer.Invoice.Proxy;
+using CarpaServer.Common.Proxy;
 
 namespace CarpaClient.Repair
 {
@@ -137,7 +138,7 @@ namespace CarpaClient.Repair
                 // The dialog's params are merged into its saved data before the grid refresh, so
                 // notre travels with the new query.
                 action.PageParams.CopyTo(p2);
-                CommonDataGridEvent.GridPagerRefresh.doGridPagerRefresh(p2, null, null, Form.grid);   //回显数据
+                GridPagerRefresh.doGridPagerRefresh(p2, null, null, Form.grid);   //回显数据
 
             };
      }

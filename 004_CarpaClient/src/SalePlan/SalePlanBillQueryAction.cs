@@ -10,6 +10,7 @@ using Galbenia.Windows.Gaml;
 using MessageBox = Galbenia.Windows.Common.MessageBox;
 
 using CarpaServer.SalePlan.Proxy;
+using CarpaServer.Common.Proxy;
 using CarpaClient.Selector;
 
 

@@ -79,7 +79,7 @@ namespace CarpaClient.XJJ
             Form.XJBeginTotal.DecimalScale = DitDefInfo.DitTotal;
             Form.UseNum.DecimalScale = DitDefInfo.DitQty;
             Form.IsPtype.Change += DoIsPtypeChange;
-            BaseTypeHelp.RegisterLableClick(Form);
+            SelneFen.Other.BaseTypeHelp.RegisterLableClick(Form);
         }
         /// <summary>
         /// Unchecking IsPtype empties the product grid, so products picked earlier are never saved

@@ -77,5 +77,29 @@ namespace CarpaServer.Proxy {
 		public void GetDataBaseList(Carpa.Collections.IHashObject user, WebServiceSucceedEventHandler<System.Collections.IList> onSuccess) {
 			base.Invoke<System.Collections.IList>("GetDataBaseList", new HashObject(new string[] { "user" }, new object[] { user }), onSuccess, null);
 		}
+
+		/// <summary>
+		/// The cloud manager's upgrade checks on an account database: GetSysData is 0 for a database that is
+		/// not of this product; the database's, the server's and the client's versions; whether it is a BS account.
+		/// </summary>
+		public int GetSysData(string database) {
+			return base.Invoke<int>("GetSysData", new HashObject(new string[] { "database" }, new object[] { database }));
+		}
+
+		public string GetDBVersion(string database) {
+			return base.Invoke<string>("GetDBVersion", new HashObject(new string[] { "database" }, new object[] { database }));
+		}
+
+		public string GetVersion(string database) {
+			return base.Invoke<string>("GetVersion", new HashObject(new string[] { "database" }, new object[] { database }));
+		}
+
+		public string GetClintVersion() {
+			return base.Invoke<string>("GetClintVersion", new HashObject());
+		}
+
+		public bool IsBs(string database) {
+			return base.Invoke<bool>("IsBs", new HashObject(new string[] { "database" }, new object[] { database }));
+		}
 	}
 }

@@ -37,9 +37,9 @@ namespace CarpaServer.Cloud.Proxy
             base.Invoke<System.Collections.IList>("GetDataSource1", new Carpa.Collections.HashObject(), onSuccess);
         }
 
-        public void GetDataSource2(string iisname, Carpa.Net.WebServiceSucceedEventHandler<object> onSuccess)
+        public void GetDataSource2(string iisname, Carpa.Net.WebServiceSucceedEventHandler<System.Collections.IList> onSuccess)
         {
-            base.Invoke<object>("GetDataSource2", new Carpa.Collections.HashObject(new string[] { "iisname" }, new object[] { iisname }), onSuccess);
+            base.Invoke<System.Collections.IList>("GetDataSource2", new Carpa.Collections.HashObject(new string[] { "iisname" }, new object[] { iisname }), onSuccess);
         }
 
         public void GetIISZtCount(Carpa.Collections.IHashObject data, Carpa.Net.WebServiceSucceedEventHandler<object> onSuccess)

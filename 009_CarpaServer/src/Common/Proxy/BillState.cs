@@ -114,7 +114,8 @@ namespace CarpaServer.Common.Proxy
         // no file numbers these codes
         Close = 21, CreateBy, Endlose, Finish, Modified, NoChange, OrderChecked, OrderOut, OrderPartOut,
         OrderSubOut, ReadOnly, ReversePuchWarehousing, SaleDelivery, SaleInvoice, ToBeDelivered, Updated,
-        ValuationSettleAccounts, ZHURU, 已入档, 已复核, 未复核
+        ValuationSettleAccounts, ZHURU, 已入档, 已复核, 未复核,
+        AllBillState
     }
 
 }

@@ -75,5 +75,13 @@ namespace CarpaServer.Other.Proxy
         {
             return base.Invoke<System.Collections.IList>("GetVSFCustomFields", new Carpa.Collections.HashObject());
         }
+
+        /// <summary>
+        /// Imports the standard barcode library into the products' base information; onSuccess gets whether it succeeded.
+        /// </summary>
+        public void ImportBarCode(WebServiceSucceedEventHandler<bool> onSuccess)
+        {
+            base.Invoke<bool>("ImportBarCode", new Carpa.Collections.HashObject(), onSuccess);
+        }
     }
 }

@@ -11,5 +11,13 @@ namespace CarpaServer.Report.Proxy
             : base("CarpaServer/CarpaServer.Report.BusinessDraftReportService.ajax")
         {
         }
+
+        /// <summary>
+        /// Whether bills go through audit; onSuccess gets the answer (the draft report's menu opens mode 3 or 1 by it).
+        /// </summary>
+        public void VchInAudit(WebServiceSucceedEventHandler<bool> onSuccess)
+        {
+            base.Invoke<bool>("VchInAudit", new Carpa.Collections.HashObject(), onSuccess);
+        }
     }
 }

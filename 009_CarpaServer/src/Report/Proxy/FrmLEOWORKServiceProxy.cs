@@ -11,5 +11,13 @@ namespace CarpaServer.Report.Proxy
             : base("CarpaServer/CarpaServer.Report.FrmLEOWORKService.ajax")
         {
         }
+
+        /// <summary>
+        /// The accounts that the report lists (param: v, operator, atypeid as a LIKE pattern).
+        /// </summary>
+        public System.Collections.IList QueryAtype(Carpa.Collections.IHashObject param)
+        {
+            return base.Invoke<System.Collections.IList>("QueryAtype", new Carpa.Collections.HashObject(new string[] { "param" }, new object[] { param }));
+        }
     }
 }

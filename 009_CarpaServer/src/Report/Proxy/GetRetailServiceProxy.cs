@@ -11,5 +11,13 @@ namespace CarpaServer.Report.Proxy
             : base("CarpaServer/CarpaServer.Report.GetRetailService.ajax")
         {
         }
+
+        /// <summary>
+        /// How many bank accounts the report would list.
+        /// </summary>
+        public int GetAtypeCount()
+        {
+            return base.Invoke<int>("GetAtypeCount", new Carpa.Collections.HashObject());
+        }
     }
 }

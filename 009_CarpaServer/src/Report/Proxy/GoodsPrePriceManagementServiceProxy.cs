@@ -11,5 +11,13 @@ namespace CarpaServer.Report.Proxy
             : base("CarpaServer/CarpaServer.Report.GoodsPrePriceManagementService.ajax")
         {
         }
+
+        /// <summary>
+        /// Notes one chosen product under the page's guid in the temporary table that the report reads.
+        /// </summary>
+        public void InsertSaveTmptab(string fguid, string ptypeid)
+        {
+            base.Invoke("InsertSaveTmptab", new Carpa.Collections.HashObject(new string[] { "fguid", "ptypeid" }, new object[] { fguid, ptypeid }));
+        }
     }
 }

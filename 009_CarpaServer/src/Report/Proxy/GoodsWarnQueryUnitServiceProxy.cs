@@ -11,5 +11,13 @@ namespace CarpaServer.Report.Proxy
             : base("CarpaServer/CarpaServer.Report.GoodsWarnQueryUnitService.ajax")
         {
         }
+
+        /// <summary>
+        /// Whether any product reaches the stock limit that the query asks for (param: ktypeid, nifup, operator, ...).
+        /// </summary>
+        public bool IsHasDate(Carpa.Collections.IHashObject param)
+        {
+            return base.Invoke<bool>("IsHasDate", new Carpa.Collections.HashObject(new string[] { "param" }, new object[] { param }));
+        }
     }
 }

@@ -21,5 +21,13 @@ namespace CarpaServer.Report.Proxy
         {
             return base.Invoke<string>("GetErpConfig", new Carpa.Collections.HashObject(new string[] { "name" }, new object[] { name }));
         }
+
+        /// <summary>
+        /// Whether the account is bound to the e-commerce system (the menus and the base-info pages ask before they use it).
+        /// </summary>
+        public bool IsERPBind()
+        {
+            return base.Invoke<bool>("IsERPBind", new Carpa.Collections.HashObject());
+        }
     }
 }

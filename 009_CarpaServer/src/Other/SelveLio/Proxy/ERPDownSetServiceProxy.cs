@@ -36,5 +36,13 @@ namespace CarpaServer.Other.SelveLio.Proxy
         {
             return base.Invoke<System.Collections.IList>("ExecuteSQL", new Carpa.Collections.HashObject(new string[] { "sql" }, new object[] { sql }));
         }
+
+        /// <summary>
+        /// The address of the e-commerce system's business page, which the menu opens in the browser.
+        /// </summary>
+        public string GetUrl()
+        {
+            return base.Invoke<string>("GetUrl", new Carpa.Collections.HashObject());
+        }
     }
 }
