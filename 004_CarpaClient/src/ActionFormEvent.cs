@@ -85,6 +85,20 @@ namespace CarpaClient
             action.Form.Ok += delegate { RefreshGrid(grid); };
         }
 
+        /// <summary>
+        /// Refreshes grid once the form of action (a page of TForm on TService) is confirmed with
+        /// OK, and puts the focus back on the row at selectedRowIndex once the page is in again.
+        /// </summary>
+        public void doOkRefreshPage<TForm, TService>(DataGrid grid, PageAction action, int selectedRowIndex)
+            where TForm : Form
+        {
+            action.Form.Ok += delegate
+            {
+                if (grid.HasPager) grid.Pager.RefreshPage(delegate { grid.SetSelectedRowIndex(selectedRowIndex); });
+                else RefreshGrid(grid);
+            };
+        }
+
         static void SetParams(PageAction action, IHashObject data)
         {
             if (data != null) data.CopyTo(action.PageParams);

@@ -120,6 +120,34 @@ namespace CarpaClient
         }
 
         /// <summary>
+        /// The operator's organisation code: the code of the branch, whose first five characters
+        /// name the company the member-card types belong to.
+        /// </summary>
+        public static string corpOrgCode
+        {
+            get { return branchid; }
+        }
+
+        /// <summary>
+        /// The card number on the member card in the card reader; empty when there is no reader.
+        /// </summary>
+        public static string GetVipCardCode()
+        {
+            CardOcx card = CardOcx.CreateInstance();
+            return card == null ? string.Empty : card.ReadCard();
+        }
+
+        /// <summary>
+        /// Writes the card number to the member card in the card reader; nothing without a reader.
+        /// The second value is the one the card page passes with it (empty).
+        /// </summary>
+        public static void SetVipCardCode(string cardNo, string other)
+        {
+            CardOcx card = CardOcx.CreateInstance();
+            if (card != null) card.WriteCard(cardNo);
+        }
+
+        /// <summary>
         /// Whether the operator belongs to a franchise branch (one under 00004), as the server's
         /// LoginUserInfo.IsJmOperator decides it: such an operator is held to the own branch.
         /// </summary>

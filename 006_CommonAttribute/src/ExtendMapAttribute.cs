@@ -11,5 +11,15 @@ namespace CommonAttribute
         public ExtendMapAttribute()
         {
         }
+
+        /// <summary>
+        /// Marks the class with the map of the plug-in it extends (the tray's pages name theirs).
+        /// </summary>
+        public ExtendMapAttribute(Type mapType)
+        {
+            MapType = mapType;
+        }
+
+        public Type MapType { get; private set; }
     }
 }

@@ -187,5 +187,13 @@ namespace CarpaClient.Controls
                 }
             });
         }
+
+        /// <summary>
+        /// Shows or hides the grid's column headers.
+        /// </summary>
+        public void SetHeaderVisible(bool visible)
+        {
+            ShowHeader = visible;
+        }
     }
 }

@@ -117,7 +117,7 @@ namespace CarpaClient.PersonalHomePage
             lastday = lastday.AddDays(6 - endweek);
             // The rows come from the server context under "schedulerdata"; the dates worked out
             // above do not filter them.
-            scheduler.DataSource = ((GamlContext)ServerContext)["schedulerdata"];
+            scheduler.DataSource = (IHashObject)((GamlContext)ServerContext)["schedulerdata"];
         }
 
         private void Form_Loaded(object sender, EventArgs e)

@@ -424,8 +424,9 @@ namespace CarpaClient.vch
         /// <summary>
         /// Builds an "id=name,id=name" list for a drop-down; the first entry flagged isdefault
         /// becomes the default, later ones are ignored. An empty source yields "" for both outputs.
+        /// Returns whether the source held any entry.
         /// </summary>
-        public static void GetOpTypeDataSource(IList source, out string opTypeListItems,
+        public static bool GetOpTypeDataSource(IList source, out string opTypeListItems,
                                                out string opTypeDefault)
         {
             opTypeListItems = "";
@@ -442,6 +443,7 @@ namespace CarpaClient.vch
             }
             // Drops only the separator left after the last pair.
             opTypeListItems = opTypeListItems.TrimEnd(new char[] { ',' });
+            return opTypeListItems.Length > 0;
         }
 
         /// <summary>

@@ -4603,5 +4603,8 @@ namespace CarpaServer.Common.Proxy
 		UNITREKIINITWTYPE9,
 		UNITREKIINIRECSTOCK,
 		UNITREKIINIGOODSSTOCK,
+		// the rights that pages check as Auth members (Auth) and no file numbers: own codes
+		微信公众号管理,
+		条码打印,
 	}
 }

@@ -12,9 +12,9 @@ namespace CarpaServer.WeiXinPublic.Proxy
         {
         }
 
-        public void SaveCard(Carpa.Collections.IHashObject newCardInfo, Carpa.Net.WebServiceSucceedEventHandler<object> onSuccess)
+        public void SaveCard(Carpa.Collections.IHashObject newCardInfo, Carpa.Net.WebServiceSucceedEventHandler<string> onSuccess)
         {
-            base.Invoke<object>("SaveCard", new Carpa.Collections.HashObject(new string[] { "newCardInfo" }, new object[] { newCardInfo }), onSuccess);
+            base.Invoke<string>("SaveCard", new Carpa.Collections.HashObject(new string[] { "newCardInfo" }, new object[] { newCardInfo }), onSuccess);
         }
 
         public void UpdateImage(string imageType, Carpa.Net.WebServiceSucceedEventHandler<Carpa.Collections.IHashObject> onSuccess)

@@ -12,9 +12,9 @@ namespace CarpaServer.Wx.Proxy
         {
         }
 
-        public void IsHasTheVchcode(int vchcode, Carpa.Net.WebServiceSucceedEventHandler<object> onSuccess)
+        public void IsHasTheVchcode(int vchcode, Carpa.Net.WebServiceSucceedEventHandler<bool> onSuccess)
         {
-            base.Invoke<object>("IsHasTheVchcode", new Carpa.Collections.HashObject(new string[] { "vchcode" }, new object[] { vchcode }), onSuccess);
+            base.Invoke<bool>("IsHasTheVchcode", new Carpa.Collections.HashObject(new string[] { "vchcode" }, new object[] { vchcode }), onSuccess);
         }
     }
 }
