@@ -346,7 +346,7 @@ namespace CarpaClient.Common
             };
         }
 
-        public static Column PtypeColumn(string displayFields, string displayCaptions = "", string dataField = "ptypeid",
+        public static Column PtypeColumn(string displayFields = "pusercode,pfullname", string displayCaptions = "", string dataField = "ptypeid",
             bool isVisible = true, bool isReadOnly = true, string tagName4UserDefineItem = "", bool allowExpand = false)
         {
             return BaseInfo("ptype", displayFields, displayCaptions, dataField, isVisible, isReadOnly, tagName4UserDefineItem, allowExpand);

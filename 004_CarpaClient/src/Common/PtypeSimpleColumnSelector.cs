@@ -233,7 +233,7 @@ namespace CarpaClient.Common
                 {
                     // In multi-select, the first product fills the current row when that row has
                     // data but no typeid; the following products are appended as new rows.
-                    if (curRow != null && curRow.Count > 0 && string.IsNullOrEmpty(curRow.GetValue("typeid")))
+                    if (curRow != null && curRow.Count > 0 && string.IsNullOrEmpty(curRow.GetValue<string>("typeid")))
                     {
                         returnRow.CopyTo(curRow);
                         if (!curRow.ContainsKey("datastate")) curRow.Add("datastate", "新增"); else if (curRow["datastate"] == null) curRow["datastate"] = "新增"; else if (curRow["datastate"].ToString() == "") curRow["datastate"] = "新增";
@@ -300,7 +300,7 @@ namespace CarpaClient.Common
                 return;
             // The current row's qty is read once before the loop, because the first product in the
             // list overwrites that row.
-            bool ifCurQty = !string.IsNullOrEmpty(curRow.GetValue("qty"));
+            bool ifCurQty = !string.IsNullOrEmpty(curRow.GetValue<string>("qty"));
             int num = 1;
             foreach (IHashObject returnRow in returnRowList)
             {
@@ -339,7 +339,7 @@ namespace CarpaClient.Common
         {
             if (!isPromoBill())
                 return;
-            if (string.IsNullOrEmpty(curRow.GetValue("qty")))
+            if (string.IsNullOrEmpty(curRow.GetValue<string>("qty")))
             {
                 returnRow["qty"] = 1;
             }

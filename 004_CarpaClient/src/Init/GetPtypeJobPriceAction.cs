@@ -120,7 +120,7 @@ namespace CarpaClient.Init
         {
             Form.MxmInput.IsVisible = false;
             //扫描输入版本--2
-            if (this.SysData.TraDevVersion == 2)
+            if (SysData.TraDevVersion == 2)
             {
                 Form.MxmInput.Text = "明细码";
                 Form.AuxiliaryQty.IsVisible = false;
@@ -138,7 +138,7 @@ namespace CarpaClient.Init
             }
 
             //序列号版本--3
-            if (this.SysData.TraDevVersion == 3)
+            if (SysData.TraDevVersion == 3)
             {
                 Form.MxmInput.IsVisible = false;
                 if (this.PageParams.GetValue<int>("snmancode") == 1)
@@ -275,7 +275,7 @@ namespace CarpaClient.Init
             }
 
             //如果为添加，查询批次ID返回
-            if (this.SysData.TraDevVersion == 4 && PageParams.GetValue<string>("szMode", string.Empty) == "ADD1")
+            if (SysData.TraDevVersion == 4 && PageParams.GetValue<string>("szMode", string.Empty) == "ADD1")
             {
                 PageParams["goodsbatchid"] = Service.GetGoodsBatchID();
             }

@@ -23,5 +23,24 @@ namespace CarpaServer.Init.Proxy
         {
             base.Invoke<bool>("CheckDuplicates", new HashObject(new string[] { "data" }, new object[] { data }), onSuccess);
         }
+
+        /// <summary>
+        /// The opening lend/borrow row (ptype, btype, ktype, quantities) saved, changed or deleted;
+        /// the answer is the procedure's return code (below 0 an error the page names).
+        /// </summary>
+        public int SaveLendBorrow00(IHashObject data)
+        {
+            return base.Invoke<int>("SaveLendBorrow00", new HashObject(new string[] { "data" }, new object[] { data }));
+        }
+
+        public int UpdateLendBorrow00(IHashObject data)
+        {
+            return base.Invoke<int>("UpdateLendBorrow00", new HashObject(new string[] { "data" }, new object[] { data }));
+        }
+
+        public void DeleteLendBorrow00(IHashObject data, WebServiceSucceedEventHandler<int> onSuccess)
+        {
+            base.Invoke<int>("DeleteLendBorrow00", new HashObject(new string[] { "data" }, new object[] { data }), onSuccess);
+        }
     }
 }
