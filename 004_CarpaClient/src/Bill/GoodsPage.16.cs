@@ -316,8 +316,8 @@ namespace CarpaClient.Bill
                 });
         }
 
-        //数量成比例变化
-        public void ComBomQty(IHashObject rowData)
+        //数量成比例变化 (the rows of a bill that is no bill of materials; ComBomQty in GoodsPage.26 hands them here)
+        private void ComBomQtyScale(IHashObject rowData)
         {
             decimal newQty = FormatData.GetHashObject<decimal>(rowData, "qty", 0);
             decimal oldQty = FormatData.GetHashObject<decimal>(rowData, "oldqty", 0);

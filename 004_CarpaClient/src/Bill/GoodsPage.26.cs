@@ -638,7 +638,7 @@ namespace CarpaClient.Bill
         /// <param name="data"></param>
         public virtual void ComBomQty(IHashObject data)//商品编码，单位，数量
         {
-            if (this.VchModel.VchType != VchType.MRPBOM) return;
+            if (this.VchModel.VchType != VchType.MRPBOM) { ComBomQtyScale(data); return; }
             // The flag is set before the child quantities are loaded, so the loading code can tell
             // this recalculation is in progress.
             this.GoodsPageAction.PageParams[PageParamKeys.NoCalcFlag] = true;

@@ -27,57 +27,10 @@ using CarpaServer.Common.Proxy;
 
 namespace CarpaClient.Bill
 {
-    public abstract class GoodsPage<S> : BillPage<S>
+    public abstract partial class GoodsPage<S> : BillPage<S>
         where S : WebServiceProxy
     {
 
-        #region  属性
-
-        /// <summary>
-        /// 基础单据窗体信息
-        /// </summary>
-        protected GoodsBasePageForm Form
-        {
-            get { return Formm as GoodsBasePageForm; }
-        }
-
-        /// <summary>
-        /// 基础单据功能函数
-        /// </summary>
-        protected GoodsBasePageAction Action
-        {
-            get { return Actionn as GoodsBasePageAction; }
-        }
-
-        /// <summary>
-        /// 单据状态
-        /// 默认为GoodsBillState
-        /// 可在子类重写父类的静态变量
-        /// </summary>
-        protected GoodsBillState GoodsBillState { get { return new GoodsBillState(); } }
-
-        /// <summary>
-        /// 单据WebService代理
-        /// </summary>
-        protected BillWebServiceProxy BillService
-        {
-            get { return MasterAction.WebServiceProxy as BillWebServiceProxy; }
-        }
-
-        /// <summary>
-        /// 单据流程数据处理类
-        /// </summary>
-        internal GoodsBillRunner GoodsBillRunner { get; set; }
-
-        public IBillClientModel VchModel
-        {
-            get
-            {
-                return Model as IBillClientModel;
-            }
-        }
-
-        #endregion  属性
 
         #region "保护"
 

@@ -16,33 +16,9 @@ namespace CarpaClient.Bill
     /// <summary>
     /// Base page for goods bills; S is the web service proxy type passed through to BillPage.
     /// </summary>
-    public abstract class GoodsPage<S> : BillPage<S>
+    public abstract partial class GoodsPage<S> : BillPage<S>
         where S : Carpa.Net.WebServiceProxy
     {
-        #region 属性
-        protected GoodsBasePageForm Form { get { return Content as GoodsBasePageForm; } }
-
-        private GoodsBasePageAction _action;
-        protected GoodsBasePageAction Action
-        {
-            // Lazily created and tied to the current Form; if Content is not yet a
-            // GoodsBasePageForm when first read, Form stays null in the cached action.
-            get { return _action ?? (_action = new GoodsBasePageAction { Form = Form }); }
-        }
-
-        private GoodsBillState _goodsBillState;
-        protected GoodsBillState GoodsBillState { get { return _goodsBillState ?? (_goodsBillState = new GoodsBillState(this)); } }
-
-        private BillWebServiceProxy _proxyService;
-        protected BillWebServiceProxy BillService
-        {
-            get { return _proxyService ?? (_proxyService = new BillWebServiceProxy()); }
-        }
-
-        public IBillClientModel VchModel { get { return Model as IBillClientModel; } }
-
-        public string OldGatheringDate { get; set; }
-        #endregion
 
         #region 重写函数
 
