@@ -972,7 +972,7 @@ namespace CarpaClient.Bill
                 inputno = UserInfo.UserID;
             billData["inputno"] = inputno;
 
-            var auditFinishValidate = new CarpaClientCommon.Validator.Bill.AuditFinishValidate(base.GoodsBill);
+            var auditFinishValidate = new CarpaClient.Bill.AuditFinishValidate(base.GoodsBill);
             // With multi-level audit, levels 2 to inputn that are finished are listed as "P2P3"
             // and so on; the status is 1 only when every level is finished. For example inputn 3
             // with only level 2 done gives "P2" and status 0.

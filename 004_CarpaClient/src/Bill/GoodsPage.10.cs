@@ -469,8 +469,8 @@ namespace CarpaClient.Bill
                     else
                     {
                         //为兼容旧的客户端程序
-                        CarpaClientCommon.ClientBillUtils.SetPtypeValue(rowData, ptypeid, unit, false);
-                        CarpaClientCommon.ClientBillUtils.SetMixQty(rowData, ptypeid, qty, unit, 0);
+                        CarpaClient.Vch.ClientBillUtils.SetPtypeValue(rowData, ptypeid, unit, false);
+                        CarpaClient.Vch.ClientBillUtils.SetMixQty(rowData, ptypeid, qty, unit, 0);
                     }
 
                     if (SysData.TraDevVersion == (int)SysTradingDevType.专卖版)
@@ -493,12 +493,12 @@ namespace CarpaClient.Bill
 
                 if (CarpaClient.VchTypeHelper.MutilStocksVchtypes(VchModel.VchType))
                 {
-                    CarpaClientCommon.ClientBillUtils.SetKtypeValue(rowData, rowData.GetValue<string>("ktypeid", string.Empty));
-                    CarpaClientCommon.ClientBillUtils.SetKtype2Value(rowData, rowData.GetValue<string>("ktypeid2", string.Empty));
+                    CarpaClient.Vch.ClientBillUtils.SetKtypeValue(rowData, rowData.GetValue<string>("ktypeid", string.Empty));
+                    CarpaClient.Vch.ClientBillUtils.SetKtype2Value(rowData, rowData.GetValue<string>("ktypeid2", string.Empty));
                     if(SysCon.UseStockLocation&&VchTypeHelper.StockLocationVchtypes(VchModel.VchType))
                     {
-                        CarpaClientCommon.ClientBillUtils.SetSLtypeValue(rowData, rowData.GetValue<string>("sltypeid", string.Empty));
-                        CarpaClientCommon.ClientBillUtils.SetSLtype2Value(rowData, rowData.GetValue<string>("sltypeid2", string.Empty));
+                        CarpaClient.Vch.ClientBillUtils.SetSLtypeValue(rowData, rowData.GetValue<string>("sltypeid", string.Empty));
+                        CarpaClient.Vch.ClientBillUtils.SetSLtype2Value(rowData, rowData.GetValue<string>("sltypeid2", string.Empty));
                     }
                 }
 
@@ -641,7 +641,7 @@ namespace CarpaClient.Bill
                 }
                 rowData["discount"] = Convert.ToDecimal(this.Form.DefDiscount.Value);
                 //设置相关联的列数据
-                CarpaClientCommon.ClientBillUtils.SetRowComput(rowData, "discount", CarpaClient.FormatData.FormatDiscount(Convert.ToDecimal(this.Form.DefDiscount.Value)));//发生变化的是折扣列
+                CarpaClient.Vch.ClientBillUtils.SetRowComput(rowData, "discount", CarpaClient.FormatData.FormatDiscount(Convert.ToDecimal(this.Form.DefDiscount.Value)));//发生变化的是折扣列
                 grid.ModifyRowData(rowData.GetValue<int>("__rowIndex"), rowData, true);
             }
         }

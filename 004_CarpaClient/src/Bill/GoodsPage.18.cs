@@ -14,7 +14,7 @@ using CarpaClient.Bill;
 using CarpaServer.Common.Proxy;
 using CarpaServer.Bill.Proxy;
 using GraspControls;
-using BillState = CarpaClientCommon.BillState;
+using BillState = CarpaServer.Common.Proxy.BillState;
 using CurrentCompany = CarpaClient.CurrentCompany;
 using NumberCalculate = CarpaClient.NumberCalculate;
 

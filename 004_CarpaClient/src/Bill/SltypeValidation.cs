@@ -4,6 +4,7 @@ using CarpaClient;
 using CarpaClient.Bill;
 using CarpaServer.Common.Proxy;
 using CarpaServer.Bill.Proxy;
+using CarpaServer.Other.Proxy;
 using System.Collections;
 using Carpa.Collections;
 

@@ -421,11 +421,11 @@ namespace CarpaClient.Bill.ItemSaleBill
                 // 405, the price, amount and tax-inclusive fields are read-only as well.
                 if (!LimitUtils.Limit(894,OperatorLimit.AmountLimit))//数量单价金额限制
                 {
-                    CarpaClientCommon.ClientBillUtils.SetBillFieldLimitReadOnly(this.Form.Grid, new string[] {  "discount", "discountprice", "discounttotal" });
+                    CarpaClient.Vch.ClientBillUtils.SetBillFieldLimitReadOnly(this.Form.Grid, new string[] {  "discount", "discountprice", "discounttotal" });
                 }
                 if (!LimitUtils.Limit(405, OperatorLimit.AmountLimit))//数量单价金额限制,再加上审核价
                 {
-                    CarpaClientCommon.ClientBillUtils.SetBillFieldLimitReadOnly(this.Form.Grid, new string[] { "price", "total","hantaxprice","hantaxtotal" });
+                    CarpaClient.Vch.ClientBillUtils.SetBillFieldLimitReadOnly(this.Form.Grid, new string[] { "price", "total","hantaxprice","hantaxtotal" });
                 }
             }
         }
@@ -1093,7 +1093,7 @@ namespace CarpaClient.Bill.ItemSaleBill
             gridRow["pusercode"] = row.GetValue<string>("pusercode");
             gridRow["pfullname"] = row.GetValue<string>("pfullname");
             gridRow["ucode"] = row.GetValue<int>("unit");
-            gridRow["unitname"] = CarpaClientCommon.ClientBillUtils.GetUnitBaseInfo("name", row.GetValue<string>("ptypeid"), row.GetValue<int>("unit"));
+            gridRow["unitname"] = CarpaClient.Vch.ClientBillUtils.GetUnitBaseInfo("name", row.GetValue<string>("ptypeid"), row.GetValue<int>("unit"));
             gridRow["qty"] = FormatData.FormatQty(row.GetValue<decimal>("qty", 0));
             gridRow["price"] = FormatData.FormatPrice(row.GetValue<decimal>(VchColConGetFeild("price"), 0));
             gridRow["total"] = FormatData.FormatTotal(row.GetValue<decimal>(VchColConGetFeild("total"), 0));
@@ -1154,7 +1154,7 @@ namespace CarpaClient.Bill.ItemSaleBill
                 gridRow["ptypeid"] = item.GetValue<string>("ptypeid");
                 IHashObject ptype = CarpaClient.AppUtilsClient.GetbaseInfoCach("ptype", item.GetValue<string>("ptypeid")) ?? new HashObject();//单位名称
 
-                gridRow["unitname"] = CarpaClientCommon.ClientBillUtils.GetUnitBaseInfo("name", item.GetValue<string>("ptypeid"), item.GetValue<int>("unit", 0));
+                gridRow["unitname"] = CarpaClient.Vch.ClientBillUtils.GetUnitBaseInfo("name", item.GetValue<string>("ptypeid"), item.GetValue<int>("unit", 0));
                 gridRow["pusercode"] = ptype.GetValue<string>("pusercode", string.Empty);
                 gridRow["pfullname"] = ptype.GetValue<string>("pfullname", string.Empty);
                 gridRow["qty"] = quty;
@@ -1240,7 +1240,7 @@ namespace CarpaClient.Bill.ItemSaleBill
                 // bl is the component's stored rate divided by its unit conversion rate. It is
                 // used only when every component of this kit has the same rate and none is flagged
                 // −1.
-                bl = row.GetValue<decimal>("rate", 0) / CarpaClient.FormatData.StringToUnitRate(CarpaClientCommon.ClientBillUtils.GetUnitBaseInfo("urate", istypeid, row.GetValue<int>("ucode", 0)), 0);
+                bl = row.GetValue<decimal>("rate", 0) / CarpaClient.FormatData.StringToUnitRate(CarpaClient.Vch.ClientBillUtils.GetUnitBaseInfo("urate", istypeid, row.GetValue<int>("ucode", 0)), 0);
             }
             // The quantity still open is the ordered qty minus toqty. Its totals are recomputed
             // from the unit prices.
@@ -1512,8 +1512,8 @@ namespace CarpaClient.Bill.ItemSaleBill
                     {
                         ktypeid = VchModel.KtypeID;
                     }
-                    int pstutas = CarpaClientCommon.ClientBillUtils.BillStateToInt(isTypeidRowData);//当前的主行商品系统状态
-                    decimal baseRate = CarpaClient.FormatData.StringToDecimal(CarpaClientCommon.ClientBillUtils.GetUnitBaseInfo("urate", item.GetValue<string>("ptypeid", string.Empty), item.GetValue<int>("ucode", 0)), 0);
+                    int pstutas = CarpaClient.Vch.ClientBillUtils.BillStateToInt(isTypeidRowData);//当前的主行商品系统状态
+                    decimal baseRate = CarpaClient.FormatData.StringToDecimal(CarpaClient.Vch.ClientBillUtils.GetUnitBaseInfo("urate", item.GetValue<string>("ptypeid", string.Empty), item.GetValue<int>("ucode", 0)), 0);
                     decimal qty = CarpaClient.Common.CalcRunner.CalcBaseQty(item.GetValue<decimal>("qty", 0), baseRate);
                     decimal price = CarpaClient.Common.CalcRunner.CalcBasePrice(item.GetValue<decimal>("price", 0), baseRate);
                     IHashObject selectedRowData = new HashObject();
@@ -1834,7 +1834,7 @@ namespace CarpaClient.Bill.ItemSaleBill
                         row["discountprice"] = FormatData.FormatPrice(row.GetValue<decimal>("total", 0) / qty);
                         row["total"] = row.GetValue<decimal>("total", 0) + curTotal2;
                         row["price"] = FormatData.FormatPrice(row.GetValue<decimal>("total", 0) / qty);
-                        CarpaClientCommon.ClientBillUtils.RowComput(row, "total");
+                        CarpaClient.Vch.ClientBillUtils.RowComput(row, "total");
                         break;
                     }
                 }
@@ -2122,7 +2122,7 @@ namespace CarpaClient.Bill.ItemSaleBill
             itemSaleSel.PageParams["canmodify"] = GoodsBillState.BillCurrentState == BillCurrentState.Edit || GoodsBillState.BillCurrentState == BillCurrentState.ApDetailDragEdit;
             itemSaleSel.PageParams["istypeid"] = selectRowData.GetValue<string>("istypeid", string.Empty);
             itemSaleSel.PageParams["qty"] = FormatData.FormatQty(selectRowData.GetValue<decimal>("qty", 0));
-            itemSaleSel.PageParams["pstutas"] = CarpaClientCommon.ClientBillUtils.BillStateToInt(selectRowData);//生产拆装组合销售单明细生产件查找使用ＢＩＬＬＳＴＡＴＵＳ
+            itemSaleSel.PageParams["pstutas"] = CarpaClient.Vch.ClientBillUtils.BillStateToInt(selectRowData);//生产拆装组合销售单明细生产件查找使用ＢＩＬＬＳＴＡＴＵＳ
             itemSaleSel.PageParams["ktypeid"] = (CheckMutiKtype() && !CustomString.Empty(selectRowData.GetValue<string>("ktypeid", string.Empty)) ? selectRowData.GetValue<string>("ktypeid") : VchModel.KtypeID);//表格子联合字查使用，判断是否启用批配置
             itemSaleSel.PageParams["tmpdlyorder"] = selectRowData.GetValue<int>("tmpdlyorder", 0);
             // The Ok handler is attached after ExecuteModal, so it depends on ExecuteModal
@@ -2158,7 +2158,7 @@ namespace CarpaClient.Bill.ItemSaleBill
                     // After components are changed, the kit becomes one unit. A buying row is
                     // priced at the components' summed value, and any other status gets total 0.
                     selectRowData["qty"] = 1;
-                    if (CarpaClientCommon.ClientBillUtils.BillStateToInt(selectRowData) == 0)//买单
+                    if (CarpaClient.Vch.ClientBillUtils.BillStateToInt(selectRowData) == 0)//买单
                     {
                         selectRowData["total"] = CarpaClient.FormatData.FormatTotal(this.GetSelTotal(selectRowData, "price", list));//零售价       反方向的都用ＴＯＴＡＬ计算
                     }
@@ -2167,7 +2167,7 @@ namespace CarpaClient.Bill.ItemSaleBill
                         selectRowData["total"] = 0;//零售价       反方向的都用ＴＯＴＡＬ计算
                     }
                     selectRowData["oldqty"] = 1;
-                    CarpaClientCommon.ClientBillUtils.RowComput(selectRowData, "total");
+                    CarpaClient.Vch.ClientBillUtils.RowComput(selectRowData, "total");
                     this.Form.Grid.ModifySelectedRowData(selectRowData);
 
                     IList tmpRowList = new HashObjectList();

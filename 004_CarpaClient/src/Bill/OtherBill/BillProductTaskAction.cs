@@ -606,13 +606,13 @@ namespace CarpaClient.Bill.OtherBill
             Form.Grid.CellClick += new EventHandler<DataGridCellClickEventArgs>(DoSelectionBeforeChanged); //单击checkbox选中和取消
             Form.Grid.RowDeleted += new EventHandler(GridRowDeleted);
             //以下是TC设置
-            if (CarpaClientCommon.ClientBillUtils.GridColumnIsExist(Form.Grid, "pusercode"))
+            if (CarpaClient.Vch.ClientBillUtils.GridColumnIsExist(Form.Grid, "pusercode"))
             {
                 GraspXWSelectorColumn pcol = Form.Grid.Columns["pusercode"] as GraspXWSelectorColumn;
                 (pcol.Selector as GraspSelector).bindDataSelf += TcSelectedOrEnter;
                 (pcol.Selector as GraspSelector).selectorCollForTc += delegate(bool isEnterPrice) { UpdateTcMode(pcol, isEnterPrice); };
             }
-            if (CarpaClientCommon.ClientBillUtils.GridColumnIsExist(Form.Grid, "pfullname"))
+            if (CarpaClient.Vch.ClientBillUtils.GridColumnIsExist(Form.Grid, "pfullname"))
             {
                 GraspXWSelectorColumn pcol = Form.Grid.Columns["pfullname"] as GraspXWSelectorColumn;
                 (pcol.Selector as GraspSelector).bindDataSelf += TcSelectedOrEnter;
@@ -943,8 +943,8 @@ namespace CarpaClient.Bill.OtherBill
                 selectedTcData["ucode"] = ClientBillUtils.GetReUnitBaseInfo(selectedTcData.GetValue<string>("ptypeid"), selectedTcData.GetValue<string>("uname"));                
             }
 
-            CarpaClientCommon.ClientBillUtils.SetPtypeValue(rowData, selectedTcData.GetValue<string>("ptypeid"), selectedTcData.GetValue<int>("ucode"), true);
-            CarpaClientCommon.ClientBillUtils.SetSysDefaultQty(rowData);
+            CarpaClient.Vch.ClientBillUtils.SetPtypeValue(rowData, selectedTcData.GetValue<string>("ptypeid"), selectedTcData.GetValue<int>("ucode"), true);
+            CarpaClient.Vch.ClientBillUtils.SetSysDefaultQty(rowData);
 
             if (rowData.GetValue<int>("get_lastunit_flag", 0) != 1)//不从配送订单取
             {

@@ -15,6 +15,7 @@ using CarpaClient.Common;
 using CarpaClient.Bill;
 using CarpaServer.Bill.Proxy;
 using GraspControls;
+using CarpaServer.Bill.RetailBill.Proxy;
 
 namespace CarpaClient.Bill.RetailBill
 {

@@ -12,6 +12,7 @@ using Carpa.Collections;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
 using CarpaServer.Common.Proxy;
+using CarpaServer.Bill.RetailBill.Proxy;
 namespace CarpaClient.Bill.RetailBill
 {
     /// <summary>

@@ -18,6 +18,7 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
 using System.Windows.Threading;
+using CarpaServer.Bill.RetailBill.Proxy;
 using MenuItem = Galbenia.Windows.Controls.MenuItem;
 
 namespace CarpaClient.Bill.RetailBill

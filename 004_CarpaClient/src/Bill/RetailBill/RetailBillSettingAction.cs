@@ -12,6 +12,7 @@ using GraspControls.Tc;
 using Galbenia.Windows.Common;
 using Galbenia.Windows;
 using CarpaClient.Bill.RetailBill;
+using CarpaServer.Bill.RetailBill.Proxy;
 
 namespace CarpaClient.Bill.RetailBill
 {

@@ -193,8 +193,8 @@ namespace CarpaClient.Bill.RetailBill
             // none is found, the caller's RetailPtypeCon value is kept.
             if (CarpaClient.SysData.RetailPtypeCon == true)
             {                
-                CarpaClientCommon.ClientBillUtils.CheckVchtypeBarCodeCombine(row, BillType.Bill, retailBillAction.vchType, retailBillAction.ktypeid, string.Empty, "Grid");
-                newRowData = CarpaClientCommon.ClientBillUtils.GetDupRow(row, retailBillAction.Form.Grid.SaveData(), BillType.Bill, retailBillAction.vchType);
+                CarpaClient.Vch.ClientBillUtils.CheckVchtypeBarCodeCombine(row, BillType.Bill, retailBillAction.vchType, retailBillAction.ktypeid, string.Empty, "Grid");
+                newRowData = CarpaClient.Vch.ClientBillUtils.GetDupRow(row, retailBillAction.Form.Grid.SaveData(), BillType.Bill, retailBillAction.vchType);
                 if (newRowData.Count > 0)
                 {
                     RetailPtypeCon = true;

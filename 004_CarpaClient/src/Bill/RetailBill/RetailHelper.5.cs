@@ -11,6 +11,7 @@ using CarpaClient.Common;
 using CarpaClient;
 using CarpaServer.Common;
 using CarpaServer.Common.Proxy;
+using CarpaServer.Bill.RetailBill.Proxy;
 
 namespace CarpaClient.Bill.RetailBill
 {

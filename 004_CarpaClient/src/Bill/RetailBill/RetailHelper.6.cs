@@ -93,7 +93,7 @@ namespace CarpaClient.Bill.RetailBill {
             }
             // The price column name depends on the grid layout, so it is resolved through the grid
             // instead of being written as "price".
-            data[CarpaClientCommon.ClientBillUtils.VchColConGetFeild("price", retailBillAction.Form.Grid)] = dre;
+            data[CarpaClient.Vch.ClientBillUtils.VchColConGetFeild("price", retailBillAction.Form.Grid)] = dre;
             data["pstutas"] = ((promoVchCode != 0) 
                         ? "促销价"
                         : "");
@@ -293,7 +293,7 @@ namespace CarpaClient.Bill.RetailBill {
                     // Lines with pgmancode 1 must match the quantity check done by
                     // CheckBillDetaiEqual, which fills strErr with the reason.
                     if (((sdata.GetValue<int>("pgmancode") == 1) 
-                                && !CarpaClientCommon.ClientBillUtils.CheckBillDetaiEqual(retailBillAction.Form.Grid, "qty", 0, sdata.GetValue<int>("__rowIndex"), ref strErr, 3, 1))) {
+                                && !CarpaClient.Vch.ClientBillUtils.CheckBillDetaiEqual(retailBillAction.Form.Grid, "qty", 0, sdata.GetValue<int>("__rowIndex"), ref strErr, 3, 1))) {
                         CheckErrorClearText(true, strErr);
                     }
                 }
@@ -368,7 +368,7 @@ namespace CarpaClient.Bill.RetailBill {
                         return;
                         });
             billProxy.SaveBillData(state, data, new Carpa.Net.WebServiceSucceedEventHandler<object>(delegate (System.Object newData) {
-                        CarpaClientCommon.ObjectHashMapper mapper = new CarpaClientCommon.ObjectHashMapper();
+                        CarpaServer.Common.ObjectHashMapper mapper = new CarpaServer.Common.ObjectHashMapper();
                         Carpa.Collections.IHashObject newBillData = mapper.FromHashToLower((newData as Carpa.Collections.IHashObject));
                         // Totals are recalculated before the returned codes are copied back, so
                         // the follow-up steps see the saved bill.

@@ -14,6 +14,7 @@ using Carpa.Collections;
 using Galbenia.Windows.Controls;
 using DataGrid = Galbenia.Windows.Controls.DataGrid;
 using CarpaServer.Common.Proxy;
+using CarpaServer.Bill.RetailBill.Proxy;
 
 #endregion
 

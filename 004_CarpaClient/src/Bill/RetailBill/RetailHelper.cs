@@ -172,9 +172,9 @@ namespace CarpaClient.Bill.RetailBill
                 retailBillAction.Form.InputCode.Text = string.Empty;
                 return;
             }
-            CheckErrorClearText(!CarpaClientCommon.ClientBillUtils.GridColumnIsExist(retailBillAction.Form.Grid, "discount"), "没有配置折扣字段，不能修改折扣。");
-            CheckErrorClearText(CarpaClientCommon.ClientBillUtils.BillStateToInt(selectRow) == 1, "赠品不能修改单品折扣。");
-            CheckErrorClearText(CarpaClientCommon.ClientBillUtils.BillStateToInt(selectRow) == 3, "促销商品不能修改单品折扣。");
+            CheckErrorClearText(!CarpaClient.Vch.ClientBillUtils.GridColumnIsExist(retailBillAction.Form.Grid, "discount"), "没有配置折扣字段，不能修改折扣。");
+            CheckErrorClearText(CarpaClient.Vch.ClientBillUtils.BillStateToInt(selectRow) == 1, "赠品不能修改单品折扣。");
+            CheckErrorClearText(CarpaClient.Vch.ClientBillUtils.BillStateToInt(selectRow) == 3, "促销商品不能修改单品折扣。");
             CheckErrorClearText(selectRow.GetValue<int>("promovchcode", 0) != 0, "特价商品不能修改单品折扣。");
             // The discount prompt allows two decimal places fewer than the configured discount
             // precision, because the value is entered as a percentage.

@@ -4,6 +4,7 @@ using Galbenia.Windows;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Gaml;
 using CarpaClient;
+using CarpaServer.Bill.RetailBill.Proxy;
 
 namespace CarpaClient.Bill.RetailBill
 {

@@ -8,6 +8,7 @@ using Galbenia.Windows.Gaml;
 using CarpaClient;
 using Galbenia.Windows.Common;
 using System.Collections.Generic;
+using CarpaServer.Bill.RetailBill.Proxy;
 
 namespace CarpaClient.Bill.RetailBill
 {

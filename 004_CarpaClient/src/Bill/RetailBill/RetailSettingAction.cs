@@ -8,6 +8,7 @@ using Galbenia.Windows.Common;
 using Galbenia.Windows.Gaml;
 using CarpaClient;
 using Carpa.Collections;
+using CarpaServer.Bill.RetailBill.Proxy;
 
 namespace CarpaClient.Bill.RetailBill
 {

@@ -12,6 +12,7 @@ using Galbenia.Windows.Common;
 using Galbenia.Windows.Gaml;
 using CarpaClient;
 using CarpaClient.Common;
+using CarpaServer.Bill.RetailBill.Proxy;
 
 namespace CarpaClient.Bill.RetailBill
 {
@@ -171,7 +172,7 @@ namespace CarpaClient.Bill.RetailBill
 
                         hash["pgdetailstr"] = JsonStr;
 
-                        hash["pgdetail"] = CarpaClientCommon.ClientBillUtils.GetDisplaypgDetail(JsonStr, 3, "");
+                        hash["pgdetail"] = CarpaClient.Vch.ClientBillUtils.GetDisplaypgDetail(JsonStr, 3, "");
 
                     }
                     #endregion

@@ -17,6 +17,12 @@ namespace CarpaServer.PromoForBill.Proxy
         EnoughSpecialPrice,//满{0}特价{1}
         EnoughBindGoods, //满{0}赠送{1}组商品,一组包含:{2}
         GoodsNearOutDateDiscount, //临近保质期日{0}商品打折变成{1}折
-        GoodsNearOutDateSpecialPrice //临近保质期日{0}商品特价{1}
+        GoodsNearOutDateSpecialPrice, //临近保质期日{0}商品特价{1}
+
+        // Other names of the members above, as the promotion pagers name them (BuyOverDiscountPager,
+        // EnoughGiftPager, GoodsNearOutDateSpecialPricePager).
+        BuyOverdiscount = BuyOverDiscount,
+        满数量送赠品 = EnoughGift,
+        临时特价 = GoodsNearOutDateSpecialPrice
     }
 }
