@@ -4591,5 +4591,20 @@ namespace CarpaServer.Common.Proxy
 		LIMIT_EXPENSE_COMPANYBRAND_EXPORT,
 		LIMIT_EXPENSE_COMPANYBRAND_PRINT,
 		LIMIT_EXPENSE_COMPANYBRANDDETAILS_QUERY,
+		// the opening-data menus' rights (LimitType.srtyconst) that no file numbers: own codes, past every operator's rights string
+		UNITREKIINITFDI,
+		UNITREKIINITZI,
+		UNITREKIINITYEI,
+		UNITREKIINITBS,
+		UNITREKIINITBORINI,
+		UNITREKIINITLENDINI,
+		UNITREKIINITWTYPE1,
+		UNITREKIINITWTYPE5,
+		UNITREKIINITWTYPE9,
+		UNITREKIINIRECSTOCK,
+		UNITREKIINIGOODSSTOCK,
+		// the rights that pages check as Auth members (Auth) and no file numbers: own codes
+		微信公众号管理,
+		条码打印,
 	}
 }
