@@ -910,9 +910,9 @@ namespace CarpaServer.Common.Proxy
         销售退货申请单 = 1851, 门店要货 = 1852, 零售 = 1853, 零售单_体验 = 1854, 零售单据 = 1855,
         零售退货单_体验 = 1856, 预算支出 = 1857, 预算收入 = 1858, 领料分析表 = 1859, 领料单 = 1860,
         餐饮零售 = 1861, 验收 = 1862, 验退 = 1863,
-        失效 = 1864, 折旧 = 1865, 资产相关 = 1866, PApBalance = 1867, PArBalance = 1868,
-        SProStocks = 1869, SptStockAdj = 1870, TOBILLTYPE = 1871, CARPA_VIP_BILLTYPE = 1872, CARPA_VIP_SALE_BILLTYPE = 1873,
-        CARPA_BILL_CACHEMOVEBILL_BILLTYPE = 1874,
+        失效 = 3009, 折旧 = 3010, 资产相关 = 3011, PApBalance = 3012, PArBalance = 3013,
+        SProStocks = 3014, SptStockAdj = 3015, TOBILLTYPE = 3016, CARPA_VIP_BILLTYPE = 3017, CARPA_VIP_SALE_BILLTYPE = 3018,
+        CARPA_BILL_CACHEMOVEBILL_BILLTYPE = 3019,
         #endregion
     }
 
