@@ -389,7 +389,19 @@ namespace CarpaClient
             }
             return false;
         }
-        public static bool CheckExists(BillType chkBillType, BillType[] arrBillType)
+        /// <summary>
+        /// 打开的页面中有这个名称的控件
+        /// </summary>
+        public static bool CheckIfControlExist(string controlName)
+        {
+            foreach (Form form in PageManager.MDIForms)
+            {
+                if (form != null && form.FindControl(controlName) != null)
+                    return true;
+            }
+            return false;
+        }
+        public static bool CheckExists(BillType chkBillType, params BillType[] arrBillType)
         {
             foreach (BillType str in arrBillType)
             {

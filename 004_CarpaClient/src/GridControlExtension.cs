@@ -54,5 +54,17 @@ namespace CarpaClient
             newitem.DisplayField = ctrl.DisplayField;
             return newitem;
         }
+
+        /// <summary>
+        /// 克隆日期列（只考虑比较关键的属性）
+        /// </summary>
+        public static DateColumn Clone(this DateColumn ctrl)
+        {
+            DateColumn newitem = new DateColumn();
+            newitem.Caption = ctrl.Caption;
+            newitem.ColumnName = ctrl.ColumnName;
+            newitem.DataField = ctrl.DataField;
+            return newitem;
+        }
     }
 }

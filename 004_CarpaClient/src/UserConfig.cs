@@ -1,6 +1,7 @@
 using System;
 using Carpa.Collections;
 using Galbenia.Windows.Common;
+using CarpaServer.Common.Proxy;
 
 namespace CarpaClient
 {
@@ -118,7 +119,8 @@ namespace CarpaClient
         public static bool IfMultiCode { get { return Flag("IfMultiCode"); } }
         public static bool IFSaleOrderShowArAp { get { return Flag("IFSaleOrderShowArAp"); } }
         public static bool IfUseGoodsNumber { get { return Flag("IfUseGoodsNumber"); } }
-        public static bool IfUsePAllotCostPrice { get { return Flag("IfUsePAllotCostPrice"); } }
+        /// <summary>调拨成本价方式 "0"/"1"/"2"(同服务端 UserConfig.IfUsePAllotCostPrice，单据按这三种值比较)</summary>
+        public static string IfUsePAllotCostPrice { get { return Text("IfUsePAllotCostPrice"); } }
         public static bool IfUseProduceDate { get { return Flag("IfUseProduceDate"); } }
         public static bool IfUseValidDate { get { return Flag("IfUseValidDate"); } }
         public static bool IndependentOutPrice { get { return Flag("IndependentOutPrice"); } }
@@ -183,6 +185,28 @@ namespace CarpaClient
         public static string VipPriceSet { get { return Text("VipPriceSet"); } }
         public static string VirtualQtySQL { get { return Text("VirtualQtySQL"); } }
         public static string WeightPriceSet { get { return Text("WeightPriceSet"); } }
+                #endregion
+
+        #region 单据打印设置
+        // The bills ask per bill type; the server keeps these print switches once for all bill
+        // types (GoodsBillService.ProcessDraftbillPrint reads PrintDraft/PrintOrder for every
+        // bill, AppServerUtils.IsNeedAdd reads FullPrintCount), so each reads the same switch.
+
+        /// <summary>新开单可打印：草稿与正单打印控制都未开启时(同 ProcessDraftbillPrint 对新单的判断)</summary>
+        public static bool BillPrintNew(int billType) { return !PrintDraft && !PrintOrder; }
+        public static bool BillPrintNew(BillType billType) { return BillPrintNew((int)billType); }
+
+        /// <summary>草稿单可打印</summary>
+        public static bool BillPrintDraft(int billType) { return PrintDraft; }
+        public static bool BillPrintDraft(BillType billType) { return BillPrintDraft((int)billType); }
+
+        /// <summary>正式单可打印</summary>
+        public static bool BillPrintOrder(int billType) { return PrintOrder; }
+        public static bool BillPrintOrder(BillType billType) { return BillPrintOrder((int)billType); }
+
+        /// <summary>单据最大打印次数(0为不限制)</summary>
+        public static int BillFullPrintCount(int billType) { return Number("FullPrintCount"); }
+        public static int BillFullPrintCount(BillType billType) { return BillFullPrintCount((int)billType); }
         #endregion
     }
 }

@@ -19,8 +19,14 @@ namespace CarpaClient.Common
             return (action as BtypeSelectorAction).ReturnRowData;
         }
 
+        /// <summary>
+        /// 控制标题显示(同 BtypeColumnSelector.captionType)：随选择页参数 captiontype 送给往来单位选择页
+        /// </summary>
+        public CarpaServer.Utils.Proxy.BtypeTypeEnum captionType { get; set; }
+
         public override string RequirePageName()
         {
+            ((SelectorEdit)this.OwningEdit).SelectorPageParams["captiontype"] = captionType;
             ((SelectorEdit)this.OwningEdit).SelectorPageParams["BTypeLx"] = "2";
             return "~/Common/BtypeSelector.gaml";
         }

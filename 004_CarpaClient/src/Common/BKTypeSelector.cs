@@ -15,8 +15,14 @@ namespace CarpaClient.Common
         {
             return (action as BtypeSelectorAction).ReturnRowData;
         }
+        /// <summary>
+        /// 控制标题显示(同 BtypeColumnSelector.captionType)：随选择页参数 captiontype 送给往来单位选择页
+        /// </summary>
+        public CarpaServer.Utils.Proxy.BtypeTypeEnum captionType { get; set; }
+
         public override string RequirePageName()
         {
+            OwningEdit.SelectorPageParams["captiontype"] = captionType;
             // BTypeLx = "1" is set whenever the page name is asked for, so it always reaches the
             // page.
             OwningEdit.SelectorPageParams["BTypeLx"] = "1";

@@ -15,8 +15,14 @@ namespace CarpaClient.Common
         {
             return (action as BtypeSelectorAction).ReturnRowData;
         }
+        /// <summary>
+        /// 控制标题显示(同 BtypeColumnSelector.captionType)：随选择页参数 captiontype 送给往来单位选择页
+        /// </summary>
+        public CarpaServer.Utils.Proxy.BtypeTypeEnum captionType { get; set; }
+
         public override string RequirePageName()
         {
+            if (OwningEdit != null) OwningEdit.SelectorPageParams["captiontype"] = captionType;
             return "~/Common/BtypeSelector.gaml";
         }
 

@@ -532,7 +532,7 @@ namespace CarpaClient.Vch
         /// 初始化表格.
         /// </summary>
         /// <param name="dataGrids">表格.</param>
-        protected virtual void InitlizeDataGrid(DataGrid[] dataGrids)
+        protected virtual void InitlizeDataGrid(params DataGrid[] dataGrids)
         {
             // A null array is accepted; non-XWGrid grids are left unchanged.
             if (dataGrids == null) return;

@@ -86,6 +86,14 @@ namespace CarpaClient.Vch
         /// <param name="e"></param>
         public void showexplain(object sender, EventArgs e)
         {
+            ShowExplain();
+        }
+
+        /// <summary>
+        /// 连续打印使用说明(单据连续打印共用)
+        /// </summary>
+        internal static void ShowExplain()
+        {
             string[] exes = new string[]
             {
                 "当前连续打印只支持销售出库单、同价调拨单两种单据类型",

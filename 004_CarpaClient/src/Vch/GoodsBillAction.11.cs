@@ -510,7 +510,7 @@ namespace CarpaClient.Vch
         }
         public void RateVisible()
         {
-            BillHeaderWidgets widgets = new BillHeaderWidgets(Form);
+            GoodsBillUI widgets = new GoodsBillUI(Form);
             IHashObject ht = (IHashObject)widgets.Currency.SelectedItem;
             if (ht != null)
             {

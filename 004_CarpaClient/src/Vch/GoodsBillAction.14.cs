@@ -12,6 +12,7 @@ using Galbenia.Windows;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using CarpaServer.Vch.Proxy;
+using CarpaServer.Common.Proxy;
 using Button = Galbenia.Windows.Controls.Button;
 
 namespace CarpaClient.Vch

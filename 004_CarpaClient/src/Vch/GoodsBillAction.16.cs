@@ -39,6 +39,7 @@ namespace CarpaClient.Vch
         protected void CalcInvoiceQtyAndMoney(IList gridData)
         {
             if (pack.Rate == null) return;
+            DataGrid grid = pack.Grid;
             var dataList = pack.Rate.ListData;
             var invoiceQTY = new decimal(0);
             var ninvoiceMoney = new decimal(0);
@@ -53,6 +54,7 @@ namespace CarpaClient.Vch
                 // Basistype 0 multiplies the original-currency amount by the rate and basistype 1
                 // divides it; any other basistype leaves the converted fields untouched.
                 type = Convert.ToInt16(((IDictionary<string, object>)rowdata)["basistype"]);
+                decimal rate = Convert.ToDecimal(((IDictionary<string, object>)rowdata)["rate"]);
                 for (int i = 0; i < gridData.Count; i++)
                 {
                     IHashObject data = (IHashObject)gridData[i];
@@ -265,63 +267,6 @@ namespace CarpaClient.Vch
         }
 
         /// <summary>
-        /// Opens the order-goods selector for the chosen date range. The supplier or customer ID is
-        /// read from the header when the query runs, not when the selector opens.
-        /// </summary>
-        protected void GetSelectPurchaseOrSalePtypeData(string _startdate, string _enddate)
-        {
-            PtypePurchaseOrSaleSelectorAction.DataGridPtypeAndOrder svc;
-
-            // Only purchase order and sale order bills have an order source. Every other bill type
-            // gets a message and stops before the selector opens.
-            if (pack.BillType == BillType.BillTypePurchaseOrder)
-            {
-                svc = (IHashObject data) =>
-                {
-                    // This calls ToString on SupID.Value, so a supplier must be chosen before the
-                    // selector queries, or it throws.
-                    String supid = pack.SupID.Value.ToString();
-                    data.Add("SupID", supid);
-                    return service.GetSelectPurchaseOrSalePtypeData(data);
-                };
-            }
-            else if (pack.BillType == BillType.BillTypeSaleOrder)//销售
-            {
-                svc = (IHashObject data) =>
-                {
-                    String cusid = pack.CusID.Value.ToString();
-                    data.Add("CusID", cusid);
-                    return service.GetSelectPurchaseOrSalePtypeData(data);
-                };
-            }
-            else
-            {
-                MessageBox.Show(DataDictUtils.Lang("IncorrectBillType"));//单据类型不正确
-                return;
-            }
-            IHashObject argFilter = new HashObject();
-            argFilter.Add("StartDate", _startdate);
-            argFilter.Add("EndDate", _enddate);
-            var form = new CarpaClient.Common.PtypePurchaseOrSaleSelectorAction(pack.BillType, svc, argFilter);
-
-            form.OpenInFrame(get选单窗口ID(), act =>
-            {
-                act.Form.Closing += (o, a) =>
-                {
-                    // The first grid that exists receives the picks. Bills with in and out grids
-                    // fall back in that order.
-                    DataGrid grid = pack.Grid ?? pack.GridIn ?? pack.GridOut;
-
-                    // The selected goods are copied into the grid on Closing, so a selector closed
-                    // without picks still passes through this step.
-                    form.doMultSelectPtype(grid);
-                    currentGrid = grid;
-                };
-                act.Form.ShowInTaskBar = false;
-            });
-        }
-
-        /// <summary>
         /// After goods are picked, this reloads the stock quantity and unit conversions from the
         /// server for the current row, then loads the serial-number panel.
         /// </summary>
@@ -358,7 +303,7 @@ namespace CarpaClient.Vch
                 // below is false.
                 if (ifxw == null)
                     ifxw = new CheckBox();
-                if (ifxw.Value == true)
+                if (ifxw.IsChecked)
                 {
                     StaQtyData.Add("ifwx", 1);
                     // Outsourced stock and commission bill types (145, 146, 141, 142) query
@@ -375,7 +320,7 @@ namespace CarpaClient.Vch
                 ClientBillUtils.GetStockQtyUnitIdParam(StaQtyData, selectedData);
                 #endregion
 
-                var itemRes = service.GetGoodsStocksQTY(StaQtyData);
+                var itemRes = Service.GetGoodsStocksQTY(StaQtyData);
                 // If the server returns nothing, the row keeps its earlier stock and unit values.
                 if (itemRes != null && itemRes.Count > 0)
                 {

@@ -54,10 +54,10 @@ namespace CarpaClient.Vch {
                     // final form state.
                     PublicOPData.OMPosBillControl = OMPosBillReLoadControl(Pack.Form, loadBill, _formController);
                     //对六种商品价格都为0时的处理
-                    string priceTypeStr = AppUtils.CheckExists(Pack.PriceType.Value == null ? "" : (Pack.PriceType.Value).ToString(), "0,1,2,3,4,5");
+                    bool priceTypeStr = AppUtils.CheckExists(Pack.PriceType.Value == null ? "" : (Pack.PriceType.Value).ToString(), "0,1,2,3,4,5");
                     // When the current price type is not one of "0".."5" under costing modes 0 or
                     // 3, the first price entry is selected instead.
-                    if ((SysData.Costing == 3 || SysData.Costing == 0) && string.IsNullOrEmpty(priceTypeStr))
+                    if ((SysData.Costing == 3 || SysData.Costing == 0) && !priceTypeStr)
                         Pack.PriceType.SelectedIndex = 0;
                     //控制控件于订单相应的其它业务单据是否可编辑性
                     if (loadBill != null && (int)SalesOrderBLL.OrderExecuteStatu.OrderNormalUsed == loadBill.GetValue<int>("orderstateid",-1)

@@ -60,7 +60,7 @@ namespace CarpaClient.Vch
             // line; without this check SelectedItem would be null.
             UIUtils.CheckError(Pack.Form.FindControl<DropDownEdit>("Currency").SelectedIndex == -1, "没有选择币种,所以不会计算本位币的价格和金额！");
 
-            var basiscurrency = (int)Pack.Form.FindControl<DropDownEdit>("Currency").SelectedItem["basistype"];//本位币币种
+            var basiscurrency = (int)((IHashObject)Pack.Form.FindControl<DropDownEdit>("Currency").SelectedItem)["basistype"];//本位币币种
 
             NumberEdit total = Pack.TotalInmoney;
 

@@ -226,8 +226,8 @@ namespace CarpaClient.Vch
                             string.Format("第{0}行已结算基本数量不能大于基本单位数量！", (i + 1).ToString())
                             ))
                             return false;
-                        sumCompleteqty += Math.Abs(completeqty);
-                        sumqty += Math.Abs(qty);
+                        sumCompleteqty += System.Math.Abs(completeqty);
+                        sumqty += System.Math.Abs(qty);
 
                         //检查开票
                         if (UIUtils.CheckAlert(doCheckInvoiceQty(row), string.Format("第{0}行已开票金额原币不为0，请填写已开票数量！", (i + 1).ToString())))

@@ -110,11 +110,11 @@ namespace CarpaClient.Vch
                                 (rowData.GetValue<string>("goodsnumberprice", "-1") != "-1" && rowData.GetValue<string>("goodsnumberprice", "-1") != "-1.0000000000")
                                 ? true : false;
                             rowData["clickcolumn"] = "qty";
-                            CarpaClient.Utils.GoodsNumberRunner.Run(grid, rowData, true, Pack, delegate(IHashObject o, int n)
+                            GoodsNumberRunner.Run(grid, rowData, true, Pack, delegate(IHashObject o, int n)
                             {
                                 if (AppUtils.CheckIfControlExist("dbbtnAddSe"))
                                 {
-                                    CarpaClient.Utils.GoodsNumberRunner2.Run(grid, o, false, Pack, delegate(IHashObject oo, int nn, string sno)
+                                    GoodsNumberRunner2.Run(grid, o, false, Pack, delegate(IHashObject oo, int nn, string sno)
                                         {
                                             // Quantity is only recomputed when the row has a
                                             // serial price and AutoAddSerial is not "0".
@@ -497,7 +497,7 @@ namespace CarpaClient.Vch
                 string lanvatotypeid = item_.GetValue<string>("lanvatotypeid", "");
                 // Each brand id is handled once; lanvatotypeids_ keeps a comma list of brands
                 // already collected.
-                if (CarpaClient.Utils.AppUtils.CheckExists(lanvatotypeid, lanvatotypeids_))
+                if (CarpaClient.AppUtils.CheckExists(lanvatotypeid, lanvatotypeids_))
                 {
                     continue;
                 }
@@ -525,7 +525,7 @@ namespace CarpaClient.Vch
             }
             else
             {
-                CarpaClient.Lanvato.LanvatoBalanceAction action = ObjFty.New<CarpaClient.Lanvato.LanvatoBalanceAction>();
+                CarpaClient.Lanvato.LanvatoBalanceAction action = ObjFty.NewT<CarpaClient.Lanvato.LanvatoBalanceAction>();
                 action.PageParams["billcode"] = Pack.BillCode.Text;
                 action.PageParams["billname"] = Pack.lblTitle.Text;
                 action.PageParams["efullname"] = Pack.Employee.Text;
@@ -596,7 +596,7 @@ namespace CarpaClient.Vch
                 // Marks that the price handling that follows comes from member card input.
                 this.isVipTrigger = true;
                 ButtonClickRunner.doVipCardInput((new ChangeModify(this.ChangeModify)),
-                    (new HandlePrice(this.PriceHandler)));
+                    this.PriceHandler);
             }
         }
         /// <summary>
@@ -720,7 +720,7 @@ namespace CarpaClient.Vch
                 if (!string.IsNullOrEmpty(_htmp.GetValue<string>("typeid")) && Pack.BillType == BillType.Purchase)
                 {
                     _htmp["autoselectgoodsnumber"] = "1";
-                    CarpaClient.Utils.GoodsNumberRunner.Run(grid, _htmp, true, Pack, delegate(IHashObject o, int n) { });
+                    GoodsNumberRunner.Run(grid, _htmp, true, Pack, delegate(IHashObject o, int n) { });
                 }
             }
         }

@@ -352,7 +352,7 @@ namespace CarpaClient.Vch
                     if (isCleanData)
                         MessageBox.Confirm(tips, (v) =>
                         {
-                            if (v == CloseKind.Yes)
+                            if (v)
                             {
                                 var ctrls = (NumberEdit)sender;
 
@@ -426,7 +426,7 @@ namespace CarpaClient.Vch
                     if (isCleanData)
                         MessageBox.Confirm(tips, (v) =>
                         {
-                            if (v == CloseKind.Yes)
+                            if (v)
                             {
                                 var ctrls = (NumberEdit)sender;
 
@@ -532,7 +532,7 @@ namespace CarpaClient.Vch
                     MessageBox.Confirm(tips, (v) =>
                     {
 
-                        if (v == CloseKind.Yes)
+                        if (v)
                         {
                             var ctrls = (NumberEdit)sender;
 
@@ -593,7 +593,7 @@ namespace CarpaClient.Vch
                     MessageBox.Confirm(tips, (v) =>
                     {
 
-                        if (v == CloseKind.Yes)
+                        if (v)
                         {
                             var ctrls = (NumberEdit)sender;
 
@@ -882,9 +882,9 @@ namespace CarpaClient.Vch
             Service.GetAc_CurrencyBasisType(cury, (result) =>
             {
                 //结算金额
-                nmoney = Convert.ToDecimal(nmoney / result.Value).ToTotal();
+                nmoney = Convert.ToDecimal(nmoney / result.GetValue<decimal>("rate")).ToTotal();
                 //已开票金额（原币）
-                ninvoiceMoney = Convert.ToDecimal(ninvoiceMoney / result.Value).ToTotal();
+                ninvoiceMoney = Convert.ToDecimal(ninvoiceMoney / result.GetValue<decimal>("rate")).ToTotal();
             });
         }
         #endregion

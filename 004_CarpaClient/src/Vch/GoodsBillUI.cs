@@ -3,6 +3,7 @@ using System.Collections;
 using Carpa.Collections;
 using Galbenia.Windows.Controls;
 using CarpaServer.Common.Proxy;
+using CarpaClient.Utils;
 
 namespace CarpaClient.Vch
 {
@@ -79,9 +80,102 @@ namespace CarpaClient.Vch
         /// <summary>由程序改变值时为true，联动的其它功能不再执行</summary>
         public bool IsTriggerOtherFunction { get; set; }
 
-        public bool BtypePriceTrackEnabled { get; set; }
+        /// <summary>往来单位启用价格跟踪(GoodsBillServiceProxy.GetBtypePriceTrackEnabled 的值)</summary>
+        public int BtypePriceTrackEnabled { get; set; }
 
-        public bool DenominatedPriceTrackEnabled { get; set; }
+        /// <summary>结算单位启用价格跟踪(GoodsBillServiceProxy.GetBtypePriceTrackEnabled 的值)</summary>
+        public int DenominatedPriceTrackEnabled { get; set; }
+
+        /// <summary>用户配置中单据读取的几项(窗体隐藏字段UserConfig的值，键为小写配置名)</summary>
+        public BillUserConfig UserConfigObj
+        {
+            get { return new BillUserConfig(UserConfigHash); }
+        }
+
+        /// <summary>单据的用户配置</summary>
+        public class BillUserConfig
+        {
+            private readonly IHashObject data;
+
+            public BillUserConfig(IHashObject data)
+            {
+                this.data = data;
+            }
+
+            private int Number(string name)
+            {
+                return data == null ? 0 : data.GetValue<int>(name, 0);
+            }
+
+            /// <summary>按单打印控制</summary>
+            public int printorder { get { return Number("printorder"); } }
+
+            /// <summary>草稿打印控制</summary>
+            public int printdraft { get { return Number("printdraft"); } }
+
+            /// <summary>价格跟踪方式：1按结算单位，2按往来单位</summary>
+            public int pricetracktype { get { return Number("pricetracktype"); } }
+        }
+
+        /// <summary>
+        /// 单据币种的汇率：一行{rate 汇率, basistype 币种的折算方式}，由表头汇率与所选币种得出；
+        /// 没有币种或没有选择币种时为null
+        /// </summary>
+        public BillRate Rate
+        {
+            get
+            {
+                DropDownEdit currency = Currency;
+                IHashObject item = currency == null ? null : currency.SelectedItem as IHashObject;
+                if (item == null) return null;
+                IHashObject row = new HashObject();
+                EditBase rate = ExchangeRate;
+                row["rate"] = rate == null || rate.Value == null || rate.Value.ToString() == string.Empty ? 1m : Convert.ToDecimal(rate.Value);
+                row["basistype"] = item.GetValue<int>("basistype", 0);
+                return new BillRate(new System.Collections.Generic.List<IHashObject> { row });
+            }
+        }
+
+        /// <summary>单据汇率</summary>
+        public class BillRate
+        {
+            public BillRate(System.Collections.Generic.List<IHashObject> listData)
+            {
+                ListData = listData;
+            }
+
+            public System.Collections.Generic.List<IHashObject> ListData { get; private set; }
+        }
+
+        /// <summary>录入优惠券时保存的单据信息(凭证单据录入前的单据数据)</summary>
+        public FormInputArgs formInputArgsA { get; set; }
+
+        /// <summary>
+        /// 表格完成金额改变：按单据汇率把原币完成金额(ncompletetotal)换算为完成金额，
+        /// 折算方式0乘汇率、1除汇率，写回该行。
+        /// </summary>
+        public void GridCompleteTotalChange(object sender, ColumnChangeEventArgs e)
+        {
+            IHashObject data = e.RowData as IHashObject;
+            BillRate rate = Rate;
+            if (data == null || rate == null) return;
+            foreach (IHashObject rowdata in rate.ListData)
+            {
+                decimal convertrate = rowdata.GetValue<decimal>("rate");
+                int basistype = rowdata.GetValue<int>("basistype");
+                if (basistype == 0)
+                    data["completetotal"] = (data.GetValue<decimal>("ncompletetotal") * convertrate).ToTotal();
+                else if (basistype == 1)
+                    data["completetotal"] = (data.GetValue<decimal>("ncompletetotal") / convertrate).ToTotal();
+            }
+            e.Column.OwningGrid.ModifyRowData(e.RowIndex, data);
+        }
+
+        /// <summary>数量的小数位数(数字格式设置)</summary>
+        public int GetQtyPrecision()
+        {
+            return DigitConfig.GetRountDigit(DigitType.Qty);
+        }
 
         /// <summary>当前操作的表格</summary>
         public DataGrid CurrentGrid { get; set; }
@@ -226,6 +320,8 @@ namespace CarpaClient.Vch
         public Button btnPrint { get { return Find<Button>("btnPrint"); } }
         public Button btnRefresh { get { return Find<Button>("btnRefresh"); } }
         public Button btnSave { get { return Find<Button>("btnSave"); } }
+        public IControl btnSendMessage { get { return Find<IControl>("btnSendMessage"); } }
+        public IControl btnSendMessage1 { get { return Find<IControl>("btnSendMessage1"); } }
         public Button btnSelectBuybill { get { return Find<Button>("btnSelectBuybill"); } }
         public Button btnSelectExpense { get { return Find<Button>("btnSelectExpense"); } }
         public XWSelectorEdit Btype { get { return Find<XWSelectorEdit>("Btype"); } }
@@ -305,7 +401,8 @@ namespace CarpaClient.Vch
         public XWSelectorEdit OutCarGoEdit { get { return Find<XWSelectorEdit>("OutCarGo"); } }
         public TextEdit PackWay { get { return Find<TextEdit>("PackWay"); } }
         public NumberEdit Preference { get { return Find<NumberEdit>("Preference"); } }
-        public Label PreTotal { get { return Find<Label>("PreTotal"); } }
+        public NumberEdit PreTotal { get { return Find<NumberEdit>("PreTotal"); } }
+        public MenuItem PriceAdjust { get { return Find<MenuItem>("PriceAdjust"); } }
         public DropDownEdit PriceType { get { return Find<DropDownEdit>("PriceType"); } }
         public XWSelectorEdit Ptype { get { return Find<XWSelectorEdit>("Ptype"); } }
         public Button QueryPtype { get { return Find<Button>("QueryPtype"); } }

@@ -1,6 +1,7 @@
 using System;
 using Carpa.Collections;
 using CarpaClient.Utils;
+using Galbenia.Windows.Controls;
 
 namespace CarpaClient.Vch
 {
@@ -221,6 +222,30 @@ namespace CarpaClient.Vch
             }
             row["assistantunit"] = string.Format("{0}{1}{2}{3}", whole, unittwo, remainder.ToString("0.####"), unitone);
             row["assistantunit1"] = string.Format("{0}{1}", inTwo.ToString("0.####"), unittwo);
+        }
+
+        /// <summary>
+        /// 高级价格方案：按价格表为一行商品取价(SeniorPrice 的方案)；priceData 为取价依据(会员折扣价或行本身)。
+        /// 方案不适用或没有价格时返回false，行不变。
+        /// </summary>
+        public bool SeniorPricePlane(IHashObject rowData, IHashObject priceData)
+        {
+            return new SeniorPrice(this).RunPlan<object>(rowData, priceData);
+        }
+
+        /// <summary>
+        /// 录入的基本数量写入一行：重算辅助计量数量、金额与副单位，写回单据当前表格中该行(行号 __rowIndex)。
+        /// </summary>
+        public void UpBillData(IHashObject row, decimal? qty)
+        {
+            if (row == null) return;
+            row["qty"] = qty;
+            _calcMQty(row);
+            NewQtyChange(row);
+            SetAssistantUnit(row);
+            DataGrid grid = pack == null ? null : (pack.CurrentGrid ?? pack.Grid);
+            if (grid != null && row.ContainsKey("__rowIndex"))
+                grid.ModifyRowData(row.GetValue<int>("__rowIndex"), row, true);
         }
 
         private bool ToLocal(IHashObject row, string curmField, string field)

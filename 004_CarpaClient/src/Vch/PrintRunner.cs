@@ -228,7 +228,7 @@ namespace CarpaClient.Vch
                 e.AddMasterField("此后应收余额", "afteraraptotal", true);
                 HashObject beforeafterapra = new HashObject();
                 beforeafterapra["beforearaptotal"] = Convert.ToDecimal(Pack.araptotal.Text == "" ? "0" : Pack.araptotal.Text).roundTo(2);
-                beforeafterapra["afteraraptotal"] = (Convert.ToDecimal(Pack.araptotal.Text == "" ? "0" : Pack.araptotal.Text) - Convert.ToDecimal(Pack.Preference.Value) - (Pack.ExchangeRate != null && Convert.ToDecimal(Pack.ExchangeRate.Value) != 1 ? Pack.Grid.FindColumn("ntotal").SummaryValue : Pack.Grid.FindColumn("total").SummaryValue)).roundTo(2);
+                beforeafterapra["afteraraptotal"] = Convert.ToDecimal(Convert.ToDecimal(Pack.araptotal.Text == "" ? "0" : Pack.araptotal.Text) - Convert.ToDecimal(Pack.Preference.Value) - (Pack.ExchangeRate != null && Convert.ToDecimal(Pack.ExchangeRate.Value) != 1 ? Pack.Grid.FindColumn("ntotal").SummaryValue : Pack.Grid.FindColumn("total").SummaryValue)).roundTo(2);
                 beforeafterapra.CopyTo(data);
             }
             if (Pack.BillType == BillType.Cgjs && Pack.BillNumberId.Value.ToString() != "-1")

@@ -159,7 +159,14 @@ namespace Galbenia.Windows.Controls
         /// </summary>
         public object GetColumnValue(string columnNameOrDataField, int rowIndex)
         {
-            IHashObject row = GetRowData(rowIndex);
+            return GetColumnValue(columnNameOrDataField, GetRowData(rowIndex));
+        }
+
+        /// <summary>
+        /// The value of a row's field that a column shows, for the row's data itself.
+        /// </summary>
+        public object GetColumnValue(string columnNameOrDataField, IHashObject row)
+        {
             if (row == null) return null;
             Column column = FindColumn(columnNameOrDataField);
             return row.GetValue(column != null && !string.IsNullOrEmpty(column.DataField) ? column.DataField : columnNameOrDataField);
@@ -626,6 +633,25 @@ namespace Galbenia.Windows.Controls
         public void ModifyRowData(int rowIndex, object rowData)
         {
             ModifyRowData(rowIndex, rowData, false);
+        }
+
+        /// <summary>
+        /// ModifyRowData that keeps the named fields of the row being replaced (such as a row's
+        /// tick in a check column).
+        /// </summary>
+        public void ModifyRowData(int rowIndex, object rowData, bool raiseChange, string[] keepFields)
+        {
+            if (rowIndex < 0 || rowIndex >= rows.Count) return;
+            IHashObject row = ToRow(rowData);
+            IHashObject old = rows[rowIndex];
+            if (keepFields != null && old != null && !ReferenceEquals(old, row))
+            {
+                foreach (string field in keepFields)
+                {
+                    if (old.ContainsKey(field)) row[field] = old[field];
+                }
+            }
+            ModifyRowData(rowIndex, row, raiseChange);
         }
 
         /// <summary>

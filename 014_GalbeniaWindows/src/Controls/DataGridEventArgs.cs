@@ -166,6 +166,12 @@ namespace Galbenia.Windows.Controls
             Value = value;
         }
 
+        /// <summary>The same change, with the row's data before its index (as the bill pages pass them).</summary>
+        public ColumnChangeEventArgs(IHashObject rowData, int rowIndex, Column column, object oldValue, object value)
+            : this(rowIndex, rowData, column, oldValue, value)
+        {
+        }
+
         public object OldValue { get; private set; }
 
         public object Value { get; set; }

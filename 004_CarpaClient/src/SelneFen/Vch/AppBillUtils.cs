@@ -27,6 +27,8 @@ using CarpaServer.Utils.Proxy;
 using CarpaServer.Vch.Proxy;
 using CarpaClient.Plug;
 using CarpaClient.Vch;
+using CarpaClient.Utils;
+using ServerContext = Carpa.Collections.IHashObject;
 
 namespace SelneFen.Vch
 {
@@ -1754,6 +1756,44 @@ namespace SelneFen.Vch
                     }
                 };
 
+            }
+        }
+        #endregion
+
+        #region 读取单据后的显示
+        /// <summary>
+        /// 单价列按单价的小数位数显示.
+        /// </summary>
+        public static void SetPriceDigitFormat(GoodsBillUI Pack, IHashObject bill)
+        {
+            foreach (DataGrid grid in new DataGrid[] { Pack.Grid, Pack.GridIn, Pack.GridOut })
+            {
+                if (grid == null) continue;
+                foreach (string name in new string[] { "price", "nsaleprice", "curmsaleprice", "curmdiscountprice", "curmtaxprice" })
+                {
+                    XWNumberColumn column = grid.FindColumn(name) as XWNumberColumn;
+                    if (column != null)
+                        column.TypeName = "price";
+                }
+            }
+        }
+
+        /// <summary>
+        /// 读取的单据明细有备注时显示明细的备注列.
+        /// </summary>
+        public static void SetGoodsRemarkVisible(GoodsBillUI Pack, IHashObject bill)
+        {
+            if (Pack.Grid == null || bill == null) return;
+            Column column = Pack.Grid.FindColumn("comment");
+            IList details = bill.GetValue<IList>("details");
+            if (column == null || details == null) return;
+            foreach (IHashObject detail in details)
+            {
+                if (detail != null && !string.IsNullOrEmpty(detail.GetValue<string>("comment", string.Empty)))
+                {
+                    column.IsVisible = true;
+                    return;
+                }
             }
         }
         #endregion

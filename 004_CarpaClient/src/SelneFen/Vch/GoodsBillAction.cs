@@ -15,6 +15,7 @@ using CarpaServer.Vch.Proxy;
 using SelneFen.ImportOCX;
 using CarpaClient.Vch.PriceRules;
 using CarpaClient.Vch;
+using SelneFen.Vch;
 
 namespace CarpaClient.Vch
 {
@@ -248,7 +249,7 @@ namespace CarpaClient.Vch
             UIUtils.CheckError(UserConfig.BillFullPrintCount(pack.BillType) <= 0, "没有设置打印次数限制，无需增加打印次数！");
             // Each click raises the stored print count by exactly one.
             int addcount = 1;
-            var billTypeNum = TypeConvert.ToInt(((HiddenField) pack.BillTypeEdit).Value);
+            var billTypeNum = Convert.ToInt32(((HiddenField) pack.BillTypeEdit).Value);
             Service.AddPrintCount(addcount, stockid, billTypeNum.ToString(),
                                   OnAddPrintCountSucceed);
         }

@@ -30,6 +30,12 @@ namespace CarpaServer.Stock.Proxy {
     {
         public InnerStockTranServiceProxy () : base ("CarpaServer/CarpaServer.Stock.InnerStockTranService.ajax") {}
         /// <summary>
+        /// The bill's grid rows by billnumberid (the server's InnerStockTranService.GetGridDetails).
+        /// </summary>
+        public void GetGridDetails (string billnumberid, Carpa.Net.WebServiceSucceedEventHandler<System.Collections.IList> onSuccess) {
+            this.Invoke<System.Collections.IList>("GetGridDetails", new Carpa.Collections.HashObject(new string[] {"billnumberid"}, new object[] {billnumberid}), onSuccess, null);
+        }
+        /// <summary>
         /// The int flag is sent as is. The meaning of its values is defined by the server.
         /// </summary>
         public void SaveStypeMoveBillDefaultCostPriceStatus (int flag, Carpa.Net.WebServiceSucceedEventHandler<int> onSuccess) {

@@ -360,5 +360,12 @@ namespace CarpaServer.Vch.Proxy
 		public IList getAutoSaveDraftBillDetails(string billguid, string billtype) {
 			return Invoke<IList>("getAutoSaveDraftBillDetails", new HashObject(new string[]{"billguid", "billtype"}, new object[]{billguid, billtype}));
 		}
+
+		/// <summary>
+		/// The bill's grid rows by billnumberid (the server's SaleBillService.GetGridDetails).
+		/// </summary>
+		public void GetGridDetails(string billnumberid, WebServiceSucceedEventHandler<IList> onSuccess) {
+			Invoke<IList>("GetGridDetails", new HashObject(new string[]{"billnumberid"}, new object[]{billnumberid}), onSuccess);
+		}
     }
 }

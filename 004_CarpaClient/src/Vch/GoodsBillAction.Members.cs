@@ -1,0 +1,585 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using Carpa.Collections;
+using Galbenia.Windows.Common;
+using Galbenia.Windows.Controls;
+using CarpaServer.Common.Proxy;
+using CarpaServer.Vch.Proxy;
+using SelneFen.Vch;
+using CarpaClient.Plug;
+
+namespace CarpaClient.Vch
+{
+    /// <summary>
+    /// The goods-bill members that its parts call and no file holds: the start (Initialize) that
+    /// runs the parts' Init steps, the runners the bill hands its work to, the save that goes
+    /// through SaveRunner, and the small steps the parts name. Each does what its name, its
+    /// callers and the twin the comments name (CouponBillAction, the stock bills) say.
+    /// </summary>
+    public abstract partial class GoodsBillAction<TForm, TService> : BillBaseAction<TForm, TService>, IGoodsService
+        where TForm : Form
+        where TService : GoodsBillServiceProxy
+    {
+        #region 初始化
+
+        /// <summary>
+        /// 单据初始化：字段、事件、页面数据、控件属性依次初始化，单据类型绑定后再处理明细与自定义数据。
+        /// </summary>
+        public override void Initialize()
+        {
+            base.Initialize();
+            InitFieldProperty();
+            InitEventHandlers();
+            InitPageData();
+            InitControlsProperty();
+            GetModifyBillAllState();
+            if (Pack.BillTypeEdit != null)
+                Pack.BillTypeEdit.Change += OnBillTypeChanged;
+            OnBillTypeChanged(Pack.BillTypeEdit, EventArgs.Empty);
+        }
+
+        /// <summary>
+        /// 建立单据的各处理器(表格计算、按钮、打印、串号、快捷键、赠品、条码、序列号面板)，都作用于同一个单据界面。
+        /// </summary>
+        private void RunnerFactory()
+        {
+            GridCalcRunner = new GridCalcRunnerNew(Pack);
+            CombinationCalcRunner = new CombinationPtypePriceCalRunner(Pack, GridCalcRunner);
+            ButtonClickRunner = new ButtonClickRunner(this, Pack);
+            PrintRunner = new PrintRunner(Pack);
+            SerialRunner = new SerialRunner(Pack);
+            HotKeyRunner = new HotKeyRunner(Pack);
+            GiveBillRuuner = new GiveBillRunner(Pack);
+            EntryCodeRunner = new BaseEntryCodeRunner(Pack);
+            SerialPanelRunner = new SerialPanelRunner(Pack);
+        }
+
+        /// <summary>
+        /// 连续打印时，表格数据绑定完成后把当前单据交给连续打印。
+        /// </summary>
+        private void RefreshAfterDataBind()
+        {
+            ContinuousPrintChange();
+        }
+
+        /// <summary>
+        /// 窗体配置保存后，按新的配置重建单据的自定义字段。
+        /// </summary>
+        private void Form_SaveFormConfigSuccessed(object sender, EventArgs e)
+        {
+            CustomControls();
+        }
+
+        /// <summary>
+        /// 单据打印时可加载的报表样式；单据各自给出，缺省没有另加的样式。
+        /// </summary>
+        protected virtual string[] ReportStyles
+        {
+            get { return new string[] { }; }
+        }
+
+        /// <summary>
+        /// 报表样式初始化：加载单据的报表样式(同库存单据的 DoInitReportStyle)。
+        /// </summary>
+        public virtual void DoInitReportStyle(object sender, ReportInitStyleEventArgs e)
+        {
+            foreach (string style in ReportStyles)
+            {
+                if (e.GetStyleIndex(style) > 0) continue;
+                if (e.AppendStyle(style) == -1) continue;
+                e.SetStyleIndex(style);
+            }
+        }
+
+        /// <summary>
+        /// 单据日期改变：按新日期重新取单据编号。
+        /// </summary>
+        protected virtual void DoBillDateChanged()
+        {
+            if (Pack.BillDate != null)
+                FixBillDate(Pack.BillDate, EventArgs.Empty);
+        }
+
+        /// <summary>
+        /// 表头、表体、表尾之外的控件：单据的自定义字段与按新增/修改的打印控制。
+        /// </summary>
+        protected virtual void InitExternalControlProperty()
+        {
+            CustomControls();
+            int billnumberid = PageParams.GetValue<int>("billnumberid", -1);
+            BillPrintLimitUtils.SetBillPrintLimit(Pack, GetPrintConfig(billnumberid));
+        }
+
+        /// <summary>
+        /// 表头按钮按服务端给出的显示设置(btnCloseVisible 等)显示。
+        /// </summary>
+        protected virtual void IsBillHeadVisible()
+        {
+            string[] names = new string[] { "btnClose", "btnQueryAtype", "SerialPrint", "SerialPrintNum", "btnPerformance" };
+            foreach (string name in names)
+            {
+                string key = name + "Visible";
+                IControl control = Form.FindControl<IControl>(name);
+                if (control != null && ServerContext.VariableExists(key))
+                    control.IsVisible = Convert.ToBoolean(ServerContext[key]);
+            }
+        }
+
+        /// <summary>
+        /// 表头序列号不能录入的字符(同序列号修改单)。
+        /// </summary>
+        protected virtual void FilterChars()
+        {
+            if (Pack.Serial != null)
+                Pack.Serial.FilterChars = AppUtils.GetSerialFilterChars();
+        }
+
+        /// <summary>
+        /// 无权查看金额时各单据替换金额显示；单据各自重写。
+        /// </summary>
+        protected virtual void doSetRelaceText(IHashObject loadBill)
+        {
+        }
+
+        /// <summary>
+        /// 批次单位数量(可用库存)列：服务端不显示(已审核的单据)时隐藏。
+        /// </summary>
+        protected virtual void SetUnitAccountQtyVisible()
+        {
+            if (!ServerContext.VariableExists("isAccountQtyVisible") || Convert.ToBoolean(ServerContext["isAccountQtyVisible"]))
+                return;
+            foreach (DataGrid grid in new DataGrid[] { Pack.Grid, Pack.GridIn, Pack.GridOut })
+            {
+                if (grid == null) continue;
+                Column column = grid.FindColumn("accountqty");
+                if (column != null)
+                    column.IsVisible = false;
+            }
+        }
+
+        /// <summary>
+        /// 无成本权限时金额显示为****(单据各自再按行的 nocostlimit 等遮盖)。
+        /// </summary>
+        public virtual void doNoCostDisplayText(object sender, ColumnGetDisplayTextEventArgs e)
+        {
+            if (!Limit.LIMIT_CHECKCOSTPRICE && e.RowData != null)
+            {
+                e.Text = "****";
+            }
+        }
+
+        #endregion
+
+        #region 保存
+
+        /// <summary>
+        /// 保存单据：存草稿(VaildataDraft、btnSave)或审核过账(VaildataSave)。
+        /// </summary>
+        public virtual void doVaildata(object sender, EventArgs e)
+        {
+            SaveData(sender, e, null);
+        }
+
+        /// <summary>
+        /// 检查并保存单据，保存结果交给 AfterSaveRunner_Ok。
+        /// </summary>
+        /// <param name="confirmedMessages">调用者已确认过的提示(如扫码收款后保存)；服务端不读，不随单据送出</param>
+        protected void SaveData(object sender, EventArgs e, string confirmedMessages)
+        {
+            if (Pack.Grid != null) Pack.Grid.DataSource = Pack.Grid.SaveData();
+            IHashObject data_ = GetFormData();
+            data_["flag"] = sender == Pack.VaildataSave ? 1 : 0;
+            if (Pack.isini != null)
+                data_["isini"] = Pack.isini.Value == null ? "0" : Pack.isini.Value;
+
+            Pack.Form.IsEnabled = false;
+            Bill bill = new AppBillUtils(Pack).GetBill<Bill>(data_);
+            bool passed = PageParams.GetValue<string>("isini") == "1"
+                ? doIniSaveCheck(data_)
+                : doSaveCheck(bill) && doSaveCheck<Bill>(bill) && DoSaveCheckKinfo(bill) && doSaveCheckGridSerial(bill);
+            if (!passed)
+            {
+                Pack.Form.IsEnabled = true;
+                return;
+            }
+            lastSaved = data_;
+            new SaveRunner(this, Pack).Run(data_, AfterSaveRunner_Ok);
+        }
+
+        /// <summary>最近一次保存的单据数据(保存后打印确认时重新加载用)</summary>
+        private IHashObject lastSaved;
+
+        /// <summary>
+        /// 保存后是否提示打印：单据类型需要打印提示(BillTypeExt.IsPrintTipRequired)且有打印或报表权限。
+        /// </summary>
+        protected bool IsPrintTipRequired(Bill data)
+        {
+            if (!Pack.BillType.IsPrintTipRequired()) return false;
+            return BillPrintLimitUtils.GetPrintLimit(Pack.BillType) || BillPrintLimitUtils.GetReportLimit(Pack.BillType);
+        }
+
+        /// <summary>
+        /// 保存后"是否打印该张单据"的回答：打印时先打印再重新加载，否则直接重新加载(同 CouponBillAction)。
+        /// </summary>
+        protected void AfterSaveRunner_Confirm(bool isConfirm)
+        {
+            IHashObject data_ = lastSaved;
+            if (!isConfirm)
+            {
+                Reload(data_);
+                return;
+            }
+            Button btnReload = Pack.btnPrint.Form.FindControl<Button>("btnReload");
+            if (btnReload != null)
+                Pack.btnPrint.Form.RemoveControl(btnReload);
+            btnReload = Pack.btnPrint.Form.CreateControl<Button>();
+            btnReload.Name = "btnReload";
+            btnReload.Click += new EventHandler(doReload);
+            btnReload.Tag = data_;
+            btnReload.Text = "1";
+            btnReload.Visibility = System.Windows.Visibility.Collapsed;
+            ReportAction report = Pack.btnPrint.Action as ReportAction;
+            if (report != null)
+            {
+                report.AllowPrint = BillPrintLimitUtils.GetPrintLimit(Pack.BillType);
+                report.AllowExport = BillPrintLimitUtils.GetReportLimit(Pack.BillType);
+            }
+            Pack.btnPrint.DoClick();
+            Pack.btnPrint.IsEnabled = true;
+        }
+
+        /// <summary>
+        /// 打印后重新加载：按钮的 Tag 为保存的单据数据。
+        /// </summary>
+        public void doReload(object sender, EventArgs e)
+        {
+            Button btn = sender as Button;
+            Reload(btn.Tag as IHashObject);
+        }
+
+        /// <summary>
+        /// 增加打印次数成功：单据又可打印。
+        /// </summary>
+        private void OnAddPrintCountSucceed()
+        {
+            Pack.btnPrint.IsEnabled = true;
+        }
+
+        /// <summary>
+        /// 重新加载单据时按控件值补充往来账等数据；单据各自重写。
+        /// </summary>
+        public virtual void ReLoadTakeWithResult(IHashObject data, IHashObject result)
+        {
+        }
+
+        #endregion
+
+        #region 明细
+
+        /// <summary>
+        /// 刷新一行的可用库存数并写回表格的选中行。
+        /// </summary>
+        /// <param name="kind">引起刷新的改变("stock" 为仓库改变)；各种改变的查询相同</param>
+        protected void GetColumnAccount(DataGrid grid, IHashObject row, string kind)
+        {
+            if (grid == null || row == null) return;
+            ClientBillUtils.doGetAccount(Pack, grid, row);
+            if (grid.SelectedRowIndex >= 0)
+                grid.ModifySelectedRowData(row);
+        }
+
+        /// <summary>
+        /// 按选择的商品填写行的货位。
+        /// </summary>
+        public virtual void _InitFillCargoKid(IHashObject rowData, IHashObject selectedData)
+        {
+            BillCargoInfo._InitFillCargoKid(Pack, currentGrid, rowData, selectedData);
+        }
+
+        /// <summary>
+        /// 仓库改变后按商品的唯一货位重新填写行的货位。
+        /// </summary>
+        public virtual void _InitFillCargoKidByChange(IHashObject rowData, IHashObject selectedData)
+        {
+            AppBillUtils.GetGoodsOnlyCargoByChange(Pack, currentGrid, rowData, selectedData);
+        }
+
+        /// <summary>
+        /// 仓库改变：未委外的行改为新仓库的默认货位(同组装退货单)。
+        /// </summary>
+        public void doChangeCargoSpace(object sender)
+        {
+            SelectorEdit edit = sender as SelectorEdit;
+            if (edit == null || edit.Value == null) return;
+            IHashObject cargo = Service.GetRowInCargoSpace(edit.Value.ToString());
+            int cargoid = cargo.GetValue<int>("cargoid", 0);
+            string fullname = cargo.GetValue<string>("fullname", "");
+            foreach (DataGrid grid in new DataGrid[] { Pack.Grid, Pack.GridCombination })
+            {
+                if (grid == null) continue;
+                IList rows = grid.SaveData();
+                foreach (IHashObject row in rows)
+                {
+                    if (row == null || row.GetValue<string>("wxproperty", "0") != "0") continue;
+                    row["cargoid"] = cargoid;
+                    row["cargofullname"] = fullname;
+                }
+                grid.DataSource = rows;
+            }
+        }
+
+        /// <summary>
+        /// 按价格规则为一行商品取价。
+        /// </summary>
+        protected void ComputePtypePrice(IHashObject rowData, IHashObject selectedData)
+        {
+            if (PriceHandler != null)
+                PriceHandler.Handle(rowData, selectedData);
+        }
+
+        /// <summary>
+        /// 库存查询参数取选中数据的自由项与批号。
+        /// </summary>
+        protected void GetItemIDAndGoodsNumber(IHashObject para, IHashObject selectedData)
+        {
+            string itemid = selectedData.GetValue<string>("itemid", string.Empty);
+            para["ItemID"] = string.IsNullOrEmpty(itemid) ? (object)0 : itemid;
+            para["GoodsNumber"] = selectedData.GetValue<string>("goodsnumber", string.Empty);
+        }
+
+        /// <summary>
+        /// 由商品信息生成一行明细并计算金额。
+        /// </summary>
+        protected HashObject GetGridRowData(IHashObject item)
+        {
+            HashObject row = new HashObject();
+            item.CopyTo(row);
+            row["billtype"] = (int)Pack.BillType;
+            GridCalcRunner.QtyChange(row);
+            return row;
+        }
+
+        #endregion
+
+        #region 币种
+
+        /// <summary>
+        /// 币种改变：取所选币种的汇率，有单价的行按新汇率重算(同库存单据的 CurrencyChange)。
+        /// </summary>
+        public virtual void CurrencyChange(object sender, EventArgs e)
+        {
+            SetCurrencyIsSelect();
+            if (Pack.Currency == null || Pack.ExchangeRate == null) return;
+            string exrate = Convert.ToString(Pack.ExchangeRate.Value);
+            IHashObject currency = Pack.Currency.SelectedItem as IHashObject;
+            if (currency != null)
+                Pack.ExchangeRate.Value = currency.GetValue<decimal>("rate");
+            DataGrid grid = Pack.Grid;
+            if (grid == null) return;
+            IList rows = grid.SaveData();
+            for (int i = 0; i < rows.Count; i++)
+            {
+                IHashObject row = rows[i] as IHashObject;
+                if (row == null) continue;
+                if (!string.IsNullOrEmpty(row.GetValue<string>("msaleprice")) && !string.IsNullOrEmpty(exrate))
+                {
+                    GridCalcRunner.CurmSalePriceChange(row);
+                    grid.ModifyRowData(i, row, true);
+                }
+            }
+        }
+
+        /// <summary>
+        /// 币种未选择时选中本位币(sysrow 为1的币种)及其汇率。
+        /// </summary>
+        protected void SetCurrencyIsSelect()
+        {
+            DropDownEdit currency = Pack.Currency;
+            if (currency == null || currency.SelectedIndex != -1) return;
+            var items = currency.Items;
+            for (int i = 0; i < items.Count; i++)
+            {
+                IHashObject item = items[i].Data as IHashObject;
+                if (item != null && item.GetValue<string>("sysrow") == "1")
+                {
+                    currency.SelectedIndex = i;
+                    if (Pack.ExchangeRate != null)
+                        Pack.ExchangeRate.Value = item.GetValue<decimal>("rate");
+                    break;
+                }
+            }
+        }
+
+        /// <summary>
+        /// 账户改变后币种的可编辑状态：有账户时币种随账户，不可再改。
+        /// </summary>
+        protected void SetCurrencyIsEnbale(object sender)
+        {
+            XWSelectorEdit atype = sender as XWSelectorEdit;
+            if (Pack.Currency == null || atype == null) return;
+            bool hasAtype = atype.Value != null && atype.Value.ToString() != string.Empty;
+            Pack.Currency.IsEnabled = SysData.IsForeignCurrency && !hasAtype;
+        }
+
+        /// <summary>
+        /// 核销合计按币种汇率换算。
+        /// </summary>
+        private void ChargeOffTotalCurrencyLoaded(IHashObject result)
+        {
+            if (result != null)
+                GetJpropRetailPrice(result);
+        }
+
+        /// <summary>
+        /// 动作的上下文：FormContext 为单据界面。
+        /// </summary>
+        protected ActionContext Context
+        {
+            get { return new ActionContext(Pack); }
+        }
+
+        /// <summary>单据动作的上下文</summary>
+        public class ActionContext
+        {
+            public ActionContext(object formContext)
+            {
+                FormContext = formContext;
+            }
+
+            public object FormContext { get; private set; }
+        }
+
+        #endregion
+
+        #region 读取草稿
+
+        /// <summary>
+        /// 读取的草稿成为当前单据的数据：单据已修改。
+        /// </summary>
+        protected virtual IHashObject BillValueChanged(IHashObject result)
+        {
+            _modified = true;
+            return result;
+        }
+
+        /// <summary>
+        /// 数量列按数量的小数位数显示。
+        /// </summary>
+        protected void SetTradeUnitDigitFormat(GoodsBillUI ui, IHashObject bill)
+        {
+            foreach (DataGrid grid in new DataGrid[] { ui.Grid, ui.GridIn, ui.GridOut })
+            {
+                if (grid == null) continue;
+                foreach (string name in new string[] { "qty", "mqty" })
+                {
+                    XWNumberColumn column = grid.FindColumn(name) as XWNumberColumn;
+                    if (column != null)
+                        column.TypeName = "qty";
+                }
+            }
+        }
+
+        /// <summary>单据界面与其控制器</summary>
+        private FormController _formController
+        {
+            get { return new FormController(Pack); }
+        }
+
+        /// <summary>单据窗体的控制器：对单据界面的控件统一设置</summary>
+        public class FormController
+        {
+            public FormController(GoodsBillUI ui)
+            {
+                UI = ui;
+            }
+
+            public GoodsBillUI UI { get; private set; }
+        }
+
+        /// <summary>表格行与单据界面的对应：本单据的表格都属于本单据界面</summary>
+        private List<RowBillUiRelation> _rowBillUiRelation
+        {
+            get { return new List<RowBillUiRelation> { new RowBillUiRelation(Pack) }; }
+        }
+
+        /// <summary>表格行所属的单据界面</summary>
+        public class RowBillUiRelation
+        {
+            public RowBillUiRelation(GoodsBillUI billUI)
+            {
+                BillUI = billUI;
+            }
+
+            public GoodsBillUI BillUI { get; private set; }
+        }
+
+        /// <summary>
+        /// 读取的单据是否按POS单据控制(POS生成的单据)。
+        /// </summary>
+        protected bool OMPosBillReLoadControl(Form form, IHashObject loadBill, FormController controller)
+        {
+            return loadBill != null && controller.UI.IsPosBill();
+        }
+
+        /// <summary>
+        /// 由正常执行中的订单生成的草稿：往来单位与结算单位随订单，不可修改。
+        /// </summary>
+        protected void SetSalesOrderOtherVchSttus(Form form, FormController controller)
+        {
+            if (controller.UI.Btype != null) controller.UI.Btype.IsReadOnly = true;
+            if (controller.UI.Denominated != null) controller.UI.Denominated.IsReadOnly = true;
+        }
+
+        /// <summary>
+        /// POS单据收款账户为库存现金(34)时账户不可编辑。
+        /// </summary>
+        protected void CashEditVisible(Form form)
+        {
+            XWSelectorEdit atype = Pack.Atype;
+            if (atype == null) return;
+            bool cash = atype.Value != null && atype.Value.ToString() == "34";
+            atype.IsEnabled = !(cash && Pack.IsPosBill());
+        }
+
+        /// <summary>
+        /// 按单价与税率重算表格各行的含税单价。
+        /// </summary>
+        protected void ResetGridTaxPrice(DataGrid grid)
+        {
+            if (grid == null) return;
+            IList rows = grid.SaveData();
+            for (int i = 0; i < rows.Count; i++)
+            {
+                IHashObject row = rows[i] as IHashObject;
+                if (row == null || row.Count == 0) continue;
+                GridCalcRunner._calcTaxPrice(row);
+                grid.ModifyRowData(i, row, true);
+            }
+        }
+
+        /// <summary>
+        /// 读取的单据是否来自订单：来自订单时往来单位不可修改。
+        /// </summary>
+        protected void SetCroceFentryControlData(GoodsBillUI billUI, IHashObject loadBill, FormController formController = null)
+        {
+            if (billUI == null || loadBill == null || billUI.Btype == null) return;
+            if (loadBill.GetValue<bool>("isfromorder", false))
+                billUI.Btype.IsReadOnly = true;
+        }
+
+        /// <summary>草稿单读取并绑定完成</summary>
+        public event Action<Form, IHashObject> DraftSelectedDataLoaded;
+
+        /// <summary>
+        /// 引发 DraftSelectedDataLoaded。
+        /// </summary>
+        protected void OnLoadDraftSelectedData(Form form, IHashObject loadBill)
+        {
+            Action<Form, IHashObject> handler = DraftSelectedDataLoaded;
+            if (handler != null) handler(form, loadBill);
+        }
+
+        #endregion
+    }
+}
