@@ -166,19 +166,21 @@ namespace CarpaClient.Vch
         #region 表头
 
         /// <summary>
-        /// 经手人改变: the bill code is fetched again when its rule holds the employee number.
+        /// 经手人改变: handled by ETypeChangeHandle (the bill code is fetched again when its rule
+        /// holds the employee number), which the bill kinds extend.
         /// </summary>
         public virtual void doEtypeChange(object sender, EventArgs e)
         {
-            Service.IfReGetBillCode((int)Pack.BillType, "经手人编号", BillObjectRefresh);
+            ETypeChangeHandle(sender, e);
         }
 
         /// <summary>
-        /// 分支机构改变: the bill code is fetched again when its rule holds the branch number.
+        /// 分支机构改变: handled by StypeChangeHandle (the bill code is fetched again when its rule
+        /// holds the branch number), which the bill kinds extend.
         /// </summary>
         public virtual void doStypeChange(object sender, EventArgs e)
         {
-            Service.IfReGetBillCode((int)Pack.BillType, "分支机构编号", BillObjectRefresh);
+            StypeChangeHandle(sender, e);
         }
 
         /// <summary>

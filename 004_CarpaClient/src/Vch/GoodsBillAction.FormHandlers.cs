@@ -1,0 +1,330 @@
+using System;
+using System.Collections;
+using System.ComponentModel;
+using Carpa.Collections;
+using Galbenia.Windows.Common;
+using Galbenia.Windows.Controls;
+using CarpaClient.Plug;
+using CarpaServer.Common.Proxy;
+using CarpaServer.Vch.Proxy;
+
+namespace CarpaClient.Vch
+{
+    /// <summary>
+    /// The handlers the goods-bill forms wire and no file holds. A row handler recalculates the
+    /// edited row through GridCalcRunner as the written handlers do (the n-prefixed fields are the
+    /// original-currency amounts, curm- the measure-unit prices); a button hands on to the runner
+    /// or page its name points to.
+    /// </summary>
+    public abstract partial class GoodsBillAction<TForm, TService> : BillBaseAction<TForm, TService>, IGoodsService
+        where TForm : Form
+        where TService : GoodsBillServiceProxy
+    {
+        #region 表体计算
+
+        /// <summary>辅助计量数量改变</summary>
+        public virtual void doMQtyChange(object sender, ColumnChangeEventArgs e)
+        {
+            CalcEditedRow(sender, e, GridCalcRunner.MQtyChange);
+        }
+
+        /// <summary>辅助单位数量改变：基本数量为辅助单位数量×比率，再按数量重算</summary>
+        public void doNQtyChange(object sender, ColumnChangeEventArgs e)
+        {
+            CalcEditedRow(sender, e, row =>
+            {
+                decimal rate = row.GetValue<decimal>("unitrate", 0);
+                decimal? nqty = row.GetValue<decimal?>("nqty", null);
+                if (rate == 0 || nqty == null) return;
+                row["qty"] = nqty * rate;
+                GridCalcRunner._calcMQty(row);
+                GridCalcRunner.NewQtyChange(row);
+                GridCalcRunner.SetAssistantUnit(row);
+            });
+        }
+
+        /// <summary>辅助单位比率改变：重算辅助单位数量</summary>
+        public void doUnitRateChange(object sender, ColumnChangeEventArgs e)
+        {
+            CalcEditedRow(sender, e, row =>
+            {
+                GridCalcRunner._calcNQty(row);
+                GridCalcRunner.SetAssistantUnit(row);
+            });
+        }
+
+        /// <summary>原币含税单价改变</summary>
+        public void doCurmTaxPriceChange(object sender, ColumnChangeEventArgs e)
+        {
+            CalcEditedRow(sender, e, GridCalcRunner.CurmTaxPriceChange);
+        }
+
+        /// <summary>原币基本单位单价改变：计量单位单价为其×计量单位比率</summary>
+        public void doNSalePriceChange(object sender, ColumnChangeEventArgs e)
+        {
+            CalcEditedRow(sender, e, row =>
+            {
+                row["curmsaleprice"] = row.GetValue<decimal?>("nsaleprice", null) * row.GetValue<decimal>("munitrate", 1);
+                GridCalcRunner.CurmSalePriceChange(row);
+            });
+        }
+
+        /// <summary>原币金额改变：单价为金额÷数量</summary>
+        public void doNSaleTotalChange(object sender, ColumnChangeEventArgs e)
+        {
+            CalcEditedRow(sender, e, row => PriceFromTotal(row, "nsaletotal", "curmsaleprice", GridCalcRunner.CurmSalePriceChange));
+        }
+
+        /// <summary>原币折后金额改变：折后单价为折后金额÷数量</summary>
+        public void doNTotalChange(object sender, ColumnChangeEventArgs e)
+        {
+            CalcEditedRow(sender, e, row => PriceFromTotal(row, "ntotal", "curmdiscountprice", GridCalcRunner.CurmDiscountPriceChange));
+        }
+
+        /// <summary>原币价税合计改变：含税单价为价税合计÷数量</summary>
+        public void doNTaxTotalChange(object sender, ColumnChangeEventArgs e)
+        {
+            CalcEditedRow(sender, e, row => PriceFromTotal(row, "ntaxtotal", "curmtaxprice", GridCalcRunner.CurmTaxPriceChange));
+        }
+
+        /// <summary>原币税额改变：价税合计为折后金额加税额，再求含税单价</summary>
+        public void doNTaxMoneyChange(object sender, ColumnChangeEventArgs e)
+        {
+            CalcEditedRow(sender, e, row =>
+            {
+                row["ntaxtotal"] = row.GetValue<decimal>("ntotal", 0) + row.GetValue<decimal>("ntaxmoney", 0);
+                PriceFromTotal(row, "ntaxtotal", "curmtaxprice", GridCalcRunner.CurmTaxPriceChange);
+            });
+        }
+
+        /// <summary>金额÷计量单位数量得单价(数量为空或0时不变)，再按单价重算</summary>
+        private static void PriceFromTotal(IHashObject row, string totalField, string priceField, Action<IHashObject> priceChange)
+        {
+            decimal? mqty = row.GetValue<decimal?>("mqty", null);
+            decimal? total = row.GetValue<decimal?>(totalField, null);
+            if (mqty == null || mqty == 0 || total == null) return;
+            row[priceField] = total / mqty;
+            priceChange(row);
+        }
+
+        /// <summary>税率改变</summary>
+        public void doTaxChange(object sender, ColumnChangeEventArgs e)
+        {
+            GridCalcRunner.doTaxChange(sender, e);
+        }
+
+        /// <summary>折扣金额改变</summary>
+        public void doDiscountTotalChange(object sender, ColumnChangeEventArgs e)
+        {
+            GridCalcRunner.doDiscountTotalChange(sender, e);
+        }
+
+        #endregion
+
+        #region 表体库存
+
+        /// <summary>自由项改变：重取该行的可用库存</summary>
+        public void doItemChange(object sender, ColumnChangeEventArgs e)
+        {
+            RefreshEditedRowAccount(e);
+        }
+
+        /// <summary>批号改变：重取该行的可用库存</summary>
+        public void doGoodsNumberChange(object sender, ColumnChangeEventArgs e)
+        {
+            RefreshEditedRowAccount(e);
+        }
+
+        /// <summary>有效期改变：重取该行的可用库存</summary>
+        public void doValidDateChange(object sender, ColumnChangeEventArgs e)
+        {
+            RefreshEditedRowAccount(e);
+        }
+
+        /// <summary>生产日期改变：重取该行的可用库存</summary>
+        public void doProduceDateInfoChange(object sender, ColumnChangeEventArgs e)
+        {
+            RefreshEditedRowAccount(e);
+        }
+
+        /// <summary>货位改变：重取该行的可用库存</summary>
+        public void doCargoInfoChange(object sender, ColumnChangeEventArgs e)
+        {
+            RefreshEditedRowAccount(e);
+        }
+
+        /// <summary>自由项改变(商品只有唯一货位的单据)：重新填写货位，再重取可用库存</summary>
+        public void doItemChangeForOnlyCargo(object sender, ColumnChangeEventArgs e)
+        {
+            IHashObject row = e.RowData as IHashObject;
+            if (row == null) return;
+            currentGrid = e.Column.OwningGrid;
+            _InitFillCargoKidByChange(row, row);
+            RefreshEditedRowAccount(e);
+        }
+
+        private void RefreshEditedRowAccount(ColumnChangeEventArgs e)
+        {
+            IHashObject row = e.RowData as IHashObject;
+            DataGrid grid = e.Column.OwningGrid;
+            if (row == null || grid == null) return;
+            ClientBillUtils.doGetAccount(Pack, grid, row);
+            grid.ModifyRowData(e.RowIndex, row, true);
+        }
+
+        /// <summary>刷新表体各行的可用库存</summary>
+        public void DoRefreashAccountQty(object sender, EventArgs e)
+        {
+            foreach (DataGrid grid in new DataGrid[] { Pack.Grid, Pack.GridIn, Pack.GridOut })
+            {
+                if (grid != null)
+                    RefreshAccount(grid);
+            }
+        }
+
+        #endregion
+
+        #region 显示
+
+        /// <summary>无参考价权限时参考价显示为****(同服务端的 showRecPrice)</summary>
+        public void doNoReferPriceText(object sender, ColumnGetDisplayTextEventArgs e)
+        {
+            if (!Limit.LIMIT_CHECKRECPRICE && e.RowData != null)
+            {
+                e.Text = "****";
+            }
+        }
+
+        #endregion
+
+        #region 表单与表格
+
+        /// <summary>表头字段或表格数据改变：单据已修改</summary>
+        public void doDataChange(object sender, EventArgs e)
+        {
+            if (sender is DataGrid)
+                OnGridDataChange(sender);
+            else
+                doFormChange(sender, e);
+        }
+
+        /// <summary>新增一行：缺省值与表头仓库</summary>
+        public void doNewRecord(object sender, DataGridNewRecordEventArgs e)
+        {
+            IHashObject row = e.RowData as IHashObject;
+            if (row == null) return;
+            currentGrid = sender as DataGrid ?? currentGrid;
+            _initDetailData(row);
+            _FillRowKinfo(row);
+        }
+
+        /// <summary>离开一行前：没有商品编号或名称的行清空(同价格表、POS信息的表格)</summary>
+        public void doSelectionBeforeChanged(object sender, EventArgs e)
+        {
+            DataGrid grid = sender as DataGrid;
+            IHashObject row = grid == null ? null : grid.SelectedRowData;
+            if (row == null || row.Count == 0) return;
+            if (string.IsNullOrEmpty(row.GetValue<string>("usercode")) || string.IsNullOrEmpty(row.GetValue<string>("fullname")))
+                grid.ClearSelectedRowData();
+        }
+
+        /// <summary>行删除之后</summary>
+        public void doRowDeleted(object sender, EventArgs e)
+        {
+            Grid_RowDeleted(sender, e);
+        }
+
+        /// <summary>自定义列的配置保存前：先保存表格中正在编辑的数据</summary>
+        public void SaleBillAction_BeforeNotifyConfig(object sender, EventArgs e)
+        {
+            Column column = sender as Column;
+            DataGrid grid = column == null ? null : column.OwningGrid;
+            if (grid != null)
+                grid.DataSource = grid.SaveData();
+        }
+
+        #endregion
+
+        #region 按钮
+
+        /// <summary>多选商品：选中的商品各成一行</summary>
+        public void doMultQueryPtype(object sender, EventArgs e)
+        {
+            MultPtypeRunner.Run(Pack, sender, e, ToRowData);
+        }
+
+        /// <summary>查看往来余额</summary>
+        public void doShowBalance(object sender, EventArgs e)
+        {
+            ButtonClickRunner.doShowBalance();
+        }
+
+        /// <summary>调入原单</summary>
+        public void doOldBill(object sender, EventArgs e)
+        {
+            ButtonClickRunner.doOldBill();
+        }
+
+        /// <summary>信用额度查询</summary>
+        public void doArlimtQuery(object sender, EventArgs e)
+        {
+            ButtonClickRunner.doArlimtQuery();
+        }
+
+        /// <summary>录入赠品单</summary>
+        public void doInputGiveBill(object sender, EventArgs e)
+        {
+            GiveBillRuuner.doInputGiveBill();
+        }
+
+        /// <summary>查看关联的赠品单</summary>
+        public void doQueryGiveBill(object sender, EventArgs e)
+        {
+            GiveBillRuuner.doQueryGiveBill();
+        }
+
+        /// <summary>对照码录入</summary>
+        public void DoContrastEnter(object sender, EnterPressEventArgs e)
+        {
+            EntryCodeRunner.DoContrastEnter(sender, e);
+        }
+
+        /// <summary>对照码</summary>
+        public void DoContrastClick(object sender, EventArgs e)
+        {
+            EntryCodeRunner.DoContrastClick(sender, e);
+        }
+
+        /// <summary>
+        /// 修改已审核的单据：打开单据修改(BillIndexAuditXgAction，同实物单据审核的修改)，确定后重新载入单据。
+        /// </summary>
+        public void doModiBill(object sender, EventArgs e)
+        {
+            int billnumberid = Convert.ToInt32(Pack.BillNumberId.Value);
+            PageAction action = ObjectFactory.Create<PageAction>(typeof(BillIndexAuditXgAction));
+            action.PageParams["billnumberid"] = billnumberid;
+            action.PageParams["billdate"] = Pack.BillDate == null ? null : Pack.BillDate.Value;
+            action.PageParams["billtype"] = (int)Pack.BillType;
+            action.PageParams["stypeid"] = Pack.Subsite == null ? null : Pack.Subsite.Value;
+            action.PageParams["havevoucher"] = Service.CheckBillIsHaveVoucher(billnumberid);
+            action.ExecuteModal();
+            action.Form.Ok += (s, a) => Pack.Form.Refresh();
+        }
+
+        /// <summary>
+        /// 红冲单据：打开单据红冲(BillIndexAuditRedWordAction，同实物单据审核的红冲)，确定后重新载入单据。
+        /// </summary>
+        public void doRedWord(object sender, EventArgs e)
+        {
+            IHashObject data = (Pack.Form.DataSource as IHashObject ?? new HashObject()).Clone();
+            UIUtils.CheckError(data.GetValue<string>("redword", string.Empty) == "1" || data.GetValue<string>("redword", string.Empty) == "2", "单据已经红冲，不允许再次操作！");
+            data["billnumberid"] = Pack.BillNumberId.Value;
+            data["billtype"] = (int)Pack.BillType;
+            PageAction action = new BillIndexAuditRedWordAction() { PageParams = data };
+            action.ExecuteModal();
+            action.Form.Ok += (s, a) => Pack.Form.Refresh();
+        }
+
+        #endregion
+    }
+}
