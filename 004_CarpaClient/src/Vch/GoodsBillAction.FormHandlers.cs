@@ -326,5 +326,171 @@ namespace CarpaClient.Vch
         }
 
         #endregion
+        #region 查询与快捷键
+
+        private IHashObject SelectedGoodsRow
+        {
+            get
+            {
+                DataGrid grid = currentGrid ?? Pack.Grid ?? Pack.GridOut ?? Pack.GridIn;
+                return grid == null ? null : grid.SelectedRowData;
+            }
+        }
+
+        private string HeadValue(EditBase edit)
+        {
+            return edit == null || edit.Value == null ? string.Empty : edit.Value.ToString();
+        }
+
+        /// <summary>商品的往来单位近期业务(StatUtils)</summary>
+        public void doShowVkInfo(object sender, EventArgs e)
+        {
+            new CarpaClient.QP.Stat.StatUtils().doShowVkInfo(SelectedGoodsRow, Form, HeadValue(Pack.Btype), ((int)Pack.BillType).ToString(), HeadValue(Pack.Subsite));
+        }
+
+        /// <summary>商品的往来历史业务(StatUtils)</summary>
+        public void doShowHisSaleInfo(object sender, EventArgs e)
+        {
+            new CarpaClient.QP.Stat.StatUtils().doShowHisSaleInfo(SelectedGoodsRow, HeadValue(Pack.Btype), Form, HeadValue(Pack.Subsite), ((int)Pack.BillType).ToString());
+        }
+
+        /// <summary>商品的历史报价(StatUtils)</summary>
+        public void doHistoryBj(object sender, EventArgs e)
+        {
+            new CarpaClient.QP.Stat.StatUtils().doHistoryBj(SelectedGoodsRow, ((int)Pack.BillType).ToString(), HeadValue(Pack.Subsite));
+        }
+
+        /// <summary>商品的虚拟库存询价(StatUtils)</summary>
+        public void doHistoryKcXj(object sender, EventArgs e)
+        {
+            new CarpaClient.QP.Stat.StatUtils().doHistoryKcXj(SelectedGoodsRow, ((int)Pack.BillType).ToString(), HeadValue(Pack.Subsite));
+        }
+
+        /// <summary>单据说明(StatUtils)</summary>
+        public void doBtnExplain(object sender, EventArgs e)
+        {
+            new CarpaClient.QP.Stat.StatUtils().doBtnExplain();
+        }
+
+        /// <summary>附件：上传、查看单据的附件(同调拨单)，上传后单据已修改</summary>
+        public void DoUpFile(object sender, EventArgs e)
+        {
+            Button btnUpFile = Pack.Form.FindControl<Button>("btnUpFile");
+            if (btnUpFile == null || !btnUpFile.IsVisible || !btnUpFile.IsEnabled) return;
+            IHashObject initData = new HashObject();
+            initData["readonly"] = Convert.ToString(Pack.hdnGridReadOnly.Value);
+            initData["billtype"] = Pack.BillTypeEdit.Value;
+            initData["billindextype"] = 0;
+            initData["billnumberid"] = Pack.BillNumberId.Value;
+            initData["guid"] = Pack.BillGuid;
+            var upAction = ObjectFactory.Create<CarpaClient.QP.Vch.QP_BillUpFileAction>(typeof(CarpaClient.QP.Vch.QP_BillUpFileAction));
+            initData.CopyTo(upAction.PageParams);
+            upAction.ExecuteModal();
+            upAction.Form.Ok += delegate(object s1, CancelEventArgs e1)
+            {
+                FloatingControlImplement.ClearInCludeFilePopup(Form);
+                IHashObject result = upAction.GetUpData;
+                if (result.GetValue<int>("count", 0) > 0)
+                {
+                    doFormChange(Form, null);
+                    FloatingControlImplement.CreatePopupIncludeFile(Pack.Form, BillState.Update);
+                }
+            };
+        }
+
+        /// <summary>仓库改变：各行改为新仓库，货位、可用库存随之更新，再按表头重取价格(同组装退货单)</summary>
+        public void doSaleKtypeChange(object sender, EventArgs e)
+        {
+            SelectorEdit edit = sender as SelectorEdit;
+            if (edit == null) return;
+            ChangeGridKtype(edit);
+            if (!UserConfig.mngcargospace) doChangeCargoSpace(edit);
+            RefreshPriceAfterHeadSelected(sender, e);
+        }
+
+        /// <summary>按成本价销售切换：各行重新取价</summary>
+        public void DoCostSaleChange(object sender, EventArgs e)
+        {
+            if (Pack.Grid != null)
+                RefreshPrice(Pack.Grid);
+        }
+
+        /// <summary>快捷键：审核(存入并过账)</summary>
+        public void doAuditBill(object sender, EventArgs e)
+        {
+            if (Pack.VaildataSave != null && Pack.VaildataSave.IsEnabled && Pack.VaildataSave.IsVisible)
+                Pack.VaildataSave.DoClick();
+        }
+
+        /// <summary>快捷键：到表格</summary>
+        public void doGridFocus(object sender, EventArgs e)
+        {
+            if (Pack.Grid != null) Pack.Grid.Focus();
+        }
+
+        /// <summary>快捷键：调草稿</summary>
+        public void doLoadDraftBill(object sender, EventArgs e)
+        {
+            if (Pack.LoadDraft != null && Pack.LoadDraft.IsVisible)
+                Pack.LoadDraft.DoClick();
+        }
+
+        /// <summary>快捷键：选价格类型</summary>
+        public void doSelPrice(object sender, EventArgs e)
+        {
+            if (Pack.PriceType != null && Pack.PriceType.IsVisible && Pack.PriceType.IsEnabled)
+                Pack.PriceType.Focus();
+        }
+
+        /// <summary>快捷键：信用额度</summary>
+        public void doXyed(object sender, EventArgs e)
+        {
+            IControl query = Pack.Form.FindControl<IControl>("ArlimitQuery");
+            if (query != null && query.IsVisible && query.IsEnabled)
+                doArlimtQuery(sender, e);
+        }
+
+        /// <summary>快捷键：往来余额</summary>
+        public void doGetBtypeArAp(object sender, EventArgs e)
+        {
+            IControl balance = Pack.Form.FindControl<IControl>("ShowBalance");
+            if (balance != null && balance.IsVisible && balance.IsEnabled)
+                doShowBalance(sender, e);
+        }
+
+        /// <summary>快捷键：到扣率(表头折扣)</summary>
+        public void doKlFocus(object sender, EventArgs e)
+        {
+            if (Pack.Discount != null && Pack.Discount.IsVisible && Pack.Discount.IsEnabled)
+                Pack.Discount.Focus();
+        }
+
+        /// <summary>快捷键：到搜索框</summary>
+        public void doSsFocus(object sender, EventArgs e)
+        {
+            TextEdit query = Pack.Form.FindControl<TextEdit>("QueryFilter");
+            if (query != null && query.IsVisible && query.IsEnabled)
+                query.Focus();
+        }
+
+        // The keys below do nothing on a goods bill, as on the inner-stock bill that states them
+        // (InnerInStockTranAction's doPjtm, doTmdh, doTmdy, doJjfx).
+        public void doPjtm(object sender, EventArgs e)
+        {
+        }
+
+        public void doTmdh(object sender, EventArgs e)
+        {
+        }
+
+        public void doTmdy(object sender, EventArgs e)
+        {
+        }
+
+        public void doJjfx(object sender, EventArgs e)
+        {
+        }
+
+        #endregion
     }
 }
