@@ -72,7 +72,7 @@ namespace CarpaClient
 		#endregion
 
 		#region 文本、对象转数字
-		public static decimal StringToDecimal(string text, decimal defaultValue = 0)
+		public static decimal StringToDecimal(this string text, decimal defaultValue = 0)
 		{
 			decimal value;
 			if (text == null || !decimal.TryParse(text.Trim(), NumberStyles.Any, CultureInfo.InvariantCulture, out value))
@@ -167,7 +167,7 @@ namespace CarpaClient
 		/// <summary>
 		/// 日期文本(含时间的去掉时间)为 yyyy-MM-dd；不是日期时为 defaultValue
 		/// </summary>
-		public static string StringToDate(string text, string defaultValue = "")
+		public static string StringToDate(this string text, string defaultValue = "")
 		{
 			DateTime date;
 			if (string.IsNullOrEmpty(text) || !DateTime.TryParse(text.Trim(), CultureInfo.InvariantCulture, DateTimeStyles.None, out date))

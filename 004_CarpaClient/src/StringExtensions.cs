@@ -9,6 +9,14 @@ namespace CarpaClient
 		{
 			return string.IsNullOrEmpty(v);
 		}
+
+		/// <summary>
+		/// Whether the text is null or empty, as IsNullOrEmpty (pages write message.Empty()).
+		/// </summary>
+		public static bool Empty(this string v)
+		{
+			return string.IsNullOrEmpty(v);
+		}
 		
 		/// <summary>
 		/// The string.IsNullOrWhiteSpace call needs Silverlight 4 or later.

@@ -40,7 +40,7 @@ namespace CarpaClient.BillRunner
         /// <param name="data">一行单据数据</param>
         /// <param name="billOpenState">状态</param>
         /// <param name="parentAction">父页面</param>
-        public static void ShowBill(IHashObject data, BillOpenState billOpenState, PageAction parentAction = null)
+        public static void ShowBill(IHashObject data, BillOpenState billOpenState = BillOpenState.Open, PageAction parentAction = null)
         {
             // Opening for view skips the active check. New, modify, copy and the other states must
             // pass it first and throw from inside it if they fail.

@@ -14,6 +14,11 @@ namespace CarpaClient.Common
     /// </summary>
     public static class HHColumn
     {
+        /// <summary>
+        /// The module tag that the employee (经手人, 制单人, ...) columns pass (tagName4UserDefineItem).
+        /// </summary>
+        public const string etypeEformPath = "*@#$%8";
+
         #region 文本
         public static Column TextColumn(string caption, string dataField, bool isVisible = true, bool isReadOnly = true,
             HorizontalAlignment textAlignment = HorizontalAlignment.Left, int width = 0)
@@ -410,6 +415,15 @@ namespace CarpaClient.Common
             bool isVisible = true, bool isReadOnly = true, string tagName4UserDefineItem = "", bool allowExpand = false)
         {
             return BaseInfo("zctype", displayFields, displayCaptions, dataField, isVisible, isReadOnly, tagName4UserDefineItem, allowExpand);
+        }
+
+        /// <summary>
+        /// 现金券类型 (the cash coupon type's base information, "xj", as its selector names it)
+        /// </summary>
+        public static Column XJtypeColumn(string displayFields, string displayCaptions = "", string dataField = "xjtypeid",
+            bool isVisible = true, bool isReadOnly = true, string tagName4UserDefineItem = "", bool allowExpand = false)
+        {
+            return BaseInfo("xj", displayFields, displayCaptions, dataField, isVisible, isReadOnly, tagName4UserDefineItem, allowExpand);
         }
 
         /// <summary>

@@ -15,6 +15,9 @@ namespace CarpaClient.Common
         Use,    //使用
         Stop,   //停用
         Lost,   //挂失
-        Clear = 9   //注销
+        Clear = 9,  //注销
+        // 停用 and 挂失 under the names the member update page's check gives them ("该卡已经停用或者挂失")
+        Lock = Stop,
+        LoseTake = Lost
     }
 }

@@ -418,6 +418,15 @@ namespace CarpaClientScheme.Input
     }
 
     /// <summary>
+    /// The kind of page the condition dialog (InputSpecialPageAction) serves, sent as its
+    /// PageParams "type": 10 is the cash coupon query, the kind it titles 现金券查询.
+    /// </summary>
+    public enum InputType
+    {
+        XJJQuery = 10
+    }
+
+    /// <summary>
     /// The date part of a condition dialog: none, a range, a single date, ...
     /// </summary>
     public enum InputDataMode

@@ -40,6 +40,22 @@ namespace CarpaClientScheme.Report
         }
 
         /// <summary>
+        /// The report's grid (the form's control "Grid"), as the pages name it.
+        /// </summary>
+        protected XWGrid Grid
+        {
+            get { return Form.GetControl<XWGrid>("Grid"); }
+        }
+
+        /// <summary>
+        /// The form's control of that name; null for none.
+        /// </summary>
+        protected object FindControl(string name)
+        {
+            return Form.FindControl(name);
+        }
+
+        /// <summary>
         /// The page's own action, which the form's events and the pages it opens report to.
         /// </summary>
         public ReportPage<TForm, TProxy> MainAction

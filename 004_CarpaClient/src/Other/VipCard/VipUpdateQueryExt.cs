@@ -192,7 +192,7 @@ namespace CarpaClient.Other.VipCard
             // Reads the first row again; it is only reached when the list was non-empty, because
             // bTrue is set only in that branch.
             int cardstate = Convert.ToInt32(((IHashObject)sCardCursave[0])["cardstate"].ToString());
-            if (cardstate == (int)VipCardState.Lock || cardstate == (int)VipCardState.LoseTake)
+            if (cardstate == (int)VipCardStates.Lock || cardstate == (int)VipCardStates.LoseTake)
             {
                 UIUtils.CheckError(true, "该卡已经停用或者挂失！");
             }

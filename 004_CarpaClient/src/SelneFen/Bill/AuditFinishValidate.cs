@@ -12,7 +12,7 @@ using SelneFen.Common;
 using SelneFen;
 using CarpaServer.Common.Proxy;
 
-using ClientBillUtils = SelneFenCommon.ClientBillUtils;
+using ClientBillUtils = CarpaClient.Vch.ClientBillUtils;
 
 namespace CarpaClient.Bill
 {
@@ -116,7 +116,7 @@ namespace CarpaClient.Bill
                 }
             }
             var templist = GoodsBill.BillWebService.GetHightAuditList((int)model.VchType);
-            IHashObject level1 = SelneFenCommon.ClientBillUtils.GetAuditData(level, templist);
+            IHashObject level1 = CarpaClient.Vch.ClientBillUtils.GetAuditData(level, templist);
             var ckall = level1.GetValue<bool>("ckall", false);
             // "ckall" defers the whole level to the general approval flow and skips every rule
             // below it.

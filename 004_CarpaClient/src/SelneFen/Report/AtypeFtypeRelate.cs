@@ -349,7 +349,7 @@ namespace SelneFen.Report
                 return;
             }
             SaveFlag = 1;
-            SelneFen.Common.BusinessComm.WriteLog(Form.Title, "设置", "", 0);
+            CarpaClient.Common.BusinessComm.WriteLog(Form.Title, "设置", "", 0);
 
             Form.Close();
         }

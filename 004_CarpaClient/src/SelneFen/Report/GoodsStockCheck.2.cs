@@ -73,7 +73,7 @@ namespace CarpaClient.Report
                     // loose quantity, and its split flag is "0". For example, a rate of 12 and 2
                     // loose give a group "12,0,24,0".
                     decimal unitrate = Convert.ToDecimal(AppUtilsClient.GetBaseInfoCacheKeyValue("ptype", nrowData.GetValue<string>("ptypeid", string.Empty), "pgholunitrate"));
-                    SelneFenCommon.ClientBillUtils.detailStockDisplay(ref pgdetail, (unitrate), 0, (unitrate * pgholqty), "0");
+                    CarpaClient.Vch.ClientBillUtils.detailStockDisplay(ref pgdetail, (unitrate), 0, (unitrate * pgholqty), "0");
                 }
 
                 IHashObject inData = new HashObject();
@@ -176,16 +176,16 @@ namespace CarpaClient.Report
                 pgdetail = string.Empty;
                 for (int i = 0; i < ItemCnt; i++)
                 {
-                    SelneFenCommon.ClientBillUtils.detailStockDisplay(ref pgdetail, (JsonKeys[i * 4]).StringToDecimal(0), (JsonKeys[i * 4 + 1]).StringToDecimal(0), (JsonKeys[i * 4 + 2]).StringToDecimal(0), (JsonKeys[i * 4 + 3]));
+                    CarpaClient.Vch.ClientBillUtils.detailStockDisplay(ref pgdetail, (JsonKeys[i * 4]).StringToDecimal(0), (JsonKeys[i * 4 + 1]).StringToDecimal(0), (JsonKeys[i * 4 + 2]).StringToDecimal(0), (JsonKeys[i * 4 + 3]));
                 }
                 gvrowData["pgdetailstr"] = pgdetail;
                 pgholqty = 0;
                 // The totals are reset and worked out again from the rebuilt string. The string
                 // that comes back replaces the one written just above, and the counted quantity
                 // becomes its leg total.
-                SelneFenCommon.ClientBillUtils.GetPGPtypeTOQty(nrowData.GetValue<string>("ptypeid"), ref pgdetail, 4, 3, ref pgholqty, ref pglegstockqty, ref pglegqty);
+                CarpaClient.Vch.ClientBillUtils.GetPGPtypeTOQty(nrowData.GetValue<string>("ptypeid"), ref pgdetail, 4, 3, ref pgholqty, ref pglegstockqty, ref pglegqty);
                 gvrowData["pgdetailstr"] = pgdetail;
-                gvrowData["pgdetail"] = SelneFenCommon.ClientBillUtils.GetDisplaypgDetail(pgdetail);
+                gvrowData["pgdetail"] = CarpaClient.Vch.ClientBillUtils.GetDisplaypgDetail(pgdetail);
                 gvrowData["checkednumber"] = pglegqty;
                 gvrowData["pgholqty"] = pgholqty;
                 gvrowData["pgholinqty"] = pglegstockqty;
@@ -202,8 +202,8 @@ namespace CarpaClient.Report
                     string ptypeid = gvrowData.GetValue<string>("ptypeid");
                     decimal pstockqty = gvrowData.GetValue<decimal>("stockqty");
                     decimal pqty = gvrowData.GetValue<decimal>("checkednumber");
-                    gvrowData["unitqty"] = SelneFenCommon.ClientBillUtils.GetBillMixQty(ptypeid, -1, pstockqty, 1, billCheckFlag.not_bill_check_bill);
-                    gvrowData["checkedunitqty"] = SelneFenCommon.ClientBillUtils.GetBillMixQty(ptypeid, -1, pqty, 1, billCheckFlag.not_bill_check_bill);
+                    gvrowData["unitqty"] = CarpaClient.Vch.ClientBillUtils.GetBillMixQty(ptypeid, -1, pstockqty, 1, billCheckFlag.not_bill_check_bill);
+                    gvrowData["checkedunitqty"] = CarpaClient.Vch.ClientBillUtils.GetBillMixQty(ptypeid, -1, pqty, 1, billCheckFlag.not_bill_check_bill);
                     if (SysData.TraDevVersion == 2)
                     {//配管 单位库存和库存显示有问题
                         decimal pgholinqty = CarpaClient.FormatData.FormatQty(gvrowData.GetValue<decimal>("pgholinqty", 0));
@@ -268,7 +268,7 @@ namespace CarpaClient.Report
             {
                 if (rowData.GetValue<IList>("sndetails", null) != null && rowData.GetValue<IList>("sndetails", null).Count > 0)
                 {
-                    resultData = SelneFenCommon.ClientBillUtils.MerageSqDetail(rowData.GetValue<ArrayList>("sndetails"), resultData as ArrayList);
+                    resultData = CarpaClient.Vch.ClientBillUtils.MerageSqDetail(rowData.GetValue<ArrayList>("sndetails"), resultData as ArrayList);
                 }
             }
 
@@ -394,11 +394,11 @@ namespace CarpaClient.Report
                     ptypeData["pgholinqty"] = stockData.GetValue<decimal>("pgholinqty", 0);
                     if (stockData.GetValue<int>("pgmancode", 0) == (int)pgmancode.手动)
                     {
-                        string pgdetail = SelneFenCommon.ClientBillUtils.HBPgDetail(stockData.GetValue<string>("pgdetailstr", string.Empty), 4, 3);
+                        string pgdetail = CarpaClient.Vch.ClientBillUtils.HBPgDetail(stockData.GetValue<string>("pgdetailstr", string.Empty), 4, 3);
                         decimal pgholqty = 0;
                         decimal pgholinqty = 0;
                         decimal onePiecetoqty = 0;
-                        SelneFenCommon.ClientBillUtils.GetPGPtypeTOQty(stockData.GetValue<string>("ptypeid"), ref pgdetail, 4, 3, ref pgholqty, ref pgholinqty, ref onePiecetoqty);
+                        CarpaClient.Vch.ClientBillUtils.GetPGPtypeTOQty(stockData.GetValue<string>("ptypeid"), ref pgdetail, 4, 3, ref pgholqty, ref pgholinqty, ref onePiecetoqty);
                         // Both totals add the loose quantity, and the counted quantity adds loose
                         // × split rate. For example, 2 loose at a rate of 12 adds 24.
                         pgholqty = pgholqty + stockData.GetValue<decimal>("pgholqty", 0);
@@ -409,7 +409,7 @@ namespace CarpaClient.Report
                         //    onePiecetoqty 最小配货单位转为配货单位的换算
                         onePiecetoqty += stockData.GetValue<decimal>("pgholqty", 0) * unitrate;
                         ptypeData["pgdetailstr"] = pgdetail;
-                        ptypeData["pgdetail"] = SelneFenCommon.ClientBillUtils.GetDisplaypgDetail(pgdetail);
+                        ptypeData["pgdetail"] = CarpaClient.Vch.ClientBillUtils.GetDisplaypgDetail(pgdetail);
                         ptypeData["checkednumber"] = onePiecetoqty;
                         ptypeData["pgholqty"] = pgholqty;
                         ptypeData["pgholinqty"] = pgholinqty;
@@ -437,8 +437,8 @@ namespace CarpaClient.Report
                 ptypeData["pretotal"] = stockData.GetValue<string>("szmode", string.Empty) == "NEW" ? 0 : stockData.GetValue<decimal>("pretotal");
             }
 
-            var unitQty = SelneFenCommon.ClientBillUtils.GetBillMixQty(ptypeData.GetValue<string>("ptypeid"), -1, stockqty, 1, billCheckFlag.not_bill_check_bill);
-            var checkedUnitQty = SelneFenCommon.ClientBillUtils.GetBillMixQty(ptypeData.GetValue<string>("ptypeid"), -1, qty, 1, billCheckFlag.not_bill_check_bill);
+            var unitQty = CarpaClient.Vch.ClientBillUtils.GetBillMixQty(ptypeData.GetValue<string>("ptypeid"), -1, stockqty, 1, billCheckFlag.not_bill_check_bill);
+            var checkedUnitQty = CarpaClient.Vch.ClientBillUtils.GetBillMixQty(ptypeData.GetValue<string>("ptypeid"), -1, qty, 1, billCheckFlag.not_bill_check_bill);
 
             ptypeData["unitqty"] = unitQty;
             ptypeData["checkedunitqty"] = checkedUnitQty;

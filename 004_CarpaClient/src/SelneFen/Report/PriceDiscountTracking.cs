@@ -251,7 +251,7 @@ namespace SelneFen.Report
                 {
                     // The log entry is written whatever the server returns. The refresh only
                     // happens on result 0.
-                    SelneFen.Common.BusinessComm.WriteLog(this.MainForm.Title, "新增", "", 0);
+                    CarpaClient.Common.BusinessComm.WriteLog(this.MainForm.Title, "新增", "", 0);
                     if (result == 0)
                     {
                         // Both ids are reset to "00000", the same value used as "parid" for the
@@ -317,7 +317,7 @@ namespace SelneFen.Report
                     // A nonzero result skips both the log and the refresh.
                     if (reslut != 0)
                         return;
-                    SelneFen.Common.BusinessComm.WriteLog(this.MainForm.Title, "修改", "", 0);
+                    CarpaClient.Common.BusinessComm.WriteLog(this.MainForm.Title, "修改", "", 0);
                     int grres = ((DataGrid)this.MainForm.Grid).SelectedRowIndex;
                     int pageRowIndex = ((DataGrid)this.MainForm.Grid).Pager.PageIndex;
                     ((DataGrid)this.MainForm.Grid).Pager.RefreshPage(this.PageParams, pageRowIndex, delegate()
@@ -358,7 +358,7 @@ namespace SelneFen.Report
                 }
                 // The log is written as soon as a delete style is confirmed, before the user picks
                 // a target or confirms the deletion.
-                SelneFen.Common.BusinessComm.WriteLog(this.MainForm.Title, "删除", "", 0);
+                CarpaClient.Common.BusinessComm.WriteLog(this.MainForm.Title, "删除", "", 0);
             });
             action.ExecuteModal();
         }

@@ -83,7 +83,7 @@ namespace SelneFen.Report
 
         void DoSerach(object sender, System.EventArgs e)
         {
-            var action = new Input.InputBasePageAction();
+            var action = new CarpaClientScheme.Input.InputBasePageAction();
 
             action.Form.Ptype.Label = "商品"; 
             action.Form.Ptype.ModeName = "pnosearch";

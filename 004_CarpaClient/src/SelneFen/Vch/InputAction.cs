@@ -311,7 +311,7 @@ namespace SelneFen.Vch
 			// the import dialog is confirmed.
 			Carpa.Collections.IHashObject bill = Form.SaveData(true).Clone();
 			var billDetails = (IList)bill["details"];
-			var action = CarpaClient.Plug.ObjectFactory.Create<Galbenia.Windows.Controls.PageAction>(typeof(QP.Stat.ImportBillAction));
+			var action = CarpaClient.Plug.ObjectFactory.Create<Galbenia.Windows.Controls.PageAction>(typeof(CarpaClient.QP.Stat.ImportBillAction));
 			// These bill types can be picked as sources. The current row count is passed to the
 			// import dialog.
 			action.PageParams["billtypes"] = "301,34,6,144,146,305,11,45,140,142,17,21,57,184,185,187,188,178,191,196,197,215,139,126";
@@ -368,7 +368,7 @@ namespace SelneFen.Vch
 					c1["conversionrelationship"] = string.Format("1 {0} = {1} {2}", c1.GetValue<string>("munit", ""), c1.GetValue<decimal>("munitrate", 1).ToString("0.########"), c1.GetValue<string>("unit", ""));
 					// A row is marked to skip the cost-price limit only when that limit check is
 					// off and the import was not made without prices.
-					if (!Common.Limit.LIMIT_CHECKCOSTPRICE && !assistBill.GetValue<bool>("noprice", false))
+					if (!CarpaClient.Limit.LIMIT_CHECKCOSTPRICE && !assistBill.GetValue<bool>("noprice", false))
 						c1["nocostlimit"] = true;
 					billDetails.Add(c1);
 				}
@@ -487,9 +487,9 @@ namespace SelneFen.Vch
 					// A valid date is filled in only when all three date settings are on, a
 					// produce date and a nonzero shelf life exist, and no valid date was given. A
 					// produce date of day 1 with 30 shelf-life days gives day 31.
-					if (Common.UserConfig.ChangeDateCalculate
-						&& Common.UserConfig.IfUseProduceDate
-						&& Common.UserConfig.IfUseValidDate
+					if (CarpaClient.UserConfig.ChangeDateCalculate
+						&& CarpaClient.UserConfig.IfUseProduceDate
+						&& CarpaClient.UserConfig.IfUseValidDate
 						&& !string.IsNullOrEmpty(result.GetValue<string>("producedate", string.Empty))
 						&& result.GetValue<int>("usefullifeday") != 0
 						&& string.IsNullOrEmpty(result.GetValue<string>("validdate", string.Empty)))
@@ -503,8 +503,8 @@ namespace SelneFen.Vch
 					IHashObject better = (Pack.Form.Service as GoodsBillServiceProxy).GetDefaultCargo(itemdata.GetValue<string>("ktypeid"));
 					itemdata["cargoid"] = better.GetValue<string>("cargoid");
 					itemdata["cargofullname"] = better.GetValue<string>("cargofullname");
-					if (Common.UserConfig.BuybillProdateUseBilldate
-						&& Common.UserConfig.IfUseProduceDate
+					if (CarpaClient.UserConfig.BuybillProdateUseBilldate
+						&& CarpaClient.UserConfig.IfUseProduceDate
 						&& string.IsNullOrEmpty(itemdata.GetValue<string>("producedate", string.Empty)))
 					{
 

@@ -60,7 +60,7 @@ namespace SelneFen.Vch
             // always send an empty value.
             if (string.IsNullOrEmpty (parameters.GetValue<string>("btypeid")))
               parameters["btypeid"] = pack.Form.PageParams.GetValue<string>("btypeid", "");
-            if (string.IsNullOrEmpty(parameters.GetValue<string>("btypeid")) && pack.BillType== 215)
+            if (string.IsNullOrEmpty(parameters.GetValue<string>("btypeid")) && (int)pack.BillType== 215)
                 parameters["btypeid"] = pack.Form.SaveData().GetValue<string>("dealbtypeid");
             if (!AppUtilsClient.ListContains("11,12,45,46,160,141,34,6,161,145,158,93,84,85,167,168,170,172,181,312,215,36,305", ((int)pack.BillType).ToString()))
             {
@@ -357,7 +357,7 @@ namespace SelneFen.Vch
             // on the amount field.
             if (mulParams.pack.BillType == BillType.零售单)
             {
-                (mulParams.pack.Form.Action as RetailBillAction).TotalInmoneyChanged(false, true);
+                (mulParams.pack.Form.Action as CarpaClient.Vch.RetailBillAction).TotalInmoneyChanged(false, true);
             }
             else
             {

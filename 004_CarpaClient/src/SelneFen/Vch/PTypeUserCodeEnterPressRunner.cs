@@ -9,6 +9,7 @@ namespace SelneFen.Vch
     using System.Collections;
     using System.Collections.Generic;
     using System.Linq;
+    using Math = CarpaClient.Math;
 
 	public class PTypeUserCodeEnterPressRunner
 	{

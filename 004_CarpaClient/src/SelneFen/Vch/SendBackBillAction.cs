@@ -21,7 +21,7 @@ using Galbenia.Windows;
 using CarpaClient.Vch.PriceRules;
 using System.Linq;
 using CarpaClient.Plug;
-using Math = SelneFen.Utils.Math;
+using Math = CarpaClient.Math;
 using Button = Galbenia.Windows.Controls.Button;
 using DataGrid = Galbenia.Windows.Controls.DataGrid;
 using MessageBox = Galbenia.Windows.Common.MessageBox;
@@ -853,7 +853,7 @@ namespace SelneFen.Vch
         {
             var bill = Form.SaveData(true).Clone();
             var billDetails = (IList)bill["details"];
-            var action = ObjectFactory.Create<PageAction>(typeof(QP.Stat.ImportBillAction));
+            var action = ObjectFactory.Create<PageAction>(typeof(CarpaClient.QP.Stat.ImportBillAction));
             // This is the list of source bill types the import dialog may offer for pulling lines
             // into this return.
             action.PageParams["billtypes"] = "301,34,6,144,146,305,300,11,45,140,142,17,21,57,184,185,187,188,178,191,196,197,215,139,126";

@@ -12,9 +12,9 @@ namespace CarpaServer.Base.Proxy
         {
         }
 
-        public void AddSelectAccount(Carpa.Collections.IHashObject data, Carpa.Net.WebServiceSucceedEventHandler<object> onSuccess)
+        public void AddSelectAccount(Carpa.Collections.IHashObject data, Carpa.Net.WebServiceSucceedEventHandler<bool> onSuccess)
         {
-            base.Invoke<object>("AddSelectAccount", new Carpa.Collections.HashObject(new string[] { "data" }, new object[] { data }), onSuccess);
+            base.Invoke<bool>("AddSelectAccount", new Carpa.Collections.HashObject(new string[] { "data" }, new object[] { data }), onSuccess);
         }
 
         public bool DataExists(string dbName)

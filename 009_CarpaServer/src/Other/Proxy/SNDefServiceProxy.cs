@@ -22,14 +22,14 @@ namespace CarpaServer.Other.Proxy
             base.Invoke<object>("GetBillHead", new Carpa.Collections.HashObject(new string[] { "vchtype" }, new object[] { vchtype }), onSuccess);
         }
 
-        public void GetComputerID(string macValue, Carpa.Net.WebServiceSucceedEventHandler<object> onSuccess)
+        public void GetComputerID(string macValue, Carpa.Net.WebServiceSucceedEventHandler<string> onSuccess)
         {
-            base.Invoke<object>("GetComputerID", new Carpa.Collections.HashObject(new string[] { "macValue" }, new object[] { macValue }), onSuccess);
+            base.Invoke<string>("GetComputerID", new Carpa.Collections.HashObject(new string[] { "macValue" }, new object[] { macValue }), onSuccess);
         }
 
-        public void GetSNFormat(string vchtype, Carpa.Net.WebServiceSucceedEventHandler<object> onSuccess)
+        public void GetSNFormat(string vchtype, Carpa.Net.WebServiceSucceedEventHandler<string> onSuccess)
         {
-            base.Invoke<object>("GetSNFormat", new Carpa.Collections.HashObject(new string[] { "vchtype" }, new object[] { vchtype }), onSuccess);
+            base.Invoke<string>("GetSNFormat", new Carpa.Collections.HashObject(new string[] { "vchtype" }, new object[] { vchtype }), onSuccess);
         }
 
         public string GetSNFormat1(string item)

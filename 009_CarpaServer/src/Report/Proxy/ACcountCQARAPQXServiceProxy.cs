@@ -12,9 +12,9 @@ namespace CarpaServer.Report.Proxy
         {
         }
 
-        public void ModifyUnWarnList(Carpa.Collections.IHashObject param, Carpa.Net.WebServiceSucceedEventHandler<object> onSuccess)
+        public void ModifyUnWarnList(Carpa.Collections.IHashObject param, Carpa.Net.WebServiceSucceedEventHandler<int> onSuccess)
         {
-            base.Invoke<object>("ModifyUnWarnList", new Carpa.Collections.HashObject(new string[] { "param" }, new object[] { param }), onSuccess);
+            base.Invoke<int>("ModifyUnWarnList", new Carpa.Collections.HashObject(new string[] { "param" }, new object[] { param }), onSuccess);
         }
     }
 }

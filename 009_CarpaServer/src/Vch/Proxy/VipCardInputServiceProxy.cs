@@ -48,7 +48,7 @@ namespace CarpaServer.Vch.Proxy
 		/// <param name="billDate">单据的日期</param>
 		/// <param name="billstypeid">当前单据类型的模板编码</param>
 		/// <returns>[Carpa.Collections.IHashObject]</returns>
-		public IHashObject QueryVipCard(string vipCardNo, string billDate, string billstypeid) 
+		public IHashObject QueryVipCard(string vipCardNo, string billDate, string billstypeid = "") 
 		{
 			// This overload blocks the caller until the server replies; its keys must stay
 			// identical to the asynchronous version above.

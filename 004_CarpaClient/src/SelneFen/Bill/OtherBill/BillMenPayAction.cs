@@ -610,7 +610,7 @@ namespace CarpaClient.Bill.OtherBill
                         UIUtils.CheckError(true, "收银员【" + obj2.GetValue<string>("pfullname", string.Empty) + "】已经被分类,不能保存！", new string[0]);
                         return false;
                     }
-                    decimal num4 = SelneFenCommon.ClientBillUtils.GetValueForDecimal(obj2, "thistotal", new decimal(0));
+                    decimal num4 = CarpaClient.Vch.ClientBillUtils.GetValueForDecimal(obj2, "thistotal", new decimal(0));
                     num2 += num4;
                 }
             }

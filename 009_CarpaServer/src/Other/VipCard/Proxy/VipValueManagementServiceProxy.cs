@@ -17,9 +17,9 @@ namespace CarpaServer.Other.VipCard.Proxy
             base.Invoke<Carpa.Collections.IHashObject>("CheckVipCard", new Carpa.Collections.HashObject(new string[] { "arg0" }, new object[] { arg0 }), onSuccess);
         }
 
-        public void DoSaveIntegralToZero(Carpa.Collections.IHashObject paramsObject, Carpa.Net.WebServiceSucceedEventHandler<object> onSuccess)
+        public void DoSaveIntegralToZero(Carpa.Collections.IHashObject paramsObject, Carpa.Net.WebServiceSucceedEventHandler<int> onSuccess)
         {
-            base.Invoke<object>("DoSaveIntegralToZero", new Carpa.Collections.HashObject(new string[] { "paramsObject" }, new object[] { paramsObject }), onSuccess);
+            base.Invoke<int>("DoSaveIntegralToZero", new Carpa.Collections.HashObject(new string[] { "paramsObject" }, new object[] { paramsObject }), onSuccess);
         }
 
         public bool IsExistVipCard(int cardid)
