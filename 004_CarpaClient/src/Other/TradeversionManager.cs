@@ -213,7 +213,7 @@ namespace CarpaClient.Other
                                      }
                              };
 
-            var para = new HashObject();
+            IHashObject para = new HashObject();
             if (param != null)
             {
                 // When the caller supplies param, that object is used directly and gets ktypeid,

@@ -9,9 +9,9 @@ namespace CarpaClient.Stat {
 	public class StatBtypeSellBackLineForm : Form {
  
 		HPanel HPanel;
-		Label startdate;
-		Label enddate;
-		XWGrid grid;
+		internal Label startdate;
+		internal Label enddate;
+		internal XWGrid grid;
 		XWPrintButton btnPrint;
 		HSpacer printPannel;
 		

@@ -12,9 +12,9 @@ namespace CarpaServer.Other.Proxy
         {
         }
 
-        public void GetBillDraft(int vchcode, int vchtype, Carpa.Net.WebServiceSucceedEventHandler<object> onSuccess)
+        public void GetBillDraft(int vchcode, int vchtype, Carpa.Net.WebServiceSucceedEventHandler<int> onSuccess)
         {
-            base.Invoke<object>("GetBillDraft", new Carpa.Collections.HashObject(new string[] { "vchcode", "vchtype" }, new object[] { vchcode, vchtype }), onSuccess);
+            base.Invoke<int>("GetBillDraft", new Carpa.Collections.HashObject(new string[] { "vchcode", "vchtype" }, new object[] { vchcode, vchtype }), onSuccess);
         }
 
         public void GetHistoryLisr(string userID, string etypeid, Carpa.Net.WebServiceSucceedEventHandler<System.Collections.IList> onSuccess)

@@ -12,9 +12,9 @@ namespace CarpaServer.Other.Proxy
         {
         }
 
-        public object GetBarCodeList(string pTypeID)
+        public System.Collections.IList GetBarCodeList(string pTypeID)
         {
-            return base.Invoke<object>("GetBarCodeList", new Carpa.Collections.HashObject(new string[] { "pTypeID" }, new object[] { pTypeID }));
+            return base.Invoke<System.Collections.IList>("GetBarCodeList", new Carpa.Collections.HashObject(new string[] { "pTypeID" }, new object[] { pTypeID }));
         }
 
         public object GetMultBarCodeString(string pTypeId, string arg1)

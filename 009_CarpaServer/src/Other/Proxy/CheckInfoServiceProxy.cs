@@ -47,9 +47,9 @@ namespace CarpaServer.Other.Proxy
             base.Invoke<System.Collections.IList>("LoadCheckInfoSnDetails", new Carpa.Collections.HashObject(new string[] { "curVchCode", "curVchtype" }, new object[] { curVchCode, curVchtype }), onSuccess);
         }
 
-        public void LoadVchSnDetails(Carpa.Collections.IHashObject arg0, Carpa.Net.WebServiceSucceedEventHandler<object> onSuccess)
+        public void LoadVchSnDetails(Carpa.Collections.IHashObject arg0, Carpa.Net.WebServiceSucceedEventHandler<System.Collections.IList> onSuccess)
         {
-            base.Invoke<object>("LoadVchSnDetails", new Carpa.Collections.HashObject(new string[] { "arg0" }, new object[] { arg0 }), onSuccess);
+            base.Invoke<System.Collections.IList>("LoadVchSnDetails", new Carpa.Collections.HashObject(new string[] { "arg0" }, new object[] { arg0 }), onSuccess);
         }
 
         public void SaveCheckData(System.Collections.IList propertys, Carpa.Collections.IHashObject save, Carpa.Net.WebServiceSucceedEventHandler onSuccess)

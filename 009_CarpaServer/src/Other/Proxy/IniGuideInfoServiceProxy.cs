@@ -17,9 +17,9 @@ namespace CarpaServer.Other.Proxy
             return base.Invoke<object>("AcIniData", new Carpa.Collections.HashObject(new string[] { "arg0" }, new object[] { arg0 }));
         }
 
-        public object ChangeFtypeLen(Carpa.Collections.IHashObject setfile, System.Collections.IList ftypelenList)
+        public int ChangeFtypeLen(Carpa.Collections.IHashObject setfile, System.Collections.IList ftypelenList)
         {
-            return base.Invoke<object>("ChangeFtypeLen", new Carpa.Collections.HashObject(new string[] { "setfile", "ftypelenList" }, new object[] { setfile, ftypelenList }));
+            return base.Invoke<int>("ChangeFtypeLen", new Carpa.Collections.HashObject(new string[] { "setfile", "ftypelenList" }, new object[] { setfile, ftypelenList }));
         }
 
         public int CheckCutTypeLen(Carpa.Collections.IHashObject file)

@@ -17,9 +17,9 @@ namespace CarpaServer.Other.Proxy
             return base.Invoke<Carpa.Collections.IHashObject>("CheckComputerID", new Carpa.Collections.HashObject(new string[] { "arg0", "macValue", "pcNumber" }, new object[] { arg0, macValue, pcNumber }));
         }
 
-        public void GetBillHead(string vchtype, Carpa.Net.WebServiceSucceedEventHandler<object> onSuccess)
+        public void GetBillHead(string vchtype, Carpa.Net.WebServiceSucceedEventHandler<string> onSuccess)
         {
-            base.Invoke<object>("GetBillHead", new Carpa.Collections.HashObject(new string[] { "vchtype" }, new object[] { vchtype }), onSuccess);
+            base.Invoke<string>("GetBillHead", new Carpa.Collections.HashObject(new string[] { "vchtype" }, new object[] { vchtype }), onSuccess);
         }
 
         public void GetComputerID(string macValue, Carpa.Net.WebServiceSucceedEventHandler<string> onSuccess)

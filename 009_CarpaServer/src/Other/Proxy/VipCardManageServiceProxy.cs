@@ -47,9 +47,9 @@ namespace CarpaServer.Other.Proxy
             base.Invoke("IsNotSaveMen", new Carpa.Collections.HashObject(new string[] { "menname" }, new object[] { menname }), onSuccess);
         }
 
-        public void VipCardSetState(Carpa.Collections.IHashObject objParam, Carpa.Net.WebServiceSucceedEventHandler<object> onSuccess)
+        public void VipCardSetState(Carpa.Collections.IHashObject objParam, Carpa.Net.WebServiceSucceedEventHandler<int> onSuccess)
         {
-            base.Invoke<object>("VipCardSetState", new Carpa.Collections.HashObject(new string[] { "objParam" }, new object[] { objParam }), onSuccess);
+            base.Invoke<int>("VipCardSetState", new Carpa.Collections.HashObject(new string[] { "objParam" }, new object[] { objParam }), onSuccess);
         }
     }
 }

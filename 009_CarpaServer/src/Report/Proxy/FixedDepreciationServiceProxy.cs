@@ -27,9 +27,9 @@ namespace CarpaServer.Report.Proxy
             return base.Invoke<string>("GetFixedAssetDepreciationMethod", new Carpa.Collections.HashObject(new string[] { "fixedassetsid" }, new object[] { fixedassetsid }));
         }
 
-        public object GetLastDate()
+        public string GetLastDate()
         {
-            return base.Invoke<object>("GetLastDate", new Carpa.Collections.HashObject());
+            return base.Invoke<string>("GetLastDate", new Carpa.Collections.HashObject());
         }
 
         public void UpdateVchCountNumber(int arg0, object date, object macAddress, bool arg3)

@@ -12,9 +12,9 @@ namespace CarpaServer.Report.Proxy
         {
         }
 
-        public object GetUserPriceLimitData(string userID)
+        public System.Collections.IList GetUserPriceLimitData(string userID)
         {
-            return base.Invoke<object>("GetUserPriceLimitData", new Carpa.Collections.HashObject(new string[] { "userID" }, new object[] { userID }));
+            return base.Invoke<System.Collections.IList>("GetUserPriceLimitData", new Carpa.Collections.HashObject(new string[] { "userID" }, new object[] { userID }));
         }
     }
 }

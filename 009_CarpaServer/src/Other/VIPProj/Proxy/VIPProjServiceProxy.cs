@@ -32,9 +32,9 @@ namespace CarpaServer.Other.VIPProj.Proxy
             return base.Invoke<string>("GetLastDate", new Carpa.Collections.HashObject());
         }
 
-        public object GetNowProjCount(string arg0, string ptypeid, int arg2)
+        public string GetNowProjCount(string arg0, string ptypeid, int arg2)
         {
-            return base.Invoke<object>("GetNowProjCount", new Carpa.Collections.HashObject(new string[] { "arg0", "ptypeid", "arg2" }, new object[] { arg0, ptypeid, arg2 }));
+            return base.Invoke<string>("GetNowProjCount", new Carpa.Collections.HashObject(new string[] { "arg0", "ptypeid", "arg2" }, new object[] { arg0, ptypeid, arg2 }));
         }
 
         public object GetUnitPrice(string ptypeid, int arg1)

@@ -87,9 +87,9 @@ namespace CarpaServer.Other.VipGift.Proxy
             return base.Invoke<Carpa.Collections.IHashObject>("SaveVipGiftUse", new Carpa.Collections.HashObject(new string[] { "inputCardNdx" }, new object[] { inputCardNdx }));
         }
 
-        public object SaveVipGiftUseDly(Carpa.Collections.IHashObject _bill)
+        public string SaveVipGiftUseDly(Carpa.Collections.IHashObject _bill)
         {
-            return base.Invoke<object>("SaveVipGiftUseDly", new Carpa.Collections.HashObject(new string[] { "_bill" }, new object[] { _bill }));
+            return base.Invoke<string>("SaveVipGiftUseDly", new Carpa.Collections.HashObject(new string[] { "_bill" }, new object[] { _bill }));
         }
     }
 }
