@@ -32,6 +32,15 @@ namespace CarpaClient.Common
         }
 
         /// <summary>
+        /// 给职员 etypeid 发消息(不等待服务端返回)：消息内容 msg、附加信息 msgaddtion、消息类型 msgtype，
+        /// 审批列表的消息记录(GetHistoryLisr)按这些读回
+        /// </summary>
+        public static void SendMessage(string etypeid, string msg, string msgaddtion, int msgtype)
+        {
+            new BusinessCommServiceProxy().SendMessage(etypeid, msg, msgaddtion ?? string.Empty, msgtype, null);
+        }
+
+        /// <summary>
         /// 写错误日志(调用方传 "操作;异常信息")
         /// </summary>
         public static void WriteErrorLog(string message)

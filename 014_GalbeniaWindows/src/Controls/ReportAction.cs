@@ -87,9 +87,15 @@ namespace Galbenia.Windows.Controls
             set { pageParams = value; }
         }
 
-        public bool AllowPrint { get; set; }
+        /// <summary>
+        /// Whether the report may be printed (pages hand it a right's flag, as bool?; null refuses).
+        /// </summary>
+        public bool? AllowPrint { get; set; }
 
-        public bool AllowExport { get; set; }
+        /// <summary>
+        /// Whether the report may be exported (as AllowPrint).
+        /// </summary>
+        public bool? AllowExport { get; set; }
 
         public bool AllowPreviewEdit { get; set; }
 
@@ -167,7 +173,7 @@ namespace Galbenia.Windows.Controls
         public void Execute(ReportExecuteAction executeAction)
         {
             bool export = executeAction == ReportExecuteAction.Export || executeAction == ReportExecuteAction.ExportToExcel || executeAction == ReportExecuteAction.ExportReport;
-            UIUtils.CheckError(export ? !AllowExport : !AllowPrint, export ? "该报表不允许导出" : "该报表不允许打印");
+            UIUtils.CheckError(export ? AllowExport != true : AllowPrint != true, export ? "该报表不允许导出" : "该报表不允许打印");
             EventHandler before = BeforeExecute;
             if (before != null) before(this, EventArgs.Empty);
             IBusinessReportInterceptor business = BusinessReportInterceptor;
@@ -260,7 +266,7 @@ namespace Galbenia.Windows.Controls
             if (Interceptor != null) Interceptor.DoBeforePrint(beforePrint);
 
             IHashObject options = new HashObject(new[] { "reportFlag", "style", "showDetailHeader", "allowPreviewEdit", "allowExport", "printTimesLimit", "dataDir", "servicePort" },
-                ReportFlag, style.StyleIndex < 0 ? null : style.Styles[style.StyleIndex], ShowDetailHeader, AllowPreviewEdit, AllowExport,
+                ReportFlag, style.StyleIndex < 0 ? null : style.Styles[style.StyleIndex], ShowDetailHeader, AllowPreviewEdit, AllowExport == true,
                 PrintTimesLimit > 0 ? (object)PrintTimesLimit : null, ClientSettings.CPrintDataDirName, UseBelnoRel && ClientSettings.DefaultUseBelnoRelService ? ClientSettings.ReportServicePort : null);
             object answer = PageObject.Call(control, executeAction.ToString(), ReportName, options,
                 new HashObject(new[] { "fields", "data" }, master.MasterFields.ToList(), master.Data), details, beforePrint.Expansions.ToList());

@@ -29,12 +29,12 @@ namespace Galbenia.Windows.Controls
             styleIndex = before.StyleIndex;
 
             dropDown.Items.Clear();
-            if (report.AllowPrint)
+            if (report.AllowPrint == true)
             {
                 AddChoice("打印", report, ReportExecuteAction.Print);
                 AddChoice("预览", report, ReportExecuteAction.Preview);
             }
-            if (report.AllowExport) AddChoice("导出", report, ReportExecuteAction.Export);
+            if (report.AllowExport == true) AddChoice("导出", report, ReportExecuteAction.Export);
             if (dropDown.Items.Count == 0) return;
             dropDown.PlacementTarget = this;
             dropDown.Placement = PlacementMode.Bottom;

@@ -42,6 +42,15 @@ namespace CarpaServer.Other.Proxy
         }
 
         /// <summary>
+        /// Sends the operator's message (msg, with its addition msgaddtion and kind msgtype) to the
+        /// employee etypeid, as the audit list's message history (GetHistoryLisr) reads it back.
+        /// </summary>
+        public void SendMessage(string etypeid, string msg, string msgaddtion, int msgtype, WebServiceSucceedEventHandler onSuccess)
+        {
+            base.Invoke("SendMessage", new Carpa.Collections.HashObject(new string[] { "etypeid", "msg", "msgaddtion", "msgtype" }, new object[] { etypeid, msg, msgaddtion, msgtype }), onSuccess);
+        }
+
+        /// <summary>
         /// The same entry, written before the call returns.
         /// </summary>
         public void WriteLog(string funName, string actName, string comment, int vchcode)
