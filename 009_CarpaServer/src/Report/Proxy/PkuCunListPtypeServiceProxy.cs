@@ -11,5 +11,13 @@ namespace CarpaServer.Report.Proxy
             : base("CarpaServer/CarpaServer.Report.PkuCunListPtypeService.ajax")
         {
         }
+
+        /// <summary>
+        /// The operator's default warehouse of the bills (param: operatorid, isstop); empty for none.
+        /// </summary>
+        public string GetVchDefaultBillKtype(Carpa.Collections.IHashObject param)
+        {
+            return Invoke<string>("GetVchDefaultBillKtype", new Carpa.Collections.HashObject(new string[] { "param" }, new object[] { param }));
+        }
     }
 }
