@@ -22,6 +22,7 @@ using CarpaServer.Other.Proxy;
 
 namespace CarpaClient.Other
 {
+    using Math = System.Math;
     public class CheckInfoAction : PageAction<CheckInfoForm, CheckInfoServiceProxy>
     {
         public CheckInfoAction(CheckInfoForm form) : base(form) { }

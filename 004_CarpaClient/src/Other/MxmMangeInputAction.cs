@@ -21,6 +21,7 @@ using CarpaClient.Common;
 
 namespace CarpaClient.Other
 {
+    using Math = System.Math;
     public class MxmMangeInputAction : PageAction<MxmMangeInputForm, MxmMangeInputServiceProxy>
     {
         public string returnValue;

@@ -16,6 +16,7 @@ using System.Windows;
 
 namespace CarpaClient.Other.EShop
 {
+    using Math = System.Math;
     public class EshopGoodsStockUpdateAction : PageAction<EshopGoodsStockUpdateForm, EshopGoodsStockUpdateServiceProxy>
     {
         public override void Initialize()

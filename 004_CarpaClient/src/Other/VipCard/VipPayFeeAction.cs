@@ -31,6 +31,7 @@ using CarpaClient.Base;
 using CarpaClient.WeiXinPublic;
 
 namespace CarpaClient.Other.VipCard{
+    using Math = System.Math;
 	public class VipPayFeeAction : PageAction<VipPayFeeForm, VipPayFeeServiceProxy>{
 		private IHashObject vipInfo;
 		private IList cdsCardTypeCZYH;

@@ -26,6 +26,24 @@ namespace CarpaServer.ShopExchange.Proxy {
         public void GetSaleType (Carpa.Collections.IHashObject eshopid, Carpa.Net.WebServiceSucceedEventHandler<System.Collections.IList> onSuccess) {
             this.Invoke<System.Collections.IList>("GetSaleType", new Carpa.Collections.HashObject(new string[] {"eshopid"}, new object[] {eshopid}), onSuccess, null);
         }
+        /// <summary>
+        /// The goods classes of the shop (eshopid), as the page's class list shows them.
+        /// </summary>
+        public void GetSakeType (string eshopid, Carpa.Net.WebServiceSucceedEventHandler<System.Collections.IList> onSuccess) {
+            this.Invoke<System.Collections.IList>("GetSakeType", new Carpa.Collections.HashObject(new string[] {"eshopid"}, new object[] {eshopid}), onSuccess, null);
+        }
+        /// <summary>
+        /// The shop's goods that the query names (queryParams), one row per goods.
+        /// </summary>
+        public System.Collections.IList GetGridData (Carpa.Collections.IHashObject queryParams) {
+            return this.Invoke<System.Collections.IList>("GetGridData", new Carpa.Collections.HashObject(new string[] {"queryParams"}, new object[] {queryParams}));
+        }
+        /// <summary>
+        /// Writes the goods' codes (list) to the shop (eshopid); the answer holds issuccess and msg.
+        /// </summary>
+        public void UpdateGoods (System.Collections.IList list, string eshopid, Carpa.Net.WebServiceSucceedEventHandler<Carpa.Collections.IHashObject> onSuccess) {
+            this.Invoke<Carpa.Collections.IHashObject>("UpdateGoods", new Carpa.Collections.HashObject(new string[] {"list", "eshopid"}, new object[] {list, eshopid}), onSuccess, null);
+        }
         public void VerifyStock (string ktypeids, Carpa.Net.WebServiceSucceedEventHandler<int> onSuccess) {
             this.Invoke<int>("VerifyStock", new Carpa.Collections.HashObject(new string[] {"ktypeids"}, new object[] {ktypeids}), onSuccess, null);
         }

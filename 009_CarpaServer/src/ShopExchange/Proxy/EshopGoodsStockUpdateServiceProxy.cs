@@ -45,5 +45,26 @@ namespace CarpaServer.ShopExchange.Proxy {
                             "ktypeids"}, new object[] {
                             ktypeids}), onSuccess, null);
         }
+
+        /// <summary>
+        /// The goods classes of the shop (eshopid), as the page's class list shows them.
+        /// </summary>
+        public void GetSakeType(string eshopid, Carpa.Net.WebServiceSucceedEventHandler<System.Collections.IList> onSuccess) {
+            this.Invoke<System.Collections.IList>("GetSakeType", new Carpa.Collections.HashObject(new string[] { "eshopid" }, new object[] { eshopid }), onSuccess, null);
+        }
+
+        /// <summary>
+        /// The shop's goods with their stock in the warehouse that the query names (condParam).
+        /// </summary>
+        public void GetGridData(Carpa.Collections.IHashObject condParam, Carpa.Net.WebServiceSucceedEventHandler<System.Collections.IList> onSuccess) {
+            this.Invoke<System.Collections.IList>("GetGridData", new Carpa.Collections.HashObject(new string[] { "condParam" }, new object[] { condParam }), onSuccess, null);
+        }
+
+        /// <summary>
+        /// Writes the goods' quantities (list) to the shop (eshopid); the answer holds issuccess and msg.
+        /// </summary>
+        public void UpdateQty(System.Collections.IList list, string eshopid, Carpa.Net.WebServiceSucceedEventHandler<Carpa.Collections.IHashObject> onSuccess) {
+            this.Invoke<Carpa.Collections.IHashObject>("UpdateQty", new Carpa.Collections.HashObject(new string[] { "list", "eshopid" }, new object[] { list, eshopid }), onSuccess, null);
+        }
     }
 }
