@@ -309,6 +309,18 @@ namespace CarpaClient {
         }
 
         /// <summary>
+        /// Puts the record typeid into a base information selector: its value, and its text the
+        /// record's full name from the base information cache (TypeName "atype" reads "afullname");
+        /// an empty typeid clears both.
+        /// </summary>
+        public static void SetXWSelectorValue(Galbenia.Windows.Controls.XWSelectorEdit edit, string typeid) {
+            string type = edit.TypeName ?? string.Empty;
+            string prefix = type.EndsWith("type") ? type.Substring(0, type.Length - 4) : type;
+            edit.Value = typeid;
+            edit.Text = string.IsNullOrEmpty(typeid) ? string.Empty : Convert.ToString(GetBaseInfoCacheKeyValue(type, typeid, prefix + "fullname"));
+        }
+
+        /// <summary>
         /// Whether the text begins with a digit (the account pages' check of a database name), as
         /// the account tray's TrayAppUtilsClient.IsNumber answers.
         /// </summary>
