@@ -1078,7 +1078,7 @@ namespace CarpaClient.Common
         /// Wires up drill-down and back navigation. The isHsaTop value is also stored in a static
         /// field that every form shares, and the parameterless Back reads it.
         /// </summary>
-        public static void ForBack(ReportBasePageForm form,bool isHsaTop,string serachid="",string temptypeid="")
+        public static void ForBack(ReportBasePageForm form,bool isHsaTop=false,string serachid="",string temptypeid="")
         {
             GetRowDoubleClickId(form);
             GetTreeClickId(form);
@@ -1938,7 +1938,7 @@ namespace CarpaClient.Common
             SetFBBGridMenuFFH(grid, shouldHave, hBActive);
             return;
         }
-        public static void SetFBBGridMenuFFH(XWGrid grid, bool shouldHave, bool hBActive)
+        public static void SetFBBGridMenuFFH(XWGrid grid, bool shouldHave = false, bool hBActive = false)
         {
             grid.AllowDistributing = shouldHave;
             grid.AllowGrouping = shouldHave;
@@ -1952,7 +1952,7 @@ namespace CarpaClient.Common
             }
         }
 
-        public static void SetReportMode(XWGrid grid,int mode)
+        public static void SetReportMode(XWGrid grid,int mode = 0)
         {
             // Export and expression rights are applied only in mode 0.
             if(mode==0)

@@ -11,6 +11,7 @@ using CarpaClient.BillRunner;
 using CarpaServer.Report.Proxy;
 using System.Collections.Generic;
 using System.Collections;
+using CarpaClientScheme.Input;
 
 
 namespace CarpaClient.Report

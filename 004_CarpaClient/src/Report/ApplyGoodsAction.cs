@@ -17,6 +17,7 @@ using CarpaServer.Report.Proxy;
 using CarpaClient.BillRunner;
 
 using CarpaClientScheme.Report;
+using CarpaClient.Vch;
 using MenuItem = Galbenia.Windows.Controls.MenuItem;
 
 namespace CarpaClient.Report

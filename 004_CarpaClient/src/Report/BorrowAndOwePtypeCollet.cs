@@ -15,6 +15,7 @@ using GraspControls;
 using UIUtils = Galbenia.Windows.Common.UIUtils;
 using CarpaClient.Common;
 using CarpaClientScheme.Input;
+using CarpaServer.Common.Proxy;
 using InputMode = CarpaClientScheme.Input.InputMode;
 
 namespace CarpaClient.Report

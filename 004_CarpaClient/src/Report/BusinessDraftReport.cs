@@ -20,6 +20,7 @@ using GraspControls;
 using System.ComponentModel;
 using CarpaClient.BillRunner;
 using System.Collections;
+using CarpaServer.Bill.Proxy;
 namespace CarpaClient.Report
 {
     /// <summary>

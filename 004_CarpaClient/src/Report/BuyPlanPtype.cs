@@ -25,6 +25,7 @@ using Galbenia.Windows;
 using CarpaClient.Tc;
 using System.Windows.Browser;
 using CarpaClientScheme;
+using CarpaClient.Vch;
 
 namespace CarpaClient.Report
 {

@@ -15,6 +15,7 @@ using CarpaServer.Report.Proxy;
 using CarpaServer.Common.Proxy;
 using CarpaClient.Common;
 using CarpaClient.Tc;
+using CarpaClient.Vch;
 
 namespace CarpaClient.Report
 {

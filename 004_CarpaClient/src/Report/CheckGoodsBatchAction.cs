@@ -18,6 +18,7 @@ using CarpaClient.Common;
 using GraspControls;
 using GraspControls.Tc;
 using System.Windows;
+using CarpaClient.Vch;
 
 namespace CarpaClient.Report {
 	public class CheckGoodsBatchAction : PageAction<CheckGoodsBatchForm, CheckGoodsBatchServiceProxy> {

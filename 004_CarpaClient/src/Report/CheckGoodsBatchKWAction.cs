@@ -17,6 +17,7 @@ using CarpaClient.Init;
 using CarpaClient.Common;
 using CarpaClient;
 using CarpaClient.Common;
+using CarpaClient.Vch;
 
 namespace CarpaClient.Report
 {

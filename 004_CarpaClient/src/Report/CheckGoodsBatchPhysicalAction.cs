@@ -114,7 +114,7 @@ namespace CarpaClient.Report
             }
             if (CarpaClient.SysCon.UseStockLocation)
             {
-                if (CarpaClient.Common.ClientBillUtils.IsSLKtype(PageParams.GetValue<string>("ktypeid")) || (PageParams.GetValue<string>("IsSLtypeVisible", "0") == "1"))
+                if (CarpaClient.Vch.ClientBillUtils.IsSLKtype(PageParams.GetValue<string>("ktypeid")) || (PageParams.GetValue<string>("IsSLtypeVisible", "0") == "1"))
                 {
                     Form.SLtype.IsVisible = true;
                     Form.ChangeSL.IsVisible = true;
@@ -839,7 +839,7 @@ namespace CarpaClient.Report
                         }
                         else
                         {
-                            CarpaClient.Common.ClientBillUtils.detailDisplay(ref mxm, pgqty, inqty, 0);
+                            CarpaClient.Vch.ClientBillUtils.detailDisplay(ref mxm, pgqty, inqty, 0);
                         }
 
                         holInqty += inqty;

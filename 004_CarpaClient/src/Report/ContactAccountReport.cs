@@ -5,6 +5,7 @@ using CarpaClient;
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using CarpaClient.Vch;
 namespace CarpaClient.Report{public class ContactAccountReport:CarpaClientScheme.Report.ReportPage<CarpaServer.Report.Proxy.ContactAccountReportServiceProxy>{IList initiList;
 private Carpa.Collections.IHashObjectList changeList=new Carpa.Collections.HashObjectList();
 bool IsFirstLoad=true;

@@ -17,6 +17,7 @@ using Carpa.Net;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Controls.Primitives;
+using CarpaServer.Bill.Proxy;
 
 namespace CarpaClient.Report
 {
@@ -307,7 +308,7 @@ namespace CarpaClient.Report
 
         // A bill that already has an accounting voucher cannot be reversed. This is checked only
         // after the reason is entered.
-        if (CarpaClient.Common.ClientBillUtils.IsVchcodeFVchcode(vchcode, vchtype))
+        if (CarpaClient.Vch.ClientBillUtils.IsVchcodeFVchcode(vchcode, vchtype))
         {
           GraspMessageBox.Show("该单据已生成会计凭证，不能红冲！");
           return;
@@ -1330,14 +1331,14 @@ namespace CarpaClient.Report
         queryobj["ReadOnly"] = true;
 
         IHashObject dlyobj = new HashObject();
-        dlyobj["details"] = CarpaClient.Common.ClientBillUtils.GetDlyName(BillOpenState.ReadBill, (VchType)vchtype, BillBlock.DlyMainDetails);
+        dlyobj["details"] = CarpaClient.Vch.ClientBillUtils.GetDlyName(BillOpenState.ReadBill, (VchType)vchtype, BillBlock.DlyMainDetails);
         // Sell orders read their account block from DlyMainAccount; every other type uses
         // DlyMainAccount1.
         if (vchtype == (int)VchType.SellOrder)
-          dlyobj["account"] = CarpaClient.Common.ClientBillUtils.GetDlyName(BillOpenState.ReadBill, (VchType)vchtype, BillBlock.DlyMainAccount);
+          dlyobj["account"] = CarpaClient.Vch.ClientBillUtils.GetDlyName(BillOpenState.ReadBill, (VchType)vchtype, BillBlock.DlyMainAccount);
         else
-          dlyobj["account"] = CarpaClient.Common.ClientBillUtils.GetDlyName(BillOpenState.ReadBill, (VchType)vchtype, BillBlock.DlyMainAccount1);
-        dlyobj["preferential"] = CarpaClient.Common.ClientBillUtils.GetDlyName(BillOpenState.ReadBill, (VchType)vchtype, BillBlock.DlyMainPreferential);
+          dlyobj["account"] = CarpaClient.Vch.ClientBillUtils.GetDlyName(BillOpenState.ReadBill, (VchType)vchtype, BillBlock.DlyMainAccount1);
+        dlyobj["preferential"] = CarpaClient.Vch.ClientBillUtils.GetDlyName(BillOpenState.ReadBill, (VchType)vchtype, BillBlock.DlyMainPreferential);
 
         proxy = new BillWebServiceProxy();
         proxy.LoadBillByVchcode(queryobj, dlyobj, delegate(IHashObject data)
@@ -1365,7 +1366,7 @@ namespace CarpaClient.Report
       VchType vchType = (VchType)model.GetValue<int>("vchtype", 0);
       int vchcode = model.GetValue<int>("vchcode", 0);
       IList lists = serviceproxy.GetHightAuditList((int)vchType);
-      IHashObject auditobj = CarpaClient.Common.ClientBillUtils.GetAuditData(level, lists);
+      IHashObject auditobj = CarpaClient.Vch.ClientBillUtils.GetAuditData(level, lists);
 
       bool ckall = auditobj.GetValue<bool>("ckall", false);
       bool ckcostprice = auditobj.GetValue<bool>("ckcostprice", false);
@@ -1390,7 +1391,7 @@ namespace CarpaClient.Report
           decimal checkmulcostprice = 0;
           string setktype = string.Empty;
           string setptype = detail.GetValue<string>("ptypeid", string.Empty);
-          if (CarpaClient.Common.ClientBillUtils.CheckMutiKtype((int)vchType,vchType, 0)
+          if (CarpaClient.Vch.ClientBillUtils.CheckMutiKtype((int)vchType,vchType, 0)
               && detail.GetValue<string>("ktypeid", string.Empty) != string.Empty)
           {
             setktype = detail.GetValue<string>("ktypeid", string.Empty);
@@ -1403,7 +1404,7 @@ namespace CarpaClient.Report
           // The quantity is sent negated. When the detail has a non-zero unit, it is also scaled
           // into base units by the unit rate. For example, qty 3 with urate 12 becomes -36.
           decimal setqty = (-1) * detail.GetValue<decimal>("qty", 0);
-          decimal setufactor = Convert.ToDecimal(CarpaClient.Common.ClientBillUtils.GetUnitBaseInfo("urate", setptype, detail.GetValue<int>("unit", 0)));
+          decimal setufactor = Convert.ToDecimal(CarpaClient.Vch.ClientBillUtils.GetUnitBaseInfo("urate", setptype, detail.GetValue<int>("unit", 0)));
           if (detail.GetValue<decimal>("unit", 0) != 0)
           {
             setqty = CarpaClient.FormatData.FormatQty(setqty * setufactor);

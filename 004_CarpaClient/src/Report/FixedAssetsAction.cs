@@ -18,6 +18,8 @@ using GraspControls;
 using SelectorUnit = GraspControls.Tc.SelectorUnit;
 using CarpaClient.Utils;
 using Carpa.Net;
+using CarpaClient.Vch;
+using CarpaServer.Common.Proxy;
 
 namespace CarpaClient.Report
 {

@@ -13,6 +13,7 @@ namespace CarpaClient.Report {
     using CarpaServer.Common.Proxy;
     using CarpaClient.Utils;
     using CarpaClient.Common;
+    using CarpaClient.Vch;
 
 
 #pragma warning disable 628

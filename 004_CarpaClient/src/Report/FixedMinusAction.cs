@@ -11,6 +11,7 @@ using CarpaServer.Report.Proxy;
 using CarpaServer.Common.Proxy;
 using Galbenia.Windows.Common;
 using Carpa.Net;
+using CarpaClient.Vch;
 
 namespace CarpaClient.Report
 {

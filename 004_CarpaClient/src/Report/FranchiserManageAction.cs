@@ -25,6 +25,7 @@ using CarpaClient.Tc;
 using CarpaClient.Common;
 using CarpaClient.Report.ReportPage;
 using CarpaClientScheme.Report;
+using CarpaClient.Vch;
 using InputMode = CarpaClientScheme.Input.InputMode;
 using ListItem = Galbenia.Windows.Controls.ListItem;
 using MenuItem = Galbenia.Windows.Controls.MenuItem;
@@ -988,7 +989,7 @@ namespace CarpaClient.Report
                     int vchcode = GetFieldValue("vchcode");
                     // Bills that already have an accounting voucher cannot be reversed. vchtype
                     // must match the current tab for this lookup.
-                    if (CarpaClient.Common.ClientBillUtils.IsVchcodeFVchcode(vchcode, vchtype))
+                    if (CarpaClient.Vch.ClientBillUtils.IsVchcodeFVchcode(vchcode, vchtype))
                     {
                         GraspMessageBox.Show("该单据已生成会计凭证，不能红冲！");
                         return;

@@ -20,6 +20,7 @@ using CarpaClient.Common;
 using CarpaServer.Report.Proxy;
 using GraspControls;
 using CarpaClient.BillRunner;
+using CarpaServer.Common.Proxy;
 using InputMode = CarpaClientScheme.Input.InputMode;
 
 namespace CarpaClient.Report

@@ -9,6 +9,7 @@ using Galbenia.Windows.Common;
 using CarpaClient;
 using CarpaServer.Common.Proxy;
 using SelneFen.Base;
+using CarpaServer.Finance.Proxy;
 
 namespace CarpaClient.Report {
     public partial class GetGoodsBaseGroup : ReportPage<GetBaseGroupServiceProxy> {

@@ -22,6 +22,7 @@ using CarpaClient.Print;
 using CarpaServer.Common.Proxy;
 using CarpaClientScheme.Report;
 using System.Linq;
+using CarpaServer.Other.Proxy;
 
 namespace CarpaClient.Report
 {

@@ -18,6 +18,7 @@ using CarpaClient.Report;
 using CarpaServer.Common.Proxy;
 using CarpaClient.Common;
 using CarpaServer.Report.Proxy;
+using CarpaClient.Vch;
 using ListItem = Galbenia.Windows.Controls.ListItem;
 
 namespace CarpaClient.Report

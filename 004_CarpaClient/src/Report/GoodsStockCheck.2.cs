@@ -24,6 +24,7 @@ namespace CarpaClient.Report
     using System.Windows.Controls;
     using System.Windows.Input;
     using System.Windows.Threading;
+    using CarpaClient.Vch;
 using MenuItem = Galbenia.Windows.Controls.MenuItem;
 
     public partial class GoodsStockCheck : BaseReportPage<GoodsStockCheckServiceProxy>

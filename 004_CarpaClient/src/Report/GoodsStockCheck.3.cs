@@ -29,6 +29,7 @@ namespace CarpaClient.Report
     using System.Windows.Markup;
     using System.Windows.Media.Animation;
     using System.Windows.Threading;
+    using CarpaClient.Vch;
     using Button = Galbenia.Windows.Controls.Button;
 
     public partial class GoodsStockCheck : BaseReportPage<GoodsStockCheckServiceProxy>

@@ -12,6 +12,7 @@ using CarpaServer.Common;
 using CarpaServer.Report.Proxy;
 using System.Collections.Generic;
 using System.Collections;
+using CarpaClient.Vch;
 
 namespace CarpaClient.Report
 {

@@ -13,6 +13,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows;
 using CarpaClient.Tc;
+using CarpaClient.Vch;
 
 namespace CarpaClient.Report
 {

@@ -15,6 +15,7 @@ using CarpaClient;
 using CarpaClient.Tc;
 using GraspControls;
 using System.Collections;
+using CarpaClient.Vch;
 
 namespace CarpaClient.Report
 {

@@ -15,6 +15,7 @@ using CarpaServer.Common.Proxy;
 using CarpaClient.Bill.OtherBill;
 using CarpaClient.Common;
 using CarpaClient.Base;
+using CarpaClient.Vch;
 using MenuItem = Galbenia.Windows.Controls.MenuItem;
 using DataGrid = Galbenia.Windows.Controls.DataGrid;
 

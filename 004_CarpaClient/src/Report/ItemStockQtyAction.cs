@@ -12,6 +12,7 @@ using CarpaClientScheme.Report;
 using CarpaClient.Common;
 using CarpaClient.Tc;
 using GraspControls.Tc;
+using CarpaClient.Vch;
 
 namespace CarpaClient.Report
 {

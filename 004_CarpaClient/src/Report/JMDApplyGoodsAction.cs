@@ -13,6 +13,7 @@ using CarpaServer.Report.Proxy;
 using CarpaServer.Common.Proxy;
 using CarpaClient.Common;
 using CarpaClient.Common;
+using CarpaClient.Vch;
 
 namespace CarpaClient.Report
 {

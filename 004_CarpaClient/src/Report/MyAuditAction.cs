@@ -20,6 +20,8 @@ using CarpaClientScheme.Report;
 using CarpaClient.Other;
 using CarpaServer.Report;
 using System.Collections;
+using CarpaClient.Vch;
+using CarpaServer.Bill.Proxy;
 using DataGrid = Galbenia.Windows.Controls.DataGrid;
 using MenuItem = Galbenia.Windows.Controls.MenuItem;
 

@@ -17,6 +17,7 @@ using Galbenia.Windows.Controls.Primitives;
 using System.Windows;
 using System.Collections;
 using CarpaServer.Common.Proxy;
+using CarpaServer.Other.SelveLio.Proxy;
 
 
 namespace CarpaClient.Report

@@ -19,6 +19,7 @@ using GraspControls;
 using CarpaClient.Base;
 using CarpaClient.Tc;
 using CarpaClient.Common;
+using CarpaClient.Vch;
 
 namespace CarpaClient.Report
 {

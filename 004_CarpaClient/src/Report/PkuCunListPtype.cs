@@ -14,6 +14,7 @@ using CarpaClientScheme.Report;
 using CarpaServer.Report.Proxy;
 using CarpaServer.Common.Proxy;
 using GraspControls;
+using CarpaClient.Vch;
 using ReportCommon = CarpaClient.Common.ReportCommon;
 
 namespace CarpaClient.Report

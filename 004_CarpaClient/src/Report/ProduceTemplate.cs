@@ -18,6 +18,7 @@ using CarpaClient.Base;
 using CarpaServer.Report.Proxy;
 using Carpa;
 using CarpaServer.Common.Proxy;
+using CarpaClient.Vch;
 
 
 namespace CarpaClient.Report

@@ -19,6 +19,7 @@ using CarpaServer.Common.Proxy;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using SelneFen.Report;
+using CarpaClient.Vch;
 using MenuItem = Galbenia.Windows.Controls.MenuItem;
 
 namespace CarpaClient.Report

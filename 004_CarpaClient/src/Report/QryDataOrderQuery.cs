@@ -21,6 +21,7 @@ namespace CarpaClient.Report
     using System.Windows;
     using System.Windows.Controls;
     using System.Windows.Input;
+    using CarpaClient.Report.ReportPage;
     using DataGrid = Galbenia.Windows.Controls.DataGrid;
     using InputMode = CarpaClientScheme.Input.InputMode;
     using Label = Galbenia.Windows.Controls.Label;

@@ -15,6 +15,7 @@ using CarpaClientScheme;
 using System.Windows.Controls;
 using GraspControls;
 using CarpaClient.Common;
+using CarpaClient.Vch;
 
 namespace CarpaClient.Report
 {

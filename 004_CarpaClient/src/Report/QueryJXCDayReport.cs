@@ -188,10 +188,10 @@ namespace CarpaClient.Report
                     sqty = row.GetValue<decimal>("sqty", 0);
                     sqtydq = row.GetValue<decimal>("sqtydq", 0);
                   
-                    row["iqty2"] = CarpaClient.Common.ClientBillUtils.GetBillMixQty(ptypeid, -1, iqty, 1);
-                    row["oqty2"] = CarpaClient.Common.ClientBillUtils.GetBillMixQty(ptypeid, -1, oqty, 1);
-                    row["sqty2"] = CarpaClient.Common.ClientBillUtils.GetBillMixQty(ptypeid, -1, sqty, 1);
-                    row["sqtydq2"] = CarpaClient.Common.ClientBillUtils.GetBillMixQty(ptypeid, -1, sqtydq, 1);
+                    row["iqty2"] = CarpaClient.Vch.ClientBillUtils.GetBillMixQty(ptypeid, -1, iqty, 1);
+                    row["oqty2"] = CarpaClient.Vch.ClientBillUtils.GetBillMixQty(ptypeid, -1, oqty, 1);
+                    row["sqty2"] = CarpaClient.Vch.ClientBillUtils.GetBillMixQty(ptypeid, -1, sqty, 1);
+                    row["sqtydq2"] = CarpaClient.Vch.ClientBillUtils.GetBillMixQty(ptypeid, -1, sqtydq, 1);
                 }
             }
         }

@@ -18,6 +18,7 @@ using CarpaServer.Report.Proxy;
 using CarpaServer.Common.Proxy;
 using CarpaClient.Other;
 using CarpaClientScheme.Input;
+using CarpaClient.Vch;
 
 namespace CarpaClient.Report
 {

@@ -10,6 +10,7 @@ using CarpaServer.Report.Proxy;
 using CarpaClient.Tc;
 using System;
 using System.Collections;
+using CarpaClient.Vch;
 using DataGridLength = System.Windows.Controls.DataGridLength;
 
 namespace CarpaClient.Report

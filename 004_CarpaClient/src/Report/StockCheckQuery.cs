@@ -16,6 +16,7 @@ using CarpaClient.Other;
 using CarpaServer.Common.Proxy;
 using CarpaServer.Proxy;
 using Carpa.Net;
+using CarpaClient.Vch;
 
 namespace CarpaClient.Report
 {

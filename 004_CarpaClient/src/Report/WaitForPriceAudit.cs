@@ -13,6 +13,7 @@ using Carpa.Collections;
 using System;
 using CarpaClient.Report.ReportPage;
 using SelneFen.Report.ReportPage;
+using CarpaClient.Vch;
 using DataGrid = Galbenia.Windows.Controls.DataGrid;
 
 namespace CarpaClient.Report

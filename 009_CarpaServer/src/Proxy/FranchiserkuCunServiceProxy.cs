@@ -11,5 +11,15 @@ namespace CarpaServer.Proxy
             : base("CarpaServer/CarpaServer.FranchiserkuCunService.ajax")
         {
         }
+
+        public string GetUpdateDate(string mdtypeid)
+        {
+            return base.Invoke<string>("GetUpdateDate", new Carpa.Collections.HashObject(new string[] { "mdtypeid" }, new object[] { mdtypeid }));
+        }
+
+        public System.Collections.IList GetUserPriceLimitData(string userID)
+        {
+            return base.Invoke<System.Collections.IList>("GetUserPriceLimitData", new Carpa.Collections.HashObject(new string[] { "userID" }, new object[] { userID }));
+        }
     }
 }

@@ -207,5 +207,10 @@ namespace CarpaServer.Proxy {
         {
             return this.Invoke<IHashObject>("LoginCheck", new HashObject());
         }
+
+        public string GetServercfg(string name, string value, string mode, string defaultValue)
+        {
+            return base.Invoke<string>("GetServercfg", new Carpa.Collections.HashObject(new string[] { "name", "value", "mode", "defaultValue" }, new object[] { name, value, mode, defaultValue }));
+        }
     }
 }

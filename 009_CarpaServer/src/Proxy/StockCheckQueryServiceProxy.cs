@@ -11,5 +11,10 @@ namespace CarpaServer.Proxy
             : base("CarpaServer/CarpaServer.StockCheckQueryService.ajax")
         {
         }
+
+        public void GetCheckDate(string ktypeid, Carpa.Net.WebServiceSucceedEventHandler<System.Collections.IList> onSuccess)
+        {
+            base.Invoke<System.Collections.IList>("GetCheckDate", new Carpa.Collections.HashObject(new string[] { "ktypeid" }, new object[] { ktypeid }), onSuccess);
+        }
     }
 }

@@ -11,6 +11,8 @@ using CarpaClient;
 using CarpaClient.Common;
 using CarpaClient.Tc;
 using CarpaServer.Report.ReportPage.Proxy;
+using CarpaClient.Vch;
+using CarpaServer.Other.Proxy;
 
 
 

@@ -15,6 +15,8 @@ using CarpaServer.Common;
 using CarpaClient;
 using CarpaServer.Service.Proxy;
 using SelneFen.Report.SalePeriod;
+using CarpaClient.Vch;
+using CarpaServer.Other.Proxy;
 
 namespace CarpaClient.Report.SalePeriod
 {

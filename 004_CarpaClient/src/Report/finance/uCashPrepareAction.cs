@@ -19,6 +19,8 @@ using Galbenia.Windows.Controls;
 using Galbenia.Windows.Framework;
 using Galbenia.Windows;
 using CarpaServer.Report.finance.Proxy;
+using CarpaClient.Vch;
+using CarpaServer.Common.Proxy;
 using MenuItem = Galbenia.Windows.Controls.MenuItem;
 
 

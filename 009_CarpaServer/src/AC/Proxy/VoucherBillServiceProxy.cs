@@ -565,5 +565,15 @@ namespace CarpaServer.AC.Proxy
 		{
 			return this.Invoke<Carpa.Collections.IHashObject>("OperateDocument", new Carpa.Collections.HashObject(new string[] { "reqobj" }, new object[] { reqobj }));
 		}
+
+		public bool GridExistsCashFtypeid(int vchCode)
+		{
+			return base.Invoke<bool>("GridExistsCashFtypeid", new Carpa.Collections.HashObject(new string[] { "vchCode" }, new object[] { vchCode }));
+		}
+
+		public bool IsExistCashrunFNdx(int vchcode)
+		{
+			return base.Invoke<bool>("IsExistCashrunFNdx", new Carpa.Collections.HashObject(new string[] { "vchcode" }, new object[] { vchcode }));
+		}
 	}
 }

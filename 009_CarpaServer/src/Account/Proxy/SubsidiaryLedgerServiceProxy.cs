@@ -36,5 +36,10 @@ namespace CarpaServer.Account.Proxy {
 		public int GetFperiodByDate(string date) {
 			return this.Invoke<int>("GetFperiodByDate", new HashObject(new string[] {"date"}, date));
 		}
+
+		public System.Collections.IList GetAccountData(Carpa.Collections.IHashObject resultData)
+		{
+			return base.Invoke<System.Collections.IList>("GetAccountData", new Carpa.Collections.HashObject(new string[] { "resultData" }, new object[] { resultData }));
+		}
 	}
 }

@@ -11,5 +11,10 @@ namespace CarpaServer.GoodsDistribution.Proxy
             : base("CarpaServer/CarpaServer.GoodsDistribution.SetResultAllocationService.ajax")
         {
         }
+
+        public void SaveResultAllocation(Carpa.Collections.IHashObject d, Carpa.Net.WebServiceSucceedEventHandler<int> onSuccess)
+        {
+            base.Invoke<int>("SaveResultAllocation", new Carpa.Collections.HashObject(new string[] { "d" }, new object[] { d }), onSuccess);
+        }
     }
 }

@@ -17,5 +17,10 @@ namespace CarpaServer.LendBorrow.Proxy {
 			// Same shape as CopyLendBill, sent to the server method "CopyOtherBill".
 			Invoke<int>("CopyOtherBill", new HashObject(new string[] {"data"}, new object[] {data}), onSuccess, null);
 		}
+
+		public System.Collections.IList GetVchtype(Carpa.Collections.IHashObject ht)
+		{
+			return base.Invoke<System.Collections.IList>("GetVchtype", new Carpa.Collections.HashObject(new string[] { "ht" }, new object[] { ht }));
+		}
 	}
 }

@@ -11,5 +11,15 @@ namespace CarpaServer.Query.Proxy
             : base("CarpaServer/CarpaServer.Query.BookBaseDetailService.ajax")
         {
         }
+
+        public void GetPRocHalfPtype(Carpa.Net.WebServiceSucceedEventHandler<System.Collections.IList> onSuccess)
+        {
+            base.Invoke<System.Collections.IList>("GetPRocHalfPtype", new Carpa.Collections.HashObject(), onSuccess);
+        }
+
+        public void GetTotal(Carpa.Collections.IHashObject obj, Carpa.Net.WebServiceSucceedEventHandler<Carpa.Collections.IHashObject> onSuccess)
+        {
+            base.Invoke<Carpa.Collections.IHashObject>("GetTotal", new Carpa.Collections.HashObject(new string[] { "obj" }, new object[] { obj }), onSuccess);
+        }
     }
 }

@@ -11,5 +11,15 @@ namespace CarpaServer.Report.Proxy
             : base("CarpaServer/CarpaServer.Report.AccordBillBalanceService.ajax")
         {
         }
+
+        public void DoQuery(Carpa.Collections.IHashObject filter, Carpa.Net.WebServiceSucceedEventHandler<System.Collections.IList> onSuccess)
+        {
+            base.Invoke<System.Collections.IList>("DoQuery", new Carpa.Collections.HashObject(new string[] { "filter" }, new object[] { filter }), onSuccess);
+        }
+
+        public System.Collections.IList GetDetailAccordBillBalance(Carpa.Collections.IHashObject expandobj)
+        {
+            return base.Invoke<System.Collections.IList>("GetDetailAccordBillBalance", new Carpa.Collections.HashObject(new string[] { "expandobj" }, new object[] { expandobj }));
+        }
     }
 }

@@ -11,5 +11,15 @@ namespace CarpaServer.Report.Proxy
             : base("CarpaServer/CarpaServer.Report.AccordPtypeBalanceService.ajax")
         {
         }
+
+        public void DoQuery(Carpa.Collections.IHashObject pageParams, Carpa.Net.WebServiceSucceedEventHandler<System.Collections.IList> onSuccess)
+        {
+            base.Invoke<System.Collections.IList>("DoQuery", new Carpa.Collections.HashObject(new string[] { "pageParams" }, new object[] { pageParams }), onSuccess);
+        }
+
+        public System.Collections.IList GetDetailAccordPtypeBalance(Carpa.Collections.IHashObject condition)
+        {
+            return base.Invoke<System.Collections.IList>("GetDetailAccordPtypeBalance", new Carpa.Collections.HashObject(new string[] { "condition" }, new object[] { condition }));
+        }
     }
 }

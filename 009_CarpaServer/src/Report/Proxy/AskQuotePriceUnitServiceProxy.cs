@@ -11,5 +11,20 @@ namespace CarpaServer.Report.Proxy
             : base("CarpaServer/CarpaServer.Report.AskQuotePriceUnitService.ajax")
         {
         }
+
+        public int DoAskQuotePriceManagementProc(Carpa.Collections.IHashObject param)
+        {
+            return base.Invoke<int>("DoAskQuotePriceManagementProc", new Carpa.Collections.HashObject(new string[] { "param" }, new object[] { param }));
+        }
+
+        public void DoAskQuotePriceManagementProc(Carpa.Collections.IHashObject param, Carpa.Net.WebServiceSucceedEventHandler<int> onSuccess)
+        {
+            base.Invoke<int>("DoAskQuotePriceManagementProc", new Carpa.Collections.HashObject(new string[] { "param" }, new object[] { param }), onSuccess);
+        }
+
+        public bool IsAskQuoteDeleted(string vchcode)
+        {
+            return base.Invoke<bool>("IsAskQuoteDeleted", new Carpa.Collections.HashObject(new string[] { "vchcode" }, new object[] { vchcode }));
+        }
     }
 }

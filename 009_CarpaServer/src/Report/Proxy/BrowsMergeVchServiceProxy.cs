@@ -11,5 +11,20 @@ namespace CarpaServer.Report.Proxy
             : base("CarpaServer/CarpaServer.Report.BrowsMergeVchService.ajax")
         {
         }
+
+        public void DeleteAllDraft(Carpa.Collections.IHashObject pageParams)
+        {
+            base.Invoke("DeleteAllDraft", new Carpa.Collections.HashObject(new string[] { "pageParams" }, new object[] { pageParams }));
+        }
+
+        public int UpdateDlyndx(Carpa.Collections.IHashObject para)
+        {
+            return base.Invoke<int>("UpdateDlyndx", new Carpa.Collections.HashObject(new string[] { "para" }, new object[] { para }));
+        }
+
+        public System.Collections.IList UpdateMergeRetailNumber(Carpa.Collections.IHashObject pageParams)
+        {
+            return base.Invoke<System.Collections.IList>("UpdateMergeRetailNumber", new Carpa.Collections.HashObject(new string[] { "pageParams" }, new object[] { pageParams }));
+        }
     }
 }

@@ -11,5 +11,35 @@ namespace CarpaServer.Report.Proxy
             : base("CarpaServer/CarpaServer.Report.BusinessDraftReportService.ajax")
         {
         }
+
+        public void CopyDraft(Carpa.Collections.IHashObject runParam, Carpa.Net.WebServiceSucceedEventHandler<int> onSuccess)
+        {
+            base.Invoke<int>("CopyDraft", new Carpa.Collections.HashObject(new string[] { "runParam" }, new object[] { runParam }), onSuccess);
+        }
+
+        public Carpa.Collections.IHashObject DeleteDraft(Carpa.Collections.IHashObject rowObj)
+        {
+            return base.Invoke<Carpa.Collections.IHashObject>("DeleteDraft", new Carpa.Collections.HashObject(new string[] { "rowObj" }, new object[] { rowObj }));
+        }
+
+        public void IsHasTheVchcode(int vchcode, Carpa.Net.WebServiceSucceedEventHandler<object> onSuccess)
+        {
+            base.Invoke<object>("IsHasTheVchcode", new Carpa.Collections.HashObject(new string[] { "vchcode" }, new object[] { vchcode }), onSuccess);
+        }
+
+        public bool IsHasTheVchcode(int vchCode)
+        {
+            return base.Invoke<bool>("IsHasTheVchcode", new Carpa.Collections.HashObject(new string[] { "vchCode" }, new object[] { vchCode }));
+        }
+
+        public bool VchInAudit()
+        {
+            return base.Invoke<bool>("VchInAudit", new Carpa.Collections.HashObject());
+        }
+
+        public void VchInAudit(Carpa.Net.WebServiceSucceedEventHandler<object> onSuccess)
+        {
+            base.Invoke<object>("VchInAudit", new Carpa.Collections.HashObject(), onSuccess);
+        }
     }
 }

@@ -11,5 +11,20 @@ namespace CarpaServer.Report.Proxy
             : base("CarpaServer/CarpaServer.Report.CheckGoodsBatchKWService.ajax")
         {
         }
+
+        public void CheckPtypeJobNumber(Carpa.Collections.IHashObject obj, Carpa.Net.WebServiceSucceedEventHandler<bool> onSuccess)
+        {
+            base.Invoke<bool>("CheckPtypeJobNumber", new Carpa.Collections.HashObject(new string[] { "obj" }, new object[] { obj }), onSuccess);
+        }
+
+        public void DeleteInitGoodsStocks(Carpa.Collections.IHashObject obj, Carpa.Net.WebServiceSucceedEventHandler<int> onSuccess)
+        {
+            base.Invoke<int>("DeleteInitGoodsStocks", new Carpa.Collections.HashObject(new string[] { "obj" }, new object[] { obj }), onSuccess);
+        }
+
+        public System.Collections.IList GetAllGoodsBatchKuCunData(Carpa.Collections.IHashObject obj)
+        {
+            return base.Invoke<System.Collections.IList>("GetAllGoodsBatchKuCunData", new Carpa.Collections.HashObject(new string[] { "obj" }, new object[] { obj }));
+        }
     }
 }

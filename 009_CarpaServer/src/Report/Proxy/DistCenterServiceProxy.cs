@@ -11,5 +11,10 @@ namespace CarpaServer.Report.Proxy
             : base("CarpaServer/CarpaServer.Report.DistCenterService.ajax")
         {
         }
+
+        public Carpa.Collections.IHashObject SaveBill(Carpa.Collections.IHashObject extendProperty)
+        {
+            return base.Invoke<Carpa.Collections.IHashObject>("SaveBill", new Carpa.Collections.HashObject(new string[] { "extendProperty" }, new object[] { extendProperty }));
+        }
     }
 }

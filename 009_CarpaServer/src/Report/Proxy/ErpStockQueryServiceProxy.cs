@@ -11,5 +11,10 @@ namespace CarpaServer.Report.Proxy
             : base("CarpaServer/CarpaServer.Report.ErpStockQueryService.ajax")
         {
         }
+
+        public Carpa.Collections.IHashObject UpQty(System.Collections.IList selectedItems)
+        {
+            return base.Invoke<Carpa.Collections.IHashObject>("UpQty", new Carpa.Collections.HashObject(new string[] { "selectedItems" }, new object[] { selectedItems }));
+        }
     }
 }

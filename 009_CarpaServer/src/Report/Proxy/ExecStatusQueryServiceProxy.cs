@@ -11,5 +11,10 @@ namespace CarpaServer.Report.Proxy
             : base("CarpaServer/CarpaServer.Report.ExecStatusQueryService.ajax")
         {
         }
+
+        public void GetInitialAmount(string formName, int vchcode, Carpa.Net.WebServiceSucceedEventHandler<double> onSuccess)
+        {
+            base.Invoke<double>("GetInitialAmount", new Carpa.Collections.HashObject(new string[] { "formName", "vchcode" }, new object[] { formName, vchcode }), onSuccess);
+        }
     }
 }

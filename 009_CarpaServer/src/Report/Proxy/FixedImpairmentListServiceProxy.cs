@@ -11,5 +11,15 @@ namespace CarpaServer.Report.Proxy
             : base("CarpaServer/CarpaServer.Report.FixedImpairmentListService.ajax")
         {
         }
+
+        public bool CheckFixedFixedImpairment(string fixedImpairmentID)
+        {
+            return base.Invoke<bool>("CheckFixedFixedImpairment", new Carpa.Collections.HashObject(new string[] { "fixedImpairmentID" }, new object[] { fixedImpairmentID }));
+        }
+
+        public void DelFixedImpairment(Carpa.Collections.IHashObject param, Carpa.Net.WebServiceSucceedEventHandler<Carpa.Collections.IHashObject> onSuccess)
+        {
+            base.Invoke<Carpa.Collections.IHashObject>("DelFixedImpairment", new Carpa.Collections.HashObject(new string[] { "param" }, new object[] { param }), onSuccess);
+        }
     }
 }

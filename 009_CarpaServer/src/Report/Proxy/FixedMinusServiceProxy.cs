@@ -11,5 +11,25 @@ namespace CarpaServer.Report.Proxy
             : base("CarpaServer/CarpaServer.Report.FixedMinusService.ajax")
         {
         }
+
+        public void GetAccountDetail(string dlyName, int pVchcode, Carpa.Net.WebServiceSucceedEventHandler<System.Collections.IList> onSuccess)
+        {
+            base.Invoke<System.Collections.IList>("GetAccountDetail", new Carpa.Collections.HashObject(new string[] { "dlyName", "pVchcode" }, new object[] { dlyName, pVchcode }), onSuccess);
+        }
+
+        public string GetLastDate()
+        {
+            return base.Invoke<string>("GetLastDate", new Carpa.Collections.HashObject());
+        }
+
+        public void LoadFixedMinus(Carpa.Collections.IHashObject hashObject, Carpa.Net.WebServiceSucceedEventHandler<System.Collections.IList> onSuccess)
+        {
+            base.Invoke<System.Collections.IList>("LoadFixedMinus", new Carpa.Collections.HashObject(new string[] { "hashObject" }, new object[] { hashObject }), onSuccess);
+        }
+
+        public void SaveFixedMinus(Carpa.Collections.IHashObject hashObject, Carpa.Net.WebServiceSucceedEventHandler<Carpa.Collections.IHashObject> onSuccess)
+        {
+            base.Invoke<Carpa.Collections.IHashObject>("SaveFixedMinus", new Carpa.Collections.HashObject(new string[] { "hashObject" }, new object[] { hashObject }), onSuccess);
+        }
     }
 }

@@ -11,5 +11,15 @@ namespace CarpaServer.Report.Proxy
             : base("CarpaServer/CarpaServer.Report.FormulaSetService.ajax")
         {
         }
+
+        public string GetPriceType(string priceTypeId)
+        {
+            return base.Invoke<string>("GetPriceType", new Carpa.Collections.HashObject(new string[] { "priceTypeId" }, new object[] { priceTypeId }));
+        }
+
+        public string SelectMaxDate()
+        {
+            return base.Invoke<string>("SelectMaxDate", new Carpa.Collections.HashObject());
+        }
     }
 }

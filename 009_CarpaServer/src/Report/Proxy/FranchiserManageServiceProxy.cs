@@ -11,5 +11,25 @@ namespace CarpaServer.Report.Proxy
             : base("CarpaServer/CarpaServer.Report.FranchiserManageService.ajax")
         {
         }
+
+        public void CreateDly(Carpa.Collections.IHashObject resultSet, Carpa.Net.WebServiceSucceedEventHandler<Carpa.Collections.IHashObject> onSuccess)
+        {
+            base.Invoke<Carpa.Collections.IHashObject>("CreateDly", new Carpa.Collections.HashObject(new string[] { "resultSet" }, new object[] { resultSet }), onSuccess);
+        }
+
+        public string GetBillLastDate(bool p1)
+        {
+            return base.Invoke<string>("GetBillLastDate", new Carpa.Collections.HashObject(new string[] { "p1" }, new object[] { p1 }));
+        }
+
+        public System.Collections.IList GetRationAudit(int p1)
+        {
+            return base.Invoke<System.Collections.IList>("GetRationAudit", new Carpa.Collections.HashObject(new string[] { "p1" }, new object[] { p1 }));
+        }
+
+        public bool IsHasTheVchcode(int vchcode)
+        {
+            return base.Invoke<bool>("IsHasTheVchcode", new Carpa.Collections.HashObject(new string[] { "vchcode" }, new object[] { vchcode }));
+        }
     }
 }

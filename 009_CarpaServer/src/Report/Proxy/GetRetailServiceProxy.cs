@@ -11,5 +11,20 @@ namespace CarpaServer.Report.Proxy
             : base("CarpaServer/CarpaServer.Report.GetRetailService.ajax")
         {
         }
+
+        public System.Collections.IList GetAtype()
+        {
+            return base.Invoke<System.Collections.IList>("GetAtype", new Carpa.Collections.HashObject());
+        }
+
+        public int GetAtypeCount()
+        {
+            return base.Invoke<int>("GetAtypeCount", new Carpa.Collections.HashObject());
+        }
+
+        public System.Collections.IList GetAtypeTop150()
+        {
+            return base.Invoke<System.Collections.IList>("GetAtypeTop150", new Carpa.Collections.HashObject());
+        }
     }
 }

@@ -11,5 +11,15 @@ namespace CarpaServer.Report.Proxy
             : base("CarpaServer/CarpaServer.Report.GoodsNegativeQueryService.ajax")
         {
         }
+
+        public string GetVchDefaultBillKtype(Carpa.Collections.IHashObject artParam)
+        {
+            return base.Invoke<string>("GetVchDefaultBillKtype", new Carpa.Collections.HashObject(new string[] { "artParam" }, new object[] { artParam }));
+        }
+
+        public void SaveDraft(Carpa.Collections.IHashObject pageParams, Carpa.Net.WebServiceSucceedEventHandler<int> onSuccess)
+        {
+            base.Invoke<int>("SaveDraft", new Carpa.Collections.HashObject(new string[] { "pageParams" }, new object[] { pageParams }), onSuccess);
+        }
     }
 }

@@ -11,5 +11,10 @@ namespace CarpaServer.Report.Proxy
             : base("CarpaServer/CarpaServer.Report.GoodsWarnQueryUnitService.ajax")
         {
         }
+
+        public void IsPtypeGridEmpty(Carpa.Collections.IHashObject pageParams, Carpa.Net.WebServiceSucceedEventHandler<Carpa.Collections.IHashObject> onSuccess)
+        {
+            base.Invoke<Carpa.Collections.IHashObject>("IsPtypeGridEmpty", new Carpa.Collections.HashObject(new string[] { "pageParams" }, new object[] { pageParams }), onSuccess);
+        }
     }
 }

@@ -11,5 +11,15 @@ namespace CarpaServer.Report.Proxy
             : base("CarpaServer/CarpaServer.Report.GroupPtypeListService.ajax")
         {
         }
+
+        public Carpa.Collections.IHashObject ItemSaleDel(Carpa.Collections.IHashObject args)
+        {
+            return base.Invoke<Carpa.Collections.IHashObject>("ItemSaleDel", new Carpa.Collections.HashObject(new string[] { "args" }, new object[] { args }));
+        }
+
+        public Carpa.Collections.IHashObject ItemSaleStop(Carpa.Collections.IHashObject args)
+        {
+            return base.Invoke<Carpa.Collections.IHashObject>("ItemSaleStop", new Carpa.Collections.HashObject(new string[] { "args" }, new object[] { args }));
+        }
     }
 }

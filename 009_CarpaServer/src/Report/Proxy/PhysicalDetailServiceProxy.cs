@@ -11,5 +11,10 @@ namespace CarpaServer.Report.Proxy
             : base("CarpaServer/CarpaServer.Report.PhysicalDetailService.ajax")
         {
         }
+
+        public void CurrentPhysicalQty(Carpa.Collections.IHashObject pageParams, Carpa.Net.WebServiceSucceedEventHandler<decimal> onSuccess)
+        {
+            base.Invoke<decimal>("CurrentPhysicalQty", new Carpa.Collections.HashObject(new string[] { "pageParams" }, new object[] { pageParams }), onSuccess);
+        }
     }
 }

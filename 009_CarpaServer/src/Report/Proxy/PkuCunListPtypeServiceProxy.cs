@@ -11,5 +11,10 @@ namespace CarpaServer.Report.Proxy
             : base("CarpaServer/CarpaServer.Report.PkuCunListPtypeService.ajax")
         {
         }
+
+        public System.Collections.IList GetUserPriceLimitData(string userID)
+        {
+            return base.Invoke<System.Collections.IList>("GetUserPriceLimitData", new Carpa.Collections.HashObject(new string[] { "userID" }, new object[] { userID }));
+        }
     }
 }

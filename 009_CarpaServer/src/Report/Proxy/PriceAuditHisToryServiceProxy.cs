@@ -11,5 +11,10 @@ namespace CarpaServer.Report.Proxy
             : base("CarpaServer/CarpaServer.Report.PriceAuditHisToryService.ajax")
         {
         }
+
+        public System.Collections.IList SelectSaveTmptab(bool isKtype)
+        {
+            return base.Invoke<System.Collections.IList>("SelectSaveTmptab", new Carpa.Collections.HashObject(new string[] { "isKtype" }, new object[] { isKtype }));
+        }
     }
 }

@@ -11,5 +11,10 @@ namespace CarpaServer.Report.Proxy
             : base("CarpaServer/CarpaServer.Report.ProdFBListService.ajax")
         {
         }
+
+        public Carpa.Collections.IHashObject GoodsFbData(Carpa.Collections.IHashObject ht)
+        {
+            return base.Invoke<Carpa.Collections.IHashObject>("GoodsFbData", new Carpa.Collections.HashObject(new string[] { "ht" }, new object[] { ht }));
+        }
     }
 }

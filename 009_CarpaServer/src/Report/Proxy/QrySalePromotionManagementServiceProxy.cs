@@ -11,5 +11,15 @@ namespace CarpaServer.Report.Proxy
             : base("CarpaServer/CarpaServer.Report.QrySalePromotionManagementService.ajax")
         {
         }
+
+        public void AuditQrySalePromotionManagement(Carpa.Collections.IHashObject action, Carpa.Net.WebServiceSucceedEventHandler<Carpa.Collections.IHashObject> onSuccess)
+        {
+            base.Invoke<Carpa.Collections.IHashObject>("AuditQrySalePromotionManagement", new Carpa.Collections.HashObject(new string[] { "action" }, new object[] { action }), onSuccess);
+        }
+
+        public void DelQrySalePromotionManagement(Carpa.Collections.IHashObject action, Carpa.Net.WebServiceSucceedEventHandler<Carpa.Collections.IHashObject> onSuccess)
+        {
+            base.Invoke<Carpa.Collections.IHashObject>("DelQrySalePromotionManagement", new Carpa.Collections.HashObject(new string[] { "action" }, new object[] { action }), onSuccess);
+        }
     }
 }

@@ -11,5 +11,10 @@ namespace CarpaServer.Report.Proxy
             : base("CarpaServer/CarpaServer.Report.SNTrackQueryUnitService.ajax")
         {
         }
+
+        public void DelSnTrace(Carpa.Collections.IHashObject result, Carpa.Net.WebServiceSucceedEventHandler<int> onSuccess)
+        {
+            base.Invoke<int>("DelSnTrace", new Carpa.Collections.HashObject(new string[] { "result" }, new object[] { result }), onSuccess);
+        }
     }
 }

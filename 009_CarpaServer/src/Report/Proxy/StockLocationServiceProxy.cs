@@ -11,5 +11,10 @@ namespace CarpaServer.Report.Proxy
             : base("CarpaServer/CarpaServer.Report.StockLocationService.ajax")
         {
         }
+
+        public bool HasAutoCreate(string ktypeid)
+        {
+            return base.Invoke<bool>("HasAutoCreate", new Carpa.Collections.HashObject(new string[] { "ktypeid" }, new object[] { ktypeid }));
+        }
     }
 }

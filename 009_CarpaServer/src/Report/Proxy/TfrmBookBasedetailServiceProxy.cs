@@ -11,5 +11,10 @@ namespace CarpaServer.Report.Proxy
             : base("CarpaServer/CarpaServer.Report.TfrmBookBasedetailService.ajax")
         {
         }
+
+        public void GetCurrenTotal(Carpa.Collections.IHashObject obj, Carpa.Net.WebServiceSucceedEventHandler<Carpa.Collections.IHashObject> onSuccess)
+        {
+            base.Invoke<Carpa.Collections.IHashObject>("GetCurrenTotal", new Carpa.Collections.HashObject(new string[] { "obj" }, new object[] { obj }), onSuccess);
+        }
     }
 }

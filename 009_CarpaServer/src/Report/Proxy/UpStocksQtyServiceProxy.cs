@@ -11,5 +11,10 @@ namespace CarpaServer.Report.Proxy
             : base("CarpaServer/CarpaServer.Report.UpStocksQtyService.ajax")
         {
         }
+
+        public void UpdateMoneInfo(System.Collections.IList selectedItems, string ktypeid)
+        {
+            base.Invoke("UpdateMoneInfo", new Carpa.Collections.HashObject(new string[] { "selectedItems", "ktypeid" }, new object[] { selectedItems, ktypeid }));
+        }
     }
 }

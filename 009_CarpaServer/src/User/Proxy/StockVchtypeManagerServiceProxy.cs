@@ -11,5 +11,15 @@ namespace CarpaServer.User.Proxy
             : base("CarpaServer/CarpaServer.User.StockVchtypeManagerService.ajax")
         {
         }
+
+        public void CanDelete(int vchType, int vchCode, Carpa.Net.WebServiceSucceedEventHandler<int> onSuccess)
+        {
+            base.Invoke<int>("CanDelete", new Carpa.Collections.HashObject(new string[] { "vchType", "vchCode" }, new object[] { vchType, vchCode }), onSuccess);
+        }
+
+        public int GetAuditState(int vchType, int vchCode)
+        {
+            return base.Invoke<int>("GetAuditState", new Carpa.Collections.HashObject(new string[] { "vchType", "vchCode" }, new object[] { vchType, vchCode }));
+        }
     }
 }

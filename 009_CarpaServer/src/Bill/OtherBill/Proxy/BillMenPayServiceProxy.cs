@@ -71,5 +71,10 @@ namespace CarpaServer.Bill.OtherBill.Proxy
         {
             base.Invoke<Carpa.Collections.IHashObject>("SaveMenPayNdx", new Carpa.Collections.HashObject(new string[] { "param" }, new object[] { param }), onSuccess);
         }
+
+        public bool IsMenPayNdxDelete(string vchcode)
+        {
+            return base.Invoke<bool>("IsMenPayNdxDelete", new Carpa.Collections.HashObject(new string[] { "vchcode" }, new object[] { vchcode }));
+        }
     }
 }

@@ -11,5 +11,10 @@ namespace CarpaServer.Bill.OtherBill.Proxy
             : base("CarpaServer/CarpaServer.Bill.OtherBill.BillPromoService.ajax")
         {
         }
+
+        public Carpa.Collections.IHashObject LoadPromoNdx(int vchcode)
+        {
+            return base.Invoke<Carpa.Collections.IHashObject>("LoadPromoNdx", new Carpa.Collections.HashObject(new string[] { "vchcode" }, new object[] { vchcode }));
+        }
     }
 }

@@ -11,5 +11,10 @@ namespace CarpaServer.Bill.OtherBill.Proxy
             : base("CarpaServer/CarpaServer.Bill.OtherBill.FrmMenPayDetailQueryService.ajax")
         {
         }
+
+        public void DelMenPayBill(Carpa.Collections.IHashObject param, Carpa.Net.WebServiceSucceedEventHandler onSuccess)
+        {
+            base.Invoke("DelMenPayBill", new Carpa.Collections.HashObject(new string[] { "param" }, new object[] { param }), onSuccess);
+        }
     }
 }

@@ -11,5 +11,10 @@ namespace CarpaServer.BillAction.Report.Proxy
             : base("CarpaServer/CarpaServer.BillAction.Report.FrmMenPayQueryService.ajax")
         {
         }
+
+        public System.Collections.IList QueryAtype(Carpa.Collections.IHashObject parmsx)
+        {
+            return base.Invoke<System.Collections.IList>("QueryAtype", new Carpa.Collections.HashObject(new string[] { "parmsx" }, new object[] { parmsx }));
+        }
     }
 }

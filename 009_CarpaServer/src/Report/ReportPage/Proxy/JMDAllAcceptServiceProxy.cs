@@ -11,5 +11,15 @@ namespace CarpaServer.Report.ReportPage.Proxy
             : base("CarpaServer/CarpaServer.Report.ReportPage.JMDAllAcceptService.ajax")
         {
         }
+
+        public System.Collections.IList GetAcceptData(Carpa.Collections.IHashObject pageParams)
+        {
+            return base.Invoke<System.Collections.IList>("GetAcceptData", new Carpa.Collections.HashObject(new string[] { "pageParams" }, new object[] { pageParams }));
+        }
+
+        public void SetAcceptData(System.Collections.IList list)
+        {
+            base.Invoke("SetAcceptData", new Carpa.Collections.HashObject(new string[] { "list" }, new object[] { list }));
+        }
     }
 }

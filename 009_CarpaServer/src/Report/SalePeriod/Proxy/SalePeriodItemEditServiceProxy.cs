@@ -19,5 +19,15 @@ namespace CarpaServer.Report.SalePeriod.Proxy
         {
             Invoke<int>("SaveHead", new[] { "data" }, new object[] { data }, onSuccess);
         }
+
+        public void BeforeSave(int vchcode)
+        {
+            base.Invoke("BeforeSave", new Carpa.Collections.HashObject(new string[] { "vchcode" }, new object[] { vchcode }));
+        }
+
+        public void Save(Carpa.Collections.IHashObject childdata)
+        {
+            base.Invoke("Save", new Carpa.Collections.HashObject(new string[] { "childdata" }, new object[] { childdata }));
+        }
     }
 }

@@ -11,5 +11,15 @@ namespace CarpaServer.Report.finance.Proxy
             : base("CarpaServer/CarpaServer.Report.finance.SubsidiaryLedgerAssistService.ajax")
         {
         }
+
+        public System.Collections.IList GetAccountData(Carpa.Collections.IHashObject pageParams)
+        {
+            return base.Invoke<System.Collections.IList>("GetAccountData", new Carpa.Collections.HashObject(new string[] { "pageParams" }, new object[] { pageParams }));
+        }
+
+        public System.Collections.IEnumerable GetFilterData(Carpa.Collections.IHashObject pageParams)
+        {
+            return base.Invoke<System.Collections.IEnumerable>("GetFilterData", new Carpa.Collections.HashObject(new string[] { "pageParams" }, new object[] { pageParams }));
+        }
     }
 }

@@ -11,5 +11,10 @@ namespace CarpaServer.Report.finance.Proxy
             : base("CarpaServer/CarpaServer.Report.finance.frmAssistantLedgerService.ajax")
         {
         }
+
+        public System.Collections.IEnumerable GetFilterData(Carpa.Collections.IHashObject pageParams)
+        {
+            return base.Invoke<System.Collections.IEnumerable>("GetFilterData", new Carpa.Collections.HashObject(new string[] { "pageParams" }, new object[] { pageParams }));
+        }
     }
 }

@@ -1,0 +1,15 @@
+using Carpa.Net;
+
+namespace CarpaServer.Report.Proxy
+{
+    /// <summary>
+    /// The page service of the client's ShowError page.
+    /// </summary>
+    public class ShowErrorServiceProxy : PageServiceProxy
+    {
+        public ShowErrorServiceProxy()
+            : base("CarpaServer/CarpaServer.Report.ShowErrorService.ajax")
+        {
+        }
+    }
+}
