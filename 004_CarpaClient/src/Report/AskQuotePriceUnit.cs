@@ -262,7 +262,7 @@ namespace CarpaClient.Report {
         data["vchtype"] = 902;
       }
 
-      ShowBillHelper.ShowBill(data);
+      ShowBillHelper.ShowBill(data, BillOpenState.Open);
     }
 
 

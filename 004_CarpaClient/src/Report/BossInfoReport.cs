@@ -56,7 +56,7 @@ namespace CarpaClient.Report
         /// </summary>
         protected override void InitPage()
         {
-            MainForm.Form.Title = "老板一张表";
+            MainForm.Title = "老板一张表";
             MainForm.PageTitle.Text = "老板一张表";
             MainForm.BaseInfoTreeView.IsVisible = false;
             MainForm.Grid.SummaryText = "";

@@ -143,7 +143,7 @@ namespace CarpaClient.Report
             // Stores vchcode back into the row as an int before handing the row to the bill
             // viewer.
             row["vchcode"] = row.GetValue<int>("vchcode");
-            ShowBillHelper.ShowBill(row);
+            ShowBillHelper.ShowBill(row, BillOpenState.Open);
         }
         
         internal void DoLoaded(object sender, EventArgs e)

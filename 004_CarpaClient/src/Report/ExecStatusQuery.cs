@@ -166,7 +166,7 @@ namespace CarpaClient.Report
         internal void DoViewBill(object sender, EventArgs e)
         {
             // Opens the document for the selected row.
-            ShowBillHelper.ShowBill(this.MainForm.Grid.SelectedRowData);
+            ShowBillHelper.ShowBill(this.MainForm.Grid.SelectedRowData, CarpaServer.Common.Proxy.BillOpenState.Open);
         }
         
         

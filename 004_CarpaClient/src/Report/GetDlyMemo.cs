@@ -326,7 +326,7 @@ namespace CarpaClient.Report
             // when nothing is chosen.
             if (MainForm.Grid.SelectedRowIndex == -1) return;
                
-            ShowBillHelper.ShowBill(this.MainForm.Grid.SelectedRowData);
+            ShowBillHelper.ShowBill(this.MainForm.Grid.SelectedRowData, BillOpenState.Open);
         }
 
         /// <summary>

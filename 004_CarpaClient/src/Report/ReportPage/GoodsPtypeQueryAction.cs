@@ -484,7 +484,7 @@ namespace CarpaClient.Report.ReportPage
                 {
                     return;
                 }
-                ShowBillHelper.ShowBill(Form.Grid1.SelectedRowData);
+                ShowBillHelper.ShowBill(Form.Grid1.SelectedRowData, BillOpenState.Open);
             }
         }
 

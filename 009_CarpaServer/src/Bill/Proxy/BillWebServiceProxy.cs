@@ -121,5 +121,10 @@ namespace CarpaServer.Bill.Proxy
         {
             Invoke("GetBtypePuserCode", new HashObject(new string[] { "data" }, new object[] { data }), onSuccess);
         }
+
+        public void LoadBillByVchcode(Carpa.Collections.IHashObject queryobj, Carpa.Collections.IHashObject dlyobj, Carpa.Net.WebServiceSucceedEventHandler<Carpa.Collections.IHashObject> onSuccess)
+        {
+            base.Invoke<Carpa.Collections.IHashObject>("LoadBillByVchcode", new Carpa.Collections.HashObject(new string[] { "queryobj", "dlyobj" }, new object[] { queryobj, dlyobj }), onSuccess);
+        }
     }
 }

@@ -11,5 +11,10 @@ namespace CarpaServer.Finance.Proxy
             : base("CarpaServer/CarpaServer.Finance.AcFtypeEditService.ajax")
         {
         }
+
+        public int GetLevLen(string parid)
+        {
+            return base.Invoke<int>("GetLevLen", new Carpa.Collections.HashObject(new string[] { "parid" }, new object[] { parid }));
+        }
     }
 }

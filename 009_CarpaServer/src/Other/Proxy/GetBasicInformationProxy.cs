@@ -26,5 +26,10 @@ namespace CarpaServer.Other.Proxy
         {
             return base.Invoke<bool>("CheckBaseDelete", new Carpa.Collections.HashObject(new string[] { "arg0", "sltype" }, new object[] { arg0, sltype }));
         }
+
+        public bool CheckBaseClass(string mode, string dtypeid)
+        {
+            return base.Invoke<bool>("CheckBaseClass", new Carpa.Collections.HashObject(new string[] { "mode", "dtypeid" }, new object[] { mode, dtypeid }));
+        }
     }
 }

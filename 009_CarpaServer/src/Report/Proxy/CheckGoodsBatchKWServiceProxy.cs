@@ -26,5 +26,10 @@ namespace CarpaServer.Report.Proxy
         {
             return base.Invoke<System.Collections.IList>("GetAllGoodsBatchKuCunData", new Carpa.Collections.HashObject(new string[] { "obj" }, new object[] { obj }));
         }
+
+        public void ModInitGoodsStocks(Carpa.Collections.IHashObject objParam, Carpa.Net.WebServiceSucceedEventHandler<Carpa.Collections.IHashObject> onSuccess)
+        {
+            base.Invoke<Carpa.Collections.IHashObject>("ModInitGoodsStocks", new Carpa.Collections.HashObject(new string[] { "objParam" }, new object[] { objParam }), onSuccess);
+        }
     }
 }

@@ -11,5 +11,30 @@ namespace CarpaServer.Report.Proxy
             : base("CarpaServer/CarpaServer.Report.CheckGoodsBatchPhysicalService.ajax")
         {
         }
+
+        public void CheckPtypeJobNumber(Carpa.Collections.IHashObject obj, Carpa.Net.WebServiceSucceedEventHandler<bool> onSuccess)
+        {
+            base.Invoke<bool>("CheckPtypeJobNumber", new Carpa.Collections.HashObject(new string[] { "obj" }, new object[] { obj }), onSuccess);
+        }
+
+        public int CheckSnExist(string tablename, string ptypeid, string ktypeid, string szWhereSql, int goodsorderid)
+        {
+            return base.Invoke<int>("CheckSnExist", new Carpa.Collections.HashObject(new string[] { "tablename", "ptypeid", "ktypeid", "szWhereSql", "goodsorderid" }, new object[] { tablename, ptypeid, ktypeid, szWhereSql, goodsorderid }));
+        }
+
+        public void DeleteInitPhysicalStocks(Carpa.Collections.IHashObject obj, Carpa.Net.WebServiceSucceedEventHandler<int> onSuccess)
+        {
+            base.Invoke<int>("DeleteInitPhysicalStocks", new Carpa.Collections.HashObject(new string[] { "obj" }, new object[] { obj }), onSuccess);
+        }
+
+        public System.Collections.IList GetAllGoodsBatchKuCunData(Carpa.Collections.IHashObject objParam)
+        {
+            return base.Invoke<System.Collections.IList>("GetAllGoodsBatchKuCunData", new Carpa.Collections.HashObject(new string[] { "objParam" }, new object[] { objParam }));
+        }
+
+        public System.Collections.IList GetPgDetailData(string ptypeid, string ktypeid, int goodsorderid, int pgmancode)
+        {
+            return base.Invoke<System.Collections.IList>("GetPgDetailData", new Carpa.Collections.HashObject(new string[] { "ptypeid", "ktypeid", "goodsorderid", "pgmancode" }, new object[] { ptypeid, ktypeid, goodsorderid, pgmancode }));
+        }
     }
 }

@@ -41,5 +41,10 @@ namespace CarpaServer.Report.Proxy
         {
             return base.Invoke<System.Collections.IList>("GetPgDetailData", new Carpa.Collections.HashObject(new string[] { "ptypeid", "ktypeid", "mode", "pgmancode", "tableName" }, new object[] { ptypeid, ktypeid, mode, pgmancode, tableName }));
         }
+
+        public void ModInitGoodsStocks(Carpa.Collections.IHashObject objParam, Carpa.Net.WebServiceSucceedEventHandler<Carpa.Collections.IHashObject> onSuccess)
+        {
+            base.Invoke<Carpa.Collections.IHashObject>("ModInitGoodsStocks", new Carpa.Collections.HashObject(new string[] { "objParam" }, new object[] { objParam }), onSuccess);
+        }
     }
 }

@@ -51,5 +51,25 @@ namespace CarpaServer.Report.Proxy
         {
             base.Invoke<int>("ModifyDlyNdx", new Carpa.Collections.HashObject(new string[] { "queryParams2" }, new object[] { queryParams2 }), onSuccess);
         }
+
+        public void DelBillGatheringDly(int vchcode, int billbalancemode)
+        {
+            base.Invoke("DelBillGatheringDly", new Carpa.Collections.HashObject(new string[] { "vchcode", "billbalancemode" }, new object[] { vchcode, billbalancemode }));
+        }
+
+        public void DelPayGatheringDly(int vchcode, int billbalancemode)
+        {
+            base.Invoke("DelPayGatheringDly", new Carpa.Collections.HashObject(new string[] { "vchcode", "billbalancemode" }, new object[] { vchcode, billbalancemode }));
+        }
+
+        public int InsertModidlyNdx(Carpa.Collections.IHashObject queryParam)
+        {
+            return base.Invoke<int>("InsertModidlyNdx", new Carpa.Collections.HashObject(new string[] { "queryParam" }, new object[] { queryParam }));
+        }
+
+        public void MOdiDly(Carpa.Collections.IHashObject queryObj1)
+        {
+            base.Invoke("MOdiDly", new Carpa.Collections.HashObject(new string[] { "queryObj1" }, new object[] { queryObj1 }));
+        }
     }
 }

@@ -11,5 +11,15 @@ namespace CarpaServer.Report.Proxy
             : base("CarpaServer/CarpaServer.Report.ErpUpdateFun.ajax")
         {
         }
+
+        public string GetErpErrVchcode(string p1)
+        {
+            return base.Invoke<string>("GetErpErrVchcode", new Carpa.Collections.HashObject(new string[] { "p1" }, new object[] { p1 }));
+        }
+
+        public void UpdateErrorSn()
+        {
+            base.Invoke("UpdateErrorSn", new Carpa.Collections.HashObject());
+        }
     }
 }

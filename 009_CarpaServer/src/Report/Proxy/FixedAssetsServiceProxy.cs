@@ -59,5 +59,15 @@ namespace CarpaServer.Report.Proxy
         {
             base.Invoke<Carpa.Collections.IHashObject>("SaveFixedChange", new Carpa.Collections.HashObject(new string[] { "saveFixedChangeParams" }, new object[] { saveFixedChangeParams }), onSuccess);
         }
+
+        public void SaveFixedEquipment(Carpa.Collections.IHashObject saveFixedEquipment, Carpa.Net.WebServiceSucceedEventHandler<int> onSuccess)
+        {
+            base.Invoke<int>("SaveFixedEquipment", new Carpa.Collections.HashObject(new string[] { "saveFixedEquipment" }, new object[] { saveFixedEquipment }), onSuccess);
+        }
+
+        public void UpdateVchCountNumber(int pVchcode, System.DateTime p2, string macAddress, bool p4, Carpa.Net.WebServiceSucceedEventHandler onSuccess)
+        {
+            base.Invoke("UpdateVchCountNumber", new Carpa.Collections.HashObject(new string[] { "pVchcode", "p2", "macAddress", "p4" }, new object[] { pVchcode, p2, macAddress, p4 }), onSuccess);
+        }
     }
 }

@@ -31,5 +31,10 @@ namespace CarpaServer.Report.Proxy
         {
             base.Invoke<Carpa.Collections.IHashObject>("SaveFixedMinus", new Carpa.Collections.HashObject(new string[] { "hashObject" }, new object[] { hashObject }), onSuccess);
         }
+
+        public void UpdateVchCountNumber(int p1, System.DateTime value, string macAddress, bool p4, Carpa.Net.WebServiceSucceedEventHandler onSuccess)
+        {
+            base.Invoke("UpdateVchCountNumber", new Carpa.Collections.HashObject(new string[] { "p1", "value", "macAddress", "p4" }, new object[] { p1, value, macAddress, p4 }), onSuccess);
+        }
     }
 }

@@ -31,5 +31,10 @@ namespace CarpaServer.Report.Proxy
         {
             return base.Invoke<bool>("IsHasTheVchcode", new Carpa.Collections.HashObject(new string[] { "vchcode" }, new object[] { vchcode }));
         }
+
+        public void SaveRationCheck(Carpa.Collections.IHashObject checkResult, Carpa.Net.WebServiceSucceedEventHandler onSuccess)
+        {
+            base.Invoke("SaveRationCheck", new Carpa.Collections.HashObject(new string[] { "checkResult" }, new object[] { checkResult }), onSuccess);
+        }
     }
 }

@@ -21,5 +21,10 @@ namespace CarpaServer.Report.Proxy
         {
             base.Invoke<int>("SaveDraft", new Carpa.Collections.HashObject(new string[] { "pageParams" }, new object[] { pageParams }), onSuccess);
         }
+
+        public void IncVchNumberDraft(int result, string macAddress, Carpa.Net.WebServiceSucceedEventHandler onSuccess)
+        {
+            base.Invoke("IncVchNumberDraft", new Carpa.Collections.HashObject(new string[] { "result", "macAddress" }, new object[] { result, macAddress }), onSuccess);
+        }
     }
 }

@@ -16,5 +16,15 @@ namespace CarpaServer.Report.Proxy
         {
             base.Invoke<Carpa.Collections.IHashObject>("IsPtypeGridEmpty", new Carpa.Collections.HashObject(new string[] { "pageParams" }, new object[] { pageParams }), onSuccess);
         }
+
+        public void CreateDarft(Carpa.Collections.IHashObject pageParams, Carpa.Net.WebServiceSucceedEventHandler<int> onSuccess)
+        {
+            base.Invoke<int>("CreateDarft", new Carpa.Collections.HashObject(new string[] { "pageParams" }, new object[] { pageParams }), onSuccess);
+        }
+
+        public void IncVchNumberDraft(int resu, string macAddress, Carpa.Net.WebServiceSucceedEventHandler onSuccess)
+        {
+            base.Invoke("IncVchNumberDraft", new Carpa.Collections.HashObject(new string[] { "resu", "macAddress" }, new object[] { resu, macAddress }), onSuccess);
+        }
     }
 }

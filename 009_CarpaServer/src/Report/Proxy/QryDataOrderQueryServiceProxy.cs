@@ -56,5 +56,15 @@ namespace CarpaServer.Report.Proxy
         {
             return base.Invoke<bool>("GetVchTypeAuditState", new Carpa.Collections.HashObject(new string[] { "p1" }, new object[] { p1 }));
         }
+
+        public void OrderCopy(int vchtype, int incode, string macAddress, Carpa.Net.WebServiceSucceedEventHandler<Carpa.Collections.IHashObject> onSuccess)
+        {
+            base.Invoke<Carpa.Collections.IHashObject>("OrderCopy", new Carpa.Collections.HashObject(new string[] { "vchtype", "incode", "macAddress" }, new object[] { vchtype, incode, macAddress }), onSuccess);
+        }
+
+        public void UserFinishOrderForm(Carpa.Collections.IHashObject obj2, Carpa.Net.WebServiceSucceedEventHandler<object> onSuccess)
+        {
+            base.Invoke<object>("UserFinishOrderForm", new Carpa.Collections.HashObject(new string[] { "obj2" }, new object[] { obj2 }), onSuccess);
+        }
     }
 }

@@ -11,5 +11,30 @@ namespace CarpaServer.Report.Proxy
             : base("CarpaServer/CarpaServer.Report.RoyaltySchemeManagerEditService.ajax")
         {
         }
+
+        public Carpa.Collections.IHashObject CheckSave(Carpa.Collections.IHashObject value)
+        {
+            return base.Invoke<Carpa.Collections.IHashObject>("CheckSave", new Carpa.Collections.HashObject(new string[] { "value" }, new object[] { value }));
+        }
+
+        public bool Ischeckcalss(string p1, string etypeid)
+        {
+            return base.Invoke<bool>("Ischeckcalss", new Carpa.Collections.HashObject(new string[] { "p1", "etypeid" }, new object[] { p1, etypeid }));
+        }
+
+        public bool Ischeckdel(string p1, string etypeid)
+        {
+            return base.Invoke<bool>("Ischeckdel", new Carpa.Collections.HashObject(new string[] { "p1", "etypeid" }, new object[] { p1, etypeid }));
+        }
+
+        public bool Ischeckisstop(string p1, string etypeid)
+        {
+            return base.Invoke<bool>("Ischeckisstop", new Carpa.Collections.HashObject(new string[] { "p1", "etypeid" }, new object[] { p1, etypeid }));
+        }
+
+        public void SaveHead(Carpa.Collections.IHashObject data, Carpa.Net.WebServiceSucceedEventHandler<int> onSuccess)
+        {
+            base.Invoke<int>("SaveHead", new Carpa.Collections.HashObject(new string[] { "data" }, new object[] { data }), onSuccess);
+        }
     }
 }

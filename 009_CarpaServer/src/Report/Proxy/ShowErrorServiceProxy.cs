@@ -11,5 +11,10 @@ namespace CarpaServer.Report.Proxy
             : base("CarpaServer/CarpaServer.Report.ShowErrorService.ajax")
         {
         }
+
+        public void DelRepeartSnCode(int vchcode)
+        {
+            base.Invoke("DelRepeartSnCode", new Carpa.Collections.HashObject(new string[] { "vchcode" }, new object[] { vchcode }));
+        }
     }
 }

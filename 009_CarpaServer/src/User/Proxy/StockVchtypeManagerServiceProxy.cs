@@ -21,5 +21,10 @@ namespace CarpaServer.User.Proxy
         {
             return base.Invoke<int>("GetAuditState", new Carpa.Collections.HashObject(new string[] { "vchType", "vchCode" }, new object[] { vchType, vchCode }));
         }
+
+        public void DeleteStockBill(int vchType, int vchCode, Carpa.Net.WebServiceSucceedEventHandler<Carpa.Collections.IHashObject> onSuccess)
+        {
+            base.Invoke<Carpa.Collections.IHashObject>("DeleteStockBill", new Carpa.Collections.HashObject(new string[] { "vchType", "vchCode" }, new object[] { vchType, vchCode }), onSuccess);
+        }
     }
 }

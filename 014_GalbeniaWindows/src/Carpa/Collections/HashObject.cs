@@ -233,7 +233,7 @@ namespace Carpa.Collections
         /// Puts each key with the value at the same place (also a collection initializer's
         /// { keys, values } entry).
         /// </summary>
-        public static void Add(this IHashObject hash, string[] keys, object[] values)
+        public static void Add(this IHashObject hash, string[] keys, params object[] values)
         {
             if (values.Length != keys.Length) throw new ArgumentException("键与值的个数不一致", "values");
             for (int i = 0; i < keys.Length; i++)

@@ -21,5 +21,10 @@ namespace CarpaServer.Report.ReportPage.Proxy
         {
             base.Invoke("SetAcceptData", new Carpa.Collections.HashObject(new string[] { "list" }, new object[] { list }));
         }
+
+        public void DeleteAcceptData(int vchcode)
+        {
+            base.Invoke("DeleteAcceptData", new Carpa.Collections.HashObject(new string[] { "vchcode" }, new object[] { vchcode }));
+        }
     }
 }
