@@ -12,6 +12,14 @@ namespace CarpaServer.Report.Proxy
         {
         }
 
+        /// <summary>
+        /// Whether bills go through audit; onSuccess gets the answer (the draft report's menu opens mode 3 or 1 by it).
+        /// </summary>
+        public void VchInAudit(WebServiceSucceedEventHandler<bool> onSuccess)
+        {
+            base.Invoke<bool>("VchInAudit", new Carpa.Collections.HashObject(), onSuccess);
+        }
+
         public void CopyDraft(Carpa.Collections.IHashObject runParam, Carpa.Net.WebServiceSucceedEventHandler<int> onSuccess)
         {
             base.Invoke<int>("CopyDraft", new Carpa.Collections.HashObject(new string[] { "runParam" }, new object[] { runParam }), onSuccess);
@@ -35,11 +43,6 @@ namespace CarpaServer.Report.Proxy
         public bool VchInAudit()
         {
             return base.Invoke<bool>("VchInAudit", new Carpa.Collections.HashObject());
-        }
-
-        public void VchInAudit(Carpa.Net.WebServiceSucceedEventHandler<object> onSuccess)
-        {
-            base.Invoke<object>("VchInAudit", new Carpa.Collections.HashObject(), onSuccess);
         }
     }
 }

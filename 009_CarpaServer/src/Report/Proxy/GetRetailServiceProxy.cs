@@ -12,14 +12,17 @@ namespace CarpaServer.Report.Proxy
         {
         }
 
-        public System.Collections.IList GetAtype()
-        {
-            return base.Invoke<System.Collections.IList>("GetAtype", new Carpa.Collections.HashObject());
-        }
-
+        /// <summary>
+        /// How many bank accounts the report would list.
+        /// </summary>
         public int GetAtypeCount()
         {
             return base.Invoke<int>("GetAtypeCount", new Carpa.Collections.HashObject());
+        }
+
+        public System.Collections.IList GetAtype()
+        {
+            return base.Invoke<System.Collections.IList>("GetAtype", new Carpa.Collections.HashObject());
         }
 
         public System.Collections.IList GetAtypeTop150()

@@ -12,9 +12,12 @@ namespace CarpaServer.Report.Proxy
         {
         }
 
-        public string GetVchDefaultBillKtype(Carpa.Collections.IHashObject artParam)
+        /// <summary>
+        /// The operator's default warehouse for bills (param: operatorid, isstop); empty when there is none.
+        /// </summary>
+        public string GetVchDefaultBillKtype(Carpa.Collections.IHashObject param)
         {
-            return base.Invoke<string>("GetVchDefaultBillKtype", new Carpa.Collections.HashObject(new string[] { "artParam" }, new object[] { artParam }));
+            return base.Invoke<string>("GetVchDefaultBillKtype", new Carpa.Collections.HashObject(new string[] { "param" }, new object[] { param }));
         }
 
         public void SaveDraft(Carpa.Collections.IHashObject pageParams, Carpa.Net.WebServiceSucceedEventHandler<int> onSuccess)

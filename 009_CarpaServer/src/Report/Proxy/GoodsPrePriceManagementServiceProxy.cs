@@ -12,6 +12,14 @@ namespace CarpaServer.Report.Proxy
         {
         }
 
+        /// <summary>
+        /// Notes one chosen product under the page's guid in the temporary table that the report reads.
+        /// </summary>
+        public void InsertSaveTmptab(string fguid, string ptypeid)
+        {
+            base.Invoke("InsertSaveTmptab", new Carpa.Collections.HashObject(new string[] { "fguid", "ptypeid" }, new object[] { fguid, ptypeid }));
+        }
+
         public bool CheckAutoCreatePrice(Carpa.Collections.IHashObject pya)
         {
             return base.Invoke<bool>("CheckAutoCreatePrice", new Carpa.Collections.HashObject(new string[] { "pya" }, new object[] { pya }));
@@ -30,11 +38,6 @@ namespace CarpaServer.Report.Proxy
         public System.Collections.IList DoQuery(Carpa.Collections.IHashObject pageParams)
         {
             return base.Invoke<System.Collections.IList>("DoQuery", new Carpa.Collections.HashObject(new string[] { "pageParams" }, new object[] { pageParams }));
-        }
-
-        public void InsertSaveTmptab(string fGuid, string ptypeid)
-        {
-            base.Invoke("InsertSaveTmptab", new Carpa.Collections.HashObject(new string[] { "fGuid", "ptypeid" }, new object[] { fGuid, ptypeid }));
         }
 
         public Carpa.Collections.IHashObject ModifyData_2(Carpa.Collections.IHashObject pageParams, Carpa.Collections.IHashObject data)

@@ -12,6 +12,14 @@ namespace CarpaServer.Report.Proxy
         {
         }
 
+        /// <summary>
+        /// Whether any product reaches the stock limit that the query asks for (param: ktypeid, nifup, operator, ...).
+        /// </summary>
+        public bool IsHasDate(Carpa.Collections.IHashObject param)
+        {
+            return base.Invoke<bool>("IsHasDate", new Carpa.Collections.HashObject(new string[] { "param" }, new object[] { param }));
+        }
+
         public void IsPtypeGridEmpty(Carpa.Collections.IHashObject pageParams, Carpa.Net.WebServiceSucceedEventHandler<Carpa.Collections.IHashObject> onSuccess)
         {
             base.Invoke<Carpa.Collections.IHashObject>("IsPtypeGridEmpty", new Carpa.Collections.HashObject(new string[] { "pageParams" }, new object[] { pageParams }), onSuccess);

@@ -12,6 +12,14 @@ namespace CarpaServer.Report.Proxy
         {
         }
 
+        /// <summary>
+        /// The operator's default warehouse for bills (param: operatorid, isstop); empty when there is none.
+        /// </summary>
+        public string GetVchDefaultBillKtype(Carpa.Collections.IHashObject param)
+        {
+            return base.Invoke<string>("GetVchDefaultBillKtype", new Carpa.Collections.HashObject(new string[] { "param" }, new object[] { param }));
+        }
+
         public System.Collections.IList GetUserPriceLimitData(string userID)
         {
             return base.Invoke<System.Collections.IList>("GetUserPriceLimitData", new Carpa.Collections.HashObject(new string[] { "userID" }, new object[] { userID }));

@@ -22,6 +22,14 @@ namespace CarpaServer.Report.Proxy
             return base.Invoke<string>("GetErpConfig", new Carpa.Collections.HashObject(new string[] { "name" }, new object[] { name }));
         }
 
+        /// <summary>
+        /// Whether the account is bound to the e-commerce system (the menus and the base-info pages ask before they use it).
+        /// </summary>
+        public bool IsERPBind()
+        {
+            return base.Invoke<bool>("IsERPBind", new Carpa.Collections.HashObject());
+        }
+
         public Carpa.Collections.IHashObject DeleteMoneInfo(System.Collections.IList selectedItems, int mode)
         {
             return base.Invoke<Carpa.Collections.IHashObject>("DeleteMoneInfo", new Carpa.Collections.HashObject(new string[] { "selectedItems", "mode" }, new object[] { selectedItems, mode }));
@@ -30,11 +38,6 @@ namespace CarpaServer.Report.Proxy
         public void DeleteOnelyInfo(string typeid, int model)
         {
             base.Invoke("DeleteOnelyInfo", new Carpa.Collections.HashObject(new string[] { "typeid", "model" }, new object[] { typeid, model }));
-        }
-
-        public bool IsERPBind()
-        {
-            return base.Invoke<bool>("IsERPBind", new Carpa.Collections.HashObject());
         }
 
         public Carpa.Collections.IHashObject UpdateMoneInfo(System.Collections.IList selectedItems, int mode)
