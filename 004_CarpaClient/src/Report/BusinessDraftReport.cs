@@ -56,7 +56,7 @@ namespace CarpaClient.Report
         
         public override int Limit()
         {
-            return (int)OpLimit.草稿查询;
+            return (int)OperatorLimit.草稿查询;
         }
 
         public override OperatorLimit LimitType()
@@ -134,7 +134,7 @@ namespace CarpaClient.Report
             MainForm.FindControl<DropDownEdit>("AuditStute").IsVisible = VchInAudit;
             // lpower is 1 when the user has the modify, delete and batch audit right. Line 533
             // passes the inverse to the audit page.
-            PageParams["lpower"] = LimitUtils.Limit((int)OpLimit.草稿单据修改删除批量审核, (OperatorLimit)OperatorLimit.修改, 0) ? 1 : 0;
+            PageParams["lpower"] = LimitUtils.Limit((int)OperatorLimit.草稿单据修改删除批量审核, (OperatorLimit)OperatorLimit.修改, 0) ? 1 : 0;
             int rowindex = MainForm.Grid.SelectedRowIndex;
             int index = MainForm.Grid.Pager.PageIndex;
             // A filter change jumps back to the first page. After the reload, the previous row
@@ -246,7 +246,7 @@ namespace CarpaClient.Report
             UIUtils.CheckError(this.MainForm.Grid.SelectedItems.Count < 1, "请勾选要删除的草稿！");
             AppUtilsClient.CheckActiveThrowMessage();
             UIUtils.CheckError(UserInfo.GetAllLoginUser().Contains(UserInfo.UserID) == false, "操作员不存在，不能使用此功能！");
-            if (!LimitUtils.Limit((int)OpLimit.草稿删除, OperatorLimit.删除)) return;
+            if (!LimitUtils.Limit((int)OperatorLimit.草稿删除, OperatorLimit.删除)) return;
             // Reset for each delete request so refresh decisions only reflect this batch.
             isDelete = false;
             GraspMessageBox.ConfirmOk("是否确定删除选中的草稿单据", () =>
@@ -296,7 +296,7 @@ namespace CarpaClient.Report
             }
             //不是当前用户且没有全部删除权限
             if (UserInfo.UserID != draft.GetValue<string>("inputno")
-                && !LimitUtils.Limit((int)OpLimit.草稿全部删除, OperatorLimit.删除))
+                && !LimitUtils.Limit((int)OperatorLimit.草稿全部删除, OperatorLimit.删除))
             {
                 result["result"] = 0;
                 result["message"] = "";
@@ -591,7 +591,7 @@ namespace CarpaClient.Report
         {
             AppUtilsClient.CheckActiveThrowMessage();
             MyAuditAction actiion = new MyAuditAction();
-            actiion.PageParams["lpower"] = LimitUtils.Limit((int)OpLimit.草稿单据修改删除批量审核, (OperatorLimit)OperatorLimit.修改, 0) ? 0 : 1; 
+            actiion.PageParams["lpower"] = LimitUtils.Limit((int)OperatorLimit.草稿单据修改删除批量审核, (OperatorLimit)OperatorLimit.修改, 0) ? 0 : 1; 
             actiion.ExecuteMDI();
         }
         internal void DoBeforeDataBind(object sender, EventArgs e)
@@ -629,7 +629,7 @@ namespace CarpaClient.Report
             // are printed.
             bool hasVch = Service.IsHasTheVchcode(rowObj.GetValue<int>("vchcode"));
             UIUtils.CheckError(!hasVch, "该单据不存在，可能已经被过账或删除！");
-            if (!LimitUtils.Limit((int)OpLimit.草稿查询, OperatorLimit.打印)) return;
+            if (!LimitUtils.Limit((int)OperatorLimit.草稿查询, OperatorLimit.打印)) return;
             PrintRunner p = new PrintRunner();
             p.BillContinuPrint(data, this.MainForm.Title.Trim());
         }
@@ -853,15 +853,15 @@ namespace CarpaClient.Report
             GraspButton btnChange = new GraspButton();
             btnChange.Text = "修改单据";
             btnChange.Name = "ModefyBill";
-            btnChange.IsEnabled = LimitUtils.Limit((int)OpLimit.草稿单据修改, OperatorLimit.修改, 0);
+            btnChange.IsEnabled = LimitUtils.Limit((int)OperatorLimit.草稿单据修改, OperatorLimit.修改, 0);
             btnChange.Click += DoUpdateDraft;
             this.MainForm.Controls.Add(btnChange);
             this.MainForm.BottomLeft.Items.Add(btnChange);
-            this.MainForm.Print.IsEnabled = LimitUtils.Limit((int)OpLimit.草稿查询, OperatorLimit.打印, 0);
+            this.MainForm.Print.IsEnabled = LimitUtils.Limit((int)OperatorLimit.草稿查询, OperatorLimit.打印, 0);
             GraspButton btnDelete = new GraspButton();
             btnDelete.Text = "删除草稿";
             btnDelete.Name = "DelBill";
-            btnDelete.IsEnabled = LimitUtils.Limit((int)OpLimit.草稿删除, OperatorLimit.删除, 0);
+            btnDelete.IsEnabled = LimitUtils.Limit((int)OperatorLimit.草稿删除, OperatorLimit.删除, 0);
             btnDelete.Click += DoDeleteDraft;
             this.MainForm.Controls.Add(btnDelete);
             this.MainForm.BottomLeft.Items.Add(btnDelete);
@@ -919,11 +919,11 @@ namespace CarpaClient.Report
             this.MainForm.Grid.KeyDown += DoKeyDown;
             this.MainForm.Grid.NeedRowIndex = true;//增加序号列
             this.MainForm.Grid.AfterReset += DoAfterReset;
-            this.MainForm.Grid.AllowExpression = LimitUtils.Limit((int)OpLimit.查看单据表达式, OperatorLimit.查看, 0) ? true : false;//允许表达式
+            this.MainForm.Grid.AllowExpression = LimitUtils.Limit((int)OperatorLimit.查看单据表达式, OperatorLimit.查看, 0) ? true : false;//允许表达式
         }
         private void OnOrderDownloadClick(object sender, EventArgs e)
         {
-            LimitUtils.Limit((int)OpLimit.网店订单下载, OperatorLimit.下载);
+            LimitUtils.Limit((int)OperatorLimit.网店订单下载, OperatorLimit.下载);
             CarpaClient.Other.EShop.EShopOrderDownloadAction P = new CarpaClient.Other.EShop.EShopOrderDownloadAction();
             P.PageParams["Mode"] = "D";
             // After the download dialog closes, the list is reloaded so that newly created drafts
@@ -937,7 +937,7 @@ namespace CarpaClient.Report
 
         private void OnFreightDownloadClick(object sender, EventArgs e)
         {
-            LimitUtils.Limit((int)OpLimit.网店运费结算单下载, OperatorLimit.下载);
+            LimitUtils.Limit((int)OperatorLimit.网店运费结算单下载, OperatorLimit.下载);
             CarpaClient.Other.EShop.EShopOrderDownloadAction P = new CarpaClient.Other.EShop.EShopOrderDownloadAction();
             P.PageParams["Mode"] = "F";
             P.Form.Closed += (csender, ce) =>

@@ -4606,5 +4606,14 @@ namespace CarpaServer.Common.Proxy
 		// the rights that pages check as Auth members (Auth) and no file numbers: own codes
 		微信公众号管理,
 		条码打印,
+		// the draft-box report's rights (BusinessDraftReport, as OpLimit) that no file numbers: own codes
+		草稿查询,
+		草稿单据修改,
+		草稿单据修改删除批量审核,
+		草稿删除,
+		草稿全部删除,
+		查看单据表达式,
+		网店订单下载,
+		网店运费结算单下载,
 	}
 }

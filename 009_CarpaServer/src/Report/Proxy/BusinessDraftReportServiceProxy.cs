@@ -30,9 +30,9 @@ namespace CarpaServer.Report.Proxy
             return base.Invoke<Carpa.Collections.IHashObject>("DeleteDraft", new Carpa.Collections.HashObject(new string[] { "rowObj" }, new object[] { rowObj }));
         }
 
-        public void IsHasTheVchcode(int vchcode, Carpa.Net.WebServiceSucceedEventHandler<object> onSuccess)
+        public void IsHasTheVchcode(int vchcode, Carpa.Net.WebServiceSucceedEventHandler<bool> onSuccess)
         {
-            base.Invoke<object>("IsHasTheVchcode", new Carpa.Collections.HashObject(new string[] { "vchcode" }, new object[] { vchcode }), onSuccess);
+            base.Invoke<bool>("IsHasTheVchcode", new Carpa.Collections.HashObject(new string[] { "vchcode" }, new object[] { vchcode }), onSuccess);
         }
 
         public bool IsHasTheVchcode(int vchCode)
