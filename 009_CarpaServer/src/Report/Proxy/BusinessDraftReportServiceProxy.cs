@@ -19,5 +19,30 @@ namespace CarpaServer.Report.Proxy
         {
             base.Invoke<bool>("VchInAudit", new Carpa.Collections.HashObject(), onSuccess);
         }
+
+        public void CopyDraft(Carpa.Collections.IHashObject runParam, Carpa.Net.WebServiceSucceedEventHandler<int> onSuccess)
+        {
+            base.Invoke<int>("CopyDraft", new Carpa.Collections.HashObject(new string[] { "runParam" }, new object[] { runParam }), onSuccess);
+        }
+
+        public Carpa.Collections.IHashObject DeleteDraft(Carpa.Collections.IHashObject rowObj)
+        {
+            return base.Invoke<Carpa.Collections.IHashObject>("DeleteDraft", new Carpa.Collections.HashObject(new string[] { "rowObj" }, new object[] { rowObj }));
+        }
+
+        public void IsHasTheVchcode(int vchcode, Carpa.Net.WebServiceSucceedEventHandler<bool> onSuccess)
+        {
+            base.Invoke<bool>("IsHasTheVchcode", new Carpa.Collections.HashObject(new string[] { "vchcode" }, new object[] { vchcode }), onSuccess);
+        }
+
+        public bool IsHasTheVchcode(int vchCode)
+        {
+            return base.Invoke<bool>("IsHasTheVchcode", new Carpa.Collections.HashObject(new string[] { "vchCode" }, new object[] { vchCode }));
+        }
+
+        public bool VchInAudit()
+        {
+            return base.Invoke<bool>("VchInAudit", new Carpa.Collections.HashObject());
+        }
     }
 }

@@ -19,5 +19,15 @@ namespace CarpaServer.Report.Proxy
         {
             return base.Invoke<int>("GetAtypeCount", new Carpa.Collections.HashObject());
         }
+
+        public System.Collections.IList GetAtype()
+        {
+            return base.Invoke<System.Collections.IList>("GetAtype", new Carpa.Collections.HashObject());
+        }
+
+        public System.Collections.IList GetAtypeTop150()
+        {
+            return base.Invoke<System.Collections.IList>("GetAtypeTop150", new Carpa.Collections.HashObject());
+        }
     }
 }

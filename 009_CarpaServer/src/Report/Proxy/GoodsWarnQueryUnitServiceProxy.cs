@@ -19,5 +19,20 @@ namespace CarpaServer.Report.Proxy
         {
             return base.Invoke<bool>("IsHasDate", new Carpa.Collections.HashObject(new string[] { "param" }, new object[] { param }));
         }
+
+        public void IsPtypeGridEmpty(Carpa.Collections.IHashObject pageParams, Carpa.Net.WebServiceSucceedEventHandler<Carpa.Collections.IHashObject> onSuccess)
+        {
+            base.Invoke<Carpa.Collections.IHashObject>("IsPtypeGridEmpty", new Carpa.Collections.HashObject(new string[] { "pageParams" }, new object[] { pageParams }), onSuccess);
+        }
+
+        public void CreateDarft(Carpa.Collections.IHashObject pageParams, Carpa.Net.WebServiceSucceedEventHandler<int> onSuccess)
+        {
+            base.Invoke<int>("CreateDarft", new Carpa.Collections.HashObject(new string[] { "pageParams" }, new object[] { pageParams }), onSuccess);
+        }
+
+        public void IncVchNumberDraft(int resu, string macAddress, Carpa.Net.WebServiceSucceedEventHandler onSuccess)
+        {
+            base.Invoke("IncVchNumberDraft", new Carpa.Collections.HashObject(new string[] { "resu", "macAddress" }, new object[] { resu, macAddress }), onSuccess);
+        }
     }
 }

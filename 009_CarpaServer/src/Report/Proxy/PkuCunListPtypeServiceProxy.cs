@@ -19,5 +19,10 @@ namespace CarpaServer.Report.Proxy
         {
             return base.Invoke<string>("GetVchDefaultBillKtype", new Carpa.Collections.HashObject(new string[] { "param" }, new object[] { param }));
         }
+
+        public System.Collections.IList GetUserPriceLimitData(string userID)
+        {
+            return base.Invoke<System.Collections.IList>("GetUserPriceLimitData", new Carpa.Collections.HashObject(new string[] { "userID" }, new object[] { userID }));
+        }
     }
 }
