@@ -1735,5 +1735,21 @@ namespace CarpaClient.Coupon
                 }
             }
         }
+
+        /// <summary>
+        /// Shows a saved bill's print count on the page once it is loaded (a new bill, -1, has none),
+        /// as the print count control of the bill pages.
+        /// </summary>
+        protected void CreatePopup()
+        {
+            string billNumberId = Pack.BillNumberId.Value.ToString();
+            if (billNumberId == "-1") return;
+            PrintService print = new PrintService();
+            print.Service.RequestId = Service.RequestId;
+            print.Service.GetBillPrintCount(billNumberId, Pack.BillTypeEdit.Value.ToString(), printCount =>
+            {
+                ClientBillUtils.CreatePrintCountControl(Pack, printCount);
+            });
+        }
     }
 }

@@ -38,7 +38,7 @@ namespace CarpaClient.ImportOCX
             TreeNode node = Form.tree1.SelectedNode;
             if (node == null) return;
 
-            PageParams["typeid"] = node.Data["typeid"];
+            PageParams["typeid"] = ((IHashObject)node.Data)["typeid"];
             Form.grid.Pager.Refresh(PageParams);
 
             // The layout is updated after the pager refresh so that the grid is measured again
@@ -449,7 +449,7 @@ namespace CarpaClient.ImportOCX
                                 TipMsg(fullname);
                                 return;
                             }
-                            PageAction sendbackbillaction = ObjectFactory.Create<PageAction>(typeof(CarpaClient.Vch.SendBackBillAction));
+                            PageAction sendbackbillaction = ObjectFactory.Create<PageAction>(typeof(SelneFen.Vch.SendBackBillAction));
                             sendbackbillaction.PageParams["isini"] = "1";
                             sendbackbillaction.PageParams["dr"] = "dr";
                             sendbackbillaction.ExecuteMDI();
@@ -714,7 +714,7 @@ namespace CarpaClient.ImportOCX
                                 TipMsg(fullname);
                                 return;
                             }
-                            PageAction sendbackbillaction = ObjectFactory.Create<PageAction>(typeof(CarpaClient.Vch.SendBackBillAction));
+                            PageAction sendbackbillaction = ObjectFactory.Create<PageAction>(typeof(SelneFen.Vch.SendBackBillAction));
                             sendbackbillaction.ExecuteMDI();
                             break;
 
@@ -753,7 +753,7 @@ namespace CarpaClient.ImportOCX
                                 TipMsg(fullname);
                                 return;
                             }
-                            PageAction stSendBillForm = ObjectFactory.Create<PageAction>(typeof(CarpaClient.Vch.StSendBillAction));
+                            PageAction stSendBillForm = ObjectFactory.Create<PageAction>(typeof(SelneFen.Vch.StSendBillAction));
                             stSendBillForm.ExecuteMDI();
                             break;
 

@@ -161,7 +161,7 @@ namespace CarpaClient.Repair
 
         public void doPtypeQuery(object sender, EventArgs e)
         {
-            PageAction action = ObjectFactory.Create<PageAction>(typeof(CarpaClient.Stock.PtypeSxFilterAction));
+            PageAction action = ObjectFactory.Create<PageAction>(typeof(SelneFen.Stock.PtypeSxFilterAction));
 
             action.ExecuteModal();
             action.Form.Ok += delegate(object sender2, System.ComponentModel.CancelEventArgs e2)

@@ -6,6 +6,7 @@ using Galbenia.Windows.Controls;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Gaml;
 using CarpaServer.Teller.Proxy;
+using CarpaClient.Common;
 
 namespace CarpaClient.Teller
 {

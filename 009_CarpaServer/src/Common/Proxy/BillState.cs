@@ -115,7 +115,7 @@ namespace CarpaServer.Common.Proxy
         Close = 21, CreateBy, Endlose, Finish, Modified, NoChange, OrderChecked, OrderOut, OrderPartOut,
         OrderSubOut, ReadOnly, ReversePuchWarehousing, SaleDelivery, SaleInvoice, ToBeDelivered, Updated,
         ValuationSettleAccounts, ZHURU, 已入档, 已复核, 未复核,
-        AllBillState
+        AllBillState, Commit, End
     }
 
 }
