@@ -64,6 +64,14 @@ namespace CarpaClient
 			MessageBox.Ask(text, buttons, defaultButtonResult, onClosed);
 		}
 
+		/// <summary>
+		/// 带标题和类型的询问框：框架的提示框不显示标题和类型；defaultButtonResult 为 true 时回车即第一个按钮(页面传的 defaultButton 都是 0)。
+		/// </summary>
+		public static void Ask(string text, string caption, string[] buttons, MsgBoxTypeEnum type, int defaultButton, bool defaultButtonResult, MessageBoxAskClosedHandler onClosed)
+		{
+			MessageBox.Ask(text, buttons, defaultButtonResult, onClosed);
+		}
+
 		public static void Prompt(string caption, string text, string value, MessageBoxPromptClosedHandler<string> onOk)
 		{
 			MessageBox.Prompt(text, value, onOk);

@@ -12,6 +12,7 @@ namespace CarpaClient.Tc
     using System.Collections;
     using System.Collections.Generic;
     using CarpaClient.Common;
+    using CarpaClient.Vch;
     
     
     /// <summary>

@@ -15,6 +15,7 @@ using GraspControls;
 using GraspControls.Tc;
 using CarpaClient.Other;
 using CarpaServer.Common.Proxy;
+using CarpaClient.Vch;
 
 namespace CarpaClient.XJJ
 {
@@ -525,7 +526,7 @@ namespace CarpaClient.XJJ
                     if (column.DataField == "pusercode")
                     {
                         column.SearchType = SearchType.Code;
-                        column.BaseUnit = SelectorUnit.Select;
+                        column.BaseUnit = (int)SelectorUnit.Select;
                     }
                     else
                     {
@@ -533,7 +534,7 @@ namespace CarpaClient.XJJ
                     }
                 }
                 // Always overwrites the Select unit set for code search just above.
-                column.BaseUnit = SelectorUnit.None;
+                column.BaseUnit = (int)SelectorUnit.None;
                 column.Mode.Units.Add(SelectorUnit.ClearOnClosed);
                 column.Mode.Units.Add(SelectorUnit.Advanced);
                 column.Mode.Units.Add(SelectorUnit.BaseTypeSearch);

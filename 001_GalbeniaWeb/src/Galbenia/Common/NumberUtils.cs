@@ -33,6 +33,22 @@ namespace Galbenia.Common
         }
 
         /// <summary>
+        /// As Format, with the thousands grouped ("1,234.50") when groupDigits; a zero gives an
+        /// empty text unless showZero (the finance pages write their own "0.00" for it).
+        /// </summary>
+        public static string Format(object value, int minDigits, int maxDigits, bool groupDigits, bool showZero = true)
+        {
+            string text = Format(value, minDigits, maxDigits);
+            if (text.Length == 0) return text;
+            decimal number = decimal.Parse(text, CultureInfo.InvariantCulture);
+            if (number == 0 && !showZero) return String.Empty;
+            if (!groupDigits) return text;
+            int point = text.IndexOf('.');
+            string digits = point < 0 ? String.Empty : text.Substring(point + 1);
+            return number.ToString("#,0." + new string('0', digits.Length), CultureInfo.InvariantCulture).TrimEnd('.');
+        }
+
+        /// <summary>
         /// The number in Chinese capitals: as money (壹佰元零伍分, 元整 when whole) or as a plain
         /// number (壹佰点零伍). Empty for no value.
         /// </summary>
