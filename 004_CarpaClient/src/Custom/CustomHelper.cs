@@ -27,7 +27,7 @@ namespace CarpaClient.Custom
         public const int SELFBASICTYPEGROUPIDBEIGN = 100000;//自定义类型起始Id
         public const int SELFBASICTYPEGROUPIDEND = 190000;//自定义类型结束Id
 
-        private static CarpaServerScheme.Bill.Proxy.BillWebServiceProxy webService = new CarpaServerScheme.Bill.Proxy.BillWebServiceProxy();
+        private static CarpaServer.Bill.Proxy.BillWebServiceProxy webService = new CarpaServer.Bill.Proxy.BillWebServiceProxy();
 
         public static IList<string> TBasicType = new List<string> { "btNo", "btAtype", "btPtype", "btBtype", "btEtype", "btKtype", "btDtype", "btRtype", "btVchType", "btMtype", "btZtype", "btNType"
             , "btCtype", "btFtype", "btFMtype", "btStype", "btPPType", "btKWType", "btAll" };

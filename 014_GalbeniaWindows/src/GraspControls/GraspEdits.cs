@@ -33,7 +33,7 @@ namespace GraspControls
 
         public int Subjecttype { get; set; }
 
-        public string SelfBtID { get; set; }
+        public int SelfBtID { get; set; }
 
         public string ListType { get; set; }
 

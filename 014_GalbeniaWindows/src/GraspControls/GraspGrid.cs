@@ -103,7 +103,7 @@ namespace GraspControls
 
         public int Subjecttype { get; set; }
 
-        public string SelfBtID { get; set; }
+        public int SelfBtID { get; set; }
 
         public string ListType { get; set; }
 
