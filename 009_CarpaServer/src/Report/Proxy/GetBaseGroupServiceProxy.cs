@@ -11,5 +11,14 @@ namespace CarpaServer.Report.Proxy
             : base("CarpaServer/CarpaServer.Report.GetBaseGroupService.ajax")
         {
         }
+
+        /// <summary>
+        /// Whether the operator holds every right on the class parid of the base information mode
+        /// (B units, K warehouses, P goods, D departments), so a member may be added under it.
+        /// </summary>
+        public void CheckAddRight(string mode, string parid, WebServiceSucceedEventHandler<bool> onSuccess)
+        {
+            base.Invoke<bool>("CheckAddRight", new Carpa.Collections.HashObject(new string[] { "mode", "parid" }, new object[] { mode, parid }), onSuccess);
+        }
     }
 }
