@@ -113,7 +113,7 @@ namespace CarpaClient.Common
                     {
                         // The year-end-close screen gets the raw logdata string through
                         // PageParams, the same way as the reset screen.
-                        DataTransferAction action = ObjectFactory.Create<DataTransferAction>(typeof(DataTransferAction));
+                        SelneFen.Tray.DataTransferAction action = ObjectFactory.Create<SelneFen.Tray.DataTransferAction>(typeof(SelneFen.Tray.DataTransferAction));
                         action.PageParams.Add("logdata", logData);
                         action.ExecuteModal();
                         break;
