@@ -367,18 +367,8 @@ namespace CarpaClient {
         }
 
         /// <summary>
-        /// The name checks of the account pages, the tray's (TrayAppUtilsClient): CheckInputName is
-        /// true when the name holds a punctuation mark it refuses, IsNumber when the text starts
-        /// with a digit, IsSpace when it holds a space.
+        /// Whether the name holds a space (the account pages' third name check).
         /// </summary>
-        public static bool CheckInputName(string name) {
-            return CarpaClient.Tray.TrayAppUtilsClient.DCheckInputName(name);
-        }
-
-        public static bool IsNumber(string text) {
-            return CarpaClient.Tray.TrayAppUtilsClient.IsNumber(text);
-        }
-
         public static bool IsSpace(string text) {
             return text != null && text.Contains(" ");
         }
