@@ -27,6 +27,7 @@ using System.Security;
 using System.Windows.Browser;
 using System.Windows.Controls.Primitives;
 using MenuItem = Galbenia.Windows.Controls.MenuItem;
+using ClientBillUtils = CarpaClient.Vch.ClientBillUtils;
 
 namespace CarpaClient.Bill
 {

@@ -8,6 +8,7 @@ using System.Windows.Controls;
 using System.Windows;
 using CarpaClient;
 using CarpaServer.Bill.Proxy;
+using ClientBillUtils = CarpaClient.Vch.ClientBillUtils;
 
 namespace CarpaClient.Bill
 {

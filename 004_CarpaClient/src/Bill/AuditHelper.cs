@@ -13,6 +13,7 @@ using CarpaClient.Bill;
 using CarpaServer.Common.Proxy;
 using GraspControls;
 using DataGrid = Galbenia.Windows.Controls.DataGrid;
+using ClientBillUtils = CarpaClient.Vch.ClientBillUtils;
 
 namespace CarpaClient.Bill
 {

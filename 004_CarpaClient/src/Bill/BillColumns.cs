@@ -5,6 +5,7 @@ using Carpa.Collections;
 using CarpaClient;
 using CarpaServer.Common.Proxy;
 using GraspControls;
+using ClientBillUtils = CarpaClient.Vch.ClientBillUtils;
 
 namespace CarpaClient.Bill
 {

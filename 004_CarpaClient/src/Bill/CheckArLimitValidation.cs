@@ -7,6 +7,7 @@ using Carpa.Net;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using CarpaServer.Common.Proxy;
+using ClientBillUtils = CarpaClient.Vch.ClientBillUtils;
 
 #endregion
 

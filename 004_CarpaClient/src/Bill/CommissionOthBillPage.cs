@@ -10,6 +10,7 @@ using CarpaClient.Bill;
 using CarpaServer.Common.Proxy;
 using GraspControls;
 using Control = Galbenia.Windows.Controls.Control;
+using ClientBillUtils = CarpaClient.Vch.ClientBillUtils;
 
 namespace CarpaClient.Bill
 {

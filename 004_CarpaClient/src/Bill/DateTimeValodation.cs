@@ -14,6 +14,7 @@ using Galbenia.Windows.Controls;
 using Galbenia.Windows.Common;
 using Carpa.Collections;
 using CarpaClient.Bill.ExpenseBill;
+using ClientBillUtils = CarpaClient.Vch.ClientBillUtils;
 
 namespace CarpaClient.Bill {
     /// <summary>

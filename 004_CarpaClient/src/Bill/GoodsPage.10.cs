@@ -19,6 +19,7 @@ using CarpaClient;
 using CarpaServer.Common.Proxy;
 using GraspControls;
 using DataGrid = Galbenia.Windows.Controls.DataGrid;
+using ClientBillUtils = CarpaClient.Vch.ClientBillUtils;
 
 namespace CarpaClient.Bill
 {

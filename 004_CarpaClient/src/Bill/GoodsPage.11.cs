@@ -14,6 +14,7 @@ using System.Collections;
 using Simplejson = Newtonsoft.Json;
 using System.Windows;
 using System.Collections.Generic;
+using ClientBillUtils = CarpaClient.Vch.ClientBillUtils;
 
 namespace CarpaClient.Bill
 {

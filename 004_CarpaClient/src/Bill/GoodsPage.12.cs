@@ -13,6 +13,7 @@ using CarpaServer.Common.Proxy;
 using CarpaServer.Bill.Proxy;
 using GProgressBar;
 using CarpaClient.Other;
+using ClientBillUtils = CarpaClient.Vch.ClientBillUtils;
 
 namespace CarpaClient.Bill
 {

@@ -24,6 +24,7 @@ using CarpaClient.WeiXinPublic;
 using CarpaClient.SMS;
 using CarpaClient.Report;
 using GraspControls;
+using ClientBillUtils = CarpaClient.Vch.ClientBillUtils;
 
 namespace CarpaClient.Bill
 {

@@ -16,6 +16,7 @@ using CarpaClient.Bill;
 using CarpaServer.Proxy;
 using CarpaServer.Common.Proxy;
 using GraspControls;
+using ClientBillUtils = CarpaClient.Vch.ClientBillUtils;
 
 namespace CarpaClient.Bill
 {

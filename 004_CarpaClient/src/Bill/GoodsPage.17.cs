@@ -28,6 +28,7 @@ using CarpaServer.Common.Proxy;
 using CarpaClient.Custom;
 using CarpaClient.Other;
 using GraspControls;
+using ClientBillUtils = CarpaClient.Vch.ClientBillUtils;
 
 
 namespace CarpaClient.Bill

@@ -17,6 +17,7 @@ using GraspControls;
 using BillState = CarpaServer.Common.Proxy.BillState;
 using CurrentCompany = CarpaClient.CurrentCompany;
 using NumberCalculate = CarpaClient.NumberCalculate;
+using ClientBillUtils = CarpaClient.Vch.ClientBillUtils;
 
 namespace CarpaClient.Bill
 {

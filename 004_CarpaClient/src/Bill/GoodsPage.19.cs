@@ -16,6 +16,7 @@ using CarpaServer.Bill.Proxy;
 using CarpaServer.Common.Proxy;
 using Carpa.Collections;
 using CarpaClient.BillRunner;
+using ClientBillUtils = CarpaClient.Vch.ClientBillUtils;
 
 namespace CarpaClient.Bill
 {

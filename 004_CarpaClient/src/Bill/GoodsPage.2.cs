@@ -12,6 +12,7 @@ using System.Windows;
 using System.Windows.Controls;
 using Galbenia.Windows;
 using CarpaServer.Common.Proxy;
+using ClientBillUtils = CarpaClient.Vch.ClientBillUtils;
 namespace CarpaClient.Bill
 {
     /// <summary>

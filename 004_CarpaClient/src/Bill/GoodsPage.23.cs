@@ -18,6 +18,7 @@ using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using CarpaClient.Custom;
 using DataGrid = Galbenia.Windows.Controls.DataGrid;
+using ClientBillUtils = CarpaClient.Vch.ClientBillUtils;
 
 namespace CarpaClient.Bill
 {

@@ -16,6 +16,7 @@ using CarpaClient;
 using Carpa.Silverlight;
 using Galbenia.Common;
 using DataGrid = Galbenia.Windows.Controls.DataGrid;
+using ClientBillUtils = CarpaClient.Vch.ClientBillUtils;
 
 namespace CarpaClient.Bill {
 	/// <summary>

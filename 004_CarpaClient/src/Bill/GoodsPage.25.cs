@@ -17,6 +17,7 @@ using CarpaServer.Common.Proxy;
 using CarpaServer.Bill.Proxy;
 using GraspControls;
 using MenuItem = Galbenia.Windows.Controls.MenuItem;
+using ClientBillUtils = CarpaClient.Vch.ClientBillUtils;
 
 namespace CarpaClient.Bill
 {

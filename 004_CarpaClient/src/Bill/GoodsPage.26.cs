@@ -11,6 +11,7 @@ using CarpaServer.Bill.Proxy;
 using Galbenia.Common;
 
 using Carpa.Net;
+using ClientBillUtils = CarpaClient.Vch.ClientBillUtils;
 
 namespace CarpaClient.Bill
 {

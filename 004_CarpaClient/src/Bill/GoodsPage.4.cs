@@ -10,6 +10,7 @@ using CarpaClient;
 using CarpaClient.Bill;
 using CarpaServer.Bill.Proxy;
 using CarpaServer.Common.Proxy;
+using ClientBillUtils = CarpaClient.Vch.ClientBillUtils;
 
 namespace CarpaClient.Bill
 {

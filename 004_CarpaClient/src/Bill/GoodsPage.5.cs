@@ -24,6 +24,7 @@ using CarpaClient;
 using DataGrid = Galbenia.Windows.Controls.DataGrid;
 using CarpaClient.Bill;
 using CarpaClient.Common;
+using ClientBillUtils = CarpaClient.Vch.ClientBillUtils;
 
 
 namespace CarpaClient.Bill

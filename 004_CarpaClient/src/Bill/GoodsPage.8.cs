@@ -24,6 +24,7 @@ using CarpaServer.Bill.Proxy;
 
 
 using CarpaServer.Common.Proxy;
+using ClientBillUtils = CarpaClient.Vch.ClientBillUtils;
 
 namespace CarpaClient.Bill
 {

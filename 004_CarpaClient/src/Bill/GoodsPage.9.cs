@@ -14,6 +14,7 @@ using System.Windows;
 using System.Text;
 using CarpaServer;
 using DataGrid = Galbenia.Windows.Controls.DataGrid;
+using ClientBillUtils = CarpaClient.Vch.ClientBillUtils;
 
 namespace CarpaClient.Bill
 {

@@ -17,6 +17,7 @@ using Galbenia.Windows;
 using Galbenia.Windows.Controls;
 using GraspControls;
 using GraspControls.Tc;
+using ClientBillUtils = CarpaClient.Vch.ClientBillUtils;
 
 
 namespace CarpaClient.Bill

@@ -8,6 +8,7 @@ using CarpaClient;
 using CarpaClient.Common;
 using CarpaServer.Common.Proxy;
 using CarpaServer.Bill.Proxy;
+using ClientBillUtils = CarpaClient.Vch.ClientBillUtils;
 
 // ReSharper disable RedundantUsingDirective
 // ReSharper enable once CheckNamespace

@@ -13,6 +13,7 @@ using Galbenia.Windows.Common;
 using System.Windows;
 using CarpaServer.Bill.Proxy;
 using Carpa.Silverlight; 
+using ClientBillUtils = CarpaClient.Vch.ClientBillUtils;
 
 namespace CarpaClient.Bill
 {

@@ -21,6 +21,7 @@ using CarpaClient.Print;
 using CarpaClient.Bill;
 using CarpaClient.Other;
 using DataGrid = Galbenia.Windows.Controls.DataGrid;
+using ClientBillUtils = CarpaClient.Vch.ClientBillUtils;
 
 namespace CarpaClient.Bill
 {

@@ -8,6 +8,7 @@ using Galbenia.Windows.Common;
 using CarpaServer.Bill.Proxy;
 using System.Runtime.CompilerServices;
 using CarpaClient;
+using ClientBillUtils = CarpaClient.Vch.ClientBillUtils;
 
 namespace CarpaClient.Bill
 {

@@ -6,6 +6,7 @@ using CarpaClient;
 using CarpaClient.Bill;
 using CarpaServer.Common.Proxy;
 using CarpaServer.Bill.Proxy;
+using ClientBillUtils = CarpaClient.Vch.ClientBillUtils;
 
 namespace CarpaClient.Bill
 {

@@ -3,6 +3,7 @@ using CarpaClient.Bill;
 using CarpaServer.Bill.Proxy;
 using CarpaClient;
 using CarpaServer.Common.Proxy;
+using ClientBillUtils = CarpaClient.Vch.ClientBillUtils;
 
 namespace CarpaClient.Bill
 {

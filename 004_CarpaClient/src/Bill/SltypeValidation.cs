@@ -7,6 +7,7 @@ using CarpaServer.Bill.Proxy;
 using CarpaServer.Other.Proxy;
 using System.Collections;
 using Carpa.Collections;
+using ClientBillUtils = CarpaClient.Vch.ClientBillUtils;
 
 namespace CarpaClient.Bill
 {

@@ -4,6 +4,7 @@ using Galbenia.Windows.Controls;
 using CarpaServer.Common.Proxy;
 using CarpaClient;
 using CarpaServer.Bill.Proxy;
+using ClientBillUtils = CarpaClient.Vch.ClientBillUtils;
 
 namespace CarpaClient.Bill
 {

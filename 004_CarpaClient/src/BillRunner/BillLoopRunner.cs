@@ -11,6 +11,7 @@ using CarpaClient.Tc;
 using CarpaClient;
 using CarpaClient.Bill;
 using CarpaServer.Common.Proxy;
+using ClientBillUtils = CarpaClient.Vch.ClientBillUtils;
 
 namespace CarpaClient.BillRunner
 {

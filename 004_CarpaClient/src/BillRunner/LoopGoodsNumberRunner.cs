@@ -17,6 +17,7 @@ using CarpaClient.Tc;
 using CarpaClient.Other.VipCard;
 
 using CarpaClient.Other.VipGift;
+using ClientBillUtils = CarpaClient.Vch.ClientBillUtils;
 
 namespace CarpaClient.BillRunner
 {

@@ -27,6 +27,7 @@ using CarpaServer.Common.Proxy;
 using CarpaServer.Bill.Proxy;
 using CarpaClientScheme.Report;
 using SelneFen.Other.VipCard;
+using ClientBillUtils = CarpaClient.Vch.ClientBillUtils;
 
 namespace CarpaClient.BillRunner
 {

@@ -28,6 +28,7 @@ using CarpaServer.Common.Proxy;
 using CarpaServer.Bill.Proxy;
 using CarpaServer.Other.Proxy;
 using SelneFen.Report;
+using ClientBillUtils = CarpaClient.Vch.ClientBillUtils;
 
 namespace CarpaClient.BillRunner
 {

@@ -78,7 +78,7 @@ namespace CarpaClient.CarMgr
 		/// Checks run in order from the header to the fee lines and stop at the first failure,
 		/// moving focus to the offending control so the user can correct one field at a time.
 		/// </summary>
-		protected override bool doSaveCheck(Bill data)
+		protected override bool doSaveCheck(Vch.Bill data)
 		{
 			//检查保存的记录的有效性
 			//检查单据日期

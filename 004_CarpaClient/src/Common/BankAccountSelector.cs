@@ -13,6 +13,12 @@ namespace CarpaClient.Common
     /// </summary>
     public class BankAccountSelector : BaseTypeSelector
     {
+        /// <summary>The bill whose grid holds the account columns (set by the bill, as BankSelector's).</summary>
+        public CarpaClient.Vch.GoodsBillUI Pack { get; set; }
+
+        /// <summary>The bill's action that the picker serves (the fund transfer bill sets itself).</summary>
+        public PageAction Service { get; set; }
+
         private XWSelectorColumn edit;
 
         protected override void DoButtonClick()

@@ -8,6 +8,9 @@ namespace CarpaClient.Common
     /// </summary>
     public class STypeSelector : BaseTypeSelector
     {
+        /// <summary>The bill whose branch this picker fills (set by the bills that use it in a grid).</summary>
+        public CarpaClient.Vch.GoodsBillUI Pack { get; set; }
+
         public override IHashObject RequireData()
         {
             return (action as StypeSelectorAction).ReturnRowData;

@@ -1137,7 +1137,7 @@ namespace CarpaClient.Vch
             decimal rmprice = 0;
             CurrencyRateUse carr = new CurrencyRateUse(
                 nprice, src_rate, basistype);
-            rmprice = carr.GetOriginalMoney();
+            rmprice = carr.GetOriginalMoney() ?? 0;
             #endregion 外部货币金额=本位币金额/原始汇率
 
             // Results are rounded to two decimals before being written back, so converting back
@@ -1173,7 +1173,7 @@ namespace CarpaClient.Vch
             decimal nmprice = 0;
             CurrencyRateUse carr = new CurrencyRateUse(
                 price, src_rate, basistype);
-            nmprice = carr.GetStandardMoney();
+            nmprice = carr.GetStandardMoney() ?? 0;
             #endregion 本位币金额=外部货币金额*原始汇率
 
             nmprice = Math.roundTo(nmprice, 2);

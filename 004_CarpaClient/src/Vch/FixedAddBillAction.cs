@@ -97,7 +97,7 @@ namespace CarpaClient.Vch
             base.InitlizeIniBill();
             // An opening-balance bill gets its own title and cannot be imported.
             Form.Title = "期初固定资产增加单";
-            Pack.lblTitle.As<LabelBase>().Text = "期初固定资产增加单";
+            ((LabelBase)Pack.lblTitle).Text = "期初固定资产增加单";
             Form.Import.IsVisible = false;
         }
         protected override bool doSaveCheck(Bill data)

@@ -229,7 +229,7 @@ namespace CarpaClient.Vch
 		/// </summary>
 		/// <param name="data"></param>
 		/// <returns>true：正常验证，则继续执行保存操作；false验证不通过，不执行保存操作，并显示提示信息。</returns>
-		protected override bool doSaveCheck(Business.Models.Vch.Bill data)
+		protected override bool doSaveCheck(Bill data)
 		{
 			// Checks run in order and stop at the first failure, so head messages show before
 			// detail messages.
@@ -241,7 +241,7 @@ namespace CarpaClient.Vch
 		/// </summary>
 		/// <param name="data"></param>
 		/// <returns></returns>
-		bool CheckHeadData(Business.Models.Vch.Bill data)
+		bool CheckHeadData(Bill data)
 		{
 			// When settlement by bill is on, BaLanceDetails must be filled first; flag 1 means
 			// audit and post, flag 0 plain save, each with its own message.
@@ -255,7 +255,7 @@ namespace CarpaClient.Vch
 		/// </summary>
 		/// <param name="data"></param>
 		/// <returns></returns>
-		bool CheckDetailsData(Business.Models.Vch.Bill data)
+		bool CheckDetailsData(Bill data)
 		{
 			return CursorControl.CheckMoneyDetailsData(data, this.Form.Grid, this.Pack.BillType);
 		}
@@ -275,7 +275,7 @@ namespace CarpaClient.Vch
             if (selectedData["usercode"].ToString() != "2181") return;
             //记住行数
             int rowcount = this.Form.Grid.SelectedRowIndex;
-            VipCardInputAction action = ObjectFactory.Create<VipCardInputAction>(typeof(VipCardInputAction));
+            SelneFen.Vch.VipCardInputAction action = ObjectFactory.Create<SelneFen.Vch.VipCardInputAction>(typeof(SelneFen.Vch.VipCardInputAction));
             action.PageParams["billdate"] = this.Form.BillDate.Value;
             action.ExecuteModal();
             // The Ok handler is attached after ExecuteModal returns, so it relies on the modal
@@ -795,7 +795,7 @@ namespace CarpaClient.Vch
 				}
 			}
 
-			this.LoadOrderBill<GatherBillForm, GatherBillServiceProxy>(this, Service);
+			this.LoadOrderBill<GatherBillForm, GatherBillServiceProxy>(Service);
 		}
         /// <summary>
         /// 勾选按品牌分类后变更多品牌列

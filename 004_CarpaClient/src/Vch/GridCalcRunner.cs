@@ -643,6 +643,25 @@ namespace CarpaClient.Vch
             _doChangeBillDiscount(Convert.ToDecimal(discount));
         }
 
+        /// <summary>
+        /// 原币金额(ntotal)改变：本位币金额(total)按表头币种的汇率折算(币种的 basistype 为0时乘汇率，否则除，
+        /// 同 CurrencyRateUse)；没有原币金额时本位币金额也清空，没有币种或汇率时两者相同。
+        /// </summary>
+        public void CalcNTotalSPChange(IHashObject _data)
+        {
+            decimal? ntotal = _data.GetValue<decimal?>("ntotal", null);
+            IHashObject currency = this.Pack == null || this.Pack.Currency == null ? null : this.Pack.Currency.SelectedItem as IHashObject;
+            decimal rate;
+            if (ntotal == null || currency == null || this.Pack.ExchangeRate == null || this.Pack.ExchangeRate.Value == null
+                || !decimal.TryParse(this.Pack.ExchangeRate.Value.ToString(), out rate))
+            {
+                _data["total"] = ntotal;
+                return;
+            }
+            decimal? total = new CarpaClient.AC.CurrencyRateUse(ntotal, rate, currency.GetValue<int>("basistype", 0)).GetStandardMoney();
+            _data["total"] = Math.roundTo(total, DigitConfig.GetRountDigit(DigitType.Total));
+        }
+
         public void _doChangeBillDiscount(decimal discount)
         {
             DataGrid[] grds = new DataGrid[] { this.Pack.Grid, this.Pack.GridIn, this.Pack.GridOut };

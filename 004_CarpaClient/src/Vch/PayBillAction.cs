@@ -254,8 +254,8 @@ namespace CarpaClient.Vch
         public void doGetBtypeArApTotal(IHashObject result)
         {
             // Missing totals show as 0. Both labels use two decimals.
-            Form.araptotal.Text = (result["aptotal"] ?? "0").FormatNumberZero(2);
-            Form.ysyftotal.Text = (result["yftotal"] ?? "0").FormatNumberZero(2);
+            Form.araptotal.Text = AppUtils.FormatNumberZero(result["aptotal"] ?? "0", 2);
+            Form.ysyftotal.Text = AppUtils.FormatNumberZero(result["yftotal"] ?? "0", 2);
         }
         /// <summary>
         /// 单据保存时，显示此次客商应收应付情况

@@ -13,6 +13,7 @@ using Galbenia.Windows.Gaml;
 using System.Windows;
 using Galbenia.Windows.Common;
 using CarpaServer.Vch.Proxy;
+using CarpaServer.Common.Proxy;
 using CarpaClient.ImportOCX;
 
 namespace CarpaClient.Vch

@@ -39,9 +39,9 @@ namespace CarpaClient.Vch
             // including empty, leaves the header editable.
             bool sta = (readOnly != (1).ToString());
             //设置控件为只读
-            UIUtils.BatchEnabled(sta, form.BillDate, form.BillCode, form.Employee, form.Subsite, form.Department, form.Explain, form.Comment, form.ShowHeadDetail,
+            UIUtils.BatchEnabled(new IControl[] { form.BillDate, form.BillCode, form.Employee, form.Subsite, form.Department, form.Explain, form.Comment, form.ShowHeadDetail,
     form.btnSendMessage, form.LoadAuditBill, form.LoadDraft,
-    form.VaildataDraft, form.VaildataSave, form.ShareMode);
+    form.VaildataDraft, form.VaildataSave, form.ShareMode }, sta);
             // Close, grid locking and the audit marker are the inverse of the header controls:
             // they apply only in read-only mode.
             form.btnClose.IsEnabled = !sta;

@@ -15,6 +15,7 @@ using Carpa.Silverlight;
 using GraspControls;
 using System.Windows.Controls;
 using GProgressBar;
+using ClientBillUtils = CarpaClient.Vch.ClientBillUtils;
 
 namespace CarpaClient.Bill.AccountBill
 {

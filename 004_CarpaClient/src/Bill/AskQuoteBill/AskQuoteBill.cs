@@ -5,6 +5,7 @@ using CarpaServer.Bill.Proxy;
 using CarpaClient;
 using Galbenia.Windows.Controls;
 using System.Collections.Generic;
+using ClientBillUtils = CarpaClient.Vch.ClientBillUtils;
 
 namespace CarpaClient.Bill.AskQuoteBill
 {

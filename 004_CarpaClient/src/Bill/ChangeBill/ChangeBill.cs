@@ -1,3 +1,4 @@
+using ClientBillUtils = CarpaClient.Vch.ClientBillUtils;
 namespace CarpaClient.Bill.ChangeBill
 {
     using CarpaClient.Bill;

@@ -12,6 +12,7 @@ using CarpaClient.Bill;
 using CarpaClient.Common;
 using CarpaServer.Common.Proxy;
 using GraspControls;
+using ClientBillUtils = CarpaClient.Vch.ClientBillUtils;
 
 namespace CarpaClient.Bill.ChangeBill
 {

@@ -16,6 +16,7 @@ using CarpaClient.Common;
 using CarpaClient.BillRunner;
 using GraspControls;
 using DataGrid = Galbenia.Windows.Controls.DataGrid;
+using ClientBillUtils = CarpaClient.Vch.ClientBillUtils;
 
 
 namespace CarpaClient.Bill.DistBill

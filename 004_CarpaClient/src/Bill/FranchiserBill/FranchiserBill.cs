@@ -17,6 +17,7 @@ using CarpaClient.Common;
 using Carpa.Silverlight;
 using Galbenia.Windows.Common;
 using CarpaServer.Common.Proxy;
+using ClientBillUtils = CarpaClient.Vch.ClientBillUtils;
 
 
 

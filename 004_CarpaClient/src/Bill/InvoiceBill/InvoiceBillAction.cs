@@ -13,6 +13,7 @@ using CarpaClient.Common;
 using CarpaServer.Common.Proxy;
 using GraspControls;
 using GraspControls.Tc;
+using ClientBillUtils = CarpaClient.Vch.ClientBillUtils;
 
 
 

@@ -9,6 +9,7 @@ using CarpaClient;
 using CarpaServer.Common.Proxy;
 using CarpaServer.Bill.Proxy;
 using Carpa.Collections;
+using ClientBillUtils = CarpaClient.Vch.ClientBillUtils;
 
 namespace CarpaClient.Bill.ItemSaleBill
 {

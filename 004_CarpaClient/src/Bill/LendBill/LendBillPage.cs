@@ -14,6 +14,7 @@ using Galbenia.Windows.Controls;
 using Galbenia.Windows.Common;
 using GraspControls;
 using GraspControls.Tc;
+using ClientBillUtils = CarpaClient.Vch.ClientBillUtils;
 
 
 namespace CarpaClient.Bill.LendBill

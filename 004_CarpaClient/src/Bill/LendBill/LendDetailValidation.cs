@@ -4,6 +4,7 @@ using CarpaClient.Bill;
 using Galbenia.Windows.Controls;
 using CarpaClient;
 using CarpaServer.Common.Proxy;
+using ClientBillUtils = CarpaClient.Vch.ClientBillUtils;
 
 namespace CarpaClient.Bill.LendBill
 {

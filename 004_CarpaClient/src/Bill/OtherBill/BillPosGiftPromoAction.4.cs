@@ -12,6 +12,7 @@ using GraspControls;
 using GraspControls.Tc;
 using CarpaClient.Tc;
 using CarpaServer.Bill.OtherBill.Proxy;
+using ClientBillUtils = CarpaClient.Vch.ClientBillUtils;
 
 namespace CarpaClient.Bill.OtherBill
 {

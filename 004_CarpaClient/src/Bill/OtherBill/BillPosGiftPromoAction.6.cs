@@ -13,6 +13,7 @@ using System.Windows;
 using Galbenia.Windows.Controls.Primitives;
 using System.Windows.Threading;
 using CarpaServer.Bill.OtherBill.Proxy;
+using ClientBillUtils = CarpaClient.Vch.ClientBillUtils;
 
 namespace CarpaClient.Bill.OtherBill
 {

@@ -27,6 +27,7 @@ using Debug = CarpaClient.Common.Debug;
 using CarpaClient.Other;
 using System.ComponentModel;
 using MenuItem = Galbenia.Windows.Controls.MenuItem;
+using ClientBillUtils = CarpaClient.Vch.ClientBillUtils;
 namespace CarpaClient.Bill.OtherBill
 {
     ///<summary>

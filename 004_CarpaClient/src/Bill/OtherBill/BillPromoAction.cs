@@ -25,6 +25,7 @@ using System.Windows.Threading;
 using System.Windows;
 using CarpaServer.Bill.Proxy;
 using DataGrid = Galbenia.Windows.Controls.DataGrid;
+using ClientBillUtils = CarpaClient.Vch.ClientBillUtils;
 
 
 namespace CarpaClient.Bill.OtherBill

@@ -1,3 +1,4 @@
+using ClientBillUtils = CarpaClient.Vch.ClientBillUtils;
 namespace CarpaClient.Bill.OtherBill { 
 	using System;
 	using System.Collections;

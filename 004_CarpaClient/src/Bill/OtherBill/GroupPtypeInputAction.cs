@@ -17,6 +17,7 @@ using GraspControls.Tc;
 using GraspControls;
 using CarpaClient.Common;
 using MenuItem = Galbenia.Windows.Controls.MenuItem;
+using ClientBillUtils = CarpaClient.Vch.ClientBillUtils;
 
 namespace CarpaClient.Bill.OtherBill
 {

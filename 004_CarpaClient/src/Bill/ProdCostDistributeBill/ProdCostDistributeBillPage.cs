@@ -19,6 +19,7 @@ using CarpaClient.Common;
 using CarpaClient.Bill;
 using CarpaServer.Common.Proxy;
 using GraspControls;
+using ClientBillUtils = CarpaClient.Vch.ClientBillUtils;
 
 namespace CarpaClient.Bill.ProdCostDistributeBill
 {

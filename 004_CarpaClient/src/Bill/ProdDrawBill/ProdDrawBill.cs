@@ -9,6 +9,7 @@ using CarpaClient.Common;
 using Carpa.Collections;
 using CarpaServer.Common.Proxy;
 using CarpaServer.Common;
+using ClientBillUtils = CarpaClient.Vch.ClientBillUtils;
 
 namespace CarpaClient.Bill.ProdDrawBill
 {

@@ -17,6 +17,7 @@ using GraspControls;
 using GraspControls.Tc;
 
 using CarpaServer.Bill.RetailBill.Proxy;
+using ClientBillUtils = CarpaClient.Vch.ClientBillUtils;
 
 namespace CarpaClient.Bill.RetailBill
 {

@@ -13,6 +13,7 @@ using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
 using CarpaServer.Common.Proxy;
 using CarpaServer.Bill.RetailBill.Proxy;
+using ClientBillUtils = CarpaClient.Vch.ClientBillUtils;
 namespace CarpaClient.Bill.RetailBill
 {
     /// <summary>

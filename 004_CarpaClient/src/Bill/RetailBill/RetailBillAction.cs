@@ -20,6 +20,7 @@ using System.Windows.Input;
 using System.Windows.Threading;
 using CarpaServer.Bill.RetailBill.Proxy;
 using MenuItem = Galbenia.Windows.Controls.MenuItem;
+using ClientBillUtils = CarpaClient.Vch.ClientBillUtils;
 
 namespace CarpaClient.Bill.RetailBill
 {

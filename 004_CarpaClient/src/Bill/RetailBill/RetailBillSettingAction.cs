@@ -13,6 +13,7 @@ using Galbenia.Windows.Common;
 using Galbenia.Windows;
 using CarpaClient.Bill.RetailBill;
 using CarpaServer.Bill.RetailBill.Proxy;
+using ClientBillUtils = CarpaClient.Vch.ClientBillUtils;
 
 namespace CarpaClient.Bill.RetailBill
 {

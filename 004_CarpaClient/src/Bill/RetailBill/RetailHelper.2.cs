@@ -13,6 +13,7 @@ using Galbenia.Windows.Common;
 using GraspControls;
 using System.Windows.Threading;
 using CarpaClient.Common;
+using ClientBillUtils = CarpaClient.Vch.ClientBillUtils;
 
 namespace CarpaClient.Bill.RetailBill
 {

@@ -17,6 +17,7 @@ using CarpaServer.Bill.Proxy;
 using CarpaServer.Base.Proxy;
 using Carpa.Silverlight;
 using System.Collections;
+using ClientBillUtils = CarpaClient.Vch.ClientBillUtils;
 
 namespace CarpaClient.Bill.RetailBill
 {

@@ -14,6 +14,7 @@ using CarpaServer.Proxy;
 using Carpa.Net;
 using CarpaClient.Common;
 using CarpaServer.Common.Proxy;
+using ClientBillUtils = CarpaClient.Vch.ClientBillUtils;
 
 namespace CarpaClient.Bill.RetailBill
 {

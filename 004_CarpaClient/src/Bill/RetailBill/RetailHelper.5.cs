@@ -12,6 +12,7 @@ using CarpaClient;
 using CarpaServer.Common;
 using CarpaServer.Common.Proxy;
 using CarpaServer.Bill.RetailBill.Proxy;
+using ClientBillUtils = CarpaClient.Vch.ClientBillUtils;
 
 namespace CarpaClient.Bill.RetailBill
 {

@@ -17,6 +17,7 @@ using System.Windows.Browser;
 using Newtonsoft.Json.Linq;
 using Galbenia.Windows.Common;
 using DataGrid = Galbenia.Windows.Controls.DataGrid;
+using ClientBillUtils = CarpaClient.Vch.ClientBillUtils;
 
 namespace CarpaClient.Bill.RetailBill
 {

@@ -8,6 +8,7 @@ using GraspControls;
 using Carpa.Collections;
 using CarpaServer.Common.Proxy;
 using SchemeReader = CarpaClient.SchemeReader;
+using ClientBillUtils = CarpaClient.Vch.ClientBillUtils;
 namespace CarpaClient.Bill.RetailBill
 {
     public partial class RetailHelper

@@ -15,6 +15,7 @@ using Galbenia.Windows.Controls;
 using DataGrid = Galbenia.Windows.Controls.DataGrid;
 using CarpaServer.Common.Proxy;
 using CarpaServer.Bill.RetailBill.Proxy;
+using ClientBillUtils = CarpaClient.Vch.ClientBillUtils;
 
 #endregion
 

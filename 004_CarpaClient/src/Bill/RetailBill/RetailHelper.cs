@@ -16,6 +16,7 @@ using CarpaServer.Common.Proxy;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Common;
 using CarpaServer.Bill.Proxy;
+using ClientBillUtils = CarpaClient.Vch.ClientBillUtils;
 
 namespace CarpaClient.Bill.RetailBill
 {

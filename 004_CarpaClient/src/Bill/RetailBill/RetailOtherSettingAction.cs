@@ -9,6 +9,7 @@ using CarpaClient;
 using Galbenia.Windows.Common;
 using System.Collections.Generic;
 using CarpaServer.Bill.RetailBill.Proxy;
+using ClientBillUtils = CarpaClient.Vch.ClientBillUtils;
 
 namespace CarpaClient.Bill.RetailBill
 {

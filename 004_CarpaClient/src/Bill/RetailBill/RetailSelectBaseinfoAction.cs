@@ -10,6 +10,7 @@ using Galbenia.Windows.Gaml;
 using Galbenia.Windows.Common;
 
 using CarpaServer.Bill.RetailBill.Proxy;
+using ClientBillUtils = CarpaClient.Vch.ClientBillUtils;
 
 namespace CarpaClient.Bill.RetailBill
 {

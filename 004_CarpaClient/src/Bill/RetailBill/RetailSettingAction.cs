@@ -9,6 +9,7 @@ using Galbenia.Windows.Gaml;
 using CarpaClient;
 using Carpa.Collections;
 using CarpaServer.Bill.RetailBill.Proxy;
+using ClientBillUtils = CarpaClient.Vch.ClientBillUtils;
 
 namespace CarpaClient.Bill.RetailBill
 {

@@ -13,6 +13,7 @@ using Galbenia.Windows.Gaml;
 using CarpaClient;
 using CarpaClient.Common;
 using CarpaServer.Bill.RetailBill.Proxy;
+using ClientBillUtils = CarpaClient.Vch.ClientBillUtils;
 
 namespace CarpaClient.Bill.RetailBill
 {

@@ -17,6 +17,7 @@ using CarpaClient.Tc;
 using CarpaServer.Common;
 using CarpaServer.Common.Proxy;
 using CarpaServer.Bill.Proxy;
+using ClientBillUtils = CarpaClient.Vch.ClientBillUtils;
 
 namespace CarpaClient.Bill.StockBill
 {

@@ -9,6 +9,7 @@ using CarpaClient;
 using Carpa.Collections;
 using System.Collections;
 using System.Collections.Generic;
+using ClientBillUtils = CarpaClient.Vch.ClientBillUtils;
 
 
 namespace CarpaClient.Bill.SwitchBill

@@ -21,6 +21,7 @@ using GraspControls;
 using GraspControls.Tc;
 using Color = System.Windows.Media.Color;
 using System.Windows.Threading;
+using ClientBillUtils = CarpaClient.Vch.ClientBillUtils;
 #endregion
 
 namespace CarpaClient.Bill.SwitchBill

@@ -15,6 +15,7 @@ using CarpaClient.Common;
 using CarpaClient.Plug;
 using CarpaClient.Vch;
 using CarpaServer.Common.Proxy;
+using SelneFen.Vch;
 
 namespace CarpaClient.QP.Nvip
 {
@@ -816,7 +817,7 @@ namespace CarpaClient.QP.Nvip
                 if (totalInMoneySum != Convert.ToDecimal(Form.Grid.FindColumn("totalinmoney").SummaryValue))
                 {
                     UIUtils.CheckAlert(true, "表体实收金额与表尾实收合计不相等，请重试！");
-                    CursorControl.FocusColumn(Form.Grid, "totalinmoney");
+                    CursorControl.FocusColumn(Form.Grid, "totalinmoney", Form.Grid.SelectedRowIndex);
                     return false;
                 }
                 //如果实收合计为空，则判断金额是否相等 相等通过
@@ -919,7 +920,7 @@ namespace CarpaClient.QP.Nvip
                 // server returns for it blocks the save.
                 if (!UserConfig.VipCardBlurSearch)
                 {
-                    var vipData = Service.GetPreciseVipCardCode(item.GetValue<string>("vipcardcode", ""), false);
+                    var vipData = Service.GetPreciseVipCardCode(item.GetValue<string>("vipcardcode", ""), Convert.ToString(Form.Subsite.Value), false);
                     if (vipData != null && !string.IsNullOrEmpty(vipData.GetValue<string>("msg", string.Empty)))
                     {
                         UIUtils.CheckAlert(true, vipData.GetValue<string>("msg", string.Empty));
@@ -1054,7 +1055,7 @@ namespace CarpaClient.QP.Nvip
             var tmpRowData = selectRowData;
             if (!string.IsNullOrEmpty(filterStr))
             {
-                var vipData = Service.GetPreciseVipCardCode(filterStr, isBlur);
+                var vipData = Service.GetPreciseVipCardCode(filterStr, Convert.ToString(Form.Subsite.Value), isBlur);
                 // A datacount of "*" means more than one match, so the picker opens with the typed
                 // text and the entry counts as handled.
                 if (vipData.ContainsKey("datacount") && vipData.GetValue<string>("datacount", "").Equals("*"))

@@ -183,8 +183,8 @@ namespace CarpaClient.Vch.Extensions
                             araplimit["ysyftotal"] = araplimit["yftotal"];
                         }
                         // A null total falls back to "0" before it is formatted to two decimals.
-                        ui.araptotal.Text = ((araplimit["araptotal"] ?? "0")).FormatNumberZero(2);
-                        ui.ysyftotal.Text = ((araplimit["ysyftotal"] ?? "0")).FormatNumberZero(2);
+                        ui.araptotal.Text = AppUtils.FormatNumberZero(araplimit["araptotal"] ?? "0", 2);
+                        ui.ysyftotal.Text = AppUtils.FormatNumberZero(araplimit["ysyftotal"] ?? "0", 2);
                     }
                     var row = new HashObject();
                     var details = orderBill.GetValue<IList>("details");
