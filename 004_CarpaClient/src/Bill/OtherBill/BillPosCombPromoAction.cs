@@ -1,4 +1,5 @@
 using ClientBillUtils = CarpaClient.Vch.ClientBillUtils;
+using PrintAndExportLimit = SelneFen.Utils.PrintAndExportLimit;
 namespace CarpaClient.Bill.OtherBill	
 {
 	using System;

@@ -20,6 +20,7 @@ using CarpaClient.Other;
 using CarpaServer;
 using Carpa.Collections;
 using CarpaServer.Bill.OtherBill.Proxy;
+using PrintAndExportLimit = SelneFen.Utils.PrintAndExportLimit;
 
 namespace CarpaClient.Bill.OtherBill
 {

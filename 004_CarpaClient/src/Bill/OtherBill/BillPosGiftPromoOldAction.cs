@@ -28,6 +28,7 @@ using CarpaClient.Other;
 using System.ComponentModel;
 using MenuItem = Galbenia.Windows.Controls.MenuItem;
 using ClientBillUtils = CarpaClient.Vch.ClientBillUtils;
+using PrintAndExportLimit = SelneFen.Utils.PrintAndExportLimit;
 namespace CarpaClient.Bill.OtherBill
 {
     ///<summary>
