@@ -149,7 +149,7 @@ namespace CarpaClient.Vch
             decimal gridinDiscountTotal = 0;
             decimal msgTotal = 0;
             bool ifChangeBill = false;
-            var grid = Pack.Grid;
+            DataGrid grid = Pack.Grid;
             bool getTotalMoneyIsNull;
             // Only one of the two helpers fills the totals: the first applies to sale,
             // combination-sale and retail slips, the second to exchange slips. For other slip

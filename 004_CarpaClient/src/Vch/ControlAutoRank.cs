@@ -188,7 +188,7 @@ namespace CarpaClient.Vch {
 			// Rows are capped at 4 for 预算收入 and 预算支出, and at 5 for every other type. This keeps
 			// the index inside the height tables.
 			rowCount = rowCount >= maxCount ? maxCount : rowCount;
-			if (SysData.controlautorankbilltype.ListContains(Convert.ToInt32(billtype).ToString())) {
+			if (AppUtilsClient.ListContains(SysData.controlautorankbilltype, Convert.ToInt32(billtype).ToString())) {
 				return rowHeightPC[rowCount];
 			}
 			else {

@@ -59,52 +59,39 @@ namespace CarpaClient.Vch
             CalcEditedRow(sender, e, GridCalcRunner.CurmTaxPriceChange);
         }
 
-        /// <summary>原币基本单位单价改变：计量单位单价为其×计量单位比率</summary>
+        /// <summary>原币基本单位单价改变</summary>
         public void doNSalePriceChange(object sender, ColumnChangeEventArgs e)
         {
-            CalcEditedRow(sender, e, row =>
-            {
-                row["curmsaleprice"] = row.GetValue<decimal?>("nsaleprice", null) * row.GetValue<decimal>("munitrate", 1);
-                GridCalcRunner.CurmSalePriceChange(row);
-            });
+            CalcEditedRow(sender, e, GridCalcRunner.NSalePriceChange);
         }
 
-        /// <summary>原币金额改变：单价为金额÷数量</summary>
+        /// <summary>原币金额改变</summary>
         public void doNSaleTotalChange(object sender, ColumnChangeEventArgs e)
         {
-            CalcEditedRow(sender, e, row => PriceFromTotal(row, "nsaletotal", "curmsaleprice", GridCalcRunner.CurmSalePriceChange));
+            CalcEditedRow(sender, e, GridCalcRunner.NSaleTotalChange);
         }
 
-        /// <summary>原币折后金额改变：折后单价为折后金额÷数量</summary>
+        /// <summary>原币折后金额改变</summary>
         public void doNTotalChange(object sender, ColumnChangeEventArgs e)
         {
-            CalcEditedRow(sender, e, row => PriceFromTotal(row, "ntotal", "curmdiscountprice", GridCalcRunner.CurmDiscountPriceChange));
+            CalcEditedRow(sender, e, GridCalcRunner.NTotalChange);
         }
 
-        /// <summary>原币价税合计改变：含税单价为价税合计÷数量</summary>
+        /// <summary>原币价税合计改变</summary>
         public void doNTaxTotalChange(object sender, ColumnChangeEventArgs e)
         {
-            CalcEditedRow(sender, e, row => PriceFromTotal(row, "ntaxtotal", "curmtaxprice", GridCalcRunner.CurmTaxPriceChange));
+            CalcEditedRow(sender, e, GridCalcRunner.NTaxTotalChange);
         }
 
-        /// <summary>原币税额改变：价税合计为折后金额加税额，再求含税单价</summary>
+        /// <summary>原币税额改变：本币税额随之，价税合计为折后金额加税额(同组合品的分摊)</summary>
         public void doNTaxMoneyChange(object sender, ColumnChangeEventArgs e)
         {
             CalcEditedRow(sender, e, row =>
             {
+                GridCalcRunner.NTaxMoneyChange(row);
                 row["ntaxtotal"] = row.GetValue<decimal>("ntotal", 0) + row.GetValue<decimal>("ntaxmoney", 0);
-                PriceFromTotal(row, "ntaxtotal", "curmtaxprice", GridCalcRunner.CurmTaxPriceChange);
+                GridCalcRunner.NTaxTotalChange(row);
             });
-        }
-
-        /// <summary>金额÷计量单位数量得单价(数量为空或0时不变)，再按单价重算</summary>
-        private static void PriceFromTotal(IHashObject row, string totalField, string priceField, Action<IHashObject> priceChange)
-        {
-            decimal? mqty = row.GetValue<decimal?>("mqty", null);
-            decimal? total = row.GetValue<decimal?>(totalField, null);
-            if (mqty == null || mqty == 0 || total == null) return;
-            row[priceField] = total / mqty;
-            priceChange(row);
         }
 
         /// <summary>税率改变</summary>

@@ -74,6 +74,14 @@ namespace CarpaClient.Vch
         }
 
         /// <summary>
+        /// 打开批号选择，确定后把表格、行数据、选中的批号交给调用者。
+        /// </summary>
+        public static void Run(DataGrid grid, IHashObject rowData, bool isFillQty, GoodsBillUI pack, Action<DataGrid, IHashObject, IList, bool> onSelected)
+        {
+            Run(grid, rowData, isFillQty, pack, new SelectedGoodsNumberResult((row, list, fillQty) => onSelected(grid, row, list, fillQty)));
+        }
+
+        /// <summary>
         /// 打开批号选择并按选中的批号填写表格；每一填好的行与其行号交给 onFilled。
         /// </summary>
         public static void Run(DataGrid grid, IHashObject rowData, bool isFillQty, GoodsBillUI pack, Action<IHashObject, int> onFilled)

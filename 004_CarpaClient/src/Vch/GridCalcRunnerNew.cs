@@ -224,6 +224,48 @@ namespace CarpaClient.Vch
             row["assistantunit1"] = string.Format("{0}{1}", inTwo.ToString("0.####"), unittwo);
         }
 
+        /// <summary>原币基本单位单价改变(nsaleprice)：计量单位单价为其×计量单位比率，再按单价重算</summary>
+        public void NSalePriceChange(IHashObject row)
+        {
+            row["curmsaleprice"] = row.GetValue<decimal?>("nsaleprice", null) * row.GetValue<decimal>("munitrate", 1);
+            CurmSalePriceChange(row);
+        }
+
+        /// <summary>原币金额改变(nsaletotal)：单价为金额÷计量单位数量，再按单价重算</summary>
+        public void NSaleTotalChange(IHashObject row)
+        {
+            PriceFromTotal(row, "nsaletotal", "curmsaleprice", CurmSalePriceChange);
+        }
+
+        /// <summary>原币折后金额改变(ntotal)：折后单价为折后金额÷计量单位数量，再按折后单价重算</summary>
+        public void NTotalChange(IHashObject row)
+        {
+            PriceFromTotal(row, "ntotal", "curmdiscountprice", CurmDiscountPriceChange);
+        }
+
+        /// <summary>原币价税合计改变(ntaxtotal)：含税单价为价税合计÷计量单位数量，再按含税单价重算</summary>
+        public void NTaxTotalChange(IHashObject row)
+        {
+            PriceFromTotal(row, "ntaxtotal", "curmtaxprice", CurmTaxPriceChange);
+        }
+
+        /// <summary>原币税额改变(ntaxmoney)：本币税额为其×汇率</summary>
+        public void NTaxMoneyChange(IHashObject row)
+        {
+            decimal? ntaxmoney = row.GetValue<decimal?>("ntaxmoney", null);
+            row["taxmoney"] = ntaxmoney == null ? null : (decimal?)(ntaxmoney * ExchangeRate).ToTotal();
+        }
+
+        /// <summary>金额÷计量单位数量得单价(数量为空或0、金额为空时不变)，再按单价重算</summary>
+        private static void PriceFromTotal(IHashObject row, string totalField, string priceField, Action<IHashObject> priceChange)
+        {
+            decimal? mqty = row.GetValue<decimal?>("mqty", null);
+            decimal? total = row.GetValue<decimal?>(totalField, null);
+            if (mqty == null || mqty == 0 || total == null) return;
+            row[priceField] = total / mqty;
+            priceChange(row);
+        }
+
         /// <summary>
         /// 高级价格方案：按价格表为一行商品取价(SeniorPrice 的方案)；priceData 为取价依据(会员折扣价或行本身)。
         /// 方案不适用或没有价格时返回false，行不变。
