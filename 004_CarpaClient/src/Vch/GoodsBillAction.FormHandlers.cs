@@ -392,6 +392,7 @@ namespace CarpaClient.Vch
             if (edit == null) return;
             ChangeGridKtype(edit);
             if (!UserConfig.mngcargospace) doChangeCargoSpace(edit);
+            doChangeAccountQty(edit);
             RefreshPriceAfterHeadSelected(sender, e);
         }
 

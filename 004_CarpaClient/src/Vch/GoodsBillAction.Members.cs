@@ -330,6 +330,50 @@ namespace CarpaClient.Vch
         }
 
         /// <summary>
+        /// 仓库改变后刷新该仓库所对应表格各行的可用库存(出库仓库对应出库表格，入库仓库对应入库表格)。
+        /// </summary>
+        public void doChangeAccountQty(object sender)
+        {
+            DataGrid grid;
+            if (sender != null && sender == Pack.stockOutEdit)
+                grid = Pack.GridOut ?? Pack.Grid;
+            else if (sender != null && sender == Pack.stockInEdit)
+                grid = Pack.GridIn ?? Pack.Grid;
+            else
+                grid = Pack.Grid ?? Pack.GridOut ?? Pack.GridIn;
+            if (grid != null)
+                RefreshAccount(grid);
+        }
+
+        /// <summary>
+        /// 一行(尚未放入表格的)数据取可用库存。
+        /// </summary>
+        protected void GetAccountQty(IHashObject row)
+        {
+            DataGrid grid = Pack.Grid ?? Pack.GridOut ?? Pack.GridIn;
+            if (grid != null)
+                ClientBillUtils.doGetAccount(Pack, grid, row);
+        }
+
+        /// <summary>
+        /// 再次调入订单前，去掉表格中以前从订单调入的行(sourcedata 为 order)。
+        /// </summary>
+        protected void doClearLoadOrderData(DataGrid grid)
+        {
+            if (grid == null) return;
+            IList rows = grid.SaveData();
+            if (rows == null) return;
+            IList kept = new List<IHashObject>();
+            foreach (IHashObject row in rows)
+            {
+                if (row != null && row.GetValue<string>("sourcedata", string.Empty) == "order") continue;
+                kept.Add(row);
+            }
+            if (kept.Count != rows.Count)
+                grid.DataSource = kept;
+        }
+
+        /// <summary>
         /// 按价格规则为一行商品取价。
         /// </summary>
         protected void ComputePtypePrice(IHashObject rowData, IHashObject selectedData)
