@@ -3,13 +3,14 @@ using Carpa.Collections;
 namespace CarpaServer.Proxy {
 	/// <summary>
 	/// The page service of the client's CreateAccount page (a new account set from the account
-	/// manager): CarpaServer.Service.Proxy's CreateAccountServiceProxy is the year-end page.
+	/// manager): the tray's AddAccountService, which creates account sets and checks their
+	/// databases. CarpaServer.Service.Proxy's CreateAccountServiceProxy is the year-end page.
 	/// </summary>
 	public class CreateAccountServiceProxy : PageServiceProxy {
-		public CreateAccountServiceProxy() : base("CarpaServer/CarpaServer.CreateAccountService.ajax") { }
+		public CreateAccountServiceProxy() : base("CarpaServer/CarpaServer.Tray.AddAccountService.ajax") { }
 
 		public bool DataExists(string dbName) {
-			return this.Invoke<bool>("DataExists", new HashObject(new[] { "dbName" }, new object[] { dbName }));
+			return this.Invoke<bool>("DataExists", new HashObject(new[] { "datFileName" }, new object[] { dbName }));
 		}
 
 		public void AddAccount(IHashObject pdata, WebServiceSucceedEventHandler<bool> onSuccess) {
