@@ -1333,7 +1333,7 @@ namespace CarpaClient.Coupon
         protected virtual void Reload(IHashObject data)
         {
             //按照单头单体模式加载数据到界面
-            Pack.Form.DataSource = data["newbill"];
+            Pack.Form.DataSource = (IHashObject)data["newbill"];
             Pack.Form.IsEnabled = true;
             _refreshUI();
             // showsourcebill 1 means the page was opened from another page and closes after the

@@ -7,6 +7,7 @@ using System.Windows;
 using Galbenia.Windows.Common;
 using CarpaClient.Common;
 using CarpaServer.Vch.Proxy;
+using CarpaClient.Vch;
 
 namespace CarpaClient.Coupon
 {
@@ -23,6 +24,10 @@ namespace CarpaClient.Coupon
         //(新增)
         public SetSelectedRowData SetSelectedRowData { get; set; }
         #endregion
+        /// <summary>
+        /// The bill page the column belongs to (set by the coupon bills, as on the coupon code column).
+        /// </summary>
+        public GoodsBillUI Pack { get; set; }
         private bool ifMult;
         private BillPublicServiceProxy _service = new BillPublicServiceProxy();
         #region <回车的时候 对 是否进行弹出窗口的操作>
