@@ -309,6 +309,34 @@ namespace CarpaClient {
         }
 
         /// <summary>
+        /// Puts the record typeid into a base information selector: its value, and its text the
+        /// record's full name from the base information cache (TypeName "atype" reads "afullname");
+        /// an empty typeid clears both.
+        /// </summary>
+        public static void SetXWSelectorValue(Galbenia.Windows.Controls.XWSelectorEdit edit, string typeid) {
+            string type = edit.TypeName ?? string.Empty;
+            string prefix = type.EndsWith("type") ? type.Substring(0, type.Length - 4) : type;
+            edit.Value = typeid;
+            edit.Text = string.IsNullOrEmpty(typeid) ? string.Empty : Convert.ToString(GetBaseInfoCacheKeyValue(type, typeid, prefix + "fullname"));
+        }
+
+        /// <summary>
+        /// Whether the text begins with a digit (the account pages' check of a database name), as
+        /// the account tray's TrayAppUtilsClient.IsNumber answers.
+        /// </summary>
+        public static bool IsNumber(string text) {
+            return CarpaClient.Tray.TrayAppUtilsClient.IsNumber(text);
+        }
+
+        /// <summary>
+        /// Whether the name holds a character that a database or account name may not hold, as the
+        /// account tray's TrayAppUtilsClient.DCheckInputName answers.
+        /// </summary>
+        public static bool CheckInputName(string name) {
+            return CarpaClient.Tray.TrayAppUtilsClient.DCheckInputName(name);
+        }
+
+        /// <summary>
         /// Whether a page is open besides the main page (the check that month-end closing makes
         /// on PageManager.MDIForms before it runs).
         /// </summary>
@@ -339,18 +367,8 @@ namespace CarpaClient {
         }
 
         /// <summary>
-        /// The name checks of the account pages, the tray's (TrayAppUtilsClient): CheckInputName is
-        /// true when the name holds a punctuation mark it refuses, IsNumber when the text starts
-        /// with a digit, IsSpace when it holds a space.
+        /// Whether the name holds a space (the account pages' third name check).
         /// </summary>
-        public static bool CheckInputName(string name) {
-            return CarpaClient.Tray.TrayAppUtilsClient.DCheckInputName(name);
-        }
-
-        public static bool IsNumber(string text) {
-            return CarpaClient.Tray.TrayAppUtilsClient.IsNumber(text);
-        }
-
         public static bool IsSpace(string text) {
             return text != null && text.Contains(" ");
         }

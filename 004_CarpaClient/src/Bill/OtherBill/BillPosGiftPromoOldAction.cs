@@ -27,6 +27,8 @@ using Debug = CarpaClient.Common.Debug;
 using CarpaClient.Other;
 using System.ComponentModel;
 using MenuItem = Galbenia.Windows.Controls.MenuItem;
+using ClientBillUtils = CarpaClient.Vch.ClientBillUtils;
+using PrintAndExportLimit = SelneFen.Utils.PrintAndExportLimit;
 namespace CarpaClient.Bill.OtherBill
 {
     ///<summary>

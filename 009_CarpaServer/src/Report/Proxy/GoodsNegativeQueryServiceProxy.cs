@@ -19,5 +19,15 @@ namespace CarpaServer.Report.Proxy
         {
             return base.Invoke<string>("GetVchDefaultBillKtype", new Carpa.Collections.HashObject(new string[] { "param" }, new object[] { param }));
         }
+
+        public void SaveDraft(Carpa.Collections.IHashObject pageParams, Carpa.Net.WebServiceSucceedEventHandler<int> onSuccess)
+        {
+            base.Invoke<int>("SaveDraft", new Carpa.Collections.HashObject(new string[] { "pageParams" }, new object[] { pageParams }), onSuccess);
+        }
+
+        public void IncVchNumberDraft(int result, string macAddress, Carpa.Net.WebServiceSucceedEventHandler onSuccess)
+        {
+            base.Invoke("IncVchNumberDraft", new Carpa.Collections.HashObject(new string[] { "result", "macAddress" }, new object[] { result, macAddress }), onSuccess);
+        }
     }
 }
