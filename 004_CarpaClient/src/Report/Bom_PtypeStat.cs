@@ -58,12 +58,12 @@ namespace CarpaClient.Report
             Columns.Add(HHColumn.QtyColumn("领料数量", "llqty"));
             // Side-unit quantity columns are passed the 少件版 edition flag, so they depend on the
             // edition in use.
-            Columns.Add(HHColumn.QtyColumn("领料副单位数量", "llsideqty", SysData.TraDevVersion == Tradevversion.少件版));
+            Columns.Add(HHColumn.QtyColumn("领料副单位数量", "llsideqty", SysData.TraDevVersion == (int)TraDevVersion.少件版));
             // Unit price is derived from the row, not fetched: 1200 total over 300 qty shows 4.
             Columns.Add(HHColumn.ExpressionNumberColumn("领料单价", "llprice", "lltotal/llqty", DitDefInfo.DitPrice, "price", true));
             Columns.Add(HHColumn.TotalColumn("领料金额", "lltotal"));
             Columns.Add(HHColumn.QtyColumn("退料数量", "tlqty"));
-            Columns.Add(HHColumn.QtyColumn("退料副单位数量", "tlsideqty", SysData.TraDevVersion == Tradevversion.少件版));
+            Columns.Add(HHColumn.QtyColumn("退料副单位数量", "tlsideqty", SysData.TraDevVersion == (int)TraDevVersion.少件版));
             Columns.Add(HHColumn.ExpressionNumberColumn("退料单价", "tlprice", "tltotal/tlqty", DitDefInfo.DitPrice, "price", true));
             Columns.Add(HHColumn.TotalColumn("退料金额", "tltotal"));
             Columns.Add(HHColumn.QtyColumn("实用数量", "syqty"));

@@ -70,7 +70,7 @@ namespace CarpaClient.Report
             columns.Add(HHColumn.QtyColumn("数量", "qty", true, true));
             // Total piece count is shown only in the distribution edition, and the secondary-unit
             // quantity only in wholesale.
-            columns.Add(HHColumn.QtyColumn("总件数", "pgholinqty", SysData.TraDevVersion == (int)TraDevVersions.DistributionSell, true));
+            columns.Add(HHColumn.QtyColumn("总件数", "pgholinqty", SysData.TraDevVersion == (int)TraDevVersion.DistributionSell, true));
             columns.Add(HHColumn.EtypeColumn("eusercode,efullname", "经手人编号,经手人全名", "etypeid", true, true, "*@#$%8", false));
             columns.Add(HHColumn.TotalColumn("价税合计", "total", true, true));
             columns.Add(HHColumn.TotalColumn("开票金额", "invoicetotal", true, true));
@@ -78,7 +78,7 @@ namespace CarpaClient.Report
             // Hidden column that carries the row colour flag read in DoRowRendering; it must stay
             // in the column list even though it is not visible.
             columns.Add(HHColumn.TextColumn("red", "rowfontcolor", false, true));
-            columns.Add(HHColumn.QtyColumn("副单位数量", "sideqty", SysData.TraDevVersion == (int)TraDevVersions.Wholesale, true));
+            columns.Add(HHColumn.QtyColumn("副单位数量", "sideqty", SysData.TraDevVersion == (int)TraDevVersion.Wholesale, true));
             return columns;
         }
 
@@ -303,8 +303,8 @@ namespace CarpaClient.Report
                 }
                 BillType.Items.Add(new ListItem() { Text = "委托结算单", Value = (int)MyVchTypeB.SaleSettle });
                 BillType.Items.Add(new ListItem() { Text = "销售换货单", Value = (int)MyVchTypeB.SellingChange });
-                if (SysData.TraDevVersion == (int)TraDevVersions.Standard ||
-                    SysData.TraDevVersion == (int)TraDevVersions.Production)
+                if (SysData.TraDevVersion == (int)TraDevVersion.Standard ||
+                    SysData.TraDevVersion == (int)TraDevVersion.Production)
                 {
                     BillType.Items.Add(new ListItem() { Text = "组合套件销售单", Value = (int)MyVchTypeB.GroupKitSale });
                 }

@@ -88,7 +88,7 @@ namespace CarpaClient.Report
                 });
             };
             string erroptionStr = string.Empty;
-            queryAction.GroupShow(ref erroptionStr, false, "A", new int?(1));
+            queryAction.GroupShow(ref erroptionStr, false, "A", 1);
         }
 
         /// <summary>

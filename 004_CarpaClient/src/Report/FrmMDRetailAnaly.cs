@@ -35,7 +35,7 @@ namespace CarpaClient.Report
             columns.Add(HHColumn.TextColumn("门店名称", "menname"));
             columns.Add(HHColumn.QtyColumn("零售数量", "retailqty"));
             // The second-unit quantity column depends on the TraDevVersion check.
-            columns.Add(HHColumn.QtyColumn("副单位数量", "retailsideqty", CarpaClient.SysData.TraDevVersion == TraDevVersion.calvonordev));
+            columns.Add(HHColumn.QtyColumn("副单位数量", "retailsideqty", CarpaClient.SysData.TraDevVersion == (int)CarpaServer.Common.Proxy.TraDevVersion.calvonordev));
             columns.Add(HHColumn.TotalColumn("零售金额", "retailtotal"));
             columns.Add(HHColumn.QtyColumn("来客数", "custcount"));
             //引用表达式列

@@ -72,18 +72,18 @@ namespace CarpaClient.Report
                 ListItems = "0=,1=停用"
             });//停用
             columns.Add(CarpaClient.Common.HHColumn.TextColumn("有无图片", "graph", true, true, HorizontalAlignment.Left, 0));
-            columns.Add(CarpaClient.Common.HHColumn.BoolColumn("管理序列号", "casnmancode", "√", "", SysData.TraDevVersion == TraDevVersion.淘宝3C ? true : false, true));
-            columns.Add(CarpaClient.Common.HHColumn.BoolColumn(CarpaClient.SysData.KwTypeName + "管理", "kwmancode", "√", "", SysData.TraDevVersion == TraDevVersion.快消品 ? true : false, true));
+            columns.Add(CarpaClient.Common.HHColumn.BoolColumn("管理序列号", "casnmancode", "√", "", SysData.TraDevVersion == (int)TraDevVersion.淘宝3C ? true : false, true));
+            columns.Add(CarpaClient.Common.HHColumn.BoolColumn(CarpaClient.SysData.KwTypeName + "管理", "kwmancode", "√", "", SysData.TraDevVersion == (int)TraDevVersion.快消品 ? true : false, true));
             columns.Add(CarpaClient.Common.HHColumn.BoolColumn("称重商品", "isweight", "√","",true, true));
             // Fabric-detail management applies only to the fabric and leather edition. Its value
             // maps 0, 1 and 2 to none, detail codes, and large-in detail-out.
-            if (SysData.TraDevVersion == TraDevVersion.布匹皮件)
+            if (SysData.TraDevVersion == (int)TraDevVersion.布匹皮件)
             {
                 DropDownColumn detailSerial = new DropDownColumn();
                 detailSerial.Caption = "细码管理";
                 detailSerial.DataField = "capgmancode";
                 detailSerial.IsReadOnly = true;
-                detailSerial.IsVisible = SysData.TraDevVersion == TraDevVersion.布匹皮件;
+                detailSerial.IsVisible = SysData.TraDevVersion == (int)TraDevVersion.布匹皮件;
                 detailSerial.ColumnName = "capgmancode";
                 detailSerial.Items.Add(new ListItem { Text = "", Value = 0 });
                 detailSerial.Items.Add(new ListItem { Text = "管理明细码", Value = 1 });
@@ -381,7 +381,7 @@ namespace CarpaClient.Report
                             string pfile = string.Empty;
                             // Goods import uses an import template that matches the current trade
                             // edition; other editions use the default template.
-                            switch (SysData.TraDevVersion)
+                            switch ((TraDevVersion)SysData.TraDevVersion)
                             {
                                 case TraDevVersion.五金建材:
                                     pfile = "五金建材(商品).xml";

@@ -37,7 +37,7 @@ namespace CarpaClient.Report
             columns.Add(HHColumn.KtypeColumn("kusercode,kfullname", "", "ktypeid", true, true, "*@#$%8", false));
             columns.Add(HHColumn.SLtypeColumn("slusercode,slfullname", "", "sltypeid", true, true, false, false, false));
             columns.Add(HHColumn.QtyColumn("库存数量", "qty", true, true));
-            columns.Add(HHColumn.QtyColumn("副单位数量", "sideqty", (SysData.TraDevVersion == TraVersion.OnlyMainUnitVersion) ? true : false, true));
+            columns.Add(HHColumn.QtyColumn("副单位数量", "sideqty", (SysData.TraDevVersion == (int)TraDevVersion.OnlyMainUnitVersion) ? true : false, true));
             // Auxiliary quantity is display text, so filtering and sorting on it are disabled.
             TextColumn unitqty = (TextColumn)HHColumn.TextColumn("辅助数量", "unitqty", true, true);
             unitqty.AllowFilter = false;

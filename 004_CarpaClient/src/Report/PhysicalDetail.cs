@@ -49,7 +49,7 @@ namespace CarpaClient.Report
             columns.Add(HHColumn.PtypeColumn("pusercode,pfullname", "", "ptypeid", true, true, "*@#$%8", false));
             // The storage-location-type column appears only in the second-unit build, the location
             // column only when stock locations are enabled.
-            if (SysData.TraDevVersion == TraVersion.SecondUnitVersion)
+            if (SysData.TraDevVersion == (int)TraDevVersion.SecondUnitVersion)
             {
                 columns.Add(HHColumn.KWtypeColumn("kwusercode,kwfullname", "", "kwtypeid", true, true, false, false, false));
             }
@@ -64,10 +64,10 @@ namespace CarpaClient.Report
             columns.Add(HHColumn.QtyColumn("入库数量", "instock", true, true));
             // Side-unit quantity columns are visible only in the main-unit-only build, as the flag
             // is passed straight through.
-            columns.Add(HHColumn.QtyColumn("入库副单位数量", "insidestock", (SysData.TraDevVersion == TraVersion.OnlyMainUnitVersion) ? true : false, true));
+            columns.Add(HHColumn.QtyColumn("入库副单位数量", "insidestock", (SysData.TraDevVersion == (int)TraDevVersion.OnlyMainUnitVersion) ? true : false, true));
             columns.Add(HHColumn.TextColumn("入库辅助数量", "inunitstock", true, true));
             columns.Add(HHColumn.QtyColumn("出库数量", "outstock", true, true));
-            columns.Add(HHColumn.QtyColumn("出库副单位数量", "outsidestock", (SysData.TraDevVersion == TraVersion.OnlyMainUnitVersion) ? true : false, true));
+            columns.Add(HHColumn.QtyColumn("出库副单位数量", "outsidestock", (SysData.TraDevVersion == (int)TraDevVersion.OnlyMainUnitVersion) ? true : false, true));
             columns.Add(HHColumn.TextColumn("出库辅助数量", "outunitstock", true, true));
             columns.Add(HHColumn.QtyColumn("qty", "qty", false, true));
             // remain is a running balance that depends on row order, so sorting, filtering and
@@ -77,7 +77,7 @@ namespace CarpaClient.Report
             remaincolumn.AllowSort = false;
             remaincolumn.AllowFilter = false;
             columns.Add(remaincolumn);
-            if (SysData.TraDevVersion == TraVersion.OnlyMainUnitVersion)
+            if (SysData.TraDevVersion == (int)TraDevVersion.OnlyMainUnitVersion)
             {
                 XWNumberColumn sideqty1column = (XWNumberColumn)HHColumn.QtyColumn("副单位库存余量", "sideqty1", true, true);
                 sideqty1column.AllowExpression = false;

@@ -145,7 +145,7 @@ namespace CarpaClient.Report {
 				return;
 			}
 			if (Cmode == "p") {
-				ReportCommon.ReplaceToMack(MainForm.Grid as DataGrid, new[] { "costtoal", "salelv" });
+				ReportCommon.ReplaceToMack(MainForm.Grid as XWGrid, new[] { "costtoal", "salelv" });
 			}
 		}
 		protected override void InitPage() {

@@ -43,7 +43,7 @@ namespace CarpaClient.Report
             s.Add(HHColumn.IntColumn("单据号", "vchcode"));
             s.Add(HHColumn.DateColumn("日期", "date"));
             s.Add(HHColumn.TextColumn("单据编号", "number"));
-            s.Add(HHColumn.PtypeColumn("pusercode,pfullname,unit2", "", "ptypeid", "*@#$%8"));
+            s.Add(HHColumn.PtypeColumn("pusercode,pfullname,unit2", "", "ptypeid", true, true, "*@#$%8"));
             // The KW column is added only when TraDevVersion is 4.
             if (SysData.TraDevVersion == 4)
             {

@@ -164,7 +164,7 @@ namespace CarpaClient.Stock
         /// </summary>
         public void doShowLine(object sender, EventArgs e)
         {
-            new LineTraveler("ptype", "typeid").stockShowLine(Form.grid);
+            new LineTraveler("ptype", "typeid", "00000").stockShowLine(Form.grid);
         }
 
         public void doDistribute(object sender, EventArgs e)

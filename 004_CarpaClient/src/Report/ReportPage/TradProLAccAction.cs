@@ -46,7 +46,7 @@ namespace CarpaClient.Report.ReportPage
 
             // Before the books are opened (IniOver 0) the initial period is used; otherwise the
             // current accounting period is used.
-            Period = SysData.IniOver == 0 ? SysData.IniAcPeriod : SysData.AcPeriod;
+            Period = (SysData.IniOver == 0 ? SysData.IniAcPeriod : SysData.AcPeriod).ToString();
 
             Form.Period.Text = Period + "月";
 
