@@ -24,7 +24,7 @@ namespace CarpaClient.Sale
 		}
 
 		#region 事件处理
-		void  doConfirm(object sender, EventArgs e)
+		public void doConfirm(object sender, EventArgs e)
 		{
 			var Inc = Form.SaveData(false,true);
 			if (UserConfig.saveinput)
@@ -38,7 +38,7 @@ namespace CarpaClient.Sale
 			new ActionFormEvent().doExecuteMdiClose( ObjectFactory.Create<PageAction>(typeof(SerialSalesStatisticsListAction)), Inc, Form);
 		}
 
-		void  dobatchInput(object sender, EventArgs e)
+		public void dobatchInput(object sender, EventArgs e)
 		{
 			var action = ObjectFactory.Create<PageAction>(typeof(MultiInputSerialAction));
 			// No serials are preset and no bill type is set, so the batch dialog starts empty.
