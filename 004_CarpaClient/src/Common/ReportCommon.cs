@@ -1,5 +1,6 @@
 using CarpaServer.Other.Proxy;
 using DataGridLength = System.Windows.Controls.DataGridLength;
+using CarpaClient.Vch;
 namespace CarpaClient.Common
 {
     using CarpaServer.Custom.Proxy;
@@ -1938,7 +1939,7 @@ namespace CarpaClient.Common
             SetFBBGridMenuFFH(grid, shouldHave, hBActive);
             return;
         }
-        public static void SetFBBGridMenuFFH(XWGrid grid, bool shouldHave = false, bool hBActive = false)
+        public static void SetFBBGridMenuFFH(XWGrid grid, bool shouldHave, bool hBActive)
         {
             grid.AllowDistributing = shouldHave;
             grid.AllowGrouping = shouldHave;
@@ -1952,7 +1953,7 @@ namespace CarpaClient.Common
             }
         }
 
-        public static void SetReportMode(XWGrid grid,int mode = 0)
+        public static void SetReportMode(XWGrid grid,int mode=0)
         {
             // Export and expression rights are applied only in mode 0.
             if(mode==0)
