@@ -13,6 +13,9 @@ namespace CarpaClient.Common
     /// </summary>
     public class BGTypeSelector : BaseTypeSelector
     {
+        /// <summary>The bill this picker serves (set by the bills that use it, as STypeSelector's).</summary>
+        public CarpaClient.Vch.GoodsBillUI Pack { get; set; }
+
 
         public override IHashObject RequireData()
         {

@@ -8,6 +8,9 @@ namespace CarpaClient.Common
     /// </summary>
     public class ETypeSelector : BaseTypeSelector
     {
+        /// <summary>The bill this picker serves (set by the bills that use it, as STypeSelector's).</summary>
+        public CarpaClient.Vch.GoodsBillUI Pack { get; set; }
+
         private bool ifSetSubsite;
 
         public bool IfSetSubsite
