@@ -43,7 +43,7 @@ namespace CarpaClient.Report
         /// <returns></returns>
         public override int Limit()
         {
-            return (int)EntryNumber.仓库管理;
+            return (int)OperatorLimit.仓库管理;
         }
 
         /// <summary>
@@ -361,7 +361,7 @@ namespace CarpaClient.Report
         {
             // Viewing needs query rights on the page entry itself. Modify and delete check their
             // own separate entries.
-            if (!LimitUtils.Limit((int)EntryNumber.仓库管理, OperatorLimit.Query, 1))
+            if (!LimitUtils.Limit((int)OperatorLimit.仓库管理, OperatorLimit.Query, 1))
             {
                 return;
             }
@@ -381,7 +381,7 @@ namespace CarpaClient.Report
         /// </summary>
         internal void DoModifyBill(object sender, EventArgs e)
         {
-            if (!LimitUtils.Limit((int)EntryNumber.仓库管理单据修改, OperatorLimit.Query, 1))
+            if (!LimitUtils.Limit((int)OperatorLimit.仓库管理单据修改, OperatorLimit.Query, 1))
             {
                 return;
             }
@@ -414,7 +414,7 @@ namespace CarpaClient.Report
         /// </summary>
         internal void DoDeleteBill(object sender, EventArgs e)
         {
-            if (!LimitUtils.Limit((int)EntryNumber.仓库管理单据删除, OperatorLimit.Query, 1))
+            if (!LimitUtils.Limit((int)OperatorLimit.仓库管理单据删除, OperatorLimit.Query, 1))
             {
                 return;
             }
@@ -541,7 +541,7 @@ namespace CarpaClient.Report
             action.PageParams["tempVchType"] = vchtype;//单据模板类型
             // 0 means the user may approve and 1 means view only. This follows query rights on the
             // page entry, checked with flag 0 instead of 1 as used elsewhere.
-            action.PageParams["lpower"] = LimitUtils.Limit((int)EntryNumber.仓库管理, OperatorLimit.Query, 0) ? 0 : 1;    //等于0可审核，大于等于1不能审核
+            action.PageParams["lpower"] = LimitUtils.Limit((int)OperatorLimit.仓库管理, OperatorLimit.Query, 0) ? 0 : 1;    //等于0可审核，大于等于1不能审核
             action.ExecuteMDI();
         }
 

@@ -371,7 +371,7 @@ namespace CarpaClient.Stock
             // saved is rebuilt inside the callback, so edits made while the dialog is open still
             // go into the save.
             var Vbill = base.Form.SaveData(false, true).Clone();
-            Bill data = new AppBillUtils(Pack).GetBill<Bill>(Vbill);
+            Vch.Bill data = new AppBillUtils(Pack).GetBill<Vch.Bill>(Vbill);
             String strtemp = "请您确定是否要将本张单据保存？\n\n请注意：在您确定之后，系统还会将这张单据进行一遍常规检查。  \n";
             MessageBox.Confirm(strtemp, ifClicked =>
             {

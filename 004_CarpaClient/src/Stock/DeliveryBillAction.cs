@@ -790,7 +790,7 @@ namespace CarpaClient.Stock
         }
         private void Containsktype(IHashObject bill)
         {
-            Bill wraper = new Bill();
+            Vch.Bill wraper = new Vch.Bill();
             wraper.FromHash(bill);
             for (int i = 0; i < wraper.details.Count; i++)
             {

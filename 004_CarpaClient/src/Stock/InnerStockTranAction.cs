@@ -101,7 +101,7 @@ namespace CarpaClient.Stock
         protected override void _initDetailData(IHashObject data)
         {
            
-            Bill fullFromData = Form.DataSource;
+            Vch.Bill fullFromData = Form.DataSource;
             data["tax"] = (Pack.Tax == null ? 0 : Pack.Tax.Value);
             data["isunittwo"] = 0;
             data["unitrate"] = 1;
@@ -636,7 +636,7 @@ namespace CarpaClient.Stock
 
         private void Containsktype(IHashObject bill)
         {
-            Bill vchBill = new Bill();
+            Vch.Bill vchBill = new Vch.Bill();
             vchBill.FromHash(bill);
             foreach (BillDetail entry in vchBill.details)
             {

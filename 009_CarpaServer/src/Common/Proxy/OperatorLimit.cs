@@ -4615,5 +4615,9 @@ namespace CarpaServer.Common.Proxy
 		查看单据表达式,
 		网店订单下载,
 		网店运费结算单下载,
+		// the warehouse-management page's rights (StockVchtypeManager, as EntryNumber) that no file numbers: own codes
+		仓库管理,
+		仓库管理单据修改,
+		仓库管理单据删除,
 	}
 }
