@@ -227,6 +227,12 @@ namespace CarpaClient
       this.xwGrid = Form.FindControl<XWGrid>(this.xwGridName);
     }
 
+    /// <summary>The page's grid (the form's control "grid", as GetGrid finds it), as the pages name it.</summary>
+    protected XWGrid Grid
+    {
+      get { return Form.FindControl<XWGrid>("grid"); }
+    }
+
     public virtual void setUnitsProperty()
     {
     }

@@ -1939,7 +1939,7 @@ namespace CarpaClient.Common
             SetFBBGridMenuFFH(grid, shouldHave, hBActive);
             return;
         }
-        public static void SetFBBGridMenuFFH(XWGrid grid, bool shouldHave, bool hBActive)
+        public static void SetFBBGridMenuFFH(XWGrid grid, bool shouldHave = false, bool hBActive = false)
         {
             grid.AllowDistributing = shouldHave;
             grid.AllowGrouping = shouldHave;
