@@ -117,6 +117,8 @@ namespace CarpaClient.Base
         internal VPanel vpStock;
         internal VPanel VpanelStock;
         internal XWGrid gridStock;
+        /// <summary>The product's commission grid, as the employee page's (CommissionHelper fills it).</summary>
+        internal XWGrid CommissionGrid;
         internal XWPrintButton print;
         internal HSpacer printPannel;
         internal Galbenia.Windows.Controls.Button btnTrans;
@@ -266,6 +268,7 @@ namespace CarpaClient.Base
             vpStock = GetControl<VPanel>("vpStock");
             VpanelStock = GetControl<VPanel>("VpanelStock");
             gridStock = GetControl<XWGrid>("gridStock");
+            CommissionGrid = GetControl<XWGrid>("CommissionGrid");
             // This column belongs to gridStock, not grid, so its lookup name carries the other
             // grid's prefix.
             SelectorColumn stockColumn = GetControl<SelectorColumn>("__卍gridStock卍selectorColumn1");

@@ -49,7 +49,7 @@ namespace CarpaClient.Report
             base.Initialize();
 
             //打印权限
-            if (AppUtilsClient.IsNullOrZero(PageParams.GetValue<int>("arightprint")))
+            if (AppUtils.IsNullOrZero(PageParams.GetValue<int>("arightprint")))
             {
                 Form.PrintReport.AllowDesign = false; //表达设置
                 Form.PrintReport.AllowPreviewEdit = false;//详细设置  
@@ -189,7 +189,7 @@ namespace CarpaClient.Report
         {
             // The print handler still checks the right again and raises an error when it is
             // missing.
-            UIUtils.CheckError(AppUtilsClient.IsNullOrZero(PageParams.GetValue<int>("arightprint")), "您没有此功能的打印权限！");
+            UIUtils.CheckError(AppUtils.IsNullOrZero(PageParams.GetValue<int>("arightprint")), "您没有此功能的打印权限！");
 
 
         }

@@ -27,7 +27,7 @@ namespace CarpaClient.Report
         public override void Initialize()
         {
             base.Initialize();
-            if (AppUtilsClient.IsNullOrZero(PageParams.GetValue<int>("arightprint")))
+            if (AppUtils.IsNullOrZero(PageParams.GetValue<int>("arightprint")))
             {
                 Form.PrintReport.AllowDesign = false;
                 Form.PrintReport.AllowPreviewEdit=false;
@@ -259,7 +259,7 @@ namespace CarpaClient.Report
 
         internal void DoPrint(object sender, EventArgs e)
         {
-            UIUtils.CheckError(AppUtilsClient.IsNullOrZero(PageParams.GetValue<int>("arightprint")), "您没有此功能的打印权限！");
+            UIUtils.CheckError(AppUtils.IsNullOrZero(PageParams.GetValue<int>("arightprint")), "您没有此功能的打印权限！");
         }
 
         /// <summary>
