@@ -67,11 +67,11 @@ namespace CarpaClient
         }
 
         /// <summary>
-        /// Bills posted by a batch post from the bill center: the bill center sets both to 0 before
+        /// Bills posted by a batch post from the bill center: the bill center sets these to 0 before
         /// it starts, each bill page counts a bill that posted in PassOkNum, and the bill center
         /// reports the count when the batch ends.
         /// </summary>
-        public static int PassOkNum, PassAuditNum;
+        public static int PassOkNum, PassAuditNum, PassErrorNum;
 
         /// <summary>
         /// The length of a text in the database's encoding (a non-ASCII character takes two), as a
@@ -117,6 +117,34 @@ namespace CarpaClient
         public static string branchname
         {
             get { return UserInfo.BranchName; }
+        }
+
+        /// <summary>
+        /// The operator's organisation code: the code of the branch, whose first five characters
+        /// name the company the member-card types belong to.
+        /// </summary>
+        public static string corpOrgCode
+        {
+            get { return branchid; }
+        }
+
+        /// <summary>
+        /// The card number on the member card in the card reader; empty when there is no reader.
+        /// </summary>
+        public static string GetVipCardCode()
+        {
+            CardOcx card = CardOcx.CreateInstance();
+            return card == null ? string.Empty : card.ReadCard();
+        }
+
+        /// <summary>
+        /// Writes the card number to the member card in the card reader; nothing without a reader.
+        /// The second value is the one the card page passes with it (empty).
+        /// </summary>
+        public static void SetVipCardCode(string cardNo, string other)
+        {
+            CardOcx card = CardOcx.CreateInstance();
+            if (card != null) card.WriteCard(cardNo);
         }
 
         /// <summary>

@@ -321,22 +321,6 @@ namespace CarpaClient {
         }
 
         /// <summary>
-        /// Whether the text begins with a digit (the account pages' check of a database name), as
-        /// the account tray's TrayAppUtilsClient.IsNumber answers.
-        /// </summary>
-        public static bool IsNumber(string text) {
-            return CarpaClient.Tray.TrayAppUtilsClient.IsNumber(text);
-        }
-
-        /// <summary>
-        /// Whether the name holds a character that a database or account name may not hold, as the
-        /// account tray's TrayAppUtilsClient.DCheckInputName answers.
-        /// </summary>
-        public static bool CheckInputName(string name) {
-            return CarpaClient.Tray.TrayAppUtilsClient.DCheckInputName(name);
-        }
-
-        /// <summary>
         /// Whether a page is open besides the main page (the check that month-end closing makes
         /// on PageManager.MDIForms before it runs).
         /// </summary>
@@ -364,6 +348,35 @@ namespace CarpaClient {
         /// </summary>
         public static bool KTypeUseSL(string ktypeid) {
             return IsKtypeUseSL(ktypeid) == 1;
+        }
+
+        /// <summary>
+        /// The name checks of the account pages, the tray's (TrayAppUtilsClient): CheckInputName is
+        /// true when the name holds a punctuation mark it refuses, IsNumber when the text starts
+        /// with a digit, IsSpace when it holds a space.
+        /// </summary>
+        public static bool CheckInputName(string name) {
+            return CarpaClient.Tray.TrayAppUtilsClient.DCheckInputName(name);
+        }
+
+        public static bool IsNumber(string text) {
+            return CarpaClient.Tray.TrayAppUtilsClient.IsNumber(text);
+        }
+
+        public static bool IsSpace(string text) {
+            return text != null && text.Contains(" ");
+        }
+
+        /// <summary>
+        /// Whether a code holds digits only (a subject's user code may hold nothing else).
+        /// </summary>
+        public static bool IsNumOnly(string code)
+        {
+            foreach (char c in code)
+            {
+                if (c < '0' || c > '9') return false;
+            }
+            return true;
         }
     }
 }

@@ -13,12 +13,11 @@ namespace CarpaServer.Report.Proxy
         }
 
         /// <summary>
-        /// The accounts under an account class (param: atypeid as a LIKE pattern, operator, v):
-        /// one row per account, afullname and typeid.
+        /// The accounts that the report lists (param: v, operator, atypeid as a LIKE pattern).
         /// </summary>
         public System.Collections.IList QueryAtype(Carpa.Collections.IHashObject param)
         {
-            return Invoke<System.Collections.IList>("QueryAtype", new Carpa.Collections.HashObject(new string[] { "param" }, new object[] { param }));
+            return base.Invoke<System.Collections.IList>("QueryAtype", new Carpa.Collections.HashObject(new string[] { "param" }, new object[] { param }));
         }
     }
 }

@@ -13,11 +13,11 @@ namespace CarpaServer.Report.Proxy
         }
 
         /// <summary>
-        /// The operator's default warehouse of the bills (param: operatorid, isstop); empty for none.
+        /// The operator's default warehouse for bills (param: operatorid, isstop); empty when there is none.
         /// </summary>
         public string GetVchDefaultBillKtype(Carpa.Collections.IHashObject param)
         {
-            return Invoke<string>("GetVchDefaultBillKtype", new Carpa.Collections.HashObject(new string[] { "param" }, new object[] { param }));
+            return base.Invoke<string>("GetVchDefaultBillKtype", new Carpa.Collections.HashObject(new string[] { "param" }, new object[] { param }));
         }
     }
 }
