@@ -489,5 +489,19 @@ namespace CarpaServer.Base.Proxy {
         public void DoIncreaseNumberChange(int isIncrease) {
             Invoke("DoIncreaseNumberChange", new HashObject(new string[] { "isIncrease" }, new object[] { isIncrease }));
         }
+
+        /// <summary>
+        /// Whether the brand (pptypeid) stands in the brand information.
+        /// </summary>
+        public bool CheckPPTypeExist(string pptypeid) {
+            return Invoke<bool>("CheckPPTypeExist", new HashObject(new string[] { "pptypeid" }, new object[] { pptypeid }));
+        }
+
+        /// <summary>
+        /// The brand's record (ppsonnum: how many brands it holds).
+        /// </summary>
+        public IHashObject GetPPtypeInfo(string pptypeid) {
+            return Invoke<IHashObject>("GetPPtypeInfo", new HashObject(new string[] { "pptypeid" }, new object[] { pptypeid }));
+        }
     }
 }
