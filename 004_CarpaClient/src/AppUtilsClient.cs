@@ -309,6 +309,16 @@ namespace CarpaClient {
         }
 
         /// <summary>
+        /// Whether the two records hold equal values (read as T) under each of the fields.
+        /// </summary>
+        public static bool CheckValueEqualBetweenHashObject<T>(IHashObject first, IHashObject second, string[] fields) {
+            foreach (string field in fields) {
+                if (!Equals(first.GetValue<T>(field, default(T)), second.GetValue<T>(field, default(T)))) return false;
+            }
+            return true;
+        }
+
+        /// <summary>
         /// Puts the record typeid into a base information selector: its value, and its text the
         /// record's full name from the base information cache (TypeName "atype" reads "afullname");
         /// an empty typeid clears both.

@@ -21,6 +21,7 @@ using CarpaClient.Custom;
 using CarpaServer.Custom.Proxy;
 namespace CarpaClient.Other
 {
+    using BusinessParamsSettingServiceProxy = CarpaServer.Custom.Proxy.BusinessParamsSettingServiceProxy;
     public class ModifyFieldDefineAction : PageAction<ModifyFieldDefineForm, ModifyFieldDefineServiceProxy>
     {
         private object[] dataTypeList;

@@ -11,5 +11,13 @@ namespace CarpaServer.Custom.Proxy
             : base("CarpaServer/CarpaServer.Custom.BusinessParamsSettingService.ajax")
         {
         }
+
+        /// <summary>
+        /// Saves the business parameters (the custom fields' settings) of the bill type.
+        /// </summary>
+        public void SaveBusinessParams(System.Collections.IList businessParams, int selectedVchtype, WebServiceSucceedEventHandler<bool> onSuccess)
+        {
+            base.Invoke<bool>("SaveBusinessParams", new Carpa.Collections.HashObject(new string[] { "businessParams", "selectedVchtype" }, new object[] { businessParams, selectedVchtype }), onSuccess);
+        }
     }
 }
