@@ -309,6 +309,16 @@ namespace CarpaClient {
         }
 
         /// <summary>
+        /// Whether the two records hold equal values (read as T) under each of the fields.
+        /// </summary>
+        public static bool CheckValueEqualBetweenHashObject<T>(IHashObject first, IHashObject second, string[] fields) {
+            foreach (string field in fields) {
+                if (!Equals(first.GetValue<T>(field, default(T)), second.GetValue<T>(field, default(T)))) return false;
+            }
+            return true;
+        }
+
+        /// <summary>
         /// Puts the record typeid into a base information selector: its value, and its text the
         /// record's full name from the base information cache (TypeName "atype" reads "afullname");
         /// an empty typeid clears both.
@@ -318,22 +328,6 @@ namespace CarpaClient {
             string prefix = type.EndsWith("type") ? type.Substring(0, type.Length - 4) : type;
             edit.Value = typeid;
             edit.Text = string.IsNullOrEmpty(typeid) ? string.Empty : Convert.ToString(GetBaseInfoCacheKeyValue(type, typeid, prefix + "fullname"));
-        }
-
-        /// <summary>
-        /// Whether the text begins with a digit (the account pages' check of a database name), as
-        /// the account tray's TrayAppUtilsClient.IsNumber answers.
-        /// </summary>
-        public static bool IsNumber(string text) {
-            return CarpaClient.Tray.TrayAppUtilsClient.IsNumber(text);
-        }
-
-        /// <summary>
-        /// Whether the name holds a character that a database or account name may not hold, as the
-        /// account tray's TrayAppUtilsClient.DCheckInputName answers.
-        /// </summary>
-        public static bool CheckInputName(string name) {
-            return CarpaClient.Tray.TrayAppUtilsClient.DCheckInputName(name);
         }
 
         /// <summary>
