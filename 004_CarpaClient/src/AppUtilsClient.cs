@@ -331,6 +331,22 @@ namespace CarpaClient {
         }
 
         /// <summary>
+        /// Whether the text begins with a digit (the account pages' check of a database name), as
+        /// the account tray's TrayAppUtilsClient.IsNumber answers.
+        /// </summary>
+        public static bool IsNumber(string text) {
+            return CarpaClient.Tray.TrayAppUtilsClient.IsNumber(text);
+        }
+
+        /// <summary>
+        /// Whether the name holds a character that a database or account name may not hold, as the
+        /// account tray's TrayAppUtilsClient.DCheckInputName answers.
+        /// </summary>
+        public static bool CheckInputName(string name) {
+            return CarpaClient.Tray.TrayAppUtilsClient.DCheckInputName(name);
+        }
+
+        /// <summary>
         /// Whether a page is open besides the main page (the check that month-end closing makes
         /// on PageManager.MDIForms before it runs).
         /// </summary>
