@@ -1,4 +1,6 @@
+using System;
 using Galbenia.Web.Script;
+using CarpaServer.Common;
 using CarpaServer.Repair;
 
 namespace CarpaServer.Vch
@@ -74,6 +76,75 @@ namespace CarpaServer.Vch
         public static IHashObject LoadRepairBillIndex(DbHelper dbHelper, int billnumberId)
         {
             return BillUtils.LoadBillIndex(dbHelper, billnumberId);
+        }
+
+        /// <summary>
+        /// 维修单据的明细：单据类型所对应的明细表（过账所写的表，PassVchBatch_Helper.GetDataTableName）中本单据的行，
+        /// 按 BillNumberID 读取；商品列 PTypeID 以明细的 typeid 给出（过账时 typeid 写入 PTypeID），其余列同过账的参数名
+        /// </summary>
+        private static IHashObjectList SelectDetails(DbHelper dbHelper, IHashObject bill, string columns, string where)
+        {
+            string table = new PassVchBatch_Helper(dbHelper, null).GetDataTableName((BillType)Convert.ToInt32(bill["billtype"])).GetValue<string>("dbname");
+            dbHelper.AddParameter("billnumberid", bill["billnumberid"]);
+            return dbHelper.Select("SELECT *, PTypeID AS typeid" + columns + " FROM " + table + " WHERE BillNumberID=@billnumberid" + where + " ORDER BY ID");
+        }
+
+        /// <summary>
+        /// 维修品调入、调出、移位单的明细（wx_Bill_In、wx_Bill_Out、wx_Bill_Move），放入 details
+        /// </summary>
+        public static void LoadMoveBillDetails(DbHelper dbHelper, IHashObject bill)
+        {
+            string columns = Convert.ToInt32(bill["billtype"]) == (int)BillType.WX_MOVE_VCHTYPE ? "" : ", GoodsCostPrice AS goodsnumberprice";
+            bill["details"] = SelectDetails(dbHelper, bill, columns, "");
+        }
+
+        /// <summary>
+        /// 替换单的明细（wx_Bill_Replace），放入 details
+        /// </summary>
+        public static void LoadChangeBillDetail(DbHelper dbHelper, IHashObject bill)
+        {
+            bill["details"] = SelectDetails(dbHelper, bill, ", GoodsCostPrice AS goodsnumberprice", "");
+        }
+
+        /// <summary>
+        /// 自营销售单、去电单的明细（wx_Bill_Self、wx_Bill_Goto）：过账以 InOrOut 'O' 写出库表格（detailsout），'I' 写入库表格（detailsin）
+        /// </summary>
+        public static void LoadSelfGoToBillDetail(DbHelper dbHelper, IHashObject bill)
+        {
+            bill["detailsout"] = SelectDetails(dbHelper, bill, ", GoodsCostPrice AS goodsnumberprice", " AND InOrOut='O'");
+            bill["detailsin"] = SelectDetails(dbHelper, bill, "", " AND InOrOut='I'");
+        }
+
+        /// <summary>
+        /// 接件单、报修单的明细（wx_Bill_JieJian、wx_Bill_Call），放入 details；过账把其他费用 expense 写入 Total
+        /// </summary>
+        public static void LoadReceiveCallBillDetail(DbHelper dbHelper, IHashObject bill)
+        {
+            bill["details"] = SelectDetails(dbHelper, bill, ", Total AS expense", "");
+        }
+
+        /// <summary>
+        /// 收货单的明细（wx_Bill_GetBack），放入 details
+        /// </summary>
+        public static void LoadGetBackBillDetail(DbHelper dbHelper, IHashObject bill)
+        {
+            bill["details"] = SelectDetails(dbHelper, bill, "", "");
+        }
+
+        /// <summary>
+        /// 发货单的明细（wx_Bill_Send），放入 details
+        /// </summary>
+        public static void LoadSendBillDetail(DbHelper dbHelper, IHashObject bill)
+        {
+            bill["details"] = SelectDetails(dbHelper, bill, "", "");
+        }
+
+        /// <summary>
+        /// 回收单的明细（wx_Bill_SendBack），放入 details
+        /// </summary>
+        public static void LoadSendBackBillDetail(DbHelper dbHelper, IHashObject bill)
+        {
+            bill["details"] = SelectDetails(dbHelper, bill, "", "");
         }
 
         /// <summary>
