@@ -264,7 +264,7 @@ namespace CarpaClient.Report
                     // Row 0's running balance "qty1" already includes that row's own movement, so
                     // subtracting "qty" gives the balance before the first row. For example, qty1
                     // = 20 and qty = 5 show 15. An empty grid has no row 0 and shows "0".
-                    totallael.Text = ((GetTotalValue == null) ? "0" : FormatData.FormatQty(GetTotalValue.GetValue<decimal>("qty1") - GetTotalValue.GetValue<decimal>("qty"))).ToString();
+                    totallael.Text = ((GetTotalValue == null) ? 0m : FormatData.FormatQty(GetTotalValue.GetValue<decimal>("qty1") - GetTotalValue.GetValue<decimal>("qty"))).ToString();
                     break;                
                 case 1: //受托结算明细账表
                     TextLabel ptypelabel1 = MainForm.FindControl<TextLabel>("TypeLable");
@@ -288,7 +288,7 @@ namespace CarpaClient.Report
                         // case 0: total1 = 800 and total = 300 show 500. It is formatted with
                         // FormatQty, not as an amount. The label is masked with "***" under the
                         // same permission that masks the amount columns in CheckLimit.
-                        totallael2.Text = ((GetTotalValue == null) ? "0" : FormatData.FormatQty(GetTotalValue.GetValue<decimal>("total1") - GetTotalValue.GetValue<decimal>("total"))).ToString();
+                        totallael2.Text = ((GetTotalValue == null) ? 0m : FormatData.FormatQty(GetTotalValue.GetValue<decimal>("total1") - GetTotalValue.GetValue<decimal>("total"))).ToString();
                     }
                     break;
                 case 3:     //受托供应商商品明细账表
@@ -326,7 +326,7 @@ namespace CarpaClient.Report
                         // Same opening-balance rule as case 2: the first row's balance "total1"
                         // minus its own "total". This is shown only when the user holds permission
                         // 403 to view.
-                        totallable.Text = ((GetTotalValue == null) ? "0" : FormatData.FormatQty(GetTotalValue.GetValue<decimal>("total1") - GetTotalValue.GetValue<decimal>("total"))).ToString();
+                        totallable.Text = ((GetTotalValue == null) ? 0m : FormatData.FormatQty(GetTotalValue.GetValue<decimal>("total1") - GetTotalValue.GetValue<decimal>("total"))).ToString();
                     }
                     break;
                 case 7: //委托客户商品明细账表

@@ -836,7 +836,7 @@ namespace CarpaClient.Report
             ddl.SelectedIndex = 0;
             // The type list comes from the server context. Its vchtype field is the value used as
             // vchvalue and vtypeid.
-            ddl.DataSource = this.ServerContext["vchtype"];
+            ddl.DataSource = (System.Collections.IEnumerable)this.ServerContext["vchtype"];
             ddl.DataTextField = "vname";
             ddl.DataValueField = "vchtype";
             ddl.DropDownStyle = DropDownStyle.DropDownList;

@@ -248,7 +248,7 @@ namespace CarpaClient.Report
       AppUtilsClient.CheckActiveThrowMessage();
       UIUtils.CheckError(this.MainForm.Grid.SelectedItems.Count < 1, "请选择要红冲的单据！");
       UIUtils.CheckError(this.MainForm.Grid.SelectedItems.Count > 1, "每次只能选择一张单据红冲！");
-      IHashObject data = this.MainForm.Grid.SelectedItems[0];
+      IHashObject data = (IHashObject)this.MainForm.Grid.SelectedItems[0];
       int vchtype = data.GetValue<int>("vchtype");
       int vchcode = data.GetValue<int>("vchcode");
 
@@ -369,7 +369,7 @@ namespace CarpaClient.Report
       AppUtilsClient.CheckActiveThrowMessage();
       UIUtils.CheckError(this.MainForm.Grid.SelectedItems.Count < 1, "请选择要修改的单据！");
       UIUtils.CheckError(this.MainForm.Grid.SelectedItems.Count > 1, "每次只能选择一张单据修改！");
-      IHashObject data = this.MainForm.FindControl<XWGrid>("Grid").SelectedItems[0];
+      IHashObject data = (IHashObject)this.MainForm.FindControl<XWGrid>("Grid").SelectedItems[0];
       int vchtype = data.GetValue<int>("vchtype");
       int vchcode = data.GetValue<int>("vchcode");
       // Bills with isfaxed "1" were exchanged between stores. The message wording depends on
@@ -555,7 +555,7 @@ namespace CarpaClient.Report
       AppUtilsClient.CheckActiveThrowMessage();
       UIUtils.CheckError(this.MainForm.Grid.SelectedItems.Count < 1, "请选择要删除的单据！");
       UIUtils.CheckError(this.MainForm.Grid.SelectedItems.Count > 1, "每次只能选择一张单据删除！");
-      IHashObject data = this.MainForm.FindControl<XWGrid>("Grid").SelectedItems[0];
+      IHashObject data = (IHashObject)this.MainForm.FindControl<XWGrid>("Grid").SelectedItems[0];
       // A selected row with at most one field is not treated as a bill.
       if (data == null || data.Count <= 1)
         return;
@@ -938,7 +938,7 @@ namespace CarpaClient.Report
 
       UIUtils.CheckError(this.MainForm.Grid.SelectedItems.Count < 1, "请选择要操作的单据！");
       UIUtils.CheckError(this.MainForm.Grid.SelectedItems.Count > 1, "每次只能选择一张单据操作！");
-      IHashObject rowdata = this.MainForm.Grid.SelectedItems[0];
+      IHashObject rowdata = (IHashObject)this.MainForm.Grid.SelectedItems[0];
       int vchtype = rowdata.GetValue<int>("vchtype");
       int vchcode = rowdata.GetValue<int>("vchcode");
       // Only sales bills can be exported.
@@ -1045,7 +1045,7 @@ namespace CarpaClient.Report
         return;
       IList datas = this.MainForm.Grid.SelectedItems;
       UIUtils.CheckError(datas.Count <= 0, "请选择要批量打印的单据!");
-      IHashObject rowdata = this.MainForm.Grid.SelectedItems[0];
+      IHashObject rowdata = (IHashObject)this.MainForm.Grid.SelectedItems[0];
       // Batch printing needs print right 408; without it the action simply returns.
       if (!CarpaClient.Common.LimitUtils.Limit(408, OperatorLimit.IsPrint, 1))
         return;
@@ -1061,7 +1061,7 @@ namespace CarpaClient.Report
         return;
       UIUtils.CheckError(this.MainForm.Grid.SelectedItems.Count < 1, "请选择要查看的单据！");
       UIUtils.CheckError(this.MainForm.Grid.SelectedItems.Count > 1, "每次只能选择一张单据查看！");
-      IHashObject rowdata = this.MainForm.FindControl<XWGrid>("Grid").SelectedItems[0];
+      IHashObject rowdata = (IHashObject)this.MainForm.FindControl<XWGrid>("Grid").SelectedItems[0];
       this.Service.IsHasTheVchcode(rowdata.GetValue<int>("vchcode"), delegate(bool result)
         {
           UIUtils.CheckError(result, "该单据不存在，可能已经被删除！");
@@ -1204,7 +1204,7 @@ namespace CarpaClient.Report
       VchType.Label = "单据类型";
       VchType.Name = "VchType";
       VchType.SelectedIndex = 0;
-      VchType.DataSource = this.ServerContext["vchtype"];
+      VchType.DataSource = (System.Collections.IEnumerable)this.ServerContext["vchtype"];
       VchType.DataTextField = "vname";
       VchType.DataValueField = "vchtype";
       VchType.DropDownStyle = DropDownStyle.DropDownList;

@@ -136,7 +136,7 @@ namespace CarpaClient.Report
         /// Checks the right for the category named by "cmode" rather than "oldmode", so the two
         /// parameters can select different rights.
         /// </summary>
-        private bool CheckLimit(OperatorLimit baseLimit, int flag)
+        private bool CheckLimit(OperatorLimit baseLimit, int flag = 0)
         {
             // The dictionary indexer throws KeyNotFoundException when "cmode" is missing from the
             // base-type map, so a bad or absent "cmode" fails here instead of returning false.

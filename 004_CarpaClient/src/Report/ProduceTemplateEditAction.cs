@@ -410,11 +410,11 @@ namespace CarpaClient.Report
                   }
                   else
                   {
-                      minqty = CustomString.Empty(row.GetValue<string>("qty")) ? Math.Min(minqty, row.GetValue<decimal>("stockqty", 0)) : (row.GetValue<decimal>("qty", 0) == 0 ? Math.Min(minqty, row.GetValue<decimal>("stockqty", 0)) : Math.Min(minqty, row.GetValue<decimal>("stockqty", 0) / row.GetValue<decimal>("qty", 0)));
+                      minqty = CustomString.Empty(row.GetValue<string>("qty")) ? System.Math.Min(minqty, row.GetValue<decimal>("stockqty", 0)) : (row.GetValue<decimal>("qty", 0) == 0 ? System.Math.Min(minqty, row.GetValue<decimal>("stockqty", 0)) : System.Math.Min(minqty, row.GetValue<decimal>("stockqty", 0) / row.GetValue<decimal>("qty", 0)));
                   }
                 }
             }
-            minqty = Math.Max(minqty, 0);
+            minqty = System.Math.Max(minqty, 0);
             minqty = System.Math.Floor(minqty);
             Form.ProduceQtyLable.Text = string.Format("可生产量:{0}", minqty);
         }

@@ -147,7 +147,7 @@ namespace CarpaClient.Report
             ktypeList.DropDownStyle = DropDownStyle.DropDownList;
             ktypeList.Label = "仓库名称";
             ktypeList.Name = "KtypeList";
-            ktypeList.DataSource = ServerContext["ktypeList"];
+            ktypeList.DataSource = (System.Collections.IEnumerable)ServerContext["ktypeList"];
             ktypeList.DataTextField = "kfullname";
             ktypeList.DataValueField = "ktypeid";
             ktypeList.Change += new EventHandler(DoKtypeListChange);

@@ -176,7 +176,7 @@ namespace CarpaClient.Report
             cbeStockAuditType.Name = "AuditType";
             // Index 0 selects the first entry of the server-supplied list as the initial filter.
             cbeStockAuditType.SelectedIndex = 0;
-            cbeStockAuditType.DataSource = ServerContext["audits"];
+            cbeStockAuditType.DataSource = (System.Collections.IEnumerable)ServerContext["audits"];
             cbeStockAuditType.DataTextField = "aname";
             cbeStockAuditType.DataValueField = "avalue";
             cbeStockAuditType.DropDownStyle = DropDownStyle.DropDownList;
@@ -192,7 +192,7 @@ namespace CarpaClient.Report
             cbeStockVchType.Label = "单据类型";
             cbeStockVchType.Name = "VchType";
             cbeStockVchType.SelectedIndex = 0;
-            cbeStockVchType.DataSource = this.ServerContext["vchtypes"];
+            cbeStockVchType.DataSource = (System.Collections.IEnumerable)this.ServerContext["vchtypes"];
             cbeStockVchType.DataTextField = "vname";
             cbeStockVchType.DataValueField = "vchtype";
             cbeStockVchType.DropDownStyle = DropDownStyle.DropDownList;

@@ -204,7 +204,7 @@ namespace CarpaClient.Report
             if (!IsList)
             {
                 DropDownEdit filterEdit = MainForm.FindControl<DropDownEdit>("Filter");
-                filterEdit.DataSource = ServerContext["zerotype"];
+                filterEdit.DataSource = (System.Collections.IEnumerable)ServerContext["zerotype"];
                 if (filterEdit.Items.Count > 0)
                 {
                     filterEdit.SelectedIndex = 0;

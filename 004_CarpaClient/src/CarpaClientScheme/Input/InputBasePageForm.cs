@@ -24,6 +24,8 @@ namespace CarpaClientScheme.Input
         internal GraspXWSelectorEdit Rtype;
         internal GraspXWSelectorEdit SLtype;
         internal GraspXWSelectorEdit Vtype;
+        /// <summary>往来类型 (the stock-bill search's partner kind, lxtypeid).</summary>
+        internal GraspXWSelectorEdit LXtype;
         internal VPanel DataPanel;
         internal GraspDateEdit BeginDate;
         internal GraspDateEdit EndDate;
@@ -36,7 +38,7 @@ namespace CarpaClientScheme.Input
         /// </summary>
         internal IEnumerable<GraspXWSelectorEdit> Selectors
         {
-            get { return new[] { Ptype, Btype, Etype, Etype2, Ktype, Ktype2, Dtype, Atype, Rtype, SLtype, Vtype }; }
+            get { return new[] { Ptype, Btype, Etype, Etype2, Ktype, Ktype2, Dtype, Atype, Rtype, SLtype, Vtype, LXtype }; }
         }
 
         protected override void InitializeAction()
@@ -54,6 +56,7 @@ namespace CarpaClientScheme.Input
             Rtype = GetControl<GraspXWSelectorEdit>("Rtype");
             SLtype = GetControl<GraspXWSelectorEdit>("SLtype");
             Vtype = GetControl<GraspXWSelectorEdit>("Vtype");
+            LXtype = GetControl<GraspXWSelectorEdit>("LXtype");
             DataPanel = GetControl<VPanel>("DataPanel");
             BeginDate = GetControl<GraspDateEdit>("BeginDate");
             EndDate = GetControl<GraspDateEdit>("EndDate");

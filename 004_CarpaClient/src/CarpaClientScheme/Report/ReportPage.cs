@@ -48,6 +48,14 @@ namespace CarpaClientScheme.Report
         }
 
         /// <summary>
+        /// The page's own service, as the pages name it.
+        /// </summary>
+        protected TProxy SelfService
+        {
+            get { return Service; }
+        }
+
+        /// <summary>
         /// The form's control of that name; null for none.
         /// </summary>
         protected object FindControl(string name)

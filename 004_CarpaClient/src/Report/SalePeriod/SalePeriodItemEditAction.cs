@@ -414,7 +414,7 @@ namespace CarpaClient.Report.SalePeriod
                     Form.MainGrid.SetSelectedRowIndex(rowindex, false);
                     // Focusing the cell is queued on the dispatcher so it runs after the row
                     // selection has taken effect.
-                    Form.MainGrid.Dispatcher.BeginInvoke(delegate { Form.MainGrid.FocusSelectedRowColumn("spiname"); });
+                    Form.MainGrid.Dispatcher.BeginInvoke(delegate() { Form.MainGrid.FocusSelectedRowColumn("spiname"); });
                     return false;
                 }
                 if (string.IsNullOrEmpty(strName))
@@ -422,7 +422,7 @@ namespace CarpaClient.Report.SalePeriod
                     UIUtils.CheckAlert(true, "时段名称不能为空,请输入！");
                     Form.MainGrid.Focus();
                     Form.MainGrid.SetSelectedRowIndex(rowindex, false);
-                    Form.MainGrid.Dispatcher.BeginInvoke(delegate { Form.MainGrid.FocusSelectedRowColumn("spiname"); });
+                    Form.MainGrid.Dispatcher.BeginInvoke(delegate() { Form.MainGrid.FocusSelectedRowColumn("spiname"); });
                     return false;
                 }
                 if (string.IsNullOrEmpty(strBegin))
@@ -430,7 +430,7 @@ namespace CarpaClient.Report.SalePeriod
                     UIUtils.CheckAlert(true, "开始日期不能为空,请输入！");
                     Form.MainGrid.Focus();
                     Form.MainGrid.SetSelectedRowIndex(rowindex, false);
-                    Form.MainGrid.Dispatcher.BeginInvoke(delegate { Form.MainGrid.FocusSelectedRowColumn("spibegin"); });
+                    Form.MainGrid.Dispatcher.BeginInvoke(delegate() { Form.MainGrid.FocusSelectedRowColumn("spibegin"); });
                     return false;
                 }
                 if (string.IsNullOrEmpty(strEnd))
@@ -438,7 +438,7 @@ namespace CarpaClient.Report.SalePeriod
                     UIUtils.CheckAlert(true, "结束日期不能为空,请输入！");
                     Form.MainGrid.Focus();
                     Form.MainGrid.SetSelectedRowIndex(rowindex, false);
-                    Form.MainGrid.Dispatcher.BeginInvoke(delegate { Form.MainGrid.FocusSelectedRowColumn("spiend"); });
+                    Form.MainGrid.Dispatcher.BeginInvoke(delegate() { Form.MainGrid.FocusSelectedRowColumn("spiend"); });
                     return false;
                 }
 
@@ -449,7 +449,7 @@ namespace CarpaClient.Report.SalePeriod
                     UIUtils.CheckAlert(true, "开始日期不能小于结束日期,请调整！");
                     Form.MainGrid.Focus();
                     Form.MainGrid.SetSelectedRowIndex(rowindex, false);
-                    Form.MainGrid.Dispatcher.BeginInvoke(delegate { Form.MainGrid.FocusSelectedRowColumn("spiend"); });
+                    Form.MainGrid.Dispatcher.BeginInvoke(delegate() { Form.MainGrid.FocusSelectedRowColumn("spiend"); });
                     return false;
                 }
             }
@@ -494,7 +494,7 @@ namespace CarpaClient.Report.SalePeriod
                                 UIUtils.CheckAlert(true, string.Format("该销售时段划分中第{0}行日期的起始信息有数据断层或数据交叉，请重新录入。", (index + 1) + 1));
                                 Form.MainGrid.Focus();
                                 Form.MainGrid.SetSelectedRowIndex(index + 1, false);
-                                Form.MainGrid.Dispatcher.BeginInvoke(delegate { Form.MainGrid.FocusSelectedRowColumn("spiend"); });
+                                Form.MainGrid.Dispatcher.BeginInvoke(delegate() { Form.MainGrid.FocusSelectedRowColumn("spiend"); });
                                 return false;
                             }
                             break;

@@ -122,7 +122,7 @@ using CarpaServer.Report.finance.Proxy;
                     Label = "单据类型",
                     Name = "VchType",
                     SelectedIndex = 0,
-                    DataSource = base.ServerContext["vchtype"],
+                    DataSource = (System.Collections.IEnumerable)base.ServerContext["vchtype"],
                     DataTextField = "vname",
                     DataValueField = "vchtype"
                 };

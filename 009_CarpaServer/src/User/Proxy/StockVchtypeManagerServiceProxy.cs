@@ -22,6 +22,11 @@ namespace CarpaServer.User.Proxy
             return base.Invoke<int>("GetAuditState", new Carpa.Collections.HashObject(new string[] { "vchType", "vchCode" }, new object[] { vchType, vchCode }));
         }
 
+        public bool CheckOrderAudit()
+        {
+            return base.Invoke<bool>("CheckOrderAudit", new Carpa.Collections.HashObject());
+        }
+
         public void DeleteStockBill(int vchType, int vchCode, Carpa.Net.WebServiceSucceedEventHandler<Carpa.Collections.IHashObject> onSuccess)
         {
             base.Invoke<Carpa.Collections.IHashObject>("DeleteStockBill", new Carpa.Collections.HashObject(new string[] { "vchType", "vchCode" }, new object[] { vchType, vchCode }), onSuccess);
