@@ -148,7 +148,7 @@ namespace CarpaClient.Report
                             ReportCommon.SelectOldIndex(this.MainForm.Grid, selectIndex);
                         });
 
-                        action.UpdateLable(obj);
+                        MainAction.UpdateLable(obj);
                     };
                     GraspMessageBox.Show(message, handler);
                 }
@@ -160,7 +160,7 @@ namespace CarpaClient.Report
                     {
                         ReportCommon.SelectOldIndex(this.MainForm.Grid, selectIndex);
                     });
-                    action.UpdateLable(obj);
+                    MainAction.UpdateLable(obj);
                 }
             };
             action.ExecuteModal();

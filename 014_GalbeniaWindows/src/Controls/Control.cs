@@ -159,12 +159,13 @@ namespace Galbenia.Windows.Controls
         }
 
         /// <summary>
-        /// Moves the keyboard focus into the control; with delay, once the input in hand is done
-        /// (focus given at once, as a message opens or a key is handled, would be taken back).
+        /// Moves the keyboard focus into the control; with isFocused (the name the pages pass it
+        /// under), once the input in hand is done (focus given at once, as a message opens or a
+        /// key is handled, would be taken back).
         /// </summary>
-        public bool Focus(bool delay)
+        public bool Focus(bool isFocused)
         {
-            if (!delay) return Focus();
+            if (!isFocused) return Focus();
             Dispatcher.BeginInvoke(new Func<bool>(Focus), System.Windows.Threading.DispatcherPriority.Input);
             return true;
         }

@@ -31,7 +31,7 @@ namespace Galbenia.Windows.Controls
 
         /// <summary>
         /// Moves the keyboard focus into the list; with delay, once the input in hand is done, as
-        /// Control.Focus(delay) does.
+        /// Control.Focus(isFocused) does.
         /// </summary>
         public bool Focus(bool delay)
         {

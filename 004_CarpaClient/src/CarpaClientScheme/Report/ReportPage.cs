@@ -48,6 +48,14 @@ namespace CarpaClientScheme.Report
         }
 
         /// <summary>
+        /// This client's id (CarpaClient.MainAction.AppGuid), as the pages name it through MainAction.
+        /// </summary>
+        public Guid AppGuid
+        {
+            get { return CarpaClient.MainAction.AppGuid; }
+        }
+
+        /// <summary>
         /// The page's own service, as the pages name it.
         /// </summary>
         protected TProxy SelfService

@@ -32,6 +32,11 @@ namespace CarpaServer.Report.Proxy
             return base.Invoke<System.Collections.IList>("GetAllGoodsBatchKuCunData", new Carpa.Collections.HashObject(new string[] { "objParam" }, new object[] { objParam }));
         }
 
+        public void ModInitGoodsStocks(Carpa.Collections.IHashObject objParam, Carpa.Net.WebServiceSucceedEventHandler<Carpa.Collections.IHashObject> onSuccess)
+        {
+            base.Invoke<Carpa.Collections.IHashObject>("ModInitGoodsStocks", new Carpa.Collections.HashObject(new string[] { "objParam" }, new object[] { objParam }), onSuccess);
+        }
+
         public System.Collections.IList GetPgDetailData(string ptypeid, string ktypeid, int goodsorderid, int pgmancode)
         {
             return base.Invoke<System.Collections.IList>("GetPgDetailData", new Carpa.Collections.HashObject(new string[] { "ptypeid", "ktypeid", "goodsorderid", "pgmancode" }, new object[] { ptypeid, ktypeid, goodsorderid, pgmancode }));

@@ -12,6 +12,16 @@ namespace CarpaServer.Report.Proxy
         {
         }
 
+        public void BeforeSave(int vchcode)
+        {
+            base.Invoke("BeforeSave", new Carpa.Collections.HashObject(new string[] { "vchcode" }, new object[] { vchcode }));
+        }
+
+        public void Save(Carpa.Collections.IHashObject row)
+        {
+            base.Invoke("Save", new Carpa.Collections.HashObject(new string[] { "row" }, new object[] { row }));
+        }
+
         public Carpa.Collections.IHashObject CheckSave(Carpa.Collections.IHashObject value)
         {
             return base.Invoke<Carpa.Collections.IHashObject>("CheckSave", new Carpa.Collections.HashObject(new string[] { "value" }, new object[] { value }));
