@@ -28,6 +28,11 @@ namespace CarpaClient
 			MessageBox.Show(text);
 		}
 
+		public static void Show(string text, string caption, MessageBoxShowClosedHandler onClosed)
+		{
+			MessageBox.Show(text, onClosed);
+		}
+
 		/// <summary>
 		/// 只有确定按钮的提示框，关闭后回调；defaultButtonResult 为 true 时回车即确定(同 Ask)。
 		/// </summary>

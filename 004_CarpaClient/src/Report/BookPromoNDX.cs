@@ -86,7 +86,7 @@ namespace CarpaClient.Report
             // selected bill in Browse state.
             element.Click += new EventHandler(this.DoShowBill);
             ((IList<IControl>) base.MainForm.Controls).Add(element);
-            ((ItemCollection) base.MainForm.BottomLeft.Items).Add(element);
+            base.MainForm.BottomLeft.Items.Add(element);
             ((DataGrid) base.MainForm.Grid).RowDoubleClick += new EventHandler(this.DoShowBill);
             ((FrameworkElement) base.MainForm.Grid).Loaded += new RoutedEventHandler(this.DoLoaded);
         }

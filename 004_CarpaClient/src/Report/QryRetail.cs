@@ -204,7 +204,7 @@ namespace CarpaClient.Report
 
             // A non-empty result means the receipt is part of a settlement still in progress, and
             // suspending it is refused.
-            IList brtag = Service.IsCancelBalance(row.GetValue<string>("vchcode"));
+            System.Collections.IList brtag = Service.IsCancelBalance(row.GetValue<string>("vchcode"));
             UIUtils.CheckError(brtag.Count>0, "当前记录正在结存中，不能暂停结存！");
             // The grid is reloaded after the change so the status column and the button states
             // follow the server.

@@ -218,7 +218,7 @@ namespace CarpaClient.Report.finance
             // balance keeps its sign.
             if (SourceAmount < 0.0 && ini == "1" && column.DataField != "balance")
             {
-                e.Text = NumberUtils.Format(Math.Abs(SourceAmount).ToString(), 2, 2, true, false);
+                e.Text = NumberUtils.Format(System.Math.Abs(SourceAmount).ToString(), 2, 2, true, false);
             }
             // A zero balance is spelled out as "0.00" so it is not left blank.
             if (SourceAmount == 0.0 && column.DataField == "balance")

@@ -140,7 +140,7 @@ namespace CarpaClient.Report.finance
                 {
                     if (rowData.GetValue<int>("IsCharged") != -1)
                     {
-                        e.Text = Galbenia.Common.NumberUtils.Format(Math.Abs(number).ToString(), 2, 2, true, false);
+                        e.Text = Galbenia.Common.NumberUtils.Format(System.Math.Abs(number).ToString(), 2, 2, true, false);
                         return;
                     }
 

@@ -163,6 +163,37 @@ namespace Carpa.Collections
         }
 
         /// <summary>
+        /// A list of the rows given, each a hash object or an object whose public properties are
+        /// the row's fields (new { text = "...", value = "..." }), as Add takes them.
+        /// </summary>
+        public HashObjectList(params object[] items)
+        {
+            foreach (object item in items)
+            {
+                Add(item);
+            }
+        }
+
+        /// <summary>
+        /// Adds a row: a hash object as it is, any other object as a hash object of its public
+        /// properties (name and value).
+        /// </summary>
+        public void Add(object item)
+        {
+            Galbenia.Web.Script.IHashObject row = item as Galbenia.Web.Script.IHashObject;
+            if (row == null && item != null)
+            {
+                HashObject fields = new HashObject();
+                foreach (System.Reflection.PropertyInfo property in item.GetType().GetProperties())
+                {
+                    fields[property.Name] = property.GetValue(item, null);
+                }
+                row = fields;
+            }
+            base.Add(row);
+        }
+
+        /// <summary>
         /// The row at index as the client's hash object (a row of the server's kind put in the list
         /// is replaced by a client copy of it, which stays in its place).
         /// </summary>

@@ -1,0 +1,14 @@
+namespace CarpaClient.Report
+{
+    /// <summary>
+    /// The client's global switches, as the report pages name them.
+    /// </summary>
+    public static class SystemDefine
+    {
+        /// <summary>
+        /// The retail bills are being merged: BrowsMergeVch sets it when it opens and clears it as
+        /// it closes.
+        /// </summary>
+        public static bool lsMerRetail;
+    }
+}
