@@ -1,7 +1,7 @@
-namespace CarpaClient.Report
+namespace CarpaClient
 {
     /// <summary>
-    /// The client's global switches, as the report pages name them.
+    /// The client's global switches, as the pages name them.
     /// </summary>
     public static class SystemDefine
     {
