@@ -79,6 +79,14 @@ namespace CarpaClient.Vch {
 			}
 			return true;
 		}
+
+		/// <summary>
+		/// The row a selector column's mode is set for: the selected row of its grid (null for none,
+		/// which the callers read as empty ids).
+		/// </summary>
+		public static IHashObject GetRowFoTcMode(Column column) {
+			return column.OwningGrid == null ? null : column.OwningGrid.SelectedRowData;
+		}
 		#endregion
 
 		//是否需要全部替换单价的业务类型：卡片单价调整且勾选全部盘点时
