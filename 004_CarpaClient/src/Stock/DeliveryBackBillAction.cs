@@ -226,7 +226,7 @@ namespace CarpaClient.Stock
                 for (int i = 0; i < SelectedItems.Count; i++)
                 {
                     var irow = (HashObject)SelectedItems[i];
-                    irow = new StatUtils().doImportBillRowData(irow);
+                    irow = (HashObject)new StatUtils().doImportBillRowData(irow);
 
                     HashObject detail = new HashObject();
                     _initDetailData(detail);

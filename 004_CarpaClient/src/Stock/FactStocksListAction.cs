@@ -185,7 +185,7 @@ namespace CarpaClient.Stock
         //经营历程
         public void doQuery(object sender, EventArgs e)
         {
-            FilterTraveler f = new FilterTravelerToAnother("ptype");
+            FilterTravelerToAnother f = new FilterTravelerToAnother("ptype");
             f.PtypeReplaceNoEntryCodeFilter(Form.grid, "typeid", "00000", Plug.ObjectFactory.Create<PageAction>(typeof(FactStocksLineAction)));
         }
 
