@@ -1121,7 +1121,7 @@ namespace CarpaClient.Report
         /// 返回明细表格
         /// </summary>
         /// <returns></returns>
-        private XWGrid GetWhichGrid()
+        private GraspGrid GetWhichGrid()
         {
             // This also switches which of P, PK, PKK and A is visible and sets its width. It
             // depends on tempVchtype being set for the document being shown.

@@ -74,7 +74,7 @@ namespace CarpaClient.Report
             // back to the first page or the first row.
             int PageIndex = MainForm.Grid.Pager.PageIndex;
             MainForm.Grid.Pager.RefreshPage(PageParams, PageIndex, () =>
-            { ReportCommon.SelectOldIndex(this.MainForm.Grid as DataGrid, rowindex); });
+            { ReportCommon.SelectOldIndex(this.MainForm.Grid, rowindex); });
         }
 
         internal void DoConditionQuery(object sender, EventArgs e)
