@@ -46,49 +46,7 @@ namespace CarpaClient.Vch {
 	/// Static helpers shared by the goods and money document forms. Most of them read and write row
 	/// data through string keys, so a renamed grid field breaks them without any compile error.
 	/// </summary>
-	public static class ClientBillUtils {
-		#region the report pages' grid and menu checks
-		/// <summary>
-		/// The grid has a column of this name or data field.
-		/// </summary>
-		public static bool GridColumnIsExist(DataGrid grid, string columnName) {
-			return grid != null && grid.FindColumn(columnName) != null;
-		}
-
-		/// <summary>
-		/// The menu already holds an item of the same text (the pages build their items anew each
-		/// time the menu loads, and add one only when this is false).
-		/// </summary>
-		public static bool CheckContainsMenuItem(PopupMenu menu, MenuItem item) {
-			foreach (object element in menu.Items) {
-				MenuItem menuItem = element as MenuItem;
-				if (menuItem != null && (menuItem == item || menuItem.Text == item.Text)) return true;
-			}
-			return false;
-		}
-
-		/// <summary>
-		/// The selected row of the column's grid is empty in every field given (a new row): no row
-		/// selected, or each value null or empty.
-		/// </summary>
-		public static bool GetRowIsNull(Column column, params string[] fields) {
-			IHashObject row = column.OwningGrid == null ? null : column.OwningGrid.SelectedRowData;
-			if (row == null) return true;
-			foreach (string field in fields) {
-				if (!string.IsNullOrEmpty(row.GetValue<string>(field, string.Empty))) return false;
-			}
-			return true;
-		}
-
-		/// <summary>
-		/// The row a selector column's mode is set for: the selected row of its grid (null for none,
-		/// which the callers read as empty ids).
-		/// </summary>
-		public static IHashObject GetRowFoTcMode(Column column) {
-			return column.OwningGrid == null ? null : column.OwningGrid.SelectedRowData;
-		}
-		#endregion
-
+	public static partial class ClientBillUtils {
 		//是否需要全部替换单价的业务类型：卡片单价调整且勾选全部盘点时
 		public static bool IsChangePriceVchTypeCheckAllStock(GoodsBillUI Pack) {
 			if (Pack.BillType == BillType.ChangePriceBill &&  Pack.ChkAllStock != null  && Pack.ChkAllStock.IsChecked) {
