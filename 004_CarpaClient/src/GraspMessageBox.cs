@@ -28,11 +28,6 @@ namespace CarpaClient
 			MessageBox.Show(text);
 		}
 
-		public static void Show(string text, string caption, MessageBoxShowClosedHandler onClosed)
-		{
-			MessageBox.Show(text, onClosed);
-		}
-
 		/// <summary>
 		/// 只有确定按钮的提示框，关闭后回调；defaultButtonResult 为 true 时回车即确定(同 Ask)。
 		/// </summary>
@@ -91,15 +86,5 @@ namespace CarpaClient
 		{
 			MessageBox.Prompt(text, value, digits, isFocus, onOk);
 		}
-	}
-
-	/// <summary>
-	/// The answer of a yes/no Ask: the index of the button chosen, the pages passing their buttons
-	/// as { "是(Y)", "否(N)" }.
-	/// </summary>
-	public enum AskClosedAction
-	{
-		Yes = 0,
-		No = 1,
 	}
 }
