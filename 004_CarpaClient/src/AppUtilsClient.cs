@@ -255,11 +255,19 @@ namespace CarpaClient {
         }
 
         /// <summary>
-        /// The costing mode of a product (its cached base-info row's "costmode"); null when the row
+        /// The costing mode of a product (its cached base-info row's "costmode"); the weighted
+        /// average (0) when the row is not cached.
+        /// </summary>
+        public static CostModel GetCostModel(string ptypeid) {
+            return (CostModel)Convert.ToInt32(GetBaseInfoCacheKeyValue("ptype", ptypeid, "costmode"));
+        }
+
+        /// <summary>
+        /// The kind of a product (its cached base-info row's "ptypetype", PtypeType); 0 when the row
         /// is not cached.
         /// </summary>
-        public static object GetCostModel(string ptypeid) {
-            return GetBaseInfoCacheKeyValue("ptype", ptypeid, "costmode");
+        public static int GetPtypeType(string ptypeid) {
+            return Convert.ToInt32(GetBaseInfoCacheKeyValue("ptype", ptypeid, "ptypetype"));
         }
         #endregion
 

@@ -23,5 +23,6 @@ namespace CarpaClient
         Warn,
         Warning,
         YesNoCancel,
+        单据失焦,
     }
 }

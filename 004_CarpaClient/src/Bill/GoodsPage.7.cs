@@ -149,7 +149,7 @@ namespace CarpaClient.Bill
                     {
                         int costmode = row.GetValue<int>("costmode", 0);
                         // 如果为子商品组合商品则不允许修改
-                        if (pgmancode != 0 && costmode == (int)CarpaServer.Common.Proxy.CostMode.SubGoodsCombination)
+                        if (pgmancode != 0 && costmode == (int)CarpaServer.Common.Proxy.CostModel.SubGoodsCombination)
                         {
                             e.Cancel = true;
                             return;
@@ -196,7 +196,7 @@ namespace CarpaClient.Bill
                         // return-for-repair main grids, so the order of these assignments matters.
                         e.Cancel = row.GetValue<int>("snmancode", 0) == 1;
                         // 如果商品不为子商品组合商品则允许修改数量
-                        if (VchModel.VchType == VchType.SalInvoice && (e.RowData as IHashObject).GetValue<int>("costmode", 0) != (int)CostMode.SubGoodsCombination)
+                        if (VchModel.VchType == VchType.SalInvoice && (e.RowData as IHashObject).GetValue<int>("costmode", 0) != (int)CostModel.SubGoodsCombination)
                         {
                             e.Cancel = false;
                         }

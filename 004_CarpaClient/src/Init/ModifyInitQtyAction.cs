@@ -143,7 +143,7 @@ namespace CarpaClient.Init
             {
                 this.Form.DetailCode.IsVisible = false;
             }
-            if (CarpaClient.AppUtilsClient.GetCostModel(PageParams.GetValue<string>("tempptypeid")).ToString() != "0")
+            if (((int)CarpaClient.AppUtilsClient.GetCostModel(PageParams.GetValue<string>("tempptypeid"))).ToString() != "0")
             {
                 this.Form.DetailCode.IsVisible = false;
             }

@@ -83,7 +83,7 @@ namespace CarpaClient.Init
             }
 
             // Detail entry is offered only when the item's cost model is "0".
-            if (AppUtilsClient.GetCostModel(PageParams.GetValue<string>("tempptypeid")).ToString() != "0")
+            if (((int)AppUtilsClient.GetCostModel(PageParams.GetValue<string>("tempptypeid"))).ToString() != "0")
             {
                 Form.DetailCode.IsVisible = false;
             }

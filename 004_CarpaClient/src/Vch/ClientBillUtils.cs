@@ -46,7 +46,7 @@ namespace CarpaClient.Vch {
 	/// Static helpers shared by the goods and money document forms. Most of them read and write row
 	/// data through string keys, so a renamed grid field breaks them without any compile error.
 	/// </summary>
-	public static class ClientBillUtils {
+	public static partial class ClientBillUtils {
 		//是否需要全部替换单价的业务类型：卡片单价调整且勾选全部盘点时
 		public static bool IsChangePriceVchTypeCheckAllStock(GoodsBillUI Pack) {
 			if (Pack.BillType == BillType.ChangePriceBill &&  Pack.ChkAllStock != null  && Pack.ChkAllStock.IsChecked) {
