@@ -82,7 +82,7 @@ namespace CarpaClient
 			return value;
 		}
 
-		public static decimal StringToTotal(string text, decimal defaultValue = 0)
+		public static decimal StringToTotal(this string text, decimal defaultValue = 0)
 		{
 			return FormatTotal(StringToDecimal(text, defaultValue));
 		}
@@ -149,7 +149,7 @@ namespace CarpaClient
 			return ObjToInt32(value, defaultValue);
 		}
 
-		public static string ObjToString(object value)
+		public static string ObjToString(this object value)
 		{
 			return value == null ? string.Empty : value.ToString();
 		}

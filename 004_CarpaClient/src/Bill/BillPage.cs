@@ -1,6 +1,10 @@
 using System;
+using System.Collections;
 using Carpa.Collections;
 using Carpa.Net;
+using CarpaServer.Common.Proxy;
+using Galbenia.Windows.Controls;
+using GraspControls;
 
 namespace CarpaClient.Bill
 {
@@ -70,5 +74,54 @@ namespace CarpaClient.Bill
         public virtual void Initialize()
         {
         }
+
+        #region the page's hooks (GoodsPage<S> implements them, the page kinds override some)
+        // Each is declared here as GoodsPage<S> overrides it.
+        public abstract void SetCellState(IHashObject data);
+        public abstract void DoBarCodeEntry();
+        public abstract void BarCodeCombine(IHashObject obj, DataGrid grid);
+        public abstract void BarCodeCombinQty(IHashObject selectRowData, decimal barCodeQty, VchType vchType, DataGrid grid);
+        public abstract void ShowBatchPostBill(IHashObject data, BillOpenState billOpenState);
+        public abstract void DoPtypeMergerLast();
+        public abstract void PtypeBCodeSwith(XWGrid grid, bool isBtypeChange = false, bool isPrint = false);
+        public abstract void NextAndForwardLoadBill(int lastOrNext, BillOpenState billOpenState, int vchCode, int newVchCode, VchType vchType);
+        public abstract void CalcProFinBillTotal();
+        public abstract void SaveToProFinDetails();
+        public abstract void ReLoadProFinDetails();
+        public abstract void DealGridRowData(IList gridList, int index);
+        public abstract void AutoSendMessage(int sendtype, int vchcode, int vchtype, string carNo, string total, string integral = "", string slsSave = "", string consumetotal = "");
+        public abstract void AutoSendWxMessage(int sendtype, int vchcode, int vchtype, string carNo, string total, string integral = "", string slsSave = "", string consumetotal = "");
+        public abstract void AutoSendSMS(int sendtype, int vchcode, int vchtype, string carNo, string total, string integral = "", string slsSave = "", string consumetotal = "");
+        public abstract void UpdatePtypeQty(IHashObject param);
+        public abstract void CalcAfterPrefTotal();
+        public abstract void SetSlTypeToEmpty(GraspXWSelectorEdit edit);
+        public abstract void HHOnlineInterface();
+        public abstract bool OutSystemWindow();
+        /// <summary>The bill's header as the page sends it: each page kind sets its own fields; a page that sets none sends it as it is.</summary>
+        public virtual IHashObject RebuildBillIndex(IHashObject billData)
+        {
+            return billData;
+        }
+        public abstract IHashObject RebuildBillDetails(IHashObject detail);
+        public abstract bool CheckHightAudit(IHashObject data, int level);
+        public abstract bool CheckHightAuditFlow(IHashObject hightData, int level);
+        public abstract void FeeAutoAllot(string fieldName);
+        public abstract bool IsDisMutiKtype();
+        public abstract bool IsDisDiscount();
+        public abstract bool IsDisTax();
+        public abstract string VchColConGetFeild(string billname);
+        public abstract void RowDataToGrid(IList list, int index, DataGrid grid = null, bool isImport = false);
+        public abstract void SetGridRowFocus(DataGrid grid);
+        public abstract void GetCommissionTotal(IHashObject data, IHashObject rowData);
+        public abstract void ImportGridData<TControl>(TControl control, IList list, bool isImport);
+        protected abstract bool DebitCheck(IList ptypeList, IDictionary data);
+        public abstract void UpdateTcMode(GraspXWSelectorColumn column, bool isEnterPrice);
+        public abstract void GetBillCostPrice(IHashObject rowData);
+        public abstract void LoadBillDataInitForm();
+        public abstract void InitColumns();
+        public abstract void AfterPtypeSelectorToRowData(IList list);
+        public abstract void AfterPtypeSelectorToRowData(DataGrid grid, IList list);
+        public abstract void BindVchMode();
+        #endregion
     }
 }

@@ -23,6 +23,19 @@ namespace CarpaClient.Bill
 
         /// <summary>Sets the page up once its form has its server context (the action runs it).</summary>
         void Initialize();
+
+        // The page's members that the runners and the page's action call through the page
+        // (TargetPageAction); BillPage<S> declares them.
+        void SetGridRowFocus(DataGrid grid);
+        void GetBillCostPrice(IHashObject rowData);
+        void DoBarCodeEntry();
+        string VchColConGetFeild(string billname);
+        void UpdateTcMode(GraspXWSelectorColumn column, bool isEnterPrice);
+        void RowDataToGrid(IList list, int index, DataGrid grid = null, bool isImport = false);
+        void ReLoadProFinDetails();
+        void DoPtypeMergerLast();
+        bool CheckHightAuditFlow(IHashObject hightData, int level);
+        void CalcAfterPrefTotal();
     }
 
     /// <summary>

@@ -14,6 +14,7 @@ using SelectorUnit = GraspControls.Tc.SelectorUnit;
 using CustomString = Galbenia.Windows.Common.CustomString;
 using Carpa.Net;
 using System.Windows.Input;
+using CarpaServer.Common.Proxy;
 using ClientBillUtils = CarpaClient.Vch.ClientBillUtils;
 
 namespace CarpaClient.Bill.ItemSaleBill

@@ -11,6 +11,7 @@ using CarpaClient.Bill;
 using CarpaClient.Common;
 using GraspControls.Tc;
 using System.Collections;
+using CarpaServer.Common.Proxy;
 using ClientBillUtils = CarpaClient.Vch.ClientBillUtils;
 
 namespace CarpaClient.Bill.ProdDrawBill

@@ -6,6 +6,7 @@ using Galbenia.Windows.Common;
 using CarpaClient;
 using CarpaClient.Common;
 using CarpaServer.Bill.Proxy;
+using CarpaServer.Common.Proxy;
 using ClientBillUtils = CarpaClient.Vch.ClientBillUtils;
 
 namespace CarpaClient.Bill.SwitchBill

@@ -17,11 +17,12 @@ using SelneFen.Common;
 using CarpaClient.Bill.RetailBill;
 using CarpaClient.Common;
 
-namespace SelneFen.Bill.RetailBill
+namespace CarpaClient.Bill.RetailBill
 {
-    public class RetailHelper
+    // The rest of CarpaClient.Bill.RetailBill.RetailHelper (Bill/RetailBill/RetailHelper*.cs): its
+    // constructor, proxies and the grid's column builders; retailBillAction stands in RetailHelper.5.cs.
+    public partial class RetailHelper
     {
-        private RetailBillAction retailBillAction;
         private CarpaServer.Bill.Proxy.BillWebServiceProxy proxy;
         private SnCodeSelectorServiceProxy snProxy;
         private IList<string> configColumnName = new List<string>();
