@@ -6,6 +6,7 @@ using CarpaClient.Vch;
 using CarpaClient.Plug;
 using CarpaServer.PromoForBill.Proxy;
 using Galbenia.Windows.Controls;
+using SelneFen.Vch;
 using IList = System.Collections.IList;
 
 namespace CarpaClient.PromoForBill
