@@ -105,7 +105,7 @@ namespace CarpaClient
 		/// <summary>
 		/// null、空文本或非数字为 0
 		/// </summary>
-		public static decimal ObjToDecimal(object value)
+		public static decimal ObjToDecimal(this object value)
 		{
 			if (value == null || value is DBNull) return 0;
 			if (value is decimal) return (decimal)value;

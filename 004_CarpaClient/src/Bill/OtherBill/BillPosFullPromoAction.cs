@@ -2839,7 +2839,7 @@ namespace CarpaClient.Bill.OtherBill
             {
                 return;
             }
-            CarpaClientCommon.PrintAndExportLimit limit = new CarpaClientCommon.PrintAndExportLimit(Form);
+            SelneFen.Utils.PrintAndExportLimit limit = new SelneFen.Utils.PrintAndExportLimit(Form);
             limit.IsExport = true;
             limit.IsPrint = blPrint;
             limit.XWPrintAllow();
