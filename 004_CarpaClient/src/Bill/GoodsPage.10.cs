@@ -20,6 +20,7 @@ using CarpaServer.Common.Proxy;
 using GraspControls;
 using DataGrid = Galbenia.Windows.Controls.DataGrid;
 using ClientBillUtils = CarpaClient.Vch.ClientBillUtils;
+using DSFDesignfmServiceProxy = CarpaServer.Custom.Proxy.DSFDesignfmServiceProxy;
 
 namespace CarpaClient.Bill
 {

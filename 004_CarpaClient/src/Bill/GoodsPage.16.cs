@@ -17,6 +17,7 @@ using CarpaServer.Proxy;
 using CarpaServer.Common.Proxy;
 using GraspControls;
 using ClientBillUtils = CarpaClient.Vch.ClientBillUtils;
+using DSFDesignfmServiceProxy = CarpaServer.Custom.Proxy.DSFDesignfmServiceProxy;
 
 namespace CarpaClient.Bill
 {

@@ -29,6 +29,7 @@ using CarpaClient.Custom;
 using CarpaClient.Other;
 using GraspControls;
 using ClientBillUtils = CarpaClient.Vch.ClientBillUtils;
+using DSFDesignfmServiceProxy = CarpaServer.Custom.Proxy.DSFDesignfmServiceProxy;
 
 
 namespace CarpaClient.Bill

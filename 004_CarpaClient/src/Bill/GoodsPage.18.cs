@@ -18,6 +18,7 @@ using BillState = CarpaServer.Common.Proxy.BillState;
 using CurrentCompany = CarpaClient.CurrentCompany;
 using NumberCalculate = CarpaClient.NumberCalculate;
 using ClientBillUtils = CarpaClient.Vch.ClientBillUtils;
+using DSFDesignfmServiceProxy = CarpaServer.Custom.Proxy.DSFDesignfmServiceProxy;
 
 namespace CarpaClient.Bill
 {

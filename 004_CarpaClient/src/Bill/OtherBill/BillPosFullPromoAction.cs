@@ -1,5 +1,6 @@
 using ClientBillUtils = CarpaClient.Vch.ClientBillUtils;
 using PrintAndExportLimit = SelneFen.Utils.PrintAndExportLimit;
+using BillPromoServiceProxy = CarpaServer.Bill.OtherBill.Proxy.BillPromoServiceProxy;
 namespace CarpaClient.Bill.OtherBill
 {
     using Carpa.Collections;

@@ -29,6 +29,7 @@ using System.ComponentModel;
 using MenuItem = Galbenia.Windows.Controls.MenuItem;
 using ClientBillUtils = CarpaClient.Vch.ClientBillUtils;
 using PrintAndExportLimit = SelneFen.Utils.PrintAndExportLimit;
+using BillPromoServiceProxy = CarpaServer.Bill.OtherBill.Proxy.BillPromoServiceProxy;
 namespace CarpaClient.Bill.OtherBill
 {
     ///<summary>

@@ -26,6 +26,7 @@ using System.Windows;
 using CarpaServer.Bill.Proxy;
 using DataGrid = Galbenia.Windows.Controls.DataGrid;
 using ClientBillUtils = CarpaClient.Vch.ClientBillUtils;
+using BillPromoServiceProxy = CarpaServer.Bill.OtherBill.Proxy.BillPromoServiceProxy;
 
 
 namespace CarpaClient.Bill.OtherBill

@@ -18,6 +18,7 @@ using CarpaServer.Base.Proxy;
 using Carpa.Silverlight;
 using System.Collections;
 using ClientBillUtils = CarpaClient.Vch.ClientBillUtils;
+using PassVchBillServiceProxy = CarpaServer.Bill.RetailBill.Proxy.PassVchBillServiceProxy;
 
 namespace CarpaClient.Bill.RetailBill
 {

@@ -357,7 +357,7 @@ namespace CarpaClient.Bill.RetailBill {
                     state = CarpaServer.Common.Proxy.BillSaveState.SaveAndPost;
                 }
             }
-            CarpaServer.Bill.Proxy.PassVchBillServiceProxy billProxy = new CarpaServer.Bill.Proxy.PassVchBillServiceProxy();
+            CarpaServer.Bill.RetailBill.Proxy.PassVchBillServiceProxy billProxy = new CarpaServer.Bill.RetailBill.Proxy.PassVchBillServiceProxy();
             // Server failures with a message clear the key-press flag and points before the error
             // is shown.
             billProxy.FailedCallback = new Carpa.Net.WebServiceFailedEventHandler(delegate (System.Exception e) {

@@ -18,6 +18,7 @@ using Newtonsoft.Json.Linq;
 using Galbenia.Windows.Common;
 using DataGrid = Galbenia.Windows.Controls.DataGrid;
 using ClientBillUtils = CarpaClient.Vch.ClientBillUtils;
+using PassVchBillServiceProxy = CarpaServer.Bill.RetailBill.Proxy.PassVchBillServiceProxy;
 
 namespace CarpaClient.Bill.RetailBill
 {
