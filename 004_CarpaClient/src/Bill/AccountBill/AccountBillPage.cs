@@ -16,6 +16,8 @@ using GraspControls;
 using System.Windows.Controls;
 using GProgressBar;
 using ClientBillUtils = CarpaClient.Vch.ClientBillUtils;
+using BillOpenState = CarpaServer.Common.Proxy.BillOpenState;
+using BillSaveState = CarpaServer.Common.Proxy.BillSaveState;
 
 namespace CarpaClient.Bill.AccountBill
 {
