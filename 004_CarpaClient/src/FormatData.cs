@@ -92,7 +92,7 @@ namespace CarpaClient
 			return FormatQty(StringToDecimal(text, defaultValue));
 		}
 
-		public static decimal StringToPrice(string text, decimal defaultValue = 0)
+		public static decimal StringToPrice(this string text, decimal defaultValue = 0)
 		{
 			return FormatPrice(StringToDecimal(text, defaultValue));
 		}

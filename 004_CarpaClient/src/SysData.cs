@@ -80,7 +80,7 @@ namespace CarpaClient
         public static int BarPosType { get { return data.GetValue<int>("barpostype"); } }
         public static string BeginDate { get { return data.GetValue<string>("begindate"); } }
         public static string BeginDates { get { return data.GetValue<string>("begindate_s"); } }
-        public static string BubbleConfig { get { return data.GetValue<string>("BubbleConfig"); } }
+        public static IHashObject BubbleConfig { get { return data.GetValue<IHashObject>("BubbleConfig") ?? new HashObject(); } }
         public static bool CombinAtionProduct { get { return data.GetValue<bool>("CombinAtionProduct"); } }
         public static string CompanyFullname { get { return data.GetValue<string>("CompanyFullname"); } }
         public static string controlautorankbilltype { get { return data.GetValue<string>("controlautorankbilltype"); } }

@@ -5,12 +5,13 @@ using CarpaServer.Common.Proxy;
 namespace CarpaClient.Bill
 {
     /// <summary>
-    /// The bill type of a bill model (BillModel and its kinds implement it).
+    /// The bill type of a bill model and whether it keeps a warehouse per row (BillModel and its kinds implement it).
     /// </summary>
     public interface IBillModel
     {
         VchType VchType { get; set; }
         IList BillDetials { get; set; }
+        bool MutilStock { get; set; }
     }
 
     /// <summary>
@@ -23,7 +24,6 @@ namespace CarpaClient.Bill
         IList BillDetials { get; set; }
         bool DiscountBill { get; set; }
         string VipCardID { get; set; }
-        bool MutilStock { get; set; }
         string StorageCard { get; set; }
         BillType BillType { get; set; }
         string KtypeID { get; set; }

@@ -258,6 +258,12 @@ namespace CarpaClient.Bill
         /// <summary>The bill page that owns this form.</summary>
         public IBillBasePage<GoodsBasePageAction> TargetPageAction { get; set; }
 
+        /// <summary>The model of the bill the page shows (its GoodsBill's BillModel, as the page's VchModel).</summary>
+        public IBillClientModel VchModel
+        {
+            get { return TargetPageAction == null ? null : TargetPageAction.GoodsBill.BillModel; }
+        }
+
         /// <summary>The state of the bill (how it was opened, what is being done, how it is saved).</summary>
         public GoodsBillState GoodsBillState
         {

@@ -457,7 +457,7 @@ namespace CarpaClient.Bill.OtherBill
                     // Each rejected item is queued once, with the reason of the first test it
                     // meets. Items whose sonnum is not 0 are dropped without a message. Only the
                     // remaining items become rows.
-                    if (3 == int.Parse(AppUtils.GetBaseInfoCacheKeyValue("ptype", fOneRow["ptypeid"].ToString(), "costmode").ToString()))//是手工指定法的列
+                    if (3 == int.Parse(AppUtilsClient.GetBaseInfoCacheKeyValue("ptype", fOneRow["ptypeid"].ToString(), "costmode").ToString()))//是手工指定法的列
                     {
                         IHashObject lShowRow = new HashObject();
                         lShowRow["pfullname"] = fOneRow.GetValue("pfullname", string.Empty);
@@ -673,7 +673,7 @@ namespace CarpaClient.Bill.OtherBill
             decimal priceVal = string.IsNullOrEmpty(fNewData.GetValue<string>("price", string.Empty)) ? 0 : fNewData.GetValue<decimal>("price", 0);
             decimal qtyVal = string.IsNullOrEmpty(fNewData.GetValue<string>("qty", string.Empty)) ? 0 : fNewData.GetValue<decimal>("qty", 0);
             decimal totalVal = string.IsNullOrEmpty(fNewData.GetValue<string>("total", string.Empty)) ? 0 : fNewData.GetValue<decimal>("total", 0);
-            PtypeType fPtypeType = (PtypeType)AppUtils.GetPtypeType(fPtypeId);
+            PtypeType fPtypeType = (PtypeType)AppUtilsClient.GetPtypeType(fPtypeId);
 
             if (CustomString.Empty(fPtypeId))
             {
@@ -903,7 +903,7 @@ namespace CarpaClient.Bill.OtherBill
             }
             else
             {
-                PtypeType fType = (PtypeType)AppUtils.GetPtypeType(gridRow.GetValue<string>("ptypeid"));
+                PtypeType fType = (PtypeType)AppUtilsClient.GetPtypeType(gridRow.GetValue<string>("ptypeid"));
                 decimal qty = gridRow.GetValue<decimal>("qty", 0);
                 qty = (fType == PtypeType.Serve && qty == 0) ? 1 : qty;
                 lv = FormatData.FormatTotal(qty * gridRow.GetValue<decimal>("price", 0)) / selTotal;
@@ -920,7 +920,7 @@ namespace CarpaClient.Bill.OtherBill
             decimal selectTotal = 0;
             foreach (IHashObject hObject in gridList)
             {
-                PtypeType lType = (PtypeType)AppUtils.GetPtypeType(hObject.GetValue<string>("ptypeid"));
+                PtypeType lType = (PtypeType)AppUtilsClient.GetPtypeType(hObject.GetValue<string>("ptypeid"));
                 decimal qty = hObject.GetValue<decimal>("qty", 0);
                 qty = (lType == PtypeType.Serve && qty == 0) ? 1 : qty;
                 selectTotal += FormatData.FormatTotal(qty * hObject.GetValue<decimal>(fieldName, 0));
@@ -1394,14 +1394,14 @@ namespace CarpaClient.Bill.OtherBill
                 {
                     Form.Grid.Focus();
                     Form.Grid.SelectedRowIndex = icrow;
-                    UIUtils.CheckError(true, string.Format("商品{0}已经被删除,不能保存！", AppUtils.GetBaseInfoCacheKeyValue("ptype", lcptypeid, "pfullname")));
+                    UIUtils.CheckError(true, string.Format("商品{0}已经被删除,不能保存！", AppUtilsClient.GetBaseInfoCacheKeyValue("ptype", lcptypeid, "pfullname")));
                 }
 
                 if (checkService.Ischeckcalss("P", lcptypeid))
                 {
                     Form.Grid.Focus();
                     Form.Grid.SelectedRowIndex = icrow;
-                    UIUtils.CheckError(true, string.Format("商品{0}已经被分类,不能保存！", AppUtils.GetBaseInfoCacheKeyValue("ptype", lcptypeid, "pfullname")));
+                    UIUtils.CheckError(true, string.Format("商品{0}已经被分类,不能保存！", AppUtilsClient.GetBaseInfoCacheKeyValue("ptype", lcptypeid, "pfullname")));
                 }
 
                 IList fCheek = Service.CheekItemSale(lcptypeid);
@@ -1410,7 +1410,7 @@ namespace CarpaClient.Bill.OtherBill
                     IHashObject fOneRow = (IHashObject)fCheek[0];
                     if (fOneRow.GetValue<int>("costmode") == 3)
                     {
-                        UIUtils.CheckError(true, string.Format("商品{0}为手工指定法商品,不能保存！", AppUtils.GetBaseInfoCacheKeyValue("ptype", lcptypeid, "pfullname")));
+                        UIUtils.CheckError(true, string.Format("商品{0}为手工指定法商品,不能保存！", AppUtilsClient.GetBaseInfoCacheKeyValue("ptype", lcptypeid, "pfullname")));
                     }
                 }
 
@@ -1427,7 +1427,7 @@ namespace CarpaClient.Bill.OtherBill
                 }
 
                 //数量
-                PtypeType fType = (PtypeType)AppUtils.GetPtypeType(lcptypeid);
+                PtypeType fType = (PtypeType)AppUtilsClient.GetPtypeType(lcptypeid);
                 var lqty = row.GetValue<decimal>("qty", 0);
                 // Quantity must be above 0, except for service goods, which may keep 0.
                 if (lqty <= 0 && fType != PtypeType.Serve)
@@ -1568,7 +1568,7 @@ namespace CarpaClient.Bill.OtherBill
         {
             string orgStr = Form.Uname.Text;
             // Unit names are cut to 8 characters.
-            orgStr = AppUtils.CopyLeft(orgStr, 8);
+            orgStr = AppUtilsClient.CopyLeft(orgStr, 8);
             Form.Uname.Text = orgStr;
         }
         #endregion
