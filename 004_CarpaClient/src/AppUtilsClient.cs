@@ -272,6 +272,14 @@ namespace CarpaClient {
         #endregion
 
         /// <summary>
+        /// Whether a bill row's serial-number menu may open: the row's goods keep serial numbers
+        /// ("snmancode" not 0, as RetailHelper.ChangeQty opens the serial window for it); no row, no menu.
+        /// </summary>
+        public static bool IsEnableSnMenu(IHashObject row) {
+            return row != null && row.GetValue<int>("snmancode", 0) != 0;
+        }
+
+        /// <summary>
         /// Stops with the message when the condition holds (UIUtils.CheckError under this class's name).
         /// </summary>
         public static void CheckError(bool condition, string message) {

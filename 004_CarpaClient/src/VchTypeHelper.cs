@@ -421,7 +421,7 @@ namespace CarpaClient
         /// <summary>
         /// 单据类型是否是所给类型之一
         /// </summary>
-        public static bool CheckExists(VchType vchtype, params VchType[] vchtypes)
+        public static bool CheckExists(this VchType vchtype, params VchType[] vchtypes)
         {
             if (vchtypes == null) return false;
             foreach (VchType item in vchtypes)
