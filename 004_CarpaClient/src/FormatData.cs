@@ -82,7 +82,7 @@ namespace CarpaClient
 			return value;
 		}
 
-		public static decimal StringToTotal(string text, decimal defaultValue = 0)
+		public static decimal StringToTotal(this string text, decimal defaultValue = 0)
 		{
 			return FormatTotal(StringToDecimal(text, defaultValue));
 		}
@@ -92,7 +92,7 @@ namespace CarpaClient
 			return FormatQty(StringToDecimal(text, defaultValue));
 		}
 
-		public static decimal StringToPrice(string text, decimal defaultValue = 0)
+		public static decimal StringToPrice(this string text, decimal defaultValue = 0)
 		{
 			return FormatPrice(StringToDecimal(text, defaultValue));
 		}
@@ -105,7 +105,7 @@ namespace CarpaClient
 		/// <summary>
 		/// null、空文本或非数字为 0
 		/// </summary>
-		public static decimal ObjToDecimal(object value)
+		public static decimal ObjToDecimal(this object value)
 		{
 			if (value == null || value is DBNull) return 0;
 			if (value is decimal) return (decimal)value;
@@ -149,7 +149,7 @@ namespace CarpaClient
 			return ObjToInt32(value, defaultValue);
 		}
 
-		public static string ObjToString(object value)
+		public static string ObjToString(this object value)
 		{
 			return value == null ? string.Empty : value.ToString();
 		}

@@ -1,5 +1,6 @@
 using ClientBillUtils = CarpaClient.Vch.ClientBillUtils;
 using PrintAndExportLimit = SelneFen.Utils.PrintAndExportLimit;
+using BillPromoServiceProxy = CarpaServer.Bill.OtherBill.Proxy.BillPromoServiceProxy;
 namespace CarpaClient.Bill.OtherBill
 {
     using Carpa.Collections;
@@ -2839,7 +2840,7 @@ namespace CarpaClient.Bill.OtherBill
             {
                 return;
             }
-            CarpaClientCommon.PrintAndExportLimit limit = new CarpaClientCommon.PrintAndExportLimit(Form);
+            SelneFen.Utils.PrintAndExportLimit limit = new SelneFen.Utils.PrintAndExportLimit(Form);
             limit.IsExport = true;
             limit.IsPrint = blPrint;
             limit.XWPrintAllow();
