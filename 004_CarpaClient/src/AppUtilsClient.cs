@@ -384,5 +384,52 @@ namespace CarpaClient {
             }
             return true;
         }
+
+        /// <summary>
+        /// The text of a base-info delete/check result code, as the server's shared delete
+        /// (BaseUtils.DeleteBase, its general branch) states it; codes whose text there depends on
+        /// the table or its name, and codes no file gives a text for, give an empty text.
+        /// </summary>
+        public static string DeleteMessage(int code) {
+            switch (code) {
+                case -201: return "该基本信息已被删除";
+                case -1: return "该记录已经被使用，不能删除";
+                case -3: return "父亲ID号不存在";
+                case -4: return "系统行不允许删除";
+                case -5: return "此记录已使用，不能删除";
+                case -7: return "该记录有下级记录，故不能删除";
+                case -8: return "此记录已经被使用，不能删除";
+                case -9: return "此机构有下级仓库，不能删除";
+                case -10: return "此机构有往来单位被使用过，不能删除";
+                case -11: return "系统记录，不能删除";
+                case -111: return "该类型的科目不能全部删除";
+                case -112: return "此记录有对应的科目辅助核算项目的期初数据，不能删除";
+                case -118: return "此往来单位作为代销机构对应该的代销单位，不能删除";
+                case -130: return "会计凭证中应收/应付款合计使用过的往来单位，不能删除";
+                case -133: return "该基本信息在促销处使用过不能删除";
+                case -160:
+                case -161: return "店账通中使用过该会计科目，不能删除";
+                case -162: return "店账通中使用过该商品，不能删除";
+                case -163: return "店账通中使用过该往来单位，不能删除";
+                case -164: return "店账通中使用过该职员，不能删除";
+                case -165: return "店账通中使用过该仓库，不能删除";
+                case -170: return "零售计划中使用过该信息，不能删除";
+                case -171: return "VIP卡中使用过该信息，不能删除";
+                case -172: return "店账通中使用过该信息，不能删除";
+                case -173: return "POS店铺分组管理中使用过该信息，不能删除";
+                case -174: return "POS收款方式中使用过该信息，不能删除";
+                case -175: return "职员信息已在前台POS中使用，不能删除";
+                case -181: return "机构付款科目中使用过该会计科目，不能删除";
+                default: return string.Empty;
+            }
+        }
+
+        /// <summary>
+        /// Shows why a data operation was refused for a table (the server's @tablename code): no
+        /// file names the tables by these codes, so the caller's own text is shown.
+        /// </summary>
+        public static void ShowReturnMessage(int tablename, string message) {
+            Galbenia.Windows.Common.MessageBox.Show(message);
+        }
     }
 }

@@ -412,5 +412,13 @@ namespace CarpaClient.Base
             // wired at line 264.
             btnOk.Click += action.doOk;
         }
+
+        /// <summary>
+        /// 单位明细的单位选好后（PtypeEditAction.doSelectPtypeUnit 填好单元格之后）：结束单元格编辑，表格按新行刷新
+        /// </summary>
+        internal void UnitSelectorSelected(object sender, SelectorButtonClickEventArgs e)
+        {
+            grid.EndEdit();
+        }
     }
 }

@@ -175,7 +175,7 @@ namespace CarpaClient.Common
         public static void GetRetailPrice(IHashObject row)
         {
             decimal retailprice = 0;
-            CarpaServerScheme.Bill.Proxy.BillWebServiceProxy proxy = new CarpaServerScheme.Bill.Proxy.BillWebServiceProxy();
+            CarpaServer.Bill.Proxy.BillWebServiceProxy proxy = new CarpaServer.Bill.Proxy.BillWebServiceProxy();
             int unit = row.GetValue<int>("unit");
             string exp_param = row.GetValue<string>("expandparam", string.Empty);
             string ptypeid = row.GetValue<string>("ptypeid", string.Empty);

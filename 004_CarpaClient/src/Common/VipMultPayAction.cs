@@ -310,7 +310,7 @@ namespace CarpaClient.Common
                 vipCardSelectAction.PageParams["vchtype"] = this.PageParams.GetValue<int>("vchtype", 0);
                 vipCardSelectAction.PageParams["findtype"] = "FindVipMultiPay";
                 vipCardSelectAction.PageParams["vipcardselect"] = szCard == "ok_null" ? string.Empty : szCard;
-                new CarpaServerScheme.Bill.Proxy.BillWebServiceProxy().GetVipCard(szCard == "ok_null" ? string.Empty : szCard, true, (list) =>
+                new CarpaServer.Bill.Proxy.BillWebServiceProxy().GetVipCard(szCard == "ok_null" ? string.Empty : szCard, true, (list) =>
                 {
                     // A single match is applied directly. Zero or several matches open the
                     // selection dialog.
@@ -338,7 +338,7 @@ namespace CarpaClient.Common
             vipCardSelectAction.PageParams["vchtype"] = this.PageParams.GetValue<int>("vchtype", 0);
             vipCardSelectAction.PageParams["findtype"] = "FindVipMultiPay";
             vipCardSelectAction.PageParams["vipcardselect"] = szCard == "ok_null" ? string.Empty : szCard;
-            new CarpaServerScheme.Bill.Proxy.BillWebServiceProxy().GetVipCard(szCard == "ok_null" ? string.Empty : szCard, true, (list) =>
+            new CarpaServer.Bill.Proxy.BillWebServiceProxy().GetVipCard(szCard == "ok_null" ? string.Empty : szCard, true, (list) =>
             {
                 if (list.Count == 1)
                 {

@@ -23,9 +23,9 @@ namespace CarpaClient.Service
 
             // Each button shows only when the user holds the matching right, so the handlers below
             // assume that check already passed.
-            Form.btnAddNew.IsVisible = Limit.LIMIT_WECHATPAYMENTSETUP_ADD;
-            Form.btnModify.IsVisible = Limit.LIMIT_WECHATPAYMENTSETUP_EDIT;
-            Form.btnDelete.IsVisible = Limit.LIMIT_WECHATPAYMENTSETUP_DELETE;
+            Form.btnAddNew.Visibility = Limit.LIMIT_WECHATPAYMENTSETUP_ADD ? Visibility.Visible : Visibility.Collapsed;
+            Form.btnModify.Visibility = Limit.LIMIT_WECHATPAYMENTSETUP_EDIT ? Visibility.Visible : Visibility.Collapsed;
+            Form.btnDelete.Visibility = Limit.LIMIT_WECHATPAYMENTSETUP_DELETE ? Visibility.Visible : Visibility.Collapsed;
         }
 
         public void doAdd(object sender, EventArgs e)

@@ -327,6 +327,13 @@ namespace CarpaServer.Base.Proxy {
             Invoke<IHashObject>("DelImg", new HashObject(new string[] { "obj" }, obj), onSuccess);
         }
         
+        /// <summary>
+        /// The edit page's delete of one picture: DelImg, answering whether the server deleted it ("re" 0).
+        /// </summary>
+        public void delImg(IHashObject obj, WebServiceSucceedEventHandler<bool> onSuccess) {
+            DelImg(obj, result => onSuccess(result != null && result.GetValue<int>("re", -1) == 0));
+        }
+        
         public void checkSerial(IHashObject obj, WebServiceSucceedEventHandler<IHashObject> onSuccess) {
             // The reply is an IHashObject, so callers read named fields from it rather than a
             // single value.

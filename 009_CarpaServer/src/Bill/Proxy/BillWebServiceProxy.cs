@@ -126,5 +126,17 @@ namespace CarpaServer.Bill.Proxy
         {
             base.Invoke<Carpa.Collections.IHashObject>("LoadBillByVchcode", new Carpa.Collections.HashObject(new string[] { "queryobj", "dlyobj" }, new object[] { queryobj, dlyobj }), onSuccess);
         }
+
+        /// <summary>The VIP cards matching the card text read from the card reader (the pay and retail pages); the flag is the callers' second argument.</summary>
+        public void GetVipCard(string vipcardcode, bool flag, WebServiceSucceedEventHandler<IList> onSuccess)
+        {
+            Invoke<IList>("GetVipCard", new HashObject(new string[] { "vipcardcode", "flag" }, new object[] { vipcardcode, flag }), onSuccess);
+        }
+
+        /// <summary>One price of a product (the price parameter object of SalesCommon.CreatePriceParam); the price is in "@pricevalue".</summary>
+        public IHashObject GetOnePriceValue(IHashObject param)
+        {
+            return Invoke<IHashObject>("GetOnePriceValue", new HashObject(new string[] { "param" }, new object[] { param }));
+        }
     }
 }
