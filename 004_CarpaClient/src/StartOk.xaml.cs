@@ -24,6 +24,8 @@ using CarpaClient.Auditing;
 using CarpaClient.Account;
 using CarpaClient.Commission;
 using DataGrid = System.Windows.Controls.DataGrid;
+using CheckBox = System.Windows.Controls.CheckBox;
+using StartOkClass = CarpaClient.V1StartOkClass;
 
 namespace CarpaClient {
     [WebServiceProxyType(typeof(StartOkServiceProxy))]

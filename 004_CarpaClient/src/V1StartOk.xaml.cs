@@ -20,6 +20,7 @@ using CarpaClient.Account;
 using CarpaClient.LendBorrow;
 using CarpaClient.Commission;
 using DataGrid = System.Windows.Controls.DataGrid;
+using CheckBox = System.Windows.Controls.CheckBox;
 
 namespace CarpaClient
 {
