@@ -11,6 +11,7 @@ using System.Collections.Generic;
 using CarpaClient;
 using CarpaClient.Common;
 using CarpaServer.Common.Proxy;
+using CarpaClientScheme.Report;
 
 namespace CarpaClient
 {

@@ -8,6 +8,7 @@ using CarpaClient.Plug;
 using CarpaClient.QP.Service;
 using CarpaClient.Service;
 using CarpaServer.Base.Proxy;
+using DisplayUserLimitBaseAction = CarpaClient.QP.Service.DisplayUserLimitBaseAction;
 
 namespace CarpaClient.Base
 {

@@ -2176,7 +2176,7 @@ namespace CarpaClient.Base
         {
             IList listLimit = new ArrayList();
                 listLimit = LimitUtils.ALimit;
-            CarpaServerCommon.Common.Proxy.BusinessCommServiceProxy bisCommService = new CarpaServerCommon.Common.Proxy.BusinessCommServiceProxy();
+            CarpaServer.Other.Proxy.BusinessCommServiceProxy bisCommService = new CarpaServer.Other.Proxy.BusinessCommServiceProxy();
             bisCommService.IniServiceLimit(listLimit);
         }
     }

@@ -99,6 +99,10 @@ namespace CarpaClient.Base
     /// 登录方式限制
     /// </summary>
     internal GraspButton LoginLimit;
+    /// <summary>
+    /// 绑定钥匙/取消钥匙（Tag 0 绑定，1 取消；UserLimitAction.DobtnBDYSClick）
+    /// </summary>
+    internal GraspButton btnBDYS;
     [System.Diagnostics.DebuggerNonUserCodeAttribute()]
     protected override void InitializeAction()
     {
@@ -126,6 +130,7 @@ namespace CarpaClient.Base
       this.Copy = this.GetControl<GraspButton>("Copy");
       this.btnRENRILOR = this.GetControl<GraspButton>("btnRENRILOR");
       this.LoginLimit = this.GetControl<GraspButton>("LoginLimit");
+      this.btnBDYS = this.GetControl<GraspButton>("btnBDYS");
       GraspButton button8 = this.GetControl<GraspButton>("__graspButton1");
       UserLimitAction action = (UserLimitAction) this.Action;
       this.Closing += new System.EventHandler<System.ComponentModel.CancelEventArgs>(action.DoFormClosing);
@@ -154,6 +159,7 @@ namespace CarpaClient.Base
       this.Copy.Click += new System.EventHandler(action.DoCopyClick);
       this.btnRENRILOR.Click += new System.EventHandler(action.DobtnRENRILORClick);
       this.LoginLimit.Click += new System.EventHandler(action.DoLoginLimit);
+      this.btnBDYS.Click += new System.EventHandler(action.DobtnBDYSClick);
       button8.Click += new System.EventHandler(action.DoHelp);
     }
   }

@@ -110,7 +110,7 @@ namespace CarpaClient.Service
 				// The choice is read when Ok is raised, not when the window opens.
 				bool all = action.Form.all.IsChecked;
 				bool pos = action.Form.pos.IsChecked;
-                PageAction action2 = ObjectFactory.Create<PageAction>(typeof(DisplayUserLimitBaseAction));
+                PageAction action2 = ObjectFactory.Create<PageAction>(typeof(CarpaClient.QP.Service.DisplayUserLimitBaseAction));
 				action2.PageParams[ "typeid" ] =  eTypeID;
                 action2.PageParams["allerp"] = all ? "true" : "false";
                 action2.PageParams["allpos"] = pos ? "true" : "false";
@@ -130,7 +130,7 @@ namespace CarpaClient.Service
 		/// <param name="eTypeID">操作编号</param>
 		public void setNormalOpeartorLimit( string eTypeID )
 		{
-            PageAction action = ObjectFactory.Create<PageAction>(typeof(DisplayUserLimitBaseAction));
+            PageAction action = ObjectFactory.Create<PageAction>(typeof(CarpaClient.QP.Service.DisplayUserLimitBaseAction));
 			action.PageParams[ "typeid" ] = eTypeID;
 			action.PageParams[ "allerp" ] = "false";
 			action.PageParams[ "allpos" ] = "false";

@@ -46,9 +46,9 @@ namespace CarpaServer.Base.Proxy
             return Invoke<int>("UpdateYSState", new HashObject(new string[] {"keyNo", "etypeid", "state"}, new object[] {keyNo, etypeid, state}));
         }
 
-        public bool IsExsit(string keyNo)
+        public int IsExsit(string keyNo)
         {
-            return Invoke<bool>("IsExsit", new HashObject(new string[] {"keyNo"}, keyNo));
+            return Invoke<int>("IsExsit", new HashObject(new string[] {"keyNo"}, keyNo));
         }
     }
 }

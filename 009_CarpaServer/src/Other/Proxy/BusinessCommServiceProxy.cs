@@ -92,5 +92,13 @@ namespace CarpaServer.Other.Proxy
         {
             base.Invoke<bool>("ImportBarCode", new Carpa.Collections.HashObject(), onSuccess);
         }
+
+        /// <summary>
+        /// Hands the server the catalogue of every right item the rights page lists (UserLimitAction.IniServiceLimit).
+        /// </summary>
+        public void IniServiceLimit(System.Collections.IList listLimit)
+        {
+            base.Invoke("IniServiceLimit", new Carpa.Collections.HashObject(new string[] { "listLimit" }, new object[] { listLimit }));
+        }
     }
 }
