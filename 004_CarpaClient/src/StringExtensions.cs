@@ -33,6 +33,23 @@ namespace CarpaClient
 		{
 			return AppUtils.CheckExists(chkStr, arrStr);
 		}
+
+		/// <summary>
+		/// The right len characters, as AppUtils.Right (pages write text.Right(n)).
+		/// </summary>
+		public static string Right(this string str, int len)
+		{
+			return AppUtils.Right(str, len);
+		}
+
+		/// <summary>
+		/// A query date as its text, as CarpaClient.Utils.StringHelper.DateToStr (pages write
+		/// PageParams["startdate"].DateToStr()).
+		/// </summary>
+		public static string DateToStr(this object date)
+		{
+			return CarpaClient.Utils.StringHelper.DateToStr(date);
+		}
 	}
 	
 }

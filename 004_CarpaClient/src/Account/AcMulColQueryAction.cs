@@ -33,7 +33,7 @@ namespace CarpaClient.Account
             base.Initialize();
 
             //加载多栏账方案数据下拉列表
-            Form.MulCol.DataSource = ServerContext["mulcol"];
+            Form.MulCol.DataSource = ServerContext["mulcol"] as System.Collections.IList;
 
             //未设置启用外币核算，则隐藏外币核算选项
             if (!SysData.IsForeignCurrency)

@@ -38,7 +38,7 @@ public void doShowDetail(object sender, EventArgs e)
 
         public void doRowMouseEnter(object sender, DataGridRowMouseEnterEventArgs e)
         {
-            new CarpaClient.SchemeGrid.SetTipLineTraveler().Set(sender, e);
+            new CarpaClient.SetTipLineTraveler().Set(sender, e);
         }
         public void doFilter(object sender, EventArgs e)
         {

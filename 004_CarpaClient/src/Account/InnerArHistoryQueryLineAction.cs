@@ -33,7 +33,7 @@ namespace CarpaClient.Account
         }
 public void doRowMouseEnter(object sender, DataGridRowMouseEnterEventArgs e)
         {
-            new CarpaClient.SchemeGrid.SetTipListTraveler().Set(sender, e);
+            new CarpaClient.SetTipListTraveler().Set(sender, e);
         }
         public void doShowDetail(object sender, EventArgs e)
         {

@@ -21,6 +21,11 @@ namespace CarpaClient.Account
     /// </summary>
     public class Js_DepartGainReportAction : ReportBasePager<Js_DepartGainReportForm, Js_DepartGainReportServiceProxy>
     {
+        /// <summary>
+        /// 显示明细时选中的部门（列名“字段|部门ID”中取出，或查询条件的部门），交给明细页
+        /// </summary>
+        private string dtypeid;
+        private string dfullname;
         public override void Initialize()
         {
             base.Initialize();

@@ -92,7 +92,7 @@ namespace CarpaClient.Account
             inputData["tqyj"] = inputData.GetValue<string>("tqyj") == null ? "" : inputData["tqyj"];
 
 
-            if (UserConfigs.UserConfig.saveinput) schemeEvent.DefaultSchemeRegClick(true);
+            if (UserConfig.saveinput) schemeEvent.DefaultSchemeRegClick(true);
             // With "notre" 1 the input is written back into this page's parameters for the caller;
             // otherwise it opens the detail report and closes this form.
             if (PageParams.GetValue<int>("notre") == 1)

@@ -95,7 +95,7 @@ namespace CarpaClient.Account
 
             int detailid = selectRow.GetValue<int>("detailid");
 
-            Service.ShowWaiting(this.form, "请稍候...");
+            Service.ShowWaiting(this.Form, "请稍候...");
             Service.StopPayBill(selectRow["billnumberid"].ToString(), 1, selectRow["billtype"].ToString(), detailid, delegate(int r)
             {
                 fun(r);
@@ -128,7 +128,7 @@ namespace CarpaClient.Account
 
             int detailid = selectRow.GetValue<int>("detailid");
             
-            Service.ShowWaiting(this.form, "请稍候...");
+            Service.ShowWaiting(this.Form, "请稍候...");
             Service.StopPayBill(selectRow["billnumberid"].ToString(), 2, selectRow["billtype"].ToString(), detailid, delegate(int r)
             {
                 fun(r);
@@ -170,9 +170,9 @@ namespace CarpaClient.Account
             Form.grid.Pager.Refresh(param, delegate()
             {
                 string title = "无付款期限单据列表";
-                form.repname.Text = title;
-                form.Title = title;
-                form.printGrid.ReportName = title;
+                Form.repname.Text = title;
+                Form.Title = title;
+                Form.printGrid.ReportName = title;
             });
         }
 

@@ -82,7 +82,7 @@ namespace CarpaClient.Account
 
 		public void doShowBill(object sender, EventArgs e)
 		{
-			new ShowBillTraveler(Plug.EShowBillModel.AuditBill).ShowBill(Form.grid, 0);
+			new ShowBillTraveler(EShowBillModel.AuditBill).ShowBill(Form.grid, 0);
 		}
 
 		#endregion

@@ -50,6 +50,15 @@ namespace CarpaServer.Account.Proxy
         }
 
         /// <summary>
+        /// Marks one bill (billnumberid, billtype) reconciled; the rows updated, as the report pages'
+        /// SetReconciliation (StatTypeBuyDetailBaseServiceProxy).
+        /// </summary>
+        public int SetReconciliation(string billnumberid, string billtype)
+        {
+            return Invoke<int>("SetReconciliation", new HashObject(new string[] { "billnumberid", "billtype" }, new object[] { billnumberid, billtype }));
+        }
+
+        /// <summary>
         /// Saving returns no value, so this uses the untyped Invoke and a plain success handler.
         /// </summary>
         public void doSave(IList list, WebServiceSucceedEventHandler onSuccess)

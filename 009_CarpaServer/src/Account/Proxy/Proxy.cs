@@ -28,6 +28,14 @@ namespace CarpaServer.Account.Proxy
         }
 
         /// <summary>
+        /// Marks one bill (billnumberid, billtype) reconciled; the rows updated, as the report pages'
+        /// SetReconciliation (StatTypeBuyDetailBaseServiceProxy).
+        /// </summary>
+        public int SetReconciliation(string billnumberid, string billtype) {
+            return Invoke<int>("SetReconciliation", new HashObject(new string[] { "billnumberid", "billtype" }, new object[] { billnumberid, billtype }));
+        }
+
+        /// <summary>
         /// The async form returns at once and reports the result only through onSuccess, so code
         /// that needs the answer must run inside the callback.
         /// </summary>
