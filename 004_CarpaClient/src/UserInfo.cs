@@ -166,6 +166,17 @@ namespace CarpaClient
             }
         }
 
+        /// <summary>
+        /// 当前账套名：登录的账套即其数据库（DataBase），备份文件以它命名（"DB" + 账套名 + 时间.bak）
+        /// </summary>
+        public static string AccountName
+        {
+            get
+            {
+                return DataBase;
+            }
+        }
+
         /// <summary>现用户账号</summary>
         public static string UserCode
         {

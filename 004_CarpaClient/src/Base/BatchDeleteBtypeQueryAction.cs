@@ -88,7 +88,7 @@ namespace CarpaClient.Base
         {
             // At least one pick is required. Ids are joined with commas and names with semicolons.
             // For example, keys "01" and "02" give "01,02".
-            this.CheckError(dic.Keys.Count == 0, "请选择基本信息！");
+            UIUtils.CheckError(dic.Keys.Count == 0, "请选择基本信息！");
             RowData["typeid"] = string.Join(",", dic.Keys);            
             RowData["fullname"] = string.Join(";", dic.Values);
         }
@@ -106,7 +106,7 @@ namespace CarpaClient.Base
                 }
                 else
                 {
-                    this.CheckError(true, "父节点已经被选中，不能进入！");//返回错误提示
+                    UIUtils.CheckError(true, "父节点已经被选中，不能进入！");//返回错误提示
                     e.Cancel = true;
                 }
             }

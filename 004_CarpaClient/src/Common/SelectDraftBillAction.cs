@@ -232,7 +232,7 @@ namespace CarpaClient.Common
             {
                 // Takes a clone of the form data so reading selector ids from it cannot alter the
                 // form's own data.
-                HashObject obj4 = base.Form.SaveData().Clone();
+                IHashObject obj4 = base.Form.SaveData().Clone();
                 obj3["startDate"] = (DateUtils.DateToStr(base.Form.startDate.Value) == null) ? "" : DateUtils.DateToStr(base.Form.startDate.Value);
                 obj3["endDate"] = (DateUtils.DateToStr(base.Form.endDate.Value) == null) ? "" : DateUtils.DateToStr(base.Form.endDate.Value);
                 // Type 414 filters the deal unit through the Btype control instead of
@@ -306,7 +306,7 @@ namespace CarpaClient.Common
                         // id and plate number go to both the editor and the data controller
                         // fields.
                         action.Form.Ok += delegate (object sender1, CancelEventArgs e1) {
-                            HashObject returnRowData = action.ReturnRowData;
+                            IHashObject returnRowData = action.ReturnRowData;
                             edit.Value = returnRowData.GetValue<int>("typeid");
                             edit.Text = returnRowData.GetValue<string>("platenumber");
                             base.Form.DataController.SetValue(edit.DataField, returnRowData["typeid"]);
@@ -325,7 +325,7 @@ namespace CarpaClient.Common
             action.PageParams["condition"] = "condition";
             action.ExecuteModal();
             action.Form.Ok += delegate (object sender1, CancelEventArgs e1) {
-                HashObject returnRowData = action.ReturnRowData;
+                IHashObject returnRowData = action.ReturnRowData;
                 edit.Value = returnRowData.GetValue<int>("typeid");
                 edit.Text = returnRowData.GetValue<string>("platenumber");
                 base.Form.DataController.SetValue(edit.DataField, returnRowData["typeid"]);

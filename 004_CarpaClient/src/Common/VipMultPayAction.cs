@@ -78,7 +78,7 @@ namespace CarpaClient.Common
 
                                 if (this.VipMultDataSource == null)
                                 {
-                                    this.VipMultDataSource = new HashObjectList();
+                                    this.VipMultDataSource = new List<IHashObject>();
                                 }
                                 this.VipMultDataSource.Add(hashObject);
 

@@ -130,5 +130,13 @@ public class PtypeQueryResultServiceProxy : PageServiceProxy {
 	public IHashObject PtypeBatchRevise(IHashObject obj) {
 		return base.Invoke<IHashObject>("PtypeBatchRevise", new HashObject(new String[]{"obj"}, new Object[]{obj}));
 	}
+
+	/// <summary>
+	/// The batch edit that BatchRevisePtypeLineAction returns (its branch, header-or-body-first flag and data),
+	/// as PtypelineServiceProxy.PtypeBatchRevise sends it.
+	/// </summary>
+	public void PtypeBatchRevise(string stypeid, bool ifTextFirst, IHashObject data) {
+		base.Invoke("PtypeBatchRevise", new HashObject(new String[]{"stypeid", "ifTextFirst", "data"}, new Object[]{stypeid, ifTextFirst, data}));
+	}
 }
 }

@@ -17,5 +17,13 @@ namespace CarpaServer.Base.Proxy
 		{
 			Invoke("UpdateSortID", new HashObject(new string[]{"sortlist"}, new object[]{sortlist}), onSuccess);
 		}
+
+		/// <summary>
+		/// The sort page sends its grid's rows (each product with its new order) as the sortlist.
+		/// </summary>
+		public void UpdateSortID(System.Collections.IList sortlist, WebServiceSucceedEventHandler onSuccess)
+		{
+			Invoke("UpdateSortID", new HashObject(new string[]{"sortlist"}, new object[]{sortlist}), onSuccess);
+		}
 	}
 }
