@@ -25,6 +25,7 @@ using System.ComponentModel;
 using CarpaServer.Vch.Proxy;
 using CarpaClient.AC;
 using MessageBox = Galbenia.Windows.Common.MessageBox;
+using MulAtypeUtils = SelneFen.Vch.MulAtypeUtils;
 namespace CarpaClient.QP.Nvip
 {
     public class VipAddMoneyBillAction : PageAction<VipAddMoneyBillForm, VipAddMoneyBillServiceProxy>, INoGridBillUitls

@@ -13,6 +13,7 @@ using CarpaServer.Common.Proxy;
 using CarpaServer.QP.Nvip.Proxy;
 using Galbenia.Windows.Gaml;
 using CarpaClient.Controls;
+using MulAtypeUtils = SelneFen.Vch.MulAtypeUtils;
 
 namespace CarpaClient.QP.Nvip
 {

@@ -62,6 +62,13 @@ namespace CarpaServer.QP.Nvip.Proxy {
         public void GetVipDetail(System.String vipcardcode, System.String billStypeid, Carpa.Net.WebServiceSucceedEventHandler<Carpa.Collections.IHashObject> onSuccess) { base.Invoke<Carpa.Collections.IHashObject>("GetVipDetail", new Carpa.Collections.HashObject(new System.String[]{"vipcardcode","billStypeid"}, new System.Object[]{ vipcardcode,billStypeid }), onSuccess, null); }
         public Carpa.Collections.IHashObject GetVipDetail(System.String vipcardcode, System.String billStypeid) { return base.Invoke<Carpa.Collections.IHashObject>("GetVipDetail", new Carpa.Collections.HashObject(new System.String[]{"vipcardcode","billStypeid"}, new System.Object[]{ vipcardcode,billStypeid })); }
         /// <summary>
+        /// The server's own forms (VipAddMoneyBillService.QueryVipCard(vipCardNo, billDate), GetVipDetail(vipcardcode)), which
+        /// the recharge page calls.
+        /// </summary>
+        public Carpa.Collections.IHashObject QueryVipCard(System.String vipCardNo, System.String billDate) { return base.Invoke<Carpa.Collections.IHashObject>("QueryVipCard", new Carpa.Collections.HashObject(new System.String[]{"vipCardNo","billDate"}, new System.Object[]{ vipCardNo,billDate })); }
+        public void GetVipDetail(System.String vipcardcode, Carpa.Net.WebServiceSucceedEventHandler<Carpa.Collections.IHashObject> onSuccess) { base.Invoke<Carpa.Collections.IHashObject>("GetVipDetail", new Carpa.Collections.HashObject(new System.String[]{"vipcardcode"}, new System.Object[]{ vipcardcode }), onSuccess, null); }
+        public Carpa.Collections.IHashObject GetVipDetail(System.String vipcardcode) { return base.Invoke<Carpa.Collections.IHashObject>("GetVipDetail", new Carpa.Collections.HashObject(new System.String[]{"vipcardcode"}, new System.Object[]{ vipcardcode })); }
+        /// <summary>
         /// The key casing differs between calls in this class, "vipCardId" here and "vipcardId" in
         /// GetBtypeForVipCardId. Each key must match its own server method.
         /// </summary>
