@@ -565,5 +565,15 @@ namespace CarpaServer.AC.Proxy
 		{
 			return this.Invoke<Carpa.Collections.IHashObject>("OperateDocument", new Carpa.Collections.HashObject(new string[] { "reqobj" }, new object[] { reqobj }));
 		}
+
+		/// <summary>
+		/// The rows of a voucher data query: kind names it ("FTYPE_INFO_ONE", the account typeid's
+		/// record; "VOUCHERTYPE_INFO", the voucher types of the group typeid), with an extra filter
+		/// and order clause.
+		/// </summary>
+		public Carpa.Collections.IHashObjectList GetVoucherTypeData(string kind, string typeid, string filter, string order)
+		{
+			return this.Invoke<Carpa.Collections.IHashObjectList>("GetVoucherTypeData", new Carpa.Collections.HashObject(new string[] { "kind", "typeid", "filter", "order" }, new object[] { kind, typeid, filter, order }));
+		}
 	}
 }
