@@ -1333,7 +1333,7 @@ namespace CarpaClient.Coupon
         protected virtual void Reload(IHashObject data)
         {
             //按照单头单体模式加载数据到界面
-            Pack.Form.DataSource = data["newbill"];
+            Pack.Form.DataSource = (IHashObject)data["newbill"];
             Pack.Form.IsEnabled = true;
             _refreshUI();
             // showsourcebill 1 means the page was opened from another page and closes after the
@@ -1734,6 +1734,22 @@ namespace CarpaClient.Coupon
                     control.IsEnabled = isEnabled;
                 }
             }
+        }
+
+        /// <summary>
+        /// Shows a saved bill's print count on the page once it is loaded (a new bill, -1, has none),
+        /// as the print count control of the bill pages.
+        /// </summary>
+        protected void CreatePopup()
+        {
+            string billNumberId = Pack.BillNumberId.Value.ToString();
+            if (billNumberId == "-1") return;
+            PrintService print = new PrintService();
+            print.Service.RequestId = Service.RequestId;
+            print.Service.GetBillPrintCount(billNumberId, Pack.BillTypeEdit.Value.ToString(), printCount =>
+            {
+                ClientBillUtils.CreatePrintCountControl(Pack, printCount);
+            });
         }
     }
 }

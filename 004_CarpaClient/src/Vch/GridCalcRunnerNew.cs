@@ -1,6 +1,7 @@
 using System;
 using Carpa.Collections;
 using CarpaClient.Utils;
+using Galbenia.Windows.Controls;
 
 namespace CarpaClient.Vch
 {
@@ -221,6 +222,72 @@ namespace CarpaClient.Vch
             }
             row["assistantunit"] = string.Format("{0}{1}{2}{3}", whole, unittwo, remainder.ToString("0.####"), unitone);
             row["assistantunit1"] = string.Format("{0}{1}", inTwo.ToString("0.####"), unittwo);
+        }
+
+        /// <summary>原币基本单位单价改变(nsaleprice)：计量单位单价为其×计量单位比率，再按单价重算</summary>
+        public void NSalePriceChange(IHashObject row)
+        {
+            row["curmsaleprice"] = row.GetValue<decimal?>("nsaleprice", null) * row.GetValue<decimal>("munitrate", 1);
+            CurmSalePriceChange(row);
+        }
+
+        /// <summary>原币金额改变(nsaletotal)：单价为金额÷计量单位数量，再按单价重算</summary>
+        public void NSaleTotalChange(IHashObject row)
+        {
+            PriceFromTotal(row, "nsaletotal", "curmsaleprice", CurmSalePriceChange);
+        }
+
+        /// <summary>原币折后金额改变(ntotal)：折后单价为折后金额÷计量单位数量，再按折后单价重算</summary>
+        public void NTotalChange(IHashObject row)
+        {
+            PriceFromTotal(row, "ntotal", "curmdiscountprice", CurmDiscountPriceChange);
+        }
+
+        /// <summary>原币价税合计改变(ntaxtotal)：含税单价为价税合计÷计量单位数量，再按含税单价重算</summary>
+        public void NTaxTotalChange(IHashObject row)
+        {
+            PriceFromTotal(row, "ntaxtotal", "curmtaxprice", CurmTaxPriceChange);
+        }
+
+        /// <summary>原币税额改变(ntaxmoney)：本币税额为其×汇率</summary>
+        public void NTaxMoneyChange(IHashObject row)
+        {
+            decimal? ntaxmoney = row.GetValue<decimal?>("ntaxmoney", null);
+            row["taxmoney"] = ntaxmoney == null ? null : (decimal?)(ntaxmoney * ExchangeRate).ToTotal();
+        }
+
+        /// <summary>金额÷计量单位数量得单价(数量为空或0、金额为空时不变)，再按单价重算</summary>
+        private static void PriceFromTotal(IHashObject row, string totalField, string priceField, Action<IHashObject> priceChange)
+        {
+            decimal? mqty = row.GetValue<decimal?>("mqty", null);
+            decimal? total = row.GetValue<decimal?>(totalField, null);
+            if (mqty == null || mqty == 0 || total == null) return;
+            row[priceField] = total / mqty;
+            priceChange(row);
+        }
+
+        /// <summary>
+        /// 高级价格方案：按价格表为一行商品取价(SeniorPrice 的方案)；priceData 为取价依据(会员折扣价或行本身)。
+        /// 方案不适用或没有价格时返回false，行不变。
+        /// </summary>
+        public bool SeniorPricePlane(IHashObject rowData, IHashObject priceData)
+        {
+            return new SeniorPrice(this).RunPlan<object>(rowData, priceData);
+        }
+
+        /// <summary>
+        /// 录入的基本数量写入一行：重算辅助计量数量、金额与副单位，写回单据当前表格中该行(行号 __rowIndex)。
+        /// </summary>
+        public void UpBillData(IHashObject row, decimal? qty)
+        {
+            if (row == null) return;
+            row["qty"] = qty;
+            _calcMQty(row);
+            NewQtyChange(row);
+            SetAssistantUnit(row);
+            DataGrid grid = pack == null ? null : (pack.CurrentGrid ?? pack.Grid);
+            if (grid != null && row.ContainsKey("__rowIndex"))
+                grid.ModifyRowData(row.GetValue<int>("__rowIndex"), row, true);
         }
 
         private bool ToLocal(IHashObject row, string curmField, string field)

@@ -575,5 +575,15 @@ namespace CarpaServer.AC.Proxy
 		{
 			return this.Invoke<Carpa.Collections.IHashObjectList>("GetVoucherTypeData", new Carpa.Collections.HashObject(new string[] { "kind", "typeid", "filter", "order" }, new object[] { kind, typeid, filter, order }));
 		}
+
+		public bool GridExistsCashFtypeid(int vchCode)
+		{
+			return base.Invoke<bool>("GridExistsCashFtypeid", new Carpa.Collections.HashObject(new string[] { "vchCode" }, new object[] { vchCode }));
+		}
+
+		public bool IsExistCashrunFNdx(int vchcode)
+		{
+			return base.Invoke<bool>("IsExistCashrunFNdx", new Carpa.Collections.HashObject(new string[] { "vchcode" }, new object[] { vchcode }));
+		}
 	}
 }

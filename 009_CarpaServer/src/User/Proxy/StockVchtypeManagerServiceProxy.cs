@@ -11,5 +11,20 @@ namespace CarpaServer.User.Proxy
             : base("CarpaServer/CarpaServer.User.StockVchtypeManagerService.ajax")
         {
         }
+
+        public void CanDelete(int vchType, int vchCode, Carpa.Net.WebServiceSucceedEventHandler<int> onSuccess)
+        {
+            base.Invoke<int>("CanDelete", new Carpa.Collections.HashObject(new string[] { "vchType", "vchCode" }, new object[] { vchType, vchCode }), onSuccess);
+        }
+
+        public int GetAuditState(int vchType, int vchCode)
+        {
+            return base.Invoke<int>("GetAuditState", new Carpa.Collections.HashObject(new string[] { "vchType", "vchCode" }, new object[] { vchType, vchCode }));
+        }
+
+        public void DeleteStockBill(int vchType, int vchCode, Carpa.Net.WebServiceSucceedEventHandler<Carpa.Collections.IHashObject> onSuccess)
+        {
+            base.Invoke<Carpa.Collections.IHashObject>("DeleteStockBill", new Carpa.Collections.HashObject(new string[] { "vchType", "vchCode" }, new object[] { vchType, vchCode }), onSuccess);
+        }
     }
 }

@@ -12,6 +12,11 @@ namespace CarpaServer.Bill.OtherBill.Proxy
         {
         }
 
+        public Carpa.Collections.IHashObject LoadPromoNdx(int vchcode)
+        {
+            return base.Invoke<Carpa.Collections.IHashObject>("LoadPromoNdx", new Carpa.Collections.HashObject(new string[] { "vchcode" }, new object[] { vchcode }));
+        }
+
         /// <summary>
         /// Whether the record typeid of the base information kind arg0 ("P" goods, "E" employee,
         /// "B" customer, ...) is a class (has children), as the other pages' Ischeckcalss.
