@@ -27,17 +27,19 @@ namespace Galbenia.Windows.Common
 
         /// <summary>
         /// Holds row as the row of baseType whose keyField is keyValue; without a row the one
-        /// held is dropped, to be read again.
+        /// held is dropped, to be read again. Returns the row now held, empty when none is (as a
+        /// bill line reads a product's cached fields through it).
         /// </summary>
-        public static void UpdateCache(string baseType, string keyField, object keyValue, IHashObject row = null)
+        public static IHashObject UpdateCache(string baseType, string keyField, object keyValue, IHashObject row = null)
         {
             if (row == null)
             {
                 Kind(baseType).Remove(Key(keyValue));
-                return;
+                return new HashObject();
             }
             if (!row.ContainsKey(keyField)) row[keyField] = keyValue;
             Kind(baseType)[Key(keyValue)] = row;
+            return row;
         }
 
         /// <summary>Drops the row of baseType with that id.</summary>

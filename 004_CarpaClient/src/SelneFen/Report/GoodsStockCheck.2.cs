@@ -50,7 +50,7 @@ namespace CarpaClient.Report
             IHashObject gvrowData = DataGridFixControl.FindRowData(base.MainForm.Grid, nRow);
             // With no packing management the row's packing fields are cleared. Automatic packing
             // rows are left exactly as they are.
-            if (nrowData.GetValue<int>("pgmancode") == (int)pgmancode.无)
+            if (nrowData.GetValue<int>("pgmancode") == (int)CarpaClient.Init.PGManCode.无)
             {
                 gvrowData["pgdetailstr"] = string.Empty;
                 gvrowData["pgdetail"] = string.Empty;
@@ -58,7 +58,7 @@ namespace CarpaClient.Report
                 gvrowData["pgholinqty"] = 0;
                 DataGridFixControl.ModifyRowData(base.MainForm.Grid, nRow, gvrowData);
             }
-            else if (nrowData.GetValue<int>("pgmancode") == (int)pgmancode.进销存自动)
+            else if (nrowData.GetValue<int>("pgmancode") == (int)CarpaClient.Init.PGManCode.进销存自动)
             {
                 return;
             }
@@ -392,7 +392,7 @@ namespace CarpaClient.Report
                     ptypeData["stockpgholinqty"] = 0;
                     ptypeData["pgholqty"] = stockData.GetValue<decimal>("pgholqty", 0);
                     ptypeData["pgholinqty"] = stockData.GetValue<decimal>("pgholinqty", 0);
-                    if (stockData.GetValue<int>("pgmancode", 0) == (int)pgmancode.手动)
+                    if (stockData.GetValue<int>("pgmancode", 0) == (int)CarpaClient.Init.PGManCode.手动)
                     {
                         string pgdetail = CarpaClient.Vch.ClientBillUtils.HBPgDetail(stockData.GetValue<string>("pgdetailstr", string.Empty), 4, 3);
                         decimal pgholqty = 0;

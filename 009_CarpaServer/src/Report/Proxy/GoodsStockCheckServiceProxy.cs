@@ -61,5 +61,65 @@ namespace CarpaServer.Report.Proxy
         {
             return base.Invoke<int>("SaveCheckData", new Carpa.Collections.HashObject(new string[] { "list", "pageParams" }, new object[] { list, pageParams }));
         }
+
+        /// <summary>Whether bills were already made from the count of that warehouse and tag.</summary>
+        public bool BillSaved(string ktypeid, string updatetag)
+        {
+            return base.Invoke<bool>("BillSaved", new Carpa.Collections.HashObject(new string[] { "ktypeid", "updatetag" }, new object[] { ktypeid, updatetag }));
+        }
+
+        /// <summary>The sheet's rows, read at once.</summary>
+        public System.Collections.IList GetDataSource(Carpa.Collections.IHashObject pageParams)
+        {
+            return base.Invoke<System.Collections.IList>("GetDataSource", new Carpa.Collections.HashObject(new string[] { "pageParams" }, new object[] { pageParams }));
+        }
+
+        /// <summary>The stock rows of the selected products, each with target's fields.</summary>
+        public void GetPtypeListMulti(Carpa.Collections.IHashObjectList selectPtype, Carpa.Collections.IHashObject target, string pdmode, Carpa.Net.WebServiceSucceedEventHandler<System.Collections.IList> onSuccess)
+        {
+            base.Invoke<System.Collections.IList>("GetPtypeListMulti", new Carpa.Collections.HashObject(new string[] { "selectPtype", "target", "pdmode" }, new object[] { selectPtype, target, pdmode }), onSuccess);
+        }
+
+        /// <summary>Merges the split counts of the sheet when the split count ends.</summary>
+        public void PartCheckMerge(Carpa.Collections.IHashObject pageParams, Carpa.Net.WebServiceSucceedEventHandler onSuccess)
+        {
+            base.Invoke("PartCheckMerge", new Carpa.Collections.HashObject(new string[] { "pageParams" }, new object[] { pageParams }), onSuccess);
+        }
+
+        /// <summary>The stock batches of one product with packing detail.</summary>
+        public System.Collections.IList QueryOnePgGoodsStocks(Carpa.Collections.IHashObject inData)
+        {
+            return base.Invoke<System.Collections.IList>("QueryOnePgGoodsStocks", new Carpa.Collections.HashObject(new string[] { "inData" }, new object[] { inData }));
+        }
+
+        /// <summary>The book stock of the sheet's products again, as at its end date.</summary>
+        public void RefurbishGoods(Carpa.Collections.IHashObject pageParams, Carpa.Net.WebServiceSucceedEventHandler<System.Collections.IList> onSuccess)
+        {
+            base.Invoke<System.Collections.IList>("RefurbishGoods", new Carpa.Collections.HashObject(new string[] { "pageParams" }, new object[] { pageParams }), onSuccess);
+        }
+
+        /// <summary>The serial numbers in stock of one row's product and batch.</summary>
+        public System.Collections.IList SetSnDetailData(Carpa.Collections.IHashObject inData)
+        {
+            return base.Invoke<System.Collections.IList>("SetSnDetailData", new Carpa.Collections.HashObject(new string[] { "inData" }, new object[] { inData }));
+        }
+
+        /// <summary>Makes the gain and loss bills of the count; "@dlycnt" is how many.</summary>
+        public void StockToDly(Carpa.Collections.IHashObject pageParams, Carpa.Net.WebServiceSucceedEventHandler<Carpa.Collections.IHashObject> onSuccess)
+        {
+            base.Invoke<Carpa.Collections.IHashObject>("StockToDly", new Carpa.Collections.HashObject(new string[] { "pageParams" }, new object[] { pageParams }), onSuccess);
+        }
+
+        /// <summary>Numbers the bills just made; the result maps each vchcode to its vchtype.</summary>
+        public void UpdateBillNumber(string macAddress, string pdmode, Carpa.Net.WebServiceSucceedEventHandler<Carpa.Collections.IHashObject> onSuccess)
+        {
+            base.Invoke<Carpa.Collections.IHashObject>("UpdateBillNumber", new Carpa.Collections.HashObject(new string[] { "macAddress", "pdmode" }, new object[] { macAddress, pdmode }), onSuccess);
+        }
+
+        /// <summary>Marks the count's history (allover when the split count ended).</summary>
+        public void UpdateCheckHistory(Carpa.Collections.IHashObject pageParams, Carpa.Net.WebServiceSucceedEventHandler onSuccess)
+        {
+            base.Invoke("UpdateCheckHistory", new Carpa.Collections.HashObject(new string[] { "pageParams" }, new object[] { pageParams }), onSuccess);
+        }
     }
 }

@@ -221,6 +221,18 @@ namespace Carpa.Collections
         }
 
         /// <summary>
+        /// Copies each entry into target; without copyEmpty an entry whose value is null or empty
+        /// text is left out, so target keeps its own value there.
+        /// </summary>
+        public static void CopyTo(this Galbenia.Web.Script.IHashObject hash, IDictionary<string, object> target, bool copyEmpty)
+        {
+            foreach (KeyValuePair<string, object> entry in hash)
+            {
+                if (copyEmpty || (entry.Value != null && entry.Value as string != string.Empty)) target[entry.Key] = entry.Value;
+            }
+        }
+
+        /// <summary>
         /// The data as T (null when it is no T), as pages take an event's row:
         /// e.RowData.As&lt;IHashObject&gt;().
         /// </summary>
