@@ -6,6 +6,7 @@ namespace CarpaClient
 {
 	/// <summary>
 	/// 数据格式化：金额、数量、单价等按用户的精度(DitDefInfo)舍入，文本、对象与数字、日期之间的转换
+	/// (ObjTo* also as extensions of any value, as pages call them: value.ObjToString())
 	/// </summary>
 	public static class FormatData
 	{
@@ -105,7 +106,7 @@ namespace CarpaClient
 		/// <summary>
 		/// null、空文本或非数字为 0
 		/// </summary>
-		public static decimal ObjToDecimal(object value)
+		public static decimal ObjToDecimal(this object value)
 		{
 			if (value == null || value is DBNull) return 0;
 			if (value is decimal) return (decimal)value;
@@ -128,7 +129,7 @@ namespace CarpaClient
 		/// <summary>
 		/// 对象转整数：数字取其整数值(超出范围为 defaultValue)，其余按文本转换；null 为 defaultValue
 		/// </summary>
-		public static int ObjToInt32(object value, int defaultValue = 0)
+		public static int ObjToInt32(this object value, int defaultValue = 0)
 		{
 			if (value == null || value is DBNull) return defaultValue;
 			if (value is int) return (int)value;
@@ -149,7 +150,7 @@ namespace CarpaClient
 			return ObjToInt32(value, defaultValue);
 		}
 
-		public static string ObjToString(object value)
+		public static string ObjToString(this object value)
 		{
 			return value == null ? string.Empty : value.ToString();
 		}

@@ -77,7 +77,7 @@ namespace CarpaClient
         public static string Assets { get { return data.GetValue<string>("Assets"); } }
         public static int BalanceMode { get { return data.GetValue<int>("BalanceMode"); } }
         public static int BarIdent { get { return data.GetValue<int>("barident"); } }
-        public static bool BarPosType { get { return data.GetValue<bool>("barpostype"); } }
+        public static int BarPosType { get { return data.GetValue<int>("barpostype"); } }
         public static string BeginDate { get { return data.GetValue<string>("begindate"); } }
         public static string BeginDates { get { return data.GetValue<string>("begindate_s"); } }
         public static string BubbleConfig { get { return data.GetValue<string>("BubbleConfig"); } }

@@ -76,7 +76,7 @@ namespace CarpaClient.Other
                 }
                 // Barcodes are looked up per product and unit code; a unit code that cannot be
                 // read becomes 0.
-                string scode = ClientBillUtils.GetUnitBaseInfo("barcode", AppUtilsClient.ObjToString(d["ptypeid"]), AppUtilsClient.ObjToInt32(d["ucode"], 0));
+                string scode = ClientBillUtils.GetUnitBaseInfo("barcode", FormatData.ObjToString(d["ptypeid"]), FormatData.ObjToInt32(d["ucode"], 0));
                 d["barcode"] = scode;
             }
         }

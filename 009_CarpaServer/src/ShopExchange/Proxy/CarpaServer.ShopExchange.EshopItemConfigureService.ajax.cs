@@ -42,5 +42,22 @@ namespace CarpaServer.ShopExchange.Proxy
 			// Configuration is loaded for one shop, keyed by the eshopid string.
 			base.Invoke<IHashObject>("LoadInfo", new HashObject(new string[] { "eshopid" }, new object[] { eshopid }), onSuccess, (WebServiceFailedEventHandler)null);
 		}
+
+		/// <summary>
+		/// Whether the posting configuration's record fails: kind "B" a trading partner (missing,
+		/// stopped or a class), "A" an account (missing or a class).
+		/// </summary>
+		public bool CheckBasicData(string kind, string typeid)
+		{
+			return base.Invoke<bool>("CheckBasicData", new HashObject(new string[] { "kind", "typeid" }, new object[] { kind, typeid }));
+		}
+
+		/// <summary>
+		/// Saves the shop's posting configuration (its partners and accounts).
+		/// </summary>
+		public void SaveDZTConfig(IHashObject data, WebServiceSucceedEventHandler onSuccess)
+		{
+			base.Invoke("SaveDZTConfig", new HashObject(new string[] { "data" }, new object[] { data }), onSuccess);
+		}
 	}
 }
