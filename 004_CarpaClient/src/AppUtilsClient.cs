@@ -377,6 +377,24 @@ namespace CarpaClient {
         }
 
         /// <summary>
+        /// The part of text from start, length characters long, cut at its end: empty past the
+        /// end or for null (a scale barcode's fields, a title cut to its room).
+        /// </summary>
+        public static string Substring(string text, int start, int length)
+        {
+            if (string.IsNullOrEmpty(text) || start < 0 || start >= text.Length || length <= 0) return string.Empty;
+            return text.Substring(start, System.Math.Min(length, text.Length - start));
+        }
+
+        /// <summary>
+        /// The part of text from start, count characters long, as Substring cuts it.
+        /// </summary>
+        public static string CopyStr(string text, int start, int count)
+        {
+            return Substring(text, start, count);
+        }
+
+        /// <summary>
         /// Whether the name holds a space (the account pages' third name check).
         /// </summary>
         public static bool IsSpace(string text) {
@@ -393,24 +411,6 @@ namespace CarpaClient {
                 if (c < '0' || c > '9') return false;
             }
             return true;
-        }
-
-        /// <summary>
-        /// The part of text from start, length characters long, cut at its end: empty past the
-        /// end or for null (a scale barcode's fields, a title cut to its room).
-        /// </summary>
-        public static string Substring(string text, int start, int length)
-        {
-            if (string.IsNullOrEmpty(text) || start < 0 || start >= text.Length || length <= 0) return string.Empty;
-            return text.Substring(start, System.Math.Min(length, text.Length - start));
-        }
-
-        /// <summary>
-        /// The part of text from start, count characters long, as Substring cuts it.
-        /// </summary>
-        public static string CopyStr(string text, int start, int count)
-        {
-            return Substring(text, start, count);
         }
     }
 }

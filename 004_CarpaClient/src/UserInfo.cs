@@ -166,6 +166,15 @@ namespace CarpaClient
             }
         }
 
+        /// <summary>
+        /// The account set the operator is in, by the name the server holds it under (its
+        /// database, as DataBase): the pages name their backup files "DB" + it.
+        /// </summary>
+        public static string AccountName
+        {
+            get { return DataBase; }
+        }
+
         /// <summary>现用户账号</summary>
         public static string UserCode
         {

@@ -536,7 +536,7 @@ namespace CarpaClient.Other
 							// BeforeSave is called before the tier rows are written one by one
 							// with Save. Each row is stamped with the voucher code first.
 							Service.BeforeSave(vchcode);
-							foreach (var item in gridDataList)
+							foreach (IHashObject item in gridDataList)
 							{
 								item["vchcode"] = vchcode;
 								Service.Save(item);

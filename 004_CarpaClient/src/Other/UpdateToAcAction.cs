@@ -107,7 +107,7 @@ namespace CarpaClient.Other
         private static void ResetMAC_Login()
         {
             MainServiceProxy proxy = new MainServiceProxy();
-            proxy.Logout(delegate
+            proxy.Logout(delegate()
             {
                 CurrChildClass.DetachPageBeforeUnload();
                 HtmlPage.Window.Eval(string.Format("window.top.location.href = 'Default.gspx?paramTo=changeuser&__MAC={0}'", AppUtilsClient.ClientMAC));

@@ -17,9 +17,9 @@ namespace CarpaServer.Other.Proxy
             base.Invoke("BeforeSave", new Carpa.Collections.HashObject(new string[] { "vchcode" }, new object[] { vchcode }));
         }
 
-        public object CheckSave(Carpa.Collections.IHashObject param)
+        public Carpa.Collections.IHashObject CheckSave(Carpa.Collections.IHashObject param)
         {
-            return base.Invoke<object>("CheckSave", new Carpa.Collections.HashObject(new string[] { "param" }, new object[] { param }));
+            return base.Invoke<Carpa.Collections.IHashObject>("CheckSave", new Carpa.Collections.HashObject(new string[] { "param" }, new object[] { param }));
         }
 
         public void Save(object item)

@@ -12,9 +12,9 @@ namespace CarpaServer.Other.Proxy
         {
         }
 
-        public object AcIniData(int arg0)
+        public Carpa.Collections.IHashObject AcIniData(int accountModel)
         {
-            return base.Invoke<object>("AcIniData", new Carpa.Collections.HashObject(new string[] { "arg0" }, new object[] { arg0 }));
+            return base.Invoke<Carpa.Collections.IHashObject>("AcIniData", new Carpa.Collections.HashObject(new string[] { "accountModel" }, new object[] { accountModel }));
         }
 
         public int ChangeFtypeLen(Carpa.Collections.IHashObject setfile, System.Collections.IList ftypelenList)

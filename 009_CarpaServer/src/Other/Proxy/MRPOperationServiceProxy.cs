@@ -12,9 +12,9 @@ namespace CarpaServer.Other.Proxy
         {
         }
 
-        public object CheckBeforeSave(Carpa.Collections.IHashObject para)
+        public Carpa.Collections.IHashObject CheckBeforeSave(Carpa.Collections.IHashObject para)
         {
-            return base.Invoke<object>("CheckBeforeSave", new Carpa.Collections.HashObject(new string[] { "para" }, new object[] { para }));
+            return base.Invoke<Carpa.Collections.IHashObject>("CheckBeforeSave", new Carpa.Collections.HashObject(new string[] { "para" }, new object[] { para }));
         }
 
         public void GetBomInfoByPtype(Carpa.Collections.IHashObject data)

@@ -12,9 +12,9 @@ namespace CarpaServer.Other.VIPProj.Proxy
         {
         }
 
-        public object DealTmpDlyBill(Carpa.Collections.IHashObject obj)
+        public Carpa.Collections.IHashObject DealTmpDlyBill(Carpa.Collections.IHashObject obj)
         {
-            return base.Invoke<object>("DealTmpDlyBill", new Carpa.Collections.HashObject(new string[] { "obj" }, new object[] { obj }));
+            return base.Invoke<Carpa.Collections.IHashObject>("DealTmpDlyBill", new Carpa.Collections.HashObject(new string[] { "obj" }, new object[] { obj }));
         }
 
         public void DeleteNdxData(string retvchcode)
