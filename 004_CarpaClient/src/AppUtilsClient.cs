@@ -255,6 +255,14 @@ namespace CarpaClient {
         }
 
         /// <summary>
+        /// The full name in the cached base-info row, the field the kind's first letter names
+        /// ("atype" "afullname", as the pages read "efullname", "kfullname", ...).
+        /// </summary>
+        public static object GetBaseInfoCacheKeyValue(string baseType, string typeid) {
+            return GetBaseInfoCacheKeyValue(baseType, typeid, baseType.Substring(0, 1) + "fullname");
+        }
+
+        /// <summary>
         /// The costing mode of a product (its cached base-info row's "costmode"); null when the row
         /// is not cached.
         /// </summary>

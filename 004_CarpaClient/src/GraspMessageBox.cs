@@ -39,6 +39,14 @@ namespace CarpaClient
 			});
 		}
 
+		/// <summary>
+		/// 按 button 所选按钮的提示框，关闭后回调(框架的提示框不显示标题)。
+		/// </summary>
+		public static void Show(string text, string caption, GraspMessageBoxButton button, MessageBoxShowClosedHandler onClosed)
+		{
+			MessageBox.Show(text, onClosed);
+		}
+
 		public static void Confirm(string text, MessageBoxConfirmClosedHandler onClosed)
 		{
 			MessageBox.Confirm(text, onClosed);
@@ -86,5 +94,13 @@ namespace CarpaClient
 		{
 			MessageBox.Prompt(text, value, digits, isFocus, onOk);
 		}
+	}
+
+	/// <summary>
+	/// 提示框的按钮：OK 只有确定按钮。
+	/// </summary>
+	public enum GraspMessageBoxButton
+	{
+		OK,
 	}
 }

@@ -1,5 +1,6 @@
 using CarpaServer.Other.EShop.Proxy;
 using CarpaServer.ShopExchange.Proxy;
+using SelneFen.Other.EShop;
 using System;
 using System.Collections;
 using System.Collections.Generic;

@@ -2,6 +2,7 @@ using CarpaClient;
 using CarpaServer.Service.Proxy;
 using Galbenia.Windows.Common;
 using SelneFen.Base;
+using CarpaClient.Base;
 using SelneFen;
 using CarpaServer.Base.Proxy;
 using Galbenia.Windows.Controls;

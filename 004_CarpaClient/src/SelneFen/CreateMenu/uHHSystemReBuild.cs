@@ -1,5 +1,6 @@
 using CarpaClient;
 using SelneFen.Base;
+using CarpaClient.Base;
 using SelneFen;
 using Galbenia.Windows.Common;
 using System;

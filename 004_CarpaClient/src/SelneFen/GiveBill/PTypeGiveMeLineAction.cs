@@ -26,7 +26,7 @@ namespace SelneFen.GiveBill
 			base.Initialize();
             // Start in the hide-zero state: only the hide button shows, and the two buttons are
             // swapped by the handlers below.
-            this.Form.btnShowZero.IsVisible = false;
+            this.Form.btnShowZero.Visibility = System.Windows.Visibility.Collapsed;
 			this.Form.startdate.Text = PageParams["startdate"].ToString();
 			this.Form.enddate.Text =  PageParams["enddate"].ToString();
             // Without the cost-price right the cost columns show "****" in place of the value; an
@@ -57,8 +57,8 @@ namespace SelneFen.GiveBill
         {
             IHashObject queryParam = this.Form.grid.Pager.QueryParams.Clone();
             queryParam["showZero"] = "1"; //表示结束零库存的控制
-            this.Form.btnHiddenZero.IsVisible = false;
-            this.Form.btnShowZero.IsVisible = true;
+            this.Form.btnHiddenZero.Visibility = System.Windows.Visibility.Collapsed;
+            this.Form.btnShowZero.Visibility = System.Windows.Visibility.Visible;
             this.Form.grid.Pager.Refresh(queryParam);
         }
 
@@ -69,8 +69,8 @@ namespace SelneFen.GiveBill
         {
             IHashObject queryParam = this.Form.grid.Pager.QueryParams.Clone();
             queryParam["showZero"] = "0"; //表示结束零库存的控制
-            this.Form.btnHiddenZero.IsVisible = true;
-            this.Form.btnShowZero.IsVisible = false;
+            this.Form.btnHiddenZero.Visibility = System.Windows.Visibility.Visible;
+            this.Form.btnShowZero.Visibility = System.Windows.Visibility.Collapsed;
             this.Form.grid.Pager.Refresh(queryParam);
         }
 

@@ -4,6 +4,7 @@ using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
 using SelneFen.Common;
+using CarpaClient.Common;
 using SelneFen.Start;
 using CarpaServer.Stat;
 using Galbenia.Web;

@@ -6,6 +6,7 @@ using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
 using SelneFen.Common;
+using CarpaClient.Common;
 using CarpaClient.Plug;
 using SelneFen.QP.Vch;
 using CarpaServer.Common.Proxy;

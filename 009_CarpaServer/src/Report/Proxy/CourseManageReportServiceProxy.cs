@@ -32,6 +32,15 @@ namespace CarpaServer.Report.Proxy
             base.Invoke<int>("CreateRed", new Carpa.Collections.HashObject(new string[] { "vchcode", "redReason" }, new object[] { vchcode, redReason }), onSuccess);
         }
 
+        /// <summary>
+        /// Whether a delivery bill was accepted with differences, or a delivery return bill made
+        /// by such an acceptance (neither may be reversed).
+        /// </summary>
+        public bool IsDifferenceAccept(int vchcode)
+        {
+            return base.Invoke<bool>("IsDifferenceAccept", new Carpa.Collections.HashObject(new string[] { "vchcode" }, new object[] { vchcode }));
+        }
+
         public bool IsExistResultAllocation(int vchcode)
         {
             return base.Invoke<bool>("IsExistResultAllocation", new Carpa.Collections.HashObject(new string[] { "vchcode" }, new object[] { vchcode }));

@@ -9,6 +9,13 @@ namespace CarpaServer.Service.Proxy{
   public void GetMonthProc(string stypeid, Carpa.Net.WebServiceSucceedEventHandler<Carpa.Collections.IHashObject> onSuccess){
     base.Invoke<Carpa.Collections.IHashObject>("GetMonthProc", new Carpa.Collections.HashObject(new []{"stypeid"}, stypeid), onSuccess, null);
   }
+  /// <summary>
+  /// Whether the opening period is over ("0" while still in it), read at once before the month
+  /// end opens.
+  /// </summary>
+  public string GetIniover(){
+    return base.Invoke<string>("GetIniover", new Carpa.Collections.HashObject());
+  }
   //月结
   public void DoMonthEnd(Carpa.Collections.IHashObject obj, Carpa.Net.WebServiceSucceedEventHandler<Carpa.Collections.IHashObject> onSuccess){
     base.Invoke<Carpa.Collections.IHashObject>("DoMonthEnd", new Carpa.Collections.HashObject(new []{"obj"}, obj), onSuccess, null);
