@@ -29,6 +29,14 @@ namespace CarpaClient
 		}
 
 		/// <summary>
+		/// 带标题的提示框，关闭后回调(框架的提示框不显示标题)。
+		/// </summary>
+		public static void Show(string text, string caption, MessageBoxShowClosedHandler onClosed)
+		{
+			MessageBox.Show(text, onClosed);
+		}
+
+		/// <summary>
 		/// 只有确定按钮的提示框，关闭后回调；defaultButtonResult 为 true 时回车即确定(同 Ask)。
 		/// </summary>
 		public static void Show(string text, string caption, bool defaultButtonResult, MessageBoxShowClosedHandler onClosed)
