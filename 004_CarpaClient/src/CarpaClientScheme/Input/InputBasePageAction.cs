@@ -138,6 +138,7 @@ namespace CarpaClientScheme.Input
             { "etype2", "Etype2" },
             { "dtype", "Dtype" }, { "dept", "Dtype" }, { "dep", "Dtype" }, { "department", "Dtype" }, { "dpartment", "Dtype" }, { "部门", "Dtype" },
             { "atype", "Atype" }, { "rtype", "Rtype" }, { "sltype", "SLtype" }, { "vchtype", "Vtype" }, { "billtype", "Vtype" },
+            { "lxtype", "LXtype" },
         };
 
         /// <summary>

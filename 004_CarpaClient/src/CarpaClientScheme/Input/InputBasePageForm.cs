@@ -24,6 +24,7 @@ namespace CarpaClientScheme.Input
         internal GraspXWSelectorEdit Rtype;
         internal GraspXWSelectorEdit SLtype;
         internal GraspXWSelectorEdit Vtype;
+        internal GraspXWSelectorEdit LXtype;
         internal VPanel DataPanel;
         internal GraspDateEdit BeginDate;
         internal GraspDateEdit EndDate;
@@ -36,7 +37,7 @@ namespace CarpaClientScheme.Input
         /// </summary>
         internal IEnumerable<GraspXWSelectorEdit> Selectors
         {
-            get { return new[] { Ptype, Btype, Etype, Etype2, Ktype, Ktype2, Dtype, Atype, Rtype, SLtype, Vtype }; }
+            get { return new[] { Ptype, Btype, Etype, Etype2, Ktype, Ktype2, Dtype, Atype, Rtype, SLtype, Vtype, LXtype }; }
         }
 
         protected override void InitializeAction()
@@ -54,6 +55,7 @@ namespace CarpaClientScheme.Input
             Rtype = GetControl<GraspXWSelectorEdit>("Rtype");
             SLtype = GetControl<GraspXWSelectorEdit>("SLtype");
             Vtype = GetControl<GraspXWSelectorEdit>("Vtype");
+            LXtype = GetControl<GraspXWSelectorEdit>("LXtype");
             DataPanel = GetControl<VPanel>("DataPanel");
             BeginDate = GetControl<GraspDateEdit>("BeginDate");
             EndDate = GetControl<GraspDateEdit>("EndDate");

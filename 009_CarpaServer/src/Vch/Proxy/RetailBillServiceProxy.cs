@@ -179,6 +179,24 @@ namespace CarpaServer.Vch.Proxy
 		{
 			return Invoke<IList>("GetPromoQty", new HashObject(new string[] {"promoid"}, new object[] { promoid }));
 		}
+
+		/// <summary>
+		/// One of the checks a retail bill passes before posting (checkMode 503 to 515); "erroNum"
+		/// below 0 stops the post with the check's message.
+		/// </summary>
+		public IHashObject CheckMutuRetailDly(int checkMode, int vchtype, int vchcode)
+		{
+			return Invoke<IHashObject>("CheckMutuRetailDly", new HashObject(new string[] {"checkMode", "vchtype", "vchcode"}, new object[] { checkMode, vchtype, vchcode }));
+		}
+
+		/// <summary>
+		/// The guid of the bill's master record, by which the payment services know it; empty
+		/// when it has none.
+		/// </summary>
+		public string GetGuid(string vchtype, string vchcode)
+		{
+			return Invoke<string>("GetGuid", new HashObject(new string[] {"vchtype", "vchcode"}, new object[] { vchtype, vchcode }));
+		}
 	    
     }
 
