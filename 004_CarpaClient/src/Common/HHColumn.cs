@@ -38,6 +38,14 @@ namespace CarpaClient.Common
         /// <summary>
         /// A hidden column that carries a field of the rows (an id, a flag) for the page's code.
         /// </summary>
+        /// <summary>
+        /// 条码：文本列
+        /// </summary>
+        public static Column BarCodeColumn(string caption, string dataField, bool isVisible = true, bool isReadOnly = true)
+        {
+            return TextColumn(caption, dataField, isVisible, isReadOnly);
+        }
+
         public static Column TextColumnVis(string dataField, bool isVisible = false, bool isReadOnly = true)
         {
             return TextColumn(dataField, dataField, isVisible, isReadOnly);
@@ -269,6 +277,19 @@ namespace CarpaClient.Common
         public static Column ReportPGholInQtyColumn(string caption, string dataField, bool isVisible = true, bool isReadOnly = true)
         {
             return ReportPGholQtyColumn(caption, dataField, isVisible, isReadOnly);
+        }
+
+        /// <summary>
+        /// 整件数量、总件数，页脚合计(WithSummaryKind)
+        /// </summary>
+        public static Column ReportPGholQtyWithSummaryKindColumn(string caption, string dataField, bool isVisible = true, bool isReadOnly = true)
+        {
+            return Number(caption, dataField, DitDefInfo.DitQty, "qty", true, isVisible, isReadOnly, HorizontalAlignment.Right);
+        }
+
+        public static Column ReportPGholInQtyWithSummaryKindColumn(string caption, string dataField, bool isVisible = true, bool isReadOnly = true)
+        {
+            return ReportPGholQtyWithSummaryKindColumn(caption, dataField, isVisible, isReadOnly);
         }
 
         public static Column ReportCheckPGholInQtyColumn(string caption, string dataField, bool isVisible = true, bool isReadOnly = true)

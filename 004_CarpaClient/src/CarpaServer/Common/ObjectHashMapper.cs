@@ -79,6 +79,20 @@ namespace CarpaServer.Common
         }
 
         /// <summary>
+        /// A copy of obj with each key in lower case ("VchCode" gives "vchcode"), as the bill pages
+        /// read the saved bill's reply.
+        /// </summary>
+        public IHashObject FromHashToLower(IHashObject obj)
+        {
+            IHashObject hash = new HashObject();
+            foreach (KeyValuePair<string, object> entry in obj)
+            {
+                hash[entry.Key.ToLower()] = entry.Value;
+            }
+            return hash;
+        }
+
+        /// <summary>
         /// 从Hash赋值到属性
         /// </summary>
         /// <param name="obj">数据源</param>

@@ -60,11 +60,11 @@ namespace CarpaClient.Other.VipCard
         private string InputID;
         private string BillNumber;
 
-        protected CarpaServerScheme.Bill.Proxy.BillWebServiceProxy BillService
+        protected CarpaServer.Bill.Proxy.BillWebServiceProxy BillService
         {
             get
             {
-                return new CarpaServerScheme.Bill.Proxy.BillWebServiceProxy();
+                return new CarpaServer.Bill.Proxy.BillWebServiceProxy();
             }
         }
 
@@ -2229,7 +2229,7 @@ namespace CarpaClient.Other.VipCard
                 }
                 if (SysCon.UseStockLocation)
                 {
-                    var commService = new CarpaServerCommon.Common.Proxy.BusinessCommServiceProxy();
+                    var commService = new CarpaServer.Other.Proxy.BusinessCommServiceProxy();
                     string ktypeID = Form.Ktype.Value.ToString();
                     int rowNo = rowIndex + 1;
                     bool usesl = commService.IsKtypeUseSL(ktypeID) == 1;

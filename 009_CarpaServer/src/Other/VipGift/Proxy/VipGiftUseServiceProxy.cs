@@ -37,9 +37,9 @@ namespace CarpaServer.Other.VipGift.Proxy
             return base.Invoke<string>("GetDefaultAtypeLimit", new Carpa.Collections.HashObject(new string[] { "arg0", "cN_ATYPEID_GIFT" }, new object[] { arg0, cN_ATYPEID_GIFT }));
         }
 
-        public object GetDeptID(string arg0)
+        public string GetDeptID(string arg0)
         {
-            return base.Invoke<object>("GetDeptID", new Carpa.Collections.HashObject(new string[] { "arg0" }, new object[] { arg0 }));
+            return base.Invoke<string>("GetDeptID", new Carpa.Collections.HashObject(new string[] { "arg0" }, new object[] { arg0 }));
         }
 
         public string GetLastDate()
