@@ -255,6 +255,14 @@ namespace CarpaClient {
         }
 
         /// <summary>
+        /// The full name in the cached base-info row, the field the kind's first letter names
+        /// ("atype" "afullname", as the pages read "efullname", "kfullname", ...).
+        /// </summary>
+        public static object GetBaseInfoCacheKeyValue(string baseType, string typeid) {
+            return GetBaseInfoCacheKeyValue(baseType, typeid, baseType.Substring(0, 1) + "fullname");
+        }
+
+        /// <summary>
         /// The costing mode of a product (its cached base-info row's "costmode"); the weighted
         /// average (0) when the row is not cached.
         /// </summary>
@@ -406,6 +414,24 @@ namespace CarpaClient {
         /// </summary>
         public static bool KTypeUseSL(string ktypeid) {
             return IsKtypeUseSL(ktypeid) == 1;
+        }
+
+        /// <summary>
+        /// The part of text from start, length characters long, cut at its end: empty past the
+        /// end or for null (a scale barcode's fields, a title cut to its room).
+        /// </summary>
+        public static string Substring(string text, int start, int length)
+        {
+            if (string.IsNullOrEmpty(text) || start < 0 || start >= text.Length || length <= 0) return string.Empty;
+            return text.Substring(start, System.Math.Min(length, text.Length - start));
+        }
+
+        /// <summary>
+        /// The part of text from start, count characters long, as Substring cuts it.
+        /// </summary>
+        public static string CopyStr(string text, int start, int count)
+        {
+            return Substring(text, start, count);
         }
 
         /// <summary>
