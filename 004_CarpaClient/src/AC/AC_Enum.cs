@@ -27,4 +27,18 @@ namespace CarpaClient.AC
         Comment = 1,
         UserCode = 2
     }
+
+    /// <summary>
+    /// The columns of the voucher page's detail grid, in the order CreateUIRow builds them: the
+    /// comment (第1列), the subject (第2列), the debit amount, the divider between the two amounts and
+    /// the credit amount (第3列、第4列).
+    /// </summary>
+    public enum EDetailGridColumns
+    {
+        Comment,
+        Usercode_Name,
+        BL_LEND,
+        Divider,
+        BL_LOAN
+    }
 }

@@ -17,6 +17,7 @@ using CarpaServer.Common.Proxy;
 using CarpaClient.Common;
 using CarpaClient.Vch;
 using DataGrid = Galbenia.Windows.Controls.DataGrid;
+using MessageBox = Galbenia.Windows.Common.MessageBox;
 
 namespace CarpaClient.AC
 {

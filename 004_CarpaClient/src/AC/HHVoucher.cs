@@ -6,6 +6,7 @@ using System;
 using System.Windows.Controls;
 using CarpaServer.Common.Proxy;
 using CarpaClient;
+using CarpaClient.Vch;
 using CarpaClient.Utils;
 using Galbenia.Windows.Controls;
 using Carpa.Net;

@@ -201,7 +201,7 @@ namespace CarpaClient.AC
             // Single quotes are filtered out of the voucher comment text.
             FComment.FilterChars = "'";
             BillType.Value = 210;
-           VGId.DataSource = this.ServerContext["vgidDataSource"];
+           VGId.DataSource = (IEnumerable)this.ServerContext["vgidDataSource"];
             thTitle.FontFamily = new FontFamily("@宋体");
             thTitle.FontSize = 30;
             thTitle.Text = "记   账   凭   证";

@@ -50,7 +50,7 @@ namespace CarpaClient.AC
         /// <summary>
         /// The voucher grid's row at rowIndex, null past its rows.
         /// </summary>
-        private IHashObject GetRowData(int rowIndex)
+        internal IHashObject GetRowData(int rowIndex)
         {
             return Form.Grid.GetRowData(rowIndex);
         }

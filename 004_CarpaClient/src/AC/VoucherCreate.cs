@@ -89,7 +89,7 @@ namespace CarpaClient.AC
                 action.ExecuteMDI();
                 action.Form.Loaded += delegate(object sender1, EventArgs e1)
                 {
-                    action.Form.DataSource = list[0];
+                    action.Form.DataSource = (IHashObject)list[0];
                     action.Form.Find.IsEnabled = (bool)((HashObject)action.Form.DataSource)["isshowsavetoadd"];
                     action.Form.BillAdd.IsEnabled = (bool)((HashObject)action.Form.DataSource)["isshowsavetoadd"];
                     action.Form.SaveToAdd.IsEnabled = (bool)((HashObject)action.Form.DataSource)["isshowsavetoadd"];

@@ -16,6 +16,7 @@ using System.IO;
 using CarpaServer.AC.Proxy;
 using Galbenia.Windows;
 using CarpaClient.Plug;
+using CarpaClient.Base;
 using CarpaServer.AC;
 using Carpa.Net;
 using DataGrid = Galbenia.Windows.Controls.DataGrid;

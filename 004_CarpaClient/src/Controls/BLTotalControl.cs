@@ -80,6 +80,11 @@ namespace CarpaClient.Controls
         public delegate void DelegateOnTextChanged(object sender, EventArgs e);
         public DelegateOnTextChanged OnTextChanged;
 
+        /// <summary>
+        /// Raised after an "=" typed in a cell has filled the control with the balancing amount.
+        /// </summary>
+        public event EventHandler TextEqualKeyDown;
+
         #endregion
 
         #endregion
@@ -179,6 +184,8 @@ namespace CarpaClient.Controls
                     // debit/credit amount.
                     tempControl.Text = tempControl.Text.Replace(tempText, "");
                     this.InputValHandle(sender, Key.Unknown);
+                    EventHandler textEqualKeyDown = this.TextEqualKeyDown;
+                    if (textEqualKeyDown != null) textEqualKeyDown(this, EventArgs.Empty);
                 }
             }
             else if (!this.ValidateInputValue(tempText))
@@ -765,6 +772,22 @@ namespace CarpaClient.Controls
         /// <summary>
         /// 控件是否只读
         /// </summary>
+        private bool positive = true;
+
+        /// <summary>
+        /// Blue or red words (HHVoucher.SetBLColor, 设置红蓝字): the amounts show in blue when
+        /// positive, in red when not.
+        /// </summary>
+        public bool Positive
+        {
+            get { return positive; }
+            set
+            {
+                positive = value;
+                this.Foreground = new System.Windows.Media.SolidColorBrush(value ? System.Windows.Media.Colors.Blue : System.Windows.Media.Colors.Red);
+            }
+        }
+
         public Boolean IsReadOnly
         {
             get { return (Boolean)GetValue(IsReadOnlyProperty); }

@@ -2794,6 +2794,16 @@ namespace CarpaClient.Vch {
 
 
 		/// <summary>
+		/// A page opened to continue a batch print ("continueprint", PrintRunner.ShowLimitPrintNum)
+		/// prints its report at once, with no preview; any other page does nothing here.
+		/// </summary>
+		public static void ContinuePrint(ReportAction report, bool isContinuePrint) {
+			if (isContinuePrint && report != null) {
+				report.PrintDirectly();
+			}
+		}
+
+		/// <summary>
 		/// Grid field names shared by the bill forms. They must match the DataField values used in
 		/// the grids.
 		/// </summary>

@@ -204,6 +204,15 @@ namespace Galbenia.Windows.Controls
         }
 
         /// <summary>
+        /// Shows the form over the application, without an action, leaving the rest usable.
+        /// </summary>
+        public void ShowModaless()
+        {
+            IsModal = false;
+            PageManager.ShowModeless(this);
+        }
+
+        /// <summary>
         /// The form's elements: its controls and the elements its view names.
         /// </summary>
         internal IEnumerable<object> Elements

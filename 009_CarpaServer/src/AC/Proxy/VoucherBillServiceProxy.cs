@@ -575,5 +575,96 @@ namespace CarpaServer.AC.Proxy
 		{
 			return base.Invoke<bool>("IsExistCashrunFNdx", new Carpa.Collections.HashObject(new string[] { "vchcode" }, new object[] { vchcode }));
 		}
+
+		// The voucher form's calls (AC/HHVoucher, VoucherAssistAction), written from their call sites.
+
+		/// <summary>
+		/// The rows of one kind of voucher data ("VOUCHERTYPE_INFO": the voucher types of a group,
+		/// "FTYPE_INFO_ONE": one subject), for the id given, with the filter and order given.
+		/// </summary>
+		public Carpa.Collections.IHashObjectList GetVoucherTypeData(string type, string id, string filter, string order)
+		{
+			return this.Invoke<Carpa.Collections.IHashObjectList>("GetVoucherTypeData", new Carpa.Collections.HashObject(new string[] { "type", "id", "filter", "order" }, new object[] { type, id, filter, order }));
+		}
+
+		/// <summary>
+		/// The next flow number of a voucher type ("vouchertype") on a date ("date") for the voucher
+		/// "vchcode".
+		/// </summary>
+		public string GetVoucherFlowNo(Carpa.Collections.IHashObject param)
+		{
+			return this.Invoke<string>("GetVoucherFlowNo", new Carpa.Collections.HashObject(new string[] { "param" }, new object[] { param }));
+		}
+
+		/// <summary>
+		/// True when the flow number ("flowno") of the voucher type and date is already used by a
+		/// voucher other than "vchcode".
+		/// </summary>
+		public bool CheckVoucherFlowNo(Carpa.Collections.IHashObject param)
+		{
+			return this.Invoke<bool>("CheckVoucherFlowNo", new Carpa.Collections.HashObject(new string[] { "param" }, new object[] { param }));
+		}
+
+		/// <summary>
+		/// The voucher: its head and its "details".
+		/// </summary>
+		public Carpa.Collections.IHashObject GetBill(int vchcode)
+		{
+			return this.Invoke<Carpa.Collections.IHashObject>("GetBill", new Carpa.Collections.HashObject(new string[] { "vchcode" }, new object[] { vchcode }));
+		}
+
+		/// <summary>
+		/// Saves the voucher's head and details; the answer holds "ndxresult", "dtlresult" and
+		/// "@retvchcode".
+		/// </summary>
+		public Carpa.Collections.IHashObject SaveDraftData(Carpa.Collections.IHashObject bill)
+		{
+			return this.Invoke<Carpa.Collections.IHashObject>("SaveDraftData", new Carpa.Collections.HashObject(new string[] { "bill" }, new object[] { bill }));
+		}
+
+		/// <summary>
+		/// Deletes a voucher whose save did not complete.
+		/// </summary>
+		public void DeleteSaveBill(int vchcode)
+		{
+			this.Invoke("DeleteSaveBill", new Carpa.Collections.HashObject(new string[] { "vchcode" }, new object[] { vchcode }));
+		}
+
+		/// <summary>
+		/// The source documents ("fromvchcode", "fromvchtype") of the voucher with this unique id.
+		/// </summary>
+		public System.Collections.IList IsHasSourceBill(string uniqueid)
+		{
+			return this.Invoke<System.Collections.IList>("IsHasSourceBill", new Carpa.Collections.HashObject(new string[] { "uniqueid" }, new object[] { uniqueid }));
+		}
+
+		/// <summary>
+		/// The voucher before ("mode" 1) or after ("mode" 0) "vchcode" for the operator, 0 when there
+		/// is none.
+		/// </summary>
+		public int GetLastNextVch(Carpa.Collections.IHashObject param)
+		{
+			return this.Invoke<int>("GetLastNextVch", new Carpa.Collections.HashObject(new string[] { "param" }, new object[] { param }));
+		}
+
+		/// <summary>
+		/// The accounting year and period of the date "data": the server's "year" and "period" are
+		/// written into the hash handed in, where the caller reads them.
+		/// </summary>
+		public void GetYearPeriod(Carpa.Collections.IHashObject data)
+		{
+			Carpa.Collections.IHashObject result = this.Invoke<Carpa.Collections.IHashObject>("GetYearPeriod", new Carpa.Collections.HashObject(new string[] { "data" }, new object[] { data }));
+			if (result == null) return;
+			data["year"] = result["year"];
+			data["period"] = result["period"];
+		}
+
+		/// <summary>
+		/// The rows that the query gives.
+		/// </summary>
+		public System.Collections.IList ExecuteSQL(string sql)
+		{
+			return this.Invoke<System.Collections.IList>("ExecuteSQL", new Carpa.Collections.HashObject(new string[] { "sql" }, new object[] { sql }));
+		}
 	}
 }

@@ -4619,5 +4619,11 @@ namespace CarpaServer.Common.Proxy
 		仓库管理,
 		仓库管理单据修改,
 		仓库管理单据删除,
+		// the voucher form's rights (HHVoucher, as OperatorItem) that no file numbers: own codes
+		OP_AC_VCH_OPERATOR,
+		OP_AC_VCH_ERROR,
+		OP_AC_BILL_POST,
+		OP_AC_BILL_POST_UNDO,
+		OP_AC_CASH_PREPARE,
 	}
 }

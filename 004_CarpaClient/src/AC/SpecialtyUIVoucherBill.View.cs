@@ -1,0 +1,85 @@
+using System;
+using Galbenia.Windows.Controls;
+using Border = System.Windows.Controls.Border;
+using Grid = System.Windows.Controls.Grid;
+using StackPanel = System.Windows.Controls.StackPanel;
+using TextBlock = System.Windows.Controls.TextBlock;
+
+namespace CarpaClient.AC
+{
+    /// <summary>
+    /// The voucher page's view, as Silverlight's build gave it from SpecialtyUIVoucherBill.xaml (the
+    /// view is not in the first commit): InitializeComponent loads the embedded view into the form,
+    /// and each element that the code names is the view's element of that name.
+    /// </summary>
+    public partial class SpecialtyUIVoucherBill
+    {
+        private bool _contentLoaded;
+
+        private void InitializeComponent()
+        {
+            if (_contentLoaded) return;
+            _contentLoaded = true;
+            System.Windows.SilverlightComponent.LoadComponent(this, new Uri("/CarpaClient;component/AC/SpecialtyUIVoucherBill.xaml", UriKind.Relative));
+        }
+
+        internal TextLabel Accounting { get { return FindControl<TextLabel>("Accounting"); } }
+        internal Border AssistBorder { get { return FindControl<Border>("AssistBorder"); } }
+        internal Label assistbtype { get { return FindControl<Label>("assistbtype"); } }
+        internal Label assistbtypeLab { get { return FindControl<Label>("assistbtypeLab"); } }
+        internal Label assistdptype { get { return FindControl<Label>("assistdptype"); } }
+        internal Label assistdptypeLab { get { return FindControl<Label>("assistdptypeLab"); } }
+        internal Label assistetype { get { return FindControl<Label>("assistetype"); } }
+        internal Label assistetypeLab { get { return FindControl<Label>("assistetypeLab"); } }
+        internal Label assiststype { get { return FindControl<Label>("assiststype"); } }
+        internal Label assiststypeLab { get { return FindControl<Label>("assiststypeLab"); } }
+        internal NumberEdit AttachfileCount { get { return FindControl<NumberEdit>("AttachfileCount"); } }
+        internal TextBlock balancenum { get { return FindControl<TextBlock>("balancenum"); } }
+        internal HPanel Balancepanel { get { return FindControl<HPanel>("Balancepanel"); } }
+        internal TextBlock balancetime { get { return FindControl<TextBlock>("balancetime"); } }
+        internal TextBlock balancetype { get { return FindControl<TextBlock>("balancetype"); } }
+        internal Button BillAdd { get { return FindControl<Button>("BillAdd"); } }
+        internal DateEdit BillDate { get { return FindControl<DateEdit>("BillDate"); } }
+        internal HiddenField BillNumberId { get { return FindControl<HiddenField>("BillNumberId"); } }
+        internal HiddenField BillType { get { return FindControl<HiddenField>("BillType"); } }
+        internal MenuItem btnAudited { get { return FindControl<MenuItem>("btnAudited"); } }
+        internal MenuItem btnCanceled { get { return FindControl<MenuItem>("btnCanceled"); } }
+        internal MenuItem btnCheck { get { return FindControl<MenuItem>("btnCheck"); } }
+        internal MenuItem btnDelete { get { return FindControl<MenuItem>("btnDelete"); } }
+        internal MenuItem btnMarkError { get { return FindControl<MenuItem>("btnMarkError"); } }
+        internal MenuItem btnPostAccount { get { return FindControl<MenuItem>("btnPostAccount"); } }
+        internal XWPrintButton btnPrint { get { return FindControl<XWPrintButton>("btnPrint"); } }
+        internal MenuItem btnReAduited { get { return FindControl<MenuItem>("btnReAduited"); } }
+        internal MenuItem btnReCanceled { get { return FindControl<MenuItem>("btnReCanceled"); } }
+        internal MenuItem btnReCheck { get { return FindControl<MenuItem>("btnReCheck"); } }
+        internal MenuItem btnRePostAccount { get { return FindControl<MenuItem>("btnRePostAccount"); } }
+        internal MenuItem btnWriteOff { get { return FindControl<MenuItem>("btnWriteOff"); } }
+        internal Button CashMoney { get { return FindControl<Button>("CashMoney"); } }
+        internal TextLabel Checker { get { return FindControl<TextLabel>("Checker"); } }
+        internal HiddenField FChecked { get { return FindControl<HiddenField>("FChecked"); } }
+        internal XWSelectorEdit FComment { get { return FindControl<XWSelectorEdit>("FComment"); } }
+        internal Button Find { get { return FindControl<Button>("Find"); } }
+        internal NumberEdit FlowNo { get { return FindControl<NumberEdit>("FlowNo"); } }
+        internal Button InvokerTemp { get { return FindControl<Button>("InvokerTemp"); } }
+        internal Grid LayoutRoot { get { return FindControl<Grid>("LayoutRoot"); } }
+        internal Button Left { get { return FindControl<Button>("Left"); } }
+        internal Button Modify { get { return FindControl<Button>("Modify"); } }
+        internal HiddenField OldSfullname { get { return FindControl<HiddenField>("OldSfullname"); } }
+        internal HiddenField OldStypeid { get { return FindControl<HiddenField>("OldStypeid"); } }
+        internal HiddenField OriginalVGId { get { return FindControl<HiddenField>("OriginalVGId"); } }
+        internal HiddenField Period { get { return FindControl<HiddenField>("Period"); } }
+        internal Button RefrenceTemp { get { return FindControl<Button>("RefrenceTemp"); } }
+        internal TextLabel Review { get { return FindControl<TextLabel>("Review"); } }
+        internal Button Right { get { return FindControl<Button>("Right"); } }
+        internal Button SaveToAdd { get { return FindControl<Button>("SaveToAdd"); } }
+        internal TextBlock shuliang { get { return FindControl<TextBlock>("shuliang"); } }
+        internal MenuItem Source { get { return FindControl<MenuItem>("Source"); } }
+        internal StackPanel SpecialtyUIStack { get { return FindControl<StackPanel>("SpecialtyUIStack"); } }
+        internal XWSelectorEdit Subsite { get { return FindControl<XWSelectorEdit>("Subsite"); } }
+        internal NumberEdit SumTotalA { get { return FindControl<NumberEdit>("SumTotalA"); } }
+        internal NumberEdit SumTotalR { get { return FindControl<NumberEdit>("SumTotalR"); } }
+        internal Label thTitle { get { return FindControl<Label>("thTitle"); } }
+        internal Button VaildataSave { get { return FindControl<Button>("VaildataSave"); } }
+        internal DropDownEdit VGId { get { return FindControl<DropDownEdit>("VGId"); } }
+    }
+}
