@@ -731,7 +731,7 @@ namespace CarpaClient.AC
             Form.FindControl<TextLabel>("lendtotal").Text = LendTotal.ToString("0.00");
             Form.FindControl<TextLabel>("loantotal").Text = LoanTotal.ToString("0.00");
             //显示大写金额，凭证表在借贷平衡时进行显示
-            Form.FindControl<TextLabel>("totalUpper").Text = LendTotal.Equals(LoanTotal) ? MoneyConvertToUpper.ConvertUppercase(Math.Abs(LendTotal)) : "";
+            Form.FindControl<TextLabel>("totalUpper").Text = LendTotal.Equals(LoanTotal) ? MoneyConvertToUpper.ConvertUppercase(System.Math.Abs(LendTotal)) : "";
             //差额，显示折绝对值
             Form.FindControl<TextLabel>("total").Text = string.Format("{0:0.00}", Math.Abs(LendTotal - LoanTotal));
         }
