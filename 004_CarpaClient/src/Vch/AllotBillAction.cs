@@ -1314,8 +1314,8 @@ namespace CarpaClient.Vch
             if (null == dr) return;
             // Quantity decimals are rounded before QtyChange derives the dependent columns, so
             // those use the rounded quantity.
-            new CarpaClient.Vch.PriceRules.GridCalcRunnerNew(this.Pack)._calcQty(dr); //计算小数点
-            new CarpaClient.Vch.PriceRules.GridCalcRunnerNew(this.Pack).QtyChange(dr);//计算一些关系列值
+            new CarpaClient.Vch.GridCalcRunnerNew(this.Pack)._calcQty(dr); //计算小数点
+            new CarpaClient.Vch.GridCalcRunnerNew(this.Pack).QtyChange(dr);//计算一些关系列值
             grid.ModifyRowData(index, dr, true);
         }
 

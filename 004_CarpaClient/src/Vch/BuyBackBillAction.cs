@@ -373,7 +373,7 @@ namespace CarpaClient.Vch
                                       {
                                           #region 在引单后重新计算核算市价
                                           IHashObject item = (HashObject)SelectedItems[j];
-                                          item = new StatUtils().doImportBillRowData(item);
+                                          item = new CarpaClient.QP.Stat.StatUtils().doImportBillRowData(item);
 
                                           // Each imported row starts from the same defaults as a
                                           // newly added line, and the imported values are combined

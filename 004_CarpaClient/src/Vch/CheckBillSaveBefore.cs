@@ -611,5 +611,24 @@ namespace CarpaClient.Vch
         public static string Cargoid = "cargoid";
         public static string Lanvatofullname = "lanvatofullname";
         public static string Base = "base";
+        // The fields the allot bill names by their own names (AllotBillAction: GridColumnName.ktypeid2.ToString()).
+        public static string typeid = "typeid";
+        public static string ktypeid = "ktypeid";
+        public static string kfullname = "kfullname";
+        public static string ktypeid2 = "ktypeid2";
+        public static string kfullname2 = "kfullname2";
+        public static string cargoid = "cargoid";
+        public static string cargofullname = "cargofullname";
+        public static string outcargoid = "outcargoid";
+        public static string cargofullnameout = "cargofullnameout";
+        public static string incargoid = "incargoid";
+        public static string cargofullnamein = "cargofullnamein";
+        public static string accountqty = "accountqty";
+        public static string saleunitqty = "saleunitqty";
+        public static string buyunitqty = "buyunitqty";
+        public static string stockunitqty = "stockunitqty";
+        public static string itemid = "itemid";
+        public static string goodsnumber = "goodsnumber";
+        public static string nocostlimit = "nocostlimit";
     }
 }

@@ -30,11 +30,11 @@ namespace CarpaClient.Vch
         {
             // Runs only while the bill assistant panel is shown; if it is hidden the whole check
             // is skipped silently.
-            if (BillAssistant.IsVisible)
+            if (Form.BillAssistant.IsVisible)
             {
                 //上线对象      
-                UIUtils.CheckError((Denominated.Text == "" ? true : false), "结算单位不能为空！");
-                UIUtils.CheckError((SysData.IfSType == true && Subsite.Text == "" ? true : false), "分支机构不能为空！");
+                UIUtils.CheckError((Form.Denominated.Text == "" ? true : false), "结算单位不能为空！");
+                UIUtils.CheckError((SysData.IfSType == true && Form.Subsite.Text == "" ? true : false), "分支机构不能为空！");
                 string ptypeids = "";
                 string stockids = "";
                 string stypeid = "";
@@ -129,17 +129,17 @@ namespace CarpaClient.Vch
                 if (Limit.LIMIT_CHECKCOSTPRICE && SysData.Costing != 3)
                 {
                     string message = "销售单号：{0}\n应收金额：{1}\n成本金额：{2}\n本单毛利：{3}";
-                    Galbenia.Windows.Common.MessageBox.Show(string.Format(message, BillCode.Text, (dataInfo)["araptotal"].ToString(), (dataInfo)["total"].ToString(), (dataInfo)["maoli"].ToString()));
+                    Galbenia.Windows.Common.MessageBox.Show(string.Format(message, Form.BillCode.Text, (dataInfo)["araptotal"].ToString(), (dataInfo)["total"].ToString(), (dataInfo)["maoli"].ToString()));
                 }
                 else if (Limit.LIMIT_CHECKCOSTPRICE && SysData.Costing == 3)
                 {
                     string message = "销售单号：{0}\n应收金额：{1}\n成本金额：{2}\n本单毛利：{3}";
-                    Galbenia.Windows.Common.MessageBox.Show(string.Format(message, BillCode.Text, (dataInfo)["araptotal"].ToString(), totalCostPrice.ToString(), (totalPerfValue - totalCostPrice).ToString()));
+                    Galbenia.Windows.Common.MessageBox.Show(string.Format(message, Form.BillCode.Text, (dataInfo)["araptotal"].ToString(), totalCostPrice.ToString(), (totalPerfValue - totalCostPrice).ToString()));
                 }
                 else
                 {
                     string message = "销售单号：{0}\n应收金额：{1}\n成本金额：{2}\n本单毛利：{3}";
-                    Galbenia.Windows.Common.MessageBox.Show(string.Format(message, BillCode.Text, (dataInfo)["araptotal"].ToString(), "****", "****"));
+                    Galbenia.Windows.Common.MessageBox.Show(string.Format(message, Form.BillCode.Text, (dataInfo)["araptotal"].ToString(), "****", "****"));
                 }
             }
         }
@@ -158,7 +158,7 @@ namespace CarpaClient.Vch
             // page parameters.
             gridDetail["billtype"] = "313";
             gridDetail.CopyTo(pa.PageParams);
-            pa.PageParams["stypeid"] = Subsite.Value;
+            pa.PageParams["stypeid"] = Form.Subsite.Value;
             pa.ExecuteModal();
         }
 
@@ -182,7 +182,7 @@ namespace CarpaClient.Vch
         /// </summary>
         public void DoPtypeDetailClick(object sender, System.EventArgs e)
         {
-            if (BillAssistant.IsVisible)
+            if (Form.BillAssistant.IsVisible)
             {
                 IHashObject gridDetailData = Form.Grid.SelectedRowData;
                 UIUtils.CheckError((gridDetailData != null && gridDetailData.ContainsKey("typeid") && gridDetailData["typeid"].ToString() != "" ? false : true), "没有选中商品！");
@@ -215,7 +215,7 @@ namespace CarpaClient.Vch
         public void doHistoryBj(object sender, System.EventArgs e)
         {
             StatUtils su = new StatUtils();
-            su.doHistoryBj(Form.Grid.SelectedRowData, BillType.Value.ToString(), Subsite.Value.ToString());
+            su.doHistoryBj(Form.Grid.SelectedRowData, Form.BillType.Value.ToString(), Form.Subsite.Value.ToString());
         }
 
         /// <summary>
@@ -224,7 +224,7 @@ namespace CarpaClient.Vch
         public void doHistoryKcXj(object sender, System.EventArgs e)
         {
             StatUtils su = new StatUtils();
-            su.doHistoryKcXj(Form.Grid.SelectedRowData, BillType.Value.ToString(), Subsite.Value.ToString());
+            su.doHistoryKcXj(Form.Grid.SelectedRowData, Form.BillType.Value.ToString(), Form.Subsite.Value.ToString());
         }
 
         public void ImportData(object sender, System.EventArgs e)

@@ -890,9 +890,9 @@ namespace CarpaClient.Vch
                         // The stored location detail string is normalised, and a display form is
                         // built from it. The arguments 3 and "" are passed through to the helper
                         // as they stand.
-                        string inputdetail = CarpaClientCommon.ClientBillUtils.GetInputDetail(pg);
+                        string inputdetail = ClientBillUtils.GetInputDetail(pg);
                         d["pgdetailstr"] = inputdetail;
-                        d["pgdetail"] = CarpaClientCommon.ClientBillUtils.GetDisplaypgDetail(inputdetail, 3, "");
+                        d["pgdetail"] = ClientBillUtils.GetDisplaypgDetail(inputdetail, 3, "");
                     }
                 }
             }
@@ -1681,7 +1681,7 @@ namespace CarpaClient.Vch
             HashObject rowData = new HashObject();
             rowData["vchtype"] = vchtype;
             //多仓调拨单单据类型
-            rowData["zeroptypetype"] = CarpaClientCommon.ClientBillUtils.IsCalZeroPtypeType(vchtype, row.GetValue<string>("ptypeid", string.Empty), row.GetValue<decimal>("qty", 0));
+            rowData["zeroptypetype"] = ClientBillUtils.IsCalZeroPtypeType(vchtype, row.GetValue<string>("ptypeid", string.Empty), row.GetValue<decimal>("qty", 0));
             rowData["ubarcode"] = row.GetValue<string>("barcode", string.Empty);
 
             ClientBillUtils.SetPtypeValue(rowData, row.GetValue<string>("ptypeid"), row.GetValue<int>("ucode"));
@@ -1817,7 +1817,7 @@ namespace CarpaClient.Vch
                     {
                         // For a purchase refund receipt, costtotal is set from the recalculated
                         // total.
-                        CarpaClientCommon.ClientBillUtils.SetRowComput(rowData, "costtotal", rowData.GetValue<decimal>("total"));
+                        ClientBillUtils.SetRowComput(rowData, "costtotal", rowData.GetValue<decimal>("total"));
                     }
                 }
             }
@@ -1947,7 +1947,7 @@ namespace CarpaClient.Vch
             if (CarpaClient.SysData.TraDevVersion == 2 && !CarpaClient.VchTypeHelper.NoDetailVchtypes(vchtype))
             {
                 rowData["pgholinqty"] = CarpaClient.FormatData.GetHashObject<decimal>(row, "pgholinqty", 0).FormatQty();
-                var canPutIn = CarpaClientCommon.ClientBillUtils.IspgManCode(CarpaClient.FormatData.GetHashObject<int>(row, "pgmancode", 0), 2);
+                var canPutIn = ClientBillUtils.IspgManCode(CarpaClient.FormatData.GetHashObject<int>(row, "pgmancode", 0), 2);
                 var cmode = CarpaClient.Other.TradeversionManager.GetPgCMode(vchtype, "Grid", goodsPageAction.Action.cmode);
                 // Location details are copied unless the goods allow put-in and the grid mode is
                 // "I".

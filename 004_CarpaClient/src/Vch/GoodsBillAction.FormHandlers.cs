@@ -1,5 +1,6 @@
 using System;
 using System.Collections;
+using System.Collections.Generic;
 using System.ComponentModel;
 using Carpa.Collections;
 using Galbenia.Windows.Common;
@@ -477,6 +478,261 @@ namespace CarpaClient.Vch
 
         public void doJjfx(object sender, EventArgs e)
         {
+        }
+
+        #endregion
+            #region 资料与历史
+
+        /// <summary>
+        /// 商品详细资料：选中行的商品在商品资料页打开（SaleOrderBillAction、BuyBillAction 的同名方法）。
+        /// </summary>
+        public void DoPtypeDetailClick(object sender, EventArgs e)
+        {
+            var data = Pack.Grid.SelectedRowData;
+            UIUtils.CheckError(!(data != null && data.ContainsKey("typeid")) || data["typeid"].ToString() == "", "没有选中商品！");
+            data["ifptypedetail"] = "1";
+            var action = ObjectFactory.Create<PageAction>(typeof(CarpaClient.Base.PtypeEditAction));
+            data.CopyTo(action.PageParams);
+            action.ExecuteModal();
+        }
+
+        /// <summary>
+        /// 往来单位详细资料（SaleOrderBillAction 的同名方法）。
+        /// </summary>
+        public void DoBtypeDetailClick(object sender, EventArgs e)
+        {
+            string laccount = Convert.ToString(Pack.Btype.Value);
+            UIUtils.CheckError(laccount == null || laccount == "", "没有选中往来单位！");
+            new CarpaClient.Base.BaseUtilsClient((CarpaClient.Base.BaseIntf)null).doEdit(Pack.Form, "B", laccount, false, "", "3");
+        }
+
+        /// <summary>
+        /// 查看选中商品的历史订单（SaleOrderBillAction 的同名方法）。
+        /// </summary>
+        public void doHistoryOrder(object sender, EventArgs e)
+        {
+            var data = Pack.Grid.SelectedRowData;
+            UIUtils.CheckError(!(data != null && data.ContainsKey("typeid")) || data["typeid"].ToString() == "", "没有选中商品！");
+            var action = ObjectFactory.Create<PageAction>(typeof(CarpaClient.QP.Vch.SelectHistoryOrderBillAction));
+            data["billtype"] = Pack.BillTypeEdit.Value.ToString();
+            data.CopyTo(action.PageParams);
+            action.PageParams["stypeid"] = Pack.Subsite.Value;
+            action.ExecuteModal();
+        }
+
+        #endregion
+
+        #region 单据助手
+
+        /// <summary>
+        /// 单据助手下拉菜单：读取是否允许调价（ServerContext priceadjust），不允许时不做别的
+        /// （CombinationSaleBillAction 的同名方法）。
+        /// </summary>
+        public void DoDropDownMenuClick(object sender, EventArgs e)
+        {
+            var _isAllowModify = Convert.ToBoolean(this.ServerContext["priceadjust"]);
+            if (_isAllowModify == false)
+            {
+            }
+        }
+
+        #endregion
+
+        #region 组合商品
+
+        /// <summary>
+        /// 删除上表体的组合商品时，下表体同一组合（pindexid）的商品一起删除；下表体删空后往来单位、结算单位与
+        /// 分支机构又可选。券单商品在整单退货设置下不删（CombinationSaleBackBillAction 的同名方法）。
+        /// </summary>
+        public void doGridCombinationRowDeleted(object sender, EventArgs e)
+        {
+            IHashObject RD = Pack.GridCombination.SelectedRowData;
+            if (RD != null)
+            {
+                if (RD.GetValue<int>("hascoupon") == 1 && UserConfig.USECOUPONBILLBACKALL)
+                {
+                    return;
+                }
+                string saveData = RD.GetValue<string>("pindexid");
+                IList Datasource = Pack.Grid.SaveData();
+                IList afterDatasource = new HashObjectList();
+                foreach (IHashObject gridRow in Datasource)
+                {
+                    if (gridRow == null || gridRow.Count <= 0) continue;
+                    if (!gridRow.GetValue<string>("pindexid", "").Equals(saveData))
+                    {
+                        afterDatasource.Add(gridRow);
+                    }
+                }
+                Pack.Grid.DataSource = afterDatasource;
+                if (afterDatasource.Count == 0)
+                {
+                    Pack.Subsite.IsReadOnly = false;
+                    Pack.Btype.IsReadOnly = false;
+                    Pack.Denominated.IsReadOnly = false;
+                }
+            }
+        }
+
+        /// <summary>
+        /// 下表体的商品清掉所属组合商品时，它离开原组合：得到自己的 pindexid，原组合按剩下的商品重算
+        /// （CombinationSaleBackBillAction 的同名方法）。
+        /// </summary>
+        public void doCombinationPtypeChange(object sender, EventArgs e)
+        {
+            IHashObject normalGridSelected = Pack.Grid.SelectedRowData;
+            if (normalGridSelected == null || normalGridSelected.Count <= 0) return;
+            if (string.IsNullOrEmpty(normalGridSelected.GetValue<string>("combinationptypeid")))
+            {
+                string oldPindex = normalGridSelected.GetValue<string>("pindexid", string.Empty);
+                normalGridSelected["combinationptypeid"] = "";
+                normalGridSelected["combinationpfullname"] = "";
+                normalGridSelected["pindexid"] = normalGridSelected.GetValue<string>("typeid") + "_" + (Pack.Grid.SelectedRowIndex + 1) + "_" + DateTime.Now.ToString("yyyyMMddHHmmssfff");
+                Pack.Grid.ModifySelectedRowData(normalGridSelected);
+                if (string.IsNullOrEmpty(oldPindex)) return;
+                CombinationCalcRunner.PtypeTaxTotalChange(oldPindex, true);
+                Pack.Grid.ClearSelectedRowData();
+            }
+        }
+
+        /// <summary>
+        /// 券单的商品在整单退货设置下只能一起删除（CombinationSaleBackBillAction 的同名方法）。
+        /// </summary>
+        public void DoRowDeleting(object sender, DataGridRowDeletingEventArgs e)
+        {
+            if (e == null) return;
+            if (e.RowData == null) return;
+            var cur = e.RowData as IHashObject;
+            if (cur.GetValue<int>("hascoupon") == 1 && UserConfig.USECOUPONBILLBACKALL)
+            {
+                e.Cancel = true;
+            }
+        }
+
+        #endregion
+
+        #region 单价选择
+
+        /// <summary>
+        /// 双击售价栏选择预设售价：没有售价选择权限、期初单据、表格或售价栏只读、行无商品或为赠品时不选
+        /// （SendBackBillAction 的同名方法）。
+        /// </summary>
+        public void doSelectPrice(object sender, EventArgs e)
+        {
+            if (!Limit.LIMIT_SALEPRCECHOISE) return;
+            if (PageParams.GetValue<string>("isini") == "1") return;
+            if (Pack.Grid.IsReadOnly) return;
+            if (Pack.Grid.Columns["curmsaleprice"].IsReadOnly) return;
+            IHashObject rowData = Pack.Grid.SelectedRowData;
+            if (rowData == null || !rowData.ContainsKey("typeid")) return;
+            if (rowData.GetValue<string>("isgift") == "1") return;
+            ClientBillUtils.SelecteSalePrePriceType(Pack.Grid, Pack, GridCalcRunner);
+        }
+
+        #endregion
+
+        #region 优惠
+
+        /// <summary>
+        /// 优惠金额改变：先存表头再算优惠后金额（BuyBillAction、CombinationSaleBackBillAction 的同名方法）。
+        /// </summary>
+        public void doPreferenceChange(object sender, EventArgs e)
+        {
+            Pack.Form.SaveData(true);
+            doCalAfterPreference();
+        }
+
+        /// <summary>
+        /// 列求和改变：重算优惠后金额（BuyBillAction、CombinationSaleBackBillAction 的同名方法）。
+        /// </summary>
+        public void doSummaryChanged(object sender, EventArgs e)
+        {
+            doCalAfterPreference();
+        }
+
+        /// <summary>
+        /// 优惠后金额 = 表格含税金额合计 - 优惠金额，按金额精度取舍；没有合计时置空。没有这些控件或栏的
+        /// 单据不算（CombinationSaleBackBillAction 的同名方法）。
+        /// </summary>
+        private void doCalAfterPreference()
+        {
+            IHashObject FormDate = (IHashObject)Pack.Form.DataSource;
+            if (Pack.Form.FindControl<NumberEdit>("Preference") == null) return;
+            DataGrid grid = Pack.Form.FindControl<DataGrid>("Grid");
+            if (grid.FindColumn("ntaxtotal") == null) return;
+            decimal? preference = FormDate.GetValue<decimal?>("npreferencemoney", 0);
+            decimal? sumOfGrid = grid.FindColumn("ntaxtotal").SummaryValue;
+            if (Pack.Form.FindControl<NumberEdit>("AfterPreference") == null) return;
+            if (!sumOfGrid.HasValue)
+                FormDate["afterpreference"] = "";
+            else
+                FormDate["afterpreference"] = Math.roundTo(sumOfGrid - preference, DigitConfig.GetRountDigit(DigitType.Total));
+            Pack.Form.FindControl<NumberEdit>("AfterPreference").Value = FormDate["afterpreference"];
+        }
+
+        #endregion
+
+        #region 库存与只读
+
+        /// <summary>
+        /// 刷新虚拟库存：表格每行的账面数量与虚拟库存一次批量重取（MultRowDataAccountQtyAndVirtualStockQty），
+        /// 按原行序放回表格。
+        /// </summary>
+        public void RefreshVirtualStock(object sender, EventArgs e)
+        {
+            DataGrid grid = Pack.Grid ?? Pack.GridOut;
+            if (grid == null) return;
+            HashObjectList rows = new HashObjectList();
+            foreach (IHashObject row in grid.SaveData())
+                rows.Add(row);
+            List<IHashObject> inputs = new List<IHashObject>();
+            for (int i = 0; i < rows.Count; i++)
+                inputs.Add(rows[i]);
+            HashObjectList results = MultRowDataAccountQtyAndVirtualStockQty(rows);
+            // The helper hands back the rows it settled itself (the same objects) first, then the
+            // server's rows in the order they were asked for: each goes back to its row's place.
+            int settled = 0;
+            while (settled < results.Count && inputs.Exists(row => ReferenceEquals(row, results[settled])))
+                settled++;
+            List<IHashObject> local = new List<IHashObject>();
+            for (int i = 0; i < settled; i++)
+                local.Add(results[i]);
+            int next = settled;
+            IList ordered = new List<object>();
+            foreach (IHashObject row in inputs)
+            {
+                if (local.Exists(item => ReferenceEquals(item, row)) || next >= results.Count)
+                    ordered.Add(row);
+                else
+                    ordered.Add(results[next++]);
+            }
+            grid.DataSource = ordered;
+        }
+
+        /// <summary>
+        /// 辅助单位栏（unitrate、nqty、nunit）只在行有辅助单位时可编辑（RepairSendBillAction 的同名方法）。
+        /// </summary>
+        protected void UnitrateReadonly(DataGridCellBeginEditEventArgs e)
+        {
+            if (e.Column.DataField != "unitrate" && e.Column.DataField != "nqty" && e.Column.DataField != "nunit") return;
+            IHashObject rowData = ((e.RowData ?? new HashObject()) as IHashObject);
+            if (rowData == null) return;
+            if (!rowData.ContainsKey("nunit") || string.IsNullOrEmpty(rowData.GetValue<string>("nunit", string.Empty))) e.Cancel = true;
+        }
+
+        /// <summary>
+        /// 自由项只读：自由项栏（itemid）只在行有自由项（customitemid、customitemfrom 或 customitemname）时可编辑
+        /// （EshopGoodsBaseInfoDetailAction 的同名方法）。
+        /// </summary>
+        protected void CustomItemsReadOnly(DataGridCellBeginEditEventArgs e, DataGrid grid)
+        {
+            IHashObject row = e.RowData as IHashObject;
+            if (row == null) return;
+            if (!AppUtils.CheckExists(e.Column.DataField, "itemid")) return;
+            if (!string.IsNullOrEmpty(row.GetValue<string>("customitemid")) || !string.IsNullOrEmpty(row.GetValue<string>("customitemfrom"))
+                || !string.IsNullOrEmpty(row.GetValue<string>("customitemname")))
+                return;
+            e.Cancel = true;
         }
 
         #endregion

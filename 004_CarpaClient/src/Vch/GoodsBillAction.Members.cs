@@ -625,5 +625,73 @@ namespace CarpaClient.Vch
         }
 
         #endregion
+            /// <summary>商品成本价标签是否显示：取成本价（doGetCostPrice）每次取到时切换</summary>
+        protected bool ifShowed;
+
+        #region 往来单位的价格与折扣
+
+        /// <summary>
+        /// 往来单位不允许改价（cannotmodifyprice）时单价、金额与价格类型只读；否则税率、折扣与价格类型
+        /// 按单据可编辑与权限放开（WtBackBillAction、SaleOrderBillAction 的同名方法）。
+        /// </summary>
+        protected void SetPriceReadOnly(IHashObject loadBill)
+        {
+            var readOnly = Convert.ToString(Pack.hdnGridReadOnly.Value) != "1";
+            if (loadBill.GetValue<bool>("cannotmodifyprice", false))
+            {
+                Pack.Grid.Columns["price"].IsReadOnly = true;
+                Pack.Grid.Columns["total"].IsReadOnly = true;
+                Pack.PriceType.IsReadOnly = true;
+            }
+            else
+            {
+                Pack.Tax.IsEnabled = (Boolean)ServerContext["taxReadOnly"] ? false : readOnly;
+                Pack.Discount.IsEnabled = (Boolean)ServerContext["discountReadOnly"] ? false : readOnly;
+                Pack.PriceType.IsReadOnly = !readOnly || !Limit.LIMIT_SALEPRCECHOISE;
+            }
+        }
+
+        /// <summary>
+        /// 带出往来单位的折扣（salezekou），只在折扣表格（gridtype 2、4）时（WtBackBillAction、
+        /// SaleOrderBillAction 的同名方法）。
+        /// </summary>
+        protected void SetZk(IHashObject data)
+        {
+            IHashObject bill = Pack.Form.DataSource as IHashObject;
+            if (data.ContainsKey("salezekou") && data["salezekou"] != null &&
+                (bill["gridtype"].ToString() == "2" || bill["gridtype"].ToString() == "4"))
+            {
+                Pack.Discount.Value = data["salezekou"];
+                bill["discount"] = data["salezekou"];
+            }
+        }
+
+        /// <summary>
+        /// 成本开单时行的单价、税率清零、折扣为 1，再由成本重算（DeliveryBillAction 的同名方法）。
+        /// </summary>
+        protected void DataCalc(IHashObject data)
+        {
+            if (Pack.costSaleCheck.IsChecked == false)
+                return;
+            if (data.Count > 0)
+            {
+                data["price"] = 0;
+                data["msaleprice"] = 0;
+                data["tax"] = 0;
+                data["discount"] = 1;
+                GridCalcRunner.PriceChange(data);
+            }
+        }
+
+        /// <summary>
+        /// 根据用户权限控制导入（BuyBillAction 的同名方法）。
+        /// </summary>
+        protected void SetImportLimit()
+        {
+            string gridtype = Convert.ToString(Pack.hdnGridReadOnly.Value);
+            bool Grid_IsReadOnly = (gridtype != "1");
+        }
+
+        #endregion
     }
 }

@@ -68,6 +68,28 @@ namespace CarpaClient.Vch
         }
 
         /// <summary>
+        /// 双仓库单据（出库、入库两个仓库）行的仓库：行没有出库仓库时取表头出库仓库（ktypeid），没有入库仓库时取
+        /// 表头入库仓库（ktypeid2）；表头没选的不填（_FillRowKinfo 的双仓库版，调拨、配送单的行用它）。
+        /// </summary>
+        protected void FillKToTowGrid(GoodsBillUI pack, IHashObject rowData)
+        {
+            XWSelectorEdit stockOut = pack.stockOutEdit;
+            XWSelectorEdit stockIn = pack.stockInEdit;
+            if (string.IsNullOrEmpty(rowData.GetValue<string>("ktypeid", string.Empty))
+                && stockOut != null && !string.IsNullOrEmpty(Convert.ToString(stockOut.Value)))
+            {
+                rowData["ktypeid"] = stockOut.Value;
+                rowData["kfullname"] = stockOut.Text;
+            }
+            if (string.IsNullOrEmpty(rowData.GetValue<string>("ktypeid2", string.Empty))
+                && stockIn != null && !string.IsNullOrEmpty(Convert.ToString(stockIn.Value)))
+            {
+                rowData["ktypeid2"] = stockIn.Value;
+                rowData["kfullname2"] = stockIn.Text;
+            }
+        }
+
+        /// <summary>
         /// 行的最后一步：有数量时算出金额。
         /// </summary>
         protected virtual void _ToRowDataEnd(ref HashObject rowData, IHashObject selectedData)

@@ -130,6 +130,24 @@ namespace CarpaClient.Vch
             row["mqty"] = qty == null || rate == 1 ? qty : (qty / rate).ToQty();
         }
 
+        /// <summary>辅助计量数量折成基本数量：比率为1时相同，否则为数量×比率（CalcFunction.MQtyToQty），例如3箱、比率12为36个</summary>
+        public void _calcQty(IHashObject row)
+        {
+            decimal? mqty = row.GetValue<decimal?>("mqty", null);
+            decimal rate = row.GetValue<decimal>("munitrate", 1);
+            row["qty"] = rate == 1 ? mqty : (mqty * rate).ToQty();
+        }
+
+        /// <summary>
+        /// 币种（汇率）改变后的一行：有原币单价的行按当前汇率重算（OtherOutBillAction.CurrencyChange 对每行做的）
+        /// </summary>
+        public void CurrencyChange(IHashObject row)
+        {
+            if (string.IsNullOrEmpty(row.GetValue<string>("curmsaleprice")))
+                return;
+            CurmSalePriceChange(row);
+        }
+
         /// <summary>
         /// 基本数量折成辅助单位数量（nqty，单位nunit，1nunit=unitrate个基本单位）：没有辅助单位时清空，
         /// 比率为0（按主计量单位管理）时为0

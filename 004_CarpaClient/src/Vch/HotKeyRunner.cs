@@ -305,7 +305,7 @@ namespace CarpaClient.Vch
         {
             // Direct printing happens only when printing is enabled and allowed and the user has
             // turned on direct retail printing. Otherwise the normal print button flow runs.
-            if ((pack.btnPrint.IsEnabled && ((ReportAction)pack.btnPrint.Action).AllowPrint) && UserConfig.RetailbillDirectPrint)
+            if ((pack.btnPrint.IsEnabled && ((ReportAction)pack.btnPrint.Action).AllowPrint == true) && UserConfig.RetailbillDirectPrint)
             {
                 pack.acReport.PrintDirectly();
             }

@@ -3,6 +3,7 @@ using System.Linq;
 using Galbenia.Windows.Controls;
 using Carpa.Collections;
 using CarpaServer.Common;
+using BillType = CarpaServer.Common.Proxy.BillType;
 using CarpaClient.Plug;
 using CarpaClient.Common;
 using Galbenia.Windows.Common;

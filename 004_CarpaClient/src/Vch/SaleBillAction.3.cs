@@ -24,7 +24,6 @@ using CarpaClient.Utils;
 using CarpaClient.PromoForBill;
 using CarpaClient.QP.Stat;
 
-using ChannelServices = CarpaClient.Handlers.ChannelServices;
 using CarpaClient.Base;
 
 namespace CarpaClient.Vch
@@ -73,7 +72,7 @@ namespace CarpaClient.Vch
             }
             param.CopyTo(dlg.PageParams);
             dlg.ExecuteModal();
-            dlg.Form.Ok += new EventHandler<CancelEventArgs>(this.mod);
+            dlg.Form.Ok += new EventHandler<CancelEventArgs>(this.load(grid, bill, dlg));
         }
 
         private void doClearLoadOrderData()

@@ -346,7 +346,7 @@ namespace CarpaClient.Vch
             GetYsYfTotal();
             SetNewPosBillVisible();
             //开借转销
-            UIControlBillIsLendToNormal<SaleBillForm, SaleBillServiceProxy>(billInfo);
+            this.UIControlBillIsLendToNormal(billInfo);
             // Lend and borrow conversion boxes are locked for a loaded bill. RaiseChange then
             // reruns their change handlers, so dependent buttons match the loaded state.
             Pack.chkLendToSale.IsEnabled = false;

@@ -13,6 +13,7 @@ using Galbenia.Windows.Gaml;
 using CarpaClient;
 using CarpaClient.Selector;
 using CarpaServer.vch.Retail.Proxy;
+using CarpaServer.Common.Proxy;
 using CarpaClient.Vip;
 using Carpa.Collections;
 
