@@ -297,6 +297,23 @@ namespace CarpaClient
         }
 
         /// <summary>
+        /// 单据类型的名称（单据类型表第 0 列），按单据类型列（第 InputOption 列）查找：
+        /// 结算单等以它为单据名称（billname）
+        /// </summary>
+        public static string CheckBillInfo(this BillType billtype, int InputOption)
+        {
+            return CheckBillInfo(billtype, InputOption, (int)BillInfoType.BillTypeName);
+        }
+
+        /// <summary>
+        /// 单据类型表中该单据类型（按单据类型列，第 2 列查找）的 info 列
+        /// </summary>
+        public static string CheckBillInfo(BillType billtype, BillInfoType info)
+        {
+            return CheckBillInfo(billtype, 2, (int)info);
+        }
+
+        /// <summary>
         /// 判断是否是需要选择串号的单据
         /// </summary>
         /// <param name="billtype"></param>
@@ -404,5 +421,14 @@ namespace CarpaClient
             else return false;
         }
 
+    }
+
+    /// <summary>
+    /// 单据类型表（BillTypeExt.GetBillTypes）的列：每项为 名称,简称,单据类型,请求号,特征码
+    /// </summary>
+    public enum BillInfoType
+    {
+        /// <summary>名称（第 0 列）</summary>
+        BillTypeName = 0
     }
 }

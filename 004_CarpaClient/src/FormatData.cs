@@ -25,6 +25,22 @@ namespace CarpaClient
 			return DigitConfig.FormattingData(value ?? 0, DigitType.Price);
 		}
 
+		// The same three on a decimal, as the fold bills call them (qty.FormatQty()).
+		public static decimal FormatTotal(this decimal value)
+		{
+			return FormatTotal((decimal?)value);
+		}
+
+		public static decimal FormatQty(this decimal value)
+		{
+			return FormatQty((decimal?)value);
+		}
+
+		public static decimal FormatPrice(this decimal value)
+		{
+			return FormatPrice((decimal?)value);
+		}
+
 		public static decimal FormatDiscount(decimal? value)
 		{
 			return DigitConfig.FormattingData(value ?? 0, DigitType.Discount);

@@ -278,7 +278,7 @@ namespace CarpaClient.Vch
         {
             // One goods-number service call per grid row; rows with no default batch are skipped
             // and keep no batch.
-            foreach (var item in Pack.Grid.SaveData())
+            foreach (IHashObject item in Pack.Grid.SaveData())
             {
                 IHashObject data = new HashObject();
 

@@ -683,7 +683,7 @@ namespace CarpaClient.Vch
             // The bill date is required because the card lookup depends on it.
             if (UIUtils.CheckAlert(parameters["billdate"] == null, "请先输入单据日期才能录入会员卡！"))
                 return;
-            PageAction action = ObjectFactory.Create<PageAction>(typeof(VipCardInputAction));
+            PageAction action = ObjectFactory.Create<PageAction>(typeof(SelneFen.Vch.VipCardInputAction));
             //增加会员卡号输入界面的回调
             Galbenia.Windows.Controls.Form vipForm = action.Form;
             //列表页面中可以传递参数值

@@ -99,7 +99,7 @@ namespace CarpaClient.Vch
 			}
             // Delivery address, receiver and phone are only required when transport is switched on
             // for the system and this bill asks for it.
-            if (this.SysData.UseTransport && data.isneedtransport)
+            if (SysData.UseTransport && data.isneedtransport)
             {
                 // The address is only demanded when the pack actually has an address control, so a
                 // layout without it is not blocked by an empty value.
@@ -449,14 +449,14 @@ namespace CarpaClient.Vch
 					                                                   hashData.GetValue<string>("unit", ""));
 					// Production date falls back to the bill date only when both settings enable
 					// it and the row has none.
-					if (this.UserConfig.BuybillProdateUseBilldate && this.UserConfig.IfUseProduceDate
+					if (UserConfig.BuybillProdateUseBilldate && UserConfig.IfUseProduceDate
 					    && string.IsNullOrEmpty(hashData.GetValue<string>("producedate", string.Empty)))
 					{
 						hashData["producedate"] = this.Form.BillDate.Value;
 					}
 					// Valid date is derived only if missing, e.g. produce date plus 30 usable days
 					// gives a date 30 days later; 0 days leaves it empty.
-					if (this.UserConfig.ChangeDateCalculate && this.UserConfig.IfUseProduceDate && this.UserConfig.IfUseValidDate
+					if (UserConfig.ChangeDateCalculate && UserConfig.IfUseProduceDate && UserConfig.IfUseValidDate
 					    && !string.IsNullOrEmpty(hashData.GetValue<string>("producedate", string.Empty)) && hashData.GetValue<int>("usefullifeday") != 0
 					    && string.IsNullOrEmpty(hashData.GetValue<string>("validdate", string.Empty)))
 					{
@@ -472,7 +472,7 @@ namespace CarpaClient.Vch
 					row["cargofullname"] = defcargo.GetValue<string>("cargofullname");
 					// Checked again on the converted row, since converting may not keep the date
 					// set above.
-					if (this.UserConfig.BuybillProdateUseBilldate && this.UserConfig.IfUseProduceDate
+					if (UserConfig.BuybillProdateUseBilldate && UserConfig.IfUseProduceDate
 					    && string.IsNullOrEmpty(row.GetValue<string>("producedate", string.Empty)))
 					{
 						row["producedate"] = this.Form.BillDate.Value;

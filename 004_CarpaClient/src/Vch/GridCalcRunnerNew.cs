@@ -106,6 +106,12 @@ namespace CarpaClient.Vch
             _CalcCostTotal(row);
         }
 
+        /// <summary>辅助计量数量改变（NewQtyChange 的辅助计量版，即 MQtyChange：它已经过 NewQtyChange 算成本金额）</summary>
+        public void NewMqtyChange(IHashObject row)
+        {
+            MQtyChange(row);
+        }
+
         /// <summary>
         /// 辅助计量数量改变（mqty，单位munit，1munit=munitrate个基本单位）：求基本数量和辅助单位数量后重算。
         /// 例如3箱、比率12：qty为36。
