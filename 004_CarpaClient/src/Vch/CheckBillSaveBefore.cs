@@ -631,4 +631,11 @@ namespace CarpaClient.Vch
         public static string goodsnumber = "goodsnumber";
         public static string nocostlimit = "nocostlimit";
     }
+    /// <summary>
+    /// The detail fields a bill check names by their own name (SaleBillAction: DetailFields.serialsel.ToString()).
+    /// </summary>
+    public enum DetailFields
+    {
+        serialsel
+    }
 }

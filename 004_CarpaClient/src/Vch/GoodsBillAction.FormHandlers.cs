@@ -654,7 +654,7 @@ namespace CarpaClient.Vch
         /// 优惠后金额 = 表格含税金额合计 - 优惠金额，按金额精度取舍；没有合计时置空。没有这些控件或栏的
         /// 单据不算（CombinationSaleBackBillAction 的同名方法）。
         /// </summary>
-        private void doCalAfterPreference()
+        protected void doCalAfterPreference()
         {
             IHashObject FormDate = (IHashObject)Pack.Form.DataSource;
             if (Pack.Form.FindControl<NumberEdit>("Preference") == null) return;

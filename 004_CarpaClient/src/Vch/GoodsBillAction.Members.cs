@@ -435,6 +435,21 @@ namespace CarpaClient.Vch
         }
 
         /// <summary>
+        /// 判断是否允许出现外币交易：调入的单据（订单、报价单、源单据的表头）带币种时，本单的币种与汇率取
+        /// 它的（cid、rate），调入的外币金额才与本单一致；同从订单调入的收付款单（MoneyBillExtension）。
+        /// 多张源单据时同说明一样最后一张为准。
+        /// </summary>
+        protected void AllowCurrenyTrac(IHashObject sourceBill)
+        {
+            if (sourceBill == null || Pack.Currency == null) return;
+            string cid = sourceBill.GetValue<string>("cid", string.Empty);
+            if (string.IsNullOrEmpty(cid)) return;
+            if (Pack.ExchangeRate != null && sourceBill.ContainsKey("rate"))
+                Pack.ExchangeRate.Value = sourceBill.GetValue<decimal?>("rate");
+            Pack.Currency.Value = cid;
+        }
+
+        /// <summary>
         /// 币种未选择时选中本位币(sysrow 为1的币种)及其汇率。
         /// </summary>
         protected void SetCurrencyIsSelect()

@@ -34,6 +34,14 @@ namespace CarpaClient.Vch
             return Galbenia.Windows.Gaml.GamlReader.LoadForm<RetailBillForm>("Vch/RetailBill.gaml");
         }
 
+        /// <summary>
+        /// 页面加载后通知服务（按会话取的草稿单据才不串单打印，同发货单、组合销售单的 doLoaded）。
+        /// </summary>
+        public void doLoaded(object sender, EventArgs e)
+        {
+            Service.getLoadedData(() => { });
+        }
+
         #region 保存
         /// <summary>
         /// 存草稿 / 过账: PayTag is reset to "0" before validation, as the sale bill does.
