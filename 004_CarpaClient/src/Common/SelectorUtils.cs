@@ -268,5 +268,16 @@ namespace CarpaClient.Common
                 }
             
         }
+
+        /// <summary>
+        /// Turns a row picked in a base-data selector (the TC dialog's grid, or the row found by
+        /// an Enter-key search) into the row handed back to the caller. The row already carries
+        /// the fields of its base type ("p" gives ptypeid, pusercode, pfullname); it is copied, so
+        /// fields the callers add afterwards (ubarcode, costmode) never reach the grid's own row.
+        /// </summary>
+        public static IHashObject ConverData( IHashObject data , string type )
+        {
+            return data.Clone();
+        }
     }
 }
