@@ -45,7 +45,7 @@ namespace CarpaClient.CarMgr
 
             // Saves the current input as the default scheme when the user config asks for it.
             if(UserConfig.saveinput)
-                schemeEvent.DefaultSchemeRegClick();
+                schemeEvent.DefaultSchemeRegClick(true);
 
             // With notre == 1 this page only closes with OK, so the caller reads the result and no
             // report page is opened.

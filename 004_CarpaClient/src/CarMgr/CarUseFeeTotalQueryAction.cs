@@ -143,7 +143,7 @@ namespace CarpaClient.CarMgr
         /// </summary>
         public void doSummaryLoaded(object sender, EventArgs e)
         {
-            new MultiHeadPagerEvent().doFeeTypeSummaryLoaded((XWGrid)sender, Form.pgFeeType);
+            new MultiHeadPagerEvent().doSummaryLoaded((XWGrid)sender, Form.pgFeeType);
         }
 
         /// <summary>

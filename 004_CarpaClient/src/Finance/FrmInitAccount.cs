@@ -166,7 +166,7 @@ namespace CarpaClient.Finance
             Decimal colValue = Convert.ToDecimal(e.Value);
             if (colValue < 0)
             {
-                e.Text = DecimalExt.toString(Math.Abs(colValue));
+                e.Text = DecimalExt.toString(System.Math.Abs(colValue));
             }
         }
         #endregion

@@ -124,7 +124,7 @@ namespace CarpaClient.Serial
 		/// Each row needs both the original serial and the new serial, and the new serial must pass
 		/// the length check. The first failing row gets focus and the save is aborted.
 		/// </summary>
-		protected override bool doSaveCheck(Bill data)
+		protected override bool doSaveCheck(CarpaClient.Vch.Bill data)
 		{
 			//先做单据的通用检查
 

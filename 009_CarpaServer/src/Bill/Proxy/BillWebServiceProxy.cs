@@ -126,5 +126,17 @@ namespace CarpaServer.Bill.Proxy
         {
             base.Invoke<Carpa.Collections.IHashObject>("LoadBillByVchcode", new Carpa.Collections.HashObject(new string[] { "queryobj", "dlyobj" }, new object[] { queryobj, dlyobj }), onSuccess);
         }
+
+        /// <summary>The business parameters configured for the header control controlName of the bill type (procedure, its parameters, output name, caption).</summary>
+        public IList GetConfiguredBusinessParams(string controlName, int vchtype)
+        {
+            return Invoke<IList>("GetConfiguredBusinessParams", new HashObject(new string[] { "controlName", "vchtype" }, new object[] { controlName, vchtype }));
+        }
+
+        /// <summary>The value that the procedure procedureName returns in its output parameter outParamName, run with the parameters given; shown in the bill's header panel.</summary>
+        public string GetDisplayHeaderData(string procedureName, IHashObject parameters, string outParamName)
+        {
+            return Invoke<string>("GetDisplayHeaderData", new HashObject(new string[] { "procedureName", "parameters", "outParamName" }, new object[] { procedureName, parameters, outParamName }));
+        }
     }
 }

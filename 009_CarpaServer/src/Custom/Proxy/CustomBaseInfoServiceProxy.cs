@@ -33,5 +33,11 @@ namespace CarpaServer.Custom.Proxy
         {
             base.Invoke("CleanBaseInfoCache", new HashObject(), onSuccess);
         }
+
+        /// <summary>Whether the custom base-data type selfBtId still exists (neither deleted nor disabled).</summary>
+        public bool IsExistBaseType(int selfBtId)
+        {
+            return base.Invoke<bool>("IsExistBaseType", new HashObject(new string[] { "selfBtId" }, new object[] { selfBtId }));
+        }
     }
 }

@@ -42,5 +42,11 @@ namespace CarpaServer.Custom.Proxy
         {
             return base.Invoke<System.Collections.IList>("GetDSFAllCustomFields", new HashObject());
         }
+
+        /// <summary>The custom base-data types that a self-defined field can take (selfbtid, name).</summary>
+        public System.Collections.IList GetBaseTypeList()
+        {
+            return base.Invoke<System.Collections.IList>("GetBaseTypeList", new HashObject());
+        }
     }
 }
