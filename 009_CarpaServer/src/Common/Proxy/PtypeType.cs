@@ -14,5 +14,6 @@ namespace CarpaServer.Common.Proxy
         Plus = 4,
         Material = 5,
         Product = 6,
+        费用 = 7,
     }
 }
