@@ -294,14 +294,6 @@ namespace CarpaClient {
             Galbenia.Windows.Common.UIUtils.CheckError(condition, message);
         }
 
-        /// <summary>
-        /// At most length characters of text from start; shorter at the end of the text, empty past
-        /// it (a scanned code shorter than the scale's barcode layout gives no match, RetailHelper.DealElecBar).
-        /// </summary>
-        public static string Substring(string text, int start, int length) {
-            if (string.IsNullOrEmpty(text) || start >= text.Length || length <= 0) return string.Empty;
-            return text.Substring(start, System.Math.Min(length, text.Length - start));
-        }
 
         /// <summary>
         /// The client's network address, as the server saw it at the start (bill numbers are

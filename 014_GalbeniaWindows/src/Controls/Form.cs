@@ -446,15 +446,6 @@ namespace Galbenia.Windows.Controls
         }
 
         /// <summary>
-        /// Shows the form over the application, leaving the rest usable (as PageAction.ExecuteModaless;
-        /// pages call it on a form they hold, such as a bill view or a selector's form).
-        /// </summary>
-        public void ShowModaless()
-        {
-            PageManager.ShowModeless(this);
-        }
-
-        /// <summary>
         /// The form's OK: raises Ok, and closes the form unless a handler cancelled it.
         /// </summary>
         public void DoOk()

@@ -589,15 +589,6 @@ namespace CarpaServer.AC.Proxy
 		// The voucher form's calls (AC/HHVoucher, VoucherAssistAction), written from their call sites.
 
 		/// <summary>
-		/// The rows of one kind of voucher data ("VOUCHERTYPE_INFO": the voucher types of a group,
-		/// "FTYPE_INFO_ONE": one subject), for the id given, with the filter and order given.
-		/// </summary>
-		public Carpa.Collections.IHashObjectList GetVoucherTypeData(string type, string id, string filter, string order)
-		{
-			return this.Invoke<Carpa.Collections.IHashObjectList>("GetVoucherTypeData", new Carpa.Collections.HashObject(new string[] { "type", "id", "filter", "order" }, new object[] { type, id, filter, order }));
-		}
-
-		/// <summary>
 		/// The next flow number of a voucher type ("vouchertype") on a date ("date") for the voucher
 		/// "vchcode".
 		/// </summary>
