@@ -29,6 +29,14 @@ namespace CarpaClient
 		}
 
 		/// <summary>
+		/// 带标题的提示框，关闭后回调(框架的提示框不显示标题)。
+		/// </summary>
+		public static void Show(string text, string caption, MessageBoxShowClosedHandler onClosed)
+		{
+			MessageBox.Show(text, onClosed);
+		}
+
+		/// <summary>
 		/// 只有确定按钮的提示框，关闭后回调；defaultButtonResult 为 true 时回车即确定(同 Ask)。
 		/// </summary>
 		public static void Show(string text, string caption, bool defaultButtonResult, MessageBoxShowClosedHandler onClosed)
@@ -37,6 +45,14 @@ namespace CarpaClient
 			{
 				if (onClosed != null) onClosed();
 			});
+		}
+
+		/// <summary>
+		/// 按 button 所选按钮的提示框，关闭后回调(框架的提示框不显示标题)。
+		/// </summary>
+		public static void Show(string text, string caption, GraspMessageBoxButton button, MessageBoxShowClosedHandler onClosed)
+		{
+			MessageBox.Show(text, onClosed);
 		}
 
 		public static void Confirm(string text, MessageBoxConfirmClosedHandler onClosed)
@@ -86,5 +102,13 @@ namespace CarpaClient
 		{
 			MessageBox.Prompt(text, value, digits, isFocus, onOk);
 		}
+	}
+
+	/// <summary>
+	/// 提示框的按钮：OK 只有确定按钮。
+	/// </summary>
+	public enum GraspMessageBoxButton
+	{
+		OK,
 	}
 }

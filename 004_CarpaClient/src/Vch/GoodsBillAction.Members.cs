@@ -435,6 +435,21 @@ namespace CarpaClient.Vch
         }
 
         /// <summary>
+        /// 判断是否允许出现外币交易：调入的单据（订单、报价单、源单据的表头）带币种时，本单的币种与汇率取
+        /// 它的（cid、rate），调入的外币金额才与本单一致；同从订单调入的收付款单（MoneyBillExtension）。
+        /// 多张源单据时同说明一样最后一张为准。
+        /// </summary>
+        protected void AllowCurrenyTrac(IHashObject sourceBill)
+        {
+            if (sourceBill == null || Pack.Currency == null) return;
+            string cid = sourceBill.GetValue<string>("cid", string.Empty);
+            if (string.IsNullOrEmpty(cid)) return;
+            if (Pack.ExchangeRate != null && sourceBill.ContainsKey("rate"))
+                Pack.ExchangeRate.Value = sourceBill.GetValue<decimal?>("rate");
+            Pack.Currency.Value = cid;
+        }
+
+        /// <summary>
         /// 币种未选择时选中本位币(sysrow 为1的币种)及其汇率。
         /// </summary>
         protected void SetCurrencyIsSelect()
@@ -622,6 +637,74 @@ namespace CarpaClient.Vch
         {
             Action<Form, IHashObject> handler = DraftSelectedDataLoaded;
             if (handler != null) handler(form, loadBill);
+        }
+
+        #endregion
+            /// <summary>商品成本价标签是否显示：取成本价（doGetCostPrice）每次取到时切换</summary>
+        protected bool ifShowed;
+
+        #region 往来单位的价格与折扣
+
+        /// <summary>
+        /// 往来单位不允许改价（cannotmodifyprice）时单价、金额与价格类型只读；否则税率、折扣与价格类型
+        /// 按单据可编辑与权限放开（WtBackBillAction、SaleOrderBillAction 的同名方法）。
+        /// </summary>
+        protected void SetPriceReadOnly(IHashObject loadBill)
+        {
+            var readOnly = Convert.ToString(Pack.hdnGridReadOnly.Value) != "1";
+            if (loadBill.GetValue<bool>("cannotmodifyprice", false))
+            {
+                Pack.Grid.Columns["price"].IsReadOnly = true;
+                Pack.Grid.Columns["total"].IsReadOnly = true;
+                Pack.PriceType.IsReadOnly = true;
+            }
+            else
+            {
+                Pack.Tax.IsEnabled = (Boolean)ServerContext["taxReadOnly"] ? false : readOnly;
+                Pack.Discount.IsEnabled = (Boolean)ServerContext["discountReadOnly"] ? false : readOnly;
+                Pack.PriceType.IsReadOnly = !readOnly || !Limit.LIMIT_SALEPRCECHOISE;
+            }
+        }
+
+        /// <summary>
+        /// 带出往来单位的折扣（salezekou），只在折扣表格（gridtype 2、4）时（WtBackBillAction、
+        /// SaleOrderBillAction 的同名方法）。
+        /// </summary>
+        protected void SetZk(IHashObject data)
+        {
+            IHashObject bill = Pack.Form.DataSource as IHashObject;
+            if (data.ContainsKey("salezekou") && data["salezekou"] != null &&
+                (bill["gridtype"].ToString() == "2" || bill["gridtype"].ToString() == "4"))
+            {
+                Pack.Discount.Value = data["salezekou"];
+                bill["discount"] = data["salezekou"];
+            }
+        }
+
+        /// <summary>
+        /// 成本开单时行的单价、税率清零、折扣为 1，再由成本重算（DeliveryBillAction 的同名方法）。
+        /// </summary>
+        protected void DataCalc(IHashObject data)
+        {
+            if (Pack.costSaleCheck.IsChecked == false)
+                return;
+            if (data.Count > 0)
+            {
+                data["price"] = 0;
+                data["msaleprice"] = 0;
+                data["tax"] = 0;
+                data["discount"] = 1;
+                GridCalcRunner.PriceChange(data);
+            }
+        }
+
+        /// <summary>
+        /// 根据用户权限控制导入（BuyBillAction 的同名方法）。
+        /// </summary>
+        protected void SetImportLimit()
+        {
+            string gridtype = Convert.ToString(Pack.hdnGridReadOnly.Value);
+            bool Grid_IsReadOnly = (gridtype != "1");
         }
 
         #endregion

@@ -566,6 +566,16 @@ namespace CarpaServer.AC.Proxy
 			return this.Invoke<Carpa.Collections.IHashObject>("OperateDocument", new Carpa.Collections.HashObject(new string[] { "reqobj" }, new object[] { reqobj }));
 		}
 
+		/// <summary>
+		/// The rows of a voucher data query: kind names it ("FTYPE_INFO_ONE", the account typeid's
+		/// record; "VOUCHERTYPE_INFO", the voucher types of the group typeid), with an extra filter
+		/// and order clause.
+		/// </summary>
+		public Carpa.Collections.IHashObjectList GetVoucherTypeData(string kind, string typeid, string filter, string order)
+		{
+			return this.Invoke<Carpa.Collections.IHashObjectList>("GetVoucherTypeData", new Carpa.Collections.HashObject(new string[] { "kind", "typeid", "filter", "order" }, new object[] { kind, typeid, filter, order }));
+		}
+
 		public bool GridExistsCashFtypeid(int vchCode)
 		{
 			return base.Invoke<bool>("GridExistsCashFtypeid", new Carpa.Collections.HashObject(new string[] { "vchCode" }, new object[] { vchCode }));
@@ -577,15 +587,6 @@ namespace CarpaServer.AC.Proxy
 		}
 
 		// The voucher form's calls (AC/HHVoucher, VoucherAssistAction), written from their call sites.
-
-		/// <summary>
-		/// The rows of one kind of voucher data ("VOUCHERTYPE_INFO": the voucher types of a group,
-		/// "FTYPE_INFO_ONE": one subject), for the id given, with the filter and order given.
-		/// </summary>
-		public Carpa.Collections.IHashObjectList GetVoucherTypeData(string type, string id, string filter, string order)
-		{
-			return this.Invoke<Carpa.Collections.IHashObjectList>("GetVoucherTypeData", new Carpa.Collections.HashObject(new string[] { "type", "id", "filter", "order" }, new object[] { type, id, filter, order }));
-		}
 
 		/// <summary>
 		/// The next flow number of a voucher type ("vouchertype") on a date ("date") for the voucher
