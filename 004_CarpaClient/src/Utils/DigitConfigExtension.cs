@@ -23,6 +23,10 @@ namespace CarpaClient.Utils {
             return Galbenia.Common.NumberUtils.Round(v, digits);
         }
 
+        public static decimal? roundTo(this decimal? v, int digits) {
+            return v == null ? (decimal?)null : v.Value.roundTo(digits);
+        }
+
         public static decimal ToQty(this decimal v) {
             return DigitConfig.FormattingData(v, DigitType.Qty);
         }

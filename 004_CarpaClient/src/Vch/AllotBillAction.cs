@@ -610,7 +610,7 @@ namespace CarpaClient.Vch
                 details = (IList)parameter["SelectedItems"];
                 for (int i = 0, count = details.Count; i < count; i++)
                 {
-                    var item = (Carpa.Collections.HashObject)details[i];
+                    IHashObject item = (Carpa.Collections.HashObject)details[i];
                     item = new StatUtils().doImportBillRowData(item);
 
                     var rowData = new HashObject();

@@ -336,7 +336,7 @@ namespace CarpaClient.Vch
 
             // The clone is edited and then assigned back as the form's data source only when the
             // import dialog is confirmed, so cancelling leaves the form untouched.
-            Bill bill = (Bill)Form.SaveData(true).Clone();
+            IHashObject bill = Form.SaveData(true).Clone();
             bill["atypeid1"] = Form.Atypeid1CanSelect.Value;
             bill["atypeid1name"] = Form.Atypeid1CanSelect.Text;
             IList billDetails = (IList)bill["details"];

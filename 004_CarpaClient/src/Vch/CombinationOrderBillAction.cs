@@ -717,7 +717,7 @@ namespace CarpaClient.Vch
             {
                 string pindex = selectedRowData.GetValue<string>("pindexid", string.Empty);
                 bool iscombinationproduct = selectedRowData.GetValue<int>("iscombinationproduct", 0) == 1;
-                if (!StringExtensions.IsNullOrEmpty(pindex))
+                if (!CarpaClient.StringExtensions.IsNullOrEmpty(pindex))
                 {
                     if (owningGrid == base.Form.Grid)
                     {
@@ -732,7 +732,7 @@ namespace CarpaClient.Vch
                             else
                             {
                                 // An empty itemid is stored as 0.
-                                obj3["itemid"] = StringExtensions.IsNullOrEmpty(selectedRowData.GetValue<string>("itemid", "")) ? 0 : selectedRowData.GetValue<int>("itemid", 0);
+                                obj3["itemid"] = CarpaClient.StringExtensions.IsNullOrEmpty(selectedRowData.GetValue<string>("itemid", "")) ? 0 : selectedRowData.GetValue<int>("itemid", 0);
                                 obj3["itemname"] = selectedRowData.GetValue<string>("itemname");
                                 obj3["customitemfrom"] = selectedRowData.GetValue<int>("customitemfrom", 0);
                                 this.ButtonClickRunner.doSeniorPriceForFreeItem(obj3);
@@ -754,7 +754,7 @@ namespace CarpaClient.Vch
                                 }
                                 else
                                 {
-                                    obj4["itemid"] = StringExtensions.IsNullOrEmpty(selectedRowData.GetValue<string>("itemid", "")) ? 0 : selectedRowData.GetValue<int>("itemid", 0);
+                                    obj4["itemid"] = CarpaClient.StringExtensions.IsNullOrEmpty(selectedRowData.GetValue<string>("itemid", "")) ? 0 : selectedRowData.GetValue<int>("itemid", 0);
                                     obj4["itemname"] = selectedRowData.GetValue<string>("itemname");
                                     obj4["customitemfrom"] = selectedRowData.GetValue<int>("customitemfrom", 0);
                                     this.ButtonClickRunner.doSeniorPriceForFreeItem(obj4);
@@ -789,7 +789,7 @@ namespace CarpaClient.Vch
                     data["orderbilltype"] = obj3["billtype"];
                     data["orderid"] = pdata["orderid"];
                     data["exectype"] = "Stop";
-                    StopReasonAction action = this.ObjFty.New<StopReasonAction>(new object[0]);
+                    StopReasonAction action = ObjFty.NewT<StopReasonAction>(new object[0]);
                     action.ExecuteModal();
                     // The reason dialog's Ok starts a second confirmation. The server call happens
                     // only after both.
@@ -1741,7 +1741,7 @@ namespace CarpaClient.Vch
             }
             IHashObject selectedRowData = grid.SelectedRowData;
             // Rows outside any bundle also trigger the normal-goods sync between the two tables.
-            if ((selectedRowData.GetValue<string>("iscombinationproduct", string.Empty) != "1") && StringExtensions.IsNullOrEmpty(selectedRowData.GetValue<string>("combinationptypeid", string.Empty)))
+            if ((selectedRowData.GetValue<string>("iscombinationproduct", string.Empty) != "1") && CarpaClient.StringExtensions.IsNullOrEmpty(selectedRowData.GetValue<string>("combinationptypeid", string.Empty)))
             {
                 CombinationCalcRunner.NormalPtypeChange(((System.Windows.FrameworkElement)grid).Name.ToLower(), null);
             }

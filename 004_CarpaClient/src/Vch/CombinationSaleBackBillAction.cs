@@ -1628,7 +1628,7 @@ namespace CarpaClient.Vch
         /// <summary>
         /// 开窗选取完成后Action需要执行的事件
         /// </summary>
-        public void AfterSerialEnterPress(object sender, EnterPressEventArgs e, IHashObject result)
+        public void AfterSerialEnterPress(object sender, EventArgs e, IHashObject result)
         {
             // Finishing a serial pick by pressing Enter recalculates prices the same way as
             // choosing from the list.

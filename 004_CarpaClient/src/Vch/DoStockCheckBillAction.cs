@@ -1389,7 +1389,7 @@ namespace CarpaClient.Vch {
             // A batch-priced row under costing mode 3 keeps its batch, so the picker does not
             // open.
             if (selectedRowData.GetValue<decimal>("goodsnumberprice", -1) >= 0 && SysData.Costing == 3) return;
-            SelectGoodsNumber(sender, e);
+            doSelectGoodsNumber(sender, e);
         }
         /// <summary>
         /// 货位发生改变

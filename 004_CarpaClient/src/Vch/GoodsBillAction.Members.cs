@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Linq;
 using Carpa.Collections;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
@@ -444,9 +445,10 @@ namespace CarpaClient.Vch
             if (sourceBill == null || Pack.Currency == null) return;
             string cid = sourceBill.GetValue<string>("cid", string.Empty);
             if (string.IsNullOrEmpty(cid)) return;
+            Pack.Currency.Value = cid;
+            // The rate after the currency, so the source bill's own rate stands.
             if (Pack.ExchangeRate != null && sourceBill.ContainsKey("rate"))
                 Pack.ExchangeRate.Value = sourceBill.GetValue<decimal?>("rate");
-            Pack.Currency.Value = cid;
         }
 
         /// <summary>
@@ -642,6 +644,80 @@ namespace CarpaClient.Vch
         #endregion
             /// <summary>商品成本价标签是否显示：取成本价（doGetCostPrice）每次取到时切换</summary>
         protected bool ifShowed;
+
+        #region 往来科目
+
+        /// <summary>
+        /// 分支机构改变时带出单据的往来科目（CouponBillAction.SelectAtypeByStype）：启用会计系统时只对列出的单据类型
+        /// 按分支机构取，取不到时提示并清空。
+        /// </summary>
+        protected void SelectAtypeByStype(string stypeid, int billtypeid,int ErrorId)
+        {
+            // The account is filled in only for the bill types in this list, and only when the
+            // accounting system is on. Type 404 also needs a second account.
+            int[] billtypearr = { 11, 12, 45, 46, 160, 141, 34, 6, 161, 145, 167, 170, 172, 116, 115, 128, 129, 189, 190, 148, 168, 150, 149, 151, 4, 66, 181, 85, 84, 36, 93, 400, 401, 402, 403, 404, 405,423,424,425,426 };
+            if (SysData.isuseacsystem && billtypearr.Contains(billtypeid) && Pack.Atypeid1CanSelect != null && Pack.Atypeid1CanSelect.DisplayField != null)
+            {
+                if (stypeid == string.Empty)
+                {
+                    Pack.Atypeid1CanSelect.Value = null;
+                    Pack.Atypeid1CanSelect.Text = null;
+                }
+                else
+                {
+                    string message = string.Empty;
+                    
+                    // The product name takes precedence over ErrorId when choosing the message. An
+                    // ErrorId other than 0 or 1 leaves the message empty.
+                    if ("V3" == AppUtilsClient.produceName)
+                    {
+                        message = "该单据没有选择往来科目！";
+                    }
+                    else if (0==ErrorId)
+                    {
+                        message = "分支机构没有设置往来科目！";
+                    }
+                    else if (1==ErrorId)
+                    {
+                        message = "该职员所在分支机构的记账单位没有选择往来科目！";
+                    }
+                    IHashObject data = new HashObject();
+                    data["stypeid"] = stypeid;
+                    data["billtypeid"] = billtypeid;
+                    IHashObject billInfo = Service.GetAtypeId1(data);
+                    if (billInfo==null
+                        || billInfo["atypeid1"] == null
+                        || billInfo["atypeid1name"] == null
+                        || billInfo["atypeid1"].ToString() == string.Empty
+                        ||
+                        (billInfo.GetValue<string>("atypeid2", string.Empty) == string.Empty && billtypeid==404)
+                        )
+                    {
+                        if (!SysData.aloneusebsys)
+                        {
+                            MessageBox.Show(message);
+                        }
+                        Pack.Atypeid1CanSelect.Value = null;
+                        Pack.Atypeid1CanSelect.Text = null;
+                        if (billtypeid == 404)
+                        {
+                            Pack.Atypeid2CanSelect.Value = null;
+                            Pack.Atypeid2CanSelect.Text = null;
+                        }
+                        return;
+                    }
+                    Pack.Atypeid1CanSelect.Value = billInfo["atypeid1"].ToString();
+                    Pack.Atypeid1CanSelect.Text = billInfo["atypeid1name"].ToString();
+                    if (billtypeid == 404)
+                    {
+                        Pack.Atypeid2CanSelect.Value = billInfo["atypeid2"].ToString();
+                        Pack.Atypeid2CanSelect.Text = billInfo["atypeid2name"].ToString();
+                    }
+                }
+            }
+        }
+
+        #endregion
 
         #region 往来单位的价格与折扣
 

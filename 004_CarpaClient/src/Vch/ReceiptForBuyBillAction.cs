@@ -242,7 +242,7 @@ namespace CarpaClient.Vch
                     Pack.IsTriggerControlChange = true;
                     // The header is imported from the first selected row's bill as type 400,
                     // whatever bill type the other selected rows carry.
-                    ImportBillLoadCustomData((BillType)400, (selecteddata[0] as HashObject).GetValue<int>("billnumberid", -1), (string)null);
+                    ImportBillLoadCustomData((BillType)400, (selecteddata[0] as HashObject).GetValue<int>("billnumberid", -1), (IHashObject)null);
                     Pack.IsTriggerControlChange = false;
 
                     Form.ExchangeRate.Value = (selecteddata[0] as IHashObject)["rate"];

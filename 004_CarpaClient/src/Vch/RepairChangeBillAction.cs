@@ -394,7 +394,7 @@ namespace CarpaClient.Vch
                     // enforced per line.
                     Form.Grid.CheckCanAppend();
                     Form.Grid.AppendRowData(item);
-                    doLoadSerial(Form.Grid);
+                    doLoadSerial(Form.Grid, EventArgs.Empty);
                     // Contact details are copied only when all three contact fields on the form
                     // are empty and the source has at least one of them. This fills them once from
                     // the first such item and never overwrites user input.

@@ -95,8 +95,8 @@ namespace CarpaClient.Vch
                 && selectedData.GetValue<string>("saledefaultrate", "") != null
                 && (UserConfig.Gridtype == 1
                 || UserConfig.Gridtype == 4)
-                && Pack.BillType != (int)BillType.销售退货
-                && Pack.BillType != (int)BillType.零售退货)
+                && Pack.BillType != BillType.销售退货
+                && Pack.BillType != BillType.零售退货)
                 rowData["tax"] = selectedData.GetValue<decimal>("saledefaultrate");
             // This runs after the default rate is set. If the active grid has no tax column, tax
             // is cleared anyway.
@@ -224,7 +224,7 @@ namespace CarpaClient.Vch
                 if (UIUtils.CheckAlert(string.IsNullOrEmpty(bd.ktypeid), tmpMsg + "仓库！")) return CursorControl.FocusColumn(Form.Grid, "ktypeid", bd.__rowIndex);
                 // Quantity must be non-zero. Every other amount only has to be present, so zero
                 // prices and totals pass.
-                if (UIUtils.CheckAlert(bd.qty.IsNullOrZero(), tmpMsg + "数量！")) return CursorControl.FocusColumn(Form.Grid, GridColumnName.Qty, bd.__rowIndex);
+                if (UIUtils.CheckAlert(AppUtils.IsNullOrZero(bd.qty), tmpMsg + "数量！")) return CursorControl.FocusColumn(Form.Grid, GridColumnName.Qty, bd.__rowIndex);
                 if (UIUtils.CheckAlert(!bd.price.HasValue, tmpMsg + "单价！")) return CursorControl.FocusColumn(Form.Grid, GridColumnName.Price, bd.__rowIndex);
                 if (UIUtils.CheckAlert(!bd.taxprice.HasValue, tmpMsg + "税后单价！")) return CursorControl.FocusColumn(Form.Grid, GridColumnName.TaxPrice, bd.__rowIndex);
                 if (UIUtils.CheckAlert(!bd.tax.HasValue, tmpMsg + "税率！")) return CursorControl.FocusColumn(Form.Grid, GridColumnName.Tax, bd.__rowIndex);

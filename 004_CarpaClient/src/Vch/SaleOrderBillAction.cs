@@ -1002,7 +1002,7 @@ namespace CarpaClient.Vch
                 items = (IList)findBill["SelectedItems"];
                 for (int i = 0, j = items.Count; i < j; i++)
                 {
-                    var rowData = (HashObject)items[i];
+                    IHashObject rowData = (HashObject)items[i];
                     rowData = new StatUtils().doImportBillRowData(rowData);
                     var data = new HashObject();
                     _initDetailData(data);
@@ -1615,7 +1615,7 @@ namespace CarpaClient.Vch
                     ClearGridSortFlag(Pack);
                     for (int i = 0, j = items.Count; i < j; i++)
                     {
-                        var rowData = (HashObject)items[i];
+                        IHashObject rowData = (HashObject)items[i];
                         rowData = new StatUtils().doImportBillRowData(rowData);
                         var data = new HashObject();
                         _initDetailData(data);

@@ -141,7 +141,7 @@ namespace CarpaClient.Vch
                         isFind = false;
                     }
                 }
-                Galbenia.Windows.Common.UIUtils.CheckAlert(isFind, CarpaClient.Utils.ClientBillUtils.BuyPriceAlertMsg(result.GetValue<string>("buyprice")));
+                Galbenia.Windows.Common.UIUtils.CheckAlert(isFind, CarpaClient.Vch.ClientBillUtils.BuyPriceAlertMsg(result.GetValue<string>("buyprice")));
             }
         }
 
@@ -248,7 +248,7 @@ namespace CarpaClient.Vch
                 var selectedDatas = (IList)data["SelectedItems"];
                 for (int i = 0, l = selectedDatas.Count; i < l; i++)
                 {
-                    var details = (HashObject)selectedDatas[i];
+                    IHashObject details = (HashObject)selectedDatas[i];
                     details = new StatUtils().doImportBillRowData(details);
                     var rowData = new HashObject();
                     this._initDetailData(rowData);
