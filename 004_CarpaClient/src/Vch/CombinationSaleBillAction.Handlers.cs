@@ -1,6 +1,7 @@
 using System;
 using Carpa.Collections;
 using Carpa.Net;
+using Galbenia.Windows;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using CarpaClient.Common;
@@ -110,6 +111,63 @@ namespace CarpaClient.Vch
             this.Form.Grid.IsReadOnly = !b;
             this.Form.VaildataSave.IsEnabled = b;
             this.Form.VaildataDraft.IsEnabled = b;
+        }
+
+        /// <summary>
+        /// 微信收款（同销售单的 doGatheringWx）。
+        /// </summary>
+        public void DoGatheringWx(object sender, EventArgs e)
+        {
+            DoGathering(sender, e, 2);
+        }
+
+        /// <summary>
+        /// 支付宝收款（同销售单的 doGatheringAlipay）。
+        /// </summary>
+        public void DoGatheringAlipay(object sender, EventArgs e)
+        {
+            DoGathering(sender, e, 1);
+        }
+
+        /// <summary>
+        /// 存草稿 / 过账：每次先把 PayTag 置为 "0" 再校验（同销售单的 DoVaildataSale）。
+        /// </summary>
+        public void DoVaildataComSale(object sender, EventArgs e)
+        {
+            Form.PayTag.Value = "0";
+            doVaildata(sender, e);
+        }
+
+        /// <summary>
+        /// 销售订单参照（同销售单的 DoQueryOrder）：没有销售订单查询权限时提示；打开订单查询页，只读的单据随后关闭。
+        /// </summary>
+        public void DoQueryOrder(object sender, EventArgs e)
+        {
+            if (!Limit.LIMIT_SALEORDER_SEARCH)
+            {
+                MessageBox.Show("无销售订单查询权限！");
+                return;
+            }
+            if (Form.QueryOrder.IsVisible && Form.QueryOrder.IsEnabled)
+            {
+                HashObject param = new HashObject();
+                param.Add("type", "sale");
+                param.Add("billnumberid", Pack.BillNumberId.Value);
+                param.Add("isshowtype", true);
+                PageManager.ShowPage("~/Vch/J_SearchOrderBillBase.gaml", param);
+                if (Pack.Form != null)
+                {
+                    if (Pack.Grid.IsReadOnly)
+                    {
+                        Pack.Form.Close();
+                        if (Pack.Form.ParentForm != null)
+                        {
+                            if (Pack.Form.ParentForm.Title != "经营历程")
+                                Pack.Form.ParentForm.Close();
+                        }
+                    }
+                }
+            }
         }
     }
 }

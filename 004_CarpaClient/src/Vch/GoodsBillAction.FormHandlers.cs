@@ -611,6 +611,25 @@ namespace CarpaClient.Vch
 
         #endregion
 
+        #region 双表格
+
+        /// <summary>
+        /// 出入库两个表格左上角的标题：入库表格（GridIn）为“入库”，另一个为“出库”（SaleGoodsExchangeBillAction、
+        /// RepairSelfBillAction 的同名方法）。
+        /// </summary>
+        public void DoLeftCornerHeaderRendering(object sender, DataGridLeftCornerHeaderRenderingEventArgs e)
+        {
+            string gridName = (sender as DataGrid).Name;
+            Label label = new Label();
+            label.Text = gridName == "GridIn" ? "入库" : "出库";
+            label.FontSize = 14;
+            label.BoldFont = true;
+            label.Name = "lbcp" + gridName;
+            e.Content = label;
+        }
+
+        #endregion
+
         #region 单价选择
 
         /// <summary>
