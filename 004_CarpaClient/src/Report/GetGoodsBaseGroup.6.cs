@@ -283,7 +283,7 @@ namespace CarpaClient.Report
         /// <param name="columns"></param>
         private void AddMtypeColumns(IList<Column> columns)
         {
-            columns.Add(HHColumn.MtypeColumn("musercode,mfullname", string.Empty, "mtypeid", true, true, "*@#$%8"));
+            columns.Add(CarpaClient.Common.HHColumn.MtypeColumn("musercode,mfullname", string.Empty, "mtypeid", true, true, "*@#$%8"));
 
             //说明部门下有关联摘要
             columns.Add(CarpaClient.Common.HHColumn.TextColumn(string.Empty, "sonnum", false, true, HorizontalAlignment.Left));
@@ -311,7 +311,7 @@ namespace CarpaClient.Report
         /// <param name="columns"></param>
         private void AddZtypeColumns(IList<Column> columns)
         {
-            columns.Add(HHColumn.ZtypeColumn("zusercode,zfullname", string.Empty, "ztypeid", true, true));
+            columns.Add(CarpaClient.Common.HHColumn.ZtypeColumn("zusercode,zfullname", string.Empty, "ztypeid", true, true));
 
             //说明类型下有关联资料
             columns.Add(CarpaClient.Common.HHColumn.TextColumn(string.Empty, "sonnum", false, true, HorizontalAlignment.Left));
@@ -360,7 +360,7 @@ namespace CarpaClient.Report
         /// <param name="columns"></param>
         private void AddFMtypeColumns(IList<Column> columns)
         {
-            columns.Add(HHColumn.FMtypeColumn("fmusercode,fmfullname", string.Empty, "fmtypeid", true, true));
+            columns.Add(CarpaClient.Common.HHColumn.FMtypeColumn("fmusercode,fmfullname", string.Empty, "fmtypeid", true, true));
             columns.Add(CarpaClient.Common.HHColumn.TextColumn(string.Empty, "sonnum", false, true, HorizontalAlignment.Left));
             
             
@@ -372,7 +372,7 @@ namespace CarpaClient.Report
         /// <param name="columns"></param>
         private void AddStypeColumns(IList<Column> columns)
         {
-            columns.Add(HHColumn.StypeColumn("susercode,sfullname", string.Empty, "stypeid", true, true));
+            columns.Add(CarpaClient.Common.HHColumn.StypeColumn("susercode,sfullname", string.Empty, "stypeid", true, true));
             //说明类型下有关联资料
             columns.Add(CarpaClient.Common.HHColumn.TextColumn(string.Empty, "sonnum", false, true, HorizontalAlignment.Left));
         }
@@ -393,7 +393,7 @@ namespace CarpaClient.Report
         /// <param name="columns"></param>
         private void AddZCtypeColumns(IList<Column> columns)
         {
-            columns.Add(HHColumn.ZCtypeColumn("zcusercode,zcfullname,platenumber", string.Empty, "zctypeid", true, true));
+            columns.Add(CarpaClient.Common.HHColumn.ZCtypeColumn("zcusercode,zcfullname,platenumber", string.Empty, "zctypeid", true, true));
             //说明类型下有关联资料
             columns.Add(CarpaClient.Common.HHColumn.TextColumn(string.Empty, "sonnum", false, true, HorizontalAlignment.Left));
         }
