@@ -1,7 +1,7 @@
 namespace CarpaClient
 {
     /// <summary>
-    /// The client's global switches, as the pages name them.
+    /// The client's global switches and counts, as the pages name them.
     /// </summary>
     public static class SystemDefine
     {
@@ -10,5 +10,11 @@ namespace CarpaClient
         /// it closes.
         /// </summary>
         public static bool lsMerRetail;
+
+        /// <summary>
+        /// The count of the pages that new and modify open in place of each other; the voucher page
+        /// counts itself out when it closes after a save (替换新建、修改).
+        /// </summary>
+        public static int WinMaxCount;
     }
 }

@@ -23,6 +23,19 @@ namespace CarpaClient.Bill
 
         /// <summary>Sets the page up once its form has its server context (the action runs it).</summary>
         void Initialize();
+
+        // The page's members that the runners and the page's action call through the page
+        // (TargetPageAction); BillPage<S> declares them.
+        void SetGridRowFocus(DataGrid grid);
+        void GetBillCostPrice(IHashObject rowData);
+        void DoBarCodeEntry();
+        string VchColConGetFeild(string billname);
+        void UpdateTcMode(GraspXWSelectorColumn column, bool isEnterPrice);
+        void RowDataToGrid(IList list, int index, DataGrid grid = null, bool isImport = false);
+        void ReLoadProFinDetails();
+        void DoPtypeMergerLast();
+        bool CheckHightAuditFlow(IHashObject hightData, int level);
+        void CalcAfterPrefTotal();
     }
 
     /// <summary>
@@ -244,6 +257,12 @@ namespace CarpaClient.Bill
 
         /// <summary>The bill page that owns this form.</summary>
         public IBillBasePage<GoodsBasePageAction> TargetPageAction { get; set; }
+
+        /// <summary>The model of the bill the page shows (its GoodsBill's BillModel, as the page's VchModel).</summary>
+        public IBillClientModel VchModel
+        {
+            get { return TargetPageAction == null ? null : TargetPageAction.GoodsBill.BillModel; }
+        }
 
         /// <summary>The state of the bill (how it was opened, what is being done, how it is saved).</summary>
         public GoodsBillState GoodsBillState
