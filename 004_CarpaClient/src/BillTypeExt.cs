@@ -297,6 +297,16 @@ namespace CarpaClient
         }
 
         /// <summary>
+        /// The column info of the row of GetBillTypes whose request ID (column 2) is the bill
+        /// type's value, e.g. BillInfoType.BillTypeName gives "销售出库单" for XK; null when no row
+        /// holds the type.
+        /// </summary>
+        public static string CheckBillInfo(this BillType billtype, BillInfoType info)
+        {
+            return CheckBillInfo(billtype, 2, (int)info);
+        }
+
+        /// <summary>
         /// 判断是否是需要选择串号的单据
         /// </summary>
         /// <param name="billtype"></param>
@@ -404,5 +414,13 @@ namespace CarpaClient
             else return false;
         }
 
+    }
+
+    /// <summary>
+    /// The columns of a row of BillTypeExt.GetBillTypes (排列顺序：单据名称，单据简称，请求ID,单据类型，功能类型).
+    /// </summary>
+    public enum BillInfoType
+    {
+        BillTypeName = 0,
     }
 }

@@ -204,6 +204,14 @@ namespace CarpaClient
         public static bool BillPrintOrder(int billType) { return PrintOrder; }
         public static bool BillPrintOrder(BillType billType) { return BillPrintOrder((int)billType); }
 
+        /// <summary>正式单保存后自动跳过打印(功能配置的 printOrderSkip，随 PrintOrder 保存)</summary>
+        public static bool BillPrintOrderSkip(int billType) { return Flag("PrintOrderSkip"); }
+        public static bool BillPrintOrderSkip(BillType billType) { return BillPrintOrderSkip((int)billType); }
+
+        /// <summary>草稿单保存后自动跳过打印(功能配置的 printDraftSkip，随 PrintDraft 保存)</summary>
+        public static bool BillPrintDraftSkip(int billType) { return Flag("PrintDraftSkip"); }
+        public static bool BillPrintDraftSkip(BillType billType) { return BillPrintDraftSkip((int)billType); }
+
         /// <summary>单据最大打印次数(0为不限制)</summary>
         public static int BillFullPrintCount(int billType) { return Number("FullPrintCount"); }
         public static int BillFullPrintCount(BillType billType) { return BillFullPrintCount((int)billType); }
