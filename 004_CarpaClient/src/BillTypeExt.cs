@@ -308,7 +308,7 @@ namespace CarpaClient
         /// <summary>
         /// 单据类型表中该单据类型（按单据类型列，第 2 列查找）的 info 列
         /// </summary>
-        public static string CheckBillInfo(BillType billtype, BillInfoType info)
+        public static string CheckBillInfo(this BillType billtype, BillInfoType info)
         {
             return CheckBillInfo(billtype, 2, (int)info);
         }
