@@ -255,13 +255,44 @@ namespace CarpaClient {
         }
 
         /// <summary>
-        /// The costing mode of a product (its cached base-info row's "costmode"); null when the row
+        /// The full name in the cached base-info row, the field the kind's first letter names
+        /// ("atype" "afullname", as the pages read "efullname", "kfullname", ...).
+        /// </summary>
+        public static object GetBaseInfoCacheKeyValue(string baseType, string typeid) {
+            return GetBaseInfoCacheKeyValue(baseType, typeid, baseType.Substring(0, 1) + "fullname");
+        }
+
+        /// <summary>
+        /// The costing mode of a product (its cached base-info row's "costmode"); the weighted
+        /// average (0) when the row is not cached.
+        /// </summary>
+        public static CostModel GetCostModel(string ptypeid) {
+            return (CostModel)Convert.ToInt32(GetBaseInfoCacheKeyValue("ptype", ptypeid, "costmode"));
+        }
+
+        /// <summary>
+        /// The kind of a product (its cached base-info row's "ptypetype", PtypeType); 0 when the row
         /// is not cached.
         /// </summary>
-        public static object GetCostModel(string ptypeid) {
-            return GetBaseInfoCacheKeyValue("ptype", ptypeid, "costmode");
+        public static int GetPtypeType(string ptypeid) {
+            return Convert.ToInt32(GetBaseInfoCacheKeyValue("ptype", ptypeid, "ptypetype"));
         }
         #endregion
+
+        /// <summary>
+        /// Whether a bill row's serial-number menu may open: the row's goods keep serial numbers
+        /// ("snmancode" not 0, as RetailHelper.ChangeQty opens the serial window for it); no row, no menu.
+        /// </summary>
+        public static bool IsEnableSnMenu(IHashObject row) {
+            return row != null && row.GetValue<int>("snmancode", 0) != 0;
+        }
+
+        /// <summary>
+        /// Stops with the message when the condition holds (UIUtils.CheckError under this class's name).
+        /// </summary>
+        public static void CheckError(bool condition, string message) {
+            Galbenia.Windows.Common.UIUtils.CheckError(condition, message);
+        }
 
         /// <summary>
         /// The client's network address, as the server saw it at the start (bill numbers are
@@ -374,6 +405,24 @@ namespace CarpaClient {
         /// </summary>
         public static bool KTypeUseSL(string ktypeid) {
             return IsKtypeUseSL(ktypeid) == 1;
+        }
+
+        /// <summary>
+        /// The part of text from start, length characters long, cut at its end: empty past the
+        /// end or for null (a scale barcode's fields, a title cut to its room).
+        /// </summary>
+        public static string Substring(string text, int start, int length)
+        {
+            if (string.IsNullOrEmpty(text) || start < 0 || start >= text.Length || length <= 0) return string.Empty;
+            return text.Substring(start, System.Math.Min(length, text.Length - start));
+        }
+
+        /// <summary>
+        /// The part of text from start, count characters long, as Substring cuts it.
+        /// </summary>
+        public static string CopyStr(string text, int start, int count)
+        {
+            return Substring(text, start, count);
         }
 
         /// <summary>

@@ -336,7 +336,7 @@ namespace CarpaClient.Vch
 
             // The clone is edited and then assigned back as the form's data source only when the
             // import dialog is confirmed, so cancelling leaves the form untouched.
-            Bill bill = (Bill)Form.SaveData(true).Clone();
+            IHashObject bill = Form.SaveData(true).Clone();
             bill["atypeid1"] = Form.Atypeid1CanSelect.Value;
             bill["atypeid1name"] = Form.Atypeid1CanSelect.Text;
             IList billDetails = (IList)bill["details"];
@@ -373,7 +373,7 @@ namespace CarpaClient.Vch
                                       {
                                           #region 在引单后重新计算核算市价
                                           IHashObject item = (HashObject)SelectedItems[j];
-                                          item = new StatUtils().doImportBillRowData(item);
+                                          item = new CarpaClient.QP.Stat.StatUtils().doImportBillRowData(item);
 
                                           // Each imported row starts from the same defaults as a
                                           // newly added line, and the imported values are combined

@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Linq;
 using Carpa.Collections;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
@@ -435,6 +436,22 @@ namespace CarpaClient.Vch
         }
 
         /// <summary>
+        /// 判断是否允许出现外币交易：调入的单据（订单、报价单、源单据的表头）带币种时，本单的币种与汇率取
+        /// 它的（cid、rate），调入的外币金额才与本单一致；同从订单调入的收付款单（MoneyBillExtension）。
+        /// 多张源单据时同说明一样最后一张为准。
+        /// </summary>
+        protected void AllowCurrenyTrac(IHashObject sourceBill)
+        {
+            if (sourceBill == null || Pack.Currency == null) return;
+            string cid = sourceBill.GetValue<string>("cid", string.Empty);
+            if (string.IsNullOrEmpty(cid)) return;
+            Pack.Currency.Value = cid;
+            // The rate after the currency, so the source bill's own rate stands.
+            if (Pack.ExchangeRate != null && sourceBill.ContainsKey("rate"))
+                Pack.ExchangeRate.Value = sourceBill.GetValue<decimal?>("rate");
+        }
+
+        /// <summary>
         /// 币种未选择时选中本位币(sysrow 为1的币种)及其汇率。
         /// </summary>
         protected void SetCurrencyIsSelect()
@@ -622,6 +639,148 @@ namespace CarpaClient.Vch
         {
             Action<Form, IHashObject> handler = DraftSelectedDataLoaded;
             if (handler != null) handler(form, loadBill);
+        }
+
+        #endregion
+            /// <summary>商品成本价标签是否显示：取成本价（doGetCostPrice）每次取到时切换</summary>
+        protected bool ifShowed;
+
+        #region 往来科目
+
+        /// <summary>
+        /// 分支机构改变时带出单据的往来科目（CouponBillAction.SelectAtypeByStype）：启用会计系统时只对列出的单据类型
+        /// 按分支机构取，取不到时提示并清空。
+        /// </summary>
+        protected void SelectAtypeByStype(string stypeid, int billtypeid,int ErrorId)
+        {
+            // The account is filled in only for the bill types in this list, and only when the
+            // accounting system is on. Type 404 also needs a second account.
+            int[] billtypearr = { 11, 12, 45, 46, 160, 141, 34, 6, 161, 145, 167, 170, 172, 116, 115, 128, 129, 189, 190, 148, 168, 150, 149, 151, 4, 66, 181, 85, 84, 36, 93, 400, 401, 402, 403, 404, 405,423,424,425,426 };
+            if (SysData.isuseacsystem && billtypearr.Contains(billtypeid) && Pack.Atypeid1CanSelect != null && Pack.Atypeid1CanSelect.DisplayField != null)
+            {
+                if (stypeid == string.Empty)
+                {
+                    Pack.Atypeid1CanSelect.Value = null;
+                    Pack.Atypeid1CanSelect.Text = null;
+                }
+                else
+                {
+                    string message = string.Empty;
+                    
+                    // The product name takes precedence over ErrorId when choosing the message. An
+                    // ErrorId other than 0 or 1 leaves the message empty.
+                    if ("V3" == AppUtilsClient.produceName)
+                    {
+                        message = "该单据没有选择往来科目！";
+                    }
+                    else if (0==ErrorId)
+                    {
+                        message = "分支机构没有设置往来科目！";
+                    }
+                    else if (1==ErrorId)
+                    {
+                        message = "该职员所在分支机构的记账单位没有选择往来科目！";
+                    }
+                    IHashObject data = new HashObject();
+                    data["stypeid"] = stypeid;
+                    data["billtypeid"] = billtypeid;
+                    IHashObject billInfo = Service.GetAtypeId1(data);
+                    if (billInfo==null
+                        || billInfo["atypeid1"] == null
+                        || billInfo["atypeid1name"] == null
+                        || billInfo["atypeid1"].ToString() == string.Empty
+                        ||
+                        (billInfo.GetValue<string>("atypeid2", string.Empty) == string.Empty && billtypeid==404)
+                        )
+                    {
+                        if (!SysData.aloneusebsys)
+                        {
+                            MessageBox.Show(message);
+                        }
+                        Pack.Atypeid1CanSelect.Value = null;
+                        Pack.Atypeid1CanSelect.Text = null;
+                        if (billtypeid == 404)
+                        {
+                            Pack.Atypeid2CanSelect.Value = null;
+                            Pack.Atypeid2CanSelect.Text = null;
+                        }
+                        return;
+                    }
+                    Pack.Atypeid1CanSelect.Value = billInfo["atypeid1"].ToString();
+                    Pack.Atypeid1CanSelect.Text = billInfo["atypeid1name"].ToString();
+                    if (billtypeid == 404)
+                    {
+                        Pack.Atypeid2CanSelect.Value = billInfo["atypeid2"].ToString();
+                        Pack.Atypeid2CanSelect.Text = billInfo["atypeid2name"].ToString();
+                    }
+                }
+            }
+        }
+
+        #endregion
+
+        #region 往来单位的价格与折扣
+
+        /// <summary>
+        /// 往来单位不允许改价（cannotmodifyprice）时单价、金额与价格类型只读；否则税率、折扣与价格类型
+        /// 按单据可编辑与权限放开（WtBackBillAction、SaleOrderBillAction 的同名方法）。
+        /// </summary>
+        protected void SetPriceReadOnly(IHashObject loadBill)
+        {
+            var readOnly = Convert.ToString(Pack.hdnGridReadOnly.Value) != "1";
+            if (loadBill.GetValue<bool>("cannotmodifyprice", false))
+            {
+                Pack.Grid.Columns["price"].IsReadOnly = true;
+                Pack.Grid.Columns["total"].IsReadOnly = true;
+                Pack.PriceType.IsReadOnly = true;
+            }
+            else
+            {
+                Pack.Tax.IsEnabled = (Boolean)ServerContext["taxReadOnly"] ? false : readOnly;
+                Pack.Discount.IsEnabled = (Boolean)ServerContext["discountReadOnly"] ? false : readOnly;
+                Pack.PriceType.IsReadOnly = !readOnly || !Limit.LIMIT_SALEPRCECHOISE;
+            }
+        }
+
+        /// <summary>
+        /// 带出往来单位的折扣（salezekou），只在折扣表格（gridtype 2、4）时（WtBackBillAction、
+        /// SaleOrderBillAction 的同名方法）。
+        /// </summary>
+        protected void SetZk(IHashObject data)
+        {
+            IHashObject bill = Pack.Form.DataSource as IHashObject;
+            if (data.ContainsKey("salezekou") && data["salezekou"] != null &&
+                (bill["gridtype"].ToString() == "2" || bill["gridtype"].ToString() == "4"))
+            {
+                Pack.Discount.Value = data["salezekou"];
+                bill["discount"] = data["salezekou"];
+            }
+        }
+
+        /// <summary>
+        /// 成本开单时行的单价、税率清零、折扣为 1，再由成本重算（DeliveryBillAction 的同名方法）。
+        /// </summary>
+        protected void DataCalc(IHashObject data)
+        {
+            if (Pack.costSaleCheck.IsChecked == false)
+                return;
+            if (data.Count > 0)
+            {
+                data["price"] = 0;
+                data["msaleprice"] = 0;
+                data["tax"] = 0;
+                data["discount"] = 1;
+                GridCalcRunner.PriceChange(data);
+            }
+        }
+
+        /// <summary>
+        /// 根据用户权限控制导入（BuyBillAction 的同名方法）。
+        /// </summary>
+        protected void SetImportLimit()
+        {
+            string gridtype = Convert.ToString(Pack.hdnGridReadOnly.Value);
+            bool Grid_IsReadOnly = (gridtype != "1");
         }
 
         #endregion
