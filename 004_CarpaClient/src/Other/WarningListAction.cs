@@ -445,7 +445,7 @@ namespace CarpaClient.Other
             string ptypeid = string.Empty;
             retValues["ktypeid"] = ktype;
             retValues["ptypeid"] = ptypeid;
-            retValues["operator"] = this.UserInfo.UserID;
+            retValues["operator"] = UserInfo.UserID;
             retValues.CopyTo(this.PageParams);
             if (!IsFirstLoad)
                 RefreshTreeNode();

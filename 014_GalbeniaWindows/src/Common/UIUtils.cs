@@ -165,6 +165,18 @@ namespace Galbenia.Windows.Common
         }
 
         /// <summary>
+        /// Enables or disables each of the controls, called on the array
+        /// (controls.BatchEnabled&lt;IControl&gt;(enabled)).
+        /// </summary>
+        public static void BatchEnabled<T>(this T[] controls, bool enabled) where T : IControl
+        {
+            foreach (T control in controls)
+            {
+                if (control != null) control.IsEnabled = enabled;
+            }
+        }
+
+        /// <summary>
         /// Clears the select-all tick of the grid's check columns (LimitColumn.ColumnIsSelected):
         /// once a row's tick is taken back, the column no longer has every row ticked.
         /// </summary>

@@ -153,7 +153,7 @@ namespace SelneFen.Vch
                 IsEnableState = true;
             }  
             //可用状态控件列表
-            var ups2 = new[] { Form.Tax, Form.Discount, Form.btnAllDiscount,  Form.PriceType, Form.BillDate, Form.BillCode, Form.Employee,                Form.Subsite, Form.Department, Form.Btype, Form.Stock, Form.Explain, Form.Comment, Form.ShowHeadDetail,  Form.PriceAdjust,                Form.btnSendMessage, Form.LoadSaleBill, Form.LoadAuditBill, Form.LoadDraft,                Form.VaildataDraft, Form.VaildataSave, Form.Denominated, Form.NCompleteTotal,                Form.Currency, Form.IfInvoice, Form.StockInDeadline, Form.entryCode, Form.btnImport};
+            var ups2 = new IControl[] { Form.Tax, Form.Discount, Form.btnAllDiscount,  Form.PriceType, Form.BillDate, Form.BillCode, Form.Employee,                Form.Subsite, Form.Department, Form.Btype, Form.Stock, Form.Explain, Form.Comment, Form.ShowHeadDetail,  Form.PriceAdjust,                Form.btnSendMessage, Form.LoadSaleBill, Form.LoadAuditBill, Form.LoadDraft,                Form.VaildataDraft, Form.VaildataSave, Form.Denominated, Form.NCompleteTotal,                Form.Currency, Form.IfInvoice, Form.StockInDeadline, Form.entryCode, Form.btnImport};
 
             BatchEnabled(ups2, IsEnableState);
             // The close button and the audit marker are shown only when the bill is read-only,

@@ -167,7 +167,7 @@ namespace CarpaClient.Bill.ItemSaleBill
             {
                 //单价合计是用数量计算的，如果是总额，单价算的，数量要有值
                 string message = "请先录入数量！";
-                SelneFen.MessageBoxShowClosedHandler handler = () =>
+                Galbenia.Windows.Common.MessageBoxShowClosedHandler handler = () =>
                 { data[e.Column.DataField] = e.OldValue;
                   Form.Grid.ModifyRowData(rowIndex, data, true);
                 };
@@ -181,7 +181,7 @@ namespace CarpaClient.Bill.ItemSaleBill
              if (_total > 1000000000)
             {
                 string message = "运算结果金额列超过允许的值，系统将自动还原为修改前的值。";
-                SelneFen.MessageBoxShowClosedHandler handler = () =>{
+                Galbenia.Windows.Common.MessageBoxShowClosedHandler handler = () =>{
                     data[e.Column.DataField] = e.OldValue;
                     Form.Grid.ModifyRowData(rowIndex, data, true);
                 };

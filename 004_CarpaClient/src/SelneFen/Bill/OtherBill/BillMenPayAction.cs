@@ -420,7 +420,7 @@ namespace CarpaClient.Bill.OtherBill
                 {
                     this.SaveBillDetail();
                     this.isSaved = false;
-                    SelneFen.Common.BusinessComm.WriteLog(base.Form.Title, "保存单据", "单据号：" + base.Form.BillNumber.Text.Trim(), this.FVchcode);
+                    CarpaClient.Common.BusinessComm.WriteLog(base.Form.Title, "保存单据", "单据号：" + base.Form.BillNumber.Text.Trim(), this.FVchcode);
                     // IsPrintPost value 1 requests printing after the save. It is set to 2 before
                     // printing so the request is handled only once.
                     if ((Convert.ToString(base.Form.IsPrintPost.Value) == "1") && CarpaClient.SysCon.PrintBeforeSave)

@@ -20,6 +20,7 @@ using CarpaServer.Common.Proxy;
 using CarpaServer.Base.Proxy;
 using SelneFen.Base;
 using SelneFen.Common;
+using CarpaClient.Common;
 using CarpaServer.Other.Proxy;
 using CarpaClient.WeiXinPublic;
 using SelneFen.SMS;

@@ -22,14 +22,21 @@ namespace CarpaServer.Bill.OtherBill.Proxy
             base.Invoke("DelMenPayDetail", new Carpa.Collections.HashObject(new string[] { "fVchcode" }, new object[] { fVchcode }));
         }
 
-        public void GetBillNumber(int arg0, object arg1, string empty, Carpa.Net.WebServiceSucceedEventHandler<object> onSuccess)
+        /// <summary>
+        /// A new bill number of the vchtype (the number shown is sent along); the reply is the
+        /// number's text.
+        /// </summary>
+        public void GetBillNumber(int vchtype, string number, string empty, Carpa.Net.WebServiceSucceedEventHandler<string> onSuccess)
         {
-            base.Invoke<object>("GetBillNumber", new Carpa.Collections.HashObject(new string[] { "arg0", "arg1", "empty" }, new object[] { arg0, arg1, empty }), onSuccess);
+            base.Invoke<string>("GetBillNumber", new Carpa.Collections.HashObject(new string[] { "vchtype", "number", "empty" }, new object[] { vchtype, number, empty }), onSuccess);
         }
 
-        public void GetNewBillData(Carpa.Collections.IHashObject param, Carpa.Net.WebServiceSucceedEventHandler<object> onSuccess)
+        /// <summary>
+        /// The rows of the new bill, which the page's grid shows.
+        /// </summary>
+        public void GetNewBillData(Carpa.Collections.IHashObject param, Carpa.Net.WebServiceSucceedEventHandler<System.Collections.IList> onSuccess)
         {
-            base.Invoke<object>("GetNewBillData", new Carpa.Collections.HashObject(new string[] { "param" }, new object[] { param }), onSuccess);
+            base.Invoke<System.Collections.IList>("GetNewBillData", new Carpa.Collections.HashObject(new string[] { "param" }, new object[] { param }), onSuccess);
         }
 
         public void IncVchNumber(int fVchtype, object macAddress)
