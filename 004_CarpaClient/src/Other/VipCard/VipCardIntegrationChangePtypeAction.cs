@@ -2316,7 +2316,7 @@ namespace CarpaClient.Other.VipCard
             billData["accountdetails"] = null;
             Service.SaveBillData(billData, newData =>
             {
-                IHashObject saveResult = new ObjectHashMapper().FromHashToLower(newData as IHashObject);
+                IHashObject saveResult = new CarpaServer.Common.ObjectHashMapper().FromHashToLower(newData as IHashObject);
                 int newVchcode = saveResult.GetValue<int>("vchcode");
                 CheckErrorFlag(saveResult.GetValue<int>("ndxreturn") < 0, "保存失败，单据可能已经被过账或删除！");
                 int dlyReturn = saveResult.GetValue<int>("dlyreturn");

@@ -486,7 +486,7 @@ namespace CarpaClient.Other.VipGift
             {
                 // The server result keys are lower-cased before reading, so the lookups below use
                 // lower-case names.
-                IHashObject newData3 = new ObjectHashMapper().FromHashToLower(newData2 as IHashObject);
+                IHashObject newData3 = new CarpaServer.Common.ObjectHashMapper().FromHashToLower(newData2 as IHashObject);
                 int newVchcode = newData3.GetValue<int>("vchcode");
                 (this as PageAction).PageParams["NDX_Vchcode"] = newVchcode;
                 this.CheckErrorFlag((newData3.GetValue<int>("ndxreturn") < 0), "保存失败，单据可能已经被过账或删除！");
