@@ -16,6 +16,8 @@ using Galbenia.Windows.Common;
 using CarpaServer.Other.Proxy;
 using CarpaServer.Common.Proxy;
 using CarpaClient.Bill.RetailBill;
+using RetailBillForm = CarpaClient.Bill.RetailBill.RetailBillForm;
+using RetailBillAction = CarpaClient.Bill.RetailBill.RetailBillAction;
 using CarpaClient.Common;
 
 namespace CarpaClient.Other

@@ -15,6 +15,14 @@ namespace CarpaServer.Report.Proxy
         /// <summary>
         /// Notes one chosen product under the page's guid in the temporary table that the report reads.
         /// </summary>
+        /// <summary>
+        /// The price types (their "prdisname" and ids), in the order the price pages list them.
+        /// </summary>
+        public System.Collections.IList SelectFromPriceType()
+        {
+            return base.Invoke<System.Collections.IList>("SelectFromPriceType", new Carpa.Collections.HashObject());
+        }
+
         public void InsertSaveTmptab(string fguid, string ptypeid)
         {
             base.Invoke("InsertSaveTmptab", new Carpa.Collections.HashObject(new string[] { "fguid", "ptypeid" }, new object[] { fguid, ptypeid }));

@@ -15,6 +15,7 @@ using SelneFen.Other;
 using SelneFen;
 using SelneFen.Common;
 using CarpaClient.Bill.RetailBill;
+using RetailBillAction = CarpaClient.Bill.RetailBill.RetailBillAction;
 using CarpaClient.Common;
 
 namespace SelneFen.Bill.RetailBill

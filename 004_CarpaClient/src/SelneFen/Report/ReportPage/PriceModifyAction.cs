@@ -60,7 +60,7 @@ namespace SelneFen.Report.ReportPage {
         internal void DoOK(object sender, EventArgs e) {
             if (!CheckSave())
                 return;
-            bool currentAudit = SysCon.GetSysCon((int)SelneFen.SysConstants.PriceAudit);
+            bool currentAudit = SysCon.GetSysCon((int)SysCons.PriceAudit);
             UIUtils.CheckError(currentAudit != (bool)PriceAudit, "待审核物价调整设置已经发生改变，请重新打开" + PageParams.GetValue<string>("sztitle") + "调整！");
             if (PriceAudit) {
                 if (VchCode == 0) {

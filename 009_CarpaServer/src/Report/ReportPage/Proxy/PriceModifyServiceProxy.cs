@@ -12,14 +12,14 @@ namespace CarpaServer.Report.ReportPage.Proxy
         {
         }
 
-        public object CheckPriceAudit(Carpa.Collections.IHashObject search)
+        public bool CheckPriceAudit(Carpa.Collections.IHashObject search)
         {
-            return base.Invoke<object>("CheckPriceAudit", new Carpa.Collections.HashObject(new string[] { "search" }, new object[] { search }));
+            return base.Invoke<bool>("CheckPriceAudit", new Carpa.Collections.HashObject(new string[] { "search" }, new object[] { search }));
         }
 
-        public object CheckPriceAuditEx(Carpa.Collections.IHashObject search)
+        public bool CheckPriceAuditEx(Carpa.Collections.IHashObject search)
         {
-            return base.Invoke<object>("CheckPriceAuditEx", new Carpa.Collections.HashObject(new string[] { "search" }, new object[] { search }));
+            return base.Invoke<bool>("CheckPriceAuditEx", new Carpa.Collections.HashObject(new string[] { "search" }, new object[] { search }));
         }
 
         public int GetAuditDlyCount(string prtypeid, int vchcode)
@@ -47,19 +47,19 @@ namespace CarpaServer.Report.ReportPage.Proxy
             return base.Invoke<bool>("Ischeckdel", new Carpa.Collections.HashObject(new string[] { "arg0", "typeid" }, new object[] { arg0, typeid }));
         }
 
-        public object IsExistPriceAudit(int mode, int vchCode, string typeid, string ucode, string ktypeid)
+        public bool IsExistPriceAudit(int mode, int vchCode, string typeid, string ucode, string ktypeid)
         {
-            return base.Invoke<object>("IsExistPriceAudit", new Carpa.Collections.HashObject(new string[] { "mode", "vchCode", "typeid", "ucode", "ktypeid" }, new object[] { mode, vchCode, typeid, ucode, ktypeid }));
+            return base.Invoke<bool>("IsExistPriceAudit", new Carpa.Collections.HashObject(new string[] { "mode", "vchCode", "typeid", "ucode", "ktypeid" }, new object[] { mode, vchCode, typeid, ucode, ktypeid }));
         }
 
-        public object IsExistPriceAuditEx(int mode, string typeid, string ucode, string ktypeid)
+        public bool IsExistPriceAuditEx(int mode, string typeid, string ucode, string ktypeid)
         {
-            return base.Invoke<object>("IsExistPriceAuditEx", new Carpa.Collections.HashObject(new string[] { "mode", "typeid", "ucode", "ktypeid" }, new object[] { mode, typeid, ucode, ktypeid }));
+            return base.Invoke<bool>("IsExistPriceAuditEx", new Carpa.Collections.HashObject(new string[] { "mode", "typeid", "ucode", "ktypeid" }, new object[] { mode, typeid, ucode, ktypeid }));
         }
 
-        public object SelectAuditPriceType(Carpa.Collections.IHashObject search)
+        public System.Collections.IList SelectAuditPriceType(Carpa.Collections.IHashObject search)
         {
-            return base.Invoke<object>("SelectAuditPriceType", new Carpa.Collections.HashObject(new string[] { "search" }, new object[] { search }));
+            return base.Invoke<System.Collections.IList>("SelectAuditPriceType", new Carpa.Collections.HashObject(new string[] { "search" }, new object[] { search }));
         }
 
         public object SelectPriceType(Carpa.Collections.IHashObject search)
