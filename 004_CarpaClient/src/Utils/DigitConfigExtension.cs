@@ -23,11 +23,6 @@ namespace CarpaClient.Utils {
             return Galbenia.Common.NumberUtils.Round(v, digits);
         }
 
-        public static decimal? roundTo(this decimal? v, int digits) {
-            if (!v.HasValue) return null;
-            return roundTo(v.Value, digits);
-        }
-
         public static decimal ToQty(this decimal v) {
             return DigitConfig.FormattingData(v, DigitType.Qty);
         }
