@@ -26,6 +26,22 @@ namespace CarpaClient
 			return DigitConfig.FormattingData(value ?? 0, DigitType.Price);
 		}
 
+		// The same three on a decimal, as the fold bills call them (qty.FormatQty()).
+		public static decimal FormatTotal(this decimal value)
+		{
+			return FormatTotal((decimal?)value);
+		}
+
+		public static decimal FormatQty(this decimal value)
+		{
+			return FormatQty((decimal?)value);
+		}
+
+		public static decimal FormatPrice(this decimal value)
+		{
+			return FormatPrice((decimal?)value);
+		}
+
 		public static decimal FormatDiscount(decimal? value)
 		{
 			return DigitConfig.FormattingData(value ?? 0, DigitType.Discount);
@@ -83,7 +99,7 @@ namespace CarpaClient
 			return value;
 		}
 
-		public static decimal StringToTotal(string text, decimal defaultValue = 0)
+		public static decimal StringToTotal(this string text, decimal defaultValue = 0)
 		{
 			return FormatTotal(StringToDecimal(text, defaultValue));
 		}
@@ -93,7 +109,7 @@ namespace CarpaClient
 			return FormatQty(StringToDecimal(text, defaultValue));
 		}
 
-		public static decimal StringToPrice(string text, decimal defaultValue = 0)
+		public static decimal StringToPrice(this string text, decimal defaultValue = 0)
 		{
 			return FormatPrice(StringToDecimal(text, defaultValue));
 		}

@@ -167,12 +167,14 @@ namespace CarpaClient
         }
 
         /// <summary>
-        /// The account set the operator is in, by the name the server holds it under (its
-        /// database, as DataBase): the pages name their backup files "DB" + it.
+        /// 当前账套名：登录的账套即其数据库（DataBase），备份文件以它命名（"DB" + 账套名 + 时间.bak）
         /// </summary>
         public static string AccountName
         {
-            get { return DataBase; }
+            get
+            {
+                return DataBase;
+            }
         }
 
         /// <summary>现用户账号</summary>

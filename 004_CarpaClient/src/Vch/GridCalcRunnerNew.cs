@@ -106,6 +106,12 @@ namespace CarpaClient.Vch
             _CalcCostTotal(row);
         }
 
+        /// <summary>辅助计量数量改变（NewQtyChange 的辅助计量版，即 MQtyChange：它已经过 NewQtyChange 算成本金额）</summary>
+        public void NewMqtyChange(IHashObject row)
+        {
+            MQtyChange(row);
+        }
+
         /// <summary>
         /// 辅助计量数量改变（mqty，单位munit，1munit=munitrate个基本单位）：求基本数量和辅助单位数量后重算。
         /// 例如3箱、比率12：qty为36。
@@ -128,6 +134,24 @@ namespace CarpaClient.Vch
                 return;
             decimal? qty = row.GetValue<decimal?>("qty", null);
             row["mqty"] = qty == null || rate == 1 ? qty : (qty / rate).ToQty();
+        }
+
+        /// <summary>辅助计量数量折成基本数量：比率为1时相同，否则为数量×比率（CalcFunction.MQtyToQty），例如3箱、比率12为36个</summary>
+        public void _calcQty(IHashObject row)
+        {
+            decimal? mqty = row.GetValue<decimal?>("mqty", null);
+            decimal rate = row.GetValue<decimal>("munitrate", 1);
+            row["qty"] = rate == 1 ? mqty : (mqty * rate).ToQty();
+        }
+
+        /// <summary>
+        /// 币种（汇率）改变后的一行：有原币单价的行按当前汇率重算（OtherOutBillAction.CurrencyChange 对每行做的）
+        /// </summary>
+        public void CurrencyChange(IHashObject row)
+        {
+            if (string.IsNullOrEmpty(row.GetValue<string>("curmsaleprice")))
+                return;
+            CurmSalePriceChange(row);
         }
 
         /// <summary>

@@ -24,6 +24,7 @@ namespace CarpaClientScheme.Input
         internal GraspXWSelectorEdit Rtype;
         internal GraspXWSelectorEdit SLtype;
         internal GraspXWSelectorEdit Vtype;
+        /// <summary>往来类型 (the stock-bill search's partner kind, lxtypeid).</summary>
         internal GraspXWSelectorEdit LXtype;
         internal VPanel DataPanel;
         internal GraspDateEdit BeginDate;

@@ -48,6 +48,22 @@ namespace CarpaClientScheme.Report
         }
 
         /// <summary>
+        /// This client's id (CarpaClient.MainAction.AppGuid), as the pages name it through MainAction.
+        /// </summary>
+        public Guid AppGuid
+        {
+            get { return CarpaClient.MainAction.AppGuid; }
+        }
+
+        /// <summary>
+        /// The page's own service, as the pages name it.
+        /// </summary>
+        protected TProxy SelfService
+        {
+            get { return Service; }
+        }
+
+        /// <summary>
         /// The form's control of that name; null for none.
         /// </summary>
         protected object FindControl(string name)
