@@ -47,6 +47,12 @@ namespace CarpaClient
 			return DigitConfig.FormattingData(value ?? 0, DigitType.Discount);
 		}
 
+		// The discount as the retail pages name it (a factor such as 0.85 for 85%): the discount precision.
+		public static decimal FormatDiscountPer(decimal? value)
+		{
+			return FormatDiscount(value);
+		}
+
 		public static decimal FormatTax(decimal? value)
 		{
 			return DigitConfig.FormattingData(value ?? 0, DigitType.Tax);

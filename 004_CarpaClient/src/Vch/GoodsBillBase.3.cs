@@ -379,17 +379,17 @@ namespace CarpaClient.vch
                 _YSYF = A;
 
             //应收应付调整
-            if (_BillForm.CashTotal.IsVisible) _YSYF -= (_BillForm.CashTotal.Value != null && !string.IsNullOrEmpty(_BillForm.CashTotal.Value.ToString()) ? Convert.ToDecimal(_BillForm.CashTotal.Value.ToString()).Round(AppUtils.Pub_Total) : 0);
+            if (_BillForm.CashTotal.IsVisible) _YSYF -= (_BillForm.CashTotal.Value != null && !string.IsNullOrEmpty(_BillForm.CashTotal.Value.ToString()) ? NumberUtils.Round(Convert.ToDecimal(_BillForm.CashTotal.Value.ToString()), AppUtils.Pub_Total) : 0);
             // Every visible payment field (cash, bank, ticket, advance, stored-value card) is
             // subtracted after rounding to Pub_Total places. Blank fields count as 0.
-            if (_BillForm.BankTotal.IsVisible) _YSYF -= (_BillForm.BankTotal.Value != null && !string.IsNullOrEmpty(_BillForm.BankTotal.Value.ToString()) ? Convert.ToDecimal(_BillForm.BankTotal.Value.ToString()).Round(AppUtils.Pub_Total) : 0);
-            if (_BillForm.Ticket.IsVisible) _YSYF -= (_BillForm.Ticket.Value != null && !string.IsNullOrEmpty(_BillForm.Ticket.Value.ToString()) ? Convert.ToDecimal(_BillForm.Ticket.Value.ToString()).Round(AppUtils.Pub_Total) : 0);
-            if (_BillForm.YUTotal.IsVisible) _YSYF -= (_BillForm.YUTotal.Value != null && !string.IsNullOrEmpty(_BillForm.YUTotal.Value.ToString()) ? Convert.ToDecimal(_BillForm.YUTotal.Value.ToString()).Round(AppUtils.Pub_Total) : 0);
+            if (_BillForm.BankTotal.IsVisible) _YSYF -= (_BillForm.BankTotal.Value != null && !string.IsNullOrEmpty(_BillForm.BankTotal.Value.ToString()) ? NumberUtils.Round(Convert.ToDecimal(_BillForm.BankTotal.Value.ToString()), AppUtils.Pub_Total) : 0);
+            if (_BillForm.Ticket.IsVisible) _YSYF -= (_BillForm.Ticket.Value != null && !string.IsNullOrEmpty(_BillForm.Ticket.Value.ToString()) ? NumberUtils.Round(Convert.ToDecimal(_BillForm.Ticket.Value.ToString()), AppUtils.Pub_Total) : 0);
+            if (_BillForm.YUTotal.IsVisible) _YSYF -= (_BillForm.YUTotal.Value != null && !string.IsNullOrEmpty(_BillForm.YUTotal.Value.ToString()) ? NumberUtils.Round(Convert.ToDecimal(_BillForm.YUTotal.Value.ToString()), AppUtils.Pub_Total) : 0);
                 
             //会员卡
-            if (_BillForm.StoreMoneyCard_Value.IsVisible) _YSYF -= (_BillForm.StoreMoneyCard_Value.Value != null && !string.IsNullOrEmpty(_BillForm.StoreMoneyCard_Value.Value.ToString()) ? Convert.ToDecimal(_BillForm.StoreMoneyCard_Value.Value.ToString()).Round(AppUtils.Pub_Total) : 0);
+            if (_BillForm.StoreMoneyCard_Value.IsVisible) _YSYF -= (_BillForm.StoreMoneyCard_Value.Value != null && !string.IsNullOrEmpty(_BillForm.StoreMoneyCard_Value.Value.ToString()) ? NumberUtils.Round(Convert.ToDecimal(_BillForm.StoreMoneyCard_Value.Value.ToString()), AppUtils.Pub_Total) : 0);
 
-            return _YSYF.Round(AppUtils.Pub_Total);
+            return NumberUtils.Round(_YSYF, AppUtils.Pub_Total);
         }
 
         /// <summary>
@@ -402,13 +402,13 @@ namespace CarpaClient.vch
             decimal byYSYF = YSYF_GetBillYSYFTotal();
 
             //加载业务往来客商滚存总额
-            decimal btypeYSYFTotal = string.IsNullOrEmpty(_BillForm.YSYFTotal.Text) ? 0 : Convert.ToDecimal(_BillForm.YSYFTotal.Text).Round(AppUtils.Pub_Total);
+            decimal btypeYSYFTotal = string.IsNullOrEmpty(_BillForm.YSYFTotal.Text) ? 0 : NumberUtils.Round(Convert.ToDecimal(_BillForm.YSYFTotal.Text), AppUtils.Pub_Total);
             decimal ljYSYF = 0;
             // A positive type setting adds the bill's own amount to the partner's balance, and any
             // other value subtracts it. For example, balance 1000 with a bill amount of 300 gives
             // 1300 or 700.
             ljYSYF = VchUtils_VchSet.CheckVch_YSYFTotal(_VchType) > 0 ? btypeYSYFTotal + byYSYF : btypeYSYFTotal - byYSYF;
-            ljYSYF = ljYSYF.Round(AppUtils.Pub_Total);
+            ljYSYF = NumberUtils.Round(ljYSYF, AppUtils.Pub_Total);
             _BillForm.YSYFTotal.Text = btypeYSYFTotal.toString();
             _BillForm.BYSYFTotal.Text = byYSYF.toString();
             _BillForm.LJYSYFTotal.Text = ljYSYF.toString();

@@ -12,6 +12,7 @@ namespace Galbenia.Windows.Controls
     public enum FieldsList
     {
         flnull = 0,
+        None = flnull, // a column that names no field (BillColumn.TextColumn's callers)
         afullname = 5,
         ausercode = 6,
         pfullname = 17,
@@ -170,6 +171,8 @@ namespace Galbenia.Windows.Controls
         GoodsType,
         DocInfoTable,
         SizeGroup,
+        String,
+        None,
     }
 
     /// <summary>

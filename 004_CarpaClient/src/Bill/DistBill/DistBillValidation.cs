@@ -42,7 +42,7 @@ namespace CarpaClient.Bill.DistBill
                     newColumns = "number";
 
                 System.Collections.IList dataSource1 = Form.Grid.SaveData();            //检查不能为空。
-                foreach (var d in dataSource1)
+                foreach (IHashObject d in dataSource1)
                 {
                     int upvchcode = d.GetValue<int>("fromvchcode");
                     int upvchtype = d.GetValue<int>("fromvchtype");
@@ -122,7 +122,7 @@ namespace CarpaClient.Bill.DistBill
         {
             // Returns -1 when no row matches vchcode and vchtype.
             int Index = -1;
-            foreach (var hash in data)
+            foreach (IHashObject hash in data)
             {
                 int upvchcode = hash.GetValue<int>("vchcode", 0);
                 int upvchtype = hash.GetValue<int>("vchtype", 0);
@@ -145,7 +145,7 @@ namespace CarpaClient.Bill.DistBill
         {
             // Returns -1 when no row matches all three order keys.
             int Index = -1;
-            foreach (var hash in data)
+            foreach (IHashObject hash in data)
             {
                 int upvchcode = hash.GetValue<int>("ordercode", 0);
                 int upvchtype = hash.GetValue<int>("ordervchtype", 0);

@@ -1235,7 +1235,7 @@ namespace CarpaClient.Bill.SwitchBill
                         tempHashitem["total"] = 0;
                         tempHashitem["btypeid"] = FormatData.ObjToString(Form.Btype.Value);
                         tempHashitem["urate"] = urate;
-                        tempHashitem["qty"] = FormatData.GetHashObject(rowData, "qty");
+                        tempHashitem["qty"] = FormatData.GetHashObject<decimal>(rowData, "qty");
                         GetCommissionTotal(tempHashitem, rowData);
                         return;
                     }
@@ -1720,10 +1720,10 @@ namespace CarpaClient.Bill.SwitchBill
             }
             if (SysData.TraDevVersion == 2)//工艺版本
             {
-                detail["pgdetail"] = FormatData.GetHashObject(data, "pgdetail");
-                detail["pgholinqty"] = FormatData.FormatQty(FormatData.GetHashObject(data, "pgholinqty"));
-                detail["pgholqty"] = FormatData.FormatQty(FormatData.GetHashObject(data, "pgholqty"));
-                detail["pgmancode"] = FormatData.GetHashObject(data, "pgmancode");
+                detail["pgdetail"] = FormatData.GetHashObject<object>(data, "pgdetail");
+                detail["pgholinqty"] = FormatData.FormatQty(FormatData.GetHashObject<decimal>(data, "pgholinqty"));
+                detail["pgholqty"] = FormatData.FormatQty(FormatData.GetHashObject<decimal>(data, "pgholqty"));
+                detail["pgmancode"] = FormatData.GetHashObject<object>(data, "pgmancode");
                 if (data.ContainsKey("pgdetaildata"))
                 {
                     detail["pgdetaildata"] = data["pgdetaildata"];
@@ -1735,7 +1735,7 @@ namespace CarpaClient.Bill.SwitchBill
             }
             if (SysData.TraDevVersion == 3)//序列号版本
             {
-                detail["snmancode"] = FormatData.GetHashObject(data, "snmancode");
+                detail["snmancode"] = FormatData.GetHashObject<object>(data, "snmancode");
                 if (data.ContainsKey("sndetails"))
                 {
                     detail["sndetails"] = data["sndetails"];
@@ -1859,10 +1859,10 @@ namespace CarpaClient.Bill.SwitchBill
             detail["dlyorder"] = data.GetValue("dlyorder", 0.0M);
             if (SysData.TraDevVersion == 2)//工艺版本
             {
-                detail["pgdetail"] = FormatData.GetHashObject(data, "pgdetail");
-                detail["pgholinqty"] = FormatData.FormatQty(FormatData.GetHashObject(data, "pgholinqty"));
-                detail["pgholqty"] = FormatData.FormatQty(FormatData.GetHashObject(data, "pgholqty"));
-                detail["pgmancode"] = FormatData.GetHashObject(data, "pgmancode");
+                detail["pgdetail"] = FormatData.GetHashObject<object>(data, "pgdetail");
+                detail["pgholinqty"] = FormatData.FormatQty(FormatData.GetHashObject<decimal>(data, "pgholinqty"));
+                detail["pgholqty"] = FormatData.FormatQty(FormatData.GetHashObject<decimal>(data, "pgholqty"));
+                detail["pgmancode"] = FormatData.GetHashObject<object>(data, "pgmancode");
                 if (data.ContainsKey("pgdetaildata"))
                 {
                     detail["pgdetaildata"] = data["pgdetaildata"];
@@ -1874,7 +1874,7 @@ namespace CarpaClient.Bill.SwitchBill
             }
             if (SysData.TraDevVersion == 3)//序列号版本
             {
-                detail["snmancode"] = FormatData.GetHashObject(data, "snmancode");
+                detail["snmancode"] = FormatData.GetHashObject<object>(data, "snmancode");
                 if (data.ContainsKey("sndetails"))
                 {
                     detail["sndetails"] = data["sndetails"];

@@ -70,7 +70,7 @@ namespace CarpaClient.Report.finance
             this.result["PeriodStart"] = this.Form.BeginMonth.Text;
             this.result["PeriodEnd"] = this.Form.EndMonth.Text;
             // With no voucher type selected the sort value is " -1", including the leading space.
-            this.result["CollectSort"] = this.Form.DocumentChr.SelectedIndex >= 0 ? this.Form.DocumentChr.SelectedItem.GetValue<string>("vouchertype") : " -1";
+            this.result["CollectSort"] = this.Form.DocumentChr.SelectedIndex >= 0 ? ((IHashObject)this.Form.DocumentChr.SelectedItem).GetValue<string>("vouchertype") : " -1";
             this.result["FtypeLevel"] = this.Form.TypeLevel.Text;
             this.result["istail"] = this.Form.EndLevel.IsChecked ? 1 : 0;
             this.result["ChargeUp"] = this.Form.ChargeType.SelectedIndex;
