@@ -100,7 +100,7 @@ namespace CarpaClient.Report.finance
             {
                 // Choosing the last level forces the deepest entry in the level list and locks it
                 // so the two settings cannot disagree.
-                this.Form.TypeLevel.SelectedIndex = this.Form.TypeLevel.DataSource.Count - 1;
+                this.Form.TypeLevel.SelectedIndex = ((System.Collections.IList)this.Form.TypeLevel.DataSource).Count - 1;
                 this.Form.TypeLevel.IsEnabled = false;
             }
             else
