@@ -263,6 +263,21 @@ namespace CarpaClient {
         }
 
         /// <summary>
+        /// The goods state of a line (pstutas) as the number that pstatus stores: "" 0, 赠品 1,
+        /// 加值赠 2, 促销价 3, 满额促销 4 (赠品 is 1 as the stock bills store it, 促销 3 as the
+        /// retail checks read it; the two other kinds follow the one of their kind).
+        /// </summary>
+        public static int BillStateToInt(string pstutas) {
+            switch (pstutas ?? string.Empty) {
+                case "赠品": return 1;
+                case "加值赠": return 2;
+                case "促销价": return 3;
+                case "满额促销": return 4;
+            }
+            return 0;
+        }
+
+        /// <summary>
         /// The costing mode of a product (its cached base-info row's "costmode"); the weighted
         /// average (0) when the row is not cached.
         /// </summary>

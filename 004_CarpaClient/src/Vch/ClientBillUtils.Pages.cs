@@ -5,6 +5,7 @@ using Carpa.Collections;
 using Galbenia.Windows.Controls;
 using GraspControls;
 using CarpaClient.Bill.DistBill;
+using CarpaServer.Common.Proxy;
 using DataGrid = Galbenia.Windows.Controls.DataGrid;
 using MenuItem = Galbenia.Windows.Controls.MenuItem;
 
@@ -117,9 +118,10 @@ namespace CarpaClient.Vch
         }
 
         /// <summary>
-        /// The rows of a list as hash objects (DistHelper.TransformList).
+        /// The rows of a list as hash objects (DistHelper.TransformList; also called as
+        /// list.TransformList() in the Vch namespace).
         /// </summary>
-        public static List<IHashObject> TransformList(IList list)
+        public static List<IHashObject> TransformList(this IList list)
         {
             return DistHelper.TransformList(list);
         }
@@ -277,6 +279,305 @@ namespace CarpaClient.Vch
             row[idField] = typeid ?? string.Empty;
             row[codeField] = info.GetValue<string>(cacheCode, string.Empty);
             row[nameField] = info.GetValue<string>(cacheName, string.Empty);
+        }
+
+        #endregion
+
+        #region 单位
+
+        /// <summary>
+        /// One fact of a goods' unit from the ptype cache: "name" (unit1 for the base unit 0,
+        /// uassname1/uassname2 for the secondary units 1 and 2), "urate" (1 for the base unit,
+        /// uassrate1/uassrate2: base units in one secondary unit) or "barcode" (basebarcode,
+        /// assbarcode1/assbarcode2, as BomPlanAction reads the unit's barcode). Empty when the
+        /// cache holds none.
+        /// </summary>
+        public static string GetUnitBaseInfo(string info, string ptypeid, int ucode = 0)
+        {
+            IHashObject ptype = AppUtilsClient.GetbaseInfoCach("ptype", ptypeid);
+            string key;
+            switch ((info ?? string.Empty).ToLower())
+            {
+                case "name":
+                    key = ucode == 0 ? "unit1" : "uassname" + ucode;
+                    break;
+                case "urate":
+                    if (ucode == 0)
+                        return ptype.Count == 0 ? string.Empty : "1";
+                    key = "uassrate" + ucode;
+                    break;
+                case "barcode":
+                    key = ucode == 0 ? "basebarcode" : "assbarcode" + ucode;
+                    break;
+                default:
+                    key = info;
+                    break;
+            }
+            return ptype.GetValue<string>(key, string.Empty) ?? string.Empty;
+        }
+
+        /// <summary>
+        /// The unit code (0 base, 1 and 2 the secondary units) whose name is this unit name; 0
+        /// when none of the goods' units has it.
+        /// </summary>
+        public static int GetReUnitBaseInfo(string ptypeid, string uname)
+        {
+            for (int ucode = 0; ucode <= 2; ucode++)
+            {
+                string name = GetUnitBaseInfo("name", ptypeid, ucode);
+                if (!string.IsNullOrEmpty(name) && name == uname)
+                    return ucode;
+            }
+            return 0;
+        }
+
+        /// <summary>
+        /// The unit fields of a row for this unit code: unit and ucode, uname, urate and
+        /// ubarcode from the goods' cached units. With setAll false a field the row already
+        /// holds keeps its value.
+        /// </summary>
+        public static void SetUcodeValue(IHashObject row, int ucode, bool setAll)
+        {
+            string ptypeid = row.GetValue<string>("ptypeid", string.Empty);
+            SetRowField(row, "unit", ucode, setAll);
+            SetRowField(row, "ucode", ucode, setAll);
+            SetRowField(row, "uname", GetUnitBaseInfo("name", ptypeid, ucode), setAll);
+            SetRowField(row, "urate", FormatData.StringToUnitRate(GetUnitBaseInfo("urate", ptypeid, ucode), 0), setAll);
+            SetRowField(row, "ubarcode", GetUnitBaseInfo("barcode", ptypeid, ucode), setAll);
+        }
+
+        /// <summary>
+        /// The goods fields of a row from the ptype cache (its own ptypeid and unit).
+        /// </summary>
+        public static void SetPtypeValue(IHashObject row)
+        {
+            SetPtypeValue(row, row.GetValue<string>("ptypeid", string.Empty), row.GetValue<int>("unit", 0), true);
+        }
+
+        /// <summary>
+        /// The goods fields of a row from the ptype cache: ptypeid, pusercode, pfullname,
+        /// standard, type, area, ptypetype, costmode, pgmancode (capgmancode), snmancode
+        /// (casnmancode), and the unit fields of ucode (SetUcodeValue). A new line (setAll)
+        /// takes every value; a line loaded from a bill keeps the values it holds.
+        /// </summary>
+        public static void SetPtypeValue(IHashObject row, string ptypeid, int ucode, bool setAll)
+        {
+            IHashObject ptype = AppUtilsClient.GetbaseInfoCach("ptype", ptypeid);
+            row["ptypeid"] = ptypeid ?? string.Empty;
+            SetRowField(row, "pusercode", ptype.GetValue<string>("pusercode", string.Empty), setAll);
+            SetRowField(row, "pfullname", ptype.GetValue<string>("pfullname", string.Empty), setAll);
+            SetRowField(row, "standard", ptype.GetValue<string>("standard", string.Empty), setAll);
+            SetRowField(row, "type", ptype.GetValue<string>("type", string.Empty), setAll);
+            SetRowField(row, "area", ptype.GetValue<string>("area", string.Empty), setAll);
+            SetRowField(row, "ptypetype", ptype.GetValue<string>("ptypetype", string.Empty), setAll);
+            SetRowField(row, "costmode", ptype.GetValue<int>("costmode", 0), setAll);
+            SetRowField(row, "pgmancode", ptype.GetValue<int>("capgmancode", 0), setAll);
+            SetRowField(row, "snmancode", ptype.GetValue<int>("casnmancode", 0), setAll);
+            SetUcodeValue(row, ucode, setAll);
+        }
+
+        private static void SetRowField(IHashObject row, string field, object value, bool setAll)
+        {
+            if (setAll || !row.ContainsKey(field) || row[field] == null || Convert.ToString(row[field]) == string.Empty)
+                row[field] = value;
+        }
+
+        /// <summary>
+        /// A base quantity split over the goods' units, largest unit first: the whole count of
+        /// each secondary unit, the rest in base units. parts[u] is the count of unit u.
+        /// </summary>
+        private static decimal[] SplitMixQty(decimal baseQty, decimal[] rates)
+        {
+            decimal[] parts = new decimal[3];
+            decimal rest = System.Math.Abs(baseQty);
+            int[] order = rates[2] >= rates[1] ? new[] { 2, 1 } : new[] { 1, 2 };
+            foreach (int u in order)
+            {
+                if (rates[u] <= 0) continue;
+                parts[u] = decimal.Truncate(rest / rates[u]);
+                rest -= parts[u] * rates[u];
+            }
+            parts[0] = FormatData.FormatQty(rest);
+            return parts;
+        }
+
+        private static string QtyText(decimal value)
+        {
+            return FormatData.FormatQty(value).ToString("0.##########");
+        }
+
+        /// <summary>
+        /// The text of a base quantity in the goods' units (rates: base units per unit; names:
+        /// the units' names). ucode -1: the mixed text, largest unit first ("2箱3个"); 0, 1, 2:
+        /// the quantity in that unit; 3, 4, 5: the count of unit 0, 1, 2 in the mixed split.
+        /// withName 1 writes the unit name after a single-unit figure; disEmpty 1 gives an empty
+        /// text for a zero quantity.
+        /// </summary>
+        private static string MixQtyText(decimal qty, int ucode, int withName, int disEmpty, decimal[] rates, string[] names)
+        {
+            if (qty == 0 && disEmpty == 1)
+                return string.Empty;
+            if (ucode >= 0 && ucode <= 2)
+            {
+                if (rates[ucode] <= 0) return string.Empty;
+                return QtyText(qty / rates[ucode]) + (withName == 1 ? names[ucode] : string.Empty);
+            }
+            decimal[] parts = SplitMixQty(qty, rates);
+            if (ucode >= 3 && ucode <= 5)
+                return QtyText(qty < 0 ? -parts[ucode - 3] : parts[ucode - 3]);
+            string text = string.Empty;
+            foreach (int u in rates[2] >= rates[1] ? new[] { 2, 1, 0 } : new[] { 1, 2, 0 })
+            {
+                if (parts[u] != 0)
+                    text += QtyText(parts[u]) + names[u];
+            }
+            if (text == string.Empty)
+                text = "0" + names[0];
+            return qty < 0 ? "-" + text : text;
+        }
+
+        /// <summary>
+        /// The text of a base quantity in the goods' cached units (MixQtyText): ucode -1 the
+        /// mixed text, 0-2 one unit, 3-5 a unit's count in the mix.
+        /// </summary>
+        public static string GetBillMixQty(string ptypeid, int ucode, decimal? qty, int withName = 1, int disEmpty = 0)
+        {
+            IHashObject ptype = AppUtilsClient.GetbaseInfoCach("ptype", ptypeid);
+            decimal[] rates = { 1, ptype.GetValue<decimal>("uassrate1", 0), ptype.GetValue<decimal>("uassrate2", 0) };
+            string[] names = { ptype.GetValue<string>("unit1", string.Empty) ?? string.Empty,
+                                 ptype.GetValue<string>("uassname1", string.Empty) ?? string.Empty,
+                                 ptype.GetValue<string>("uassname2", string.Empty) ?? string.Empty };
+            return MixQtyText(qty ?? 0, ucode, withName, disEmpty, rates, names);
+        }
+
+        /// <summary>
+        /// GetBillMixQty with the rates (uassrate1, uassrate2) and names (unit1, uassname1,
+        /// uassname2) that the report rows carry; a class row (sonnum above 0) has no text.
+        /// </summary>
+        public static string NewGetBillMixQty(string ptypeid, int ucode, decimal qty, int withName, int disEmpty,
+            int sonnum, IHashObject urate, IHashObject unitNames)
+        {
+            if (sonnum > 0)
+                return string.Empty;
+            decimal[] rates = { 1, FormatData.StringToUnitRate(Convert.ToString(urate["uassrate1"]), 0),
+                                  FormatData.StringToUnitRate(Convert.ToString(urate["uassrate2"]), 0) };
+            string[] names = { Convert.ToString(unitNames["unit1"]), Convert.ToString(unitNames["uassname1"]),
+                                 Convert.ToString(unitNames["uassname2"]) };
+            return MixQtyText(qty, ucode, withName, disEmpty, rates, names);
+        }
+
+        /// <summary>
+        /// A quantity in unit ucode in every unit of the goods: baseqty, secqty1, secqty2.
+        /// </summary>
+        public static IHashObject GetBillMixSecQty(string ptypeid, int ucode, decimal qty)
+        {
+            IHashObject ptype = AppUtilsClient.GetbaseInfoCach("ptype", ptypeid);
+            decimal[] rates = { 1, ptype.GetValue<decimal>("uassrate1", 0), ptype.GetValue<decimal>("uassrate2", 0) };
+            decimal baseQty = ucode > 0 && ucode <= 2 ? qty * rates[ucode] : qty;
+            IHashObject result = new HashObject();
+            result["baseqty"] = FormatData.FormatQty(baseQty);
+            result["secqty1"] = rates[1] > 0 ? FormatData.FormatQty(baseQty / rates[1]) : 0M;
+            result["secqty2"] = rates[2] > 0 ? FormatData.FormatQty(baseQty / rates[2]) : 0M;
+            return result;
+        }
+
+        /// <summary>
+        /// The mixed-unit fields of a row for a quantity in unit ucode: mixqty (the mixed text)
+        /// and baseqty, secqty1, secqty2 (GetBillMixSecQty). No goods clears them.
+        /// </summary>
+        public static void SetMixQty(IHashObject row, string ptypeid, decimal qty, int ucode = 0, int disEmpty = 0)
+        {
+            if (string.IsNullOrEmpty(ptypeid))
+            {
+                row["mixqty"] = string.Empty;
+                row["baseqty"] = 0M;
+                row["secqty1"] = 0M;
+                row["secqty2"] = 0M;
+                return;
+            }
+            IHashObject sec = GetBillMixSecQty(ptypeid, ucode < 0 ? 0 : ucode, qty);
+            decimal baseQty = sec.GetValue<decimal>("baseqty", 0);
+            row["mixqty"] = GetBillMixQty(ptypeid, -1, baseQty, 1, disEmpty);
+            row["baseqty"] = baseQty;
+            row["secqty1"] = sec["secqty1"];
+            row["secqty2"] = sec["secqty2"];
+        }
+
+        /// <summary>
+        /// The default quantity of a new line: 1 when the setting qtydefault (SysCon.QtyDefault)
+        /// is on and the line has no quantity yet; the line is then recomputed from it.
+        /// </summary>
+        public static void SetSysDefaultQty(IHashObject row)
+        {
+            if (!SysCon.QtyDefault || row.GetValue<decimal>("qty", 0) != 0)
+                return;
+            row["qty"] = 1M;
+            RowComput(row, "qty");
+        }
+
+        #endregion
+
+        #region 行状态
+
+        /// <summary>
+        /// The goods state of a line (pstutas) as a number (AppUtilsClient.BillStateToInt).
+        /// </summary>
+        public static int BillStateToInt(string pstutas)
+        {
+            return AppUtilsClient.BillStateToInt(pstutas);
+        }
+
+        /// <summary>The goods state of a row's pstutas as a number (BillStateToInt).</summary>
+        public static int BillStateToInt(IHashObject row)
+        {
+            return BillStateToInt(row.GetValue<string>("pstutas", string.Empty));
+        }
+
+        /// <summary>
+        /// Whether the grid's selected line is about to be deleted: none of its key fields
+        /// (the goods' or account's name and code) holds a value.
+        /// </summary>
+        public static bool RwoWillDelete(DataGrid grid, params string[] fields)
+        {
+            IHashObject row = grid == null ? null : grid.SelectedRowData;
+            if (row == null)
+                return false;
+            foreach (string field in fields)
+            {
+                if (!string.IsNullOrEmpty(row.GetValue<string>(field, string.Empty)))
+                    return false;
+            }
+            return true;
+        }
+
+        #endregion
+
+        #region 单据设置
+
+        /// <summary>
+        /// Whether a bill of this type keeps a warehouse on each line (its header warehouses are
+        /// then not required): a normal bill (kind 0, or BillType.Bill as the page's own
+        /// CheckMutiKtype reads it) of a multi-warehouse type (VchTypeHelper.MutilStocksVchtypes).
+        /// </summary>
+        public static bool CheckMutiKtype(int billType, VchType vchType, int vchCode = 0)
+        {
+            return (billType == 0 || billType == (int)BillType.Bill) && VchTypeHelper.MutilStocksVchtypes(vchType);
+        }
+
+        /// <summary>
+        /// Hides the grid's columns of these fields from an operator without the right to see
+        /// them (the callers' "不可见").
+        /// </summary>
+        public static void SetBillFieldLimit(DataGrid grid, params string[] fields)
+        {
+            if (grid == null)
+                return;
+            foreach (string field in fields)
+            {
+                Column column = grid.FindColumn(field);
+                if (column != null)
+                    column.IsVisible = false;
+            }
         }
 
         #endregion
