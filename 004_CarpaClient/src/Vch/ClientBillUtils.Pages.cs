@@ -581,5 +581,54 @@ namespace CarpaClient.Vch
         }
 
         #endregion
+
+        #region 明细码
+
+        /// <summary>
+        /// Appends one group of a detail-code string: the piece size, the quantity it holds and
+        /// the cut flag, each followed by a comma ("12,24,0,"), as MxmInputAction reads the
+        /// groups of three back.
+        /// </summary>
+        public static void detailDisplay(ref string detail, decimal pgdetail, decimal qty, int iscut)
+        {
+            detail = (detail ?? string.Empty) + QtyText(pgdetail) + "," + QtyText(qty) + "," + iscut + ",";
+        }
+
+        /// <summary>
+        /// Appends one group of a stock detail-code string: the piece size, the stock pieces,
+        /// the counted quantity and the cut flag, each followed by a comma ("12,0,24,0,"), the
+        /// groups of four of the "D" mode.
+        /// </summary>
+        public static void detailStockDisplay(ref string detail, decimal pgdetail, decimal pgqty, decimal checkpgqty, string iscut)
+        {
+            detail = (detail ?? string.Empty) + QtyText(pgdetail) + "," + QtyText(pgqty) + "," + QtyText(checkpgqty) + ","
+                + (string.IsNullOrEmpty(iscut) ? "0" : iscut) + ",";
+        }
+
+        /// <summary>
+        /// The shown text of a detail-code string of groups of groupSize fields (3: size,
+        /// quantity, cut; 4: size, stock, quantity, cut): each group as size*pieces, the pieces
+        /// being its quantity over its size rounded up as MxmInputAction lays them out, joined
+        /// by commas. A trailing incomplete group is left out.
+        /// </summary>
+        public static string GetDisplaypgDetail(string detail, int groupSize = 3, string mode = "")
+        {
+            if (string.IsNullOrEmpty(detail) || groupSize < 3)
+                return string.Empty;
+            string[] fields = detail.TrimEnd(',').Split(',');
+            int qtyIndex = groupSize == 3 ? 1 : 2;
+            List<string> shown = new List<string>();
+            for (int i = 0; i + groupSize <= fields.Length; i += groupSize)
+            {
+                decimal size = FormatData.StringToDecimal(fields[i], 0);
+                decimal qty = FormatData.StringToDecimal(fields[i + qtyIndex], 0);
+                if (size == 0)
+                    continue;
+                shown.Add(QtyText(size) + "*" + decimal.Ceiling(System.Math.Abs(qty) / size));
+            }
+            return string.Join(",", shown.ToArray());
+        }
+
+        #endregion
     }
 }
