@@ -565,6 +565,28 @@ namespace CarpaClient.Vch
         }
 
         /// <summary>
+        /// The warehouse whose batches the batch selector lists for a line, as the bill page
+        /// picks the warehouse of a line's storage location: the line's own warehouse on a bill
+        /// that keeps one per line (CheckMutiKtype); else the header's: production and switch
+        /// bills by grid (Grid ktypeid, the other grid ktypeid2), the bills that ship from the
+        /// second warehouse ktypeid2, the others ktypeid. info holds vchtype, billtype, ktypeid
+        /// and ktypeid2 of the bill's header; isNew is not read.
+        /// </summary>
+        public static string SelectPtypeGoodsBatchGetKtype(string gridName, IHashObject info, IHashObject rowData, bool isNew = false)
+        {
+            VchType vchType = (VchType)Convert.ToInt32(info["vchtype"] ?? 0);
+            int billType = Convert.ToInt32(info["billtype"] ?? 0);
+            string ktypeid = rowData == null ? string.Empty : rowData.GetValue<string>("ktypeid", string.Empty);
+            if (!string.IsNullOrEmpty(ktypeid) && CheckMutiKtype(billType, vchType))
+                return ktypeid;
+            if (VchTypeHelper.BillProduces(vchType) || VchTypeHelper.BillSwitchs(vchType))
+                return gridName == "Grid" ? info.GetValue<string>("ktypeid", string.Empty) : info.GetValue<string>("ktypeid2", string.Empty);
+            if (VchTypeHelper.CheckExists(vchType, VchType.Adjustment, VchType.BillBarter, VchType.BillAppendix, VchType.RequestReturnStock, VchType.ProcessReturnOut))
+                return info.GetValue<string>("ktypeid2", string.Empty);
+            return info.GetValue<string>("ktypeid", string.Empty);
+        }
+
+        /// <summary>
         /// Hides the grid's columns of these fields from an operator without the right to see
         /// them (the callers' "不可见").
         /// </summary>
