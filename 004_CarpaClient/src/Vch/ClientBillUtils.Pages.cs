@@ -288,9 +288,10 @@ namespace CarpaClient.Vch
         /// <summary>
         /// One fact of a goods' unit from the ptype cache: "name" (unit1 for the base unit 0,
         /// uassname1/uassname2 for the secondary units 1 and 2), "urate" (1 for the base unit,
-        /// uassrate1/uassrate2: base units in one secondary unit) or "barcode" (basebarcode,
-        /// assbarcode1/assbarcode2, as BomPlanAction reads the unit's barcode). Empty when the
-        /// cache holds none.
+        /// uassrate1/uassrate2: base units in one secondary unit; 0 when the goods have none, as
+        /// the callers convert it to a number) or "barcode" (basebarcode, assbarcode1/
+        /// assbarcode2, as BomPlanAction reads the unit's barcode). Empty when the cache holds
+        /// no name or barcode.
         /// </summary>
         public static string GetUnitBaseInfo(string info, string ptypeid, int ucode = 0)
         {
@@ -303,9 +304,9 @@ namespace CarpaClient.Vch
                     break;
                 case "urate":
                     if (ucode == 0)
-                        return ptype.Count == 0 ? string.Empty : "1";
-                    key = "uassrate" + ucode;
-                    break;
+                        return "1";
+                    string rate = ptype.GetValue<string>("uassrate" + ucode, string.Empty);
+                    return string.IsNullOrEmpty(rate) ? "0" : rate;
                 case "barcode":
                     key = ucode == 0 ? "basebarcode" : "assbarcode" + ucode;
                     break;
@@ -440,7 +441,7 @@ namespace CarpaClient.Vch
         /// The text of a base quantity in the goods' cached units (MixQtyText): ucode -1 the
         /// mixed text, 0-2 one unit, 3-5 a unit's count in the mix.
         /// </summary>
-        public static string GetBillMixQty(string ptypeid, int ucode, decimal? qty, int withName = 1, int disEmpty = 0)
+        public static string GetBillMixQty(string ptypeid, int ucode, decimal? qty, int withName = 0, int disEmpty = 0)
         {
             IHashObject ptype = AppUtilsClient.GetbaseInfoCach("ptype", ptypeid);
             decimal[] rates = { 1, ptype.GetValue<decimal>("uassrate1", 0), ptype.GetValue<decimal>("uassrate2", 0) };
