@@ -337,7 +337,7 @@ namespace CarpaClient.Vch
         /// ubarcode from the goods' cached units. With setAll false a field the row already
         /// holds keeps its value.
         /// </summary>
-        public static void SetUcodeValue(IHashObject row, int ucode, bool setAll)
+        public static void SetUcodeValue(IHashObject row, int ucode, bool setAll = true)
         {
             string ptypeid = row.GetValue<string>("ptypeid", string.Empty);
             SetRowField(row, "unit", ucode, setAll);
@@ -361,7 +361,7 @@ namespace CarpaClient.Vch
         /// (casnmancode), and the unit fields of ucode (SetUcodeValue). A new line (setAll)
         /// takes every value; a line loaded from a bill keeps the values it holds.
         /// </summary>
-        public static void SetPtypeValue(IHashObject row, string ptypeid, int ucode, bool setAll)
+        public static void SetPtypeValue(IHashObject row, string ptypeid, int ucode, bool setAll = true)
         {
             IHashObject ptype = AppUtilsClient.GetbaseInfoCach("ptype", ptypeid);
             row["ptypeid"] = ptypeid ?? string.Empty;
@@ -375,6 +375,16 @@ namespace CarpaClient.Vch
             SetRowField(row, "pgmancode", ptype.GetValue<int>("capgmancode", 0), setAll);
             SetRowField(row, "snmancode", ptype.GetValue<int>("casnmancode", 0), setAll);
             SetUcodeValue(row, ucode, setAll);
+        }
+
+        /// <summary>
+        /// The goods fields of a row for the goods a selector or import gave (its ptypeid and
+        /// ucode, else unit), as a new line takes them (SetPtypeValue). gridName is not read.
+        /// </summary>
+        public static void SetPtypeValue(IHashObject row, IHashObject selected, string gridName)
+        {
+            int ucode = selected.ContainsKey("ucode") ? selected.GetValue<int>("ucode", 0) : selected.GetValue<int>("unit", 0);
+            SetPtypeValue(row, selected.GetValue<string>("ptypeid", string.Empty), ucode, true);
         }
 
         private static void SetRowField(IHashObject row, string field, object value, bool setAll)
