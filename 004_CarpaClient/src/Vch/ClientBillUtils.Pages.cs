@@ -613,6 +613,23 @@ namespace CarpaClient.Vch
             }
         }
 
+
+        /// <summary>
+        /// Makes the grid's columns of these fields read-only for an operator without the right
+        /// to change them (the callers' "数量单价金额限制"); also called as
+        /// grid.SetBillFieldLimitReadOnly(fields).
+        /// </summary>
+        public static void SetBillFieldLimitReadOnly(this DataGrid grid, params string[] fields)
+        {
+            if (grid == null)
+                return;
+            foreach (string field in fields)
+            {
+                Column column = grid.FindColumn(field);
+                if (column != null)
+                    column.IsReadOnly = true;
+            }
+        }
         #endregion
 
         #region 明细码
