@@ -9,6 +9,7 @@ using CarpaClient;
 using CarpaClient.Common;
 
 using CarpaClient.Bill;
+using CarpaClient.Vch;
 
 using CarpaServer.Common.Proxy;
 
