@@ -598,6 +598,20 @@ namespace CarpaClient.Vch
         }
 
         /// <summary>
+        /// The batch selector's pubmode for a bill type, as the pages that open it set it:
+        /// PDALOCKPTYPE "D", the stock-count bills (PhysicalStocksVchtypes) "I" for PHYSTKCK and
+        /// "P" for the others, 彩妆盒 none, every other bill "G".
+        /// </summary>
+        public static string GetBatchPubMode(VchType vchType)
+        {
+            if (vchType == VchType.PDALOCKPTYPE)
+                return "D";
+            if (VchTypeHelper.PhysicalStocksVchtypes(vchType))
+                return vchType == VchType.PHYSTKCK ? "I" : "P";
+            return vchType != VchType.彩妆盒 ? "G" : string.Empty;
+        }
+
+        /// <summary>
         /// Hides the grid's columns of these fields from an operator without the right to see
         /// them (the callers' "不可见").
         /// </summary>
