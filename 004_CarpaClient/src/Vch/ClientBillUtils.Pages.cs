@@ -598,6 +598,16 @@ namespace CarpaClient.Vch
         }
 
         /// <summary>
+        /// The storage location whose batches the batch selector lists for a line: the line's
+        /// own (sltypeid), beside its warehouse (SelectPtypeGoodsBatchGetKtype); the bill
+        /// header holds none. gridName, info and isNew are not read.
+        /// </summary>
+        public static string SelectPtypeGoodsBatchGetSLtype(string gridName, IHashObject info, IHashObject rowData, bool isNew = false)
+        {
+            return rowData == null ? string.Empty : rowData.GetValue<string>("sltypeid", string.Empty);
+        }
+
+        /// <summary>
         /// The batch selector's pubmode for a bill type, as the pages that open it set it:
         /// PDALOCKPTYPE "D", the stock-count bills (PhysicalStocksVchtypes) "I" for PHYSTKCK and
         /// "P" for the others, 彩妆盒 none, every other bill "G".
