@@ -1,3 +1,4 @@
+using CarpaClient.Stat;
 using System;
 using System.Windows.Controls;
 using Galbenia.Windows.Controls;
