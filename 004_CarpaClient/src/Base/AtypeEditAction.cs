@@ -6,6 +6,7 @@ using Galbenia.Windows.Common;
 using Galbenia.Windows.Gaml;
 
 using CarpaServer.Base.Proxy;
+using CarpaServer.Common.Proxy;
 using Galbenia.Windows.Common.Internal;
 
 
@@ -26,6 +27,23 @@ namespace CarpaClient.Base
 	    /// all checks while it is set.
 	    /// </summary>
 	    bool isShortcut = false;
+		/// <summary>
+		/// Set once a create has succeeded; the list that opened this page reloads its grid on close.
+		/// </summary>
+		public bool newAddSucceed;
+		private BaseTypePageStatus status = BaseTypePageStatus.View;
+		/// <summary>
+		/// The page status the list opened this page in; the target grid is refreshed by it.
+		/// </summary>
+		public BaseTypePageStatus Status
+		{
+			get { return status; }
+			set { status = value; }
+		}
+		/// <summary>
+		/// The list form whose grid is refreshed after a save.
+		/// </summary>
+		public Form TargetForm { get; set; }
 		/// <summary>
 		/// 构造函数
 		/// </summary>
@@ -158,12 +176,23 @@ namespace CarpaClient.Base
 			// record. With neither, nothing is saved.
 			if (data.GetValue<string>("typeid") != "")
 			{
-				this.Service.Save(data, OnSaveSucceeded);
+				this.Service.Save(data, success1 =>
+				{
+					if (TargetForm != null)
+					{
+						Report.GetBasicInformation.RefreshGrid(TargetForm, status, PageParams);
+						XWClientBaseInfoCache.InvalidateBaseInfoCache("atype", data["typeid"]);
+					}
+					OnSaveSucceeded(success1);
+				});
 			}
 			else if (data.GetValue<string>("parid") != "")
 			{
 				this.Service.Add(data, delegate(bool succes2)
 				{
+					if (TargetForm != null)
+						PageParams = Report.GetBasicInformation.RefreshGrid(TargetForm, status, PageParams);
+					newAddSucceed = true;
 					MessageBox.Show("基本信息添加成功!", () =>
 					{
 						IHashObject newVO = oldData.Clone(); //清空这里面的内容

@@ -21,6 +21,24 @@ namespace CarpaClient.Base
     {
         private IHashObject oldData;
 
+        /// <summary>
+        /// Set once a create has succeeded; the list that opened this page reloads its grid on close.
+        /// </summary>
+        public bool newAddSucceed;
+        private BaseTypePageStatus status = BaseTypePageStatus.View;
+        /// <summary>
+        /// The page status the list opened this page in; the target grid is refreshed by it.
+        /// </summary>
+        public BaseTypePageStatus Status
+        {
+            get { return status; }
+            set { status = value; }
+        }
+        /// <summary>
+        /// The list form whose grid is refreshed after a save.
+        /// </summary>
+        public Form TargetForm { get; set; }
+
         public override void Initialize()
         {
             base.Initialize();
@@ -357,6 +375,8 @@ namespace CarpaClient.Base
                         XWClientBaseInfoCache.InvalidateBaseInfoCache("btype", data["typeid"]);
                         XWClientBaseInfoCache.InvalidateBaseInfoCache("jtype", data["typeid"]);
                         XWClientBaseInfoCache.InvalidateBaseInfoCache("gtype", data["typeid"]);
+                        if (TargetForm != null)
+                            Report.GetBasicInformation.RefreshGrid(TargetForm, status, PageParams);
 
                         new ShowAlertMessage(0, "0", "基本信息修改成功")
                             .doShowMessageDelegateOkCancel(0, Form, true, true);
@@ -369,6 +389,9 @@ namespace CarpaClient.Base
                 Service.Add(data,
                     succes2 =>
                     {
+                        if (TargetForm != null)
+                            PageParams = Report.GetBasicInformation.RefreshGrid(TargetForm, status, PageParams);
+                        newAddSucceed = true;
                         MessageBox.Show("基本信息添加成功!", () =>
                             {
                                 // After an add, the form returns to the snapshot taken when it

@@ -280,6 +280,12 @@ namespace CarpaClient.Base
                 {
                     if (result2)
                     {
+                        if (TargetForm != null)
+                        {
+                            Report.GetBasicInformation.RefreshGrid(TargetForm, status, PageParams);
+                            XWClientBaseInfoCache.InvalidateBaseInfoCache("ptype", data["typeid"]);
+                            XWClientBaseInfoCache.UpdateCache("ptype", "ptypeid", data["typeid"]);
+                        }
                         Form.Close();
                     }
                     else
@@ -311,6 +317,7 @@ namespace CarpaClient.Base
                 {
                     if (result2)
                     {
+                        OnPtypeAdded();
                         PageParams["category"] = "NEW";
                         Form.DoOk();
                     }
@@ -333,6 +340,7 @@ namespace CarpaClient.Base
                 {
                     if (result2)
                     {
+                        OnPtypeAdded();
                         PageParams["category"] = "NEW";
                         Form.DoOk();
                     }
@@ -343,6 +351,16 @@ namespace CarpaClient.Base
                     Form.Close();
                 });
             }
+        }
+
+        /// <summary>
+        /// After a create: the target grid is refreshed and callers learn that a record was added.
+        /// </summary>
+        private void OnPtypeAdded()
+        {
+            if (TargetForm != null)
+                PageParams = Report.GetBasicInformation.RefreshGrid(TargetForm, status, PageParams);
+            newAddSucceed = true;
         }
 
         #region 上传图片 doUpImg

@@ -24,6 +24,23 @@ namespace CarpaClient.Base
         private IHashObject oldData;
         private string str;
         private string StopByColumnChange;
+        /// <summary>
+        /// Set once a create has succeeded; the list that opened this page reloads its grid on close.
+        /// </summary>
+        public bool newAddSucceed;
+        private BaseTypePageStatus status = BaseTypePageStatus.View;
+        /// <summary>
+        /// The page status the list opened this page in; the target grid is refreshed by it.
+        /// </summary>
+        public BaseTypePageStatus Status
+        {
+            get { return status; }
+            set { status = value; }
+        }
+        /// <summary>
+        /// The list form whose grid is refreshed after a save.
+        /// </summary>
+        public Form TargetForm { get; set; }
         public HashObject MultiBarcode
         {
             get { return _multibarcode; }
