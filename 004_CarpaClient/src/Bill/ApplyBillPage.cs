@@ -11,6 +11,7 @@ using CarpaServer.Common.Proxy;
 using CarpaClient.Common;
 using Galbenia.Windows.Controls.Primitives;
 using CarpaServer.Report.Proxy;
+using CarpaServer.Bill.Proxy;
 using GraspControls;
 using GraspControls.Tc;
 using System.Windows.Threading;

@@ -52,6 +52,12 @@ namespace CarpaClient.Bill
             get { return _selfService ?? (_selfService = Activator.CreateInstance<S>()); }
         }
 
+        /// <summary>The form of the page, for the runners and actions that reach the page through its action.</summary>
+        GoodsBasePageForm IBillBasePage<GoodsBasePageAction>.Form
+        {
+            get { return _pageAction.Form; }
+        }
+
         /// <summary>The parameters the page was opened with.</summary>
         public IHashObject PageParams
         {
@@ -122,6 +128,35 @@ namespace CarpaClient.Bill
         public abstract void AfterPtypeSelectorToRowData(IList list);
         public abstract void AfterPtypeSelectorToRowData(DataGrid grid, IList list);
         public abstract void BindVchMode();
+        public abstract void DealSelectPtypeInfo(IHashObject rowData, IHashObject selectedData);
+        public abstract void GetOneTrackPrice(IHashObject rowData);
+        /// <summary>Rebuilds the expense rows of an item bill from its goods rows: only the item bill pages have them; other pages do nothing.</summary>
+        public virtual void DealExpenseGridData()
+        {
+        }
+        /// <summary>The bill's account rows as the page sends them: a page kind that splits or adds accounts builds its own; the others send the bill's account details as they are.</summary>
+        public virtual IList BillAccounts(IHashObject billData)
+        {
+            return billData["accountdetails"] as IList;
+        }
+        /// <summary>One account row as the page sends it (the twin of RebuildBillIndex): each page kind sets its own fields; the others send it as it is.</summary>
+        public virtual IHashObject RebuildBillAccounts(IHashObject data)
+        {
+            return data;
+        }
+        /// <summary>What a page kind does to the bill when it is saved as a draft; the others do nothing.</summary>
+        public virtual void SaveDraftVchTypeDeal(IHashObject data)
+        {
+        }
+        /// <summary>The page kind's check of the save's answer (false: the save stops there); a page with no check of its own lets it go on.</summary>
+        public virtual bool SaveAfterBillCheck(IHashObject data, VchType vchType)
+        {
+            return true;
+        }
+        /// <summary>What a page kind clears once its bill is passed and the page turns to a new bill; the others do nothing.</summary>
+        public virtual void PassAfterToNewRefresh(IHashObject bill)
+        {
+        }
         #endregion
     }
 }

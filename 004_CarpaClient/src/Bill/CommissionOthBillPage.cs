@@ -8,6 +8,7 @@ using CarpaClient;
 using CarpaClient.Common;
 using CarpaClient.Bill;
 using CarpaServer.Common.Proxy;
+using CarpaServer.Bill.Proxy;
 using GraspControls;
 using Control = Galbenia.Windows.Controls.Control;
 using ClientBillUtils = CarpaClient.Vch.ClientBillUtils;

@@ -36,6 +36,18 @@ namespace CarpaClient.Bill
         void DoPtypeMergerLast();
         bool CheckHightAuditFlow(IHashObject hightData, int level);
         void CalcAfterPrefTotal();
+        GoodsBasePageForm Form { get; }
+        void BindVchMode();
+        void GetCommissionTotal(IHashObject data, IHashObject rowData);
+        void SetCellState(IHashObject data);
+        bool IsDisDiscount();
+        bool IsDisTax();
+        void AfterPtypeSelectorToRowData(IList list);
+        void AfterPtypeSelectorToRowData(DataGrid grid, IList list);
+        void BarCodeCombine(IHashObject obj, DataGrid grid);
+        void GetOneTrackPrice(IHashObject rowData);
+        void DealSelectPtypeInfo(IHashObject rowData, IHashObject selectedData);
+        void DealExpenseGridData();
     }
 
     /// <summary>

@@ -8,6 +8,7 @@ using Galbenia.Windows.Common;
 using CarpaClient;
 using CarpaServer.Common.Proxy;
 using CarpaServer.Bill.Proxy;
+using CarpaClient.Common;
 using Galbenia.Common;
 
 using Carpa.Net;

@@ -150,5 +150,178 @@ namespace CarpaServer.Bill.Proxy
         {
             return Invoke<string>("GetDisplayHeaderData", new HashObject(new string[] { "procedureName", "parameters", "outParamName" }, new object[] { procedureName, parameters, outParamName }));
         }
+
+        // The calls of the goods bill pages, their runners and the member card screens, written from their callers.
+
+        /// <summary>Whether the partner has receivables overdue (the order pages ask before the gathering date is set).</summary>
+        public bool CheckBtype(string btypeid)
+        {
+            return Invoke<bool>("CheckBtype", new HashObject(new string[] { "btypeid" }, new object[] { btypeid }));
+        }
+
+        public void CheckBtype(string btypeid, WebServiceSucceedEventHandler<bool> onSuccess)
+        {
+            Invoke("CheckBtype", new HashObject(new string[] { "btypeid" }, new object[] { btypeid }), onSuccess);
+        }
+
+        /// <summary>The negative stock check of one product line ("returnValue" -1: the stock goes below zero).</summary>
+        public void CheckPtypeNegativeStocks(IHashObject data, WebServiceSucceedEventHandler<IHashObject> onSuccess)
+        {
+            Invoke("CheckPtypeNegativeStocks", new HashObject(new string[] { "data" }, new object[] { data }), onSuccess);
+        }
+
+        /// <summary>The stock warnings of a product line ("showWarnUp", "showWarnDown", "showNeg" and their figures).</summary>
+        public IHashObject CheckPtypeStock(IHashObject data)
+        {
+            return Invoke<IHashObject>("CheckPtypeStock", new HashObject(new string[] { "data" }, new object[] { data }));
+        }
+
+        /// <summary>Whether the member card may be used on the bill ("IsCanUseVIPSave", ...).</summary>
+        public void CheckVipCard(IHashObject data, WebServiceSucceedEventHandler<IHashObject> onSuccess)
+        {
+            Invoke("CheckVipCard", new HashObject(new string[] { "data" }, new object[] { data }), onSuccess);
+        }
+
+        /// <summary>Whether the account is a WeChat account.</summary>
+        public bool CheckWxAtype(string atypeid)
+        {
+            return Invoke<bool>("CheckWxAtype", new HashObject(new string[] { "atypeid" }, new object[] { atypeid }));
+        }
+
+        /// <summary>The units last used on the bill type for the products (ids joined by commas).</summary>
+        public IList GetAllLastUnit(int vchtype, string ptypeid)
+        {
+            return Invoke<IList>("GetAllLastUnit", new HashObject(new string[] { "vchtype", "ptypeid" }, new object[] { vchtype, ptypeid }));
+        }
+
+        /// <summary>The employee's department that the operator may use (empty: none).</summary>
+        public string GetAuthorisedDtypeID(string userid, string etypeid)
+        {
+            return Invoke<string>("GetAuthorisedDtypeID", new HashObject(new string[] { "userid", "etypeid" }, new object[] { userid, etypeid }));
+        }
+
+        public void GetAuthorisedDtypeID(string userid, string etypeid, WebServiceSucceedEventHandler<string> onSuccess)
+        {
+            Invoke("GetAuthorisedDtypeID", new HashObject(new string[] { "userid", "etypeid" }, new object[] { userid, etypeid }), onSuccess);
+        }
+
+        /// <summary>The barcode of the product's unit (at the storage location).</summary>
+        public string GetBarcodeUnitOne(string ptypeid, int ucode, string kwtypeid)
+        {
+            return Invoke<string>("GetBarcodeUnitOne", new HashObject(new string[] { "ptypeid", "ucode", "kwtypeid" }, new object[] { ptypeid, ucode, kwtypeid }));
+        }
+
+        /// <summary>The partner's receivables and payables shown on the bill ("YpTotal", ...).</summary>
+        public void GetDisArAp(string btypeid, int vchcode, WebServiceSucceedEventHandler<IHashObject> onSuccess)
+        {
+            Invoke("GetDisArAp", new HashObject(new string[] { "btypeid", "vchcode" }, new object[] { btypeid, vchcode }), onSuccess);
+        }
+
+        /// <summary>The date of the last bill entered (empty: none).</summary>
+        public string GetLastDate()
+        {
+            return Invoke<string>("GetLastDate", new HashObject());
+        }
+
+        public void GetLastDate(WebServiceSucceedEventHandler<string> onSuccess)
+        {
+            Invoke("GetLastDate", new HashObject(), onSuccess);
+        }
+
+        /// <summary>The unit last used for the product on the bill type ("unit"; below zero: none).</summary>
+        public IHashObject GetLastUnit(IHashObject data)
+        {
+            return Invoke<IHashObject>("GetLastUnit", new HashObject(new string[] { "data" }, new object[] { data }));
+        }
+
+        /// <summary>The bill before or after the given one (0: none).</summary>
+        public void GetNextOrLastVchCode(IHashObject data, WebServiceSucceedEventHandler<int> onSuccess)
+        {
+            Invoke("GetNextOrLastVchCode", new HashObject(new string[] { "data" }, new object[] { data }), onSuccess);
+        }
+
+        /// <summary>The account ("@atypeid") and paid total ("@total") of an order.</summary>
+        public IHashObject GetOrderAtype(IHashObject data)
+        {
+            return Invoke<IHashObject>("GetOrderAtype", new HashObject(new string[] { "data" }, new object[] { data }));
+        }
+
+        /// <summary>The stock and order figures of a product in a warehouse.</summary>
+        public IList GetOrderStock(IHashObject data)
+        {
+            return Invoke<IList>("GetOrderStock", new HashObject(new string[] { "data" }, new object[] { data }));
+        }
+
+        /// <summary>The product's stock batches.</summary>
+        public IList GetPtypeGoodsBatch(IHashObject data)
+        {
+            return Invoke<IList>("GetPtypeGoodsBatch", new HashObject(new string[] { "data" }, new object[] { data }));
+        }
+
+        /// <summary>The product found by the code entered in the bill's grid.</summary>
+        public void GetPtypeUsercode(IHashObject data, WebServiceSucceedEventHandler<IHashObject> onSuccess)
+        {
+            Invoke("GetPtypeUsercode", new HashObject(new string[] { "data" }, new object[] { data }), onSuccess);
+        }
+
+        /// <summary>The product tip's figures (cost and lowest price, stock quantities).</summary>
+        public IHashObject GetTipInfo(IHashObject data)
+        {
+            return Invoke<IHashObject>("GetTipInfo", new HashObject(new string[] { "data" }, new object[] { data }));
+        }
+
+        /// <summary>The unit that follows the named unit of the product (the grids' unit switch).</summary>
+        public void GetUnitInfo(string ptypeid, string uname, string mode, WebServiceSucceedEventHandler<IHashObject> onSuccess)
+        {
+            Invoke("GetUnitInfo", new HashObject(new string[] { "ptypeid", "uname", "mode" }, new object[] { ptypeid, uname, mode }), onSuccess);
+        }
+
+        /// <summary>The bill type's column configuration ("datatable", "obj").</summary>
+        public IHashObject GetVchColConfig(int vchtype, int vchcode)
+        {
+            return Invoke<IHashObject>("GetVchColConfig", new HashObject(new string[] { "vchtype", "vchcode" }, new object[] { vchtype, vchcode }));
+        }
+
+        /// <summary>The default warehouse of the bills.</summary>
+        public string GetVchDefaultBillKtype()
+        {
+            return Invoke<string>("GetVchDefaultBillKtype", new HashObject());
+        }
+
+        /// <summary>The default warehouse of the data centre (the off-book bills).</summary>
+        public string GetVchDefaultComKtype()
+        {
+            return Invoke<string>("GetVchDefaultComKtype", new HashObject());
+        }
+
+        /// <summary>The member card's kind and holder.</summary>
+        public void GetVipType(string vipcardcode, WebServiceSucceedEventHandler<IHashObject> onSuccess)
+        {
+            Invoke("GetVipType", new HashObject(new string[] { "vipcardcode" }, new object[] { vipcardcode }), onSuccess);
+        }
+
+        /// <summary>Whether the product is of the kind that gets no stock tip.</summary>
+        public bool IsPtypetype(string ptypeid)
+        {
+            return Invoke<bool>("IsPtypetype", new HashObject(new string[] { "ptypeid" }, new object[] { ptypeid }));
+        }
+
+        /// <summary>A bill and the blocks named in reItems.</summary>
+        public void LoadBill(IHashObject param, IHashObject reItems, WebServiceSucceedEventHandler<IHashObject> onSuccess)
+        {
+            Invoke("LoadBill", new HashObject(new string[] { "param", "reItems" }, new object[] { param, reItems }), onSuccess);
+        }
+
+        /// <summary>The bills that may be folded into the bill.</summary>
+        public void LoadFoldBillData(IHashObject parameters, WebServiceSucceedEventHandler<IList> onSuccess)
+        {
+            Invoke("LoadFoldBillData", new HashObject(new string[] { "parameters" }, new object[] { parameters }), onSuccess);
+        }
+
+        /// <summary>Records a print of the bill.</summary>
+        public void SaveBillPrintRecord(IHashObject rowdata, WebServiceSucceedEventHandler<int> onSuccess)
+        {
+            Invoke("SaveBillPrintRecord", new HashObject(new string[] { "rowdata" }, new object[] { rowdata }), onSuccess);
+        }
     }
 }
