@@ -19,6 +19,7 @@ using CarpaClient.BillRunner;
 using CarpaServer.Common.Proxy;
 using CarpaClient.Custom;
 using CarpaServer.Report.Proxy;
+using CarpaServer.Other.SelveLio.Proxy;
 using CarpaClient.Base;
 using CarpaClient.WeiXinPublic;
 using CarpaClient.SMS;

@@ -37,5 +37,11 @@ namespace CarpaClient.Bill
         {
             get { return GoodsBill.Action; }
         }
+
+        /// <summary>The page service of the bill's form (the action's).</summary>
+        protected CarpaServer.Bill.Proxy.GoodsBasePageServiceProxy Service
+        {
+            get { return Action.Service; }
+        }
     }
 }

@@ -164,7 +164,7 @@ namespace CarpaClient.Bill
                 Form.Grid.Columns.Add(c3);
                 Form.Grid.Columns.Add(BillColumn.TotalColumn("余额", "nototal", true, true, true));
                 Form.Grid.Columns.Add(BillColumn.TextColumn("附加说明", "comment"));
-                Column serviceApipConfig = BillColumn.TextColumn("单据备注", "dlycomment", isReadyOnly: false);
+                Column serviceApipConfig = BillColumn.TextColumn("单据备注", "dlycomment", isReadOnly: false);
                 serviceApipConfig.Change += new EventHandler<ColumnChangeEventArgs>(DoChangeDlyComment);
                 Form.Grid.Columns.Add(serviceApipConfig);
             }
@@ -191,7 +191,7 @@ namespace CarpaClient.Bill
                 Form.Grid.Columns.Add(BillColumn.InviceQtyColumn("未开票数量", "finnoqty"));
                 Form.Grid.Columns.Add(BillColumn.TotalColumn("已开票金额", "fintotal", true, true, true));
                 Form.Grid.Columns.Add(BillColumn.TotalColumn("未开票金额", "finnototal", true, true, true));
-                Column c1 = BillColumn.InviceQtyColumn("本次开票数量", "curqty", isReadyOnly: false);
+                Column c1 = BillColumn.InviceQtyColumn("本次开票数量", "curqty", isReadOnly: false);
                 c1.SummaryKind = ColumnSummaryKind.Sum;
                 c1.IsReadOnly = false;
                 c1.Change += new EventHandler<ColumnChangeEventArgs>(DoChangeCurQty);
@@ -205,7 +205,7 @@ namespace CarpaClient.Bill
                 Form.Grid.Columns.Add(BillColumn.TotalColumn("余额", "nototal", true, true, true));
                 Form.Grid.Columns.Add(BillColumn.InviceQtyColumn("余数", "noqty"));
                 Form.Grid.Columns.Add(BillColumn.TextColumn("附加说明", "comment"));
-                Column c2 = BillColumn.TextColumn("单据备注", "dlycomment", isReadyOnly: false);
+                Column c2 = BillColumn.TextColumn("单据备注", "dlycomment", isReadOnly: false);
                 c2.Change += new EventHandler<ColumnChangeEventArgs>(DoChangeDlyComment);
                 Form.Grid.Columns.Add(c2);
             }

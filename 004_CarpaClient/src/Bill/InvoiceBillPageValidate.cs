@@ -18,7 +18,7 @@ namespace CarpaClient.Bill
         {
             CarpaClient.Bill.IBillClientModel model = GoodsBill.BillModel;
             string vchcode = BillDetailModel.VchCode;
-            int dlyorder = BillDetailModel.DlyOrder;
+            int dlyorder = FormatData.ObjToInt32(BillDetailModel.DlyOrder);
             // A result of -1 means no earlier invoice type applies, so no conflict check is made;
             // any other value must match the current type and is used as an index into the type
             // list.

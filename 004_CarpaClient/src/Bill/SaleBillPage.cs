@@ -1551,7 +1551,7 @@ namespace CarpaClient.Bill
 
         CarpaServer.Other.Proxy.VipUpdateQueryServiceProxy VipUpdateService = new CarpaServer.Other.Proxy.VipUpdateQueryServiceProxy();
 
-        CarpaServer.Other.VipCard.Proxy.VipUpdateQueryExtServiceProxy extProxy = new CarpaServer.Other.VipCard.Proxy.VipUpdateQueryExtServiceProxy();
+        CarpaServer.Bill.RetailBill.Proxy.VipUpdateQueryExtServiceProxy extProxy = new CarpaServer.Bill.RetailBill.Proxy.VipUpdateQueryExtServiceProxy();
 
         private void dsi(IHashObject returnObj)
         {

@@ -70,6 +70,12 @@ namespace CarpaServer.Bill.Proxy
             return Invoke<IHashObject>("GetHightAuditData", new HashObject(new string[] { "vchtype" }, new object[] { vchtype }));
         }
 
+        /// <summary>The invoice type the bill was last invoiced with (-1: none).</summary>
+        public int GetLastInvoiceType(string vchcode)
+        {
+            return Invoke<int>("GetLastInvoiceType", new HashObject(new string[] { "vchcode" }, new object[] { vchcode }));
+        }
+
         /// <summary>The full-amount promotions that the bill's lines reach (billdate, datalist, ...).</summary>
         public IList GetOnePromoFullMulti(IHashObject data)
         {

@@ -3,8 +3,8 @@ using Carpa.Net;
 namespace CarpaServer.Common.Proxy
 {
     /// <summary>
-    /// The multi-account payment dialog (MultPayAction): it calls nothing of its own, as
-    /// BorrowLendQtyInputServiceProxy.
+    /// The multi-account payment dialog (MultPayAction): the goods page asks it for the member
+    /// card's stored value before a stored-value payment is taken.
     /// </summary>
     [IgnoreServiceProxy]
     public class MultPayServiceProxy : PageServiceProxy
@@ -12,6 +12,12 @@ namespace CarpaServer.Common.Proxy
         public MultPayServiceProxy()
             : base("CarpaServer/CarpaServer.Common.MultPayService.ajax")
         {
+        }
+
+        /// <summary>The stored value left on the member card.</summary>
+        public decimal GetCurSave(string vipcardid)
+        {
+            return base.Invoke<decimal>("GetCurSave", new Carpa.Collections.HashObject(new string[] { "vipcardid" }, new object[] { vipcardid }));
         }
     }
 }

@@ -4625,5 +4625,9 @@ namespace CarpaServer.Common.Proxy
 		OP_AC_BILL_POST,
 		OP_AC_BILL_POST_UNDO,
 		OP_AC_CASH_PREPARE,
+		// the goods bill page's rights (CLimitConst, OperateLimitCode) that no file numbers: own codes
+		BillshowCostPrice,
+		LessSaleTotalColumn,
+		进销存公式调整,
 	}
 }

@@ -33,6 +33,12 @@ namespace CarpaServer.Custom.Proxy
             base.Invoke("SetExpression", new HashObject(new string[] { "vchtype", "columnName", "expression", "classid" }, new object[] { vchtype, columnName, expression, classid }), onSuccess);
         }
 
+        /// <summary>The expression stored for the bill type's column ("expression"), the read of SetExpression's.</summary>
+        public IHashObject GetExpression(int vchtype, string columnName, int classid)
+        {
+            return base.Invoke<IHashObject>("GetExpression", new HashObject(new string[] { "vchtype", "columnName", "classid" }, new object[] { vchtype, columnName, classid }));
+        }
+
         public void DeleteExpression(string columnName, WebServiceSucceedEventHandler onSuccess)
         {
             base.Invoke("DeleteExpression", new HashObject(new string[] { "columnName" }, new object[] { columnName }), onSuccess);

@@ -12,6 +12,12 @@ namespace CarpaServer.Other.Proxy
         {
         }
 
+        /// <summary>Whether the price kind still exists.</summary>
+        public bool IsExistPRTypeId(string prtypeid)
+        {
+            return base.Invoke<bool>("IsExistPRTypeId", new Carpa.Collections.HashObject(new string[] { "prtypeid" }, new object[] { prtypeid }));
+        }
+
         public System.Collections.IList GetgridDataSource(string gtype)
         {
             return base.Invoke<System.Collections.IList>("GetgridDataSource", new Carpa.Collections.HashObject(new string[] { "gtype" }, new object[] { gtype }));

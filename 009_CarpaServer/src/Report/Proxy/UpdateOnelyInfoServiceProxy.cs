@@ -25,6 +25,12 @@ namespace CarpaServer.Report.Proxy
         /// <summary>
         /// Whether the account is bound to the e-commerce system (the menus and the base-info pages ask before they use it).
         /// </summary>
+        /// <summary>Updates the bound ERP's stock of the bill's products.</summary>
+        public void FUpdatePtypeQtyToErp(string vchcode, int vchtype)
+        {
+            base.Invoke("FUpdatePtypeQtyToErp", new Carpa.Collections.HashObject(new string[] { "vchcode", "vchtype" }, new object[] { vchcode, vchtype }));
+        }
+
         public bool IsERPBind()
         {
             return base.Invoke<bool>("IsERPBind", new Carpa.Collections.HashObject());
