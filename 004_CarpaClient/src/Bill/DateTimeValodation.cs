@@ -17,6 +17,8 @@ using CarpaClient.Bill.ExpenseBill;
 using ClientBillUtils = CarpaClient.Vch.ClientBillUtils;
 
 namespace CarpaClient.Bill {
+    using Math = System.Math;
+
     /// <summary>
     /// 商品单据校验-验证日期
     /// 商品单据校验类

@@ -61,6 +61,9 @@ namespace CarpaClient.Bill
         public GraspNumberEdit AfterPrefTotal { get { return FindControl<GraspNumberEdit>("AfterPrefTotal"); } }
         public GraspButton AgainSettlement { get { return FindControl<GraspButton>("AgainSettlement"); } }
         public GraspNumberEdit AllowTotal { get { return FindControl<GraspNumberEdit>("AllowTotal"); } }
+        public HPanel AskQuotePanel { get { return FindControl<HPanel>("AskQuotePanel"); } }
+        public HPanel AskQuotePanel1 { get { return FindControl<HPanel>("AskQuotePanel1"); } }
+        public HPanel AskQuotePanel2 { get { return FindControl<HPanel>("AskQuotePanel2"); } }
         public GraspNumberEdit AssignTotal { get { return FindControl<GraspNumberEdit>("AssignTotal"); } }
         public GraspButton Attachment { get { return FindControl<GraspButton>("Attachment"); } }
         public GraspXWSelectorEdit Atype { get { return FindControl<GraspXWSelectorEdit>("Atype"); } }
@@ -94,6 +97,7 @@ namespace CarpaClient.Bill
         public CheckBox chkPrintDown { get { return FindControl<CheckBox>("chkPrintDown"); } }
         public GraspButton ChoosePY { get { return FindControl<GraspButton>("ChoosePY"); } }
         public GraspDropDownEdit CkPrice { get { return FindControl<GraspDropDownEdit>("CkPrice"); } }
+        public HiddenField CkPriceValue { get { return FindControl<HiddenField>("CkPriceValue"); } }
         public GraspButton CollectionProcess { get { return FindControl<GraspButton>("CollectionProcess"); } }
         public HiddenField CustomHeaderModifyData { get { return FindControl<HiddenField>("CustomHeaderModifyData"); } }
         public HPanel CustomPanel1 { get { return FindControl<HPanel>("CustomPanel1"); } }
@@ -103,15 +107,18 @@ namespace CarpaClient.Bill
         public GraspButton DeleteDJ { get { return FindControl<GraspButton>("DeleteDJ"); } }
         public GraspXWSelectorEdit Dhorder { get { return FindControl<GraspXWSelectorEdit>("Dhorder"); } }
         public GraspTextLabel DisArApAndGoods { get { return FindControl<GraspTextLabel>("DisArApAndGoods"); } }
+        public HiddenField DiscountCard { get { return FindControl<HiddenField>("DiscountCard"); } }
         public HPanel DisplayHeaderPanel { get { return FindControl<HPanel>("DisplayHeaderPanel"); } }
         public PageControl DistPage { get { return FindControl<PageControl>("DistPage"); } }
         public GraspNumberEdit DivideTotal { get { return FindControl<GraspNumberEdit>("DivideTotal"); } }
         public HiddenField Draft { get { return FindControl<HiddenField>("Draft"); } }
         public GraspXWSelectorEdit Dtype { get { return FindControl<GraspXWSelectorEdit>("Dtype"); } }
         public AlsaLixageButton EmployDetail { get { return FindControl<AlsaLixageButton>("EmployDetail"); } }
+        public GraspDateEdit EndDate { get { return FindControl<GraspDateEdit>("EndDate"); } }
         public GraspXWSelectorEdit Etype { get { return FindControl<GraspXWSelectorEdit>("Etype"); } }
         public GraspGrid ExpenseGrid { get { return FindControl<GraspGrid>("ExpenseGrid"); } }
         public HPanel ExpensePanel { get { return FindControl<HPanel>("ExpensePanel"); } }
+        public HiddenField Extend { get { return FindControl<HiddenField>("Extend"); } }
         public GraspXWSelectorEdit FeeAccount { get { return FindControl<GraspXWSelectorEdit>("FeeAccount"); } }
         public GraspXWSelectorEdit FeeAtype { get { return FindControl<GraspXWSelectorEdit>("FeeAtype"); } }
         public GraspButton FeeAutoAllot { get { return FindControl<GraspButton>("FeeAutoAllot"); } }
@@ -135,6 +142,7 @@ namespace CarpaClient.Bill
         public HiddenField HidBillType { get { return FindControl<HiddenField>("HidBillType"); } }
         public HiddenField HightAudit { get { return FindControl<HiddenField>("HightAudit"); } }
         public HiddenField HightAuditFlag { get { return FindControl<HiddenField>("HightAuditFlag"); } }
+        public HiddenField Integral { get { return FindControl<HiddenField>("Integral"); } }
         public HPanel InvoiceFreePanel { get { return FindControl<HPanel>("InvoiceFreePanel"); } }
         public GraspDropDownEdit InvoiceMode { get { return FindControl<GraspDropDownEdit>("InvoiceMode"); } }
         public GraspTextEdit InvoiceNumber { get { return FindControl<GraspTextEdit>("InvoiceNumber"); } }
@@ -165,14 +173,19 @@ namespace CarpaClient.Bill
         public GraspXWSelectorEdit Ktype { get { return FindControl<GraspXWSelectorEdit>("Ktype"); } }
         public GraspXWSelectorEdit Ktype2 { get { return FindControl<GraspXWSelectorEdit>("Ktype2"); } }
         public HiddenField lblAutoUpdate { get { return FindControl<HiddenField>("lblAutoUpdate"); } }
+        public Label lblGather { get { return FindControl<Label>("lblGather"); } }
         public Label lblTitle { get { return FindControl<Label>("lblTitle"); } }
         public Label lblVipCard { get { return FindControl<Label>("lblVipCard"); } }
         public HiddenField lblVipCardID { get { return FindControl<HiddenField>("lblVipCardID"); } }
+        public Label lblVipDiscountname { get { return FindControl<Label>("lblVipDiscountname"); } }
+        public Label lblVipName { get { return FindControl<Label>("lblVipName"); } }
+        public Label lblVipTotal { get { return FindControl<Label>("lblVipTotal"); } }
         public GraspXWSelectorEdit LendAtype { get { return FindControl<GraspXWSelectorEdit>("LendAtype"); } }
         public GraspTextEdit LinkMan { get { return FindControl<GraspTextEdit>("LinkMan"); } }
         public GraspTextEdit LinkPhone { get { return FindControl<GraspTextEdit>("LinkPhone"); } }
         public HiddenField LsRetail { get { return FindControl<HiddenField>("LsRetail"); } }
         public HiddenField lsSave { get { return FindControl<HiddenField>("lsSave"); } }
+        public HiddenField lsVipPrice { get { return FindControl<HiddenField>("lsVipPrice"); } }
         public GraspDropDownEdit LXtype { get { return FindControl<GraspDropDownEdit>("LXtype"); } }
         public GraspXWSelectorEdit Mdtype { get { return FindControl<GraspXWSelectorEdit>("Mdtype"); } }
         public HiddenField MenID { get { return FindControl<HiddenField>("MenID"); } }
@@ -223,6 +236,7 @@ namespace CarpaClient.Bill
         public HPanel ShippingPanel { get { return FindControl<HPanel>("ShippingPanel"); } }
         public GraspDateEdit StartDate { get { return FindControl<GraspDateEdit>("StartDate"); } }
         public GraspDropDownEdit StatusType { get { return FindControl<GraspDropDownEdit>("StatusType"); } }
+        public HiddenField StatusTypeValue { get { return FindControl<HiddenField>("StatusTypeValue"); } }
         public GraspXWSelectorEdit Stype { get { return FindControl<GraspXWSelectorEdit>("Stype"); } }
         public GraspTextEdit Summary { get { return FindControl<GraspTextEdit>("Summary"); } }
         public GraspDropDownEdit SwitchType { get { return FindControl<GraspDropDownEdit>("SwitchType"); } }
@@ -234,12 +248,14 @@ namespace CarpaClient.Bill
         public HPanel TopPane4 { get { return FindControl<HPanel>("TopPane4"); } }
         public HPanel TopPane4Spacer { get { return FindControl<HPanel>("TopPane4Spacer"); } }
         public HiddenField VchCode { get { return FindControl<HiddenField>("VchCode"); } }
+        public GraspButton VchExpense { get { return FindControl<GraspButton>("VchExpense"); } }
         public HiddenField VchType { get { return FindControl<HiddenField>("VchType"); } }
         public GraspButton ViewBill { get { return FindControl<GraspButton>("ViewBill"); } }
         public AlsaLixageButton ViewCodeBill { get { return FindControl<AlsaLixageButton>("ViewCodeBill"); } }
         public AlsaLixageButton ViewDownBill { get { return FindControl<AlsaLixageButton>("ViewDownBill"); } }
         public AlsaLixageButton ViewUpBill { get { return FindControl<AlsaLixageButton>("ViewUpBill"); } }
         public GraspButton VipCard { get { return FindControl<GraspButton>("VipCard"); } }
+        public HiddenField VipCardTypeID { get { return FindControl<HiddenField>("VipCardTypeID"); } }
         public HiddenField vipdiscount { get { return FindControl<HiddenField>("vipdiscount"); } }
         public HiddenField VipMultAccount { get { return FindControl<HiddenField>("VipMultAccount"); } }
         public HPanel VipPanel { get { return FindControl<HPanel>("VipPanel"); } }

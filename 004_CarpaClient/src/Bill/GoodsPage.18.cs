@@ -15,8 +15,6 @@ using CarpaServer.Common.Proxy;
 using CarpaServer.Bill.Proxy;
 using GraspControls;
 using BillState = CarpaServer.Common.Proxy.BillState;
-using CurrentCompany = CarpaClient.CurrentCompany;
-using NumberCalculate = CarpaClient.NumberCalculate;
 using ClientBillUtils = CarpaClient.Vch.ClientBillUtils;
 using DSFDesignfmServiceProxy = CarpaServer.Custom.Proxy.DSFDesignfmServiceProxy;
 

@@ -178,7 +178,7 @@ namespace CarpaClient.Bill
                     string ptypeid = ptypeidList.ToString();
                     ptypeid = ptypeid.TrimEnd(',');
                     temp = BillService.GetAllLastUnit((int)VchModel.VchType, ptypeid);
-                    ((List<object>)(lastUnit as System.Collections.ArrayList)).AddRange((IEnumerable<object>)(temp as System.Collections.ArrayList));
+                    ((System.Collections.ArrayList)lastUnit).AddRange(temp);
                     ptypeidList.Clear();
                     ptypeid = string.Empty;
                 }

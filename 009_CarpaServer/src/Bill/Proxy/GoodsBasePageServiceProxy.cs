@@ -100,6 +100,12 @@ namespace CarpaServer.Bill.Proxy
             return Invoke<IHashObject>("GetVSFHeaderMust", new HashObject(new string[] { "fieldname" }, new object[] { fieldname }));
         }
 
+        /// <summary>Saves the custom header fields changed on a posted bill (CustomHeaderModifyData).</summary>
+        public void SaveVsf(IHashObject data, WebServiceSucceedEventHandler onSuccess)
+        {
+            Invoke("SaveVsf", new HashObject(new string[] { "data" }, new object[] { data }), onSuccess);
+        }
+
         /// <summary>The production templates (filter: empty for all).</summary>
         public void LoadPRGridData(string filter, WebServiceSucceedEventHandler<IList> onSuccess)
         {

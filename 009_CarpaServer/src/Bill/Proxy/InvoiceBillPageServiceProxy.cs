@@ -18,5 +18,11 @@ namespace CarpaServer.Bill.Proxy
         {
             return Invoke<int>("getLastInvoiceInfo", new HashObject(new string[] { "type", "btypeid" }, new object[] { type, btypeid }));
         }
+
+        /// <summary>The partner's bills still open for invoicing (the query's szbtypeid, szvchcode, szoperid, ...).</summary>
+        public void GetInvoiceVch(IHashObject queryArg, WebServiceSucceedEventHandler<System.Collections.IList> onSuccess)
+        {
+            Invoke("GetInvoiceVch", new HashObject(new string[] { "queryArg" }, new object[] { queryArg }), onSuccess);
+        }
     }
 }

@@ -18,5 +18,17 @@ namespace CarpaServer.Bill.Proxy
         {
             return Invoke<decimal>("GetCommissionJsCostPrice", new HashObject(new string[] { "btypeid", "ptypeid" }, new object[] { btypeid, ptypeid }));
         }
+
+        /// <summary>The partner's receivables and payables shown on the purchase bill.</summary>
+        public void GetArAp(string btypeid, WebServiceSucceedEventHandler<IHashObject> onSuccess)
+        {
+            Invoke("GetArAp", new HashObject(new string[] { "btypeid" }, new object[] { btypeid }), onSuccess);
+        }
+
+        /// <summary>The default account of the sale bill's fees.</summary>
+        public void GetDefaultAtypeLimitSaleFee(WebServiceSucceedEventHandler<string> onSuccess)
+        {
+            Invoke("GetDefaultAtypeLimitSaleFee", new HashObject(), onSuccess);
+        }
     }
 }
