@@ -4625,9 +4625,11 @@ namespace CarpaServer.Common.Proxy
 		OP_AC_BILL_POST,
 		OP_AC_BILL_POST_UNDO,
 		OP_AC_CASH_PREPARE,
-		// the goods bill page's rights (CLimitConst, OperateLimitCode) that no file numbers: own codes
+		// the goods bill page's rights (CLimitConst, OperateLimitCode, customNum, customMenu) that no file numbers: own codes
 		BillshowCostPrice,
 		LessSaleTotalColumn,
 		进销存公式调整,
+		断码录入控制,
+		单据控制_编辑非自己所制单据,
 	}
 }
