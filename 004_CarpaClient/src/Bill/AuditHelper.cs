@@ -11,6 +11,7 @@ using CarpaClient.Custom;
 using CarpaClient;
 using CarpaClient.Bill;
 using CarpaServer.Common.Proxy;
+using CarpaServer.Bill.Proxy;
 using GraspControls;
 using DataGrid = Galbenia.Windows.Controls.DataGrid;
 using ClientBillUtils = CarpaClient.Vch.ClientBillUtils;

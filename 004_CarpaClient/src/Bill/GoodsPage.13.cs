@@ -253,7 +253,7 @@ namespace CarpaClient.Bill
                                     };
                                 }
 
-                                CalmebexMessageBox.Ask(message, btns, isModel, handler);
+                                GraspMessageBox.Ask(message, btns, isModel, handler);
                             }
                             else
                             {
@@ -423,7 +423,7 @@ namespace CarpaClient.Bill
                     UIUtils.CheckError(true, "当前单据已经被修改，请先处理完当前单据！");
                 }
 
-                CalmebexMessageBox.Prompt("输入", "请输入要调入的单据的编号", this.Form.BillNumber.Text, ShowViewCodebill, false, CharsKind.All);
+                GraspMessageBox.Prompt("输入", "请输入要调入的单据的编号", this.Form.BillNumber.Text, ShowViewCodebill, false, CharsKind.All);
             });
         }
 

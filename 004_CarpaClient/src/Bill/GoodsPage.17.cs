@@ -27,6 +27,7 @@ using CarpaServer.Common.Proxy;
 
 using CarpaClient.Custom;
 using CarpaClient.Other;
+using SelneFen.Other;
 using GraspControls;
 using ClientBillUtils = CarpaClient.Vch.ClientBillUtils;
 using DSFDesignfmServiceProxy = CarpaServer.Custom.Proxy.DSFDesignfmServiceProxy;

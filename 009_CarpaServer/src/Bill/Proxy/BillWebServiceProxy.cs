@@ -40,6 +40,11 @@ namespace CarpaServer.Bill.Proxy
             Invoke("GetArLimit", new HashObject(new string[] { "btypeid", "vchcode", "chartype" }, new object[] { btypeid, vchcode, chartype }), onSuccess);
         }
 
+        public IHashObject GetArLimit(string btypeid, decimal vchcode, string chartype)
+        {
+            return Invoke<IHashObject>("GetArLimit", new HashObject(new string[] { "btypeid", "vchcode", "chartype" }, new object[] { btypeid, vchcode, chartype }));
+        }
+
         /// <summary>The highest total a bill may have (zero or less: no ceiling).</summary>
         public void GetTopTotal(WebServiceSucceedEventHandler<decimal> onSuccess)
         {
