@@ -157,6 +157,11 @@ namespace CarpaClient.Bill
         public virtual void PassAfterToNewRefresh(IHashObject bill)
         {
         }
+        /// <summary>Closes the page's form; a page kind that asks first (a settlement not yet saved) overrides it.</summary>
+        public virtual void CustomFormClosing()
+        {
+            _pageAction.Form.Close(true);
+        }
         #endregion
     }
 }

@@ -48,6 +48,7 @@ namespace CarpaClient.Bill
         void GetOneTrackPrice(IHashObject rowData);
         void DealSelectPtypeInfo(IHashObject rowData, IHashObject selectedData);
         void DealExpenseGridData();
+        void SetSlTypeToEmpty(GraspXWSelectorEdit edit);
     }
 
     /// <summary>
