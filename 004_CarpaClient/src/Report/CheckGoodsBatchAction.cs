@@ -221,7 +221,7 @@ namespace CarpaClient.Report {
 				
 			}			
 			
-			if (!CarpaClient.Common.LimitUtils.Limit(403, OperatorLimit.CanUse, OperatorLimit.Add)) {
+			if (!CarpaClient.Common.LimitUtils.Limit(403, OperatorLimit.CanUse, (int)OperatorLimit.Add)) {
 				return;
 			}
 			UIUtils.CheckError(SysData.GetSysData("iniover").ToString() == "1", "已开账不能新增！");
@@ -243,7 +243,7 @@ namespace CarpaClient.Report {
 			if (!AppUtilsClient.CheckGridRow(Form.MainGrid, -1, 0)) {
 				return;
 			}
-			if (!CarpaClient.Common.LimitUtils.Limit(403, OperatorLimit.CanUse, OperatorLimit.Add)) {
+			if (!CarpaClient.Common.LimitUtils.Limit(403, OperatorLimit.CanUse, (int)OperatorLimit.Add)) {
 				return;
 			}
 			UIUtils.CheckError(SysData.GetSysData("iniover").ToString() == "1", "已开账不能删除！");
@@ -259,7 +259,7 @@ namespace CarpaClient.Report {
 			if (!AppUtilsClient.CheckGridRow(Form.MainGrid, -1, 0)) {
 				return;
 			}
-			if (!CarpaClient.Common.LimitUtils.Limit(403, OperatorLimit.CanUse, OperatorLimit.Add)) {
+			if (!CarpaClient.Common.LimitUtils.Limit(403, OperatorLimit.CanUse, (int)OperatorLimit.Add)) {
 				return;
 			}
 			UIUtils.CheckError(SysData.GetSysData("iniover").ToString() == "1", "已开账不能修改！");

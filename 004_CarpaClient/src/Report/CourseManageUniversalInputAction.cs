@@ -201,7 +201,7 @@ namespace CarpaClient.Report
                     form.PageParams["operatorid"] = UserInfo.UserID;//操作员ID
                     // lpower is passed as 1 or 0 from the operator's trade-view permission and not
                     // as a bool.
-                    form.PageParams["lpower"] = Common.Common.LimitUtils.Limit((int)GoodsLimit.ScLookTrade_Base, OperatorLimit.ScLookTrade, OperatorLimitType.Base) ? 1 : 0;
+                    form.PageParams["lpower"] = Common.LimitUtils.Limit((int)GoodsLimit.ScLookTrade_Base, OperatorLimit.ScLookTrade, (int)OperatorLimit.Base) ? 1 : 0;
 
                     form.PageParams["mode"] = 2;//mode=2万能查询
 
@@ -231,7 +231,7 @@ namespace CarpaClient.Report
                     BusinessDraftReport action = new BusinessDraftReport();
                     action.PageParams["data"] = data;
                     action.PageParams["operatorid"] = UserInfo.UserID;//操作员ID
-                    action.PageParams["lpower"] = Common.Common.LimitUtils.Limit((int)GoodsLimit.ScLookTrade_Base, OperatorLimit.ScLookTrade, OperatorLimitType.Base) ? 1 : 0;  //查成本
+                    action.PageParams["lpower"] = Common.LimitUtils.Limit((int)GoodsLimit.ScLookTrade_Base, OperatorLimit.ScLookTrade, (int)OperatorLimit.Base) ? 1 : 0;  //查成本
 
                     // The report mode waits on the server audit check: 3 when vouchers are in
                     // audit, 1 otherwise. The report opens only in that callback, after the dialog

@@ -4625,5 +4625,7 @@ namespace CarpaServer.Common.Proxy
 		OP_AC_BILL_POST,
 		OP_AC_BILL_POST_UNDO,
 		OP_AC_CASH_PREPARE,
+		// the course report's right (CourseManageUniversalInputAction, as GoodsLimit) that no file numbers: own code
+		ScLookTrade_Base,
 	}
 }
