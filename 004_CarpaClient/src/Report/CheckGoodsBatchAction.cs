@@ -613,7 +613,7 @@ namespace CarpaClient.Report {
 					// snerror below -100 is a serial error; it is shown in the error page and the
 					// grid is left unchanged.
 					if (objResult.GetValue<int>("snerror") < -100) {
-						CarpaClientScheme.Other.ShowErrorAction action = new CarpaClientScheme.Other.ShowErrorAction();
+						ShowErrorAction action = new ShowErrorAction();
 						action.PageParams["tmpId"] = objResult.GetValue<int>("snerror");
 						action.PageParams["errorNum"] = 100;
 						action.ExecuteModal();
