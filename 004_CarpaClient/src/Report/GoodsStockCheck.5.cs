@@ -14,6 +14,7 @@ using System.Linq;
 using System.Windows;
 using CarpaClient.Tc;
 using CarpaClient.Vch;
+using CarpaClient.Other;
 
 namespace CarpaClient.Report
 {
