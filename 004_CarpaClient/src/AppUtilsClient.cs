@@ -499,11 +499,111 @@ namespace CarpaClient {
         }
 
         /// <summary>
+        /// The discount a new bill row takes: the bill's default discount (整单折扣) where one is
+        /// set (not 0), as ModDefDis puts it on the rows; otherwise the discount given (the tracked
+        /// discount, or 1).
+        /// </summary>
+        public static decimal CheckDefDiscount(VchType vchType, decimal defDiscount, decimal discount) {
+            if (defDiscount == 0 || VchTypeHelper.NoDiscountVchTypes(vchType)) return discount;
+            return FormatData.FormatDiscount(defDiscount);
+        }
+
+        /// <summary>
+        /// A number (an audit level, ...) in Chinese numerals: 1 一, 10 十, 12 十二, 25 二十五.
+        /// </summary>
+        public static string NumberToChinese(int number) {
+            const string digits = "零一二三四五六七八九";
+            if (number < 0) return "负" + NumberToChinese(-number);
+            if (number < 10) return digits[number].ToString();
+            if (number < 100) {
+                string tens = number / 10 == 1 ? string.Empty : digits[number / 10].ToString();
+                return tens + "十" + (number % 10 == 0 ? string.Empty : digits[number % 10].ToString());
+            }
+            return number.ToString();
+        }
+
+        /// <summary>
+        /// The value with the binary rounding noise of a double cut off (33.329999999997 reads
+        /// 33.33), so that the callers' Math.Floor to DitTotal decimals cuts the real digits.
+        /// </summary>
+        public static double GettuncDit(double value) {
+            return System.Math.Round(value, 10);
+        }
+
+        /// <summary>
+        /// A single key pressed on the page clicks the panel's visible, enabled button whose text
+        /// names that key, as "关闭(C)" names C.
+        /// </summary>
+        public static void SetSingleShortKey(PanelBase panel, char key) {
+            if (panel == null) return;
+            string mark = "(" + char.ToUpperInvariant(key) + ")";
+            foreach (object item in panel.Items) {
+                var button = item as Galbenia.Windows.Controls.Primitives.ButtonBase;
+                if (button == null || !button.IsVisible || !button.IsEnabled || button.Text == null) continue;
+                if (button.Text.ToUpperInvariant().EndsWith(mark)) {
+                    button.DoClick();
+                    return;
+                }
+            }
+        }
+
+        /// <summary>
+        /// Whether an amount passes what a bill's amount columns allow (1,000,000,000 either way,
+        /// the limit the bill pages check their results against).
+        /// </summary>
+        public static bool CheckInputOverFlow(decimal value) {
+            return System.Math.Abs(value) > 1000000000M;
+        }
+
+        /// <summary>
+        /// The value of field in the cached rows of baseType with the given ids, by id (ids whose
+        /// row is not cached are left out).
+        /// </summary>
+        public static IHashObject GetBaseInfoCacheRecord(string baseType, string typeid, string field) {
+            return Galbenia.Windows.Common.XWClientBaseInfoCache.GetRecord(baseType, field, typeid);
+        }
+
+        /// <summary>
+        /// One field of the cached base-info row as text; empty when the row is not cached.
+        /// </summary>
+        public static string GetBaseInfoCacheKeyStringValue(string baseType, string typeid, string field) {
+            return Convert.ToString(GetBaseInfoCacheKeyValue(baseType, typeid, field)) ?? string.Empty;
+        }
+
+        /// <summary>
+        /// The cached row of baseType with that id (its key, ptypeid for ptype); null when none is
+        /// cached.
+        /// </summary>
+        public static IHashObject GetBaseInfoCacheByPkey(string baseType, string typeid) {
+            return Galbenia.Windows.Common.XWClientBaseInfoCache.GetRowData(baseType, typeid);
+        }
+
+        /// <summary>
+        /// Puts the rows the server sent into the cache of baseType, each under its key (the
+        /// kind's id field, ptypeid for ptype), so that the lookups that follow read them.
+        /// </summary>
+        public static void InsertLocalData(string baseType, System.Collections.IEnumerable rows) {
+            if (rows == null) return;
+            string keyField = baseType + "id";
+            foreach (IHashObject row in rows) {
+                Galbenia.Windows.Common.XWClientBaseInfoCache.UpdateCache(baseType, keyField, row[keyField], row);
+            }
+        }
+
+        /// <summary>
         /// Shows why a data operation was refused for a table (the server's @tablename code): no
         /// file names the tables by these codes, so the caller's own text is shown.
         /// </summary>
         public static void ShowReturnMessage(int tablename, string message) {
             Galbenia.Windows.Common.MessageBox.Show(message);
         }
+    }
+
+    /// <summary>
+    /// The kinds of the client's base-info cache, by the names that AppUtilsClient's cache
+    /// lookups take ("ptype", as GetbaseInfoCach's callers name it).
+    /// </summary>
+    public static class BaseInfoTableType {
+        public const string Ptype = "ptype";
     }
 }

@@ -131,6 +131,26 @@ namespace Galbenia.Windows.Controls
         agLoadPlace,
         agUnloadPlace,
         agMaxFields,
+
+        // No file numbers these codes (own codes after agMaxFields): the columns of the bill pages
+        // (a list's goods columns, the kw columns, the warehouse columns, the sending warehouse,
+        // the retail query columns, a bill's text column by default).
+        PtypeUserCodeList,
+        PtypeFullNameList,
+        SizeUserCode,
+        SizeFullName,
+        KtypeUserCodeName,
+        XWPlcForm,
+        XWPlcFormName,
+        Query,
+        QueryFullName,
+        Bill,
+
+        // the bill pages' names of stated fields: the goods' code and full name (商品编号, 商品全名)
+        PtypeUserCode = pusercode,
+        PtypeFullName = pfullname,
+        ProductUserCode = pusercode,
+        ProductFullName = pfullname,
     }
 
     /// <summary>
@@ -173,6 +193,12 @@ namespace Galbenia.Windows.Controls
         SizeGroup,
         String,
         None,
+        SpType = Ptype, // 商品 (shangpin): the goods columns of the item sale bill
+        // No file numbers these codes either: the sending warehouse's, a bill's text, kw and warehouse columns.
+        XWPlcType = None + 1,
+        Text,
+        Kwtype,
+        Ktype,
     }
 
     /// <summary>
