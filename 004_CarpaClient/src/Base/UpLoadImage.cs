@@ -290,7 +290,7 @@ namespace CarpaClient.Base
                     WriteableBitmap tempBitmap = null;
                     // Rendering the Image element, not the source bitmap, is what applies the new
                     // size: Stretch.Fill draws the bitmap at the Width and Height set above.
-                    tempBitmap = new WriteableBitmap((UIElement)(tempImage), new ScaleTransform());
+                    tempBitmap = WriteableBitmap.FromElement((UIElement)(tempImage), new ScaleTransform());
 
                     // The resized picture is encoded at quality 40, the lowest of the three
                     // branches, since it came from the largest files.

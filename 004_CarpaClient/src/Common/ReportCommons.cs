@@ -36,6 +36,14 @@ namespace CarpaClient.Common
             }
         }
 
+        /// <summary>
+        /// The decimals of the form's amounts, as SetReportField sets them (the bill pages' name).
+        /// </summary>
+        public static void SetReportFields(Form form)
+        {
+            SetReportField(form);
+        }
+
         static bool TryGetDigitType(string typeName, out DigitType digitType)
         {
             digitType = DigitType.Qty;

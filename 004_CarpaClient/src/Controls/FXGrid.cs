@@ -189,6 +189,14 @@ namespace CarpaClient.Controls
         }
 
         /// <summary>
+        /// Puts the focus on the selected row's cell of that column (FocusSelectedRowColumn).
+        /// </summary>
+        public void SelectTarget(string columnNameOrDataField)
+        {
+            FocusSelectedRowColumn(columnNameOrDataField);
+        }
+
+        /// <summary>
         /// Shows or hides the grid's column headers.
         /// </summary>
         public void SetHeaderVisible(bool visible)

@@ -691,7 +691,7 @@ namespace Galbenia.Windows.Controls
         {
             clickColumn.SortOrder = clickColumn.SortOrder == ColumnSortOrder.Ascending ? ColumnSortOrder.Descending : ColumnSortOrder.Ascending;
             bool ascending = clickColumn.SortOrder == ColumnSortOrder.Ascending;
-            if (HasPager && Pager.PageCount > 1)
+            if (HasPager && Pager.PageCount > 1 && !SortsOwnRows)
             {
                 Pager.Sort(clickColumn.DataField, ascending);
                 return;
@@ -707,6 +707,14 @@ namespace Galbenia.Windows.Controls
                 for (int i = 0; i < records; i++) rows[i] = sorted[i];
             });
             if (current != null) SelectIndex(rows.IndexOf(current));
+        }
+
+        /// <summary>
+        /// The grid sorts the rows it holds even when they came through a pager.
+        /// </summary>
+        protected virtual bool SortsOwnRows
+        {
+            get { return false; }
         }
 
         /// <summary>

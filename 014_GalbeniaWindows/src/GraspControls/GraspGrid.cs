@@ -25,9 +25,43 @@ namespace GraspControls
 
         protected override void DoProcessSort(Column clickColumn)
         {
-            bool paged = HasPager && Pager.PageCount > 1;
+            bool paged = HasPager && Pager.PageCount > 1 && !IsClientSort;
             base.DoProcessSort(clickColumn);
             if (!paged && AfterProcessSort != null) AfterProcessSort(clickColumn);
+        }
+
+        /// <summary>
+        /// The grid sorts the rows it holds by the clicked column, even when they came through a
+        /// pager (which else sorts on the server).
+        /// </summary>
+        public bool IsClientSort { get; set; }
+
+        protected override bool SortsOwnRows
+        {
+            get { return IsClientSort; }
+        }
+
+        /// <summary>
+        /// Raised when the grid's rows scroll (the bill pages close a row's tip then).
+        /// </summary>
+        public event EventHandler DealSrollBarTips;
+
+        public GraspGrid()
+        {
+            AddHandler(System.Windows.Controls.ScrollViewer.ScrollChangedEvent, new System.Windows.Controls.ScrollChangedEventHandler(delegate
+            {
+                EventHandler handler = DealSrollBarTips;
+                if (handler != null) handler(this, EventArgs.Empty);
+            }));
+        }
+
+        /// <summary>
+        /// Whether the grid has a column of this name or data field and shows it.
+        /// </summary>
+        public bool GirdColumnIsVisible(string columnNameOrDataField)
+        {
+            Column column = Columns[columnNameOrDataField];
+            return column != null && column.IsVisible;
         }
 
         /// <summary>
