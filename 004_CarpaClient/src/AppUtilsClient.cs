@@ -591,6 +591,49 @@ namespace CarpaClient {
         }
 
         /// <summary>
+        /// Shows why the server refused a step of a promotion's flow (its result code): the text
+        /// the server sent with it (@szstring); no file gives the codes' own texts.
+        /// </summary>
+        public static void ShowFlowMessage(int code, string message) {
+            if (!string.IsNullOrEmpty(message)) Galbenia.Windows.Common.MessageBox.Show(message);
+        }
+
+        /// <summary>
+        /// Moves the grid's selected row one place up (the row above takes its place); the moved
+        /// row stays selected. The first row stays where it is.
+        /// </summary>
+        public static void RowMoveUp(Galbenia.Windows.Controls.DataGrid grid) {
+            SwapRows(grid, grid.SelectedRowIndex, grid.SelectedRowIndex - 1);
+        }
+
+        /// <summary>
+        /// Moves the grid's selected row one place down; the last row stays where it is.
+        /// </summary>
+        public static void RowMoveDown(Galbenia.Windows.Controls.DataGrid grid) {
+            SwapRows(grid, grid.SelectedRowIndex, grid.SelectedRowIndex + 1);
+        }
+
+        static void SwapRows(Galbenia.Windows.Controls.DataGrid grid, int from, int to) {
+            if (from < 0 || to < 0 || to >= grid.RecordCount) return;
+            IHashObject moved = grid.GetRowData(from);
+            IHashObject other = grid.GetRowData(to);
+            if (moved == null || other == null) return;
+            grid.ModifyRowData(to, moved, true);
+            grid.ModifyRowData(from, other, true);
+            grid.SelectedRowIndex = to;
+        }
+
+        /// <summary>
+        /// The rows of a list as a list of records.
+        /// </summary>
+        public static IHashObjectList IListToIHashObjectList(System.Collections.IList rows) {
+            var list = new HashObjectList();
+            if (rows == null) return list;
+            foreach (object row in rows) list.Add((IHashObject)row);
+            return list;
+        }
+
+        /// <summary>
         /// Shows why a data operation was refused for a table (the server's @tablename code): no
         /// file names the tables by these codes, so the caller's own text is shown.
         /// </summary>

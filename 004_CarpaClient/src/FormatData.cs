@@ -209,5 +209,16 @@ namespace CarpaClient
 			if (row == null) return defaultValue;
 			return row.GetValue<T>(key, defaultValue);
 		}
+
+		/// <summary>
+		/// 记录的副本：同样的键和值，改副本不改原记录(如缓存中的基本信息行)；null 时为 null
+		/// </summary>
+		public static IHashObject ConvertHashObject(IHashObject row)
+		{
+			if (row == null) return null;
+			IHashObject copy = new HashObject();
+			row.CopyTo(copy);
+			return copy;
+		}
 	}
 }

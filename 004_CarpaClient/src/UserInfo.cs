@@ -54,6 +54,12 @@ namespace CarpaClient
 
         #region 当前用户权限 类型
 
+        /// <summary>当前操作员的权限字符串(LimitUtils.GetLimit 读取的)</summary>
+        public static string lim
+        {
+            get { return CarpaClient.Common.LimitUtils.UserLimit; }
+        }
+
         /// <summary>销售类型</summary>
         public static string StypeID
         {

@@ -426,6 +426,28 @@ namespace CarpaClient.Base
             IList list = Service.GetImgList(ptypeid);
             Form.imglist.DataSource = list;
         }
+
+        /// <summary>
+        /// A picture uploaded through UpLoadImage, as EtypeEditAction.upDateImage takes its photo: its
+        /// file and success are kept for the save, and it joins the goods' pictures as one held
+        /// only on the client (picid "9999", which doDelImg removes without the server).
+        /// </summary>
+        public void upDateImage(IHashObject obj)
+        {
+            string temFileName = obj.GetValue<string>("filename", string.Empty);
+            this.PageParams["filename"] = temFileName;
+            this.PageParams["isSuccess"] = obj.GetValue<bool>("isSuccess", false);
+            IList list = new ArrayList();
+            if (Form.imglist.DataSource != null)
+            {
+                foreach (object item in Form.imglist.DataSource) list.Add(item);
+            }
+            IHashObject picture = new HashObject();
+            picture["picid"] = "9999";
+            picture["url"] = UpLoadImage.GetUpDateImageUrl(temFileName);
+            list.Add(picture);
+            Form.imglist.DataSource = list;
+        }
         #endregion
         public void _fullNameExit(object sender, EventArgs e)
         {

@@ -155,12 +155,12 @@ namespace CarpaClient.Common
             return Number(caption, dataField, scale, "total", true, isVisible, isReadOnly, HorizontalAlignment.Right);
         }
 
-        public static Column QtyColumn(string caption = "数量", string dataField = "qty", bool isVisible = true, bool isReadOnly = true)
+        public static XWNumberColumn QtyColumn(string caption = "数量", string dataField = "qty", bool isVisible = true, bool isReadOnly = true)
         {
             return Number(caption, dataField, DitDefInfo.DitQty, "qty", true, isVisible, isReadOnly, HorizontalAlignment.Left);
         }
 
-        public static Column GraspQtyColumn(string caption = "数量", string dataField = "qty", bool isVisible = true, bool isReadOnly = true)
+        public static XWNumberColumn GraspQtyColumn(string caption = "数量", string dataField = "qty", bool isVisible = true, bool isReadOnly = true)
         {
             return QtyColumn(caption, dataField, isVisible, isReadOnly);
         }
@@ -304,7 +304,7 @@ namespace CarpaClient.Common
         #endregion
 
         #region 单据的可编辑列
-        public static Column BillQtyColumn(string caption = "数量", string dataField = "qty", bool isVisible = true, bool isReadOnly = false)
+        public static XWNumberColumn BillQtyColumn(string caption = "数量", string dataField = "qty", bool isVisible = true, bool isReadOnly = false)
         {
             return QtyColumn(caption, dataField, isVisible, isReadOnly);
         }
@@ -394,6 +394,15 @@ namespace CarpaClient.Common
             bool isVisible = true, bool isReadOnly = true, string tagName4UserDefineItem = "", bool allowExpand = false)
         {
             return BaseInfo("ktype", displayFields, displayCaptions, dataField, isVisible, isReadOnly, tagName4UserDefineItem, allowExpand);
+        }
+
+        /// <summary>
+        /// The warehouse column over ktypeid (its code and full name), shown or not, as the other
+        /// *Vis columns.
+        /// </summary>
+        public static Column KtypeColumnVis(bool isVisible = false)
+        {
+            return KtypeColumn("kusercode,kfullname", "", "ktypeid", isVisible, true);
         }
 
         public static Column DtypeColumn(string displayFields, string displayCaptions = "", string dataField = "dtypeid",

@@ -24,6 +24,12 @@ namespace CarpaClient.Common
 
         static string userLimit = string.Empty;
 
+        /// <summary>当前操作员的权限字符串(缓存送来的)</summary>
+        public static string UserLimit
+        {
+            get { return userLimit; }
+        }
+
         /// <summary>用户权限设置页登记的全部权限项(limitName, limitID, limitPageNo)，提交给服务器</summary>
         public static IList ALimit = new ArrayList();
 
