@@ -67,6 +67,15 @@ namespace CarpaClient
         }
 
         /// <summary>
+        /// The absolute value of a double (a difference tested against a small epsilon), as
+        /// System.Math gives it.
+        /// </summary>
+        public static double Abs(double d)
+        {
+            return System.Math.Abs(d);
+        }
+
+        /// <summary>
         /// Any text that does not parse, including null or empty, yields 0 rather than an
         /// exception.
         /// </summary>
