@@ -83,6 +83,33 @@ namespace CarpaClient.Common
         }
 
         /// <summary>
+        /// 新增一行后刷新分页表格：按 pageParams 重查 data 的 pageindex 页并选中 rowindex 行(缺的取表格当前的)。
+        /// </summary>
+        public static void AddToRefreshGrid(DataGrid grid, IHashObject pageParams, IHashObject data)
+        {
+            int rowIndex = data.GetValue<int>("rowindex", grid.SelectedRowIndex);
+            int pageIndex = data.GetValue<int>("pageindex", grid.Pager.PageIndex);
+            grid.Pager.RefreshPage(pageParams, pageIndex, () => SelectRow(grid, rowIndex));
+        }
+
+        /// <summary>
+        /// 提示单据保存、过账失败的原因：服务端按错误号 errorCode 与 data 中的商品、单位、科目、仓库、单据类型、单据号
+        /// (ptypeid、btypeid、atypeid、ktypeid、vchtype、vchcode、cmode)给出提示，以异常抛给调用方。
+        /// </summary>
+        public static void ShowBillErrorMessage(int errorCode, IHashObject data)
+        {
+            new BusinessCommServiceProxy().ShowBillErrorMessage(errorCode, data);
+        }
+
+        /// <summary>
+        /// 读单据检查临时表中第 id 行(出错的商品、单位、仓库等)
+        /// </summary>
+        public static IHashObject GetFromTmptabID(int id)
+        {
+            return new BusinessCommServiceProxy().GetFromTmptabID(id);
+        }
+
+        /// <summary>
         /// 选中 rowIndex 行；行数不足时选中最后一行，无行时不选
         /// </summary>
         static void SelectRow(DataGrid grid, int rowIndex)

@@ -100,5 +100,23 @@ namespace CarpaServer.Other.Proxy
         {
             base.Invoke("IniServiceLimit", new Carpa.Collections.HashObject(new string[] { "listLimit" }, new object[] { listLimit }));
         }
+
+        /// <summary>
+        /// Raises the message of a bill's failure code (errorCode) for the goods, unit, account and
+        /// store the data names (ptypeid, btypeid, atypeid, ktypeid, vchtype, vchcode, cmode): the
+        /// call fails with that message.
+        /// </summary>
+        public void ShowBillErrorMessage(int errorCode, Carpa.Collections.IHashObject data)
+        {
+            base.Invoke("ShowBillErrorMessage", new Carpa.Collections.HashObject(new string[] { "errorCode", "data" }, new object[] { errorCode, data }));
+        }
+
+        /// <summary>
+        /// Reads the row of the bill check's temporary table (the goods, unit and store that failed) by its id.
+        /// </summary>
+        public Carpa.Collections.IHashObject GetFromTmptabID(int id)
+        {
+            return base.Invoke<Carpa.Collections.IHashObject>("GetFromTmptabID", new Carpa.Collections.HashObject(new string[] { "id" }, new object[] { id }));
+        }
     }
 }
