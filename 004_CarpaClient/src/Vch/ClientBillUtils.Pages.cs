@@ -654,6 +654,24 @@ namespace CarpaClient.Vch
                     column.IsReadOnly = true;
             }
         }
+
+        /// <summary>
+        /// Shows again the grid's columns of these fields that SetBillFieldLimit hid (the callers'
+        /// "可见"), except the fields in keepHidden.
+        /// </summary>
+        public static void CancelBillFieldLimit(DataGrid grid, string[] fields, params string[] keepHidden)
+        {
+            if (grid == null)
+                return;
+            foreach (string field in fields)
+            {
+                if (keepHidden != null && Array.IndexOf(keepHidden, field) >= 0)
+                    continue;
+                Column column = grid.FindColumn(field);
+                if (column != null)
+                    column.IsVisible = true;
+            }
+        }
         #endregion
 
         #region 明细码
@@ -701,6 +719,131 @@ namespace CarpaClient.Vch
                 shown.Add(QtyText(size) + "*" + decimal.Ceiling(System.Math.Abs(qty) / size));
             }
             return string.Join(",", shown.ToArray());
+        }
+
+        #endregion
+
+        #region 日期、摘要、门店、往来单位
+
+        /// <summary>
+        /// An expiry date entered in month form ("2025-06", the month column's) as the last day of
+        /// that month ("2025-06-30"), so that it compares as a date; any other value as it is.
+        /// </summary>
+        public static string GetDateByMouth(string date)
+        {
+            if (string.IsNullOrEmpty(date))
+                return date;
+            string[] parts = date.Trim().Split('-', '/', '.');
+            int year, month;
+            if (parts.Length == 2 && int.TryParse(parts[0], out year) && int.TryParse(parts[1], out month) && month >= 1 && month <= 12)
+                return new DateTime(year, month, DateTime.DaysInMonth(year, month)).ToString("yyyy-MM-dd");
+            return date;
+        }
+
+        /// <summary>
+        /// The production date and the expiry date of a line from the goods' shelf life (the
+        /// ptype's usefullifeday, in days): a production date gives the expiry date (production
+        /// date + shelf life); with no production date, an expiry date gives the production date
+        /// back (expiry - shelf life) where the user's option ChangeDateCalculate says so, as the
+        /// stock-count page's twin does. Goods without a shelf life leave both as they are.
+        /// </summary>
+        public static void CalcProAndUsefulendDate(string ptypeid, ref string prodate, ref string usefulenddate)
+        {
+            if (string.IsNullOrEmpty(ptypeid))
+                return;
+            int days = FormatData.ToInt32(AppUtilsClient.GetBaseInfoCacheKeyValue("ptype", ptypeid, "usefullifeday"), 0);
+            if (days == 0)
+                return;
+            DateTime date;
+            if (!string.IsNullOrEmpty(prodate) && DateTime.TryParse(prodate, out date))
+            {
+                usefulenddate = date.AddDays(days).ToString("yyyy-MM-dd");
+            }
+            else if (!string.IsNullOrEmpty(usefulenddate) && DateTime.TryParse(GetDateByMouth(usefulenddate), out date)
+                && UserConfig.ChangeDateCalculate)
+            {
+                prodate = date.AddDays(-days).ToString("yyyy-MM-dd");
+            }
+        }
+
+        /// <summary>
+        /// The default summary of a bill (vchtype, btypeid, etypeid, ktypeid, total and its
+        /// details' ptypeid/atypeid/typeid), as the bill services write it for an empty summary.
+        /// </summary>
+        public static string GetComment(IHashObject bill)
+        {
+            return new CarpaServer.Other.Proxy.BusinessCommServiceProxy().GetComment(bill);
+        }
+
+        /// <summary>
+        /// The table that holds a block of a bill (BillBlock: details, account, preferential, ...)
+        /// of this type opened in this state, as the server names its bill tables.
+        /// </summary>
+        public static string GetDlyName(BillOpenState billOpenState, VchType vchType, BillBlock billBlock)
+        {
+            return new CarpaServer.Other.Proxy.BusinessCommServiceProxy().GetDlyName(billOpenState.ToString(), (int)vchType, billBlock.ToString());
+        }
+
+        /// <summary>
+        /// The quantity check of a line before the bill is saved: a quantity that is not above
+        /// zero is refused with "第n行数量录入错误！" (n the line's number, __rowIndex + 1), the
+        /// message the bill pages give beside their side-unit check; "" when the line passes.
+        /// vchType, gridName and mode are not read.
+        /// </summary>
+        public static string CheckSaveBillDataQty(IHashObject rowData, VchType vchType, string gridName, int mode = 0)
+        {
+            if (rowData == null || rowData.GetValue<decimal>("qty", 0) > 0)
+                return string.Empty;
+            return string.Format("第{0}行数量录入错误！", rowData.GetValue<int>("__rowIndex", 0) + 1);
+        }
+
+        /// <summary>
+        /// Whether the quantity of a line (qtyField of the grid's row rowIndex) equals the sum of
+        /// its detail codes (pgdetail, groups of groupSize fields as detailDisplay (3) and
+        /// detailStockDisplay (4) write them); a line without detail codes passes. On a mismatch
+        /// message gets "第n行明细码数量不相等！". vchtype and mode are not read.
+        /// </summary>
+        public static bool CheckBillDetaiEqual(DataGrid grid, string qtyField, int vchtype, int rowIndex, ref string message, int groupSize, int mode)
+        {
+            IHashObject row = grid == null ? null : grid.GetRowData(rowIndex);
+            string detail = row == null ? string.Empty : row.GetValue<string>("pgdetail", string.Empty);
+            if (string.IsNullOrEmpty(detail) || groupSize < 3)
+                return true;
+            string[] fields = detail.TrimEnd(',').Split(',');
+            int qtyIndex = groupSize == 3 ? 1 : 2;
+            decimal detailQty = 0;
+            for (int i = 0; i + groupSize <= fields.Length; i += groupSize)
+                detailQty += FormatData.StringToDecimal(fields[i + qtyIndex], 0);
+            if (System.Math.Abs(detailQty) == System.Math.Abs(row.GetValue<decimal>(qtyField, 0)))
+                return true;
+            message = string.Format("第{0}行明细码数量不相等！", rowIndex + 1);
+            return false;
+        }
+
+        /// <summary>
+        /// The goods state text of a line (pstutas) from the number pstatus stores, the reverse of
+        /// AppUtilsClient.BillStateToInt: 1 赠品, 2 加值赠, 3 促销价, 4 满额促销, any other "".
+        /// </summary>
+        public static string IntToBillState(int pstatus)
+        {
+            switch (pstatus)
+            {
+                case 1: return "赠品";
+                case 2: return "加值赠";
+                case 3: return "促销价";
+                case 4: return "满额促销";
+            }
+            return string.Empty;
+        }
+
+        /// <summary>
+        /// The cached record of a store (mdtypeid, mdfullname, mdbtypeid, ...); null for none.
+        /// </summary>
+        public static IHashObject GetMdTypeInfo(string mdtypeid)
+        {
+            if (string.IsNullOrEmpty(mdtypeid))
+                return null;
+            return Galbenia.Windows.Common.XWClientBaseInfoCache.GetRowData("mdtype", mdtypeid);
         }
 
         #endregion

@@ -2817,5 +2817,16 @@ namespace CarpaClient.Vch {
 
 			#endregion
 		}
+
+		/// <summary>
+		/// The unit a gathering bill is edited for: the gathering unit where it is shown and set,
+		/// else the bill's unit (as the print of the fee reads them).
+		/// </summary>
+		public static string GetGatherEditBtypeid(CarpaClient.Bill.GoodsBasePageForm form)
+		{
+			if (form.GatherBtype != null && form.GatherBtype.IsVisible && !string.IsNullOrEmpty(FormatData.ObjToString(form.GatherBtype.Value)))
+				return FormatData.ObjToString(form.GatherBtype.Value);
+			return form.Btype == null ? string.Empty : FormatData.ObjToString(form.Btype.Value);
+		}
 	}
 }

@@ -118,5 +118,23 @@ namespace CarpaServer.Other.Proxy
         {
             return base.Invoke<Carpa.Collections.IHashObject>("GetFromTmptabID", new Carpa.Collections.HashObject(new string[] { "id" }, new object[] { id }));
         }
+
+        /// <summary>
+        /// The default summary of a bill (its type, parties, first goods or account, total and
+        /// employee), as the bill services write it when the summary is left empty.
+        /// </summary>
+        public string GetComment(Carpa.Collections.IHashObject bill)
+        {
+            return base.Invoke<string>("GetComment", new Carpa.Collections.HashObject(new string[] { "bill" }, new object[] { bill }));
+        }
+
+        /// <summary>
+        /// The name of the table that holds one block (details, account, preferential, ...) of a
+        /// bill of vchtype opened in billOpenState (the names of the client's states and blocks).
+        /// </summary>
+        public string GetDlyName(string billOpenState, int vchtype, string billBlock)
+        {
+            return base.Invoke<string>("GetDlyName", new Carpa.Collections.HashObject(new string[] { "billOpenState", "vchtype", "billBlock" }, new object[] { billOpenState, vchtype, billBlock }));
+        }
     }
 }
