@@ -14,6 +14,7 @@ using CarpaServer.Report.Proxy;
 using CarpaServer.Utils;
 using CarpaServer.Vch.Proxy;
 using CarpaServer.Common.Proxy;
+using CarpaServer.Custom.Proxy;
 using System.Windows.Controls;
 using CarpaClient.Common;
 using CarpaClient.Print;
@@ -528,7 +529,7 @@ namespace CarpaClient.Vch
             result["kwmancode"] = FormatData.GetHashObject<int>(selectedDetail, "kwmancode", 0);
             // The batch id is carried only at TraDevVersion 4 when the product uses the SerialNo
             // cost model. In every other case it is blanked.
-            if (SysData.TraDevVersion == 4 && AppUtilsClient.GetCostModel(selectedDetail.GetValue<string>("ptypeid", string.Empty)) == (int)CostModel.SerialNo)
+            if (SysData.TraDevVersion == 4 && AppUtilsClient.GetCostModel(selectedDetail.GetValue<string>("ptypeid", string.Empty)) == CostModel.SerialNo)
             {
                 result["goodsbatchid"] = selectedDetail.GetValue<string>("goodsbatchid", string.Empty);
             }
@@ -778,7 +779,7 @@ namespace CarpaClient.Vch
         internal void DoScan(object sender, EventArgs e)
         {
             //扫码调单功能，通过二维码扫描功能获取相关数据加载单据
-            GraspMessageBox.Prompt("扫码调单", "请扫描二维码", string.Empty, new MessageBoxPromptClosedHandler((strQRContent) =>
+            GraspMessageBox.Prompt("扫码调单", "请扫描二维码", string.Empty, new MessageBoxPromptClosedHandler<string>((strQRContent) =>
             {
                 // The prompt hands back "false" when it closes without a scan, and that case
                 // returns silently.

@@ -201,7 +201,7 @@ namespace CarpaClient.Vch {
             foreach (IHashObject item in list) {
                 // Lines whose balance is zero within 1e-9 are already settled and are never
                 // listed. For example, a balance of 0.0000000001 is skipped.
-                if (Math.Abs(item.GetValue<double>("balancetotal", 0)) <= 1e-9) continue;
+                if (System.Math.Abs(item.GetValue<double>("balancetotal", 0)) <= 1e-9) continue;
                 item["ptypeid"] = item.GetValue<string>("ptypeid", string.Empty).Trim();
                 item["vchcode"] = vchcode;
                 item["oldvchcode"] = vchcode;

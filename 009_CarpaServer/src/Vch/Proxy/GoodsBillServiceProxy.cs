@@ -2071,7 +2071,7 @@ namespace CarpaServer.Vch.Proxy
 								new HashObject(keys, values),
 			 onSuccess, null);
 		}
-		public System.Collections.IList ShowImportInfoByPrices(System.String userid, System.String billType, System.String stypeid, System.String priceKey, System.String ktypeid, System.String btypeid)
+		public System.Collections.IList ShowImportInfoByPrices(System.String userid, System.String billType, System.String stypeid, System.String priceKey, System.String ktypeid = "", System.String btypeid = "")
 		{
 			string methodName = "ShowImportInfoByPrices";
 			string[] keys = new string[] { "userid", "billType", "stypeid", "priceKey", "ktypeid", "btypeid" };
