@@ -316,5 +316,48 @@ namespace CarpaClient.Bill
 
         #endregion
 
+        #region hooks of the save and close that page kinds override (the base does nothing, or hands the data on as it is)
+
+        /// <summary>The server's reply to a save, checked by the page kind; the base finds nothing against it.</summary>
+        public virtual bool SaveAfterBillCheck(IHashObject data, VchType vchType)
+        {
+            return true;
+        }
+
+        /// <summary>The next bill's values after a posting; a page kind sets its own.</summary>
+        public virtual void PassAfterToNewRefresh(IHashObject bill)
+        {
+        }
+
+        /// <summary>The account rows the bill sends; a page kind that sets none sends none.</summary>
+        public virtual System.Collections.IList BillAccounts(IHashObject billData)
+        {
+            return new List<IHashObject>();
+        }
+
+        /// <summary>One account row as the page sends it; a page that sets nothing sends it as it is.</summary>
+        public virtual IHashObject RebuildBillAccounts(IHashObject data)
+        {
+            return data;
+        }
+
+        /// <summary>What a page kind does with its bill after it is saved as a draft.</summary>
+        public virtual void SaveDraftVchTypeDeal(IHashObject data)
+        {
+        }
+
+        /// <summary>Closes the form; a page kind with work left asks first.</summary>
+        public virtual void CustomFormClosing()
+        {
+            Form.Close(true);
+        }
+
+        /// <summary>Rebuilds the expense grid from the goods grid; a page kind with an expense grid does it.</summary>
+        public virtual void DealExpenseGridData()
+        {
+        }
+
+        #endregion
+
     }
 }

@@ -42,7 +42,7 @@ namespace CarpaClient.Bill.AccountBill
         /// <summary>
         /// 验证明细表
         /// </summary>
-        public override void AddDetailValidator(CarpaServer.Bill.Proxy.IBillDetailModel model, List<GoodsValidation> list)
+        public override void AddDetailValidator(IBillDetailModel model, List<GoodsValidation> list)
         {
 
         }

@@ -16,6 +16,7 @@ using GraspControls;
 using System.Windows.Controls;
 using GProgressBar;
 using ClientBillUtils = CarpaClient.Vch.ClientBillUtils;
+using CarpaServer.Bill.Proxy;
 using BillOpenState = CarpaServer.Common.Proxy.BillOpenState;
 using BillSaveState = CarpaServer.Common.Proxy.BillSaveState;
 
@@ -352,7 +353,7 @@ namespace CarpaClient.Bill.AccountBill
 
             // The edited row goes back into the grid through the same runner used after a btype is
             // picked.
-            LoopGoodsNumberRunner.Run(Form.Grid, list1, Form as IBillForm, false);
+            LoopGoodsNumberRunner.Run(Form.Grid, list1, Form, false);
 
             Form.Grid.Columns["mxname"].Focus();
         }
@@ -403,7 +404,7 @@ namespace CarpaClient.Bill.AccountBill
             IHashObjectList rowDataList = new Carpa.Collections.HashObjectList();
             rowDataList.Add(rowData);
 
-            LoopGoodsNumberRunner.Run(Form.Grid, rowDataList, Form as IBillForm, false);
+            LoopGoodsNumberRunner.Run(Form.Grid, rowDataList, Form, false);
 
             Form.Grid.Columns["mxname"].Focus();
         }
@@ -450,7 +451,7 @@ namespace CarpaClient.Bill.AccountBill
 
                     IHashObjectList dataList = new Carpa.Collections.HashObjectList();
                     dataList.Add(data);
-                    LoopGoodsNumberRunner.Run(Form.Grid, dataList, Form as IBillForm, false);
+                    LoopGoodsNumberRunner.Run(Form.Grid, dataList, Form, false);
                     action.Form.Close();
                     Form.Grid.Columns["mxname"].Focus();
                 };

@@ -11,6 +11,7 @@ using CarpaServer;
 using CarpaClient.Bill;
 using CarpaClient.Common;
 using CarpaServer.Common.Proxy;
+using CarpaServer.Bill.Proxy;
 using GraspControls;
 using ClientBillUtils = CarpaClient.Vch.ClientBillUtils;
 

@@ -12,6 +12,7 @@ using CarpaClient.Bill;
 using CarpaClient;
 using CarpaClient.Common;
 using CarpaServer.Common.Proxy;
+using CarpaServer.Bill.Proxy;
 using CarpaClient.Common;
 using CarpaClient.BillRunner;
 using GraspControls;

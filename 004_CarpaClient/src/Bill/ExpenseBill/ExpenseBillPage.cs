@@ -18,6 +18,7 @@ using GraspControls;
 using GraspControls.Tc;
 using CarpaClient.Vch;
 using CarpaServer.Common.Proxy;
+using CarpaServer.Bill.Proxy;
 using CarpaClient.Bill.ExpenseBill;
 
 #endregion
@@ -893,7 +894,7 @@ namespace CarpaClient.Bill.ExpenseBill
                     SetSelectorEdit(Form.Btype, szBtypeID, AppUtilsClient.GetBaseInfoCacheKeyValue("btype", szBtypeID, "bfullname").ToString());
                     if (!CustomString.Empty(szBtypeID))
                     {
-                        LoadJieData(szBtypeID, "btype");
+                        LoadJieData(szBtypeID, "btype", 0);
                     }
                     string etypeid = PageParams.GetValue<string>("etypeid");
                     if (!CustomString.Empty(etypeid))
@@ -1890,7 +1891,7 @@ namespace CarpaClient.Bill.ExpenseBill
                 Form.ViewBill.IsEnabled = true;
                 Form.ExpenseGrid.IsReadOnly = !Form.AutoAllot.IsEnabled;
                 SaveToGatheringDly("D", VchModel.VchCode);
-                LoadJieData(VchModel.BtypeID, "btype");
+                LoadJieData(VchModel.BtypeID, "btype", 0);
                 SetSettlementState(true);
                 Form.ExpenseGrid.Columns["select"].IsVisible = Form.AutoAllot.IsEnabled;
             }
@@ -1907,7 +1908,7 @@ namespace CarpaClient.Bill.ExpenseBill
                     GraspMessageBox.Show(message, onClosed);
                     return;
                 }
-                LoadJieData(VchModel.BtypeID, "btype");
+                LoadJieData(VchModel.BtypeID, "btype", 0);
             }
             else
             {
@@ -1916,7 +1917,7 @@ namespace CarpaClient.Bill.ExpenseBill
                 Form.AgainSettlement.IsVisible = false;
                 Form.SaveSettlement.IsVisible = false;
                 Form.ExpenseGrid.IsReadOnly = !Form.AutoAllot.IsEnabled;
-                LoadJieData(VchModel.BtypeID, "btype");
+                LoadJieData(VchModel.BtypeID, "btype", 0);
             }
         }
 

@@ -9,6 +9,7 @@ namespace CarpaClient.Bill.InvoiceBill
     using CarpaClient;
     using CarpaClient.Common;
     using CarpaClient.Bill;
+    using CarpaServer.Bill.InvoiceBill.Proxy;
     using GraspControls;
     using System;
     using System.Collections;

@@ -11,6 +11,7 @@ using Carpa.Collections;
 using CarpaClient;
 using CarpaClient.Common;
 using CarpaServer.Common.Proxy;
+using CarpaServer.Bill.InvoiceBill.Proxy;
 using GraspControls;
 using GraspControls.Tc;
 using ClientBillUtils = CarpaClient.Vch.ClientBillUtils;

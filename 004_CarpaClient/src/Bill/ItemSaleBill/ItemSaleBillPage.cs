@@ -15,6 +15,7 @@ using CustomString = Galbenia.Windows.Common.CustomString;
 using Carpa.Net;
 using System.Windows.Input;
 using CarpaServer.Common.Proxy;
+using CarpaServer.Bill.Proxy;
 using ClientBillUtils = CarpaClient.Vch.ClientBillUtils;
 
 namespace CarpaClient.Bill.ItemSaleBill

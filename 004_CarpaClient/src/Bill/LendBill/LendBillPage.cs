@@ -5,6 +5,7 @@ using System.Windows.Controls;
 using System.Windows.Browser;
 using CarpaClient.Bill;
 using CarpaServer.Common.Proxy;
+using CarpaServer.Bill.Proxy;
 using CarpaClient.Login;
 using CarpaClient;
 using CarpaClient.Common;

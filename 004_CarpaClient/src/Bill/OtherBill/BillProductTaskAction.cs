@@ -13,6 +13,7 @@ using CarpaClient.Common;
 using CarpaClient.Base;
 using CarpaServer.Common.Proxy;
 using CarpaServer.Bill.Proxy;
+using CarpaServer.Bill.OtherBill.Proxy;
 using GraspControls;
 using GraspControls.Tc;
 using System.Windows;

@@ -18,6 +18,7 @@ namespace CarpaClient.Bill.OtherBill {
 	using CarpaClient.Bill;
 	using CarpaServer.Common.Proxy;
 	using CarpaServer.Bill.Proxy;
+	using CarpaServer.Bill.OtherBill.Proxy;
 	using CarpaServer.Report.Proxy;
 	using Carpa.Collections;
 	using Carpa.Net;

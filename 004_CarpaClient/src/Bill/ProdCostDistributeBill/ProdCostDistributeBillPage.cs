@@ -18,6 +18,7 @@ using CarpaClient.Tc;
 using CarpaClient.Common;
 using CarpaClient.Bill;
 using CarpaServer.Common.Proxy;
+using CarpaServer.Bill.Proxy;
 using GraspControls;
 using ClientBillUtils = CarpaClient.Vch.ClientBillUtils;
 

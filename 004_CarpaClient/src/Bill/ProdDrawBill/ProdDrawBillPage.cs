@@ -12,6 +12,7 @@ using CarpaClient.Common;
 using GraspControls.Tc;
 using System.Collections;
 using CarpaServer.Common.Proxy;
+using CarpaServer.Bill.Proxy;
 using ClientBillUtils = CarpaClient.Vch.ClientBillUtils;
 
 namespace CarpaClient.Bill.ProdDrawBill

@@ -12,6 +12,7 @@ namespace CarpaClient.Bill.ProfitBill
     using Galbenia.Windows.Common;
     using Galbenia.Windows.Controls;
     using CarpaServer.Common.Proxy;
+    using CarpaServer.Bill.Proxy;
     using GraspControls;
     using System;
     using System.Collections;

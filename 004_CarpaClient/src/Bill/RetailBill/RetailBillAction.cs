@@ -21,6 +21,8 @@ using System.Windows.Threading;
 using CarpaServer.Bill.RetailBill.Proxy;
 using MenuItem = Galbenia.Windows.Controls.MenuItem;
 using ClientBillUtils = CarpaClient.Vch.ClientBillUtils;
+using LeaveWorkAction = SelneFen.Bill.RetailBill.LeaveWorkAction;
+using RetailBillServiceProxy = CarpaServer.Vch.Proxy.RetailBillServiceProxy;
 
 namespace CarpaClient.Bill.RetailBill
 {

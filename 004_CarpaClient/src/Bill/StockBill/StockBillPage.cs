@@ -14,6 +14,7 @@ using CarpaClient;
 using CarpaClient.Common;
 using CarpaClient.Bill;
 using CarpaServer.Common.Proxy;
+using CarpaServer.Bill.Proxy;
 using GraspControls;
 using GraspControls.Tc;
 

@@ -7,6 +7,7 @@ using Galbenia.Windows.Common;
 using CarpaClient;
 using CarpaClient.Bill;
 using CarpaServer.Common.Proxy;
+using CarpaServer.Bill.Proxy;
 using ClientBillUtils = CarpaClient.Vch.ClientBillUtils;
 
 namespace CarpaClient.Bill.SwitchBill
