@@ -25,6 +25,7 @@ using CarpaClient.Bill.ExpenseBill;
 
 namespace CarpaClient.Bill.ExpenseBill
 {
+    using Math = System.Math;
     public class ExpenseBillPage : GoodsPage<ExpenseBillPageServiceProxy>
     {
         public bool bYrYp;

@@ -10,6 +10,7 @@ using CarpaClient.Login;
 using CarpaClient;
 using CarpaClient.Common;
 using CarpaClient.BillRunner;
+using static CarpaClient.CalculateHandler;
 using Carpa.Collections;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Common;

@@ -3,12 +3,6 @@ using Galbenia.Windows.Controls;
 using GraspControls;
 using CarpaClient;
 
-using Forms = CarpaClient.Forms;
-using Tool = CarpaClient.Util.Tool;
-using ACReport = CarpaClient.ACReport;
-using UCReport = CarpaClient.UCReport;
-using UIMap = CarpaClient.UIMapper.UIMap;
-
 namespace CarpaClient.Bill.OtherBill
 {
     public class BillMenPayForm : Form

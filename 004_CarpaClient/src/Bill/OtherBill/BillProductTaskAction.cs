@@ -24,6 +24,7 @@ using System.Collections;
 using System.ComponentModel;
 using CarpaClient.Common;
 using DataGridLength = System.Windows.Controls.DataGridLength;
+using PrintRunner = CarpaClient.BillRunner.PrintRunner;
 
 
 #endregion
@@ -437,7 +438,7 @@ namespace CarpaClient.Bill.OtherBill
             };
             Form.Grid.Columns.Add(pfullname);
 
-            XWNumberColumn qty = CarpaClient.Common.HHColumn.GraspQtyColumn("数量", "qty", true, true);
+            XWNumberColumn qty = (XWNumberColumn)CarpaClient.Common.HHColumn.GraspQtyColumn("数量", "qty", true, true);
             qty.IsReadOnly = false;
             qty.SummaryKind = ColumnSummaryKind.Sum;
             qty.DecimalPrecision = 10 + CarpaClient.DitDefInfo.DitTotal;
@@ -457,7 +458,7 @@ namespace CarpaClient.Bill.OtherBill
             uname.DoubleClick += new EventHandler(DoUnameDoubleClick);
             Form.Grid.Columns.Add(uname);
 
-            XWNumberColumn lendqty = CarpaClient.Common.HHColumn.BillQtyColumn("领料数量", "lendqty", true, false);
+            XWNumberColumn lendqty = (XWNumberColumn)CarpaClient.Common.HHColumn.BillQtyColumn("领料数量", "lendqty", true, false);
             lendqty.IsReadOnly = true;
             lendqty.MinValue = 0M;
             lendqty.MaxValue = 1000000000M;
@@ -466,7 +467,7 @@ namespace CarpaClient.Bill.OtherBill
             lendqty.DecimalScale = CarpaClient.DitDefInfo.DitQty;
             Form.Grid.Columns.Add(lendqty);
 
-            XWNumberColumn bomqty = CarpaClient.Common.HHColumn.BillQtyColumn("实用数量", "bomqty", true, false);
+            XWNumberColumn bomqty = (XWNumberColumn)CarpaClient.Common.HHColumn.BillQtyColumn("实用数量", "bomqty", true, false);
             bomqty.IsReadOnly = true;
             bomqty.MinValue = 0M;
             bomqty.MaxValue = 1000000000M;

@@ -13,6 +13,8 @@ namespace CarpaClient.Bill.ProfitBill
     using Galbenia.Windows.Controls;
     using CarpaServer.Common.Proxy;
     using CarpaServer.Bill.Proxy;
+    using CarpaClientScheme.Input;
+    using ProfitCalcDetails = SelneFen.Report.ProfitCalcDetails;
     using GraspControls;
     using System;
     using System.Collections;

@@ -172,5 +172,15 @@ namespace CarpaClient.Bill.RetailBill
             // Enter or other keys before the text box processes them.
             InputCode.KeyDown += new System.EventHandler<System.Windows.Input.KeyEventArgs>(actionCasted.InputCodeKeyDown);
         }
+
+        /// <summary>
+        /// Merges a scanned product (row) into its existing line (newRowData, the grid's duplicate
+        /// of it) through the action's RetailHelper.MargeRow; the scan brings no serial details
+        /// here, so the merge takes the plain path (vflag 0).
+        /// </summary>
+        internal void RetailPtypeColmun_Modified(Carpa.Collections.IHashObject newRowData, Carpa.Collections.IHashObject row, decimal tmpPrice, decimal weight, decimal total)
+        {
+            ((RetailBillAction)this.Action).retailHelper.MargeRow(newRowData, row, 0, weight, tmpPrice, total);
+        }
     }
 }

@@ -86,7 +86,7 @@ namespace CarpaClient.Bill.RetailBill
                 // filled. That tab is the one ChangeMainTab guards as index 1.
                 this.Form.TabList0.Items.RemoveAt(1);
             }
-            this.Form.MenName.DataSource = ServerContext["menInfo"];
+            this.Form.MenName.DataSource = ServerContext["menInfo"] as System.Collections.IEnumerable;
             SelectorMode selector = CarpaClient.Tc.GraspSelectorManager.FindSelector("etype", "etypenoadd").Clone();//销售员选择器
             IHashObject record = ServerContext["RetailConfig"] as IHashObject;
             if (record != null)

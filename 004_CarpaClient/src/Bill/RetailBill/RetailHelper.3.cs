@@ -393,7 +393,7 @@ namespace CarpaClient.Bill.RetailBill
                 // The retail price is taken from the selected unit's preprice4.
                 data["retailprice"] = FormatData.FormatPrice(bakData.GetValue<decimal>("preprice4", 0));
 
-                CarpaClientCommon.CalculateHandler.GridRowData rowData = new CarpaClientCommon.CalculateHandler.GridRowData();
+                CalculateHandler.GridRowData rowData = new CalculateHandler.GridRowData();
                 rowData.FromHash(data);
 
                 // The bill is rejected when qty × price exceeds 1E+09 after the unit change. For

@@ -16,6 +16,7 @@ using ClientBillUtils = CarpaClient.Vch.ClientBillUtils;
 
 namespace CarpaClient.Bill.RetailBill
 {
+    using Math = System.Math;
     /// <summary>
     /// 零售助手
     /// </summary>

@@ -385,7 +385,7 @@ namespace CarpaClient.Bill.RetailBill {
                         // lines; the bill data is cleared only when the user confirms the dialog.
                         if (((nRetail == -501) 
                                     || (nRetail == -502))) {
-                            CarpaClientCommon.CommonPages.CheckSaveBillAction checkAction = new CarpaClientCommon.CommonPages.CheckSaveBillAction();
+                            CarpaClient.Common.CheckSaveBillAction checkAction = new CarpaClient.Common.CheckSaveBillAction();
                             checkAction.PageParams["warnType"] = 0;
                             checkAction.PageParams["checkmode"] = nRetail;
                             checkAction.PageParams["table"] = retailClientCheck.GetValue<System.Collections.IList>("table");

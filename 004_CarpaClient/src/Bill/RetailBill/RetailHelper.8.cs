@@ -7,7 +7,6 @@ using CarpaClient;
 using GraspControls;
 using Carpa.Collections;
 using CarpaServer.Common.Proxy;
-using SchemeReader = CarpaClient.SchemeReader;
 using ClientBillUtils = CarpaClient.Vch.ClientBillUtils;
 namespace CarpaClient.Bill.RetailBill
 {

@@ -35,7 +35,7 @@ namespace CarpaClient.Bill.RetailBill
                 Form.Pass.IsVisible = false;
             }
 
-            Form.MenName.DataSource = (ServerContext["menInfo"]);
+            Form.MenName.DataSource = ServerContext["menInfo"] as System.Collections.IEnumerable;
 
             IHashObject retailConfig = ServerContext["RetailConfig"] as IHashObject;
             if (retailConfig != null)

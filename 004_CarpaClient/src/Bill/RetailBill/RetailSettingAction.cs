@@ -63,7 +63,7 @@ namespace CarpaClient.Bill.RetailBill
              // The stored save option is used directly as a list index, so it must stay within the
              // range of SaveType's items.
              Form.SaveType.SelectedIndex = obj.GetValue<int>("retail_save_option", 0);
-             Form.MenName.DataSource = ServerContext["menInfo"];
+             Form.MenName.DataSource = ServerContext["menInfo"] as System.Collections.IEnumerable;
          }
          internal void DoSelect(object sender, EventArgs e)
          {

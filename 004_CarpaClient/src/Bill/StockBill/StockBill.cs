@@ -5,7 +5,6 @@ using Galbenia.Windows.Common;
 using Galbenia.Windows.Gaml;
 using Galbenia.Windows.Controls.Primitives;
 using Carpa.Collections;
-using Proxy = CarpaServer.SalesOrPurchase.Proxy;
 using ClientProxy = CarpaServer.Bill.Proxy;
 using System.Windows.Documents;
 using System.Windows;

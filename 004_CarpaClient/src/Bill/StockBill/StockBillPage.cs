@@ -87,7 +87,7 @@ namespace CarpaClient.Bill.StockBill
             //加载入出类型
             if (Form.LXtype.IsVisible)
             {
-                Form.LXtype.DataSource = ServerContext["LXtypeData"]; ;
+                Form.LXtype.DataSource = ServerContext["LXtypeData"] as System.Collections.IEnumerable;
                 // Index 2 is chosen only when the list has at least three entries, so a shorter
                 // list never sets an index out of range. The cast assumes LXtypeData is an IList;
                 // if it is not, this throws.

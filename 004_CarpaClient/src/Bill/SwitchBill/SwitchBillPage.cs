@@ -22,6 +22,7 @@ using GraspControls.Tc;
 using Color = System.Windows.Media.Color;
 using System.Windows.Threading;
 using ClientBillUtils = CarpaClient.Vch.ClientBillUtils;
+using Draft = CarpaClient.Bill.DraftType;
 #endregion
 
 namespace CarpaClient.Bill.SwitchBill
