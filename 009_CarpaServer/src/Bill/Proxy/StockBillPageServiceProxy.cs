@@ -11,5 +11,13 @@ namespace CarpaServer.Bill.Proxy
             : base("CarpaServer/CarpaServer.Bill.StockBillPageService.ajax")
         {
         }
+
+        /// <summary>
+        /// The bill number the bill takes.
+        /// </summary>
+        public string GetBillNumber(int vchtype, string number, string macAddress)
+        {
+            return base.Invoke<string>("GetBillNumber", new Carpa.Collections.HashObject(new string[] { "vchtype", "number", "macAddress" }, new object[] { vchtype, number, macAddress }));
+        }
     }
 }

@@ -197,6 +197,190 @@ namespace CarpaServer.Vch.Proxy
 		{
 			return Invoke<string>("GetGuid", new HashObject(new string[] {"vchtype", "vchcode"}, new object[] { vchtype, vchcode }));
 		}
+
+		/// <summary>
+		/// Deletes a parked retail bill.
+		/// </summary>
+		public void DelHangUpRetailBill(int vchcode)
+		{
+			base.Invoke("DelHangUpRetailBill", new Carpa.Collections.HashObject(new string[] { "vchcode" }, new object[] { vchcode }));
+		}
+
+		/// <summary>
+		/// Deletes the parked bills of the shift.
+		/// </summary>
+		public void DeleteHangBill(int workNum, Carpa.Net.WebServiceSucceedEventHandler<int> onSuccess)
+		{
+			base.Invoke<int>("DeleteHangBill", new Carpa.Collections.HashObject(new string[] { "workNum" }, new object[] { workNum }), onSuccess);
+		}
+
+		/// <summary>
+		/// Deletes the parked bills of the shift before it is handed over.
+		/// </summary>
+		public void DeleteHangBillByWorkNum(int workNum, Carpa.Net.WebServiceSucceedEventHandler<int> onSuccess)
+		{
+			base.Invoke<int>("DeleteHangBillByWorkNum", new Carpa.Collections.HashObject(new string[] { "workNum" }, new object[] { workNum }), onSuccess);
+		}
+
+		/// <summary>
+		/// The bundle promotions that the bill's lines meet.
+		/// </summary>
+		public System.Collections.IList GetBindPromoFull(Carpa.Collections.IHashObject param)
+		{
+			return base.Invoke<System.Collections.IList>("GetBindPromoFull", new Carpa.Collections.HashObject(new string[] { "param" }, new object[] { param }));
+		}
+
+		/// <summary>
+		/// How the input box takes shortcuts (1: up to three characters as a shortcut, longer text as a product code).
+		/// </summary>
+		public int GetHotKeyStyle()
+		{
+			return base.Invoke<int>("GetHotKeyStyle", new Carpa.Collections.HashObject());
+		}
+
+		/// <summary>
+		/// The points the bill gives (integral).
+		/// </summary>
+		public Carpa.Collections.IHashObject GetIntegralDetail(string vchcode, string vchtype)
+		{
+			return base.Invoke<Carpa.Collections.IHashObject>("GetIntegralDetail", new Carpa.Collections.HashObject(new string[] { "vchcode", "vchtype" }, new object[] { vchcode, vchtype }));
+		}
+
+		/// <summary>
+		/// Whether the promotion stands alone (isalone).
+		/// </summary>
+		public int GetIsAlone(int promovchcode)
+		{
+			return base.Invoke<int>("GetIsAlone", new Carpa.Collections.HashObject(new string[] { "promovchcode" }, new object[] { promovchcode }));
+		}
+
+		/// <summary>
+		/// The shortcut codes of the input box.
+		/// </summary>
+		public Carpa.Collections.IHashObject GetKeyWords()
+		{
+			return base.Invoke<Carpa.Collections.IHashObject>("GetKeyWords", new Carpa.Collections.HashObject());
+		}
+
+		/// <summary>
+		/// The single-product promotions that the line meets.
+		/// </summary>
+		public System.Collections.IList GetOnePromoFull(Carpa.Collections.IHashObject param)
+		{
+			return base.Invoke<System.Collections.IList>("GetOnePromoFull", new Carpa.Collections.HashObject(new string[] { "param" }, new object[] { param }));
+		}
+
+		/// <summary>
+		/// The product that the scanned code names, with its price.
+		/// </summary>
+		public void GetRetailPtypeInfo(Carpa.Collections.IHashObject param, Carpa.Net.WebServiceSucceedEventHandler<Carpa.Collections.IHashObject> onSuccess)
+		{
+			base.Invoke<Carpa.Collections.IHashObject>("GetRetailPtypeInfo", new Carpa.Collections.HashObject(new string[] { "param" }, new object[] { param }), onSuccess);
+		}
+
+		/// <summary>
+		/// The products that the typed text finds.
+		/// </summary>
+		public void GetSelectBaseInfo(string basicType, int status, string key, string ktypeid, string date, int vipCardId, Carpa.Net.WebServiceSucceedEventHandler<System.Collections.IList> onSuccess)
+		{
+			base.Invoke<System.Collections.IList>("GetSelectBaseInfo", new Carpa.Collections.HashObject(new string[] { "basicType", "status", "key", "ktypeid", "date", "vipCardId" }, new object[] { basicType, status, key, ktypeid, date, vipCardId }), onSuccess);
+		}
+
+		/// <summary>
+		/// The stored-value card (lssave, cursave).
+		/// </summary>
+		public Carpa.Collections.IHashObject GetVipCardCurSave(int cardId)
+		{
+			return base.Invoke<Carpa.Collections.IHashObject>("GetVipCardCurSave", new Carpa.Collections.HashObject(new string[] { "cardId" }, new object[] { cardId }));
+		}
+
+		/// <summary>
+		/// The member card's holder (holdername, holdertel, ...).
+		/// </summary>
+		public Carpa.Collections.IHashObject GetVipCardInfo(string cardId)
+		{
+			return base.Invoke<Carpa.Collections.IHashObject>("GetVipCardInfo", new Carpa.Collections.HashObject(new string[] { "cardId" }, new object[] { cardId }));
+		}
+
+		/// <summary>
+		/// Whether the shift has no parked bills.
+		/// </summary>
+		public void HaveHangBill(int workNum, Carpa.Net.WebServiceSucceedEventHandler<bool> onSuccess)
+		{
+			base.Invoke<bool>("HaveHangBill", new Carpa.Collections.HashObject(new string[] { "workNum" }, new object[] { workNum }), onSuccess);
+		}
+
+		/// <summary>
+		/// Starts a cashier's shift; its number.
+		/// </summary>
+		public int InsertLework(Carpa.Collections.IHashObject param)
+		{
+			return base.Invoke<int>("InsertLework", new Carpa.Collections.HashObject(new string[] { "param" }, new object[] { param }));
+		}
+
+		/// <summary>
+		/// The lines of the bill in the named table.
+		/// </summary>
+		public void LoadDly(string dlyName, int vchcode, int vchtype, Carpa.Net.WebServiceSucceedEventHandler<System.Collections.IList> onSuccess)
+		{
+			base.Invoke<System.Collections.IList>("LoadDly", new Carpa.Collections.HashObject(new string[] { "dlyName", "vchcode", "vchtype" }, new object[] { dlyName, vchcode, vchtype }), onSuccess);
+		}
+
+		/// <summary>
+		/// The header of a retail bill.
+		/// </summary>
+		public void LoadDlyNdxRetail(Carpa.Collections.IHashObject param, Carpa.Net.WebServiceSucceedEventHandler<Carpa.Collections.IHashObject> onSuccess)
+		{
+			base.Invoke<Carpa.Collections.IHashObject>("LoadDlyNdxRetail", new Carpa.Collections.HashObject(new string[] { "param" }, new object[] { param }), onSuccess);
+		}
+
+		/// <summary>
+		/// The lines of a parked bill.
+		/// </summary>
+		public void LoadHangBillDly(string ktypeid, int vchcode, Carpa.Net.WebServiceSucceedEventHandler<System.Collections.IList> onSuccess)
+		{
+			base.Invoke<System.Collections.IList>("LoadHangBillDly", new Carpa.Collections.HashObject(new string[] { "ktypeid", "vchcode" }, new object[] { ktypeid, vchcode }), onSuccess);
+		}
+
+		/// <summary>
+		/// Takes the total off the stored-value card (negative codes when it cannot).
+		/// </summary>
+		public int ModifyVipSaveTotal(Carpa.Collections.IHashObject param)
+		{
+			return base.Invoke<int>("ModifyVipSaveTotal", new Carpa.Collections.HashObject(new string[] { "param" }, new object[] { param }));
+		}
+
+		/// <summary>
+		/// The texts of the function keys.
+		/// </summary>
+		public void RinghtHotKey(Carpa.Net.WebServiceSucceedEventHandler<Carpa.Collections.IHashObject> onSuccess)
+		{
+			base.Invoke<Carpa.Collections.IHashObject>("RinghtHotKey", new Carpa.Collections.HashObject(), onSuccess);
+		}
+
+		/// <summary>
+		/// Saves the bill's payments (negative when it fails).
+		/// </summary>
+		public void SaveRetailDlyA(System.Collections.IList accounts, Carpa.Net.WebServiceSucceedEventHandler<int> onSuccess)
+		{
+			base.Invoke<int>("SaveRetailDlyA", new Carpa.Collections.HashObject(new string[] { "accounts" }, new object[] { accounts }), onSuccess);
+		}
+
+		/// <summary>
+		/// Whether the shift has bills.
+		/// </summary>
+		public void SelectDlyNdxRetailByWorkNum(int workNum, Carpa.Net.WebServiceSucceedEventHandler<bool> onSuccess)
+		{
+			base.Invoke<bool>("SelectDlyNdxRetailByWorkNum", new Carpa.Collections.HashObject(new string[] { "workNum" }, new object[] { workNum }), onSuccess);
+		}
+
+		/// <summary>
+		/// Ends the cashier's shift.
+		/// </summary>
+		public void UpdateLeoWork(int workNum, Carpa.Net.WebServiceSucceedEventHandler<int> onSuccess)
+		{
+			base.Invoke<int>("UpdateLeoWork", new Carpa.Collections.HashObject(new string[] { "workNum" }, new object[] { workNum }), onSuccess);
+		}
 	    
     }
 

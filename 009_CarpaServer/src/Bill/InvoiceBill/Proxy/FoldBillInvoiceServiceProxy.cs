@@ -11,5 +11,21 @@ namespace CarpaServer.Bill.InvoiceBill.Proxy
             : base("CarpaServer/CarpaServer.Bill.InvoiceBill.FoldBillInvoiceService.ajax")
         {
         }
+
+        /// <summary>
+        /// The bills to invoice that match the conditions.
+        /// </summary>
+        public void GetInvoiceVch(Carpa.Collections.IHashObject param, Carpa.Net.WebServiceSucceedEventHandler<System.Collections.IList> onSuccess)
+        {
+            base.Invoke<System.Collections.IList>("GetInvoiceVch", new Carpa.Collections.HashObject(new string[] { "param" }, new object[] { param }), onSuccess);
+        }
+
+        /// <summary>
+        /// The lines of the bills to invoice.
+        /// </summary>
+        public System.Collections.IList GetInvoiceVchDly(Carpa.Collections.IHashObject param)
+        {
+            return base.Invoke<System.Collections.IList>("GetInvoiceVchDly", new Carpa.Collections.HashObject(new string[] { "param" }, new object[] { param }));
+        }
     }
 }

@@ -11,5 +11,13 @@ namespace CarpaServer.Bill.RetailBill.Proxy
             : base("CarpaServer/CarpaServer.Bill.RetailBill.LeoGainService.ajax")
         {
         }
+
+        /// <summary>
+        /// The stored value left on the member card.
+        /// </summary>
+        public decimal GetVipCardCurSave(int cardId)
+        {
+            return base.Invoke<decimal>("GetVipCardCurSave", new Carpa.Collections.HashObject(new string[] { "cardId" }, new object[] { cardId }));
+        }
     }
 }

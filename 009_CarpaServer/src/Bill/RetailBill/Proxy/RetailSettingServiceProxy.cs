@@ -11,5 +11,53 @@ namespace CarpaServer.Bill.RetailBill.Proxy
             : base("CarpaServer/CarpaServer.Bill.RetailBill.RetailSettingService.ajax")
         {
         }
+
+        /// <summary>
+        /// The data the POS exports.
+        /// </summary>
+        public string GetExportDate()
+        {
+            return base.Invoke<string>("GetExportDate", new Carpa.Collections.HashObject());
+        }
+
+        /// <summary>
+        /// How many stores are registered.
+        /// </summary>
+        public int GetMDCount()
+        {
+            return base.Invoke<int>("GetMDCount", new Carpa.Collections.HashObject());
+        }
+
+        /// <summary>
+        /// The unit of the store.
+        /// </summary>
+        public System.Collections.IList GetMenBtype(string mdtypeid)
+        {
+            return base.Invoke<System.Collections.IList>("GetMenBtype", new Carpa.Collections.HashObject(new string[] { "mdtypeid" }, new object[] { mdtypeid }));
+        }
+
+        /// <summary>
+        /// The POS terminals of the store.
+        /// </summary>
+        public void GetPosInfo(string mdname, Carpa.Net.WebServiceSucceedEventHandler<System.Collections.IList> onSuccess)
+        {
+            base.Invoke<System.Collections.IList>("GetPosInfo", new Carpa.Collections.HashObject(new string[] { "mdname" }, new object[] { mdname }), onSuccess);
+        }
+
+        /// <summary>
+        /// Whether the POS has data.
+        /// </summary>
+        public bool HadPosData()
+        {
+            return base.Invoke<bool>("HadPosData", new Carpa.Collections.HashObject());
+        }
+
+        /// <summary>
+        /// Saves the retail settings.
+        /// </summary>
+        public void SaveRetailConfig(Carpa.Collections.IHashObject data, Carpa.Net.WebServiceSucceedEventHandler onSuccess)
+        {
+            base.Invoke("SaveRetailConfig", new Carpa.Collections.HashObject(new string[] { "data" }, new object[] { data }), onSuccess);
+        }
     }
 }

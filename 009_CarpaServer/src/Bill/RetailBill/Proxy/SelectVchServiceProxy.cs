@@ -11,5 +11,13 @@ namespace CarpaServer.Bill.RetailBill.Proxy
             : base("CarpaServer/CarpaServer.Bill.RetailBill.SelectVchService.ajax")
         {
         }
+
+        /// <summary>
+        /// The lines of a retail bill.
+        /// </summary>
+        public void GetRetailVchDly(int vchcode, int vchtype, Carpa.Net.WebServiceSucceedEventHandler<System.Collections.IList> onSuccess)
+        {
+            base.Invoke<System.Collections.IList>("GetRetailVchDly", new Carpa.Collections.HashObject(new string[] { "vchcode", "vchtype" }, new object[] { vchcode, vchtype }), onSuccess);
+        }
     }
 }
