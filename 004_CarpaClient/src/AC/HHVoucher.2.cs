@@ -293,7 +293,7 @@ namespace CarpaClient.AC
                 selectindex = (int)bt1border.Tag;
                 if (selectindex >= 1) GridRowSelected(GridDataList[selectindex - 1] as IHashObject);
             };
-            bt1.OnSelected += (s, e) =>
+            bt1.OnSelected += (s, value, username, lendprice, loanprice, balanceprice, rate) =>
                 {
                     // OnSelected fires again while focus moves within the same row. The guard
                     // skips the reselect, the total and the scroll when the row has not changed.
@@ -308,7 +308,7 @@ namespace CarpaClient.AC
                 selectindex = (int)bt2border.Tag;
                 if (selectindex >= 1) GridRowSelected(GridDataList[selectindex - 1] as IHashObject); 
             };
-            bt2.OnSelected += (s, e) =>
+            bt2.OnSelected += (s, value, username, lendprice, loanprice, balanceprice, rate) =>
                 {
                     if (selectindex == (int)bt2border.Tag) return;
                     selectindex = (int)bt2border.Tag;
@@ -317,7 +317,7 @@ namespace CarpaClient.AC
                     GetLendOrLoanPriceTotal(bt1, bt2);
                     AutoScrollViewer();
                 };
-            bt1.TextDoubleClick += (s, e) =>
+            bt1.TextDoubleClick += (control_type, s, value, username, lendprice, loanprice, balanceprice, rate) =>
             {
                 // Double-clicking a read-only amount cell moves the amount from the other side of
                 // the row to this side, in the controls and in the row data, since a row may hold
@@ -335,7 +335,7 @@ namespace CarpaClient.AC
                     RefreshSum();
                 }
             };
-            bt2.TextDoubleClick += (s, e) =>
+            bt2.TextDoubleClick += (control_type, s, value, username, lendprice, loanprice, balanceprice, rate) =>
             {
                 if (!CanRowEdit) return;
                 if (bt2.tx1.IsReadOnly)

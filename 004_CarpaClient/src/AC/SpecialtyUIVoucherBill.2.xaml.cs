@@ -18,6 +18,7 @@ using System.Linq;
 using System.Windows.Browser;
 using Carpa;
 using Label = Galbenia.Windows.Controls.Label;
+using MessageBox = Galbenia.Windows.Common.MessageBox;
 
 namespace CarpaClient.AC
 {
@@ -536,9 +537,9 @@ namespace CarpaClient.AC
                     if (accountLimitFlag)
                     {
                         if(g_isoldyear.Equals("1"))
-                            Utils.Alert("科目已被限制！这是前一年度的单据，不能修改！");
+                            MessageBox.Alert("科目已被限制！这是前一年度的单据，不能修改！");
                         else
-                            Utils.Alert("科目已被限制！");
+                            MessageBox.Alert("科目已被限制！");
                         // The grid is cleared and the flag reset, so the alert appears once per
                         // limited load.
                         ClearGrid();

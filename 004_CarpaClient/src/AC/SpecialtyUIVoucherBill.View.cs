@@ -80,6 +80,7 @@ namespace CarpaClient.AC
         internal Grid LayoutRoot1 { get { return FindControl<Grid>("LayoutRoot1"); } }
         internal Button Left { get { return FindControl<Button>("Left"); } }
         internal TextLabel Maker { get { return FindControl<TextLabel>("Maker"); } }
+        internal Button MakePriceLevel { get { return FindControl<Button>("MakePriceLevel"); } }
         internal Button Modify { get { return FindControl<Button>("Modify"); } }
         internal HiddenField next { get { return FindControl<HiddenField>("next"); } }
         internal HiddenField OldSfullname { get { return FindControl<HiddenField>("OldSfullname"); } }

@@ -27,16 +27,23 @@ namespace CarpaClient.Controls
 
         #region FlashBigBill事件
 
-        public delegate void DelegateOnSelected(object sender, EventArgs e);
+        /// <summary>
+        /// A cell of the control focused: the control's amount as text, the control's name, the
+        /// amount on its own side (lendprice for a debit control, loanprice for a credit one; the
+        /// other 0), no original amount and the rate 1, which the page replaces by the row's.
+        /// </summary>
+        public delegate void DelegateOnSelected(object sender, string value, string username, decimal lendprice, decimal loanprice, decimal? balanceprice, int rate);
         public DelegateOnSelected OnSelected;
 
         public delegate void TextKeyDownHandler(object sender, KeyEventArgs e);
         public TextKeyDownHandler TextKeyDown;
 
-        public delegate void DoEnterPressHandler(object sender, EventArgs e);
+        /// <summary>Enter in a cell; control_type is the control's own side (ELendOrLoan), the rest as OnSelected.</summary>
+        public delegate void DoEnterPressHandler(int control_type, BLTotalControl sender, string value, string username, decimal lendprice, decimal loanprice, decimal? balanceprice, int rate);
         public DoEnterPressHandler EnterPress;
 
-        public delegate void TextDoubleClickHandler(object sender, EventArgs e);
+        /// <summary>A double click on the control; the arguments as EnterPress.</summary>
+        public delegate void TextDoubleClickHandler(int control_type, BLTotalControl sender, string value, string username, decimal lendprice, decimal loanprice, decimal? balanceprice, int rate);
         public TextDoubleClickHandler TextDoubleClick;
         #endregion
 
@@ -117,7 +124,7 @@ namespace CarpaClient.Controls
                 {
                     if (OnSelected != null)
                     {
-                        OnSelected(sender, e);
+                        OnSelected(sender, ValueText, this.Name, OwnPrice(ELendOrLoan.Lend), OwnPrice(ELendOrLoan.Loan), null, 1);
                     }
                 };
                 tb.Width = 14;
@@ -212,7 +219,7 @@ namespace CarpaClient.Controls
                     if (DateTime.Now.Subtract(_date).TotalMilliseconds <= 1000 && this.TextDoubleClick != null)
                     {
                         focusCount = 0;
-                        TextDoubleClick(sender, e);
+                        TextDoubleClick((int)OwnLendOrLoanType, this, ValueText, this.Name, OwnPrice(ELendOrLoan.Lend), OwnPrice(ELendOrLoan.Loan), null, 1);
                     }
                     else
                     {
@@ -447,7 +454,7 @@ namespace CarpaClient.Controls
                 {
                     if (this.EnterPress != null)
                     {
-                        this.EnterPress(sender, e);
+                        this.EnterPress((int)OwnLendOrLoanType, this, ValueText, this.Name, OwnPrice(ELendOrLoan.Lend), OwnPrice(ELendOrLoan.Loan), null, 1);
                         e.Handled = true;
                         return;
                     }
@@ -613,6 +620,37 @@ namespace CarpaClient.Controls
             }
         }
 
+
+        /// <summary>The amount as text, empty when the control holds none.</summary>
+        private string ValueText
+        {
+            get { return this.internalValue.HasValue ? this.internalValue.Value.ToString() : string.Empty; }
+        }
+
+        /// <summary>The control's amount when side is its own side, else 0.</summary>
+        private decimal OwnPrice(ELendOrLoan side)
+        {
+            return side == this.OwnLendOrLoanType ? (this.internalValue ?? 0) : 0;
+        }
+
+        /// <summary>
+        /// 某一类绑按钮只能更新另一类按钮: the side that a value chosen in this control updates.
+        /// </summary>
+        public ELendOrLoan blOtherControl;
+
+        /// <summary>
+        /// The other side's amount changed: that amount (its view's value when it shows one, else
+        /// price) at rate, with the side type, becomes this control's debit/credit total, which
+        /// AutoSetLendOrLoanPrice fills in.
+        /// </summary>
+        public void LendOrLoanValueChange(decimal price, object otherValue, int rate, ELendOrLoan type)
+        {
+            decimal amount = (otherValue == null || otherValue.ToString() == "") ? price : Convert.ToDecimal(otherValue);
+            if (this.property == null)
+                this.property = new BLTotalColumnProperty();
+            this.property.LendOrLoanPriceTotal = amount * rate;
+            this.property.ELendOrLoanType = type;
+        }
 
         public void AutoSetLendOrLoanPrice()
         {

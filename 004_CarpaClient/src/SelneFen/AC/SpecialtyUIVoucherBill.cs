@@ -307,7 +307,7 @@ namespace CarpaClient.AC
             // is pending carry-forward, as the check says.
             if (ContainsValue(row) || IsAssist(row))//借贷方都无金额,或者没有科目 或者代结转
                 return;
-            var assaction = this.ObjFty.NewT<AuxiliaryAccountAction>();
+            var assaction = ObjFty.NewT<AuxiliaryAccountAction>();
             if (row.ContainsKey("asslist"))
             {
                 assaction.PageParams["asslist"] = row["asslist"];

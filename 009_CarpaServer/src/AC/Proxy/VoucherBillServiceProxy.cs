@@ -661,6 +661,15 @@ namespace CarpaServer.AC.Proxy
 		}
 
 		/// <summary>
+		/// 操作日志: the log of a save (sqllog) with the bill as sent, and the page asked for after it
+		/// (save-and-new), for the server to record.
+		/// </summary>
+		public void OperatingLog(string sqllog, Carpa.Collections.IHashObject bill, Carpa.Collections.IHashObject refreshbill, Carpa.Net.WebServiceSucceedEventHandler onSuccess)
+		{
+			this.Invoke("OperatingLog", new Carpa.Collections.HashObject(new string[] { "sqllog", "bill", "refreshbill" }, new object[] { sqllog, bill, refreshbill }), onSuccess, null);
+		}
+
+		/// <summary>
 		/// The rows that the query gives.
 		/// </summary>
 		public System.Collections.IList ExecuteSQL(string sql)
