@@ -11,6 +11,7 @@ using Galbenia.Windows.Controls;
 using SelneFen.Common;
 using SelneFen;
 using CarpaServer.Common.Proxy;
+using CarpaClient.Common;
 
 using ClientBillUtils = CarpaClient.Vch.ClientBillUtils;
 

@@ -344,7 +344,7 @@ namespace CarpaClient.Bill {
                         return;
                     }
 
-                    var rowData = new SelneFen.CalculateHandler.GridRowData();
+                    var rowData = new CalculateHandler.GridRowData();
                     rowData.FromHash(selectRowData);
                     // QtyChange runs on a typed copy, and FillHash copies the derived prices and
                     // totals back into the hash.

@@ -111,9 +111,9 @@ namespace CarpaClient.Bill
 
             Add(BillColumn.BillBaseQTYColumn("基本数量", "baseqty"));
 
-            Add(BillColumn.BillSecQTY1Column("辅助数量1", colname:"secqty1"));
+            Add(BillColumn.BillSecQTY1Column("辅助数量1", datafield:"secqty1"));
 
-            Add(BillColumn.BillSecQTY2Column("辅助数量2", colname: "secqty2"));
+            Add(BillColumn.BillSecQTY2Column("辅助数量2", datafield: "secqty2"));
 
             switch (SysData.TraDevVersion)
             {

@@ -80,7 +80,7 @@ namespace SelneFen.Report
                 // Period directly.
                 if (SysData.FINANCE)
                 {//财务版
-                    if (!SysData.AcPeriod.Empty())
+                    if (!SysData.AcPeriod.ToString().Empty())
                     {
                         return Convert.ToInt32(SysData.AcPeriod);
                     }

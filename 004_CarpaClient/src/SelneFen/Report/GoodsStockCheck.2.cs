@@ -590,5 +590,14 @@ namespace CarpaClient.Report
                 }
             });
         }
+
+        /// <summary>
+        /// The flag that the stock-check rows pass as ClientBillUtils.GetBillMixQty's last
+        /// argument (disEmpty). No file numbers these codes.
+        /// </summary>
+        private static class billCheckFlag
+        {
+            public const int not_bill_check_bill = 0;
+        }
     }
 }

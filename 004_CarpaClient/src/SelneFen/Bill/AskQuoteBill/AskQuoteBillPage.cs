@@ -415,18 +415,18 @@ namespace CarpaClient.Bill.AskQuoteBill
             // 选择单价
             bool isPrice = grid.FocusedColumn.DataField == "price" && isEnabled1
                         && GoodsBillState.BillOpenState != CarpaServer.Common.Proxy.BillOpenState.View;
-            menus.Add(CarpaClient.BillRunner.GridMenu.CreateMenu("选择单价", Shortcut.None, true, isPrice));
+            menus.Add(GridMenu.CreateMenu("选择单价", Shortcut.None, true, isPrice));
 
             // 赠品
             if (VchTypeHelper.CheckExists(VchModel.VchType, VchType.PRICE_ASK, VchType.PRICE_QUOTE))
             {
                 if (VchModel.IsRetail)
                 {
-                    menus.Add(CarpaClient.BillRunner.GridMenu.CreateMenu("赠品", Shortcut.AltS, true, false));
+                    menus.Add(GridMenu.CreateMenu("赠品", Shortcut.AltS, true, false));
                 }
                 else
                 {
-                    menus.Add(CarpaClient.BillRunner.GridMenu.CreateMenu("赠品", Shortcut.AltS, true,
+                    menus.Add(GridMenu.CreateMenu("赠品", Shortcut.AltS, true,
                         isEnabled 
                         && GoodsBillState.BillCurrentState != CarpaServer.Common.Proxy.BillCurrentState.See 
                         && !isReadOnly1));
@@ -434,18 +434,18 @@ namespace CarpaClient.Bill.AskQuoteBill
             }
 
             // 商品信息
-            menus.Add(CarpaClient.BillRunner.GridMenu.CreateMenu("商品信息", Shortcut.None, false, isEnabled1));
+            menus.Add(GridMenu.CreateMenu("商品信息", Shortcut.None, false, isEnabled1));
 
             // 保存数据
-            menus.Add(CarpaClient.BillRunner.GridMenu.CreateMenu("保存数据", Shortcut.CtrlD, false, GoodsBillState.BillOpenState != CarpaServer.Common.Proxy.BillOpenState.View));
+            menus.Add(GridMenu.CreateMenu("保存数据", Shortcut.CtrlD, false, GoodsBillState.BillOpenState != CarpaServer.Common.Proxy.BillOpenState.View));
 
             if (VchModel.VchType == VchType.PRICE_ASK)
             {
-                menus.Add(CarpaClient.BillRunner.GridMenu.CreateMenu("历史进价", Shortcut.None, false, isEnabled1));
+                menus.Add(GridMenu.CreateMenu("历史进价", Shortcut.None, false, isEnabled1));
             }
             else
             {
-                menus.Add(CarpaClient.BillRunner.GridMenu.CreateMenu("历史售价", Shortcut.None, false, isEnabled1));
+                menus.Add(GridMenu.CreateMenu("历史售价", Shortcut.None, false, isEnabled1));
             }
         }
 
