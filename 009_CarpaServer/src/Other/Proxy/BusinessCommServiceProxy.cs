@@ -100,5 +100,41 @@ namespace CarpaServer.Other.Proxy
         {
             base.Invoke("IniServiceLimit", new Carpa.Collections.HashObject(new string[] { "listLimit" }, new object[] { listLimit }));
         }
+
+        /// <summary>
+        /// Raises the message of a bill's failure code (errorCode) for the goods, unit, account and
+        /// store the data names (ptypeid, btypeid, atypeid, ktypeid, vchtype, vchcode, cmode): the
+        /// call fails with that message.
+        /// </summary>
+        public void ShowBillErrorMessage(int errorCode, Carpa.Collections.IHashObject data)
+        {
+            base.Invoke("ShowBillErrorMessage", new Carpa.Collections.HashObject(new string[] { "errorCode", "data" }, new object[] { errorCode, data }));
+        }
+
+        /// <summary>
+        /// Reads the row of the bill check's temporary table (the goods, unit and store that failed) by its id.
+        /// </summary>
+        public Carpa.Collections.IHashObject GetFromTmptabID(int id)
+        {
+            return base.Invoke<Carpa.Collections.IHashObject>("GetFromTmptabID", new Carpa.Collections.HashObject(new string[] { "id" }, new object[] { id }));
+        }
+
+        /// <summary>
+        /// The default summary of a bill (its type, parties, first goods or account, total and
+        /// employee), as the bill services write it when the summary is left empty.
+        /// </summary>
+        public string GetComment(Carpa.Collections.IHashObject bill)
+        {
+            return base.Invoke<string>("GetComment", new Carpa.Collections.HashObject(new string[] { "bill" }, new object[] { bill }));
+        }
+
+        /// <summary>
+        /// The name of the table that holds one block (details, account, preferential, ...) of a
+        /// bill of vchtype opened in billOpenState (the names of the client's states and blocks).
+        /// </summary>
+        public string GetDlyName(string billOpenState, int vchtype, string billBlock)
+        {
+            return base.Invoke<string>("GetDlyName", new Carpa.Collections.HashObject(new string[] { "billOpenState", "vchtype", "billBlock" }, new object[] { billOpenState, vchtype, billBlock }));
+        }
     }
 }
