@@ -659,7 +659,7 @@ namespace CarpaClient.BillRunner
                     break;
             }
 
-            var invoiceInfo = new InvoiceBillPage();
+            IBillBasePage<GoodsBasePageAction> invoiceInfo = new InvoiceBillPage();
             invoiceInfo.Action.PageParams = inVoiceData;
             invoiceInfo.Action.ExecuteMDI();
         }

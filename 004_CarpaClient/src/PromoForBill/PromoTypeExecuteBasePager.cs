@@ -30,7 +30,15 @@ namespace CarpaClient.PromoForBill
         {
             PageParams = pageParams ?? new HashObject();
             PromoListParams = listParams;
+            isPromoCanUse = true;
         }
+
+        /// <summary>
+        /// Whether the scheme may run on the bill; PromoForBillRun stops the chosen schemes when one
+        /// may not (serial-number goods with a fractional buy-enough quantity). A scheme may run
+        /// until its pager finds otherwise.
+        /// </summary>
+        public bool isPromoCanUse { get; set; }
 
         /// <summary>The parameters of the scheme's show page and of its rule query.</summary>
         public IHashObject PageParams { get; set; }

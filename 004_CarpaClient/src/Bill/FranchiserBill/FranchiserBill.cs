@@ -129,7 +129,7 @@ namespace CarpaClient.Bill.FranchiserBill
         public ExecuteInvoker BeginInvoke()
         {
             IBillClientModel model = GoodsBill.BillModel;
-            IBillWebContractProxy proxy = GoodsBill.BillWebService;
+            CarpaServer.Bill.Proxy.BillWebServiceProxy proxy = GoodsBill.BillWebService;
 
 
             ExecuteInvoker invoker = new ExecuteInvoker((Executor e) =>

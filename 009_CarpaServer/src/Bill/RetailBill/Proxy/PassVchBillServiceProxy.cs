@@ -31,5 +31,27 @@ namespace CarpaServer.Bill.RetailBill.Proxy
         {
             base.Invoke<int>("SaveToGatheringDlyA_UpdateDly", new Carpa.Collections.HashObject(new string[] { "para" }, new object[] { para }), onSuccess);
         }
+
+        /// <summary>
+        /// Clears the server's data of a retail bill that was not saved (the POS's clear call).
+        /// </summary>
+        public void ClearDlyRetailData(Carpa.Collections.IHashObject data)
+        {
+            base.Invoke("ClearDlyRetailData", new Carpa.Collections.HashObject(new string[] { "data" }, new object[] { data }));
+        }
+
+        public void ClearDlyRetailData(Carpa.Collections.IHashObject data, Carpa.Net.WebServiceSucceedEventHandler onSuccess)
+        {
+            base.Invoke("ClearDlyRetailData", new Carpa.Collections.HashObject(new string[] { "data" }, new object[] { data }), onSuccess);
+        }
+
+        /// <summary>
+        /// Saves a retail bill in the given state (draft, save, save and post); the saved bill's
+        /// values come back.
+        /// </summary>
+        public void SaveBillData(CarpaServer.Common.Proxy.BillSaveState state, Carpa.Collections.IHashObject data, Carpa.Net.WebServiceSucceedEventHandler<object> onSuccess)
+        {
+            base.Invoke<object>("SaveBillData", new Carpa.Collections.HashObject(new string[] { "state", "data" }, new object[] { state, data }), onSuccess);
+        }
     }
 }
