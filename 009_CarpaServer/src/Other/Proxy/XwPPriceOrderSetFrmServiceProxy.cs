@@ -37,13 +37,5 @@ namespace CarpaServer.Other.Proxy
         {
             base.Invoke<bool>("Save", new Carpa.Collections.HashObject(new string[] { "operateData", "deleteString" }, new object[] { operateData, deleteString }), onSuccess);
         }
-
-        /// <summary>
-        /// Whether the price type still exists (a franchiser bill checks its price type so).
-        /// </summary>
-        public bool IsExistPRTypeId(string prtypeid)
-        {
-            return base.Invoke<bool>("IsExistPRTypeId", new Carpa.Collections.HashObject(new string[] { "prtypeid" }, new object[] { prtypeid }));
-        }
     }
 }
