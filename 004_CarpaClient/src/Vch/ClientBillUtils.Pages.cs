@@ -698,6 +698,40 @@ namespace CarpaClient.Vch
         }
 
         /// <summary>
+        /// Appends one group of a franchise detail-code string: the piece size, the quantity
+        /// sent out, the quantity accepted and the cut flag, each followed by a comma
+        /// ("12,24,24,0,"), the groups of four beside detailStockDisplay's.
+        /// </summary>
+        public static void detailFranDisplay(ref string detail, decimal pgdetail, decimal outqty, decimal acceptqty, int iscut)
+        {
+            detail = (detail ?? string.Empty) + QtyText(pgdetail) + "," + QtyText(outqty) + "," + QtyText(acceptqty) + "," + iscut + ",";
+        }
+
+        /// <summary>
+        /// The serial numbers of two lines merged into one list (sndetails): the first list's,
+        /// then those of the second whose snno the first does not hold; either may be null.
+        /// </summary>
+        public static ArrayList MerageSqDetail(ArrayList first, ArrayList second)
+        {
+            ArrayList merged = new ArrayList();
+            HashSet<string> snnos = new HashSet<string>();
+            foreach (ArrayList list in new[] { first, second })
+            {
+                if (list == null)
+                    continue;
+                foreach (object item in list)
+                {
+                    IHashObject row = item as IHashObject;
+                    string snno = row == null ? null : row.GetValue<string>("snno", string.Empty);
+                    if (!string.IsNullOrEmpty(snno) && !snnos.Add(snno))
+                        continue;
+                    merged.Add(item);
+                }
+            }
+            return merged;
+        }
+
+        /// <summary>
         /// The shown text of a detail-code string of groups of groupSize fields (3: size,
         /// quantity, cut; 4: size, stock, quantity, cut): each group as size*pieces, the pieces
         /// being its quantity over its size rounded up as MxmInputAction lays them out, joined

@@ -528,7 +528,7 @@ namespace CarpaClient.Vch {
                         iobject["detailflag"] = row.GetValue<string>("detailflag", "0");
                         // Settled bills are dropped. The row fields copied above it are thrown
                         // away with the row.
-                        if (Math.Abs(row.GetValue<double>("balancetotal", 0)) <= 1e-9) continue;
+                        if (System.Math.Abs(row.GetValue<double>("balancetotal", 0)) <= 1e-9) continue;
 
                         iobject["balancetotal"] = row["balancetotal"];
                         iobject["settletotal"] = null;

@@ -224,6 +224,35 @@ namespace CarpaClient.Vch
         }
 
         /// <summary>
+        /// Enter in the carriage unit (Tel): the edited text is searched among the carriers
+        /// (SearchTransport: count, id, name, ...) as SearchExpOrCom searches; one match is taken
+        /// at once, none cancels the key, more leave it to the selector.
+        /// </summary>
+        public void doCarriageUnitEnterPress(object sender, EnterPressEventArgs e)
+        {
+            SelectorEdit editor = sender as SelectorEdit;
+            if (editor == null) return;
+            string para = editor.Text;
+            if ((para != string.Empty && !editor.IsTextChanged) || para == string.Empty)
+            {
+                e.Cancel = true;
+                return;
+            }
+            IList list = Service.SearchTransport(para);
+            if (Convert.ToInt32(list[0]) == 0)
+            {
+                e.Cancel = true;
+            }
+            else if (Convert.ToInt32(list[0]) == 1)
+            {
+                editor.Value = list[1].ToString();
+                editor.Text = list[2].ToString();
+                Form.DataController.SetValue(editor.DataField, list[2]);
+                e.Cancel = true;
+            }
+        }
+
+        /// <summary>
         /// The edited text is searched; one match is taken at once, none cancels the key, more
         /// leave it to the selector.
         /// </summary>

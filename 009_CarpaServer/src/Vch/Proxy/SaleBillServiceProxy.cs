@@ -367,5 +367,20 @@ namespace CarpaServer.Vch.Proxy
 		public void GetGridDetails(string billnumberid, WebServiceSucceedEventHandler<IList> onSuccess) {
 			Invoke<IList>("GetGridDetails", new HashObject(new string[]{"billnumberid"}, new object[]{billnumberid}), onSuccess);
 		}
+
+		/// <summary>
+		/// The lines of the configuration (DIY) order billnumberid, as the sale bill loads the
+		/// order chosen in SelectDiyOrderBill.
+		/// </summary>
+		public void SelectDiyOrderBill(int billnumberid, WebServiceSucceedEventHandler<IList> onSuccess) {
+			Invoke<IList>("SelectDiyOrderBill", new HashObject(new string[]{"billnumberid"}, new object[]{billnumberid}), onSuccess);
+		}
+
+		/// <summary>
+		/// The lines of the old lend bill billnumberid that the sale bill loads to receive it.
+		/// </summary>
+		public void LoadOldLendByQLoadReceive(int billnumberid, WebServiceSucceedEventHandler<IList> onSuccess) {
+			Invoke<IList>("LoadOldLendByQLoadReceive", new HashObject(new string[]{"billnumberid"}, new object[]{billnumberid}), onSuccess);
+		}
     }
 }
