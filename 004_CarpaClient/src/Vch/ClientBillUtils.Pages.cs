@@ -855,6 +855,25 @@ namespace CarpaClient.Vch
         }
 
         /// <summary>
+        /// The settings of one level of the advanced audit (ckall, ckcostprice, ckprice, cktotal,
+        /// ckqty, ...) among the bill type's levels (GetHightAuditList), as the audit utilities'
+        /// service picks them (MyHightAuditUtils.GetAuditData).
+        /// </summary>
+        public static IHashObject GetAuditData(int level, IList auditList)
+        {
+            return new CarpaServer.Report.Proxy.MyHightAuditUtilsProxy().GetAuditData(level, auditList);
+        }
+
+        /// <summary>
+        /// Whether an accounting voucher was already made from the bill vchcode of vchtype (such a
+        /// bill may not be reversed).
+        /// </summary>
+        public static bool IsVchcodeFVchcode(int vchcode, int vchtype)
+        {
+            return new CarpaServer.Other.Proxy.BusinessCommServiceProxy().IsVchcodeFVchcode(vchcode, vchtype);
+        }
+
+        /// <summary>
         /// The goods state text of a line (pstutas) from the number pstatus stores, the reverse of
         /// AppUtilsClient.BillStateToInt: 1 赠品, 2 加值赠, 3 促销价, 4 满额促销, any other "".
         /// </summary>

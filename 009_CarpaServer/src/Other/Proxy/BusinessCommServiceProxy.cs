@@ -136,5 +136,13 @@ namespace CarpaServer.Other.Proxy
         {
             return base.Invoke<string>("GetDlyName", new Carpa.Collections.HashObject(new string[] { "billOpenState", "vchtype", "billBlock" }, new object[] { billOpenState, vchtype, billBlock }));
         }
+
+        /// <summary>
+        /// Whether the bill vchcode of vchtype already has an accounting voucher made from it.
+        /// </summary>
+        public bool IsVchcodeFVchcode(int vchcode, int vchtype)
+        {
+            return base.Invoke<bool>("IsVchcodeFVchcode", new Carpa.Collections.HashObject(new string[] { "vchcode", "vchtype" }, new object[] { vchcode, vchtype }));
+        }
     }
 }
