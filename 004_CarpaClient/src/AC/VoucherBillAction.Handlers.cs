@@ -354,6 +354,25 @@ namespace CarpaClient.AC
             return grid.FindColumn(filedName).SummaryValue ?? 0;
         }
 
+        /// <summary>
+        /// 金额找平 (MakePriceLevel, beside the save buttons): the selected line takes the amount
+        /// that balances the voucher, on the side it uses (debit when it holds none), as "=" does
+        /// in a cell (ChangeEquals).
+        /// </summary>
+        public void doMakePriceLevel(object sender, EventArgs e)
+        {
+            int index = Form.Grid.SelectedRowIndex;
+            IHashObject row = GetRowData(index);
+            if (Form.Grid.IsReadOnly || ContainsValue(row))
+                return;
+            string field = string.IsNullOrEmpty(row.GetValue<string>("loanprice", "")) ? "lendprice" : "loanprice";
+            decimal lend = (Form.Grid.FindColumn("lendprice").SummaryValue ?? 0) - row.GetValue<decimal>("lendprice", 0);
+            decimal loan = (Form.Grid.FindColumn("loanprice").SummaryValue ?? 0) - row.GetValue<decimal>("loanprice", 0);
+            row[field] = field == "lendprice" ? loan - lend : lend - loan;
+            SetBalancePrice(row, row[field]);
+            Form.Grid.ModifyRowData(index, row, true);
+        }
+
         #endregion
 
         #region 打印
@@ -552,10 +571,7 @@ namespace CarpaClient.AC
                 if (PageParams.ContainsKey("edit") || PageParams.ContainsKey("doredword"))
                     Form.Close(true);
                 else
-                {
-                    _modified = false;
                     DoVoucherBillAdd(this, EventArgs.Empty);
-                }
             });
         }
 
