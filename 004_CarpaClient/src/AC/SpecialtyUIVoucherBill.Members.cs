@@ -58,13 +58,23 @@ namespace CarpaClient.AC
             RefreshSum();
         }
 
+        /// <summary>Whether the page may edit the voucher it shows (the default page may).</summary>
+        private readonly bool editable = true;
+
+        /// <summary>A page that shows its voucher without editing it when editable is false.</summary>
+        public SpecialtyUIVoucherBill(bool editable)
+            : this()
+        {
+            this.editable = editable;
+        }
+
         /// <summary>
-        /// 辅助核算限制: as VoucherBillAction.SetAssistItemLimit, a limited voucher keeps its header
-        /// and its lines read-only.
+        /// 辅助核算限制: as VoucherBillAction.SetAssistItemLimit, a limited voucher, or one on a page
+        /// that may not edit, keeps its header and its lines read-only.
         /// </summary>
         private void CheckAssistItemLimit()
         {
-            if (!assistitemLimitFlag)
+            if (!assistitemLimitFlag && editable)
                 return;
             BatchEnabled(new IControl[] { BillDate, VGId, FlowNo, Subsite, AttachfileCount, FComment }, false);
             gridisreadonly = true;
