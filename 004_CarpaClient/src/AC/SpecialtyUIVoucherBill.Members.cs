@@ -30,6 +30,7 @@ namespace CarpaClient.AC
             param["vgid"] = VGId.Value;
             param["stypeid"] = Subsite.Value;
             param["fperiod"] = BillFPeriod.Value;
+            param["flowno"] = FlowNo.Value;
             param["queryconditions"] = PageParams.GetValue<object>("queryconditions", null);
             Service.IsLastOrFirstVoucher(param, isPrev, delegate(bool isEnd)
             {

@@ -53,6 +53,7 @@ namespace CarpaClient.AC
             param["vgid"] = Form.VGId.Value;
             param["stypeid"] = Form.Subsite.Value;
             param["fperiod"] = Form.BillFPeriod.Value;
+            param["flowno"] = Form.FlowNo.Value;
             param["queryconditions"] = PageParams.GetValue<object>("queryconditions", null);
             Service.IsLastOrFirstVoucher(param, isPrev, delegate(bool isEnd)
             {
@@ -64,11 +65,18 @@ namespace CarpaClient.AC
         }
 
         /// <summary>
-        /// After a state command the page is shown again on the same voucher, as the query page
-        /// opens it (VoucherQueryAction.doShowBill): its id, shown as a source bill.
+        /// After a state command the page is shown again on the same voucher: its id (which the
+        /// service reads), shown as a source bill, and its simple query conditions (group, branch,
+        /// flow number, period) as the locate page (FindVoucherAction) hands them.
         /// </summary>
         private void GetParamsForSimpleConditions()
         {
+            IHashObject conditions = new HashObject();
+            conditions["vgid"] = Form.VGId.Value;
+            conditions["stypeid"] = Form.Subsite.Value;
+            conditions["flowno"] = Form.FlowNo.Value;
+            conditions["fperiod"] = Form.BillFPeriod.Value;
+            PageParams["querysimpleconditions"] = conditions;
             PageParams["billnumberid"] = ((EditControl)Form.BillNumberId).Value;
             PageParams["showsourcebill"] = 1;
         }
