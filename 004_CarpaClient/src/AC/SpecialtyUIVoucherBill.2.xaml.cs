@@ -373,6 +373,7 @@ namespace CarpaClient.AC
 			HpBL1.Items.Add(BLTotalControl1_VIEW);            
 			BLTotalControl1Border.Child = HpBL1;
 			BLTotalControl1Border.Tag = DetailRowIndex;
+			BLTotalControl1_CONTROL.Tag = DetailRowIndex;
 			Border DividerBorder = new Border();   //两个bt中间的小分割线
 			DividerBorder.Name = "span_" + System.Guid.NewGuid().ToString();
 			DividerBorder.BorderThickness =
@@ -404,6 +405,7 @@ namespace CarpaClient.AC
 			HPBL2.Items.Add(BLTotalControl2_VIEW);
 			BLTotalControl2Border.Child = HPBL2;
 			BLTotalControl2Border.Tag = DetailRowIndex;
+			BLTotalControl2_CONTROL.Tag = DetailRowIndex;
 
 			//界面行数据对象ADO数据
 			HashObject Hash = new HashObject();
