@@ -4,6 +4,7 @@ using Galbenia.Windows.Controls;
 using System.Windows; 
 using System.Windows.Controls; 
 using SelneFen.Controls;
+using CarpaClient.Vch;
 
 namespace SelneFen.Vch { 
 /// <summary>
