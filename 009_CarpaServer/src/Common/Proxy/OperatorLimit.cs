@@ -4625,5 +4625,11 @@ namespace CarpaServer.Common.Proxy
 		OP_AC_BILL_POST,
 		OP_AC_BILL_POST_UNDO,
 		OP_AC_CASH_PREPARE,
+		// the course report's right (CourseManageUniversalInputAction, as GoodsLimit) that no file numbers: own code
+		ScLookTrade_Base,
+		// the goods bill page's rights (CLimitConst, OperateLimitCode) that no file numbers: own codes
+		BillshowCostPrice,
+		LessSaleTotalColumn,
+		进销存公式调整,
 	}
 }
