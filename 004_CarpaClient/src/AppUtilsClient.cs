@@ -634,6 +634,81 @@ namespace CarpaClient {
         }
 
         /// <summary>
+        /// One row as the barcode printer takes it, as GoodsBillRunner.GetBarcodePrintInfo builds
+        /// it: each shown column's value followed by '$' (a blank for an empty value, the first of
+        /// several barcodes, a ptypeid_x or ktypeid_x column from the cached goods or warehouse),
+        /// then the copies when they are printed, then all of it again joined by '&amp;'.
+        /// </summary>
+        static string BarcodePrintRow(Galbenia.Windows.Controls.DataGrid grid, IHashObject row, int? copies) {
+            string printTemplate = string.Empty;
+            foreach (Column col in grid.Columns) {
+                if (!col.IsVisible) continue;
+                if (col.DataField == "ubarcode") {
+                    string barcode = row.GetValue<string>(col.DataField, " ");
+                    printTemplate += (Galbenia.Windows.Common.CustomString.Empty(barcode) ? " " : barcode.Split(new char[] { ',' }, StringSplitOptions.RemoveEmptyEntries)[0]) + "$";
+                    continue;
+                }
+                if (col.ConfigVisible == true) {
+                    if (col.DataField.Contains("ptypeid_"))
+                        row[col.DataField] = GetbaseInfoCach("ptype", row.GetValue<string>("ptypeid")).GetValue<string>(col.DataField.Replace("ptypeid_", ""), " ");
+                    if (col.DataField.Contains("ktypeid_"))
+                        row[col.DataField] = GetbaseInfoCach("ktype", row.GetValue<string>("ktypeid")).GetValue<string>(col.DataField.Replace("ktypeid_", ""), " ");
+                }
+                string value = row.GetValue<string>(col.DataField, " ");
+                printTemplate += (Galbenia.Windows.Common.CustomString.Empty(value) ? " " : value) + "$";
+            }
+            if (copies.HasValue) printTemplate += copies.Value.ToString() + "$";
+            return printTemplate + printTemplate.Replace('$', '&') + "$";
+        }
+
+        /// <summary>
+        /// The selected row as the barcode printer takes it; with nPrintBarCount above 0 its
+        /// quantity rounded up is the number of labels (2.3 prints 3).
+        /// </summary>
+        public static string GetBarcodePrintStr(Galbenia.Windows.Controls.DataGrid grid, IHashObject row, int nPrintBarCount) {
+            if (row == null) return string.Empty;
+            int? copies = nPrintBarCount > 0 ? Convert.ToInt32(System.Math.Ceiling(row.GetValue<double>("qty", 0))) : (int?)null;
+            return BarcodePrintRow(grid, row, copies);
+        }
+
+        /// <summary>
+        /// The ticked rows (flag "1", as the barcode page marks its choice) as the barcode printer
+        /// takes them, each printed printNum times.
+        /// </summary>
+        public static string GetBarcodePrintInfo(Galbenia.Windows.Controls.DataGrid grid, int printNum) {
+            string printTemplate = string.Empty;
+            if (grid.DataSource == null) return printTemplate;
+            foreach (IHashObject row in grid.DataSource) {
+                if (row != null && row.GetValue<string>("flag", "0") == "1") printTemplate += BarcodePrintRow(grid, row, printNum > 0 ? printNum : (int?)null);
+            }
+            return printTemplate;
+        }
+
+        /// <summary>
+        /// The printer's fields for the rows above ("colTitles") and their widths ("colWidths", 255
+        /// each as the other barcode pages give them): the shown columns' captions, the copies
+        /// under the quantity column's caption when they are printed, then the captions joined by
+        /// '&amp;' for the joined value.
+        /// </summary>
+        public static IHashObject GetBarcodePrintTitles(Galbenia.Windows.Controls.DataGrid grid, int nPrintBarCount) {
+            var titles = new System.Collections.Generic.List<string>();
+            foreach (Column col in grid.Columns) {
+                if (col.IsVisible) titles.Add(col.Caption);
+            }
+            if (nPrintBarCount > 0) {
+                Column qty = grid.Columns["qty"];
+                titles.Add(qty == null ? "qty" : qty.Caption);
+            }
+            titles.Add(string.Join("&", titles.ToArray()) + "&");
+            string[] widths = new string[titles.Count];
+            for (int i = 0; i < widths.Length; i++) widths[i] = "255";
+            IHashObject result = new HashObject();
+            result["colTitles"] = titles.ToArray();
+            result["colWidths"] = widths;
+            return result;
+        }
+
+        /// <summary>
         /// Shows why a data operation was refused for a table (the server's @tablename code): no
         /// file names the tables by these codes, so the caller's own text is shown.
         /// </summary>
