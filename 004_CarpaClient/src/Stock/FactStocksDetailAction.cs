@@ -2,6 +2,7 @@ using System;
 
 using CarpaServer.Stock.Proxy;
 using Galbenia.Windows.Gaml;
+using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using Carpa.Collections;
 

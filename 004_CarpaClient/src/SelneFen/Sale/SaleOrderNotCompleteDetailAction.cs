@@ -12,6 +12,8 @@ using Galbenia.Windows.Gaml;
 
 namespace SelneFen.Sale
 {
+    using Limit = CarpaClient.Limit;
+
     /// <summary>
     /// 未完成销售订单明细：未完成订单查询（SaleOrderNotCompleteQueryAction）的结果页，
     /// 采购的 CarpaClient.Buy.BuyOrderNotCompleteQueryAction 的销售版
