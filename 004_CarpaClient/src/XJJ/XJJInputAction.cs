@@ -270,7 +270,7 @@ namespace CarpaClient.XJJ
                 szcard = Form.Cardno.Text.Trim();
                 szname = "";
             }
-            var action = new CarpaClient.Other.VipCard.VipQueryCondSVAction();
+            var action = new SelneFen.Other.VipCard.VipQueryCondSVAction();
             action.PageParams["Auto"] = 1;
             action.PageParams["CondFlag"] = 1;
             
