@@ -157,6 +157,12 @@ namespace CarpaClient.Bill
         public virtual void PassAfterToNewRefresh(IHashObject bill)
         {
         }
+        /// <summary>Merges the grid's like goods rows in direction Indef ("S" or "I"), as GoodsPage<S>.PtypeMergerGrid does.</summary>
+        public void PtypeMergerGridLast(XWGrid grid, string Indef)
+        {
+            PtypeMergerGrid(grid, Indef);
+        }
+        public abstract void PtypeMergerGrid(XWGrid grid, string Indef);
         /// <summary>Closes the page's form; a page kind that asks first (a settlement not yet saved) overrides it.</summary>
         public virtual void CustomFormClosing()
         {

@@ -716,7 +716,7 @@ namespace CarpaClient.Bill
         /// </summary>
         /// <param name="grid"></param>
         /// <param name="Indef"></param>
-        public void PtypeMergerGrid(XWGrid grid, string Indef)
+        public override void PtypeMergerGrid(XWGrid grid, string Indef)
         {
             // Runs on the grid's dispatcher, so the merge happens after the current event returns,
             // not before the caller's next line.

@@ -15,6 +15,7 @@ using CarpaClient.Common;
 using CarpaClient.Bill;
 using CarpaServer.Proxy;
 using CarpaServer.Common.Proxy;
+using CarpaServer.Bill.Proxy;
 using GraspControls;
 using ClientBillUtils = CarpaClient.Vch.ClientBillUtils;
 using DSFDesignfmServiceProxy = CarpaServer.Custom.Proxy.DSFDesignfmServiceProxy;

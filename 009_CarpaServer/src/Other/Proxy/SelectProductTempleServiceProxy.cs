@@ -16,5 +16,11 @@ namespace CarpaServer.Other.Proxy
         {
             base.Invoke<System.Collections.IList>("GetSearch", new Carpa.Collections.HashObject(new string[] { "search" }, new object[] { search }), onSuccess);
         }
+
+        /// <summary>The template's rows for the production bill's two grids ("list1", "list2"); flag 1: assemble, 2: split.</summary>
+        public void ProductZuZhuang(int id, int flag, Carpa.Net.WebServiceSucceedEventHandler<Carpa.Collections.IHashObject> onSuccess)
+        {
+            base.Invoke<Carpa.Collections.IHashObject>("ProductZuZhuang", new Carpa.Collections.HashObject(new string[] { "id", "flag" }, new object[] { id, flag }), onSuccess);
+        }
     }
 }
