@@ -396,7 +396,7 @@ namespace CarpaClient.Bill.FranchiserBill
                     // below never runs here.
                     if (billModel.VchType != VchType.加盟店调拨)
                     {
-                        if (CarpaClient.SysData.TraDevVersion == TraDevVersion.总部版 &&
+                        if ((TraDevVersion)CarpaClient.SysData.TraDevVersion == TraDevVersion.总部版 &&
                             CarpaClient.VchTypeHelper.NoKwTypeVchtypes(billModel.VchType) == false && // 有货位管理
                             this.BillDetailModel.DetailData.GetValue<int>("kwmancode", 0) == 1 && // 启用
                             string.IsNullOrEmpty(BillDetailModel.KWtypeID)) // 商品无货位
@@ -429,7 +429,7 @@ namespace CarpaClient.Bill.FranchiserBill
                     {
                         // Head-office edition only. The product's cached location-management flag
                         // requires a storage location on the row.
-                        if (CarpaClient.SysData.TraDevVersion == TraDevVersion.总部版 &&
+                        if ((TraDevVersion)CarpaClient.SysData.TraDevVersion == TraDevVersion.总部版 &&
                             AppUtilsClient.GetbaseInfoCach("ptype", this.BillDetailModel.PtypeID).GetValue<int>("cakwmancode") == 1 && //--启用货位管理--有缓存
                             CustomString.Empty(this.BillDetailModel.KWtypeID))  // 商品无货位
                         {
@@ -508,7 +508,7 @@ namespace CarpaClient.Bill.FranchiserBill
                     // Sale edition: the secondary-unit accepted quantity follows the same limits
                     // as the main quantity, and on discrepancy acceptance it must match an
                     // all-or-nothing main acceptance.
-                    if (CarpaClient.SysData.TraDevVersion == TraDevVersion.销售版)
+                    if ((TraDevVersion)CarpaClient.SysData.TraDevVersion == TraDevVersion.销售版)
                     {
                         if (this.BillDetailModel.SideQty < 0)
                         {
@@ -545,7 +545,7 @@ namespace CarpaClient.Bill.FranchiserBill
                     // quantity is accepted, every serial must be marked accepted. If the accepted
                     // quantity is 0, no serial may be accepted. Partial acceptance is not checked
                     // against the serial count.
-                    if (CarpaClient.SysData.TraDevVersion == TraDevVersion.商品条码版 &&
+                    if ((TraDevVersion)CarpaClient.SysData.TraDevVersion == TraDevVersion.商品条码版 &&
                         this.BillDetailModel.SnDetails != null && this.BillDetailModel.SnDetails.Count > 0 && //有序列号
                         billModel.VchType == VchType.差异验收单) //验收入库
                     {

@@ -19,6 +19,7 @@ using Galbenia.Windows.Common;
 using DataGrid = Galbenia.Windows.Controls.DataGrid;
 using ClientBillUtils = CarpaClient.Vch.ClientBillUtils;
 using PassVchBillServiceProxy = CarpaServer.Bill.RetailBill.Proxy.PassVchBillServiceProxy;
+using PassRetailClient = SelneFen.Bill.RetailBill.PassRetailClient;
 
 namespace CarpaClient.Bill.RetailBill
 {

@@ -143,5 +143,13 @@ namespace CarpaServer.Bill.OtherBill.Proxy
         {
             base.Invoke<Carpa.Collections.IHashObject>("SaveToBomNdx", new Carpa.Collections.HashObject(new string[] { "param" }, new object[] { param }), onSuccess);
         }
+
+        /// <summary>
+        /// Saves the task's lines after its header.
+        /// </summary>
+        public void SaveToBomDetail(System.Collections.IList details, Carpa.Collections.IHashObject param, Carpa.Net.WebServiceSucceedEventHandler<Carpa.Collections.IHashObject> onSuccess)
+        {
+            base.Invoke<Carpa.Collections.IHashObject>("SaveToBomDetail", new Carpa.Collections.HashObject(new string[] { "details", "param" }, new object[] { details, param }), onSuccess);
+        }
     }
 }
