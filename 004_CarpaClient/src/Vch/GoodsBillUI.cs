@@ -297,6 +297,29 @@ namespace CarpaClient.Vch
             edit.Value = typeid;
         }
 
+        /// <summary>
+        /// 把选中的单据数据填到本单据：表头取 values(单据的简单值，UIUtils.GetDependValues)，明细等列表只取
+        /// lists 中列名的(如 details)，其余保留本单据正在录入的。
+        /// </summary>
+        public void UpdateUI(IHashObject data, IHashObject values, System.Collections.Generic.List<string> lists)
+        {
+            IHashObject bill = form.SaveData(true) ?? new HashObject();
+            if (values != null)
+            {
+                foreach (System.Collections.Generic.KeyValuePair<string, object> pair in values)
+                    bill[pair.Key] = pair.Value;
+            }
+            if (data != null && lists != null)
+            {
+                foreach (string name in lists)
+                {
+                    if (data.ContainsKey(name))
+                        bill[name] = data[name];
+                }
+            }
+            form.DataSource = bill;
+        }
+
         private T Find<T>(string name) where T : class
         {
             return form.FindControl<T>(name);

@@ -71,6 +71,15 @@ namespace CarpaClient.Vch
             Form.Retail.Value = Convert.ToDecimal(Form.TotalInmoney.Value ?? 0) - Convert.ToDecimal(Form.TotalMoney.Value ?? 0);
             doDataChange(sender, e);
         }
+
+        /// <summary>
+        /// 实收 changed by code (the settlement buttons clear or set it): the same recalculation as
+        /// the field's own change, doTotalInmoneyChanged. The two flags the callers pass are not read.
+        /// </summary>
+        public void TotalInmoneyChanged(bool flag1, bool flag2)
+        {
+            doTotalInmoneyChanged(Form.TotalInmoney, EventArgs.Empty);
+        }
         #endregion
 
         #region 组合零售
