@@ -49,6 +49,16 @@ namespace CarpaServer.Vch.Proxy
 		
 	
 		/// <summary>
+		/// 异步请求RetailBillService的OpenBox方法（打开钱箱）
+		/// </summary>
+		/// <param name="onSuccess">请求成功后执行的代理</param>
+		public void OpenBox(WebServiceSucceedEventHandler onSuccess)
+		{
+			Invoke("OpenBox", new HashObject(), onSuccess, null);
+		}
+		
+	
+		/// <summary>
 		/// 异步请求RetailBillService的SaveBeforePromoteData方法
 		/// </summary>
 		/// <param name="data">参数data</param>
