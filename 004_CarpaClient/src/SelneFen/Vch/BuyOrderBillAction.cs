@@ -52,7 +52,7 @@ namespace CarpaClient.Vch
         /// </summary>
         public void doBtypeSelectorSelected(object sender, SelectorSelectedEventArgs e)
         {
-            var selector = (BGTypeSelector)(object)((XWSelectorEdit)sender).Selector;
+            var selector = (XWSelector)(object)((XWSelectorEdit)sender).Selector;
             var result = (IHashObject)(object)selector.SelectedData;
             var formData = (IHashObject)Pack.Form.DataSource;
             if (!AppUtils.IsNullOrZero((decimal?)result["buyzekou"]) && (formData["gridtype"].ToString() == "2" || formData["gridtype"].ToString() == "4"))//采购进货折扣
