@@ -167,7 +167,7 @@ namespace CarpaClient
 			return StringToInt32(Convert.ToString(value, CultureInfo.InvariantCulture), defaultValue);
 		}
 
-		public static int ToInt32(object value, int defaultValue = 0)
+		public static int ToInt32(this object value, int defaultValue = 0)
 		{
 			return ObjToInt32(value, defaultValue);
 		}

@@ -28,6 +28,12 @@ namespace CarpaClient
             return data[name];
         }
 
+        /// <summary>按设置项读取系统设置(设置名即设置项的名字)</summary>
+        public static object GetSysCfgData(CarcdeSysCfg item)
+        {
+            return GetSysData(item.ToString());
+        }
+
         /// <summary>服务端保存设置后，同步本地缓存中的值</summary>
         public static void SetSysData(string name, object value)
         {
@@ -213,5 +219,13 @@ namespace CarpaClient
         public static string ZqType { get { return data.GetValue<string>("ZQ_type"); } }
         public static string ZqTypes { get { return data.GetValue<string>("ZQ_type_s"); } }
         #endregion
+    }
+
+    /// <summary>
+    /// 页面按设置项读取的系统设置(SysData.GetSysCfgData)。No file numbers these items: own codes.
+    /// </summary>
+    public enum CarcdeSysCfg
+    {
+        BarCodeApplyMode, // 条码应用方式：3 时录入商品自动带出生产日期或有效期限
     }
 }
