@@ -405,6 +405,48 @@ namespace CarpaClient.Common
             return KtypeColumn("kusercode,kfullname", "", "ktypeid", isVisible, true);
         }
 
+        /// <summary>
+        /// The storage location's full name as a selector column (TypeName sltype), as the bill
+        /// pages' SelectSLtypeColumnName makes it, without the bill's row handlers.
+        /// </summary>
+        public static Column SelectSLtypeColumnName(string caption = "货位全名", string dataField = "slfullname")
+        {
+            return new GraspXWSelectorColumn
+            {
+                TypeName = "sltype",
+                ColumnName = "slfullname",
+                ModeName = "",
+                Caption = caption,
+                DataField = dataField,
+                Width = new DataGridLength(120)
+            };
+        }
+
+        /// <summary>
+        /// The storage location's code as a selector column, skipped by Tab; unless defVisible it
+        /// starts hidden and may be shown in the designer (as the bill pages' SelectSLtypeColumnUserCode).
+        /// </summary>
+        public static Column SelectSLtypeColumnUserCode(string caption = "货位编号", string dataField = "slusercode", bool defVisible = false)
+        {
+            Column column = new GraspXWSelectorColumn
+            {
+                TypeName = "sltype",
+                ColumnName = "slusercode",
+                ModeName = "",
+                Caption = caption,
+                DataField = dataField,
+                Width = new DataGridLength(120),
+                IsTabStop = false
+            };
+            if (!defVisible)
+            {
+                column.IsVisible = false;
+                column.DesignVisible = true;
+                column.SaveInitConfig = true;
+            }
+            return column;
+        }
+
         public static Column DtypeColumn(string displayFields, string displayCaptions = "", string dataField = "dtypeid",
             bool isVisible = true, bool isReadOnly = true, string tagName4UserDefineItem = "", bool allowExpand = false)
         {
