@@ -4627,9 +4627,11 @@ namespace CarpaServer.Common.Proxy
 		OP_AC_CASH_PREPARE,
 		// the course report's right (CourseManageUniversalInputAction, as GoodsLimit) that no file numbers: own code
 		ScLookTrade_Base,
-		// the goods bill page's rights (CLimitConst, OperateLimitCode) that no file numbers: own codes
+		// the goods bill page's rights (CLimitConst, OperateLimitCode, customNum, customMenu) that no file numbers: own codes
 		BillshowCostPrice,
 		LessSaleTotalColumn,
 		进销存公式调整,
+		断码录入控制,
+		单据控制_编辑非自己所制单据,
 	}
 }
