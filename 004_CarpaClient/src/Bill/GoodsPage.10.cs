@@ -475,7 +475,7 @@ namespace CarpaClient.Bill
                         CarpaClient.Vch.ClientBillUtils.SetMixQty(rowData, ptypeid, qty, unit, 0);
                     }
 
-                    if (SysData.TraDevVersion == (int)SysTradingDevType.专卖版)
+                    if (SysData.TraDevVersion == (int)TraDevVersion.专卖版)
                     {
                         //绑定货位栏位信息
                         ClientBillUtils.SetKWtypeValue(rowData, rowData.GetValue<string>("kwtypeid", string.Empty));
