@@ -53,6 +53,7 @@ namespace CarpaClient.AC
             param["vgid"] = Form.VGId.Value;
             param["stypeid"] = Form.Subsite.Value;
             param["fperiod"] = Form.BillFPeriod.Value;
+            param["flowno"] = Form.FlowNo.Value;
             param["queryconditions"] = PageParams.GetValue<object>("queryconditions", null);
             Service.IsLastOrFirstVoucher(param, isPrev, delegate(bool isEnd)
             {
@@ -64,11 +65,18 @@ namespace CarpaClient.AC
         }
 
         /// <summary>
-        /// After a state command the page is shown again on the same voucher, as the query page
-        /// opens it (VoucherQueryAction.doShowBill): its id, shown as a source bill.
+        /// After a state command the page is shown again on the same voucher: its id (which the
+        /// service reads), shown as a source bill, and its simple query conditions (group, branch,
+        /// flow number, period) as the locate page (FindVoucherAction) hands them.
         /// </summary>
         private void GetParamsForSimpleConditions()
         {
+            IHashObject conditions = new HashObject();
+            conditions["vgid"] = Form.VGId.Value;
+            conditions["stypeid"] = Form.Subsite.Value;
+            conditions["flowno"] = Form.FlowNo.Value;
+            conditions["fperiod"] = Form.BillFPeriod.Value;
+            PageParams["querysimpleconditions"] = conditions;
             PageParams["billnumberid"] = ((EditControl)Form.BillNumberId).Value;
             PageParams["showsourcebill"] = 1;
         }
@@ -354,6 +362,25 @@ namespace CarpaClient.AC
             return grid.FindColumn(filedName).SummaryValue ?? 0;
         }
 
+        /// <summary>
+        /// 金额找平 (MakePriceLevel, beside the save buttons): the selected line takes the amount
+        /// that balances the voucher, on the side it uses (debit when it holds none), as "=" does
+        /// in a cell (ChangeEquals).
+        /// </summary>
+        public void doMakePriceLevel(object sender, EventArgs e)
+        {
+            int index = Form.Grid.SelectedRowIndex;
+            IHashObject row = GetRowData(index);
+            if (Form.Grid.IsReadOnly || ContainsValue(row))
+                return;
+            string field = string.IsNullOrEmpty(row.GetValue<string>("loanprice", "")) ? "lendprice" : "loanprice";
+            decimal lend = (Form.Grid.FindColumn("lendprice").SummaryValue ?? 0) - row.GetValue<decimal>("lendprice", 0);
+            decimal loan = (Form.Grid.FindColumn("loanprice").SummaryValue ?? 0) - row.GetValue<decimal>("loanprice", 0);
+            row[field] = field == "lendprice" ? loan - lend : lend - loan;
+            SetBalancePrice(row, row[field]);
+            Form.Grid.ModifyRowData(index, row, true);
+        }
+
         #endregion
 
         #region 打印
@@ -552,10 +579,7 @@ namespace CarpaClient.AC
                 if (PageParams.ContainsKey("edit") || PageParams.ContainsKey("doredword"))
                     Form.Close(true);
                 else
-                {
-                    _modified = false;
                     DoVoucherBillAdd(this, EventArgs.Empty);
-                }
             });
         }
 
