@@ -478,6 +478,28 @@ namespace CarpaClient.Vch
         }
 
         /// <summary>
+        /// Base units in one unit ucode of the goods (GetUnitBaseInfo's "urate": 1 for the base
+        /// unit, 0 when the goods have no such unit).
+        /// </summary>
+        public static decimal GetUnitRate(string ptypeid, int ucode)
+        {
+            return FormatData.StringToUnitRate(GetUnitBaseInfo("urate", ptypeid, ucode), 0);
+        }
+
+        /// <summary>
+        /// The unit rate of unit ucode from a row's own rates (uassrate1, uassrate2, as
+        /// NewGetBillMixQty reads them): 1 for the base unit, 0 for none.
+        /// </summary>
+        public static decimal NewGetUnitRate(IHashObject urate, int ucode)
+        {
+            if (ucode == 0)
+                return 1;
+            if (urate == null || ucode > 2)
+                return 0;
+            return FormatData.StringToUnitRate(Convert.ToString(urate["uassrate" + ucode]), 0);
+        }
+
+        /// <summary>
         /// A quantity in unit ucode in every unit of the goods: baseqty, secqty1, secqty2.
         /// </summary>
         public static IHashObject GetBillMixSecQty(string ptypeid, int ucode, decimal qty)
