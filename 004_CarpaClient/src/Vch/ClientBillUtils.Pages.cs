@@ -896,6 +896,38 @@ namespace CarpaClient.Vch
         }
 
         /// <summary>
+        /// The serial numbers of a line (its sndetails' snno) as one text for the print, joined
+        /// by commas; "" for none.
+        /// </summary>
+        public static string GetSnCodeStrForPrint(IList sndetails)
+        {
+            return JoinSnField(sndetails, "snno");
+        }
+
+        /// <summary>
+        /// The notes of a line's serial numbers (its sndetails' sndemo) as one text for the print,
+        /// in the order of GetSnCodeStrForPrint.
+        /// </summary>
+        public static string GetSnDomeStrForPrint(IList sndetails)
+        {
+            return JoinSnField(sndetails, "sndemo");
+        }
+
+        static string JoinSnField(IList sndetails, string field)
+        {
+            if (sndetails == null)
+                return string.Empty;
+            List<string> values = new List<string>();
+            foreach (object item in sndetails)
+            {
+                IHashObject row = item as IHashObject;
+                if (row != null)
+                    values.Add(row.GetValue<string>(field, string.Empty));
+            }
+            return string.Join(",", values.ToArray());
+        }
+
+        /// <summary>
         /// The goods state text of a line (pstutas) from the number pstatus stores, the reverse of
         /// AppUtilsClient.BillStateToInt: 1 赠品, 2 加值赠, 3 促销价, 4 满额促销, any other "".
         /// </summary>
