@@ -13,6 +13,15 @@ namespace Galbenia.Windows.Common
 
     public delegate void MessageBoxPromptClosedHandler<T>(T value);
 
+    /// <summary>The answer to a Confirm: its OK button (Confirm) or not (Cancel).</summary>
+    public enum MessageAction
+    {
+        Confirm,
+        Cancel
+    }
+
+    public delegate void MessageBoxActionClosedHandler(MessageAction action);
+
     /// <summary>
     /// Messages to the user in a modal dialog over the application. The call returns at once; the
     /// handler runs when the user has closed the dialog, with the answer.
@@ -56,6 +65,17 @@ namespace Galbenia.Windows.Common
             MessageDialog.Open(text, new[] { ClientSettings.OkButtonText, ClientSettings.CancelButtonText }, delegate(int result)
             {
                 if (onClosed != null) onClosed(result == 0);
+            });
+        }
+
+        /// <summary>
+        /// Asks OK or Cancel; the handler gets the answer as a MessageAction.
+        /// </summary>
+        public static void Confirm(string text, MessageBoxActionClosedHandler onClosed)
+        {
+            Confirm(text, delegate(bool ok)
+            {
+                if (onClosed != null) onClosed(ok ? MessageAction.Confirm : MessageAction.Cancel);
             });
         }
 
