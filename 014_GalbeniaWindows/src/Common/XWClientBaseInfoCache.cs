@@ -42,6 +42,12 @@ namespace Galbenia.Windows.Common
             return row;
         }
 
+        /// <summary>How many rows of baseType are held.</summary>
+        public static int Count(string baseType)
+        {
+            return Kind(baseType).Count;
+        }
+
         /// <summary>Drops the row of baseType with that id.</summary>
         public static void InvalidateBaseInfoCache(string baseType, object typeid)
         {
