@@ -551,6 +551,30 @@ namespace CarpaClient.Common
             column.AllowCollapse = allowCollapse;
             return column;
         }
+
+        /// <summary>
+        /// 货位全名: the storage-location selector column, made as the goods pages make theirs
+        /// (GoodsPage's SelectSLtypeColumnName) without a page's handlers.
+        /// </summary>
+        public static Column SelectSLtypeColumnName(string caption = "货位全名", string dataField = "slfullname")
+        {
+            return new GraspXWSelectorColumn { TypeName = "sltype", ColumnName = "slfullname", ModeName = "", Caption = caption, DataField = dataField, Width = 120 };
+        }
+
+        /// <summary>
+        /// 货位编号: as SelectSLtypeColumnName; hidden but offered in the designer unless defVisible.
+        /// </summary>
+        public static Column SelectSLtypeColumnUserCode(string caption = "货位编号", string dataField = "slusercode", bool defVisible = false)
+        {
+            Column column = new GraspXWSelectorColumn { TypeName = "sltype", ColumnName = "slusercode", ModeName = "", Caption = caption, DataField = dataField, Width = 120, IsTabStop = false };
+            if (!defVisible)
+            {
+                column.IsVisible = false;
+                column.DesignVisible = true;
+                column.SaveInitConfig = true;
+            }
+            return column;
+        }
         #endregion
     }
 }

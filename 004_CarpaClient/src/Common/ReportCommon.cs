@@ -2756,9 +2756,9 @@ namespace CarpaClient.Common
         /// <param name="szObj"></param>
         /// <param name="grid">表格</param>
         /// <param name="nRowIndex">行数</param>
-        /// <param name="Num">数量</param>
+        /// <param name="bindType">数量</param>
         /// <param name="checkflag">0非盘点类,1是盘点类</param>
-        public static void DealpgDetailStockData(IHashObject szObj, GraspGrid grid, int nRowIndex, int Num, int checkflag = 0,CarpaClient.Report.GoodsStockCheck goodsStockCheck = null)
+        public static void DealpgDetailStockData(IHashObject szObj, GraspGrid grid, int nRowIndex, int bindType = 0, int checkflag = 0,CarpaClient.Report.GoodsStockCheck goodsStockCheck = null)
         {
             if (SysData.TraDevVersion != 2)
             {

@@ -595,7 +595,7 @@ namespace CarpaClient.Report
                     // and the grid is left unchanged.
                     if (objResult.GetValue<int>("snerror") <= -100)
                     {
-                        var action = new CarpaClientScheme.Other.ShowErrorAction();
+                        var action = new ShowErrorAction();
                         action.PageParams["tmpId"] = objResult.GetValue<int>("snerror");
                         action.PageParams["erroNum"] = 100;
                         action.ExecuteModal();

@@ -160,7 +160,7 @@ using CarpaServerScheme.Input.Proxy;
 			}
 			// The detail ledger needs its own read permission, taken as this page's permission
 			// number plus one.
-			if (!LimitUtils.Limit(Limit() + 1, OperatorLimit.SALE, OperatorLimit.READ)) {
+			if (!LimitUtils.Limit(Limit() + 1, OperatorLimit.SALE, (int)OperatorLimit.READ)) {
 				return;
 			}
 			IHashObject selectData = MainForm.Grid.SelectedRowData;//此时选择的行data

@@ -306,7 +306,7 @@ namespace CarpaClient.Report
             // This expects the first child form to hold a "branchmode" RadioButtonList with a
             // value set. A null Value throws here, unlike the Change handler, which treats null as
             // "0".
-            var radioButtonList = ((ReportForm)Form).ChildForms[0].FindControl<RadioButtonList>("branchmode");
+            var radioButtonList = ((ReportTemplateForm)Form).ChildForms[0].FindControl<RadioButtonList>("branchmode");
             string s = ((RadioButtonList)radioButtonList).Value.ToString();
             // The switch keys on control.Name, so it assumes the selector controls are named after
             // their query fields. Other names are ignored.

@@ -17,6 +17,14 @@ namespace CarpaClient.Stock
     public class DeliveryCheckBillForm : global::Galbenia.Windows.Controls.Form
     {
         /// <summary>
+        /// The bill's settings and state, held by the page's action (DeliveryCheckBillAction.Pack).
+        /// </summary>
+        internal global::CarpaClient.Vch.GoodsBillUI Pack
+        {
+            get { return ((DeliveryCheckBillAction)Action).Pack; }
+        }
+
+        /// <summary>
         /// Hidden fields carry bill settings and state in the layout, such as bill type, default
         /// quantity and serial handling, without showing them to the user.
         /// </summary>

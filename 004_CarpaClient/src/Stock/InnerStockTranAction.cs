@@ -101,7 +101,7 @@ namespace CarpaClient.Stock
         protected override void _initDetailData(IHashObject data)
         {
            
-            Vch.Bill fullFromData = Form.DataSource;
+            Vch.Bill fullFromData = Form.DataSource as Vch.Bill;
             data["tax"] = (Pack.Tax == null ? 0 : Pack.Tax.Value);
             data["isunittwo"] = 0;
             data["unitrate"] = 1;

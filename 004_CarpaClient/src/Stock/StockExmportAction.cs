@@ -133,7 +133,7 @@ namespace CarpaClient.Stock
                 this.doAccountQty(list);
 
                 //单据关联订单配置项开启后批号,生产日期,有效期为只读,如果开启关联订单则这些列禁止编辑
-                if (CarpaClient.EntryEvent.UserConfig.QuoteBillOutStock)
+                if (CarpaClient.UserConfig.QuoteBillOutStock)
                 {
                     this.Form.Grid.FindColumn("itemid").IsEnabled = false;
                     this.Form.Grid.FindColumn("producedate").IsEnabled = false;

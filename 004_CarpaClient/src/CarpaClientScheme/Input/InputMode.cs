@@ -427,6 +427,24 @@ namespace CarpaClientScheme.Input
     }
 
     /// <summary>
+    /// The condition dialog's PageParams "type" as the franchise delivery pages name it: their
+    /// menus (TJMDRationQuery, TJMDRationDetailStat) open the same dialog for the same pages with
+    /// type 11, the type that shows the store (Mdtype) whose id the pages read back.
+    /// </summary>
+    public enum ScreenType
+    {
+        BILLNUM = 11
+    }
+
+    /// <summary>
+    /// See ScreenType: the same dialog type under the name JMDRationDetailStat gives it.
+    /// </summary>
+    public enum SelectorType
+    {
+        INVOICE_STORES_RATION_QUERY_DATE_INPUT = 11
+    }
+
+    /// <summary>
     /// The date part of a condition dialog: none, a range, a single date, ...
     /// </summary>
     public enum InputDataMode

@@ -1147,7 +1147,8 @@ namespace CarpaClient.Controls
 			columnVisible[columnNameOrDataField.ToLower()] = isVisible;
 		}
 
-		public void AddVisibleColumns(string dataField, bool distributingColumn)
+		// distributingColumn: the expanded (distributing) columns, as every caller that names it passes
+		public void AddVisibleColumns(string dataField, bool distributingColumn = true)
 		{
 			if(distributingColumn)
                 visibleDistributingColumns.Add(dataField);

@@ -4633,5 +4633,11 @@ namespace CarpaServer.Common.Proxy
 		进销存公式调整,
 		断码录入控制,
 		单据控制_编辑非自己所制单据,
+		// the franchise delivery report's right (JMDRationDetailStat, as OperatorCode) that no file numbers: own code
+		加盟配送成本,
+		// the price-analysis reports' rights (OutPriceFxUnitAction, PriceWaveByInPtype, as ModuleCode) that no file numbers: own codes
+		单位销售价格百分比分析,
+		进价来源分析,
+		报表打印,
 	}
 }
