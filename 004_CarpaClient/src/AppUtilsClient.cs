@@ -369,7 +369,7 @@ namespace CarpaClient {
         /// record's full name from the base information cache (TypeName "atype" reads "afullname");
         /// an empty typeid clears both.
         /// </summary>
-        public static void SetXWSelectorValue(Galbenia.Windows.Controls.XWSelectorEdit edit, string typeid) {
+        public static void SetXWSelectorValue(this Galbenia.Windows.Controls.XWSelectorEdit edit, string typeid) {
             string type = edit.TypeName ?? string.Empty;
             string prefix = type.EndsWith("type") ? type.Substring(0, type.Length - 4) : type;
             edit.Value = typeid;

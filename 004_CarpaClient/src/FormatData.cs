@@ -42,6 +42,13 @@ namespace CarpaClient
 			return FormatPrice((decimal?)value);
 		}
 
+		/// <summary>去掉小数末尾的 0 的文本：12.50 为 "12.5"，3.00 为 "3"</summary>
+		public static string TrimEndZero(this decimal value)
+		{
+			string text = value.ToString(CultureInfo.InvariantCulture);
+			return text.Contains(".") ? text.TrimEnd('0').TrimEnd('.') : text;
+		}
+
 		public static decimal FormatDiscount(decimal? value)
 		{
 			return DigitConfig.FormattingData(value ?? 0, DigitType.Discount);
@@ -75,12 +82,12 @@ namespace CarpaClient
 			return DigitConfig.FormaDigit(value, DigitType.Total);
 		}
 
-		public static string QtyToString(decimal value)
+		public static string QtyToString(this decimal value)
 		{
 			return DigitConfig.FormaDigit(value, DigitType.Qty);
 		}
 
-		public static string PriceToString(decimal value)
+		public static string PriceToString(this decimal value)
 		{
 			return DigitConfig.FormaDigit(value, DigitType.Price);
 		}
@@ -110,7 +117,7 @@ namespace CarpaClient
 			return FormatTotal(StringToDecimal(text, defaultValue));
 		}
 
-		public static decimal StringToQty(string text, decimal defaultValue = 0)
+		public static decimal StringToQty(this string text, decimal defaultValue = 0)
 		{
 			return FormatQty(StringToDecimal(text, defaultValue));
 		}

@@ -50,6 +50,21 @@ namespace GraspControls
         public string sztypeid { get; set; }
 
         /// <summary>
+        /// Raised when the edit is double-clicked (a page opens its selector then).
+        /// </summary>
+        public event System.EventHandler<System.ComponentModel.CancelEventArgs> DoubleClick;
+
+        protected override void OnMouseDoubleClick(System.Windows.Input.MouseButtonEventArgs e)
+        {
+            base.OnMouseDoubleClick(e);
+            System.EventHandler<System.ComponentModel.CancelEventArgs> handler = DoubleClick;
+            if (handler == null) return;
+            var args = new System.ComponentModel.CancelEventArgs();
+            handler(this, args);
+            if (args.Cancel) e.Handled = true;
+        }
+
+        /// <summary>
         /// Enter found the record (data) without showing the selector page (form, with its grid):
         /// the edit remembers it as what Enter picked (EnterPressData).
         /// </summary>
