@@ -1,6 +1,7 @@
 namespace SelneFen.Vch
 {
 	using Galbenia.Windows.Controls;
+	using CarpaClient.Vch;
 	
 	/// <summary>
 	/// Form for entering a stock-surplus bill. It holds no logic of its own: InitializeAction looks
