@@ -49,6 +49,15 @@ namespace CarpaClient.Bill
         void DealSelectPtypeInfo(IHashObject rowData, IHashObject selectedData);
         void DealExpenseGridData();
         void SetSlTypeToEmpty(GraspXWSelectorEdit edit);
+        // The page's hooks that the bill's save (PassBillClient) runs.
+        IHashObject RebuildBillIndex(IHashObject billData);
+        IHashObject RebuildBillDetails(IHashObject detail);
+        IList BillAccounts(IHashObject billData);
+        IHashObject RebuildBillAccounts(IHashObject data);
+        void SaveDraftVchTypeDeal(IHashObject data);
+        bool SaveAfterBillCheck(IHashObject data, CarpaServer.Common.Proxy.VchType vchType);
+        void PassAfterToNewRefresh(IHashObject bill);
+        void NextAndForwardLoadBill(int lastOrNext, CarpaServer.Common.Proxy.BillOpenState billOpenState, int vchCode, int newVchCode, CarpaServer.Common.Proxy.VchType vchType);
     }
 
     /// <summary>

@@ -98,5 +98,22 @@ namespace CarpaClient.Bill
         public bool hasAttach { get; set; }
 
         public int lastOrNext { get; set; }
+
+        /// <summary>The client of the bill's last save (null until the bill is saved); the print's end reads it.</summary>
+        public PassBillClient passBill { get; private set; }
+
+        /// <summary>Posts the bill: its checks run, then it is saved posted.</summary>
+        public void BillPass()
+        {
+            passBill = new PassBillClient(this);
+            passBill.BillPass();
+        }
+
+        /// <summary>Saves the bill as a draft, after its checks.</summary>
+        public void BillDraft()
+        {
+            passBill = new PassBillClient(this);
+            passBill.BillDraft();
+        }
     }
 }
