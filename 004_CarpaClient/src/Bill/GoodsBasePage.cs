@@ -57,6 +57,7 @@ namespace CarpaClient.Bill
         void SaveDraftVchTypeDeal(IHashObject data);
         bool SaveAfterBillCheck(IHashObject data, CarpaServer.Common.Proxy.VchType vchType);
         void PassAfterToNewRefresh(IHashObject bill);
+        void CustomFormClosing();
         void NextAndForwardLoadBill(int lastOrNext, CarpaServer.Common.Proxy.BillOpenState billOpenState, int vchCode, int newVchCode, CarpaServer.Common.Proxy.VchType vchType);
     }
 
@@ -325,6 +326,12 @@ namespace CarpaClient.Bill
         {
             base.Initialize();
             if (TargetPageAction != null) TargetPageAction.Initialize();
+        }
+
+        /// <summary>The page's quit: the page closes its form (BillPage's CustomFormClosing; a page kind that asks first overrides it).</summary>
+        public void DoQuit(object sender, System.EventArgs e)
+        {
+            TargetPageAction.CustomFormClosing();
         }
     }
 }
