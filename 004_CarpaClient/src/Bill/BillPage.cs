@@ -119,6 +119,7 @@ namespace CarpaClient.Bill
         public abstract void RowDataToGrid(IList list, int index, DataGrid grid = null, bool isImport = false);
         public abstract void SetGridRowFocus(DataGrid grid);
         public abstract void GetCommissionTotal(IHashObject data, IHashObject rowData);
+        public abstract void ImportGridData<TControl>(TControl control, IList list, bool isImport);
         protected abstract bool DebitCheck(IList ptypeList, IDictionary data);
         public abstract void UpdateTcMode(GraspXWSelectorColumn column, bool isEnterPrice);
         public abstract void GetBillCostPrice(IHashObject rowData);
