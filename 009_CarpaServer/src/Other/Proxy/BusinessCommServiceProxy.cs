@@ -144,5 +144,15 @@ namespace CarpaServer.Other.Proxy
         {
             return base.Invoke<bool>("IsVchcodeFVchcode", new Carpa.Collections.HashObject(new string[] { "vchcode", "vchtype" }, new object[] { vchcode, vchtype }));
         }
+
+        /// <summary>
+        /// The server's check of one production-cost line before the bill is saved (the order
+        /// line vchcode/dlycode, its date and number, createflag, rowid): returnvalue below 0
+        /// when it fails, with the reason in msg.
+        /// </summary>
+        public Carpa.Collections.IHashObject CheckProdCostBeforeSave(Carpa.Collections.IHashObject args)
+        {
+            return base.Invoke<Carpa.Collections.IHashObject>("CheckProdCostBeforeSave", new Carpa.Collections.HashObject(new string[] { "args" }, new object[] { args }));
+        }
     }
 }
