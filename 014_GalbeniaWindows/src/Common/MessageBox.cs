@@ -20,7 +20,7 @@ namespace Galbenia.Windows.Common
         Cancel
     }
 
-    public delegate void MessageBoxActionClosedHandler(MessageAction action);
+    public delegate void MessageBoxActionClosedHandler<TAction>(TAction action);
 
     /// <summary>
     /// Messages to the user in a modal dialog over the application. The call returns at once; the
@@ -69,13 +69,15 @@ namespace Galbenia.Windows.Common
         }
 
         /// <summary>
-        /// Asks OK or Cancel; the handler gets the answer as a MessageAction.
+        /// Asks OK or Cancel; the handler, which declares a MessageAction parameter, gets the answer
+        /// as one. (Generic so that a handler whose parameter type is not written keeps the bool form.)
         /// </summary>
-        public static void Confirm(string text, MessageBoxActionClosedHandler onClosed)
+        public static void Confirm<TAction>(string text, MessageBoxActionClosedHandler<TAction> onClosed) where TAction : struct, Enum
         {
             Confirm(text, delegate(bool ok)
             {
-                if (onClosed != null) onClosed(ok ? MessageAction.Confirm : MessageAction.Cancel);
+                object answer = ok ? MessageAction.Confirm : MessageAction.Cancel;
+                if (onClosed != null) onClosed((TAction)answer);
             });
         }
 
