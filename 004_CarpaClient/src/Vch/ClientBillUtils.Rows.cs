@@ -382,6 +382,21 @@ namespace CarpaClient.Vch
             return new CarpaServer.Other.Proxy.BusinessCommServiceProxy().CheckProdCostBeforeSave(args);
         }
 
+        /// <summary>
+        /// A new list of the same rows (the rows themselves, not copies): a caller takes rows out
+        /// of it by reference (GetSnEditAction's otherSnData).
+        /// </summary>
+        public static IList Clone(IList list)
+        {
+            HashObjectList copy = new HashObjectList();
+            if (list != null)
+            {
+                foreach (object item in list)
+                    copy.Add(item);
+            }
+            return copy;
+        }
+
         #endregion
     }
 }
