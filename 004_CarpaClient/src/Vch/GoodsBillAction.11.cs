@@ -31,7 +31,7 @@ namespace CarpaClient.Vch
             NumberEdit edit = (NumberEdit)sender;
             string message = "是否编辑 " + edit.Label.Replace("：", string.Empty) + " ？";
             edit.GotFocus -= new EventHandler(this.noCostEditFocus);
-            MessageBox.Confirm(message, (result) =>
+            MessageBox.Confirm(message, (bool result) =>
             {
             });
         }
