@@ -299,8 +299,9 @@ namespace CarpaClient.AC
                 Left.IsVisible = false;
                 Right.IsVisible = false;
             }
-            btnPrint.Action.GetMasterData += new EventHandler<ReportGetMasterDataEventArgs>(DoGetMasterData);
-            btnPrint.Action.InitReportStyle += new EventHandler<ReportInitStyleEventArgs>(DoInitReportStyle);
+            // The print button's action is its report (XWPrintButton runs it as a ReportAction).
+            ((ReportAction)btnPrint.Action).GetMasterData += new EventHandler<ReportGetMasterDataEventArgs>(DoGetMasterData);
+            ((ReportAction)btnPrint.Action).InitReportStyle += new EventHandler<ReportInitStyleEventArgs>(DoInitReportStyle);
 
             BillDate.Change += BillDate_Change;
             // In the listed versions the subsidiary assist column is collapsed, and the department
