@@ -3,6 +3,8 @@ using System.ComponentModel;
 using Carpa.Collections;
 using Galbenia.Windows.Controls;
 using CarpaServer.PromoForBill.Proxy;
+using CarpaServer.Vch.Proxy;
+using CarpaClient.Vch;
 
 namespace CarpaClient.PromoForBill
 {
@@ -147,6 +149,78 @@ namespace CarpaClient.PromoForBill
                 }
                 return false;
             }
+        }
+
+        /// <summary>
+        /// The request the server picks the scheme's rules with, built from the bill's lines. The
+        /// base adds nothing to it; the pagers whose rules depend on the lines (the near-expiry
+        /// ones) override it.
+        /// </summary>
+        public virtual IHashObject QueryPromoPtypeQty(IList listData, ref decimal totalMoney, PageAction action, string Pconfig, int doublediscount)
+        {
+            return new HashObject();
+        }
+
+        /// <summary>The bill's interface over the bill's form (its header controls by name), else null.</summary>
+        protected GoodsBillUI OwningPack
+        {
+            get { return OwningForm == null ? null : new GoodsBillUI(OwningForm); }
+        }
+
+        /// <summary>
+        /// The component goods of a combination product row, for the bill's header (as the
+        /// combination bills' GetCombinationPtypeInfo asks them): the row's pindexid and quantity
+        /// go along, so the components come back scaled to the bundle quantity.
+        /// </summary>
+        protected IList GetCombinationPtypeInfo(IHashObject RD)
+        {
+            GoodsBillUI pack = OwningPack;
+            IHashObject data = new HashObject();
+            data["ptypeid"] = RD.GetValue<string>("typeid");
+            data["stypeid"] = pack.Subsite == null || pack.Subsite.Value == null ? "00001" : pack.Subsite.Value.ToString();
+            data["btypeid"] = pack.Btype.Value.ToString();
+            data["denominated"] = pack.Btype.Value.ToString();
+            data["vipcardcode"] = "";
+            data["ktypeid"] = pack.stockEdit.Value.ToString();
+            data["cargoid"] = "";
+            data["usecargo"] = UserConfig.mngcargospace ? 1 : 0;
+            data["etypeid"] = pack.Employee.Value.ToString();
+            data["billtype"] = (int)pack.BillType;
+            data["billdate"] = pack.BillDate.Value.ToString();
+            data["pindexid"] = RD.GetValue<string>("pindexid", string.Empty);
+            data["curcombinationqty"] = RD.GetValue<decimal>("qty", 1);
+            return ((GoodsBillServiceProxy)pack.Form.Service).QueryCombinationPtypeInfo(data);
+        }
+
+        /// <summary>
+        /// The goods rows a gift list gives: each gift, and after a combination product
+        /// (iscombinationproduct 1) its components. The product gets a pindexid in the form the
+        /// combination bills give an appended row (typeid_row_timestamp, the row counted after the
+        /// grid's rows) unless it has one, and its components carry that pindexid and the product's typeid
+        /// (combinationptypeid), which tie them to it.
+        /// </summary>
+        protected IList GetPtypeInfoByCombination(IList ptypeList, DataGrid grid)
+        {
+            IList result = new HashObjectList();
+            if (ptypeList == null)
+                return result;
+            int rowCount = grid == null ? 0 : grid.SaveData().Count;
+            foreach (IHashObject data in ptypeList)
+            {
+                result.Add(data);
+                rowCount++;
+                if (data.GetValue<int>("iscombinationproduct", 0) != 1)
+                    continue;
+                if (string.IsNullOrEmpty(data.GetValue<string>("pindexid", string.Empty)))
+                    data["pindexid"] = data.GetValue<string>("typeid") + "_" + rowCount + "_" + System.DateTime.Now.ToString("yyyyMMddHHmmssfff");
+                foreach (IHashObject component in GetCombinationPtypeInfo(data))
+                {
+                    component["pindexid"] = data.GetValue<string>("pindexid");
+                    component["combinationptypeid"] = data.GetValue<string>("typeid");
+                    result.Add(component);
+                }
+            }
+            return result;
         }
     }
 }

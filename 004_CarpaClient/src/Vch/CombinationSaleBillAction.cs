@@ -798,5 +798,17 @@ namespace CarpaClient.Vch
         }
 
         #endregion
+
+        /// <summary>仓库的货位(如 SaleBillAction、RetailBillAction 的同名方法)</summary>
+        public IList GetKtypeCargo(string ktypeid)
+        {
+            return Service.GetKtypeCargo(ktypeid);
+        }
+
+        /// <summary>商品对往来单位的客户编码(如 SaleBillAction、RetailBillAction 的同名方法)</summary>
+        public string GetCustomerCodeByBtype(string ptypeid, string dealBtypeID)
+        {
+            return Service.GetCustomerCodeByBtype(ptypeid, dealBtypeID);
+        }
     }
 }

@@ -282,12 +282,36 @@ namespace CarpaClient.Vch
         /// 刷新一行的可用库存数并写回表格的选中行。
         /// </summary>
         /// <param name="kind">引起刷新的改变("stock" 为仓库改变)；各种改变的查询相同</param>
-        protected void GetColumnAccount(DataGrid grid, IHashObject row, string kind)
+        internal void GetColumnAccount(DataGrid grid, IHashObject row, string kind = "")
         {
             if (grid == null || row == null) return;
             ClientBillUtils.doGetAccount(Pack, grid, row);
             if (grid.SelectedRowIndex >= 0)
                 grid.ModifySelectedRowData(row);
+        }
+
+        /// <summary>
+        /// 计算一行(尚未加入表格，如促销赠品行)的可用库存数和虚拟库存数(accountqty、virtualstockqty)：
+        /// 与 GetColumnAccount 同一查询，只写在行上，不改表格的选中行。
+        /// </summary>
+        public void GetColumnVirtualQty(DataGrid grid, IHashObject row)
+        {
+            if (grid == null || row == null) return;
+            ClientBillUtils.doGetAccount(Pack, grid, row);
+        }
+
+        /// <summary>
+        /// 按商品在单据分支机构下的默认仓库填写行的仓库(ktypeid、kfullname)；商品没有默认仓库时行不变，
+        /// 调用者(促销赠品)再用表头仓库。
+        /// </summary>
+        public void InitDefaultStock(IHashObject rowData, IHashObject selectedData)
+        {
+            if (rowData == null || selectedData == null) return;
+            string stypeid = Pack.Subsite != null && Pack.Subsite.Value != null ? Pack.Subsite.Value.ToString() : string.Empty;
+            IHashObject stock = Service.GetDefaultStock(stypeid, selectedData.GetValue<string>("typeid", string.Empty));
+            if (stock == null || string.IsNullOrEmpty(stock.GetValue<string>("ktypeid", string.Empty))) return;
+            rowData["ktypeid"] = stock.GetValue<string>("ktypeid");
+            rowData["kfullname"] = stock.GetValue<string>("kfullname", string.Empty);
         }
 
         /// <summary>

@@ -409,15 +409,31 @@ namespace CarpaClient.Vch
             IHashObject _data = grd.FindRowData(rowIndex);
             if (null == _data)
                 return;
+            if (DiscountTotalCalc(_data))
+                grd.ModifyRowData(rowIndex, _data, true);
+        }
+
+        /// <summary>
+        /// 折后金额改变(discounttotal)：折后单价为折后金额÷数量，再求含税单价、折扣(或单价)、含税金额和金额
+        /// (数量为空或0、折后金额为空时不变)；doDiscountTotalChange 的行版本。
+        /// </summary>
+        public void DiscountTotalChange(IHashObject _data)
+        {
+            DiscountTotalCalc(_data);
+        }
+
+        /// <summary>DiscountTotalChange 的计算；行没有可算的数量或折后金额时返回false(行不变)。</summary>
+        private bool DiscountTotalCalc(IHashObject _data)
+        {
             if (!_data.ContainsKey("qty"))
-                return;
+                return false;
             // Convert.ToDecimal on a null qty yields 0, so an empty qty also returns here.
             if (Convert.ToDecimal(_data["qty"]) == 0)
-                return;
+                return false;
             _TaxDiscountRowData data = new _TaxDiscountRowData();
             data.FromHash(_data);
             if (!data.discounttotal.HasValue)
-                return;
+                return false;
             // Example: discounted total 85 over qty 10 gives discounted price 8.5; with price 10
             // the discount becomes 0.85.
             data.discountprice = Math.roundTo(data.discounttotal / data.qty, DigitConfig.GetRountDigit(DigitType.Price));
@@ -459,8 +475,7 @@ namespace CarpaClient.Vch
             {
                 _calcTotal(_data);
             }
-            
-            grd.ModifyRowData(rowIndex, _data, true);
+            return true;
         }
         public void TaxTotalChange(IHashObject _data)
         {

@@ -255,6 +255,13 @@ namespace CarpaClient.Vch
             CurmSalePriceChange(row);
         }
 
+        /// <summary>原币基本单位折后单价改变(ndiscountprice)：计量单位折后单价为其×计量单位比率，再按折后单价重算</summary>
+        public void NDiscountPriceChange(IHashObject row)
+        {
+            row["curmdiscountprice"] = row.GetValue<decimal?>("ndiscountprice", null) * row.GetValue<decimal>("munitrate", 1);
+            CurmDiscountPriceChange(row);
+        }
+
         /// <summary>原币金额改变(nsaletotal)：单价为金额÷计量单位数量，再按单价重算</summary>
         public void NSaleTotalChange(IHashObject row)
         {

@@ -1,0 +1,16 @@
+namespace CarpaClient.PromoForBill
+{
+    /// <summary>
+    /// The bill grid formats (UserConfig.Gridtype), as the promotion pagers compare them.
+    /// </summary>
+    public static class GridType
+    {
+        public enum Gridtype
+        {
+            // No file numbers these codes (the stated ones, 1 to 4, are read from
+            // SystemConfigAction's comments and name other formats): own codes after 4.
+            GridtypeSale = 5,
+            GridtypeSaleReturn = 6,
+        }
+    }
+}
