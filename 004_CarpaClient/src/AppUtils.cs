@@ -58,6 +58,15 @@ namespace CarpaClient
         }
 
         /// <summary>
+        /// The main page's server context "PUBLIC_MEN" (MainService passes the server's
+        /// AppUtils.PUBLIC_MEN); 0 before the main page has loaded.
+        /// </summary>
+        public static int PUBLIC_MEN
+        {
+            get { return PageManager.MainForm == null ? 0 : PageManager.MainForm.ServerContext.GetValue<int>("PUBLIC_MEN", 0); }
+        }
+
+        /// <summary>
         /// Whether member cards are IC cards read by a card machine (the system setting chkVipIC),
         /// as the server holds it now: a page shows its read-card button only then.
         /// </summary>

@@ -591,6 +591,25 @@ namespace CarpaClient {
         }
 
         /// <summary>
+        /// 设置基础报表表格的Option: written after Common/ReportCommon.SetGridOptions, which the
+        /// reports of the same kind call. isHas switches distributing, grouping and collapsing; an
+        /// operator without export right (426) or expression right (441) loses those menus.
+        /// </summary>
+        public static void IniGridOptions(Galbenia.Windows.Controls.XWGrid grid, bool isHas) {
+            grid.AllowDistributing = isHas;
+            grid.AllowGrouping = isHas;
+            grid.AllowCollapse = isHas;
+            //导出权限控制
+            if (!CarpaClient.Common.LimitUtils.Limit(426, CarpaServer.Common.Proxy.OperatorLimit.Has)) {
+                grid.AllowExport = false;
+            }
+            //表达式权限
+            if (!CarpaClient.Common.LimitUtils.Limit(441, CarpaServer.Common.Proxy.OperatorLimit.Has)) {
+                grid.AllowExpression = false;
+            }
+        }
+
+        /// <summary>
         /// Shows why the server refused a step of a promotion's flow (its result code): the text
         /// the server sent with it (@szstring); no file gives the codes' own texts.
         /// </summary>

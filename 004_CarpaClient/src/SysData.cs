@@ -169,7 +169,7 @@ namespace CarpaClient
         public static bool recordmulptypeselector { get { return data.GetValue<bool>("recordmulptypeselector"); } }
         public static string Replenish { get { return data.GetValue<string>("replenish"); } }
         public static bool RetailMWipeZero { get { return data.GetValue<bool>("retailmwipezero"); } }
-        public static string RetailMWipTotal { get { return data.GetValue<string>("retailmwiptotal"); } }
+        public static decimal RetailMWipTotal { get { return data.GetValue<decimal>("retailmwiptotal", 0); } }
         public static bool RetailPtypeCon { get { return data.GetValue<bool>("retail_ptypecon"); } }
         public static int RetailSaveOption { get { return data.GetValue<int>("retail_save_option"); } }
         public static int SaleTotal { get { return data.GetValue<int>("saletotal"); } }

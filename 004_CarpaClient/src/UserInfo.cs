@@ -229,5 +229,33 @@ namespace CarpaClient
             }
         }
         #endregion 当前用户基本类型
+
+        /// <summary>
+        /// The ids of the operators who have a login, as the server lists them now (MainService's
+        /// GetAllLoginUser; its rows are the operators' ids). The finance pages refuse their
+        /// function when the current operator is not among them.
+        /// </summary>
+        public static System.Collections.Generic.IList<string> GetAllLoginUser()
+        {
+            var ids = new System.Collections.Generic.List<string>();
+            System.Collections.IList rows = new CarpaServer.Proxy.MainServiceProxy().GetAllLoginUser();
+            if (rows != null)
+            {
+                foreach (object row in rows)
+                {
+                    if (row != null) ids.Add(row.ToString());
+                }
+            }
+            return ids;
+        }
+
+        /// <summary>
+        /// The JSON text of the given rows or record, in the same wire format the server speaks: a
+        /// page keeps it as a snapshot of the data it was given, to compare with later.
+        /// </summary>
+        public static string SerializeHashObject(object data)
+        {
+            return new Galbenia.Web.Ajax.JavaScriptSerializer().Serialize(data);
+        }
     }
 }

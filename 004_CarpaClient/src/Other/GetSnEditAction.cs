@@ -550,7 +550,7 @@ namespace CarpaClient.Other
             string mode = PageParams.GetValue<string>("mode", "");
             string view = PageParams.GetValue<string>("view", "");
             string entermode = PageParams.GetValue<string>("entermode", "");
-            if (SysData.TraDevVersion != TraDevVersion.绩脉)
+            if (SysData.TraDevVersion != (int)TraDevVersion.绩脉)
             {
                 return;
             }

@@ -37,6 +37,10 @@ namespace CarpaServer.Proxy {
             return Invoke<IHashObject>("GetVipICInfo", new HashObject());
         }
         
+        public IList GetAllLoginUser() {
+            return Invoke<IList>("GetAllLoginUser", new HashObject());
+        }
+        
         public void getManStypefperiod(WebServiceSucceedEventHandler<IHashObject> onSuccess) {
             Invoke<IHashObject>("getManStypefperiod", new HashObject(), onSuccess, null);
         }
