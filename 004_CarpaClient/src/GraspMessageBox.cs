@@ -102,6 +102,16 @@ namespace CarpaClient
 		{
 			MessageBox.Prompt(text, value, digits, isFocus, onOk);
 		}
+
+		/// <summary>
+		/// The number prompt with a kind of characters allowed. With returnOnCancel a cancel gives
+		/// onOk -1000000000, the value the callers test for backing out; without it a cancel does
+		/// nothing.
+		/// </summary>
+		public static void Prompt(string caption, string text, decimal? value, int digits, bool isFocus, MessageBoxPromptClosedHandler<decimal?> onOk, bool returnOnCancel, Galbenia.Windows.Controls.CharsKind chars)
+		{
+			MessageBox.Prompt(text, value, digits, isFocus, chars, returnOnCancel ? -1000000000M : (decimal?)null, onOk);
+		}
 	}
 
 	/// <summary>

@@ -153,6 +153,7 @@ namespace CarpaClient
         public static bool QtyBuyBack { get { return Flag("QtyBuyBack"); } }
         public static bool QtySaleBack { get { return Flag("QtySaleBack"); } }
         public static bool QuoteBillInStock { get { return Flag("QuoteBillInStock"); } }
+        public static bool QuoteBillOutStock { get { return Flag("QuoteBillOutStock"); } }
         public static bool RecordLastSelectPtype { get { return Flag("RecordLastSelectPtype"); } }
         public static bool RemberAtypeinfo { get { return Flag("RemberAtypeinfo"); } }
         public static bool ReSelectNoFs { get { return Flag("ReSelectNoFs"); } }

@@ -166,6 +166,38 @@ namespace Galbenia.Windows.Common
         }
 
         /// <summary>
+        /// Asks for a number as the overload above does; chars other than All let only digits (and
+        /// the decimal point when digits allow decimals) be typed, and with cancelValue a cancel
+        /// gives the handler that value (the callers' -1000000000 for backing out).
+        /// </summary>
+        public static void Prompt(string text, decimal? value, int digits, bool isFocus, CharsKind chars, decimal? cancelValue, MessageBoxPromptClosedHandler<decimal?> onOk)
+        {
+            TextBox input = new TextBox { Text = value.HasValue ? value.Value.ToString() : string.Empty };
+            if (isFocus) input.Loaded += delegate { input.SelectAll(); };
+            if (chars != CharsKind.All)
+            {
+                input.PreviewTextInput += delegate(object sender, System.Windows.Input.TextCompositionEventArgs e)
+                {
+                    foreach (char c in e.Text)
+                    {
+                        if (!char.IsDigit(c) && !(c == '.' && digits > 0)) e.Handled = true;
+                    }
+                };
+            }
+            MessageDialog.Open(text, new[] { ClientSettings.OkButtonText, ClientSettings.CancelButtonText }, true, delegate(int result)
+            {
+                if (onOk == null) return;
+                if (result != 0)
+                {
+                    if (cancelValue.HasValue) onOk(cancelValue);
+                    return;
+                }
+                decimal number;
+                onOk(decimal.TryParse(input.Text.Trim(), out number) ? decimal.Round(number, digits, MidpointRounding.AwayFromZero) : (decimal?)null);
+            }, input);
+        }
+
+        /// <summary>
         /// The dialog: the text, an input when given, and a row of buttons; Escape closes it
         /// without an answer.
         /// </summary>

@@ -738,12 +738,12 @@ namespace Galbenia.Windows.Controls
     }
 
     /// <summary>
-    /// The row and column under the mouse; -1 for none.
+    /// The row and column under the mouse; -1 for none. A class, so that a caller that has no
+    /// position can hold null (GoodsPage tests the grid's position against null).
     /// </summary>
-    public struct DataGridMousePosition
+    public class DataGridMousePosition
     {
         public DataGridMousePosition(int rowIndex, int columnIndex)
-            : this()
         {
             RowIndex = rowIndex;
             ColumnIndex = columnIndex;
