@@ -32,6 +32,8 @@ namespace CarpaClient.Base
         internal HiddenField editunit;
         internal VPanel pPrint;
         internal PageControl pageControl;
+        /// <summary>The form's tabs of product information (the one PageControl, pageControl).</summary>
+        internal PageControl PtypeInfo { get { return pageControl; } }
         internal TabPage tbBaseInfo;
         internal VPanel baseinfo;
         internal TextEdit edUserCode;

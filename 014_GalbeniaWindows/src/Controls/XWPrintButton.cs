@@ -15,6 +15,16 @@ namespace Galbenia.Windows.Controls
         readonly ContextMenu dropDown = new ContextMenu();
         int? styleIndex;
 
+        /// <summary>
+        /// The page's ReportAction that this button runs (the button's Action, seen as the report;
+        /// null when the action is none or no report), so that pages can handle its events.
+        /// </summary>
+        public new ReportAction Action
+        {
+            get { return base.Action as ReportAction; }
+            set { base.Action = value; }
+        }
+
         protected override void ExecuteAction()
         {
             ReportAction report = Action as ReportAction;

@@ -22,6 +22,12 @@ namespace Carpa.Collections
         IHashObject Clone(bool deep);
 
         /// <summary>
+        /// A new object holding the same entries: with noClone true the values themselves are
+        /// shared (Clone()); otherwise (false or not given) they are copied as Clone(true) does.
+        /// </summary>
+        IHashObject Clone(bool? noClone);
+
+        /// <summary>
         /// The value under key; null when the key is missing.
         /// </summary>
         object GetValue(string key);
@@ -90,6 +96,11 @@ namespace Carpa.Collections
                 foreach (KeyValuePair<string, object> entry in this) copy[entry.Key] = CopyValue(entry.Value);
             }
             return copy;
+        }
+
+        public IHashObject Clone(bool? noClone)
+        {
+            return noClone == true ? Clone() : Clone(true);
         }
 
         static object CopyValue(object value)
