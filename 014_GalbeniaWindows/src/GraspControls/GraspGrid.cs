@@ -203,6 +203,12 @@ namespace GraspControls
         public List<string> notAddField { get; set; }
 
         /// <summary>
+        /// The column is a processing quantity of a finished-goods bill (SwitchBillPage sets it on
+        /// Grid2's expression columns for VchType.ProdFin).
+        /// </summary>
+        public bool isProFin { get; set; }
+
+        /// <summary>
         /// How the last change of a cell came (0 by the user's input).
         /// </summary>
         public int changeMethodPath { get; set; }
