@@ -857,9 +857,10 @@ namespace CarpaClient.Vch
         /// Whether the quantity of a line (qtyField of the grid's row rowIndex) equals the sum of
         /// its detail codes (pgdetail, groups of groupSize fields as detailDisplay (3) and
         /// detailStockDisplay (4) write them); a line without detail codes passes. On a mismatch
-        /// message gets "第n行明细码数量不相等！". vchtype and mode are not read.
+        /// message gets "第n行明细码数量不相等！". vchtype and mode are not read. groupSize and mode
+        /// default to 3 and 1, what the other callers pass (SwitchBillValidation passes neither).
         /// </summary>
-        public static bool CheckBillDetaiEqual(DataGrid grid, string qtyField, int vchtype, int rowIndex, ref string message, int groupSize, int mode)
+        public static bool CheckBillDetaiEqual(DataGrid grid, string qtyField, int vchtype, int rowIndex, ref string message, int groupSize = 3, int mode = 1)
         {
             IHashObject row = grid == null ? null : grid.GetRowData(rowIndex);
             string detail = row == null ? string.Empty : row.GetValue<string>("pgdetail", string.Empty);
@@ -951,6 +952,86 @@ namespace CarpaClient.Vch
             if (string.IsNullOrEmpty(mdtypeid))
                 return null;
             return Galbenia.Windows.Common.XWClientBaseInfoCache.GetRowData("mdtype", mdtypeid);
+        }
+
+        #endregion
+
+        #region 选单标题
+
+        /// <summary>
+        /// The bill name in the title of the bill-selection dialogs ("选择" + name) for the
+        /// selection codes their callers pass (BillFoldHelper, FoldBillCommonAction,
+        /// FoldBillProdTaskAction, BillProductTaskAction, MRPOperationAction); a code whose bill no
+        /// member comment names gives "" and the title stays "选择".
+        /// </summary>
+        public static string GetSelectBillTitle(string type)
+        {
+            // Read from the bill types' own member comments (VchType/BillType): 询价单 PRICE_ASK,
+            // 报价单 PRICE_QUOTE, 配送单 vcDistributionLine, 要货单 GIVEME_VCHTYPE, 仓库入库单/出库单/调拨单 StockIn/StockOut/StockModi.
+            switch ((type ?? string.Empty).ToUpper())
+            {
+                case "XJD":
+                    return "询价单";
+                case "BJD":
+                    return "报价单";
+                case "PS":
+                    return "配送单";
+                case "YH":
+                    return "要货单";
+                case "CKDR":
+                    return "仓库入库单";
+                case "CKDC":
+                    return "仓库出库单";
+                case "CKDD":
+                    return "仓库调拨单";
+                default:
+                    return string.Empty;
+            }
+        }
+
+        #endregion
+
+        #region POS小票
+
+        /// <summary>
+        /// POS小票(零售单POS、零售退货单POS)：表头标签(表 0，页脚表 2 同)和明细列(表 1)，交给 ReportDevice.PosPrint
+        /// 打印或设计(isDesgin)。零售单(RetailBillAction.PosPrintConfig)带上本单的值；设置页只设计模板，不带值。
+        /// tagValues 按 tagNames 的顺序，printColValues 按行逐列排列。
+        /// </summary>
+        public static void PosPrintConfig(string name, bool isDesgin, string[] tagValues = null, string[] printColValues = null)
+        {
+            try
+            {
+                Galbenia.Windows.Controls.ReportDevice report = new Galbenia.Windows.Controls.ReportDevice();
+                int aBusiTypeBasCode = name.Equals("零售单POS") ? 0 : 1;
+                // Receipts use code 0 for sales and 1 for returns. Warehouse, received or paid,
+                // and cash labels change with it.
+                string[] tagNames = { "门店名称", "POS流水号", "收银员", "POS机号", "日期", "时间", "往来单位", "税号", "地址电话", "手机一", "开户行", "银行账号",
+                aBusiTypeBasCode == 0 ? "发货仓库" : "收货仓库", "经手人",
+                "整单折扣", "本单优惠", "会员卡号", "持卡人",
+                "持卡人电话", "会员卡地址", "可用积分", "本单积分", "累计消费金额", "原储值金额", "储值付款额", "现储值余额",
+                "多账户明细", "多储值卡支付明细","合计数量", "折让", "抹零", aBusiTypeBasCode == 0 ? "实收" : "实付", "找零", aBusiTypeBasCode == 0 ? "收现" : "付现",
+                "公司全名称", "公司电话", "公司地址", "公司账号", "公司税号","公司传真号", "促销信息", "二维码" };
+                string[] printColNames = null;
+                if (SysData.TraDevVersion == 4)
+                {
+                    printColNames = new string[] { "行号", "商品编号", "商品全名", SysData.KwTypeName + "编号", SysData.KwTypeName + "全名", "单位", "数量", "单价", "金额", "折扣", "折后单价", "折后金额", "生产日期", "批号", "零售价", "单据备注", "状态", "条码" };
+                }
+                else
+                {
+                    printColNames = new string[] { "行号", "商品编号", "商品全名", "单位", "数量", "单价", "金额", "折扣", "折后单价", "折后金额", "生产日期", "批号", "零售价", "单据备注", "状态", "条码" };
+                }
+                tagValues = tagValues ?? new string[tagNames.Length];
+                printColValues = printColValues ?? new string[printColNames.Length];
+                report.AddTable(0, tagNames, tagValues);
+                report.AddTable(1, printColNames, printColValues);
+                report.AddTable(2, tagNames, tagValues);
+                report.PosPrint(name, isDesgin, 1);
+            }
+            catch (Exception exp)
+            {
+                GraspMessageBox.Show(exp.Message);
+            }
         }
 
         #endregion

@@ -536,6 +536,79 @@ namespace CarpaClient.Vch
             }
         }
 
+        /// <summary>
+        /// 价格调整：打开价格调整(Common.PriceAdjustAction)，带上单据类型、分支机构、币种和各行的商品、单位与
+        /// 原币单价(curmsaleprice、curmdiscountprice、curmtaxprice，逗号相连，它按所选的新价格取原价)；确定后它
+        /// 返回的价格按行的顺序写入所选的单价列，再按该列改变的计算重算各行。
+        /// </summary>
+        public void doPriceAdjust(object sender, EventArgs e)
+        {
+            XWGrid grid = Pack.Grid;
+            string[] priceFields = { "curmsaleprice", "curmdiscountprice", "curmtaxprice" };
+            var rowIndexes = new List<int>();
+            var typeids = new List<string>();
+            var unitids = new List<string>();
+            var prices = new Dictionary<string, List<string>>();
+            foreach (string field in priceFields)
+                prices[field] = new List<string>();
+            for (int j = 0; j < grid.RecordCount; j++)
+            {
+                IHashObject row = grid.FindRowData(j);
+                if (row == null || string.IsNullOrEmpty(row.GetValue<string>("typeid")))
+                    continue;
+                rowIndexes.Add(j);
+                typeids.Add(row.GetValue<string>("typeid"));
+                unitids.Add(row.GetValue<string>("unitid", string.Empty));
+                foreach (string field in priceFields)
+                    prices[field].Add(row.GetValue<string>(field, string.Empty));
+            }
+
+            var action = ObjectFactory.Create<CarpaClient.Common.PriceAdjustAction>(typeof(CarpaClient.Common.PriceAdjustAction));
+            action.PageParams["billtype"] = (int)Pack.BillType;
+            action.PageParams["typeids"] = string.Join(",", typeids.ToArray());
+            action.PageParams["unitid"] = string.Join(",", unitids.ToArray());
+            action.PageParams["stypeid"] = Pack.Subsite == null ? null : Pack.Subsite.Value;
+            if (Pack.Currency != null && Pack.Currency.Value != null)
+                action.PageParams["cid"] = Pack.Currency.Value;
+            foreach (string field in priceFields)
+                action.PageParams[field] = string.Join(",", prices[field].ToArray());
+            action.ExecuteModal();
+            action.Form.Ok += (s, a) =>
+            {
+                IList newPrices = action.Form.returndata.Value as IList;
+                string priceField = action.Form.SaveData().GetValue<string>("newpricetype");
+                if (newPrices == null || string.IsNullOrEmpty(priceField))
+                    return;
+                for (int i = 0; i < rowIndexes.Count && i < newPrices.Count; i++)
+                {
+                    IHashObject row = grid.FindRowData(rowIndexes[i]);
+                    if (row == null || newPrices[i] == null)
+                        continue;
+                    row[priceField] = Convert.ToDecimal(newPrices[i]);
+                    // 同单价列的 Change：doCurmSalePriceChange、doCurmDiscountPriceChange、doCurmTaxPriceChange
+                    if (priceField == "curmdiscountprice")
+                        GridCalcRunner.CurmDiscountPriceChange(row);
+                    else if (priceField == "curmtaxprice")
+                        GridCalcRunner.CurmTaxPriceChange(row);
+                    else
+                        GridCalcRunner.CurmSalePriceChange(row);
+                    grid.ModifyRowData(rowIndexes[i], row, true);
+                }
+            };
+        }
+
+        /// <summary>
+        /// 整单折扣：ShowAllDiscount 中的折扣写入各行，按表格折扣改变的计算重算各行(GridCalcRunner._doChangeBillDiscount，
+        /// 同表头折扣改变)；为空或为0时不改，同 doChangeBillDiscount。
+        /// </summary>
+        public void doAllDiscount(object sender, EventArgs e)
+        {
+            string discount = Pack.ShowAllDiscount == null ? null : Pack.ShowAllDiscount.Text;
+            if (string.IsNullOrEmpty(discount) || discount == "0")
+                return;
+            GridCalcRunner._doChangeBillDiscount(Convert.ToDecimal(discount));
+        }
+
         #endregion
 
         #region 组合商品

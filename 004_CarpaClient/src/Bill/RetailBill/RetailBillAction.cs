@@ -676,17 +676,9 @@ namespace CarpaClient.Bill.RetailBill
         {
             try
             {
-                Galbenia.Windows.Controls.ReportDevice report = new Galbenia.Windows.Controls.ReportDevice();
-                int aBusiTypeBasCode = name.Equals("零售单POS") ? 0 : 1;
-                // Receipts use code 0 for sales and 1 for returns. Warehouse, received or paid,
-                // and cash labels change with it.
-                string[] tagNames = { "门店名称", "POS流水号", "收银员", "POS机号", "日期", "时间", "往来单位", "税号", "地址电话", "手机一", "开户行", "银行账号",
-                aBusiTypeBasCode == 0 ? "发货仓库" : "收货仓库", "经手人",
-                "整单折扣", "本单优惠", "会员卡号", "持卡人",
-                "持卡人电话", "会员卡地址", "可用积分", "本单积分", "累计消费金额", "原储值金额", "储值付款额", "现储值余额",
-                "多账户明细", "多储值卡支付明细","合计数量", "折让", "抹零", aBusiTypeBasCode == 0 ? "实收" : "实付", "找零", aBusiTypeBasCode == 0 ? "收现" : "付现",
-                "公司全名称", "公司电话", "公司地址", "公司账号", "公司税号","公司传真号", "促销信息", "二维码" };
-                string[] tagValues = new string[tagNames.Length];
+                // The tag names and detail columns are ClientBillUtils.PosPrintConfig's; the values below
+                // follow their order.
+                string[] tagValues;
 
                 string vipName = string.Empty;             //持卡人姓名
                 string vipTel = string.Empty;              //持卡人电话
@@ -780,18 +772,9 @@ namespace CarpaClient.Bill.RetailBill
                     values.Add(QRContent);
                 }
                 tagValues = values.ToArray();
-                string[] printColNames = null;
-                // Edition 4 adds location code and name columns. The detail values below must
-                // follow the same column order.
-                if (SysData.TraDevVersion == 4)
-                {
-                    printColNames = new string[] { "行号", "商品编号", "商品全名", SysData.KwTypeName + "编号", SysData.KwTypeName + "全名", "单位", "数量", "单价", "金额", "折扣", "折后单价", "折后金额", "生产日期", "批号", "零售价", "单据备注", "状态", "条码" };
-                }
-                else
-                {
-                    printColNames = new string[] { "行号", "商品编号", "商品全名", "单位", "数量", "单价", "金额", "折扣", "折后单价", "折后金额", "生产日期", "批号", "零售价", "单据备注", "状态", "条码" };
-                }
-                string[] printColValues = new string[printColNames.Length];
+                // Edition 4 adds location code and name columns, in the order of the static form's
+                // columns.
+                string[] printColValues;
                 List<string> detail = new List<string>();
                 var list = Form.Grid.SaveData();
                 foreach (IHashObject item in list)
@@ -819,10 +802,7 @@ namespace CarpaClient.Bill.RetailBill
                     detail.Add(item.GetValue<string>("ubarcode", String.Empty));
                 }
                 printColValues = detail.ToArray();
-                report.AddTable(0, tagNames, tagValues);
-                report.AddTable(1, printColNames, printColValues);
-                report.AddTable(2, tagNames, tagValues);
-                report.PosPrint(name, isDesgin, 1);
+                ClientBillUtils.PosPrintConfig(name, isDesgin, tagValues, printColValues);
                 QRContent = string.Empty;
             }
             catch (Exception exp)
