@@ -601,7 +601,7 @@ namespace CarpaClient.Bill
                 string singleNo = propData.GetValue<String>("singleno");                
                 if (CustomString.Empty(singleNo))
                 {
-                    xx = this.GoodsPageParam.PrintBlockNo; //打印的批号
+                    xx = this.PageParams.GetValue<string>("printblockno", string.Empty); //打印的批号
                 }
                 else
                 {
@@ -616,16 +616,16 @@ namespace CarpaClient.Bill
         }
 
         /// <summary>
-        /// Returns the last row in BigListData whose "sid" matches. Null or empty sids give null.
+        /// Returns the last row of the page's goods grid whose "sid" matches. Null or empty sids give null.
         /// </summary>
-        public static IHashObject FindRoot(string sid)
+        public IHashObject FindRoot(string sid)
         {
             IHashObject root = null;
             if (sid == null || sid == string.Empty)
             {
                 return null;
             }
-            foreach (var item in BigListData)
+            foreach (var item in Form.Grid.Rows.OfType<IHashObject>())
             {
                 if (sid == item.GetValue<string>("sid"))
                 {
@@ -643,8 +643,8 @@ namespace CarpaClient.Bill
             if (this.VchModel.VchType != VchType.MRPBOM) { ComBomQtyScale(data); return; }
             // The flag is set before the child quantities are loaded, so the loading code can tell
             // this recalculation is in progress.
-            this.GoodsPageAction.PageParams[PageParamKeys.NoCalcFlag] = true;
-            prodBomLoaded.Invoke(Grid, data);
+            this.PageParams[PageParamKeys.NoCalcFlag] = true;
+            prodBomLoaded?.Invoke(Form.Grid, data);
         }
         #endregion
 
@@ -668,11 +668,11 @@ namespace CarpaClient.Bill
                     case VchType.SaleOrder:                   
                     case VchType.SellOut:                  
                     case VchType.OrderAfterSale:
-                        if ((int)this.VchModel.VchInOutFlag == VchInOutFlag.In)
+                        if (this.GetIndef() == VchInOutType.In)
                         {
                             inout = 1;
                         }
-                        else if ((int)this.VchModel.VchInOutFlag == VchInOutFlag.Out)
+                        else if (this.GetIndef() == VchInOutType.Out)
                         {
                             inout = 2;
                         }

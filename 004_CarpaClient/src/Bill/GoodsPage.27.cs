@@ -88,7 +88,7 @@ namespace CarpaClient.Bill
                     return;
                 }
                 //确认
-                string msg = data.GetValue<string>("msg", null);
+                string msg = data["msg"] as string;
                 // Confirming goes on only when the server flagged plain negative stock. Any other
                 // msg asks again with the same data, so the dialog repeats until the user cancels.
                 if (msg == "Neg")
@@ -100,10 +100,8 @@ namespace CarpaClient.Bill
                     NegConfirmMessage(list, index, ptypeObj, data, grid, isImport);
                 }
             };
-            UICommand closeCommand = new UICommand("取消", v => act(false), v => true);
-            UICommand confirmCommand = new UICommand("确定", v => act(true), v => true);
             // When data has no "error" text, a default message is shown.
-            this.Confirm(data.GetValue<string>("error", "没有错误信息"), new UICommand[] { closeCommand, confirmCommand }, 0);
+            GraspMessageBox.Confirm(data["error"] as string ?? "没有错误信息", ok => act(ok));
         }
         #endregion
     }

@@ -314,6 +314,89 @@ namespace CarpaClient.Bill
             InitGrid(Form.Grid);
         }
 
+        
+        /// <summary>
+        /// The direction letter ("I" or "S", VchInOutType) of the page's main goods grid, decided by the
+        /// bill kind as DoPtypeMergerLast (GoodsPage.12) decides the Indef it merges Grid with.
+        /// </summary>
+        public string GetIndef()
+        {
+            var Indef = "S";
+
+            if (VchTypeHelper.BillApplys(VchModel.VchType) || VchTypeHelper.BillBuys(VchModel.VchType)
+                || VchTypeHelper.BillComFins(VchModel.VchType) || VchTypeHelper.BillProdFins(VchModel.VchType))
+            {
+                Indef = "I";
+            }
+            if (VchTypeHelper.BillChanges(VchModel.VchType))
+            {
+
+                if (VchTypeHelper.CheckExists(VchModel.VchType, VchType.零售异动退货单, VchType.批发异动退货单, VchType.生产补货单))
+                {
+                    Indef = "I";
+                }
+            }
+
+            if (VchTypeHelper.BillComOths(VchModel.VchType))
+            {
+                //通用出库单，借报出库单合并商品条码进行判定
+                if (VchModel.VchType == VchType.通用出库单)
+                {
+                    Indef = "I";                    
+                }
+            }
+            //借出单，借出的入库单 转 入库的，出库的是出库单
+            if (VchTypeHelper.BillLends(VchModel.VchType))
+            {
+                if (VchTypeHelper.SelectJobVchtypes(VchModel.VchType) || VchModel.VchType == VchType.借出出单)
+                {
+                    Indef = "S"; // 借出商品入库
+                }
+                else
+                {
+                    Indef = "I";                    
+                }
+            }
+            if (VchTypeHelper.BillOrders(VchModel.VchType))
+            {
+                if (!VchTypeHelper.SelectJobVchtypes(VchModel.VchType))
+                {
+                    Indef = "I";
+                }
+            }
+
+            if (VchTypeHelper.BillProdDraws(VchModel.VchType))
+            {
+                //生产领料单，生产领料单退货单，合并条码进行判定
+                if (VchModel.VchType == VchType.生产领料单)
+                {
+                    Indef = "I";
+                }
+            }
+
+            if (VchTypeHelper.BillRations(VchModel.VchType))
+            {
+                if (!VchTypeHelper.SelectJobVchtypes(VchModel.VchType))
+                {
+                    Indef = "I";
+                }
+            }
+            if (VchTypeHelper.BillSales(VchModel.VchType))
+            {
+                if (!VchTypeHelper.SelectJobVchtypes(VchModel.VchType))
+                {
+                    Indef = "I";
+                }
+            }
+            return Indef;
+        }
+
+        /// <summary>
+        /// Loads the child rows of a bill-of-materials parent row into the grid (ComBomQty, GoodsPage.26, hands it
+        /// the MRPBOM page's grid and the parent row); the page kind that keeps a bill of materials sets it.
+        /// </summary>
+        public Action<DataGrid, IHashObject> prodBomLoaded;
+
         #endregion
 
     }

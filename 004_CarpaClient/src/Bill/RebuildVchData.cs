@@ -19,10 +19,10 @@ namespace CarpaClient.Bill
         /// <summary>
         /// 账户明细行：data 的 atypeid、total，和单据表头的值。
         /// </summary>
-        public IHashObject RebuildAccounts(IHashObject data)
+        public HashObject RebuildAccounts(IHashObject data)
         {
             IBillClientModel bill = action.VchModel;
-            IHashObject account = new HashObject();
+            HashObject account = new HashObject();
             account["vchcode"] = bill.VchCode;
             account["vchtype"] = (int)bill.VchType;
             account["date"] = FormatData.DateTimeToDate(Convert.ToDateTime(bill.BillDate));

@@ -69,6 +69,11 @@ namespace CarpaServer.Bill.Proxy
             return Invoke<decimal>("GetBtypeCanHHTotal", new HashObject(new string[] { "btypeid", "vchtype", "billdate" }, new object[] { btypeid, vchtype, billdate }));
         }
 
+        public void GetBtypeCanHHTotal(string btypeid, int vchtype, string billdate, WebServiceSucceedEventHandler<decimal> onSuccess)
+        {
+            Invoke("GetBtypeCanHHTotal", new HashObject(new string[] { "btypeid", "vchtype", "billdate" }, new object[] { btypeid, vchtype, billdate }), onSuccess);
+        }
+
         /// <summary>Whether the stock bill kind (lxtype) still exists, and the kinds to pick from (flag 1: in, -1: out).</summary>
         public void IsExistLxType(string typeid, WebServiceSucceedEventHandler<bool> onSuccess)
         {
@@ -90,6 +95,11 @@ namespace CarpaServer.Bill.Proxy
         public void CheckHighLimit(IHashObject parameter, WebServiceSucceedEventHandler<IHashObject> onSuccess)
         {
             Invoke("CheckHighLimit", new HashObject(new string[] { "parameter" }, new object[] { parameter }), onSuccess);
+        }
+
+        public IHashObject CheckHighLimit(IHashObject parameter)
+        {
+            return Invoke<IHashObject>("CheckHighLimit", new HashObject(new string[] { "parameter" }, new object[] { parameter }));
         }
 
         /// <summary>The bill type's advanced audit settings ("hightaudit", "inputn", ...).</summary>
