@@ -32,7 +32,7 @@ namespace CarpaClient.Bill
             {
                 return false;
             }
-            if (!SessionContext.User.Security.BillType.CheckDebit(BillType, opttype))
+            if (!SessionContext.User.Security.BillType.CheckDebit(GoodsBill.BillType, opttype))
             {
                 return false;
             }
