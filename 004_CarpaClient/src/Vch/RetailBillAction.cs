@@ -133,6 +133,110 @@ namespace CarpaClient.Vch
         }
         #endregion
 
+        #region 电子秤
+        /// <summary>
+        /// 称重上传设置 (btnWeightUp): the scale barcode settings page that the menu
+        /// LIMIT_NPOS_RELECTRONWEIGH_TEMPSET opens, for the operators holding that right.
+        /// </summary>
+        public void doWeightUpConfig(object sender, EventArgs e)
+        {
+            if (!Limit.LIMIT_NPOS_RELECTRONWEIGH_TEMPSET) return;
+            ObjectFactory.Create<PageAction>(typeof(RetailBillSetWeighBeamAction)).ExecuteModal();
+        }
+
+        /// <summary>
+        /// 称重上传 (btnIweightUp): the scale's own control, as the retail settings' 重量盘设置 opens
+        /// it; nothing opens where the control is not installed.
+        /// </summary>
+        public void doIweightUp(object sender, EventArgs e)
+        {
+            if (TFunWeight.CheckOCX())
+            {
+                TFunWeight.CreateInstance().SetDev();
+            }
+        }
+
+        /// <summary>
+        /// 电子称数据上传 (btnWeightUpHelpe): the scale barcode format (条码秤设置) that the retail
+        /// settings pages open, by which the scale's barcodes are read.
+        /// </summary>
+        public void doWeightUpHelpe(object sender, EventArgs e)
+        {
+            new CarpaClient.Bill.RetailBill.BarCodeScaleConfigAction().ExecuteModal();
+        }
+        #endregion
+
+        #region 表头、表体
+        /// <summary>
+        /// 往来单位选择器选中 (SaleBillAction's and CombinationSaleBillAction's handler of the same
+        /// name): a customer that forbids price changes reprices the grid at the bill's price level;
+        /// then the receivable and payable totals.
+        /// </summary>
+        public void doBtypeSelectorSelected(object sender, SelectorSelectedEventArgs e)
+        {
+            CarpaClient.Common.BKTypeSelector selector = (sender as XWSelectorEdit).Selector as CarpaClient.Common.BKTypeSelector;
+            IHashObject result = selector == null ? null : selector.SelectedData as IHashObject;
+            if (result != null && result.GetValue<bool>("cannotmodifyprice", false))
+            {
+                IList goods = Form.Grid.SaveData();
+                if (goods != null && goods.Count > 0 && Form.PriceType.Value != null)
+                {
+                    Service.GetPrice(goods, AppBillUtils.PriceType(Convert.ToInt32(Form.PriceType.Value)), delegate(IList datasource)
+                    {
+                        Form.Grid.DataSource = datasource;
+                    });
+                }
+            }
+            GetYsYfTotal();
+        }
+
+        /// <summary>
+        /// 表体经手人 (the two euser selector columns) changed: the bill is marked changed, as the
+        /// other header and grid edits do.
+        /// </summary>
+        public void doEUserChange(object sender, ColumnChangeEventArgs e)
+        {
+            doDataChange(sender, e);
+        }
+
+        /// <summary>
+        /// 明细删除前: a selected row carrying a coupon code is not deleted (the rule of DoRowDeleting).
+        /// </summary>
+        public void doDetailGridRowDeleting(object sender, System.ComponentModel.CancelEventArgs e)
+        {
+            Galbenia.Windows.Controls.DataGrid grid = sender as Galbenia.Windows.Controls.DataGrid;
+            IHashObject row = grid == null ? null : grid.SelectedRowData;
+            if (row != null && !string.IsNullOrEmpty(row.GetValue<string>("couponcode", "")))
+            {
+                e.Cancel = true;
+            }
+        }
+
+        /// <summary>
+        /// 明细删除后: the goods bills' doRowDeleted (the header opens again once the grid is empty).
+        /// </summary>
+        public void doDetailGridRowDeleted(object sender, EventArgs e)
+        {
+            doRowDeleted(sender, e);
+        }
+
+        /// <summary>
+        /// 序列号选中: the serial panel shows the serials the row now holds, as when the row is selected.
+        /// </summary>
+        public void doGetSerialCellValue(object sender, SelectorSelectedEventArgs e)
+        {
+            doLoadSerial(Form.Grid, e);
+        }
+
+        /// <summary>
+        /// 打印前: printing stops where the bill type's print right is missing (SetPrintAllow's rule).
+        /// </summary>
+        public void doReportBeforeExecute(object sender, System.ComponentModel.CancelEventArgs e)
+        {
+            e.Cancel = !BillPrintLimitUtils.GetPrintLimit(Pack.BillType);
+        }
+        #endregion
+
         #region 快捷键
         /// <summary>
         /// 快捷键:输入实收金额

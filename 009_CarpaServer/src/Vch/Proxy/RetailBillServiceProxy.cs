@@ -391,6 +391,38 @@ namespace CarpaServer.Vch.Proxy
 		{
 			base.Invoke<int>("UpdateLeoWork", new Carpa.Collections.HashObject(new string[] { "workNum" }, new object[] { workNum }), onSuccess);
 		}
+
+		/// <summary>
+		/// Writes the retail bill's lines for the saved bill vchcode; the bill's data back.
+		/// </summary>
+		public void CreateRetailDly(int vchcode, int mode, Carpa.Net.WebServiceSucceedEventHandler<Carpa.Collections.IHashObject> onSuccess)
+		{
+			base.Invoke<Carpa.Collections.IHashObject>("CreateRetailDly", new Carpa.Collections.HashObject(new string[] { "vchcode", "mode" }, new object[] { vchcode, mode }), onSuccess);
+		}
+
+		/// <summary>
+		/// The member card's type and standing (integral, lssave, ...).
+		/// </summary>
+		public Carpa.Collections.IHashObject GetCardType(string vipCardNo)
+		{
+			return base.Invoke<Carpa.Collections.IHashObject>("GetCardType", new Carpa.Collections.HashObject(new string[] { "vipCardNo" }, new object[] { vipCardNo }));
+		}
+
+		/// <summary>
+		/// Turns the draft bill vchcode into the saved bill and records the member's sale; whether it held.
+		/// </summary>
+		public void UpdateRetailDlyDraftAndVipSale(int vchcode, Carpa.Collections.IHashObject param, System.Collections.IList details, Carpa.Net.WebServiceSucceedEventHandler<bool> onSuccess)
+		{
+			base.Invoke<bool>("UpdateRetailDlyDraftAndVipSale", new Carpa.Collections.HashObject(new string[] { "vchcode", "param", "details" }, new object[] { vchcode, param, details }), onSuccess);
+		}
+
+		/// <summary>
+		/// Records the member's sale (savings, discount, points) for the bill.
+		/// </summary>
+		public void UpdateVipSale(Carpa.Collections.IHashObject param, System.Collections.IList details, int vchtype, WebServiceSucceedEventHandler onSuccess)
+		{
+			base.Invoke("UpdateVipSale", new Carpa.Collections.HashObject(new string[] { "param", "details", "vchtype" }, new object[] { param, details, vchtype }), onSuccess, null);
+		}
 	    
     }
 
