@@ -141,7 +141,8 @@ namespace Galbenia.Windows.Controls
             get { return UseBelnoRel; }
         }
 
-        public event EventHandler BeforeExecute;
+        /// <summary>Raised before a print or export; a handler that sets Cancel stops it.</summary>
+        public event EventHandler<System.ComponentModel.CancelEventArgs> BeforeExecute;
 
         public event EventHandler<ReportInitStyleEventArgs> InitReportStyle;
 
@@ -174,8 +175,13 @@ namespace Galbenia.Windows.Controls
         {
             bool export = executeAction == ReportExecuteAction.Export || executeAction == ReportExecuteAction.ExportToExcel || executeAction == ReportExecuteAction.ExportReport;
             UIUtils.CheckError(export ? AllowExport != true : AllowPrint != true, export ? "该报表不允许导出" : "该报表不允许打印");
-            EventHandler before = BeforeExecute;
-            if (before != null) before(this, EventArgs.Empty);
+            EventHandler<System.ComponentModel.CancelEventArgs> before = BeforeExecute;
+            if (before != null)
+            {
+                System.ComponentModel.CancelEventArgs args = new System.ComponentModel.CancelEventArgs();
+                before(this, args);
+                if (args.Cancel) return;
+            }
             IBusinessReportInterceptor business = BusinessReportInterceptor;
             if (business == null) Run(executeAction, null);
             else business.DoCheckReport(new BusinessReportInterceptorCheckReportEventArgs(this, executeAction, check => Run(executeAction, check)));
