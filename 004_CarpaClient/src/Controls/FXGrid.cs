@@ -31,6 +31,12 @@ namespace CarpaClient.Controls
             set { autoAppendRow = value; }
         }
 
+        /// <summary>
+        /// The grid may set its select column (the product selector sets it when the last picked
+        /// product is remembered: UserConfig.RecordLastSelectPtype).
+        /// </summary>
+        public bool AllowSetSelectColum { get; set; }
+
         protected override void Initialize()
         {
             base.Initialize();

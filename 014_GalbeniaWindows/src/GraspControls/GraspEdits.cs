@@ -74,6 +74,51 @@ namespace GraspControls
         }
 
         /// <summary>
+        /// The inner value of the edit (Value: the id or record behind the shown text) as T;
+        /// default(T) when it holds none or none of that type.
+        /// </summary>
+        public T GetInnerValue<T>()
+        {
+            return ConvertInner<T>(Value, default(T));
+        }
+
+        /// <summary>
+        /// The inner value as T; with orText, the shown text stands for it when the edit holds no value.
+        /// </summary>
+        public T GetInnerValue<T>(bool orText)
+        {
+            object inner = Value;
+            if (orText && (inner == null || inner is string && ((string)inner).Length == 0)) inner = Text;
+            return ConvertInner<T>(inner, default(T));
+        }
+
+        /// <summary>
+        /// The field key of the record the edit holds (its Value, else what Enter picked) as T;
+        /// defaultValue when there is no such record or field.
+        /// </summary>
+        public T GetInnerValue<T>(string key, T defaultValue)
+        {
+            System.Collections.IDictionary record = Value as System.Collections.IDictionary ?? EnterPressData as System.Collections.IDictionary;
+            if (record == null || key == null || !record.Contains(key)) return defaultValue;
+            return ConvertInner<T>(record[key], defaultValue);
+        }
+
+        static T ConvertInner<T>(object value, T defaultValue)
+        {
+            if (value == null || value is System.DBNull) return defaultValue;
+            if (value is T) return (T)value;
+            try
+            {
+                System.Type type = System.Nullable.GetUnderlyingType(typeof(T)) ?? typeof(T);
+                return (T)System.Convert.ChangeType(value, type, System.Globalization.CultureInfo.InvariantCulture);
+            }
+            catch (System.Exception)
+            {
+                return defaultValue;
+            }
+        }
+
+        /// <summary>
         /// Draws the edit anew, once a grid column's settings were copied onto it.
         /// </summary>
         public void DoRendering()
