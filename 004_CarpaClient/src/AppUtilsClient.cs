@@ -509,16 +509,6 @@ namespace CarpaClient {
         }
 
         /// <summary>
-        /// The production date or expiry (the date list's value) that a scanned barcode of the product
-        /// brings into a bill row (GoodsPage.AutoInsQty, BarCodeApplyMode 3; inout 1 inbound, 2 outbound):
-        /// found, it is handed to setDate and true is returned. No service (005) gives a barcode's date,
-        /// so none is found: false, and setDate is not called.
-        /// </summary>
-        public static bool AutoInsQty(string ltype, string gtype, string ptypeid, string barcode, Action<DateTime> setDate, int inout) {
-            return false;
-        }
-
-        /// <summary>
         /// A number (an audit level, ...) in Chinese numerals: 1 一, 10 十, 12 十二, 25 二十五.
         /// </summary>
         public static string NumberToChinese(int number) {
