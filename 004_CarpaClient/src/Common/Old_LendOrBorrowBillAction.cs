@@ -42,6 +42,11 @@ namespace CarpaClient.Common
             }
         }
 
+        /// <summary>
+        /// billnumberid of the header row that was current when the dialog was confirmed; 0 when none.
+        /// </summary>
+        public int ReturnBillNumberId { get; set; }
+
         public string strBillIds = string.Empty;
         public string billtype = string.Empty;
         public override void Initialize()
@@ -142,6 +147,8 @@ namespace CarpaClient.Common
 
             this.ReturnRowData = reData;
             this.ReturnHeadData = this.Form.grid.SelectedItems; 
+            IHashObject headRow = this.Form.grid.SelectedRowData;
+            this.ReturnBillNumberId = headRow == null ? 0 : headRow.GetValue<int>("billnumberid", 0);
             this.Form.DoOk();
         }
 

@@ -832,6 +832,15 @@ namespace CarpaClient.Vch
         }
 
         /// <summary>
+        /// The summary a bill of this type gets from the given one (the system summary where the
+        /// callers leave it empty), as the server gives it.
+        /// </summary>
+        public static string GetSummary(string summary, VchType vchType)
+        {
+            return new CarpaServer.Other.Proxy.BusinessCommServiceProxy().GetSummary(summary, (int)vchType);
+        }
+
+        /// <summary>
         /// The table that holds a block of a bill (BillBlock: details, account, preferential, ...)
         /// of this type opened in this state, as the server names its bill tables.
         /// </summary>

@@ -27,6 +27,12 @@ namespace CarpaClient.QP.Stat
         /// entries, which readers skip.
         /// </summary>
         String strBillIds = "";
+
+        /// <summary>
+        /// The template row that was current when the dialog was confirmed.
+        /// </summary>
+        public IHashObject ReturnRowData { get; set; }
+
         public ImportProduceModelAction(ImportProduceModelForm form)
             : base(form)
         {
@@ -46,6 +52,7 @@ namespace CarpaClient.QP.Stat
             // the dialog closes.
             var items = Form.grid2.SelectedItems;
             Form.SelectedItems.Value = items;
+            ReturnRowData = Form.grid.SelectedRowData;
             Form.DoOk();
         }
 

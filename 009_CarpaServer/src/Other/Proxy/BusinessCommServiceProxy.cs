@@ -22,6 +22,11 @@ namespace CarpaServer.Other.Proxy
             return base.Invoke<int>("IsKtypeUseSL", new Carpa.Collections.HashObject(new string[] { "ktypeID" }, new object[] { ktypeID }));
         }
 
+        public bool IsBillDelete(int vchtype, int number)
+        {
+            return base.Invoke<bool>("IsBillDelete", new Carpa.Collections.HashObject(new string[] { "vchtype", "number" }, new object[] { vchtype, number }));
+        }
+
         public object GetSysData(string arg0)
         {
             return base.Invoke<object>("GetSysData", new Carpa.Collections.HashObject(new string[] { "arg0" }, new object[] { arg0 }));
@@ -126,6 +131,11 @@ namespace CarpaServer.Other.Proxy
         public string GetComment(Carpa.Collections.IHashObject bill)
         {
             return base.Invoke<string>("GetComment", new Carpa.Collections.HashObject(new string[] { "bill" }, new object[] { bill }));
+        }
+
+        public string GetSummary(string summary, int vchtype)
+        {
+            return base.Invoke<string>("GetSummary", new Carpa.Collections.HashObject(new string[] { "summary", "vchtype" }, new object[] { summary, vchtype }));
         }
 
         /// <summary>

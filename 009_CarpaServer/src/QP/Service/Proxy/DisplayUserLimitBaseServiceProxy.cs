@@ -355,6 +355,16 @@ namespace CarpaServer.Common.Proxy
 			return Invoke<IList>("GetCustonColumnByPtype", new HashObject(new string[]{"baseType"}, new object[]{baseType}));
 		}
 
+		public void GetCustonColumnByPtype(WebServiceSucceedEventHandler<IList> onSuccess)
+		{
+			Invoke("GetCustonColumnByPtype", new HashObject(), onSuccess, null);
+		}
+
+		public IList GetCustonColumnByPtype()
+		{
+			return Invoke<IList>("GetCustonColumnByPtype", new HashObject());
+		}
+
 		public void GetBillCustonColumnByBilltype(string billtype, WebServiceSucceedEventHandler<IList> onSuccess)
 		{
 			Invoke("GetBillCustonColumnByBilltype", new HashObject(new string[]{"billtype"}, new object[]{billtype}), onSuccess, null);
