@@ -16,6 +16,10 @@ namespace CarpaClient.Vch
     {
         #region IBill成员
         public int promoruleid  = 0;
+        /// <summary>
+        /// 促销金额 (the promotion roll-back resets it with promoruleid)
+        /// </summary>
+        public decimal totalpromomoney = 0;
         public int nid = 0;
         public int flag ;
         public string dtypeid;

@@ -180,6 +180,19 @@ namespace CarpaClient.Vch
             Service.LoadBeforePromoteData(promoBillnumberId, OriginalBtypeid, this.PromoRoolBackSrIndexChangedNew);
         }
 
+        /// <summary>
+        /// (written after SaleBillAction.PromoRollBack's reply) The bill as saved before the
+        /// promotion comes back into the form, both grids included; quantities drop the gifts
+        /// again. No saved data leaves the bill unchanged.
+        /// </summary>
+        private void PromoRoolBackSrIndexChangedNew(IHashObject objs)
+        {
+            if (objs == null) return;
+            Pack.UpdateUI(objs, UIUtils.GetDependValues(objs), new List<string> { "details", "detailscombination", "PO" });
+            foreach (IHashObject o in Form.Grid.Data)
+                o["qty"] = o.GetValue("NoGiftqty");
+        }
+
         private bool IsPromoBill()
         {
             // A rule id that is null, empty or "0" all mean the bill is not a promotion bill.

@@ -13,7 +13,7 @@ namespace CarpaClient.Vch
     /// controls declared in the layout by name and routes every event to the RetailBillAction
     /// attached as this.Action.
     /// </summary>
-    public class RetailBillForm : Form
+    public partial class RetailBillForm : Form
     {
         #region GetControl
         /// <summary>

@@ -491,5 +491,22 @@ namespace CarpaClient.Vch
 
             GridCalcRunner.PriceChange(rowData);
         }
+
+        /// <summary>
+        /// (written after its caller, doGridCellBeginEdit, and RepairSendBillAction's same check)
+        /// A row that hides its prices (nocostlimit) asks whether to clear its price and amount
+        /// data; on OK the row's prices are emptied and the edit goes on, otherwise it stays
+        /// cancelled.
+        /// </summary>
+        private void IsClearData(HashObject rowData, DataGrid grid, DataGridCellBeginEditEventArgs e)
+        {
+            if (!UIUtils.Confirm("是否编辑该行价格信息？点确定会先清空该行价格金额数据再编辑 ！"))
+                return;
+            rowData["nocostlimit"] = false;
+            foreach (string field in "curmsaleprice,nsaletotal,nsaleprice,curmdiscountprice,ntotal,curmtaxprice,ntaxtotal,ntaxmoney,total,discounttotal,taxmoney,taxtotal,price,msaleprice".Split(','))
+                rowData[field] = null;
+            grid.ModifyRowData(e.RowIndex, rowData, true);
+            e.Cancel = false;
+        }
     }
 }

@@ -1,6 +1,6 @@
 namespace CarpaClient.Vch
 {
-    public class SaleBillForm : Galbenia.Windows.Controls.Form
+    public partial class SaleBillForm : Galbenia.Windows.Controls.Form
     {
         internal Galbenia.Windows.Controls.Label lblTitle;
 		internal Galbenia.Windows.Controls.HiddenField PayTag;

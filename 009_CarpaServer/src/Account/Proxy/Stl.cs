@@ -172,6 +172,14 @@ namespace CarpaServer.Vch.Proxy
 		{
 		}
 
+		/// <summary>
+		/// (written for CombinationOrderBillServiceProxy) the sale order's calls on another page service.
+		/// </summary>
+		protected SaleOrderBillServiceProxy(string servicePath)
+			: base(servicePath)
+		{
+		}
+
 
 		/// <summary>
 		/// cid is an int and is boxed into the value array; the server receives it by the name

@@ -2592,5 +2592,12 @@ namespace CarpaServer.Vch.Proxy
 			return Invoke<Carpa.Collections.IHashObject>( methodName,
 								new HashObject(keys, values));
 		}
+		/// <summary>
+		/// (written after its caller, SaleBillAction.ImportProduceModel) the detail rows that the chosen production
+		/// model gives for the stock, merged with the bill's details (qty: how many of the model).
+		/// </summary>
+		public void ImportFromProduceModel(string ptemptypenid, string ktypeid, string userid, bool ifOrder, System.Collections.IList details, string qty, bool ifSale, Carpa.Net.WebServiceSucceedEventHandler<System.Collections.IList> onSuccess) {
+			base.Invoke<System.Collections.IList>("ImportFromProduceModel", new Carpa.Collections.HashObject(new string[] { "ptemptypenid", "ktypeid", "userid", "ifOrder", "details", "qty", "ifSale" }, new object[] { ptemptypenid, ktypeid, userid, ifOrder, details, qty, ifSale }), onSuccess, null);
+		}
 	}
 }

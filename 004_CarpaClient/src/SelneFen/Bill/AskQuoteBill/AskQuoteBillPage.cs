@@ -81,7 +81,7 @@ namespace CarpaClient.Bill.AskQuoteBill
 
             // The price-list source must be bound before CkPrice.Value is restored from
             // CkPriceValue below, or the stored choice has no item to match.
-            Form.CkPrice.DataSource = ServerContext["PriceData"];
+            Form.CkPrice.DataSource = ServerContext["PriceData"] as System.Collections.IEnumerable;
 
             // This assumes the server always sends InputInfo. If it is missing, the cast gives
             // null and the next line throws.

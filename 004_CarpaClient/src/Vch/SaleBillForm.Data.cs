@@ -1,0 +1,24 @@
+using Carpa.Collections;
+
+namespace CarpaClient.Vch
+{
+    /// <summary>
+    /// 销售单 form state (written after what SaleBillAction.4/.5 do with it): the bill's data and
+    /// source values, the review handlers, and the detail rows as the production-model import
+    /// loaded them (serialised).
+    /// </summary>
+    public partial class SaleBillForm
+    {
+        private readonly BillFormData billData = new BillFormData();
+        private readonly IHashObject source = new HashObject();
+        private readonly BillEventInfo eventInfo = new BillEventInfo();
+
+        public BillFormData BillData { get { return billData; } }
+
+        public IHashObject Source { get { return source; } }
+
+        public BillEventInfo EventInfo { get { return eventInfo; } }
+
+        public string OriginalDetailData { get; set; }
+    }
+}
