@@ -434,7 +434,7 @@ namespace CarpaClient.Vch
                     return;
                 }
                 string json = AppBillUtils.PriceType(Convert.ToInt32(base.Form.PriceType.Value));
-                ((CombinationOrderBillServiceProxy) base.Service).GetPrice(data, json, Datasource => (base.Form.Grid.DataSource = Datasource));
+                ((CombinationOrderBillServiceProxy) base.Service).GetPrice(data, json, Datasource => base.Form.Grid.DataSource = Datasource);
             }
         }
 

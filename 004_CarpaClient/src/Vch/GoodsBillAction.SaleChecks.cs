@@ -1,4 +1,8 @@
+using System;
+using System.Collections;
 using System.Collections.Generic;
+using Carpa.Collections;
+using CarpaClient.Utils;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using CarpaServer.Vch.Proxy;
@@ -6,9 +10,10 @@ using CarpaServer.Vch.Proxy;
 namespace CarpaClient.Vch
 {
     /// <summary>
-    /// The sale bills' row check, moved here from SaleBillAction (with the cost-sale box read
-    /// through Pack instead of SaleBillForm's field) so that CombinationSaleBillAction, whose
-    /// command calls it too, reaches it through the base.
+    /// The sale bills' row check, product change (deposit total) and order deposit query, moved
+    /// here from SaleBillAction (the cost-sale box and the deposit total read through Pack
+    /// instead of SaleBillForm's fields) so that CombinationSaleBillAction, whose command and
+    /// form call them too, reaches them through the base.
     /// </summary>
     public abstract partial class GoodsBillAction<TForm, TService> : BillBaseAction<TForm, TService>, IGoodsService
         where TForm : Form
@@ -50,5 +55,63 @@ namespace CarpaClient.Vch
         }
 
         #endregion
+
+        /// <summary>
+        /// After the product change, recompute the deposit total from all rows. The selected row
+        /// gets orderid -1 first, so its old order link is not counted.
+        /// </summary>
+        public void _doPtypeChange(object sender, Galbenia.Windows.Controls.ColumnChangeEventArgs e)
+        {
+            doPtypeChange(sender, e);
+
+            //订金总额
+            var grid = e.Column.OwningGrid;
+            var Data = grid.SaveData();
+            var selectRow = grid.SelectedRowIndex;
+
+            HashObjectList detaillist = new HashObjectList();
+
+            if (grid != null)
+            {
+                foreach (IHashObject o in Data)
+                {
+                    if (o.GetValue<int>("__rowIndex") == selectRow)
+                        o["orderid"] = -1;
+                    detaillist.Add(o);
+                }
+            }
+            HashObject detail = new HashObject();
+            detail["details"] = detaillist;
+            IHashObject dataInfo = new HashObject();
+
+            dataInfo = getNCustomerTotal_S(detail);
+            // isrmb 1 means the total is labelled in local currency, otherwise in original
+            // currency.
+            var ncustomertotal = Pack.Form.FindControl<NumberEdit>("ncustomertotal");
+            ncustomertotal.Label = (dataInfo.GetValue<int>("isrmb", 0)) == 1 ? "订金总额（本币）:" : "订金总额（原币）:";
+            ncustomertotal.Text = (dataInfo.GetValue<decimal>("ncustomertotal", 0)).ToTotalDisplay();
+        }
+
+        //取得订单金额
+        protected IHashObject getNCustomerTotal_S(IHashObject bill)
+        {
+            IHashObject sbill = bill;
+            IList dtDetailSource = (IList)sbill["details"];
+            string orderIdlist = string.Empty;
+            for (var i = 0; i < dtDetailSource.Count; i++)
+            {
+                var d = (IHashObject)dtDetailSource[i];
+                string orderid = d.GetValue<string>("orderid");
+                if (!string.IsNullOrEmpty(orderid))
+                    orderIdlist += orderid + ",";
+            }
+
+            if (!string.IsNullOrEmpty(orderIdlist))
+                orderIdlist = orderIdlist.Substring(0, orderIdlist.LastIndexOf(","));
+
+            IHashObject ncustmerMap = new HashObject();
+            ncustmerMap = Service.GetNCustomerTotal_S(orderIdlist);
+            return ncustmerMap;
+        }
     }
 }

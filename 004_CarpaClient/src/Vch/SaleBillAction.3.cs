@@ -347,28 +347,6 @@ namespace CarpaClient.Vch
             }
         }
 
-        //取得订单金额
-        private IHashObject getNCustomerTotal_S(IHashObject bill)
-        {
-            IHashObject sbill = bill;
-            IList dtDetailSource = (IList)sbill["details"];
-            string orderIdlist = string.Empty;
-            for (var i = 0; i < dtDetailSource.Count; i++)
-            {
-                var d = (IHashObject)dtDetailSource[i];
-                string orderid = d.GetValue<string>("orderid");
-                if (!string.IsNullOrEmpty(orderid))
-                    orderIdlist += orderid + ",";
-            }
-
-            if (!string.IsNullOrEmpty(orderIdlist))
-                orderIdlist = orderIdlist.Substring(0, orderIdlist.LastIndexOf(","));
-
-            IHashObject ncustmerMap = new HashObject();
-            ncustmerMap = Service.GetNCustomerTotal_S(orderIdlist);
-            return ncustmerMap;
-        }
-
         private void GetAccountQty(IHashObject billDetail)
         {
             string ktypeid = billDetail.GetValue<string>("ktypeid");

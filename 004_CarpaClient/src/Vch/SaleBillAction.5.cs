@@ -380,41 +380,6 @@ namespace CarpaClient.Vch
         }
 
         /// <summary>
-        /// After the product change, recompute the deposit total from all rows. The selected row
-        /// gets orderid -1 first, so its old order link is not counted.
-        /// </summary>
-        public void _doPtypeChange(object sender, Galbenia.Windows.Controls.ColumnChangeEventArgs e)
-        {
-            doPtypeChange(sender, e);
-
-            //订金总额
-            var grid = e.Column.OwningGrid;
-            var Data = grid.SaveData();
-            var selectRow = grid.SelectedRowIndex;
-
-            HashObjectList detaillist = new HashObjectList();
-
-            if (grid != null)
-            {
-                foreach (IHashObject o in Data)
-                {
-                    if (o.GetValue<int>("__rowIndex") == selectRow)
-                        o["orderid"] = -1;
-                    detaillist.Add(o);
-                }
-            }
-            HashObject detail = new HashObject();
-            detail["details"] = detaillist;
-            IHashObject dataInfo = new HashObject();
-
-            dataInfo = getNCustomerTotal_S(detail);
-            // isrmb 1 means the total is labelled in local currency, otherwise in original
-            // currency.
-            Form.ncustomertotal.Label = (dataInfo.GetValue<int>("isrmb", 0)) == 1 ? "订金总额（本币）:" : "订金总额（原币）:";
-            Form.ncustomertotal.Text = (dataInfo.GetValue<decimal>("ncustomertotal", 0)).ToTotalDisplay();
-        }
-
-        /// <summary>
         /// The deposit total is recomputed after every reload, so the label and amount follow the
         /// reloaded details.
         /// </summary>

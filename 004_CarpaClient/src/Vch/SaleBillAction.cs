@@ -500,7 +500,7 @@ namespace CarpaClient.Vch
         /// </summary>
         private void IsClearData(HashObject rowData, DataGrid grid, DataGridCellBeginEditEventArgs e)
         {
-            if (!UIUtils.Confirm("是否编辑该行价格信息？点确定会先清空该行价格金额数据再编辑 ！"))
+            if (!Galbenia.Windows.Common.UIUtils.Confirm("是否编辑该行价格信息？点确定会先清空该行价格金额数据再编辑 ！"))
                 return;
             rowData["nocostlimit"] = false;
             foreach (string field in "curmsaleprice,nsaletotal,nsaleprice,curmdiscountprice,ntotal,curmtaxprice,ntaxtotal,ntaxmoney,total,discounttotal,taxmoney,taxtotal,price,msaleprice".Split(','))

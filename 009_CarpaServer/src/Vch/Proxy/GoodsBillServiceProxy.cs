@@ -2599,5 +2599,16 @@ namespace CarpaServer.Vch.Proxy
 		public void ImportFromProduceModel(string ptemptypenid, string ktypeid, string userid, bool ifOrder, System.Collections.IList details, string qty, bool ifSale, Carpa.Net.WebServiceSucceedEventHandler<System.Collections.IList> onSuccess) {
 			base.Invoke<System.Collections.IList>("ImportFromProduceModel", new Carpa.Collections.HashObject(new string[] { "ptemptypenid", "ktypeid", "userid", "ifOrder", "details", "qty", "ifSale" }, new object[] { ptemptypenid, ktypeid, userid, ifOrder, details, qty, ifSale }), onSuccess, null);
 		}
+		/// <summary>
+		/// (moved here from SaleBillServiceProxy, so that the combination sale bill's service has it too)
+		/// This also takes order ids as one joined string, like GetOrderBillExistsId.
+		/// </summary>
+		public void GetNCustomerTotal_S(string orderids, Carpa.Net.WebServiceSucceedEventHandler<Carpa.Collections.IHashObject> onSuccess) {
+			Invoke<Carpa.Collections.IHashObject>("GetNCustomerTotal_S", new HashObject(new string[]{"orderids"}, new object[]{orderids}), onSuccess);
+		}
+
+		public Carpa.Collections.IHashObject GetNCustomerTotal_S(string orderids) {
+			return Invoke<Carpa.Collections.IHashObject>("GetNCustomerTotal_S", new HashObject(new string[]{"orderids"}, new object[]{orderids}));
+		}
 	}
 }

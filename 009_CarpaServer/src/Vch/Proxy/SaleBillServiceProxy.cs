@@ -318,16 +318,6 @@ namespace CarpaServer.Vch.Proxy
 			return Invoke<String>("GetCustomerCodeByBtype", new HashObject(new string[]{"ptypeid", "dealBtypeID"}, new object[]{ptypeid, dealBtypeID}));
 		}
 
-		/// <summary>
-		/// This also takes order ids as one joined string, like GetOrderBillExistsId.
-		/// </summary>
-		public void GetNCustomerTotal_S(string orderids, WebServiceSucceedEventHandler<IHashObject> onSuccess) {
-			Invoke<IHashObject>("GetNCustomerTotal_S", new HashObject(new string[]{"orderids"}, new object[]{orderids}), onSuccess);
-		}
-		
-		public IHashObject GetNCustomerTotal_S(string orderids) {
-			return Invoke<IHashObject>("GetNCustomerTotal_S", new HashObject(new string[]{"orderids"}, new object[]{orderids}));
-		}
 
 		/// <summary>
 		/// The automatic draft is sent as one hash object. The callback carries no result, so a
