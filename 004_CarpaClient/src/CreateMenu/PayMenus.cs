@@ -1,6 +1,7 @@
 using Galbenia.Windows.Controls;
 using CarpaClient.Wx;
 using CarpaClient;
+using CarpaClient.Service;
 
 namespace CarpaClient.CreateMenu
 {
@@ -9,7 +10,7 @@ namespace CarpaClient.CreateMenu
         public override void ExecuteCreatPage()
         {
             AppUtilsClient.CheckActiveThrowMessage();
-            AlipaySetingAction action = new AlipaySetingAction();
+            AliPayAction action = new AliPayAction();
             action.ExecuteModal();
         }
     }
@@ -19,7 +20,7 @@ namespace CarpaClient.CreateMenu
         public override void ExecuteCreatPage()
         {
             AppUtilsClient.CheckActiveThrowMessage();
-            WxSetingAction action = new WxSetingAction();
+            WxPayAction action = new WxPayAction();
             action.ExecuteModal();
         }
     }

@@ -29,6 +29,7 @@ using CarpaServer.Common.Proxy;
 using CarpaClient.SMS;
 using CarpaClient.Base;
 using CarpaClient.WeiXinPublic;
+using CarpaClient.Bill.RetailBill;
 
 namespace CarpaClient.Other.VipCard{
     using Math = System.Math;

@@ -615,6 +615,17 @@ namespace CarpaServer.Account.Proxy
             object[] args = new object[] {billNumberId};
             return this.Invoke<IList>(methodName, new HashObject(names, args));
         }
+
+        /// <summary>
+        /// SaveData as the page service declares it: the bill, its employee and the rows.
+        /// </summary>
+        public int SaveData(string nbillid, string etypeid, IList data)
+        {
+            string methodName = "SaveData";
+            string[] names = new string[] {"nbillid", "etypeid", "data"};
+            object[] args = new object[] {nbillid, etypeid, data};
+            return this.Invoke<int>(methodName, new HashObject(names, args));
+        }
     }
 
     public class PerformanceDistributionCXLineServiceProxy : PageServiceProxy

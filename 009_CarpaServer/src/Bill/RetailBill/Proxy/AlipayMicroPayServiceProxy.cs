@@ -21,5 +21,10 @@ namespace CarpaServer.Bill.RetailBill.Proxy
         {
             return base.Invoke<Carpa.Collections.IHashObject>("GetAliTotalFee", new Carpa.Collections.HashObject(new string[] { "tradeId", "aliTradeId" }, new object[] { tradeId, aliTradeId }));
         }
+
+        public Carpa.Collections.IHashObject MicroPay(Carpa.Collections.IHashObject chargeInfo, string authCode)
+        {
+            return base.Invoke<Carpa.Collections.IHashObject>("MicroPay", new Carpa.Collections.HashObject(new string[] { "chargeInfo", "authCode" }, new object[] { chargeInfo, authCode }));
+        }
     }
 }

@@ -59,5 +59,38 @@ namespace CarpaServer.Bill.RetailBill.Proxy
         {
             base.Invoke("SaveRetailConfig", new Carpa.Collections.HashObject(new string[] { "data" }, new object[] { data }), onSuccess);
         }
+
+        /// <summary>
+        /// The other retail setting pages (RetailBillSetting, RetailOtherSetting) call the same
+        /// methods on their own page services.
+        /// </summary>
+        protected RetailSettingServiceProxy(string servicePath)
+            : base(servicePath)
+        {
+        }
+
+        /// <summary>
+        /// Saves the retail settings (blocking form).
+        /// </summary>
+        public void SaveRetailConfig(Carpa.Collections.IHashObject data)
+        {
+            base.Invoke("SaveRetailConfig", new Carpa.Collections.HashObject(new string[] { "data" }, new object[] { data }));
+        }
+
+        /// <summary>
+        /// Saves the function keys ("hotkey_" fields).
+        /// </summary>
+        public void UpdateHotKey(Carpa.Collections.IHashObject data)
+        {
+            base.Invoke("UpdateHotKey", new Carpa.Collections.HashObject(new string[] { "data" }, new object[] { data }));
+        }
+
+        /// <summary>
+        /// The function keys' initial settings.
+        /// </summary>
+        public void HotKeyDefaul(Carpa.Net.WebServiceSucceedEventHandler<Carpa.Collections.IHashObject> onSuccess)
+        {
+            base.Invoke<Carpa.Collections.IHashObject>("HotKeyDefaul", new Carpa.Collections.HashObject(), onSuccess);
+        }
     }
 }

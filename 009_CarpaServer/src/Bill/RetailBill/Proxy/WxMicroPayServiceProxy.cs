@@ -26,5 +26,10 @@ namespace CarpaServer.Bill.RetailBill.Proxy
         {
             return base.Invoke<Carpa.Collections.IHashObject>("GetWxTotalFee", new Carpa.Collections.HashObject(new string[] { "tradeId", "wxTradeId", "wxMchID" }, new object[] { tradeId, wxTradeId, wxMchID }));
         }
+
+        public Carpa.Collections.IHashObject MicroPay(Carpa.Collections.IHashObject chargeInfo, string authCode)
+        {
+            return base.Invoke<Carpa.Collections.IHashObject>("MicroPay", new Carpa.Collections.HashObject(new string[] { "chargeInfo", "authCode" }, new object[] { chargeInfo, authCode }));
+        }
     }
 }
