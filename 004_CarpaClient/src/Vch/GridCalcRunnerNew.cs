@@ -9,7 +9,7 @@ namespace CarpaClient.Vch
     /// 单据表格计算（新）：在GridCalcRunner的金额、折扣、税额规则上，按单据币种的汇率处理原币单价
     /// （curmsaleprice、curmdiscountprice、curmtaxprice 为原币，price、discountprice、taxprice 为本币）。
     /// </summary>
-    public class GridCalcRunnerNew : GridCalcRunner
+    public partial class GridCalcRunnerNew : GridCalcRunner
     {
         private readonly GoodsBillUI pack;
 

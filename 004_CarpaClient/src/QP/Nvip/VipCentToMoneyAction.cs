@@ -450,7 +450,7 @@ namespace CarpaClient.QP.Nvip
                 }
                  #region 打印功能
 
-                var savedata = new Bill();
+                var savedata = new CarpaClient.Vch.Bill();
                 savedata.FromHash(bill);
                 var saveresult = new CarpaClient.Vch.SaveResult();
                 saveresult.FromHash(data);

@@ -338,5 +338,11 @@ namespace CarpaServer.Bill.Proxy
         {
             Invoke("SaveBillPrintRecord", new HashObject(new string[] { "rowdata" }, new object[] { rowdata }), onSuccess);
         }
+
+        /// <summary>The base info rows (as the client's ptype cache holds them) of the products ptypeIds.</summary>
+        public IList GetPtypeList(IList ptypeIds)
+        {
+            return Invoke<IList>("GetPtypeList", new HashObject(new string[] { "ptypeIds" }, new object[] { ptypeIds }));
+        }
     }
 }

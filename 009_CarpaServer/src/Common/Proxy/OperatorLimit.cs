@@ -4639,5 +4639,8 @@ namespace CarpaServer.Common.Proxy
 		单位销售价格百分比分析,
 		进价来源分析,
 		报表打印,
+		// the goods bill page's negative-stock rights (GoodsPage.DebitCheck, SessionContext's Storage and BillType CheckDebit) that no file numbers: own codes
+		StorageDebit,
+		BillTypeDebit,
 	}
 }
