@@ -704,7 +704,7 @@ namespace CarpaClient.Other
             string BomTreeNmae = string.Empty;
             if (BomTreeNode != null)
             {
-                BomTypeId = (BomTreeNode.Data as IHashObject).GetValue("bmtypeid");
+                BomTypeId = (BomTreeNode.Data as IHashObject).GetValue<string>("bmtypeid");
                 BomTreeNmae = BomTreeNode.Text;
             }
             IHashObject hq = new HashObject();
@@ -741,7 +741,7 @@ namespace CarpaClient.Other
             string BomTreeNmae = string.Empty;
             if (BomTreeNode != null)
             {
-                BomTypeId = (BomTreeNode.Data as IHashObject).GetValue("bmtypeid");
+                BomTypeId = (BomTreeNode.Data as IHashObject).GetValue<string>("bmtypeid");
                 BomTreeNmae = BomTreeNode.Text;
             }
             IHashObject data = Form.Grid.SelectedRowData;

@@ -14,6 +14,7 @@ namespace CarpaClient.Bill.OtherBill
     using CarpaClient;
     using CarpaClient.Common;
     using CarpaServer.Common.Proxy;
+    using CarpaServer.Bill.OtherBill.Proxy;
     using CarpaServer.Other.Proxy;
     using GraspControls;
     using GraspControls.Tc;
@@ -1593,7 +1594,7 @@ namespace CarpaClient.Bill.OtherBill
                     }
                     else
                     {
-                        string dayWeek = base.Form.MonthWeekValueWeek.Text;
+                        dayWeek = base.Form.MonthWeekValueWeek.Text;
                         string dayOfWeek = base.Form.MonthWeekValueDay.Text;
                         e.Data["cycle"] = (string.IsNullOrEmpty(dayWeek) || string.IsNullOrEmpty(dayOfWeek)) ? "" : "每月" + dayWeek + dayOfWeek;
                     }

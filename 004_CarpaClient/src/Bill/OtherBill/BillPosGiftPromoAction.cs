@@ -355,7 +355,7 @@ namespace CarpaClient.Bill.OtherBill
                 // bill goes straight to the server audit.
                 if ((this.billCurrentState == BillCurrentState.BillNoRank) && saveTag)
                 {
-                    CalmebexMessageBox.Ask("单据内容变动，必须先保存才能审核。是否保存后审核？", "单据提示", new string[] { "确定(S)", "取消(C)" }, MsgBoxTypeEnum.Question, 0, true, result =>
+                    GraspMessageBox.Ask("单据内容变动，必须先保存才能审核。是否保存后审核？", "单据提示", new string[] { "确定(S)", "取消(C)" }, MsgBoxTypeEnum.Question, 0, true, result =>
                     {
                         this.isKeyPressed = false;
 

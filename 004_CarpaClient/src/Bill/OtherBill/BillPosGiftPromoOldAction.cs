@@ -18,11 +18,11 @@ using Carpa.Collections;
 using CarpaServer.Common.Proxy;
 using CarpaClient;
 using CarpaClient.Common;
+using CarpaServer.Bill.OtherBill.Proxy;
 using CarpaServer.Other.Proxy;
 using CarpaServer.Bill.Proxy;
 using CarpaClient.Base;
 using CarpaClient.Common;
-using Debug = CarpaClient.Common.Debug;
 
 using CarpaClient.Other;
 using System.ComponentModel;
