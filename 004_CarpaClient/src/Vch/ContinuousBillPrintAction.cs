@@ -11,7 +11,7 @@ namespace CarpaClient.Vch
     /// 单据连续打印(ContinuousPrintAction 的单据版)：RetailRun 中的单据页按 billnumberids 依次载入各单据，
     /// 连续打印；打印、导出按该单据类型的权限。
     /// </summary>
-    public class ContinuousBillPrintAction : ReportBasePager<ContinuousBillPrintForm, ContinuousBillPrintServiceProxy>
+    public class ContinuousBillPrintAction : BillPrintPageAction<ContinuousBillPrintForm, ContinuousBillPrintServiceProxy>
     {
         public ContinuousBillPrintAction(ContinuousBillPrintForm form)
             : base(form)
@@ -27,9 +27,39 @@ namespace CarpaClient.Vch
             return GamlReader.LoadForm<ContinuousBillPrintForm>("Vch/ContinuousBillPrint.gaml");
         }
 
+        protected override HiddenField BillTypeField { get { return Form.billtype; } }
+
+        protected override HiddenField BillNumberIdsField { get { return Form.billnumberids; } }
+
+        protected override Run RetailRun { get { return Form.RetailRun; } }
+    }
+
+    /// <summary>
+    /// 单据打印页(连续打印页与订单打印页共用)：两页的控件同名(billtype、billnumberids、RetailRun)，
+    /// 各自的页给出这些控件。
+    /// </summary>
+    public abstract class BillPrintPageAction<TForm, TService> : ReportBasePager<TForm, TService>
+        where TForm : Form
+        where TService : Carpa.Net.PageServiceProxy, new()
+    {
+        protected BillPrintPageAction(TForm form)
+            : base(form)
+        {
+        }
+
+        protected BillPrintPageAction()
+        {
+        }
+
+        protected abstract HiddenField BillTypeField { get; }
+
+        protected abstract HiddenField BillNumberIdsField { get; }
+
+        protected abstract Run RetailRun { get; }
+
         private BillType BillType
         {
-            get { return (BillType)Convert.ToInt32(Form.billtype.Value ?? 0); }
+            get { return (BillType)Convert.ToInt32(BillTypeField.Value ?? 0); }
         }
 
         /// <summary>
@@ -53,9 +83,9 @@ namespace CarpaClient.Vch
         /// </summary>
         public void doIni(object sender, EventArgs e)
         {
-            Form child = Form.RetailRun.ChildForm;
+            Form child = RetailRun.ChildForm;
             if (child == null) return;
-            child.PageParams["ids"] = Form.billnumberids.Value;
+            child.PageParams["ids"] = BillNumberIdsField.Value;
             child.PageParams["isContinuousPrint"] = 1;
             child.Refresh();
         }

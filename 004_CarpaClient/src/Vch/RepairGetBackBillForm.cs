@@ -3,7 +3,6 @@ using SelneFen.Vch;
 using Galbenia.Windows.Controls;
 using system = System;  
 using System.Windows;
-using ce = Beetle.Sl.EditorControl;
 using CarpaClient.Utils;
 namespace CarpaClient.Vch
 {
