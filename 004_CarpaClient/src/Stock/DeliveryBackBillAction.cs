@@ -25,7 +25,7 @@ namespace CarpaClient.Stock
     /// <summary>
     /// 配送退货单 DeliveryBackBill
     /// </summary>
-    public class DeliveryBackBillAction : GoodsBillAction<DeliveryBackBillForm,DeliveryBackBillServiceProxy>
+    public class DeliveryBackBillAction : GoodsBillAction<DeliveryBackBillForm,DeliveryBackBillServiceProxy>, IDeliveryBillAction
     {
         public DeliveryBackBillAction(DeliveryBackBillForm form) : base(form) { }
         public DeliveryBackBillAction() { }
@@ -791,7 +791,7 @@ namespace CarpaClient.Stock
 
         #endregion
 
-        internal void doKtypeChangeNew(object sender, EventArgs e)
+        public void doKtypeChangeNew(object sender, EventArgs e)
         {
             ChangeGridKtype(((SelectorEdit)sender));
             doKtypeChange(sender, e);

@@ -20,7 +20,7 @@ using CarpaClient.Vch.PriceRules;
 
 namespace CarpaClient.Stock
 {
-    public class DeliveryBillAction : GoodsBillAction<DeliveryBillForm,DeliveryBillServiceProxy>
+    public class DeliveryBillAction : GoodsBillAction<DeliveryBillForm,DeliveryBillServiceProxy>, IDeliveryBillAction
     {
         public DeliveryBillAction(DeliveryBillForm form)
             : base(form)
@@ -960,7 +960,7 @@ namespace CarpaClient.Stock
                 e.SetStyleIndex(vStyleName);
             }
         }
-        internal void doKtypeChangeNew(object sender, EventArgs e)
+        public void doKtypeChangeNew(object sender, EventArgs e)
         {
             ChangeGridKtype((SelectorEdit)sender);
             this.doKtypeChange(sender, e);

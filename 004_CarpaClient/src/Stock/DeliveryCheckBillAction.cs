@@ -456,6 +456,16 @@ namespace CarpaClient.Stock
             InvokeDeliveryBillControlReadOnly(true);
         }
 
+        /// <summary>
+        /// 选项卡切换(written after OperatorBillControlRightNewAction.doPageControlSelected): the
+        /// summary grid shows the bill grid's current lines.
+        /// </summary>
+        public void doPageControlSelected(object sender, EventArgs e)
+        {
+            if (!(sender is PageControl)) return;
+            Form.sumgrid.DataSource = Form.Grid.SaveData();
+        }
+
 
         public DeliveryCheckBillAction(DeliveryCheckBillForm form) : base(form) { }
 

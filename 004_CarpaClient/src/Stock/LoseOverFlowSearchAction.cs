@@ -12,6 +12,7 @@ using System.ComponentModel;
 using CarpaClient.Common;
 using CarpaClient.Plug;
 using Galbenia.Windows.Gaml;
+using SelneFen.Stock;
 
 namespace CarpaClient.Stock
 {

@@ -329,5 +329,19 @@ namespace CarpaClient.Vch
             row[field] = Math.roundTo(value * ExchangeRate, DigitConfig.GetRountDigit(DigitType.Price));
             return true;
         }
+
+        /// <summary>
+        /// 辅助计量单价改变(msaleprice，单位munit，1munit=munitrate个基本单位，MQtyChange 的单价版)：
+        /// 基本单位单价为其÷比率(比率为0时按1)，再按单价重算。例如每箱24、比率12：单价为2。
+        /// </summary>
+        public void MPriceChange(IHashObject row)
+        {
+            decimal? mprice = row.GetValue<decimal?>("msaleprice", null);
+            if (mprice == null)
+                return;
+            decimal rate = row.GetValue<decimal>("munitrate", 1);
+            row["price"] = Math.roundTo(rate == 0 || rate == 1 ? mprice : mprice / rate, DigitConfig.GetRountDigit(DigitType.Price));
+            PriceChange(row);
+        }
     }
 }

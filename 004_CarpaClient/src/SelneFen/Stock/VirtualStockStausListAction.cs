@@ -334,7 +334,7 @@ namespace SelneFen.Stock
 
             // Synchronous save so the detail page gets the current filter values as its base
             // parameters.
-            IHashObject saveData = Form.SaveData(sync: true);
+            IHashObject saveData = Form.SaveData();
             IHashObject h = Form.grid.SelectedRowData;
             PageAction action = ObjectFactory.Create<PageAction>(typeof(StockDetailInputAction));
             action.PageParams = saveData.Clone();

@@ -278,7 +278,7 @@ namespace SelneFen.Vch
             // Supplier buy discount is applied only for gridtype 2 or 4, and only when it is
             // present and non-zero. The order matters: the footer value is set first, then the row
             // discounts are recalculated, then the edit control is updated.
-            if ((!AppUtils.IsNullOrZero(result["buyzekou"]))
+            if ((!AppUtils.IsNullOrZero(result.GetValue<decimal?>("buyzekou")))
                     && (footData["gridtype"].ToString() == "2" || footData["gridtype"].ToString() == "4"))
             {
                 footData[discount.DataField] = result["buyzekou"];

@@ -191,7 +191,7 @@ namespace SelneFen.Vch
         public void doBtypeSelectorSelected(object sender,SelectorSelectedEventArgs e)
         {
             var bfs = (sender as XWSelectorEdit).Selector as BKTypeSelector;
-            var result = bfs.SelectedData;
+            var result = (IHashObject)bfs.SelectedData;
             SetReadOnlyVal(result);
             doCalAfterPreference();
         }
