@@ -53,6 +53,8 @@ namespace CarpaClient
         MultiStockStatusList = 4,
         VirtualStockStausLine = 5,
         VirtualStockStausList = 6,
+        // no file numbers these codes: own codes
+        InitStockPtype,
     }
 
     public enum EShowModal

@@ -11,7 +11,7 @@ namespace CarpaClient.Base
     /// <summary>
     /// Search page for accounting subjects; saving and grouping also carry branch-related values.
     /// </summary>
-    public class AtypeSearchAction : PageAction<AtypeSearchForm, AtypeSearchServiceProxy>, BaseIntf
+    public class AtypeSearchAction : PageAction<AtypeSearchForm, AtypeSearchServiceProxy>, BaseIntf, BaseFzPathIntf
     {
         private BaseUtilsClient baseClient;
 

@@ -14,7 +14,7 @@ using SelneFen.Base;
 
 namespace CarpaClient.Base
 {
-	public class BaseUtilsClient
+	public partial class BaseUtilsClient
 	{
 		private BaseIntf baseIntf;
 		private Galbenia.Windows.Controls.Form form;

@@ -14,7 +14,7 @@ namespace CarpaClient.Base
     /// Branch list: add, copy, edit, delete and categorise branches. The buttons follow the
     /// server's permissions for the current tree level.
     /// </summary>
-    public class BranchListAction : PageAction<BranchListForm, BranchListServiceProxy>, BaseIntf
+    public class BranchListAction : PageAction<BranchListForm, BranchListServiceProxy>, BaseIntf, BaseFzPathIntf
     {
         private BaseUtilsClient baseClient;
 

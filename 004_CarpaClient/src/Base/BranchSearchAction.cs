@@ -12,7 +12,7 @@ namespace CarpaClient.Base
     /// Search page for branches; branch ids "00001" and "00004" are system records and may not be
     /// edited or deleted.
     /// </summary>
-    public class BranchSearchAction : PageAction<BranchSearchForm, BranchSearchServiceProxy>, BaseIntf
+    public class BranchSearchAction : PageAction<BranchSearchForm, BranchSearchServiceProxy>, BaseIntf, BaseFzPathIntf
     {
         private BaseUtilsClient baseClient;
 

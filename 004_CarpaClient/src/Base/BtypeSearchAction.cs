@@ -13,7 +13,7 @@ namespace CarpaClient.Base
     /// Search page for trading partners; the shared edit, delete, save and grouping logic lives in
     /// BaseUtilsClient, which calls back through the BaseIntf methods below.
     /// </summary>
-    public class BtypeSearchAction : PageAction<BtypeSearchForm, BtypeSearchServiceProxy>, BaseIntf
+    public class BtypeSearchAction : PageAction<BtypeSearchForm, BtypeSearchServiceProxy>, BaseIntf, BaseFzPathIntf
     {
         private BaseUtilsClient baseClient;
 

@@ -14,7 +14,7 @@ namespace CarpaClient.Base {
     /// Employee list page; it implements BaseIntf so BaseUtilsClient can call back into this page's
     /// service.
     /// </summary>
-    public class EmployeeSearchAction : PageAction<EmployeeSearchForm, EmployeeSearchServiceProxy>, BaseIntf {
+    public class EmployeeSearchAction : PageAction<EmployeeSearchForm, EmployeeSearchServiceProxy>, BaseIntf, BaseFzPathIntf {
 
         //********************server************************************
 

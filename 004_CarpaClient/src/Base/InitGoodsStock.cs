@@ -50,7 +50,7 @@ namespace CarpaClient.Base
         public override void Initialize()
         {
             base.Initialize();
-            MainForm.Grid.ConfigID = (int)XWGridConfigId.InitStockPtype;
+            MainForm.Grid.ConfigID = (int)ConfigId.InitStockPtype;
         }
 
         protected override void InitPage()
@@ -271,7 +271,7 @@ namespace CarpaClient.Base
             UIUtils.CheckError(data.GetValue<int>("sonnum", 0) > 0, "不可修改某一类商品!");
             Service.CheckDate(tempPtypeID, result =>
             {
-                CarpaClient.Common.BusinessComm.WriteLog((MainForm as ReportForm).Title, "修改", "");
+                CarpaClient.Common.BusinessComm.WriteLog((MainForm as ReportBasePageForm).Title, "修改", "");
                 //获得商品成本算法
                 var ptypeService = new PtypeEditServiceProxy();
                 int lmode = ptypeService.GetPtypeInfo(tempPtypeID).GetValue<int>("costmode");

@@ -14,7 +14,7 @@ namespace CarpaClient.Base {
     using CarpaServer.Base.Proxy;
     
     
-    public class PtypeSearchAction : PageAction<PtypeSearchForm, PtypeSearchServiceProxy>, BaseIntf {
+    public class PtypeSearchAction : PageAction<PtypeSearchForm, PtypeSearchServiceProxy>, BaseIntf, BaseFzPathIntf {
         
         /// <summary>
         ///基本资料编辑通用客户端

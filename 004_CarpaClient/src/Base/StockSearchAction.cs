@@ -13,7 +13,7 @@ namespace CarpaClient.Base
 	/// Page action for the warehouse list; edit, delete, confirm and path work go through
 	/// BaseUtilsClient under the "K" type code.
 	/// </summary>
-	public class StockSearchAction : PageAction<StockSearchForm, StockSearchServiceProxy>, BaseIntf
+	public class StockSearchAction : PageAction<StockSearchForm, StockSearchServiceProxy>, BaseIntf, BaseFzPathIntf
 	{
 		BaseUtilsClient baseClient;
 		public StockSearchAction()

@@ -20,7 +20,7 @@ namespace CarpaClient.Ini
     /// 商品期初
     /// </summary>
     /// 
-    public class IniGoodsAction : PageAction<IniGoodsForm, IniGoodsServiceProxy>, BaseIntf
+    public class IniGoodsAction : PageAction<IniGoodsForm, IniGoodsServiceProxy>, BaseIntf, BaseFzPathIntf
     {
         private BaseUtilsClient baseClient;
         public override void Initialize()

@@ -510,5 +510,12 @@ namespace CarpaServer.Base.Proxy {
         public IHashObject GetPPtypeInfo(string pptypeid) {
             return Invoke<IHashObject>("GetPPtypeInfo", new HashObject(new string[] { "pptypeid" }, new object[] { pptypeid }));
         }
+
+        /// <summary>
+        /// The product's record (costmode: its cost method; the opening stock page reads it).
+        /// </summary>
+        public IHashObject GetPtypeInfo(string ptypeid) {
+            return Invoke<IHashObject>("GetPtypeInfo", new HashObject(new string[] { "ptypeid" }, new object[] { ptypeid }));
+        }
     }
 }
