@@ -4642,5 +4642,8 @@ namespace CarpaServer.Common.Proxy
 		// the goods bill page's negative-stock rights (GoodsPage.DebitCheck, SessionContext's Storage and BillType CheckDebit) that no file numbers: own codes
 		StorageDebit,
 		BillTypeDebit,
+		// the opening goods stock page's right and kind (InitGoodsStock, as OperatorLimitItems and LimitTypeList) that no file numbers: own codes
+		MtypeProfess,
+		BeginBussiness,
 	}
 }
