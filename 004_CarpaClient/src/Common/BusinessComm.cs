@@ -110,6 +110,22 @@ namespace CarpaClient.Common
         }
 
         /// <summary>
+        /// 发送单据 vchcode(单据类型 vchtype)的审批流消息(不等待服务端返回)
+        /// </summary>
+        public static void SendFlowMessage(int vchtype, string vchcode)
+        {
+            new BusinessCommServiceProxy().SendFlowMessage(vchtype, vchcode, null);
+        }
+
+        /// <summary>
+        /// 会计年度的开始日期、结束日期(startdate、enddate)；year 为 "0" 时是本年
+        /// </summary>
+        public static IHashObject YearDateInfo(string year)
+        {
+            return new BusinessCommServiceProxy().YearDateInfo(year);
+        }
+
+        /// <summary>
         /// 选中 rowIndex 行；行数不足时选中最后一行，无行时不选
         /// </summary>
         static void SelectRow(DataGrid grid, int rowIndex)

@@ -606,9 +606,9 @@ namespace CarpaClient.Other
         }
         private void LoadPeriod()
         {
-            var sysYear = SysData.AcYearPeriod;
+            var sysYear = Convert.ToString(SysData.GetSysData("AcYearPeriod"));
             Form.Year.Text = string.IsNullOrEmpty(sysYear) ? Service.GetSysYear() : sysYear;
-            var sysPeriod = SysData.IniAcPeriod;
+            var sysPeriod = Convert.ToString(SysData.GetSysData("IniAcPeriod"));
             // The period combo is 0-based, so month n maps to index n-1. The server month is used
             // when no opening period is stored.
             Form.Period.SelectedIndex = string.IsNullOrEmpty(sysPeriod) ? Convert.ToInt32(Service.GetSysMonth()) - 1 : Convert.ToInt32(sysPeriod) - 1;
@@ -626,7 +626,7 @@ namespace CarpaClient.Other
             if (SysData.IniOver == 1)
             {
                 Form.PeriodGrid.IsReadOnly = true;
-                Form.Period.Text = SysData.AcPeriod;
+                Form.Period.Text = SysData.AcPeriod.ToString();
             }
             else
             {

@@ -348,7 +348,7 @@ namespace CarpaClient.Report
                     btypeEditAction.TargetForm = MainForm;
                     btypeEditAction.PageParams = obj;
                     btypeEditAction.Status = status;
-                    btypeEditAction.Form.Cancel.Click += new EventHandler(ActionClosed);
+                    btypeEditAction.Form.Cancel += new EventHandler<System.ComponentModel.CancelEventArgs>(ActionClosed);
                     btypeEditAction.ExecuteModal();
 
                     break;

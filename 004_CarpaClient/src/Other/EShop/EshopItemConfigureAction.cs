@@ -82,7 +82,7 @@ namespace CarpaClient.Other.EShop
             }
             // The selected shop's fields are copied into the form data after validation, so the
             // save carries both the shop key and the chosen ids.
-            base.Form.Eshop.SelectedItem.CopyTo(formData);
+            ((IHashObject)base.Form.Eshop.SelectedItem).CopyTo(formData);
             // The success message is shown only from the save callback, after the service call
             // completes.
             base.Service.SaveDZTConfig(formData, delegate {

@@ -284,7 +284,7 @@ namespace CarpaClient.Report.finance
             if (!LimitUtils.Limit(1409, OperatorLimit.Query)) return;
             //凭证调阅
             int vchcode = MainForm.Grid.SelectedRowData.GetValue<int>("vchcode", 0);
-            VoucherHelp.CallFormVoucher(vchcode);
+            VoucherHelp.CallFormVoucher(vchcode, BillOpenState.REV, 0, true);
         }
 
         public void BatchOperate(string cmode, string smode)

@@ -284,7 +284,7 @@ using Math = System.Math;
             {
                 return;
             }
-            VoucherHelp.CallFormVoucher(vchcode);
+            VoucherHelp.CallFormVoucher(vchcode, BillOpenState.vsView, 0, true, 0, 0);
         }
 
         private void DoQueryClick(object sender, EventArgs e)

@@ -66,13 +66,13 @@ namespace SelneFen.Report
 				Name = "Filter",
 				SelectedIndex = 0,
 				DropDownStyle = DropDownStyle.DropDownList,
-				Change = (sender, e) => { 
+			};
+			filter.Change += (sender, e) => { 
 					// Stores the selected index (0 all, 1 equal to zero, 2 greater than zero) in
 					// the query parameters before reloading, so the reload uses the new choice.
 					PageParams["filter"] = MainForm.FindControl<DropDownEdit>("Filter").SelectedIndex; 
 					LoadBrGridData();
-				}
-			};
+				};
 			filter.Items.Add(new ListItem { Text = "显示所有", Value = 0});
 			filter.Items.Add(new ListItem { Text = "显示等于0", Value = 1});
 			filter.Items.Add(new ListItem { Text = "显示大于0", Value = 2});

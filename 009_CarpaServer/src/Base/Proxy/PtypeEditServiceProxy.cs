@@ -510,5 +510,12 @@ namespace CarpaServer.Base.Proxy {
         public IHashObject GetPPtypeInfo(string pptypeid) {
             return Invoke<IHashObject>("GetPPtypeInfo", new HashObject(new string[] { "pptypeid" }, new object[] { pptypeid }));
         }
+
+        /// <summary>
+        /// The price types shown as price columns (prtypeid, prdisname).
+        /// </summary>
+        public IList GetPriceColumn() {
+            return Invoke<IList>("GetPriceColumn", new HashObject());
+        }
     }
 }

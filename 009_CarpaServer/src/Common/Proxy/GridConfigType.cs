@@ -8,5 +8,6 @@ namespace CarpaServer.Common.Proxy
     {
         GoodsNegativeQuery = 20001,
         BrGoodService = 20002,
+        InitGuide = 20003,
     }
 }

@@ -4639,5 +4639,7 @@ namespace CarpaServer.Common.Proxy
 		单位销售价格百分比分析,
 		进价来源分析,
 		报表打印,
+		// the initialisation wizard's right (IniGuideInfoAction, as OperatorLimitClass) that no file numbers: own code
+		IniWizard,
 	}
 }

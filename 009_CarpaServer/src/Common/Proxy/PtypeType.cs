@@ -15,5 +15,6 @@ namespace CarpaServer.Common.Proxy
         Material = 5,
         Product = 6,
         费用 = 7,
+        Fuel = 8,
     }
 }

@@ -17,9 +17,9 @@ namespace CarpaServer.Other.Proxy
             return base.Invoke<System.Collections.IList>("GetBarCodeList", new Carpa.Collections.HashObject(new string[] { "pTypeID" }, new object[] { pTypeID }));
         }
 
-        public object GetMultBarCodeString(string pTypeId, string arg1)
+        public string GetMultBarCodeString(string pTypeId, string arg1)
         {
-            return base.Invoke<object>("GetMultBarCodeString", new Carpa.Collections.HashObject(new string[] { "pTypeId", "arg1" }, new object[] { pTypeId, arg1 }));
+            return base.Invoke<string>("GetMultBarCodeString", new Carpa.Collections.HashObject(new string[] { "pTypeId", "arg1" }, new object[] { pTypeId, arg1 }));
         }
     }
 }

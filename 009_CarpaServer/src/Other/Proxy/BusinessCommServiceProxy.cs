@@ -164,5 +164,24 @@ namespace CarpaServer.Other.Proxy
         {
             return base.Invoke<Carpa.Collections.IHashObject>("CheckProdCostBeforeSave", new Carpa.Collections.HashObject(new string[] { "args" }, new object[] { args }));
         }
+    
+
+        /// <summary>
+        /// Sends the approval-flow message of the bill vchcode of vchtype (to those whom its flow
+        /// names), not waiting for the server.
+        /// </summary>
+        public void SendFlowMessage(int vchtype, string vchcode, WebServiceSucceedEventHandler onSuccess)
+        {
+            base.Invoke("SendFlowMessage", new Carpa.Collections.HashObject(new string[] { "vchtype", "vchcode" }, new object[] { vchtype, vchcode }), onSuccess);
+        }
+
+        /// <summary>
+        /// The start and end dates (startdate, enddate) of the accounting year: the current one for
+        /// "0".
+        /// </summary>
+        public Carpa.Collections.IHashObject YearDateInfo(string year)
+        {
+            return base.Invoke<Carpa.Collections.IHashObject>("YearDateInfo", new Carpa.Collections.HashObject(new string[] { "year" }, new object[] { year }));
+        }
     }
 }

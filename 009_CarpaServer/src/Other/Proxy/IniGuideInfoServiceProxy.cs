@@ -37,9 +37,9 @@ namespace CarpaServer.Other.Proxy
             return base.Invoke<object>("GetSysMonth", new Carpa.Collections.HashObject());
         }
 
-        public object GetSysYear()
+        public string GetSysYear()
         {
-            return base.Invoke<object>("GetSysYear", new Carpa.Collections.HashObject());
+            return base.Invoke<string>("GetSysYear", new Carpa.Collections.HashObject());
         }
 
         public System.Collections.IList GetTypeLen(string state, int arg1)
