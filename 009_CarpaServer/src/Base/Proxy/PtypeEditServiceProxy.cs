@@ -517,5 +517,12 @@ namespace CarpaServer.Base.Proxy {
         public IHashObject GetPtypeInfo(string ptypeid) {
             return Invoke<IHashObject>("GetPtypeInfo", new HashObject(new string[] { "ptypeid" }, new object[] { ptypeid }));
         }
+
+        /// <summary>
+        /// The price types shown as price columns (prtypeid, prdisname).
+        /// </summary>
+        public IList GetPriceColumn() {
+            return Invoke<IList>("GetPriceColumn", new HashObject());
+        }
     }
 }

@@ -4645,5 +4645,7 @@ namespace CarpaServer.Common.Proxy
 		// the opening goods stock page's right and kind (InitGoodsStock, as OperatorLimitItems and LimitTypeList) that no file numbers: own codes
 		MtypeProfess,
 		BeginBussiness,
+		// the initialisation wizard's right (IniGuideInfoAction, as OperatorLimitClass) that no file numbers: own code
+		IniWizard,
 	}
 }
