@@ -11,14 +11,6 @@ namespace CarpaClient.Vch
         where TService : GoodsBillServiceProxy
     {
         /// <summary>
-        /// 离开一行前(调拨类单据的表格)：同 doSelectionBeforeChanged。
-        /// </summary>
-        public void doSelectionBeforeChangedTwo(object sender, EventArgs e)
-        {
-            doSelectionBeforeChanged(sender, e);
-        }
-
-        /// <summary>
         /// 换货、拆装单一侧的仓库改变：该仓库对应表格(按控件名 StockIn/StockOut)各行改为新仓库并重填货位，
         /// 再同另一侧的 doKtypeChange。
         /// </summary>
