@@ -509,6 +509,19 @@ namespace CarpaClient {
         }
 
         /// <summary>
+        /// The production date or expiry (the date list's value) that a scanned barcode of the product
+        /// brings into a bill row (GoodsPage.AutoInsQty, BarCodeApplyMode 3; inout 1 inbound, 2 outbound),
+        /// asked of the server: found, it is handed to setDate and true is returned.
+        /// </summary>
+        public static bool AutoInsQty(string ltype, string gtype, string ptypeid, string barcode, Action<DateTime> setDate, int inout) {
+            object date = new CarpaServer.Other.Proxy.BusinessCommServiceProxy().AutoInsQty(ltype, gtype, ptypeid, barcode, inout);
+            DateTime dt;
+            if (date == null || !DateTime.TryParse(date.ToString(), out dt)) return false;
+            setDate(dt);
+            return true;
+        }
+
+        /// <summary>
         /// A number (an audit level, ...) in Chinese numerals: 1 一, 10 十, 12 十二, 25 二十五.
         /// </summary>
         public static string NumberToChinese(int number) {

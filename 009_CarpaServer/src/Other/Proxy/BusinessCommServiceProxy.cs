@@ -183,5 +183,15 @@ namespace CarpaServer.Other.Proxy
         {
             return base.Invoke<Carpa.Collections.IHashObject>("YearDateInfo", new Carpa.Collections.HashObject(new string[] { "year" }, new object[] { year }));
         }
+
+        /// <summary>
+        /// The date (the date list's production date or expiry) that a scanned barcode of the
+        /// product brings into a bill row (AppUtilsClient.AutoInsQty; inout 1 inbound, 2 outbound);
+        /// null when the barcode brings none.
+        /// </summary>
+        public object AutoInsQty(string ltype, string gtype, string ptypeid, string barcode, int inout)
+        {
+            return base.Invoke<object>("AutoInsQty", new Carpa.Collections.HashObject(new string[] { "ltype", "gtype", "ptypeid", "barcode", "inout" }, new object[] { ltype, gtype, ptypeid, barcode, inout }));
+        }
     }
 }
