@@ -115,5 +115,16 @@ namespace CarpaClient.Vch
                 form.Grid.FindColumn("cargoid").DesignVisible = UserConfig.mngcargospace && !ifwx;
             }
         }
+
+        /// <summary>
+        /// 导入单据明细(GoodsBillAction.ImportBillDetails，同 GiveBillAction.doImportBill 的分支机构与仓库)
+        /// </summary>
+        public void doImportBill(object sender, EventArgs e)
+        {
+            IHashObject para = new HashObject();
+            para["stypeid"] = Form.Subsite.Value;
+            para["ktypeid"] = Form.Stock.Value;
+            ImportBillDetails(Form.Grid, para);
+        }
     }
 }

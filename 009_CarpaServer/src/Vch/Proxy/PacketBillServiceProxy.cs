@@ -57,5 +57,15 @@ namespace CarpaServer.Vch.Proxy {
 					new object[] {
 							data}));
 		}
+		
+		/// <summary>
+		/// 配方组装、拆卸加载: the parameters go whole under "_params", as the server's LoadProduceModel reads them.
+		/// </summary>
+		public void LoadProduceModel(IHashObject _params, WebServiceSucceedEventHandler<IHashObject> onSuccess) {
+			this.Invoke<IHashObject>("LoadProduceModel", new HashObject(new string[] {
+							"_params"}, 
+					new object[] {
+							_params}), onSuccess, null);
+		}
 	}
 }
