@@ -674,9 +674,9 @@ namespace CarpaClient.Bill.OtherBill
                 switch (Convert.ToInt32(num / 10000000))
                 {
                     case 2:
-                        Msg.ShowInformation("促销单据重复，正在退出！");
+                        UIUtils.ShowMessage("促销单据重复，正在退出！");
 
-                        base.Close();
+                        base.Form.Close();
                         break;
                     default:
                         this.vchcode = num;
@@ -690,7 +690,7 @@ namespace CarpaClient.Bill.OtherBill
                             if (this.isent)
                             {
                                 this.isent = false;
-                                if (Msg.AskQuestion("是否存储单据生成促销信息？", true))
+                                if (UIUtils.Confirm("是否存储单据生成促销信息？"))
                                 {
                                     this.GenPromotion();
                                 }
@@ -707,8 +707,8 @@ namespace CarpaClient.Bill.OtherBill
                                 }
                                 else
                                 {
-                                    Msg.ShowInformation("单据保存成功！");
-                                    if (close) { base.Close(); }
+                                    UIUtils.ShowMessage("单据保存成功！");
+                                    if (close) { base.Form.Close(); }
                                     else
                                     {
                                         this.billOpenState = BillOpenState.BillEdit;
