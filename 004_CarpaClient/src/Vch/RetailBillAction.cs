@@ -168,29 +168,6 @@ namespace CarpaClient.Vch
 
         #region 表头、表体
         /// <summary>
-        /// 往来单位选择器选中 (SaleBillAction's and CombinationSaleBillAction's handler of the same
-        /// name): a customer that forbids price changes reprices the grid at the bill's price level;
-        /// then the receivable and payable totals.
-        /// </summary>
-        public void doBtypeSelectorSelected(object sender, SelectorSelectedEventArgs e)
-        {
-            CarpaClient.Common.BKTypeSelector selector = (sender as XWSelectorEdit).Selector as CarpaClient.Common.BKTypeSelector;
-            IHashObject result = selector == null ? null : selector.SelectedData as IHashObject;
-            if (result != null && result.GetValue<bool>("cannotmodifyprice", false))
-            {
-                IList goods = Form.Grid.SaveData();
-                if (goods != null && goods.Count > 0 && Form.PriceType.Value != null)
-                {
-                    Service.GetPrice(goods, AppBillUtils.PriceType(Convert.ToInt32(Form.PriceType.Value)), delegate(IList datasource)
-                    {
-                        Form.Grid.DataSource = datasource;
-                    });
-                }
-            }
-            GetYsYfTotal();
-        }
-
-        /// <summary>
         /// 表体经手人 (the two euser selector columns) changed: the bill is marked changed, as the
         /// other header and grid edits do.
         /// </summary>
@@ -228,13 +205,6 @@ namespace CarpaClient.Vch
             doLoadSerial(Form.Grid, e);
         }
 
-        /// <summary>
-        /// 打印前: printing stops where the bill type's print right is missing (SetPrintAllow's rule).
-        /// </summary>
-        public void doReportBeforeExecute(object sender, System.ComponentModel.CancelEventArgs e)
-        {
-            e.Cancel = !BillPrintLimitUtils.GetPrintLimit(Pack.BillType);
-        }
         #endregion
 
         #region 快捷键

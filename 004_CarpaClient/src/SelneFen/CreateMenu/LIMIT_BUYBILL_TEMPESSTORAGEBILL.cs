@@ -1,5 +1,6 @@
 using CarpaClient.Plug;
 using SelneFen.Vch;
+using CarpaClient.Vch;
 using CarpaClient.CreateMenu;
 
 namespace SelneFen.CreateMenu

@@ -48,6 +48,14 @@ namespace CarpaServer.Vch.Proxy
 			Invoke<IList>("GetCostPriceAll", new HashObject(new string[] {"ptypeids", "stypeid"}, new object[] { ptypeids, stypeid }), onSuccess, null);
 		}
 	    
+
+		/// <summary>
+		/// 得到单据页面载入数据 (as SaleBackBillServiceProxy's)
+		/// </summary>
+		public void getLoadedData(WebServiceSucceedEventHandler onSuccess)
+		{
+			Invoke("getLoadedData", new HashObject(), onSuccess, null);
+		}
     }
 
 }
