@@ -131,14 +131,8 @@ namespace CarpaClient.Vch
 
         #region 导入
 
-        /// <summary>引入单据所列的单据类型 (BuyBillAction's, SaleOrderBillAction's list).</summary>
-        protected virtual string ImportBillTypes
-        {
-            get { return "301,34,6,144,146,305,300,11,45,140,142,17,21,57,184,185,187,188,178,191,196,197,215,139,126"; }
-        }
-
         /// <summary>
-        /// 引入单据 (WtBackBillAction's doImportBill): the rows chosen in the bill-row picker are
+        /// 引入单据 (WtBackBillAction's doImportBill, BuyBillAction's list of source bill types): the rows chosen in the bill-row picker are
         /// laid over a new row's defaults and appended to the details.
         /// </summary>
         public void doImportBill(object sender, EventArgs e)
@@ -146,7 +140,7 @@ namespace CarpaClient.Vch
             IHashObject bill = Pack.Form.SaveData(true).Clone();
             IList details = (IList)bill["details"];
             PageAction action = ObjectFactory.Create<PageAction>(typeof(ImportBillAction));
-            action.PageParams["billtypes"] = ImportBillTypes;
+            action.PageParams["billtypes"] = "301,34,6,144,146,305,300,11,45,140,142,17,21,57,184,185,187,188,178,191,196,197,215,139,126";
             action.PageParams["billcount"] = details.Count;
             action.PageParams["stypeid"] = HeadValue(Pack.Subsite);
             action.PageParams["btypeid"] = HeadValue(Pack.Btype);

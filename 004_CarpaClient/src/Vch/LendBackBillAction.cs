@@ -1,3 +1,4 @@
+// written after BorrowBackBillAction, which it cannot derive from (its form is another class): only what its form wires that GoodsBillAction lacks and the values it differs in
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -33,130 +34,6 @@ namespace CarpaClient.Vch
             if (!ClientBillUtils.GetDraftQueryLimit((int)BillType.LEND_VCHTYPE))
             {
                 Form.LoadLendBill.IsVisible = false;
-            }
-        }
-        protected override void _initDetailData(IHashObject data)
-        {
-            // These are the defaults for a new detail row: no second unit, a unit rate of 1, and
-            // no serial numbers.
-            data["isunittwo"] = 0;
-            data["unitrate"] = 1;
-            data["ifserial"] = 0;
-            data["serial"] = "";
-            data["unitone"] = "";
-            data["unittwo"] = "";
-            data["serialcount"] = 0;
-        }
-
-        /// <summary>
-        /// 刷新界面
-        /// </summary>
-        public override void _refreshUI()
-        {
-            LendBackBillForm form = Form;
-            //设置读写状态
-            IControl[] readonlyControls = new IControl[]{
-                form.Btype
-                ,form.BillDate
-                ,form.BillCode
-                ,form.Employee
-                ,form.Subsite
-                ,form.Department
-                ,form.Stock
-                ,form.Explain
-                ,form.Comment
-                ,form.ShowHeadDetail
-                ,form.UserCodeOrFullName
-                ,form.QueryFilter
-                ,form.QueryPtype
-                ,form.btnSendMessage
-                ,form.LoadDraft
-                ,form.VaildataDraft
-                , form.btnClose
-             };
-            // A hidden value of "1" means the grid must be read-only, for example while a bill is
-            // under audit. In that case the listed controls are disabled, the audit view is shown
-            // and the close button is enabled.
-            string isStart = Form.hdnGridReadOnly.Value.ToString();
-            bool isEnabled = isStart != "1";
-            BatchEnabled(readonlyControls, isEnabled);
-
-            form.auditBill.IsVisible = !isEnabled;
-            this.Form.btnClose.IsEnabled = !isEnabled;
-            form.Grid.IsReadOnly = !isEnabled;
-            // The "relation" flag locks branch and partner for a linked bill. It is removed after
-            // use, so it applies only on the first refresh.
-            bool isRelation = PageParams.GetValue<bool>("relation");
-            if (isRelation)
-            {
-                form.Subsite.IsReadOnly = isRelation;
-                form.Btype.IsReadOnly = isRelation;
-                PageParams.Remove("relation");
-            }
-        }
-        /// <summary>
-        /// 保存前检查
-        /// </summary>
-        /// <param name="data"></param>
-        /// <returns></returns>
-        protected override bool doSaveCheck(Bill data)
-        {
-            // base.doSaveCheck runs here and runs again inside CheckHeadData. The && chain stops
-            // at the first check that fails.
-            return base.doSaveCheck(data) && CheckHeadData(data) && CheckDetailsData(data);
-        }
-        private bool CheckHeadData(Bill data)
-        {
-            if (!base.doSaveCheck(data))
-            {
-                return false;
-            }
-            // Each failed check shows its alert and then hands focus to the offending control
-            // through CursorControl. The value CursorControl returns becomes the result of the
-            // check.
-            if (UIUtils.CheckAlert(string.IsNullOrEmpty(data.dealbtypeid), "往来单位不能为空！"))
-            {
-                return CursorControl.CheckControl(Form.Btype);
-            }
-            if (UIUtils.CheckAlert(string.IsNullOrEmpty(data.ktypeid), "仓库不能为空！"))
-            {
-                return CursorControl.CheckControl(Form.Stock);
-            }
-            //表体
-            if (UIUtils.CheckAlert(data.details == null || data.details.Count == 0, "没有填写商品！"))
-            {
-                return CursorControl.CheckPtype(Form.Grid);
-            }
-            return true;
-        }
-        /// <summary>
-        /// 数据检查
-        /// </summary>
-        /// <param name="data"></param>
-        /// <returns></returns>
-        private bool CheckDetailsData(Bill data)
-        {
-            return CursorControl.CheckQtyAndUnitrate(data, Form.Grid);
-        }
-        protected override void BindDraftBillComplete(IHashObject billInfo)
-        {
-            base.BindDraftBillComplete(billInfo);
-            IList bodyData = billInfo["details"] as IList;
-            // Each row overwrites the lock state, so the last row decides it. If that row has a
-            // frombillid above 0, branch and partner stay read-only. An empty list leaves the
-            // state unchanged.
-            foreach (IHashObject rowData in bodyData)
-            {
-                if (rowData.GetValue<int>("frombillid", 0) > 0)
-                {
-                    Form.Subsite.IsReadOnly = true;
-                    Form.Btype.IsReadOnly = true;
-                }
-                else
-                {
-                    Form.Subsite.IsReadOnly = false;
-                    Form.Btype.IsReadOnly = false;
-                }
             }
         }
 
@@ -238,55 +115,7 @@ namespace CarpaClient.Vch
                     Pack.IsTriggerControlChange = false;
                 }
 
-
-
             };
-        }
-
-
-
-
-        //上传文件
-        public void DoUpFile(object sender, EventArgs e)
-        {
-            // This does nothing when the upload button is hidden or disabled, so a trigger from
-            // elsewhere cannot bypass its state.
-            if (!Form.btnUpFile.IsVisible || !Form.btnUpFile.IsEnabled)
-                return;
-
-            var queryParams = new HashObject();
-            queryParams["readonly"] = Form.hdnGridReadOnly.Value.ToString();
-            queryParams["billtype"] = Form.BillType.Value;
-            queryParams["billindextype"] = 0;
-            queryParams["billnumberid"] = Form.BillNumberId.Value;
-            queryParams["guid"] = Pack.BillGuid;
-
-            var upAction = ObjectFactory.Create<QP_BillUpFileAction>(typeof(QP_BillUpFileAction));
-            queryParams.CopyTo(upAction.PageParams);
-            upAction.ExecuteModal();
-            upAction.Form.Ok += delegate(object s1, CancelEventArgs e1)
-            {
-                FloatingControlImplement.ClearInCludeFilePopup(Form);
-                IHashObject upData = upAction.GetUpData;
-                // The form is marked changed and the attachment popup is rebuilt only when at
-                // least one file was uploaded. The existing popup is cleared in every case.
-                if (upData.GetValue<int>("count", 0) > 0)
-                {
-                    doFormChange(Form, null);
-                    FloatingControlImplement.CreatePopupIncludeFile(Pack.Form, CarpaServer.Common.Proxy.BillState.Used);
-                }
-            };
-        }
-
-        public void doRowDeleted(object sender, EventArgs e)
-        {
-            // When the last row is gone, nothing ties the bill to a source bill, so branch and
-            // partner become editable again.
-            if (Form.Grid.SaveData().Count == 0)
-            {
-                Form.Subsite.IsReadOnly = false;
-                Form.Btype.IsReadOnly = false;
-            }
         }
 
         public void DoPtypeChange(object sender, ColumnChangeEventArgs e)
@@ -296,17 +125,6 @@ namespace CarpaClient.Vch
             {
                 Form.Subsite.IsReadOnly = false;
                 Form.Btype.IsReadOnly = false;
-            }
-        }
-
-        public void CurrencyChange(object sender, EventArgs e)
-        {
-            var selCurrency = (IHashObject)this.Form.Currency.SelectedItem;
-            if (selCurrency != null)
-            {
-                // The rate shown comes from the selected currency's "rate" entry. If nothing is
-                // selected, the current text is kept.
-                this.Form.ExchangeRate.Text = selCurrency["rate"].ToString().Trim();
             }
         }
 

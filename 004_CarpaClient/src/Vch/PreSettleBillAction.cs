@@ -1,3 +1,4 @@
+// written after PreSettlePayBillAction, which it cannot derive from (its form is another class): only what its form wires that MoneyBillAction<,> lacks and the values it differs in
 using System;
 using System.Collections.Generic;
 using Galbenia.Windows.Controls;
@@ -78,150 +79,7 @@ namespace CarpaClient.Vch
             Form.LoadOrder.IsVisible=false;
         }
 
-        /// <summary>
-        /// 重写基类加载明细后执行的方法。
-        /// </summary>
-        /// <param name="data"></param>
-        protected override void _initDetailData(IHashObject data)
-        {
-        }
-
-        /// <summary>
-        /// 绑定草稿单据成功之后
-        /// </summary>
-        /// <param name="billInfo"></param>
-        protected override void BindDraftBillComplete(Carpa.Collections.IHashObject billInfo)
-        {
-            base.BindDraftBillComplete(billInfo);
-
-            if (billInfo != null && billInfo.Count > 0 && billInfo.ContainsKey("details"))
-            {
-                this.SetControlAvailabilityWhenLoadedOrderBill(billInfo["details"] as IList);
-            }
-        }
-
         /*因为此功能是期初预付单和期初预收单共有的方法，所以要重写*/
-        /// <summary>
-        /// 在表格单元格开始编辑时触发的事件的响应方法。
-        /// 单据来自订单时，只允许编辑金额字段。
-        /// </summary>
-        /// <param name="sender">触发该事件的对象。</param>
-        /// <param name="e">事件相关参数。</param>
-        public override void doGridCellBeginEdit(object sender, DataGridCellBeginEditEventArgs e)
-        {
-            Carpa.Collections.IHashObject row = e.RowData as Carpa.Collections.IHashObject;
-            if (FromOrderBill)
-            {
-                // On a bill loaded from an order only the "ntotal" cell of a non-empty row may be
-                // edited; every other column, and empty rows, are refused.
-                if (row == null || row.Count == 0 || e.Column.DataField != "ntotal")
-                {
-                    e.Cancel = true;
-                }
-            }
-        }
-
-        /// <summary>
-        /// 该方法用于根据不同单据状态更新界面状态
-        /// 注意：此方法是window_loaded事件触发的
-        /// </summary>
-        public override void _refreshUI()
-        {
-            var fm = Form;
-            var readOnly = fm.hdnGridReadOnly.Value.ToString();
-            var fR = readOnly != "1";
-            var allCtrls = new IControl[]{
-                fm.BillDate, fm.BillCode,fm.Employee,fm.Department,
-                fm.Explain, fm.Comment,fm.ShowHeadDetail,
-                fm.UserCodeOrFullName,fm.QueryFilter,fm.QueryPtype,
-                fm.btnSendMessage, fm.LoadAuditBill, 
-                fm.LoadDraft, fm.VaildataDraft, fm.VaildataSave,fm.Subsite,
-                //币别 往来单位 币值单位 抓单 是否可用
-                fm.Btype,fm.Denominated,fm.Atypeid1CanSelect,fm.Currency
-            };
-            BatchEnabled(allCtrls, fR);
-            fm.btnClose.IsEnabled = !fR;
-
-            fm.Grid.IsReadOnly = !fR;
-
-            fm.auditBill.IsVisible = !fR;
-            if (fR) RateVisible();
-
-            Form.UserCodeOrFullName.IsVisible = true;
-            Form.QueryFilter.IsVisible = true;
-            Form.QueryPtype.IsVisible = true;
-
-            // The flag is reset before the scan so that a reload without order rows clears any
-            // earlier order state.
-            FromOrderBill = false;
-            var billDetailSaveInfo = Form.Grid.SaveData();
-            if (billDetailSaveInfo != null)
-            {
-                if(billDetailSaveInfo.Count==0)
-                {
-                    this.FromOrderBill = false;
-                   
-                    Form.UserCodeOrFullName.IsVisible = true;
-                    Form.QueryFilter.IsVisible = true;
-                    Form.QueryPtype.IsVisible = true;
-                    
-                }
-                foreach (HashObject row in billDetailSaveInfo)
-                {
-                    // Any positive "frombillnumber" page parameter marks the bill as from an order
-                    // even when no row carries a relevance id; a row counts on its own only when
-                    // "relevancebillid" is neither 0 nor -1. One matching row is enough, hence the
-                    // break.
-                    if (PageParams.GetValue<int>("frombillnumber", -1) > 0 ||
-                        row.GetValue<int>("relevancebillid", 0) != 0 &&
-                        row.GetValue<int>("relevancebillid", -1) != -1)
-                    {
-                        FromOrderBill = true;
-                        Form.UserCodeOrFullName.IsVisible = false;
-                        Form.QueryFilter.IsVisible = false;
-                        Form.QueryPtype.IsVisible = false;
-
-                        Form.Btype.IsReadOnly = true;
-                        Form.Subsite.IsReadOnly = true;
-                        break;
-                    }
-                }
-                
-            }
-            //适配单据中业务员默认为当前操作人的参数设置开关
-            if (UserConfig.BillEditEmployee && UserInfo.UserID != "00001" && (int)this.Form.BillNumberId.Value == -1)
-            {
-                Form.Employee.Value = UserInfo.UserID;
-                Pack.Employee.Text = UserInfo.UserName;
-                Pack.Form.DataController.SetValue(Pack.Employee.DisplayField, UserInfo.UserName);
-            }                                               
-        }
-
-        private void RateVisible()
-        {
-            var cy = Form.Currency.SelectedItem as IHashObject;
-            if (cy != null)
-            {
-                // The rate can be edited only with foreign currency enabled and a currency other
-                // than cid "1"; with no currency selected the rate state is left unchanged.
-                Form.ExchangeRate.IsEnabled = SysData.IsForeignCurrency && cy["cid"].ToString().Trim() != "1";
-            }
-            if (cy != null)
-            {
-                // This is not the negation of the line above: when foreign currency is off and the
-                // currency is not cid "1", the rate is read-only, but when foreign currency is on
-                // it is never forced read-only here.
-                Form.ExchangeRate.IsReadOnly = !SysData.IsForeignCurrency && cy["cid"].ToString().Trim() != "1";
-            }
-        }
-
-        /// <summary>
-        /// 刷新其他页面
-        /// </summary>
-        public override void _doRefresh()
-        {
-            RateVisible();
-        }
 
         /// <summary>
         /// 窗体加载完成时执行的方法
@@ -235,60 +93,6 @@ namespace CarpaClient.Vch
                 Form.Btype.TypeName = "btype";
                 Form.Denominated.TypeName = "btype";
             }
-        }
-
-        /// <summary>
-        /// 期初预收单保存时的检查方法。
-        /// <see cref="CarpaClient.Vch.PreSettleBillAction.CheckHeadData"/>
-        /// <see cref="CarpaClient.Vch.PreSettleBillAction.CheckDetailsData"/>
-        /// </summary>
-        /// <param name="data">待存档的单据数据</param>
-        /// <returns>
-        /// 校验通过true；校验未通过false
-        /// </returns>
-        protected override bool doSaveCheck(Bill data)
-        {
-            // Checks run in order and stop at the first failure, so only one alert is shown per
-            // save attempt.
-            return base.doSaveCheck(data) && CheckHeadData(data) && CheckDetailsData(data);
-        }
-
-        /// <summary>
-        /// 期初预收单保存时的检查表头数据。
-        /// </summary>
-        /// <param name="data">待存档的单据数据</param>
-        /// <returns>
-        /// 校验通过true；校验未通过false
-        /// </returns>
-        private bool CheckHeadData(Bill data)
-        {
-            if (UIUtils.CheckAlert(String.IsNullOrEmpty(data.btypeid), "结算单位不能为空！")) return false;
-            if (UIUtils.CheckAlert(String.IsNullOrEmpty(data.dealbtypeid), "往来单位不能为空！")) return false;
-            if (UIUtils.CheckAlert(data.details == null || data.details.Count == 0, "没有填写单据明细！")) return false;
-
-            // The negative-amount check of the prepayment bill follows its own setting
-            // (UserConfig.PrepayCashIsNegative); no file states one for the receipt bill.
-            return true;
-        }
-        /// <summary>
-        /// 期初预收单保存时的检查表体数据。
-        /// </summary>
-        /// <param name="data">待存档的单据数据</param>
-        /// <returns>
-        /// 校验通过true；校验未通过false
-        /// </returns>
-        private bool CheckDetailsData(Bill data)
-        {
-            for (int i = 0; i < data.details.Count; i++)
-            {
-                BillDetail detail = data.details[i];
-                // Row numbers in the message are one-based, so __rowIndex 0 reports as row 1. Zero
-                // counts as empty as well as null.
-                if (UIUtils.CheckAlert(AppUtils.IsNullOrZero(detail.total)
-                    , string.Format("{0}{1}{2}", "第", detail.__rowIndex + 1, "行没有填写金额！"))
-                    ) return false;
-            }
-            return true;
         }
 
         /// <summary>
@@ -426,41 +230,6 @@ namespace CarpaClient.Vch
         }
 
         /// <summary>
-        /// bug34587
-        /// </summary>
-        public void doXxxx(object sender, EventArgs e)
-        {
-            if (Form.ShowHeadDetail.IsVisible && Form.ShowHeadDetail.IsEnabled)
-            {
-                doShowHeadDetail(sender, e);
-            }
-        }
-
-        public void doModiBill1(object sender, EventArgs e)
-        {
-            if (Form.modifyBill.IsVisible && Form.modifyBill.IsEnabled)
-                this.doModiBill(sender, e);
-        }
-
-        public void doRedWord1(object sender, EventArgs e)
-        {
-            if (Form.RedWord.IsVisible && Form.RedWord.IsEnabled)
-                this.doRedWord(sender, e);
-        }
-
-        public void dobtnPrintRecord1(object sender, EventArgs e)
-        {
-            if (Form.btnPrintRecord.IsVisible && Form.btnPrintRecord.IsEnabled)
-                this.dobtnPrintRecord(sender, e);
-        }
-
-        public void dobtnBillLog1(object sender, EventArgs e)
-        {
-            if (Form.btnBillLog.IsVisible && Form.btnBillLog.IsEnabled)
-                base.dobtnBillLog(sender, e);
-        }
-        
-        /// <summary>
         /// 附单事件。
         /// </summary>
         public void DoUpFile(object sender, EventArgs e)
@@ -496,19 +265,6 @@ namespace CarpaClient.Vch
         /* 
          * 币别切换后，期初单重新计算金额，并刷新往来余额
          */
-        protected override void CurrencyChangeCustom(object sender, EventArgs e)
-        {
-            var e1 = Form.ExchangeRate.Text;
-            // Amounts are recalculated only on an opening bill; the balance refresh afterwards
-            // always runs.
-            if (PageParams.ContainsKey("isini") &&
-                PageParams.GetValue<string>("isini") == "1")
-            {
-                SetTotalMoney();
-            }
-            doStypeSelectorSelected(null, null);
-        }
-
 
         public void ImportData(object sender, EventArgs e)
         {

@@ -1,3 +1,4 @@
+// written after PriceProtectGetBillAction, which it cannot derive from (its form is another class): only what its form wires that GoodsBillAction lacks and the values it differs in
 using System;
 using SelneFen.PriceProtect;
 using System.Collections.Generic;
@@ -29,77 +30,8 @@ namespace CarpaClient.Vch
     /// </summary>
     public class PriceProtectBillAction : GoodsBillAction<PriceProtectBillForm, PriceProtectBillServiceProxy>
     {
-        public override void Initialize()
-        {
-            base.Initialize();
-
-            //过滤字符
-            string invalidStr = @"'"; //单引号会影响数据库执行结果，如'12 会查出出所有序列编码12开头的，实质是应该等于12的了 
-            if (this.Form.Grid != null)
-            {
-                Column column = ((DataGrid)this.Form.Grid).FindColumn("serial");
-                if (column != null)
-                    (((DataGrid)this.Form.Grid).Columns["serial"] as TextColumn).FilterChars = invalidStr;
-            }
-        }
 
         #region 初始化
-        protected override void _initDetailData(IHashObject data)
-        {
-            data["protectid"] = -1; //价保明细Id
-        }
-        //控制界面控件。权限修改
-        public override void _refreshUI()
-        {
-            PriceProtectBillForm form = Form;
-            string readonly1 = Convert.ToString(form.hdnGridReadOnly.Value);
-            // hdnGridReadOnly equal to "1" means read-only; any other value, including null,
-            // leaves the controls editable.
-            bool readonly2 = readonly1 != "1";  //只读状态，将不可以的控件变为不可编辑状态
-            IControl[] detailControls = new IControl[] {
-                form.BillDate,
-                form.BillCode,
-                form.Employee,
-                form.Subsite,
-                form.Department,
-                form.Btype,
-                form.Explain,
-                form.Comment,
-                form.ShowHeadDetail,
-                form.Atype,
-                form.TotalInmoney,
-                form.UserCodeOrFullName,
-                form.QueryFilter,
-                form.QueryPtype,
-                form.btnSendMessage ,
-                form.LoadPriceProtect,
-                form.LoadAuditBill,
-                form.LoadDraft,
-                form.VaildataDraft,
-                form.VaildataSave,
-                form.Denominated,
-                form.NCompleteTotal,
-                form.Atypeid1CanSelect,
-                form.AlertDay
-            };
-
-            BatchEnabled(detailControls, readonly2);
-
-            // Close and audit are the inverse of the edit controls: they are available only in
-            // read-only state.
-            form.btnClose.IsEnabled = !readonly2;
-            form.Grid.IsReadOnly = !readonly2;
-            form.auditBill.IsVisible = !readonly2;
-
-            // A saved bill (BillNumberId not -1) with a chosen branch keeps the branch locked; a
-            // new bill follows the read-only state. A saved bill with no branch is left unchanged.
-            if (!string.IsNullOrEmpty(Convert.ToString(this.Form.Subsite.Value))
-                && Convert.ToString(Form.BillNumberId.Value) != "-1")
-                this.Form.Subsite.IsEnabled = false;
-            else if (Convert.ToString(Form.BillNumberId.Value) == "-1")
-                this.Form.Subsite.IsEnabled = readonly2;
-
-        }
         #endregion
         
         #region 期初单据
@@ -134,70 +66,6 @@ namespace CarpaClient.Vch
 
         #region 方法-保存
 
-        protected override bool doSaveCheck(Bill data)
-        {
-            // The range check applies only when the alert-day box has text, so an empty box skips
-            // it.
-            if (UIUtils.CheckAlert(!string.IsNullOrEmpty(this.Form.AlertDay.Text) && (data.alertday >= 9999  || data.alertday < 0)
-                , "收付款期限不能大于等于9999,且不能小于0！"))
-            {
-                Pack.AlertDay.Focus();
-                return false;
-            }
-
-            // The checks short-circuit in order, so the head check and detail checks run only
-            // after the base checks pass, and the first failure stops the save.
-            return base.doSaveCheck(data) && CheckHeadData(data) && CheckDetailsData(data);
-        }
-
-        // 价保单累计应退价款总额=已结算金额按累计应退价款罚款率扣款金额+已核销金额+本次应价保金额
-        // required: 价保单累计应退价款总额 == 本次应价保金额
-        private bool CheckHeadData(Bill data)
-        {
-            return CursorControl.CheckMultAtype(data, this.Pack);
-        }
-
-        private bool CheckDetailsData(Bill data)
-        {
-            // Null detail totals count as zero, so an empty grid sums to 0 and only a nonzero
-            // settled or charged-off amount can fail the checks below.
-            decimal? total = 0;
-            //明细数据
-            for (int i = 0; i < data.details.Count; i++)
-            {
-                BillDetail detail = data.details[i];
-                total += detail.total==null ? 0 : detail.total;
-                string str = "第{0}没有填写";
-                // IsNullOrZero combined with == 0 means a null old price passes this check and
-                // only an explicit zero is reported.
-                if (UIUtils.CheckAlert((AppUtils.IsNullOrZero(detail.oldprice) && detail.oldprice == 0), string.Format(str, detail.__rowIndex + 1) + "原价格！"))
-                    return CursorControl.FocusColumn(this.Form.Grid, GridColumnName.Price, detail.__rowIndex);
-                if (UIUtils.CheckAlert(AppUtils.IsNullOrZero(detail.qty), string.Format(str, detail.__rowIndex + 1) + "数量！"))
-                    return CursorControl.FocusColumn(this.Form.Grid, GridColumnName.Qty, detail.__rowIndex);
-                if (UIUtils.CheckAlert((detail.qty < 0), string.Format(str, detail.__rowIndex + 1) + "行商品数量为负！"))
-                    return CursorControl.FocusColumn(this.Form.Grid, GridColumnName.Qty, detail.__rowIndex);
-            }
-
-            // 价保单累计应退价款总额=已结算金额按累计应退价款罚款率扣款金额+已核销金额+本次应价保金额
-            // required: 价保单累计应退价款总额 == 本次应价保金额
-            //filed: 已结算金额按累计应退价款罚款率扣款金额 已结算金额
-            //       已核销金额 已核销金额
-            //       本次应价保金额 明细中的total 合计
-            //       价保单累计应退价款总额 这个从价保单带出现在改为直接使用本次应价保金额
-            decimal? price_protect_total = (data.ncompletetotal==null? 0 : data.ncompletetotal) +
-                                           (data.nchargeofftotal == null ? 0 : data.nchargeofftotal);
-            // A negative product means the settled plus charged-off amount and the detail total
-            // have opposite signs, e.g. 50 settled against a total of -80; a zero on either side
-            // passes.
-            if( UIUtils.CheckAlert( (price_protect_total * total) < 0, "已结算金额加已核销金额与本次应价保金额总和符号不一致"))
-                return false; 
-            // The settled plus charged-off amount may not exceed this bill's total in magnitude,
-            // e.g. 120 against 100 is rejected, while 100 against 100 passes.
-            if (UIUtils.CheckAlert(Math.Abs(price_protect_total) > Math.Abs(total), "已结算金额加已核销金额大于本次应价保金额总和"))
-                return false; 
-
-            return true;
-        }
         #endregion
      
         #region 方法-序列号/获取最新价
@@ -342,7 +210,7 @@ namespace CarpaClient.Vch
             }
         }
 
-        public void doQtyChange(object sender, ColumnChangeEventArgs e)
+        public override void doQtyChange(object sender, ColumnChangeEventArgs e)
         {
             IHashObject data = this.Form.Grid.SelectedRowData;
             calcPriceProtectTotal(data);
@@ -351,32 +219,6 @@ namespace CarpaClient.Vch
         #endregion
 
         #region 方法-加载商品数据
-        /// <param name="rowData">数据行</param>
-        /// <param name="selectedData">选中行数据</param>
-        public override void _doPtypeSelectorFillData(IHashObject rowData, IHashObject selectedData)
-        {
-            base._doPtypeSelectorFillData(rowData, selectedData);
-
-            if (rowData == null)
-                return;
-            IHashObject other = new HashObject();
-            if (rowData.ContainsKey("typeid"))
-            {
-                other["btypeid"] = Form.Denominated.Value;
-                other["ptypeid"] = rowData["typeid"];
-                other["stypeid"] = this.Form.Subsite.Value;
-            }
-            else
-            {
-                other["btypeid"] = Form.Denominated.Value;
-                other["ptypeid"] = null;
-                other["stypeid"] = this.Form.Subsite.Value;
-            }
-
-            // This is a synchronous service call made on every product fill, with ptypeid null
-            // when the row has no product yet.
-            rowData["oldtotal"] = this.Service.BtypePriceProtectTotal(other)["oldtotal"];
-        }
         #endregion
 
         #region 工具按钮,, 获得/导入价保单, 上传附件,等
@@ -414,7 +256,6 @@ namespace CarpaClient.Vch
                     // are appended.
                     if (!row.ContainsKey("priceid"))
                         continue;
-
 
                     IHashObject tempProtectRow = new HashObject();
                     tempProtectRow["protectid"] = row["priceid"];
@@ -483,64 +324,9 @@ namespace CarpaClient.Vch
             };
         }
 
-        //上传附件,(附加内容)
-        public void DoUpFile(object sender, EventArgs e)
-        {
-            // The upload is ignored when the button or the assistant panel is hidden or disabled,
-            // e.g. when triggered by a shortcut.
-            if (!Form.btnUpFile.IsVisible || !Form.btnUpFile.IsEnabled || !Form.BillAssistant.IsVisible)
-                return;
-            IHashObject data = new HashObject();
-            data["readonly"] = Form.hdnGridReadOnly.Value.ToString();
-            data["billtype"] = Form.BillType.Value;
-            data["billindextype"] = 0;
-            data["billnumberid"] = Form.BillNumberId.Value;
-            data["guid"] = Pack.BillGuid;
-            QP_BillUpFileAction upAction = ObjectFactory.Create<QP_BillUpFileAction>(typeof(QP_BillUpFileAction));
-
-            data.CopyTo(upAction.PageParams);
-            upAction.ExecuteModal();
-            upAction.Form.Ok += delegate(object s1, CancelEventArgs e1)
-            {
-                FloatingControlImplement.ClearInCludeFilePopup(Form);
-                IHashObject dataResult = upAction.GetUpData;
-                // The form is marked changed and the attachment popup is rebuilt only when at
-                // least one file was uploaded.
-                if (dataResult.GetValue<int>("count", 0) > 0)
-                {
-                    callBaseFormChange(Form, null);
-                    FloatingControlImplement.CreatePopupIncludeFile(Pack.Form, BillState.SAVE_DATA);
-                }
-            };
-        }
-
-        public void CurrencyChange(object sender, EventArgs e)
-        {
-            IHashObject data = (IHashObject)this.Form.Currency.SelectedItem;
-            if (data != null)
-            {
-                this.Form.ExchangeRate.Text = data["rate"].ToString().Trim();
-            }
-
-            // Only opening-balance bills recompute the totals when the currency changes.
-            if (this.PageParams.ContainsKey("isini") && this.PageParams.GetValue<string>("isini") == "1")
-            {
-                SetTotalMoney();
-            } 
-        }
         #endregion
 
         #region 方法-行事件处理
-        public void doRowDeleted(object sender, EventArgs e)
-        {
-            // Once the grid is empty, the branch and supplier locks set by loading entries are
-            // released.
-            if (this.Form.Grid.SaveData().Count == 0)
-            {
-                this.Form.Subsite.IsEnabled = true;
-                this.Form.Btype.IsReadOnly = false;
-            }
-        }
         #endregion
 
         #region 导入数据
@@ -574,9 +360,5 @@ namespace CarpaClient.Vch
         }
         #endregion
 
-        private void callBaseFormChange(object sender, EventArgs e)
-        {
-            base.doFormChange(sender, e);
-        }
     }
 }

@@ -1,3 +1,4 @@
+// written after ReceiptForBuyBillAction, which it cannot derive from (its form is another class): only what its form wires that GoodsBillAction lacks and the values it differs in
 using System;
 using System.Collections.Generic;
 using System.Collections;
@@ -22,99 +23,7 @@ namespace CarpaClient.Vch
     /// </summary>
     public class ReceiptForSaleBillAction : GoodsBillAction<ReceiptForSaleBillForm, CarpaServer.Vch.Proxy.ReceiptForSaleBillServiceProxy>
     {
-        public override void Initialize()
-        {
-            base.Initialize();
-            Form.Grid.AutoAppendRow = false;
 
-            if (PageParams.ContainsKey("isini") && PageParams.GetValue<string>("isini") == "1")
-            {
-                SetInitColumnEnable();
-            }
-
-            Form.Loaded += (sender, args) =>
-            {
-                if (Form.AlertDay.Value == null)
-                    return;
-                // Bills saved with an alert day of 9999 show an empty box after loading, matching
-                // how the partner selector treats 9999.
-                if (Form.AlertDay.Value.ToString() == "9999")
-                {
-                    Form.AlertDay.Value = null;
-                }
-
-            };
-
-            Form.Grid.RowDeleting+=new EventHandler<DataGridRowDeletingEventArgs>(Grid_RowDeleting);
-        }
-
-        private void SetInitColumnEnable()
-        {
-            string iniColumn = "usercode,fullname,itemid,goodsnumber,ktypeid,cargoid";
-            string[] iniColumnArr = iniColumn.Split(',');
-            foreach (string column in iniColumnArr)
-            {
-                Form.Grid.FindColumn(column).IsReadOnly = false;
-            }
-        }
-
-        public override void _refreshUI()
-        {
-            SetHeaderEnable(true);
-
-            var form = Form;
-            string GridReadOnly = form.hdnGridReadOnly.Value.ToString();
-            bool isEnabled = (GridReadOnly != "1") ;
-            // In all-change mode the header and grid stay editable even when the hidden flag marks
-            // the grid read-only.
-            if (PageParams.GetValue<int>("isallchange", 0) == 1)
-            {
-                isEnabled = true;
-            }
-            IControl[] barArr = { form.Tax, form.BillDate, form.BillCode, form.Employee, form.Subsite, form.Department, form.Btype, form.Explain, form.Comment, form.btnSendMessage, form.LoadDraft, form.VaildataDraft, form.Denominated, form.Currency, form.FaPiaoType, form.FaPiaoCode, form.AlertDay, form.Atypeid1CanSelect, form.LoadBill, form.NCompleteTotal };
-            BatchEnabled(barArr, isEnabled);
-
-            form.btnClose.IsEnabled = !isEnabled;
-            form.Grid.IsReadOnly = !isEnabled;
-            form.auditBill.IsVisible = !isEnabled;
-            string columnNames="unncompletetotal,uncompletetotal";
-            string[] columnsArr = columnNames.Split(',');
-            foreach (string column in columnsArr)
-            {
-                var col = form.Grid.FindColumn(column);
-                // The unsettled columns are shown only in view mode, and only when the server
-                // context allows each one.
-                col.IsVisible = (bool)ServerContext[column + "Visible"] && !isEnabled;
-            }
-            
-            // Draft-loaded bill types whose branch cannot be changed lock the branch and partner
-            // fields, except in opening-balance mode.
-            if (BillTypeExt.isLoadBillDraft((BillType)Form.BillType.Value) && !Service.IfStypeCanModify(Form.BillNumberId.Value.ToString(), Pack.BillTypeEdit.Value.ToString()) && PageParams.GetValue<string>("isini")!="1")
-            {
-                Pack.Subsite.IsReadOnly = true;
-                Pack.Btype.IsReadOnly = true;
-                Pack.Denominated.IsReadOnly = true;
-            }
-            if ((int)Form.BillNumberId.Value!=-1)
-            {
-                form.btnQueryBill.IsVisible =Limit.LIMIT_BILLCENTEROT_BILLCHECK;
-            }
-            else
-            {
-                form.btnQueryBill.IsVisible = false;
-            }
-
-            if ((PageParams.ContainsKey("ischeck") && PageParams.GetValue<int>("ischeck", 0) == 1) || (PageParams.ContainsKey("isini") && PageParams.GetValue<string>("isini") == "1" && !isEnabled))
-            {
-                form.jsstyle.IsVisible = true;
-            }
-
-            form.RedWord.IsVisible = form.RedWord.IsVisible && Limit.LIMIT_BETYPOT_RECEIPTBILLRED;
-
-            if (isEnabled) RateVisible();
-        }
-
-        
         protected override void InitlizeIniBill()
         {
             if (PageParams.ContainsKey("isini") && PageParams.GetValue<string>("isini")=="1")
@@ -133,64 +42,6 @@ namespace CarpaClient.Vch
                 Form.Grid.FindColumn("ncompletetotal").IsReadOnly=true;
             }
         }
-
-        /// <summary>
-        /// 往来单位选中时的处理
-        /// </summary>
-        /// <param name="sender"></param>
-        /// <param name="e"></param>
-        public void doBtypeSelectorSelected(object sender, SelectorSelectedEventArgs e)
-        {
-            {
-                // The settlement-unit selector reads the partner's own payment term, while any
-                // other selector reads the general one.
-                bool isDenominated = e.Edit.Name.ToLower() == "denominated";
-                string tempstr = "paymentltime";
-                if (isDenominated) tempstr = "selfpaymentltime";
-                BGTypeSelector selector = ((sender as XWSelectorEdit).Selector as BGTypeSelector);
-                IHashObject hash = selector.SelectedData as IHashObject;
-                var fkmonthday=Form.AlertDay;
-                // 9999 in the payment-term field is treated as "no term", so the alert-day box is
-                // cleared rather than showing 9999.
-                if (hash.GetValue<int>(tempstr) != 9999)
-                {
-                    fkmonthday.Value = hash.GetValue<int>(tempstr);
-                }
-                else
-                {
-                    fkmonthday.Value = null;
-                }
-
-                if (hash.GetValue<int>("chkfkmonthday") == 1)
-                {
-                    if (Form.BillDate.Value != null)
-                    {
-                        DateTime billdate = DateTime.Parse(Form.BillDate.Value.ToString());
-                        // Payment-day rule: when the bill day is on or before the partner's
-                        // settlement day, the gap is the difference, e.g. settlement day 25 and
-                        // bill date the 10th gives 15 days.
-                        if (billdate.Day <= hash.GetValue<int>("fkmonthday"))
-                        {
-                            fkmonthday.Value = hash.GetValue<int>("fkmonthday")-billdate.Day;
-                        }
-                        else
-                        {
-                            // When the bill day is past the settlement day, the days left in the
-                            // month are added to the settlement day. The month length comes from
-                            // the current date, not the bill date, so a bill dated in another
-                            // month uses today's month length, e.g. a 31-day month, bill day 28
-                            // and settlement day 5 give 31 - 28 + 5 = 8.
-                            DateTime now = DateTime.Now;
-                            int day = DateTime.DaysInMonth(now.Year,now.Month);
-                            fkmonthday.Value = day-billdate.Day + hash.GetValue<int>("fkmonthday");
-                        }
-                    }
-                    
-                }
-            }
-        }
-
-
 
         public void doSetTax(object sender, EventArgs e)
         {
@@ -259,8 +110,6 @@ namespace CarpaClient.Vch
                 for (int i = 0; i < selecteddata.Count; i++)
                 {
                     IHashObject modifyData = (IHashObject)(selecteddata[i]);
-
-
 
                     // The source line id is kept as both the main order id and the recorded item
                     // id. The duplicate check below compares recorded item ids between the old
@@ -372,7 +221,6 @@ namespace CarpaClient.Vch
                
             //往单据添加查询条件
             pageParms.CopyTo(popup.PageParams);
-            
 
             popup.ExecuteModal(); //启用模窗口
             
@@ -420,15 +268,6 @@ namespace CarpaClient.Vch
                              ? 0
                              : Convert.ToDecimal(re.GetValue<string>("qty", "0")) / Convert.ToDecimal(unitrate);
                 }
-            }
-        }
-
-        protected override void CurrencyChangeCustom(object sender, EventArgs e)
-        {
-            if (PageParams.ContainsKey("isini") && PageParams.GetValue<string>("isini") == "1")
-            {
-                //根据没结算数量计算
-                SetInvoiceMoney();
             }
         }
 
@@ -558,115 +397,6 @@ namespace CarpaClient.Vch
             }
         }
 
-        
-
-        protected override void BindBillInfo(IHashObject loadBill)
-        {
-            // The 9999 "no term" marker is cleared before binding, so it never reaches the
-            // alert-day control.
-            if (loadBill.GetValue<int>("alertday", 0) == 9999)
-            {
-                loadBill["alertday"] = null;
-            }
-            base.BindBillInfo(loadBill);
-
-        }
-
-        public void doAuditBill(object sender, EventArgs e)
-        {
-            if (Form.VaildataSave.IsEnabled && Form.VaildataSave.IsVisible) Form.VaildataSave.DoClick();//审核方法
-        }
-        public void doMQtyChange(object sender, ColumnChangeEventArgs e)
-        {
-            IHashObject rowData = e.RowData as IHashObject;
-            if (rowData == null)
-            {
-            }
-            else
-            {
-                // The base quantity handler may reprice the row. The price from before that call
-                // is put back and the amounts are recalculated, so changing the quantity keeps the
-                // unit price and changes the totals instead.
-                decimal changeBeforeValue = rowData.GetValue<decimal>("nsaleprice", 0);
-                base.doMQtyChange(sender, e);
-
-                rowData = Form.Grid.SelectedRowData;
-                decimal changeAfterValue = rowData.GetValue<decimal>("nsaleprice", 0);
-
-                if (changeBeforeValue != changeAfterValue)
-                {
-                    rowData["nsaleprice"] = changeBeforeValue;
-                    GridCalcRunner.NSalePriceChange(rowData);
-                    Form.Grid.ModifyRowData(e.RowIndex, rowData, true);
-                }
-
-                // Invoice cost, pre-discount and foreign pre-discount totals follow the new
-                // quantity and are rounded to 2 places.
-                rowData["invoicecosttotal"] = Math.roundTo(rowData.GetValue<decimal>("qty") * rowData.GetValue<decimal>("invoicecostprice"), 2);
-                rowData["beforetotal"] = Math.roundTo(rowData.GetValue<decimal>("qty") * rowData.GetValue<decimal>("beforeprice"), 2);
-                rowData["nbeforetotal"] = Math.roundTo(rowData.GetValue<decimal>("qty") * rowData.GetValue<decimal>("nbeforeprice"), 2);
-                Form.Grid.ModifyRowData(e.RowIndex, rowData, true);
-            }
-        }
-        protected override bool doSaveCheck(Bill data)
-        {
-            return base.doSaveCheck(data) && this.CheckDetailsData(data);
-        }
-
-        private bool CheckDetailsData(Bill data)
-        {
-            IList<BillDetail> details = data.details;
-            for (int i = 0; i < details.Count; i++)
-            {
-                BillDetail d = details[i];
-                string msg1 = string.Format("第{0}行商品没有填写", d.__rowIndex + 1);
-                string msg2 = string.Format("第{0}行商品", d.__rowIndex + 1);
-
-                //原币结算金额与价税合计必须同+或同-
-                if (UIUtils.CheckAlert(!AppUtils.IsNullOrZero(d.ncompletetotal)&&(d.taxtotal*d.ncompletetotal < 0), msg2 + "已结算原币金额与价税合计正负不一致！"))
-                    return CursorControl.FocusColumn(Form.Grid, GridColumnName.NCompleteTotal, d.__rowIndex);
-
-
-
-                //结算数量与数量必须同+或同-
-                if (UIUtils.CheckAlert(!AppUtils.IsNullOrZero(d.completeqty) && (d.completeqty*d.qty<0), msg2 + "已结算数量与销售数量正负不一致！"))
-                    return CursorControl.FocusColumn(Form.Grid, GridColumnName.CompleteQty, d.__rowIndex);
-
-                               
-
-            }
-            return true;
-        }
-        public void doQtyChange(object sender, ColumnChangeEventArgs e)
-        {
-            IHashObject rowData = e.RowData as IHashObject;
-            if (rowData == null)
-            {
-            }
-            else
-            {
-                // Same rule as for the auxiliary quantity: a quantity change must not alter the
-                // unit price, so any repricing by the base handler is undone.
-                decimal changeBeforeValue = rowData.GetValue<decimal>("nsaleprice", 0);
-                base.doQtyChange(sender, e);
-
-                rowData = Form.Grid.SelectedRowData;
-                decimal changeAfterValue = rowData.GetValue<decimal>("nsaleprice", 0);
-
-                if (changeBeforeValue != changeAfterValue)
-                {
-                    rowData["nsaleprice"] = changeBeforeValue;
-                    GridCalcRunner.NSalePriceChange(rowData);
-                    Form.Grid.ModifyRowData(e.RowIndex, rowData, true);
-                }
-
-                rowData["invoicecosttotal"] = Math.roundTo(rowData.GetValue<decimal>("qty") * rowData.GetValue<decimal>("invoicecostprice"), 2);
-                rowData["beforetotal"] = Math.roundTo(rowData.GetValue<decimal>("qty") * rowData.GetValue<decimal>("beforeprice"), 2);
-                rowData["nbeforetotal"] = Math.roundTo(rowData.GetValue<decimal>("qty") * rowData.GetValue<decimal>("nbeforeprice"), 2);
-                Form.Grid.ModifyRowData(e.RowIndex, rowData, true);
-            }
-        }
-       
         public void StateChange(object sender, ColumnChangeEventArgs e)
         {
             IHashObject rowData = Form.Grid.SelectedRowData as IHashObject;
@@ -675,30 +405,6 @@ namespace CarpaClient.Vch
             {
                 rowData["curmsaleprice"] = 0;
                 doCurmSalePriceChange(sender, e);
-            }
-        }
-
-        
-
-        public void doNoCostDisplayText(object sender, ColumnGetDisplayTextEventArgs e)
-        {
-            base.doNoCostDisplayText(sender, e);
-            var data = e.RowData as IHashObject;
-            // Without cost rights, cost cells on rows that have not been released through the edit
-            // prompt show as asterisks.
-            if (data != null && data.Count != 0 && !Limit.LIMIT_CHECKCOSTPRICE && data.GetValue<bool>("nochange", true))
-            {
-                
-                e.Text = "****";
-            }
-        }
-
-
-        protected override void doSetRelaceText(IHashObject iHashObject)
-        {
-            if (!Limit.LIMIT_CHECKCOSTPRICE && iHashObject.ContainsKey("details") && (bool)iHashObject.GetValue<bool>("nochange", true))
-            {
-                SetReplaceText(true);
             }
         }
 
@@ -731,7 +437,6 @@ namespace CarpaClient.Vch
             
         }
 
-
         /// <summary>
         /// 当使用第三方调用该Action时，使用的构造函数
         /// </summary>
@@ -754,15 +459,6 @@ namespace CarpaClient.Vch
             return GamlReader.LoadForm<ReceiptForSaleBillForm>("Vch/ReceiptForSaleBill.gaml");
         }
         #endregion
-        private void dyg(object sender, EventArgs args) 
-        {
-            if (Form.AlertDay.Value == null)
-                return;
-            if (Form.AlertDay.Value.ToString() == "9999")
-            {
-                Form.AlertDay.Value = null;
-            }
-        }
         
         private bool isShowModifyMsg = false;
     }
