@@ -19,7 +19,8 @@ namespace CarpaClient.Account
     /// line (IsPtype, the hidden flag true). Each row holds an employee (typeid, usercode, fullname),
     /// its proportion (%) and the amounts that proportion gives of the base: total (业绩), discounttotal
     /// (折后金额) and costtotal (成本). The base is the bill's, or the product line's, discounted total
-    /// and cost, as the bill page passes them. OK saves the rows through SaveData.
+    /// and cost, as the bill page passes them. A stored split opens read-only until 修改; OK saves
+    /// the rows through SaveData.
     /// </summary>
     public class PerformanceDistributionMxBillAction : GridModelAction<PerformanceDistributionMxBillForm, PerformanceDistributionMxBillServiceProxy>
     {
@@ -64,7 +65,18 @@ namespace CarpaClient.Account
             IList detail = pds == null ? null : pds["detail"] as IList;
             if (detail != null && detail.Count > 0)
             {
+                // A stored split per product line keeps its mode.
+                bool byPtype = false;
+                foreach (IHashObject row in detail)
+                {
+                    if (!string.IsNullOrEmpty(row.GetValue<string>("ptypeid", ""))) byPtype = true;
+                }
+                Form.flag.Value = byPtype;
+                Form.IsPtype.IsChecked = byPtype;
+                Form.IsAll.IsChecked = !byPtype;
                 Form.grid.DataSource = detail;
+                // A stored split is shown as it is until 修改 opens it.
+                Form.grid.IsReadOnly = true;
             }
             else
             {
