@@ -1,5 +1,4 @@
-// Written after its callers (QP_SaleAndRepairInputAction.doConfirm, DraftBillInputAction), which
-// put the branch (分支机构) value of a query's conditions back into them before the query opens.
+// Written after its callers QP_SaleAndRepairInputAction.doConfirm and DraftBillInputAction (the branch condition of a query).
 using Carpa.Collections;
 
 namespace CarpaClient

@@ -1,5 +1,4 @@
-// Written after its caller GoodsPage.DebitCheck (GoodsPage.27.cs): the current operator's
-// negative-stock rights, read through LimitUtils as the other rights are.
+// Written after its caller GoodsPage.DebitCheck (GoodsPage.27.cs): the operator's negative-stock rights, read through LimitUtils.
 using CarpaClient.Common;
 using CarpaServer.Common.Proxy;
 

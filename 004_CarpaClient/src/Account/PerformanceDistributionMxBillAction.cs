@@ -1,7 +1,4 @@
-// Written after PerformanceDistributionBillAction (its twin list of the same distributions), the
-// handlers PerformanceDistributionMxBillForm wires, ButtonClickRunner.doPerformance (the page
-// params), ETypeColumnSelector (the rows of the "业绩分配" form) and the page service
-// PerformanceDistributionMxBillService (Initialize's "pds"/"totalmoney", SaveData).
+// Written after PerformanceDistributionBillAction, ButtonClickRunner.doPerformance, ETypeColumnSelector and PerformanceDistributionMxBillService.
 using System;
 using System.Collections;
 using System.ComponentModel;

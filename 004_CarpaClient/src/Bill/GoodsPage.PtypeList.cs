@@ -1,5 +1,4 @@
-// Written after its caller ImportGridData (GoodsPage.26.cs), which caches the chosen goods' base
-// info before it reads them row by row, and the bill pages' service (BillWebServiceProxy).
+// Written after its caller ImportGridData (GoodsPage.26.cs) and the bill pages' service (BillWebServiceProxy).
 using System;
 using System.Collections;
 using System.Collections.Generic;

@@ -1,6 +1,4 @@
-// Written after AliPayAction (the list of the other pay accounts, whose edit page is opened the
-// same way), for the menu LIMIT_ALLINPAYSET; its edit page is AllInPayAction, its page service
-// AllInPayListServiceProxy.
+// Written after AliPayAction (the pay account list) for the menu LIMIT_ALLINPAYSET; its edit page is AllInPayAction.
 using System;
 using Carpa.Collections;
 using Galbenia.Windows.Controls;

@@ -1,5 +1,4 @@
-// Written after SetAssistantUnit (GridCalcRunnerNew.cs) for PosStoreSaleDetailsBaseAction, which
-// shows each detail row's assistant unit as the bill rows do.
+// Written after SetAssistantUnit (GridCalcRunnerNew.cs) for PosStoreSaleDetailsBaseAction.
 using Carpa.Collections;
 
 namespace CarpaClient.Vch

@@ -1,5 +1,4 @@
-// Written after GatheringAction (the scan-code charge of a bill) and the WxMicroPay/AlipayMicroPay
-// proxies, for the wallet payments and refunds of PassRetailClient and VipPayFeeAction.
+// Written after GatheringAction (a scan-code charge) and the WxMicroPay/AlipayMicroPay proxies, for PassRetailClient and VipPayFeeAction.
 using System;
 using Carpa.Collections;
 using Galbenia.Windows.Common;

@@ -1,6 +1,4 @@
-// Written after QP_BInteAnsiAction (the same balances as a flat list, whose handlers the tree form
-// wires under the same names) for QP_BInteAnsiTreeForm, opened by QP_BInteAnsiInputAction.doConfirm;
-// its page service is QP_BInteAnsiTreeServiceProxy (the tree data QP_BInteAnsiTreeDataSource).
+// Written after QP_BInteAnsiAction (the flat list of the same balances) for QP_BInteAnsiTreeForm and QP_BInteAnsiInputAction.
 using System;
 using System.ComponentModel;
 using Carpa.Collections;

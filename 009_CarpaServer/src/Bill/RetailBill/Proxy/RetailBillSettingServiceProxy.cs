@@ -1,5 +1,4 @@
-// Written after RetailSettingServiceProxy and PosAccreditRightServiceProxy (the store rights'
-// calls) for RetailBillSettingAction, the calls it makes.
+// Written after RetailSettingServiceProxy and PosAccreditRightServiceProxy for RetailBillSettingAction's calls.
 using Carpa.Net;
 
 namespace CarpaServer.Bill.RetailBill.Proxy
