@@ -747,19 +747,6 @@ namespace CarpaClient {
         public static void ShowReturnMessage(int tablename, string message) {
             Galbenia.Windows.Common.MessageBox.Show(message);
         }
-
-        /// <summary>
-        /// The production date or expiry (the date list's value) that a scanned barcode of the product
-        /// brings into a bill row (GoodsPage.AutoInsQty, BarCodeApplyMode 3; inout 1 inbound, 2 outbound),
-        /// asked of the bill pages' service: found ("result"), it is handed to setDate ("date") and true
-        /// is returned; else false, and setDate is not called.
-        /// </summary>
-        public static bool AutoInsQty(string ltype, string gtype, string ptypeid, string barcode, Action<DateTime> setDate, int inout) {
-            IHashObject found = new CarpaServer.Bill.Proxy.BillWebServiceProxy().GetBarcodeDate(ltype, gtype, ptypeid, barcode, inout);
-            if (found == null || !found.GetValue<bool>("result", false)) return false;
-            setDate(found.GetValue<DateTime>("date", DateTime.MinValue));
-            return true;
-        }
     }
 
     /// <summary>

@@ -344,11 +344,5 @@ namespace CarpaServer.Bill.Proxy
         {
             return Invoke<IList>("GetPtypeList", new HashObject(new string[] { "ptypeIds" }, new object[] { ptypeIds }));
         }
-
-        /// <summary>The production date or expiry ("date") that the product's scanned barcode gives a bill row of direction inout, and whether one was found ("result").</summary>
-        public IHashObject GetBarcodeDate(string ltype, string gtype, string ptypeid, string barcode, int inout)
-        {
-            return Invoke<IHashObject>("GetBarcodeDate", new HashObject(new string[] { "ltype", "gtype", "ptypeid", "barcode", "inout" }, new object[] { ltype, gtype, ptypeid, barcode, inout }));
-        }
     }
 }
