@@ -1472,7 +1472,7 @@ namespace CarpaClient.Other
             UIUtils.CheckError(state == XWGridState.MergeAll, "合并状态时，不能使用筛选。");
             //判断筛选时，表格是否处于分组状态
             UIUtils.CheckError(state == XWGridState.GroupAttribute, "分组状态时，不能使用筛选。");
-            CarpaClientScheme.Other.ScreeningAction action = new ScreeningAction();
+            CarpaClient.Other.ScreeningAction action = new ScreeningAction();
             action.TargetGrid = this.Form.Grid;
             action.PageParams["ScreeningValue1"] = ScreeningValue1;
             action.PageParams["ScreeningValue2"] = ScreeningValue2;

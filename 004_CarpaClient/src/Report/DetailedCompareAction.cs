@@ -191,7 +191,7 @@ namespace CarpaClient.Report
                     UIUtils.CheckError(xWGridState == XWGridState.Combine, "合并状态时，不能使用筛选。");
                     UIUtils.CheckError(xWGridState == XWGridState.Group, "分组状态时，不能使用筛选。");
 
-                    CarpaClientScheme.Other.ScreeningAction action = new CarpaClientScheme.Other.ScreeningAction();
+                    CarpaClient.Other.ScreeningAction action = new CarpaClient.Other.ScreeningAction();
 
                     action.TargetGrid = gridIndex == 0 ? this.Form.PhysicalGrid : this.Form.StockGrid;
                     // The last filter values are handed back, so the dialog can reopen with the

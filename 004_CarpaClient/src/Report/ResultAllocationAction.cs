@@ -161,7 +161,7 @@ namespace CarpaClient.Report
             action.Form.Ok += (sender1, e1) =>
             {
                 ColumnIndex = action.Form.Columns.SelectedIndex;
-                ColumnDataFiled = action.Form.Columns.SelectedItem.GetValue<string>("dataField", string.Empty);
+                ColumnDataFiled = (action.Form.Columns.SelectedItem as IHashObject).GetValue<string>("dataField", string.Empty);
                 if (action.Form.PValue.IsVisible)
                 {
                     ScreeningValue1 = action.Form.Value.Text;

@@ -30,7 +30,7 @@ namespace Galbenia.Windows.Controls
     /// parent id the pager's query takes under ParentIdParam), the grid's popup menu, business
     /// columns and export.
     /// </summary>
-    public class XWGrid : DataGrid
+    public partial class XWGrid : DataGrid
     {
         readonly Stack<string> layers = new Stack<string>();
         object rootParentId;
