@@ -126,9 +126,9 @@ namespace CarpaClient.Base
                         barcode = barcode + bar + ",";
                     }
                     barcode = barcode == string.Empty ? barcode : barcode.Substring(0, barcode.Length - 1);
-                    IHashObject dataRow = TargetForm.PriceGrid.SelectedRowData;
+                    IHashObject dataRow = TargetForm.grid.SelectedRowData;
                     dataRow["barcode"] = barcode;
-                    TargetForm.PriceGrid.ModifyRowData(PageParams.GetValue<int>("rowIndex"), dataRow, true);
+                    TargetForm.grid.ModifyRowData(PageParams.GetValue<int>("rowIndex"), dataRow, true);
                     Form.DoOk();
                 });
         }
@@ -136,7 +136,7 @@ namespace CarpaClient.Base
         private string GetOtherBarcode()
         {
             string barcode = string.Empty;
-            IList otherList = TargetForm.PriceGrid.SaveData();
+            IList otherList = TargetForm.grid.SaveData();
             foreach (IHashObject row in otherList)
             {
                 // Skips the row being edited, so its old barcodes do not count as duplicates of
