@@ -22,7 +22,7 @@ namespace CarpaClient.Base {
         }  
         public void doConfirm(object sender, EventArgs e){
             if (UserConfig.saveinput == true)
-                schemeEvent.DefaultSchemeRegClick("", "", "", true);
+                schemeEvent.DefaultSchemeRegClick(true);
             IHashObject Form_Data = Form.SaveData();
             // The list screen receives the branch display text under "stypefullname" as well as
             // the saved form fields.

@@ -77,7 +77,7 @@ namespace CarpaClient.Base
 
         public void doAdd(object sender, EventArgs e)
         {
-            baseClient.doAdd(Form, "K");
+            baseClient.doAdd(Form, "K", 0);
         }
 
         public void doReplicate(object sender, EventArgs e)

@@ -596,7 +596,7 @@ namespace CarpaClient.Service
         internal void doDelButtonClick(object sender, SechedulerEventArgs e)
         {
             MessageBox.ConfirmOk("确定删除日程吗",()=>{
-                Service.DeleSchedule(e.ShedulerID, result =>
+                Service.DeleSchedule(Convert.ToString(e.ShedulerID), result =>
                     {
                         if (result.Equals("diffEtype"))
                         {
@@ -624,7 +624,7 @@ namespace CarpaClient.Service
 
         internal void doItemClick(object sender, SechedulerEventArgs e)
         {
-            Service.CheckSchedule(e.ShedulerID, res =>
+            Service.CheckSchedule(Convert.ToString(e.ShedulerID), res =>
                 {
                     if (res.Equals("noRecord"))
                     {

@@ -4639,8 +4639,9 @@ namespace CarpaServer.Common.Proxy
 		单位销售价格百分比分析,
 		进价来源分析,
 		报表打印,
-		// the opening goods stock page's right and kind (InitGoodsStock, as OperatorLimitItems and LimitTypeList) that no file numbers: own codes
+		// the opening goods stock page's rights and kind (InitGoodsStock, as OperatorLimitItems and LimitTypeList) that no file numbers: own codes
 		MtypeProfess,
+		MtypeCost,
 		BeginBussiness,
 	}
 }

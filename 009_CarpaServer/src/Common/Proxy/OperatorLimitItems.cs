@@ -9,6 +9,7 @@ namespace CarpaServer.Common.Proxy
     {
         InitQty = OperatorLimit.UNITREKIINIGOODSSTOCK,
         MtypeProfess = OperatorLimit.MtypeProfess,
+        MtypeCost = OperatorLimit.MtypeCost,
     }
 
     /// <summary>
@@ -18,6 +19,7 @@ namespace CarpaServer.Common.Proxy
     {
         Show = OperatorLimit.Show,
         Modify = OperatorLimit.Modify,
+        Export = OperatorLimit.Export,
         BeginBussiness = OperatorLimit.BeginBussiness,
     }
 }
