@@ -109,5 +109,20 @@ namespace CarpaClient
             queryParams.CopyTo(DetailAction.PageParams);
             DetailAction.ExecuteMDI();
         }
+
+        /// <summary>
+        /// 同 ShowDetailNoDateRange，另以给定的商品类别级次（pcptypeid）进入明细
+        /// </summary>
+        public void ShowDetailNoDateRangeforPC(DataGrid grid, PageAction DetailAction, string pcptypeid)
+        {
+            IHashObject row = grid.SelectedRowData;
+            if (null == row) return;
+            IHashObject queryParams = grid.Pager.QueryParams.Clone();
+
+            queryParams[fieldtypeid] = row[rowtypeid];
+            queryParams["pcptypeid"] = pcptypeid;
+            queryParams.CopyTo(DetailAction.PageParams);
+            DetailAction.ExecuteMDI();
+        }
     }
 }

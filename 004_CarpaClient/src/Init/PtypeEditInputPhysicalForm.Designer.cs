@@ -7,7 +7,6 @@ namespace CarpaClient.Init {
     using Galbenia.Windows.Controls;
     using GraspControls;
     using Galbenia.Windows.Controls.Primitives;
-using d = CarpaClient.SortX;
     
     
     public partial class PtypeEditInputPhysicalForm : Galbenia.Windows.Controls.Form {

@@ -42,5 +42,10 @@ namespace CarpaServer.Init.Proxy
         {
             base.Invoke<int>("DeleteLendBorrow00", new HashObject(new string[] { "data" }, new object[] { data }), onSuccess);
         }
+
+        public void SaveLendBorrow00(IHashObject data, WebServiceSucceedEventHandler<int> onSuccess)
+        {
+            base.Invoke<int>("SaveLendBorrow00", new HashObject(new string[] { "data" }, new object[] { data }), onSuccess);
+        }
     }
 }
