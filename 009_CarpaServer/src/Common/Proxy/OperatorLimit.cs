@@ -4642,8 +4642,9 @@ namespace CarpaServer.Common.Proxy
 		// the goods bill page's negative-stock rights (GoodsPage.DebitCheck, SessionContext's Storage and BillType CheckDebit) that no file numbers: own codes
 		StorageDebit,
 		BillTypeDebit,
-		// the opening goods stock page's right and kind (InitGoodsStock, as OperatorLimitItems and LimitTypeList) that no file numbers: own codes
+		// the opening goods stock page's rights and kind (InitGoodsStock, as OperatorLimitItems and LimitTypeList) that no file numbers: own codes
 		MtypeProfess,
+		MtypeCost,
 		BeginBussiness,
 		// the initialisation wizard's right (IniGuideInfoAction, as OperatorLimitClass) that no file numbers: own code
 		IniWizard,
