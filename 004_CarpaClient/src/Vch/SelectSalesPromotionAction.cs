@@ -188,75 +188,7 @@ namespace CarpaClient.Vch
         /// <param name="e"></param>
         public void doPromotConfigChange(Object sender, EventArgs e)
         {
-            // Offered for the goods type when the discount style is 4 (bargain price).
-            string byPriceListCaption = "1=买够商品,2=近效期商品促销";
-
-            // Offered for the discount style when the goods type is 0 (buy a total amount).
-            string unByPriceListCaption = "0=减免金额,2=送赠品,3=打折";
-
-            // -1 means nothing is selected, because none of the list keys uses it.
-            Int32 iPromoStylePtype = -1;
-            if (Form.PromoStylePtype.Value != null && Form.PromoStylePtype.Value != "")
-            {
-                // Direct cast assumes the drop-down holds a boxed Int32 once a value is chosen.
-                iPromoStylePtype = (Int32)Form.PromoStylePtype.Value;
-            }
-
-            Int32 iPromoStyleDiscount = -1;
-            if (Form.PromoStyleDiscount.Value != null && Form.PromoStyleDiscount.Value != "")
-            {
-                iPromoStyleDiscount = (Int32)Form.PromoStyleDiscount.Value;
-            }
-
-            // One handler serves both drop-downs; the sender's Name decides which list gets
-            // rebuilt from the other's selection.
-            DropDownEdit lu = sender as DropDownEdit;
-            if (lu.Name == "PromoStylePtype")
-            {
-                if (iPromoStylePtype == 0)
-                {
-                    Form.PromoStyleDiscount.DataSource = null;
-                    Form.PromoStyleDiscount.ListItems = unByPriceListCaption;
-                    // The previous selection is put back after the list is replaced, so a value
-                    // the new list does not contain may no longer be displayed.
-                    Form.PromoStyleDiscount.Value = iPromoStyleDiscount;
-                }
-                else if (iPromoStylePtype == 2)
-                {
-                    Form.PromoStyleDiscount.DataSource = null;
-                    Form.PromoStyleDiscount.ListItems = "3=打折,4=特价";
-                    Form.PromoStyleDiscount.Value = iPromoStyleDiscount;
-                }
-                else
-                {
-                    Form.PromoStyleDiscount.DataSource = null;
-                    // The leading "=" entry lets the user clear the filter when the goods type
-                    // places no restriction.
-                    Form.PromoStyleDiscount.ListItems = "=,0=减免金额,2=送赠品,3=打折,4=特价";
-                    Form.PromoStyleDiscount.Value = iPromoStyleDiscount;
-                }
-            }
-            else if (lu.Name == "PromoStyleDiscount")
-            {
-                if (iPromoStyleDiscount == 4)
-                {
-                    Form.PromoStylePtype.DataSource = null;
-                    Form.PromoStylePtype.ListItems = byPriceListCaption;
-                    Form.PromoStylePtype.Value = iPromoStylePtype;
-                }
-                else if (iPromoStyleDiscount == 0 || iPromoStyleDiscount == 2)
-                {
-                    Form.PromoStylePtype.DataSource = null;
-                    Form.PromoStylePtype.ListItems = "0=买满金额,1=买够商品";
-                    Form.PromoStylePtype.Value = iPromoStylePtype;
-                }
-                else
-                {
-                    Form.PromoStylePtype.DataSource = null;
-                    Form.PromoStylePtype.ListItems = "=,0=买满金额,1=买够商品,2=近效期商品促销";
-                    Form.PromoStylePtype.Value = iPromoStylePtype;
-                }
-            }
+            PromoStyleLists.Refresh(sender as DropDownEdit, Form.PromoStylePtype, Form.PromoStyleDiscount);
         }
 
         /// <summary>
