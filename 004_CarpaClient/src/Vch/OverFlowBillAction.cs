@@ -74,6 +74,31 @@ namespace CarpaClient.Vch
         }
 
         /// <summary>
+        /// 导入单据（其他单据的明细，GoodsBillAction.ImportSourceBills）。
+        /// </summary>
+        public void doImportBill(object sender, EventArgs e)
+        {
+            ImportSourceBills();
+        }
+
+        /// <summary>
+        /// 窗体加载后：货位栏按“无货位”的当前值显示（同 doChangeWx 改变后的显示）。
+        /// </summary>
+        public void DoFormLoaded(object sender, EventArgs e)
+        {
+            ShowCargoColumn(Convert.ToBoolean(Form.IfWx.Value));
+        }
+
+        /// <summary>
+        /// 货位栏只在管理货位且不是无货位时显示
+        /// </summary>
+        private void ShowCargoColumn(bool ifwx)
+        {
+            Form.Grid.FindColumn("cargoid").IsVisible = UserConfig.mngcargospace && !ifwx;
+            Form.Grid.FindColumn("cargoid").DesignVisible = UserConfig.mngcargospace && !ifwx;
+        }
+
+        /// <summary>
         /// 无货位：表体有数据时先确认清空；货位栏只在管理货位且不是无货位时显示（LoseBillAction.doChangeWx）。
         /// </summary>
         public void doChangeWx(object sender, EventArgs e)
@@ -92,16 +117,14 @@ namespace CarpaClient.Vch
                         }
                         else
                         {
-                            form.Grid.FindColumn("cargoid").IsVisible = UserConfig.mngcargospace && !ifwx;
-                            form.Grid.FindColumn("cargoid").DesignVisible = UserConfig.mngcargospace && !ifwx;
+                            ShowCargoColumn(ifwx);
                             form.Grid.DataSource = null;
                         }
                     });
             }
             else
             {
-                form.Grid.FindColumn("cargoid").IsVisible = UserConfig.mngcargospace && !ifwx;
-                form.Grid.FindColumn("cargoid").DesignVisible = UserConfig.mngcargospace && !ifwx;
+                ShowCargoColumn(ifwx);
             }
         }
     }

@@ -9,6 +9,7 @@ using SelneFen.Stock;
 
 using Carpa.Silverlight;
 using SelneFen.Controls;
+using CarpaClient.Service;
 
 namespace SelneFen.Service
 {
