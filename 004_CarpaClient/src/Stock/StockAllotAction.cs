@@ -160,7 +160,7 @@ namespace CarpaClient.Stock
             PrintRunner.doInitReportDetailList(sender, e);
             if (SysData.Costing != 0) return;
             if ((Form.BillNumberId.Value ?? "-1").ToString() == "-1" || Convert.ToBoolean(Form.Draft.Value)) return;
-            IList lists = e.List ?? new HashObjectList();
+            IHashObjectList lists = e.List ?? new HashObjectList();
             for (int i = 0; i < lists.Count; i++)
             {
                 IHashObject item = lists[i] as IHashObject;
