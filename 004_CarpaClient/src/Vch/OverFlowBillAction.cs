@@ -74,11 +74,14 @@ namespace CarpaClient.Vch
         }
 
         /// <summary>
-        /// 导入单据（其他单据的明细，GoodsBillAction.ImportSourceBills）。
+        /// 导入单据明细(GoodsBillAction.ImportBillDetails，同 LoseBillAction.doImportBill 的分支机构与仓库)
         /// </summary>
         public void doImportBill(object sender, EventArgs e)
         {
-            ImportSourceBills();
+            IHashObject para = new HashObject();
+            para["stypeid"] = Form.Subsite.Value;
+            para["ktypeid"] = Form.Stock.Value;
+            ImportBillDetails(Form.Grid, para);
         }
 
         /// <summary>
