@@ -100,6 +100,20 @@ namespace CarpaServer.Vch.Proxy {
 		public void LoadOrderBill(IList data, WebServiceSucceedEventHandler<IList> onSuccess) {
 			base.Invoke<IList>("LoadOrderBill", new HashObject(new string[]{ "data" }, new object[]{ data }), onSuccess, null);
 		} // end method LoadOrderBill
+		/// <summary>
+		/// The orders that the load-order popup checked (loadBill's checkedorders/checkedordersplit),
+		/// each with its header, details and detailscombination (PageServiceUtils.GetOrderData).
+		/// </summary>
+		public IList GetOrderData(IHashObject loadBill) {
+			return base.Invoke<IList>("GetOrderData", new HashObject(new string[]{ "loadBill" }, new object[]{ loadBill }));
+		} // end method GetOrderData
+		/// <summary>
+		/// Saves the checked orders' data for the bill; the first row holds retcode (-1: refused) and
+		/// billnumberid (PageServiceUtils.SaveGoodsBillData).
+		/// </summary>
+		public IList SaveGoodsBillData(IHashObject loadBill) {
+			return base.Invoke<IList>("SaveGoodsBillData", new HashObject(new string[]{ "loadBill" }, new object[]{ loadBill }));
+		} // end method SaveGoodsBillData
 		public void SaleLoadOrderReGetBillCode(IHashObject bill, WebServiceSucceedEventHandler<IHashObject> onSuccess) {
 			base.Invoke<IHashObject>("SaleLoadOrderReGetBillCode", new HashObject(new string[]{ "bill" }, new object[]{ bill }), onSuccess, null);
 		} // end method SaleLoadOrderReGetBillCode
