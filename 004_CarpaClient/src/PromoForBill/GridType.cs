@@ -5,6 +5,11 @@ namespace CarpaClient.PromoForBill
     /// </summary>
     public static class GridType
     {
+        // Read from SaleBillAction.2's btnAllDiscount line (Gridtype 2 or 4), which SendPtypeBillAction's
+        // twin line states as Advance or Agricultural.
+        public const int Advance = 2;
+        public const int Agricultural = 4;
+
         public enum Gridtype
         {
             // No file numbers these codes (the stated ones, 1 to 4, are read from

@@ -147,5 +147,13 @@ namespace CarpaClient.Vch
             para["issale"] = "2";
             ImportBillDetails(Form.Grid, para);
         }
+
+        /// <summary>
+        /// 导入Excel明细(AllotBillAction.doImport；变价调拨单的单据类型与导入模板同 DeliveryBackBillAction.doImport)
+        /// </summary>
+        public void doImport(object sender, EventArgs e)
+        {
+            ImportAllotDetails("21", "变价调拨单.xml", string.Empty, doKtypeChangeNew);
+        }
     }
 }

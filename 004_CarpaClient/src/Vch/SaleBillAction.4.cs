@@ -42,39 +42,6 @@ namespace CarpaClient.Vch
 
 
         #region 销售订单参照
-        public void DoQueryOrder(object sender, EventArgs e)
-        {
-            // Users without sales order search permission get a message, and the search page is
-            // never opened.
-            if (!Limit.LIMIT_SALEORDER_SEARCH)
-            {
-                MessageBox.Show("无销售订单查询权限！");
-                return;
-            }
-            if (Form.QueryOrder.IsVisible && Form.QueryOrder.IsEnabled)
-            {
-                HashObject param = new HashObject();
-                param.Add("type", "sale");
-                param.Add("billnumberid", Pack.BillNumberId.Value);
-                param.Add("isshowtype",true);
-                PageManager.ShowPage("~/Vch/J_SearchOrderBillBase.gaml", param);
-
-                // After the order search page closes, a read-only host form is closed as well. Its
-                // parent form is closed too, unless its title is "经营历程".
-                if (Pack.Form != null)
-                {
-                    if (Pack.Grid.IsReadOnly)
-                    {
-                        Pack.Form.Close();
-                        if (Pack.Form.ParentForm != null)
-                        {
-                            if (Pack.Form.ParentForm.Title != "经营历程")
-                                Pack.Form.ParentForm.Close();
-                        }
-                    }
-                }
-            }
-        }
         #endregion
 
         #region 单据类型改变
@@ -542,96 +509,7 @@ namespace CarpaClient.Vch
 
 
         #region 提供快递单打印功能
-        internal void DoExpressPrintClick(object sender, EventArgs e)
-        {
-            // Both print-manager checks run before anything else, so the modal never opens without
-            // a usable, current print manager.
-            UIUtils.CheckError(!PrintUpdateHelper.IsSetupPrint(), "检测到打印管理器没有安装!请下载安装最新的打印管理器");
-            UIUtils.CheckError(PrintUpdateHelper.IsRepotNeedUpdate(), "检测到打印管理器有新版本!请及时更新以保证快递单打印功能正常使用");
-            string btypeID = Convert.ToString(Form.Btype.Value);
-            // A trading unit is required, because it is the only entry put into btypeList.
-            UIUtils.CheckError(string.IsNullOrEmpty(btypeID), "请选择往来单位！");
-            PageAction action = ObjectFactory.Create<PageAction>(typeof(ExpressModelSelectAction));
-            //传入标志1，代表是快递单打印，而且不需要跳转
-            action.PageParams["flag"] = "1";
-            //往来单位列表
-            IList BtypeList = new HashObjectList();
-            HashObject aBtype = new HashObject();
-            aBtype["btypeid"] = btypeID;
-            BtypeList.Add(aBtype);
-            //自定义信息
-            IHashObject cusData = CustomUtil.Service.GetCustomList(BillType.PickBill);
-            if (cusData != null && cusData.Count > 0)
-            {
-                var custominfo = cusData["head"] as IList;
-                IHashObject headCustomData = CustomUtil.GetHeadCustomData(false, true);
-                for (int i = 0; i < custominfo.Count; i++)
-                {
-                    IHashObject one = custominfo[i] as HashObject;
-                    string key = one.GetValue<string>("columnname");
-                    one[key.ToLower()] = headCustomData[key.ToLower()];
-                }
-                action.PageParams["custominfo"] = custominfo;
-            }
-            action.PageParams["etypied"] = Form.Employee.Value;
-            action.PageParams["efullname"] = Form.Employee.Text;
-            action.PageParams["btypeList"] = BtypeList;
-            action.PageParams["waybillcode"] = Form.WayBillcode.Value;
-            action.PageParams["goodsnumber"] = Form.GoodsNumber.Value;
-            action.PageParams["packway"] = Form.PackWay.Value;
-            action.PageParams["tel"] = Form.Tel.Text;
-            action.PageParams["deliveryaddress"] = Form.edAddress.Value;
-            action.PageParams["explain"] = Form.Explain.Value;
-            action.PageParams["comment"] = Form.Comment.Value;
-            // btypeList is assigned twice, both times with the same list.
-            action.PageParams["btypeList"] = BtypeList;
-            action.ExecuteModal();
-        }
 
-        /// <summary>
-        /// This builds the same parameters as express printing, but with flag "2" to open setup
-        /// instead of printing.
-        /// </summary>
-        internal void DoExpressPrintSetClick(object sender, EventArgs e)
-        {
-            UIUtils.CheckError(!PrintUpdateHelper.IsSetupPrint(), "检测到打印管理器没有安装!请下载安装最新的打印管理器");
-            UIUtils.CheckError(PrintUpdateHelper.IsRepotNeedUpdate(), "检测到打印管理器有新版本!请及时更新以保证快递单打印功能正常使用");
-            string btypeID = Convert.ToString(Form.Btype.Value);
-            UIUtils.CheckError(string.IsNullOrEmpty(btypeID), "请选择往来单位！");
-            PageAction action = ObjectFactory.Create<PageAction>(typeof(ExpressModelSelectAction));
-            //传入标志2，代表是快递单设置，而且不需要跳转
-            action.PageParams["flag"] = "2";
-            //往来单位列表
-            IList BtypeList = new HashObjectList();
-            HashObject aBtype = new HashObject();
-            aBtype["btypeid"] = btypeID;
-            BtypeList.Add(aBtype);
-            //自定义信息
-            IHashObject cusData = CustomUtil.Service.GetCustomList(BillType.PickBill);
-            if (cusData != null && cusData.Count > 0)
-            {
-                var custominfo = cusData["head"] as IList;
-                IHashObject headCustomData = CustomUtil.GetHeadCustomData(false, true);
-                for (int i = 0; i < custominfo.Count; i++)
-                {
-                    IHashObject one = custominfo[i] as HashObject;
-                    string key = one.GetValue<string>("columnname");
-                    one[key.ToLower()] = headCustomData[key.ToLower()];
-                }
-                action.PageParams["custominfo"] = custominfo;
-            }
-            action.PageParams["etypied"] = Form.Employee.Value;
-            action.PageParams["efullname"] = Form.Employee.Text;
-            action.PageParams["btypeList"] = BtypeList;
-            action.PageParams["waybillcode"] = Form.WayBillcode.Value;
-            action.PageParams["goodsnumber"] = Form.GoodsNumber.Value;
-            action.PageParams["packway"] = Form.PackWay.Value;
-            action.PageParams["tel"] = Form.Tel.Text;
-            action.PageParams["deliveryaddress"] = Form.edAddress.Value;
-            action.PageParams["explain"] = Form.Explain.Value;
-            action.PageParams["comment"] = Form.Comment.Value;
-            action.ExecuteModal();
-        }
         #endregion
         public override void OtherTpyeSetContol()
         {

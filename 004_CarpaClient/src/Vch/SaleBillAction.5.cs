@@ -29,59 +29,6 @@ namespace CarpaClient.Vch
     {
         #region IPromoBill 成员
 
-        /// <summary>
-        /// 按生产领料导入
-        /// </summary>
-        /// <param name="sender"></param>
-        /// <param name="e"></param>
-        internal void ImportProduceModel(object sender, EventArgs e)
-        {
-            // Runs only when the import button is both visible and enabled.
-            if (!Form.ProduceModel.IsVisible ||
-                !Form.ProduceModel.IsEnabled)
-                return;
-            // Stock, customer and settlement unit are required before the template window opens.
-            UIUtils.CheckError(AppUtils.ObjIsNullOrEmpty(Form.Stock.Value), "出库仓库不能为空！");
-            UIUtils.CheckError(AppUtils.ObjIsNullOrEmpty(Form.Btype.Value), "往来单位不能为空！");
-            UIUtils.CheckError(AppUtils.ObjIsNullOrEmpty(Form.Denominated.Value), "结算单位不能为空！");
-            // A clone is sent, so setting atypeid1 on it does not change the form data.
-            var bill = Form.SaveData().Clone();
-            bill["atypeid1"] = Form.Atypeid1CanSelect.Value;
-            bill["atypeid1name"] = Form.Atypeid1CanSelect.Text;
-            var billDetails = bill["details"] as IList;
-            var modelAction = ObjectFactory.Create<ImportProduceModelAction>();
-            modelAction.PageParams["TempName"] = "";
-            modelAction.PageParams["PtypeId"] = "";
-            // The sale stock is passed as both in and out stock.
-            modelAction.PageParams["instock"] = Form.Stock.Value.ToString();
-            modelAction.PageParams["outstock"] = Form.Stock.Value.ToString();
-            if (SysData.IfSType)
-            {
-                modelAction.PageParams["stypeid"] = Form.Subsite.Value;
-            }
-            else
-            {
-                modelAction.PageParams["stypeid"] = "";
-            }
-            modelAction.ExecuteModal();
-            // The import result replaces the whole grid. OriginalDetailData is stored from the
-            // same list, so both start equal.
-            modelAction.Form.Ok +=
-                (sender1, e2) =>
-                {
-                    ((GoodsBillServiceProxy)Service).ImportFromProduceModel(
-                       modelAction.ReturnRowData.GetValue<string>("ptemptypenid"),
-                       Form.Stock.Value.ToString(),
-                       CarpaClient.UserInfo.UserID, false,
-                       billDetails, 1.ToString(), true,
-                       new Carpa.Net.WebServiceSucceedEventHandler<IList>((result =>
-                       {
-                           this.Form.OriginalDetailData = CarpaClient.UserInfo.SerializeHashObject(result);
-                           this.Form.Grid.DataSource = result;
-                       }))
-                    );
-                };
-        }
         #endregion
 
         /// <summary>

@@ -17,25 +17,11 @@ namespace CarpaClient.Vch
 {
     /// <summary>
     /// The sale bill's handlers that its form wires and no file holds, each after the combination
-    /// sale bill's of the same name (its nearest twin).
+    /// sale bill's of the same name (its nearest twin); those SendPtypeBillAction shares are on
+    /// GoodsBillAction (GoodsBillAction.SaleForms).
     /// </summary>
     public partial class SaleBillAction : GoodsBillAction<SaleBillForm, SaleBillServiceProxy>, IPromoBill
     {
-        /// <summary>
-        /// 费用录入点击事件(对应菜单项FyBill)：费用单以本单数据打开。
-        /// </summary>
-        public void DoExpenseBill(object sender, EventArgs e)
-        {
-            if (Form.FyBill.IsVisible && Form.FyBill.IsEnabled && Form.BillAssistant.IsVisible)
-            {
-                PageAction pa = CarpaClient.Plug.ObjectFactory.Create<PageAction>(typeof(ExpenseBillAction));
-                IHashObject data = Form.SaveData().Clone();
-                data["atypeid1name"] = Form.Atypeid1CanSelect.Text.Trim();
-                ActionFormEvent afe = new ActionFormEvent();
-                afe.doExecuteMDI(pa, data, Form);
-            }
-        }
-    
         /// <summary>
         /// 商品成本(对应菜单项msiCbprice)
         /// </summary>
@@ -158,183 +144,15 @@ namespace CarpaClient.Vch
         }
 
         /// <summary>
-        /// 获取商品成本价
+        /// 导入单据明细(对应菜单项ImportBill；SaleOrderBillAction.doImportBill 的来源单据参数)
         /// </summary>
-        /// <param name="sender"></param>
-        /// <param name="e"></param>
-        public void doGetCostPrice(object sender, System.EventArgs e)
+        public void doImportBill(object sender, EventArgs e)
         {
-            if (!Limit.LIMIT_CHECKCOSTPRICE) return;
-            if (Form.Grid.IsReadOnly) return;
-            // While a bill is being audited, the lookup only runs when the audit value is 2. The
-            // cost refresh below follows the same rule.
-            if (Pack._auditFlag && Pack.AuditValue != 2) return;
-
-            IHashObject gridDetail = Form.Grid.SelectedRowData;
-            if (gridDetail == null) return;
-            if (string.IsNullOrEmpty(gridDetail.GetValue<string>("typeid"))) return;
-            // A warehouse is required, either the row's own ktypeid or the header stock as a
-            // fallback. With neither, there is nothing to query.
-            if (string.IsNullOrEmpty(System.Convert.ToString(Form.Stock.Value)) && string.IsNullOrEmpty(gridDetail.GetValue<string>("ktypeid"))) return;
-
-            HashObject postData = new HashObject();
-            postData["typeid"] = gridDetail.GetValue<string>("typeid");
-            postData["ktypeid"] = string.IsNullOrEmpty(gridDetail.GetValue<string>("ktypeid")) ? Form.Stock.Value : gridDetail.GetValue<string>("ktypeid");
-            postData["qty"] = gridDetail.GetValue<decimal>("qty");
-            postData["isunittwo"] = gridDetail.GetValue<string>("isunittwo");
-            postData["unitrate"] = gridDetail.GetValue<decimal>("unitrate");
-            string retData;
-            if (SysData.Costing == 3)
-            {
-                retData = gridDetail.GetValue<string>("goodsnumberprice", "");
-                // In costing mode 3, the row's stored price is used instead of a server call. A
-                // stored "-1" means no cost and is treated as empty.
-                if (retData == "-1") retData = "";
-            }
-            else
-            {
-                retData = Service.GetPtypeCostPrice(postData);
-            }
-
-            decimal retPrice = new decimal(0);
-            // Text that does not parse as a number gives an empty result, and the label is left
-            // untouched.
-            if (decimal.TryParse(retData, out retPrice))
-            {
-                retData = Math.roundTo(retPrice, 4).toString();
-            }
-            else
-            {
-                retData = "";
-            }
-
-            if (retData != "")
-            {
-                // Each successful call toggles the cost label, so the same shortcut shows it and
-                // then hides it. The text is still updated when the label is hidden.
-                Form.PtypeCostPrice.IsVisible = !ifShowed;
-                ifShowed = !ifShowed;
-                Form.PtypeCostPrice.Text = retData;
-            }
-        }
-
-        /// <summary>
-        /// 调入报价单(对应菜单项LoadQuoteAskBill，单据类型184)：选中报价单的未用数量成为明细，表头空着的职员、部门、
-        /// 往来单位取第一张报价单的（SaleOrderBillAction.doQuoteBillOrder）。
-        /// </summary>
-        public void doQuoteBillOrder(object sender, EventArgs e)
-        {
-            var bill = Form.SaveData().Clone();
-            if (AppUtilsClient.IsA8Version())
-            {
-                UIUtils.CheckError(string.IsNullOrEmpty(Form.Subsite.Value.ToString()), "请先选择分支机构！");
-            }
-            UIUtils.CheckError(string.IsNullOrEmpty(Form.Btype.Value.ToString()), "请先选择往来单位！");
-            var billDetails = (IList)bill["details"];
-            var action = ObjectFactory.Create<PageAction>(typeof(SelectDraftBillNewAction));
-            action.PageParams["billType"] = 184;
-            action.PageParams["OperateType"] = 184;
-            action.PageParams["ktypeid"] = Form.Stock.Value;
-            action.PageParams["dealbtypeid"] = Form.Btype.Value;
-            if (AppUtilsClient.IsA8Version())
-                action.PageParams["stypeid"] = Form.Subsite.Value;
-            else
-                action.PageParams["stypeid"] = "00001";
-            action.PageParams["billcount"] = billDetails.Count;
-            action.ExecuteModal();
-            action.Form.Ok += delegate(object sender1, CancelEventArgs e2)
-            {
-                var stockid = Form.Stock.Value.ToString();
-                var stockname = Form.Stock.Text.ToString();
-                var findBill = action.Form.SaveData();
-                var items1 = (IList)((SelectDraftBillNewAction)action).Form.SelectedBill.Value;
-                for (var i = 0; i < items1.Count; i++) AllowCurrenyTrac((IHashObject)items1[i]);
-                var items = (IList)findBill["SelectedItems"];
-                for (int i = 0, j = items.Count; i < j; i++)
-                {
-                    var rowData = new StatUtils().doImportBillRowData((HashObject)items[i]);
-                    var data = new HashObject();
-                    _initDetailData(data);
-                    var newrowdata = (IHashObject)data.CombineHash(rowData);
-                    // A quotation line brings over only its not-yet-used quantity.
-                    newrowdata["qty"] = rowData["notuseqty"];
-                    GridCalcRunner.NewQtyChange(newrowdata);
-                    // The warehouse comes from the previous last line, then is overridden by the
-                    // header warehouse when one is set. The first cargo of that warehouse is then
-                    // used.
-                    if (billDetails.Count != 0)
-                    {
-                        newrowdata["ktypeid"] = ((IHashObject)billDetails[billDetails.Count - 1]).GetValue<string>("ktypeid") ?? "";
-                        newrowdata["kfullname"] = ((IHashObject)billDetails[billDetails.Count - 1]).GetValue<string>("kfullname") ?? "";
-                    }
-                    if (!string.IsNullOrEmpty(stockid))
-                    {
-                        newrowdata["ktypeid"] = stockid;
-                        newrowdata["kfullname"] = stockname;
-                    }
-                    if (!string.IsNullOrEmpty(newrowdata.GetValue<string>("ktypeid", "")))
-                    {
-                        IList cargodata = Service.GetKtypeCargo(newrowdata.GetValue<string>("ktypeid", ""));
-                        newrowdata["cargoid"] = (cargodata[0] as IHashObject).GetValue<int>("cargoid", 0);
-                        newrowdata["cargofullname"] = (cargodata[0] as IHashObject).GetValue<string>("fullname", "");
-                    }
-                    newrowdata["pricesource"] = "来自调入报价单";
-                    GridCalcRunner.SetAssistantUnit(newrowdata);
-                    newrowdata["conversionrelationship"] = string.Format("1 {0} = {1} {2}", newrowdata.GetValue<string>("munit", ""), newrowdata.GetValue<decimal>("munitrate", new decimal(1)).ToString("0.########"), newrowdata.GetValue<string>("unit", ""));
-                    billDetails.Add(newrowdata);
-                }
-                items = (IList)findBill["SelectedBill"];
-                for (int i = 0, j = items.Count; i < j; i++)
-                {
-                    HashObject rowData = (HashObject)items[i];
-                    AllowCurrenyTrac(rowData);
-                }
-                // Header fields are taken from the first selected quotation, and only fill the
-                // employee, department and customer when those are still empty. findData requires
-                // at least one selected bill.
-                var findData = items[0] as IHashObject;
-                bool ifExecuteEvent = false;
-                if (string.IsNullOrEmpty(Form.Employee.Text))
-                {
-                    bill["etypeid"] = findData["etypeid"];
-                    bill["efullname"] = Service.GetBaseFullName("employee", findData["etypeid"].ToString());
-                }
-                if (string.IsNullOrEmpty(Form.Department.Text))
-                {
-                    bill["dtypeid"] = findData["dtypeid"];
-                    bill["dfullname"] = Service.GetBaseFullName("department", findData["dtypeid"].ToString());
-                }
-                if (string.IsNullOrEmpty(Form.Btype.Text))
-                {
-                    bill["dealbtypeid"] = findData["dealbtypeid"];
-                    bill["dealbname"] = Service.GetBaseFullName("btype", findData["dealbtypeid"].ToString());
-                    SetPriceReadOnly(findData);
-                    SetZk(findData);
-                }
-                bill["explain"] = findData["explain"];
-                bill["comment"] = findData["comment"];
-                bill["rate"] = findData["rate"];
-                bill["sysrow"] = findData["sysrow"];
-                bill["details"] = billDetails;
-                if (Pack.UserConfigHash.GetValue<string>("ifmulticode") == "1")
-                {
-                    var details = Service.GetCustomerCode(bill["dealbtypeid"].ToString(), (IList)bill["details"]);
-                    bill["details"] = details;
-                }
-                doAccountQty(bill);
-                IHashObject customS = null;
-                customS = this.CustomUtil.ImportCustomHeadData(BillType.SaleQuoteAsk, findData.GetValue<int>("billnumberid", -1), "", "", "", "", "", "");
-                if (customS != null) foreach (var customInfo in customS) bill.Add(customInfo);
-                Form.DataSource = bill;
-                // ifExecuteEvent is never set, so the employee change is not raised here.
-                if (ifExecuteEvent)
-                { Form.Employee.RaiseChange(); }
-                _modified = true;
-                // After a quotation is imported, the subsite and customer are locked. doRowDeleted
-                // unlocks them when the grid becomes empty.
-                Form.Subsite.IsReadOnly = true;
-                Form.Btype.IsReadOnly = true;
-            };
+            IHashObject para = new HashObject();
+            para["stypeid"] = Form.Subsite.Value;
+            para["issale"] = "1";
+            para["isservice"] = true;
+            ImportBillDetails(Form.Grid, para);
         }
     }
 }

@@ -4,8 +4,8 @@ namespace CarpaClient.Vch
 {
     /// <summary>
     /// 销售单 form state (written after what SaleBillAction.4/.5 do with it): the bill's data and
-    /// source values, the review handlers, and the detail rows as the production-model import
-    /// loaded them (serialised).
+    /// source values and the review handlers (the rows the production-model import loaded are
+    /// GoodsBillUI.OriginalDetailData).
     /// </summary>
     public partial class SaleBillForm
     {
@@ -18,7 +18,5 @@ namespace CarpaClient.Vch
         public IHashObject Source { get { return source; } }
 
         public BillEventInfo EventInfo { get { return eventInfo; } }
-
-        public string OriginalDetailData { get; set; }
     }
 }

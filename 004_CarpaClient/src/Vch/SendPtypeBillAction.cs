@@ -9,6 +9,7 @@ using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using Carpa.Net;
 using CarpaClient.Common;
+using CarpaClient.PromoForBill;
 using System.ComponentModel;
 using CarpaClient.Vch.PriceRules;
 using Galbenia.Windows;
@@ -474,5 +475,25 @@ namespace CarpaClient.Vch {
 			// data source.
 			Service.GetPrice(list, priceType, (IList Datasource) => { Form.Grid.DataSource = Datasource; });
 		}
+
+        /// <summary>
+        /// 期初单据导入(SaleBillAction.ImportData；模板名随 SendBackBillAction.ImportData 的期初未开票发出商品退货单)
+        /// </summary>
+        public void ImportData(object sender, EventArgs e)
+        {
+            ImportIniData("期初未开票发出商品出库单导入模板.xml");
+        }
+
+        /// <summary>
+        /// 导入单据明细(SaleOrderBillAction.doImportBill 的来源单据参数)
+        /// </summary>
+        public void doImportBill(object sender, EventArgs e)
+        {
+            IHashObject para = new HashObject();
+            para["stypeid"] = Form.Subsite.Value;
+            para["issale"] = "1";
+            para["isservice"] = true;
+            ImportBillDetails(Form.Grid, para);
+        }
     }
 }

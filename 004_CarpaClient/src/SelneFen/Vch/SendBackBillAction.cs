@@ -734,57 +734,6 @@ namespace SelneFen.Vch
             }
         }
 
-        /// <summary>
-        /// 当开票成本单价变化的时候，重新计算成本金额
-        /// </summary>
-        /// <param name="sender"></param>
-        /// <param name="e"></param>
-        internal void doPriceChangeBySelf(object sender, ColumnChangeEventArgs e)
-        {
-            IHashObject rowValue = Form.Grid.SelectedRowData;
-            // GetValue with a "" default yields null only when the stored value is null. In that
-            // case the cost total is cleared as well, so a cleared cost price never leaves an old
-            // total behind.
-            if (rowValue.GetValue<string>("costprice", "") == null)
-            {
-                rowValue["costtotal"] = null;
-            }
-            else if (rowValue.GetValue<string>("costprice", "") != null && rowValue.GetValue<string>("costprice", "") != "")
-            {
-                // Cost total is recalculated as cost price times base quantity, for example 2.5 ×
-                // 4 = 10. A missing quantity counts as 0, so the total becomes 0 rather than null.
-                rowValue["costtotal"] = rowValue.GetValue<decimal>("costprice", 0) * rowValue.GetValue<decimal>("qty", 0);
-            }
-            Form.Grid.ModifyRowData(Form.Grid.SelectedRowIndex, rowValue, true);
-        }
-
-        /// <summary>
-        /// 当成本金额被改变时触发，重新计算成本单价
-        /// </summary>
-        /// <param name="sender"></param>
-        /// <param name="e"></param>
-        internal void doTotalChangeBySelf(object sender, ColumnChangeEventArgs e)
-        {
-            IHashObject rowValue = Form.Grid.SelectedRowData;
-            if (rowValue.GetValue<string>("costtotal", "") == null)
-            {
-                rowValue["costprice"] = null;
-            }
-            else if (rowValue.GetValue<string>("costtotal", "") != null && rowValue.GetValue<string>("costtotal", "") != "" )
-            {
-                // Division runs only when the quantity is present and non-zero. With a zero or
-                // empty quantity the old cost price stays as it was instead of raising a
-                // divide-by-zero error.
-                if (rowValue.GetValue<string>("qty", "") != null && rowValue.GetValue<string>("qty", "") != "" && rowValue.GetValue<decimal>("qty", 0) != 0)
-                {
-                    // Cost price is derived back from the total, for example 10 / 4 = 2.5. The
-                    // result is not rounded here.
-                    rowValue["costprice"] = rowValue.GetValue<decimal>("costtotal", 0) / rowValue.GetValue<decimal>("qty", 0);
-                }
-            }
-            Form.Grid.ModifyRowData(Form.Grid.SelectedRowIndex, rowValue, true);
-        }
-
         protected override void BindDraftBillComplete(IHashObject billInfo)
         {
             base.BindDraftBillComplete(billInfo);

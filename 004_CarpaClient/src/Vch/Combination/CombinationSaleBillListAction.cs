@@ -8,12 +8,12 @@ using CarpaClient.Utils;
 using CarpaServer.Vch.Combination.Proxy;
 using CarpaClient.Common;
 using CarpaClient.Plug;
+using CarpaClient.Controls;
 
 namespace CarpaClient.Vch.Combination
 {
-    public class CombinationSaleBillListAction : ReportBasePager<CombinationSaleBillListForm, CombinationSaleBillListServiceProxy>
+    public class CombinationSaleBillListAction : CombinationSaleBillListAction<CombinationSaleBillListForm, CombinationSaleBillListServiceProxy>
     {
-        private bool stop;  //是否中止权限
         #region 右键菜单
         public override void Initialize()
         {
@@ -79,66 +79,6 @@ namespace CarpaClient.Vch.Combination
             return Limit.LIMIT_REPORTCOMBSET_ORDERBILL_PRINT;
         }
 
-        public void doCellRendering(object sender, DataGridCellRenderingEventArgs e)
-        {
-            IHashObject row = this.Form.grid.GetRowData(e.RowIndex);
-            // Stopped orders are drawn in red. Setting the color to null for other rows keeps a
-            // reused cell from keeping the red color.
-            if (row.GetValue<int>("ifstop") == 1)
-                e.TextColor = "red";
-            else
-                e.TextColor = null;
-        }
-
-        #region 锁库/解锁
-
-        /// <summary>
-        /// 锁库/解锁
-        /// </summary>
-        /// <param name="sender"></param>
-        /// <param name="e"></param>
-        public void doLock(object sender, EventArgs e)
-        {
-            System.Collections.IList rowlist = this.Form.grid.SelectedItems;
-            UIUtils.CheckError(rowlist.Count == 0, "请选中需要处理的单据！");
-
-            #region 判断选择是否合法
-
-            string codeId = string.Empty;
-            foreach (Carpa.Collections.HashObject row in rowlist)
-            {
-                // Orders with orderstate "1" are finished, and any one of them in the selection is
-                // reported before the lock page opens.
-                if (row.GetValue<string>("orderstate") == "1")
-                {
-                    UIUtils.CheckError(true, "所选订单有已完成的，不能进行锁库/解锁操作!");
-                }
-
-                codeId = codeId + row["billnumberid"] + ",";
-
-            }
-            // Drops the trailing separator, so ids 12 and 15 become "12,15" rather than "12,15,".
-            // The empty-selection check above guarantees at least one comma exists.
-            codeId = codeId.Substring(0, codeId.LastIndexOf(','));
-            #endregion
-
-            SaleOrderBillLockStockAction ation = ObjectFactory.Create<SaleOrderBillLockStockAction>(typeof(SaleOrderBillLockStockAction));
-            ((Dictionary<string, object>)ation.PageParams)["billnumberids"] = codeId;
-            ((Dictionary<string, object>)ation.PageParams)["orderType"] = 1;
-            ation.ExecuteModal();
-            // On Ok, the lock page is closed and the grid is refreshed so the lock quantity column
-            // shows the new state.
-            ation.Form.Ok += (sender2, e2) =>
-            {
-                MessageBox.Show("锁库/解锁操作成功！");
-
-                ation.Form.Close();
-
-                Form.grid.Pager.Refresh();
-
-            };
-        }
-        #endregion
         /// <summary>
         /// 开单
         /// </summary>
@@ -194,7 +134,97 @@ namespace CarpaClient.Vch.Combination
             }
         }
 
-        private void ShowModalBill(IHashObject row)
+        #endregion
+
+        public CombinationSaleBillListAction(CombinationSaleBillListForm form)
+            : base(form)
+        {
+        }
+        public CombinationSaleBillListAction()
+            : base()
+        { }
+
+        protected override CombinationSaleBillListForm CreateForm()
+        {
+            return GamlReader.LoadForm<CombinationSaleBillListForm>("Vch/Combination/CombinationSaleBillList.gaml");
+        }
+    }
+
+    /// <summary>
+    /// 订单列表的处理(组合品销售订单查询与订单查询 J_SearchOrderBillBaseAction 共用)：以窗体上名为 grid 的表格
+    /// 与订单服务(IOrderBillListService：CombinationSaleBillListServiceProxy、J_SearchOrderBillBaseServiceProxy)工作。
+    /// </summary>
+    public class CombinationSaleBillListAction<TForm, TService> : ReportBasePager<TForm, TService>
+        where TForm : Form
+        where TService : Carpa.Net.PageServiceProxy, CarpaServer.Vch.Proxy.IOrderBillListService, new()
+    {
+        protected bool stop;  //是否中止权限
+
+        /// <summary>订单表格(窗体上名为 grid 的表格)</summary>
+        protected RFGrid ListGrid { get { return Form.FindControl<RFGrid>("grid"); } }
+
+        public void doCellRendering(object sender, DataGridCellRenderingEventArgs e)
+        {
+            IHashObject row = ListGrid.GetRowData(e.RowIndex);
+            // Stopped orders are drawn in red. Setting the color to null for other rows keeps a
+            // reused cell from keeping the red color.
+            if (row.GetValue<int>("ifstop") == 1)
+                e.TextColor = "red";
+            else
+                e.TextColor = null;
+        }
+
+        #region 锁库/解锁
+
+        /// <summary>
+        /// 锁库/解锁
+        /// </summary>
+        /// <param name="sender"></param>
+        /// <param name="e"></param>
+        public void doLock(object sender, EventArgs e)
+        {
+            System.Collections.IList rowlist = ListGrid.SelectedItems;
+            UIUtils.CheckError(rowlist.Count == 0, "请选中需要处理的单据！");
+
+            #region 判断选择是否合法
+
+            string codeId = string.Empty;
+            foreach (Carpa.Collections.HashObject row in rowlist)
+            {
+                // Orders with orderstate "1" are finished, and any one of them in the selection is
+                // reported before the lock page opens.
+                if (row.GetValue<string>("orderstate") == "1")
+                {
+                    UIUtils.CheckError(true, "所选订单有已完成的，不能进行锁库/解锁操作!");
+                }
+
+                codeId = codeId + row["billnumberid"] + ",";
+
+            }
+            // Drops the trailing separator, so ids 12 and 15 become "12,15" rather than "12,15,".
+            // The empty-selection check above guarantees at least one comma exists.
+            codeId = codeId.Substring(0, codeId.LastIndexOf(','));
+            #endregion
+
+            SaleOrderBillLockStockAction ation = ObjectFactory.Create<SaleOrderBillLockStockAction>(typeof(SaleOrderBillLockStockAction));
+            ((Dictionary<string, object>)ation.PageParams)["billnumberids"] = codeId;
+            ((Dictionary<string, object>)ation.PageParams)["orderType"] = 1;
+            ation.ExecuteModal();
+            // On Ok, the lock page is closed and the grid is refreshed so the lock quantity column
+            // shows the new state.
+            ation.Form.Ok += (sender2, e2) =>
+            {
+                MessageBox.Show("锁库/解锁操作成功！");
+        #endregion
+
+                ation.Form.Close();
+
+                ListGrid.Pager.Refresh();
+
+            };
+        }
+
+        protected void ShowModalBill(IHashObject row)
         {
             IHashObject toPage = CommonUtils.doReturnVchUrl(Convert.ToInt32(row["billtype"]));
 
@@ -217,9 +247,10 @@ namespace CarpaClient.Vch.Combination
             form.Closed += form_Closed;
             return;
         }
+
         public void doDel(object sender, EventArgs e)
         {
-            System.Collections.IList rowlist = this.Form.grid.SelectedItems;
+            System.Collections.IList rowlist = ListGrid.SelectedItems;
             UIUtils.CheckError(rowlist.Count == 0, "请选中需要处理的单据！");
 
             HashObjectList rowDataList = new HashObjectList();
@@ -259,14 +290,15 @@ namespace CarpaClient.Vch.Combination
                 {
                     MessageBox.Show(result["msg"].ToString(), delegate
                     {
-                        Form.grid.Pager.RefreshPage();
+                        ListGrid.Pager.RefreshPage();
                     });
                 });
             });
         }
+
         public void doStop(object sender, EventArgs e)
         {
-            System.Collections.IList rowlist = this.Form.grid.SelectedItems;
+            System.Collections.IList rowlist = ListGrid.SelectedItems;
             UIUtils.CheckError(rowlist.Count == 0, "请选中需要处理的单据！");
 
             HashObjectList rowDataList = new HashObjectList();
@@ -301,7 +333,7 @@ namespace CarpaClient.Vch.Combination
                     {
                         MessageBox.Show(result["msg"].ToString(), delegate
                         {
-                            Form.grid.Pager.RefreshPage();
+                            ListGrid.Pager.RefreshPage();
                         });
                     });
                 });  
@@ -311,7 +343,7 @@ namespace CarpaClient.Vch.Combination
 
         public void doFreeStop(object sender, EventArgs e)
         {
-            System.Collections.IList rowlist = this.Form.grid.SelectedItems;
+            System.Collections.IList rowlist = ListGrid.SelectedItems;
             UIUtils.CheckError(rowlist.Count == 0, "请选中需要处理的单据！");
 
             HashObjectList rowDataList = new HashObjectList();
@@ -339,7 +371,7 @@ namespace CarpaClient.Vch.Combination
                 {
                     MessageBox.Show(result["msg"].ToString(), delegate
                     {
-                        Form.grid.Pager.RefreshPage();
+                        ListGrid.Pager.RefreshPage();
                     });
                 });
             });
@@ -382,14 +414,15 @@ namespace CarpaClient.Vch.Combination
             bool issale = (type == "sale" || type == "Csale");
 
             //客户供应者列
-            ((XWBaseInfoColumn)Form.grid.Columns["dealbtypeid"]).TypeName = issale ? "jtype" : "gtype";
+            ((XWBaseInfoColumn)ListGrid.Columns["dealbtypeid"]).TypeName = issale ? "jtype" : "gtype";
             // Grid configuration 0 is used for sale lists and 1 for all others, paired with the
             // customer or supplier column type above.
-            Form.grid.ConfigID = issale ? 0 : 1;
+            ListGrid.ConfigID = issale ? 0 : 1;
         }
+
         public void doEdit(object sender, EventArgs e)
         {
-            IHashObject row = this.Form.grid.SelectedRowData;
+            IHashObject row = ListGrid.SelectedRowData;
             if (row == null) return;
             // Rows with billtype 0 have no bill page to open, so they are ignored. doStopDetails
             // and doEditcomment apply the same rule.
@@ -405,8 +438,8 @@ namespace CarpaClient.Vch.Combination
                     // whatever the result code.
                     if (IsSaleOrderAndAudit(row))
                     {
-                        SaleOrderShowBill(this.Form.grid);
-                        this.Form.grid.Pager.Refresh();
+                        SaleOrderShowBill(ListGrid);
+                        ListGrid.Pager.Refresh();
                     }
                     //挂起，已审核单据并且可审核不允许修改
                     else if ((Limit.LIMIT_SALELOADORDER_CANMODIFY && result == 1) || (Limit.LIMIT_BUYLOADORDER_CANMODIFY && result == 2))
@@ -420,7 +453,7 @@ namespace CarpaClient.Vch.Combination
                         else if (row.GetValue<int>("isyapi", 0) == 1)
                         {
                             //通过组合子品审核的销售开单订单格式
-                            new ShowBillTraveler(EShowBillModel.AuditBill).ShowBill(this.Form.grid, 0);
+                            new ShowBillTraveler(EShowBillModel.AuditBill).ShowBill(ListGrid, 0);
                         }
                         else
                             ShowBill(row, true);//弹出相关单据界面，右侧显示订单
@@ -428,7 +461,7 @@ namespace CarpaClient.Vch.Combination
                     else
                     {
                         //弹出单据界面只读，右侧显示订单
-                        new ShowBillTraveler(EShowBillModel.AuditBill).ShowBill(this.Form.grid, 0);
+                        new ShowBillTraveler(EShowBillModel.AuditBill).ShowBill(ListGrid, 0);
                     }
                 }
                 else//转到订单界面
@@ -437,6 +470,7 @@ namespace CarpaClient.Vch.Combination
                 }
             });
         }
+
         private void ShowBill(IHashObject row, bool justGridModify)
         {
             IHashObject toPage = CommonUtils.doReturnVchUrl(Convert.ToInt32(row["billtype"]));
@@ -496,12 +530,12 @@ namespace CarpaClient.Vch.Combination
         private void form_Closed(object sender, EventArgs e)
         {
             // A full Refresh after a bill closes, so edits that change the row set are picked up.
-            this.Form.grid.Pager.Refresh();
+            ListGrid.Pager.Refresh();
         }
 
         public void doStopDetails(object sender, EventArgs e)
         {
-            IHashObject row = this.Form.grid.SelectedRowData;
+            IHashObject row = ListGrid.SelectedRowData;
             if (row == null) return;
             if (row.GetValue<int>("billtype") == 0) return;
             IHashObject toPage = CommonUtils.doReturnVchUrl(Convert.ToInt32(row["billtype"]));
@@ -519,12 +553,12 @@ namespace CarpaClient.Vch.Combination
         private void dform_Closed(object sender, EventArgs e)
         {
             // After the unfinished-details page closes, only the current page is reloaded.
-            this.Form.grid.Pager.RefreshPage();
+            ListGrid.Pager.RefreshPage();
         }
 
         internal void doEditcomment(object sender, EventArgs e)
         {
-            IHashObject row = this.Form.grid.SelectedRowData;
+            IHashObject row = ListGrid.SelectedRowData;
             if (row == null) return;
             if (row.GetValue<int>("billtype") == 0) return;
             var action = ObjFty.New<EditCommentAction>();
@@ -539,24 +573,17 @@ namespace CarpaClient.Vch.Combination
                 this.Service.EditComment(data, () =>
                 {
                     MessageBox.Show("修改成功!");
-                    this.Form.grid.Pager.Refresh();
+                    ListGrid.Pager.Refresh();
                 });
             };
         }
 
-        #endregion
-
-        public CombinationSaleBillListAction(CombinationSaleBillListForm form)
+        public CombinationSaleBillListAction(TForm form)
             : base(form)
         {
         }
         public CombinationSaleBillListAction()
             : base()
         { }
-
-        protected override CombinationSaleBillListForm CreateForm()
-        {
-            return GamlReader.LoadForm<CombinationSaleBillListForm>("Vch/Combination/CombinationSaleBillList.gaml");
-        }
     }
 }

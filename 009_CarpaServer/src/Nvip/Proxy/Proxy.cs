@@ -224,7 +224,7 @@ namespace CarpaServer.Vch.Proxy {
     /// <summary>
     /// j_searchOrderBillBase.aspx的网络服务代理类
     /// </summary>
-    public class J_SearchOrderBillBaseServiceProxy : PageServiceProxy {
+    public class J_SearchOrderBillBaseServiceProxy : PageServiceProxy, IOrderBillListService {
         /// <summary>
         /// 初始化<see cref="J_SearchOrderBillBaseServiceProxy"/>类的新实例。
         /// </summary>

@@ -11,7 +11,7 @@ namespace CarpaServer.Vch.Proxy
     /// array holds the values in the same positions. Swapping an entry in one array without the
     /// other pairs a value with the wrong name.
     /// </summary>
-    public class SaleBillServiceProxy : GoodsBillServiceProxy
+    public class SaleBillServiceProxy : GoodsBillServiceProxy, ISaleFormService
     {
         /// <summary>
         /// Every call in this class goes to this one endpoint, so all operation names below must

@@ -6,7 +6,7 @@ namespace CarpaServer.Vch.Proxy
     /// <summary>
     /// 送货单服务。
     /// </summary>
-    public class SendPtypeBillServiceProxy : GoodsBillServiceProxy
+    public class SendPtypeBillServiceProxy : GoodsBillServiceProxy, ISaleFormService
     {
         /// <summary>
         /// Every call in this class goes to this one service path. The first string in each Invoke

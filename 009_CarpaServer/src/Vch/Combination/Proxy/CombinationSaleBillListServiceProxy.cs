@@ -8,7 +8,7 @@ namespace CarpaServer.Vch.Combination.Proxy
     /// Proxy for the combination sale bill list service. It mixes typed callbacks, untyped
     /// callbacks and one blocking call.
     /// </summary>
-    public class CombinationSaleBillListServiceProxy : PageServiceProxy
+    public class CombinationSaleBillListServiceProxy : PageServiceProxy, CarpaServer.Vch.Proxy.IOrderBillListService
     {
         public CombinationSaleBillListServiceProxy()
             : base("CarpaServer/CarpaServer.Vch.Combination.CombinationSaleBillListService.ajax")
