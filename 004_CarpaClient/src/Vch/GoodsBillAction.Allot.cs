@@ -4,9 +4,11 @@
 using System;
 using System.Collections;
 using Carpa.Collections;
+using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using CarpaClient.Common;
 using CarpaClient.ImportOCX;
+using CarpaClient.Plug;
 using CarpaClient.Utils;
 using CarpaServer.Common.Proxy;
 using CarpaServer.Vch.Proxy;

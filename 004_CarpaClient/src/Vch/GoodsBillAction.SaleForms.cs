@@ -1,7 +1,7 @@
 // Moved here from SaleBillAction (.Handlers: DoExpenseBill, doGetCostPrice, doQuoteBillOrder; .4: DoQueryOrder,
 // DoExpressPrintClick, DoExpressPrintSetClick; .5: ImportProduceModel; .2: SetBtypeAppend, NoPriceLimitSet) and
-// SendBackBillAction (doPriceChangeBySelf, doTotalChangeBySelf) so that SendPtypeBillAction, whose form is the sale
-// form's twin, shares them: the controls are reached through Pack by name, the sale services' calls through ISaleFormService.
+// SendBackBillAction (doPriceChangeBySelf, doTotalChangeBySelf; the body of its doImport as ImportSaleDetails) so
+// that SendPtypeBillAction, whose form is the sale form's twin, shares them: the controls are reached through Pack by name, the sale services' calls through ISaleFormService.
 using System;
 using System.Collections;
 using System.ComponentModel;
@@ -537,6 +537,142 @@ namespace CarpaClient.Vch
                 }
             }
             Pack.Grid.ModifyRowData(Pack.Grid.SelectedRowIndex, rowValue, true);
+        }
+
+        /// <summary>
+        /// 明细导入(SendBackBillAction.doImport，发出商品退货单、发出商品出库单与销售单共用)：导入控件按单据类型与模板
+        /// 收集明细，取回的行按导入的价格、辅助数量、折扣、税率算好后加到表格末尾。
+        /// </summary>
+        /// <param name="billType">导入数据所属的单据类型</param>
+        /// <param name="template">导入模板</param>
+        /// <param name="priceField">取价字段(随单据的价格类型)</param>
+        protected void ImportSaleDetails(string billType, string template, string priceField)
+        {
+            if (!Pack.BillAssistant.IsVisible) return;
+            var dbill = Pack.Form.SaveData().Clone();
+            UIUtils.CheckError(string.IsNullOrEmpty(dbill.GetValue<string>("stypeid")) && SysData.IfSType, "请先选择分支机构！");
+            UIUtils.CheckError(string.IsNullOrEmpty(dbill.GetValue<string>("ktypeid")), "请选择仓库！");
+
+            // The import key joins the user ID, the bill type and the branch ID using the
+            // separator characters shown. The branch part is empty when no branch is selected.
+            string uID = UserInfo.UserID + "я" + billType + "#" + dbill.GetValue<string>("stypeid");
+
+            // Staged import rows for this user and bill type are cleared both before the template
+            // is sent and after the rows are merged. This keeps a later import from picking up
+            // rows left over from an earlier one.
+            Service.DeleteImportInfo(UserInfo.UserID, billType);
+
+            var parameter = new HashObject();
+            parameter.Add(CarpaClient.ImportOCX.ConfigKeyData.UserID, uID);
+            parameter.Add("billtype", billType);
+            var importRowKey = CarpaClient.ImportOCX.ImportUtils.Add(parameter);
+            CarpaClient.ImportOCX.ImportUtils.SendConfigData(template, importRowKey);
+            IList rows = this.Service.ShowImportInfoByPrices(UserInfo.UserID, billType, (Pack.Subsite.Value ?? string.Empty).ToString(), priceField);
+            if (rows.Count > 0)
+            {
+                //当前单据的情况
+                IList gridCurrent = Pack.Grid.SaveData();
+                if (!this.isMulKtype)
+                {
+                    foreach (IHashObject row in gridCurrent)
+                    {
+                        row["accountqty"] = null;
+                    }
+                }
+                var showpriceyh = 0;
+                for (int i = 0, len = rows.Count; i < len; i++)
+                {
+                    HashObject row = (HashObject)rows[i];
+                    row["pricesource"] = "来自单据信息导入".ToString();
+                    // A null or blank strprice falls back to curmsaleprice2. Otherwise the given
+                    // price becomes the pre-discount sale price.
+                    if (row["strprice"] == null)
+                    {
+                        row["price"] = row["curmsaleprice2"];
+                        row["strprice"] = row["curmsaleprice2"];
+                        showpriceyh = 0;
+                    }
+                    else if (row["strprice"].ToString().Trim().Length == 0)
+                    {
+                        row["price"] = row["curmsaleprice2"];
+                        row["strprice"] = row["curmsaleprice2"];
+                        showpriceyh = 0;
+                    }
+                    else
+                    {
+                        row["curmsaleprice"] = row["strprice"];
+                        showpriceyh = 1;
+                    }
+
+                    // Blank tax and discount cells inherit the bill-header values as entered text.
+                    if (row["tax"] == null)
+                    {
+                        row["tax"] = Pack.Tax.Text.Trim();
+                    }
+                    else if (row["tax"].ToString().Trim().Length == 0)
+                    {
+                        row["tax"] = Pack.Tax.Text.Trim();
+                    }
+                    if (row["discount"] == null)
+                    {
+                        row["discount"] = Pack.Discount.Text.Trim();
+                    }
+                    else if (row["discount"].ToString().Trim().Length == 0)
+                    {
+                        row["discount"] = Pack.Discount.Text.Trim();
+                    }
+                    if (UserConfig.BuybillProdateUseBilldate && UserConfig.IfUseProduceDate && string.IsNullOrEmpty(row.GetValue<string>("producedate", string.Empty)))
+                    {
+                        row["producedate"] = Pack.BillDate.Value;
+                    }
+                    // The expiry date is filled only when there is a production date, a non-zero
+                    // shelf-life day count, and no expiry date yet. For example, a production date
+                    // plus 30 days gives the expiry date.
+                    if (UserConfig.ChangeDateCalculate && UserConfig.IfUseProduceDate && UserConfig.IfUseValidDate && !string.IsNullOrEmpty(row.GetValue<string>("producedate", string.Empty)) && row.GetValue<int>("usefullifeday") != 0 && string.IsNullOrEmpty(row.GetValue<string>("validdate", string.Empty)))
+                    {
+                        row["validdate"] = row.GetValue<DateTime>("producedate").AddDays(row.GetValue<int>("usefullifeday"));
+                    }
+                    var rowData = ToRowData(row);
+                    // Each recalculation step runs only for a non-zero imported value. The order
+                    // is price, then auxiliary quantity, then discount, then tax, so each later
+                    // step works on amounts the earlier steps have already set.
+                    if (row.GetValue<decimal>("strprice", 0) != 0)
+                    {
+                        rowData["curmsaleprice"] = row.GetValue<decimal>("strprice", 0);
+                        this.GridCalcRunner.CurmSalePriceChange(rowData);
+                    }
+                    if (row.GetValue<decimal>("mqty", 0) != 0)
+                    {
+                        rowData["mqty"] = row.GetValue<decimal>("mqty");
+                        this.GridCalcRunner.MQtyChange(rowData);
+                    }
+                    if (row.GetValue<decimal>("discount", 0) != 0)
+                    {
+                        rowData["discount"] = row.GetValue<decimal>("discount");
+                        this.GridCalcRunner.AllDiscountChange(rowData);
+                    }
+                    if (row.GetValue<decimal>("tax", 0) != 0)
+                    {
+                        rowData["tax"] = row.GetValue<decimal>("tax");
+                        this.GridCalcRunner.AllTaxChange(rowData);
+                    }
+                    //应收应付应开票的处理
+                    AppBillUtils.GetGoodsOnlyCargo(Pack, null, rowData, rowData);
+                    gridCurrent.Add(rowData);
+                }
+                Pack.Grid.DataSource = gridCurrent;
+                // With a single warehouse, the header warehouse is cleared and the change handler
+                // is run while IsTriggerOtherFunction is on, and then switched off again.
+                if (!Pack._IfUseMulKtype)
+                {
+                    Pack.stockEdit.Value = "";
+                    Pack.stockEdit.Text = "";
+                    Pack.IsTriggerOtherFunction = true;
+                    doKtypeChange(Pack.stockEdit, null);
+                    Pack.IsTriggerOtherFunction = false;
+                }
+                Service.DeleteImportInfo(UserInfo.UserID, billType);  //删除后台备份的记录
+            }
         }
     }
 }

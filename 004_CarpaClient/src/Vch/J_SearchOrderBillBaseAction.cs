@@ -8,6 +8,7 @@ using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
 using CarpaClient.Belvovel;
+using CarpaClient.Plug;
 using CarpaClient.Utils;
 using CarpaClient.Vch.Combination;
 using CarpaServer.Vch.Proxy;

@@ -154,5 +154,13 @@ namespace CarpaClient.Vch
             para["isservice"] = true;
             ImportBillDetails(Form.Grid, para);
         }
+
+        /// <summary>
+        /// 明细导入(SendBackBillAction.doImport；模板为 DraftBillCxAction 配给本单据类型11的，取价字段同 SendPtypeBillAction.UpdatePrice)
+        /// </summary>
+        public void doImport(object sender, EventArgs e)
+        {
+            ImportSaleDetails("11", "销售出库单导入模板.xml", Form.PriceType.Value == null ? string.Empty : AppBillUtils.PriceType(Convert.ToInt32(Form.PriceType.Value)));
+        }
     }
 }
