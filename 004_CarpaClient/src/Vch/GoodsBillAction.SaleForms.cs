@@ -5,6 +5,7 @@
 using System;
 using System.Collections;
 using System.ComponentModel;
+using SelneFen.Vch;
 using Carpa.Collections;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
