@@ -516,75 +516,18 @@ namespace CarpaClient.Vch
 
         public void doCellBeginEdit(object sender, DataGridCellBeginEditEventArgs e)
         {
-            // A null row means a new line is being added. It gets ascending order and a 1-based
-            // orderid, so editing row 0 gives orderid 1.
-            if (e.RowData == null)
-            {
-                //增加行
-                IHashObject newHash = new HashObject();
-                newHash["orderby"] = "asc";
-                newHash["orderid"] = e.RowIndex + 1;
-                Form.OrderListGrid.ModifyRowData(e.RowIndex, newHash, true);
-            }
+            BillQueryOrderList.CellBeginEdit(Form.OrderListGrid, e);
         }
         # region ---------调单排序----------
 
         public void doLineTop(object sender, EventArgs e)
         {
-            IList orderList = Form.SaveData()["orderfilelist"] as IList;
-            // Grid rows and saved rows must match one-to-one. Otherwise the index arithmetic below
-            // would pair the wrong rows.
-            UIUtils.CheckError(Form.OrderListGrid.RowCount != orderList.Count, "列表中某些排序行数据不完整，不允许此操作，请确认！");
-            int index = Form.OrderListGrid.SelectedRowIndex;
-
-            // Row 0 cannot move up.
-            if (index > 0)
-            {
-                int tempIndex = index;
-                if (index > orderList.Count)
-                {
-                    index = orderList.Count - 1;
-                }
-                IHashObject selectedData = Form.OrderListGrid.SelectedRowData;
-                IHashObject topData = orderList[index - 1] as HashObject;
-                // Moving up swaps orderid with the row above. For example, rows with ids 3 and 2
-                // end up as 2 and 3, and the selection follows the moved row.
-                selectedData["orderid"] = selectedData.GetValue<int>("orderid") - 1;
-                Form.OrderListGrid.ModifyRowData(index - 1, selectedData, true);
-                topData["orderid"] = topData.GetValue<int>("orderid") + 1;
-                Form.OrderListGrid.ModifyRowData(index, topData, true);
-                Form.OrderListGrid.SelectedRowIndex = index - 1;
-                if (tempIndex > orderList.Count)
-                {
-                    Form.OrderListGrid.DeleteRow(tempIndex);
-                }
-            }
+            BillQueryOrderList.LineTop(Form.OrderListGrid, Form.SaveData()["orderfilelist"] as IList);
         }
 
         public void doLineDown(object sender, EventArgs e)
         {
-            IList orderList = Form.SaveData()["orderfilelist"] as IList;
-            UIUtils.CheckError(Form.OrderListGrid.RowCount != orderList.Count, "列表中某些排序行数据不完整，不允许此操作，请确认！");
-            int index = Form.OrderListGrid.SelectedRowIndex;
-
-            // The last grid row cannot move down.
-            if (index + 1 < Form.OrderListGrid.RowCount)
-            {
-                if (orderList == null || orderList.Count <= 0) return;
-
-                IHashObject selectedData = Form.OrderListGrid.SelectedRowData;
-                // This also stops the move when the selection is the last saved row, since there
-                // is no saved row below it to swap with.
-                UIUtils.CheckError(index == orderList.Count - 1, "已是最后，不需要下移");
-                IHashObject downData = orderList[index + 1] as HashObject;
-                // Moving down swaps orderid with the row below. For example, 2 and 3 become 3 and
-                // 2, and the selection follows the moved row.
-                selectedData["orderid"] = selectedData.GetValue<int>("orderid") + 1;
-                Form.OrderListGrid.ModifyRowData(index + 1, selectedData, true);
-                downData["orderid"] = downData.GetValue<int>("orderid") - 1;
-                Form.OrderListGrid.ModifyRowData(index, downData, true);
-                Form.OrderListGrid.SelectedRowIndex = index + 1;
-            }
+            BillQueryOrderList.LineDown(Form.OrderListGrid, Form.SaveData()["orderfilelist"] as IList);
         }
 
         # endregion
