@@ -552,6 +552,8 @@ namespace CarpaClient.Bill.OtherBill
         /// <param name="audit">保存后是否审核</param>
         private void SaveToSettle(bool close, bool audit)
         {
+            this.closeOnSaved = close;
+            this.auditOnSaved = audit;
             int promoday = 0;
             // Slot 0 is Sunday and slot 6 is Saturday, matching ChangeWord. The seven slots are
             // joined into WeeksPromo, so Monday plus Friday is sent as "0100010".
