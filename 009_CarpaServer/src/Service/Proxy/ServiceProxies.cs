@@ -181,6 +181,15 @@ namespace CarpaServer.Service.Proxy
 			base.Invoke<int>("ImportInitialDatabyTypeID",  
 	new HashObject(new String[] { "par" }, new Object[] { par }), onSuccess, null); 
 		}
+
+		/// <summary>
+		/// The server's Save(param, cid): the leaf rows and the currency they were entered in.
+		/// </summary>
+		public void Save(HashObjectList param, int cid, WebServiceSucceedEventHandler<Boolean> onSuccess)
+		{
+			base.Invoke<Boolean>("Save",  
+	new HashObject(new String[] { "param", "cid" }, new Object[] { param, cid }), onSuccess, null); 
+		}
 	}
 }
 namespace CarpaServer.Sale.Proxy
