@@ -12,7 +12,7 @@ namespace CarpaServer.Stock.Proxy
     /// 服务路径:<b>CarpaServer/CarpaServer.Stock.PosAllotApplyBillListService.ajax</b>
     /// </summary>
     //${summary.end}
-    public class PosAllotApplyBillListServiceProxy : PageServiceProxy
+    public class PosAllotApplyBillListServiceProxy : PageServiceProxy, CarpaServer.Vch.Proxy.IBillIndexListService
     {
         /// <summary>
         /// 系统自动生成，不可修改[请在Web类中修改并重新生成]。

@@ -109,7 +109,7 @@ namespace CarpaServer.Vch.Proxy{
 	///<code>bool CheckBillIsCouponUsed(int billtype, string billnumberid) </code><p>
 	///</p>
 	///</summary>
-	public class BillIndexAuditCxServiceProxy : PageServiceProxy {
+	public class BillIndexAuditCxServiceProxy : PageServiceProxy, IBillIndexListService {
 		/// <summary>
 		/// Every call in this class goes to this one service endpoint. Each method name passed to
 		/// Invoke must match a server-side operation on that service, so renaming a C# method here
