@@ -171,6 +171,11 @@ namespace CarpaServer.Common.Proxy
 			 return Invoke<IHashObject>("getPriceTitleList",new HashObject());
 		}
 
+		public System.Collections.IList GetCustonColumnByPtype()
+		{
+			 return Invoke<System.Collections.IList>("GetCustonColumnByPtype",new HashObject());
+		}
+
 		#endregion
 	}
 }
