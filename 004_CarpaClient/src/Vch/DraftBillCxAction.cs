@@ -24,7 +24,9 @@ namespace CarpaClient.Vch
     {
         private string billtype = null;
         private ContinuousPrintUtils printUtils = null;
-        // 复制单据返回码及提示（BillIndexAuditCxAction.doCopyBill 同用）
+        // 复制单据返回码及提示（BillIndexAuditCxAction.doCopyBill 同用）: codes and names are parallel
+        // comma lists: the n-th code maps to the n-th message, so 0 is success and -1 means the bill
+        // does not exist. Both lists must keep the same length and order.
         internal const string codes = "0,-1,-2,-3,-4,-5,-159,-57,-58,-59,-60";
         internal const string names = "复制草稿成功,单据不存在,插入索引失败,插入明细失败,读取系统版本信息错误,试用版已到期，请换正版,会员卡充值生成的会计凭证不允许复制成草稿,调价全部仓库的草稿不允许被复制,只有会员卡信息的收款单不允许复制草稿,只有会员卡信息的预收款单不允许复制草稿,店账通生成单据不允许复制草稿";
         private string PrintHint = "当前连续打印功能支持的单据类型包括：零售单、零售退货单、销售出库单、销售退货单、赠送单、采购入库单、采购退货单、获赠单、同价调拨单。且一次只能选择一种单据类型进行连续打印。\n 启用了组合品管理以后暂不支持零售单连续打印。\n请确认后重试！";
@@ -252,9 +254,6 @@ namespace CarpaClient.Vch
             UIUtils.CheckError(AppUtilsClient.ListContains(billtypes, "206"), "销售费用分摊单不允许复制草稿！");
             UIUtils.CheckError(AppUtilsClient.ListContains(billtypes, "181"), "会员储值充值单不允许复制草稿！");
             UIUtils.CheckError(AppUtilsClient.ListContains(billtypes, "312"), "会员批量储值充值单不允许复制草稿！");
-            // codes and names are parallel comma lists: the n-th code maps to the n-th message, so
-            // 0 is success and -1 means the bill does not exist. Both lists must keep the same
-            // length and order.
 
             MessageBoxConfirm.ConfirmOk("请确认是否将选中的草稿复制成新的草稿？", delegate
            {
