@@ -11,7 +11,7 @@ using Carpa.Collections;
 using Galbenia.Windows.Common;
 
 namespace CarpaClient.Controls {
-    public class DressGrid : XWGrid {
+    public partial class DressGrid : XWGrid {
 
         /// <summary>
         /// designvisible需要本地para

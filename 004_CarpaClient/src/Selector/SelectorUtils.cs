@@ -11,7 +11,7 @@ namespace CarpaClient.Selector
     /// <summary>
     /// 选择器工具类
     /// </summary>
-    public static class SelectorUtils
+    public static partial class SelectorUtils
     {
         /// <summary>
         /// 调用选择器

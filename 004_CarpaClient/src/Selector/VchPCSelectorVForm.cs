@@ -47,5 +47,27 @@ multiSelectColumn1.Change += new System.EventHandler<Galbenia.Windows.Controls.C
 this.btnOk.Click += new System.EventHandler(action.doOk);
         }
 
+        /// <summary>
+        /// The colours picked on OK (written after its caller GoodsBillBase.GridSelector_ReturnSel):
+        /// "details." holds the picked rows (each with its qty), in the order picked; null while none
+        /// is picked.
+        /// </summary>
+        public Carpa.Collections.IHashObject ColorSizeQty
+        {
+            get
+            {
+                VchPCSelectorVAction action = (VchPCSelectorVAction)this.Action;
+                if (action._lstSelected.Count == 0) return null;
+                System.Collections.ArrayList details = new System.Collections.ArrayList();
+                foreach (Carpa.Collections.IHashObject row in action._lstSelected)
+                {
+                    details.Add(row);
+                }
+                Carpa.Collections.IHashObject result = new Carpa.Collections.HashObject();
+                result["details."] = details;
+                return result;
+            }
+        }
+
     }
 }

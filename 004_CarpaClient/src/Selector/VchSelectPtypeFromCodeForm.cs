@@ -5,7 +5,7 @@ namespace CarpaClient.Selector {
     /// Binds the scanned-code product selection grid and its bulk buttons to
     /// VchSelectPtypeFromCodeAction; the cast fails if the form is given any other action type.
     /// </summary>
-    public class VchSelectPtypeFromCodeForm : Galbenia.Windows.Controls.Form {
+    public class VchSelectPtypeFromCodeForm : Galbenia.Windows.Controls.Form, Galbenia.Windows.Controls.ISelectorSingle {
         internal Galbenia.Windows.Controls.XWGrid grid;
         internal Galbenia.Windows.Controls.Button btnSelectAll;
         internal Galbenia.Windows.Controls.Button btnClearAll;
@@ -34,6 +34,27 @@ namespace CarpaClient.Selector {
         }
 
         public VchSelectPtypeFromCodeForm() {
+        }
+
+        /// <summary>
+        /// The form's selection (written after its caller GoodsBillBase.OnGridEntryCode): the rows
+        /// chosen on OK.
+        /// </summary>
+        public Galbenia.Windows.Controls.ISelectorSingle Selection {
+            get { return this; }
+        }
+
+        /// <summary>
+        /// The rows OnOk chose (typeid, colorid, sizeid, fullname, fullbarcode each).
+        /// </summary>
+        public System.Collections.Generic.List<Carpa.Collections.HashObject> SelectedRows {
+            get {
+                var rows = new System.Collections.Generic.List<Carpa.Collections.HashObject>();
+                foreach (Carpa.Collections.IHashObject row in ((VchSelectPtypeFromCodeAction)Action)._lstReturn) {
+                    rows.Add((Carpa.Collections.HashObject)row);
+                }
+                return rows;
+            }
         }
     }
 }

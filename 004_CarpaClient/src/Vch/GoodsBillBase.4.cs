@@ -307,7 +307,7 @@ namespace CarpaClient.vch {
                     MessageBox.Confirm(string.Format("是否编辑第 {0} 行的 {1} ？", e.RowIndex + 1, e.Column.Caption), (bool ok) => {
                         if (ok)//用户选择继续
                         {
-                            GridChangingNoEnd_OnPress(e.RowIndex, DataField);
+                            GridChangingNoEnd_OnPress(CurGrid, e.RowIndex, DataField);
                             if (CurGrid.SelectedRowIndex != e.RowIndex)
                                 CurGrid.SelectedRowIndex = e.RowIndex;
                             CurGrid.Focus();
@@ -405,10 +405,10 @@ namespace CarpaClient.vch {
                 if (arg.Error != null) {
                     UIUtils.ShowError(arg.Error);
                 } else {
-                    if (arg.Result != null) {
+                    if (arg.ResultValue != null) {
                         // Quantities are converted here because a double click switches the unit
                         // of existing entries.
-                        UnitChanged(curGrid, rowdata, arg.Result, true);
+                        UnitChanged(curGrid, rowdata, arg.ResultValue, true);
                     } else {
                         MessageBox.Show("该商品的其他单位数据为空，无法进行单位切换！");
                     }

@@ -76,7 +76,7 @@ namespace CarpaClient.vch
                 // can list values for that item.
                 vchPriceDiscountMode = RowData.GetValue<string>("typeid") + "," + vchPriceDiscountMode;
                 
-                SelectorUtils.NoControlCallSelector(delegate(DressDataGridEventArgs eventargs)
+                SelectorUtils.NoControlCallSelector(CurGrid, delegate(DressDataGridEventArgs eventargs)
                 {
                     if (eventargs.InQueryMode) return;
                     switch (eventargs.Action)

@@ -89,7 +89,17 @@ namespace CarpaClient.vch
 
         public SetColorSizeForm()
         {
+            // Written after its caller GoodsBillBase.CS_DlgIn, which reads it once the form has
+            // closed: OK closes the form without Closing, any other close raises Closing.
+            Ok += delegate { DialogResult = true; };
+            Closing += delegate { DialogResult = false; };
         }
+
+        /// <summary>
+        /// 对话框结果: true when the form was closed by its OK, false when closed otherwise, null
+        /// while open.
+        /// </summary>
+        public bool? DialogResult { get; private set; }
 
         /// <summary>
         /// 彩色尺码录入结果（Sum、returndata、packList 等，由 SetColorSizeAction 确定时填写）
