@@ -23,7 +23,7 @@ namespace CarpaClient.CreateMenu
 
             // Shop registration and binding is a modal step that must be closed before other work
             // continues.
-            PageAction action = ObjectFactory.Create<PageAction>(typeof(EshopRegisterBindAction));
+            PageAction action = ObjectFactory.Create<PageAction>(typeof(CarpaClient.ShopExchange.EshopRegisterBindAction));
 
             action.ExecuteModal();
 

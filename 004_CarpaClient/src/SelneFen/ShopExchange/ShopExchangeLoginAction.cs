@@ -65,7 +65,7 @@ namespace SelneFen.ShopExchange
         public void login(object sender, EventArgs e)
         {
             // Login opens the binding page modally, then closes this form like register does.
-            PageAction ch = CarpaClient.Plug.ObjectFactory.Create<PageAction>(typeof(EshopRegisterBindAction), new object[0]);
+            PageAction ch = CarpaClient.Plug.ObjectFactory.Create<PageAction>(typeof(SelneFen.Other.EShop.EshopRegisterBindAction), new object[0]);
             ch.ExecuteModal();
             base.Form.Close();
         }

@@ -21,5 +21,13 @@ namespace CarpaServer.ShopExchange.Proxy
 		{
 			Invoke<IHashObject>("PorductRegister", new HashObject(new string[]{"parashash"}, new object[]{parashash}), onSuccess);
 		}
+
+		/// <summary>
+		/// Clears the bound account on the server (the bind page's relogin).
+		/// </summary>
+		public void ClearAccountInfo()
+		{
+			Invoke("ClearAccountInfo", new HashObject());
+		}
 	}
 }

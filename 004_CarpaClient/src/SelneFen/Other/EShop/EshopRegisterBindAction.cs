@@ -12,7 +12,7 @@ using Carpa.Collections;
 using CarpaClient.Other.EShop;
 namespace SelneFen.Other.EShop
 {
-    public class EshopRegisterBindAction : PageAction<EshopRegisterBindForm, EshopRegisterBindServiceProxy>
+    public class EshopRegisterBindAction : EshopRegisterBindActionBase<EshopRegisterBindForm>
     {
         public EshopRegisterBindAction(EshopRegisterBindForm form)
             : base(form)
@@ -33,35 +33,14 @@ namespace SelneFen.Other.EShop
             base.Initialize();
         }
 
-        public void login(object sender, EventArgs e) {
-            ProductRegister();
-        }
-
-        public void EnterPress(object sender, EnterPressEventArgs e)
+        protected override string CompanyNameText
         {
-            ProductRegister();
+            get { return Form.CompanyName.Text; }
         }
 
-        void ProductRegister() {
-            UIUtils.CheckError((String.IsNullOrEmpty(Form.PassWord.Text.Trim())
-                || String.IsNullOrEmpty(Form.CompanyName.Text.Trim())),
-                "公司名称和密码都不能为空！");
-            Service.PorductRegister(Form.SaveData(), delegate(IHashObject result)
-            {
-                string tipMsg = result.GetValue<string>("msg", string.Empty);
-                if (result.GetValue<int>("code", 0) != 0)
-                {
-                    tipMsg = "产品绑定失败，原因：" + tipMsg;
-                }
-                MessageBox.Show(tipMsg, delegate()
-                {
-                    if (result.GetValue<int>("code") == 0)
-                    {
-                        Form.Close();
-                    }
-                });
-            });
-
+        protected override string PassWordText
+        {
+            get { return Form.PassWord.Text; }
         }
     }
 }
