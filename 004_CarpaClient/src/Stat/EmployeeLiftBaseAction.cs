@@ -49,7 +49,7 @@ namespace CarpaClient.Stat
         {
             // The action is created before the selection check, so with no selected row it is
             // built but never shown.
-            PageAction action = Plug.ObjectFactory.Create<PageAction>(CarpaClient.Plug.Base.GetAction("010604A"));
+            PageAction action = Plug.ObjectFactory.Create<PageAction>(typeof(EmployeeLiftPtypeDetailBaseAction));
             IHashObject rowData = this.Form.grid.SelectedRowData;
             if (rowData == null)
                 return;

@@ -448,7 +448,6 @@ namespace CarpaClient.Vch
         }
 
         bool ifShowed = false;
-        protected bool BlockingJudgeCreditWhenStypeChanged = false;
         public SaleBillAction(SaleBillForm form)
             : base(form)
         {

@@ -503,5 +503,13 @@ namespace CarpaClient.Vch {
         {
             ImportSaleDetails("402", "发出商品出库单导入模板.xml", Form.PriceType.Value == null ? string.Empty : AppBillUtils.PriceType(Convert.ToInt32(Form.PriceType.Value)));
         }
+
+        /// <summary>
+        /// 导入订单(SaleBillAction.doLoadOrder；Initialize 以销售订单300的查询权限显示 LoadOrder)
+        /// </summary>
+        public void doLoadOrder(object sender, EventArgs e)
+        {
+            LoadSaleOrders("300", (int)Pack.BillType);
+        }
     }
 }

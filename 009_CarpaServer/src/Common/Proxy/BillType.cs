@@ -566,7 +566,7 @@ namespace CarpaServer.Common.Proxy
         费用分摊单 = EXPENSE_ALLOCATE_VCHTYPE,  // comment of EXPENSE_ALLOCATE_VCHTYPE
         ExpenseAllocateVouchType = EXPENSE_ALLOCATE_VCHTYPE, RT_EXPENSE_ALLOCATE = EXPENSE_ALLOCATE_VCHTYPE,  // spelling
         销售单 = SALE_VCHTYPE,  // comment of SALE_VCHTYPE
-        RT_SALE = SALE_VCHTYPE, SALE = SALE_VCHTYPE, Sale = SALE_VCHTYPE, SaleBill = SALE_VCHTYPE, SaleBillType = SALE_VCHTYPE, VchSalesBill = SALE_VCHTYPE, btSaleBill = SALE_VCHTYPE,  // spelling
+        RT_SALE = SALE_VCHTYPE, SALE = SALE_VCHTYPE, Sale = SALE_VCHTYPE, SaleBill = SALE_VCHTYPE, SaleBillType = SALE_VCHTYPE, VchSalesBill = SALE_VCHTYPE, btSaleBill = SALE_VCHTYPE, sale11 = SALE_VCHTYPE,  // spelling
         CombinationSale = COMBINATION_SALEBILL_VCHTYPE, CombinationSaleBill = COMBINATION_SALEBILL_VCHTYPE,  // spelling
         BillOtherIn = GET_VCHTYPE,  // ClientBillUtils case "报溢单", _vchUrl 14
         报溢单 = GET_VCHTYPE,  // _vchUrl "报溢单"
@@ -886,7 +886,7 @@ namespace CarpaServer.Common.Proxy
         WYSHDH = 1731, WholesaleCoupons = 1732, WithdrawalBill = 1733, XD = 1734, XF = 1735,
         XFH = 1736, XFP = 1737, XH = 1738, XJD = 1739, XK = 1740,
         XT = 1741, YJ = 1742, YZ = 1743, ZHXK = 1744, ZHXT = 1745,
-        ZJDyh = 1746, ZK = 1747, drafting_advantage_bill = 1748, sale11 = 1749, sale_Consignment = 1750,
+        ZJDyh = 1746, ZK = 1747, drafting_advantage_bill = 1748, sale_Consignment = 1750,
         ssdhd = 1751, ssthd = 1752, POS_特价调整单 = 1753, POS零售 = 1754, 价格调整单 = 1755,
         优惠券入库退货单 = 1756, 优惠券发放退货录入单 = 1757, 会员充扣单 = 1758, 会员扣款单 = 1759, 会员扣费单 = 1760,
         会员换卡单 = 1761, 会员积分兑换单 = 1762, 会员积分调整单 = 1763, 会员退卡单 = 1764, 储值卡充值单 = 1765,

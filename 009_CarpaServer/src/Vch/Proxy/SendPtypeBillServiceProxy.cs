@@ -510,6 +510,16 @@ namespace CarpaServer.Vch.Proxy
         {
             return Invoke<System.String>("GetCustomerCodeByBtype", new HashObject(new[] { "ptypeid", "dealBtypeID" }, ptypeid, dealBtypeID));
         }
+
+        /// <summary>
+        /// 同步调用-加载订单前判断经手人是否已经删除(同 SaleBillServiceProxy.ValidEtypeIsDelete)
+        /// </summary>
+        /// <param name="etypeid">经手人主键。</param>
+        /// <returns>成功返回的数据。</returns>
+        public System.Boolean ValidEtypeIsDelete(string etypeid)
+        {
+            return Invoke<System.Boolean>("ValidEtypeIsDelete", new HashObject(new[] { "etypeid" }, etypeid));
+        }
     }
 }
 
