@@ -241,6 +241,9 @@ namespace CarpaClient.Service
             pars["atypeid"] = row.GetValue<string>("typeid");
             pars["cid"] = currency;
             pars["isSelf"] = IsSelfCurrency;
+            // 期初所在的年度、期间：引入页查是否已有期初、保存期初金额时用
+            pars["year"] = periodTime.GetValue<string>("year");
+            pars["month"] = periodTime.GetValue<string>("month");
             PageAction action;
             if (sender == Form.btnAssetsImport)
                 action = ObjectFactory.Create<PageAction>(typeof(AccountPeriodAssetsInsertAction));
