@@ -18,7 +18,7 @@ using System.IO.Compression;
 using CarpaClient.Plug;
 
 namespace CarpaClient {   
-    public static class AppUtilsClient{
+    public static partial class AppUtilsClient{
         /// <summary>
         /// 产品 A8 ,V3 , Qp
         /// </summary>

@@ -385,7 +385,7 @@ namespace CarpaClient
             messageTimer.Start();
         }
 
-        void StopTimers()
+        internal void StopTimers()
         {
             if (clockTimer != null) clockTimer.Stop();
             if (messageTimer != null) messageTimer.Stop();

@@ -307,7 +307,7 @@ namespace Galbenia.Web.Script
             }
         }
 
-        private static string FormatSize(long size)
+        internal static string FormatSize(long size)
         {
             if (size < 0)
             {

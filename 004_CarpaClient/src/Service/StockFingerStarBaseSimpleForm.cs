@@ -18,6 +18,8 @@ namespace CarpaClient.Service
     internal Galbenia.Windows.Controls.DropDownEdit ddlRate;
     internal Galbenia.Windows.Controls.PageControl Tab;
     internal Galbenia.Windows.Controls.XWGrid grid;
+    // The grid's serial-number column (doGetSNDisplayText ticks a row with serials), as the action names it.
+    internal Galbenia.Windows.Controls.SelectorColumn serial;
     internal Galbenia.Windows.Controls.ExpandablePageControl SerialPanel;
     internal Galbenia.Windows.Controls.Run SerialPanelRun;
     internal Galbenia.Windows.Controls.TabPage tbstock;
@@ -48,6 +50,7 @@ namespace CarpaClient.Service
     Galbenia.Windows.Controls.XWNumberColumn __卍grid卍xWNumberColumn2 = base.GetControl<Galbenia.Windows.Controls.XWNumberColumn>("__卍grid卍xWNumberColumn2");
     Galbenia.Windows.Controls.XWNumberColumn __卍grid卍xWNumberColumn3 = base.GetControl<Galbenia.Windows.Controls.XWNumberColumn>("__卍grid卍xWNumberColumn3");
     Galbenia.Windows.Controls.SelectorColumn __卍grid卍selectorColumn1 = base.GetControl<Galbenia.Windows.Controls.SelectorColumn>("__卍grid卍selectorColumn1");
+    this.serial = __卍grid卍selectorColumn1;
     this.SerialPanel = base.GetControl<Galbenia.Windows.Controls.ExpandablePageControl>("SerialPanel");
     this.SerialPanelRun = base.GetControl<Galbenia.Windows.Controls.Run>("SerialPanelRun");
     this.tbstock = base.GetControl<Galbenia.Windows.Controls.TabPage>("tbstock");

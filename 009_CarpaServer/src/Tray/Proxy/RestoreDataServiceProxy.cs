@@ -102,6 +102,23 @@ namespace CarpaServer.Tray.Proxy
         {
             return Invoke<System.Boolean>("ClearSqlProcess", new HashObject(new string[]{"DataName"}, new object[]{DataName}));
         }
+        public void RestorDataBaseInfo(System.String path, WebServiceSucceedEventHandler<System.Int32> onSuccess)
+        {
+            // The result is a code: 0 restored; the restore page names the others.
+            Invoke<System.Int32>("RestorDataBaseInfo", new HashObject(new string[]{"path"}, new object[]{path}), onSuccess);
+        }
+        public System.Int32 RestorDataBaseInfo(System.String path)
+        {
+            return Invoke<System.Int32>("RestorDataBaseInfo", new HashObject(new string[]{"path"}, new object[]{path}));
+        }
+        public void UpdateGraspCwzt(WebServiceSucceedEventHandler onSuccess)
+        {
+            Invoke("UpdateGraspCwzt", new HashObject(), onSuccess);
+        }
+        public void UpdateGraspCwzt()
+        {
+            Invoke("UpdateGraspCwzt", new HashObject());
+        }
 
     }
 }
