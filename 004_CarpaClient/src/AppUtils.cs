@@ -9,7 +9,7 @@ using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 namespace CarpaClient
 {
-    public class AppUtils
+    public partial class AppUtils
     {
         /// <summary>
         /// Decimal places of quantities, prices, totals, discounts, tax and unit rates: a bill page

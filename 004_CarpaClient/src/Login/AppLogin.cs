@@ -25,7 +25,7 @@ namespace CarpaClient.Login
     /// The form, the controls and Service are assigned from outside. Initialize, DoLogin and the
     /// mode methods need them set first.
     /// </summary>
-    public class AppLogin
+    public partial class AppLogin
     {
         #region 字段及属性
 
@@ -35,7 +35,7 @@ namespace CarpaClient.Login
         private ServerContext _context;
 
         internal Form form            { get; set; }
-        internal TextEdit name        { get; set; }
+        internal TextEditBase name    { get; set; }
         internal DropDownEdit database{ get; set; }
         internal HiddenField ischange { get; set; }
         internal LoginServiceProxy Service { get; set; }
@@ -350,7 +350,7 @@ namespace CarpaClient.Login
             data["userRank"] = userRank;
             data["HardDiskNo"] = Hard_disk;
             data["MacAddress"] = MAC_Address;
-
+            if (Change) ChangeUserParams(data);
             
             return data;
         }
@@ -358,7 +358,7 @@ namespace CarpaClient.Login
         internal void DoGeneralLogin(string account)
         {
             IHashObject data = UserParams(account);
-            string ischange = this.ischange.Value.ToString();   //传递是不是更换账套标志
+            string ischange = Change ? "changeuser" : this.ischange.Value.ToString();   //传递是不是更换账套标志
 
             // Repeated clicks while a request is pending are dropped.
             if (Service.IsBusy)

@@ -124,17 +124,14 @@ namespace CarpaClient.Other
             _loginFunction = new AppLogin(ServerContext)
             {
                 form = Form,
-                ischange = AppUtilsClient.ischange,
-                database = UserInfo.DataBase,
                 name = Form.UserName,
-                pwd = Form.password,
+                password = Form.password,
                 Service = LoginService,
-                password = Form.password.Text.Trim().ToLower(),
                 date = UserInfo.LoginDate,
                 Change = true
             };
 
-            _loginFunction.DoLogin();
+            _loginFunction.DoLogin(UserInfo.DataBase, Form.password.Text.Trim().ToLower());
 
 
         }
