@@ -10,7 +10,7 @@ namespace CarpaClient.WeiXinPublic
     /// <summary>
     /// Template-message setup; eight placeholder buttons share one handler.
     /// </summary>
-    public class WxTemplateMessageSetForm : Form
+    public partial class WxTemplateMessageSetForm : Form
     {
         internal XWGrid WxGrid;
         internal XWGrid WxMessageGrid;

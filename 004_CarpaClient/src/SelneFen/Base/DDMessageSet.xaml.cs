@@ -12,7 +12,7 @@ namespace SelneFen.Base
     /// Setup screen for customer message text: each field button puts its placeholder into the
     /// Messages memo.
     /// </summary>
-    public class DDMessageSetForm : Galbenia.Windows.Controls.Form
+    public partial class DDMessageSetForm : Galbenia.Windows.Controls.Form
     {
         internal Galbenia.Windows.Controls.XWGrid DDGrid;
         internal GraspControls.GraspMemoEdit Messages;

@@ -154,5 +154,30 @@ namespace CarpaServer.Coupon.Proxy
 				new Carpa.Collections.HashObject(new string[] { "id" }, id)
 			);
 		}
+		
+		/// <summary>
+		/// The branch (stypeid) of the warehouse, as the opening pages ask for it.
+		/// </summary>
+		public void GetStypeid(
+		/* param */System.String ktypeid,
+		/* on complete */Carpa.Net.WebServiceSucceedEventHandler<System.String> onSuccess
+		)
+		{
+			this.Invoke<System.String>(
+				"GetStypeid",
+				new Carpa.Collections.HashObject(new string[] { "ktypeid" }, ktypeid),
+				onSuccess
+			);
+		}
+		
+		public System.String GetStypeid(
+		/* param */System.String ktypeid
+		)
+		{
+			return this.Invoke<System.String>(
+				"GetStypeid",
+				new Carpa.Collections.HashObject(new string[] { "ktypeid" }, ktypeid)
+			);
+		}
 	}
 }
