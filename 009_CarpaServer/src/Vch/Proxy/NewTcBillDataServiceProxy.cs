@@ -175,6 +175,14 @@ namespace CarpaServer.Vch.Proxy
             object[] initValue = new object[]{obj};
             return this.Invoke<bool>(initCode, new HashObject(initKey, initValue));
         }
+        /// <summary>
+        /// For a proxy of another commission bill service with the same calls.
+        /// </summary>
+        protected NewTcBillDataServiceProxy(string path)
+            : base(path)
+        {
+
+        }
     }
 
 }
