@@ -14,6 +14,8 @@ namespace CarpaClient.Commission
 {
     public class CommissionInitEditGridAction : InitEditGridAction<CommissionInitEditGridForm, CommissionInitEditGridServiceProxy>
     {
+        private bool calculating;
+
         protected override XWGrid Grid { get { return Form.grid; } }
         protected override NumberEdit Qty { get { return Form.qty; } }
         protected override NumberEdit NQty { get { return Form.nqty; } }
@@ -66,32 +68,49 @@ namespace CarpaClient.Commission
 
         public void doChangePrice(object sender, EventArgs e)
         {
-            Form.total.Value = Round(Value(Form.qty) * Value(Form.price));
+            Calc(() => Form.total.Value = Round(Value(Form.qty) * Value(Form.price)));
         }
 
         public void doChangeTotal(object sender, EventArgs e)
         {
             decimal qty = Value(Form.qty);
             if (qty != 0)
-                Form.price.Value = Value(Form.total) / qty;
+                Calc(() => Form.price.Value = Value(Form.total) / qty);
         }
 
         public void doChangeCostPrice(object sender, EventArgs e)
         {
-            Form.costtotal.Value = Round(Value(Form.qty) * Value(Form.costprice));
+            Calc(() => Form.costtotal.Value = Round(Value(Form.qty) * Value(Form.costprice)));
         }
 
         public void doChangeCostTotal(object sender, EventArgs e)
         {
             decimal qty = Value(Form.qty);
             if (qty != 0)
-                Form.costprice.Value = Value(Form.costtotal) / qty;
+                Calc(() => Form.costprice.Value = Value(Form.costtotal) / qty);
         }
 
+        /// <summary>
+        /// 金额 = 数量 × 单价，成本金额 = 数量 × 成本单价
+        /// </summary>
         private void CalcTotals()
         {
-            doChangePrice(null, null);
-            doChangeCostPrice(null, null);
+            Calc(() =>
+            {
+                Form.total.Value = Round(Value(Form.qty) * Value(Form.price));
+                Form.costtotal.Value = Round(Value(Form.qty) * Value(Form.costprice));
+            });
+        }
+
+        /// <summary>
+        /// 代码改写的单价、金额不再触发反算
+        /// </summary>
+        private void Calc(Action calc)
+        {
+            if (calculating) return;
+            calculating = true;
+            try { calc(); }
+            finally { calculating = false; }
         }
 
         private static decimal Value(NumberEdit edit)

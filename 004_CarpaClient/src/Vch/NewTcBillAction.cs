@@ -60,6 +60,7 @@ namespace CarpaClient.Vch
 
         private void ShowBill(IHashObject bill)
         {
+            if (bill == null) return;
             currentEtype = null;
             currentPtype = null;
             Form.DataSource = bill;
