@@ -123,6 +123,14 @@ namespace CarpaClient
 			}
 		}
 
+		/// <summary>
+		/// 取得价格、折扣的录入限制(缓存的 limit；2 只录整数，见 DitDefInfo.DitLimit)
+		/// </summary>
+		public static int GetLimit()
+		{
+			return digitConfig.GetValue<int>("limit", 0);
+		}
+
 		public DigitConfig()
 		{
 		}

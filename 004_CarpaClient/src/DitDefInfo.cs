@@ -20,5 +20,8 @@ namespace CarpaClient
 
 		/// <summary>单位关系(转化率)</summary>
 		public static int DitUnitRate { get { return DigitConfig.GetRountDigit(DigitType.TranslateRate); } }
+
+		/// <summary>价格、折扣的录入限制：2 只录整数，其他可录小数(CustomerPriceModifyAction)</summary>
+		public static int DitLimit { get { return DigitConfig.GetLimit(); } }
 	}
 }

@@ -2130,6 +2130,17 @@ namespace CarpaClient.Base
         }
         #endregion
 
+        #region 连锁店权限
+        /// <summary>
+        /// 连锁店权限：打开门店(连锁店)的基本信息授权页 PosAccreditRightAction，同零售配置(RetailSettingAction)打开的那一页。
+        /// </summary>
+        internal void DobtnRENRILORClick(object sender, EventArgs e)
+        {
+            PosAccreditRightAction action = new PosAccreditRightAction();
+            action.ExecuteModal();
+        }
+        #endregion
+
         #region 带出获取pos数据
         /// <summary>
         /// Lets the POS and system flags of an existing operator be edited and saved again through

@@ -44,7 +44,7 @@ namespace CarpaClient.Report
             MainForm.Grid.ConfigID = (int)CarpaServer.Common.Proxy.GridConfigType.GoodsNegativeQuery;
             IList<Column> columns = new List<Column>();
            columns.Add(CarpaClient.Common.HHColumn.PtypeColumn("pusercode,pfullname,basebarcode"));
-            columns.Add(CarpaClient.Common.HHColumn.QtyColumn("数量", "qty", isImport: true, isVisible: true));
+            columns.Add(CarpaClient.Common.HHColumn.QtyColumn("数量", "qty", isVisible: true));
             return columns;
         }
 

@@ -1,14 +1,19 @@
 // Written after CombinationSaleBillListAction (the order list handlers are its generic base's), with the order search
 // page's own: the condition input after J_SaleOrderAlertBaseAction.doInput (J_OrderVchConditionInputAction opens this
 // page), the rights after the order search rights, the downloads after Belvovel_OrderBillQueryAction, the copy through
-// the service's Copy.
+// the service's Copy; its four unnamed buttons after the order lists' like handlers: the sort after
+// SaleQueryBaseAction.doOrder (Gp_SearchOrderBill reads sortfield/sorttype), the audit history after SelectOrderBillAction,
+// the order's execution after SaleOrderMxQueryAction.doExecPro, the import after the order bills' templates.
 using System;
+using System.Collections.Generic;
 using Carpa.Collections;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
 using CarpaClient.Belvovel;
+using CarpaClient.ImportOCX;
 using CarpaClient.Plug;
+using CarpaClient.Sale;
 using CarpaClient.Utils;
 using CarpaClient.Vch.Combination;
 using CarpaServer.Vch.Proxy;
@@ -120,6 +125,59 @@ namespace CarpaClient.Vch
                     Form.grid.Pager.Refresh();
                 });
             });
+        }
+
+        /// <summary>
+        /// 排序(同 SaleQueryBaseAction.doOrder)：按表格的一列排序，列与排序方式经 sortfield、sorttype 交给
+        /// Gp_SearchOrderBill 重新查询；可选的列取表格上显示的列(标题与字段)。
+        /// </summary>
+        public void doOrder(object sender, EventArgs e)
+        {
+            List<string> names = new List<string>();
+            List<string> fields = new List<string>();
+            List<string> indexes = new List<string>();
+            foreach (Column column in Form.grid.Columns)
+            {
+                if (!column.IsVisible || string.IsNullOrEmpty(column.DataField)) continue;
+                indexes.Add(names.Count.ToString());
+                names.Add(column.Caption);
+                fields.Add(column.DataField);
+            }
+            if (names.Count == 0) return;
+            new SortNormalTraveler(string.Join(",", names.ToArray()), string.Join(",", fields.ToArray()), string.Join(",", indexes.ToArray()), "选中即按升序排列", "1").Sort(Form.grid);
+        }
+
+        /// <summary>
+        /// 审核历史(同订单选择 SelectOrderBillAction.doAuditHistory)：选中订单的审核历史。
+        /// </summary>
+        public void doShowHistory(object sender, EventArgs e)
+        {
+            new AuditBill().doAuditHistory(Form.grid);
+        }
+
+        /// <summary>
+        /// 订单执行情况(同 SaleOrderMxQueryAction.doExecPro)：选中订单的执行明细表，flag "0" 为销售订单、"1" 为采购订单。
+        /// </summary>
+        public void doOrderState(object sender, EventArgs e)
+        {
+            IHashObject row = Form.grid.SelectedRowData;
+            if (row == null || string.IsNullOrEmpty(row.GetValue<string>("billnumberid", ""))) return;
+            IHashObject param = Form.grid.Pager.QueryParams.Clone();
+            param["billnumberid"] = row["billnumberid"];
+            param["billcode"] = row.GetValue<string>("billcode", "");
+            param["billtype"] = row.GetValue<string>("billtype", "");
+            param["flag"] = PageParams.GetValue<string>("type") == "buy" ? "1" : "0";
+            new ActionFormEvent().doExecuteMDI(ObjectFactory.Create<PageAction>(typeof(SaleOrderProcessAction)), param, Form);
+        }
+
+        /// <summary>
+        /// 订单导入：以本页订单类型的订单模板(销售订单模版.xml / 采购订单模版.xml，同 SaleOrderBillAction、BuyOrderBillAction 的导入)
+        /// 导入后刷新列表(同基本信息列表的导入)。
+        /// </summary>
+        public void DoImport(object sender, EventArgs e)
+        {
+            ImportUtils.SendConfigData(PageParams.GetValue<string>("type") == "buy" ? "采购订单模版.xml" : "销售订单模版.xml", null);
+            Form.grid.Pager.Refresh();
         }
 
         public J_SearchOrderBillBaseAction(J_SearchOrderBillBaseForm form)
