@@ -121,7 +121,7 @@ namespace CarpaClient.vch
         {
             string strFieldName = "";
             IList lstgridfield = (IList)_BillForm.ServerContext["InfoGridField"];
-            int index = lstgridfield.GetListIndex("datafield", DataField);
+            int index = VchUtils_Data.GetListIndex(lstgridfield, "datafield", DataField);
             if (index >= 0)
             {
                 strFieldName = (lstgridfield[index] as IHashObject).GetValue<string>("disname");
@@ -717,10 +717,10 @@ namespace CarpaClient.vch
                             {
                                 if (confirmResult == MessageBox.YES)
                                 {
-                                    IHashObject hoConfirm = UIUtils.FromHashObjectList(new string[] { "confirmresult" }
+                                    IHashObject hoConfirm = new HashObject(new string[] { "confirmresult" }
                                         , new object[] { true });
                                     _BillData["pageparams"] = _BillForm.PageParams;
-                                    _BillService.CheckChangeGoodscConfirm(_BillData, hoConfirm, result.GetValue<int>("messagetype"), new WebServiceSucceedEventHandler(SavedResult));
+                                    _BillService.CheckChangeGoodscConfirm(_BillData, hoConfirm, result.GetValue<int>("messagetype"), new WebServiceSucceedEventHandler<IHashObject>(SavedResult));
                                 }
                                 else if (confirmResult == MessageBox.NO)
                                 {
@@ -750,10 +750,10 @@ namespace CarpaClient.vch
                                 {
                                     if (dialogResult == MessageBox.YES)
                                     {
-                                        IHashObject hoConfirm = UIUtils.FromHashObjectList(new string[] { "confirmresult" }
+                                        IHashObject hoConfirm = new HashObject(new string[] { "confirmresult" }
                                             , new object[] { true });
                                         _BillData["pageparams"] = _BillForm.PageParams;
-                                        _BillService.CheckPtypeMininum(_BillData, hoConfirm, 1, new WebServiceSucceedEventHandler(SavedResult));
+                                        _BillService.CheckPtypeMininum(_BillData, hoConfirm, 1, new WebServiceSucceedEventHandler<IHashObject>(SavedResult));
                                     }
                                     else if (dialogResult == MessageBox.NO)
                                     {
@@ -785,10 +785,10 @@ namespace CarpaClient.vch
                {
                    if (dialogResult == MessageBox.YES)
                    {
-                       IHashObject hoConfirm = UIUtils.FromHashObjectList(new string[] { "confirmresult" }
+                       IHashObject hoConfirm = new HashObject(new string[] { "confirmresult" }
                            , new object[] { true });
                        _BillData["pageparams"] = _BillForm.PageParams;
-                       _BillService.BillConfirm(_BillData, hoConfirm, new WebServiceSucceedEventHandler(SavedResult));
+                       _BillService.BillConfirm(_BillData, hoConfirm, new WebServiceSucceedEventHandler<IHashObject>(SavedResult));
 
                    }
                    else if (dialogResult == MessageBox.NO)

@@ -220,11 +220,11 @@ namespace CarpaClient.vch
                     {
                         tc.DoubleClick += delegate
                         {
-                            String strOldCustvalue = (string)CurGrid.SelectedItem[colField];
+                            String strOldCustvalue = (string)CurGrid.SelectedRowData[colField];
                             ShowSelectCustValueForm(custvalueid, strOldCustvalue, delegate(IHashObject hoCustValues)
                             {
                                 #region
-                                CurGrid.SelectedItem[colField] = hoCustValues.GetValue<string>("reality", "");
+                                CurGrid.SelectedRowData[colField] = hoCustValues.GetValue<string>("reality", "");
                                 IList lstLinked = hoCustValues.GetValue<IList>("linkefield");
                                 if (lstLinked != null && lstLinked.Count > 0)
                                 {
@@ -250,7 +250,7 @@ namespace CarpaClient.vch
 
                                                         try
                                                         {
-                                                            CurGrid.SelectedItem[strData] = hoCustValues["reality"];
+                                                            CurGrid.SelectedRowData[strData] = hoCustValues["reality"];
                                                         }
                                                         catch { }
                                                     }
@@ -295,7 +295,7 @@ namespace CarpaClient.vch
                                                                         IHashObject hoCustvalues = obj[0] as IHashObject;
                                                                         if (hoCustvalues.ContainsKey("fieldname") && hoCustvalues["fieldname"] != null)
                                                                         {
-                                                                            CurGrid.SelectedItem[strData] = hoCustvalues.GetValue<string>("fieldname");
+                                                                            CurGrid.SelectedRowData[strData] = hoCustvalues.GetValue<string>("fieldname");
                                                                         }
                                                                         
                                                                     }
@@ -303,7 +303,7 @@ namespace CarpaClient.vch
                                                             }
                                                             else
                                                             {
-                                                                CurGrid.SelectedItem[strData] = hoCustValues["reality"];
+                                                                CurGrid.SelectedRowData[strData] = hoCustValues["reality"];
                                                             }
                                                         }
 
@@ -319,7 +319,7 @@ namespace CarpaClient.vch
                                                         IHashObject _hoCustValueMap = _lstCodevalueMap[0] as IHashObject;
                                                         CarpaServer.Vch.VchHelper.GetCustValuesFromId(hoCustValues.GetValue<string>("reality"), hoCustValues.GetValue<string>("sn"), "", _BillForm.PageParams, _hoCustValueMap, (valueName) =>
                                                         {
-                                                            CurGrid.SelectedItem[strData] = valueName;
+                                                            CurGrid.SelectedRowData[strData] = valueName;
                                                         }, (ex) =>
                                                         {
                                                         });
@@ -629,7 +629,7 @@ namespace CarpaClient.vch
                 curDDE.Label.TrimEnd('：')),
                 (confirm) =>
                 {
-                    if (!confirm.Value) return;
+                    if (!confirm) return;
                     IList lstData = curGrid.DataSource as IList;
                     if (lstData != null && lstData.Count > 0)
                         foreach (Object data in lstData)
@@ -685,12 +685,37 @@ namespace CarpaClient.vch
                     Convert.ToString(ddl.Label).TrimEnd('：')),
                     (confirm) =>
                     {
-                        if (!confirm.Value) return;
+                        if (!confirm) return;
                         IList lstData = curGrid.DataSource as IList;
                         if (lstData != null && lstData.Count > 0)
                             foreach (Object data in lstData)
                                 (data as HashObject)[DressClientSettings.FieldMap.OpID] = ddColumn.DefaultValue;
                     });
+            });
+        }
+        #endregion
+        #region 选择客户值
+        // Written after CreateGrid's custom value columns, whose double click calls it: the values of
+        // the InfoGridField entry with this custvalueid (its "custvalue" rows) are offered under the
+        // column's disname, and the one picked goes to onSelected as "reality".
+        protected virtual void ShowSelectCustValueForm(string custvalueid, string oldCustvalue, Action<IHashObject> onSelected)
+        {
+            IList lstGridField = (IList)_BillForm.ServerContext["InfoGridField"];
+            int index = VchUtils_Data.GetListIndex(lstGridField, "custvalueid", custvalueid);
+            if (index < 0) return;
+            IHashObject hoField = (IHashObject)lstGridField[index];
+            IList lstCustValue = hoField.GetValue<IList>("custvalue");
+            if (lstCustValue == null || lstCustValue.Count == 0) return;
+            List<string> lstValues = new List<string>();
+            foreach (IHashObject hoValue in lstCustValue)
+                lstValues.Add(hoValue.GetValue<string>("value", ""));
+            MessageBox.Ask(hoField.GetValue<string>("disname"), lstValues.ToArray(), delegate(int result)
+            {
+                // Closing without a pick changes nothing.
+                if (result < 0) return;
+                IHashObject hoCustValues = new HashObject();
+                hoCustValues["reality"] = lstValues[result];
+                onSelected(hoCustValues);
             });
         }
         #endregion

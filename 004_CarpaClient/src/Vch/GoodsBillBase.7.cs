@@ -254,9 +254,9 @@ namespace CarpaClient.vch
         {
           // The row number shown to the user is 1-based, so index 4 appears as "row 5".
           string confrimStr = String.Format("注意：单据中第{0}行已经增加了：商品为{1}" + (CurGrid.DisplayMode == DressDisplayMode.Master ? "" : "、颜色为") + "{2}的记录，是否跳转到已录入的商品行进行处理？", (nExistRowIdx + 1), RowData.GetValue<string>("fullname"), RowData.GetValue<string>("colorname"));
-          if (mbcch == null) mbcch = (s, ev) => 
+          if (mbcch == null) mbcch = (ok) => 
           {
-            if (ev.Result == DialogResult.OK)
+            if (ok)
             {
               CurGrid.SelectedRowIndex = nExistRowIdx;
               try

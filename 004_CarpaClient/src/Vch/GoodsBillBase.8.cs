@@ -465,13 +465,17 @@ namespace CarpaClient.vch
             param["etypeid"] = SelectType == 1 ? _BillData.GetValue<string>("etypeid", "") : "";
             param["efullname"] = _BillData.GetValue<string>("efullname", "");
             param["billvchtype"] = _VchType; //订单/源单追溯开单方类型:如是调拨入库<开单方>那开单方类型为vch2100。
+            // What the selection loads the picked lines into: this bill's grid, under its page params.
+            param["gridmode"] = CurGrid.DisplayMode;
+            param["griddatafield"] = CurGrid.DataField;
+            param["pageparams"] = _BillForm.PageParams;
             action.PageParams = SetParamsBeforeLoadSelectBill(param);
             action.ExecuteModal();
             action.Form.Ok += delegate(object sender, CancelEventArgs e)
             {
                 // The result is read inside the Ok handler because SavedPageResult is only filled
                 // once the form is confirmed.
-                IHashObject action2result = action.Form.SavedPageResult;  //如果没有加:Form.Ok，那么此处读取的值为null
+                IHashObject action2result = action.Form.Result as IHashObject;  //如果没有加:Form.Ok，那么此处读取的值为null
                 LoadSelectBillResult(CurGrid, action2result, SelectType, action2result.GetValue<string>("searchtype"));
             };
         }

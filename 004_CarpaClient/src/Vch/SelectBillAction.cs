@@ -419,7 +419,18 @@ namespace CarpaClient.vch
             {
                 // The clicked button's Tag tells the caller which confirm action was chosen.
                 this.Form.OperateType.Value = (sender as Button).Tag;
-                Form.DoOk();
+                // The form gives back (as its Result) the bill that the bill's service builds from
+                // the picked lines, with the chosen operation as "searchtype".
+                IHashObject param = this.PageParams.Clone();
+                param["vchtype"] = this.PageParams.GetValue<string>("billvchtype");
+                param["operatetype"] = Convert.ToString(this.Form.OperateType.Value);
+                param["selectdata"] = _ReturnDetail;
+                new GoodsBillServiceProxy().LoadSelectBill(param, delegate(IHashObject bill)
+                {
+                    bill["searchtype"] = Convert.ToString(this.Form.OperateType.Value);
+                    this.Form.Result = bill;
+                    Form.DoOk();
+                });
             }
             else UIUtils.CheckAlert(true, "请选择记录后继续操作！");
         }

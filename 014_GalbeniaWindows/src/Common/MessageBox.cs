@@ -26,7 +26,7 @@ namespace Galbenia.Windows.Common
     /// Messages to the user in a modal dialog over the application. The call returns at once; the
     /// handler runs when the user has closed the dialog, with the answer.
     /// </summary>
-    public static class MessageBox
+    public static partial class MessageBox
     {
         public static void Show(string text)
         {

@@ -6,7 +6,7 @@ namespace CarpaServer.vch.Proxy {
 	/// and the operation string must stay identical across both members of a pair, or they will
 	/// address different server methods.
 	/// </summary>
-	public class GoodsBillServiceProxy : Carpa.Net.PageServiceProxy {
+	public partial class GoodsBillServiceProxy : Carpa.Net.PageServiceProxy {
 		/// <summary>
 		/// The string passed to the base constructor is the service address that every call below
 		/// goes to. Renaming the server class or namespace means changing this path as well.
