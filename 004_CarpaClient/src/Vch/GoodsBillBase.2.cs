@@ -241,7 +241,7 @@ namespace CarpaClient.vch
                                             {
                                                 strData = hoLinkMap.GetValue<string>("name");
                                                 if (String.IsNullOrEmpty(strData)) continue;//取不到名称不进行赋值
-                                                if (CurGrid.Columns.Contains(strData))
+                                                if (CurGrid.Columns[strData] != null)
                                                 {
                                                     //判断是哪一种赋值方式（直赋，取名称，取设置码值名称）
                                                     int createType = hoLinkMap.GetValue<int>("createtype");
@@ -259,17 +259,17 @@ namespace CarpaClient.vch
                                                         // Name lookup is skipped when the source column is
                                                         // itself a custom value column.
                                                         if (hoCol.GetValue<bool>("custvalue")) continue;//如果是客户值列则直接跳过
-                                                        GridColumnField gcf = CurGrid.Columns[strData] as GridColumnField;
+                                                        IHashObject gcf = lstGridField[VchUtils_Data.GetListIndex(lstGridField, "datafield", strData)] as IHashObject;
                                                         // Only linked columns whose metadata datatype is "1"
                                                         // get a name lookup. If the picked value is empty,
                                                         // the raw value is written directly.
-                                                        if (gcf.Metadata["datatype"].ToString() == "1")
+                                                        if (gcf["datatype"].ToString() == "1")
                                                         {
                                                             IHashObject hoTemp = new HashObject();
                                                             hoTemp["servicecode"] = hoLinkMap["filequerycode"];
                                                             hoTemp["sqlwherestring"] = " ";
                                                            
-                                                            hoTemp["pageparams"] = CurGrid.PageParams;
+                                                            hoTemp["pageparams"] = _BillForm.PageParams;
                                                             // Setting optkey to 2 asks the common-names service
                                                             // for names only.
                                                             hoTemp["optkey"] = 2;//只查询名称
@@ -663,12 +663,12 @@ namespace CarpaClient.vch
                 if (lstOpInfo == null || lstOpInfo.Count == 0) return;
                 DropDownColumn ddColumn;
                 CarpaClient.Controls.DressGrid curGrid = _BillForm.Grid;
-                ddColumn = curGrid.Columns[DressClientSettings.FieldMap.OpID] as DropDownColumn;
+                ddColumn = curGrid.Columns["opid"] as DropDownColumn;
                 if (ddColumn == null || !ddColumn.IsVisible) return;
                 foreach (IHashObject hoOpInfo in lstOpInfo)
                 {
                     if (hoOpInfo == null) continue;
-                    if (hoOpInfo.GetValue<int>("opid") == ddl.Value.ToDecimal().ToInt32())
+                    if (hoOpInfo.GetValue<int>("opid") == ddl.Value.ToInt32())
                     {
                         // The matching operation is copied as the default with operationname set
                         // from opername, so the column has a name to show.
@@ -689,7 +689,7 @@ namespace CarpaClient.vch
                         IList lstData = curGrid.DataSource as IList;
                         if (lstData != null && lstData.Count > 0)
                             foreach (Object data in lstData)
-                                (data as HashObject)[DressClientSettings.FieldMap.OpID] = ddColumn.DefaultValue;
+                                (data as HashObject)["opid"] = ddColumn.DefaultValue;
                     });
             });
         }

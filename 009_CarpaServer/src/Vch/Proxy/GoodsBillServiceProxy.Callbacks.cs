@@ -14,6 +14,9 @@ namespace CarpaServer.vch.Proxy {
 		public void BillAuditing(Carpa.Collections.IHashObject Bill, bool ifConfirm, int billIndexType, int vchcode, int oldvchcode, int tag, Carpa.Net.WebServiceSucceedEventHandler<Carpa.Collections.IHashObject> onSuccess) {
 			base.Invoke<Carpa.Collections.IHashObject>("BillAuditing", new Carpa.Collections.HashObject(new string[] { "Bill", "ifConfirm", "billIndexType", "vchcode", "oldvchcode", "tag" }, new object[] { Bill, ifConfirm, billIndexType, vchcode, oldvchcode, tag }), onSuccess, null);
 		}
+		public void GetCustValuesFromId(string reality, string sn, string filter, Carpa.Collections.IHashObject pageparams, Carpa.Collections.IHashObject codevaluemap, Carpa.Net.WebServiceSucceedEventHandler<string> onSuccess, Carpa.Net.WebServiceFailedEventHandler onFailure) {
+			base.Invoke<string>("GetCustValuesFromId", new Carpa.Collections.HashObject(new string[] { "reality", "sn", "filter", "pageparams", "codevaluemap" }, new object[] { reality, sn, filter, pageparams, codevaluemap }), onSuccess, onFailure);
+		}
 		public void CheckChangeGoodscConfirm(Carpa.Collections.IHashObject Bill, Carpa.Collections.IHashObject confirm, int messagetype, Carpa.Net.WebServiceSucceedEventHandler<Carpa.Collections.IHashObject> onSuccess) {
 			base.Invoke<Carpa.Collections.IHashObject>("CheckChangeGoodscConfirm", new Carpa.Collections.HashObject(new string[] { "Bill", "confirm", "messagetype" }, new object[] { Bill, confirm, messagetype }), onSuccess, null);
 		}
