@@ -473,7 +473,7 @@ namespace CarpaClient.vch
             action.ExecuteModal();
             action.Form.Ok += delegate(object sender, CancelEventArgs e)
             {
-                // The result is read inside the Ok handler because SavedPageResult is only filled
+                // The result is read inside the Ok handler because the form's Result is only filled
                 // once the form is confirmed.
                 IHashObject action2result = action.Form.Result as IHashObject;  //如果没有加:Form.Ok，那么此处读取的值为null
                 LoadSelectBillResult(CurGrid, action2result, SelectType, action2result.GetValue<string>("searchtype"));
