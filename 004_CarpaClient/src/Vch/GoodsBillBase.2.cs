@@ -220,11 +220,11 @@ namespace CarpaClient.vch
                     {
                         tc.DoubleClick += delegate
                         {
-                            String strOldCustvalue = (string)CurGrid.SelectedItem[colField];
+                            String strOldCustvalue = (string)CurGrid.SelectedRowData[colField];
                             ShowSelectCustValueForm(custvalueid, strOldCustvalue, delegate(IHashObject hoCustValues)
                             {
                                 #region
-                                CurGrid.SelectedItem[colField] = hoCustValues.GetValue<string>("reality", "");
+                                CurGrid.SelectedRowData[colField] = hoCustValues.GetValue<string>("reality", "");
                                 IList lstLinked = hoCustValues.GetValue<IList>("linkefield");
                                 if (lstLinked != null && lstLinked.Count > 0)
                                 {
@@ -241,7 +241,7 @@ namespace CarpaClient.vch
                                             {
                                                 strData = hoLinkMap.GetValue<string>("name");
                                                 if (String.IsNullOrEmpty(strData)) continue;//取不到名称不进行赋值
-                                                if (CurGrid.Columns.Contains(strData))
+                                                if (CurGrid.Columns[strData] != null)
                                                 {
                                                     //判断是哪一种赋值方式（直赋，取名称，取设置码值名称）
                                                     int createType = hoLinkMap.GetValue<int>("createtype");
@@ -250,7 +250,7 @@ namespace CarpaClient.vch
 
                                                         try
                                                         {
-                                                            CurGrid.SelectedItem[strData] = hoCustValues["reality"];
+                                                            CurGrid.SelectedRowData[strData] = hoCustValues["reality"];
                                                         }
                                                         catch { }
                                                     }
@@ -259,17 +259,17 @@ namespace CarpaClient.vch
                                                         // Name lookup is skipped when the source column is
                                                         // itself a custom value column.
                                                         if (hoCol.GetValue<bool>("custvalue")) continue;//如果是客户值列则直接跳过
-                                                        GridColumnField gcf = CurGrid.Columns[strData] as GridColumnField;
+                                                        IHashObject gcf = lstGridField[VchUtils_Data.GetListIndex(lstGridField, "datafield", strData)] as IHashObject;
                                                         // Only linked columns whose metadata datatype is "1"
                                                         // get a name lookup. If the picked value is empty,
                                                         // the raw value is written directly.
-                                                        if (gcf.Metadata["datatype"].ToString() == "1")
+                                                        if (gcf["datatype"].ToString() == "1")
                                                         {
                                                             IHashObject hoTemp = new HashObject();
                                                             hoTemp["servicecode"] = hoLinkMap["filequerycode"];
                                                             hoTemp["sqlwherestring"] = " ";
                                                            
-                                                            hoTemp["pageparams"] = CurGrid.PageParams;
+                                                            hoTemp["pageparams"] = _BillForm.PageParams;
                                                             // Setting optkey to 2 asks the common-names service
                                                             // for names only.
                                                             hoTemp["optkey"] = 2;//只查询名称
@@ -295,7 +295,7 @@ namespace CarpaClient.vch
                                                                         IHashObject hoCustvalues = obj[0] as IHashObject;
                                                                         if (hoCustvalues.ContainsKey("fieldname") && hoCustvalues["fieldname"] != null)
                                                                         {
-                                                                            CurGrid.SelectedItem[strData] = hoCustvalues.GetValue<string>("fieldname");
+                                                                            CurGrid.SelectedRowData[strData] = hoCustvalues.GetValue<string>("fieldname");
                                                                         }
                                                                         
                                                                     }
@@ -303,7 +303,7 @@ namespace CarpaClient.vch
                                                             }
                                                             else
                                                             {
-                                                                CurGrid.SelectedItem[strData] = hoCustValues["reality"];
+                                                                CurGrid.SelectedRowData[strData] = hoCustValues["reality"];
                                                             }
                                                         }
 
@@ -319,7 +319,7 @@ namespace CarpaClient.vch
                                                         IHashObject _hoCustValueMap = _lstCodevalueMap[0] as IHashObject;
                                                         CarpaServer.Vch.VchHelper.GetCustValuesFromId(hoCustValues.GetValue<string>("reality"), hoCustValues.GetValue<string>("sn"), "", _BillForm.PageParams, _hoCustValueMap, (valueName) =>
                                                         {
-                                                            CurGrid.SelectedItem[strData] = valueName;
+                                                            CurGrid.SelectedRowData[strData] = valueName;
                                                         }, (ex) =>
                                                         {
                                                         });
@@ -629,7 +629,7 @@ namespace CarpaClient.vch
                 curDDE.Label.TrimEnd('：')),
                 (confirm) =>
                 {
-                    if (!confirm.Value) return;
+                    if (!confirm) return;
                     IList lstData = curGrid.DataSource as IList;
                     if (lstData != null && lstData.Count > 0)
                         foreach (Object data in lstData)
@@ -663,12 +663,12 @@ namespace CarpaClient.vch
                 if (lstOpInfo == null || lstOpInfo.Count == 0) return;
                 DropDownColumn ddColumn;
                 CarpaClient.Controls.DressGrid curGrid = _BillForm.Grid;
-                ddColumn = curGrid.Columns[DressClientSettings.FieldMap.OpID] as DropDownColumn;
+                ddColumn = curGrid.Columns["opid"] as DropDownColumn;
                 if (ddColumn == null || !ddColumn.IsVisible) return;
                 foreach (IHashObject hoOpInfo in lstOpInfo)
                 {
                     if (hoOpInfo == null) continue;
-                    if (hoOpInfo.GetValue<int>("opid") == ddl.Value.ToDecimal().ToInt32())
+                    if (hoOpInfo.GetValue<int>("opid") == ddl.Value.ToInt32())
                     {
                         // The matching operation is copied as the default with operationname set
                         // from opername, so the column has a name to show.
@@ -685,12 +685,37 @@ namespace CarpaClient.vch
                     Convert.ToString(ddl.Label).TrimEnd('：')),
                     (confirm) =>
                     {
-                        if (!confirm.Value) return;
+                        if (!confirm) return;
                         IList lstData = curGrid.DataSource as IList;
                         if (lstData != null && lstData.Count > 0)
                             foreach (Object data in lstData)
-                                (data as HashObject)[DressClientSettings.FieldMap.OpID] = ddColumn.DefaultValue;
+                                (data as HashObject)["opid"] = ddColumn.DefaultValue;
                     });
+            });
+        }
+        #endregion
+        #region 选择客户值
+        // Written after CreateGrid's custom value columns, whose double click calls it: the values of
+        // the InfoGridField entry with this custvalueid (its "custvalue" rows) are offered under the
+        // column's disname, and the one picked goes to onSelected as "reality".
+        protected virtual void ShowSelectCustValueForm(string custvalueid, string oldCustvalue, Action<IHashObject> onSelected)
+        {
+            IList lstGridField = (IList)_BillForm.ServerContext["InfoGridField"];
+            int index = VchUtils_Data.GetListIndex(lstGridField, "custvalueid", custvalueid);
+            if (index < 0) return;
+            IHashObject hoField = (IHashObject)lstGridField[index];
+            IList lstCustValue = hoField.GetValue<IList>("custvalue");
+            if (lstCustValue == null || lstCustValue.Count == 0) return;
+            List<string> lstValues = new List<string>();
+            foreach (IHashObject hoValue in lstCustValue)
+                lstValues.Add(hoValue.GetValue<string>("value", ""));
+            MessageBox.Ask(hoField.GetValue<string>("disname"), lstValues.ToArray(), delegate(int result)
+            {
+                // Closing without a pick changes nothing.
+                if (result < 0) return;
+                IHashObject hoCustValues = new HashObject();
+                hoCustValues["reality"] = lstValues[result];
+                onSelected(hoCustValues);
             });
         }
         #endregion
