@@ -118,6 +118,39 @@ namespace CarpaClient.Controls {
         }
 
         /// <summary>
+        /// Pastes the rows a code entry returns (each filled by the server for this grid's mode) into
+        /// the grid from rowIndex on: an empty row there takes the row, past the records it is
+        /// appended; each row's quantity is its own (the server's sum of its entries) or, when it
+        /// has none, qty, and is calculated as a quantity edit. A row that carries its item's colour
+        /// and size lists puts them in the cache first, as ImportGoods does. The focus goes to the
+        /// column columnNameOrDataField of the first pasted row.
+        /// </summary>
+        public void MatchRowColumnPasteValueWithBestQty(int rowIndex, string columnNameOrDataField, IList rows, int qty) {
+            if (rows == null || rows.Count == 0) return;
+            int firstIndex = -1;
+            foreach (IHashObject row in rows) {
+                IList colorList = row.GetValue<IList>("_colorList");
+                if (colorList != null) {
+                    ModifyColorSizeCache(row.GetValue<string>("typeid"), colorList, row.GetValue<IList>("_sizeList"));
+                }
+                if (row.GetValue<decimal>(DressClientSettings.QtyField) == 0) {
+                    row[DressClientSettings.QtyField] = qty;
+                }
+                DressCalc.QtyChange(row);
+                IHashObject target = rowIndex < RecordCount ? GetRowData(rowIndex) : null;
+                if (target != null && string.IsNullOrEmpty(target.GetValue<string>("typeid"))) {
+                    ModifyRowData(rowIndex, row);
+                } else {
+                    AppendRowData(row);
+                    rowIndex = RecordCount - 1;
+                }
+                if (firstIndex < 0) firstIndex = rowIndex;
+                rowIndex++;
+            }
+            FocusRowColumn(firstIndex, columnNameOrDataField);
+        }
+
+        /// <summary>
         /// 重新配码: in Standard, with allot codes in use, the selected row's allot code is set again
         /// from its pack (packid, packusercode, packname, packqty; none when the row has no pack).
         /// Master rows keep their allot codes by colour, Detail rows have none.

@@ -14,7 +14,7 @@ namespace Galbenia.Windows.Common
     /// Screen-wide helpers: the host's size, the overlay that blocks input, progress displays and
     /// error reports.
     /// </summary>
-    public static class UIUtils
+    public static partial class UIUtils
     {
         // The overlay's popup stands in a class of its own, so that UIUtils loads where no
         // System.Windows runtime is (CheckError and the like name no WPF type).
