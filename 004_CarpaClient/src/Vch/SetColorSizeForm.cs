@@ -96,8 +96,8 @@ namespace CarpaClient.vch
         }
 
         /// <summary>
-        /// 对话框结果: true when the form was closed by its OK, false when closed otherwise, null
-        /// while open.
+        /// 对话框结果, read once the form has closed: true when its OK closed it, false when it
+        /// closed otherwise.
         /// </summary>
         public bool? DialogResult { get; private set; }
 
