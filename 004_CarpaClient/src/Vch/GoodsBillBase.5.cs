@@ -279,9 +279,9 @@ namespace CarpaClient.vch
                                                                         }
                                                                     }
 
-                                                                    ((DressGrid) objEntryCode).FocusRowColumn(((DressGrid) objEntryCode).RowCount, "usercode");
-                                                                    ((DressGrid) objEntryCode).MatchRowColumnPasteValueWithBestQty(
-                                                                        ((DressGrid) objEntryCode).RowCount, "usercode", arrList, nQty);
+                                                                    CurGrid.FocusRowColumn(CurGrid.RowCount, "usercode");
+                                                                    CurGrid.MatchRowColumnPasteValueWithBestQty(
+                                                                        CurGrid.RowCount, "usercode", arrList, nQty);
 
                                                                     // Focus goes back to the usercode column of the main
                                                                     // grid and then to the last row of the target grid,
