@@ -1,4 +1,4 @@
-// Written after DiyStructName beside it and its one user, SelneFen.Test.DiyUi.DiySystem (the product list of the DIY quote page).
+// Written after DiyStructName beside it and its one user, CarpaClient.Test.DiyUi.DiySystem (the product list of the DIY quote page).
 namespace CarpaClient.Test
 {
     /// <summary>

@@ -16,7 +16,7 @@ using CarpaServer.ReportSelectorBase;
 using CarpaServer.ReportSelectorBase.Proxy;
 using CarpaClient.ReportSelectorBase;
 
-namespace SelneFen.ReportSelectorBase{
+namespace CarpaClient.ReportSelectorBase{
     using CarpaClient.Plug;
 
     /// <summary>

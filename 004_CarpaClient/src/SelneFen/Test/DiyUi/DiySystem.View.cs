@@ -6,7 +6,7 @@ using DataPager = System.Windows.Controls.Data.DataPager;
 using TextBlock = System.Windows.Controls.TextBlock;
 using TextBox = System.Windows.Controls.TextBox;
 
-namespace SelneFen.Test.DiyUi
+namespace CarpaClient.Test.DiyUi
 {
     /// <summary>
     /// The DIY quote page's view: InitializeComponent loads the embedded view into the form, and

@@ -23,7 +23,7 @@ using ComboBox = Galbenia.Windows.Controls.ComboBox;
 using Math = CarpaClient.Math;
 
 
-namespace SelneFen.Test.DiyUi
+namespace CarpaClient.Test.DiyUi
 {
     [WebServiceProxyType(typeof(DiySystemServiceProxy))]
     public partial class DiySystem :Form

@@ -3,7 +3,7 @@ using Galbenia.Windows.Controls;
 using Galbenia.Windows.Gaml;
 using CarpaServer.Test.Proxy;
 
-namespace SelneFen.Test.DiyUi
+namespace CarpaClient.Test.DiyUi
 {
 	/// <summary>
 	/// 打印 DIY 配置单(DiySystem 的打印打开)：配置明细由服务端按页面参数 gridlist 原样返回，

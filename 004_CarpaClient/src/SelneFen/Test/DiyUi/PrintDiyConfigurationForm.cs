@@ -1,5 +1,5 @@
 using System;
-namespace SelneFen.Test.DiyUi
+namespace CarpaClient.Test.DiyUi
 {
 	/// <summary>
 	/// Prints a configuration. The form fetches a grid, total labels and print controls, but it
