@@ -3,6 +3,8 @@
 // list), the right 期初实物库存 (736, UserLimitAction; the physical pages check it) and the physical-stock pages it opens
 // as PtypeEditInputPhysicalAction does (ModifyInitQtyPhysicalAction, ModifyinitQtySLPhysicalAction,
 // CheckGoodsBatchPhysicalAction, CheckGoodsBatchKWAction with pdmode "PY" and clib "I"), through IniPhysicalStockServiceProxy.
+// It is InitGoodsStock's page on that service: the warehouse choice, batch details, stock list, filter, tree, data bind
+// and the save (CheckAndSave, to ModInitPhysicalStocks/SL) are the twin's; here stands only what differs.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -25,7 +27,7 @@ namespace CarpaClient.Base
     /// <summary>
     /// 期初实物库存: the opening physical stock of each goods in a warehouse (IniPhysicalStocks), in quantities only.
     /// </summary>
-    public class IniPhysicalStock : ReportPage<IniPhysicalStockServiceProxy>
+    public class IniPhysicalStock : InitGoodsStock<IniPhysicalStockServiceProxy>
     {
         /// <summary>
         /// The right of the opening physical stock (期初实物库存).
@@ -36,7 +38,12 @@ namespace CarpaClient.Base
 
         public override int Limit() { return PhysicalLimit; }
 
-        public override OperatorLimit LimitType() { return OperatorLimit.LookOver; }
+        public override void Initialize()
+        {
+            base.Initialize();
+            // The physical grid keeps no saved column layout of the goods page's (ConfigId.InitStockPtype).
+            MainForm.Grid.ConfigID = 0;
+        }
 
         protected override void InitPage()
         {
@@ -80,7 +87,7 @@ namespace CarpaClient.Base
             ReportCommon.ForBack(MainForm, false, "", "");
 
             (MainForm.Grid as DataGrid).BeforeDataBind += DoBeforDataBind;
-            (MainForm.Grid as DataGrid).AfterDataBind += DoAfterDataBind;
+            (MainForm.Grid as DataGrid).AfterDataBind += (sender, e) => ShowGoBackButtonText();
             (MainForm.Grid as DataGrid).RowDoubleClick += DoRowDoubleClick;
         }
 
@@ -129,7 +136,7 @@ namespace CarpaClient.Base
             return right + (LimitUtils.Limit(PhysicalLimit, OperatorLimit.CanEditAmount, 0) ? "1" : "0");
         }
 
-        internal void DoChangeInit(object sender, EventArgs e)
+        internal new void DoChangeInit(object sender, EventArgs e)
         {
             if (!AppUtilsClient.CheckGridRow(MainForm.Grid, -1))
             {
@@ -202,157 +209,26 @@ namespace CarpaClient.Base
         /// </summary>
         private void SaveIni(string prec, IHashObject obj, IHashObject data, IList sldetails)
         {
-            if (!ReportCommon.CheckPtypeMode(3, obj["ptypetype"].ToString(), prec))
-            {
-                return;
-            }
-            if (SysData.TraDevVersion == 2 && !ReportCommon.CheckPtypeMode(1, obj.GetValue<string>("pgmancode"), prec))
-            {
-                return;
-            }
-            if (SysData.TraDevVersion == 3)
-            {
-                if (!ReportCommon.CheckPtypeMode(2, obj.GetValue<string>("snmancode"), prec))
-                {
-                    return;
-                }
-                if (obj.GetValue<decimal>("dQtyBak") == 0 && obj.GetValue<IList>("sndetails") != null && obj.GetValue<IList>("sndetails").Count > 0)
-                {
-                    obj["sndetails"] = null;
-                    GraspMessageBox.Show("数量为0，序列号不为空，序列号将被清除！");
-                }
-            }
-            IHashObject param = new HashObject();
-            param["ptypeid"] = obj["tempptypeid"];
-            param["ktypeid"] = obj["ktypeid"];
-            param["qty"] = obj["dQtyBak"];
-            param["total"] = obj["dTotalBak"];
-            param["memo"] = string.Empty;
-            param["jobnumber"] = string.Empty;
-            param["holInqty"] = obj.GetValue<int>("pgmancode") == 2 ? obj.GetValue<double>("bholInqty", 0) : 0;
-            param["sndetails"] = obj["sndetails"];
-            param["dholqty"] = obj["dholqty"];
-            param["pgmancode"] = obj["pgmancode"];
-            param["mxm"] = obj["mxm"];
-            param["oldgoodsorderid"] = data.GetValue<int>("goodsorderid", 0);
-            param["goodsorderid"] = 0;
-            param["szkwstr"] = obj["szkwstr"];
-            param["sltypeid"] = obj["sltypeid"];
-            Carpa.Net.WebServiceSucceedEventHandler<IHashObject> saved = objResult =>
-            {
-                if (objResult.GetValue<int>("snerror") < -100)
-                {
-                    ShowErrorAction showError = new ShowErrorAction();
-                    showError.PageParams["tmpId"] = objResult.GetValue<int>("snerror");
-                    showError.PageParams["errorNum"] = 100;
-                    showError.ExecuteModal();
-                    return;
-                }
-                var rowindex = (MainForm.Grid as DataGrid).SelectedRowIndex;
-                (MainForm.Grid as DataGrid).Pager.RefreshPage(PageParams, (MainForm.Grid as DataGrid).Pager.PageIndex,
-                    () => ReportCommon.SelectOldIndex(MainForm.Grid, rowindex));
-            };
-            if (sldetails != null)
-            {
-                param["sldetails"] = sldetails;
-                Service.ModInitPhysicalStocksSL(param, saved);
-            }
-            else
-            {
-                Service.ModInitPhysicalStocks(param, saved);
-            }
+            obj["bholInqty"] = obj.GetValue<int>("pgmancode") == 2 ? obj.GetValue<double>("bholInqty", 0) : 0;
+            obj["sldetails"] = sldetails;
+            CheckAndSave(3, obj["ptypetype"].ToString(), prec, obj, data, sldetails != null);
         }
 
-        internal void DoSelectKtype(object sender, EventArgs e)
+        /// <summary>
+        /// The twin's batch details (DoBatchDetails) open the physical batches: the flags of right 736, mode "PY".
+        /// </summary>
+        protected override void BatchDetailsShow(string ptypeid, int pageIndex, int rowIndex, IHashObject objParams)
         {
-            TcBasePageAction action = new TcBasePageAction();
-            GraspXWSelectorEdit control = new GraspXWSelectorEdit();
-            control.TypeName = "ktype";
-            SelectorMode p1 = GraspSelectorManager.FindSelector("ktype", "ktypeselectall").Clone();
-            p1.Units.Add(SelectorUnit.Sticky);
-            control.Mode = p1;
-            action.Form.Tag = control;
-            action.PageParams["basetype"] = "k";
-            action.Form.Ok += (sender1, e1) =>
-            {
-                var rows = (action.Form.Action as TcBasePageAction).ReturnRowDataList;
-                PageParams["ktypeid"] = rows[0].GetValue<string>("ktypeid").ToString();
-                PageParams["kfullname3"] = rows[0].GetValue<string>("kfullname").ToString() == string.Empty ? "全部仓库" : rows[0].GetValue<string>("kfullname").ToString();
-                MainAction.UpdateLable(PageParams);
-                var rowIndex = (MainForm.Grid as DataGrid).SelectedRowIndex;
-                (MainForm.Grid as DataGrid).Pager.RefreshPage(PageParams, () => ReportCommon.SelectOldIndex(MainForm.Grid, rowIndex));
-            };
-            action.ExecuteModal();
-        }
-
-        internal void DoBatchDetails(object sender, EventArgs e)
-        {
-            if (!AppUtilsClient.CheckGridRow(MainForm.Grid, -1))
-            {
-                return;
-            }
-            var data = (MainForm.Grid as DataGrid).SelectedRowData;
-            string ptypeID = data.GetValue<string>("ptypeid");
-            UIUtils.CheckError(KtypeId == string.Empty || KtypeId == "00000", "现在为所有仓库合计值,请先选择某一仓库");
-            UIUtils.CheckError(data.GetValue<int>("sonnum", 0) > 0, "不能查看某类商品的批次详情！");
-            int lmode = new PtypeEditServiceProxy().GetPtypeInfo(ptypeID).GetValue<int>("costmode");
-            UIUtils.CheckError(lmode == 0, "该商品成本算法是加权平均法，不能查看批次！");
-            IHashObject objParams = new HashObject();
             objParams["szrightmodify"] = RightModify();
-            objParams["ptypeid"] = ptypeID;
-            objParams["ktypeid"] = KtypeId;
-            objParams["kwtypeid"] = string.Empty;
-            objParams["btypeid"] = string.Empty;
-            objParams["lmode"] = lmode;
-            objParams["cmode"] = SysData.GetSysData("iniover").ToString() == "0" ? "W" : "R";
-            objParams["clib"] = "I";
             objParams["pdmode"] = "PY";
             objParams["fcflag"] = 1;
-            if (SysCon.UseStockLocation && ClientBillUtils.IsSLKtype(KtypeId))
+            if (SysData.TraDevVersion == 4 && ClientBillUtils.IsKwManCode(ptypeid))
             {
-                TcBasePageAction actionTC = new TcBasePageAction();
-                GraspXWSelectorEdit selectctl = new GraspXWSelectorEdit();
-                selectctl.TypeName = "sltype";
-                SelectorMode p1 = GraspSelectorManager.FindSelector("sltype", "sltypedatastop").Clone();
-                p1.Units.Remove(SelectorUnit.Quantity);
-                p1.Units.Add(SelectorUnit.KtypeId);
-                p1.KtypeId = KtypeId;
-                p1.Param["ptypeid"] = ptypeID;
-                selectctl.Mode = p1;
-                actionTC.Form.Tag = selectctl;
-                actionTC.PageParams["basetype"] = "sl";
-                actionTC.Form.Ok += (sender1, e1) =>
-                {
-                    var rows = (actionTC.Form.Action as TcBasePageAction).ReturnRowDataList;
-                    PageParams["sltypeid"] = rows[0].GetValue<string>("sltypeid").ToString();
-                    objParams["sltypeid"] = PageParams.GetValue<string>("sltypeid", string.Empty);
-                    BatchDetailsShow(ptypeID, objParams);
-                };
-                actionTC.ExecuteModal();
+                base.BatchDetailsShow(ptypeid, pageIndex, rowIndex, objParams);
+                return;
             }
-            else
-            {
-                BatchDetailsShow(ptypeID, objParams);
-            }
-        }
-
-        private void BatchDetailsShow(string ptypeID, IHashObject objParams)
-        {
-            var pageIndex = (MainForm.Grid as DataGrid).Pager.PageIndex;
-            var rowIndex = (MainForm.Grid as DataGrid).SelectedRowIndex;
-            PageAction action;
-            if (SysData.TraDevVersion == 4 && ClientBillUtils.IsKwManCode(ptypeID))
-            {
-                var actionKw = new Report.CheckGoodsBatchKWAction();
-                objParams.CopyTo(actionKw.PageParams);
-                action = actionKw;
-            }
-            else
-            {
-                var actionBatch = new Report.CheckGoodsBatchPhysicalAction();
-                objParams.CopyTo(actionBatch.PageParams);
-                action = actionBatch;
-            }
+            var action = new Report.CheckGoodsBatchPhysicalAction();
+            objParams.CopyTo(action.PageParams);
             // Once the books are opened the batches could not change, so the page stays as it is.
             action.Form.Closed += delegate(object sender1, EventArgs e1)
             {
@@ -365,7 +241,7 @@ namespace CarpaClient.Base
             action.ExecuteModal();
         }
 
-        internal void DoBillVchMode(object sender, EventArgs e)
+        internal new void DoBillVchMode(object sender, EventArgs e)
         {
             AppUtilsClient.CheckActiveThrowMessage();
             if (!LimitUtils.Limit(PhysicalLimit, OperatorLimit.Add, 1))
@@ -404,56 +280,12 @@ namespace CarpaClient.Base
             action.ExecuteModal();
         }
 
-        internal void DoStockList(object sender, EventArgs e)
+        protected override PageAction NewStockListPage()
         {
-            if (!AppUtilsClient.CheckGridRow(MainForm.Grid, -1))
-            {
-                return;
-            }
-            var data = (MainForm.Grid as DataGrid).SelectedRowData;
-            var action = new Report.GetListStyleAction();
-            action.PageParams["fullname"] = AppUtilsClient.GetBaseInfoCacheKeyValue("ptype", data.GetValue<string>("ptypeid", string.Empty), "pfullname").ToString();
-            action.Form.Ok += (sender1, e1) =>
-            {
-                string parid;
-                // List style 0 lists every goods; the others list the chosen class, so the row must be one.
-                if ((action.Form.ListStyle as EditControl).Value.ToString() == "0")
-                {
-                    parid = "00000";
-                }
-                else
-                {
-                    action.Form.DoCancel();
-                    UIUtils.CheckError((int)AppUtilsClient.GetBaseInfoCacheKeyValue("ptype", data.GetValue<string>("ptypeid", string.Empty), "sonnum") <= 0, "只能对一类商品进行列表！");
-                    parid = data.GetValue<string>("ptypeid", string.Empty);
-                }
-                var listAction = new IniPhysicalStock();
-                listAction.PageParams["parid"] = parid;
-                listAction.PageParams["ktypeid"] = KtypeId;
-                listAction.PageParams["operator"] = UserInfo.UserID;
-                if (!string.IsNullOrEmpty(KtypeId))
-                {
-                    listAction.PageParams["kfullname3"] = AppUtilsClient.GetBaseInfoCacheKeyValue("ktype", KtypeId, "kfullname").ToString();
-                }
-                listAction.PageParams["BrMode"] = "L";
-                listAction.PageParams["lable"] = new List<InputUnit> { InputUnit.Qty };
-                listAction.ExecuteMDI();
-            };
-            action.ExecuteModal();
+            return new IniPhysicalStock();
         }
 
-        internal void DoBeforDataBind(object sender, EventArgs e)
-        {
-            ReportCommon.IsShowBoard(MainForm, PageParams.GetValue<string>("BrMode") == "N" && SysCon.DirBoard);
-            IList rows = (MainForm.Grid as DataGrid).DataSource;
-            ReportCommon.NewAddUnitQtyColumn(sender, "unitqty", "qty", -1, 1);
-            for (int i = 0; i < rows.Count; i++)
-            {
-                (MainForm.Grid as DataGrid).ModifyRowData(i, rows[i]);
-            }
-        }
-
-        internal void DoRowDoubleClick(object sender, EventArgs e)
+        internal new void DoRowDoubleClick(object sender, EventArgs e)
         {
             if (!AppUtilsClient.CheckGridRow(MainForm.Grid, -1))
             {
@@ -471,34 +303,6 @@ namespace CarpaClient.Base
             {
                 DoChangeInit(sender, e);
             }
-        }
-
-        internal void DoAfterDataBind(object sender, EventArgs e)
-        {
-            // At the top class (an empty page or goods ids of 5 characters) the close button closes; below it, it goes back.
-            bool goBack = false;
-            if (PageParams.GetValue<string>("BrMode") == "N")
-            {
-                var dataSource = (MainForm.Grid as DataGrid).DataSource;
-                var firstRow = (dataSource != null && dataSource.Count > 0) ? (dataSource[0] as IHashObject) : null;
-                var ptypeId = firstRow != null ? firstRow.GetValue<string>("ptypeid", string.Empty) : string.Empty;
-                goBack = ptypeId.Length != 5 && ptypeId != string.Empty;
-            }
-            MainForm.FindControl<Button>("Close").Text = goBack ? "返回(C)" : "关闭(C)";
-        }
-
-        private void BaseInfoTreeView_TreeNodeClick(object sender, EventArgs e)
-        {
-            IHashObject node = MainForm.BaseInfoTreeView.SelectedNode.Data as IHashObject;
-            PageParams["parid"] = node.GetValue<string>("id");
-        }
-
-        private void DoFilterChange(object sender, EventArgs e)
-        {
-            // 0 all rows, 1 no rows of quantity 0, 2 only those.
-            PageParams["filter"] = MainForm.FindControl<DropDownEdit>("Filter").SelectedIndex;
-            MainForm.FindControl<XWGrid>("Grid").Pager.Refresh(PageParams, () => { MainForm.FindControl<DropDownEdit>("Filter").Focus(); });
-            Report.GetBasicInformation.ChangeNodeSelected(MainForm);
         }
     }
 }

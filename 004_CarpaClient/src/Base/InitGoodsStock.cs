@@ -19,7 +19,7 @@ using CarpaClient.Vch;
 
 namespace CarpaClient.Base
 {
-    public class InitGoodsStock : ReportPage<InitGoodsStockServiceProxy>
+    public class InitGoodsStock<TProxy> : ReportPage<TProxy> where TProxy : InitGoodsStockServiceProxy, new()
     {
         #region 重载
 
@@ -461,7 +461,7 @@ namespace CarpaClient.Base
             return ret;
         }
 
-        private void CheckAndSave(int mode, string manCode, string rec, IHashObject obj, IHashObject data, bool isSLSave=false)
+        protected void CheckAndSave(int mode, string manCode, string rec, IHashObject obj, IHashObject data, bool isSLSave=false)
         {
             // The three checks run in order: the general mode check first, then the batch check
             // (TraDevVersion 2), then the serial check (TraDevVersion 3). Any one that fails stops
@@ -672,7 +672,7 @@ namespace CarpaClient.Base
             }
         }
 
-        private void BatchDetailsShow(string ptypeid, int pageIndex, int rowIndex, IHashObject objParams)
+        protected virtual void BatchDetailsShow(string ptypeid, int pageIndex, int rowIndex, IHashObject objParams)
         {
 
             //打开窗体界面
@@ -796,7 +796,7 @@ namespace CarpaClient.Base
                 }
                 // A new list-mode page (BrMode "L") is opened, using either the root or the
                 // selected group as parid.
-                var initialAction = new InitGoodsStock();
+                var initialAction = NewStockListPage();
                 initialAction.PageParams["parid"] = ktypeid;
                 initialAction.PageParams["ktypeid"] = PageParams.GetValue<string>("ktypeid", string.Empty);
                 initialAction.PageParams["operator"] = UserInfo.UserID;
@@ -811,6 +811,14 @@ namespace CarpaClient.Base
                 initialAction.ExecuteMDI();
             };
             action.ExecuteModal();
+        }
+
+        /// <summary>
+        /// The page the stock list (库存列表) opens: a page of this kind.
+        /// </summary>
+        protected virtual PageAction NewStockListPage()
+        {
+            return new InitGoodsStock();
         }
 
         internal void DoModifyDeputyUnitQty(object sender, EventArgs e)
@@ -1050,7 +1058,7 @@ namespace CarpaClient.Base
 
 
         //显示返回栏里的文本
-        private void ShowGoBackButtonText()
+        protected void ShowGoBackButtonText()
         {
             if (PageParams.GetValue<string>("BrMode") == "N")
             {
@@ -1074,7 +1082,7 @@ namespace CarpaClient.Base
             }
         }
 
-        private void BaseInfoTreeView_TreeNodeClick(object sender, EventArgs e)
+        protected void BaseInfoTreeView_TreeNodeClick(object sender, EventArgs e)
         {
             TreeNode tn = MainForm.BaseInfoTreeView.SelectedNode;
             IHashObject iHash = (tn.Data) as HashObject;
@@ -1087,7 +1095,7 @@ namespace CarpaClient.Base
             MainForm.FindControl<Button>("Close").Text = (isShow == true) ? "返回(C)" : "关闭(C)";
         }
 
-        private void DoFilterChange(object sender, EventArgs e)
+        protected void DoFilterChange(object sender, EventArgs e)
         {
             var index = MainForm.FindControl<DropDownEdit>("Filter").SelectedIndex;
             // The filter's selected index is stored as-is: 0 is all rows, 1 hides zero-quantity
@@ -1097,5 +1105,12 @@ namespace CarpaClient.Base
             Report.GetBasicInformation.ChangeNodeSelected(MainForm);
         }
         private static int oldRowIndex = -1;
+    }
+
+    /// <summary>
+    /// 期初库存商品: the opening goods stock page on its own page service.
+    /// </summary>
+    public class InitGoodsStock : InitGoodsStock<InitGoodsStockServiceProxy>
+    {
     }
 }

@@ -14,12 +14,20 @@ namespace CarpaServer.Base.Proxy
         {
         }
 
+        /// <summary>
+        /// The page service of a page on this one's model (IniPhysicalStockServiceProxy), at its own path.
+        /// </summary>
+        protected InitGoodsStockServiceProxy(string path)
+            : base(path)
+        {
+        }
+
         public void CheckDate(string ptypeid, WebServiceSucceedEventHandler<bool> onSuccess)
         {
             base.Invoke<bool>("CheckDate", new HashObject(new string[] { "ptypeid" }, new object[] { ptypeid }), onSuccess);
         }
 
-        public void ModInitGoodsStocksSL(IHashObject data, WebServiceSucceedEventHandler<IHashObject> onSuccess)
+        public virtual void ModInitGoodsStocksSL(IHashObject data, WebServiceSucceedEventHandler<IHashObject> onSuccess)
         {
             base.Invoke<IHashObject>("ModInitGoodsStocksSL", new HashObject(new string[] { "data" }, new object[] { data }), onSuccess);
         }
@@ -29,7 +37,7 @@ namespace CarpaServer.Base.Proxy
             return base.Invoke<IHashObject>("ModInitGoodsStocksSL", new HashObject(new string[] { "data" }, new object[] { data }));
         }
 
-        public void ModInitGoodsStocks(IHashObject data, WebServiceSucceedEventHandler<IHashObject> onSuccess)
+        public virtual void ModInitGoodsStocks(IHashObject data, WebServiceSucceedEventHandler<IHashObject> onSuccess)
         {
             base.Invoke<IHashObject>("ModInitGoodsStocks", new HashObject(new string[] { "data" }, new object[] { data }), onSuccess);
         }
