@@ -8,12 +8,10 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using System.Windows;
 using Carpa.Collections;
 using CarpaClient.Common;
 using CarpaClient.Tc;
 using CarpaClient.Vch;
-using CarpaClientScheme.Input;
 using CarpaClientScheme.Report;
 using CarpaServer.Base.Proxy;
 using CarpaServer.Common.Proxy;
@@ -93,21 +91,17 @@ namespace CarpaClient.Base
 
         protected override IList<Column> AppendGridColumns()
         {
+            // The twin's columns in quantities only: without the amounts, the secondary-unit quantity and the batch and
+            // serial details.
+            string[] notPhysical = { "P1", "total", "sideqty", "pgholqty", "pgdetail", "pgholinqty", "snnoidstrprint", "snnodemostrprint" };
             IList<Column> udColumn = new List<Column>();
-            udColumn.Add(HHColumn.PtypeColumn("pusercode,pfullname", "", "ptypeid", true, true, "*@#$%8", false));
-            udColumn.Add(HHColumn.KWtypeColumn("kwusercode,kwfullname", "", "kwptypeid", false, true, false, false, false));
-            udColumn.Add(HHColumn.PtypeColumn("basebarcode", "", "ptypeid", true, true, "*@#$%8", false));
-            udColumn.Add(HHColumn.PtypeColumn("unit2", "", "ptypeid", true, true, "*@#$%8", false));
-            udColumn.Add(HHColumn.QtyColumn("库存数量", "qty", true, true));
-            udColumn.Add(HHColumn.TextColumn("辅助数量", "unitqty", true, true, HorizontalAlignment.Left, 0));
-            udColumn.Add(HHColumn.IntColumn("自增ID", "goodsorderid", false, true));
-            udColumn.Add(HHColumn.IntColumn("Ucode", "Ucode", false, true));
-            udColumn.Add(HHColumn.TextColumn("", "sonnum", false, true, HorizontalAlignment.Left, 0));
-            udColumn.Add(HHColumn.PtypeColumn("pgmancode", "", "ptypeid", false, true, "*@#$%8", false));
-            udColumn.Add(HHColumn.PtypeColumn("snmancode", "", "ptypeid", false, true, "*@#$%8", false));
-            udColumn.Add(HHColumn.PtypeColumn("kwmancode", "", "ptypeid", false, true, "*@#$%8", false));
-            udColumn.Add(HHColumn.TextColumn("szkwstr", "szkwstr", false, true, HorizontalAlignment.Left, 0));
-            udColumn.Add(HHColumn.PtypeColumn("ptypetype", "", "ptypeid", false, true, "*@#$%8", false));
+            foreach (Column column in base.AppendGridColumns())
+            {
+                if (Array.IndexOf(notPhysical, column.DataField) < 0)
+                {
+                    udColumn.Add(column);
+                }
+            }
             return udColumn;
         }
 
