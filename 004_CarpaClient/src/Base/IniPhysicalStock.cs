@@ -10,7 +10,6 @@ using System.Collections;
 using System.Collections.Generic;
 using Carpa.Collections;
 using CarpaClient.Common;
-using CarpaClient.Tc;
 using CarpaClient.Vch;
 using CarpaClientScheme.Report;
 using CarpaServer.Base.Proxy;
@@ -18,7 +17,6 @@ using CarpaServer.Common.Proxy;
 using Galbenia.Windows.Common;
 using Galbenia.Windows.Controls;
 using GraspControls;
-using GraspControls.Tc;
 
 namespace CarpaClient.Base
 {
@@ -242,36 +240,12 @@ namespace CarpaClient.Base
             {
                 return;
             }
-            UIUtils.CheckError(SysData.GetSysData("iniover").ToString() != "0", "系统期初建账已经完成，不能再修改期初了！");
-            TcBasePageAction action = new TcBasePageAction();
-            GraspXWSelectorEdit control = new GraspXWSelectorEdit();
-            control.TypeName = "ktype";
-            control.ModeName = "konestop";
-            action.Form.Tag = control;
-            action.PageParams["basetype"] = "k";
-            action.PageParams["parid"] = "00000";
-            action.PageParams["flag"] = false;
-            action.PageParams["havqty"] = false;
-            action.PageParams["modename"] = "ktype";
-            action.PageParams["displaystop"] = 1;
-            action.PageParams["ktypeid"] = string.Empty;
-            action.Form.Ok += (sender1, e1) =>
-            {
-                var rows = (action.Form.Action as TcBasePageAction).ReturnRowDataList;
-                PageParams["ktypeid"] = rows[0].GetValue<string>("ktypeid").ToString();
-                PageParams["kfullname3"] = rows[0].GetValue<string>("kfullname").ToString() == string.Empty ? "全部仓库" : rows[0].GetValue<string>("kfullname").ToString();
+            ChooseKtypeForInput();
+        }
 
-                var inputAction = new Init.PtypeEditInputPhysicalAction();
-                inputAction.Form.Ktype.Text += PageParams["kfullname3"];
-                inputAction.PageParams["ktypeid"] = PageParams["ktypeid"];
-                inputAction.Form.Cancel += (sender2, e2) =>
-                {
-                    MainAction.UpdateLable(PageParams);
-                    (MainForm.Grid as DataGrid).Pager.Refresh(PageParams);
-                };
-                inputAction.ExecuteModal();
-            };
-            action.ExecuteModal();
+        protected override PageAction NewInputPage()
+        {
+            return new Init.PtypeEditInputPhysicalAction();
         }
 
         protected override PageAction NewStockListPage()

@@ -735,6 +735,14 @@ namespace CarpaClient.Base
             }
             // The permission checks pass 1 as a third argument. The opening-state check throws,
             // which stops the action once the opening period is closed.
+            ChooseKtypeForInput();
+        }
+
+        /// <summary>
+        /// 单据方式 after its rights: the warehouse chosen, the bill-style entry of the opening stock there (NewInputPage).
+        /// </summary>
+        protected void ChooseKtypeForInput()
+        {
             UIUtils.CheckError(SysData.GetSysData("iniover").ToString() != "0", "系统期初建账已经完成，不能再修改期初了！");
             TcBasePageAction action = new TcBasePageAction();
             GraspXWSelectorEdit control = new GraspXWSelectorEdit();
@@ -754,7 +762,7 @@ namespace CarpaClient.Base
                 PageParams["ktypeid"] = (rows[0].GetValue<string>("ktypeid")).ToString();
                 PageParams["kfullname3"] = (rows[0].GetValue<string>("kfullname")).ToString() == string.Empty ? "全部仓库":(rows[0].GetValue<string>("kfullname")).ToString();
 
-                var initialAction = new Init.PtypeEditInputAction();
+                var initialAction = NewInputPage();
                 var lab = initialAction.Form.FindControl<Galbenia.Windows.Controls.Label>("Ktype");
                 lab.Text += PageParams["kfullname3"];
                 initialAction.PageParams["ktypeid"] = PageParams["ktypeid"];
@@ -766,6 +774,14 @@ namespace CarpaClient.Base
                 initialAction.ExecuteModal();
             };
             action.ExecuteModal();
+        }
+
+        /// <summary>
+        /// The bill-style entry of the opening stock that 单据方式 opens.
+        /// </summary>
+        protected virtual PageAction NewInputPage()
+        {
+            return new Init.PtypeEditInputAction();
         }
 
         internal void DoStockList(object sender, EventArgs e)
