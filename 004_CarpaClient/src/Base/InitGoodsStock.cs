@@ -19,7 +19,7 @@ using CarpaClient.Vch;
 
 namespace CarpaClient.Base
 {
-    public class InitGoodsStock : ReportPage<InitGoodsStockServiceProxy>
+    public class InitGoodsStock<TProxy> : ReportPage<TProxy> where TProxy : InitGoodsStockServiceProxy, new()
     {
         #region 重载
 
@@ -461,7 +461,7 @@ namespace CarpaClient.Base
             return ret;
         }
 
-        private void CheckAndSave(int mode, string manCode, string rec, IHashObject obj, IHashObject data, bool isSLSave=false)
+        protected void CheckAndSave(int mode, string manCode, string rec, IHashObject obj, IHashObject data, bool isSLSave=false)
         {
             // The three checks run in order: the general mode check first, then the batch check
             // (TraDevVersion 2), then the serial check (TraDevVersion 3). Any one that fails stops
@@ -672,7 +672,7 @@ namespace CarpaClient.Base
             }
         }
 
-        private void BatchDetailsShow(string ptypeid, int pageIndex, int rowIndex, IHashObject objParams)
+        protected virtual void BatchDetailsShow(string ptypeid, int pageIndex, int rowIndex, IHashObject objParams)
         {
 
             //打开窗体界面
@@ -735,6 +735,14 @@ namespace CarpaClient.Base
             }
             // The permission checks pass 1 as a third argument. The opening-state check throws,
             // which stops the action once the opening period is closed.
+            ChooseKtypeForInput();
+        }
+
+        /// <summary>
+        /// 单据方式 after its rights: the warehouse chosen, the bill-style entry of the opening stock there (NewInputPage).
+        /// </summary>
+        protected void ChooseKtypeForInput()
+        {
             UIUtils.CheckError(SysData.GetSysData("iniover").ToString() != "0", "系统期初建账已经完成，不能再修改期初了！");
             TcBasePageAction action = new TcBasePageAction();
             GraspXWSelectorEdit control = new GraspXWSelectorEdit();
@@ -754,7 +762,7 @@ namespace CarpaClient.Base
                 PageParams["ktypeid"] = (rows[0].GetValue<string>("ktypeid")).ToString();
                 PageParams["kfullname3"] = (rows[0].GetValue<string>("kfullname")).ToString() == string.Empty ? "全部仓库":(rows[0].GetValue<string>("kfullname")).ToString();
 
-                var initialAction = new Init.PtypeEditInputAction();
+                var initialAction = NewInputPage();
                 var lab = initialAction.Form.FindControl<Galbenia.Windows.Controls.Label>("Ktype");
                 lab.Text += PageParams["kfullname3"];
                 initialAction.PageParams["ktypeid"] = PageParams["ktypeid"];
@@ -766,6 +774,14 @@ namespace CarpaClient.Base
                 initialAction.ExecuteModal();
             };
             action.ExecuteModal();
+        }
+
+        /// <summary>
+        /// The bill-style entry of the opening stock that 单据方式 opens.
+        /// </summary>
+        protected virtual PageAction NewInputPage()
+        {
+            return new Init.PtypeEditInputAction();
         }
 
         internal void DoStockList(object sender, EventArgs e)
@@ -796,7 +812,7 @@ namespace CarpaClient.Base
                 }
                 // A new list-mode page (BrMode "L") is opened, using either the root or the
                 // selected group as parid.
-                var initialAction = new InitGoodsStock();
+                var initialAction = NewStockListPage();
                 initialAction.PageParams["parid"] = ktypeid;
                 initialAction.PageParams["ktypeid"] = PageParams.GetValue<string>("ktypeid", string.Empty);
                 initialAction.PageParams["operator"] = UserInfo.UserID;
@@ -811,6 +827,14 @@ namespace CarpaClient.Base
                 initialAction.ExecuteMDI();
             };
             action.ExecuteModal();
+        }
+
+        /// <summary>
+        /// The page the stock list (库存列表) opens: a page of this kind.
+        /// </summary>
+        protected virtual PageAction NewStockListPage()
+        {
+            return new InitGoodsStock();
         }
 
         internal void DoModifyDeputyUnitQty(object sender, EventArgs e)
@@ -1050,7 +1074,7 @@ namespace CarpaClient.Base
 
 
         //显示返回栏里的文本
-        private void ShowGoBackButtonText()
+        protected void ShowGoBackButtonText()
         {
             if (PageParams.GetValue<string>("BrMode") == "N")
             {
@@ -1074,7 +1098,7 @@ namespace CarpaClient.Base
             }
         }
 
-        private void BaseInfoTreeView_TreeNodeClick(object sender, EventArgs e)
+        protected void BaseInfoTreeView_TreeNodeClick(object sender, EventArgs e)
         {
             TreeNode tn = MainForm.BaseInfoTreeView.SelectedNode;
             IHashObject iHash = (tn.Data) as HashObject;
@@ -1087,7 +1111,7 @@ namespace CarpaClient.Base
             MainForm.FindControl<Button>("Close").Text = (isShow == true) ? "返回(C)" : "关闭(C)";
         }
 
-        private void DoFilterChange(object sender, EventArgs e)
+        protected void DoFilterChange(object sender, EventArgs e)
         {
             var index = MainForm.FindControl<DropDownEdit>("Filter").SelectedIndex;
             // The filter's selected index is stored as-is: 0 is all rows, 1 hides zero-quantity
@@ -1097,5 +1121,12 @@ namespace CarpaClient.Base
             Report.GetBasicInformation.ChangeNodeSelected(MainForm);
         }
         private static int oldRowIndex = -1;
+    }
+
+    /// <summary>
+    /// 期初库存商品: the opening goods stock page on its own page service.
+    /// </summary>
+    public class InitGoodsStock : InitGoodsStock<InitGoodsStockServiceProxy>
+    {
     }
 }
