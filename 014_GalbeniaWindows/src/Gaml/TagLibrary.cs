@@ -23,7 +23,7 @@ namespace Galbenia.Windows.Gaml
     /// <summary>
     /// The tags that views use under a prefix ("cc:FXGrid"). A tag registered by name only is the
     /// type of that name in the library's namespace, else in the library's assembly. The tags
-    /// without a prefix are the framework's controls (Galbenia.Windows.Controls).
+    /// without a prefix are the framework's controls (Galbenia.Windows.Controls, then GraspControls).
     /// </summary>
     public class TagLibrary
     {
@@ -98,7 +98,7 @@ namespace Galbenia.Windows.Gaml
 
         static Type FindFrameworkType(string name)
         {
-            return typeof(TagLibrary).Assembly.GetType("Galbenia.Windows.Controls." + name);
+            return typeof(TagLibrary).Assembly.GetType("Galbenia.Windows.Controls." + name) ?? typeof(TagLibrary).Assembly.GetType("GraspControls." + name);
         }
 
         /// <summary>
