@@ -1,0 +1,5 @@
+<Form>
+  <XWGrid Name="grid" />
+  <ReportAction Name="AcGoodsBillVoucherBillList" />
+  <Button Name="btnShowBill" Text="doShowBill" />
+</Form>

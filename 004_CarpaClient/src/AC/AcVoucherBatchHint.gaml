@@ -1,0 +1,4 @@
+<Form>
+  <Label Name="lHint" />
+  <Label Name="leftBills" />
+</Form>

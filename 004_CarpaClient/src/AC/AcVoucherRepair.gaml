@@ -1,0 +1,4 @@
+<Form>
+  <Label Name="lblHint" />
+  <Label Name="strHint" />
+</Form>

@@ -1,0 +1,4 @@
+<Form>
+  <XWGrid Name="grid" />
+  <ReportAction Name="voucher" />
+</Form>

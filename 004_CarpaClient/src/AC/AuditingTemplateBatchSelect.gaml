@@ -1,0 +1,7 @@
+<Form>
+  <Label Name="lblTitle" />
+  <XWGrid Name="grid">
+    <SelectorColumn Name="__卍grid卍selectorColumn1" />
+  </XWGrid>
+  <Button Name="__button1" Text="doConfirm" />
+</Form>

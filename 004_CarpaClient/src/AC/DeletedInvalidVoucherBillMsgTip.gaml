@@ -1,0 +1,5 @@
+<Form>
+  <HPanel Name="hpAgainOrderBillFlowNo" />
+  <Button Name="btnOk" Text="doOk" />
+  <Button Name="btnCancel" Text="doCancel" />
+</Form>

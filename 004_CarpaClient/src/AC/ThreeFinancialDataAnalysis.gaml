@@ -1,0 +1,4 @@
+<Form>
+  <VPanel Name="VP" />
+  <Button Name="btnOk" Text="doConfirm" />
+</Form>

@@ -1,0 +1,3 @@
+<Form>
+  <SpeedButton Name="showTree" />
+</Form>
