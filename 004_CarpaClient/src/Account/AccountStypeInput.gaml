@@ -1,0 +1,14 @@
+<Form>
+  <Label Name="QueryTitle" />
+  <VPanel Name="schemePanel" />
+  <DataGrid Name="SchemeGrid" />
+  <Button Name="saveAsScheme" />
+  <Button Name="delectScheme" />
+  <SpeedButton Name="showScheme" />
+  <HPanel Name="stype" />
+  <XWSelectorEdit Name="StypeName" />
+  <SpinEdit Name="Leveal" />
+  <CheckBox Name="LevealCheck" Text="Ticking the box selects all levels" />
+  <Button Name="defaultScheme" />
+  <Button Name="btnOk" Text="doConfirm" />
+</Form>

@@ -1,0 +1,5 @@
+<Form>
+  <DateEdit Name="enddate" />
+  <XWGrid Name="grid" />
+  <Button Name="__button1" Text="QueryCondition" />
+</Form>

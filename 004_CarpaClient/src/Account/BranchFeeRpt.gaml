@@ -1,0 +1,12 @@
+<Form>
+  <DateEdit Name="startdate" />
+  <DateEdit Name="enddate" />
+  <HPanel Name="BranchGroup" />
+  <XWSelectorEdit Name="Employee" />
+  <XWSelectorEdit Name="Atype" />
+  <Button Name="__button1" Text="显示" />
+  <XWGrid Name="grid" />
+  <Button Name="__button2" Text="详细" />
+  <XWSelectorEdit Name="Branch" DataField="Branch" />
+  <EditControl Name="BranchType" DataField="BranchType" />
+</Form>

@@ -1,0 +1,8 @@
+<Form xmlns:cc="CarpaClient.Controls">
+  <Label Name="startdate" DataField="startdate" />
+  <Label Name="enddate" DataField="enddate" />
+  <TextLabel Name="stype" DataField="stype" />
+  <TextLabel Name="npreystotal" DataField="npreystotal" />
+  <cc:RFGrid Name="grid" />
+  <Button Name="__button1" Text="doShowBill" />
+</Form>

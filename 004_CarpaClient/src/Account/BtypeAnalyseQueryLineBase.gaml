@@ -1,0 +1,5 @@
+<Form>
+  <XWGrid Name="grid" />
+  <XWPrintButton Name="btnPrint" />
+  <Label Name="lblshowmessage" />
+</Form>

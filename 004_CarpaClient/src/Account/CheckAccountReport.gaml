@@ -1,0 +1,5 @@
+<Form>
+  <MemoEdit Name="ReportContent" />
+  <XWGrid Name="grid" />
+  <Button Name="save" Text="doSave" />
+</Form>

@@ -1,0 +1,9 @@
+<Form>
+  <HiddenField Name="repname" />
+  <Label Name="hint" />
+  <XWGrid Name="grid" />
+  <XWPrintButton Name="btnPrint" />
+  <Button Name="__button1" Text="doConfig" />
+  <Button Name="__button2" Text="doFilter" />
+  <Button Name="__button3" Text="doShowDetail" />
+</Form>

@@ -1,0 +1,5 @@
+<Form>
+  <HPanel Name="stypePanel" />
+  <CheckBox Name="bhys" />
+  <Button Name="btnOk" Text="doConfirm" />
+</Form>

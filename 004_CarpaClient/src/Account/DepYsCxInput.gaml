@@ -1,0 +1,5 @@
+<Form>
+  <HPanel Name="stypePanel" />
+  <CheckBox Name="bhys" DataField="bhys" />
+  <Button Name="btnOk" Text="doConfirm" />
+</Form>

@@ -1,0 +1,7 @@
+<Form>
+  <XWGrid Name="grid" />
+  <Button Name="__button1" Text="doConfig" />
+  <Button Name="__button2" Text="doFilter" />
+  <Button Name="__button3" Text="doShowDwDetail" />
+  <Button Name="__button4" Text="doShowZyDetail" />
+</Form>

@@ -1,0 +1,7 @@
+<Form>
+  <Label Name="repLable" />
+  <XWGrid Name="grid" />
+  <Button Name="__button1" Text="doSort" />
+  <Button Name="__button2" Text="doFilter" />
+  <Button Name="__button3" Text="doShowDetail" />
+</Form>

@@ -1,0 +1,8 @@
+<Form>
+  <TextLabel Name="stype" DataField="stype" />
+  <Label Name="startdate" DataField="startdate" />
+  <Label Name="enddate" DataField="enddate" />
+  <XWGrid Name="grid" />
+  <Button Name="__button1" Text="查询" />
+  <Button Name="showdetails" Text="查询明细" />
+</Form>

@@ -1,0 +1,7 @@
+<Form>
+  <TextLabel Name="stype" DataField="stype" />
+  <Label Name="startdate" DataField="startdate" />
+  <Label Name="enddate" DataField="enddate" />
+  <XWGrid Name="grid" />
+  <Button Name="__button1" Text="查询" />
+</Form>

@@ -1,0 +1,7 @@
+<Form>
+  <HiddenField Name="stypeid" />
+  <Label Name="lblTitle" />
+  <XWGrid Name="grid" />
+  <ReportAction Name="LineTemplateList" />
+  <HSpacer Name="printPannel" />
+</Form>

@@ -1,0 +1,19 @@
+<Form>
+  <HiddenField Name="btypeall" />
+  <VPanel Name="schemePanel" />
+  <DataGrid Name="SchemeGrid" />
+  <Button Name="saveAsScheme" />
+  <Button Name="delectScheme" />
+  <SpeedButton Name="showScheme" />
+  <DateEdit Name="startdate" DataField="startdate" />
+  <DateEdit Name="enddate" DataField="enddate" />
+  <HPanel Name="stypePanel" />
+  <XWSelectorEdit Name="stypeFullName" />
+  <NumberEdit Name="qx1" DataField="qx1" />
+  <NumberEdit Name="qx2" DataField="qx2" />
+  <NumberEdit Name="tqyj" DataField="tqyj" />
+  <XWSelectorEdit Name="billTypeName" />
+  <CheckBox Name="IncludeQc" DataField="IncludeQc" />
+  <Button Name="defaultScheme" />
+  <Button Name="__button1" Text="界面入口" />
+</Form>

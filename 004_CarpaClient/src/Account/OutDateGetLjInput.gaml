@@ -1,0 +1,10 @@
+<Form>
+  <HiddenField Name="btypeall" />
+  <DateEdit Name="startdate" DataField="startdate" />
+  <DateEdit Name="enddate" DataField="enddate" />
+  <HPanel Name="stypePanel" />
+  <XWSelectorEdit Name="stypeFullName" />
+  <XWSelectorEdit Name="billTypeName" />
+  <CheckBox Name="IncludeQc" DataField="IncludeQc" />
+  <Button Name="btnOk" Text="doConfirm" />
+</Form>

@@ -1,0 +1,4 @@
+<Form>
+  <RadioButtonList Name="SelectedMode" />
+  <Button Name="__button1" Text="doOk" />
+</Form>

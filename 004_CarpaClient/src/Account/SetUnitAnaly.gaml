@@ -1,0 +1,7 @@
+<Form>
+  <HiddenField Name="Btypeid" />
+  <NumberEdit Name="ARLimite" />
+  <NumberEdit Name="APLimite" />
+  <CheckBox Name="SetAll" />
+  <Button Name="__button1" Text="DoOk" />
+</Form>
