@@ -1,0 +1,4 @@
+<Form>
+  <Label Name="lable" />
+  <GraspButton Name="btn_OK" Text="DoOK" />
+</Form>

@@ -1,0 +1,4 @@
+<Form>
+  <XWGrid Name="grid" />
+  <GraspButton Name="UpData" Text="DoUpData" />
+</Form>

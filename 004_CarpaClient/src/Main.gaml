@@ -1,0 +1,86 @@
+<Form xmlns:cc="CarpaClient.Controls">
+  <HiddenField Name="canmodify" />
+  <HiddenField Name="showAlarm" />
+  <HiddenField Name="tryMessage" />
+  <HiddenField Name="accountMessage" />
+  <HiddenField Name="guideAuth" />
+  <HiddenField Name="edition" />
+  <HiddenField Name="OutputMessageAndClose" DataField="OutputMessageAndClose" />
+  <HiddenField Name="produceName" />
+  <HiddenField Name="QpVer" />
+  <HiddenField Name="CruVer" />
+  <Hotkey Name="__hotkey1" />
+  <Hotkey Name="__hotkey2" />
+  <Hotkey Name="__hotkey3" />
+  <Hotkey Name="__hotkey4" />
+  <Hotkey Name="__hotkey5" />
+  <MediaPlayer Name="messagePlay" />
+  <VBlock Name="topleft" />
+  <Image Name="topleftlogo" />
+  <Image Name="topleftlogoV3" />
+  <GridBlock Name="topcenter" />
+  <VBlock Name="toprightV3A8" />
+  <GridBlock Name="V3A8topRightImage" />
+  <ImageButton Name="__imageButton1" />
+  <ImageButton Name="__imageButton2" />
+  <ImageButton Name="__imageButton3" />
+  <ImageButton Name="__imageButton4" />
+  <ImageButton Name="__imageButton5" />
+  <ImageButton Name="__imageButton6" />
+  <PopupMenu Name="testV3A8" />
+  <MenuItem Name="__menuItem1" Text="The top bar's buttons and their popup's items carry their menu class in Tag" />
+  <VBlock Name="topleftV1" />
+  <Image Name="topleftlogoV1" />
+  <VBlock Name="topright" />
+  <GridBlock Name="V1topRightImage" />
+  <ImageButton Name="__imageButton7" />
+  <ImageButton Name="__imageButton8" />
+  <ImageButton Name="__imageButton9" />
+  <ImageButton Name="__imageButton10" />
+  <ImageButton Name="__imageButton11" />
+  <PopupMenu Name="testV1" />
+  <MenuItem Name="__menuItem2" Text="The top bar's buttons and their popup's items carry their menu class in Tag" />
+  <GridBlock Name="Menu" />
+  <GridBlock Name="menuleft" />
+  <GridBlock Name="menucenter" />
+  <GridBlock Name="menuright" />
+  <HBlock Name="menuBarHBlock" />
+  <MenuBar Name="menebarname" />
+  <HBlock Name="MenuFilterPanel" />
+  <cc:FilterPages Name="MenuFilter" />
+  <GridBlock Name="deNavGridBlock" />
+  <ImageButton Name="__imageButton12" />
+  <HBlock Name="hBlock" />
+  <HBlock Name="deNav" />
+  <ImageButton Name="__imageButton13" />
+  <HBlock Name="deNavCloseall" />
+  <ImageButton Name="__imageButton14" />
+  <VBlock Name="mdibgpanel" />
+  <PopupMenu Name="PopupMenuRightClick" />
+  <MenuItem Name="__menuItem3" Text="The right-click menu of the page area" />
+  <MenuItem Name="__menuItem4" Text="The right-click menu of the page area" />
+  <MenuItem Name="__menuItem5" Text="The right-click menu of the page area" />
+  <MDIPanel Name="mdiPanel" />
+  <GridBlock Name="adBanner" />
+  <ImageButton Name="adbg" />
+  <ImageButton Name="adimgonlin" />
+  <ImageButton Name="adimgRe" />
+  <ImageButton Name="adclose" />
+  <GridBlock Name="statusbar" />
+  <StatusBar Name="statusBar" />
+  <Label Name="strTimer" />
+  <TextLabel Name="opUser" />
+  <TextLabel Name="userAccount" />
+  <TextLabel Name="period" />
+  <TextLabel Name="Stype" />
+  <TextLabel Name="fperiod" />
+  <Image Name="__image1" />
+  <ImageAnimation Name="btnBox" />
+  <Image Name="btnIM" />
+  <Image Name="__image2" />
+  <Image Name="__image3" />
+  <Image Name="__image4" />
+  <Image Name="NavPage" />
+  <ImageButton Name="personIndex" />
+  <Image Name="__image5" />
+</Form>

@@ -1,0 +1,3 @@
+<Form>
+  <VBlock Name="hbItem" />
+</Form>

@@ -1,0 +1,4 @@
+<Form>
+  <XWSelectorEdit Name="Subsite" />
+  <Button Name="btnOk" Text="doConfirm" />
+</Form>

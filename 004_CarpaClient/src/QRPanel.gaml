@@ -1,0 +1,5 @@
+<Form>
+  <VPanel Name="MainPanel" />
+  <Image Name="QRImage" />
+  <GraspButton Name="btnSaveImage" Text="DoSaveQRImage" />
+</Form>

@@ -1,0 +1,3 @@
+<Form>
+  <TextEdit Name="QRData" />
+</Form>

@@ -1,0 +1,4 @@
+<Form>
+  <GraspTextEdit Name="DogNo" />
+  <GraspTextEdit Name="CardNo" />
+</Form>
