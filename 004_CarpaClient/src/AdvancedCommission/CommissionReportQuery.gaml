@@ -1,0 +1,13 @@
+<Form>
+  <VPanel Name="schemePanel" />
+  <DataGrid Name="SchemeGrid" />
+  <Button Name="saveAsScheme" />
+  <Button Name="delectScheme" />
+  <SpeedButton Name="showScheme" />
+  <DateEdit Name="startDate" />
+  <DateEdit Name="endDate" />
+  <HPanel Name="stypePanel" />
+  <XWSelectorEdit Name="stypeFullName" />
+  <Button Name="defaultScheme" />
+  <Button Name="__button1" Text="确认方法" />
+</Form>
