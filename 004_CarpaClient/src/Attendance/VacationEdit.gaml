@@ -1,0 +1,4 @@
+<Form>
+  <XWSelectorEdit Name="Stype" />
+  <Button Name="btnOk" Text="Saves a vacation period" />
+</Form>
