@@ -1,0 +1,4 @@
+<Form>
+  <MemoEdit Name="auditexplain" />
+  <Button Name="btnOk" Text="审核完毕后" />
+</Form>

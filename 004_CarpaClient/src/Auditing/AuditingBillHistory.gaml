@@ -1,0 +1,4 @@
+<Form>
+  <HiddenField Name="noaudit" />
+  <XWGrid Name="grid" />
+</Form>
