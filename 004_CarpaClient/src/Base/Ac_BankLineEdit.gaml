@@ -1,0 +1,17 @@
+<Form>
+  <HiddenField Name="nid" DataField="nid" />
+  <HiddenField Name="edittype" />
+  <HiddenField Name="version" />
+  <HiddenField Name="parid" />
+  <TextEdit Name="usercode" DataField="usercode" />
+  <TextEdit Name="fullname" />
+  <TextEdit Name="createbank" />
+  <TextEdit Name="banktype" />
+  <CheckBox Name="isbank" />
+  <HPanel Name="hpanel" />
+  <XWGrid Name="grid">
+    <XWSelectorColumn Name="__卍grid卍xWSelectorColumn1" />
+  </XWGrid>
+  <MemoEdit Name="comment" />
+  <Button Name="btnOk" Text="保存" />
+</Form>

@@ -1,0 +1,5 @@
+<Form>
+  <TextEdit Name="edUserCode" />
+  <TextEdit Name="edFullName" />
+  <Button Name="btnOk" Text="doOk" />
+</Form>

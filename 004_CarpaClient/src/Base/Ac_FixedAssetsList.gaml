@@ -1,0 +1,14 @@
+<Form>
+  <HiddenField Name="parid" />
+  <Label Name="lblTitle" />
+  <XWGrid Name="grid" />
+  <ReportAction Name="Ac_FixedAssetsList" />
+  <HSpacer Name="printPannel" />
+  <Button Name="btnAddNew" Text="doAdd" />
+  <Button Name="btnReplicate" Text="doReplicate" />
+  <Button Name="btnEdit" Text="doEdit" />
+  <Button Name="btnShowStopped" Text="显示停用项" />
+  <Button Name="btnStart" Text="启用" />
+  <Button Name="btnStop" Text="停用" />
+  <Button Name="btnDelete" Text="删除" />
+</Form>

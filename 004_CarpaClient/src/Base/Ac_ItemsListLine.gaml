@@ -1,0 +1,14 @@
+<Form>
+  <HiddenField Name="typename" DataField="typename" />
+  <HiddenField Name="parid" />
+  <HiddenField Name="isCheck" />
+  <HiddenField Name="isUseAcSystem" />
+  <Label Name="lblTitle" />
+  <XWGrid Name="grid" />
+  <XWGrid Name="gridDetails" />
+  <ReportAction Name="Ac_ItemsLine" />
+  <HSpacer Name="printPannel" />
+  <Button Name="btnEdit" Text="doEdit" />
+  <Button Name="btnView" Text="doView" />
+  <Button Name="btnDelete" Text="doDelete" />
+</Form>

@@ -1,0 +1,5 @@
+<Form>
+  <XWSelectorEdit Name="dtypeFullName" />
+  <XWSelectorEdit Name="etypeFullName" />
+  <Button Name="btnOk" Text="确定" />
+</Form>

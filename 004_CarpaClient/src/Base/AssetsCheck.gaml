@@ -1,0 +1,17 @@
+<Form>
+  <VPanel Name="schemePanel" />
+  <DataGrid Name="SchemeGrid" />
+  <Button Name="saveAsScheme" />
+  <Button Name="delectScheme" />
+  <SpeedButton Name="showScheme" />
+  <DateEdit Name="startdate" />
+  <DateEdit Name="enddate" />
+  <HPanel Name="stypePanel" />
+  <XWSelectorEdit Name="stypeFullName" />
+  <RadioButton Name="all" />
+  <RadioButton Name="wait" />
+  <RadioButton Name="check" />
+  <RadioButton Name="handle" />
+  <Button Name="defaultScheme" />
+  <Button Name="__button1" Text="doConfirm" />
+</Form>

@@ -1,0 +1,5 @@
+<Form>
+  <Label Name="Statement" />
+  <GraspButton Name="Confirm" Text="DoConfirmClick" />
+  <GraspCancelButton Name="Cancel" />
+</Form>

@@ -1,0 +1,6 @@
+<Form>
+  <XWGrid Name="grid" />
+  <ReportAction Name="branchReport" />
+  <HSpacer Name="printPannel" />
+  <Button Name="btnView" Text="doView" />
+</Form>

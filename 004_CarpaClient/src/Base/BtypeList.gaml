@@ -1,0 +1,5 @@
+<Form>
+  <Button Name="__button1" Text="高级查询事件" />
+  <MenuItem Name="__menuItem1" Text="doFilterDate" />
+  <Button Name="__button2" Text="自定义" />
+</Form>

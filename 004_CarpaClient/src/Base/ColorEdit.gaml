@@ -1,0 +1,6 @@
+<Form>
+  <TextEdit Name="fullname" DataField="fullname" />
+  <TextEdit Name="barcode" DataField="barcode" />
+  <TextEdit Name="remark" />
+  <Button Name="btnOk" Text="doOk" />
+</Form>

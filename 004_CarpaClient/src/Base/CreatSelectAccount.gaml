@@ -1,0 +1,5 @@
+<Form>
+  <GraspTextEdit Name="Name" />
+  <GraspTextEdit Name="DataBaseName" />
+  <GraspButton Name="__graspButton1" Text="取消" />
+</Form>

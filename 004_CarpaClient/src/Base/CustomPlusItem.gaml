@@ -1,0 +1,7 @@
+<Form>
+  <TextEdit Name="txtUserCode" />
+  <TextEdit Name="txtName" />
+  <Label Name="lblBaseItem" />
+  <XWGrid Name="BaseItemList" />
+  <Button Name="btnAddValue" Text="保存按钮" />
+</Form>

@@ -1,0 +1,8 @@
+<Form>
+  <HiddenField Name="enableEdit" />
+  <HiddenField Name="parid" DataField="parid" />
+  <XWGrid Name="grid" />
+  <Button Name="btnView" Text="查看" />
+  <Button Name="btnEdit" Text="编辑" />
+  <Button Name="btnDelete" Text="删除" />
+</Form>

@@ -1,0 +1,5 @@
+<Form>
+  <Label Name="FormTitle" />
+  <GraspGrid Name="HistoryPriceGrid" />
+  <GraspButton Name="ChangeUtil" Text="ChangeUtil" />
+</Form>

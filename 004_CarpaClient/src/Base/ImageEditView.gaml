@@ -1,0 +1,5 @@
+<Form>
+  <VPanel Name="MainPanel" />
+  <Image Name="Photo" />
+  <Button Name="btnOk" Text="OnBtnOk" />
+</Form>

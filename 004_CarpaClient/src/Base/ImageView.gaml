@@ -1,0 +1,3 @@
+<Form>
+  <Image Name="Photo" />
+</Form>

@@ -1,0 +1,6 @@
+<Form>
+  <Label Name="lblTitle" />
+  <XWGrid Name="grid" />
+  <Button Name="btnOk" Text="doOk" />
+  <CloseButton Name="closebtn" />
+</Form>

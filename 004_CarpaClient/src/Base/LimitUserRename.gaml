@@ -1,0 +1,4 @@
+<Form>
+  <GraspTextEdit Name="UserName" DataField="UserName" />
+  <GraspButton Name="Confirm" Text="DoConfirmClick" />
+</Form>

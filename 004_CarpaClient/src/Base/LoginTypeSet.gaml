@@ -1,0 +1,5 @@
+<Form>
+  <RadioButton Name="DropDownLogin" />
+  <RadioButton Name="AutoLogin" />
+  <GraspOkButton Name="__graspOkButton1" Text="DoOK" />
+</Form>

@@ -1,0 +1,4 @@
+<Form>
+  <TextEdit Name="content" />
+  <Button Name="btnSave" Text="保存" />
+</Form>

@@ -1,0 +1,7 @@
+<Form>
+  <HiddenField Name="QuestionId" />
+  <MemoEdit Name="lbContents" />
+  <MemoEdit Name="txtReply" />
+  <Button Name="btnReply" Text="btnReplyClick" />
+  <CloseButton Name="closebtn" />
+</Form>

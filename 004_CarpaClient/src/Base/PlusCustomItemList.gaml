@@ -1,0 +1,6 @@
+<Form>
+  <Button Name="btnAddPlusItem" />
+  <Button Name="btnUpdatePlusItem" />
+  <Button Name="btnDeletePlusItem" />
+  <TabList Name="tlMain" />
+</Form>

@@ -1,0 +1,4 @@
+<Form>
+  <NumberEdit Name="Qty" />
+  <OkButton Name="__okButton1" Text="DoOk" />
+</Form>

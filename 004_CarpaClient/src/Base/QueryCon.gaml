@@ -1,0 +1,3 @@
+<Form>
+  <Button Name="btnOk" Text="doOk" />
+</Form>

@@ -1,0 +1,6 @@
+<Form>
+  <HiddenField Name="TID" />
+  <HiddenField Name="FullName" />
+  <XWSelectorEdit Name="stypeid" />
+  <Button Name="btnOk" Text="doConfirm" />
+</Form>

@@ -1,0 +1,4 @@
+<Form>
+  <XWGrid Name="CurrencyList" />
+  <Button Name="__button1" Text="doOk" />
+</Form>

@@ -1,0 +1,7 @@
+<Form>
+  <HPanel Name="SearchPnl" />
+  <TextEdit Name="txtSearch" />
+  <Button Name="__button1" Text="DoSelect" />
+  <XWGrid Name="CurrencyList" />
+  <Button Name="__button2" Text="doOk" />
+</Form>

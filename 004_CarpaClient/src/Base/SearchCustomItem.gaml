@@ -1,0 +1,4 @@
+<Form>
+  <XWGrid Name="BaseItemList" />
+  <Button Name="__button1" Text="doOK" />
+</Form>

@@ -1,0 +1,5 @@
+<Form>
+  <TextEdit Name="userCode" />
+  <TextEdit Name="fullName" />
+  <Button Name="btnOk" Text="doOk" />
+</Form>

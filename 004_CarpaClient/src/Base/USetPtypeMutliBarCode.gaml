@@ -1,0 +1,30 @@
+<Form>
+  <HiddenField Name="otypeParentId1" />
+  <HiddenField Name="otypeParentId2" />
+  <HiddenField Name="otypeParentId3" />
+  <HiddenField Name="otypeParentId4" />
+  <HiddenField Name="otypeParentId5" />
+  <HiddenField Name="otypeParentId6" />
+  <HiddenField Name="otypeParentId7" />
+  <HiddenField Name="otypeParentId8" />
+  <HiddenField Name="bjqx" />
+  <XWSelectorEdit Name="sPtype" />
+  <XWSelectorEdit Name="sCtype" />
+  <XWSelectorEdit Name="sWtype" />
+  <TextEdit Name="EntryCode" />
+  <XWSelectorEdit Name="sOtype1" />
+  <XWSelectorEdit Name="sOtype2" />
+  <XWSelectorEdit Name="sOtype3" />
+  <XWSelectorEdit Name="sOtype4" />
+  <XWSelectorEdit Name="sOtype5" />
+  <XWSelectorEdit Name="sOtype6" />
+  <XWSelectorEdit Name="sOtype7" />
+  <XWSelectorEdit Name="sOtype8" />
+  <Button Name="__button1" Text="ShowData" />
+  <XWGrid Name="grid" />
+  <Button Name="__button2" Text="doInport" />
+  <Button Name="__button3" Text="doEdit" />
+  <Button Name="__button4" Text="doCurClear" />
+  <Button Name="__button5" Text="doClear" />
+  <ReportAction Name="acReport" />
+</Form>

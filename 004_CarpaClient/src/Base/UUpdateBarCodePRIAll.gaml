@@ -1,0 +1,6 @@
+<Form>
+  <XWGrid Name="grid">
+    <CheckBoxColumn Name="__卍grid卍checkBoxColumn1" />
+  </XWGrid>
+  <Button Name="__button1" Text="保存条码信息" />
+</Form>

@@ -1,0 +1,4 @@
+<Form>
+  <VPanel Name="mainpanel" />
+  <Button Name="btnOk" Text="btnOk" />
+</Form>

@@ -1,0 +1,4 @@
+<Form>
+  <XWGrid Name="EmployeeGrid" />
+  <GraspButton Name="__graspButton1" Text="DoConfirmClick" />
+</Form>

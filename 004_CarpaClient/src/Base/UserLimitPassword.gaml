@@ -1,0 +1,5 @@
+<Form>
+  <GraspTextEdit Name="UserName" />
+  <PasswordEdit Name="Password" />
+  <GraspButton Name="__graspButton1" Text="DoConfirmClick" />
+</Form>
