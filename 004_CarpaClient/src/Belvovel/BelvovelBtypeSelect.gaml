@@ -1,0 +1,5 @@
+<Form>
+  <HiddenField Name="Merchantid" />
+  <TextEdit Name="MerchantName" />
+  <Button Name="__button1" Text="doConfirm" />
+</Form>

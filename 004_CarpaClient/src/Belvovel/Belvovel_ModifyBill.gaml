@@ -1,0 +1,6 @@
+<Form>
+  <XWGrid Name="grid">
+    <XWNumberColumn Name="__卍grid卍xWNumberColumn1" />
+    <XWNumberColumn Name="__卍grid卍xWNumberColumn2" />
+  </XWGrid>
+</Form>

@@ -1,0 +1,12 @@
+<Form>
+  <VPanel Name="schemePanel" />
+  <DataGrid Name="SchemeGrid" />
+  <Button Name="saveAsScheme" />
+  <Button Name="delectScheme" />
+  <SpeedButton Name="showScheme" />
+  <DateEdit Name="startdate" />
+  <DateEdit Name="enddate" />
+  <XWSelectorEdit Name="yapibtype" />
+  <Button Name="defaultScheme" />
+  <Button Name="__button1" Text="搜索" />
+</Form>

@@ -1,0 +1,4 @@
+<Form>
+  <PasswordEdit Name="pwd" />
+  <Button Name="__button1" Text="Binds a supplier account" />
+</Form>
