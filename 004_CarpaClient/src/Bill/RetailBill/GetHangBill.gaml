@@ -1,0 +1,5 @@
+<Form>
+  <XWGrid Name="grid1" />
+  <GraspGrid Name="grid2" />
+  <GraspButton Name="btnOK" Text="DoOK" />
+</Form>

@@ -1,0 +1,5 @@
+<Form>
+  <Label Name="LockTime" />
+  <TextEdit Name="UserName" />
+  <PasswordEdit Name="PassWord" />
+</Form>

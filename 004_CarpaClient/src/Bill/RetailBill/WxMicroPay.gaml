@@ -1,0 +1,4 @@
+<Form>
+  <TextEdit Name="PayCode" />
+  <Button Name="btnOk" Text="doOk" />
+</Form>
