@@ -1,0 +1,5 @@
+<Form>
+  <TextEdit Name="SourceVchType" />
+  <XWSelectorEdit Name="sVtype" />
+  <Button Name="__button1" Text="doOk" />
+</Form>

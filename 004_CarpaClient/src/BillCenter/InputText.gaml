@@ -1,0 +1,4 @@
+<Form>
+  <TextEdit Name="InputValue" />
+  <Button Name="__button1" Text="doOk" />
+</Form>

@@ -1,0 +1,4 @@
+<Form>
+  <RadioButtonList Name="VchType" />
+  <Button Name="__button1" Text="DoOk" />
+</Form>
