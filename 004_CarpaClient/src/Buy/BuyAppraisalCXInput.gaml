@@ -1,0 +1,15 @@
+<Form>
+  <VPanel Name="schemePanel" />
+  <DataGrid Name="SchemeGrid" />
+  <Button Name="saveAsScheme" />
+  <Button Name="delectScheme" />
+  <SpeedButton Name="showScheme" />
+  <DateEdit Name="startdate" />
+  <DateEdit Name="enddate" />
+  <HPanel Name="stypePanel" />
+  <XWSelectorEdit Name="stypeFullName" />
+  <SelectorEdit Name="__selectorEdit1" />
+  <RadioButtonList Name="StatisticsType" />
+  <Button Name="defaultScheme" />
+  <Button Name="__button1" Text="查询条件" />
+</Form>

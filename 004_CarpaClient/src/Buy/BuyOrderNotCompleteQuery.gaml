@@ -1,0 +1,15 @@
+<Form xmlns:cc="CarpaClient.Controls">
+  <HiddenField Name="stypeid" DataField="stypeid" />
+  <Label Name="startdate" DataField="startdate" />
+  <Label Name="enddate" DataField="enddate" />
+  <TextLabel Name="stype" DataField="stype" />
+  <Label Name="bzcid" />
+  <cc:RFGrid Name="grid">
+    <Column DataField="vqty" />
+    <Column DataField="factqty" />
+  </cc:RFGrid>
+  <Button Name="__button1" Text="doQuery" />
+  <Button Name="__button2" Text="doShowGoodsStock" />
+  <Button Name="orderToBillBtn" Text="订单转采购入库单" />
+  <Button Name="btnDraftData" Text="doShowDraftData" />
+</Form>

@@ -1,0 +1,18 @@
+<Form>
+  <DateEdit Name="startdate" />
+  <DateEdit Name="enddate" />
+  <XWSelectorEdit Name="Branch" />
+  <XWSelectorEdit Name="sKtype" />
+  <XWSelectorEdit Name="sBtype" />
+  <CheckBox Name="DisplayStoped" />
+  <XWSelectorEdit Name="Employee" />
+  <XWSelectorEdit Name="sPtype" />
+  <DropDownEdit Name="Filter" />
+  <DropDownEdit Name="Opid2" DataField="Opid2" />
+  <DropDownEdit Name="Opid3" DataField="Opid3" />
+  <Button Name="__button1" Text="显示分析数据" />
+  <XWGrid Name="grid" />
+  <Button Name="__button2" Text="ShowList" />
+  <Button Name="__button3" Text="ShowDetail" />
+  <Button Name="__button4" Text="显示在途明细" />
+</Form>
