@@ -1,0 +1,15 @@
+<Form>
+  <VPanel Name="schemePanel" />
+  <DataGrid Name="SchemeGrid" />
+  <Button Name="saveAsScheme" />
+  <Button Name="delectScheme" />
+  <SpeedButton Name="showScheme" />
+  <DateEdit Name="startdate" />
+  <DateEdit Name="enddate" />
+  <DateEdit Name="usestartdate" />
+  <DateEdit Name="useenddate" />
+  <HPanel Name="stypePanel" />
+  <XWSelectorEdit Name="edPlatenumber" />
+  <Button Name="defaultScheme" />
+  <Button Name="__button1" Text="doConfirm" />
+</Form>
