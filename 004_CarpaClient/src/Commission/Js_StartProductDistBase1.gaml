@@ -1,0 +1,6 @@
+<Form>
+  <Label Name="commossionLable" />
+  <XWGrid Name="grid" />
+  <XWPrintButton Name="btnPrint" />
+  <ReportAction Name="btnReportName" />
+</Form>

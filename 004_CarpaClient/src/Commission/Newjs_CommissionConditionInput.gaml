@@ -1,0 +1,15 @@
+<Form>
+  <Label Name="lblReport" />
+  <VPanel Name="schemePanel" />
+  <DataGrid Name="SchemeGrid" />
+  <Button Name="saveAsScheme" />
+  <Button Name="delectScheme" />
+  <SpeedButton Name="showScheme" />
+  <DateEdit Name="StartDate" />
+  <DateEdit Name="EndDate" />
+  <HPanel Name="HSType" />
+  <XWSelectorEdit Name="ptypecategory" />
+  <XWSelectorEdit Name="ptypeFullName" />
+  <Button Name="defaultScheme" />
+  <Button Name="btnOk" Text="doConfirm" />
+</Form>
