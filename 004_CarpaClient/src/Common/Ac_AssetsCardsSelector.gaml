@@ -1,0 +1,7 @@
+<Form>
+  <HiddenField Name="Type" />
+  <TextEdit Name="search" DataField="search" />
+  <Button Name="__button1" Text="doFilter" />
+  <XWGrid Name="grid" />
+  <Button Name="__button2" Text="doConfirm" />
+</Form>

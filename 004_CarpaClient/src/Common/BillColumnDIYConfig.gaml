@@ -1,0 +1,5 @@
+<Form>
+  <XWGrid Name="grid" />
+  <CheckBox Name="UseAllOperator" />
+  <Button Name="__button1" Text="doConfirm" />
+</Form>

@@ -1,0 +1,3 @@
+<Form>
+  <CheckBoxList Name="BillType" />
+</Form>

@@ -1,0 +1,5 @@
+<Form>
+  <DateEdit Name="StartDate" />
+  <DateEdit Name="EndDate" />
+  <Button Name="btnOk" Text="doConfirm" />
+</Form>

@@ -1,0 +1,5 @@
+<Form>
+  <DateEdit Name="startdate" DataField="startdate" />
+  <DateEdit Name="enddate" DataField="enddate" />
+  <Button Name="btnEnsure" Text="doConfirm" />
+</Form>

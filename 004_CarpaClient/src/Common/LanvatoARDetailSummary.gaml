@@ -1,0 +1,4 @@
+<Form>
+  <TextLabel Name="btype" DataField="btype" />
+  <XWGrid Name="grid" />
+</Form>

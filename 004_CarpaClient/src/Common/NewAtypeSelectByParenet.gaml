@@ -1,0 +1,12 @@
+<Form>
+  <HiddenField Name="mAty" />
+  <HiddenField Name="ifmult" />
+  <TextEdit Name="filter" />
+  <Button Name="__button1" Text="doFilter" />
+  <XWGrid Name="grid">
+    <MultiSelectColumn Name="__卍grid卍multiSelectColumn1" />
+  </XWGrid>
+  <XWPrevLayerButton Name="btnPre" />
+  <XWNextLayerButton Name="btnNext" />
+  <Button Name="__button2" Text="doBtnSelectClick" />
+</Form>

@@ -1,0 +1,10 @@
+<Form>
+  <TextEdit Name="filter" DataField="filter" />
+  <Button Name="__button1" Text="过滤事件" />
+  <XWGrid Name="grid">
+    <XWBaseInfoColumn DataField="typeid" />
+  </XWGrid>
+  <XWPrevLayerButton Name="btnPre" />
+  <XWNextLayerButton Name="btnNext" />
+  <Button Name="__button2" Text="选择" />
+</Form>

@@ -1,0 +1,5 @@
+<Form>
+  <Label Name="repLabel" />
+  <XWSelectorEdit Name="stypeFullName" />
+  <Button Name="__button1" Text="doConfirm" />
+</Form>

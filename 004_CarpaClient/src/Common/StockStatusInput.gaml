@@ -1,0 +1,26 @@
+<Form>
+  <HiddenField Name="etypeid" DataField="etypeid" />
+  <HiddenField Name="sysInputCount" />
+  <Label Name="titleLb" />
+  <VPanel Name="schemePanel" />
+  <DataGrid Name="SchemeGrid" />
+  <Button Name="saveAsScheme" />
+  <Button Name="delectScheme" />
+  <SpeedButton Name="showScheme" />
+  <CheckBox Name="showkcinfo" DataField="showkcinfo" />
+  <CheckBox Name="checkstock" Text="勾选按数据行统计" />
+  <HPanel Name="timePanel" />
+  <DateEdit Name="startTime" />
+  <DateEdit Name="endTime" />
+  <HPanel Name="stypePanel" />
+  <XWSelectorEdit Name="stypeSelecotr" />
+  <HPanel Name="ktypePanel" />
+  <XWSelectorEdit Name="ktypeSelector" />
+  <HPanel Name="ptypeCategoryPanel" />
+  <XWSelectorEdit Name="ptypecategory" />
+  <HPanel Name="ptypeNamePanel" />
+  <XWSelectorEdit Name="stockptype" />
+  <CheckBox Name="isshowstop" DataField="isshowstop" />
+  <Button Name="defaultScheme" />
+  <Button Name="btnOk" Text="Confirm handler" />
+</Form>

@@ -1,0 +1,5 @@
+<Form>
+  <Label Name="stocklb" />
+  <XWGrid Name="grid" />
+  <ReportAction Name="printAction" />
+</Form>
