@@ -1,0 +1,4 @@
+<Form>
+  <XWGrid Name="Grid" />
+  <Button Name="btnSure" Text="确定" />
+</Form>
