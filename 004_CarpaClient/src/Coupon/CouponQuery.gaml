@@ -1,0 +1,5 @@
+<Form>
+  <TextEdit Name="Code" />
+  <TextEdit Name="Name" />
+  <Button Name="__button1" Text="DoConfirm" />
+</Form>
