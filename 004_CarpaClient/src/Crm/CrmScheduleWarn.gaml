@@ -1,0 +1,4 @@
+<Form>
+  <XWGrid Name="Grid" />
+  <GraspButton Name="__graspButton1" Text="DoOKClick" />
+</Form>

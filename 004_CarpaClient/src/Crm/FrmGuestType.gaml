@@ -1,0 +1,5 @@
+<Form>
+  <GraspGrid Name="MainGrid" />
+  <GraspButton Name="BtnDel" Text="doDelClick" />
+  <GraspButton Name="BtnSave" Text="doSaveClick" />
+</Form>

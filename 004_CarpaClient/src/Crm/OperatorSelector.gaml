@@ -1,0 +1,5 @@
+<Form>
+  <HiddenField Name="selectedData" />
+  <XWGrid Name="grid" />
+  <Button Name="__button1" Text="doSelect" />
+</Form>
