@@ -1,0 +1,6 @@
+<Form>
+  <Label Name="PageTitle" />
+  <GraspGrid Name="Grid" />
+  <GraspButton Name="btnModify" Text="DoModify" />
+  <GraspCancelButton Name="Quit" />
+</Form>

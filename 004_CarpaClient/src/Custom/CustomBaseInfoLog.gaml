@@ -1,0 +1,4 @@
+<Form>
+  <GraspGrid Name="Grid" />
+  <GraspCancelButton Name="Quit" />
+</Form>
