@@ -1,0 +1,4 @@
+<Form>
+  <RadioButtonList Name="rblDisplayMode" />
+  <CheckBox Name="cbShowTotal" Text="DoChangeShowTotal" />
+</Form>
