@@ -1,0 +1,4 @@
+<Form>
+  <TreeView Name="tree" />
+  <Button Name="__button1" Text="doConfirm" />
+</Form>
