@@ -1,0 +1,14 @@
+<Form>
+  <GraspTextEdit Name="Fullname" DataField="Fullname" />
+  <GraspTextEdit Name="UserCode" DataField="UserCode" />
+  <GraspTextEdit Name="Name" />
+  <GraspTextEdit Name="NamePY" />
+  <GraspDropDownEdit Name="CIS" />
+  <CheckBox Name="IncreaseNumber" />
+  <GraspButton Name="ByYourself" />
+  <GraspButton Name="Confirm" Text="DoConfirmClick" />
+  <CancelButton Name="Cancel" />
+  <Hotkey Name="__hotkey1" />
+  <Hotkey Name="__hotkey2" />
+  <Hotkey Name="__hotkey3" />
+</Form>
