@@ -1,0 +1,13 @@
+<Form>
+  <Label Name="startdate" DataField="startdate" />
+  <Label Name="enddate" DataField="enddate" />
+  <XWGrid Name="grid">
+    <Column DataField="costprice" />
+    <Column DataField="costtotal" />
+  </XWGrid>
+  <XWPrintButton Name="btnPrint" />
+  <HSpacer Name="printPannel" />
+  <Button Name="btnHiddenZero" Text="doHiddenZeroQty" />
+  <Button Name="btnShowZero" Text="doShowZeroQty" />
+  <Button Name="__button1" Text="doShowDetail" />
+</Form>

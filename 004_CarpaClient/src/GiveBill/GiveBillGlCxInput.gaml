@@ -1,0 +1,7 @@
+<Form>
+  <HiddenField Name="intbtypeall" />
+  <DateEdit Name="startdate" />
+  <DateEdit Name="enddate" />
+  <HPanel Name="stypePanel" />
+  <XWSelectorEdit Name="stypeFullName" />
+</Form>

@@ -1,0 +1,10 @@
+<Form xmlns:cc="CarpaClient.Controls">
+  <Label Name="startdate" DataField="startdate" />
+  <Label Name="enddate" DataField="enddate" />
+  <cc:RFGrid Name="grid">
+    <Column DataField="costtotal" />
+  </cc:RFGrid>
+  <XWPrintButton Name="btnPrint" />
+  <HSpacer Name="printPannel" />
+  <Button Name="__button1" Text="doShowBill" />
+</Form>
