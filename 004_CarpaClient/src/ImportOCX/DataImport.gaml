@@ -1,0 +1,5 @@
+<Form>
+  <Label Name="lblTitle" />
+  <TreeView Name="tree1" />
+  <XWGrid Name="grid" />
+</Form>

@@ -1,0 +1,3 @@
+<Form>
+  <WebBrowser Name="downLoad" />
+</Form>
