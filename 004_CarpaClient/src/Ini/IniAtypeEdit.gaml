@@ -1,0 +1,4 @@
+<Form>
+  <NumberEdit Name="__numberEdit1" />
+  <Button Name="__button1" Text="doOk" />
+</Form>
