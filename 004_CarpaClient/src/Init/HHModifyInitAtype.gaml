@@ -1,0 +1,4 @@
+<Form>
+  <NumberEdit Name="yrTotal" />
+  <GraspButton Name="Confirm" Text="DoConfirmClick" />
+</Form>

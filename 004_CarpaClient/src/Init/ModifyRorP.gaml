@@ -1,0 +1,7 @@
+<Form>
+  <NumberEdit Name="yrTotal" />
+  <NumberEdit Name="ypTotal" />
+  <NumberEdit Name="arTotal" />
+  <NumberEdit Name="apTotal" />
+  <GraspButton Name="Confirm" Text="DoConfirmClick" />
+</Form>

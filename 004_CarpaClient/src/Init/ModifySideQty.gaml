@@ -1,0 +1,4 @@
+<Form>
+  <NumberEdit Name="SideQty" />
+  <GraspButton Name="Confirm" Text="DoConfirmClick" />
+</Form>
