@@ -1,0 +1,7 @@
+<Form>
+  <Chart Name="chart" />
+  <XWSelectorEdit Name="stypeFullName" />
+  <DropDownEdit Name="totalType" />
+  <RadioButtonList Name="mode" />
+  <NumberEdit Name="Top" />
+</Form>

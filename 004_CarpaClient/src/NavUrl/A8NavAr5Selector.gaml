@@ -1,0 +1,7 @@
+<Form>
+  <XWSelectorEdit Name="stypeFullName" />
+  <DropDownEdit Name="Mode" />
+  <DropDownEdit Name="Type" />
+  <NumberEdit Name="Top" />
+  <Button Name="btnOk" Text="doOk" />
+</Form>

@@ -1,0 +1,6 @@
+<Form>
+  <Chart Name="chart" />
+  <XWSelectorEdit Name="stypeFullName" />
+  <RadioButtonList Name="mode" />
+  <NumberEdit Name="Top" />
+</Form>
