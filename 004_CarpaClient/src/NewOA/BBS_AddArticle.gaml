@@ -1,0 +1,3 @@
+<Form>
+  <WebBrowser Name="wb" />
+</Form>

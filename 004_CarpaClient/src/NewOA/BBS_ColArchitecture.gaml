@@ -1,0 +1,6 @@
+<Form>
+  <DataGrid Name="grid1" />
+  <DataGrid Name="grid2" />
+  <DataGrid Name="grid3" />
+  <XWPrintButton Name="btnPrint" />
+</Form>

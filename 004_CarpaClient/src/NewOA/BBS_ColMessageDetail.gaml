@@ -1,0 +1,4 @@
+<Form>
+  <HiddenField Name="id" DataField="id" />
+  <Button Name="__button1" Text="DoDel" />
+</Form>

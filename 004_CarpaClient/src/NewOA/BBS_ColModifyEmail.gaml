@@ -1,0 +1,4 @@
+<Form>
+  <TextEdit Name="tEmail" />
+  <Button Name="btnedit" Text="doEdit" />
+</Form>

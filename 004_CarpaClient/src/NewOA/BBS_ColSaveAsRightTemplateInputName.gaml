@@ -1,0 +1,4 @@
+<Form>
+  <TextEdit Name="tpower" DataField="tpower" />
+  <Button Name="btnOK" Text="doOK" />
+</Form>

@@ -1,0 +1,5 @@
+<Form>
+  <Label Name="moretype" />
+  <Label Name="more" />
+  <DataGrid Name="grid" />
+</Form>

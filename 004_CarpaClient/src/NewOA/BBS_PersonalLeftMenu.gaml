@@ -1,0 +1,3 @@
+<Form>
+  <TreeView Name="personalView" />
+</Form>

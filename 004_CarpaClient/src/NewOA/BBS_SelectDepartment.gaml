@@ -1,0 +1,5 @@
+<Form>
+  <XWGrid Name="grid" />
+  <XWNextLayerButton Name="btnNext" />
+  <Button Name="btnOK" Text="doOK" />
+</Form>

@@ -1,0 +1,9 @@
+<Form>
+  <HiddenField Name="typeId" />
+  <HiddenField Name="nameList" />
+  <XWGrid Name="grid">
+    <MultiSelectColumn Name="__卍grid卍multiSelectColumn1" />
+  </XWGrid>
+  <Button Name="btnSelectAll" Text="doSelectAll" />
+  <Button Name="btnMx" Text="doConfirm" />
+</Form>

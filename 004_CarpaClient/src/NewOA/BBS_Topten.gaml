@@ -1,0 +1,3 @@
+<Form>
+  <Chart Name="chart" />
+</Form>
