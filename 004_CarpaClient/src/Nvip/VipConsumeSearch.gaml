@@ -1,0 +1,3 @@
+<Form>
+  <CheckBox Name="hidejf" />
+</Form>
