@@ -1,0 +1,6 @@
+<Form>
+  <Label Name="Name" />
+  <PageControl Name="List" />
+  <TabPage Name="UserList" />
+  <XWGrid Name="Grid" />
+</Form>

@@ -1,0 +1,4 @@
+<Form>
+  <Label Name="lblTitle" />
+  <XWGrid Name="grid" />
+</Form>

@@ -1,0 +1,4 @@
+<Form>
+  <Label Name="CerNumber" />
+  <Label Name="SafeNumber" />
+</Form>

@@ -1,0 +1,3 @@
+<Form>
+  <GraspButton Name="__graspButton1" Text="DownloadFreight" />
+</Form>

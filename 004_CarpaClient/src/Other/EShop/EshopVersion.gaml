@@ -1,0 +1,3 @@
+<Form>
+  <GraspCancelButton Name="Close" />
+</Form>

@@ -1,0 +1,6 @@
+<Form>
+  <Label Name="FormTitle" />
+  <XWGrid Name="Grid" />
+  <HPanel Name="BottomLeft" />
+  <GraspCancelButton Name="Close" />
+</Form>

@@ -1,0 +1,4 @@
+<Form>
+  <NumberEdit Name="qty" />
+  <GraspButton Name="Confirm" Text="DoConfirmClick" />
+</Form>

@@ -1,0 +1,4 @@
+<Form>
+  <XWGrid Name="Grid" />
+  <Label Name="LableNote" />
+</Form>

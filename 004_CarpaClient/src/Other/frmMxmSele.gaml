@@ -1,0 +1,5 @@
+<Form>
+  <Label Name="PageTitle" />
+  <NumberEdit Name="Qty" />
+  <GraspButton Name="BtnOK" Text="DoOK" />
+</Form>
