@@ -1,0 +1,8 @@
+<Form>
+  <Label Name="startdate" DataField="startdate" />
+  <Label Name="enddate" DataField="enddate" />
+  <TextLabel Name="stype" DataField="stype" />
+  <TextLabel Name="billtype" DataField="billtype" />
+  <XWGrid Name="grid" />
+  <Button Name="__button1" Text="doShowDetail" />
+</Form>

@@ -1,0 +1,14 @@
+<Form>
+  <Label Name="startdate" DataField="startdate" />
+  <Label Name="enddate" DataField="enddate" />
+  <TextLabel Name="stype" DataField="stype" />
+  <XWGrid Name="grid">
+    <Column DataField="outprice" />
+    <Column DataField="outtotal" />
+    <Column DataField="inprice" />
+    <Column DataField="intotal" />
+    <Column DataField="differentialtotal" />
+  </XWGrid>
+  <XWPrintButton Name="print" />
+  <Button Name="__button1" Text="doShowDetail" />
+</Form>
