@@ -1,0 +1,5 @@
+<Form>
+  <DropDownEdit Name="stockSelect" />
+  <RadioButtonList Name="stockAlermType" />
+  <XWGrid Name="stockGrid" />
+</Form>

@@ -1,0 +1,6 @@
+<Form>
+  <VPanel Name="sendMsgPannel" />
+  <TextEdit Name="telList" />
+  <MemoEdit Name="msgContext" />
+  <Button Name="sendMsg" Text="doSendmessage" />
+</Form>
