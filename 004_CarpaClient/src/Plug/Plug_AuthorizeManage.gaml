@@ -1,0 +1,6 @@
+<Form>
+  <HiddenField Name="etypeid" />
+  <XWGrid Name="GridPlugView" />
+  <DropDownEdit Name="PlugList" />
+  <XWGrid Name="GridQXList" />
+</Form>
