@@ -1,0 +1,4 @@
+<Form>
+  <Button Name="__button1" Text="DoData" />
+  <TextEdit Name="database" />
+</Form>

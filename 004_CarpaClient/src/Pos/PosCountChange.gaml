@@ -1,0 +1,4 @@
+<Form>
+  <MemoEdit Name="mesMemo" />
+  <Button Name="b_poscount" Text="PosCountChange" />
+</Form>

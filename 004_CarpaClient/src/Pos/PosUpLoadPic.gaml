@@ -1,0 +1,4 @@
+<Form>
+  <FileUpload Name="fileUpload" />
+  <Button Name="btnOk" Text="doConfirm" />
+</Form>
