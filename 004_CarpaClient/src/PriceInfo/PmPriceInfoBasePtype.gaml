@@ -1,0 +1,4 @@
+<Form>
+  <XWSelectorEdit Name="Scategory" />
+  <Button Name="__button1" Text="doConfirm" />
+</Form>
