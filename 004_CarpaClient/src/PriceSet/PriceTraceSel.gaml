@@ -1,0 +1,4 @@
+<Form>
+  <RadioButtonList Name="rad" />
+  <Button Name="btnOk" Text="doConfirm" />
+</Form>

@@ -1,0 +1,5 @@
+<Form>
+  <XWSelectorEdit Name="sBtype" />
+  <XWSelectorEdit Name="sPtype" />
+  <Button Name="btnOk" Text="doOk" />
+</Form>

@@ -1,0 +1,5 @@
+<Form>
+  <XWSelectorEdit Name="sPtype" />
+  <Button Name="__button1" Text="doStat" />
+  <XWGrid Name="grid" />
+</Form>
