@@ -1,0 +1,9 @@
+<Form>
+  <Label Name="startdate" DataField="startdate" />
+  <Label Name="enddate" DataField="enddate" />
+  <XWGrid Name="grid" />
+  <XWPrintButton Name="btnPrint" />
+  <HSpacer Name="printPannel" />
+  <Button Name="__button1" Text="doInput" />
+  <Button Name="__button2" Text="doShowBill" />
+</Form>

@@ -1,0 +1,6 @@
+<Form>
+  <XWGrid Name="grid" />
+  <XWPrintButton Name="btnPrint" />
+  <Button Name="btnSearch" Text="查询" />
+  <Button Name="btnSendMessage" Text="doSendMessage" />
+</Form>

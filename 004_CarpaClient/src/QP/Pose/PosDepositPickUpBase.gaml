@@ -1,0 +1,9 @@
+<Form>
+  <Label Name="startdate" DataField="startdate" />
+  <Label Name="enddate" DataField="enddate" />
+  <TextLabel Name="stype" DataField="stype" />
+  <TextLabel Name="StockName" />
+  <XWGrid Name="grid" />
+  <Button Name="__button1" Text="doGridPagerRefresh" />
+  <Button Name="__button2" Text="doShowBill" />
+</Form>

@@ -1,0 +1,19 @@
+<Form>
+  <VPanel Name="schemePanel" />
+  <DataGrid Name="SchemeGrid" />
+  <Button Name="saveAsScheme" />
+  <Button Name="delectScheme" />
+  <SpeedButton Name="showScheme" />
+  <DropDownEdit Name="ChooseYear" />
+  <MonthEdit Name="ChooseMonth" />
+  <HPanel Name="stypePanel" />
+  <XWSelectorEdit Name="stypeFullName" />
+  <XWSelectorEdit Name="ktypeFullName" />
+  <XWSelectorEdit Name="ptypeFullName" />
+  <XWSelectorEdit Name="posFullName" />
+  <CheckBox Name="CheckRetail" />
+  <CheckBox Name="CheckRetailBack" />
+  <CheckBox Name="CheckPosBill" />
+  <Button Name="defaultScheme" />
+  <Button Name="__button1" Text="doConfirm" />
+</Form>

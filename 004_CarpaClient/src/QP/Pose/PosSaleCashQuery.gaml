@@ -1,0 +1,10 @@
+<Form>
+  <DateEdit Name="startdate" />
+  <DateEdit Name="enddate" />
+  <XWSelectorEdit Name="stypeFullName" />
+  <XWSelectorEdit Name="ktypeFullName" />
+  <DropDownEdit Name="DrpBillType" />
+  <XWSelectorEdit Name="ecashtypeFullName" />
+  <XWSelectorEdit Name="esaletypeFullName" />
+  <Button Name="__button1" Text="doConfirm" />
+</Form>

@@ -1,0 +1,7 @@
+<Form>
+  <XWGrid Name="grid" />
+  <XWPrintButton Name="btnPrint" />
+  <HSpacer Name="printPannel" />
+  <Button Name="__button1" Text="doInput" />
+  <Button Name="__button2" Text="doshowarea" />
+</Form>

@@ -1,0 +1,4 @@
+<Form>
+  <XWGrid Name="GridDa" />
+  <RadioButtonList Name="Rad" />
+</Form>

@@ -1,0 +1,3 @@
+<Form>
+  <CloseButton Name="btnClose" />
+</Form>
