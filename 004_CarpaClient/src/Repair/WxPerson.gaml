@@ -1,0 +1,3 @@
+<Form>
+  <Button Name="confirm" Text="Sends the whole form contents as one update" />
+</Form>

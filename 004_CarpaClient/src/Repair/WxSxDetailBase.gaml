@@ -1,0 +1,6 @@
+<Form xmlns:cc="CarpaClient.Controls">
+  <cc:RFGrid Name="grid" />
+  <XWPrintButton Name="btnPrint" />
+  <Button Name="__button1" Text="排序" />
+  <Button Name="__button2" Text="显示单据" />
+</Form>
