@@ -1,0 +1,4 @@
+<Form>
+  <RadioButtonList Name="DeleteStyle" />
+  <GraspButton Name="Confirm" Text="Confirm" />
+</Form>

@@ -1,0 +1,3 @@
+<Form>
+  <VPanel Name="Messages" />
+</Form>

@@ -1,0 +1,4 @@
+<Form>
+  <RadioButtonList Name="ListStyle" />
+  <GraspButton Name="Confirm" Text="Confirm" />
+</Form>

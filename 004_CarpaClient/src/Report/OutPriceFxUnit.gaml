@@ -1,0 +1,5 @@
+<Form>
+  <GraspGrid Name="MinGrid" />
+  <GraspGrid Name="MaxGrid" />
+  <GraspOkButton Name="Confirm" />
+</Form>

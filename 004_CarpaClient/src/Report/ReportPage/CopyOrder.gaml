@@ -1,0 +1,6 @@
+<Form>
+  <RadioButtonList Name="OrderType" />
+  <GraspButton Name="Confirm" Text="DoConfirm" />
+  <Hotkey Name="__hotkey1" />
+  <Hotkey Name="__hotkey2" />
+</Form>

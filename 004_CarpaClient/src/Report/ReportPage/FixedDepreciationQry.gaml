@@ -1,0 +1,6 @@
+<Form>
+  <DropDownEdit Name="Year" />
+  <DropDownEdit Name="Month" />
+  <GraspXWSelectorEdit Name="FixedAssets" />
+  <GraspButton Name="SaveBtn" Text="DoOKClick" />
+</Form>

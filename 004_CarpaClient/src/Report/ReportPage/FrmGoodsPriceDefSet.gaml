@@ -1,0 +1,6 @@
+<Form>
+  <Label Name="LabTitle" />
+  <VPanel Name="ItemGroup" />
+  <Label Name="Message" />
+  <GraspButton Name="Confirm" Text="DoConfirm" />
+</Form>

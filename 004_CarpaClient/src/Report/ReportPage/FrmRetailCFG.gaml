@@ -1,0 +1,3 @@
+<Form>
+  <GraspButton Name="Confirm" Text="DoOK" />
+</Form>

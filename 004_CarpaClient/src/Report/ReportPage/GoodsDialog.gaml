@@ -1,0 +1,5 @@
+<Form>
+  <TextEdit Name="Pfullname" />
+  <TextEdit Name="UserCode" />
+  <GraspButton Name="Confirm" Text="DoConfirm" />
+</Form>

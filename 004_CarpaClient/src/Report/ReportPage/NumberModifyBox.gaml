@@ -1,0 +1,5 @@
+<Form>
+  <Label Name="LableTitle" />
+  <NumberEdit Name="TheValue" />
+  <GraspOkButton Name="__graspOkButton1" Text="DoOK" />
+</Form>

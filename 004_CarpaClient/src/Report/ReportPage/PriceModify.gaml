@@ -1,0 +1,4 @@
+<Form>
+  <XWGrid Name="Grid" />
+  <GraspOkButton Name="Confirm" Text="DoOK" />
+</Form>

@@ -1,0 +1,4 @@
+<Form>
+  <GraspMemoEdit Name="RedReason" />
+  <GraspButton Name="ConfirmBtn" Text="DoConfirmClick" />
+</Form>

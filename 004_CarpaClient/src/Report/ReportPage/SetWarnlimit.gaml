@@ -1,0 +1,6 @@
+<Form>
+  <Label Name="LableTitle" />
+  <NumberEdit Name="WarnUp" />
+  <NumberEdit Name="WarnDown" />
+  <GraspButton Name="Confirm" Text="DoConfirm" />
+</Form>

@@ -1,0 +1,4 @@
+<Form>
+  <RadioButtonList Name="CheckWitch" />
+  <GraspButton Name="Confirm" Text="Just accepts" />
+</Form>

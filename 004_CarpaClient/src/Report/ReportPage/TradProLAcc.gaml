@@ -1,0 +1,6 @@
+<Form>
+  <Label Name="Message" />
+  <Label Name="Period" />
+  <CheckBox Name="CKStart" />
+  <GraspButton Name="OkBut" Text="DoOK" />
+</Form>

@@ -1,0 +1,4 @@
+<Form>
+  <RadioButtonList Name="ResultAllocationType" />
+  <GraspButton Name="Confirm" Text="DoConfirm" />
+</Form>

@@ -1,0 +1,4 @@
+<Form>
+  <XWGrid Name="Grid" />
+  <GraspButton Name="btnOK" Text="DoSelectMonthOk" />
+</Form>

@@ -1,0 +1,5 @@
+<Form>
+  <Label Name="label" />
+  <RadioButtonList Name="PriceOption" />
+  <GraspOkButton Name="__graspOkButton1" Text="DoOK" />
+</Form>

@@ -1,0 +1,5 @@
+<Form>
+  <GraspGrid Name="MainGrid" />
+  <GraspOkButton Name="Confirm" />
+  <GraspCancelButton Name="BCancel" />
+</Form>
