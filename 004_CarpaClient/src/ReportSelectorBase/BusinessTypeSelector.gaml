@@ -1,0 +1,9 @@
+<Form>
+  <TextEdit Name="filter" DataField="filter" />
+  <CheckBox Name="StockIn" />
+  <CheckBox Name="StockOut" />
+  <CheckBox Name="Stock" />
+  <Button Name="search" Text="进行过滤查询所有数据" />
+  <XWGrid Name="grid" />
+  <Button Name="btn" Text="doConfirm" />
+</Form>

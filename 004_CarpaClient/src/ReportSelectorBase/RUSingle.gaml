@@ -1,0 +1,4 @@
+<Form>
+  <XWGrid Name="grid" />
+  <Button Name="Confirm" Text="doConfirm" />
+</Form>
