@@ -1,0 +1,4 @@
+<Form>
+  <GraspTextEdit Name="Sign" />
+  <GraspButton Name="ConfirmBtn" Text="DoConfirmClick" />
+</Form>
