@@ -1,0 +1,21 @@
+<Form>
+  <VPanel Name="schemePanel" />
+  <DataGrid Name="SchemeGrid" />
+  <Button Name="saveAsScheme" />
+  <Button Name="delectScheme" />
+  <SpeedButton Name="showScheme" />
+  <DateEdit Name="startdate" />
+  <DateEdit Name="enddate" />
+  <HPanel Name="stypePanel" />
+  <XWSelectorEdit Name="stypeFullName" />
+  <HPanel Name="Hdtype" />
+  <XWSelectorEdit Name="dtypeFullName" />
+  <XWSelectorEdit Name="selectptypecategory" />
+  <XWSelectorEdit Name="ptype" DataField="ptype" />
+  <XWSelectorEdit Name="dealbtype" />
+  <XWSelectorEdit Name="btype" DataField="btype" />
+  <SelectorEdit Name="sbillType" />
+  <XWSelectorEdit Name="item_id" />
+  <Button Name="defaultScheme" />
+  <Button Name="__button1" Text="按钮触发事件" />
+</Form>

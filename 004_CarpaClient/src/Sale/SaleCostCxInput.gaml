@@ -1,0 +1,15 @@
+<Form>
+  <VPanel Name="schemePanel" />
+  <DataGrid Name="SchemeGrid" />
+  <Button Name="saveAsScheme" />
+  <Button Name="delectScheme" />
+  <SpeedButton Name="showScheme" />
+  <HPanel Name="stypePanel" />
+  <XWSelectorEdit Name="stypeFullName" />
+  <XWSelectorEdit Name="btypeFullName" />
+  <XWSelectorEdit Name="etypeFullName" />
+  <XWSelectorEdit Name="ktypeFullName" />
+  <SelectorEdit Name="test" />
+  <Button Name="defaultScheme" />
+  <Button Name="__button1" Text="doConfirm" />
+</Form>

@@ -1,0 +1,6 @@
+<Form>
+  <TextLabel Name="stype" DataField="stype" />
+  <XWGrid Name="grid" />
+  <XWPrintButton Name="btnPrint" />
+  <HSpacer Name="printPannel" />
+</Form>

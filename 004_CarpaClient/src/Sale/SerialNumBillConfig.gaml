@@ -1,0 +1,4 @@
+<Form>
+  <CheckBoxList Name="billType" />
+  <Button Name="btnOK" Text="doConfirm" />
+</Form>
