@@ -1,0 +1,6 @@
+<Form>
+  <RadioButton Name="week" DataField="week" />
+  <RadioButton Name="month" DataField="month" />
+  <RadioButton Name="seasion" DataField="seasion" />
+  <Button Name="btnOk" Text="doConfirm" />
+</Form>

@@ -1,0 +1,8 @@
+<Form>
+  <HiddenField Name="mEty" />
+  <TextEdit Name="filter" DataField="filter" />
+  <Button Name="__button1" Text="doFilter" />
+  <XWGrid Name="grid" />
+  <HSpacer Name="HSpacerAdd" />
+  <Button Name="__button2" Text="doBtnSelectClick" />
+</Form>
