@@ -1,0 +1,3 @@
+<Form>
+  <XWSelectorEdit Name="Branch" DataField="Branch" />
+</Form>

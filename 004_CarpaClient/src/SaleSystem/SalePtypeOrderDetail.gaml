@@ -1,0 +1,21 @@
+<Form>
+  <HPanel Name="BranchGroup" />
+  <DateEdit Name="startdate" />
+  <DateEdit Name="enddate" />
+  <DateEdit Name="jhstartdate" />
+  <DateEdit Name="jhenddate" />
+  <XWSelectorEdit Name="sKtype" />
+  <XWSelectorEdit Name="sPtype" />
+  <XWSelectorEdit Name="sBtype" />
+  <DropDownEdit Name="OpID1" />
+  <XWSelectorEdit Name="Employee" />
+  <DropDownEdit Name="Filter" />
+  <XWSelectorEdit Name="sOParenttype" />
+  <XWSelectorEdit Name="sOChildtype" />
+  <RadioButtonList Name="rblDisplayMode" />
+  <CheckBox Name="DressGridShowTotal" Text="DoDressGridShowTotal" />
+  <Button Name="__button1" Text="doStat" />
+  <Button Name="__button2" Text="ShowBtypeOrder" />
+  <XWSelectorEdit Name="Branch" DataField="Branch" />
+  <RadioButtonList Name="BranchType" DataField="BranchType" />
+</Form>

@@ -1,0 +1,3 @@
+<Form>
+  <Image Name="img" />
+</Form>

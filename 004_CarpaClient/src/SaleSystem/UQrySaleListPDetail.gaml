@@ -1,0 +1,4 @@
+<Form>
+  <Label Name="txtShowDate" />
+  <RadioButtonList Name="rblDisplayMode" />
+</Form>

@@ -1,0 +1,5 @@
+<Form>
+  <HiddenField Name="mode" />
+  <DateEdit Name="startdate" />
+  <DateEdit Name="enddate" />
+</Form>

@@ -1,0 +1,5 @@
+<Form>
+  <XWSelectorEdit Name="Branch" />
+  <XWGrid Name="grid" />
+  <Button Name="btnMx" Text="doShowMx" />
+</Form>

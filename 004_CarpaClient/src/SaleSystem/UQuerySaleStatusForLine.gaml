@@ -1,0 +1,37 @@
+<Form>
+  <HiddenField Name="otypeParentId1" />
+  <HiddenField Name="otypeParentId2" />
+  <HiddenField Name="otypeParentId3" />
+  <HiddenField Name="otypeParentId4" />
+  <HiddenField Name="otypeParentId5" />
+  <HiddenField Name="otypeParentId6" />
+  <HiddenField Name="otypeParentId7" />
+  <HiddenField Name="otypeParentId8" />
+  <HPanel Name="BranchGroup" />
+  <DateEdit Name="startdate" />
+  <DateEdit Name="enddate" />
+  <XWSelectorEdit Name="sPtype" />
+  <XWSelectorEdit Name="sKtype" />
+  <XWSelectorEdit Name="sBtype" />
+  <XWSelectorEdit Name="sEtype" />
+  <XWSelectorEdit Name="sDtype" />
+  <DropDownEdit Name="iPriceType" />
+  <DropDownEdit Name="qtytype" />
+  <XWSelectorEdit Name="sOParenttype" />
+  <XWSelectorEdit Name="sOChildtype" />
+  <XWSelectorEdit Name="sOtype1" />
+  <XWSelectorEdit Name="sOtype2" />
+  <XWSelectorEdit Name="sOtype3" />
+  <XWSelectorEdit Name="sOtype4" />
+  <XWSelectorEdit Name="sOtype5" />
+  <XWSelectorEdit Name="sOtype6" />
+  <XWSelectorEdit Name="sOtype7" />
+  <XWSelectorEdit Name="sOtype8" />
+  <DropDownEdit Name="OpTypeID" />
+  <DropDownEdit Name="OpID" />
+  <Button Name="__button1" Text="doStat" />
+  <XWGrid Name="grid" />
+  <Button Name="__button2" Text="ShowPicAnalyse" />
+  <XWSelectorEdit Name="Branch" DataField="Branch" />
+  <RadioButtonList Name="BranchType" DataField="BranchType" />
+</Form>

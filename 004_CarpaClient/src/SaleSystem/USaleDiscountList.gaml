@@ -1,0 +1,6 @@
+<Form>
+  <DateEdit Name="startdate" />
+  <DateEdit Name="enddate" />
+  <XWSelectorEdit Name="Branch" />
+  <XWGrid Name="grid" />
+</Form>

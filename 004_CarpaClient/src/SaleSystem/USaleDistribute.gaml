@@ -1,0 +1,4 @@
+<Form>
+  <XWSelectorEdit Name="Branch" DataField="Branch" />
+  <XWGrid Name="grid" />
+</Form>
