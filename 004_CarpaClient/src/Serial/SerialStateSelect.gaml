@@ -1,0 +1,3 @@
+<Form>
+  <DropDownEdit Name="drp_state" />
+</Form>
