@@ -1,0 +1,4 @@
+<Form>
+  <TextEdit Name="projName" />
+  <Button Name="__button1" Text="btnNext" />
+</Form>

@@ -1,0 +1,4 @@
+<Form>
+  <TextLabel Name="user" />
+  <DropDownEdit Name="type" />
+</Form>

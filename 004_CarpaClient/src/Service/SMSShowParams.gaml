@@ -1,0 +1,3 @@
+<Form>
+  <TextEdit Name="SMSTemplateParmas" />
+</Form>

@@ -1,0 +1,5 @@
+<Form>
+  <RadioButton Name="all" />
+  <RadioButton Name="pos" />
+  <OkButton Name="btnOk" />
+</Form>

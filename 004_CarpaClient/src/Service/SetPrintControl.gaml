@@ -1,0 +1,6 @@
+<Form>
+  <HiddenField Name="inputType" DataField="inputType" />
+  <NumberEdit Name="printCount" />
+  <PasswordEdit Name="printPassword" />
+  <Button Name="btnOk" Text="确定" />
+</Form>

@@ -1,0 +1,3 @@
+<Form>
+  <Button Name="btnUserConfig" Text="用户设置" />
+</Form>

@@ -1,0 +1,3 @@
+<Form>
+  <Button Name="btnAP" Text="doAP" />
+</Form>

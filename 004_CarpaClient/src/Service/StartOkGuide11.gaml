@@ -1,0 +1,3 @@
+<Form>
+  <Button Name="btnIniGoods" Text="doIniGoods" />
+</Form>

@@ -1,0 +1,4 @@
+<Form>
+  <HiddenField Name="UserID" />
+  <Button Name="btnCOMMISSIONSTOCKSTART" Text="doIniCSWS" />
+</Form>

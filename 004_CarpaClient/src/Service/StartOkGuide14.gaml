@@ -1,0 +1,3 @@
+<Form>
+  <Button Name="btnLENDSTAR" Text="借入明细录入" />
+</Form>

@@ -1,0 +1,3 @@
+<Form>
+  <Button Name="btnSTART" Text="doStart" />
+</Form>

@@ -1,0 +1,3 @@
+<Form>
+  <Button Name="btnStype" Text="doStype" />
+</Form>

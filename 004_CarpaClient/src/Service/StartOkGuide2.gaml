@@ -1,0 +1,3 @@
+<Form>
+  <Label Name="lblBase" />
+</Form>

@@ -1,0 +1,3 @@
+<Form>
+  <Button Name="btnPtype" Text="doPtype" />
+</Form>

@@ -1,0 +1,3 @@
+<Form>
+  <Button Name="btnBtype" Text="doBtype" />
+</Form>

@@ -1,0 +1,3 @@
+<Form>
+  <Button Name="btnBtype2" Text="doBtype2" />
+</Form>

@@ -1,0 +1,3 @@
+<Form>
+  <Button Name="btnEmployee" Text="doEmployee" />
+</Form>

@@ -1,0 +1,3 @@
+<Form>
+  <Button Name="btnStock" Text="doStock" />
+</Form>

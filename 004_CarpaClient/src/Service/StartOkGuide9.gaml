@@ -1,0 +1,3 @@
+<Form>
+  <Button Name="btnAR" Text="doAR" />
+</Form>
