@@ -1,0 +1,6 @@
+<Form>
+  <XWGrid Name="grid">
+    <MultiSelectColumn Name="__卍grid卍multiSelectColumn1" />
+  </XWGrid>
+  <Button Name="__button1" Text="上传" />
+</Form>
