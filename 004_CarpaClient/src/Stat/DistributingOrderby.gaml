@@ -1,0 +1,4 @@
+<Form>
+  <RadioButtonList Name="radioOrderby" />
+  <Button Name="btnOK" Text="doConfirm" />
+</Form>

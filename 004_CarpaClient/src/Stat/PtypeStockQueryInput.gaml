@@ -1,0 +1,12 @@
+<Form>
+  <VPanel Name="schemePanel" />
+  <DataGrid Name="SchemeGrid" />
+  <Button Name="saveAsScheme" />
+  <Button Name="delectScheme" />
+  <SpeedButton Name="showScheme" />
+  <HPanel Name="stypePanel" />
+  <XWSelectorEdit Name="stypeFullName" />
+  <Button Name="defaultScheme" />
+  <Button Name="btnOk" Text="确定" />
+  <SelectorEdit Name="__selectorEdit1" />
+</Form>

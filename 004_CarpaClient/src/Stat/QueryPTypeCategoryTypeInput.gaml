@@ -1,0 +1,31 @@
+<Form>
+  <HiddenField Name="bTypeLx" />
+  <HiddenField Name="flag" />
+  <HiddenField Name="inputType" DataField="inputType" />
+  <Label Name="lblReport" />
+  <VPanel Name="schemePanel" />
+  <DataGrid Name="SchemeGrid" />
+  <Button Name="saveAsScheme" />
+  <Button Name="delectScheme" />
+  <SpeedButton Name="showScheme" />
+  <DateEdit Name="tstartData" />
+  <DateEdit Name="tendData" />
+  <HPanel Name="Hstype" />
+  <XWSelectorEdit Name="stype" DataField="stype" />
+  <XWSelectorEdit Name="ptypecategory" />
+  <XWSelectorEdit Name="statpc" />
+  <HPanel Name="btypeHPanel" />
+  <XWSelectorEdit Name="btype" DataField="btype" />
+  <XWSelectorEdit Name="dealbtype" />
+  <XWSelectorEdit Name="etype" DataField="etype" />
+  <XWSelectorEdit Name="ktype" DataField="ktype" />
+  <XWSelectorEdit Name="dtype" DataField="dtype" />
+  <SelectorEdit Name="sbillType" />
+  <XWSelectorEdit Name="Explain" />
+  <XWSelectorEdit Name="Comment" />
+  <HPanel Name="Hchkpf" />
+  <CheckBox Name="chkBoxpf" />
+  <HPanel Name="smpanel" />
+  <Button Name="defaultScheme" />
+  <Button Name="btnOk" Text="确认" />
+</Form>

@@ -1,0 +1,5 @@
+<Form>
+  <Chart Name="chart" />
+  <RadioButtonList Name="__radioButtonList1" />
+  <DropDownEdit Name="factor" />
+</Form>

@@ -1,0 +1,6 @@
+<Form>
+  <Label Name="lblReport" />
+  <XWGrid Name="grid" />
+  <XWPrintButton Name="btnPrint" />
+  <ReportAction Name="tReport" />
+</Form>
