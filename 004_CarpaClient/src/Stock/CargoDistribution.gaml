@@ -1,0 +1,4 @@
+<Form>
+  <XWGrid Name="grid" />
+  <CloseButton Name="btnClose" />
+</Form>

@@ -1,0 +1,17 @@
+<Form>
+  <VPanel Name="schemePanel" />
+  <DataGrid Name="SchemeGrid" />
+  <Button Name="saveAsScheme" />
+  <Button Name="delectScheme" />
+  <SpeedButton Name="showScheme" />
+  <DateEdit Name="startdate" DataField="startdate" />
+  <DateEdit Name="enddate" DataField="enddate" />
+  <HPanel Name="stypePanel" />
+  <XWSelectorEdit Name="etype" DataField="etype" />
+  <XWSelectorEdit Name="dtypeFullName" />
+  <XWSelectorEdit Name="ptypecategory" />
+  <XWSelectorEdit Name="ptype" DataField="ptype" />
+  <DropDownEdit Name="billstate" />
+  <Button Name="defaultScheme" />
+  <Button Name="__button1" Text="doConfirm" />
+</Form>

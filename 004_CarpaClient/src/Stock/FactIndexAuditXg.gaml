@@ -1,0 +1,10 @@
+<Form>
+  <HiddenField Name="billnumberid" DataField="billnumberid" />
+  <HiddenField Name="hidDepartment" />
+  <HiddenField Name="hidETypeId" />
+  <DateEdit Name="billdate" DataField="billdate" />
+  <TextEdit Name="billcode" />
+  <XWSelectorEdit Name="etypeFullName" />
+  <XWSelectorEdit Name="dtypeFullName" />
+  <Button Name="__button1" Text="doConfirm" />
+</Form>

@@ -1,0 +1,6 @@
+<Form>
+  <HPanel Name="HPanel" />
+  <XWGrid Name="grid" />
+  <XWPrintButton Name="btnPrint" />
+  <HSpacer Name="printPannel" />
+</Form>

@@ -1,0 +1,4 @@
+<Form>
+  <DateEdit Name="deHistoryDate" />
+  <Button Name="btnOK" Text="doOK" />
+</Form>

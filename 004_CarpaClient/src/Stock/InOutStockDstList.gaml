@@ -1,0 +1,25 @@
+<Form>
+  <HiddenField Name="otypeParentId1" />
+  <HiddenField Name="otypeParentId2" />
+  <HiddenField Name="otypeParentId3" />
+  <HiddenField Name="otypeParentId4" />
+  <HiddenField Name="otypeParentId5" />
+  <HiddenField Name="otypeParentId6" />
+  <HiddenField Name="otypeParentId7" />
+  <HiddenField Name="otypeParentId8" />
+  <DateEdit Name="startdate" />
+  <DateEdit Name="enddate" />
+  <XWSelectorEdit Name="Branch" />
+  <XWSelectorEdit Name="mKtype" />
+  <XWSelectorEdit Name="sPtype" />
+  <XWSelectorEdit Name="sOtype1" />
+  <XWSelectorEdit Name="sOtype2" />
+  <XWSelectorEdit Name="sOtype3" />
+  <XWSelectorEdit Name="sOtype4" />
+  <XWSelectorEdit Name="sOtype5" />
+  <XWSelectorEdit Name="sOtype6" />
+  <XWSelectorEdit Name="sOtype7" />
+  <XWSelectorEdit Name="sOtype8" />
+  <Button Name="__button1" Text="The checks run in order and each failure stops before any query" />
+  <XWGrid Name="grid" />
+</Form>

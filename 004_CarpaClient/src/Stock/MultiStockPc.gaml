@@ -1,0 +1,5 @@
+<Form>
+  <XWGrid Name="grid" />
+  <XWPrintButton Name="btnPrint" />
+  <CloseButton Name="btnClose" />
+</Form>

@@ -1,0 +1,16 @@
+<Form>
+  <DateEdit Name="startdate" />
+  <DateEdit Name="enddate" />
+  <XWSelectorEdit Name="Branch" />
+  <XWSelectorEdit Name="sKtype" />
+  <XWSelectorEdit Name="Employee" />
+  <XWSelectorEdit Name="sBtype" />
+  <XWSelectorEdit Name="sPtype" />
+  <DropDownEdit Name="vchCatelog" />
+  <Button Name="__button1" Text="ShowData" />
+  <XWGrid Name="grid">
+    <Column DataField="total" />
+  </XWGrid>
+  <Button Name="__button2" Text="ShowList and ShowDetail hand the current form values to a new MDI page as its" />
+  <Button Name="__button3" Text="ShowDetail" />
+</Form>

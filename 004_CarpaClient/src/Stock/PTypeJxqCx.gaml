@@ -1,0 +1,8 @@
+<Form>
+  <XWGrid Name="grid" />
+  <XWPrintButton Name="btnPrint" />
+  <HSpacer Name="printPannel" />
+  <Button Name="__button1" Text="doInput" />
+  <Button Name="goodstrack" Text="doShowPc" />
+  <Button Name="__button2" Text="doSort" />
+</Form>

@@ -1,0 +1,6 @@
+<Form>
+  <TextEdit Name="txtEntryCode" />
+  <RadioButtonList Name="rblQueryType" />
+  <Button Name="btnSearch" Text="doSearch" />
+  <XWGrid Name="grid" />
+</Form>

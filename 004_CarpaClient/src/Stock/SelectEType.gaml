@@ -1,0 +1,4 @@
+<Form>
+  <XWSelectorEdit Name="Employee" />
+  <Button Name="doOk" Text="doVaildata" />
+</Form>

@@ -1,0 +1,3 @@
+<Form>
+  <RadioButtonList Name="root" />
+</Form>

@@ -1,0 +1,5 @@
+<Form>
+  <XWSelectorEdit Name="ptype" />
+  <XWSelectorEdit Name="ktype" />
+  <Button Name="__button1" Text="doConfirm" />
+</Form>

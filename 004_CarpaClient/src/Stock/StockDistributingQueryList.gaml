@@ -1,0 +1,6 @@
+<Form>
+  <XWGrid Name="grid" />
+  <ReportAction Name="voucher" />
+  <HSpacer Name="printPannel" />
+  <Button Name="btnQuery" Text="doQuery" />
+</Form>

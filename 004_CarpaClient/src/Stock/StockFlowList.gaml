@@ -1,0 +1,7 @@
+<Form>
+  <Label Name="queryLb" />
+  <XWGrid Name="grid" />
+  <XWPrintButton Name="btnPrint" />
+  <HSpacer Name="printPannel" />
+  <Button Name="__button1" Text="doGridPagerRefresh" />
+</Form>

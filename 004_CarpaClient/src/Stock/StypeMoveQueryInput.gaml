@@ -1,0 +1,15 @@
+<Form>
+  <VPanel Name="schemePanel" />
+  <DataGrid Name="SchemeGrid" />
+  <Button Name="saveAsScheme" />
+  <Button Name="delectScheme" />
+  <SpeedButton Name="showScheme" />
+  <DateEdit Name="startdate" />
+  <DateEdit Name="enddate" />
+  <HPanel Name="stypePanelout" />
+  <XWSelectorEdit Name="stypeOut" />
+  <HPanel Name="stypePanelin" />
+  <XWSelectorEdit Name="stypeIn" />
+  <Button Name="defaultScheme" />
+  <Button Name="__button1" Text="doConfirm" />
+</Form>

@@ -1,0 +1,7 @@
+<Form>
+  <DropDownEdit Name="xmdrp" />
+  <DropDownEdit Name="sjdrp" DataField="sjdrp" />
+  <HiddenField Name="ReplaceText" />
+  <XWGrid Name="grid" />
+  <Button Name="__button1" Text="DoshowPicture" />
+</Form>
