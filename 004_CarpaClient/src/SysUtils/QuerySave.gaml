@@ -1,0 +1,4 @@
+<Form>
+  <TextEdit Name="QueryName" />
+  <CheckBox Name="IsPublic" />
+</Form>
