@@ -1,0 +1,6 @@
+<Form>
+  <CheckBox Name="CheckDate" />
+  <CheckBox Name="CheckFsettleId" />
+  <CheckBox Name="CheckFsettleNo" />
+  <Button Name="btnOk" Text="doConfirm" />
+</Form>
