@@ -1,0 +1,4 @@
+<Form xmlns:CarpaClient="CarpaClient">
+  <TreeView Name="tree1" />
+  <CarpaClient:A8Grid Name="grid" />
+</Form>

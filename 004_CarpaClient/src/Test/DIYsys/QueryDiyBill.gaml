@@ -1,0 +1,11 @@
+<Form>
+  <VPanel Name="schemePanel" />
+  <DataGrid Name="SchemeGrid" />
+  <Button Name="saveAsScheme" />
+  <Button Name="delectScheme" />
+  <SpeedButton Name="showScheme" />
+  <DateEdit Name="startdate" />
+  <DateEdit Name="enddate" />
+  <Button Name="defaultScheme" />
+  <Button Name="btnOk" Text="确定处理" />
+</Form>

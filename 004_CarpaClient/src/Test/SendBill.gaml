@@ -1,0 +1,5 @@
+<Form>
+  <XWGrid Name="grid" />
+  <MemoEdit Name="message" />
+  <Button Name="__button1" Text="doSendBill" />
+</Form>

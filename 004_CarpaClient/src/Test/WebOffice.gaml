@@ -1,0 +1,4 @@
+<Form>
+  <WebBrowser Name="wb" />
+  <Button Name="test" Text="test" />
+</Form>

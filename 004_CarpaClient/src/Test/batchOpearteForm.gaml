@@ -1,0 +1,5 @@
+<Form>
+  <Label Name="sysHint" />
+  <Label Name="hourHint" />
+  <Button Name="btnCancel" Text="doCancel" />
+</Form>
