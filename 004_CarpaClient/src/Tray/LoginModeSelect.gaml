@@ -1,0 +1,6 @@
+<Form>
+  <RadioButton Name="genLogin" />
+  <RadioButton Name="joinLogin" />
+  <CheckBox Name="forceModify" />
+  <Button Name="__button1" Text="DoConfirm" />
+</Form>

@@ -1,0 +1,5 @@
+<Form>
+  <Label Name="Text" />
+  <CheckBox Name="VerCheck" />
+  <Button Name="BtnOk" Text="doOnClick" />
+</Form>

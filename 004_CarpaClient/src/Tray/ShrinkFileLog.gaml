@@ -1,0 +1,4 @@
+<Form>
+  <DataGrid Name="gridata" />
+  <Button Name="btnOk" Text="btnOk" />
+</Form>

@@ -1,0 +1,8 @@
+<Form>
+  <DataGrid Name="VirtualDirectoryGrid" />
+  <DataGrid Name="gridata" />
+  <TextEdit Name="DogNumber" />
+  <TextEdit Name="PollCode" />
+  <TextEdit Name="RegisterName" />
+  <HiddenField Name="hdCurrentDirectory" />
+</Form>
