@@ -1,0 +1,4 @@
+<Form>
+  <WebBrowser Name="wbCell" />
+  <GraspCancelButton Name="Close" />
+</Form>

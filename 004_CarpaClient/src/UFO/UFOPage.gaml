@@ -1,0 +1,3 @@
+<Form>
+  <WebBrowser Name="wbCell" />
+</Form>
