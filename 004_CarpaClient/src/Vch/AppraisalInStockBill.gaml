@@ -1,0 +1,164 @@
+<Form xmlns:cc="CarpaClient.Controls">
+  <Label Name="lblTitle" />
+  <HiddenField Name="BillType" />
+  <HiddenField Name="DefaultQty" />
+  <HiddenField Name="BillNumberId" />
+  <HiddenField Name="CheckIndex" />
+  <HiddenField Name="hdnGridReadOnly" />
+  <HiddenField Name="hdnMngSerial" />
+  <HiddenField Name="GridType" />
+  <HiddenField Name="PriceTrack" />
+  <HiddenField Name="DoubleUnit" />
+  <HiddenField Name="Costing" />
+  <HiddenField Name="IfMultiCode" />
+  <HiddenField Name="PrintOrder" />
+  <HiddenField Name="PrintDraft" />
+  <HiddenField Name="UserConfig" />
+  <HiddenField Name="StartDate" />
+  <HiddenField Name="EndDate" />
+  <HiddenField Name="MultAtype" />
+  <TextLabel Name="BtypeArAp" />
+  <HiddenField Name="ktypeinfo" />
+  <HiddenField Name="btypePrint" />
+  <HiddenField Name="isini" DataField="isini" />
+  <HiddenField Name="isyapi" DataField="isyapi" />
+  <HiddenField Name="yapiorderid" />
+  <TextLabel Name="Checke" />
+  <TextLabel Name="UpdateE" />
+  <TextLabel Name="Checker" />
+  <TextLabel Name="Tallyer" />
+  <NumberEdit Name="Tax" />
+  <NumberEdit Name="Discount" />
+  <Button Name="btnAllDiscount" Text="整单折扣" />
+  <DropDownEdit Name="PriceType" />
+  <XWMenuButton Name="BillAssistant" />
+  <PopupMenu Name="pmDropDown" />
+  <MenuItem Name="StockQtyInTime" Text="即时库存" />
+  <MenuItem Name="StockPriceInfo" Text="价格信息" />
+  <MenuItem Name="ptypeDetail" Text="商品详细资料" />
+  <MenuItem Name="ShowHeadDetail" Text="显示单据头详原信息" />
+  <MenuItem Name="mbarPrint" Text="多条码打印" />
+  <MenuItem Name="ImportBill" Text="引入单据" />
+  <MenuItem Name="PriceAdjust" Text="价格调整" />
+  <MenuItem Name="contrastMenu" Text="对照码" />
+  <MenuItem Name="buypriceAnalysis" Text="进价分析" />
+  <MenuItem Name="VirtualKcXj" Text="商品的虚拟库存询价" />
+  <MenuItem Name="VkInof" Text="商品的往来单位近期业务" />
+  <MenuItem Name="HisSaleInof" Text="商品的往来历史业务" />
+  <MenuItem Name="HistoryBj" Text="商品的历史报价" />
+  <MenuItem Name="HistoryOrder" Text="查看选中商品的历史订单" />
+  <MenuItem Name="modifyBill" Text="修改已审核的单据" />
+  <MenuItem Name="RedWord" Text="红冲单据" />
+  <MenuItem Name="btnExplain" Text="单据说明" />
+  <MenuItem Name="btnBillLog" Text="日志btn" />
+  <MenuItem Name="btnUpFile" Text="附件" />
+  <MenuItem Name="btnPrintRecord" Text="dobtnPrintRecord" />
+  <MenuItem Name="btnImport" Text="导入 through the appraisal bill's import template" />
+  <MenuItem Name="LoadQuoteAskBill" Text="载入询价单" />
+  <MenuItem Name="btnAddPrintCount" Text="增加打印次数" />
+  <MenuItem Name="btnBillCustom" Text="doBillCustom" />
+  <MenuItem Name="btnSendMessage" Text="办理消息" />
+  <MenuItem Name="RefreashAccountQty" Text="刷新表体各行的可用库存" />
+  <MenuItem Name="DeleteIsQtyZero" Text="DoDeleteIsQtyZero" />
+  <VPanel Name="FlowPanelParent" />
+  <FlowPanel Name="FlowPanel" />
+  <DateEdit Name="BillDate" />
+  <TextEdit Name="BillCode" />
+  <XWSelectorEdit Name="Subsite" DataField="Subsite" />
+  <XWSelectorEdit Name="Btype" DataField="Btype" />
+  <XWSelectorEdit Name="Denominated" DataField="Denominated" />
+  <XWSelectorEdit Name="Employee" />
+  <XWSelectorEdit Name="Department" />
+  <XWSelectorEdit Name="Stock" DataField="Stock" />
+  <DropDownEdit Name="Currency" />
+  <NumberEdit Name="ExchangeRate" />
+  <DateLimitEdit Name="AlertDay" />
+  <XWSelectorEdit Name="Explain" />
+  <XWSelectorEdit Name="Comment" />
+  <XWSelectorEdit Name="Atypeid1CanSelect" />
+  <CheckBox Name="IfInvoice" />
+  <TextEdit Name="Contrast" />
+  <TextEdit Name="entryCode" />
+  <NumberEdit Name="CompleteTotal" />
+  <NumberEdit Name="InvoiceMoney" />
+  <NumberEdit Name="NCompleteTotal" />
+  <NumberEdit Name="NInvoiceMoney" />
+  <DateLimitEdit Name="StockInDeadline" />
+  <VPanel Name="pnlList" />
+  <VPanel Name="customPanel" />
+  <Hotkey Name="__hotkey1" />
+  <Hotkey Name="__hotkey2" />
+  <Hotkey Name="__hotkey3" />
+  <Hotkey Name="__hotkey4" />
+  <Hotkey Name="__hotkey5" />
+  <Hotkey Name="__hotkey6" />
+  <Hotkey Name="__hotkey7" />
+  <Hotkey Name="__hotkey8" />
+  <Hotkey Name="__hotkey9" />
+  <Hotkey Name="__hotkey10" />
+  <Hotkey Name="__hotkey11" />
+  <Hotkey Name="__hotkey12" />
+  <Hotkey Name="__hotkey13" />
+  <Hotkey Name="__hotkey14" />
+  <Hotkey Name="__hotkey15" />
+  <cc:FXGrid Name="Grid">
+    <XWSelectorColumn Name="__卍Grid卍xWSelectorColumn1" />
+    <XWSelectorColumn Name="__卍Grid卍xWSelectorColumn2" />
+    <XWSelectorColumn Name="__卍Grid卍xWSelectorColumn3" />
+    <XWSelectorColumn Name="__卍Grid卍xWSelectorColumn4" />
+    <XWSelectorColumn Name="__卍Grid卍xWSelectorColumn5" />
+    <DateColumn Name="__卍Grid卍dateColumn1" />
+    <DateColumn Name="__卍Grid卍dateColumn2" />
+    <TextColumn Name="__卍Grid卍textColumn1" />
+    <TextColumn Name="__卍Grid卍textColumn2" />
+    <XWNumberColumn Name="__卍Grid卍xWNumberColumn1" />
+    <XWNumberColumn Name="__卍Grid卍xWNumberColumn2" />
+    <XWNumberColumn Name="__卍Grid卍xWNumberColumn3" />
+    <XWNumberColumn Name="__卍Grid卍xWNumberColumn4" />
+    <XWNumberColumn Name="__卍Grid卍xWNumberColumn5" />
+    <XWNumberColumn Name="__卍Grid卍xWNumberColumn6" />
+    <XWNumberColumn Name="__卍Grid卍xWNumberColumn7" />
+    <XWNumberColumn Name="__卍Grid卍xWNumberColumn8" />
+    <XWNumberColumn Name="__卍Grid卍xWNumberColumn9" />
+    <XWNumberColumn Name="__卍Grid卍xWNumberColumn10" />
+    <XWNumberColumn Name="__卍Grid卍xWNumberColumn11" />
+    <XWNumberColumn Name="__卍Grid卍xWNumberColumn12" />
+    <XWNumberColumn Name="__卍Grid卍xWNumberColumn13" />
+    <XWNumberColumn Name="__卍Grid卍xWNumberColumn14" />
+    <XWNumberColumn Name="__卍Grid卍xWNumberColumn15" />
+    <XWNumberColumn Name="__卍Grid卍xWNumberColumn16" />
+    <XWNumberColumn Name="__卍Grid卍xWNumberColumn17" />
+    <XWNumberColumn Name="__卍Grid卍xWNumberColumn18" />
+    <XWNumberColumn Name="__卍Grid卍xWNumberColumn19" />
+    <XWNumberColumn Name="__卍Grid卍xWNumberColumn20" />
+    <XWNumberColumn Name="__卍Grid卍xWNumberColumn21" />
+    <XWNumberColumn Name="__卍Grid卍xWNumberColumn22" />
+    <XWNumberColumn Name="__卍Grid卍xWNumberColumn23" />
+    <XWDynamicColumn Name="__卍Grid卍xWDynamicColumn1" />
+    <DropDownColumn Name="__卍Grid卍dropDownColumn1" />
+    <XWSelectorColumn Name="__卍Grid卍xWSelectorColumn6" />
+    <RowDeleteColumn Name="__卍Grid卍rowDeleteColumn1" />
+  </cc:FXGrid>
+  <ExpandablePageControl Name="SerialPanel" />
+  <Run Name="SerialPanelRun" />
+  <TextEdit Name="ShowAllDiscount" />
+  <DropDownEdit Name="UserCodeOrFullName" />
+  <TextEdit Name="QueryFilter" />
+  <Button Name="QueryPtype" Text="多选商品" />
+  <Button Name="auditBill" Text="审核单据" />
+  <Button Name="auditBillProcess" Text="单据审批流程" />
+  <XWPrintButton Name="btnPrint" />
+  <ReportAction Name="acReport" />
+  <XWPrintButton Name="SerialPrint" />
+  <ReportAction Name="__reportAction1" />
+  <DropDownEdit Name="SerialPrintNum" DataField="SerialPrintNum" />
+  <Button Name="LoadAuditBill" Text="加载审批单据" />
+  <Button Name="LoadOrder" Text="载入采购订单" />
+  <Button Name="LoadDraft" Text="加载草稿" />
+  <Button Name="VaildataDraft" Text="保存单据" />
+  <Button Name="VaildataSave" Text="保存单据" />
+  <Button Name="btnQueryAtype" Text="查看会计凭证" />
+  <Button Name="btnQueryBill" Text="doQueryBill" />
+  <Button Name="Import" Text="期初未结算暂估入库单导入" />
+  <CloseButton Name="btnClose" />
+</Form>

@@ -1,0 +1,6 @@
+<Form>
+  <TextEdit Name="UserCode" />
+  <TextEdit Name="FullName" />
+  <Button Name="btnOk" Text="doFind" />
+  <CloseButton Name="btnClose" />
+</Form>

@@ -1,0 +1,5 @@
+<Form>
+  <Label Name="UniteRelation" />
+  <RadioButtonList Name="UnitList" />
+  <Button Name="__button1" Text="doConfirm" />
+</Form>

@@ -1,0 +1,4 @@
+<Form>
+  <Label Name="SerialCount" />
+  <XWGrid Name="Grid" />
+</Form>

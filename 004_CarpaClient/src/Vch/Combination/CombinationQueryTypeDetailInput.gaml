@@ -1,0 +1,25 @@
+<Form>
+  <HiddenField Name="flag" DataField="flag" />
+  <Label Name="lblReport" />
+  <VPanel Name="schemePanel" />
+  <DataGrid Name="SchemeGrid" />
+  <Button Name="saveAsScheme" />
+  <Button Name="delectScheme" />
+  <SpeedButton Name="showScheme" />
+  <DateEdit Name="tstartData" />
+  <DateEdit Name="tendData" />
+  <HPanel Name="Hstype" />
+  <XWSelectorEdit Name="stype" DataField="stype" />
+  <XWSelectorEdit Name="ptype" DataField="ptype" />
+  <XWSelectorEdit Name="btype" DataField="btype" />
+  <XWSelectorEdit Name="dealbtype" />
+  <XWSelectorEdit Name="etype" DataField="etype" />
+  <XWSelectorEdit Name="ktype" DataField="ktype" />
+  <XWSelectorEdit Name="atype" />
+  <XWSelectorEdit Name="dtype" DataField="dtype" />
+  <SelectorEdit Name="sbillType" />
+  <XWSelectorEdit Name="Tel" />
+  <Label Name="txt" />
+  <Button Name="defaultScheme" />
+  <Button Name="btnOk" Text="Builds query parameters from the form" />
+</Form>

@@ -1,0 +1,28 @@
+<Form>
+  <Label Name="lblTitle" />
+  <Label Name="startdate" DataField="startdate" />
+  <Label Name="enddate" DataField="enddate" />
+  <TextLabel Name="stype" DataField="stype" />
+  <XWGrid Name="grid">
+    <Column DataField="pricew" />
+    <Column DataField="total" />
+    <Column DataField="taxtotal" />
+    <Column DataField="reachpricpe" />
+    <Column DataField="reachtotal" />
+    <Column DataField="reachtaxtotal" />
+    <Column DataField="notpriced" />
+    <Column DataField="nottotal" />
+    <Column DataField="nottaxtotal" />
+    <Column DataField="orderpricet" />
+    <Column DataField="ordertotal" />
+    <Column DataField="ordertaxtotal" />
+    <Column DataField="overproice" />
+    <Column DataField="overtotal" />
+    <Column DataField="overtaxtotal" />
+  </XWGrid>
+  <XWPrintButton Name="btnPrint" />
+  <ReportAction Name="report" />
+  <HSpacer Name="printPannel" />
+  <Button Name="__button1" Text="DoInput" />
+  <Button Name="btnShowDetail" Text="Opens order details for the selected row" />
+</Form>

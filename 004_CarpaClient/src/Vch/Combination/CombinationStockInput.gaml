@@ -1,0 +1,11 @@
+<Form>
+  <VPanel Name="schemePanel" />
+  <DataGrid Name="SchemeGrid" />
+  <Button Name="saveAsScheme" />
+  <Button Name="delectScheme" />
+  <SpeedButton Name="showScheme" />
+  <HPanel Name="stypePanel" />
+  <XWSelectorEdit Name="stypeFullName" />
+  <Button Name="defaultScheme" />
+  <Button Name="__button1" Text="Saves the conditions as the default scheme when saveinput is on" />
+</Form>

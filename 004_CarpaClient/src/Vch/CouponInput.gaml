@@ -1,0 +1,11 @@
+<Form>
+  <VPanel Name="schemePanel" />
+  <DataGrid Name="SchemeGrid" />
+  <Button Name="saveAsScheme" />
+  <Button Name="delectScheme" />
+  <SpeedButton Name="showScheme" />
+  <DateEdit Name="startdate" DataField="startdate" />
+  <DateEdit Name="enddate" DataField="enddate" />
+  <Button Name="defaultScheme" />
+  <Button Name="__button1" Text="doConfirm" />
+</Form>

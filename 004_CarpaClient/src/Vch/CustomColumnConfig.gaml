@@ -1,0 +1,4 @@
+<Form>
+  <XWGrid Name="Grid" />
+  <Button Name="__button1" Text="doSave" />
+</Form>

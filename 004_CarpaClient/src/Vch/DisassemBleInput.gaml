@@ -1,0 +1,6 @@
+<Form>
+  <DateEdit Name="startdate" DataField="startdate" />
+  <DateEdit Name="enddate" DataField="enddate" />
+  <RadioButtonList Name="radInorOut" />
+  <Button Name="confirm" Text="doConfirm" />
+</Form>

@@ -1,0 +1,3 @@
+<Form>
+  <Button Name="confirm" Text="doConfirm" />
+</Form>

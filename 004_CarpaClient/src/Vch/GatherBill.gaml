@@ -1,0 +1,73 @@
+<Form xmlns:cc="CarpaClient.Controls">
+  <Label Name="lblTitle" />
+  <HiddenField Name="BillType" />
+  <HiddenField Name="BillNumberId" />
+  <HiddenField Name="CheckIndex" />
+  <HiddenField Name="hdnGridReadOnly" />
+  <HiddenField Name="PrintOrder" />
+  <HiddenField Name="PrintDraft" />
+  <HiddenField Name="UserConfig" />
+  <HiddenField Name="BaLanceDetails" />
+  <HiddenField Name="IfBalance" />
+  <HiddenField Name="smsaraptotal" />
+  <TextLabel Name="BtypeArAp" />
+  <TextLabel Name="Checke" />
+  <TextLabel Name="Checker" />
+  <TextLabel Name="UpdateE" />
+  <TextLabel Name="Tallyer" />
+  <CheckBox Name="IsByLanvatoType" Text="勾选按品牌分类后变更多品牌列" />
+  <XWMenuButton Name="BillAssistant" />
+  <PopupMenu Name="pmDropDown" />
+  <MenuItem Name="ShowHeadDetail" Text="显示表头详细信息" />
+  <MenuItem Name="modifyBill" Text="修改已审核的单据" />
+  <MenuItem Name="RedWord" Text="红冲单据" />
+  <MenuItem Name="btnBillLog" Text="日志btn" />
+  <MenuItem Name="btnUpFile" Text="导入附件" />
+  <MenuItem Name="btnPrintRecord" Text="dobtnPrintRecord" />
+  <MenuItem Name="btnAddPrintCount" Text="增加打印次数" />
+  <MenuItem Name="btnBillCustom" Text="单据自定义字段" />
+  <MenuItem Name="btnSendMessage" Text="办理消息" />
+  <Hotkey Name="__hotkey1" />
+  <VPanel Name="FlowPanelParent" />
+  <FlowPanel Name="FlowPanel" />
+  <DateEdit Name="BillDate" />
+  <TextEdit Name="BillCode" />
+  <XWSelectorEdit Name="Subsite" />
+  <XWSelectorEdit Name="Btype" />
+  <XWSelectorEdit Name="Denominated" />
+  <XWSelectorEdit Name="Employee" />
+  <XWSelectorEdit Name="Department" />
+  <DropDownEdit Name="Currency" />
+  <NumberEdit Name="ExchangeRate" />
+  <XWSelectorEdit Name="Atypeid1CanSelect" />
+  <XWSelectorEdit Name="Explain" />
+  <XWSelectorEdit Name="Comment" />
+  <TextLabel Name="araptotal" />
+  <TextLabel Name="ysyftotal" />
+  <VPanel Name="pnlList" />
+  <VPanel Name="customPanel" />
+  <cc:FXGrid Name="Grid">
+    <XWSelectorColumn Name="__卍Grid卍xWSelectorColumn1" />
+    <XWNumberColumn Name="__卍Grid卍xWNumberColumn1" />
+    <XWNumberColumn Name="__卍Grid卍xWNumberColumn2" />
+    <XWNumberColumn Name="__卍Grid卍xWNumberColumn3" />
+    <XWDynamicColumn Name="__卍Grid卍xWDynamicColumn1" />
+  </cc:FXGrid>
+  <DropDownEdit Name="UserCodeOrFullName" />
+  <TextEdit Name="QueryFilter" />
+  <Button Name="QueryPtype" Text="多选按钮" />
+  <NumberEdit Name="Preference" />
+  <Button Name="btnBalance" Text="按单结算" />
+  <Button Name="btnBalanceProcess" Text="查看结算过程" />
+  <Button Name="auditBill" Text="审核单据" />
+  <XWPrintButton Name="btnPrint" />
+  <ReportAction Name="acReport" />
+  <Button Name="auditBillProcess" Text="单据审批流程" />
+  <Button Name="LoadOrder" Text="调入订单时的操作" />
+  <Button Name="LoadAuditBill" Text="加载审批单据" />
+  <Button Name="LoadDraft" Text="加载草稿" />
+  <Button Name="VaildataDraft" Text="由点击确定转移到此方法" />
+  <Button Name="VaildataSave" Text="由点击确定转移到此方法" />
+  <Button Name="btnQueryAtype" Text="查看会计凭证" />
+  <CloseButton Name="btnClose" />
+</Form>

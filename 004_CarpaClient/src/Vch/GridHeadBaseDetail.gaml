@@ -1,0 +1,4 @@
+<Form>
+  <VPanel Name="scorllPannel" />
+  <CloseButton Name="btnClose" />
+</Form>

@@ -1,0 +1,5 @@
+<Form>
+  <XWGrid Name="grid" />
+  <XWPrintButton Name="btnPrint" />
+  <Button Name="__button1" Text="doQueryCond" />
+</Form>

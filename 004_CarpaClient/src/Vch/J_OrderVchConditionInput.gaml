@@ -1,0 +1,22 @@
+<Form>
+  <HiddenField Name="bTypeLx" />
+  <HiddenField Name="type" DataField="type" />
+  <HiddenField Name="pcid" />
+  <VPanel Name="schemePanel" />
+  <DataGrid Name="SchemeGrid" />
+  <Button Name="saveAsScheme" />
+  <Button Name="delectScheme" />
+  <SpeedButton Name="showScheme" />
+  <DateEdit Name="startdate" />
+  <DateEdit Name="enddate" />
+  <DateEdit Name="startdate1" />
+  <DateEdit Name="enddate1" />
+  <HPanel Name="PanalStype" />
+  <XWSelectorEdit Name="selectptypecategory" />
+  <XWSelectorEdit Name="ptype" DataField="ptype" />
+  <DropDownEdit Name="cid" />
+  <DropDownEdit Name="shzt" />
+  <DropDownEdit Name="radioname" />
+  <Button Name="defaultScheme" />
+  <Button Name="btnOk" Text="doConfirm" />
+</Form>

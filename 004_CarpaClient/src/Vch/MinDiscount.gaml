@@ -1,0 +1,4 @@
+<Form>
+  <XWGrid Name="grid" />
+  <OkButton Name="btnOk" />
+</Form>

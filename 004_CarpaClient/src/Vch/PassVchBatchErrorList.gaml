@@ -1,0 +1,4 @@
+<Form>
+  <XWGrid Name="grid" />
+  <Button Name="btnConfirm" Text="Confirm handler" />
+</Form>

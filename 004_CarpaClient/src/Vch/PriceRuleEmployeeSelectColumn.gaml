@@ -1,0 +1,6 @@
+<Form>
+  <TextEdit Name="filter" DataField="filter" />
+  <Button Name="__button1" Text="doFilter" />
+  <XWGrid Name="grid" />
+  <Button Name="__button2" Text="完成编辑后的操作" />
+</Form>

@@ -1,0 +1,4 @@
+<Form>
+  <XWGrid Name="Grid" />
+  <CloseButton Name="btnClose" />
+</Form>

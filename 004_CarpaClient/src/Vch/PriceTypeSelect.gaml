@@ -1,0 +1,5 @@
+<Form>
+  <HiddenField Name="PriceType" />
+  <XWGrid Name="grid" />
+  <Button Name="__button1" Text="OnOkClick" />
+</Form>

@@ -1,0 +1,4 @@
+<Form>
+  <XWGrid Name="Grid" />
+  <Button Name="DoConfirm" Text="doConfirm" />
+</Form>

@@ -1,0 +1,5 @@
+<Form>
+  <TextEdit Name="Num" />
+  <TextEdit Name="Unit" />
+  <XWGrid Name="Grid" />
+</Form>

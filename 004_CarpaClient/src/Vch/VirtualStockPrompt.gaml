@@ -1,0 +1,5 @@
+<Form>
+  <XWGrid Name="grid" />
+  <OkButton Name="btnOk" />
+  <CloseButton Name="btnClose" />
+</Form>

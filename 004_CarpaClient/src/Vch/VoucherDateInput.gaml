@@ -1,0 +1,5 @@
+<Form>
+  <HPanel Name="stypePanel" />
+  <DateEdit Name="date" />
+  <Button Name="__button1" Text="doConfirm" />
+</Form>

@@ -1,0 +1,3 @@
+<Form>
+  <XWSelectorEdit Name="Btype" />
+</Form>
