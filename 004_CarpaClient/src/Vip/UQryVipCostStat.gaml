@@ -1,0 +1,7 @@
+<Form>
+  <XWSelectorEdit Name="vipcardno" />
+  <Button Name="btnLoad" Text="btnLoadClick" />
+  <XWSelectorEdit Name="sOtype" />
+  <Button Name="__button1" Text="doStat" />
+  <XWGrid Name="grid" />
+</Form>

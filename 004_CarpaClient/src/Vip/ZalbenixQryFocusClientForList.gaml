@@ -1,0 +1,14 @@
+<Form>
+  <HPanel Name="BranchGroup" />
+  <XWSelectorEdit Name="sOtype" />
+  <XWSelectorEdit Name="vipcardno" />
+  <Button Name="btnLoad" Text="btnLoadClick" />
+  <XWSelectorEdit Name="Employee" />
+  <XWSelectorEdit Name="sPtype" />
+  <XWSelectorEdit Name="sOParenttype" />
+  <XWSelectorEdit Name="sOChildtype" />
+  <Button Name="__button1" Text="doStat" />
+  <XWGrid Name="grid" />
+  <XWSelectorEdit Name="Branch" DataField="Branch" />
+  <EditControl Name="BranchType" DataField="BranchType" />
+</Form>
