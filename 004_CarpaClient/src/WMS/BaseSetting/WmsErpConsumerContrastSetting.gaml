@@ -1,0 +1,11 @@
+<Form xmlns:cc="CarpaClient.Controls">
+  <CheckBox Name="ContrastSetting" />
+  <CheckBox Name="NotContrastSetting" />
+  <Button Name="btnFilter" Text="查询过滤条件" />
+  <cc:FXGrid Name="grid">
+    <XWSelectorColumn Name="__卍grid卍xWSelectorColumn1" />
+    <XWSelectorColumn Name="__卍grid卍xWSelectorColumn2" />
+  </cc:FXGrid>
+  <Button Name="btnDown" Text="下载erp数据按钮" />
+  <Button Name="btnOk" Text="保存对照信息" />
+</Form>

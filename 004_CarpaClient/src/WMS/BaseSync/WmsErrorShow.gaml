@@ -1,0 +1,3 @@
+<Form>
+  <MemoEdit Name="errorInfo" />
+</Form>

@@ -1,0 +1,6 @@
+<Form>
+  <DateEdit Name="startDate" />
+  <DateEdit Name="endDate" />
+  <SelectorEdit Name="sbillType" />
+  <Button Name="btnOk" Text="doOk" />
+</Form>

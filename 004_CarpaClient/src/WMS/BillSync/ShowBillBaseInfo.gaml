@@ -1,0 +1,3 @@
+<Form xmlns:cc="CarpaClient.Controls">
+  <cc:RFGrid Name="grid" />
+</Form>

@@ -1,0 +1,3 @@
+<Form>
+  <DataGrid Name="grid" />
+</Form>
