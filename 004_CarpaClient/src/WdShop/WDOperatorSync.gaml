@@ -1,0 +1,7 @@
+<Form>
+  <XWGrid Name="grid">
+    <MultiSelectColumn Name="__卍grid卍multiSelectColumn1" />
+  </XWGrid>
+  <Button Name="__button1" Text="doUpload" />
+  <Button Name="btnDelete" Text="doDelete" />
+</Form>

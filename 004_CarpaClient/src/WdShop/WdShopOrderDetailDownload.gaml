@@ -1,0 +1,5 @@
+<Form>
+  <Button Name="BatchPass" />
+  <Button Name="exceptionDeal" />
+  <Button Name="DoMakeLocalOrder" />
+</Form>

@@ -1,0 +1,6 @@
+<Form>
+  <TextEdit Name="filter" />
+  <Button Name="__button1" Text="QueryClick" />
+  <XWGrid Name="grid" />
+  <Button Name="__button2" Text="SubOk" />
+</Form>
