@@ -1,0 +1,3 @@
+<Form>
+  <XWGrid Name="gridWebShop" />
+</Form>

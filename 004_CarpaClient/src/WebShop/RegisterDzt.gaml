@@ -1,0 +1,3 @@
+<Form>
+  <Button Name="__button1" Text="BtnClick" />
+</Form>
