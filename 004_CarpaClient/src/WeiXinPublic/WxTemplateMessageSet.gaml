@@ -1,0 +1,16 @@
+<Form>
+  <XWGrid Name="WxGrid" />
+  <XWGrid Name="WxMessageGrid" />
+  <GraspTextEdit Name="templateId" />
+  <GraspButton Name="btnLoad" Text="载入模板" />
+  <GraspMemoEdit Name="TemplateMessage" />
+  <GraspButton Name="HolderBtn" Text="插入消息数据项" />
+  <GraspButton Name="WeiNoBtn" Text="插入消息数据项" />
+  <GraspButton Name="ConsumeDateBtn" Text="插入消息数据项" />
+  <GraspButton Name="IntegralBtn" Text="插入消息数据项" />
+  <GraspButton Name="WcljfBtn" Text="插入消息数据项" />
+  <GraspButton Name="totalBtn" Text="插入消息数据项" />
+  <GraspButton Name="SaveConsumeTotalBtn" Text="插入消息数据项" />
+  <GraspButton Name="CurSaveBtn" Text="插入消息数据项" />
+  <GraspButton Name="OkBtn" Text="保存设置" />
+</Form>
