@@ -1,0 +1,4 @@
+<Form>
+  <PasswordEdit Name="pwd" DataField="pwd" />
+  <Button Name="__button1" Text="doOK" />
+</Form>

@@ -1,0 +1,4 @@
+<Form>
+  <XWGrid Name="Grid" />
+  <Button Name="btnOk" Text="OnOk" />
+</Form>

@@ -1,0 +1,3 @@
+<Form>
+  <Label Name="labAccountSubject" />
+</Form>

@@ -1,0 +1,3 @@
+<Form>
+  <XWGrid Name="grid" />
+</Form>

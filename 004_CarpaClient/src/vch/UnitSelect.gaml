@@ -1,0 +1,4 @@
+<Form>
+  <RadioButtonList Name="rblUnitList" />
+  <Button Name="btnOk" Text="doOK" />
+</Form>
