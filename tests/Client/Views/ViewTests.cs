@@ -1,0 +1,231 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Runtime.CompilerServices;
+using System.Text.RegularExpressions;
+using System.Xml.Linq;
+using Mono.Cecil;
+using Mono.Cecil.Cil;
+using CarpaClient.vch;
+using Xunit;
+
+namespace Tests.Client.Views
+{
+    /// <summary>
+    /// The client's screens load their .gaml views from the server (SilverlightService.GetResourceText),
+    /// which reads them under the folder that web/Web.config's galbenia.web section maps CarpaClient to.
+    /// Every view that a line of the client names must lie there and parse; each view that a form loads
+    /// (GamlReader.LoadForm&lt;T&gt;, also through an action base's property) must hold every control that
+    /// the form, its base forms and its actions (through Form; an action base's GetControl only) look up
+    /// by name, under a tag that TagLibrary finds for a type assignable to the looked-up type.
+    /// (The client's metadata is read, not its types loaded: Mono has no WPF.)
+    /// </summary>
+    public class ViewTests
+    {
+        // Names that the framework cannot find, reported and left as they are: a folder "_hh" that no
+        // plug-in maps, an address that lacks the slash of "~/".
+        static readonly string[] Unfindable = { "_hh/Tc/BmTypeSelector.gaml", "_hh/Tc/TcBasePage.gaml", "~Common/VipCardSelector.gaml" };
+
+        [Fact]
+        public void EveryNamedViewExistsAndHoldsTheControlsThatItsFormsLookUp()
+        {
+            string root = Path.GetFullPath(Path.Combine(SourceFolder(), "..", "..", ".."));
+            string web = Path.Combine(root, "web");
+            XElement map = XDocument.Load(Path.Combine(web, "Web.config")).Root.Element("galbenia.web").Element("assemblies")
+                .Elements("add").Single(a => (string)a.Attribute("name") == "CarpaClient");
+            string folder = Path.GetFullPath(Path.Combine(web, (string)map.Attribute("resourcePath")));
+            var problems = new SortedDictionary<string, SortedSet<string>>(StringComparer.Ordinal);
+            Action<string, string> fail = (view, what) =>
+            {
+                if (!problems.ContainsKey(view)) problems[view] = new SortedSet<string>(StringComparer.Ordinal);
+                problems[view].Add(what);
+            };
+
+            string bin = Path.GetDirectoryName(new Uri(typeof(VchConfig).Assembly.CodeBase).LocalPath);
+            var resolver = new DefaultAssemblyResolver();
+            resolver.AddSearchDirectory(bin);
+            var read = new ReaderParameters { AssemblyResolver = resolver };
+            using (ModuleDefinition client = ModuleDefinition.ReadModule(Path.Combine(bin, "CarpaClient.dll"), read))
+            using (ModuleDefinition framework = ModuleDefinition.ReadModule(Path.Combine(bin, "Galbenia.Windows.dll"), read))
+            {
+                var types = client.Types.SelectMany(Nested).ToList();
+                var names = new HashSet<string>(StringComparer.Ordinal);
+                var loads = new Dictionary<string, HashSet<TypeDefinition>>(StringComparer.Ordinal);
+                var dynamicLoads = new List<TypeDefinition>();
+                var lookups = new Dictionary<TypeDefinition, List<Tuple<string, string, TypeReference, string>>>(); // class: receiver, via, type, name
+                var libraries = new List<TypeDefinition>();
+                foreach (TypeDefinition t in types)
+                    foreach (MethodDefinition m in t.Methods.Where(m => m.HasBody))
+                        foreach (Instruction i in m.Body.Instructions)
+                        {
+                            string s = i.OpCode == OpCodes.Ldstr ? (string)i.Operand : null;
+                            if (s != null) foreach (Match n in Regex.Matches(s, @"[~\w/.]*\w\.gaml")) names.Add(n.Value);
+                            var called = i.Operand as MethodReference;
+                            if (called == null || (i.OpCode != OpCodes.Call && i.OpCode != OpCodes.Callvirt)) continue;
+                            string arg = i.Previous != null && i.Previous.OpCode == OpCodes.Ldstr ? (string)i.Previous.Operand : null;
+                            var generic = called as GenericInstanceMethod;
+                            string declaring = called.DeclaringType.FullName;
+                            if (declaring == "Galbenia.Windows.Gaml.GamlReader" && called.Name == "LoadForm")
+                            {
+                                TypeDefinition form = generic.GenericArguments[0].Resolve();
+                                if (arg == null) dynamicLoads.Add(Outer(t));
+                                else if (form != null) Add(loads, arg, form);
+                            }
+                            else if (declaring == "Galbenia.Windows.Controls.Form" && (called.Name == "GetControl" || called.Name == "FindControl") && arg != null)
+                            {
+                                Instruction r = i.Previous.Previous;
+                                if (r != null && r.OpCode == OpCodes.Box) r = r.Previous; // Form of a generic base
+                                string receiver = r == null ? null : r.OpCode == OpCodes.Ldarg_0 || (r.OpCode == OpCodes.Ldfld && ((FieldReference)r.Operand).Name == "<>4__this") ? "this"
+                                    : r.Operand is MethodReference && ((MethodReference)r.Operand).Name == "get_Form" ? "form" : null;
+                                TypeReference type = generic == null || generic.GenericArguments[0].FullName == "System.Object" ? null : generic.GenericArguments[0];
+                                if (receiver != null) Add(lookups, Outer(t), Tuple.Create(receiver, called.Name, type, arg));
+                            }
+                            else if (declaring == "Galbenia.Windows.Gaml.TagLibrary" && called.Name == "Register" && i.Previous != null && i.Previous.OpCode == OpCodes.Newobj)
+                                libraries.Add(((MethodReference)i.Previous.Operand).DeclaringType.Resolve());
+                        }
+
+                // The views that an action base loads through a property: each concrete action names its own.
+                var literal = new HashSet<string>(loads.Keys);
+                foreach (TypeDefinition a in types.Where(a => !a.IsAbstract && dynamicLoads.Any(d => Bases(a).Contains(d))))
+                    foreach (TypeDefinition b in Bases(a).Where(b => b.Module == client))
+                        foreach (MethodDefinition m in b.Methods.Where(m => m.HasBody))
+                            foreach (Instruction i in m.Body.Instructions)
+                            {
+                                string s = i.OpCode == OpCodes.Ldstr ? (string)i.Operand : "";
+                                if (s.EndsWith(".gaml") && s.Contains("/") && !s.StartsWith("~") && !literal.Contains(s) && FormOf(a) != null) Add(loads, s, FormOf(a));
+                            }
+
+                // Tags: the framework's namespaces (TagLibrary.FindFrameworkType), then each registered library's prefix.
+                MethodDefinition findFramework = framework.GetType("Galbenia.Windows.Gaml.TagLibrary").Methods.Single(m => m.Name == "FindFrameworkType");
+                var frameworkNamespaces = findFramework.Body.Instructions.Where(i => i.OpCode == OpCodes.Ldstr).Select(i => (string)i.Operand).ToList();
+                var prefixed = new Dictionary<string, TypeDefinition>(StringComparer.Ordinal);
+                foreach (TypeDefinition library in libraries)
+                {
+                    var body = library.Methods.Single(m => m.IsConstructor && !m.IsStatic).Body.Instructions;
+                    string prefix = (string)body.First(i => i.OpCode == OpCodes.Ldstr).Operand;
+                    foreach (Instruction i in body.Where(i => i.Operand is MethodReference && ((MethodReference)i.Operand).Name == "RegisterTag"))
+                    {
+                        Instruction tag = i.Previous.Previous; // ldtoken T (then GetTypeFromHandle), or ldstr name (then the TagInfo)
+                        if (tag.OpCode == OpCodes.Ldtoken) prefixed[prefix + ":" + ((TypeReference)tag.Operand).Name] = ((TypeReference)tag.Operand).Resolve();
+                        else if (tag.OpCode == OpCodes.Ldstr)
+                        {
+                            string name = (string)tag.Operand;
+                            prefixed[prefix + ":" + name] = client.GetType(library.Namespace + "." + name) ?? types.FirstOrDefault(x => x.IsPublic && x.Name == name);
+                        }
+                    }
+                }
+                Func<XElement, TypeDefinition> typeOfTag = e =>
+                {
+                    string prefix = e.GetPrefixOfNamespace(e.Name.Namespace);
+                    TypeDefinition found;
+                    if (!string.IsNullOrEmpty(prefix)) return prefixed.TryGetValue(prefix + ":" + e.Name.LocalName, out found) ? found : null;
+                    return frameworkNamespaces.Select(ns => framework.GetType(ns + e.Name.LocalName)).FirstOrDefault(x => x != null && !x.IsAbstract);
+                };
+
+                // Every name: "~/Folder/Page.gaml" and "Folder/Page.gaml" at that path; a bare name (durl,
+                // url parameters) as the file name of some view, unless a form loads it at the top.
+                var files = new HashSet<string>(Directory.GetFiles(folder, "*.gaml", SearchOption.AllDirectories).Select(Path.GetFileName), StringComparer.OrdinalIgnoreCase);
+                foreach (string name in names.Where(n => !Unfindable.Contains(n)))
+                {
+                    string path = name.StartsWith("~/") ? name.Substring(2) : name;
+                    if (path.StartsWith("CarpaClient/", StringComparison.OrdinalIgnoreCase)) path = path.Substring("CarpaClient/".Length);
+                    if (path.Contains("/") || loads.ContainsKey(path) ? !File.Exists(Path.Combine(folder, path)) : !files.Contains(path))
+                        fail(path, "no such view");
+                }
+
+                // Each loaded view holds its forms' controls.
+                var actionsOf = types.Where(a => !a.IsAbstract).GroupBy(FormOf).Where(g => g.Key != null).ToDictionary(g => g.Key, g => g.ToList());
+                foreach (var load in loads)
+                {
+                    string file = Path.Combine(folder, load.Key);
+                    if (!File.Exists(file)) continue;
+                    XDocument view;
+                    try { view = XDocument.Load(file); }
+                    catch (System.Xml.XmlException e) { fail(load.Key, e.Message); continue; }
+                    var elements = view.Root.Descendants().Where(e => e.Attribute("Name") != null).GroupBy(e => (string)e.Attribute("Name")).ToDictionary(g => g.Key, g => g.First());
+                    foreach (TypeDefinition form in load.Value)
+                    {
+                        var looked = new List<Tuple<string, string, TypeReference, string>>();
+                        foreach (TypeDefinition b in Bases(form).Where(b => b.Module == client && lookups.ContainsKey(b)))
+                            looked.AddRange(lookups[b].Where(l => l.Item1 == "this"));
+                        List<TypeDefinition> actions;
+                        foreach (TypeDefinition a in actionsOf.TryGetValue(form, out actions) ? actions : new List<TypeDefinition>())
+                            foreach (TypeDefinition b in Bases(a).Where(lookups.ContainsKey))
+                                looked.AddRange(lookups[b].Where(l => l.Item1 == "form" && (b == a || l.Item2 == "GetControl")));
+                        foreach (var l in looked)
+                        {
+                            XElement element;
+                            string type = l.Item3 == null ? "object" : l.Item3.Name;
+                            if (!elements.TryGetValue(l.Item4, out element)) { fail(load.Key, string.Format("no {0} \"{1}\" ({2})", type, l.Item4, form.Name)); continue; }
+                            TypeDefinition tag = typeOfTag(element);
+                            if (tag == null) fail(load.Key, string.Format("\"{0}\": no registered tag {1}", l.Item4, element.Name.LocalName));
+                            else if (l.Item3 != null && !Bases(tag).Any(b => b.FullName == l.Item3.FullName || b.Interfaces.Any(x => x.InterfaceType.FullName == l.Item3.FullName)))
+                                fail(load.Key, string.Format("\"{0}\": {1} is no {2} ({3})", l.Item4, tag.Name, type, form.Name));
+                        }
+                    }
+                }
+            }
+            Assert.True(problems.Count == 0, problems.Count + " views:\n" + string.Join("\n", problems.Select(p => p.Key + ": " + string.Join("; ", p.Value))));
+        }
+
+        static void Add<TKey, TValue, TList>(Dictionary<TKey, TList> map, TKey key, TValue value) where TList : ICollection<TValue>, new()
+        {
+            TList list;
+            if (!map.TryGetValue(key, out list)) map[key] = list = new TList();
+            list.Add(value);
+        }
+
+        static IEnumerable<TypeDefinition> Nested(TypeDefinition t)
+        {
+            return new[] { t }.Concat(t.NestedTypes.SelectMany(Nested));
+        }
+
+        static TypeDefinition Outer(TypeDefinition t)
+        {
+            return t.DeclaringType == null ? t : Outer(t.DeclaringType);
+        }
+
+        // The type and its bases, as far as they resolve.
+        static List<TypeDefinition> Bases(TypeDefinition t)
+        {
+            var list = new List<TypeDefinition>();
+            for (; t != null && !list.Contains(t); )
+            {
+                list.Add(t);
+                try { t = t.BaseType == null ? null : t.BaseType.Resolve(); }
+                catch (AssemblyResolutionException) { t = null; }
+            }
+            return list;
+        }
+
+        // An action's form: the one its CreateForm loads, else the first form among its bases' type arguments.
+        static TypeDefinition FormOf(TypeDefinition action)
+        {
+            var bases = Bases(action);
+            if (!bases.Any(b => b.FullName.StartsWith("Galbenia.Windows.Controls.PageAction"))) return null;
+            foreach (TypeDefinition b in bases)
+            {
+                MethodDefinition create = b.Methods.FirstOrDefault(m => m.Name == "CreateForm" && m.HasBody);
+                var load = create == null ? null : create.Body.Instructions.FirstOrDefault(i => i.Operand is GenericInstanceMethod && ((MethodReference)i.Operand).Name == "LoadForm" && i.Previous.OpCode == OpCodes.Ldstr);
+                if (load != null) return ((GenericInstanceMethod)load.Operand).GenericArguments[0].Resolve();
+            }
+            foreach (TypeDefinition b in bases)
+            {
+                var generic = b.BaseType as GenericInstanceType;
+                if (generic == null) continue;
+                foreach (TypeReference argument in generic.GenericArguments)
+                {
+                    TypeDefinition d = argument.IsGenericParameter ? null : argument.Resolve();
+                    if (d != null && Bases(d).Any(x => x.FullName == "Galbenia.Windows.Controls.Form")) return d;
+                }
+            }
+            return null;
+        }
+
+        static string SourceFolder([CallerFilePath] string file = "")
+        {
+            return Path.GetDirectoryName(file);
+        }
+    }
+}
