@@ -122,6 +122,8 @@ namespace CarpaClient.Nvip
             // the service as an empty value.
             obj["StartDate"] = DateUtils.DateToStr(obj["StartDate"]);
             obj["EndDate"] = DateUtils.DateToStr(obj["EndDate"]);
+            // The type being modified: the list row's id that VipCardLxSetAction copies into the page parameters.
+            obj["vipcardtypeid"] = PageParams["vipcardtypeid"];
             this.Service.DealLxSet(obj, delegate(int result)
             {
                 // Codes come from the server: -1 duplicate name, -2 save failure, -3 level 1–5

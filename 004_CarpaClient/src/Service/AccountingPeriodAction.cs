@@ -209,7 +209,10 @@ namespace CarpaClient.Service
                     hal.Add(o);
                 }
             }
-            Service.Save(hal, currency, delegate(bool result)
+            IHashObject par = new HashObject();
+            par["list"] = hal;
+            par["cid"] = currency;
+            Service.Save(par, delegate(bool result)
             {
                 if (result)
                 {

@@ -84,7 +84,7 @@ namespace CarpaClient.Service
 
                 }
 
-                Service.Save(data,
+                Service.Save(data, PageParams.GetValue<string>("etypeid"),
                              () =>
                              {
                                  new ShowAlertMessage(0,"0","批量IP地址设置成功").doShowMessageDelegateOkCancel(0,Form,true,false);

@@ -41,7 +41,8 @@ namespace CarpaServer.AC.Proxy
         /// </summary>
         public void monthProc(IHashObject data, WebServiceSucceedEventHandler<IList> onSuccess)
         {
-            IHashObject args = new HashObject(new string[] { "data" }, new object[] { data });
+            // The server's monthProc(flag) reads only the flag that the page puts in data.
+            IHashObject args = new HashObject(new string[] { "flag" }, new object[] { data["flag"] });
             // Like the other callbacks here, a null error handler is passed, so failures are not
             // routed to any handler supplied in this class.
             Invoke<IList>("monthProc", args, onSuccess, null);

@@ -64,7 +64,8 @@ namespace CarpaServer.AC.Proxy
         /// </summary>
         public void doEdit(IHashObject par, WebServiceSucceedEventHandler<IHashObject> onSuccess)
         {
-            base.Invoke<IHashObject>("doEdit", new HashObject(new string[] { "par" }, new object[] { par }), onSuccess, null);
+            // The server's doEdit(billId): the voucher the page puts in par as billnumberid.
+            base.Invoke<IHashObject>("doEdit", new HashObject(new string[] { "billId" }, new object[] { par["billnumberid"] }), onSuccess, null);
         }
         /// <summary>
         /// Each do* action here takes billIds as one joined string and reports through an

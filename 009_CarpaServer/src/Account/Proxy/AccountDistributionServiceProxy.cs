@@ -11,7 +11,7 @@ namespace CarpaServer.Account.Proxy
         }
 
         /// <summary>
-        /// GetSType and GetAtype both send their argument under the name "par".
+        /// GetSType sends its argument under the name "par"; the server's GetSType reads none.
         /// </summary>
         public void GetSType(IHashObject par, WebServiceSucceedEventHandler<System.Collections.IList> onSuccess)
         {
@@ -24,19 +24,20 @@ namespace CarpaServer.Account.Proxy
         public void GetAtype(IHashObject par, WebServiceSucceedEventHandler<System.Collections.IList> onSuccess)
         {
             string functionName = "GetAtype";
-            string[] propertyNames = new string[] { "par" };
-            object[] propertyValues = new object[] { par };
+            // The server's GetAtype(showDistributed, stypeid), taken out of par.
+            string[] propertyNames = new string[] { "showDistributed", "stypeid" };
+            object[] propertyValues = new object[] { par["showDistributed"], par["stypeid"] };
             base.Invoke<System.Collections.IList>(functionName, new HashObject(propertyNames, propertyValues), onSuccess, null);
         }
 
         /// <summary>
-        /// This call uses the key "param", not "par" like the two calls above it.
+        /// The server's DistributeAtype(isDist, stypeid, atypeid), taken out of param.
         /// </summary>
         public void DistributeAtype(IHashObject param, WebServiceSucceedEventHandler<bool> onSuccess)
         {
             string functionName = "DistributeAtype";
-            string[] propertyNames = new string[] { "param" };
-            object[] propertyValues = new object[] { param };
+            string[] propertyNames = new string[] { "isDist", "stypeid", "atypeid" };
+            object[] propertyValues = new object[] { param["isDist"], param["stypeid"], param["atypeid"] };
             base.Invoke<bool>(functionName, new HashObject(propertyNames, propertyValues), onSuccess, null);
         }
     }

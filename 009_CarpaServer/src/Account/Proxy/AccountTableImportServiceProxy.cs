@@ -34,11 +34,10 @@ namespace CarpaServer.Account.Proxy
 		{
             // Set out in steps, this builds the same kind of named parameter object as the
             // one-line calls nearby.
-            object[] prms = new object[] { _params };
+            object[] prms = new object[] { _params["subid"], _params["stypeid"], _params["dtid"] };
             string mnd = "ImportAcAccount";
-            // The key must be "_params", with its leading underscore, to match the server
-            // parameter name.
-            string[] tree = new string[] { "_params" };
+            // The server's ImportAcAccount(subid, stypeid, dtid), taken out of _params.
+            string[] tree = new string[] { "subid", "stypeid", "dtid" };
             Carpa.Collections.IHashObject obj = new Carpa.Collections.HashObject(tree, prms); 
             Invoke(mnd, obj, onSuccess);
 		}

@@ -50,7 +50,8 @@ namespace CarpaServer.Account.Proxy
 	
 		public void GetGridData(IHashObject par, WebServiceSucceedEventHandler<IList> onSuccess)
 		{
-			base.Invoke<IList>("GetGridData", new HashObject(new String[] { "par" }, new Object[] { par }), onSuccess, null);
+			// The server's GetGridData(parid, stypeid), taken out of par.
+			base.Invoke<IList>("GetGridData", new HashObject(new String[] { "parid", "stypeid" }, new Object[] { par["parid"], par["stypeid"] }), onSuccess, null);
 		}
 	
 		/// <summary>

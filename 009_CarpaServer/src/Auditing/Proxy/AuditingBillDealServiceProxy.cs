@@ -15,7 +15,8 @@ namespace CarpaServer.Auditing.Proxy
 		/// </summary>
 		public void BillAuditingDeal(IHashObject paramObject,WebServiceSucceedEventHandler<IHashObject> onSuccess)
 		{
-			this.Invoke<IHashObject>("BillAuditingDeal",new HashObject(new String []{"paramObject"},new Object []{paramObject}),onSuccess,null);
+			// No goods check runs on this page: no check grid, and the check result AuditingBillDealAllAction sends before one has run (-1).
+			this.Invoke<IHashObject>("BillAuditingDeal",new HashObject(new String []{"paramObject","gridData","ptypeCheckResult"},new Object []{paramObject,null,-1}),onSuccess,null);
 
 		}
 

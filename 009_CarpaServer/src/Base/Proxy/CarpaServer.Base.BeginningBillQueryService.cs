@@ -1,3 +1,4 @@
+using System.Linq;
 using Carpa.Collections;
 using Carpa.Net;
 namespace CarpaServer.Base.Proxy {
@@ -17,9 +18,10 @@ namespace CarpaServer.Base.Proxy {
         /// <param name="objList">单据对象</param>
         /// <param name="onSuccess">成功时调用的回调函数</param>
         public void DelBatchBill(System.Collections.IList objList, WebServiceSucceedEventHandler onSuccess){
-            // The whole list goes under the single key "objList" in one request; the untyped
-            // handler only signals completion, with no per-item result.
-            Invoke("DelBatchBill", new HashObject(new string[] { "objList" }, new object[] { objList }), onSuccess);
+            // The bills' billnumberids go as the one "A,B,C" string the server's DelBatchBill(nBillIds)
+            // reads; the untyped handler only signals completion, with no per-item result.
+            string nBillIds = string.Join(",", objList.Cast<IHashObject>().Select(bill => bill["billnumberid"]));
+            Invoke("DelBatchBill", new HashObject(new string[] { "nBillIds" }, new object[] { nBillIds }), onSuccess);
         }
         /// <summary>
         /// （判断单据是否有删除权限）【你是否使用了此单据】

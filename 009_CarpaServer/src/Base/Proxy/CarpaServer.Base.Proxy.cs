@@ -59,8 +59,9 @@ namespace CarpaServer.Base.Proxy
         public void DeleteMethod(IHashObject obj, WebServiceSucceedEventHandler<int> onSuccess)
         {
             string name = "DeleteMethod";
-            string[] paramsName = { "obj" };
-            object[] paramsValue = { obj };
+            // The server's DeleteMethod(dtypeid): the TypeID of the user's row (OM_LoginUsersPagerSource's typeid).
+            string[] paramsName = { "dtypeid" };
+            object[] paramsValue = { obj["typeid"] };
 
             Invoke<int>(name, new HashObject(paramsName, paramsValue), delegate(int result)
             {

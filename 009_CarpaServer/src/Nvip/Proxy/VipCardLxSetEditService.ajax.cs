@@ -16,9 +16,9 @@ namespace CarpaServer.Nvip.Proxy {
 		/// <param name="data"></param>
 		/// <returns>0 成功, 负数为失败的原因</returns>
 		public void DealLxSet(IHashObject data, WebServiceSucceedEventHandler<int> onSuccess) {
-			// The parameter name "data" is sent as the key and must keep matching the server side;
-			// the result arrives only through onSuccess.
-			Invoke<int>("DealLxSet", new HashObject(new string[] { "data" }, new object[] { data }), onSuccess, null);
+			// The server's names for the card type's fields (VipCardLxSetDataSourceHelper shows discounttype as yh, ifJF as jf;
+			// the list deletes a type by its vipcardtypeid as nid); the result arrives only through onSuccess.
+			Invoke<int>("DealLxSet", new HashObject(new string[] { "ntype", "lx", "yh", "jf", "comment", "nid" }, new object[] { data["ntype"], data["typename"], data["discounttype"], data["ifjf"], data["comment"], data["vipcardtypeid"] }), onSuccess, null);
 		}
 
 		/// <summary>

@@ -13,11 +13,11 @@ namespace CarpaServer.Pos.Proxy {
 		}
 
 		/// <summary>
-		/// The keys "database", "kid" and "posid" are matched by name on the server, so their order
-		/// in the array must line up with the values.
+		/// The keys "database", "kid" and "posid" go in the one object that the server's
+		/// CompressData(hashObject) takes, so their order in the array must line up with the values.
 		/// </summary>
 		public void CompressData(string database, int kid, int posid, WebServiceSucceedEventHandler<bool> onSuccess) {
-			this.Invoke<bool>("CompressData", new HashObject(new string[] { "database", "kid", "posid" }, database, kid, posid), onSuccess, null);
+			this.Invoke<bool>("CompressData", new HashObject("hashObject", new HashObject(new string[] { "database", "kid", "posid" }, database, kid, posid)), onSuccess, null);
 		}
 
 		public void CompressAllData(string database, int kid, int posid, WebServiceSucceedEventHandler<bool> onSuccess) {

@@ -23,11 +23,12 @@ namespace CarpaServer.Pos.Proxy
         }
 
         /// <summary>
-        /// The argument order is ID, database, kid, and the key order in the request matches it.
+        /// The updates after updateDataTime (the time PosDownDataAll answers), as the server's
+        /// AddPosDownData(updateDataTime, database) lists them.
         /// </summary>
-        public void AddPosDownData(int ID, string database, int kid, Carpa.Net.WebServiceSucceedEventHandler<IHashObject> onSuccess)
+        public void AddPosDownData(string updateDataTime, string database, Carpa.Net.WebServiceSucceedEventHandler<System.Collections.IList> onSuccess)
         {
-            this.Invoke<IHashObject>("AddPosDownData", new HashObject(new string[] { "ID", "database", "kid" }, new object[] { ID, database, kid }), onSuccess);
+            this.Invoke<System.Collections.IList>("AddPosDownData", new HashObject(new string[] { "updateDataTime", "database" }, new object[] { updateDataTime, database }), onSuccess);
         }
 
         /// <summary>

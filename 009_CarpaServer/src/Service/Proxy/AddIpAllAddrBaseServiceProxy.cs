@@ -16,10 +16,11 @@ namespace CarpaServer.Service.Proxy {
         /// 每次保存，都要从内存中重新读取数据，不能用之前传过去的data数据
         /// </summary>
         /// <param name="data">IList</param>
-        public void Save(IList data, WebServiceSucceedEventHandler onSuccess) {
-            // The list is sent whole under the key "data"; pass the current list each time, not
+        /// <param name="etypeid">the operator whose addresses the operators in data take</param>
+        public void Save(IList data, string etypeid, WebServiceSucceedEventHandler onSuccess) {
+            // The list is sent whole under the server's name "list"; pass the current list each time, not
             // one sent earlier.
-            base.Invoke("Save", new HashObject(new String[] { "data" }, new Object[] { data }), onSuccess, null);
+            base.Invoke("Save", new HashObject(new String[] { "list", "etypeid" }, new Object[] { data, etypeid }), onSuccess, null);
         }
     }
 }

@@ -83,19 +83,18 @@ namespace CarpaServer.Service.Proxy
 		}
 	
 		/// <summary>
-		/// The key sent is "par", taken from the string literal rather than from the C# parameter
-		/// name. Renaming the parameter leaves the request unchanged, but editing the literal
-		/// changes what the server receives.
+		/// The server's Save(param, cid) takes the rows and the currency out of par, where they stand
+		/// under the names of AccountingPeriodPageHelper.Save(list, cid).
 		/// </summary>
 		public void Save(IHashObject par, WebServiceSucceedEventHandler<Boolean> onSuccess)
 		{
 			base.Invoke<Boolean>("Save",  
-	new HashObject(new String[] { "par" }, new Object[] { par }), onSuccess, null); 
+	new HashObject(new String[] { "param", "cid" }, new Object[] { par["list"], par["cid"] }), onSuccess, null); 
 		}
 		public Boolean Save(IHashObject par)
 		{
 			return base.Invoke<Boolean>("Save",  
-	new HashObject(new String[] { "par" }, new Object[] { par })); 
+	new HashObject(new String[] { "param", "cid" }, new Object[] { par["list"], par["cid"] })); 
 		}
 			
 		public void GetAccountType(IHashObject par, WebServiceSucceedEventHandler<IHashObject> onSuccess)
@@ -180,15 +179,6 @@ namespace CarpaServer.Service.Proxy
 		{
 			base.Invoke<int>("ImportInitialDatabyTypeID",  
 	new HashObject(new String[] { "par" }, new Object[] { par }), onSuccess, null); 
-		}
-
-		/// <summary>
-		/// The server's Save(param, cid): the leaf rows and the currency they were entered in.
-		/// </summary>
-		public void Save(HashObjectList param, int cid, WebServiceSucceedEventHandler<Boolean> onSuccess)
-		{
-			base.Invoke<Boolean>("Save",  
-	new HashObject(new String[] { "param", "cid" }, new Object[] { param, cid }), onSuccess, null); 
 		}
 	}
 }

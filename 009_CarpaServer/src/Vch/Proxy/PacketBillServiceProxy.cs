@@ -13,13 +13,17 @@ namespace CarpaServer.Vch.Proxy {
 		}
 		
 		/// <summary>
-		/// Only a callback form exists for this call; the list goes under the key "data".
+		/// Each item of data is one load's parameters, which the server's LoadProduceModel reads
+		/// whole as "_params"; onSuccess gets the loaded bills in that order.
 		/// </summary>
 		public void LoadProduceModel(IList data, WebServiceSucceedEventHandler<IList> onSuccess) {
-			this.Invoke<IList>("LoadProduceModel", new HashObject(new string[] {
-							"data"}, 
+			IList bills = new ArrayList();
+			foreach (IHashObject _params in data)
+				bills.Add(this.Invoke<IHashObject>("LoadProduceModel", new HashObject(new string[] {
+							"_params"}, 
 					new object[] {
-							data}), onSuccess, null);
+							_params})));
+			onSuccess(bills);
 		}
 		
 		/// <summary>
