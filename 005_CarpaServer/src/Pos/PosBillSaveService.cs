@@ -15,9 +15,11 @@ namespace CarpaServer.Pos
     public class PosBillSaveService : Galbenia.Web.Ajax.PageService
     {
         [Galbenia.Web.Ajax.WebMethod]
-        public bool SaveBill(BillIndex bill)
+        public bool SaveBill(string billstring, string database)
         {
-            string constr = PosLoginService.GetConnectionString("10629");
+            // The POS sends the bill as its JSON text (PosBillSaveServiceProxy: SaveBill(billstring, database)).
+            BillIndex bill = JavaScriptSerializer.CreateInstance().Deserialize<BillIndex>(billstring);
+            string constr = PosLoginService.GetConnectionString(database);
             using (DbHelper db = new DbHelper(constr))
             {
                 db.BeginTransaction();

@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using System.Collections;
 using Galbenia.Web.Ajax;
 using Galbenia.Web.Script;
 
@@ -97,14 +98,19 @@ namespace CarpaServer.Vch
         }
 
         [WebMethod]
-        public IHashObject LoadOrderBill(int orderBillnumberId,string orderIds)
+        public IList LoadOrderBill(IList data)
         {
             using (var dbHelper = AppUtils.CreateDbHelper())
             {
                 var buyHelper = new BuyBillHelper(dbHelper);
-                // orderIds is passed through unchanged, and it limits which order lines are
-                // loaded.
-                IHashObject result = buyHelper.LoadOrderBill(orderBillnumberId, orderIds);
+                IList result = new ArrayList();
+                // Each order that the order picker returns (LoadOrderBillAction.ReturnData): its billnumberid and the chosen lines' orderids.
+                foreach (IHashObject order in data)
+                {
+                    // orderIds is passed through unchanged, and it limits which order lines are
+                    // loaded.
+                    result.Add(buyHelper.LoadOrderBill(order.GetValue<int>("billnumberid"), order.GetValue<string>("orderids")));
+                }
                 return result;
             }
         }

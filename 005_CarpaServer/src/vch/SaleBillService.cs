@@ -228,16 +228,19 @@ namespace CarpaServer.Vch
         /// <summary>
         /// 从订单里载入数据
         /// </summary>
-        /// <param name="orderBillnumberId"></param>
-        /// <param name="orderIds"></param>
+        /// <param name="data"></param>
         /// <returns></returns>
         [WebMethod]
-        public IHashObject LoadOrderBill(int orderBillnumberId, string orderIds)
+        public IList LoadOrderBill(IList data)
         {
             using (DbHelper helper = AppUtils.CreateDbHelper())
             {
                 SaleBillHelper saleHelper = new SaleBillHelper(helper);
-                return saleHelper.LoadOrderBill(orderBillnumberId, orderIds);
+                IList result = new ArrayList();
+                // Each order that the order picker returns (LoadOrderBillAction.ReturnData): its billnumberid and the chosen lines' orderids.
+                foreach (IHashObject order in data)
+                    result.Add(saleHelper.LoadOrderBill(order.GetValue<int>("billnumberid"), order.GetValue<string>("orderids")));
+                return result;
             }
         }
 

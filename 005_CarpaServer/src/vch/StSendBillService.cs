@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Collections;
 using Galbenia.Web.Script;
 using Galbenia.Web.Ajax;
 using ICSharpCode.SharpZipLib.Zip;
@@ -57,11 +58,15 @@ namespace CarpaServer.Vch
         }
 
         [WebMethod]
-        public IHashObject LoadOrderBill(int orderBillnumberId, string orderIds) {
+        public IList LoadOrderBill(IList data) {
             using (DbHelper dbHelper = AppUtils.CreateDbHelper()) {
                 StSendBillHelper billHelper = new StSendBillHelper(dbHelper);
-                // Returns null when the order header is missing.
-                return billHelper.LoadOrderBill(orderBillnumberId, orderIds);
+                IList result = new ArrayList();
+                // Each order that the order picker returns (LoadOrderBillAction.ReturnData): its billnumberid and the chosen lines' orderids.
+                foreach (IHashObject order in data)
+                    // Null when the order header is missing.
+                    result.Add(billHelper.LoadOrderBill(order.GetValue<int>("billnumberid"), order.GetValue<string>("orderids")));
+                return result;
             }
         }
 

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Collections;
 
 using Galbenia.Web.Ajax;
 using Galbenia.XiWa.Script;
@@ -103,14 +104,18 @@ namespace CarpaServer.Vch
         }
 
         [WebMethod]
-        public IHashObject LoadOrderBill(int orderBillnumberId, string orderIds)
+        public IList LoadOrderBill(IList data)
         {
             using (DbHelper dbHelper = AppUtils.CreateDbHelper())
             {
                 WtSendBillHelper helper = new WtSendBillHelper(dbHelper);
-                // The helper lives only as long as this connection; only the returned object
-                // leaves the block.
-                return helper.LoadOrderBill(orderBillnumberId, orderIds);
+                IList result = new ArrayList();
+                // Each order that the order picker returns (LoadOrderBillAction.ReturnData): its billnumberid and the chosen lines' orderids.
+                foreach (IHashObject order in data)
+                    result.Add(helper.LoadOrderBill(order.GetValue<int>("billnumberid"), order.GetValue<string>("orderids")));
+                // The helper lives only as long as this connection; only the returned objects
+                // leave the block.
+                return result;
             }
             
         }
