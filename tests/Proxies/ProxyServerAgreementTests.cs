@@ -95,8 +95,9 @@ namespace Tests.Proxies
         }
 
         /// <summary>
-        /// A default for each parameter; a callback that only counts itself done, so that the test
-        /// waits for every async call's answer.
+        /// A default for each parameter; an empty object, and a list of one, for the proxies that
+        /// send values taken out of what they are given; a callback that only counts itself done, so
+        /// that the test waits for every async call's answer.
         /// </summary>
         static object ArgumentFor(Type type, Action done)
         {
@@ -107,6 +108,8 @@ namespace Tests.Proxies
                 Expression body = Expression.Block(Expression.Invoke(Expression.Constant(done)), Expression.Default(invoke.ReturnType));
                 return Expression.Lambda(type, body, parameters).Compile();
             }
+            if (type == typeof(Carpa.Collections.IHashObject)) return new Carpa.Collections.HashObject();
+            if (type == typeof(System.Collections.IList)) return new System.Collections.ArrayList { new Carpa.Collections.HashObject() };
             return type.IsValueType ? Activator.CreateInstance(type) : null;
         }
 
