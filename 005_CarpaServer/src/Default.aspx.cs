@@ -5,7 +5,7 @@ using Galbenia.XiWa.Script;
 
 namespace CarpaServer
 {
-    public class Default : Page
+    public class Default : Galbenia.Web.Framework.BootLoaderPage
     {
         public override void Initialize()
         {
@@ -37,6 +37,7 @@ namespace CarpaServer
             }
 
             this.Context["hasLogin"] = hasLogin;
+            this.Context["loginF5mark"] = Tray.TrayAppUtils.IsManager;
         }
 
         

@@ -21,6 +21,7 @@ namespace CarpaServer
             // The login page must be registered before any page request, with userID as the
             // session key that marks a logged-in user.
             Page.RegisterLoginPage("~/Login.gaml", "userID");
+            Page.RegisterAssembly(typeof(Global).Assembly);
 
             Settings.LogModuleConnectionString = AppUtils.LoadMasterConnectionString();
 

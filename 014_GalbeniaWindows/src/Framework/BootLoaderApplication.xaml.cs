@@ -59,6 +59,10 @@ namespace Galbenia.Windows.Framework
             {
                 desktopActionForTest = (string)((GamlContext)Application.ServerContext)["__DesktopAction"];
             }
+
+            // The plug-ins and the action executor are set up with the tag just read; the
+            // application opens its own pages, so the main action is not shown.
+            InitPlugin();
         }
 
         public void InitPlugin(bool showMain = false)
