@@ -1,6 +1,8 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Collections.Specialized;
+using System.Configuration;
 using System.Data;
 using System.Linq;
 using Galbenia.Logging;
@@ -10,6 +12,8 @@ using System.Web;
 using System.Management;
 using Galbenia.XiWa.Script;
 using Galbenia.Web.Validation.Validators;
+using CarpaServer.Common;
+using CarpaServer.Utils;
 
 
 namespace CarpaServer
@@ -57,6 +61,18 @@ namespace CarpaServer
             }
 
             Context["logoinfo"] = getlogoinfo();
+            //登录页读取的值：登录方式（列出账套为常规登录）、产品、系统版本，其余取自 Web.config 的设置
+            Context["loginmode"] = loginType == 1 ? LoginModeEnum.GeneralLogin : LoginModeEnum.AssociateLogin;
+            Context["productName"] = AppUtils.productName;
+            Context["sysEdition"] = SystemDefine.SYSTEM_EDITION;
+            NameValueCollection settings = ConfigurationManager.AppSettings;
+            Context["verification"] = settings["verification"];
+            Context["IEMessage"] = settings["IEMessage"];
+            Context["browserversion"] = settings["browserversion"];
+            IHashObject customerServiceMsg = new HashObject();
+            foreach (string key in new string[] { "contactnumber1", "contactnumber2", "contactnumber3", "websiteaddress1", "websiteaddress2", "websiteaddress3" })
+                customerServiceMsg[key] = settings["CustomerServiceMsg." + key];
+            Context["CustomerServiceMsg"] = customerServiceMsg;
 		     
 		}
 
@@ -136,6 +152,65 @@ namespace CarpaServer
                 return true;
 			}
 		}
+
+        /// <summary>
+        /// 账套是否有效（UserLogin 对所选账套的检查）
+        /// </summary>
+        [WebMethod]
+        public bool CheckDataBase(string AccountName)
+        {
+            return LoginHelper.GetDatabaseName(AppUtils.LoadMasterConnectionString(), AccountName) != string.Empty;
+        }
+
+        /// <summary>
+        /// 用户名和密码能登录的账套（UserLogin 密钥方式登录时匹配的账套）
+        /// </summary>
+        [WebMethod]
+        public IHashObjectList GetDataBaseList(User user)
+        {
+            return LoginHelper.GetRightDatabaseName(AppUtils.LoadMasterConnectionString(), user.name, user.password);
+        }
+
+        /// <summary>
+        /// 系统管理员（运维）登录：密码为系统管理员密码（RWXsysadmin，ModflyOperatorPasswordService 修改），通过后主页以托盘方式打开
+        /// </summary>
+        [WebMethod]
+        public LoginMessage sysadminLogin(User user)
+        {
+            object password;
+            using (DbHelper helper = AppUtils.CreateMasterDbHelper())
+            {
+                try
+                {
+                    AppUtils.DefaultDatabase = helper.Connection.Database;
+                }
+                catch
+                {
+                    return new LoginMessage() { code = -1, message = "连接数据库失败，请稍候再试" };
+                }
+                helper.AddParameter("@version", Tray.TrayAppUtils.CruVersion);
+                password = helper.ExecuteScalerSQL("select Password from master..RWXsysadmin WHERE Version=@version");
+            }
+            if (ModflyOperatorPasswordService.Decrypt(Convert.ToString(password)) != (user.password ?? ""))
+                return new LoginMessage() { code = -10, message = "对不起，密码错误，请重新输入密码！\n\n密码的字母必须使用正确的大小写。\n\n请确定是否因疏忽而按下了Caps Lock！" };
+            AppUtils.UserInfo.UserID = user.name;
+            HttpContext.Current.Session["loginF5mark"] = true;
+            Tray.TrayAppUtils.IsManager = true;
+            return LoginMessage.Success;
+        }
+
+        /// <summary>
+        /// 登录页的注册主题：实现 CarpaClient.Plug.IPlugTheme 的插件程序集，没有时为空
+        /// </summary>
+        [WebMethod]
+        public byte[] GetTheme()
+        {
+            using (DbHelper helper = AppUtils.CreateMasterDbHelper())
+            {
+                // LoginTheme (sql/tables.sql): no file names a table for the login page's theme
+                return helper.ExecuteScalerSQL("SELECT TOP 1 Theme FROM master.dbo.LoginTheme") as byte[];
+            }
+        }
 
 		[WebMethod]
 		public LoginMessage UserLogin(User user)

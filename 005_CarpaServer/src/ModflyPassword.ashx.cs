@@ -134,7 +134,7 @@ namespace CarpaServer
             sw.Flush();
             return System.Convert.ToBase64String(ms.GetBuffer(), 0, (int)ms.Length);
         }
-        private string Decrypt(string password)//解密密码
+        internal static string Decrypt(string password)//解密密码
         {
             if (string.IsNullOrEmpty(password))
                 return "";

@@ -171,21 +171,25 @@ namespace Galbenia.Windows.Controls
             });
         }
 
-        /// <summary>
-        /// Calls the page service's _GetServerContextData with the page parameters and what each
-        /// control that takes server data asks for, and hands each control its value.
-        /// </summary>
         void LoadServerContext(Action loaded)
         {
-            PageServiceProxy service = PageService;
+            LoadServerContext(Form, PageService, PageParams, loaded);
+        }
+
+        /// <summary>
+        /// Calls the page service's _GetServerContextData with the page parameters and what each
+        /// control that takes server data asks for, and hands each control its value (no service:
+        /// loaded runs at once).
+        /// </summary>
+        internal static void LoadServerContext(Form form, PageServiceProxy service, IHashObject pageParams, Action loaded)
+        {
             if (service == null)
             {
                 loaded();
                 return;
             }
-            Form form = Form;
             IHashObject clientInfo = new HashObject();
-            clientInfo["__Params"] = PageParams;
+            clientInfo["__Params"] = pageParams;
             clientInfo[ClientSettings.ClientCachesKey] = ClientSettings.GetClientCacheVersions();
             if (form.ConfigID != 0) clientInfo["__ConfigGUID"] = form.ConfigID.ToString();
             foreach (var pair in form.ServerContextControls)

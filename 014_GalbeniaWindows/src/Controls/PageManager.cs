@@ -5,6 +5,7 @@ using System.Reflection;
 using System.Windows;
 using System.Windows.Controls.Primitives;
 using Carpa.Collections;
+using Carpa.Net;
 using Galbenia.Windows.Common;
 
 namespace Galbenia.Windows.Controls
@@ -138,10 +139,23 @@ namespace Galbenia.Windows.Controls
             if (pageParams != null) page.PageParams = pageParams;
             if (formParams != null) page.FormParams = formParams;
             page.RaiseLoading();
-            page.Initialize();
-            show(page);
-            page.RaiseLoaded();
+            PageAction.LoadServerContext(page, ProxyOf(formType), page.PageParams, delegate
+            {
+                page.Initialize();
+                show(page);
+                page.RaiseLoaded();
+            });
             return page;
+        }
+
+        /// <summary>
+        /// The page service proxy that a form without an action names with [WebServiceProxyType]
+        /// (null when it names none): the form's server context is loaded through it.
+        /// </summary>
+        internal static PageServiceProxy ProxyOf(Type formType)
+        {
+            WebServiceProxyTypeAttribute attribute = (WebServiceProxyTypeAttribute)Attribute.GetCustomAttribute(formType, typeof(WebServiceProxyTypeAttribute));
+            return attribute == null ? null : (PageServiceProxy)Activator.CreateInstance(attribute.ProxyType);
         }
 
         /// <summary>
