@@ -27,7 +27,7 @@ namespace CarpaClient
             // Stop the timer first so it does not fire while the page is going away.
             if (MainAction.iMNoSockUtils.Timer != null) MainAction.iMNoSockUtils.Timer.Stop();
             if (isClosed)
-                Service.CloseWindowLogout();
+                Service.Logout(() => { });
             else
                 Service.RefreshWindow();
         }

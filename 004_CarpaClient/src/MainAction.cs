@@ -10,6 +10,8 @@ using Galbenia.Windows.Gaml;
 using CarpaClient.Controls;
 using CarpaClient.CreateMenu;
 using CarpaServer.Proxy;
+using CarpaServer.Attendance.Proxy;
+using CarpaServer.Help.Proxy;
 using MessageBox = Galbenia.Windows.Common.MessageBox;
 
 namespace CarpaClient
@@ -116,7 +118,7 @@ namespace CarpaClient
             Service.GetUserAccount(account => Form.userAccount.Text = account);
             RefreshPeriodStatus();
 
-            Service.GetNotes(DateTime.Today, notes => Notes = notes);
+            new NotePadListServiceProxy().GetNotes(DateTime.Today, notes => Notes = notes);
             string tryMessage = ValueOf(Form.tryMessage);
             if (!string.IsNullOrEmpty(tryMessage)) MessageBox.Show(tryMessage);
 
@@ -130,7 +132,7 @@ namespace CarpaClient
         {
             StopTimers();
             StopIM();
-            Service.CloseWindowLogout();
+            Service.Logout(() => { });
         }
 
         internal void DoMDILoaded(object sender, EventArgs e)
@@ -201,15 +203,9 @@ namespace CarpaClient
             menu._sender = sender;
             menu._evt = e;
             menu.ExecuteCreatPage();
-            // The use is logged after the page opens; the rebuild and the year-end closing keep
-            // the log entry's id.
-            Form.Dispatcher.BeginInvoke(new Action(() => Service.AddEventLog(className, id =>
-            {
-                LIMIT_RESET reset = menu as LIMIT_RESET;
-                if (reset != null && reset.action != null) reset.action.logid = id;
-                LIMIT_YEAR_CLOSE yearClose = menu as LIMIT_YEAR_CLOSE;
-                if (yearClose != null && yearClose.action != null) yearClose.action.logid = id;
-            })));
+            // The use is logged after the page opens, in the system log as a view (distinction 3,
+            // 查看, as the log page names it); no function code of a menu stands in any file.
+            Form.Dispatcher.BeginInvoke(new Action(() => Service.AddEventLog(caption ?? className, "3", 0, () => { })));
         }
 
         /// <summary>
@@ -302,10 +298,18 @@ namespace CarpaClient
         #endregion
 
         #region 工具栏
-        /// <summary>The operator clocks in (attendance) through the main page's service.</summary>
+        /// <summary>
+        /// The operator clocks in now: a registration of the operator's attendance today, saved as
+        /// the attendance registration page saves one (its otype "regist" and its message).
+        /// </summary>
         internal void DoRegist(object sender, EventArgs e)
         {
-            Service.AttendanceRegist(() => MessageBox.Show("打卡成功！"));
+            IHashObject data = new HashObject();
+            data["otype"] = "regist";
+            data["date"] = DateTime.Today;
+            data["registstarttime"] = DateTime.Now.ToString("HH:mm:ss");
+            data["employeeid"] = UserInfo.UserID;
+            new AttendanceRegistServiceProxy().ManualRegist(data, () => MessageBox.Show("补打卡成功！"));
         }
 
         internal void doIM(object sender, EventArgs e)

@@ -420,6 +420,27 @@ namespace CarpaServer
             }
         }
 
+        /// <summary>
+        /// 状态栏的账套名称
+        /// </summary>
+        [WebMethod]
+        public string GetUserAccount()
+        {
+            return ServerInfo.getAccountName();
+        }
+
+        /// <summary>
+        /// 状态栏的本期（fperiod）与分支机构的本期（Stypefperiod，分支机构没有自己的期间，即账套的本期）
+        /// </summary>
+        [WebMethod]
+        public IHashObject getManStypefperiod()
+        {
+            IHashObject result = new HashObject();
+            result["fperiod"] = SysData.fperiod;
+            result["Stypefperiod"] = SysData.fperiod;
+            return result;
+        }
+
         [WebMethod]
         public bool IsHaveTempPHBill(string Flag)
         {

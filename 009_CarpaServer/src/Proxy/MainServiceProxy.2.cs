@@ -125,7 +125,7 @@ namespace CarpaServer.Proxy {
         }
         
         public void MessageFetchValueFromServer(WebServiceSucceedEventHandler<IHashObject> onSuccess) {
-            Invoke<IHashObject>("MessageFetchValueFromServer", new HashObject(), onSuccess, null);
+            Invoke<IHashObject>("FetchValueFromServer", new HashObject(), onSuccess, null);
         }
         
         public void changeOnlineUserStatus(string status, WebServiceSucceedEventHandler onSuccess) {
@@ -163,6 +163,10 @@ namespace CarpaServer.Proxy {
         
         public void AddEventLog(string eventId, WebServiceSucceedEventHandler<string> onSuccess) {
             Invoke<string>("AddEventLog", new HashObject(new string[]{"eventId"},new object[]{eventId}), onSuccess, null);
+        }
+        
+        public void AddEventLog(string summary, string distinction, int offset, WebServiceSucceedEventHandler onSuccess) {
+            Invoke("AddEventLog", new HashObject(new string[]{"summary","distinction","offset"},new object[]{summary,distinction,offset}), onSuccess, null);
         }
         
         public void IsOpenPage(WebServiceSucceedEventHandler<bool> onSuccess) {
