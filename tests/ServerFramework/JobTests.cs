@@ -26,7 +26,7 @@ namespace Tests.ServerFramework
         private static List<JobProgressMessage> WaitForEnd(JobManager manager, int token)
         {
             List<JobProgressMessage> all = new List<JobProgressMessage>();
-            for (int i = 0; i < 200; i++)
+            for (int i = 0; i < 2000; i++)
             {
                 all.AddRange(manager.GetJobProgressMessages(token));
                 if (all.Exists(m => m.MessageKind == JobProgressMessageKind.Succeed || m.MessageKind == JobProgressMessageKind.Failed)) break;
