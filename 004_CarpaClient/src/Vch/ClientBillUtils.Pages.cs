@@ -589,12 +589,12 @@ namespace CarpaClient.Vch
 
         /// <summary>
         /// Whether a bill of this type keeps a warehouse on each line (its header warehouses are
-        /// then not required): a normal bill (kind 0, or BillType.Bill as the page's own
-        /// CheckMutiKtype reads it) of a multi-warehouse type (VchTypeHelper.MutilStocksVchtypes).
+        /// then not required): a normal bill (kind BillType.Bill, 0, as the page's own CheckMutiKtype
+        /// reads it) of a multi-warehouse type (VchTypeHelper.MutilStocksVchtypes).
         /// </summary>
         public static bool CheckMutiKtype(int billType, VchType vchType, int vchCode = 0)
         {
-            return (billType == 0 || billType == (int)BillType.Bill) && VchTypeHelper.MutilStocksVchtypes(vchType);
+            return billType == (int)BillType.Bill && VchTypeHelper.MutilStocksVchtypes(vchType);
         }
 
         /// <summary>

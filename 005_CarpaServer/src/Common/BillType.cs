@@ -137,10 +137,10 @@ namespace CarpaServer.Common
 		VoucherBill_PassVch = 210,//数量金额凭证单
 
         PRODUCEMODELBACK = PRODUCE_MOUDLE_VCHTYPE,//生产模板（DoProduceModelBill 的单据，客户端单据表 127）
-        //No file numbers these codes: own codes after the highest stated (452, the client's BillType)
-        XRK_VCHTYPE = 453,
-        TXRK_VCHTYPE = 454,
-        XFRK_VCHTYPE = 455,
+        //No file numbers these codes: own codes after the client's own bill codes (009 BillType, up to 3019), apart from every code a file states
+        XRK_VCHTYPE = 3020,
+        TXRK_VCHTYPE = 3021,
+        XFRK_VCHTYPE = 3022,
 
     }
 }

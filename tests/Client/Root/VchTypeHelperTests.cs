@@ -19,5 +19,15 @@ namespace Tests.Client.Root
             Assert.False(VchTypeHelper.OrderVchtypes((VchType)11));
             Assert.False(VchTypeHelper.OrderVchtypes(VchType.OrderBy));
         }
+
+        [Fact]
+        public void TheTablesAbbreviationIsTheCodeThatClientAndServerRead()
+        {
+            // 销售换货单 XH 160 in BillTypeExt's table: the client's double-grid set and the server's read the same bill.
+            Assert.Equal("XH", BillType.XH.CheckBillInfo(2, 1));
+            Assert.True(BillType.XH.IsDoubleGrid());
+            Assert.True(CarpaServer.Common.BillTypesHelper.IfDoubleGrid((CarpaServer.Common.BillType)(int)BillType.XH));
+            Assert.Equal((int)BillType.XH, (int)VchType.销售换货单);
+        }
     }
 }

@@ -3,8 +3,9 @@ namespace CarpaServer.Common.Proxy
     /// <summary>
     /// 单据类型（客户端单据页面所用的名称）.
     /// The client names about 1,250 members of this enum; they take the codes of BillType, which the server sends
-    /// with each bill. A name of a bill that BillType (009, 005) or CarpaClient.vch.VchConfig.VchType numbers has
-    /// that code; a name that no file numbers has a code of its own, in the last block.
+    /// with each bill. A name of a bill that the bill-type table (CarpaClient.BillTypeExt.GetBillTypes), BillType (009,
+    /// 005) or CarpaClient.vch.VchConfig.VchType numbers has that code, the table's first; a name that no file numbers
+    /// has a code of its own, in the last block.
     /// </summary>
     public enum VchType : int
     {
@@ -30,8 +31,8 @@ namespace CarpaServer.Common.Proxy
         调拨单 = 17,
         /// <summary>同价调拨单 (VchConfig.VchType.同价调拨单)</summary>
         同价调拨单 = 17,
-        /// <summary>调价单 (BillType.PRICE_ALLOT_VCHTYPE)</summary>
-        调价单 = 21,
+        /// <summary>调价单 (the bill-type table: TJ 57)</summary>
+        调价单 = (int)BillType.CHANGE_PRICE_VCHTYPE,
         /// <summary>变价调拨单 (VchConfig.VchType.变价调拨单)</summary>
         变价调拨单 = 21,
         /// <summary>采购单 (005 BillType.BUY_VCHTYPE)</summary>
@@ -48,8 +49,8 @@ namespace CarpaServer.Common.Proxy
         其他收入单 = 93,
         /// <summary>要货单 (005 BillType.GIVEME_VCHTYPE)</summary>
         要货单 = 126,
-        /// <summary>采购换货单 (VchConfig.VchType.采购换货单)</summary>
-        采购换货单 = 260,
+        /// <summary>采购换货单 (the bill-type table, CarpaClient.BillTypeExt.GetBillTypes: CH 161)</summary>
+        采购换货单 = (int)BillType.BUYGOODS_EXCHANGE_VCHTYPE,
         /// <summary>零售单 (BillType.RETAILSALE_VCHTYPE)</summary>
         零售单 = 305,
 
@@ -64,7 +65,7 @@ namespace CarpaServer.Common.Proxy
         StockTransfer = 调拨单,  // StockBill "调拨单"
         Allot = ALLOT_VCHTYPE,  // spelling
         ChangeToGoods = 变价调拨单,  // ChangeBillPage title "变价调拨单"
-        PriceAllot = 调价单,  // spelling
+        PriceAllot = (int)BillType.PRICE_ALLOT_VCHTYPE,  // spelling
         BuyBill = 采购单,  // spelling
         SaleRetBill = 销售退货单,  // SaleBillPage title "销售退货单"
         SALEBACK = 销售退货单,  // spelling
@@ -121,6 +122,20 @@ namespace CarpaServer.Common.Proxy
         仓库出库单 = (int)BillType.LIMIT_STORAGE_STOCKOUTBILL_QUERY,  // _vchUrl "仓库出库单"
         StockModi = (int)BillType.LIMIT_STORAGE_ALLOTBILL_QUERY,  // StockBillPage title "仓库调拨单", _vchUrl 420
 
+        // Names of the bill-type table (CarpaClient.BillTypeExt.GetBillTypes), one with 单 less: its codes.
+        其他入库 = (int)BillType.OTHERINBILLL_VCHTYPE, 委托代销结算 = (int)BillType.COMMISSION_SALE_GATHERING_VCHTYPE, 收款 = (int)BillType.GATHERING_VCHTYPE,
+        生产拆装 = (int)BillType.PRODUCE_VCHTYPE, 采购入库 = (int)BillType.BUY_VCHTYPE, 采购退货 = (int)BillType.BUYBACK_VCHTYPE,
+        销售退货 = (int)BillType.SALEBACK_VCHTYPE, 零售 = (int)BillType.RETAILSALE_VCHTYPE,
+        // Names that BillType gives a code too: BillType's code (one name, one code).
+        CHECK = (int)BillType.CHECK, CombinationBill = (int)BillType.CombinationBill, CostAdjustBill = (int)BillType.CostAdjustBill,
+        ExchangeBill = (int)BillType.ExchangeBill, MOVE = (int)BillType.MOVE, Order = (int)BillType.Order, OrderBill = (int)BillType.OrderBill,
+        PriceAdjust = (int)BillType.PriceAdjust, Purchase = (int)BillType.Purchase, PurchaseBill = (int)BillType.PurchaseBill,
+        PurchaseOrder = (int)BillType.PurchaseOrder, RetailReturn = (int)BillType.RetailReturn, SaleReturn = (int)BillType.SaleReturn,
+        StockOverflow = (int)BillType.StockOverflow, TransferBill = (int)BillType.TransferBill, 入库单 = (int)BillType.入库单, 出库单 = (int)BillType.出库单,
+        商品拆分单 = (int)BillType.商品拆分单, 完工入库单 = (int)BillType.完工入库单, 拆分单 = (int)BillType.拆分单, 生产领料单 = (int)BillType.生产领料单, 组装单 = (int)BillType.组装单,
+        进货单 = (int)BillType.进货单, 退货 = (int)BillType.退货, 配货单 = (int)BillType.配货单, 领料单 = (int)BillType.领料单, 销售 = (int)BillType.销售,
+        BJD = 报价单,  // the table: 报价单 BJD 184
+
         // No file numbers the codes below: each is a code of its own, from 1864 on, after BillType's own codes (the two share the bill codes).
         ADJBOM = 1864, ADJENTRY = 1865, ADJPAPER = 1866, ADJPL = 1867, ADJSWITCH = 1868,
         AData = 1869, AJJifengDuiHuan = 1870, AJSaleReturn = 1871, ALLCADJUST = 1872, ALLOTDATA_VCHTYPE = 1873,
@@ -135,7 +150,7 @@ namespace CarpaServer.Common.Proxy
         AssembStockBill = 1914, Assembly = 1915, AssemblyOrder = 1916, AssessmentSheets = 1917, AssetBill = 1918,
         AssetDisposal = 1919, AssetImpairment = 1920, AssetPurchase = 1921, AssetUpdate = 1922, BARTER = 1923,
         BARTERMOVE = 1924, BFQR = 1925, BHD = 1926, BILL1053 = 1927, BIZINQUIRY_LOCAL = 1928,
-        BJD = 1929, BJDB = 1930, BLGZCK = 1931, BLGZRK = 1932, BLSL = 1933,
+        BJDB = 1930, BLGZCK = 1931, BLGZRK = 1932, BLSL = 1933,
         BMBH = 1934, BOUINCOME = 1935, BSJF = 1936, BUYDEVOLVE = 1937, BUYDEVOLVE_DIY = 1938,
         BYD = 1939, BackBill = 1940, BackBrowse = 1941, BackExpressPayment = 1942, BackSalInvoic = 1943,
         BackSale = 1944, BackToDraw = 1945, BackToPurchase = 1946, BackToSale = 1947, BackToSaleQuote = 1948,
@@ -150,7 +165,7 @@ namespace CarpaServer.Common.Proxy
         CASHALLOTRAY_VCHTYPE = 1989, CASHSALE = 1990, CASH_ALLOTRETURN_VCHTYPE = 1991, CASH_ALLOT_VCHTYPE = 1992, CCZKAOSBalance = 1993,
         CCZKAOSBalance1 = 1994, CCZKYCBalance = 1995, CFXSD = 1996, CGDD = 1997, CGJHSD = 1998,
         CGRK = 1999, CGTH = 2000, CGYDEX = 2001, CGYTLAZJH = 2002, CGYTLAZRK = 2003,
-        CGYTLAZSD = 2004, CGYTLAZSH = 2005, CHECK = 2006, CHGE_DRA = 2007, CKD = 2008,
+        CGYTLAZSD = 2004, CGYTLAZSH = 2005, CHGE_DRA = 2007, CKD = 2008,
         COLLECTIONFORINVOICE_VCHTYPE = 2009, COLLECTION_VCHTYPE = 2010, COMMISSION = 2011, CONSIGNMENT_RETURN_VCHTYPE = 2012, CONSIGNMENT_VCHTYPE = 2013,
         COSTADJ = 2014, COSTBILL = 2015, COSTMODI = 2016, COSTPRICE = 2017, CR_PACKING_111 = 2018,
         CTDB = 2019, CUD_BILL = 2020, CVACTION_321 = 2021, CWBXD_66 = 2022, CWSFJ_161 = 2023,
@@ -158,11 +173,11 @@ namespace CarpaServer.Common.Proxy
         CWYSD_11 = 2029, CapitalAdjust = 2030, CapitalAdjustedDesc = 2031, CarpaExpenseIn = 2032, CarpaExpenseOut = 2033,
         CarpaInformationFeeIn = 2034, CarpaInformationFeeOut = 2035, CarpaJieAgreement = 2036, CarpaLibraryInOrder = 2037, CarpaPayAgreement = 2038,
         CarpaSwitchBill = 2039, CashTransfer = 2040, Cashhandover = 2041, Catering = 2042, ChangesType = 2043,
-        CheckBill = 2044, ChildOrderBill = 2045, ComPurRat = 2046, ComSaleReceipt = 2047, CombinationBill = 2048,
+        CheckBill = 2044, ChildOrderBill = 2045, ComPurRat = 2046, ComSaleReceipt = 2047, 
         ComboOrder = 2049, ComboSale = 2050, CommJobs = 2051, Commission = 2052, CommissionOthIn = 2053,
         CommissionOthOut = 2054, CommissionOther = 2055, CommodityAdjusting = 2056, CommonnessAdjusting = 2057, ConfigBill = 2058,
         ConfirmValue = 2059, ConsignDlyBill = 2060, ConsignDlyOther = 2061, ConsignPayBill = 2062, ConsignRetBill = 2063,
-        Consignment = 2064, ConvertBill = 2065, CostAdjustBill = 2066, CostFee = 2067, DAMGE = 2068,
+        Consignment = 2064, ConvertBill = 2065, CostFee = 2067, DAMGE = 2068,
         DAMGECUR = 2069, DAMGEEXP = 2070, DAMGELOSS = 2071, DB = 2072, DBD_16 = 2073,
         DB_14 = 2074, DCBSD_146 = 2075, DCFSD_145 = 2076, DDXSFH_100 = 2077, DDXSTH_101 = 2078,
         DEFAULTSBALLOT_VCHTYPE = 2079, DEPTFEECOLLECTION = 2080, DHCGRK = 2081, DHD = 2082, DHJHCGRK = 2083,
@@ -175,7 +190,7 @@ namespace CarpaServer.Common.Proxy
         Draw = 2114, Drying = 2115, DyncSale = 2116, EBillExchange = 2117, EG_DELIVER_ORDER = 2118,
         EG_DELIVER_ORDER_NO_TAX = 2119, EG_EXCHANGE_ALLOT_ORDER = 2120, EG_EXCHANGE_ORDER = 2121, EG_TRANSFER_OUT_ORDER = 2122, ESTIMATE_TRANSPORT_BILL = 2123,
         EXCHANGE = 2124, EXPORTPAPER = 2125, EXSALEVCH = 2126, EXSALEVCH2 = 2127, EmpCommission = 2128,
-        ExProcessin = 2129, ExProcessot = 2130, Exchange2Bill = 2131, ExchangeBill = 2132, Expenses = 2133,
+        ExProcessin = 2129, ExProcessot = 2130, Exchange2Bill = 2131, Expenses = 2133,
         FH = 2134, FHRETURNPAPER = 2135, FINREC = 2136, FKTZD = 2137, FN = 2138,
         FRANCHISERIN = 2139, FRANCHISERINACCETP = 2140, FRANCHISERINRETURN = 2141, FRANCHISERORDER = 2142, FRANCHISEROUT = 2143,
         FRANCHISERRETURN = 2144, FREIGHT = 2145, FactMove = 2146, FeeBackCost = 2147, FeeBill = 2148,
@@ -198,11 +213,11 @@ namespace CarpaServer.Common.Proxy
         LSHH_154 = 2229, LSLB_21 = 2230, LSTH_151 = 2231, LatentGoodsDosing = 2232, Lease = 2233,
         LendIn = 2234, LendInBack = 2235, LendOutBack = 2236, LimitOrder = 2237, Llbill = 2238,
         LossOdr = 2239, LossReport = 2240, LsLend = 2241, LssjBackOrder = 2242, LssjBill = 2243,
-        MESProWorkOrder = 2244, MESReport = 2245, MFVCH = 2246, MOVE = 2247, MOVEIN = 2248,
+        MESProWorkOrder = 2244, MESReport = 2245, MFVCH = 2246, MOVEIN = 2248,
         MOVEOUT = 2249, MRP = 2250, MRPBOM = 2251, MakeUpClothBill_Type126 = 2252, MarketPriceBill_Type11 = 2253,
         MaterialPicking = 2254, ModificationBill = 2255, Move = 2256, MovementBill = 2257, NormalCost = 2258,
         NotPickUpGoods = 2259, ORDERSALEVCH = 2260, ORDERSALEVCH2 = 2261, OUTPUT = 2262, OUTPUTRETURN = 2263,
-        OUTSALEVCH = 2264, OfferSendStread = 2265, Order = 2266, OrderAfterSale = 2267, OrderBill = 2268,
+        OUTSALEVCH = 2264, OfferSendStread = 2265, OrderAfterSale = 2267, 
         OrderBy = 2269, OrderByGoodsTraceNoSale = 2270, OrderList = 2271, OrderPurchase = 2272, OrderSl = 2273,
         OrderVendor = 2274, OtherBuyNotStock = 2275, OtherBuyReturnNotStock = 2276, OtherExpense = 2277, OtherInNotice = 2278,
         OtherLend = 2279, OtherSaleNotStock = 2280, OtherSaleReturnNotStock = 2281, OtherSl = 2282, OtherSl2 = 2283,
@@ -224,7 +239,7 @@ namespace CarpaServer.Common.Proxy
         PopPurchase = 2359, PopReturnBill = 2360, PositionAdjustment = 2361, PostStockJHT = 2362, PostStockScPt = 2363,
         PrAdditions = 2364, PrDeduct = 2365, PrchsAgw = 2366, PrchsAgwhBrokerage = 2367, PrchsAgwhDouble = 2368,
         PrchsRtnitemSp = 2369, PrchsRtnitemWH = 2370, Preempt = 2371, Preference = 2372, PrepareOrder = 2373,
-        Price = 2374, PriceAdd = 2375, PriceAddBPay = 2376, PriceAdjust = 2377, PriceCheck = 2378,
+        Price = 2374, PriceAdd = 2375, PriceAddBPay = 2376, PriceCheck = 2378,
         PrimeIn = 2379, PrimeOrder = 2380, PrimeOut = 2381, PrintSale = 2382, ProFixPayIn = 2383,
         ProFixPayOut = 2384, ProOtherIn = 2385, ProTakeBill = 2386, ProcessAssignCollection = 2387, ProcessInventoryIn = 2388,
         ProcessReturnOut = 2389, ProcessReturnStock = 2390, ProcurementStock = 2391, ProdCostDistribute = 2392, ProdDraw = 2393,
@@ -232,8 +247,8 @@ namespace CarpaServer.Common.Proxy
         ProductInner = 2399, ProductOrder = 2400, ProductReceiveApplyFor = 2401, ProductSchedule = 2402, ProductionOrder = 2403,
         Profit = 2404, ProfitBill = 2405, ProfitOdr = 2406, ProfitSurvey = 2407, ProgressTask = 2408,
         ProjectBill = 2409, PshInBill = 2410, PshOutBill = 2411, PtypeAmortize = 2412, PtypeAskBill = 2413,
-        PtypeQuoteBill = 2414, PtypeWarehouseDistr = 2415, PurOrder = 2416, Purchase = 2417, PurchaseBill = 2418,
-        PurchaseBill_Type25 = 2419, PurchaseMosaic = 2420, PurchaseOrder = 2421, PurchaseOut = 2422, PurchaseRefund = 2423,
+        PtypeQuoteBill = 2414, PtypeWarehouseDistr = 2415, PurOrder = 2416, 
+        PurchaseBill_Type25 = 2419, PurchaseMosaic = 2420, PurchaseOut = 2422, PurchaseRefund = 2423,
         PurchaseRefundReceipt = 2424, PurchaseRequisition = 2425, PurchaseRetBill = 2426, PurchaseReturnBill_Type142 = 2427, PurchaseVoucher = 2428,
         QA = 2429, QB = 2430, QD = 2431, QE = 2432, QH = 2433,
         QK = 2434, QL = 2435, QTKD = 2436, QUOTATION_VCHTYPE = 2437, Quotation = 2438,
@@ -245,7 +260,7 @@ namespace CarpaServer.Common.Proxy
         RelatedProductDosing = 2464, ReleaseAssembledOrderDetails = 2465, ReleaseAssembledOrderOverallProduction = 2466, ReleaseAssembledOrderSubproduct = 2467, ReplishApply = 2468,
         ReplyPrice = 2469, RequestOutStock = 2470, RequestProcess = 2471, RequestProductionIn = 2472, RequestReturnProcess = 2473,
         RequestReturnStock = 2474, Restore = 2475, Resver = 2476, RetailBackDtl = 2477, RetailBill_Type139 = 2478,
-        RetailBill_Type14 = 2479, RetailInvoice = 2480, RetailReturn = 2481, RetailReturnBill = 2482, RetailSaleOrderBill = 2483,
+        RetailBill_Type14 = 2479, RetailInvoice = 2480, RetailReturnBill = 2482, RetailSaleOrderBill = 2483,
         RetreatGoods = 2484, ReturnBill = 2485, ReturnBill2 = 2486, ReturnBrg = 2487, ReturnDetail = 2488,
         ReturnRbt = 2489, RtnPurchase = 2490, RtnSale = 2491, SA = 2492, SALEDAILY = 2493,
         SALEDEVOLVE = 2494, SALEINVOICERETURN_VCHTYPE = 2495, SALEINVOICE_RETURN_VCHTYPE = 2496, SALEORDERQCCHK_VCHTYPE = 2497, SALEQCHK_VCHTYPE = 2498,
@@ -261,7 +276,7 @@ namespace CarpaServer.Common.Proxy
         SaleClearChange = 2544, SaleClearRefund = 2545, SaleCtr = 2546, SaleCustomer = 2547, SaleDD = 2548,
         SaleDelivery = 2549, SaleGoods = 2550, SaleLend = 2551, SaleLendBack = 2552, SaleOut = 2553,
         SalePAddAtype = 2554, SalePAddMoney = 2555, SalePAddVip = 2556, SalePAddVip1 = 2557, SalePrgRat = 2558,
-        SalePricedGoods = 2559, SaleQuote = 2560, SaleRefund = 2561, SaleRefundVoucher = 2562, SaleReturn = 2563,
+        SalePricedGoods = 2559, SaleQuote = 2560, SaleRefund = 2561, SaleRefundVoucher = 2562, 
         SaleSNReturn = 2564, SaleVipAtype = 2565, Sales = 2566, SalesBack2 = 2567, SalesOrders = 2568,
         SamePrevSite = 2569, ScCashIncomePayoutBill_OtherIn = 2570, ScCashIncomePayoutBill_RetailIncomeDecree = 2571, ScCusFin = 2572, ScCusRat = 2573,
         ScCusScPt = 2574, ScCusSep = 2575, ScGoodsParts_GoodsOut = 2576, ScGoodsParts_PurchBackOut = 2577, ScGoodsParts_PurchIn = 2578,
@@ -271,10 +286,10 @@ namespace CarpaServer.Common.Proxy
         SellVoucher = 2594, SheBei = 2595, ShopAppro = 2596, ShopCounterList = 2597, ShopOrder = 2598,
         SnAdj = 2599, SnMv = 2600, Sr_presaleorder = 2601, Sr_return = 2602, StockAdd = 2603,
         StockBill = 2604, StockDistPurchaseBill = 2605, StockInBill = 2606, StockLoss = 2607, StockOutBill = 2608,
-        StockOverflow = 2609, StoreBill = 2610, StoreRequisitionOrder = 2611, StoreSaveRed = 2612, SubInWarehouse = 2613,
+        StoreBill = 2610, StoreRequisitionOrder = 2611, StoreSaveRed = 2612, SubInWarehouse = 2613,
         SubLeftScore = 2614, SubOutWarehouse = 2615, SubScoreExpress = 2616, SubScoreReturn = 2617, SubTakeBill = 2618,
         SwitchBill = 2619, TDKD = 2620, TFQR = 2621, TSXSD = 2622, Take_back = 2623,
-        TheRetailBill = 2624, Trade = 2625, TradeToReturn = 2626, TransferBill = 2627, TransferIn = 2628,
+        TheRetailBill = 2624, Trade = 2625, TradeToReturn = 2626, TransferIn = 2628,
         TransferInOut = 2629, TransformBill = 2630, TuiHuo = 2631, UNSBALLOT_VCHTYPE = 2632, USERBLACK_VCHTYPE = 2633,
         USERWHITE_VCHTYPE = 2634, UnPreempt = 2635, VCH_BUYCHECK = 2636, VCH_BuyLC = 2637, VCH_CSSC = 2638,
         VCH_ChangeOut = 2639, VCH_InnerIn = 2640, VCH_OtherInErrQtyAdj = 2641, VCH_OtherInLaybyAdj = 2642, VCH_PHPHOUT = 2643,
@@ -309,47 +324,47 @@ namespace CarpaServer.Common.Proxy
         Vch圆织米坯生产入库单 = 2784, Vch圆织米坯生产退货单 = 2785, Vch小修领料单 = 2786, Vch小修领料退货单 = 2787, Vip储值卡 = 2788,
         不限制商品可用比对 = 2789, 付款即时收货 = 2790, 代销单 = 2791, 代销结算红单 = 2792, 会员促销销售单 = 2793,
         供应商返利结算单 = 2794, 供应商退货单 = 2795, 供应商退货结算单 = 2796, 借出出单 = 2797, 借货销售单 = 2798,
-        储值卡 = 2799, 储值卡卡内余额转现 = 2800, 入库单 = 2801, 入库通知单 = 2802, 其他入库 = 2803,
-        其它往来单 = 2804, 出入库调整单 = 2805, 出库单 = 2806, 出库通知单 = 2807, 分店采购单 = 2808,
+        储值卡 = 2799, 储值卡卡内余额转现 = 2800, 入库通知单 = 2802, 
+        其它往来单 = 2804, 出入库调整单 = 2805, 出库通知单 = 2807, 分店采购单 = 2808,
         分店销售单 = 2809, 初期余额 = 2810, 到货通知单 = 2811, 副产品入库单 = 2812, 加工单 = 2813,
         加工收回单 = 2814, 加盟店调拨 = 2815, 区间用户可用商品比对 = 2816, 单位订货 = 2817, 卡片归还单 = 2818,
         卡片领用单 = 2819, 即时要货申请 = 2820, 原料出库单 = 2821, 原料投入单 = 2822, 发货单 = 2823,
-        同价销售单 = 2824, 商品产出单 = 2825, 商品入库单 = 2826, 商品出库单 = 2827, 商品拆分单 = 2828,
+        同价销售单 = 2824, 商品产出单 = 2825, 商品入库单 = 2826, 商品出库单 = 2827, 
         商品生产转换单 = 2829, 商品盘点单 = 2830, 商品组装单 = 2831, 商品调拨单 = 2832, 大卖场零售单 = 2833,
-        大卖场零售退货单 = 2834, 委外单 = 2835, 委托代销 = 2836, 委托代销单 = 2837, 委托代销结算 = 2838,
-        委托加工领料 = 2839, 完工入库单 = 2840, 客户合并单 = 2841, 客户账户转预收 = 2842, 工序委外单 = 2843,
+        大卖场零售退货单 = 2834, 委外单 = 2835, 委托代销 = 2836, 委托代销单 = 2837, 
+        委托加工领料 = 2839, 客户合并单 = 2841, 客户账户转预收 = 2842, 工序委外单 = 2843,
         差异验收单 = 2844, 序列号入库 = 2845, 序列号母公司 = 2846, 库存商品调价单 = 2847, 库存调价单 = 2848,
         库存销售发票 = 2849, 废品入库单 = 2850, 彩妆盒 = 2851, 往来借方调整 = 2852, 往来贷方调整 = 2853,
         批发单位复核 = 2854, 批发单位补进货 = 2855, 批发建议单 = 2856, 批发异动退货单 = 2857, 批发要货申请 = 2858,
-        批发订货单 = 2859, 拆分单 = 2860, 拆卸单 = 2861, 拆装单 = 2862, 收款 = 2863,
+        批发订货单 = 2859, 拆卸单 = 2861, 拆装单 = 2862, 
         收货即时付款 = 2864, 整单工序委外结算 = 2865, 整单工序委外订货单 = 2866, 无仓库零售发货单 = 2867, 智能分拣 = 2868,
         服务项目充值 = 2869, 期初预付 = 2870, 期初预收 = 2871, 次卡消费 = 2872, 汇总收款单 = 2873,
         物价调整单 = 2874, 物料加工单 = 2875, 物料需求单 = 2876, 物料需求明细 = 2877, 特价销售单 = 2878,
-        特约代销进货单 = 2879, 特约代销退货结算单 = 2880, 生产拆装 = 2881, 生产补货单 = 2882, 生产订单 = 2883,
-        生产调整单 = 2884, 生产退料 = 2885, 生产退料单 = 2886, 生产领料 = 2887, 生产领料单 = 2888,
+        特约代销进货单 = 2879, 特约代销退货结算单 = 2880, 生产补货单 = 2882, 生产订单 = 2883,
+        生产调整单 = 2884, 生产退料 = 2885, 生产退料单 = 2886, 生产领料 = 2887, 
         生活馆零售单 = 2889, 直接冲销 = 2890, 直接生产入库单 = 2891, 直接转仓 = 2892, 直接退货单 = 2893,
         直运入库通知单 = 2894, 直运出库通知单 = 2895, 租赁订单 = 2896, 租赁预订单 = 2897, 移库通知单 = 2898,
-        组合单据 = 2899, 组合套件销售单 = 2900, 组合套件销售退货单 = 2901, 组装单 = 2902, 组装合单 = 2903,
+        组合单据 = 2899, 组合套件销售单 = 2900, 组合套件销售退货单 = 2901, 组装合单 = 2903,
         组装拆卸单 = 2904, 耗损单 = 2905, 草稿 = 2906, 药品配方调剂单 = 2907, 要货出库通知 = 2908,
         要货批复 = 2909, 调拨入库单 = 2910, 调拨出库单 = 2911, 调拨开单 = 2912, 调拨转出单 = 2913,
         调整入库单 = 2914, 调整出库单 = 2915, 账户退款 = 2916, 购进 = 2917, 购销退货并单 = 2918,
         费用入库单 = 2919, 费用报销单 = 2920, 费用申请单 = 2921, 费用调整单 = 2922, 资产购置单 = 2923,
-        进仓 = 2924, 进货 = 2925, 进货单 = 2926, 进货换货单 = 2927, 进货退货单 = 2928,
-        退仓 = 2929, 退货 = 2930, 退货入库单 = 2931, 退货单 = 2932, 退货残次 = 2933,
-        送货单 = 2934, 通用出库单 = 2935, 配货单 = 2936, 配货通知单 = 2937, 配送 = 2938,
-        配送退货 = 2939, 配送验收 = 2940, 采购 = 2941, 采购价格调整单 = 2942, 采购入库 = 2943,
+        进仓 = 2924, 进货 = 2925, 进货换货单 = 2927, 进货退货单 = 2928,
+        退仓 = 2929, 退货入库单 = 2931, 退货单 = 2932, 退货残次 = 2933,
+        送货单 = 2934, 通用出库单 = 2935, 配货通知单 = 2937, 配送 = 2938,
+        配送退货 = 2939, 配送验收 = 2940, 采购 = 2941, 采购价格调整单 = 2942, 
         采购到货 = 2944, 采购报价单 = 2945, 采购换货入库 = 2946, 采购换货出库 = 2947, 采购换货补差价单 = 2948,
         采购收货 = 2949, 采购溢余入库 = 2950, 采购结算单 = 2951, 采购计划 = 2952, 采购订单汇总 = 2953,
         采购订货单 = 2954, 采购请货 = 2955, 采购购进汇总单 = 2956, 采购运费 = 2957, 采购进价调整 = 2958,
-        采购进货单 = 2959, 采购进货大单 = 2960, 采购退仓 = 2961, 采购退货 = 2962, 采购退货入库单 = 2963,
-        采购退货通知单 = 2964, 采购送货 = 2965, 采购验货单 = 2966, 销售 = 2967, 销售出货单 = 2968,
+        采购进货单 = 2959, 采购进货大单 = 2960, 采购退仓 = 2961, 采购退货入库单 = 2963,
+        采购退货通知单 = 2964, 采购送货 = 2965, 采购验货单 = 2966, 销售出货单 = 2968,
         销售发货单 = 2969, 销售发货大单 = 2970, 销售合同单 = 2971, 销售开票 = 2972, 销售开票单 = 2973,
         销售报价单 = 2974, 销售拆卸单 = 2975, 销售换货入库 = 2976, 销售换货出库 = 2977, 销售改价 = 2978,
         销售服务单 = 2979, 销售订货单 = 2980, 销售请货 = 2981, 销售调拨转出单 = 2982, 销售跟车款 = 2983,
-        销售退仓 = 2984, 销售退货 = 2985, 销售配货单 = 2986, 销货 = 2987, 门店临时要货 = 2988,
-        门店要货单 = 2989, 门店要货申请 = 2990, 门店调拨单 = 2991, 门店配送单 = 2992, 零售 = 2993,
+        销售退仓 = 2984, 销售配货单 = 2986, 销货 = 2987, 门店临时要货 = 2988,
+        门店要货单 = 2989, 门店要货申请 = 2990, 门店调拨单 = 2991, 门店配送单 = 2992, 
         零售出库 = 2994, 零售发货单 = 2995, 零售异动退货单 = 2996, 零售换货单 = 2997, 零售残次 = 2998,
         零售汇总调价单 = 2999, 零售调价单 = 3000, 零售赠送 = 3001, 零售销售大单 = 3002, 需求单 = 3003,
-        预付单 = 3004, 预收 = 3005, 预收单 = 3006, 领料单 = 3007, 验收退货 = 3008,
+        预付单 = 3004, 预收 = 3005, 预收单 = 3006, 验收退货 = 3008,
     }
 }
