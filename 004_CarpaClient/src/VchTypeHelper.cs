@@ -165,11 +165,6 @@ namespace CarpaClient
             VchType.采购换货入库, VchType.采购换货出库, VchType.采购换货补差价单, VchType.销售换货入库, VchType.销售换货出库, VchType.零售换货单
         };
 
-        private static readonly VchType[] doubleGrids =
-        {
-            VchType.盘点单, VchType.销售换货单, VchType.采购换货单
-        };
-
         private static readonly VchType[] comFins =
         {
             VchType.ASSEMBLE_VCHTYPE, VchType.Asemble, VchType.Assembly, VchType.AssemblyOrder, VchType.CombinationBill,
@@ -418,6 +413,18 @@ namespace CarpaClient
             VchType.DisCountSales
         };
 
+        // 分级审核: the bill types the audit pages list (AuditingBillReportAction, branches on)
+        private static readonly int[] audits = { 8, 11, 24, 12, 45, 7, 34, 6, 17, 21, 9, 14, 57, 16, 211, 218, 212, 221, 222, 223, 224, 232, 234, 4, 66, 115, 116, 128, 129, 125, 35, 36, 93, 77, 126, 139, 150, 251, 252, 78, 84, 85, 100, 253 };
+
+        /// <summary>
+        /// Whether the bill's feature code in the bill-type table (BillTypeExt.GetBillTypes: K 库存, KK two warehouses, P 仓库单据, ...) holds code; a bill the table lacks has none.
+        /// </summary>
+        private static bool HasFeature(VchType vchtype, string code)
+        {
+            string features = ((BillType)(int)vchtype).CheckBillInfo(2, 4);
+            return features != null && features.Contains(code);
+        }
+
         /// <summary>
         /// 单据类型是否是所给类型之一
         /// </summary>
@@ -431,10 +438,10 @@ namespace CarpaClient
             return false;
         }
 
-        // 分级审核 (BillModel.LayeredAudits): no stated member's name or comment says audit (审核), nor does any own-block name; the set holds nothing.
+        // 分级审核 (BillModel.LayeredAudits): the bills the audit pages list (AuditingBillReportAction, AuditingBillCenterAction: vchtype in (...), branches on).
         public static bool AllAuditVchtypes(VchType vchtype)
         {
-            return false;
+            return System.Array.IndexOf(audits, (int)vchtype) >= 0;
         }
 
         // 商品单据: the codes that MyAuditAction.GetDetailData costs inside this set's branch (17, 126, 139, 14, 9, 152, 87, 71, 88, 72, and 16), and GoodsVchtypes.
@@ -485,10 +492,10 @@ namespace CarpaClient
             return CheckExists(vchtype, counts);
         }
 
-        // 双表格: PrintRunner's branch in this set titles 盘点单's second grid "入库商品" and the others "换入/换出商品" (换货: 销售换货单, 采购换货单); no own-block name says double grid.
+        // 双表格: BillTypeExt.IsDoubleGrid's bills (销售换货, 采购换货, 生产拆装, 维修单, 上门维修单), as the server's BillTypesHelper.DoubleGridBills.
         public static bool BillDoubleGrid(VchType vchtype)
         {
-            return CheckExists(vchtype, doubleGrids);
+            return ((BillType)(int)vchtype).IsDoubleGrid();
         }
 
         // 费用类 (BillPage.Events, "费用 fee/expense"): 费用单, Cost (现金费用单) and own-block names that spell expense, fee or 费用.
@@ -581,16 +588,16 @@ namespace CarpaClient
             return CheckExists(vchtype, saleCostPrices);
         }
 
-        // 负库存检查: no stated member's name or comment says which bills check negative stock, nor does any own-block name; the set holds nothing.
+        // 负库存检查 (the picks check the warehouse's stock of each goods): the bills whose feature code in the bill-type table holds K (库存).
         public static bool CheckStockNegtVchtypes(VchType vchtype, string gridName)
         {
-            return false;
+            return HasFeature(vchtype, "K");
         }
 
-        // 允许复制的单据: no stated member's name or comment says copy, nor does any own-block name; the set holds nothing.
+        // 允许复制的单据 (BusinessDraftReport copies a goods draft, CopyBillAction's category "G"): the bills whose feature code holds P (仓库单据), and 组合单据 that the copy's own branch handles.
         public static bool CopyVchTypes(VchType vchtype)
         {
-            return false;
+            return HasFeature(vchtype, "P") || vchtype == VchType.组合单据;
         }
 
         // 成本 (cost): 成本调整单 (成本调价单) and own-block names that spell cost or 成本.
@@ -599,22 +606,22 @@ namespace CarpaClient
             return CheckExists(vchtype, costs);
         }
 
-        // 默认仓库: no stated member's name or comment says default warehouse, nor does any own-block name; the set holds nothing.
+        // 默认仓库 (a bill with no warehouse chosen takes the default one): the bills whose feature code holds K (库存).
         public static bool DefKtypeVchtypes(VchType vchtype)
         {
-            return false;
+            return HasFeature(vchtype, "K");
         }
 
         // 折扣 (discount): the same members as DisCountVchtypes.
         public static bool Discount_VchTypes(VchType vchtype)
         {
-            return CheckExists(vchtype, discounts);
+            return DisCountVchtypes(vchtype);
         }
 
-        // 折扣 (discount): no stated member's name or comment says discount; own-block DisCountSales.
+        // 折扣 (discount): the bills of 税折 (BillTypeExt.IsTaxDiscountBill) and own-block DisCountSales.
         public static bool DisCountVchtypes(VchType vchtype)
         {
-            return CheckExists(vchtype, discounts);
+            return ((BillType)(int)vchtype).IsTaxDiscountBill() || CheckExists(vchtype, discounts);
         }
 
         // 费用 (fee): the same members as BillExpenses.
@@ -683,46 +690,46 @@ namespace CarpaClient
             return CheckExists(vchtype, largess);
         }
 
-        // 分仓 (BillModel.MutilStock): no stated member's name or comment says multi-warehouse; own-block PDMultiWarehouses.
+        // 分仓 (BillModel.MutilStock, each line keeps a warehouse): the bills with one warehouse, K and not KK in the feature code, as the server's BillTypesHelper.IfMultiKTypeOrder; own-block PDMultiWarehouses.
         public static bool MutilStocksVchtypes(VchType vchtype)
         {
-            return CheckExists(vchtype, multiStocks);
+            return HasFeature(vchtype, "K") && !HasFeature(vchtype, "KK") || CheckExists(vchtype, multiStocks);
         }
 
-        // 明码录入: no stated member's name or comment says MXM input, nor does any own-block name; the set holds nothing.
+        // 明码录入 (SaleBillPage's detail-code input columns; GoodsPage.7 lets a hand-kept code be typed only here and on OtherStoreIn): the bills that take goods in, as BuyInStockVchtypes.
         public static bool MxmInputVchtypes(VchType vchtype)
         {
-            return false;
+            return BuyInStockVchtypes(vchtype);
         }
 
-        // 明码管理: no stated member's name or comment says MXM management, nor does any own-block name; the set holds nothing.
+        // 明码管理 (SaleBillPage's detail-code columns of goods sold, TradeversionManager's S mode): the bills that give goods out, as SlOutVchTypes.
         public static bool MxmMangeVchtypes(VchType vchtype)
         {
-            return false;
+            return SlOutVchTypes(vchtype);
         }
 
-        // 单价金额不可改 (LendBillPage): no stated member's name or comment says it, nor does any own-block name; the set holds nothing.
+        // 单价金额不可改 (LendBillPage): the return bills of that page, 借进还出 and 借出还回, whose lines come from the lend bill they return (its SaleOrder button is shown for them alone).
         public static bool NoChangeVchtypes(VchType vchtype)
         {
-            return false;
+            return CheckExists(vchtype, VchType.LendAccountIn, VchType.LendAccountOut);
         }
 
         // 无明细类型: TradeversionManager.PGShowMxmByBarCode calls these "双GRID类型的", so the same members as BillDoubleGrid.
         public static bool NoDetailVchtypes(VchType vchtype)
         {
-            return CheckExists(vchtype, doubleGrids);
+            return BillDoubleGrid(vchtype);
         }
 
-        // 不打折: no stated member's name or comment says no discount, nor does any own-block name; the set holds nothing.
+        // 不打折 (AppUtilsClient's default discount, GoodsPage.26): the bills outside 税折 (BillTypeExt.IsTaxDiscountBill).
         public static bool NoDiscountVchTypes(VchType vchtype)
         {
-            return false;
+            return !DisCountVchtypes(vchtype);
         }
 
-        // 无库位: no stated member's name or comment says no bin (库位), nor does any own-block name; the set holds nothing.
+        // 无库位 (the bin checks and selectors): the bills whose feature code holds no K (库存): a bill without a warehouse has no bin.
         public static bool NoKwTypeVchtypes(VchType vchtype)
         {
-            return false;
+            return !HasFeature(vchtype, "K");
         }
 
         // CourseManageReport "过账后不允许修改或删除的调拨单、盘点单、零售单、收银单、报损单、报溢单" (no member is named 收银单).
@@ -731,28 +738,28 @@ namespace CarpaClient
             return CheckExists(vchtype, noModis);
         }
 
-        // 无副单位数量: no stated member's name or comment says it, nor does any own-block name; the set holds nothing.
+        // 无副单位数量: the bills whose feature code holds no P (仓库单据), which have no goods lines.
         public static bool NoSideQtyVchtypes(VchType vchtype)
         {
-            return false;
+            return !HasFeature(vchtype, "P");
         }
 
-        // 无序列号: no stated member's name or comment says no serial number, nor does any own-block name; the set holds nothing.
+        // 无序列号 (the serial-number columns and windows): the bills whose feature code holds no K (库存): a bill that moves no stock keeps no serial numbers.
         public static bool NoSNVchtypes(VchType vchtype)
         {
-            return false;
+            return !HasFeature(vchtype, "K");
         }
 
-        // 过账前可打印: no stated member's name or comment says it, nor does any own-block name; the set holds nothing.
+        // 过账前可打印 (PrintRunner, "已配置单据过账之前不能打印"): the bills that BillTypeExt.IsPrintTipRequired keeps from the print of a save (orders, invoices, quotes, ...).
         public static bool NotBeforeSettlePrintVchtypes(VchType vchtype)
         {
-            return false;
+            return !((BillType)(int)vchtype).IsPrintTipRequired();
         }
 
-        // 不显示库位数量: no stated member's name or comment says it, nor does any own-block name; the set holds nothing.
+        // 不显示库位数量 (GoodsPage.4's bin selector): the same members as NoKwTypeVchtypes.
         public static bool NotDisKwQtyVchTypes(VchType vchtype)
         {
-            return false;
+            return NoKwTypeVchtypes(vchtype);
         }
 
         // 订单: 销售订单, 采购订单 (SALEORDER/BUYORDER_VCHTYPE) and own-block names that spell order, 订单 or 订货 (PrintRunner "保存订单", GoodsPage.13 "采购订单"); OrderBy and the like say no bill.
@@ -773,10 +780,10 @@ namespace CarpaClient
             return CheckExists(vchtype, physicalStocks);
         }
 
-        // 优惠 (preferential): no stated member's name or comment says it; own-block Preference.
+        // 优惠 (preferential): the buy and sale bills, whose preferential totals GoodsPage.14's CalcAfterPrefTotal works out, and own-block Preference.
         public static bool PreferentialVchTypes(VchType vchtype)
         {
-            return CheckExists(vchtype, preferentials);
+            return BillBuys(vchtype) || BillSales(vchtype) || CheckExists(vchtype, preferentials);
         }
 
         // 价格 (price): 调价单, 报价单, 询价单, 成本调整单 (成本调价单) and own-block names that spell price, 调价, 改价, 报价, 询价, 价格 or 进价.
@@ -791,10 +798,10 @@ namespace CarpaClient
             return CheckExists(vchtype, produces);
         }
 
-        // 区分商品类型 (自营/非自营): no stated member's name or comment says it, nor does any own-block name; the set holds nothing.
+        // 区分商品类型 (自营/非自营: the others also pick service-store and non-own goods): the bills whose feature code holds K (库存).
         public static bool PtypeTypeVchtypes(VchType vchtype)
         {
-            return false;
+            return HasFeature(vchtype, "K");
         }
 
         // 配送 (ration): the same members as BillRations.
@@ -845,10 +852,10 @@ namespace CarpaClient
             return CheckExists(vchtype, sales);
         }
 
-        // 序列号不可改单位: no stated member's name or comment says it, nor does any own-block name; the set holds nothing.
+        // 序列号不可改单位 (GoodsPage.11: outside it a serial goods' unit is not changed): the same members as NoSNVchtypes.
         public static bool SnNoUnitChangeVchTypes(VchType vchtype)
         {
-            return false;
+            return NoSNVchtypes(vchtype);
         }
 
         // 序列号销售: SN names the goods kind, sale the bill; the same members as BillSales.
@@ -857,16 +864,16 @@ namespace CarpaClient
             return CheckExists(vchtype, sales);
         }
 
-        // 序列号转无序列号: no stated member's name or comment says it, nor does any own-block name; the set holds nothing.
+        // 序列号转无序列号 (a serial goods' quantity is not the count of its serial numbers): the same members as NoSNVchtypes.
         public static bool SntoNosn(VchType vchtype)
         {
-            return false;
+            return NoSNVchtypes(vchtype);
         }
 
-        // 序列号转无序列号: no stated member's name or comment says it, nor does any own-block name; the set holds nothing.
+        // 序列号转无序列号: the same members as SntoNosn.
         public static bool SntoNosnSub(VchType vchtype)
         {
-            return false;
+            return SntoNosn(vchtype);
         }
 
         // 货位 (GoodsPage.2 "仓库类型的单据才需要仓位", ChangeBillPage tests ChangeToGoods/SameToGoods with it): StockTransfer, ChangeToGoods, StockCheck, StockIn, StockOut, StockModi and own-block names that spell stock, 仓库 or warehouse.
@@ -875,22 +882,22 @@ namespace CarpaClient
             return CheckExists(vchtype, stockLocations);
         }
 
-        // 税率: no stated member's name or comment says tax, nor does any own-block name but one that says no tax; the set holds nothing.
+        // 税率: the bills of 税折 (税价分离, BillTypeExt.IsTaxDiscountBill), whose pages show the tax columns.
         public static bool TaxRate_VchTypes(VchType vchtype)
         {
-            return false;
+            return ((BillType)(int)vchtype).IsTaxDiscountBill();
         }
 
-        // 含税: no stated member's name or comment says tax, nor does any own-block name but one that says no tax; the set holds nothing.
+        // 含税: the same members as TaxRate_VchTypes.
         public static bool TaxVchtypes(VchType vchtype)
         {
-            return false;
+            return TaxRate_VchTypes(vchtype);
         }
 
         // 两个表格 (two grids): the same members as BillDoubleGrid.
         public static bool TowGridVchtypes(VchType vchtype)
         {
-            return CheckExists(vchtype, doubleGrids);
+            return BillDoubleGrid(vchtype);
         }
 
         // 两个仓库 (GoodsPage.24 ktypeid2): 调拨单 (StockTransfer), 变价调拨单, StockModi (仓库调拨单) and own-block names that spell 调拨, transfer, allot, 转仓 or 移库.

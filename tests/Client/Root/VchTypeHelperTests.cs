@@ -29,5 +29,19 @@ namespace Tests.Client.Root
             Assert.True(CarpaServer.Common.BillTypesHelper.IfDoubleGrid((CarpaServer.Common.BillType)(int)BillType.XH));
             Assert.Equal((int)BillType.XH, (int)VchType.销售换货单);
         }
+
+        [Fact]
+        public void SetsWithoutANamedMemberReadTheTablesFeatureCodes()
+        {
+            // 销售出库单 XK 11 AB1EKP, 收款单 4 B1B2E, 同价调拨 17 EKKP, 销售订单 300
+            Assert.True(VchTypeHelper.CheckStockNegtVchtypes((VchType)11, "Grid"));
+            Assert.False(VchTypeHelper.CheckStockNegtVchtypes((VchType)4, "Grid"));
+            Assert.True(VchTypeHelper.MutilStocksVchtypes((VchType)11));
+            Assert.False(VchTypeHelper.MutilStocksVchtypes((VchType)17));
+            Assert.True(VchTypeHelper.TaxVchtypes((VchType)11));
+            Assert.True(VchTypeHelper.NoSNVchtypes((VchType)4));
+            Assert.True(VchTypeHelper.NotBeforeSettlePrintVchtypes((VchType)300));
+            Assert.False(VchTypeHelper.NotBeforeSettlePrintVchtypes((VchType)11));
+        }
     }
 }
