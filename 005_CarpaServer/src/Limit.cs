@@ -613,13 +613,22 @@ namespace CarpaServer
         public static bool LIMIT_ZERO_PRICE_ALERT { get { return GetValue(OperatorLimit.LIMIT_ZERO_PRICE_ALERT); } }
 
         /// <summary>
-        /// 当前操作员是否有此权限：操作员权限串（UserInfo.lim，Gp_GetAUserLim 取出）中第 limit 位为 '1'
+        /// 当前操作员是否有此权限：操作员权限串（UserInfo.lim，Gp_GetAUserLim 取出）
         /// </summary>
         public static bool CheckLimit(OperatorLimit limit)
         {
-            string lim = UserInfo.lim;
-            int index = (int)limit - 1;
-            return lim != null && index >= 0 && index < lim.Length && lim[index] == '1';
+            return CheckLimit(limit, UserInfo.lim);
+        }
+
+        /// <summary>
+        /// 权限串 lim 中 limit 的权限：每个权限编号占 4 位，依次为 查看、录入、过账、打印（客户端 LimitUtils、用户权限页 UserLimitAction 所写，
+        /// CopyRightHelper 的 SUBSTRING 所改），'1' 为有；过账权限（…PASS）读过账位，打印权限（…PRINT）读打印位，其余读查看位（权限页只设查看的 "1000" 项）
+        /// </summary>
+        public static bool CheckLimit(OperatorLimit limit, string lim)
+        {
+            string name = limit.ToString();
+            int index = (int)limit * 4 + (name.EndsWith("PASS") ? 2 : name.EndsWith("PRINT") ? 3 : 0);
+            return lim != null && limit >= 0 && index < lim.Length && lim[index] == '1';
         }
 
         static bool GetValue(OperatorLimit limit)
