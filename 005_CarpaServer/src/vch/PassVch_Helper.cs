@@ -776,7 +776,7 @@ namespace CarpaServer.Vch
         /// storage, so "A1яB2" is stored as "яA1яB2я". Opening bills skip serial checks completely,
         /// and their serials are cleared.
         /// </summary>
-        public void CheckSeriaDetails(Detail detail, bool ifCheckSerialCount = false, bool ifCheckKSQty = false)
+        public void CheckSeriaDetails(Detail detail, bool ifCheckSerialCount = true, bool ifCheckKSQty = false)
         {
             if (bill.isini == 1)//期初单据不检测序列号
                 paramBase.serialConfig = false;
@@ -3109,7 +3109,7 @@ namespace CarpaServer.Vch
         /// Under batch costing ("3"), posted rows need a batch. A goodsnumberprice of -1 means
         /// none. Expired batches are refused when forbidden and the edition is not "1".
         /// </summary>
-        public void CheckGoodNumber(Detail detail, bool ifCheckValidDate = false)
+        public void CheckGoodNumber(Detail detail, bool ifCheckValidDate = true)
         {
             if (bill.flag == 1 && paramBase.costing == "3")//过账
             {
