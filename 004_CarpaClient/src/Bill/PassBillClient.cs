@@ -107,6 +107,12 @@ namespace CarpaClient.Bill
         {
             IHashObject billData = BuildBill(pass);
             VchType vchType = (VchType)billData.GetValue<int>("vchtype", 0);
+            // A failed save is reported as the twin PassRetailClient reports a failed post: an empty message is ignored.
+            billService.FailedCallback = delegate(System.Exception e)
+            {
+                Form.IsKeyPressed.Value = false;
+                Galbenia.Windows.Common.UIUtils.CheckError(!Galbenia.Windows.Common.CustomString.Empty(e.Message), e.Message);
+            };
             billService.SaveBill(billData, delegate(IHashObject result)
             {
                 Form.IsKeyPressed.Value = false;

@@ -143,10 +143,10 @@ namespace CarpaClient.Common
             return warn == 0 ? "other" : message;
         }
 
-        /// <summary>单据没有录入权限时的提示</summary>
+        /// <summary>单据没有录入权限时的提示，如 BrowsMergeVch 的 "您没有销售单和销售退货单录入权限！"：单据名取单据类型表(BillTypeExt.GetBillTypes)，表中没有的为 "该单据"</summary>
         public static string GetVchLimit(int vchType)
         {
-            return "您没有该单据的录入权限！";
+            return "您没有" + (((BillType)vchType).CheckBillInfo(2, 0) ?? "该单据") + "录入权限！";
         }
 
         /// <summary>菜单功能是否可用：没有权限编号的菜单总可用，否则要有查看权限</summary>

@@ -30,9 +30,13 @@ namespace CarpaClient.Controls {
         /// <summary>
         /// 重复录入模式: checked, an edit the user confirmed goes on in the grid's own editing;
         /// unchecked (the common input mode) the bill starts the edit through CustomerBeginEdit.
+        /// It is the check box of that name on the grid's form (the bill's view); a form without
+        /// one leaves the common input mode.
         /// </summary>
         public Galbenia.Windows.Controls.CheckBox ckUseRepeatInputMode {
             get {
+                Galbenia.Windows.Controls.CheckBox box = Form == null ? null : Form.FindControl<Galbenia.Windows.Controls.CheckBox>("ckUseRepeatInputMode");
+                if (box != null) return box;
                 if (useRepeatInputMode == null) useRepeatInputMode = new Galbenia.Windows.Controls.CheckBox();
                 return useRepeatInputMode;
             }

@@ -850,16 +850,20 @@ namespace CarpaClient.Vch
         }
 
         /// <summary>
-        /// The quantity check of a line before the bill is saved: a quantity that is not above
-        /// zero is refused with "第n行数量录入错误！" (n the line's number, __rowIndex + 1), the
-        /// message the bill pages give beside their side-unit check; "" when the line passes.
-        /// vchType, gridName and mode are not read.
+        /// The quantity check of a line before the bill is saved, as its twin StockDetailValidation
+        /// checks a line: a quantity below zero is refused with "第n行数量录入错误！", a quantity of
+        /// zero only when the side-unit quantity is zero too, with "第n行的数量和副单位数量不能同时为0！"
+        /// (n the line's number, __rowIndex + 1); "" when the line passes. vchType, gridName and
+        /// mode are not read.
         /// </summary>
         public static string CheckSaveBillDataQty(IHashObject rowData, VchType vchType, string gridName, int mode = 0)
         {
             if (rowData == null || rowData.GetValue<decimal>("qty", 0) > 0)
                 return string.Empty;
-            return string.Format("第{0}行数量录入错误！", rowData.GetValue<int>("__rowIndex", 0) + 1);
+            int row = rowData.GetValue<int>("__rowIndex", 0) + 1;
+            if (rowData.GetValue<decimal>("qty", 0) < 0)
+                return string.Format("第{0}行数量录入错误！", row);
+            return rowData.GetValue<decimal>("sideqty", 0) == 0 ? string.Format("第{0}行的数量和副单位数量不能同时为0！", row) : string.Empty;
         }
 
         /// <summary>
@@ -970,13 +974,13 @@ namespace CarpaClient.Vch
         /// <summary>
         /// The bill name in the title of the bill-selection dialogs ("选择" + name) for the
         /// selection codes their callers pass (BillFoldHelper, FoldBillCommonAction,
-        /// FoldBillProdTaskAction, BillProductTaskAction, MRPOperationAction); a code whose bill no
-        /// member comment names gives "" and the title stays "选择".
+        /// FoldBillProdTaskAction, BillProductTaskAction, MRPOperationAction); a code that no file
+        /// names gives "" and the title stays "选择".
         /// </summary>
         public static string GetSelectBillTitle(string type)
         {
-            // Read from the bill types' own member comments (VchType/BillType): 询价单 PRICE_ASK,
-            // 报价单 PRICE_QUOTE, 配送单 vcDistributionLine, 要货单 GIVEME_VCHTYPE, 仓库入库单/出库单/调拨单 StockIn/StockOut/StockModi.
+            // 询价单 XJD and 报价单 BJD from the bill-type table, 配送单 and 要货单 from the member comments (vcDistributionLine,
+            // GIVEME_VCHTYPE), the others from FoldBillCommonAction: its window titles and the region of its branch for each code.
             switch ((type ?? string.Empty).ToUpper())
             {
                 case "XJD":
@@ -993,6 +997,45 @@ namespace CarpaClient.Vch
                     return "仓库出库单";
                 case "CKDD":
                     return "仓库调拨单";
+                case "SHT":
+                case "SHD":
+                    return "销售发货单";
+                case "WTT":
+                    return "委外退货单";
+                case "WTJ":
+                    return "委外退回单";
+                case "STT":
+                    return "盘库调整单";
+                case "JHD":
+                    return "购货进货单";
+                case "JHT":
+                    return "购货进货退货单";
+                case "STJ":
+                    return "销售生产退料单";
+                case "PGD":
+                case "PGDW":
+                    return "生产工单";
+                case "JJDF":
+                case "JCDF":
+                    return "购货拣货单";
+                case "JMDYH":
+                    return "母单影响";
+                case "JMDSH":
+                    return "母单送货";
+                case "KRD":
+                case "KCD":
+                case "KDD":
+                    return "订单确认单";
+                case "WLPHD":
+                    return "物料配货单";
+                case "WGRK":
+                    return "派工入库";
+                case "SWW":
+                    return "销售收货退回";
+                case "ISOR":
+                    return "要货申请";
+                case "PSSHD":
+                    return "采购收货送货";
                 default:
                     return string.Empty;
             }

@@ -335,15 +335,28 @@ namespace CarpaClient.Vch
         }
 
         /// <summary>
-        /// Whether the bill's approval flow lets it go on: a bill with no approval state
-        /// ("auditstate" absent, -2), approved (1) or needing none (2), as GoodsBillBase reads the
-        /// states. level and orderby name the flow's level and order; the client holds one state.
+        /// Whether the bill of the page (its "vchtype", "vchcode") has passed its approval flow up to
+        /// level: the levels that the server keeps for the bill type (GetVchAuditLevel, 2 and more;
+        /// one level is no flow) each hold their auditor (GetVchAuditNames "@szname" + level, as
+        /// PrintRunner lists them). Level 0 asks for the whole flow; in the order "asc" the levels
+        /// 2 up to level (none above the type's levels), in "desc" the levels from the top down to
+        /// level. An unsaved bill has no auditor yet.
         /// </summary>
         public static bool CheckAuditFlow(Form form, int level, string orderby = "asc")
         {
-            IHashObject pageParams = form == null ? null : form.PageParams;
-            int auditState = pageParams == null ? -2 : pageParams.GetValue<int>("auditstate", -2);
-            return auditState == -2 || auditState == 1 || auditState == 2;
+            IHashObject pageParams = form == null ? new HashObject() : form.PageParams;
+            int vchType = pageParams.GetValue<int>("vchtype", 0), vchCode = pageParams.GetValue<int>("vchcode", 0);
+            CarpaServer.Bill.Proxy.PrintRunnerServiceProxy proxy = new CarpaServer.Bill.Proxy.PrintRunnerServiceProxy();
+            int levels = proxy.GetVchAuditLevel(vchType.ToString());
+            int from = level > 0 && orderby == "desc" ? level : 2, to = level > 0 && orderby != "desc" ? System.Math.Min(level, levels) : levels;
+            if (from > to) return true;
+            IHashObject names = vchCode == 0 ? null : proxy.GetVchAuditNames(new HashObject(new string[] { "mode", "vchtype", "vchcode" }, new object[] { 2, vchType, vchCode }));
+            for (int i = from; i <= to; i++)
+            {
+                if (names == null || string.IsNullOrEmpty(names.GetValue<string>("@szname" + i, string.Empty)))
+                    return false;
+            }
+            return true;
         }
 
         /// <summary>

@@ -11,8 +11,15 @@ namespace CarpaServer.vch.Proxy {
 		public void CommonHelper_GetCommonNames(Carpa.Collections.IHashObject Params, System.Action<System.Collections.IList, System.Exception> onCompleted) {
 			InvokeCompleted<System.Collections.IList>("CommonHelper_GetCommonNames", new Carpa.Collections.HashObject(new string[] { "Params" }, new object[] { Params }), onCompleted);
 		}
+		/// <summary>
+		/// The server's BillAuditing answers nothing (IfBillAuditing hands the saved bill to review or turns it back
+		/// into a draft): once it is done, onSuccess gets the answer of that save, the bill vchcode kept unposted
+		/// ("type" ok, "savetag" 0), which the save's result handler reads.
+		/// </summary>
 		public void BillAuditing(Carpa.Collections.IHashObject Bill, bool ifConfirm, int billIndexType, int vchcode, int oldvchcode, int tag, Carpa.Net.WebServiceSucceedEventHandler<Carpa.Collections.IHashObject> onSuccess) {
-			base.Invoke<Carpa.Collections.IHashObject>("BillAuditing", new Carpa.Collections.HashObject(new string[] { "Bill", "ifConfirm", "billIndexType", "vchcode", "oldvchcode", "tag" }, new object[] { Bill, ifConfirm, billIndexType, vchcode, oldvchcode, tag }), onSuccess, null);
+			BillAuditing(Bill, ifConfirm, billIndexType, vchcode, oldvchcode, tag, delegate() {
+				if (onSuccess != null) onSuccess(new Carpa.Collections.HashObject(new string[] { "type", "savetag", "vchcode" }, new object[] { "ok", "0", vchcode }));
+			});
 		}
 		public void GetCustValuesFromId(string reality, string sn, string filter, Carpa.Collections.IHashObject pageparams, Carpa.Collections.IHashObject codevaluemap, Carpa.Net.WebServiceSucceedEventHandler<string> onSuccess, Carpa.Net.WebServiceFailedEventHandler onFailure) {
 			base.Invoke<string>("GetCustValuesFromId", new Carpa.Collections.HashObject(new string[] { "reality", "sn", "filter", "pageparams", "codevaluemap" }, new object[] { reality, sn, filter, pageparams, codevaluemap }), onSuccess, onFailure);
