@@ -756,9 +756,10 @@ namespace CarpaServer.Common.Proxy
         调价单 = CHANGE_PRICE_VCHTYPE, 库存盘点 = StockCheck_VCHTYPE, 调价单据 = CHANGE_PRICE_VCHTYPE, 调拨申请单 = POS_ALLOTAPPLY_VCHTYPE, 采购入库 = BUY_VCHTYPE, 销售出库 = SALE_VCHTYPE,
         销售退货 = SALEBACK_VCHTYPE, 零售 = RETAILSALE_VCHTYPE, 零售单据 = RETAILSALE_VCHTYPE, 单据类型_采购退货单 = BUYBACK_VCHTYPE,  // the table's names, one with 单/单据 more or less (调价单 TJ 57, 调拨申请 22, 库存盘点 306)
         StockTransfer = ALLOT_VCHTYPE,  // VchType.StockTransfer (StockBill "调拨单"): one name, one code
-        // Items of the bill page's kind drop-down (GoodsBill.BillType is its SelectedIndex, the bill's "billtype"): PrintRunner reads
-        // billtype 1 for the pre-tax total where SaleBillPage reads Test; MyAuditAction passes 0 to CheckMutiKtype where GoodsPage.18 reads Bill.
-        Bill = 0, Test = 1,
+        // Items of the bill page's kind drop-down (GoodsBill.BillType is its SelectedIndex, the bill's "billtype"), read where files branch on
+        // both: PrintRunner takes the pre-tax total for billtype 1 where SaleBillPage does for Test, and SetColumnLimit hides no tax column for
+        // Blue; MyAuditAction passes 0 to CheckMutiKtype where GoodsPage.18 reads Bill, the normal bill, whose default discount GoodsPage.8 shows (Green).
+        Bill = 0, Green = Bill, Test = 1, Blue = Test,
 
         // No file numbers the codes below: each is a code of its own, from 1001 on, above every bill code a file states (997, ShowBillHelper).
         PutMoneyAdjustBill = 1001, 金蝶系统以前赊购 = 1002, ADPriceOrder = 1003, ADPricingAdjust = 1004, ADTender = 1005,
@@ -789,7 +790,7 @@ namespace CarpaServer.Common.Proxy
         BillTypeSaleOrder = 1126, BillXsddxq = 1127, BillXsfp = 1128, BillXsjs = 1129, BillZV = 1130,
         BillZj = 1131, BillZt = 1132, BillZtRet = 1133, Bill_ASSEMBLINGBILL = 1134, Bill_OperationPrice = 1135,
         Bill_PRODUCTMAT = 1136, Bill_PalletCheckBill = 1137, Bill_TURNMATEAIL = 1138, Bill_USINGTURN = 1139, Bill_USINGTURNRET = 1140,
-        Bill_WASTEMAT = 1141, Blue = 1142, BreakBill = 1143, BringLadingBill = 1144, BusinessTrip = 1145,
+        Bill_WASTEMAT = 1141, BreakBill = 1143, BringLadingBill = 1144, BusinessTrip = 1145,
         BuyChange = 1146, BuyConsign = 1147, BuyOutBill = 1148, BuyReturnBill = 1149, BuyReturnOutBill = 1150,
         BuySalePurchesBill = 1151, BuySeriesInvoiceBill = 1152, BuyTempesBackBill = 1153, BuyTempesStorageBill = 1154, BuyaskBill = 1155,
         CHECK = 1159, CHECKIN_VCHTYPE = 1160,
@@ -819,7 +820,7 @@ namespace CarpaServer.Common.Proxy
         Fkd = 1276, Flow = 1277, FormatBill = 1278, FormulaBill = 1279, 
         GIN_VCHTYPE = 1282, GIVED = 1283, 
         GOUT_VCHTYPE = 1286, GetReviseApplyBill = 1289, GoldBill = 1290,
-        GoldInventoryTransfer = 1291, GoodsBillAddPack = 1292, GoodsIn = 1293, Green = 1294, GroupGoldBill = 1295,
+        GoldInventoryTransfer = 1291, GoodsBillAddPack = 1292, GoodsIn = 1293, GroupGoldBill = 1295,
         HBBJD = 1296, HOLD = 1297, IMOVEBILL_VCHTYPE = 1300,
         INITORENTERINVENTORY_YHJ = 1301, INPAIRITCKET_VCHTYPE = 1302, INREPAIR_VCHTYPE = 1303, INTEMP = 1304, IP = 1305,
         IbSaleBill = 1306, InBill = 1307, InCheck = 1308, InCheckAllCancel = 1309, InCheckCancel = 1310,
