@@ -1332,4 +1332,13 @@ namespace CarpaServer
 
         #endregion
     }
+
+    /// <summary>
+    /// AppUtils.GetBaseInfo 的检查级别（PtypePageHelper 按名称传的）
+    /// </summary>
+    internal static class HiDeleteBase
+    {
+        // no file numbers this level: an own code after the highest one that a caller passes (3)
+        public const int Both = 4;
+    }
 }

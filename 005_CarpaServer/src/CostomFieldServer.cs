@@ -26,6 +26,66 @@ namespace CarpaServer
             SaveDefine("CustomBillDetailColumnsDefines", column.GetValue<string>("billType", ""), column.GetValue<string>("InOrOut", ""), column);
         }
 
+        /// <summary>
+        /// 基本信息记录 typeid 的自定义属性值（costom1…costom20），base 类型的属性另带其名称 fullnameN（BindCoustomFieldValues 读的）；无值时为空对象
+        /// </summary>
+        public static IHashObject GetCostomField(string typeid, string basetype)
+        {
+            using (DbHelper db = AppUtils.CreateDbHelper())
+            {
+                db.AddParameter("@basetype", basetype);
+                db.AddParameter("@typeid", typeid ?? "");
+                // CustomBaseInforValues: sql/tables.sql (no file names where these values are kept)
+                IHashObject values = db.SelectFirstRow("SELECT * FROM CustomBaseInforValues WHERE BaseType = @basetype AND TypeId = @typeid") ?? new HashObject();
+                db.AddParameter("@basetype", basetype);
+                // CustomBaseInforColumnsDefines' CustomerType (CustomPlusItemEdit) and order column named as in CustomBillColumnsDefines (CustomerOrder)
+                foreach (IHashObject define in db.Select("SELECT CustomerOrder, CustomerType FROM CustomBaseInforColumnsDefines WHERE BaseType = @basetype"))
+                {
+                    string type = define.GetValue<string>("customertype", "");
+                    if (System.Array.IndexOf(BaseTables, type.ToLower()) >= 0)
+                        values["fullname" + define.GetValue<int>("customerorder")] = AppUtils.GetBaseFullName(type, values.GetValue<string>("costom" + define.GetValue<int>("customerorder"), ""));
+                }
+                return values;
+            }
+        }
+
+        /// <summary>
+        /// 基本信息记录的自定义属性值：costomField 带 typeid 与页面的 costom1…costomN；为 null 时不改
+        /// </summary>
+        public static void UpdateCostomField(IHashObject costomField, string basetype)
+        {
+            if (costomField == null) return;
+            using (DbHelper db = AppUtils.CreateDbHelper())
+            {
+                string sets = "";
+                for (int i = 1; i <= 20; i++)
+                {
+                    if (!costomField.ContainsKey("costom" + i)) continue;
+                    sets += (sets == "" ? "" : ", ") + "costom" + i + " = @costom" + i;
+                    db.AddParameter("@costom" + i, costomField["costom" + i]);
+                }
+                db.AddParameter("@basetype", basetype);
+                db.AddParameter("@typeid", costomField.GetValue<string>("typeid", ""));
+                // CustomBaseInforValues: sql/tables.sql (no file names where these values are kept)
+                db.ExecuteNonQuerySQL("IF NOT EXISTS(SELECT 1 FROM CustomBaseInforValues WHERE BaseType = @basetype AND TypeId = @typeid) "
+                    + "INSERT INTO CustomBaseInforValues (BaseType, TypeId) VALUES (@basetype, @typeid)"
+                    + (sets == "" ? "" : " UPDATE CustomBaseInforValues SET " + sets + " WHERE BaseType = @basetype AND TypeId = @typeid"));
+            }
+        }
+
+        /// <summary>
+        /// 新增的基本信息记录的自定义属性值（costomField 的 typeid 为新记录的）
+        /// </summary>
+        public static void AddCostomField(IHashObject costomField, string basetype)
+        {
+            UpdateCostomField(costomField, basetype);
+        }
+
+        /// <summary>
+        /// 自定义属性可选的基本信息表（CostomFieldUtils 给 CustomType 的表名）
+        /// </summary>
+        private static readonly string[] BaseTables = { "stype", "btype", "department", "employee", "ptype", "stock", "areatype" };
+
         private static void SaveDefine(string table, string billtype, string inOrOut, IHashObject column)
         {
             using (DbHelper db = AppUtils.CreateDbHelper())

@@ -68,6 +68,14 @@ namespace CarpaServer.Base
         }
 
         /// <summary>
+        /// 职员列表的性别、婚否名称（BaseUtils.FormatEmployeeData），只做一次：职员方式的 SearchBase 已给出时原样返回
+        /// </summary>
+        public static DataTable FormatListData(DataTable table)
+        {
+            return table.Columns.Contains("sexname") ? table : BaseUtils.FormatEmployeeData(table);
+        }
+
+        /// <summary>
         /// Parameters are bound by name, so their order here does not matter. The DbHelper is owned
         /// by the caller, which disposes it.
         /// </summary>

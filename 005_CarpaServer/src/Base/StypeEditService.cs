@@ -102,7 +102,7 @@ namespace CarpaServer.Base
             using (DbHelper dbHelper = AppUtils.CreateDbHelper()) 
             {
                 // A missing or null typeid is passed as an empty string.
-                return BaseUtils.ExistsFullName(dbHelper, BaseTypeOfDeleteBaseInfo.Stype,
+                return QP.Base.BaseUtils.ExistsFullName(dbHelper, QP.Base.BaseTypeOfDeleteBaseInfo.Stype,
                                     obj.ContainsKey("typeid") && obj["typeid"] != null
                                         ? obj["typeid"].ToString()
                                         : "", obj["fullname"]);
@@ -142,7 +142,7 @@ namespace CarpaServer.Base
             using (DbHelper dbHelper = AppUtils.CreateDbHelper()) 
             {
                 //判断是否已经存在usercode
-                return BaseUtils.ExistsUserCode(dbHelper, BaseTypeOfDeleteBaseInfo.Stype,
+                return QP.Base.BaseUtils.ExistsUserCode(dbHelper, QP.Base.BaseTypeOfDeleteBaseInfo.Stype,
                  obj.ContainsKey("typeid") && obj["typeid"] != null ? obj["typeid"].ToString() : "", obj["usercode"]);
             }
         }

@@ -197,6 +197,45 @@ namespace CarpaServer.Service
         }
 
         /// <summary>
+        /// 往来单位 btypeid 的发货类型明细规则改为 list 的行（opid、days、maxdays、inrate、outrate、comment，已存的带 subno）：
+        /// 不在 list 中的已存规则删去；list 为 null 时不改
+        /// </summary>
+        public static void SaveBackSetting(string btypeid, IList list)
+        {
+            if (list == null) return;
+            using (DbHelper dbHelper = AppUtils.CreateDbHelper())
+            {
+                List<string> kept = new List<string>();
+                foreach (IHashObject row in list)
+                    kept.Add(row.GetValue<string>("subno", ""));
+                dbHelper.AddParameter("@BtypeID", btypeid);
+                // ChangeGoodsSetting's SubNo and BtypeID as GetBackSetting reads them
+                foreach (IHashObject row in dbHelper.Select("SELECT SubNo FROM ChangeGoodsSetting WHERE BtypeID = @BtypeID"))
+                {
+                    if (kept.Contains(row.GetValue<string>("subno", ""))) continue;
+                    dbHelper.AddParameter("@cMode", 3);
+                    dbHelper.AddParameter("@SubNo", row.GetValue<string>("subno", ""));
+                    // BackSettingIUD's delete, as SystemConfigService.DeleteBackSetting runs it
+                    dbHelper.ExecuteReturnValueProcedure("BackSettingIUD");
+                }
+                foreach (IHashObject row in list)
+                {
+                    dbHelper.AddParameter("@cMode", string.IsNullOrEmpty(row.GetValue<string>("subno")) ? 1 : 2);
+                    dbHelper.AddParameter("@SubNo", row.GetValue<string>("subno"));
+                    dbHelper.AddParameter("@OpId", row.GetValue<int>("opid"));
+                    dbHelper.AddParameter("@BtypeID", btypeid);
+                    dbHelper.AddParameter("@Days", row.GetValue<int>("days"));
+                    dbHelper.AddParameter("@MaxDays", row.GetValue<int>("maxdays"));
+                    dbHelper.AddParameter("@InRate", row.GetValue<int>("inrate"));
+                    dbHelper.AddParameter("@OutRate", row.GetValue<int>("outrate"));
+                    dbHelper.AddParameter("@Comment", row.GetValue<string>("comment"));
+                    // BackSettingIUD's add and change, with BackEditService.SaveData's parameters
+                    dbHelper.ExecuteReturnValueProcedure("BackSettingIUD");
+                }
+            }
+        }
+
+        /// <summary>
         /// 根据分店获取退货返点系统配置
         /// </summary>
         /// <param name="branchid">分店ID</param>

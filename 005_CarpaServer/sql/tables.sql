@@ -1,0 +1,16 @@
+-- Tables for rows that no file of the first commit names a table for (../shared/DESIGN.md, "Data
+-- that no file names a table or procedure for"), each with the columns its callers use. Run on the
+-- account database beside the product's own tables.
+
+-- A base record's custom-field values (CostomFieldServer.GetCostomField/UpdateCostomField/
+-- AddCostomField): one row per record, costom1..costom20 as the edit pages send them; BaseType is
+-- the basetype the helpers pass (Ktype, Ptype, AreaType, Stype, btype, gtype, ...).
+CREATE TABLE CustomBaseInforValues (
+    BaseType VARCHAR(20) NOT NULL,
+    TypeId VARCHAR(50) NOT NULL,
+    costom1 NVARCHAR(255), costom2 NVARCHAR(255), costom3 NVARCHAR(255), costom4 NVARCHAR(255), costom5 NVARCHAR(255),
+    costom6 NVARCHAR(255), costom7 NVARCHAR(255), costom8 NVARCHAR(255), costom9 NVARCHAR(255), costom10 NVARCHAR(255),
+    costom11 NVARCHAR(255), costom12 NVARCHAR(255), costom13 NVARCHAR(255), costom14 NVARCHAR(255), costom15 NVARCHAR(255),
+    costom16 NVARCHAR(255), costom17 NVARCHAR(255), costom18 NVARCHAR(255), costom19 NVARCHAR(255), costom20 NVARCHAR(255),
+    PRIMARY KEY (BaseType, TypeId)
+);
