@@ -110,4 +110,22 @@ namespace Tests.ServerApplication
             Assert.False(IsExpression("3+"));
         }
     }
+
+    public class PartnerEditTests
+    {
+        /// <summary>
+        /// A partner's save as the edit page's proxy sends it (obj, and list as null) reaches
+        /// BtypeEditService.Save and runs on into BtypePageHelper.Save, which ends at the account
+        /// database: without a login the session names none.
+        /// </summary>
+        [Fact]
+        public void APartnerSaveReachesTheHelperAndEndsAtTheAccountDatabase()
+        {
+            string[] response = WebApplication.Instance.Post("/CarpaServer/CarpaServer.Base.BtypeEditService.ajax", "Save",
+                "{\"obj\":{\"typeid\":\"0000200001\",\"usercode\":\"K01\",\"fullname\":\"客户一\",\"basetype\":\"gtype\"},\"list\":null}", null);
+
+            Assert.Equal("500", response[0]);
+            Assert.Contains("connectionString", response[1]);
+        }
+    }
 }

@@ -139,8 +139,9 @@ namespace CarpaServer.Base.Proxy
 		/// {@inheritDoc}
 		/// </summary>
 		public void Add(IHashObject obj, WebServiceSucceedEventHandler<bool> onSuccess) {
-			// Only an asynchronous form exists. The object is sent under "obj".
-			this.Invoke<bool>("Add", new HashObject(new []{"obj"}, new object[]{ obj }), onSuccess, null);
+			// Only an asynchronous form exists. The object is sent under "obj"; the edit page has no
+			// rule grid, so "list" (the server's delivery rules) is sent as null and the rules stay.
+			this.Invoke<bool>("Add", new HashObject(new []{"obj", "list"}, new object[]{ obj, null }), onSuccess, null);
 		}
 		
 		/// <summary>
@@ -211,8 +212,9 @@ namespace CarpaServer.Base.Proxy
 		/// {@inheritDoc}
 		/// </summary>
 		public void Save(IHashObject obj, WebServiceSucceedEventHandler<bool> onSuccess) {
-			// Only an asynchronous form exists. The bool result reaches onSuccess.
-			this.Invoke<bool>("Save", new HashObject(new []{"obj"}, new object[]{ obj }), onSuccess, null);
+			// Only an asynchronous form exists. The bool result reaches onSuccess; "list" is null
+			// as in Add.
+			this.Invoke<bool>("Save", new HashObject(new []{"obj", "list"}, new object[]{ obj, null }), onSuccess, null);
 		}
 		
 		/// <summary>
