@@ -14,3 +14,49 @@ CREATE TABLE CustomBaseInforValues (
     costom16 NVARCHAR(255), costom17 NVARCHAR(255), costom18 NVARCHAR(255), costom19 NVARCHAR(255), costom20 NVARCHAR(255),
     PRIMARY KEY (BaseType, TypeId)
 );
+
+-- The exported interface files (Account.LicenceHelper: LicenceExport stores, LicenceDownloader
+-- sends them back by ID).
+CREATE TABLE Licence (
+    ID INT IDENTITY(1, 1) PRIMARY KEY,
+    FileName NVARCHAR(255),
+    CreateDate DATETIME,
+    ETypeID VARCHAR(50),
+    ContentType VARCHAR(100),
+    FileSize INT,
+    BinaryData VARBINARY(MAX),
+    Memo NVARCHAR(500)
+);
+
+-- A car-repair card type's limited-times and special-price repair items (QpGridModelUtils'
+-- servicelimit and servicespecial), and a card's own limited items and reminders (servicelimit,
+-- remindevent); RepairItemsTypeID is the QP_RepairItems record, RowIndex the grid's order.
+CREATE TABLE nVipCardSetLimitRepairItems (
+    VipCardTypeId INT NOT NULL,
+    RepairItemsTypeID VARCHAR(50) NOT NULL,
+    VipPrice NUMERIC(18, 4),
+    AllowUsedTimes NUMERIC(18, 4),
+    RowIndex INT
+);
+
+CREATE TABLE nVipCardSetSpecialRepairItems (
+    VipCardTypeId INT NOT NULL,
+    RepairItemsTypeID VARCHAR(50) NOT NULL,
+    VipPrice NUMERIC(18, 4),
+    Discount NUMERIC(18, 4),
+    RowIndex INT
+);
+
+CREATE TABLE nVipCardSignLimitRepairItems (
+    VipCardId INT NOT NULL,
+    RepairItemsTypeID VARCHAR(50) NOT NULL,
+    VipPrice NUMERIC(18, 4),
+    AllowUsedTimes NUMERIC(18, 4),
+    RowIndex INT
+);
+
+CREATE TABLE nVipCardSignRemindEvent (
+    VipCardId INT NOT NULL,
+    RemindContent NVARCHAR(500),
+    RemindDate DATETIME
+);
