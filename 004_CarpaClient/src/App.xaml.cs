@@ -401,6 +401,7 @@ namespace CarpaClient
             base.Initialize();
             ClientSettings.RegisterVersionPermitProvider(new VersionPermitProvider());
             TagLibrary.Register(new CustomControl_TagLibrary());
+            TagLibrary.Register(new DressControlsTagLibrary());
         }
 
 

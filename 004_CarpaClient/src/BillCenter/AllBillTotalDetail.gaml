@@ -1,4 +1,4 @@
-<Form>
+<Form xmlns:dc="CarpaClient.Controls">
   <DateEdit Name="startdate" />
   <DateEdit Name="enddate" />
   <XWSelectorEdit Name="Branch1" />
@@ -15,4 +15,10 @@
   <RadioButtonList Name="rblDisplayMode" />
   <CheckBox Name="DressGridShowTotal" Text="DoDressGridShowTotal" />
   <Button Name="__button1" Text="ShowData" />
+  <dc:DressGrid Name="grid">
+    <Column DataField="total1" />
+    <Column DataField="total2" />
+    <Column DataField="total3" />
+    <Column DataField="qty1" />
+  </dc:DressGrid>
 </Form>

@@ -1,4 +1,4 @@
-<Form>
+<Form xmlns:dc="CarpaClient.Controls">
   <HiddenField Name="otypeParentId1" />
   <HiddenField Name="otypeParentId2" />
   <HiddenField Name="otypeParentId3" />
@@ -33,4 +33,7 @@
   <XWSelectorEdit Name="sOtype7" />
   <XWSelectorEdit Name="sOtype8" />
   <Button Name="__button1" Text="Checks both date ranges in order and shows only the first problem found" />
+  <dc:DressGrid Name="grid">
+    <Column DataField="total" />
+  </dc:DressGrid>
 </Form>

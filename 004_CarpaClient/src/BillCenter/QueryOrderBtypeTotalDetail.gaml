@@ -1,4 +1,4 @@
-<Form>
+<Form xmlns:dc="CarpaClient.Controls">
   <HiddenField Name="otypeParentId1" />
   <HiddenField Name="otypeParentId2" />
   <HiddenField Name="otypeParentId3" />
@@ -33,4 +33,8 @@
   <XWSelectorEdit Name="sOtype7" />
   <XWSelectorEdit Name="sOtype8" />
   <Button Name="__button1" Text="ShowData" />
+  <dc:DressGrid Name="grid">
+    <Column DataField="total1" />
+    <Column DataField="total2" />
+  </dc:DressGrid>
 </Form>

@@ -1,4 +1,4 @@
-<Form>
+<Form xmlns:dc="CarpaClient.Controls">
   <HiddenField Name="otypeParentId1" />
   <HiddenField Name="otypeParentId2" />
   <HiddenField Name="otypeParentId3" />
@@ -29,4 +29,5 @@
   <XWSelectorEdit Name="sOtype7" />
   <XWSelectorEdit Name="sOtype8" />
   <Button Name="__button1" Text="Checks run in order and stop at the first failure" />
+  <dc:DressGrid Name="grid" />
 </Form>

@@ -1,4 +1,4 @@
-<Form>
+<Form xmlns:dc="CarpaClient.Controls">
   <DateEdit Name="startdate" />
   <DateEdit Name="enddate" />
   <DateEdit Name="jhstartdate" />
@@ -15,5 +15,6 @@
   <XWSelectorEdit Name="sOChildtype" />
   <RadioButtonList Name="rblDisplayMode" />
   <Button Name="__button1" Text="Checks run in order and stop at the first failure" />
+  <dc:DressGrid Name="grid" />
   <Button Name="__button2" Text="ShowBtypeOrder" />
 </Form>

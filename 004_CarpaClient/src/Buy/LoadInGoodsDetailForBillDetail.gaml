@@ -1,4 +1,4 @@
-<Form>
+<Form xmlns:dc="CarpaClient.Controls">
   <DateEdit Name="startdate" />
   <DateEdit Name="enddate" />
   <XWSelectorEdit Name="Branch" />
@@ -11,5 +11,6 @@
   <XWSelectorEdit Name="sWtype" />
   <CheckBox Name="DressGridShowTotal" Text="DoDressGridShowTotal" />
   <Button Name="__button1" Text="统计" />
+  <dc:DressGrid Name="grid" />
   <Button Name="btnBill" Text="doShowBill" />
 </Form>

@@ -1,4 +1,4 @@
-<Form>
+<Form xmlns:dc="CarpaClient.Controls">
   <HiddenField Name="otypeParentId1" />
   <HiddenField Name="otypeParentId2" />
   <HiddenField Name="otypeParentId3" />
@@ -30,4 +30,7 @@
   <DropDownEdit Name="Opid2" DataField="Opid2" />
   <DropDownEdit Name="Opid3" DataField="Opid3" />
   <Button Name="__button1" Text="ShowData" />
+  <dc:DressGrid Name="grid">
+    <Column DataField="unit2qty" />
+  </dc:DressGrid>
 </Form>

@@ -1,4 +1,4 @@
-<Form>
+<Form xmlns:dc="CarpaClient.Controls">
   <HiddenField Name="otypeParentId1" />
   <HiddenField Name="otypeParentId2" />
   <HiddenField Name="otypeParentId3" />
@@ -21,4 +21,5 @@
   <DropDownEdit Name="Opid3" DataField="Opid3" />
   <RadioButtonList Name="rblDisplayMode" />
   <Button Name="__button1" Text="ShowData" />
+  <dc:DressGrid Name="grid" />
 </Form>

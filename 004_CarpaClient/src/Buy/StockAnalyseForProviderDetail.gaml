@@ -1,4 +1,4 @@
-<Form>
+<Form xmlns:dc="CarpaClient.Controls">
   <DateEdit Name="startdate" />
   <DateEdit Name="enddate" />
   <XWSelectorEdit Name="Branch" />
@@ -15,4 +15,5 @@
   <DropDownEdit Name="Opid3" DataField="Opid3" />
   <RadioButtonList Name="rblDisplayMode" />
   <Button Name="__button1" Text="ShowData" />
+  <dc:DressGrid Name="grid" />
 </Form>

@@ -1,4 +1,5 @@
-<Form>
+<Form xmlns:dc="CarpaClient.Controls">
   <RadioButtonList Name="rblDisplayMode" />
   <CheckBox Name="cbShowTotal" Text="DoChangeShowTotal" />
+  <dc:DressGrid Name="Grid" />
 </Form>

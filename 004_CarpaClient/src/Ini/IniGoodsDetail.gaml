@@ -1,3 +1,4 @@
-<Form>
+<Form xmlns:dc="CarpaClient.Controls">
   <Label Name="path" />
+  <dc:DressGrid Name="grid" />
 </Form>

@@ -1,4 +1,4 @@
-<Form>
+<Form xmlns:dc="CarpaClient.Controls">
   <DateEdit Name="date_s" />
   <DateEdit Name="date_e" />
   <XWSelectorEdit Name="Branch" />
@@ -13,6 +13,7 @@
   <DateEdit Name="publish_s" />
   <DateEdit Name="publish_e" />
   <Button Name="__button1" Text="doStat" />
+  <dc:DressGrid Name="grid" />
   <Button Name="__button2" Text="DoSelectAll" />
   <Button Name="__button3" Text="DoReverseSelect" />
   <Button Name="__button4" Text="DoClearAll" />

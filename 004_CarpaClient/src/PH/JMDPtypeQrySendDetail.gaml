@@ -1,4 +1,4 @@
-<Form>
+<Form xmlns:dc="CarpaClient.Controls">
   <DateEdit Name="startdate" />
   <DateEdit Name="enddate" />
   <XWSelectorEdit Name="sendBranch" />
@@ -12,4 +12,5 @@
   <DropDownEdit Name="Opid3" DataField="Opid3" />
   <RadioButtonList Name="rblDisplayMode" />
   <Button Name="__button1" Text="初始化数据" />
+  <dc:DressGrid Name="grid" />
 </Form>

@@ -1,4 +1,4 @@
-<Form>
+<Form xmlns:dc="CarpaClient.Controls">
   <DateEdit Name="startdate" />
   <DateEdit Name="enddate" />
   <DateEdit Name="jhstartdate" />
@@ -15,5 +15,6 @@
   <DropDownEdit Name="Opid3" DataField="Opid3" />
   <RadioButtonList Name="rblDisplayMode" />
   <Button Name="__button1" Text="doStat" />
+  <dc:DressGrid Name="grid" />
   <Button Name="__button2" Text="ShowBCtypeOrder" />
 </Form>

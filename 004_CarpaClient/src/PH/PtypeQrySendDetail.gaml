@@ -1,4 +1,4 @@
-<Form>
+<Form xmlns:dc="CarpaClient.Controls">
   <DateEdit Name="startdate" />
   <DateEdit Name="enddate" />
   <XWSelectorEdit Name="Branch" />
@@ -12,4 +12,5 @@
   <DropDownEdit Name="Opid3" DataField="Opid3" />
   <CheckBox Name="IncludeDP" />
   <Button Name="__button1" Text="doStat" />
+  <dc:DressGrid Name="grid" />
 </Form>

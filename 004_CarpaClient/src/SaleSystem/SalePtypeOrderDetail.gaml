@@ -1,4 +1,4 @@
-<Form>
+<Form xmlns:dc="CarpaClient.Controls">
   <HPanel Name="BranchGroup" />
   <DateEdit Name="startdate" />
   <DateEdit Name="enddate" />
@@ -15,6 +15,7 @@
   <RadioButtonList Name="rblDisplayMode" />
   <CheckBox Name="DressGridShowTotal" Text="DoDressGridShowTotal" />
   <Button Name="__button1" Text="doStat" />
+  <dc:DressGrid Name="grid" />
   <Button Name="__button2" Text="ShowBtypeOrder" />
   <XWSelectorEdit Name="Branch" DataField="Branch" />
   <RadioButtonList Name="BranchType" DataField="BranchType" />

@@ -1,4 +1,4 @@
-<Form>
+<Form xmlns:dc="CarpaClient.Controls">
   <HiddenField Name="otypeParentId1" />
   <HiddenField Name="otypeParentId2" />
   <HiddenField Name="otypeParentId3" />
@@ -21,5 +21,6 @@
   <XWSelectorEdit Name="sOtype4" />
   <Button Name="__button1" Text="Both dates are required with start not after end" />
   <RadioButtonList Name="rblDisplayMode" />
+  <dc:DressGrid Name="grid" />
   <Button Name="__button2" Text="ShowPic" />
 </Form>

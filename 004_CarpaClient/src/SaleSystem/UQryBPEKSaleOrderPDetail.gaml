@@ -1,4 +1,4 @@
-<Form>
+<Form xmlns:dc="CarpaClient.Controls">
   <HPanel Name="BranchGroup" />
   <DateEdit Name="startdate" />
   <DateEdit Name="enddate" />
@@ -8,6 +8,7 @@
   <XWSelectorEdit Name="Employee" />
   <XWSelectorEdit Name="sBtype" />
   <Button Name="__button1" Text="doStat" />
+  <dc:DressGrid Name="grid" />
   <XWSelectorEdit Name="Branch" DataField="Branch" />
   <RadioButtonList Name="BranchType" DataField="BranchType" />
 </Form>

@@ -1,4 +1,5 @@
-<Form>
+<Form xmlns:dc="CarpaClient.Controls">
   <Label Name="txtShowDate" />
   <RadioButtonList Name="rblDisplayMode" />
+  <dc:DressGrid Name="grid" />
 </Form>

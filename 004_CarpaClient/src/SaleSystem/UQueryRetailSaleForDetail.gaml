@@ -1,4 +1,4 @@
-<Form>
+<Form xmlns:dc="CarpaClient.Controls">
   <HiddenField Name="otypeParentId1" />
   <HiddenField Name="otypeParentId2" />
   <HiddenField Name="otypeParentId3" />
@@ -23,6 +23,7 @@
   <XWSelectorEdit Name="sOtype4" />
   <RadioButtonList Name="rblDisplayMode" />
   <Button Name="__button1" Text="doStat" />
+  <dc:DressGrid Name="grid" />
   <XWSelectorEdit Name="Branch" DataField="Branch" />
   <RadioButtonList Name="BranchType" DataField="BranchType" />
 </Form>

@@ -1,4 +1,4 @@
-<Form>
+<Form xmlns:dc="CarpaClient.Controls">
   <HPanel Name="BranchGroup" />
   <DateEdit Name="startdate" />
   <DateEdit Name="enddate" />
@@ -12,6 +12,7 @@
   <DropDownEdit Name="OpID" />
   <CheckBox Name="DressGridShowTotal" Text="DoDressGridShowTotal" />
   <Button Name="__button1" Text="doStat" />
+  <dc:DressGrid Name="grid" />
   <Button Name="btnBill" Text="doShowBill" />
   <XWSelectorEdit Name="Branch" DataField="Branch" />
   <RadioButtonList Name="BranchType" DataField="BranchType" />

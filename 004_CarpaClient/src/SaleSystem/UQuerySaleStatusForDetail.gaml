@@ -1,4 +1,4 @@
-<Form>
+<Form xmlns:dc="CarpaClient.Controls">
   <HiddenField Name="otypeParentId1" />
   <HiddenField Name="otypeParentId2" />
   <HiddenField Name="otypeParentId3" />
@@ -34,6 +34,7 @@
   <XWSelectorEdit Name="sOtype8" />
   <Button Name="__button1" Text="doStat" />
   <CheckBox Name="DressGridShowTotal" Text="DoDressGridShowTotal" />
+  <dc:DressGrid Name="grid" />
   <XWSelectorEdit Name="Branch" DataField="Branch" />
   <RadioButtonList Name="BranchType" DataField="BranchType" />
 </Form>

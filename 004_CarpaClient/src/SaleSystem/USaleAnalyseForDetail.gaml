@@ -1,4 +1,4 @@
-<Form>
+<Form xmlns:dc="CarpaClient.Controls">
   <HiddenField Name="otypeParentId1" />
   <HiddenField Name="otypeParentId2" />
   <HiddenField Name="otypeParentId3" />
@@ -25,6 +25,7 @@
   <DropDownEdit Name="OpID" />
   <RadioButtonList Name="rblDisplayMode" />
   <Button Name="__button1" Text="方法[doStat]" />
+  <dc:DressGrid Name="grid" />
   <XWSelectorEdit Name="Branch" DataField="Branch" />
   <RadioButtonList Name="BranchType" DataField="BranchType" />
 </Form>

@@ -1,4 +1,4 @@
-<Form>
+<Form xmlns:dc="CarpaClient.Controls">
   <HiddenField Name="otypeParentId1" />
   <HiddenField Name="otypeParentId2" />
   <HiddenField Name="otypeParentId3" />
@@ -26,6 +26,9 @@
   <XWSelectorEdit Name="sOtype8" />
   <CheckBox Name="DressGridShowTotal" Text="DoDressGridShowTotal" />
   <Button Name="__button1" Text="ShowData" />
+  <dc:DressGrid Name="grid">
+    <Column DataField="unit2qty" />
+  </dc:DressGrid>
   <Button Name="__button2" Text="ShowImage" />
   <Button Name="__button3" Text="历史库存.昨日库存" />
 </Form>

@@ -1,4 +1,4 @@
-<Form>
+<Form xmlns:dc="CarpaClient.Controls">
   <DateEdit Name="startdate" />
   <DateEdit Name="enddate" />
   <XWSelectorEdit Name="Branch" />
@@ -12,4 +12,7 @@
   <RadioButtonList Name="rblDisplayMode" />
   <CheckBox Name="DressGridShowTotal" Text="DoDressGridShowTotal" />
   <Button Name="__button1" Text="ShowData" />
+  <dc:DressGrid Name="grid">
+    <Column DataField="total" />
+  </dc:DressGrid>
 </Form>

@@ -1,4 +1,4 @@
-<Form>
+<Form xmlns:dc="CarpaClient.Controls">
   <HiddenField Name="otypeParentId1" />
   <HiddenField Name="otypeParentId2" />
   <HiddenField Name="otypeParentId3" />
@@ -16,4 +16,5 @@
   <XWSelectorEdit Name="sOtype3" />
   <XWSelectorEdit Name="sOtype4" />
   <Button Name="__button1" Text="ShowData" />
+  <dc:DressGrid Name="grid" />
 </Form>

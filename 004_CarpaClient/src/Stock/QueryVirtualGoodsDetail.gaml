@@ -1,4 +1,4 @@
-<Form>
+<Form xmlns:dc="CarpaClient.Controls">
   <HiddenField Name="otypeParentId1" />
   <HiddenField Name="otypeParentId2" />
   <HiddenField Name="otypeParentId3" />
@@ -26,5 +26,6 @@
   <DropDownEdit Name="ConfigOption" />
   <RadioButtonList Name="rblDisplayMode" />
   <Button Name="__button1" Text="ShowData" />
+  <dc:DressGrid Name="grid" />
   <Button Name="__button2" Text="The Ok handler is attached only after ExecuteModal returns" />
 </Form>

@@ -1,4 +1,4 @@
-<Form>
+<Form xmlns:dc="CarpaClient.Controls">
   <Label Name="labBaseName" />
   <HPanel Name="Notice" />
   <HBlock Name="QueryPanel" />
@@ -8,6 +8,7 @@
   <VBlock Name="AutoBlock" />
   <PageControl Name="Page" />
   <TabPage Name="TabList" />
+  <dc:DrpGrid Name="grid" />
   <TabPage Name="TabChart" />
   <HBlock Name="plMain" />
   <VBlock Name="plRight" />
