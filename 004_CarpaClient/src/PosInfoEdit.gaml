@@ -30,6 +30,7 @@
   <NumberEdit Name="frequencysecond" />
   <VPanel Name="pic" />
   <ImageViewer Name="imglist" />
+  <Image Name="img" />
   <Button Name="btnUpImg" Text="doUpImg" />
   <Button Name="btnDelImg" Text="删除图片" />
   <TabPage Name="tbOtherPosInfo" />

@@ -12,6 +12,8 @@
   <HiddenField Name="lanvatoStr" />
   <HiddenField Name="MultBrand" />
   <HiddenField Name="LanvatoBalance" />
+  <HiddenField Name="BaLanceDetails" />
+  <HiddenField Name="IfBalance" />
   <TextLabel Name="Checke" />
   <TextLabel Name="UpdateE" />
   <TextLabel Name="Checker" />
@@ -51,13 +53,14 @@
   <VPanel Name="pnlList" />
   <VPanel Name="customPanel" />
   <cc:FXGrid Name="Grid">
-    <XWNumberColumn Name="__卍Grid卍xWNumberColumn1" />
+    <XWNumberColumn Name="__卍Grid卍xWNumberColumn1" DataField="ntotal" />
     <XWNumberColumn Name="__卍Grid卍xWNumberColumn2" />
     <XWDynamicColumn Name="__卍Grid卍xWDynamicColumn1" />
   </cc:FXGrid>
   <Button Name="MultAtypeSelect" Text="多账户收付款" />
   <XWSelectorEdit Name="Atype" />
   <NumberEdit Name="TotalInmoney" />
+  <NumberEdit Name="Preference" />
   <DropDownEdit Name="UserCodeOrFullName" />
   <TextEdit Name="QueryFilter" />
   <Button Name="QueryPtype" Text="多选" />

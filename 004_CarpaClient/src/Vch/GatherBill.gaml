@@ -48,7 +48,7 @@
   <VPanel Name="customPanel" />
   <cc:FXGrid Name="Grid">
     <XWSelectorColumn Name="__卍Grid卍xWSelectorColumn1" />
-    <XWNumberColumn Name="__卍Grid卍xWNumberColumn1" />
+    <XWNumberColumn Name="__卍Grid卍xWNumberColumn1" DataField="ntotal" />
     <XWNumberColumn Name="__卍Grid卍xWNumberColumn2" />
     <XWNumberColumn Name="__卍Grid卍xWNumberColumn3" />
     <XWDynamicColumn Name="__卍Grid卍xWDynamicColumn1" />

@@ -45,7 +45,7 @@
   <VPanel Name="customPanel" />
   <Hotkey Name="__hotkey1" />
   <cc:FXGrid Name="Grid">
-    <XWNumberColumn Name="__卍Grid卍xWNumberColumn1" />
+    <XWNumberColumn Name="__卍Grid卍xWNumberColumn1" DataField="ntotal" />
     <XWNumberColumn Name="__卍Grid卍xWNumberColumn2" />
     <XWDynamicColumn Name="__卍Grid卍xWDynamicColumn1" />
   </cc:FXGrid>

@@ -52,6 +52,7 @@
   <TextEdit Name="EntryCode" />
   <NumberEdit Name="EntryCodeQty1" />
   <HiddenField Name="hfcode" />
+  <CheckBox Name="ckUseRepeatInputMode" />
   <dc:DressGrid Name="Grid">
     <XWSelectorColumn Name="__卍Grid卍xWSelectorColumn1" />
     <XWSelectorColumn Name="__卍Grid卍xWSelectorColumn2" />
