@@ -1,5 +1,6 @@
 <Form>
   <TextEdit Name="edUserCode" />
   <TextEdit Name="edFullName" />
+  <VPanel Name="vpCostom" />
   <Button Name="btnOk" Text="doOk" />
 </Form>

@@ -1,4 +1,5 @@
 <Form>
+  <HiddenField Name="parid" DataField="parid" />
   <Label Name="typePath" />
   <XWGrid Name="grid" />
   <ReportAction Name="Ac_CashMoneyItems" />

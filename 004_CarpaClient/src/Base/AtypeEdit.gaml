@@ -6,5 +6,6 @@
   <TextEdit Name="edUserCode" />
   <TextEdit Name="edFullName" />
   <MemoEdit Name="edComment" />
+  <VPanel Name="vpCostom" />
   <Button Name="btnOk" Text="点击确定按钮" />
 </Form>

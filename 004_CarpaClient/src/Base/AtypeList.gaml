@@ -5,6 +5,7 @@
   <HiddenField Name="hiddenTitle" />
   <Label Name="lblTitle" />
   <Label Name="typePath" />
+  <TreeView Name="tree1" />
   <XWGrid Name="grid">
     <Column DataField="typeid" />
   </XWGrid>

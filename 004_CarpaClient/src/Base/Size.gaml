@@ -1,6 +1,7 @@
 <Form>
   <HiddenField Name="parid" />
   <Label Name="path" />
+  <TreeView Name="tree1" />
   <XWGrid Name="grid" />
   <ReportAction Name="acReport" />
   <Button Name="btnAdd" Text="添加" />
