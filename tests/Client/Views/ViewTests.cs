@@ -18,7 +18,9 @@ namespace Tests.Client.Views
     /// Every view that a line of the client names must lie there and parse; each view that a form loads
     /// (GamlReader.LoadForm&lt;T&gt;, also through an action base's property) must hold every control that
     /// the form, its base forms and its actions (through Form; an action base's GetControl only) look up
-    /// by name, under a tag that TagLibrary finds for a type assignable to the looked-up type.
+    /// by name, and those that a helper to which an action hands its Form looks up on that parameter
+    /// (GetControl, also where the helper hands the parameter on; not in a closure), under a tag that
+    /// TagLibrary finds for a type assignable to the looked-up type.
     /// (The client's metadata is read, not its types loaded: Mono has no WPF.)
     /// </summary>
     public class ViewTests
@@ -55,6 +57,11 @@ namespace Tests.Client.Views
                 var dynamicLoads = new List<TypeDefinition>();
                 var lookups = new Dictionary<TypeDefinition, List<Tuple<string, string, TypeReference, string>>>(); // class: receiver, via, type, name
                 var libraries = new List<TypeDefinition>();
+                // A helper's lookups on a form that it is handed (a parameter of type Form), the parameters
+                // that it hands on, and the helpers to which an action hands its own Form.
+                var handedLookups = new Dictionary<ParameterDefinition, List<Tuple<string, string, TypeReference, string>>>();
+                var handsOn = new Dictionary<ParameterDefinition, HashSet<ParameterDefinition>>();
+                var handsForm = new Dictionary<TypeDefinition, HashSet<ParameterDefinition>>();
                 foreach (TypeDefinition t in types)
                     foreach (MethodDefinition m in t.Methods.Where(m => m.HasBody))
                         foreach (Instruction i in m.Body.Instructions)
@@ -76,11 +83,20 @@ namespace Tests.Client.Views
                             {
                                 Instruction r = i.Previous.Previous;
                                 if (r != null && r.OpCode == OpCodes.Box) r = r.Previous; // Form of a generic base
-                                string receiver = r == null ? null : r.OpCode == OpCodes.Ldarg_0 || (r.OpCode == OpCodes.Ldfld && ((FieldReference)r.Operand).Name == "<>4__this") ? "this"
-                                    : r.Operand is MethodReference && ((MethodReference)r.Operand).Name == "get_Form" ? "form" : null;
+                                string receiver = Receiver(r);
                                 TypeReference type = generic == null || generic.GenericArguments[0].FullName == "System.Object" ? null : generic.GenericArguments[0];
                                 if (receiver != null) Add(lookups, Outer(t), Tuple.Create(receiver, called.Name, type, arg));
+                                ParameterDefinition handed = r == null ? null : FormArgument(m, r);
+                                if (handed != null && called.Name == "GetControl") Add(handedLookups, handed, Tuple.Create("form", called.Name, type, arg));
                             }
+                            else if (called.DeclaringType.Scope == client && (called = called.Resolve()) != null)
+                                foreach (ParameterDefinition p in called.Parameters.Where(p => p.ParameterType.FullName == "Galbenia.Windows.Controls.Form"))
+                                {
+                                    Instruction producer = Producer(i, called.Parameters.Count - 1 - p.Index);
+                                    if (producer == null) continue;
+                                    if (producer.Operand is MethodReference && ((MethodReference)producer.Operand).Name == "get_Form" && Receiver(producer.Previous) == "this") Add(handsForm, Outer(t), p);
+                                    else if (FormArgument(m, producer) != null) Add(handsOn, FormArgument(m, producer), p);
+                                }
                             else if (declaring == "Galbenia.Windows.Gaml.TagLibrary" && called.Name == "Register" && i.Previous != null && i.Previous.OpCode == OpCodes.Newobj)
                                 libraries.Add(((MethodReference)i.Previous.Operand).DeclaringType.Resolve());
                         }
@@ -151,8 +167,20 @@ namespace Tests.Client.Views
                             looked.AddRange(lookups[b].Where(l => l.Item1 == "this"));
                         List<TypeDefinition> actions;
                         foreach (TypeDefinition a in actionsOf.TryGetValue(form, out actions) ? actions : new List<TypeDefinition>())
+                        {
                             foreach (TypeDefinition b in Bases(a).Where(lookups.ContainsKey))
                                 looked.AddRange(lookups[b].Where(l => l.Item1 == "form" && (b == a || l.Item2 == "GetControl")));
+                            var handed = new HashSet<ParameterDefinition>();
+                            var next = new Stack<ParameterDefinition>(Bases(a).Where(handsForm.ContainsKey).SelectMany(b => handsForm[b]));
+                            while (next.Count > 0)
+                            {
+                                ParameterDefinition p = next.Pop();
+                                HashSet<ParameterDefinition> on;
+                                if (!handed.Add(p)) continue;
+                                if (handedLookups.ContainsKey(p)) looked.AddRange(handedLookups[p]);
+                                if (handsOn.TryGetValue(p, out on)) foreach (ParameterDefinition q in on) next.Push(q);
+                            }
+                        }
                         foreach (var l in looked)
                         {
                             XElement element;
@@ -174,6 +202,41 @@ namespace Tests.Client.Views
             TList list;
             if (!map.TryGetValue(key, out list)) map[key] = list = new TList();
             list.Add(value);
+        }
+
+        // "this" for the class itself (also from a closure), "form" for its Form.
+        static string Receiver(Instruction r)
+        {
+            return r == null ? null : r.OpCode == OpCodes.Ldarg_0 || (r.OpCode == OpCodes.Ldfld && ((FieldReference)r.Operand).Name == "<>4__this") ? "this"
+                : r.Operand is MethodReference && ((MethodReference)r.Operand).Name == "get_Form" ? "form" : null;
+        }
+
+        // The parameter of type Form that the instruction loads, if it loads one.
+        static ParameterDefinition FormArgument(MethodDefinition m, Instruction load)
+        {
+            int n = load.OpCode == OpCodes.Ldarg_0 ? 0 : load.OpCode == OpCodes.Ldarg_1 ? 1 : load.OpCode == OpCodes.Ldarg_2 ? 2 : load.OpCode == OpCodes.Ldarg_3 ? 3 : -1;
+            ParameterDefinition p = load.Operand as ParameterDefinition;
+            if (p == null && n >= 0) p = m.HasThis ? (n == 0 ? null : m.Parameters[n - 1]) : m.Parameters[n];
+            return p != null && p.Index >= 0 && p.ParameterType.FullName == "Galbenia.Windows.Controls.Form" ? p : null;
+        }
+
+        // The instruction that pushed the value lying fromTop places below the top of the stack before
+        // the call; none where the arguments hold a branch.
+        static Instruction Producer(Instruction call, int fromTop)
+        {
+            for (Instruction i = call.Previous; i != null; i = i.Previous)
+            {
+                var called = i.Operand as MethodReference;
+                if (i.Operand is Instruction || i.Operand is Instruction[] || called == null && (i.OpCode.StackBehaviourPush == StackBehaviour.Varpush || i.OpCode.StackBehaviourPop == StackBehaviour.Varpop)) return null;
+                int push = i.OpCode.StackBehaviourPush == StackBehaviour.Push0 ? 0 : i.OpCode.StackBehaviourPush == StackBehaviour.Push1_push1 ? 2
+                    : i.OpCode.StackBehaviourPush == StackBehaviour.Varpush && called.ReturnType.FullName == "System.Void" ? 0 : 1;
+                if (fromTop < push) return i;
+                int pop = i.OpCode.StackBehaviourPop == StackBehaviour.Pop0 ? 0 : i.OpCode.StackBehaviourPop == StackBehaviour.Varpop
+                    ? called.Parameters.Count + (called.HasThis && i.OpCode != OpCodes.Newobj ? 1 : 0)
+                    : i.OpCode.StackBehaviourPop.ToString().Split('_').Length;
+                fromTop += pop - push;
+            }
+            return null;
         }
 
         static IEnumerable<TypeDefinition> Nested(TypeDefinition t)
