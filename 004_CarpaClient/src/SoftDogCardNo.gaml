@@ -1,4 +1,5 @@
 <Form>
   <GraspTextEdit Name="DogNo" />
   <GraspTextEdit Name="CardNo" />
+  <GraspButton Name="btnOK" Text="DoOK" />
 </Form>

@@ -16,7 +16,7 @@ namespace CarpaClient {
         protected override void InitializeAction() {
             this.DogNo = this.GetControl<GraspTextEdit>("DogNo");
             this.CardNo = this.GetControl<GraspTextEdit>("CardNo");
-            this.btnOK = this.GetControl<GraspButton>("btnOK ");
+            this.btnOK = this.GetControl<GraspButton>("btnOK");
             SoftDogCardNoAction action = ((SoftDogCardNoAction)(this.Action));
             this.btnOK.Click += new System.EventHandler(action.DoOK);
         }

@@ -1,4 +1,5 @@
 <Form>
   <GraspTextEdit Name="DogNo" />
   <GraspTextEdit Name="RegNo" />
+  <GraspButton Name="btnOK" Text="DoOK" />
 </Form>

@@ -17,9 +17,7 @@ namespace CarpaClient
         {
             DogNo = GetControl<GraspTextEdit>("DogNo");
             RegNo = GetControl<GraspTextEdit>("RegNo");
-            // The lookup name ends with a space and must match the layout name exactly. Trimming
-            // it on only one side makes the lookup fail.
-            btnOK = GetControl<GraspButton>("btnOK ");
+            btnOK = GetControl<GraspButton>("btnOK");
 
             SoftRegisterAction action = (SoftRegisterAction)Action;
             // DogNo and RegNo are read by the action when OK is clicked.

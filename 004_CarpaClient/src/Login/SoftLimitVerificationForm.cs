@@ -23,7 +23,7 @@ namespace CarpaClient.Login
             Region = GetControl<GraspTextEdit>("Region");
             MachineID = GetControl<GraspTextEdit>("MachineID");
             VerfifyCode = GetControl<GraspTextEdit>("VerfifyCode");
-            btnOK = GetControl<GraspButton>("btnOK ");
+            btnOK = GetControl<GraspButton>("btnOK");
             btnCancel = GetControl<GraspCancelButton>("btnCancel");
             // No events are attached here.
             SoftLimitVerificationAction action = (SoftLimitVerificationAction)Action;

@@ -146,8 +146,10 @@
   <VPanel Name="xsdjpzddxgpz" />
   <CheckBox Name="SaleOrderArLimit" />
   <CheckBox Name="allowautocreatsale" Text="allowautocreatsaleonchange" />
+  <DropDownEdit Name="allowautocreatsaleitem" />
   <CheckBox Name="ckSaleOrderBillToPreOrGathBill_Pass" />
   <CheckBox Name="allowautocreatcombin" Text="allowautocreatcombinchange" />
+  <DropDownEdit Name="allowautocreatcombinitem" />
   <CheckBox Name="ordertosalebillsave" />
   <CheckBox Name="checksaleqty" Text="Doordertosalebillaudit" />
   <DropDownEdit Name="controlsaleqty" />
@@ -166,6 +168,7 @@
   <CheckBox Name="isom" />
   <VPanel Name="cgdjpzddxgpz" />
   <CheckBox Name="allowautocreatbuy" Text="allowautocreatbuyonchange" />
+  <DropDownEdit Name="allowautocreatbuyitem" />
   <CheckBox Name="ckBuyOrderBillToPreOrGathBill_Pass" />
   <CheckBox Name="ordertobuybillsave" />
   <CheckBox Name="ordertobuybillaudit" />
@@ -236,6 +239,7 @@
   <CheckBox Name="coderepeattip" Text="docoderepeattip" />
   <CheckBox Name="ifuseentrycodeext" Text="ifuseentrycodeext" />
   <CheckBox Name="bgtypeall" />
+  <VPanel Name="qtpzdjqjpz" />
   <CheckBox Name="jscannotberedword" />
   <VPanel Name="qtpzxsdjpz" />
   <HPanel Name="hpAllowsaleswithoutcheckfreeitemstosave" />

@@ -723,10 +723,10 @@ namespace CarpaClient.Service
             // drop-downs are not. Those drop-downs are only read or toggled by the check box
             // handlers.
             this.allowautocreatsale = base.GetControl<CheckBox>("allowautocreatsale");
-            this.allowautocreatsaleitem = base.GetControl<DropDownEdit>("allowautocreatsaleitem ");
+            this.allowautocreatsaleitem = base.GetControl<DropDownEdit>("allowautocreatsaleitem");
             this.ckSaleOrderBillToPreOrGathBill_Pass = base.GetControl<CheckBox>("ckSaleOrderBillToPreOrGathBill_Pass");
             this.allowautocreatcombin = base.GetControl<CheckBox>("allowautocreatcombin");
-            this.allowautocreatcombinitem = base.GetControl<DropDownEdit>("allowautocreatcombinitem ");
+            this.allowautocreatcombinitem = base.GetControl<DropDownEdit>("allowautocreatcombinitem");
             this.ordertosalebillsave = base.GetControl<CheckBox>("ordertosalebillsave");
             this.checksaleqty = base.GetControl<CheckBox>("checksaleqty");
             this.controlsaleqty = base.GetControl<DropDownEdit>("controlsaleqty");
@@ -745,7 +745,7 @@ namespace CarpaClient.Service
             this.isom = base.GetControl<CheckBox>("isom");
             this.cgdjpzddxgpz = base.GetControl<VPanel>("cgdjpzddxgpz");
             this.allowautocreatbuy = base.GetControl<CheckBox>("allowautocreatbuy");
-            this.allowautocreatbuyitem = base.GetControl<DropDownEdit>("allowautocreatbuyitem ");
+            this.allowautocreatbuyitem = base.GetControl<DropDownEdit>("allowautocreatbuyitem");
             this.ckBuyOrderBillToPreOrGathBill_Pass = base.GetControl<CheckBox>("ckBuyOrderBillToPreOrGathBill_Pass");
             this.ordertobuybillsave = base.GetControl<CheckBox>("ordertobuybillsave");
             this.ordertobuybillaudit = base.GetControl<CheckBox>("ordertobuybillaudit");
@@ -827,7 +827,7 @@ namespace CarpaClient.Service
             this.coderepeattip = base.GetControl<CheckBox>("coderepeattip");
             this.ifuseentrycodeext = base.GetControl<CheckBox>("ifuseentrycodeext");
             this.bgtypeall = base.GetControl<CheckBox>("bgtypeall");
-            this.qtpzdjqjpz = base.GetControl<VPanel>("qtpzdjqjpz ");
+            this.qtpzdjqjpz = base.GetControl<VPanel>("qtpzdjqjpz");
             this.jscannotberedword = base.GetControl<CheckBox>("jscannotberedword");
             this.qtpzxsdjpz = base.GetControl<VPanel>("qtpzxsdjpz");
             this.hpAllowsaleswithoutcheckfreeitemstosave = base.GetControl<HPanel>("hpAllowsaleswithoutcheckfreeitemstosave");

@@ -7,6 +7,7 @@
   <Label Name="WebIsSpeLb" />
   <TextEdit Name="edFolder" />
   <Button Name="btnedFolder" Text="选择备份目录" />
+  <CheckBox Name="bchlidDirectory" />
   <CheckBox Name="bDelDataBase" Text="删除更早的备份" />
   <Label Name="lbdayOne" />
   <SpinEdit Name="spDataBaseDay" />

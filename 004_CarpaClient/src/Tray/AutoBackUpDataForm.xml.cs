@@ -47,9 +47,7 @@ namespace CarpaClient.Tray
             WebIsSpeLb = GetControl<Label>("WebIsSpeLb");
             edFolder = GetControl<TextEdit>("edFolder");
             btnedFolder = GetControl<Button>("btnedFolder");
-            // The lookup name ends in a trailing space, so the control in the markup must carry
-            // that exact name, space included.
-            bchlidDirectory = GetControl<CheckBox>("bchlidDirectory ");
+            bchlidDirectory = GetControl<CheckBox>("bchlidDirectory");
             bDelDataBase = GetControl<CheckBox>("bDelDataBase");
             lbdayOne = GetControl<Label>("lbdayOne");
             spDataBaseDay = GetControl<SpinEdit>("spDataBaseDay");

@@ -10,6 +10,8 @@
   <DateEdit Name="enddate" DataField="enddate" />
   <HPanel Name="stype" />
   <XWSelectorEdit Name="StypeName" />
+  <HPanel Name="handlers" />
+  <XWSelectorEdit Name="Handlers" />
   <HPanel Name="splittype" />
   <DropDownEdit Name="SType" />
   <TextEdit Name="CarNo" />

@@ -43,10 +43,8 @@ namespace CarpaClient.Vch {
             enddate = GetControl<DateEdit>("enddate");
             stype = GetControl<HPanel>("stype");
             StypeName = GetControl<XWSelectorEdit>("StypeName");
-            // These two lookups use names that end in a space, so they match only if the markup
-            // names carry the same trailing space.
-            handlers = GetControl<HPanel>("handlers ");
-            Handlers = GetControl<XWSelectorEdit>("Handlers ");
+            handlers = GetControl<HPanel>("handlers");
+            Handlers = GetControl<XWSelectorEdit>("Handlers");
             splittype = GetControl<HPanel>("splittype");
             SType = GetControl<DropDownEdit>("SType");
             CarNo = GetControl<TextEdit>("CarNo");

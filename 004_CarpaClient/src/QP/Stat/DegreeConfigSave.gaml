@@ -10,9 +10,11 @@
   <DropDownEdit Name="controlsaleqty" />
   <CheckBox Name="sharefee" />
   <CheckBox Name="allowautocreatsale" Text="allowautocreatsaleonchange" />
+  <DropDownEdit Name="allowautocreatsaleitem" />
   <CheckBox Name="ckSaleOrderBillToPreOrGathBill_Pass" />
   <DropDownEdit Name="salebasecalcurule" />
   <CheckBox Name="allowautocreatcombin" Text="allowautocreatcombinchange" />
+  <DropDownEdit Name="allowautocreatcombinitem" />
   <CheckBox Name="ckPTCombinOrderBillToPreOrGathBill_Pass" />
   <Label Name="weightlable" />
   <CheckBox Name="vippriceset" />
@@ -25,6 +27,7 @@
   <CheckBox Name="checkbuyqty" Text="Doordertobuybillaudit" />
   <DropDownEdit Name="controlbuyqty" />
   <CheckBox Name="allowautocreatbuy" Text="allowautocreatbuyonchange" />
+  <DropDownEdit Name="allowautocreatbuyitem" />
   <CheckBox Name="ckBuyOrderBillToPreOrGathBill_Pass" />
   <DropDownEdit Name="buybasecalcurule" />
   <HPanel Name="hpAllowpurchasewithoutcheckfreeitemstosave" />

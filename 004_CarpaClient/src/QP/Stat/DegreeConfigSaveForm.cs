@@ -178,13 +178,11 @@ namespace CarpaClient.QP.Stat
             this.controlsaleqty = this.GetControl<DropDownEdit>("controlsaleqty");
             this.sharefee = this.GetControl<CheckBox>("sharefee");
             this.allowautocreatsale = this.GetControl<CheckBox>("allowautocreatsale");
-            // The lookup string differs from the field name. The name in the layout, not the
-            // field, decides which control is returned.
-            this.allowautocreatsaleitem = this.GetControl<DropDownEdit>("allowautocreatsaleitem ");
+            this.allowautocreatsaleitem = this.GetControl<DropDownEdit>("allowautocreatsaleitem");
             this.ckSaleOrderBillToPreOrGathBill_Pass = this.GetControl<CheckBox>("ckSaleOrderBillToPreOrGathBill_Pass");
             this.salebasecalcurule = this.GetControl<DropDownEdit>("salebasecalcurule");
             this.allowautocreatcombin = this.GetControl<CheckBox>("allowautocreatcombin");
-            this.allowautocreatcombinitem = this.GetControl<DropDownEdit>("allowautocreatcombinitem ");
+            this.allowautocreatcombinitem = this.GetControl<DropDownEdit>("allowautocreatcombinitem");
             this.ckPTCombinOrderBillToPreOrGathBill_Pass = this.GetControl<CheckBox>("ckPTCombinOrderBillToPreOrGathBill_Pass");
             this.weightlable = this.GetControl<Label>("weightlable");
             this.vippriceset = this.GetControl<CheckBox>("vippriceset");
@@ -197,7 +195,7 @@ namespace CarpaClient.QP.Stat
             this.checkbuyqty = this.GetControl<CheckBox>("checkbuyqty");
             this.controlbuyqty = this.GetControl<DropDownEdit>("controlbuyqty");
             this.allowautocreatbuy = this.GetControl<CheckBox>("allowautocreatbuy");
-            this.allowautocreatbuyitem = this.GetControl<DropDownEdit>("allowautocreatbuyitem ");
+            this.allowautocreatbuyitem = this.GetControl<DropDownEdit>("allowautocreatbuyitem");
             this.ckBuyOrderBillToPreOrGathBill_Pass = this.GetControl<CheckBox>("ckBuyOrderBillToPreOrGathBill_Pass");
             this.buybasecalcurule = this.GetControl<DropDownEdit>("buybasecalcurule");
             this.hpAllowpurchasewithoutcheckfreeitemstosave = this.GetControl<HPanel>("hpAllowpurchasewithoutcheckfreeitemstosave");
