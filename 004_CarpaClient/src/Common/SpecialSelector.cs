@@ -142,7 +142,7 @@ namespace CarpaClient.Common
                     str = "~/QP/Nvip/VipSelector.gaml";
                     break;
                 case "viptype":
-                    str = "~Common/VipCardSelector.gaml";
+                    str = "~/Common/VipCardSelector.gaml";
                     break;
             }
             return str;

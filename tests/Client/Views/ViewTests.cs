@@ -24,8 +24,8 @@ namespace Tests.Client.Views
     public class ViewTests
     {
         // Names that the framework cannot find, reported and left as they are: a folder "_hh" that no
-        // plug-in maps, an address that lacks the slash of "~/".
-        static readonly string[] Unfindable = { "_hh/Tc/BmTypeSelector.gaml", "_hh/Tc/TcBasePage.gaml", "~Common/VipCardSelector.gaml" };
+        // plug-in maps.
+        static readonly string[] Unfindable = { "_hh/Tc/BmTypeSelector.gaml", "_hh/Tc/TcBasePage.gaml" };
 
         [Fact]
         public void EveryNamedViewExistsAndHoldsTheControlsThatItsFormsLookUp()
