@@ -1,4 +1,5 @@
 <Form>
+  <TextEdit Name="phonelist" />
   <Button Name="__button1" Text="doSelectPhone" />
   <MemoEdit Name="message" DataField="message" />
   <DropDownEdit Name="template" DataField="template" />

@@ -17,8 +17,9 @@ namespace Tests.Client.Views
     /// which reads them under the folder that web/Web.config's galbenia.web section maps CarpaClient to.
     /// Every view that a line of the client names must lie there and parse; each view that a form loads
     /// (GamlReader.LoadForm&lt;T&gt;, also through an action base's property) must hold every control that
-    /// the form, its base forms and its actions (through Form; an action base's GetControl only) look up
-    /// by name, under a tag that TagLibrary finds for a type assignable to the looked-up type.
+    /// the form, its base forms and its actions (through their own Form; an action base's GetControl only)
+    /// look up by name and do not create and name themselves, under a tag that TagLibrary finds for a type
+    /// assignable to the looked-up type.
     /// (The client's metadata is read, not its types loaded: Mono has no WPF.)
     /// </summary>
     public class ViewTests
@@ -55,6 +56,9 @@ namespace Tests.Client.Views
                 var dynamicLoads = new List<TypeDefinition>();
                 var lookups = new Dictionary<TypeDefinition, List<Tuple<string, string, TypeReference, string>>>(); // class: receiver, via, type, name
                 var libraries = new List<TypeDefinition>();
+                var namesGiven = new Dictionary<MethodDefinition, HashSet<string>>(); // the names that a method gives to controls that it creates
+                var runs = new Dictionary<TypeDefinition, HashSet<MethodDefinition>>(); // class: its methods and the client's methods that they call
+                Func<Instruction, bool> isThis = r => r != null && (r.OpCode == OpCodes.Ldarg_0 || (r.OpCode == OpCodes.Ldfld && ((FieldReference)r.Operand).Name == "<>4__this"));
                 foreach (TypeDefinition t in types)
                     foreach (MethodDefinition m in t.Methods.Where(m => m.HasBody))
                         foreach (Instruction i in m.Body.Instructions)
@@ -64,6 +68,9 @@ namespace Tests.Client.Views
                             var called = i.Operand as MethodReference;
                             if (called == null || (i.OpCode != OpCodes.Call && i.OpCode != OpCodes.Callvirt)) continue;
                             string arg = i.Previous != null && i.Previous.OpCode == OpCodes.Ldstr ? (string)i.Previous.Operand : null;
+                            Add(runs, Outer(t), m);
+                            if (called is MethodDefinition) Add(runs, Outer(t), (MethodDefinition)called);
+                            if (called.Name == "set_Name" && arg != null) Add(namesGiven, m, arg);
                             var generic = called as GenericInstanceMethod;
                             string declaring = called.DeclaringType.FullName;
                             if (declaring == "Galbenia.Windows.Gaml.GamlReader" && called.Name == "LoadForm")
@@ -76,8 +83,8 @@ namespace Tests.Client.Views
                             {
                                 Instruction r = i.Previous.Previous;
                                 if (r != null && r.OpCode == OpCodes.Box) r = r.Previous; // Form of a generic base
-                                string receiver = r == null ? null : r.OpCode == OpCodes.Ldarg_0 || (r.OpCode == OpCodes.Ldfld && ((FieldReference)r.Operand).Name == "<>4__this") ? "this"
-                                    : r.Operand is MethodReference && ((MethodReference)r.Operand).Name == "get_Form" ? "form" : null;
+                                string receiver = isThis(r) ? "this" // not another action's Form
+                                    : r != null && r.Operand is MethodReference && ((MethodReference)r.Operand).Name == "get_Form" && isThis(r.Previous) ? "form" : null;
                                 TypeReference type = generic == null || generic.GenericArguments[0].FullName == "System.Object" ? null : generic.GenericArguments[0];
                                 if (receiver != null) Add(lookups, Outer(t), Tuple.Create(receiver, called.Name, type, arg));
                             }
@@ -96,31 +103,32 @@ namespace Tests.Client.Views
                                 if (s.EndsWith(".gaml") && s.Contains("/") && !s.StartsWith("~") && !literal.Contains(s) && FormOf(a) != null) Add(loads, s, FormOf(a));
                             }
 
-                // Tags: the framework's namespaces (TagLibrary.FindFrameworkType), then each registered library's prefix.
+                // Tags: the framework's namespaces (TagLibrary.FindFrameworkType), then each registered library's prefix:
+                // the type that it registers under the name, else the type of that name in the library's namespace, else
+                // a public type of that name in its assembly (TagLibrary.FindOwnType).
                 MethodDefinition findFramework = framework.GetType("Galbenia.Windows.Gaml.TagLibrary").Methods.Single(m => m.Name == "FindFrameworkType");
                 var frameworkNamespaces = findFramework.Body.Instructions.Where(i => i.OpCode == OpCodes.Ldstr).Select(i => (string)i.Operand).ToList();
                 var prefixed = new Dictionary<string, TypeDefinition>(StringComparer.Ordinal);
+                var libraryOf = new Dictionary<string, TypeDefinition>(StringComparer.Ordinal);
                 foreach (TypeDefinition library in libraries)
                 {
                     var body = library.Methods.Single(m => m.IsConstructor && !m.IsStatic).Body.Instructions;
                     string prefix = (string)body.First(i => i.OpCode == OpCodes.Ldstr).Operand;
+                    libraryOf[prefix] = library;
                     foreach (Instruction i in body.Where(i => i.Operand is MethodReference && ((MethodReference)i.Operand).Name == "RegisterTag"))
                     {
-                        Instruction tag = i.Previous.Previous; // ldtoken T (then GetTypeFromHandle), or ldstr name (then the TagInfo)
+                        Instruction tag = i.Previous.Previous; // ldtoken T (then GetTypeFromHandle), or ldstr name (then the TagInfo: found by name)
                         if (tag.OpCode == OpCodes.Ldtoken) prefixed[prefix + ":" + ((TypeReference)tag.Operand).Name] = ((TypeReference)tag.Operand).Resolve();
-                        else if (tag.OpCode == OpCodes.Ldstr)
-                        {
-                            string name = (string)tag.Operand;
-                            prefixed[prefix + ":" + name] = client.GetType(library.Namespace + "." + name) ?? types.FirstOrDefault(x => x.IsPublic && x.Name == name);
-                        }
                     }
                 }
                 Func<XElement, TypeDefinition> typeOfTag = e =>
                 {
-                    string prefix = e.GetPrefixOfNamespace(e.Name.Namespace);
-                    TypeDefinition found;
-                    if (!string.IsNullOrEmpty(prefix)) return prefixed.TryGetValue(prefix + ":" + e.Name.LocalName, out found) ? found : null;
-                    return frameworkNamespaces.Select(ns => framework.GetType(ns + e.Name.LocalName)).FirstOrDefault(x => x != null && !x.IsAbstract);
+                    string prefix = e.GetPrefixOfNamespace(e.Name.Namespace), name = e.Name.LocalName;
+                    TypeDefinition found, library;
+                    if (!string.IsNullOrEmpty(prefix))
+                        return prefixed.TryGetValue(prefix + ":" + name, out found) ? found : !libraryOf.TryGetValue(prefix, out library) ? null
+                            : library.Module.GetType(library.Namespace + "." + name) ?? library.Module.Types.FirstOrDefault(x => x.IsPublic && x.Name == name);
+                    return frameworkNamespaces.Select(ns => framework.GetType(ns + name)).FirstOrDefault(x => x != null && !x.IsAbstract);
                 };
 
                 // Every name: "~/Folder/Page.gaml" and "Folder/Page.gaml" at that path; a bare name (durl,
@@ -134,7 +142,10 @@ namespace Tests.Client.Views
                         fail(path, "no such view");
                 }
 
-                // Each loaded view holds its forms' controls.
+                // Each loaded view holds its forms' controls, but for those that the class (its bases, the client's methods
+                // that they call) creates and names itself: a view's element of that name would hide it from FindControl.
+                Func<TypeDefinition, HashSet<string>> made = c => new HashSet<string>(Bases(c).Where(runs.ContainsKey).SelectMany(b => runs[b])
+                    .Where(namesGiven.ContainsKey).SelectMany(m => namesGiven[m]), StringComparer.Ordinal);
                 var actionsOf = types.Where(a => !a.IsAbstract).GroupBy(FormOf).Where(g => g.Key != null).ToDictionary(g => g.Key, g => g.ToList());
                 foreach (var load in loads)
                 {
@@ -147,12 +158,16 @@ namespace Tests.Client.Views
                     foreach (TypeDefinition form in load.Value)
                     {
                         var looked = new List<Tuple<string, string, TypeReference, string>>();
+                        HashSet<string> creates = made(form);
                         foreach (TypeDefinition b in Bases(form).Where(b => b.Module == client && lookups.ContainsKey(b)))
-                            looked.AddRange(lookups[b].Where(l => l.Item1 == "this"));
+                            looked.AddRange(lookups[b].Where(l => l.Item1 == "this" && !creates.Contains(l.Item4)));
                         List<TypeDefinition> actions;
                         foreach (TypeDefinition a in actionsOf.TryGetValue(form, out actions) ? actions : new List<TypeDefinition>())
+                        {
+                            creates = made(a);
                             foreach (TypeDefinition b in Bases(a).Where(lookups.ContainsKey))
-                                looked.AddRange(lookups[b].Where(l => l.Item1 == "form" && (b == a || l.Item2 == "GetControl")));
+                                looked.AddRange(lookups[b].Where(l => l.Item1 == "form" && (b == a || l.Item2 == "GetControl") && !creates.Contains(l.Item4)));
+                        }
                         foreach (var l in looked)
                         {
                             XElement element;
