@@ -17,17 +17,17 @@ namespace Tests.Client.Views
     /// which reads them under the folder that web/Web.config's galbenia.web section maps CarpaClient to.
     /// Every view that a line of the client names must lie there and parse; each view that a form loads
     /// (GamlReader.LoadForm&lt;T&gt;, also through an action base's property) must hold every control that
-    /// the form, its base forms and its actions (through Form; an action base's GetControl only) look up
-    /// by name, and those that a helper to which an action hands its Form looks up on that parameter
-    /// (GetControl, also where the helper hands the parameter on; not in a closure), under a tag that
-    /// TagLibrary finds for a type assignable to the looked-up type.
+    /// the form, its base forms and its actions (through their own Form; an action base's GetControl only)
+    /// look up by name and do not create and name themselves, and those that a helper to which an action
+    /// hands its Form looks up on that parameter (GetControl, also where the helper hands the parameter on;
+    /// not in a closure), under a tag that TagLibrary finds for a type assignable to the looked-up type.
     /// (The client's metadata is read, not its types loaded: Mono has no WPF.)
     /// </summary>
     public class ViewTests
     {
         // Names that the framework cannot find, reported and left as they are: a folder "_hh" that no
-        // plug-in maps, an address that lacks the slash of "~/".
-        static readonly string[] Unfindable = { "_hh/Tc/BmTypeSelector.gaml", "_hh/Tc/TcBasePage.gaml", "~Common/VipCardSelector.gaml" };
+        // plug-in maps.
+        static readonly string[] Unfindable = { "_hh/Tc/BmTypeSelector.gaml", "_hh/Tc/TcBasePage.gaml" };
 
         [Fact]
         public void EveryNamedViewExistsAndHoldsTheControlsThatItsFormsLookUp()
@@ -62,6 +62,8 @@ namespace Tests.Client.Views
                 var handedLookups = new Dictionary<ParameterDefinition, List<Tuple<string, string, TypeReference, string>>>();
                 var handsOn = new Dictionary<ParameterDefinition, HashSet<ParameterDefinition>>();
                 var handsForm = new Dictionary<TypeDefinition, HashSet<ParameterDefinition>>();
+                var namesGiven = new Dictionary<MethodDefinition, HashSet<string>>(); // the names that a method gives to controls that it creates
+                var runs = new Dictionary<TypeDefinition, HashSet<MethodDefinition>>(); // class: its methods and the client's methods that they call
                 foreach (TypeDefinition t in types)
                     foreach (MethodDefinition m in t.Methods.Where(m => m.HasBody))
                         foreach (Instruction i in m.Body.Instructions)
@@ -71,6 +73,9 @@ namespace Tests.Client.Views
                             var called = i.Operand as MethodReference;
                             if (called == null || (i.OpCode != OpCodes.Call && i.OpCode != OpCodes.Callvirt)) continue;
                             string arg = i.Previous != null && i.Previous.OpCode == OpCodes.Ldstr ? (string)i.Previous.Operand : null;
+                            Add(runs, Outer(t), m);
+                            if (called is MethodDefinition) Add(runs, Outer(t), (MethodDefinition)called);
+                            if (called.Name == "set_Name" && arg != null) Add(namesGiven, m, arg);
                             var generic = called as GenericInstanceMethod;
                             string declaring = called.DeclaringType.FullName;
                             if (declaring == "Galbenia.Windows.Gaml.GamlReader" && called.Name == "LoadForm")
@@ -112,31 +117,32 @@ namespace Tests.Client.Views
                                 if (s.EndsWith(".gaml") && s.Contains("/") && !s.StartsWith("~") && !literal.Contains(s) && FormOf(a) != null) Add(loads, s, FormOf(a));
                             }
 
-                // Tags: the framework's namespaces (TagLibrary.FindFrameworkType), then each registered library's prefix.
+                // Tags: the framework's namespaces (TagLibrary.FindFrameworkType), then each registered library's prefix:
+                // the type that it registers under the name, else the type of that name in the library's namespace, else
+                // a public type of that name in its assembly (TagLibrary.FindOwnType).
                 MethodDefinition findFramework = framework.GetType("Galbenia.Windows.Gaml.TagLibrary").Methods.Single(m => m.Name == "FindFrameworkType");
                 var frameworkNamespaces = findFramework.Body.Instructions.Where(i => i.OpCode == OpCodes.Ldstr).Select(i => (string)i.Operand).ToList();
                 var prefixed = new Dictionary<string, TypeDefinition>(StringComparer.Ordinal);
+                var libraryOf = new Dictionary<string, TypeDefinition>(StringComparer.Ordinal);
                 foreach (TypeDefinition library in libraries)
                 {
                     var body = library.Methods.Single(m => m.IsConstructor && !m.IsStatic).Body.Instructions;
                     string prefix = (string)body.First(i => i.OpCode == OpCodes.Ldstr).Operand;
+                    libraryOf[prefix] = library;
                     foreach (Instruction i in body.Where(i => i.Operand is MethodReference && ((MethodReference)i.Operand).Name == "RegisterTag"))
                     {
-                        Instruction tag = i.Previous.Previous; // ldtoken T (then GetTypeFromHandle), or ldstr name (then the TagInfo)
+                        Instruction tag = i.Previous.Previous; // ldtoken T (then GetTypeFromHandle), or ldstr name (then the TagInfo: found by name)
                         if (tag.OpCode == OpCodes.Ldtoken) prefixed[prefix + ":" + ((TypeReference)tag.Operand).Name] = ((TypeReference)tag.Operand).Resolve();
-                        else if (tag.OpCode == OpCodes.Ldstr)
-                        {
-                            string name = (string)tag.Operand;
-                            prefixed[prefix + ":" + name] = client.GetType(library.Namespace + "." + name) ?? types.FirstOrDefault(x => x.IsPublic && x.Name == name);
-                        }
                     }
                 }
                 Func<XElement, TypeDefinition> typeOfTag = e =>
                 {
-                    string prefix = e.GetPrefixOfNamespace(e.Name.Namespace);
-                    TypeDefinition found;
-                    if (!string.IsNullOrEmpty(prefix)) return prefixed.TryGetValue(prefix + ":" + e.Name.LocalName, out found) ? found : null;
-                    return frameworkNamespaces.Select(ns => framework.GetType(ns + e.Name.LocalName)).FirstOrDefault(x => x != null && !x.IsAbstract);
+                    string prefix = e.GetPrefixOfNamespace(e.Name.Namespace), name = e.Name.LocalName;
+                    TypeDefinition found, library;
+                    if (!string.IsNullOrEmpty(prefix))
+                        return prefixed.TryGetValue(prefix + ":" + name, out found) ? found : !libraryOf.TryGetValue(prefix, out library) ? null
+                            : library.Module.GetType(library.Namespace + "." + name) ?? library.Module.Types.FirstOrDefault(x => x.IsPublic && x.Name == name);
+                    return frameworkNamespaces.Select(ns => framework.GetType(ns + name)).FirstOrDefault(x => x != null && !x.IsAbstract);
                 };
 
                 // Every name: "~/Folder/Page.gaml" and "Folder/Page.gaml" at that path; a bare name (durl,
@@ -150,7 +156,10 @@ namespace Tests.Client.Views
                         fail(path, "no such view");
                 }
 
-                // Each loaded view holds its forms' controls.
+                // Each loaded view holds its forms' controls, but for those that the class (its bases, the client's methods
+                // that they call) creates and names itself: a view's element of that name would hide it from FindControl.
+                Func<TypeDefinition, HashSet<string>> made = c => new HashSet<string>(Bases(c).Where(runs.ContainsKey).SelectMany(b => runs[b])
+                    .Where(namesGiven.ContainsKey).SelectMany(m => namesGiven[m]), StringComparer.Ordinal);
                 var actionsOf = types.Where(a => !a.IsAbstract).GroupBy(FormOf).Where(g => g.Key != null).ToDictionary(g => g.Key, g => g.ToList());
                 foreach (var load in loads)
                 {
@@ -163,13 +172,15 @@ namespace Tests.Client.Views
                     foreach (TypeDefinition form in load.Value)
                     {
                         var looked = new List<Tuple<string, string, TypeReference, string>>();
+                        HashSet<string> creates = made(form);
                         foreach (TypeDefinition b in Bases(form).Where(b => b.Module == client && lookups.ContainsKey(b)))
-                            looked.AddRange(lookups[b].Where(l => l.Item1 == "this"));
+                            looked.AddRange(lookups[b].Where(l => l.Item1 == "this" && !creates.Contains(l.Item4)));
                         List<TypeDefinition> actions;
                         foreach (TypeDefinition a in actionsOf.TryGetValue(form, out actions) ? actions : new List<TypeDefinition>())
                         {
+                            creates = made(a);
                             foreach (TypeDefinition b in Bases(a).Where(lookups.ContainsKey))
-                                looked.AddRange(lookups[b].Where(l => l.Item1 == "form" && (b == a || l.Item2 == "GetControl")));
+                                looked.AddRange(lookups[b].Where(l => l.Item1 == "form" && (b == a || l.Item2 == "GetControl") && !creates.Contains(l.Item4)));
                             var handed = new HashSet<ParameterDefinition>();
                             var next = new Stack<ParameterDefinition>(Bases(a).Where(handsForm.ContainsKey).SelectMany(b => handsForm[b]));
                             while (next.Count > 0)
@@ -204,11 +215,11 @@ namespace Tests.Client.Views
             list.Add(value);
         }
 
-        // "this" for the class itself (also from a closure), "form" for its Form.
+        // "this" for the class itself (also from a closure), "form" for its own Form (not another action's).
         static string Receiver(Instruction r)
         {
             return r == null ? null : r.OpCode == OpCodes.Ldarg_0 || (r.OpCode == OpCodes.Ldfld && ((FieldReference)r.Operand).Name == "<>4__this") ? "this"
-                : r.Operand is MethodReference && ((MethodReference)r.Operand).Name == "get_Form" ? "form" : null;
+                : r.Operand is MethodReference && ((MethodReference)r.Operand).Name == "get_Form" && Receiver(r.Previous) == "this" ? "form" : null;
         }
 
         // The parameter of type Form that the instruction loads, if it loads one.
