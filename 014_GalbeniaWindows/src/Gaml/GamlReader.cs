@@ -98,6 +98,13 @@ namespace Galbenia.Windows.Gaml
                 foreach (object child in children) panel.Children.Add((System.Windows.UIElement)child);
                 form.Content = panel;
             }
+            // The form's fields still null (the XAML step's, for a .xaml view that no loader reads) take the
+            // view's elements of their names where the type fits, as InitializeComponent finds each named element.
+            foreach (FieldInfo field in form.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+            {
+                object element = field.GetValue(form) == null ? form.FindControl(field.Name) : null;
+                if (field.FieldType.IsInstanceOfType(element)) field.SetValue(form, element);
+            }
         }
 
         /// <summary>
