@@ -1,1 +1,5 @@
-<Form />
+<Form>
+  <XWGrid Name="grid">
+    <Column DataField="sfullname" />
+  </XWGrid>
+</Form>
