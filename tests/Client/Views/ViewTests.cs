@@ -18,9 +18,10 @@ namespace Tests.Client.Views
     /// Every view that a line of the client names must lie there and parse; each view that a form loads
     /// (GamlReader.LoadForm&lt;T&gt;, also through an action base's property) must hold every control that
     /// the form, its base forms and its actions (through Form; an action base's GetControl only) look up
-    /// by name, and those that a helper to which an action hands its Form looks up on that parameter
-    /// (GetControl, also where the helper hands the parameter on; not in a closure), under a tag that
-    /// TagLibrary finds for a type assignable to the looked-up type.
+    /// by name or read as the fields of a .xaml view rooted in ControlManager.FlatForm/List, and those that
+    /// a helper to which an action hands its Form looks up on that parameter (GetControl, also where the
+    /// helper hands the parameter on; not in a closure), under a tag that TagLibrary finds for a type
+    /// assignable to the looked-up type.
     /// (The client's metadata is read, not its types loaded: Mono has no WPF.)
     /// </summary>
     public class ViewTests
@@ -62,12 +63,21 @@ namespace Tests.Client.Views
                 var handedLookups = new Dictionary<ParameterDefinition, List<Tuple<string, string, TypeReference, string>>>();
                 var handsOn = new Dictionary<ParameterDefinition, HashSet<ParameterDefinition>>();
                 var handsForm = new Dictionary<TypeDefinition, HashSet<ParameterDefinition>>();
+                // The fields that the XAML step declares for the views rooted in ControlManager.FlatForm/List
+                // (no InitializeComponent): the form's view gives them its elements of their names.
+                XNamespace x = "http://schemas.microsoft.com/winfx/2006/xaml";
+                var flatFields = new HashSet<string>(Directory.GetFiles(folder, "*.xaml", SearchOption.AllDirectories).Select(f => XDocument.Load(f).Root)
+                    .Where(r => r.Name.LocalName.StartsWith("ControlManager.") && r.Attribute(x + "Class") != null)
+                    .SelectMany(r => r.Descendants().Select(e => r.Attribute(x + "Class").Value + "." + ((string)e.Attribute(x + "Name") ?? (string)e.Attribute("Name")))));
                 foreach (TypeDefinition t in types)
                     foreach (MethodDefinition m in t.Methods.Where(m => m.HasBody))
                         foreach (Instruction i in m.Body.Instructions)
                         {
                             string s = i.OpCode == OpCodes.Ldstr ? (string)i.Operand : null;
                             if (s != null) foreach (Match n in Regex.Matches(s, @"[~\w/.]*\w\.gaml")) names.Add(n.Value);
+                            var field = i.OpCode == OpCodes.Ldfld ? (FieldReference)i.Operand : null;
+                            if (field != null && flatFields.Contains(field.DeclaringType.FullName + "." + field.Name) && Receiver(i.Previous) != null)
+                                Add(lookups, Outer(t), Tuple.Create(Receiver(i.Previous), "GetControl", field.FieldType, field.Name));
                             var called = i.Operand as MethodReference;
                             if (called == null || (i.OpCode != OpCodes.Call && i.OpCode != OpCodes.Callvirt)) continue;
                             string arg = i.Previous != null && i.Previous.OpCode == OpCodes.Ldstr ? (string)i.Previous.Operand : null;
@@ -184,7 +194,7 @@ namespace Tests.Client.Views
                         foreach (var l in looked)
                         {
                             XElement element;
-                            string type = l.Item3 == null ? "object" : l.Item3.Name;
+                            string type = l.Item3 == null ? "object" : l.Item3.Namespace.StartsWith("System.") ? l.Item3.FullName : l.Item3.Name;
                             if (!elements.TryGetValue(l.Item4, out element)) { fail(load.Key, string.Format("no {0} \"{1}\" ({2})", type, l.Item4, form.Name)); continue; }
                             TypeDefinition tag = typeOfTag(element);
                             if (tag == null) fail(load.Key, string.Format("\"{0}\": no registered tag {1}", l.Item4, element.Name.LocalName));
