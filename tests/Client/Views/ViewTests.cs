@@ -82,7 +82,9 @@ namespace Tests.Client.Views
                             string s = i.OpCode == OpCodes.Ldstr ? (string)i.Operand : null;
                             if (s != null) foreach (Match n in Regex.Matches(s, @"[~\w/.]*\w\.gaml")) names.Add(n.Value);
                             var field = i.OpCode == OpCodes.Ldfld ? (FieldReference)i.Operand : null;
-                            if (field != null && flatFields.Contains(field.DeclaringType.FullName + "." + field.Name) && Receiver(i.Previous) != null)
+                            // (not those of Silverlight's own controls, for which no tag is registered: they stay empty)
+                            if (field != null && flatFields.Contains(field.DeclaringType.FullName + "." + field.Name) && Receiver(i.Previous) != null
+                                && !field.FieldType.Namespace.StartsWith("System.", StringComparison.Ordinal))
                                 Add(lookups, Outer(t), Tuple.Create(Receiver(i.Previous), "GetControl", field.FieldType, field.Name));
                             var called = i.Operand as MethodReference;
                             if (called == null || (i.OpCode != OpCodes.Call && i.OpCode != OpCodes.Callvirt)) continue;
