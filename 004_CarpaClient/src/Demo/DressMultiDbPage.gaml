@@ -1,0 +1,5 @@
+<Form xmlns:dc="CarpaClient.Controls">
+  <RadioButtonList Name="rblDisplayMode" />
+  <CheckBox Name="cbShowTotal" Text="DoChangeShowTotal" />
+  <dc:DressGrid Name="Grid" />
+</Form>

@@ -1,0 +1,6 @@
+<Form xmlns:dc="CarpaClient.Controls">
+  <HiddenField Name="mode" />
+  <DateEdit Name="startdate" />
+  <DateEdit Name="enddate" />
+  <dc:DressGrid Name="grid" />
+</Form>

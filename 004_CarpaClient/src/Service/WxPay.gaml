@@ -1,0 +1,5 @@
+<Form>
+  <XWGrid Name="grid">
+    <Column DataField="sfullname" />
+  </XWGrid>
+</Form>
