@@ -67,7 +67,8 @@ namespace Tests.Client.Views
                 var handedLookups = new Dictionary<ParameterDefinition, List<Tuple<string, string, TypeReference, string>>>();
                 var handsOn = new Dictionary<ParameterDefinition, HashSet<ParameterDefinition>>();
                 var handsForm = new Dictionary<TypeDefinition, HashSet<ParameterDefinition>>();
-                var namesGiven = new Dictionary<MethodDefinition, HashSet<string>>(); // the names that a method gives to controls that it creates
+                var namesGiven = new Dictionary<MethodDefinition, HashSet<string>>(); // the names that a method gives to controls that it creates (also through a local, or another method's parameter)
+                var nameParameters = new Dictionary<MethodDefinition, HashSet<ParameterDefinition>>(); // the parameters that a method gives as a name
                 var runs = new Dictionary<TypeDefinition, HashSet<MethodDefinition>>(); // class: its methods and the client's methods that they call
                 // The fields that the XAML step declares for the views rooted in ControlManager.FlatForm/List
                 // (no InitializeComponent): the form's view gives them its elements of their names.
@@ -92,6 +93,10 @@ namespace Tests.Client.Views
                             Add(runs, Outer(t), m);
                             if (called is MethodDefinition) Add(runs, Outer(t), (MethodDefinition)called);
                             if (called.Name == "set_Name" && arg != null) Add(namesGiven, m, arg);
+                            else if (called.Name == "set_Name" && Argument(m, i.Previous, "System.String") != null) Add(nameParameters, m, Argument(m, i.Previous, "System.String"));
+                            else if (called.Name == "set_Name" && Local(i.Previous, "ldloc") >= 0) // a local that holds one of some strings
+                                foreach (Instruction l in m.Body.Instructions.Where(l => l.OpCode == OpCodes.Ldstr && Local(l.Next.OpCode.FlowControl == FlowControl.Branch ? (Instruction)l.Next.Operand : l.Next, "stloc") == Local(i.Previous, "ldloc")))
+                                    Add(namesGiven, m, (string)l.Operand);
                             var generic = called as GenericInstanceMethod;
                             string declaring = called.DeclaringType.FullName;
                             if (declaring == "Galbenia.Windows.Gaml.GamlReader" && called.Name == "LoadForm")
@@ -107,7 +112,7 @@ namespace Tests.Client.Views
                                 string receiver = Receiver(r);
                                 TypeReference type = generic == null || generic.GenericArguments[0].FullName == "System.Object" ? null : generic.GenericArguments[0];
                                 if (receiver != null) Add(lookups, Outer(t), Tuple.Create(receiver, called.Name, type, arg));
-                                ParameterDefinition handed = r == null ? null : FormArgument(m, r);
+                                ParameterDefinition handed = r == null ? null : Argument(m, r);
                                 if (handed != null && called.Name == "GetControl") Add(handedLookups, handed, Tuple.Create("form", called.Name, type, arg));
                             }
                             else if (called.DeclaringType.Scope == client && (called = called.Resolve()) != null)
@@ -116,11 +121,23 @@ namespace Tests.Client.Views
                                     Instruction producer = Producer(i, called.Parameters.Count - 1 - p.Index);
                                     if (producer == null) continue;
                                     if (producer.Operand is MethodReference && ((MethodReference)producer.Operand).Name == "get_Form" && Receiver(producer.Previous) == "this") Add(handsForm, Outer(t), p);
-                                    else if (FormArgument(m, producer) != null) Add(handsOn, FormArgument(m, producer), p);
+                                    else if (Argument(m, producer) != null) Add(handsOn, Argument(m, producer), p);
                                 }
                             else if (declaring == "Galbenia.Windows.Gaml.TagLibrary" && called.Name == "Register" && i.Previous != null && i.Previous.OpCode == OpCodes.Newobj)
                                 libraries.Add(((MethodReference)i.Previous.Operand).DeclaringType.Resolve());
                         }
+
+                // The names that a method passes to another that gives that parameter as a control's name.
+                foreach (MethodDefinition m in types.SelectMany(t => t.Methods).Where(m => m.HasBody))
+                    foreach (Instruction i in m.Body.Instructions.Where(i => i.Operand is MethodReference && ((MethodReference)i.Operand).DeclaringType.Scope == client))
+                    {
+                        MethodDefinition called = ((MethodReference)i.Operand).Resolve();
+                        foreach (ParameterDefinition p in called != null && nameParameters.ContainsKey(called) ? nameParameters[called] : new HashSet<ParameterDefinition>())
+                        {
+                            Instruction producer = Producer(i, called.Parameters.Count - 1 - p.Index);
+                            if (producer != null && producer.OpCode == OpCodes.Ldstr) Add(namesGiven, m, (string)producer.Operand);
+                        }
+                    }
 
                 // The views that an action base loads through a property: each concrete action names its own.
                 var literal = new HashSet<string>(loads.Keys);
@@ -204,7 +221,7 @@ namespace Tests.Client.Views
                                 ParameterDefinition p = next.Pop();
                                 HashSet<ParameterDefinition> on;
                                 if (!handed.Add(p)) continue;
-                                if (handedLookups.ContainsKey(p)) looked.AddRange(handedLookups[p]);
+                                if (handedLookups.ContainsKey(p)) looked.AddRange(handedLookups[p].Where(l => !creates.Contains(l.Item4)));
                                 if (handsOn.TryGetValue(p, out on)) foreach (ParameterDefinition q in on) next.Push(q);
                             }
                         }
@@ -238,13 +255,19 @@ namespace Tests.Client.Views
                 : r.Operand is MethodReference && ((MethodReference)r.Operand).Name == "get_Form" && Receiver(r.Previous) == "this" ? "form" : null;
         }
 
-        // The parameter of type Form that the instruction loads, if it loads one.
-        static ParameterDefinition FormArgument(MethodDefinition m, Instruction load)
+        // The parameter of the type (Form) that the instruction loads, if it loads one.
+        static ParameterDefinition Argument(MethodDefinition m, Instruction load, string type = "Galbenia.Windows.Controls.Form")
         {
             int n = load.OpCode == OpCodes.Ldarg_0 ? 0 : load.OpCode == OpCodes.Ldarg_1 ? 1 : load.OpCode == OpCodes.Ldarg_2 ? 2 : load.OpCode == OpCodes.Ldarg_3 ? 3 : -1;
             ParameterDefinition p = load.Operand as ParameterDefinition;
             if (p == null && n >= 0) p = m.HasThis ? (n == 0 ? null : m.Parameters[n - 1]) : m.Parameters[n];
-            return p != null && p.Index >= 0 && p.ParameterType.FullName == "Galbenia.Windows.Controls.Form" ? p : null;
+            return p != null && p.Index >= 0 && p.ParameterType.FullName == type ? p : null;
+        }
+
+        // The local that the instruction loads or stores (op "ldloc" or "stloc"), else -1.
+        static int Local(Instruction i, string op)
+        {
+            return !i.OpCode.Name.StartsWith(op) ? -1 : i.Operand is VariableDefinition ? ((VariableDefinition)i.Operand).Index : int.Parse(i.OpCode.Name.Substring(6));
         }
 
         // The instruction that pushed the value lying fromTop places below the top of the stack before
