@@ -27,5 +27,4 @@
   <HiddenField Name="limit" />
   <HiddenField Name="limittype" />
   <Label Name="Btype" />
-  <HLine Name="CheckedTable" />
 </Form>

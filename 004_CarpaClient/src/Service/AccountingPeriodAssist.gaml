@@ -10,5 +10,4 @@
   <Label Name="title" />
   <XWGrid Name="grid" />
   <Button Name="btnSave" Text="doSave" />
-  <PopupMenu Name="addpop" />
 </Form>

@@ -1,5 +1,4 @@
 <Form>
   <VBlock Name="vBlock" />
   <Button Name="btnOk" Text="OnOkClick" />
-  <NumberEdit Name="CSSum" DataField="CSSum" />
 </Form>

@@ -25,17 +25,5 @@
   <HPanel Name="ActionBtnList" />
   <Button Name="preBtn" />
   <Button Name="nextBtn" />
-  <Control Name="btnMonth" />
-  <Control Name="btnBuyprice" />
   <RadioButtonList Name="SelectedMode" />
-  <Control Name="p_btnDetail" />
-  <Control Name="p_btnLine" />
-  <Control Name="p_btnMonth" />
-  <Control Name="p_btnMx" />
-  <Control Name="p_btnQtyMx" />
-  <Control Name="b_btnMx" />
-  <Control Name="b1_btnMx" />
-  <Control Name="k_btnMx" />
-  <Control Name="e_btnMx" />
-  <Button Name="billdetail" />
 </Form>

@@ -25,6 +25,4 @@
   <Button Name="CheckVocher" Text="查看凭证" />
   <Button Name="RevPass" Text="反过账" />
   <CloseButton Name="btnClose" />
-  <HiddenField Name="hidRelategivebill" DataField="hidRelategivebill" />
-  <Button Name="btnReload" />
 </Form>

@@ -31,6 +31,4 @@
   <Button Name="VaildataSave" Text="doVaildata" />
   <Button Name="showatype" Text="doShowAtype" />
   <CloseButton Name="btnClose" />
-  <HiddenField Name="hidRelategivebill" DataField="hidRelategivebill" />
-  <Button Name="btnReload" />
 </Form>

@@ -33,5 +33,4 @@
   <CheckBox Name="Chk4" />
   <VSpacer Name="SecondSpace" />
   <GraspButton Name="__graspButton1" Text="Validates the selection" />
-  <CheckBox Name="EndLevel" DataField="EndLevel" />
 </Form>
