@@ -130,14 +130,14 @@ namespace CarpaClientScheme.Input
 
         static readonly Dictionary<string, string> selectorNames = new Dictionary<string, string>
         {
-            { "ptype", "Ptype" }, { "goods", "Ptype" }, { "product", "Ptype" }, { "商品", "Ptype" }, { "商品名称", "Ptype" }, { "商品编码", "Ptype" },
-            { "btype", "Btype" }, { "bt", "Btype" }, { "client", "Btype" }, { "unit", "Btype" }, { "往来单位", "Btype" }, { "客户", "Btype" },
-            { "ktype", "Ktype" }, { "kt", "Ktype" }, { "stock", "Ktype" }, { "store", "Ktype" }, { "storehouse", "Ktype" }, { "warehouse", "Ktype" }, { "wh", "Ktype" }, { "depot", "Ktype" }, { "仓库", "Ktype" },
-            { "ktype2", "Ktype2" },
-            { "etype", "Etype" }, { "employee", "Etype" }, { "person", "Etype" }, { "staff", "Etype" }, { "经手人", "Etype" }, { "业务员", "Etype" },
+            { "ptype", "Ptype" }, { "goods", "Ptype" }, { "product", "Ptype" }, { "商品", "Ptype" }, { "商品名称", "Ptype" }, { "商品编码", "Ptype" }, { "material", "Ptype" }, { "producttype", "Ptype" },
+            { "btype", "Btype" }, { "bt", "Btype" }, { "client", "Btype" }, { "unit", "Btype" }, { "往来单位", "Btype" }, { "客户", "Btype" }, { "business", "Btype" }, { "businesstype", "Btype" }, { "relatedcompanyunit", "Btype" }, { "btypeunit", "Btype" },
+            { "ktype", "Ktype" }, { "kt", "Ktype" }, { "stock", "Ktype" }, { "store", "Ktype" }, { "storehouse", "Ktype" }, { "warehouse", "Ktype" }, { "wh", "Ktype" }, { "depot", "Ktype" }, { "仓库", "Ktype" }, { "kindtype", "Ktype" }, { "storetype", "Ktype" }, { "stockunit", "Ktype" }, { "ktypeunit", "Ktype" }, { "searchktype", "Ktype" }, { "selectktype", "Ktype" },
+            { "ktype2", "Ktype2" }, { "kindtype2", "Ktype2" },
+            { "etype", "Etype" }, { "employee", "Etype" }, { "person", "Etype" }, { "staff", "Etype" }, { "经手人", "Etype" }, { "业务员", "Etype" }, { "owner", "Etype" }, { "emptype", "Etype" }, { "entitytype", "Etype" }, { "etypeunit", "Etype" }, { "searchetype", "Etype" },
             { "etype2", "Etype2" },
             { "dtype", "Dtype" }, { "dept", "Dtype" }, { "dep", "Dtype" }, { "department", "Dtype" }, { "dpartment", "Dtype" }, { "部门", "Dtype" },
-            { "atype", "Atype" }, { "rtype", "Rtype" }, { "sltype", "SLtype" }, { "vchtype", "Vtype" }, { "billtype", "Vtype" },
+            { "atype", "Atype" }, { "rtype", "Rtype" }, { "sltype", "SLtype" }, { "vchtype", "Vtype" }, { "billtype", "Vtype" }, { "accounttype", "Atype" }, { "regiontype", "Rtype" },
             { "lxtype", "LXtype" },
         };
 
