@@ -21,4 +21,13 @@
   <CheckBox Name="BillBorrowSale" />
   <CheckBox Name="BillEntrustedSale" />
   <GraspOkButton Name="__graspOkButton1" Text="DoOK" />
+  <GraspXWSelectorEdit Name="Ptype" DataField="Ptype" />
+  <GraspXWSelectorEdit Name="Vtype" DataField="Vtype" />
+  <GraspXWSelectorEdit Name="Btype" DataField="Btype" />
+  <GraspXWSelectorEdit Name="Etype" DataField="Etype" />
+  <GraspXWSelectorEdit Name="Ktype" DataField="Ktype" />
+  <GraspXWSelectorEdit Name="Ktype2" DataField="Ktype2" />
+  <GraspXWSelectorEdit Name="Rtype" DataField="Rtype" />
+  <GraspXWSelectorEdit Name="Atype" DataField="Atype" />
+  <GraspXWSelectorEdit Name="Etype2" DataField="Etype2" />
 </Form>

@@ -367,18 +367,19 @@ namespace Galbenia.Windows.Controls
         }
 
         /// <summary>
-        /// The element of this name: one the view named, one added to Controls, or one in the form's
+        /// The element of this name: the control last added to Controls under it (code that creates a
+        /// control of a view element's name finds its own), one the view named, or one in the form's
         /// element tree.
         /// </summary>
         public object FindControl(string name)
         {
             if (string.IsNullOrEmpty(name)) return null;
+            for (int i = controls.Count - 1; i >= 0; i--)
+            {
+                if (controls[i].Name == name) return controls[i];
+            }
             object element;
             if (namedElements.TryGetValue(name, out element)) return element;
-            foreach (IControl control in controls)
-            {
-                if (control.Name == name) return control;
-            }
             return FindName(name) ?? FindInTree(this, name);
         }
 

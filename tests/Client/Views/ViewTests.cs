@@ -21,9 +21,7 @@ namespace Tests.Client.Views
     /// look up by name or read as the fields of a .xaml view rooted in ControlManager.FlatForm/List, and do
     /// not create and name themselves, and those that a helper to which an action hands its Form looks up on
     /// that parameter (GetControl, also where the helper hands the parameter on; not in a closure), under a
-    /// tag that TagLibrary finds for a type assignable to the looked-up type; and no element of a name that
-    /// those forms or actions give to a control that they create (Form.FindControl would answer the element
-    /// and hide the control), unless another of them looks the name up and does not create it.
+    /// tag that TagLibrary finds for a type assignable to the looked-up type.
     /// (The client's metadata is read, not its types loaded: Mono has no WPF.)
     /// </summary>
     public class ViewTests
@@ -204,20 +202,16 @@ namespace Tests.Client.Views
                     try { view = XDocument.Load(file); }
                     catch (System.Xml.XmlException e) { fail(load.Key, e.Message); continue; }
                     var elements = view.Root.Descendants().Where(e => e.Attribute("Name") != null).GroupBy(e => (string)e.Attribute("Name")).ToDictionary(g => g.Key, g => g.First());
-                    var hides = new Dictionary<string, string>(); // element's name: the form or action that gives it to a control that it creates
-                    var needed = new HashSet<string>(); // the names that some form or action looks up and does not create
                     foreach (TypeDefinition form in load.Value)
                     {
                         var looked = new List<Tuple<string, string, TypeReference, string>>();
                         HashSet<string> creates = made(form);
-                        foreach (string n in creates.Where(elements.ContainsKey)) hides[n] = form.Name;
                         foreach (TypeDefinition b in Bases(form).Where(b => b.Module == client && lookups.ContainsKey(b)))
                             looked.AddRange(lookups[b].Where(l => l.Item1 == "this" && !creates.Contains(l.Item4)));
                         List<TypeDefinition> actions;
                         foreach (TypeDefinition a in actionsOf.TryGetValue(form, out actions) ? actions : new List<TypeDefinition>())
                         {
                             creates = made(a);
-                            foreach (string n in creates.Where(elements.ContainsKey)) hides[n] = a.Name;
                             foreach (TypeDefinition b in Bases(a).Where(lookups.ContainsKey))
                                 looked.AddRange(lookups[b].Where(l => l.Item1 == "form" && (b == a || l.Item2 == "GetControl") && !creates.Contains(l.Item4)));
                             var handed = new HashSet<ParameterDefinition>();
@@ -231,7 +225,6 @@ namespace Tests.Client.Views
                                 if (handsOn.TryGetValue(p, out on)) foreach (ParameterDefinition q in on) next.Push(q);
                             }
                         }
-                        needed.UnionWith(looked.Select(l => l.Item4));
                         foreach (var l in looked)
                         {
                             XElement element;
@@ -243,8 +236,6 @@ namespace Tests.Client.Views
                                 fail(load.Key, string.Format("\"{0}\": {1} is no {2} ({3})", l.Item4, tag.Name, type, form.Name));
                         }
                     }
-                    foreach (var h in hides.Where(h => !needed.Contains(h.Key)))
-                        fail(load.Key, string.Format("\"{0}\" hides the control that {1} creates and names", h.Key, h.Value));
                 }
             }
             Assert.True(problems.Count == 0, problems.Count + " views:\n" + string.Join("\n", problems.Select(p => p.Key + ": " + string.Join("; ", p.Value))));
