@@ -1,0 +1,1 @@
+// The skin that no skin name names (skins//skin.js): no script.
