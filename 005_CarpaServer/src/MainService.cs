@@ -404,6 +404,21 @@ namespace CarpaServer
             SessionCacheManager.Clear(Session);
         }
 
+        /// <summary>
+        /// 增加业务操作记录，返回新记录的 id（重建、年结存页面的 logid）
+        /// </summary>
+        [WebMethod]
+        public string AddEventLog(string eventId)
+        {
+            using (DbHelper db = new DbHelper(AppUtils.ConnectionString))
+            {
+                StartService.WriteEventLog(db, eventId);
+                // The insert ran in its own scope (a parameterised batch), so the id is the
+                // connection's last identity.
+                return Convert.ToString(db.ExecuteScalerSQL("SELECT @@IDENTITY"));
+            }
+        }
+
         [WebMethod]
         public void AddEventLog(string summary, string distinction, int offset)
         {

@@ -49,19 +49,27 @@ namespace CarpaServer
         [WebMethod]
         public void AddEventLog(string eventId)
         {
+            using (DbHelper db = new DbHelper(AppUtils.ConnectionString))
+            {
+                WriteEventLog(db, eventId);
+            }
+        }
+        /// <summary>
+        /// Writes the event row on db's connection, which MainService.AddEventLog then asks for the
+        /// new row's id.
+        /// </summary>
+        internal static void WriteEventLog(DbHelper db, string eventId)
+        {
             // Writes an event row stamped with the server time, the current user and the client
             // IP.
             string sql = @"INSERT INTO EventLog(EventDate,eTypeId,EventId,IP,Deleted)
                              VALUES(@eventDate,@eTypeId,@eventId,@ip,@deleted)";
-            using (DbHelper db = new DbHelper(AppUtils.ConnectionString))
-            {
-                db.AddParameter("@eventDate", DateTime.Now);
-                db.AddParameter("@eTypeId", AppUtils.UserInfo.UserID);
-                db.AddParameter("@eventId", eventId);
-                db.AddParameter("@ip", HttpContext.Current.Request.UserHostAddress);
-                db.AddParameter("@deleted", '0');
-                db.ExecuteNonQuerySQL(sql);
-            }
+            db.AddParameter("@eventDate", DateTime.Now);
+            db.AddParameter("@eTypeId", AppUtils.UserInfo.UserID);
+            db.AddParameter("@eventId", eventId);
+            db.AddParameter("@ip", HttpContext.Current.Request.UserHostAddress);
+            db.AddParameter("@deleted", '0');
+            db.ExecuteNonQuerySQL(sql);
         }
         /// <summary>
         /// 添加日志信息
