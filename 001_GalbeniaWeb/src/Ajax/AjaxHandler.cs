@@ -309,6 +309,7 @@ namespace Galbenia.Web.Ajax
 
                 //读请求参数
                 IDictionary<string, object> rawParams = GetRawParams(methodData, context);
+                methodData = methodData.Owner.GetMethodData(methodData, rawParams.Keys);
 
                 //序列化结果到响应流
                 InvokeMethod(context, methodData, rawParams);

@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Linq;
 using System.Reflection;
 using Galbenia.Web.Script;
 
@@ -41,8 +42,22 @@ namespace Galbenia.Web.Ajax
                 {
                     continue;
                 }
-                methods[method.Name] = new WebServiceMethodData(this, method, attribute);
+                WebServiceMethodData data = new WebServiceMethodData(this, method, attribute);
+                if (existing != null && existing.MethodInfo.DeclaringType == method.DeclaringType) overloads.Add(data);
+                else methods[method.Name] = data;
             }
+        }
+
+        private readonly List<WebServiceMethodData> overloads = new List<WebServiceMethodData>();
+
+        /// <summary>
+        /// Of the overloads of methodData's name, the first whose parameters the request names.
+        /// </summary>
+        internal WebServiceMethodData GetMethodData(WebServiceMethodData methodData, ICollection<string> names)
+        {
+            foreach (WebServiceMethodData data in overloads)
+                if (data.MethodName == methodData.MethodName && !methodData.ParameterDataDictionary.Keys.All(names.Contains) && data.ParameterDataDictionary.Keys.All(names.Contains)) return data;
+            return methodData;
         }
 
         internal WebServiceTypeData TypeData { get { return typeData; } }
