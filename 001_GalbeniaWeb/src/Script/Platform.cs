@@ -13,7 +13,8 @@ namespace Galbenia.Web.Script {
 			TagLibrary.Register("Galbenia.Content", new Content.ContentTagLibrary());
 			TagLibrary.Register("Galbenia.Doc", new Doc.DocTagLibrary());
 			Web.Handlers.ResourceHandler.PreloadAssembly("Galbenia.V5");
-			Web.Handlers.ResourceHandler.PreloadAssembly("Galbenia.Web.Framework");
+			// The framework (003) is built into Galbenia.Web; preloading registers its paths.
+			Web.Handlers.ResourceHandler.PreloadAssembly("Galbenia.Web");
 		}
 
 		// 显式调用该方法以初始化平台

@@ -6,6 +6,8 @@ using Galbenia.Web.Configuration;
 using Galbenia.Web.Handlers;
 using Galbenia.Web.Script;
 
+[assembly: AssemblyRegistration(typeof(Galbenia.Web.Framework.Internal.AssemblyRegistration))]
+
 namespace Galbenia.Web.Framework.Internal {
 	/// <summary>
 	/// Makes the framework's assembly loader resolve plugin assemblies for the whole AppDomain.
@@ -17,6 +19,9 @@ namespace Galbenia.Web.Framework.Internal {
 			// The path map and resource handler only apply when running under ASP.NET.
 			if (HttpContext.Current != null) {
 				GalbeniaWebSection.ApplicationSettings.PathMap["_FW"] = "Galbenia.Web.Framework";
+				// The framework is built into Galbenia.Web: its pages are found there under its own name.
+				ResourceHandler.AssemblyCache["Galbenia.Web.Framework"] = typeof(AssemblyRegistration).Assembly;
+				GalbeniaWebSection.ApplicationSettings.PathMap["_Sys"] = "Galbenia.Web";
 
 				ResourceHandler.AssemblyLoader = assemblyLoader;
 			}

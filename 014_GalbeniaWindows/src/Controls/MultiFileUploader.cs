@@ -10,8 +10,8 @@ using ICSharpCode.SharpZipLib.Checksum;
 namespace Galbenia.Windows.Controls
 {
     /// <summary>
-    /// Sends files to the server's receiver of uploads (Galbenia.Web's
-    /// UI/Silverlight/MultiFileReceiver.aspx), which keeps them in the session's folder for the
+    /// Sends files to the server's receiver of uploads (Galbenia.Web.UI.Silverlight.MultiFileReceiver
+    /// at _Sys/UI/Silverlight/MultiFileReceiver.gspx), which keeps them in the session's folder for the
     /// page service that the caller asks next: each file goes in pieces, each piece POSTed with
     /// its place in the file (Start), its Size and CRC-32 and the file's name (Filename, in the
     /// form the receiver decodes); the first piece of an upload starts the session's list anew
@@ -20,7 +20,7 @@ namespace Galbenia.Windows.Controls
     public class MultiFileUploader
     {
         const int PieceSize = 32 * 1024;
-        const string ReceiverUrl = "R.axd?r=Galbenia.Web/UI/Silverlight/MultiFileReceiver.aspx";
+        const string ReceiverUrl = "_Sys/UI/Silverlight/MultiFileReceiver.gspx";
         const string FilenameKey = "110923";
 
         /// <summary>
@@ -47,7 +47,7 @@ namespace Galbenia.Windows.Controls
             Array.Copy(content, start, piece, 0, size);
             Crc32 crc = new Crc32();
             crc.Update(piece);
-            string url = string.Format("{0}&First={1}&Filename={2}&Start={3}&Size={4}&CRC={5}", ReceiverUrl,
+            string url = string.Format("{0}?First={1}&Filename={2}&Start={3}&Size={4}&CRC={5}", ReceiverUrl,
                 index == 0 && start == 0 ? "True" : "False",
                 Uri.EscapeDataString(StringUtils.SimpleEncrypt(files[index].Name, FilenameKey)),
                 start, size, unchecked((int)crc.Value));

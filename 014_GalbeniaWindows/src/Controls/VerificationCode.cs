@@ -8,8 +8,8 @@ namespace Galbenia.Windows.Controls
 {
     /// <summary>
     /// A text editor for the code shown in the picture beside it: the server draws a new code
-    /// (R.axd?Galbenia.Web/UI/VerificationCode.aspx, as the framework's server tag shows it) and keeps it in the session under the
-    /// control's name, to check the code typed against it.
+    /// (Galbenia.Web.UI.VerificationCode at _Sys/UI/VerificationCode.gspx, as a PNG, which Silverlight
+    /// shows) and keeps it in the session under the control's name, to check the code typed against it.
     /// </summary>
     public class VerificationCode : TextEdit
     {
@@ -46,7 +46,7 @@ namespace Galbenia.Windows.Controls
                 image.EndInit();
                 picture.Source = image;
             };
-            client.DownloadDataAsync(new Uri(BrowserUtils.ConvertUrl("R.axd?Galbenia.Web/UI/VerificationCode.aspx?id=" + Uri.EscapeDataString(Name ?? string.Empty) + "&t=" + DateTime.Now.Ticks)));
+            client.DownloadDataAsync(new Uri(BrowserUtils.ConvertUrl("_Sys/UI/VerificationCode.gspx?SL=true&id=" + Uri.EscapeDataString(Name ?? string.Empty) + "&t=" + DateTime.Now.Ticks)));
         }
     }
 }

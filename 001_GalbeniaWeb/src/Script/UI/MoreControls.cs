@@ -8,8 +8,8 @@ using System.Web.SessionState;
 namespace Galbenia.Web.Script.UI
 {
     /// <summary>
-    /// A text box for the code shown in the picture beside it (UI/VerificationCode.aspx draws
-    /// the picture and keeps the code in the session).
+    /// A text box for the code shown in the picture beside it (Galbenia.Web.UI.VerificationCode, at
+    /// _Sys/UI/VerificationCode.gspx, draws the picture and keeps the code in the session).
     /// </summary>
     public class VerificationCode : TextEdit
     {
@@ -30,7 +30,7 @@ namespace Galbenia.Web.Script.UI
         protected override void EndRender(HtmlTextWriter writer)
         {
             base.EndRender(writer);
-            writer.WriteInlineImage(Page.GetGalbeniaWebResourceUrl("UI/VerificationCode.aspx") + "?id=" + HttpUtility.UrlEncode(ClientID));
+            writer.WriteInlineImage(PageTag.SysUIRootPath + "VerificationCode.gspx?id=" + HttpUtility.UrlEncode(ClientID));
         }
     }
 
