@@ -1,7 +1,9 @@
 using System;
 using System.Reflection;
+using System.Web;
 using System.Web.SessionState;
 using Galbenia.Web.Ajax;
+using Galbenia.Web.Script;
 using Tests.ServerFramework;
 using Xunit;
 
@@ -51,6 +53,27 @@ namespace Tests.ServerApplication
             SessionStateItemCollection session = new SessionStateItemCollection();
             if (userID != null) session["userID"] = userID;
             FakeRequest request = FakeRequest.PostAjax(servicePath, method, json, session);
+            return new string[] { request.Status.ToString(), request.ResponseText };
+        }
+
+        /// <summary>
+        /// GETs path?query through the framework's script page handler, as a browser opens a page;
+        /// returns the status and the body.
+        /// </summary>
+        public string[] GetPage(string path, string query)
+        {
+            FakeRequest request = new FakeRequest(path, String.Empty, "GET", null, null) { Query = query };
+            HttpContext context = request.CreateContext(new SessionStateItemCollection());
+            HttpContext.Current = context;
+            try
+            {
+                ((IHttpHandler)new ScriptHandler()).ProcessRequest(context);
+                context.Response.Flush();
+            }
+            finally
+            {
+                HttpContext.Current = null;
+            }
             return new string[] { request.Status.ToString(), request.ResponseText };
         }
 
@@ -125,6 +148,23 @@ namespace Tests.ServerApplication
                 "{\"obj\":{\"typeid\":\"0000200001\",\"usercode\":\"K01\",\"fullname\":\"客户一\",\"basetype\":\"gtype\"},\"list\":null}", null);
 
             Assert.Equal("500", response[0]);
+            Assert.Contains("connectionString", response[1]);
+        }
+    }
+
+    public class AttachmentPageTests
+    {
+        /// <summary>
+        /// The personal mail's attachment address (NewOA/AttachmentDownLoader.gspx?id=&amp;type=down)
+        /// reaches BBS_Article's download, which ends at the account database: without a login the
+        /// session names none.
+        /// </summary>
+        [Fact]
+        public void TheMailAttachmentAddressReachesTheArticleDownload()
+        {
+            string[] response = WebApplication.Instance.GetPage("/NewOA/AttachmentDownLoader.gspx", "id=1&type=down");
+
+            Assert.Equal("200", response[0]);
             Assert.Contains("connectionString", response[1]);
         }
     }

@@ -110,7 +110,10 @@ namespace Tests.ServerFramework
         public override string GetUriPath() { return filePath + pathInfo; }
         public override string GetFilePath() { return filePath; }
         public override string GetPathInfo() { return pathInfo; }
-        public override string GetQueryString() { return String.Empty; }
+        /// <summary>The query of the address, without "?" (none by default).</summary>
+        internal string Query = String.Empty;
+
+        public override string GetQueryString() { return Query; }
         public override string GetRawUrl() { return filePath + pathInfo; }
         public override string GetHttpVerbName() { return verb; }
         public override string GetHttpVersion() { return "HTTP/1.0"; }
