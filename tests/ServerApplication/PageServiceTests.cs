@@ -48,10 +48,11 @@ namespace Tests.ServerApplication
         /// <summary>
         /// POSTs json to servicePath/method as the client's proxy does; returns the status and the body.
         /// </summary>
-        public string[] Post(string servicePath, string method, string json, string userID)
+        public string[] Post(string servicePath, string method, string json, string userID, string connectionString = null)
         {
             SessionStateItemCollection session = new SessionStateItemCollection();
             if (userID != null) session["userID"] = userID;
+            if (connectionString != null) session["connectionString"] = connectionString;
             FakeRequest request = FakeRequest.PostAjax(servicePath, method, json, session);
             return new string[] { request.Status.ToString(), request.ResponseText };
         }
@@ -166,6 +167,27 @@ namespace Tests.ServerApplication
 
             Assert.Equal("200", response[0]);
             Assert.Contains("connectionString", response[1]);
+        }
+    }
+
+    public class SaleRankingTests
+    {
+        /// <summary>
+        /// The brand sales ranking's form (SaleSystem/UQrySaleListPBAction) opens
+        /// UQrySaleListPBService, whose pager's first page runs UQrySaleListPBDataSourceHelper's
+        /// procedure (FN_FZDJTJGetAllVchLbk) on the session's account database, here a server that
+        /// is not there.
+        /// </summary>
+        [Fact]
+        public void TheRankingFormRunsTheHelpersProcedure()
+        {
+            string[] response = WebApplication.Instance.Post("/CarpaServer/CarpaServer.SaleSystem.UQrySaleListPBService.ajax", "_GetServerContextData",
+                "{\"formId\":\"F1\",\"clientInfo\":{\"UQrySaleListPBDataSource\":{\"PageSize\":10,\"ShowAll\":false,\"ConfigGUID\":\"g\"},\"__GridInfos\":{\"g\":{\"NumberTypeNames\":{\"numberFields\":{}},\"BaseInfoColumns\":[]}},\"__Params\":{\"startdate\":\"2026-12-01\",\"enddate\":\"2026-12-15\"}}}", "00002",
+                "Data Source=127.0.0.1,1;Initial Catalog=none;User ID=none;Password=none;Connect Timeout=1");
+
+            Assert.Equal("500", response[0]);
+            Assert.Contains("DbHelper.ExecuteProcedure (System.String procedureName, System.Object[] values)", response[1]);
+            Assert.Contains("UQrySaleListPBDataSourceHelper.DoQuery", response[1]);
         }
     }
 }

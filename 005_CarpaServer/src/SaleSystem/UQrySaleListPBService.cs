@@ -42,8 +42,8 @@ namespace CarpaServer.SaleSystem
         }
 
         /// <summary>
-        /// Only these columns get totals in the summary row; each must be a column returned by
-        /// FNSaleListPB.
+        /// Only these columns get totals in the summary row; each must be a column of the helper's
+        /// result: FN_FZDJTJGetAllVchLbk's columns and the mltotal that the helper adds.
         /// </summary>
         public override void AddSummaryItems(Galbenia.Web.Script.SummaryItemCollection items)
         {
