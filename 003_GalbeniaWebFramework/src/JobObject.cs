@@ -101,7 +101,7 @@ namespace Galbenia.Web.Framework
                 return messageQueue;
             }
         }
-        private Queue<JobProgressMessage> messageQueue;
+        private Queue<JobProgressMessage> messageQueue = new Queue<JobProgressMessage>();
 
         #endregion
 
