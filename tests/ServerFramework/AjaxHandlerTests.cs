@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.Web;
 using System.Web.SessionState;
@@ -26,6 +27,12 @@ namespace Tests.ServerFramework
         public string Ping()
         {
             return "pong";
+        }
+
+        [WebMethod]
+        public string Upload(IDictionary<string, object> form)
+        {
+            return ((HttpPostedFile)form["photo"]).FileName + " " + form["note"];
         }
 
         public string NotAWebMethod()
@@ -83,6 +90,22 @@ namespace Tests.ServerFramework
         {
             Assert.Equal("ANN", JavaScriptSerializer.CreateInstance().Deserialize<string>(Call("Rename", "{\"name\":\"ann\"}", true).ResponseText));
             Assert.Contains("参数“name”验证失败", ErrorMessage(Call("Rename", "{\"name\":\"\"}", true)));
+        }
+
+        [Fact]
+        public void AnUploadWithTwoFilesUnderOneFieldNameReachesTheWebMethod()
+        {
+            string body = String.Join("\r\n",
+                "--B", "Content-Disposition: form-data; name=\"_dataField\"", "", "{\"note\":\"shop\"}",
+                "--B", "Content-Disposition: form-data; name=\"photo\"; filename=\"a.png\"", "Content-Type: image/png", "", "A",
+                "--B", "Content-Disposition: form-data; name=\"photo\"; filename=\"b.png\"", "Content-Type: image/png", "", "B",
+                "--B--", "");
+            SessionStateItemCollection session = new SessionStateItemCollection();
+            session["userID"] = "00001";
+
+            FakeRequest request = FakeRequest.PostAjax(ServicePath, "Upload", body, session, "multipart/form-data; boundary=B");
+
+            Assert.Equal("a.png shop", JavaScriptSerializer.CreateInstance().Deserialize<string>(request.ResponseText));
         }
 
         private static string ErrorMessage(FakeRequest request)

@@ -49,12 +49,14 @@ namespace Tests.ServerFramework
         }
 
         /// <summary>
-        /// POSTs json to "&lt;servicePath&gt;/&lt;method&gt;" through the .ajax handler factory, as
-        /// the client proxy does; session is the session's items (null for no session).
+        /// POSTs json (or a body of another content type) to "&lt;servicePath&gt;/&lt;method&gt;"
+        /// through the .ajax handler factory, as the client proxy does; session is the session's
+        /// items (null for no session).
         /// </summary>
-        internal static FakeRequest PostAjax(string servicePath, string method, string json, SessionStateItemCollection session)
+        internal static FakeRequest PostAjax(string servicePath, string method, string json, SessionStateItemCollection session,
+            string contentType = "application/json; charset=utf-8")
         {
-            FakeRequest request = new FakeRequest(servicePath, "/" + method, "POST", "application/json; charset=utf-8", json);
+            FakeRequest request = new FakeRequest(servicePath, "/" + method, "POST", contentType, json);
             HttpContext context = request.CreateContext(session);
             HttpContext.Current = context;
             try

@@ -163,7 +163,7 @@ namespace Galbenia.Web.Ajax
                 {
                     postedFile = request.Files[key];
 
-                    p.Add(key, postedFile);
+                    p[key] = postedFile;
                 }
 
                 IDictionary<string, object> parameters = new Dictionary<string, object>();
