@@ -54,7 +54,7 @@ namespace Galbenia.Web.Ajax
                 context.Data[ "__RequestId" ] = logItem.RequestId;
                 if ( logItem is WebLogItem )
                 {
-                    ( (WebLogItem)logItem ).FormGuid = clientInfo.GetValue<string>( "__FormGuid" );
+                    ( (WebLogItem)logItem ).FormGuid = clientInfo != null ? clientInfo.GetValue<string>( "__FormGuid" ) : null;
                 }
             }
             return context.Data;
