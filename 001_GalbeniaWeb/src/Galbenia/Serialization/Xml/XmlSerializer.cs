@@ -137,21 +137,19 @@ namespace Galbenia.Serialization.Xml {
               if (obj == null) {
                 obj = newObj;
               }
-              // Validation runs before any child elements are read.
-              ValidateNotEmptyProperties(newObj);
-              IValidation validation = newObj as IValidation;
-              if (validation != null) {
-                validation.Validate(new ValidationHelper(this, newObj));
-              }
             }
 
             // An empty element has no EndElement, so it is popped here.
+            // Validation runs once the element's children have been read.
             if (isEmpty) {
-              objectStack.Pop();
+              ValidateObject(objectStack.Pop());
             }
             break;
           case XmlNodeType.EndElement:
-            objectStack.Pop();
+            // Validation errors of an element with children point at its end tag.
+            lineNumber = ((IXmlLineInfo)reader).LineNumber;
+            linePosition = ((IXmlLineInfo)reader).LinePosition;
+            ValidateObject(objectStack.Pop());
             break;
           case XmlNodeType.Text:
           case XmlNodeType.CDATA:
@@ -297,6 +295,17 @@ namespace Galbenia.Serialization.Xml {
       }
     }
 
+    private void ValidateObject(object obj) {
+      if (obj == null) {
+        return;
+      }
+      ValidateNotEmptyProperties(obj);
+      IValidation validation = obj as IValidation;
+      if (validation != null) {
+        validation.Validate(new ValidationHelper(this, obj));
+      }
+    }
+
     private static bool GetXmlAttrValue(MemberInfo member, Type type, string strValue, out object value) {
       value = null;
       if (type == typeof(byte[]) || type == typeof(char[])) {
@@ -315,7 +324,11 @@ namespace Galbenia.Serialization.Xml {
         }
         return true;
       }
-      return GetDefaultValueFromAttribute(member, out value);
+      bool hasDefault = GetDefaultValueFromAttribute(member, out value);
+      if (hasDefault && value != null && !type.IsEnum) {
+        value = Convert.ChangeType(value, type);
+      }
+      return hasDefault;
     }
 
     private void ThrowError(string format, params object[] args) {
