@@ -133,7 +133,7 @@ namespace Galbenia.Web.Script {
 		public RequestParams RequestParams {
 			get {
 				if(requestParams == null) {
-					requestParams = new RequestParams(this.Request.QueryString, context.RequestParams);
+					requestParams = new RequestParams(this.Request.QueryString, context != null ? context.RequestParams : null);
 				}
 				return requestParams;
 			}
