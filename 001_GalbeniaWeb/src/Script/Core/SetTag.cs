@@ -146,9 +146,9 @@ namespace Galbenia.Web.Script.Core
 			if (target is IDictionary)
 			{
 				IDictionary instance = (IDictionary)target;
-				// IDictionary.Add throws if the key already exists, so a second Set of the same
-				// property on a dictionary fails.
-				instance.Add(property, value);
+				// Assigning through the indexer replaces any existing entry for the same
+				// property on a dictionary.
+				instance[property] = value;
 			}
 			else
 			{
