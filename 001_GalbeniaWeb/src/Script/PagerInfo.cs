@@ -155,8 +155,8 @@ namespace Galbenia.Web.Script
                 InvokeSetQueryParams(queryParams);
             }
 
-            // Passes false as needQuery, so queryState is never returned from this path.
-            return getData ? GetPagerData(first, count, needColumnExpand, false) : null;
+            // Passes needQuery on, so queryState is returned when the flag is set.
+            return getData ? GetPagerData(first, count, needColumnExpand, needQuery) : null;
         }
 
         /// <summary>
