@@ -165,9 +165,16 @@ namespace Galbenia.Web.Script
 				WaitWriteEnd("写缓存时", sessionID, itemID, watch);
 
 				string mutexName = GetMutexName(sessionID, itemID);
-				// Creates the mutex already owned, so readers that open it by name block until
+				// Takes ownership of the mutex, so readers that open it by name block until
 				// this write releases it.
-				mutex = new Mutex(true, mutexName);
+				mutex = new Mutex(false, mutexName);
+				try
+				{
+					mutex.WaitOne();
+				}
+				catch (AbandonedMutexException)
+				{
+				}
 
 				tableCache.Write(sessionID, itemID, param.Table, watch);
 			}
@@ -383,6 +390,7 @@ namespace Galbenia.Web.Script
 					catch (AbandonedMutexException)
 					{ // WaitOne时写线程被强行终止（在线程外写进程被强行终止情况下）
 					}
+					mutex.ReleaseMutex();
 					DebugLog("{0}等待缓存写完成：费时 {1:n0}毫秒，SessionID {2}，ItemID {3}"
 						, state, watch.ElapsedMilliseconds, sessionID, itemID);
 					return true;
@@ -402,12 +410,9 @@ namespace Galbenia.Web.Script
 		/// </remarks>
 		public static object Get(string itemID)
 		{
-			HttpContext context = HttpContext.Current;
-			string key = GetCacheKey(SessionID, itemID);
-			// Returns only what is in the ASP.NET cache, which for a large table is the cache info
-			// entry rather than the DataTable; the overload taking a session ID does the restore
-			// and loading.
-			return context.Cache.Get(key);
+			// Uses the overload taking a session ID, which does the restore and loading, so a
+			// large table is returned as the DataTable.
+			return Get(SessionID, itemID);
 		}
 
 		/// <summary>
