@@ -15,7 +15,7 @@ namespace Galbenia.Web.Script
 	{
 		/// <summary>
 		/// The totals and the item count are loaded together by one DoSum call and kept until the
-		/// query parameters change.
+		/// query parameters change or the cache is invalidated.
 		/// </summary>
 		private IHashObject sumCache;
 		private int itemCount;
@@ -79,6 +79,12 @@ namespace Galbenia.Web.Script
 			base.SetQueryParams(queryParams);
 
 			// 重新分析求和数据
+			sumCache = null;
+		}
+
+		public override void InvalidateCache()
+		{
+			base.InvalidateCache();
 			sumCache = null;
 		}
 

@@ -16,8 +16,8 @@ namespace Galbenia.Web.Script {
     #region IPagerDataSourceServerBinding 成员
 
     /// <summary>
-    /// Holds the DoSum result; it is filled by GetItemCount or GetSumData and is not reset by
-    /// SetQueryParams or InvalidateCache.
+    /// Holds the DoSum result; it is filled by GetItemCount or GetSumData and is reset by
+    /// SetQueryParams and InvalidateCache.
     /// </summary>
     private IHashObject sumCache;
     [NonSerialized]
@@ -32,10 +32,12 @@ namespace Galbenia.Web.Script {
       base.SetQueryParams(queryParams);
       // New query parameters change the row count, so -1 forces GetItemCount to query again.
       itemCount = -1;
+      sumCache = null;
     }
     public override void InvalidateCache() {
       base.InvalidateCache();
       itemCount = -1;
+      sumCache = null;
     }
     #endregion
     
