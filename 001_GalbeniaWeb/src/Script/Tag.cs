@@ -72,7 +72,7 @@ namespace Galbenia.Web.Script {
             string text = sb.ToString();
             string newLine = System.Environment.NewLine;
             if (showNormalizeNewLine) {
-                text = text.Replace("\n", newLine);
+                text = text.Replace("\r\n", "\n").Replace("\n", newLine);
             }
             if (text.StartsWith(newLine)) {
                 text = text.Substring(newLine.Length);
