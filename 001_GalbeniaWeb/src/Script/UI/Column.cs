@@ -324,9 +324,10 @@ namespace Galbenia.Web.Script.UI
 			AddScriptProperty("reportShowFooter", reportShowFooter, true); 
 
 			AddScriptProperty("dataField", DataField);
-			// DesignWidth throws for a column with children, so this line only succeeds for leaf
+			// DesignWidth throws for a column with children, so it is sent only for leaf
 			// columns.
-			AddScriptProperty("designWidth", DesignWidth, 0);					
+			if (!HasChildren)
+				AddScriptProperty("designWidth", DesignWidth, 0);					
 			AddScriptProperty("designVisible", Visible, true);					
 			AddScriptProperty("readOnly", readOnly, false);
 			AddScriptProperty("enabled", enabled, true);
