@@ -470,7 +470,7 @@ namespace Galbenia.Web.Script.UI {
         }
 
         public bool TabStop {
-            get { return tabIndex >= 0; }
+            get { return tabIndex >= 0 || tabIndex == -2; }
             // True stores the default -2 and false stores -1.
             set { tabIndex = value ? -2 : -1; }
         }
