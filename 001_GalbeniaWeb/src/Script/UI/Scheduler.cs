@@ -44,7 +44,7 @@ namespace Galbenia.Web.Script.UI
 
     public class Scheduler : WebControlEx
     {
-        private DateTime selectedDate = DateTime.Now;
+        private DateTime selectedDate = DateTime.Today;
         private SchedulerMode schedulerMode;
         private DateTime beginDateTime;
         private DateTime endDateTime;
