@@ -158,7 +158,7 @@ namespace Galbenia.Web.Script
 			decimal num;
 			if (decimal.TryParse(value, out num))
 			{
-				return value;
+				return num.ToString(System.Globalization.CultureInfo.InvariantCulture);
 			}
 			return "'" + (value != null ? value.Replace("'", "''") : value) + "'";
 		}
