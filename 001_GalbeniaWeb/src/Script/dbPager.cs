@@ -675,7 +675,7 @@ namespace Galbenia.Web.Script {
 					object v = keyValues[i];
 					// 老版本是用 text 是否相等的，似乎是为了允许其他类型。但这样，
 					// 比如 DivisionCode 为 byte，poDivisionCode 为 string 时就会比较失败，而且也没有什么实际的需求。
-					if (!v.Equals(row[name])) {
+					if (!Object.Equals(v, row[name])) {
 						b = false;
 						break;
 					}
@@ -689,14 +689,14 @@ namespace Galbenia.Web.Script {
 
 		/// <summary>
 		/// The key is converted to the column type first, for example a Guid column with the key
-		/// string "N"-formatted. A null key makes Equals throw.
+		/// string "N"-formatted. A null key matches no row.
 		/// </summary>
 		private static DataRow FindRow(DataTable table, string keyField, object keyValue) {
 			// 2009.12：数据集使用 poPassNo(=Guid.ToString "N")，但是服务器返回的 PassNo 却是 byte[16]。解决的办法是转换 KeyValue 的类型
 			// 2012.01.27：keyValue 可能为 null。
 			keyValue = ChangeKeyValueType(keyField, keyValue, table);
 			foreach (DataRow row in table.Rows) {
-				if (keyValue.Equals(row[keyField])) {
+				if (Object.Equals(keyValue, row[keyField])) {
 					return row;
 				}
 			}
@@ -752,11 +752,11 @@ namespace Galbenia.Web.Script {
 		}
 
 		/// <summary>
-		/// Only the untyped DbPagerDataSource is handled; other sources return -1 and are not
+		/// Only DbPagerDataSourceBase sources are handled; other sources return -1 and are not
 		/// invalidated. QueryData requeries so the index comes from fresh data.
 		/// </summary>
 		public static int InvalidatePagerDataSourceCache(HttpSessionState session, string pagerId, string keyField, IComparable keyValue) {
-			DbPagerDataSource ds = GetPagerDataSource(session, pagerId) as DbPagerDataSource;
+			DbPagerDataSourceBase ds = GetPagerDataSource(session, pagerId) as DbPagerDataSourceBase;
 			if (ds != null) {
 				ds.InvalidateCache();
 			}
