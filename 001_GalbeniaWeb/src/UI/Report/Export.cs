@@ -299,6 +299,7 @@ namespace Galbenia.Web.UI.Report
 
             lock (dictionary)
             {
+                ((Dictionary<RowKind, ICellStyle>)dictionary).Clear();
                 HSSFWorkbook book = new HSSFWorkbook();
                 DocumentSummaryInformation summary = PropertySetFactory.CreateDocumentSummaryInformation();
                 summary.Company = "示例单位";
@@ -426,9 +427,8 @@ namespace Galbenia.Web.UI.Report
                 MemoryStream file = new MemoryStream();
                 book.Write(file);
                 Response.BinaryWrite(file.ToArray());
-                // If End aborts the request, the Clear below never runs, so cached styles from
-                // this workbook would carry into the next export. Those would be styles of another
-                // workbook.
+                // If building the workbook throws, the Clear below never runs; the cache is also
+                // cleared when each export starts, so styles of another workbook are never reused.
                 this.End();
 
                 ((Dictionary<RowKind, ICellStyle>)dictionary).Clear();
