@@ -27,6 +27,7 @@ namespace Galbenia.Web.UI
                 int.TryParse(size, out len);
             }
             if (len == 0) len = 4;
+            if (len > 32) len = 32;
 
             string validateCode = GenCode(len);
             Bitmap image = new Bitmap(len*11, 21);
