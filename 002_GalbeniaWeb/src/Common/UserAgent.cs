@@ -228,14 +228,15 @@ namespace Galbenia.Web.Common
             {
                 if (begin >= 0)
                 {
-                    string v = userAgent.Substring(begin + ".NET CLR ".Length, 3);
+                    int start = begin + ".NET CLR ".Length;
+                    string v = userAgent.Substring(start, Math.Min(3, userAgent.Length - start));
                     decimal result;
                     if (decimal.TryParse(v, out result))
                     {
                         best = Math.Max(best, result);
                     }
                 }
-                pos = begin + ".NET CLR ".Length + 3;
+                pos = Math.Min(begin + ".NET CLR ".Length + 3, userAgent.Length);
             }
             if (best > 0)
             {
