@@ -168,7 +168,7 @@ namespace Galbenia.Web.Handlers
                                 WriteWebLog((WebLogItem)item);
                             }
                         }
-                        break;
+                        continue;
                     }
                     WriteItems(items);
                 }
@@ -547,10 +547,11 @@ namespace Galbenia.Web.Handlers
         /// <summary>
         /// Session fields are removed here and appended after the other keys in LogSessionFieldList
         /// order. AddDataParameters and GetDataValues put the values in that same order, so the two
-        /// must change together. This removes the session fields from the passed object itself.
+        /// must change together. This removes the session fields from a copy, not from the passed object.
         /// </summary>
         private static string GetInsertTemplate(HashObject data, string tableName)
         {
+            data = (HashObject)data.Clone();
             foreach (string logSessionField in LogQueue.LogSessionFieldList)
             {
                 if (data.ContainsKey(logSessionField))
@@ -961,12 +962,13 @@ namespace Galbenia.Web.Handlers
             }
 
             // Long statements are split into pieces of at most maxSqlLen bytes, and WriteSql is
-            // called once per piece with the same data object.
+            // called once per piece with its own copy of the data object.
             string[] sqls = StringUtils.SplitByByte(item.Sql, maxSqlLen);
             foreach (string sql in sqls)
             {
-                data["_sql"] = DbHelper.CheckParameter(sql);
-                WriteSql(db, data, isBatch);
+                HashObject pieceData = (HashObject)data.Clone();
+                pieceData["_sql"] = DbHelper.CheckParameter(sql);
+                WriteSql(db, pieceData, isBatch);
             }
         }
 
