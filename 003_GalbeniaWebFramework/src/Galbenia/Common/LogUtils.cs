@@ -34,9 +34,9 @@ namespace Galbenia.Common {
             } else if (type == typeof(String)) {
                 return GetQuotedStr((String)value);
             } else if (type.IsSubclassOf(typeof(Enum))) {
-                // Casting to int assumes an int-backed enum; for example a value of 2 named B in
+                // The numeric value is written in decimal for any underlying type; for example a value of 2 named B in
                 // Color gives "2 (Color.B)".
-                return string.Format("{0} ({1}.{2})", (int)value, type.Name, value.ToString());
+                return string.Format("{0} ({1}.{2})", ((Enum)value).ToString("D"), type.Name, value.ToString());
             } else {
                 return GetQuotedStr(value.ToString());
             }
