@@ -22,15 +22,12 @@ namespace Galbenia.Web.Framework.Internal
 		internal object Create(Type intfType, IMethodInvoker invoker)
 		{
 			Type type;
-			if (typeCache.TryGetValue(intfType, out type) == false)
+			lock (typeCache)
 			{
-				lock (typeCache)
+				if (typeCache.TryGetValue(intfType, out type) == false)
 				{
-					if (typeCache.TryGetValue(intfType, out type) == false)
-					{
-						type = CreateProxyType(intfType, typeof(IMethodInvoker));
-						typeCache[intfType] = type;
-					}
+					type = CreateProxyType(intfType, typeof(IMethodInvoker));
+					typeCache[intfType] = type;
 				}
 			}
 			
@@ -50,6 +47,9 @@ namespace Galbenia.Web.Framework.Internal
 			typeCache = new Dictionary<Type, Type>();
 
 			opCodeTypeMapper.Add(typeof(bool), OpCodes.Ldind_I1);
+			opCodeTypeMapper.Add(typeof(byte), OpCodes.Ldind_U1);
+			opCodeTypeMapper.Add(typeof(sbyte), OpCodes.Ldind_I1);
+			opCodeTypeMapper.Add(typeof(char), OpCodes.Ldind_U2);
 			opCodeTypeMapper.Add(typeof(short), OpCodes.Ldind_I2);
 			opCodeTypeMapper.Add(typeof(int), OpCodes.Ldind_I4);
 			opCodeTypeMapper.Add(typeof(long), OpCodes.Ldind_I8);
