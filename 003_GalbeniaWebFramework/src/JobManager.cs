@@ -21,17 +21,15 @@ namespace Galbenia.Web.Framework {
 		private void DoRemoveJobs(object state) {
 			try {
 				IList<JobItem> removes = new List<JobItem>();
-				// The list is scanned without the lock; only removal takes it.
-				foreach (JobItem jobItem in jobs) {
-					if (jobItem.RemoveTime != null && DateTime.Now >= jobItem.RemoveTime) {
-						removes.Add(jobItem);
-					}
-				}
-				if (removes.Count > 0) {
-					lock (jobs) {
-						foreach (JobItem removeItem in removes) {
-							jobs.Remove(removeItem);
+				// The scan and the removal both hold the lock, so a job added meanwhile cannot break the scan.
+				lock (jobs) {
+					foreach (JobItem jobItem in jobs) {
+						if (jobItem.RemoveTime != null && DateTime.Now >= jobItem.RemoveTime) {
+							removes.Add(jobItem);
 						}
+					}
+					foreach (JobItem removeItem in removes) {
+						jobs.Remove(removeItem);
 					}
 				}
 			}
@@ -41,13 +39,13 @@ namespace Galbenia.Web.Framework {
 		}
 
 		/// <summary>
-		/// Removes every finished job at once, ignoring its delay, and logs it with its unread
+		/// Removes every finished job whose removal time has passed, and logs it with its unread
 		/// messages.
 		/// </summary>
 		private void CheckRemoveFinishedJob() {
 			IList<JobItem> removes = new List<JobItem>();
 			foreach (JobItem jobItem in jobs) {
-				if (jobItem.RemoveTime != null) {
+				if (jobItem.RemoveTime != null && DateTime.Now >= jobItem.RemoveTime) {
 					removes.Add(jobItem);
 				}
 			}
@@ -67,12 +65,15 @@ namespace Galbenia.Web.Framework {
 		/// 作业是已经存在。
 		/// </summary>
 		public bool JobExists(string sessionID, string jobName) {
-			// Finished jobs are dropped first, so a finished job never counts as existing.
-			CheckRemoveFinishedJob();
+			// Finished jobs past their removal time are dropped first; a finished job never counts as
+			// existing, but stays until then so that its client can still read the final message.
+			lock (jobs) {
+				CheckRemoveFinishedJob();
 
-			foreach (JobItem item in jobs) {
-				if (item.SessionID == sessionID && item.JobName == jobName) {
-					return true;
+				foreach (JobItem item in jobs) {
+					if (item.RemoveTime == null && item.SessionID == sessionID && item.JobName == jobName) {
+						return true;
+					}
 				}
 			}
 			return false;
@@ -178,9 +179,11 @@ namespace Galbenia.Web.Framework {
 			return messageList.ToArray();
 		}
 		private JobItem FindByToken(int jobToken) {
-			foreach (JobItem jobItem in jobs) {
-				if (jobItem.Job.GetHashCode() == jobToken) {
-					return jobItem;
+			lock (jobs) {
+				foreach (JobItem jobItem in jobs) {
+					if (jobItem.Job.GetHashCode() == jobToken) {
+						return jobItem;
+					}
 				}
 			}
 			return null;

@@ -49,6 +49,19 @@ namespace Tests.ServerFramework
         }
 
         [Fact]
+        public void AFinishedJobKeepsItsResultWhenAnotherClientAsksForItsOwnJob()
+        {
+            JobManager manager = new JobManager();
+            int token = manager.AddJob("s3", "sum", null, new SumJob { Upto = 4 });
+            for (int i = 0; i < 200 && manager.JobExists("s3", "sum"); i++) Thread.Sleep(25);
+
+            // Another client starts the same job only if it has none running.
+            Assert.False(manager.JobExists("s4", "sum"));
+
+            Assert.Equal(10, WaitForEnd(manager, token).Find(m => m.MessageKind == JobProgressMessageKind.Succeed).Value);
+        }
+
+        [Fact]
         public void AFailingJobReportsItsError()
         {
             JobManager manager = new JobManager();
