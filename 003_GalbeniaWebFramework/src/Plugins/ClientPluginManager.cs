@@ -132,7 +132,7 @@ namespace Galbenia.Web.Framework.Plugins
 
 		private static void DoLoadConfigs()
 		{
-			configs = new ConfigInfoCollection();
+			ConfigInfoCollection configs = new ConfigInfoCollection();
 
 			string baseDir = AppDomain.CurrentDomain.BaseDirectory;
 			string clientBin = Path.Combine(baseDir, "ClientBin");
@@ -170,6 +170,8 @@ namespace Galbenia.Web.Framework.Plugins
 				}
 			}
 			
+			ClientPluginManager.configs = configs;
+
 			if (fileSystemWatcher == null)
 			{
 				fileSystemWatcher = new FileSystemWatcher(clientBin);
