@@ -83,6 +83,8 @@ namespace Galbenia.Web.Framework.Plugins
                     // 将依赖产品的插件合并
                     AddUniqueToList(subProduct.FullPluginList, product.FullPluginList);
                 }
+                // 合并产品自身的插件
+                AddUniqueToList(new List<string>(product.PluginList), product.FullPluginList);
             }
 
             product.IsDependsProcessed = true;
