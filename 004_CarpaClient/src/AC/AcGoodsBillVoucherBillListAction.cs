@@ -48,6 +48,8 @@ namespace CarpaClient.AC
                     action = ObjectFactory.Create<PageAction>(typeof(FixedDepartmentChangeAction));
                 else if (data.GetValue<int>("billtype") == 1)
                     action = ObjectFactory.Create<PageAction>(typeof(ProvisionForImpairmentAction));
+                if (action == null)
+                    return;
                 // The bill opens read-only, is linked back to this voucher, and some controls are
                 // hidden.
                 action.PageParams["id"] = data["billnumberid"];
