@@ -165,6 +165,7 @@ namespace CarpaClient.AC
 
          private void DoSign(int flag)
          { 
+             signFlag = flag;
              IHashObject data = new HashObject();
              data["stypeid"] = (Form.queryconditions.Value as IHashObject)["stypeid"];
              data["billids"] = nbillids;
@@ -241,7 +242,7 @@ namespace CarpaClient.AC
              MessageBoxConfirm.ConfirmOk(message, () =>
              {
                  jump = 1;
-                 DoSign(1);
+                 DoSign(signFlag);
              });
          }
          internal void CancelSign(object sender, EventArgs e)
@@ -344,6 +345,8 @@ namespace CarpaClient.AC
         }
         //签字调用存储过程提示
         private int jump = 0;
+        //当前签字或反签字标志
+        private int signFlag = 1;
 
         internal void doCheckCk(object sender, EventArgs e)
         {
