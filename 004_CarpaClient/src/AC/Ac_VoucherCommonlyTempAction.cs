@@ -92,9 +92,8 @@ namespace CarpaClient.AC
         public void doVoucherCommonlyDel(object sender, EventArgs e)
         {
             StringBuilder billnumberid = new StringBuilder();
-            // Only rows that are both in SelectedItems and have their "selected" value set are
-            // deleted.
-            IList acVoucherCommonlyTempList = Form.grid.SelectedItems;
+            // Only rows that have their "selected" value set are deleted.
+            IList acVoucherCommonlyTempList = Form.grid.SaveData();
 
             for (int i = 0; i < acVoucherCommonlyTempList.Count; i++)
             {
