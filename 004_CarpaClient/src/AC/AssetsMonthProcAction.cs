@@ -122,17 +122,26 @@ namespace CarpaClient.AC
             data["flag"] = 0;
             data["ignore"] = 1;
             data["ignore1"] = 1;
-            // Reopening always skips the depreciation check. The result list is not inspected, so
-            // success is shown whatever rows come back.
+            // Reopening always skips the depreciation check. An empty result means success; any
+            // rows describe why the reopen was refused.
             data["ignoreDep"] = 1;
             Service.ShowWaiting(Form, "请稍候...");
             Service.monthProc(data,
                 delegate(IList list)
                 {
-                    MessageBox.Show("反结账成功！", new MessageBoxShowClosedHandler(delegate
+                    if (list.Count == 0)
+                        MessageBox.Show("反结账成功！", new MessageBoxShowClosedHandler(delegate
+                        {
+                            Form.Close();
+                        }));
+                    else
                     {
-                        Form.Close();
-                    }));
+                        PageAction action = ObjectFactory.Create<PageAction>(typeof(ExplainTextDialogAction));
+                        action.PageParams["txt"] = createText(list);
+                        action.PageParams["list"] = list;
+                        action.PageParams["title"] = "期末结账检查结果";
+                        action.ExecuteModal();
+                    }
                 });
         }
 
