@@ -378,7 +378,7 @@ namespace CarpaClient.AC
                 }
             }
 
-            decimal total = Convert.ToDecimal(strtotal).ToTotal();
+            decimal total = string.IsNullOrEmpty(strtotal) ? 0 : Convert.ToDecimal(strtotal).ToTotal();
             string prictemp = "0";
             // A negative product means the amount and qty have opposite signs, which would give a
             // negative price.
