@@ -138,10 +138,10 @@ namespace CarpaClient.AC
             decimal qty = v.GetValue<decimal>("qty", 0m);
             decimal pric = v.GetValue<decimal>("pric", 0m);
             decimal total = v.GetValue<decimal>("total", 0m);
-            // A total of zero or less flips the sign of the quantity before the price is worked
+            // A negative total makes the quantity negative before the price is worked
             // out.
-            if (total <= 0)
-                qty = -qty; 
+            if (total < 0)
+                qty = -System.Math.Abs(qty); 
             if (pric < 0)
             {
                 UIUtils.CheckAlert(true, "单价必须大于0");
