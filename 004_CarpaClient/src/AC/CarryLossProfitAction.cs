@@ -139,6 +139,7 @@ namespace CarpaClient.AC
                 // The selection is cleared. The call below then disables the controls because the
                 // flag is still false.
                 Form.stype.Text = "";
+                SetControlsEnable();
             }
             else
             {

@@ -130,11 +130,12 @@ namespace CarpaClient.AC
                 return;
             string sName = base.Service.CheckCurrentDate(stype);
             // A non-empty name means some branch has no starting period set; the selection is
-            // cleared.
+            // cleared and the controls are disabled.
             if (sName != "")
             {
                 MessageBox.Show("存在【" + sName + "】分支机构没有设置启用期间，请重新选择！");
                 base.Form.stype.Text = "";
+                SetControlsEnable();
                 return;
             }
             string time = base.Service.CheckSTypesPeriod(stype);
