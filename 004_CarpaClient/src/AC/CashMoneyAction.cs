@@ -224,7 +224,10 @@ namespace CarpaClient.AC
                     });
                 });
             else
+            {
+                _ismodified = false;
                 Form.DoOk();
+            }
         }
         #endregion
 
