@@ -206,7 +206,7 @@ namespace CarpaClient.AC
                                                              // follows it in the same handler.
                                                              if (data.GetValue<int>("againorderbillflowno") == 1)
                                                              {
-                                                                 Service.AgainSortAllVoucher(PageParams.GetValue<string>("stypeid"),
+                                                                 Service.AgainSortAllVoucher(data.GetValue<string>("stypeid"),
                                                                  result1 => UIUtils.CheckAlert(true, result1)
                                                                  );
                                                              }
@@ -257,7 +257,7 @@ namespace CarpaClient.AC
                                                          {
                                                              if (data.GetValue<int>("againorderbillflowno") == 1)
                                                              {
-                                                                 Service.AgainSortAllVoucher(PageParams.GetValue<string>("stypeid"),
+                                                                 Service.AgainSortAllVoucher(data.GetValue<string>("stypeid"),
                                                                  result1 => UIUtils.CheckAlert(true, result1)
                                                                  );
                                                              }
