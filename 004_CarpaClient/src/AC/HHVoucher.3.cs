@@ -406,7 +406,7 @@ namespace CarpaClient.AC
                 data["fmfullname"] = rec.GetValue<string>("summary", "");
                 data["fadc"] = rec.GetValue<int>("fdc", 1);
                 data["lendprice"] = rec.GetValue<double>("debit", 0.0);
-                data["loanprice"] = rec.GetValue<double>("credit", 1.0);
+                data["loanprice"] = rec.GetValue<double>("credit", 0.0);
                 data["btypeid"] = rec.GetValue<string>("btypeid", "");
                 data["etypeid"] = rec.GetValue<string>("etypeid", "");
                 data["dtypeid"] = rec.GetValue<string>("dtypeid", "");
