@@ -266,13 +266,16 @@ namespace CarpaClient.AC
             string ftypeid = data.GetValue<string>("ftypeid", "");
             //获取数据
             IList typeData = Service.GetVoucherTypeData("FTYPE_INFO_ONE", ftypeid, "", "");
+            if (typeData.Count == 0)
+            {
+                return;
+            }
 
             //验证当前科目是否显示指定
             if (specObj != "")
             {
-                // This indexes typeData[0] and so assumes the service returns at least one row for
-                // the subject. With a specObj given, the window opens only if the subject carries
-                // that specific sub-ledger.
+                // typeData[0] is there, as an empty result returned above. With a specObj given,
+                // the window opens only if the subject carries that specific sub-ledger.
                 if (!IsAssistSpec(ftypeid, specObj, (IHashObject)typeData[0]))
                 {
                     return;
