@@ -190,7 +190,7 @@ namespace CarpaClient.AC
             {
                 // A row counts as entered if it has an account, a summary, or a non-zero debit or
                 // credit; fully blank rows are skipped.
-                if (!string.IsNullOrEmpty(row.GetValue<string>("ftypeid", "")) || !string.IsNullOrEmpty(row.GetValue<string>("fmtypeid", "")) || row.GetValue<double>("lendprice", 0) != 0 || row.GetValue<double>("loanprice", 0) != 0)
+                if (!string.IsNullOrEmpty(row.GetValue<string>("ftypeid", "")) || !string.IsNullOrEmpty(row.GetValue<string>("fmfullname", "")) || row.GetValue<double>("lendprice", 0) != 0 || row.GetValue<double>("loanprice", 0) != 0)
                 {
                     if (string.IsNullOrEmpty(row.GetValue<string>("ftypeid", "")))
                     {
