@@ -101,10 +101,10 @@ namespace CarpaClient.AC
                 }
                 else
                 {
-                    if (billOpenState == BillOpenState.Audit      //凭证状态：已审
+                    if (!(billOpenState == BillOpenState.Audit      //凭证状态：已审
                         || billOpenState == BillOpenState.IAudit  //凭证状态：反审
                         || billOpenState == BillOpenState.Query   //凭证状态：查询
-                        || billOpenState == BillOpenState.History)//凭证状态：历史
+                        || billOpenState == BillOpenState.History))//凭证状态：历史
                     {
                         // Unsaved new or changed vouchers must be saved first; the report is then
                         // produced by SaveBillData with the print flag, not here.
