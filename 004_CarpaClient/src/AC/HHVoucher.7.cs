@@ -116,10 +116,10 @@ namespace CarpaClient.AC
             if (etype == ELendOrLoan.ltLoan) tmpResult = tmpRValue - tmpLValue - tmpValue;
             else tmpResult = tmpLValue - tmpRValue - tmpValue;
             blCtrl.Value = tmpResult;
-            // selectindex is 1-based, hence the -1. The result is stored as loanprice whichever
-            // etype was passed.
+            // selectindex is 1-based, hence the -1. The result is stored as loanprice for ltLoan
+            // and as lendprice otherwise.
             IHashObject tmpHo = GridDataList[selectindex - 1] as  HashObject;
-            tmpHo["loanprice"] = blCtrl.Value;
+            tmpHo[etype == ELendOrLoan.ltLoan ? "loanprice" : "lendprice"] = blCtrl.Value;
             RefreshSum();
         }
         #endregion
