@@ -121,7 +121,7 @@ namespace CarpaClient.AC
             string result = string.Empty;
             // Only the first two decimal places are read; any further digits are dropped without
             // rounding.
-            if ( int.Parse(value) == 0) return "元整";
+            if ( value.TrimEnd('0').Length == 0) return "元整";
             result = "元";
             //小数点后第一个数字
             if (value.Length < 2) result = result + upperLow[int.Parse(value[0].ToString())] + "角";

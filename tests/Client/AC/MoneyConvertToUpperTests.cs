@@ -18,6 +18,7 @@ namespace Tests.Client.AC
         [Theory]
         [InlineData("-3", "负叁元整")]
         [InlineData("12.50", "壹拾贰元伍角零分")]
+        [InlineData("3.3333333333333333333333333333", "叁元叁角叁分")]
         [InlineData("1000000000000", "面值太大,不能转换")]
         public void SignCentsAndTooLargeAmounts(string amount, string words)
         {
