@@ -461,7 +461,7 @@ namespace CarpaClient.AC
 				delegate (object sender, string value, string username, decimal lendprice, decimal loanprice,decimal? balanceprice, int rate)
 				{
 					BLTotalControl2_CONTROL.blOtherControl = ELendOrLoan.Lend;
-					BLTotalControl1_CONTROL.LendOrLoanValueChange(loanprice, BLTotalControl2_VIEW.Value, 1, ELendOrLoan.Loan);
+					BLTotalControl1_CONTROL.LendOrLoanValueChange(loanprice, BLTotalControl2_VIEW.Value, 1, ELendOrLoan.Lend);
 
 				};
 
