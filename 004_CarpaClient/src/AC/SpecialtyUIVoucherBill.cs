@@ -159,11 +159,11 @@ using Label = Galbenia.Windows.Controls.Label;
 		  )
         {
             XWSelectorEdit tmpxw = sender as XWSelectorEdit;
-            // The fallback empty HashObject keeps data non-null, but tmpxw.Value.ToString() below
-            // still throws when Value itself is null.
+            // The fallback empty HashObject keeps data non-null, and a null Value is treated as
+            // empty text below.
             HashObject data = tmpxw.Value as HashObject ?? new HashObject();
             #region 录入会计科目处理
-            if ((data == null || data.Count <= 0) && !string.IsNullOrEmpty(tmpxw.Value.ToString()))
+            if ((data == null || data.Count <= 0) && !string.IsNullOrEmpty(Convert.ToString(tmpxw.Value)))
             {
                 // Typed text is only split into code and name when it has at least four
                 // space-separated parts; the first part is taken as usercode and the fourth as
