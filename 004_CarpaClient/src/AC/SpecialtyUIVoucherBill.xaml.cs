@@ -325,9 +325,9 @@ namespace CarpaClient.AC
             IHashObject selectedHash=new Carpa.Collections.HashObject();
             if (GridDataList != null && GridDataList.Count > 0)
             {
-                // An index equal to Count still passes this test, so it would throw on the line
-                // below. Only indexes larger than Count are reset to 0.
-                if (GridDataList.Count < selectindex)
+                // Indexes equal to or larger than Count are reset to 0, so the line below stays
+                // in range.
+                if (GridDataList.Count <= selectindex)
                     selectindex = 0;
                 selectedHash = GridDataList[selectindex] as HashObject;
                 SelectedRowDataChanges(selectedHash);//加载完成之后，执行当前选中行的数据变动操作;
@@ -410,9 +410,8 @@ namespace CarpaClient.AC
             if (UIUtils.CheckAlert(this.DetailRowCount == 1, "至少保留一行有效数据"))
                 return;
             int selectIndex = selectindex;
-            // When selectIndex equals Count, this check still passes and the indexer below would
-            // go out of range.
-            if (this.GridControls.Count >= selectIndex)
+            // Only an index below Count reaches the indexer below.
+            if (this.GridControls.Count > selectIndex)
             {
                 IHashObject removeCtrl = this.GridControls[selectIndex] as HashObject;
                 if (removeCtrl != null)
