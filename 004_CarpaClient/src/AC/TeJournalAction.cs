@@ -123,10 +123,10 @@ namespace CarpaClient.AC
             string stypeid = (string)this.Form.stype.Value;
             int select = this.Form.type.SelectedIndex;
             #region 判断日期是否可以修改
-            // Mode 0 locks the start date and mode 1 locks the end date; each mode fills the other
-            // field itself.
-            this.Form.beginday.IsReadOnly = (select == 0);
-            this.Form.endday.IsReadOnly = (select == 1);
+            // Modes 0 and 1 both lock the start date and leave the end date editable; each mode
+            // fills the dates itself.
+            this.Form.beginday.IsReadOnly = (select == 0 || select == 1);
+            this.Form.endday.IsReadOnly = false;
             #endregion
             #region 判断日期规则
             if (select == 1)
