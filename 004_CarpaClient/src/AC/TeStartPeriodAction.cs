@@ -65,9 +65,10 @@ namespace CarpaClient.AC
         //当前设置启用与总账联用
         internal void AutoConnect(object sender, EventArgs e)
         {
-            // Uses SelectedRowItem, not SelectedRowData, and is not null-checked, unlike
-            // CancelConnect.
+            // Uses SelectedRowItem, not SelectedRowData, unlike CancelConnect.
             IHashObject data = (IHashObject)this.Form.grid.SelectedRowItem;
+            if (data == null)
+                return;
             // Linking needs the account to be in use and to have a starting period; both are
             // checked before any server call.
             if (0 == data.GetValue<int>("isuse"))
