@@ -46,7 +46,7 @@ namespace CarpaClient.AC
             CheckBox cb = (CheckBox)sender;
             string name = cb.Name;
             // cb3 excludes cb1 and cb2. OK stays enabled only while at least one of the three is
-            // checked.
+            // checked and the chosen branches passed their period checks (or branches are off).
             if ((name == "cb1" || name == "cb2") && cb.IsChecked)
             {
                 Form.cb3.IsChecked = false;
@@ -62,11 +62,16 @@ namespace CarpaClient.AC
             }
             else
             {
-                Form.okbtn.IsEnabled = true;
+                Form.okbtn.IsEnabled = ignoreFlag || !SysData.IfSType;
             }
-            // The carry option sent is the Tag of the box last clicked, even if that box was just
-            // unchecked.
-            Form.cb.Value = Convert.ToInt32(cb.Tag);
+            // The carry option sent is the Tag of the box last clicked, or of a box still checked
+            // when that click unchecked it.
+            if (cb.IsChecked)
+                Form.cb.Value = Convert.ToInt32(cb.Tag);
+            else if (Form.cb1.IsChecked)
+                Form.cb.Value = Convert.ToInt32(Form.cb1.Tag);
+            else if (Form.cb2.IsChecked)
+                Form.cb.Value = Convert.ToInt32(Form.cb2.Tag);
 
         }
         #endregion

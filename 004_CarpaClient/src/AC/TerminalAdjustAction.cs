@@ -74,11 +74,16 @@ namespace CarpaClient.AC
             }
             else
             {
-                base.Form.okbtn.IsEnabled = true;
+                base.Form.okbtn.IsEnabled = ignoreFlag || !SysData.IfSType;
             }
-            // The choice sent to the server is the Tag of the box clicked last, even when that
-            // click unchecked it.
-            base.Form.cb.Value = Convert.ToInt32(checkBox.Tag);
+            // The choice sent to the server is the Tag of the box clicked last, or of a box still
+            // checked when that click unchecked it.
+            if (checkBox.IsChecked)
+                base.Form.cb.Value = Convert.ToInt32(checkBox.Tag);
+            else if (base.Form.cb1.IsChecked)
+                base.Form.cb.Value = Convert.ToInt32(base.Form.cb1.Tag);
+            else if (base.Form.cb2.IsChecked)
+                base.Form.cb.Value = Convert.ToInt32(base.Form.cb2.Tag);
 
         }
         /// <summary>
