@@ -119,7 +119,7 @@ namespace CarpaClient.AC
             string text=this.Form.txtFormula.Text ;
             // A term may follow only a sign or an empty formula, so text ending in a value cannot
             // take a second term without an operator.
-            UIUtils.CheckError(!text.EndsWith("＋") && !text.EndsWith("－"), "不符合规则公式，请选择运算符号！");
+            UIUtils.CheckError(!string.IsNullOrEmpty(text) && !text.EndsWith("＋") && !text.EndsWith("－"), "不符合规则公式，请选择运算符号！");
             IHashObject treedata=new HashObject ();
             TreeNode datanode = this.Form.tree.SelectedNode;
             // With no node selected, treedata has parid "00" and no typeid, so the "03" branch
@@ -328,7 +328,7 @@ namespace CarpaClient.AC
             IHashObject selectrow = this.Form.itemgrid.SelectedRowData;
             if (selectrow == null) return;
             string text = this.Form.txtFormula.Text;
-            UIUtils.CheckError(!text.EndsWith("＋") && !text.EndsWith("－"), "不符合规则公式，请选择运算符号！");
+            UIUtils.CheckError(!string.IsNullOrEmpty(text) && !text.EndsWith("＋") && !text.EndsWith("－"), "不符合规则公式，请选择运算符号！");
             // Sum formulas store the item id as the value, and its full name for display.
             this.Form.txtFormula.Text = this.Form.txtFormula.Text + selectrow.GetValue<string>("itemfullname") + "\n";
             this.Form.hdValueFormula.Value = this.Form.hdValueFormula.Value + selectrow.GetValue<string>("itemid") + ",";
