@@ -361,7 +361,7 @@ namespace CarpaClient.AC
                 if(rowdata.GetValue<string>("billdate")!= null)
                 {
                     rowdata["selected"] = true;
-                    Form.grid.ModifyRowData(i, rowdata,true);
+                    Form.grid.ModifyRowData(Form.grid.DataSource.IndexOf(rowdata), rowdata,true);
                 }
             }
         }

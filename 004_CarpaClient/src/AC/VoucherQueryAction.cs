@@ -870,10 +870,28 @@ namespace CarpaClient.AC
                 if (item.GetValue<string>("billdate") != null)
                 {
                     item["selected"] = true;
-                    Form.grid.ModifyRowData(i, item, true);
+                    int row = getGridRowIndex(item);
+                    if (row >= 0)
+                        Form.grid.ModifyRowData(row, item, true);
                     setnBillIds(true, item);
                 }
             }
+        }
+
+        /// <summary>
+        /// Finds the grid row of a checked item: the same object first, else the row with the same billnumberid.
+        /// </summary>
+        private int getGridRowIndex(IHashObject item)
+        {
+            IList data = Form.grid.DataSource;
+            int index = data.IndexOf(item);
+            for (int r = 0; index < 0 && r < data.Count; r++)
+            {
+                IHashObject rowData = (IHashObject)data[r];
+                if (rowData["billnumberid"] != null && item["billnumberid"] != null && rowData["billnumberid"].ToString() == item["billnumberid"].ToString())
+                    index = r;
+            }
+            return index;
         }
 
         /// <summary>
