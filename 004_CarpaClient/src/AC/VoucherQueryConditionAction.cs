@@ -230,7 +230,7 @@ namespace CarpaClient.AC
     {
 
       // The end date is reset to the start date when it falls earlier.
-      if (DateTime.Parse(Form.startDate.Text) > DateTime.Parse(Form.endDate.Text))
+      if (Form.startDate.Text != "" && DateTime.Parse(Form.startDate.Text) > DateTime.Parse(Form.endDate.Text))
       {
         MessageBox.Show("结束时间不能小于开始时间");
         Form.endDate.Text = Form.startDate.Text;
