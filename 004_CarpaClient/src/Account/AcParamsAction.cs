@@ -57,7 +57,7 @@ namespace CarpaClient.Account
 
         /// <summary>
         /// Turning on voucher-to-journal needs the cashier system linked to the general ledger; if
-        /// it is not linked and the user declines, the journal option is cleared.
+        /// it is not linked and the user declines, the voucher-to-journal option is cleared.
         /// </summary>
         internal void OnClick(object sender, EventArgs e)
         {
@@ -67,7 +67,7 @@ namespace CarpaClient.Account
                 {
                     MessageBox.Confirm("请确认出纳系统已经与总账系统完成联用\n 同时【总账系统中银行存款科目】建立明细会计科目并与银行账户做到一一对应的关系，否则将无法完成日记账的登入，请确认！", result =>
                     {
-                        if (!result) this.Form.tejournal.IsChecked = false;
+                        if (!result) this.Form.tevouchertojournal.IsChecked = false;
                     }
                         );
                 }
