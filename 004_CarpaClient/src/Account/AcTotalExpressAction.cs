@@ -185,8 +185,8 @@ namespace CarpaClient.Account
             {
                 if (chr == '(')
                 {
-                    // "(" may only follow an operator or the start. For example, "a(" fails.
-                    if (perChar != '+' && perChar != '-' && perChar != '*' && perChar != '/' && perChar != ' ')
+                    // "(" may only follow an operator, another "(" or the start. For example, "a(" fails.
+                    if (perChar != '+' && perChar != '-' && perChar != '*' && perChar != '/' && perChar != ' ' && perChar != '(')
                         return false;
                     perChar = chr;
                     stack1.Push(chr);
