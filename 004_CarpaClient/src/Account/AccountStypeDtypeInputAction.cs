@@ -22,9 +22,9 @@ namespace CarpaClient.Account
             {
                 Form.StypeName.TypeName = "rtstype";
             }
-            // When the caller passes a period, the date range is hidden; PageParams must hold
-            // "period", since ToString is called on it unchecked.
-            if (!String.IsNullOrEmpty(PageParams["period"].ToString()))
+            // When the caller passes a period, the date range is hidden; a missing
+            // "period" leaves the date range shown.
+            if (!String.IsNullOrEmpty(Convert.ToString(PageParams["period"])))
             {
                 Form.startdate.IsVisible = false;
                 Form.enddate.IsVisible = false;
