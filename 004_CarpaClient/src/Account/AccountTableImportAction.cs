@@ -210,7 +210,7 @@ namespace CarpaClient.Account
                 bool bFind = false;
                 foreach (IHashObject tmp in list)
                 {
-                    if (parid == tmp.GetValue<string>("typeid"))
+                    if (parid == tmp.GetValue<string>("typeid", string.Empty).Trim())
                     {
                         bFind = true;
                         break;
