@@ -117,7 +117,7 @@ namespace CarpaClient.Account
                 data["btypeid"] = data["btypeid"].ToString() == "" ? "00000" : data["btypeid"].ToString();
                 // A missing or null etypeid key becomes an empty string, so the ToString calls on
                 // the page parameters cannot fail.
-                if (!data.ContainsKey("etypeid")||string.IsNullOrEmpty(data["etypeid"].ToString()))
+                if (!data.ContainsKey("etypeid")||string.IsNullOrEmpty(Convert.ToString(data["etypeid"])))
                 {
                     data["etypeid"] = "";
                 }
