@@ -312,11 +312,11 @@ namespace CarpaClient.Account
                 var queryParams = Form.grid.Pager.QueryParams.Clone();
                 var formParams =action.Form.FormParams;
                 queryParams["orderby"] = formParams["radvalue"];
-                // The zlye balance column is shown only for team-number order in foreign-currency
-                // mode. It also decides whether doRowRendering colours rows.
-                Form.grid.Columns["zlye"].IsVisible = formParams["radvalue"].ToString()=="teamno"&& SysData.IsForeignCurrency;
-                // The nzlye column follows the sort choice alone.
-                Form.grid.Columns["nzlye"].IsVisible = formParams["radvalue"].ToString()=="teamno";
+                // The zlye balance column follows the sort choice alone. It also decides whether
+                // doRowRendering colours rows.
+                Form.grid.Columns["zlye"].IsVisible = formParams["radvalue"].ToString()=="teamno";
+                // The nzlye column is shown only for team-number order in foreign-currency mode.
+                Form.grid.Columns["nzlye"].IsVisible = formParams["radvalue"].ToString()=="teamno"&& SysData.IsForeignCurrency;
                 Form.grid.Pager.Refresh(queryParams);
             };
         }
