@@ -33,12 +33,12 @@ namespace CarpaClient.Account
         }
 
         /// <summary>
-        /// Any flag other than "a", including a missing one, falls through to the payables print
+        /// A missing flag counts as "a"; any other flag falls through to the payables print
         /// permission.
         /// </summary>
         public override bool PrintLimit()
         {
-            if (PageParams.GetValue<string>("flag") == "a")
+            if (PageParams.GetValue<string>("flag", "a") == "a")
             {
                 return Limit.LIMIT_GATHERING_SEARCH_STYPE_PRINT;
             }
@@ -47,7 +47,7 @@ namespace CarpaClient.Account
 
         public override bool ExportLimit()
         {
-            if (PageParams.GetValue<string>("flag") == "a")
+            if (PageParams.GetValue<string>("flag", "a") == "a")
             {
                 return Limit.LIMIT_GATHERING_SEARCH_STYPE_EXPORT;
             }
@@ -68,8 +68,10 @@ namespace CarpaClient.Account
             }
             string formtitle = "往来单位应收分布" + existpre;
             Form.grid.ConfigID = 1;
+            Form.grid.Columns["limit"].IsVisible = true;
+            Form.grid.Columns["arlimit"].IsVisible = true;
             // The flag defaults to "a" here, so a missing flag gives the receivables layout
-            // (config 1) even though the print and export checks treat it as payables.
+            // (config 1), as the print and export checks do.
             if (PageParams.GetValue<string>("flag","a") == "p")
             {
                 if (includepre == true)
