@@ -48,6 +48,17 @@ namespace CarpaClient.Account
         /// <param name="e">附带参数</param>
         public void doConfirm(object sender, EventArgs e)
         {
+            string form = PageParams.GetValue<string>("form");
+            if (form == "ardis" || form == "apdis")
+            {
+                ArApDis();
+                return;
+            }
+            if (form == "ardisline" || form == "apdisline")
+            {
+                ArApDisLine();
+                return;
+            }
             IHashObject dataSource = Form.SaveData();
             // With notre = 1 the form returns its data to the caller; otherwise it opens the
             // detail ledger and closes itself.
