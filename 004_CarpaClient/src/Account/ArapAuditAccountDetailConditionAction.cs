@@ -61,9 +61,9 @@ namespace CarpaClient.Account
                 getPageParams = PageParams;
                 Form.DoOk();
             }
-            catch (Exception)
+            catch (Exception ex)
             {
-
+                System.Windows.MessageBox.Show(ex.Message);
             }
 
            
