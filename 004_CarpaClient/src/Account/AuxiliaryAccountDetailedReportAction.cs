@@ -146,12 +146,15 @@ namespace CarpaClient.Account
 		#region doGridRefresh
 		public void doGridRefresh(Object sender,EventArgs e)
 		{
-			// Unlike doTreeChange, this always writes typeid, whatever the mode.
+			// Like doTreeChange, this writes typeid or atypeid1 according to the mode.
 			if(Form.tree.SelectedRowData == null)return;
 			IHashObject row = Form.tree.SelectedRowData;
 			
 			IHashObject pageParams=(IHashObject)ServerContext["pageparams"];
-			pageParams["typeid"] = row["typeid"];
+			if (flag == 0)
+				pageParams["typeid"] = row["typeid"];
+			else
+				pageParams["atypeid1"] = row["typeid"];
 			Service.GetGridData(pageParams, delegate(IList list) { Form.grid.DataSource=list; });
 		}
 		#endregion
@@ -304,7 +307,7 @@ namespace CarpaClient.Account
 			UIUtils.CheckError(hash == null,"请选择数据行！");
 			
 			// 双击汇总行不弹出凭证  
-			if(string.IsNullOrEmpty(hash.GetValue("vg",string.Empty)) || hash.GetValue<string>("summary").Equals("期初余额") || hash.GetValue<string>("summary").Equals("本期合计")  || hash.GetValue<string>("summary").Equals("本年累计"))	
+			if(string.IsNullOrEmpty(hash.GetValue("vg",string.Empty)) || hash.GetValue("summary",string.Empty).Equals("期初余额") || hash.GetValue("summary",string.Empty).Equals("本期合计")  || hash.GetValue("summary",string.Empty).Equals("本年累计"))	
 				return;	
 			//权限控制-不能查看他人制单
 			UIUtils.CheckError(UserInfo.UserID != "00001" && Limit.LIMIT_AC_VIEWOWNVOUCHERBILL && (hash.GetValue("etypeid","") != UserInfo.UserID), "不能查看其他操作员制单的会计凭证！");
