@@ -48,10 +48,10 @@ namespace CarpaClient.Account
 		//按月对比费用
 		internal void CompareMonth (object sender, EventArgs e)
 		{
-            // An empty grid has no row to compare; a non-empty grid with no selection still
-            // reaches gridrow and throws.
+            // An empty grid, or a grid with no selection, has no row to compare.
             if (Form.grid.RecordCount == 0) return;
 			var gridrow = Form.grid.SelectedRowData;
+            if (gridrow == null) return;
             string Btypeid = "";
             string Etypeid="";
             string Fullname = "";
