@@ -164,11 +164,12 @@ namespace CarpaClient.Account
         public void changeReport(object sender, EventArgs e)
         {
             // Assumes ServerContext holds "reportInfo"; if it is absent, hobj is null and
-            // ContainsKey throws. Also, _lastReportButton is never set in the shown code before
-            // this dereference.
+            // ContainsKey throws. Also, _lastReportButton stays null until the first report
+            // click.
             IHashObject hobj = (IHashObject)this.ServerContext["reportInfo"];
             Button control = (Button)sender;
-            _lastReportButton.TextColor = AppUtilsClient.produceName == "QP" ? "white" : "black";
+            if (_lastReportButton != null)
+                _lastReportButton.TextColor = AppUtilsClient.produceName == "QP" ? "white" : "black";
             _lastReportButton = control;
             control.TextColor = AppUtilsClient.produceName == "QP" ? "#FFC4D4" : "#1889BF";
             string tag = control.Tag.ToString();
