@@ -191,7 +191,7 @@ namespace CarpaClient.Account
                     if (selectedfilerrow.ContainsKey("assitems"))
                     {
                         items["assitems"] = selectedfilerrow.GetValue<string>("assitems");
-                        items["assitdata"] = selectedfilerrow.GetValue<object[]>("assitdata");
+                        items["assitemdata"] = selectedfilerrow.GetValue<object>("assitemdata");
                     }
                 }
                 //账户的辅助项显示

@@ -206,7 +206,7 @@ namespace CarpaClient.Account
                 if (baseData.GetValue<string>("usercode", "") == record.GetValue<string>("usercode", "") && record.ContainsKey("assitems"))
                 {
                     baseData["assitems"] = record.GetValue<string>("assitems");
-                    baseData["assitdata"] = record.GetValue<object[]>("assitdata");
+                    baseData["assitemdata"] = record.GetValue<object>("assitemdata");
                 }
 
                 // An account that has auxiliary accounting gets atdid -1, which marks its
@@ -253,7 +253,7 @@ namespace CarpaClient.Account
                 if (costData.GetValue<string>("usercode", "") == record.GetValue<string>("usercode", "") && record.ContainsKey("assitems"))
                 {
                     costData["assitems"] = record.GetValue<string>("assitems");
-                    costData["assitdata"] = record.GetValue<object[]>("assitdata");
+                    costData["assitemdata"] = record.GetValue<object>("assitemdata");
                 }
 
                 if (costData.ContainsKey("typeid"))
