@@ -98,10 +98,9 @@ namespace CarpaClient.Account
                 arr = (object[])base.Form.atypeid2.Value;
                 type = 2;
             }
-            // This compares the lengths of the two Value objects' ToString() text against 300, not
-            // the item count. Unticking here does not return, so the parent/child check below
-            // still runs.
-            if (((object)base.Form.atypeid1.Value).ToString().Length + ((object)base.Form.atypeid2.Value).ToString().Length > 300)
+            // This compares the combined item count of the two lists against 300. Unticking here
+            // does not return, so the parent/child check below still runs.
+            if (((object[])base.Form.atypeid1.Value).Length + ((object[])base.Form.atypeid2.Value).Length > 300)
             {
                 MessageBox.Show("所选收入项目与费用项目总计不能超过300！");
                 checklist.SelectedItemChecked = false;
