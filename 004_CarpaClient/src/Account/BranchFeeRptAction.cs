@@ -177,8 +177,8 @@ namespace CarpaClient.Account
 		{
 			string bctypeid = Service.GetSonBranchId(Branch.Value.ToString());
 			SelectorUtils.SetSelectorSqlForWhere(Form.Atype, "and left(Parid,10) = '0000400003' and BCTypeId = '"+(bctypeid ?? "").Replace("'", "''")+"'");
-			// Substring(0, 5) throws if the returned id is null or shorter than five characters.
-			if (bctypeid.Substring(0, 5) == "00004")
+			// A null or short id is treated as not starting with 00004.
+			if (bctypeid != null && bctypeid.StartsWith("00004", StringComparison.Ordinal))
 			{
 				Form.Employee.Value = "";
 				Form.Employee.Text = "";
