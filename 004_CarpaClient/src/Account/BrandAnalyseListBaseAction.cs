@@ -199,10 +199,10 @@ namespace CarpaClient.Account
                     {
                         winData["itemtypeid"] = "";
                     }
-                    // The dates come from the page parameters, not from the current query, so a
-                    // range changed through doInput is not passed to the detail screen.
-                    winData["startdate"] = PageParams.GetValue<string>("startdate", "");
-                    winData["enddate"] = PageParams.GetValue<string>("enddate", "");
+                    // The dates come from the current query, falling back to the page parameters
+                    // when the query holds none.
+                    winData["startdate"] = queryParams.GetValue<string>("startdate", PageParams.GetValue<string>("startdate", ""));
+                    winData["enddate"] = queryParams.GetValue<string>("enddate", PageParams.GetValue<string>("enddate", ""));
                     // The detail screen reads the bill-type filter under "billtype", so the grid's
                     // "chvBilltype" value is copied to that key.
                     winData["billtype"] = winData.GetValue<string>("chvBilltype", "");
