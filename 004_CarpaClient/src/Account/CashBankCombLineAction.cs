@@ -86,7 +86,7 @@ namespace CarpaClient.Account
             // Amount columns are named "typeid-name-suffix". For "0001-Petty Cash-total" the item
             // name is "Petty Cash" and the type id is "0001"; a field without a second dash means
             // no single item, so all items are shown.
-            if (colname.LastIndexOf("-") > 0)
+            if (colname.LastIndexOf("-") > colname.IndexOf("-"))
             {
                 // Taking the text between the first and last dash keeps any dashes inside the item
                 // name itself.
