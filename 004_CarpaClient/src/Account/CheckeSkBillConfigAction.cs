@@ -37,7 +37,7 @@ namespace CarpaClient.Account {
 		private void CheckData(string billtypes) {
 		  Form.lsd.IsChecked=   billtypes.Contains("305");//零售单
 		  Form.xsckd.IsChecked= billtypes.Contains("11"); //销售出库单
-		  Form.lsthd.IsChecked= billtypes.Contains("45"); //零售退货单
+		  Form.lsthd.IsChecked= billtypes.Contains("215"); //零售退货单
 		  Form.wtdxjs.IsChecked= billtypes.Contains("141");//委托代销结算单.
 		  Form.xshhd.IsChecked=  billtypes.Contains("160");//销售换货单
 		  Form.flzxd.IsChecked=  billtypes.Contains("148");//返利执行单
@@ -52,6 +52,7 @@ namespace CarpaClient.Account {
 		  Form.czd312.IsChecked= billtypes.Contains("312"); //会员批量储值充值单
 		  Form.bill424.IsChecked= billtypes.Contains("424");
 		  Form.bill426.IsChecked= billtypes.Contains("426");
+		  Form.gdzcjsd.IsChecked= billtypes.Contains("213"); //固定资产减少单
 		  Form.combinebill.IsVisible = SysData.CombinAtionProduct;// 组合品开关
 		}
 		/*
