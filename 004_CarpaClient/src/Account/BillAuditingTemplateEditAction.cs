@@ -51,11 +51,11 @@ namespace CarpaClient.Account
             InitGrid();
 
             #region 根据窗体传入参数设置Grid只读属性
-            // These run after ModifyControlsEnable, so the read-only flag overrides
-            // grid.IsReadOnly whether or not the user has edit permission.
+            // These run after ModifyControlsEnable; the read-only flag can lock the grid, but
+            // does not unlock it for a user without edit permission.
             Form.formpanel.IsEnabled = !PageParams.GetValue<bool>("isreadonly");
             Form.bottompanle.IsEnabled = !PageParams.GetValue<bool>("isreadonly");
-            Form.grid.IsReadOnly = PageParams.GetValue<bool>("isreadonly");
+            Form.grid.IsReadOnly = Form.grid.IsReadOnly || PageParams.GetValue<bool>("isreadonly");
             Form.btnOk.IsVisible = !PageParams.GetValue<bool>("isreadonly");
 
             // Bill type 159 uses one explanation for the whole template instead of row summaries,

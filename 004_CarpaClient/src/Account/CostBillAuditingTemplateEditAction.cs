@@ -74,8 +74,8 @@ namespace CarpaClient.Account
 
             this.Form.formpanel.IsEnabled = !PageParams.GetValue<bool>("isreadonly");
             this.Form.bottompanle.IsEnabled = !PageParams.GetValue<bool>("isreadonly");
-            Form.Basegrid.IsReadOnly = PageParams.GetValue<bool>("isreadonly");
-            Form.Costgrid.IsReadOnly = PageParams.GetValue<bool>("isreadonly");
+            Form.Basegrid.IsReadOnly = Form.Basegrid.IsReadOnly || PageParams.GetValue<bool>("isreadonly");
+            Form.Costgrid.IsReadOnly = Form.Costgrid.IsReadOnly || PageParams.GetValue<bool>("isreadonly");
             Form.btnOk.IsVisible = !PageParams.GetValue<bool>("isreadonly");
             // The combine-row option and explanation field exist only for bill type 159. There,
             // summaries are set by that option, so the summary columns are read-only.
@@ -291,8 +291,8 @@ namespace CarpaClient.Account
 
 
             IHashObject data = Form.SaveData(false, true);
-            data["explaintext"] = Form.com.Text;
             if (data == null) return;
+            data["explaintext"] = Form.com.Text;
             if (this.CheckData(data) == false) return;
             if (!data.ContainsKey("atid"))
             {
