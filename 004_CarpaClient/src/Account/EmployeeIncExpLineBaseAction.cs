@@ -38,11 +38,10 @@ namespace CarpaClient.Account
                         return Limit.LIMIT_INCOME_EMPLOYEE_SEARCH_EXPORT;
                     else
                         return Limit.LIMIT_EXPENSE_EMPLOYEE_SEARCH_EXPORT;
-                // For btype, income export checks the print permission and expense checks the
-                // export permission.
+                // For btype, income and expense export both check the export permission.
                 case  "btype":
                     if (type == "income")
-                        return Limit.LIMIT_BTYPE_DWFYBB_PRINT;
+                        return Limit.LIMIT_BTYPE_DWFYBB_EXPORT;
                     else
                         return Limit.LIMIT_BTYPE_DWFYBB_EXPORT;
                 // Area uses the same export permission whether income or expense.
