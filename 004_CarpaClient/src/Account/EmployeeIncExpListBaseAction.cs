@@ -198,8 +198,9 @@ namespace CarpaClient.Account
             string flag1 = PageParams.GetValue<string>("dbname");
 
             // flag selects the dimension (1 to 4) and is added to chaxun (1 = income, 2 = expense)
-            // to give ConfigID. For example, department expense gives 1 + 2 = 3. An unknown dbname
-            // leaves flag 0 and inputType empty.
+            // to give ConfigID. For example, department expense gives 1 + 2 = 3. The income of
+            // partners, areas and employees takes 6 + flag (8 to 10), so no two reports share one
+            // saved grid configuration. An unknown dbname leaves flag 0 and inputType empty.
             switch (flag1)
             {
                 case "department":
@@ -227,7 +228,7 @@ namespace CarpaClient.Account
                 ((XWBaseInfoColumn)Form.grid.Columns["etypeid"]).DisplayCaptions = "结算单位编号,结算单位名称";
             }
             //设置Grid的ConfigId
-            Form.grid.ConfigID = flag + chaxun;
+            Form.grid.ConfigID = chaxun == 1 && flag > 1 ? 6 + flag : flag + chaxun;
         }
 
         public void doGridPagerRefresh(object sender, EventArgs e)
