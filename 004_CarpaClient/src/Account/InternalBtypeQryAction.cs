@@ -110,6 +110,12 @@ namespace CarpaClient.Account
 			string szBranchid = string.Empty;
 			XWSelectorEdit control = sender as XWSelectorEdit;
 
+			if (control == null || control.Value == null)
+			{
+				Form.BCtype2.SelectorPageParams["sqlforwhere"] = string.Empty;
+				return;
+			}
+
 			szBranchid = control.Value.ToString();
 
 			// Keeps the second branch selector away from the first branch and every branch whose
