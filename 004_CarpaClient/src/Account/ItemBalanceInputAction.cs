@@ -201,7 +201,7 @@ public void doConfirm(object sender, EventArgs e)
                         IHashObject hash = (IHashObject)result[i];
                         // Reselects the saved class once the list arrives; if no id matches, no
                         // row is selected.
-                        if (hash["itemtypeid"].ToString() == e.DataSource["itemtypeid"].ToString())
+                        if (e.DataSource["itemtypeid"] != null && hash["itemtypeid"].ToString() == e.DataSource["itemtypeid"].ToString())
                         {
                              Form.itemclassify.SelectedIndex = i;
                         }
