@@ -102,7 +102,7 @@ namespace CarpaClient.Account {
          // Each code sits between commas, so the Contains check on ",code," matches only whole
          // codes. For example, ",02," matches, but "2" alone cannot match inside "2121". A blank
          // usercode never gets this far because of the earlier empty check.
-         string skmcode= ",90,987,02,2121,05,3101,3131,3141";
+         string skmcode= ",90,987,02,2121,05,3101,3131,3141,";
          //固定资产查询类型
          string stypeid=string.Empty;
          
@@ -114,7 +114,7 @@ namespace CarpaClient.Account {
                return;  
             }
                 
-            usercode = rowData["usercode"].ToString();
+            usercode = Convert.ToString(rowData["usercode"]);
             usercode = usercode == null ? "" : usercode;
             fullname = rowData["fullname"].ToString().Trim();  
             
