@@ -64,7 +64,7 @@ namespace CarpaClient.Account
             string fullname = "";   //账户名称
             // Codes are wrapped in leading and trailing commas so Contains matches whole codes
             // only, e.g. ",02," never matches inside ",2121,".
-            string strNoDetail = ",90,987,02,2121,05,3101,3131,3141";
+            string strNoDetail = ",90,987,02,2121,05,3101,3131,3141,";
             string ntype = string.Empty;
             //账户类别
             if (data["ntypeid"] == null) return;
