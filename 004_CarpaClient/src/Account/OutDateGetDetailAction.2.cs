@@ -222,9 +222,9 @@ namespace CarpaClient.Account
                 GridPagerRefresh.doGridPagerRefresh(pageParams, null, null, Form.grid);
 
                 string strName = "";
-                if (PageParams["ntype"].ToString() == "1")
+                if (pageParams["ntype"].ToString() == "1")
                     strName = "超期应收款列表";
-                else if (PageParams["ntype"].ToString() == "2")
+                else if (pageParams["ntype"].ToString() == "2")
                     strName = "临近超期应收款列表";
                 else
                     strName = "无收款期限单据列表";
