@@ -88,10 +88,10 @@ namespace CarpaClient.Account
             // Unless fxOrNet is "1", types 161 and 160 are left out of the default list.
             if (fxOrnet != "1")
             {
-                // The name list is not matched to the id list one by one: it has 21 names for 19
-                // ids here, and the same names are used for 21 ids in the other branch.
+                // The name list is matched to the id list one by one: it has 19 names for 19
+                // ids here, and 21 names for 21 ids in the other branch.
                 BillTypes = "305,34,11,6,45,66,4,145,141,36,93,84,85,5,150,148,77,158,159";
-                BillTypeNames = "零售单,采购入库单,销售出库单,采购退货单,销售退货单,采购换货单,销售换货单,付款单,收款单,受托代销结算单,委托代销结算单,费用单,其他收入单,固定资产购买,固定资产变卖,待摊费用发生,获利执行单,返利执行单,转款单,现金费用单,会计凭证";
+                BillTypeNames = "零售单,采购入库单,销售出库单,采购退货单,销售退货单,付款单,收款单,受托代销结算单,委托代销结算单,费用单,其他收入单,固定资产购买,固定资产变卖,待摊费用发生,获利执行单,返利执行单,转款单,现金费用单,会计凭证";
             }
             else
             {
