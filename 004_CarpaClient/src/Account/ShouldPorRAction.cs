@@ -38,6 +38,10 @@ namespace CarpaClient.Account
                 return;
             }
             var rowdata = Form.grid.SelectedRowData;
+            if (rowdata == null)
+            {
+                return;
+            }
             PageAction ModePage = new QryDataOptionRBAction();
 
             ModePage.PageParams.Add("PanelCaption", "请选择列表方式");
