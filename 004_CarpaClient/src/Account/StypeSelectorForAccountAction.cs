@@ -120,6 +120,8 @@ namespace CarpaClient.Account
             }
             // In multi-choice mode the result is the typeid to fullname map gathered from the
             // ticks, not the current row.
+            if (this.retData == null)
+                this.retData = new HashObject();
             retData.CopyTo(PageParams);
             Form.DoOk();
         }
@@ -170,13 +172,13 @@ namespace CarpaClient.Account
                     if (!grid.GetRowData(i).GetValue<bool>("selected")) {
                         // The map is keyed by typeid, so ticking a row twice does not add a
                         // duplicate.
-                        this.retData[grid.GetRowData(i).GetValue<string>("typeid")] = grid.GetRowData(i).GetValue<string>("fullname");
+                        this.retData[grid.GetRowData(i).GetValue<string>("typeid").Trim()] = grid.GetRowData(i).GetValue<string>("fullname").Trim();
                     }
                     grid.GetRowData(i)["selected"] = true;
                 } else if (!this.headerStatus) {
                     if (grid.GetRowData(i).GetValue<bool>("selected")) {
-                        if (retData.ContainsKey(grid.GetRowData(i).GetValue<string>("typeid")))
-                            retData.Remove(grid.GetRowData(i).GetValue<string>("typeid"));
+                        if (retData.ContainsKey(grid.GetRowData(i).GetValue<string>("typeid").Trim()))
+                            retData.Remove(grid.GetRowData(i).GetValue<string>("typeid").Trim());
                     }
                     grid.GetRowData(i)["selected"] = false;
                 }
