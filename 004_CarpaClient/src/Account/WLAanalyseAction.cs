@@ -179,7 +179,7 @@ namespace CarpaClient.Account
             row["flag"] = "WLFX";
             // The detail page takes this flag as 1 or 0 rather than a boolean.
             row["includeYS"] = row.GetValue<bool>("includeYS")?1:0;
-            row["includeYF"] = row.GetValue<bool>("includeYS")?1:0;
+            row["includeYF"] = row.GetValue<bool>("includeYF")?1:0;
             BillDetail.PageParams = row;
             BillDetail.ExecuteMDI();
         }
@@ -214,7 +214,7 @@ namespace CarpaClient.Account
             CheckAccoun.PageParams.Add("btypeid", data["btypeid"].ToString());
             CheckAccoun.PageParams.Add("bfullname", data["btypeid_bfullname"].ToString());
             CheckAccoun.PageParams.Add("includeYS", (bool)pagerData["includeYS"] ? 1 : 0);
-            CheckAccoun.PageParams.Add("includeYF", (bool)pagerData["includeYS"] ? 1 : 0);
+            CheckAccoun.PageParams.Add("includeYF", (bool)pagerData["includeYF"] ? 1 : 0);
             CheckAccoun.ExecuteMDI();
         }
         #endregion
