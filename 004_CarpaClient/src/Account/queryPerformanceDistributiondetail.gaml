@@ -3,6 +3,8 @@
   <Label Name="enddate" DataField="enddate" />
   <TextLabel Name="stype" DataField="stype" />
   <TextLabel Name="etype" DataField="etype" />
-  <XWGrid Name="grid" />
+  <XWGrid Name="grid">
+    <Column DataField="billmaoli" />
+  </XWGrid>
   <Button Name="__button1" Text="doShowBill" />
 </Form>

@@ -17,7 +17,7 @@ namespace CarpaClient.Account
         public override void Initialize()
         {
             base.Initialize();
-            base.Initialize();
+            SetControlValueOrText();
             Form.startdate.Text = PageParams["startdate"].ToString();
             Form.enddate.Text = PageParams["enddate"].ToString();
             Form.stype.Text = PageParams["sfullname"].ToString() == "" ? "所辖分支机构" : PageParams["sfullname"].ToString();
