@@ -284,6 +284,7 @@ namespace CarpaClient
             }
 
             IHashObject row = this.Form.Grid.SelectedRowData;
+            int rowIndex = this.Form.Grid.SelectedRowIndex;
             bool isActive = row.GetValue<bool>("isactive");
             // Only activation is limited; deactivating skips the count check. The message falls
             // back to 3 when the server gives no "ztcount".
@@ -309,9 +310,8 @@ namespace CarpaClient
                         this.Form.Active.Text = isActive ? "激活账套" : "取消激活";
                         isActive = !isActive;
                         row["isactive"] = isActive ? 1 : 0;
-                        // The row is written back at the index selected when the callback runs,
-                        // not the index at click time.
-                        this.Form.Grid.ModifyRowData(this.Form.Grid.SelectedRowIndex, row, true);
+                        // The row is written back at the index selected at click time.
+                        this.Form.Grid.ModifyRowData(rowIndex, row, true);
                         MessageBox.Show(string.Concat(isActive ? "激活账套" : "取消激活", "成功！"));
                     }
                 });
