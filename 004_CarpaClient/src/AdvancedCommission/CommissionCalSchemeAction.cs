@@ -52,8 +52,10 @@ namespace CarpaClient.AdvancedCommission
             // keeps values from the previous one.
             Form.SalePlan.Value = "";
             Form.SalePlan.Text = "";
+            Form.DataController.SetValue(Form.SalePlan.DataField, "");
             Form.Stype.Value = "";
             Form.Stype.Text = "";
+            Form.DataController.SetValue(Form.Stype.DataField, "");
             Form.SaleTime.Value = "";
             Form.SaleTime.Text = "";
 
