@@ -438,11 +438,13 @@ namespace CarpaClient.AdvancedCommission
             IList gridData = salergrid.SaveData();
             if (gridData != null && gridData.Count > 0)
             {
+                IHashObject deletingRow = salergrid.SelectedRowData;
                 foreach (IHashObject data in gridData)
                 {
-                    // SaveData runs before the row is removed, so this loop matches every row
-                    // still in the grid, including the one being deleted.
-                    if (detailsData.ContainsKey(data.GetValue<string>("typeid")))
+                    // SaveData runs before the row is removed, so only the row being deleted
+                    // (the selected one) has its cached brackets dropped.
+                    if (deletingRow != null && data.GetValue<string>("typeid") == deletingRow.GetValue<string>("typeid", string.Empty)
+                        && detailsData.ContainsKey(data.GetValue<string>("typeid")))
                     {
                         detailsData.Remove(data.GetValue<string>("typeid"));
                     }
