@@ -133,6 +133,8 @@ namespace CarpaClient.AdvancedCommission
                                                 else 
                                                 {
                                                     Form.DataSource = new HashObject();
+                                                    if (!SysData.IfSType)
+                                                        Form.DataController.SetValue("stypeid", "00001");
                                                     Form.Flag.Value = "1";
                                                     this.Form.SchemeName.Focus();
                                                 }
