@@ -23,14 +23,14 @@ namespace CarpaClient.Advantage
         {
             // ntype 148 uses the search export and print rights; every other ntype uses the "get"
             // variant of those rights.
-            if (PageParams["ntype"].ToString() == "148")
+            if (PageParams.GetValue<int>("ntype", 148) == 148)
                 return Limit.LIMIT_ADVANTAGE_SEARCH_EXPORT;
             else return Limit.LIMIT_ADVANTAGE_GET_SEARCH_EXPORT;
         }
 
         public override bool PrintLimit()
         {
-            if (PageParams["ntype"].ToString() == "148")
+            if (PageParams.GetValue<int>("ntype", 148) == 148)
                 return Limit.LIMIT_ADVANTAGE_SEARCH_PRINT;
             else return Limit.LIMIT_ADVANTAGE_GET_SEARCH_PRINT;
         }
