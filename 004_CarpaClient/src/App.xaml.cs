@@ -495,11 +495,11 @@ namespace CarpaClient
                 // The style chosen for the accounting voucher print form is written back to the
                 // server. PrintButtonReportInterceptor then reads it the next time the drop-down
                 // opens.
-                if (e.Sender.Form.Url == "AC/Print_AcVoucher.gaml")
+                if (e.Sender.Form.Url == "AC/Print_AcVoucher.gaml" && e.StyleIndex.HasValue)
                 {
 
                     IHashObject param = new HashObject();
-                    // StyleIndex is a nullable value, and .Value throws if no style was picked.
+                    // StyleIndex is empty when no style was picked; nothing is saved then.
                     // Type 1 marks this call as a save, as opposed to the type 2 read done before
                     // the drop-down opens.
                     param["stypeindex"] = e.StyleIndex.Value;
