@@ -42,11 +42,12 @@ namespace CarpaClient.Attendance
         }
         public void doeplicate(object sender, EventArgs e)
         {
+            IHashObject row = ((Galbenia.Windows.Controls.DataGrid)this.Form.grid).SelectedRowData;
+            if (row == null) return;
             PageAction action = ObjectFactory.Create<PageAction>(typeof(VacationEditAction));
             // The selected row becomes the editor's parameters, so setting otype below also writes
-            // into that row object. With no selection this can be null, and the otype assignment
-            // would then fail.
-            action.PageParams = ((Galbenia.Windows.Controls.DataGrid)this.Form.grid).SelectedRowData;
+            // into that row object. With no selection the copy does nothing.
+            action.PageParams = row;
             // The editor reads the name from sfullname, so the grid's stypeid_fullname is copied
             // over when the row has it.
             if (action.PageParams.ContainsKey("stypeid_fullname")) action.PageParams["sfullname"] = action.PageParams["stypeid_fullname"];
