@@ -66,6 +66,7 @@ namespace CarpaClient.Auditing
                 // throw.
                 string[] strlist = item.Key.Split('_');
                 string keycode = strlist[1];
+                if (keycode == "5" && !Form.r_5.IsVisible) continue;
                 string itemvalue = "";
                 if (item.Value != null)
                 {
