@@ -443,6 +443,7 @@ namespace CarpaClient.Auditing
                 // Stored in the field because DoUpFile reads it later and reuses the "billguid"
                 // added below.
                 row = this.Form.grid1.SelectedRowData;
+                if (row == null) return;
 
                 // Index type "0" is sent as 1, and every other index type as 0.
                 int isAttention = row["billindextype"].ToString() == "0" ? 1 : 0;
