@@ -58,9 +58,9 @@ namespace CarpaClient.Auditing
             {
                 Form.name3.Text = "仓储类";
             }
-            // The product check here overrides only the visibility of name10 set by GetBtnLimit
-            // just above. The order of these two lines decides which rule wins.
-            Form.name10.IsVisible = AppUtilsClient.produceName == "A8";
+            // The product check here further limits the visibility of name10 set by GetBtnLimit
+            // just above. Both rules must allow the button for it to be shown.
+            Form.name10.IsVisible = Form.name10.IsVisible && AppUtilsClient.produceName == "A8";
         }
 
         private void GetBtnLimit()
