@@ -566,7 +566,7 @@ namespace CarpaClient.Auditing
             form.PageParams["stockInOut"] = (inoutCb.IsVisible && inoutCb.IsChecked) ? true : false;
 
             form.PageParams["singleSelect"] = 0;
-            form.PageParams["auditorID"] = dSelectedData["auditor"];
+            form.PageParams["auditorID"] = dSelectedData["auditorID"];
             form.PageParams["specialAuditorID"] = this.Form.specialOperator.Value;
 
             string strValue = (this.Form.auditType.Value).ToString();
@@ -580,7 +580,7 @@ namespace CarpaClient.Auditing
                 for (var i = 0; i < rowCount; i++)//不排除自身行
                 {
                     IHashObject searchData = this.Form.grid.GetRowData(i);
-                    all = all + searchData["auditor"];
+                    all = all + searchData["auditorID"];
                     all = all + ",";
                 }
                 form.PageParams["otherLevelAuditorID"] = all;
@@ -982,7 +982,7 @@ namespace CarpaClient.Auditing
                     rowdata["auditorID"] = "";
                 }
                 if (rowdata["auditorID"].ToString() != "")
-                    alldata = rowdata["auditorID"].ToString();
+                    alldata += rowdata["auditorID"].ToString() + ",";
             }
             form.PageParams["auditorID"] = alldata;
         }
