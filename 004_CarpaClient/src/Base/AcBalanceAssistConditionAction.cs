@@ -113,7 +113,7 @@ namespace CarpaClient.Base
             if (!PageParams.ContainsKey("notre"))
             {
                 var action = ObjectFactory.Create<PageAction>(typeof(AcBalanceAssistAction));
-                action.PageParams = Form.SaveData();
+                action.PageParams = data;
                 action.ExecuteMDI();
             }
 
