@@ -187,7 +187,7 @@ namespace CarpaClient.Base
                 ((TextEditBase)Form.dde_category).IsReadOnly = true;
                 ((TextEditBase)Form.dde_fdc).IsReadOnly = isReadOnlyBase || isNew;
                 //1080 1-5级科目设置外币核算后，其下级有明细科目，则不能修改外币核算
-                ((TextEditBase)Form.dde_cid).IsReadOnly = !isUseForeignCurency || isUsed &&  objData.GetValue<int>("cid", 0) == 0;
+                ((TextEditBase)Form.dde_cid).IsReadOnly = !isUseForeignCurency || isUsed &&  objData.GetValue<int>("cid", 0) != 0;
                 //固定汇率不可编辑：已被使用且设置了固定汇率
                 ((ToggleButton)Form.chk_fadj).IsReadOnly = isUsed && objData.GetValue<bool>("fadjustrate", false) || isNew;
 
@@ -259,9 +259,6 @@ namespace CarpaClient.Base
             string ascids = string.Empty;
             IList objAscidsSure = ((DataGrid)Form.grid).DataSource;
 
-            //是否启用辅助核算
-            data["facnt"] = (objAscidsSure != null && objAscidsSure.Count > 0) ? 1 : 0;
-
             if (objAscidsSure != null && objAscidsSure.Count > 0)
             {
                 foreach (IHashObject objRow in objAscidsSure)
@@ -280,12 +277,15 @@ namespace CarpaClient.Base
                 ascids=ascids.TrimEnd(',');
             }
 
+            //是否启用辅助核算
+            data["facnt"] = ascids.Length > 0 ? 1 : 0;
+
            
             data["ascids"] = ascids;
             int group = -1;
             group = data.GetValue<int>("dde_group", 0);
             //特殊类别【0 | 无  500坏账准备；501累计折旧\农林牧渔业生物性资产累计折旧；502累计摊销；503累计损耗；504存货跌价准备；505长期股权投资减值准备；506投资性房地产累计折旧（摊销）；507固定资产减值准备;508无形资产减值准备;509在建工程减值准备;510商誉减值准备;511债权投资减值准备;512其他债权投资减值准备;513长期应收款坏账准备;1001其他债权投资减值准备;1002坏账准备】
-            if (group >= 501 && group <= 507)
+            if (group >= 500 && group <= 507)
             {
                 data["group"] = group;                               
             }
