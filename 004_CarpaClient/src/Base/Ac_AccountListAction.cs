@@ -90,7 +90,8 @@ namespace CarpaClient.Base
             // refresh.
             action.Form.Closed += delegate(object send, EventArgs arg) { RefreshGrid(); };
             param.CopyTo(action.PageParams);
-            rowdata.CopyTo(action.PageParams);
+            if (rowdata != null)
+                rowdata.CopyTo(action.PageParams);
             action.ExecuteModal();
         }
 
@@ -104,6 +105,7 @@ namespace CarpaClient.Base
             IHashObject rowdata = Form.grid.SelectedRowData;
             IHashObject treeselect = GetTreeSelectRow();
             UIUtils.CheckError((treeselect == null), "如无分支机构，请在科目表中分配科目！");
+            UIUtils.CheckError(rowdata == null, "请选择需要复制的科目！");
             if (AppUtilsClient.produceName != "V3")
                 UIUtils.CheckError(rowdata == null || rowdata.GetValue<int>("fleveal", 1) == 1, "不允许新增一级科目！");
             IHashObject param = new HashObject();
