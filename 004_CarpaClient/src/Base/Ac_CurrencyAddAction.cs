@@ -71,9 +71,9 @@ namespace CarpaClient.Base
             {
                 UIUtils.CheckError(Form.usercode.Text == "", "币种编号不能为空！");
                 UIUtils.CheckError(Form.fullname.Text == "", "币种名称不能为空！");
-                // A non-numeric rate makes double.Parse throw before the check can show its
-                // message; "0" and negative values give the message.
-                UIUtils.CheckError(Form.rate.Text == "" || double.Parse(Form.rate.Text) <= 0, "记账汇率不能为空且为大于0的实数！");
+                // A non-numeric rate, "0" and negative values give the message.
+                double rate;
+                UIUtils.CheckError(Form.rate.Text == "" || !double.TryParse(Form.rate.Text, out rate) || rate <= 0, "记账汇率不能为空且为大于0的实数！");
                 var data = Form.SaveData(false, true);
 
                 //确定时不退出界面
