@@ -39,6 +39,8 @@ namespace CarpaClient.Base
             this.Form.btnReplicate.IsEnabled = Limit.LIMIT_FIXED_BASE_ADDNEW;
             this.Form.btnEdit.IsEnabled = Limit.LIMIT_FIXED_BASE_EDIT;
             this.Form.btnStop.IsEnabled = Limit.LIMIT_FIXED_BASE_STOP;
+            // Enabling a stopped asset needs the same stop/enable right as stopping it.
+            this.Form.btnStart.IsEnabled = Limit.LIMIT_FIXED_BASE_STOP;
             this.Form.btnDelete.IsEnabled = Limit.LIMIT_FIXED_BASE_DELETE;
             this.Form.Ac_FixedAssetsList.AllowPrint = Limit.LIMIT_FIXED_BASE_PRINT;
             this.Form.Ac_FixedAssetsList.AllowExport = Limit.LIMIT_FIXED_BASE_EXPORT;
