@@ -96,10 +96,10 @@ namespace CarpaClient.Base
                 MessageBox.Confirm("核算科目已经发生改变，是否保存？"+"\n\n"+"点击 [ 确定 ]是保存并关闭页面，点击[ 取消]返回当前界面!",
                     result =>
                     {
-                        // Cancel on the confirm discards the changes and closes, while OK saves
+                        // Cancel on the confirm keeps the page open with its changes, while OK saves
                         // and closes only on success; a failed save leaves the page open.
                         if (!result)
-                            Form.Close(true);
+                            return;
                         else Service.doSave(list, result1 =>
                         {
                             if (result1)
