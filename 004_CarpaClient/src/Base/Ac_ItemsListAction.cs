@@ -481,7 +481,7 @@ namespace CarpaClient.Base
 			Form.btnDelete.IsVisible = visible;
 			Form.btnCatetory.IsVisible = visible;
 			Form.btnShowStopped.IsVisible = visible;
-			Form.btnStart.IsVisible = visible;
+			Form.btnStart.IsVisible = visible && showStopped && Form.btnEdit.IsEnabled;
 		}
 		private void GetDetails()
 		{
