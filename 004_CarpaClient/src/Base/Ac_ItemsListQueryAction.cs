@@ -210,9 +210,13 @@ namespace CarpaClient.Base
             }
             new Ac_ItemsListServiceProxy().GetDetails((data.GetValue<int>("nid")), delegate(System.Collections.IList result)
             {
-                // An empty result keeps the previous DataSource, so the detail grid may still show
-                // the last row's lines.
-                if (result == null || result.Count <= 0) return;
+                // An empty result clears the DataSource, so the detail grid never shows the last
+                // row's lines.
+                if (result == null || result.Count <= 0)
+                {
+                    Form.gridDetails.DataSource = null;
+                    return;
+                }
                 Form.gridDetails.DataSource = result;
             });
         }
