@@ -60,7 +60,7 @@ namespace CarpaClient.Base
             if (type == 3 && (o == null || o.Count <= 0)) return;
 
             IHashObject hash = new HashObject();
-            if (type == 2 || type == 3) hash = o;
+            if (o != null && (type == 2 || type == 3)) hash = o;
             // Add and copy suggest the next code derived from the selected row's usercode. With no
             // row selected the code starts empty.
             if (type == 1 || type == 2) hash["usercode"] = o == null || o.Count <= 0 ? "" : BaseUtilsClient.AutoNumber(o["usercode"].ToString());
