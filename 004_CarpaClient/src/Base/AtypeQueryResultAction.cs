@@ -288,6 +288,7 @@ namespace CarpaClient.Base
         }
         public void doRowDbClick(object sender, EventArgs e)
         {
+            if (!this.Form.btnView.IsEnabled) return;
             doView(sender, e);
         }
         #endregion
