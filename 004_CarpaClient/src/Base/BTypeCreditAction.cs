@@ -51,6 +51,7 @@ namespace CarpaClient.Base
         public void doModify(object sender, EventArgs e)
         {
             IHashObject row = base.Form.grid.SelectedRowData;
+            if (row == null) return;
             IHashObject pagePara = new HashObject();
 
             // The editor needs a selected grid row, because the unit id and full name come from
