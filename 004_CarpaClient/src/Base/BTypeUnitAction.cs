@@ -55,9 +55,9 @@ namespace CarpaClient.Base
         public void doModify(object sender, EventArgs e)
         {
             IHashObject data = this.Form.grid.SelectedRowData;
+            if (data == null) return;
             PageAction action = ObjectFactory.Create<PageAction>(typeof(BTypeUnitEditAction));
-            // This writes optype "m" straight into the selected row's data object. The row is not
-            // null-checked here; only the double-click path checks it.
+            // This writes optype "m" straight into the selected row's data object.
             data["optype"] = "m";
             action.PageParams = data;
             action.ExecuteModal();
@@ -67,6 +67,7 @@ namespace CarpaClient.Base
         public void doDelete(object sender, EventArgs e)
         {
             IHashObject data = this.Form.grid.SelectedRowData;
+            if (data == null) return;
             // The row index is captured before the confirm prompt so the row removed afterwards is
             // the one that was selected.
             int index = this.Form.grid.SelectedRowIndex;
@@ -98,13 +99,10 @@ namespace CarpaClient.Base
             {
                 Service.BatchDelete(data, delegate()
                 {
-                    int rowCount = this.Form.grid.RowCount;
-                    // Only the last grid row is removed locally after the server-side batch
+                    // The grid is reloaded with the current query after the server-side batch
                     // delete.
-                    this.Form.grid.DeleteRow(rowCount - 1, () =>
-                    {
-                        MessageBox.Show("该记录已成功删除！");
-                    });
+                    this.Form.grid.Pager.Refresh();
+                    MessageBox.Show("该记录已成功删除！");
                 });
             });
         }
