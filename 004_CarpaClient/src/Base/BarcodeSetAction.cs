@@ -74,14 +74,14 @@ namespace CarpaClient.Base
         }
 
         /// <summary>
-        /// Splits a comma-joined string into rows, at most 10 of them, and stops at the first empty
+        /// Splits a comma-joined string into rows and stops at the first empty
         /// piece. For example, "a,b,,c" gives rows "a" and "b" only.
         /// </summary>
         private IHashObjectList GetBarcodeList(string barcode)
         {
             string s_barcode = string.Empty;
             IHashObjectList barcodeList = new HashObjectList();
-            for (int i = 0; i < 10; i++)
+            while (true)
             {
                 s_barcode = barcode.IndexOf(",") == -1 ? barcode : barcode.Substring(0, barcode.IndexOf(","));
                 if (s_barcode == string.Empty)
