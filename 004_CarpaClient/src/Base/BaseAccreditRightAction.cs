@@ -511,23 +511,17 @@ namespace CarpaClient.Base
             int selectIndex = currentGrid.SelectedRowIndex;
             //当前节点的值
             string moduleValue = currentGrid.GetRowData(selectIndex).GetValue<string>(currentTabPage.ModuleTag.ToLower() + "typeid");
-            string parid = currentGrid.GetRowData(selectIndex).GetValue<string>("parid");
             this.Service.IsSonNuber(moduleValue, moduleName, moduleNameID, result =>
                 {
                     if (result)
                     {
                         // This pause runs inside the service callback before the reload.
                         System.Threading.Thread.Sleep(500);
-                        // An empty parid becomes "0", the top level, when the lower level is
-                        // loaded.
-                        if (parid == string.Empty)
-                        {
-                            parid = "0";
-                        }
-                        Refresh(parid, currentTabPage);
+                        // The clicked row's children are loaded.
+                        Refresh(moduleValue, currentTabPage);
                     }
                     // When the row has no children, CheckError reports the message.
-                    UIUtils.CheckError(result, "数据库中没有符合要求的数据");
+                    UIUtils.CheckError(!result, "数据库中没有符合要求的数据");
                     // The caption is set to "返回(C)" after a successful drill-down. Esc and the
                     // close button then go up a level instead of closing the form.
                     Form.btnclose.Text = "返回(C)";
