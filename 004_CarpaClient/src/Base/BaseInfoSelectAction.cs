@@ -198,7 +198,10 @@ namespace CarpaClient.Base
                         break;
                     }//供应商条码
             }
-            strSql += " escape '!'";
+            if (strSql != string.Empty)
+            {
+                strSql += " escape '!'";
+            }
             return strSql;
         }
         #endregion
