@@ -251,8 +251,9 @@ namespace CarpaClient.Base
 				frmAction.PageParams["parid"] = parid;
 
 			}
-			// frmAction is null when ChoiseBaseForm does not recognise BaseType; from this line on
-			// it is used without a null check.
+			// frmAction is null when ChoiseBaseForm does not recognise BaseType; nothing is shown
+			// in that case.
+			if (frmAction == null) return;
 			frmAction.PageParams["flag"] = flag;
 			// The source "typeid1" is only passed when copying (flag 1); a plain add sends an
 			// empty value.
