@@ -357,11 +357,10 @@ namespace CarpaClient.Base
 
         internal void doCancel(object sender, EventArgs e)
         {
-            // When the rules have changed, confirming runs doOk, so it saves instead of closing
-            // without saving.
+            // When the rules have changed, confirming closes the form without saving.
             if (Form.hdIsOperater.Value != null &&  Form.hdIsOperater.Value.ToString() == "1")
             {
-                MessageBoxConfirm.ConfirmOk("换货率设置已改变，取消将不保存，是否继续?",() => doOk(Form.btnOk, e));
+                MessageBoxConfirm.ConfirmOk("换货率设置已改变，取消将不保存，是否继续?",() => Form.Close());
             }
             else
             {
