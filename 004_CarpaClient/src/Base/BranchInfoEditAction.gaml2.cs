@@ -154,10 +154,9 @@ namespace CarpaClient.Base
 
             UIUtils.CheckError(this.Form.edUserCode.Text == "", "门店编号不能为空");
             UIUtils.CheckError(this.Form.edFullName.Text == "", "门店名称不能为空");
-            // Stype.Value and Ktype.Value must be non-null, or ToString throws before the message
-            // appears.
-            UIUtils.CheckError(string.IsNullOrEmpty(this.Form.Stype.Value.ToString()), "请选择分支机构！");
-            UIUtils.CheckError(string.IsNullOrEmpty(this.Form.Ktype.Value.ToString()), "请选择仓库！");
+            // A null Stype.Value or Ktype.Value is treated as empty, so the message appears.
+            UIUtils.CheckError(string.IsNullOrEmpty(Convert.ToString(this.Form.Stype.Value)), "请选择分支机构！");
+            UIUtils.CheckError(string.IsNullOrEmpty(Convert.ToString(this.Form.Ktype.Value)), "请选择仓库！");
         }
 
         public void CheckExistFullName(IHashObject data)
@@ -243,7 +242,7 @@ namespace CarpaClient.Base
                 {
                     // Rejects a terminal already on another row; picking again the terminal the
                     // row already holds is allowed.
-                    UIUtils.CheckError(rowdata["posid"].ToString() == info["posid"].ToString() && info["posid"].ToString()!= row.GetValue<string>("posid"), "编号有重复，请重新选择！");
+                    UIUtils.CheckError(Convert.ToString(rowdata["posid"]) == info["posid"].ToString() && info["posid"].ToString()!= row.GetValue<string>("posid"), "编号有重复，请重新选择！");
                 }
                 row["posid"] = info["posid"];
                 row["usercode"] = info["usercode"];
