@@ -223,8 +223,8 @@ namespace CarpaClient.Base
             {
                 Form.artotal00.IsVisible = false;
                 Form.aptotal00.IsVisible = !SysData.IfSType;
-                Form.artotal00.ReplaceText = Limit.LIMIT_INI_AP ? "" : "****";
-                Form.artotal00.IsReadOnly = SysData.iniCanModify != "T" || !Limit.LIMIT_INI_AP;
+                Form.aptotal00.ReplaceText = Limit.LIMIT_INI_AP ? "" : "****";
+                Form.aptotal00.IsReadOnly = SysData.iniCanModify != "T" || !Limit.LIMIT_INI_AP;
             }
         }
 
