@@ -110,18 +110,18 @@ namespace CarpaClient.Base {
 
         #region Override Methods
         /// <summary>
-        /// Substring(0, 5) throws if parid is shorter than five characters, so parid is expected to
-        /// hold a full five-character prefix here.
+        /// The five-character prefix comes from GetLeft5, which falls back to typeid when parid is
+        /// missing or empty.
         /// </summary>
         public override bool ExportLimit() {
-            if (base.PageParams["parid"].ToString().Substring(0, 5) == "00001") {
+            if (GetLeft5() == "00001") {
                 return Limit.LIMIT_CLIENT_BASE_EXPORT;
             } else {
                 return Limit.LIMIT_SUPPLY_BASE_EXPORT;
             }
         }
         public override bool PrintLimit() {
-            if (base.PageParams["parid"].ToString().Substring(0, 5) == "00001") {
+            if (GetLeft5() == "00001") {
                 return Limit.LIMIT_CLIENT_BASE_PRINT;
             } else {
                 return Limit.LIMIT_SUPPLY_BASE_PRINT;
@@ -196,7 +196,7 @@ namespace CarpaClient.Base {
         public void doFormLoad(object sender, EventArgs e) {
             // Setting the column's TypeName lets the same grid look up customer ("jtype") or
             // supplier ("gtype") records.
-            if (base.PageParams["parid"].ToString().Substring(0, 5) == "00001")
+            if (GetLeft5() == "00001")
                 (base.Form.grid.Columns["typeid"] as XWBaseInfoColumn).TypeName = "jtype";
             else
                 (base.Form.grid.Columns["typeid"] as XWBaseInfoColumn).TypeName = "gtype";
@@ -263,7 +263,7 @@ namespace CarpaClient.Base {
         public void doImport(object sender, EventArgs e) {
 
             // The import template file follows the customer or supplier prefix.
-            if (base.PageParams["parid"].ToString().Substring(0, 5) == "00001")
+            if (GetLeft5() == "00001")
             {
                 CarpaClient.ImportOCX.ImportUtils.SendConfigData("客户模板.xml", null);
             }
@@ -319,7 +319,7 @@ namespace CarpaClient.Base {
                  MessageBox.Show("无数据需要修改！");
                  return;
              }
-             string type = base.PageParams["parid"].ToString().Substring(0, 5) == "00001" ? "客户档案" : "供货商档案";
+             string type = GetLeft5() == "00001" ? "客户档案" : "供货商档案";
              PageAction action = ObjectFactory.Create<PageAction>(
                                             typeof(BatchReviseBtypeLineAction));
             action.Form.Title = "批量修改" + type;
