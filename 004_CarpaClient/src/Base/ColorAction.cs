@@ -169,7 +169,7 @@ namespace CarpaClient.Base
             int downRow = currRow + 1;
             // No move is made from the last row. The new order is kept only when Save Order is
             // used.
-            if (downRow < 0 || downRow >= Form.grid.RecordCount)
+            if (currRow < 0 || downRow >= Form.grid.RecordCount)
                 return;
             IHashObject currObj = Form.grid.GetRowData(currRow);
             IHashObject downObj = Form.grid.GetRowData(downRow);
