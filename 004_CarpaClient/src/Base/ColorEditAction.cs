@@ -71,13 +71,13 @@ namespace CarpaClient.Base
                 Service.AutoDisableOwningForm = true;
                 IHashObject obj = Service.ExistsUserCode(data);
                 // A non-zero "re" means the code is taken. The server then returns a generated
-                // replacement, which is shown in fullname so the user can save again.
+                // replacement, which is shown in barcode so the user can save again.
                 if (obj["re"].ToString() != "0")
                 {
                     MessageBox.Show("编号重复，系统已自动生成新编号，请重新保存", delegate
                     {
-                        Form.fullname.Text = obj["fullname"].ToString();
-                        Form.fullname.Focus();
+                        Form.barcode.Text = obj["usercode"].ToString();
+                        Form.barcode.Focus();
 
                     });
 
