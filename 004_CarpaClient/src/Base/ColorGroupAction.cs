@@ -141,7 +141,7 @@ namespace CarpaClient.Base
         {
             var index = Form.grid.SelectedRowIndex;
             var target = index + 1;
-            if (target < 0 || target >= Form.grid.RecordCount) return;
+            if (index < 0 || target < 0 || target >= Form.grid.RecordCount) return;
             IHashObject obj1 = this.Form.grid.GetRowData(index);
             IHashObject obj2 = this.Form.grid.GetRowData(target);
 

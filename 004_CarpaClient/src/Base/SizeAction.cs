@@ -150,8 +150,8 @@ namespace CarpaClient.Base
 		{
 			int curIndex = this.Form.grid.SelectedRowIndex;
 			int bottomIndex = curIndex + 1;
-			// Moving the last row down reaches RecordCount and does nothing.
-			if (bottomIndex < 0 || bottomIndex >= this.Form.grid.RecordCount)
+			// Moving the last row down reaches RecordCount and does nothing, as does no selection.
+			if (curIndex < 0 || bottomIndex < 0 || bottomIndex >= this.Form.grid.RecordCount)
 				return;
 			IHashObject curRow = this.Form.grid.GetRowData(curIndex);
 			IHashObject bottomRow = this.Form.grid.GetRowData(bottomIndex);

@@ -135,8 +135,8 @@ namespace CarpaClient.Base
         {
             int index = Form.grid.SelectedRowIndex;
             int index1 = index + 1;
-            // The last row cannot move down, so nothing changes.
-            if (index1 < 0 || index1 >= Form.grid.RecordCount) return;
+            // The last row cannot move down, and with no row selected nothing moves.
+            if (index < 0 || index1 < 0 || index1 >= Form.grid.RecordCount) return;
             IHashObject row = Form.grid.GetRowData(index);
             IHashObject row1 = Form.grid.GetRowData(index1);
             Form.grid.ModifyRowData(index, row1, true);

@@ -545,7 +545,7 @@ namespace CarpaClient.Service
 		{
 			int rowIndex = Form.Grid1.SelectedRowIndex;
 			int nextIndex = rowIndex + 1;
-			if (nextIndex < 0 || nextIndex >= Form.Grid1.RecordCount) return;
+			if (rowIndex < 0 || nextIndex < 0 || nextIndex >= Form.Grid1.RecordCount) return;
 			IHashObject preRow = Form.Grid1.GetRowData(rowIndex);
 			UIUtils.CheckError(preRow.GetValue("pricename", "") == "零售价", "零售价不能搬移顺序");
 			IHashObject row = Form.Grid1.GetRowData(nextIndex);
@@ -574,7 +574,7 @@ namespace CarpaClient.Service
 		{
 			int rowIndex = Form.Grid2.SelectedRowIndex;
 			int nextIndex = rowIndex + 1;
-			if (nextIndex < 0 || nextIndex >= Form.Grid2.RecordCount) return;
+			if (rowIndex < 0 || nextIndex < 0 || nextIndex >= Form.Grid2.RecordCount) return;
 			IHashObject preRow = Form.Grid2.GetRowData(rowIndex);
 			IHashObject row = Form.Grid2.GetRowData(nextIndex);
 			Form.Grid2.ModifyRowData(rowIndex, row, true);
@@ -597,7 +597,7 @@ namespace CarpaClient.Service
 		{
 			int rowIndex = Form.Grid4.SelectedRowIndex;
 			int nextIndex = rowIndex + 1;
-			if (nextIndex < 0 || nextIndex >= Form.Grid4.RecordCount) return;
+			if (rowIndex < 0 || nextIndex < 0 || nextIndex >= Form.Grid4.RecordCount) return;
 			IHashObject preRow = Form.Grid4.GetRowData(rowIndex);
 			IHashObject row = Form.Grid4.GetRowData(nextIndex);
 			Form.Grid4.ModifyRowData(rowIndex, row, true);
@@ -620,7 +620,7 @@ namespace CarpaClient.Service
 		{
 			int rowIndex = Form.Grid5.SelectedRowIndex;
 			int nextIndex = rowIndex + 1;
-			if (nextIndex < 0 || nextIndex >= Form.Grid5.RecordCount) return;
+			if (rowIndex < 0 || nextIndex < 0 || nextIndex >= Form.Grid5.RecordCount) return;
 			IHashObject preRow = Form.Grid5.GetRowData(rowIndex);
 			IHashObject row = Form.Grid5.GetRowData(nextIndex);
 			Form.Grid5.ModifyRowData(rowIndex, row, true);
@@ -643,7 +643,7 @@ namespace CarpaClient.Service
 		{
 			int rowIndex = Form.Grid3.SelectedRowIndex;
 			int nextIndex = rowIndex + 1;
-			if (nextIndex < 0 || nextIndex >= Form.Grid3.RecordCount) return;
+			if (rowIndex < 0 || nextIndex < 0 || nextIndex >= Form.Grid3.RecordCount) return;
 			IHashObject preRow = Form.Grid3.GetRowData(rowIndex);
 			IHashObject row = Form.Grid3.GetRowData(nextIndex);
 			Form.Grid3.ModifyRowData(rowIndex, row, true);
