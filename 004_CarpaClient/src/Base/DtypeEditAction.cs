@@ -160,7 +160,7 @@ namespace CarpaClient.Base
 				case BaseTypePageStatus.Copy:
 				case BaseTypePageStatus.Add:
 				case BaseTypePageStatus.ClassfiyAdd:
-					data["parid"] = PageParams.GetValue<string>("parid");
+					data["parid"] = parID;
 					// The custom fields need the new type id, so they are saved only once the
 					// create returns "@rlttypeid".
 					Service.SaveDtypeDataCreate(data, returnObj => OnCreateSaved(returnObj, data));

@@ -377,7 +377,7 @@ namespace CarpaClient.Base
                 case BaseTypePageStatus.Add:
                 case BaseTypePageStatus.ClassfiyAdd:
                 case BaseTypePageStatus.Copy:
-                    data["parid"] = this.PageParams.GetValue<string>("parid");
+                    data["parid"] = parID;
 
                     // Saving is chained. The main record is saved first, then the custom fields
                     // keyed by the new id. Only after both succeed do the grid refresh, the cache

@@ -150,9 +150,9 @@ namespace CarpaClient.Base
                 case BaseTypePageStatus.Add:
                 case BaseTypePageStatus.ClassfiyAdd:
                 case BaseTypePageStatus.Copy:
-                    // Every create path sends the parent from the page parameters, not the parID
-                    // field, which defaults to "00000".
-                    data["parid"] = PageParams.GetValue<string>("parid");
+                    // Every create path sends parID, the parent from the page parameters or
+                    // "00000", the same parent that numbering used.
+                    data["parid"] = parID;
                     Service.SaveFDtypeDataCreate(data, delegate(IHashObject returnObj)
                     {
                         // The new id is kept so that the cache entries and any later save refer to

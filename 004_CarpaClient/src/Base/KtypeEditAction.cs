@@ -308,7 +308,7 @@ namespace CarpaClient.Base
                 case BaseTypePageStatus.Copy://机动添加
                 case BaseTypePageStatus.ClassfiyAdd:
 
-                    data["parid"] = PageParams.GetValue<string>("parid");
+                    data["parid"] = parID;
                     // The new record's id is only known after the create call, so custom fields
                     // are saved after it, keyed by "@rlttypeid".
                     Service.SaveKtypeDataCreate(data, (Carpa.Collections.IHashObject returnObj) =>

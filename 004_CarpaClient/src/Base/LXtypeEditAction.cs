@@ -186,7 +186,7 @@ namespace CarpaClient.Base {
                     });
                     break;
                 default:
-                    data["parid"] = this.PageParams.GetValue<string>("parid");
+                    data["parid"] = this.parID;
                     Service.SaveLXtypeDataCreate(data, returnObj => {
                         // The server returns the new id, which replaces typeIDR so later refresh
                         // and cache steps use the saved row.

@@ -187,7 +187,7 @@ namespace CarpaClient.Base
 				case BaseTypePageStatus.Add:
 				case BaseTypePageStatus.ClassfiyAdd:
 				case BaseTypePageStatus.Copy:
-					data["parid"] = this.PageParams.GetValue<string>("parid");
+					data["parid"] = parID;
 					this.Service.SavePPtypeDataCreate(data, delegate(IHashObject returnObj)
 					{
 						// The server returns the new record's id, and that id is then used to

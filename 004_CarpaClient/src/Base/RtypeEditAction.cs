@@ -188,7 +188,7 @@ namespace CarpaClient.Base
 			case BaseTypePageStatus.Add:
 			case BaseTypePageStatus.Copy:
 			case BaseTypePageStatus.ClassfiyAdd:
-				data["parid"] = base.PageParams.GetValue<string>("parid");
+				data["parid"] = this.parID;
 				// The new record id is only known from the server reply, so custom fields are
 				// saved in the callback, after the base record exists.
 				base.Service.SaveRtypeDataCreate(data, delegate(IHashObject returnObj)

@@ -168,9 +168,9 @@ namespace CarpaClient.Base
             {
                 case BaseTypePageStatus.Add:
                 case BaseTypePageStatus.Copy:
-                    // Add and Copy both create a new record under the parent from the page
-                    // params; this is read directly here, not from the defaulted parID field.
-                    data["parid"] = PageParams.GetValue<string>("parid");
+                    // Add and Copy both create a new record under parID, the parent from the page
+                    // params or "00000", the same parent that numbering used.
+                    data["parid"] = parID;
                     Service.SaveZtypeDataCreate(
                         data,
                         returnObj =>

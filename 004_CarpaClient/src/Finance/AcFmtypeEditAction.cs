@@ -160,7 +160,7 @@ namespace CarpaClient.Finance
                 case BaseTypePageStatus.New:
                 case BaseTypePageStatus.Copy:
                 case BaseTypePageStatus.Create:
-                    data["parid"] = PageParams.GetValue<string>("parid");
+                    data["parid"] = parID;
                     Service.SaveFmtypeDataCreate(data,
                         returnObj =>
                         {

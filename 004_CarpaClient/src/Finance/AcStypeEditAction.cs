@@ -147,7 +147,7 @@ namespace CarpaClient.Finance
                 case BaseTypePageStatus.Add:
                 case BaseTypePageStatus.Insert:
                 case BaseTypePageStatus.Copy:
-                    data["parid"] = PageParams.GetValue<string>("parid");
+                    data["parid"] = parID;
                     Service.SaveStypeDataCreate(data, (returnObj) =>
                     {
                         // The new id returned by the server replaces typeIDR, so the cache entries

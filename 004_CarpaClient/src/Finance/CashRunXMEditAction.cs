@@ -177,9 +177,9 @@ namespace CarpaClient.Finance
                 case BaseTypePageStatus.Add:
                 case BaseTypePageStatus.ReadOnly:
                 case BaseTypePageStatus.Reference:
-                    // Add, ReadOnly and Reference all create a new record under the parent given
-                    // in the page parameters.
-                    data["parid"] = PageParams.GetValue<string>("parid");
+                    // Add, ReadOnly and Reference all create a new record under parID, the parent
+                    // given in the page parameters or "00000".
+                    data["parid"] = parID;
                     // A blank short name or pinyin is derived from the full name so stored records
                     // always have both.
                     if (string.IsNullOrEmpty(name) == true)

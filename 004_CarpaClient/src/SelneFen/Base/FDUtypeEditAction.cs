@@ -189,7 +189,7 @@ namespace SelneFen.Base
                 case BaseTypePageStatus.New:
                 case BaseTypePageStatus.ModifyCopyBuilding:
                     {
-                        data["parid"] = this.PageParams.GetValue<string>("parid");
+                        data["parid"] = parID;
                         this.Service.SaveFDUtypeDataCreate(data, (returnObj) =>
                         {
                             // The server returns the created id, which is then used to invalidate

@@ -245,9 +245,9 @@ namespace SelneFen.Base
                 case BaseTypePageStatus.新增:
                 case BaseTypePageStatus.复制:
                 case BaseTypePageStatus.另存为:
-                    // New, copy and save-as all create a new record under the parid given by the
-                    // caller.
-                    data["parid"] = PageParams.GetValue<string>("parid");
+                    // New, copy and save-as all create a new record under parID, the parid given
+                    // by the caller or "00000".
+                    data["parid"] = parID;
                     Service.SaveZCtypeDataCreate(data, returnObj =>
                     {
                         // The id returned by the server replaces typeIDR, so the cache refresh
