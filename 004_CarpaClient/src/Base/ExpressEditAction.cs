@@ -66,8 +66,12 @@ namespace CarpaClient.Base
             sea = sea.Substring(0, sea.Length - 1);
             data["managetype"] = sea;
             IHashObject hash = (IHashObject)base.Form.company.SelectedItem;
-            // This assumes a company is selected; with no selection, the cast gives null and
-            // indexing it throws.
+            // With no company selected the cast gives null, so saving stops with a prompt.
+            if (hash == null)
+            {
+                MessageBox.Show("请选择快递公司!");
+                return;
+            }
             data["shippercode"] = hash["code"];
             int i;
             // The id is passed along so that a record being edited does not count as a duplicate

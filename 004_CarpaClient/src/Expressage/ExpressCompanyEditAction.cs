@@ -42,8 +42,14 @@ namespace CarpaClient.Expressage
 	            }
                  str=str.Substring (0,str.Length-1);
                  data["managetype"] = str;
-                 // Assumes a courier company is selected; its code is saved as shippercode.
+                 // The selected courier company's code is saved as shippercode; with none selected
+                 // saving stops with a prompt.
                  IHashObject company = (IHashObject)this.Form.company.SelectedItem;
+                 if (company == null)
+                 {
+                     MessageBox.Show("请选择快递公司!");
+                     return;
+                 }
                  data["shippercode"] = company["code"];
             }
             // The current id is passed so that an edited record does not clash with its own name.
