@@ -326,7 +326,7 @@ namespace CarpaClient.Base
                 case CarpaServer.Common.Proxy.BaseTypePageStatus.Add:
                 case CarpaServer.Common.Proxy.BaseTypePageStatus.ClassfiyAdd:
                 case CarpaServer.Common.Proxy.BaseTypePageStatus.Copy:
-                    data["parid"] = PageParams.GetValue<string>("parid");
+                    data["parid"] = PageParams.GetValue<string>("parid", "00000");
                     // Add, ClassfiyAdd and Copy all create a new record under "parid". Only Modify modifies the
                     // existing "typeid".
                     Service.SaveFDCtypeDataCreate(data, delegate(IHashObject returnObj)
