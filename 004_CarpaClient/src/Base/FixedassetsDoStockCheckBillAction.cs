@@ -172,7 +172,8 @@ namespace CarpaClient.Base
                     {
                         IHashObject item1 = (IHashObject)grids[i];
                         // Every pending row is first marked 3 (not found); a matching barcode in
-                        // the file then overwrites it with 1.
+                        // the file then overwrites it with 1, or with 2 for a card in asset state 2
+                        // or 5.
                         if (item1.GetValue<string>("panstate") == "0")
                         {
                             item1["panstate"] = "3";
@@ -184,7 +185,7 @@ namespace CarpaClient.Base
                             IHashObject item2 = (IHashObject)li1[j];
                             // Barcodes compare exactly here, unlike the case-insensitive scan
                             // entry.
-                            if (item2.GetValue<string>("barcode", "") == item1.GetValue<string>("barcode", ""))
+                            if (item2.GetValue<string>("barcode", "") == item1.GetValue<string>("barcode", "") && !(item2.GetValue<string>("assetsstate", "") == "2" || item2.GetValue<string>("assetsstate", "") == "5"))
                             {
                                 item1["panbarcode"] = item2.GetValue<string>("barcode", "");
                                 item1["panstate"] = "1";
