@@ -96,7 +96,15 @@ namespace CarpaClient.Base
             FileInfo file = Form.localPath.File;
             Stream stream = file.OpenRead();
             stream.Position = 0;
-            byte[] uploadbyte = new byte[stream.Length + 1];
+            byte[] uploadbyte = new byte[stream.Length];
+            int read = 0;
+            while (read < uploadbyte.Length)
+            {
+                int n = stream.Read(uploadbyte, read, uploadbyte.Length - read);
+                if (n <= 0) break;
+                read += n;
+            }
+            stream.Dispose();
             return uploadbyte;
         }
         //radiob转换
