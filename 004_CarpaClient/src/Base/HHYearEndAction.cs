@@ -239,8 +239,8 @@ namespace CarpaClient.Base
 
 		private void SysReBuild()
 		{
-            // Both buttons stay disabled until ShowMessage runs in the server callback, so the
-            // close cannot be started twice.
+            // Both buttons stay disabled until ShowMessage runs in the server callback or an
+            // earlier step stops the close, so the close cannot be started twice.
             this.Form.YearEndOk.IsEnabled = false;
             this.Form.SysCancel.IsEnabled = false;
 
@@ -271,6 +271,8 @@ namespace CarpaClient.Base
             if (ires_val2 != 0)
             {
                 string sret_val2 = res_val2.GetValue<string>("retmsg", string.Empty);
+                this.Form.YearEndOk.IsEnabled = true;
+                this.Form.SysCancel.IsEnabled = true;
                 UIUtils.CheckError(true, sret_val2);
             }
 
@@ -283,6 +285,8 @@ namespace CarpaClient.Base
                 Service.UpdateVchCountNumber(nretvchcode125, AppUtilsClient.MacAddress, true);
                 if (SysData.FINANCE)
                 {
+                    this.Form.YearEndOk.IsEnabled = true;
+                    this.Form.SysCancel.IsEnabled = true;
                     UIUtils.CheckError(true, "会员项目失效处理新产生了凭证，处理完账务后再结存！");
                 }
             }
