@@ -125,9 +125,8 @@ namespace CarpaClient.Base
 		{
 			if (e.Delta > 0)//放大
 			{
-				// Growth stops once the box would pass 400 by 350; since the start size is already
-				// larger, the first wheel-up never enlarges.
-				if (minWidth + count <= 400 && minHeight + count <= 350)
+				// Growth stops once the next step would pass 550 by 480, the cap of SetImageSource.
+				if (minWidth + count + 5 <= 550 && minHeight + count + 5 <= 480)
 				{
 					count = count + 5;
 				}
