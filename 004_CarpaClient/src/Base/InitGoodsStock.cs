@@ -39,7 +39,7 @@ namespace CarpaClient.Base
         {
             // Without permission to show the cost item, the P1 (average price) and total columns
             // are masked.
-            if (!LimitUtils.Limit((int)OperatorLimitItems.MtypeProfess, (OperatorLimit)LimitTypeList.Show))
+            if (!LimitUtils.Limit((int)OperatorLimitItems.MtypeCost, (OperatorLimit)LimitTypeList.Show))
             {
                 ReportCommon.ReplaceToMack(MainForm.Grid, "P1", "total");
             }
