@@ -244,10 +244,10 @@ namespace CarpaClient.Base
             {
                 case BaseTypePageStatus.Copy:
                 case BaseTypePageStatus.Add:
-                // Copy, Add and ClassfiyAdd all create a new record under the parent passed to the
-                // page.
+                // Copy, Add and ClassfiyAdd all create a new record under parID, the parent passed
+                // to the page or "00000".
                 case BaseTypePageStatus.ClassfiyAdd:
-                    data["parid"] = PageParams.GetValue<string>("parid");
+                    data["parid"] = parID;
                     Service.SaveKWtypeDataCreate(data, (IHashObject returnObj) =>
                     {
                         typeIDR = returnObj.GetValue<string>("@rlttypeid");
