@@ -105,11 +105,6 @@ namespace CarpaClient.Base
             IHashObject row = grid.SelectedRowData;
             if (row == null || row.GetValue<int>(SonnumFieldName) == 0) return;
 
-            // The current page index is saved before Refresh moves the pager, so Pre can restore
-            // it.
-            _pageIndexStack.Push(grid.Pager.PageIndex);
-            _pageParamStack.Push(row.GetValue<string>(GridTypeIdFieldName));
-
             IHashObject rparams = new HashObject();
             rparams[QueryParamsTypeIdFieldName] = row.GetValue<string>(GridTypeIdFieldName);
 
@@ -120,9 +115,13 @@ namespace CarpaClient.Base
             {
                 baseLayerIntf.CheckView(parid, delegate(IHashObject result1)
                 {
-                    // CheckError stops here when view is denied, so the grid is not refreshed; the
-                    // stacks were already pushed above.
+                    // CheckError stops here when view is denied, so the grid is not refreshed and
+                    // the stacks are not pushed.
                     UIUtils.CheckError(!result1.GetValue<bool>("enableView"),"无此权限");
+                    // The current page index is saved before Refresh moves the pager, so Pre can restore
+                    // it.
+                    _pageIndexStack.Push(grid.Pager.PageIndex);
+                    _pageParamStack.Push(parid);
                     grid.Pager.Refresh(rparams, delegate()
                     {
                         baseLayerIntf.GetPath(row.GetValue<string>(GridTypeIdFieldName), delegate(string result)
@@ -163,6 +162,8 @@ namespace CarpaClient.Base
             }
             else
             {
+                _pageIndexStack.Push(grid.Pager.PageIndex);
+                _pageParamStack.Push(parid);
                 grid.Pager.Refresh(rparams, delegate()
                 {
                     baseLayerIntf.GetPath(row.GetValue<string>(GridTypeIdFieldName), delegate(string result)
