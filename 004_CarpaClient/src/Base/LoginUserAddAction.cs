@@ -94,13 +94,13 @@ namespace CarpaClient.Base
                 // descendants, found by typeid prefix. This keeps the list from holding a parent
                 // together with its children. Each outer pass removes at most one match and then
                 // breaks out of the foreach, because removing inside a foreach invalidates the
-                // enumerator. The outer loop is bounded by list.Count, which shrinks as items are
-                // removed.
+                // enumerator. The outer loop runs once for every item present before removal
+                // starts, which is enough passes to remove every match.
                 if (rowData.GetValue<string>("sonnum") != "0")
 
                 {
 
-                    for (int i = 0; i < list.Count; i++)
+                    for (int i = list.Count - 1; i >= 0; i--)
 
                     {
 
