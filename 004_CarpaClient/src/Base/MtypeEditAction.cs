@@ -139,7 +139,7 @@ namespace CarpaClient.Base
                 case BaseTypePageStatus.Add:
                 case BaseTypePageStatus.Copy:
                 case BaseTypePageStatus.ClassfiyAdd:
-                    data["parid"] = PageParams.GetValue<string>("parid");
+                    data["parid"] = parID;
                     Service.SaveMtypeDataCreate(data, delegate(IHashObject returnObj)
                     {
                         // For creates, RefreshGrid returns new PageParams, which replace the
