@@ -24,6 +24,8 @@ namespace CarpaClient.Base
         {
             OMCodeSeletorAction action = (OMCodeSeletorAction)(object)e.Form.Action;
             IHashObject obj = action.SelectedData;
+            if (obj == null)
+                return;
             IHashObject _selectdata = Form.grid.SelectedRowData;
             if (_selectdata == null)
             {
