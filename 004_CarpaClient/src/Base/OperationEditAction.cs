@@ -263,10 +263,10 @@ namespace CarpaClient.Base
                         case "TextEdit":
                             // A control type other than these two keeps the previous control's
                             // value, so its length check runs on that stale text.
-                            valueString = this.Form.GetControl<TextEdit>(this.validationControlName[i]).Value.ToString();
+                            valueString = (this.Form.GetControl<TextEdit>(this.validationControlName[i]).Value ?? string.Empty).ToString();
                             break;
                         case "XWSelectorEdit":
-                            valueString = this.Form.GetControl<XWSelectorEdit>(this.validationControlName[i]).Value.ToString();
+                            valueString = (this.Form.GetControl<XWSelectorEdit>(this.validationControlName[i]).Value ?? string.Empty).ToString();
                             break;
                     }
                     // Length must fall within the inclusive range: with min 1 and max 50, both
