@@ -306,10 +306,10 @@ namespace CarpaClient.Base
                         case "TextEdit":
                             // Only the TextEdit and XWSelectorEdit types are read. For any other
                             // type, text keeps the previous control's value.
-                            text = ((TextEdit)Form.GetControl<TextEdit>(validationControlName[i])).Value.ToString();
+                            text = Convert.ToString(((TextEdit)Form.GetControl<TextEdit>(validationControlName[i])).Value);
                             break;
                         case "XWSelectorEdit":
-                            text = ((XWSelectorEdit)Form.GetControl<XWSelectorEdit>(validationControlName[i])).Value.ToString();
+                            text = Convert.ToString(((XWSelectorEdit)Form.GetControl<XWSelectorEdit>(validationControlName[i])).Value);
                             break;
                     }
                     // 验证
