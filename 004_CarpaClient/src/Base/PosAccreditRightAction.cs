@@ -161,8 +161,8 @@ namespace CarpaClient.Base
             TreeNode node = this.Form.tree.SelectedNode;
             if (null == node) return;
             HashObject treeData = node.Data as HashObject;//menid menname 
-            // A role with an empty menid is treated as the super user and cannot be changed.
-            if (treeData.GetValue<string>("menid", string.Empty) == "")
+            // Role 00000 is treated as the super user and cannot be changed.
+            if (treeData.GetValue<string>("menid", string.Empty) == "00000")
             {
                 GraspMessageBox.Show("不能修改超级用户权限！");
                 return;
@@ -334,16 +334,15 @@ namespace CarpaClient.Base
                 {
                     if (result)
                     {
-                        // Pauses before reloading the children of the row's parent; an empty parid
-                        // maps to the top level "0".
+                        // Pauses before reloading the children of the row itself.
                         System.Threading.Thread.Sleep(500);
                         if (parid == string.Empty)
                             parid = "0";
-                        this.Refresh(parid, tabPage);
+                        this.Refresh(code, tabPage);
                     }
                     // When the row has no children, an error is reported; otherwise the button
                     // switches to going back.
-                    UIUtils.CheckError(result, "数据库中没有符合要求的数据");
+                    UIUtils.CheckError(!result, "数据库中没有符合要求的数据");
                     this.Form.btnclose.Text = "返回(C)";
                 });
         }

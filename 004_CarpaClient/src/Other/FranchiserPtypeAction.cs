@@ -113,11 +113,11 @@ namespace CarpaClient.Other
                     {
                         parid = "0";
                     }
-                    this.Refresh(parid);
+                    this.Refresh(typeid);
                 }
                 // A false result raises the "no matching data" error, so a category without child
                 // levels does not drill down.
-                UIUtils.CheckError(result, "数据库中没有符合要求的数据");
+                UIUtils.CheckError(!result, "数据库中没有符合要求的数据");
                 // Once drilled down, the close button goes up a level instead of closing the form.
                 base.Form.btnclose.Text = "返回(C)";
             });

@@ -514,7 +514,7 @@ namespace CarpaClient.Bill.RetailBill
                 return;
             }
             HashObject data = selectNode.Data as HashObject;
-            if (data.GetValue<string>("menid", string.Empty) == "")
+            if (data.GetValue<string>("menid", string.Empty) == "00000")
             {
                 GraspMessageBox.Show("不能修改超级用户权限！");
                 return;
@@ -681,8 +681,7 @@ namespace CarpaClient.Bill.RetailBill
             }
             int index = grid.SelectedRowIndex;
             // Double-clicking drills into the selected row's children. This only happens when the
-            // server reports that children exist, using the row's parid, with an empty parid
-            // loaded as root "0".
+            // server reports that children exist; otherwise the "no data" error is raised.
             string typeid = grid.GetRowData(index).GetValue<string>(tabPage.ModuleTag.ToLower() + "typeid");
             string parid = grid.GetRowData(index).GetValue<string>("parid");
             this.Service.IsSonNuber(typeid, tablestr, tablestrid, delegate(bool result)
@@ -694,9 +693,9 @@ namespace CarpaClient.Bill.RetailBill
                     {
                         parid = "0";
                     }
-                    this.Refresh(parid, tabPage);
+                    this.Refresh(typeid, tabPage);
                 }
-                UIUtils.CheckError(result, "数据库中没有符合要求的数据");
+                UIUtils.CheckError(!result, "数据库中没有符合要求的数据");
                 // The caption becomes "返回(C)" after the check, so DoClosing navigates up instead
                 // of closing.
                 this.Form.btnCancel.Text = "返回(C)";
