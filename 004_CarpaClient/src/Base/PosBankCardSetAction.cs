@@ -71,10 +71,9 @@ namespace CarpaClient.Base
             HashObjectList posArr = new HashObjectList();
             IHashObject sendData = new HashObject();
             sendData["settype"] = settype;
-            // BankCard and Cash are dereferenced without a null check, so both must hold a value
-            // when this line runs.
-            sendData["bankcardid"] = this.Form.BankCard.Value.ToString();
-            sendData["cashid"] = this.Form.Cash.Value.ToString();
+            // BankCard and Cash are sent as strings; an empty field is sent as an empty string.
+            sendData["bankcardid"] = Convert.ToString(this.Form.BankCard.Value);
+            sendData["cashid"] = Convert.ToString(this.Form.Cash.Value);
             sendData["passtype"] = this.Form.PassType.Value;
             sendData["alipayid"] = this.Form.Alipay.Value;
             sendData["wxpayid"] = this.Form.WxPay.Value;
