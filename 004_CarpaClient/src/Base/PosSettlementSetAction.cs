@@ -140,6 +140,8 @@ namespace CarpaClient.Base
         internal void doDownLevel(object sender, EventArgs e)
         {
             int selectRow = this.Form.grid.SelectedRowIndex;
+            if (selectRow < 0)
+                return;
             // RecordCount bounds the move; the last row cannot move down.
             if (selectRow +1 >= this.Form.grid.RecordCount)
             {
@@ -181,9 +183,9 @@ namespace CarpaClient.Base
         /// </summary>
         internal void doFormClose(object sender, CancelEventArgs e)
         {
-            // The closing decision is based on the priority comparison rather than on the change
-            // flag set by doDataChange.
-            isModfiyData = IsModify(this.Form.grid.SaveData());
+            // The closing decision is based on the change flag set by doDataChange and on the
+            // priority comparison.
+            isModfiyData = isModfiyData || IsModify(this.Form.grid.SaveData());
             if (isModfiyData)
             {
                 // Closing is cancelled until the user answers. Saving then closes through doOk,

@@ -169,6 +169,8 @@ namespace CarpaClient.PriceInfo
         internal void doDownLevel(object sender, EventArgs e)	
         {
             int index = Form.grid.SelectedRowIndex;
+            if (index < 0)
+                return;
             if (index + 1 >= Form.grid.RecordCount)
             {
                 Galbenia.Windows.Common.MessageBox.Show("已经到达最末行，不能再移动！");

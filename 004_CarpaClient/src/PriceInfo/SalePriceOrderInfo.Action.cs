@@ -182,7 +182,8 @@ namespace CarpaClient.PriceInfo
         internal void doDownLevel(object sender, System.EventArgs e)
         {
             int rowIndex = Form.grid.SelectedRowIndex;    
-            
+            if (rowIndex < 0)
+                return;
             // The last row cannot move down.
             if ((rowIndex + 1) >= Form.grid.RecordCount)
             {
