@@ -72,7 +72,7 @@ namespace CarpaClient.Base
 
             bool hasDefaultBaseUnit = false;
 
-            foreach (IHashObject temp in list)
+            foreach (IHashObject temp in new ArrayList(list))
             {
                 // A second row with isdefaultunit == 1 fails here. The flag is reassigned on every
                 // row, so it records only whether the previous row was a default. Two defaults
@@ -88,7 +88,7 @@ namespace CarpaClient.Base
 
                 if (string.IsNullOrEmpty(temp.GetValue<string>("usercode")) && string.IsNullOrEmpty(temp.GetValue<string>("fullname")))
                 {
-                    // Removing from the list being enumerated changes it mid-loop; rows with
+                    // The loop walks a copy, so rows can be removed from the list; rows with
                     // neither usercode nor fullname are meant to be dropped before the per-row
                     // checks run.
                     list.Remove(temp);
