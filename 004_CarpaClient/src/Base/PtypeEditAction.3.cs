@@ -314,6 +314,7 @@ namespace CarpaClient.Base
                 {
                     // Errors from the checks above, including CheckError messages, are shown to
                     // the user rather than passed on.
+                    e.Cancel = true;
                     string error = ex.Message;
                     MessageBox.Show(error, delegate
                     {
@@ -610,26 +611,26 @@ namespace CarpaClient.Base
             {
                 return;
             }
-            if (Form.BaseUnit.Value.ToString() == delunitsid)
+            if (Convert.ToString(Form.BaseUnit.Value) == delunitsid)
             { Form.BaseUnit.Value = null;
             Form.BaseUnit.Text = null;
             }
-            if (Form.FZUnit.Value.ToString() == delunitsid)
+            if (Convert.ToString(Form.FZUnit.Value) == delunitsid)
             {
                 Form.FZUnit.Value = null;
                 Form.FZUnit.Text = null;
             }
-            if (Form.SaleUnit.Value.ToString() == delunitsid)
+            if (Convert.ToString(Form.SaleUnit.Value) == delunitsid)
             {
                 Form.SaleUnit.Value = null;
                 Form.SaleUnit.Text = null;
             }
-            if (Form.BuyUnit.Value.ToString() == delunitsid)
+            if (Convert.ToString(Form.BuyUnit.Value) == delunitsid)
             {
                 Form.BuyUnit.Value = null;
                 Form.BuyUnit.Text = null;
             }
-            if (Form.StockUnit.Value.ToString() == delunitsid)
+            if (Convert.ToString(Form.StockUnit.Value) == delunitsid)
             {
                 Form.StockUnit.Value = null;
                 Form.StockUnit.Text = null;
