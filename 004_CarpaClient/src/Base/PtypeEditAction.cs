@@ -148,7 +148,7 @@ namespace CarpaClient.Base
                 Form.ScaleWeightType.IsEnabled = false;
             }
             //复合商品 选中时明细表设为不可操作
-            Form.AddGridData.IsEnabled = !Form.iscombinationproduct.IsChecked;
+            Form.AddGridData.IsEnabled = Form.AddGridData.IsEnabled && !Form.iscombinationproduct.IsChecked;
             Form.btnTransRates.IsEnabled = UserConfig.DoubleUnit;
             //是否启用物流信息 获取物流信息控件是否可见
             Form.edWeight.IsVisible = SysData.UseTransport;
@@ -352,7 +352,7 @@ namespace CarpaClient.Base
                 Form.selectCustomItemtype.IsEnabled = false;
             }
             // Adding barcode rows needs edit rights, double units and a page not in view mode;
-            // this overrides the earlier composite-based setting from Initialize.
+            // Initialize then also locks it for a composite product.
             Form.AddGridData.IsEnabled = Limit.LIMIT_GOODS_BASE_EDIT && !isView && UserConfig.DoubleUnit;
             Form.btnTrans.IsEnabled = Limit.LIMIT_GOODS_BASE_EDIT && !isView && Form.IfUseEntryCode.IsChecked;
             // The entry code is editable only outside view mode, with edit rights and entry codes
