@@ -58,7 +58,7 @@ namespace CarpaClient.Base
                 foreach (DataRow dr in XiWaGrid.Rows)
                 {
                     // Only the first ticked row is sent to the revise form.
-                    if ((bool)dr["isselect"])
+                    if (dr["isselect"] != null && (bool)dr["isselect"])
                     {
                         ptypeunit selectlist = (ptypeunit)dr.DataSource;
                         ReturnObject = selectlist;
@@ -82,7 +82,7 @@ namespace CarpaClient.Base
                 // Every ticked row is deleted, then everything is saved in one call.
                 foreach (DataRow dr in this.XiWaGrid.Rows)
                 {
-                    if ((bool)dr["isselect"])
+                    if (dr["isselect"] != null && (bool)dr["isselect"])
                     {
                         dr.EntityState = EntityState.Deleted;
                     }
