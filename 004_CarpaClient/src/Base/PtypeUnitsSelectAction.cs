@@ -243,7 +243,7 @@ namespace CarpaClient.Base
             else
             {
                 strAllStockList = strStockList.Split(',');
-                strAllStockListName = strStockListName.Split('◆');
+                strAllStockListName = strStockListName.Contains("◆") ? strStockListName.Split('◆') : strStockListName.Split(';');
 
                 for (i = 0; i < strAllStockList.Length; i++)
                 {

@@ -64,7 +64,7 @@ namespace CarpaClient.Base {
                 // row is appended. Entries shorter than the id are always kept.
                 if (row.GetValue<System.Boolean>("selected")) {
                     strSList = strStockList.Split(',');
-                    strSList1 = strStockListName.Split('◆');
+                    strSList1 = strStockListName.Contains("◆") ? strStockListName.Split('◆') : strStockListName.Split(';');
                     for (i=0; i < strSList.Length; i++) {
                         if (strSList[i] != "") {
                             if (strSList[i].Length < row["typeid"].ToString().Length) {
@@ -100,7 +100,7 @@ namespace CarpaClient.Base {
                     // On untick, only the entry equal to this id is blanked, leaving an empty slot
                     // that doYes later compacts.
                     strSList = strStockList.Split(',');
-                    strSList1 = strStockListName.Split('◆');
+                    strSList1 = strStockListName.Contains("◆") ? strStockListName.Split('◆') : strStockListName.Split(';');
                     for (i = 0; i < strSList.Length; i++)
                     {
                         if (strSList[i] != "")

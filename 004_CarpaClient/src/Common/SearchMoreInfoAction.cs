@@ -209,7 +209,7 @@ namespace CarpaClient.Common {
                 // can be listed, because checking a parent already dropped them and
                 // DoLayerChanging blocks entering a checked parent.
                 string[] strArray = strStockList.Split(',');
-                string[] strArrayName = strStockListName.Split('◆');
+                string[] strArrayName = strStockListName.Contains("◆") ? strStockListName.Split('◆') : strStockListName.Split(';');
                 for (i = 0; i < strArray.Length; i++) {
                     if (strArray[i] != "") {
                         if (strArray[i] == hobj["typeid"].ToString()) {

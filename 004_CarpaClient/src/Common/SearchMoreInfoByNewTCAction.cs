@@ -244,7 +244,7 @@ namespace CarpaClient.Common
             else
             {
                 string[] strsGroup = strStockList.Split(',');
-                string[] StrsName = strStockListName.Split('◆');
+                string[] StrsName = strStockListName.Contains("◆") ? strStockListName.Split('◆') : strStockListName.Split(';');
                 // Unchecking blanks only the exact id, so children checked separately stay
                 // selected.
                 for (i = 0; i < strsGroup.Length; i++)

@@ -224,8 +224,8 @@ namespace CarpaClient.PriceInfo
                 // Unchecking clears only the exact id; its name and code slots become empty in
                 // step with it.
                 u = strStockList.Split(',');
-                name = strStockListName.Split('◆');
-                code = strStockListCode.Split('◆');
+                name = strStockListName.Contains("◆") ? strStockListName.Split('◆') : strStockListName.Split(';');
+                code = strStockListCode.Contains("◆") ? strStockListCode.Split('◆') : strStockListCode.Split(';');
                 
                 for (i = 0; i < u.Length; i++)
                 {
