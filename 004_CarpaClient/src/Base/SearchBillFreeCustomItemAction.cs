@@ -66,11 +66,12 @@ namespace CarpaClient.Base
             {
                 // Joins the selected row's values in grid column order, with "/" between them.
                 // "账面库存" is skipped. For example, columns A, 账面库存 and B with values x, 5 and y
-                // give "x/y".
+                // give "x/y". Valuename is reset first, so a second OK does not append to it.
+                this.Valuename = string.Empty;
                 for (int i = 0; i < Form.grid.Columns.Count; i++)
                 {
                     if (Form.grid.Columns[i].Caption != "账面库存")
-                        this.Valuename += this.selectRow[Form.grid.Columns[i].Caption].ToString() + "/";
+                        this.Valuename += Convert.ToString(this.selectRow[Form.grid.Columns[i].Caption]) + "/";
                 }
                 // Drops the trailing "/" left by the loop.
                 if (this.Valuename.Length > 0)

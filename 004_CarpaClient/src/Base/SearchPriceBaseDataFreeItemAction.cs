@@ -56,10 +56,11 @@ namespace CarpaClient.Base {
             }
             // Joins every column of the chosen row with '/'; values "A" and "B" give "A/B" once
             // the trailing slash is removed.
+            valuename = string.Empty;
             for (int i = 0; i < this.Form.grid.Columns.Count; i++) {
-                // valuename is never reset, so pressing OK again after a failed step appends to
+                // valuename is reset before the loop, so pressing OK again does not append to
                 // the old text.
-                valuename += selectRow[this.Form.grid.Columns[i].Caption].ToString()+ "/";
+                valuename += Convert.ToString(selectRow[this.Form.grid.Columns[i].Caption])+ "/";
             }
           
             if (valuename.Length > 0)

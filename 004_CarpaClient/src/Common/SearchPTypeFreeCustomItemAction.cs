@@ -91,10 +91,11 @@ namespace CarpaClient.Common
                     // Joins every column value except the book-stock column with "/", in column
                     // order; e.g. columns red and L give "red/L" after the trailing slash is
                     // removed.
+                    Valuename = string.Empty;
                     for (int i = 0; i < Form.grid.Columns.Count; i++)
                     {
-                        // Valuename is never cleared here, so a second OK on the same action
-                        // appends to the earlier text.
+                        // Valuename is reset before the loop, so a second OK on the same action
+                        // does not append to the earlier text.
                         if (Form.grid.Columns[i].Caption != "账面库存")
                             Valuename += row[Form.grid.Columns[i].Caption].ToString() + "/";
                     }
