@@ -27,8 +27,12 @@ namespace CarpaClient.Base
         internal void doOk(object sender, EventArgs e)
         {
 
-            // With no row selected, data is null and the GetValue calls below throw.
+            // With no row selected, data is null and there is nothing to copy.
             IHashObject data = Form.grid.SelectedRowData;
+            if (data == null)
+            {
+                return;
+            }
             string attributeid = data.GetValue<string>("attributeid");
             string username = data.GetValue<string>("username");
 
