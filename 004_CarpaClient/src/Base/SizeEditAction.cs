@@ -83,9 +83,9 @@ namespace CarpaClient.Base
 
 
             string typeid = data.GetValue<String>("typeid", "");
-            // An empty typeid means a new record (csid 0, mode "A"). Convert.ToInt16 throws for
-            // non-numeric ids or ones above 32767.
-            int csid = typeid == "" ? 0 : Convert.ToInt16(typeid);
+            // An empty typeid means a new record (csid 0, mode "A"). Convert.ToInt32 throws for
+            // non-numeric ids.
+            int csid = typeid == "" ? 0 : Convert.ToInt32(typeid);
 
             data["tablename"] = "S";
             data["mode"] = csid == 0 ? "A" : "M";//新增 or 修改
