@@ -230,6 +230,8 @@ namespace CarpaClient.Base
             {
                 this.Service.Save(data, delegate(bool success1)
                 {
+                    if (!success1)
+                        return;
                     //实时更新其他终端数据
                     XWClientBaseInfoCache.InvalidateBaseInfoCache("ktype", data["typeid"]);
                     new ShowAlertMessage(0, "0", "基本信息修改成功").doShowMessageDelegateOkCancel(0, this.Form, true, false); ;
