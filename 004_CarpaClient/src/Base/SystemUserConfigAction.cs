@@ -163,8 +163,7 @@ namespace CarpaClient.Base
                     ((PageControlBase)Form.tab).SetSelectedTabIndex(1, () => { ((Control)Form.CostMode).Focus(); });
                 }
             }
-            // This only shows a message and does not throw, so the save goes on to the checks
-            // below.
+            // This shows a message and returns, so the save stops before the checks below.
             if (costMode == 4 && Service.IsHasItemType())
             {
                 GraspMessageBox.Show("存在组合套件商品，不能使用手工指定法！", () =>
@@ -174,6 +173,7 @@ namespace CarpaClient.Base
                         ((PageControlBase)Form.tab).SetSelectedTabIndex(1, () => { ((Control)Form.CostMode).Focus(); });
                     }
                 });
+                return;
             }
             if (SysData.TraDevVersion == 2)
             {
