@@ -89,11 +89,11 @@ namespace CarpaClient.Base {
 			
 			// 设置数据源。
 			data["actiontype"] = "read";//标记该action从编辑页面进入
-            // Same taxtype conversion as doEdit; unlike doEdit, no refresh is hooked on close,
-            // since viewing changes nothing.
-            data["taxtype"] = data.GetValue<string>("taxtype") == "价内税" ? 0 : 1;
+            // Same taxtype conversion as doEdit, but applied to the page params only; no refresh
+            // is hooked on close, since viewing changes nothing.
 			
 			data.CopyTo(action.PageParams);
+            action.PageParams["taxtype"] = data.GetValue<string>("taxtype") == "价内税" ? 0 : 1;
 			action.ExecuteModal();
 		}
 		#endregion
