@@ -63,7 +63,14 @@ namespace CarpaClient.Base
                 }
                 // Before deleting, the record is fetched again so the server's flag decides, not
                 // the grid copy.
-                CallServer(server => server.GetTe_BankById((int)this.XiWaGrid.SelectedItem.id, GetTe_BankByIdCallback));
+                var selectedItem = this.XiWaGrid.SelectedItem;
+                CallServer(server => server.GetTe_BankById((int)selectedItem.id, args =>
+                {
+                    if (object.ReferenceEquals(this.XiWaGrid.SelectedItem, selectedItem))
+                    {
+                        GetTe_BankByIdCallback(args);
+                    }
+                }));
             }
             catch (Exception ex)
             {
