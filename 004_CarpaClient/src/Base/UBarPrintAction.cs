@@ -161,9 +161,9 @@ namespace CarpaClient.Base
             for (int rowindex = 0; rowindex < Form.grid.RecordCount; rowindex++)
             {
                 IHashObject cells = Form.grid.GetRowData(rowindex);
-                // A row without a product id ends the whole string here, so rows already built in
-                // this pass are dropped too.
-                if (string.IsNullOrEmpty(cells.GetValue<string>("typeid",""))) return "";
+                // A row without a product id ends the whole string here, and rows already built in
+                // this pass are kept.
+                if (string.IsNullOrEmpty(cells.GetValue<string>("typeid",""))) return tmpString;
                 string s = cells.GetValue<string>("typeid");
                 // xtno is static and shared with GetTreatyNo and NoStringAddOne; it is reloaded
                 // for each row because NoStringAddOne can widen it.
