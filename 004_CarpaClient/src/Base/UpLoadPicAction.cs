@@ -35,7 +35,7 @@ namespace CarpaClient.Base
             }
             Form.fileUpload.Submit<IHashObject>(delegate(IHashObject result)
             {
-                // Any "re" other than "0" is ignored, leaving the dialog open.
+                // Any "re" other than "0" shows the server message and leaves the dialog open.
                 if (result["re"].ToString() == "0")
                 {
                     var ptypeid = result["ptypeid"].ToString();
@@ -63,6 +63,10 @@ namespace CarpaClient.Base
                         Form.DoOk();
                     });
 
+                }
+                else
+                {
+                    UIUtils.CheckError(true, result["msg"].ToString());
                 }
             });
         }
