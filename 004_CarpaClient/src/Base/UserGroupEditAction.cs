@@ -168,8 +168,6 @@ namespace CarpaClient.Base
             }
             else
                 save(name, comment, userGrouped);
-            // Cleared right after the request is sent, before the reply arrives.
-            LeftGrid.Clear();
         }
         /// <summary>
         /// 新建操作时从角色组到工种的字段保存
@@ -182,6 +180,8 @@ namespace CarpaClient.Base
                 if (result == 1)
                     MessageBox.Show("角色创建成功！", delegate()
                     {
+                        // Cleared once the reply reports success.
+                        LeftGrid.Clear();
                         IHashObject newData = oldData.Clone();
                         Form.DataSource = newData;
                         Form.Refresh();
@@ -211,6 +211,8 @@ namespace CarpaClient.Base
                 }
                 else if (result==1)
                 {
+                    // Cleared once the reply reports success.
+                    LeftGrid.Clear();
                     new ShowAlertMessage(0, "0", "角色修改成功").doShowMessageDelegateOkCancel(0, Form, true, false);
                 }
                 else
