@@ -462,14 +462,14 @@ namespace CarpaClient.Bill
                      });
                 }
                 // The specific codes are checked before the general one, so the user gets the
-                // precise reason; any other nonzero code ends as a plain failure.
+                // precise reason; any other negative code ends as a plain failure.
                 UIUtils.CheckError(erroNum == -151, "单据已经红冲，不能再验收！");
                 UIUtils.CheckError(erroNum == -152, "对不起，这张单据已经验收！");
                 // Codes -301 and -302 name the goods by looking up the ptypeid the server returned
                 // in the cached goods list.
                 UIUtils.CheckError(erroNum == -301, CarpaClient.AppUtilsClient.GetbaseInfoCach("ptype", baseData.GetValue<string>("ptypeid", "")).GetValue<string>("pfullname", string.Empty) + "商品序列号数量与数量不等，不能验收！");
                 UIUtils.CheckError(erroNum == -302, CarpaClient.AppUtilsClient.GetbaseInfoCach("ptype", baseData.GetValue<string>("ptypeid", "")).GetValue<string>("pfullname", string.Empty) + "商品序列号在库存中已存在，不能验收！");
-                UIUtils.CheckError(erroNum != 0, "验收失败！");
+                UIUtils.CheckError(erroNum < 0, "验收失败！");
                 return;
             }
             catch (Exception ex)
