@@ -93,11 +93,10 @@ namespace CarpaClient.Bill.AskQuoteBill
             //VCH-831: 如果录单日期比上一笔录单日期大2年则不能保存
             BillWebServiceProxy service = new BillWebServiceProxy();
             string lastBillDate = service.GetLastDate();
-            if (string.IsNullOrEmpty(lastBillDate))
-                return null;
             // Compares only the year parts. A bill dated 2 or more years after the last saved bill
-            // is refused, and if the server returns no last date the checks below are skipped.
-            if (Convert.ToInt32(AppUtilsClient.CopyStr(Convert.ToDateTime(billModel.BillDate).ToString("yyyy-MM-dd"), 0, 4)) - Convert.ToInt32(AppUtilsClient.CopyStr(lastBillDate, 0, 4)) >= 2)
+            // is refused, and if the server returns no last date the year check is skipped.
+            if (!string.IsNullOrEmpty(lastBillDate) &&
+                Convert.ToInt32(AppUtilsClient.CopyStr(Convert.ToDateTime(billModel.BillDate).ToString("yyyy-MM-dd"), 0, 4)) - Convert.ToInt32(AppUtilsClient.CopyStr(lastBillDate, 0, 4)) >= 2)
                 throw new Exception("您的录单日期有严重错误，不能保存！");
 
             // These selection checks run only after the date check has passed.
