@@ -40,9 +40,9 @@ namespace CarpaClient.Bill
             if(VchTypeHelper.BillLends(VchModel.VchType))                           //调拨类    =>除调拨单 借货归还单 可修改价格
                 if(!VchTypeHelper.CheckExists(VchModel.VchType,
                     VchType.DB_14/*调拨*/,VchType.JHGHD_126/*借货归还*/)) return;
-            // XSDD_89 and XSPF_73 are excluded from gift marking on sales bills.
+            // Among sales bills, only 销售单 (also XSDD_89) and 销售批发 (XSPF_73) may be marked as gifts.
             if (VchTypeHelper.BillSales(VchModel.VchType))
-                if (VchTypeHelper.CheckExists(VchModel.VchType, VchType.XSDD_89, VchType.XSPF_73)) return; //销售类  =>除销售单、销售批发不可修改价格
+                if (!VchTypeHelper.CheckExists(VchModel.VchType, VchType.销售单, VchType.XSDD_89, VchType.XSPF_73)) return; //销售类  =>除销售单、销售批发不可修改价格
 
             if (VchTypeHelper.ProduceVchtype(VchModel.VchType)) return;             //生产类    =>不可录入同行折
             if (VchTypeHelper.BillComFins(VchModel.VchType)) return;                //财务类    =>
