@@ -32,7 +32,7 @@ namespace CarpaClient.Bill
             }
             set
             {
-                JobNumberBill = value;
+                // Derived from VchType; the assigned value is not stored.
             }
 
         }
@@ -103,7 +103,7 @@ namespace CarpaClient.Bill
         public virtual bool DiscountBill
         {
             get { return VchTypeHelper.DisCountVchtypes(VchType); }
-            set { DiscountBill = value; }
+            set { /* Derived from VchType; the assigned value is not stored. */ }
         }
 
         public virtual string VipCardID
@@ -126,7 +126,7 @@ namespace CarpaClient.Bill
         public virtual bool MutilStock
         {
             get { return VchTypeHelper.MutilStocksVchtypes(VchType); }
-            set { MutilStock = value; }
+            set { /* Derived from VchType; the assigned value is not stored. */ }
         }
 
         /// <summary>
@@ -230,7 +230,7 @@ namespace CarpaClient.Bill
         public bool LayeredAudits
         {
             get { return VchTypeHelper.AllAuditVchtypes(VchType); }
-            set { LayeredAudits = value; }
+            set { /* Derived from VchType; the assigned value is not stored. */ }
         }
 
         public IHashObject FormData
