@@ -99,9 +99,9 @@ namespace CarpaClient.Bill
                 string orderTel = Convert.ToString(GatherBtype.Value);
                 if (!CustomString.Empty(orderTel))
                 {
-                    // The gathering counterparty replaces Btype when the setting requires it or
-                    // when it differs from Btype. If it is empty, Btype is kept.
-                    if (SysCon.GatheringBtype || btypeid != orderTel)
+                    // The gathering counterparty replaces Btype when the setting requires it and
+                    // it differs from Btype. If it is empty, Btype is kept.
+                    if (SysCon.GatheringBtype && btypeid != orderTel)
                     {
                         btypeid = orderTel;
                     }

@@ -53,8 +53,8 @@ namespace CarpaClient.Bill
                     if (!CustomString.Empty(countData.GatherBtypeID))
                     {
                         // The gathering partner replaces the document partner when the system
-                        // setting says so or when the two differ.
-                        if (SysCon.GatheringBtype || countData.BtypeID != countData.GatherBtypeID)
+                        // setting says so and the two differ.
+                        if (SysCon.GatheringBtype && countData.BtypeID != countData.GatherBtypeID)
                         {
                             btypeid = countData.GatherBtypeID;
                         }
