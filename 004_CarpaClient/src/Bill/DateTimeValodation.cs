@@ -369,8 +369,8 @@ namespace CarpaClient.Bill {
                 }
                 // The absolute grid total must equal the entered payment within 1e-9, so a grid
                 // total of -200 matches a payment of 200.
-                if(Math.Abs(Convert.ToDouble(Math.Abs(FormatData.FormatTotal(Form.Grid.Columns["total"].SummaryValue)
-                    - FormatData.StringToTotal(Form.Money.Text, 0)))) > 1e-9) {
+                if(Math.Abs(Convert.ToDouble(Math.Abs(FormatData.FormatTotal(Form.Grid.Columns["total"].SummaryValue))
+                    - FormatData.StringToTotal(Form.Money.Text, 0))) > 1e-9) {
                     Form.Money.Focus();
                     e.NetworkFaildInvoke("付（收）款金额与应付（收）款总金额不等，请修正！");
                     return;
