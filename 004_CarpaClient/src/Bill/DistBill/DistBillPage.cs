@@ -714,7 +714,7 @@ namespace CarpaClient.Bill.DistBill
                 return;
             }
 
-            if (string.IsNullOrEmpty(e.Value.ToString()))
+            if (e.Value == null || string.IsNullOrEmpty(e.Value.ToString()))
             {
                 Form.Grid2.ModifySelectedRowData(e.RowData);
                 return;
@@ -1050,18 +1050,17 @@ namespace CarpaClient.Bill.DistBill
             else
             {
                 // When not covering, the matching detail row is looked up by fromdlyorder.
-                // Assigning to the lambda parameter b only rebinds the local, so the stored list
-                // is not changed by this loop.
+                // The matching row in the stored list is replaced with the edited row.
                 GridSum.ForEach(delegate(distEntity a)
                 {
                     if (a.ordercode == vchcode && a.ordervchtype == vchtype)
                     {
-                        a.details.ForEach(delegate(IHashObject b)
+                        for (int i = 0; i < a.details.Count; i++)
                         {
-                            if (orderdlycode == b.GetValue<int>("fromdlyorder"))
-                            { b = data; }
+                            if (orderdlycode == a.details[i].GetValue<int>("fromdlyorder"))
+                            { a.details[i] = data; }
 
-                        });
+                        }
                     }
                 });
 
