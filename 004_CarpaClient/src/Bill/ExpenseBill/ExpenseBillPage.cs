@@ -426,7 +426,7 @@ namespace CarpaClient.Bill.ExpenseBill
 
         /// <summary>
         /// Auto-allocation is usable only on bills that are neither new nor being viewed. The
-        /// settlement grid is read-only exactly when auto-allocation is enabled.
+        /// settlement grid is read-only exactly when auto-allocation is disabled.
         /// </summary>
         public override void SetBillControlVisible()
         {
@@ -453,7 +453,7 @@ namespace CarpaClient.Bill.ExpenseBill
             Form.AfterPrefTotal.IsVisible = true;
             Form.AutoAllot.IsEnabled = GoodsBillState.BillOpenState != BillOpenState.Add &&
                                        !(GoodsBillState.BillOpenState == BillOpenState.View);
-            Form.ExpenseGrid.IsReadOnly = Form.AutoAllot.IsEnabled;
+            Form.ExpenseGrid.IsReadOnly = !Form.AutoAllot.IsEnabled;
 
             // An empty YRYPTotal is turned into "0" before use, so bYrYp is true only for a
             // non-zero text value.
