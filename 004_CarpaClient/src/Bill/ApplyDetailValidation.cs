@@ -40,7 +40,7 @@ namespace CarpaClient.Bill
                 {
                     // Empty product rows are skipped in every branch; a null id is not treated as
                     // empty here.
-                    if (BillDetailModel.PtypeID == "") return;
+                    if (BillDetailModel.PtypeID == "") { e.Invoke(); return; }
                     if (BillDetailModel.Qty == 0)
                     {
                         e.NetworkFaildInvoke(string.Format("第{0}行录入错误，未录入要货数量！", BillDetailModel.RowIndex));
@@ -86,7 +86,7 @@ namespace CarpaClient.Bill
                 }
                 else if (state == BillSaveState.Save)
                 {
-                    if (BillDetailModel.PtypeID == "") return;
+                    if (BillDetailModel.PtypeID == "") { e.Invoke(); return; }
 
                     // The multi-warehouse rules apply only to non-service products on
                     // multi-warehouse bills.
@@ -167,7 +167,7 @@ namespace CarpaClient.Bill
                 {
                     // Audit and other states only reject negative values; zero quantity or price
                     // passes here.
-                    if (BillDetailModel.PtypeID == "") return;
+                    if (BillDetailModel.PtypeID == "") { e.Invoke(); return; }
 
                     if (BillDetailModel.Qty < 0)
                     {

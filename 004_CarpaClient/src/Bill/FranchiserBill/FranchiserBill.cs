@@ -336,10 +336,10 @@ namespace CarpaClient.Bill.FranchiserBill
 
                 if (billModel.VchType == VchType.加盟店调拨)
                 {
-                    // Blank rows return without calling e.Invoke, so the chain does not continue
-                    // from this row.
+                    // Blank rows skip the row checks and let the chain continue.
                     if (this.BillDetailModel.PtypeID == "") //如果是空行，则在命令中过滤掉
                     {
+                        e.Invoke();
                         return;
                     }
 
@@ -411,6 +411,7 @@ namespace CarpaClient.Bill.FranchiserBill
                 {
                     if (this.BillDetailModel.PtypeID == "") //如果是空行，则在命令中过滤掉
                     {
+                        e.Invoke();
                         return;
                     }
 
@@ -574,6 +575,7 @@ namespace CarpaClient.Bill.FranchiserBill
                     // allowed here, unlike when auditing.
                     if (this.BillDetailModel.PtypeID == "") //如果是空行，则在命令中过滤掉
                     {
+                        e.Invoke();
                         return;
                     }
                     if (this.BillDetailModel.Qty < 0)
