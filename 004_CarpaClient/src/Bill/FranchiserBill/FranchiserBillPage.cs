@@ -1275,7 +1275,7 @@ namespace CarpaClient.Bill.FranchiserBill
         {
             base.AfterMdtypeDataBind(list);
             // Only the first bound store is used, so list must not be empty. The store info is
-            // read without null checks outside the Btype line.
+            // read only when the lookup returns it.
             this.SetSelectorEdit(this.Form.Mdtype, list[0].GetValue<string>("mdtypeid", string.Empty), list[0].GetValue<string>("mdfullname", string.Empty));
             IHashObject parameters = ClientBillUtils.GetMdTypeInfo(list[0].GetValue<string>("mdtypeid"));
             switch (base.VchModel.VchType)
@@ -1285,13 +1285,13 @@ namespace CarpaClient.Bill.FranchiserBill
                     if (parameters != null)
                     {
                         this.Form.Btype.Value = parameters.GetValue<string>("mdbtypeid");
-                    }
-                    this.Form.DefDiscount.Value = parameters.GetValue<decimal>("mddiscount", 0M);
-                    // A zero discount is shown as blank instead of "0".
-                    this.Form.DefDiscount.Text = (this.Form.DefDiscount.Text == "0") ? string.Empty : this.Form.DefDiscount.Text;
-                    if (parameters.GetValue<decimal>("mddiscount", 0M) != 0M)
-                    {
-                        this.ModDefDis(this.Form.Grid);
+                        this.Form.DefDiscount.Value = parameters.GetValue<decimal>("mddiscount", 0M);
+                        // A zero discount is shown as blank instead of "0".
+                        this.Form.DefDiscount.Text = (this.Form.DefDiscount.Text == "0") ? string.Empty : this.Form.DefDiscount.Text;
+                        if (parameters.GetValue<decimal>("mddiscount", 0M) != 0M)
+                        {
+                            this.ModDefDis(this.Form.Grid);
+                        }
                     }
                     break;
 
@@ -1301,7 +1301,7 @@ namespace CarpaClient.Bill.FranchiserBill
             }
             // Every bill type except orders takes the store's price type when it has one, which
             // reprices the rows.
-            if ((base.VchModel.VchType != VchType.FRANCHISERORDER) && !string.IsNullOrEmpty(parameters.GetValue<string>("mdpricetype", string.Empty)))
+            if ((base.VchModel.VchType != VchType.FRANCHISERORDER) && (parameters != null) && !string.IsNullOrEmpty(parameters.GetValue<string>("mdpricetype", string.Empty)))
             {
                 this.prtypeid = parameters.GetValue<string>("mdpricetype", string.Empty);
             }
@@ -1404,12 +1404,15 @@ namespace CarpaClient.Bill.FranchiserBill
         {
             base.PassAfterToNewRefresh(bill);
             // When the next bill is refreshed after posting, it copies the store's business unit,
-            // discount and price type ("0000" if none is set). The store info is dereferenced
-            // before the null check further down.
+            // discount and price type ("0000" if none is set). Nothing is copied when the store
+            // info is missing.
             IHashObject obj2 = ClientBillUtils.GetMdTypeInfo(bill.GetValue<string>("mdtypeid"));
-            bill["btypeid"] = obj2.GetValue<string>("mdbtypeid");
-            bill["defdiscount"] = obj2.GetValue<decimal>("mddiscount", 0M);
-            bill["prtypeid"] = obj2.GetValue<string>("mdpricetype", "0000");
+            if (obj2 != null)
+            {
+                bill["btypeid"] = obj2.GetValue<string>("mdbtypeid");
+                bill["defdiscount"] = obj2.GetValue<decimal>("mddiscount", 0M);
+                bill["prtypeid"] = obj2.GetValue<string>("mdpricetype", "0000");
+            }
             switch (base.VchModel.VchType)
             {
                 case VchType.FRANCHISERIN:
