@@ -749,15 +749,19 @@ namespace CarpaClient.Bill
                         }
 
                         // The "S" key includes batchno and valdate, so rows of the same item with
-                        // different batches or expiry dates stay separate; only qty is summed, so
-                        // total and taxtotal keep the first row's values and the caller is
-                        // expected to recompute them if needed.
+                        // different batches or expiry dates stay separate; qty, total and
+                        // taxtotal are all summed.
                         IHashObjectList data1 = Divisors.Common.GroupCalcOne(ptypeData,
                                                                               item => item.GetValue<string>("ptypeid") + item.GetValue<string>("batchno") + item.GetValue<string>("valdate") + item.GetValue<string>("mixcode") + item.GetValue<string>("fileno") + item.GetValue<string>("fileno2") + item.GetValue<string>("remark") + item.GetValue<string>("price") + item.GetValue<int>("warehouse")
                                                                               + item.GetValue<int>("unit") + item.GetValue<int>("taxmode") + item.GetValue<string>("zfj2") + item.GetValue<string>("zfj3") + item.GetValue<string>("zfj4") + item.GetValue<string>("zfj5") + item.GetValue<string>("zfj6") + item.GetValue<string>("zfj7") + item.GetValue<string>("zfj8") + item.GetValue<string>("zfj9")
                                                                               + item.GetValue<string>("zfj10") + item.GetValue<string>("zfj11") + item.GetValue<string>("zfj12") + item.GetValue<string>("zfj13") + item.GetValue<string>("zfj14") + item.GetValue<string>("zfj15") + item.GetValue<string>("zfj16") + item.GetValue<string>("zfj17") + item.GetValue<string>("zfj18") + item.GetValue<string>("zfj19") + item.GetValue<string>("zfj20"),
                                                                               hash => hash.GetValue<string>("ptypeid"),
-                                                                              (tag, DataParent) => { tag.SetValue("qty", tag.GetValue<decimal>("qty") + DataParent.GetValue<decimal>("qty")); });
+                                                                              (tag, DataParent) =>
+                                                                              {
+                                                                                  tag.SetValue("qty", tag.GetValue<decimal>("qty") + DataParent.GetValue<decimal>("qty"));
+                                                                                  tag.SetValue("total", tag.GetValue<decimal>("total") + DataParent.GetValue<decimal>("total"));
+                                                                                  tag.SetValue("taxtotal", tag.GetValue<decimal>("taxtotal") + DataParent.GetValue<decimal>("taxtotal"));
+                                                                              });
 
                         grid.Data = data1;
 
