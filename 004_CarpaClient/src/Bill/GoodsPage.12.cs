@@ -495,7 +495,7 @@ namespace CarpaClient.Bill
                 {
                     // Only the entry for the selected account receives the bill total. Every other
                     // entry has its total removed, so one account carries the amount.
-                    if (Form.Atype.Value.ToString() == item.GetValue<string>("atypeid"))
+                    if (Convert.ToString(Form.Atype.Value) == item.GetValue<string>("atypeid"))
                         item["total"] = Form.GatherTotal.Value;
                     else if (item.ContainsKey("total"))
                         item.Remove("total");
@@ -553,7 +553,7 @@ namespace CarpaClient.Bill
             {
                 foreach (HashObject item in list)
                 {
-                    if (Form.Atype.Value.ToString() == item.GetValue<string>("atypeid"))
+                    if (Convert.ToString(Name == "FeePayTotal" ? Form.FeeAccount.Value : Form.Atype.Value) == item.GetValue<string>("atypeid"))
                         item["total"] = Name == "FeePayTotal" ? Form.FeePayTotal.Value : Form.GatherTotal.Value;
                     else if (item.ContainsKey("total"))
                         item.Remove("total");
@@ -582,11 +582,11 @@ namespace CarpaClient.Bill
                  Form.FeePayTotal.Text = GatherTotal.ToString();
              }
              else if (Name == "FeePayTotal"
-                        && Form.Atype.Value != null && BillService.CheckWxAtype(Form.Atype.Value.ToString()))
+                        && Form.FeeAccount.Value != null && BillService.CheckWxAtype(Form.FeeAccount.Value.ToString()))
              {
-                 var GatherTotal = string.IsNullOrEmpty(Form.GatherTotal.Text) ? 0 : Convert.ToDecimal(Form.GatherTotal.Text);
+                 var GatherTotal = string.IsNullOrEmpty(Form.FeePayTotal.Text) ? 0 : Convert.ToDecimal(Form.FeePayTotal.Text);
                  GatherTotal = Math.Round(GatherTotal, 2);
-                 Form.GatherTotal.Text = GatherTotal.ToString();
+                 Form.FeePayTotal.Text = GatherTotal.ToString();
              }
         }
         #endregion
