@@ -398,7 +398,7 @@ namespace CarpaClient.Bill
                         }
                         else
                         {
-                            if ((VchModel.VchType == VchType.ConfirmValue && VchModel.VchType == VchType.ReckOnValue) ||
+                            if ((VchModel.VchType == VchType.ConfirmValue || VchModel.VchType == VchType.ReckOnValue) ||
                                     VchModel.VchType == VchType.GoodsReceived ||
                                     VchModel.VchType == VchType.OtherInNotice ||
                                     VchModel.VchType == VchType.ProOtherIn)
