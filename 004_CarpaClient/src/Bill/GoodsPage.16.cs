@@ -275,10 +275,10 @@ namespace CarpaClient.Bill
         /// <param name="e"></param>
         internal void AccountDetail(object sender, EventArgs e)
         {
-            if (GoodsBillState.BillOpenState != BillOpenState.New)
+            if (GoodsBillState.BillOpenState == BillOpenState.New)
             {
                 this.Form.IsKeyPressed.Value = false;
-                UIUtils.CheckError(!(GoodsBillState.BillOpenState == BillOpenState.New), "只有先保存数据后才能查看科目详情！");
+                UIUtils.CheckError(GoodsBillState.BillOpenState == BillOpenState.New, "只有先保存数据后才能查看科目详情！");
             }
             string dlyName = ClientBillUtils.GetDlyName(GoodsBillState.BillOpenState, (VchType)this.Form.VchType.Value, BillBlock.TableBody);
             Service.GetAccountDetail(dlyName, Convert.ToInt32(Form.VchCode.Value), (IList list) =>
@@ -371,6 +371,11 @@ namespace CarpaClient.Bill
             // example, old qty 10 at rate 1 gives 10. A new base qty of 20 turns a component qty
             // of 3 into 20 / 10 * 3 = 6.
             decimal old_work_qty = oldQty * oldUrate;//旧生产数量
+            if (old_work_qty == 0)
+            {
+                ComBomQtyDetails(i + 1, list, tmpqty, oldQty, oldUrate, currentFlag);
+                return;
+            }
             decimal c_qty = data.GetValue<decimal>("qty", 0);
             decimal newQty = FormatData.FormatQty(tmpqty / old_work_qty * c_qty);//成比例计算后的新的数量
             // Keeps the result within ±1,000,000,000 so a formula cannot produce an out-of-range
