@@ -73,7 +73,7 @@ namespace CarpaClient.Bill
             {
                 // Only BHD and RKD bills get the second-warehouse columns; every multi-warehouse
                 // bill gets the first-warehouse columns.
-                if (VchTypeHelper.CheckExists((VchType)vchType.Value, VchType.BHD, VchType.RKD))
+                if (VchTypeHelper.CheckExists(vchType.HasValue ? (VchType)vchType.Value : VchModel.VchType, VchType.BHD, VchType.RKD))
                 {
                     specialAddColumn.Add("ktypeid2usercode");
                     specialAddColumn.Add("ktypeid2name");
