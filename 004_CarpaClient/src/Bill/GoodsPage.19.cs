@@ -52,7 +52,7 @@ namespace CarpaClient.Bill
                  //启用货位
                  if (SysCon.UseStockLocation
                      && VchTypeHelper.StockLocationVchtypes(this.VchModel.VchType)
-                     && SysData.TraDevVersion == 4 && tempData.GetValue<int>("kwmancode", 0) == 1)//手动引用货位
+                     && SysData.TraDevVersion == 4 && tempData != null && tempData.GetValue<int>("kwmancode", 0) == 1)//手动引用货位
                  {
                      // Manually referenced locations ("kwmancode" 1) under TraDevVersion 4 must be
                      // filled in before any other cell.
@@ -67,7 +67,7 @@ namespace CarpaClient.Bill
                 // voucher type is "I". It also requires the column to be visible.
                 bool _IsModifyTraDevVersion = (SysData.TraDevVersion == 4
                                                                && Other.TradeversionManager.GetPgCMode(this.VchModel.VchType,((FrameworkElement)grid).Name,Action.cmode) == "I"
-                                                               && tempData.GetValue<int>("kwmancode", 0) == 1); //如果商品为手动引用值，则需要录入
+                                                               && tempData != null && tempData.GetValue<int>("kwmancode", 0) == 1); //如果商品为手动引用值，则需要录入
 
                 if (_IsModifyTraDevVersion && ClientBillUtils.GirdColumnIsVisible(grid, "kwusercode"))
                 {
@@ -279,7 +279,7 @@ namespace CarpaClient.Bill
             {
                 IHashObject tempData = grid.SelectedRowData;
                 var tempStrSLName = "slfullname";
-                    if (ShowBillHelper.IsOutGrid(this.VchModel.VchType,((FrameworkElement)grid).Name))
+                    if (tempData != null && ShowBillHelper.IsOutGrid(this.VchModel.VchType,((FrameworkElement)grid).Name))
                     {
                         string tempValue = "";
 
