@@ -309,7 +309,7 @@ namespace CarpaClient.Bill
                 // through the change-bill branch without further type filtering.
                 if (!VchTypeHelper.BillApplys(vchType) && !VchTypeHelper.BillBuys(vchType))
                 {
-                    if (!VchTypeHelper.BillChanges(vchType) || vchType != VchType.PRODUCEVCH)
+                    if (!VchTypeHelper.BillChanges(vchType) && vchType != VchType.PRODUCEVCH)
                     {
                         if (!VchTypeHelper.BillOrders(vchType) && !VchTypeHelper.BillRations(vchType) && !VchTypeHelper.BillSales(vchType) && !VchTypeHelper.BillSwitchs(vchType) && !VchTypeHelper.AskQuoteVchtypes(vchType)
                             && !VchTypeHelper.IsItemBill(vchType)
