@@ -242,7 +242,8 @@ namespace CarpaClient.Bill
             List<IHashObject> rundataRowList = new List<IHashObject>();
             for (int i = 0; i < dataRowList.Count; i++)
             {
-                rundataRowList.Add(((IHashObject)dataRowList[i]).Clone());
+                if (dataRowList[i] != null)
+                    rundataRowList.Add(((IHashObject)dataRowList[i]).Clone());
             }
             int diff = 0;
             //Update数据
@@ -459,7 +460,8 @@ namespace CarpaClient.Bill
             List<IHashObject> rundataRowList = new List<IHashObject>();
             for (int i = 0; i < dataRowList.Count; i++)
             {
-                rundataRowList.Add(((IHashObject)dataRowList[i]).Clone());
+                if (dataRowList[i] != null)
+                    rundataRowList.Add(((IHashObject)dataRowList[i]).Clone());
             }
             int diff = 0;
             int newSelectedRowIndex = 0;//修改后选中行
