@@ -353,9 +353,9 @@ namespace CarpaClient.Bill
 						if (VchModel.VchType == VchType.VCH_PhysicalStocksPriceModify)
 						{
 							if ((!isPIsNull && CheckMutiKtype() && !iskIsNull))
-								column.Mode.KtypeId = ktypeid;
+								column.Mode.KtypeId = ktypeid2;
 							else
-								column.Mode.KtypeId = VchModel.KtypeID;
+								column.Mode.KtypeId = VchModel.KtypeID2;
 						}
 						else
 						{
@@ -451,7 +451,7 @@ namespace CarpaClient.Bill
 					}
 					else if (VchModel.VchType == VchType.VCH_OtherInErrQtyAdj || VchModel.VchType == VchType.VCH_OtherInLaybyAdj)
 					{
-						if ((!isPIsNull && CheckMutiKtype() && !isKIsNull))
+						if ((!isPIsNull && CheckMutiKtype() && !iskIsNull))
 							column.Mode.Param["ktypeid"] = ktypeid2;
 						else
 							column.Mode.Param["ktypeid"] = VchModel.KtypeID2;
