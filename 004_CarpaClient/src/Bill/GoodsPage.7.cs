@@ -391,7 +391,7 @@ namespace CarpaClient.Bill
                         return;
                     }
                 }
-                else if (billState == 1 || billState == 3 || billState == 4 || FormatData.GetHashObject<decimal>(row, "promovchcode", 0m) > 0)
+                else if (billState == 1 || billState == 2 || billState == 4 || FormatData.GetHashObject<decimal>(row, "promovchcode", 0m) > 0)
                 {
                     e.Cancel = true;
                     if (!GoodsBill.isTcChangeCell)
