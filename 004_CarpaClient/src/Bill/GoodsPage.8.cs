@@ -149,6 +149,7 @@ namespace CarpaClient.Bill
                         {
                             definput = UserInfo.UserID;
                             eData = AppUtilsClient.GetbaseInfoCach("etype", definput);
+                            status = null != eData ? eData.GetValue("isstop", 0) : 0;
                         }
                     }
                     Form.LinkMan.Text = btypeData.GetValue<string>("person", string.Empty);
