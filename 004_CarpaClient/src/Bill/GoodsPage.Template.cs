@@ -272,7 +272,8 @@ namespace CarpaClient.Bill
 
             // The code and name columns share one clone. Units added later in
             // TcSelectorModelGripPtype reach these columns only through its own reassignment.
-            pcodeColumn.Mode = pnameColumn.Mode = GoodsBillState.PtypeMode.Clone();
+            if (pcodeColumn != null && pnameColumn != null)
+                pcodeColumn.Mode = pnameColumn.Mode = GoodsBillState.PtypeMode.Clone();
         }
 
         /// <summary>
