@@ -594,7 +594,7 @@ namespace CarpaClient.Bill.InvoiceBill
                         item["curtotal"] = item.GetValue<decimal>("curqty") * item.GetValue<decimal>("price");
                         item["balance"] = "0";
                         item["noqty"] = "0";
-                        Form.Grid.SetRowEnabled(item.GetValue<int>("_rowindex"), false);
+                        Form.Grid.SetRowEnabled(item.GetValue<int>("__rowIndex"), false);
                         Form.Grid.FindColumn("dlycoment").IsReadOnly = false;
                         Form.Grid.FindColumn("dlycoment").IsEnabled = true;
                     }
