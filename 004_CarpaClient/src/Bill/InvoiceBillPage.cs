@@ -579,7 +579,7 @@ namespace CarpaClient.Bill
                         {
                             item["taxtotal"] = FormatData.FormatTotal(listItem.GetValue<decimal>("taxtotal", new decimal(0)));
                             item["finnototal"] = FormatData.FormatTotal(listItem.GetValue<decimal>("finnototal", new decimal(0)));
-                            decimal curtotal = (string.IsNullOrEmpty(listItem.GetValue<string>("curtotal", "")) ? 0 : FormatData.FormatTotal(item.GetValue<decimal>("curtotal", new decimal(0))));
+                            decimal curtotal = (string.IsNullOrEmpty(item.GetValue<string>("curtotal", "")) ? 0 : FormatData.FormatTotal(item.GetValue<decimal>("curtotal", new decimal(0))));
                             // The balance is the fresh open amount minus the row's existing
                             // current amount.
                             item["nototal"] = FormatData.FormatTotal(listItem.GetValue<decimal>("finnototal", new decimal(0))) - curtotal;
@@ -893,7 +893,7 @@ namespace CarpaClient.Bill
                         row["curtotal"] = dBase;
                         // 将记录金额计算为0
                         row["nototal"] = 0;
-                        if (invoiceType.Equals("1"))
+                        if (invoiceType.Equals("1") && row.GetValue<decimal>("finnoqty") != 0)
                         {
                             decimal price = row.GetValue<decimal>("price", 0);
                             // 格式化化金格  价=金/量
