@@ -937,6 +937,10 @@ namespace CarpaClient.Bill.ItemSaleBill
         {
             if (listRow == null || listRow.Count == 0)
             {
+                if (!editFlag)
+                {
+                    this.LoadOnePtypeDetail(gridList, index + 1);
+                }
                 return;
             }
             // editFlag means the detail rows of one kit are being replaced in place: the old rows
@@ -1633,7 +1637,7 @@ namespace CarpaClient.Bill.ItemSaleBill
                     }
                     IHashObject selectedRowData1 = rebuild.RebuildAccounts(accountDetai);
                     selectedRowData1["vchcode"] = VchModel.VchCode;
-                    selectedRowData1["bypeid"] = gatherEditBtypeid;
+                    selectedRowData1["btypeid"] = gatherEditBtypeid;
                     selectedRowData1["date"] = DateTime.Now.ToString("yyyy-MM-dd");
                     selectedRowData1["istypeid"] = string.Empty;
                     selectedRowData1["isunit"] = 0;
@@ -1832,9 +1836,9 @@ namespace CarpaClient.Bill.ItemSaleBill
                             qty = 1;//最后一个字段做调整
                         }
                         row["tax_total"] = row.GetValue<decimal>("tax_total", 0) + curTotal;
-                        row["taxprice"] = FormatData.FormatPrice(row.GetValue<decimal>("total", 0) / qty);
+                        row["taxprice"] = FormatData.FormatPrice(row.GetValue<decimal>("tax_total", 0) / qty);
                         row["discounttotal"] = row.GetValue<decimal>("discounttotal", 0) + curDiscount;
-                        row["discountprice"] = FormatData.FormatPrice(row.GetValue<decimal>("total", 0) / qty);
+                        row["discountprice"] = FormatData.FormatPrice(row.GetValue<decimal>("discounttotal", 0) / qty);
                         row["total"] = row.GetValue<decimal>("total", 0) + curTotal2;
                         row["price"] = FormatData.FormatPrice(row.GetValue<decimal>("total", 0) / qty);
                         CarpaClient.Vch.ClientBillUtils.RowComput(row, "total");
