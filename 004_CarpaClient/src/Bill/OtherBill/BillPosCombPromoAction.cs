@@ -187,10 +187,8 @@ namespace CarpaClient.Bill.OtherBill
 			e.AddMasterField("促销日期", "data",true);
 			e.AddMasterField("促销时间", "time",true);
 			e.AddMasterField("促销周期", "cycle",true);
-			// The data is always replaced with a fresh object, so any master data already present
-			// is dropped.
+			// A fresh object is created only when no master data is present yet.
 			e.Data = e.Data ?? new HashObject();
-			e.Data = new HashObject();
 			TextLabel audit = Form.FindControl<TextLabel>("AuditName");
 			audit.ReportVisible = false;
 			e.Data["audit"] = audit.Label + audit.Text;
@@ -1624,7 +1622,7 @@ namespace CarpaClient.Bill.OtherBill
 				// change leads to a row delete.
 				default:
 					this.Calculation(CQty);
-					this.isCallCalculation = false;
+					this.isCallCalculation = !ClientBillUtils.RwoWillDelete(this.Form.Grid, "pfullname", "pusercode");
 					break;
 			}
 		}
@@ -2041,7 +2039,7 @@ namespace CarpaClient.Bill.OtherBill
 			parm["btypeID"] = "";//供应商ID
 			parm["SelBT"] = 0;
 			parm["SelVT"] = this.Form.VType.SelectedIndex;
-			parm["etypeid"] = this.Form.Etype.Value.ToString(); //经手人ID
+			parm["etypeid"] = Convert.ToString(this.Form.Etype.Value); //经手人ID
 			parm["summary"] = (string)this.Form.Summary.Text; //摘要
 			parm["InputNo"] = UserInfo.UserID;
 			

@@ -1520,7 +1520,6 @@ namespace CarpaClient.Bill.OtherBill
             }
 
             e.Data = e.Data ?? new HashObject();
-            e.Data = new HashObject();
             TextLabel labelAudit = base.Form.FindControl<TextLabel>("AuditName");
             labelAudit.ReportVisible = false;
             e.Data["audit"] = labelAudit.Label + labelAudit.Text;//审核人反审核人
@@ -1930,7 +1929,7 @@ namespace CarpaClient.Bill.OtherBill
             row["btypeID"] = "";
             row["SelBT"] = 0;
             row["SelVT"] = base.Form.VType.SelectedIndex;
-            row["etypeid"] = (base.Form.Etype.Value).ToString();
+            row["etypeid"] = Convert.ToString(base.Form.Etype.Value);
             row["summary"] = base.Form.Summary.Text;
             row["InputNo"] = CarpaClient.UserInfo.UserID;
             row["PromoStartDate"] = base.Form.StartDate.Text;

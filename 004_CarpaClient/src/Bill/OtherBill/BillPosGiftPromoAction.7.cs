@@ -351,7 +351,6 @@ namespace CarpaClient.Bill.OtherBill
             }
 
             e.Data = e.Data ?? new HashObject();
-            e.Data = new HashObject();
 
             var audit = Form.FindControl<TextLabel>("AuditName");
             audit.ReportVisible = false;

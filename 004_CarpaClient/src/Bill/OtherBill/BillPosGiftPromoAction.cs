@@ -621,7 +621,7 @@ namespace CarpaClient.Bill.OtherBill
 
             ps["SelVT"] = base.Form.VType.SelectedIndex;
 
-            ps["etypeid"] = base.Form.Etype.Value.ToString();
+            ps["etypeid"] = Convert.ToString(base.Form.Etype.Value);
 
             ps["summary"] = base.Form.Summary.Text;
 

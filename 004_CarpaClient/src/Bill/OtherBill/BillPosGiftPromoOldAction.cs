@@ -277,7 +277,7 @@ namespace CarpaClient.Bill.OtherBill
             e.AddMasterField("促销日期", "data", true);
             e.AddMasterField("促销时间", "time", true);
             e.AddMasterField("促销周期", "cycle", true);
-            e.Data = new HashObject();
+            e.Data = e.Data ?? new HashObject();
             TextLabel auditName = Form.FindControl<TextLabel>("AuditName");
             auditName.ReportVisible = false;
             e.Data["audit"] = auditName.Label+ auditName.Text;
@@ -2308,7 +2308,7 @@ namespace CarpaClient.Bill.OtherBill
             record["btypeID"] = string.Empty;
             // The warehouse id "00000" is stored as empty.
             record["ktypeid"] = Form.Ktype.Value.ToString() == "00000" ? "" : Form.Ktype.Value.ToString();
-            record["etypeid"] = Form.Etype.Value.ToString();
+            record["etypeid"] = Convert.ToString(Form.Etype.Value);
             record["summary"] = Form.Summary.Text;
             record["InputNo"] = CarpaClient.UserInfo.UserID;
             record["PromoStartDate"] = Form.StartDate.Text;

@@ -159,10 +159,7 @@ namespace CarpaClient.Bill.OtherBill
             e.AddMasterField("促销时间", "time", true);
             e.AddMasterField("促销周期", "cycle", true);
 
-            // e.Data is always replaced by a fresh object, so only the fields set below reach the
-            // printed header.
             e.Data = e.Data ?? new HashObject();
-            e.Data = new HashObject();
             TextLabel audit = Form.FindControl<TextLabel>("AuditName");
             audit.ReportVisible = false;
             e.Data["audit"] = audit.Label + audit.Text;
