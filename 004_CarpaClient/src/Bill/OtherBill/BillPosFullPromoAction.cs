@@ -2000,13 +2000,13 @@ namespace CarpaClient.Bill.OtherBill
                         base.Form.Close(true);
                     }
                     saveTag = false;
-                    // This is save-then-audit from DoAuditClick. Note that this audit request
-                    // sends promotype 2, while the audit path in DoAuditClick sends PromoType.
+                    // This is save-then-audit from DoAuditClick. Like the audit path in
+                    // DoAuditClick, this audit request sends PromoType.
                     if (audit)//表示保存加审核
                     {
                         IHashObject Auditinrow = new HashObject();
                         Auditinrow["vchcode"] = vchcode;
-                        Auditinrow["promotype"] = 2;
+                        Auditinrow["promotype"] = PromoType;
                         Auditinrow["flow"] = 1;
                         Auditinrow["Operater"] = CarpaClient.UserInfo.UserID;
                         Auditinrow["string"] = string.Empty;
