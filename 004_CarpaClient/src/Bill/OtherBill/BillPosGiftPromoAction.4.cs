@@ -208,12 +208,18 @@ namespace CarpaClient.Bill.OtherBill
                 Grid.FindColumn("kwusercode").IsVisible = Grid.FindColumn("kwfullname").IsVisible = true;
             }
 
-            // The flag stops the business columns from being added again on later calls.
+            // The flag stops the business columns from being added again to the lower grid on
+            // later calls; the second upper grid was stripped above, so it gets them each time.
             if (!isAddBusiness)
             {
                 CarpaClient.Common.ReportCommon.BusinessColumn
                     (new XWGrid[] { base.Form.Grid, Form.GridUp2 });
                 isAddBusiness = true;
+            }
+            else
+            {
+                CarpaClient.Common.ReportCommon.BusinessColumn
+                    (new XWGrid[] { Form.GridUp2 });
             }
         }
 
