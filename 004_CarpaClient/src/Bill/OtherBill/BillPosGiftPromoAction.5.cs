@@ -421,9 +421,9 @@ namespace CarpaClient.Bill.OtherBill
                         string p = upRow.GetValue<string>("ptypeid", string.Empty);
                         double q = upRow.GetValue<double>("qty", 0D);
                         // This repeats the skip rule from the first loop so that gift rows are
-                        // only saved for buy rows that produced a condition. The ptypeid here is
-                        // the value left over from the last pass of that loop, not p.
-                        if ((PromoCount == 0 && q <= 0) || (PromoCount == 1 && ptypeid == string.Empty)) continue;
+                        // only saved for buy rows that produced a condition. The product tested
+                        // here is this row's own, p.
+                        if ((PromoCount == 0 && q <= 0) || (PromoCount == 1 && p == string.Empty)) continue;
                     }
                     foreach (IHashObject row in resultList)
                     {
