@@ -491,6 +491,7 @@ namespace CarpaClient.Bill.OtherBill
                     if (value == 0)
                     {
                         status = 0; //未审核状态
+                        base.Form.Audit.IsEnabled = true;
                         if (this.billOpenState == BillOpenState.BillBrowse || !LimitUtils.Limit(701, OperatorLimit.Query, 0))
                         {
                             billCurrentState = BillCurrentState.BillHasSaved;
