@@ -2024,7 +2024,7 @@ namespace CarpaClient.Bill.OtherBill
                                     UIUtils.CheckError(true, string.Format("第{0}行商品的第{1}行赠品已经被停用，不能保存！", rownum + 1, downnum + 1));
                                     return false;
                                 }
-                                if (BillPromoService.IsExistPtypeUnit("P", row.GetValue<string>("unit", string.Empty)))
+                                if (!BillPromoService.IsExistPtypeUnit(row.GetValue<string>("ptypeid", string.Empty), row.GetValue<string>("unit", string.Empty)))
                                 {
                                     this.Form.Grid.Focus();
                                     UIUtils.CheckError(true, string.Format("第{0}行商品的第{1}行赠品的辅助单位已经被删除！", rownum + 1, downnum + 1));
@@ -2380,11 +2380,15 @@ namespace CarpaClient.Bill.OtherBill
                     IList upData = Form.GridUp.SaveData();
                     foreach (IHashObject item in upData)
                     {
-                        // The loop stops at the first blank upper row or once a condition save has
-                        // failed. Rows after a blank row are not saved.
-                        if (isNull(item) || resultsub < 0)
+                        // The loop stops once a condition save has failed. Blank upper rows are
+                        // skipped.
+                        if (resultsub < 0)
                         {
                             break;
+                        }
+                        if (isNull(item))
+                        {
+                            continue;
                         }
                         if (!string.IsNullOrEmpty(item.GetValue<string>("ptypeid", string.Empty)))
                         {
@@ -2582,7 +2586,7 @@ namespace CarpaClient.Bill.OtherBill
             if (string.IsNullOrEmpty(code) && string.IsNullOrEmpty(name))
             {
                 rowdata.Clear();
-                Form.Grid.ModifySelectedRowData(rowdata);
+                Form.GridUp.ModifySelectedRowData(rowdata);
                 return;
             }
             if (string.IsNullOrEmpty(code) || string.IsNullOrEmpty(name))
@@ -3122,7 +3126,7 @@ namespace CarpaClient.Bill.OtherBill
                 if (string.IsNullOrEmpty(Form.GridUp.SelectedRowData.GetValue<string>("pfullname")) && string.IsNullOrEmpty(Form.GridUp.SelectedRowData.GetValue<string>("pusercode")))
                 {
                     ptypeUpMode.Units.Add(SelectorUnit.ImportToxls);
-                    multFlag = true;
+                    multUpFlag = true;
                 }
                 else
                 {
