@@ -146,20 +146,23 @@ namespace CarpaClient.Bill.OtherBill
 
             Form.Grid.ConfigID = 929;
 
-            Form.Grid.KeyDown += new KeyEventHandler(DoGridKeyDown);// 设置CTRL+U计量单位不同，但单价不变
+            if (!isInitialized)
+            {
+                Form.Grid.KeyDown += new KeyEventHandler(DoGridKeyDown);// 设置CTRL+U计量单位不同，但单价不变
 
-            Form.RefreshButton.Click += new EventHandler(DoRefreshNumber); //刷新编号
+                Form.RefreshButton.Click += new EventHandler(DoRefreshNumber); //刷新编号
 
-            Form.QRCode.Click += new EventHandler(QRCode_Click);
+                Form.QRCode.Click += new EventHandler(QRCode_Click);
 
-            Form.QRCode.MouseEnter += new MouseEventHandler(QRCode_MouseEnter);
+                Form.QRCode.MouseEnter += new MouseEventHandler(QRCode_MouseEnter);
 
-            Form.QRCode.MouseLeave += new MouseEventHandler(QRCode_MouseLeave);
+                Form.QRCode.MouseLeave += new MouseEventHandler(QRCode_MouseLeave);
 
 
-            Form.PrintReport.GetMasterData += new EventHandler<ReportGetMasterDataEventArgs>(doGetReportMasterData); //获取报表主表的数据
+                Form.PrintReport.GetMasterData += new EventHandler<ReportGetMasterDataEventArgs>(doGetReportMasterData); //获取报表主表的数据
 
-            Form.Grid.CellClick += new EventHandler<DataGridCellClickEventArgs>(GridCellClick); //单击checkbox选中和取消
+                Form.Grid.CellClick += new EventHandler<DataGridCellClickEventArgs>(GridCellClick); //单击checkbox选中和取消
+            }
 
             // 判断是否有上下张单据功能
             if (billOpenState == BillOpenState.浏览)
@@ -181,8 +184,11 @@ namespace CarpaClient.Bill.OtherBill
             Form.limittype.Value = OperatorLimit.新增;
             Form.IsPrintPost.Value = 0;
 
+            if (!isInitialized)
+            {
+                RegisterModeEvent();
+            }
             isInitialized = true;
-            RegisterModeEvent();
         }
         internal void doGetReportMasterData(object sender, ReportGetMasterDataEventArgs e)
         {
@@ -1354,8 +1360,8 @@ namespace CarpaClient.Bill.OtherBill
             // This runs before the isSaved guard, so a bill deleted elsewhere is reported even
             // while another save is pending.
             UIUtils.CheckError(vchcode != 0 && Service.IsBomNdxDeleted(vchcode.ToString()), "派工单不存在，可能已经被删除！");
-            // isSaved is set when SaveBillData starts and cleared only in the detail-save
-            // callback, so repeated save requests are ignored while a save is in flight.
+            // isSaved is set when SaveBillData starts and cleared when the save ends or fails, so
+            // repeated save requests are ignored while a save is in flight.
             if (isSaved)
             {
                 return;
@@ -1521,7 +1527,7 @@ namespace CarpaClient.Bill.OtherBill
             // issued, returned or used against them.
             if (vchcode != 0)//修改状态
             {
-                UIUtils.CheckError(Service.IsExistBomTypeNdx(vchcode), "该单据不存在，可能已经被删除！");
+                UIUtils.CheckError(!Service.IsExistBomTypeNdx(vchcode), "该单据不存在，可能已经被删除！");
 
                 if (!CanModifyBomPtypeNdx(vchcode))
                 {
@@ -1539,12 +1545,12 @@ namespace CarpaClient.Bill.OtherBill
                 UIUtils.CheckError(true, "【" + Form.PFullName.Text + "】该商品已经被分类，不能存盘！");
             }
 
-            if (Service.Ischeckdel("E", Form.Etype.Value.ToString()))
+            if (Form.Etype.Value != null && Service.Ischeckdel("E", Form.Etype.Value.ToString()))
             {
                 Form.Etype.Focus(true);
                 UIUtils.CheckError(true, "【" + Form.Etype.Text + "】已经被删除，不能存盘！");
             }
-            if (Service.Ischeckclass("E", Form.Etype.Value.ToString()))
+            if (Form.Etype.Value != null && Service.Ischeckclass("E", Form.Etype.Value.ToString()))
             {
                 Form.Etype.Focus(true);
                 UIUtils.CheckError(true, "经手人所用职员已经被分类，不能存盘！");
@@ -1660,7 +1666,7 @@ namespace CarpaClient.Bill.OtherBill
 
             param["number"] = Form.TaskNumber.Text;
             param["date"] = Form.InputDate.Text;
-            param["etypeid"] = Form.Etype.Value.ToString();
+            param["etypeid"] = FormatData.ObjToString(Form.Etype.Value);
             param["ptypeid"] = Form.PFullName.Value.ToString();
             // The header is always saved in unit 0. Only the material lines carry their own unit.
             param["unit"] = 0;
@@ -1685,6 +1691,7 @@ namespace CarpaClient.Bill.OtherBill
             {
                 if (returnParam.GetValue<int>("returnValue") != 0)
                 {
+                    isSaved = false;
                     UIUtils.CheckError(true, returnParam.GetValue<string>("retmsg"));
                 }
                 // Saving happens in two steps. The header goes first, and the vchcode it returns
@@ -1706,6 +1713,7 @@ namespace CarpaClient.Bill.OtherBill
                 // detail save is skipped.
                 if (vchcode == 0)
                 {
+                    isSaved = false;
                     return;
                 }
 
@@ -1716,9 +1724,10 @@ namespace CarpaClient.Bill.OtherBill
 
                 Service.SaveToBomDetail(Form.Grid.SaveData(), detailParam, returnObj =>
                     {
-                        if (returnParam.GetValue<int>("returnValue") != 0)
+                        if (returnObj.GetValue<int>("returnValue") != 0)
                         {
-                            UIUtils.CheckError(true, returnParam.GetValue<string>("retmsg"));
+                            isSaved = false;
+                            UIUtils.CheckError(true, returnObj.GetValue<string>("retmsg"));
                         }
                         this.PageParams["ReturnOk"] = "rtOk";
                         isSaved = false;
