@@ -1382,7 +1382,7 @@ namespace CarpaClient.Bill.OtherBill
             parm["btypeID"] = "";
             parm["SelBT"] = Form.Btype.SelectedIndex;
             parm["SelVT"] = Form.VType.SelectedIndex;
-            parm["etypeid"] = Form.Etype.Value.ToString();
+            parm["etypeid"] = Convert.ToString(Form.Etype.Value);
             parm["summary"] = Form.Summary.Text;
             parm["InputNo"] = CarpaClient.UserInfo.UserID;
             parm["PromoStartDate"] = Form.StartDate.Text;
