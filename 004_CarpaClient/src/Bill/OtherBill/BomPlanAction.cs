@@ -639,7 +639,7 @@ namespace CarpaClient.Bill.OtherBill {
 		private void BaseBeforeCheck() {
 			//检查存盘前
 			if (vchcode != 0) {
-				if (Service.IsExistBomTypeNdx(vchcode)) {
+				if (!Service.IsExistBomTypeNdx(vchcode)) {
 					UIUtils.CheckError(true, "该单据不存在，可能已经被删除！");
 				}
 			}
