@@ -726,6 +726,7 @@ namespace CarpaClient.Bill.OtherBill
                 totalVal = FormatData.FormatTotal(priceVal * fqty);
                 fNewData["total"] = totalVal;
                 fBindGrid.ModifySelectedRowData(fNewData);
+                lvFlag = false;
             }
             else if (fDataField == "price")
             {
