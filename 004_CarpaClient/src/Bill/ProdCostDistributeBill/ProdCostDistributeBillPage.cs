@@ -118,6 +118,7 @@ namespace CarpaClient.Bill.ProdCostDistributeBill
                     AddColCon(dataTypeColName, "Grid");
                     var totalColumn = BillColumn.TotalColumn("金额", "total", true, false, false) as GraspExpressionTextColumn;
                     totalColumn.MinValue = 0;                                       
+                    totalColumn.Change += DoTotalChange;
                     AddColCon(totalColumn, "Grid");
                     Add(BillColumn.MemoColumnWithLength("单据备注", "vchmemo",true,false,300), "Grid", false);
                     // 生产成本分配
