@@ -316,7 +316,7 @@ namespace CarpaClient.Bill.ProfitBill
             detail["draft"] = (int)GoodsBillState.BillOpenState;
             detail["number"] = getcaldata.GetValue<string>("number", string.Empty);
             detail["planname"] = getcaldata.GetValue<string>("planname", string.Empty);
-            detail["pickupmode"] = getcaldata.GetValue<string>("number", string.Empty);
+            detail["pickupmode"] = getcaldata.GetValue<string>("pickupmode", string.Empty);
             detail["pickupmodename"] = getcaldata.GetValue<string>("pickupmodename", string.Empty);
 
             // Only new or edited bills carry records cached by ProfitCalc_Click, so the stale
@@ -623,11 +623,12 @@ namespace CarpaClient.Bill.ProfitBill
                     }
 
                     var detailsRecord = SelfService.LoadProfitCalcRecord(detail);
-                    // Records are cloned as the server returns them, without the key moving done
-                    // after a fresh calculation.
+                    // Records are cloned and keyed by the row's fvchcode, which ReMoveDetails and
+                    // the stale check filter on.
                     foreach (IHashObject record in detailsRecord)
                     {
                         var recordDetail = record.Clone();
+                        recordDetail["fvchcode"] = row.GetValue<int>("fvchcode");
                         ProfitRecord.Add(recordDetail);
                     }
                     
