@@ -507,7 +507,7 @@ namespace CarpaClient.Bill.RetailBill
                 }
                 Form.Grid.DataSource = list;
                 // The parked bill is removed on the server as soon as its lines are in the grid.
-                Service.DelHangUpRetailBill(vchCode);
+                Service.DelHangUpRetailBill(vchcode);
                 fHangBill = false;
                 PageParams["fHangBill"] = false;
             });
