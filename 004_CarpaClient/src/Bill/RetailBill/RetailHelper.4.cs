@@ -44,7 +44,7 @@ namespace CarpaClient.Bill.RetailBill
                 CheckErrorClearText(retailBillAction.Form.Grid.SaveData().Count > 0, "当前单据没有完成，不能进行退货处理。");
             }
             CheckErrorClearText(retailBillAction.vchType == VchType.RetailBack && retailBillAction.FVipNo > 0, "您已经录入了会员卡，不能使用调单功能！");
-            CheckErrorClearText(retailBillAction.vchType == VchType.RetailBack && retailBillAction.FVipNo != 0 && retailBillAction.FDefDis != 100, "您已经录入了整单折扣，不能使用调单功能！");
+            CheckErrorClearText(retailBillAction.vchType == VchType.RetailBack && retailBillAction.FDefDis != 100 && retailBillAction.FDefDis != 0, "您已经录入了整单折扣，不能使用调单功能！");
 
             GraspMessageBox.Prompt("请输入", "请输入零售单编号", "", number =>
             {
