@@ -473,7 +473,7 @@ namespace CarpaClient.Bill.RetailBill
             {
                 discount = 1;
             }
-            else if (returnData.GetValue<string>("expandvalue", string.Empty).Split(',')[3] == "0")
+            else if (!string.IsNullOrEmpty(returnData.GetValue<string>("expandvalue", string.Empty)) && returnData.GetValue<string>("expandvalue", string.Empty).Split(',')[3] == "0")
             {
                 discount = this.retailBillAction.FDefDis != 0 ? CarpaClient.FormatData.FormatDiscountPer(Convert.ToDecimal(this.retailBillAction.FDefDis / 100)) : CarpaClient.FormatData.FormatDiscountPer(Convert.ToDecimal(this.retailBillAction.FVipDis / 100));
             }
