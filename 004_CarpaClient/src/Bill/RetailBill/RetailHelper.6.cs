@@ -71,7 +71,8 @@ namespace CarpaClient.Bill.RetailBill {
                     // The fourth field decides where the discount comes from: "0" takes the bill's
                     // default discount when one is set, otherwise the member card discount, both
                     // held as percentages. For example, FDefDis 95 gives 0.95 before formatting.
-                    if ((returns.GetValue<string>("expandvalue", string.Empty).Split(',')[3] == "0")) {
+                    if ((!string.IsNullOrEmpty(returns.GetValue<string>("expandvalue", string.Empty))
+                                && (returns.GetValue<string>("expandvalue", string.Empty).Split(',')[3] == "0"))) {
                         dds = ((retailBillAction.FDefDis != new decimal(0)) 
                                     ? CarpaClient.FormatData.FormatDiscountPer(new System.Nullable<decimal>((retailBillAction.FDefDis / new decimal(100))))
                                     : CarpaClient.FormatData.FormatDiscountPer(new System.Nullable<decimal>((retailBillAction.FVipDis / new decimal(100)))));
