@@ -91,13 +91,14 @@ namespace CarpaClient.Bill.RetailBill
                 // 0, so only the amount is added.
                 if (weight == new decimal(0.0))
                     weight = tmpPrice == new decimal(0.0) ? weight : CarpaClient.FormatData.FormatQty(total / tmpPrice);
+                decimal oldTotal = row.GetValue<decimal>("total", new decimal(0.0));
                 row["qty"] = row.GetValue<decimal>("qty", new decimal(0.0)) + weight;
                 ClientBillUtils.RowComput(row, "qty");
                 if (total != new decimal(0.0))
                 {
-                    // The amount is added after the qty recompute, so that a nonzero scanned total
-                    // takes precedence over the amount computed from the quantity.
-                    row["total"] = row.GetValue<decimal>("total", new decimal(0.0)) + total;
+                    // The scanned amount is added to the row's earlier amount after the qty recompute,
+                    // so that a nonzero scanned total takes precedence over the amount computed from the quantity.
+                    row["total"] = oldTotal + total;
                     ClientBillUtils.RowComput(row, "total");
                 }
             }
