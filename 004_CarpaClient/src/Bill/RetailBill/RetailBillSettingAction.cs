@@ -239,7 +239,7 @@ namespace CarpaClient.Bill.RetailBill
             retailConfig["mac"] = this.macValue;
             retailConfig["btypeid"] = this.Form.Btype.Value.ToString();
             retailConfig["ktypeid"] = this.Form.Ktype.Value.ToString();
-            retailConfig["etypeid"] = this.Form.Etype.Value.ToString();
+            retailConfig["etypeid"] = this.Form.Etype.Value == null ? string.Empty : this.Form.Etype.Value.ToString();
             retailConfig["menname"] = this.Form.MenName.Text;
             // With no store selected, menid is sent as 0.
             retailConfig["menid"] = this.Form.MenName.Value == null ? 0 : this.Form.MenName.Value;

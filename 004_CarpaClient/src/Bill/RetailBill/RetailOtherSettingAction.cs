@@ -150,7 +150,7 @@ namespace CarpaClient.Bill.RetailBill
             defaultSetting["mac"] = macValue;
             defaultSetting["btypeid"] = Form.Btype.Value.ToString();
             defaultSetting["ktypeid"] = Form.Ktype.Value.ToString();
-            defaultSetting["etypeid"] = Form.Etype.Value.ToString();
+            defaultSetting["etypeid"] = Form.Etype.Value == null ? string.Empty : Form.Etype.Value.ToString();
             defaultSetting["menname"] = Form.MenName.Text;
             // A store typed in but not picked from the list has no value, so 0 is sent as its id.
             defaultSetting["menid"] = Form.MenName.Value == null ? 0 : Form.MenName.Value;
