@@ -5,7 +5,7 @@ namespace CarpaClient.Bill.RetailBill
 	/// Retail settings form that binds its controls and unnamed hotkeys and buttons to
 	/// RetailOtherSettingAction.
 	/// </summary>
-	public class RetailOtherSettingForm : Form
+	public partial class RetailOtherSettingForm : Form
 	{
 		internal Galbenia.Windows.Controls.ListBox tabList;
 		internal Galbenia.Windows.Controls.PageControl mainTab;
