@@ -226,7 +226,7 @@ namespace CarpaClient.Bill.RetailBill
                     Form.Title = "选择单据";
                 }
             }
-            else if (Form.Grid.IsVisible)
+            else
             {
                 retailAction.Form.InputCode.Text = string.Empty;
 
