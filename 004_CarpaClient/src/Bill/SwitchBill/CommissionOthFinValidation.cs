@@ -28,13 +28,12 @@ namespace CarpaClient.Bill.SwitchBill
         /// <returns>验证执行者</returns>
         public ExecuteInvoker BeginInvoke()
         {
-            // Convert.ToDecimal throws on text that is not a number, so an empty processing fee
-            // box fails here before any message is shown.
+            // An empty or non-numeric processing fee or payment box counts as zero.
             return new ExecuteInvoker(e =>
             {
                 var model = this.GoodsBill.BillModel;
-                var mineyTotal = Convert.ToDecimal(Form.ProcessingFeeTotal.Text.Trim());
-                var gatherTotal = Convert.ToDecimal(Form.GatherTotal.Text.Trim());
+                var mineyTotal = FormatData.StringToDecimal(Form.ProcessingFeeTotal.Text);
+                var gatherTotal = FormatData.StringToDecimal(Form.GatherTotal.Text);
                 var totalGrid = Form.Grid.Columns["total"].SummaryValue;
                 var totalGrid2 = Form.Grid2.Columns["total"].SummaryValue;
                 // Both grids must have the same summed total. For example, 100 out and 90 in is
