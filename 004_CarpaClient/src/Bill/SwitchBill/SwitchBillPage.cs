@@ -932,7 +932,7 @@ namespace CarpaClient.Bill.SwitchBill
 
         /// <summary>
         /// Picks the parent row to show, or the first row if none is selected, and resets
-        /// proFinUpNum to that row's upnumber + 1 so new rows get the next number.
+        /// proFinUpNum to the highest upnumber in Grid + 1 so new rows get the next number.
         /// </summary>
         public override void ReLoadProFinDetails()
         {
@@ -943,7 +943,10 @@ namespace CarpaClient.Bill.SwitchBill
                 upData = Form.Grid.FindRowData(0);
             }
             tmpUpIndex = upData == null || upData.Count == 0 ? 0 : upData.GetValue<int>("upnumber", 0);
-            GoodsBill.proFinUpNum = tmpUpIndex + 1;
+            var maxUpNum = tmpUpIndex;
+            foreach (IHashObject row in Form.Grid.SaveData())
+                maxUpNum = Math.Max(maxUpNum, row.GetValue("upnumber", 0));
+            GoodsBill.proFinUpNum = maxUpNum + 1;
             ReadFromProFinDetails(tmpUpIndex);
         }
 
