@@ -33,7 +33,7 @@ namespace CarpaClient.BillCenter
         internal void OnBtypeChange(object sender, EventArgs e)
         {
             string strAdd = "";
-            string _btypeId = Form.Btype.Value.ToString();
+            string _btypeId = Form.Btype.Value != null ? Form.Btype.Value.ToString() : "";
             // The partner id is quoted by doubling single quotes before it goes into the SQL
             // filter. The filter keeps promoters of branches whose id starts with the promoter's
             // branchid and whose btypeid is the chosen partner.
@@ -186,7 +186,8 @@ namespace CarpaClient.BillCenter
             }
 
             for (int i = 0; i < lstDetail.Count; i++)
-                OnTaxRateChanged(i, lstDetail, lstIdx);
+                if (lstDetail[i] is IHashObject && ((IHashObject)lstDetail[i]).Count > 0)
+                    OnTaxRateChanged(i, lstDetail, lstIdx);
 
             Form.Grid.Refresh(lstIdx);
             Form.Grid2.Refresh(lstDetail);
