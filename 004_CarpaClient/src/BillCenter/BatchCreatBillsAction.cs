@@ -35,7 +35,7 @@ namespace CarpaClient.BillCenter
         {
             // Wrapping the value in commas makes the Contains test below match a whole code only,
             // so "4" matches ",4," but not ",45,". An empty selection gives ",,".
-            string selectData = "," + this.Form.sVtype.Value.ToString() + ",";
+            string selectData = "," + Convert.ToString(this.Form.sVtype.Value) + ",";
             if (selectData == ",,")
             {
                 this.Form.BillCount.IsEnabled =false;
@@ -98,9 +98,10 @@ namespace CarpaClient.BillCenter
             // Generation can run for a long time, so the timeout is raised to 60*60*24 = 86400,
             // one day if the unit is seconds.
             this.Service.Timeout = 60 * 60 * 24;
-            // The call goes through SaveData().Clone() before the null check, so that check only
-            // sees the clone's result.
-            IHashObject data = this.Form.SaveData().Clone();
+            // SaveData returns null when the form data is not valid, so it is checked before Clone.
+            IHashObject data = this.Form.SaveData();
+            if (data == null) return;
+            data = data.Clone();
             
             if (data == null) return;
             if (this.Form.sVtype.Value == null || this.Form.sVtype.Text == "")
