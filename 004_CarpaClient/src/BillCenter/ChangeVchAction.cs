@@ -42,7 +42,7 @@ namespace CarpaClient.BillCenter
         {
             // Both the value and the shown text must be non-empty, so a value left behind after
             // the text is cleared still counts as no selection.
-            if (Form.sVtype.Value.ToString() == "" || Form.sVtype.Text == "")
+            if (Form.sVtype.Value == null || Form.sVtype.Value.ToString() == "" || Form.sVtype.Text == "")
             {
                 MessageBox.Show("请选择单据类型！");
                 Form.sVtype.Focus();

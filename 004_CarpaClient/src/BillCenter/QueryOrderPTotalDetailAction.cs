@@ -110,7 +110,7 @@ namespace CarpaClient.BillCenter
             {
                 MessageBox.Show("开始日期不能大于结束日期！"); return;
             }
-            if (Form.sVtype.Value.ToString() == "")
+            if (Form.sVtype.Value == null || Form.sVtype.Value.ToString() == "")
             {
                 Form.sVtype.Focus();
                 MessageBox.Show("请选择单据类型！");
