@@ -23,6 +23,7 @@ namespace CarpaClient.BillCodeSet
         public  string FsEmployID = "";
         public  bool Modifed = false;
         public string szHaveEmployID = "";
+        private bool FCloseOnSave = false;
 
 
         public override void Initialize()
@@ -56,8 +57,8 @@ namespace CarpaClient.BillCodeSet
             }
             else
             {
-                // This check runs asynchronously; the save below starts without waiting for its
-                // result.
+                // This check runs asynchronously; the save starts from its callback only when no
+                // documents are awaiting approval.
                 Service.IfNotChecked(FVchTypeNo.ToString(), delegate(bool result) {
                     if(result)
                     {
@@ -65,9 +66,12 @@ namespace CarpaClient.BillCodeSet
                         {
                         });
                     }
+                    else
+                    {
+                        FCloseOnSave = true;
+                        SaveData();
+                    }
                 });
-                if (SaveData())
-                    this.Form.Close();
             }
         }
 
@@ -140,6 +144,8 @@ namespace CarpaClient.BillCodeSet
                             if (s1.Trim() != "")
                                 SaveData(FVchTypeNo, i, "", "", "", "", "", s1, "II");
                         }
+                        if (FCloseOnSave)
+                            this.Form.Close();
                     }
                 });
             Modifed = false;
