@@ -345,7 +345,7 @@ namespace CarpaClient.BillRunner
                 }
                 var bill = CarpaClient.AppUtilsClient.GetbaseInfoCach("btype", gatherBtypeid);
                 billData["gatherbtypeid"] = gatherBtypeid;
-                billData["gatherbfullname"] = bill.GetValue<string>("bfullname", string.Empty);
+                billData["gatherbfullname"] = bill == null ? string.Empty : bill.GetValue<string>("bfullname", string.Empty);
             }
             if (foldType != "JHD" && foldType != "SHD" && foldType != "ISOR") //进货退货单调用进货单不能根据单据调过来的人员填写此信息
             {
