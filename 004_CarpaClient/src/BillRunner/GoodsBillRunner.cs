@@ -275,7 +275,7 @@ namespace CarpaClient.BillRunner
 
         /// <summary>
         /// Builds one '$'-separated string: for each row, every visible column value, then the copy
-        /// count, then the whole string so far with '$' turned into '&amp;'.
+        /// count, then that row's own text with '$' turned into '&amp;'.
         /// </summary>
         private string GetBarcodePrintInfo(System.Collections.IList ilist, XWGrid grid, int nPrintBarCount = 0)
         {
@@ -283,6 +283,7 @@ namespace CarpaClient.BillRunner
 
             foreach (IHashObject value in ilist)
             {
+                int rowStart = printTemplate.Length;
                 foreach (Column col in grid.Columns)
                 {
                     if (col.IsVisible)
@@ -337,9 +338,8 @@ namespace CarpaClient.BillRunner
                 {
                     printTemplate += CarpaClient.FormatData.ToInt32(Math.Ceiling(value.GetValue<double>("qty", 0)), 0).ToString() + "$";
                 }
-                // This copies the whole accumulated string, earlier rows included, so the template
-                // grows with every row.
-                string temp = printTemplate.Replace('$', '&');
+                // This copies only the current row's text, so each row carries its own fields.
+                string temp = printTemplate.Substring(rowStart).Replace('$', '&');
                 printTemplate += temp + "$";
             }
             return printTemplate;
