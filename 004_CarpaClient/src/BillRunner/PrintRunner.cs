@@ -429,7 +429,7 @@ namespace CarpaClient.BillRunner
                             // Printing is refused when the grid has no rows. CheckError stops the
                             // rest of this handler, so IsPrintPost is not set and the bill is not
                             // saved.
-                            UIUtils.CheckError(((Form)form).SaveData().Count == 0, "表格无有效数据！");
+                            UIUtils.CheckError(form.Grid.SaveData().Count == 0, "表格无有效数据！");
                             // Set to 1 before the save, so that the save completion can tell this
                             // save came from a print request.
                             form.IsPrintPost.Value = 1;
@@ -472,7 +472,7 @@ namespace CarpaClient.BillRunner
                         {
                             if (goodsvchtype != VchType.物料加工单)
                             {
-                                UIUtils.CheckError(((Form)form).SaveData().Count == 0, "表格无有效数据！");
+                                UIUtils.CheckError(form.Grid.SaveData().Count == 0, "表格无有效数据！");
                             }
                             form.IsPrintPost.Value = 1;
                             action.TargetPageAction.GoodsBill.BillDraft();
@@ -1827,7 +1827,7 @@ namespace CarpaClient.BillRunner
                                                 - _onum * FormatData.ObjToDecimal(sellForm.PreferenTotal.Value)));
                     }
                     e.AddMasterField("累积应付款", "altotal", true);
-                    zhqcinfoo["altotal"] = billdatastate == BillOpenState.打开 ? "无效值" : FormatData.FormatTotal(artotal - aptotal + splitsnum * cft * total
+                    zhqcinfoo["altotal"] = billdatastate == BillOpenState.打开 ? "无效值" : FormatData.FormatTotal(aptotal - artotal + splitsnum * cft * total
                                             - FormatData.ObjToDecimal(sellForm.GatherTotal.Value)
                                             - _onum * FormatData.ObjToDecimal(sellForm.PreferenTotal.Value)).ToString();
                 }
