@@ -356,7 +356,7 @@ namespace CarpaClient
         public static bool IsBillGroup2(this BillType BillType)
         {
             // Only these four types return true.
-            return BillType == BillType.WWX || BillType == BillType.WSW || BillType == BillType.WSX || BillType == BillType.WJ;
+            return BillType == BillType.WWX || BillType == BillType.WSW || BillType == BillType.WSX || BillType == BillType.WJJ;
         }
 
         /// <summary>
