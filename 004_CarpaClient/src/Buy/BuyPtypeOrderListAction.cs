@@ -113,9 +113,9 @@ namespace CarpaClient.Buy
 
         internal void OnOChildtypeClick(object sender, EventArgs e)
         {
-            // Throws if the parent type value is null; an empty value stops here before the
+            // A null or empty parent type value stops here before the
             // selector opens.
-            string ostype =Form.sOParenttype.Value.ToString();
+            string ostype =Convert.ToString(Form.sOParenttype.Value);
             if (string.IsNullOrEmpty(ostype))
                 return;
 
