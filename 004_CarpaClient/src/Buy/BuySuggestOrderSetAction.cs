@@ -16,12 +16,15 @@ namespace CarpaClient.Buy
             // Closing is always cancelled first and only completes through the confirmation. The
             // explicit Form.Close in the callback therefore has to bypass this handler, or the
             // dialog would keep coming back.
+            bool closeConfirmed = false;
             Form.Closing += (sender1, e1) =>
             {
             #region 订单生成制定窗口关闭事件
+                if (closeConfirmed) return;
                 e1.Cancel = true;
                 MessageBoxConfirm.ConfirmOk("关闭订单信息设置，将放弃生成订单，您确定关闭吗?", () => 
                 {
+                    closeConfirmed = true;
                     Form.Close();
                 });
             #endregion
