@@ -76,18 +76,18 @@ namespace CarpaClient.Buy {
         public void doQueryCond(object sender, EventArgs e) {
             CommonHelper.GetBasePtypeItemFilterRange("ptype", delegate(string usercode, string fullname, string itemname) {
                 IHashObject queryParams = new HashObject();
-                // The "%" is placed in front only, so each term matches names ending with it; an
+                // The "%" is placed on both sides, so each term matches names containing it; an
                 // empty term becomes "%", which matches everything.
                 if (usercode != "")
-                    queryParams["usercode"] = "%" + usercode;
+                    queryParams["usercode"] = "%" + usercode + "%";
                 else
                     queryParams["usercode"] = "%";
                 if (fullname != "")
-                    queryParams["fullname"] = "%" + fullname;
+                    queryParams["fullname"] = "%" + fullname + "%";
                 else
                     queryParams["fullname"] = "%";
                 if (itemname != "")
-                    queryParams["itemname"] = "%" + itemname;
+                    queryParams["itemname"] = "%" + itemname + "%";
                 else
                     queryParams["itemname"] = "%";
                 Form.grid.Pager.Refresh(queryParams);

@@ -83,20 +83,20 @@ namespace CarpaClient.Sale
 			CommonHelper.GetBasePtypeItemFilterRange("ptype", (usercode, fullname, itemname) =>
             {
 				var c = new HashObject();
-				// Each typed value gets a leading "%" wildcard, and an empty value becomes "%"
+				// Each typed value is wrapped in "%" wildcards, and an empty value becomes "%"
 				// alone, which matches everything.
 				if (usercode != "") {
-					c ["usercode"] = "%" + usercode;
+					c ["usercode"] = "%" + usercode + "%";
 				} else {
 					c ["usercode"] = "%";
 				}
 				if (fullname != "") {
-					c ["fullname"] = "%" + fullname;
+					c ["fullname"] = "%" + fullname + "%";
 				} else {
 					c ["fullname"] = "%";
 				}
 				if (itemname != "") {
-					c ["itemname"] = "%" + itemname;
+					c ["itemname"] = "%" + itemname + "%";
 				} else {
 					c ["itemname"] = "%";
 				}
