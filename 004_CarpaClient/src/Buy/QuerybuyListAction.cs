@@ -147,6 +147,8 @@ namespace CarpaClient.Buy
             if (this.Form.grid.RecordCount == 0)
                 return;
             IHashObject rowdata = this.Form.grid.SelectedRowData;
+            if (rowdata == null)
+                return;
             PageAction ModePage = new CarpaClient.Account.QryDataOptionRBAction();
             ModePage.PageParams.Add("PanelCaption", "请选择图形比较方式");
             ModePage.PageParams.Add("ListItemText1", "全部商品");
