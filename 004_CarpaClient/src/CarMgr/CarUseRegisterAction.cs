@@ -260,7 +260,7 @@ namespace CarpaClient.CarMgr
                 return;
             }
             // Exactly one match fills the row straight away and cancels the selector popup.
-            // Several matches let the selector open. The service result is the object passed to
+            // Several matches let the selector open. The selected row is the object passed to
             // EchoPlatenumber here.
             if (list.Count == 1 && e.Edit.Text != "")
             {
@@ -272,7 +272,7 @@ namespace CarpaClient.CarMgr
                     rowData = new HashObject();
                 }
                 rowData["typeid"] = iHashObject["typeid"];
-                this.EchoPlatenumber(rowData.GetValue<int>("typeid"), grid.SelectedRowIndex, iHashObject);
+                this.EchoPlatenumber(rowData.GetValue<int>("typeid"), grid.SelectedRowIndex, rowData);
                 e.Cancel = true;
             }
         }
