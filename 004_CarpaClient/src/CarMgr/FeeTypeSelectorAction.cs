@@ -21,11 +21,12 @@ namespace CarpaClient.CarMgr {
 
         public override void Initialize() {
             base.Initialize();
-            // In condition mode the add button is hidden and btnAddVisible keeps its default of
-            // true, so clearing the filter shows the button again.
-            if (PageParams.GetValue<string>("condition") == "condition")
+            // In condition mode the add button is hidden and btnAddVisible is cleared, so
+            // clearing the filter keeps the button hidden.
+            if (PageParams.GetValue<string>("condition") == "condition") {
                 Form.btnAdd.IsVisible = false;
-            else {
+                btnAddVisible = false;
+            } else {
                 bool addVisible = Limit.LIMIT_AUTO_CAREXPENSE_TYPE_NEW;
                 Form.btnAdd.IsVisible = addVisible;
                 Form.HSpacerAdd.IsVisible = addVisible;
