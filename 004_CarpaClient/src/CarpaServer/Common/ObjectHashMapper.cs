@@ -124,22 +124,23 @@ namespace CarpaServer.Common
 
                     Type valueType = value.GetType();
                     Type fieldType = info.FieldType;
+                    Type baseType = Nullable.GetUnderlyingType(fieldType) ?? fieldType;
 
-                    // An Int32 going into a bool field goes through ChangeType, so 0 gives false
+                    // An integral value going into a bool or bool? field goes through ChangeType, so 0 gives false
                     // and any other number gives true.
                     if (valueType == fieldType ||
-                        value is Int32 &&
-                        info.FieldType.Name.ToLower() == "boolean")
+                        (value is Int32 || value is Int64 || value is Int16 || value is Byte) &&
+                        baseType == typeof(bool))
                     {
-                        info.SetValue(this, Convert.ChangeType(value, fieldType, null));//与字段类型一致时
+                        info.SetValue(this, Convert.ChangeType(value, baseType, null));//与字段类型一致时
                     }
                     else if (valueType == typeof(DateTime) && fieldType == typeof(System.String))//与datetime要转string,使用yyyy-MM-dd格式
                         info.SetValue(this, Convert.ToDateTime(value).ToString("yyyy-MM-dd"));
-                    else if (fieldType.IsEnum)//枚举类型特殊处理
+                    else if (baseType.IsEnum)//枚举类型特殊处理
                     {
                         // Enum fields take the raw value through Enum.ToObject, so an integral
                         // value maps to the matching member.
-                        info.SetValue(this, Enum.ToObject(fieldType, value));
+                        info.SetValue(this, Enum.ToObject(baseType, value));
                     }
                    
                     else
@@ -259,7 +260,7 @@ namespace CarpaServer.Common
         /// <param name="fieldinfo"></param>
         private string ConvertChangeValue(object val, FieldInfo fieldinfo)
         {
-           if (val is bool)
+           if (val is bool && (Nullable.GetUnderlyingType(fieldinfo.FieldType) ?? fieldinfo.FieldType) != typeof(bool))
            {
                return val.ToString().ToLower() == "true" ? "1" : "0";
            }
@@ -321,7 +322,7 @@ namespace CarpaServer.Common
                     }
 
                     else
-                        info.SetValue(convertClass, Convert.ChangeType(value, fieldType, null), null);
+                        info.SetValue(convertClass, Convert.ChangeType(value, Nullable.GetUnderlyingType(fieldType) ?? fieldType, null), null);
 
                 }
 
