@@ -110,10 +110,10 @@ namespace CarpaClient.Commission
         {
             var dsource = Form.SaveData();
 
-            // Rounds to cents: qty 3 × price 1.235 = 3.705, ×100 = 370.5, rounded to 2 places and
-            // divided by 100 gives 3.705.
-            dsource["total"] = (Math.roundTo((dsource.GetValue<decimal>("qty")) * (dsource.GetValue<decimal>("price")) * (new decimal(100)), 2) / (new decimal(100)));
-            dsource["costtotal"] = (Math.roundTo((dsource.GetValue<decimal>("qty")) * (dsource.GetValue<decimal>("costprice")) * (new decimal(100)), 2) / (new decimal(100)));
+            // Rounds to cents: qty 3 × price 1.235 = 3.705, ×100 = 370.5, rounded to a whole number
+            // and divided by 100 gives an amount with two decimal places.
+            dsource["total"] = (Math.roundTo((dsource.GetValue<decimal>("qty")) * (dsource.GetValue<decimal>("price")) * (new decimal(100)), 0) / (new decimal(100)));
+            dsource["costtotal"] = (Math.roundTo((dsource.GetValue<decimal>("qty")) * (dsource.GetValue<decimal>("costprice")) * (new decimal(100)), 0) / (new decimal(100)));
 
             // Assigns a clone so the form sees a new data source and redraws the recalculated
             // totals.
@@ -126,7 +126,7 @@ namespace CarpaClient.Commission
         {
             var dsource = Form.SaveData();
 
-            dsource["total"] = (Math.roundTo((dsource.GetValue<decimal>("qty")) * (dsource.GetValue<decimal>("price")) * (new decimal(100)), 2) / (new decimal(100)));
+            dsource["total"] = (Math.roundTo((dsource.GetValue<decimal>("qty")) * (dsource.GetValue<decimal>("price")) * (new decimal(100)), 0) / (new decimal(100)));
 
             IHashObject obj = dsource.Clone();
 
@@ -155,7 +155,7 @@ namespace CarpaClient.Commission
             var dsource = Form.SaveData();
 
             // Same cent rounding as doChangeQty, applied to the cost total only.
-            dsource["costtotal"] = (Math.roundTo((dsource.GetValue<decimal>("qty")) * (dsource.GetValue<decimal>("costprice")) * (new decimal(100)), 2) / (new decimal(100)));
+            dsource["costtotal"] = (Math.roundTo((dsource.GetValue<decimal>("qty")) * (dsource.GetValue<decimal>("costprice")) * (new decimal(100)), 0) / (new decimal(100)));
 
             IHashObject obj = dsource.Clone();
 

@@ -111,7 +111,7 @@ namespace CarpaClient.Service
 			if (row["total"] == null) row["total"] = "0";
 			// The amount is rounded to 2 places, and the price is then derived back from it, so 3
 			// at 3.3333 gives an amount of 10.00 and a price of 3.3333.
-			row["total"] = Math.roundTo(row.GetValue<decimal>("qty") * row.GetValue<decimal>("price") * 100, 2) / 100;
+			row["total"] = Math.roundTo(row.GetValue<decimal>("qty") * row.GetValue<decimal>("price") * 100, 0) / 100;
 			
 			// The zero check avoids division by zero, and the entered price is kept when quantity
 			// is 0.
@@ -132,7 +132,7 @@ namespace CarpaClient.Service
 			if (row["qty"] == null) row["qty"] = "0";
 			if (row["price"] == null) row["price"] = "0";
 			if (row["total"] == null) row["total"] = "0";
-			row["total"] = Math.roundTo(row.GetValue<decimal>("qty") * row.GetValue<decimal>("price") * 100, 2) / 100;
+			row["total"] = Math.roundTo(row.GetValue<decimal>("qty") * row.GetValue<decimal>("price") * 100, 0) / 100;
             // Editing a value unmasks price and amount, even for users without the cost-price
             // permission.
             Form.Ptypprice.IsReadOnly = false;
