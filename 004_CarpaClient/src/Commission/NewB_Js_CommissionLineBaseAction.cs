@@ -179,10 +179,10 @@ namespace CarpaClient.Commission
 
         public void doShowSumDetail(object sender, EventArgs e)
         {
-            // The new HashObject is discarded at once; the edits below write into the grid's live
-            // query params.
+            // The new HashObject is discarded at once; the edits below write into a clone of the
+            // grid's query params.
             IHashObject item = new HashObject();
-            item = this.Form.grid.Pager.QueryParams;
+            item = this.Form.grid.Pager.QueryParams.Clone();
             item["sortfield"] = "qty";
             item["sorttype"] = "desc";
             item["ifLine"] = 0;

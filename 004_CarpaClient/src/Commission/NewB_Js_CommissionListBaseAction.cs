@@ -181,9 +181,9 @@ namespace CarpaClient.Commission
         {
             //讲出查询的条件，带出
             IHashObject pm = new HashObject();
-            // pm is the pager's own QueryParams, not a copy, so the fields set below also stay on
-            // the list's query.
-            pm= this.Form.grid.Pager.QueryParams;
+            // pm is a copy of the pager's QueryParams, so the fields set below do not stay on the
+            // list's query.
+            pm= this.Form.grid.Pager.QueryParams.Clone();
             pm["sortfield"] = "qty";
             pm["sorttype"] = "asc";
             pm["ifLine"] = 0;
