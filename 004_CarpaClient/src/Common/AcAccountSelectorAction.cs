@@ -36,7 +36,7 @@ namespace CarpaClient.Common
         {
             base.Initialize();
             // The Add button only shows for users holding the new-account permission; doQuery may
-            // later show it again whenever the filter is empty.
+            // later show it again for such users whenever the filter is empty.
             Form.Add.IsVisible = Limit.LIMIT_ATYPE_BASE_ADDNEW;
             TreeVisible();
         }
@@ -146,7 +146,7 @@ namespace CarpaClient.Common
             parms["filter"] = value;
             // After the refresh, the layout and the Add button follow the filter: both are shown
             // only when it is empty.
-            Form.grid.Pager.Refresh(parms, delegate() { TreeVisible(); Form.Add.IsVisible = value.Equals("") ? true : false; });
+            Form.grid.Pager.Refresh(parms, delegate() { TreeVisible(); Form.Add.IsVisible = value.Equals("") && Limit.LIMIT_ATYPE_BASE_ADDNEW; });
         }
 
         private void TreeVisible()
