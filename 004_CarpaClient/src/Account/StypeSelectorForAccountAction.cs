@@ -127,7 +127,7 @@ namespace CarpaClient.Account
         }
 
         public void doFilter(object sender, EventArgs e) {
-            string filter = Form.filter.Value.ToString();
+            string filter = Convert.ToString(Form.filter.Value);
             // Search results are not layered, so previous and next stay hidden while filter text
             // is present.
             Form.btnNext.IsVisible = Form.btnPre.IsVisible = string.IsNullOrEmpty(filter);

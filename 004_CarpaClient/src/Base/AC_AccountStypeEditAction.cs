@@ -25,7 +25,7 @@ namespace CarpaClient.Base
             IHashObject search = new HashObject();
             // The filter is trimmed, so leading or trailing spaces do not change the search. The
             // employee id from the page parameters keeps the grid limited to that staff member.
-            search["filter"] = Form.filter.Value.ToString().Trim();
+            search["filter"] = Convert.ToString(Form.filter.Value).Trim();
             search["etypeid"] = PageParams["etypeid"];
             Form.grid.Pager.Refresh(search);
         }

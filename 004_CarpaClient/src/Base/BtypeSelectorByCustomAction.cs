@@ -93,7 +93,7 @@ namespace CarpaClient.Base
 
         {
 
-            String content = this.Form.filter.Value.ToString();
+            String content = Convert.ToString(this.Form.filter.Value);
 
             XWPrevLayerButton preButtom = this.Form.btnPre;
 

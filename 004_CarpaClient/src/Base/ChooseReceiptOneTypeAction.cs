@@ -21,7 +21,7 @@ namespace CarpaClient.Base
 		{
 			// The filter text is sent in a fresh parameter set under "Filter", so the grid's
 			// earlier paging parameters are not carried along.
-			string Filter = Form.Filter.Value.ToString();
+			string Filter = Convert.ToString(Form.Filter.Value);
 			IHashObject data = new HashObject();			            
 			data["Filter"] = Filter;												  
 

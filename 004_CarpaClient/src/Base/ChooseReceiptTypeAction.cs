@@ -25,7 +25,7 @@ namespace CarpaClient.Base
 
         public void doFilter(object sender, EventArgs e)
         {
-            string filter = Form.Filter.Value.ToString();
+            string filter = Convert.ToString(Form.Filter.Value);
             IHashObject pa = new HashObject();
             pa["Filter"] = filter;
             Form.grid.Pager.Refresh(pa);

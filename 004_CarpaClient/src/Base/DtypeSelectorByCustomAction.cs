@@ -52,7 +52,7 @@ namespace CarpaClient.Base
         /// </summary>
         internal void doSearch(object sender, EnterPressEventArgs e)
         {
-            string _filter = Form.filter.Value.ToString();
+            string _filter = Convert.ToString(Form.filter.Value);
             bool _visible = string.IsNullOrEmpty(_filter) ? true : false;
 
             Form.btnNext.IsVisible = _visible;

@@ -34,7 +34,7 @@ namespace CarpaClient.Base {
         }
 
         internal void doSearch(object sender, EnterPressEventArgs e) {
-            string value = Form.filter.Value.ToString();
+            string value = Convert.ToString(Form.filter.Value);
             var btnPre = Form.btnPre;
             var btnNext = Form.btnNext;
             // The layer buttons are shown only without a filter. Clearing the filter also returns

@@ -66,7 +66,7 @@ namespace CarpaClient.Base
 
             list = new HashObjectList();
 
-            var parent = this.Form.filter.Value.ToString();
+            var parent = Convert.ToString(this.Form.filter.Value);
 
             IHashObject parms = new HashObject();
 

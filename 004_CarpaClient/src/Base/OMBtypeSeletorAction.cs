@@ -89,7 +89,7 @@ namespace CarpaClient.Base
         }
         public void doFilter(object sender, EventArgs e)
         {
-            string s = Form.filter.Value.ToString();
+            string s = Convert.ToString(Form.filter.Value);
             XWNextLayerButton nextButton = Form.btnNext;
             XWPrevLayerButton prevButton = Form.btnPre;
             // Layer navigation is hidden while a filter is active, since filtered results are

@@ -39,7 +39,7 @@ namespace CarpaClient.Base
         }
         internal void doSearch(object sender, EnterPressEventArgs e)
         {
-            string filter = Form.filter.Value.ToString();
+            string filter = Convert.ToString(Form.filter.Value);
             // Layer navigation is shown only while browsing without a filter.
             Form.btnPre.IsVisible = Form.btnNext.IsVisible = string.IsNullOrEmpty(filter);
             XWNextLayerButton nexts = Form.btnNext;

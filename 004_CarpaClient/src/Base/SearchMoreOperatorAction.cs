@@ -52,7 +52,7 @@ namespace CarpaClient.Base
         /// </summary>
         public void doFilter(object sender, EventArgs e)
         {
-            string strfilter = Form.filter.Value.ToString();
+            string strfilter = Convert.ToString(Form.filter.Value);
             // An empty filter clears the grid's layer first. The pager is refreshed in both cases,
             // so an empty filter still sends a query.
             if (string.IsNullOrEmpty(strfilter))

@@ -163,7 +163,7 @@ namespace CarpaClient.Base {
             }
         }
         public void doFilter(object sender, EventArgs e) {
-            string value = Form.Filter.Value.ToString();
+            string value = Convert.ToString(Form.Filter.Value);
             var btnPre = Form.btnPre;
             var btnNext = Form.btnNext;
 

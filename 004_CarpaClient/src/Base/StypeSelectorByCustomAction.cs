@@ -60,7 +60,7 @@ namespace CarpaClient.Base
         internal void doSearch(object sender, EnterPressEventArgs e)
         {
             //查询
-            var filter = Form.filter.Value.ToString();
+            var filter = Convert.ToString(Form.filter.Value);
             // Previous and next level buttons only make sense when browsing the tree, so they are
             // hidden while a filter is active.
             Form.btnPre.IsVisible =

@@ -127,7 +127,7 @@ namespace CarpaClient.Buy
             // returns.
             Form.QrySearchAPGrid.Columns["ApTotalYF"].IsVisible = Form.includeYF.IsChecked;
             var qparams = Form.SaveData();
-            qparams["Filter"] = Form.Filter.Value.ToString();
+            qparams["Filter"] = Convert.ToString(Form.Filter.Value);
             Form.GetControl<DataGrid>("QrySearchAPGrid").Pager.Refresh(qparams);
         }
         /// <summary>

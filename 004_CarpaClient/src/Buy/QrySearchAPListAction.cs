@@ -99,7 +99,7 @@ namespace CarpaClient.Buy
                 this.Form.grid.Columns["ApTotalYF"].IsVisible = Form.includeYF.IsChecked;
                 IHashObject data = Form.SaveData();
                 // Filter is added to the saved data as a string.
-                data["Filter"] = this.Form.Filter.Value.ToString();
+                data["Filter"] = Convert.ToString(this.Form.Filter.Value);
 
                 Form.grid.Clear();
                 Form.GetControl<DataGrid>("grid").Pager.Refresh(data);

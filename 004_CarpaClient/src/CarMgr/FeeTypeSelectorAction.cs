@@ -63,7 +63,7 @@ namespace CarpaClient.CarMgr {
         }
 
         public void doFilter(object sender, EventArgs e) {
-            string filter = Form.filter.Value.ToString();
+            string filter = Convert.ToString(Form.filter.Value);
             if (btnAddVisible)
                 Form.btnAdd.IsVisible = string.IsNullOrEmpty(filter);
             // With an empty filter, any drill-down layer is dropped so the full list comes back.

@@ -23,8 +23,8 @@ namespace CarpaClient.Common
         public void doFilter(object sender, EventArgs e)
         {
             var map = new HashObject();
-            // A null search value throws here.
-            map["search"] = this.Form.search.Value.ToString();
+            // A null search value is sent as an empty string.
+            map["search"] = Convert.ToString(this.Form.search.Value);
             this.Form.grid.Pager.Refresh(map);
         }
 

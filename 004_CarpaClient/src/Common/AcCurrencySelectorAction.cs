@@ -45,7 +45,7 @@ namespace CarpaClient.Common
     {
         IHashObject Data = new HashObject();
 
-        Data["search"] = Form.search.Value.ToString();
+        Data["search"] = Convert.ToString(Form.search.Value);
 
         Form.grid.Pager.Refresh(Data);
    

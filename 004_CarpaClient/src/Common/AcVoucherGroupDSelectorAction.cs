@@ -50,11 +50,11 @@ namespace CarpaClient.Common
 		public void doFilter(object sender, EventArgs e)
 		{
 			HashObject _params = new HashObject();
-			_params["search"] = Form.search.Value.ToString();
+			_params["search"] = Convert.ToString(Form.search.Value);
 			_params["vgid"] = null;
 			// Type 2 searches by text and type 0 lists all groups; the null "vgid" means no group
 			// is narrowed to.
-			_params["type"] = Form.search.Value.ToString()!="" ? 2 : 0; //判断是否为搜索 
+			_params["type"] = Convert.ToString(Form.search.Value)!="" ? 2 : 0; //判断是否为搜索 
 			Form.grid.Pager.Refresh(_params);
 		}
 		

@@ -37,11 +37,10 @@ namespace CarpaClient.Common {
 		/// </summary>
 		public void doFilter(object sender, EventArgs e) {
 			IHashObject args = new HashObject();
-			// Calls ToString on the search value, so this assumes the search box never holds null.
-			args["search"] = Form.search.Value.ToString();
+			args["search"] = Convert.ToString(Form.search.Value);
 			args["vgid"] = null;
 			// Type is 2 when there is search text and 0 when it is empty.
-			args["type"] = (Form.search.Value.ToString() != "" ? 2 : 0);
+			args["type"] = (Convert.ToString(Form.search.Value) != "" ? 2 : 0);
 			Form.grid.Pager.Refresh(args); // 搜索
 		}
 

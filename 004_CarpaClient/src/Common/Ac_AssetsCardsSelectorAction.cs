@@ -32,7 +32,7 @@ namespace CarpaClient.Common
         {
             // A new hash is used, so only the search value is sent with this refresh.
             IHashObject PageParams = new HashObject();
-            PageParams["search"] = Form.search.Value.ToString();
+            PageParams["search"] = Convert.ToString(Form.search.Value);
             Form.grid.Pager.Refresh(PageParams);
         }
 

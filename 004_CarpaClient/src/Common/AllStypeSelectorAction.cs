@@ -126,7 +126,7 @@ namespace CarpaClient.Common
             strStockList = string.Empty;
             strStockListName = string.Empty;
 
-            string v = Form.filter.Value.ToString();
+            string v = Convert.ToString(Form.filter.Value);
 
             XWPrevLayerButton b = Form.btnPre;
             XWNextLayerButton b2 = Form.btnNext;

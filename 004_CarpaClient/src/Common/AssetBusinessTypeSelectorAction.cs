@@ -26,7 +26,7 @@ namespace CarpaClient.Common
         public void doFilter(object sender, EventArgs e)
         {
             IHashObject parameters = new HashObject();
-            parameters["search"] = Form.search.Value.ToString();
+            parameters["search"] = Convert.ToString(Form.search.Value);
             Form.grid.Pager.Refresh(parameters);
         }
 

@@ -30,7 +30,7 @@ namespace CarpaClient.Common
             // This local hash shadows the PageParams property, so the search is passed only to
             // this refresh and is not kept on the page.
             IHashObject PageParams = new HashObject();
-            PageParams["search"] = Form.search.Value.ToString();
+            PageParams["search"] = Convert.ToString(Form.search.Value);
             Form.grid.Pager.Refresh(PageParams);
         }
 

@@ -37,7 +37,7 @@ namespace CarpaClient.Common {
         /// <param name="e"></param>
         public void doFilter(object sender, System.EventArgs e) {
             IHashObject param = new HashObject();
-            param["search"] = Form.search.Value.ToString();
+            param["search"] = (Form.search.Value ?? "").ToString();
             Form.grid.Pager.Refresh(param);
         }
         #endregion

@@ -221,7 +221,7 @@ namespace CarpaClient.Common
         // Filtering rebuilds the row set, so earlier picks and the history string are cleared to
         // keep them from pointing at rows that are gone.
         ReturnRowDataList.Clear();
-        string filter = Form.filter.Value.ToString();
+        string filter = Convert.ToString(Form.filter.Value);
         XWPrevLayerButton btnpre = Form.btnPre;
         XWNextLayerButton btnnext = Form.btnNext;
         btnpre.IsVisible = btnnext.IsVisible = (string.IsNullOrEmpty(filter) ? true : false);

@@ -62,9 +62,7 @@ namespace CarpaClient.Common
 
         public void doFilter(object sender, EventArgs e)
         {
-            // Value is dereferenced directly, so an empty filter box must still yield a non-null
-            // value or this throws.
-            String filterText = Form.filter.Value.ToString();
+            String filterText = Convert.ToString(Form.filter.Value);
             IHashObject iho = new HashObject();
             iho["filter"] = filterText;
             // The pager reloads the grid with only the "filter" key, so any other query values are

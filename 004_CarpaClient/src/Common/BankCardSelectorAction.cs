@@ -23,7 +23,7 @@ namespace CarpaClient.Common
         }
         public void doFilter(object sender, EventArgs e)
         {
-            var filter = Form.filter.Value.ToString();
+            var filter = Convert.ToString(Form.filter.Value);
             IHashObject parms = new HashObject();
             parms["filter"] = filter;
             Form.grid.Pager.Refresh(parms);

@@ -56,7 +56,7 @@ namespace CarpaClient.Common
 
         public void doFilter(object sender, System.EventArgs e)
         {
-            string param = Form.filter.Value.ToString();
+            string param = Convert.ToString(Form.filter.Value);
             IHashObject parameters = new HashObject();
             parameters["filter"] = param;
             this.Form.grid.Pager.Refresh(parameters);

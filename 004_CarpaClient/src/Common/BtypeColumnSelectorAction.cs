@@ -188,7 +188,7 @@ namespace CarpaClient.Common
 			// result.
 			strStockList = "";
 			ReturnRowDataList.Clear();
-			string Code = Form.filter.Value.ToString();
+			string Code = Convert.ToString(Form.filter.Value);
 			Form.btnPre.IsVisible = Form.btnNext.IsVisible = Form.btnNext.IsVisible = string.IsNullOrEmpty(Code);
 			if(btnAddVisible) Form.btnAdd.IsVisible = string.IsNullOrEmpty(Code);
 			if(string.IsNullOrEmpty(Code)) Form.grid.ClearLayer();

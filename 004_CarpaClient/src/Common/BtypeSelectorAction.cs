@@ -225,7 +225,7 @@ namespace CarpaClient.Common
         /// <param name="e">事件参数</param>
         public void doFilter(object sender, EventArgs e)
         {
-            string filter = Form.filter.Value.ToString();
+            string filter = Convert.ToString(Form.filter.Value);
             XWPrevLayerButton btnPre = this.Form.btnPre;
             XWNextLayerButton btnNext = this.Form.btnNext;
             //查询条件为空时显示层级按钮，否则隐藏

@@ -108,7 +108,7 @@ namespace CarpaClient.Common
 
         internal void doFilter(object sender, EventArgs e)
         {
-            var filter = Form.filter.Value.ToString();
+            var filter = Convert.ToString(Form.filter.Value);
             var pre = Form.btnPre;
             var next = Form.btnNext;
             pre.IsVisible = string.IsNullOrEmpty(filter);

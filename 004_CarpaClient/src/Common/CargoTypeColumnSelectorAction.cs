@@ -35,7 +35,7 @@ namespace CarpaClient.Common
         public void doFilter(object sender, EventArgs e)
         {
             // Writes the filter into PageParams, so later refreshes and reopenings keep it.
-            PageParams["filter"] = Form.search.Value.ToString().Trim();
+            PageParams["filter"] = Convert.ToString(Form.search.Value).Trim();
 
             Form.grid.Pager.Refresh(PageParams);
         }

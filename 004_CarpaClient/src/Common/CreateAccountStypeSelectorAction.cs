@@ -68,7 +68,7 @@ namespace CarpaClient.Common
 
         public void doFilter(object sender, EventArgs e)
         {
-            string thisfilter = Form.filter.Value.ToString();
+            string thisfilter = Convert.ToString(Form.filter.Value);
             XWPrevLayerButton btnPre = this.Form.btnPre;
             XWNextLayerButton btnNext = this.Form.btnNext;
             bool HideLayerButton = (thisfilter == null || thisfilter == string.Empty) ? true : false;

@@ -133,7 +133,7 @@ namespace CarpaClient.Common
         /// </summary>
         public void doFilter(object sender, System.EventArgs e)
         {
-            string filter = Form.filter.Value.ToString();
+            string filter = Convert.ToString(Form.filter.Value);
 
             // While filtering, layer navigation is hidden and the add button is hidden too.
             Form.btnPre.IsVisible = Form.btnNext.IsVisible = string.IsNullOrEmpty(filter);

@@ -83,7 +83,7 @@ namespace CarpaClient.Common
 
         public void doFilter(object sender, EventArgs e)
         {
-            string searchText = Form.filter.Value.ToString();
+            string searchText = Convert.ToString(Form.filter.Value);
             bool isBool = (searchText != null && searchText.Length > 0);
             Form.btnNext.IsVisible = !isBool;
             Form.btnPre.IsVisible = !isBool;

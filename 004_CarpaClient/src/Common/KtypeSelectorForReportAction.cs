@@ -562,7 +562,7 @@ namespace CarpaClient.Common {
             // The stored selection is cleared on every filter. The rows are re-queried, and ticks
             // from before the filter are not restored.
             strStockList = string.Empty;
-            string filter = Form.filter.Value.ToString();
+            string filter = Convert.ToString(Form.filter.Value);
             var btnPrec = Form.btnPre; //上一级
             var btnNext = Form.btnNext; //下一级
             // Level navigation is only offered while the filter text is empty, and both buttons

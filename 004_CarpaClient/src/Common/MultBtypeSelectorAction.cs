@@ -167,7 +167,7 @@ namespace CarpaClient.Common
         /// </summary>
         public void doFilter(object sender, System.EventArgs e)
         {
-            string filter = Form.filter.Value.ToString();
+            string filter = Convert.ToString(Form.filter.Value);
 
             IHashObject param = new HashObject();
             param["filter"] = filter;

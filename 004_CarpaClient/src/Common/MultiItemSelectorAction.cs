@@ -54,7 +54,7 @@ namespace CarpaClient.Common
     }
     public void doFilter(object sender, EventArgs e)
     {
-        string filter = Form.filter.Value.ToString();
+        string filter = Convert.ToString(Form.filter.Value);
         XWPrevLayerButton btnpre = Form.btnPre;
         XWNextLayerButton btnnext = Form.btnNext;
         // Layer buttons are shown only when the filter is empty, because filtered results are not

@@ -41,7 +41,7 @@ namespace CarpaClient.Common
             // A new search drops the earlier choice, so only a row picked from the fresh results
             // can be returned.
             returnrowdata = new HashObject();
-            var filter = Form.filter.Value.ToString();
+            var filter = Convert.ToString(Form.filter.Value);
             IHashObject parms = new HashObject();
             parms["filter"] =filter;
             parms["stypeid"] = Form.stypeid.Value.ToString();

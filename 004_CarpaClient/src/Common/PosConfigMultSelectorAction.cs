@@ -68,7 +68,7 @@ namespace CarpaClient.Common
             // Querying starts a new list, because the reloaded rows are new objects and earlier
             // ticks no longer match them.
             returnrowdata = new HashObjectList();
-            string filter = Form.filter.Value.ToString();
+            string filter = Convert.ToString(Form.filter.Value);
             IHashObject data = new HashObject();
             data["filter"] = filter;
             data["stypeid"] = Form.stypeid.Value.ToString();

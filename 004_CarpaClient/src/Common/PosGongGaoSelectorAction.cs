@@ -46,7 +46,7 @@ namespace CarpaClient.Common
             // A new search discards earlier picks, because the rows they refer to are replaced by
             // the refresh.
             this.returnrowdata = new Carpa.Collections.HashObjectList();//每次检索的时候清空弹出列表
-            string param = Form.filter.Value.ToString();
+            string param = Convert.ToString(Form.filter.Value);
             IHashObject parameters = new HashObject();
             
             parameters["filter"] = param;

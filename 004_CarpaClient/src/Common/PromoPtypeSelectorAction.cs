@@ -34,7 +34,7 @@ namespace CarpaClient.Common
         {
             // Only the filter key is replaced on a cloned copy, so the pager's other query
             // parameters carry over into the refresh.
-            string text = Form.filter.Value.ToString();
+            string text = Convert.ToString(Form.filter.Value);
             var queryParams = Form.grid.Pager.QueryParams.Clone();
             queryParams["filter"] = text;
             Form.grid.Pager.Refresh(queryParams);

@@ -520,7 +520,7 @@ namespace CarpaClient.Common {
             strStockList = string.Empty;
             string strbaseid = string.Empty;
             string strfilter = string.Empty;
-            string t = this.Form.filter.Value.ToString();
+            string t = Convert.ToString(this.Form.filter.Value);
 
             // Outside the "newtcbill" mode, level navigation is shown only while the filter box is
             // empty.

@@ -255,7 +255,7 @@ namespace CarpaClient.Common
 
         public void doFilter(object sender, EventArgs e)
         {
-            string m_filterStr = Form.filter.Value.ToString();
+            string m_filterStr = Convert.ToString(Form.filter.Value);
             // Level navigation is shown only while the filter is empty, since a filtered list has
             // no levels.
             Form.btnPre.IsVisible = Form.btnNext.IsVisible = string.IsNullOrEmpty(m_filterStr);

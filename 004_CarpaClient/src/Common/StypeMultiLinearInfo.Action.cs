@@ -28,7 +28,7 @@ namespace CarpaClient.Common
         public void doFilter(object sender, System.EventArgs e)
         {
             IHashObject hash = new HashObject();
-            hash["filter"] = Form.filter.Value.ToString();
+            hash["filter"] = (Form.filter.Value ?? "").ToString();
             Form.grid.Pager.Refresh(hash);
         }
         

@@ -109,8 +109,7 @@ namespace CarpaClient.Common
         /// <param name="e"></param>
         public void doFilter(object sender, EventArgs e)
         {
-            // filter.Value must not be null, since ToString is called on it directly.
-            var filterStr = this.Form.filter.Value.ToString();
+            var filterStr = Convert.ToString(this.Form.filter.Value);
             var isVisible = string.IsNullOrEmpty(filterStr);
             this.Form.btnPre.IsVisible = this.Form.btnNext.IsVisible = isVisible;
             // An empty filter clears the layer stack, so the grid returns to the top-level list.

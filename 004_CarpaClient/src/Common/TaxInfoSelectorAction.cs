@@ -45,7 +45,7 @@ namespace CarpaClient.Common
         #region 过滤
         public void doFilter(object sender, EventArgs e)
         {
-            string filter = Form.filter.Value.ToString();//输入的值
+            string filter = Convert.ToString(Form.filter.Value);//输入的值
             IHashObject query = new HashObject();
 
             query["filter"] = filter;

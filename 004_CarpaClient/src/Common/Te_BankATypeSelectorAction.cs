@@ -39,7 +39,7 @@ namespace CarpaClient.Common
             pre.IsVisible = String.IsNullOrEmpty(filter);
             next.IsVisible = String.IsNullOrEmpty(filter);
             IHashObject parms = new HashObject();
-            parms["search"] = Form.txtSearch.Value.ToString();
+            parms["search"] = Convert.ToString(Form.txtSearch.Value);
             Form.grid.Pager.Refresh(parms);
 
         }

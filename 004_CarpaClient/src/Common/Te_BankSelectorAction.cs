@@ -41,9 +41,7 @@ namespace CarpaClient.Common
         internal void doFilter(object sender, System.EventArgs e)
         {
             IHashObject query_params = new HashObject();
-            // Assumes search.Value is non-null; an empty box must still yield a value here or
-            // ToString throws.
-            query_params["search"] = Form.search.Value.ToString();
+            query_params["search"] = Convert.ToString(Form.search.Value);
             this.Form.grid.Pager.Refresh(query_params);
         }
 

@@ -111,7 +111,7 @@ namespace CarpaClient.Common
         internal void doFilter(object sender, EventArgs e)
         {
             IHashObject parms1 = new HashObject();
-            parms1["search"] = Form.txtSearch.Value.ToString();
+            parms1["search"] = Convert.ToString(Form.txtSearch.Value);
             parms1["operatorid"] = UserInfo.UserID;
             // type 0 with parid "00000" asks for a filtered list from the root; the Enter lookup
             // in VerifyStypeSelector uses type 1.

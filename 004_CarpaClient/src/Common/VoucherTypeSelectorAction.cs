@@ -49,8 +49,7 @@ namespace CarpaClient.Common
         public void doFilter(object sender, EventArgs e)
         {
             IHashObject param = new HashObject();
-            // The search box is assumed to hold a value; a null value throws here.
-            param["search"] = Form.search.Value.ToString();
+            param["search"] = Convert.ToString(Form.search.Value);
             Form.grid.Pager.Refresh(param);
         }
 

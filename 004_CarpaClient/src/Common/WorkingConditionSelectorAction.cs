@@ -42,7 +42,7 @@ namespace CarpaClient.Common
         {
             IHashObject query = new HashObject();
 
-            query["search"] = Form.search.Value.ToString();//输入的值
+            query["search"] = Convert.ToString(Form.search.Value);//输入的值
             Form.grid.Pager.Refresh(query);
         }
 

@@ -94,7 +94,7 @@ namespace CarpaClient.ReportSelectorBase
             // longer be listed.
             dic.Clear();
             RawData.Clear();
-            string filterValue = Form.filter.Value.ToString();
+            string filterValue = Convert.ToString(Form.filter.Value);
             _SetBtnIsVisible(string.IsNullOrEmpty(filterValue));
             IHashObject pars = new HashObject();
             pars["filter"] = filterValue;

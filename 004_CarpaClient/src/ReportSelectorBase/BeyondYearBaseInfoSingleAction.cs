@@ -41,7 +41,7 @@ namespace CarpaClient.ReportSelectorBase
 
         internal void doFilter(object sender, EventArgs e)
         {
-            string filter = Form.filter.Value.ToString();
+            string filter = Convert.ToString(Form.filter.Value);
             _SetBtnIsVisible(string.IsNullOrEmpty(filter));
             IHashObject refreshParams = new HashObject();
             refreshParams["filter"] = filter;

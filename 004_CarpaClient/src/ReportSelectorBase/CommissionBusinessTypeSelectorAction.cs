@@ -34,7 +34,7 @@ namespace CarpaClient.ReportSelectorBase
         /// </summary>
         internal void doFilter(object sender, EventArgs e)
         {
-            string strCode = Form.filter.Value.ToString();
+            string strCode = Convert.ToString(Form.filter.Value);
             // The Previous and Next level buttons show only when the filter is empty, because a
             // filtered list is flat and not a single level.
             _SetBtnIsVisible(string.IsNullOrEmpty(strCode));

@@ -137,7 +137,7 @@ namespace CarpaClient.ReportSelectorBase
             // A new filter reloads the grid, so earlier selections are dropped rather than
             // reapplied.
             dic.Clear();
-            string filter = this.Form.filter.Value.ToString();
+            string filter = Convert.ToString(this.Form.filter.Value);
             IHashObject p = new HashObject();
             p["filter"] = filter;
             // Tree expansion only makes sense on the unfiltered tree, so both expand buttons are

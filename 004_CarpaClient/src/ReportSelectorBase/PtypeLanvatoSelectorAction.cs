@@ -143,7 +143,7 @@ namespace CarpaClient.ReportSelectorBase
         internal void doFilter(object sender, EventArgs e)
         {
             dic.Clear();
-            string value = Form.filter.Value.ToString();
+            string value = Convert.ToString(Form.filter.Value);
             IHashObject param = new HashObject();
             param["filter"] = value;
             if (!(string.IsNullOrEmpty(value)))

@@ -154,7 +154,7 @@ namespace CarpaClient.ReportSelectorBase
             // A new filter discards earlier picks. The layer buttons are shown only while the
             // filter is empty, because filtered results are not browsed by layer.
             dic.Clear();
-            string filter = Form.filter.Value.ToString();
+            string filter = Convert.ToString(Form.filter.Value);
             _SetBtnIsVisible(string.IsNullOrEmpty(filter));
             Carpa.Collections.IHashObject param = new Carpa.Collections.HashObject();
             param["filter"] = filter;

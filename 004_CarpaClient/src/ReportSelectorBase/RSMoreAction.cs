@@ -59,7 +59,7 @@ namespace CarpaClient.ReportSelectorBase
         {
             // A new filter drops the earlier picks, whose rows may no longer be listed.
             dic.Clear();
-            string filter = Form.filter.Value.ToString();
+            string filter = Convert.ToString(Form.filter.Value);
             _SetBtnIsVisible(string.IsNullOrEmpty(filter));
             IHashObject refreshParams = new HashObject();
             refreshParams["filter"] = filter;

@@ -34,7 +34,7 @@ namespace CarpaClient.ReportSelectorBase
         }
 
         internal void doFilter(object sender, EventArgs e) {
-            string filter = Form.filter.Value.ToString();
+            string filter = Convert.ToString(Form.filter.Value);
             // Previous and next level buttons show only without a filter, since filtered results
             // are not browsed by level.
             _SetBtnIsVisible(string.IsNullOrEmpty(filter));

@@ -74,7 +74,7 @@ namespace CarpaClient.SalePlan
 
         public void doFilter(object sender, EventArgs e)
         {
-            string filterStr = Form.filter.Value.ToString();
+            string filterStr = Convert.ToString(Form.filter.Value);
             // An empty filter clears any drilled-down layer so the search starts from the top
             // level.
             if (string.IsNullOrEmpty(filterStr))

@@ -137,7 +137,7 @@ namespace CarpaClient.SaleSystem
             Form.QrySearchARGrid.Columns["ArTotalYS"].IsVisible = Form.includeYS.IsChecked;
             DataGrid grid = Form.GetControl<DataGrid>("QrySearchARGrid");
             IHashObject data = Form.SaveData();
-            data["Filter"] = Form.Filter.Value.ToString();
+            data["Filter"] = Convert.ToString(Form.Filter.Value);
             grid.Pager.Refresh(data);
         }
         internal void DetailBills(object sender, EventArgs e)

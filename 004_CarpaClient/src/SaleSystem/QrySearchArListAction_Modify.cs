@@ -103,8 +103,7 @@ namespace CarpaClient.SaleSystem
             // The receivable total column is shown only when includeYS is ticked.
             Form.grid.Columns["ArTotalYS"].IsVisible = Form.includeYS.IsChecked;
             IHashObject objData = Form.SaveData();
-            // Throws if the filter has no value.
-            objData["Filter"] = Form.Filter.Value.ToString();
+            objData["Filter"] = Convert.ToString(Form.Filter.Value);
 
             Form.grid.Clear();
             Form.GetControl<DataGrid>("grid").Pager.Refresh(objData);

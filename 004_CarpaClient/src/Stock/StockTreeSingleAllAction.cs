@@ -102,7 +102,7 @@ namespace CarpaClient.Stock
 
 		public void doFilter(object sender, EventArgs e)
 		{
-			string filter=Form.filter.Value.ToString();
+			string filter=Convert.ToString(Form.filter.Value);
 
 			// Level navigation and select-all are hidden while a filter is set, because filtered
 			// results are not tree levels.

@@ -163,7 +163,7 @@ namespace CarpaClient.Vch {
         /// <param name="sender"></param>
         /// <param name="e"></param>
         public void doFilter(object sender, EventArgs e) {
-            string result = Form.Filter.Value.ToString();
+            string result = Convert.ToString(Form.Filter.Value);
 
             // Level navigation buttons are shown only when no filter text is set.
             Form.btnNext.IsVisible = Form.btnPre.IsVisible = string.IsNullOrEmpty(result);

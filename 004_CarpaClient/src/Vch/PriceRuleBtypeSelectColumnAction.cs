@@ -103,7 +103,7 @@ namespace CarpaClient.Vch
         {
             // Stores the filter in PageParams before refreshing so paging requests keep using the
             // same filter text.
-            string filter = Form.filter.Value.ToString();
+            string filter = Convert.ToString(Form.filter.Value);
 
             PageParams["filter"] = filter;
             Form.grid.Pager.Refresh(PageParams);

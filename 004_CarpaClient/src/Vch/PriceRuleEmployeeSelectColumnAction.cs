@@ -76,7 +76,7 @@ namespace CarpaClient.Vch
 
         public void doFilter(object sender, EventArgs e)
         {
-            String filter = Form.filter.Value.ToString();
+            String filter = Convert.ToString(Form.filter.Value);
             // The filter is stored in PageParams so that every later page fetch by the pager uses
             // the same filter.
             base.PageParams["filter"] = filter;

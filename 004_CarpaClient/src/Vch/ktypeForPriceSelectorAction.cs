@@ -54,7 +54,7 @@ namespace CarpaClient.Vch
 
 		public void doFilter( object sender, EventArgs e )
 		{
-			string FilterStr = this.Form.filter.Value.ToString();
+			string FilterStr = Convert.ToString(this.Form.filter.Value);
 			IHashObject param = new HashObject();
 			param[ "filter" ] = FilterStr;
 			this.Form.grid.Pager.Refresh( param );

@@ -139,7 +139,7 @@ namespace CarpaClient.QP.Base
         /// </summary>
         public void doFilter(object sender, System.EventArgs e)
         {
-            string strFilter = this.Form.filter.Value.ToString();
+            string strFilter = Convert.ToString(this.Form.filter.Value);
             this.Form.btnPre.IsVisible = this.Form.btnNext.IsVisible = String.IsNullOrEmpty(strFilter) ? true : false;
             IHashObject hoParams = new HashObject();
             hoParams["parid"] = string.Empty;

@@ -147,7 +147,7 @@ namespace CarpaClient.QP.Base
 
         public void doFilter(object sender, EventArgs e)
         {
-            var filter = Form.filter.Value.ToString();
+            var filter = Convert.ToString(Form.filter.Value);
             if (!IsMult)
             {
                 // With a filter applied the results are flat, so the up, down and add buttons are

@@ -110,7 +110,7 @@ namespace CarpaClient.QP.Base
 		}
 
 		public void doFilter(object sender,EventArgs e) {
-			var filter = Form.filter.Value.ToString();
+			var filter = Convert.ToString(Form.filter.Value);
 			var btnPre=Form.btnPre;
 			var btnNext=Form.btnNext;
 			// Paging buttons only make sense for tree browsing, so they are hidden while a filter

@@ -67,7 +67,7 @@ namespace CarpaClient.ReportSelectorBase{
 
         internal void doFilter(object sender, EventArgs e)
         {
-            var filter = Form.filter.Value.ToString();
+            var filter = Convert.ToString(Form.filter.Value);
             var param = new HashObject();
             param["filter"] = filter;
 
