@@ -18,7 +18,7 @@ namespace CarpaClient.Common
         protected override void DoEnterPress(EnterPressEventArgs e)
         {
             // Enter behaves like a button click and opens the search page.
-            base.DoButtonClick();
+            DoButtonClick();
         }
 
         protected override void DoButtonClick()
