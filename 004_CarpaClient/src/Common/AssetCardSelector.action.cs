@@ -221,10 +221,11 @@ namespace CarpaClient.Common
         public void doRowDbl_Click(object sender, EventArgs e)
         {
             // In single-select mode doRowDbClick may already close the form or step into the
-            // category; the code below then runs again on the current selection.
+            // category; the code below is then skipped.
             if (this.PageParams.GetValue<string>("ifmult") != "True")
             {
                 doRowDbClick(sender, e);
+                return;
             }
 
             IHashObject pgConfig = Form.grid.SelectedRowData;
@@ -253,6 +254,7 @@ namespace CarpaClient.Common
                 else
                 {
                     Form.btnNext.DoClick();
+                    return;
                 }
             }
 

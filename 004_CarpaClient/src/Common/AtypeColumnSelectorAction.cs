@@ -289,11 +289,11 @@ namespace CarpaClient.Common
 
         public void doRowDbl_Click(object sender, EventArgs e)
         {
-            // In single mode doRowDblClick runs first, and the check below then runs again on the
-            // row that is current afterwards.
+            // In single mode doRowDblClick decides alone, and the check below is skipped.
             if (base.PageParams.GetValue<string>("ifmult") != "True") 
             {
                 doRowDblClick(sender, e);
+                return;
             }
             IHashObject result = Form.grid.SelectedRowData;
             if (result == null) return;

@@ -228,11 +228,12 @@ namespace SelneFen.Common
 
         public void doRowDbl_Click(object sender, EventArgs e)
         {
-            // In single mode doRowDbClick already returns or steps in, and the code below then
-            // runs again on the same row.
+            // In single mode doRowDbClick already returns or steps in, and the code below is then
+            // skipped.
             if (PageParams.GetValue<string>("ifmult") != "True")
             {
                 doRowDbClick(sender, e);
+                return;
             }
             IHashObject rowData = Form.grid.SelectedRowData;
             if (rowData == null)
