@@ -100,11 +100,12 @@ namespace CarpaClient.Common
 
             // With no grid the values go into a new HashObject and are then pushed to the edit
             // text, value and form data.
-            IHashObject rowData = (grid == null) ? new HashObject() : grid.SelectedRowData;
+            IHashObject selectedRowData = (grid == null) ? new HashObject() : grid.SelectedRowData;
+            IHashObject rowData = selectedRowData ?? new HashObject();
             rowData[this.OwningEdit.DataField] = data["typeid"];
             rowData[this.OwningEdit.DisplayField] = data["fullname"];
             //如果在空行模式下
-            if (rowData == null)
+            if (selectedRowData == null)
             {
                 if (this.OwningGrid != null)
                 {
