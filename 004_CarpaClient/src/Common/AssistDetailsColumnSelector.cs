@@ -56,7 +56,7 @@ namespace CarpaClient.Common
             {
                 // An ascids value in the edit's own Params wins; otherwise it is taken from the
                 // grid's selected row.
-                curPageParams["ascids"] = !ownPageParams.ContainsKey("ascids") ? (Grid.SelectedRowData)["ascids"] : ownPageParams["ascids"];
+                curPageParams["ascids"] = !ownPageParams.ContainsKey("ascids") ? (Grid.SelectedRowData == null ? "" : (Grid.SelectedRowData)["ascids"]) : ownPageParams["ascids"];
             }
             else
             {
@@ -91,14 +91,14 @@ namespace CarpaClient.Common
             object ascids;
             if (Grid != null)
             {
-                ascids = !ownPageParams.ContainsKey("ascids") ? (OwningGrid.SelectedRowData).GetValue<string>("ascids") : ownPageParams["ascids"];
+                ascids = !ownPageParams.ContainsKey("ascids") ? (OwningGrid.SelectedRowData == null ? "" : (OwningGrid.SelectedRowData).GetValue<string>("ascids")) : ownPageParams["ascids"];
             }
             else
             {
                 ascids = !ownPageParams.ContainsKey("ascids") ? "" : ownPageParams["ascids"];
             }
             // Same rule as the button path: an empty category id stops the lookup with an error.
-            UIUtils.CheckError(ascids.ToString() == "", "请先选择辅助核算类别！");
+            UIUtils.CheckError(Convert.ToString(ascids) == "", "请先选择辅助核算类别！");
             IHashObject rd = new HashObject();
             if (test != "")
             {
@@ -142,10 +142,12 @@ namespace CarpaClient.Common
             // Outside a grid a fresh HashObject collects the values, which are then copied to the
             // edit and its form data.
             IHashObject rowData = (Grid == null)  ? new HashObject() : Grid.SelectedRowData;
+            bool emptyRow = rowData == null;
+            if (emptyRow) rowData = new HashObject();
             rowData[this.OwningEdit.DataField] = data["typeid"];
             rowData[this.OwningEdit.DisplayField] = data["fullname"];
             //如果在空行模式下
-            if (rowData == null)
+            if (emptyRow)
             {
                 if (this.OwningGrid != null)
                 {
