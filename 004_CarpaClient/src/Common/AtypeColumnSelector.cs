@@ -45,7 +45,7 @@ namespace CarpaClient.Common
         {
             XWSelectorEdit edit = OwningEdit;
             XWSelectorEdit SubsiteEdit = (XWSelectorEdit)edit.Form.FindControl("Subsite");
-            string stypeid = SubsiteEdit.Value.ToString();
+            string stypeid = Convert.ToString(SubsiteEdit.Value);
 
             //分支机构
             if (UIUtils.CheckAlert(string.IsNullOrEmpty(stypeid), "分支机构不能为空！"))
@@ -125,7 +125,7 @@ namespace CarpaClient.Common
         {
             XWSelectorEdit edit = OwningEdit;
             XWSelectorEdit SubsiteEdit = (XWSelectorEdit)edit.Form.FindControl("Subsite");
-            string stypeid = SubsiteEdit.Value.ToString();
+            string stypeid = Convert.ToString(SubsiteEdit.Value);
 
             //分支机构
             if (string.IsNullOrEmpty(stypeid))

@@ -62,7 +62,7 @@ namespace CarpaClient.Common
             {
                 ifMult = false;
             }
-            UIUtils.CheckError(string.IsNullOrEmpty(Pack.Subsite.Value.ToString()), "请先填写分支机构！");
+            UIUtils.CheckError(string.IsNullOrEmpty((Pack.Subsite.Value ?? "").ToString()), "请先填写分支机构！");
 
             string url = "~/Common/CredenceAtypeSelector.gaml";
 
@@ -87,7 +87,7 @@ namespace CarpaClient.Common
             XWSelectorEdit edit = OwningEdit;
             XWSelectorEdit SubsiteEdit = (XWSelectorEdit)edit.Form.FindControl("Subsite");
 
-            string stypeid = SubsiteEdit.Value.ToString();
+            string stypeid = (SubsiteEdit.Value ?? "").ToString();
             if (string.IsNullOrEmpty(stypeid))
             {
                 return;

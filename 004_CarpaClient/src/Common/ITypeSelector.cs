@@ -33,7 +33,7 @@ namespace CarpaClient.Common
                 if (Pack.Subsite != null)
                 {
                     // An empty branch stops the search and focuses the branch field.
-                    if (UIUtils.CheckAlert(string.IsNullOrEmpty(Pack.Subsite.Value.ToString()), "请先填写分支机构！"))
+                    if (UIUtils.CheckAlert(string.IsNullOrEmpty((Pack.Subsite.Value ?? "").ToString()), "请先填写分支机构！"))
                     {
                         Pack.Subsite.Focus();
                         return false;

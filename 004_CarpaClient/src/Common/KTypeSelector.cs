@@ -35,7 +35,7 @@ namespace CarpaClient.Common
                 if (Pack.Subsite != null)
                 {
                     // An empty branch aborts the search and moves focus to the branch field.
-                    if (UIUtils.CheckAlert(string.IsNullOrEmpty(Pack.Subsite.Value.ToString()), "请先填写分支机构！"))
+                    if (UIUtils.CheckAlert(string.IsNullOrEmpty(Convert.ToString(Pack.Subsite.Value)), "请先填写分支机构！"))
                     {
                         Pack.Subsite.Focus();
                         return false;
