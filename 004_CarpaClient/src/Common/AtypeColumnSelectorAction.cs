@@ -131,7 +131,7 @@ namespace CarpaClient.Common
         public void doRowDblClick(object sender, EventArgs e)
     {
         // In single mode a leaf row is returned at once; for a parent row the next layer is opened
-        // and execution goes on into the shared logic below.
+        // and the handler returns.
         if (base.PageParams.GetValue<string>("ifmult") != "True") 
         {
             if ((Form.grid.SelectedRowData != null) && (Form.grid.SelectedRowData["sonnum"].ToString() == "0"))
@@ -143,6 +143,7 @@ namespace CarpaClient.Common
             else
             {
                 Form.btnNext.DoClick();                
+                return;
             }
         }
 
