@@ -49,9 +49,9 @@ namespace CarpaClient.Common
             if (edit.DataField.ToString().ToLower().Equals("bankaccountout"))
             {
                 edit.SelectorPageParams["capitaltype"] = "accountout";
-                // The branch values are not null-checked, so an empty Subsite or SubsiteIn control
-                // must hold an empty string rather than null.
-                if (UIUtils.CheckAlert(string.IsNullOrEmpty(outStypeid.ToString()), "请选择调出分支机构"))
+                // An empty Subsite or SubsiteIn control may hold null or an empty string; both
+                // count as no branch chosen.
+                if (UIUtils.CheckAlert(string.IsNullOrEmpty(Convert.ToString(outStypeid)), "请选择调出分支机构"))
                 {
                     outSelecotr.Focus();
                     return;
@@ -60,7 +60,7 @@ namespace CarpaClient.Common
             else
             {
                 edit.SelectorPageParams["capitaltype"] = "accountin";
-                if (UIUtils.CheckAlert(string.IsNullOrEmpty(inStypeid.ToString()), "请选择调入分支机构"))
+                if (UIUtils.CheckAlert(string.IsNullOrEmpty(Convert.ToString(inStypeid)), "请选择调入分支机构"))
                 {
                     inSelecotr.Focus();
                     return;
@@ -87,6 +87,7 @@ namespace CarpaClient.Common
             else ((SelectorColumn)edit).SelectorPageParams["stypeid"] = outStypeid;
 
             ((SelectorColumn)edit).SelectorPageParams["filter"] = "";
+            ((SelectorColumn)edit).SelectorPageParams["cid"] = currencyid;
 
             ((SelectorColumn)edit).SelectorPage = RequirePageName();
 
@@ -153,7 +154,16 @@ namespace CarpaClient.Common
                 var index = ((DataGrid)edit.Selector.OwningGrid).SelectedRowIndex;
                 obj[((SelectorColumn)edit.Selector.OwningColumn).DisplayField] = result["fullname"];
                 obj[((Column)edit.Selector.OwningColumn).DataField] = result.GetValue<string>("typeid", string.Empty);
-                ((DataGrid)edit.Selector.OwningGrid).ModifyRowData(index, obj, true);
+                var grid = (DataGrid)edit.Selector.OwningGrid;
+                if (grid.SelectedRowData == null || grid.SelectedRowData.Count <= 0)
+                {
+                    grid.CheckCanAppend();
+                    grid.AppendRowData(obj);
+                }
+                else
+                {
+                    grid.ModifyRowData(index, obj, true);
+                }
                 e.FocusNext = true;
                 e.Cancel = true;
             }
