@@ -227,10 +227,11 @@ namespace CarpaClient.Common
         public void doRowDbl_Click(object sender, EventArgs e)
         {
             // Single-select: a leaf row is returned and the form closed here, and the code below
-            // may call doRowDbClick again on the same row.
+            // is skipped.
             if (PageParams.GetValue<string>("ifmult") != "True")
             {
                 doRowDbClick(sender, e);
+                return;
             }
 
             IHashObject selData = Form.grid.SelectedRowData;
