@@ -186,11 +186,11 @@ namespace CarpaClient.Common
 
         public void doRowDbl_Click(object sender, EventArgs e)
         {
-            // In single mode, doRowDbClick can also run a second time below, once the leaf check
-            // passes.
+            // In single mode, doRowDbClick runs once here and the leaf check below is skipped.
             if (PageParams.GetValue<string>("ifmult") != "True")
             {
                 doRowDbClick(sender, e);
+                return;
             }
             IHashObject row = Form.grid.SelectedRowData;
             if (row == null)
