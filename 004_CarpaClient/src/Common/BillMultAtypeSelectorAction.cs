@@ -382,7 +382,7 @@ namespace CarpaClient.Common
                     {
                         UIUtils.CheckError(obj.GetValue<decimal>("ntotalmoney") > obj.GetValue<decimal>("viptotal") //会员消费金额大于会员卡余额
                             && modifyauditbill != 1 //从零售单修改时，可以出现会员卡余额负数情况
-                            && !backBillTypes.Contains(PageParams.GetValue<string>("billtype", "")),//POS机结账资金调整单，不检查会员卡余额负数
+                            && !AppUtilsClient.ListContains(backBillTypes, PageParams.GetValue<string>("billtype", "")),//POS机结账资金调整单，不检查会员卡余额负数
                             string.Format(negativeVipRowExp1, i + 1));
                         selectatype.Add(obj);
                     }
@@ -405,9 +405,9 @@ namespace CarpaClient.Common
                 decimal TotalAtypeTotal = this.Form.grid.FindColumn("ntotalmoney").SummaryValue == null ? 0 : this.Form.grid.FindColumn("ntotalmoney").SummaryValue.Value;
                 if (billtype == "93" && UserConfig.PaymentsReceived)
                 {
-                    // The bill total is read as an int, so any fractional part is lost before the
+                    // The bill total is read as a decimal, so its fractional part is kept for the
                     // comparison.
-                    decimal ntotal = PageParams.GetValue<int>("ntaxtotal", 0);
+                    decimal ntotal = PageParams.GetValue<decimal>("ntaxtotal", 0);
                     UIUtils.CheckAlert((TotalAtypeTotal > ntotal), "收款金额总和不能大于单据的 原币合计 金额！");
                 }
                 IList brandDatalist = this.Form.lanvatoGrid.SaveData();
@@ -624,7 +624,7 @@ namespace CarpaClient.Common
             // The stored-value limit is waived when the bill is opened through modifyauditbill =
             // 1, or when the bill type appears in backBillTypes. The same conditions are used in
             // doBtnOkClick so both checks agree.
-            if (rowdata.GetValue<string>("nid") == "34" && rowdata.GetValue<decimal>("viptotal") < newValue && modifyauditbill != 1 && !backBillTypes.Contains(PageParams.GetValue<string>("billtype", "")))//POS机结账资金调整单，不检查会员卡余额负数
+            if (rowdata.GetValue<string>("nid") == "34" && rowdata.GetValue<decimal>("viptotal") < newValue && modifyauditbill != 1 && !AppUtilsClient.ListContains(backBillTypes, PageParams.GetValue<string>("billtype", "")))//POS机结账资金调整单，不检查会员卡余额负数
             {
                 MessageBox.Show("收款金额不能大于储值余额！",
                     delegate()
