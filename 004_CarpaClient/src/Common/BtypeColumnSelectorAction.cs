@@ -331,11 +331,12 @@ namespace CarpaClient.Common
 		/// </summary>
 		public void doRowDoubleClick(object sender, EventArgs e)
 		{
-			// In single mode doRowEnterPress runs first and may already close the dialog, and the
-			// checks below still run after it.
+			// In single mode doRowEnterPress handles the row alone and may close the dialog, so
+			// the checks below are skipped.
 			if(PageParams.GetValue<string>("ifMult") != "True")
 			{
 				doRowEnterPress(sender, e);
+				return;
 			}
 			
 			IHashObject _data = Form.grid.SelectedRowData;
@@ -358,6 +359,7 @@ namespace CarpaClient.Common
 		{
 			if(PageParams.GetValue<string>("ifMult") != "True")
 			{
+				if(Form.grid.SelectedRowData == null) return;
 				// Typeids "00001" and "00002" never return directly; like categories, they go down
 				// a level.
 				if(Form.grid.SelectedRowData["sonnum"].ToString() == "0" && Form.grid.SelectedRowData.GetValue<string>("typeid") != "00001" && Form.grid.SelectedRowData.GetValue<string>("typeid") != "00002")
@@ -369,6 +371,7 @@ namespace CarpaClient.Common
 				else
 				{
 					Form.btnNext.DoClick();
+					return;
 				}
 			}
 			
