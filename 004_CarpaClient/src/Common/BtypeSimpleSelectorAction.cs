@@ -195,6 +195,7 @@ namespace CarpaClient.Common
             {
                 MessageBox.Show("只能选择最多50条记录");
                 e.Cancel = true;
+                return;
             }
             string oldidlist = "";
             IHashObject newRowData = (IHashObject)e.RowData;
@@ -222,11 +223,11 @@ namespace CarpaClient.Common
         /// </summary>
         public void doRowDbl_Click(object sender, EventArgs e)
         {
-            // In single mode, doRowDbClick already handles the row. The code below then runs again
-            // on the same row unless DoOk closed the dialog.
+            // In single mode, doRowDbClick handles the row on its own.
             if (PageParams.GetValue<string>("ifmult") != "True")
             {
                 doRowDbClick(sender, e);
+                return;
             }
             IHashObject selectedrow = Form.grid.SelectedRowData;
             if (selectedrow == null)
@@ -261,6 +262,7 @@ namespace CarpaClient.Common
                     return;
                 }
                 Form.btnNext.DoClick();
+                return;
             }
             IHashObject selectedrow = Form.grid.SelectedRowData;
             if (selectedrow == null)
