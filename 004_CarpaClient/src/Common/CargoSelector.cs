@@ -229,18 +229,18 @@ namespace CarpaClient.Common{
             string check = string.Empty;
             if (grid != null) return;
             if (Pack.stockEdit != null) {
-                // Value is converted with ToString directly, so the matching warehouse edit must
-                // hold a non-null value.
-                ktypeid = Pack.stockEdit.Value.ToString();
+                // A null Value leaves ktypeid empty, so the check below raises the
+                // warehouse error.
+                ktypeid = Pack.stockEdit.Value?.ToString();
             } else {
                 // Without a single warehouse edit, the direction is read from the edit's label
                 // text.
                 if (OwningEdit.Label.Contains("出库")) {
                     check = "出库";
-                    ktypeid = Pack.stockOutEdit.Value.ToString();
+                    ktypeid = Pack.stockOutEdit.Value?.ToString();
                 }else {
                     check = "入库";
-                    ktypeid = Pack.stockInEdit.Value.ToString();
+                    ktypeid = Pack.stockInEdit.Value?.ToString();
                 }
             }
             UIUtils.CheckError(String.IsNullOrEmpty(ktypeid), string.Format("请先选择{0}仓库！", check));
