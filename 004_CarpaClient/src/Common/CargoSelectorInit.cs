@@ -40,7 +40,7 @@ namespace CarpaClient.Common
         {
             XWSelectorEdit edit = OwningEdit;
             // A warehouse must be chosen first, because the cargo lookup is scoped by KTypeId.
-            UIUtils.CheckError(KTypeId == string.Empty, "请先选择仓库！");
+            UIUtils.CheckError(string.IsNullOrEmpty(KTypeId), "请先选择仓库！");
             // Typed text is passed as a filter only when the user pressed Enter after editing; a
             // plain button click opens the list unfiltered.
             string text = (edit.IsEnterPressed && edit.IsTextChanged) ? edit.Text : "";
