@@ -39,8 +39,8 @@ namespace CarpaClient.Common
         internal void doFilter(object sender, EventArgs e)
         {
             IHashObject queryParams = new HashObject();
-            // Throws if the search box value is null.
-            queryParams["search"] = this.Form.search.Value.ToString();
+            // A null search box value is sent as an empty search.
+            queryParams["search"] = (this.Form.search.Value ?? "").ToString();
             this.Form.grid.Pager.Refresh(queryParams);
         }
         #endregion
