@@ -114,7 +114,7 @@ namespace CarpaClient.Common
                 // returned directly as an account. The other leaf rows need a partner or other
                 // entity chosen first. A row with children never reaches this branch.
                 if (row.GetValue<int>("sonnum") <= 0 && ntypeid != "35" &&
-                ntypeid != "33" &&
+                ntypeid != "33" && ntypeid != "59" &&
                 row.GetValue<string>("usercode", "") != "2122" && 
                 ntypeid != "39" &&
                 ntypeid != "27" &&
