@@ -19,7 +19,7 @@ namespace CarpaClient.Common
         protected override void DoEnterPress(EnterPressEventArgs e)
         {
             // Enter opens the search page the same way the button does.
-            base.DoButtonClick();
+            DoButtonClick();
         }
 
         protected override void DoButtonClick()
