@@ -31,8 +31,15 @@ namespace CarpaClient.Common
             // Both dates are read before CopyTo so the order check below uses the values just
             // entered.
             IHashObject o = Form.SaveData();
-            DateTime startdate = Galbenia.Common.DateUtils.StrToDate(o["startdate"].ToString()).Value;
-            DateTime enddate = Galbenia.Common.DateUtils.StrToDate(o["enddate"].ToString()).Value;
+            var startValue = Galbenia.Common.DateUtils.StrToDate(Convert.ToString(o["startdate"]));
+            var endValue = Galbenia.Common.DateUtils.StrToDate(Convert.ToString(o["enddate"]));
+            if (startValue == null || endValue == null)
+            {
+                UIUtils.CheckAlert(true, "日期不能为空！");
+                return;
+            }
+            DateTime startdate = startValue.Value;
+            DateTime enddate = endValue.Value;
             o.CopyTo(PageParams);   
             // When the "assets" parameter is "1" a start date after the end date is accepted;
             // otherwise the form stays open until the range is fixed.
