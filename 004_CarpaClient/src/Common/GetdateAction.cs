@@ -16,12 +16,17 @@ namespace CarpaClient.Common
         }
         public void doConfirm(object sender, EventArgs e) {
             var dc = this.Form.SaveData();
-            // Both dates must parse; .Value throws if StrToDate returns null.
-            var startdate = DateUtils.StrToDate(dc["startdate"].ToString()).Value;
-            var enddate = DateUtils.StrToDate(dc["enddate"].ToString()).Value;
+            // Both dates must parse; StrToDate returns null when a date is empty or invalid.
+            var startdate = DateUtils.StrToDate(Convert.ToString(dc["startdate"]));
+            var enddate = DateUtils.StrToDate(Convert.ToString(dc["enddate"]));
             // The entered dates are copied back into PageParams before validation, so they persist
             // even when the range is refused.
             dc.CopyTo(this.PageParams);
+            if (startdate == null || enddate == null)
+            {
+                UIUtils.CheckAlert(true, "请输入正确的日期！");
+                return;
+            }
             // The dialog stays open on a start date after the end date; equal dates are accepted.
             if (startdate > enddate)
             {
