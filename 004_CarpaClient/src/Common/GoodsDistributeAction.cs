@@ -148,9 +148,9 @@ namespace CarpaClient.Common
             {
                 Form.btnPrev.IsEnabled = false;
             }
-            // Throws when no row is selected, because SelectedRowData is used without a null
-            // check.
-            int ksonnum= Form.grid.SelectedRowData.GetValue<int>("ksonnum");
+            // With no row selected, ksonnum is taken as 0 and the next button is disabled.
+            Carpa.Collections.IHashObject selRow = Form.grid.SelectedRowData;
+            int ksonnum = selRow == null ? 0 : selRow.GetValue<int>("ksonnum");
             if (ksonnum > 0)
             {
                 Form.btnNext.IsEnabled = true;
