@@ -96,7 +96,7 @@ namespace CarpaClient.Common
         {
             IFindGridRowStype stype = edit.Form.Action as IFindGridRowStype;
             // When the form has no Subsite control, a new empty edit supplies the value.
-            String stypeid = (edit.Form.FindControl<XWSelectorEdit>("Subsite") ?? new XWSelectorEdit()).Value.ToString();
+            String stypeid = Convert.ToString((edit.Form.FindControl<XWSelectorEdit>("Subsite") ?? new XWSelectorEdit()).Value);
 
             if (stype != null)
                 stypeid = GetGridRowStypeId(stype);
