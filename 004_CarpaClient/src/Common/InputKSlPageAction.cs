@@ -67,7 +67,11 @@ namespace CarpaClient.Common
         private void SLtype_EnterPress(object sender, EnterPressEventArgs e)
         {
             GraspXWSelectorEdit selector = sender as GraspXWSelectorEdit;
-            string sltypeid = selector.Value.ToString();
+            string sltypeid = Convert.ToString(selector.Value);
+            if (string.IsNullOrEmpty(sltypeid))
+            {
+                return;
+            }
             IHashObject sltypeObj = AppUtilsClient.GetbaseInfoCach("sltype", sltypeid);
             string ktypeid = sltypeObj.GetValue<string>("ktypeid", string.Empty);
             IHashObject ktypeObj = AppUtilsClient.GetbaseInfoCach("ktype", ktypeid);
