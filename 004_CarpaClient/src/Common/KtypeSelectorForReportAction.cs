@@ -129,10 +129,9 @@ namespace CarpaClient.Common {
                     action05.PageParams["isstypesingle"] = ServerContext["isstypesingle"];
                     action05.PageParams["stypeid"] = PageParams.GetValue<string>("stypeids", string.Empty);
                     // && binds tighter than ||, so this reads (single AND one id AND that id not
-                    // empty) OR (the raw list starts with an empty slot). It tests the array split
-                    // before packing, so a leading empty slot left by doCheckBox affects the
-                    // result.
-                    action05.PageParams["selectall"] = single && arrStockList.Length == 1 && arrStockList[0] != string.Empty || arrStockList.Length > 0 && arrStockList[0] == string.Empty;
+                    // empty) OR (the packed list is empty). It tests the packed list, so empty
+                    // slots left by doCheckBox do not affect the result.
+                    action05.PageParams["selectall"] = single && strStockList.Split(',').Length == 1 && strStockList != string.Empty || strStockList == string.Empty;
                     action05.ExecuteMDI(); 
                     break;
                     case "~/Service/PhysicalStock.gaml":
@@ -148,8 +147,8 @@ namespace CarpaClient.Common {
                     }
                     action06.PageParams["isstypesingle"] = ServerContext["isstypesingle"];
                     action06.PageParams["stypeid"] = PageParams.GetValue<string>("stypeids", string.Empty);
-                    // Same precedence and same pre-packing array as the StockStartBase case above.
-                    action06.PageParams["selectall"] = single && arrStockList.Length == 1 && arrStockList[0] != string.Empty || arrStockList.Length > 0 && arrStockList[0] == string.Empty;
+                    // Same precedence and same packed list as the StockStartBase case above.
+                    action06.PageParams["selectall"] = single && strStockList.Split(',').Length == 1 && strStockList != string.Empty || strStockList == string.Empty;
                     action06.ExecuteMDI(); 
                     break;
                     case "~/Repair/WxStockInitBase.gaml":
@@ -434,10 +433,10 @@ namespace CarpaClient.Common {
                     var action06 = ObjectFactory.Create<PageAction>(typeof(WxStockInitBaseAction));
                     action06.PageParams["typeid"] = "00000";
                     action06.PageParams["showptypeinfo"] = strShowptype;
-                    // Unlike the other cases in this method, this one passes the current ticked
-                    // list instead of an empty one.
-                    action06.PageParams["ktypeid"] = strStockList;
-                    action06.PageParams["ktypename"] = strStockListName;
+                    // Like the other cases in this method, this one passes an empty list for all
+                    // warehouses.
+                    action06.PageParams["ktypeid"] = "";
+                    action06.PageParams["ktypename"] = "";
                     action06.ExecuteMDI(); 
                     break;
                     case "~/Repair/WxStockStatusList.gaml":
