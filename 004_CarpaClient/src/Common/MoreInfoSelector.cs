@@ -35,7 +35,7 @@ namespace CarpaClient.Common
                 IHashObject checkedData = new PosInfoEditServiceProxy().ValidateData(list, this.OwningEdit.Selector.OwningGrid.Name, rowData.GetValue<string>("typeid", ""), currentCode);
                 if (checkedData.GetValue<int>("returnvalue", 0) == 0)
                 {
-                    for (int i = 0; i < this.OwningEdit.Selector.OwningGrid.RowCount; i++)
+                    for (int i = this.OwningEdit.Selector.OwningGrid.RowCount - 1; i >= 0; i--)
                     {
                         this.OwningEdit.Selector.OwningGrid.DeleteRow(0);
                     }
@@ -151,7 +151,7 @@ namespace CarpaClient.Common
                                 }
                             }
                         }
-                        for (int i = 0; i < this.OwningEdit.Selector.OwningGrid.RowCount; i++)
+                        for (int i = this.OwningEdit.Selector.OwningGrid.RowCount - 1; i >= 0; i--)
                         {
                             this.OwningEdit.Selector.OwningGrid.DeleteRow(0);
                         }
