@@ -138,9 +138,8 @@ namespace CarpaClient.Common
                 if (obj.GetValue<string>("atypeid") == "0000200006") //会员支付不计入总额
                 {
                     SaveTotal = FormatData.FormatTotal(FormatData.GetHashObject(obj, "total", 0m));
-                    // Rows after the member-card row are not counted toward the wallet checks. Its
-                    // position in the grid decides which rows are checked.
-                    break;
+                    // The member-card row itself is not counted toward the wallet checks.
+                    continue;
                 }
                 if (!string.IsNullOrEmpty(obj.GetValue<string>("wxmchid", ""))
                     && FormatData.GetHashObject(obj, "total", 0m) > 0)
