@@ -32,9 +32,9 @@ namespace CarpaClient.Common{
             // An empty field gets a default: blank in a scheme panel, otherwise the current user's
             // stype.
             if ((string.IsNullOrEmpty((string)this.OwningEdit.Form.DataController.GetValue(this.OwningEdit.DataField)))) {
-                // Tag is compared by reference with the "scheme" literal, so a string equal in
-                // value but a different instance will not match.
-                if (OwningEdit.Form.FindControl<VPanel>("schemePanel")!=null && OwningEdit.Form.FindControl<VPanel>("schemePanel").Tag==(object)"scheme") {
+                // Tag is compared by value with the "scheme" literal, so any string instance
+                // holding "scheme" will match.
+                if (OwningEdit.Form.FindControl<VPanel>("schemePanel")!=null && object.Equals(OwningEdit.Form.FindControl<VPanel>("schemePanel").Tag, "scheme")) {
                     this.OwningEdit.Form.DataController.SetValue(this.OwningEdit.DataField, "");
                     this.OwningEdit.Form.DataController.SetValue(this.OwningEdit.DisplayField, "");
                     this.OwningEdit.Value = "";
