@@ -126,12 +126,12 @@ namespace CarpaClient.Common
             if (Form.grid.SequenceSelectedItems!=null&&Form.grid.SequenceSelectedItems.Count!=0)
             {
                 // When rows were ticked in sequence, that list replaces selectedData, and the
-                // current row is added to it if it was not ticked.
+                // current row is added to it if it was not ticked and is a leaf row.
                 selectedData= Form.grid.SequenceSelectedItems;
             }
 
 
-            if (!Form.grid.SelectedRowSelected)  selectedData.Add(Form.grid.SelectedRowData);
+            if (!Form.grid.SelectedRowSelected && Form.grid.SelectedRowData != null && Form.grid.SelectedRowData["sonnum"].ToString() == "0")  selectedData.Add(Form.grid.SelectedRowData);
 
             Form.DoOk();
            
