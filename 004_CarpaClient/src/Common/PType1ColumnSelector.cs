@@ -26,6 +26,7 @@ namespace CarpaClient.Common
                 searchstr = editPtype.Text;
             else
                 searchstr = "";
+            filterstr = searchstr;
             editPtype.SelectorPageParams = PTypeSelectorParams.FillPTypeParamsNoneValid(searchstr, Pack, OwningColumn.DataField, OwningColumn.OwningGrid);
 
             string pageName = PTypeSelectorParams.GetSelectorPage(searchstr, Pack);
