@@ -392,12 +392,12 @@ namespace CarpaClient.Common
             if (BillType.SaleBill == Pack.BillType || BillType.DBCk == Pack.BillType)
             {
                 //销售单明细过滤控制
-                cargoktypeid = Pack.stockInEdit.Value.ToString();
+                cargoktypeid = Convert.ToString(Pack.stockInEdit.Value);
             }
             else if (BillType.DBRk == Pack.BillType)
             {
                 //销售单明细过滤控制
-                cargoktypeid = Pack.stockOutEdit.Value.ToString();
+                cargoktypeid = Convert.ToString(Pack.stockOutEdit.Value);
             }
         }
         /// <summary>
