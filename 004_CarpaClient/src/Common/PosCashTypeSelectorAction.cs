@@ -46,9 +46,9 @@ namespace CarpaClient.Common
         /// <param name="e"></param>
         public void doFilter(object sender, EventArgs e)
         {
-            // Form.filter.Value is called with ToString directly, so an empty filter box that
-            // yields null throws here.
-            string filter=Form.filter.Value.ToString();
+            // Form.filter.Value is converted with Convert.ToString, so an empty filter box that
+            // yields null becomes an empty string.
+            string filter=Convert.ToString(Form.filter.Value);
             IHashObject pageParams = new HashObject();
             pageParams["filter"] = filter;
             Form.grid.Pager.Refresh(pageParams);

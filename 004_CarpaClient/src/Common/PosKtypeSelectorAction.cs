@@ -96,7 +96,7 @@ namespace CarpaClient.Common
         //根据输入过滤返回
         public void doFilter(object sender, EventArgs e)
         {
-            string filtertext = Form.filter.Value.ToString();
+            string filtertext = Convert.ToString(Form.filter.Value);
             XWPrevLayerButton pre = Form.btnPre;
             XWNextLayerButton next = Form.btnNext;
             // Navigation is only meaningful for an unfiltered tree. Clearing the filter also

@@ -286,7 +286,7 @@ namespace CarpaClient.Common
 
         public void doFilter(object sender, EventArgs e)
         {
-            var filterstr = Form.filter.Value.ToString();
+            var filterstr = Convert.ToString(Form.filter.Value);
 
             var btnPre = this.Form.btnPre;//上一个档案
             var btnNext = this.Form.btnNext;//下一个档案

@@ -112,7 +112,7 @@ namespace CarpaClient.Common
 		/// <param name="e"></param>
 		internal void doFilter(object sender, System.EventArgs e)
 		{
-			string filterdata = Form.filter.Value.ToString();
+			string filterdata = Convert.ToString(Form.filter.Value);
 			_SetBtnIsVisible(string.IsNullOrEmpty(filterdata));
 			IHashObject parm = new HashObject();
 			parm["filter"] = filterdata;
