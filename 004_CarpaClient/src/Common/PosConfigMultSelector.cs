@@ -34,7 +34,7 @@ namespace CarpaClient.Common
             SelectorEdit edit = this.OwningEdit;
             // When IfSType is set, a branch must be chosen first; CheckError with true is expected
             // to stop the flow here.
-            if (string.IsNullOrEmpty((((XWSelectorEdit)edit.Form.FindControl("Subsite")).Value.ToString())) && SysData.IfSType)
+            if (SysData.IfSType && string.IsNullOrEmpty(System.Convert.ToString(((XWSelectorEdit)edit.Form.FindControl("Subsite")).Value)))
             {
                 UIUtils.CheckError(true, "请先选择分支机构再选择POS终端！");
             }
@@ -65,7 +65,7 @@ namespace CarpaClient.Common
         protected override void DoButtonClick()
         {
             SelectorEdit edit = this.OwningEdit;
-            if (string.IsNullOrEmpty((((XWSelectorEdit)edit.Form.FindControl("Subsite")).Value.ToString())) && SysData.IfSType)
+            if (SysData.IfSType && string.IsNullOrEmpty(System.Convert.ToString(((XWSelectorEdit)edit.Form.FindControl("Subsite")).Value)))
             {
                 UIUtils.CheckError(true, "请先选择分支机构再选择POS终端！");
             }
