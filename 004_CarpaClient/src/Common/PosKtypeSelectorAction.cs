@@ -137,8 +137,9 @@ namespace CarpaClient.Common
         {
             IHashObject selectedrow = Form.grid.SelectedRowData;
             // This tags the selected row so the shared add routine knows the request comes from
-            // this selector. The row must not be null here.
-            selectedrow["posktypeadd"] = "1";
+            // this selector. With no row selected, the add runs untagged in the current layer.
+            if (selectedrow != null)
+                selectedrow["posktypeadd"] = "1";
             BaseUtilsClient.doAddBaseInfo(Form, selectedrow, "Stock");
 
         }
