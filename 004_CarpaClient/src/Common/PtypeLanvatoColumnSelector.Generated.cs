@@ -71,7 +71,7 @@ namespace CarpaClient.Common
                     ? OwningEdit.Form.FindControl<XWSelectorEdit>(
                         "Denominated").Value
                     : "";
-            string typeid = selectedRowData.GetValue<string>("typeid", "");
+            string typeid = selectedRowData != null ? selectedRowData.GetValue<string>("typeid", "") : "";
             pageParam["cid"] =
                 OwningEdit.Form.FindControl<DropDownEdit>(
                     "Currency") != null
@@ -171,7 +171,7 @@ namespace CarpaClient.Common
                     ? OwningEdit.Form.FindControl<XWSelectorEdit>(
                         "Denominated").Value
                     : "";
-            string typeid = selectedRowData.GetValue<string>("typeid", "");
+            string typeid = selectedRowData != null ? selectedRowData.GetValue<string>("typeid", "") : "";
             pageParams["cid"] =
                 OwningEdit.Form.FindControl<DropDownEdit>(
                     "Currency") != null
