@@ -86,7 +86,7 @@ namespace CarpaClient.Common
                 Form.grid.FindColumn("factqty").IsVisible=false;
                 Form.RedTip.IsVisible = false;
             }
-            bool stockvisable = (PageParams.GetValue<string>("stockvisable", "") ?? "true").ToLower() == "true";
+            bool stockvisable = (PageParams.GetValue<string>("stockvisable", "true") ?? "true").ToLower() == "true";
             Form.grid.FindColumn("qty").IsVisible = stockvisable && Form.grid.FindColumn("qty").IsVisible;
             QpIsVisible();
             Form.grid.LayerChanging += new EventHandler<XWGridLayerChangingEventArgs>(grid_LayerChanging);
@@ -476,10 +476,13 @@ namespace CarpaClient.Common
         /// <param name="e"></param>
         public void doRowDbl_Click(object sender, EventArgs e)
         {
-            // In single mode, doRowDbClick handles the row first and may close the dialog. The
-            // code below then runs as well and can act on the same row a second time.
+            // In single mode, doRowDbClick handles the row and may close the dialog; the code
+            // below runs only in multi-select mode.
             if (PageParams.GetValue<string>("ifmult") != "True")
+            {
                 doRowDbClick(sender, e);
+                return;
+            }
 
             IHashObject pt = Form.grid.SelectedRowData;
             if (pt == null)
@@ -513,6 +516,7 @@ namespace CarpaClient.Common
                 else
                 {
                     Form.btnNext.DoClick();
+                    return;
                 }
             }
             IHashObject temp = Form.grid.SelectedRowData;

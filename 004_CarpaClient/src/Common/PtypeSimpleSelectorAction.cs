@@ -317,8 +317,7 @@ namespace CarpaClient.Common
         {
             if (this.Form.grid.SelectedRowData == null)//如果没有值，直接返回
                 return;
-            // Single mode returns a leaf at once. A category is stepped into, and control then
-            // falls through to the shared handling on the newly selected row.
+            // Single mode returns a leaf at once, or steps into a category and stops there.
             if (this.PageParams.GetValue<string>("ifmult") != "True")
             {
                 //如果选择的层不是叶子节点，就不能继续了
@@ -331,6 +330,7 @@ namespace CarpaClient.Common
                 else
                 {
                     this.Form.btnNext.DoClick();
+                    return;
                 }
             }
             IHashObject row = this.Form.grid.SelectedRowData;
