@@ -265,6 +265,7 @@ namespace CarpaClient.Common
             {
                 MessageBox.Show("只能选择最多50条记录");
                 e.Cancel = true;
+                return;
             }
             string strMsg = "";
             IHashObject row = (IHashObject)e.RowData;
@@ -299,6 +300,7 @@ namespace CarpaClient.Common
             if (this.PageParams.GetValue<string>("ifmult") != "True")
             {
                 doRowDbClick(sender, e);
+                return;
             }
             if (this.Form.grid.SelectedRowData == null)
                 return;
