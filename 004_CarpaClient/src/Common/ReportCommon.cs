@@ -1846,9 +1846,9 @@ namespace CarpaClient.Common
                 return "";
             }
             string szTypeId = typeid;
-            // With || this condition holds for every non-null string, so any typeid loses its last
-            // five characters. Strings shorter than five throw.
-            if (typeid != "" || typeid != "00000")
+            // Ids other than empty and the root "00000" that have at least five characters lose
+            // their last five characters.
+            if (typeid != "" && typeid != "00000" && typeid.Length >= 5)
             {
                 szTypeId = typeid.Substring(0, typeid.Length - 5);
             }
