@@ -63,7 +63,7 @@ namespace CarpaClient.Common
             // which case it stays empty. A tag of "SelectSaleBill" also leaves it empty.
             if (string.IsNullOrEmpty((string)this.OwningEdit.Form.DataController.GetValue(this.OwningEdit.DataField)))
             {
-                if ((this.OwningEdit.Form.FindControl<VPanel>("schemePanel") ?? new VPanel()).Tag == "scheme")
+                if ("scheme".Equals((this.OwningEdit.Form.FindControl<VPanel>("schemePanel") ?? new VPanel()).Tag))
                 {
                     this.OwningEdit.Form.DataController.SetValue(this.OwningEdit.DataField, "");
                     this.OwningEdit.Form.DataController.SetValue(((Galbenia.Windows.Controls.SelectorEdit)this.OwningEdit).DisplayField, "");
