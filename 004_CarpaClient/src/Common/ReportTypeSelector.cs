@@ -465,9 +465,19 @@ namespace CarpaClient.Common
             if (types.Contains(string.Format(",{0},", nn.GetValue<string>("typeid", ""))))//已存在
             {
                 if (type == "1")
+                {
                     UIUtils.CheckAlert(true, nn.GetValue<string>("fullname") + "商品已经存在！");
+                    e.FocusNext = false;
+                    e.Cancel = true;
+                    return 1;
+                }
                 else if (type == "3")
+                {
                     UIUtils.CheckAlert(true, nn.GetValue<string>("fullname") + "提成人已经存在！");
+                    e.FocusNext = false;
+                    e.Cancel = true;
+                    return 1;
+                }
                 else if (type == "99" && (obj.Value).ToString() != "2")//新增只允许累加
                 {
                     UIUtils.CheckAlert(true, nn.GetValue<string>("fullname") + "已经存在！");
