@@ -40,8 +40,8 @@ namespace CarpaClient.Common
                 }
                 // The trailing separator is dropped. An empty result has no trailing separator to
                 // drop.
-                s.Remove(s.Length - 1, 1);
-                b.Remove(b.Length - 1, 1);
+                if (s.Length > 0) s.Remove(s.Length - 1, 1);
+                if (b.Length > 0) b.Remove(b.Length - 1, 1);
                 SetSelectorEdit(this.OwningEdit, s.ToString(), b.ToString());
                 return r;
             }
