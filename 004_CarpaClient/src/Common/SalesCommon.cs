@@ -309,6 +309,7 @@ namespace CarpaClient.Common
                 if (string.IsNullOrEmpty(row.GetValue<string>(key, "")))
                 {
                     (grid as DataGrid).DeleteSelectedRow();
+                    break;
                 }
             }
         }
