@@ -309,7 +309,7 @@ namespace CarpaClient.Common {
                 ((XWBaseInfoColumn)(this.Form.grid).Columns[2]).IsVisible = true;
                 ((XWBaseInfoColumn)(this.Form.grid).Columns[3]).IsVisible = false;
             }
-            if (this.PageParams["strflag"].ToString().ToUpper() == "WCI")
+            else if (this.PageParams["strflag"].ToString().ToUpper() == "WCI")
             {//往来实体资料
                 ((XWBaseInfoColumn)(this.Form.grid).Columns[1]).IsVisible = false;
                 ((XWBaseInfoColumn)(this.Form.grid).Columns[2]).IsVisible = false;
@@ -469,6 +469,7 @@ namespace CarpaClient.Common {
             // A new query makes the previously checked ids meaningless, so the selection is
             // cleared before the grid rebinds.
             strStockList = string.Empty;            
+            li = new HashObjectList();
             string a = string.Empty;
             // The query is cloned so the pager's own parameters are not changed until Refresh
             // applies them.
@@ -518,6 +519,7 @@ namespace CarpaClient.Common {
         private void dofilter() {
             // Filtering replaces the rows, so the checked ids are cleared.
             strStockList = string.Empty;
+            li = new HashObjectList();
             string strbaseid = string.Empty;
             string strfilter = string.Empty;
             string t = Convert.ToString(this.Form.filter.Value);
@@ -540,8 +542,8 @@ namespace CarpaClient.Common {
         public void doFormLoaded(object sender, EventArgs e) {
             // The "select all" and "add category" buttons exist only in the "newtcbill" mode.
             if (string.IsNullOrEmpty(this.PageParams.GetValue<string>("newtcbill", ""))) {
-                this.Form.btnPre.IsVisible = string.IsNullOrEmpty(this.PageParams["filterstr"].ToString());
-                this.Form.btnNext.IsVisible = string.IsNullOrEmpty(this.PageParams["filterstr"].ToString());
+                this.Form.btnPre.IsVisible = string.IsNullOrEmpty(this.PageParams.GetValue<string>("filterstr"));
+                this.Form.btnNext.IsVisible = string.IsNullOrEmpty(this.PageParams.GetValue<string>("filterstr"));
                 this.Form.btnAll.IsVisible = false;
                 this.Form.btnAddType.IsVisible = false;
             }
