@@ -57,7 +57,8 @@ namespace CarpaClient.Common
         {     
             //重查的时候  应该把最初的选中的数据去掉            
             strStockList = string.Empty;
-            string strExp = ((Form.filter as EditControl).Value).ToString();
+            li.Clear();
+            string strExp = System.Convert.ToString((Form.filter as EditControl).Value);
             if (PageParams.GetValue<string>("newtcbill", "") == null || PageParams.GetValue<string>("newtcbill", "") == "")
             {
                 // Layer navigation only makes sense on the unfiltered tree, so Next/Previous show
@@ -209,6 +210,11 @@ namespace CarpaClient.Common
                             {
                                 strCheck += ",";
                                 strCheckName += "◆";
+                                for (int j = li.Count - 1; j >= 0; j--)
+                                {
+                                    if (((IHashObject)li[j])["typeid"].ToString() == strsGroup[i])
+                                        li.RemoveAt(j);
+                                }
                             }
                             else
                             {
