@@ -62,12 +62,14 @@ namespace CarpaClient.Common
         {
             IHashObject drv = Form.grid.SelectedRowData;
             if (drv == null) return;
-            // A row with children is first stepped into, then doConfirm still runs on whatever row
-            // is selected afterwards; for ZC and SR that may step in again.
+            // A row with children is stepped into; any other row is confirmed through doConfirm.
             if (drv.ContainsKey("sonnum"))
             {
                 if (Convert.ToInt32(drv["sonnum"].ToString()) > 0)
+                {
                     Form.btnNext.DoClick();
+                    return;
+                }
             }
             doConfirm(sender, e);
         }
@@ -83,7 +85,10 @@ namespace CarpaClient.Common
                 // Unlike the double-click path, the raw value is converted without ToString, so a
                 // non-numeric type here would throw differently.
                 if (Convert.ToInt32(drv["sonnum"]) > 0)
+                {
                     Form.btnNext.DoClick();
+                    return;
+                }
             }
 
             doConfirm(sender, e);
@@ -103,16 +108,16 @@ namespace CarpaClient.Common
             #endregion
 
             #region 文控参数配置
-            // This block runs after the "P" block and its else branch resets columns 0 to 2, so
-            // the "P" visibility settings never survive; only WCI differs from the default of
-            // column 0.
+            // This block runs after the "P" block and its else branch resets columns 0 to 2 for
+            // flags other than "P", so the "P" visibility settings survive; only WCI and P differ
+            // from the default of column 0.
             if (PageParams["strflag"].ToString().ToUpper() == "WCI")
             {
                 Form.grid.Columns[0].IsVisible = false;
                 Form.grid.Columns[1].IsVisible = false;
                 Form.grid.Columns[2].IsVisible = true;
             }
-            else
+            else if (PageParams["strflag"].ToString().ToUpper() != "P")
             {
                 Form.grid.Columns[0].IsVisible = true;
                 Form.grid.Columns[1].IsVisible = false;
