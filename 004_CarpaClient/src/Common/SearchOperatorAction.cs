@@ -43,8 +43,8 @@ namespace CarpaClient.Common
 			IHashObject row = Form.grid.SelectedRowData;
 			// With no selected row, RowData stays empty and the dialog stays open.
 			if(row == null) return;
-			// RowData becomes the grid's own row object, so later changes to it show in that row.
-			RowData = row;
+			// RowData is a separate object holding copies of the row's values.
+			RowData = new HashObject();
 			RowData["typeid"] = row["typeid"];
 			RowData["usercode"] = row["usercode"];
 			RowData["fullname"] = row["fullname"];
