@@ -97,7 +97,7 @@ namespace CarpaClient.Common
                         // Valuename is reset before the loop, so a second OK on the same action
                         // does not append to the earlier text.
                         if (Form.grid.Columns[i].Caption != "账面库存")
-                            Valuename += row[Form.grid.Columns[i].Caption].ToString() + "/";
+                            Valuename += Convert.ToString(row[Form.grid.Columns[i].Caption]) + "/";
                     }
                     if (Valuename.Length > 0)
                     {
