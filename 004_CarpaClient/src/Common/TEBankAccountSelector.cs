@@ -62,11 +62,11 @@ namespace CarpaClient.Common
             IHashObject parms = XWSelectorEdit.ParseParams(OwningEdit.Params) ?? new HashObject();
             IHashObject options = parms;
 
-            // With "checkstype" = 1 a branch must be chosen first. A missing "stypeid" would throw
-            // on Trim.
+            // With "checkstype" = 1 a branch must be chosen first. A missing "stypeid" counts
+            // as empty.
             if (options.ContainsKey("checkstype") && options.GetValue<int>("checkstype", 0) == 1)
             {
-                UIUtils.CheckError(string.IsNullOrEmpty(billhead.GetValue<string>("stypeid").Trim()), "请选择分支机构！");
+                UIUtils.CheckError(string.IsNullOrEmpty((billhead.GetValue<string>("stypeid") ?? string.Empty).Trim()), "请选择分支机构！");
             }
 
             string searcht = string.Empty;
