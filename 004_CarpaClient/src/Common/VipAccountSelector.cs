@@ -85,7 +85,7 @@ namespace CarpaClient.Common
             // When the form has no cid, "0" is sent.
             e.SelectorPageParams["cid"] = e.Form.SaveData().GetValue("cid", "0");
             e.SelectorPageParams["filter"] = filter;
-            e.SelectorPageParams["stypeid"] = e.Form.FindControl<XWSelectorEdit>("Subsite").Value;
+            e.SelectorPageParams["stypeid"] = e.Form.FindControl<XWSelectorEdit>("Subsite")?.Value;
             e.SelectorPageParams["denominated"] = e.Form.SaveData().GetValue("btypeid", "");
             // The page is set last so that it opens with all parameters above already filled.
             e.SelectorPage = RequirePageName();
