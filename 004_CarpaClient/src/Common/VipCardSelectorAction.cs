@@ -31,8 +31,8 @@ namespace CarpaClient.Common
         {
             bool flag = (bool) e.Value;
             IHashObject rowData = (HashObject) e.RowData;
-            // Contains compares row objects, while removal compares vipcardid strings.
-            if (flag && !this.ReturnRowDataList.Contains(rowData))
+            // Both the presence check and removal compare vipcardid strings.
+            if (flag && !this.ContainsCard(rowData))
             {
                 this.ReturnRowDataList.Add(rowData);
             }
@@ -49,6 +49,18 @@ namespace CarpaClient.Common
                     }
                 }
             }
+        }
+
+        private bool ContainsCard(IHashObject rowData)
+        {
+            foreach (HashObject obj2 in (IEnumerable) this.ReturnRowDataList)
+            {
+                if (obj2["vipcardid"].ToString() == rowData["vipcardid"].ToString())
+                {
+                    return true;
+                }
+            }
+            return false;
         }
 
         public void doGridEnterPress(object sender, EventArgs e)
