@@ -28,6 +28,7 @@ namespace CarpaClient.Controls
          typeof(BLNTotalControl),
          null);
         bool isBLTotalDel = false;
+        bool isSettingValue = false;
         bool isFocus = false;
         public bool NewReadOnly = false;
         /// <summary>
@@ -49,7 +50,7 @@ namespace CarpaClient.Controls
                 block.TextChanged += (sender, e)=> {
                     if (string.IsNullOrEmpty(block.Text))
                     {
-                        if (isFocus)
+                        if (isFocus && !isSettingValue)
                         {
                             isBLTotalDel = true;
                             TextBox_KeyDown(sender, null);
@@ -147,6 +148,7 @@ namespace CarpaClient.Controls
             set
             {
                 this.internalValue = value;
+                isSettingValue = true;
                 if (!value.HasValue)
                 {
                     this.LeftText = new List<string>();
@@ -196,6 +198,7 @@ namespace CarpaClient.Controls
                                 this.tx12.Text = "0";
                             }
                 }
+                isSettingValue = false;
             }
         }
 
@@ -260,7 +263,7 @@ namespace CarpaClient.Controls
                     // A minus is accepted only once in the whole-digit list.
                     if ((Key.NumPad0 <= f && f <= Key.NumPad9)
                         || (Key.D0 <= f && f <= Key.D9)
-                        || ((f == Key.Subtract) && (!LeftText.Contains("-")))
+                        || ((f == Key.Subtract) && currentIndex <= 10 && (!LeftText.Contains("-")))
                         )
                     {
                         if (f == Key.Subtract)
