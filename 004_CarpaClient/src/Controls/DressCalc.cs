@@ -68,8 +68,9 @@ namespace CarpaClient.Controls
             else
             {
                 big = Convert.ToDecimal(System.Math.Floor(ho.GetValue<double>(DressClientSettings.DoubleUnitQtySum2)));
-                // A zero rate makes this division throw.
-                small = (ho.GetValue<decimal>(DressClientSettings.DoubleUnitQtySum2) - big) / ho.GetValue<decimal>(DressClientSettings.DoubleUnitRateField);
+                // A zero rate leaves the fractional part at 0 instead of dividing.
+                decimal unitRate = ho.GetValue<decimal>(DressClientSettings.DoubleUnitRateField);
+                small = unitRate == 0 ? 0M : (ho.GetValue<decimal>(DressClientSettings.DoubleUnitQtySum2) - big) / unitRate;
                 dbUnitMark = String.Format("{0}{1}{2}{3}", big.ToString(), ho.GetValue<string>(DressClientSettings.DoubleUnit2Field), _GetDigitsValue(small, DressClientSettings.QtyField).ToString(), ho.GetValue<string>("unit1"));
             }
             return dbUnitMark;

@@ -65,5 +65,22 @@ namespace Tests.Client.Controls
             // the gap between the discount total and the net total becomes the adjustment
             Assert.Equal(2.65m, row.GetValue<decimal>("convert"));
         }
+
+        [Fact]
+        public void AQtyChangeOnALineWithAZeroUnitRateStillTotalsTheLine()
+        {
+            // the field names GoodsBillBase gives the two-unit columns
+            DressClientSettings.DoubleUnitRateField = "unitrate";
+            DressClientSettings.DoubleUnit2Field = "unit2";
+            DressClientSettings.DoubleUnitQtySum2 = "qtysum2";
+            DressClientSettings.DoubleUnitMark = "unitmark";
+            var row = new HashObject();
+            row["qty"] = 3m;
+            row["price"] = 2m;
+            row["unitrate"] = 0m;
+            Calc().QtyChange(row);
+            Assert.Equal(0m, row.GetValue<decimal>("qtysum2"));
+            Assert.Equal(6m, row.GetValue<decimal>("total"));
+        }
     }
 }
