@@ -391,6 +391,7 @@ namespace CarpaClient.Controls {
                     IList<string> codes = rowData.GetValue<IList<string>>(DressClientSettings.UniqueCodeField, new List<string>()) ?? new List<string>();
                     codes.Add(code);
                     rowData[DressClientSettings.UniqueCodeField] = codes;
+                    return true;
                 }
             }
             return false;
@@ -442,6 +443,7 @@ namespace CarpaClient.Controls {
                             , hoUnique.GetValue<int>(DressClientSettings.SizeIdField));
                         hoColorSize[DressClientSettings.QtyField] = hoColorSize.GetValue<decimal>(DressClientSettings.QtyField) - 1;
                         rowData[DressClientSettings.QtyField] = rowData.GetValue<decimal>(DressClientSettings.QtyField) - 1;
+                        return true;
                     }
                 }
                 return false;
@@ -2492,7 +2494,6 @@ namespace CarpaClient.Controls {
                     hoTarget = dataList[i + 1] as IHashObject;
                 }
                 newList.Add(hoSource);
-                i++;
             }
             return newList;
         }
@@ -2517,7 +2518,6 @@ namespace CarpaClient.Controls {
                     hoTarget = colorList[i + 1] as IHashObject;
                 }
                 newList.Add(hoSource);
-                i++;
             }
             return newList;
         }
@@ -2686,7 +2686,7 @@ namespace CarpaClient.Controls {
         private bool _CorrectFieldTotal(IHashObject hoLastLayer, IList list, string fieldName) {
             IHashObject maxColor = null;
             decimal sum = 0;
-            decimal maxValue = -1;
+            decimal maxValue = decimal.MinValue;
             foreach (IHashObject ho in list) {
                 decimal value = ho.GetValue<decimal>(fieldName);
                 sum += value;
