@@ -89,7 +89,7 @@ namespace CarpaClient.Controls
             }
             // When every header position is in emptySizeList, there is nothing left to show, and
             // the columns are not expanded.
-            if (list.Count == emptySizeList.Count)
+            if (expandColumns.Keys.All(k => Enumerable.Range(0, list.Count).All(n => emptySizeList.Contains(string.Format("{0}_{1}", k, n)))))
                 return;
 
             int i = 1;
@@ -932,8 +932,9 @@ namespace CarpaClient.Controls
         private static void _MergeSizeList(IList<string> targetList, IList<string> sourceList)
         {
             // When the source group is longer, the extra header cells are first padded with as
-            // many newlines as cell 0 already holds, so the new name lands on the same line as in
-            // the other columns.
+            // many newlines as cell 0 already holds, then get the line break the other cells get,
+            // so the new name lands on the same line as in the other columns.
+            int oldCount = targetList.Count;
             int c = sourceList.Count - targetList.Count;
             // 填充targetList不够的列
             for (int i = 0; i < c; i++)
@@ -945,7 +946,7 @@ namespace CarpaClient.Controls
             for (int i = 0; i < targetList.Count; i++)
             {
                 string s = string.Empty;
-                if (!string.IsNullOrEmpty(targetList[i]))
+                if (!string.IsNullOrEmpty(targetList[i]) || (i >= oldCount && oldCount > 0))
                 {
                     s = Environment.NewLine;
                 }
