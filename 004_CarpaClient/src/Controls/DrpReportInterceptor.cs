@@ -708,6 +708,7 @@ namespace CarpaClient.Controls
             // The header list is extended first so that every source size has a cell. Each new
             // cell gets as many line breaks as cell 0 already holds, so stacked lines stay level
             // across cells.
+            int oldCount = targetList.Count;
             int nLen = sourceList.Count - targetList.Count;
             for (int index = 0; index < nLen; index++)
             {
@@ -718,11 +719,12 @@ namespace CarpaClient.Controls
             for (int index = 0; index < targetList.Count; index++)
             {
                 string value = string.Empty;
-                // A non-empty cell gets a line break before the next list's name, so each
+                // A non-empty cell, or a cell added here after earlier lists, gets a line break
+                // before the next list's name, so each
                 // product's size list becomes one more line in every header cell. Cells past the
                 // end of the source get a full-width space, which keeps the line present for
                 // alignment.
-                if (!string.IsNullOrEmpty(targetList[index]))
+                if (!string.IsNullOrEmpty(targetList[index]) || (index >= oldCount && oldCount > 0))
                 {
                     value = Environment.NewLine;
                 }
