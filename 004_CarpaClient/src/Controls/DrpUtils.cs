@@ -28,14 +28,13 @@ namespace CarpaClient.Controls
         }
 
         /// <summary>
-        /// When exactly one child field is passed it is discarded and the empty collection is used.
-        /// That case then matches any distributing field, because the single-string overload is
-        /// chosen for direct one-argument calls.
+        /// When no child field is passed the empty collection is used.
+        /// That case then matches any distributing field.
         /// </summary>
         public static bool IsDistributingField(string field, params string[] childFields)
         {
             ICollection<string> childFieldCollection = new List<string>();
-            if (childFields == null || childFields.Length == 1)
+            if (childFields == null || childFields.Length == 0)
             {
                 return IsDistributingField(field, childFieldCollection);
             }
