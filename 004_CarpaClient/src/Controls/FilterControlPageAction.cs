@@ -39,6 +39,14 @@ namespace CarpaClient.Controls
         public void dook(object sender, EventArgs e)
         {
             System.Collections.IList li = this.Form.Grid.SequenceSelectedItems;
+            // All date values are checked before any row is changed or added.
+            for (int i = 0; i < li.Count; i++)
+            {
+                Carpa.Collections.HashObject row = (Carpa.Collections.HashObject)li[i];
+                DateTime parsed;
+                if (row.GetValue<string>("comment") != null && row.GetValue<string>("namelist") == "4")
+                    UIUtils.CheckError(!DateTime.TryParse(row.GetValue<string>("comment"), out parsed), "不是一个有效的日期类型");
+            }
             // Rows are read in the order they were selected.
             for (int i = 0; i < li.Count; i++)
             {
@@ -56,8 +64,8 @@ namespace CarpaClient.Controls
                 
                 }
                 // For the date field the text is rewritten as a short date; if no text was given,
-                // dt stays DateTime.MinValue and that value is written.
-                if (hashvalue.GetValue<string>("namelist") == "4")
+                // the value is left empty.
+                if (hashvalue.GetValue<string>("namelist") == "4" && !string.IsNullOrEmpty(hashvalue.GetValue<string>("comment")))
                     hashvalue["comment"] = dt.ToShortDateString();
 
                 // A row counts only when field, operator and value are all filled; others are
