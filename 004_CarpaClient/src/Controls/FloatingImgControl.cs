@@ -11,6 +11,7 @@ namespace CarpaClient.Controls
     {
         Form form;
         Canvas canvas;
+        private Galbenia.Windows.Controls.Image lastImg;
         public String ImgUrl { get; set; }
         public double FloatPointX { get; set; }
         public double FloatPointY { get; set; }
@@ -27,9 +28,10 @@ namespace CarpaClient.Controls
             set
             {
                 isVisible = value;
-                if (!IsVisible)
+                Canvas templateCanvas = this.GetTemplateChild("imgcanvas") as Canvas;
+                if (!IsVisible && templateCanvas != null)
                 {
-                    (this.GetTemplateChild("imgcanvas") as Canvas).Visibility = System.Windows.Visibility.Collapsed;
+                    templateCanvas.Visibility = System.Windows.Visibility.Collapsed;
                 }
             }
         }
@@ -84,7 +86,12 @@ namespace CarpaClient.Controls
             }
             img.Url = ImgUrl;
 
-            // A new Image is added on each call, so every measure pass adds another image.
+            // The image from the previous call is removed, so each measure pass leaves one image.
+            if (lastImg != null)
+            {
+                canvas.Children.Remove(lastImg);
+            }
+            lastImg = img;
             canvas.Children.Add(img);
             if (ReferenceName != null && ReferenceName != "")
             {
