@@ -182,11 +182,10 @@ namespace CarpaClient.Controls
         {
             foreach (string field in fields)
             {
-                // When the source lacks a field, null is written into the source and the target
-                // keeps its existing value for that field.
+                // When the source lacks a field, null is written into the target for that field.
                 if (!hoSource.ContainsKey(field))
                 {
-                    hoSource[field] = null;
+                    hoTarget[field] = null;
                 }
                 else
                     hoTarget[field] = hoSource[field];
