@@ -337,7 +337,7 @@ namespace CarpaClient.Controls
             // The image and root share a fixed 437 x 220 size. GetMargin and the drop test both
             // depend on root.Width and root.Height matching the picture.
             imgPhoto.UrlKind = UrlKind.Absolute;
-            ImageSource = "~/images/testimg.png";
+            ImageSource = this.imgurl ?? "~/images/testimg.png";
             this.imgPhoto.Width = 437;
             this.imgPhoto.Height = 220;
             root.Width = 437;
@@ -593,8 +593,9 @@ namespace CarpaClient.Controls
             {
                 // The position is rounded to four decimals through a format round trip. For
                 // example, 100/437 becomes 0.2288.
-                DragMarkerItem.PointX = double.Parse((beginX / root.Width).ToString("0.0000"));
-                DragMarkerItem.PointY = double.Parse((beginY / root.Height).ToString("0.0000"));
+                Matrix dm = (DragMarkerItem.RenderTransform as MatrixTransform).Matrix;
+                DragMarkerItem.PointX = double.Parse(((DragMarkerItem.Margin.Left + dm.OffsetX) / root.Width).ToString("0.0000"));
+                DragMarkerItem.PointY = double.Parse(((DragMarkerItem.Margin.Top + dm.OffsetY) / root.Height).ToString("0.0000"));
 
                 IsInMap = false;
                 IsDrag = false;
