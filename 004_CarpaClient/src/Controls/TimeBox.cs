@@ -309,9 +309,10 @@ namespace CarpaClient.Controls
             {
                 BtDownClick(sender, new EventArgs());
             }
-            else if ((args.Key < Key.D0 || args.Key > Key.D9)
+            else if (((args.Key < Key.D0 || args.Key > Key.D9)
                 && (args.Key < Key.NumPad0 || args.Key > Key.NumPad9)
                 && !Key.Delete.Equals(args.Key))
+                || ((Keyboard.Modifiers & ModifierKeys.Shift) == ModifierKeys.Shift && !Key.Delete.Equals(args.Key)))
             {
                 args.Handled = true;
                 return;
@@ -673,8 +674,8 @@ namespace CarpaClient.Controls
         void IDataBoundControl.DataBind(IFormDataController dataController)
         {
             timeValue = "";
-            if (dataController.GetValue(MainComponentDataField) == null) return;
-            if (dataController.GetValue(MainComponentDataField).ToString() == "")
+            if (!string.IsNullOrEmpty(MainComponentDataField) && dataController.GetValue(MainComponentDataField) == null) return;
+            if (!string.IsNullOrEmpty(MainComponentDataField) && dataController.GetValue(MainComponentDataField).ToString() == "")
             {//由于主数据源没有从数据库中读到值，加载时应该设为空
                 // "::" is the marker Init checks for to clear the three boxes instead of filling
                 // in the current time. SetValue(string) would throw on it, because its parts are
