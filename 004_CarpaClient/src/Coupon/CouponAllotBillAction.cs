@@ -25,7 +25,7 @@ namespace CarpaClient.Coupon
             base.Initialize();
             // The current source warehouse is remembered so the value can be restored if the user
             // cancels a warehouse change that would clear the coupon codes.
-            beforModifyoutktypeid = Form.StockOut.Value.ToString();
+            beforModifyoutktypeid = Convert.ToString(Form.StockOut.Value);
             beforModifyoutkfullname = Form.StockOut.Text;
         }
 
