@@ -1135,7 +1135,7 @@ namespace CarpaClient.Coupon
             IList details = bill.GetValue<HashObjectList>("details");
             // Only the main details grid is checked here. The row number shown to the user is
             // 1-based.
-            for (int i = 0; i < details.Count; i++)
+            for (int i = 0; details != null && i < details.Count; i++)
             {
                 IHashObject row = details[i] as HashObject;
                 int rowindex = row.GetValue<int>("__rowIndex", 0);
@@ -1188,10 +1188,13 @@ namespace CarpaClient.Coupon
                 Pack.Form.IsEnabled = false;
             }
 
-            // Atypeid1CanSelect is read without a null check. This runs even when the accounting
+            // Atypeid1CanSelect is read only when the form has it. This runs even when the accounting
             // system is off.
-            data_["atypeid1"] = pack.Atypeid1CanSelect.Value;
-            data_["atypeid1name"] = pack.Atypeid1CanSelect.Text;
+            if (pack.Atypeid1CanSelect != null)
+            {
+                data_["atypeid1"] = pack.Atypeid1CanSelect.Value;
+                data_["atypeid1name"] = pack.Atypeid1CanSelect.Text;
+            }
             if (data_.ContainsKey("atypeid2"))
             {
                 data_["atypeid2"] = pack.Atypeid2CanSelect.Value;
