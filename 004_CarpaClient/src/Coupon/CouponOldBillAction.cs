@@ -184,9 +184,9 @@ namespace CarpaClient.Coupon {
             var rows = Form.indexGrid.SaveData();
 
             foreach (IHashObject dr in rows) {
-                // Matches by substring search on the collected string, so one id can match inside
-                // a longer one; matched rows are marked and their ids appended again.
-                if (dr.GetValue<string>("billnumberid") != null && strBillIds.ToString().Contains(dr.GetValue<string>("billnumberid"))) {
+                // Matches whole comma-separated ids in the collected string; matched rows are
+                // marked and their ids appended again.
+                if (dr.GetValue<string>("billnumberid") != null && ("," + strBillIds.ToString()).Contains("," + dr.GetValue<string>("billnumberid") + ",")) {
                     dr["chk"] = 1;
                     strBillIds.Append(dr.GetValue<string>("billnumberid") + ",");
 
