@@ -66,8 +66,8 @@ namespace CarpaClient.Coupon
             UIUtils.CheckError(data == null, "请先选择优惠券券名称！");
             var action = ObjectFactory.Create<MultInputCouponCodeAction>(typeof(MultInputCouponCodeAction));
             action.ExecuteModal();
-            // The bill grid is snapshotted before the dialog closes. Rows without couponcode would
-            // make the Split below throw on null.
+            // The bill grid is snapshotted before the dialog closes. Rows without couponcode are
+            // treated as having no codes.
             var parentFormGridData = grid.SaveData() ?? new List<IHashObject>();
             action.Form.Ok += (sender_, e_) =>
             {
@@ -97,7 +97,7 @@ namespace CarpaClient.Coupon
                 {
                     // The snapshot includes the selected row itself. Codes it already holds were
                     // caught above as "this row" duplicates before reaching here.
-                    row.GetValue<string>("couponcode").Split('я').ToList().ForEach(item =>
+                    (row.GetValue<string>("couponcode") ?? "").Split('я').ToList().ForEach(item =>
                     {
                         if (codes.Contains(item.ToLower()))
                         {
