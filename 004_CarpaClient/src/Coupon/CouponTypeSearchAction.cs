@@ -138,14 +138,15 @@ namespace CarpaClient.Coupon
         {
             IHashObject rowData = (IHashObject)e.RowData;
             if (rowData == null) { return; }
-            // The 50-row cap applies only while flag is true; doQuery sets it to false, so after a
-            // query the cap is not enforced.
+            // The 50-row cap applies only while flag is true; doQuery sets it to true, so after a
+            // query the cap is enforced.
             if (flag == true && (bool)e.Value == true && ReturnRowDataList.Count >= 50)
             {
                 MessageBox.Show("只能选择最多50条记录");
-                // e.Cancel is set but the method goes on, so AddMoveData and the text memory still
+                // e.Cancel is set and the method stops, so AddMoveData and the text memory do not
                 // receive this change.
                 e.Cancel = true;
+                return;
             }
             string middleStr = ""; //中间存储文本
             //返回数据集
@@ -162,7 +163,7 @@ namespace CarpaClient.Coupon
         {
             // A new query drops the previous ticks and remembered text, since the rows they came
             // from may no longer be shown.
-            flag = false; //点击查询 条件反转
+            flag = true; //点击查询 条件反转
             strStockList = ""; //点击查询，清空战场
             ReturnRowDataList.Clear();
             // The pager's parameters are cloned so the filter values are set on a copy, and the
