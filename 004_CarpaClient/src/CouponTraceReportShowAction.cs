@@ -134,11 +134,12 @@ namespace CarpaClient
                 strCouponState = string.IsNullOrEmpty(strCouponState) ? "" : strCouponState.Substring(1, strCouponState.Length - 1);
                 // The order of the dates is checked first, then the coupon code, and only after
                 // both checks pass is the query built.
-                if (param.GetValue<DateTime>("startdate").CompareTo(
-                    param.GetValue<DateTime>("enddate")) > 0)
+                if (action.Form.SaveData().GetValue<DateTime>("startdate").CompareTo(
+                    action.Form.SaveData().GetValue<DateTime>("enddate")) > 0)
                 {
                     UIUtils.CheckError(true, "开始日期不能大于截止日期");
                     action.Form.enddate.Focus();
+                    return;
                 }
                 if (string.IsNullOrEmpty(action.Form.CouponUserCode.Text.Trim()))
                 {
