@@ -152,8 +152,8 @@ namespace CarpaClient.Crm
         public Boolean SaveData()
         {
             string strT3 = "";
-            // Checks rows 1 to RowCount-3, so the last two rows are not checked as a starting row.
-            for (int i = 1; (i < (this.Form.MainGrid.RowCount - 2)); i = (i + 1))
+            // Checks rows 1 to RowCount-2, so only the trailing blank row is not checked as a starting row.
+            for (int i = 1; (i < (this.Form.MainGrid.RowCount - 1)); i = (i + 1))
             {
                 IHashObject hashBuf;
                 hashBuf = this.Form.MainGrid.FindRowData(i);
