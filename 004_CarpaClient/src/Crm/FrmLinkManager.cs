@@ -157,7 +157,7 @@ namespace CarpaClient.Crm
                 return;
 
             int linkid = rowData.GetValue<int>("linkid", 0);
-            string Operator = rowData.GetValue<string>("fullname");
+            string Operator = rowData.GetValue<string>("fullname", string.Empty);
             //如果有权限操作，则显示编辑界面，否则显示查看界面
             if (rowindex >= 0 && CheckLimit(Operator))
             {
