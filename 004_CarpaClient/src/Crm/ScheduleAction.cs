@@ -305,6 +305,7 @@ namespace CarpaClient.Crm
                         Form.content.Text = "";
                         Form.writeTo.Text = "";
                         Form.writeTo.Value = "";
+                        ((IList)users).Clear();
                         Form.needRefresh.Value = 1;
                         ((HashObjectList)Form.schedulerlist.Value).Add(o);
                         Form.ActiveControl = "title";
