@@ -65,9 +65,9 @@ namespace CarpaClient.Custom
             {
                 this.must2 = must;
             }
-            // Flags this field for the "0" handling in DoOK, but only when the data type is 3,
-            // which builds a date editor below, not a number editor.
-            if ((basicTypeOther == 0) && (fieldDataType == 3))
+            // Flags this field for the "0" handling in DoOK, but only when the data type is 1,
+            // which builds a number editor below.
+            if ((basicTypeOther == 0) && (fieldDataType == 1))
             {
                 if (index == 1)
                 {
