@@ -450,7 +450,7 @@ namespace CarpaClient.Custom
             IHashObject data = Form.grid.SelectedRowData as IHashObject;
             if (data == null) data = new HashObject();
             IHashObject selfData = data;
-            int sonnum = selfData.GetValue<int>("sonnum", 0);
+            int sonnum = selfData.GetValue<int>("ssonnum", 0);
             // Double-clicking a leaf row opens it for editing, and only when the user is allowed
             // to modify.
             if (sonnum <= 0)
