@@ -86,7 +86,7 @@ namespace CarpaClient.Custom
             }
             // Option types are stored as text fields with length 256, no decimals and numbertype
             // -1. This overrides whatever the length and decimal controls hold.
-            if (type >= 3 && type <= 22)//3-22为选项型基本类型
+            if (type >= 3 && type <= 23)//3-23为选项型基本类型
             {
                 data["fielddatatype"] = 0;//文本
                 data["length"] = 256;
@@ -340,6 +340,7 @@ namespace CarpaClient.Custom
                                         Form.DrpNumberType.SelectedIndex = 6;
                                         Form.editLength.Value = DefaultIntLength;
                                         Form.editLength.IsEnabled = false;
+                                        Form.editXs.Value = 0;
                                         Form.editXs.IsEnabled = false;
                                         break;
                                     case 7:
@@ -348,6 +349,8 @@ namespace CarpaClient.Custom
                                         Form.editLength.Value = length == 0 ? 18 : length;
                                         Form.editXs.Value = digit;
                                         Form.editXs.NumberType = NumberType.NonNegativeIntegerOnly;
+                                        Form.editLength.IsEnabled = true;
+                                        Form.editXs.IsEnabled = true;
                                         break;
                                 }
                                 break;
