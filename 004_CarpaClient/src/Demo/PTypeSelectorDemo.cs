@@ -138,7 +138,7 @@ namespace CarpaClient.Demo
             XWSelectorColumn col = OwningColumn;
             var grid_data = grid.SelectedRowData;
 
-            string o_c_ptypeid = "";
+            string o_c_ptypeid = grid_data == null ? "" : grid_data.GetValue<string>("ptypeid");
             if (grid_data != null && o_c_ptypeid == c_ptypeid)
             {
             }
@@ -174,6 +174,8 @@ namespace CarpaClient.Demo
                         int sizeid = size.GetValue<int>("sizeid");
                         string sizename = size.GetValue<string>("sizename");
                     }
+
+                    grid.InsertRowData(last_insert++, c_hoRowData);
                 }
             }
         }
