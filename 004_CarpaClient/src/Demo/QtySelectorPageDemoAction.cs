@@ -48,6 +48,9 @@ namespace CarpaClient.Demo
             
             InitForm();
             ExpandForm();
+            // The server's colour rows carry the quantities already entered for this product;
+            // blank rows stand in when it sends none.
+            Form.grid.DataSource = ServerContext.GetValue<IList>("list") ?? GetEmptyDataSource();
         }
 
         /// <summary>
