@@ -78,7 +78,7 @@ namespace CarpaClient.DoubleCheck
                 int r = Service.SecurityBind(param);
                 // A result of -1 means the key is already bound to someone.
                 if(r==-1) new MessageBoxDelegate().doMessageBoxDelegateOk("该安全钥匙已被绑定！", Form);
-                else new MessageBoxDelegate().doMessageBoxDelegateClose("该安全钥匙绑定失败！", Form);
+                else new MessageBoxDelegate().doMessageBoxDelegateClose("该安全钥匙绑定成功！", Form);
           
             }
         }
