@@ -3,7 +3,7 @@ namespace CarpaClient.DoubleCheck
     using Galbenia.Windows.Controls;
     using System;
 
-    public class SecurityKeyManagementForm : Form
+    public partial class SecurityKeyManagementForm : Form
     {
         internal HiddenField filter;
         internal Label Driver;
