@@ -15,13 +15,13 @@ namespace CarpaClient.Expressage
         public override void Initialize()
         {
             base.Initialize();
-            // The range starts at today with the current time and ends today at now + 5 hours. The
-            // end time is formatted alone, so after 19:00 it wraps past midnight and falls before
-            // the start time.
+            // The range starts at today with the current time and ends at now + 5 hours, which
+            // may fall on the next day.
             base.Form.startDate.Text = DateTime.Today.ToString("yyyy-MM-dd", DateTimeFormatInfo.InvariantInfo);
             base.Form.startDateTime.Text = DateTime.Now.ToString("HH:mm:ss");
-            base.Form.endDate.Text = DateTime.Today.ToString("yyyy-MM-dd", DateTimeFormatInfo.InvariantInfo);
-            base.Form.endDateTime.Text = DateTime.Now.AddHours(5.0).ToString("HH:mm:ss");
+            DateTime end = DateTime.Now.AddHours(5.0);
+            base.Form.endDate.Text = end.Date.ToString("yyyy-MM-dd", DateTimeFormatInfo.InvariantInfo);
+            base.Form.endDateTime.Text = end.ToString("HH:mm:ss");
             // The bill number, order code and guid come from the caller's page parameters, and
             // each defaults to empty.
             base.Form.vchcode.Value = base.PageParams.GetValue<string>("billnumberid", "");
