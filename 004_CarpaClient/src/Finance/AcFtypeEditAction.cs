@@ -277,6 +277,7 @@ namespace CarpaClient.Finance
 				// be added back later.
 				if (typeidAssist[i] < DeftypeidAssist[i] && iPassTag != 1)
 				{
+					iPassTag = 1;
 					string sW = "科目已经被使用，取消辅助核算后不能增加，是否继续？";
 					GraspMessageBox.Confirm(sW, delegate(bool onOK) 
 					{
@@ -305,6 +306,7 @@ namespace CarpaClient.Finance
 					});
 				}
 			}
+			if (iPassTag == 1) return;
 			// Create modes also need confirmation, since data from the used account moves onto the
 			// new subdivision.
 			if (status == BaseTypePageStatus.Add || status == BaseTypePageStatus.Copy || status == BaseTypePageStatus.CrateUp)
@@ -322,6 +324,10 @@ namespace CarpaClient.Finance
 				}else{
 					SaveData(data);
 				}
+			}
+			else
+			{
+				SaveData(data);
 			}
 		}
 
@@ -442,7 +448,7 @@ namespace CarpaClient.Finance
 						if (aronnum > 1)
 						{
 							string oMsg = string.Empty;
-							if (CheckSonAssist(typeID, ref oMsg))
+							if (!CheckSonAssist(typeID, ref oMsg))
 							{
 								UIUtils.CheckError(oMsg != string.Empty, oMsg);
 							}
