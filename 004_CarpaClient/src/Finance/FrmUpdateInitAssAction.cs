@@ -316,6 +316,8 @@ using CarpaServer.Finance.Proxy;
                 return false;
             }
             DeletedInitAss();
+            int errResult = 0;
+            string errRowIndex = string.Empty;
             foreach (IHashObject objRowData in ListGridCellData)
             {
                 if (objRowData == null)
@@ -366,16 +368,21 @@ using CarpaServer.Finance.Proxy;
 
                 FrmInitAccountServiceProxy clientProxy = new FrmInitAccountServiceProxy();
                 int iResult = clientProxy.ModifyFtype(param);
-                if (iResult < 0)
+                if (iResult < 0 && errResult == 0)
                 {
-                    UIUtils.CheckError(iResult == -100, "系统已开账，不能进行期初建账！");
-                    UIUtils.CheckError(iResult == -5, "会计科目已分类或删除，不能保存数据！");
-                    UIUtils.CheckError(iResult == -10, "会计科目方向已改变，请关闭当前页面重新维护！");
-                    UIUtils.CheckError(iResult == -6, "第" + strRowIndex + "行辅助核算项期初数据已存在，请修改后继续操作！");
-                    UIUtils.CheckError(iResult == -7, "第" + strRowIndex + "行往来单位已被删除或分类，请修改后继续操作！");
-                    UIUtils.CheckError(iResult == -8, "第" + strRowIndex + "行职员已被删除或分类，请修改后继续操作！");
-                    UIUtils.CheckError(iResult == -9, "第" + strRowIndex + "行部门已被删除，请修改后继续操作！");
+                    errResult = iResult;
+                    errRowIndex = strRowIndex;
                 }
+            }
+            if (errResult < 0)
+            {
+                UIUtils.CheckError(errResult == -100, "系统已开账，不能进行期初建账！");
+                UIUtils.CheckError(errResult == -5, "会计科目已分类或删除，不能保存数据！");
+                UIUtils.CheckError(errResult == -10, "会计科目方向已改变，请关闭当前页面重新维护！");
+                UIUtils.CheckError(errResult == -6, "第" + errRowIndex + "行辅助核算项期初数据已存在，请修改后继续操作！");
+                UIUtils.CheckError(errResult == -7, "第" + errRowIndex + "行往来单位已被删除或分类，请修改后继续操作！");
+                UIUtils.CheckError(errResult == -8, "第" + errRowIndex + "行职员已被删除或分类，请修改后继续操作！");
+                UIUtils.CheckError(errResult == -9, "第" + errRowIndex + "行部门已被删除，请修改后继续操作！");
             }
             bChanged = false;
             return flag;
