@@ -618,6 +618,8 @@ namespace CarpaClient.Help
             {
                 DisplayBox.Text = string.Empty;
                 IsPreKeyOper = false;
+                IsFlag = false;
+                IsContinue = false;
             }
         }
 
