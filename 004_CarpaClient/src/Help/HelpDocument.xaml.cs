@@ -79,12 +79,18 @@ namespace CarpaClient.Help
             }
             else
             {
-                // Leaving full screen assumes the popup and grid were created on entry. The viewer
+                // Leaving full screen does nothing if no popup was created on entry. The viewer
                 // returns to LayoutRoot with 210 pixels taken off for the page chrome.
+                if (this.popup == null)
+                {
+                    return;
+                }
                 this.grid.Children.Clear();
                 this.popup.IsOpen = false;
                 this.xpsViewer.DocumentHeight = Application.Current.Host.Content.ActualHeight - 210;
                 this.LayoutRoot.Children.Add(this.xpsViewer);
+                this.popup = null;
+                this.grid = null;
             }
         }
 
