@@ -316,9 +316,9 @@ namespace CarpaClient.IM
 
                         //关闭聊天窗口
                         ChatPanel_Plus chatPanel = FindChatPanel(dataInfo.GetValue<string>("senderid"));
-                        // The window is looked up by senderid; the call on the result assumes that
-                        // window still exists.
-                        chatPanel.CloseCurrent();
+                        // The window is looked up by senderid and closed when it still exists.
+                        if (chatPanel != null)
+                            chatPanel.CloseCurrent();
                     });
                 InlineUIContainer drinkLabelContainerBILL = new InlineUIContainer();
                 drinkLabelContainerBILL.Child = labelDoSee;
@@ -554,7 +554,8 @@ namespace CarpaClient.IM
             IMUtils.ChatPanelDoOk(MessageType.AuditingMessage, dataInfo.GetValue<string>("typeid", string.Empty));
             //关闭聊天窗口
             ChatPanel_Plus chatPanel = FindChatPanel(dataInfo.GetValue<string>("senderid"));
-            chatPanel.CloseCurrent();
+            if (chatPanel != null)
+                chatPanel.CloseCurrent();
         }
 
         /// <summary>
@@ -953,6 +954,7 @@ namespace CarpaClient.IM
                             c.btnClose.Focus();
                             c.message.Focus();
                         });
+                        unreadchatPanelLst.Remove(c);
                         return;
                     }
                 }
