@@ -66,6 +66,7 @@ namespace CarpaClient.IM
                 lock (chatPanelLst)
                 {
                     Schedule schedule = e.Data as Schedule;
+                    bool matched = false;
 
                     if (chatPanelLst.Count != 0)
                     {
@@ -93,7 +94,9 @@ namespace CarpaClient.IM
                                 
                                 cp.OnClose += new CloseEventHandler(cp_OnClose);
                                 cp.ChatLst.UpdateLayout();
-                                cp.ChatLst.GetScrollHost().ScrollToBottom();
+                                ScrollViewer sv = cp.ChatLst.GetScrollHost();
+                                if (sv != null)
+                                    sv.ScrollToBottom();
                                 // Positioning uses the last panel in chatPanelLst. This panel is
                                 // already in that list, so the cascade offset is taken from the
                                 // newest panel, not from this one.
@@ -111,13 +114,14 @@ namespace CarpaClient.IM
                                     cp.IsOpen = false;
                                 }
                                 // Only the first panel whose receiver matches gets the schedule.
+                                matched = true;
                                 break;
                             }
                         }
                     }
-                    else
+                    if (!matched)
                     {
-                        // No panel is open at all, so a new one is built for the schedule sender.
+                        // No panel belongs to the schedule sender, so a new one is built for it.
                         ChatPanel_Plus cp = new ChatPanel_Plus();
                         cp.SenderID = UserInfo.UserID;
                         cp.SenderName = UserInfo.UserName;
@@ -422,6 +426,7 @@ namespace CarpaClient.IM
                         {
                             cp.IsOpen = true;
                             cp.Dispatcher.BeginInvoke(new Action(() => { cp.message.Focus(); }));
+                            unreadchatPanelLst.Remove(cp);
                             return;
                         }
                     }
@@ -468,6 +473,7 @@ namespace CarpaClient.IM
                         if (tb.Tag.ToString() == cp.ReciverID.Replace('\0', ' ').TrimEnd())
                         {
                             cp.IsOpen = true;
+                            unreadchatPanelLst.Remove(cp);
                             return;
                         }
                     }
