@@ -286,17 +286,19 @@ namespace CarpaClient.IM
         public static ChatPanel_Plus DeepCopy(ChatPanel_Plus cp)
         {
             ChatPanel_Plus newNode;
-            // This makes a copy by writing the panel out with a DataContractSerializer and reading
-            // it back from the same memory stream.
-            DataContractSerializer dataSerializer = new DataContractSerializer(typeof(ChatPanel_Plus));
-            using (MemoryStream stream = new MemoryStream())
-            {
-                dataSerializer.WriteObject(stream, cp);
-                // The stream has to be rewound before reading, because after WriteObject the
-                // position is at the end of the data.
-                stream.Position = 0;
-                newNode = (ChatPanel_Plus)dataSerializer.ReadObject(stream);
-            }
+            // This makes a copy by creating a new panel, with its own popup and UI, and copying
+            // the conversation data into it.
+            newNode = new ChatPanel_Plus();
+            newNode.senderID = cp.senderID;
+            newNode.reciveID = cp.reciveID;
+            newNode.senderName = cp.senderName;
+            newNode.senderIPAndPort = cp.senderIPAndPort;
+            newNode.ReciverName = cp.ReciverName;
+            newNode.reciveIPAndPort = cp.reciveIPAndPort;
+            newNode.imtype = cp.imtype;
+            newNode.recordLst = cp.recordLst;
+            newNode.InitX = cp.InitX;
+            newNode.InitY = cp.InitY;
             return newNode;
         }
 
