@@ -110,9 +110,8 @@ namespace CarpaClient.Account
                 return;
             }
 
-            // Value.ToString() throws if Value is null, so this check relies on Text being empty
-            // whenever no branch is chosen.
-            if (this.Branch.Text == "" || this.Branch.Value.ToString() == "")
+            // A missing or empty Value counts as no branch, as an empty Text does.
+            if (this.Branch.Text == "" || this.Branch.Value == null || this.Branch.Value.ToString() == "")
             {
                 MessageBox.Show("请先选择分支机构后再查询！");
                 this.Branch.Focus();

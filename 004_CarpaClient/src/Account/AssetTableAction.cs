@@ -59,9 +59,8 @@ namespace CarpaClient.Account {
         internal void ShowHistory(object sender, EventArgs e) {
 			
 			
-			// Branch.Value must be non-null here, because ToString runs on it after the Text
-			// check.
-			if (Branch.Text == "" || Branch.Value.ToString() == "") {
+			// An empty Text or a missing or empty Branch.Value counts as no branch.
+			if (Branch.Text == "" || Branch.Value == null || Branch.Value.ToString() == "") {
 				MessageBox.Show("请先选择分支机构后再查询！");
 
                 Branch.Focus();
@@ -98,7 +97,7 @@ namespace CarpaClient.Account {
 
         internal void doConfirm(object sender, EventArgs e)
         {
-            if (Branch.Text == "" || Branch.Value.ToString() == "")
+            if (Branch.Text == "" || Branch.Value == null || Branch.Value.ToString() == "")
             {
                 MessageBox.Show("请先选择分支机构后再查询！");
 

@@ -123,7 +123,7 @@ namespace CarpaClient.Account
 				MessageBox.Show("开始日期不能大于结束日期！");
 				Form.startdate.Focus();
 			}
-			else if(Branch.Text=="" || Branch.Value.ToString()=="")
+			else if(Branch.Text=="" || Branch.Value == null || Branch.Value.ToString()=="")
 			{
 				MessageBox.Show("请先选择分支机构后再查询！");
 				Branch.Focus();

@@ -77,7 +77,7 @@ namespace CarpaClient.Account
 		//历史余额查询
 		internal void ShowHistory(object sender, EventArgs e)
 		{
-			if (Branch.Text == "" || Branch.Value.ToString() == "")
+			if (Branch.Text == "" || Branch.Value == null || Branch.Value.ToString() == "")
 			{
 				Galbenia.Windows.Common.MessageBox.Show("请先选择分支机构后再查询！");
 				Branch.Focus();
@@ -243,7 +243,7 @@ namespace CarpaClient.Account
 		}
 		internal void doConfirm(object sender, EventArgs e)
 		{
-			if (Branch.Text == "" || Branch.Value.ToString() == "")
+			if (Branch.Text == "" || Branch.Value == null || Branch.Value.ToString() == "")
 			{
 				Galbenia.Windows.Common.MessageBox.Show("请先选择分支机构后再查询！");
 				Branch.Focus();

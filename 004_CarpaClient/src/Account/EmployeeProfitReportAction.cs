@@ -109,8 +109,8 @@ namespace CarpaClient.Account
                 MessageBox.Show("开始日期不能大于结束日期！");
                 return ;
             }
-            // Branch.Value must not be null here, or ToString throws before the message appears.
-            if (Branch.Text == "" || Branch.Value.ToString() == "")
+            // A missing Branch.Value shows the message as well.
+            if (Branch.Text == "" || Branch.Value == null || Branch.Value.ToString() == "")
             {
                 MessageBox.Show("请选择分支机构后再进行统计！");
                 Branch.Focus();
@@ -140,7 +140,7 @@ namespace CarpaClient.Account
 
         internal void SelectSubject(object sender, EventArgs e)
         {
-            if (this.Branch.Text == "" || Branch.Value.ToString() == "")
+            if (this.Branch.Text == "" || Branch.Value == null || Branch.Value.ToString() == "")
             {
                 MessageBox.Show("请选择分支机构后再进行科目配置！");
                 Branch.Focus();

@@ -117,7 +117,7 @@ namespace CarpaClient.Buy
         {
             // A query needs a branch; both text and value are checked because either may be blank
             // on its own.
-            if (Branch.Text == "" || Branch.Value.ToString() == "")
+            if (Branch.Text == "" || Branch.Value == null || Branch.Value.ToString() == "")
             {
                 MessageBox.Show("请先选择分支机构后再查询！");
                 Branch.Focus();

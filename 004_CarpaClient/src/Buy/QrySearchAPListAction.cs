@@ -85,9 +85,8 @@ namespace CarpaClient.Buy
         internal void ShowData(object sender, EventArgs e)
         {
 
-            // Both text and value must be set; a null Value throws here and does not show the
-            // message.
-            if (Branch.Text == "" || Branch.Value.ToString() == "")
+            // Both text and value must be set; a null Value shows the message as well.
+            if (Branch.Text == "" || Branch.Value == null || Branch.Value.ToString() == "")
             {
                 MessageBox.Show("请先选择分支机构后再查询！");
                 Branch.Focus();

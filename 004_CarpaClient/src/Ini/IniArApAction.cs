@@ -126,7 +126,7 @@ namespace CarpaClient.Ini
         internal void doConfirm(object sender, EventArgs e)
         {
             // A branch must be chosen first, since the query is scoped to it.
-            if (Branch.Text == "" || Branch.Value.ToString() == "")
+            if (Branch.Text == "" || Branch.Value == null || Branch.Value.ToString() == "")
             {
                 MessageBox.Show("请先选择分支机构后再查询！");
                 Branch.Focus();

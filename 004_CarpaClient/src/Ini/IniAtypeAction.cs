@@ -118,7 +118,7 @@ namespace CarpaClient.Ini
         internal void doConfirm(object sender, EventArgs e)
         {
             // A query without a branch is blocked because edits require a concrete branch id.
-            if (Branch.Text == "" || Branch.Value.ToString()=="")
+            if (Branch.Text == "" || Branch.Value == null || Branch.Value.ToString()=="")
             {
                 MessageBox.Show("请先选择分支机构后再查询！");
                 Branch.Focus();

@@ -166,7 +166,7 @@ namespace CarpaClient.PriceSet
         {
             // Both the text and the value must be set. Typed text with no chosen value is
             // rejected.
-            if (Branch.Text == "" || Branch.Value.ToString()=="")
+            if (Branch.Text == "" || Branch.Value == null || Branch.Value.ToString()=="")
             {
                 Galbenia.Windows.Common.MessageBox.Show("请先选择机构后再查询！");
                 Branch.Focus();

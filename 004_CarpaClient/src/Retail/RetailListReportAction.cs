@@ -89,9 +89,8 @@ namespace CarpaClient.Retail
 
 		internal void doQuery(object sender, EventArgs e)
 		{
-			// The branch is required. Value is read only when Text is not empty, and that read
-			// assumes Value is set.
-			if (this.Branch.Text == "" || this.Branch.Value.ToString() == "")
+			// The branch is required: an empty Text or a missing or empty Value stops here.
+			if (this.Branch.Text == "" || this.Branch.Value == null || this.Branch.Value.ToString() == "")
 			{
 				MessageBox.Show("请先选择分支机构后再查询！");
 				this.Branch.Focus();

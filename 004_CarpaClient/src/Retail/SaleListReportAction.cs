@@ -77,7 +77,7 @@ namespace CarpaClient.Retail
         {
             // Checks run in a fixed order: branch first, then each date, then range order; only
             // the first failure is reported.
-            if (Branch.Text == "" || Branch.Value.ToString()=="")
+            if (Branch.Text == "" || Branch.Value == null || Branch.Value.ToString()=="")
             {
                 MessageBox.Show("请先选择分支机构后再查询！");
                 Branch.Focus();

@@ -76,8 +76,8 @@ namespace CarpaClient.SaleSystem
                 return;
             }
 
-            // Branch.Value must not be null, or ToString throws before the message is shown.
-            if ((Branch.Text == "" || Branch.Value.ToString() == ""))
+            // A missing Branch.Value shows the message as well.
+            if ((Branch.Text == "" || Branch.Value == null || Branch.Value.ToString() == ""))
             {
                 MessageBox.Show("请先选择分支机构后再统计！");
                 Branch.Focus();

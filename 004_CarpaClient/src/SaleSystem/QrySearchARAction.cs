@@ -127,7 +127,7 @@ namespace CarpaClient.SaleSystem
 
         internal void ShowData(object sender, EventArgs e)
         {
-            if (Branch.Text == "" || Branch.Value.ToString() == "")
+            if (Branch.Text == "" || Branch.Value == null || Branch.Value.ToString() == "")
             {
                 MessageBox.Show("请先选择分支机构后再查询！");
                 Branch.Focus();

@@ -94,7 +94,7 @@ namespace CarpaClient.SaleSystem
         #region 统计客户欠款、账龄、账龄明细
         internal void ShowData(object sender, System.EventArgs e)
         {
-            if (Branch.Text == "" || Branch.Value.ToString() == "")
+            if (Branch.Text == "" || Branch.Value == null || Branch.Value.ToString() == "")
             {
                 MessageBox.Show("请先选择分支机构后再查询！");
                 Branch.Focus();

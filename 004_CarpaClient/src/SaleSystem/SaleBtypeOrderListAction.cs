@@ -173,7 +173,7 @@ namespace CarpaClient.SaleSystem
 
             // Both text and value must be present, since a typed name without a chosen id still
             // blocks the query.
-            if ((Branch.Text == "") || (Branch.Value.ToString() == ""))
+            if ((Branch.Text == "") || (Branch.Value == null || Branch.Value.ToString() == ""))
             {
                 MessageBox.Show("请先选择分支机构后再查询！");
                 Branch.Focus();

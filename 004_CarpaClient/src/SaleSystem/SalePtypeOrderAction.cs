@@ -156,9 +156,8 @@ namespace CarpaClient.SaleSystem
                 return;
             }
 
-            // Both the display text and the value must be set. Branch.Value is assumed to be
-            // non-null here.
-            if (Branch.Text == "" || Branch.Value.ToString() == "")
+            // Both the display text and the value must be set; a null Branch.Value counts as unset.
+            if (Branch.Text == "" || Branch.Value == null || Branch.Value.ToString() == "")
             {
                 Galbenia.Windows.Common.MessageBox.Show("请先选择分支机构后再查询！");
                 Branch.Focus();

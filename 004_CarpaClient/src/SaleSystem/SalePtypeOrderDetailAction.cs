@@ -185,7 +185,7 @@ namespace CarpaClient.SaleSystem
             
 
             // Both text and value are checked, since either can be empty on its own after a clear.
-            if (Branch.Text == "" || Branch.Value.ToString() == "")
+            if (Branch.Text == "" || Branch.Value == null || Branch.Value.ToString() == "")
             {
                 MessageBox.Show("请先选择分支机构后再查询！");
                 Branch.Focus();

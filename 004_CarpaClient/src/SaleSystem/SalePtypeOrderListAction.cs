@@ -197,7 +197,7 @@ namespace CarpaClient.SaleSystem
             {
                 MessageBox.Show("交货开始日期不能大于交货结束日期！");
             }
-            else if (Branch.Text == "" || Branch.Value.ToString() == "")
+            else if (Branch.Text == "" || Branch.Value == null || Branch.Value.ToString() == "")
             {
                 MessageBox.Show("请先选择分支机构后再查询！");
                 Branch.Focus();

@@ -150,7 +150,7 @@ namespace CarpaClient.SaleSystem
             {
                 MessageBox.Show("开始日期不能大于结束日期！");
             }
-            else if (Branch.Text == "" || Branch.Value.ToString() == "")
+            else if (Branch.Text == "" || Branch.Value == null || Branch.Value.ToString() == "")
             {
                 MessageBox.Show("请先选择分支机构后再查询！");
                 Branch.Focus();
@@ -166,7 +166,7 @@ namespace CarpaClient.SaleSystem
         {
             // The branch is checked before the row, so a missing branch is reported even when no
             // row is selected.
-            if (Branch.Text == "" || Branch.Value.ToString() == "")
+            if (Branch.Text == "" || Branch.Value == null || Branch.Value.ToString() == "")
             {
                 MessageBox.Show("请先选择分支机构后再操作！");
                 Branch.Focus();

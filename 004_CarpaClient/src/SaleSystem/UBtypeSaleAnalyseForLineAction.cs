@@ -154,7 +154,7 @@ namespace CarpaClient.SaleSystem
         /// </summary>
         internal void doStat(object sender, EventArgs e)
         {
-            if (Branch.Text == "" || Branch.Value.ToString() == "")
+            if (Branch.Text == "" || Branch.Value == null || Branch.Value.ToString() == "")
             {
                 MessageBox.Show("请先选择分支机构后再操作！");
                 Branch.Focus();

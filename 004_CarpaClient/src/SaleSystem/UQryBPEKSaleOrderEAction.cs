@@ -112,8 +112,8 @@ namespace CarpaClient.SaleSystem
                 MessageBox.Show("开始日期不能大于结束日期！");
                 return;
             }
-            // Text is tested first, since ToString on a null Value throws.
-            if (Branch.Text == "" || Branch.Value.ToString() == "")
+            // A null Value counts as no branch, as an empty Text does.
+            if (Branch.Text == "" || Branch.Value == null || Branch.Value.ToString() == "")
             {
                 MessageBox.Show("请先选择分支机构后再查询！");
                 Branch.Focus();

@@ -99,8 +99,8 @@ namespace CarpaClient.SaleSystem
 				MessageBox.Show("开始日期不能大于结束日期！");
 				return;
 			}
-			// A branch is required; the check needs a non-null Value once Text is not empty.
-			if(Branch.Text == "" || Branch.Value.ToString() == "")
+			// A branch is required; a null Value counts as none.
+			if(Branch.Text == "" || Branch.Value == null || Branch.Value.ToString() == "")
             {
                 MessageBox.Show("请先选择分支机构后再查询！");
                 Branch.Focus();

@@ -120,7 +120,7 @@ namespace CarpaClient.SaleSystem
             {
                 MessageBox.Show("开始日期不能大于结束日期！");
             }
-            else if (Branch.Text == "" || Branch.Value.ToString() == "")
+            else if (Branch.Text == "" || Branch.Value == null || Branch.Value.ToString() == "")
             {
                 MessageBox.Show("请先选择分支机构后再查询！");
                 Branch.Focus();
@@ -153,7 +153,7 @@ namespace CarpaClient.SaleSystem
         //明细
         internal void doShowMx(object sender, EventArgs e)
         {
-            if (Branch.Text == "" || Branch.Value.ToString() == "")
+            if (Branch.Text == "" || Branch.Value == null || Branch.Value.ToString() == "")
             {
                 MessageBox.Show("请先选择分支机构！");
                 Branch.Focus();
@@ -175,7 +175,7 @@ namespace CarpaClient.SaleSystem
         internal void doShowQtyMx(object sender, EventArgs e)
         {
             var formData = Form.SaveData().Clone();
-            if (Branch.Text == "" || Branch.Value.ToString() == "")
+            if (Branch.Text == "" || Branch.Value == null || Branch.Value.ToString() == "")
             {
                 MessageBox.Show("请先选择分支机构！");
                 Branch.Focus();
@@ -209,7 +209,7 @@ namespace CarpaClient.SaleSystem
             // formData is not cloned here, so the detail page receives the form's own data object
             // and the ptypeid and pfullname keys are written into it.
             var formData = Form.SaveData();
-            if (Branch.Text == "" || Branch.Value.ToString() == "")
+            if (Branch.Text == "" || Branch.Value == null || Branch.Value.ToString() == "")
             {
                 MessageBox.Show("请先选择分支机构！");
                 Branch.Focus();

@@ -63,7 +63,7 @@ namespace CarpaClient.SaleSystem
 		internal void doStat(object sender, EventArgs e)
 		{
 			// Branch first, then product; Text is checked before Value is read.
-			if (this.Branch.Text == "" || this.Branch.Value.ToString() == "")
+			if (this.Branch.Text == "" || this.Branch.Value == null || this.Branch.Value.ToString() == "")
 			{
 				MessageBox.Show("请先选择分支机构后再查询！");
 				this.Branch.Focus();

@@ -84,8 +84,8 @@ namespace CarpaClient.SaleSystem
         internal void doStat(object sender, EventArgs e)
         {
              
-            // A null Value throws before the message can show.
-            if (Branch.Text == "" || Branch.Value.ToString() == "")
+            // A null Value shows the message as well.
+            if (Branch.Text == "" || Branch.Value == null || Branch.Value.ToString() == "")
             {
                 MessageBox.Show("请先选择分支机构后再查询！");
                 Branch.Focus();

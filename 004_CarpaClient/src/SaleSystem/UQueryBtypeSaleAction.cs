@@ -126,9 +126,8 @@ namespace CarpaClient.SaleSystem
                 return;
             }
 
-                // A branch is required before querying; Branch.Value is dereferenced, so a null
-                // value throws here rather than showing the message.
-                if (Branch.Text == "" || Branch.Value.ToString()=="")
+                // A branch is required before querying; a null Branch.Value shows the message as well.
+                if (Branch.Text == "" || Branch.Value == null || Branch.Value.ToString()=="")
                 {
                     MessageBox.Show("请先选择分支机构后再查询！");
                     Branch.Focus();

@@ -94,7 +94,7 @@ namespace CarpaClient.SaleSystem
 				MessageBox.Show("开始日期不能大于结束日期！");
 				return;
 			}
-			if (this.Branch.Text == "" || this.Branch.Value.ToString() == "")
+			if (this.Branch.Text == "" || this.Branch.Value == null || this.Branch.Value.ToString() == "")
 			{
 				MessageBox.Show("请先选择分支机构后再查询！");
 				this.Branch.Focus();

@@ -124,7 +124,7 @@ namespace CarpaClient.SaleSystem
 				return;
 			}
 			// Text is checked first, so a cleared selector is caught before Value is read.
-			if (this.Branch.Text == "" || this.Branch.Value.ToString() == "")
+			if (this.Branch.Text == "" || this.Branch.Value == null || this.Branch.Value.ToString() == "")
 			{
 				MessageBox.Show("请先选择分支机构后再查询！");
 				this.Branch.Focus();

@@ -102,9 +102,8 @@ namespace CarpaClient.SaleSystem
                 MessageBox.Show("开始日期不能大于结束日期！");
                 return;
             }
-            // Value is read only when Text is not empty, and it must be non-null at that point or
-            // ToString throws.
-            if (Branch.Text == "" || Branch.Value.ToString() == "")
+            // An empty Text or a missing or empty Value counts as no branch.
+            if (Branch.Text == "" || Branch.Value == null || Branch.Value.ToString() == "")
             {
                 MessageBox.Show("请先选择分支机构后再查询！");
                 Branch.Focus();

@@ -136,8 +136,8 @@ namespace CarpaClient.SaleSystem
                 MessageBox.Show("开始日期不能大于结束日期！");
                 return;
             }
-            // Branch.Value must not be null here, or ToString throws before the message is shown.
-            if (Branch.Text == "" || Branch.Value.ToString() == "")
+            // A missing Branch.Value shows the message as well.
+            if (Branch.Text == "" || Branch.Value == null || Branch.Value.ToString() == "")
             {
                 MessageBox.Show("请先选择分支机构后再查询！");
                 Branch.Focus();

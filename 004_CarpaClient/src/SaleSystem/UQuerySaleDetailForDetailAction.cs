@@ -195,7 +195,7 @@ namespace CarpaClient.SaleSystem
                 MessageBox.Show("开始日期不能大于结束日期！");
                 return;
             }
-            if (Branch.Text == "" || Branch.Value.ToString() == "")
+            if (Branch.Text == "" || Branch.Value == null || Branch.Value.ToString() == "")
             {
                 MessageBox.Show("请先选择分支机构后再查询！");
                 Branch.Focus();

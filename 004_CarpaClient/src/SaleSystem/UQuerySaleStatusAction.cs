@@ -203,9 +203,8 @@ namespace CarpaClient.SaleSystem
                 MessageBox.Show("开始日期不能大于结束日期！");
                 return;
             }
-            // Branch.Value.ToString() throws if Value is null, so Text is tested first to
-            // short-circuit.
-            if (Branch.Text == "" || Branch.Value.ToString() == "")
+            // A null Branch.Value counts as no branch, as an empty Text does.
+            if (Branch.Text == "" || Branch.Value == null || Branch.Value.ToString() == "")
             {
                 MessageBox.Show("请先选择分支机构后再查询！");
                 Branch.Focus();
@@ -252,7 +251,7 @@ namespace CarpaClient.SaleSystem
                 MessageBox.Show("该记录含有子类，不能查看数量明细！");
                 return;
             }
-            if (Branch.Text == "" || Branch.Value.ToString() == "")
+            if (Branch.Text == "" || Branch.Value == null || Branch.Value.ToString() == "")
             {
                 MessageBox.Show("请先选择分支机构后再操作！");
                 Branch.Focus();
@@ -271,7 +270,7 @@ namespace CarpaClient.SaleSystem
         {
             // The branch is checked before the row, so with no branch the message shows even when
             // no row is selected.
-            if (Branch.Text == "" || Branch.Value.ToString() == "")
+            if (Branch.Text == "" || Branch.Value == null || Branch.Value.ToString() == "")
             {
                 MessageBox.Show("请先选择分支机构后再操作！");
                 Branch.Focus();

@@ -117,9 +117,8 @@ namespace CarpaClient.SaleSystem
                 MessageBox.Show("开始日期不能大于结束日期！");
                 return;
             }
-            // Branch.Value is dereferenced after the Text test, so a null Value with non-empty
-            // Text throws here.
-            if (Branch.Text == "" || Branch.Value.ToString() == "")
+            // A null Value with non-empty Text also counts as no branch.
+            if (Branch.Text == "" || Branch.Value == null || Branch.Value.ToString() == "")
             {
                 MessageBox.Show("请先选择分支机构后再查询！");
                 Branch.Focus();

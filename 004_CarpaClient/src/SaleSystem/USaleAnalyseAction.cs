@@ -194,9 +194,8 @@ namespace CarpaClient.SaleSystem
                 return; 
             }
 
-            // Branch.Value is read with ToString, so a blank Value that is null rather than an
-            // empty string would throw here.
-            if (Branch.Text == "" || Branch.Value.ToString() == "")
+            // A blank Branch.Value, null or an empty string, counts as no branch.
+            if (Branch.Text == "" || Branch.Value == null || Branch.Value.ToString() == "")
             {
                 MessageBox.Show("请先选择分支机构后再查询！");
                 Branch.Focus();
@@ -233,7 +232,7 @@ namespace CarpaClient.SaleSystem
         /// </summary>
         internal void ShowDetail(object sender, EventArgs e)
         {
-            if (Branch.Text == "" || Branch.Value.ToString() == "")
+            if (Branch.Text == "" || Branch.Value == null || Branch.Value.ToString() == "")
             {
                 MessageBox.Show("请先选择分支机构后再操作！");
                 Branch.Focus();
@@ -258,7 +257,7 @@ namespace CarpaClient.SaleSystem
         /// </summary>
         internal void ShowCustomer(object sender, EventArgs e)
         {
-            if (Branch.Text == "" || Branch.Value.ToString() == "")
+            if (Branch.Text == "" || Branch.Value == null || Branch.Value.ToString() == "")
             {
                 MessageBox.Show("请先选择分支机构后再操作！");
                 Branch.Focus();

@@ -239,9 +239,8 @@ namespace CarpaClient.SaleSystem
                 return;
             }
 
-            // Both text and value must be non-empty; a null Value throws here rather than showing
-            // the message.
-            if (Branch.Text == "" || Branch.Value.ToString() == "") {
+            // Both text and value must be non-empty; a null Value shows the message as well.
+            if (Branch.Text == "" || Branch.Value == null || Branch.Value.ToString() == "") {
                 MessageBox.Show("请先选择分支机构后再查询！");
                 Branch.Focus();
                 return;

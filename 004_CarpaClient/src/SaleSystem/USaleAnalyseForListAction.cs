@@ -226,8 +226,8 @@ namespace CarpaClient.SaleSystem
                 MessageBox.Show("开始日期不能大于结束日期！");
                 return;
             }
-            // Branch.Value is dereferenced, so a null value with non-empty text throws here.
-            if (Branch.Text == "" || Branch.Value.ToString() == "")
+            // A null value with non-empty text shows the message as well.
+            if (Branch.Text == "" || Branch.Value == null || Branch.Value.ToString() == "")
             {
                 MessageBox.Show("请先选择分支机构后再查询！");
                 Branch.Focus();

@@ -104,7 +104,7 @@ namespace CarpaClient.SaleSystem
         {
             // Both the shown text and the value must be non-empty. A typed name that was never
             // resolved to a value is rejected.
-            if (Branch.Text == "" || Branch.Value.ToString() == "")
+            if (Branch.Text == "" || Branch.Value == null || Branch.Value.ToString() == "")
             {
                 MessageBox.Show("请先选择分支机构后再查询！");
                 Branch.Focus();

@@ -63,9 +63,8 @@ namespace CarpaClient.Stock
                 Form.startdate.Focus();
                 return;
             }
-            // An empty text or an empty value both count as no branch; if the value itself is
-            // null, ToString throws.
-            if (Form.Branch.Text == "" || Form.Branch.Value.ToString() == "")
+            // An empty text or a missing or empty value all count as no branch.
+            if (Form.Branch.Text == "" || Form.Branch.Value == null || Form.Branch.Value.ToString() == "")
             {
                 MessageBox.Show("请先选择分支机构后再查询！");
                 Form.Branch.Focus();

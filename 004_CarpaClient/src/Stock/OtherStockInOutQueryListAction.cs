@@ -66,7 +66,7 @@ namespace CarpaClient.Stock
                   MessageBox.Show("开始日期不能大于结束日期！");
                   Form.startdate.Focus();
                 }
-				else if ((Form.Branch.Text == "")||(Form.Branch.Value.ToString() == ""))
+				else if ((Form.Branch.Text == "")||(Form.Branch.Value == null || Form.Branch.Value.ToString() == ""))
 				{
 					MessageBox.Show("请先选择分支机构后再查询！");
 					Form.Branch.Focus();
