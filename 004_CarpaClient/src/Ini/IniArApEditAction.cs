@@ -38,7 +38,8 @@ namespace CarpaClient.Ini
             {
                 // The dialog closes only after the server confirms the save, so a failed save
                 // keeps the input.
-                Form.DoOk();
+                if (result)
+                    Form.DoOk();
             });
 
         }

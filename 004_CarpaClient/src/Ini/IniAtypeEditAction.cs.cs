@@ -44,7 +44,7 @@ namespace CarpaClient.Ini
             params1["mode"] = mode;
 
             // The dialog closes only in the save callback, so it stays open if the save fails.
-            Service.Save(params1, result => { Form.DoOk(); });
+            Service.Save(params1, result => { if (result) Form.DoOk(); });
         }
 
         public IniAtypeEditAction(IniAtypeEditForm form)
