@@ -16,7 +16,8 @@ namespace CarpaClient.Init {
             base.Initialize();;
      
 			  //兼容 客户端单据样式切换标记 (0 传统 1 新易用性),  将参数showMode 赋值ListStyle
-			 this.Form.ListStyle.Value = this.PageParams.GetValue<string>("showMode") == string.Empty ? "0": "1";
+			 string showMode = this.PageParams.GetValue<string>("showMode");
+			 this.Form.ListStyle.Value = string.IsNullOrEmpty(showMode) || showMode == "0" ? "0": "1";
         }
         
         
