@@ -296,6 +296,8 @@ namespace CarpaClient.Init
             {
                 GraspMessageBox.Show("已开账不能保存!");
                 PageParams["ReturnOk"] = "rtCancel";
+                cClose = true;
+                Form.DoOk();
                 return;
             }
 
