@@ -277,6 +277,11 @@ namespace CarpaClient.Init
             mdata["btypeid"] = selBId;
             mdata["qty"] = oldQty;
             mdata["costprice"] = oldCPrice;
+            // The dialog writes its edited values over qty and costprice, so the old ones are
+            // kept for restoring the record when the save after the delete fails.
+            mdata["oldqty"] = oldQty;
+            mdata["oldprice"] = oldCPrice;
+            mdata["oldtotal"] = data.GetValue<string>("金额", "0");
             mdata["islend"] = islend;
             InitModLendEAction modify = new InitModLendEAction();
             modify.PageParams = mdata;
@@ -350,6 +355,18 @@ namespace CarpaClient.Init
                         case -5:
                             strMsg = "基本信息已分类或删除，不能进行期初建账。";
                             break;
+                    }
+                    if (saveResult < 0)
+                    {
+                        // The old record was already deleted, so it is written back as it was.
+                        IHashObject restoreParam = new HashObject();
+                        restoreParam["ptypeid"] = data["ptypeid"];
+                        restoreParam["btypeid"] = data["btypeid"];
+                        restoreParam["ktypeid"] = data["ktypeid"];
+                        restoreParam["qty"] = data["oldqty"];
+                        restoreParam["price"] = data["oldprice"];
+                        restoreParam["total"] = data["oldtotal"];
+                        this.Service.SaveLendBorrow00(restoreParam, delegate(int restoreResult) { });
                     }
                     UIUtils.CheckError(saveResult < 0, strMsg);
                     
