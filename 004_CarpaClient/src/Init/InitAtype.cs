@@ -174,7 +174,7 @@ namespace CarpaClient.Init
 		{
 			IHashObject iHash = new HashObject();
 			iHash["costmode"] = 0;
-			iHash["szatypeid"] = data.GetValue<string>(tempAtypeID);
+			iHash["szatypeid"] = data.GetValue<string>("atypeid");
 			iHash["szptypeid"] = String.Empty;
 			iHash["szbtypeid"] = String.Empty;
 			iHash["szetypeid"] = String.Empty;
