@@ -163,6 +163,7 @@ namespace CarpaClient.Init
             }
 
             BindRowData(MainGrid, dataList);
+            ShowError(errorList, 0);
             this.Form.MainGrid.Dispatcher.BeginInvoke(() =>
             {
                 this.Form.MainGrid.SetSelectedRowIndex(selectRowIndex, false);

@@ -459,6 +459,7 @@ namespace CarpaClient.Init
 
             BindRowData(grid, tempData);
             ReLoadSN();
+            ShowError(errorList, 0);
 
             Form.MainGrid.Dispatcher.BeginInvoke(() =>
             {

@@ -492,6 +492,7 @@ namespace CarpaClient.Init
             BindRowData(grid, rowLists);
             // 绑定序列号
             ReLoadSN();
+            ShowError(errorMessageList, 0);
             //重新定位
             this.Form.MainGrid.Dispatcher.BeginInvoke(delegate
              {
