@@ -433,6 +433,7 @@ namespace CarpaClient.Init
                             removeDetails.Add(data);
                         }
                     }
+                    this.PageParams["sndetails"] = removeDetails;
                 }
                 Form.MainGrid.ClearSelectedRowData();
                 DoSlQtyChange(null, null);
