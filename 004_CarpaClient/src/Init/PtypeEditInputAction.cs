@@ -189,12 +189,12 @@ namespace CarpaClient.Init
             string iKwTymancode = data.GetValue<string>("kwmancode",string.Empty).ToString();
             
             string szkwstr = string.Empty;
-            if(this.Form.MainGrid.SelectedRowData !=null)
+            if(this.Form.MainGrid.SelectedRowData !=null && this.Form.MainGrid.SelectedRowData.GetValue<string>("ptypeid", string.Empty) == pTypeID)
             {
                 szkwstr = this.Form.MainGrid.SelectedRowData.GetValue<string>("szkwstr", string.Empty);
             }
-            // Bin details already held on the row are reused. The server is asked only when the
-            // row has none yet.
+            // Bin details already held on the row for the same product are reused. The server is
+            // asked only when the row has none for it yet.
             if (string.IsNullOrEmpty(szkwstr))
             {
                 szkwstr = Service.GetKWStr(pTypeID, KtypeID, "IniGoodsStocks b");
@@ -1064,17 +1064,17 @@ namespace CarpaClient.Init
         }
 
         /// <summary>
-        /// These fields are static and shared by every instance of this page, so two open pages
-        /// share the warehouse, the batch row and the stored row values.
+        /// These fields belong to each instance of this page, so every open page keeps its own
+        /// warehouse, batch row and stored row values.
         /// </summary>
-        private static int lMode;
-        private static string szPRecno;
-        private static string szKRecno;
-        private static char cMychar;
+        private int lMode;
+        private string szPRecno;
+        private string szKRecno;
+        private char cMychar;
 
-        private static string sOldPID;
-        private static string sOldPName;
-        private static string sOldPCode;
+        private string sOldPID;
+        private string sOldPName;
+        private string sOldPCode;
         private IHashObject OldRowData;
         private int oldRowIndex;
 

@@ -229,7 +229,7 @@ namespace CarpaClient.Init
             string kwmancode = data.GetValue<string>("kwmancode", string.Empty).ToString();
             string szkwstr = string.Empty;
             var Rowdata = Form.MainGrid.SelectedRowData;
-            if (Rowdata != null)
+            if (Rowdata != null && Rowdata.GetValue<string>("ptypeid", string.Empty) == pTypeID)
             {
                 szkwstr = Rowdata.GetValue<string>("szkwstr", string.Empty);
             }
