@@ -29,23 +29,23 @@ namespace CarpaClient.Init
     public class PtypeEditInputPhysicalAction : PageAction<PtypeEditInputPhysicalForm, PtypeEditInputPhysicalServiceProxy>
     {
         /// <summary>
-        /// These fields are static, so every instance of this page shares them. IniForm and KtypeTC
-        /// set szKRecno, and WriteDataBak sets lMode and szPRecno. BatchDetailsShowBak and
-        /// WriteDataWithSN read them later, so they must be set before those run.
+        /// These fields belong to each instance of this page. IniForm and KtypeTC set szKRecno, and
+        /// WriteDataBak sets lMode and szPRecno. BatchDetailsShowBak and WriteDataWithSN read them
+        /// later, so they must be set before those run.
         /// </summary>
-        static int lMode;                   //写
-        static string szPRecno;             //商品
-        static string szKRecno;             //仓库
-        static char cMychar;
+        int lMode;                   //写
+        string szPRecno;             //商品
+        string szKRecno;             //仓库
+        char cMychar;
 
-        static string sOldPID;
-        static string sOldPName;
-        static string sOldPCode;
+        string sOldPID;
+        string sOldPName;
+        string sOldPCode;
         IHashObject OldRowData;
         int oldRowIndex;
-        static string sNewPID;
-        static string sNewPName;
-        static string sNewPCode;
+        string sNewPID;
+        string sNewPName;
+        string sNewPCode;
 
         /// <summary>
         /// 重写以实现具体的初始化逻辑
@@ -122,7 +122,7 @@ namespace CarpaClient.Init
                 {
                     return;
                 }
-                // These locals hide the static fields of the same name, so those fields are not
+                // These locals hide the fields of the same name, so those fields are not
                 // changed here.
                 String sNewPCode = rowData.GetValue<String>("pusercode", string.Empty);
                 String sNewPName = rowData.GetValue<String>("pfullname", string.Empty);
@@ -887,7 +887,7 @@ namespace CarpaClient.Init
         /// <returns></returns>
         private Boolean WriteDataBak()
         {
-            // The selected row's product and cost mode are copied into static fields, which
+            // The selected row's product and cost mode are copied into fields, which
             // BatchDetailsShowBak reads once the location is chosen.
             UIUtils.CheckError(SysData.GetSysData("iniover").ToString() != "0", "系统已开账，不能修改期初！");
             szPRecno = Form.MainGrid.SelectedRowData.GetValue<String>("ptypeid", string.Empty).ToString();
