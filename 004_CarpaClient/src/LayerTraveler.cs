@@ -20,6 +20,7 @@ namespace CarpaClient
         private string GridTypeIdFieldName = "typeid";
         private Stack _pageIndexStack = new Stack();
         private Stack _pageParamStack = new Stack();
+        private string _currentTypeId;
         public LayerTraveler(string SonnumFieldName, string QueryParamsTypeIdFieldName, string GridTypeIdFieldName)
         {
             this.SonnumFieldName = SonnumFieldName;
@@ -39,6 +40,7 @@ namespace CarpaClient
             // the page index the grid showed before that drill-down.
             string typeid = (string) _pageParamStack.Pop();
             int pageindex = (int) _pageIndexStack.Pop();
+            _currentTypeId = typeid;
             IHashObject param = new HashObject();
             param[QueryParamsTypeIdFieldName] = typeid;
             // Restores the saved page index as well as the filter, so the user returns to the page
@@ -59,7 +61,8 @@ namespace CarpaClient
             // Push before refreshing: the refresh replaces the selection and resets the page, so
             // the current page index must be saved first.
             _pageIndexStack.Push(grid.Pager.PageIndex);
-            _pageParamStack.Push(row.GetValue<string>(GridTypeIdFieldName));
+            _pageParamStack.Push(_currentTypeId);
+            _currentTypeId = row.GetValue<string>(GridTypeIdFieldName);
 
             IHashObject queryParams = new HashObject();
             queryParams[QueryParamsTypeIdFieldName] = row.GetValue<string>(GridTypeIdFieldName);
