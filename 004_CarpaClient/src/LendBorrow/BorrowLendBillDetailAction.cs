@@ -256,9 +256,9 @@ namespace CarpaClient.LendBorrow
             IHashObject data = Form.grid.SelectedRowData;
             if (data == null)
                 return;
-            // This check compares against the text "True", while doModify and line 259 read
-            // redword as "1"/"2" and as an integer.
-            UIUtils.CheckError(data["redword"].ToString() == "True", "单据已经红冲，不允许再次操作！");
+            // This check reads redword as "1"/"2", as doModify does, and the later code reads it
+            // as an integer.
+            UIUtils.CheckError(data["redword"].ToString() == "1" || data["redword"].ToString() == "2", "单据已经红冲，不允许再次操作！");
 
             // Copies fields into the names the red-word dialog expects; several assignments write
             // a key back to itself and do not change the row.
