@@ -190,9 +190,9 @@ namespace CarpaClient.LendBorrow
             if (row == null)
                 return;
             string type = row["billtype"].ToString();
-            // Types 87 and 71 are both checked against the borrow-delete right; a type with no
-            // check here can be deleted without a rights test.
-            if (type == "87" && !Limit.LIMIT_BORROW_DEL)
+            // Each type is checked against its own delete right; a type with no check here can
+            // be deleted without a rights test.
+            if (type == "87" && !Limit.LIMIT_LEND_DEL)
                 UIUtils.CheckError(true, "您没有删除该原始单据的权限！");
             if (type == "88" && !Limit.LIMIT_LENDBACK_DEL)
                 UIUtils.CheckError(true, "您没有删除该原始单据的权限！");

@@ -274,7 +274,7 @@ namespace CarpaClient.LendBorrow
                 type = a["billtype"].ToString();
                 // Any one row without permission raises an error and stops the whole delete, so
                 // the user has to deselect those rows first.
-                if (type == "87" && !Limit.LIMIT_BORROW_DEL) { UIUtils.CheckError(true, "您没有删除[借出开单]单据类型的权限！ 若要继续删除请取消这种单据类型的选择"); }
+                if (type == "87" && !Limit.LIMIT_LEND_DEL) { UIUtils.CheckError(true, "您没有删除[借出开单]单据类型的权限！ 若要继续删除请取消这种单据类型的选择"); }
                 if (type == "88" && !Limit.LIMIT_LENDBACK_DEL) { UIUtils.CheckError(true, "您没有删除[借出还回单]单据类型的权限！ 若要继续删除请取消这种单据类型的选择！"); }
 
                 if (type == "71" && !Limit.LIMIT_BORROW_DEL) { UIUtils.CheckError(true, "您没有删除[借进开单]单据类型的权限！ 若要继续删除请取消这种单据类型的选择！"); }
