@@ -802,6 +802,7 @@ namespace CarpaClient.LendBorrow
                     ((IDictionary<string, object>)rowData)["serial"] = ((IDictionary<string, object>)rowData)["serial"].ToString() + "я" + serial;
                     grid.ModifySelectedRowData(rowData);
                     this.LoadSerial(SerialState.Load);
+                    isUpdateSerial = true;
                     // A matched group is removed so that it is not inserted again below.
                     rowDateDic.Remove(key);
                 }
@@ -825,6 +826,7 @@ namespace CarpaClient.LendBorrow
                     grid.CheckCanAppend();
                     grid.AppendRowData(itor.Current.Value);
                     this.LoadSerial(SerialState.Load);
+                    isUpdateSerial = true;
                     if (!itor.MoveNext())
                     {
                         return;
@@ -839,6 +841,7 @@ namespace CarpaClient.LendBorrow
                     {
                         grid.ModifySelectedRowData(itor.Current.Value);
                         this.LoadSerial(SerialState.Load);
+                        isUpdateSerial = true;
                         if (!itor.MoveNext())
                         {
                             return;
