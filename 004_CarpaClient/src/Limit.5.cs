@@ -1094,7 +1094,7 @@ namespace CarpaClient
 
         public static bool LIMIE_STYPE_INNERARQUERY_PRINT
         {
-            get { return Limit.GetValue(OperatorLimit.LIMIT_PAY_SEARCH_STYPE_PRINT); }
+            get { return Limit.GetValue(OperatorLimit.LIMIE_STYPE_INNERARQUERY_PRINT); }
         }
 
         /// <summary>
