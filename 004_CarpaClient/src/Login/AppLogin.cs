@@ -204,7 +204,7 @@ namespace CarpaClient.Login
         internal void DoLogin()
         {
             ///版本检查
-            if (!VersionUpdate((((GamlContext)Context)["browserversion"]).ToString()))
+            if (!VersionUpdate((((GamlContext)Context)["browserversion"] ?? "").ToString()))
                 return;
             //检查用户名
             if (name.Value.ToString().Trim().Length == 0)
