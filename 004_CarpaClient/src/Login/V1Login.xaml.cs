@@ -209,7 +209,7 @@ namespace CarpaClient.Login
                 {
                     url = "http://" + url;
                 }
-                else if ((url.Length > 7) && (url.Substring(0, 7) != "http://"))
+                else if ((url.Length > 7) && (url.Substring(0, 7) != "http://") && (url.Substring(0, 8) != "https://"))
                 {
                     url = "http://" + url;
                 }
