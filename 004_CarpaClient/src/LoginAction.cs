@@ -179,11 +179,14 @@ namespace CarpaClient {
                         page.PageParams["dblist"] = dblist;
                         page.ExecuteModal();
                         var form = page.Form;
-                        // On -114 the chosen set is only stored in data, and this handler sends no
-                        // further login.
+                        // On -114 the chosen set is stored in data, and this handler sends the
+                        // login again.
                         form.Ok += (sender1, e1) => {
                             string selectdblist = page.selectdblist;
                             data["database"] = selectdblist;
+                            data["LoginType"] = 1;
+
+                            this.DoLogin1(data);
                         };
                     } else {
                         string message = result["message"].ToString();
