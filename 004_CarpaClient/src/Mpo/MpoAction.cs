@@ -327,10 +327,12 @@ namespace CarpaClient.Mpo
 				{
 					string message = "导入失败，错误原因：\r\n{0}。";
 					message = string.Format(message, objReturn.GetValue<string>("message"));
-					// On the last order there is nothing left to continue with, so only the error
-					// message is shown.
-					if (UIUtils.CheckAlert(nCount == nRow + 1, message))
+					// On the last order there is nothing left to continue with, so the error
+					// message is shown and, once it is closed, the orders already imported are
+					// written back.
+					if (nCount == nRow + 1)
 					{
+						MessageBox.Show(message, () => ImportOrder_WriteBackNewBill(lstMpoOrder));
 						return;
 					}
 
