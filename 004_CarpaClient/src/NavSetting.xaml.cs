@@ -183,7 +183,8 @@ namespace CarpaClient
             System.Collections.IList buttonsConfig = new HashObjectList();
             // The delete marker is a AlsaLixage, not a Button, so it is taken off the canvas
             // before the loop casts every child to Button.
-            this.canvas.Children.Remove(this.canvas.FindName("alsaLixg") as GraspControls.AlsaLixage);
+            GraspControls.AlsaLixage delImg = this.canvas.FindName("alsaLixg") as GraspControls.AlsaLixage;
+            this.canvas.Children.Remove(delImg);
             // Each remaining child must be a Button whose Content is a AlsaLixage, as
             // AddButtonIntoCanvas and btnAdd_Click build them.
             foreach (System.Windows.Controls.Button button in this.canvas.Children)
@@ -201,6 +202,11 @@ namespace CarpaClient
                 buttonConfig["moduletag"] = (button.Content as GraspControls.AlsaLixage).ModuleTag;
                 buttonConfig["navigateurl"] = (button.Content as GraspControls.AlsaLixage).Label;
                 buttonsConfig.Add(buttonConfig);
+            }
+            // The marker is put back so the window can go on being edited.
+            if (delImg != null)
+            {
+                this.canvas.Children.Add(delImg);
             }
             return buttonsConfig;
         }
@@ -429,7 +435,7 @@ namespace CarpaClient
                            "CostPrice.png","Cunstom.png", "DataCopy.png","DataRes.png",
                            "DifPrice.png","Limit.png", "linker.png","NetGrasp.png",
                            "OtherIn.png","SaleOrder.png","SaleOut.png","SamePrice.png",
-                           "Schedule.png", "Stock.png","UserSet.png","Version.png", " Financial.png",
+                           "Schedule.png", "Stock.png","UserSet.png","Version.png", "Financial.png",
                            "SunYi.png","VoucherAudit.png","VoucherInput.png","VoucherRecord.png"};
             foreach (string g in gs)
             {
