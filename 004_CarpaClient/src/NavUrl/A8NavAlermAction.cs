@@ -159,16 +159,15 @@ namespace CarpaClient.NavUrl
                     var param1 = new ActionFormEvent();
                     param1.doExecuteMDI(ObjectFactory.Create<PageAction>(typeof(OutDatePayDetailAction)), GetARAPqueryParams(), Form);
                     break;
-                // The comments and flag values are crossed: case 2 passes 2, which
-                // GetSotckAlermParams builds as the non-low branch, while case 3 falls into the
-                // low branch.
+                // Case 2 passes flag 1, which GetSotckAlermParams builds as the low branch,
+                // while case 3 passes flag 2 for the positive-stock branch.
                 case 2: //低库存
                     var param2 = new ActionFormEvent();
-                    param2.doExecuteMDI(ObjectFactory.Create<PageAction>(typeof(StockAlermAutoCaoGaoAction)), GetSotckAlermParams(2), Form);
+                    param2.doExecuteMDI(ObjectFactory.Create<PageAction>(typeof(StockAlermAutoCaoGaoAction)), GetSotckAlermParams(1), Form);
                     break;
                 case 3: //正库存
                     var param3 = new ActionFormEvent();
-                    param3.doExecuteMDI(ObjectFactory.Create<PageAction>(typeof(StockAlermAutoCaoGaoAction)), GetSotckAlermParams(3), Form);
+                    param3.doExecuteMDI(ObjectFactory.Create<PageAction>(typeof(StockAlermAutoCaoGaoAction)), GetSotckAlermParams(2), Form);
                     break;
                 // Customer and supplier orders share one action; only the "type" page parameter
                 // tells them apart.
