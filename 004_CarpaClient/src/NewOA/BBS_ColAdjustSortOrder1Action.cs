@@ -136,13 +136,16 @@ namespace CarpaClient.NewOA
         {
 
             IList CheckDataObject = (IList)this.Form.catalogChildList.DataSource;
-            // The update is sent only when some row moved. The message and closing happen
-            // regardless.
+            // The update is sent only when some row moved. The message and closing follow the
+            // successful update, or happen at once when nothing moved.
             if (ChildListIsEquals(CheckDataObject))
             {
                 this.Service.UpdateCatalog(CheckDataObject, new WebServiceSucceedEventHandler(ChildrenServie_UpdateCatalogSucceeded));
             }
-            MessageBox.Show("保存成功！", new MessageBoxShowClosedHandler(ShowEnd));
+            else
+            {
+                MessageBox.Show("保存成功！", new MessageBoxShowClosedHandler(ShowEnd));
+            }
         }
         /// <summary>
         /// Returns true as soon as a row's lastorder differs from its sortorder. Untouched rows
@@ -168,7 +171,7 @@ namespace CarpaClient.NewOA
 
         private void ChildrenServie_UpdateCatalogSucceeded()
         {
-
+            MessageBox.Show("保存成功！", new MessageBoxShowClosedHandler(ShowEnd));
         }
 
         private void ShowEnd()

@@ -28,12 +28,15 @@ namespace CarpaClient.NewOA
              // The list as the user has reordered it. Moved rows carry a lastorder value.
              IList CheckDataObject = (IList)this.Form.catalogChildList.DataSource;
              // The server is only called when some row's order changed. The success message and
-             // closing happen either way.
+             // closing follow the successful update, or happen at once when nothing moved.
              if (ChildListIsEquals(CheckDataObject))
              {
                  this.Service.UpdateCatalog(CheckDataObject, new WebServiceSucceedEventHandler(this.ChildrenServie_UpdateCatalogSucceeded));
              }
-             MessageBox.Show("保存成功！", new MessageBoxShowClosedHandler(this.ShowEnd));
+             else
+             {
+                 MessageBox.Show("保存成功！", new MessageBoxShowClosedHandler(this.ShowEnd));
+             }
         }
         /// <summary>
         /// Returns true as soon as a row's lastorder differs from its sortorder. Rows that were
@@ -59,7 +62,7 @@ namespace CarpaClient.NewOA
        
           private void ChildrenServie_UpdateCatalogSucceeded()
             {
-               
+               MessageBox.Show("保存成功！", new MessageBoxShowClosedHandler(this.ShowEnd));
             }
 
         private void ShowEnd()
