@@ -38,11 +38,11 @@ namespace CarpaClient.NewOA
                 // keeps Substring from throwing.
                 if (sid >= 6 && item.GetValue<string>("parentid").Substring(0, 6) == sType)
                 {
-                    // The first row with either of these typeids ends the whole scan, not just
-                    // that row, so any later matches are dropped.
+                    // A row with either of these typeids is skipped, and the scan goes on with
+                    // later rows.
                     if (item["typeid"].ToString().Equals("001003002") || item["typeid"].ToString().Equals("001003003"))
                     {
-                        break;
+                        continue;
                     }
                     newlist.Add(item);
                     checkPower[0] *= Convert.ToInt32(item["bread"]);

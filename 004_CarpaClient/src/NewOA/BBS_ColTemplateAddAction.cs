@@ -54,10 +54,10 @@ namespace CarpaClient.NewOA
 				// Rows match on the first six characters of parentid; shorter parentids are
 				// skipped.
 				if(slen>=6&&((IHashObject)ihash).GetValue<string>("parentid").Substring(0,6)==sType){
-					// The loop stops at the first of these two type ids, so rows after it in the
-					// list are not shown.
+					// A row with either of these two type ids is skipped, and the scan goes on
+					// with later rows.
 					if(((IHashObject)ihash)["typeid"].ToString().Equals("001003002")||((IHashObject)ihash)["typeid"].ToString().Equals("001003003")){
-						break;
+						continue;
 					}
 					rslist.Add(ihash);
 					ichk[0]=ichk[0]*System.Convert.ToInt32(((IHashObject)ihash)["bread"]);

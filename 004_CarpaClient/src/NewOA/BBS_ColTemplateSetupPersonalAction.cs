@@ -42,9 +42,9 @@ namespace CarpaClient.NewOA
                 {
                     if (tmp["typeid"].ToString().Equals("001003002") || tmp["typeid"].ToString().Equals("001003003"))
                     {
-                        // The first row with either of these typeids stops the whole scan, and
-                        // later rows are never included.
-                        break;
+                        // A row with either of these typeids is skipped, and the scan goes on
+                        // with later rows.
+                        continue;
                     }
                     else
                     {

@@ -40,11 +40,11 @@ namespace CarpaClient.NewOA
                     // shown; shorter parentids are skipped so that Substring does not throw.
                     if (ll>=6 && item.GetValue<string>("parentid").Substring(0, 6) == sType)
                 {
-                    // Scanning stops at the first row with either of these typeids, so later rows
-                    // of the group are neither shown nor counted in the totals.
+                    // A row with either of these typeids is skipped, and the scan goes on with
+                    // later rows of the group.
                     if (item["typeid"].ToString().Equals("001003002") || item["typeid"].ToString().Equals("001003003"))
                     {
-                        break;
+                        continue;
                     }
                     dll.Add(item);
                      aa[0] = aa[0] * Convert.ToInt32(item["bread"]);
