@@ -53,7 +53,11 @@ namespace CarpaClient.NewOA
 		{
 			// The page size comes from the caller's page parameters and is applied before the grid
 			// loads.
-			this.Form.grid.PagerPageSize = Convert.ToInt32(this.PageParams["pagesize"]);
+			int pageSize;
+			if (int.TryParse(Convert.ToString(this.PageParams["pagesize"]), out pageSize))
+			{
+				this.Form.grid.PagerPageSize = pageSize;
+			}
 		}
 		public void DoOnCellRendering(object sender, DataGridCellRenderingEventArgs e)
 		{
