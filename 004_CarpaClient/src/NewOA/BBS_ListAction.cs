@@ -124,9 +124,9 @@ namespace CarpaClient.NewOA
 				if(data["daterange"] != null)
 				{
 					if(filt !="")
-						filt +=" AND DATEDIFF(DY,A.[CreateDate],GETDATE()) <= "+data["daterange"];
+						filt +=" AND DATEDIFF(DY,A.[CreateDate],GETDATE()) <= "+Convert.ToInt32(data["daterange"]);
 					else
-						filt +="DATEDIFF(DY,A.[CreateDate],GETDATE()) <="+data["daterange"];
+						filt +="DATEDIFF(DY,A.[CreateDate],GETDATE()) <="+Convert.ToInt32(data["daterange"]);
 				}
 				if(filt != "")
 				{
