@@ -114,9 +114,8 @@ namespace CarpaClient.NewOA
 
         public void doSendInvite(object sender, EventArgs e)
         {
-            // With no chat users connected the invite is dropped silently, even for offline
-            // recipients.
-            if (this.operation.ChatUsersCount == 0)
+            // With no chat users connected and no offline users listed, there is nobody to invite.
+            if (this.operation.ChatUsersCount == 0 && this.operation.LstOfflineChatUsers.Count == 0)
             {
                 return;
             }
