@@ -220,6 +220,9 @@ namespace CarpaClient.Nvip
 
         public void doLostFocus(object sender, EventArgs e)
         {
+            int validValue;
+            if (!int.TryParse(this.Form.validdate.Text, out validValue))
+                return;
             switch (this.Form.validtype.Text.ToString())
             {
                 case "年":
