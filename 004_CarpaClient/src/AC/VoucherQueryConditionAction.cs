@@ -419,7 +419,7 @@ namespace CarpaClient.AC
     int _index = this.Form.OrderListGrid.SelectedRowIndex;
     // The last row cannot move down; the later check rejects a row whose data is the last saved
     // entry.
-    if (_index + 1 < this.Form.OrderListGrid.RowCount)
+    if (_index >= 0 && _index + 1 < this.Form.OrderListGrid.RowCount)
     {
       if(_list == null || _list.Count <= 0)return ;
       IHashObject _data1 = this.Form.OrderListGrid.SelectedRowData;

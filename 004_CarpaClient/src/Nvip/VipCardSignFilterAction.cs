@@ -97,7 +97,7 @@ namespace CarpaClient.Nvip
             IList list = Form.SaveData()["orderfilelist"] as IList;
             UIUtils.CheckError(Form.OrderListGrid.RowCount != list.Count, "列表中某些排序行数据不完整，不允许此操作，请确认！");
             int index = Form.OrderListGrid.SelectedRowIndex;
-            if (index + 1 < Form.OrderListGrid.RowCount)  //索引最大值为行数减1
+            if (index >= 0 && index + 1 < Form.OrderListGrid.RowCount)  //索引最大值为行数减1
             {
                 if (list == null || list.Count <= 0)
                     return;

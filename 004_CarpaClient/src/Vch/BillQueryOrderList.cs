@@ -64,7 +64,7 @@ namespace CarpaClient.Vch
             int index = grid.SelectedRowIndex;
 
             // The last grid row cannot move down.
-            if (index + 1 < grid.RowCount)
+            if (index >= 0 && index + 1 < grid.RowCount)
             {
                 if (orderList == null || orderList.Count <= 0) return;
 
