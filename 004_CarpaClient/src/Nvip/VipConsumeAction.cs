@@ -194,7 +194,7 @@ namespace CarpaClient.Nvip
                     }
                     else
                     {
-                        string cvipcardcode = vipcodeList;
+                        string cvipcardcode = result.GetValue<string>("vList");
                         // The points value sent is the focused row's ljjf only, even when several
                         // cards are ticked.
                         Decimal cjf = Convert.ToDecimal(current2["ljjf"]);
@@ -235,13 +235,25 @@ namespace CarpaClient.Nvip
             for (int i = 0; i < array.Count; i++)
             {
                 IHashObject obj = (IHashObject)array[i];
+                string rowCode = obj.GetValue<string>("vipcardcode", "");
+                vipcodeList = RemoveCode(vipcodeList, rowCode);
                 if (obj.GetValue<string>("check").ToLower() == "true")
                 {
-                    // Codes are only ever appended here, never removed. Unticking a row does not
-                    // take its code out of the list.
-                    vipcodeList += "," + obj.GetValue<string>("vipcardcode", "");
+                    // Each row's code is taken out first and added back only if the row is ticked.
+                    vipcodeList += "," + rowCode;
                 }
             }
+        }
+
+        private static string RemoveCode(string list, string code)
+        {
+            string kept = "";
+            foreach (string s in list.Split(','))
+            {
+                if (s != "" && s != code)
+                    kept += "," + s;
+            }
+            return kept;
         }
 
         //重新绑数据时
