@@ -37,12 +37,13 @@ namespace CarpaClient.Nvip
                 string vipcardno = PageParams.GetValue<string>("vipcardno");
                 string etypeid = Convert.ToString(Form.etypeFullName.Value);
                 decimal money = PageParams.GetValue<decimal>("money");
-                // ClearPoint is asynchronous. The grid refresh and the form close below run
-                // without waiting for its result, so the refreshed page may not yet show the
-                // cleared points.
+                // ClearPoint is asynchronous. The form close below runs without waiting for its
+                // result; the grid is refreshed once the result arrives.
                 proxy.ClearPoint(vipcardno, etypeid, money, v =>
-                    MessageBox.Show(v ? "积分清零成功!" : "操作失败!"));
-                if (Tag != null) Tag.Pager.RefreshPage();
+                {
+                    MessageBox.Show(v ? "积分清零成功!" : "操作失败!");
+                    if (Tag != null) Tag.Pager.RefreshPage();
+                });
                 Form.Close();
             }
         }
