@@ -20,7 +20,7 @@ namespace CarpaClient
         { 
             string[] strarray1=fullname.Split('.');
 
-            if (strarray1[1] == "png")
+            if (strarray1.Length > 1 && strarray1[strarray1.Length - 1] == "png")
             {
                 //如果是png文件，返回原路径
                 return fullname;
