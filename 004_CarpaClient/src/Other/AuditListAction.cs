@@ -15,6 +15,7 @@ namespace CarpaClient.Other
 {
     public class AuditListAction : PageAction<AuditListForm, AuditListServiceProxy>
     {
+        private System.Windows.Threading.DispatcherTimer timer;
         public override void Initialize()
         {
             base.Initialize();
@@ -260,10 +261,12 @@ namespace CarpaClient.Other
         internal void DoLoaded(object sender, EventArgs e)
         {
             this.DoSerchMessage();
-            System.Windows.Threading.DispatcherTimer timer = new System.Windows.Threading.DispatcherTimer();
+            if (timer != null) timer.Stop();
+            timer = new System.Windows.Threading.DispatcherTimer();
             timer.Interval = TimeSpan.FromSeconds(60);
             timer.Tick += new EventHandler(DoGetMessage);
             timer.Start();
+            this.Form.Closed += delegate { timer.Stop(); };
         }
         private void DoSerchMessage()
         {
