@@ -299,11 +299,15 @@ namespace CarpaClient.Other
             // the dialog must still be open when this runs.
             action.Form.Ok += delegate(object send, CancelEventArgs arg)
                               {
+                                  var tagSelectModel =
+                                      ((TcBasePageAction)action.Form.Action).ReturnRowDataList;
+                                  if (tagSelectModel == null || tagSelectModel.Count == 0)
+                                  {
+                                      return;
+                                  }
                                   // Closed fires whether or not Ok did; okFlag is how Closed tells
                                   // a confirmed location apart from a dismissed picker.
                                   okFlag = true;
-                                  var tagSelectModel =
-                                      ((TcBasePageAction)action.Form.Action).ReturnRowDataList;
                                   var value = tagSelectModel[0];
                                   rowData["kwtypeid"] = value.GetValue("kwtypeid", string.Empty);
                                   rowData["kwusercode"] = value.GetValue("kwusercode", string.Empty);
