@@ -546,12 +546,11 @@ namespace CarpaClient.Other
                                     this.CheckBarcode(i + 1, ptypeData, dataLists, j, lists);
                                 }
                             }
-                            // Cancel or closing the box moves to the next product without flushing
-                            // cacheLists; those rows stay cached and are added by the next flush,
-                            // which at the latest is the final CheckData call.
+                            // Cancel or closing the box exits: the remaining products are not
+                            // processed and the rows cached for the current product are dropped.
                             if (result == -1 || result == 2)
                             {
-                                this.CheckData(j + 1, lists);
+                                cacheLists.Clear();
                             }
                         });
                         // Returning here is required: the callback resumes the walk, and falling
