@@ -349,10 +349,13 @@ namespace CarpaClient.Other
         /// </summary>
         internal void doGirdDoubleClick(object sender, EventArgs e)
         {
-            // Unlike DoOK, this has no empty-selection check, so it relies on a row being selected
-            // when the double click fires.
+            // As in DoOK, an empty selection returns without closing the form.
             XWGrid grid = sender as XWGrid;
             IHashObject row = grid.SelectedRowData;
+            if (row == null || row.Count == 0)
+            {
+                return;
+            }
             ReturnPrice = CarpaClient.FormatData.FormatPrice(row.GetValue<decimal>("price"));
 
             Form.DoOk();
