@@ -80,7 +80,7 @@ namespace CarpaClient.Other
         {
             // Enter moves focus to OK when the next row is disabled or when the current row is the
             // last one. BeginInvoke lets the grid finish handling the key first.
-            if (((this.Form.Grid.SelectedRowIndex + 1) <= this.Form.Grid.RowCount) && !this.Form.Grid.GetRowEnabled(this.Form.Grid.SelectedRowIndex + 1))
+            if (((this.Form.Grid.SelectedRowIndex + 1) < this.Form.Grid.RowCount) && !this.Form.Grid.GetRowEnabled(this.Form.Grid.SelectedRowIndex + 1))
             {
                 base.Form.Dispatcher.BeginInvoke(() => this.Form.btnOK.Focus());
             }
