@@ -104,6 +104,9 @@ namespace CarpaClient.Other
             // after that call returns.
             Service.OrderBomBillType(hq, delegate(int result)
                 {
+                    // Any nonzero result means the move was refused, so no levels are written and
+                    // the tree is reloaded as the server holds it.
+                    if (result != 0) { BOMTreeLoad(node, 0); return; }
                     // The moved node is one level below its new parent, and each further
                     // generation is one more, which UpdateTreeLevel applies.
                     int childLevel = (PTargetNode.Data as IHashObject).GetValue("leveal", 0) + 1;
@@ -142,8 +145,8 @@ namespace CarpaClient.Other
         }
 
         /// <summary>
-        /// Follows the last child at each level down to a leaf and returns that leaf's "leveal". A
-        /// node with no children returns its own level.
+        /// Returns the largest "leveal" among all descendant leaves. A node with no children
+        /// returns its own level.
         /// </summary>
         private int GetChildLevel(TreeNode node)
         {
@@ -154,11 +157,11 @@ namespace CarpaClient.Other
                 {
                     if (n.HasChildren)
                     {
-                        childLevel = GetChildLevel(n);
+                        childLevel = System.Math.Max(childLevel, GetChildLevel(n));
                     }
                     else
                     {
-                        childLevel = (n.Data as IHashObject).GetValue("leveal", 0);
+                        childLevel = System.Math.Max(childLevel, (n.Data as IHashObject).GetValue("leveal", 0));
                     }
                 }
             }
