@@ -113,8 +113,7 @@ namespace CarpaClient.Other
         void DoPtypeSelectorChanged(object sender, EventArgs e)
         {
             string pfullname = Form.pfullname.Text;
-            string pcode = Form.pusercode.Text;
-            if (string.IsNullOrEmpty(pfullname) || string.IsNullOrEmpty(pcode))
+            if (string.IsNullOrEmpty(pfullname))
             {
                 Form.pfullname.Value = string.Empty;
                 Form.pfullname.Text = string.Empty;
@@ -784,9 +783,9 @@ namespace CarpaClient.Other
                         GridData["CopySdlyorder"] = 0;
                         GridData["retOut"] = 0;
                         GridData["retMsg"] = string.Empty;
-                        Service.BomDetailInsert(GridData);
-                        int result1 = result.GetValue<Int32>("result", -1);
-                        UIUtils.CheckError(result1 != 0, result.GetValue<string>("@retMsg", string.Empty));
+                        var detailResult = Service.BomDetailInsert(GridData);
+                        int result1 = detailResult.GetValue<Int32>("result", -1);
+                        UIUtils.CheckError(result1 != 0, detailResult.GetValue<string>("@retMsg", string.Empty));
                     }
                     if (Convert.ToString(Form.IsPrintPost.Value) == "1" && SysCon.PrintBeforeSave == true)
                     {

@@ -17,9 +17,9 @@ namespace CarpaServer.Other.Proxy
             base.Invoke("BomDeleteDetail", new Carpa.Collections.HashObject(new string[] { "vchcode" }, new object[] { vchcode }), onSuccess);
         }
 
-        public void BomDetailInsert(Carpa.Collections.IHashObject gridData)
+        public Carpa.Collections.IHashObject BomDetailInsert(Carpa.Collections.IHashObject gridData)
         {
-            base.Invoke("BomDetailInsert", new Carpa.Collections.HashObject(new string[] { "gridData" }, new object[] { gridData }));
+            return base.Invoke<Carpa.Collections.IHashObject>("BomDetailInsert", new Carpa.Collections.HashObject(new string[] { "gridData" }, new object[] { gridData }));
         }
 
         public void BomNdxInsert(Carpa.Collections.IHashObject curBillData, Carpa.Net.WebServiceSucceedEventHandler<Carpa.Collections.IHashObject> onSuccess)
