@@ -453,10 +453,9 @@ namespace CarpaClient.Other
                                             base.Form.EModeBtn5.Tag = null;
                                         }
                                     }
-                                    // VchTypeRec is read from the selection before SelectedIndex
-                                    // moves to the match, so the save above targets the type that
-                                    // was being edited.
-                                    VchTypeRec = GetVchType(base.Form.BillType.SelectedIndex);
+                                    // VchTypeRec moves to the match only after the save above, so
+                                    // that save targets the type that was being edited.
+                                    VchTypeRec = GetVchType(i);
                                     RetrunIndex = i;
                                     base.Form.BillType.SelectedIndex = RetrunIndex;
                                     string VchRec = GetVchType(base.Form.BillType.SelectedIndex);
@@ -467,7 +466,7 @@ namespace CarpaClient.Other
                         }
                         else
                         {
-                            VchTypeRec = GetVchType(base.Form.BillType.SelectedIndex);
+                            VchTypeRec = GetVchType(i);
                             RetrunIndex = i;
                             base.Form.BillType.SelectedIndex = RetrunIndex;
                             string VchRec = GetVchType(base.Form.BillType.SelectedIndex);
@@ -672,6 +671,10 @@ namespace CarpaClient.Other
             EModeFlow3.Clear();
             EModeFlow4.Clear();
             EModeFlow5.Clear();
+            base.Form.EModeBtn2.Tag = null;
+            base.Form.EModeBtn3.Tag = null;
+            base.Form.EModeBtn4.Tag = null;
+            base.Form.EModeBtn5.Tag = null;
             //没有获取到  默认为空
             if (null == list || list.Count == 0)
             {
@@ -1521,10 +1524,10 @@ namespace CarpaClient.Other
                 return;
             }
             #region 提示信息
-            if (VchTypeRec == (147).ToString())
+            if (VchTypeRec == (147).ToString() || VchTypeRec == (184).ToString())
             {
                 bool isExit = base.Service.CheckLevelApplyGoods();
-                UIUtils.CheckError(isExit && newAuidType == 0, "还存在未配送完成的分级审核要货申请单，不能修改审核方式。");
+                UIUtils.CheckError(isExit && newAuidType == 0, VchTypeRec == (147).ToString() ? "还存在未配送完成的分级审核要货申请单，不能修改审核方式。" : "还存在未配送完成的分级审核加盟店要货申请单，不能修改审核方式。");
             }
             else
             {
