@@ -152,7 +152,7 @@ namespace CarpaClient.Other
 
         internal void doDelClick(object sender, EventArgs e)
         {
-            if (base.Form.EmployeeFlow.ItemCount != 0)
+            if ((base.Form.EmployeeFlow.ItemCount != 0) && (base.Form.EmployeeFlow.SelectedIndex >= 0))
             {
                 int selectedIndex = base.Form.EmployeeFlow.SelectedIndex;
                 Galbenia.Windows.Controls.ListItemCollection items = base.Form.EmployeeFlow.Items;
