@@ -644,6 +644,8 @@ namespace CarpaClient.Other
             {
                 DisplayBox.Text = string.Empty;
                 this.IsPreKeyOper = false;
+                this.IsFlag = false;
+                this.IsContinue = false;
             }
         }
 
