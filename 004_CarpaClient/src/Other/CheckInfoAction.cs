@@ -527,13 +527,21 @@ namespace CarpaClient.Other
             // refused and the detail is reloaded from row 0.
             if (isDraft == 1)
             {
-                dlyOrder = Form.DetailVchGrid.SelectedRowData.GetValue<int>("dlyorder");
-                isExist = Service.BillChange(curVchCode, dlyOrder, curVchtype);
-                if (!isExist)
+                for (int r = 0; r < Form.DetailVchGrid.DataSource.Count; r++)
                 {
-                    Galbenia.Windows.Common.UIUtils.CheckError(!isExist, "单据编号[" + curNumber + "]已发生改变不能保存,请重新校验");
-                    LoadDetailData(0);
-                    return;
+                    IHashObject dlyRow = Form.DetailVchGrid.FindRowData(r);
+                    if (dlyRow == null || dlyRow.Count == 0)
+                    {
+                        continue;
+                    }
+                    dlyOrder = dlyRow.GetValue<int>("dlyorder");
+                    isExist = Service.BillChange(curVchCode, dlyOrder, curVchtype);
+                    if (!isExist)
+                    {
+                        Galbenia.Windows.Common.UIUtils.CheckError(!isExist, "单据编号[" + curNumber + "]已发生改变不能保存,请重新校验");
+                        LoadDetailData(0);
+                        return;
+                    }
                 }
             }
 
@@ -914,10 +922,13 @@ namespace CarpaClient.Other
 
                     List<IHashObject> list = ClientBillUtils.TransformList(Form.DetailVchGrid.SaveData());
                     // The serial number is matched to its detail row by goods id and dlyorder.
-                    // FirstOrDefault returns null when no row matches, and the next line reads
-                    // from that result.
+                    // FirstOrDefault returns null when no row matches, and the scan is then ignored.
                     IHashObject rowData = list.FirstOrDefault(o => o.GetValue<string>("ptypeid") == matchSnObj.GetValue<string>("ptypeid") 
                         && o.GetValue<int>("dlyorder") == matchSnObj.GetValue<int>("dlyorder"));
+                    if (rowData == null)
+                    {
+                        return;
+                    }
                     IList snList = rowData.GetValue<IList>("sndetails");
                     if (snList == null)
                     {
