@@ -60,7 +60,7 @@ namespace CarpaClient.Other
                 }
                 else
                 {
-                    Form.Situation.Label = "销售退货单情况";
+                    Form.Situation.Label = "客户合并单情况";
                     Form.BName.Text = "客　户：";
                     Form.ProcessBill.Text = "收款单";
                 }
@@ -98,9 +98,9 @@ namespace CarpaClient.Other
                 }
                 else
                 {
-                    Form.Situation.Label = "进货退货单情况";
-                    Form.BName.Text = "供应商：";
-                    Form.ProcessBill.Text = "付款单";
+                    Form.Situation.Label = "销售退货单情况";
+                    Form.BName.Text = "客　户：";
+                    Form.ProcessBill.Text = "收款单";
                 }
                 Form.ProcessGrid.Columns["gatheringnumber"].Caption = "收款单号";
                 Form.ProcessGrid.Columns["gatheringdate"].Caption = "收款日期";
