@@ -55,10 +55,10 @@ namespace CarpaClient.Other
                 DealCount = CarpaClient.FormatData.GetHashObject<int>(outparms, "@retdealcount", -1);
                 if (!string.IsNullOrEmpty(msg))
                 {
-                    // After an error message the form is closed, but the count check below still
-                    // runs and shows a second alert.
+                    // After an error message the form is closed and the count check below is skipped.
                     Galbenia.Windows.Common.UIUtils.CheckAlert(true, msg);
                     this.Form.Close();
+                    return;
                 }
 
 
