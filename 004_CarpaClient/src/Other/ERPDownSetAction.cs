@@ -477,6 +477,7 @@ namespace CarpaClient.Other
 					catch(Exception ex)
 					{
 						BusinessComm.WriteErrorLog("保存配置;" + ex.Message);
+						throw;
 					}
 				}
 				
