@@ -129,7 +129,7 @@ namespace CarpaClient.Other.EShop
             {
                 var ptypeid = obj.GetValue("ptypeid", string.Empty);
                 var localname = obj.GetValue("pfullname", string.Empty);
-                var pusercode = obj.GetValue<string>("pusercode").ToString();
+                var pusercode = obj.GetValue("pusercode", string.Empty);
 
                 UIUtils.CheckError(string.IsNullOrEmpty(ptypeid) || string.IsNullOrEmpty(pusercode) || string.IsNullOrEmpty(localname), "有商品没有选择对应关系，不能继续下载订单，请先完成对应关系！");
             }
