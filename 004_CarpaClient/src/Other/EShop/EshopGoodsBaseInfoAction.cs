@@ -270,7 +270,7 @@ namespace CarpaClient.Other.EShop
                                       return;
                                   }
                                   string msg = returnData.GetValue<string>("msg", string.Empty);
-                                  UIUtils.CheckError(string.IsNullOrEmpty(msg), msg);
+                                  UIUtils.CheckError(!string.IsNullOrEmpty(msg), msg);
 
                                   // Failed items are listed in a modal error page; "b" is the mode
                                   // passed to that page.
