@@ -1651,7 +1651,6 @@ namespace CarpaClient.Other
                 isOnColChange = false;
                 return;
             }
-            isOnColChange = true;
             if (e.Value.ToString().Trim() == "")
             {
                 Form.Grid.DeleteSelectedRow();
@@ -1661,6 +1660,7 @@ namespace CarpaClient.Other
             IHashObject curData = new HashObject();
             if (IsRepeatSnCode(e.Value.ToString(), ref curData, e.RowIndex))
             {
+                isOnColChange = true;
                 MessageBoxShowClosedHandler callback = delegate()
                 {
                     e.Value = e.OldValue;
@@ -1802,6 +1802,7 @@ namespace CarpaClient.Other
                     {
                         UIUtils.CheckError((maxNum - minNum) + data.Count >= 1000, "序列号个数超过最大限制1000个,生成失败！");
                     }
+                    int startCount = data.Count;
                     for (long i = minNum; i <= maxNum; i++)
                     {
                         // The width comes from the end value's digit run, and that matches the
@@ -1888,10 +1889,9 @@ namespace CarpaClient.Other
                                     }
                                     else
                                     {
-                                        // On "No", drops every row flagged isnew. This also
-                                        // removes isnew rows left from earlier input, not only the
-                                        // ones generated now.
-                                        for (int i = data.Count - 1; i >= 0; i--)
+                                        // On "No", drops the rows flagged isnew that were
+                                        // generated now. Rows from earlier input are kept.
+                                        for (int i = data.Count - 1; i >= startCount; i--)
                                         {
                                             var item = (IHashObject)data[i];
                                             if (item.GetValue<bool>("isnew", false))
