@@ -30,9 +30,9 @@ namespace CarpaClient.Other
         /// <param name="e">发出事件类型</param>
         internal void OnButtomCilck(object sender, EventArgs e)
         {
-            // The selected value is read with ToString before the empty check below, so the check
-            // only catches an empty string, not a missing value.
-            string strPtypeID = Form.selectBtype.Value.ToString();
+            // The selected value is read as a string before the empty check below; a missing value
+            // reads as an empty string, so the check catches both.
+            string strPtypeID = Convert.ToString(Form.selectBtype.Value);
             string strOldID = PageParams.GetValue<string>("oldBtypeId").Trim();
             UIUtils.CheckError(strPtypeID == string.Empty || Form.selectBtype.Text == string.Empty, "请选择客户！");
             // Copying a partner's codes onto itself is refused here, before any service call is
