@@ -373,7 +373,7 @@ namespace CarpaClient.Other
             //打开新页面
             GoodsMultiCodeManageList pa = new GoodsMultiCodeManageList();
             PageParams["bfullname"] = (MainForm.FindControl<GraspXWSelectorEdit>("btypename") as EditBase).Text;
-            pa.PageParams = PageParams;
+            pa.PageParams = PageParams.Clone();
             pa.PageParams["cmode"] = "L";  //区分列表的处理
             pa.PageParams["mode"] = "SL";  //区分列表的处理
             pa.PageParams["ptypeid"] = "00000";
