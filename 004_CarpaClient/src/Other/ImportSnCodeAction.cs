@@ -70,10 +70,11 @@ namespace CarpaClient.Other
             UIUtils.CheckError(fileSuffix[fileSuffix.Length - 1] != "txt", "当前文件不是txt文件，请重新选择！");
 
             //获取输入框内容
-            SplitStr = Convert.ToChar(Form.SplitMode.Text);
-            // Convert.ToChar throws on text that is not exactly one character, so this check never
-            // fires for such text.
-            UIUtils.CheckError(SplitStr.ToString().Length == 0, "分隔符不能为空，请选择！");
+            string splitText = Form.SplitMode.Text;
+            // The separator text must be exactly one character before it is converted.
+            UIUtils.CheckError(string.IsNullOrEmpty(splitText), "分隔符不能为空，请选择！");
+            UIUtils.CheckError(splitText.Length > 1, "分隔符只能为一个字符，请重新输入！");
+            SplitStr = Convert.ToChar(splitText);
 
             try
             {
