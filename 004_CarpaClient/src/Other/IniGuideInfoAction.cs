@@ -520,9 +520,6 @@ namespace CarpaClient.Other
             }
             // The opening period is required before any period setting is written.
             UIUtils.CheckError(string.IsNullOrEmpty(Form.Period.Text), "请选择开账期间!");
-            SysData.SetSysData("AcVoucherTypeGroup", (Form.Rgtype.SelectedIndex + 1).ToString());
-            SysData.SetSysData("AcYearPeriod", Form.Year.Text);
-            SysData.SetSysData("IniAcPeriod", Form.Period.Text);
 
             var fisnati = Form.NatureMonth.IsChecked ? 1 : 0;
             //保存之前校验日期的有效性
@@ -572,6 +569,9 @@ namespace CarpaClient.Other
                         return;
                     }
 
+                    SysData.SetSysData("AcVoucherTypeGroup", (Form.Rgtype.SelectedIndex + 1).ToString());
+                    SysData.SetSysData("AcYearPeriod", Form.Year.Text);
+                    SysData.SetSysData("IniAcPeriod", Form.Period.Text);
                     // The multi-year flag is passed as true when the system setting MutiYearBill
                     // is "0".
                     var isMutiYearBillConfirmed = SysData.MutiYearBill == "0";
@@ -591,6 +591,9 @@ namespace CarpaClient.Other
                 return;
             }
 
+            SysData.SetSysData("AcVoucherTypeGroup", (Form.Rgtype.SelectedIndex + 1).ToString());
+            SysData.SetSysData("AcYearPeriod", Form.Year.Text);
+            SysData.SetSysData("IniAcPeriod", Form.Period.Text);
             var isMutiYearBill = SysData.MutiYearBill == "0";
             Service.SavePeriod(saveList, isMutiYearBill,
                 delegate()
