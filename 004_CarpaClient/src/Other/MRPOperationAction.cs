@@ -974,6 +974,7 @@ namespace CarpaClient.Other
 					{
 						IHashObject info = AppUtilsClient.GetbaseInfoCach("ptype",
 							bomUp.GetValue<string>("ptypeid", string.Empty));
+						Form.IsTemporaryDisabled = false;
 						UIUtils.CheckError(true, "商品【" + info.GetValue<string>("pfullname", string.Empty) + "】已经被删除或者分类，请重新选择商品！");
 						return;
 					}
