@@ -598,6 +598,15 @@ namespace CarpaClient.Other
             {
                 if (this.FieldType == CustomFieldType.DISPLAY_HEADER)
                 {
+                    if (this.Form.BusinessParameter.IsVisible)
+                    {
+                        // Saving a business data field with no parameters loaded or configured is
+                        // refused.
+                        if (this.businessParams == null || this.businessParams.Count == 0)
+                        {
+                            UIUtils.CheckError(true, "未配置业务数据，请配置业务数据后再保存！");
+                        }
+                    }
                     // A new display header also gets its own config row with default values, sent
                     // before the field definition is saved.
                     if (this.OpenState == VSFOpenState.APPEND)
@@ -614,12 +623,6 @@ namespace CarpaClient.Other
                     }
                     if (this.Form.BusinessParameter.IsVisible)
                     {
-                        // Saving a business data field with no parameters loaded or configured is
-                        // refused.
-                        if (this.businessParams == null || this.businessParams.Count == 0)
-                        {
-                            UIUtils.CheckError(true, "未配置业务数据，请配置业务数据后再保存！");
-                        }
                         // Parameters are tagged with this field's control name before they are
                         // saved.
                         foreach (IHashObject hashObject2 in this.businessParams)
