@@ -35,7 +35,7 @@ namespace CarpaClient.Other
 
         protected override void InitializeAction()
         {
-            this.PageTitle = this.GetControl<Label>("PageTitle");
+            this.PageTitle = this.GetControl<Galbenia.Windows.Controls.Label>("PageTitle");
             this.limit = this.GetControl<HiddenField>("limit");
             this.limittype = this.GetControl<HiddenField>("limittype");
             this.VchType = this.GetControl<HiddenField>("VchType");
