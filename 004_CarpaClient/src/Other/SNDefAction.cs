@@ -112,6 +112,7 @@ namespace CarpaClient.Other
             else
                 SetLoad("11", 0);
             FVchType = "11";
+            FOldVchType = FVchType;
             Form.saveSNDef.IsEnabled = false; 
             Common.BusinessComm.WriteLog(Form.Title, "设置", "",0);
             Form.pcNumber.TextChanged += new EventHandler(pcNumber_TextChanged);
