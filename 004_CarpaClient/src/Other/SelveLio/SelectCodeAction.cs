@@ -109,8 +109,9 @@ namespace CarpaClient.Other.SelveLio
                         break;
                 }
                 string[] snames = Form.Mmo1.Text.Split(new char[] { ',', '，' });
-                foreach (string sname in snames)
+                foreach (string rawName in snames)
                 {
+                    string sname = rawName.Trim();
                     if (!string.IsNullOrEmpty(sname))
                     {
                         aCode = aCode + "⊿" + sname;
