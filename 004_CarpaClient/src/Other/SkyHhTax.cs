@@ -311,25 +311,11 @@ namespace CarpaClient.Other
             //本行销售金额
             dir["total"] = ((IHashObject)billList[nRow]).GetValue<decimal>("total");
             //本行税额
-            if (((IHashObject)billList[nRow]).GetValue<decimal>("tax") < 99)
-            {
-                dir["tax"] = ((IHashObject)billList[nRow]).GetValue<decimal>("taxrate") / 100;
-            }
-            else
-            {
-                dir["tax"] = 0M;
-            }
+            dir["tax"] = ((IHashObject)billList[nRow]).GetValue<decimal>("taxrate") / 100;
             //分类编码
             dir["gclass"] = "1510";
             //折扣金额
-            if (((IHashObject)billList[nRow]).GetValue<decimal>("discounttotal") < 99)
-            {
-                dir["discounttotal"] = ((decimal)dir["total"] * (1 - ((IHashObject)billList[nRow]).GetValue<decimal>("discount")));
-            }
-            else
-            {
-                dir["discounttotal"] = 0;
-            }
+            dir["discounttotal"] = ((decimal)dir["total"] * (1 - ((IHashObject)billList[nRow]).GetValue<decimal>("discount")));
         }
 
         /// <summary>
