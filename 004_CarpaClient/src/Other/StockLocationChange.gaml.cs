@@ -250,8 +250,8 @@ namespace CarpaClient.Other
             foreach (IHashObject item in data)
             {
                 bool notInsert = false;
-                // Picked slots come in as new rows with quantity 0, so they add nothing to the
-                // stock total until a real quantity is set.
+                // Picked slots start with quantity 0; BindRowData keeps the quantity of an
+                // existing row that they are written into.
                 item["qty"] = 0;   //设置数量为0
                 // A slot is a duplicate when both slfullname and slusercode match an existing row;
                 // matching one field alone is not enough.
@@ -342,6 +342,12 @@ namespace CarpaClient.Other
                     if (gridIndex >= grid.RowCount)
                     {
                         break;
+                    }
+
+                    IHashObject existingRow = grid.GetRowData(gridIndex);
+                    if (existingRow != null)
+                    {
+                        item["qty"] = existingRow.GetValue<object>("qty", 0);
                     }
 
                     // All three branches make the same ModifyRowData call; the split by row 499
