@@ -191,7 +191,17 @@ namespace CarpaClient.Other
                 System.Collections.IList sourceList = grid.SaveData();
                 foreach (IHashObject hash in sourceList)
                 {
-                    JsonValue json = JsonValue.Parse(hash.GetValue<string>("visible_json"));
+                    string visibleJson = hash.GetValue<string>("visible_json");
+                    if (string.IsNullOrEmpty(visibleJson))
+                    {
+                        continue;
+                    }
+                    if (visibleJson.Length == 1)
+                    {
+                        hash["visibledisplay"] = int.Parse(visibleJson);
+                        continue;
+                    }
+                    JsonValue json = JsonValue.Parse(visibleJson);
                     // Each row's visible_json is read as a JSON object keyed by document type
                     // code; the value is taken as the text between the first pair of double
                     // quotes, so it must be a quoted number such as "1" or "0". A row whose JSON
