@@ -159,6 +159,8 @@ namespace CarpaClient.Other.VIPProj
             }
             //初始化Form数据
             this.ClearFormData();
+            //装载单据数据
+            this.LoadBillData("VipProjNdx");
         }
 
 
