@@ -194,8 +194,8 @@ namespace CarpaClient.Other.VipCard
         //修改
         public void EditButtonClick(object sender, EventArgs e)
         {
-			// Only an empty grid stops the edit. A selected row is assumed to exist.
-			if (this.MainForm.Grid.DataSource.Count <= 0)
+			// An empty grid or a grid with no selected row stops the edit.
+			if (this.MainForm.Grid.DataSource.Count <= 0 || this.MainForm.Grid.SelectedRowData == null)
 			{
 				return;
 			}
