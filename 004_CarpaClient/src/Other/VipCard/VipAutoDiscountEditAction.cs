@@ -102,10 +102,15 @@ namespace CarpaClient.Other.VipCard
             decimal discountbegin = 0;
             decimal discountend = 0;
 
-            // Convert.ToDecimal throws on non-numeric text, so a bad amount fails here, not with a
-            // message.
-            discountbegin = Convert.ToDecimal(Form.DiscountBegin.Text);
-            discountend = Convert.ToDecimal(Form.DiscountEnd.Text);
+            // Non-numeric or empty amounts are reported with a message.
+            if (!decimal.TryParse(Form.DiscountBegin.Text, out discountbegin))
+            {
+                msg = "请输入正确的消费金额下限"; Form.DiscountBegin.Focus(); return false;
+            }
+            if (!decimal.TryParse(Form.DiscountEnd.Text, out discountend))
+            {
+                msg = "请输入正确的消费金额上限"; Form.DiscountEnd.Focus(); return false;
+            }
 
 
             if (discountbegin < 0)
