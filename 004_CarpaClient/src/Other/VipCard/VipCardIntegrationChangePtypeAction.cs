@@ -2378,8 +2378,8 @@ namespace CarpaClient.Other.VipCard
                 detail["goodsno"] = row.GetValue<string>("goodsno", string.Empty);
                 detail["price"] = CalcRunner.CalcBasePrice(price, urate);
                 detail["assprice"] = price;
-                // total is the base price times the row's quantity in its own unit.
-                detail["total"] = FormatData.FormatTotal(detail.GetValue<decimal>("price", 0) * row.GetValue<decimal>("qty", 0));
+                // total is the base price times the base-unit quantity.
+                detail["total"] = FormatData.FormatTotal(detail.GetValue<decimal>("price", 0) * detail.GetValue<decimal>("qty", 0));
                 detail["discount"] = 1;
                 detail["discountprice"] = CalcRunner.CalcBasePrice(price, urate);
                 detail["assdiscountprice"] = detail["price"];
