@@ -176,11 +176,14 @@ namespace CarpaClient.Other.VipCard
                 result = false;
                 CarpaClient.GraspMessageBox.Show(iho.GetValue<String>("return.msg", "操作失败!"), "提示");
             }
-            //短信提示
-            DDCommon.AutoSendMessage(4, 0, 0, Form.Cardno.Text, Form.DealIntegral.Text, Form.DealStore.Text, "", "");
-            // The notification calls run after the result check, whatever its outcome.
-            SMS.SMSCommon.AutoSendSMS(4, 0, 0, Form.Cardno.Text, Form.DealIntegral.Text, Form.DealStore.Text, "", "");
-            WeiXinPublic.WxPublicMessageCommon.SendTemplateMessage(4, Form.Cardno.Text, 0, 0, Form.DealIntegral.Text, Form.DealStore.Text, "", "");
+            if (result)
+            {
+                //短信提示
+                DDCommon.AutoSendMessage(4, 0, 0, Form.Cardno.Text, Form.DealIntegral.Text, Form.DealStore.Text, "", "");
+                // The notification calls run only when the save succeeded.
+                SMS.SMSCommon.AutoSendSMS(4, 0, 0, Form.Cardno.Text, Form.DealIntegral.Text, Form.DealStore.Text, "", "");
+                WeiXinPublic.WxPublicMessageCommon.SendTemplateMessage(4, Form.Cardno.Text, 0, 0, Form.DealIntegral.Text, Form.DealStore.Text, "", "");
+            }
             //写操作日志
             BusinessComm.WriteLog(Form.Title, "保存", "", 0);
             return result;
@@ -256,9 +259,9 @@ namespace CarpaClient.Other.VipCard
             double dblFT = GetCTF(FormatData.ObjToInt32(Form.DealIntegral.Value, 0));
             // The stored value shown on the form must equal a fresh conversion of the entered
             // points by the loaded rules. On mismatch the hint is refreshed from the reloaded card
-            // and the entry is reset to 0, so the user must re-enter it. The comparison is exact
-            // equality of doubles.
-            if (dblFT != decimal.ToDouble(FormatData.StringToTotal(Form.DealStore.Text.Trim(), 0)))
+            // and the entry is reset to 0, so the user must re-enter it. The fresh conversion is
+            // formatted the same way as the displayed amount before comparing.
+            if (FormatData.FormatTotal(Convert.ToDecimal(dblFT)) != FormatData.StringToTotal(Form.DealStore.Text.Trim(), 0))
             {
                 msg = "积分兑换储值规则改变，重新操作！";
                 RefreshHintAndCTS(vipInfo);
