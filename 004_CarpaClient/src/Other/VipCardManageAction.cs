@@ -71,6 +71,7 @@ namespace CarpaClient.Other
 
         internal void DoEditClick(Object sender, EventArgs e)
         {
+            if (Form.MainGrid.RowCount <= 0 || Form.MainGrid.SelectedRowIndex < 0) return;
             VipCardInputAction action = new VipCardInputAction();
             IHashObject obj = new HashObject();
             obj[STR_ControlMode] = CardStatus.Edit;
@@ -139,6 +140,7 @@ namespace CarpaClient.Other
         public void StartStop()
         {
             if (!LimitUtils.Limit(377, OperatorLimit.m_IT, 1)) return;
+            if (Form.MainGrid.RowCount <= 0 || Form.MainGrid.SelectedRowIndex < 0) return;
             // The button toggles: a card in use is stopped, any other state is set to use. The
             // name is trimmed because the grid value may carry padding.
             if (Form.MainGrid.FindRowData(Form.MainGrid.SelectedRowIndex).GetValue<string>("cardstatename").Trim() == "使用")
