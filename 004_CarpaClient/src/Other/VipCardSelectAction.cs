@@ -62,8 +62,8 @@ namespace CarpaClient.Other
         /// <param name="isMultPay"></param>
         public void SetVipData(IHashObject selectRowData, bool isMultPay = false)
         {
-            // With no selected row the first grid row is used, so an empty data source fails here
-            // rather than returning.
+            // With no selected row the first grid row is used; an empty data source returns here.
+            if (selectRowData == null && Form.VipCardGrid.DataSource.Count == 0) return;
             IHashObject currentSelectRow = selectRowData == null ? (IHashObject)Form.VipCardGrid.DataSource[0] : selectRowData;
             this.CheckVipCard(currentSelectRow, isMultPay);
             // Focus handling and closing are deferred to the dispatcher so they run after the
