@@ -1148,7 +1148,7 @@ namespace CarpaClient.Other
             postVipData["otherDate"] = Form.OtherDay.IsChecked ? System.Convert.ToString(Form.MonthSel.Value) + "&" + System.Convert.ToString(Form.DaySel.Value) : "";
             postVipData["ODMul"] = string.IsNullOrEmpty(Form.LebOtherMul.Text.Trim()) ? "0" : Form.LebOtherMul.Text.Trim();
             postVipData["specialNot"] = Form.Special.IsChecked ? 1 : 0;
-            postVipData["mostMul"] = Form.Most.IsChecked ? 1 : 1;
+            postVipData["mostMul"] = Form.Most.IsChecked ? 1 : 0;
             return postVipData;
         }
 
@@ -1811,7 +1811,7 @@ namespace CarpaClient.Other
 
             // Reads cardtypename and cardtypeid from the selected item. A non-empty name means an
             // upgrade target is set.
-            string ToVIPCard = (Form.UpdateTo.SelectedItem as IHashObject).GetValue<string>("cardtypename", string.Empty);
+            string ToVIPCard = (Form.UpdateTo.SelectedItem as IHashObject) == null ? string.Empty : (Form.UpdateTo.SelectedItem as IHashObject).GetValue<string>("cardtypename", string.Empty);
             if (!ToVIPCard.Equals(string.Empty))
             {
                 Int32 cardTypeId = (Form.UpdateTo.SelectedItem as IHashObject).GetValue<Int32>("cardtypeid", 0);
@@ -2913,7 +2913,7 @@ namespace CarpaClient.Other
         /// </summary>
         private void VipCardTypeManageInputAction_Change(object sender, ColumnChangeEventArgs e)
         {
-            if (e.Value == null || Convert.ToDouble(e.Value) == 0)
+            if (e.Value == null || string.IsNullOrEmpty(e.Value.ToString()) || Convert.ToDouble(e.Value) == 0)
             {
                 e.Value = string.Empty;
             }
