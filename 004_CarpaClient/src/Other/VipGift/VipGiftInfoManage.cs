@@ -357,6 +357,8 @@ namespace CarpaClient.Other.VipGift
 
             int oldIndex = MainForm.Grid.SelectedRowIndex;
 
+            LimitUtils.Limit(769, OperatorLimit.LIMIT_EDIT, 1);
+
             int isStop = (rowdata.GetValue<int>("isstop", 0) == 0) ? 1 : 0;
 
             IHashObject param = new HashObject();
