@@ -167,7 +167,7 @@ namespace CarpaClient.Other.VipGift
                 Form.Grid.Clear();
                 string AAtype = Service.GetDefaultAtypeLimit(0, CN_ATYPEID_GIFT);
                 AppUtilsClient.SetXWSelectorValue(this.Form.Atype, AAtype);
-                string sKtypeID = Form.Ktype.Value.ToString();
+                string sKtypeID = FormatData.ObjToString(Form.Ktype.Value);
                 GetVchDefaultKtype((int)vchType, sKtypeID);
 
                 InputID = UserInfo.UserID;
@@ -177,7 +177,7 @@ namespace CarpaClient.Other.VipGift
                 {
                     AppUtilsClient.SetXWSelectorValue(this.Form.Etype, UserInfo.UserID);
                 }
-                AppUtilsClient.SetXWSelectorValue(Form.Dtype, Service.GetDeptID(Form.Etype.Value.ToString()));
+                AppUtilsClient.SetXWSelectorValue(Form.Dtype, Service.GetDeptID(FormatData.ObjToString(Form.Etype.Value)));
 
                 if (SysCon.BillAutoNumber) Form.TaskNumber.Value = Service.GetBillNumber((int)vchType, AppUtilsClient.MacAddress);
                 FGuid = Guid.NewGuid().ToString();
@@ -377,7 +377,7 @@ namespace CarpaClient.Other.VipGift
         /// </summary>
         internal void DoKtypeChange(object sender, EventArgs e)
         {
-            string ktypeId = Form.Ktype.Value.ToString();
+            string ktypeId = FormatData.ObjToString(Form.Ktype.Value);
             ptypeMode.KtypeId = ktypeId;
         }
 
@@ -555,10 +555,9 @@ namespace CarpaClient.Other.VipGift
 
                     row["price"] = CalcRunner.CalcBasePrice(dr.GetValue<decimal>("price", 0), dr.GetValue<decimal>("urate", 0));
                     row["assprice"] = dr.GetValue<decimal>("price", 0);
-                    // Example: price 10 entered per unit with urate 12 gives a base price of about
-                    // 0.833. With qty 2 entered, total = base price × entered qty ≈ 1.67, not 10 ×
-                    // 2. This holds only if CalcBasePrice divides by urate.
-                    row["total"] = FormatData.FormatTotal(row.GetValue<decimal>("price", 0) * dr.GetValue<decimal>("qty", 0));
+                    // Total is the entered unit price times the entered unit qty, so it does not
+                    // depend on how the price is converted to the base unit.
+                    row["total"] = FormatData.FormatTotal(dr.GetValue<decimal>("price", 0) * dr.GetValue<decimal>("qty", 0));
 
                     // Gifts carry no discount or tax: discount is 1 and tax is 0, so the discount
                     // and tax fields repeat price and total.
@@ -669,7 +668,6 @@ namespace CarpaClient.Other.VipGift
 
             billData["btypeid"] = "";
             billData["etypeid"] = Form.Etype.Value == null ? string.Empty : Form.Etype.Value.ToString();
-            string str3 = Form.Etype.Value.ToString();
             billData["ktypeid"] = Form.Ktype.Value.ToString();
             billData["ktypeid2"] = string.Empty;
             billData["atypeid"] = Form.Atype.Value.ToString();
@@ -736,15 +734,16 @@ namespace CarpaClient.Other.VipGift
         private void CheckbillData() 
         {
             GoodsMultiCodeSetServiceProxy goodsService = new GoodsMultiCodeSetServiceProxy();
-            // Form.Etype.Value must not be null, because ToString is called on it.
-            if (goodsService.Ischeckdel("E", Form.Etype.Value.ToString()))
+            // An empty handler (user "00000" before one is chosen) is allowed through; only a
+            // chosen handler is checked.
+            if (Form.Etype.Value != null && goodsService.Ischeckdel("E", Form.Etype.Value.ToString()))
             {
                 Form.Etype.Focus(true);
                 CurBtnFlag = 0;
                 UIUtils.CheckError(true, "【" + Form.Etype.Text + "】已经被删除，不能存盘！");
             }
 
-            if (goodsService.Ischeckcalss("E", Form.Etype.Value.ToString()))
+            if (Form.Etype.Value != null && goodsService.Ischeckcalss("E", Form.Etype.Value.ToString()))
             {
                 Form.Etype.Focus(true);
                 CurBtnFlag = 0;
@@ -1254,7 +1253,7 @@ namespace CarpaClient.Other.VipGift
         /// </summary>
         public void SetSlTypeToEmpty(GraspXWSelectorEdit edit)
         {
-            string select_ktypeid = edit.Value.ToString();
+            string select_ktypeid = edit.Value == null ? string.Empty : edit.Value.ToString();
             if (string.IsNullOrEmpty(select_ktypeid)) return;
 
             if (SysCon.UseStockLocation)
