@@ -376,10 +376,10 @@ namespace CarpaClient.Other
                 string strTmpItem = item.GetValue<string>("ptypeid", string.Empty);
                 // Two products conflict when one ptypeid is a strict prefix of the other. For
                 // example, "00001" and "0000100002" overlap, while equal ids are caught by the
-                // name and code check above. An empty ptypeid on either side is a prefix of any
-                // longer id.
-                if (((strTmpData.Length > strTmpItem.Length) && strTmpData.StartsWith(strTmpItem))
-                        || ((strTmpData.Length < strTmpItem.Length) && strTmpItem.StartsWith(strTmpData)))
+                // name and code check above. An empty ptypeid on either side is not compared.
+                if (!string.IsNullOrEmpty(strTmpData) && !string.IsNullOrEmpty(strTmpItem)
+                        && (((strTmpData.Length > strTmpItem.Length) && strTmpData.StartsWith(strTmpItem))
+                        || ((strTmpData.Length < strTmpItem.Length) && strTmpItem.StartsWith(strTmpData))))
                 {
                     if (item.GetValue<int>("__rowIndex", 0) != rowIndex)
                     {
