@@ -206,10 +206,9 @@ namespace CarpaClient.Other
                             }
                         }
 
-                        // Runs on success too, so the confirmation text is shown again after a
-                        // successful upgrade; only -6 and other non-zero codes replace it with an
-                        // error.
-                        UIUtils.CheckError(true, aShowMsg);
+                        // Shown only for non-zero codes; -6 and other non-zero codes replace the
+                        // confirmation text with an error.
+                        UIUtils.CheckError(iFlag != 0, aShowMsg);
                     }
                 });
 
