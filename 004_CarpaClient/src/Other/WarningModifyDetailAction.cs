@@ -35,10 +35,13 @@ namespace CarpaClient.Other
 
         internal void DoLoading(object sender, EventArgs e)
         {
-            // "mode" in PageParams is read here, but on first load the block below overwrites it
-            // for modes 6 to 9. The value read now is kept in the field, and the overwritten
+            // "mode" in PageParams is read here on first load only, and the block below then
+            // overwrites it for modes 6 to 9. The value read now is kept in the field, and the overwritten
             // parameter only affects the query sent to the server.
-            mode = PageParams.GetValue<int>("mode", 0);
+            if (IsFirstLoad)
+            {
+                mode = PageParams.GetValue<int>("mode", 0);
+            }
 
             IniGridData();
 
