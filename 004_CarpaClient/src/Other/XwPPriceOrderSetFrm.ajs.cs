@@ -155,7 +155,7 @@ namespace CarpaClient.Other
         internal void DoGdown(object sender, EventArgs e)
         {
             int index = Form.Ggrid.SelectedRowIndex;
-            if ((index + 1) >= Form.Ggrid.RecordCount)
+            if (index < 0 || (index + 1) >= Form.Ggrid.RecordCount)
             {
                 return;
             }
@@ -169,7 +169,7 @@ namespace CarpaClient.Other
         internal void DoSDown(object sender, EventArgs e)
         {
             int index = Form.Sgrid.SelectedRowIndex;
-            if ((index + 1) >= Form.Sgrid.RecordCount)
+            if (index < 0 || (index + 1) >= Form.Sgrid.RecordCount)
             {
                 return;
             }
@@ -184,7 +184,7 @@ namespace CarpaClient.Other
         internal void DoRDown(object sender, EventArgs e)
         {
             int index = Form.Rgrid.SelectedRowIndex;
-            if ((index + 1) >= Form.Rgrid.RecordCount)
+            if (index < 0 || (index + 1) >= Form.Rgrid.RecordCount)
             {
                 return;
             }
