@@ -107,8 +107,8 @@ namespace CarpaClient.OtherInOutBill
 						if(success)
 						{
 							modifyfullname=data.GetValue<string>("fullname");
+							 new ShowAlertMessage(0,"0","信息修改成功").doShowMessageDelegateOkCancel(0,Form,true,false);
 						}
-						 new ShowAlertMessage(0,"0","信息修改成功").doShowMessageDelegateOkCancel(0,Form,true,false);
 			        });
 			}
 			else
@@ -120,7 +120,8 @@ namespace CarpaClient.OtherInOutBill
 				data["billtype"]=(oldData.GetValue<string>("BillType").ToString().Equals("INTYPE") ? "201" : "202");
 				Service.Add(data, delegate(bool success)
 				        {
-				        	new ShowAlertMessage(0,"0","信息添加成功").doShowMessageDelegateOkCancel(0,Form,true,false);
+				        	if(success)
+				        		new ShowAlertMessage(0,"0","信息添加成功").doShowMessageDelegateOkCancel(0,Form,true,false);
 				        });
 
 			}
