@@ -140,12 +140,12 @@ namespace CarpaClient.PH
                 rowData["sendqty"] = dModNum < 0 ? 0 : dModNum;
 
                 price = (rowData["price"] == null ? 0 : Convert.ToDecimal(rowData["price"]));
-                discount = (rowData["discount"] == null ? 0 : Convert.ToDecimal(rowData["discount"]));
+                discount = (rowData["discount"] == null ? 100 : Convert.ToDecimal(rowData["discount"]));
 
                 // Unit price after discount is rounded to the price decimals before it is
                 // multiplied by quantity. For example, price 99.99, discount 85 and 2 decimals
-                // give 84.99; with quantity 3 the total is 254.97. A null discount counts as 0
-                // here, so the total becomes 0.
+                // give 84.99; with quantity 3 the total is 254.97. A null discount counts as 100
+                // here, meaning full price.
                 rowData["total"] = (System.Math.Round(price * (discount / 100), (int)this.ServerContext["ConfigNum_Price"]) * dModNum);
                 // A row is complete once the planned quantity reaches the unsent quantity.
                 rowData["iscomplete"] =Convert.ToDecimal(dModNum) >= Convert.ToDecimal(rowData["unsendqty"])? 1:0;
@@ -194,6 +194,7 @@ namespace CarpaClient.PH
                 if (returnValue == 0)
                 {
                     MessageBox.Show("暂存配货计划失败！");
+                    IsClose = false;
                 }
                 else
                 {
@@ -201,8 +202,7 @@ namespace CarpaClient.PH
                     HintSave=false;
                 }
 
-                // The close that was waiting for this save goes ahead whether the save failed or
-                // worked.
+                // The close that was waiting for this save goes ahead only when the save worked.
                 if(IsClose)
                     this.Form.DoCancel();
 
@@ -287,7 +287,7 @@ namespace CarpaClient.PH
 
             decimal dModNum= (rowData["sendqty"]==null?0: Convert.ToDecimal(rowData["sendqty"])); 
             decimal price= (rowData["price"]==null?0: Convert.ToDecimal(rowData["price"]));   
-            // Unlike SetQtyType, a null discount counts as 100 here, meaning full price.
+            // As in SetQtyType, a null discount counts as 100 here, meaning full price.
             decimal discount= (rowData["discount"]==null?100: Convert.ToDecimal(rowData["discount"])); 
             discount= discount>1000?1000:discount;
 
@@ -344,9 +344,12 @@ namespace CarpaClient.PH
         internal void CloseForm(object sender, EventArgs e)
         {
             IsClose = true;
-            // An empty grid cancels at once, yet the temp-bill check below still runs.
+            // An empty grid cancels at once, and the temp-bill check below is skipped.
             if (this.Form.grid.RecordCount == 0)
+            {
                 this.Form.DoCancel();
+                return;
+            }
 
             Service.IsHaveTempPHBill(delegate(bool IsHave)
             {

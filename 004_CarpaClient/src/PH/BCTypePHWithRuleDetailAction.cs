@@ -278,13 +278,14 @@ namespace CarpaClient.PH
                 {
                     case 0:
                         MessageBox.Show("暂存配货计划失败！");
+                        IsClose = false;
                         break;
                     default:
                         MessageBox.Show("暂存配货计划成功！");
                         HintSave = false;
                         break;
                 }
-                // A save started from the close prompt ends the form whether or not it succeeded.
+                // A save started from the close prompt ends the form only when it succeeded.
                 // Otherwise the left grid is reloaded from the saved draft.
                 if (IsClose)
                 {
