@@ -138,7 +138,7 @@ namespace CarpaClient.PH
         {
             // The child selector opens only once a parent type is set, and its list is limited to
             // that parent through pvalue.
-            string pvalue = Form.sOParenttype.Value.ToString();
+            string pvalue = Convert.ToString(Form.sOParenttype.Value);
             if (string.IsNullOrEmpty(pvalue))
                 return;
             SelectorActionAfterClosed afterSelected = delegate(object sender1, EventArgs e1, IHashObject selecteddata)

@@ -209,9 +209,8 @@ namespace CarpaClient.SaleSystem
 
         internal void OnOChildtypeClick(object sender, EventArgs e)
         {
-            // ToString runs before the emptiness check, so a null value throws here rather than
-            // returning.
-            string parenttype = Form.sOParenttype.Value.ToString();
+            // A null value reads as empty, so the selector is not opened without a parent type.
+            string parenttype = Convert.ToString(Form.sOParenttype.Value);
             if (string.IsNullOrEmpty(parenttype))
                 return;
             SelectorUtils.NoControlCallSelector((sender1, e1, selecteddata) =>

@@ -215,8 +215,8 @@ namespace CarpaClient.SaleSystem
         /// <param name="e">事件参数</param>
         internal void OnOChildtypeClick(object sender, EventArgs e)
         {
-            // Value must not be null, or ToString throws before the empty check.
-            string parenttype = Form.sOParenttype.Value.ToString();
+            // A null value reads as empty, so the selector is not opened without a parent type.
+            string parenttype = Convert.ToString(Form.sOParenttype.Value);
             if (string.IsNullOrEmpty(parenttype))
                 return;
             SelectorUtils.NoControlCallSelector(

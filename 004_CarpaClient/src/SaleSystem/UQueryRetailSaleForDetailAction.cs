@@ -194,9 +194,9 @@ namespace CarpaClient.SaleSystem
         //往来单位明细类型点击，选择对应的往来单位明细档案
         internal void OnOChildtypeClick(object sender, EventArgs e)
         {
-            // Value.ToString() throws when no parent type is chosen; only an empty string is
-            // caught by the test below.
-            string parentType = Form.sOParenttype.Value.ToString();
+            // With no parent type chosen Value is null, which reads as empty and is caught by the
+            // test below.
+            string parentType = Convert.ToString(Form.sOParenttype.Value);
             if (string.IsNullOrEmpty(parentType))
             {
                 return;

@@ -261,9 +261,9 @@ namespace CarpaClient.SaleSystem
         internal void OnOChildtypeClick(object sender, EventArgs e)
         {
 
-            // Throws if no parent type is chosen, since Value is null then; the empty check only
-            // covers an empty id.
-            string strOParentID = Form.sOParenttype.Value.ToString();
+            // With no parent type chosen Value is null, which reads as empty, so the selector is
+            // not opened.
+            string strOParentID = Convert.ToString(Form.sOParenttype.Value);
 
             if (string.IsNullOrEmpty(strOParentID))
                 return;
