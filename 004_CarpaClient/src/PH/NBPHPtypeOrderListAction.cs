@@ -93,7 +93,7 @@ namespace CarpaClient.PH
         {
             // A child type can only be picked under a parent; with no parent the selector is not
             // opened.
-            string selparenttype = Form.sOParenttype.Value.ToString();
+            string selparenttype = Convert.ToString(Form.sOParenttype.Value);
             if (String.IsNullOrEmpty(selparenttype))
                 return;
             SelectorUtils.NoControlCallSelector(delegate(object sender1, EventArgs e1, Carpa.Collections.IHashObject selecteddata)
