@@ -22,6 +22,7 @@ namespace CarpaClient.PersonalHomePage
     {
 
         public EventHandler CloseChart;
+        private int currentTag = 5;
         public NewChartPersonalPageServiceProxy Service
         {
             get
@@ -45,7 +46,7 @@ namespace CarpaClient.PersonalHomePage
             DataPoint ss = sender as DataPoint;
 
             IHashObject ara = new HashObject();
-            ara["tag"] = 5;
+            ara["tag"] = currentTag;
             IList list = Service.GetSaleTotal(ara);
             double cost = 0;
             foreach (IHashObject item in list)
@@ -70,6 +71,7 @@ namespace CarpaClient.PersonalHomePage
 
             IHashObject hash = new HashObject();
             hash["tag"] = tag;
+            currentTag = tag;
             IList list = Service.GetSaleTotal(hash);
             double xkc = 0;
             double percost = 0;
