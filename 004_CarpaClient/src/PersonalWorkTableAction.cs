@@ -88,7 +88,7 @@ namespace CarpaClient
                 vp.Height = 150;
                 vp.HAlign = HorizontalAlignment.Center;
                 vp.VAlign = VerticalAlignment.Center;
-                vp.Margin = new Thickness(100);
+                vp.Margin = new Thickness(22);
                 VPanel vpInclude = new VPanel();
                 vpInclude.HAlign = HorizontalAlignment.Center;
                 vpInclude.VAlign = VerticalAlignment.Center;
