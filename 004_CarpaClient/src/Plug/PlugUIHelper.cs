@@ -43,9 +43,10 @@ namespace CarpaClient.Plug
                 {
                     if (!(ClientSettings.CustomWaitingControl is UserControl))
                         throw new InvalidProgramException("ClientSettings.CustomWaitingControl必须继承于UserControl");
+                    waitingControl = (IWaitingControl)ClientSettings.CustomWaitingControl;
                 }
-                waitingPopup.Child = control;
                 control = waitingControl as UserControl;
+                waitingPopup.Child = control;
 
                 // The size is measured once when the popup is first created and is reused for
                 // centring on every later call.
