@@ -141,10 +141,16 @@ namespace CarpaClient
             StreamResourceInfo xapstreamresourceinfo = new StreamResourceInfo(stream, null);
             Deployment.Current.Dispatcher.BeginInvoke(new Action(() =>
             {
-                List<AssemblyPart> assemblypart = GetDeploymentParts(xapstreamresourceinfo);
-                //加载所有的Assembly到AssemblyCache.PlugAssemblys中
-                this.CreateXAPResource(assemblypart, xapstreamresourceinfo);
-                a.Set();
+                try
+                {
+                    List<AssemblyPart> assemblypart = GetDeploymentParts(xapstreamresourceinfo);
+                    //加载所有的Assembly到AssemblyCache.PlugAssemblys中
+                    this.CreateXAPResource(assemblypart, xapstreamresourceinfo);
+                }
+                finally
+                {
+                    a.Set();
+                }
             }));
         }
 
