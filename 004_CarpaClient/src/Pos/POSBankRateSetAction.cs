@@ -31,6 +31,7 @@ namespace CarpaClient.Pos
         }
         internal void doOk(object sender, EventArgs e)
         {
+            CheckDataBeforSave();
             IHashObject dataToSave = Form.SaveData();
             // The flag from the page params is sent with the data so the service knows what kind
             // of save to do.
