@@ -349,7 +349,7 @@ namespace CarpaClient.Pos
         {
             // Branch ids beginning with "00004" get no entry 0 (调配单). For example, "0000412" lists
             // values 1 to 3 only, while other branches list 0 to 3.
-            if (AppUtils.Left(Form.Branch1.Value.ToString(), 5).Equals("00004"))
+            if (Form.Branch1.Value != null && AppUtils.Left(Form.Branch1.Value.ToString(), 5).Equals("00004"))
             {
                 var dSource = new HashObjectList();
                 dSource.Add(new string[] { "value", "text" }, new object[] { 1, "调拨单" });
