@@ -751,9 +751,9 @@ namespace CarpaClient
                 Service.DelImg(data, result1 =>
                                       {
                                           MessageBox.Show(result1["msg"].ToString());
-                                          // The list is reloaded with an empty random key, so it
-                                          // shows only pictures already stored for the POS.
-                                          IList result = Service.GetImgList(posid, "");
+                                          // The list is reloaded with the current random key, so
+                                          // pictures not yet saved are shown as well.
+                                          IList result = Service.GetImgList(posid, Form.random.Value.ToString());
                                           Form.imglist.DataSource = result;
                                       });
 
@@ -1111,12 +1111,12 @@ namespace CarpaClient
             string flowValue = this.Form.flowstartvalue.Value.ToString().PadLeft(length, '0');
 
             if (this.Form.Prefix2checkd.IsChecked)
-                prefix2 = this.GetComplexPrefix(this.Form.prefix2.Value.ToString(), this.Form.Prefix2value.Text.ToString(), this.Form.prefix2date.Value.ToString());
+                prefix2 = this.GetComplexPrefix(this.Form.prefix2.Value.ToString(), (this.Form.Prefix2value.Text ?? "").ToString(), this.Form.prefix2date.Value.ToString());
 
             if (this.Form.Prefix3checkd.IsChecked)
             {
                 // Prefix3value.Text is set to an empty string when it is null, so that the
-                // ToString call below does not throw. Prefix2value has no such guard.
+                // ToString call below does not throw. Prefix2value is read as an empty string when null.
                 if (this.Form.Prefix3value.Text == null)
                     this.Form.Prefix3value.Text = "";
                 prefix3 = this.GetComplexPrefix(this.Form.prefix3.Value.ToString(), this.Form.Prefix3value.Text.ToString(), this.Form.prefix3date.Value.ToString());
