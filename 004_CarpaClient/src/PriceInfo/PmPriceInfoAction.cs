@@ -239,9 +239,9 @@ namespace CarpaClient.PriceInfo
             // rejected.
             string[] CanUseFilterColumns = new string[] { "typeid_", "cost", "recprice", "prebuyprice1", "prebuyprice2", "prebuyprice3", "prebuyprice4", "prebuyprice5", "presaleprice1", "presaleprice2", "presaleprice3", "presaleprice4", "presaleprice5", "presaleprice6", "presaleprice7", "presaleprice8", "presaleprice9", "presaleprice10", "referprice", "retailprice", "topsaleprice", "lowsaleprice", "topbuyprice" };
 
-            // Filters from the grid may be null; the count check above guards for null but this
-            // loop does not.
-            foreach (string f in filters)
+            // Filters from the grid may be null; the count check above guards for null and so
+            // does this loop.
+            foreach (string f in filters ?? new List<string>())
             {
                 if (f.ToLower().Contains("costom"))
                 {
