@@ -204,17 +204,12 @@ namespace CarpaClient.PriceInfo
                     Service.ShowWaiting(this.Form, "请稍候...");
                     Service.BatchDel(this.Form.grid.Pager.QueryParams, delegate(int r)
                     {
-                        // Success handling follows the same showzero rule as single delete.
+                        // On success the whole page reloads, since every row of the query was deleted.
                         if (r != 0)
                         {
-                            if (this.Form.PageParams["showzero"].ToString() == "1")
-                                new ShowAlertMessage(0, "0", "删除数据成功！").doShowMessageRefreshPage(
-                                    0,
-                                    this.Form.grid);
-                            else
-                                new ShowAlertMessage(0, "0", "删除数据成功！").doShowMessageDelSelectedRow(
-                                    0,
-                                    this.Form.grid);
+                            new ShowAlertMessage(0, "0", "删除数据成功！").doShowMessageRefreshPage(
+                                0,
+                                this.Form.grid);
                         }
                         else
                         {
