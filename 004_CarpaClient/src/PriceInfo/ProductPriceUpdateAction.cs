@@ -185,8 +185,10 @@ namespace CarpaClient.PriceInfo
             {
                 int temp = other.IndexOf("ISNULL(") + 7;
                 int lasttemp = other.LastIndexOf("ISNULL(") + 7;
-                other = other.Insert(lasttemp,"pp.");
-                other = other.Insert(temp, "pp.");
+                if (lasttemp > temp)
+                    other = other.Insert(lasttemp,"pp.");
+                if (temp >= 7)
+                    other = other.Insert(temp, "pp.");
                 p["pricefilter"] = string.Format(" AND {0}", other);
             }
             processPlatformFilters(p);
