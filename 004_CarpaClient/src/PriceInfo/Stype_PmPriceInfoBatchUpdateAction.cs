@@ -163,8 +163,8 @@ namespace CarpaClient.PriceInfo
             sb.AppendFormat(@" ROUND(ISNULL(r.{0}, 0.0) {1} {2}, {3}) ", pricetype, flag, values, floatValue);
             sb.AppendFormat(@" FROM #result r WHERE Ptype_StypePrice.ptypeid = r.typeid AND Ptype_StypePrice.STypeId = @stypeidIn");
             sbZero.AppendFormat(@" UPDATE Ptype_StypePrice SET {0} = 0 WHERE {0} < 0 ", newpricetype);
-            data["updatesql"] = sb.ToString();
-            data["updatezerosql"] = sbZero.ToString();
+            condition["updatesql"] = sb.ToString();
+            condition["updatezerosql"] = sbZero.ToString();
             try
             {
                 this.Service.Save(condition, (bool r) =>
@@ -287,7 +287,7 @@ namespace CarpaClient.PriceInfo
                         value0 = s.Substring(index1 + 2, index0 - index1 - 2);//值:全连接查询条件为“并且”中间位置
                         value1 = s.Substring(index2 + 2, s.Length - index2 - 2);//值:全连接查询条件结尾处
 
-                        sb.AppendFormat(" AND (ISNULL(pt.{0}, 0) >= {1} AND ISNULL(p.{0}, 0) <= {2}) ", key, value0, value1);
+                        sb.AppendFormat(" AND (ISNULL(pt.{0}, 0) >= {1} AND ISNULL(pt.{0}, 0) <= {2}) ", key, value0, value1);
                     }
                     else if (s.Contains("="))
                     {
