@@ -45,9 +45,8 @@ namespace CarpaClient.PriceProtect
         {
             base.Initialize();
 
-            // An empty sfullname parameter shows the all-branches label; a missing key is read as
-            // null here, which does not equal "" and then indexes the parameter directly.
-            Form.stype.Text = (PageParams.GetValue<string>("sfullname") == "") ? "所辖分支机构" : PageParams["sfullname"].ToString();
+            // An empty or missing sfullname parameter shows the all-branches label.
+            Form.stype.Text = string.IsNullOrEmpty(PageParams.GetValue<string>("sfullname")) ? "所辖分支机构" : PageParams["sfullname"].ToString();
             Form.stype.IsVisible = SysData.IfSType;
             Form.grid.FindColumn("sfullname").IsVisible = SysData.IfSType;
             // Button rights are applied before the state-based layout, because SetBottomButton
@@ -133,9 +132,10 @@ namespace CarpaClient.PriceProtect
         {
             if (billstate == 1)
             {
-                // Only Modyfiy.IsEnabled is set here, so a button hidden by states 2 or 3 stays
-                // hidden when the user switches back to state 1.
+                // Modify and Delete are shown again here, since states 2 and 3 hide them.
                 Form.Modyfiy.IsEnabled = true;
+                Form.Modyfiy.IsVisible = true;
+                Form.Deleted.IsVisible = true;
                 Form.Stop.IsVisible = false;
                 Form.FValaid.IsVisible = false;
                 Form.Valaid.IsVisible = Limit.LIMIT_PRICE_RULE_AUDIT;
