@@ -410,6 +410,7 @@ namespace CarpaClient.PriceProtect
             string errMsg = "只能删除未审核状态明细，请重新选择！";
             // Deletion accepts states 1 and 4 only.
             CheckSelectedData(new int[] { 1, 4 }, errMsg);
+            CheckIsAdjust();
             UIUtils.CheckError(!CheckModifyOtherLimit(), CreateErrMessage("删除"));
             // This value was filled in by the CheckSelectedData call above, and "oper" tells the
             // shared batch service which operation to run.
