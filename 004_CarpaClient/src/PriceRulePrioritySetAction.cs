@@ -126,8 +126,8 @@ namespace CarpaClient
 		
 		public void doChangeStype(object sender, EventArgs e) {
 			if (isModify){
-				// Answer 0 means "yes"; choosing "no" does nothing, so the branch stays unchanged
-				// and edits remain.
+				// Answer 0 means "yes"; choosing "no" opens the branch picker without saving,
+				// so the edits are discarded.
 				MessageBox.Ask( "设置已被修改，是否需要保存？",new []{"是","否"},true, result =>{
 					if (result == 0) {
 						IList listdata = this.Form.grid.SaveData();
@@ -160,6 +160,15 @@ namespace CarpaClient
 							});
 						}
 					}else {
+						var action =ObjectFactory.Create<PriceRulePriorityStypeInputAction>(typeof(PriceRulePriorityStypeInputAction));
+						action.PageParams["fromreport"]=1;
+						action.Form.Ok+=(sender1,e1) =>{
+							this.PageParams["stypeid"] = action.Form.Subsite.Value;
+							this.PageParams["sfullname"] = action.Form.Subsite.Text;
+							this.Form.Refresh();
+						};
+						action.ExecuteModal(Form);
+						isModify = false;
 					}
 				});
 			}
