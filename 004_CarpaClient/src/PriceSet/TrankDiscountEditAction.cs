@@ -41,11 +41,14 @@ namespace CarpaClient.PriceSet
             formData["costprice"] = formData.GetValue<decimal>("costprice", 0);
             formData["buydiscount"] = formData.GetValue<decimal>("buydiscount", 0);
             formData["salediscount"] = formData.GetValue<decimal>("salediscount", 0);
-            // The callback ignores success, so the confirmation and DoOk run whatever the service
-            // returns.
+            // The confirmation and DoOk run only when the service reports success; otherwise the
+            // form stays open.
             Service.Save(formData, delegate(bool success)
             {
-                MessageBox.Show("保存成功", delegate() { Form.DoOk(); });
+                if (success)
+                    MessageBox.Show("保存成功", delegate() { Form.DoOk(); });
+                else
+                    MessageBox.Show("保存失败！");
             });
         }
 
