@@ -61,16 +61,9 @@ namespace CarpaClient.PromoForBill
         protected override void PromoDetailsExecuteResult(object sender, System.ComponentModel.CancelEventArgs e)
         {
 
-            // Rule data is read through a fresh pager that carries over this pager's settings, so
-            // whatever rule data that instance holds is never mixed into this one.
-            IHashObject hash = new BuyOverDiscountPager(new HashObject(), PromoListParams)
-            {
-                CalculateStyle = this.CalculateStyle,
-                ReachCondition = this.ReachCondition,
-                IsCombination = this.IsCombination,
-                OwiningAction = this.OwiningAction,
-                TargetParentForm = this.TargetParentForm               
-            }.GetRuleData();
+            // Rule data is read through this pager, so its request parameters and the rule
+            // selected on its show action are used.
+            IHashObject hash = this.GetRuleData();
 
             // A zero discount from the rule data means the rule gives nothing to apply, so no line
             // is touched and the promotion message is left unchanged.

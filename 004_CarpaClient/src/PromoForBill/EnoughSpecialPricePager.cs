@@ -38,10 +38,9 @@ namespace CarpaClient.PromoForBill
         /// <param name="e"></param>
         protected override void PromoDetailsExecuteResult(object sender, System.ComponentModel.CancelEventArgs e)
         {
-            // A fresh pager built from the same promotion settings supplies the rule data. It
-            // returns the row chosen in the display dialog when there is one, otherwise a server
-            // lookup.
-            var data = new EnoughSpecialPricePager(new HashObject(), this.PromoListParams) { CalculateStyle = this.CalculateStyle, ReachCondition = this.ReachCondition, IsCombination = this.IsCombination, OwiningAction = this.OwiningAction,TargetParentForm = this.TargetParentForm }.GetRuleData();
+            // This pager supplies the rule data: the row chosen in its display dialog when there is
+            // one, otherwise a server lookup with its page params.
+            var data = this.GetRuleData();
             GridCalcRunnerNew GridCalcRunner = new GridCalcRunnerNew(null);
             // The calculator and grid are chosen by matching the exact action type name. Any other
             // action leaves an empty calculator and a null grid.
