@@ -348,8 +348,8 @@ namespace CarpaClient.PromoForBill
             decimal saleTotal = GetMathcedSaleTotal(info);
 
             HashObjectList ptypeList = new HashObjectList();
-            IList details = info.GetValue<IList>("details");
-            int giftsType = info.GetValue<int>("giftstype");
+            IList details = info == null ? new ArrayList() : info.GetValue<IList>("details");
+            int giftsType = info == null ? 0 : info.GetValue<int>("giftstype");
             foreach (IHashObject detail in details)
             {
                 // Only details whose buytotal equals the matched threshold are gifted, and at most
@@ -416,7 +416,7 @@ namespace CarpaClient.PromoForBill
             // When no threshold was passed (first buytotal is 0 or the list only ever rose to 0),
             // the last row's buytotal is used, so a list whose thresholds are all 0 still matches
             // them.
-            return lastBuytotal == 0 ? (rows[rows.Count - 1] as IHashObject).GetValue<decimal>("buytotal") : lastBuytotal;
+            return lastBuytotal == 0 && rows.Count > 0 ? (rows[rows.Count - 1] as IHashObject).GetValue<decimal>("buytotal") : lastBuytotal;
         }
 
 
