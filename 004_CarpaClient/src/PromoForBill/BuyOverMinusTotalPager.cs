@@ -41,17 +41,9 @@ namespace CarpaClient.PromoForBill
         // 明细查看
         protected override void PromoDetailsExecuteResult(object sender, System.ComponentModel.CancelEventArgs e)
         {
-            // Reads the rule through a fresh pager with empty page params. It copies this pager's
-            // style, condition, combination flag and owners so that GetRuleData and the row
-            // matching take the same branches as this instance.
-            IHashObject selectedData = new BuyOverMinusTotalPager(new HashObject(), this.PromoListParams)
-                                        {
-                                            CalculateStyle = this.CalculateStyle,
-                                            ReachCondition = this.ReachCondition,
-                                            IsCombination = this.IsCombination,
-                                            OwiningAction = this.OwiningAction,
-                                            TargetParentForm = this.TargetParentForm
-                                        }.GetRuleData();
+            // Reads the rule through this pager, so the selection in its show action and its page
+            // params are used, and the row matching takes the same branches as this instance.
+            IHashObject selectedData = this.GetRuleData();
             // The chosen rule is applied to the bill rows before the promotion message is read
             // out.
             doRetailData(selectedData);
@@ -419,6 +411,14 @@ namespace CarpaClient.PromoForBill
             int ptypeRowCount = 0;
             IHashObject head = this.OwningForm.SaveData();
             IList detail = head.GetValue<IList>("details");
+            if (this.OwningForm.Action.GetType().ToString() == "CarpaClient.Vch.RetailBillAction" && this.IsCombination)
+            {
+                detail = head.GetValue<IList>("detailscombination");
+            }
+            if (this.OwningForm.Action.GetType().ToString() == "CarpaClient.Vch.CombinationSaleBillAction")
+            {
+                detail = head.GetValue<IList>("detailscombination");
+            }
             IHashObject ptypes = selectedData.GetValue<IHashObject>("ptypeinfo");
             IList ptypedetail = ptypes.GetValue<IList>("details");
             if (this.OwningForm.Action.GetType().ToString() == "CarpaClient.Vch.RetailBillAction" && this.IsCombination)
