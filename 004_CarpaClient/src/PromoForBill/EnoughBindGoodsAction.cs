@@ -80,7 +80,7 @@ namespace CarpaClient.PromoForBill
                 promoptypeInfo["ntotal"] = ntotal;
                 promoptypeInfo["qty"] = qty;
                 promoptypeInfo["isgift"] = 1;
-                promoptypeInfo["base"] = this.Form.FullName + "捆绑销售";
+                promoptypeInfo["base"] = this.Form.FullName.Text + "捆绑销售";
                 // Retail bills drop the sale rate; any other value, including a missing flag,
                 // copies it from the row.
                 if (PageParams.GetValue<string>("isretail") != "1")
