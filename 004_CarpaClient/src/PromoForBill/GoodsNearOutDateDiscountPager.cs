@@ -72,20 +72,12 @@ namespace CarpaClient.PromoForBill
         }
 
         /// <summary>
-        /// Runs the rule on a fresh pager that copies this pager's settings but has empty page
-        /// params, so GetRuleData may take the rule from that pager's show action or fetch it from
-        /// the server.
+        /// Runs the rule from this pager, so GetRuleData may take the rule from this pager's show
+        /// action or fetch it from the server with this pager's page params.
         /// </summary>
         protected override void PromoDetailsExecuteResult(object sender, System.ComponentModel.CancelEventArgs e)
         {
-            IHashObject data = new GoodsNearOutDateDiscountPager(new HashObject(), this.PromoListParams)
-            {
-                CalculateStyle = this.CalculateStyle,
-                ReachCondition = this.ReachCondition,
-                IsCombination = this.IsCombination,
-                OwiningAction = this.OwiningAction,
-                TargetParentForm = this.TargetParentForm
-            }.GetRuleData();
+            IHashObject data = this.GetRuleData();
 
             // A runner with a null argument is the fallback; only sale and retail bill actions
             // supply their own grid runner.
