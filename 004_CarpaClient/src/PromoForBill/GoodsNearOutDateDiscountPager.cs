@@ -92,6 +92,13 @@ namespace CarpaClient.PromoForBill
             else if (OwningForm.Action is RetailBillAction)
                 grid = ((RetailBillForm)OwningForm).Grid;
             IList listData = OwningForm.SaveData().GetValue<IList>("details");
+            // A retail bill in combination mode keeps its lines under "detailscombination", as
+            // QueryPromoPtypeQty reads them, and shows them in its combination grid.
+            if (OwningForm.Action is RetailBillAction && IsCombination)
+            {
+                listData = OwningForm.SaveData().GetValue<IList>("detailscombination");
+                grid = ((RetailBillForm)OwningForm).GridCombination;
+            }
 
             IList TableData = data.GetValue<IList>("details");
             if (TableData != null && TableData.Count > 0)

@@ -59,16 +59,9 @@ namespace CarpaClient.PromoForBill
         }
         protected override void PromoDetailsExecuteResult(object sender, CancelEventArgs e)
         {
-            // A fresh pager built with an empty parameter set and copied settings supplies the
-            // rules, keeping the rule query separate from this pager's own state.
-            IHashObject rulesData = new GoodsNearOutDateSpecialPricePager(new HashObject(),this.PromoListParams)
-            {
-                CalculateStyle = this.CalculateStyle,
-                ReachCondition = this.ReachCondition,
-                IsCombination=  IsCombination,
-                OwiningAction = this.OwiningAction,
-                TargetParentForm = this.TargetParentForm
-            }.GetRuleData();
+            // This pager supplies the rules: the rows chosen in its rule page, else the server's
+            // for its page params.
+            IHashObject rulesData = this.GetRuleData();
          
             GridCalcRunnerNew runner = null;
             DataGrid dtgOwnerGrid = null;
@@ -87,6 +80,11 @@ namespace CarpaClient.PromoForBill
             }
             var billData = OwningForm.SaveData();
             System.Collections.IList bills = billData.GetValue<System.Collections.IList>("details");
+            if (OwningForm.Action is RetailBillAction && IsCombination)
+            {
+                bills = billData.GetValue<System.Collections.IList>("detailscombination");
+                dtgOwnerGrid = (OwningForm as RetailBillForm).GridCombination;
+            }
 
 
             // ptypeDetail is read here but is not used further in this method.
