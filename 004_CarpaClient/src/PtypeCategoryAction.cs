@@ -27,12 +27,12 @@ public class PtypeCategoryAction :
 	/// </summary>
 	public void doAdd(object sender, EventArgs e)
 	{
-		// The selected row, or null when none is selected, becomes the edit page's parameters, so
+		// The selected row, when one is selected, becomes the edit page's parameters, so
 		// optype and usercode are written into that same row object.
 		UIUtils.CheckError(!Limit.LIMIT_BASE_GOODSTYPE_ADDNEW, "您没有添加商品类别权限！");
 		PageAction action = ObjectFactory.Create<PageAction>(typeof(PtypeCategoryEditAction));
     	var data = this.Form.grid.SelectedRowData;
-    	action.PageParams = data;
+    	if (data != null) action.PageParams = data;
         action.PageParams["optype"] = "a";
 		// With no selection usercode is empty, so the new category is added with no parent code.
 		action.PageParams["usercode"] = ( data == null ? "" : data.GetValue<string>("usercode"));
