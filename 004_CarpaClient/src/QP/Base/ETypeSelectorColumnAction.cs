@@ -76,6 +76,12 @@ namespace CarpaClient.QP.Base
                     }
                 }
             }
+            else
+            {
+                var datas = this.Form.grid.DataSource;
+                for (int i = 0; i < datas.Count; i++)
+                    this.ReturnRowData.Remove(datas[i]);
+            }
 
             (sender as MultiSelectColumn).Change += new EventHandler<ColumnChangeEventArgs>(doCheckSelect);
         }
@@ -99,6 +105,7 @@ namespace CarpaClient.QP.Base
                 {
                     MessageBox.Show("只能选择最多50条记录");
                     e.Cancel = true;
+                    return;
                 }
             }
             //如果为选中父节点，不允许勾选
