@@ -53,7 +53,7 @@ namespace CarpaClient.Nvip
             // order and later ones can assume earlier ones passed.
             UIUtils.CheckError((this.Form.typename.Value).ToString() == "", "会员卡类型名称不能为空！");
             UIUtils.CheckError(this.Form.validdate.Text == "", "有效期必填！");
-            UIUtils.CheckError(Convert.ToDecimal(this.Form.cardtypediscount.Value) < 0, "卡类型折扣必须大于等于0小于等于1！");
+            UIUtils.CheckError(Convert.ToDecimal(this.Form.cardtypediscount.Value) < 0 || Convert.ToDecimal(this.Form.cardtypediscount.Value) > 1, "卡类型折扣必须大于等于0小于等于1！");
             // The upper limits match doLostFocus, which already clamps on focus loss; this repeats
             // it for text typed without leaving the field. Non-numeric text makes Convert.ToInt32
             // throw.

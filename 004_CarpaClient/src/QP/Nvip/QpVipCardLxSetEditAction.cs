@@ -45,7 +45,7 @@ namespace CarpaClient.QP.Nvip
         public void doConfirm(object sender, EventArgs e)
         {
             IHashObject paramer = Form.SaveData();
-            UIUtils.CheckError(paramer.GetValue<decimal>("repairitemsdiscount") <= 0, "维修项目折扣必须大于0小于等于1！");
+            UIUtils.CheckError(paramer.GetValue<decimal>("repairitemsdiscount") <= 0 || paramer.GetValue<decimal>("repairitemsdiscount") > 1, "维修项目折扣必须大于0小于等于1！");
             IList limitservice = paramer.GetValue<IList>("servicelimit");
             if (limitservice != null && limitservice.Count > 0)
             {
