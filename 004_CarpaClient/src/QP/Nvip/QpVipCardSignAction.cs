@@ -502,7 +502,7 @@ namespace CarpaClient.QP.Nvip
                     () =>
                     {
                         this.Service.ShowWaiting(Form, "请稍候...");
-                        // Only vipcardid is sent, yet a row from the reader carries only
+                        // Only vipcardid is sent; a row from the reader carries it along with
                         // vipcardcode.
                         Service.ClearPassWord(row.GetValue<string>("vipcardid"), (string r) =>
                         {
@@ -561,7 +561,7 @@ namespace CarpaClient.QP.Nvip
 
         /// <summary>
         /// Reads the card on the reader and looks it up on the server; returns an object with
-        /// vipcardcode only when both succeed, otherwise an empty object.
+        /// vipcardcode and vipcardid only when both succeed, otherwise an empty object.
         /// </summary>
         public IHashObject doReadVipCard(Object sender, EventArgs e)
         {
@@ -587,6 +587,7 @@ namespace CarpaClient.QP.Nvip
                 if (info != null && !string.IsNullOrEmpty(info.GetValue< string>("vipcardcode", "")))
                 {
                   obj["vipcardcode"] = info.GetValue<string>("vipcardcode", "");
+                  obj["vipcardid"] = iid.ToString();
                 }
             }
             else
