@@ -109,7 +109,7 @@ namespace CarpaClient.QP.Nvip
 
             // Without the employee-edit right, new, batch and copied cards are forced to the
             // logged-in user as handling employee.
-            if ((IsAdd || IsModify || IsCopy || Isbatch) && UserConfig.BillEditEmployee && !UserInfo.IsSuperAdmin)
+            if ((IsAdd || IsCopy || Isbatch) && UserConfig.BillEditEmployee && !UserInfo.IsSuperAdmin)
             {
                 Form.DataController.SetValue(Form.etypeFullName.DisplayField, UserInfo.UserName);
                 Form.etypeFullName.Text = UserInfo.UserName;
