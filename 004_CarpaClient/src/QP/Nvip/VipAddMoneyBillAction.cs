@@ -274,9 +274,9 @@ namespace CarpaClient.QP.Nvip
                     {
                         MessageBox.Show("该单据没有选择往来科目！");
                     }
-                    else if ((int)resultObj["returnvalue"] == 0 && !isinit)
+                    else if (resultObj != null && (int)resultObj["returnvalue"] == 0 && !isinit)
                         MessageBox.Show("该职员所在分支机构没有选择往来科目！");
-                    else if ((int)resultObj["returnvalue"] == 1 && !isinit)
+                    else if (resultObj != null && (int)resultObj["returnvalue"] == 1 && !isinit)
                         MessageBox.Show("该职员所在分支机构的记账单位没有选择往来科目！");
                     else if (!isinit)
                         MessageBox.Show("该职员所在分支机构没有选择记账单位！");
@@ -453,9 +453,9 @@ namespace CarpaClient.QP.Nvip
             {
                 if (!string.IsNullOrEmpty(data.GetValue<string>("btypeid")))
                 {
-                    // The outcome of this alert is not checked, so validation goes on after the
-                    // message is shown.
-                    UIUtils.CheckAlert(!Service.Ifdelete(data.GetValue<string>("btypeid")), "该客户已经停用，不能充值");
+                    // Validation stops here when the settlement customer is disabled.
+                    if (UIUtils.CheckAlert(!Service.Ifdelete(data.GetValue<string>("btypeid")), "该客户已经停用，不能充值"))
+                        return;
                 }
                 if (UIUtils.CheckAlert(SysData.IfSType && string.IsNullOrEmpty(data.GetValue<string>("stypeid", "")), "分支机构不能为空！"))
                 {
