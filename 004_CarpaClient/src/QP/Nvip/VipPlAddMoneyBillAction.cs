@@ -724,10 +724,11 @@ namespace CarpaClient.QP.Nvip
         {
 
             // AlertDay must be within 0 to 9998 when filled; a value that is not a whole number
-            // makes int.Parse throw instead of showing this message.
+            // also shows this message.
+            int alertDay;
             if (UIUtils.CheckAlert(!string.IsNullOrEmpty(Form.AlertDay.Text)
-                && (int.Parse(Form.AlertDay.Value.ToString()) >= 9999
-                || int.Parse(Form.AlertDay.Value.ToString()) < 0), "收付款期限不能大于等于9999,且不能小于0！"))
+                && (!int.TryParse(Form.AlertDay.Value.ToString(), out alertDay) || alertDay >= 9999
+                || alertDay < 0), "收付款期限不能大于等于9999,且不能小于0！"))
             {
                 return false;
             }
@@ -1313,9 +1314,9 @@ namespace CarpaClient.QP.Nvip
                     {
                         Galbenia.Windows.Common.MessageBox.Show("该单据没有选择往来科目！");
                     }
-                    else if ((int)result["returnvalue"] == 0 && !isinit)
+                    else if (!isinit && result != null && (int)result["returnvalue"] == 0)
                         Galbenia.Windows.Common.MessageBox.Show("该职员所在分支机构没有选择往来科目！");
-                    else if ((int)result["returnvalue"] == 1 && !isinit)
+                    else if (!isinit && result != null && (int)result["returnvalue"] == 1)
                         Galbenia.Windows.Common.MessageBox.Show("该职员所在分支机构的记账单位没有选择往来科目！");
                     else if (!isinit)
                         Galbenia.Windows.Common.MessageBox.Show("该职员所在分支机构没有选择记账单位！");
