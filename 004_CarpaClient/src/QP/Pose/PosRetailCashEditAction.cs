@@ -26,7 +26,6 @@ namespace CarpaClient.QP.Pose
             // form's own values for these keys are never sent.
             data["ysatypeid"] = "39";
             data["storecardatypeid"] = "34";
-            data["tax"] = 0;
             // CheckError stops the handler when its condition is true, so Sava is only reached
             // after every check in ValData passes.
             ValData(data);
