@@ -46,7 +46,7 @@ namespace CarpaClient.QP.Pose
             {
                 // A null posid marks a new terminal, sent as type 1; an existing one is sent as
                 // type 2 so the service updates instead of inserting.
-                data["type"] = data.GetValue<string>("posid", "") == null ? 1 : 2;
+                data["type"] = string.IsNullOrEmpty(data.GetValue<string>("posid", "")) ? 1 : 2;
 
 
                 // Without branch support every terminal is saved under the fixed branch 00001,
