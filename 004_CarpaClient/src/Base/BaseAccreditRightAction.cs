@@ -457,8 +457,8 @@ namespace CarpaClient.Base
             // up one level, any other caption closes the form.
             if (Form.btnclose.Text == "返回(C)")
             {
-                // CloseCilck reads the parid of the selected row and also resets the caption, so
-                // the grid must still hold a selected row when this runs.
+                // CloseCilck reads the parid of the selected row, or of the first row when none is
+                // selected, and also resets the caption.
                 Refresh(CloseCilck());
             }
             else
@@ -560,7 +560,10 @@ namespace CarpaClient.Base
                     break;
             }
             int selectindex = currentGrid.SelectedRowIndex;
-            string parid = currentGrid.GetRowData(selectindex).GetValue<string>("parid");
+            // With no selection the first row is used, since all rows on one level share a parid;
+            // an empty grid counts as the top level's "00000" and so goes back to the top.
+            IHashObject row = currentGrid.GetRowData(selectindex == -1 ? 0 : selectindex);
+            string parid = row == null ? "00000" : row.GetValue<string>("parid");
             // Account parent ids are mapped to their parent one level up. Ids "00000" and "00001"
             // go straight to the top list ("0"). Any other five-character id, and the two
             // ten-character ids "0000100003" and "0000100004", go to "00000". Example:

@@ -368,7 +368,10 @@ namespace CarpaClient.Base
                     break;
             }
             int idex = grid.SelectedRowIndex;
-            string parid = grid.GetRowData(idex).GetValue<string>("parid");
+            // With no selection the first row is used, since all rows on one level share a parid;
+            // an empty grid counts as the top level's "00000" and so goes back to the top.
+            IHashObject row = grid.GetRowData(idex == -1 ? 0 : idex);
+            string parid = row == null ? "00000" : row.GetValue<string>("parid");
             if (tabPage.ModuleTag == "A")
             {
                 // Accounts have their own roots: 00000 and 00001 go to the top, and five-character

@@ -253,9 +253,12 @@ namespace CarpaClient.Other
         private string CloseCilck()
         {
             int index = base.Form.Grid.SelectedRowIndex;
+            // With no selection the first row is used, since all rows on one level share a parid;
+            // an empty grid counts as the top level's "00000" and so goes back to the top.
+            IHashObject row = base.Form.Grid.GetRowData(index == -1 ? 0 : index);
             // Category ids grow by 5 characters per level. For example, a parid of 0000100002 goes
             // back to 00001, and any 5-character parid other than 00000 goes back to 00000.
-            string parid = base.Form.Grid.GetRowData(index).GetValue<string>("parid");
+            string parid = row == null ? "00000" : row.GetValue<string>("parid");
             //原parid长度=5，且不能是00000
             if (parid.Length == 5 && parid != "00000")
             {
@@ -270,7 +273,6 @@ namespace CarpaClient.Other
                 // Shorter or top-level parids return to the root, "0".
                 parid = "0";
             }
-            // This assumes a row is selected. Index -1 with no selection is not guarded here.
             base.Form.btnclose.Text = (parid == "0" || parid == "root") ? "关闭(C)" : "返回(C)";
             return parid;
         }

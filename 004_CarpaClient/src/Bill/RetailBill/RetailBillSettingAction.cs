@@ -722,7 +722,10 @@ namespace CarpaClient.Bill.RetailBill
                     break;
             }
             int index = grid.SelectedRowIndex;
-            string parid = grid.GetRowData(index).GetValue<string>("parid");
+            // With no selection the first row is used, since all rows on one level share a parid;
+            // an empty grid counts as the top level's "00000" and so goes back to the top.
+            IHashObject row = grid.GetRowData(index == -1 ? 0 : index);
+            string parid = row == null ? "00000" : row.GetValue<string>("parid");
             // Ids are built from 5-character segments, and the parent level is found by dropping
             // the last segment. For accounts, "00000" and "00001" go to root "0". Any other
             // 5-character id, and the two listed 10-character ids, go to "00000". For example,
