@@ -356,9 +356,10 @@ namespace CarpaClient.PriceInfo
         /// </summary>
         public void doQuery(object sender, EventArgs e)
         {
-            // A new query resets the checked ids, but the names, codes and li keep their previous
+            // A new query resets the checked ids and li, but the names and codes keep their previous
             // contents.
             strStockList = string.Empty;
+            li.Clear();
             string filter = string.Empty;
 
             IHashObject queryParams = Form.grid.Pager.QueryParams.Clone();
@@ -411,6 +412,7 @@ namespace CarpaClient.PriceInfo
         public void doFilter(object sender, EventArgs e)
         {
             strStockList = string.Empty;
+            li.Clear();
             string filter = string.Empty;
             string proFilter = string.Empty;
             string fullName = (Form.filter.Value).ToString();
