@@ -393,8 +393,8 @@ namespace CarpaClient.QP.QP_Bill_Selector
         }
 
         /// <summary>
-        /// Unlike MergeRowData, this copies keys unrenamed, so typeid, usercode and fullname
-        /// overwrite the row's own fields.
+        /// Like MergeRowData, this writes typeid, usercode and fullname to the e-prefixed fields,
+        /// but it keeps the amount fields.
         /// </summary>
         protected override IHashObject MergeRowDataByOne(IHashObject To)
         {
@@ -437,7 +437,14 @@ namespace CarpaClient.QP.QP_Bill_Selector
 
                 foreach (var x in To)
                 {
-                    row[x.Key] = To.GetValue<object>(x.Key);
+                    if (x.Key == "typeid")
+                        row["etypeid"] = To.GetValue<object>(x.Key);
+                    else if (x.Key == "usercode")
+                        row["eusercode"] = To.GetValue<object>(x.Key);
+                    else if (x.Key == "fullname")
+                        row["efullname"] = To.GetValue<object>(x.Key);
+                    else
+                        row[x.Key] = To.GetValue<object>(x.Key);
                 }
                 if (To.ContainsKey("typeid"))
                     XWClientBaseInfoCache.UpdateCache("etype", "typeid", To["typeid"]);
