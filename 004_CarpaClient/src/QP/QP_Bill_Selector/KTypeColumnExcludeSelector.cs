@@ -42,10 +42,10 @@ namespace CarpaClient.QP.QP_Bill_Selector
                      // With no selected row, the result holds only the two chosen fields.
                      data = new Carpa.Collections.HashObject(); 
                 }
-                // Keys come from the edit's DataField and DisplayField, while the cache is still
-                // updated against the column.
-                data[OwningEdit.DataField] = To.GetValue<String>("typeid");
-                data[OwningEdit.DisplayField] = To.GetValue<String>("fullname");
+                // Keys come from the column's DataField and DisplayField, and the cache is
+                // updated against the same column.
+                data[OwningColumn.DataField] = To.GetValue<String>("typeid");
+                data[OwningColumn.DisplayField] = To.GetValue<String>("fullname");
                 UpdateCache(OwningColumn, data);
                 return data;
             }
