@@ -579,8 +579,8 @@ namespace CarpaClient.QP.Service
             Service.Save(data, pluglimitlist, delegate(bool result)
             {
                 // After a successful save the user is warned that security keys must be re-bound:
-                // for many operators when allEdit is set, otherwise for this one. A failed save
-                // falls through to the plain success message as well.
+                // for many operators when allEdit is set, otherwise for this one. The server
+                // answers false when no re-binding is needed, so the plain success message follows.
                 if (result)
                     if (showRankALer)
                         SaveSuccessAlert();
@@ -1367,7 +1367,7 @@ namespace CarpaClient.QP.Service
             HPanel hpanelleft = new HPanel();
             CheckBox leftcheckbox = new CheckBox()
                 {
-                    Name = plugname + "_0" + (colIndex++).ToString() + "0" + LimitPointIndexX,
+                    Name = plugname + "_" + (colIndex++).ToString("00") + LimitPointIndexX.ToString("00"),
                     Tag = plugname
                 };
             leftcheckbox.Change += new EventHandler(doCheckValueChange);
@@ -1384,7 +1384,7 @@ namespace CarpaClient.QP.Service
                 IHashObject item = (IHashObject)list[i];
                 CheckBox leftcheckbox2 = new CheckBox()
                 {
-                    Name = plugname + "_0" + (colIndex++).ToString() + "0" + LimitPointIndexX,
+                    Name = plugname + "_" + (colIndex++).ToString("00") + LimitPointIndexX.ToString("00"),
                     Tag = plugname + item["id"].ToString() + "_plug"
                 };
                 leftcheckbox2.Change += new EventHandler(doCheckValueChange);
@@ -1420,7 +1420,7 @@ namespace CarpaClient.QP.Service
 
             CheckBox rightcheckbox = new CheckBox()
             {
-                Name = plugname + "_0" + (colIndex++).ToString() + "0" + LimitPointIndexX,
+                Name = plugname + "_" + (colIndex++).ToString("00") + LimitPointIndexX.ToString("00"),
                 Tag = plugname
             };
             rightcheckbox.Change += new EventHandler(doCheckValueChange);
@@ -1434,7 +1434,7 @@ namespace CarpaClient.QP.Service
                 IHashObject item = (IHashObject)list[i];
                 CheckBox leftcheckbox2 = new CheckBox()
                 {
-                    Name = plugname + "_0" + (colIndex++).ToString() + "0" + LimitPointIndexX,
+                    Name = plugname + "_" + (colIndex++).ToString("00") + LimitPointIndexX.ToString("00"),
                     Tag = plugname + item["id"].ToString() + "_plug"
                 };
                 leftcheckbox2.Change += new EventHandler(doCheckValueChange);
@@ -1467,7 +1467,7 @@ namespace CarpaClient.QP.Service
             hpanelleft.Items.Add(leftVpanelCheck);
             this.Form.Controls.Add(hpanelleft);
             this.Form.Controls.Add(leftVpanelCheck);
-            leftVpanelCheck.Name = plugname + "_0" + (colIndex++).ToString() + "0" + LimitPointIndexX;
+            leftVpanelCheck.Name = plugname + "_" + (colIndex++).ToString("00") + LimitPointIndexX.ToString("00");
             leftVpanelCheck.Tag = plugname;
             leftVpanelCheck.Change += new EventHandler(doCheckValueChange);
             leftVpanelCheck.TextColor = "white";
@@ -1530,7 +1530,7 @@ namespace CarpaClient.QP.Service
 
                 CheckBox col = new CheckBox()
                  {
-                     Name = plugname + "_0" + (colIndex++).ToString() + "0" + LimitPointIndexX,
+                     Name = plugname + "_" + (colIndex++).ToString("00") + LimitPointIndexX.ToString("00"),
                      Tag = plugname
                  };
                 col.Change += new EventHandler(doCheckValueChange);
