@@ -7,7 +7,7 @@ namespace CarpaClient.QP.Stat
 	/// <summary>
 	/// 应付发票报表录入表单
 	/// </summary>
-	public class ApInvoiceReportInputForm : Galbenia.Windows.Controls.Form
+	public partial class ApInvoiceReportInputForm : Galbenia.Windows.Controls.Form
 	{
 		internal CheckBox chk;
 
