@@ -72,10 +72,11 @@ namespace CarpaClient.QP.Stat
                     }
                     else
                     {
-                        // A selected parent (sonnum > 0) with flag 1 outside the current branch
-                        // starts a new branch. Example: current "0001", item "0002" becomes the
-                        // new branch; item "00010001" does not.
-                        if (hashObj.GetValue<int>("sonnum") > 0 && hashObj.GetValue<int>("flag") == 1 && !hashObj.GetValue<string>("ntypeid").StartsWith(dimId))
+                        // A selected parent (sonnum > 0) with flag 1 outside the current branch,
+                        // or inside a branch with flag 0, starts a new branch. Example: current
+                        // "0001" with flag 1, item "0002" becomes the new branch; item "00010001"
+                        // does not.
+                        if (hashObj.GetValue<int>("sonnum") > 0 && hashObj.GetValue<int>("flag") == 1 && (flag == 0 || !hashObj.GetValue<string>("ntypeid").StartsWith(dimId)))
                         {
                             dimId = hashObj.GetValue<string>("ntypeid");
                             flag = hashObj.GetValue<int>("flag"); 
@@ -149,7 +150,10 @@ namespace CarpaClient.QP.Stat
                         hasSelectNtypeid.Add(ntypeId);
                     }
                     else if (hobj2["ntypeid"].ToString() != dimId && dimId.StartsWith(ntypeId))
-                       hasSelectNtypeid.Add(ntypeId);
+                    {
+                        hasSelectNtypeid.Add(ntypeId);
+                        hobj2["flag"] = AllBelowChecked(sources, objArray, ntypeId, dimId) ? 1 : 0;
+                    }
                 }
                 // Descendants and ancestors not yet checked are added first, then every already
                 // checked id, so nothing is listed twice.
@@ -305,6 +309,20 @@ namespace CarpaClient.QP.Stat
             }
         }
 
+
+        /// <summary>
+        /// True when every descendant of parentId is checked or becomes checked along with dimId.
+        /// </summary>
+        private bool AllBelowChecked(object[] sources, object[] checkedIds, string parentId, string dimId)
+        {
+            foreach (object item in sources)
+            {
+                string id = ((IHashObject)item)["ntypeid"].ToString();
+                if (id != parentId && id.StartsWith(parentId) && !id.StartsWith(dimId) && !dimId.StartsWith(id) && Array.IndexOf(checkedIds, id) < 0)
+                    return false;
+            }
+            return true;
+        }
 
         #region 构造
         public BossListConfigAction(BossListConfigForm form): base(form){}
