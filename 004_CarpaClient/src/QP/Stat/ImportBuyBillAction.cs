@@ -220,7 +220,7 @@ namespace CarpaClient.QP.Stat
         /// </summary>
         internal void doTypeChange(object sender, System.EventArgs e)
         {
-            UIUtils.CheckError(this.Form.billtype.Value.ToString() == "", "请选择单据类型！");
+            UIUtils.CheckError(Convert.ToString(this.Form.billtype.Value) == "", "请选择单据类型！");
             // Commits the editor values before the Value reads in doRefreshIndex and doRefreshMx.
             this.Form.SaveData();
             

@@ -320,7 +320,7 @@ namespace CarpaClient.QP.Stat
         /// </summary>
         internal void doTypeChange(Object sender, EventArgs e)
         {
-            UIUtils.CheckError(this.Form.billtype.Value.ToString() == "", "请选择单据类型！");
+            UIUtils.CheckError(Convert.ToString(this.Form.billtype.Value) == "", "请选择单据类型！");
             this.Form.SaveData();
             strBillIds = "";
             doRefreshIndex();
