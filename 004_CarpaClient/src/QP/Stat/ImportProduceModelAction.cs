@@ -212,7 +212,7 @@ namespace CarpaClient.QP.Stat
         internal void doBindHistoryData(object sender, EventArgs e)
         {
             IList list = (sender as DataGrid).DataSource;
-            // On rebind, rows whose bill id is in the list get selected set to false.
+            // On rebind, rows whose bill id is in the list get selected set to true.
             if (strBillIds != "")
             {
                 String[] arrTag = strBillIds.Split(',');
@@ -223,7 +223,7 @@ namespace CarpaClient.QP.Stat
                     {
                         if (data["billnumberid"].ToString() == arrTag[j].ToString())
                         {
-                            data["selected"] = false;
+                            data["selected"] = true;
                         }
                     }
                 }
