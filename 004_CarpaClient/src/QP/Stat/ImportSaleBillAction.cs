@@ -110,7 +110,7 @@ namespace CarpaClient.QP.Stat
 
         /// <summary>
         /// When a rebind keeps the same page index and page size, the header rows are the same, so
-        /// the id list is cleared and the detail grid is refreshed with an empty nbillId. Any
+        /// the id list is cleared and the detail grid is refreshed with an empty nbillids. Any
         /// exception here is swallowed, so a failed detail refresh never interrupts the header
         /// bind.
         /// </summary>
@@ -119,13 +119,15 @@ namespace CarpaClient.QP.Stat
             
             try
             {
-                IHashObject dr = new HashObject();
+                IHashObject dr = this.Form.grid2.Pager.QueryParams.Clone();
+                dr["billtype"] = this.Form.billtype.Value;
+                dr["citestate"] = this.Form.citestate.Value;
                 if (
                     this.Form.grid1.Pager.PageIndex == lastpager && lastpagesize == this.Form.grid1.Pager.PageSize)
                 {                    
-                    dr["nbillId"] = "";
                     strBillIds = "";
                 }
+                dr["nbillids"] = strBillIds;
                 // Records the page state so the next bind can tell whether the header page
                 // actually changed.
                 lastpagesize = this.Form.grid1.Pager.PageSize;
