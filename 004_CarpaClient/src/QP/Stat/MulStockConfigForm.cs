@@ -9,7 +9,7 @@ namespace CarpaClient.QP.Stat
     /// <summary>
     ///根据FormSchemaTemplate.tmpl模版文件产生窗体的基类
     /// </summary>
-	public class MulStockConfigForm: Form 
+	public partial class MulStockConfigForm: Form 
 	{
 
 		/// <summary>
