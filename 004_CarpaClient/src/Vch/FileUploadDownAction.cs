@@ -48,14 +48,16 @@ namespace CarpaClient.Vch
                 // visible column can still refuse the delete here.
                 if (Limit.LIMIT_ANNEX_DELETE)
                 {
+                    e.Cancel = true;
+                    DataGrid grid = (sender as RowDeleteColumn).OwningGrid;
                     this.Service.DeleteRowData(rowData, delegate(int result)
                     {
-                        if (result > 0)
+                        // The grid row is removed only after the server reports at least one
+                        // deleted record, and only while it is still the selected row; a zero
+                        // result leaves the row in place.
+                        if (result > 0 && grid.SelectedRowData != null && object.Equals(grid.SelectedRowData["id"], rowData["id"]))
                         {
-                            // The grid row is removed only after the server reports at least one
-                            // deleted record; a zero result leaves the row in place.
-                            e.Cancel = true;
-                            (sender as RowDeleteColumn).OwningGrid.DeleteSelectedRow();
+                            grid.DeleteSelectedRow();
                         }
                     });
                 }

@@ -47,6 +47,17 @@ namespace CarpaClient.QP.Vch
             return UserInfo.UserID != "00001" && PageParams.GetValue<string>("readonly", "0").Equals("1");
         }
 
+        private bool rowDeleteConfirmed;
+
+        private void DeleteRowIfSelected(DataGrid grid, object id)
+        {
+            var selected = grid.SelectedRowData;
+            if (selected == null || !object.Equals(selected["id"], id)) return;
+            rowDeleteConfirmed = true;
+            try { grid.DeleteSelectedRow(); }
+            finally { rowDeleteConfirmed = false; }
+        }
+
         /// <summary>
         /// 删除行数据(删除按钮设置在网格中)
         /// </summary>
@@ -66,12 +77,13 @@ namespace CarpaClient.QP.Vch
                 {
                     // The grid row is removed only after the server reports at least one deleted
                     // record; a result of 0 leaves the row in place.
+                    e.Cancel = true;
+                    var grid = (sender as RowDeleteColumn).OwningGrid;
                     Service.DeleteRowData(item, delegate(int result)
                     {
                         if (result > 0)
                         {
-                            e.Cancel = true;
-                            (sender as RowDeleteColumn).OwningGrid.DeleteSelectedRow();
+                            DeleteRowIfSelected(grid, item["id"]);
                         }
                     });
                 }
@@ -89,7 +101,9 @@ namespace CarpaClient.QP.Vch
         /// <param name="e"></param>
         public void DoSelectedRowDeleting(object sender, System.ComponentModel.CancelEventArgs e)
         {
-            var item = (sender as DataGrid).SelectedRowData;
+            if (rowDeleteConfirmed) return;
+            var grid = sender as DataGrid;
+            var item = grid.SelectedRowData;
             if (item == null)
             {
                 item = new HashObject();
@@ -98,12 +112,12 @@ namespace CarpaClient.QP.Vch
             {
                 if (Limit.LIMIT_ANNEX_DELETE)
                 {
+                    e.Cancel = true;
                     Service.DeleteRowData(item, delegate(int result)
                     {
                         if (result > 0)
                         {
-                            e.Cancel = true;
-                            (sender as RowDeleteColumn).OwningGrid.DeleteSelectedRow();
+                            DeleteRowIfSelected(grid, item["id"]);
                         }
                     });
                 }
