@@ -110,7 +110,7 @@ namespace CarpaClient.QP.Vch
         {
             // The structure picker's display field is set before its values, so the pre-set
             // stypeid shows with its name.
-            Form.stype.DisplayField = PageParams.GetValue<string>("sfullname");
+            Form.stype.DisplayField = "sfullname";
             Form.DataController.SetValue(Form.stype.DataField, PageParams.GetValue<string>("stypeid"));
             Form.DataController.SetValue(Form.stype.DisplayField, PageParams.GetValue<string>("sfullname"));
             Form.stype.Value = PageParams.GetValue<string>("stypeid");
