@@ -53,8 +53,9 @@ namespace CarpaClient.QP.Vch
             // Works on a clone so the page's own parameters keep no optype value between
             // refreshes.
             IHashObject vparam = Form.PageParams.Clone();
-            string vtype="0";
-            // No selection counts as "0", meaning unit price; every other value means quantity.
+            string vtype = Limit.LIMIT_CHECKCOSTPRICE ? "0" : "1";
+            // No selection counts as "0", meaning unit price, or as "1" without cost permission;
+            // every value other than "0" means quantity.
             if (Form.typeview.Value != null)
                 vtype = Form.typeview.Value.ToString();
             if (vtype == "0")
