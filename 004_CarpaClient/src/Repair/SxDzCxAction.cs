@@ -120,19 +120,21 @@ namespace CarpaClient.Repair
             IHashObject newparams = new HashObject();
             newparams["notre"] = 1;
             PageAction action = ObjectFactory.Create<PageAction>(typeof(SxDzInputAction));
-            // The Ok handler is set after ExecuteModal; PageParams is copied into the form data,
-            // so a key in both takes the page's value.
-            action.ExecuteModal();
+            // The Ok handler is set before ExecuteModal; the form data is copied over PageParams,
+            // so a key in both takes the form's value.
             action.PageParams = newparams;
             action.Form.Ok += delegate(object sender1, CancelEventArgs e1)
             {
                 IHashObject aobj = action.Form.SaveData();
                 this.Form.startdate.Text = aobj["startDate"].ToString();
                 this.Form.enddate.Text = aobj["endDate"].ToString();
-                this.PageParams.CopyTo(aobj);
-                GridPagerRefresh.doGridPagerRefresh(aobj, null, null, this.Form.grid);
+                IHashObject merged = new HashObject();
+                this.PageParams.CopyTo(merged);
+                aobj.CopyTo(merged);
+                GridPagerRefresh.doGridPagerRefresh(merged, null, null, this.Form.grid);
 
             };
+            action.ExecuteModal();
         }
         #endregion
     }
