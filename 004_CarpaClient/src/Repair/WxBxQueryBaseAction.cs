@@ -261,17 +261,19 @@ namespace CarpaClient.Repair
             IHashObject pageParams = new HashObject();
             pageParams["notre"] = 1;
             PageAction WxBxInputAction = CarpaClient.Plug.ObjectFactory.Create <PageAction>(typeof(WxBxInputAction));
-            WxBxInputAction.ExecuteModal();
             WxBxInputAction.PageParams = pageParams;
+            WxBxInputAction.ExecuteModal();
             WxBxInputAction.Form.Ok += (sender1, e1) =>
             {
                 IHashObject para = WxBxInputAction.Form.SaveData();
                 // The header shows the chosen range as "start至end".
                 Form.queryDate.Text = para["startDate"].ToString() + "至" + para["endDate"].ToString();
-                // Merges this page's own PageParams into the input-form data before the query
-                // runs.
-                PageParams.CopyTo(para);
-                GridPagerRefresh.doGridPagerRefresh(para, null, null, Form.grid);
+                // Merges this page's own PageParams with the input-form data before the query
+                // runs, so the values just entered win.
+                IHashObject merged = new HashObject();
+                PageParams.CopyTo(merged);
+                para.CopyTo(merged);
+                GridPagerRefresh.doGridPagerRefresh(merged, null, null, Form.grid);
             };
 
         } 

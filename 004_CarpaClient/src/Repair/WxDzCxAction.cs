@@ -81,20 +81,22 @@ namespace CarpaClient.Repair
             Params["notre"] = 1;
 
             PageAction action = Plug.ObjectFactory.Create<PageAction>(typeof(WxDzInputAction));
-            action.ExecuteModal();
-            // PageParams is replaced after ExecuteModal has already run, so notre must take effect
-            // by the time the user confirms, not while the form loads.
+            // PageParams is replaced before ExecuteModal runs, so notre takes effect
+            // while the form loads.
             action.PageParams = Params;
+            action.ExecuteModal();
             // The Ok handler is attached only after the modal opens; the grid refreshes only when
             // the dialog is confirmed.
             action.Form.Ok += (sender1, e1) => {
                 IHashObject result = action.Form.SaveData();
                 Form.startdate.Text = result["startDate"].ToString();
                 Form.enddate.Text = result["endDate"].ToString();
-                // Copies this page's params into the new filter result, so keys already in
-                // PageParams override the dates and filters just entered.
-                PageParams.CopyTo(result);
-                GridPagerRefresh.doGridPagerRefresh(result, null, null, Form.grid);
+                // Merges this page's params with the new filter result, so the dates and filters
+                // just entered override keys already in PageParams.
+                IHashObject merged = new HashObject();
+                PageParams.CopyTo(merged);
+                result.CopyTo(merged);
+                GridPagerRefresh.doGridPagerRefresh(merged, null, null, Form.grid);
             };
         }
 

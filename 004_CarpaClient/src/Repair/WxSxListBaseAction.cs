@@ -127,10 +127,9 @@ namespace CarpaClient.Repair
 
 
             PageAction action = ObjectFactory.Create<PageAction>(typeof(WxsxInputAction));
-            // PageParams is set after ExecuteModal, so the dialog's Ok handler sees notre only
-            // through PageParams at confirm time.
-            action.ExecuteModal();
+            // PageParams is set before ExecuteModal, so notre reaches the dialog when it loads.
             action.PageParams = p1;
+            action.ExecuteModal();
             action.Form.Ok += delegate (object sender1, CancelEventArgs e1)
             {
                 IHashObject p2 = action.Form.SaveData();

@@ -178,8 +178,8 @@ namespace CarpaClient.Stock
             // instead of opening a new report window.
             param["notre"] = 1;
             PageAction action = ObjectFactory.Create<PageAction>(typeof(InOutStockTotalInputAction));
-            action.ExecuteModal();
             action.PageParams = param;
+            action.ExecuteModal();
             action.Form.Ok += delegate(object sender1, System.ComponentModel.CancelEventArgs e1)
             {
                 IHashObject listData = action.Form.SaveData();

@@ -158,12 +158,11 @@ namespace CarpaClient.Stock
         public void doGridPagerRefresh(object sender, EventArgs e)
         {
             var datam = new HashObject();
-            // notre is set to 1 for the input dialog, but it is only assigned after the dialog is
-            // opened modally.
+            // notre is set to 1 for the input dialog before it is opened modally.
             datam["notre"] = 1;
             var action = CarpaClient.Plug.ObjectFactory.Create<PageAction>(typeof(InOutStockTotalInputAction));
-            action.ExecuteModal();
             action.PageParams = datam;
+            action.ExecuteModal();
             action.Form.Ok += (sender1, e1) =>
             {
                 var data = action.Form.SaveData();

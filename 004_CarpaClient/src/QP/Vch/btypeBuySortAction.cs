@@ -156,8 +156,8 @@ namespace CarpaClient.QP.Vch
             IHashObject param = new HashObject();
             param["notre"] = 1;
             PageAction action = ObjectFactory.Create<PageAction>(typeof(BtypeBuySortInputAction));
-            action.ExecuteModal();
             action.PageParams = param;
+            action.ExecuteModal();
             action.Form.Ok += delegate(object sender1, System.ComponentModel.CancelEventArgs e1)
             {
                 IHashObject param2 = action.Form.SaveData();
