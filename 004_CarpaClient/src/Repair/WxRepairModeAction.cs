@@ -33,11 +33,16 @@ namespace CarpaClient.Repair
         {
             IHashObject hash = Form.SaveData();
 
-            // The success handler ignores the returned bool; a reply marks the change as saved.
+            // The success handler checks the returned bool; only true marks the change as saved.
             Service.UpdateRepairMode(
                  hash,
             new WebServiceSucceedEventHandler<bool>((bool result) =>
                     {
+                        if (!result)
+                        {
+                            MessageBox.Show("修改维修方式失败!", new MessageBoxShowClosedHandler(delegate() { }));
+                            return;
+                        }
                         MessageBox.Show("修改维修方式成功!", new MessageBoxShowClosedHandler(delegate()
                         {
                             // DoOk closes the dialog only after the message box is dismissed, so
