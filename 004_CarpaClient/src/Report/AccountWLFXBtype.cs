@@ -510,7 +510,7 @@ namespace CarpaClient.Report
 
             IHashObject parms4 = new HashObject();
             parms4["cname"] = "进货运费";
-            parms4["cvalue"] = "yftotal";
+            parms4["cvalue"] = "jhyftotal";
             parms4["isnumber"] = 1;
             list.Add(parms4);
 
