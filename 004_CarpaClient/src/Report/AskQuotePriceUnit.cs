@@ -403,8 +403,8 @@ namespace CarpaClient.Report {
       if (MainForm.Grid.SelectedRowData == null) {
         return;
       }
-      // Deletion is gated by the edit right, not a separate delete right.
-      this.CheckLimit(OperatorLimit.edit);
+      // Deletion is gated by the delete right.
+      this.CheckLimit(OperatorLimit.delete);
 
       IHashObject hasObj = MainForm.Grid.SelectedRowData;
       bool IsDeleted = this.Service.IsAskQuoteDeleted(hasObj.GetValue<string>("vchcode"));
