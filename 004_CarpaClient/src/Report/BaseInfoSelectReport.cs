@@ -25,11 +25,11 @@ namespace CarpaClient.Report
         public static int rowIndex = 0;
 
         /// <summary>
-        /// Static and shared across instances; InitPage, DoQuery and DoGetGoodsPath reassign it
-        /// from the "cmode" page parameter, and Limit, ColumnsDisplay and DoSelectionChanged read
-        /// whichever value was set last.
+        /// Held per instance; AppendGridColumns, InitPage, DoQuery and DoGetGoodsPath set it from
+        /// this page's "cmode" page parameter, and Limit, ColumnsDisplay and DoSelectionChanged
+        /// read it.
         /// </summary>
-        static string pageMode = string.Empty;
+        string pageMode = string.Empty;
 
         public override void Initialize()
         {
@@ -168,8 +168,10 @@ namespace CarpaClient.Report
 		{
             IList<Column> columns = new List<Column>();
 
-            // Only modes "P" and "B" add extra columns; any other mode returns an empty list.
-            switch (PageParams.GetValue<string>("cmode"))
+            // Only modes "P" and "B" add extra columns; any other mode returns an empty list. The
+            // mode is kept here already, as Limit() runs before InitPage.
+            pageMode = PageParams.GetValue<string>("cmode");
+            switch (pageMode)
             {
                 case "P":
                     AddPtypeColumns(columns);
@@ -392,7 +394,7 @@ namespace CarpaClient.Report
                 MainForm.FindControl<Label>("ClassPath").Label = string.Empty;
                 return;
             }
-            // Uses the shared pageMode, so the path follows the mode that was last set on the
+            // Uses this page's pageMode, so the path follows the mode that was last set on the
             // page.
             var currentCode = MainForm.Grid.SelectedRowData.GetValue<string>(GetBaseType(pageMode));
             MainForm.FindControl<Label>("ClassPath").Label = string.IsNullOrEmpty(currentCode)
