@@ -165,7 +165,7 @@ namespace CarpaClient.Report
         {
             // UnitMode -1 gives mode 0, and any other value gives 1. The raw UnitMode, defaulting
             // to -1, is also passed on to build the unit quantity column.
-            int unitMode = PageParams.GetValue<int>("UnitMode") == -1 ? 0 : 1 ;
+            int unitMode = PageParams.GetValue<int>("UnitMode", -1) == -1 ? 0 : 1 ;
             ReportCommon.NewAddUnitQtyColumn(sender, "unitqty", "qty", PageParams.GetValue<int>("UnitMode",-1), unitMode);
             // Masking runs before every bind, so cost figures stay hidden after each refresh and
             // page change, not just the first load.

@@ -102,7 +102,7 @@ namespace CarpaClient.Report
             ((LabelBase)MainForm.FindControl<TextLabel>("Stores")).Text = PageParams.GetValue<string>("mdtypeid", "") == "" ? "全部加盟店" : PageParams.GetValue<string>("mdfullname");
 
             //辅助数量小数位数
-            int nDecUnitQty = PageParams.GetValue<int>("UnitMode") == -1 ? 0 : 1;
+            int nDecUnitQty = PageParams.GetValue<int>("UnitMode", -1) == -1 ? 0 : 1;
 
             ReportCommon.NewAddUnitQtyColumn(sender, "unitqty", "qty", PageParams.GetValue<int>("UnitMode", -1), nDecUnitQty);
 

@@ -96,7 +96,7 @@ namespace CarpaClient.Report
         {
             ReportCommon.IsShowBoard(MainForm, true);
             //设置辅助数量为默认辅助数量，辅助数量为1;
-            int mode = PageParams.GetValue<int>("UnitMode") == -1 ? 0 : 1;
+            int mode = PageParams.GetValue<int>("UnitMode", -1) == -1 ? 0 : 1;
             ReportCommon.NewAddUnitQtyColumn2(sender, "unitqty", "qty", PageParams.GetValue<int>("UnitMode", -1), mode);
 
             // Cost masking runs on every bind, after the unit quantity column is set up, so a

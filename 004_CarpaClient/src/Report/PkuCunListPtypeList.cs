@@ -253,8 +253,8 @@ namespace CarpaClient.Report
             ReportCommon.GetGRIDUnitBarCode(MainForm.Grid, "ucode", "barcode", "barcode");
                      // When UnitMode is -1 the last argument is 0, otherwise 1; the second call
                      // passes the same values and adds a trailing true.
-                     ReportCommon.NewAddUnitQtyColumn(sender, "unitqty", "qty", PageParams.GetValue<int>("UnitMode", -1),PageParams.GetValue<int>("UnitMode") == -1?0:1);
-                     ReportCommon.NewAddUnitQtyColumn2(sender, "unitqty", "qty", PageParams.GetValue<int>("UnitMode", -1), PageParams.GetValue<int>("UnitMode") == -1 ? 0 : 1, true);
+                     ReportCommon.NewAddUnitQtyColumn(sender, "unitqty", "qty", PageParams.GetValue<int>("UnitMode", -1),PageParams.GetValue<int>("UnitMode", -1) == -1?0:1);
+                     ReportCommon.NewAddUnitQtyColumn2(sender, "unitqty", "qty", PageParams.GetValue<int>("UnitMode", -1), PageParams.GetValue<int>("UnitMode", -1) == -1 ? 0 : 1, true);
         }
 
         internal void DoAfterDataBind(object sender, EventArgs e)
