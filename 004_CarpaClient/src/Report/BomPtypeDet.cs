@@ -334,6 +334,11 @@ namespace CarpaClient.Report
 
 			AppUtilsClient.CheckActiveThrowMessage();
 
+			if (!LimitUtils.Limit(706, OperatorLimit.Modify, 1))
+			{
+				return;
+			}
+
 			IHashObject temp = MainForm.Grid.SelectedRowData;
 			int vchcode = temp.GetValue<Int32>("vchcode");
 			// Only existence and status are checked here. Unlike modify and delete, CanDelBom is
