@@ -207,7 +207,7 @@ namespace CarpaClient.Report
                 // treeOrList and ptypeid are overwritten.
                 Action.PageParams["preecode"] = false;
                 Action.PageParams["treeOrList"] = TreeOrList.列表;
-                this.MainAction.isTree = false;
+                Action.MainAction.isTree = false;
                 // Index 0 lists from the current search root; index 1 lists under the selected
                 // row.
                 Action.PageParams["ptypeid"] = type == 0 ? this.PageParams.GetValue<string>("serachid") : data["ptypeid"].ToString();

@@ -183,7 +183,7 @@ namespace CarpaClient.Report
                 // The new list page is a separate instance. It starts from a copy of these params
                 // and then gets its own overrides.
                 this.PageParams.CopyTo(dialog.PageParams);
-                this.MainAction.isTree = false;
+                dialog.MainAction.isTree = false;
                 dialog.PageParams["cmode"] = "L";
                 dialog.PageParams["treeOrList"] = TreeOrList.List;
                 // Style 0 lists under the partner currently searched in the tree. Style 1 lists

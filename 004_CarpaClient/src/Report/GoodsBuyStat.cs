@@ -706,7 +706,7 @@ namespace CarpaClient.Report
                 PageParams.CopyTo(buyStat.PageParams);
                 buyStat.PageParams["preecode"] = false;
                 buyStat.PageParams["treeOrList"] = TreeOrList.List;
-                this.MainAction.isTree = false;
+                buyStat.MainAction.isTree = false;
                 // Index 0 lists everything under the current search node. An empty serachid means
                 // all products.
                 buyStat.PageParams["ptypeid"] = index == 0 ? PageParams.GetValue<string>("serachid") : data["ptypeid"].ToString();

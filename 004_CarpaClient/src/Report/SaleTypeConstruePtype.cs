@@ -133,7 +133,7 @@ namespace CarpaClient.Report
                 PageParams.CopyTo(action1.PageParams);
                 action1.PageParams["preecode"] = false;
                 action1.PageParams["treeOrList"] = TreeOrList.List;
-                this.MainAction.isTree = false;
+                action1.MainAction.isTree = false;
                 action1.PageParams["ptypeid"] = pindex == 0 ? "00000" : data["ptypeid"].ToString();
                 action1.PageParams["pfullname"] = pindex == 0 ? "全部商品" : AppUtilsClient.GetBaseInfoCacheKeyValue("ptype", data["ptypeid"].ToString(), "pfullname");
                 action1.PageParams["isgroup"] = 1;
