@@ -19,6 +19,7 @@ namespace CarpaClient.Report
     {
         private bool refAtype;
         private bool showBalance;
+        private bool limit;
 
         /// <summary>
         /// 初始化
@@ -46,7 +47,7 @@ namespace CarpaClient.Report
             string item = PageParams.GetValue<string>("item", "");
             // Amounts are masked only for these three items, and only when the operator fails the
             // permission check. Other items always show real amounts.
-            bool limit = (item == "销售成本" || item == "出库合计" || item == "入库合计")
+            limit = (item == "销售成本" || item == "出库合计" || item == "入库合计")
                 && !LimitUtils.Limit(403, OperatorLimit.冲行显示金额与余额, 0);
             // A running balance only makes sense for one account. The outgoing and incoming total
             // items never show it, even when an account is given.
@@ -90,6 +91,10 @@ namespace CarpaClient.Report
                 // would make the figures no longer follow on from each other.
                 balanceColumn.AllowExpression = false;
                 balanceColumn.AllowSort = false;
+                if (limit)
+                {
+                    balanceColumn.ReplaceText = "***";
+                }
                 columns.Add(balanceColumn);
             }
             columns.Add(HHColumn.TextColumn("摘要", "COMMENT", true, true));
@@ -241,7 +246,7 @@ namespace CarpaClient.Report
                 // the balance before the period.
                 decimal allowance = lastRowData.GetValue<decimal>("Balance1") - lastRowData.GetValue<decimal>("balance");
                 allowance = FormatData.FormatTotal(allowance);
-                balanceLable.Text = allowance.ToString();
+                balanceLable.Text = limit ? "***" : allowance.ToString();
             }
         }
     }
