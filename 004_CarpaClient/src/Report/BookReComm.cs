@@ -317,7 +317,7 @@ namespace CarpaClient.Report
                     TextLabel totallable = MainForm.FindControl<TextLabel>("GetTotal");
                     totallable.Label = "此前余额：";
                     totallable.IsVisible = true;
-                    if (!Common.LimitUtils.Limit(403, OperatorLimit.View))
+                    if (!Common.LimitUtils.Limit(846, OperatorLimit.View))
                     {
                         totallable.Text = "***";
                     }
@@ -325,7 +325,7 @@ namespace CarpaClient.Report
                     {
                         // Same opening-balance rule as case 2: the first row's balance "total1"
                         // minus its own "total". This is shown only when the user holds permission
-                        // 403 to view.
+                        // 846 to view.
                         totallable.Text = ((GetTotalValue == null) ? 0m : FormatData.FormatQty(GetTotalValue.GetValue<decimal>("total1") - GetTotalValue.GetValue<decimal>("total"))).ToString();
                     }
                     break;
