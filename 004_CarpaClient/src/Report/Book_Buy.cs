@@ -121,6 +121,7 @@ namespace CarpaClient.Report
                     list.Add(HHColumn.QtyColumn("销售退货数量", "instock", true, true));
                     list.Add(HHColumn.QtyColumn("销售退货总件数", "pgholinqtyout", SysData.TraDevVersion == 2, true));
                     list.Add(HHColumn.QtyColumn("销售退货副单位数量", "insidestock", SysData.TraDevVersion == 1, true));
+                    list.Add(HHColumn.QtyColumn("数量", "qty", false, true));
                     list.Add(HHColumn.ExpressionNumberColumn("单价", "avgPrice", "total/qty", DitDefInfo.DitPrice, "price", true, false, true));
                     // Sales amounts are shown negated from the stored total, e.g. a stored total
                     // of -250 displays as 250. The column's field is total1, so the permission
