@@ -196,6 +196,10 @@ namespace CarpaClient.Report
             param["period"] = SysData.Period;
             param["operator"] = CarpaClient.UserInfo.UserID;
             IHashObject obj = MainForm.Grid.SelectedRowData;
+            if (obj == null)
+            {
+                return;
+            }
             // Text up to the first '.' is dropped, so "一.销售毛利" gives "销售毛利". An item without '.'
             // is passed whole, because IndexOf returns -1 and +1 gives 0.
             string name = obj.GetValue<string>("item").Trim();
