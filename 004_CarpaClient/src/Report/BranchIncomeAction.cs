@@ -265,8 +265,8 @@ namespace CarpaClient.Report
         /// <param name="e"></param>
         private void TextChanged(object sender, EventArgs e)
         {
-            // Assumes Value is non-null. An empty selector would throw here.
-            string branchid2 = (sender as XWSelectorEdit).Value.ToString();
+            // An empty selector gives an empty id.
+            string branchid2 = Convert.ToString((sender as XWSelectorEdit).Value);
             string branchname2 = (sender as XWSelectorEdit).Text.ToString();
             XWSelectorEdit etypeid2 = _queryControlDict["etypeid2"] as XWSelectorEdit;
             //判断是否点击清空按钮
@@ -352,12 +352,12 @@ namespace CarpaClient.Report
             showFields = showFields.Replace("[", "");
             showFields = showFields.Replace("]", "");
             showFields = ',' + showFields + ',';
-            // With an empty price-rights list, the refprice and reftotal columns are masked. This
-            // indexer assumes both columns exist in the grid.
+            // With an empty price-rights list, the refprice and reftotal columns are masked. A
+            // column that is absent from the grid is skipped.
             if (base.Service.GetPrice_RSB().Count == 0)
             {
-                grid.Columns["refprice"].ReplaceText = "****";
-                grid.Columns["reftotal"].ReplaceText = "****";
+                if (grid.Columns["refprice"] != null) grid.Columns["refprice"].ReplaceText = "****";
+                if (grid.Columns["reftotal"] != null) grid.Columns["reftotal"].ReplaceText = "****";
             }
             if (AppUtils.IsJmOperator)
             {
@@ -509,9 +509,9 @@ namespace CarpaClient.Report
         private void SetSetParams(XWSelectorEdit control)
         {
             XWSelectorEdit branchname = Form.ChildForms[0].FindControl<XWSelectorEdit>("branchid");
-            // Branch ids starting "00001" use select type "1". All others use "0". Assumes the
-            // branch value is non-null.
-            string branchname2 = branchname.Value.ToString();
+            // Branch ids starting "00001" use select type "1". All others use "0". An empty
+            // branch value uses "0".
+            string branchname2 = Convert.ToString(branchname.Value);
             XWSelectorEdit etypeid = _queryControlDict["etypeid"] as XWSelectorEdit;
             if (branchname2.StartsWith("00001"))
             {

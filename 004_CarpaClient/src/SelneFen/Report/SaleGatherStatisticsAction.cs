@@ -208,9 +208,8 @@ namespace SelneFen.Report
         private DateTime _qsCheckTime = Convert.ToDateTime("1900-12-31");
         private void TextChanged(object sender, EventArgs e)
         {
-            // Assumes the sender is the branch selector with non-null Value and Text; both callers
-            // pass that control.
-            string vlaue = (sender as XWSelectorEdit).Value.ToString();
+            // Both callers pass the branch selector; an empty selector gives an empty id.
+            string vlaue = Convert.ToString((sender as XWSelectorEdit).Value);
             string text = (sender as XWSelectorEdit).Text.ToString();
             //销售类型
             CheckBoxList cblvchType = _queryControlDict["vchtypeid"] as CheckBoxList;
