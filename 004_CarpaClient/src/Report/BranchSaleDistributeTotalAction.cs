@@ -644,12 +644,12 @@ namespace CarpaClient.Report
             // Only a single branch whose id starts with "00004" loads operations for that branch;
             // any other single branch, or several branches, gets a null list, which leaves the
             // operation boxes empty.
-            IList opid1s = !(branchidArray.Length <= 1 || !branchids.StartsWith("00004")) ? null : base.Service.GetOpListOfBranchId(1, branchidArray[0]);
+            IList opid1s = (branchidArray.Length > 1 || !branchids.StartsWith("00004")) ? null : base.Service.GetOpListOfBranchId(1, branchidArray[0]);
             SetCboValueAndChecked(opid1, opid1s, null);
             CheckBoxList opid3 = _queryControlDict["opid3"] as CheckBoxList;
             // The same rule as opid1 applies with operation group 3. Only a single branch with the
             // "00004" prefix gets a list.
-            IList opid3s = !(branchidArray.Length <= 1 || !branchids.StartsWith("00004")) ? null : base.Service.GetOpListOfBranchId(3, branchidArray[0]);
+            IList opid3s = (branchidArray.Length > 1 || !branchids.StartsWith("00004")) ? null : base.Service.GetOpListOfBranchId(3, branchidArray[0]);
             SetCboValueAndChecked(opid3, opid3s, null);
             CheckBoxList vchtypeid = _queryControlDict["vchtypeid"] as CheckBoxList;
             IList vchtypeids = new HashObjectList();
