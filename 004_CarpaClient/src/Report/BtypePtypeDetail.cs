@@ -237,7 +237,7 @@ namespace CarpaClient.Report
             }
             else
             {
-                var Filter = new DropDownEdit { Label = "红冲过滤" ,Name="Filter",SelectedIndex=0,DropDownStyle=DropDownStyle.DroppedDownList};
+                var Filter = new DropDownEdit { Label = "红冲过滤" ,Name="Filter",SelectedIndex=0,DropDownStyle=DropDownStyle.DropDownList};
                 Filter.Change += DoFilterChange;
                 Filter.Items.Add(new ListItem { Text = "全部显示", Value = "All" });
                 Filter.Items.Add(new ListItem { Text = "不显示红冲单据", Value = "F" });
