@@ -586,7 +586,7 @@ namespace CarpaClient.Report
                 foreach (Column column in grid.Columns)
                 {
                     //显示的报表字段设置为可以显示
-                    if (state.IndexOf(column.DataField.ToLower().Trim()) >= 0)
+                    if (string.Format(",{0},", state).IndexOf(string.Format(",{0},", column.DataField.ToLower().Trim())) >= 0)
                     {
                         if (column is XWBaseInfoColumn)
                         {

@@ -180,10 +180,9 @@ namespace CarpaClient.Report {
 			foreach (Column column in grid.Columns) {
 				// Zero values show as blank cells in every numeric column.
 				if (column is NumberColumn) (column as NumberColumn).DisplayEmptyForZero = true; //数值字段在为0时显示为空即kong ''
-				// This is a substring match on the joined option string, so a field whose name
-				// sits inside a longer selected name (for example "ptypeid" inside "ptypeid1") is
-				// also treated as selected.
-				if (column.DataField != null && ptypedetailfield.IndexOf(column.DataField.ToLower().Trim()) >= 0) {
+				// Whole names of the joined option string are matched, so "ptypeid" is not found
+				// inside "ptypeid1".
+				if (column.DataField != null && string.Format(",{0},", ptypedetailfield).IndexOf(string.Format(",{0},", column.DataField.ToLower().Trim())) >= 0) {
 					if (column is XWBaseInfoColumn) {
 						this.ChangeRptGridColumnVisibleState(column.DataField, true);
 						(grid as DrpGrid).AddVisibleColumn(column.DataField);

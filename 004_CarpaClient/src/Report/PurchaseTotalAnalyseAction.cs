@@ -443,10 +443,10 @@ namespace CarpaClient.Report
                 grid.IsVisible = true;
                 foreach (var column in grid.Columns)
                 {
-                    // Matching is by substring, so "ptypeid" in the field list also matches
-                    // columns such as "ptypeid1".
+                    // Whole field names are matched, so "ptypeid1" in the field list does not
+                    // show the "ptypeid" column.
                     if (column.DataField != null
-                        && distFields.IndexOf(column.DataField.ToLower().Trim()) >= 0)
+                        && string.Format(",{0},", distFields).IndexOf(string.Format(",{0},", column.DataField.ToLower().Trim())) >= 0)
                     {
                         if (column is XWBaseInfoColumn)
                         {

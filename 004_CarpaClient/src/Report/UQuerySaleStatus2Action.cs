@@ -337,10 +337,9 @@ namespace CarpaClient.Report
                 if (column is NumberColumn)
                     (column as NumberColumn).DisplayEmptyForZero = true;
 
-                // This is a substring test on the joined group string, not a match on whole
-                // fields, so a field name contained in a longer one also counts as chosen:
-                // "ptypeid" is found inside "ptypeid1".
-                if (column.DataField != null && dgroupBy.IndexOf(column.DataField.ToLower().Trim()) >=0)
+                // Whole fields of the joined group string are matched, so "ptypeid" is not found
+                // inside "ptypeid1".
+                if (column.DataField != null && string.Format(",{0},", dgroupBy).IndexOf(string.Format(",{0},", column.DataField.ToLower().Trim())) >=0)
                 {
                     if (column is XWBaseInfoColumn)
                     {
