@@ -394,6 +394,10 @@ namespace CarpaClient.Report
                         		col.ReplaceText = "";
                         	}
 	                    }
+	                    else
+	                    {
+	                    	col.ReplaceText = "";
+	                    }
                     	
                         col.IsVisible = true;
                         drpgrid.SetCommonColumnVisible(col.DataField, true);
@@ -474,10 +478,10 @@ namespace CarpaClient.Report
             // 价格方案
             DropDownEdit selestor = queryControlDict["salepriceid"] as DropDownEdit;
             IList itemss = Service.GetPrice_RSB();
-            // When the list is null, Insert throws. Only an empty list receives the blank option
-            // and sets SalepriceIsNull.
+            // A null or empty list receives the blank option and sets SalepriceIsNull.
             if( itemss == null || itemss.Count == 0 ) //如果是空，给一个不查询的option
             {
+            	if( itemss == null ) itemss = new ArrayList();
             	itemss.Insert( 0 , new HashObject {{ "text" , "" }, { "value", ""}} );
             	SalepriceIsNull = true;
             }
