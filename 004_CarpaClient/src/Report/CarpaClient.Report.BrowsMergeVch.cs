@@ -107,7 +107,7 @@ namespace CarpaClient.Report
 				// Documents are marked as drafts before posting begins; a count of zero stops here
 				// through CheckError.
 				int count = Service.UpdateDlyndx(para);
-				UIUtils.CheckError(count != 0, "单据保存到草稿失败");
+				UIUtils.CheckError(count == 0, "单据保存到草稿失败");
                
                 IList vchcodelist = new List<IHashObject>();
                 for (int k = 0; k < datas.Count; k++)
@@ -163,7 +163,7 @@ namespace CarpaClient.Report
                 para["newvalue"] = 1;
                 para["reserve"] = "DRAFT";
                 int count = Service.UpdateDlyndx(para);
-                UIUtils.CheckError(count != 0, "单据保存到草稿失败。");
+                UIUtils.CheckError(count == 0, "单据保存到草稿失败。");
 								GraspMessageBox.Show("单据成功保存到草稿。", () =>
 								{
 									for (int k = 0; k < datas.Count; k++)
