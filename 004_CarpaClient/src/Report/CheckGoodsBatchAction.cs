@@ -583,8 +583,8 @@ namespace CarpaClient.Report {
 				objParam["atypeid"] = "0000100001";
 				objParam["period"] = "00";
 				objParam["goodsno"] = 0;
-				// dcosttotal is filled from the unit price.
-				objParam["dcosttotal"] = obj["price"];
+				// dcosttotal is filled from the total.
+				objParam["dcosttotal"] = obj["total"];
 				objParam["orderid"] = 0;
 				objParam["ucode"] = 0;
 				objParam["urate"] = 1;
@@ -737,8 +737,8 @@ namespace CarpaClient.Report {
 				return false;
 			}
 			if (szSnStr.Substring(szSnStr.Length - 1) == ",") {
-				// This drops the first and the last two characters, e.g. 'A','B', becomes A','B,
-				// so the outer quotes are left to the server query.
+				// This drops the first character and the trailing comma: 'A','B', becomes A','B'
+				// (the form that CheckGoodsBatchPhysical and GoodsStockCheck send too).
 				szSnStr = szSnStr.Substring(1, szSnStr.Length - 2);
 			}
 			return Service.CheckSnExist(szTableName, ptypeid, ktypeid, szSnStr, goodsorderid) > 0;
@@ -814,7 +814,7 @@ namespace CarpaClient.Report {
             IHashObject ds= LoadListPGDate("R");
             String ptypeid=this.PageParams.GetValue<String>("ptypeid", String.Empty);
             String ktypeid=this.PageParams.GetValue<String>("ktypeid", String.Empty);
-            decimal price =(int)this.Form.MainGrid.SelectedRowData.GetValue<int>("price", 0);
+            decimal price =this.Form.MainGrid.SelectedRowData.GetValue<decimal>("price", 0);
             String jobnumber = this.Form.MainGrid.SelectedRowData.GetValue<String>("jobnumber", String.Empty);
             String prodate=this.Form.MainGrid.SelectedRowData.GetValue<String>("prodate", String.Empty);
             String usefulenddate = this.Form.MainGrid.SelectedRowData.GetValue<String>("usefulenddate", String.Empty);
