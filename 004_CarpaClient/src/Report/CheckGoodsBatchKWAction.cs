@@ -29,13 +29,12 @@ namespace CarpaClient.Report
     public class CheckGoodsBatchKWAction : PageAction<CheckGoodsBatchKWForm, CheckGoodsBatchKWServiceProxy>
     {
         /// <summary>
-        /// These three fields are static, so every open instance of this screen shares them, and
-        /// the most recently initialised page overwrites them for all the others. isPdmode is an
-        /// instance field.
+        /// These three fields and isPdmode are instance fields, so each open instance of this
+        /// screen keeps its own mode.
         /// </summary>
-        private static string cPubLib;
-        private static string cMode;
-        private static int FCFlag;
+        private string cPubLib;
+        private string cMode;
+        private int FCFlag;
         private bool isPdmode;
 
         //供往来单位输入模块调用：返回商品信息结构体
@@ -645,8 +644,8 @@ namespace CarpaClient.Report
                 objParam["atypeid"] = "0000100001";
                 objParam["period"] = "00";
                 objParam["goodsno"] = 0;
-                // dcosttotal is filled with the unit price, not with the total.
-                objParam["dcosttotal"] = isPdmode ? 0 : obj["price"];
+                // dcosttotal is filled with the total.
+                objParam["dcosttotal"] = isPdmode ? 0 : obj["total"];
                 objParam["orderid"] = 0;
                 objParam["ucode"] = 0;
                 objParam["urate"] = 1;
