@@ -18,9 +18,9 @@ namespace CarpaClient.Report
 
         #region 私有成员
 
-        private static string cPubLib;
-        private static string cMode ;
-        private static int FCFlag ;
+        private string cPubLib;
+        private string cMode ;
+        private int FCFlag ;
 
         #endregion 私有成员
 
@@ -503,6 +503,7 @@ namespace CarpaClient.Report
                     actions.Form.Ok += (sender1, e1) =>
 					{
                         obj["qty"] = actions.PageParams["qty"];
+                        obj["total"] = actions.PageParams["total"];
                         obj["outfactorydate"] = actions.PageParams["outfactorydate"];
                         obj["usefulenddate"] = actions.PageParams["usefulenddate"];
                         obj["jobnumber"] = actions.PageParams["jobnumber"];
@@ -562,9 +563,9 @@ namespace CarpaClient.Report
                 objParam["atypeid"] = "0000100001";
                 objParam["period"] = "00";
                 objParam["goodsno"] = 0;
-                // dcosttotal is filled from price. The modify path sets price to 0 before the
+                // dcosttotal is filled from total. The modify path sets total to 0 before the
                 // dialog, and the dialog's returned value replaces it.
-                objParam["dcosttotal"] = obj["price"];
+                objParam["dcosttotal"] = obj["total"];
                 objParam["orderid"] = 0;
                 objParam["ucode"] = 0;
                 objParam["urate"] = 1;
@@ -677,7 +678,7 @@ namespace CarpaClient.Report
 
             GoodsTemp["sndetails"] = data.GetValue<IList>("sndetails");
             GoodsTemp["pgdetailstr"] = data.GetValue<string>("mxm");
-            GoodsTemp["pgholinqty"] = data.GetValue<decimal>("bholInqty");
+            GoodsTemp["pgholinqty"] = data.GetValue<decimal>("dholinqty");
             // NEW tells the caller this batch was entered in the dialog rather than picked from an
             // existing row.
             GoodsTemp["szmode"] = "NEW";
