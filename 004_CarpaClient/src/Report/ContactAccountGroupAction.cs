@@ -32,9 +32,9 @@ namespace CarpaClient.Report
             IHashObject objPageParams = new HashObject();
             objPageParams["cmode"] = PageParams.GetValue<string>("cmode");
             objPageParams["table"] = PageParams.GetValue<string>("table");
-            // Convert.ToInt32 throws on an empty or non-numeric entry, so the box must hold a
-            // whole number before OK is pressed.
-            objPageParams["groupid"] = Convert.ToInt32(Form.GroupId.Text );
+            // An empty box stands for group id 0; Convert.ToInt32 throws on a non-numeric entry,
+            // so a non-empty box must hold a whole number before OK is pressed.
+            objPageParams["groupid"] = string.IsNullOrEmpty(Form.GroupId.Text) ? 0 : Convert.ToInt32(Form.GroupId.Text );
             // Checked group radio sends type 0, otherwise 1.
             objPageParams["type"] = Form.GroupRadio.IsChecked?0:1;
             objPageParams["vchcode"] = PageParams.GetValue<string>("vchcode");
