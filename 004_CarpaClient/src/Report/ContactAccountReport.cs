@@ -362,14 +362,10 @@ bool isSelectChange=false;
 
                         temptotle+=(Convert.ToDecimal(item["radd"])-Convert.ToDecimal(item["rdec"]));
 
-                        // A running sum that returns to exactly zero is not written, so that row
-                        // keeps its previous grouptotal and the group's stored sum stays at its
-                        // last nonzero value. Example: +100 then -100 leaves the second row
-                        // showing its old value.
-                        if(temptotle!=0.00M) {
-                            item["grouptotal"]=temptotle;
-                            GroupItem["dcurtotal"]=temptotle;
-                        }
+                        // The running sum is written to the row and stored as the group's sum,
+                        // including when it returns to exactly zero.
+                        item["grouptotal"]=temptotle;
+                        GroupItem["dcurtotal"]=temptotle;
                     }
                 }
             }
@@ -518,6 +514,7 @@ bool isSelectChange=false;
                     });
                 }
                 else {
+                    this.changeList.Clear();
                     RefreshGridPage();
                 }
 
@@ -562,6 +559,7 @@ bool isSelectChange=false;
                     });
                 }
                 else {
+                    this.changeList.Clear();
                     MainForm.Grid.Pager.RefreshPage(this.PageParams,temptPageIndex,() => {
                         CarpaClient.Common.ReportCommon.SelectOldIndex(MainForm.Grid,rowindex);
                         if(MainForm.Grid.RowCount<=0) {
@@ -623,6 +621,7 @@ bool isSelectChange=false;
                     });
                 }
                 else {
+                    this.changeList.Clear();
                     ltp=-1;
                     DoFilterConfig();
                     GetintCompareTagValue();
@@ -673,6 +672,7 @@ bool isSelectChange=false;
                     });
                 }
                 else {
+                    this.changeList.Clear();
                     RefreshGridPage();
                 }
             };
@@ -735,6 +735,7 @@ bool isSelectChange=false;
                 else if(oaction==1) {
                     DoSearchCreate();
                     GridChanged=false;
+                    this.changeList.Clear();
                 }
             };
 
@@ -826,6 +827,7 @@ bool isSelectChange=false;
                 else if(oaction==1) {
                     DoSetGroupIdCreat();
                     GridChanged=false;
+                    this.changeList.Clear();
                 }
             };
 
