@@ -868,6 +868,7 @@ namespace CarpaClient.Report
             break;
           default:
             msg = string.Format("单据{0}复制失败，【确定】继续，【取消】退出复制", strnumber);
+            returnvalue = -1;
             break;
         }
 
@@ -898,7 +899,7 @@ namespace CarpaClient.Report
           });
         }
       }
-      // returnvalue is negative only for the recognised refusal codes. Those return here, so the
+      // returnvalue is negative for every failure code. Those return here, so the
       // bill is not counted in copyshownum and the run is not advanced a second time.
       if (returnvalue < 0)
         return;
