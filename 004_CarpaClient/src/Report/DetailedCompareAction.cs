@@ -378,6 +378,7 @@ namespace CarpaClient.Report
             }
 
             this.Form.StockGrid.Columns.Add(HHColumn.NumberColumn("vchcode", "vchcode"));
+            this.Form.StockGrid.Columns.Add(HHColumn.NumberColumn("vchtype", "vchtype"));
 
             column = HHColumn.DateColumn("单据日期", "date", true, true);
             column.Width = new DataGridLength(80);
