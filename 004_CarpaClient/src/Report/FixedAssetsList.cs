@@ -299,8 +299,8 @@ namespace CarpaClient.Report
             // matching which buttons are visible in each mode.
             this.MainForm.Grid.RowDoubleClick += new EventHandler(DoGridRowDoubleClick);
             // The Delete key calls the delete handler directly, so it runs the same permission,
-            // open-books and period checks as the button, even in modes where that button is
-            // hidden.
+            // open-books and period checks as the button, and only in modes where that button is
+            // visible.
             this.MainForm.Grid.KeyDown += new System.Windows.Input.KeyEventHandler(DoDeleteRowKeyDown);
             // Cancelling Enter stops the editable grid from acting on the row when Enter is
             // pressed.
@@ -335,7 +335,7 @@ namespace CarpaClient.Report
         /// <param name="e"></param>
         private void DoDeleteRowKeyDown(object sender, System.Windows.Input.KeyEventArgs e)
         {
-            if (e.Key == System.Windows.Input.Key.Delete)
+            if (e.Key == System.Windows.Input.Key.Delete && this.MainForm.FindControl<GraspControls.GraspButton>("Del").IsVisible)
             {
                 DoDelClick(sender, e);
             }
@@ -361,9 +361,11 @@ namespace CarpaClient.Report
             // Re-checks on the server that the row still exists before acting, since the grid may
             // show a record that has since been deleted.
             UIUtils.CheckError(this.Service.FixedAssetsCheck(FixedAssetsID, this.mode), "该固定资产信息不存在，可能已经被删除");
-            // Operations are treated as an Add permission; the result is not checked here, unlike
-            // the other handlers.
-            LimitUtils.Limit(limit, OperatorLimit.Add);
+            // Operations are treated as an Add permission.
+            if (!LimitUtils.Limit(limit, OperatorLimit.Add))
+            {
+                return;
+            }
             if (mode == 3)
             {
                 // Only impairment has extra preconditions; CheckCanOperate does nothing for mode
