@@ -228,9 +228,10 @@ namespace CarpaClient.Report {
             Form.Netvalue.IsEnabled = false;
             Form.ImpairmentTotal.IsEnabled = false;
             if ((mode == "A")) {
-                // With no asset preselected, add mode only clears the value fields and returns,
-                // leaving FDate unset until an asset is loaded this way.
+                // With no asset preselected, add mode clears the value fields, dates the record
+                // with the login date and returns.
                 if ((FixedAssetsID == 0)) {
+                    FDate = UserInfo.LoginDate;
                     Form.FixedAssetsCode.Text = "";
                     Form.FixedAssetsName.Text = "";
                     Form.OriginalValue.Value = 0;
