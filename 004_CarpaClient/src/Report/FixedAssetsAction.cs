@@ -1241,6 +1241,7 @@ namespace CarpaClient.Report
                     param["vchcode"] = this.FixedAssetsID;
                     param["cmode"] = "S";
                     BusinessComm.ShowBillErrorMessage(PVchcode, param);
+                    return;
                 }
                 pvchcode = SaveFixedAssetsData.GetHashObject<int>("@pvchcode", 0);
                 IList equipmentnameList = Form.Grid.SaveData();
@@ -1474,6 +1475,7 @@ namespace CarpaClient.Report
                     param["vchcode"] = this.FixedAssetsID;
                     param["cmode"] = "S";
                     BusinessComm.ShowBillErrorMessage(PVchcode, param);
+                    return;
                 }
                 this.PVchcode = FixedChangeData.GetHashObject<int>("@pvchcode", 0);
                 // Equipment changes cannot be undone. If the user declines, only the change record

@@ -378,11 +378,11 @@ namespace CarpaClient.Report {
                             billparams["vchcode"] = FixedImpairmentID;
                             billparams["cmode"] = "S";
                             BusinessComm.ShowBillErrorMessage(result, billparams);
+                            return;
                         }
-                        // The voucher counter update runs after every server reply, including
-                        // after the negative-result branch, and the form only closes once that
-                        // update succeeds. FDate must be parseable by Convert.ToDateTime or this
-                        // call throws.
+                        // The voucher counter update runs after a successful save, and the form
+                        // only closes once that update succeeds. FDate must be parseable by
+                        // Convert.ToDateTime or this call throws.
                         Service.UpdateVchCountNumber(FormatData.GetHashObject<int>(SaveFixedImpairmentData, "@pvchcode", 0), System.Convert.ToDateTime(FDate), AppUtilsClient.MacAddress, false, new Carpa.Net.WebServiceSucceedEventHandler(() => {
                                     Form.DoOk();
                                 }));

@@ -242,6 +242,7 @@ namespace CarpaClient.Report
 					hashObject3["vchcode"] = this.FixedMinusID;
 					hashObject3["cmode"] = "S";
 					BusinessComm.ShowBillErrorMessage(hashObject2, hashObject3);
+					return;
 				}
 				// Runs after the result check, so the voucher count is updated with the @pvchcode
 				// returned by the server and the form closes only once that call completes.
