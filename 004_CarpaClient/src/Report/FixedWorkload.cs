@@ -257,14 +257,16 @@ namespace CarpaClient.Report
                 {
                     // A row is refused when its workload exceeds expected total minus accrued; for
                     // example, expected 1000 and accrued 850 leave 150, so 150 passes and 150.5 is
-                    // refused. The loop stops at the first refused row, so only rows before it
-                    // have been collected.
+                    // refused. The first refused row is selected, and every other valid row is
+                    // still collected.
                     if (Convert.ToDouble(workload) > (Convert.ToDouble(expecteduse) - Convert.ToDouble(accrued)))
                     {
+                        if (bRight)
+                        {
+                            MainForm.Grid.SelectedRowIndex = i;
+                            MainForm.Grid.FocusSelectedRowColumn("workload");
+                        }
                         bRight = false;
-                        MainForm.Grid.SelectedRowIndex = i;
-                        MainForm.Grid.FocusSelectedRowColumn("workload");
-                        break;
                     }
                     else
                     {
@@ -283,12 +285,12 @@ namespace CarpaClient.Report
             if (!bRight)
             {
                 string strInfo = "录入的工作量不能大于预计工作总量与已计提工作量之差。";
-                // When a row is refused, the rows collected before it are still saved once the
-                // message is closed. The refused row and every row after it are not sent.
+                // When a row is refused, the valid rows collected are still saved once the
+                // message is closed. Only the refused rows are not sent.
                 GraspMessageBox.Show(strInfo, () =>
                 {
                     #region 保存工作量
-                    // If the very first row was refused, nothing was collected and nothing is
+                    // If every row was refused, nothing was collected and nothing is
                     // saved.
                     if (rowIDs == "")
                         return;
