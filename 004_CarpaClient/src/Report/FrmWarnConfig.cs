@@ -189,7 +189,8 @@ namespace CarpaClient.Report
 
                 Service.InsertWarn(pageparams, result =>
                 {
-                    // A zero result is treated as a database failure. After success the page
+                    // A nonzero result is treated as a database failure (FZInsertWarn gives 0 on
+                    // success, as UpDownWarnSetupService reads it). After success the page
                     // reloads at the parent of the edited product so the row stays in view.
                     UIUtils.CheckError(result != 0, "不能进行数据库操作,请检查");
                     //获取父级
