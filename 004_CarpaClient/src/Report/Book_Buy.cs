@@ -114,12 +114,10 @@ namespace CarpaClient.Report
                         list.Add(HHColumn.SLtypeColumn("slusercode,slfullname", "", "sltypeid", true, true));
                     list.Add(HHColumn.BtypeColumn("busercode,bfullname", "", "btypeid", true, true, "*@#$%8"));
                     list.Add(HHColumn.QtyColumn("销售出库数量", "outstock", true, true));
-                    // In the sales book, outbound piece counts use pgholinqtyin and returns use
-                    // pgholinqtyout, so the labels are the reverse of the purchase book's.
-                    list.Add(HHColumn.QtyColumn("销售出库总件数", "pgholinqtyin", SysData.TraDevVersion == 2, true));
+                    list.Add(HHColumn.QtyColumn("销售出库总件数", "pgholinqtyout", SysData.TraDevVersion == 2, true));
                     list.Add(HHColumn.QtyColumn("销售出库副单位数量", "outsidestock", SysData.TraDevVersion == 1, true));
                     list.Add(HHColumn.QtyColumn("销售退货数量", "instock", true, true));
-                    list.Add(HHColumn.QtyColumn("销售退货总件数", "pgholinqtyout", SysData.TraDevVersion == 2, true));
+                    list.Add(HHColumn.QtyColumn("销售退货总件数", "pgholinqtyin", SysData.TraDevVersion == 2, true));
                     list.Add(HHColumn.QtyColumn("销售退货副单位数量", "insidestock", SysData.TraDevVersion == 1, true));
                     list.Add(HHColumn.QtyColumn("数量", "qty", false, true));
                     list.Add(HHColumn.ExpressionNumberColumn("单价", "avgPrice", "total/qty", DitDefInfo.DitPrice, "price", true, false, true));

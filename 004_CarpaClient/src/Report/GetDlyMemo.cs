@@ -252,10 +252,10 @@ namespace CarpaClient.Report
                         // In sales modes, outgoing stock is the sale and incoming stock is the
                         // return. This reverses the field pairing used by the purchase ledger.
                         columns.Add(HHColumn.QtyColumn("销售出库数量", "outstock", true, true));
-                        columns.Add(HHColumn.QtyColumn("销售出库总件数", "pgholinqtyin", SysData.TraDevVersion == 2, true));
+                        columns.Add(HHColumn.QtyColumn("销售出库总件数", "pgholinqtyout", SysData.TraDevVersion == 2, true));
                         columns.Add(HHColumn.QtyColumn("销售出库副单位数量", "outsidestock", SysData.TraDevVersion == 1, true));
                         columns.Add(HHColumn.QtyColumn("销售退货数量", "instock", true, true));
-                        columns.Add(HHColumn.QtyColumn("销售退货总件数", "pgholinqtyout", SysData.TraDevVersion == 2, true));
+                        columns.Add(HHColumn.QtyColumn("销售退货总件数", "pgholinqtyin", SysData.TraDevVersion == 2, true));
                         columns.Add(HHColumn.QtyColumn("销售退货副单位数量", "insidestock", SysData.TraDevVersion == 1, true));
                         if (SysData.TraDevVersion == 2)
                             ReportCommon.AddpgDetailField(columns);
