@@ -481,14 +481,14 @@ namespace CarpaClient.Report
             tempParams["typeid"] = tempTypeId;
             tempParams["ReadOnly"] = false;
 
-            if (mode == "A" || mode == "F")
+            if (GetBasicInformation.GetParamMode(mode) == "A" || mode == "F")
             {
                 //不可以修改【系统信息】分类
                 UIUtils.CheckError(tempTypeId.Length == 5 || tempTypeId.Substring(0, 5) == "00006", "系统行不能新增或修改！");
 
                 // Length is checked before taking the ten-character prefix so that short ids
                 // cannot throw.
-                UIUtils.CheckError(mode == "A" && (SysData.GetSysData("FixedMode").ToString() == "1")
+                UIUtils.CheckError(GetBasicInformation.GetParamMode(mode) == "A" && (SysData.GetSysData("FixedMode").ToString() == "1")
                 && tempTypeId.Length >= 10 && tempTypeId.Substring(0, 10) == "0000100002", "卡片式固定资产不能在此修改！");
             }
             else if (mode == "FDU" || mode == "LX" || mode == "FDC")

@@ -163,7 +163,7 @@ namespace CarpaClient.Report
                     // never reached.
                     UIUtils.CheckError(data.GetValue<bool>("sysrow", false) && cmode == "LX", "系统行不能修改！");
                 }
-                if (cmode == "A" || cmode == "F")
+                if (GetBasicInformation.GetParamMode(cmode) == "A" || cmode == "F")
                 {
                     UIUtils.CheckError(SysData.GetSysData("FixedMode").ToString() == "1" && code.StartsWith("0000100002"), "卡片式固定资产不能在此修改！");
                 }
