@@ -372,10 +372,16 @@ namespace CarpaClient.Report
                     {
                         if (!ok)
                             return;
-                        // Location details are deleted before the classify check runs. If
-                        // CanBeClassed later refuses, those details stay deleted.
-                        Service.DelKWDetail(tempTypeId); //删除商品关联的货位信息
-                        BaseInfoClassify(mode, tempTypeId);
+                        // Location details are deleted only after the classify check passes.
+                        IHashObject chk = new HashObject();
+                        chk["typeid"] = tempTypeId;
+                        chk["cbase"] = mode;
+                        Service.CanBeClassed(chk, result =>
+                        {
+                            if (result == 0 && CheckBase(tempTypeId))
+                                Service.DelKWDetail(tempTypeId); //删除商品关联的货位信息
+                            BaseInfoClassify(mode, tempTypeId);
+                        });
                     });
                 }
                 else
@@ -587,9 +593,8 @@ namespace CarpaClient.Report
                         if (mode == "A")
                         {
                             // For accounts, only the ids under these two prefixes are deleted in
-                            // the ERP. The id must be at least 10 characters long, or Substring
-                            // throws.
-                            if (typeid.Substring(0, 10) == "0000100003" || typeid.Substring(0, 10) == "0000100004")
+                            // the ERP. Shorter ids do not match either prefix.
+                            if (typeid.StartsWith("0000100003") || typeid.StartsWith("0000100004"))
                             {
                                 service.DeleteOnelyInfo(typeid, model);
                             }
