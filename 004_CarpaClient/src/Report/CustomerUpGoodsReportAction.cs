@@ -147,7 +147,7 @@ namespace CarpaClient.Report
             foreach (string dlistField in dlistFields)
             {
                 if (dataSource.ContainsKey(dlistField))
-                    selectItems.Add(new HashObject(new string[] { "text", "key", "showfield" }, new object[] { dataSource.GetValue<string>(dlistField), dlistField, "{0}fullname".FormatString(dlistField.Substring(0, 1)) }));
+                    selectItems.Add(new HashObject(new string[] { "text", "key", "showfield" }, new object[] { dataSource.GetValue<string>(dlistField), dlistField, dlistField == "branchid" ? "bcfullname" : "{0}fullname".FormatString(dlistField.Substring(0, 1)) }));
             }
             
             //添加商品

@@ -213,8 +213,8 @@ namespace CarpaClient.Report
                 if (allMeasures.ContainsKey(f))
                 {
                     // showfield is the first letter of the key plus "fullname": "ptypeid" gives
-                    // "pfullname", "branchid" gives "bfullname".
-                    colls.Add(new HashObject(new string[] { "text", "key","showfield" }, new object[] { allMeasures.GetValue<string>(f), f, string.Format("{0}fullname", f.Substring(0, 1)) }));
+                    // "pfullname"; "branchid" gives "bcfullname" to match the branch data.
+                    colls.Add(new HashObject(new string[] { "text", "key","showfield" }, new object[] { allMeasures.GetValue<string>(f), f, f == "branchid" ? "bcfullname" : string.Format("{0}fullname", f.Substring(0, 1)) }));
                 }
             }
             selector.DataSource = colls;

@@ -725,11 +725,11 @@ namespace CarpaClient.Report
                 if( fieldCap.ContainsKey(item))
                 {
                     // "showfield" is built from the key's first letter plus "fullname". For
-                    // example, "ptypeid" gives "pfullname" and "branchid" gives "bfullname".
+                    // example, "ptypeid" gives "pfullname"; both branch keys give "bcfullname".
                     sourceItems.Add(new HashObject(new string[]{"text","key","showfield"},
                         new object[] {fieldCap.GetValue<string>(item) ,
                                       item,  
-                                      string.Format("{0}fullname",item.Substring(0,1))})); 
+                                      string.Format("{0}fullname", item.StartsWith("branchid") ? "bc" : item.Substring(0,1))})); 
                 }
             }
 

@@ -152,9 +152,8 @@ namespace CarpaClient.Report {
 			string ptypedetailfield = queryParams.GetValue<string>("dlistfield", "").Replace("ptypecategory", "");
 			foreach (var k in ptypedetailfield.Split(new string[] { "," }, StringSplitOptions.RemoveEmptyEntries)) {
 				if (typeDict.ContainsKey(k)) {
-					// The display field is built from the key's first letter, so "branchid" gives
-					// "bfullname".
-					result.Add(new HashObject(new string[] { "text", "key", "showfield" }, new object[] { typeDict.GetValue<string>(k), k, string.Format("{0}fullname", k.Substring(0, 1)) }));
+					// "branchid" gives "bcfullname" to match the branch data.
+					result.Add(new HashObject(new string[] { "text", "key", "showfield" }, new object[] { typeDict.GetValue<string>(k), k, k == "branchid" ? "bcfullname" : string.Format("{0}fullname", k.Substring(0, 1)) }));
 				}
 			}
 			result.Add(new HashObject(new string[] { "text", "key", "showfield" }, new object[] { "商品", "ptypeid", "pfullname" }));
