@@ -456,6 +456,9 @@ namespace CarpaClient.Report
                 {
                     // Each id is stored on the server under a new guid, one call per id.
                     // LoadBrGridData passes the guid to the query and then deletes these rows.
+                    this.FFitler = "";
+                    this.PFitler = "";
+                    this.FTypeId = "";
                     this.FGuid = System.Guid.NewGuid().ToString();
                     foreach (IHashObject item in newList)
                     {
