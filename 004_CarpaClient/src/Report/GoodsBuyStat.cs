@@ -750,7 +750,7 @@ namespace CarpaClient.Report
         void DoBeforeBind(object sender, EventArgs e)
         {
             //列表模式
-            int collumnModeDetail = PageParams.GetValue<int>("PriceValue") == -1 ? 0 : 1;
+            int collumnModeDetail = PageParams.GetValue<int>("PriceValue", -1) == -1 ? 0 : 1;
             //转换辅助数量
             CarpaClient.Common.ReportCommon.NewAddUnitQtyColumn(this.MainForm.Grid, "unitqty", "qty", PageParams.GetValue<int>("PriceValue", -1), collumnModeDetail);
             CarpaClient.Common.ReportCommon.NewAddUnitQtyColumn(this.MainForm.Grid, "backunitqty", "backqty", PageParams.GetValue<int>("PriceValue", -1), collumnModeDetail);

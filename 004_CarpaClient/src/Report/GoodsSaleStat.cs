@@ -626,7 +626,7 @@ namespace CarpaClient.Report
             // other stored value gives 1. The mode value itself is passed with the same -1
             // default, so a page that never opened the auxiliary quantity dialog formats with mode
             // -1 and flag 0.
-            int PriceValueJudgment = PageParams.GetValue<int>("PriceValue") == -1 ? 0 : 1;
+            int PriceValueJudgment = PageParams.GetValue<int>("PriceValue", -1) == -1 ? 0 : 1;
             // The auxiliary quantity columns are rebuilt before every bind so that they follow the
             // current PriceValue. Each text column is paired with the quantity column it is
             // derived from: unitqty with qty, backunitqty with backqty and factunitqty with
