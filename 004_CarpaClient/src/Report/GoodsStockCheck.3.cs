@@ -390,7 +390,7 @@ namespace CarpaClient.Report
                         // A non-negative result means a row with the same identity already exists
                         // in the grid.
                         tmpRowIndex = this.CheckTypeID(rowData);
-                        int index2 = 0;
+                        int index2 = tmpRowIndex;
                         if (tmpRowIndex < 0)
                         {
                             // Rows are placed at beginRowIndex + targetIndex. The first item
@@ -442,8 +442,8 @@ namespace CarpaClient.Report
                                 }
                             }
                         }
-                        // Serial details are applied at index2, which stays 0 when the row matched
-                        // an existing one.
+                        // Serial details are applied at index2, which is the matched row when the
+                        // row matched an existing one.
                         if (SysData.TraDevVersion == 3)
                         {
                             if (item.GetValue<string>("szmode", string.Empty) == "NEW")
