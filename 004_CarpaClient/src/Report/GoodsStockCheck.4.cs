@@ -475,7 +475,7 @@ namespace CarpaClient.Report
             {
                 return;
             }
-            if (String.IsNullOrEmpty(grid.SelectedRowData.GetValue<string>("pgdetailstr")) && grid.SelectedRowData.GetValue<decimal>("pgholqty") == new decimal(0.0) && grid.SelectedRowData.GetValue<int>("pgmancode") != 1)
+            if (String.IsNullOrEmpty(grid.SelectedRowData.GetValue<string>("pgdetailstr")) && grid.SelectedRowData.GetValue<decimal>("pgholqty") == new decimal(0.0) && grid.SelectedRowData.GetValue<int>("pgmancode") == 1)
             {
                 LoadpgDetailRowData("2", grid, grid.SelectedRowData.GetValue<string>("ptypeid"), PageParams.GetValue<string>("ktypeid"), "checkednumber", grid.SelectedRowIndex);
 
