@@ -506,7 +506,7 @@ namespace CarpaClient.Report
                 return;
             }
             var menu = new MenuItem() { Text = "粘贴" };
-            menu.Click += new EventHandler(pastemenuclick);
+            menu.Click += (s, args) => pastemenuclick(sender, args);
             gridMenu.Items.Add(menu);
         }
 
