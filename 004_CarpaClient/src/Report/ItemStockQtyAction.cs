@@ -313,7 +313,7 @@ namespace CarpaClient.Report
             if (column == null || column.IsReadOnly || column.IsEnabled)
                 return;
             MenuItem pastemenu = new MenuItem { Text = "粘贴" };
-            pastemenu.Click += pastemenuclick;
+            pastemenu.Click += (s, args) => pastemenuclick(sender, args);
             gridMenu.Items.Add(pastemenu);
         }
 
