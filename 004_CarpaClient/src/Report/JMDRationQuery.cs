@@ -48,7 +48,7 @@ using CarpaServerScheme.Input.Proxy;
 		}
 		protected override System.Collections.Generic.IList<Galbenia.Windows.Controls.Column> AppendGridColumns() {
 			string ptypeid = PageParams.GetValue<string>("ptypeid");
-			if (ptypeid != "" || ptypeid != "00000") {
+			if (ptypeid != null && ptypeid.Length >= 5 && ptypeid != "00000") {
 				// The parent id used by the tree is the product id with its last five characters
 				// removed, e.g. "0000100002" gives "00001".
 				PageParams["sztypeid"] = ptypeid.Substring(0, ptypeid.Length - 5);
@@ -86,7 +86,7 @@ using CarpaServerScheme.Input.Proxy;
 			int rowindex = MainForm.Grid.SelectedRowIndex;
 			var old = MainForm.Grid.Pager.PageIndex;
 			string ptypeid = PageParams.GetValue<string>("ptypeid");
-			if (ptypeid != "" || ptypeid != "00000") {
+			if (ptypeid != null && ptypeid.Length >= 5 && ptypeid != "00000") {
 				PageParams["sztypeid"] = ptypeid.Substring(0, ptypeid.Length - 5);
 			}
 			MainForm.Grid.Pager.RefreshPage(PageParams, old, ()=>{CarpaClient.Common.ReportCommon.SelectOldIndex(MainForm.Grid, rowindex);});
