@@ -253,8 +253,8 @@ namespace CarpaClient.Report
                 IHashObject data = this.Form.Grid.SelectedRowData;
 
                 // Reload is skipped when the selected document is the one already shown.
-                // OnAfterDataBind sets tempVchcode to the selected row, so after a bind the same
-                // row is not reloaded until tempVchcode is changed (DoAuditClick sets it to -1).
+                // OnAfterDataBind and DoAuditClick set tempVchcode to -1, so the row selected
+                // after a bind or an audit is always reloaded.
                 if (tempVchcode == data.GetValue<int>("vchcode"))
                 {
                     return;
@@ -724,7 +724,7 @@ namespace CarpaClient.Report
                                 decimal qty = -item.GetValue<decimal>("qty", 0);
                                 if (item.GetValue<int>("unit", 0) != 0)
                                 {
-                                    qty = FormatData.FormatQty(-qty * item.GetValue<int>("urate", 0));
+                                    qty = FormatData.FormatQty(qty * item.GetValue<int>("urate", 0));
                                 }
                                 qty = -qty;//取反（其它入库为正，其它出库为负）
                                 IHashObject cdata = new HashObject();
@@ -955,10 +955,11 @@ namespace CarpaClient.Report
             {
                 return;
             }
-            // The selected row is remembered so the audit state and detail refer to the current
-            // document.
-            tempVchcode = rowdata.GetValue<int>("vchcode");
+            // The remembered document is cleared so the detail is reloaded for the row selected
+            // after this bind.
+            tempVchcode = -1;
             tempVchtype = rowdata.GetValue<int>("vchtype");
+            this.RefreshDetailData();
            
         }
 
