@@ -183,14 +183,25 @@ namespace CarpaClient.Report
                         if (lists.Count > 1)
                         {
                             string message = string.Format("存在已经生成单据的电商订单，是否继续生成？");
-                            // The confirm is answered after DoToBill has returned, so the finally
-                            // block has already released the lock by the time ToBill runs from
-                            // this callback.
+                            // The confirm is answered after DoToBill has returned and the finally
+                            // block has released the lock, so this callback takes the lock again
+                            // around ToBill.
                             GraspMessageBox.Confirm(message, (bool onOk) =>
                             {
                                 if (onOk)
                                 {
-                                    ToBill();
+                                    UIUtils.CheckError(service.GetServercfg("ISynchronizate", "0", "1", "0") == "1", "其他客户端正在生成单据，操作失败！");
+                                    try
+                                    {
+                                        service.GetServercfg("ISynchronizate", "1", "2", "1");
+                                        service.GetServercfg("ISynchronizateEtype", MainAction.AppGuid.ToString(), "2", MainAction.AppGuid.ToString());
+                                        ToBill();
+                                    }
+                                    finally
+                                    {
+                                        service.GetServercfg("ISynchronizate", "0", "2", "0");
+                                        service.GetServercfg("ISynchronizateEtype", "", "2", "");
+                                    }
                                 }
                             });
                         }
