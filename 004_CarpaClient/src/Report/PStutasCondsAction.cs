@@ -104,11 +104,11 @@ namespace CarpaClient.Report
             result["chk2"] = Form.BillSaleSale.IsChecked ? 45 : -1;
             result["chk4"] = Form.BillEntrustedSale.IsChecked ? 26 : -1;
             result["chk5"] = Form.BillSaleSwitch.IsChecked ? 142 : -1;
-            // chk6, chk7 and chk8 all follow the BillIsoSale box, not the dual-unit boxes; vchtype
-            // below builds 185 and 188 from the dual-unit boxes instead.
+            // chk6 follows the BillIsoSale box; chk7 and chk8 follow the BillJMDSale and
+            // BillJMDSaleTH boxes, as vchtype below does for 185 and 188.
             result["chk6"] = Form.BillIsoSale.IsChecked ? 161 : -1;
-            result["chk7"] = Form.BillIsoSale.IsChecked ? 185 : -1;
-            result["chk8"] = Form.BillIsoSale.IsChecked ? 188 : -1;
+            result["chk7"] = Form.BillJMDSale.IsChecked ? 185 : -1;
+            result["chk8"] = Form.BillJMDSaleTH.IsChecked ? 188 : -1;
 
 
             // Checked types are joined in a fixed order as a list in brackets, e.g. sale and
