@@ -110,9 +110,8 @@ namespace CarpaClient.Report {
 					newMap["ktypeid"] = ktypeid;
 					newMap["kfullname"] = AppUtilsClient.GetbaseInfoCach("ktype", ktypeid).GetValue<string>("kfullname", string.Empty);
 					if (SysData.TraDevVersion == 1) {
-						// QTY4 is passed as it stands, so its sign is not normalised here the way
-						// qty is by Math.Abs.
-						newMap["sideqty"] = map.GetValue<decimal>("QTY4");
+						// QTY4 is normalised by Math.Abs here the same way qty is.
+						newMap["sideqty"] = Math.Abs(map.GetValue<decimal>("QTY4"));
 					}
 					newMap["qty"] = Math.Abs(dif);
 					goodsqtyDetails.Add(newMap);
