@@ -225,22 +225,20 @@ namespace CarpaClient.Report
             }
             else
             {
-                // The selected row supplies the level to go back from, so this path needs a
-                // selected row.
-                IHashObject datarow = Form.FbGrid.SelectedRowData;
-                string ktypeid = datarow.GetValue<string>("ktypeid").ToString();
-                // Warehouse ids grow by 10 characters per level, so a 10-character id is top level
+                // The currently listed level is the one to go back from.
+                string ktypeid = Form.PageParams.GetValue<string>("ktypeid").ToString();
+                // Warehouse ids grow by 5 characters per level, so a 5-character id is top level
                 // and its parent is the all-warehouses root "00000".
-                if (ktypeid.Length == 10)// 当前为一级仓库，返回到全部仓库
+                if (ktypeid.Length == 5)// 当前为一级仓库，返回到全部仓库
                 {
                     Form.PageParams.SetValue("ktypeid", "00000");
                     Form.FbGrid.Pager.Refresh(Form.PageParams);
                 }
-                else if (ktypeid.Length > 10)
+                else if (ktypeid.Length > 5)
                 {
-                    // Dropping the last 10 characters gives the parent group, e.g. a 30-character
-                    // id goes back to its 20-character prefix.
-                    Form.PageParams.SetValue("ktypeid", ktypeid.Substring(0, ktypeid.Length - 10));
+                    // Dropping the last 5 characters gives the parent group, e.g. a 15-character
+                    // id goes back to its 10-character prefix.
+                    Form.PageParams.SetValue("ktypeid", ktypeid.Substring(0, ktypeid.Length - 5));
                     Form.FbGrid.Pager.Refresh(Form.PageParams);
                 }
             }
