@@ -243,12 +243,11 @@ namespace CarpaClient.Report
             ReportCommon.GetGRIDUnitBarCode(MainForm.Grid, "ucode", "barcode", "barcode");
             // This call reads UnitMode but discards the result, so removing it changes nothing.
             PageParams.GetValue<int>("UnitMode");
-            // The three auxiliary quantity columns are all derived from qty. The UnitMode value
-            // read from PageParams falls back to -1, 1 and 2 respectively, so each column has its
-            // own default unit.
+            // The three auxiliary quantity columns are all derived from qty. unitqty follows the
+            // UnitMode value (default -1); unitqty1 and unitqty2 always use units 1 and 2.
             ReportCommon.NewAddUnitQtyColumn(sender, "unitqty", "qty", PageParams.GetValue<int>("UnitMode", -1), 0);
-            ReportCommon.NewAddUnitQtyColumn(sender, "unitqty1", "qty", PageParams.GetValue<int>("UnitMode", 1), 0);
-            ReportCommon.NewAddUnitQtyColumn(sender, "unitqty2", "qty", PageParams.GetValue<int>("UnitMode", 2), 0);
+            ReportCommon.NewAddUnitQtyColumn(sender, "unitqty1", "qty", 1, 0);
+            ReportCommon.NewAddUnitQtyColumn(sender, "unitqty2", "qty", 2, 0);
 
             // Masking runs before every bind so cost columns stay hidden after each refresh, not
             // only on first load.

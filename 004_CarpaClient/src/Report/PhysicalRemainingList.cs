@@ -218,8 +218,8 @@ namespace CarpaClient.Report
             PageParams.GetValue<int>("UnitMode");
             //辅助单位数量
             ReportCommon.NewAddUnitQtyColumn(sender, "unitqty", "qty", PageParams.GetValue<int>("UnitMode", -1));
-            ReportCommon.NewAddUnitQtyColumn(sender, "unitqty1", "qty", PageParams.GetValue<int>("UnitMode", 1));
-            ReportCommon.NewAddUnitQtyColumn(sender, "unitqty2", "qty", PageParams.GetValue<int>("UnitMode", 2));
+            ReportCommon.NewAddUnitQtyColumn(sender, "unitqty1", "qty", 1);
+            ReportCommon.NewAddUnitQtyColumn(sender, "unitqty2", "qty", 2);
         }
 
         /// <summary>
