@@ -294,8 +294,8 @@ namespace CarpaClient.Report
 
 
         /// <summary>
-        /// ktypeid grows by 10 characters per level, so going back cuts 10; a 20-character id
-        /// returns to its first 10, and a 10-character id goes back to "00000".
+        /// ktypeid grows by 5 characters per level, so going back cuts 5 from the listed level; a
+        /// 10-character id returns to its first 5, and a 5-character id goes back to "00000".
         /// </summary>
         internal void DoCloseClick(object sender, EventArgs e)
         {
@@ -304,19 +304,17 @@ namespace CarpaClient.Report
                 Form.Close();
                 return;
             }
-            // With no selected row the empty object gives no ktypeid, and calling ToString() on it
-            // throws.
-            IHashObject drData = Form.FbGrid.SelectedRowData ?? new HashObject();
-            string ktypeid = drData.GetValue<string>("ktypeid").ToString();
-            if (ktypeid.Length == 10)
+            // The level to climb from is the current parent ktypeid, not the selected row's id.
+            string ktypeid = Form.PageParams.GetValue<string>("ktypeid", string.Empty);
+            if (ktypeid.Length == 5)
             {
                 Form.PageParams["ktypeid"] = "00000";
                 Form.FindControl<XWGrid>("FbGrid").Pager.Refresh(Form.PageParams);
             }
-            else if (ktypeid.Length > 10)
+            else if (ktypeid.Length > 5)
             {
 
-                Form.PageParams["ktypeid"] = ktypeid.Substring(0, ktypeid.Length - 10);
+                Form.PageParams["ktypeid"] = ktypeid.Substring(0, ktypeid.Length - 5);
 
                 Form.FindControl<XWGrid>("FbGrid").Pager.Refresh(Form.PageParams);
             }
@@ -375,14 +373,13 @@ namespace CarpaClient.Report
 
 
         /// <summary>
-        /// A Wednesday (3) moves ahead 3 days to Saturday; a Sunday stays put, giving a zero-length
-        /// move instead of the usual six days.
+        /// A Wednesday (3) moves ahead 3 days to Saturday; a Sunday moves ahead six days to
+        /// Saturday.
         /// </summary>
         public static DateTime EndOfTheWeek(DateTime someDate)
         {
             int intA = (int)someDate.DayOfWeek;
-            if (intA != 0)
-                intA = 6 - intA;//星期天特殊处理
+            intA = 6 - intA;
             TimeSpan ts = new TimeSpan(intA, 0, 0, 0);
             return someDate.Add(ts);
         }
