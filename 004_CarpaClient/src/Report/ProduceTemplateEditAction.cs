@@ -312,6 +312,7 @@ namespace CarpaClient.Report
             IHashObject selectRow = Form.Grid.SelectedRowData;
             int errorIndex = -1;
             int currentRowIndex = Form.Grid.SelectedRowIndex;
+            int firstRowIndex = currentRowIndex;
             foreach (IHashObject item in list)
             {
                 if (CheckDataInRows(currentlist, item, ref errorIndex))//如果该行不存在，那么就增加
@@ -342,8 +343,14 @@ namespace CarpaClient.Report
                     }
                     if (currentRowIndex <= (Form.Grid.RowCount - 1))
                     {
-
-                        Form.Grid.ModifyRowData(currentRowIndex, resultRow, true);
+                        if (currentRowIndex > firstRowIndex)
+                        {
+                            Form.Grid.InsertRowData(currentRowIndex, (HashObject)resultRow);
+                        }
+                        else
+                        {
+                            Form.Grid.ModifyRowData(currentRowIndex, resultRow, true);
+                        }
                     }
                     currentRowIndex++;
 
@@ -671,7 +678,7 @@ namespace CarpaClient.Report
             //判断是否输入商品信息，至少有一行商品
             foreach (IHashObject item in detail)
             {
-                if (string.IsNullOrEmpty(item.GetValue<string>("btypeid", string.Empty)))
+                if (!string.IsNullOrEmpty(item.GetValue<string>("ptypeid", string.Empty)))
                 {
                     res = true;
                     break;
