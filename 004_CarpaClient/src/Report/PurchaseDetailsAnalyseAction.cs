@@ -61,7 +61,7 @@ namespace CarpaClient.Report
                 return;
 
             // Rows that carry a "_type" value are skipped and do not open a document.
-            if (rowData.GetValue<string>("_type", "") != null)
+            if (!string.IsNullOrEmpty(rowData.GetValue<string>("_type", "")))
                 return;
 
             string vchtype = rowData["vchtype"].ToString();
@@ -75,7 +75,7 @@ namespace CarpaClient.Report
             if (rowData == null)
                 return;
 
-            if (rowData.GetValue<string>("_type", "") != null)
+            if (!string.IsNullOrEmpty(rowData.GetValue<string>("_type", "")))
                 return;
 
             string vchtype = rowData["vchtype"].ToString();
