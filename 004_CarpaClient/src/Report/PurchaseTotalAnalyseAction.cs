@@ -428,7 +428,7 @@ namespace CarpaClient.Report
             {
                 string[] ddistfields = queryParams.GetValue<string>("dlistfield", "").Split(new string[] { "," }, StringSplitOptions.RemoveEmptyEntries);
                 //判断第1个统计字段为商品编号 同时统计字段有含有颜色字段 尺码字段 数量字段才可选择全色码视图
-                if (ddistfields[0].Equals("ptypeid") && distFields.IndexOf("colorid") >= 0 && distFields.IndexOf("sizeid") >= 0 && distFields.IndexOf("qty") >= 0)
+                if (ddistfields.Length > 0 && ddistfields[0].Equals("ptypeid") && distFields.IndexOf("colorid") >= 0 && distFields.IndexOf("sizeid") >= 0 && distFields.IndexOf("qty") >= 0)
                 {
                     SalepriceVisible = true;
                 }
@@ -587,6 +587,7 @@ namespace CarpaClient.Report
 
             filtertype.DataTextField = "text";
             filtertype.DataValueField = "value";
+            filtertype.DataSource = source;
             filtertype.Value = "0";
 
             CheckBoxList ptypeCategory = (queryControlDict["ptypecategory"] as CheckBoxList);
