@@ -342,9 +342,12 @@ namespace CarpaClient.Report
                 bool isSelfVch = (obj2.GetValue<string>("inputno") == UserInfo.UserID) || (obj2.GetValue<string>("postno") == UserInfo.UserID);
                 if (sfVchcode > 0)
                 {
-                    // The limit checks run whatever the user answers in the confirm box, because
-                    // Ok is never read.
+                    // The limit checks run only after the user agrees in the confirm box.
                     GraspMessageBox.Confirm(message, delegate (bool Ok) {
+                        if (!Ok)
+                        {
+                            return;
+                        }
                         if (isSelfVch)
                         {
                             if (!LimitUtils.Limit(0x194, OperatorLimit.QueryCost, 1))
