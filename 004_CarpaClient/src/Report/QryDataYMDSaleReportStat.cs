@@ -277,9 +277,9 @@ namespace CarpaClient.Report
                 switch (this.mode)
                 {
                     case "Y":
-                        // In yearly mode the label comes from the row position and not from
-                        // month1: the third row becomes "3月" whatever month it holds.
-                        h[(i + 1).ToString() + "月"] = ho.GetValue<double>("xstotal", 0.0);
+                        // In yearly mode the label comes from the month1 value of the row, so a
+                        // row holding month 5 becomes "5月" wherever it stands.
+                        h[ho.GetValue<int>("month1", i + 1).ToString() + "月"] = ho.GetValue<double>("xstotal", 0.0);
                         break;
                     case "M":
                         // Rows with the same date overwrite each other, so only the last one
