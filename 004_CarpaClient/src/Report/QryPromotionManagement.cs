@@ -232,6 +232,7 @@ namespace CarpaClient.Report
             {
                 // 价格促销
                 case 1:
+                    LimitUtils.Limit(420, OperatorLimit.Modify, 1);
                     BillPromoAction action = new BillPromoAction();
                     // The price promotion bill reads its open state from "mode", while the POS
                     // promotion bills below read it from "bosstate".
@@ -399,7 +400,8 @@ namespace CarpaClient.Report
                         // edited bill's end date always wins then. The stored end date only grows,
                         // which keeps the edited bill inside the query range when the page is
                         // refreshed.
-                        DateTime? dbEndDate = Convert.ToDateTime(pageParams.GetValue<string>("dbenddate", string.Empty));
+                        string strEndDate = pageParams.GetValue<string>("dbenddate", string.Empty);
+                        DateTime? dbEndDate = string.IsNullOrEmpty(strEndDate) ? DateTime.MinValue : Convert.ToDateTime(strEndDate);
                         if (action.Form.EndDate.Date > dbEndDate)
                         {
                             pageParams["dbenddate"] = action.Form.EndDate.Text;
@@ -422,7 +424,8 @@ namespace CarpaClient.Report
                     giftAction.Form.Closed += (sender1, e1) =>
                     {
                         IHashObject pageParams = MainForm.PageParams;
-                        DateTime? dbEndDate = Convert.ToDateTime(pageParams.GetValue<string>("dbenddate", ""));
+                        string strEndDate = pageParams.GetValue<string>("dbenddate", string.Empty);
+                        DateTime? dbEndDate = string.IsNullOrEmpty(strEndDate) ? DateTime.MinValue : Convert.ToDateTime(strEndDate);
                         if (giftAction.Form.EndDate.Date > dbEndDate)
                         {
                             pageParams["dbenddate"] = giftAction.Form.EndDate.Text;
@@ -445,7 +448,8 @@ namespace CarpaClient.Report
                     combAction.Form.Closed += (sender1, e1) =>
                     {
                         IHashObject pageParams = MainForm.PageParams;
-                        DateTime? dbEndDate = Convert.ToDateTime(pageParams.GetValue<string>("dbenddate", ""));
+                        string strEndDate = pageParams.GetValue<string>("dbenddate", string.Empty);
+                        DateTime? dbEndDate = string.IsNullOrEmpty(strEndDate) ? DateTime.MinValue : Convert.ToDateTime(strEndDate);
                         if (combAction.Form.EndDate.Date > dbEndDate)
                         {
                             pageParams["dbenddate"] = combAction.Form.EndDate.Text;
@@ -468,7 +472,8 @@ namespace CarpaClient.Report
                     fullAction.Form.Closed += (sender1, e1) =>
                     {
                         IHashObject pageParams = MainForm.PageParams;
-                        DateTime? dbEndDate = Convert.ToDateTime(pageParams.GetValue<string>("dbenddate", ""));
+                        string strEndDate = pageParams.GetValue<string>("dbenddate", string.Empty);
+                        DateTime? dbEndDate = string.IsNullOrEmpty(strEndDate) ? DateTime.MinValue : Convert.ToDateTime(strEndDate);
                         if (fullAction.Form.EndDate.Date > dbEndDate)
                         {
                             pageParams["dbenddate"] = fullAction.Form.EndDate.Text;

@@ -240,11 +240,12 @@ namespace CarpaClient.Report
             action.Form.Closed += (sender1, e1) =>
                                       {
                                           var masterParams = MainForm.PageParams;
-                                          // dbenddate must already hold a parseable date. It is
+                                          // A missing dbenddate counts as DateTime.MinValue. It is
                                           // only ever widened: if the edited promotion ends later
                                           // than the current range, the range is pushed out so
                                           // that the bill stays visible after the refresh.
-                                          var dbenddate = Convert.ToDateTime(masterParams.GetValue<string>("dbenddate", string.Empty));
+                                          var strEndDate = masterParams.GetValue<string>("dbenddate", string.Empty);
+                                          var dbenddate = string.IsNullOrEmpty(strEndDate) ? DateTime.MinValue : Convert.ToDateTime(strEndDate);
                                           if (action.Form.EndDate.Date > dbenddate)
                                           {
                                               masterParams["dbenddate"] = action.Form.EndDate.Text;
@@ -291,7 +292,8 @@ namespace CarpaClient.Report
             action.Form.Closed += (sender1, e1) =>
             {
                 var masterParams = MainForm.PageParams;
-                var dbenddate = Convert.ToDateTime(masterParams.GetValue<string>("dbenddate", string.Empty));
+                var strEndDate = masterParams.GetValue<string>("dbenddate", string.Empty);
+                var dbenddate = string.IsNullOrEmpty(strEndDate) ? DateTime.MinValue : Convert.ToDateTime(strEndDate);
                 if (action.Form.EndDate.Date > dbenddate)
                 {
                     masterParams["dbenddate"] = action.Form.EndDate.Text;
