@@ -500,7 +500,8 @@ namespace CarpaClient.Report
                 ReportCommon.ReplaceToMack(MainForm.Grid, new string[] { "tcurrentperiod", "tout", "tin"
                     , "tforwardperiod", "tbuy", "tsaleback", "tproduce_in", "tget", "tallot_in","tprice_allot_in", "tsaleswitch_in", "tbuyswitch_in", "tcommissionback", "trecommission", "tgiveme", "tchange_in"
                     , "tborrow", "tlend_back","tohtback_in","tohtfining_in","ration_total_in","ration_total_back_in","produceback_total_in","producefin_total_in","tsale", "tbuyback", "tproduce_out", "tlose", "tallot_out","tprice_allot_out", "tsaleswitch_out", "tbuyswitch_out", "tcommission", "trecommissionback", "tgive", "tchange_out"
-                    , "tborrow_back", "tlend","ration_total_out","ration_total_back_out","tohtdring_out","produce_total_out"});
+                    , "tborrow_back", "tlend","ration_total_out","ration_total_back_out","tohtdring_out","produce_total_out"
+                    , "jmd_total_in","jmd_total_back_in","jmd_total_out","jmd_total_back_out"});
             }
         }
 
