@@ -57,7 +57,8 @@ namespace CarpaClient.Report.ReportPage
             }
             // Caps the value at 10000 and writes the cap back to the visible day or month box, so
             // the form shows what was saved; date mode only has its saved value capped.
-            if (Convert.ToInt32(tmpDay) > 10000)
+            decimal tmpNum;
+            if (decimal.TryParse(tmpDay, out tmpNum) && tmpNum > 10000)
             {
                 if (Form.RBDay.IsChecked)
                 {
