@@ -397,11 +397,11 @@ namespace CarpaClient.Report.ReportPage
             {
                 string index = (i + 1).ToString();
                 NumberEdit number = Form.FindControl<NumberEdit>("editNumber" + index);
-                // Rows 1, 2, 5 and 6 go through Convert.ToDecimal first, so their text must parse
-                // as a number or this line throws before CheekValue runs.
+                // Rows 1, 2, 5 and 6 go through Convert.ToDecimal first, so their non-empty text
+                // must parse as a number or this line throws before CheekValue runs.
                 if (number.Name == "editNumber1" || number.Name == "editNumber2" || number.Name == "editNumber5" || number.Name == "editNumber6")
                 {
-                    string txtValue = Convert.ToDecimal(number.Text).ToString();
+                    string txtValue = number.Text == string.Empty ? number.Text : Convert.ToDecimal(number.Text).ToString();
                     if (!ReportCommon.CheekValue(ref txtValue, 1))
                     {
                         AppUtilsClient.CheckMessageAndForcus(!ReportCommon.CheekValue(ref txtValue, 1), "输入的数据太大, 超出系统允许的范围！", number);
