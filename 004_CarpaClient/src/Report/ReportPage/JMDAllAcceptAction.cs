@@ -127,8 +127,7 @@ namespace CarpaClient.Report.ReportPage
             if (list.Count > 0)
             {
                 BusinessCommServiceProxy BusinessCommService = new BusinessCommServiceProxy();
-                // Every row is checked against the warehouse of the first row, not its own
-                // ktypeid.
+                // Every row is checked against its own ktypeid.
                 string ktypeid = ((IHashObject)list[0]).GetValue<string>("ktypeid", string.Empty);
 
                 foreach (IHashObject row in list)
@@ -136,6 +135,7 @@ namespace CarpaClient.Report.ReportPage
                     // __rowIndex is zero-based, and rowindex is the one-based number shown in the
                     // messages.
                     int rowindex = row.GetValue<int>("__rowIndex", 0) + 1;
+                    ktypeid = row.GetValue<string>("ktypeid", string.Empty);
                     //IsKtypeUseSL == 1: 启用货位
                     bool usingStockKtypeIdAndsLTypeId = (BusinessCommService.IsKtypeUseSL(ktypeid) == 1);
 
