@@ -77,7 +77,7 @@ namespace CarpaClient.Report.ReportPage
         {
             // Saves the group being left before switching, so ticks made there are not lost;
             // clicking the same group again does nothing.
-            if (curGroupId != int.Parse(fGroupId[Form.GroupList.SelectedIndex]))
+            if (Form.GroupList.SelectedIndex >= 0 && curGroupId != int.Parse(fGroupId[Form.GroupList.SelectedIndex]))
             {
                 saveGroupDetail(true);//窗体处理保存
                 curGroupId = int.Parse(fGroupId[Form.GroupList.SelectedIndex]);
@@ -231,12 +231,11 @@ namespace CarpaClient.Report.ReportPage
                         if (GetRowChecked(row))
                         {
                             szGroupId = szGroupId + "\'\'" + cx + row.GetValue<string>("fullname", "") + "\'\'" + ",";
-                            // Trims the trailing comma right after each append, so items end up
-                            // joined as ''1 :a''''2 :b'' with no separators between them.
-                            if (szGroupId.Length > 0)
-                                szGroupId = szGroupId.Substring(0, szGroupId.Length - 1);
                         }
                     }
+                    // Trims the trailing comma once all items are appended.
+                    if (szGroupId.Length > 0)
+                        szGroupId = szGroupId.Substring(0, szGroupId.Length - 1);
                     break;
                 case 2://组合组选
                     //查T表数据
