@@ -34,10 +34,14 @@ using CarpaServer.Report.ReportPage.Proxy;
 
         internal void DoConfirm(object sender, EventArgs e)
         {
-            // decimal.Parse throws on an empty or non-numeric field before any check runs.
-            decimal UpWarnlimit = FormatData.FormatQty(decimal.Parse(this.Form.WarnUp.Text));
-            decimal DownWarnlimit = FormatData.FormatQty(decimal.Parse(this.Form.WarnDown.Text));
-            UIUtils.CheckError(UpWarnlimit < 0 || DownWarnlimit < 0, "上下限的值都必须大于零或等于零");
+            // An empty or non-numeric field is reported with the range message.
+            decimal upValue;
+            decimal downValue;
+            bool upParsed = decimal.TryParse(this.Form.WarnUp.Text, out upValue);
+            bool downParsed = decimal.TryParse(this.Form.WarnDown.Text, out downValue);
+            decimal UpWarnlimit = FormatData.FormatQty(upValue);
+            decimal DownWarnlimit = FormatData.FormatQty(downValue);
+            UIUtils.CheckError(!upParsed || !downParsed || UpWarnlimit < 0 || DownWarnlimit < 0, "上下限的值都必须大于零或等于零");
             // Both limits at 0 mean no warning and are allowed. Otherwise the upper limit must be
             // strictly above the lower, so 5 and 5 fail, and 0 and 3 fail as well.
             UIUtils.CheckError(UpWarnlimit <= DownWarnlimit && (UpWarnlimit > 0 || DownWarnlimit > 0), "上限值必须高于下限值，请重试！");
