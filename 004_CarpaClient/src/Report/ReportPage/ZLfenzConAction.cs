@@ -339,11 +339,14 @@ namespace CarpaClient.Report.ReportPage
                 // Rebinding the rows can move the selection, so the row the user was editing is
                 // selected again.
                 Form.Grouping.SelectedRowIndex = selectIndex; //重新Set选中行
-                Form.Grouping.Change += DoChange;
             }
             catch (Exception ex)
             {
             	string err=	ex.Message;
+            }
+            finally
+            {
+                Form.Grouping.Change += DoChange;
             }
         }
 
