@@ -325,10 +325,10 @@ namespace CarpaClient.Report
             {
                 if (fieldDict.ContainsKey(s))
                 {
-                    // The show field is the key's first letter plus "fullname", so "branchid"
-                    // gives "bfullname".
+                    // The show field is the key's first letter plus "fullname", except "branchid",
+                    // which gives "bcfullname".
                     lst.Add(new HashObject(new[] { "text", "key", "showfield" },
-                        new object[] { fieldDict.GetValue<string>(s), s, s.Substring(0, 1) + "fullname" }));
+                        new object[] { fieldDict.GetValue<string>(s), s, s == "branchid" ? "bcfullname" : s.Substring(0, 1) + "fullname" }));
                 }
             }
             // Product is always added last, so there is at least one axis choice whatever was
@@ -343,7 +343,7 @@ namespace CarpaClient.Report
         {
             IHashObject fieldDict = new HashObject();
             // Only these keys can become Y series; a detail field outside this set is ignored.
-            fieldDict.Add(new[] { "qty", "total", "discounttotal", "cjtotal", "cctotal", "reftotal" },
+            fieldDict.Add(new[] { "djqty", "djtotal", "discounttotal", "cjtotal", "cctotal", "reftotal" },
                 new object[] { "数量", "金额", "折后金额", "成交金额", "抽成额", "参考金额" });
 
             HashObjectList lst = new HashObjectList();
@@ -448,7 +448,7 @@ namespace CarpaClient.Report
                     queryValues.Add(fieldValue);
                 }
             }
-            return base.CreateInitQueryValues(PrevQueryParams, timeRange);
+            return queryValues;
         }
 
         protected override void ReSortGridColumn(HashObject queryParams)
