@@ -175,7 +175,7 @@ namespace CarpaClient.Report
                 tmptime = tmpdi[time];
                 tmp += tmptime + ",";
             }
-            return tmp.Substring(0, tmp.Length - 1);
+            return tmp.Length > 0 ? tmp.Substring(0, tmp.Length - 1) : "";
         }
         /// <summary>
         /// Splits the begin-to-end range into interval-hour slots keyed "01", "02", …; any
