@@ -307,7 +307,7 @@ namespace CarpaClient.Report
                 // branch and ticks them all. An empty branch value leaves the lists as they are.
                 brachControl.TextChanged += (sender, e) =>
                 {
-                    string t_branchid = (sender as XWSelectorEdit).Value.ToString();
+                    string t_branchid = Convert.ToString((sender as XWSelectorEdit).Value);
                     if (string.IsNullOrEmpty(t_branchid))
                         return;
 
