@@ -459,7 +459,7 @@ namespace CarpaClient.Report
 
             bool isShowDisplayMode = false;
             //商品业务数量展开选项可见
-            if (showFields.Length >= 3)
+            if (showFields.Length >= 3 && queryParams.GetValue<string>("dlistfield", "").Split(new string[] { "," }, StringSplitOptions.RemoveEmptyEntries).Length > 0)
             {
                 // Size breakdown is offered only when product is the first vertical-axis field and
                 // colour, size and quantity are all shown. An empty dlistfield would make index 0
