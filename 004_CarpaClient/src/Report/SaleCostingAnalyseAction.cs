@@ -276,10 +276,12 @@ namespace CarpaClient.Report
             {
                 btypeEdit.Text = "";
                 btypeEdit.Value = "";
-                // selEdit.Value must not be null here, or ToString throws. The first five
+                // A null selEdit.Value leaves the Tag as it is. The first five
                 // characters of the branch id pick the customer selector type, either "00001" or
                 // "00004". Any other prefix keeps the previous Tag. The customer is cleared first
                 // because it depends on the branch.
+                if (selEdit.Value == null)
+                    return;
                 if (AppUtils.Left(selEdit.Value.ToString(), 5) == "00001")
                 {
                     btypeEdit.Tag = "SELECTTYPE=2|ISQUICKQUERY=1|PARENTCONTROL=branchid|ISMUSTPARENT=1";
