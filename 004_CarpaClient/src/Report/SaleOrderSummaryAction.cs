@@ -363,7 +363,7 @@ namespace CarpaClient.Report
                     {
                         text = dataSource.GetValue<string>(key),
                         key = key,
-                        showfield = string.Format("{0}fullname", key.Substring(0, 1))
+                        showfield = key == "branchid" ? "bcfullname" : string.Format("{0}fullname", key.Substring(0, 1))
                     });
                 }
             }
