@@ -71,7 +71,7 @@ namespace CarpaClient.Report.SalePeriod
 			base.Initialize();
 			// Throws if the "mode" parameter is missing, since ToUpper is called on null.
 			pageMode = PageParams.GetValue<string>("mode").ToUpper();
-			MainForm.PrintReport.ReportName = MainForm.PageTitle.Text;
+			MainForm.PrintReport.ReportName = GetPageTitle(pageMode);
 		}
 
 		protected override IList<Column> AppendGridColumns()
@@ -231,7 +231,7 @@ namespace CarpaClient.Report.SalePeriod
 		private void DoAddClick(object sender, System.EventArgs e)
 		{
 			AppUtilsClient.CheckActiveThrowMessage();
-			LimitUtils.Limit(limit, OperatorLimit.Query, 1);
+			LimitUtils.Limit(limit, OperatorLimit.Modify, 1);
 			int count = Service.GetSalePeriodGroupCount();
 			// A plan needs at least one sales period group, so adding is blocked when there are
 			// none.
