@@ -279,9 +279,8 @@ namespace CarpaClient.Report.SalePeriod
         {
             // 取表体数据
             IList gridData = this.Form.MainGrid.SaveData();
-            // The result is discarded, so gridData still contains blank rows and the checks below
-            // run on all of them.
-            this.ConvertGrid(gridData);
+            // Blank rows are removed, so the checks below run only on rows with a record.
+            gridData = this.ConvertGrid(gridData);
 
             #region 校验表头
             if (String.IsNullOrEmpty(this.Form.PlanName.Text))
@@ -554,7 +553,7 @@ namespace CarpaClient.Report.SalePeriod
         private void SaveDate()
         {
             // 表体
-            IList gridDataList = this.Form.MainGrid.SaveData();
+            IList gridDataList = this.ConvertGrid(this.Form.MainGrid.SaveData());
 
             // 表头
             IHashObject sendHash = this.Form.SaveData();
@@ -1057,14 +1056,17 @@ namespace CarpaClient.Report.SalePeriod
                             foreach (IHashObject row in list)
                             {
                                 decimal Jhzetotal = row.GetValue<decimal>("jhzetotal", 0);
+                                decimal exactSum = 0;
+                                decimal allotted = 0;
                                 for (int i = 1; i <= this.SPICount; i++)
                                 {
-                                    // Each period becomes total × percentage ÷ 100, rounded on its
-                                    // own. Here the last period does not absorb the remainder, so
-                                    // rounded values can miss the total by a cent, and the save
-                                    // check that the total equals the sum will then reject the
-                                    // row.
-                                    decimal finalValue = FormatData.FormatTotal(Jhzetotal * Values.GetValue<decimal>("allot" + i.ToString()) / 100);
+                                    // Each period becomes total × percentage ÷ 100. The running
+                                    // sum is rounded and the periods already given are taken off,
+                                    // so the rounding remainder is carried forward and the periods
+                                    // add up to the rounded share of the total.
+                                    exactSum += Jhzetotal * Values.GetValue<decimal>("allot" + i.ToString()) / 100;
+                                    decimal finalValue = FormatData.FormatTotal(exactSum) - allotted;
+                                    allotted += finalValue;
                                     row["total_" + i.ToString()] = finalValue;
                                 }
                             }
