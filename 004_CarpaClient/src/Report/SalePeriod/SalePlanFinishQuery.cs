@@ -34,7 +34,7 @@ namespace CarpaClient.Report.SalePeriod
             // only, whatever case the caller passed.
             Mode = PageParams.GetValue<string>("mode").ToUpper();
             GetPageTitle(Mode);
-            MainForm.PrintReport.ReportName = MainForm.PageTitle.Text;
+            MainForm.PrintReport.ReportName = GetPageTitle(Mode);
         }
 
         /// <summary>
