@@ -144,7 +144,7 @@ namespace CarpaClient.Report {
                 this.PageParams.GetValue<TreeOrList>("treeOrList") == TreeOrList.List) {
                 tree = false;
             }
-            ReportCommon.IsShowBoard(this.MainForm, !tree);
+            ReportCommon.IsShowBoard(this.MainForm, tree);
         }
 
         /// <summary>
@@ -194,7 +194,7 @@ namespace CarpaClient.Report {
         void DoCostLimit() {
             if (!CarpaClient.Common.LimitUtils.Limit(846, OperatorLimit.Show)) {
                 ReportCommon.ReplaceToMack(this.MainForm.Grid, new string[] { 
-                    "total", "pftotal", "lstotal", "wttotal", "jztotal", "zstotal" });
+                    "total", "pftotal", "lstotal", "wttotal", "jztotal", "jmdtotal", "zstotal" });
             }
         }
     }

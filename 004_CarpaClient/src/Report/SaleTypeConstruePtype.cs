@@ -200,7 +200,7 @@ namespace CarpaClient.Report
             {
                 return;
             }
-            ReportCommon.ReplaceToMack(this.MainForm.Grid, "total","pftotal","lstotal","wttotal","jztotal");
+            ReportCommon.ReplaceToMack(this.MainForm.Grid, "total","pftotal","lstotal","wttotal","jztotal","jmdtotal");
         }
     }
 }
