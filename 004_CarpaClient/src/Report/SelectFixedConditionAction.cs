@@ -83,13 +83,12 @@ namespace CarpaClient.Report
             gd.Mode.Units.Add(SelectorUnit.Field6);
 
             GraspXWSelectorEdit gd1 = Form.FindControl<GraspXWSelectorEdit>("Fixedtypeid");
-            // gd1 and gd2 are looked up with gd's TypeName and ModeName, not their own, so all
-            // three share one selector kind.
-            gd1.Mode = GraspSelectorManager.FindSelector(gd.TypeName, gd.ModeName);
+            // gd1 and gd2 are looked up with their own TypeName and ModeName.
+            gd1.Mode = GraspSelectorManager.FindSelector(gd1.TypeName, gd1.ModeName);
             gd1.Mode.Units.Remove(SelectorUnit.Name);
             gd1.Mode.Units.Add(SelectorUnit.Field6);
             GraspXWSelectorEdit gd2 = Form.FindControl<GraspXWSelectorEdit>("Fixeduseofid");
-            gd2.Mode = GraspSelectorManager.FindSelector(gd.TypeName, gd.ModeName);
+            gd2.Mode = GraspSelectorManager.FindSelector(gd2.TypeName, gd2.ModeName);
             gd2.Mode.Units.Remove(SelectorUnit.Name);
             gd2.Mode.Units.Add(SelectorUnit.Field6);
         }
