@@ -629,13 +629,18 @@ namespace CarpaClient.Report
                 decimal totaldisratio = 0, totalqty = 0, totalmoney = 0, totalprofit = 0, linqty = 0, linmoney = 0, linprofit = 0;
                 decimal ltqty = 0, ltmoney = 0, ltprofit = 0;
 
-                // This loop leaves ltqty, ltmoney and ltprofit set from the last tmpGoods row,
-                // whatever ptypeid is. The remainder below is measured against those values.
+                // This loop sets ltqty, ltmoney and ltprofit from the tmpGoods row of this
+                // ptypeid. The remainder below is measured against those values.
                 foreach (IHashObject tmp1 in this.tmpGoods)
                 {
+                    if (ptypeid != tmp1.GetValue<string>("ptypeid", string.Empty))
+                    {
+                        continue;
+                    }
                     ltqty = FormatData.GetHashObject<decimal>(tmp1, "saleqty", 0);
                     ltmoney = FormatData.GetHashObject<decimal>(tmp1, "saletotal", 0);
                     ltprofit = FormatData.GetHashObject<decimal>(tmp1, "salelv", 0);
+                    break;
                 }
                 foreach (IHashObject row in Form.Grid.SaveData())
                 {
@@ -966,6 +971,19 @@ namespace CarpaClient.Report
                 IList ltget = new HashObjectList();
                 foreach (IHashObject row in Goods)
                 {
+                    bool exists = false;
+                    foreach (IHashObject lt0 in ltget)
+                    {
+                        if (lt0.GetValue<string>("ptypeid", string.Empty) == row.GetValue<string>("ptypeid", string.Empty))
+                        {
+                            exists = true;
+                            break;
+                        }
+                    }
+                    if (exists)
+                    {
+                        continue;
+                    }
                     IHashObject lt = new HashObject();
                     lt["ptypeid"] = row["ptypeid"];
                     lt["pfullname"]=row["pfullname"];
@@ -994,13 +1012,15 @@ namespace CarpaClient.Report
                         foreach (IHashObject tmp in SaveList)
                         {
                             // Rows with the same product and the same employee merge into one
-                            // SaveList entry, and only the ratio is added. saleqty, saletotal and
-                            // salelv keep the values from the first such row. So the merged
-                            // entry's amounts do not include the later rows' shares.
+                            // SaveList entry, and the ratio, saleqty, saletotal and salelv of
+                            // each such row are added to it.
                             if (ptypeid == tmp.GetValue<string>("ptypeid", string.Empty) && etypeid == tmp.GetValue<string>("etypeid", string.Empty))
                             {
                                 flag = true;
                                 tmp["distributionratio"] = FormatData.GetHashObject<decimal>(tmp, "distributionratio", 0) + distributionratio;
+                                tmp["saleqty"] = FormatData.GetHashObject<decimal>(tmp, "saleqty", 0) + FormatData.GetHashObject<decimal>(row, "saleqty", 0);
+                                tmp["saletotal"] = FormatData.GetHashObject<decimal>(tmp, "saletotal", 0) + FormatData.GetHashObject<decimal>(row, "saletotal", 0);
+                                tmp["salelv"] = FormatData.GetHashObject<decimal>(tmp, "salelv", 0) + FormatData.GetHashObject<decimal>(row, "salelv", 0);
                                 break;
                             }
                         }
