@@ -51,7 +51,7 @@ namespace CarpaClient.Report
 		
 		protected override IList<Column> AppendGridColumns() {
 			// Initialize runs again here so IsList and IsLend and the grid config are set before
-			// columns are built; this also resets ptypeid to "00000" through InitParam.
+			// columns are built; on the tree view this also resets ptypeid to "00000" through InitParam.
 			Initialize();
 			IList<Column> columns = new List<Column>();
 			columns.Add(HHColumn.PtypeColumn("pusercode,pfullname,unit2", "", "ptypeid", true, true, "*@#$%8", false));
@@ -83,7 +83,8 @@ namespace CarpaClient.Report
 			// Voucher type follows the mode: 88 for lent, 72 for borrowed.
 			this.PageParams["vchtype"] = IsLend ? 88 : 72;
 			// "00000" is the root product id, so the page starts at the top of the tree.
-			this.PageParams["ptypeid"] = "00000";
+			if (!IsList)
+				this.PageParams["ptypeid"] = "00000";
 			this.PageParams["operator"] = UserInfo.UserID;
 			this.PageParams["ktypeid2"] = "00000";
 		}
