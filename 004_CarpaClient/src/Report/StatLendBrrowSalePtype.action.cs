@@ -59,9 +59,10 @@ namespace CarpaClient.Report
 
         protected override IList<Column> AppendGridColumns()
         {
-            // Initialize runs again here, so the page parameters are reset before the columns are
-            // built.
-            Initialize();
+            // The grid layout is set again here from the current page parameters before the
+            // columns are built.
+            base.MainAction.isTree = !IsList;
+            MainForm.Grid.ConfigID = IsList ? IsLend ? 384 : 385 : IsLend ? 306 : 309;
             IList<Column> ret = new List<Column>();
 
             //基础资料
