@@ -114,7 +114,7 @@ namespace CarpaClient.Report
             if (e.RowIndex == 0)
             {
                 // For the first row, the range starts at 0.
-                rowData["displayfield"] = string.Format("0~{0}", rowData.GetValue<int>("days", 0));
+                rowData["displayfield"] = string.Format("0~{0}", e.Value.ToString());
                 rowData["days"] = e.Value.ToString();
                 Form.grid.ModifyRowData(e.RowIndex, rowData, true);
             }
