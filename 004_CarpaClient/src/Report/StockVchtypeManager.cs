@@ -441,9 +441,9 @@ namespace CarpaClient.Report
                 {
 
                     // Checked only after the user confirms. The owner rule applies only while the
-                    // audit button is visible, the current user is not the row's "inputno", and
+                    // audit button is enabled, the current user is not the row's "inputno", and
                     // the row's auditstate is not -1.
-                    UIUtils.CheckError(this.MainForm.FindControl<GraspButton>("AuditBill").IsVisible && UserInfo.UserID != data.GetValue<string>("inputno") && data.GetValue<int>("auditstate", 0) != -1, "单据" + data.GetValue<string>("number") + "只能由制单人删除！");
+                    UIUtils.CheckError(this.MainForm.FindControl<GraspButton>("AuditBill").IsEnabled && UserInfo.UserID != data.GetValue<string>("inputno") && data.GetValue<int>("auditstate", 0) != -1, "单据" + data.GetValue<string>("number") + "只能由制单人删除！");
 
                     Service.DeleteStockBill(vchType, vchCode, (IHashObject obj) =>
                      {
