@@ -182,7 +182,7 @@ namespace CarpaClient.Report
                     gettotal1.IsVisible = true;
                     // Same carry-in rule for money: total1 of the first row minus that row's own
                     // total, e.g. 500 - 120 gives 380 carried in.
-                    gettotal1.Text = CompTotal == null ? "0" : CarpaClient.FormatData.FormatQty(CompTotal.GetValue<decimal>("total1") - CompTotal.GetValue<decimal>("total")).ToString();
+                    gettotal1.Text = CompTotal == null ? "0" : CarpaClient.FormatData.FormatTotal(CompTotal.GetValue<decimal>("total1") - CompTotal.GetValue<decimal>("total")).ToString();
                     break;
                 case "CLC":
                     break;

@@ -799,7 +799,7 @@ namespace CarpaClient.Report
 					// Same idea as the goods case: the first row's running receivable or payable,
 					// minus its own movement, is the balance carried in. The movement falls back
 					// to 0 when the field is missing, so only the running value is shown.
-					var total = FormatData.FormatQty(rowdata.GetValue<decimal>("cetotal1") - rowdata.GetValue<decimal>("cetotal",0));
+					var total = FormatData.FormatTotal(rowdata.GetValue<decimal>("cetotal1") - rowdata.GetValue<decimal>("cetotal",0));
 					var paytotal = FormatData.FormatTotal(rowdata.GetValue<decimal>("jscztotal1") - rowdata.GetValue<decimal>("jscztotal",0));
 					
 					(MainForm.FindControl<TextLabel>("GetTotal")).Text = total.ToString();
