@@ -255,11 +255,11 @@ namespace CarpaClient.Report
 
             foreach (string item in dGridParam)
             {
-                // Only branchid is in the table, and its display field becomes "bfullname" from
-                // the first letter of the key. Product is always added last, so the list is never
+                // Only branchid is in the table, and its display field is the branch full name
+                // "bcfullname". Product is always added last, so the list is never
                 // empty and index 0 is selected.
                 if (HashFieldItem.ContainsKey(item))
-                    data.Add(new HashObject(new string[] { "text", "key", "showfield" }, new object[] { HashFieldItem.GetValue<string>(item), item, string.Format("{0}fullname", item.Substring(0, 1)) }));
+                    data.Add(new HashObject(new string[] { "text", "key", "showfield" }, new object[] { HashFieldItem.GetValue<string>(item), item, "bcfullname" }));
             }
 
             data.Add(new HashObject(new string[] { "text", "key", "showfield" }, new object[] { "商品", "ptypeid", "pfullname" }));
