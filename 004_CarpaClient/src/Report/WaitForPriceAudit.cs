@@ -613,14 +613,14 @@ namespace CarpaClient.Report
         public void CustomPriceType(string typeStr, ref IHashObject obj)
         {
             IList plist = Service.SelectPriceType();
-            // The values come from the selected Grid row, not the Grid2 line.
-            IHashObject rowdata = MainForm.Grid.SelectedRowData;
+            // The values come from the selected Grid2 line, not the Grid row.
+            IHashObject rowdata = MainForm.Grid2.SelectedRowData;
             foreach (IHashObject item in plist)
             {
-                // Only price types with an "f" column in the batch grid are copied. "G" reads them
-                // from the selected batch row into obj; "S" writes the edited values back to that
-                // row.
-                if (MainForm.Grid.FindColumn("f" + item.GetValue<string>("prtypeid")) != null)
+                // Only price types with an "f" column in the detail grid are copied. "G" reads them
+                // from the selected detail line into obj; "S" writes the edited values back to that
+                // line.
+                if (MainForm.Grid2.FindColumn("f" + item.GetValue<string>("prtypeid")) != null)
                 {
                     if (typeStr == "G")
                     {
