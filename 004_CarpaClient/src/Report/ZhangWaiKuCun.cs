@@ -102,6 +102,7 @@ namespace CarpaClient.Report
             // query stay in step.
             if (vvalue == "" || vvalue == "00000")
             {
+                PageParams["btypeid"] = "00000";
                 GraspXWSelectorEdit xwEdit1 = MainForm.FindControl<GraspXWSelectorEdit>("Btype");
                 xwEdit1.Value = "00000";
                 xwEdit1.Text = (AppUtilsClient.GetBaseInfoCacheKeyValue("btype", "00000", "bfullname")).ToString();
