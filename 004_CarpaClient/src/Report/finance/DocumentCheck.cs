@@ -208,6 +208,10 @@ namespace CarpaClient.Report.finance
             }
 
             var row = MainForm.Grid.SelectedRowData;
+            if (row == null)
+            {
+                return;
+            }
 
             // The voucher counts as audited or signed when auditid or cashid is non-empty.
             // BatchOperate's row filter uses the same test.
