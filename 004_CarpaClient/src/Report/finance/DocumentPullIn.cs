@@ -25,6 +25,7 @@ using CarpaServer.Report.finance.Proxy;
     public class DocumentPullIn : ReportPage<DocumentPullInServiceProxy> {
         private bool IsFirstLoad = true;                        //是否第一次加载
         private string aVoucherDate = "";
+        private string aDealGuid = "";
         int fperiod = 0;
 
         // 凭证引入类型
@@ -241,18 +242,15 @@ using CarpaServer.Report.finance.Proxy;
                 action.Form.Ok += delegate (object sender1, CancelEventArgs e1) {
                     aVoucherDate = Convert.ToDateTime(action.Form.tDate.Date).ToString("yyyy-MM-dd");
 
+                    // The date is kept until the next run sets or clears it, because later rows
+                    // may run in confirm callbacks after this point.
                     PullIn(0);
-                    // The date is cleared after use so the next run does not inherit it. Because
-                    // later rows may run in confirm callbacks after this point, those rows are
-                    // sent with an empty date.
-                    aVoucherDate = "";
                 };
                 return;
             }
-            PullIn(0);
-            // Same clearing rule as the date-dialog path; resumed rows after a failure see the
-            // empty date.
+            // The date is cleared before the run so it does not inherit an earlier one.
             aVoucherDate = "";
+            PullIn(0);
         }
 
         private void DoAllPullIn(object sender, EventArgs e) {
@@ -276,13 +274,12 @@ using CarpaServer.Report.finance.Proxy;
                 action.Form.Ok += delegate (object sender1, CancelEventArgs e1) {
                     aVoucherDate = Convert.ToDateTime(action.Form.tDate.Date).ToString("yyyy-MM-dd");
                     AllPullIn(0);
-                    aVoucherDate = "";
                   
                 };
                 return;
             }
-            AllPullIn(0);
             aVoucherDate = "";
+            AllPullIn(0);
           
         }
 
@@ -294,6 +291,13 @@ using CarpaServer.Report.finance.Proxy;
 
 
             List<string> FixedAssetsIdList = new List<string>();
+            for (int j = 0; j < k; j++) {
+                IHashObject doneRow = (IHashObject)selectList[j];
+                string doneKey = doneRow.GetValue<int>("vchcode") + "," + doneRow.GetValue<int>("fixedvchtype");
+                if (!FixedAssetsIdList.Contains(doneKey)) {
+                    FixedAssetsIdList.Add(doneKey);
+                }
+            }
             // Resumes from index k after a failed row; the Confirm callback re-enters with i + 1
             // and the running PullCount, so rows before k are never sent twice in one run.
             for (int i = k; i < selectList.Count; i++) {
@@ -367,8 +371,8 @@ using CarpaServer.Report.finance.Proxy;
                     //固定资产以类型单据名称+真实单据编号搞重复（后台设计问题）
                     int fixedvchtype = rowData.GetValue<int>("fixedvchtype");
                     // Fixed-asset rows repeat the same vchcode and business type, so the pair is
-                    // used as a key and each pair is posted once per call. The list is rebuilt on
-                    // every resumed call, so a pair seen before a failure is not remembered.
+                    // used as a key and each pair is posted once per run. A resumed call refills
+                    // the list from the rows before k, so pairs seen before a failure are kept.
                     if (!FixedAssetsIdList.Contains(vchcode + "," + fixedvchtype)) {
 
                         FixedAssetsIdList.Add(vchcode + "," + fixedvchtype);
@@ -486,9 +490,11 @@ using CarpaServer.Report.finance.Proxy;
             IList selectList = MainForm.Grid.SelectedItems;
             string etypeid = CarpaClient.UserInfo.UserID;
             // One GUID groups every row of this merge run on the server. A resumed call after a
-            // failure creates a new GUID, so rows before and after the failure fall into separate
-            // groups.
-            string dealguid = Guid.NewGuid().ToString();
+            // failure reuses the GUID of its run, so all staged rows fall into one group.
+            if (k == 0) {
+                aDealGuid = Guid.NewGuid().ToString();
+            }
+            string dealguid = aDealGuid;
             for (int i = k; i < selectList.Count; i++) {
                 IHashObject rowData = (IHashObject)selectList[i];
                 string number = rowData.GetValue<string>("number");
@@ -655,27 +661,27 @@ using CarpaServer.Report.finance.Proxy;
                 }
                 // Once the lists reach 3000 characters, they are checked in batches to keep each
                 // request bounded. The document branch adds str2 twice and never str3, so str3
-                // does not count toward the threshold. A batch that fails its check stops the scan
-                // and returns false.
+                // does not count toward the threshold. A batch that spans periods stops the scan
+                // and returns true.
                 if ((PullInType == 0 && (str1.Length + str2.Length + str2.Length) >= 3000) || (PullInType == 1 && (fixedAdd.Length + fixedMinus.Length + fixedImpairment.Length + fixedChange.Length + fixedDepreciation.Length) >= 3000)) {
                     if (PullInType == 0) {
-                        if (!this.CopyStr(str1.ToString(), str2.ToString(), str3.ToString())) {
+                        if (this.CopyStr(str1.ToString(), str2.ToString(), str3.ToString())) {
                             str1.Clear();
                             str2.Clear();
                             str3.Clear();
-                            return false;
+                            return true;
                         }
                         str1.Clear();
                         str2.Clear();
                         str3.Clear();
                     } else {
-                        if (!this.CopyStr(fixedAdd.ToString(), fixedMinus.ToString(), fixedImpairment.ToString(), fixedChange.ToString(), fixedDepreciation.ToString())) {
+                        if (this.CopyStr(fixedAdd.ToString(), fixedMinus.ToString(), fixedImpairment.ToString(), fixedChange.ToString(), fixedDepreciation.ToString())) {
                             fixedAdd.Clear();
                             fixedMinus.Clear();
                             fixedImpairment.Clear();
                             fixedChange.Clear();
                             fixedDepreciation.Clear();
-                            return false;
+                            return true;
                         }
 
                         fixedAdd.Clear();
@@ -687,11 +693,10 @@ using CarpaServer.Report.finance.Proxy;
 
                 }
             }
-            // With an empty selection, or when the last batch has just been flushed, nothing is
-            // left to check and this returns true, so the caller reports a cross-period error. A
-            // selection whose final batch lands exactly on the threshold therefore ends up here.
+            // When the last batch has just been flushed, every batch passed its check and
+            // nothing is left to check.
             if ((PullInType == 0 && (str2.ToString() == "" && str3.ToString() == "" && str1.ToString() == "")) || (PullInType == 1 && fixedAdd.ToString() == "" && fixedMinus.ToString() == "" && fixedImpairment.ToString() == "" && fixedChange.ToString() == "" && fixedDepreciation.ToString() == "")) {
-                return true;
+                return false;
             }
             bool flag = false;
             if (PullInType == 0) {
@@ -797,14 +802,13 @@ using CarpaServer.Report.finance.Proxy;
             }
             UIUtils.CheckError(MainForm.Grid.SelectedItems.Count < 1, "请勾选要查看的单据！");
             UIUtils.CheckError(MainForm.Grid.SelectedItems.Count > 1, "每次只能选择一张单据查看！");
-            // The row is read from SelectedItems, but the bill shown comes from SelectedRowData,
-            // the focused row, which may be a different row.
+            // The row is read from SelectedItems, the checked row, and its bill is shown.
             IHashObject gridRow = (IHashObject)MainForm.Grid.SelectedItems[0];
             UIUtils.CheckError(((gridRow == null) || (gridRow.Count <= 1)), "请勾选要查看的单据！");
             if (this.MainForm.Grid.SelectedRowIndex == -1) {
                 return;
             }
-            ShowBillHelper.ShowBill(this.MainForm.Grid.SelectedRowData, BillOpenState.View, null);
+            ShowBillHelper.ShowBill(gridRow, BillOpenState.View, null);
         }
 
         // 双击查看单据
