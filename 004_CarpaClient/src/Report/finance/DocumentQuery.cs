@@ -446,9 +446,17 @@ namespace CarpaClient.Report.finance
 			if (!LimitUtils.Limit(1439, OperatorLimit.M)) {
 				return;
 			}
-			// Only the first selected row's creator is checked here, but DeleteDocuments deletes
+			// Every selected row's creator is checked here, because DeleteDocuments deletes
 			// every selected row.
-			if (row.GetValue<string>("etypeid","") != UserInfo.UserID && !LimitUtils.Limit(1441, OperatorLimit.M))
+			bool othersRow = false;
+			foreach (IHashObject item in this.MainForm.Grid.SelectedItems)
+			{
+				if (item != null && item.GetValue<string>("etypeid","") != UserInfo.UserID)
+				{
+					othersRow = true;
+				}
+			}
+			if (othersRow && !LimitUtils.Limit(1441, OperatorLimit.M))
 			{
 				return;
 			}
