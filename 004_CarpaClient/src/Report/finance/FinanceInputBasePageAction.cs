@@ -348,7 +348,7 @@ namespace CarpaClient.Report.finance
                 this.Form.AuxiliaryPanel.IsVisible = true;
                 Form.Btype.IsVisible = true;
                 Form.Chk1.Text = "包括未记账凭证";
-                Form.Chk3.Text = "只显示有发生";
+                Form.Chk2.Text = "只显示有发生";
                 Form.Chk3.Text = "显示对方科目";
                 Form.Chk4.Text = "包括本期无发生科目";
                 this.Form.TypeLevelPanel.Items.Add(Endbox);
@@ -360,7 +360,7 @@ namespace CarpaClient.Report.finance
                 Form.Etype.IsVisible = true;
                 Form.Etype.Text = "职员全名";
                 Form.Chk1.Text = "包括未记账凭证";
-                Form.Chk3.Text = "只显示有发生";
+                Form.Chk2.Text = "只显示有发生";
                 Form.Chk3.Text = "显示对方科目";
                 Form.Chk4.Text = "包括本期无发生科目";
                 this.Form.TypeLevelPanel.Items.Add(Endbox);
@@ -372,7 +372,7 @@ namespace CarpaClient.Report.finance
                 Form.Dtype.IsVisible = true;
                 Form.Dtype.Text = "部门全名";
                 Form.Chk1.Text = "包括未记账凭证";
-                Form.Chk3.Text = "只显示有发生";
+                Form.Chk2.Text = "只显示有发生";
                 Form.Chk3.Text = "显示对方科目";
                 Form.Chk4.Text = "包括本期无发生科目";
                 this.Form.TypeLevelPanel.Items.Add(Endbox);
