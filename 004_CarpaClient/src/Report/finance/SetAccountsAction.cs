@@ -171,7 +171,7 @@ namespace CarpaClient.Report.finance
                             }
                             // Set before the reload so the selection change raised by LoadData is
                             // skipped by the check at the top of this handler.
-                            IsChangeSaveTag = true;
+                            IsChangeSaveTag = node != null;
                             if(node!=null)
                                 LoadData((node.Data as IHashObject).GetValue("multicolid", string.Empty));
                         }
@@ -611,8 +611,8 @@ namespace CarpaClient.Report.finance
             if (Form.AccountTree.SelectedNode == null) 
                 return;
             // The name counts as changed only when the trimmed text differs from the stored name;
-            // typing it back to the original clears the flag, even when other edits were made.
-            isChange = !(Form.AccountTree.SelectedNode.Data as IHashObject).GetValue("multicolname", string.Empty).Equals(Form.FtypeName.Text.Trim());
+            // typing it back to the original does not clear a flag already set by other edits.
+            isChange = isChange || !(Form.AccountTree.SelectedNode.Data as IHashObject).GetValue("multicolname", string.Empty).Equals(Form.FtypeName.Text.Trim());
         }
 
 
