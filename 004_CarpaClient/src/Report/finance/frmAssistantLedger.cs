@@ -165,6 +165,7 @@ namespace CarpaClient.Report.finance
                     break;
             }
             filter.Name = "Filter";
+            MainForm.Controls.Add(filter);
             filter.DropDownStyle = DropDownStyle.List;
             filter.Width = 150;
             // Each selection change re-queries the same page with the chosen entity; with an empty
