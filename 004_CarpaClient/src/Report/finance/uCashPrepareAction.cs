@@ -74,11 +74,11 @@ namespace CarpaClient.Report.finance
             Form.GridDown.ConfigID = 956;
             Form.GridDown.Columns.Add(HHColumn.CtypeColumn("cusercode,cfullname", "", "ctypeid", true, true));
             Column inC = HHColumn.AcTotalColumn("流入", "runin", true, true);
-            // The summary row shows an average for the inflow and outflow columns, not a total.
-            inC.SummaryKind = ColumnSummaryKind.Avg;
+            // The summary row shows a total for the inflow and outflow columns.
+            inC.SummaryKind = ColumnSummaryKind.Sum;
             Form.GridDown.Columns.Add(inC);
             Column outC = HHColumn.AcTotalColumn("流出", "runout", true, true);
-            outC.SummaryKind = ColumnSummaryKind.Avg;
+            outC.SummaryKind = ColumnSummaryKind.Sum;
             Form.GridDown.Columns.Add(outC);
         }
         public void IniPage()
