@@ -168,7 +168,7 @@ namespace CarpaClient.Report
                     cols.Add(HHColumn.QtyColumn("委外库存数量", "qty", true, true));//(15)
                     // Average cost is total / qty. For example, total 120 and qty 4 give a price
                     // of 30.
-                    cols.Add(HHColumn.ExpressionNumberColumn("成本均价", "price", "total / qty", DitDefInfo.DitPrice, "price", true, false, true, HorizontalAlignment.Left));//(16)
+                    cols.Add(HHColumn.ExpressionNumberColumn("成本均价", "price", "if((qty = 0),  0, (total / qty))", DitDefInfo.DitPrice, "price", true, false, true, HorizontalAlignment.Left));//(16)
                     cols.Add(HHColumn.TotalColumn("委外库存金额", "total", true, true));//(17)
                     break;
                 case "CLC":
