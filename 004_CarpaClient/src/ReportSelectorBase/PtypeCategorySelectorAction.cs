@@ -282,8 +282,7 @@ namespace CarpaClient.ReportSelectorBase
            if (curTypeid.Length > 5)
                 tmpTypeid = curTypeid.Substring(0, curTypeid.Length - 5);
            // The scan walks backwards from the last row and relies on the list being in tree
-           // order; it stops at the first row that matches no branch below, so rows outside one
-           // contiguous block are never touched.
+           // order; rows that match no branch below are skipped.
            for (int i = this.Form.grid.RowCount - 1; i >= 0; i--)
            { 
                 IHashObject p=this.Form.grid.GetRowData(i);
@@ -307,17 +306,16 @@ namespace CarpaClient.ReportSelectorBase
                 //父类的其他子类
                 else if (chkTypeid.StartsWith(curTypeid) && chkTypeid.Length > curTypeid.Length)
                 {
+                    bool wasSelected = p.GetValue<bool>("selected");
                     p["selected"] = false;
                     this.Form.grid.ModifyRowData(i, p, true);
-                    // The flag was just set to false on the line above, so only membership in dic
-                    // decides whether to remove or stop.
-                    if (p.GetValue<bool>("selected") || dic.ContainsKey(chkTypeid))
+                    if (wasSelected || dic.ContainsKey(chkTypeid))
                         dic.Remove(chkTypeid);
                     else
                         break;//记录有效数据已与记录一致
                 }
                 else
-                    break;//数据有序的列表，当已没有id匹配时，则跳出循环
+                    continue;//与当前typeid无关的记录，跳过
            }
         }
         /// <summary>
