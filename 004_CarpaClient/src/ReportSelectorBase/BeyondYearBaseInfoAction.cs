@@ -206,10 +206,10 @@ namespace CarpaClient.ReportSelectorBase
                     }
                 }
                 else {
-                    // Dictionary.Add throws if the typeid is already a key, so each row must enter
-                    // here only while unpicked.
-                    dic.Add(typeid,row.GetValue<string>("fullname"));
-                    RawData.Add(typeid, row);
+                    // A row that doBindHistoryData re-ticked may be ticked again, so the entries
+                    // are set rather than added.
+                    dic[typeid] = row.GetValue<string>("fullname");
+                    RawData[typeid] = row;
                     // A picked parent replaces any of its children that were picked before.
                     ReMoveSon(row);
                 }

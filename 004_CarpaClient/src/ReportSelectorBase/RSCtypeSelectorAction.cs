@@ -193,9 +193,9 @@ namespace CarpaClient.ReportSelectorBase
 				}
 				else
 				{
-					// This throws if typeid is already a key. That can happen when a row that
-					// doBindHistoryData re-ticked gets ticked again.
-					dic.Add(typeId, rowData.GetValue<string>("fullname"));
+					// A row that doBindHistoryData re-ticked may be ticked again, so the entry
+					// is set rather than added.
+					dic[typeId] = rowData.GetValue<string>("fullname");
 					// Picking a parent drops any picked descendants so the result holds the parent
 					// alone.
 					ReMoveSon(rowData);
