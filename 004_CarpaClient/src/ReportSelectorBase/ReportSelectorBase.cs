@@ -264,10 +264,10 @@ namespace CarpaClient.ReportSelectorBase
             if (IsBeyondYearBase)
             {
                 // An existing Tag is kept under "other" before being replaced. RawData is one
-                // shared instance, so a second Add of "other" may fail on the duplicate key.
-                if (OwningEdit.Tag != null)
+                // shared instance, so a later pick overwrites the "other" entry.
+                if (OwningEdit.Tag != null && !ReferenceEquals(OwningEdit.Tag, RawData))
                 {
-                    RawData.Add("other", OwningEdit.Tag);
+                    RawData["other"] = OwningEdit.Tag;
                 }
                 OwningEdit.Tag = RawData;
             }
