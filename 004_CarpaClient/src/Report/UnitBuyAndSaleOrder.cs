@@ -589,9 +589,9 @@ namespace CarpaClient.Report
             
             string efullname;
             string pptypeid = PageParams.GetValue<string>("pptypeid", "00000");
-            // "00000" is shown as "全部职员" and the brand id is handled the same way. The other ids
-            // fall back to "00000" and are looked up in the cache like any other value.
-            efullname = etypeid == "00000" ? "全部职员" : AppUtilsClient.GetBaseInfoCacheKeyValue("etype", etypeid, "efullname").ToString();
+            // "00000" or an empty employee id is shown as "全部职员", and the brand id "00000" the same
+            // way. The other ids fall back to "00000" and are looked up in the cache like any other value.
+            efullname = (etypeid == "00000" || etypeid == "") ? "全部职员" : AppUtilsClient.GetBaseInfoCacheKeyValue("etype", etypeid, "efullname").ToString();
           
             string ppfullname = pptypeid == "00000" ? "全部品牌" : AppUtilsClient.GetBaseInfoCacheKeyValue("pptype", pptypeid, "ppfullname").ToString();
 

@@ -457,7 +457,7 @@ namespace CarpaClient.Reportp
             string ktyepid = PageParams.GetValue<string>("ktypeid", string.Empty);
             string pptypeid = PageParams.GetValue<string>("pptypeid", "00000");
             // The employee and brand names come from fixed text for "00000", not from the cache.
-            string efullname = etyepid == "00000" ? "全部职员" : AppUtilsClient.GetBaseInfoCacheKeyValue("etype", etyepid, "efullname").ToString();
+            string efullname = (etyepid == "00000" || etyepid == "") ? "全部职员" : AppUtilsClient.GetBaseInfoCacheKeyValue("etype", etyepid, "efullname").ToString();
             string ppfullname = pptypeid == "00000" ? "全部品牌" : AppUtilsClient.GetBaseInfoCacheKeyValue("pptype", pptypeid, "ppfullname").ToString();
 
             this.MainForm.FindControl<TextLabel>("BLable").Text = AppUtilsClient.GetBaseInfoCacheKeyValue("btype", btyepid == "" ? "00000" : btyepid, "bfullname").ToString();
