@@ -115,14 +115,19 @@ namespace CarpaClient.SA
         {
             Form.stypeFullName.Text = "";
             Form.stypeFullName.Value = null;
+            Form.stypeFullName.Tag = null;
             Form.ptypeFullname.Text = "";
             Form.ptypeFullname.Value = null;
+            Form.ptypeFullname.Tag = null;
             Form.dealbtype.Text = "";
             Form.dealbtype.Value = null;
+            Form.dealbtype.Tag = null;
             Form.btypeFullname.Text = "";
             Form.btypeFullname.Value = null;
+            Form.btypeFullname.Tag = null;
             Form.ktypeFullname.Text = "";
             Form.ktypeFullname.Value = null;
+            Form.ktypeFullname.Tag = null;
         }
     }
 }
