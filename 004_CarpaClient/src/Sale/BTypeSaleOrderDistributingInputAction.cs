@@ -46,10 +46,11 @@ namespace CarpaClient.Sale
                 // on input saving.
                 schemeEvent.DefaultSchemeRegClick(true);
             }
-            // With "notre" set to 1 the form just returns OK to its caller; otherwise the list
-            // opens and this form closes.
+            // With "notre" set to 1 the form returns OK to its caller with the query in its
+            // PageParams; otherwise the list opens and this form closes.
             if (PageParams.GetValue<int>("notre") == 1)
             {
+                query.CopyTo(PageParams);
                 Form.DoOk();
             }
             else

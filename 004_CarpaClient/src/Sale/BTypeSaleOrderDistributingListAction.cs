@@ -39,9 +39,19 @@ namespace  CarpaClient.Sale
             IHashObject searchdata = this.Form.PageParams;
             var actionevent = new ActionFormEvent();
             IHashObject formparams = new HashObject();
+            searchdata.CopyTo(formparams);
+            // "notre" makes the input window hand its conditions back here rather than open a new list.
+            formparams["notre"] = 1;
+            PageAction action = ObjectFactory.Create<PageAction>(typeof(BTypeSaleOrderDistributingInputAction));
             // Reopens the input window modally, with this form as its owner, so the conditions can
             // be changed.
-            actionevent.doExecuteModal(ObjectFactory.Create<PageAction>(typeof(BTypeSaleOrderDistributingInputAction)), formparams, this.Form);
+            actionevent.doExecuteModal(action, formparams, this.Form);
+            action.Form.Ok += (sender1, e1) =>
+            {
+                Form.lblStartDate.Text = action.PageParams.GetValue<string>("startdate");
+                Form.lblendDate.Text = action.PageParams.GetValue<string>("enddate");
+                Form.Refresh(Form.Url, action.PageParams);
+            };
         }
         #endregion
 
