@@ -280,6 +280,7 @@ namespace CarpaClient.Sale
             base.Form.IsCheck.Value = 0;
             base.Form.IsStop.Value = 0;
             base.Form.combinationptypeid.Value = string.Empty;
+            base.Form.combinationptypeid.Text = string.Empty;
             base.Form.Employee.Value = string.Empty;
             base.Form.Employee.Text = string.Empty;
             base.Form.Department.Value = string.Empty;
