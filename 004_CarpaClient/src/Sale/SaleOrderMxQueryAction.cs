@@ -121,10 +121,9 @@ namespace CarpaClient.Sale
             paramObject = Form.grid.Pager.QueryParams.Clone();
 
             action = ObjectFactory.Create<PageAction>(typeof(SaleOrderMxQueryInputAction));
-            action.PageParams["notre"] = "1";
-            // This assignment replaces the dictionary set just above, so "notre" does not reach
-            // the input dialog.
             action.PageParams = paramObject;
+            // Set after the dictionary is assigned, so "notre" reaches the input dialog.
+            action.PageParams["notre"] = "1";
 
             action.ExecuteModal();
             // The handler is attached after ExecuteModal, so it relies on the modal returning
@@ -132,6 +131,10 @@ namespace CarpaClient.Sale
             action.Form.Ok += (sender1, e1) =>
             {
                 IHashObject dict = action.Form.PageParams;
+                PageParams["startdate"] = dict["startdate"];
+                PageParams["enddate"] = dict["enddate"];
+                PageParams["sfullname"] = dict["sfullname"];
+                PageParams["querytype"] = dict["querytype"];
 
                 // Init re-reads PageParams so the title and date labels follow the new query.
                 Init();
