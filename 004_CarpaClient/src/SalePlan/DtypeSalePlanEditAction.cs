@@ -203,7 +203,7 @@ namespace CarpaClient.SalePlan
                 // the amounts and rounded to two decimals before the amount is recomputed below.
                 if (row.GetValue<string>("shareper","")==null || row.GetValue<string>("shareper","")=="") //手动加入部门项目
                 {
-                    row["shareper"] = Convert.ToDouble((alltotal / row.GetValue<double>(fieldname, 0)).ToString("0.00"));
+                    row["shareper"] = alltotal == 0 ? 0 : Convert.ToDouble((row.GetValue<double>(fieldname, 0) / alltotal * 100).ToString("0.00"));
                 }
                 // Amounts are rounded to whole units. For example, a total of 1000 at a share of
                 // 33.33 gives 333.
@@ -889,9 +889,9 @@ namespace CarpaClient.SalePlan
 
                     IList data = Form.grid.SaveData();
                     int selectindex = Form.grid.SelectedRowIndex;
-                    // The index is clamped to the last saved row before comparing. Only a
+                    // The index is clamped to one past the last saved row before comparing. Only a
                     // different row with the same department counts as a duplicate.
-                    if (selectindex > data.Count - 1) selectindex = data.Count - 1;
+                    if (selectindex > data.Count) selectindex = data.Count;
                     int i = 0;
                     foreach (IHashObject row1 in data)
                     {
@@ -1003,13 +1003,13 @@ namespace CarpaClient.SalePlan
         {
             CarpaClient.QP.QP_Bill_Selector.QPSelectorNotifyEventArgs ne = (CarpaClient.QP.QP_Bill_Selector.QPSelectorNotifyEventArgs)e;
             string dtypeid = ne.Data.GetValue<string>("typeid");
-            // Grid rows are compared on "typeid" against the selected department. A match cancels
+            // Grid rows are compared on "dtypeid" against the selected department. A match cancels
             // the selection, and the alert shows only for the last item of a batch.
             for (int i = 0; i < Form.grid.RowCount; i++)
             {
                 if (Form.grid.FindRowData(i) != null)
                 {
-                    string gridvalue = Form.grid.FindRowData(i).GetValue<string>("typeid");
+                    string gridvalue = Form.grid.FindRowData(i).GetValue<string>("dtypeid");
                     if (!string.IsNullOrEmpty(gridvalue) && gridvalue.Trim() == dtypeid)
                     {
                         Msg = "不能录入相同部门!";

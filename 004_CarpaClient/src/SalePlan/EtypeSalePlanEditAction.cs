@@ -248,7 +248,7 @@ namespace CarpaClient.SalePlan
                 IHashObject row = (IHashObject)grid[i];
                 if (row.GetValue<string>("shareper", "") == "" && row.GetValue<string>(fieldname, "") == "") continue;
                 if (row.GetValue<string>("shareper", "") == "")
-                    row["shareper"] = Convert.ToDouble((alltotal / row.GetValue<double>(fieldname, 0)).ToString("0.00"));
+                    row["shareper"] = alltotal == 0 ? 0 : Convert.ToDouble((row.GetValue<double>(fieldname, 0) / alltotal * 100).ToString("0.00"));
                 row[fieldname] = Convert.ToDouble((alltotal * row.GetValue<double>("shareper", 0) / 100).ToString("0"));
                 Form.grid.ModifyRowData(i, row, true);
             }
