@@ -141,8 +141,8 @@ namespace CarpaClient.SalePlan
             //根据已选数据设置查询参数中的过滤项
             IList grid = Form.Grid.SaveData();
             foreach (IHashObject ho in grid)
-                if (ho["branchid"].ToString() != "")
-                    branchcol.SelectorPageParams["sqlforwhere"] += string.Format(" and bctypeid <> '{0}'", ho["branchid"].ToString().Replace("'", "''"));
+                if ((ho.GetValue<string>("branchid") ?? "") != "")
+                    branchcol.SelectorPageParams["sqlforwhere"] += string.Format(" and bctypeid <> '{0}'", ho.GetValue<string>("branchid").Replace("'", "''"));
 
             return true;
         }
