@@ -38,10 +38,23 @@ namespace CarpaClient.SalePlan
             // to the form's own data object.
             Carpa.Collections.IHashObject whereValue = this.Form.SaveData().Clone();
 
-            // The .Value calls throw if either date text cannot be parsed, so both date fields
-            // must always hold a valid date.
-            DateTime startDate = Galbenia.Common.DateUtils.StrToDate(this.Form.nBillStartDate.Text).Value;
-            DateTime endDate = Galbenia.Common.DateUtils.StrToDate(this.Form.nBillEndDate.Text).Value;
+            // If either date text cannot be parsed, the user is told and the search does not run.
+            DateTime? startValue = Galbenia.Common.DateUtils.StrToDate(this.Form.nBillStartDate.Text);
+            DateTime? endValue = Galbenia.Common.DateUtils.StrToDate(this.Form.nBillEndDate.Text);
+            if (!startValue.HasValue || !endValue.HasValue)
+            {
+                bool startMissing = !startValue.HasValue;
+                MessageBox.Show("请输入有效的日期!", () =>
+                {
+                    if (startMissing)
+                        this.Form.nBillStartDate.Focus();
+                    else
+                        this.Form.nBillEndDate.Focus();
+                });
+                return;
+            }
+            DateTime startDate = startValue.Value;
+            DateTime endDate = endValue.Value;
 
             if (startDate.CompareTo(endDate) > 0) // 开始时间大于结束时间
             {
