@@ -32,8 +32,12 @@ namespace CarpaClient.SalePlan
             // Taken before validation so the same snapshot is sent to CheckConfig and then
             // SaveConfig, or to EditConfig.
             IHashObject configData = Form.SaveData();
-            // .Value throws if the text does not parse to a date, so an empty or malformed field
-            // raises an exception instead of showing a message.
+            // An empty or malformed date field is reported with a message before .Value is read.
+            if (!(DateUtils.StrToDate(Form.nSalePlanBeginDate.Text)).HasValue || !(DateUtils.StrToDate(Form.nSalePlanEndDate.Text)).HasValue)
+            {
+                MessageBox.Show("请输入有效的开始日期和结束日期！");
+                return;
+            }
             DateTime configBeginDate = (DateUtils.StrToDate(Form.nSalePlanBeginDate.Text)).Value;
             DateTime configEndDate = (DateUtils.StrToDate(Form.nSalePlanEndDate.Text)).Value;
             // Equal dates are rejected too: the end date must be strictly later than the start
