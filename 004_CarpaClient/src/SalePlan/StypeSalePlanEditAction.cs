@@ -65,7 +65,7 @@ namespace CarpaClient.SalePlan
              if (plan == null || plan.Count == 0) return;
              base.Form.DataSource = plan;
              Form.timeids.Value = PageParams.GetValue<string>("timeid");
-             Form.timeids.IsReadOnly = false;
+             Form.timeids.IsReadOnly = PageParams.GetValue<string>("ifmodify") == "1";
          }
 
          private void AddGridColumns(IList timelist)
@@ -118,9 +118,9 @@ namespace CarpaClient.SalePlan
                     continue;
                 }
                 // With no share yet, the share is derived from the overall total and the row's
-                // value; e.g. total 1000 and row value 250 gives 4.00.
+                // value; e.g. total 1000 and row value 250 gives 25.00.
                 if (rowdata.GetValue<string>("shareper", "") == null || rowdata.GetValue<string>("shareper", "") == "")
-                    rowdata["shareper"] = Convert.ToDecimal((totalindex / rowdata.GetValue<decimal>(timename, 0)).ToString("0.00"));
+                    rowdata["shareper"] = totalindex == 0 ? 0 : Convert.ToDecimal((rowdata.GetValue<decimal>(timename, 0) / totalindex * 100).ToString("0.00"));
                 // Row amounts are rounded to whole units; e.g. 1000 at 25% gives 250, and 333.5
                 // would round to 334.
                 rowdata[timename] = Convert.ToDecimal((totalindex * rowdata.GetValue<decimal>("shareper", 0) / 100).ToString("0"));
@@ -575,9 +575,9 @@ namespace CarpaClient.SalePlan
             rowdata[e.Edit.DisplayField] = e.Edit.Text;
             IList saveDataList = this.Form.grid.SaveData();
             int selectindex = this.Form.grid.SelectedRowIndex;
-            // Clamps the index to the last saved row so the duplicate check skips the row being
-            // edited.
-            if (selectindex > saveDataList.Count - 1) selectindex = saveDataList.Count - 1;
+            // Clamps a new row's index to one past the last saved row so the duplicate check
+            // compares it against every saved row.
+            if (selectindex > saveDataList.Count - 1) selectindex = saveDataList.Count;
             int i = 0;
             foreach (IHashObject data1 in saveDataList)
             {
