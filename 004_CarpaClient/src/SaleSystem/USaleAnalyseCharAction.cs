@@ -109,13 +109,13 @@ namespace CarpaClient.SaleSystem
             // Index becomes 1-based: measure n shows column n and column n+4, e.g. index 1
             // (amount) shows columns 2 and 6.
             sjdrpSelIndex++;
-            for (int i = 1; i < 6; i++)
+            for (int i = 1; i < 9; i++)
             {
                 // Stops at the first missing column, so grids with fewer columns are left partly
                 // untouched.
                 if (i<Form.grid.Columns.Count)
                 {
-                    if (sjdrpSelIndex == i || sjdrpSelIndex == i+4)  //单行的情况下增加了合计项
+                    if (i == sjdrpSelIndex || i == sjdrpSelIndex + 4)  //单行的情况下增加了合计项
                     {
                         Form.grid.Columns[i].IsVisible = true;
                     }
