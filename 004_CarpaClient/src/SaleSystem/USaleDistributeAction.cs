@@ -109,9 +109,8 @@ namespace CarpaClient.SaleSystem
                 MessageBox.Show("开始日期不能大于结束日期！");
                 return;
             }
-            // Branch.Value is read with ToString without a null check, so a text with no value
-            // throws here.
-            if (Branch.Text == "" || (Branch.Value).ToString() == "")
+            // A branch text with no value is treated as no branch selected.
+            if (Branch.Text == "" || Branch.Value == null || (Branch.Value).ToString() == "")
             {
                 MessageBox.Show("请先选择分支机构后再查询！");
                 Branch.Focus();
