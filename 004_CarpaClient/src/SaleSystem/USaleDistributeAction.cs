@@ -129,9 +129,9 @@ namespace CarpaClient.SaleSystem
         internal void DoPageIndexChanged(object sender, EventArgs e)
         {
             int currpage = (sender as DataPager).PageIndex;
-            // Uses PageParams, not the current form data, so changing the filters without pressing
-            // query does not affect paging.
-            IHashObject root = base.PageParams;
+            // Uses a copy of the last query's parameters, not the current form data, so changing
+            // the filters without pressing query does not affect paging.
+            IHashObject root = base.Form.grid.Pager.QueryParams.Clone();
             root["PageIndex"] = currpage + 1;
             base.Form.grid.Pager.Refresh(root);
         }

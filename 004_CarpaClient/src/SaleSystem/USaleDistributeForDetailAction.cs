@@ -117,7 +117,7 @@ namespace CarpaClient.SaleSystem {
 		/// </summary>
 		internal void DoPageIndexChanged(object sender, EventArgs e) {
 			int newindex=(sender as DataPager).PageIndex;
-			IHashObject newparams = PageParams;
+			IHashObject newparams = Form.grid.Pager.QueryParams.Clone();
 			// DataPager is zero-based while the query expects a one-based page, so pager index 2
 			// requests page 3.
 			newparams["PageIndex"] = newindex + 1;

@@ -188,10 +188,10 @@ namespace CarpaClient.SaleSystem
         {
             int pageIndex = (sender as DataPager).PageIndex;
 
-            IHashObject parameter = base.PageParams;
+            IHashObject parameter = base.Form.grid.Pager.QueryParams.Clone();
 
             // PageIndex is zero-based on the pager, but the server expects a one-based value. This
-            // refresh sends PageParams, not the current form data.
+            // refresh sends a copy of the last query's parameters.
             parameter["PageIndex"] = pageIndex + 1;
             base.Form.grid.Pager.Refresh(parameter);
         }
