@@ -392,8 +392,36 @@ namespace CarpaClient.SelectScheme
                     if (this.DatasourceEvent != null) this.DatasourceEvent(args);
                     // Tag is set to "scheme" before the form's DataSource is replaced by the
                     // scheme values.
+                    IHashObject lastData = args.getLastDataSource();
+                    IHashObject IsMulitSelectData = lastData.Clone(true);
+                    foreach (IControl control in _form.Controls)
+                    {
+                        if (control is CheckBoxList)//多选框解决点击方案选择空白行问题
+                        {
+                            lastData[(control as EditControl).DataField] = null;
+                        }
+                    }
                     this._form.FindControl<VPanel>("schemePanel").Tag = "scheme";
-                    this._form.DataSource = args.getLastDataSource();
+                    this._form.DataSource = lastData;
+                    this._form.FindControl<VPanel>("schemePanel").Tag = null;
+                    foreach (IControl control in this._form.Controls)
+                    {
+                        if (control is CheckBoxList)//多选框解决点击方案选择空白行问题
+                        {
+                            string dataField = (control as EditControl).DataField;
+                            var item = control as CheckBoxList;
+                            try
+                            {
+                                var items = new ArrayList();
+                                var data = IsMulitSelectData.GetValue<string>(dataField, string.Empty).Split(',').ToList().Select(s => Convert.ToInt32(s)).ToList();
+                                data.ForEach(id => items.Add(id));
+                                item.SelectedItems = items;
+                            }
+                            catch
+                            {
+                            }
+                        }
+                    }
                     if (this._form.Title == "回款分析")
                     {
                         XWSelectorEdit btypeEdit = this._form.FindControl<XWSelectorEdit>("btypeFullName");
