@@ -96,7 +96,7 @@ namespace CarpaClient.Selector
              // selector page can open.
              XWSelectorEdit edit= (XWSelectorEdit)OwningEdit.Form.FindControl("Subsite");
             //分支机构必填
-             string stsypeid = edit.Value.ToString();
+             string stsypeid = Convert.ToString(edit.Value);
              // Stops with an alert when no branch is chosen, before any page params are set.
              if (UIUtils.CheckAlert(String.IsNullOrEmpty(stsypeid), "分支机构不能为空！")) return;
 
