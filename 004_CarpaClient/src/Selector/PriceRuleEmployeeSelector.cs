@@ -87,14 +87,14 @@ namespace CarpaClient.Selector
 
         }
         /// <summary>
-        /// Compares the new row's "douserid" with every grid row. Each non-matching row appends the
-        /// new row again if the grid can still take one, so the append runs once per differing row
-        /// rather than once in total.
+        /// Compares the new row's "douserid" with every grid row. When no row matches, the new row
+        /// is appended once if the grid can still take one.
         /// </summary>
         public void modifySingledata(IHashObject rowdata)
         {
             IHashObject row = rowdata;
             IList listDate = this.OwningGrid.SaveData();
+            bool exists = false;
             foreach (var li in listDate)
             {
 
@@ -103,22 +103,27 @@ namespace CarpaClient.Selector
                 {
 
                     UIUtils.CheckAlert(true, "该选项已经存在！");
+                    exists = true;
+                    break;
                 }
-                else
+            }
+            if (!exists && listDate.Count > 0)
+            {
+                bool canAppend = true;
+                try
                 {
-                    try
-                    {
 
-                        this.OwningGrid.CheckCanAppend();
+                    this.OwningGrid.CheckCanAppend();
 
-                    }
-                    catch (Exception)
-                    {
-                        // When the grid refuses another row, that row is skipped and the loop
-                        // moves on without an alert.
-                        continue;
-                    }
+                }
+                catch (Exception)
+                {
+                    // When the grid refuses another row, the row is skipped without an alert.
+                    canAppend = false;
+                }
 
+                if (canAppend)
+                {
                     this.OwningGrid.AppendRowData(rowdata);
                 }
             }
