@@ -44,7 +44,7 @@ namespace CarpaClient.Selector
             {
                 // 填写出错信息 
                 UIUtils.CheckError(
-                    AppUtilsClient.produceName != "V3" && edit.Form.FindControl<XWSelectorEdit>("Subsite").Value == null || string.IsNullOrEmpty(edit.Form.FindControl<XWSelectorEdit>("Subsite").Value.ToString()),
+                    AppUtilsClient.produceName != "V3" && string.IsNullOrEmpty(GetSubsiteValue(edit)),
                     "请先选择分支机构！");
             }
 
@@ -52,7 +52,7 @@ namespace CarpaClient.Selector
             // ones. The branch value is set first, V3 replaces it with the fixed id, and when
             // Params mentions stypeid the branch filter is cleared and isall asks for every
             // branch.
-            edit.SelectorPageParams["stypeid"] = getmultstypeid(edit.Form.FindControl<XWSelectorEdit>("Subsite").Value.ToString());
+            edit.SelectorPageParams["stypeid"] = getmultstypeid(GetSubsiteValue(edit));
             if(AppUtilsClient.produceName=="V3") edit.SelectorPageParams["stypeid"] = "00001";
             if (IsRelevanceStype(edit))
             {
@@ -77,6 +77,12 @@ namespace CarpaClient.Selector
             // This is a plain text match on Params, so any Params text containing "stypeid" turns
             // on the all-branches mode.
             return edit.Params != null && edit.Params.ToString().Contains("stypeid");
+        }
+
+        private string GetSubsiteValue(XWSelectorEdit edit)
+        {
+            var subsite = edit.Form.FindControl<XWSelectorEdit>("Subsite");
+            return subsite == null || subsite.Value == null ? "" : subsite.Value.ToString();
         }
 
         /// <summary>
@@ -123,12 +129,12 @@ namespace CarpaClient.Selector
                 {
                     // 填写出错信息 
                     UIUtils.CheckError(
-                        AppUtilsClient.produceName != "V3" && edit.Form.FindControl<XWSelectorEdit>("Subsite").Value == null || string.IsNullOrEmpty(edit.Form.FindControl<XWSelectorEdit>("Subsite").Value.ToString()),
+                        AppUtilsClient.produceName != "V3" && string.IsNullOrEmpty(GetSubsiteValue(edit)),
                         "请先选择分支机构！");
                 }
                 // The branch rules match Init: the branch id, the V3 override, then the
                 // all-branches case.
-                pageParams["stypeid"] = getmultstypeid(edit.Form.FindControl<XWSelectorEdit>("Subsite").Value.ToString());
+                pageParams["stypeid"] = getmultstypeid(GetSubsiteValue(edit));
                 if(AppUtilsClient.produceName=="V3") pageParams["stypeid"] = "00001";
                 if (IsRelevanceStype(edit))
                 {
