@@ -69,6 +69,7 @@ namespace CarpaClient.Selector
                 }
             }
             HashObject pageParams = new HashObject();
+            pageParams["user"] = user;
             if (!pageParams.ContainsKey("filter")) pageParams.Add("filter", "");
             if (edit.Text.Trim() != "")
             {
