@@ -44,9 +44,9 @@ namespace CarpaClient.Selector
                 // Cancelling stops the default handling from opening the search page, since the
                 // first match already fills the edit.
                 e.Cancel = true;
-                OwningEdit.DisplayField = (result[0] as System.Collections.Generic.IDictionary<string, object>)["fullname"].ToString();
+                string fullname = (result[0] as System.Collections.Generic.IDictionary<string, object>)["fullname"].ToString();
                 OwningEdit.Value = (result[0] as System.Collections.Generic.IDictionary<string, object>)["_id"].ToString();
-                OwningEdit.Text = (result[0] as System.Collections.Generic.IDictionary<string, object>)["fullname"].ToString();
+                OwningEdit.Text = fullname;
             }
         }
 
