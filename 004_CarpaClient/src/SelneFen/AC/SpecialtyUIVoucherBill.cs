@@ -391,10 +391,10 @@ namespace CarpaClient.AC
         /// </summary>
         public void RefreshShowAssist(IHashObject row)
         {
-            assistbtype.Hint = String.Empty;
-            assiststype.Hint = String.Empty;
-            assistdptype.Hint = String.Empty;
-            assistetype.Hint = String.Empty;
+            assistbtype.Text = assistbtype.Hint = String.Empty;
+            assiststype.Text = assiststype.Hint = String.Empty;
+            assistdptype.Text = assistdptype.Hint = String.Empty;
+            assistetype.Text = assistetype.Hint = String.Empty;
             shuliang.Text = row.GetValue<string>("qty", string.Empty) ?? string.Empty;
             // Cells built for the previous row are removed before the new ones are drawn. Without
             // this, cells from an earlier selection would stay on screen.
@@ -467,9 +467,10 @@ namespace CarpaClient.AC
                     }
                     else
                     {
-                        // A row is added before each item until the computed count runs out. Once
-                        // it does, later items go into the last row that exists.
-                        if (rowCount > 0)
+                        // A row is added before every third item, starting with the first, until
+                        // the computed count runs out. Once it does, later items go into the last
+                        // row that exists.
+                        if (rowCount > 0 && (columnIndex == 0 || columnIndex == AssistGrid.ColumnDefinitions.Count))
                         {
                             CreateAssistGridRow();
                             rowCount--;
