@@ -53,14 +53,16 @@ namespace SelneFen.Base
             //验证数据是否为空或出错
             if (!t.GetValue<bool>("result"))
             {
-                // Close does not return, so execution continues to the code below.
+                // Close does not stop execution, so the method returns here.
                 this.Form.Close();
+                return;
             }
             DbName = this.Form.DataBaseName.Text = t.GetValue<string>("dbname", string.Empty);
             Name = this.Form.Name.Text = t.GetValue<string>("name", string.Empty);
             if(string.IsNullOrEmpty(DbName)||string.IsNullOrEmpty(Name))
             {
                 this.Form.Close();
+                return;
             }
            
               // Creation starts as soon as initialization finishes. CheckData is not called on
