@@ -10,11 +10,15 @@ namespace SelneFen.Base
     using CarpaClient.Plug;
     using CarpaServer.Base.Proxy;
     using System;
+    using System.Collections.Generic;
     using System.Runtime.CompilerServices;
     using System.Windows.Controls;
 
     public class CustomAssistCheckItemsAction : PageAction<CustomAssistCheckItemsForm, CustomAssistCheckItemsServiceProxy>
     {
+        // Holds the "parid" of each level passed through while drilling down, so going up can
+        // return to the parent's level.
+        private Stack<object> layerParents = new Stack<object>();
         public override void Initialize()
         {
             base.Initialize();
@@ -59,6 +63,7 @@ namespace SelneFen.Base
                 // Selecting a category writes "parid" = "root" into the selected row itself, so
                 // the detail grid pages the top level of that category with this row as its query.
                 selectedRowData["parid"] = "root";
+                this.layerParents.Clear();
                 base.Form.DetailsGrid.Pager.RefreshPage(selectedRowData);
             }
         }
@@ -147,6 +152,7 @@ namespace SelneFen.Base
                     // Drilling down uses the selected detail's "typeid" as the parent of the next
                     // level.
                     item["parid"] = selectedRowData["typeid"];
+                    this.layerParents.Push(selectedRowData["parid"]);
                     base.Form.DetailsGrid.Pager.RefreshPage(item);
                 }
             }
@@ -330,9 +336,9 @@ namespace SelneFen.Base
             {
                 Carpa.Collections.IHashObject item = new Carpa.Collections.HashObject();
                 item["ascids"] = selectedRowData["ascids"];
-                // Paging by the selected row's own "parid" reloads the level that row sits on, not
-                // its parent's level.
-                item["parid"] = selectedRowData["parid"];
+                // The level holding the selected row's parent is the one recorded when drilling
+                // down; the top level is used when none was recorded.
+                item["parid"] = (this.layerParents.Count > 0) ? this.layerParents.Pop() : "root";
                 base.Form.DetailsGrid.Pager.RefreshPage(item);
             }
         }
@@ -346,6 +352,7 @@ namespace SelneFen.Base
                 Carpa.Collections.IHashObject item = new Carpa.Collections.HashObject();
                 item["ascids"] = selectedRowData["ascids"];
                 item["parid"] = selectedRowData["typeid"];
+                this.layerParents.Push(selectedRowData["parid"]);
                 base.Form.DetailsGrid.Pager.RefreshPage(item);
             }
         }
