@@ -164,9 +164,14 @@ namespace CarpaClientScheme.Report
         {
         }
 
+        private bool initializing;
+
         public override void Initialize()
         {
             base.Initialize();
+            // Pages that read their parameters in Initialize call it again from AppendGridColumns.
+            if (initializing) return;
+            initializing = true;
             XWGrid grid = Form.GetControl<XWGrid>("Grid");
             foreach (Column column in AppendGridColumns())
             {
