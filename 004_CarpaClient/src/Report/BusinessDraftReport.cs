@@ -1135,7 +1135,7 @@ namespace CarpaClient.Report
                                     pdata["ptypeid"] = pitem.GetValue<string>("ptypeid");
                                     pdata["ucode"] = pitem.GetValue<decimal>("unit", 0);
                                     pdata["price"] = pitem.GetValue<decimal>("price", 0);
-                                    priceList.Add(pdata);
+                                    priceList.Add(pdata.Clone(true));
                                 }
                                 IList priceLists = proxy.HightAuditCostPrice(priceList, "pricetype");
                                 foreach (IHashObject pset in priceLists)

@@ -227,8 +227,7 @@ namespace CarpaClient.Bill
 
             if (ckPrice)
             {
-                // Every entry added to this list is the same info instance, so after the loop all
-                // entries carry the last row's values.
+                // A copy of info is added for each row, so every entry carries its own row's values.
                 List<IHashObject> priceSaveDataDeep = new List<IHashObject>();
                 IHashObject info = new HashObject();
                 info["ktypeid"] = "";
@@ -257,7 +256,7 @@ namespace CarpaClient.Bill
                                     info["ptypeid"] = item.GetValue<string>("ptypeid");
                                     info["ucode"] = item.GetValue<decimal>("unit", new decimal(0));
                                     info["price"] = item.GetValue<decimal>("price", new decimal(0));
-                                    priceSaveDataDeep.Add(info);
+                                    priceSaveDataDeep.Add(info.Clone(true));
                                 }
                             }
                         }
@@ -271,7 +270,7 @@ namespace CarpaClient.Bill
                                 info["ptypeid"] = item.GetValue<string>("ptypeid");
                                 info["ucode"] = item.GetValue<decimal>("unit", new decimal(0));
                                 info["price"] = item.GetValue<decimal>("price", new decimal(0));
-                                priceSaveDataDeep.Add(info);
+                                priceSaveDataDeep.Add(info.Clone(true));
                             }
                         }
                     }
@@ -283,7 +282,7 @@ namespace CarpaClient.Bill
                             info["ucode"] = (int)item.UCode;
                             info["price"] = item.Price;
 
-                            priceSaveDataDeep.Add(info);
+                            priceSaveDataDeep.Add(info.Clone(true));
                         }
                     }
 
@@ -380,16 +379,13 @@ namespace CarpaClient.Bill
                             decimal saveQty = 0;
                             foreach (IHashObject item in base.Form.Grid2.SaveData())
                             {
-                                // The running total is tested after each row, so a partial sum
-                                // that falls inside the range fails the level even if the final
-                                // total would not.
+                                // The total is tested once all rows have been summed.
                                 decimal calcBaseQty = CalcRunner.CalcBaseQty(item.GetValue<decimal>("qty", new decimal(0)), item.GetValue<decimal>("urate", new decimal(0)));
                                 saveQty += calcBaseQty;
-
-                                if (saveQty >= ckqtyqty1 && saveQty <= ckqtyqty2)
-                                {
-                                    return false;
-                                }
+                            }
+                            if (saveQty >= ckqtyqty1 && saveQty <= ckqtyqty2)
+                            {
+                                return false;
                             }
                         }
                     }
@@ -402,10 +398,10 @@ namespace CarpaClient.Bill
                     {
                         decimal calcBaseQty = CalcRunner.CalcBaseQty(item.GetValue<decimal>("qty", new decimal(0)), item.GetValue<decimal>("urate", new decimal(0)));
                         saveQty += calcBaseQty;
-                        if (saveQty >= ckqtyqty1 && saveQty <= ckqtyqty2)
-                        {
-                            return false;
-                        }
+                    }
+                    if (saveQty >= ckqtyqty1 && saveQty <= ckqtyqty2)
+                    {
+                        return false;
                     }
                 }
                 else if (ClientBillUtils.GridColumnIsExist(base.Form.Grid, "qty"))
