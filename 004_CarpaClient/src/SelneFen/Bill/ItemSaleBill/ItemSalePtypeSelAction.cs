@@ -538,7 +538,7 @@ namespace CarpaClient.Bill.ItemSaleBill
             else
             {
                 rowData["price"] = tmpPrice;
-                rowData["total"] = FormatData.FormatPrice(_qty * tmpPrice);
+                rowData["total"] = FormatData.FormatPrice(rowData.GetValue<decimal>("qty", 0) * tmpPrice);
             }
 
             rowData["tmpdlyorder"] = tmpdlyorder;
