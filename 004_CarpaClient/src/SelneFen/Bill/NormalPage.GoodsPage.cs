@@ -145,6 +145,7 @@ namespace CarpaClient.Bill
                     rowData["blockno"] = string.Empty;
                     rowData["vchmemo"] = string.Empty;
                     rowData["goodsbatchid"] = string.Empty;
+                    rowData["goodsorderid"] = string.Empty;
                 }
             }
         }
