@@ -209,12 +209,12 @@ namespace CarpaClient.Bill.OtherBill
                     break;
             }
             // Only a super admin may change the employee. This is applied after the fields are
-            // loaded and before SetReadOnly runs.
+            // loaded and after SetReadOnly runs.
+            this.SetReadOnly(readOnly);
             if (!UserInfo.IsSuperAdmin)
             {
                 base.Form.Etype.IsReadOnly = true;
             }
-            this.SetReadOnly(readOnly);
             base.Form.Title = base.Form.PageTitle.Text + string.Format("【制单人: {0} 】", AppUtilsClient.GetBaseInfoCacheKeyValue("ptype", this.FInputID, "pfullname"));
             return flag;
         }
@@ -403,6 +403,7 @@ namespace CarpaClient.Bill.OtherBill
             base.Service.SaveMenPayNdx(param, delegate (IHashObject returnParam) {
                 if (returnParam.GetValue<int>("result") != 0)
                 {
+                    this.isSaved = false;
                     UIUtils.CheckError(true, returnParam.GetValue<string>("retmsg"), new string[0]);
                 }
                 // The server returns the slip's vchcode. For a new slip this replaces 0, and
@@ -441,6 +442,10 @@ namespace CarpaClient.Bill.OtherBill
                         this.CurrentState = BillCurrentState.Active;
                         base.Form.DoOk();
                     }
+                }
+                else
+                {
+                    this.isSaved = false;
                 }
             });
         }
@@ -494,9 +499,9 @@ namespace CarpaClient.Bill.OtherBill
             {
                 return;
             }
-            // isSaved is set at the start of SaveBillData and cleared only after the details are
-            // written. This stops a second save request, such as a save from the close prompt,
-            // while the asynchronous header save is still running.
+            // isSaved is set at the start of SaveBillData and cleared after the details are
+            // written or when the header save fails. This stops a second save request, such as a
+            // save from the close prompt, while the asynchronous header save is still running.
             if (this.isSaved)
             {
                 return;
@@ -626,12 +631,12 @@ namespace CarpaClient.Bill.OtherBill
 
         private void BaseBeforeCheck()
         {
-            if (base.Service.Ischeckdel("E", base.Form.Etype.Value.ToString()))
+            if (base.Service.Ischeckdel("E", Convert.ToString(base.Form.Etype.Value)))
             {
                 base.Form.Etype.Focus(true);
                 UIUtils.CheckError(true, "经手人【" + ((TextEditBase) base.Form.Etype).Text + "】已经被删除,不能保存！", new string[0]);
             }
-            if (base.Service.Ischeckclass("E", base.Form.Etype.Value.ToString()))
+            if (base.Service.Ischeckclass("E", Convert.ToString(base.Form.Etype.Value)))
             {
                 base.Form.Etype.Focus(true);
                 UIUtils.CheckError(true, "经手人【" + ((TextEditBase) base.Form.Etype).Text + "】已经被分类,不能保存！", new string[0]);
