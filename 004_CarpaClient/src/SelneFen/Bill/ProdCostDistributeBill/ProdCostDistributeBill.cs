@@ -111,7 +111,7 @@ namespace CarpaClient.Bill.ProdCostDistributeBill
                 {
                     e.NetworkFaildInvoke("直接人工合计值已经超过系统允许的最大值，不能过账！");
                 }
-                else if (Convert.ToDecimal(Form.ChangeQty2.Text) > 1000000000)
+                else if (Convert.ToDecimal(Form.ChangeTotal1.Text) > 1000000000)
                 {
                     e.NetworkFaildInvoke("制造费用合计值已经超过系统允许的最大值，不能过账！");
                 }
