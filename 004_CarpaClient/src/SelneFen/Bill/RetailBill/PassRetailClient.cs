@@ -427,6 +427,10 @@ namespace SelneFen.Bill.RetailBill
                         };
                         return;
                     }
+                    else
+                    {
+                        Save(data);
+                    }
                 }
                 else
                 {
@@ -452,9 +456,12 @@ namespace SelneFen.Bill.RetailBill
                             // one seen before. Lines that repeat the same bill pass.
                             foreach (string vchcode in oldVchCode)
                             {
-                                baseAction.FGainFlag = 0;
-                                baseAction.retailHelper.ClearDlyRetailData(data);
-                                UIUtils.CheckError(oldvchcode != vchcode, flag ? "使用微信支付退款，每次只能调用一张单据！" : "使用支付宝退款，每次只能调用一张单据！");
+                                if (oldvchcode != vchcode)
+                                {
+                                    baseAction.FGainFlag = 0;
+                                    baseAction.retailHelper.ClearDlyRetailData(data);
+                                    UIUtils.CheckError(true, flag ? "使用微信支付退款，每次只能调用一张单据！" : "使用支付宝退款，每次只能调用一张单据！");
+                                }
                             }
                             oldVchCode.Add(oldvchcode);
                         }
@@ -517,13 +524,6 @@ namespace SelneFen.Bill.RetailBill
                             UIUtils.CheckError(true, returnMessages.GetValue<string>("msg", string.Empty));
                         }
                         double usedRefundFee = FormatData.GetHashObject<double>(returnMessages, "refund_fee", 0);
-                        if (payTotal > allTotal)
-                        {
-                            baseAction.FGainFlag = 0;
-                            baseAction.retailHelper.ClearDlyRetailData(data);
-                            UIUtils.CheckAlert(true, "退款金额不能大于总订单金额！");
-                            return;
-                        }
                         // Stops when earlier refunds already add up to the order total. The amount
                         // still refundable is stored below. For example, a total of 100 with 30
                         // refunded leaves 70.
@@ -532,6 +532,13 @@ namespace SelneFen.Bill.RetailBill
                             baseAction.FGainFlag = 0;
                             baseAction.retailHelper.ClearDlyRetailData(data);
                             UIUtils.CheckAlert(true, "该订单已经微信退款完成，无法再退款！");
+                            return;
+                        }
+                        if (payTotal > Math.Round(allTotal - usedRefundFee, 2))
+                        {
+                            baseAction.FGainFlag = 0;
+                            baseAction.retailHelper.ClearDlyRetailData(data);
+                            UIUtils.CheckAlert(true, "退款金额不能大于总订单金额！");
                             return;
                         }
                         //保存微信退款所需的数据
@@ -1041,7 +1048,7 @@ namespace SelneFen.Bill.RetailBill
                 baseAction.FInputcostPricestr = baseAction.FInputcostPricestr + resultData.GetValue<string>("ptypeid", string.Empty) + "," + resultData.GetValue<int>("unit", 0) + "," + costprice;
                 baseAction.FInputcostPricestr = costprice == 0 ? baseAction.FInputcostPricestr + ",1" : baseAction.FInputcostPricestr + ",0";
                 // Column row number 0 is written for entries made here.
-                baseAction.FInputcostPricestr = baseAction.FInputcostPricestr + ",0";
+                baseAction.FInputcostPricestr = baseAction.FInputcostPricestr + ",0;";
                 baseAction.FSaveDupData = 1;
                 baseAction.FdupGain = 1;
                 baseAction.retailHelper.SaveData(1);
