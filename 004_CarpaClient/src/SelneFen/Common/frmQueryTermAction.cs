@@ -171,12 +171,12 @@ namespace SelneFen.Common {
 				this.Form.Ptype.Focus();
 			}
 			// In OneDate mode a batch number can stand in for a product. In every other mode a
-			// product is required.
+			// product is required when its picker shows.
 			if (mode.DataMode == InputDataMode.OneDate) {
 				UIUtils.CheckError(this.Form.Ptype.Value.ToString() == "" && this.Form.Batch.Value.ToString() == "" , "批号和商品不能同时为空！");
 			}
 			else{
-			UIUtils.CheckError(this.Form.Ptype.Value.ToString() == "", "请选择一个商品！");	
+			UIUtils.CheckError(this.Form.Ptype.IsVisible && this.Form.Ptype.Value.ToString() == "", "请选择一个商品！");	
 			}
 			// Date checks apply only to fields that are visible, so OneMonth never demands an end
 			// date.
