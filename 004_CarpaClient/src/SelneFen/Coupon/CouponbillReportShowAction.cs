@@ -81,13 +81,13 @@ namespace SelneFen.Coupon
             // A missing billstate counts as "0" (unposted). Posted documents can be
             // voucher-created and reversed, but not posted, deleted or modified again. Unposted
             // documents are the other way round.
-            if (data.GetValue<string>("billstate", "0") == "1")//已过账
+            if (data.GetValue<string>("billstate", "0") == "0")//未过账
             {
                 Form.btnCreateVoucher.IsEnabled = false;
                 Form.btnCreateVoucherOneByOne.IsEnabled = false;
                 Form.btnRedWord.IsEnabled = false;
             }
-            else if (data.GetValue<string>("billstate", "0") == "0")//未过账
+            else if (data.GetValue<string>("billstate", "0") == "1")//已过账
             {
                 Form.btnPass.IsEnabled = false;
                 Form.btnDelete.IsEnabled = false;
