@@ -21,7 +21,7 @@ namespace SelneFen.CreateMenu
             proxy.Check((bResult) =>
             {
                 // A true result means data already exists, which blocks the import.
-                UIUtils.CheckError(!bResult, "数据库中已存在基本信息或已开账!");
+                UIUtils.CheckError(bResult, "数据库中已存在基本信息或已开账!");
                 HHUpBaseAction action = new HHUpBaseAction();
                 action.ExecuteModal();
             });
