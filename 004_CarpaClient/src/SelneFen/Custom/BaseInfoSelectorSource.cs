@@ -329,14 +329,14 @@ namespace SelneFen.Custom {
         /// <summary>
         /// One default array is added for each public static field of VchType (each enum member),
         /// named after the field. Every type gets its own new JObjects, so changing one type never
-        /// affects another. RETAIL_VCHTYPE and RETAILBACK_VCHTYPE get no entry.
+        /// affects another. RETAILBACK_VCHTYPE gets no entry.
         /// </summary>
         private void BuildOriginalJSON() {
             Type vchtypeType = typeof(VchType);
             FieldInfo[] fieldInfoArray = vchtypeType.GetFields(BindingFlags.Public | BindingFlags.Static);
 
             foreach (var fieldInfo in fieldInfoArray) {
-                if (fieldInfo.Name.Equals("RETAIL_VCHTYPE") || fieldInfo.Name.Equals("RETAILBACK_VCHTYPE"))
+                if (fieldInfo.Name.Equals("RETAILBACK_VCHTYPE"))
                     continue;
                 JArray ja = new JArray();
                 for (int j = 0; j < exsitSelectorNames.Count; j++) {
