@@ -129,8 +129,10 @@ namespace SelneFen.Other
                 return;
             }
             IList list = Form.GridPrice.SaveData();
+            int rowIndex = 0;
             foreach (IHashObject data in list)
             {
+                data["__rowIndex"] = rowIndex++;
                 if (data.GetValue<int>("rstate") != flag)
                 {
                     SetRowState(data, flag);
