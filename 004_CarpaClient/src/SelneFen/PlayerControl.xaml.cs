@@ -336,6 +336,7 @@ namespace SelneFen
             this.transportControls.Visibility = Visibility.Visible;
             this.playerborder.BorderThickness = new Thickness(2);
             this.mediaElement.Cursor = Cursors.Hand;
+            this.Cursor = null;
             this.CloseBtn.Visibility = Visibility.Collapsed;
         }
 
@@ -378,6 +379,7 @@ namespace SelneFen
             // screen) change the video height along with the toolbar's visibility.
             this.mediaElement.Height = applicationSize.Height - (double)applicationSize.Height * 0.05859375 + 25;
             this.mediaElement.Cursor = Cursors.Hand;
+            this.Cursor = null;
             this.CloseBtn.Visibility = Visibility.Visible;
 
         }
@@ -415,8 +417,11 @@ namespace SelneFen
         private void mediaElement_DownloadProgressChanged(object sender, RoutedEventArgs e)
         {
             this.buffertimelineSlider.Value = mediaElement.DownloadProgress-0.01;
-            playPauseButton.IsChecked = false;
-            bigPlayButton.Visibility = Visibility.Visible;
+            if (mediaElement.CurrentState != MediaElementState.Playing)
+            {
+                playPauseButton.IsChecked = false;
+                bigPlayButton.Visibility = Visibility.Visible;
+            }
           
         }
 
@@ -429,7 +434,6 @@ namespace SelneFen
             double p = this.mediaElement.BufferingProgress * 100;
             string msg = string.Format("正在缓冲：{0}%", p);
             this.txtBufferProgress.Text = msg;
-            Galbenia.Windows.Common.MessageBox.Show(msg);
             // The text is hidden only when buffering reaches exactly 100.
             if (p == 100)
             {
