@@ -316,8 +316,8 @@ namespace CarpaClient.QP.QP_Bill_Selector
                     IHashObject _ClickRow = (IHashObject)data[i];
                     QPSelectorNotifyEventArgs _arg = new QPSelectorNotifyEventArgs(_ClickRow, this);
                     // A one-row result in multi mode replaces the selected grid row instead of
-                    // appending. It stops on a "sonmes"/"samemes" message or when sonnum > 0. With
-                    // no grid nothing is filled at all.
+                    // appending. It stops when a handler cancels, on a "sonmes"/"samemes" message or
+                    // when sonnum > 0. With no grid nothing is filled at all.
                     if (data.Count == 1)
                     {
                         if (OwningGrid != null)
@@ -331,6 +331,8 @@ namespace CarpaClient.QP.QP_Bill_Selector
                                 return;
                             }
                             base.RaiseSelectorNotify(_arg);
+                            if (_arg.Cancel)
+                                return;
 
                             //受理页面添加员工模块
                             if (_arg.Data.GetValue<string>("sonmes", "") != "" && _arg.Data.GetValue<string>("sonmes", "") != null)
