@@ -104,6 +104,8 @@ namespace CarpaClient.Report
                         //如果是#类型，但是根部为00000类型，只有00000一个选中
                         baseTypeNode = action.FindNode(MainForm.BaseInfoTreeView.ChildNodes, "00000");
                     }
+                    if (null == baseTypeNode)
+                        return;
                     baseTypeNode.IsExpanded = true;
 
                     TreeNode selectNode = action.FindNode(baseTypeNode.ChildNodes, treeTypeid);
