@@ -429,11 +429,11 @@ namespace CarpaClient.Report
             if (this.IsPYmode == false)
             {
                 // New rows carry no amount, so their total and pretotal are 0. The price is total
-                // / counted quantity, or 0 when the counted quantity is 0.
+                // / stock quantity, or 0 when the stock quantity is 0.
                 decimal total = stockData.GetValue<string>("szmode", string.Empty) == "NEW" ? 0 : stockData.GetValue<decimal>("total");
 
                 ptypeData["total"] = total;
-                ptypeData["price"] = qty == 0 ? 0 : (total / qty);
+                ptypeData["price"] = stockqty == 0 ? 0 : (total / stockqty);
                 ptypeData["pretotal"] = stockData.GetValue<string>("szmode", string.Empty) == "NEW" ? 0 : stockData.GetValue<decimal>("pretotal");
             }
 
