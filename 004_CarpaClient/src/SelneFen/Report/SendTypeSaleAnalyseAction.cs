@@ -291,7 +291,7 @@ namespace SelneFen.Report
                         }
                     }
                     else
-                        column.IsVisible = dataFilter.IndexOf(column.DataField.ToLower()) >= 0;
+                        column.IsVisible = dataFilter.IndexOf((column.DataField ?? "").ToLower()) >= 0;
                 }
                 else
                 {
