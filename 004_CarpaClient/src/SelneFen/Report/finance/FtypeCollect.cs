@@ -232,7 +232,7 @@ namespace SelneFen.Report.finance
             result["PeriodStart"] = PageParams["PeriodStart"];
             result["PeriodEnd"] = PageParams["PeriodEnd"];
             result["Account"] = ss;
-            if (hasobj.GetValue<string>("IsChenage", string.Empty) == "RQ")
+            if (this.PageParams.GetValue<string>("IsChenage", string.Empty) == "RQ")
             {
                 // In date mode "-1" is passed for both flow numbers; the voucher-number branch
                 // also uses "-1" when a bound is empty.
