@@ -44,10 +44,10 @@ namespace SelneFen.Stock
             queryParams["kfullname"] = queryParams.GetValue<string>("kfullname", "") == "" ? "全部仓库" : Form.ktypeFullName.Text;
             if (SysData.IfSType)
             {
-                // Always false here, since line 42 has already replaced an empty ktypeid with
-                // "00000".
+                // An empty ktypeid has already been replaced with "00000" above, so that id
+                // marks a missing warehouse here.
                 UIUtils.CheckError(
-                   queryParams["ktypeid"].ToString() == "",
+                   queryParams["ktypeid"].ToString() == "00000",
                     "查询仓库必须是一个具体的仓库！"
                     );
                 // The list opens only inside the callback, after CheckStockCount returns;
