@@ -526,6 +526,7 @@ namespace CarpaClient.Test.DiyUi
                                                   // close prompt, so the form closes once saved.
                                                   if(closeed)
                                                   {
+                                                      ifclose = true;
                                                       Close();
                                                   }
                                                            savestructnameid.Text="CPU";
