@@ -354,7 +354,7 @@ namespace SelneFen.Vch
                 {
                     // On failure only the amounts are cleared. The quantity the user entered is
                     // kept so it can be corrected.
-                    if (UIUtils.CheckAlert(!string.IsNullOrEmpty(result.GetValue<string>("msg")), result["msg"].ToString()))
+                    if (UIUtils.CheckAlert(!string.IsNullOrEmpty(result.GetValue<string>("msg")), result.GetValue<string>("msg")))
                     {
                         data["total"] = null;
                         data["ntotal"] = null;
@@ -499,7 +499,7 @@ namespace SelneFen.Vch
                 int ti = base.Form.Grid.SelectedRowIndex;
                 base.Service.CalcTotal(param, delegate(IHashObject result)
                 {
-                    if (UIUtils.CheckAlert(!string.IsNullOrEmpty(result.GetValue<string>("msg")), result["msg"].ToString()))
+                    if (UIUtils.CheckAlert(!string.IsNullOrEmpty(result.GetValue<string>("msg")), result.GetValue<string>("msg")))
                     {
                         data["total"] = null;
                         data["ntotal"] = null;
