@@ -956,7 +956,7 @@ namespace SelneFen.Vch
             IList list = details;
             if (list == null || list.Count == 0) return;
             //89593 在明细信息中含有 【销售收款】支付类的表体信息 则 币种不能编辑
-            if (result.GetValue<string>("paytype","") != string.Empty && result.GetValue<string>("paytype", "0") != "0" )
+            if (Pack.Currency != null && result.GetValue<string>("paytype","") != string.Empty && result.GetValue<string>("paytype", "0") != "0" )
             {
                 Pack.Currency.IsEnabled = false;
             }
