@@ -36,7 +36,7 @@ namespace CarpaClient.Vch
             {
                 var typeid = selectedRowData.GetValue<string>("typeid");
                 var munit = selectedRowData.GetValue<string>("munit");
-                var ktypeid = Pack.stockEdit.Value.ToString();
+                var ktypeid = Pack.stockEdit != null && Pack.stockEdit.Value != null ? Pack.stockEdit.Value.ToString() : null;
                 // Only the first row with the same typeid, munit and the header warehouse is
                 // updated. Later duplicates are left alone.
                 for (int i = 0; i < Pack.Grid.RecordCount; i++)
