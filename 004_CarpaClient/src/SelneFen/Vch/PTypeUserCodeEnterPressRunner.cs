@@ -345,7 +345,7 @@ namespace SelneFen.Vch
                                                 break;
                                             }
                                         }
-                                        if (IfOther)
+                                        if (IfOther && i == gridData.Count - 1)
                                         {
                                             grid.ModifyRowData(grid.SelectedRowIndex, newRowData, true);
                                             e.FocusNext = true;
@@ -720,10 +720,9 @@ namespace SelneFen.Vch
             // part in merging scanned items.
             string saleBilltypes = "11,45,160,300,402,403,405";
             string buyBillTypes = "34,6,161,301,400,401,404";
-            // Each code is matched with a trailing comma, so "11," does not match inside "110".
-            // The last code in each list has no comma after it, so it never matches; for example,
-            // 405 and 404 fail this test.
-            if (saleBilltypes.IndexOf(billTypeStr + ",", 0) < 0 && buyBillTypes.IndexOf(billTypeStr + ",", 0) < 0)
+            // Each code is matched with commas on both sides, so "11" does not match inside "110"
+            // and the first and last codes in each list match as well.
+            if (("," + saleBilltypes + ",").IndexOf("," + billTypeStr + ",", 0) < 0 && ("," + buyBillTypes + ",").IndexOf("," + billTypeStr + ",", 0) < 0)
             {
                 return false;
             }
