@@ -116,8 +116,8 @@ namespace SelneFen.Vch
             this.Form.btnQueryBill.IsVisible = Convert.ToInt32(this.Form.BillNumberId.Value) != -1
                 && CarpaClient.Limit.LIMIT_BILLCENTEROT_BILLCHECK;
 
-            this.Form.Discount.IsEnabled = !Form.costSaleCheck.IsChecked;
-            CostSetColumnEnabled(!Form.costSaleCheck.IsChecked);
+            this.Form.Discount.IsEnabled = isReadAndWrite && !Form.costSaleCheck.IsChecked;
+            CostSetColumnEnabled(isReadAndWrite && !Form.costSaleCheck.IsChecked);
 
             if (isReadAndWrite)
                 this.RateVisible();
@@ -379,11 +379,17 @@ namespace SelneFen.Vch
                 newRowData["details"] = resultData;
             }
             doAccountQty(newRowData);
-            frm.DataSource = newRowData;
-
-            // This flag is set and never cleared here. Once an order has been loaded,
-            // doKtypeChange skips the base warehouse change for the rest of this screen's life.
+            // The flag shields the data source assignment, so doKtypeChange skips the base
+            // warehouse change only while the order is being loaded.
             isLoadOrder = true;
+            try
+            {
+                frm.DataSource = newRowData;
+            }
+            finally
+            {
+                isLoadOrder = false;
+            }
             if ((newRowData["details"] as IHashObjectList).Count > 0)
             {
                 // IsTriggerOtherFunction wraps only the custom-data import. It must be reset
