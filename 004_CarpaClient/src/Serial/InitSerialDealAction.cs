@@ -50,12 +50,12 @@ namespace CarpaClient.Serial
 			// The pager's params are cloned so these filters replace earlier ones without changing
 			// the pager's own object before Refresh.
 			IHashObject queryParams = Form.grid.Pager.QueryParams.Clone();
-			// Each editor Value must be non-null here; an unset editor throws on ToString.
-			string stateIndex=Form.state.Value.ToString();
-			string serial=Form.serial.Value.ToString();
-			string ktypeSelector=Form.ktypeSelector.Value.ToString();
-			string cargoId=Form.cargoid.Value.ToString();
-			string btypeId = Form.btypeid.Value.ToString();
+			// An unset editor (null Value) contributes an empty string.
+			string stateIndex=Convert.ToString(Form.state.Value);
+			string serial=Convert.ToString(Form.serial.Value);
+			string ktypeSelector=Convert.ToString(Form.ktypeSelector.Value);
+			string cargoId=Convert.ToString(Form.cargoid.Value);
+			string btypeId = Convert.ToString(Form.btypeid.Value);
 			queryParams["state"] = stateIndex ;
 			queryParams["serial"] = serial;
 			queryParams["ktypeid"] = ktypeSelector;
