@@ -71,8 +71,8 @@ namespace CarpaClient.Serial
             queryParmas["mngserial"] = Form.mngLendSerial.Value + "";
            
             // The item selector is shown only for products that need one. Its value is read as
-            // "kind_id", and a leading "C" marks a bundle. A value without "_" would make item[1]
-            // throw.
+            // "kind_id", and a leading "C" marks a bundle. A value without "_" sends an empty
+            // item id.
             if (Form.selectitem.IsVisible)
             {
                 string[] item = (Form.selectitem.Value + "").Split('_');
@@ -84,7 +84,7 @@ namespace CarpaClient.Serial
                 else {
                     queryParmas["iscombined"] =0;
                 }
-                queryParmas["itemid"] = item[1];
+                queryParmas["itemid"] = item.Length > 1 ? item[1] : "";
             }
             // The waiting mask stays up until the server calls back.
             Service.ShowWaiting(Form, "请稍候...");
