@@ -137,7 +137,7 @@ namespace CarpaClient.Coupon
 
                     // Each delimiter is mapped to the marker character "я" so one Split works. A
                     // double marker is collapsed once, but empty parts are dropped later anyway.
-                    multText = multText.Replace("\n", "").Replace("\r", "я").Replace("\t", "").Replace("яя", "я").Trim();
+                    multText = multText.Replace("\r\n", "\r").Replace("\n", "\r").Replace("\r", "я").Replace("\t", "").Replace("яя", "я").Trim();
                     break;
                 case 1:
                     multText = multText.Replace("\n", "").Replace("\r", "").Replace("\t", "").Replace(",", "я").Replace("яя", "я").Trim();

@@ -346,9 +346,9 @@ namespace CarpaClient.Serial
             switch (splitChar)
             {
                 case 0: //回车
-                    myText = myText.Replace("\n", "");
-                    // With line breaks as the separator, "\r" marks each entry and "\n" is
-                    // dropped, so "\r\n" counts as one break.
+                    myText = myText.Replace("\r\n", "\r").Replace("\n", "\r");
+                    // With line breaks as the separator, "\r\n", "\r" and "\n" each count as
+                    // one break that marks an entry.
                     myText = myText.Replace("\r", "я");
                     myStr = "回车";
                     break;

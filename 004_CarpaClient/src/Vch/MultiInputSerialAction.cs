@@ -309,10 +309,10 @@ namespace CarpaClient.Vch
 
             switch (splitChar)
             {
-                // With Enter as the separator, "\n" is dropped and "\r" marks the split. For the
+                // With Enter as the separator, "\r\n", "\r" and "\n" each mark the split. For the
                 // other options line breaks are removed entirely.
                 case 0:
-                    tempText = tempText.Replace("\n", "");
+                    tempText = tempText.Replace("\r\n", "\r").Replace("\n", "\r");
                     tempText = tempText.Replace("\r", "я");
                     strSeparete = "回车";
                     break;
