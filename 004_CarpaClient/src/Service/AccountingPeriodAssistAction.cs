@@ -566,7 +566,7 @@ namespace CarpaClient.Service
         /// <summary>
         /// Clamps the profit-and-loss figure of the selected row. The clamping works on the "self"
         /// or "ori" fields depending on which column fired; a column without either prefix uses the
-        /// unprefixed local fields. All the comparisons below read the values as int.
+        /// unprefixed local fields. All the comparisons below read the values as decimal.
         /// </summary>
         public void doSunyiChange(object sender, ColumnChangeEventArgs e)
         {
@@ -583,29 +583,29 @@ namespace CarpaClient.Service
 
             // If the debit is the larger side and sunyi exceeds it, sunyi is capped at the debit.
             // For example, with borrow 500, lend 300 and sunyi 800, sunyi becomes 500.
-            if (temp.GetValue<int>(iscno + "sunyi", 0) > temp.GetValue<int>(iscno + "borrow", 0) && temp.GetValue<int>(iscno + "borrow", 0) > temp.GetValue<int>(iscno + "lend", 0))
+            if (temp.GetValue<decimal>(iscno + "sunyi", 0) > temp.GetValue<decimal>(iscno + "borrow", 0) && temp.GetValue<decimal>(iscno + "borrow", 0) > temp.GetValue<decimal>(iscno + "lend", 0))
             {
-                temp[iscno + "sunyi"] = temp.GetValue<int>(iscno + "borrow", 0);
+                temp[iscno + "sunyi"] = temp.GetValue<decimal>(iscno + "borrow", 0);
             }
-            if (temp.GetValue<int>(iscno + "sunyi", 0) > temp.GetValue<int>(iscno + "lend", 0) && temp.GetValue<int>(iscno + "lend", 0) > temp.GetValue<int>(iscno + "borrow", 0))
+            if (temp.GetValue<decimal>(iscno + "sunyi", 0) > temp.GetValue<decimal>(iscno + "lend", 0) && temp.GetValue<decimal>(iscno + "lend", 0) > temp.GetValue<decimal>(iscno + "borrow", 0))
             {
-                temp[iscno + "sunyi"] = temp.GetValue<int>(iscno + "lend", 0);
+                temp[iscno + "sunyi"] = temp.GetValue<decimal>(iscno + "lend", 0);
             }
             // When debit equals credit, sunyi is capped at that common value.
-            if (temp.GetValue<int>(iscno + "sunyi", 0) > temp.GetValue<int>(iscno + "borrow", 0) && temp.GetValue<int>(iscno + "borrow", 0) == temp.GetValue<int>(iscno + "lend", 0))
+            if (temp.GetValue<decimal>(iscno + "sunyi", 0) > temp.GetValue<decimal>(iscno + "borrow", 0) && temp.GetValue<decimal>(iscno + "borrow", 0) == temp.GetValue<decimal>(iscno + "lend", 0))
             {
-                temp[iscno + "sunyi"] = temp.GetValue<int>(iscno + "borrow", 0);
+                temp[iscno + "sunyi"] = temp.GetValue<decimal>(iscno + "borrow", 0);
             }
             // With no debit and no credit there is nothing to report, so sunyi is reset to 0.
-            if (temp.GetValue<int>(iscno + "sunyi", 0) != 0
-                && temp.GetValue<int>(iscno + "lend", 0) == 0
-                && temp.GetValue<int>(iscno + "borrow", 0) == 0)
+            if (temp.GetValue<decimal>(iscno + "sunyi", 0) != 0
+                && temp.GetValue<decimal>(iscno + "lend", 0) == 0
+                && temp.GetValue<decimal>(iscno + "borrow", 0) == 0)
             {
                 temp[iscno + "sunyi"] = 0;
             }
             //保证损益实际发生额的正负与期初的正负保持一致
-            if (temp.GetValue<int>(iscno + "qichu", 0) > 0 && temp.GetValue<int>(iscno + "sunyi", 0) < 0
-             || temp.GetValue<int>(iscno + "qichu", 0) < 0 && temp.GetValue<int>(iscno + "sunyi", 0) > 0
+            if (temp.GetValue<decimal>(iscno + "qichu", 0) > 0 && temp.GetValue<decimal>(iscno + "sunyi", 0) < 0
+             || temp.GetValue<decimal>(iscno + "qichu", 0) < 0 && temp.GetValue<decimal>(iscno + "sunyi", 0) > 0
                 ) temp[iscno + "sunyi"] = 0;
             // Writes the adjusted row back so the grid shows the clamped value.
             Form.grid.ModifySelectedRowData(temp);
@@ -1368,15 +1368,15 @@ namespace CarpaClient.Service
                     {
                         if (PageParams.GetValue<int>("cid", 0) == PageParams.GetValue<int>("selfcid", 0))
                         {
-                            if (temp.GetValue<int>("borrow", 0) == temp.GetValue<int>("lend", 0) && temp.GetValue<int>("borrow", 0) != 0 && temp.GetValue<int>("sunyi", 0) == 0)
+                            if (temp.GetValue<decimal>("borrow", 0) == temp.GetValue<decimal>("lend", 0) && temp.GetValue<decimal>("borrow", 0) != 0 && temp.GetValue<decimal>("sunyi", 0) == 0)
                                 profitAndLoss = true;
                         }
                         else
                         {
-                            if (temp.GetValue<int>("oriborrow", 0) == temp.GetValue<int>("orilend", 0) && temp.GetValue<int>("oriborrow", 0) != 0 && temp.GetValue<int>("orisunyi", 0) == 0)
+                            if (temp.GetValue<decimal>("oriborrow", 0) == temp.GetValue<decimal>("orilend", 0) && temp.GetValue<decimal>("oriborrow", 0) != 0 && temp.GetValue<decimal>("orisunyi", 0) == 0)
                                 profitAndLoss = true;
 
-                            if (temp.GetValue<int>("selfborrow", 0) == temp.GetValue<int>("selflend", 0) && temp.GetValue<int>("selfborrow", 0) != 0 && temp.GetValue<int>("selfsunyi", 0) == 0)
+                            if (temp.GetValue<decimal>("selfborrow", 0) == temp.GetValue<decimal>("selflend", 0) && temp.GetValue<decimal>("selfborrow", 0) != 0 && temp.GetValue<decimal>("selfsunyi", 0) == 0)
                                 profitAndLoss = true;
 
                         }
@@ -1626,15 +1626,15 @@ namespace CarpaClient.Service
                            {
                                if (PageParams.GetValue<int>("cid", 0) == PageParams.GetValue<int>("selfcid", 0))
                                {
-                                   if (item.GetValue<int>("borrow", 0) == item.GetValue<int>("lend", 0) && item.GetValue<int>("borrow", 0) != 0 && item.GetValue<int>("sunyi", 0) == 0)
-                                       item["sunyi"] = item.GetValue<int>("borrow", 0);
+                                   if (item.GetValue<decimal>("borrow", 0) == item.GetValue<decimal>("lend", 0) && item.GetValue<decimal>("borrow", 0) != 0 && item.GetValue<decimal>("sunyi", 0) == 0)
+                                       item["sunyi"] = item.GetValue<decimal>("borrow", 0);
                                }
                                else
                                {
-                                   if (item.GetValue<int>("oriborrow", 0) == item.GetValue<int>("orilend", 0) && item.GetValue<int>("oriborrow", 0) != 0 && item.GetValue<int>("orisunyi", 0) == 0)
-                                       item["orisunyi"] = item.GetValue<int>("oriborrow", 0);
-                                   if (item.GetValue<int>("selfborrow", 0) == item.GetValue<int>("selflend", 0) && item.GetValue<int>("selfborrow", 0) != 0 && item.GetValue<int>("selfsunyi", 0) == 0)
-                                       item["selfsunyi"] = item.GetValue<int>("selfborrow", 0);
+                                   if (item.GetValue<decimal>("oriborrow", 0) == item.GetValue<decimal>("orilend", 0) && item.GetValue<decimal>("oriborrow", 0) != 0 && item.GetValue<decimal>("orisunyi", 0) == 0)
+                                       item["orisunyi"] = item.GetValue<decimal>("oriborrow", 0);
+                                   if (item.GetValue<decimal>("selfborrow", 0) == item.GetValue<decimal>("selflend", 0) && item.GetValue<decimal>("selfborrow", 0) != 0 && item.GetValue<decimal>("selfsunyi", 0) == 0)
+                                       item["selfsunyi"] = item.GetValue<decimal>("selfborrow", 0);
                                }
 
                                saveList.Add(item);
