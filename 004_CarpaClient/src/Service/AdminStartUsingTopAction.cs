@@ -392,7 +392,7 @@ namespace CarpaClient.Service
             try
             {
                 DateTime dt = DateTime.Parse(row["fbegin"].ToString());
-                for (int i = e.RowIndex; i < base.Form.grid.RowCount;i++ )
+                for (int i = e.RowIndex; i < base.Form.tb1grid.RowCount;i++ )
                 {
                     row = new HashObject();
                     row["fperiod"] = i + 1;
@@ -400,7 +400,7 @@ namespace CarpaClient.Service
                     {
                         row["fbegin"] = new DateTime(dt.Year, dt.Month, 1).AddDays(-1);
                         row["fend"] = new DateTime(dt.Year, dt.Month, 1).AddDays(-1);
-                        base.Form.grid.ModifyRowData(i, row, true);
+                        base.Form.tb1grid.ModifyRowData(i, row, true);
                         break;
                     }
                     row["fbegin"] = dt;
@@ -408,7 +408,7 @@ namespace CarpaClient.Service
                         row["fend"] = new DateTime(dt.Year+1, 1, 1).AddDays(-1);
                     else
                         row["fend"] = new DateTime(dt.Year, dt.Month + 1, 1).AddDays(-1);
-                    base.Form.grid.ModifyRowData(i, row, true);
+                    base.Form.tb1grid.ModifyRowData(i, row, true);
                     if (dt.Month == 12)
                         dt = new DateTime(dt.Year +1, 1, 1);
                     else
