@@ -58,11 +58,11 @@ namespace CarpaClient.Service
             this.Form.grid.Columns["aptotalend"].IsVisible = PageParams["bTypeLx"].ToString() != "1";
             this.Form.grid.Columns["ystotalend"].IsVisible = PageParams["bTypeLx"].ToString() == "1";
             this.Form.grid.Columns["yftotalend"].IsVisible = PageParams["bTypeLx"].ToString() != "1";
-            // When the user may see all partners and no parid was passed, the tree starts at the
-            // root code "00000". Otherwise it starts at the receivable or payable branch, "00001"
-            // or "00002". A non-empty parid passed in is never used here, so only the bTypeLx test
-            // decides between the two branch codes.
-            this.Form.parid.Value = (UserConfig.BtypeAll.ToString() == "1") && string.IsNullOrEmpty(PageParams["parid"].ToString()) ? "00000" : (PageParams["bTypeLx"].ToString() == "1" ? "00001" : "00002");
+            // A flat list keeps the non-empty parid passed in, the class whose children it shows.
+            // Otherwise, when the user may see all partners and no parid was passed, the tree
+            // starts at the root code "00000"; else it starts at the receivable or payable branch,
+            // "00001" or "00002", and only the bTypeLx test decides between the two branch codes.
+            this.Form.parid.Value = PageParams.GetValue<string>("ifline") == "1" && !string.IsNullOrEmpty(PageParams["parid"].ToString()) ? PageParams["parid"].ToString() : ((UserConfig.BtypeAll.ToString() == "1") && string.IsNullOrEmpty(PageParams["parid"].ToString()) ? "00000" : (PageParams["bTypeLx"].ToString() == "1" ? "00001" : "00002"));
             // An empty or missing sfullname falls back to the generic branch caption, so the label
             // is never blank.
             this.Form.stypename.Text = PageParams.GetValue<string>("sfullname", "") == "" ? "管辖分支机构" : PageParams.GetValue<string>("sfullname", "");
@@ -312,9 +312,12 @@ namespace CarpaClient.Service
         public void showdetail(object sender, EventArgs e)
         {
             UIUtils.CheckError(this.Service.IsNotSon(PageParams.GetValue<string>("stypeid")) && SysData.IfSType, "请选择具体的分支机构！");
-            // The selected row is dereferenced without a check, so this needs a selection. A row
-            // missing typeid passes an empty partner id.
+            // Nothing opens without a selected row. A row missing typeid passes an empty partner id.
             IHashObject row = this.Form.grid.SelectedRowData;
+            if (row == null)
+            {
+                return;
+            }
             var action = ObjectFactory.Create<PageAction>(typeof(ArApBaseDetailAction));
             action.PageParams["stypeid"] = PageParams["stypeid"];
             action.PageParams["sfullname"] = PageParams["sfullname"];
