@@ -50,6 +50,10 @@ namespace CarpaClient.Service
 		{
             BillNumberSelectorAction action = (BillNumberSelectorAction)e.Form.Action;
             IHashObject theRow = action.SelectedData; //选中行
+            if (theRow == null)
+            {
+                return;
+            }
 
             IHashObject curRow = this.Form.grid.SelectedRowData;
             curRow["code"] = theRow["setcodechar"];
