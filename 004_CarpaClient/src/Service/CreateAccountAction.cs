@@ -231,9 +231,9 @@ namespace CarpaClient.Service
                     // message, which stops the retry loop.
                     if (!isImport)
                     {
-                        string tempStr = string.Empty;
-                        // With a single branch tempStr stays empty, so Split gives one empty entry
-                        // and BillToArapIni is called with an empty id.
+                        string tempStr = stypeid;
+                        // With a single branch tempStr holds that branch id, so Split gives one entry
+                        // and BillToArapIni is called with that id.
                         if (stypeid.Equals(string.Empty))
                         {
                             tempStr = Service.GetAllStypeId();
