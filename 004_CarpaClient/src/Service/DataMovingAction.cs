@@ -219,9 +219,14 @@ namespace CarpaClient.Service
             int tagValue = Convert.ToInt32((sender as Button).Tag);
             // SaveData reads every row of the source grid, including the "isselected" check state.
             IList gridDataFrom = (Form.GetControl<XWGrid>("gridfrom" + tagValue) as DataGrid).SaveData();
-            // The selected target row is the destination. Nothing checks it for null before its
-            // fields are read.
+            // The selected target row is the destination, and the user is prompted when none is
+            // selected.
             IHashObject gridDataTarget = (Form.GetControl<XWGrid>("gridtarget" + tagValue) as DataGrid).SelectedRowData;
+            if (gridDataTarget == null)
+            {
+                MessageBox.Show("请选择搬移目标。");
+                return;
+            }
             // Tab 7 has extra rules. The first five characters of "typeid" must match between each
             // selected item and the target, and the target must have branchtype 0. Each typeid
             // needs at least five characters for Substring.
@@ -289,6 +294,11 @@ namespace CarpaClient.Service
             int tagValue = Convert.ToInt32((sender as Button).Tag);
             IList gridDataFrom = (Form.GetControl<XWGrid>("gridfrom" + tagValue) as DataGrid).SaveData();
             IHashObject gridDataTarget = (Form.GetControl<XWGrid>("gridtarget" + tagValue) as DataGrid).SelectedRowData;
+            if (gridDataTarget == null)
+            {
+                MessageBox.Show("请选择搬移目标。");
+                return;
+            }
             IHashObjectList selectBaseInfoList = GetSelectBaseInfo(gridDataFrom, gridDataTarget);
             if (tagValue == 7)
             {
@@ -340,9 +350,9 @@ namespace CarpaClient.Service
             XWGrid gridtarget = Form.GetControl<XWGrid>("gridtarget" + tagValue);
             XWPrevLayerButton fromBtn = Form.GetControl<XWPrevLayerButton>("fromPreBtn"+tagValue);
             XWPrevLayerButton targetBtn = Form.GetControl<XWPrevLayerButton>("targetPreBtn"+tagValue);
-            // The branch selector must hold a non-empty value, and its Value must not be null,
-            // because ToString is called on it.
-            if (!string.IsNullOrEmpty(branch.Value.ToString()))
+            // The branch selector must hold a non-null, non-empty value before the grids are
+            // refreshed.
+            if (branch.Value != null && !string.IsNullOrEmpty(branch.Value.ToString()))
             {
                 // Both grids read "branchid" from PageParams, so it is set before they refresh.
                 PageParams["branchid"] = branch.Value.ToString();
