@@ -214,14 +214,14 @@ namespace CarpaClient.Service
                 Carpa.Collections.IHashObject row = (Carpa.Collections.IHashObject)list[i];
                 if (row.GetValue<bool>("deleted", false))
                 {
-                    // This acts on gridSource even though it is the target handler, so the row
-                    // index i refers to the target list but is applied to the source grid.
-                    Form.gridSource.SetRowEnabled(i, false);
+                    // Disabled target rows are made non-interactive, so they cannot be chosen as
+                    // the target.
+                    Form.gridTarget.SetRowEnabled(i, false);
                     continue;
                 }
 
-                if ((int)row["sonnum"] > 0) Form.gridSource.SetRowHint(i, "鼠标双击‘选中’字段可以选中；鼠标双击其他字段进入下一层");
-                else Form.gridSource.SetRowHint(i, "鼠标双击可以选中");
+                if ((int)row["sonnum"] > 0) Form.gridTarget.SetRowHint(i, "鼠标双击‘选中’字段可以选中；鼠标双击其他字段进入下一层");
+                else Form.gridTarget.SetRowHint(i, "鼠标双击可以选中");
             }
         }
 
@@ -459,6 +459,7 @@ namespace CarpaClient.Service
                 UIUtils.CheckError((arrayValue != null || arrayValue.Length == 0) && (arrayValue != null && arrayValue.Length == 0), "请选择需要搬移的源节点数据！");
 
                 Carpa.Collections.IHashObject row = Form.gridTarget.SelectedRowData;
+                UIUtils.CheckError(row == null, "请选择搬移的目标节点！");
 
                 // The target must be a row selected in gridTarget. A disabled target is rejected.
                 UIUtils.CheckError(row.GetValue<bool>("deleted", false), "不能将数据搬移到【已停用】的节点！");
@@ -564,6 +565,7 @@ namespace CarpaClient.Service
                         valueList = "";
                         nameList = "";
                         usercodelist = "";
+                        ifcarrier = -1;
                     });
 
                 });
