@@ -187,14 +187,14 @@ namespace CarpaClient.Service
                 IHashObject hashObject = (IHashObject)dataList[i];
                 if (hashObject.GetValue<bool>("deleted", false))
                 {
-                    Form.gridSource.SetRowEnabled(i, false);
+                    Form.gridTarget.SetRowEnabled(i, false);
                 }
                 else
                 {
                     if ((int)hashObject["sonnum"] > 0)
-                        Form.gridSource.SetRowHint(i, "鼠标双击‘选中’字段可以选中；鼠标双击其他字段进入下一层");
+                        Form.gridTarget.SetRowHint(i, "鼠标双击‘选中’字段可以选中；鼠标双击其他字段进入下一层");
                     else
-                        Form.gridSource.SetRowHint(i, "鼠标双击可以选中");
+                        Form.gridTarget.SetRowHint(i, "鼠标双击可以选中");
                 }
             }
         }
@@ -446,6 +446,7 @@ namespace CarpaClient.Service
                 UIUtils.CheckError(selectedCount == 0, "请选择需要搬移的源节点数据！");
                 UIUtils.CheckError((!(arrayValue != null || arrayValue.Length != 0) || (arrayValue != null && arrayValue.Length == 0)),"请选择需要搬移的源节点数据！");
                 var targetRow = ((DataGrid)Form.gridTarget).SelectedRowData;
+                UIUtils.CheckError(targetRow == null, "请选择搬移的目标节点！");
 
                 UIUtils.CheckError(targetRow.GetValue<bool>("deleted", false),"不能将数据搬移到【已停用】的节点！");
                 UIUtils.CheckError((targetRow.GetValue<int>("iscombinationproduct", 0) == 1 && Form.option.Value.ToString() == "0"), "不能把其他商品搬移到组合品商品下作为组合品的子类！");
