@@ -211,15 +211,15 @@ namespace CarpaClient.Service
                 IHashObject model = (IHashObject)DataSource[i];
                 if (model.GetValue<bool>("deleted", false))
                 {
-                    base.Form.gridSource.SetRowEnabled(i, false);
+                    base.Form.gridTarget.SetRowEnabled(i, false);
 
                 }
                 else
                 {
                     if (((int)model["sonnum"]) > 0)
-                        base.Form.gridSource.SetRowHint(i, "鼠标双击‘选中’字段可以选中；鼠标双击其他字段进入下一层");
+                        base.Form.gridTarget.SetRowHint(i, "鼠标双击‘选中’字段可以选中；鼠标双击其他字段进入下一层");
                     else
-                        base.Form.gridSource.SetRowHint(i, "鼠标双击可以选中");
+                        base.Form.gridTarget.SetRowHint(i, "鼠标双击可以选中");
                 }
             }
         }
@@ -469,6 +469,7 @@ namespace CarpaClient.Service
                         UIUtils.CheckError(!(arrayValue != null || arrayValue.Length != 0) || (arrayValue != null && arrayValue.Length == 0), "请选择需要搬移的源节点数据！");
 
                         IHashObject selectedData = base.Form.gridTarget.SelectedRowData;
+                        UIUtils.CheckError(selectedData == null, "请选择搬移的目标节点！");
 
                         UIUtils.CheckError(selectedData.GetValue<bool>("deleted", false), "不能将数据搬移到【已停用】的节点！");
                         // When option is "0", entries would become children of the target. This is
