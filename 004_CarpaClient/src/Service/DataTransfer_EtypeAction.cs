@@ -204,16 +204,16 @@ namespace CarpaClient.Service
                 //如果记录为【已停用】记录则不搬移
                 if (row.GetValue<bool>("deleted", false))
                 {
-                    // The hints and disabled state are applied to gridSource even though this
-                    // handler reads its rows from the target grid.
-                    Form.gridSource.SetRowEnabled(i, false);
+                    // The hints and disabled state are applied to the target grid, whose rows this
+                    // handler reads.
+                    Form.gridTarget.SetRowEnabled(i, false);
                 }
                 else
                 {
                     if ((int)row["sonnum"] > 0)
-                        Form.gridSource.SetRowHint(i, "鼠标双击‘选中’字段可以选中；鼠标双击其他字段进入下一层");
+                        Form.gridTarget.SetRowHint(i, "鼠标双击‘选中’字段可以选中；鼠标双击其他字段进入下一层");
                     else
-                        Form.gridSource.SetRowHint(i, "鼠标双击可以选中");
+                        Form.gridTarget.SetRowHint(i, "鼠标双击可以选中");
                 }
             }
         }
@@ -447,7 +447,8 @@ namespace CarpaClient.Service
 
                     //检验目的节点是否有效
                     IHashObject row = Form.gridTarget.SelectedRowData;
-                    // The target grid's selected row is used here without a null check.
+                    // The target grid must have a selected row before it is used.
+                    UIUtils.CheckError(row == null, "请选择搬移的目标节点！");
                     UIUtils.CheckError(row.GetValue<bool>("deleted", false), "不能将数据搬移到【已停用】的节点！");
 
                     if (row.GetValue<int>("iscombinationproduct", 0) == 1 && Form.option.Value.ToString() == "0")
