@@ -155,12 +155,12 @@ namespace CarpaClient.Service {
             for (int i = 0; i < dataSouce.Count; i++) {
                 IHashObject row = (IHashObject)dataSouce[i];
                 if (row.GetValue<bool>("deleted", false)) {
-                    ((DataGrid)Form.gridSource).SetRowEnabled(i, false);
+                    ((DataGrid)Form.gridTarget).SetRowEnabled(i, false);
                 } else {
                     if ((int)row["sonnum"] > 0)
-                        ((DataGrid)Form.gridSource).SetRowHint(i, "鼠标双击‘选中’字段可以选中；鼠标双击其他字段进入下一层");
+                        ((DataGrid)Form.gridTarget).SetRowHint(i, "鼠标双击‘选中’字段可以选中；鼠标双击其他字段进入下一层");
                     else
-                        ((DataGrid)Form.gridSource).SetRowHint(i, "鼠标双击可以选中");
+                        ((DataGrid)Form.gridTarget).SetRowHint(i, "鼠标双击可以选中");
                 }
             }
         }
@@ -344,6 +344,7 @@ namespace CarpaClient.Service {
                         "请选择需要搬移的源节点数据！");
 
                     IHashObject data = ((DataGrid)Form.gridTarget).SelectedRowData;
+                    UIUtils.CheckError(data == null, "请选择搬移的目标节点！");
                     UIUtils.CheckError(data.GetValue<bool>("deleted", false), "不能将数据搬移到【已停用】的节点！");
                     UIUtils.CheckError(data.GetValue<int>("iscombinationproduct", 0) == 1 && ((Form.option.Value).ToString()) == "0", "不能把其他商品搬移到组合品商品下作为组合品的子类！");
 
@@ -412,6 +413,7 @@ namespace CarpaClient.Service {
                         ((DataGrid)Form.gridTarget).Pager.Refresh();
                         valueList = "";
                         nameList = "";
+                        ifcarrier = -1;
                     };
                     Galbenia.Windows.Common.MessageBox.Show(msg, callback);
                 }
