@@ -193,15 +193,15 @@ namespace CarpaClient.Service
                 IHashObject row = (IHashObject)data[i];
                 if (row.GetValue<bool>("deleted", false) == true)
                 {
-                    ((DataGrid)Form.gridSource).SetRowEnabled(i, false);
+                    ((DataGrid)Form.gridTarget).SetRowEnabled(i, false);
                 }
                 else
                 {
 
                     if ((int)(row["sonnum"]) > 0)
-                        ((DataGrid)Form.gridSource).SetRowHint(i, "鼠标双击‘选中’字段可以选中；鼠标双击其他字段进入下一层");
+                        ((DataGrid)Form.gridTarget).SetRowHint(i, "鼠标双击‘选中’字段可以选中；鼠标双击其他字段进入下一层");
                     else
-                        ((DataGrid)Form.gridSource).SetRowHint(i, "鼠标双击可以选中");
+                        ((DataGrid)Form.gridTarget).SetRowHint(i, "鼠标双击可以选中");
                 }
             }
         }
@@ -446,6 +446,7 @@ namespace CarpaClient.Service
                                        UIUtils.CheckError(selectedCount == 0, "请选择需要搬移的源节点数据！");
                                        UIUtils.CheckError(arrayValue == null || arrayValue.Length == 0, "请选择需要搬移的源节点数据！");
                                        IHashObject target = ((DataGrid)Form.gridTarget).SelectedRowData;
+                                       UIUtils.CheckError(target == null, "请选择搬移的目标节点！");
                                        UIUtils.CheckError(target.GetValue<bool>("deleted", false), "不能将数据搬移到【已停用】的节点！");
                                        UIUtils.CheckError(target.GetValue<int>("iscombinationproduct", 0) == 1 && ((EditControl)Form.option).Value.ToString() == "0", "不能把其他商品搬移到组合品商品下作为组合品的子类！");
                                        if (((IDictionary<string, object>)PageParams)["t"].ToString() == "3")
@@ -542,10 +543,12 @@ namespace CarpaClient.Service
                             }
                         });
                         ((DataGrid)Form.gridTarget).Pager.Refresh();
-                        // The selection is reset after a successful move; usercodelist and
-                        // ifcarrier are left unchanged here.
+                        // The selection is reset after a successful move, including usercodelist
+                        // and ifcarrier.
                         valueList = "";
                         nameList = "";
+                        usercodelist = "";
+                        ifcarrier = -1;
                     });
                 }
             });
