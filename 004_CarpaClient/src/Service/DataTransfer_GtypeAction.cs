@@ -201,14 +201,14 @@ namespace CarpaClient.Service
                 IHashObject row = (IHashObject)dataList[i];
                 if (row.GetValue<bool>("deleted", false))
                 {
-                    this.Form.gridSource.SetRowEnabled(i, false);
+                    this.Form.gridTarget.SetRowEnabled(i, false);
                 }
                 else
                 {
                     if ((int)row["sonnum"] > 0)
-                        this.Form.gridSource.SetRowHint(i, "鼠标双击‘选中’字段可以选中；鼠标双击其他字段进入下一层");
+                        this.Form.gridTarget.SetRowHint(i, "鼠标双击‘选中’字段可以选中；鼠标双击其他字段进入下一层");
                     else
-                        this.Form.gridSource.SetRowHint(i, "鼠标双击可以选中");
+                        this.Form.gridTarget.SetRowHint(i, "鼠标双击可以选中");
                 }
             }
         }
@@ -416,6 +416,7 @@ namespace CarpaClient.Service
                 UIUtils.CheckError(selectedCount == 0, "请选择需要搬移的源节点数据！");
                 UIUtils.CheckError(!((arrayValue != null ) || (arrayValue.Length != 0)) || (arrayValue != null) && (arrayValue.Length == 0), "请选择需要搬移的源节点数据！");
                 IHashObject targetRow = this.Form.gridTarget.SelectedRowData;
+                UIUtils.CheckError(targetRow == null, "请选择搬移的目标节点！");
                 UIUtils.CheckError(targetRow.GetValue<bool>("deleted",false),"不能将数据搬移到【已停用】的节点！");
                 UIUtils.CheckError(targetRow.GetValue<int>("iscombinationproduct", 0)==1 && Form.option.Value.ToString() == "0","不能把其他商品搬移到组合品商品下作为组合品的子类！");
                 
@@ -499,6 +500,8 @@ namespace CarpaClient.Service
                             this.Form.gridTarget.Pager.Refresh();
                             valueList = "";
                             nameList = "";
+                            usercodelist = "";
+                            ifcarrier = -1;
                         });
                 }
             });
