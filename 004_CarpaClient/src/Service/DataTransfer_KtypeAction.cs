@@ -120,8 +120,7 @@ namespace CarpaClient.Service
 			}
 		}
 		/// <summary>
-		/// This binds after the target grid but disables and hints rows in gridSource, by the same
-		/// row index i.
+		/// This binds after the target grid and disables and hints its rows, by row index i.
 		/// </summary>
 		public void bindAfterTarget(object sender, EventArgs e)
 		{
@@ -132,12 +131,12 @@ namespace CarpaClient.Service
 				IHashObject data_i = (IHashObject)data[i];
 				if (data_i.GetValue<bool>("deleted", false))
 				{
-					Form.gridSource.SetRowEnabled(i, false);
+					Form.gridTarget.SetRowEnabled(i, false);
 					continue;
 				}
 				if (Convert.ToInt32(data_i["sonnum"]) > 0)
-					Form.gridSource.SetRowHint(i, "鼠标双击‘选中’字段可以选中；鼠标双击其他字段进入下一层");
-				else Form.gridSource.SetRowHint(i, "鼠标双击可以选中");
+					Form.gridTarget.SetRowHint(i, "鼠标双击‘选中’字段可以选中；鼠标双击其他字段进入下一层");
+				else Form.gridTarget.SetRowHint(i, "鼠标双击可以选中");
 			}
 		}
 
@@ -363,6 +362,7 @@ namespace CarpaClient.Service
 
 				 IHashObject data;
 				 IHashObject row = Form.gridTarget.SelectedRowData;
+				 UIUtils.CheckError(row == null, "请选择搬移的目标节点！");
 				 UIUtils.CheckError(row.GetValue<bool>("deleted", false), "不能将数据搬移到【已停用】的节点！");
 				 UIUtils.CheckError(row.GetValue<int>("iscombinationproduct", 0) == 1
 					 && Convert.ToString(Form.option.Value).ToString() == "0", "不能把其他商品搬移到组合品商品下作为组合品的子类！");
@@ -459,6 +459,7 @@ namespace CarpaClient.Service
 				   valueList = "";
 				   nameList = "";
 				   usercodelist = "";
+				   ifcarrier = -1;
 			   });
 			});
 		}
