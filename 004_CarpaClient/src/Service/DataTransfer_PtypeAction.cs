@@ -170,15 +170,15 @@ namespace CarpaClient.Service
                 //删除的双击选中为禁用状态
                 if (ihash.GetValue<bool>("deleted", false))
                 {
-                    Form.gridSource.SetRowEnabled(i, false);
+                    Form.gridTarget.SetRowEnabled(i, false);
                 }
                 else
                 {
                     //非叶子节点
                     if ((int)ihash["sonnum"] > 0)
-                        Form.gridSource.SetRowHint(i, "鼠标双击‘选中’字段可以选中；鼠标双击其他字段进入下一层");
+                        Form.gridTarget.SetRowHint(i, "鼠标双击‘选中’字段可以选中；鼠标双击其他字段进入下一层");
                     else
-                        Form.gridSource.SetRowHint(i, "鼠标双击可以选中");
+                        Form.gridTarget.SetRowHint(i, "鼠标双击可以选中");
                 }
             }
         }
@@ -405,6 +405,7 @@ namespace CarpaClient.Service
                UIUtils.CheckError(selectedCount == 0,"请选择需要搬移的源节点数据！");
                UIUtils.CheckError(arrayValue == null && arrayValue.Length == 0 || (arrayValue != null && arrayValue.Length == 0),"请选择需要搬移的源节点数据！");
                IHashObject row = Form.gridTarget.SelectedRowData;
+               UIUtils.CheckError(row == null, "请选择搬移的目标节点！");
                UIUtils.CheckError(row.GetValue<bool>("deleted", false), "不能将数据搬移到【已停用】的节点！");
                UIUtils.CheckError(row.GetValue<int>("iscombinationproduct", 0) == 1 && Form.option.Value.ToString() == "0", "不能把其他商品搬移到组合品商品下作为组合品的子类！");
                if (((PageParams as IHashObject)["t"].ToString()) == "3")
@@ -485,6 +486,7 @@ namespace CarpaClient.Service
                            Form.gridTarget.Pager.Refresh();
                            valueList = "";
                            nameList = "";
+                           ifcarrier = -1;
                        });
                    }
                }
