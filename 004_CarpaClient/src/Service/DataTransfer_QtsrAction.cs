@@ -155,13 +155,12 @@ namespace CarpaClient.Service
                 IHashObject row = dataSource[i] as IHashObject;
                 if (row.GetValue<Boolean>("deleted", false))
                 {
-                    // Disabling and hints are applied to gridSource by row index, even though this
-                    // handler binds the target grid.
-                    Form.gridSource.SetRowEnabled(i, false);
+                    // Disabling and hints are applied to gridTarget by row index.
+                    Form.gridTarget.SetRowEnabled(i, false);
                 }
                 else
                 {
-                    if ((int)row["sonnum"] > 0) ((Galbenia.Windows.Controls.DataGrid)Form.gridSource).SetRowHint(i, "鼠标双击‘选中’字段可以选中；鼠标双击其他字段进入下一层"); else ((Galbenia.Windows.Controls.DataGrid)Form.gridSource).SetRowHint(i, "鼠标双击可以选中");
+                    if ((int)row["sonnum"] > 0) ((Galbenia.Windows.Controls.DataGrid)Form.gridTarget).SetRowHint(i, "鼠标双击‘选中’字段可以选中；鼠标双击其他字段进入下一层"); else ((Galbenia.Windows.Controls.DataGrid)Form.gridTarget).SetRowHint(i, "鼠标双击可以选中");
                 }
             }
         }
@@ -369,6 +368,7 @@ namespace CarpaClient.Service
                     UIUtils.CheckError(selectedCount == 0, "请选择需要搬移的源节点数据！");
                     UIUtils.CheckError(!(arrayValue != null || arrayValue.Length != 0) || arrayValue != null && arrayValue.Length == 0, "请选择需要搬移的源节点数据！");
                     IHashObject node = ((Galbenia.Windows.Controls.DataGrid)Form.gridTarget).SelectedRowData;
+                    UIUtils.CheckError(node == null, "请选择搬移的目标节点！");
                     UIUtils.CheckError(node.GetValue<Boolean>("deleted", false), "不能将数据搬移到【已停用】的节点！");
                     UIUtils.CheckError(node.GetValue<Int32>("iscombinationproduct", 0) == 1 && ((Galbenia.Windows.Controls.EditControl)Form.option).Value.ToString() == "0", "不能把其他商品搬移到组合品商品下作为组合品的子类！");
                     if ((PageParams["t"].ToString() == "3"))
@@ -450,10 +450,11 @@ namespace CarpaClient.Service
                             }
                         });
                         ((Galbenia.Windows.Controls.DataGrid)Form.gridTarget).Pager.Refresh();
-                        // Only the id and name lists are cleared. usercodelist and ifcarrier keep
-                        // their old values.
+                        // The id, name and code lists and the carrier lock are cleared.
                         valueList = "";
                         nameList = "";
+                        usercodelist = "";
+                        ifcarrier = -1;
                     });
                 }
             });
