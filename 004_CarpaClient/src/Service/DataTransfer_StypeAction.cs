@@ -162,12 +162,12 @@ namespace CarpaClient.Service
 
                 if (tmpRow.GetValue<bool>("deleted", false))
                 {
-                    this.Form.gridSource.SetRowEnabled(i, false);
+                    this.Form.gridTarget.SetRowEnabled(i, false);
                 }
                 else
                 {
-                    if ((int)tmpRow["sonnum"] > 0) this.Form.gridSource.SetRowHint(i, "鼠标双击‘选中’字段可以选中；鼠标双击其他字段进入下一层");
-                    else this.Form.gridSource.SetRowHint(i, "鼠标双击可以选中");
+                    if ((int)tmpRow["sonnum"] > 0) this.Form.gridTarget.SetRowHint(i, "鼠标双击‘选中’字段可以选中；鼠标双击其他字段进入下一层");
+                    else this.Form.gridTarget.SetRowHint(i, "鼠标双击可以选中");
                 }
             }
         }
@@ -384,6 +384,7 @@ namespace CarpaClient.Service
                 UIUtils.CheckError(!(arrayValue != null || arrayValue.Length != 0) || arrayValue != null && arrayValue.Length == 0, "请选择需要搬移的源节点数据！");
                 #region
                 IHashObject tgtRow = this.Form.gridTarget.SelectedRowData;
+                UIUtils.CheckError(tgtRow == null, "请选择搬移的目标节点！");
                 // 数据无效
                 UIUtils.CheckError(tgtRow.GetValue<bool>("deleted", false), "不能将数据搬移到【已停用】的节点！");
                 UIUtils.CheckError(tgtRow.GetValue<int>("iscombinationproduct", 0) == 1 && this.Form.option.Value.ToString() == "0", "不能把其他商品搬移到组合品商品下作为组合品的子类！");
