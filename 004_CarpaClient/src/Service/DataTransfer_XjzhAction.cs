@@ -138,11 +138,11 @@ namespace CarpaClient.Service
 				IHashObject obj = (IHashObject)dataList[i];
 				if (obj.GetValue<bool>("deleted", false))
 				{
-					((DataGrid)Form.gridSource).SetRowEnabled(i, false);
+					((DataGrid)Form.gridTarget).SetRowEnabled(i, false);
 					continue;
 				}
-				if ((Int32)(obj["sonnum"]) > 0) ((DataGrid)Form.gridSource).SetRowHint(i, "鼠标双击‘选中’字段可以选中；鼠标双击其他字段进入下一层");
-				else ((DataGrid)Form.gridSource).SetRowHint(i, "鼠标双击可以选中");
+				if ((Int32)(obj["sonnum"]) > 0) ((DataGrid)Form.gridTarget).SetRowHint(i, "鼠标双击‘选中’字段可以选中；鼠标双击其他字段进入下一层");
+				else ((DataGrid)Form.gridTarget).SetRowHint(i, "鼠标双击可以选中");
 			}
 		}
 		//选择页面
@@ -354,6 +354,7 @@ namespace CarpaClient.Service
 
 
 				IHashObject row = ((DataGrid)Form.gridTarget).SelectedRowData;
+				UIUtils.CheckError(row == null, "请选择搬移的目标节点！");
 
 				UIUtils.CheckError(row.GetValue<bool>("deleted", false), "不能将数据搬移到【已停用】的节点！");
 				// Products may only sit beside a combination product, not under it.
@@ -442,10 +443,12 @@ namespace CarpaClient.Service
 							}
 						});
 						((DataGrid)Form.gridTarget).Pager.Refresh();
-						// The selection is cleared after a successful move; usercodelist and
-						// ifcarrier are left as they are.
+						// The selection is cleared after a successful move, together with
+						// usercodelist and ifcarrier.
 						valueList = "";
 						nameList = "";
+						usercodelist = "";
+						ifcarrier = -1;
 
 					});
 				}
