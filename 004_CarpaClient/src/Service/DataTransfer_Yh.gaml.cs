@@ -203,14 +203,14 @@ namespace CarpaClient.Service
                 row = (IHashObject)ilist[i];
                 if (row.GetValue<bool>("deleted", false))
                 {
-                    Form.gridSource.SetRowEnabled(i, false);
+                    Form.gridTarget.SetRowEnabled(i, false);
                     continue;
                 }
 
                 if ((int)row["sonnum"] > 0)
-                    Form.gridSource.SetRowHint(i, "鼠标双击‘选中’字段可以选中；鼠标双击其他字段进入下一层");
+                    Form.gridTarget.SetRowHint(i, "鼠标双击‘选中’字段可以选中；鼠标双击其他字段进入下一层");
                 else
-                    Form.gridSource.SetRowHint(i, "鼠标双击可以选中");
+                    Form.gridTarget.SetRowHint(i, "鼠标双击可以选中");
             }
         }
 
@@ -439,6 +439,7 @@ namespace CarpaClient.Service
                 if (!string.IsNullOrEmpty(result.GetValue<string>("imMsg", string.Empty)))
                 {
                     MessageBox.Show(result.GetValue<string>("imMsg", string.Empty));
+                    valueList = string.Join(",", arrayValue);
                     return;
                 }
 
@@ -456,6 +457,7 @@ namespace CarpaClient.Service
                 UIUtils.CheckError((!(arrayValue != null || arrayValue.Length != 0) || (arrayValue != null && arrayValue.Length == 0)), "请选择需要搬移的源节点数据！");
                 //*********************** check target
                 IHashObject row = Form.gridTarget.SelectedRowData;
+                UIUtils.CheckError(row == null, "请选择搬移的目标节点！");
                 UIUtils.CheckError(row.GetValue<bool>("deleted", false), "不能将数据搬移到【已停用】的节点！");
                 // Option "0" is child placement. Only that option is refused for
                 // combination-product targets, while sibling placement still goes through.
@@ -553,6 +555,7 @@ namespace CarpaClient.Service
                         valueList = "";
                         nameList = "";
                         usercodelist = "";
+                        ifcarrier = -1;
                     });
                 }
             });
