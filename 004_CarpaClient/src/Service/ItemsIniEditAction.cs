@@ -89,7 +89,7 @@ namespace CarpaClient.Service
             IHashObject currentRow = Form.grid.SelectedRowData;
             foreach (IHashObject currentcy in currencyList)
             {
-                if (currentRow["cid"] == currentcy["cid"])
+                if (Convert.ToString(currentRow["cid"]) == Convert.ToString(currentcy["cid"]))
                 {
                     currentRow["rate"] = currentcy["rate"];
                     currentRow["basistype"] = currentcy["basistype"];
