@@ -78,15 +78,15 @@ namespace CarpaClient.Service
             // text is empty or cannot be parsed, Convert throws before any of the checks below
             // run.
             DateTime startDate = Convert.ToDateTime(base.Form.startDate.Text);
-            DateTime endDate = (DateTime)base.Form.endDate.Value;
 
             // These input checks run only when branches are not opened separately.
             if (!SysData.StypeIndependentOpen)
             {
                 UIUtils.CheckError(monthName == "", "请输入月结存名称！");
                 UIUtils.CheckError(base.Form.endDate.Value == null || base.Form.endDate.Value.ToString() == "", "请输入本月截止日期！");
-                UIUtils.CheckError(endDate < startDate, "本月截止日期不能小于本月开始日期！");
+                UIUtils.CheckError((DateTime)base.Form.endDate.Value < startDate, "本月截止日期不能小于本月开始日期！");
             }
+            DateTime endDate = (DateTime)base.Form.endDate.Value;
 
             MessageBoxConfirm.ConfirmOk("您确定开始月结存吗？", delegate()
             {
