@@ -20,12 +20,12 @@ namespace CarpaClient.Service {
 	public class MultiLevelRangeSettingsAction : 
 			PageAction<MultiLevelRangeSettingsForm, MultiLevelRangeSettingsServiceProxy> {
 		/// <summary>
-		/// These fields are static, so a second open instance overwrites the operator and role flag
-		/// used by the first.
+		/// These fields belong to each open instance, so every page keeps its own operator and role
+		/// flag.
 		/// </summary>
-		private static IHashObject userMultiLimit = new HashObject();
-		private static bool isUserGroupLimit = false;
-        private static string etypeID = string.Empty;
+		private IHashObject userMultiLimit = new HashObject();
+		private bool isUserGroupLimit = false;
+        private string etypeID = string.Empty;
 
         /// <summary>
         /// Ordered to match tab indexes; baseName and the strflag array in SetmodifyRange must keep
