@@ -166,7 +166,7 @@
   <Button Name="__button131" Text="单据详细选项卡-具体单据事件" />
   <Button Name="__button132" Text="单据详细选项卡-具体单据事件" />
   <TabPage Name="bill_Buy1" />
-  <Button Name="buyOrderBillBtn1" Text="单据选项卡-具体单据事件" />
+  <Button Name="buyOrderBillBtn1" Text="单据详细选项卡-具体单据事件" />
   <Button Name="__button133" Text="单据详细选项卡-具体单据事件" />
   <Button Name="__button134" Text="单据详细选项卡-具体单据事件" />
   <Button Name="__button135" Text="单据详细选项卡-具体单据事件" />

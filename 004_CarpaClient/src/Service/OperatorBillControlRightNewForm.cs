@@ -583,8 +583,8 @@ namespace CarpaClient.Service
             // nothing.
             __卍billHeadGrid卍multiSelectColumn1.Change += new System.EventHandler<Galbenia.Windows.Controls.ColumnChangeEventArgs>(__动态绑定Action.doHeadChange);
             this.ddldetail.Change += new System.EventHandler(__动态绑定Action.selectCategory);
-            // The detail-page category buttons share changeBillDetail, apart from buyOrderBillBtn1
-            // at 545. Adding a button here means subscribing it to the handler for its own page.
+            // The detail-page category buttons all share changeBillDetail, buyOrderBillBtn1
+            // included. Adding a button here means subscribing it to the handler for its own page.
             this.selloutBillBtn1.Click += new System.EventHandler(__动态绑定Action.changeBillDetail);
             __button113.Click += new System.EventHandler(__动态绑定Action.changeBillDetail);
             __button114.Click += new System.EventHandler(__动态绑定Action.changeBillDetail);
@@ -606,9 +606,9 @@ namespace CarpaClient.Service
             __button130.Click += new System.EventHandler(__动态绑定Action.changeBillDetail);
             __button131.Click += new System.EventHandler(__动态绑定Action.changeBillDetail);
             __button132.Click += new System.EventHandler(__动态绑定Action.changeBillDetail);
-            // buyOrderBillBtn1 sits on the detail page but is subscribed to changeBill, the
-            // handler used by the head page.
-            this.buyOrderBillBtn1.Click += new System.EventHandler(__动态绑定Action.changeBill);
+            // buyOrderBillBtn1 sits on the detail page and is subscribed to changeBillDetail, like
+            // the other detail-page category buttons.
+            this.buyOrderBillBtn1.Click += new System.EventHandler(__动态绑定Action.changeBillDetail);
             __button133.Click += new System.EventHandler(__动态绑定Action.changeBillDetail);
             __button134.Click += new System.EventHandler(__动态绑定Action.changeBillDetail);
             __button135.Click += new System.EventHandler(__动态绑定Action.changeBillDetail);
