@@ -181,8 +181,8 @@ namespace CarpaClient.Repair
             _HashObject.Add(ConfigKeyData.AllowNegativeStock, SysData.AllowNegativeStock);
             _HashObject.Add(ConfigKeyData.mngSerial, UserConfig.mngSerial);
             _HashObject.Add(ConfigKeyData.serialRelation, UserConfig.serialRelation);
-            _HashObject.Add(ConfigKeyData.PriceRound, DigitConfig.GetRountDigit(DigitType.Qty));
-            _HashObject.Add(ConfigKeyData.QtyRound, DigitConfig.GetRountDigit(DigitType.Price));
+            _HashObject.Add(ConfigKeyData.PriceRound, DigitConfig.GetRountDigit(DigitType.Price));
+            _HashObject.Add(ConfigKeyData.QtyRound, DigitConfig.GetRountDigit(DigitType.Qty));
             _HashObject.Add(ConfigKeyData.IsInvoice, SysData.IsInvoice);
             _HashObject.Add(ConfigKeyData.IsProduceDate, UserConfig.IfUseProduceDate);
             _HashObject.Add(ConfigKeyData.IsValidDate, UserConfig.IfUseValidDate);

@@ -302,10 +302,10 @@ namespace CarpaClient.Service
             _HashObject.Add(ConfigKeyData.AllowNegativeStock, SysData.AllowNegativeStock);
             _HashObject.Add(ConfigKeyData.mngSerial, UserConfig.mngSerial);
             _HashObject.Add(ConfigKeyData.serialRelation, UserConfig.serialRelation);
-            // The price rounding key receives the Qty digit setting and the quantity key receives
-            // the Price setting.
-            _HashObject.Add(ConfigKeyData.PriceRound, DigitConfig.GetRountDigit(DigitType.Qty));
-            _HashObject.Add(ConfigKeyData.QtyRound, DigitConfig.GetRountDigit(DigitType.Price));
+            // The price rounding key receives the Price digit setting and the quantity key receives
+            // the Qty setting.
+            _HashObject.Add(ConfigKeyData.PriceRound, DigitConfig.GetRountDigit(DigitType.Price));
+            _HashObject.Add(ConfigKeyData.QtyRound, DigitConfig.GetRountDigit(DigitType.Qty));
             _HashObject.Add(ConfigKeyData.IsInvoice, SysData.IsInvoice);
             _HashObject.Add(ConfigKeyData.IsProduceDate, UserConfig.IfUseProduceDate);//是否启用生产批号
             _HashObject.Add(ConfigKeyData.IsValidDate, UserConfig.IfUseValidDate);//是否启用有效期

@@ -242,8 +242,8 @@ namespace CarpaClient.Service
             config.Add(ConfigKeyData.AllowNegativeStock, SysData.AllowNegativeStock);
             config.Add(ConfigKeyData.mngSerial, UserConfig.mngSerial);
             config.Add(ConfigKeyData.serialRelation, UserConfig.serialRelation);
-            config.Add(ConfigKeyData.PriceRound, DigitConfig.GetRountDigit(DigitType.Qty));
-            config.Add(ConfigKeyData.QtyRound, DigitConfig.GetRountDigit(DigitType.Price));
+            config.Add(ConfigKeyData.PriceRound, DigitConfig.GetRountDigit(DigitType.Price));
+            config.Add(ConfigKeyData.QtyRound, DigitConfig.GetRountDigit(DigitType.Qty));
             config.Add(ConfigKeyData.IsInvoice, SysData.IsInvoice);
             config.Add(ConfigKeyData.IsProduceDate, UserConfig.IfUseProduceDate);
             config.Add(ConfigKeyData.IsValidDate, UserConfig.IfUseValidDate);
