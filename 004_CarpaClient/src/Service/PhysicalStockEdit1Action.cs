@@ -64,8 +64,10 @@ namespace CarpaClient.Service
 			{
 				string psTypeID = this.Form.ptypeId.Value.ToString();
 				decimal rate = this.Service.GetFolatRate(psTypeID);
-				// Throws if the quantity box is empty or not a number.
-				decimal pTypeQty = decimal.Parse(((EditBase)Form.Ptypqty).Text);//编辑框数量  
+				// Nothing is calculated if the quantity box is empty or not a number.
+				decimal pTypeQty;//编辑框数量
+				if (!decimal.TryParse(((EditBase)Form.Ptypqty).Text, out pTypeQty))
+					return;
 				this.Form.nqty.Text = (rate * (pTypeQty)).toString();
 			}
 		}
