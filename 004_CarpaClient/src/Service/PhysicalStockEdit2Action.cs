@@ -358,7 +358,7 @@ namespace CarpaClient.Service
             // The row used is the selected one, while the write-back goes to e.RowIndex.
             if (!DateTime.TryParse(vRow.GetValue<string>("producedate", string.Empty), out tempDate))
                 return;
-            var vResult = Service.GetValidDays(PageParams.GetValue<string>("ktypeid"));
+            var vResult = Service.GetValidDays(PageParams.GetValue<string>("typeid"));
             if (vResult == null)
                 return;
             // A zero shelf life means no automatic expiry date; a missing or non-numeric value
@@ -386,7 +386,7 @@ namespace CarpaClient.Service
             // date; the production date parse only checks it is present.
             if (!DateTime.TryParse(vRow.GetValue<string>("validdate", string.Empty), out tempDate))
                 return;
-            var vResult = Service.GetValidDays(PageParams.GetValue<string>("ktypeid"));
+            var vResult = Service.GetValidDays(PageParams.GetValue<string>("typeid"));
             if (vResult == null)
                 return;
             var usefullifeday = int.Parse(vResult.GetValue<string>("usefullifeday", string.Empty));
