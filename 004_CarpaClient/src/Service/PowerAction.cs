@@ -197,7 +197,9 @@ namespace CarpaClient.Service
 			var item = Form.grid.SelectedRowData;
 			if (item == null) return;
 
-			IHashObject data = (IHashObject)(sender as TreeView).SelectedNode.Data;
+			TreeNode selectedNode = (sender as TreeView).SelectedNode;
+			if (selectedNode == null) return;
+			IHashObject data = (IHashObject)selectedNode.Data;
 			if (data == null) return;
 
 
@@ -234,9 +236,6 @@ namespace CarpaClient.Service
 				selectAll--;
 				return;
 			}
-			// Arms the handshake with DoTreeNodeIsCheckedChanged for the IsChecked assignment
-			// below.
-			flag = 1;
 			var data1 = Form.grid1.SelectedRowData; 
 			if (data1 == null) return;
 			var item = Form.grid.SelectedRowData;
@@ -328,9 +327,13 @@ namespace CarpaClient.Service
 								}
 							}
 						}
-						// Sets the tree node checked after the save; flag (set above) stops that
-						// from posting another update.
-						newNode.IsChecked = true;
+						// Sets the tree node checked after the save; flag arms the handshake with
+						// DoTreeNodeIsCheckedChanged so that it does not post another update.
+						if (newNode.IsChecked != true)
+						{
+							flag = 1;
+							newNode.IsChecked = true;
+						}
 					}
 				});
 			}
