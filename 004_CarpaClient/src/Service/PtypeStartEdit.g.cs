@@ -118,7 +118,7 @@ namespace CarpaClient.Service {
                             || (price != ((decimal)(0)))) 
                             || (total != ((decimal)(0)))), "数量或单价或金额无效！");
             }
-            if ((base.Form.tbstock.IsVisible && (this.stockagestock > 0))) {
+            if (base.Form.tbstock.IsVisible) {
                 System.Collections.IList list = (args["detailstock"] as System.Collections.IList);
                 Galbenia.Windows.Common.UIUtils.CheckError((((System.Collections.ICollection)(list)).Count < this.stockagestock), "仓库库龄不能删除数据");
                 foreach (object obj in (list as System.Collections.IEnumerable)) {
@@ -129,7 +129,7 @@ namespace CarpaClient.Service {
                     Galbenia.Windows.Common.UIUtils.CheckError(((System.Convert.ToDateTime(instockdate) - System.DateTime.Now).TotalDays > 0), string.Format("仓库库龄第【{0}】行入库日期不能大于当前服务器日期", index));
                 }
             }
-            if ((base.Form.tbstype.IsVisible && (this.stockagestype > 0))) {
+            if (base.Form.tbstype.IsVisible) {
                 System.Collections.IList list = (args["detailstype"] as System.Collections.IList);
                 Galbenia.Windows.Common.UIUtils.CheckError((((System.Collections.ICollection)(list)).Count < this.stockagestype), "分支机构库龄不能删除数据");
                 foreach (object obj in (list as System.Collections.IEnumerable)) {
@@ -140,7 +140,7 @@ namespace CarpaClient.Service {
                     Galbenia.Windows.Common.UIUtils.CheckError(((System.Convert.ToDateTime(instockdate) - System.DateTime.Now).TotalDays > 0), string.Format("分支机构库龄第【{0}】行入库日期不能大于当前服务器日期", index));
                 }
             }
-            if ((base.Form.tbgroup.IsVisible && (this.stockagegroup > 0))) {
+            if (base.Form.tbgroup.IsVisible) {
                 System.Collections.IList list = (args["detailgroup"] as System.Collections.IList);
                 Galbenia.Windows.Common.UIUtils.CheckError((((System.Collections.ICollection)(list)).Count < this.stockagegroup), "集团库龄不能删除数据");
                 foreach (object obj in (list as System.Collections.IEnumerable)) {
@@ -152,7 +152,8 @@ namespace CarpaClient.Service {
                 }
             }
             decimal rate = (((object)((Galbenia.Windows.Controls.EditControl)base.Form.ddlRate).Value == null) ? ((decimal)(1)) : decimal.Parse(((object)((Galbenia.Windows.Controls.EditControl)base.Form.ddlRate).Value).ToString()));
-            args["unitsid"] = (base.Form.ddlRate.SelectedItem as Carpa.Collections.IHashObject).GetValue<int>("unitsid", 0);
+            Carpa.Collections.IHashObject unitItem = (base.Form.ddlRate.SelectedItem as Carpa.Collections.IHashObject);
+            args["unitsid"] = ((unitItem == null) ? 0 : unitItem.GetValue<int>("unitsid", 0));
             base.Service.SaveDate(args, rate, ((Carpa.Net.WebServiceSucceedEventHandler<bool>)(this.OnSaveSucceed)));
         }
         public void doTotalChange(object sender, System.EventArgs e) {
