@@ -202,7 +202,7 @@ namespace CarpaClient.Service {
 
 
             //仓库库龄
-            if (Form.tbstock.IsVisible && stockagestock > 0) {
+            if (Form.tbstock.IsVisible) {
                 var list1 = data["detailstock"] as IList;
                 // Stock-age rows may be added or edited but not removed. Every row needs an
                 // in-stock date that is not later than now.
@@ -216,7 +216,7 @@ namespace CarpaClient.Service {
             }
 
             //分支机构库龄
-            if (Form.tbstype.IsVisible && stockagestype > 0) {
+            if (Form.tbstype.IsVisible) {
                 var list2 = data["detailstype"] as IList;
                 UIUtils.CheckError(list2.Count < stockagestype, "分支机构库龄不能删除数据");
                 foreach (HashObject itemk in list2) {
@@ -228,7 +228,7 @@ namespace CarpaClient.Service {
             }
 
             //集团库龄
-            if (Form.tbgroup.IsVisible && stockagegroup > 0) {
+            if (Form.tbgroup.IsVisible) {
                 var list3 = data["detailgroup"] as IList;
                 UIUtils.CheckError(list3.Count < stockagegroup, "集团库龄不能删除数据");
                 foreach (HashObject itemk in list3) {
@@ -302,9 +302,11 @@ namespace CarpaClient.Service {
                     for (int i = 0; i < item.Count; i++) {
                         var rowdata = this.Form.grid.GetRowData(i);
                         if (string.IsNullOrEmpty(rowdata.GetValue<string>("price")) && string.IsNullOrEmpty(rowdata.GetValue<string>("qty"))) rowdata["total"] = null; else {
-                            decimal qty = (decimal.Parse(rowdata.GetValue<string>("qty").ToString()) * rate1 / rate).ToQty();
-                            rowdata["price"] = (rowdata.GetValue<decimal>("total", 0) / qty).ToPrice();
-                            rowdata["qty"] = qty;
+                            if (!string.IsNullOrEmpty(rowdata.GetValue<string>("qty"))) {
+                                decimal qty = (decimal.Parse(rowdata.GetValue<string>("qty").ToString()) * rate1 / rate).ToQty();
+                                if (qty != 0) rowdata["price"] = (rowdata.GetValue<decimal>("total", 0) / qty).ToPrice();
+                                rowdata["qty"] = qty;
+                            }
                         }
                         this.Form.grid.ModifyRowData(i, rowdata, true);
                     }

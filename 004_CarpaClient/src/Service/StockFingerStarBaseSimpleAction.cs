@@ -435,9 +435,9 @@ namespace CarpaClient.Service
             }
 
 
-            // Stock-age grids are checked only when the bill loaded rows for them; deleting loaded
-            // rows is refused.
-            if (form.tbstock.IsVisible && (stockagestock > 0))
+            // Stock-age grids are checked whenever their tab is shown; deleting loaded rows is
+            // refused.
+            if (form.tbstock.IsVisible)
             {
                 var dt = (data["detailstock"] as System.Collections.IList);
 
@@ -455,7 +455,7 @@ namespace CarpaClient.Service
                 }
             }
 
-            if (form.tbstype.IsVisible && (stockagestype > 0))
+            if (form.tbstype.IsVisible)
             {
                 var dt = (data["detailstype"] as System.Collections.IList);
 
@@ -471,7 +471,7 @@ namespace CarpaClient.Service
                 }
             }
 
-            if (form.tbgroup.IsVisible && (stockagegroup > 0))
+            if (form.tbgroup.IsVisible)
             {
                 var dt = (data["detailgroup"] as System.Collections.IList);
 
