@@ -154,7 +154,7 @@ namespace CarpaClient.Service
             {
                 IHashObject bill = ServerContext["bill"] as IHashObject;
                 // Without a bill the stock-age tabs keep their default visibility, and the counts
-                // stay 0, so their save checks never run.
+                // stay 0, so their no-delete checks never refuse.
                 if (bill == null) return;
                 if (bill["detailstock"] == null)
                     Form.tbstock.IsVisible = false;
@@ -249,13 +249,13 @@ namespace CarpaClient.Service
                 {
                     IHashObject currRow = (IHashObject)item;
                     int rowIndex = currRow.GetValue<int>("__rowIndex") + 1;
-                    int lockNumber = 0;
+                    decimal lockNumber = 0;
 
                     // A missing or blank lock number counts as 0, so such a row has no floor on
                     // its quantity.
                     if (currRow.ContainsKey("locknumber") && !string.IsNullOrEmpty(currRow.GetValue<string>("locknumber", string.Empty)))
                     {
-                        lockNumber = currRow.GetValue<int>("locknumber", 0);
+                        lockNumber = currRow.GetValue<decimal>("locknumber", 0);
                     }
                     UIUtils.CheckError(mngcargospace && (string.IsNullOrEmpty(currRow.GetValue<string>("cargoid")) || currRow.GetValue<string>("cargoid") == "0"), string.Format(msg + "货位", rowIndex));
                     if (mngcargospace)
@@ -327,7 +327,7 @@ namespace CarpaClient.Service
                 }
             }
 
-            if (Form.tbstock.IsVisible && stockagestock > 0)
+            if (Form.tbstock.IsVisible)
             {
                 IList list = ho["detailstock"] as IList;
                 // A stock-age list may gain rows but never lose the ones loaded with the bill.
@@ -344,7 +344,7 @@ namespace CarpaClient.Service
                 }
             }
 
-            if (Form.tbstype.IsVisible && stockagestype > 0)
+            if (Form.tbstype.IsVisible)
             {
                 IList list = ho["detailstype"] as IList;
                 UIUtils.CheckError(list.Count < stockagestype, "分支机构库龄不能删除数据");
@@ -358,7 +358,7 @@ namespace CarpaClient.Service
                 }
             }
 
-            if (Form.tbgroup.IsVisible && stockagegroup > 0)
+            if (Form.tbgroup.IsVisible)
             {
                 IList list = ho["detailgroup"] as IList;
                 UIUtils.CheckError(list.Count < stockagegroup, "集团库龄不能删除数据");
@@ -376,7 +376,7 @@ namespace CarpaClient.Service
             decimal rateValue = Form.ddlRate.Value == null ? 1 : decimal.Parse(Form.ddlRate.Value.ToString());
             // The chosen unit id goes with the data so the server knows which unit the quantities
             // use.
-            ho["unitsid"] = (Form.ddlRate.SelectedItem as IHashObject).GetValue<int>("unitsid", 0);
+            ho["unitsid"] = Form.ddlRate.SelectedItem is IHashObject ? (Form.ddlRate.SelectedItem as IHashObject).GetValue<int>("unitsid", 0) : 0;
             Service.Add(ho,
                rateValue,
                 v =>
@@ -451,13 +451,13 @@ namespace CarpaClient.Service
                 IHashObject ho = Form.grid1.GetRowData(i) as IHashObject;
                 if (string.IsNullOrEmpty(ho.GetValue<string>("price")) && string.IsNullOrEmpty(ho.GetValue<string>("qty")))
                     ho["total"] = null;
-                else
+                else if (!string.IsNullOrEmpty(ho.GetValue<string>("qty")))
                 {
                     // Converts the quantity from the old unit (ptypeunits) to the new one
                     // (ddlRate), keeping the row total. For example, qty 10 at old rate 1 and new
                     // rate 5 becomes 2, and a total of 100 gives a price of 50.
                     decimal qty = (decimal.Parse(ho.GetValue<string>("qty").ToString()) * rate1 / rate).ToQty();
-                    ho["price"] = (ho.GetValue<decimal>("total", 0) / qty).ToPrice();
+                    if (qty != 0) ho["price"] = (ho.GetValue<decimal>("total", 0) / qty).ToPrice();
                     ho["qty"] = qty;
                 }
                 Form.grid1.ModifyRowData(i, ho, true);
@@ -557,11 +557,11 @@ namespace CarpaClient.Service
             // The new-row placeholder has no data, so editing it is always allowed.
             if (e.RowData == null) { e.Cancel = false; return; }
             IHashObject row = e.RowData as IHashObject;
-            int locknumber = 0;
+            decimal locknumber = 0;
 
             if (row.ContainsKey("locknumber") && !string.IsNullOrEmpty(row.GetValue<string>("locknumber", string.Empty)))
             {
-                locknumber = row.GetValue<int>("locknumber", 0);
+                locknumber = row.GetValue<decimal>("locknumber", 0);
             }
             //已有锁库数量的记录，定位不可修改
             List<string> property = new List<string>() { "price", "cargoid", "itemid", "producedate", "validdate", "goodsnumber" };

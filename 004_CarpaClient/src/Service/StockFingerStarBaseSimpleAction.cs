@@ -488,7 +488,7 @@ namespace CarpaClient.Service
             }
             // An empty rate dropdown counts as 1 here, unlike CalcTotal.
             decimal rate = (Form.ddlRate.Value == null ? 1 : decimal.Parse(Form.ddlRate.Value.ToString()));
-            data["unitsid"] = (Form.ddlRate.SelectedItem as IHashObject).GetValue<int>("unitsid", 0);//单位
+            data["unitsid"] = Form.ddlRate.SelectedItem is IHashObject ? (Form.ddlRate.SelectedItem as IHashObject).GetValue<int>("unitsid", 0) : 0;//单位
             this.Service.Add(data, rate, (v) =>
             {
                 // ret 0 means success; any other value shows the server's message.
