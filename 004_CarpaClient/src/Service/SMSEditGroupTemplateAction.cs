@@ -179,9 +179,9 @@ namespace CarpaClient.Service
                                         smscontent = smscontent.Replace("@应收本期增加", row.GetValue<string>("nbqaddtotal"));
                                         smscontent = smscontent.Replace("@应收本期减少", row.GetValue<string>("nbqrectotal"));
                                         smscontent = smscontent.Replace("@分支机构", row.GetValue<string>("sfullname"));
-                                        smscontent = smscontent.Replace("@应收期末余额", data.GetValue<string>("nqmtotal"));
+                                        smscontent = smscontent.Replace("@应收期末余额", row.GetValue<string>("nqmtotal"));
                                         smscontent = smscontent.Replace("@客户名称", row1.GetValue<string>("fullname"));
-                                        smscontent = smscontent.Replace("@应收期末余额", data.GetValue<string>("nqmtotal"));
+                                        smscontent = smscontent.Replace("@应收期末余额", row.GetValue<string>("nqmtotal"));
                                         // The signature is fetched from the service once for every
                                         // message built.
                                         smscontent = smscontent.Replace("@签名", base.Service.GetSMSSign());
@@ -364,6 +364,8 @@ namespace CarpaClient.Service
                             }
                             #endregion
                         }
+                        MessageBox.Show("保存短信模板成功！");
+                        base.Form.DoOk();
                     }
                     #endregion
                  
