@@ -138,7 +138,7 @@ namespace CarpaClient.Service
         {
 
             IHashObject data = new HashObject();
-            data["querySerial"] = this.Form.querySerial.Value;
+            data["querySerial"] = this.Form.querySerial.Value ?? "";
             // The search box is cleared before the check, so an empty search also leaves it blank.
             this.Form.querySerial.Value = "";
             if (data.ContainsKey("querySerial") && data["querySerial"].ToString() == "")

@@ -58,7 +58,8 @@ namespace CarpaClient.Service
             // stays open; any other value shows a message and closes the form once it is
             // dismissed.
             int flag = -1;
-            int.TryParse(this.Form.needClose.Value.ToString(), out flag);
+            if (!int.TryParse(this.Form.needClose.Value.ToString(), out flag))
+                flag = -1;
             string closeInfo = "";
             if (flag != -1)
             {
@@ -216,7 +217,7 @@ namespace CarpaClient.Service
         public void doQuery(object sender, EventArgs e)
         {
             IHashObject data = new HashObject();
-            data["querySerial"] = this.Form.querySerial.Value;
+            data["querySerial"] = this.Form.querySerial.Value ?? "";
             (data.ContainsKey("querySerial") && data["querySerial"].ToString() == "").CheckError("关键字不能为空");
             this.Form.querySerial.Value = "";
             this.Form.grid.Pager.Refresh(data);
