@@ -53,8 +53,9 @@ namespace CarpaClient.Service
 						if (!result) MessageBox.Show("该账套目前还没有开账，开账请在【系统管理】--【系统启用】--【系统开账】中执行！"); else Form.DoOk();
 					});
 				}
+				return;
 			}
-			// This runs even on the finish step, so the tab may advance while the server check is
+			// This runs only before the finish step, so the tab does not advance while the server check is
 			// still pending.
 			if (iCurTabIndex < iTabCount - 1)
 			{
