@@ -298,9 +298,8 @@ namespace CarpaClient.Service
                         string.Format("列表2 第【{0}】行数量不能为负数", gridIndex));
                     UIUtils.CheckError(Convert.ToBoolean(ServerContext["floatnum"]) && item.GetValue<decimal>("nqty") < 0,
                         string.Format("第【{0}】行浮动数量不能为负数", gridIndex));
-                    // Unlike grid 1, grid 2 rejects only a null batch number; an empty string gets
-                    // through this check.
-                    UIUtils.CheckError(IfUseGoodsNumber && item.GetValue<string>("goodsnumber") == null,
+                    // Like grid 1, grid 2 rejects a null or empty batch number.
+                    UIUtils.CheckError(IfUseGoodsNumber && string.IsNullOrEmpty(item.GetValue<string>("goodsnumber")),
                         string.Format("列表2 " + emptyMsg + "批号", gridIndex));
                     UIUtils.CheckError(string.IsNullOrEmpty(item.GetValue<string>("goodscostprice")) || item.GetValue<decimal>("goodscostprice") < 0,
                         string.Format("列表2 第【{0}】行，没有填写合法的单价", gridIndex));
