@@ -91,12 +91,13 @@ namespace CarpaClient.Service
 			row["price"] = Math.roundTo(Math.roundTo(row.GetValue<decimal>("total") / row.GetValue<decimal>("qty") * 10000, 4) / 10000, 4);//单价根据金额重新计算
 			Service.StockFingerStarEditSave(row, DRow =>
 			{
-				// This tests "re" on the sent row, not on the reply, and the form closes only
-				// after the user dismisses the message.
-				if (row.GetValue<int>("re") == 0) MessageBox.Show(DRow["msg"].ToString(), () =>
+				// This tests "re" on the reply: the reply's message is always shown, and the form
+				// closes only after a success and after the user dismisses the message.
+				if (DRow.GetValue<int>("re") == 0) MessageBox.Show(DRow["msg"].ToString(), () =>
 				{
 					Form.DoOk();
 				});
+				else MessageBox.Show(DRow["msg"].ToString());
 			});
 		}
 
