@@ -586,13 +586,13 @@ namespace CarpaClient.Service {
 
                 // The code "00000" stands for all branches and sets the fixed display name.
                 if (Form.MSTypeId.Value.ToString() == "00000") {
-                    Form.stypeFullName.DisplayField = "全部分支机构";
+                    Form.stypeFullName.Text = "全部分支机构";
                     Form.DataController.SetValue(Form.stypeFullName.DataField, "00000");
                     Form.DataController.SetValue(Form.stypeFullName.DisplayField, "全部分支机构");
                     Form.stypeFullName.Value = "00000";
                 }
                 else {
-                    Form.stypeFullName.DisplayField = Form.USFullName.Value.ToString();
+                    Form.stypeFullName.Text = Form.USFullName.Value.ToString();
                     Form.DataController.SetValue(Form.stypeFullName.DataField, Form.USTypeId.Value);
                     Form.DataController.SetValue(Form.stypeFullName.DisplayField, Form.USFullName.Value);
                 }
