@@ -252,13 +252,15 @@ namespace CarpaClient.Service
                     else
                     {
                         ifDoCacelValidDate = true;
+                        checkinvalidgoodsforbidsale();
                         MessageBox.Show("系统取消商品效期至管理后，如果涉及有近效期商品促销的促销政策，该政策将自动作废！请谨慎操作！");
                     }
                 });
             }
-            // This runs before the async server answer, so the forbid-sale option follows the
-            // click even if the cancel is later refused.
-            checkinvalidgoodsforbidsale();
+            // When cancelling, the forbid-sale option follows only after the server allows the
+            // cancel.
+            else
+                checkinvalidgoodsforbidsale();
         }
         #endregion
         private void checkinvalidgoodsforbidsale()
@@ -339,6 +341,7 @@ namespace CarpaClient.Service
                 sfd.Filter = string.Format("*{0}| *{0}", System.IO.Path.GetExtension(url));
                 MessageBoxConfirm.ConfirmOk("启用服务商品后，需要重新配置‘采购入库单、采购退货单、采购换货单、零售单、零售退货单、销售出库单、销售退货单、销售换货单’的凭证模板上服务商品对应的科目”，确定导出以上单据对应的默认凭证模板？", () =>
                     {
+                        downloadFlag = false;
                         System.Nullable<bool> dialogResult = sfd.ShowDialog();
                         if (dialogResult.HasValue && dialogResult==true)
                         {
@@ -365,8 +368,7 @@ namespace CarpaClient.Service
                 byte[] data = new byte[stream.Length];
                 stream.Read(data, 0, data.Length);
                 stream.Close();
-                // downloadFlag is never reset, so once set, later downloads in this page write to
-                // sfd without a new choice.
+                // downloadFlag is set only when a file was chosen for the current download.
                 if (downloadFlag)
                 {
                     System.IO.Stream sfdstream = sfd.OpenFile();

@@ -549,13 +549,15 @@ namespace CarpaClient.Service
                     else
                     {
                         ifDoCacelValidDate = true;
+                        checkinvalidgoodsforbidsale();
                         MessageBox.Show("系统取消商品效期至管理后，如果涉及有近效期商品促销的促销政策，该政策将自动作废！请谨慎操作！");
                     }
                 });
             }
-            // This runs before the async server answer, so the forbid-sale option follows the
-            // click even if the cancel is later refused.
-            checkinvalidgoodsforbidsale();
+            // When cancelling, the forbid-sale option follows only after the server allows the
+            // cancel.
+            else
+                checkinvalidgoodsforbidsale();
         }
 
         private void checkinvalidgoodsforbidsale()
@@ -637,6 +639,7 @@ namespace CarpaClient.Service
                 sfd.Filter = string.Format("*{0}| *{0}", System.IO.Path.GetExtension(url));
                 MessageBoxConfirm.ConfirmOk("启用服务商品后，需要重新配置‘采购入库单、采购退货单、采购换货单、零售单、零售退货单、销售出库单、销售退货单、销售换货单’的凭证模板上服务商品对应的科目”，确定导出以上单据对应的默认凭证模板？", () =>
                     {
+                        downloadFlag = false;
                         System.Nullable<bool> dialogResult = sfd.ShowDialog();
                         if (dialogResult.HasValue && dialogResult==true)
                         {
@@ -664,8 +667,7 @@ namespace CarpaClient.Service
                 byte[] data = new byte[stream.Length];
                 stream.Read(data, 0, data.Length);
                 stream.Close();
-                // downloadFlag is never reset, so once set, later downloads in this page write to
-                // sfd without a new choice.
+                // downloadFlag is set only when a file was chosen for the current download.
                 if (downloadFlag)
                 {
                     System.IO.Stream sfdstream = sfd.OpenFile();
@@ -785,12 +787,6 @@ namespace CarpaClient.Service
             data["usebillmoneydate"] = "";
 
             Boolean BtypeAllFlag = UserConfig.BtypeAll;
-            // The inventory-type reset is requested before the configuration save and is not
-            // awaited. It runs even if a later CheckError aborts this save.
-            if (ifCancelInventoryType)
-            {
-                Service.AccountingTypaCancel();
-            }
 
             #region 货位是否有变化
             // The costing method and cargo-space state captured at page open are sent next to the
@@ -881,6 +877,12 @@ namespace CarpaClient.Service
             Galbenia.Common.ConfigManager.UserConfig["UseBelnoRel"] = Form.oldprint.IsChecked;
             Galbenia.Common.ConfigManager.UserConfig.Save();
 
+            // The inventory-type reset is requested after the local checks pass, before the
+            // configuration save, and is not awaited.
+            if (ifCancelInventoryType)
+            {
+                Service.AccountingTypaCancel();
+            }
             Service.ShowWaiting(this.Form, "正在保存");
             // The steps after the save depend on the new values being stored: serial cleanup
             // compares against the pre-save server state, and the batch and expiry cleanups run
