@@ -54,7 +54,7 @@ namespace CarpaClient.Service
 				}
 				else
 				{
-					UIUtils.CheckError(Convert.ToBoolean(data["validatelogin"])&&(string.IsNullOrEmpty(data["macaddress"].ToString())&&string.IsNullOrEmpty(data["harddiskno"].ToString())&&string.IsNullOrEmpty(data["ipaddress"].ToString())),
+					UIUtils.CheckError(Convert.ToBoolean(data["validatelogin"])&&(string.IsNullOrEmpty(data["macaddress"].ToString())&&string.IsNullOrEmpty(data["harddiskno"].ToString())&&string.IsNullOrEmpty(Convert.ToString(data["ipaddress"]))),
 					                   string.Format("第 {0} 行 MAC地址、硬盘号或IP地址必须输入一个！", i + 1));
 					// A non-null but empty IP is passed on and skipped inside CheckIPAddress,
 					// because clock-in accepts a MAC or disk number instead.
