@@ -96,7 +96,7 @@ namespace CarpaClient.Service
         {
             IHashObject row = this.Form.grid.SelectedRowData;
 
-            if (null == row) return;
+            if (null == row || !Limit.LIMIT_WECHATPAYMENTSETUP_EDIT) return;
             // Double-click reuses doModify, which does not check the edit right itself.
             doModify(sender, e);
             
