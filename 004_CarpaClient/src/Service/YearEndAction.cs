@@ -66,7 +66,8 @@ namespace CarpaClient.Service
         {
             if (this.Form.SE.IsChecked == false)
                 this.Form.SE.IsChecked = this.Form.isnaturecheckbox.IsChecked == true ? true : false;
-            this.SEclick(sender, e);
+            if (this.Form.isnaturecheckbox.IsChecked == true)
+                this.SEclick(sender, e);
             this.Form.SS.IsReadOnly = this.Form.isnaturecheckbox.IsChecked == true ? true : false;
             this.Form.ZD.IsReadOnly = this.Form.isnaturecheckbox.IsChecked == true ? true : false;
         }
