@@ -24,7 +24,7 @@ namespace CarpaClient.Service
         internal void doDel(object sender, EventArgs e)
         {
             var data = Form.SaveData();
-            if (data.GetValue<string>("template", "") == null) return;
+            if (data.GetValue<string>("template", "") == "" || Form.template.Value == null) return;
             string id = Form.template.Value.ToString();
             var listTemp = new HashObjectList();
             // The template list is rebuilt from the current items minus the deleted id, so the
