@@ -50,8 +50,9 @@ namespace CarpaClient.ShopExchange
 			{
 				//判断是否有该卖家的设置，保存该卖家信息并将其种类展示
 				Form.SelleName.DataSource = null;
+				SellerHashList = null;
 				// The seller list is cleared first, so an empty result leaves it empty and
-				// SellerHashList keeps any earlier list.
+				// SellerHashList holds no earlier list.
 				if (result.Count > 0)
 				{
 					SellerHashList = (ArrayList)result;
@@ -77,7 +78,7 @@ namespace CarpaClient.ShopExchange
 		{
 			//获取所有数据
 			var data = Form.SaveData();
-			if (SellerHashList != null)
+			if (SellerHashList != null && Form.SelleName.SelectedIndex >= 0 && Form.SelleName.SelectedIndex < SellerHashList.Count)
 			{
 				// The selected index looks up the seller in SellerHashList, relying on the
 				// index-to-position match built in OnShopNameChange.
