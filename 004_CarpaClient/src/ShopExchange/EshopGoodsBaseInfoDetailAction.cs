@@ -223,9 +223,9 @@ namespace CarpaClient.ShopExchange
 
             string userCustomItem = dataHash.GetValue<string>("outerid", string.Empty);//原外部编码
             // Only the part before the first "_" is kept as the base code, so an outerid "A01_5_2"
-            // keeps "A01". An empty outerid leaves temp with no entries, and reading temp[0] then
-            // throws.
+            // keeps "A01". An empty outerid gives an empty base code.
             string[] temp = userCustomItem.Split(new char[] { '_' }, StringSplitOptions.RemoveEmptyEntries);//判断编码中是否含有自由项
+            if (temp.Length == 0) temp = new string[] { string.Empty };
             string itemid = dataHash.GetValue<string>("itemid", string.Empty);//商品自由项值
             string customitemfrom = dataHash.GetValue<string>("customitemfrom", string.Empty);//自由项分类
 
