@@ -65,19 +65,9 @@ namespace CarpaClient.ShopExchange
 
             }
            
-            bool tag = true;
-            if (currentChangeData.Count != 0)
-            {
-                MessageBox.Confirm("提示：分页前尚有已设置数据，继续将丢失已设置数据！", delegate(bool re)
-                {
-                    tag = false;
-                });
-               
-            }
-            // Paging only proceeds once tag is false, and tag is set to false only inside the
-            // confirm callback. With no selected rows the callback never runs, so no page change
-            // happens here.
-            if (tag == false)
+            // Paging runs at once when no rows are selected, and otherwise only after the
+            // user confirms that the selected data may be dropped.
+            Action doPage = delegate()
             {
                 Button btn = sender as Button;
                 if (btn.Text == "上一页")
@@ -97,7 +87,17 @@ namespace CarpaClient.ShopExchange
                     this.Form.grid.Pager.Refresh(this.Form.PageParams);
                 }
 
+            };
+            if (currentChangeData.Count != 0)
+            {
+                MessageBox.Confirm("提示：分页前尚有已设置数据，继续将丢失已设置数据！", delegate(bool re)
+                {
+                    if (re)
+                        doPage();
+                });
             }
+            else
+                doPage();
            
         }
         
