@@ -111,6 +111,7 @@ namespace CarpaClient.ShopExchange
             {
                 //模态的返回数据自己是行
                 IHashObject row = action.Form.SaveData();
+                typeids = string.Empty;
                 this.Form.grid.Pager.Refresh(row);
             };
         }
