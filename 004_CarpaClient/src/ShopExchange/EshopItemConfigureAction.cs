@@ -72,7 +72,12 @@ namespace CarpaClient.ShopExchange
 
         public void OnShopNameChange(object sender, EventArgs e)
         {
-            // Throws if no shop is selected, because Value is read without a null check.
+            // With no shop selected there is nothing to load, so every picker is cleared.
+            if (Form.Eshop.Value == null)
+            {
+                LoadNull();
+                return;
+            }
             string shopid = Form.Eshop.Value.ToString();
             Service.LoadInfo(shopid, delegate(IHashObject result)
             {
