@@ -81,10 +81,11 @@ namespace CarpaClient.ShopExchange
                 foreach (HashObject temp in select)
                 {
                     string vchcode = temp.GetValue<string>("vchcode", string.Empty);
+                    if (vchcode == string.Empty)
+                        continue;
                     // Selected rows are grouped by vchcode, and each key holds the list of item
-                    // rows for one document. A row with an empty vchcode never passes this test,
-                    // so it falls to the else branch, where GetValue finds no list stored under an
-                    // empty key.
+                    // rows for one document. A row with an empty vchcode is skipped above, so it
+                    // never reaches the else branch, where no list is stored under an empty key.
                     if (!(orderheader.ContainsKey(vchcode)) && vchcode != string.Empty)
                     {
                         HashObjectList List1 = new HashObjectList();
@@ -138,7 +139,10 @@ namespace CarpaClient.ShopExchange
                         MessageBox.Show("操作完成!退换单中产生了新出库单，尚未发货，请及时在店账通中处理！");
                     }
                     else
+                    {
                         MessageBox.Show("生成失败!");
+                        return;
+                    }
                     // The count is read once before the loop. After each DeleteRow, both i and the
                     // count go down by one so that the row which moves up into slot i gets
                     // checked. Without this, the next row would be skipped, or GetRowData would
