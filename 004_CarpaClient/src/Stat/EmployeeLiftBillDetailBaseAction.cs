@@ -74,9 +74,9 @@ namespace CarpaClient.Stat
 			var name = "销售出库单,销售退货单,零售单,委托代销结算单,销售换货单,收款单,零售退货单";
 			if (SysData.CombinAtionProduct)
 			{
-				// Combination-product types are appended to both the preselection and the offered
-				// list, so a new user sees them checked by default.
-				txt += ",12,46";
+				// Combination-product types are appended to the offered list, and to the default
+				// preselection when none was saved, so a new user sees them checked by default.
+				if (Form.billType.Value == null) txt += ",12,46";
 				billType += ",12,46";
 				name += ",组合品销售出库单,组合品销售退货单";
 
