@@ -121,9 +121,11 @@ namespace CarpaClient.Stat
             action.Form.Ok += delegate(object sender1, System.ComponentModel.CancelEventArgs e1)
             {
                 Carpa.Collections.IHashObject ht = action.Form.SaveData();
-                // A new query always starts with red reversals hidden. This flag is not synced
-                // with the Red field or the button text.
+                // A new query always starts with red reversals hidden. The Red field and the button
+                // text are reset to match.
                 ht["red"] = 0;
+                this.Form.Red.Value = 0;
+                this.Form.btnRed.Text = "显示红冲单据";
                 // An empty product means the root, "00000", is used for both parid and ptypeid.
                 // Otherwise the chosen product becomes the parent, so the grid lists its children.
                 if (ht["ptypeid"].ToString() == "")
