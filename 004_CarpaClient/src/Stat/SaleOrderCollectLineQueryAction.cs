@@ -113,9 +113,9 @@ namespace CarpaClient.Stat
             // The same PageParams object is shared, so the keys set below also change this
             // report's own parameters.
             action.PageParams = this.PageParams;
-            // Bill type 300 is used when flag is "0" and 301 otherwise; a missing flag leads to
-            // 301 here.
-            action.PageParams["billtype"] = PageParams.GetValue<string>("flag") == "0" ? "300" : "301";
+            // Bill type 300 is used when flag is "0" and 301 otherwise; a missing flag is
+            // treated as "0".
+            action.PageParams["billtype"] = PageParams.GetValue<string>("flag", "0") == "0" ? "300" : "301";
             action.PageParams["isstop"] = PageParams.GetValue<int>("includestop");
 
             switch (PageParams.GetValue<string>("querytype"))
