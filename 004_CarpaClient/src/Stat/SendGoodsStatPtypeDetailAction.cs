@@ -133,8 +133,8 @@ namespace CarpaClient.Stat
             Form popup = popupAction.Form;
             popup.Ok += (i, j) =>
             {
-                // A new parameter set carrying only billType is passed to the pager refresh.
-                IHashObject pager = new HashObject();
+                // The grid's current query parameters, with billType updated, are passed to the pager refresh.
+                IHashObject pager = Form.GetControl<DataGrid>("grid").Pager.QueryParams;
                
                 pager["billType"] = popup.PageParams.GetValue<string>("billType");
                 Form.GetControl<DataGrid>("grid").Pager.Refresh(pager);
