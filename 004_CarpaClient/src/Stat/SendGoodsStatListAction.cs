@@ -159,8 +159,8 @@ namespace CarpaClient.Stat
             popup.Ok += (sender1, e1) =>
             {
 
-                // The refresh sends only billtype, not the rest of the criteria.
-                IHashObject dataValue = new HashObject();
+                // The refresh keeps the rest of the criteria along with billtype.
+                IHashObject dataValue = Criteria;
                 dataValue["billtype"] = popup.PageParams.GetValue<string>("billType");
                 Form.grid.Pager.Refresh(dataValue);
 

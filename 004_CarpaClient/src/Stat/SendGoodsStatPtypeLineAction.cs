@@ -109,9 +109,9 @@ namespace CarpaClient.Stat
             // after that point.
             popup.Ok += delegate(object sender1, System.ComponentModel.CancelEventArgs e1)
             {
-                // A new empty query is used, so the refresh carries only billtype and none of the
-                // earlier filters.
-                IHashObject temp = new HashObject();
+                // A copy of the current query is used, so the refresh keeps the earlier filters
+                // along with billtype.
+                IHashObject temp = param;
 
                 temp["billtype"] = popup.PageParams.GetValue<string>("billType");
                 this.Form.grid.Pager.Refresh(temp);
