@@ -113,12 +113,12 @@ namespace CarpaClient.Stat
             calParams["notre"] = 1;
             PageParams.CopyTo(calParams);
             PageAction action = ObjectFactory.Create<PageAction>(typeof(StatSellBackInputAction));
+            // PageParams is replaced before the three values are set, so they reach the input
+            // page along with calParams.
+            action.PageParams = calParams;
             action.PageParams["ntype"] ="1";
             action.PageParams["flag"] ="p";
             action.PageParams["inputType"] ="B";
-            // This assignment replaces the whole PageParams object, so the three values set just
-            // above are lost; only calParams reaches the input page.
-            action.PageParams = calParams;
             action.ExecuteModal();
             // The Ok handler is attached after ExecuteModal returns; the new dates are written
             // back to this page and the grid refreshes with the new criteria.

@@ -113,12 +113,12 @@ namespace CarpaClient.Stat
             base.PageParams.CopyTo(reHash);//传参
 
             PageAction action = ObjectFactory.Create<PageAction>(typeof(StatSellBackInputAction));
+            action.PageParams = reHash;
             action.PageParams["ntype"] = "1";
             action.PageParams["flag"] = "p";
             action.PageParams["inputType"] = "P";           
-            // This replaces PageParams outright, so the ntype, flag and inputType values set just
-            // above are not kept in the new parameter set.
-            action.PageParams = reHash;
+            // PageParams was replaced before the ntype, flag and inputType values were set, so
+            // they are kept in the new parameter set.
             action.ExecuteModal();
             // The Ok handler is attached only after ExecuteModal has been called, and it reads the
             // input form's data when the user confirms.
@@ -168,14 +168,14 @@ namespace CarpaClient.Stat
             {
                 Form.btnRed.Text = "显示红冲单据";
                 reHash["chkRed"]=0;
-                // ckRed is reset only when switching to hide; on the show branch it is left
-                // unchanged, and doShowLine reads this value.
+                // ckRed follows the toggle on both branches, and doShowLine reads this value.
                 Form.ckRed.Value = 0;                
                 this.Form.grid.Pager.Refresh(reHash);
             }
             else
             {
                 Form.btnRed.Text = "不显示红冲单据";
+                Form.ckRed.Value = 1;
  
                 reHash["chkRed"]=1;               
                 this.Form.grid.Pager.Refresh(reHash);
