@@ -168,7 +168,7 @@ namespace CarpaClient.Stat
             bool isnot2s = (bool)ServerContext["isnot2s"];
             // This flag replaces the base list with two entries, so it must run before the invoice
             // types are appended.
-            if (isnot2s)
+            if (!isnot2s)
             {
                 billTypeIDs = "34,6";
                 billNames = "采购入库单,采购退货单";
