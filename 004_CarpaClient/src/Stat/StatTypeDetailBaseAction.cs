@@ -135,9 +135,9 @@ namespace CarpaClient.Stat
             }
 
             // This check runs before the empty value is normalised below. An empty priceMode
-            // therefore gets the "0" caption but is never masked. Only modes "0" and "5" are
+            // therefore gets the "0" caption and is masked the same way. Only modes "0" and "5" are
             // masked with "****" for users without the cost-price right.
-            string repClosed = priceModeID == "0" || priceModeID == "5" ? Limit.LIMIT_CHECKCOSTPRICE ? "" : "****" : "";
+            string repClosed = string.IsNullOrEmpty(priceModeID) || priceModeID == "0" || priceModeID == "5" ? Limit.LIMIT_CHECKCOSTPRICE ? "" : "****" : "";
 
             if (string.IsNullOrEmpty(priceModeID)) priceModeID = "0";
             if (priceModeID == "") priceModeID = "0";

@@ -67,7 +67,7 @@ namespace CarpaClient.Vch.Combination
             }
 
             //售价查看权限
-            string replacesaleText = (showKind == "0" || showKind == "5") && !Limit.LIMIT_CHECKCOSTPRICE ? "****" : "";
+            string replacesaleText = (string.IsNullOrEmpty(showKind) || showKind == "0" || showKind == "5") && !Limit.LIMIT_CHECKCOSTPRICE ? "****" : "";
 
             // An empty priceMode parameter would match no case, so it is forced to "0".
             if (string.IsNullOrEmpty(showKind))
