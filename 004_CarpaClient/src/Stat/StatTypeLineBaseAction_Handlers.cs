@@ -433,6 +433,10 @@ namespace CarpaClient.Stat
                 Column sum_costtotalColumn = Form.grid.Columns["sum_costtotal"];
                 sum_costtotalColumn.Caption = "成本金额";
                 sum_costtotalColumn.ReplaceText = Form.limitCostPrice.Value.ToString() == "1" ? "" : "****";
+                Form.grid.Columns["sum_maoli"].ReplaceText = Form.limitCostPrice.Value.ToString() == "1" ? "" : "****";
+                Form.grid.Columns["sum_maolilu"].ReplaceText = Form.limitCostPrice.Value.ToString() == "1" ? "" : "****";
+                Form.grid.Columns["maoli_qz"].ReplaceText = Form.limitCostPrice.Value.ToString() == "1" ? "" : "****";
+                Form.grid.Columns["pjlirun"].ReplaceText = Form.limitCostPrice.Value.ToString() == "1" ? "" : "****";
                 Form.priceMode.Value = 0;
             });
         }
