@@ -488,7 +488,7 @@ namespace CarpaClient.Stat
                     Form.lbldata.Text ="("+ returnParams["startDate"].ToString() + "至" + returnParams["endDate"].ToString()+")";
                     Form.grid.Columns["advantagetotal"].IsVisible = returnParams.GetValue<string>("chkPf", "") == "True" && ServerContext["advantagetotalVisible"].ToString() == "True";
                     //含税金额可见
-                    Form.grid.Columns["pricetotal"].IsVisible = returnParams.GetValue<string>("chkPf", "") == "True" && (AppUtilsClient.produceName == "V3" || AppUtilsClient.produceName == "A8") && ServerContext["preferencemoneyVisible"].ToString() == "True";
+                    Form.grid.Columns["pricetotal"].IsVisible = returnParams.GetValue<string>("chkPf", "") == "True" && (AppUtilsClient.produceName == "V3" || AppUtilsClient.produceName == "A8") && ServerContext["pricetotalVisible"].ToString() == "True";
 
                     // parid is the tree root the refreshed grid starts from: the chosen filter id
                     // for this type, or the type's top-level id when the filter is empty.
