@@ -141,10 +141,9 @@ namespace CarpaClient.Stat
                 IHashObject ar = action.Form.SaveData();
                 Form.lbldata.Text = "(" + ar["startDate"].ToString() + "至" + ar["endDate"].ToString() + ")";
 
-                // This rule checks "preferencemoneyVisible" for pricetotal, while Initialize
-                // checks "pricetotalVisible".
+                // This rule checks "pricetotalVisible" for pricetotal, as Initialize does.
                 Form.grid.Columns["advantagetotal"].IsVisible = ar.GetValue<string>("chkPf", "") == "True" && ServerContext["advantagetotalVisible"].ToString() == "True";
-                Form.grid.Columns["pricetotal"].IsVisible = ar.GetValue<string>("chkPf", "") == "True" && (AppUtilsClient.produceName == "V3" || AppUtilsClient.produceName == "A8") && ServerContext["preferencemoneyVisible"].ToString() == "True";
+                Form.grid.Columns["pricetotal"].IsVisible = ar.GetValue<string>("chkPf", "") == "True" && (AppUtilsClient.produceName == "V3" || AppUtilsClient.produceName == "A8") && ServerContext["pricetotalVisible"].ToString() == "True";
                 // An empty category id falls back to the root "00000", so the query starts from
                 // the top level.
                 ar["parid"] = ar["ptypecategoryid"].ToString() == "" ? "00000" : ar["ptypecategoryid"].ToString();
