@@ -62,12 +62,11 @@ namespace CarpaClient.Stat
             {
                 pricemode = "0";
             }
-            // Masking is worked out here, before the empty-string fallbacks below. If "priceMode"
-            // is present but empty, the mode is neither "0" nor "5", so cost columns stay unmasked
-            // even without LIMIT_CHECKCOSTPRICE.
-            string Replacetext = (((pricemode == "0" || pricemode == "5") && !Limit.LIMIT_CHECKCOSTPRICE) ? "****" : "");
-            // An empty mode becomes "0" only after masking was decided, so the captions fall back
-            // to cost while the mask stays as set above.
+            // Masking is worked out here, before the empty-string fallbacks below. An empty mode
+            // is treated as "0", so cost columns are masked without LIMIT_CHECKCOSTPRICE.
+            string Replacetext = (((string.IsNullOrEmpty(pricemode) || pricemode == "0" || pricemode == "5") && !Limit.LIMIT_CHECKCOSTPRICE) ? "****" : "");
+            // An empty mode becomes "0" after masking was decided, so the captions fall back
+            // to cost, matching the mask set above.
             if (string.IsNullOrEmpty(pricemode))
             {
                 pricemode = "0"; //以防止，没有传值
