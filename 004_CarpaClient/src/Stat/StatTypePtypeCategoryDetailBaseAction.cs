@@ -57,8 +57,8 @@ namespace CarpaClient.Stat
                 priceMode = "0";
             }
             // The mask is decided before the empty-mode fallback, so an explicitly empty priceMode
-            // is treated as cost price for captions but is not masked.
-            string lockMode = (priceMode == "0" || priceMode == "5") && !Limit.LIMIT_CHECKCOSTPRICE ? "****" : "";//成本单价为0或5时，受控制
+            // is checked here as well and masked the same as cost price.
+            string lockMode = (string.IsNullOrEmpty(priceMode) || priceMode == "0" || priceMode == "5") && !Limit.LIMIT_CHECKCOSTPRICE ? "****" : "";//成本单价为0或5时，受控制
             // Any empty priceMode is mapped to "0" so the switch shows the cost price captions.
             if (string.IsNullOrEmpty(priceMode))
             {
