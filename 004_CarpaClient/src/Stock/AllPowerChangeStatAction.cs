@@ -94,9 +94,9 @@ namespace CarpaClient.Stock
             IHashObject curPageData = Form.grid.SelectedRowData;
             if (curPageData == null) return;
             // This reuses the parameters of the last grid query, not the current form values, so
-            // the detail matches the rows on screen even if filters were changed since. This is
-            // the pager's own object, so the product keys added below stay in it.
-            IHashObject param = Form.grid.Pager.QueryParams;
+            // the detail matches the rows on screen even if filters were changed since. A clone,
+            // so the product keys added below do not stay in the pager's own object.
+            IHashObject param = Form.grid.Pager.QueryParams.Clone();
             param["ptypeid"] = curPageData["ptypeid"];
             param["pfullname"] = curPageData["ptypeid_pfullname"];
 

@@ -65,7 +65,7 @@ namespace CarpaClient.Stock
                 return;
             // These are the params of the last refresh, so the per-bill view follows the query
             // that produced the selected row, not any header values edited since.
-            IHashObject pageParams = Form.grid.Pager.QueryParams;
+            IHashObject pageParams = Form.grid.Pager.QueryParams.Clone();
             pageParams["ptypeid"] = selectedRowData["ptypeid"];
             pageParams["pfullname"] = selectedRowData["ptypeid_pfullname"];
             pageAction.PageParams = pageParams;
