@@ -99,8 +99,8 @@ namespace CarpaClient.Stock
                 action.Form.Ok += (sender1, e1) =>
                 {
                     IHashObject data = action.Form.SaveData();
-                    data["startdate"] = DateUtils.DateToStr(data["startdate"]);
-                    data["enddate"] = DateUtils.DateToStr(data["enddate"]);
+                    queryParams["startdate"] = DateUtils.DateToStr(data["startdate"]);
+                    queryParams["enddate"] = DateUtils.DateToStr(data["enddate"]);
                     queryParams.CopyTo(data);
                     data["ptypeid"] = row["typeid"];
                     data["gl"] = data["selValue"];
