@@ -87,12 +87,12 @@ namespace CarpaClient.Stock
             action.PageParams = Form.Grid.SelectedRowData;
             // A disabled rule is rejected before the empty check; a row with no fields reads
             // deleted as 0 and so reaches the empty message.
-            if (action.PageParams.GetValue<int>("deleted") == 1)
+            if (action.PageParams != null && action.PageParams.GetValue<int>("deleted") == 1)
             {
                 MessageBox.Show("当前条码规则为'停用'状态，不可以修改！");
                 return;
             }
-            if (action.PageParams.Count == 0)
+            if (action.PageParams == null || action.PageParams.Count == 0)
             {
                 MessageBox.Show("当前'条码规则'为空，无需修改！");
             }
@@ -142,9 +142,16 @@ namespace CarpaClient.Stock
                 {
                     Service.setDefaultRule(data, delegate(bool result)
                     {
-                        // The grid is refreshed before the success message is shown.
-                        Form.Grid.Pager.Refresh();
-                        MessageBox.Show("条码规则设置成功！");
+                        if (result)
+                        {
+                            // The grid is refreshed before the success message is shown.
+                            Form.Grid.Pager.Refresh();
+                            MessageBox.Show("条码规则设置成功！");
+                        }
+                        else
+                        {
+                            MessageBox.Show("条码规则设置失败！");
+                        }
                     });
                 });
             }
@@ -177,10 +184,17 @@ namespace CarpaClient.Stock
                 {
                     Service.setRuleStatus(data, 0, delegate(bool result)
                     {
-                        MessageBox.Show("当前条码规则已启用！", delegate()
+                        if (result)
                         {
-                            Form.Grid.Pager.Refresh();
-                        });
+                            MessageBox.Show("当前条码规则已启用！", delegate()
+                            {
+                                Form.Grid.Pager.Refresh();
+                            });
+                        }
+                        else
+                        {
+                            MessageBox.Show("当前条码规则启用失败！");
+                        }
                     });
                 });
             }
