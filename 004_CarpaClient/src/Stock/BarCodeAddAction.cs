@@ -286,7 +286,7 @@ namespace CarpaClient.Stock
             {
                 // Values are compared as Int32 because a linked refresh can pass the selected
                 // value in a different form than the stored id.
-                if (Convert.ToInt32(i["id"]) == Convert.ToInt32(e.Value))
+                if (!"".Equals(e.Value) && Convert.ToInt32(i["id"]) == Convert.ToInt32(e.Value))
                 {
                     data["decimallength"] = i["decimallength"];
                     data["fullname"] = i["fullname"];

@@ -228,7 +228,7 @@ namespace CarpaClient.Stock
             object[] source = (object[])this.ServerContext["drpdatasource"];//存放动态下拉列表
             foreach (IHashObject item in source)
             {
-                if (Convert.ToInt32(item["id"]) == Convert.ToInt32(e.Value))
+                if (!"".Equals(e.Value) && Convert.ToInt32(item["id"]) == Convert.ToInt32(e.Value))
                 {
                     resultdata["decimallength"] = item["decimallength"];
                     resultdata["fullname"] = item["fullname"];
