@@ -92,14 +92,11 @@ namespace CarpaClient.Stock
                             if (reslt)
                             {
                                 MessageBox.Show("信息保存成功！");
-                                // DoOk runs on failure as well, so the form closes whether or not
-                                // the save succeeded.
                                 Form.DoOk();
                             }
                             else
                             {
                                 MessageBox.Show("信息保存失败！");
-                                Form.DoOk();
                             }
                         });
                     }
@@ -118,7 +115,6 @@ namespace CarpaClient.Stock
                         else
                         {
                             MessageBox.Show("信息保存失败！");
-                            Form.DoOk();
                         }
                     });
                 }

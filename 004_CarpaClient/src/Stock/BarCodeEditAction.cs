@@ -62,11 +62,11 @@ namespace CarpaClient.Stock
                     data["isprint"] = IsSequence(data) ? 1 : 0;
                     if (Convert.ToInt16(data["isprint"]) == 0)
                     {
-                        MessageBoxConfirm.ConfirmOk("当前条码规则项中'起始位'与'终止位'不连续，是否保存？(相关说明请查阅下方'条码规则说明')", () => { this.Service.SaveModifyData(data, (bool result) => { if (result) { MessageBox.Show("信息保存成功！"); this.Form.DoOk(); } else { MessageBox.Show("信息保存失败！"); this.Form.DoOk(); } }); });
+                        MessageBoxConfirm.ConfirmOk("当前条码规则项中'起始位'与'终止位'不连续，是否保存？(相关说明请查阅下方'条码规则说明')", () => { this.Service.SaveModifyData(data, (bool result) => { if (result) { MessageBox.Show("信息保存成功！"); this.Form.DoOk(); } else { MessageBox.Show("信息保存失败！"); } }); });
                     }
                     else
                     {
-                        this.Service.SaveModifyData(data, (bool result) => { if (result) { MessageBox.Show("信息保存成功！"); this.Form.DoOk(); } else { MessageBox.Show("信息保存失败！"); this.Form.DoOk(); } });
+                        this.Service.SaveModifyData(data, (bool result) => { if (result) { MessageBox.Show("信息保存成功！"); this.Form.DoOk(); } else { MessageBox.Show("信息保存失败！"); } });
                     }
                 }
                 else
