@@ -20,8 +20,15 @@ namespace CarpaClient.Stock
             // after the service replies, so the refresh picks up the saved links.
             Service.saveData(hashObj, delegate(bool result)
             {
-                this.Form.Refresh();
-                MessageBox.Show("信息已保存成功！");
+                if (result)
+                {
+                    this.Form.Refresh();
+                    MessageBox.Show("信息已保存成功！");
+                }
+                else
+                {
+                    MessageBox.Show("信息保存失败！");
+                }
             });
 
         }
