@@ -734,7 +734,7 @@ namespace CarpaClient.Stock
 
             var selectRowIndex = this.Form.Grid.SelectedRowIndex;
             var rowData = this.Form.Grid.SelectedRowData;
-            if (string.IsNullOrEmpty(e.Value.ToString()))
+            if (string.IsNullOrEmpty((e.Value ?? "").ToString()))
             {
                 //清空之后入库货位清空
                 rowData["incargoid"] = 0;
@@ -742,7 +742,7 @@ namespace CarpaClient.Stock
             }
             else
             {
-                var row = Service.GetRowInCargoSpace(e.Value.ToString());
+                var row = Service.GetRowInCargoSpace(e.Value.ToString()) ?? new HashObject();
                 rowData["incargoid"] = row.GetValue<int>("cargoid", 0);
                 rowData["cargofullnamein"] = row.GetValue<string>("fullname", "");
             }
@@ -799,7 +799,7 @@ namespace CarpaClient.Stock
 
         public override void ChangeGridKtype(Galbenia.Windows.Controls.SelectorEdit sender)
         {
-            string ktypeid = (((SelectorEdit)sender).Value).ToString();
+            string ktypeid = (((SelectorEdit)sender).Value ?? string.Empty).ToString();
             string kfullname = (sender.Text).ToString();
             string senderName = sender.Name.ToLower();
 
@@ -941,8 +941,11 @@ namespace CarpaClient.Stock
                             else
                             {
                                 stockData = Service.GetRowInCargoSpace(data1.GetValue<string>("ktypeid"));
-                                data1["outcargoid"] = stockData.GetValue<int>("cargoid", 0);
-                                data1["cargofullnameout"] = stockData.GetValue<string>("fullname", "");//初始化货位
+                                if (stockData != null)
+                                {
+                                    data1["outcargoid"] = stockData.GetValue<int>("cargoid", 0);
+                                    data1["cargofullnameout"] = stockData.GetValue<string>("fullname", "");//初始化货位
+                                }
                             }
                         }
                     }
@@ -975,8 +978,11 @@ namespace CarpaClient.Stock
                             else
                             {
                                 stockData = Service.GetRowInCargoSpace(data1.GetValue<string>("ktypeid2"));
-                                data1["incargoid"] = stockData.GetValue<int>("cargoid", 0);
-                                data1["cargofullnamein"] = stockData.GetValue<string>("fullname", "");//初始化货位
+                                if (stockData != null)
+                                {
+                                    data1["incargoid"] = stockData.GetValue<int>("cargoid", 0);
+                                    data1["cargofullnamein"] = stockData.GetValue<string>("fullname", "");//初始化货位
+                                }
                             }
                         }
                     }
