@@ -918,16 +918,15 @@ namespace CarpaClient.Stock
         public void doGridInStockChange(object sender, ColumnChangeEventArgs e)
         {
             var row = Form.Grid.SelectedRowData;
-            // e.Value must not be null here, because it is turned into a string before the empty
-            // check.
-            if (string.IsNullOrEmpty((e.Value).ToString()))
+            // A null or empty value resets the receiving location.
+            if (e.Value == null || string.IsNullOrEmpty((e.Value).ToString()))
             {
                 row["incargoid"] = 0;
                 row["cargofullnamein"] = "";
             }
             else
             {
-                IHashObject result = Service.GetRowInCargoSpace(e.Value.ToString());
+                IHashObject result = Service.GetRowInCargoSpace(e.Value.ToString()) ?? new HashObject();
                 row["incargoid"] = result.GetValue<int>("cargoid", 0);
                 row["cargofullnamein"] = result.GetValue<string>("fullname", "");
             }
@@ -974,7 +973,7 @@ namespace CarpaClient.Stock
         /// </summary>
         public override void ChangeGridKtype(SelectorEdit sender)
         {
-            string ktypeid = sender.Value.ToString();
+            string ktypeid = sender.Value == null ? string.Empty : sender.Value.ToString();
             string fullname = sender.Text.ToString();
             string senderName = sender.Name.ToLower();
 
@@ -1164,9 +1163,9 @@ namespace CarpaClient.Stock
                              }
                              else
                              {
-                                 // This last fallback reads the result without a null check, so it
-                                 // relies on every warehouse returning a default location.
-                                 C = Service.GetRowInCargoSpace(data1.GetValue<string>("ktypeid"));
+                                 // This last fallback gives location id 0 and an empty name when
+                                 // the warehouse has no default location.
+                                 C = Service.GetRowInCargoSpace(data1.GetValue<string>("ktypeid")) ?? new HashObject();
                                  data1["outcargoid"] = C.GetValue<int>("cargoid", 0);
                                  data1["cargofullnameout"] = C.GetValue<string>("fullname", "");
                              }
@@ -1205,7 +1204,7 @@ namespace CarpaClient.Stock
                               }
                               else
                               {
-                                  C = Service.GetRowInCargoSpace(data1.GetValue<string>("ktypeid2"));
+                                  C = Service.GetRowInCargoSpace(data1.GetValue<string>("ktypeid2")) ?? new HashObject();
                                   data1["incargoid"] = C.GetValue<int>("cargoid", 0);
                                   data1["cargofullnamein"] = C.GetValue<string>("fullname", "");
                               }
