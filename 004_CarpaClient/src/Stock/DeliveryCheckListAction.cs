@@ -133,7 +133,7 @@ namespace CarpaClient.Stock {
         {
             var traveler = new ShowBillTraveler(EShowBillModel.AuditBill);
 
-            // Opens the bill for row 0 of the grid, not the focused row.
+            // Opens the bill of the grid's selected row; the second argument is the bill type.
             traveler.ShowBill(Form.grid, 0);
 
         }
