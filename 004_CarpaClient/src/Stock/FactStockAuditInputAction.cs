@@ -46,9 +46,10 @@ namespace CarpaClient.Stock
             string bill = "418,419,420";
             this.Form.billTypeName.Params = bill;
             this.Form.InOutStockName.Params = billtype;
-            // A bill type that was restored and is neither stock-in, stock-out nor empty leaves
-            // the in/out-stock picker disabled.
+            // A bill type that was restored and is neither stock-in, stock-out, all types nor empty
+            // leaves the in/out-stock picker disabled.
             if (((!this.Form.billTypeName.Text.Contains("仓库入库单") && !this.Form.billTypeName.Text.Contains("仓库出库单")) 
+                        && !this.Form.billTypeName.Text.Contains("所有单据类型")
                         && (this.Form.billTypeName.Text != "")))
             {
                 this.Form.InOutStockName.IsEnabled = false;
