@@ -119,10 +119,9 @@ namespace CarpaClient.Stock
         internal void doHiddenZeroQty(object sender, EventArgs e)
         {
 
-            IHashObject queryParams = new HashObject();
+            IHashObject queryParams = base.Form.grid.Pager.QueryParams.Clone();
 
-            // This query holds only "showzeroqty"; any other current query parameters are not
-            // carried into this refresh.
+            // The current query parameters are kept, and only "showzeroqty" is replaced.
             queryParams["showzeroqty"] = "1";
 
 
@@ -142,9 +141,9 @@ namespace CarpaClient.Stock
         internal void doShowZeroQty(object sender, EventArgs e)
         {
 
-            IHashObject queryParams = new HashObject();
+            IHashObject queryParams = base.Form.grid.Pager.QueryParams.Clone();
 
-            // As in doHiddenZeroQty, only this flag is sent on refresh.
+            // As in doHiddenZeroQty, only "showzeroqty" is replaced.
             queryParams["showzeroqty"] = "0";      //不显示0件的过滤
 
 
