@@ -58,8 +58,8 @@ namespace CarpaClient.Stock {
 
 		/// <summary>
 		/// When any returned branch id starts with "00004", the last price item is dropped and the
-		/// last remaining item is selected; otherwise it is added back. Rows are handled in order,
-		/// so the last row decides the final state.
+		/// last remaining item is selected; otherwise it is added back (never for a Jm operator).
+		/// Rows are handled in order, so the last row decides the final state.
 		/// </summary>
 		internal void doBranchSelectedPress(object sender, EventArgs e, IHashObject objReturn) {
 			string bctypeid = "";
@@ -83,7 +83,7 @@ namespace CarpaClient.Stock {
 						}
 					}
 				} else {
-					if (!Form.priceType.Items.Contains(lastPriceItem)) {
+					if (!AppUtils.IsJmOperator && !Form.priceType.Items.Contains(lastPriceItem)) {
 						Form.priceType.Items.Add(lastPriceItem);
 					}
 				}
@@ -195,9 +195,9 @@ namespace CarpaClient.Stock {
 			IHashObject row = this.Form.grid.SelectedRowData;
 			if (row == null)
 				return;
-			// This is the pager's own params object, so setting ptypeid and cMode also changes it
+			// Cloned from the pager's params, so setting ptypeid and cMode does not change it
 			// for later refreshes.
-			IHashObject query = this.Form.grid.Pager.QueryParams;
+			IHashObject query = this.Form.grid.Pager.QueryParams.Clone();
 			query["ptypeid"] = row["ptypeid"];
 			query["cMode"] = "P";
 			page.PageParams = query;

@@ -83,8 +83,8 @@ namespace CarpaClient.Stock
             string bctypeid="";
             ListItemCollection items;
             // Rows are handled in order, and each one can undo the previous one: a later row
-            // without the "00004" prefix adds the last-price option back. So the last matching row
-            // decides the final list.
+            // without the "00004" prefix adds the last-price option back (never for a Jm
+            // operator). So the last matching row decides the final list.
             foreach (IHashObject row in list_Data)
             {
                 bctypeid = row.GetValue<string>("bctypeid","");
@@ -109,7 +109,7 @@ namespace CarpaClient.Stock
                 }
                 else
                 {
-                    if (!this.Form.priceType.Items.Contains(lastPriceItem))
+                    if (!AppUtils.IsJmOperator && !this.Form.priceType.Items.Contains(lastPriceItem))
                     {
                         this.Form.priceType.Items.Add(lastPriceItem);
                     }
@@ -289,9 +289,9 @@ namespace CarpaClient.Stock
             // With no selected row nothing opens.
             if (rowdata == null) return;
             // These are the parameters of the last grid query, not the current form values, so the
-            // purchase details match the rows on screen. ptypeid and cMode are written into that
-            // same object.
-            IHashObject para = this.Form.grid.Pager.QueryParams;
+            // purchase details match the rows on screen. ptypeid and cMode are written into a
+            // clone, so later refreshes keep the query as it was.
+            IHashObject para = this.Form.grid.Pager.QueryParams.Clone();
 
             para["ptypeid"] = rowdata["ptypeid"];
             para["cMode"] = "P";

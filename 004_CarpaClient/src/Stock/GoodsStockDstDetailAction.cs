@@ -61,7 +61,7 @@ namespace CarpaClient.Stock
             Form.priceType.Items.Add(new ListItem() { Text = "库存均价", Value = "avgprice" });
 
             // One operator kind never gets the latest purchase price basis, and
-            // doBranchSelectedPress may still add it back later.
+            // doBranchSelectedPress does not add it back for that kind either.
             if (!AppUtils.IsJmOperator)
                Form.priceType.Items.Add(lastPriceItem);
 
@@ -119,9 +119,10 @@ namespace CarpaClient.Stock
                 else
                 {
                     // Only a branch whose bctypeid starts with "00004" loses the latest discounted
-                    // purchase price option; any other branch puts the shared lastPriceItem back.
+                    // purchase price option; any other branch puts the shared lastPriceItem back,
+                    // except for the operator kind that Initialize left it out for.
                     // The Contains check keeps it from being added twice.
-                    if (!Form.priceType.Items.Contains(lastPriceItem))
+                    if (!AppUtils.IsJmOperator && !Form.priceType.Items.Contains(lastPriceItem))
                     {
                         Form.priceType.Items.Add(lastPriceItem);
                     }

@@ -93,8 +93,8 @@ namespace CarpaClient.Stock
 
         /// <summary>
         /// Every returned row is checked in turn. A row whose bctypeid starts with "00004" removes
-        /// the last-price option, and any other row adds it back. With several rows, the last row
-        /// decides.
+        /// the last-price option, and any other row adds it back (never for a Jm operator). With
+        /// several rows, the last row decides.
         /// </summary>
         internal void doBranchSelectedPress(object sender, EventArgs e,IHashObject objReturn)
         {
@@ -123,7 +123,7 @@ namespace CarpaClient.Stock
                 else
                 {
                     //门店增加最近折后进价选项
-                     if (!this.Form.priceType.Items.Contains(lastPriceItem))
+                     if (!AppUtils.IsJmOperator && !this.Form.priceType.Items.Contains(lastPriceItem))
                      {
                          this.Form.priceType.Items.Add(lastPriceItem);
                      }
