@@ -106,9 +106,9 @@ namespace CarpaClient.Stock
                 else
                 {
                     // The Contains check stops the item being added twice on a second non-store
-                    // pick. It does not check IsJmOperator, so a non-store pick adds the item even
+                    // pick. It also checks IsJmOperator, so a non-store pick does not add the item
                     // when Initialize left it out.
-                    if (!Form.priceType.Items.Contains(lastPriceItem))
+                    if (!AppUtils.IsJmOperator && !Form.priceType.Items.Contains(lastPriceItem))
                     {
                         Form.priceType.Items.Add(lastPriceItem);
                     }
