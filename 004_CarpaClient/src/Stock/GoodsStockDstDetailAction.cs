@@ -298,7 +298,7 @@ namespace CarpaClient.Stock
 
         internal void KGroupClick(object sender, EventArgs e)
         {
-            if (!Form.mKtype.Value.ToString().Equals("") || !Form.Branch.Value.ToString().Equals(""))
+            if (!Convert.ToString(Form.mKtype.Value).Equals("") || !Form.Branch.Value.ToString().Equals(""))
             {
                 MessageBox.Ask("选择仓库组会清空机构和仓库，是否继续?", new string[] { "    是    ", "    否     " }, whitchbtn =>
                 {
