@@ -215,8 +215,8 @@ namespace CarpaClient.Stock
             }
 
             // Both average cost (Value "") and latest price use the server's ReplaceText. Any
-            // other value clears it. Value must not be null, or ToString throws.
-            if (Form.priceType.Value.ToString() == "recprice" || Form.priceType.Value.ToString() == "")
+            // other value clears it.
+            if (Convert.ToString(Form.priceType.Value) == "recprice" || Convert.ToString(Form.priceType.Value) == "")
             {
                 Form.grid.FindColumn("ModePrice").ReplaceText = ServerContext["ReplaceText"].ToString();
                 Form.grid.FindColumn("ModeTotal").ReplaceText = ServerContext["ReplaceText"].ToString();
@@ -312,7 +312,7 @@ namespace CarpaClient.Stock
                     Form.grid.FindColumn("ModeTotal").DataField = "PriceTotal";
                 }
 
-                if (Form.priceType.Value.ToString() == "recprice" || Form.priceType.Value.ToString() == "")
+                if (Convert.ToString(Form.priceType.Value) == "recprice" || Convert.ToString(Form.priceType.Value) == "")
                 {
                     Form.grid.FindColumn("ModePrice").ReplaceText = ServerContext["ReplaceText"].ToString();
                     Form.grid.FindColumn("ModeTotal").ReplaceText = ServerContext["ReplaceText"].ToString();

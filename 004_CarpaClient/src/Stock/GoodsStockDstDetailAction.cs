@@ -189,7 +189,7 @@ namespace CarpaClient.Stock
                         // quantity columns are never masked.
                         if (numcolumn.DataField.ToLower().Contains("_total"))
                         {
-                            if ((Form.priceType.Value.ToString() == "avgprice") || (Form.priceType.Value.ToString() == "recprice"))
+                            if ((Convert.ToString(Form.priceType.Value) == "avgprice") || (Convert.ToString(Form.priceType.Value) == "recprice"))
                             {
                                 numcolumn.ReplaceText = ServerContext["ReplaceText"].ToString();
                             }else
@@ -226,7 +226,7 @@ namespace CarpaClient.Stock
                         if (numcolumn.DataField == null) continue;
                         if (numcolumn.DataField.ToLower().Contains("_total"))
                         {
-                            if ((Form.priceType.Value.ToString() == "avgprice") || (Form.priceType.Value.ToString() == "recprice"))
+                            if ((Convert.ToString(Form.priceType.Value) == "avgprice") || (Convert.ToString(Form.priceType.Value) == "recprice"))
                             {
                                 numcolumn.ReplaceText = "****";
                             }

@@ -341,7 +341,7 @@ namespace CarpaClient.Stock
                             {
                                 // Clearing ReplaceText for other price types undoes a mask left
                                 // from an earlier query on the same columns.
-                                if (this.Form.priceType.Value.ToString() == "avgprice" || this.Form.priceType.Value.ToString() == "recprice")
+                                if (Convert.ToString(this.Form.priceType.Value) == "avgprice" || Convert.ToString(this.Form.priceType.Value) == "recprice")
                                 {
                                     ss.ReplaceText = ServerContext["ReplaceText"].ToString();
                                 }
@@ -388,7 +388,7 @@ namespace CarpaClient.Stock
                             }
                             else if (column.DataField.ToLower().Contains("_total"))
                             {
-                                if (this.Form.priceType.Value.ToString() == "avgprice" || this.Form.priceType.Value.ToString() == "recprice")
+                                if (Convert.ToString(this.Form.priceType.Value) == "avgprice" || Convert.ToString(this.Form.priceType.Value) == "recprice")
                                 {
                                     ss.ReplaceText = "****";
                                 }

@@ -92,7 +92,7 @@ namespace CarpaClient.Stock {
                 }
                 else
                 {
-                    if (!Form.priceType.Items.Contains(lastPriceItem))
+                    if (!AppUtils.IsJmOperator && !Form.priceType.Items.Contains(lastPriceItem))
                     {
                         Form.priceType.Items.Add(lastPriceItem);
                     }
@@ -193,7 +193,7 @@ namespace CarpaClient.Stock {
             // Because this test reads the item value and the earlier ones read the text, the
             // average-cost item (value "") gets the same replace text as the latest-price item.
             // Only a value outside "" and "recprice" clears it.
-            if (Form.priceType.Value.ToString() == "recprice" || Form.priceType.Value.ToString() == "") 
+            if (Convert.ToString(Form.priceType.Value) == "recprice" || Convert.ToString(Form.priceType.Value) == "") 
             {
                 Form.grid.FindColumn("ModePrice").ReplaceText = ServerContext["ReplaceText"].ToString();
                 Form.grid.FindColumn("ModeTotal").ReplaceText = ServerContext["ReplaceText"].ToString();
@@ -346,7 +346,7 @@ namespace CarpaClient.Stock {
                     Form.grid.FindColumn("ModeTotal").DataField = "PriceTotal";
                 }
 
-                if (Form.priceType.Value.ToString() == "recprice" || Form.priceType.Value.ToString() == "")
+                if (Convert.ToString(Form.priceType.Value) == "recprice" || Convert.ToString(Form.priceType.Value) == "")
                 {
                     Form.grid.FindColumn("ModePrice").ReplaceText = ServerContext["ReplaceText"].ToString();
                     Form.grid.FindColumn("ModeTotal").ReplaceText = ServerContext["ReplaceText"].ToString();
