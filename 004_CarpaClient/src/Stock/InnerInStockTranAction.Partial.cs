@@ -34,7 +34,7 @@ namespace CarpaClient.Stock
         {
             // The sender's Name picks which side it updates: "stockin" fills ktypeid2 and the
             // in-location, and "stockout" fills ktypeid and the out-location.
-            string ktypeid = sender.Value.ToString();
+            string ktypeid = sender.Value == null ? "" : sender.Value.ToString();
             string fullName = sender.Text.ToString();
             string name = sender.Name.ToLower();
             var gridInfo = Pack.Grid;

@@ -626,14 +626,14 @@ namespace CarpaClient.Stock
             if (UserConfig.mngcargospace) return;
             var info = Form.Grid.SelectedRowData;
             // An empty warehouse clears the in-location to 0 and an empty name.
-            if (string.IsNullOrEmpty(((object)e.Value).ToString()))
+            if (e.Value == null || string.IsNullOrEmpty(((object)e.Value).ToString()))
             {
                 info["incargoid"] = 0;
                 info["cargofullnamein"] = "";
             }
             else
             {
-                IHashObject cargoRow = Service.GetRowInCargoSpace(((object)e.Value).ToString());
+                IHashObject cargoRow = Service.GetRowInCargoSpace(((object)e.Value).ToString()) ?? new HashObject();
                 info["incargoid"] = cargoRow.GetValue<int>("cargoid", 0);
                 info["cargofullnamein"] = cargoRow.GetValue<string>("fullname", "");
             }
