@@ -774,8 +774,8 @@ namespace CarpaClient.Stock
             {
                 var kryps = base.Service.GetRowInCargoSpace(e.Value.ToString());
 
-                data["incargoid"] = kryps.GetValue<int>("cargoid", 0);
-                data["cargofullnamein"] = kryps.GetValue<string>("fullname", "");
+                data["incargoid"] = kryps == null ? 0 : kryps.GetValue<int>("cargoid", 0);
+                data["cargofullnamein"] = kryps == null ? "" : kryps.GetValue<string>("fullname", "");
             }
 
             Form.Grid.ModifySelectedRowData(data);
@@ -822,7 +822,7 @@ namespace CarpaClient.Stock
 
         public override void ChangeGridKtype(SelectorEdit sender)
         {
-            string ktypeid = (sender.Value).ToString();
+            string ktypeid = sender.Value == null ? "" : (sender.Value).ToString();
             string ktypeName = (sender.Text).ToString();
             // The selector's control name, lowercased, decides which side gets updated. "stockin"
             // sets ktypeid2 and the in bin, "stockout" sets ktypeid and the out bin. Any other
