@@ -234,7 +234,7 @@ namespace CarpaClient.Stock
             PageAction _menu = ObjectFactory.Create<PageAction>(typeof(FactStocksDistributeAction));
             // A menu item tagged "1" keeps this page's warehouse. Any other tag sends the fixed id
             // "00000".
-            _menu.PageParams["ktypeid"] = (sender as MenuItem).Tag.ToString() == "1" ? PageParams["ktypeid"] : "00000";
+            _menu.PageParams["ktypeid"] = (sender as MenuItem).Tag.ToString() == "1" ? Form.strStockList.Value : "00000";
             _menu.PageParams["typeid"] = row["typeid"].ToString();
             _menu.PageParams["startdate"] = param["startdate"];
             _menu.PageParams["flag"] = _sFlag;

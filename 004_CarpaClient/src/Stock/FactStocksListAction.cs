@@ -166,10 +166,10 @@ namespace CarpaClient.Stock
             }
 
             PageAction FormDistribution = Plug.ObjectFactory.Create<PageAction>(typeof(FactStocksDistributeAction));
-            // The menu item's Tag picks the warehouse. "1" passes this page's ktypeid; any other
+            // The menu item's Tag picks the warehouse. "1" passes the selected warehouse; any other
             // tag passes "00000". If the sender is not a MenuItem, the cast gives null and this
             // line throws.
-            FormDistribution.PageParams["ktypeid"] = ((sender as MenuItem).Tag.ToString() == "1")?PageParams["ktypeid"]:"00000";
+            FormDistribution.PageParams["ktypeid"] = ((sender as MenuItem).Tag.ToString() == "1")?Form.strStockList.Value:"00000";
             FormDistribution.PageParams["typeid"] = ((row["typeid"]).ToString());
             FormDistribution.PageParams["startdate"] = queryParam["startdate"];
             FormDistribution.PageParams["flag"] = temp;

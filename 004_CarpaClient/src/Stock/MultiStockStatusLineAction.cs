@@ -111,9 +111,9 @@ namespace CarpaClient.Stock
                 allParams["startdate"] = Form.startdate.Value;
             }              
             PageAction action = ObjectFactory.Create<PageAction>(typeof(StockDistributeAction));
-            // The menu item's Tag picks the scope: "1" keeps the warehouses this page was opened
-            // with, anything else passes "00000" for all.
-            action.PageParams["ktypeid"] = (sender as Galbenia.Windows.Controls.MenuItem).Tag.ToString() == "1" ? this.PageParams["ktypeid"] : "00000";
+            // The menu item's Tag picks the scope: "1" keeps the currently selected warehouses,
+            // anything else passes "00000" for all.
+            action.PageParams["ktypeid"] = (sender as Galbenia.Windows.Controls.MenuItem).Tag.ToString() == "1" ? Form.strStockList.Value : "00000";
             action.PageParams["typeid"] = row["typeid"].ToString();
             action.PageParams["startdate"] = allParams["startdate"];
             action.PageParams["configid"] = ConfigId.MultiStockStatusList;

@@ -100,7 +100,7 @@ namespace CarpaClient.Stock
             PageAction action = ObjectFactory.Create<PageAction>(typeof(StockDistributeAction));
             // 对仓库表来说，ktypeid为必填，为防止没有传入值，故加上此判断
             action.PageParams["ktypeid"] = (sender as Galbenia.Windows.Controls.MenuItem).Tag.ToString() == "1" 
-                ? PageParams["ktypeid"] : "00000";//库存分布查询地区分布
+                ? Form.strStockList.Value : "00000";//库存分布查询地区分布
             action.PageParams["typeid"] = row["typeid"].ToString();
             action.PageParams["startdate"] = queryParams["startdate"];
             action.PageParams["configid"] = ConfigId.MultiStockStatusList;

@@ -292,7 +292,7 @@ namespace CarpaClient.Stock
 			PageAction action = ObjectFactory.Create<PageAction>(typeof(StockDistributeAction));
 			// A menu item Tag of "1" keeps this page's warehouse; any other tag asks for all
 			// warehouses with "00000".
-			action.PageParams["ktypeid"] = (sender as MenuItem).Tag.ToString() == "1" ? PageParams["ktypeid"] : "00000";
+			action.PageParams["ktypeid"] = (sender as MenuItem).Tag.ToString() == "1" ? Form.strStockList.Value : "00000";
 			action.PageParams["typeid"] = row["typeid"].ToString();
 			action.PageParams["startdate"] = patam["startdate"];
 			action.PageParams["flag"] = flag;

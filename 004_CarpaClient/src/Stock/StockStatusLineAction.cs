@@ -265,7 +265,7 @@ namespace CarpaClient.Stock
             PageAction action = ObjectFactory.Create<PageAction>(typeof(StockDistributeAction));
             // The menu item's Tag "1" keeps the page's warehouse; any other tag asks for all
             // warehouses via "00000".
-            action.PageParams["ktypeid"] = (sender as MenuItem).Tag.ToString() == "1" ? PageParams["ktypeid"] : "00000";
+            action.PageParams["ktypeid"] = (sender as MenuItem).Tag.ToString() == "1" ? Form.strStockList.Value : "00000";
             action.PageParams["typeid"] = row["typeid"].ToString();
             action.PageParams["startdate"] = queryparams["startdate"];
             action.PageParams["flag"] = flag;

@@ -197,10 +197,10 @@ namespace CarpaClient.Stock
 
             //创建商品分布页面
             PageAction action = ObjectFactory.Create<PageAction>(typeof(StockDistributeAction));
-            // The menu item's Tag chooses the scope. "1" keeps the page's warehouse, any other
+            // The menu item's Tag chooses the scope. "1" keeps the selected warehouse, any other
             // value sends "00000". If the sender is not a MenuItem, the cast yields null and this
             // line throws.
-            action.PageParams["ktypeid"] = ((sender as MenuItem).Tag).ToString() == "1" ? PageParams["ktypeid"] : "00000";
+            action.PageParams["ktypeid"] = ((sender as MenuItem).Tag).ToString() == "1" ? Form.strStockList.Value : "00000";
             action.PageParams["typeid"] = row["typeid"].ToString();
             action.PageParams["startdate"] = queryParams["startdate"];
             action.PageParams["flag"] = ntype;
