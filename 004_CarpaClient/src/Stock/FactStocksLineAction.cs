@@ -222,7 +222,7 @@ namespace CarpaClient.Stock
 
         private void DoQuery(object sender, IHashObject row)
         {
-            IHashObject param = Form.grid.Pager.QueryParams;
+            IHashObject param = Form.grid.Pager.QueryParams.Clone();
             // Flag 2 is used for a dated query. Flag 3 is used when the start date is empty; the
             // start date is then taken from the hidden startdate field.
             string _sFlag = "2";

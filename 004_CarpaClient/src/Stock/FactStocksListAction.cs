@@ -154,7 +154,7 @@ namespace CarpaClient.Stock
 
         private void DoQuery(object sender, IHashObject row)
         {
-            IHashObject queryParam = Form.grid.Pager.QueryParams;
+            IHashObject queryParam = Form.grid.Pager.QueryParams.Clone();
             string temp = "2";//传现存量Flag值
             // QueryParams is used directly here, not a clone. Filling an empty startdate from the
             // form therefore changes the grid's own query parameters for every later query too.

@@ -101,10 +101,10 @@ namespace CarpaClient.Stock
         }
         private void DoQuery(object sender,IHashObject row)
         {
-            IHashObject allParams = this.Form.grid.Pager.QueryParams;
+            IHashObject allParams = this.Form.grid.Pager.QueryParams.Clone();
             string flag = "2";
             // An empty start date in the current query means current stock: flag becomes "3" and
-            // the form's date is written into the live query params, not a copy.
+            // the form's date is written into a copy of the query params.
             if (allParams.GetValue<string>("startdate") == "")
             {
                 flag = "3";

@@ -88,7 +88,7 @@ namespace CarpaClient.Stock
 
         private void DoQuery(object sender, IHashObject row)
         {
-            IHashObject queryParams = Form.grid.Pager.QueryParams;
+            IHashObject queryParams = Form.grid.Pager.QueryParams.Clone();
             string flag = "2"; //2：日期查询
             // An empty startdate means the current stock is shown; flag switches to "3" and the
             // form's date is filled in so the distribution always gets one.

@@ -280,7 +280,7 @@ namespace CarpaClient.Stock
 		{
 			// This is the live pager dictionary, not a copy, so filling in startdate here also
 			// changes later refreshes of this grid.
-			IHashObject patam = Form.grid.Pager.QueryParams;
+			IHashObject patam = Form.grid.Pager.QueryParams.Clone();
 			// flag "3" tells the distribution page that no start date was queried and the form's
 			// date was used; "2" means the query had its own start date.
 			string flag = "2";

@@ -253,7 +253,7 @@ namespace CarpaClient.Stock
 
         private void DoQuery(object sender, IHashObject row)
         {
-            IHashObject queryparams = Form.grid.Pager.QueryParams;
+            IHashObject queryparams = Form.grid.Pager.QueryParams.Clone();
             string flag = "2";
             // An empty startdate means current stock: flag "3" is sent and the start date is
             // filled from the hidden field, while a history date sends flag "2". This writes into

@@ -186,7 +186,7 @@ namespace CarpaClient.Stock
         /// <param name="row">商品信息</param>
         private void DoQuery(object sender, IHashObject row)
         {
-            IHashObject queryParams = Form.grid.Pager.QueryParams;
+            IHashObject queryParams = Form.grid.Pager.QueryParams.Clone();
             string ntype = "2";
             //自定义起始时间为空时，选择默认时间
             if (queryParams.GetValue<string>("startdate") == "")
@@ -487,7 +487,7 @@ namespace CarpaClient.Stock
         public void doSelectCargo(object sender, EventArgs e)
         {
             IHashObject seletRow = Form.grid.SelectedRowData;
-            IHashObject queryParams = Form.grid.Pager.QueryParams;
+            IHashObject queryParams = Form.grid.Pager.QueryParams.Clone();
             if (null == seletRow) return;
             if (seletRow.GetValue<int>("sonnum") != 0)
             {
@@ -518,7 +518,7 @@ namespace CarpaClient.Stock
         public void doSelectFreeItem(object sender, EventArgs e)
         {
             IHashObject seletRow = Form.grid.SelectedRowData;
-            IHashObject queryParams = Form.grid.Pager.QueryParams;
+            IHashObject queryParams = Form.grid.Pager.QueryParams.Clone();
             if (null == seletRow) return;
             if (seletRow.GetValue<int>("sonnum") != 0)
             {
