@@ -86,9 +86,9 @@ namespace CarpaClient.Stock.PanDian
                             {
                                 Form.btnCreateBCBY.IsEnabled = true;
 
-                                // The result is read from Params, not from data. A negative
+                                // The result is read from data. A negative
                                 // returndata means failure.
-                                if (UIUtils.CheckAlert(Params.GetValue<int>("returndata") < 0, Params.GetValue<string>("returnmessage"))) return;
+                                if (UIUtils.CheckAlert(data.GetValue<int>("returndata") < 0, data.GetValue<string>("returnmessage"))) return;
 
                                 UIUtils.ShowMessage("盘点处理成功！");
                                 if (_CloseHandler != null)
@@ -110,7 +110,7 @@ namespace CarpaClient.Stock.PanDian
                                     Service.CreateBSBY(Params, data =>
                                     {
                                         Form.btnCreateBCBY.IsEnabled = true;
-                                        if (UIUtils.CheckAlert(Params.GetValue<int>("returndata") < 0, Params.GetValue<string>("returnmessage"))) return;
+                                        if (UIUtils.CheckAlert(data.GetValue<int>("returndata") < 0, data.GetValue<string>("returnmessage"))) return;
 
                                         UIUtils.ShowMessage("盘点处理成功！");
                                         if (_CloseHandler != null)
