@@ -125,8 +125,8 @@ namespace CarpaClient.Stock
             action.Form.Ok += delegate(object sender1, CancelEventArgs e1)
             {
                 IHashObject tempData = action.Form.SaveData(false, true);
-                // The refresh uses tempData, not PageParams; PageParams gets the same product
-                // fields so later refreshes keep them, but flag is stored there as the string "1".
+                // PageParams gets the product fields and is used for the refresh, so the other
+                // filters are kept; flag is stored there as the string "1".
                 tempData["flag"] = 1;
                 PageParams["pusercode"] = tempData["pusercode"];
                 PageParams["pfullname"] = tempData["pfullname"];
@@ -138,7 +138,7 @@ namespace CarpaClient.Stock
 
                 Form.grid.ClearLayer();
 
-                Form.grid.Pager.Refresh(tempData);
+                Form.grid.Pager.Refresh(PageParams);
             };
         }
         #endregion doFilterPtype
