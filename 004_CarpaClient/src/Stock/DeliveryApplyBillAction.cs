@@ -430,7 +430,7 @@ namespace CarpaClient.Stock
                                 // The bill id is written back to the form before the success
                                 // check. A failed save therefore still overwrites BillNumberId
                                 // with whatever the server returned.
-                                this.Form.BillNumberId.Value = retObj.GetValue<int>("billnumberid");
+                                if (retObj != null) this.Form.BillNumberId.Value = retObj.GetValue<int>("billnumberid");
                                 // AfterSave runs only when the server returns a positive bill id.
                                 // With zero or a negative id, the form stays as it is and shows no
                                 // success message.
@@ -445,7 +445,7 @@ namespace CarpaClient.Stock
                     else
                     {
                         retObj = this.Service.SaveBill(bill, bill.GetValue<int>("billstate"));
-                        this.Form.BillNumberId.Value = retObj.GetValue<int>("billnumberid");
+                        if (retObj != null) this.Form.BillNumberId.Value = retObj.GetValue<int>("billnumberid");
                         if (retObj != null && retObj.GetValue<int>("billnumberid") > 0)
                         {
                             this.AfterSave(bill.GetValue<String>("billcode"), data);

@@ -502,7 +502,7 @@ namespace CarpaClient.Stock
                                     bill = base.Service.GetNewBillCode(bill);
                                     base.Form.BillCode.Value= bill.GetValue<string>("billcode");
                                     retObj = base.Service.SaveBill(bill, bill.GetValue<int>("billstate"));
-                                    this.Form.BillNumberId.Value= retObj.GetValue<int>("billnumberid");
+                                    if (retObj != null) this.Form.BillNumberId.Value= retObj.GetValue<int>("billnumberid");
                                     if ((retObj != null) && (retObj.GetValue<int>("billnumberid") > 0))
                                     {
                                         this.AfterSave();
@@ -513,7 +513,7 @@ namespace CarpaClient.Stock
                         else
                         {
                             retObj = base.Service.SaveBill(bill, bill.GetValue<int>("billstate"));
-                            this.Form.BillNumberId.Value= retObj.GetValue<int>("billnumberid");
+                            if (retObj != null) this.Form.BillNumberId.Value= retObj.GetValue<int>("billnumberid");
                             if ((retObj != null) && (retObj.GetValue<int>("billnumberid") > 0))
                             {
                                 this.AfterSave();
