@@ -221,7 +221,7 @@ namespace CarpaClient.Stock
                     // An empty ktypeid is replaced by "00000". This is the value later sent to
                     // IfShowAutoCaoGao and to the grid query, and it goes together with the "全部仓库"
                     // label set just above.
-                    data2["ktypeid"] = data2.GetValue<string>("ktypeid") == "" ? "00000" : data2.GetValue<string>("ktypeid") ;
+                    data2["ktypeid"] = string.IsNullOrEmpty(data2.GetValue<string>("ktypeid")) ? "00000" : data2.GetValue<string>("ktypeid") ;
 
                     Form.ktypeid.Value = data2["ktypeid"];
 
