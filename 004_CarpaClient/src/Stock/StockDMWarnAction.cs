@@ -36,6 +36,8 @@ namespace CarpaClient.Stock
 
         }
 
+        private int queryBreakNumMode;
+
         internal void ShowData(object sender, EventArgs e)
         {
             // The form data is cloned, so the grid pager keeps its own copy of the query
@@ -75,6 +77,7 @@ namespace CarpaClient.Stock
 
             // Branch, warehouse and product group are all required. A custom break count is also
             // required when custom mode (index 1) is chosen.
+            queryBreakNumMode = Form.BreakNumMode.SelectedIndex;
             Form.GetControl<DataGrid>("grid").Pager.Refresh(data);
         }
 
@@ -129,7 +132,7 @@ namespace CarpaClient.Stock
             Decimal wrBreakNum;
             // In default mode (index 0) the break count is sent as -1. Otherwise the value is
             // taken from the query that produced the grid.
-            if (Form.BreakNumMode.SelectedIndex == 0)
+            if (queryBreakNumMode == 0)
                 wrBreakNum = -1;
             else
                 wrBreakNum = Convert.ToDecimal(query["BreakNum"]);            
@@ -217,7 +220,7 @@ namespace CarpaClient.Stock
             string bctypeid = query["ctypeid"].ToString() == "00000" ? "" : query["ctypeid"].ToString();
             string psrec = query["psrec"].ToString();
             Decimal wrBreakNum;
-            if (Form.BreakNumMode.SelectedIndex == 0)
+            if (queryBreakNumMode == 0)
                 wrBreakNum = -1;
             else
                 wrBreakNum = Convert.ToDecimal(query["BreakNum"]);
