@@ -256,11 +256,11 @@ namespace CarpaClient.Stock
         internal void doshowstop(object sender, EventArgs e)
         {
             // The flag is read from the button caption, not from stored state. The caption
-            // "不显示停用商品" turns it on, and any other caption turns it off. The caption then flips to
+            // "不显示停用商品" turns it off, and any other caption turns it on. The caption then flips to
             // the other text, so the two captions must match exactly. The field is static, so
             // every instance of this report shares the last value.
-            showStopped = ((Form.GetControl<Button>("btnShowStopped").Text.ToString().Equals("不显示停用商品")) ? 1 : 0) != 0;
-            Form.GetControl<Button>("btnShowStopped").Text = (showStopped) ? "显示停用商品" : "不显示停用商品";
+            showStopped = ((Form.GetControl<Button>("btnShowStopped").Text.ToString().Equals("不显示停用商品")) ? 1 : 0) == 0;
+            Form.GetControl<Button>("btnShowStopped").Text = (showStopped) ? "不显示停用商品" : "显示停用商品";
             IHashObject queryparams = new HashObject();
             // Only isshowstop is sent in this refresh; the other query parameters are not copied
             // into this object.

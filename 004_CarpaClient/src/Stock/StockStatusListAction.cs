@@ -582,11 +582,11 @@ namespace CarpaClient.Stock
         public void doshowstop(object sender, System.EventArgs e)
         {
             // The button caption holds the state. The caption "不显示停用商品" means stopped products are
-            // currently shown, so clicking turns showStopped on for the next query and flips the
+            // currently shown, so clicking turns showStopped off for the next query and flips the
             // caption. The field is static, so its value is shared by every instance of this
             // screen.
-            showStopped = this.Form.GetControl<Button>("btnShowStopped").Text.ToString().Equals("不显示停用商品");
-            this.Form.GetControl<Button>("btnShowStopped").Text = showStopped ? "显示停用商品" : "不显示停用商品";
+            showStopped = !this.Form.GetControl<Button>("btnShowStopped").Text.ToString().Equals("不显示停用商品");
+            this.Form.GetControl<Button>("btnShowStopped").Text = showStopped ? "不显示停用商品" : "显示停用商品";
 
             IHashObject hash = new HashObject();
             hash["isshowstop"] = showStopped ? 1 : 0;
