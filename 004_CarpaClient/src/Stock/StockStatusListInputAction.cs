@@ -347,7 +347,7 @@ namespace CarpaClient.Stock
             IHashObject hash = Form.SaveData();
             // The warehouse check comes before AppedParams here, so it sees the form data as
             // saved.
-            UIUtils.CheckError(hash.GetValue<string>("ktypeid") == "", "请选择仓库");
+            UIUtils.CheckError(string.IsNullOrEmpty(hash.GetValue<string>("ktypeid")), "请选择仓库");
             this.AppedParams(hash);
             hash.CopyTo(action.PageParams);
             action.ExecuteMDI();
