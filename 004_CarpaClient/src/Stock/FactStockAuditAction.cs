@@ -651,7 +651,8 @@ namespace CarpaClient.Stock
 
         /// <summary>
         /// Lets the user choose a template for the first entry in stypeList, marks that entry with
-        /// -1 in atidObject and runs generation again; num 0 means no template to choose.
+        /// -1 in atidObject and goes on with the next entry, generating after the last; num 0
+        /// means no template to choose.
         /// </summary>
         private void GetSTypeTemplate(IList stypeList, int billtype, string billids, IHashObject atidObject)
         {
@@ -675,26 +676,7 @@ namespace CarpaClient.Stock
                         stypeList.RemoveAt(0);
 
                         atidObject[stypeid] = -1;
-                        Service.Timeout = 999999;
-                        Service.BatchCreateVoucher(billids, billtype, atidObject, list =>
-                        {
-                            if (atidObject.GetValue<int>("vouchertype") == 1)
-                            {
-                                if (list.Count != 0)
-                                    VoucherCreate.OpenVoucherPage(list, Form.grid, null, (int)1);
-                                else
-                                    new MessageBoxDelegate().doMessageBoxRefreshGrid("生成凭证操作完成", Form.grid);
-                            }
-                            else
-                            {
-                               PageAction action1 = ObjectFactory.Create<PageAction>(typeof(ExplainTextDialogAction));
-                                action1.PageParams["list"] = list;
-                                action1.PageParams["createtype"] = atidObject["createtype"];
-                                action1.PageParams["title"] = "财务凭证生成报告";
-                                action1.ExecuteModal();
-                            }
-                        }
-                           );
+                        GetSTypeTemplate(stypeList, billtype, billids, atidObject);
                     });
                 }
                 else

@@ -495,12 +495,12 @@ namespace CarpaClient.Stock
                     action.Form.Ok += (sender1, e1) =>
                     {
                         // With several stypes pending, the handled entry is removed from the list
-                        // before generating.
+                        // before the next entry is handled.
                         stypeList.RemoveAt(0);
                         // Setting the stype key to -1 in atidObject records that this stype's
                         // template choice was made in the dialog.
                         atidObject[stypeid] = -1;
-                        CallServiceVoucherCreate(atidObject, billids, billtype);
+                        GetSTypeTemplate(stypeList, billtype, billids, atidObject);
                     };
                 }
                 else

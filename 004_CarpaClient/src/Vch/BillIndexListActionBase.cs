@@ -511,8 +511,8 @@ namespace CarpaClient.Vch
         {
             string stypeid = ((HashObject)stypeList[0])["VerifyID"].ToString();
             int num = (stypeList[0] as HashObject).GetValue<int>("num");
-            // With several branches, Ok removes the handled branch from the list, but creation
-            // runs right away and the other branches are not prompted.
+            // With several branches, Ok removes the handled branch from the list and prompts for
+            // the next one; creation runs after the last.
             if (stypeList.Count > 1)
             {
                 if (num > 0)
@@ -527,7 +527,7 @@ namespace CarpaClient.Vch
                         // Setting the branch id key to -1 in the request marks that branch's
                         // template as chosen.
                         atidObject[stypeid] = -1;
-                        CallServiceVoucherCreate(atidObject, billids, billtype, showCapitalBillHint, showOnlyHasCostBillHint);
+                        GetSTypeTemplate(stypeList, billtype, billids, atidObject, showCapitalBillHint, showOnlyHasCostBillHint);
                     };
                 }
                 else
