@@ -227,7 +227,7 @@ namespace CarpaClient.Stock
         }
         internal void doGridDataBind(object sender, EventArgs e)
         {
-            if (Form.SaveData().Count > 0)
+            if (Form.Grid.SaveData().Count > 0)
             {
                 Form.Subsite.IsEnabled = false;
                 Form.Stock.IsEnabled = false;
