@@ -160,15 +160,16 @@ namespace CarpaClient.Stock
 			action.Form.Ok += (sender2, e2) => {				//OK事件
 			IHashObject result = action.Form.SaveData();
 
-				// The filter fields are written into PageParams, not a clone of QueryParams, so
-				// they persist and the whole PageParams is sent on refresh.
-				this.PageParams["usercode"] = result.GetValue<string>("usercode", "");
-				this.PageParams["fullname"] = result.GetValue<string>("fullname", "");
-				this.PageParams["entrycode"] = result.GetValue<string>("entrycode", "");
-				this.PageParams["standard"] = result.GetValue<string>("standard", "");
-				this.PageParams["type"] = result.GetValue<string>("type", "");
-				this.PageParams["area"] = result.GetValue<string>("area", "");
-				Form.grid.Pager.Refresh(this.PageParams);
+				// The filter fields are written into a clone of QueryParams, so the other current
+				// query settings are kept and the whole clone is sent on refresh.
+				IHashObject queryParams = Form.grid.Pager.QueryParams.Clone();
+				queryParams["usercode"] = result.GetValue<string>("usercode", "");
+				queryParams["fullname"] = result.GetValue<string>("fullname", "");
+				queryParams["entrycode"] = result.GetValue<string>("entrycode", "");
+				queryParams["standard"] = result.GetValue<string>("standard", "");
+				queryParams["type"] = result.GetValue<string>("type", "");
+				queryParams["area"] = result.GetValue<string>("area", "");
+				Form.grid.Pager.Refresh(queryParams);
 				};
 		}
         public void DoFormLoading(object sender, EventArgs e)
