@@ -2093,8 +2093,8 @@ using DataGrid = Galbenia.Windows.Controls.DataGrid;
             {
                 this.GeneratedWhereSql = this.GenerateWhereSql();
                 this.GeneratedHashObject = this.GenerateHashObject();
+                this.Form.DoOk();
             }
-            this.Form.DoOk();
         }
 
 
