@@ -796,7 +796,7 @@ namespace CarpaClient.SysUtils
             queryAction.QueryExtInitializer = _ExtInitializer;
             queryAction.UnEmbededExtHandler = _UnEmbededExtHandler;
             queryAction.PerformQueryFunction = _PerformQueryFunction;
-            queryAction.QueryValueValidator = ValidationQueryValue;
+            queryAction.QueryValueValidator = (queryControlDict, queryCheckBoxDict) => queryExtHandler(queryControlDict, queryCheckBoxDict);
             queryAction.ChangeQueryItem = _ChanageQueryItem;
             queryAction.ChangingQueryItem = _ChanagingQueryItem;
             // Sizes are fixed offsets from the host size; the 330 width margin leaves room for the
@@ -1110,7 +1110,7 @@ namespace CarpaClient.SysUtils
             Grid.Pager.Refresh(PrevQueryParams);
             IHashObject nowADrg2 = Grid.SelectedRowData ?? new HashObject();
             string drgId11 = PrevQueryParams.GetValue<string>(TypeLevelConfig.GetValue<string>("LevelID"),"");
-            string drgId22 = nowADrg2.GetValue<string>(TypeLevelConfig.GetValue<string>("LevelID"));
+            string drgId22 = nowADrg2.GetValue<string>(TypeLevelConfig.GetValue<string>("LevelID"), "");
             // The back button stays on only when the level id changed and is not five characters
             // long, the length of the root id "00000".
             bool val = !drgId11.Equals(drgId22) && !(drgId22.Length == 5);
