@@ -81,7 +81,7 @@ namespace CarpaClient.Teller
             var rowdata = Form.grid.SelectedRowData;
             if (rowdata == null) return;
 
-            bool IsCash = (int)Form.IsCash.Value == 1;
+            bool IsCash = (int)(Form.IsCash.Value ?? 0) == 1;
             // A row without "isdaysum" defaults to 1 and is treated as settled, so the edit
             // silently does nothing.
             if (rowdata.GetValue<int>("isdaysum", 1) == 1) return;//已经日结过了，点修改不执行
@@ -133,7 +133,7 @@ namespace CarpaClient.Teller
         {
             IHashObject rowdata = Form.grid.SelectedRowData;
             if (rowdata == null) return;
-            bool IsCash = (int)Form.IsCash.Value == 1;
+            bool IsCash = (int)(Form.IsCash.Value ?? 0) == 1;
 
             if (rowdata.GetValue<int>("isdaysum", 1) == 1) return; //已经日结过了不能删
 

@@ -59,7 +59,7 @@ namespace CarpaClient.Teller
             // A cash entry carries no bank account or settlement, so those keys are cleared after
             // validation and before sending, which drops values left over from an earlier bank
             // selection.
-            if ((int)Form.IsCash.Value == 1)
+            if ((int)(Form.IsCash.Value ?? 0) == 1)
             {
                 data["bankaccountid"] = null;
                 data["fsettleid"] = null;
@@ -124,7 +124,7 @@ namespace CarpaClient.Teller
         /// </summary>
         private bool CheckData(IHashObject data)
         {
-            bool iscash = ((int)Form.IsCash.Value == 1) ? true : false;
+            bool iscash = ((int)(Form.IsCash.Value ?? 0) == 1) ? true : false;
             Control errorControl = null;
 
             if (UIUtils.CheckAlert(string.IsNullOrEmpty(data.GetValue<string>("businessdate", "")), "请填入业务日期！"))
