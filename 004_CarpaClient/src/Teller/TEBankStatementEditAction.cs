@@ -50,7 +50,7 @@ namespace CarpaClient.Teller
 
                 // ID is read before any reset, so the message matches whether this was a new line
                 // or an edit.
-                string message = (int)Form.ID.Value == -1 ? "新建银行对账单成功！" : "修改银行对账单成功！";
+                string message = (Form.ID.Value == null || (int)Form.ID.Value == -1) ? "新建银行对账单成功！" : "修改银行对账单成功！";
                 Galbenia.Windows.Common.MessageBox.Show(message);
                 // Without continued entry the form closes; otherwise it stays open and is cleared
                 // for the next line.

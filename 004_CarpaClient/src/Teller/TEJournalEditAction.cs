@@ -74,7 +74,7 @@ namespace CarpaClient.Teller
                 {
                     // ID -1 marks a new entry, which picks the "created" message over the
                     // "modified" one.
-                    string str = ((int)Form.ID.Value == -1) ? "新建日记账成功！" : "修改日记账成功！";
+                    string str = (Form.ID.Value == null || (int)Form.ID.Value == -1) ? "新建日记账成功！" : "修改日记账成功！";
                     MessageBox.Show(str);
 
                     // With "continue" checked, the form stays open and is reset for the next entry
