@@ -216,11 +216,12 @@ namespace CarpaClient.Test
                     {
                         headerPacket = HeaderPacket.ToHeaderPacket(e.Buffer);
                         // A heartbeat reply is a header with zero data length; it only resets the
-                        // liveness counters and leaves headerPacket set.
+                        // liveness counters and clears headerPacket.
                         if (headerPacket.DataLength == 0 && headerPacket.MessageType == MessageType.HeartBeat)
                         {
                             NetState.IsRespond = true;
                             NetState.NoRespondCount = 0;
+                            headerPacket = null;
                         }
                         else if (!int.TryParse(headerPacket.DataLength.ToString(), out dataLength))
                         {
@@ -265,9 +266,9 @@ namespace CarpaClient.Test
             {
                 try
                 {
-                    // The same args are re-armed after every completion, including after errors,
-                    // so receiving continues while the socket stays connected.
-                    if (skt != null && skt.Connected)
+                    // The same args are re-armed after every completion that carried data, including
+                    // after processing errors, so receiving continues while the socket stays connected.
+                    if (skt != null && skt.Connected && e.BytesTransferred > 0)
                     {
                         skt.ReceiveAsync(e);
                     }
@@ -294,6 +295,7 @@ namespace CarpaClient.Test
 
                     SortMessage(lstReceiveBytes.GetRange(0, headerPacket.DataLength).ToArray(), headerPacket.MessageType);
                     lstReceiveBytes.RemoveRange(0, headerPacket.DataLength);
+                    headerPacket = null;
                 }
             }
             else
@@ -307,6 +309,7 @@ namespace CarpaClient.Test
                         {
                             NetState.IsRespond = true;
                             NetState.NoRespondCount = 0;
+                            headerPacket = null;
                         }
                         else if (!int.TryParse(headerPacket.DataLength.ToString(), out dataLength))
                         {
@@ -323,6 +326,7 @@ namespace CarpaClient.Test
                                 SortMessage(lstReceiveBytes.GetRange(0, headerPacket.DataLength).ToArray(),
                                             headerPacket.MessageType);
                                 lstReceiveBytes.RemoveRange(0, headerPacket.DataLength);
+                                headerPacket = null;
                             }
                         }
                     }
@@ -334,10 +338,9 @@ namespace CarpaClient.Test
                     }
                 }
             }
-            // Recursion continues while at least 8 bytes remain; a pending header whose body is
-            // still longer than the buffer would stop nothing being removed, so the same state is
-            // revisited.
-            if (lstReceiveBytes.Count >= 8)
+            // Recursion continues while at least 8 bytes remain and no header is still waiting
+            // for its body; otherwise the leftover bytes are discarded and the header is reset.
+            if (lstReceiveBytes.Count >= 8 && headerPacket == null)
                 SortTempMessage();
             else
             {
@@ -541,7 +544,7 @@ namespace CarpaClient.Test
             {
                 // The heartbeat thread is aborted first so it cannot send on the socket that is
                 // being closed; Connect then starts a new one.
-                tKeepAlive.Abort();
+                if (tKeepAlive != null) tKeepAlive.Abort();
                 DisConnect();
                 Galbenia.Windows.Common.DebugUtils.TraceDump("IM正在尝试重新连接");
                 Galbenia.Windows.Common.DebugUtils.TraceDump(skt.Connected);
