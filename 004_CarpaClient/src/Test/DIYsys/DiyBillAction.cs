@@ -132,9 +132,8 @@ namespace CarpaClient.Test.DIYsys
                 return;
             PageAction modal = ObjectFactory.Create<PageAction>(typeof(DiyDetailAction));
             modal.PageParams["billnumberid"] = Form.DiyBillIndexMrg.SelectedRowData["indexid"].ToString();
-            // ToString is called directly here, so the selected row must contain a non-null
-            // "remark" value.
-            modal.PageParams["Comment"] = Form.DiyBillIndexMrg.SelectedRowData["remark"].ToString();
+            // Convert.ToString is used here, so a null "remark" value becomes an empty string.
+            modal.PageParams["Comment"] = Convert.ToString(Form.DiyBillIndexMrg.SelectedRowData["remark"]);
             modal.ExecuteModal();
         }
         //弹出明细
