@@ -157,8 +157,8 @@ namespace CarpaClient.Test.DIYsys {
 		#region 界面刷新
 		public void ChangeBtnIsVisible(object sender, EventArgs e) {
 			// Only row 0 is checked for children, so the button state reflects the first row until
-			// the selection changes.
-			Form.NextStoryBtn.IsEnabled = (Form.grid.DataSource != null  && Form.grid.GetRowData(0)["sonnum"].ToString() != "0") && TypeLeave != 3;//,有下级品牌才可点击
+			// the selection changes; a grid without rows leaves it off.
+			Form.NextStoryBtn.IsEnabled = (Form.grid.DataSource != null  && Form.grid.RowCount > 0 && Form.grid.GetRowData(0)["sonnum"].ToString() != "0") && TypeLeave != 3;//,有下级品牌才可点击
 			Form.UpStoryBtn.IsEnabled = TypeLeave != 1;//如果不是品牌级则可点击上一级按钮
 			Form.AptoinGoodsBtn.IsVisible = TypeLeave != 1; //商品指派
 			Form.btnpanel.IsVisible = TypeLeave == 2;  //如果是品牌级则隐藏按钮
