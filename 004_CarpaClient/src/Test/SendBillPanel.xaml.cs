@@ -215,6 +215,7 @@ namespace CarpaClient.Test
             if (OnSendChatMessage == null)
                 return;
             (sender as Button).Tag = this;
+            OnSendChatMessage(sender, e);
             this.message.Text = string.Empty;
         }
 
@@ -224,6 +225,7 @@ namespace CarpaClient.Test
             {
                 popUp.IsOpen = false;
                 sender = this;
+                OnClose(sender, e);
             }
         }
 
