@@ -24,8 +24,9 @@ namespace CarpaClient.TorlenorSms
         {
             string msg = string.Empty;
             IHashObject par = base.Form.SaveData(false, true);
+            // smsid.Value must be set from a chosen template.
+            UIUtils.CheckError(base.Form.smsid.Value == null, "【系统提示】\n\n请先选择短信模板！");
             base.Service.ShowWaiting(base.Form, "请稍候...");
-            // smsid.Value must be set from a chosen template; if it is null, ToString throws.
             base.Service.doBatchSendSms(base.PageParams.GetValue<string>("phonelist", ""), base.PageParams.GetValue<string>("vipcardids", ""), base.Form.smsid.Value.ToString().Trim(), base.PageParams.GetValue<string>("isbirthdaysend", "0"), delegate (string r) {
                 if (r == "0")
                 {
