@@ -146,7 +146,7 @@ namespace CarpaClient.Tray
                 var spv = Service.IsCorrectDatabase(pdata.GetValue<string>("dbname", ""));
                 // Shown after success; a non-empty result names the ledger type the restored
                 // database belongs to.
-                UIUtils.CheckError(!string.IsNullOrEmpty(spv), "请注意，您当前创建的账套不是{0}账套，在{1}账套管理中将无法进行查看和操作！", spv, spv);
+                if (!string.IsNullOrEmpty(spv)) MessageBox.Show(string.Format("请注意，您当前创建的账套不是{0}账套，在{1}账套管理中将无法进行查看和操作！", spv, spv));
                 // Set before closing so the opener can tell a created ledger from a cancelled
                 // dialog.
                 success = true;
