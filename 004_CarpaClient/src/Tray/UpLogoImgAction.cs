@@ -81,10 +81,10 @@ namespace CarpaClient.Tray {
         private void changeLogostyle() {
             Size size = UIUtils.ApplicationHostSize;
             // The preview scales the entered size into a 300-pixel sample against the host size;
-            // with a 1200-wide host, a width of 400 previews at 100. An empty or non-numeric width
-            // or height throws here, so callers run it only after the one-of-two check.
-            this.Form.imglist.Width = Convert.ToDouble(this.Form.withsize.Text) * 300 / Convert.ToInt64(size.Width);//宽度比例
-            this.Form.imglist.Height = Convert.ToDouble(this.Form.hightsize.Text) * 300 / Convert.ToInt64(size.Height);//高度比例
+            // with a 1200-wide host, a width of 400 previews at 100. An empty width or height
+            // counts as 0; a non-numeric one throws here.
+            this.Form.imglist.Width = Convert.ToDouble(string.IsNullOrEmpty(this.Form.withsize.Text) ? "0" : this.Form.withsize.Text) * 300 / Convert.ToInt64(size.Width);//宽度比例
+            this.Form.imglist.Height = Convert.ToDouble(string.IsNullOrEmpty(this.Form.hightsize.Text) ? "0" : this.Form.hightsize.Text) * 300 / Convert.ToInt64(size.Height);//高度比例
             // Empty position fields count as 0. Position is scaled by the sample background's
             // actual size rather than the fixed 300, so the offset tracks the background as laid
             // out.
