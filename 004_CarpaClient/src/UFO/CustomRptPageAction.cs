@@ -32,9 +32,9 @@ namespace CarpaClient.UFO
             Form.wbCell.Width = UIUtils.ApplicationHostSize.Width - 25;
             Form.wbCell.Height = UIUtils.ApplicationHostSize.Height - 25;
             Form.wbCell.IsShowFrameBorder = false;
-            // The parameters are inserted without URL encoding, so a report name containing & or =
-            // would change the query string.
-            string url = string.Format("~/UFO/IFrameRpt.aspx?rptid={0}&issys={1}&rptname={2}&openmode={3}&directopen={4}&explimit={5}", rptid, issys, rptname, openmode, directopen, explimit);
+            // The report name is URL-encoded so that characters such as & or = stay within its value
+            // in the query string.
+            string url = string.Format("~/UFO/IFrameRpt.aspx?rptid={0}&issys={1}&rptname={2}&openmode={3}&directopen={4}&explimit={5}", rptid, issys, System.Uri.EscapeDataString(rptname ?? string.Empty), openmode, directopen, explimit);
             Form.wbCell.Url = url;
             Form.ShowCloseButton = false;
         }

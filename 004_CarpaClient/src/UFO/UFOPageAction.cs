@@ -81,8 +81,8 @@ namespace CarpaClient.UFO
             // The random value plus milliseconds in "s" makes each URL unique so the browser
             // doesn't serve a cached page. stypeid, departmentid, dealbtypeid, btypeid, EtypeId,
             // KTypeId and dtypeId go out empty; their real values go through SetParameters
-            // instead.
-            string url = string.Format("~/UFO/IFrameUFO.aspx?templeID={0}&actionType={1}&createEtypeID={2}&templeName={3}&stypeid={4}&fyear={5}&fperiod={6}&shownotpost={7}&f={8}&classID={9}&templecategoryID={10}&s={11}&begindate={12}&enddate={13}&typeid={14}&modeid={15}&departmentid={16}&dealbtypeid={17}&btypeid={18}&EtypeId={19}&KTypeId={20}&dtypeId={21}&cid={22}", templeID, actionType, CreateEtypeID, templename, "", fyear, fperiod, shownotpost, f, classid, templecategoryID, (new Random().NextDouble()).ToString() + DateTime.Now.Millisecond.ToString(), begindate, enddate, typeid, modeid, "", "", "", "", "", "", cid);
+            // instead. The template name is URL-encoded so that & or = stay within its value.
+            string url = string.Format("~/UFO/IFrameUFO.aspx?templeID={0}&actionType={1}&createEtypeID={2}&templeName={3}&stypeid={4}&fyear={5}&fperiod={6}&shownotpost={7}&f={8}&classID={9}&templecategoryID={10}&s={11}&begindate={12}&enddate={13}&typeid={14}&modeid={15}&departmentid={16}&dealbtypeid={17}&btypeid={18}&EtypeId={19}&KTypeId={20}&dtypeId={21}&cid={22}", templeID, actionType, CreateEtypeID, System.Uri.EscapeDataString(templename ?? string.Empty), "", fyear, fperiod, shownotpost, f, classid, templecategoryID, (new Random().NextDouble()).ToString() + DateTime.Now.Millisecond.ToString(), begindate, enddate, typeid, modeid, "", "", "", "", "", "", cid);
 
             #endregion
 
