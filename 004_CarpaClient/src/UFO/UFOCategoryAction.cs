@@ -82,10 +82,9 @@ namespace CarpaClient.UFO
         public void doOK(object sender, EventArgs e)
         {           
             IHashObject data = base.Form.SaveData();
-             // These checks convert the controls themselves, not their values, so they only fail
-             // if the control is null.
-             UIUtils.CheckError(string.IsNullOrEmpty(Convert.ToString(base.Form.typeid)), "分类编码不能为空！");
-             UIUtils.CheckError(string.IsNullOrEmpty(Convert.ToString(base.Form.name)), "分类名称不能为空！");
+             // These checks convert the control values, so a blank code or name stops the save.
+             UIUtils.CheckError(string.IsNullOrEmpty(Convert.ToString(base.Form.typeid.Value)), "分类编码不能为空！");
+             UIUtils.CheckError(string.IsNullOrEmpty(Convert.ToString(base.Form.name.Value)), "分类名称不能为空！");
             string actiontype=string.Empty;
             // The action type travels with the data so the service can tell an insert from an
             // update, and the callback reuses the same string to pick which replies to handle.
