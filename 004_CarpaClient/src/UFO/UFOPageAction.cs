@@ -108,6 +108,8 @@ namespace CarpaClient.UFO
                         Timer.Interval = TimeSpan.FromSeconds(2);
                         Timer.Tick += new EventHandler(DoOpenFile);
                         Timer.Start();
+                        // A closed page stops polling through the shared timer.
+                        base.Form.Closed += delegate { Timer.Tick -= new EventHandler(DoOpenFile); };
                     }
                    
                 });
