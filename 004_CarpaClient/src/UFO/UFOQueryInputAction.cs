@@ -49,8 +49,8 @@ namespace CarpaClient.UFO
 			IHashObject obj2 = this.Service.GetFyearOrFperiod(m);
 			minfyear = obj2.GetValue<int>("minfyear");
 			maxfyear = obj2.GetValue<int>("maxfyear");
-			// Items are appended without being cleared here, so repeated calls add to whatever the
-			// list already holds.
+			// Setting DataSource to null clears the items before they are appended here, so repeated
+			// calls replace whatever the list already holds.
 			this.Form.Fyear.DataSource = null;
 			for (int i = minfyear; i <= maxfyear; i++)
 			{
