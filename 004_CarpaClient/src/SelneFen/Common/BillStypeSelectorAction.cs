@@ -264,6 +264,7 @@ namespace SelneFen.Common
                 else
                 {
                     Form.btnNext.DoClick();
+                    return;
                 }
             }
             IHashObject rowData = Form.grid.SelectedRowData;
