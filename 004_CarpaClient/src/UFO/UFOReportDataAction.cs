@@ -436,9 +436,9 @@ namespace CarpaClient.UFO
             Service.GetReportCategoryDataSource(delegate(IList treeData)
             {
                 BindTree(treeData);
-                // Adds another Loaded handler on every reload. Whether it fires depends on whether
-                // the tree raises Loaded again.
-                Form.tree.Loaded += new RoutedEventHandler(tree_Loaded);                
+                // Rebinding replaces all nodes, so the default node is reselected and the grid
+                // refreshed directly; the tree does not raise Loaded again.
+                tree_Loaded(Form.tree, null);
             });
         }
     }

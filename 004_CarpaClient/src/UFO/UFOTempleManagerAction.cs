@@ -471,10 +471,9 @@ namespace CarpaClient.UFO
 			Service.GetReportCategoryDataSource(treeData =>
 			                                    {
 			                                    	BindTree(treeData);
-			                                    	// Rebinding replaces all nodes, so the handler is
-			                                    	// hooked again to reselect the default node and
-			                                    	// refresh the grid.
-			                                    	Form.tree.Loaded += new RoutedEventHandler(tree_Loaded);
+			                                    	// Rebinding replaces all nodes, so the default node
+			                                    	// is reselected and the grid refreshed directly.
+			                                    	tree_Loaded(Form.tree, null);
 			                                    });
 		}
 	};
@@ -521,7 +520,7 @@ namespace CarpaClient.UFO
 				                            	                     	                		Service.GetReportCategoryDataSource(treeData =>
 				                            	                     	                		                                    {
 				                            	                     	                		                                    	BindTree(treeData);
-				                            	                     	                		                                    	Form.tree.Loaded += new RoutedEventHandler(tree_Loaded);
+				                            	                     	                		                                    	tree_Loaded(Form.tree, null);
 				                            	                     	                		                                    });
 				                            	                     	                	}
 				                            	                     	                });	
@@ -677,7 +676,7 @@ namespace CarpaClient.UFO
 				Service.GetReportCategoryDataSource(treeData =>
 				                                    {
 				                                    	BindTree(treeData);
-				                                    	Form.tree.Loaded += new RoutedEventHandler(tree_Loaded);
+				                                    	tree_Loaded(Form.tree, null);
 				                                    });
 			};
 		}
