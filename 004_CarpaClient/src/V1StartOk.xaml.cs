@@ -335,6 +335,11 @@ namespace CarpaClient
                 e.Row.Background = new SolidColorBrush(Color.FromArgb(20, 20, 0, 0));
                 e.Row.IsEnabled = false;
             }
+            else
+            {
+                e.Row.ClearValue(DataGridRow.BackgroundProperty);
+                e.Row.IsEnabled = true;
+            }
         }
 
         #endregion
