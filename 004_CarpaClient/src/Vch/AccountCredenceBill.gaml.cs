@@ -345,7 +345,7 @@ namespace CarpaClient.Vch
                 return;
             decimal rate = 0;
             // A rate that does not parse stays 0. That makes the home amount 0 under basis 0, and
-            // the division throws under basis 1.
+            // basis 1 leaves the amounts as they were.
             decimal.TryParse(rowData.GetValue<string>("rate"), out rate);
             decimal nj_total = 0;
             decimal.TryParse(rowData.GetValue<string>("nj_total", "0"), out nj_total);
@@ -375,6 +375,8 @@ namespace CarpaClient.Vch
                     case 1:
                         //nj_total      j_total
                         //1           = 1/rate
+                        if (rate == 0)
+                            break;
                         if (string.IsNullOrEmpty(rowData.GetValue<string>("nj_total")))
                             rowData["j_total"] = null;
                         else
