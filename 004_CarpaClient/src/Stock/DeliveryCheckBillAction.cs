@@ -281,8 +281,8 @@ namespace CarpaClient.Stock
             {
                 // Blocks on a synchronous call to the service for each warehouse change.
                 IHashObject retIn = Service.GetRowInCargoSpace((e.Value).ToString());
-                r["incargoid"] = retIn.GetValue<int>("cargoid", 0);
-                r["cargofullnamein"] = retIn.GetValue<string>("fullname", "");
+                r["incargoid"] = retIn == null ? 0 : retIn.GetValue<int>("cargoid", 0);
+                r["cargofullnamein"] = retIn == null ? "" : retIn.GetValue<string>("fullname", "");
             }
             Form.Grid.ModifySelectedRowData(r);
         }

@@ -164,7 +164,8 @@ namespace CarpaClient.Stock
             for (int i = 0; i < lists.Count; i++)
             {
                 IHashObject item = lists[i] as IHashObject;
-                item["price"] = Math.roundTo(item.GetValue<decimal>("total", 0) / item.GetValue<decimal>("qty", 1), 4);
+                if (item.GetValue<decimal>("qty", 1) != 0)
+                    item["price"] = Math.roundTo(item.GetValue<decimal>("total", 0) / item.GetValue<decimal>("qty", 1), 4);
             }
             e.List = lists;
         }

@@ -1049,9 +1049,8 @@ namespace CarpaClient.Vch
         public void doGridInStockChange(object sender, ColumnChangeEventArgs e)
         {
             var rowData = this.Form.Grid.SelectedRowData;
-            // e.Value is not null-checked; a null value throws here. A non-empty warehouse with no
-            // cargo returned is not guarded either.
-            if (string.IsNullOrEmpty(e.Value.ToString()))
+            // An empty or null warehouse, or one with no cargo returned, clears the in-cargo.
+            if (string.IsNullOrEmpty((e.Value ?? "").ToString()))
             {
                 rowData["incargoid"] = 0;
                 rowData["cargofullnamein"] = "";
@@ -1059,8 +1058,8 @@ namespace CarpaClient.Vch
             else
             {
                 var cargo = Service.GetRowInCargoSpace(e.Value.ToString());
-                rowData["incargoid"] = cargo.GetValue<int>("cargoid", 0);
-                rowData["cargofullnamein"] = cargo.GetValue<string>("fullname", "");
+                rowData["incargoid"] = cargo == null ? 0 : cargo.GetValue<int>("cargoid", 0);
+                rowData["cargofullnamein"] = cargo == null ? "" : cargo.GetValue<string>("fullname", "");
             }
             this.Form.Grid.ModifySelectedRowData(rowData);
         }
@@ -1127,9 +1126,10 @@ namespace CarpaClient.Vch
             {
                 var item = lists[i] as IHashObject;
                 // Print price is rebuilt from stored total and qty, rounded to 4 places, e.g.
-                // total 10 over qty 3 gives 3.3333. A missing qty counts as 1; a stored qty of 0
-                // is not guarded and divides by zero.
-                item["price"] = Math.roundTo(item.GetValue<decimal>("total", 0) / item.GetValue<decimal>("qty", 1), 4);
+                // total 10 over qty 3 gives 3.3333. A missing qty counts as 1; a row with a stored
+                // qty of 0 keeps its price.
+                if (item.GetValue<decimal>("qty", 1) != 0)
+                    item["price"] = Math.roundTo(item.GetValue<decimal>("total", 0) / item.GetValue<decimal>("qty", 1), 4);
                 lists[i] = item;
             }
             e.List = lists;
