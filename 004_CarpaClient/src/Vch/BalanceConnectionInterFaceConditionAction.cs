@@ -74,12 +74,16 @@ namespace CarpaClient.Vch
         {
 
             // A 13-character barcode format fixes the price to retail price and locks the field.
-            // Other lengths leave it as it is, so a lock set earlier stays on.
+            // Other lengths enable the field again, so another price mode can be chosen.
             if ((Form.EntryCodeFormat.Text ?? "").Length == 13)
             {
                 Form.SendPrice.Text = "零售价";
                 Form.SendPrice.Value = "retailprice";
                 Form.SendPrice.IsEnabled = false;
+            }
+            else
+            {
+                Form.SendPrice.IsEnabled = true;
             }
         }
 

@@ -219,12 +219,16 @@ namespace CarpaClient.Vch
         internal void doEntryCodeChange(object sender, EventArgs e)
         {
             // A 13-character barcode format forces the transmitted price to the retail price and
-            // locks that field.
+            // locks that field; other lengths enable it again.
             if ((this.Form.EntryCodeFormat.Text ?? "").Length == 13)
             {
                 this.Form.SendPrice.Text = "零售价";
                 this.Form.SendPrice.Value = "retailprice";
                 this.Form.SendPrice.IsEnabled = false;
+            }
+            else
+            {
+                this.Form.SendPrice.IsEnabled = true;
             }
         }
 
