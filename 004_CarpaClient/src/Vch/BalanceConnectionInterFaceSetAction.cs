@@ -95,15 +95,15 @@ namespace CarpaClient.Vch
         /// <returns></returns>
         private bool SaveCheck()
         {
-            // InterFaceCode and InterFaceName are read without a null guard, unlike the fields
-            // that follow. A null Value here throws instead of alerting.
-            if (Galbenia.Windows.Common.UIUtils.CheckAlert(string.IsNullOrEmpty(this.Form.InterFaceCode.Value.ToString()), "请输入接口编码！"))
+            // InterFaceCode and InterFaceName are read with a null guard, like the fields
+            // that follow. A null Value here alerts as empty.
+            if (Galbenia.Windows.Common.UIUtils.CheckAlert(string.IsNullOrEmpty((this.Form.InterFaceCode.Value ?? "").ToString()), "请输入接口编码！"))
             {
                 this.Form.InterFaceCode.Focus();
                 return false;
             }
 
-            if (Galbenia.Windows.Common.UIUtils.CheckAlert(string.IsNullOrEmpty(this.Form.InterFaceName.Value.ToString()), "请输入接口名称！"))
+            if (Galbenia.Windows.Common.UIUtils.CheckAlert(string.IsNullOrEmpty((this.Form.InterFaceName.Value ?? "").ToString()), "请输入接口名称！"))
             {
                 this.Form.InterFaceName.Focus();
                 return false;
