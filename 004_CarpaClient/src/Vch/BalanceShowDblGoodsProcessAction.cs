@@ -47,7 +47,7 @@ namespace CarpaClient.Vch {
 			XWGrid xgrid = sender as XWGrid;
 			var xdataSource = xgrid.DataSource;
 			foreach (IHashObject dataitem in xdataSource) {
-				if (xdataSource == null) continue;
+				if (dataitem == null) continue;
 				var billtype = (BillType)dataitem["billtype"];
 				// Only 委外发料 and 委外退料 rows get their price and amounts masked. Other rows keep
 				// their values.
