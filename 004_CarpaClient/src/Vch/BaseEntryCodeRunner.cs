@@ -103,11 +103,11 @@ namespace CarpaClient.Vch
                             "您所输入的条码是组合品的组合条码，组合品不支持组合条码，请重新输入！");
                         if (row != null && row.Count > 0) row["isentrycode"] = 1;
                         var tempRow = fun(row);
-                        // When fun leaves the cost price blank, the integer cost price of the
-                        // source row is used instead, which drops any fraction.
+                        // When fun leaves the cost price blank, the cost price of the
+                        // source row is used instead.
                         if (string.IsNullOrEmpty(tempRow.GetValue<string>("costprice", string.Empty)))
                         {
-                            tempRow["costprice"] = row.GetValue<int>("costprice",0);
+                            tempRow["costprice"] = row.GetValue<decimal>("costprice",0);
                         }
                         dataList.Add(tempRow);
                     }
@@ -122,7 +122,7 @@ namespace CarpaClient.Vch
                     var tempRow = fun(row);
                     if (string.IsNullOrEmpty(tempRow.GetValue<string>("costprice", string.Empty)))
                     {
-                        tempRow["costprice"] = row.GetValue<int>("costprice", 0);
+                        tempRow["costprice"] = row.GetValue<decimal>("costprice", 0);
                     }
                     GridLoadData(tempRow, ref e);
                 }
@@ -197,19 +197,20 @@ namespace CarpaClient.Vch
             {
                 UIUtils.CheckError(resultByCodeAndExt.Count == 0, "商品条码不存在或不唯一，请检查！");
                 IHashObjectList dataList = new HashObjectList();
-                // The goods number is kept before the loop. GetGoodsNumber can set it to null for
-                // one candidate, and later rows then lose it.
+                // The goods number is kept before the loop. Each candidate checks it separately, so
+                // a candidate without it does not clear it for later rows.
                 var goodsNumber = hash.GetValue<string>("goodsnumber", string.Empty);   //先缓存一下货号，因为这个功能如果市同时启用了 商品多计量条码、商品货号条码 则如果直接扫多计量条码的话 用FullInputSelectTool中的方法进行多个货号的返回并选择时会丢失货号信息
                 if (resultByCodeAndExt.Count > 1) //=1代表是精确查找
                 {
                     for (int i = 0; i < resultByCodeAndExt.Count; i++)
                     {
                         IHashObject data = resultByCodeAndExt[i] as HashObject;
+                        var rowGoodsNumber = goodsNumber;
                         if (!string.IsNullOrEmpty(goodsNumber)) //如果已经扫描到了货号条码
                         {
-                            goodsNumber = GetGoodsNumber(data as HashObject, goodsNumber);  //查询返回货号信息
+                            rowGoodsNumber = GetGoodsNumber(data as HashObject, goodsNumber);  //查询返回货号信息
                         }
-                        data["goodsnumber"] = goodsNumber;
+                        data["goodsnumber"] = rowGoodsNumber;
                         data["isafterentrycode"] = 1;
                         var tempData = fun(data);
                         // Bill types 12, 46 and 313 accept combination barcodes; every other bill
@@ -219,7 +220,7 @@ namespace CarpaClient.Vch
                             UIUtils.CheckError(tempData.ContainsKey("iscombinationproduct") && tempData.GetValue<int>("iscombinationproduct", 0).Equals(1), 
                                 "您所输入的条码是组合品的组合条码，组合品不支持组合条码，请重新输入！");
                         }
-                        if (!string.IsNullOrEmpty(goodsNumber))
+                        if (!string.IsNullOrEmpty(rowGoodsNumber))
                         {
                             // GetGoodsNumber is called again after fun, because fun may have
                             // replaced the row that carried the goods number.
