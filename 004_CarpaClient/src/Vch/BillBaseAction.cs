@@ -272,11 +272,11 @@ namespace CarpaClient.Vch
         {
             // Custom fields are imported by bill type and id only; every related-party id is
             // passed as an empty string.
-            this.CustomUtil.ImportCustomData(billType, billnumberid, "", "", "", "", "", "");
+            this.CustomUtil?.ImportCustomData(billType, billnumberid, "", "", "", "", "", "");
 
             if (billInfo != null)
             {
-                this.CustomUtil.LoadDisplayFields(billInfo);
+                this.CustomUtil?.LoadDisplayFields(billInfo);
             }
             else
             {

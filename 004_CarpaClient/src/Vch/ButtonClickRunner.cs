@@ -2043,7 +2043,7 @@ namespace CarpaClient.Vch
                         // Change events raised in this block run with the trigger flag set. The
                         // flag is cleared further down.
                         Pack.IsTriggerControlChange = true;
-                        Pack.CustomUtil.ImportCustomData(oldBillType,
+                        Pack.CustomUtil?.ImportCustomData(oldBillType,
                             System.Convert.ToInt32(billnumberid.Split(',')[0]), "", "", "", "", "", "");
 
                         if (Pack.Employee != null)
