@@ -196,6 +196,7 @@ namespace CarpaClient.Vch
                         // picked bill's head. Its source number id is recorded in
                         // frombillnumberid.
                         rd["ktypeid"] = Form.Stock.Value;
+                        rd["qty"] = rd.GetValue<decimal>("qty", 0) - rd.GetValue<decimal>("buyqty", 0);
                         rd["frombillnumberid"] = rd.GetValue<int>("billnumberid", 0);
                     }
                     Form.Grid.DataSource = rowData;
