@@ -1744,9 +1744,9 @@ namespace CarpaClient.Vch
                     for (int i = 0; i < Returndetails.Count; i++)
                     {
                         var detailowndata = (Carpa.Collections.IHashObject)Returndetails[i];
-                        // Every copied slip must use the current slip's currency. Pack.Currency is
-                        // dereferenced here without a null check.
-                        UIUtils.CheckError(detailowndata.GetValue<string>("cid") != Pack.Currency.Value.ToString(),
+                        // Every copied slip must use the current slip's currency. Slips without a
+                        // currency control skip this check.
+                        UIUtils.CheckError(Pack.Currency != null && detailowndata.GetValue<string>("cid") != Pack.Currency.Value.ToString(),
                             string.Format("你所调入的单据的币种为【{0}】，与当前单据的币种不一致！", detailowndata.GetValue<string>("fullname")));
                     }
                 }
