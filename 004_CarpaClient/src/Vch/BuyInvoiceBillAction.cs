@@ -314,10 +314,10 @@ namespace CarpaClient.Vch
             _filterData["btypeid"] = Form.Denominated.Value;
             _filterData["bfullname"] = Form.Denominated.Text;
             _filterData["cid"] = Form.Currency.Value;
-            // A branch is required only when the system uses branches. A null Subsite value would
-            // throw on ToString here.
-            UIUtils.CheckError((string.IsNullOrEmpty(_filterData["stypeid"].ToString()) && SysData.IfSType), "请先选择分支机构！");
-            UIUtils.CheckError(string.IsNullOrEmpty(_filterData["btypeid"].ToString()), "请先选择结算单位！");
+            // A branch is required only when the system uses branches. A null Subsite value counts
+            // as empty here.
+            UIUtils.CheckError((string.IsNullOrEmpty(Convert.ToString(_filterData["stypeid"])) && SysData.IfSType), "请先选择分支机构！");
+            UIUtils.CheckError(string.IsNullOrEmpty(Convert.ToString(_filterData["btypeid"])), "请先选择结算单位！");
             var popup = ObjectFactory.Create<InvoiceSelectBillAction>(typeof(InvoiceSelectBillAction));
             popup.Form.Ok += delegate(object source, CancelEventArgs args)
             {
@@ -460,9 +460,9 @@ namespace CarpaClient.Vch
             _taxDiscRowData.discountprice = (_taxDiscRowData.taxprice / (_taxDiscRowData.tax / 100 + 1)).roundTo(4);
             if (_taxDiscRowData.discount == 0 || _taxDiscRowData.discount == null)
                 _taxDiscRowData.discount = (decimal?)1;
-            // List price is set equal to the discounted price, which matches the discount of 1 set
-            // just above for rows that had none.
-            _taxDiscRowData.price = (_taxDiscRowData.taxprice / (_taxDiscRowData.tax / 100 + 1)).roundTo(4);
+            // List price is the discounted price divided by the discount, so it equals the
+            // discounted price for rows with a discount of 1.
+            _taxDiscRowData.price = (_taxDiscRowData.discountprice / _taxDiscRowData.discount).roundTo(4);
             // Write the new prices back before the totals step, because _calcDiscountTotal and
             // _calcTotal read the row hash, not this object.
             _taxDiscRowData.FillHash(rowData);
