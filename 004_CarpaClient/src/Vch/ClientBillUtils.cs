@@ -201,8 +201,8 @@ namespace CarpaClient.Vch {
 				foreach (var iHashObject in hashobjlist) {
 					var newRow = new HashObject();
 					newData.CopyTo(newRow);
-					newRow["curmsaleprice"] = iHashObject["qty"];
-					newRow["mqty"] = iHashObject["price"];
+					newRow["curmsaleprice"] = iHashObject["price"];
+					newRow["mqty"] = iHashObject["qty"];
 					gridCalcRunner.calcAllTotal(newRow);
 					// CheckCanAppend throws when the grid cannot take another row. The form's
 					// temporary disable is lifted before the rethrow so the form does not stay
@@ -2576,7 +2576,7 @@ namespace CarpaClient.Vch {
 				isPayOrReceive = true;
 				//如果往来单位的往来类型中包含客户，那么属于收款的处理
 				var code = string.Empty;
-				if (btypeInfo.GetValue<string>("typeid").ToString().Length >= 5)
+				if (btypeInfo.GetValue<string>("typeid", string.Empty).Length >= 5)
 					code = btypeInfo["typeid"].ToString().Substring(0, 5);
 				if (code == "00002") {
 					isPayOrReceive = false;

@@ -1,4 +1,5 @@
 using Carpa.Collections;
+using CarpaClient;
 using CarpaClient.Vch;
 using CarpaServer.Common.Proxy;
 using Xunit;
@@ -23,6 +24,18 @@ namespace Tests.Client.Vch
             Assert.Equal("", ClientBillUtils.CheckSaveBillDataQty(Line(0, 2), VchType.销售单, "Grid"));
             Assert.Equal("第3行的数量和副单位数量不能同时为0！", ClientBillUtils.CheckSaveBillDataQty(Line(0, 0), VchType.销售单, "Grid"));
             Assert.Equal("", ClientBillUtils.CheckSaveBillDataQty(Line(4, 0), VchType.销售单, "Grid"));
+        }
+
+        [Fact]
+        public void AnExpenseBillTakesTheReceivableTermOfAPartnerRecordWithoutTypeid()
+        {
+            // expense-to-receivable setting 1: an expense bill is a receipt unless the partner is a supplier (00002)
+            var sysdata = new HashObject();
+            sysdata["expensetoar"] = 1;
+            new SysData().SetData(sysdata);
+            var partner = new HashObject();
+            partner["arlimittime"] = 30;
+            Assert.Equal(30, ClientBillUtils.CalcAlertDay(partner, "2026-01-10", (int)BillType.Bill_Expense));
         }
     }
 }
