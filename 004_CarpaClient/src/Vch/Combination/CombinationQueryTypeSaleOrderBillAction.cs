@@ -28,6 +28,7 @@ namespace CarpaClient.Vch.Combination
             CsShowIndex = true;
             CsShowDetail = true;
             base.Initialize();
+            Init();
         }
 
         /// <summary>
