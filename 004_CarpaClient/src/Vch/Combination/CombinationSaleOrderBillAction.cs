@@ -105,6 +105,9 @@ namespace CarpaClient.Vch.Combination
             action.Form.Ok += (sender1, e1) =>
             {
                 IHashObject data = action.Form.PageParams;
+                PageParams["startdate"] = data["startdate"];
+                PageParams["enddate"] = data["enddate"];
+                PageParams["sfullname"] = data["sfullname"];
                 Init();
                 GridPagerRefresh.doGridPagerRefresh(data, null, null, Form.grid);
             };
