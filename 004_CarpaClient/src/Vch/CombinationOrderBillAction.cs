@@ -179,7 +179,7 @@ namespace CarpaClient.Vch
             int num2 = base.Service.GetOrderBillState(base.Form.BillNumberId.Value.ToString());
             // Only orders in state 0 or 1 accept a VIP card. Any other state means an outbound
             // bill already uses the order.
-            UIUtils.CheckError((num2 == 0) || (num2 == 1), "对应订单已经被出库单引用，不能再录入会员卡！");
+            UIUtils.CheckError(!((num2 == 0) || (num2 == 1)), "对应订单已经被出库单引用，不能再录入会员卡！");
             base.doVipCardInput(sender, e);
         }
 
@@ -367,13 +367,13 @@ namespace CarpaClient.Vch
         {
             string str = base.Form.hdnGridReadOnly.Value.ToString();
             // flag is true when editable. A locked-price partner makes price, total and price type
-            // read-only only while the form is editable.
+            // read-only.
             bool flag = str != "1";
             if (loadBill.GetValue<bool>("cannotmodifyprice", false))
             {
-                base.Form.Grid.Columns["price"].IsReadOnly = !flag;
-                base.Form.Grid.Columns["total"].IsReadOnly = !flag;
-                base.Form.PriceType.IsReadOnly = !flag;
+                base.Form.Grid.Columns["price"].IsReadOnly = true;
+                base.Form.Grid.Columns["total"].IsReadOnly = true;
+                base.Form.PriceType.IsReadOnly = true;
             }
             else
             {
@@ -1557,7 +1557,7 @@ namespace CarpaClient.Vch
                     obj["cargoid"] = list[i - 1].GetValue<string>("cargoid");
                     obj["cargofullname"] = list[i - 1].GetValue<string>("cargofullname");
                 }
-                RD = this.ToRowData(obj);
+                this.ToRowData(obj).CopyTo(RD);
                 RD["tax"] = obj2["tax"];
             }
             RD["ischangeserialsel"] = 1;
@@ -1611,7 +1611,7 @@ namespace CarpaClient.Vch
                                     // bundle.
                                     if (obj8.GetValue<string>("pindexid").Equals(str) && (obj8.GetValue<int>("iscombinationproduct", 0) != 1))
                                     {
-                                        obj8.CopyTo(obj7);
+                                        obj7 = obj8;
                                     }
                                 }
                                 obj.Remove(obj7);
