@@ -352,8 +352,8 @@ namespace CarpaClient.Vch
         }
 
         /// <summary>
-        /// Sets the matching bundle row's tax to the sum of ntaxmoney over all rows of the
-        /// component grid, not only this bundle's rows. Its ntaxtotal then becomes ntotal plus that
+        /// Sets the matching bundle row's tax to the sum of ntaxmoney over this bundle's rows in
+        /// the component grid. Its ntaxtotal then becomes ntotal plus that
         /// tax.
         /// </summary>
         public void DetailGridTaxPriceChange(IHashObject _data)
@@ -364,6 +364,8 @@ namespace CarpaClient.Vch
             decimal ntaxmoney = 0;
             foreach (IHashObject row in detailRows)
             {
+                if (!row.GetValue<string>("pindexid", "").Equals(ptypeIndex))
+                    continue;
                 ntaxmoney += row.GetValue<decimal>("ntaxmoney", 0);
             }
 
@@ -384,8 +386,8 @@ namespace CarpaClient.Vch
         }
 
         /// <summary>
-        /// Applies each non-empty bundle row's discount in turn. Every call writes to every
-        /// component row, so the last bundle row's discount is what all components end up with.
+        /// Applies each non-empty bundle row's discount in turn. Every call writes to the
+        /// component rows of that bundle only.
         /// </summary>
         public void CombinationDiscountChangeAll()
         {
@@ -408,7 +410,15 @@ namespace CarpaClient.Vch
         public void CombinationDiscountChange(IHashObject combinationRowData)
         {           
             decimal? discount = combinationRowData.GetValue<decimal?>("discount", default(decimal?));
-            CombinationDiscountChange(discount);
+            string ptypeIndex = combinationRowData.GetValue<string>("pindexid", string.Empty);
+            foreach (IHashObject row in detailsGrid.SaveData())
+            {
+                if (row == null || row.Count <= 0 || !row.GetValue<string>("pindexid", string.Empty).Equals(ptypeIndex))
+                    continue;
+                row["discount"] = discount;
+                GridCalcRunner.AllDiscountChange(row);
+                detailsGrid.ModifyRowData(row.GetValue<int>("__rowIndex"), row, true);
+            }
         }
 
         /// <summary>
@@ -510,12 +520,13 @@ namespace CarpaClient.Vch
                 if (max < detail.GetValue<decimal>("discounttotal", 0))
                 {
                     max = detail.GetValue<decimal>("discounttotal", 0);
+                    index = i;
                 }
             }
             for (int i = 0; i < list.Count; i++)
             {
                 IHashObject detail = list[i] as IHashObject;
-                if (!detail.GetValue<string>("pindexid", string.Empty).Equals(combinationRowData.GetValue<string>("pindexid", string.Empty)))
+                if (i != index || !detail.GetValue<string>("pindexid", string.Empty).Equals(combinationRowData.GetValue<string>("pindexid", string.Empty)))
                     continue;
                 if (disTotal > sumDisTotal && disTotal != null)
                 {
