@@ -1179,7 +1179,7 @@ namespace CarpaClient.Vch
                 obj["kfullname"] = list[i - 1].GetValue<string>("kfullname");
                 obj["cargoid"] = list[i - 1].GetValue<string>("cargoid");
                 obj["cargofullname"] = list[i - 1].GetValue<string>("cargofullname");
-                RD = ToRowData(obj);
+                ToRowData(obj).CopyTo(RD);
                 //更新回来税率
                 RD["tax"] = datasource["tax"];
             }
@@ -1213,7 +1213,7 @@ namespace CarpaClient.Vch
                         IHashObject RD = new HashObject();
                         foreach (IHashObject obj in saveData)
                         {
-                            // Finds the pindexid of the target bundle row and copies out the row's
+                            // Finds the pindexid of the target bundle row and keeps the row's
                             // own standalone entry from the bundle grid, so it can be removed
                             // there.
                             if (obj.GetValue<string>("typeid", string.Empty) == data.GetValue<string>("combinationptypeid")
@@ -1226,7 +1226,7 @@ namespace CarpaClient.Vch
                             if (obj.GetValue<string>("pindexid").Equals(topIndex)
                                 && obj.GetValue<int>("iscombinationproduct", 0) != 1)
                             {
-                                obj.CopyTo(RD);
+                                RD = obj;
                             }
                         }
                         saveData.Remove(RD);
