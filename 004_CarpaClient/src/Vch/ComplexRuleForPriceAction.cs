@@ -247,7 +247,7 @@ namespace CarpaClient.Vch
             // never blocked by this check.
             if (!Limit.LIMIT_PRICE_RULE_ALLROWOTHERMODIFY &&
                 Form.BillID.Value != null && !(String.IsNullOrEmpty(Form.BillID.Value.ToString())) &&
-                Form.checke.Value != null && Form.checke.Value != UserInfo.UserID)
+                Form.checke.Value != null && Form.checke.Value.ToString() != UserInfo.UserID.ToString())
             {
                 Form.UpdatePage.IsEnabled = false;
                 Form.DeletePage.IsEnabled = false;
