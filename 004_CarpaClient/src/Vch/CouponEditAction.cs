@@ -66,12 +66,11 @@ namespace CarpaClient.Vch
 
         public void CheckPData()
         {
-            // The empty-details check runs before blank rows are removed, so a grid holding only
-            // blank rows passes it and leaves an empty list.
+            // The empty-details check runs after blank rows are removed, so a grid holding only
+            // blank rows is rejected.
             IHashObject data = base.Form.SaveData(false, true);
             UIUtils.CheckError(string.IsNullOrEmpty(data.GetValue<string>("billcode")), "优惠券兑换商品方案编号不能为空，请填写！");
             UIUtils.CheckError(string.IsNullOrEmpty(data.GetValue<string>("billname")), "优惠券兑换商品方案名称不能为空，请填写！");
-            UIUtils.CheckError((((data["details"] as IList).Count == 0)) ? true : false, "商品信息不能为空，请填写！");
             IList details = (IList) data["details"];
             // Walks backwards so removing a row does not shift the rows still to be visited.
             for (int i = details.Count - 1; i >= 0; i--)
@@ -85,6 +84,7 @@ namespace CarpaClient.Vch
                 }
             }
             data["details"] = details;
+            UIUtils.CheckError((((data["details"] as IList).Count == 0)) ? true : false, "商品信息不能为空，请填写！");
             ((DataGrid) base.Form.grid).DataSource = (data["details"] as IList);
             this.CheckFullPData(data);
             this.CheckDuplicateData(data);
@@ -119,8 +119,9 @@ namespace CarpaClient.Vch
             string result1 = base.Service.ExistsFullName(data);
             UIUtils.CheckError(string.IsNullOrEmpty(result1) ? false : true, "系统内已有相同名称的优惠券兑换商品方案,请重新填写名称！");
             this.CheckPData();
-            // The data saved here is read before CheckPData cleans the grid, so its details can
-            // still include the blank rows that the check removed from the grid list.
+            // The data saved here is read again after CheckPData cleans the grid, so its details
+            // no longer include the blank rows that the check removed from the grid list.
+            data = base.Form.SaveData(false, true);
             this.EditData(data);
         }
 
