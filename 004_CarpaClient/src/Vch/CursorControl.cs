@@ -434,7 +434,7 @@ namespace CarpaClient.Vch
                     // A payment account id must be set whenever freight is charged.
                     if (UIUtils.CheckAlert(pack.Atype == null || data.nid == 0, "付款账户不能为空！"))
                     {
-                        pack.Atype.Focus();
+                        if (pack.Atype != null) pack.Atype.Focus();
                         return false;
                     }
                 }
