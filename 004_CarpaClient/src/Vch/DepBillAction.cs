@@ -321,8 +321,9 @@ namespace CarpaClient.Vch{
             if (selectRow != null) {
                 if (selectRow.GetValue<int>("depreciationmean", 1) == 5) {
                     // The reverse of the hour calculation: with a rate of 10 per hour, 5 hours
-                    // give 50. This division is not guarded, so a zero hour span throws here.
-                    selectRow["depreciation"] = (selectRow.GetValue<decimal>("netvalue") - selectRow.GetValue<decimal>("netsalvage")) / (selectRow.GetValue<decimal>("expectwork") - selectRow.GetValue<decimal>("finishwork")) * selectRow.GetValue<decimal>("worktime");
+                    // give 50. A zero hour span gives 0, as the hour calculation does.
+                    decimal workSpan = selectRow.GetValue<decimal>("expectwork") - selectRow.GetValue<decimal>("finishwork");
+                    selectRow["depreciation"] = workSpan == 0 ? 0m : (selectRow.GetValue<decimal>("netvalue") - selectRow.GetValue<decimal>("netsalvage")) / workSpan * selectRow.GetValue<decimal>("worktime");
                     Form.Grid.ModifyRowData(Form.Grid.SelectedRowIndex, selectRow, true);
                 }
             }
