@@ -111,12 +111,12 @@ namespace CarpaClient.Vch {
         {
             if(Convert.ToBoolean(ServerContext["IfUseEntryCodeEXT"]))
                 UIUtils.CheckError(!String.IsNullOrEmpty(selectedData.GetValue<string>("ktypeidentry")) && selectedData.GetValue<string>("stid", "") != selectedData.GetValue<string>("stockunitid", ""), "库存盘点单中的单位必须为商品默认库存单位！");
-            BillCargoInfo.EntryCodeToK(this.Pack, selectedData, rowData);
-            BillCargoInfo.EntryCodeToCargo(this.Pack, currentGrid, selectedData, rowData);
             // The cargo is cleared first, so a cargo left over from the previous goods on this row
             // can never survive.
             rowData["cargoid"] = "";
             rowData["cargofullname"] = "";
+            BillCargoInfo.EntryCodeToK(this.Pack, selectedData, rowData);
+            BillCargoInfo.EntryCodeToCargo(this.Pack, currentGrid, selectedData, rowData);
             rowData["validdays"] = selectedData.GetValue<int>("validdays");
             rowData["usefullifeday"] = selectedData.GetValue<int>("usefullifeday");
             rowData["unitstype"] = selectedData.GetValue<int>("unitstype", 0); //商品组单位类型
@@ -153,11 +153,11 @@ namespace CarpaClient.Vch {
             rowData["ifserial"] = selectedData.GetValue<string>("ifserial");
 
             //使用货位且未带出货位时取默认货位
-            if (!Form.IfWx.IsChecked && string.IsNullOrEmpty(selectedData.GetValue<string>("cargoid", "")))
+            if (string.IsNullOrEmpty(rowData.GetValue<string>("cargoid", "")) && !Form.IfWx.IsChecked && string.IsNullOrEmpty(selectedData.GetValue<string>("cargoid", "")))
             {
                 _InitFillCargoKid(rowData, selectedData);
             }
-            else {
+            else if (string.IsNullOrEmpty(rowData.GetValue<string>("cargoid", "")) || !string.IsNullOrEmpty(selectedData.GetValue<string>("cargoid", ""))) {
                 rowData["cargoid"] = selectedData.GetValue<string>("cargoid", string.Empty);
                 rowData["cargofullname"] = selectedData.GetValue<string>("cargofullname", string.Empty);
             }
