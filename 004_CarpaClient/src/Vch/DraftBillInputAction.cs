@@ -241,7 +241,7 @@ namespace CarpaClient.Vch
         {
             // The blocks below run in order, and later ones overwrite earlier ones. For example,
             // the else branch for 312 re-enables dealpanel, ktypepanel, hykpanel and spzkpanel for
-            // every other type, including 310.
+            // every other type except 310.
             if (billtype == "310")
             {
                 Form.stype.Label = ("调出机构：");//当单据类型为门调拨出库单时调出机构可修改
@@ -280,7 +280,7 @@ namespace CarpaClient.Vch
                 Form.kcsp.IsEnabled = false;
                 Form.yh.IsReadOnly = true;
             }
-            else
+            else if (billtype != "310")
             {
                 Form.dealpanel.IsEnabled = true;
                 Form.ktypepanel.IsEnabled = true;
@@ -294,7 +294,7 @@ namespace CarpaClient.Vch
                 Form.hykpanel.IsEnabled = false;
                 Form.spzkpanel.IsEnabled = false;
             }
-            else
+            else if (billtype != "310")
             {
                 Form.dealpanel.IsEnabled = true;
                 Form.ktypepanel.IsEnabled = true;
@@ -511,7 +511,7 @@ namespace CarpaClient.Vch
                 doTypeChange("-1");
             }
 
-            if (!string.IsNullOrEmpty(Form.billTypeName.Value.ToString())) doTypeChange(Form.billTypeName.Value.ToString());
+            if (!string.IsNullOrEmpty(Convert.ToString(Form.billTypeName.Value))) doTypeChange(Form.billTypeName.Value.ToString());
         }
 
         public void doCellBeginEdit(object sender, DataGridCellBeginEditEventArgs e)
