@@ -85,7 +85,7 @@ namespace CarpaClient.Vch.Extensions
             action.PageParams["dtypeid"] = ui.Department.Value;
             action.PageParams["dfullname"] = ui.Department.Text;
             // Tells the selector that rows already exist and the header is locked.
-            action.PageParams["isinvoke"] = ui.Grid.SaveData().Count > 0 && ui.Denominated.IsReadOnly;
+            action.PageParams["isinvoke"] = gridRows.Count > 0 && ui.Denominated.IsReadOnly;
             action.ExecuteModal();
             action.Form.Ok += (sender, e) =>
             {
