@@ -246,7 +246,7 @@ namespace CarpaClient.Vch{
                 return CursorControl.CheckControl(Form.Subsite);
             } else if (UIUtils.CheckAlert(Form.Department != null && Pack.UserConfigHash.GetValue<string>("billneeddepartment") == "1" && string.IsNullOrEmpty(data.dtypeid), "部门不能为空！")) {
                 return CursorControl.CheckControl(Form.Department);
-            } else if (UIUtils.CheckAlert(data.details != null && data.details.Count == 0, "没有填写单据明细！")) {
+            } else if (UIUtils.CheckAlert(data.details == null || data.details.Count == 0, "没有填写单据明细！")) {
                 Form.Grid.Focus();
                 Form.Grid.SelectedRowIndex = 0;
                 string columnName = CursorControl.GridIsEmpty(Pack);

@@ -177,8 +177,8 @@ namespace CarpaClient.Vch
                     return CursorControl.CheckControl(Form.Atype);
                 }
             }
-            // A null details list passes this check. Only an empty list is rejected.
-            if (UIUtils.CheckAlert(data.details != null && data.details.Count == 0, "没有填写单据明细！"))
+            // A null or empty details list is rejected.
+            if (UIUtils.CheckAlert(data.details == null || data.details.Count == 0, "没有填写单据明细！"))
             {
                 Form.Grid.Focus();
                 Form.Grid.SelectedRowIndex = 0;

@@ -182,7 +182,7 @@ namespace CarpaClient.Vch
             }
             
             // An empty detail list focuses the first empty grid column that CursorControl reports.
-            if (UIUtils.CheckAlert(data.details != null && data.details.Count == 0, "没有填写单据明细！"))
+            if (UIUtils.CheckAlert(data.details == null || data.details.Count == 0, "没有填写单据明细！"))
             {
                 Form.Grid.Focus();
                 Form.Grid.SelectedRowIndex = 0;
