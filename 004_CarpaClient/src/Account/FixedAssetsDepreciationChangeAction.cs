@@ -363,7 +363,7 @@ namespace CarpaClient.Account
             // The card fields below are cleared at once. The branch itself is reset only later,
             // after the user dismisses the message when the branch has no start period (sfperiod
             // 0).
-            Service.getVerifyID(Form.StypeId.Value.ToString(), delegate(IHashObject result)
+            if (Form.StypeId.Value != null) Service.getVerifyID(Form.StypeId.Value.ToString(), delegate(IHashObject result)
             {
                 if (result.GetValue<int>("sfperiod") == 0)
                 {

@@ -85,7 +85,7 @@ namespace CarpaClient.Account
         /// </summary>
         public void doClear(object sender, EventArgs e)
         {
-            Service.getVerifyID(Form.StypeId.Value.ToString(), delegate(IHashObject result)
+            if (Form.StypeId.Value != null) Service.getVerifyID(Form.StypeId.Value.ToString(), delegate(IHashObject result)
             {
                 if (result.GetValue<int>("sfperiod") == 0)
                 {

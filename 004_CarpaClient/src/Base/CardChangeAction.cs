@@ -407,6 +407,7 @@ namespace CarpaClient.Base
         /// </summary>
         public void onChange(object sender, EventArgs e)
         {
+            if (Form.Subsite.Value == null) return;
             Service.getVerifyID(Form.Subsite.Value.ToString(), delegate(IHashObject result)
             {
                 int perid = result.GetValue<int>("sfperiod");

@@ -18,7 +18,7 @@ namespace CarpaClient.Vch {
 		public override void Initialize() {
 			base.Initialize();
 			// Loads the start and end of the default period for branch "00001" before any branch
-			// is picked; OnDefaultPeriodLoaded reads the result without a null check.
+			// is picked; OnDefaultPeriodLoaded leaves the dates empty when no period is returned.
 			Service.getVerifyID("00001", OnDefaultPeriodLoaded);
 		}
 
@@ -72,8 +72,9 @@ namespace CarpaClient.Vch {
         }
 
         public void onchang(object sender, EventArgs e) {
-            // Reloads the period for the branch just picked; Value.ToString() throws if the
+            // Reloads the period for the branch just picked; nothing is loaded when the
             // selection was cleared to null.
+            if (((EditControl)Form.StypeName).Value == null) return;
             Service.getVerifyID(((EditControl)Form.StypeName).Value.ToString(), result => {
                 if (result != null) {
                     Form.startdate.Text = result.GetValue<string>("fbegin");
@@ -103,6 +104,7 @@ namespace CarpaClient.Vch {
 		}
 
         private void OnDefaultPeriodLoaded(IHashObject result) {
+            if (result == null) return;
             Form.startdate.Text = result.GetValue<string>("fbegin");
             Form.enddate.Text = result.GetValue<string>("fend");
 

@@ -373,7 +373,7 @@ namespace CarpaClient.Vch
         {
             // The branch must have a start period set. If it does not, the user is told and the
             // branch selection is cleared once the message is dismissed.
-            Service.getVerifyID(Form.Stype.Value.ToString(), delegate(IHashObject result)
+            if (Form.Stype.Value != null) Service.getVerifyID(Form.Stype.Value.ToString(), delegate(IHashObject result)
             {
                 result.GetValue<int>("sfperiod");
                 if (result.GetValue<int>("sfperiod") == 0)
