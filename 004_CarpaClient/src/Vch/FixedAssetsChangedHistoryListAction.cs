@@ -154,7 +154,7 @@ namespace CarpaClient.Vch
                 // a message.
                 if (string.IsNullOrEmpty(item.GetValue<string>("voucherid")) || string.IsNullOrEmpty(item.GetValue<string>("billtype"))) return;
                 UIUtils.CheckError(item.GetValue<string>("ifyearbill") == "1", "年结前的单据无法查看会计凭证!");
-                UIUtils.CheckError(item.GetValue<string>("billtype") != "-1", "该单据无凭证!");
+                UIUtils.CheckError(item.GetValue<string>("billtype") == "-1", "该单据无凭证!");
 
                 HashObject filterdata = new HashObject();
                 filterdata.Add("billnumberid", item["voucherid"]);
