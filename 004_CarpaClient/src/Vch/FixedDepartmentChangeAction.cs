@@ -70,9 +70,9 @@ namespace CarpaClient.Vch
             UIUtils.CheckError(data.GetValue<string>("olddtypeid") == data.GetValue<string>("dtypeid"),
                 "原部门与新部门相同，请重新选择！");
             // Only runs when the depreciation account field is shown. An id starting with "00001"
-            // is rejected with the non-asset account message. Substring(0,5) throws if the id is
-            // shorter than five characters.
-            UIUtils.CheckError(this.Form.DisAType.IsVisible && data.GetValue<string>("disatypeid").Substring(0,5) =="00001",
+            // is rejected with the non-asset account message. An empty or shorter id does not
+            // match.
+            UIUtils.CheckError(this.Form.DisAType.IsVisible && (data.GetValue<string>("disatypeid") ?? "").StartsWith("00001", StringComparison.Ordinal),
                     string.Format("折旧分配科目{0}不属于非资产类科目，科目类别必须为“非资产”", data.GetValue<string>("disatypefullname")));
             //业务日期只能选择当前期间的值
             IHashObject FAcPeriod = this.Service.GetCurrentPeriodDate(data.GetValue<string>("stypeid"));
