@@ -151,7 +151,7 @@ namespace CarpaClient.Vch
                 //如果已被加载的数据，直接刷新明细表
                 if (ClientBillUtils.TransformList(BillDetailsDataSource).Any(a => a.GetValue<string>("vchcode", string.Empty).Equals(vchcode)))
                 {
-                    UpdateDetailsGrid(this.Form.GridBill.SelectedRowData.GetValue<bool>("selected",false));
+                    UpdateDetailsGrid(this.Form.GridBill.SelectedRowData.GetValue<bool>("selected",false), true);
                     return;
                 }
             }
@@ -346,6 +346,7 @@ namespace CarpaClient.Vch
                     else
                     {
                         BillIndexDataSource = list;
+                        BillDetailsDataSource.Clear();
                         this.Form.GridBill.Refresh(list);//先刷单头
                         LoadBillDetails("", "", "", false);//再刷单身
                     }
