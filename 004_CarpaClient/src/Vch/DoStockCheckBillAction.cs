@@ -453,9 +453,9 @@ namespace CarpaClient.Vch {
                                 rowdt["cargofullnameout"] = org["cargofullname"];
                                 rowdt["tax"] = org["tax"];
                                 new GridCalcRunnerNew(Pack).QtyChange(rowdt);
-                                // A stock-in edit exists only on forms that have one. Its
+                                // Where the form has a stock-in edit and a warehouse is picked in it, its
                                 // warehouse and default cargo become the row's target side.
-                                if (Pack.stockInEdit != null)
+                                if (Pack.stockInEdit != null && Pack.stockInEdit.Value != null)
                                 {
                                     string stockNameIn = Pack.stockInEdit.Text;
                                     string ktypeid2 = Pack.stockInEdit.Value.ToString();
@@ -556,7 +556,7 @@ namespace CarpaClient.Vch {
                                 {
                                     rowdt["costtotal"] = null;
                                 }
-                                if (Pack.stockInEdit != null)
+                                if (Pack.stockInEdit != null && Pack.stockInEdit.Value != null)
                                 {
                                     string stockNameIn = Pack.stockInEdit.Text;
                                     string ktypeid2 = Pack.stockInEdit.Value.ToString();

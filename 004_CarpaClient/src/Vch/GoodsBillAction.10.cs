@@ -326,7 +326,7 @@ namespace CarpaClient.Vch
                 // A new row always starts at quantity 1, with the entry's serial.
                 res["qty"] = 1;
                 // The out-slot is the entry's slot. The in-slot is filled below only when a target
-                // warehouse editor is present.
+                // warehouse editor is present and a warehouse is selected in it.
                 res["outcargoid"] = validData["cargoid"];
                 res["cargofullnameout"] = validData["cargofullname"];
                 res["tax"] = validData["tax"];
@@ -341,7 +341,7 @@ namespace CarpaClient.Vch
                 {
                     res["costtotal"] = null;
                 }
-                if (Pack.stockInEdit != null)
+                if (Pack.stockInEdit != null && Pack.stockInEdit.Value != null)
                 {
                     string stockName = Pack.stockInEdit.Text;
                     string stockId = Pack.stockInEdit.Value.ToString();
