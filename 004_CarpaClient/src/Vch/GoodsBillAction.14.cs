@@ -355,7 +355,7 @@ namespace CarpaClient.Vch
                         || this.Pack.BillUseLanvatoType())
                     {
                         Pack.Atype.IsReadOnly = true;
-                        Pack.TotalInmoney.IsEnabled = false;
+                        if (Pack.TotalInmoney != null) Pack.TotalInmoney.IsEnabled = false;
                     }
                     else if (!isInmainSumAccountDefault
                             && (Pack.hdnGridReadOnly.Value).ToString() != "1"
