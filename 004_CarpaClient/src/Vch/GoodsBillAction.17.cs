@@ -226,12 +226,13 @@ namespace CarpaClient.vch
         #region 窗体事件 OnFormLoaded
         internal void OnFormLoaded(object sender, EventArgs e)
         {
-            // When the bill may not be opened, the message is shown and the form closed, but the
-            // code below still runs. Reading IsNoOpenMessage throws if that variable is missing.
+            // When the bill may not be opened, the message is shown and the form closed, and
+            // nothing below runs.
             if (ServerContext.VariableExists("IsNoOpen") && Convert.ToInt32(ServerContext["IsNoOpen"]) == 1)
             {
                 UIUtils.CheckAlert(ServerContext.VariableExists("IsNoOpenMessage"), ServerContext["IsNoOpenMessage"].ToString());
                 Form.Close();
+                return;
             }
             if (ServerContext.VariableExists("isNBTH") && Convert.ToBoolean(ServerContext["isNBTH"]))
             {
@@ -343,7 +344,7 @@ namespace CarpaClient.vch
                             }
                             else if (colse == 0)
                             {
-                                if (!Form.btnSaveDraft.IsEnabled) MessageBox.Show(isDiffBill ? "没有过账权限！" : "没有验收权限！");
+                                if (!Form.btnSaveStore.IsEnabled) MessageBox.Show(isDiffBill ? "没有过账权限！" : "没有验收权限！");
                                 else _Bill.SaveBill(isDiffBill ? "1" : "4");
 
                             }
@@ -853,7 +854,7 @@ namespace CarpaClient.vch
                             string printcode = GetPrintCode(aa2.Value as string, printcodeho, chengeprintcode, typeid, ptypebarho);
                             if (printcode != "error" && printcode != "error2")
                             {
-                                fieldvalue += "," + printcode;
+                                fieldvalue += "\u0001" + printcode;
                                 continue;
                             }
                             else if (printcode == "error2")
@@ -867,9 +868,9 @@ namespace CarpaClient.vch
                                 return;
                             }
                         }
-                        // Values are joined with commas and later split on commas. A value that
-                        // itself contains a comma shifts every later field in fieldvaluearr.
-                        fieldvalue += "," + (aa2.Value == null ? "" : aa2.Value.ToString());
+                        // Values are joined with a control character and later split on it, so
+                        // commas inside a value stay in place.
+                        fieldvalue += "\u0001" + (aa2.Value == null ? "" : aa2.Value.ToString());
                     }
                     aa++;
                 }
@@ -891,7 +892,7 @@ namespace CarpaClient.vch
                             string printcode = GetPrintCode(aa2.Value as string, printcodeho, chengeprintcode, typeid, ptypebarho);
                             if (printcode != "error" && printcode != "error2")
                             {
-                                fieldvalue += "," + printcode;
+                                fieldvalue += "\u0001" + printcode;
                                 continue;
                             }
                             else if (printcode == "error2")
@@ -905,7 +906,7 @@ namespace CarpaClient.vch
                                 return;
                             }
                         }
-                        fieldvalue += "," + (aa2.Value == null ? "" : aa2.Value.ToString());
+                        fieldvalue += "\u0001" + (aa2.Value == null ? "" : aa2.Value.ToString());
                     }
                     aa++;
                 }
@@ -914,14 +915,14 @@ namespace CarpaClient.vch
                 if (UIUtils.CheckAlert(aa == 0, "未取得单据表格中商品的条码信息！"))//状态返回都为空
                     return;
 
-                // Each list was built with a leading comma; Substring(1) removes it before
+                // Each list was built with a leading separator; Substring(1) removes it before
                 // splitting.
                 fieldlist = fieldlist.Substring(1);
                 displaylist = displaylist.Substring(1);
                 fieldvalue = fieldvalue.Substring(1);
                 string[] fieldarr = fieldlist.Split(',');//需打印的字段
                 string[] displayarr = displaylist.Split(',');//字段对应的显示长度
-                string[] fieldvaluearr = fieldvalue.Split(',');//字段对应的值
+                string[] fieldvaluearr = fieldvalue.Split('\u0001');//字段对应的值
                 // The data must be written into the label control before Print is called. The
                 // serial numbers are uploaded only after printing, and the callback of AddPrintNo
                 // ignores the result.
