@@ -220,9 +220,9 @@ namespace CarpaClient.Vch
         public void doChangeRowState(object sender, EventArgs e)
         {
             // No toggling when the grid is read-only ("1"). If hdnGridReadOnly exists but its
-            // Value is null, ToString throws.
+            // Value is null, the grid counts as editable.
             if (this.Pack.hdnGridReadOnly != null)
-                if (Pack.hdnGridReadOnly.Value.ToString() == "1")
+                if (Pack.hdnGridReadOnly.Value != null && Pack.hdnGridReadOnly.Value.ToString() == "1")
                     return;
 
             var grid = pack.Form.FindControl("Grid") as XWGrid;
@@ -419,9 +419,8 @@ namespace CarpaClient.Vch
                 decimal totalTaxtotal;
                 foreach (IHashObject item in multbrandList)
                 {
-                    // This reads "preferencemoney", while ReCalLanvatoTaxtotal reads
-                    // "npreferencemoney".
-                    totalInmoney = item.GetValue<decimal>("ntotalinmoney", 0) + item.GetValue<decimal>("nystotalinmoney", 0) + item.GetValue<decimal>("preferencemoney", 0);
+                    // This reads "npreferencemoney", as ReCalLanvatoTaxtotal does.
+                    totalInmoney = item.GetValue<decimal>("ntotalinmoney", 0) + item.GetValue<decimal>("nystotalinmoney", 0) + item.GetValue<decimal>("npreferencemoney", 0);
                     totalTaxtotal = 0;
                     string lanvatoId = item.GetValue<string>("lanvatotypeid");
                     foreach (IHashObject detail in detailList)
