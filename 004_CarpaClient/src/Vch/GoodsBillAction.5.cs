@@ -121,8 +121,8 @@ namespace CarpaClient.Vch
             }
             bool flag = true;
             string Prefix = string.Empty;
-            // Only the first grid that is present is checked, in the order details, detailsin,
-            // detailsout, so a bill with details never has its in or out grids checked here.
+            // details is checked when present, otherwise detailsin; detailsout is checked whenever
+            // it is present, so a bill with details never has its in grid checked here.
             if (data.details != null)
             {
                 flag &= CheckDetail(data.details, Prefix);
@@ -134,7 +134,7 @@ namespace CarpaClient.Vch
                 Prefix = "入库";
                 flag &= CheckDetail(data.detailsin, Prefix);
             }
-            else if (data.detailsout != null)
+            if (data.detailsout != null)
             {
                 if (!flag)
                     return false;
