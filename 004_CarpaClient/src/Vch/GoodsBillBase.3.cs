@@ -543,10 +543,12 @@ namespace CarpaClient.vch
                         IHashObject objGridRow = ChangingGrid.GetRowData(ChangingRowIdx);
                         // The old value is stored as a string, so it is converted back to the
                         // runtime type of the current cell value. Unlisted types are stored as the
-                        // raw string. A null current value would fail at GetType.
-                        Type type1 = objGridRow[ChangingDataField].GetType();
+                        // raw string. A null current value is treated as a string, and an empty
+                        // old value restores a non-string cell to null.
+                        Type type1 = objGridRow[ChangingDataField] == null ? typeof(string) : objGridRow[ChangingDataField].GetType();
                         string strValue = _GridChangingNoEnd.GetValue<string>("oldvalue");
-                        if (type1.Equals(typeof(bool)))             objGridRow[ChangingDataField] = Convert.ToBoolean(strValue);   
+                        if (string.IsNullOrEmpty(strValue) && !type1.Equals(typeof(string))) objGridRow[ChangingDataField] = null;
+                        else if (type1.Equals(typeof(bool)))        objGridRow[ChangingDataField] = Convert.ToBoolean(strValue);   
                         else if (type1.Equals(typeof(Int16)))       objGridRow[ChangingDataField] = Convert.ToInt16(strValue);     
                         else if (type1.Equals(typeof(Int32)))       objGridRow[ChangingDataField] = Convert.ToInt32(strValue);     
                         else if (type1.Equals(typeof(Int64)))       objGridRow[ChangingDataField] = Convert.ToInt64(strValue);     
