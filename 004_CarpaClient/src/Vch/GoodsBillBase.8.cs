@@ -291,7 +291,7 @@ namespace CarpaClient.vch
         public virtual void InputVip()
         {
             // A VIP card's scope depends on the business unit, so a unit must be chosen first.
-            if (UIUtils.CheckAlert(string.IsNullOrEmpty(this._BillForm.BCtype.Value.ToString()), "请先选择机构，便于确定VIP卡使用范围！")) return;
+            if (UIUtils.CheckAlert(this._BillForm.BCtype.Value == null || string.IsNullOrEmpty(this._BillForm.BCtype.Value.ToString()), "请先选择机构，便于确定VIP卡使用范围！")) return;
 
             if (!GridSelector_SetParams(new HashObject())) return;
 
