@@ -210,13 +210,12 @@ namespace CarpaClient.Vch
             data.discount = data.discount != null && data.discount != 0 ? data.discount : 1;
             data.price = Math.roundTo(data.discountprice / data.discount, DigitConfig.GetRountDigit(DigitType.Price));
 
-            // The totals work on the hash, which still holds the old prices at this point; the new
-            // prices only reach the hash at FillHash below, so the totals are based on the
-            // previous values.
+            // The totals work on the hash, so the new prices are written to it first and the
+            // totals are based on the new values.
+            data.FillHash(_data);
             _calcTotal(_data);
             _calcDiscountTotal(_data);
             _calcTaxTotal(_data);
-            data.FillHash(_data);
         }
         public void _calcDiscountPrice(IHashObject _data)
         {
@@ -373,9 +372,8 @@ namespace CarpaClient.Vch
         {
             if (!_data.ContainsKey("qty"))
                 return;
-            // qty given as "0" is rejected by its text, so the division below cannot be by zero
-            // for that form; other zero spellings are compared only as text.
-            if (string.IsNullOrEmpty(_data.GetValue<string>("qty")) || _data.GetValue<string>("qty") == "0")
+            // A qty of zero is rejected by its value, so the division below cannot be by zero.
+            if (string.IsNullOrEmpty(_data.GetValue<string>("qty")) || _data.GetValue<string>("qty") == "0" || _data.GetValue<decimal?>("qty") == 0)
                 return;
             _TaxDiscountRowData data = new _TaxDiscountRowData();
             data.FromHash(_data);

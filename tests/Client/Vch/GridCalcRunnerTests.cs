@@ -88,6 +88,26 @@ namespace Tests.Client.Vch
         }
 
         [Fact]
+        public void ATaxPriceGivesTheTotalsOfTheNewPrices()
+        {
+            var line = Line("qty", 2m, "price", 10m, "discount", 1m, "discountprice", 10m, "tax", 0m, "taxprice", 12m,
+                "total", 20m, "discounttotal", 20m, "taxtotal", 20m);
+            new GridCalcRunnerNew().TaxPriceChange(line);
+            Assert.Equal(12m, line.GetValue<decimal>("price"));
+            Assert.Equal(24m, line.GetValue<decimal>("total"));
+            Assert.Equal(24m, line.GetValue<decimal>("discounttotal"));
+            Assert.Equal(24m, line.GetValue<decimal>("taxtotal"));
+        }
+
+        [Fact]
+        public void ATotalOnAZeroQuantityWrittenWithDecimalsLeavesTheLine()
+        {
+            var line = Line("qty", 0.00m, "price", 10m, "total", 30m);
+            new GridCalcRunnerNew().TotalChange(line);
+            Assert.Equal(10m, line.GetValue<decimal>("price"));
+        }
+
+        [Fact]
         public void TheAssistantUnitsFollowTheUnitTheQuantityIsIn()
         {
             var runner = new GridCalcRunnerNew();
