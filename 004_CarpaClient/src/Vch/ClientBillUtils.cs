@@ -636,10 +636,10 @@ namespace CarpaClient.Vch {
 					// In a card price adjustment document the old price comes from the batch. The
 					// adjustment rate is price ÷ old price × 100, rounded to 4 places. For
 					// example, price 12 over 10 gives 120. The rate is cleared when no price has
-					// been entered.
+					// been entered or the old price is zero.
 					if (pack.BillType == BillType.ChangePriceBill) {
 						r["beforeprice"] = goodsnumberinfo.GetValue<decimal>("goodsnumberprice");
-						if (!r.GetValue<string>("price").IsNullOrEmpty())
+						if (!r.GetValue<string>("price").IsNullOrEmpty() && r.GetValue<decimal>("beforeprice") != 0m)
 							r["adrate"] = Math.roundTo(r.GetValue<decimal>("price")/r.GetValue<decimal>("beforeprice")*100, 4);
 						else
 							r["adrate"] = null;

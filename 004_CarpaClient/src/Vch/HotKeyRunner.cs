@@ -53,7 +53,7 @@ namespace CarpaClient.Vch
             if (grid.IsReadOnly) return;
             Column col = grid.FocusedColumn;
             // The shortcut works only while the serial selection column has focus.
-            if (col.DataField != "serialsel") return;
+            if (col == null || col.DataField != "serialsel") return;
             IHashObject data = grid.SelectedRowData;
             // With no selected row, an empty hash makes the "fill in product first" check below
             // fail with its message instead of a null error.
@@ -256,8 +256,8 @@ namespace CarpaClient.Vch
                         _rowData["beforeprice"] = GoodsNumberdata.GetValue<decimal>("goodsnumberprice");
                         // The adjustment rate is price over beforeprice as a percentage, rounded
                         // to 4 places. For example price 12 and before 10 give 120. A zero
-                        // beforeprice is not guarded.
-                        if (!string.IsNullOrEmpty(_rowData.GetValue<string>("price")))
+                        // beforeprice leaves the rate empty.
+                        if (!string.IsNullOrEmpty(_rowData.GetValue<string>("price")) && _rowData.GetValue<decimal>("beforeprice") != 0m)
                             _rowData["adrate"] = Math.roundTo(_rowData.GetValue<decimal>("price") / _rowData.GetValue<decimal>("beforeprice") * 100m, 4);
                         else
                             _rowData["adrate"] = null;
