@@ -210,7 +210,7 @@ namespace CarpaClient.Vch
         public void doShowBill(Object sender, EventArgs e)
         {
             //判定权限
-            if (!Limit.LIMIT_SALEORDER_QUERY || !Limit.LIMIT_BUYORDER_QUERY)
+            if (!(this.PageParams.GetValue<string>("type", "") == "sale" ? Limit.LIMIT_SALEORDER_QUERY : Limit.LIMIT_BUYORDER_QUERY))
             {
                 return;
             }

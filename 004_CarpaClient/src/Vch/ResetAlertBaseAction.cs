@@ -52,9 +52,8 @@ namespace CarpaClient.Vch
         /// </summary>
         public void doShowBill(object sender, EventArgs e)
         {
-            // Opening a bill needs both the sales-order and purchase-order query permissions,
-            // whatever the list type.
-            if (!Limit.LIMIT_SALEORDER_QUERY || !Limit.LIMIT_BUYORDER_QUERY) return;
+            // Opening a bill needs the order query permission of the list type.
+            if (!(PageParams.GetValue<string>("type", "") == "sale" ? Limit.LIMIT_SALEORDER_QUERY : Limit.LIMIT_BUYORDER_QUERY)) return;
             if (Form.grid.SelectedRowData != null)
                 new ShowBillTraveler(EShowBillModel.AuditBill).ShowBill(Form.grid, 0);
         }
