@@ -651,9 +651,8 @@ namespace CarpaClient.vch{
             } else if (objResult["type"].ToString() == "recode") {//重新获取编号提示
                 Recode(objResult);
             } else if (objResult["type"].ToString() == "inputcostprice") {//负库存成本单价输入
-                // No action is taken here for the cost-price prompt. doGridCostPriceInput is the
-                // handler for it.
-                return;
+                // The cost-price prompt is handled by doGridCostPriceInput.
+                doGridCostPriceInput(_BillData, objResult);
             } else if (objResult["type"].ToString() == "auditingconfirm" || objResult["type"].ToString() == "haveauditingconfirm") {//提交审核。
                 AuditConfirm(_BillData, objResult);
             }
