@@ -147,13 +147,13 @@ namespace CarpaClient.Vch
                     trackBtypeFlag = PriceTrackConfig.BuyBtypeFlag;
                     break;
             }
-			// These lines recompute partner and settlement fields after the price-track switch, so
-			// the denominated values set above for flag 1 and for bill type 215 are overwritten
-			// here; only bill type 305 keeps the partner as the settlement unit.
+			// These lines recompute partner and settlement fields after the price-track switch;
+			// bill types 305 and 215 and tracking by partner (flag 1) keep the partner as the
+			// settlement unit.
 			_params.btypename = Pack.Btype == null ? "" : Pack.Btype.Text;
             _params.btypeid = (Pack.Btype == null) ? "" : Pack.Btype.Value;
-			_params.denominated = Pack.BillType == (BillType)305 ? _params.btypeid : (Pack.Denominated == null ? "" : Pack.Denominated.Value);
-			_params.denominatedname = Pack.BillType == (BillType)305 ? _params.btypename : (Pack.Denominated == null ? "" : Pack.Denominated.Text);
+			_params.denominated = (Pack.BillType == (BillType)305 || Pack.BillType == (BillType)215 || trackBtypeFlag == 1) ? _params.btypeid : (Pack.Denominated == null ? "" : Pack.Denominated.Value);
+			_params.denominatedname = (Pack.BillType == (BillType)305 || Pack.BillType == (BillType)215 || trackBtypeFlag == 1) ? _params.btypename : (Pack.Denominated == null ? "" : Pack.Denominated.Text);
             _params.billtype = Pack.BillType;
             _params.etypename = Pack.Employee == null ? "" : Pack.Employee.Text;
             _params.billdate = Pack.BillDate == null ? "" : Pack.BillDate.Value;
