@@ -649,13 +649,18 @@ namespace CarpaClient.Vch
                         UIUtils.CheckError(!inputval.HasValue, "请录入成本价格！");
                         //输入为负数时，因为这样无法修正余额错误，且windows客户端可能导致成本计算为负数。
                         UIUtils.CheckError(inputval < 0 && inputval.HasValue, "成本价格不能为负数！");
-                        // Each resubmit is built from fresh form data. stypeid is not forced to
+                        // Each resubmit is built from fresh form data. stypeid is forced to
                         // "00001" here the way it is in OnCostCompute.
                         IHashObject dataModel = Form.SaveData();
                         ((IDictionary<string, object>)dataModel)["inputcostprice"] = inputval;
                         ((IDictionary<string, object>)dataModel)["inptypeid"] = needcostprice.GetValue<string>("outptypeid");
                         ((IDictionary<string, object>)dataModel)["inktypeid"] = needcostprice.GetValue<string>("outktypeid");
                         ((IDictionary<string, object>)dataModel)["currindex"] = needcostprice.GetValue<int>("currindex");
+                        if (!AppUtilsClient.IsA8Version())
+                        {
+                            ((IDictionary<string, object>)dataModel)["stypeid"] = "00001";
+                        }
+                        ((IDictionary<string, object>)dataModel)["isAlertPtype"] = Form.chkComputePtype.IsChecked;
                         Save(dataModel);
                     });
                 }
