@@ -412,7 +412,7 @@ namespace CarpaClient.Vch {
 
             string strPrintOrder = form.FindControl<HiddenField>("PrintOrder").Value.ToString();
             string billfrom = form.FindControl<HiddenField>("PrintDraft") == null ? "0" : form.FindControl<HiddenField>("PrintDraft").Value.ToString();
-            string billtype = form.FindControl<HiddenField>("billtype") == null ? "" : form.FindControl<HiddenField>("billtype").Value.ToString();
+            string billtype = form.FindControl<HiddenField>("billtype") != null ? form.FindControl<HiddenField>("billtype").Value.ToString() : form.FindControl<HiddenField>("BillType") == null ? "" : form.FindControl<HiddenField>("BillType").Value.ToString();
             if (!_isHasPrintLimit) { return false; }
             if (billtype == "181") {
                 return (!this.ifDraft && (strPrintOrder.ToLower() == "true" || strPrintOrder == "1"))
