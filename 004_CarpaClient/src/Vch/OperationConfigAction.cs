@@ -280,11 +280,12 @@ namespace CarpaClient.vch
                     && this.Form.cboCanPrintAfterPost.IsChecked)
                 {
                     // The box that was just ticked is cleared only after the user closes the
-                    // message. The save below still runs at once with flag "1".
+                    // message. Nothing is saved for this click.
                     Galbenia.Windows.Common.MessageBox.Show("【保存草稿自动打印】不能与【过账后才允许打印】同时生效", () =>
                     {
                         this.Form.cboCanPrintAfterSave.IsChecked = false;
                     });
+                    return;
                 }
             }
             if (cbo.Name == "cboCanPrintAfterPost")
@@ -296,6 +297,7 @@ namespace CarpaClient.vch
                     {
                         this.Form.cboCanPrintAfterPost.IsChecked = false;
                     });
+                    return;
                 }
             }
             
