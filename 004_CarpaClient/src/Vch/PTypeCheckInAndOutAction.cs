@@ -557,7 +557,8 @@ namespace CarpaClient.vch
         {
             IList gridData = Form.gridRight.SaveData();
             // Rows are deleted from the grid while the index keeps running over the earlier
-            // snapshot, so later indexes may no longer line up with the grid rows.
+            // snapshot, so deleted rows are counted to keep each index in line with the grid rows.
+            int deletedRows = 0;
             for (int i = 0; i < gridData.Count; i++)
             {
                 IHashObject gridRow = gridData[i] as IHashObject;
@@ -568,13 +569,16 @@ namespace CarpaClient.vch
                     moreQty = moreQty - inputMore;
                     if (moreQty >= 0)
                     {
-                        Form.gridRight.DeleteRow(i);
+                        Form.gridRight.DeleteRow(i - deletedRows);
+                        deletedRows++;
                     }
                     else
                     {
                         gridRow["checknum"] = System.Math.Abs(moreQty);
-                        Form.gridRight.ModifyRowData(i, gridRow);
+                        Form.gridRight.ModifyRowData(i - deletedRows, gridRow);
                     }
+                    if (moreQty <= 0)
+                        break;
                 }
                 else
                 {
