@@ -173,9 +173,9 @@ namespace CarpaClient.Vch
 								var extRuleType = ( ( int )( ( int )( Pack.Form.FindControl<DropDownEdit>( "Currency" ).SelectedItem as IHashObject )[ "basistype" ] == 0 ? EXCHANGE_RATE_RULE.MULTIPLY : EXCHANGE_RATE_RULE.DIVIDE ) );
 
 								decimal? price = new CurrencyRateUse().GetOriginalMoney( returnitem.GetValue<decimal>( priceField ), rate, ( EXCHANGE_RATE_RULE )extRuleType ).ToPrice();
-								// The returned price includes tax and is divided down by the row's
-								// tax percent; for example 113 at 13 tax gives 100.
-								decimal? mtaxprice = ( price / ( 1 + ( decimal )itemdata.GetValue<decimal>( "tax", 0 ) / 100 ) ).ToPrice();
+								// With the tax-inclusive preset price setting on, the returned price
+								// already includes tax and is written as is, like the price picker.
+								decimal? mtaxprice = price;
 
 								// For the listed sale bill types, when the setting to prefer
 								// tax-inclusive sale price is on, the tax-inclusive price is
