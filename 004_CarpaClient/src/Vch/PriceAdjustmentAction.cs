@@ -238,11 +238,11 @@ namespace CarpaClient.Vch
                 foreach (IHashObject temp in dataLst)
                 {
                     bool flag = false;
-                    // When both the free and unit settings are on, a match on either freeid or
-                    // unitid is enough to clash, which is looser than either setting alone.
+                    // When both the free and unit settings are on, freeid and unitid must both
+                    // match to clash.
                     if (isfreeprice == "1" && isunitprice == "1")
                     {
-                        flag = temp.GetValue<string>("ptypeid") == data.GetValue<string>("ptypeid") && (temp.GetValue<string>("freeid") == data.GetValue<string>("freeid") || temp.GetValue<string>("unitid") == data.GetValue<string>("unitid"));
+                        flag = temp.GetValue<string>("ptypeid") == data.GetValue<string>("ptypeid") && (temp.GetValue<string>("freeid") == data.GetValue<string>("freeid") && temp.GetValue<string>("unitid") == data.GetValue<string>("unitid"));
                     }
                     else if (isfreeprice == "1")
                     {
