@@ -86,9 +86,9 @@ namespace CarpaClient.Vch
                     }
                 }
                 
-                // Tests the derived discounted price, so an empty quote or empty tax blanks base
-                // and discounted prices.
-                if (data.GetValue<string>("curmdiscountprice") == null || data.GetValue<string>("curmdiscountprice") == "")
+                // Tests the quoted tax-inclusive price, so an empty quote blanks base and
+                // discounted prices.
+                if (data.GetValue<string>("curmtaxprice") == null || data.GetValue<string>("curmtaxprice") == "")
                 {
                     data["price"] = "";
                     data["curmdiscountprice"] = "";
@@ -173,9 +173,9 @@ namespace CarpaClient.Vch
                 {
                     if (data.GetValue<string>("price") != null && data.GetValue<string>("price") != "")
                     {
-                        // Unlike the other modes, this branch does not check that discount is
-                        // present.
-                        data["curmtaxprice"] = Convert.ToDecimal(data.GetValue<string>("price")) * Convert.ToDecimal(data.GetValue<string>("discount")) * (1 + Convert.ToDecimal(data.GetValue<string>("tax","0")) / 100);
+                        // The tax-inclusive price is only recomputed when discount is present.
+                        if (data.GetValue<string>("discount") != "" && data.GetValue<string>("discount") != null)
+                            data["curmtaxprice"] = Convert.ToDecimal(data.GetValue<string>("price")) * Convert.ToDecimal(data.GetValue<string>("discount")) * (1 + Convert.ToDecimal(data.GetValue<string>("tax","0")) / 100);
                     }
                 }
                 
@@ -209,7 +209,8 @@ namespace CarpaClient.Vch
                         data["curmdiscountprice"] = Convert.ToDecimal(data.GetValue<string>("curmtaxprice")) / (1 + Convert.ToDecimal(data.GetValue<string>("tax","0")) / 100);
                         // Divides by the tax factor first and then by the discount. Example: 113
                         // at tax 13 and discount 0.5 gives a base price of 200.
-                        data["price"] = Convert.ToDecimal(data.GetValue<string>("curmtaxprice")) / (1 + Convert.ToDecimal(data.GetValue<string>("tax","0")) / 100) / Convert.ToDecimal(data.GetValue<string>("discount"));
+                        if (data.GetValue<decimal>("discount", 0) != 0)
+                            data["price"] = Convert.ToDecimal(data.GetValue<string>("curmtaxprice")) / (1 + Convert.ToDecimal(data.GetValue<string>("tax","0")) / 100) / Convert.ToDecimal(data.GetValue<string>("discount"));
                     }
                 }
                 

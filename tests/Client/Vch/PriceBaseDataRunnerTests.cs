@@ -65,6 +65,17 @@ namespace Tests.Client.Vch
             var noTax = PriceBaseDataRunner.GetPriceByTax(Line("2", "curmtaxprice", 113m, "curmdiscountprice", 100m, "price", 125m, "tax", null));
             Assert.Null(noTax["curmdiscountprice"]);
             Assert.Null(noTax["price"]);
+
+            var noTaxPrice = PriceBaseDataRunner.GetPriceByBaojiaMode(Line("2", "curmtaxprice", "", "curmdiscountprice", 100m, "price", 125m, "discount", 0.8m, "tax", 13m), true, true);
+            Assert.Equal("", noTaxPrice["curmdiscountprice"]);
+            Assert.Equal("", noTaxPrice["price"]);
+        }
+
+        [Fact]
+        public void ANewTaxRateWithTheDiscountClearedKeepsTheTaxPrice()
+        {
+            var line = PriceBaseDataRunner.GetPriceByTax(Line("0", "price", 100m, "discount", "", "tax", 13m, "curmtaxprice", 101.7m));
+            Assert.Equal(101.7m, line.GetValue<decimal>("curmtaxprice"));
         }
     }
 }
