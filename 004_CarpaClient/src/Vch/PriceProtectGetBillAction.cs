@@ -161,9 +161,8 @@ namespace CarpaClient.Vch
                 BillDetail detail = data.details[i];
                 total += detail.total==null ? 0 : detail.total;
                 string str = "第{0}没有填写";
-                // IsNullOrZero combined with == 0 means a null old price passes this check and
-                // only an explicit zero is reported.
-                if (UIUtils.CheckAlert((AppUtils.IsNullOrZero(detail.oldprice) && detail.oldprice == 0), string.Format(str, detail.__rowIndex + 1) + "原价格！"))
+                // IsNullOrZero means both a null and an explicit zero old price are reported.
+                if (UIUtils.CheckAlert(AppUtils.IsNullOrZero(detail.oldprice), string.Format(str, detail.__rowIndex + 1) + "原价格！"))
                     return CursorControl.FocusColumn(this.Form.Grid, GridColumnName.Price, detail.__rowIndex);
                 if (UIUtils.CheckAlert(AppUtils.IsNullOrZero(detail.qty), string.Format(str, detail.__rowIndex + 1) + "数量！"))
                     return CursorControl.FocusColumn(this.Form.Grid, GridColumnName.Qty, detail.__rowIndex);
