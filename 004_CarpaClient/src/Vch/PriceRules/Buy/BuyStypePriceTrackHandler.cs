@@ -42,10 +42,11 @@ namespace CarpaClient.Vch.PriceRules.Buy
         {
             if (!SysData.IfSType) 
                 return;
-            // The label is written before the base check runs, so it is set even when the base
-            // declines the entry; when the base does apply, its own label overwrites it.
-            ptypeInfo["pricesource"] = "分支机构间价格跟踪";
+            // The label replaces the base's track label only after the base applies the entry;
+            // when the base declines it, or a unit switch keeps the price, the label is kept.
             base.Compute(ptypeInfo, priceInfo);          
+            if (IsHandled && ptypeInfo.GetValue<string>("pricesource") == "价格跟踪")
+                ptypeInfo["pricesource"] = "分支机构间价格跟踪";
         }
     }
 }
