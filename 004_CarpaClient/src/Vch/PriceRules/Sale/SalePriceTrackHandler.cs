@@ -113,7 +113,7 @@ namespace CarpaClient.Vch.PriceRules.Sale
                         // The stored measure quantity is kept while within 5% of qty / rate.
                         // Example: qty 100, rate 12 gives 8.33; an mqty of 8.2 stays, while 7.5 is
                         // replaced.
-                        if (mQty == null || (temp / mQty > 1.05m) || (temp / mQty < .95m))
+                        if (mQty == null || mQty == 0 || (temp / mQty > 1.05m) || (temp / mQty < .95m))
                         {
                             ptypeInfo["mqty"] = qty / mUnitRate;
                         }
@@ -220,7 +220,7 @@ namespace CarpaClient.Vch.PriceRules.Sale
                         Nullable<decimal> temp = qty / mUnitRate;
                         // Same 5% tolerance as in the base class: mqty is rewritten only when
                         // missing or off by more than that.
-                        if (mQty == null || (temp / mQty > 1.05m) || (temp / mQty < .95m))
+                        if (mQty == null || mQty == 0 || (temp / mQty > 1.05m) || (temp / mQty < .95m))
                         {
                             ptypeInfo["mqty"] = qty / mUnitRate;
                         }
