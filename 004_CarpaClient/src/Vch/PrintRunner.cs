@@ -102,7 +102,7 @@ namespace CarpaClient.Vch
                     {
                         if (!rowData.ContainsKey("行号") || (rowData.ContainsKey("行号") && string.IsNullOrEmpty(rowData.GetValue<string>("行号"))))
                         {
-                            rowData.Add("行号", i + 1);
+                            rowData["行号"] = i + 1;
                         }
                         newList.Add(rowData);
                     }
@@ -121,7 +121,7 @@ namespace CarpaClient.Vch
                             rowData["serial"] = string.Join(",", show);
                             if (!rowData.ContainsKey("行号") || (rowData.ContainsKey("行号") && string.IsNullOrEmpty(rowData.GetValue<string>("行号"))))
                             {
-                                rowData.Add("行号", i + 1);
+                                rowData["行号"] = i + 1;
                             }
                             newList.Add(rowData);
                             //后面数据打印
