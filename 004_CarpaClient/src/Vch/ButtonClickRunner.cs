@@ -1193,8 +1193,7 @@ namespace CarpaClient.Vch
                         }
                         else
                         {
-                            DateTime datetimes = DateTime.Now;
-                            int daycount = DateTime.DaysInMonth(datetimes.Year, datetimes.Month);
+                            int daycount = DateTime.DaysInMonth(datetime.Year, datetime.Month);
                             AlertDay.Value = daycount - datetime.Day + result.GetValue<int>("fkmonthday");
                             headData[AlertDay.DataField] = daycount - datetime.Day + result.GetValue<int>("fkmonthday");
                         }

@@ -427,7 +427,7 @@ namespace CarpaClient.Vch
             }
 
             // A month-day due date overrides the plain payment days. Example: bill on day 20, due
-            // on day 10, and the current month has 30 days: 30 - 20 + 10 = 20 days. A bill on day
+            // on day 10, and the bill's month has 30 days: 30 - 20 + 10 = 20 days. A bill on day
             // 5 with due day 10 gives 10 - 5 = 5 days.
             if (result.GetValue<int>("chkfkmonthday") == 1)
             {
@@ -442,10 +442,8 @@ namespace CarpaClient.Vch
                     else
                     {
 
-                        // The month length is taken from today's date on the clock, not from the
-                        // bill date.
-                        DateTime now = System.DateTime.Now;
-                        int monthdays = System.DateTime.DaysInMonth(now.Year, now.Month);
+                        // The month length is taken from the bill date.
+                        int monthdays = System.DateTime.DaysInMonth(fkdate.Year, fkdate.Month);
                         alertDayEdit.Value = monthdays - fkdate.Day + result.GetValue<int>("fkmonthday");
                         formData[alertDayEdit.DataField] = monthdays - fkdate.Day + result.GetValue<int>("fkmonthday");
                     }

@@ -2621,8 +2621,7 @@ namespace CarpaClient.Vch {
 				}
 				else {
 					//超过设置日，当前月剩余天数+下个月设置日天数
-					var today = DateTime.Now;
-					var monthall = DateTime.DaysInMonth(today.Year, today.Month);
+					var monthall = DateTime.DaysInMonth(bDate.Year, bDate.Month);
 					return monthall - bDate.Day + btypeInfo.GetValue<int>(dayKey);
 				}
 			}

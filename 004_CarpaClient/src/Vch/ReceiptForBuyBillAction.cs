@@ -171,11 +171,9 @@ namespace CarpaClient.Vch
                         {
                             // When the bill day is past the settlement day, the days left in the
                             // month are added to the settlement day. The month length comes from
-                            // the current date, not the bill date, so a bill dated in another
-                            // month uses today's month length, e.g. a 31-day month, bill day 28
+                            // the bill date, e.g. a 31-day month, bill day 28
                             // and settlement day 5 give 31 - 28 + 5 = 8.
-                            DateTime now = DateTime.Now;
-                            int day = DateTime.DaysInMonth(now.Year,now.Month);
+                            int day = DateTime.DaysInMonth(billdate.Year,billdate.Month);
                             fkmonthday.Value = day-billdate.Day + hash.GetValue<int>("fkmonthday");
                         }
                     }
@@ -247,8 +245,8 @@ namespace CarpaClient.Vch
 
                     Form.ExchangeRate.Value = (selecteddata[0] as IHashObject)["rate"];
                 }
-                // If the picker returns null, Count is read here even though the check above
-                // handles null.
+                // If the picker returns null, nothing is imported.
+                if (selecteddata == null) return;
                 object[] typeids = new object[selecteddata.Count];
                 for (int i = 0; i < selecteddata.Count; i++)
                 {
@@ -532,9 +530,8 @@ namespace CarpaClient.Vch
         //删除行处理
         public void DoRowDeleted(object sender, EventArgs e)
         {
-            // After a delete, the header settled total is the sum of the rows' values. One row
-            // with a null value makes the whole sum null, because nullable arithmetic carries the
-            // null.
+            // After a delete, the header settled total is the sum of the rows' values. A row
+            // with a null value counts as zero.
             IList rows = Form.Grid.SaveData();
             if (rows.Count == 0)
             {
@@ -546,7 +543,7 @@ namespace CarpaClient.Vch
                 decimal? sum = 0;
                 foreach (IHashObject row in rows)
                 {
-                    sum = sum + row.GetValue<decimal?>("ncompletetotal");
+                    sum = sum + (row.GetValue<decimal?>("ncompletetotal") ?? 0);
                 }
                 Form.NCompleteTotal.Value = sum;
             }
@@ -697,8 +694,7 @@ namespace CarpaClient.Vch
         }
 
         /// <summary>
-        /// The hide argument is not read, so every call, including SetReplaceText(false), sets the
-        /// same masked footers.
+        /// Masks the cost footers when hide is true and clears the mask when it is false.
         /// </summary>
         private void SetReplaceText(bool hide)
         {
@@ -706,7 +702,7 @@ namespace CarpaClient.Vch
             string[] replaceArr = { "nsaletotal", "ntaxmoney", "ntaxtotal", "total", "taxmoney", "taxtotal", "ncompletetotal", "completetotal", "unncompletetotal","uncompletetotal" };
             foreach (string column in replaceArr)
             {
-                grid.FindColumn(column).FooterReplaceText = "****";
+                grid.FindColumn(column).FooterReplaceText = hide ? "****" : null;
             }
         }
 

@@ -104,8 +104,8 @@ namespace CarpaClient.Vch
 
                     Form.ExchangeRate.Value = (selecteddata[0] as IHashObject)["rate"];
                 }
-                // If the picker returns null, Count is read here even though the check above
-                // handles null.
+                // If the picker returns null, nothing is imported.
+                if (selecteddata == null) return;
                 object[] typeids = new object[selecteddata.Count];
                 for (int i = 0; i < selecteddata.Count; i++)
                 {
@@ -377,9 +377,8 @@ namespace CarpaClient.Vch
         //删除行处理
         public void DoRowDeleted(object sender, EventArgs e)
         {
-            // After a delete, the header settled total is the sum of the rows' values. One row
-            // with a null value makes the whole sum null, because nullable arithmetic carries the
-            // null.
+            // After a delete, the header settled total is the sum of the rows' values. A row
+            // with a null value counts as zero.
             IList rows = Form.Grid.SaveData();
             if (rows.Count == 0)
             {
@@ -391,7 +390,7 @@ namespace CarpaClient.Vch
                 decimal? sum = 0;
                 foreach (IHashObject row in rows)
                 {
-                    sum = sum + row.GetValue<decimal?>("ncompletetotal");
+                    sum = sum + (row.GetValue<decimal?>("ncompletetotal") ?? 0);
                 }
                 Form.NCompleteTotal.Value = sum;
             }
@@ -409,8 +408,7 @@ namespace CarpaClient.Vch
         }
 
         /// <summary>
-        /// The hide argument is not read, so every call, including SetReplaceText(false), sets the
-        /// same masked footers.
+        /// Masks the cost footers when hide is true and clears the mask when it is false.
         /// </summary>
         private void SetReplaceText(bool hide)
         {
@@ -418,7 +416,7 @@ namespace CarpaClient.Vch
             string[] replaceArr = { "nsaletotal", "ntaxmoney", "ntaxtotal", "total", "taxmoney", "taxtotal", "ncompletetotal", "completetotal", "unncompletetotal","uncompletetotal" };
             foreach (string column in replaceArr)
             {
-                grid.FindColumn(column).FooterReplaceText = "****";
+                grid.FindColumn(column).FooterReplaceText = hide ? "****" : null;
             }
         }
 
