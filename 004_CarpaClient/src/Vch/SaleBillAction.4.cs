@@ -106,29 +106,56 @@ namespace CarpaClient.Vch
                         if (string.IsNullOrEmpty(detailObj["nqty"].ToString()))
                             detailObj["nqty"] = null;
 
+                        if (string.IsNullOrEmpty(tmpObj["mqty"].ToString()))
+                            tmpObj["mqty"] = null;
+
                         if (string.IsNullOrEmpty(detailObj["mqty"].ToString()))
                             detailObj["mqty"] = null;
+
+                        if (string.IsNullOrEmpty(tmpObj["ntotal"].ToString()))
+                            tmpObj["ntotal"] = null;
 
                         if (string.IsNullOrEmpty(detailObj["ntotal"].ToString()))
                             detailObj["ntotal"] = null;
 
+                        if (string.IsNullOrEmpty(tmpObj["nsaletotal"].ToString()))
+                            tmpObj["nsaletotal"] = null;
+
                         if (string.IsNullOrEmpty(detailObj["nsaletotal"].ToString()))
                             detailObj["nsaletotal"] = null;
+
+                        if (string.IsNullOrEmpty(tmpObj["ntaxtotal"].ToString()))
+                            tmpObj["ntaxtotal"] = null;
 
                         if (string.IsNullOrEmpty(detailObj["ntaxtotal"].ToString()))
                             detailObj["ntaxtotal"] = null;
 
+                        if (string.IsNullOrEmpty(tmpObj["total"].ToString()))
+                            tmpObj["total"] = null;
+
                         if (string.IsNullOrEmpty(detailObj["total"].ToString()))
                             detailObj["total"] = null;
+
+                        if (string.IsNullOrEmpty(tmpObj["discounttotal"].ToString()))
+                            tmpObj["discounttotal"] = null;
 
                         if (string.IsNullOrEmpty(detailObj["discounttotal"].ToString()))
                             detailObj["discounttotal"] = null;
 
+                        if (string.IsNullOrEmpty(tmpObj["taxtotal"].ToString()))
+                            tmpObj["taxtotal"] = null;
+
                         if (string.IsNullOrEmpty(detailObj["taxtotal"].ToString()))
                             detailObj["taxtotal"] = null;
 
+                        if (string.IsNullOrEmpty(tmpObj["taxmoney"].ToString()))
+                            tmpObj["taxmoney"] = null;
+
                         if (string.IsNullOrEmpty(detailObj["taxmoney"].ToString()))
                             detailObj["taxmoney"] = null;
+
+                        if (string.IsNullOrEmpty(tmpObj["ntaxmoney"].ToString()))
+                            tmpObj["ntaxmoney"] = null;
 
                         if (string.IsNullOrEmpty(detailObj["ntaxmoney"].ToString()))
                             detailObj["ntaxmoney"] = null;
