@@ -226,8 +226,8 @@ namespace CarpaClient.Vch
             IList oldGridData = Form.Grid.SaveData();
             // The branch is required only when the system uses branches, while the settlement unit
             // is always required before the source-bill picker opens.
-            UIUtils.CheckError(string.IsNullOrEmpty(pageParms["stypeid"].ToString())&&SysData.IfSType, "请先选择分支机构！");
-            UIUtils.CheckError(string.IsNullOrEmpty(pageParms["btypeid"].ToString()), "请先选择结算单位！");
+            UIUtils.CheckError(string.IsNullOrEmpty(Convert.ToString(pageParms["stypeid"]))&&SysData.IfSType, "请先选择分支机构！");
+            UIUtils.CheckError(string.IsNullOrEmpty(Convert.ToString(pageParms["btypeid"])), "请先选择结算单位！");
             var popup =  ObjectFactory.Create<InvoiceSelectBillAction>(typeof(InvoiceSelectBillAction));
             popup.Form.Ok += (sender1, e1) =>
             {

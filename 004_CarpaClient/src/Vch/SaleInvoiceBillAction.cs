@@ -266,14 +266,14 @@ namespace CarpaClient.Vch
             param["cid"] = Form.Currency.Value;
             // A branch is required only when SysData.IfSType is set. A settlement unit is always
             // required before the popup opens.
-            UIUtils.CheckError(string.IsNullOrEmpty(param["stypeid"].ToString()) && SysData.IfSType, "请先选择分支机构！");
-            UIUtils.CheckError(string.IsNullOrEmpty(param["btypeid"].ToString()), "请先选择结算单位！");
+            UIUtils.CheckError(string.IsNullOrEmpty(Convert.ToString(param["stypeid"])) && SysData.IfSType, "请先选择分支机构！");
+            UIUtils.CheckError(string.IsNullOrEmpty(Convert.ToString(param["btypeid"])), "请先选择结算单位！");
 
             InvoiceSelectBillAction popup = ObjectFactory.Create<InvoiceSelectBillAction>(typeof(InvoiceSelectBillAction));
             popup.Form.Ok += (sender1, e1) =>
             {
                 //调入单据头载入结束事件
-                IList billdata = popup.Form.gridptype.SaveData();
+                IList billdata = popup.Form.gridptype.SaveData() ?? new ArrayList();
                 if (billdata != null && billdata.Count > 0)
                 {
                     // IsTriggerControlChange is raised only while the imported header is applied,
@@ -388,7 +388,7 @@ namespace CarpaClient.Vch
 
         public void doRowDeleted(object sender, EventArgs e)
         {
-            if (Form.Grid.SaveData().Count == 0) _doRefresh();
+            if ((Form.Grid.SaveData() ?? new ArrayList()).Count == 0) _doRefresh();
         }
 
         /// <summary>
