@@ -166,7 +166,7 @@ namespace CarpaClient.Vch
             UIUtils.CheckError(result["count"].ToString() == "0", "币种必须为系统本位币！");
 
             int isAudit = Service.GetOrderBillState(this.Form.BillNumberId.Value.ToString());
-            UIUtils.CheckError(isAudit == 0 || isAudit == 1, "对应订单已经被出库单引用，不能再录入会员卡！");
+            UIUtils.CheckError(!(isAudit == 0 || isAudit == 1), "对应订单已经被出库单引用，不能再录入会员卡！");
 
             base.doVipCardInput(sender, e);
         }
@@ -1241,10 +1241,10 @@ namespace CarpaClient.Vch
             if (loadBill.GetValue<Boolean>("cannotmodifyprice", false))
             {
                 // 明细列表中的价格和表体的价税合计
-                Form.Grid.Columns["price"].IsReadOnly = !modified;
-                Form.Grid.Columns["total"].IsReadOnly = !modified;
+                Form.Grid.Columns["price"].IsReadOnly = true;
+                Form.Grid.Columns["total"].IsReadOnly = true;
                 // 表体价格类型
-                Form.PriceType.IsReadOnly = !modified;
+                Form.PriceType.IsReadOnly = true;
             }
             else
             {
