@@ -410,6 +410,7 @@ namespace CarpaClient.Vch
                     accountqty = lockDetial.GetValue<decimal>("accountqty", 0);
                     lockednumber = lockDetial.GetValue<decimal>("lockednumber", 0);
                     currentLoceNumber = accountqty - lockednumber;
+                    if (currentLoceNumber <= 0) { continue; }
                     // Each row takes the smaller of its free stock and what is still unshipped.
                     // For example, with 8 unshipped and free stock of 5 then 6, the rows get 5 and
                     // 3. It stops once the line is covered, and rows after that keep their values.
