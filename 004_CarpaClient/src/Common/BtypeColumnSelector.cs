@@ -143,7 +143,7 @@ namespace CarpaClient.Common
             #region 采购申请单
             // Purchase request bills use the single-pick BtypeSelector page. DoSelectorSelected
             // checks the same bill type to read BtypeSelectorAction.ReturnRowData.
-            if (Pack.BillType.ToString() == "BUYREQUESTBILL_VCHTYPE")
+            if (Pack.BillType == CarpaServer.Common.Proxy.BillType.BUYREQUESTBILL_VCHTYPE)
             {
                 selectorPage = "~/Common/BtypeSelector.gaml";
                 ifMult = false;
@@ -349,7 +349,7 @@ namespace CarpaClient.Common
             else
             {
                 IHashObject dr = new HashObject();
-                if (Pack.BillType.ToString() == "BUYREQUESTBILL_VCHTYPE")
+                if (Pack.BillType == CarpaServer.Common.Proxy.BillType.BUYREQUESTBILL_VCHTYPE)
                     dr = (e.Form.Action as BtypeSelectorAction).ReturnRowData;
                 else
                     if (string.IsNullOrEmpty(filterstr))

@@ -2411,7 +2411,7 @@ namespace CarpaClient.Vch
             // When the row already holds goods, that goods code is added to the query name
             // ("serial" followed by the code). This is how the lookup is tied to the chosen goods.
             // The SERIALEDIVILL bill type always queries plain "serial".
-            if (data != null && data.ContainsKey("usercode") && !string.IsNullOrEmpty(Convert.ToString(data["usercode"])) && !(Pack.BillType.ToString().Equals("SERIALEDIVILL_VCHTYPE")))
+            if (data != null && data.ContainsKey("usercode") && !string.IsNullOrEmpty(Convert.ToString(data["usercode"])) && Pack.BillType != BillType.SERIALEDIVILL_VCHTYPE)
             {
                 param.dbname = string.Format("{0}{1}", param.dbname, data["usercode"]);
             }
@@ -2517,7 +2517,7 @@ namespace CarpaClient.Vch
             UIUtils.CheckError(BillTypeExt.IsCommissionGatherBill((CarpaServer.Common.Proxy.BillType)(param.intbilltype)) && string.IsNullOrEmpty(Convert.ToString(param.btypeid)), "你还没有填写往来单位，填写商品或选择序列号之前请先填写往来单位！");
             UIUtils.CheckError(BillTypeExt.IsPriceTrackBill((CarpaServer.Common.Proxy.BillType)(param.intbilltype)) && string.IsNullOrEmpty(Convert.ToString(param.btypeid)) && Pack.UserConfigHash.GetValue<string>("pricetrack") == "1", "请先选择往来单位，以便进行价格跟踪！");
             UIUtils.CheckError(BillTypeExt.IsPriceProtectBill((CarpaServer.Common.Proxy.BillType)(param.intbilltype)) && string.IsNullOrEmpty(Convert.ToString(param.btypeid)), "请先选择往来单位，以便计算累计价保金额！");
-            UIUtils.CheckError(param.ktypeid.ToString() == "" && !(Pack.BillType.ToString().Equals("SERIALEDIVILL_VCHTYPE")), chk);
+            UIUtils.CheckError(param.ktypeid.ToString() == "" && Pack.BillType != BillType.SERIALEDIVILL_VCHTYPE, chk);
             // fullname is overwritten with the stock name after the checks, replacing the empty
             // string set earlier.
             param.fullname = param.strktypename;

@@ -246,9 +246,8 @@ namespace CarpaClient.Vch
             {
                 OneGridFullData(ref selparam, ref ErrorKtypeMsg, grid);
             }
-            // A warehouse is required before picking, except on the serial edit voucher, which
-            // checks by BillType string name.
-            UIUtils.CheckError(selparam.ktypeid.ToString() == "" && !Pack.BillType.ToString().Equals("SERIALEDIVILL_VCHTYPE"), ErrorKtypeMsg);
+            // A warehouse is required before picking, except on the serial edit voucher.
+            UIUtils.CheckError(selparam.ktypeid.ToString() == "" && Pack.BillType != BillType.SERIALEDIVILL_VCHTYPE, ErrorKtypeMsg);
 
             selparam.btypename = "";
             selparam.btypeid = "";

@@ -537,7 +537,7 @@ namespace CarpaClient.Vch
             // When the row has a goods code, it is appended to the database name (for example
             // "serial" + code), so the lookup is limited to that goods. The serial-edit bill type
             // always uses plain "serial".
-            if (data != null&&data.ContainsKey("usercode")&&!string.IsNullOrEmpty(Convert.ToString(data["usercode"])) && !Pack.BillType.ToString().Equals("SERIALEDIVILL_VCHTYPE"))
+            if (data != null&&data.ContainsKey("usercode")&&!string.IsNullOrEmpty(Convert.ToString(data["usercode"])) && Pack.BillType != BillType.SERIALEDIVILL_VCHTYPE)
             {
                 pms.dbname = string.Format("{0}{1}", pms.dbname, data["usercode"]);
             }
@@ -627,7 +627,7 @@ namespace CarpaClient.Vch
             pms.denominated = (Pack.Denominated != null && ((Pack.Denominated.Value).ToString() != "")) ? Pack.Denominated.Value : pms.btypeid;
             pms.denominatedname = (Pack.Denominated != null && ((Pack.Denominated.Value).ToString() != "")) ? Pack.Denominated.Text : pms.btypetrack;
             UIUtils.CheckError((((BillType)pms.intbilltype).IsCommissionGatherBill()) && string.IsNullOrEmpty(Convert.ToString(pms.btypeid)), "你还没有填写往来单位，填写商品或选择序列号之前请先填写往来单位！");
-            UIUtils.CheckError(pms.ktypeid.ToString() == "" && !Pack.BillType.ToString().Equals("SERIALEDIVILL_VCHTYPE"), checkerrmsg);
+            UIUtils.CheckError(pms.ktypeid.ToString() == "" && Pack.BillType != BillType.SERIALEDIVILL_VCHTYPE, checkerrmsg);
             // fullname is overwritten with the stock name after the checks, replacing the "" set
             // earlier.
             pms.fullname = pms.strktypename;
