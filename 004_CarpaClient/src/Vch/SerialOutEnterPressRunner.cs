@@ -165,7 +165,7 @@ namespace CarpaClient.Vch
                 // non-serial goods row (only when serial management is on), a service goods row,
                 // and a row using the larger unit. Serial counts are per base unit, so a
                 // large-unit row cannot take serials.
-                if (UIUtils.CheckAlert(selectedData != null && !string.IsNullOrEmpty(selectedData.GetValue<string>("typeid")) && Pack.UserConfigHash.GetValue<string>("mngserial") == "1" && selectedData.GetValue<string>("ifserial") != "1" && selectedData.GetValue<int>("isservice") == 1, "非序列号商品，不能输入序列号！"))
+                if (UIUtils.CheckAlert(selectedData != null && !string.IsNullOrEmpty(selectedData.GetValue<string>("typeid")) && Pack.UserConfigHash.GetValue<string>("mngserial") == "1" && selectedData.GetValue<string>("ifserial") != "1" && selectedData.GetValue<int>("isservice") != 1, "非序列号商品，不能输入序列号！"))
                 {
                     e.Cancel = true;
                     e.FocusNext = false;

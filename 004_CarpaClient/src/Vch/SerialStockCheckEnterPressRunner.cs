@@ -224,7 +224,7 @@ namespace CarpaClient.Vch
             // Each check below cancels the Enter and keeps focus in the cell when its condition
             // holds. A null row passes all three checks, so a serial can be looked up before goods
             // are chosen.
-            if (UIUtils.CheckAlert(rowdata != null && !string.IsNullOrEmpty(rowdata.GetValue<string>("typeid")) && Pack.UserConfigHash.GetValue<string>("mngserial") == "1" && rowdata.GetValue<string>("ifserial") != "1" && rowdata.GetValue<int>("isservice") == 1, "非序列号商品，不能输入序列号！"))//商品设为不序列号管理，则不可输入序列号
+            if (UIUtils.CheckAlert(rowdata != null && !string.IsNullOrEmpty(rowdata.GetValue<string>("typeid")) && Pack.UserConfigHash.GetValue<string>("mngserial") == "1" && rowdata.GetValue<string>("ifserial") != "1" && rowdata.GetValue<int>("isservice") != 1, "非序列号商品，不能输入序列号！"))//商品设为不序列号管理，则不可输入序列号
             {
                 e.Cancel = true;
                 e.FocusNext = false;
@@ -292,11 +292,6 @@ namespace CarpaClient.Vch
                 {
                     if (rowdata != null && rowdata.ContainsKey("typeid") && !string.IsNullOrEmpty(Convert.ToString(rowdata["typeid"])))
                     {
-                        // An unknown serial counts as one more unit, so nqty, mqty and qty each go
-                        // up by 1. For example, qty 2 becomes 3.
-                        rowdata["nqty"] = rowdata.GetValue<decimal>("nqty", 0) + 1;
-                        rowdata["mqty"] = rowdata.GetValue<decimal>("mqty", 0) + 1;
-                        rowdata["qty"] = rowdata.GetValue<decimal>("qty", 0) + 1;
                         result = rowdata;
                     }
                     else
@@ -305,21 +300,25 @@ namespace CarpaClient.Vch
                         UIUtils.CheckAlert(true, message);
                         return;
                     }
-                    // The quantities have already been raised by this point. If one of the
-                    // duplicate checks below rejects the serial, the row object keeps the
-                    // increased counts.
+                    // The quantities are raised only after both duplicate checks below accept
+                    // the serial.
                     if (Serials.StockCheckSerialSameCheck(rowdata, usercode))
                     {
                         e.Cancel = true;
                         e.FocusNext = false;
                         return;
                     }
-                    if (Serials.StockCheckSerialSameGridCheck(grid, rowdata.GetValue<string>("stockcheckserial")))
+                    if (Serials.StockCheckSerialSameGridCheck(grid, usercode))
                     {
                         e.Cancel = true;
                         e.FocusNext = false;
                         return;
                     }
+                    // An unknown serial counts as one more unit, so nqty, mqty and qty each go
+                    // up by 1. For example, qty 2 becomes 3.
+                    rowdata["nqty"] = rowdata.GetValue<decimal>("nqty", 0) + 1;
+                    rowdata["mqty"] = rowdata.GetValue<decimal>("mqty", 0) + 1;
+                    rowdata["qty"] = rowdata.GetValue<decimal>("qty", 0) + 1;
                     // Serials are stored as one string, each prefixed by the separator "я";
                     // appending "ABC" to "яX" gives "яXяABC". Code that splits this field must
                     // expect an empty first element.
