@@ -52,6 +52,8 @@ namespace CarpaClient.vch
         }
         //回车查询配码 调用EnterPress事件 变成制单数量焦点，此处消除回车事件
         private bool isEnter = false;
+        // Set once an Enter press has confirmed the dialog, cleared when the key is released.
+        private bool _enterHandled = false;
 
         protected override SetColorSizeForm CreateForm()
         {
@@ -66,8 +68,11 @@ namespace CarpaClient.vch
         {
             if (_UseAllotCode)
                 Form.btnOk.Focus();
-            else
+            else if (!_enterHandled)
+            {
+                _enterHandled = true;
                 Form.btnOk.DoClick();
+            }
         }
 
         private void Form_KeyDown(object sender, System.Windows.Input.KeyEventArgs e)
@@ -77,23 +82,35 @@ namespace CarpaClient.vch
                 return;
             if (_UseAllotCode)
                 Form.btnOk.Focus();
-            else
+            else if (!_enterHandled)
+            {
+                _enterHandled = true;
                 Form.btnOk.DoClick();
+            }
 
 
+        }
+
+        private void Form_KeyUp(object sender, System.Windows.Input.KeyEventArgs e)
+        {
+            if (e.Key != Key.Enter)
+                return;
+            if (!_enterHandled)
+                Form_KeyDown(sender, e);
+            _enterHandled = false;
         }
         public override void Initialize()
         {
             base.Initialize();
             Form.KeyDown += new KeyEventHandler(Form_KeyDown);
             Form.Grid.KeyDown += new KeyEventHandler(Form_KeyDown);
-            // KeyUp is also routed to the Enter handler. With pack entry off, one Enter press can
-            // reach DoClick more than once.
-            Form.Grid.KeyUp += new KeyEventHandler(Form_KeyDown);
+            // KeyUp acts on Enter only when no earlier handler took the same press, and then
+            // clears the flag for the next press.
+            Form.Grid.KeyUp += new KeyEventHandler(Form_KeyUp);
             Form.GridStock.KeyDown += new KeyEventHandler(Form_KeyDown);
-            Form.GridStock.KeyUp += new KeyEventHandler(Form_KeyDown);
+            Form.GridStock.KeyUp += new KeyEventHandler(Form_KeyUp);
             Form.GridVirtualStock.KeyDown += new KeyEventHandler(Form_KeyDown);
-            Form.GridVirtualStock.KeyUp += new KeyEventHandler(Form_KeyDown);
+            Form.GridVirtualStock.KeyUp += new KeyEventHandler(Form_KeyUp);
 
             // All of these context values must be present. Except for ptypeObj, a missing key
             // fails here.
