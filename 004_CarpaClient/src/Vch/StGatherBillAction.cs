@@ -74,12 +74,12 @@ namespace CarpaClient.Vch
                 Pack.Grid.Columns["completeqty"].IsVisible = true;
                 Form.Title = "期初未结算受托代销结算单";
                 Pack.lblTitle.Text = "期初未结算受托代销结算单";
-                // This limit check is overridden four lines below, where Import is made visible
-                // regardless of the right.
+                // Import is shown for opening-balance bills only when the user holds the import
+                // right.
                 Form.Import.IsVisible = Form.Import.IsVisible && Limit.LIMIT_INI_BILLS_IMPORT;
                 //创建明细时可以手动输入货品编码来创建
                 (Form.Grid.FindColumn("goodsnumber") as XWSelectorColumn).AllowHandInput = true;
-                Form.Import.IsVisible = true;
+                Form.Import.IsVisible = Limit.LIMIT_INI_BILLS_IMPORT;
             }
         }
 
