@@ -165,9 +165,9 @@ namespace CarpaClient.vch
                     }
                     catch
                     {
-                        // Any failure to read or convert a row's value ends the whole search with
-                        // -1 instead of moving on to the next row.
-                        return -1;
+                        // A row whose value cannot be read or converted is skipped and the search
+                        // moves on to the next row.
+                        continue;
                     }
                 }
                 return -1;

@@ -69,8 +69,8 @@ namespace CarpaServer.vch
         /// <returns></returns>
         public static int GetListIndex(IList List, string Key, object Value)
         {
-            // Returns -1 for a null or empty list, for no match and for any exception. A caller
-            // cannot tell a miss from a failure.
+            // Returns -1 for a null or empty list and for no match; a row whose value cannot be
+            // read or converted is skipped.
             if (List == null || List.Count == 0) return -1;
             foreach (IHashObject item in List)
             {
@@ -91,9 +91,9 @@ namespace CarpaServer.vch
                 }
                 catch
                 {
-                    // A failed conversion ends the whole search at once instead of skipping that
-                    // row.
-                    return -1;
+                    // A row whose value cannot be read or converted is skipped and the search
+                    // moves on to the next row.
+                    continue;
                 }
             }
             return -1;
