@@ -396,7 +396,11 @@ namespace CarpaClient.vch
             PageParams["VchOpenType"] = VchOpenType.Accept;
 
             page.PageParams = PageParams;
-            (page as GoodsBillAction)._CloseHandler = AfterVchClosed;
+            if (page is GoodsBillAction)
+                (page as GoodsBillAction)._CloseHandler = AfterVchClosed;
+
+            if (page is MoneyBillAction)
+                (page as MoneyBillAction)._CloseHandler = AfterVchClosed;
             page.ExecuteMDI();
         }
 
