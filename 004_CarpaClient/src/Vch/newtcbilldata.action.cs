@@ -43,6 +43,8 @@ namespace CarpaClient.Vch
 
         private DateTime temptime = DateTime.Now;
 
+        private bool resetBillNumberIdOnReload;
+
         public NewTcBillDataAction(NewTcBillDataForm form) : base(form) { }
 
         public NewTcBillDataAction() { }
@@ -441,6 +443,8 @@ namespace CarpaClient.Vch
         private void DoReload(object sender, EventArgs e)
         {
             this.Form.btnPrint.IsEnabled = true;
+            if (resetBillNumberIdOnReload && Form.BillNumberId != null) Form.BillNumberId.Value = -1;
+            resetBillNumberIdOnReload = false;
             if (Limit.LIMIT_INCENTIVEBILL_ADD)
             {
                 Form.DataSource = Service.NewBill();
@@ -489,8 +493,8 @@ namespace CarpaClient.Vch
                                                                   () =>
                                                                   {
                                                                       if (Form.BillNumberId != null) Form.BillNumberId.Value = ((IHashObject)li[0]).GetValue<int>("billnumberid");
+                                                                      resetBillNumberIdOnReload = true;
                                                                       SavePrint(SAVEBILLFLAG.DRAFT, obj);
-                                                                      if (Form.BillNumberId != null) Form.BillNumberId.Value = -1;
                                                                   });
                                                 }
                                                 else if (((IHashObject)li[0]).GetValue<string>("type").ToLower() == "auditingconfirm")
@@ -806,7 +810,7 @@ namespace CarpaClient.Vch
             obj["flag"] = (int)SAVEBILLFLAG.PASS;
             if (!SysData.IfSType)
                 obj["stypeid"] = "00001";
-            IHashObject selectedRowData = Form.Grid.SelectedRowData as IHashObject;
+            IHashObject selectedRowData = Form.SaveData(false, true);
             // 月尾未结不能操作单据
             if (selectedRowData == null) return;
             Boolean ifMonthEnd = Service.GetIsMonthEnd(selectedRowData);
