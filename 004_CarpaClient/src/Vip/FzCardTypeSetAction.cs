@@ -551,6 +551,11 @@ namespace CarpaClient.Vip
                     }
                 });
             }
+            else
+            {
+                Form.hdOtype.Value = Form.rsOtype.Value;//hidden域回填
+                Form.hdOtype.Tag = Form.rsOtype.Text;//hidden的tag回填
+            }
         }
 
         internal void doPtypeButtonClick(object sender, SelectorButtonClickEventArgs e)
@@ -780,8 +785,8 @@ namespace CarpaClient.Vip
         {
             IHashObject objData = Form.gridPtype.SelectedRowData;
             if (objData == null || objData.Count <= 0) return;
-            if (string.IsNullOrEmpty(objData.GetValue<string>(""))
-                || string.IsNullOrEmpty(objData.GetValue<string>("")))
+            if (string.IsNullOrEmpty(objData.GetValue<string>("fcode"))
+                || string.IsNullOrEmpty(objData.GetValue<string>("fname")))
             {
                 objData["fid"] = "";
                 objData["fcode"] = "";
