@@ -30,7 +30,7 @@ namespace CarpaClient.Vip
         {
             long cardTypeId;
             // A non-numeric type value leaves the previous card filter in place.
-            if (!long.TryParse(Form.sOtype.Value.ToString(), out cardTypeId)) return;
+            if (!long.TryParse(Convert.ToString(Form.sOtype.Value), out cardTypeId)) return;
             if (AppUtils.IsJmOperator)
                 SelectorUtils.SetSelectorSqlForWhere(Form.vipcardno, string.Format("AND CardTypeId = {0} AND HandOutDept = '{1}'", cardTypeId, SqlText(AppUtils.branchid)));
             else SelectorUtils.SetSelectorSqlForWhere(Form.vipcardno, string.Format("AND CardTypeId = {0}", cardTypeId));

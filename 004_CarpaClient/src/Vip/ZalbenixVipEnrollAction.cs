@@ -83,7 +83,7 @@ namespace CarpaClient.Vip
         #region 对应类型联动
         void VipType_Change(object sender, System.EventArgs e)
         {
-            string CardTypeId = Form.VipType.Value.ToString();
+            string CardTypeId = Convert.ToString(Form.VipType.Value);
             // An empty type leaves the branch filter from the previous type in place.
             if (!string.IsNullOrEmpty(CardTypeId))
             {

@@ -56,7 +56,7 @@ namespace CarpaClient.Vip
         /// </summary>
         private void VipType_Change(object sender, EventArgs e)
         {
-            string vipTypeId = Form.VipType.Value.ToString();
+            string vipTypeId = System.Convert.ToString(Form.VipType.Value);
             long typeId;
             // Only a numeric type id is put into the branch filter, since vipTypeId is embedded in
             // the SQL without quotes.
