@@ -50,9 +50,9 @@ namespace CarpaClient.Vip
 
         internal void btnClick(object sender, EventArgs e)
         {
-            // HandOutDept.Value must not be null here, since ToString is called on it before the
-            // empty check.
-            if (string.IsNullOrEmpty(Form.HandOutDept.Value.ToString()))
+            // HandOutDept.Value may be null here; Convert.ToString turns null into an empty string
+            // for the empty check.
+            if (string.IsNullOrEmpty(Convert.ToString(Form.HandOutDept.Value)))
             {
                 MessageBox.Show("请选择“发卡机构”");
                 return;

@@ -206,7 +206,7 @@ namespace CarpaClient.Vip
 
             // Checks run in a fixed order: card number, then issuing branch for an active card,
             // then active before top-up, then the amount limit.
-            if (Form.cardStateIsStart.IsChecked && string.IsNullOrEmpty((Form.HandOutDept.Value).ToString()))
+            if (Form.cardStateIsStart.IsChecked && string.IsNullOrEmpty(Convert.ToString(Form.HandOutDept.Value)))
             {
                 MessageBox.Show("如需启用，请选择发卡机构！");
                 return;

@@ -262,7 +262,7 @@ namespace CarpaClient.Vip
        internal  void doSave(object sender, EventArgs e)
         {
             // An active card needs an issuing branch, so saving is blocked until one is chosen.
-            if (Form.cardStateIsStart.IsChecked && string.IsNullOrEmpty(Form.HandOutDept.Value.ToString()))
+            if (Form.cardStateIsStart.IsChecked && string.IsNullOrEmpty(System.Convert.ToString(Form.HandOutDept.Value)))
             {
                 MessageBox.Show("如需启用，请选择发卡机构！");
                 return;
