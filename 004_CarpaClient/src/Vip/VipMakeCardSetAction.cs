@@ -66,9 +66,9 @@ namespace CarpaClient.Vip
 			UIUtils.CheckError(useSetNofLen < minLen && useSetNofLen != 0, "流水号长度小于结束卡号长度");
 
 			UIUtils.CheckError((prefields + useSetNofLen > 18), "卡号前缀加流水号长度大于18个字符");
-			// Both numbers must parse as Int32, so a non-numeric value or one above 2147483647
+			// Both numbers must parse as Int64, so a non-numeric value or one above 9223372036854775807
 			// throws here.
-			UIUtils.CheckError(Convert.ToInt32(maxCardNo) < Convert.ToInt32(minCardNo), "结束卡号不能小于起始卡号");
+			UIUtils.CheckError(Convert.ToInt64(maxCardNo) < Convert.ToInt64(minCardNo), "结束卡号不能小于起始卡号");
 			UIUtils.CheckError(prefields + maxLen > 18 && useSetNofLen == 0, "卡号前缀加起始卡号长度大于18个字符不能保存");
 			UIUtils.CheckError(prefields + minLen > 18 && useSetNofLen == 0, "卡号前缀加结束卡号长度大于18个字符不能保存");
 
@@ -99,7 +99,7 @@ namespace CarpaClient.Vip
 			UIUtils.CheckError(useSetNofLen < maxLen && useSetNofLen != 0, "流水号长度小于起始卡号长度");
 			UIUtils.CheckError(useSetNofLen < minLen && useSetNofLen != 0, "流水号长度小于结束卡号长度");
 			UIUtils.CheckError((prefields + useSetNofLen > 18), "卡号前缀加流水号长度大于18个字符");
-			UIUtils.CheckError(Convert.ToInt32(maxCardNo) < Convert.ToInt32(minCardNo), "结束卡号不能小于起始卡号");
+			UIUtils.CheckError(Convert.ToInt64(maxCardNo) < Convert.ToInt64(minCardNo), "结束卡号不能小于起始卡号");
 			UIUtils.CheckError(prefields + maxLen > 18 && useSetNofLen == 0, "卡号前缀加起始卡号长度大于18个字符不能保存");
 			UIUtils.CheckError(prefields + minLen > 18 && useSetNofLen == 0, "卡号前缀加结束卡号长度大于18个字符不能保存");
 

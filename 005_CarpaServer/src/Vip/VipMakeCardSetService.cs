@@ -51,8 +51,8 @@ namespace CarpaServer.Vip
                     AppUtils.CheckError(true, "卡类型被停用或被删除！", null);
                     return -99;
                 }
-                int startNo = 0;
-                int endNo = 0;
+                long startNo = 0;
+                long endNo = 0;
                 string setCardin = "";
 
                 int isflash = data.GetValue<int>("edtLen", 0);
@@ -60,10 +60,10 @@ namespace CarpaServer.Vip
                 string maxCardNo = data.GetValue<string>("maxCardNo");
                 string prefix = data.GetValue<string>("prefix").Trim();
 
-                // Both bounds must parse as Int32. When min is greater than max, no cards are
+                // Both bounds must parse as Int64. When min is greater than max, no cards are
                 // made.
-                startNo = Convert.ToInt32(((IDictionary<string, object>)data)["minCardNo"].ToString());
-                endNo = Convert.ToInt32(((IDictionary<string, object>)data)["maxCardNo"].ToString());
+                startNo = Convert.ToInt64(((IDictionary<string, object>)data)["minCardNo"].ToString());
+                endNo = Convert.ToInt64(((IDictionary<string, object>)data)["maxCardNo"].ToString());
                 string eightBitValue = string.Format("{0:d" + isflash.ToString() + "}", 0);                
                 Int32 existCardNum = 0;
                 string existCardStr = "";
