@@ -57,10 +57,10 @@ namespace CarpaClient.Vip
                                 + "-"
                                 + form["EndDay"].ToString().PadLeft(2, '0');
 
-            // The two "MM-dd" strings are parsed into the same year. A span that wraps past year
+            // The two "MM-dd" strings are compared as text. A span that wraps past year
             // end, such as 12-20 to 01-10, is rejected instead of being split.
-            if (Convert.ToDateTime(targetBeginDay) >
-                Convert.ToDateTime(targetEndDay))
+            if (string.CompareOrdinal(targetBeginDay,
+                targetEndDay) > 0)
             {
                 MessageBox.Show("开始月份日期不能大于截止月份日期！");
                 return;
