@@ -106,7 +106,8 @@ namespace CarpaClient.Vip
         /// <param name="e"></param>
         private void sOtype_Change(object sender, EventArgs e)
         {
-            if (AppUtils.IsJmOperator)
+            if (this.Form.sOtype.Value == null) SelectorUtils.SetSelectorSqlForWhere(this.Form.vipcardno, "");
+            else if (AppUtils.IsJmOperator)
                 SelectorUtils.SetSelectorSqlForWhere(this.Form.vipcardno, string.Format("AND CardTypeId = {0} AND HandOutDept = '{1}'", this.Form.sOtype.Value.ToString(), AppUtils.branchid));
             else SelectorUtils.SetSelectorSqlForWhere(this.Form.vipcardno, string.Format("AND CardTypeId = {0}", this.Form.sOtype.Value.ToString()));
         }

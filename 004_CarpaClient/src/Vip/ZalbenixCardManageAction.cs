@@ -57,6 +57,11 @@ namespace CarpaClient.Vip
 
         void sOtype_Change(object sender, EventArgs e)
         {
+            if (Form.sOtype.Value == null)
+            {
+                Selector.SelectorUtils.SetSelectorSqlForWhere(Form.vipcardno, "");
+                return;
+            }
             if (AppUtils.IsJmOperator)
                 Selector.SelectorUtils.SetSelectorSqlForWhere(Form.vipcardno, String.Format("AND CardTypeId = {0} AND HandOutDept = '{1}'", Form.sOtype.Value.ToString(), (AppUtils.branchid ?? "").Replace("'", "''")));
             else
