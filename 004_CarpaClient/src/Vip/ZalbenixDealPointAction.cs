@@ -102,9 +102,9 @@ namespace CarpaClient.Vip
         }
         internal void dochange(object sender, ColumnChangeEventArgs e)
         {
-            // Clearing the card number also clears the gift goods in the selected row. This throws
-            // if e.Value is null.
-            if (string.IsNullOrEmpty(e.Value.ToString()))//假如清空编号 则清空赠送商品
+            // Clearing the card number also clears the gift goods in the selected row. A null
+            // value counts as cleared.
+            if (e.Value == null || string.IsNullOrEmpty(e.Value.ToString()))//假如清空编号 则清空赠送商品
             {
                 
                 ((XWGrid)Form.Gridptype).ClearSelectedRowData();//清空选择中的数据
