@@ -158,9 +158,9 @@ namespace CarpaClient.Vip
             if (Form.isCount.IsChecked)
             {
                 decimal qty_taotal = Form.grid.GetSummaryValue<decimal>("qty");
-                Form.grid.Columns["qty"].FooterReplaceText = (qty_taotal / 2).ToString().TrimEnd('0').TrimEnd('.');
+                Form.grid.Columns["qty"].FooterReplaceText = (qty_taotal / 2).ToString("0.############################");
                 decimal total = Form.grid.GetSummaryValue<decimal>("total");
-                Form.grid.Columns["total"].FooterReplaceText = (total / 2).ToString().TrimEnd('0').TrimEnd('.');
+                Form.grid.Columns["total"].FooterReplaceText = (total / 2).ToString("0.############################");
                 Form.grid.Columns["Integral"].IsVisible = true;
                 Form.grid.Columns["$etype$etypeid$efullname"].IsVisible = true;
                 Form.grid.Columns["summary"].IsVisible = true;
@@ -190,7 +190,7 @@ namespace CarpaClient.Vip
         private void Branch_Change(object sender, EventArgs e)
         {
             CarpaClient.Selector.SelectorUtils.SetSelectorReturnField(this.Form.vipcardno, "cardno", "cardno");
-            if (this.Branch.Value.ToString().StartsWith("00004"))
+            if (SqlText(this.Branch.Value).StartsWith("00004"))
             {
                 CarpaClient.Selector.SelectorUtils.SetSelectorSqlForWhere(this.Form.sOtype, " And EXISTS (SELECT CardTypeId FROM dbo.VipCardbound WHERE OtypeId = CardTypeId AND LEFT(BranchId,LEN('" + SqlText(this.Branch.Value) + "')) = '" + SqlText(this.Branch.Value) + "') ");
                 CarpaClient.Selector.SelectorUtils.SetSelectorSqlForWhere(this.Form.vchType, "AND VchType IN (11,24,45,12)");
