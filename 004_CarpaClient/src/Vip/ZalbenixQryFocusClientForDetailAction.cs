@@ -91,7 +91,7 @@ namespace CarpaClient.Vip
         void Branch_Change(object sender, EventArgs e)
         {
             SelectorUtils.SetSelectorReturnField(Form.vipcardno, "cardno", "cardno");
-            if (Branch.Value.ToString().StartsWith("00004"))
+            if (SqlText(Branch.Value).StartsWith("00004"))
             SelectorUtils.SetSelectorSqlForWhere(Form.sOtype, " And EXISTS (SELECT CardTypeId FROM dbo.VipCardbound WHERE OtypeId = CardTypeId AND LEFT(BranchId,LEN('"+SqlText(Branch.Value)+"')) = '"+SqlText(Branch.Value)+"') ");
             else SelectorUtils.SetSelectorSqlForWhere(Form.sOtype, " AND A.branchid like '00001%' And EXISTS (SELECT DISTINCT B.CardTypeId FROM DBO.FN_GetPowerRangeBCList('" + SqlText(AppUtils.UserID) + "','') A INNER JOIN dbo.VipCardbound B ON A.BranchID = B.BranchId WHERE B.CardTypeId = OrderID)");
             if (!isFirst)
