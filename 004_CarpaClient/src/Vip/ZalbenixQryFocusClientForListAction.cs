@@ -74,9 +74,9 @@ namespace CarpaClient.Vip
         void sOtype_Change(object sender, EventArgs e)
         {
             if (AppUtils.IsJmOperator)
-                SelectorUtils.SetSelectorSqlForWhere(Form.vipcardno, string.Format("AND CardTypeId = {0} AND HandOutDept = '{1}'", Form.sOtype.Value.ToString(), SqlText(AppUtils.branchid)));
+                SelectorUtils.SetSelectorSqlForWhere(Form.vipcardno, string.Format("AND CardTypeId = '{0}' AND HandOutDept = '{1}'", SqlText(Form.sOtype.Value), SqlText(AppUtils.branchid)));
             else
-                SelectorUtils.SetSelectorSqlForWhere(Form.vipcardno, string.Format("AND CardTypeId = {0}", Form.sOtype.Value.ToString()));
+                SelectorUtils.SetSelectorSqlForWhere(Form.vipcardno, string.Format("AND CardTypeId = '{0}'", SqlText(Form.sOtype.Value)));
         }
 
         private void rdo_Change(object sender, EventArgs e)
@@ -91,7 +91,7 @@ namespace CarpaClient.Vip
         private void Branch_Change(object sender, EventArgs e)
         {
             SelectorUtils.SetSelectorReturnField(Form.vipcardno, "cardno", "cardno");
-            if (Branch.Value.ToString().StartsWith("00004"))
+            if (SqlText(Branch.Value).StartsWith("00004"))
                 SelectorUtils.SetSelectorSqlForWhere(Form.sOtype, " And EXISTS (SELECT CardTypeId FROM dbo.VipCardbound WHERE OtypeId = CardTypeId AND LEFT(BranchId,LEN('" + SqlText(Branch.Value) + "')) = '" + SqlText(Branch.Value) + "') ");
             else
                 SelectorUtils.SetSelectorSqlForWhere(Form.sOtype, " AND A.branchid like '00001%' And EXISTS (SELECT DISTINCT B.CardTypeId FROM DBO.FN_GetPowerRangeBCList('" + SqlText(AppUtils.UserID) + "','') A " +
