@@ -99,7 +99,7 @@ namespace CarpaClient.Vip
                         // The credited amount is the entered amount plus the bonus, with trailing
                         // zeros and a bare point trimmed off, so 100 + 20.50 shows as "120.5"; a
                         // whole number such as 120.00 shows as "120".
-                        this.Form.czje.Text = (Convert.ToDecimal(this.Form.je.Text) + info.GetValue<decimal>("givemoney")).ToString().TrimEnd('0').TrimEnd('.');
+                        this.Form.czje.Text = (Convert.ToDecimal(this.Form.je.Text) + info.GetValue<decimal>("givemoney")).ToString("0.############################");
                     }
                     // The new balance adds the old balance shown in czqje to the credited amount
                     // in czje; for example, a balance of 50, an entry of 100 and a bonus of 20
@@ -388,7 +388,7 @@ namespace CarpaClient.Vip
                     else
                     {
                         this.Form.yhje.Text = NumberUtils.Round(info.GetValue<decimal>("givemoney"), 2).ToString();
-                        this.Form.czje.Text = (Convert.ToDecimal(this.Form.je.Text) + info.GetValue<decimal>("givemoney")).ToString().TrimEnd('0').TrimEnd('.');
+                        this.Form.czje.Text = (Convert.ToDecimal(this.Form.je.Text) + info.GetValue<decimal>("givemoney")).ToString("0.############################");
                     }
                     decimal Savedplusinmoney = Convert.ToDecimal(this.Form.czqje.Text);
                     decimal zengsong = Convert.ToDecimal(this.Form.czje.Text);
@@ -465,7 +465,7 @@ namespace CarpaClient.Vip
             else
             {
                 this.Form.yhje.Text = NumberUtils.Round(info.GetValue<decimal>("givemoney"), 2).ToString();
-                this.Form.czje.Text = (Convert.ToDecimal(this.Form.je.Text) + info.GetValue<decimal>("givemoney")).ToString().TrimEnd('0').TrimEnd('.');
+                this.Form.czje.Text = (Convert.ToDecimal(this.Form.je.Text) + info.GetValue<decimal>("givemoney")).ToString("0.############################");
             }
             decimal Savedplusinmoney = Convert.ToDecimal(this.Form.czqje.Text);
             decimal zengsong = Convert.ToDecimal(this.Form.czje.Text);
@@ -484,7 +484,7 @@ namespace CarpaClient.Vip
             else
             {
                 this.Form.yhje.Text = NumberUtils.Round(info.GetValue<decimal>("givemoney"), 2).ToString();
-                this.Form.czje.Text = (Convert.ToDecimal(this.Form.je.Text) + info.GetValue<decimal>("givemoney")).ToString().TrimEnd('0').TrimEnd('.');
+                this.Form.czje.Text = (Convert.ToDecimal(this.Form.je.Text) + info.GetValue<decimal>("givemoney")).ToString("0.############################");
             }
             Savedplusinmoney = Convert.ToDecimal(this.Form.czqje.Text);
             decimal zengsong = Convert.ToDecimal(this.Form.czje.Text);
