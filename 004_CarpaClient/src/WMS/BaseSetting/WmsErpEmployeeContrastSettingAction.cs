@@ -70,7 +70,7 @@ namespace CarpaClient.WMS.BaseSetting
                              // The reload waits for the save result, so a failed save leaves the
                              // edited rows on screen.
                              if (result)
-                                 MessageBox.Show("保存成功!", () => { GetDownInfo(type); });
+                                 MessageBox.Show("保存成功!", () => { isEdit = 0; GetDownInfo(type); });
                              else
                                  MessageBox.Show("处理过程中出现异常，保存失败!");
                          });
@@ -78,10 +78,9 @@ namespace CarpaClient.WMS.BaseSetting
                      else
                      {
                          GetDownInfo(type);
+                         // Cleared when the user declines to save, or once the save has succeeded.
+                         isEdit = 0;
                      }
-                     // Cleared whichever answer was chosen, even before the asynchronous save has
-                     // returned.
-                     isEdit = 0;
                      });
             }
             else
