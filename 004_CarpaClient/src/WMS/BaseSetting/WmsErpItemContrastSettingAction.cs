@@ -68,6 +68,7 @@ namespace CarpaClient.WMS.BaseSetting
                                 if ( result )
                                     MessageBox.Show( "保存成功!", () =>
                                     {
+                                        isEdit = 0;
                                         GetDownInfo( type );
                                     } );
                                 else
@@ -81,7 +82,8 @@ namespace CarpaClient.WMS.BaseSetting
                             GetDownInfo(type);
 
                         }
-                        isEdit = 0;
+                        if ( !ok )
+                            isEdit = 0;
                     });
                 return;
             }
