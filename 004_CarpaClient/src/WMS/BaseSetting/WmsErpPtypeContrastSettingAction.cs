@@ -81,6 +81,7 @@ namespace CarpaClient.WMS.BaseSetting
                                     }
                                     else
                                     {
+                                        this.isEdit = 1;
                                         MessageBox.Show("处理过程中出现异常，保存失败!");
                                     }
                                 });
@@ -90,7 +91,7 @@ namespace CarpaClient.WMS.BaseSetting
                                 this.GetDownInfo(par);
                             }
                             // This runs as soon as the user answers, before the asynchronous save
-                            // returns, so isEdit is 0 even if that save later fails.
+                            // returns; a failed save sets isEdit back to 1.
                             this.isEdit = 0;
                         });
                     }
