@@ -91,6 +91,7 @@ namespace CarpaClient.WMS.BaseSetting
                                 // Reloading happens inside the save callback so the grid is not
                                 // replaced before the save finishes; on a failed save the grid
                                 // keeps its edits.
+                                isEdit = 0;
                                 GetDownInfo(type);
                             });
                             else MessageBox.Show("处理过程中出现异常，保存失败!");
@@ -99,10 +100,10 @@ namespace CarpaClient.WMS.BaseSetting
                     else
                     {
                         GetDownInfo(type);
+                        // Cleared here or after a successful save, so after a failed save the unsaved
+                        // edits are still tracked.
+                        isEdit = 0;
                     }
-                    // Cleared whichever way the user answered, so after a failed save the unsaved
-                    // edits are no longer tracked.
-                    isEdit = 0;
                 });
             }
             else
