@@ -95,7 +95,7 @@ namespace CarpaClient.WMS.BaseSetting
                                  // The reload runs only after the save succeeds and its message is
                                  // closed; a failed save leaves the grid as it was.
                                  if (result)
-                                     MessageBox.Show("保存成功!", delegate() { GetDownInfo(type); });
+                                     MessageBox.Show("保存成功!", delegate() { isEdit = 0; GetDownInfo(type); });
                                  else
                                      MessageBox.Show("处理过程中出现异常，保存失败!");
 
@@ -106,9 +106,10 @@ namespace CarpaClient.WMS.BaseSetting
                             //不保存，直接重新下载
                             GetDownInfo(type);
                         }
-                        // This runs as soon as the user answers, before the save returns, so a
-                        // failed save still clears the unsaved flag.
-                        isEdit = 0;
+                        // This runs as soon as the user answers, before the save returns, so the
+                        // unsaved flag is cleared here only when no save was asked for.
+                        if (!ok)
+                            isEdit = 0;
 
                     });
             }

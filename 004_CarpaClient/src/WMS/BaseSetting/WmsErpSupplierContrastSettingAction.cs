@@ -94,7 +94,7 @@ namespace CarpaClient.WMS.BaseSetting
                                  // Downloading waits until the save succeeds and its message is
                                  // closed; a failed save keeps the grid as it was.
                                  if (result)
-                                     MessageBox.Show("保存成功!", delegate() { GetDownInfo(type); });
+                                     MessageBox.Show("保存成功!", delegate() { isEdit = 0; GetDownInfo(type); });
                                  else
                                      MessageBox.Show("处理过程中出现异常，保存失败!");
 
@@ -106,8 +106,9 @@ namespace CarpaClient.WMS.BaseSetting
                             GetDownInfo(type);
                         }
                         // This runs when the user answers, before the save returns, so the unsaved
-                        // flag is cleared even if the save fails.
-                        isEdit = 0;
+                        // flag is cleared here only when no save was asked for.
+                        if (!ok)
+                            isEdit = 0;
 
                     });
             }
