@@ -233,15 +233,15 @@ namespace CarpaClient.WMS.BillSync
             string billtype = Form.ddlBillType.Value.ToString();
             // Order and purchase-return types need a branch before creation; other types may leave
             // it empty.
-            if ((billtype == "36" || billtype == "4") && Form.SType.Value.ToString() == "")
+            if ((billtype == "36" || billtype == "4") && Convert.ToString(Form.SType.Value) == "")
             {
                 MessageBox.Show("默认分支机构不能为空！");
                 Form.SType.Focus();
                 return;
             }
-            // ToString on the value throws if no handler is chosen at all; only an empty string
-            // reaches the check below.
-            string Defualtetypeid = Form.DefualtEtype.Value.ToString();
+            // A handler that is not chosen at all converts to an empty string and is caught by the
+            // check below.
+            string Defualtetypeid = Convert.ToString(Form.DefualtEtype.Value);
             if (string.IsNullOrEmpty(Defualtetypeid))
             {
                 MessageBox.Show("默认经手人不能为空，如果WMS经手人为空时此值用于生成ERP单据默认经手人！");
