@@ -221,7 +221,7 @@ namespace CarpaClient.WMS.BillSync
                     billNumSD += billnumberid+",";
                     rowlistUpdate.Add(rowdata);
                 }
-                else if(!billNumPD.Contains("," + billnumberid+","))
+                else if(billType==301&&!billNumPD.Contains("," + billnumberid+","))
                 {
                     billNumPD += billnumberid+",";
                     rowlistUpdate.Add(rowdata);
