@@ -57,6 +57,7 @@ namespace CarpaClient.WdShop
             {
                 if (success)
                 {
+                    _indexs = string.Empty;
                     Form.grid.Pager.RefreshPage();
                     MessageBox.Show("仓库信息同步成功！");
                 }
@@ -178,6 +179,7 @@ namespace CarpaClient.WdShop
             else
                 Form.btnDisplayAllStock.Text = "显示全部仓库";
             data["displayAll"] = displayAll;
+            _indexs = string.Empty;
             // Reloads the current page with the new filter.
             Form.grid.Pager.RefreshPage(data);
         }
