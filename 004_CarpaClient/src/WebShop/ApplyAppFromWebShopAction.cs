@@ -104,22 +104,25 @@ namespace CarpaClient.WebShop
                     break;
                 case 3:
                     // An interval is required only when auto-update is on; with it off an empty
-                    // box saves 0. Non-numeric text makes Convert.ToInt32 throw.
+                    // box saves 0. Non-numeric text asks for the interval again.
                     if (Form.IsEnabledAutoUpdate.IsChecked && string.IsNullOrEmpty(Form.TxtHour.Text))
                     {
                         MessageBox.Show("请输入自动更新时间间隔");
                         return;
                     }
                     int hour = 0;
-                    if (!string.IsNullOrEmpty(Form.TxtHour.Text))
-                        hour = Convert.ToInt32(Form.TxtHour.Text);
+                    if (!string.IsNullOrEmpty(Form.TxtHour.Text) && !int.TryParse(Form.TxtHour.Text, out hour))
+                    {
+                        MessageBox.Show("请输入自动更新时间间隔");
+                        return;
+                    }
 
 
                     // A local warehouse is required only when quantity update uses the rad2
                     // option.
                     if(Form.IsUpdateQty.IsChecked&&Form.rad2.IsChecked)
                     {
-                        if(Form.Ktype.Value.ToString().Equals(""))
+                        if(Form.Ktype.Value == null || Form.Ktype.Value.ToString().Equals(""))
                         {
                             MessageBox.Show("请选择本地仓库");
                             return;
@@ -127,7 +130,7 @@ namespace CarpaClient.WebShop
                     }
                     Service.SaveAutoUpdate(Form.IsEnabledAutoUpdate.IsChecked,hour,
                         Form.IsDownFreight.IsChecked, Form.IsUpdateQty.IsChecked
-                        ,Form.Ktype.Value.ToString(),Form.IsUpdateQtyZero.IsChecked,Form.rad1.IsChecked
+                        ,Convert.ToString(Form.Ktype.Value),Form.IsUpdateQtyZero.IsChecked,Form.rad1.IsChecked
                         , Form.IsUpdateCode.IsChecked, (remsg) => MessageBox.Show(remsg));
 
                     break;
