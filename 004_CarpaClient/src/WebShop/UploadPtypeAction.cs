@@ -69,8 +69,8 @@ namespace CarpaClient.WebShop
         }
 
         /// <summary>
-        /// Sends the currently selected rows as they stand; with nothing selected no service call
-        /// is made.
+        /// Sends the currently selected rows as they stand; with nothing selected, or with more than
+        /// twenty selected, no service call is made.
         /// </summary>
         internal void btnUpdate_Click(object sender, EventArgs e)
         {
@@ -78,6 +78,11 @@ namespace CarpaClient.WebShop
             if (list == null || list.Count == 0)
             {
                 MessageBox.Show("没有选中的行");
+                return;
+            }
+            if (list.Count > 20)
+            {
+                MessageBox.Show("最多只能选择20个商品!");
                 return;
             }
 
