@@ -83,7 +83,7 @@ namespace CarpaClient.XJJ
             // cleared.
             Form.Cardno.Text = "";
             Form.CardId.Value = 0;
-            Boolean isRead = Form.BingingVip.Value.ToString() == "1" ? false : true;
+            Boolean isRead = Form.BingingVip.Value != null && Form.BingingVip.Value.ToString() == "1" ? false : true;
             this.SetCardNoStatus(isRead);
         }
 
