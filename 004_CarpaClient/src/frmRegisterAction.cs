@@ -53,17 +53,17 @@ namespace CarpaClient
                 menTypeList.Add(NotMenTypeItem);
             }
 
+            Form.teMenType.DataSource = menTypeList;
             Form.teMenType.SelectedIndex = 0;
 
             if (menType != -1)
             {
                 // The page parameter holds the type id (3 or 1), but the control wants an index,
-                // so 3 maps to 0 and anything else to 1. The index is set before DataSource is
+                // so 3 maps to 0 and anything else to 1. The index is set after DataSource is
                 // assigned.
                 Form.teMenType.SelectedIndex = menType == 3 ? 0 : 1;
             }
 
-            Form.teMenType.DataSource = menTypeList;
             Form.teUserCode.Text = PageParams.GetValue<string>("mencode");
             Form.teFullName.Text = PageParams.GetValue<string>("menname");
             Form.Ktype.Value = PageParams.GetValue<string>("ktypeid", "");
@@ -220,6 +220,7 @@ namespace CarpaClient
                     UIUtils.CheckError(result < 0, obj.GetValue<System.String>("@retmsg", string.Empty));
                     Service.EditMenDInfo(this.SetParameters(2), SaveResult =>
                     {
+                        UIUtils.CheckError(SaveResult.GetValue<System.Int32>("result", 0) < 0, SaveResult.GetValue<System.String>("@retmsg", string.Empty));
                         System.Int32 menid = SaveResult.GetValue<System.Int32>("@retmenid", 0);
                         XWClientBaseInfoCache.InvalidateBaseInfoCache("mdtype", menid.ToString());
                         XWClientBaseInfoCache.UpdateCache("mdtype", "mdtypeid", menid.ToString());
