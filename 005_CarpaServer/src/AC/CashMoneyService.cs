@@ -51,7 +51,7 @@ namespace CarpaServer.AC
 
 					// The DELETE and the INSERT run as one batch, so stale rows never stay next to
 					// new ones.
-					string sql = string.Format("DELETE Ac_Voucher_Bill_CashMoneyItems WHERE BillNumberId = {0}  ", billnumberid);
+					string sql = string.Format("SET XACT_ABORT ON; BEGIN TRAN; DELETE Ac_Voucher_Bill_CashMoneyItems WHERE BillNumberId = {0}  ", billnumberid);
 
 					if (data.Count > 0)
 					{
@@ -76,6 +76,7 @@ namespace CarpaServer.AC
 						}
 					}
 
+					sql += " ; COMMIT TRAN;";
 					dbHelper.ExecuteNonQuerySQL(sql);
 					return 1;
 
