@@ -22,10 +22,11 @@ namespace CarpaServer.AC
         private ParamBase paramBase = null;
 
         /// <summary>
-        /// This Bill is only created here, so InsertOperateLog writes whatever billnumberid it
-        /// holds and not the voucher that was just processed.
+        /// This Bill is only created here. InsertOperateLog writes currentBillId, the voucher that
+        /// was just processed.
         /// </summary>
         private CarpaServer.Vch.Bill bill = new CarpaServer.Vch.Bill();
+        private string currentBillId = string.Empty;
 
         #region 记账
 
@@ -165,6 +166,7 @@ namespace CarpaServer.AC
                 VchUtils.CheckError(true, msg + "记账失败，请确认后重试！", getVoucherBillCode(billId));
             }
 
+            currentBillId = billId;
             InsertOperateLog(UserInfo.UserID, "记账");
         }
 
@@ -264,6 +266,7 @@ namespace CarpaServer.AC
                 VchUtils.CheckError(true, msg + "反记账失败，请确认后重试！", getVoucherBillCode(billId));
             }
 
+            currentBillId = billId;
             InsertOperateLog(UserInfo.UserID, "反记账");
         }
         #endregion
@@ -366,6 +369,7 @@ namespace CarpaServer.AC
                 VchUtils.CheckError(true, msg + "冲销失败，请确认后重试！", getVoucherBillCode(billId));
             }
 
+            currentBillId = billId;
             InsertOperateLog(UserInfo.UserID,"冲销");
         }
 
@@ -442,7 +446,7 @@ namespace CarpaServer.AC
             {
                 int result;
                 string sql = "INSERT INTO BillOperateLog(billnumberid,operatetype,etypeid,OperateTime,ip) values(@billnumberid,@operatetype,@etypeid,GETDATE(),@ip)";
-                dbHelper.AddParameter("@billnumberid", bill.billnumberid);
+                dbHelper.AddParameter("@billnumberid", currentBillId);
                 dbHelper.AddParameter("@operatetype", operateType);
                 dbHelper.AddParameter("@etypeid", etypeid);
                 dbHelper.AddParameter("@ip", System.Web.HttpContext.Current.Request.UserHostAddress);
