@@ -19,7 +19,7 @@ namespace CarpaServer.Account
             base.Initialize();
 
             #region 参数
-            string billnumberid = this.PageParams.ContainsKey("PageParams") ? this.PageParams.GetValue<string>("billnumberid", string.Empty) : "";
+            string billnumberid = this.PageParams.ContainsKey("billnumberid") ? this.PageParams.GetValue<string>("billnumberid", string.Empty) : "";
 
             string btypeid = this.PageParams.GetValue<string>("btypeid", string.Empty);
 
@@ -43,6 +43,7 @@ namespace CarpaServer.Account
         [WebMethod]
         public void UpdateDz(string btypeid, string explain)
         {
+            if (!Limit.LIMIT_CANMODIFYWLDZ) throw new Exception("没有修改往来对账说明的权限！");
             string strSql = "update btype set arapExplain = @explain where typeid = @btypeid";
             using (DbHelper dbHelper = AppUtils.CreateDbHelper())
             {
