@@ -131,14 +131,15 @@ namespace CarpaServer.Account
                     }
                 }
             }
-            // Both paths drop the last row from the page that is shown. Only the non-report path
-            // refreshes table1, and it copies before the delete, so table1 keeps the final row
+            // Both paths drop the last row from the page that is shown. Both paths refresh
+            // table1, and they copy before the delete, so table1 keeps the final row
             // that DoSum reads its sums from.
             if (IsReporting)
             {
                 queryParams["PrintFlag"] = 2;
                 queryParams["bCount"] = 10;
                 table = AppUtilsFunction.ExecuteProcedure("Web_EmpIncQuery", queryParams); //读界面每次查询的最大记录
+                table1 = table.Copy();
                 int icount = 0;
                 icount = table.Rows.Count;
                 if (icount > 0)

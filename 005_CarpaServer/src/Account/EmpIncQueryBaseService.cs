@@ -59,6 +59,7 @@ namespace CarpaServer.Account
                 queryParams["PrintFlag"] = 2;
                 queryParams["bCount"] = 99999;//统计报表用的总条数
                 table = AppUtilsFunction.ExecuteProcedure("Web_EmpIncQuery", queryParams);
+                table1 = table.Copy();
                 int countnum = 0;
                 countnum = table.Rows.Count;
                 if (countnum > 0)
