@@ -112,6 +112,7 @@ namespace CarpaServer.Account
             catch
             {
                 dbHelper.RollbackTransaction();
+                throw;
             }
         }
 
