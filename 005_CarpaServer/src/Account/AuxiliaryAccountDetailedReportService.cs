@@ -90,6 +90,7 @@ namespace CarpaServer.Account
         {
             using (DbHelper dbHelper = AppUtils.CreateDbHelper())
             {
+                PageParams["chvOperatorID"] = UserInfo.UserID;
                 DataTable dt = dbHelper.ExecuteProcedure("Web_AuxiliaryDetailedAccount", PageParams);
                 // Rows from the procedure are assumed to be grouped by account code and period.
                 // The copies made here keep the values before they are blanked.
