@@ -23,19 +23,22 @@ namespace CarpaServer.Account
 
             IHashObject addBill;
  
-            // This DbHelper is not wrapped in a using block, unlike the others in this class.
-            IGridModelHelper helper = CreateBillHelper(AppUtils.CreateDbHelper());
-            // The key is built as "atid:stypeid"; LoadBill splits on ':' and reads both halves, so
-            // stypeid must be present whenever atid is.
-            if (PageParams.ContainsKey("atid"))
+            // This DbHelper is wrapped in a using block, like the others in this class.
+            using (DbHelper dbHelper = AppUtils.CreateDbHelper())
             {
-                //需要确保获取的为单据对应的凭证模板
-                var atId = PageParams.GetValue<string>("atid") + ":" + PageParams.GetValue<string>("stypeid");
-                addBill = helper.LoadBill(atId);//QueryCode
-            }
-            else
-            {
-                addBill = helper.NewBill();
+                IGridModelHelper helper = CreateBillHelper(dbHelper);
+                // The key is built as "atid:stypeid"; LoadBill splits on ':' and reads both halves, so
+                // stypeid must be present whenever atid is.
+                if (PageParams.ContainsKey("atid"))
+                {
+                    //需要确保获取的为单据对应的凭证模板
+                    var atId = PageParams.GetValue<string>("atid") + ":" + PageParams.GetValue<string>("stypeid");
+                    addBill = helper.LoadBill(atId);//QueryCode
+                }
+                else
+                {
+                    addBill = helper.NewBill();
+                }
             }
             // stypeid is copied onto the bill in both branches so the client can send it back on
             // save.
