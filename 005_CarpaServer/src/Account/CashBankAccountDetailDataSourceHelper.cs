@@ -82,7 +82,7 @@ namespace CarpaServer.Account
                 }
                 catch
                 {
-                    return 0;
+                    throw;
                 }
             }
         }

@@ -159,7 +159,7 @@ namespace CarpaServer.Account
                 }
                 catch
                 {
-                    return 0;
+                    throw;
                 }
 
             }

@@ -232,8 +232,7 @@ namespace CarpaServer.Account
         }
         /// <summary>
         /// Same as CheckAccountTotalService.GetBalanceValue; it is repeated here because the helper
-        /// runs outside the page service. Failures return 0, so the running balance would start at
-        /// 0.
+        /// runs outside the page service. Failures are passed on to the caller.
         /// </summary>
         public decimal GetBalanceValue(string szBranchid, string szBtypeid, int lCount, string Enddate,int includeYS,int includeYF)
         {
@@ -263,7 +262,7 @@ namespace CarpaServer.Account
                 }
                 catch
                 {
-                    return 0.0M;
+                    throw;
                 }
             }
         }
