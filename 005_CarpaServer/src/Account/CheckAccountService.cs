@@ -62,7 +62,7 @@ namespace CarpaServer.Account
                 }
                 catch
                 {
-                    return 0;
+                    throw;
                 }
 
             }

@@ -67,7 +67,7 @@ namespace CarpaServer.Account
                 }
                 catch
                 {
-                    return 0.0M;
+                    throw;
                 }
             }
         }

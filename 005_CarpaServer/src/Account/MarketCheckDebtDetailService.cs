@@ -65,11 +65,11 @@ namespace CarpaServer.Account
                     // Parameters are bound by name, and the output value is read from dTotal; dQty
                     // is not used.
                     int count = dbHelper.ExecuteOutputParameterProcedureAndReturnValue("FZGetCurrentTotal", out outPars);
-                    return Convert.ToDouble(outPars["dTotal"].ToString());
+                    return Convert.ToDouble(outPars["dTotal"]);
                 }
                 catch
                 {
-                    return 0.0;
+                    throw;
                 }
             }
         }
