@@ -97,7 +97,7 @@ namespace CarpaServer.Account
                 sql = "select distinct fullname from atype where typeid = @typeid AND branchid = @branchid AND Deleted=0";
                 list = dbHelper.Select(sql);
             }
-            string fullname = list[0]["fullname"].ToString();
+            string fullname = (list != null && list.Count > 0) ? list[0]["fullname"].ToString() : typeid;
             return fullname;
         }
 

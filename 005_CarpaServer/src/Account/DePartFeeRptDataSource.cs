@@ -73,7 +73,7 @@ namespace CarpaServer.Account
                 sql = "select distinct fullname from atype where typeid = '" + atypeid.Replace("'", "''") + "' AND branchid = '" + branchid.Replace("'", "''") + "' AND Deleted=0";
                 list = dbHelper.Select(sql);
             }
-            string name = list[0]["fullname"].ToString();
+            string name = (list != null && list.Count > 0) ? list[0]["fullname"].ToString() : atypeid;
             return name;
         }
     }
