@@ -73,7 +73,7 @@ namespace CarpaServer.Account
             queryParams["pretotal"] = pretotal;
             queryParams["showredword"] = "1";
             queryParams["sortfield"] = "b.billdate";
-            queryParams["sorttype"] = "desc";
+            queryParams["sorttype"] = "asc";
             
             // The procedure reads "type", so ntype is copied under that name.
             queryParams["type"] = queryParams["ntype"];

@@ -62,7 +62,7 @@ namespace CarpaServer.Account
             queryParams["pretotal"] = pretotal;
             queryParams["showredword"] = "1";
             queryParams["sortfield"] = "b.billdate";
-            queryParams["sorttype"] = "desc";
+            queryParams["sorttype"] = "asc";
             queryParams["Type"] = 1;//1应收2应付
         }
 
