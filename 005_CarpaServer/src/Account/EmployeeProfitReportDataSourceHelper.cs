@@ -34,6 +34,7 @@ namespace CarpaServer.Account
                         dbHelper.AddParameter("branchid", queryParams["ctypeid"].ToString());
                         etable = dbHelper.ExecuteSQL("select * from EmployeeAtype where typeid = 0 and branchid = @branchid ORDER BY AtypeId");
                     }
+                    if (InComeData.Count == 0)
                     foreach (DataRow row in etable.Rows)
                     {
                         if ((bool)row["bclass"])
@@ -60,6 +61,7 @@ namespace CarpaServer.Account
                         dbHelper.AddParameter("branchid", queryParams["ctypeid"].ToString());
                         etable = dbHelper.ExecuteSQL("select * from EmployeeAtype where typeid = 1 and branchid = @branchid ORDER BY AtypeId");
                     }
+                    if (OutPayData.Count == 0)
                     foreach (DataRow row in etable.Rows)
                     {
                         if ((bool)row["bclass"])
