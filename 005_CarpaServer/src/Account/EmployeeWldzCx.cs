@@ -73,7 +73,7 @@ namespace CarpaServer.Account
         {
             queryParams = pageParams;
             ((IDictionary<string, object>)queryParams)["sortfield"] = "bil.billdate";
-            ((IDictionary<string, object>)queryParams)["sorttype"] = "desc";
+            ((IDictionary<string, object>)queryParams)["sorttype"] = "asc";
             ((IDictionary<string, object>)queryParams)["OperatorId"] = UserInfo.UserID;
             ((IDictionary<string, object>)queryParams)["showredword"] = "0";
         }
