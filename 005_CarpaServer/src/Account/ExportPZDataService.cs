@@ -87,15 +87,13 @@ namespace CarpaServer.Account
                 IHashObjectList data = new HashObjectList();
                 list = dbHelper.ProcedureSelect("FZGetFinanceData", queryParams["ctypeid"], queryParams["StartDate"],
                                                              queryParams["EndDate"], 0);
-                data = dbHelper.ProcedureSelect("FZGetFinanceData", queryParams["ctypeid"], queryParams["StartDate"],
-                                                             queryParams["EndDate"], 0);
                 foreach (IHashObject item in list)
                 {
                     // Rows whose total and total2 are both zero are removed; a row is kept if
                     // either value is nonzero.
-                    if (Convert.ToDecimal(item["total"]) == 0 && Convert.ToDecimal(item["total2"]) == 0)
+                    if (!(Convert.ToDecimal(item["total"]) == 0 && Convert.ToDecimal(item["total2"]) == 0))
                     {
-                        data.Remove(item);
+                        data.Add(item);
                     }
                 }
                 return data;
