@@ -111,8 +111,8 @@ namespace CarpaServer.Account {
             return table;
         }
         /// <summary>
-        /// Reads the unit's total up to Enddate from a separate connection, and returns 0 on any
-        /// failure.
+        /// Reads the unit's total up to Enddate from a separate connection, and passes any
+        /// failure on to the caller.
         /// </summary>
         private decimal GetBalanceValue(string szBranchid, string szBtypeid, int lCount, string Enddate, int includeYS,int includeYF)
         {
@@ -142,7 +142,7 @@ namespace CarpaServer.Account {
                 }
                 catch 
                 {
-                    return 0;
+                    throw;
                 }
             }
         }
