@@ -78,12 +78,12 @@ namespace CarpaServer.Account
                     IHashObject OutputValue;
                     int iThisTime = dbHelper.ExecuteOutputParameterProcedureAndReturnValue("FZGetCurrentTotal", out OutputValue);
                     dbHelper.CommitTransaction();
-                    // Any failure yields a balance of 0 rather than an error.
+                    // Any failure is passed on to the caller as an error.
                     return OutputValue.GetValue<decimal>("dTotal");
                 }
                 catch 
                 {
-                    return 0;
+                    throw;
                 }
             }
         }
