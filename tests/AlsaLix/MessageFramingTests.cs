@@ -57,6 +57,14 @@ namespace Tests.AlsaLix
         }
 
         [Fact]
+        public void CommandWithoutBodyCrossesTheWireWithAnEmptyBody()
+        {
+            byte[] command = new CommandMessage("1.2.3.4", "5.6.7.8", "10000", CommandMsgType.CannotConnectServer, null).GetBytes();
+
+            Assert.Empty(CommandMessage.ToCommandMessage(command).Body);
+        }
+
+        [Fact]
         public void PacketsWithoutTheSplitBytesAreRefused()
         {
             byte[] command = new CommandMessage("1.2.3.4", "5.6.7.8", "10000", CommandMsgType.CannotConnectServer, new byte[] { 1, 2 }).GetBytes();

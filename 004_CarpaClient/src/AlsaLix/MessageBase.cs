@@ -69,7 +69,7 @@ namespace AlsaLix
                 data.AddRange(reciverIP);
                 data.AddRange(port);
                 data.Add(type);
-                data.AddRange(body);
+                data.AddRange(body ?? new byte[0]);
                 //添加分隔符
                 data.Add(ConstParameter.SPLIT_CHAR); 
                 return data.ToArray();

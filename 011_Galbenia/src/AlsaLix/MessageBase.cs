@@ -105,14 +105,14 @@ namespace AlsaLix
                     // endianness on both ends.
                     buffers.AddRange(port);
                     buffers.Add(type);
-                    buffers.AddRange(body);
+                    buffers.AddRange(body ?? new byte[0]);
                     buffers.Add(ConstParameter.SPLIT_CHAR);
                     return buffers.ToArray();
                 }
                 catch (Exception )
                 {
-                    // If body is null, AddRange throws and the partial buffer is returned without
-                    // the closing split byte.
+                    // A null body is written as an empty one; any other failure returns the
+                    // partial buffer without the closing split byte.
                     return buffers.ToArray();
                 }
             }
