@@ -140,7 +140,8 @@ namespace CarpaServer
                 hashObj["stypeid"] = bill.GetValue<string>("stypeid", "");
                 hashObj["efullname"] = bill.GetValue<string>("efullname", "");
                 hashObj["kfullname"] = bill.GetValue<string>("kfullname", "");
-                hashObj["kfullnameout"] = bill.GetValue<string>("kfullnameout", "");
+                if (bill.ContainsKey("kfullnameout"))
+                    hashObj["kfullnameout"] = bill.GetValue<string>("kfullnameout", "");
                 hashObj["kfullnamein"] = bill.GetValue<string>("kfullnamein", "");
                 IHashObject dr = ChangeBillDateGetNewBillCode(hashObj);
                 bill["billdate"] = dr["billdate"];

@@ -266,7 +266,8 @@ namespace CarpaServer.Vch
                 p["stypeid"] = bill.GetValue<string>("stypeid", "");
                 p["efullname"] = bill.GetValue<string>("efullname", "");
                 p["kfullname"] = bill.GetValue<string>("kfullname", "");
-                p["kfullnameout"] = bill.GetValue<string>("kfullnameout", "");
+                if (bill.ContainsKey("kfullnameout"))
+                    p["kfullnameout"] = bill.GetValue<string>("kfullnameout", "");
                 p["kfullnamein"] = bill.GetValue<string>("kfullnamein", "");
                 // The new date and code are written into the same bill object that Initialize
                 // already placed in Context["bill"].
