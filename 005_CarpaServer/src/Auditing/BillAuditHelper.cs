@@ -31,9 +31,9 @@ namespace CarpaServer.Auditing
         {
             Hashtable htBillAuditing = new Hashtable();
 
-            // With no branch given, operators with IsJmOperator see their own branch and everyone
-            // else sees the empty-branch settings.
-            if (!queryParams.ContainsKey("branchid"))
+            // Operators with IsJmOperator always see their own branch; with no branch given,
+            // everyone else sees the empty-branch settings.
+            if (AppUtils.UserInfo.IsJmOperator || !queryParams.ContainsKey("branchid"))
             {
                 if (AppUtils.UserInfo.IsJmOperator)
                 {
