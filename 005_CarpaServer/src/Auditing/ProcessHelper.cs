@@ -221,9 +221,9 @@ namespace CarpaServer.Auditing
 
 				bool enableInStock = obj["enableInStock"].ToString() == "1";
 
-				// Counts the inbound steps that were sent in, even when inbound confirmation is
-				// switched off. This count feeds both the total level and the change check below.
-				int configInStockCount = obj.ContainsKey("inSteps") ? (obj["inSteps"] as object[]).Length : 0;	//绑定数据中的stepcount
+				// Counts the inbound steps that were sent in, only when inbound confirmation is
+				// saved for this bill type. This count feeds both the total level and the change check below.
+				int configInStockCount = ((billID == 17 || billID == 21) && enableInStock && obj.ContainsKey("inSteps")) ? (obj["inSteps"] as object[]).Length : 0;	//绑定数据中的stepcount
 
 				int outTotalStepCount = steps.Length;	//绑定数据中的stepcount
 
@@ -555,9 +555,8 @@ namespace CarpaServer.Auditing
 
 				for (int k = 0; k < auditor.Length; k++)
 				{
-					// The lookup uses the outbound snapshot and the unshifted step number j+1, not
-					// the stored inbound step number.
-					DataRow[] debug = dtOut.Select(string.Format("auditingstep = {0} and etypeid = '{1}'", j + 1, auditor[k].Replace("'", "''")));
+					// The lookup uses the inbound snapshot and the stored inbound step number.
+					DataRow[] debug = dtIn.Select(string.Format("auditingstep = {0} and etypeid = '{1}'", j + 1 + outStockStepCount, auditor[k].Replace("'", "''")));
 
 					int alarm = 0;
 
