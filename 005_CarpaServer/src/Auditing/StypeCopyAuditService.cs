@@ -112,7 +112,7 @@ namespace CarpaServer.Auditing
                         IHashObject tmpData = dbHelper.SelectFirstRow(sql);
                         if (tmpData != null)//如果存在
                         {
-                            if (j == 0)
+                            if (dict.Count == 0)
                             {
                                 dict["stypename"] = tmpData["fullname"];
                                 dict["stypeid"] = arrStypeIDs[i];
@@ -226,10 +226,12 @@ namespace CarpaServer.Auditing
             {
                 if (ExsitAuditingID != null)//copyTo已有审核
                 {
-                    DeleteAuditing(dbHelper, ExsitAuditingID);//删除审核
+                    dbHelper.AddParameter("@auditingid", ExsitAuditingID["auditingid"]);
+                    dbHelper.ExecuteNonQuerySQL("DELETE AuditingFlowSet WHERE auditingid=@auditingid");//删除目标机构审核设置
                     IHashObject newAuditingId = InsertAuditing(dbHelper, auditData, stypeto, billtype);//新增插入目标机构审核结果
 
                     UpdateAuditingBill(ExsitAuditingID, newAuditingId, dbHelper, stypeto, billtype);//更新相关单据结果
+                    DeleteAuditing(dbHelper, ExsitAuditingID);//删除审核
                 }
                 else//copyTo没有审核
                     InsertAuditing(dbHelper, auditData, stypeto, billtype);
