@@ -46,25 +46,25 @@ namespace CarpaServer.Base
 
 
             // The as-cast gives null when cidsource is missing or is not a HashObject; the foreach
-            // below then reads CidHash only when Cname is "所有币种", which this request must have
+            // below then reads CidHash only when cname is "所有币种", which this request must have
             // set.
             HashObject CidHash = PageParams["cidsource"] as HashObject;
             string cid;
+            string cname = string.Empty;
             if (PageParams.ContainsKey("cidsource") && PageParams["cidsource"] != null)
             {
                 PageParams.CheckSetValue("cid", "");
                 cid = PageParams["cid"].ToString();
                 // An unknown cid gives an empty name, not an exception.
-                Cname = CidHash.ContainsKey(cid) ? CidHash[cid].ToString() : string.Empty;
+                cname = CidHash.ContainsKey(cid) ? CidHash[cid].ToString() : string.Empty;
             }
-            // Cname is static, so a request without cidsource keeps the value left by the previous
-            // request on any session.
-            Context["cname"] = Cname;
+            // A request without cidsource gets an empty name.
+            Context["cname"] = cname;
 
             IHashObject Currency = new HashObject();
             // For "所有币种" every currency name in cidsource becomes an entry; otherwise the hash
             // holds only the chosen name. Name is used as both key and value.
-            if (Cname == "所有币种")
+            if (cname == "所有币种")
             {
                 foreach (KeyValuePair<string, object> kv in CidHash)
                 {
@@ -72,15 +72,9 @@ namespace CarpaServer.Base
                 }
             }
             else
-                Currency.Add(Cname, Cname);
+                Currency.Add(cname, cname);
             Context["currency"] = Currency;
         }
-        /// <summary>
-        /// Shared by all requests; DoQuery reads it to decide whether to pivot, so it must be set
-        /// by DataBind before the query runs.
-        /// </summary>
-        public static string Cname = string.Empty;
-
 
         /// <summary>
         /// Pager data source that runs the balance procedure and, for a foreign currency, turns
@@ -146,10 +140,19 @@ namespace CarpaServer.Base
                 DataTable DT = dbHelper.ExecuteProcedure("WEB_AcAssistBalanceQuery");
                 // Composite and RMB results stay one row per account; any other choice is pivoted
                 // by currency.
-                if (AcBalanceAssistService.Cname != "综合本位币" && AcBalanceAssistService.Cname != "人民币")
+                string cname = GetCname();
+                if (cname != "综合本位币" && cname != "人民币")
                     DT = DataDeal(DT);
                 // A null result gives an empty table so the pager always receives a DataTable.
                 return DT == null ? DTSet : DT;
+            }
+
+            private string GetCname()
+            {
+                HashObject cidHash = queryParams["cidsource"] as HashObject;
+                if (cidHash == null) return string.Empty;
+                string cid = queryParams["cid"] != null ? queryParams["cid"].ToString() : string.Empty;
+                return cidHash.ContainsKey(cid) ? cidHash[cid].ToString() : string.Empty;
             }
 
 
@@ -232,7 +235,7 @@ namespace CarpaServer.Base
                 return n;
             }
             /// <summary>
-            /// Three key columns, then 16 float columns per currency in CnameHash order. Example: 3
+            /// Three key columns, then 16 decimal columns per currency in CnameHash order. Example: 3
             /// currencies give 3 + 48 = 51 columns. A duplicate FullName would throw on Add.
             /// </summary>
             public DataTable AddCidColumn(DataTable dt)
@@ -243,22 +246,22 @@ namespace CarpaServer.Base
                 NewTable.Columns.Add("fullname", typeof(string));
                 foreach (DataRow row in CnameHash.Rows)
                 {
-                    NewTable.Columns.Add(row["FullName"].ToString() + "fbeginbalancedebitfor", typeof(float));
-                    NewTable.Columns.Add(row["FullName"].ToString() + "fbeginbalancedebit", typeof(float));
-                    NewTable.Columns.Add(row["FullName"].ToString() + "fbeginbalancecreditfor", typeof(float));
-                    NewTable.Columns.Add(row["FullName"].ToString() + "fbeginbalancecredit", typeof(float));
-                    NewTable.Columns.Add(row["FullName"].ToString() + "fdebitfor", typeof(float));
-                    NewTable.Columns.Add(row["FullName"].ToString() + "fdebit", typeof(float));
-                    NewTable.Columns.Add(row["FullName"].ToString() + "fcreditfor", typeof(float));
-                    NewTable.Columns.Add(row["FullName"].ToString() + "fcredit", typeof(float));
-                    NewTable.Columns.Add(row["FullName"].ToString() + "fytddebitfor", typeof(float));
-                    NewTable.Columns.Add(row["FullName"].ToString() + "fytddebit", typeof(float));
-                    NewTable.Columns.Add(row["FullName"].ToString() + "fytdcreditfor", typeof(float));
-                    NewTable.Columns.Add(row["FullName"].ToString() + "fytdcredit", typeof(float));
-                    NewTable.Columns.Add(row["FullName"].ToString() + "fendbalancedebitfor", typeof(float));
-                    NewTable.Columns.Add(row["FullName"].ToString() + "fendbalancedebit", typeof(float));
-                    NewTable.Columns.Add(row["FullName"].ToString() + "fendbalancecreditfor", typeof(float));
-                    NewTable.Columns.Add(row["FullName"].ToString() + "fendbalancecredit", typeof(float));
+                    NewTable.Columns.Add(row["FullName"].ToString() + "fbeginbalancedebitfor", typeof(decimal));
+                    NewTable.Columns.Add(row["FullName"].ToString() + "fbeginbalancedebit", typeof(decimal));
+                    NewTable.Columns.Add(row["FullName"].ToString() + "fbeginbalancecreditfor", typeof(decimal));
+                    NewTable.Columns.Add(row["FullName"].ToString() + "fbeginbalancecredit", typeof(decimal));
+                    NewTable.Columns.Add(row["FullName"].ToString() + "fdebitfor", typeof(decimal));
+                    NewTable.Columns.Add(row["FullName"].ToString() + "fdebit", typeof(decimal));
+                    NewTable.Columns.Add(row["FullName"].ToString() + "fcreditfor", typeof(decimal));
+                    NewTable.Columns.Add(row["FullName"].ToString() + "fcredit", typeof(decimal));
+                    NewTable.Columns.Add(row["FullName"].ToString() + "fytddebitfor", typeof(decimal));
+                    NewTable.Columns.Add(row["FullName"].ToString() + "fytddebit", typeof(decimal));
+                    NewTable.Columns.Add(row["FullName"].ToString() + "fytdcreditfor", typeof(decimal));
+                    NewTable.Columns.Add(row["FullName"].ToString() + "fytdcredit", typeof(decimal));
+                    NewTable.Columns.Add(row["FullName"].ToString() + "fendbalancedebitfor", typeof(decimal));
+                    NewTable.Columns.Add(row["FullName"].ToString() + "fendbalancedebit", typeof(decimal));
+                    NewTable.Columns.Add(row["FullName"].ToString() + "fendbalancecreditfor", typeof(decimal));
+                    NewTable.Columns.Add(row["FullName"].ToString() + "fendbalancecredit", typeof(decimal));
                 }
 
                 return NewTable;
