@@ -28,11 +28,11 @@ namespace CarpaServer.Base
             {
                 DB.AddParameter("@atypeid", PageParams["atypeid"]);
                 DB.AddParameter("@stypeid", PageParams["stypeid"]);
-                // Assumes exactly one account matches the type and branch; its full name becomes
-                // the report caption.
-                Context["account"] = DB.ExecuteScalerSQL(
+                // The full name of the account that matches the type and branch becomes the report
+                // caption; with no match the caption is empty.
+                Context["account"] = Convert.ToString(DB.ExecuteScalerSQL(
                    "SELECT FullName FROM Ac_Account WHERE TypeId=@atypeid AND StypeId=@stypeid"
-                ).ToString();
+                ));
             }
             //查询数据，并给控件赋值
             Ac_BalanceAssistCombinationDataSource ds = new Ac_BalanceAssistCombinationDataSource(PageParams);
@@ -158,8 +158,8 @@ namespace CarpaServer.Base
                 }
                 // The subtotal column is appended last, so index Count - 1 always points at it
                 // while rows are summed.
-                DataColumn column = new DataColumn("小计", typeof(float));
-                column.DefaultValue = 0.0;
+                DataColumn column = new DataColumn("小计", typeof(decimal));
+                column.DefaultValue = 0m;
                 dt.Columns.Add(column);
                 for (int i = 0; i < dt.Rows.Count; i++)
                 {
@@ -170,9 +170,9 @@ namespace CarpaServer.Base
                     for (int j = 1; j < dt.Columns.Count - 1 && dt.Columns.Count > 2; j++)
                     {
                         // Empty cells (including DBNull, whose ToString is empty) are skipped,
-                        // because Convert.ToSingle would fail on an empty string.
+                        // because Convert.ToDecimal would fail on an empty string.
                         if (dr[j].ToString() == string.Empty) { continue; }
-                        dr[dt.Columns.Count - 1] = Convert.ToSingle(dr[dt.Columns.Count - 1]) + Convert.ToSingle(dr[j]);
+                        dr[dt.Columns.Count - 1] = Convert.ToDecimal(dr[dt.Columns.Count - 1]) + Convert.ToDecimal(dr[j]);
                     }
                 }
                 return dt;

@@ -58,5 +58,19 @@ namespace Tests.ServerApp.Base
 
             Assert.Equal(1234567.89m, Convert.ToDecimal(pivoted.Rows[0]["美元fdebitfor"]));
         }
+
+        [Fact]
+        public void SubtotalKeepsTheCents()
+        {
+            DataTable rows = new DataTable();
+            rows.Columns.Add("account", typeof(string));
+            rows.Columns.Add("客户A", typeof(decimal));
+            rows.Columns.Add("客户B", typeof(decimal));
+            rows.Rows.Add("应收账款", 1234567.89m, 0.02m);
+
+            DataTable summed = new Ac_BalanceAssistCombinationService.Ac_BalanceAssistCombinationDataSource(new HashObject()).CountSum(rows);
+
+            Assert.Equal(1234567.91m, Convert.ToDecimal(summed.Rows[0]["小计"]));
+        }
     }
 }
