@@ -96,9 +96,10 @@ namespace CarpaServer.Base
 
         protected override Galbenia.Web.Script.IHashObject DoSum(Galbenia.Web.Script.DbHelper dbHelper, out int itemCount)
         {
-            // The item count reported here is the user's page size, not a real row total, and no
-            // sum object is returned.
-            int count = CurrUser.PagerPageSize;
+            // The item count reported here is the real row total, taken from the unpaged query, and
+            // no sum object is returned.
+            DataTable all = CarpaServer.Base.BaseUtils.SearchBasePrint(dbHelper, CarpaServer.Base.CurrUser.GetCode(), queryParams.type, queryParams.userCode, queryParams.fullName, 1, 0, "", queryParams.entryCode, "00000", queryParams.parid);//添加仓库权限功能 "00000"
+            int count = all == null ? 0 : all.Rows.Count;
             itemCount = count;
             return null;
 
