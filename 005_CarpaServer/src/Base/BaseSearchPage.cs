@@ -34,7 +34,8 @@ namespace CarpaServer.Base
         [WebMethod]
         public bool AlldiTrans(HashObject hash)
         {
-            DbHelper dbHelper = AppUtils.CreateDbHelper();
+            using (DbHelper dbHelper = AppUtils.CreateDbHelper())
+            {
             dbHelper.AddParameter("MagEType", UserInfo.UserID);
             dbHelper.AddParameter("mode", BaseTypeOfSearch.Ptype);
             dbHelper.AddParameter("parid", "00000");
@@ -73,6 +74,7 @@ namespace CarpaServer.Base
             XWProfileCache.Current.ClearBaseInfoCache("ptype");
             if (ret < 0) return false;
             else return true;
+            }
         }
 
 
