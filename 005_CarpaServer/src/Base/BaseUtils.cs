@@ -1130,7 +1130,7 @@ namespace CarpaServer.Base{
 
         /// <summary>
         /// Asks FZBuildNewID about usercode for the given table and column. The output "OldID" is
-        /// copied into "usercode". "re" is always set to 0 here, whatever the procedure returned.
+        /// copied into "usercode". "re" holds the value the procedure returned.
         /// This disposes the caller's db.
         /// </summary>
         public static IHashObject ExistsUserCode(DbHelper db, string dbname, string colname, string usercode, int flag)
@@ -1139,7 +1139,7 @@ namespace CarpaServer.Base{
             {
                 int re = 0;
                 IHashObject oldid = new HashObject();
-                db.ExecuteOutputParameterProcedureAndReturnValue("FZBuildNewID", out oldid, dbname, colname, usercode, flag);
+                re = db.ExecuteOutputParameterProcedureAndReturnValue("FZBuildNewID", out oldid, dbname, colname, usercode, flag);
                 oldid["re"] = re;
                 // Throws if the procedure gives no OldID output.
                 oldid["usercode"] = oldid["OldID"].ToString();
