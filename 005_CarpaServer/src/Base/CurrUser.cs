@@ -13,12 +13,6 @@ namespace CarpaServer.Base
     [Serializable]
     public class CurrUser
     {
-        /// <summary>
-        /// Shared by every request and user because it is static; it is created lazily on the first
-        /// PagerPageSize read and then reused.
-        /// </summary>
-        static UserDeRowCountHelper userRowCount = null;
-
         public static string GetCode()
         {
             return AppUtils.UserInfo.UserID;
@@ -40,11 +34,9 @@ namespace CarpaServer.Base
                 // returns.
                 using (Galbenia.Web.Script.DbHelper dbo = AppUtils.CreateDbHelper())
                 {
-                    // The helper is built with the first connection only, and later reads reuse
-                    // that instance after the connection it was given has been disposed.
-                    if (null == userRowCount)
-                        userRowCount = new UserDeRowCountHelper(dbo);
-                    int i = (int)userRowCount.GetOriginalSettings(CurrUser.GetCode());
+                    // The helper is built with this read's connection and used only while it is open.
+                    UserDeRowCountHelper rowCount = new UserDeRowCountHelper(dbo);
+                    int i = (int)rowCount.GetOriginalSettings(CurrUser.GetCode());
                     return i;
                 }
             }
