@@ -23,7 +23,7 @@ namespace CarpaServer.Base
             base.Initialize();
             string ptypeid = PageParams.GetValue<string>("ptypeid", "");
             InitData(ptypeid);
-            Context["rows"] = ListColor.Count;
+            Context["rows"] = ListColor == null ? 0 : ListColor.Count;
             AppUtils.GetDigits(Context);
         }
 
@@ -106,7 +106,7 @@ namespace CarpaServer.Base
                 db.AddParameter(name, id);
                 names.Add(name);
             }
-            return string.Join(",", names);
+            return names.Count == 0 ? "NULL" : string.Join(",", names);
         }
         //重构数据集
         IHashObjectList GetColorSizeTable(IHashObjectList holColor, IHashObjectList holSize, IHashObjectList listSizeColor)
