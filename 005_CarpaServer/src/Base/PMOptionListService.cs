@@ -41,8 +41,8 @@ namespace CarpaServer.Base
             //"M" 表示表头 
             DataTable dt = dbHelper.ExecuteProcedure("FZPMSelect",
                                                           "M",
-                                                          PageParams.GetValue<string>("usercode"),          //价格方案编码
-                                                          PageParams.GetValue<string>("pmname"));           //价格方案名称  
+                                                          usercode,          //价格方案编码
+                                                          pmname);           //价格方案名称  
 
             string strColumnName = string.Empty;
             for (int i = 0; i < dt.Rows.Count; i++)
