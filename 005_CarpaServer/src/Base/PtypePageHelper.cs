@@ -142,6 +142,7 @@ namespace CarpaServer.Base
                     
                     // Pictures are moved only after their rows have been relinked from the
                     // temporary imgrandom key to the real typeid.
+                    obj["typeid"] = Convert.ToString(dataRow["typeid"]);
                     UploadPic(obj);  //上传图片
 
                     //自定义字段
@@ -259,7 +260,7 @@ namespace CarpaServer.Base
             // outside data\PTypeImg.
             if (System.IO.Directory.Exists(strPathFin) && IsInsideFolder(baseDirBoss + @"data\PTypeImg\", strPathFin))
             {
-                string strPathRef = baseDirBoss + @"data\PTypeImg\";
+                string strPathRef = baseDirBoss + @"data\PTypeImg\" + obj.GetValue<string>("typeid", "");
                 //如果ref目录下此编号没有图片，那么把此编号目录移动到ref下面去，否则，把文件都转移到ref下面，删除此编号目录
                 if (!System.IO.Directory.Exists(strPathRef))
                 {
@@ -271,7 +272,7 @@ namespace CarpaServer.Base
                     for (int i = 0; i < files.Length; i++)
                     {
                         string img = files[i].Substring(files[i].LastIndexOf(@"\") + 1);
-                        // Files are flattened into the base image folder, and a name that already
+                        // Files are moved into the product's image folder, and a name that already
                         // exists there makes File.Move throw.
                         System.IO.File.Move(files[i], strPathRef + @"\" + img);
                     }

@@ -75,6 +75,7 @@ namespace CarpaServer.QP.Base
                 {
                     AppUtilsFunction.ExecuteNonQuerySQL("update PType_Picture set ptypeid='" + SqlText(dr["typeid"].ToString()) +
                                                         "' where ptypeid='" + SqlText(obj.GetValue<string>("imgrandom")) + "'");
+                    obj["typeid"] = Convert.ToString(dr["typeid"]);
                     UploadPic(obj);
                 }
 
@@ -95,7 +96,7 @@ namespace CarpaServer.QP.Base
             string strAppPath = AppDomain.CurrentDomain.BaseDirectory;
 
             string strCurPath = strAppPath + @"data\PTypeImg\" + obj.GetValue<string>("imgrandom");
-            string strToPath = strAppPath + @"data\PTypeImg\";
+            string strToPath = strAppPath + @"data\PTypeImg\" + obj.GetValue<string>("typeid", "");
 
             if (Directory.Exists(strCurPath))
             {
