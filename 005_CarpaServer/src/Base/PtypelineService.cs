@@ -150,7 +150,7 @@ namespace CarpaServer.Base
             {
 
                 this.queryParams["PageNumber"] = Math.Ceiling((decimal)(first + 1) / count);
-                this.queryParams["PageSize"] = 14;
+                this.queryParams["PageSize"] = count;
             }
 
             this.queryParams["Barcode"] = queryParams["entrycode"];
