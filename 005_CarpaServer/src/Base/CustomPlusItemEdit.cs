@@ -205,11 +205,13 @@ namespace CarpaServer.Base
 
         public DataTable GetGridDataByTreeNode(string parms)
         {
-            // Assumes the item exists; with no matching row dt.Rows[0] throws.
+            // An item with no matching row has no columns.
             string strSql = "select * from customPtypeItems where id=@id";
             objDbHelper.AddParameter("@id", parms);
 
             DataTable dt = objDbHelper.ExecuteSQL(strSql);
+            if (dt.Rows.Count == 0)
+                return new DataTable();
 
 
             // referenceidlist uses 'я' as separator and is converted to a comma list for the IN

@@ -288,6 +288,8 @@ namespace CarpaServer.Base
             string strSQL = "select * from customPtypeItems where id='" + BillCustomItemData.SqlText(parms) + "'";
             DataTable objResults;
             objResults = objDbHelper.ExecuteSQL(strSQL);
+            if (objResults.Rows.Count == 0)
+                return new DataTable();
             strSQL = "select a._id as [id] ,a.name as colname  from xw_SelfDataType a where a._Id in (" + objResults.Rows[0]["referenceidlist"].ToString().Replace('я', ',') + ")";
             DataTable objReultsColumns;
             objReultsColumns = objDbHelper.ExecuteSQL(strSQL);
