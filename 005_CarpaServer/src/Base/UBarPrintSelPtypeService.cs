@@ -107,7 +107,7 @@ namespace CarpaServer.Base
 				IHashObjectList lst = db.Select(sql);
 				if (lst.Count == 0 || lst[0]["itemname"].ToString() != "流水码")
 					return -1;
-				else if (lst[1]["itemname"].ToString() == "分隔符" && lst[0]["itemname"].ToString() == "流水码")
+				else if (lst.Count > 1 && lst[1]["itemname"].ToString() == "分隔符" && lst[0]["itemname"].ToString() == "流水码")
 				{
 					IHashObject hashobj = lst[0];
 					if (Convert.ToInt32(hashobj["maxlen"]) > 0)
@@ -115,7 +115,7 @@ namespace CarpaServer.Base
 					else
 						return 0;
 				}
-				else if (lst[1]["itemname"].ToString() != "分隔符" && lst[0]["itemname"].ToString() == "流水码")
+				else if ((lst.Count < 2 || lst[1]["itemname"].ToString() != "分隔符") && lst[0]["itemname"].ToString() == "流水码")
 				{
 					IHashObject hashobj = lst[0];
 					prod = Convert.ToInt32(hashobj["maxlen"]);
