@@ -24,17 +24,17 @@ namespace CarpaServer.Base
                 using (DbHelper objDbHelper = AppUtils.CreateDbHelper())
                 {
                     //根据门店初始化价格类型
-                    int pricetype = objDbHelper.ExecuteIntSQL(string.Format("SELECT PriceType FROM SType WHERE TypeId='{0}'", this.PageParams.GetValue<string>("stypeid", "00000")));
+                    int pricetype = objDbHelper.ExecuteIntSQL(string.Format("SELECT PriceType FROM SType WHERE TypeId='{0}'", EscapeSql(this.PageParams.GetValue<string>("stypeid", "00000"))));
 
                     //根据会员卡优惠幅度改变字段名
 
                     int vipcardtype = objDbHelper.ExecuteIntSQL(string.Format(@"SELECT TOP 1 b.DiscountType	
                                                                          FROM nVipCardSign a 
 	                                                                     LEFT JOIN nVipCardSet b ON a.VipCardTypeId = b.VipCardTypeId
-	                                                                     WHERE a.VipCardCode = '{0}'",this.PageParams.GetValue<string>("vipcardno","")));
+	                                                                     WHERE a.VipCardCode = '{0}'",EscapeSql(this.PageParams.GetValue<string>("vipcardno",""))));
                     string strsql="";
                     if (pricetype == 1)
-                        strsql = " LEFT JOIN PType_StypePrice c ON c.PTypeID = p.TypeID AND c.stypeid= '" + this.PageParams.GetValue<string>("stypeid", "00000") + "'";
+                        strsql = " LEFT JOIN PType_StypePrice c ON c.PTypeID = p.TypeID AND c.stypeid= '" + EscapeSql(this.PageParams.GetValue<string>("stypeid", "00000")) + "'";
                     else
                         strsql = " LEFT JOIN PType_Price c ON c.PTypeID = p.TypeID ";
 
@@ -93,16 +93,16 @@ namespace CarpaServer.Base
                                                                         left join PriceTrack pt on put.ptypeid = pt.ptypeid and put.UnitsId = pt.uid and pt.btypeid = '{3}' and pt.stypeid = '{4}' and pt.cid = '{5}'
                                                                         left join nVipGoodsSign s ON s.ptypeid = put.ptypeid
                                                                         where put.ptypeid='{0}' {2}",
-                       this.PageParams.GetValue<string>("newptypeid")
+                       EscapeSql(this.PageParams.GetValue<string>("newptypeid"))
                        , this.PageParams.GetValue<int>("unitsid", 1)
                        , this.PageParams.GetValue<string>("nofloat", "")
-                       , this.PageParams.GetValue<string>("btypeid")
-                       , this.PageParams.GetValue<string>("stypeid", "00000")
+                       , EscapeSql(this.PageParams.GetValue<string>("btypeid"))
+                       , EscapeSql(this.PageParams.GetValue<string>("stypeid", "00000"))
                        , this.PageParams.GetValue<int>("cid",0)
                        , strsql
-                       , this.PageParams.GetValue<string>("billdate",DateTime.Now.ToString())
-                       , this.PageParams.GetValue<string>("ktypeid","")
-                       , this.PageParams.GetValue<string>("etypeid","")
+                       , EscapeSql(this.PageParams.GetValue<string>("billdate",DateTime.Now.ToString()))
+                       , EscapeSql(this.PageParams.GetValue<string>("ktypeid",""))
+                       , EscapeSql(this.PageParams.GetValue<string>("etypeid",""))
                        , vipsql));
                 }
             }
@@ -128,6 +128,11 @@ namespace CarpaServer.Base
                 }
             }
             this.Context["list"] = newlist;
+        }
+
+        private static string EscapeSql(string value)
+        {
+            return value == null ? null : value.Replace("'", "''");
         }
     }
 }
