@@ -190,4 +190,23 @@ namespace Tests.ServerApplication
             Assert.Contains("UQrySaleListPBDataSourceHelper.DoQuery", response[1]);
         }
     }
+
+    public class UpLoadPicTests
+    {
+        /// <summary>
+        /// The forum product editor (NewOA/CPCX_LunTanEditAction.doUpImg) opens the upload page with
+        /// a ptypeid and no style: the page opens on the plain image save. The client reports its
+        /// caches as current, so none is read from the database.
+        /// </summary>
+        [Fact]
+        public void TheUploadPageOpensWithoutAStyle()
+        {
+            string caches = "\"sysdata\":9,\"sysdata1\":9,\"userconfig\":9,\"userinfo\":9,\"operatorlimit\":9,\"syscon\":9,\"CorrelativeActionConfig\":9";
+            string[] response = WebApplication.Instance.Post("/CarpaServer/CarpaServer.Base.UpLoadPicService.ajax", "_GetServerContextData",
+                "{\"formId\":\"F1\",\"clientInfo\":{\"__Caches\":{" + caches + "},\"__Params\":{\"ptypeid\":\"1\"}}}", "00002");
+
+            Assert.Equal("200", response[0]);
+            Assert.Contains("SaveImg", response[1]);
+        }
+    }
 }

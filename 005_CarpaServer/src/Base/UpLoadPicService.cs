@@ -41,7 +41,7 @@ namespace CarpaServer.Base
             }
 
             HashObject FileInfo = new HashObject();
-            FileInfo["style"] = PageParams.GetValue<string>("style").ToString();
+            FileInfo["style"] = style;
             FileInfo["ptypeid"] = ptypeid;
 
             Context["obj"] = FileInfo;
@@ -237,9 +237,9 @@ namespace CarpaServer.Base
 
                 if (fileInfo.ptypeid == "00000")
                 {
-                    dbHelper.AddParameter("ptypeid", fileInfo.ptypeid);
+                    dbHelper.AddParameter("graphcat", "Login");
                     dbHelper.AddParameter("graph", fileData);
-                    dbHelper.ExecuteNonQuerySQL("insert into ptypegraph values( @ptypeid,@graph)");
+                    dbHelper.ExecuteNonQuerySQL("insert into master.dbo.logingraph values(@graphcat, @graph)");
                 }
                 else
                 {
