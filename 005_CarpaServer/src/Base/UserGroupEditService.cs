@@ -142,7 +142,7 @@ namespace CarpaServer.Base
                 using (DbHelper dbHelper = AppUtils.CreateDbHelper())
                 {
                     string strSQL = "UPDATE loginuser SET belongToGroup = '0' WHERE belongToGroup=@id";
-                    strSQL += "UPDATE UserGroup SET UGName=@name,comment=@comment WHERE UGId=@id";
+                    strSQL += " UPDATE UserGroup SET UGName=@name,comment=@comment WHERE UGId=@id";
                     dbHelper.AddParameter("@id", id);
                     dbHelper.AddParameter("@name", name);
                     dbHelper.AddParameter("@comment", comment);
