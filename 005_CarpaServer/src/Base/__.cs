@@ -90,8 +90,8 @@ namespace CarpaServer.Base
         [WebMethod]
         public bool Save(HashObject obj)
         {
-            // Employee saves are routed to PtypePageHelper, not EmployeePageHelper.
-            return PtypePageHelper.Save(obj);
+            // Employee saves are routed to EmployeePageHelper.
+            return EmployeePageHelper.Save(obj);
         }
         [WebMethod]
         [NeedSyncProxy]
