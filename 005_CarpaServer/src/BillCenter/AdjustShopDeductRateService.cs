@@ -35,6 +35,12 @@ namespace CarpaServer.BillCenter
 			using (DbHelper db = AppUtils.CreateDbHelper())
 			{
 				IHashObject resulthash = new HashObject();
+				if (!UserLimit.DXJSDZ_BC)
+				{
+					resulthash["returndata"] = -1;
+					resulthash["returnmessage"] = "没有保存权限，不能保存！";
+					return resulthash;
+				}
 				IList lstIdx = Params.GetValue<IList>("idx");
 				IList lstDetail = Params.GetValue<IList>("detail");
 				string Sql = "";
