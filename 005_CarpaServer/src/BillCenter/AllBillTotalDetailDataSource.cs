@@ -59,11 +59,12 @@ namespace CarpaServer.BillCenter {
 					AddQtyField("qtyin", "qtyExpand");
 					AddQtyField("qtyout", "qty2Expand");
 					break;
-				// This type only subtotals amounts, yet its summary list also includes "qty".
+				// This type subtotals amounts and "qty", matching its summary list.
 				case "57":
 					NeedSubtotalFields.Add("Totalin");
 					NeedSubtotalFields.Add("Totalout");
 					NeedSubtotalFields.Add("Total_C");
+					NeedSubtotalFields.Add("qty");
 					break;
 				case "212":
 				case "218":
