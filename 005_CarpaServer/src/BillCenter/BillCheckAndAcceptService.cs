@@ -152,7 +152,7 @@ namespace CarpaServer.BillCenter
             sql += ",(select fullname from employee where typeid=a.etypeid) as efullname";
             sql += ",(select fullname from employee where typeid=a.inputno) as inputname";
             sql += ",(select fullname from employee where typeid=a.inputno1) as inputname1";
-            sql += ",(select fullname from employee where (a.vchtype<>230 and (typeid=a.inputno2 or typeid=a.inputno3)) or (a.vchtype=230 and typeid=a.inputno)) as inputname2";
+            sql += ",(select top 1 fullname from employee where (a.vchtype<>230 and (typeid=a.inputno2 or typeid=a.inputno3)) or (a.vchtype=230 and typeid=a.inputno) order by case when typeid=a.inputno2 then 0 else 1 end) as inputname2";
             sql += ",(select fullname from employee where typeid=a.inputno4) as inputname4";
             sql += ",'' as billstate ";
             sql += " from dlyndx a ";
