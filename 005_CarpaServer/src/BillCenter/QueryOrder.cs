@@ -266,7 +266,7 @@ namespace CarpaServer.BillCenter
                 }
                 catch
                 {
-                    return result;
+                    return 0;
                 }
             }
         }
