@@ -262,7 +262,7 @@ namespace CarpaServer.Buy
             for (int i = 0; i < count; i++)
             {
                 IHashObject info= (IHashObject)gridList[i];
-                string btypeid = info.GetValue<string>("btypeid1");
+                string btypeid = info.GetValue<string>("btypeid1").Trim();
                 if (!btList.Contains(btypeid))
                 {
                     btList.Add(btypeid);
@@ -615,6 +615,8 @@ namespace CarpaServer.Buy
                                 strSql = strSql + "Delete dlyndxorder where vchCode = @VchCode ";
                                 db.AddParameter("@VchCode", nVchCode);
                                 db.ExecuteNonQuerySQL(strSql);
+                                db.CommitTransaction();
+                                return -1;
                             }
                             else
                             {
