@@ -13,7 +13,7 @@ namespace CarpaServer.Buy
         {
             // Balancing groups (?<o>...) and (?<-o>...) track open parentheses, and (?(o)(?!))
             // fails the match if any remain open. Input is lower-cased first.
-            string patten = @"^[-+]?([(0-9)*|(a-z)?](\.[(0-9)*|(a-z)?])?($|[-+*/]))*(((?<o>\()[-+]?([(0-9)*|(a-z)?](\.[(0-9)*|(a-z)?])+[-+*/])*)+[(0-9)*|(a-z)?](\.[(0-9)*|(a-z)?])?((?<-o>\))([-+*/][(0-9)*|(a-z)?](\.[(0-9)*|(a-z)?])?)*)+($|[-+*/]))*(?(o)(?!))$";
+            string patten = @"^[-+]?(?:(?<o>\()[-+]?)*(?:[0-9]+|[a-z])(?:\.(?:[0-9]+|[a-z]))?(?:(?<-o>\)))*(?:[-+*/](?:(?<o>\()[-+]?)*(?:[0-9]+|[a-z])(?:\.(?:[0-9]+|[a-z]))?(?:(?<-o>\)))*)*(?(o)(?!))$";
             Regex regex = new Regex(patten);
             bool isBalance = regex.IsMatch(experssion.ToLower());
             return isBalance;
@@ -54,11 +54,12 @@ namespace CarpaServer.Buy
             Expression = Expression.Replace(" ", "");//去除表达式中的以个字符
             while (Expression.Length > 0)
             {
+                int lengthBefore = Expression.Length;
                 temp = "";
-                // Only digits are collected, so a decimal point is not consumed.
+                // Digits and decimal points are collected into one operand.
                 if (char.IsNumber(Expression[0]))
                 {
-                    while (char.IsNumber(Expression[0]))
+                    while (char.IsNumber(Expression[0]) || Expression[0] == '.')
                     {
                         temp += Expression[0].ToString();
 
@@ -107,15 +108,18 @@ namespace CarpaServer.Buy
                     if (operatorarray.Count > 0)
                     {
                         // Push when the new operator outranks the top or the top is "(". Otherwise
-                        // exactly one operator is popped to the output before pushing.
+                        // operators are popped to the output until one is outranked or "(" is reached, then it is pushed.
                         if (operatorarray[operatorarray.Count - 1].ToString() == "(" || verifyOperatorPriority(tempoperator, operatorarray[operatorarray.Count - 1].ToString()))
                         {
                             operatorarray.Add(tempoperator);
                         }
                         else
                         {
-                            temp = temp + operatorarray[operatorarray.Count - 1].ToString() + "|";
-                            operatorarray.RemoveAt(operatorarray.Count - 1);
+                            while (operatorarray.Count > 0 && operatorarray[operatorarray.Count - 1].ToString() != "(" && !verifyOperatorPriority(tempoperator, operatorarray[operatorarray.Count - 1].ToString()))
+                            {
+                                temp = temp + operatorarray[operatorarray.Count - 1].ToString() + "|";
+                                operatorarray.RemoveAt(operatorarray.Count - 1);
+                            }
                             operatorarray.Add(tempoperator);
                             PolandExperssion = PolandExperssion + temp;
                         }
@@ -127,6 +131,10 @@ namespace CarpaServer.Buy
                     Expression = Expression.Substring(1);
                 }
 
+                if (Expression.Length == lengthBefore)
+                {
+                    throw new FormatException("Unexpected character in expression.");
+                }
             }
             temp = "";
             while (operatorarray.Count != 0)
@@ -134,9 +142,8 @@ namespace CarpaServer.Buy
                 temp = temp + operatorarray[operatorarray.Count - 1].ToString() + "|";
                 operatorarray.RemoveAt(operatorarray.Count - 1);
             }
-            // Trims the trailing "|". An expression with no operators leaves temp empty, and
-            // Substring then throws.
-            PolandExperssion = PolandExperssion + temp.Substring(0, temp.Length - 1);
+            // Trims the trailing "|".
+            PolandExperssion = (PolandExperssion + temp).TrimEnd('|');
             return CaculateExpression(PolandExperssion);
         }
 
