@@ -49,9 +49,9 @@ namespace CarpaServer.Buy
         public DataTable DoQuery(IHashObject queryParams)
         {
             DataTable dt;
-            // The start of the range is fixed, so the trend always covers everything from then up
-            // to Enddate, whatever StartDate is.
-            dt = dbHelper.ExecuteProcedure("FZBuyPtypePopple", new object[] { queryParams["ptypeid"].ToString(), queryParams["btypeid"].ToString(), "2000-01-15", queryParams["Enddate"].ToString() });
+            // The range runs from StartDate (2000-01-15 when none is given; the page checks only
+            // Enddate) up to Enddate.
+            dt = dbHelper.ExecuteProcedure("FZBuyPtypePopple", new object[] { queryParams["ptypeid"].ToString(), queryParams["btypeid"].ToString(), (queryParams["StartDate"] ?? "2000-01-15").ToString(), queryParams["Enddate"].ToString() });
             // DisplayStoped must hold a bool, because the cast throws if the key is missing or
             // holds a string. When it is false, rows whose stop is not 0 are removed.
             if (!(bool)queryParams["DisplayStoped"])
