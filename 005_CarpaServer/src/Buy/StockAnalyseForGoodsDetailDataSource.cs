@@ -33,6 +33,7 @@ namespace CarpaServer.Buy
             // Each quantity column is paired with an expand field name, used by the base class for
             // its colour and size breakdown.
             AddQtyField("qty", "qtyExpand1");
+            AddQtyField("bqty", "qtyExpand2");
             AddQtyField("tqty", "qtyExpand3");
             AddQtyField("sqty", "qtyExpand4");
         }
