@@ -82,7 +82,7 @@ namespace CarpaClient.SysUtils
 
                 dr["ParaField"] = paramField;
 
-                if (queryParams.ContainsKey(paramField))
+                if (queryParams.ContainsKey(paramField) && FirstParamPart(queryParams.GetValue<string>(paramField)) != null)
                 {
                     if (param.GetValue<string>("controltype", "").ToLower().Equals("tc") &&
                         param.GetValue<string>("datatype", "").ToLower().Equals("nvarchar"))
@@ -335,6 +335,8 @@ namespace CarpaClient.SysUtils
             System.Text.RegularExpressions.Regex reg = new System.Text.RegularExpressions.Regex("^[0-9]*$");
             foreach (KeyValuePair<string, object> item in queryParams)
             {
+                if (item.Value == null || FirstParamPart(item.Value.ToString()) == null)
+                    continue;
                 if (reg.IsMatch(item.Key))
                 {
                     dr = ParamTable.NewRow();
@@ -410,6 +412,14 @@ namespace CarpaClient.SysUtils
             if (value.Equals("asc", StringComparison.OrdinalIgnoreCase))
                 return "asc";
             return string.Empty;
+        }
+
+        private static string FirstParamPart(string value)
+        {
+            if (string.IsNullOrEmpty(value))
+                return null;
+            string[] parts = value.Split(new string[] { "|||" }, StringSplitOptions.RemoveEmptyEntries);
+            return parts.Length > 0 ? parts[0] : null;
         }
 
         private void AddOperatorParam()
