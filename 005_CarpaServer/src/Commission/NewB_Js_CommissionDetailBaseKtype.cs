@@ -111,7 +111,8 @@ namespace CarpaServer.Commission
             // "00000" means no item or partner was picked, so an empty id is passed instead.
             if (ptypeid == "00000")
                 ptypeid = "";
-            string dealbtypeid = queryParams["dealbtypeid"].ToString();
+            object dealbtypeidValue;
+            string dealbtypeid = queryParams.TryGetValue("dealbtypeid", out dealbtypeidValue) ? dealbtypeidValue.ToString() : string.Empty;
             if (dealbtypeid == "00000")
                 dealbtypeid = "";
             using (DbHelper dbHelper = AppUtils.CreateDbHelper())
