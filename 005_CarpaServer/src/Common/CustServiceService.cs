@@ -50,6 +50,10 @@ namespace CarpaServer.Common
         [WebMethod]
         public bool Save(HashObject obj)
         {
+            if (AppUtils.UserInfo.UserID != "00000")
+            {
+                return false;
+            }
             using (DbHelper dbHelper = AppUtils.CreateDbHelper())
             {
 
