@@ -10,11 +10,11 @@ namespace CarpaServer.Common
     /// </summary>
     public class GernerGroupBYFunction
     {
-        static string _GroupTypeId;
-        static string _GroupName;
-        static string _CountFields;
-        static string _GroupColumnName;
-        static DataTable _MyDataTable;
+        [ThreadStatic] static string _GroupTypeId;
+        [ThreadStatic] static string _GroupName;
+        [ThreadStatic] static string _CountFields;
+        [ThreadStatic] static string _GroupColumnName;
+        [ThreadStatic] static DataTable _MyDataTable;
 
         public GernerGroupBYFunction()
         { 
