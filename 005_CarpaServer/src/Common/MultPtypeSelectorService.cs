@@ -101,8 +101,8 @@ namespace CarpaServer.Common
             this.Context["NoCostReplace"] = Limit.LIMIT_CHECKCOSTPRICE ? "" : "****";
             this.Context["RecpriceReplace"] = Limit.LIMIT_CHECKRECPRICE ? "" : "****";
 
-            this.Context["usercode"] = PageParams.GetValue<string>("mode").Equals("usercode") ? PageParams.GetValue<string>("filterstr") : "";
-            this.Context["fullname"] = PageParams.GetValue<string>("mode").Equals("fullname") ? PageParams.GetValue<string>("filterstr") : "";
+            this.Context["usercode"] = PageParams.GetValue<string>("mode", "").Equals("usercode") ? PageParams.GetValue<string>("filterstr") : "";
+            this.Context["fullname"] = PageParams.GetValue<string>("mode", "").Equals("fullname") ? PageParams.GetValue<string>("filterstr") : "";
         }
 
         /// <summary>
