@@ -113,7 +113,7 @@ namespace CarpaServer.Common
             dbHelper.AddParameter("@chvOperatorID", UserInfo.UserID);
             dbHelper.AddParameter("@chvBillType", queryParams["billtype"]);
             dbHelper.AddParameter("@chvStartDate", !queryParams.ContainsKey("startdate") ? AppUtils.GetCruDate() : queryParams["startdate"]);
-            dbHelper.AddParameter("@chvEndDate", !queryParams.ContainsKey("startdate") ? AppUtils.GetCruDate() : queryParams["enddate"]);
+            dbHelper.AddParameter("@chvEndDate", !queryParams.ContainsKey("enddate") ? AppUtils.GetCruDate() : queryParams["enddate"]);
             dbHelper.AddParameter("@chvBTypeID", !queryParams.ContainsKey("dealbtypeid") ? "" : queryParams["dealbtypeid"]);//往来单位ID
             dbHelper.AddParameter("@chvKTypeID", !queryParams.ContainsKey("ktypeid") ? "" : queryParams["ktypeid"]);
             dbHelper.AddParameter("@chvETypeID", !queryParams.ContainsKey("etypeid") ? "" : queryParams["etypeid"]);//职员Id
