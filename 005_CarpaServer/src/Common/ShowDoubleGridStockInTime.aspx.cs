@@ -79,10 +79,10 @@ namespace CarpaServer.Common
 					cargoidin="";
 					cargofullnamein="";
 
-                    Context["OutStockInTimeDataSource"] = new OutStockInTimeDataSource(vptypeidout, qtyout, isunittwoout, ktypeidout, stypeid, outcargoid, cargofullnamein, outcargoid, outcargofullname, outgoodsnumbers, outProduceDates, outValidDates, outItemIDs, outIsCombineds);
+                    Context["OutStockInTimeDataSource"] = new OutStockInTimeDataSource(vptypeidout, qtyout, isunittwoout, ktypeidout, stypeid, cargoidin, cargofullnamein, outcargoid, outcargofullname, outgoodsnumbers, outProduceDates, outValidDates, outItemIDs, outIsCombineds);
 				}
 				else
-                    Context["OutStockInTimeDataSource"] = new OutStockInTimeDataSource(vptypeidout, qtyout, isunittwoout, ktypeidout, stypeid, outcargoid, cargofullnamein, outcargoid, outcargofullname, outgoodsnumbers, outProduceDates, outValidDates, outItemIDs, outIsCombineds);
+                    Context["OutStockInTimeDataSource"] = new OutStockInTimeDataSource(vptypeidout, qtyout, isunittwoout, ktypeidout, stypeid, cargoidin, cargofullnamein, outcargoid, outcargofullname, outgoodsnumbers, outProduceDates, outValidDates, outItemIDs, outIsCombineds);
 			}
 
             // A price column shows "****" unless the user holds the matching limit. An empty
