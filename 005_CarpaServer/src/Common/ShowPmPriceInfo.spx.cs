@@ -49,6 +49,7 @@ namespace CarpaServer.Common
             Context["PmPriceInfoDataSource"] = new ShowPmPriceDataSource(PageParams);
             //成本过账的时候 进价不能修改
             bool costsale = PageParams.GetValue<bool>("costsale", false);
+            this["costsale"] = costsale;
             // Editing needs at least one default-price right plus the right to edit goods base
             // data, and is off during cost posting.
             Context["modifyBtn"] = !costsale && CheckAllLimit();//检查是否有限权可修改
@@ -105,6 +106,8 @@ namespace CarpaServer.Common
         [Galbenia.Web.Ajax.WebMethod]
         public int SavePTypeInfo(Galbenia.Web.Script.HashObject obj)
         {
+            if (!Limit.LIMIT_GOODS_BASE_EDIT || true.Equals(this["costsale"]))
+                throw new Exception("没有权限修改商品价格！");
             int rtnValue = 0;
             using (Galbenia.Web.Script.DbHelper dbHelper = AppUtils.CreateDbHelper())
             {
