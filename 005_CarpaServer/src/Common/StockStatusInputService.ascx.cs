@@ -9,12 +9,13 @@ namespace CarpaServer.Common
     [NeedLogin]
     public class StockStatusInputService : PageService
     {
-        static string url;
+        string url;
 
         public override void Initialize()
         {
             base.Initialize();
             url = PageParams["durl"].ToString();
+            this["durl"] = url;
 
             if (!PageParams.ContainsKey("etypeid"))
                 PageParams["etypeid"] = UserInfo.UserID;
@@ -36,6 +37,8 @@ namespace CarpaServer.Common
         [NeedSyncProxy]
         public int CheckStockCount(string strStockList, string etypeid, string stypeid)
         {
+            // A web method call carries no page parameters: the page's durl is kept in the session.
+            url = (string)this["durl"];
             using (DbHelper dbHelper = AppUtils.CreateDbHelper())
             {
                 DataTable dt;
