@@ -25,6 +25,16 @@ namespace CarpaServer.Crm {
         }
         [WebMethod]
         public void Delete(int id) {
+            if (UserInfo.UserID != "00001") {
+                using (DbHelper checkHelper = AppUtils.CreateDbHelper()) {
+                    checkHelper.AddParameter("@id", id);
+                    checkHelper.AddParameter("@creator", UserInfo.UserID);
+                    DataTable owned = checkHelper.ExecuteSQL("select id from crm_linkman where id = @id and Createor = @creator");
+                    if (owned.Rows.Count == 0) {
+                        return;
+                    }
+                }
+            }
             using (DbHelper dbHelper = AppUtils.CreateDbHelper()) {
                 ContactManagementHelper wsHelper = new ContactManagementHelper(dbHelper);
                 wsHelper.Delete(id);
