@@ -84,6 +84,14 @@ namespace CarpaServer.Crm
             using (DbHelper helper = AppUtils.CreateDbHelper())
             {
                 ScheduleHelper obj = new ScheduleHelper(helper);
+                IHashObject old = obj.GetSchedule(Convert.ToInt32(data["id"]));
+                if (old["creatorid"].ToString() != UserInfo.UserID)
+                {
+                    IHashObject denied = new HashObject();
+                    denied["result"] = false;
+                    denied["msg"] = "无权修改此日程";
+                    return denied;
+                }
                 return obj.ModifySchedule(data);
             }
         }
