@@ -346,7 +346,7 @@ namespace CarpaServer.DbPage
                 // Removes the distributed columns of every key outside the current page. Example:
                 // page size 5 and page 2 keep entries 5 to 9, total included if it falls there.
                 int i = -1;
-                foreach (KeyValuePair<string, IList<string>> item in expandInfos)
+                foreach (KeyValuePair<string, IList<string>> item in ISSizeSort ? expandInfos : SortExpandField())
                 {
                     i++;
                     if (i / columnPagerSize == columnPagerIndex - 1)
@@ -389,7 +389,7 @@ namespace CarpaServer.DbPage
             else
             {
                 int i = -1;
-                foreach (KeyValuePair<string, IList<string>> item in expandInfos)
+                foreach (KeyValuePair<string, IList<string>> item in ISSizeSort ? expandInfos : SortExpandField())
                 {
                     i++;
                     // Only fields of the current column page are summed, so the sums match the
@@ -447,8 +447,8 @@ namespace CarpaServer.DbPage
             {
                 info.Name = distributingExpandColumnName;
                 int i = -1;
-                // The sorted order decides which entries land on each page here, while
-                // _GetColumnPagerTable and AddSummaryItems page by the unsorted order.
+                // The sorted order decides which entries land on each page here, as it does in
+                // _GetColumnPagerTable and AddSummaryItems.
                 foreach (KeyValuePair<string, IList<string>> item in ISSizeSort ? expandInfos : SortExpandField())
                 {
                     i++;
