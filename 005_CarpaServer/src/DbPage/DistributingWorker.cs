@@ -374,7 +374,7 @@ namespace CarpaServer.DbPage {
                 if (IsNullCell(distributingFieldValue) && ignoreNull) {
                     continue;
                 }
-                string distributingKeyValue = distributingFieldValue.ToString();
+                string distributingKeyValue = GetDistributingKey(distributingFieldValue);
                 if (UseDistributingFields) {
                     if (String.IsNullOrEmpty(distributingKeyValue.Trim())) {
                         SetNullDistributing(distributingKeyValue);
