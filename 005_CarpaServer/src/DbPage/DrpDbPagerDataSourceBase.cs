@@ -740,7 +740,7 @@ namespace CarpaServer.DbPage
 		{
 			// A negative value wraps to a large unsigned dimension; that disables expansion as in
 			// SetExpandData's checks only when it equals Dimension.
-			this.displayDimension = unchecked((uint)displayDimension);
+			DisplayDimension = unchecked((uint)displayDimension);
 		}
 		#endregion
 
@@ -1617,9 +1617,9 @@ namespace CarpaServer.DbPage
 			IHashObject rec = CacheWorker.MainCache.GetRecord(drNew[DimensionFields[0]]);
 			IList<System.Collections.IList> caches = new List<System.Collections.IList>();
 			IList ptypesizeids = GetSizeListbyPtypeid(rec.GetValue<string>("ptypeid", ""));
-			// Called on an empty list, so this throws ArgumentOutOfRangeException whenever
-			// expansion runs.
-			caches.RemoveAt(1);
+			// The size list goes at the entry of the last dimension; entries for the dimensions
+			// before it are left empty.
+			for (int i = 0; i < Dimension - 2; i++) caches.Add(new ArrayList());
 			caches.Add(ptypesizeids);
 			SetRowCache(drNew, caches);
 			SetRowOrder(drNew, caches);
