@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Text.RegularExpressions;
 
 namespace CarpaServer.DbPage
 {
@@ -85,9 +86,14 @@ namespace CarpaServer.DbPage
             foreach (var fieldName in Fields)
             {
                 if (!group.Fields.ContainsKey(fieldName)) continue;
-                retExpression = retExpression.Replace(fieldName, group.Fields[fieldName]);
+                retExpression = ReplaceToken(retExpression, fieldName, group.Fields[fieldName]);
             }
             return retExpression;
+        }
+
+        private static string ReplaceToken(string source, string token, string value)
+        {
+            return Regex.Replace(source, @"(?<!\w)" + Regex.Escape(token) + @"(?!\w)", m => value);
         }
 
         private string GetExpression(DistributingFieldGroup group, DistributingFieldGroup totalGroup)
@@ -106,11 +112,11 @@ namespace CarpaServer.DbPage
                     {
                         continue;
                     }
-                    retExpression = retExpression.Replace(fieldName, totalGroup.Fields[fieldName.Replace("__", "")]);
+                    retExpression = ReplaceToken(retExpression, fieldName, totalGroup.Fields[fieldName.Replace("__", "")]);
                 }
                 else
                 {
-                    retExpression = retExpression.Replace(fieldName, group.Fields[pureFieldName]);
+                    retExpression = ReplaceToken(retExpression, fieldName, group.Fields[pureFieldName]);
                 }
             }
             return retExpression;

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Data;
 using CarpaServer.DbPage;
 using Galbenia.Web.Script;
@@ -41,6 +42,18 @@ namespace Tests.ServerApp.DbPage
         public void RefusesAnExpressionOverItsOwnField()
         {
             Assert.Throws<InvalidOperationException>(() => new QtyPager().AddExpressionField("qty", "QTY*price"));
+        }
+
+        [Fact]
+        public void AGroupsExpressionNamesItsOwnColumnsEvenWhereOneFieldNameHoldsAnother()
+        {
+            DistributingFieldGroup group = new DistributingFieldGroup
+            {
+                Key = "01",
+                Fields = new Dictionary<string, string> { { "total", "t1" }, { "qty", "q1" }, { "qtyback", "b1" }, { "price", "p1" } }
+            };
+            Assert.Equal("q1-b1", new ExpressionField("total", "qty-qtyback").Create(group).Expression);
+            Assert.Equal("iif(q1>0,p1/q1,0)", new ExpressionField("total", "iif(qty>0,price/qty,0)").Create(group).Expression);
         }
     }
 }
