@@ -762,8 +762,8 @@ namespace CarpaServer.DbPage
         /// <param name="displayDimension">要设置的显示维度。</param>
         public void SetDisplayDimendion(int displayDimension)
         {
-            // This assigns the field directly without resetting the cached DimKeyFields.
-            this.displayDimension = (uint)displayDimension;
+            // This goes through the DisplayDimension setter, which resets the cached DimKeyFields.
+            DisplayDimension = (uint)displayDimension;
         }
 
         /// <summary>配置排序。</summary>
