@@ -35,9 +35,13 @@ namespace CarpaServer.Demo
             using (DbHelper dbHelper = new DbHelper(AppUtils.connectConfigNum.MasterConnectionString))
             {
                 dbHelper.AddParameter("typeid", ptypeid);
-                // If no undeleted product matches, PInfo may be null and the colour and size
-                // lookups below would fail.
+                // If no undeleted product matches, PInfo is null and null is returned, as for an
+                // empty product id.
                 IHashObject PInfo = dbHelper.SelectFirstRow("Select * From PType Where typeid=@typeid And deleted=0");
+                if (PInfo == null)
+                {
+                    return null;
+                }
                 rs.Add("PInfo", PInfo);
                 //取出该货品的颜色，尺码列表
                 string colorIdList = PInfo.GetValue<string>("ColorIdList");
