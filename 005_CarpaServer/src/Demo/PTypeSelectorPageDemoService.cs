@@ -48,8 +48,8 @@ namespace CarpaServer.Demo
                 string sizeIdList = PInfo.GetValue<string>("SizeIdList");
 
                 // The size id list is spliced into the SQL as text, so it must be a
-                // comma-separated list of ids; an empty list gives invalid SQL.
-                IHashObjectList SizeList = dbHelper.Select(@"Select Name As sizename
+                // comma-separated list of ids; an empty list gives an empty size list.
+                IHashObjectList SizeList = string.IsNullOrEmpty(sizeIdList) ? new HashObjectList() : dbHelper.Select(@"Select Name As sizename
                                                 ,SizeID As sizeid
                                                 ,BarCode As sizecode
                                                 From Size
@@ -57,7 +57,7 @@ namespace CarpaServer.Demo
                                                 Order By [Order]");
                 rs.Add("SizeList", SizeList);
 
-                IHashObjectList ColorList = dbHelper.Select(@"Select Name As colorname
+                IHashObjectList ColorList = string.IsNullOrEmpty(colorIdList) ? new HashObjectList() : dbHelper.Select(@"Select Name As colorname
                                                     ,ColorID As colorid
                                                     ,BarCode As colorcode
                                                     From Color

@@ -59,19 +59,22 @@ namespace CarpaServer.Demo
             using (DbHelper db = new DbHelper(AppUtils.ConnectionString))
             {
                 db.AddParameter("@typeid", ptypeid);
-                // If no undeleted product matches, pinfo is null and the GetValue calls below
-                // throw.
+                // If no undeleted product matches, pinfo is null and no grid data is built.
                 pinfo = db.SelectFirstRow("Select * From PType Where typeid=@typeid And deleted=0");
+                if (pinfo == null)
+                {
+                    return false;
+                }
                 string szColorIdList = pinfo.GetValue<string>("ColorIdList");
                 string szSizeIdList = pinfo.GetValue<string>("SizeIdList");
                 //取出这个商品的颜色、尺码，按照排序返回
-                listSize = db.Select(@"Select Name As sizename
+                listSize = string.IsNullOrEmpty(szSizeIdList) ? new HashObjectList() : db.Select(@"Select Name As sizename
                                                 ,SizeID As sizeid
                                                 ,BarCode As sizecode
                                                 From Size
                                                 Where sizeid In(" + szSizeIdList + @")
                                                 Order By [Order]");
-                listColor = db.Select(@"Select Name As colorname
+                listColor = string.IsNullOrEmpty(szColorIdList) ? new HashObjectList() : db.Select(@"Select Name As colorname
                                                     ,ColorID As colorid
                                                     ,BarCode As colorcode
                                                     From Color
