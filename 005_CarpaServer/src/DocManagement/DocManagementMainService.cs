@@ -177,7 +177,10 @@ namespace CarpaServer.DocManagement
             if (this.queryParams["typeid"].ToString() == "00002")
                 return AppUtilsFunction.ExecuteSQL("select id,pathid,fullname,filesize,filetype,uploaddate,etypeid from DocFile where pathid = '00002' AND etypeid = '"+UserInfo.UserID+"'");
             else
-                return AppUtilsFunction.ExecuteSQL("select id,pathid,fullname,filesize,filetype,uploaddate,etypeid from DocFile where pathid = '" + this.queryParams["typeid"].ToString() + "'");
+            {
+                dbHelper.AddParameter("@typeid", this.queryParams["typeid"].ToString());
+                return dbHelper.ExecuteSQL("select id,pathid,fullname,filesize,filetype,uploaddate,etypeid from DocFile where pathid = @typeid");
+            }
         }
     }
 }
