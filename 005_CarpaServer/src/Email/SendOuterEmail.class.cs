@@ -66,7 +66,7 @@ namespace CarpaServer.Email
         {
 
             // Returns the exception message, including errors from address parsing or from
-            // starting the send.
+            // the send.
             try
             {
                 BaseSend(to, from, CC, password, subject, body);
@@ -107,8 +107,7 @@ namespace CarpaServer.Email
   
 
         /// <summary>
-        /// Sending is asynchronous, so a true result from Send only means the send was started;
-        /// delivery errors arrive later in client_SendCompleted.
+        /// Sending is synchronous, so delivery errors are thrown here and reported by Send.
         /// </summary>
         private void BaseSend(String to, String from, String CC, string password, String subject, String body)
         {
@@ -144,10 +143,10 @@ namespace CarpaServer.Email
             // 事件响应
             client.SendCompleted += new SendCompletedEventHandler(client_SendCompleted);
 
-            // 异步调用，传递信箱对象
+            // 传递信箱对象
             object myobject = myMail;
-            //发送邮件活，则发生client_SendCompleted
-            client.SendAsync(myMail, myobject);
+            // 同步发送，发送错误由调用方捕获
+            client.Send(myMail);
 
         }
 
