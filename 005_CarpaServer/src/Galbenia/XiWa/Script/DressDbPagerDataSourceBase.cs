@@ -863,7 +863,7 @@ namespace Galbenia.XiWa.Script
             DataTable result = _JoinBase(dtReturn);
 
             // Subtotal rows are added only outside report generation.
-            if (!IsReporting) //非报表生成
+            if (!IsReporting && displayMode != DressDisplayMode.Master) //非报表生成
             {
                 return SetTotal(result);
             }
@@ -1057,6 +1057,7 @@ namespace Galbenia.XiWa.Script
             if (qtyFieldsDict.Count == 0)
             {
                 qtyFieldsDict.Add(fieldSettings.QtyField, STR_QtyExpandColumnName);
+                qtyFields.Add(fieldSettings.QtyField);
             }
             else
             {
