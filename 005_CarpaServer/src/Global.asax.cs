@@ -132,8 +132,8 @@ namespace CarpaServer
             {
                 using (DbHelper dbHelper = AppUtils.CreateDbHelper())
                 {
-                    // Reads the BType row with TypeID '00000'; param is only cached here and never
-                    // added to fields.
+                    // Reads the BType row with TypeID '00000'; param is cached here and then
+                    // copied into fields.
                     string strSql = "SELECT TOP 1 * FROM BType WHERE TypeID = '00000'";
                     param = dbHelper.SelectFirstRow(strSql);
 
@@ -143,6 +143,13 @@ namespace CarpaServer
                     {
                         SessionCacheManager.Add(cCompanyInfo, param);
                     }
+                }
+            }
+            if (param != null)
+            {
+                foreach (string key in param.Keys)
+                {
+                    fields[key] = param[key];
                 }
             }
         }
