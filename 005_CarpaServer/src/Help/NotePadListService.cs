@@ -88,11 +88,14 @@ namespace CarpaServer.Help
                 maxLength = 30;
             }
             IHashObjectList listResult = new HashObjectList();
-            DbHelper dbHelper = AppUtils.CreateDbHelper();
-            dbHelper.AddParameter("@chvStartDate", beginDateTime.ToShortDateString());
-            dbHelper.AddParameter("@chvEndDate", endDateTime.ToShortDateString());
-            dbHelper.AddParameter("@chvETypeID", UserInfo.UserID);
-            DataTable dtResult = dbHelper.ExecuteProcedure("spCRM_ScheduleList");
+            DataTable dtResult;
+            using (DbHelper dbHelper = AppUtils.CreateDbHelper())
+            {
+                dbHelper.AddParameter("@chvStartDate", beginDateTime.ToShortDateString());
+                dbHelper.AddParameter("@chvEndDate", endDateTime.ToShortDateString());
+                dbHelper.AddParameter("@chvETypeID", UserInfo.UserID);
+                dtResult = dbHelper.ExecuteProcedure("spCRM_ScheduleList");
+            }
             for (int i = 0; i < dtResult.Rows.Count; ++i)
             {
                 IHashObject row = new HashObject();
