@@ -628,7 +628,7 @@ namespace CarpaServer.IMServer
                 resultObj.Add("IsSendHeartBeat", true);
             }
             HashObject whereObj = new HashObject();
-            whereObj["etypeid"] = userid;
+            whereObj["etypeid"] = UserInfo.UserID;
             whereObj["constring"] = connectionString;
             if (edition != UserInfoNoSocketCache.Edition || string.IsNullOrEmpty(edition))
             {
