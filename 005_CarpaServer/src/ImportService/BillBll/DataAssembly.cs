@@ -203,13 +203,13 @@ namespace CarpaServer.ImportService.BillBll
             //定义返回值
             U DetailItem = new U();
 
-            // Unlike the field-based versions, empty cells are not skipped here, so an empty
-            // string reaches Convert.ChangeType for the property type.
+            // As in the field-based versions, a matching property with an empty cell keeps its
+            // default value.
             var Properites = itemType.GetProperties();
 
             foreach (var pro in Properites)
             {
-                if (pro != null && RowData.ContainsKey(pro.Name))
+                if (pro != null && RowData.ContainsKey(pro.Name) && RowData[pro.Name].ToString() != "")
                 {
                     //将一般项赋值给单据明细
                     pro.SetValue(DetailItem, Convert.ChangeType(RowData[pro.Name], pro.PropertyType), null);
