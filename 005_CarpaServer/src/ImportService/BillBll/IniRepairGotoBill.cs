@@ -39,6 +39,7 @@ namespace CarpaServer.ImportService.BillBll
                 bill.SetParam(connectData, configInfo);
                 if (!bill.DataProcess(resultData, beginBillIndexRow))
                 {
+                    if (bill.Details1.Count == 0 && bill.Details2.Count == 0) beginBillIndexRow++;
                     beginBillIndexRow += bill.Details1.Count;
                     beginBillIndexRow += bill.Details2.Count;
                     continue;
@@ -47,6 +48,7 @@ namespace CarpaServer.ImportService.BillBll
                 {
                     resultData[beginBillIndexRow].returnid = -2;
                     resultData[beginBillIndexRow].errmsg = msg;
+                    if (bill.Details1.Count == 0 && bill.Details2.Count == 0) beginBillIndexRow++;
                     beginBillIndexRow += bill.Details1.Count;
                     beginBillIndexRow += bill.Details2.Count;
                     continue;
@@ -55,6 +57,7 @@ namespace CarpaServer.ImportService.BillBll
                 if (bill.Details1.Count == 0 && bill.Details2.Count == 0)
                 {
                     resultData[beginBillIndexRow].errmsg = string.Empty;
+                    beginBillIndexRow++;
                 }
                 // Row ids go across both detail lists in turn, so the range covers Details1 and
                 // Details2.
