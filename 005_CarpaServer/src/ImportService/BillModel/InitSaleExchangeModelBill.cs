@@ -95,9 +95,8 @@ namespace CarpaServer.ImportService.BillModel
 
                 foreach (InitSaleExchangeBillModelDetail d in Details2)
                 {
-                    // Both the stock-out details and the stock-in details are processed with
-                    // StockType.In.
-                    reData = d.Process(StypeID, StockOut, StockOutId, BillStockProcessAction.StockType.In, IsStandardMoney, CurrencyRate, calcType, dbHelper, configInfo, iDetailCount);
+                    // The stock-out details are processed with StockType.Out.
+                    reData = d.Process(StypeID, StockOut, StockOutId, BillStockProcessAction.StockType.Out, IsStandardMoney, CurrencyRate, calcType, dbHelper, configInfo, iDetailCount);
                     if (reData.rowid == billIndexRowID)
                         result[billIndexRowID].errmsg += String.Format("明细验证{0}：{1}", reData.returnid == 0 ? "成功" : "失败", reData.returnid == 0 ? String.Empty : reData.errmsg);
                     else result.Add(reData);
