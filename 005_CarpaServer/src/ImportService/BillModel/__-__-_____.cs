@@ -225,11 +225,11 @@ namespace CarpaServer.ImportService.BillModel
 
             if (NumericalProcessAction.CheckDecimalFractionLenByType(Total, NumericalProcessAction.NumberType.Total) == false)
             {
-                return new ResultData() { rowid = DetailCount, returnid = 0, errmsg = "维修费用小数位数大于2位!" };
+                return new ResultData() { rowid = DetailCount, returnid = -2, errmsg = "维修费用小数位数大于2位!" };
             }
             if (NumericalProcessAction.CheckDecimalSizeByType(Total, NumericalProcessAction.NumberType.Total) == false)
             {
-                return new ResultData() { rowid = DetailCount, returnid = 0, errmsg = "维修费用大小超出系统允许最大范围!" };
+                return new ResultData() { rowid = DetailCount, returnid = -2, errmsg = "维修费用大小超出系统允许最大范围!" };
             }
 
             return new ResultData() { rowid = DetailCount, returnid = 0, errmsg = "验证通过！" };
