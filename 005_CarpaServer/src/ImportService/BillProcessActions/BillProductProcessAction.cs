@@ -191,12 +191,12 @@ namespace CarpaServer.ImportService.BillProcessActions
 
                         // Keys are lower-cased, so matching a value back to its input code ignores
                         // letter case.
-                        freeItemValues.Add(usercode.ToLower(), new freeItemData()
+                        freeItemValues[usercode.ToLower()] = new freeItemData()
                         {
                             BaseItemID = row.GetValue<int>("datatypeid", 0),
                             valueName = fullname,
                             valueUserCode = usercode
-                        });
+                        };
                     }
 
                     StringBuilder itemMultIDStringBuilder = new StringBuilder();
