@@ -302,7 +302,7 @@ namespace CarpaServer.ImportService.BillProcessActions
             
             // 货位为空
             if (cargoKeyValue == string.Empty)
-                return string.Format("货位{0}不能为空!", keyName);
+                return useDefaultCargo ? GetDefaultCargo(dbHelper, kTypeID, out cargoID) : string.Format("货位{0}不能为空!", keyName);
 
 
             // 查找出货位信息
