@@ -158,7 +158,7 @@ namespace CarpaServer.ImportService.BillProcessActions
                 return "商品单位信息读取失败";
             }
 
-            if (string.IsNullOrEmpty(productObj.GetValue<string>("assistantunitid", string.Empty)))
+            if (string.IsNullOrEmpty(productObj.GetValue<string>("assistantunitid", string.Empty)) || productObj.GetValue<string>("assistantunitid") == "0")
             {
                 floatUnitId = 0;
                 floatUnitRate = 1;
