@@ -21,7 +21,7 @@ namespace CarpaServer.ImportService
                 this.downLoadUri = "~/setup/导入工具3.5net.exe";
             else
                 this.downLoadUri = "~/setup/导入工具.exe";
-            HyperLink1.Text = title;
+            HyperLink1.Text = HttpUtility.HtmlEncode(title);
             HyperLink1.NavigateUrl = downLoadUri;
         }
 
@@ -32,7 +32,7 @@ namespace CarpaServer.ImportService
             {
                 _osVersion = "Windows 8";
             }
-            if (userAgent.Contains("NT 6.1"))
+            else if (userAgent.Contains("NT 6.1"))
             {
                 _osVersion = "Windows 7";
             }
