@@ -176,7 +176,7 @@ namespace CarpaServer.ImportService
                     dbHelper.AddParameter("@UnitID", unitID);
                     IHashObject hoUnitInfo = dbHelper.SelectFirstRow("SELECT rate FROM dbo.PType_Units_Ext WHERE PtypeID = @PtypeId AND UnitsId = @UnitID");
 
-                    decimal unitRate = hoUnitInfo.GetValue("rate", 1.0M);
+                    decimal unitRate = hoUnitInfo != null ? hoUnitInfo.GetValue("rate", 1.0M) : 1.0M;
                     floatUnit = baseUnit / unitRate;
 
                     // Remove then Add replaces the text cell with the computed decimal.
@@ -423,7 +423,7 @@ namespace CarpaServer.ImportService
                             if (string.IsNullOrEmpty(vuserCode) || string.IsNullOrEmpty(vname) || string.IsNullOrEmpty(vid))
                                 return "自由项不存在!";
 
-                            itemMap.Add(vuserCode.ToLower(), new freeItemData { BaseItemID = item.GetValue("datatypeid", 0), valueName = vname, valueUserCode = vuserCode });
+                            itemMap[vuserCode.ToLower()] = new freeItemData { BaseItemID = item.GetValue("datatypeid", 0), valueName = vname, valueUserCode = vuserCode };
                         }
 
                         var itemId1 = new StringBuilder();
