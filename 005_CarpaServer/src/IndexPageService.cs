@@ -144,12 +144,15 @@ namespace CarpaServer
                 len = 30;
             }
             IHashObjectList returnList = new HashObjectList();
-            DbHelper dbHelper = AppUtils.CreateDbHelper();
-            dbHelper.AddParameter("@chvStartDate", beginDateTime.ToShortDateString());
-            dbHelper.AddParameter("@chvEndDate", endDateTime.ToShortDateString());
-            dbHelper.AddParameter("@chvETypeID", UserInfo.UserID);
+            DataTable dt;
+            using (DbHelper dbHelper = AppUtils.CreateDbHelper())
+            {
+                dbHelper.AddParameter("@chvStartDate", beginDateTime.ToShortDateString());
+                dbHelper.AddParameter("@chvEndDate", endDateTime.ToShortDateString());
+                dbHelper.AddParameter("@chvETypeID", UserInfo.UserID);
 
-            DataTable dt = dbHelper.ExecuteProcedure("spCRM_ScheduleList");
+                dt = dbHelper.ExecuteProcedure("spCRM_ScheduleList");
+            }
             for (int i = 0; i < dt.Rows.Count; i++)
             {
                 IHashObject obj = new HashObject();
@@ -366,10 +369,11 @@ namespace CarpaServer
                 }
                 else
                 {
-                    newRow["proportion"] = decimal.Parse(rows[0]["saletotal"].ToString()) / total;
-                    newRow["maoliproportion"] = decimal.Parse(rows[0]["maoli"].ToString()) / maolitotal;
+                    decimal rowSaleTotal = decimal.Parse(dt2.Rows[i]["saletotal"].ToString());
+                    newRow["proportion"] = total == 0 ? 0 : decimal.Parse(rows[0]["saletotal"].ToString()) / total;
+                    newRow["maoliproportion"] = maolitotal == 0 ? 0 : decimal.Parse(rows[0]["maoli"].ToString()) / maolitotal;
                     newRow["maolilu"] = decimal.Parse(rows[0]["maolilu"].ToString());
-                    newRow["avgmaolilu"] = decimal.Parse(rows[0]["maoli"].ToString()) / decimal.Parse(dt2.Rows[i]["saletotal"].ToString());
+                    newRow["avgmaolilu"] = rowSaleTotal == 0 ? 0 : decimal.Parse(rows[0]["maoli"].ToString()) / rowSaleTotal;
                 }
                 dtResult.Rows.Add(newRow);
             }
