@@ -59,9 +59,9 @@ namespace CarpaServer.Ini
 			dbHelper.AddParameter("@BranchID",queryParams["ctypeid"].ToString());
 			dbHelper.AddParameter("@OperatorID",queryParams["operaterid"].ToString());
 			DataTable dt = dbHelper.ExecuteProcedure("FZGetBaseIni");
-			DataColumn dc=dt.Columns.Add("arsum",typeof(string));
+			DataColumn dc=dt.Columns.Add("arsum",typeof(decimal));
 			dc.Expression="artotal00-deposit00";
-			DataColumn dc2=dt.Columns.Add("apsum",typeof(string));
+			DataColumn dc2=dt.Columns.Add("apsum",typeof(decimal));
 			dc2.Expression="aptotal00-prepayment00";
 			
 			return dt;
