@@ -327,7 +327,7 @@ namespace CarpaServer.LendBorrow
 
                 if (dr != null)
                 {
-                    if (Convert.ToInt16(dr["qty"]) > 1)
+                    if (Convert.ToInt16(dr["qty"]) > ((btypeid == oldBtypeid && ptypeid == oldPtypeid && ktypeid == oldKtypeid) ? 1 : 0))
                     {
                         db.RollbackTransaction();
                         backobj["re"] = 1;
