@@ -60,7 +60,7 @@ namespace CarpaServer
                 agent.Login(user);
                 AppUtils.UserInfo.ConnectionString = AppUtils.connectConfigNum.MasterConnectionString;
                 LoginUserInfo.GetInstance().Database = database;
-                HttpContext.Current.Session["connectionString"] = AppUtils.connectConfigNum.MasterConnectionString.Replace(AppUtils.DefaultDatabase, database);
+                HttpContext.Current.Session["connectionString"] = AppUtils.connectConfigNum.MasterConnectionString.Replace(dbHelper.Connection.Database, database);
             }
         }
 
