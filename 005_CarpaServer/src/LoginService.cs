@@ -296,11 +296,11 @@ namespace CarpaServer
                 if (user.LoginType == 1 || matched)
                 {
                     user.database = rightaccount;
-                    AppUtils.UserInfo.ConnectionString = connectionString.Replace(AppUtils.DefaultDatabase, rightaccount);
+                    AppUtils.UserInfo.ConnectionString = connectionString.Replace(helper1.Connection.Database, rightaccount);
                     AppUtils.UserInfo.Database = rightaccount;
 
                     HttpContext.Current.Session["cur_userName"] = user.name; //session保存当前登录的用户
-                    HttpContext.Current.Session["connectionString"] = connectionString.Replace(AppUtils.DefaultDatabase, rightaccount);
+                    HttpContext.Current.Session["connectionString"] = connectionString.Replace(helper1.Connection.Database, rightaccount);
                 }
             }
             catch (NullReferenceException)
