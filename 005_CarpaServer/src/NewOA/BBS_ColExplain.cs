@@ -28,6 +28,8 @@ namespace CarpaServer.NewOA
         [WebMethod]
         public bool UpdateExplain(IHashObject data)
         {
+            if (!Limit.LIMIT_OA_COLUMN_MANAGE)
+                return false;
             string update = "UPDATE OA_Catalog SET [Description] = @description WHERE [TypeID] = @typeid";
             DbHelper helper = AppUtils.CreateDbHelper();
             try
