@@ -29,8 +29,8 @@ namespace CarpaServer.NewOA
             }
             else if (PageParams["type"].ToString() == "check")
             {
-                // The creator filter limits viewing to the user's own notes. Note["title"] below
-                // needs a matching row.
+                // The creator filter limits viewing to the user's own notes. Without a matching
+                // row the title and content are left empty.
                 string sSQL = "SELECT A.* " +
                               "FROM OA_PrivateDB AS A " +
                               "WHERE A.[ID] = @id AND [ETypeID_CreatorTypeID] = @userid " +
@@ -45,8 +45,8 @@ namespace CarpaServer.NewOA
                 base.Context["id"] = PageParams["id"];
                 base.Context["attachmentid"] = PageParams["attachmentid"];
                 base.Context["title"] = "查看便笺";
-                base.Context["notetitle"] = Note["title"];
-                base.Context["notecontent"] = Note["content"];
+                base.Context["notetitle"] = Note == null ? (object)"" : Note["title"];
+                base.Context["notecontent"] = Note == null ? (object)"" : Note["content"];
                 base.Context["SaveOrModify"] = "修改";
                 base.Context["DelOrRewrite"] = "删除";
             }
