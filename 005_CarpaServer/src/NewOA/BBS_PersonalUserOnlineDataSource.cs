@@ -35,9 +35,9 @@ namespace CarpaServer.NewOA
             dt.Columns.Add(new DataColumn("onlinetimes"));
             for (int i = 0; i < dt.Rows.Count; i++)
             {
-                // Minutes is only the minutes part of the elapsed time. For example, 2 h 05 min
-                // gives 5. A DBNull logintime makes Convert.ToDateTime throw.
-                dt.Rows[i]["onlinetimes"] = (DateTime.Now - Convert.ToDateTime(dt.Rows[i]["logintime"])).Minutes;                               
+                // TotalMinutes is the whole elapsed time in minutes. For example, 2 h 05 min
+                // gives 125. A DBNull logintime makes Convert.ToDateTime throw.
+                dt.Rows[i]["onlinetimes"] = (int)(DateTime.Now - Convert.ToDateTime(dt.Rows[i]["logintime"])).TotalMinutes;                               
             }
             // Set on every query to the number of rows returned.
             userOnlimeCount = dt.Rows.Count;
