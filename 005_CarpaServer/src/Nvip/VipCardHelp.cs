@@ -145,10 +145,11 @@ namespace CarpaServer.Nvip
                     obj5["msg"] = "该会员卡已被挂失！";
                     return obj5;
                 }
-                // billDate is not used. An exact re-query by the matched code only fails when that
-                // code returns no row, which is then reported as expired.
-                str2 = "SELECT a.*,b.DisCountType FROM nVipCardSign a LEFT JOIN NVipCardSet b ON a.vipCardTypeId = b.vipCardTypeId  WHERE a.VipCardCode =@vipcardno ";
+                // An exact re-query by the matched code returns no row when the end date is before
+                // billDate, which is then reported as expired.
+                str2 = "SELECT a.*,b.DisCountType FROM nVipCardSign a LEFT JOIN NVipCardSet b ON a.vipCardTypeId = b.vipCardTypeId  WHERE a.VipCardCode =@vipcardno AND a.EndDate >= @billdate ";
                 helper.AddParameter("vipcardno", obj5["vipcardcode"]);
+                helper.AddParameter("billdate", billDate);
                 IHashObjectList list3 = helper.Select(str2);
                 if (list3.Count == 0)
                 {
