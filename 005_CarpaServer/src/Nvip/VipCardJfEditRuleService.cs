@@ -41,6 +41,8 @@ namespace CarpaServer.Nvip
         public int DealJfRule(string explain)
         {
             int retrow = 0;
+            if (!Limit.LIMIT_VIPJFRULE_MANAGE)
+                return retrow;
             using (DbHelper db = AppUtils.CreateDbHelper())
             {
                 //先清空表
