@@ -20,6 +20,11 @@ namespace CarpaServer.Nvip
         {
             int result=0;
 
+            if (!Convert.ToBoolean(Limit.LIMIT_VIPJFRULE_MANAGE))
+            {
+                throw new Exception("没有权限！");
+            }
+
             using (DbHelper dbHelper = AppUtils.CreateDbHelper())
             {
                 dbHelper.AddParameter("@nType", ntype);
