@@ -22,6 +22,10 @@ namespace CarpaServer.Nvip
         [WebMethod]
         public int DealLxSet(string ntype, string lx, string yh, string jf, string comment, string nid)
         {
+            if (!Limit.LIMIT_VIPCARD_TYPE_SET)
+            {
+                throw new Exception("没有权限！");
+            }
             int rtnvalue = 0;
             using (DbHelper dbHelper = AppUtils.CreateDbHelper())
             {
@@ -46,6 +50,10 @@ namespace CarpaServer.Nvip
         [WebMethod]
         public int DelLxSet(string nid)
         {
+            if (!Limit.LIMIT_VIPCARD_TYPE_SET)
+            {
+                throw new Exception("没有权限！");
+            }
             int rtnvalue = 0;
             using (DbHelper dbHelper = AppUtils.CreateDbHelper())
             {
