@@ -27,6 +27,7 @@ namespace CarpaServer.Nvip
         [WebMethod]
         public bool ClearPoint(string vipCardNo, string checker, decimal money)
         {
+            if (!Convert.ToBoolean(Limit.LIMIT_VIP_JFCL_BILL)) return false;
             string code = new VipJftzBillService().GetBillCode("JFC", DateTime.Now.ToString("yyyy-MM-dd"));
             HashObject _params = new HashObject();
             _params["Checke"] = UserInfo.UserID;
