@@ -66,10 +66,12 @@ namespace CarpaServer.Pos
             }
             catch
             {
-                // Errors are swallowed. If Write fails, outFile is never closed and a partial file
-                // stays.
+                // Errors are passed on to the caller. The partial file is closed and removed.
                 if (stream != null)
                     stream.Close();
+                outFile.Close();
+                if (File.Exists(path)) File.Delete(path);
+                throw;
             }
             finally
             {
