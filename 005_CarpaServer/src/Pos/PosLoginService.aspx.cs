@@ -30,7 +30,8 @@ namespace CarpaServer.Pos
             string key = "Initial Catalog=";
             int startIndex = oldConnString.IndexOf(key) + key.Length;
             int endIndex = oldConnString.IndexOf(";", startIndex);
-            string newConnString = string.Format("{0}{1}{2}", oldConnString.Substring(0, startIndex), database, oldConnString.Substring(endIndex, oldConnString.Length - endIndex));
+            string catalog = new SqlConnectionStringBuilder { InitialCatalog = database }.ConnectionString.Substring(key.Length);
+            string newConnString = string.Format("{0}{1}{2}", oldConnString.Substring(0, startIndex), catalog, oldConnString.Substring(endIndex, oldConnString.Length - endIndex));
 
             return newConnString;
         }
