@@ -145,6 +145,11 @@ namespace CarpaServer.PriceInfo
         public int DelRecord(HashObject obj)
         {
             int r = 0;
+            string lx = obj["lx"].ToString();
+            if (!Limit.LIMIT_MODIFYPRICETRACKPRICE || ((lx == "2" || lx == "3" || lx == "5") && !Limit.LIMIT_CHECKCOSTPRICE))
+            {
+                throw new Exception("没有删除权限！");
+            }
             using (DbHelper dbHelper = AppUtils.CreateDbHelper())
             {
                 dbHelper.AddParameter("@btypeid", obj["btypeid"].ToString());
