@@ -181,6 +181,7 @@ namespace CarpaServer.PriceProtect
         [WebMethod]
         public int DelData(HashObject obj)
         {
+            AppUtils.CheckError(!Limit.LIMIT_PTYPE_MULTICODE_EDIT, "您没有商品多编码编辑的权限！", "");
             int result = 0;
             using (DbHelper dbHelper = AppUtils.CreateDbHelper())
             {
