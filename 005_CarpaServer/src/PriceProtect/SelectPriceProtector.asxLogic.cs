@@ -16,7 +16,7 @@ namespace CarpaServer.PriceProtect
             IHashObject pds = new HashObject();
             pds["priceid"] = PageParams["priceid"].ToString();
             pds["ptypeid"] = PageParams["ptypeid"].ToString();
-            pds["sfullname"] = AppUtils.GetBaseFullName("stype", PageParams["stypeid"].ToString());
+            pds["sfullname"] = AppUtils.GetBaseFullName("stype", PageParams.GetValue<string>("stypeid", ""));
             pds["pusercode"] = PageParams["usercode"].ToString();
             pds["pfullname"] = PageParams["pfullname"].ToString();
             pds["startdate"] = AppUtils.DateToStr(PageParams["startdate"]);
