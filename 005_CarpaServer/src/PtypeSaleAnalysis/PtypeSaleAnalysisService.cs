@@ -74,6 +74,10 @@ namespace CarpaServer.PtypeSaleAnalysis
                                 row[dt.Columns[j].ColumnName] = "****";
                         }
                     }
+                    else
+                    {
+                        row["nyeardata"] = AppUtils.FormatNumberZero(row["yeardata"], 2);
+                    }
                 }
             }
 
