@@ -190,26 +190,23 @@ namespace CarpaServer.QP.Base
         {
             //检查是不是只剩一条了
             if (xtype != BaseTypeOfDeleteBaseInfo.AutoType)  //配置车型数据无需判断
-                if (Convert.ToInt32(obj["deleted"]) == 0) CheckSingleNonStopXType(Convert.ToString(obj["parid"]), xtype);
+                if (Convert.ToInt32(obj["deleted"]) == 0) CheckSingleNonStopXType(Convert.ToString(obj["typeid"]), xtype);
             string id = obj.GetValue<string>("typeid");
             if (xtype == BaseTypeOfDeleteBaseInfo.AutoType)
             {
                 id = obj.GetValue<string>("id");
             }
-            DeleteBase(id, xtype, -1);
-            return true;
+            return DeleteBase(id, xtype, -1);
         }
 
         public static bool Stop(HashObject obj, BaseTypeOfDeleteBaseInfo xtype)
         {
-            DeleteBase(Convert.ToString(obj["typeid"]), xtype, 0);
-            return true;
+            return DeleteBase(Convert.ToString(obj["typeid"]), xtype, 0);
         }
 
         public static bool Start(HashObject obj, BaseTypeOfDeleteBaseInfo xtype)
         {
-            DeleteBase(Convert.ToString(obj["typeid"]), xtype, 1);
-            return true;
+            return DeleteBase(Convert.ToString(obj["typeid"]), xtype, 1);
         }
 
         public static String ExistsFullName(DbHelper db, BaseTypeOfDeleteBaseInfo type, String typeId, object fullname)
