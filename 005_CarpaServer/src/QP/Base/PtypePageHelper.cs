@@ -95,7 +95,13 @@ namespace CarpaServer.QP.Base
         {
             string strAppPath = AppDomain.CurrentDomain.BaseDirectory;
 
-            string strCurPath = strAppPath + @"data\PTypeImg\" + obj.GetValue<string>("imgrandom");
+            string imgRandom = obj.GetValue<string>("imgrandom") ?? "";
+            if (imgRandom.IndexOfAny(Path.GetInvalidFileNameChars()) >= 0 || imgRandom.Contains(".."))
+            {
+                return;
+            }
+
+            string strCurPath = strAppPath + @"data\PTypeImg\" + imgRandom;
             string strToPath = strAppPath + @"data\PTypeImg\" + obj.GetValue<string>("typeid", "");
 
             if (Directory.Exists(strCurPath))
