@@ -112,8 +112,7 @@ namespace CarpaServer.QP.Base
             dbHelper.AddParameter("chvParid", queryParams["parid"]);
             dbHelper.AddParameter("chvPOS", queryParams["filter"]);
 
-            // filter must be present and non-null in queryParams, or ToString throws.
-            if (!string.IsNullOrEmpty(queryParams["filter"].ToString()))
+            if (!string.IsNullOrEmpty(Convert.ToString(queryParams["filter"])))
                 dbHelper.AddParameter("chvMode", "FullNameOrUserCode");
             else
                 dbHelper.AddParameter("chvMode", "");

@@ -116,7 +116,7 @@ namespace CarpaServer.QP.Base
             dbHelper.AddParameter("chvParid", queryParams["parid"]);
             dbHelper.AddParameter("chvPOS", queryParams["filter"]);
 
-            if (!string.IsNullOrEmpty(queryParams["filter"].ToString()))
+            if (!string.IsNullOrEmpty(Convert.ToString(queryParams["filter"])))
             {
                 dbHelper.AddParameter("chvMode", "FullNameOrUserCode");
             }
