@@ -60,7 +60,8 @@ namespace CarpaServer.QP.Nvip
         [WebMethod]
         public int DelVipCard(string nid)
         {
-            
+            if (!Limit.LIMIT_QP_VIPCARD_EDIT)
+                throw new Exception(String.Format("没有权限！"));
             int result = 0;
             using (DbHelper db = AppUtils.CreateDbHelper())
             {
@@ -80,6 +81,8 @@ namespace CarpaServer.QP.Nvip
         [WebMethod]
         public void BatchDealVipCard(string ntype,string lx, string zt)
         {
+            if (!Limit.LIMIT_QP_VIPCARDSTATE_EDIT)
+                throw new Exception(String.Format("没有权限！"));
             string sql = "";
             if (ntype == "1")
                 sql = "UPDATE nVipCardSign SET Deleted = 0 ";
@@ -121,6 +124,8 @@ namespace CarpaServer.QP.Nvip
         [WebMethod]
         public string DealVipCard(string vipcardid,int flag)
         {
+            if (!Limit.LIMIT_QP_VIPCARDSTATE_EDIT)
+                throw new Exception(String.Format("没有权限！"));
             using (DbHelper db = AppUtils.CreateDbHelper())
             {
                 string sql=string.Empty;
@@ -203,6 +208,8 @@ namespace CarpaServer.QP.Nvip
         [WebMethod]
         public string ClearPassWord(string vipcardtypeid)
         {
+            if (!Limit.LIMIT_QP_VIPCARDPASSWORD_EDIT)
+                throw new Exception(String.Format("没有权限！"));
             using (DbHelper db = AppUtils.CreateDbHelper())
             {
                 string sql;
