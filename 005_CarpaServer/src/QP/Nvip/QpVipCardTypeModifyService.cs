@@ -13,11 +13,13 @@ namespace CarpaServer.QP.Nvip
 		public override void Initialize()
 		{
 			base.Initialize();
-			// This helper is not inside a using block, so it is not disposed within Initialize.
-			DbHelper dbHelper = AppUtils.CreateDbHelper();
-			Context["bill"] = PageParams;
-			// Fills the card-type selector; the passed-in PageParams are shown as the bill.
-			Context["CardType"] = QpGridModelUtils.GetVipCardTypList(dbHelper);
+			// This helper is inside a using block, so it is disposed within Initialize.
+			using (DbHelper dbHelper = AppUtils.CreateDbHelper())
+			{
+				Context["bill"] = PageParams;
+				// Fills the card-type selector; the passed-in PageParams are shown as the bill.
+				Context["CardType"] = QpGridModelUtils.GetVipCardTypList(dbHelper);
+			}
 		}
 		[WebMethod]
 		public void ChangeVipCardType(IHashObject data)
