@@ -363,9 +363,9 @@ namespace CarpaServer.QP.Nvip
                 HashObject VipInfo = new HashObject();
                 VipAddMoneyTimesHelper Helper = new VipAddMoneyTimesHelper(dbHelper);
                 returnVipInfo = Helper.GetVipDetail(vipcardcode);
-                // A null result with an empty card code falls through, and the "deleted" lookup
-                // below then reads from a null object.
-                if (returnVipInfo == null&&vipcardcode!="")
+                // A null result returns at once with a message, before the "deleted" lookup
+                // below.
+                if (returnVipInfo == null)
                 {
                     returnVipInfo = new HashObject();
                     returnVipInfo["msg"] = "无效会员卡号或该卡的发卡人不在您的管辖权限范围内!";
