@@ -31,7 +31,8 @@ namespace CarpaServer.QP.Nvip
         {
             base.Initialize();
 
-            DbHelper dbHelper = AppUtils.CreateDbHelper();
+            using (DbHelper dbHelper = AppUtils.CreateDbHelper())
+            {
 
             Context["vipcardid"] = this.PageParams.GetValue<string>("vipcardid", "");
 
@@ -150,6 +151,7 @@ namespace CarpaServer.QP.Nvip
             }
             Context["billstate"] = BillUtils.GetBillState(this.PageParams.GetValue<string>("BillnumberId"), Convert.ToInt32(CarpaServer.Common.BillType.QP_VIP_WASHTIME_VCHTYPE));
             Context["billcompletetotal"] = BillUtils.Billincompletetotal(this.PageParams.GetValue<string>("BillnumberId"), Convert.ToInt32(CarpaServer.Common.BillType.QP_VIP_WASHTIME_VCHTYPE).ToString());
+            }
 
 
         }
@@ -397,7 +399,8 @@ namespace CarpaServer.QP.Nvip
         [WebMethod]
         public IHashObject Refresh(IHashObject data)
         {
-            DbHelper dbHelper = AppUtils.CreateDbHelper();
+            using (DbHelper dbHelper = AppUtils.CreateDbHelper())
+            {
             VipAddMoneyTimesHelper helper = new VipAddMoneyTimesHelper(dbHelper);
             IHashObject bill = new HashObject();
             string vipCardCode = this.PageParams.GetValue<string>("vipcardcode", "");//3.添加的请求（会员卡卡号）
@@ -443,6 +446,7 @@ namespace CarpaServer.QP.Nvip
             bill["billnumberid"] = "";
 
             return bill;
+            }
         }
 
         [NeedSyncProxy]
@@ -453,7 +457,8 @@ namespace CarpaServer.QP.Nvip
             // tested before the wash-count flag. Each failure still returns the card row with a
             // msg attached.
             IHashObject bill = new HashObject();
-            DbHelper dbHelper = AppUtils.CreateDbHelper();
+            using (DbHelper dbHelper = AppUtils.CreateDbHelper())
+            {
             VipAddMoneyTimesHelper helper = new VipAddMoneyTimesHelper(dbHelper);
             bill = helper.GetVipDetail(vipcardcode);//3.添加的请求（根据卡号查出会员卡信息）
             if (bill == null)
@@ -484,6 +489,7 @@ namespace CarpaServer.QP.Nvip
             }
             else
                 return bill;
+            }
         }
 
 
