@@ -993,7 +993,6 @@ namespace CarpaServer.QP
                 {
                     //对 编码/物料 赋值为 物料名称
                     usercode[0]["usercode"] = usercode[0]["fullname"];
-                    usercode[0]["total"] = list[0]["total"];
                     return usercode[0];
                 }
                 else
