@@ -37,9 +37,13 @@ namespace CarpaServer.QP.Vch
             btypeText = "";
 
             #region 取得往来单位信息
-            // GetContent may return no row when the id is unknown or is not a leaf (sonnum=0), and
-            // the casts below assume a row exists.
+            // GetContent may return no row when the id is unknown or is not a leaf (sonnum=0); the
+            // page is then left without partner details.
             DataRow dr = GetContent(btypeid, stypeid);
+            if (dr == null)
+            {
+                return;
+            }
             userCode = (string)dr["usercode"];
             fullname = (string)dr["fullname"];
             tel = (string)dr["tt"];
