@@ -140,6 +140,7 @@ namespace CarpaServer.QP.Vch
                 catch
                 {
                     db.RollbackTransaction();
+                    throw;
                 }
             }
             retRow["billDataSource"] = UpLoadChangeDatasource(fileInfo);
