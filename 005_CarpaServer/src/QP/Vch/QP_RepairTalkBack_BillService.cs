@@ -86,7 +86,8 @@ namespace CarpaServer.QP.Vch
 
         private IHashObject GetNewBill()
         {
-            DbHelper dbHelper = AppUtils.CreateDbHelper();
+            using (DbHelper dbHelper = AppUtils.CreateDbHelper())
+            {
             VipAddMoneyTimesHelper vipHelper = new VipAddMoneyTimesHelper(dbHelper);
             IHashObject bill = new HashObject();
             bill["billdate"] = AppUtils.GetCruDate();
@@ -121,7 +122,7 @@ namespace CarpaServer.QP.Vch
             IHashObject bill1 = bill.Clone();
             bill["billcode"] = BillUtils.GetBillCode(dbHelper, bill1);
             return bill;
-
+            }
         }
 
         [WebMethod, NeedSyncProxy]
