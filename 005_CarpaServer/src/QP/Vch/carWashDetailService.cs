@@ -142,7 +142,7 @@ namespace CarpaServer.QP.Vch
             {
                 VipCardCode = (string)rowData["VipCardCode"];
                 cPlateNumber = rowData["PlateNumber"].ToString();
-                bcfullname = (string)rowData["bfullname"];
+                bcfullname = rowData["bfullname"].ToString();
                 Bname = (string)rowData["Bname"];
                 IsWashTimes = (string)rowData["IsWashTimes"];
                 CanWashTimes00 = rowData["CanWashTimes00"].ToString();
