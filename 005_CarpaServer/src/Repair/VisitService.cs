@@ -56,7 +56,7 @@ namespace CarpaServer.Repair
 			
 			if (obj == null)
 				obj = new HashObject();
-			if (string.IsNullOrEmpty(obj["billcode"].ToString()))
+			if (string.IsNullOrEmpty(Convert.ToString(obj["billcode"])))
 			{
 				obj["billcode"] = BCode;
 				obj["billdate"] = DateTime.Now.Date;
@@ -119,7 +119,8 @@ namespace CarpaServer.Repair
                     data["inbillcode"]);
 					if (result >= 0)
 					{ //更新附件中的编号
-						DbHelper.ExecuteNonQuerySQL("update visitfj set billnumberid=" + result + " where billnumberid=0");
+						DbHelper.AddParameter("etypeid", UserInfo.UserID);
+						DbHelper.ExecuteNonQuerySQL("update visitfj set billnumberid=" + result + " where billnumberid=0 and etypeid=@etypeid");
 					}
 				}
 				else
