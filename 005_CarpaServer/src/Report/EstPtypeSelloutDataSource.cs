@@ -204,9 +204,9 @@ namespace CarpaServer.Report
             { fieldlists = fieldlists.Replace("ptypecategory", ""); }
             for (int i = 1; i <= 8; i++)
             {
-                // This removes only "assistN," with a trailing comma, so a final "assistN" with no
-                // comma after it stays in ShowFields.
-                fieldlists = fieldlists.Replace(string.Format("{0}{1}{2}", "assist", i, ","), "");
+                // A comma is appended first, so a final "assistN" is also removed; extra trailing
+                // commas are trimmed below.
+                fieldlists = (fieldlists + ",").Replace(string.Format("{0}{1}{2}", "assist", i, ","), "");
             }
             fieldlists = fieldlists.Trim(new char[] { ',' });
             return fieldlists;
