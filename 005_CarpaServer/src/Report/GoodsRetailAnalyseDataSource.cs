@@ -112,15 +112,15 @@ namespace CarpaServer.Report
             }
 
             string szMaster = CheckFieldExists(queryData, "", "");
+            string szMasterDistField = queryData.GetValue<string>("dlistfield", "").Split(new char[] { ',' }, StringSplitOptions.RemoveEmptyEntries)[0];
+            if( szMasterDistField.Equals("ptypecategory") == false )
+                AddDimensionField(szMasterDistField);
             //设置小计系列参数
             if( true == string.IsNullOrEmpty(this.SubtotalField)
                 || ( ("," + szMaster + ",").Contains("," + this.SubtotalField.Split('_')[0] + ",") == false 
                 && ("," + szMaster + ",").Contains("," + this.SubtotalField + ",") == false ) )
             {
                 string szSubTotalField = null;
-                string szMasterDistField = queryData.GetValue<string>("dlistfield", "").Split(new char[] { ',' }, StringSplitOptions.RemoveEmptyEntries)[0];
-                if( szMasterDistField.Equals("ptypecategory") == false )
-                    AddDimensionField(szMasterDistField);
                 switch( szMasterDistField )
                 {
                     case "ptypecategory": szSubTotalField = "ptypeid1_pusercode"; break;
