@@ -135,10 +135,10 @@ namespace CarpaServer.Report
                 tempFields = string.Format("{0}{1}{2}", tempFields, ",ptypeid", i.ToString());
             }
 
-            dlistfield = dlistfield.Replace("ptypecategory", tempFields);
+            dlistfield = dlistfield.Replace("ptypecategory", tempFields) + ",";
 
-            // A trailing comma is required, so the subtotal field is not found when it is the last
-            // entry in the list.
+            // A trailing comma is required, so one is appended to let the last entry in the list
+            // match as well.
             return dlistfield.IndexOf(SubtotalField.Split(new char[] { '_' }, StringSplitOptions.RemoveEmptyEntries)[0]+",", 0) != -1;
         }
 

@@ -241,7 +241,7 @@ namespace CarpaServer.Report
             {
                 fieldlists = string.Format("{0}{1}{2}", fieldlists, ",ptypeid", i.ToString());
             }
-            dlistfield = dlistfield.Replace("ptypecategory", fieldlists);
+            dlistfield = dlistfield.Replace("ptypecategory", fieldlists) + ",";
             return (dlistfield.IndexOf(SubtotalField.Split(new char[]{'_'},StringSplitOptions.RemoveEmptyEntries)[0] + ",", 0) == -1 ? false : true);
         }
         /// <summary>
