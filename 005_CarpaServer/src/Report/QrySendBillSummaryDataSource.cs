@@ -87,17 +87,16 @@ namespace CarpaServer.Report
              }
 
              string dlistfield = queryData.GetValue<string>("dlistfield", "");
+             // Throws if dlistfield is empty. The first list field becomes the dimension on every
+             // query. ptypecategory is never added because it stands for the derived ptypeidN
+             // columns.
+             string m = dlistfield.Split(new char[] { ',' }, StringSplitOptions.RemoveEmptyEntries)[0];
+
+             if(m!="ptypecategory") AddDimensionField(m);
 
              if ((string.IsNullOrEmpty(SubtotalField) || !CheckFieldExists(queryData)))
              {
                  string subtotalField = null;
-                 // Throws if dlistfield is empty. The first list field becomes a dimension only
-                 // when a default subtotal is being set. ptypecategory is never added because it
-                 // stands for the derived ptypeidN columns.
-                 string m = dlistfield.Split(new char[] { ',' }, StringSplitOptions.RemoveEmptyEntries)[0];
-
-                 if(m!="ptypecategory") AddDimensionField(m);
-
                  switch (m)
                  {
                      case "branchid": subtotalField = "branchid_bcusercode"; break;

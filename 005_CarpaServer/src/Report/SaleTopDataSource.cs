@@ -42,7 +42,7 @@ namespace CarpaServer.Report
         }
         /// <summary>
         /// Holds the query method used in the last InitField call. InitField compares against it to
-        /// decide whether the dimension and default subtotal field must be rebuilt.
+        /// decide whether the default subtotal field must be reset.
         /// </summary>
         private string QueryMethod { get; set; }
         private int MaxID = 0;       
@@ -121,9 +121,9 @@ namespace CarpaServer.Report
         }
         
         /// <summary>
-        /// Clears all field lists, then rebuilds them from the query parameters. Dimension and
-        /// subtotal settings only change when the query method changes or the current subtotal
-        /// field is no longer shown.
+        /// Clears all field lists, then rebuilds them from the query parameters. The subtotal
+        /// setting only changes when the query method changes or the current subtotal field is no
+        /// longer shown.
         /// </summary>
         private void InitField(IHashObject queryData)
         {
@@ -157,9 +157,9 @@ namespace CarpaServer.Report
             String querymethod = queryData.GetValue<string>("querymethod").ToLower();
             
 
-            // The dimension is rebuilt when no subtotal field is set yet, when the query method
+            // The default subtotal field is reset when no subtotal field is set yet, when the query method
             // changed, or when the subtotal column is no longer among the shown fields.
-            if (String.IsNullOrEmpty(SubtotalField) || !QueryMethod.Equals(querymethod) || !CheckFieldExists(queryData))
+            bool resetSubtotal = String.IsNullOrEmpty(SubtotalField) || !QueryMethod.Equals(querymethod) || !CheckFieldExists(queryData);
             {
                 QueryMethod = querymethod;
 
@@ -177,7 +177,7 @@ namespace CarpaServer.Report
                         pkeyname = "ptypeid1";
                     }
                     AddDimensionField(pkeyname);
-                    SetDefaultSubTotalField(pkeyname + "_pusercode");
+                    if (resetSubtotal) SetDefaultSubTotalField(pkeyname + "_pusercode");
 
                     foreach (string df in dlistfieldArray)
                     {
@@ -187,27 +187,28 @@ namespace CarpaServer.Report
                     }
 
                 }
-                else if (String.IsNullOrEmpty(SubtotalField) || !SubtotalField.Contains(querymethod))
+                else
                 {
+                    bool setSubtotal = resetSubtotal && (String.IsNullOrEmpty(SubtotalField) || !SubtotalField.StartsWith(querymethod + "_"));
                     if (querymethod.Equals("btypeid"))
                     {
                         AddDimensionField("btypeid");
-                        SetDefaultSubTotalField("btypeid_busercode");
+                        if (setSubtotal) SetDefaultSubTotalField("btypeid_busercode");
                     }
                     else if (querymethod.Equals("etypeid"))
                     {
                         AddDimensionField("etypeid");
-                        SetDefaultSubTotalField("etypeid_eusercode");
+                        if (setSubtotal) SetDefaultSubTotalField("etypeid_eusercode");
                     }
                     else if (querymethod.Equals("ktypeid"))
                     {
                         AddDimensionField("ktypeid");
-                        SetDefaultSubTotalField("ktypeid_kusercode");
+                        if (setSubtotal) SetDefaultSubTotalField("ktypeid_kusercode");
                     }
                     else if (querymethod.Equals("btypeid1"))
                     {    
                         AddDimensionField("btypeid1");
-                        SetDefaultSubTotalField("btypeid1_busercode");
+                        if (setSubtotal) SetDefaultSubTotalField("btypeid1_busercode");
                     } 
                 }
             }

@@ -141,12 +141,12 @@ namespace CarpaServer.Report
             ClearDimensionField();                          // 清除之前的维度字段
             ClearOtherFields();                 // 清除之前的其他字段
 
-            // The grouping is rebuilt when there is no subtotal field yet, when the query method
-            // changed, or when the current subtotal field no longer matches a known column.
-            // Otherwise the existing grouping is kept.
-            if (string.IsNullOrEmpty(SubtotalField)
+            // The grouping is rebuilt on every query. The default subtotal is reset only when there
+            // is no subtotal field yet, when the query method changed, or when the current subtotal
+            // field no longer matches a known column.
+            bool resetSubtotal = string.IsNullOrEmpty(SubtotalField)
                 || !QueryMethod.Equals(queryData.GetValue<string>("querymethod").ToLower())
-                || !CheckFieldExists(queryData))
+                || !CheckFieldExists(queryData);
             {
                 QueryMethod = queryData.GetValue<string>("querymethod").ToLower();
                 if (queryData.GetValue<string>("querymethod").ToLower().Equals(ptypeid))
@@ -155,21 +155,21 @@ namespace CarpaServer.Report
                     AddOtherField(btypeid);
                     AddOtherField(etypeid);
                     // The default subtotal is the user code of the chosen dimension.
-                    SetDefaultSubTotalField("ptypeid_pusercode");
+                    if (resetSubtotal) SetDefaultSubTotalField("ptypeid_pusercode");
                 }
                 else if (queryData.GetValue<string>("querymethod").ToLower().Equals(btypeid))
                 {
                     AddDimensionField(btypeid);
                     AddOtherField(ptypeid);
                     AddOtherField(etypeid);
-                    SetDefaultSubTotalField("btypeid_busercode");
+                    if (resetSubtotal) SetDefaultSubTotalField("btypeid_busercode");
                 }
                 else if (queryData.GetValue<string>("querymethod").ToLower().Equals(etypeid))
                 {
                     AddDimensionField(etypeid);
                     AddOtherField(ptypeid);
                     AddOtherField(btypeid);
-                    SetDefaultSubTotalField("etypeid_eusercode");
+                    if (resetSubtotal) SetDefaultSubTotalField("etypeid_eusercode");
                 }
             }
 
