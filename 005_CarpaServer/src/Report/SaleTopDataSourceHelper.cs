@@ -166,7 +166,7 @@ namespace CarpaServer.Report
             }
 
             ///计算百分比
-            String fieldlists=queryParams.GetValue<string>("ddistdetailfield");
+            String fieldlists=queryParams.GetValue<string>("ddistdetailfield", "");
             // Grand totals over the returned rows are the denominators for the percentage columns.
             decimal totalsaletotal = 0;
             decimal totalcosttotal = 0;
