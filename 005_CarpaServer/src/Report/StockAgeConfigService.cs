@@ -44,10 +44,10 @@ namespace CarpaServer.Report
 	                            SELECT tmp.[Days],tmp.displayfield FROM (
 		                            SELECT [Days],
 		                               CASE WHEN a.ConID = @MinID THEN '0~' + CAST(a.[Days] AS VARCHAR)
-				                            ELSE (SELECT CAST(sc2.[Days] AS VARCHAR) FROM dbo.StockAgeConfig sc2 WHERE sc2.EtypeID = '{0}' AND sc2.ConID = a.ConID - 1) + '~' + CAST(a.[Days] AS VARCHAR)
+				                            ELSE (SELECT TOP 1 CAST(sc2.[Days] AS VARCHAR) FROM dbo.StockAgeConfig sc2 WHERE sc2.EtypeID = '{0}' AND sc2.ConID < a.ConID ORDER BY sc2.ConID DESC) + '~' + CAST(a.[Days] AS VARCHAR)
 				                            END displayfield,
 		                               CASE WHEN a.ConID = @MinID THEN 0 
-				                            ELSE (SELECT sc1.[Days] FROM dbo.StockAgeConfig sc1 WHERE sc1.EtypeID = '{0}' AND sc1.ConID = a.ConID - 1)
+				                            ELSE (SELECT TOP 1 sc1.[Days] FROM dbo.StockAgeConfig sc1 WHERE sc1.EtypeID = '{0}' AND sc1.ConID < a.ConID ORDER BY sc1.ConID DESC)
 				                            END startday,
 		                               a.[Days] endday
 		                            FROM dbo.StockAgeConfig a
@@ -146,7 +146,7 @@ namespace CarpaServer.Report
 
                                     SELECT 
                                             CASE WHEN a.ConID = @MinID THEN '0~' + CAST(a.[Days] AS VARCHAR)
-			                                    ELSE (SELECT CAST(sc2.[Days] AS VARCHAR) FROM dbo.StockAgeConfig sc2 WHERE sc2.EtypeID = @oprid AND sc2.ConID = a.ConID - 1) + '~' + CAST(a.[Days] AS VARCHAR)
+			                                    ELSE (SELECT TOP 1 CAST(sc2.[Days] AS VARCHAR) FROM dbo.StockAgeConfig sc2 WHERE sc2.EtypeID = @oprid AND sc2.ConID < a.ConID ORDER BY sc2.ConID DESC) + '~' + CAST(a.[Days] AS VARCHAR)
 			                                    END displayfield,
                                             a.[Days] endday
                                     FROM dbo.StockAgeConfig a
