@@ -87,7 +87,7 @@ namespace CarpaServer.SalePlan
                 int iif = 0;
                 dbhelper.AddParameter("@id", id);
                 dbhelper.AddParameter("@fullname", fullname);
-                dbhelper.AddParameter("@idtype", "dplanid");
+                dbhelper.AddParameter("@idtype", "eplanid");
                 dbhelper.ExecuteProcedureAndReturnValue("QP_SalePlanIfUsed", ref iif);
                 if (iif == -1)
                     return true;
