@@ -163,9 +163,9 @@ namespace CarpaServer.SalePlan
                         {
                             if (flag == 1 || flag == 2)
                             {
-                                saveBillDetail(ilist, retvchcode);
+                                saveBillDetail(dbHelper, ilist, retvchcode);
                             }
-                            else { updateBillDetail(ilist, vchcode); }
+                            else { updateBillDetail(dbHelper, ilist, vchcode); }
                         }
                         dbHelper.CommitTransaction();
                         ret["state"] = 1;
@@ -191,29 +191,25 @@ namespace CarpaServer.SalePlan
         /// </summary>
         /// <param name="list"></param>
         /// <param name="vchcode"></param>
-        public void saveBillDetail(IList list, int vchcode)
+        public void saveBillDetail(DbHelper dbHelper, IList list, int vchcode)
         {
-            using (var dbHelper = AppUtils.CreateDbHelper())
+            try
             {
-                try
+                foreach (IHashObject hash in list)
                 {
-                    foreach (IHashObject hash in list)
-                    {
-                        string branchid = hash.GetValue<string>("branchid");
-                        string etypeid = hash.GetValue<string>("etypeid");
-                        decimal salecount = hash.GetValue<decimal>("salecount");
-                        decimal averagesaleprice = hash.GetValue<decimal>("averagesaleprice");
-                        decimal salemoney = hash.GetValue<decimal>("salemoney");
-                        String sql = @"insert into SalePlanBillDetail (Vchcode,Branchid,EtypeID,SaleCount,AverageSalePrice,SaleMoney) values({0},'{1}','{2}',{3},{4},{5})";
-                        sql = string.Format(sql, vchcode, EscapeSql(branchid), EscapeSql(etypeid), salecount, averagesaleprice, salemoney);
-                        dbHelper.ExecuteNonQuerySQL(sql);
-                    }
+                    string branchid = hash.GetValue<string>("branchid");
+                    string etypeid = hash.GetValue<string>("etypeid");
+                    decimal salecount = hash.GetValue<decimal>("salecount");
+                    decimal averagesaleprice = hash.GetValue<decimal>("averagesaleprice");
+                    decimal salemoney = hash.GetValue<decimal>("salemoney");
+                    String sql = @"insert into SalePlanBillDetail (Vchcode,Branchid,EtypeID,SaleCount,AverageSalePrice,SaleMoney) values({0},'{1}','{2}',{3},{4},{5})";
+                    sql = string.Format(sql, vchcode, EscapeSql(branchid), EscapeSql(etypeid), salecount, averagesaleprice, salemoney);
+                    dbHelper.ExecuteNonQuerySQL(sql);
                 }
-                catch (Exception ex)
-                {
-                    throw new Exception(ex.Message);
-                }
-
+            }
+            catch (Exception ex)
+            {
+                throw new Exception(ex.Message);
             }
         }
         /// <summary>
@@ -221,31 +217,27 @@ namespace CarpaServer.SalePlan
         /// </summary>
         /// <param name="list"></param>
         /// <param name="vchcode"></param>
-        public void updateBillDetail(IList list, int vchcode)
+        public void updateBillDetail(DbHelper dbHelper, IList list, int vchcode)
         {
-            using (var dbHelper = AppUtils.CreateDbHelper())
+            try
             {
-                try
+                string del = string.Format("delete from SalePlanBillDetail where vchcode={0}", vchcode);
+                dbHelper.ExecuteNonQuerySQL(del);
+                foreach (IHashObject hash in list)
                 {
-                    string del = string.Format("delete from SalePlanBillDetail where vchcode={0}", vchcode);
-                    dbHelper.ExecuteNonQuerySQL(del);
-                    foreach (IHashObject hash in list)
-                    {
-                        string sql = @"insert into SalePlanBillDetail (Vchcode,BranchID,EtypeID,SaleCount,AverageSalePrice,SaleMoney) values({0},'{1}','{2}',{3},{4},{5})";
-                        string branchid = hash.GetValue<string>("branchid");
-                        string etypeid = hash.GetValue<string>("etypeid");
-                        decimal salecount = hash.GetValue<decimal>("salecount");
-                        decimal averagesaleprice = hash.GetValue<decimal>("averagesaleprice");
-                        decimal salemoney = hash.GetValue<decimal>("salemoney");
-                        sql = string.Format(sql, vchcode, EscapeSql(branchid), EscapeSql(etypeid), salecount, averagesaleprice, salemoney);
-                        dbHelper.ExecuteNonQuerySQL(sql);
-                    }
+                    string sql = @"insert into SalePlanBillDetail (Vchcode,BranchID,EtypeID,SaleCount,AverageSalePrice,SaleMoney) values({0},'{1}','{2}',{3},{4},{5})";
+                    string branchid = hash.GetValue<string>("branchid");
+                    string etypeid = hash.GetValue<string>("etypeid");
+                    decimal salecount = hash.GetValue<decimal>("salecount");
+                    decimal averagesaleprice = hash.GetValue<decimal>("averagesaleprice");
+                    decimal salemoney = hash.GetValue<decimal>("salemoney");
+                    sql = string.Format(sql, vchcode, EscapeSql(branchid), EscapeSql(etypeid), salecount, averagesaleprice, salemoney);
+                    dbHelper.ExecuteNonQuerySQL(sql);
                 }
-                catch (Exception ex)
-                {
-                    throw new Exception(ex.Message);
-                }
-
+            }
+            catch (Exception ex)
+            {
+                throw new Exception(ex.Message);
             }
         }
         /// <summary>
