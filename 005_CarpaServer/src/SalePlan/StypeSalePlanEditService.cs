@@ -333,10 +333,13 @@ namespace CarpaServer.SalePlan
                         deleteHelper.ExecuteNonQuerySQL(sql);
                     }
                     sql = "DELETE DetailStypeSaleplan WHERE StypeSaleplanID=@stypesaleplanid";
-                    using (DbHelper deleteDetailHelper = AppUtils.CreateDbHelper())
+                    for (int k = 0; k < dt2.Count; k++)
                     {
-                        deleteDetailHelper.AddParameter("@stypesaleplanid", dt2[0]["id"].ToString());
-                        deleteDetailHelper.ExecuteNonQuerySQL(sql);
+                        using (DbHelper deleteDetailHelper = AppUtils.CreateDbHelper())
+                        {
+                            deleteDetailHelper.AddParameter("@stypesaleplanid", dt2[k]["id"].ToString());
+                            deleteDetailHelper.ExecuteNonQuerySQL(sql);
+                        }
                     }
 
                 }
