@@ -247,13 +247,12 @@ namespace CarpaServer.SalePlan
                 db.AddParameter("@splanid", data["id"].ToString());
                 sqllStr1 = "SELECT id FROM StypeSaleplan  WHERE SplanID=@splanid";
                 IHashObjectList dblist = db.Select(sqllStr1);
-                if (dblist.Count == 0)
-                    return;
-                db.AddParameter("@delsplanid", data["id"].ToString());
-                sqllStr1 = "DELETE StypeSaleplan WHERE SplanID=@delsplanid";
-                db.ExecuteNonQuerySQL(sqllStr1);
-                sqllStr1 = string.Format("DELETE DetailStypeSaleplan WHERE StypeSaleplanID={0}", dblist[0]["id"].ToString());
-                db.ExecuteNonQuerySQL(sqllStr1);
+                if (dblist.Count > 0)
+                {
+                    db.AddParameter("@delsplanid", data["id"].ToString());
+                    sqllStr1 = "DELETE DetailStypeSaleplan WHERE StypeSaleplanID IN (SELECT id FROM StypeSaleplan WHERE SplanID=@delsplanid); DELETE StypeSaleplan WHERE SplanID=@delsplanid";
+                    db.ExecuteNonQuerySQL(sqllStr1);
+                }
             }
             System.Collections.IList dataList = data["detial"] as System.Collections.IList;
             SaveSalePlan(dataList, data["id"].ToString(), data["timetotalid"].ToString());
