@@ -74,7 +74,7 @@ namespace CarpaServer.SaleSystem
             dbHelper.AddParameter("OperatorId", AppUtils.UserInfo.UserID);
             dbHelper.AddParameter("includeYSYF", queryParams["includeYS"]);
             System.Data.DataTable dt = dbHelper.ExecuteProcedure("FZDISPArAp");
-            string Filter = queryParams["Filter"].ToString();
+            string Filter = Convert.ToString(queryParams["Filter"]);
             switch (Filter)
             {
                 case "0":
