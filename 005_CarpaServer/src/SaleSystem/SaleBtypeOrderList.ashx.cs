@@ -19,6 +19,10 @@ namespace CarpaServer.SaleSystem
             string enddate = (this.PageParams.ContainsKey("enddate") && this.PageParams["enddate"] != null) ? this.PageParams["enddate"].ToString() : AppUtils.GetCruDate();
             string jhstartdate = (this.PageParams.ContainsKey("jhstartdate") && this.PageParams["jhstartdate"] != null) ? this.PageParams["jhstartdate"].ToString() : AppUtils.CheckMonthProcDate();
             string jhenddate = (this.PageParams.ContainsKey("jhenddate") && this.PageParams["jhenddate"] != null) ? this.PageParams["jhenddate"].ToString() : AppUtils.GetCruDate();
+            this.PageParams["startdate"] = startdate;
+            this.PageParams["enddate"] = enddate;
+            this.PageParams["jhstartdate"] = jhstartdate;
+            this.PageParams["jhenddate"] = jhenddate;
             IHashObject info = new HashObject();
             info = this.PageParams;
             this.Context["info"] = info;
