@@ -25,6 +25,8 @@ namespace CarpaServer.SaleSystem
             info["pfullname"] = (this.PageParams.ContainsKey("pfullname") && this.PageParams["pfullname"] != null) ? this.PageParams["pfullname"].ToString() : "";
             info["startdate"] = sDate;
             info["enddate"] = eDate;
+            this.PageParams["startdate"] = sDate;
+            this.PageParams["enddate"] = eDate;
             Context["info"] = info;
 
             String mode = PageParams.GetValue<String>("mode", "");

@@ -27,6 +27,8 @@ namespace CarpaServer.SaleSystem
             IHashObject info = new HashObject();
             info["startdate"] = startdate;
             info["enddate"] = enddate;
+            PageParams["startdate"] = startdate;
+            PageParams["enddate"] = enddate;
             info["ctypeid"] = PageParams.ContainsKey("ctypeid") && PageParams["ctypeid"] != null ? PageParams["ctypeid"].ToString() : "";
             info["cfullname"] = PageParams.ContainsKey("cfullname") && PageParams["cfullname"] != null ? PageParams["cfullname"].ToString() : "";
             Context["info"] = info;
