@@ -23,6 +23,9 @@ namespace CarpaServer.SelectScheme
         {
             using (var db = AppUtils.CreateDbHelper())
             {
+                if (Convert.ToInt32(db.ExecuteScalerSQL("SELECT COUNT(*) FROM Scheme WHERE SchemeId=@schemeid AND ETypeid=@etypeid",
+                    new[] { "@schemeid", "@etypeid" }, new object[] { Convert.ToDecimal(data["schemeid"]), UserInfo.UserID })) == 0)
+                    throw new UnauthorizedAccessException();
                 db.AddParameter("@schemeid", data["schemeid"].ToString());
                 return db.ExecuteReturnValueProcedure("Qp_DeleteScheme");
             }

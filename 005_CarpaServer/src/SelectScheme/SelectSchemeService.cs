@@ -33,6 +33,9 @@ namespace CarpaServer.SelectScheme
         {
             using (DbHelper dbhelper = AppUtils.CreateDbHelper())
             {               
+                if (System.Convert.ToInt32(dbhelper.ExecuteScalerSQL("SELECT COUNT(*) FROM Scheme WHERE SchemeId=@schemeid AND ETypeid=@etypeid",
+                    new[] { "@schemeid", "@etypeid" }, new object[] { System.Convert.ToDecimal(data["schemeid"]), UserInfo.UserID })) == 0)
+                    throw new System.UnauthorizedAccessException();
                 dbhelper.AddParameter("@schemeid", data["schemeid"].ToString());
                 dbhelper.ExecuteReturnValueProcedure("Qp_DeleteScheme");
             }             
