@@ -37,6 +37,8 @@ namespace CarpaServer.Serial
         [WebMethod]
         public int DelSerial(string serial)
         {
+            if (!Limit.LIMIT_SERIAL_DELETE)
+                throw new Exception("没有删除序列号的权限！");
             // Returns 1 when at least one mapping row was deleted and 0 when none matched,
             // whatever the actual row count.
             int flag = 0;
