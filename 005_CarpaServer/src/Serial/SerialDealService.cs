@@ -28,6 +28,8 @@ namespace CarpaServer.Serial {
 
         [WebMethod]
         public int DelSerial(string serial) {
+            if (!Limit.LIMIT_SERIAL_DELETE)
+                throw new Exception("没有删除序列号的权限！");
             var result = 0;
             using (DbHelper dbHelper = AppUtils.CreateDbHelper()) {
                 dbHelper.AddParameter("@serial",serial);
