@@ -12,8 +12,10 @@ namespace CarpaServer.Service
     [NeedLogin]
     public class AccountingPeriodService : PageService
     {
-        private static IHashObject obj = new HashObject();
-        private static bool isFirstPeriod = false;
+        [ThreadStatic]
+        private static IHashObject obj;
+        [ThreadStatic]
+        private static bool isFirstPeriod;
 
         #region 初始化相关
         public override void Initialize()
@@ -25,6 +27,8 @@ namespace CarpaServer.Service
 
         private void BindData()
         {
+            obj = new HashObject();
+            isFirstPeriod = false;
             Context["currency"] = AccountingPeriodPageHelper.GetAllCurrencyList();
 
             Context["defaultIndex"] = obj.GetValue<int>("index");
@@ -234,8 +238,7 @@ namespace CarpaServer.Service
                         if (row["subname"].ToString().Equals("fmonth"))
                         {
                             ret["month"] = row["subvalue"].ToString();
-                            if (int.Parse(row["subvalue"].ToString()) == 1)
-                                isFirstPeriod = true;
+                            isFirstPeriod = int.Parse(row["subvalue"].ToString()) == 1;
                         }
                     }
 
