@@ -40,6 +40,7 @@ namespace CarpaServer.Service
             using (var dbHelper = AppUtils.CreateDbHelper())
             {
                 CodeConfigHelper helper = new CodeConfigHelper(dbHelper);
+                if (!helper.CanModify) throw new Exception("当前不允许修改编码规则");
                 helper.SaveConfigData(data);
                 //失效 UserConfig, SysData, SysData1, Limit 变量缓存
                 UserConfig.InvalidateCache();
