@@ -3,6 +3,7 @@ using Galbenia.Web.Script;
 using Galbenia.Web.Ajax;	
 using System.Collections;
 using System.Collections.Generic;
+using System.Data.SqlClient;
 using CarpaServer.Common;
 
 namespace CarpaServer.Service 
@@ -233,7 +234,13 @@ namespace CarpaServer.Service
 				return AppUtils.CreateDbHelper();
 			else
 			{
-				string strConn=string.Format("Password={0};Persist Security Info=True;User ID={1};Data Source={2};Initial Catalog=master",Session["kzt_DBPWD"].ToString(),Session["kzt_DBUserID"].ToString(),Session["kzt_DBAddress"].ToString());
+				SqlConnectionStringBuilder connBuilder=new SqlConnectionStringBuilder();
+				connBuilder.Password=Session["kzt_DBPWD"].ToString();
+				connBuilder.PersistSecurityInfo=true;
+				connBuilder.UserID=Session["kzt_DBUserID"].ToString();
+				connBuilder.DataSource=Session["kzt_DBAddress"].ToString();
+				connBuilder.InitialCatalog="master";
+				string strConn=connBuilder.ConnectionString;
 				return new DbHelper(strConn);
 			}
 		}
@@ -342,6 +349,7 @@ namespace CarpaServer.Service
 				catch
 				{
 					dbHelper.RollbackTransaction();
+					throw;
 				}
 			}
 		}
