@@ -37,6 +37,10 @@ namespace CarpaServer.Service
                 /*************************功能权限复制*************************/
                 for (int i = 0; i < strList.Length; i++)
                 {
+                    // Copying a clerk onto itself changes nothing, so the source's own ID is skipped.
+                    if (strList[i] == srcID)
+                        continue;
+
                     //功能权限LIM复制
                     objDbHelper.AddParameter("@srcID", srcID);
                     objDbHelper.AddParameter("@descID", strList[i]);

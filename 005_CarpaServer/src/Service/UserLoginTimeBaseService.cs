@@ -79,6 +79,7 @@ namespace CarpaServer.Service
             {
                 for (int i = 0; i < destEtyptIDArray.Length; i++)
                 {
+                    if (destEtyptIDArray[i] == srcEtypeID) continue;
                     dbHelper.AddParameter("@src", srcEtypeID);
                     dbHelper.AddParameter("@dest", destEtyptIDArray[i]);
                     dbHelper.ExecuteNonQuerySQL("DELETE FROM loginuserTimeset WHERE EtypeId = @dest; INSERT INTO loginuserTimeset SELECT @dest AS EtypeId,StartTime,EndTime, Mon,Tue,Wed,Thu,Fri,Sat,Sun,StartDate,EndDate,Etype FROM loginuserTimeset WHERE EtypeId = @src");
