@@ -219,6 +219,7 @@ namespace CarpaServer.Service
             catch
             {
                 dbHelper.RollbackTransaction();
+                result = -1;
             }
             return result;
         }
