@@ -131,10 +131,11 @@ namespace CarpaServer.Service
                 }
                 catch (Exception)
                 {
-                    // An error rolls the transaction back and is not rethrown, so the page gets no
+                    // An error rolls the transaction back and is rethrown, so the page gets the
                     // error and the earlier balances remain.
                     if (dbHelper.HasBegunTransaction)
                         dbHelper.RollbackTransaction();
+                    throw;
                 }
                 if (dbHelper.HasBegunTransaction)
                     dbHelper.CommitTransaction();
