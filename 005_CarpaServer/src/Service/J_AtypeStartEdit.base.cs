@@ -89,6 +89,7 @@ namespace CarpaServer.Service {
                 catch (Exception) {
                     // Any error from the procedure rolls the transaction back.
                     if (dbHelper.HasBegunTransaction) dbHelper.RollbackTransaction();
+                    throw;
                 }
             }  
         }
