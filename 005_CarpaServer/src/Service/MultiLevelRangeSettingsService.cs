@@ -75,6 +75,7 @@ namespace CarpaServer.Service
         [WebMethod]
         public int SaveMultiLevelSettings(HashObject data)
         {
+            if (!UserLimit.QXGL_SZQX) throw new Exception("没有设置数据权限的权限");
             using (DbHelper dbHelper = AppUtils.CreateDbHelper())
             {
                 MultiLevelRangeSettingsHelper mrsh = new MultiLevelRangeSettingsHelper(dbHelper);
@@ -90,6 +91,7 @@ namespace CarpaServer.Service
         [WebMethod]
         public int RemoveMultiLevelSettings(HashObject data)
         {
+            if (!UserLimit.QXGL_SZQX) throw new Exception("没有设置数据权限的权限");
             using (DbHelper dbHelper = AppUtils.CreateDbHelper())
             {
                 MultiLevelRangeSettingsHelper mrsh = new MultiLevelRangeSettingsHelper(dbHelper);

@@ -102,6 +102,7 @@ namespace CarpaServer.Service
         [WebMethod]
         public bool Copy(string copyid,string vvid)
         {
+            AppUtils.CheckError(!UserLimit.QXGL_SZQX, "您没有设置权限的权限！");
             return PowerPageHelper.Copy(copyid, vvid);
         }
 
@@ -126,6 +127,7 @@ namespace CarpaServer.Service
         [WebMethod]
         public bool UpdatePower(string etypeid,string moduleid,string actionid)
         {
+            AppUtils.CheckError(!UserLimit.QXGL_SZQX, "您没有设置权限的权限！");
             using (DbHelper dbHelper = AppUtils.CreateDbHelper())
             {
                 return PowerPageHelper.UpdatePower(dbHelper,etypeid, moduleid, actionid);
@@ -142,6 +144,7 @@ namespace CarpaServer.Service
         [WebMethod]
         public bool UpdatePowerS(string etypeid, string moduleid, int flag)
         {
+            AppUtils.CheckError(!UserLimit.QXGL_SZQX, "您没有设置权限的权限！");
             bool ret = true;
             using (DbHelper dbHelper = AppUtils.CreateDbHelper())
             {
