@@ -100,10 +100,15 @@ namespace CarpaServer.Service
         /// </summary>
         public OperatorBillAuthority(string etypeID, string billType, OperatorBillType type)
         {
+            VisableList = new List<string>();
+            ReadonlyList = new List<string>();
             using (DbHelper dbHelper = AppUtils.CreateDbHelper())
             {
-                if (type == OperatorBillType.ColumnShow) OperatorBillVisable(etypeID, billType, dbHelper);
-                else OperatorBillReadonly(etypeID, billType, dbHelper);
+                IHashObjectList list;
+                if (type == OperatorBillType.ColumnShow) list = OperatorBillVisable(etypeID, billType, dbHelper);
+                else list = OperatorBillReadonly(etypeID, billType, dbHelper);
+                IList<string> target = type == OperatorBillType.ColumnShow ? VisableList : ReadonlyList;
+                for (int i = 0; i < list.Count; i++) target.Add(list[i]["coldatafield"].ToString());
             }
 
         }
