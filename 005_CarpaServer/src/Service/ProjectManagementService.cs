@@ -37,6 +37,7 @@ namespace CarpaServer.Service
         [WebMethod()]
         public void DeleteInfo(string projID)
         {
+            AppUtils.CheckError(!UserLimit.FAGL_SC, "您没有方案管理的删除权限！");
             using (DbHelper db = AppUtils.CreateDbHelper())
             {
                 string sql = @"delete from dbo.ProjInfo where projid = @projid";
@@ -54,6 +55,8 @@ namespace CarpaServer.Service
         [WebMethod()]
         public bool SetMasterProject(string projID)
         {
+            if (!UserLimit.FAGL_SZMRFA)
+                return false;
             using (DbHelper db = AppUtils.CreateDbHelper())
             {
                 db.BeginTransaction();
