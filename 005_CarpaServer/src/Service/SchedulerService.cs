@@ -175,9 +175,9 @@ namespace CarpaServer.Service
             string toEtypeId = obj.GetValue<string>("toEtypeId");
             string sqlCount = "SELECT title FROM Scheduler WHERE scheduletime='{0}' and SchedulerId!='{1}' and ParId!='{2}'";
             string[] str = toEtypeId.Split(new char[] { ';' }, StringSplitOptions.RemoveEmptyEntries);
-            string sqlRee = @"DELETE FROM Scheduler WHERE SchedulerId='{0}' OR ParId='{1}'";
+            string sqlRee = @"DELETE FROM Scheduler WHERE (SchedulerId='{0}' OR ParId='{1}') AND EtypeId='{2}'";
             string sqlUpdate = @"INSERT INTO Scheduler (EtypeId,scheduletime,title,content,ToEtypeId) values('{0}','{1}','{2}','{3}','{4}'); select @@identity";
-            sqlRee = string.Format(sqlRee, SqlText(SchedulerId), SqlText(SchedulerId));
+            sqlRee = string.Format(sqlRee, SqlText(SchedulerId), SqlText(SchedulerId), SqlText(AssistantEtypeId));
             sqlCount = string.Format(sqlCount, scheduletime, SqlText(SchedulerId), SqlText(SchedulerId));
             sqlUpdate = string.Format(sqlUpdate, AssistantEtypeId, scheduletime, SqlText(title), SqlText(content),AssistantEtypeId);
             String currentYear = obj.GetValue<DateTime>("scheduletime").Year.ToString();
