@@ -166,7 +166,8 @@ namespace CarpaServer.Service
          public HashObject DelSerial(HashObject[] listObj, HashObject obj)
          {
             int delCount = 0;
-            bool delFlag = true;
+            bool iniClosed = IniClosed(obj);
+            bool delFlag = !iniClosed;
             string ptypeid = obj["ptypeid"].ToString();
             string btypeid = obj["btypeid"].ToString(); 
             string ktypeid = obj["ktypeid"].ToString(); 
@@ -175,7 +176,7 @@ namespace CarpaServer.Service
             int iniSerialQty = 0;
             using(DbHelper dbHelper = AppUtils.CreateDbHelper())
             {
-                for (int i = 0; i < listObj.GetLength(0); i++)
+                for (int i = 0; !iniClosed && i < listObj.GetLength(0); i++)
                 {
                     dbHelper.AddParameter("@serial", listObj[i]["serial"].ToString());
                     dbHelper.AddParameter("@btypeid", btypeid);
@@ -220,14 +221,29 @@ namespace CarpaServer.Service
          [WebMethod]
          public HashObject AddSerial(HashObject obj)
          {
-             HashObject ret =LendSerialStartPageHelper.AddSerial(obj);
+             HashObject ret = IniClosed(obj) ? IniClosedResult() : LendSerialStartPageHelper.AddSerial(obj);
              return ret;
          }
 
          [WebMethod]
          public HashObject AddMuiSerial(HashObject obj)
          {
-             HashObject ret = LendSerialStartPageHelper.AddMuiSerial(obj);
+             HashObject ret = IniClosed(obj) ? IniClosedResult() : LendSerialStartPageHelper.AddMuiSerial(obj);
+             return ret;
+         }
+
+         //期初已开账（同 Initialize 的 enabled）时不能增删序列号
+         private bool IniClosed(HashObject obj)
+         {
+             string stypeid = obj.GetValue<string>("stypeid");
+             return ServiceUtils.GetIniSflag(string.IsNullOrEmpty(stypeid) ? getStypeFormKtype(obj["ktypeid"].ToString()) : stypeid);
+         }
+
+         private static HashObject IniClosedResult()
+         {
+             HashObject ret = new HashObject();
+             ret["re"] = 1;
+             ret["msg"] = "已经开账，不允许修改";
              return ret;
          }
 

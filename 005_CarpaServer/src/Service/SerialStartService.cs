@@ -122,6 +122,7 @@ namespace CarpaServer.Service
             Context["btypeName"] = btypeName;
             Context["dxType"] = dxType;
             Context["serialCount"] = serialCount;
+            PageParams["stypeid"] = stypeid;
             Context["list"] = new SerialStartListPagerSource(PageParams);
         }
 
@@ -168,10 +169,15 @@ namespace CarpaServer.Service
             HashObject cObj;
             int tnsValue = 0;
             bool delFlag = true;
+            bool iniClosed = ServiceUtils.GetIniSflag((obj["stypeid"]).ToString());
+            if (iniClosed)
+            {
+                delFlag = false;
+            }
 
             using (DbHelper dbHeleper = AppUtils.CreateDbHelper())
             {
-                for (int i = 0; i < listObj.GetLength(0); i++)
+                for (int i = 0; !iniClosed && i < listObj.GetLength(0); i++)
                 {
                     tnsValue = dbHeleper.ExecuteNonQuerySQL("Delete From Gp_InitPTypeSerial Where Serial='" + SerialStartPageDataSourceHelper.EscapeSql((listObj[i]["serial"]).ToString()) + "'");
                     if (!(tnsValue > 0))
@@ -472,7 +478,7 @@ namespace CarpaServer.Service
 
         /// <summary>
         /// Return codes in "re": 0 success, -2 length mismatch, -3 duplicate in any opening stock,
-        /// -4 the add procedure reported failure. serialQty is the refreshed count for the same
+        /// -4 the add failed or the opening period is closed. serialQty is the refreshed count for the same
         /// warehouse that Initialize uses.
         /// </summary>
         public static HashObject AddSerial(HashObject obj)
@@ -493,6 +499,12 @@ namespace CarpaServer.Service
             returnObj["re"] = 0;//默认情况下
             returnObj["msg"] = "添加序列号【 " + serial + " 】成功";
             returnObj["serialQty"] = 0;
+            if (ServiceUtils.GetIniSflag(stypeid))
+            {
+                returnObj["re"] = -4;
+                returnObj["msg"] = "已经开账，不允许修改";
+                return returnObj;
+            }
 
             string ptypename = string.Empty;
             bool ifserial = false;
@@ -592,6 +604,12 @@ namespace CarpaServer.Service
             returnObj["re"] = 0;//默认情况下
             returnObj["msg"] = "批量添加序列号成功";
             returnObj["serialQty"] = 0;
+            if (ServiceUtils.GetIniSflag(stypeid))
+            {
+                returnObj["re"] = -4;
+                returnObj["msg"] = "已经开账，不允许修改";
+                return returnObj;
+            }
 
             string ptypename = string.Empty;
             bool ifserial = false;
@@ -681,6 +699,8 @@ namespace CarpaServer.Service
                 catch (Exception)
                 {
                     dbHelper.RollbackTransaction();
+                    returnObj["re"] = -4;
+                    returnObj["msg"] = "批量增加序列号失败！";
                 }
 
             }
