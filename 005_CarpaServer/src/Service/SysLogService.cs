@@ -28,6 +28,8 @@ namespace CarpaServer.Service
         [WebMethod]
         public bool ClearLog()
         {
+            if (!UserLimit.CZRZGL_QL)
+                return false;
             return SysLogPageHelper.ClearLog();
         }
 
@@ -35,7 +37,8 @@ namespace CarpaServer.Service
         [WebMethod]
         public bool DelLog(IHashObject data)
         {
-         
+            if (!UserLimit.CZRZGL_SC)
+                return false;
             return   SysLogPageHelper.DelLog(data) ;
         }
 
