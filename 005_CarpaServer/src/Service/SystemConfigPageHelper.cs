@@ -434,7 +434,7 @@ namespace CarpaServer.Service
                     data.GetValue<bool>("chkcanprintscreen") ? "1" : "0", // syscon[9];
                     data.GetValue<bool>("chkqty") ? "1" : "0", //syscon[17]
                     data.GetValue<bool>("chkdiscount") ? "1" : "0", //syscon[18];
-                    data["posconfigid"], data["PtypeUniqueSet"], data["JMSLimit"], data["NBPHLimit"], data["usepost"],
+                    data["posconfigid"], data["PtypeUniqueSet"], data["JMSLimit"], data["NBPHLimit"], data["usepos"],
                                 data.GetValue<bool>("useUnique") ? 1 : 0, data["manageType"], data.GetValue<bool>("tailBackPrice") ? 1 : 0,
                     data["goodsInputStyle"], data["PHSQLimit"], data["BoolDZT"], data["OaMessageTime"], data["UserNumber"], data["CPName"],
                     data.GetValue<bool>("boolmpo", false) ? "1" : "0",data.GetValue<bool>("chkVipIC",false)? "1" : "0",
