@@ -73,9 +73,9 @@ namespace CarpaServer.Service
             obj2.CopyTo(obj);
             SystemConfigPageHelper.GetBack().CopyTo(obj);
 
-            // Convert.ToInt16 works on the raw string, so a non-numeric or out-of-range config
-            // value throws here even though the TryParse above tolerated it.
-            obj["OaMessageTime"] = Convert.ToInt16(oaMessageTime);
+            // The value parsed by the TryParse above is used, so a non-numeric config value shows
+            // as 0 instead of failing the page.
+            obj["OaMessageTime"] = oaMessageTime0;
             obj["UserNumber"] = userNumberx;
 
             obj["CPName"] = AppUtils.CheckUserConfig("sysdata", "CPName", "");
