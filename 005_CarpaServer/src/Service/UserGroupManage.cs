@@ -71,6 +71,7 @@ namespace CarpaServer.Service
 
         protected override DataTable DoQuery(DbHelper dbHelper)
         {
+            queryParams["flag"] = "1";
             return AppUtilsFunction.ExecuteProcedure("Web_QueryUserGroupManage", queryParams);
         }
     }
@@ -91,6 +92,7 @@ namespace CarpaServer.Service
 
         protected override DataTable DoQuery(DbHelper dbHelper)
         {
+            queryParams["flag"] = "2";
             return AppUtilsFunction.ExecuteProcedure("Web_QueryUserGroupManage", queryParams);
         }
     }
