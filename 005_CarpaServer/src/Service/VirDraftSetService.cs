@@ -22,8 +22,7 @@ namespace CarpaServer.Service
         [Galbenia.Web.Ajax.WebMethod]
         public bool Save(string addStr, string delStr)
         {
-            VirDraftSetPageHelper.Save(addStr, delStr);
-            return true;
+            return VirDraftSetPageHelper.Save(addStr, delStr);
         }
     }
 }
