@@ -17,13 +17,14 @@ namespace CarpaServer.Service
     public class AdminStartUsingTopService : PageService
     {
         /// <summary>
-        /// Static, so it is shared by every request. GetAllCurrencyList writes the sysrow=1
-        /// currency and its row index here, and BindData reads it afterwards.
+        /// One per thread, so a request does not see another's. GetAllCurrencyList replaces it,
+        /// writes the sysrow=1 currency and its row index here, and BindData reads it afterwards.
         /// </summary>
+        [ThreadStatic]
         private static IHashObject obj = new HashObject();
         /// <summary>
-        /// Static and shared by every session. Only GetPeriodTime sets it, and only to true, when
-        /// fmonth is 1.
+        /// Static and shared by every session. Only GetPeriodTime sets it: true when fmonth is 1,
+        /// otherwise false.
         /// </summary>
         private static bool isFirstPeriod = false;
         public override void Initialize()
@@ -168,8 +169,8 @@ namespace CarpaServer.Service
             /// <summary>
             /// Copies Ac_Currency in its original order and appends a composite row with cid -1
             /// last. The copy keeps order so the recorded index matches the row's position in the
-            /// returned table. With several sysrow=1 rows the last one wins. With none, obj keeps
-            /// whatever an earlier call left.
+            /// returned table. With several sysrow=1 rows the last one wins. With none, obj is left
+            /// empty.
             /// </summary>
             public static DataTable GetAllCurrencyList()
             {
@@ -178,6 +179,7 @@ namespace CarpaServer.Service
                     DataTable dt = dbHelper.ExecuteSQL("select * from Ac_Currency");
                     // Clone copies only the schema, so rows are added one by one.
                     DataTable newdt = dt.Clone();
+                    obj = new HashObject();
                     for (int i = 0; i < dt.Rows.Count; i++)
                     {
                         DataRow dr = dt.Rows[i];
@@ -240,8 +242,7 @@ namespace CarpaServer.Service
                             o["month"] = dr["subvalue"].ToString();
                             // Month 1 marks the first period and sets the shared flag read by
                             // GetFirstPeriod.
-                            if (int.Parse(dr["subvalue"].ToString()) == 1)
-                                isFirstPeriod = true;
+                            isFirstPeriod = (int.Parse(dr["subvalue"].ToString()) == 1);
                         }
                     }
                     return o;
