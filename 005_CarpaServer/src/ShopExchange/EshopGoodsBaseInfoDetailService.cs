@@ -32,7 +32,7 @@ namespace CarpaServer.ShopExchange
                 {
                     Outerid = item.GetValue<string>("outerid", string.Empty);
                     if (Outerid != string.Empty)
-                        HasSettedGoods.Add(Outerid, item);
+                        HasSettedGoods[Outerid] = item;
                 }
             }
             Context["HasSettedGoods"] = HasSettedGoods;
@@ -66,7 +66,7 @@ namespace CarpaServer.ShopExchange
                     o["props"] = item["props"] == null ? string.Empty : item["props"];
                     o["skuid"] = item["skuid"] == null ? "0" : item["skuid"];
                     ParamList.Add(o);
-                    _agvName.Add(Usercode, item);
+                    _agvName[Usercode] = item;
                 }
             }
             string jsonStr = JavaScriptSerializer.CreateInstance().Serialize(ParamList);
@@ -146,7 +146,7 @@ namespace CarpaServer.ShopExchange
                 {
                     Outerid = item.GetValue<string>("outerid", string.Empty);
                     if (Outerid != string.Empty)
-                        AlreadySetGoods.Add(Outerid, item);
+                        AlreadySetGoods[Outerid + "|" + item.GetValue<string>("eshopid") + "|" + item.GetValue<string>("numiid") + "|" + item.GetValue<string>("skuid")] = item;
                 }
                 DataTable table = new DataTable();
                 table.Columns.Add("eshopid", typeof(string));
@@ -191,14 +191,15 @@ namespace CarpaServer.ShopExchange
                                 row["skuid"] = _Skuid;
                                 Outerid = Skusobj.GetValue<string>("outerid", string.Empty);
                                 row["outerid"] = Outerid;
-                                if (AlreadySetGoods.ContainsKey(Outerid))
+                                string key = Outerid + "|" + Pobj.GetValue<string>("eshopid") + "|" + Pobj.GetValue<string>("num_iid") + "|" + _Skuid;
+                                if (AlreadySetGoods.ContainsKey(key))
                                 {
-                                    if (Pobj.GetValue<string>("eshopid") == AlreadySetGoods.GetValue<HashObject>(Outerid).GetValue<string>("eshopid")
-                                        && Pobj.GetValue<string>("num_iid") == AlreadySetGoods.GetValue<HashObject>(Outerid).GetValue<string>("numiid")
-                                        && _Skuid == AlreadySetGoods.GetValue<HashObject>(Outerid).GetValue<string>("skuid"))
+                                    if (Pobj.GetValue<string>("eshopid") == AlreadySetGoods.GetValue<HashObject>(key).GetValue<string>("eshopid")
+                                        && Pobj.GetValue<string>("num_iid") == AlreadySetGoods.GetValue<HashObject>(key).GetValue<string>("numiid")
+                                        && _Skuid == AlreadySetGoods.GetValue<HashObject>(key).GetValue<string>("skuid"))
                                     {
                                         row["outerid"] = Outerid;
-                                        row["fullname"] = AlreadySetGoods.GetValue<HashObject>(Outerid).GetValue<string>("fullname");
+                                        row["fullname"] = AlreadySetGoods.GetValue<HashObject>(key).GetValue<string>("fullname");
                                     }
                                 }
                                 table.Rows.Add(row);
@@ -216,15 +217,16 @@ namespace CarpaServer.ShopExchange
                             row["propsname"] = string.Empty;
                             Outerid = Pobj.GetValue<string>("outerid", string.Empty); ;
                             row["outerid"] = Outerid;
-                            if (AlreadySetGoods.ContainsKey(Outerid))
+                            string key = Outerid + "|" + Pobj.GetValue<string>("eshopid") + "|" + Pobj.GetValue<string>("num_iid") + "|0";
+                            if (AlreadySetGoods.ContainsKey(key))
                             {
-                                if (Pobj.GetValue<string>("eshopid") == AlreadySetGoods.GetValue<HashObject>(Outerid).GetValue<string>("eshopid") 
-                                    && Pobj.GetValue<string>("num_iid", "0") == AlreadySetGoods.GetValue<HashObject>(Outerid).GetValue<string>("numiid", "0")
-                                    && AlreadySetGoods.GetValue<HashObject>(Outerid).GetValue<string>("skuid") == ("0")
+                                if (Pobj.GetValue<string>("eshopid") == AlreadySetGoods.GetValue<HashObject>(key).GetValue<string>("eshopid") 
+                                    && Pobj.GetValue<string>("num_iid", "0") == AlreadySetGoods.GetValue<HashObject>(key).GetValue<string>("numiid", "0")
+                                    && AlreadySetGoods.GetValue<HashObject>(key).GetValue<string>("skuid") == ("0")
                                     )
                                 {
                                     row["outerid"] = Outerid;
-                                    row["fullname"] = AlreadySetGoods.GetValue<HashObject>(Outerid).GetValue<string>("fullname");
+                                    row["fullname"] = AlreadySetGoods.GetValue<HashObject>(key).GetValue<string>("fullname");
                                 }
                             }
                             table.Rows.Add(row);
