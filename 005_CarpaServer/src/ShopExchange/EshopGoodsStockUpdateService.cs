@@ -82,7 +82,7 @@ namespace CarpaServer.ShopExchange
                 {
                     string outerid = hor.GetValue<string>("outerid", string.Empty);
                     if (outerid != string.Empty)
-                        ho.Add(outerid, hor);
+                        ho[outerid + "|" + hor.GetValue<string>("eshopid") + "|" + hor.GetValue<string>("numiid") + "|" + hor.GetValue<string>("skuid")] = hor;
                 }
                 DataTable dt = new DataTable();
                 dt.Columns.Add("eshopid", typeof(string));
@@ -107,7 +107,7 @@ namespace CarpaServer.ShopExchange
                         foreach (var sku in keyho.GetValue<ArrayList>("skus"))
                         {
                             HashObject skuho = (HashObject)sku;
-                            string outerid = skuho.GetValue<string>("outerid", string.Empty);
+                            string outerid = skuho.GetValue<string>("outerid", string.Empty) + "|" + keyho.GetValue<string>("eshopid") + "|" + keyho.GetValue<string>("num_iid") + "|" + skuho.GetValue<string>("skuid");
                             if (ho.ContainsKey(outerid))
                             {
                                 string eshopid = keyho.GetValue<string>("eshopid");
@@ -130,7 +130,7 @@ namespace CarpaServer.ShopExchange
                             }
 
                         }
-                        string eouterId = keyho.GetValue<string>("outerid", string.Empty);
+                        string eouterId = keyho.GetValue<string>("outerid", string.Empty) + "|" + keyho.GetValue<string>("eshopid") + "|" + keyho.GetValue<string>("num_iid") + "|0";
                         //没有sku的outerid出来
                         if (keyho.GetValue<ArrayList>("skus").Count == 0 && ho.ContainsKey(eouterId))
                         {
