@@ -291,7 +291,7 @@ namespace CarpaServer.ShopExchange
                 dt.Columns.Add("kouterid", typeof(String));
                 dt.Columns.Add("etypeid", typeof(String));
                 dt.Columns.Add("title", typeof(String));
-                dt.Columns.Add("numiid", typeof(Single));
+                dt.Columns.Add("numiid", typeof(String));
                 dt.Columns.Add("expressfee", typeof(Single));
                 dt.Columns.Add("freightfee", typeof(String));
                 dt.Columns.Add("mallfee", typeof(String));
@@ -410,7 +410,7 @@ namespace CarpaServer.ShopExchange
                         HashObject oneobj = list[0] as HashObject;
 
                         ArrayList skuobjarr = oneobj.GetValue<ArrayList>("skus");
-                        foreach (HashObject skuobj in skuobjarr)
+                        foreach (HashObject skuobj in skuobjarr ?? new ArrayList())
                         {
                             if (skuobj.GetValue<string>("outerid") == outerid)
                             {
