@@ -60,6 +60,8 @@ namespace CarpaServer.ShortcutMenu
         [WebMethod]
         public bool SaveShortcutMenuList(string Etypeid, IList MenuData)
         {
+            if (!string.Equals(Etypeid, AppUtils.UserInfo.UserID, StringComparison.Ordinal))
+                return false;
             using (DbHelper helper = AppUtils.CreateDbHelper())
             {
                 try
