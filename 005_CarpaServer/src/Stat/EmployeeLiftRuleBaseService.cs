@@ -42,6 +42,12 @@ namespace CarpaServer.Stat
             HashObject result = new HashObject();
             result["re"] = 0;
             result["msg"] = "单据删除成功";
+            if (!Limit.LIMIT_EMPLOYEE_LIFT_RULE_DEL)
+            {
+                result["re"] = -1;
+                result["msg"] = "没有删除单据的权限 ！";
+                return result;
+            }
             int iRe = 0;
             using (DbHelper dbHelper = AppUtils.CreateDbHelper())
             {
