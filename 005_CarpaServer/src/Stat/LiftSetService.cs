@@ -117,6 +117,7 @@ namespace CarpaServer.Stat
             {
                 hashObj["re"] = -1;
                 hashObj["msg"] = msg;
+                return hashObj;
             }
 
             string sub = ((object)obj["sub"]).ToString();
