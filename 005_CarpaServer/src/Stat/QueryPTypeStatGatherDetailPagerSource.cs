@@ -18,8 +18,8 @@ namespace CarpaServer.Stat
             this.queryParams["chvETypeId"] = this.queryParams["etypeid"];
             this.queryParams["chvKTypeId"] = this.queryParams["ktypeid"];
             this.queryParams["chvOperatorID"] = UserInfo.UserID;
-            this.queryParams["chvComment"] = queryParams.GetValue<string>("zy", "");
-            this.queryParams["chvZY"] = queryParams.GetValue<string>("comment", "");
+            this.queryParams["chvComment"] = queryParams.GetValue<string>("comment", "");
+            this.queryParams["chvZY"] = queryParams.GetValue<string>("zy", "");
             this.queryParams["chvBilltype"] = this.queryParams["billType"];
             this.queryParams["chvDTypeId"] = this.queryParams["dtypeid"];
             this.queryParams["chvParentID"] = this.queryParams["parid"];

@@ -73,8 +73,8 @@ public class QueryPTypeStatGatherDetailPagerSource : XWSpPagerDataSource, IPager
         queryParams["chvKTypeId"] = queryParams["ktypeid"];
         queryParams["chvATypeId"] = queryParams["atypeid"];
         queryParams["chvOperatorID"] = CarpaServer.UserInfo.UserID;
-        queryParams["chvComment"] = queryParams.GetValue<string>("zy", "");
-        queryParams["chvZY"] = queryParams.GetValue<string>("comment", "");
+        queryParams["chvComment"] = queryParams.GetValue<string>("comment", "");
+        queryParams["chvZY"] = queryParams.GetValue<string>("zy", "");
         queryParams["chvPF"] = queryParams["chkPf"];
         queryParams["chvDX"] = queryParams["chkDx"];
         queryParams["chvBilltype"] = queryParams["billType"];
