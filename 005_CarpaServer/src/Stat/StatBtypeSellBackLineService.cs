@@ -28,7 +28,7 @@ namespace CarpaServer.Stat
             QueryParams["intPageSize"] = UserInfo.UserDeRowCount;
             // "1" groups the statistics by customer.
             QueryParams["chrFlag"] = "1";//1表示按客户
-            QueryParams["atypeid"] = QueryParams["atypeid"].ToString();//单位分组
+            QueryParams["atypeid"] = Convert.ToString(QueryParams["atypeid"]);//单位分组
             QueryParams["unitType"] = "3";
             PagerDataProcessor = new StatBtypeSellBackBaseXWDbPagerDataProcessor();
         }
