@@ -33,7 +33,7 @@ namespace CarpaServer.Stat
                     typeNameD = "rsdtype";
                     break;
                 case "S": //商店零售统计   列表点击来此，编码给对应商店栏位
-                    typeNameSe = "rmsetype"; ;
+                    typeNameS = "rsstype";
                     break;
                 default:
                     break;
