@@ -85,11 +85,12 @@ public class QueryStatMonthPagerSource : XWDbPagerDataSource, IPagerDataColumnEx
             }else{
                  op = new CarpaServer.Service.OperatorBillAuthority(UserInfo.UserID, "buyOrder");
             }
-            // Delete only marks rows. Row 1 is deleted before row 0, so neither index refers to an
-            // already-deleted row. After FormatData, the table is assumed to have at least two
-            // rows.
-            if (!op.CanShow("sum_total")) dt.Rows[1].Delete();
-            if (!op.CanShow("sum_qty")) dt.Rows[0].Delete();
+            // Delete only marks rows, so for sales the caption row deleted by FormatData still
+            // occupies index 0 and the data rows start after it. After FormatData, the table is
+            // assumed to have at least two data rows.
+            int first = queryParams["flag"].ToString() == "sale" ? 1 : 0;
+            if (!op.CanShow("sum_total")) dt.Rows[first + 1].Delete();
+            if (!op.CanShow("sum_qty")) dt.Rows[first].Delete();
             return dt;
         }
     }
