@@ -136,7 +136,7 @@ namespace CarpaServer.Stock
                 }
             }
 
-            if (containStop)
+            if (!containStop)
             {
                 DataView vw = table.DefaultView;
                 vw.RowFilter = "Stop <> 1";
