@@ -196,7 +196,7 @@ namespace CarpaServer.Stock
             DataTable dt = dbHelper.ExecuteProcedure("FZGoodsStockDstdetail");
 
             DataColumn column = dt.Columns.Add("keykeyid", typeof(string));
-            column.Expression = "ptypeid+pctypeid+pstypeid";
+            column.Expression = "Convert(ptypeid, 'System.String') + '|' + Convert(pctypeid, 'System.String') + '|' + Convert(pstypeid, 'System.String')";
             return dt;
         }
     }

@@ -49,7 +49,7 @@ namespace CarpaServer.Stock
             DataTable table = dbHelper.ExecuteProcedure("FZGetStockInOut");
 
             DataColumn column = table.Columns.Add("keykeyid", typeof(string));
-            column.Expression = "ptypeid+pctypeid+pstypeid";
+            column.Expression = "Convert(ptypeid, 'System.String') + '|' + Convert(pctypeid, 'System.String') + '|' + Convert(pstypeid, 'System.String')";
             return table;
         }
     }
