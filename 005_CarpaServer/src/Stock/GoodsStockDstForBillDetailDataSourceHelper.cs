@@ -127,9 +127,8 @@ namespace CarpaServer.Stock
             foreach (DataRow row in dt.Rows)
             {
                 d += Convert.ToDecimal(row["QtyIn"].ToString());
-                // Prefixing "-" negates QtyOut; an already negative value would give "--n" and
-                // fail to parse.
-                d += Convert.ToDecimal("-" + row["QtyOut"].ToString());
+                // QtyOut is subtracted, so a negative outflow adds to the balance.
+                d -= Convert.ToDecimal(row["QtyOut"].ToString());
                 row["Qty"] = d.ToString();
                 // unitrate is overwritten with the balance expressed in that unit, e.g. 12 / 6 =
                 // 2; a zero rate throws.

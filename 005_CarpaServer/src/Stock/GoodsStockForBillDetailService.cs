@@ -204,9 +204,8 @@ namespace CarpaServer.Stock
                 // page, so rows must stay in the order the procedure returns them. Example:
                 // opening 10, row in 5 out 0 gives 15, next row in 0 out 3 gives 12.
                 dQty += Convert.ToDecimal(row["QtyIn"].ToString());
-                // QtyOut is negated by prefixing a minus sign to its text, so a value that is
-                // already negative would give a double minus and fail to parse.
-                dQty += Convert.ToDecimal("-" + row["QtyOut"].ToString());
+                // QtyOut is subtracted from the running quantity, so a negative outflow adds to it.
+                dQty -= Convert.ToDecimal(row["QtyOut"].ToString());
                 // Qty is overwritten with the running balance, not the row's own quantity.
                 row["Qty"] = dQty.ToString();
                 // Quantities are shown in the second unit by dividing by unitrate. Example: 24 in
@@ -360,7 +359,7 @@ namespace CarpaServer.Stock
             foreach (System.Data.DataRow row in dt.Rows)
             {
                 dQty += Convert.ToDecimal(row["QtyIn"].ToString());
-                dQty += Convert.ToDecimal("-" + row["QtyOut"].ToString());
+                dQty -= Convert.ToDecimal(row["QtyOut"].ToString());
                 row["Qty"] = dQty.ToString();
 
                 dtotal += Convert.ToDecimal(row["total"].ToString());
