@@ -11,6 +11,15 @@ namespace CarpaServer
     public class CostomFieldServer : PageService
     {
         /// <summary>
+        /// 自定义字段改过后，标记当前锁屏的用户（解锁时提示已被管理员修改），同 UserCustomConfig.AddCustomConfigUser
+        /// </summary>
+        [WebMethod]
+        public void AddCustomConfigUser()
+        {
+            UserCustomConfig.AddCustomConfigUser();
+        }
+
+        /// <summary>
         /// 单据 billtype 的一个表头自定义列：order 为列号，CustomerCaption 为标题，culomnType 为类型
         /// </summary>
         public static void SaveCustomBillColumnsDefines(IHashObject column, string billtype)

@@ -276,6 +276,31 @@ namespace CarpaServer.QP.Nvip
 
         #region 用于页面AJAX调用的服务端 WebMethod
 
+        /// <summary>
+        /// 由会员卡号取会员卡ID（保存后写卡用）
+        /// </summary>
+        [NeedSyncProxy]
+        [WebMethod]
+        public string GetVipCardId(string vipcardcode)
+        {
+            using (DbHelper dbHelper = AppUtils.CreateDbHelper())
+            {
+                dbHelper.AddParameter("@vipcardcode", vipcardcode);
+                IHashObject row = dbHelper.SelectFirstRow("SELECT VipCardId FROM nVipCardSign WHERE VipCardCode = @vipcardcode");
+                return row == null ? null : row.GetValue<string>("vipcardid");
+            }
+        }
+
+        /// <summary>
+        /// 新增的卡写卡失败时删除它，同会员卡列表的 QpVipCardSignService.DelVipCard
+        /// </summary>
+        [NeedSyncProxy]
+        [WebMethod]
+        public int DelVipCard(string nid)
+        {
+            return new QpVipCardSignService().DelVipCard(nid);
+        }
+
 
         /// <summary>
         /// 获取牌子信息
