@@ -57,6 +57,10 @@ namespace CarpaServer.Stock.PanDian
                 throw new Exception(string.Format("验证仓库信息错误，错误原因：“{0}”！"
                 , ex.Message));
             }
+            finally
+            {
+                dbHelper.Dispose();
+            }
             if (ktypeInfo == null)
                 throw new Exception("验证仓库信息错误，不能继续处理！");
             return ktypeInfo;
@@ -87,6 +91,10 @@ namespace CarpaServer.Stock.PanDian
                 throw new Exception(string.Format("验证商品信息错误，错误原因：“{0}”！"
                 , ex.Message));
             }
+            finally
+            {
+                dbHelper.Dispose();
+            }
             if (ptypeInfo == null)
                 throw new Exception("验证商品信息错误，不能继续处理！");
             return ptypeInfo;
@@ -108,6 +116,10 @@ namespace CarpaServer.Stock.PanDian
             {
                 throw new Exception(string.Format("验证商品信息错误，错误原因：“{0}”！"
                 , ex.Message));
+            }
+            finally
+            {
+                dbHelper.Dispose();
             }
             if (ptypeInfo == null)
                 throw new Exception("验证商品信息错误，不能继续处理！");
