@@ -205,10 +205,10 @@ namespace CarpaServer.Stock
 
             sbList.Append(" SELECT p.typeid,p.usercode,p.fullname,p.unit1,isNull(S.UplimitQty,0) as UplimitQty,");
             sbList.Append(" isNull(S.DownLimitQty,0) as DownLimitQty,isNull(S.OrderQty,0) as OrderQty,sum(isnull(G.Qty,0)) as sumqty");
-            sbList.Append(" FROM temp p");
+            sbList.Append(" FROM dbo.ptype p");
             sbList.Append(" left join StockAlarm S on P.typeId = S.PtypeId and S.KtypeId='00000' ");
             sbList.Append(" left join goodsstocks G on P.typeId= G.PtypeId");
-            sbList.Append(" WHERE p.sonnum = 0");
+            sbList.Append(" WHERE p.sonnum = 0 and p.typeid in (SELECT typeId FROM temp)");
             sbList.Append(" and p.typeid in (select typeid from dbo.F_GetManPTypeAll('" + UserInfo.UserID + "'))");
             sbList.Append(" group by p.typeid,p.usercode,p.fullname,p.unit1, UplimitQty,DownLimitQty,OrderQty order by P.usercode");
 
