@@ -43,7 +43,7 @@ namespace CarpaServer.Stock
             using (StreamReader re = new StreamReader(file1.InputStream, Encoding.Default))
             {
                 string fileAllStr = re.ReadToEnd();
-                string[] sPoints = fileAllStr.Split('\n');
+                string[] sPoints = fileAllStr.TrimEnd('\r', '\n').Split('\n');
 
                 if (sPoints.Length > 1000)
                 {
