@@ -75,7 +75,9 @@ namespace CarpaServer.Stock
                     DlyCount++;
                     if (DlyCount > DlyCountPerTime)
                     {
-                        RetValue = StartCreateDraft(Param, SubList, szKtypeID, szBranchID, CustomQty, szSizeIdList);
+                        int PartValue = StartCreateDraft(Param, SubList, szKtypeID, szBranchID, CustomQty, szSizeIdList);
+                        if (RetValue == 0)
+                            RetValue = PartValue;
                         SubList.Clear();
                         DlyCount = 1;
                     }
@@ -84,7 +86,9 @@ namespace CarpaServer.Stock
 
                 if (DataCount == arrList.Count)
                 {
-                    RetValue = StartCreateDraft(Param, SubList, szKtypeID, szBranchID, CustomQty, szSizeIdList);
+                    int LastValue = StartCreateDraft(Param, SubList, szKtypeID, szBranchID, CustomQty, szSizeIdList);
+                    if (RetValue == 0)
+                        RetValue = LastValue;
                 }
             }
          
@@ -266,6 +270,8 @@ namespace CarpaServer.Stock
                             mySQL += " Delete BakDly where vchCode = '" + nVchCode + "' ";
                             mySQL += " Delete dlyndx where vchCode = '" + nVchCode + "' ";
                             db.ExecuteNonQuerySQL(mySQL);
+                            db.CommitTransaction();
+                            return -1;
                         }
                         else
                         {
@@ -292,7 +298,7 @@ namespace CarpaServer.Stock
                         db.ExecuteNonQuerySQL(mySQL);
                         if (RetValue != -1 && RetValue != -2)
                         {
-                            db.RollbackTransaction();
+                            db.CommitTransaction();
                             return -3;
                         }
                     }
@@ -374,7 +380,9 @@ namespace CarpaServer.Stock
                     DlyCount++;
                     if (DlyCount > DlyCountPerTime)
                     {
-                        RetValue = StartCreateOrder(Param, SubList, szKtypeID, szBranchID, CustomQty, szSizeIdList);
+                        int PartValue = StartCreateOrder(Param, SubList, szKtypeID, szBranchID, CustomQty, szSizeIdList);
+                        if (RetValue == 0)
+                            RetValue = PartValue;
                         SubList.Clear();
                         DlyCount = 1;
                     }
@@ -383,7 +391,9 @@ namespace CarpaServer.Stock
 
                 if (DataCount == arrList.Count)
                 {
-                    RetValue = StartCreateOrder(Param, SubList, szKtypeID, szBranchID, CustomQty, szSizeIdList);
+                    int LastValue = StartCreateOrder(Param, SubList, szKtypeID, szBranchID, CustomQty, szSizeIdList);
+                    if (RetValue == 0)
+                        RetValue = LastValue;
                 }
             }
             
@@ -552,7 +562,8 @@ namespace CarpaServer.Stock
                             mySQL += "Delete BAKDLYORDER where vchCode = '" + nVchCode + "' ";
                             mySQL += "Delete dlyndxorder where vchCode = '" + nVchCode + "' ";
                             db.ExecuteNonQuerySQL(mySQL);
-                            continue;
+                            db.CommitTransaction();
+                            return -1;
                         }
                         mySQL = "UPDATE  BAKDLYORDER SET  Qty=(SELECT  ISNULL(SUM(Qty),0)FROM bakdlyorderDetail WHERE BAKDLYORDER.DlyOrder=bakdlyorderDetail.DlyOrder)  WHERE  Vchcode= '" + nVchCode + "'";
                         mySQL += " Declare @AuditFlag int";
