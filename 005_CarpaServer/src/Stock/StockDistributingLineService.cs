@@ -112,7 +112,7 @@ namespace CarpaServer.Stock
                 }
                 else
                 {
-                    this.queryParams["PageRows"] = 10;
+                    this.queryParams["PageRows"] = UserInfo.UserDeRowCount;
                     // first is a zero-based row index, e.g. first 20 with 20 rows per page gives
                     // ceil(21/20) = page 2.
                     this.queryParams["pageNo"] = (int)Math.Ceiling((first + 1) / (decimal)UserInfo.UserDeRowCount);
