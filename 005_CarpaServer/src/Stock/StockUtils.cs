@@ -384,7 +384,7 @@ namespace CarpaServer.Stock
         {
             string str = string.Empty;
             string[] strn = number.ToString().Split(new char[] { '.' });
-            if ((strn.Length == 2 && strn[1].ToString().StartsWith("0") && strn[1].ToString().EndsWith("0")) || strn.Length == 1)
+            if ((strn.Length == 2 && strn[1].TrimEnd(new char[] { '0' }) == "") || strn.Length == 1)
                 str = strn[0];
             else
                 str = strn[0] + "." + strn[1].TrimEnd(new char[] { '0' });
