@@ -48,6 +48,8 @@ namespace CarpaServer.Stock
         [WebMethod]
         public int WarnSetup(string Ptypeid, string Ktypeid, string UpLimite, string DownLimite)
         {
+            if (!UserLimit.SPSXXBJSZ_SZ)
+                return -1;
             int result = 0;
             using (DbHelper dbHelper = AppUtils.CreateDbHelper())
             {
@@ -79,6 +81,8 @@ namespace CarpaServer.Stock
         [WebMethod]
         public int WarnSetupMulti(IList PtypeData, string Ktypeid, string UpLimite, string DownLimite)
         {
+            if (!UserLimit.SPSXXBJSZ_SZ)
+                return -1;
             int result = 0;
             using (DbHelper dbHelper = AppUtils.CreateDbHelper())
             {
