@@ -194,8 +194,8 @@ namespace CarpaServer.SysUtils
             }
             else
             {
-                axisXField = GetBaseInfoKey(axisXField);
                 baseTypeName = GetBaseInfoTypeName(axisXField);
+                axisXField = GetBaseInfoKey(axisXField);
                 wrapper.AddSummaryParam(axisXField, baseTypeName, ReportUtils.ProcessBaseInfoField(baseTypeName, axisXField), axisX, columns);
             }
 
@@ -244,7 +244,7 @@ namespace CarpaServer.SysUtils
 
             // The check is made on the first row only, so every cached row is assumed to share the
             // same columns.
-            if (list != null && ((list[0] as IHashObject).ContainsKey("axisXKey")))
+            if (list != null && ((list[0] as IHashObject).ContainsKey(axisXKey)))
             {
                 axisXKey = GetBaseInfoKey(axisXKey);
             }
