@@ -17,7 +17,7 @@ namespace CarpaServer
             base.Initialize();
             Object SessionProfile = HttpContext.Current.Session[XWSettings.ProfileKeySessionVarName];                          //获取用户配置文件对象
             Context["PollingTime"] = int.Parse(ConfigurationManager.AppSettings["PollineTime"].ToString());
-            Context["connectionString"] = UserInfo.ConnectionString;
+            Context["connectionString"] = string.Empty;
              
             if (SessionProfile == null)
             {
