@@ -24,13 +24,20 @@ public class TaxInfoListPagerSource : XWDbPagerDataSource
     protected override DataTable DoQuery(DbHelper dbHelper)
     {
         System.Text.StringBuilder filter = new System.Text.StringBuilder();
-        if (this.queryParams.ContainsKey("usercode"))
-            filter.Append(" AND usercode=" + this.queryParams.GetValue<string>("usercode") + " ");
-        if (this.queryParams.ContainsKey("fullname"))
-            filter.Append(" AND fullname=" + this.queryParams.GetValue<string>("fullname") + " ");
+        if (!string.IsNullOrEmpty(this.queryParams.GetValue<string>("usercode")))
+        {
+            filter.Append(" AND usercode=@usercode ");
+            dbHelper.AddParameter("@usercode", this.queryParams.GetValue<string>("usercode"));
+        }
+        if (!string.IsNullOrEmpty(this.queryParams.GetValue<string>("fullname")))
+        {
+            filter.Append(" AND fullname=@fullname ");
+            dbHelper.AddParameter("@fullname", this.queryParams.GetValue<string>("fullname"));
+        }
          
         string sql=string.Empty;
         sql = "SELECT taxid,usercode,fullname, case when taxtype=0 then '价内税' else '价外税' end  as taxtype,tax,comment,pycode FROM taxinfo WHERE 1=1 ";
-        return AppUtilsFunction.ExecuteSQL(sql);
+        sql += filter.ToString();
+        return dbHelper.ExecuteSQL(sql);
     }
 }
