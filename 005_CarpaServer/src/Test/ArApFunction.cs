@@ -6,21 +6,26 @@ using Galbenia.Web.Script;
 namespace CarpaServer.Test
 {
     /// <summary>
-    /// Test helper; one static DbHelper, created when the type is first used, is shared by every
-    /// call.
+    /// Test helper; each call creates and disposes its own DbHelper.
     /// </summary>
     public class ArApFunction
     {
-        private static DbHelper dbHelper = AppUtils.CreateDbHelper();
         public static DataTable doArApQueryTest(IDictionary<string, object> queryParams)
         {
             // Only the "Flag" entry is read; without that key the indexer throws
             // KeyNotFoundException.
-            return dbHelper.ExecuteProcedure("_Web_Test", new object[] { UserInfo.UserID, "", "", 0, queryParams["Flag"] });
+            using (DbHelper dbHelper = AppUtils.CreateDbHelper())
+            {
+                return dbHelper.ExecuteProcedure("_Web_Test", new object[] { UserInfo.UserID, "", "", 0, queryParams["Flag"] });
+            }
         }
         public static DataTable doArApQueryResultTest(IDictionary<string, object> queryParams)
         {
-            DataTable dt= dbHelper.ExecuteProcedure("_Web_Test", new object[] { UserInfo.UserID, "", "", 0, queryParams["Flag"] });
+            DataTable dt;
+            using (DbHelper dbHelper = AppUtils.CreateDbHelper())
+            {
+                dt = dbHelper.ExecuteProcedure("_Web_Test", new object[] { UserInfo.UserID, "", "", 0, queryParams["Flag"] });
+            }
             dt.Columns.Add("nTotal", typeof(System.Decimal));
             foreach (DataRow dr in dt.Rows)
             {
