@@ -235,7 +235,7 @@ namespace CarpaServer.Test
                 dbHelper1.ExecuteNonQuerySQL(string.Format("DELETE DiyBill WHERE BillNumberId in (select BillNumberId from DiyIndex where IndexOrderId='{0}')", EscapeSql(obj["IndexOrderId"].ToString())));
                 //首先删除这个订单     
                 object[] itemsSource = obj["ItemsSource"] as object[];
-                DbHelper dbHelper = AppUtils.CreateDbHelper();
+                using (DbHelper dbHelper = AppUtils.CreateDbHelper())
                 try
                 {
                     //遍历组合数与实际数据
