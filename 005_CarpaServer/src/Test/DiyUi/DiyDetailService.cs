@@ -39,7 +39,7 @@ namespace CarpaServer.Test.DiyUi
             }
         }
 
-        DbHelper dbHelper = AppUtils.CreateDbHelper();
+        DbHelper dbHelper;
 
         /// <summary>
         /// 通过单据编号查询组合明细数据。
@@ -49,8 +49,11 @@ namespace CarpaServer.Test.DiyUi
         [WebMethod, NeedSyncProxy]
         public DataTable FindAllProductByFullName(string billnumberid)
         {
-            this.dbHelper.AddParameter("@BillNumberId", billnumberid);
-            return dbHelper.ExecuteProcedure("Web_Diy_FindDiyDetail");
+            using (this.dbHelper = AppUtils.CreateDbHelper())
+            {
+                this.dbHelper.AddParameter("@BillNumberId", billnumberid);
+                return dbHelper.ExecuteProcedure("Web_Diy_FindDiyDetail");
+            }
         }
     }
 }
