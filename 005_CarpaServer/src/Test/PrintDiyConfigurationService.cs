@@ -81,8 +81,10 @@ namespace CarpaServer.Test
         {
             using (DbHelper db = AppUtils.CreateDbHelper())
             {
-                // Each call inserts a new row with TestId 1; it never updates an existing row.
+                // Each call writes the row with TestId 1, updating it when it already exists.
                 string strSql = "insert into TestTable (TestId,TestCotent) values (@TestId,@TestCotent)";
+                if (Convert.ToInt32(db.ExecuteScalerSQL("select count(*) from TestTable where TestId=1")) > 0)
+                    strSql = "update TestTable set TestCotent=@TestCotent where TestId=@TestId";
 
                 db.AddParameter("@TestId", "1");
                 db.AddParameter("@TestCotent", points);
