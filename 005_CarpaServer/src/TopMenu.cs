@@ -13,8 +13,11 @@ namespace CarpaServer
     public class TopMenu:Page
     {
 
+        [System.ThreadStatic]
         public static string  userName = string.Empty;
+        [System.ThreadStatic]
         public static string  userCode = string.Empty;
+        [System.ThreadStatic]
         public static string  connstr = string.Empty;
 
 
