@@ -152,7 +152,7 @@ namespace CarpaServer.Tray
                         continue;
                     }
                     strSql.Append(" use [");
-                    strSql.Append(row.GetValue<string>("name"));
+                    strSql.Append(SqlName(row.GetValue<string>("name")));
                     strSql.Append("] select * from ");
                     strSql.Append(obj.ToString());
                     tRow = dbHelper.SelectFirstRow(strSql.ToString());
@@ -217,7 +217,7 @@ namespace CarpaServer.Tray
             IHashObject iHashObject = new HashObject();
             using (DbHelper dbHelper = TrayAppUtils.CreateDbHelper(TrayAppUtils.CurrentConnectionString)) {
                 strSql.Append(" use [");
-                strSql.Append(DataBaseName);
+                strSql.Append(SqlName(DataBaseName));
                 strSql.Append("] delete ");
                 strSql.Append(DataZTInfo);
                 strSql.Append(" insert into ");
@@ -252,7 +252,7 @@ namespace CarpaServer.Tray
             string resultStr = "";
             using (DbHelper dbHelper = TrayAppUtils.CreateDbHelper(TrayAppUtils.CurrentConnectionString))
             {
-                string sqlversion = string.Format("use [{0}] select SubValue from sysdata where SubName='Version'", DataBaseName);
+                string sqlversion = string.Format("use [{0}] select SubValue from sysdata where SubName='Version'", SqlName(DataBaseName));
                 if (TrayAppUtils.CruVersion == "A8")
                     resultStr = "A" + dbHelper.ExecuteScalerSQL(sqlversion);
                 else if (TrayAppUtils.CruVersion == "V3")
@@ -272,7 +272,7 @@ namespace CarpaServer.Tray
             string resultStr = "";
             using (DbHelper dbHelper = TrayAppUtils.CreateDbHelper(TrayAppUtils.CurrentConnectionString))
             {
-                string sqlEditon = string.Format("use [{0}] select SubValue from sysdata where SubName='Edition'", DataBaseName);
+                string sqlEditon = string.Format("use [{0}] select SubValue from sysdata where SubName='Edition'", SqlName(DataBaseName));
                 string Edition = Convert.ToString(dbHelper.ExecuteScalerSQL(sqlEditon));
                 if (Edition != null && Edition != "")
                 {
@@ -321,7 +321,7 @@ namespace CarpaServer.Tray
                     {
                         StringBuilder td = new StringBuilder();
                         td.Append(" use [");
-                        td.Append(Ddata[i].GetValue<string>("dataname"));
+                        td.Append(SqlName(Ddata[i].GetValue<string>("dataname")));
                         td.Append("] update ");
                         td.Append(Ddata[i].GetValue<string>("tname"));
                         td.Append(" set DispOrder=");
