@@ -71,11 +71,12 @@ namespace CarpaServer.Tray
                     StringBuilder sql = new StringBuilder();
                     foreach (IHashObject data in pdata)
                     {
+                        sql.Length = 0;
                         string cmdstr = string.Format(" use msdb select plan_name from sysdbmaintplans where plan_id='{0}'", EscapeSql(data.GetValue<string>("plan_id", "")));
                         string planname = dbHelper.ExecuteScalerSQL(cmdstr).ToString();
                         sql.Append(" use msdb ");
                         sql.Append(" exec sp_delete_job @job_id = '");
-                        sql.Append(EscapeSql(data.GetValue<string>("plan_id", "")));
+                        sql.Append(EscapeSql(data.GetValue<string>("job_id", "")));
                         sql.Append("'");
                         sql.Append(" exec sp_delete_maintenance_plan @plan_id = '");
                         sql.Append(EscapeSql(data.GetValue<string>("plan_id", "")));
