@@ -83,9 +83,9 @@ namespace CarpaServer.Tray
                         plan_name = dbHelper.ExecuteScalerSQL(sqlStr).ToString();
                    
                         sql.Append(" use msdb ");
-                        // The job is deleted by the plan_id value. The first failure stops the
+                        // The job is deleted by the job_id value. The first failure stops the
                         // loop and returns false, and plans already deleted stay deleted.
-                        sql.Append(" exec sp_delete_job @job_id = '" + QuoteValue(rd.GetValue("plan_id", "")) + "'");
+                        sql.Append(" exec sp_delete_job @job_id = '" + QuoteValue(rd.GetValue("job_id", "")) + "'");
                         sql.Append(" exec sp_delete_maintenance_plan @plan_id = '" + QuoteValue(rd.GetValue("plan_id", "")) + "'");
                         dbHelper.ExecuteIntSQL(sql.ToString());
                         DelAutoBackPathInfo(plan_name);
