@@ -201,6 +201,7 @@ SELECT 'isHavePeriod' ,CONVERT(VARCHAR(5),(SELECT COUNT(*) FROM Ac_Period))";
         public bool ModflyAccount(IHashObject pdata)
         {
             object confirmCount = null;
+            AppUtils.CheckError(UserInfo.UserID != "00001", "对不起！您无权修改公司基本信息！");
             using (DbHelper dbHelper = TrayAppUtils.CreateDbHelper(TrayAppUtils.CurrentConnectionString))
             {
                 StringBuilder sb = new StringBuilder();
