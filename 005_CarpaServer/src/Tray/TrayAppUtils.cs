@@ -267,7 +267,7 @@ namespace CarpaServer.Tray
             {
                 // Finds the file position of the latest backup recorded for this device path. It
                 // falls back to 1 when nothing is recorded.
-                string sql = string.Format("select isnull(max(position),1) as position from msdb.dbo.backupset where media_set_id = (select isnull(max(media_set_id),1) from msdb.dbo.backupmediafamily where physical_device_name='{0}')", SqlText(backPath));
+                string sql = string.Format("select isnull(max(position),1) as position from msdb.dbo.backupset where media_set_id = (select max(media_set_id) from msdb.dbo.backupmediafamily where physical_device_name='{0}')", SqlText(backPath));
                 try
                 {
                     // Convert.ToInt16 throws when a position is above 32767.
