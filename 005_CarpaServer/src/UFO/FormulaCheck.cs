@@ -58,7 +58,7 @@ namespace CarpaServer.UFO
             string append;
             int iStart, iend;
             string newFormulaText="";
-            for (int i = 0; i < formulaText.Length; i++)
+            while (true)
             {
                 if (formulaText.IndexOf("%") >= 0)
                 {
@@ -184,14 +184,13 @@ namespace CarpaServer.UFO
                 {
                     #region QM()
                     // QM, QC, XFS and LFS take six arguments, JE four and XJLL five, and every
-                    // argument must contain a '"'. A wrong count for QM sets check to false and
-                    // carries on, instead of returning.
+                    // argument must contain a '"'. A wrong count returns false.
                     case "QM":
                         {
                             //判断QM()参数
                             if (allStr.Length - 1 != 6)
                             {
-                                check = false;
+                                return false;
                             }
                             else
                             {

@@ -32,10 +32,17 @@ namespace Tests.ServerApp.UFO
         [Theory]
         [InlineData("-5")]
         [InlineData("QM(\"1\",\"2\")")]
+        [InlineData("QM(\"1\",\"2\")+SUM(A1)")]
         [InlineData("TYear()+2")]
         public void RefusesAMalformedFormula(string formula)
         {
             Assert.Equal("false", CheckFormula(formula));
+        }
+
+        [Fact]
+        public void TakesEveryRangeBetweenEqualsAndPercent()
+        {
+            Assert.Equal(new[] { "1", "2", "3", "4" }, FormulaCheck.getChange("=1%=2%=3%=4%"));
         }
 
         [Fact]
