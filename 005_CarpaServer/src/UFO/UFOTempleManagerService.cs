@@ -222,10 +222,23 @@ namespace CarpaServer.UFO
             {
                 helper.AddParameter("@name", name);
                 int templeCount = helper.ExecuteIntSQL(sql);
-                if (templeCount > 0)
-                    return name + "_副本" + (templeCount + 1);
-                else
-                    return name + "_副本1";
+                int no = templeCount > 0 ? templeCount + 1 : 1;
+                while (IsNameUsed(name + "_副本" + no))
+                    no++;
+                return name + "_副本" + no;
+            }
+        }
+
+        /// <summary>
+        /// 名称是否已被使用
+        /// </summary>
+        private bool IsNameUsed(string name)
+        {
+            string sql = "SELECT (SELECT count(id) FROM ufo_temple WHERE templename=@name AND classid=2) + (SELECT count(id) FROM UFO_ReportCategory WHERE [Name]=@name AND systype=1) ";
+            using (DbHelper helper = AppUtils.CreateDbHelper())
+            {
+                helper.AddParameter("@name", name);
+                return helper.ExecuteIntSQL(sql) > 0;
             }
         }
     }
