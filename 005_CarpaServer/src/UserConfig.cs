@@ -90,9 +90,8 @@ namespace CarpaServer
 
         private static IHashObject DoRefresh(string conn)
         {
-            // A row whose configname is null or empty ends the whole load, not just that row, so
-            // every row after it in the result order is left out of the dictionary and later
-            // lookups for those names fail.
+            // A row whose configname is null or empty is skipped; every other row is still loaded
+            // into the dictionary.
             string sql = UserConfigBase.Sql;
             IHashObject dic = new HashObject();
             using (DbHelper db = new DbHelper(conn, true))
@@ -100,10 +99,9 @@ namespace CarpaServer
                 IHashObjectList rds = db.Select(sql);
                 foreach (IHashObject rd in rds)
                 {
-                    // Stops at the first null or empty name; rows after it are never read, so
-                    // their settings are absent rather than defaulted.
+                    // Skips a row with a null or empty name; the rows after it are still read.
                     if (rd["configname"]==null || rd["configname"].ToString() == "")
-                        break;
+                        continue;
                     // A repeated configname keeps the value of the last row read, since assignment
                     // overwrites the earlier entry.
                     dic[rd["configname"].ToString()] = rd["value"];
@@ -163,9 +161,9 @@ namespace CarpaServer
                 IHashObjectList rds = db.Select(sql);
                 foreach (IHashObject rd in rds)
                 {
-                    // Same early stop as the other loaders: the first unnamed row ends the load.
+                    // Same as the other loaders: an unnamed row is skipped.
                     if (rd["configname"] == null || rd["configname"].ToString() == "")
-                        break;
+                        continue;
                     dic[rd["configname"].ToString()] = rd["value"];
                 }
             }
@@ -219,9 +217,9 @@ namespace CarpaServer
                 IHashObjectList rds = db.Select(sql);
                 foreach (IHashObject rd in rds)
                 {
-                    // The first unnamed row ends the load here as well.
+                    // An unnamed row is skipped here as well.
                     if (rd["configname"] == null || rd["configname"].ToString() == "")
-                        break;
+                        continue;
                     dic[rd["configname"].ToString()] = rd["value"];
                 }
             }
