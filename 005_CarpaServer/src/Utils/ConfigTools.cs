@@ -30,7 +30,13 @@ namespace CarpaServer.Utils
             get
             {
                 IHashObject result;
-                if (dataList.TryGetValue(DataBase, out result))
+                bool found;
+                IDictionary<string, IHashObject> list = dataList;
+                lock (list)
+                {
+                    found = list.TryGetValue(DataBase, out result);
+                }
+                if (found)
                 {
                     return result;
                 }
@@ -65,28 +71,22 @@ namespace CarpaServer.Utils
 
         private void AddData(string key, IHashObject value)
         {
-            if (!dataList.ContainsKey(key))
+            lock (dataList)
             {
-                lock (dataList)
+                if (!dataList.ContainsKey(key))
                 {
-                    if (!dataList.ContainsKey(key))
-                    {
-                        dataList.Add(key, value);
-                    }
+                    dataList.Add(key, value);
                 }
             }
         }
 
         private void RemoveData(string key)
         {
-            if (dataList.ContainsKey(key))
+            lock (dataList)
             {
-                lock (dataList)
+                if (dataList.ContainsKey(key))
                 {
-                    if (dataList.ContainsKey(key))
-                    {
-                        dataList.Remove(key);
-                    }
+                    dataList.Remove(key);
                 }
             }
         }
