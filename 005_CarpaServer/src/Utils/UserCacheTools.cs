@@ -80,7 +80,12 @@ namespace CarpaServer.Utils
             get
             {
                 IDictionary<string, T> cache;
-                if (allCache.TryGetValue(DataBase, out cache))
+                bool found;
+                lock (allCache)
+                {
+                    found = allCache.TryGetValue(DataBase, out cache);
+                }
+                if (found)
                 {
                     return cache;
                 }
@@ -113,7 +118,13 @@ namespace CarpaServer.Utils
         private T GetCacheData()
         {
             T data;
-            if (Cache.TryGetValue(UserID, out data))
+            IDictionary<string, T> cache = Cache;
+            bool found;
+            lock (cache)
+            {
+                found = cache.TryGetValue(UserID, out data);
+            }
+            if (found)
             {
                 return data;
             }
@@ -202,8 +213,7 @@ namespace CarpaServer.Utils
         }
 
         /// <summary>
-        /// ContainsKey is checked again inside the lock so two threads cannot both Add the same
-        /// key. The first check, outside the lock, is not locked.
+        /// ContainsKey is checked inside the lock so two threads cannot both Add the same key.
         /// </summary>
         private static void DictionaryAdd<TKey, TValue>(IDictionary<TKey, TValue> dict, TKey key, TValue value)
         {
@@ -211,14 +221,11 @@ namespace CarpaServer.Utils
             {
                 throw new InvalidProgramException("开发错误，试图向空的字典中添加值");
             }
-            if (!dict.ContainsKey(key))
+            lock (dict)
             {
-                lock (dict)
+                if (!dict.ContainsKey(key))
                 {
-                    if (!dict.ContainsKey(key))
-                    {
-                        dict.Add(key, value);
-                    }
+                    dict.Add(key, value);
                 }
             }
         }
@@ -229,14 +236,11 @@ namespace CarpaServer.Utils
             {
                 throw new InvalidProgramException("开发错误，试图向空的字典中添加值");
             }
-            if (dict.ContainsKey(key))
+            lock (dict)
             {
-                lock (dict)
+                if (dict.ContainsKey(key))
                 {
-                    if (dict.ContainsKey(key))
-                    {
-                        dict.Remove(key);
-                    }
+                    dict.Remove(key);
                 }
             }
         }
