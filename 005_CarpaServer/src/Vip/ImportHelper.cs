@@ -869,7 +869,7 @@ namespace CarpaServer.Vip
         }
 
         /// <summary>
-        /// Reads the first sheet of an Excel workbook through the Jet OLE DB provider.
+        /// Reads the first sheet of an Excel workbook through the Jet or ACE OLE DB provider.
         /// </summary>
         public class ExcelImport : ImportBase
         {
@@ -1028,9 +1028,11 @@ namespace CarpaServer.Vip
             private DataTable LoadExcel(string _path)
             {
 
-                // Jet 4.0 with "Excel 8.0" opens the file as an Excel workbook; the file suffix
-                // was already checked by CheckFile.
-                string connectionstring = "Provider=Microsoft.Jet.OLEDB.4.0;Data Source=" + _path + ";Extended Properties=Excel 8.0;";
+                // Jet 4.0 with "Excel 8.0" opens ".xls" workbooks and ACE 12.0 with "Excel 12.0 Xml"
+                // opens ".xlsx" workbooks; the file suffix was already checked by CheckFile.
+                string connectionstring = _path.EndsWith(".xlsx", StringComparison.OrdinalIgnoreCase)
+                    ? "Provider=Microsoft.ACE.OLEDB.12.0;Data Source=" + _path + ";Extended Properties=\"Excel 12.0 Xml\";"
+                    : "Provider=Microsoft.Jet.OLEDB.4.0;Data Source=" + _path + ";Extended Properties=Excel 8.0;";
 
                 OleDbConnection customerConnection = new OleDbConnection(connectionstring);
                 customerConnection.Open();
