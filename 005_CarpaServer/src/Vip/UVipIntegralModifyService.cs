@@ -39,7 +39,7 @@ namespace CarpaServer.Vip
             object hh=new object();
             hh =dbHelper.ExecuteScalerSQL("select allintegral from vipcards where cardid="+Convert.ToInt32(data["vctypeid"].ToString()));
             allint = data["edtNewIntegral"]==null?0:Convert.ToInt32(data["edtNewIntegral"].ToString());
-            inte=allint - (hh == null ? 0: Convert.ToInt32(hh.ToString()));
+            inte=allint - (hh == null || hh is DBNull ? 0: Convert.ToDouble(hh));
             i = dbHelper.ExecuteReturnValueProcedure("FZModifyIntegral", Convert.ToInt32(data["vctypeid"].ToString()), AppUtils.UserInfo.UserID, inte, 0, 0, 0, 0, j);
             return i;
             }
