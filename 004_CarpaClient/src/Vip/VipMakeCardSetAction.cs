@@ -24,7 +24,7 @@ namespace CarpaClient.Vip
 			((Form.VipType.Selector as ReportSelector).AfterEnterPress) = doVipSelectedPress;
 			((Form.VipType.Selector as ReportSelector).AfterSelected) = doVipSelectedPress;
 
-			// Offers only card types that have no active (isstop = 0) entry in vipcardtypes.
+			// Offers only card types that have no stopped (isstop = 0) entry in vipcardtypes.
 			CarpaClient.Selector.SelectorUtils.SetSelectorSqlForWhere(Form.VipType, " And not Exists (select Orderid from vipcardtypes where isstop = 0 AND OtypeId = Orderid)");
 				
 		}

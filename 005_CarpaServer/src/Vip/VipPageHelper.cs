@@ -393,7 +393,7 @@ namespace CarpaServer.Vip
             using (DbHelper dbHelper = AppUtils.CreateDbHelper())
             {
                 int result = 0;
-                result = dbHelper.ExecuteNonQuerySQL("select 1 from vipcardtypes  where isStop = 1 and orderid="
+                result = dbHelper.ExecuteIntSQL("select 1 from vipcardtypes  where isStop = 1 and orderid="
                     + Convert.ToInt32(data["typeid"]).ToString());
                 if (result == 0)
                 {
