@@ -157,7 +157,7 @@ namespace CarpaServer.Vip
                 
                 result = dbHelper.ExecuteOutputParameterProcedureAndReturnValue("FN_FZSetVipCard", out result2);
             }
-            return 0;
+            return result < 0 ? result : 0;
         }
 
         public static IHashObject GetVipInfo(string vipID)
