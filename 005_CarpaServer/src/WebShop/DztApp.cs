@@ -206,7 +206,7 @@ namespace CarpaServer.WebShop
             {
                 // Null is stored as an empty string, which the load skips, so the getter then
                 // returns null.
-                if (!UpdateApp("DZTLastTime", value == null ? "" : value.Value.ToString("yyyy-MM-dd HH:mm:ss ms")))
+                if (!UpdateApp("DZTLastTime", value == null ? "" : value.Value.ToString("yyyy-MM-dd HH:mm:ss.fff")))
                     throw new Exception("修改失败");
             }
         }
