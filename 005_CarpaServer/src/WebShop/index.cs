@@ -21,23 +21,27 @@ namespace CarpaServer.WebShop
     {
         private static DztApp app;
         private static string conn;
+        private static readonly object appLock = new object();
         private static string DZTURL = App.DataConfig.GetValue<string>("DZTGatewayUrl", "");
 
         /// <summary>
         /// Rebuilt whenever the current user's connection string differs from the cached one, so
-        /// each database gets its own DztApp. The check and the two assignments are not
-        /// synchronized.
+        /// each database gets its own DztApp. The check and the two assignments run under one
+        /// lock.
         /// </summary>
         public static DztApp App
         {
             get
             {
-                if ((app == null) || !conn.Equals(AppUtils.UserInfo.ConnectionString))
+                lock (appLock)
                 {
-                    conn = AppUtils.UserInfo.ConnectionString;
-                    app = new DztApp();
+                    if ((app == null) || !conn.Equals(AppUtils.UserInfo.ConnectionString))
+                    {
+                        conn = AppUtils.UserInfo.ConnectionString;
+                        app = new DztApp();
+                    }
+                    return app;
                 }
-                return app;
             }
         }
 
@@ -47,8 +51,11 @@ namespace CarpaServer.WebShop
         /// </summary>
         public static void ResetApp()
         {
-            conn = AppUtils.UserInfo.ConnectionString;
-            app = new DztApp();
+            lock (appLock)
+            {
+                conn = AppUtils.UserInfo.ConnectionString;
+                app = new DztApp();
+            }
         }
 
         /// <summary>
