@@ -1550,7 +1550,7 @@ namespace CarpaServer.AC
                 DataRow[] rows = tbIniCash.Select(string.Format(@"rowno = {0}", i));
                 if (rows.Length == 0) continue;
                 var temp = (HashObject)item;
-                bool mcheck = (temp.GetValue<string>("typeid") == rows[0]["atypeid"].ToString()) && (temp.ContainsKey("lendprice") ? temp.GetValue<decimal>("lendprice") : temp.GetValue<decimal>("loanprice")) < Convert.ToDecimal(rows[0]["total"]);
+                bool mcheck = (temp.GetValue<string>("typeid") == rows[0]["atypeid"].ToString()) && (temp.GetValue<decimal>("lendprice", 0) != 0 ? temp.GetValue<decimal>("lendprice", 0) : temp.GetValue<decimal>("loanprice", 0)) < Convert.ToDecimal(rows[0]["total"]);
                 AppUtils.CheckError(mcheck, "发生变更，请重新取数指定流量！");
             }
         }
@@ -1585,7 +1585,7 @@ namespace CarpaServer.AC
             // -1 from the index procedure stops the save with the trial message.
             CarpaServer.Vch.VchUtils.CheckError(id == -1, "您现在正在使用的是试用版，只被允许做200张演示单据，请向示例软件公司或其当地代理商申请升级更换正版！");
             BillDetailsSave(bill.Details, bill.Stypeid, id, bill.billnumberid, dh);
-            UpDateBillDetailsAscids(bill.billnumberid, dh);
+            UpDateBillDetailsAscids(id, dh);
             CashMoneySave(bill, id, bill.billnumberid, dh);
             return id;
         }
