@@ -22,7 +22,7 @@ namespace CarpaServer.QP.Vch
             String strETypeID = "";
             String strBillStyle = "";
             String strOperatorID = UserInfo.UserID;
-            String szPTypeIDAndATypeIDStyle = AppUtils.CheckBillInfo(Convert.ToInt16(strBillType), 2, 4);//单据展示格式
+            String szPTypeIDAndATypeIDStyle = AppUtils.CheckBillInfo(Convert.ToInt16(strBillType.Split(',')[0]), 2, 4);//单据展示格式
 
 
 
@@ -62,7 +62,7 @@ namespace CarpaServer.QP.Vch
             }
 
             Context["totalqtyTitle"] = "合计数量";
-            if (Convert.ToInt32(strBillType) == 150 || Convert.ToInt32(strBillType) == 148)  //售价调整单与进价调整单
+            if (AppUtils.CheckExists(strBillType, "150") || AppUtils.CheckExists(strBillType, "148"))  //售价调整单与进价调整单
             {
                 Context["totalqtyTitle"] = "合计数量或金额";
             }
