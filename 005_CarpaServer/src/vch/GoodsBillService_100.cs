@@ -162,6 +162,8 @@ namespace CarpaServer.vch
                             , reVip.GetValue<string>("returnmessage"));
                         row["vipcardid"] = reVip.GetValue<IHashObject>("vipinfo").GetValue<int>("cardid");
                     }
+                    else
+                        row["vipcardid"] = 0;
 
                     IHashObject marketDiscount = VchServiceUtils_BaseInfo.GetMarketDiscount(
                         _dbHelper, Bill.GetValue<string>("bctypeid"), row.GetValue<string>("typeid"));

@@ -382,7 +382,7 @@ namespace CarpaServer.vch
 
             foreach (HashObject detail in Bill["details"] as IList)
             {
-                if (String.IsNullOrEmpty(detail.GetValue<string>("vipcardno"))) continue;
+                if (String.IsNullOrEmpty(detail.GetValue<string>("vipcardno"))) { detail["vipcardid"] = 0; continue; }
 
                 // Line-level card checks pass "0" for the fill-limit check, unlike the header and
                 // save checks, which pass "1".

@@ -422,6 +422,8 @@ namespace CarpaServer.vch
                 {
                     continue;
                 }
+                else
+                    row["vipcardid"] = 0;
 
                 IHashObject returnValue =
                     StoreMoneyCard_InputMoneyService.CheckVipCardInfo(

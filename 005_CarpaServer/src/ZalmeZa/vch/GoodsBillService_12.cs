@@ -417,6 +417,7 @@ namespace CarpaServer.vch
                 // Detail rows without a card number need no card check.
                 if (string.IsNullOrEmpty(row.GetValue<string>("vipcardno")))
                 {
+                    row["vipcardid"] = 0;
                     continue;
                 }
                 else
