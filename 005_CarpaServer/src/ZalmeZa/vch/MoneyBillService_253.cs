@@ -72,9 +72,9 @@ namespace CarpaServer.vch
 
             DbHelper DB = AppUtils.CreateDbHelper();
             string sql = "select 1 from SysData where subname='iniover' AND SubValue='1' ";
-            // The count of affected rows is used as the test for whether set-up is complete. A
+            // Whether the query returns a row is used as the test for whether set-up is complete. A
             // result of 0 blocks opening the form.
-            int ii = DB.ExecuteNonQuerySQL(sql);
+            int ii = DB.ExecuteScalerSQL(sql) == null ? 0 : 1;
             AppUtils.CheckError(ii==0,"系统还未开帐，请开帐后再操作。");
             //通用查询日期控件
             HeadFields = new HashObjectList();
