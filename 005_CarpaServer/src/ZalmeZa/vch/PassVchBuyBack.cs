@@ -245,12 +245,12 @@ public class PassVchBuyBack : PassVch
                 {
                     // Adds only while the quantity still left to return covers this line, so
                     // BackQty never exceeds Qty. If the condition fails the UPDATE touches no row
-                    // and raises no error, so an over-return here is dropped silently.
-                    string updateSql = "UPDATE BuyBill SET BackQty=ISNULL(BackQty,0)+@qty WHERE BillNumberID=@oldbillnumberid AND [ID]=@oldid AND (ISNULL(Qty,0)-ISNULL(BackQty,0))>=@qty";
+                    // and the save stops with the over-return message.
+                    string updateSql = "UPDATE BuyBill SET BackQty=ISNULL(BackQty,0)+@qty WHERE BillNumberID=@oldbillnumberid AND [ID]=@oldid AND (ISNULL(Qty,0)-ISNULL(BackQty,0))>=@qty;SELECT 1 AS Cnt WHERE @@ROWCOUNT>0";
                     dbHelper.AddParameter("@qty", detail.qty);
                     dbHelper.AddParameter("@oldbillnumberid", detail.oldBillNumberId);
                     dbHelper.AddParameter("@oldid", detail.oldId);
-                    dbHelper.ExecuteNonQuerySQL(updateSql);
+                    VchUtils.CheckError(dbHelper.SelectFirstRow(updateSql) == null, "按单退货的商品数量不能大于原采购入库单的商品数量！");
                 }
             }
         }
