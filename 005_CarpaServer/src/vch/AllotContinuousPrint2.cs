@@ -115,7 +115,7 @@ namespace CarpaServer.Vch
                     // share a bill and column, a later entry overwrites an earlier one.
                     foreach (string str in arr)
                     {
-                        string[] strarr = str.Split(',');
+                        string[] strarr = str.Split(new char[] { ',' }, 3);
                         if (strarr[0] == billdetails.Rows[i]["billnumberid"].ToString())
                             billdetails.Rows[i][strarr[1]] = strarr[2];
                     }
