@@ -101,7 +101,7 @@ namespace CarpaServer.Vch
             Context["balancetype"] = (bool)Context["ifrebalance"] ? string.Empty : "按单结算";//如果是重算，就是空的；否则就是“按单结算”
             // Editing is disabled only for a first-time settlement whose bill already has an audit
             // record; a recalculation always stays enabled.
-            Context["ifEnabled"] = (!(bool)Context["ifrebalance"] && CheckBillAuditState(Convert.ToInt32(this.PageParams["billnumberid"]))) ? 1 == 0 : 1 == 1;
+            Context["ifEnabled"] = (!(bool)Context["ifrebalance"] && Convert.ToString(this.PageParams["billnumberid"]) != "" && CheckBillAuditState(Convert.ToInt32(this.PageParams["billnumberid"]))) ? 1 == 0 : 1 == 1;
             Context["billTypes"] = AppUtils.GetBillTypeList();//单据类型名称s
             string p_stypeid = this.PageParams.GetValue("stypeid",UserInfo.StypeID);//部门stypeid
             Context["stypeid"] = p_stypeid;
