@@ -92,7 +92,7 @@ namespace CarpaServer.Vch
                 }
                 //插入数据库
                 BalanceFiles bfilels = new BalanceFiles();
-                string filenames = row["TempleName"].ToString() + System.DateTime.Now.ToString().Replace(":", "").Replace(" ", "").Replace("-", "");
+                string filenames = row["TempleName"].ToString() + System.DateTime.Now.ToString().Replace(":", "").Replace(" ", "").Replace("-", "").Replace("/", "").Replace("\\", "");
                 bfilels.FileName = filenames;
                 bfilels.FileSize = (str.ToString().Length / 1024.00).ToString("F3") + " KB";
                 bfilels.CreateTime = DateTime.Now;
