@@ -137,8 +137,6 @@ namespace CarpaServer.Vch
         /// <param name="items"></param>
         public override void AddSummaryItems(SummaryItemCollection items)
         {
-            items.Add("completetotal2");
-            items.Add("totalinmoney2");
             bool showTotals = true;
             if (!ifCostLimit)
             {
