@@ -125,7 +125,7 @@ namespace CarpaServer.Vch
             {
                 var billtypes = "," + data.GetValue<string>("billtype") + ",";
                 string stypeid = data.GetValue<string>("stype", "");
-                if (billtypes.Contains(",165,166,167,168,169,170,171,172,173,174,175,177,178,198,192,195,205,206,"))
+                if (",165,166,167,168,169,170,171,172,173,174,175,177,178,198,192,195,205,206,".Contains(billtypes))
                     VchUtils.CheckError(true, "此单无法修改！");
                 if (!Limit.LIMIT_MODIFYAUDIT_BILL)
                 {
