@@ -387,8 +387,9 @@ namespace CarpaServer.Vch
             {
                 db.AddParameter("@typeid", item["typeid"]);
                 // The column name is bracketed, and any ] is doubled, because it cannot be passed
-                // as a parameter. A missing price row would make row null.
+                // as a parameter. A line whose product has no price row keeps its values.
                 row = db.SelectFirstRow("select [" + pricetype.Replace("]", "]]") + "] from ptype_price where ptypeid=@typeid");
+                if (row == null) continue;
                 item["price"] = row[pricetype];
                 item["total"] = item.GetValue<decimal>("price",0)    * item.GetValue<decimal>("qty",0);
                 
