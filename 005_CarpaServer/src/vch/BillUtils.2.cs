@@ -453,9 +453,12 @@ namespace CarpaServer.Vch
                 string sql = "select  top 1 a.CargoID,b.FullName as cargofullname from " + tableName + " a left join CargoType b on a.CargoID=b.CargoID where BillNumberID=@BillNumberID";
                 var curDataRow = dbHelper.ExecuteFirstRowSQL(sql);
                 // Types 173 and 174 read the first cargo row from their own in or out table, and
-                // curDataRow is read without a null check.
-                bill["cargoid"] = curDataRow["cargoid"];
-                bill["cargofullname"] = curDataRow["cargofullname"];
+                // the cargo fields stay unset when there is no such row.
+                if (curDataRow != null)
+                {
+                    bill["cargoid"] = curDataRow["cargoid"];
+                    bill["cargofullname"] = curDataRow["cargofullname"];
+                }
             }
             bill["ifinvoice"] = bill.GetValue<string>("ifinvoice") == "2";
             string sOperateLog = "SELECT OperateType,FullName FROM BillOperateLog A LEFT JOIN employee b ON A.EtypeID=b.typeId WHERE A.BillnumberID=@OPBillnumberID ORDER BY Id ASC";
