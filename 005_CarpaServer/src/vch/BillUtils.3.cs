@@ -219,6 +219,7 @@ namespace CarpaServer.Vch
 			re["efullname"] = row["etype"];
 			re["dtypeid"] = row["dtypeid"];
 			re["dfullname"] = row["dtype"];
+			re["btypeid"] = row["btypeid"];
 			re["bfullname"] = row["btype"];
 			re["ktypeid"] = row["ktypeid"];
 			re["kfullname"] = row["ktype"];
