@@ -253,6 +253,9 @@ namespace CarpaServer.Vch
 					row["oldbillnumberid"] = row["oldbillid"];
 				}
 
+				//计价价格等于成本价
+				row["goodsnumberprice"] = row["goodscostprice"];
+
 				//如果不是按售价核算，销售单的成本价不带开单时的实际成本价
 				if (SysData.Costing != 3 && (Convert.ToInt32(bill["billtype"]) == (int)TableType.Type_SSaleBill
 					|| Convert.ToInt32(bill["billtype"]) == (int)TableType.Type_YSaleBill))
@@ -271,9 +274,6 @@ namespace CarpaServer.Vch
 					ConvertUnits(row, row);
 					_CalcCostTotal(row, row);
 				}
-
-				//计价价格等于成本价
-				row["goodsnumberprice"] = row["goodscostprice"];
 
 				//分摊费用
 				row["sharefee"] = row.GetValue<decimal>("sharefee", 0);
@@ -482,7 +482,7 @@ namespace CarpaServer.Vch
 				// Each row is copied, so changes go into the new list and the procedure result
 				// stays as returned.
 				item.CopyTo(temp);
-				if (item.GetValue<int>("isunit2") == 1 || item.GetValue<decimal>("unitrate") != 0)
+				if (item.GetValue<int>("isunit2") == 1 && item.GetValue<decimal>("unitrate") != 0)
 				{
 					temp["price"] = item.GetValue<decimal>("price") / item.GetValue<decimal>("unitrate");
 				}
