@@ -33,6 +33,7 @@ namespace CarpaServer.Vch {
                             // Price is rounded to 4 places and total to 2. For example, 1.23456
                             // becomes 1.2346, and with qty 3 the total is 3.7038, which rounds to
                             // 3.70.
+                            if (Convert.ToString(result[0]["costprice"]) == "") result[0]["costprice"] = 0;
                             details[i]["price"] = AppUtils.Round(Convert.ToDecimal(result[0]["costprice"]), 4);
                             details[i]["total"] = AppUtils.Round(Convert.ToDecimal(details[i]["price"]) * Convert.ToDecimal(details[i]["qty"]), 2);
                         } else {
