@@ -229,9 +229,9 @@ namespace CarpaServer.Vch
             if (Isini != "1" && ((billtype == 6 && UserConfig.CostPriceBuyBack) || (billtype == 45 && UserConfig.CostPriceSaleBack)))
             {
                 flag = 1;
-                // The input cost price is always 0 at this point for non-opening lines, so
-                // handzerocost becomes 1 on this path.
-                if (Convert.ToDecimal(newDetail["inputcostprice"]) == 0)
+                // When the old line has no input cost price, handzerocost becomes 1; otherwise
+                // the old line's handzerocost is kept.
+                if (Convert.ToDecimal(oldDetail["inputcostprice"]) == 0)
                 {
                     HandZeroCost = 1;
                 }
