@@ -533,8 +533,8 @@ namespace CarpaServer.Vch
                 sql = "select p.typeid, p.usercode, p.fullname, p.cargospace,p.unit1, p.entrycode, p.standard, p.type, p.area, "
                     + " isnull(sum(g.qty),0) as qty, isnull(sum(w.qty),0) as wxqty "
                     + " from ptype p "
-                    + " left join goodsstocks g on p.typeid = g.ptypeid and g.ktypeid=@ktypeid"
-                    + " left join wx_goodsstocks w on p.typeid = w.ptypeid and w.ktypeid=@ktypeid "
+                    + " left join (select ptypeid, sum(qty) as qty from goodsstocks where ktypeid=@ktypeid group by ptypeid) g on p.typeid = g.ptypeid"
+                    + " left join (select ptypeid, sum(qty) as qty from wx_goodsstocks where ktypeid=@ktypeid group by ptypeid) w on p.typeid = w.ptypeid "
                     + " where p.deleted=0 and p.sonnum=0 and p.typeid<>'00000' and (p.usercode like @usercode or p.entrycode like @usercode "
                     + " or p.pycode like @usercode)"
                     + " and p.typeid in(select typeid from F_GetManDetailPtype(@userId)) " //增加权限卡控
@@ -545,8 +545,8 @@ namespace CarpaServer.Vch
                 sql = "select p.typeid, p.usercode, p.fullname, p.cargospace,p.unit1, p.entrycode, p.standard, p.type, p.area, "
                     + " isnull(sum(g.qty),0) as qty, isnull(sum(w.qty),0) as wxqty "
                     + " from ptype p "
-                    + " left join goodsstocks g on p.typeid = g.ptypeid and g.ktypeid=@ktypeid"
-                    + " left join wx_goodsstocks w on p.typeid = w.ptypeid and w.ktypeid=@ktypeid "
+                    + " left join (select ptypeid, sum(qty) as qty from goodsstocks where ktypeid=@ktypeid group by ptypeid) g on p.typeid = g.ptypeid"
+                    + " left join (select ptypeid, sum(qty) as qty from wx_goodsstocks where ktypeid=@ktypeid group by ptypeid) w on p.typeid = w.ptypeid "
                     + " where p.deleted=0 and p.sonnum=0 and p.typeid<>'00000' and p.fullname like @fullname "
                     + " and p.typeid in(select typeid from F_GetManDetailPtype(@userId)) " //增加权限卡控
                     + " group by p.typeid, p.usercode, p.fullname,p.cargospace, p.unit1, p.entrycode, p.standard, p.type, p.area ";
