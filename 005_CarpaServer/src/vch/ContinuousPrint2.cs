@@ -114,8 +114,8 @@ namespace CarpaServer.Vch
         /// <param name="billdetails"></param>
         private DataTable GetCustomData(DbHelper dbHelper, DataTable billdetails)
         {
-            // Entries are "detail id,column name,value" strings, split back on ',' in the last
-            // loop.
+            // Entries are "detail id,column name,value" strings, split back on ',' when each row
+            // is filled.
             ArrayList customcolnames = new ArrayList();
 
             for (int n = 0; n < billdetails.Rows.Count; n++)
@@ -231,9 +231,13 @@ namespace CarpaServer.Vch
                         }
                     }
                 }
-                // Expressions run after this row's "datastr" values are set. Custom values are
-                // written only in the last loop, so an expression reading a custom column sees it
-                // unset.
+                // Expressions run after this row's "datastr" and custom values are set.
+                foreach (string custitem in customcolnames)
+                {
+                    string[] ct = custitem.Split(new char[] { ',' }, 3);
+                    if (ct[0] == billdetails.Rows[i]["id"].ToString())
+                        billdetails.Rows[i][ct[1]] = ct[2];
+                }
                 foreach (string item in dynamiccolumnlist)
                 {
                     string value;
@@ -241,24 +245,15 @@ namespace CarpaServer.Vch
                     string[] rvalue = value.Split('#');
                     XWColumnExpression expression = new XWColumnExpression(rvalue[1]);
                     object columnvalue = expression.Evaluate(billdetails.Rows[i]);
-                    // The result must parse as decimal and DecimalScale as int, or this throws.
-                    // For example, 3.14159 with scale 2 gives 3.14.
-                    billdetails.Rows[i][rvalue[0]] = NumberUtils.Round((decimal.Parse(columnvalue.ToString())), int.Parse(rvalue[2]));
+                    // A result that does not parse as decimal, such as the "****" of a masked
+                    // price, is written as it is. DecimalScale must parse as int. For example,
+                    // 3.14159 with scale 2 gives 3.14.
+                    decimal parsedvalue;
+                    if (columnvalue != null && decimal.TryParse(columnvalue.ToString(), out parsedvalue))
+                        billdetails.Rows[i][rvalue[0]] = NumberUtils.Round(parsedvalue, int.Parse(rvalue[2]));
+                    else if (columnvalue is string)
+                        billdetails.Rows[i][rvalue[0]] = columnvalue;
 
-
-                }
-            }
-            // Custom values are written last, after all columns exist.
-            for (int i = 0; i < billdetails.Rows.Count; i++)
-            {
-                foreach (string item in customcolnames)
-                {
-                    string[] ty = item.Split(',');
-                    if (ty[0] == billdetails.Rows[i]["id"].ToString())
-                    {
-                        billdetails.Rows[i][ty[1]] = ty[2];
-
-                    }
 
                 }
             }
