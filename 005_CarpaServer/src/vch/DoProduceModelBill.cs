@@ -175,12 +175,14 @@ namespace CarpaServer.Vch
 
             using (DbHelper dbHelper = AppUtils.CreateDbHelper())
             {
-                // Every row's product must be a leaf (SonNum 0), not deleted and not 00000.
+                // Every row with a typeid must name a leaf product (SonNum 0), not deleted and not 00000.
                 // CheckError gets the 1-based row number of each failing row, before the procedure
                 // runs.
                 for (int i = 0, j = details.Count; i < j; i++)
                 {
                     IHashObject row = details[i];
+                    if (row["typeid"] == null || row["typeid"].ToString() == "")
+                        continue;
                     string sql = @"SELECT TOP 1 1 FROM PType WHERE TypeID=@typeid AND SonNum=0 AND Deleted=0 AND TypeID <> '00000'";
                     dbHelper.AddParameter("@typeid", row["typeid"]);
                     IHashObject rt = dbHelper.SelectFirstRow(sql);
