@@ -228,9 +228,8 @@ namespace CarpaServer.Vch
             // the return value tells the caller whether to bind @goodsnumberprice.
             if (SysData.Costing != 3 || ifwx) return false;
 
-            // The ABS check gives a 0.001 tolerance, but the equality test before it already
-            // requires an exact match.
-            stb.Append(" AND gq.GoodsCostPrice=@goodsnumberprice and ABS(ISNULL(gq.GoodsCostPrice,0)-ISNULL(@goodsnumberprice,0))<=0.001");
+            // The ABS check gives a 0.001 tolerance when matching the cost price.
+            stb.Append(" AND ABS(ISNULL(gq.GoodsCostPrice,0)-ISNULL(@goodsnumberprice,0))<=0.001");
 
             return true;
         }
