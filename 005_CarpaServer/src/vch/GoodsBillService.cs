@@ -230,8 +230,8 @@ namespace CarpaServer.vch
                     {
                         int draftexists = db.ExecuteIntSQL(string.Format("select vchcode from dlyndx where Vchcode = '{0}'", Bill.GetValue<int>("vchcode")));
                         AppUtils.CheckError(draftexists == 0, "数据库操作失败！单据已过账或被他人删除");
-                        int isallow = db.ExecuteNonQuerySQL(string.Format("select vchcode from dlyndx where draft=2 and Vchcode = '{0}'", Bill.GetValue<int>("vchcode")));
-                        AppUtils.CheckError(isallow == 1, "单据已经过帐，无法继续处理");
+                        int isallow = db.ExecuteIntSQL(string.Format("select vchcode from dlyndx where draft=2 and Vchcode = '{0}'", Bill.GetValue<int>("vchcode")));
+                        AppUtils.CheckError(isallow != 0, "单据已经过帐，无法继续处理");
                     }   
                 } 
             }
