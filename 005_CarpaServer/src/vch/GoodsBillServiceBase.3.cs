@@ -55,10 +55,10 @@ namespace CarpaServer.vch
             if (dlyStr.Length > 1)
             {
                 string dlyTemp = "";
-                foreach (string x in dlyStr)
+                foreach (string x in vchCodes)
                 {
-                    // Each key goes through Convert.ToInt64 before entering the IN list, so a
-                    // non-numeric key throws instead of reaching the SQL text.
+                    // Each voucher code goes through Convert.ToInt64 before entering the IN list, so a
+                    // non-numeric code throws instead of reaching the SQL text.
                     dlyTemp += Convert.ToInt64(x) + ",";
                 }
                 using (DbHelper helper = AppUtils.CreateDbHelper())
