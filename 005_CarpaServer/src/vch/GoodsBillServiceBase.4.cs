@@ -175,6 +175,7 @@ namespace CarpaServer.vch
                 sSQL = sSQL + ",c.colorid,c.[name] as colorname,s.sizeid,s.[name] as sizename,c.[order],s.[order],i.qty as importqty ";
                 sSQL = sSQL + "From FN_GetPowerRangePList('" + AppUtils.UserInfo.UserID + "','') p, color c, size s, FZBS_Vch_Import i ";
                 sSQL = sSQL + "Where i.SessionVchId='{0}' And p.typeid=i.ptypeid And c.colorid=i.colorid And s.sizeid=i.sizeid ";
+                sSQL = sSQL + "Order By p.typeid,c.[order],c.colorid,s.[order] ";
             }
             else
             {
@@ -182,6 +183,7 @@ namespace CarpaServer.vch
                 sSQL = sSQL + ",c.colorid,c.[name] as colorname,s.sizeid,s.[name] as sizename,c.[order],s.[order],i.price,i.qty as importqty ";
                 sSQL = sSQL + "From FN_GetPowerRangePList('" + AppUtils.UserInfo.UserID + "','') p, color c, size s, FZBS_Vch_Import i ";
                 sSQL = sSQL + "Where i.SessionVchId='{0}' And p.typeid=i.ptypeid And c.colorid=i.colorid And s.sizeid=i.sizeid ";
+                sSQL = sSQL + "Order By p.typeid,i.price,c.[order],c.colorid,s.[order] ";
             }
 
             //开始处理
