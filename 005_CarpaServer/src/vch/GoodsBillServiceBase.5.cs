@@ -50,7 +50,7 @@ namespace CarpaServer.vch {
             branchName = Bill.GetValue<string>("bctypeid");
             // Some bill types take their branch from bctypeid2 rather than bctypeid. The list is
             // wrapped in commas so one type code cannot match inside a longer one.
-            if (",211,212,218,221,222,223,234,".IndexOf("," + _VchType + ",") > 0) {
+            if (",211,212,218,221,222,223,234,".IndexOf("," + _VchType + ",") >= 0) {
                 branchName = Bill.GetValue<string>("bctypeid2");
             }
             #endregion
