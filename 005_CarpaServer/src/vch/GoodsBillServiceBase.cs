@@ -56,7 +56,7 @@ namespace CarpaServer.vch
             strSql += " IF OBJECT_ID('tempdb..#btype') IS NULL  ";
             strSql += string.Format(" select * into #btype from FN_GetPowerRangeBList('{0}','%','1,2,3,4,6,7'); ", SqlText(AppUtils.UserInfo.UserID));
             strSql += " IF OBJECT_ID('tempdb..#employee') IS NULL  ";
-            strSql += string.Format(" select * into #employee from FN_GetPowerRangeEList('00000','%');", AppUtils.UserInfo.UserID);
+            strSql += string.Format(" select * into #employee from FN_GetPowerRangeEList('{0}','%');", SqlText(AppUtils.UserInfo.UserID));
 
             // loadtag -1 means the previous bill: the largest vchcode below the current one. Any
             // other value means the next bill: the smallest vchcode above it.
@@ -445,7 +445,7 @@ namespace CarpaServer.vch
                 Galbenia.Web.Script.IHashObjectList dtDetail_Size = _dbHelper.Select(strSql);
 
                 //在最后一个尺码拆分零售金额
-                decimal restdRetailTotal = objColorRow.GetValue<decimal>("retailtotal", 0);
+                decimal restdRetailTotal = row.GetValue<decimal>("retailtotal", 0);
                 // Splits the colour row's retail total across its sizes, so the sizes add back to
                 // the colour row. Each size takes its own rounded retailprice*qty, and the last
                 // size also takes what is left over. Example: colour total 10.00 with three sizes
@@ -468,9 +468,12 @@ namespace CarpaServer.vch
                     }
 
                     // A null list means the bill has no unique item codes, so size rows skip the
-                    // code matching and also skip the unit conversion below.
+                    // code matching and only get the unit conversion.
                     if (ptypeExists == null)
+                    {
+                        LoadBillDetail_Ex_UnitSingleToDouble(rowSize, unit1rate, true, enableSingleUnit, row.GetValue<bool>("ptypesingleunit"));
                         continue;
+                    }
 
                     //删除已存在的或是不同型色的
                     Galbenia.Web.Script.IHashObject sizeUniqueCodes = new Galbenia.Web.Script.HashObject();

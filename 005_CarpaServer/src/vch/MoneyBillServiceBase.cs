@@ -290,7 +290,7 @@ namespace CarpaServer.vch
             strSQL += " IF OBJECT_ID('tempdb..#btype') IS NULL  ";
             strSQL += string.Format(" select * into #btype from FN_GetPowerRangeBList('{0}','%','1,2,3,4,6,7'); ", AppUtils.UserInfo.UserID);
             strSQL += " IF OBJECT_ID('tempdb..#employee') IS NULL  ";
-            strSQL += string.Format(" select * into #employee from FN_GetPowerRangeEList('00000','%');", AppUtils.UserInfo.UserID);
+            strSQL += string.Format(" select * into #employee from FN_GetPowerRangeEList('{0}','%');", AppUtils.UserInfo.UserID);
 
             //按上张
             if (Params.GetValue<int>("loadtag") == -1)
