@@ -318,8 +318,8 @@ namespace CarpaServer.vch
                 {
                     decimal yutotal = Convert.ToDecimal(atype["total"]) * calcSign;
                     // In draft states calcSign has already been applied once. Multiplying by
-                    // -calcSign (calcSign squared is 1) puts the amount back to its stored sign;
-                    // for example calcSign -1, stored 50 gives -50, then 50.
+                    // -calcSign as well (calcSign squared is 1) gives the stored amount negated,
+                    // whatever calcSign is; for example stored 50 gives -50.
                     if (Bill.GetValue<int>("draft") == 2 || Bill.GetValue<int>("draft") == 4)
                         yutotal = yutotal * (calcSign * -1);
                     Bill["yutotal"] = yutotal;
