@@ -89,11 +89,11 @@ namespace CarpaServer.vch
             // and its warehouse becomes filtered by the current user.
             if (JMSLimit != "2")
             {
-                row["tag"] = "SELECTTYPE=16|CLEARCONTROL=Ktype,Etype|OPERATORID=00000";
+                row["tag"] = "SELECTTYPE=16|CLEARCONTROL=Ktype,Etype,Dtype|OPERATORID=00000";
             }
             else
             {
-                row["tag"] = "SELECTTYPE=16|CLEARCONTROL=Ktype,Etype";
+                row["tag"] = "SELECTTYPE=16|CLEARCONTROL=Ktype,Etype,Dtype";
             }
             row["mustinput"] = "1";
             // A franchise operator cannot change the ordering branch when this bill type's branch

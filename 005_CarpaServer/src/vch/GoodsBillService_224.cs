@@ -56,7 +56,7 @@ namespace CarpaServer.vch
 			oQField["datafield"] = "bctypeid";
 			oQField["displayfield"] = "bcfullname";
 			oQField["label"] = "收货机构：";
-			oQField["tag"] = "SELECTTYPE=3|CLEARCONTROL=Ktype";
+			oQField["tag"] = "SELECTTYPE=3|CLEARCONTROL=Ktype,Etype,Dtype";
 			oQField["mustinput"] = "1";
 			iArrQList.Add(oQField);
 			oQField = new HashObject();

@@ -66,7 +66,7 @@ namespace CarpaServer.vch
             row["datafield"] = "bctypeid";
             row["displayfield"] = "bcfullname";
             row["label"] = "收货机构：";
-            row["tag"] = "SELECTTYPE=16|CLEARCONTROL=Ktype";
+            row["tag"] = "SELECTTYPE=16|CLEARCONTROL=Ktype,Etype,Dtype";
             row["mustinput"] = "1";
             InfoHeadField.Add(row);
 
