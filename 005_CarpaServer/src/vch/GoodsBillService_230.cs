@@ -109,13 +109,15 @@ namespace CarpaServer.vch
                         if (key.ToLower() == "convert" || key.ToLower() == "date") strSQL += "[" + key + "],";
                         else strSQL += key + ",";
                         // Values are turned into SQL literals by type: null stays null, strings
-                        // are quoted with single quotes doubled, booleans become 1 or 0, and
-                        // anything else uses its ToString text.
+                        // are quoted with single quotes doubled, booleans become 1 or 0, dates
+                        // are quoted in ISO form, and anything else uses its ToString text.
                         if (hash[key] == null) values += "null,";
                         else if (hash[key].GetType() == typeof(string))
                             values += "'" + hash[key].ToString().Replace("'", "''") + "',";
                         else if (hash[key].GetType() == typeof(Boolean))
                             values += (hash.GetValue<Boolean>(key) ? "1" : "0") + ",";
+                        else if (hash[key].GetType() == typeof(DateTime))
+                            values += "'" + ((DateTime)hash[key]).ToString("yyyy-MM-ddTHH:mm:ss.fff", System.Globalization.CultureInfo.InvariantCulture) + "',";
                         else
                             values += hash[key].ToString() + ",";
                     }
