@@ -409,7 +409,7 @@ namespace CarpaServer.vch
                 // Rounding each size separately can drift from the line total, so the leftover
                 // goes onto the last size. For example, a line of 10.00 split into three sizes of
                 // 3.33 leaves 0.01, and the last size becomes 3.34.
-                decimal totalretailtotal = miSize.GetValue<decimal>("retailtotal", 0);
+                decimal totalretailtotal = callsign < 0 ? -miSize.GetValue<decimal>("retailtotal", 0) : miSize.GetValue<decimal>("retailtotal", 0);
                 foreach (IHashObject sizerow in dtSizeQty)
                 {
                     totalretailtotal = totalretailtotal - sizerow.GetValue<decimal>("retailtotal", 0);
@@ -564,9 +564,9 @@ namespace CarpaServer.vch
                     && (mstrTypeId == VchServiceUtils_BillAtypeId.DF_YUFU || mstrTypeId == VchServiceUtils_BillAtypeId.DF_YUSHOU))
                 {
                     tmpTotal = Convert.ToDecimal(((IHashObject)objData)["total"]) * tmpConvert;
-                    // For saved bills the advance amount is multiplied by tmpConvert twice over,
-                    // so the two flips cancel (for example 1 * -1 * -1 = 1) and the stored sign is
-                    // kept.
+                    // For saved bills the advance amount is multiplied by tmpConvert and then by
+                    // -tmpConvert; tmpConvert squared is 1, so the stored amount comes back negated
+                    // (for example stored 50 gives -50).
                     if (Bill.GetValue<int>("draft") == 2 || Bill.GetValue<int>("draft") == 4)
                         tmpTotal = tmpTotal * (tmpConvert * -1);
                     ((IHashObject)Bill)["yutotal"] = tmpTotal;
