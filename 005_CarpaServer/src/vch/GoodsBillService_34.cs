@@ -34,7 +34,7 @@ namespace CarpaServer.vch
             // This is a separate settlement organization. The cash and bank accounts in the
             // settlement menu depend on it, not on BCtype.
             oneHeadField["label"] = "结算机构：";
-            oneHeadField["tag"] = "SELECTTYPE=15";
+            oneHeadField["tag"] = "SELECTTYPE=15|CLEARCONTROL=Cash,Bank";
             oneHeadField["mustinput"] = "1";            //once用于物流些必须要的字段
             setHeadField.Add(oneHeadField);
 
@@ -97,8 +97,8 @@ namespace CarpaServer.vch
             oneMenu["name"] = "Cash";
             oneMenu["datafield"] = "cashatypeid";
             oneMenu["displayfield"] = "cashafullname";
-            // Cash accounts are filtered by the settlement organization, so they follow BCtype3
-            // and are not cleared when BCtype changes.
+            // Cash accounts are filtered by the settlement organization, so they follow BCtype3,
+            // which clears them when it changes.
             oneMenu["tag"] = "PARENTCONTROL=BCtype3|ISMUSTPARENT=1";
             setMenuField.Add(oneMenu);
 
