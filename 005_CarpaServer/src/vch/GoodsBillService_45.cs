@@ -418,23 +418,21 @@ namespace CarpaServer.vch
             int index = 0;   // 第index行商品
             foreach (HashObject row in (IList)Bill["details"])
             {
-                if (string.IsNullOrEmpty(row.GetValue<string>("vipcardno")))
+                if (!string.IsNullOrEmpty(row.GetValue<string>("vipcardno")))
                 {
-                    continue;
+                    IHashObject returnValue =
+                        StoreMoneyCard_InputMoneyService.CheckVipCardInfo(
+                            new HashObject(
+                                new string[] { "cardno", "bctypeid", "isBack", "isCheckFillLimit" },
+                                new object[] { row.GetValue<string>("vipcardno"), Bill.GetValue<string>("bctypeid"), row.GetValue<decimal>("total") >= 0 ? "1" : "0", "0" }
+                            )
+                        );
+
+                    VchServiceUtils.CheckError(returnValue.GetValue<int>("returndata") < 0, returnValue.GetValue<string>("returnmessage"));
+                    row["vipcardid"] = returnValue.GetValue<IHashObject>("vipinfo").GetValue<int>("cardid");
                 }
                 else
                     row["vipcardid"] = 0;
-
-                IHashObject returnValue =
-                    StoreMoneyCard_InputMoneyService.CheckVipCardInfo(
-                        new HashObject(
-                            new string[] { "cardno", "bctypeid", "isBack", "isCheckFillLimit" },
-                            new object[] { row.GetValue<string>("vipcardno"), Bill.GetValue<string>("bctypeid"), row.GetValue<decimal>("total") >= 0 ? "1" : "0", "0" }
-                        )
-                    );
-
-                VchServiceUtils.CheckError(returnValue.GetValue<int>("returndata") < 0, returnValue.GetValue<string>("returnmessage"));
-                row["vipcardid"] = returnValue.GetValue<IHashObject>("vipinfo").GetValue<int>("cardid");
 
                 //遍历检查过账单里的货品，检查是否有换货数量设置(注：所取颜色在颜色表中存在，不然会返回0，不受影响)
 
