@@ -42,7 +42,7 @@ namespace CarpaServer.vch
 			fld1["datafield"] = "bctypeid3";
 			fld1["displayfield"] = "bcfullname3";
 			fld1["label"] = "结算机构：";
-			fld1["tag"] = "SELECTTYPE=15";
+			fld1["tag"] = "SELECTTYPE=15|CLEARCONTROL=Cash,Bank";
 			fld1["mustinput"] = "1";
 			info_head_fields.Add(fld1);
 			fld1 = new HashObject();
