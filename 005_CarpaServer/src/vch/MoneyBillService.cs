@@ -113,8 +113,8 @@ namespace CarpaServer.vch
                         var front = dbhelper.ExecuteIntSQL(string.Format("select vchcode from dlyndx where Vchcode={0}", Bill.GetValue<int>("vchcode", 0)));
                         AppUtils.CheckError(front == 0, "数据库操作失败！单据已过账或被他人删除");
 
-                        var back = dbhelper.ExecuteNonQuerySQL(string.Format("select vchcode from dlyndx where draft=2 and Vchcode={0}", Bill.GetValue<int>("vchcode", 0)));
-                        AppUtils.CheckError(back == 1, "单据已经过帐，无法继续处理");
+                        var back = dbhelper.ExecuteIntSQL(string.Format("select vchcode from dlyndx where draft=2 and Vchcode={0}", Bill.GetValue<int>("vchcode", 0)));
+                        AppUtils.CheckError(back != 0, "单据已经过帐，无法继续处理");
                     }
                 }
             }
@@ -141,6 +141,7 @@ namespace CarpaServer.vch
         {
             _BillService = GetBillServerice(vchtype);
             IHashObject hash = _BillService.QueryBtypeInfo(typeid);
+            _BillService.Dispose();
             return hash;
         }
 
