@@ -123,12 +123,12 @@ namespace CarpaServer.vch
             infoField["datafield"] = "bankatypeid";
             infoField["displayfield"] = "bankafullname";
             infoField["label"] = "付款账户：";
-            // For IsJmOperator users the account list depends on BCtype; for others it depends on
-            // BCtype2, which this page's header does not define.
+            // For IsJmOperator users the account list depends on BCtype; for others it also
+            // depends on BCtype, the branch defined in this page's header.
             if(AppUtils.UserInfo.IsJmOperator)
                 infoField["tag"] = "SELECTTYPE=3|PARENTCONTROL=BCtype|ISMUSTPARENT=1";
             else
-                infoField["tag"] = "SELECTTYPE=3|PARENTCONTROL=BCtype2|ISMUSTPARENT=1";
+                infoField["tag"] = "SELECTTYPE=3|PARENTCONTROL=BCtype|ISMUSTPARENT=1";
             InfoMenuField.Add(infoField);
 
             infoField = new HashObject();
@@ -234,8 +234,8 @@ namespace CarpaServer.vch
                     _dbHelper.AddParameter("vchcode", Bill.GetValue<int>("vchcode"));
                     _dbHelper.AddParameter("atypeid", item.GetValue<string>("typeid"));
                     // The branch is taken from bctypeid2; bctypeid is used only when bctypeid2 is
-                    // an empty string.
-                    _dbHelper.AddParameter("branchid", Bill.GetValue<string>("bctypeid2") == "" ? Bill.GetValue<string>("bctypeid") : Bill.GetValue<string>("bctypeid2"));
+                    // missing or empty.
+                    _dbHelper.AddParameter("branchid", string.IsNullOrEmpty(Bill.GetValue<string>("bctypeid2")) ? Bill.GetValue<string>("bctypeid") : Bill.GetValue<string>("bctypeid2"));
                     _dbHelper.AddParameter("btypeid", string.IsNullOrEmpty(Bill.GetValue<string>("btypeid")) ? "" : Bill.GetValue<string>("btypeid"));
                     _dbHelper.AddParameter("etypeid", string.IsNullOrEmpty(Bill.GetValue<string>("etypeid")) ? "" : Bill.GetValue<string>("etypeid"));
                     _dbHelper.AddParameter("ktypeid", "");
