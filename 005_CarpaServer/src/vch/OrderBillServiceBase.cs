@@ -642,7 +642,7 @@ namespace CarpaServer.vch
             }
 
             //更新汇总表数量
-            Sql = string.Format("update bakdly set qty = b.qty from bakdly a,(select dlyorder, sum(qty) as qty from bakdlydetail where  vchcode= {0} group by dlyorder) b where a.dlyorder = b.dlyorder and a.vchcode= {0}", strVchCode);
+            Sql = string.Format("update bakdlyorder set qty = b.qty from bakdlyorder a,(select dlyorder, sum(qty) as qty from bakdlyorderdetail where dlyorder in (select dlyorder from bakdlyorder where vchcode= {0}) group by dlyorder) b where a.dlyorder = b.dlyorder and a.vchcode= {0}", strVchCode);
             this._dbHelper.ExecuteNonQuerySQL(Sql);
         }
 
