@@ -171,7 +171,7 @@ namespace CarpaServer.Vch
                     "单据第{0}行，借贷方金额不能为零或负数！", detail.__rowIndex + 1);
                 VchUtils.CheckError(detail.j_total > 0 && detail.d_total > 0,
                     "单据第{0}行，借贷方只能有一方金额大于零，另一方必须等于零！", detail.__rowIndex + 1);
-                VchUtils.CheckError(detail.j_total < 0 && detail.d_total < 0,
+                VchUtils.CheckError(detail.j_total < 0 || detail.d_total < 0,
                     "单据第{0}行，借贷方金额不能为负数！", detail.__rowIndex + 1);
 
                 //合计
