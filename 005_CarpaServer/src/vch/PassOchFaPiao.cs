@@ -332,12 +332,13 @@ namespace CarpaServer.Vch
                 {
                     VchUtils.CheckError(true, err, "系统创建发票索引失败，请确认后重试！");
                 }
-                // Negative return codes are errors, except -2, which is let through. Any negative
+                // Negative return codes are errors. Any negative
                 // code with no message of its own ends with the generic message and shows the
                 // code.
-                if (result < 0 && result != -2)
+                if (result < 0)
                 {
                     VchUtils.CheckError(result == -1, "您现在正在使用的是试用版，只被允许做200张演示单据，请向示例软件公司或其当地代理商申请升级更换正版！");
+                    VchUtils.CheckError(result == -2, "录单日期小于本期开始日期，不能保存！");
                     VchUtils.CheckError(result == -4, "录单日期必须与当前日期一致，请确认后重试！");
                     VchUtils.CheckError(result == -33, "系统还没开账，不能保存！");
                     VchUtils.CheckError(true, "创建发票索引失败，请确认后重试！ {0}", result);
@@ -379,11 +380,12 @@ namespace CarpaServer.Vch
                 {
                     VchUtils.CheckError(true, err, "系统更新发票索引失败，请确认后重试！");
                 }
-                if (result < 0 && result != -2)
+                if (result < 0)
                 {
-                    // The update procedure uses its own code set: -3 for the date rule, -6 or -7
-                    // for a missing or deleted invoice, and -33 for a system that has not been
-                    // opened.
+                    // The update procedure uses its own code set: -2 for a date before the period,
+                    // -3 for the date rule, -6 or -7 for a missing or deleted invoice, and -33 for
+                    // a system that has not been opened.
+                    VchUtils.CheckError(result == -2, "录单日期小于本期开始日期，不能保存！");
                     VchUtils.CheckError(result == -3, "录单日期必须与当前日期一致，请确认后重试！");
                     VchUtils.CheckError(result == -6 || result == -7, "这是一张无效或者是被删除了的发票单据，请确认后重试！");
                     VchUtils.CheckError(result == -33, "系统还没开账，不能保存！");
