@@ -1588,7 +1588,7 @@ namespace CarpaServer.Vch
 
             //快修明细检查
             if (tableName == "QP_QuickRepairBill_PType")
-                sql = "SELECT TOP 1 b.UserCode,b.FullName FROM  QP_InsuranceBill_RepairItems a,QP_RepairItems  b\r\n                    WHERE a.BillNumberID=@billnumberid AND a.RepairItemsTypeID=b.TypeID AND (b.SonNum<>0)";
+                sql = "SELECT TOP 1 b.UserCode,b.FullName FROM  QP_QuickRepairBill_RepairItems a,QP_RepairItems  b\r\n                    WHERE a.BillNumberID=@billnumberid AND a.RepairItemsTypeID=b.TypeID AND (b.SonNum<>0)";
             dbHelper.AddParameter("@billnumberid", bill.billnumberid);
             hash = dbHelper.SelectFirstRow(sql);
             VchUtils.CheckError(hash != null, msg + "单据明细中的 [{1}]{2} 已被分类，不能过账，请确认后重试！",
