@@ -403,9 +403,9 @@ namespace CarpaServer.Vch
             string[] isunittwos = new string[bill.Details.Count];
             for (int i = 0; i < bill.Details.Count; i++)
             {
-                // Each line's own ktypeid is passed with no fallback to the header warehouse,
-                // unlike in CheckDetails.
-                acommids[i] = bill.Details[i].ktypeid;
+                // Each line's own ktypeid is passed, falling back to the header warehouse,
+                // as in CheckDetails.
+                acommids[i] = string.IsNullOrEmpty(bill.Details[i].ktypeid) ? bill.ktypeid : bill.Details[i].ktypeid;
                 apttypeids[i] = bill.Details[i].typeid;
                 amounts[i] = bill.Details[i].qty.ToString();
                 isunittwos[i] = bill.Details[i].isunittwo.ToString();
