@@ -238,9 +238,9 @@ namespace CarpaServer.Vch
                     else
                     {
                         dbHelper.AddParameter("@chvPtypeId", detail.typeid);
-                        // Cost is looked up in the bill-level outbound warehouse, while the Save
-                        // recheck uses the line's warehouse.
-                        dbHelper.AddParameter("@chvKtypeId", bill.ktypeidout);
+                        // Cost is looked up in the line's outbound warehouse, as in the Save
+                        // recheck.
+                        dbHelper.AddParameter("@chvKtypeId", string.IsNullOrEmpty(detail.ktypeid) ? bill.ktypeidout : detail.ktypeid);
                         dbHelper.AddParameter("@decQty", detail.qty);
                         dbHelper.AddParameter("@intCosting", paramBase.costing);
                         IHashObjectList costPrice = dbHelper.ProcedureSelect("Web_CalculateCostPrice");
