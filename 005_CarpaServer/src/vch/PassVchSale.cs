@@ -409,7 +409,10 @@ namespace CarpaServer.Vch
 				// Quantities are accumulated per product. flag is set, and numArray2 and strArray3
 				// are filled, only when a product/store pair repeats, so the summed stock check
 				// below runs only for repeated items.
-				if (!list.Contains(detail.typeid) || !list2.Contains(detail.ktypeid))
+				int num4 = -1;
+				for (int j = 0; j < list.Count && num4 < 0; j++)
+					if (object.Equals(list[j], detail.typeid) && object.Equals(list2[j], detail.ktypeid)) num4 = j;
+				if (num4 < 0)
 				{
 					list.Add(detail.typeid);
 					list2.Add(detail.ktypeid);
@@ -418,7 +421,6 @@ namespace CarpaServer.Vch
 				}
 				else
 				{
-                    int num4 = list.IndexOf(detail.typeid);
 					numArray[num4] += detail.qty;
 					strArray3[num4] = detail.typeid;
 					strArray4[num4] = detail.fullname;
