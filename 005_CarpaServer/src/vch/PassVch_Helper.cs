@@ -1185,6 +1185,7 @@ namespace CarpaServer.Vch
         /// </summary>
         public void CheckDType()
         {
+            if (string.IsNullOrEmpty(bill.dtypeid)) return;
             string sql = @"SELECT TOP 1 1 FROM F_GetManDetailDType(@etypeid) WHERE TypeID<>'00000' AND TypeID=@typeid";
             dbHelper.AddParameter("@typeid", bill.dtypeid);
             dbHelper.AddParameter("@etypeid", UserInfo.UserID);
@@ -3230,7 +3231,8 @@ namespace CarpaServer.Vch
             FetchCheckeid();
 
             result = ErrorMsgUtil.ErrorMsgKey.NoError;
-            BaseInfoCheck.EmployeeCheck(bill.etypeid, UserInfo.UserID, dbHelper);
+            if (!BillTypesHelper.IfNOEtypeBill(bill.BillType))
+                result = BaseInfoCheck.EmployeeCheck(bill.etypeid, UserInfo.UserID, dbHelper);
             CheckError(result != ErrorMsgUtil.ErrorMsgKey.NoError, ErrorMsgUtil.GetSingleton().GetErrorMsgByKey(result));
             CheckDType();
             CheckSType();

@@ -62,5 +62,12 @@ namespace Tests.ServerApp.Vch
             Bill lose = Convert(BillType.LOSE_VCHTYPE, "00001", row);
             Helper(lose).CheckPrice(lose.Details[0]);
         }
+
+        [Fact]
+        public void ABillWithoutADepartmentPassesTheDepartmentScopeCheck()
+        {
+            // The department is optional (CheckDepartment), so an empty one asks no scope of the database.
+            Helper(Convert(BillType.SALE_VCHTYPE, "00001")).CheckDType();
+        }
     }
 }
