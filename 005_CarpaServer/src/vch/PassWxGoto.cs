@@ -273,7 +273,7 @@ namespace CarpaServer.Vch
                 newRow[fields[fieldIndex++]] = 0;
                 newRow[fields[fieldIndex++]] = detail.Comment;
                 newRow[fields[fieldIndex++]] = utils.CheckSerialStr(detail);
-                newRow[fields[fieldIndex++]] = detail.wxProperty;
+                newRow[fields[fieldIndex++]] = 1;
                 newRow[fields[fieldIndex++]] = bill.billdate;
                 newRow[fields[fieldIndex++]] = 0;
                 newRow[fields[fieldIndex++]] = detail.goodsnumber;
@@ -332,14 +332,13 @@ namespace CarpaServer.Vch
             decimal totalMony = 0;
 
             // Flags for CheckDetailNewCol: batch numbers, free items, and batch validity. The
-            // third flag only falls, so once a row with a non-zero wxProperty appears, batch
-            // validity stays unchecked for all later rows.
+            // third flag is set for each row from that row's own wxProperty.
             bool[] checkCols = new bool[] { UserConfig.IfUseGoodsNumber, SysData.IsFreeItem, true };
 
             for (int i = 0; i < bill.Details.Count; i++)
             {
                 Detail detail = bill.Details[i];
-                checkCols[2] = checkCols[2] && detail.wxProperty == 0;//赠送品只在维修商品行检查批次有效性
+                checkCols[2] = detail.wxProperty == 0;//赠送品只在维修商品行检查批次有效性
                 // A line without its own warehouse falls back to the bill's outbound warehouse.
                 utils.CheckDetailNewCol(detail, checkCols, new string[] { string.IsNullOrEmpty(detail.ktypeid) ? bill.ktypeidout : detail.ktypeid });
                  
