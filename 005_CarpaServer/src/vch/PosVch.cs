@@ -137,6 +137,12 @@ namespace CarpaServer.Vch
                         if (billtype == 11) tableName = "SaleBill";
                         else tableName = "RetailBill";
 
+                        strSQL = string.Format(@"SELECT ISNULL(Qty,0) AS Qty FROM {0} WHERE BillNumberID=@oldbillnumberid AND [ID]=@oldid AND (ISNULL(Qty,0)-ISNULL(BackQty,0))>=@qty", tableName);
+                        dbHelper.AddParameter("@oldbillnumberid", d.oldBillNumberId);
+                        dbHelper.AddParameter("@oldid", d.oldId);
+                        dbHelper.AddParameter("@qty", d.qty);
+                        VchUtils.CheckError(dbHelper.SelectFirstRow(strSQL) == null, "按单退货的商品数量不能大于原单据的商品数量！");
+
                         strSQL = string.Format(@"UPDATE {0} SET BackQty=ISNULL(BackQty,0)+@qty WHERE BillNumberID=@oldbillnumberid AND [ID]=@oldid AND (ISNULL(Qty,0)-ISNULL(BackQty,0))>=@qty", tableName);
                         dbHelper.AddParameter("@qty", d.qty);
                         dbHelper.AddParameter("@oldbillnumberid", d.oldBillNumberId);

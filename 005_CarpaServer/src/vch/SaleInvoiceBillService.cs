@@ -316,6 +316,12 @@ namespace CarpaServer.Vch
                             tablename = "RetailBill";
                         }
 
+                        sql = string.Format("SELECT ISNULL(Qty,0) AS Qty FROM {0} WHERE BillNumberID=@oldbillnumberid AND [ID]=@oldid AND (ISNULL(Qty,0)-ISNULL(BackQty,0))>=@qty", tablename);
+                        dbHelper.AddParameter("@oldbillnumberid", detail.oldBillNumberId);
+                        dbHelper.AddParameter("@oldid", detail.oldId);
+                        dbHelper.AddParameter("@qty", detail.qty);
+                        VchUtils.CheckError(dbHelper.SelectFirstRow(sql) == null, "按单退货的商品数量不能大于原单据的商品数量！");
+
                         sql = string.Format("UPDATE {0} SET BackQty=ISNULL(BackQty,0)+@qty WHERE BillNumberID=@oldbillnumberid AND [ID]=@oldid AND (ISNULL(Qty,0)-ISNULL(BackQty,0))>=@qty", tablename);
                         dbHelper.AddParameter("@qty", detail.qty);
                         dbHelper.AddParameter("@oldbillnumberid", detail.oldBillNumberId);
