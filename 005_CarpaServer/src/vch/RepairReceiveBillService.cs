@@ -657,9 +657,8 @@ namespace CarpaServer.Vch
 			for (int index = 0; index < bill.Details.Count; index++)
 			{
 				Detail detail = bill.Details[index];
-                // Once any out row has a wxProperty other than 0, the third flag stays false for
-                // that row and for every later row, because it is never reset inside the loop.
-                check[2] = check[2] && detail.wxProperty == 0;
+                // The third flag is set per row: true only when this row's wxProperty is 0.
+                check[2] = detail.wxProperty == 0;
 				utils.CheckDetailNewCol(detail, check,
 					string.IsNullOrEmpty(detail.ktypeid) ? bill.ktypeidout : detail.ktypeid);
 
