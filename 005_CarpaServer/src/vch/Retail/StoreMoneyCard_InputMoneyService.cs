@@ -87,9 +87,9 @@ namespace CarpaServer.vch.Retail
                 helper.AddOutputParameter("holdertel", "");
                 helper.AddOutputParameter("holderadd", "");
                 helper.AddOutputParameter("balance", 0.00);
-                // The branch is taken from the "bctypeid" entry of Params, not from the logged-in
-                // user's branch.
-                helper.AddParameter("branchId", Params.GetValue<string>("bctypeid"));
+                // For franchise operators the branch is the logged-in user's branch; otherwise it is
+                // taken from the "bctypeid" entry of Params.
+                helper.AddParameter("branchId", AppUtils.UserInfo.IsJmOperator ? (AppUtils.UserInfo.BranchID + "") : Params.GetValue<string>("bctypeid"));
                 helper.AddParameter("isBack", Params.GetValue<int>("isBack", 0));
 
                 helper.AddParameter("isCheckFillLimit", Params.GetValue<int>("isCheckFillLimit", 0));
