@@ -146,6 +146,7 @@ namespace CarpaServer.Vch
             {
                 dbHelper.AddParameter("@btypeid", btypeid ?? string.Empty);
                 IHashObjectList hoList = dbHelper.Select(strSql);
+                if (hoList == null || hoList.Count == 0) return new HashObject();
                 return hoList[0];
             }
         }
