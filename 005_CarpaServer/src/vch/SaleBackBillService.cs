@@ -50,9 +50,11 @@ namespace CarpaServer.Vch
             Context["hisSaleInfo"] = Limit.LIMIT_QP_HISSALECIRCS;
             Context["importBill"] = Limit.LIMIT_QP_EXPORTBILLDETAIL;
             Context["priceadjust"] = Limit.LIMIT_QP_PRICEADJUST && Context["GridReadOnly"].ToString() == "0" ? true : false;
-            // This helper's DbHelper is created inline and never disposed here.
-            SaleBillHelper sh = new SaleBillHelper(AppUtils.CreateDbHelper());
-            Context["sysrowcid"] = sh.GetSysBaseAccountCurrency();
+            // This helper's DbHelper is disposed once the currency has been read.
+            using (DbHelper dbHelper = AppUtils.CreateDbHelper()) {
+                SaleBillHelper sh = new SaleBillHelper(dbHelper);
+                Context["sysrowcid"] = sh.GetSysBaseAccountCurrency();
+            }
         }
 
         protected override IGoodsBillHelper CreateBillHelper(DbHelper dbHelper) {
