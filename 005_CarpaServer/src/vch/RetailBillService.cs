@@ -122,7 +122,10 @@ namespace CarpaServer.Vch
             // ("0"). Any other GridReadOnly value disables it.
             Context["priceadjust"] = (Limit.LIMIT_QP_PRICEADJUST && ((Context["GridReadOnly"]).ToString() == "0")) ? true : false;
             //期初,单据,系统本位币
-            Context["sysrowcid"] = new SaleBillHelper(AppUtils.CreateDbHelper()).GetSysBaseAccountCurrency();
+            using (DbHelper helper = AppUtils.CreateDbHelper())
+            {
+                Context["sysrowcid"] = new SaleBillHelper(helper).GetSysBaseAccountCurrency();
+            }
         }
 
         /// <summary>

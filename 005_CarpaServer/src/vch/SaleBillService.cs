@@ -80,9 +80,11 @@ namespace CarpaServer.Vch
 
             Context["QueryOrder"] = Convert.ToInt32(((HashObject)Context["bill"])["billnumberid"])!=-1&&Limit.LIMIT_RELATEDORDERBILL_SEARCH;//关联订货单查询限权
             Context["ImportExcel"] = !UserConfig.OrderToSaleBillAudit;//是否允许从订货载入时导入excel
-            DbHelper helper = AppUtils.CreateDbHelper();
-            SaleBillHelper saleHelper = new SaleBillHelper(helper);
-            Context["sysrowcid"] = saleHelper.GetSysBaseAccountCurrency();
+            using (DbHelper helper = AppUtils.CreateDbHelper())
+            {
+                SaleBillHelper saleHelper = new SaleBillHelper(helper);
+                Context["sysrowcid"] = saleHelper.GetSysBaseAccountCurrency();
+            }
 
         }
         protected override IGoodsBillHelper CreateBillHelper(DbHelper dbHelper)
@@ -347,12 +349,15 @@ namespace CarpaServer.Vch
                         strQtys = strQtys + sumQty + "|";
                     }
 
-                    DbHelper sf = AppUtils.CreateDbHelper();
-                    sf.AddParameter("@PTypeIDs", chvPtypeIds);
-                    sf.AddParameter("@PTypeNames", chvPtypeNames);
-                    sf.AddParameter("@KTypeIDs", ktypeid);
-                    sf.AddParameter("@Qtys", strQtys);
-                    DataTable dtA = sf.ExecuteProcedure("Gp_GetNowCostPrice_OutByPtypesTotal");
+                    DataTable dtA;
+                    using (DbHelper sf = AppUtils.CreateDbHelper())
+                    {
+                        sf.AddParameter("@PTypeIDs", chvPtypeIds);
+                        sf.AddParameter("@PTypeNames", chvPtypeNames);
+                        sf.AddParameter("@KTypeIDs", ktypeid);
+                        sf.AddParameter("@Qtys", strQtys);
+                        dtA = sf.ExecuteProcedure("Gp_GetNowCostPrice_OutByPtypesTotal");
+                    }
                     if (dtA.Rows.Count > 0)
                     {
                         m["total"] = AppUtils.FormatNumberZero(dtA.Rows[0]["costpricetotal"], 2);
