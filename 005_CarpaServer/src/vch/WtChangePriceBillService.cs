@@ -64,7 +64,7 @@ namespace CarpaServer.Vch
             IHashObject buyBill = BillUtils.LoadBillIndex(dbHelper, billnumberId);
             // A missing index returns null before any details are loaded.
             if (buyBill == null) return null;
-            buyBill["billincludefile"] = BillUtils.BillIsIncludeFile(billnumberId.ToString(), 147);
+            buyBill["billincludefile"] = BillUtils.BillIsIncludeFile(billnumberId.ToString(), 143);
             // Details load as CommissionBill with "1". The collection bill uses "3".
             BillUtils.LoadBuySaleBillDetails(dbHelper, buyBill, "CommissionBill", "1");
             return buyBill;
