@@ -110,7 +110,7 @@ namespace CarpaServer.Vch
             // A missing index returns null before any details are loaded.
             IHashObject buyBill = BillUtils.LoadBillIndex(dbHelper, billnumberId);
             if (buyBill == null) return null;
-            buyBill["billincludefile"] = BillUtils.BillIsIncludeFile(billnumberId.ToString(), 145);
+            buyBill["billincludefile"] = BillUtils.BillIsIncludeFile(billnumberId.ToString(), 141);
             // Details load as CommissionBill with "3". The price change bill uses "1".
             BillUtils.LoadBuySaleBillDetails(dbHelper, buyBill, "CommissionBill", "3");
             return buyBill;
