@@ -96,6 +96,7 @@ namespace CarpaServer.Vch
                     }
                 }
 
+                dbHelper.CommitTransaction();
             }
             return 1;//成功
         }
