@@ -84,7 +84,8 @@ namespace  Galbenia.Web.UI
             }
             
             returnValue = text.Substring(startIndex + 4).Trim();
-            return returnValue.Substring(0, returnValue.IndexOf(' '));
+            int nameEnd = returnValue.IndexOfAny(new char[] { ' ', '\r', '\n', '\t' });
+            return nameEnd == -1 ? returnValue : returnValue.Substring(0, nameEnd);
         }
 
         private int GetIndex(string str ,string subStr)
@@ -106,8 +107,9 @@ namespace  Galbenia.Web.UI
 					XWTableManager.CreateCustomReport(dbHelper);	//自定义报表相关
 
                     string nameText = (procedureName ?? string.Empty).Replace("'", "''");
+                    bool isCustomReport = dbHelper.ExecuteScalerSQL("select 1 from xw_CustomReport where [ProcedureName] = @procedureName", new string[] { "@procedureName" }, new object[] { procedureName }) != null;
                     dbHelper.ExecuteNonQuerySQL(string.Format(@"delete from xw_CustomReport where [ProcedureName] = '{0}'", nameText));
-                    if (dbHelper.ExecuteIntSQL(string.Format(@"select 1 from sysobjects where xtype='p' and name='{0}'", nameText)) != 0) {
+                    if (isCustomReport && dbHelper.ExecuteIntSQL(string.Format(@"select 1 from sysobjects where xtype='p' and name='{0}'", nameText)) != 0) {
                         dbHelper.ExecuteNonQuerySQL(string.Format("drop proc [{0}]", procedureName.Replace("]", "]]")));
                     }
                     dbHelper.CommitTransaction();
