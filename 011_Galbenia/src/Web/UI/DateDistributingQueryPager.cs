@@ -161,9 +161,8 @@ namespace Galbenia.Web.UI
         void IPagerDataState.SetState(object state)
         {
             this.queryParams = (IHashObject)state;
-            // The second check tests ContainsKey again, not the stored value, so any state that
-            // has "turnPage" is treated as a column page turn.
-            if (this.queryParams.ContainsKey("turnPage") && Convert.ToBoolean(this.queryParams.ContainsKey("turnPage")))
+            // Only state whose "turnPage" value is true is treated as a column page turn.
+            if (this.queryParams.ContainsKey("turnPage") && Convert.ToBoolean(this.queryParams["turnPage"]))
             {
                 // Only the column paging changes here; base state is left untouched when turning
                 // pages.
