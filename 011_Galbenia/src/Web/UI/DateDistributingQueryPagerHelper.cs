@@ -141,7 +141,7 @@ namespace Galbenia.Web.UI
                 {
                     DateTime minResult = Convert.ToDateTime(minDate);
                     DateTime maxResult = Convert.ToDateTime(maxDate);
-                    if (time >= minResult && time <= maxResult)
+                    if (time >= minResult && (maxResult.TimeOfDay == TimeSpan.Zero ? time.Date <= maxResult : time <= maxResult))
                     {
                         newFields.Add(item.GetValue<string>("name"));
                     }
