@@ -115,7 +115,8 @@ namespace Galbenia.Web.UI
 				if (baseInfoConfig.UseKeyId && !string.IsNullOrEmpty(unitValue))
 				{
 					XWBaseInfoCache xwBaseInfoCache = XWPagerDataSourceHelper.GetBaseInfoCache(XWProfileCache.Current, typeName);
-					unitValue = xwBaseInfoCache.GetRecord(unitValue).GetValue<string>(baseInfoConfig.KeyField);
+					IHashObject record = xwBaseInfoCache.GetRecord(unitValue);
+					if (record != null) unitValue = record.GetValue<string>(baseInfoConfig.KeyField);
 				}
 				
 				string str = string.Empty;

@@ -88,7 +88,8 @@ namespace Galbenia.Web.UI
 				if (distributingKey != null && !string.IsNullOrEmpty(distributingKey.ToString()))
 				{
 					XWBaseInfoCache xwBaseInfoCache = XWPagerDataSourceHelper.GetBaseInfoCache(XWProfileCache.Current, this.distributingTypeName);
-					distributingKey = xwBaseInfoCache.GetRecord(distributingKey).GetValue<string>(xwBaseInfoConfig.KeyField);
+					IHashObject record = xwBaseInfoCache.GetRecord(distributingKey);
+					if (record != null) distributingKey = record.GetValue<string>(xwBaseInfoConfig.KeyField);
 				}
 			}
 
