@@ -64,5 +64,19 @@ namespace Tests.XiWa
 
             Assert.Contains("\"items\":[{\"title\":\"金额\",\"xLabels\":[\"1月\",\"2月\"],\"yValues\":[17,5]}]", chart.ResponseText);
         }
+
+        [Fact]
+        public void ThePeriodsOfADateSpanRunFromTheWeekOrMonthOfItsFirstDayToThatOfItsLast()
+        {
+            Func<DateTime, DateTime, int, string, object[]> periods = (min, max, type, field) =>
+            {
+                ArrayList values = new ArrayList();
+                foreach (IHashObject period in (IList)new Galbenia.Web.UI.GroupDateDataPagerSource(min, max, type).GetItemList(0, 0)) values.Add(period[field]);
+                return values.ToArray();
+            };
+            // Sunday 2024-01-07 lies in the week of Monday 2024-01-01; Monday 2024-01-15 starts a week of its own.
+            Assert.Equal(new object[] { new DateTime(2024, 1, 1), new DateTime(2024, 1, 8), new DateTime(2024, 1, 15) }, periods(new DateTime(2024, 1, 7), new DateTime(2024, 1, 15), 1, "startdate"));
+            Assert.Equal(new object[] { "2024年01月", "2024年02月", "2024年03月" }, periods(new DateTime(2024, 1, 20), new DateTime(2024, 3, 15), 2, "name"));
+        }
     }
 }

@@ -100,10 +100,10 @@ namespace Galbenia.Web.UI
             IHashObjectList groupList = new HashObjectList();
             int index = 0;
             // Moves back to Monday: DayOfWeek counts Sunday as 0, so Wednesday 2024-01-03 minus 2
-            // days gives Monday 2024-01-01. Sunday moves forward one day to the next Monday.
-            queryParams.minDate = queryParams.minDate.AddDays(-1 * (int)queryParams.minDate.DayOfWeek + 1);
-            // Uses a strict less-than, so a week that starts exactly on maxDate is not produced.
-            while (queryParams.minDate < queryParams.maxDate)
+            // days gives Monday 2024-01-01. Sunday moves back six days to the previous Monday.
+            queryParams.minDate = queryParams.minDate.AddDays(-1 * (((int)queryParams.minDate.DayOfWeek + 6) % 7));
+            // Uses less-than-or-equal, so a week that starts exactly on maxDate is produced.
+            while (queryParams.minDate <= queryParams.maxDate)
             {
                 index++;
                 IHashObject jsonObject = new HashObject();
@@ -129,7 +129,7 @@ namespace Galbenia.Web.UI
             // Snaps to the first of the month. Adding one month to maxDate makes the month
             // containing maxDate the last one.
             queryParams.minDate = Convert.ToDateTime(queryParams.minDate.Year.ToString() + "-" + queryParams.minDate.Month.ToString("00") + "-01");
-            queryParams.maxDate = queryParams.maxDate.AddMonths(1);
+            queryParams.maxDate = Convert.ToDateTime(queryParams.maxDate.Year.ToString() + "-" + queryParams.maxDate.Month.ToString("00") + "-01").AddMonths(1);
             string name;
             while (queryParams.minDate < queryParams.maxDate)
             {
