@@ -43,9 +43,9 @@ namespace Galbenia.Web.UI
                     
 					// The new typeid is the parent typeid followed by a 5-digit sequence.
 					string newTypeid = CreateNewTypeid(dataBase, parTypeid, dataTypeid);
-					// newLevel is the typeid length mod 5. For example, "0000100003" has length
-					// 10, so the level is 0.
-					int newLevel = newTypeid.Length % 5;
+					// newLevel is the typeid length divided by 5. For example, "0000100003" has length
+					// 10, so the level is 2.
+					int newLevel = newTypeid.Length / 5;
 					values["typeid"] = newTypeid;
 					values["level"] = newLevel;
 					values["sonnum"] = 0;	//子节点数默认为0
@@ -251,9 +251,9 @@ namespace Galbenia.Web.UI
 			// For example, "00007" becomes "00008". Past 99999 the sequence widens to 6 digits,
 			// which breaks the 5-digit layout.
 			temp = (Convert.ToInt32(temp)+1).ToString("00000");
-			// The parent id must parse as an integer. A value of 0 or below means a root item,
+			// The parent id must parse as a number. A value of 0 or below means a root item,
 			// which gets no prefix.
-			if (Convert.ToInt32(parid) > 0)
+			if (Convert.ToDouble(parid) > 0)
 			{
 				temp = parid + temp;
 			}
@@ -265,8 +265,8 @@ namespace Galbenia.Web.UI
 		/// </summary>
 		private void UpdateParRecord(DbHelper dbHelper, string dataTypeid, string parid, bool isAddSonnum)
 		{
-			// Both the direct child count and the descendant count are adjusted by 1, but only on
-			// the immediate parent.
+			// Both the direct child count and the descendant count are adjusted by 1 on the
+			// immediate parent; the descendant count is also adjusted on every higher ancestor.
 			string sonnum = "sonnum=sonnum+1,soncount = soncount+1";
 			if (!isAddSonnum)
 			{
@@ -275,6 +275,11 @@ namespace Galbenia.Web.UI
 			string sqlStr = string.Format("update {0} set {1} where dataTypeid='{2}' and typeid = '{3}'"
                 , xw_SelfDataTable, sonnum, EscapeSql(dataTypeid), EscapeSql(parid));
 			dbHelper.ExecuteScalerSQL(sqlStr);
+			// The higher ancestors are the root "00000" and the 5-digit prefixes of the parent's typeid.
+			dbHelper.AddParameter("@dataTypeid", dataTypeid);
+			dbHelper.AddParameter("@parid", parid);
+			dbHelper.ExecuteNonQuerySQL(string.Format("update {0} set soncount = soncount{1}1 where dataTypeid=@dataTypeid and typeid <> @parid and (typeid = '00000' or @parid like typeid + '%')"
+				, xw_SelfDataTable, isAddSonnum ? "+" : "-"));
 		}
 
 		/// <summary>
