@@ -31,11 +31,17 @@ namespace Galbenia.XiWa.Script
             MySortType t1 = (MySortType)x;
             MySortType t2 = (MySortType)y;
             
-            // If either value is empty, the pair counts as equal, so those rows keep no defined
-            // order against the others. A null DataField throws here.
-            if (String.IsNullOrEmpty(t1.DataField.ToString()) || String.IsNullOrEmpty(t2.DataField.ToString()))
+            // Empty or null values sort before non-empty ones in ascending order and after them
+            // in descending order; two empty values count as equal.
+            bool empty1 = String.IsNullOrEmpty(Convert.ToString(t1.DataField));
+            bool empty2 = String.IsNullOrEmpty(Convert.ToString(t2.DataField));
+            if (empty1 || empty2)
             {
-                return 0;
+                if (empty1 == empty2)
+                {
+                    return 0;
+                }
+                return (empty1 == ascending) ? -1 : 1;
             }
 
             if (ascending)
