@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 
 namespace Galbenia.XiWa.Script.Internal.Expression.AST
 {
@@ -84,7 +85,7 @@ namespace Galbenia.XiWa.Script.Internal.Expression.AST
 
         /// <summary>
         /// Strings of 15 or more characters are rejected, and that count includes a sign or a
-        /// decimal point. Parsing uses the current culture.
+        /// decimal point. Parsing uses the invariant culture.
         /// </summary>
         public static double GetDoubleValue(string data)
         {
@@ -92,7 +93,7 @@ namespace Galbenia.XiWa.Script.Internal.Expression.AST
             {
                 throw new ExpressionParserException("数字的长度不能超过14位有效数字。", 0, 0);
             }
-            return Convert.ToDouble(data);
+            return Convert.ToDouble(data, CultureInfo.InvariantCulture);
         }
 	}
 }
