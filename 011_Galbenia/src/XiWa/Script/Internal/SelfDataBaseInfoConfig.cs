@@ -43,9 +43,9 @@ namespace Galbenia.XiWa.Script.Internal
             AddDisplayField(XWFieldType.Text, "fullname", "全名", 200, null);
             AddDisplayField(XWFieldType.Text, "pycode", "拼音码", 80, null);
             AddDisplayField(XWFieldType.Text, "field1", "自定义一", 80, null);
-            AddDisplayField(XWFieldType.Text, "field1", "自定义二", 80, null);
-            AddDisplayField(XWFieldType.Text, "field1", "自定义三", 80, null);
-            AddDisplayField(XWFieldType.Text, "field1", "自定义四", 80, null);
+            AddDisplayField(XWFieldType.Text, "field2", "自定义二", 80, null);
+            AddDisplayField(XWFieldType.Text, "field3", "自定义三", 80, null);
+            AddDisplayField(XWFieldType.Text, "field4", "自定义四", 80, null);
             AddFixedCacheField("sonnum");
         }
         public override IXWBaseInfoCacheDataProvider GetCacheDataProvider()
