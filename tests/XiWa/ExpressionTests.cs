@@ -42,6 +42,18 @@ namespace Tests.XiWa
         }
 
         [Fact]
+        public void BusinessFunctionsAggregateAWholeNumberColumn()
+        {
+            XWSettings.UseXiWa3 = true;
+            DataTable table = new DataTable();
+            table.Columns.Add("n", typeof(int));
+            table.Rows.Add(2);
+            table.Rows.Add(4);
+
+            Assert.Equal(6 + 3 + 4.0, new XWColumnExpression("Sum(n) + Average(n) + Max(n)", new XWBusinessStatData(table)).Evaluate(table.Rows[0]));
+        }
+
+        [Fact]
         public void TheOlderEvaluatorKeepsPrecedenceAndLeftToRightOrder()
         {
             XWSettings.UseXiWa3 = false;

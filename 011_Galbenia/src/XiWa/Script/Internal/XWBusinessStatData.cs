@@ -188,7 +188,7 @@ namespace Galbenia.XiWa.Script.Internal
             if (dataType == typeof(decimal))
                 return true;
             if (dataType == typeof(int))
-                return false;
+                return true;
             return false;
         }
 
