@@ -166,9 +166,11 @@ namespace Galbenia.XiWa.Script.Internal
 					{
 						numberTypeNames = new Dictionary<string, object>();
 					}
-					// Assigns value even when it is null, which replaces the empty dictionary just
-					// created.
-					numberTypeNames = value;
+					else
+					{
+						// Assigns the given dictionary when it is not null.
+						numberTypeNames = value;
+					}
 				}
 			}
 
