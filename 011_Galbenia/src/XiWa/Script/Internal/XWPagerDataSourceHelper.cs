@@ -712,9 +712,9 @@ namespace Galbenia.XiWa.Script.Internal
                 {
                     if (!string.IsNullOrEmpty(displayField.Trim())) 
                     {
-                        // A substring match on the comma list, so a display field whose name is
-                        // part of a number field's name is also treated as Number.
-                        if (numStr.IndexOf(displayField.Trim()) != -1)
+                        // A whole-name match on the comma list, so only a display field listed
+                        // as a number field is treated as Number.
+                        if (numStr.IndexOf("," + displayField.Trim() + ",") != -1)
                         {
                             // Fields in numStr show up twice in the split list; AddBaseInfoJoin
                             // drops the second one through its NewDataField check, so the first
