@@ -27,7 +27,7 @@ namespace Galbenia.XiWa.Script
         }
         private bool forceRefresh = false;
         
-        private IDictionary<string,bool> missedMap = new Dictionary<string,bool>();
+        private IDictionary<string,bool> missedMap = new System.Collections.Concurrent.ConcurrentDictionary<string,bool>();
         public XWBaseInfoCache()
         {
         }
@@ -50,8 +50,14 @@ namespace Galbenia.XiWa.Script
         {
             if (forceRefresh)
         	{
-        		forceRefresh = false;
-        		Refresh();
+        		lock (missedMap)
+        		{
+        			if (forceRefresh)
+        			{
+        				forceRefresh = false;
+        				Refresh();
+        			}
+        		}
         	}
             if(keyValue == null)
             {
