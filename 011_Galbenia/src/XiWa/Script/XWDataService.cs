@@ -2,6 +2,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Data;
+using System.Text.RegularExpressions;
 using Galbenia.Web.Ajax;
 using Galbenia.Web.Common;
 using Galbenia.Web.Script;
@@ -238,7 +239,7 @@ namespace Galbenia.XiWa.Script {
         }
 
         private bool IsKeywordExist(string sql, string keyword) {
-            return (sql.IndexOf(keyword + " ") >= 0 || sql.IndexOf(" " + keyword) >= 0);
+            return Regex.IsMatch(sql, @"\b" + Regex.Escape(keyword) + @"\b");
         }
         #endregion
     }
