@@ -68,6 +68,7 @@ namespace Galbenia.XiWa.Script
         public object DataField;
         public IHashObject Row = new HashObject();
         public IList<MySortType> ChildRow = new List<MySortType>();
+        public IList<object[]> TreeRows = new List<object[]>();
 
         public Boolean Ascending; //父节点排序 
         public Type dataType;

@@ -211,7 +211,6 @@ namespace Galbenia.XiWa.Script
 				CopyRow(row, newRow, table);
 				foreach (string dataField in xwNumberDataFieldsForRound)
 				{
-					object val = row[dataField];
 					object typeName;
 					bool ok = numberTypeNames.TryGetValue(dataField, out typeName);
 					bool hasColumn = table.Columns.Contains(dataField);
@@ -315,6 +314,7 @@ namespace Galbenia.XiWa.Script
 			LoadStateData(data);
 			CheckRemoveGroupExpandTable();
 			CheckRemoveGroupCollapseTable();
+			CheckRemoveSourceGroupCollapseTable();
 		}
 
 		private void CollapseGroupExpand(object data)
@@ -322,8 +322,14 @@ namespace Galbenia.XiWa.Script
 			IHashObject requestData = (IHashObject)data;
 			IHashObject expandInfo = (IHashObject)requestData["TreeExpandInfo"];
 			// This flag must be set before GroupCollapseTableKey is read, because the key depends
-			// on it.
+			// on it. Tables cached under the earlier key are moved to the new one.
+			string previousKey = GroupCollapseTableKey;
 			clientEnableTreeExpand = expandInfo.GetValue<bool>("EnableTreeExpand");
+			if (groupingState == GroupingState.Collapse && previousKey != GroupCollapseTableKey)
+			{
+				MoveSessionTable(previousKey, GroupCollapseTableKey);
+				MoveSessionTable(STRING_PREFIX + previousKey, STRING_PREFIX + GroupCollapseTableKey);
+			}
 			DataTable baseDataTable = SessionCacheManager.Get(SessionID, GroupCollapseTableKey) as DataTable;
 			DataTable sourceDataTable = GetSourceDataTable();
 			// Both tables missing means the session cache was emptied, so the expand state cannot
@@ -355,6 +361,17 @@ namespace Galbenia.XiWa.Script
 		public void RemoveOldSession()
 		{
 			SessionCacheManager.Remove(SessionID, (STRING_PREFIX + GroupCollapseTableKey));
+		}
+
+		private void MoveSessionTable(string oldKey, string newKey)
+		{
+			object table = SessionCacheManager.Get(SessionID, oldKey);
+			if (table != null)
+			{
+				SessionCacheManager.Remove(SessionID, oldKey);
+				SessionCacheManager.Remove(SessionID, newKey);
+				SessionCacheManager.Add(SessionID, newKey, table);
+			}
 		}
 
 		private DataTable GetSourceDataTable()
@@ -672,18 +689,28 @@ namespace Galbenia.XiWa.Script
 
 			// Only the first order is used. The subtotals (even sortno) are sorted, and each one's
 			// detail rows are written above it.
+			if (orders == null || orders.Length == 0)
+			{
+				return;
+			}
 			DataOrder order = orders[0];
 			Type dataType = table.Columns[order.DataField].DataType;
 			foreach (DataRow dr in table.Rows)
 			{
 				// Subtotal rows have even sortno values and detail rows odd ones, because Group
-				// and GroupByDate increment sortNo twice per group.
-				if (int.Parse(dr["sortno"].ToString()) % 2 == 0)
+				// and GroupByDate increment sortNo twice per group. Tree child rows that
+				// AppendChild adds have no sortno; they stay below the row they follow.
+				int rowSortNo;
+				if (!int.TryParse(dr["sortno"].ToString(), out rowSortNo))
+				{
+					if (sortData.Count > 0) ((MySortType)sortData[sortData.Count - 1]).TreeRows.Add(dr.ItemArray);
+				}
+				else if (rowSortNo % 2 == 0)
 				{
 					MySortType type = new MySortType();
 					type.dataType = dataType;
 					type.Ascending = order.Ascending;
-					type.SortNo = int.Parse(dr["sortno"].ToString());
+					type.SortNo = rowSortNo;
 					type.DataField = dr[order.DataField].ToString();
 					SetChildRow(table, order.DataField, type);
 					foreach (DataColumn col in table.Columns)
@@ -716,6 +743,7 @@ namespace Galbenia.XiWa.Script
 					newrow[column.ColumnName] = type.Row[column.ColumnName];
 				}
 				table.Rows.Add(newrow);
+				foreach (object[] items in type.TreeRows) table.Rows.Add(items);
 			}
 		}
 
@@ -804,6 +832,7 @@ namespace Galbenia.XiWa.Script
 		{
 			CheckRemoveGroupExpandTable();
 			CheckRemoveGroupCollapseTable();
+			CheckRemoveSourceGroupCollapseTable();
 			SessionCacheManager.Remove(SessionID, BaseInfoFilterTableKey);
 		}
 		#endregion
