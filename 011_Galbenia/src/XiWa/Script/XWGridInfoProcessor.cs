@@ -100,11 +100,14 @@ namespace Galbenia.XiWa.Script
                 return;
 
             IList<XWDisplayFieldInfo> fields = baseInfoConfig.DisplayFields;
-            foreach (XWDisplayFieldInfo displayInfo in fields)
+            lock (fields)
             {
-                if (!displayInfo.IsCustomField)
+                foreach (XWDisplayFieldInfo displayInfo in fields)
                 {
-                    displayFieldList.Add(displayInfo); 
+                    if (!displayInfo.IsCustomField)
+                    {
+                        displayFieldList.Add(displayInfo); 
+                    }
                 }
             }
 
@@ -129,12 +132,15 @@ namespace Galbenia.XiWa.Script
 
             // The list is cleared and filled again rather than replaced, because other code holds
             // references to this same list.
-            fields.Clear();
-            XWDisplayFieldInfo[] CopyArray = new XWDisplayFieldInfo[displayFieldList.Count];
-            displayFieldList.CopyTo(CopyArray, 0);
-            foreach (XWDisplayFieldInfo displayFieldInfo in CopyArray)
+            lock (fields)
             {
-                fields.Add(displayFieldInfo);
+                fields.Clear();
+                XWDisplayFieldInfo[] CopyArray = new XWDisplayFieldInfo[displayFieldList.Count];
+                displayFieldList.CopyTo(CopyArray, 0);
+                foreach (XWDisplayFieldInfo displayFieldInfo in CopyArray)
+                {
+                    fields.Add(displayFieldInfo);
+                }
             }
         }
 
