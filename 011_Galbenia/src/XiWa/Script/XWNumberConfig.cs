@@ -80,14 +80,18 @@ namespace Galbenia.XiWa.Script
             if(obj != null)
             {
                 string profileKey = StringUtils.GetHashCode(obj.ToString());
-                if(!profileNumberTypes.ContainsKey(profileKey))
+                XWNumberTypes numberTypes;
+                lock(profileNumberTypes)
                 {
-                    profileNumberTypes.Add(profileKey,new XWNumberTypes());
-                }
-                XWNumberTypes numberTypes = profileNumberTypes[profileKey];
-                if(!numberTypes.ContainsKey(typeName))
-                {
-                    numberTypes.Add(typeName,XWNumberConfig.numberTypes[typeName].Clone());
+                    if(!profileNumberTypes.ContainsKey(profileKey))
+                    {
+                        profileNumberTypes.Add(profileKey,new XWNumberTypes());
+                    }
+                    numberTypes = profileNumberTypes[profileKey];
+                    if(!numberTypes.ContainsKey(typeName))
+                    {
+                        numberTypes.Add(typeName,XWNumberConfig.numberTypes[typeName].Clone());
+                    }
                 }
                 numberTypes[typeName].Digits = storeInfo.Digits;
                 numberTypes[typeName].NumberFormat = storeInfo.NumberFormat;
@@ -214,6 +218,11 @@ namespace Galbenia.XiWa.Script
                     XWNumberTypeInfo info = profileTypes[typeName];
                     LoadNumberTypeInfo(typeName,info);
                     return profileNumberTypes[profileKey][typeName];
+                }
+                if(typeName != null && numberTypes.ContainsKey(typeName))
+                {
+                    LoadNumberTypeInfo(typeName);
+                    return profileTypes.ContainsKey(typeName) ? profileTypes[typeName] : numberTypes[typeName];
                 }
             }
             else
