@@ -10,7 +10,7 @@ namespace Galbenia.XiWa.Script
 	public class XWProfileCache
 	{
         private static readonly Hashtable profileCaches = Hashtable.Synchronized(new Hashtable());
-        private IDictionary<string, XWBaseInfoCache> baseInfoCaches = new Dictionary<string, XWBaseInfoCache>();
+        private IDictionary<string, XWBaseInfoCache> baseInfoCaches = new System.Collections.Concurrent.ConcurrentDictionary<string, XWBaseInfoCache>();
 
         public static XWProfileCache Current
         {
