@@ -155,9 +155,12 @@ namespace Galbenia.XiWa.Script
                 throw new InvalidOperationException("KeyField未指定");
             if (string.IsNullOrEmpty(baseInfoConfig.DisplayName))
                 throw new InvalidOperationException("DisplayName未指定");
-            if (baseInfoConfigs.ContainsKey(typeName))
-                throw new InvalidOperationException(typeName + "已注册");
-            baseInfoConfigs.Add(typeName, baseInfoConfig);
+            lock (baseInfoConfigs)
+            {
+                if (baseInfoConfigs.ContainsKey(typeName))
+                    throw new InvalidOperationException(typeName + "已注册");
+                baseInfoConfigs.Add(typeName, baseInfoConfig);
+            }
         }
         /// <summary>
         /// Does nothing unless UseXiWa3 is set. Creates xw_SelfDataType if it is missing, then
@@ -195,8 +198,11 @@ namespace Galbenia.XiWa.Script
         internal static void RegisterSelfDataBaseInfo(int dataTypeId, XWBaseInfoConfig selfDataBaseInfoConfig)
         {
             string typeName = string.Format("__selfdatatype{0}", dataTypeId.ToString());
-            if (!baseInfoConfigs.ContainsKey(typeName))
-                baseInfoConfigs.Add(typeName,selfDataBaseInfoConfig);
+            lock (baseInfoConfigs)
+            {
+                if (!baseInfoConfigs.ContainsKey(typeName))
+                    baseInfoConfigs.Add(typeName,selfDataBaseInfoConfig);
+            }
         }
         public static void RegisterColumnPermitProvider(IXWColumnPermitProvider provider)
         {
@@ -218,10 +224,13 @@ namespace Galbenia.XiWa.Script
 
             // Removing the entry first lets the same book register a type again, which
             // RegisterBaseInfo would otherwise reject as a duplicate.
-            if (baseInfoConfigs.ContainsKey(newTypeName)) //重置
-                baseInfoConfigs.Remove(newTypeName);
+            lock (baseInfoConfigs)
+            {
+                if (baseInfoConfigs.ContainsKey(newTypeName)) //重置
+                    baseInfoConfigs.Remove(newTypeName);
 
-            RegisterBaseInfo(newTypeName, baseInfoConfig);
+                RegisterBaseInfo(newTypeName, baseInfoConfig);
+            }
         }
         /// <summary>
         /// 查找符合名称的基础信息配置
@@ -229,7 +238,9 @@ namespace Galbenia.XiWa.Script
         public static XWBaseInfoConfig FindBaseInfo(string typeName)
         {
             // The global entry is the fallback used when there is no book or no per-book override.
-            XWBaseInfoConfig baseInfoConfig = baseInfoConfigs.ContainsKey(typeName) ? baseInfoConfigs[typeName] : null;
+            XWBaseInfoConfig baseInfoConfig;
+            lock (baseInfoConfigs)
+                baseInfoConfig = baseInfoConfigs.ContainsKey(typeName) ? baseInfoConfigs[typeName] : null;
 
             object objProfileKey = HttpContext.Current.Session[XWSettings.ProfileKeySessionVarName];
             if (objProfileKey == null)
@@ -255,10 +266,13 @@ namespace Galbenia.XiWa.Script
 
             // A per-book entry for this type takes precedence over the global one.
             string profileTypeName = string.Format("{0}_{1}", profileKey, typeName);
-            if (baseInfoConfigs.ContainsKey(profileTypeName))
-                return baseInfoConfigs[profileTypeName];
-            else
-                return baseInfoConfig;
+            lock (baseInfoConfigs)
+            {
+                if (baseInfoConfigs.ContainsKey(profileTypeName))
+                    return baseInfoConfigs[profileTypeName];
+                else
+                    return baseInfoConfig;
+            }
         }
 
         /// <summary>

@@ -17,6 +17,7 @@ namespace Galbenia.XiWa.UI {
 
             IHashObject typeName = new HashObject();
             if (XWSettings.BaseInfoConfigs != null) {
+                lock (XWSettings.BaseInfoConfigs)
                 foreach (string key in XWSettings.BaseInfoConfigs.Keys) {
                     typeName.Add(key, XWSettings.BaseInfoConfigs[key]);
                 }

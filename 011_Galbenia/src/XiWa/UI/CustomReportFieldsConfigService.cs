@@ -13,6 +13,7 @@ namespace Galbenia.XiWa.UI
 			base.Initialize();
 			IHashObject hashTypeName = new HashObject();
 			if(XWSettings.BaseInfoConfigs!=null){
+				lock (XWSettings.BaseInfoConfigs)
 				foreach (var key in XWSettings.BaseInfoConfigs.Keys)
 					hashTypeName.Add(key, XWSettings.BaseInfoConfigs[key]);
 			}
