@@ -12,8 +12,8 @@ namespace Galbenia.XiWa.Script
 
             /// <summary>
             /// The synchronized wrapper serializes single Hashtable operations. The
-            /// check-then-create in SendMessage spans two such operations, and the Queue itself is
-            /// not synchronized.
+            /// check-then-create in SendMessage spans two such operations, so it runs under the
+            /// table's SyncRoot, and each Queue is created synchronized.
             /// </summary>
             public static Hashtable usersMessageQueue = Hashtable.Synchronized(new Hashtable());
         
@@ -26,10 +26,14 @@ namespace Galbenia.XiWa.Script
             /// </summary>
             public static void SendMessage(object toUserId, object message)
             {
-                Queue queue = (Queue)usersMessageQueue[toUserId];
-                if (queue == null)
+                Queue queue;
+                lock (usersMessageQueue.SyncRoot)
                 {
-                    usersMessageQueue[toUserId] = queue = new Queue();
+                    queue = (Queue)usersMessageQueue[toUserId];
+                    if (queue == null)
+                    {
+                        usersMessageQueue[toUserId] = queue = Queue.Synchronized(new Queue());
+                    }
                 }
                 queue.Enqueue(message);
             }

@@ -150,7 +150,7 @@ namespace Galbenia.XiWa.UI{
 
                 // The first call loads any unread rows from the database and then registers a
                 // queue for this user.
-                usersMessageQueue = new Queue();
+                usersMessageQueue = Queue.Synchronized(new Queue());
 
                 string sql = "select senderid,receiverid,senddate,message from xw_Message where isnew=@isnew and receiverid=@receiverid order by senddate";
 
