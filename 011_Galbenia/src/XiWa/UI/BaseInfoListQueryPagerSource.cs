@@ -1,5 +1,6 @@
 using System;
 using System.Data;
+using System.Text.RegularExpressions;
 
 using Galbenia.Web.Script;
 using Galbenia.XiWa.Script;
@@ -31,7 +32,7 @@ namespace Galbenia.XiWa.UI
 			if(dataTable != null && dataTable.Rows.Count != 0)	//备份了
 			{
 				sqlStr = string.Format("select s.text as procContent, u.name as procName "
-					+"from syscomments s join (select name from sysobjects where xtype='p' and name='Test') "
+					+"from syscomments s join (select name from sysobjects where xtype='p' and name='{0}') "
 					+"u on s.text like 'create%procedure%'+u.name+' %AS%'", safeProcName);
 			}
 			else
@@ -72,12 +73,13 @@ namespace Galbenia.XiWa.UI
 				//获取整体的Content
 				string content = row["procContent"].ToString();
 				//寻找"AS"的位置
-				int index = GetIndex(content, "as");
+				Match asMatch = Regex.Match(content, @"(?<![\w@#])as(?!\w)", RegexOptions.IgnoreCase);
+				int index = asMatch.Success ? asMatch.Index : -1;
 				//获取相应的存储过程内容主体
 				row["procContent"] = SplitBeginAndEnd(content.Substring(index + 2).Trim());
 				//标记开始的位置
 				int start = content.IndexOf('@');
-				if(start != -1)
+				if(start != -1 && start < index)
 				{
 					string pro = content.Substring(start, index - start);
 					row["procPara"] = pro;
