@@ -86,6 +86,7 @@ namespace Galbenia.XiWa.UI{
                 {
                     //回滚事务
                     dbHelper.RollbackTransaction();
+                    throw;
                 }
                 returnResult["senddate"] = data["senddate"];
                 returnResult["message"] = data["message"];
@@ -166,9 +167,6 @@ namespace Galbenia.XiWa.UI{
                         hashObj[dc.ColumnName] = row[dc.ColumnName];
                     }
                     returnResult.Add(hashObj);
-                    // Rows loaded from the database are both returned and enqueued, so a later
-                    // call can dequeue them again.
-                    usersMessageQueue.Enqueue(hashObj);
 
                     // This update clears the unread flag on every message for the receiver, and it
                     // runs once for each row read.
