@@ -102,6 +102,7 @@ namespace draverix
 		public void CloseDB()  {
 			if(_conn != null) {                
 				_conn.Close();
+				_conn = null;
 			}
 		}
 	}
