@@ -62,7 +62,12 @@ namespace Galbenia.Windows.Common {
                 this.jobToken = jobToken;
                 Start();
             }, delegate(Exception ex) {
-                RaiseFailed(ex);
+                if (FailedCallback != null) {
+                    FailedCallback(ex);
+                }
+                else {
+                    WebServiceProxy.HandleError(ex);
+                }
             });
         }
 
