@@ -1,4 +1,6 @@
 using System;
+using System.Linq;
+using Galbenia.Windows.Framework.Models;
 using Galbenia.Windows.Framework.Plugins;
 using Xunit;
 using Action = Galbenia.Windows.Framework.Models.Action;
@@ -33,6 +35,18 @@ namespace Tests.ClientFramework
             Assert.Equal("SalesReports", manager.GetAction("Report").TypeAssemblyName);
             Assert.Empty(manager.GetAction("Report").NeedDownloadAttachActionPlugins);
             Assert.Throws<InvalidOperationException>(() => manager.GetAction("Missing"));
+        }
+
+        [Fact]
+        public void MenuItemsGoBehindTheirAfterAndOneNamingItselfStays()
+        {
+            MenuItemCollection menu = new MenuItemCollection {
+                new MenuItem { Name = "Sale", After = "sale" },
+                new MenuItem { Name = "Stock", After = "Buy" },
+                new MenuItem { Name = "Buy" },
+            };
+
+            Assert.Equal(new[] { "Buy", "Stock", "Sale" }, menu.Sort().Select(item => item.Name));
         }
     }
 }

@@ -52,8 +52,10 @@ namespace Galbenia.Windows.Framework.Models
                     // LinkedList.Find uses Equals, so two entries equal to each other would
                     // resolve to the first node.
                     LinkedListNode<IItemAfter> a = allItems.Find(srcItem);
-                    allItems.Remove(a);
-                    allItems.AddAfter(b, a);
+                    if (a != b) {
+                        allItems.Remove(a);
+                        allItems.AddAfter(b, a);
+                    }
                 }
             }
 
