@@ -118,9 +118,15 @@ namespace DalreMex
             var appSku1 = objData.GetValue<IHashObject>("GoodsSKU1").GetValue<IEnumerable<XElement>>("data", null);
             var appSku2 = objData.GetValue<IHashObject>("GoodsSKU2").GetValue<IEnumerable<XElement>>("data", null);
                
-            // An empty or missing table in either result wipes both caches rather than merging, so
-            // a response with no rows drops every product's variants.
-            if (appSku1 == null || appSku2 == null || appSku1.Count() == 0 || appSku2.Count() == 0)
+            if (appSku1 == null)
+                appSku1 = Enumerable.Empty<XElement>();
+            if (appSku2 == null)
+                appSku2 = Enumerable.Empty<XElement>();
+
+            // A missing table counts as empty; only when nothing is cached yet and both results are
+            // empty are the caches reset, otherwise the rows are merged.
+            if (appSku1.Count() == 0 && appSku2.Count() == 0 &&
+                (!_objTableData.ContainsKey("GoodsSKU1") || !_objTableData.ContainsKey("GoodsSKU2")))
             {
                 _objTableData = new HashObject();
                 //执行一次清理动作
@@ -134,6 +140,8 @@ namespace DalreMex
                 _objTableData["GoodsSKU1"] == null||
                 _objTableData["GoodsSKU2"] == null)
             {
+                objData.GetValue<IHashObject>("GoodsSKU1")["data"] = appSku1;
+                objData.GetValue<IHashObject>("GoodsSKU2")["data"] = appSku2;
                 _objTableData["GoodsSKU1"] =  objData["GoodsSKU1"];
                 _objTableData["GoodsSKU2"] =  objData["GoodsSKU2"];
             }
