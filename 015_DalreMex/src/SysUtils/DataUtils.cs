@@ -47,10 +47,10 @@ namespace DalreMex.SysUtils
 
         private static HashObject GetObjectPartKeys(IHashObject obj, string[] arrKeys)
         {
-            // Values are taken in the order the object enumerates them, not the order of arrKeys.
-            // Keys absent from obj leave fewer values than names.
+            // Values are taken in the order of arrKeys.
+            // Keys absent from obj get a null value.
             return new HashObject(arrKeys,
-                            (from o in obj where arrKeys.Contains(o.Key) select o.Value).ToArray());
+                            (from k in arrKeys select obj.ContainsKey(k) ? obj[k] : null).ToArray());
         }
 
         /// <summary>
