@@ -277,9 +277,15 @@ namespace EvteVex.BaseInfo
             _objTableGetDBInfo.Add(_VIPTraitTableName,
                 new HashObject(new string[] { "getdbhandler", "keepminutes", "verfield" }
                     , new object[] { (GetDbEventHandler)GetVIPTraitFromDb, _VIPTraitKeepMinutes, "" }));
+            _objTableGetDBInfo.Add(_VIPTraitLineTableName,
+                new HashObject(new string[] { "getdbhandler", "keepminutes", "verfield" }
+                    , new object[] { (GetDbEventHandler)GetVIPTraitLineFromDb, _VIPTraitLineKeepMinutes, "" }));
             _objTableGetDBInfo.Add(_CardTypeTableName,
                 new HashObject(new string[] { "getdbhandler", "keepminutes", "verfield" }
                     , new object[] { (GetDbEventHandler)GetCardTypeFromDb, _CardTypeKeepMinutes, "" }));
+            _objTableGetDBInfo.Add(_SVCTypeTableName,
+                new HashObject(new string[] { "getdbhandler", "keepminutes", "verfield" }
+                    , new object[] { (GetDbEventHandler)GetSVCTypeFromDb, _SVCTypeKeepMinutes, "" }));
             _objTableGetDBInfo.Add(_SysConTableName,
                 new HashObject(new string[] { "getdbhandler", "keepminutes", "verfield" }
                     , new object[] { (GetDbEventHandler)GetSysConFromDb, _SysConKeepMinutes, "" }));
@@ -508,20 +514,24 @@ namespace EvteVex.BaseInfo
             string Url = ht.GetValue<string>("Url");
 
             var sRegDate = "";
-            // This uses the master connection string captured on the request thread, not AppUtils,
-            // because that per-request state is gone here.
-            using (var db = new DbHelper(MasterDbConString))
+            try
             {
-                // The registration date from WebServerReg is passed along with every peer call.
-                var row = db.SelectSingleRow("Select Top 1 RegDate From WebServerReg");
-                sRegDate = row.GetValue<string>("regdate");
-            } 
+                // This uses the master connection string captured on the request thread, not AppUtils,
+                // because that per-request state is gone here.
+                using (var db = new DbHelper(MasterDbConString))
+                {
+                    // The registration date from WebServerReg is passed along with every peer call.
+                    var row = db.SelectSingleRow("Select Top 1 RegDate From WebServerReg");
+                    sRegDate = row.GetValue<string>("regdate");
+                } 
 
-            foreach (var host in WebUrl)
-            {
-                var url = host.GetValue<string>("url") + "/BaseInfoCacheService.asmx";
-                WebServiceHelper.InvokeWebService(url, "BaseInfoCache_ClearData", new object[] { AcntCode, TableName }, sRegDate);
-            } 
+                foreach (var host in WebUrl)
+                {
+                    var url = host.GetValue<string>("url") + "/BaseInfoCacheService.asmx";
+                    WebServiceHelper.InvokeWebService(url, "BaseInfoCache_ClearData", new object[] { AcntCode, TableName }, sRegDate);
+                } 
+            }
+            catch (Exception) { }
         }
         /// <summary>
         /// 缓存数据清除
@@ -920,6 +930,9 @@ namespace EvteVex.BaseInfo
                     // the trait rows carry type names.
                     SetGoodsTraitChanged(AcntCode, Oper, sbMsg);
                     SetGoodsTraitTypeChanged(AcntCode, Oper, sbMsg);
+                    break;
+                case "goods":
+                    SetGoodsChanged(AcntCode, Oper, sbMsg);
                     break;
                 case "goodstrait":
 
@@ -3580,7 +3593,7 @@ namespace EvteVex.BaseInfo
         /// <returns></returns>
         public static IHashObject GetShopOprData(string AcntCode, string ConnectString, string ShopOprId)
         {
-            var dt_opr = GetOperator(AcntCode, ConnectString, ShopOprId);
+            var dt_opr = GetShopOpr(AcntCode, ConnectString, ShopOprId);
             var sOfilter = string.Format("oprid={0}", ShopOprId);
             var drOpr = dt_opr.Select(sOfilter);
             if (drOpr.Length == 0)
