@@ -263,7 +263,7 @@ namespace EvteVex.BaseInfo
             {
                 dh.AddParameter("@tvpGoodsId", tPara);
                 //取商品价格
-                dh.AddParameter("@BusinessDate", DateTime.Now);
+                dh.AddParameter("@BusinessDate", string.IsNullOrEmpty(echelon) ? DateTime.Now : Convert.ToDateTime(echelon));
                 dh.AddParameter("@CtmId", ctmId);
                 dh.AddParameter("@VipPriceTypeId", 5);
                 dh.AddParameter("@DiscountPriceTypeId", 1);
