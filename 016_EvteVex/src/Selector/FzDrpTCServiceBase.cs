@@ -134,7 +134,7 @@ namespace EvteVex.Selector
             long nCount = 0;               
             
             if(IsPageData)
-                dtReturnData = GetBaseListData(Params, 0, 0, out nCount);
+                dtReturnData = GetBaseListData(Params, -1, 0, out nCount);
             else
                 dtReturnData = GetBaseListData(Params);
             
