@@ -260,7 +260,9 @@ namespace EvteVex.SysUtils {
                 if ( dataObj[Key] == null && Value == null )
                     return lstData.IndexOf( dataObj );
                 // Values are compared as text, so 5 and "5" match. If exactly one side is null,
-                // ToString throws.
+                // the row is skipped.
+                if ( dataObj.GetValue<object>( Key ) == null || Value == null )
+                    continue;
                 if ( dataObj.GetValue<object>( Key ).ToString( ) == Value.ToString( ) ){
                     return lstData.IndexOf( dataObj );
                 }
