@@ -81,13 +81,13 @@ namespace ImportAX.UnitClass {
         }
         /// <summary>
         /// Builds a where clause keeping rows where at least one column is non-null, e.g. columns
-        /// A,B give " where [A] &lt;&gt; null or [B] &lt;&gt; null ".
+        /// A,B give " where [A] is not null or [B] is not null ".
         /// </summary>
         private string DeleteEmptyRow(DataSet ds) {
             System.Text.StringBuilder sb = new System.Text.StringBuilder(4000);
             sb.Append(" where ");
             for(int i = 0; i < ds.Tables[0].Columns.Count; i++) {
-                sb.AppendFormat("[{0}] <> null ", ds.Tables[0].Columns[i].ColumnName.Replace("]", ""));
+                sb.AppendFormat("[{0}] is not null ", ds.Tables[0].Columns[i].ColumnName.Replace("]", ""));
                 if(i != ds.Tables[0].Columns.Count - 1) sb.Append("or ");
             }
             return sb.ToString();
@@ -145,7 +145,7 @@ namespace ImportAX.UnitClass {
                         if(key2013 != null) {
                             string installRoot = key2013.GetValue("Path").ToString();
                             if(System.IO.File.Exists(installRoot + "Excel.exe")) {
-                                OleDbConnString = "Provider=Microsoft.ACE.OLEDB.15.0;Data Source=" + path + ";Extended Properties=\"Excel 15.0;HDR=YES\";"; //xlsx 2013
+                                OleDbConnString = "Provider=Microsoft.ACE.OLEDB.15.0;Data Source=" + path + ";Extended Properties=\"Excel 12.0;HDR=YES\";"; //xlsx 2013
                             }
 
                         } else {
