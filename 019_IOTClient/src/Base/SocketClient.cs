@@ -59,11 +59,12 @@ namespace IOTClient.Base
         }
 
         /// <summary>
-        /// Blocks until connected. On failure it retries by calling itself with no delay, so an
-        /// unreachable server keeps this thread busy and deepens the stack on every attempt.
+        /// Blocks until connected. On failure it waits a second and retries in place.
         /// </summary>
         public void ClientStart()
         {
+            isRec = true;
+        retry:
             try
             {
                 sokClient = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp);
@@ -83,7 +84,8 @@ namespace IOTClient.Base
             {
                 box.BeginInvoke(dgDisconnected);
                 sokClient = null;
-                ClientStart();
+                Thread.Sleep(1000);
+                goto retry;
             }
         }
 
@@ -123,7 +125,8 @@ namespace IOTClient.Base
                 {
                     box.BeginInvoke(dgDisconnected);
                     sokClient = null;
-                    ClientStart();
+                    if (isRec)
+                        ClientStart();
                     break;
                 }
             }
@@ -142,6 +145,7 @@ namespace IOTClient.Base
 
         public void CloseConnection()
         {
+            isRec = false;
             sokClient.Close();
         }
     }
