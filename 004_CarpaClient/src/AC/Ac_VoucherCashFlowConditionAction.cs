@@ -72,7 +72,7 @@ namespace CarpaClient.AC
             hash["etypeid"] = UserInfo.UserID;
             hash["stypeid"] = this.Form.stypeid.Value;
             // Type 0 asks the service for the year range, and type 1 asks for the period range.
-            hash["type"] = (int)0;
+            hash["type"] = 0;
             hash["fyear"] = null;
             int minfyear = 0;
             int maxfyear = 0;
@@ -107,7 +107,7 @@ namespace CarpaClient.AC
             HashObject hash = new HashObject();
             hash["etypeid"] = UserInfo.UserID;
             hash["stypeid"] = this.Form.stypeid.Value;
-            hash["type"] = (int)1;
+            hash["type"] = 1;
             hash["fyear"] = this.Form.Fyear.Value;
             int minfperiod = 0;
             int maxfperiod = 0;

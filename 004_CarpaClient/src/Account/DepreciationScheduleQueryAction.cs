@@ -30,7 +30,7 @@ namespace CarpaClient.Account
             base.Initialize();
             this.Form.stypePanel.IsVisible = SysData.IfSType;
 
-            if (base.PageParams.GetValue<int>("flag", 0) == (int)0)
+            if (base.PageParams.GetValue<int>("flag", 0) == 0)
                 this.Form.reportlbl.Text = "年度折旧计划表查询";
             else
                 this.Form.reportlbl.Text = "月度折旧计划表查询";

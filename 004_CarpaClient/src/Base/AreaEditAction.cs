@@ -26,7 +26,7 @@ namespace CarpaClient.Base
         public void doLoaded(object sender, EventArgs e)
         {
             IHashObject data = this.Form.SaveData(true);
-            if ((object)data == (object)null)
+            if (data == null)
                 return;
             // custom=1 opens the page only to design the custom fields.
             if (this.PageParams.GetValue<string>("custom", string.Empty) == "1")

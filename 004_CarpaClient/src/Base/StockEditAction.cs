@@ -296,7 +296,7 @@ namespace CarpaClient.Base
         {
             this.Form.vpCostom.IsEnabled = Limit.LIMIT_STOCK_BASE_EDIT;
             IHashObject data = this.Form.SaveData(true);
-            if ((object)data == (object)null)
+            if (data == null)
                 return;
             CustomField();
 

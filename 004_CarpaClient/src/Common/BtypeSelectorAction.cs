@@ -321,7 +321,7 @@ namespace CarpaClient.Common
             }
             // Grid layout config 1 is used without an stypeid and config 2 with one; for the two
             // products above this is always 2.
-            Form.grid.ConfigID = (PageParams.GetValue<string>("stypeid", string.Empty) == "" ? (int)1 : (int)2);
+            Form.grid.ConfigID = (PageParams.GetValue<string>("stypeid", string.Empty) == "" ? 1 : 2);
             ishave = !string.IsNullOrEmpty(this.PageParams.GetValue<string>("FilterStr"));
             //往来单位设置区分
             SetBtypeType();

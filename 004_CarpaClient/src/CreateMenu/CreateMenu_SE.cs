@@ -219,7 +219,7 @@ namespace CarpaClient.CreateMenu
             // ntype 1 opens AdvantageSetAction in rebate-target creation mode.
             var data = new HashObject
             {
-                { "ntype", (int)1 }//返利目标创建
+                { "ntype", 1 }//返利目标创建
             };
             new ActionFormEvent().doExecuteMDI(ObjectFactory.Create<PageAction>(typeof(CarpaClient.Advantage.AdvantageSetAction)), data, _Form);
         }
@@ -238,7 +238,7 @@ namespace CarpaClient.CreateMenu
             var flcxaction = ObjectFactory.Create<PageAction>(typeof(CarpaClient.Advantage.FlHlCxInputAction));
             flcxaction.PageParams = new HashObject
             {
-                { "ntype", (int)148 },
+                { "ntype", 148 },
                 { "flag", "fl" },
                 { "input", "fl" }
             };
@@ -250,7 +250,7 @@ namespace CarpaClient.CreateMenu
                 hData["enddate"] = DateUtils.DateToStr(hData["enddate"]);
                 // ntype, flag and input are written again after SaveData so the result page gets
                 // the same mode as the input dialog, whatever the form returned.
-                hData["ntype"] = (int)148;
+                hData["ntype"] = 148;
                 hData["flag"] = "fl";
                 hData["input"] = "fl";
                 var hlcxaction = ObjectFactory.Create<PageAction>(typeof(CarpaClient.Advantage.FlHlCxAction));
@@ -273,7 +273,7 @@ namespace CarpaClient.CreateMenu
             var hlcxaction = ObjectFactory.Create<PageAction>(typeof(CarpaClient.Advantage.FlHlCxInputAction));
             hlcxaction.PageParams = new HashObject
             {
-                { "ntype", (int)150 },
+                { "ntype", 150 },
                 { "flag", "hl" },
                 { "input", "hl" }
                 
@@ -284,7 +284,7 @@ namespace CarpaClient.CreateMenu
                 IHashObject hData = hlcxaction.Form.SaveData();
                 hData["startdate"] = DateUtils.DateToStr(hData["startdate"]);
                 hData["enddate"] = DateUtils.DateToStr(hData["enddate"]);
-                hData["ntype"] = (int)150;
+                hData["ntype"] = 150;
                 hData["flag"] = "hl";
                 hData["input"] = "hl";
 

@@ -23,7 +23,7 @@ namespace CarpaClient.CreateMenu
             {
                 // The picker still gets the "SingleSel" key, as in the single print command,
                 // though input is "MoreSel".
-                hash["SingleSel"] = (int)1;
+                hash["SingleSel"] = 1;
                 PageAction action = ObjectFactory.Create<PageAction>(typeof(AccountStypeInputAction));
                 action.PageParams = hash;
                 action.ExecuteModal();

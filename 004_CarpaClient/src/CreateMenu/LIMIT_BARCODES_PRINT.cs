@@ -24,7 +24,7 @@ namespace CarpaClient.CreateMenu
             // The comparison is case-sensitive, unlike the "V1" check in GUIDE.
             if (AppUtilsClient.produceName == "A8")
             {
-                hash["SingleSel"] = (int)1;
+                hash["SingleSel"] = 1;
                 PageAction action = ObjectFactory.Create<PageAction>(typeof(AccountStypeInputAction));
                 action.PageParams = hash;
                 action.ExecuteModal();

@@ -89,7 +89,7 @@ namespace CarpaClient.NavUrl
 		{
 			if (SysData.IsInvocation == 0) return ;
 			var action = ObjectFactory.Create<oftenUsingFuncAction>(typeof(oftenUsingFuncAction));
-			action.PageParams["type"] =(int)1;
+			action.PageParams["type"] =1;
 			action.PageParams["navtag"] = 0;
 			// "type" is written twice, so the page always receives 0; the earlier 1 never takes
 			// effect.

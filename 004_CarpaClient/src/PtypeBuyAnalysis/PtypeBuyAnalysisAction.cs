@@ -40,7 +40,7 @@ namespace CarpaClient.PtypeBuyAnalysis
         {
       
             var action = ObjectFactory.Create<PageAction>(typeof(PtypeBuyAnalysisInputAction)); 
-            action.PageParams["notre"] = (int)1; 
+            action.PageParams["notre"] = 1; 
             action.ExecuteModal();
             // On OK, the dialog values are merged into PageParams so later refreshes keep the new
             // product and category.

@@ -1237,7 +1237,7 @@ namespace CarpaClient.Report
                     param["btypeid"] = string.Empty;
                     param["atypeid"] = string.Empty;
                     param["ktypeid"] = string.Empty;
-                    param["vchtype"] = (int)167;
+                    param["vchtype"] = 167;
                     param["vchcode"] = this.FixedAssetsID;
                     param["cmode"] = "S";
                     BusinessComm.ShowBillErrorMessage(PVchcode, param);
@@ -1471,7 +1471,7 @@ namespace CarpaClient.Report
                     param["btypeid"] = string.Empty;
                     param["atypeid"] = string.Empty;
                     param["ktypeid"] = string.Empty;
-                    param["vchtype"] = (int)167;
+                    param["vchtype"] = 167;
                     param["vchcode"] = this.FixedAssetsID;
                     param["cmode"] = "S";
                     BusinessComm.ShowBillErrorMessage(PVchcode, param);

@@ -77,7 +77,7 @@ namespace CarpaClient.Report
             // A fixed account id is passed rather than an empty one, unlike the other unused
             // filters below.
             lcr_ho["atypeid"] = "9999999999";  //往来单位
-            lcr_ho["vchtype"] = (int)0;    //单据类型
+            lcr_ho["vchtype"] = 0;    //单据类型
             lcr_ho["ptypeid"] = "";        //商品
             // The staff member comes from this page's parameters, not from the row, because every
             // row here belongs to the same staff member.

@@ -209,7 +209,7 @@ namespace CarpaClient.Report
                 ws.PageParams["treeOrList"] = CarpaServer.Common.Proxy.TreeOrList.List;
                 // The new page is forced into list view with filter 0. The other query values are
                 // copied from this page first, so these assignments override them.
-                ws.PageParams["filter"] = (int)0;
+                ws.PageParams["filter"] = 0;
                 // Choice 0 lists every warehouse under the "00000" id and the "全部仓库" name. Any
                 // other choice lists only the selected warehouse.
                 ws.PageParams["ktypeid"] = result==0? "00000" : data["ktypeid"];
@@ -244,14 +244,14 @@ namespace CarpaClient.Report
             IHashObject data2 = new HashObject();
             // Missing voucher-type filters are sent as -1, and missing type ids as "00000". The
             // ledger page receives the same kind of defaults this report uses.
-            data2["firstVchType"] = PageParams.GetValue<int>("firstVchType", (int)-1);
-            data2["secondVchType"] = PageParams.GetValue<int>("secondVchType", (int)-1);
-            data2["thirdVchType"] = PageParams.GetValue<int>("thirdVchType", (int)-1);
-            data2["fourthVchType"] = PageParams.GetValue<int>("fourthVchType", (int)-1);
-            data2["fifthVchType"] = PageParams.GetValue<int>("fifthVchType", (int)-1);
-            data2["sixVchType"] = PageParams.GetValue<int>("sixVchType", (int)-1);
-            data2["sevenVchType"] = PageParams.GetValue<int>("sevenVchType", (int)-1);
-            data2["eightVchType"] = PageParams.GetValue<int>("eightVchType", (int)-1);
+            data2["firstVchType"] = PageParams.GetValue<int>("firstVchType", -1);
+            data2["secondVchType"] = PageParams.GetValue<int>("secondVchType", -1);
+            data2["thirdVchType"] = PageParams.GetValue<int>("thirdVchType", -1);
+            data2["fourthVchType"] = PageParams.GetValue<int>("fourthVchType", -1);
+            data2["fifthVchType"] = PageParams.GetValue<int>("fifthVchType", -1);
+            data2["sixVchType"] = PageParams.GetValue<int>("sixVchType", -1);
+            data2["sevenVchType"] = PageParams.GetValue<int>("sevenVchType", -1);
+            data2["eightVchType"] = PageParams.GetValue<int>("eightVchType", -1);
             data2["vchtype"] = "0";
             data2["atypeid"] = "0000400001";
             data2["ptypeid"] = PageParams.GetValue<string>("ptypeid", "00000");
@@ -416,13 +416,13 @@ namespace CarpaClient.Report
 
             // Only seven voucher-type filters are passed to the product ranking. The ledger gets
             // eight.
-            data2["firstVchType"] = PageParams.GetValue<int>("firstVchType", (int)-1);
-            data2["secondVchType"] = PageParams.GetValue<int>("secondVchType", (int)-1);
-            data2["thirdVchType"] = PageParams.GetValue<int>("thirdVchType", (int)-1);
-            data2["fourthVchType"] = PageParams.GetValue<int>("fourthVchType", (int)-1);
-            data2["fifthVchType"] = PageParams.GetValue<int>("fifthVchType", (int)-1);
-            data2["sixVchType"] = PageParams.GetValue<int>("sixVchType", (int)-1);
-            data2["sevenVchType"] = PageParams.GetValue<int>("sevenVchType", (int)-1);
+            data2["firstVchType"] = PageParams.GetValue<int>("firstVchType", -1);
+            data2["secondVchType"] = PageParams.GetValue<int>("secondVchType", -1);
+            data2["thirdVchType"] = PageParams.GetValue<int>("thirdVchType", -1);
+            data2["fourthVchType"] = PageParams.GetValue<int>("fourthVchType", -1);
+            data2["fifthVchType"] = PageParams.GetValue<int>("fifthVchType", -1);
+            data2["sixVchType"] = PageParams.GetValue<int>("sixVchType", -1);
+            data2["sevenVchType"] = PageParams.GetValue<int>("sevenVchType", -1);
             
             
             if (isBuyMode)

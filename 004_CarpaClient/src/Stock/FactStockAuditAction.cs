@@ -570,7 +570,7 @@ namespace CarpaClient.Stock
                         if (atidObject.GetValue<int>("vouchertype") == 1)
                         {
                             if (list.Count != 0)
-                                VoucherCreate.OpenVoucherPage(list, Form.grid, null, (int)1);
+                                VoucherCreate.OpenVoucherPage(list, Form.grid, null, 1);
                             else
                                 new MessageBoxDelegate().doMessageBoxRefreshGrid("生成凭证操作完成", Form.grid);
                         }
@@ -609,7 +609,7 @@ namespace CarpaClient.Stock
                     {
                         if (list.Count != 0)
                         {
-                            VoucherCreate.OpenVoucherPage(list, Form.grid, null, (int)1);
+                            VoucherCreate.OpenVoucherPage(list, Form.grid, null, 1);
                             // The finish handler is attached only when none is attached yet, so
                             // repeated runs do not stack duplicate completion messages.
                             if (!VoucherCreate.HasHandler())
@@ -713,7 +713,7 @@ namespace CarpaClient.Stock
                             if (atidObject.GetValue<int>("vouchertype") == 1)
                             {
                                 if (list.Count != 0)
-                                    VoucherCreate.OpenVoucherPage(list, Form.grid, null, (int)1);
+                                    VoucherCreate.OpenVoucherPage(list, Form.grid, null, 1);
                                 else
                                     new MessageBoxDelegate().doMessageBoxRefreshGrid("生成凭证操作完成", Form.grid);
                             }

@@ -40,7 +40,7 @@ namespace CarpaClient.Teller
             IHashObject DT = new HashObject();
             DT["etypeid"] = UserInfo.UserID;
             DT["stypeid"] = this.Form.Stype.Value;
-            DT["type"] = (int)0;//年份
+            DT["type"] = 0;//年份
             DT["fyear"] = null;
 
             int minFYear = 0, maxFYear = 0;
@@ -72,7 +72,7 @@ namespace CarpaClient.Teller
             IHashObject DT = new HashObject();
             DT["etypeid"] = UserInfo.UserID;
             DT["stypeid"] = this.Form.Stype.Value;
-            DT["type"] = (int)1;//期间
+            DT["type"] = 1;//期间
             DT["fyear"] = this.Form.Fyear.Value;
 
             int minFPeriod = 0, maxFPeriod = 0;

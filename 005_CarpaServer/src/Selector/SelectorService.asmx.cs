@@ -131,7 +131,7 @@ namespace CarpaServer.Selector
             // Multi-select is on only for the exact value "M". Any other value, or a missing one,
             // gives single select.
             base.Context["isselectmore"] = (Params.GetValue<string>("singelmore") == "M") ? true : false;
-            base.Context["issearch"] = (bool)true;
+            base.Context["issearch"] = true;
             base.Context["gridwidth"] = 368;
             switch (Params.GetValue<string>("typeflag"))
             {
@@ -531,7 +531,7 @@ namespace CarpaServer.Selector
                     base.Context["returndisplayfield"] = !string.IsNullOrEmpty(Params.GetValue<string>("returndisplayfield")) ?
                           Params.GetValue<string>("returndisplayfield") : "price";
 
-                    base.Context["issearch"] = (bool)false;
+                    base.Context["issearch"] = false;
                     string pricetypename = "";
                     string pricetypefullname = "";
                     // For typeflag R, selecttype holds a comma-separated pair, and the second item

@@ -706,8 +706,8 @@ namespace CarpaClient.Bill.OtherBill
 					this.Form.Close(true);
 					UIUtils.CheckError(true, "该单据可能已经被删除！");
 				}
-				this.Form.Ktype.SelectedIndex = parm.GetValue<int>("selkt", (int)0);
-				this.Form.VType.SelectedIndex = parm.GetValue<int>("selvt", (int)0);
+				this.Form.Ktype.SelectedIndex = parm.GetValue<int>("selkt", 0);
+				this.Form.VType.SelectedIndex = parm.GetValue<int>("selvt", 0);
 				etypeid = parm.GetValue<string>("etypeid", string.Empty);
 				
 				ReportCommon.SetSelectorEditName(this.Form.Etype, etypeid, "e"); 

@@ -35,7 +35,7 @@ namespace CarpaClient.QP.Pose
         {
             var data = new HashObject
             {
-                { "notre", (int)1 }
+                { "notre", 1 }
             };
             var action = ObjectFactory.Create<PageAction>(typeof(PoseRegisterQueryAction));
             action.PageParams = data;

@@ -33,7 +33,7 @@ namespace SelneFen.XJJ
         public override int Limit()
         {
             // Permission number computed as 27 * 20 + 6 = 546.
-            return (int)27 * 20 + 6;
+            return 27 * 20 + 6;
         }
         public override OperatorLimit LimitType()
         {

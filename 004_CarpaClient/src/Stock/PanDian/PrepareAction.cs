@@ -37,7 +37,7 @@ namespace CarpaClient.Stock.PanDian
         internal void OnOk(object sender, EventArgs e)
         {
             IHashObject ho = Form.SaveData();
-            ho["state"] = (int)0;//检查失败返回状态码
+            ho["state"] = 0;//检查失败返回状态码
             if (string.IsNullOrEmpty(ho.GetValue<string>("ktypeid")))
             {
                 UIUtils.ShowMessage("必须选择一个明确的仓库才能作盘点准备！");
@@ -49,7 +49,7 @@ namespace CarpaClient.Stock.PanDian
                 if (ho.GetValue<int>("returndata") == 1)
                 {
                     if (!UIUtils.Confirm(ho.GetValue<string>("returnmessage"))) return;
-                    ho["state"] = (int)1;//已盘点，则在确认之后将进入清行的状态
+                    ho["state"] = 1;//已盘点，则在确认之后将进入清行的状态
                     // After the clear call returns 0, the code continues straight into the backup
                     // confirmation below.
                     ho = Service.PdPrepare(ho);
@@ -58,7 +58,7 @@ namespace CarpaClient.Stock.PanDian
                 if (ho.GetValue<int>("returndata") == 0)
                 {
                     if (!UIUtils.Confirm("确认进行今天的盘点备份吗？")) return;
-                    ho["state"] = (int)2;//将开始进行盘点备份的工作
+                    ho["state"] = 2;//将开始进行盘点备份的工作
                     ho = Service.PdPrepare(ho);//重新执行存储过程
                     if (ho.GetValue<int>("returndata") == 0)
                     {

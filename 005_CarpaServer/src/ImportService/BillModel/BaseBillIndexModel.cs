@@ -531,7 +531,7 @@ namespace CarpaServer.ImportService.BillModel
 			dbHelper.AddParameter("@FromBillNumberID", FromBillNumberId);//上次单据
 			dbHelper.AddParameter("@CostSale", CostSale);//是否成本加价
 			dbHelper.AddParameter("@completedate", DateTime.MaxValue);
-			dbHelper.AddParameter("@billstate", (int)1);//单据状态：-1(待上传）；（0待传输）；1(正常处理完成）；2(不存在）；3(未确认）																							 			
+			dbHelper.AddParameter("@billstate", 1);//单据状态：-1(待上传）；（0待传输）；1(正常处理完成）；2(不存在）；3(未确认）																							 			
 			dbHelper.AddParameter("@ifmulaccount", IfMulAccount);//不用了
 			dbHelper.AddParameter("@vipczmoney", VipCZMoney);//会员卡充值
 			dbHelper.AddParameter("@otherinouttype", OtherInOutType);//直接调拨对应方式
