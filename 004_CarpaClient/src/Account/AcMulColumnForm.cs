@@ -33,10 +33,10 @@ namespace CarpaClient.Account
             Galbenia.Windows.Controls.Button ____button1 = this.GetControl<Galbenia.Windows.Controls.Button>("__button1");
             // The cast fails at load if this form is paired with an action of another type, so the
             // form and its action must always be used together.
-            AcMulColumnAction ____button1A = ((AcMulColumnAction)(this.Action));
+            AcMulColumnAction action = ((AcMulColumnAction)(this.Action));
             // The button is found by its generated name and not kept in a field, so this is the
             // only place it is wired.
-            ____button1.Click += new System.EventHandler(____button1A.DoQuery);
+            ____button1.Click += new System.EventHandler(action.DoQuery);
         }
     }
 }

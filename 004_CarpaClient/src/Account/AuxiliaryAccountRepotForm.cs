@@ -48,17 +48,17 @@ namespace CarpaClient.Account
             Galbenia.Windows.Controls.Button ____button2 = this.GetControl<Galbenia.Windows.Controls.Button>("__button2");
             // All handlers below belong to one action instance, cast from this.Action. The cast
             // fails if another action type is attached.
-            AuxiliaryAccountRepotAction ____button1A = ((AuxiliaryAccountRepotAction)(this.Action));
-            tree.SelectionChanged += new System.EventHandler(____button1A.doTreeChange);
+            AuxiliaryAccountRepotAction action = ((AuxiliaryAccountRepotAction)(this.Action));
+            tree.SelectionChanged += new System.EventHandler(action.doTreeChange);
             // Double-clicking a row and pressing btnDetail run different handlers, so changes to
             // detail behaviour may need to be made in both.
-            grid.RowDoubleClick += new System.EventHandler(____button1A.doRowClick);
+            grid.RowDoubleClick += new System.EventHandler(action.doRowClick);
             // The two unnamed buttons are told apart only by their generated names. Swapping those
             // names swaps pager refresh and grid refresh.
-            ____button1.Click += new System.EventHandler(____button1A.doGridPagerRefresh);
-            btnDetail.Click += new System.EventHandler(____button1A.doDetail);
-            ____button2.Click += new System.EventHandler(____button1A.doGridRefresh);
-            btnChange.Click += new System.EventHandler(____button1A.doChange);
+            ____button1.Click += new System.EventHandler(action.doGridPagerRefresh);
+            btnDetail.Click += new System.EventHandler(action.doDetail);
+            ____button2.Click += new System.EventHandler(action.doGridRefresh);
+            btnChange.Click += new System.EventHandler(action.doChange);
         }
     }
 }

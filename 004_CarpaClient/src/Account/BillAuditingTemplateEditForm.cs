@@ -68,35 +68,34 @@ namespace CarpaClient.Account
             // may have to be made in both places.
             Galbenia.Windows.Controls.Hotkey ____hotkeyexecute = this.GetControl<Galbenia.Windows.Controls.Hotkey>("__hotkey1");
             hsp = base.GetControl<Galbenia.Windows.Controls.HSpacer>("hsp");
-            // The variable is named after a button but holds the form's action. The cast fails if
-            // another action type is attached.
-            BillAuditingTemplateEditAction ____button1A = ((BillAuditingTemplateEditAction)(this.Action));
-            edFullName.EnterPress += new System.EventHandler<Galbenia.Windows.Controls.EnterPressEventArgs>(____button1A.doedFEnPress);
-            com.ButtonClick += new System.EventHandler(____button1A.doSelectExplain);
+            // The cast fails if another action type is attached.
+            BillAuditingTemplateEditAction action = ((BillAuditingTemplateEditAction)(this.Action));
+            edFullName.EnterPress += new System.EventHandler<Galbenia.Windows.Controls.EnterPressEventArgs>(action.doedFEnPress);
+            com.ButtonClick += new System.EventHandler(action.doSelectExplain);
             // A single CellBeginEdit handler covers every column in the grid.
-            grid.CellBeginEdit += new System.EventHandler<Galbenia.Windows.Controls.DataGridCellBeginEditEventArgs>(____button1A.doCellBeginEdit);
+            grid.CellBeginEdit += new System.EventHandler<Galbenia.Windows.Controls.DataGridCellBeginEditEventArgs>(action.doCellBeginEdit);
             // The first selector column has three handlers: value change, Enter and button click.
-            ____gridcolumn1.Change += new System.EventHandler<Galbenia.Windows.Controls.ColumnChangeEventArgs>(____button1A.doComDataChange);
-            ____gridcolumn1.EnterPress += new System.EventHandler<Galbenia.Windows.Controls.SelectorEnterPressEventArgs>(____button1A.doSummaryEnterPress);
-            ____gridcolumn1.ButtonClick += new System.EventHandler<Galbenia.Windows.Controls.SelectorButtonClickEventArgs>(____button1A.doSelSummary);
-            ____gridcolumn2.Change += new System.EventHandler<Galbenia.Windows.Controls.ColumnChangeEventArgs>(____button1A.doRowChange);
+            ____gridcolumn1.Change += new System.EventHandler<Galbenia.Windows.Controls.ColumnChangeEventArgs>(action.doComDataChange);
+            ____gridcolumn1.EnterPress += new System.EventHandler<Galbenia.Windows.Controls.SelectorEnterPressEventArgs>(action.doSummaryEnterPress);
+            ____gridcolumn1.ButtonClick += new System.EventHandler<Galbenia.Windows.Controls.SelectorButtonClickEventArgs>(action.doSelSummary);
+            ____gridcolumn2.Change += new System.EventHandler<Galbenia.Windows.Controls.ColumnChangeEventArgs>(action.doRowChange);
             // Both xWSelector columns share doAccountChange. The handler gets
             // ColumnChangeEventArgs, which is what it has to work out which column changed.
-            ____gridcolumn3.Change += new System.EventHandler<Galbenia.Windows.Controls.ColumnChangeEventArgs>(____button1A.doAccountChange);
-            ____gridcolumn4.Change += new System.EventHandler<Galbenia.Windows.Controls.ColumnChangeEventArgs>(____button1A.doAccountChange);
+            ____gridcolumn3.Change += new System.EventHandler<Galbenia.Windows.Controls.ColumnChangeEventArgs>(action.doAccountChange);
+            ____gridcolumn4.Change += new System.EventHandler<Galbenia.Windows.Controls.ColumnChangeEventArgs>(action.doAccountChange);
             // Both selectorColumn2 and selectorColumn3 use doEnterPress for Enter, but their
             // button clicks run different handlers, doTotalClick and doAciClick.
-            ____gridcolumn5.EnterPress += new System.EventHandler<Galbenia.Windows.Controls.SelectorEnterPressEventArgs>(____button1A.doEnterPress);
-            ____gridcolumn5.ButtonClick += new System.EventHandler<Galbenia.Windows.Controls.SelectorButtonClickEventArgs>(____button1A.doTotalClick);
-            ____gridcolumn6.EnterPress += new System.EventHandler<Galbenia.Windows.Controls.SelectorEnterPressEventArgs>(____button1A.doEnterPress);
-            ____gridcolumn6.ButtonClick += new System.EventHandler<Galbenia.Windows.Controls.SelectorButtonClickEventArgs>(____button1A.doAciClick);
+            ____gridcolumn5.EnterPress += new System.EventHandler<Galbenia.Windows.Controls.SelectorEnterPressEventArgs>(action.doEnterPress);
+            ____gridcolumn5.ButtonClick += new System.EventHandler<Galbenia.Windows.Controls.SelectorButtonClickEventArgs>(action.doTotalClick);
+            ____gridcolumn6.EnterPress += new System.EventHandler<Galbenia.Windows.Controls.SelectorEnterPressEventArgs>(action.doEnterPress);
+            ____gridcolumn6.ButtonClick += new System.EventHandler<Galbenia.Windows.Controls.SelectorButtonClickEventArgs>(action.doAciClick);
             // The row-delete column runs doDeleteRowData when clicked.
-            ____gridcolumn7.Click += new System.EventHandler<Galbenia.Windows.Controls.RowDeleteColumnClickEventArgs>(____button1A.doDeleteRowData);
+            ____gridcolumn7.Click += new System.EventHandler<Galbenia.Windows.Controls.RowDeleteColumnClickEventArgs>(action.doDeleteRowData);
             // IsCombineRow is the only header drop-down with a change handler. Changes to edGroup
             // and edDefault run nothing here.
-            IsCombineRow.Change += new System.EventHandler(____button1A.doiscombinrowchange);
-            btnOk.Click += new System.EventHandler(____button1A.doOk);
-            ____hotkeyexecute.Execute += new System.EventHandler(____button1A.kjsave);
+            IsCombineRow.Change += new System.EventHandler(action.doiscombinrowchange);
+            btnOk.Click += new System.EventHandler(action.doOk);
+            ____hotkeyexecute.Execute += new System.EventHandler(action.kjsave);
         }
     }
 }

@@ -40,21 +40,21 @@ namespace CarpaClient.Account
             Galbenia.Windows.Controls.Button ____button3 = this.GetControl<Galbenia.Windows.Controls.Button>("__button2");
             Galbenia.Windows.Controls.Button ____button4 = this.GetControl<Galbenia.Windows.Controls.Button>("__button3");
             // Every handler below belongs to this one action instance.
-            YsYfCxListAction ____button1A = ((YsYfCxListAction)(this.Action));
+            YsYfCxListAction action = ((YsYfCxListAction)(this.Action));
             // A double-click on a row that has no next layer, and the third unnamed button, both
             // run doShowDetail, so a change to it affects both.
-            grid.NonNextLayerDoubleClick += new System.EventHandler(____button1A.doShowDetail);
-            grid.RowMouseEnter += new System.EventHandler<Galbenia.Windows.Controls.DataGridRowMouseEnterEventArgs>(____button1A.doRowMouseEnter);
-            grid.SummaryLoaded += new System.EventHandler(____button1A.doSummaryLoaded);
+            grid.NonNextLayerDoubleClick += new System.EventHandler(action.doShowDetail);
+            grid.RowMouseEnter += new System.EventHandler<Galbenia.Windows.Controls.DataGridRowMouseEnterEventArgs>(action.doRowMouseEnter);
+            grid.SummaryLoaded += new System.EventHandler(action.doSummaryLoaded);
             // Changing page calls doCustomerPageIndexChanged. Nothing here reloads the grid
             // directly.
-            pgCustomer.PageIndexChanged += new System.EventHandler(____button1A.doCustomerPageIndexChanged);
-            ____button1.Click += new System.EventHandler(____button1A.doFullReportBeforeExecute);
+            pgCustomer.PageIndexChanged += new System.EventHandler(action.doCustomerPageIndexChanged);
+            ____button1.Click += new System.EventHandler(action.doFullReportBeforeExecute);
             // The unnamed buttons are told apart only by their generated names, __button1 to
             // __button3. Swapping those names swaps their actions.
-            ____button2.Click += new System.EventHandler(____button1A.doInput);
-            ____button3.Click += new System.EventHandler(____button1A.doShowLine);
-            ____button4.Click += new System.EventHandler(____button1A.doShowDetail);
+            ____button2.Click += new System.EventHandler(action.doInput);
+            ____button3.Click += new System.EventHandler(action.doShowLine);
+            ____button4.Click += new System.EventHandler(action.doShowDetail);
         }
     }
 }

@@ -48,23 +48,23 @@ namespace CarpaClient.Base
             defaultScheme = base.GetControl<Galbenia.Windows.Controls.Button>("defaultScheme");
             
             Galbenia.Windows.Controls.Button ____button1 = this.GetControl<Galbenia.Windows.Controls.Button>("__button1");
-            // The variable is named after the button but holds the form's action, and every
-            // handler below belongs to it. The cast fails if another action type is attached.
-            AcBalanceAssistConditionAction ____button1A = ((AcBalanceAssistConditionAction)(this.Action));
-            Stype.Change += new System.EventHandler(____button1A.doStypeChange);
+            // Every handler below belongs to the form's action. The cast fails if another action
+            // type is attached.
+            AcBalanceAssistConditionAction action = ((AcBalanceAssistConditionAction)(this.Action));
+            Stype.Change += new System.EventHandler(action.doStypeChange);
             // The AscIds selector gets two handlers: one for a value change and one for data
             // binding.
-            AscIds.Change += new System.EventHandler(____button1A.doAacategorytypeChange);
-            AscIds.DataBind += new System.EventHandler(____button1A.doDataBind);
-            LevealCheck.Change += new System.EventHandler(____button1A.CheckAll);
-            Fyear.Change += new System.EventHandler(____button1A.doFyearChange);
+            AscIds.Change += new System.EventHandler(action.doAacategorytypeChange);
+            AscIds.DataBind += new System.EventHandler(action.doDataBind);
+            LevealCheck.Change += new System.EventHandler(action.CheckAll);
+            Fyear.Change += new System.EventHandler(action.doFyearChange);
             // Both ends of the period share one handler, so it runs whichever bound changes. It
             // cannot tell from the wiring which bound was edited.
-            FPeriodStart.Change += new System.EventHandler(____button1A.PeriodChange);
-            FPeriodEnd.Change += new System.EventHandler(____button1A.PeriodChange);
+            FPeriodStart.Change += new System.EventHandler(action.PeriodChange);
+            FPeriodEnd.Change += new System.EventHandler(action.PeriodChange);
             // The unnamed button submits the conditions. It is looked up by its generated name, so
             // that name has to stay in the layout.
-            ____button1.Click += new System.EventHandler(____button1A.doSubmit);
+            ____button1.Click += new System.EventHandler(action.doSubmit);
         }
     }
 }

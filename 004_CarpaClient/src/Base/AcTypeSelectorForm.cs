@@ -30,18 +30,18 @@ namespace CarpaClient.Base
             // That name must match the layout exactly.
             Galbenia.Windows.Controls.MultiSelectColumn multiSelectColumn1 = this.GetControl<Galbenia.Windows.Controls.MultiSelectColumn>("__卍grid卍multiSelectColumn1");
             Galbenia.Windows.Controls.Button ____button2 = this.GetControl<Galbenia.Windows.Controls.Button>("__button2");
-            AcTypeSelectorAction ____button1A = ((AcTypeSelectorAction)(this.Action));
+            AcTypeSelectorAction action = ((AcTypeSelectorAction)(this.Action));
             // Pressing Enter in the filter and clicking the query button run the same handler, so
             // any change to QueryClick affects both.
-            filter.EnterPress += new System.EventHandler<Galbenia.Windows.Controls.EnterPressEventArgs>(____button1A.QueryClick);
-            ____button1.Click += new System.EventHandler(____button1A.QueryClick);
-            tree.SelectionChanged += new System.EventHandler(____button1A.doTreeViewChange);
+            filter.EnterPress += new System.EventHandler<Galbenia.Windows.Controls.EnterPressEventArgs>(action.QueryClick);
+            ____button1.Click += new System.EventHandler(action.QueryClick);
+            tree.SelectionChanged += new System.EventHandler(action.doTreeViewChange);
             // Pressing Enter on a row and double-clicking a row run separate handlers.
-            grid.RowEnterPress += new System.EventHandler<System.ComponentModel.CancelEventArgs>(____button1A.EnterPress);
-            grid.AfterDataBind += new System.EventHandler(____button1A.AfterDataBind);
-            grid.RowDoubleClick += new System.EventHandler(____button1A.DoubleClick);
-            multiSelectColumn1.Change += new System.EventHandler<Galbenia.Windows.Controls.ColumnChangeEventArgs>(____button1A.SelectChange);
-            ____button2.Click += new System.EventHandler(____button1A.SubOk);
+            grid.RowEnterPress += new System.EventHandler<System.ComponentModel.CancelEventArgs>(action.EnterPress);
+            grid.AfterDataBind += new System.EventHandler(action.AfterDataBind);
+            grid.RowDoubleClick += new System.EventHandler(action.DoubleClick);
+            multiSelectColumn1.Change += new System.EventHandler<Galbenia.Windows.Controls.ColumnChangeEventArgs>(action.SelectChange);
+            ____button2.Click += new System.EventHandler(action.SubOk);
         }
     }
 }

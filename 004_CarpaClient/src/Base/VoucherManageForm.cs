@@ -32,18 +32,18 @@ namespace CarpaClient.Base
             
             Galbenia.Windows.Controls.Button ____button1 = this.GetControl<Galbenia.Windows.Controls.Button>("__button1");
             // Every handler below belongs to this one action instance.
-            VoucherManageAction ____button1A = ((VoucherManageAction)(this.Action));
-            grid.RowDoubleClick += new System.EventHandler(____button1A.doRowDbClick);
+            VoucherManageAction action = ((VoucherManageAction)(this.Action));
+            grid.RowDoubleClick += new System.EventHandler(action.doRowDbClick);
             // RowRendering is raised for each row the grid renders, so doRending runs once per
             // rendered row and should stay light.
-            grid.RowRendering += new System.EventHandler<Galbenia.Windows.Controls.DataGridRowRenderingEventArgs>(____button1A.doRending);
+            grid.RowRendering += new System.EventHandler<Galbenia.Windows.Controls.DataGridRowRenderingEventArgs>(action.doRending);
             // Double-clicking a row and pressing btnEdit run different handlers, doRowDbClick and
             // doEdit.
-            btnAddNew.Click += new System.EventHandler(____button1A.doAdd);
-            btnEdit.Click += new System.EventHandler(____button1A.doEdit);
-            btnDelete.Click += new System.EventHandler(____button1A.doDelete);
+            btnAddNew.Click += new System.EventHandler(action.doAdd);
+            btnEdit.Click += new System.EventHandler(action.doEdit);
+            btnDelete.Click += new System.EventHandler(action.doDelete);
             // The unnamed button runs doDefault and is found only by its generated name.
-            ____button1.Click += new System.EventHandler(____button1A.doDefault);
+            ____button1.Click += new System.EventHandler(action.doDefault);
         }
     }
 }

@@ -24,11 +24,11 @@ namespace CarpaClient.CarMgr
             btnOriginal = base.GetControl<Galbenia.Windows.Controls.Button>("btnOriginal");
             
             // The cast fails if the attached action is not CarUseFeeDetailQueryAction.
-            CarUseFeeDetailQueryAction ____button1A = ((CarUseFeeDetailQueryAction)(this.Action));
+            CarUseFeeDetailQueryAction action = ((CarUseFeeDetailQueryAction)(this.Action));
             // Double-clicking a row and pressing btnOriginal run different handlers, doRowDbClick
             // and doShowBill.
-            grid.RowDoubleClick += new System.EventHandler(____button1A.doRowDbClick);
-            btnOriginal.Click += new System.EventHandler(____button1A.doShowBill);
+            grid.RowDoubleClick += new System.EventHandler(action.doRowDbClick);
+            btnOriginal.Click += new System.EventHandler(action.doShowBill);
         }
     }
 }
