@@ -19,7 +19,7 @@ namespace CarpaClient
             if (dic == null)
             {
                 Dictionary<string, string> table = new Dictionary<string, string>();
-                // The codes the first commit pairs with base types: LoadOrderBill.Search (employee
+                // The codes that other pages pair with base types: LoadOrderBill.Search (employee
                 // 1, btype 2, stock 4, ptype 14) and VipAddMoneyBillAction.ReturnDBType
                 // (Department 11, atypeFullName 9).
                 AddReportTypes(table, "etype", "1");

@@ -1,6 +1,5 @@
--- Tables for rows that no file of the first commit names a table for (../shared/DESIGN.md, "Data
--- that no file names a table or procedure for"), each with the columns its callers use. Run on the
--- account database beside the product's own tables.
+-- Tables for rows that no other file names a table for, each with the columns its callers use.
+-- Run on the account database beside the product's own tables.
 
 -- A base record's custom-field values (CostomFieldServer.GetCostomField/UpdateCostomField/
 -- AddCostomField): one row per record, costom1..costom20 as the edit pages send them; BaseType is

@@ -15,7 +15,7 @@ using Xunit;
 namespace Tests.ClientFramework
 {
     /// <summary>
-    /// The proxies of the first commit against a loopback host answering as the server's
+    /// The client's proxies against a loopback host answering as the server's
     /// AjaxHandler does. One class, so that the server root (a static setting) is never shared.
     /// </summary>
     public class PageServiceProxyTests

@@ -8,8 +8,8 @@ using StackPanel = System.Windows.Controls.StackPanel;
 namespace CarpaClient.AC
 {
     /// <summary>
-    /// The voucher form's view, as Silverlight's build gave it from HHVoucher.xaml (the view is not
-    /// in the first commit): InitializeComponent loads the embedded view into the form, and each
+    /// The voucher form's view, as Silverlight's build gave it from HHVoucher.xaml (the source holds
+    /// no such file): InitializeComponent loads the embedded view into the form, and each
     /// element that the code names is the view's element of that name.
     /// </summary>
     public partial class HHVoucher

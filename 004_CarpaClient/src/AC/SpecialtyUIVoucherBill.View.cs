@@ -9,7 +9,7 @@ namespace CarpaClient.AC
 {
     /// <summary>
     /// The voucher page's view, as Silverlight's build gave it from SpecialtyUIVoucherBill.xaml (the
-    /// view is not in the first commit): InitializeComponent loads the embedded view into the form,
+    /// source holds no such file): InitializeComponent loads the embedded view into the form,
     /// and each element that the code names is the view's element of that name.
     /// </summary>
     public partial class SpecialtyUIVoucherBill

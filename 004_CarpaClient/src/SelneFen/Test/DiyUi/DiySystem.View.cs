@@ -1,4 +1,4 @@
-// Written after SpecialtyUIVoucherBill.View.cs: DiySystem's view as Silverlight's build gave it from DiySystem.xaml, which is not in the first commit.
+// Written after SpecialtyUIVoucherBill.View.cs: DiySystem's view as Silverlight's build gave it from DiySystem.xaml, which the source does not hold.
 using System;
 using Galbenia.Windows.Controls;
 using DataGrid = System.Windows.Controls.DataGrid;
