@@ -319,7 +319,7 @@ namespace CarpaClient.Bill
                 });
         }
 
-        //数量成比例变化 (the rows of a bill that is no bill of materials; ComBomQty in GoodsPage.26 hands them here)
+        //数量成比例变化 (the rows of a bill that is no bill of materials; ComBomQty in GoodsPage.LineMerging hands them here)
         private void ComBomQtyScale(IHashObject rowData)
         {
             decimal newQty = FormatData.GetHashObject<decimal>(rowData, "qty", 0);
