@@ -1,4 +1,4 @@
-// Written for GoodsBillBase (the older bill generation), after the methods of GoodsBillServiceProxy.2.cs: the
+// Written for GoodsBillBase (the older bill generation), after the methods of GoodsBillServiceProxy.VchService.cs: the
 // forms its calls take there, a callback of (result, error) and the resends of a bill the server asked to confirm.
 namespace CarpaServer.vch.Proxy {
 	public partial class GoodsBillServiceProxy {
