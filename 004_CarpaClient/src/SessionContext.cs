@@ -1,4 +1,4 @@
-// Written after its caller GoodsPage.DebitCheck (GoodsPage.27.cs): the operator's negative-stock rights, read through LimitUtils.
+// Written after its caller GoodsPage.DebitCheck (GoodsPage.NegativeStock.cs): the operator's negative-stock rights, read through LimitUtils.
 using CarpaClient.Common;
 using CarpaServer.Common.Proxy;
 

@@ -450,7 +450,7 @@ namespace CarpaClient
             return CheckExists(vchtype, allGoods) || CheckExists(vchtype, goods);
         }
 
-        // 询价/报价: 报价单, 询价单 (PRICERESPONSE/PRICEQUERY, AskQuoteBillPage titles) and own-block names that spell ask, quote or inquiry (GoodsPage.25 tests ASKQUOTEVCH inside it).
+        // 询价/报价: 报价单, 询价单 (PRICERESPONSE/PRICEQUERY, AskQuoteBillPage titles) and own-block names that spell ask, quote or inquiry (GoodsPage.BatchAndPrice tests ASKQUOTEVCH inside it).
         public static bool AskQuoteVchtypes(VchType vchtype)
         {
             return CheckExists(vchtype, askQuotes);
@@ -462,25 +462,25 @@ namespace CarpaClient
             return CheckExists(vchtype, applys);
         }
 
-        // 采购类 (BillPage.Events, GoodsPage.23 "采购单据"): 采购单, 采购退货单, 采购换货单, 采购订单 and own-block names that spell buy, purchase, 采购, 进货 or 购进; invoices are InvoiceBillVchtypes.
+        // 采购类 (BillPage.Events, GoodsPage.ColumnChange "采购单据"): 采购单, 采购退货单, 采购换货单, 采购订单 and own-block names that spell buy, purchase, 采购, 进货 or 购进; invoices are InvoiceBillVchtypes.
         public static bool BillBuys(VchType vchtype)
         {
             return CheckExists(vchtype, buys);
         }
 
-        // 变价/调拨/换货 (GoodsPage.11 "仓储类调拨", "换货 change"): 调拨单, ChangeToGoods, BalanceToCost (BillType CHANGE_PRICE_VCHTYPE), 销售换货单, 采购换货单 and own-block names that spell change, transform, 转换 or 换货.
+        // 变价/调拨/换货 (GoodsPage.BarcodeAndMerge "仓储类调拨", "换货 change"): 调拨单, ChangeToGoods, BalanceToCost (BillType CHANGE_PRICE_VCHTYPE), 销售换货单, 采购换货单 and own-block names that spell change, transform, 转换 or 换货.
         public static bool BillChanges(VchType vchtype)
         {
             return CheckExists(vchtype, changes);
         }
 
-        // 合成单 (GoodsPage.23 "合成单"): no stated member says assembly (组装/合成); own-block names that spell assemble, combination, 组装 or 合成.
+        // 合成单 (GoodsPage.ColumnChange "合成单"): no stated member says assembly (组装/合成); own-block names that spell assemble, combination, 组装 or 合成.
         public static bool BillComFins(VchType vchtype)
         {
             return CheckExists(vchtype, comFins);
         }
 
-        // 其他类/合成拆卸 (BasePages.Goods, GoodsPage.23, GoodsPage.12 "通用出库单"): 其它入库单, 其它出库单, 其他收入单 and own-block names that spell other, 其他/其它, 通用, 拆卸/拆分/拆装 or disassemble.
+        // 其他类/合成拆卸 (BasePages.Goods, GoodsPage.ColumnChange, GoodsPage.ImportAndAccounts "通用出库单"): 其它入库单, 其它出库单, 其他收入单 and own-block names that spell other, 其他/其它, 通用, 拆卸/拆分/拆装 or disassemble.
         public static bool BillComOths(VchType vchtype)
         {
             return CheckExists(vchtype, comOths);
@@ -504,13 +504,13 @@ namespace CarpaClient
             return CheckExists(vchtype, expenses);
         }
 
-        // 订货单 (GoodsPage.19 "订货单可以录入批次"): 销售订单, 采购订单 and own-block names that spell GoodsOrder or 订货.
+        // 订货单 (GoodsPage.FocusAndHotKeys "订货单可以录入批次"): 销售订单, 采购订单 and own-block names that spell GoodsOrder or 订货.
         public static bool BillGoodsOrder(VchType vchtype)
         {
             return CheckExists(vchtype, goodsOrders);
         }
 
-        // 借贷类/借出类 (BillPage.Events, GoodsPage.11): BorrowBill (借款单), LendAccountIn (借款归还单), LendAccountOut (出借款归还单), LendOut (借出单) and own-block names that spell lend, borrow, 借出, 借入 or 借货.
+        // 借贷类/借出类 (BillPage.Events, GoodsPage.BarcodeAndMerge): BorrowBill (借款单), LendAccountIn (借款归还单), LendAccountOut (出借款归还单), LendOut (借出单) and own-block names that spell lend, borrow, 借出, 借入 or 借货.
         public static bool BillLends(VchType vchtype)
         {
             return CheckExists(vchtype, lends);
@@ -522,7 +522,7 @@ namespace CarpaClient
             return CheckExists(vchtype, mones);
         }
 
-        // 订货类/订单 (GoodsPage.11, GoodsPage.19): the same members as OrderVchtypes.
+        // 订货类/订单 (GoodsPage.BarcodeAndMerge, GoodsPage.FocusAndHotKeys): the same members as OrderVchtypes.
         public static bool BillOrders(VchType vchtype)
         {
             return CheckExists(vchtype, orders);
@@ -534,13 +534,13 @@ namespace CarpaClient
             return CheckExists(vchtype, prodCosts);
         }
 
-        // 生产领料 (GoodsPage.12 "生产领料单，生产领料单退货单"): no stated member says it; own-block names that spell ProdDraw, 领料 or 退料.
+        // 生产领料 (GoodsPage.ImportAndAccounts "生产领料单，生产领料单退货单"): no stated member says it; own-block names that spell ProdDraw, 领料 or 退料.
         public static bool BillProdDraws(VchType vchtype)
         {
             return CheckExists(vchtype, prodDraws);
         }
 
-        // 生产完工 (GoodsPage.23 "finished-production"): no stated member says it; own-block names that spell ProdFin, 完工 or 生产入库.
+        // 生产完工 (GoodsPage.ColumnChange "finished-production"): no stated member says it; own-block names that spell ProdFin, 完工 or 生产入库.
         public static bool BillProdFins(VchType vchtype)
         {
             return CheckExists(vchtype, prodFins);
@@ -552,19 +552,19 @@ namespace CarpaClient
             return CheckExists(vchtype, produces);
         }
 
-        // 配送 (GoodsPage.14 "选调配送"): vcDistributionLine (配送单) and own-block names that spell ration, 配送 or 配货.
+        // 配送 (GoodsPage.SourceBills "选调配送"): vcDistributionLine (配送单) and own-block names that spell ration, 配送 or 配货.
         public static bool BillRations(VchType vchtype)
         {
             return CheckExists(vchtype, rations);
         }
 
-        // 销售类 (BillPage.Events, which reads Retail inside it; GoodsPage.25 tests SALEVCH, RETAILVCH, ORDERSALEVCH inside it): 销售单, 销售退货单, 零售销售单, 零售单, 零售退货单, 销售换货单, 销售订单 and own-block names that spell sale, sell, retail, 销售, 销货 or 零售; invoices are InvoiceBillVchtypes.
+        // 销售类 (BillPage.Events, which reads Retail inside it; GoodsPage.BatchAndPrice tests SALEVCH, RETAILVCH, ORDERSALEVCH inside it): 销售单, 销售退货单, 零售销售单, 零售单, 零售退货单, 销售换货单, 销售订单 and own-block names that spell sale, sell, retail, 销售, 销货 or 零售; invoices are InvoiceBillVchtypes.
         public static bool BillSales(VchType vchtype)
         {
             return CheckExists(vchtype, sales);
         }
 
-        // 换货/转换单 (GoodsPage.19 "转换单", "换货 change/switch"): 销售换货单 (SALEGOODS_EXCHANGE 销售互转单), 采购换货单 and own-block names that spell switch, exchange, transform, 换货, 互转 or 转换.
+        // 换货/转换单 (GoodsPage.FocusAndHotKeys "转换单", "换货 change/switch"): 销售换货单 (SALEGOODS_EXCHANGE 销售互转单), 采购换货单 and own-block names that spell switch, exchange, transform, 换货, 互转 or 转换.
         public static bool BillSwitchs(VchType vchtype)
         {
             return CheckExists(vchtype, switchs);
@@ -576,7 +576,7 @@ namespace CarpaClient
             return CheckExists(vchtype, buyDDOrders);
         }
 
-        // 采购入库 (GoodsPage.12 "buy-in-stock"): 采购单 (BUY_VCHTYPE 采购入库单), StockIn (购进入库限制单) and own-block names that spell buy-in, 采购入库, 购进, 进货 or procurement stock.
+        // 采购入库 (GoodsPage.ImportAndAccounts "buy-in-stock"): 采购单 (BUY_VCHTYPE 采购入库单), StockIn (购进入库限制单) and own-block names that spell buy-in, 采购入库, 购进, 进货 or procurement stock.
         public static bool BuyInStockVchtypes(VchType vchtype)
         {
             return CheckExists(vchtype, buyInStocks);
@@ -672,7 +672,7 @@ namespace CarpaClient
             return CheckExists(vchtype, invoices);
         }
 
-        // 单品/服务类单据 (GoodsPage.16, NormalPage): no stated member says item; own-block names that begin with Item (GoodsPage.6 pairs ItemSale, ItemSaleOrder).
+        // 单品/服务类单据 (GoodsPage.GridAndFormulas, NormalPage): no stated member says item; own-block names that begin with Item (GoodsPage.PageControls pairs ItemSale, ItemSaleOrder).
         public static bool IsItemBill(VchType vchtype)
         {
             return CheckExists(vchtype, items);
@@ -696,7 +696,7 @@ namespace CarpaClient
             return HasFeature(vchtype, "K") && !HasFeature(vchtype, "KK") || CheckExists(vchtype, multiStocks);
         }
 
-        // 明码录入 (SaleBillPage's detail-code input columns; GoodsPage.7 lets a hand-kept code be typed only here and on OtherStoreIn): the bills that take goods in, as BuyInStockVchtypes.
+        // 明码录入 (SaleBillPage's detail-code input columns; GoodsPage.CellsAndSetup lets a hand-kept code be typed only here and on OtherStoreIn): the bills that take goods in, as BuyInStockVchtypes.
         public static bool MxmInputVchtypes(VchType vchtype)
         {
             return BuyInStockVchtypes(vchtype);
@@ -720,7 +720,7 @@ namespace CarpaClient
             return BillDoubleGrid(vchtype);
         }
 
-        // 不打折 (AppUtilsClient's default discount, GoodsPage.26): the bills outside 税折 (BillTypeExt.IsTaxDiscountBill).
+        // 不打折 (AppUtilsClient's default discount, GoodsPage.LineMerging): the bills outside 税折 (BillTypeExt.IsTaxDiscountBill).
         public static bool NoDiscountVchTypes(VchType vchtype)
         {
             return !DisCountVchtypes(vchtype);
@@ -756,13 +756,13 @@ namespace CarpaClient
             return !((BillType)(int)vchtype).IsPrintTipRequired();
         }
 
-        // 不显示库位数量 (GoodsPage.4's bin selector): the same members as NoKwTypeVchtypes.
+        // 不显示库位数量 (GoodsPage.SelectorFilters's bin selector): the same members as NoKwTypeVchtypes.
         public static bool NotDisKwQtyVchTypes(VchType vchtype)
         {
             return NoKwTypeVchtypes(vchtype);
         }
 
-        // 订单: 销售订单, 采购订单 (SALEORDER/BUYORDER_VCHTYPE) and own-block names that spell order, 订单 or 订货 (PrintRunner "保存订单", GoodsPage.13 "采购订单"); OrderBy and the like say no bill.
+        // 订单: 销售订单, 采购订单 (SALEORDER/BUYORDER_VCHTYPE) and own-block names that spell order, 订单 or 订货 (PrintRunner "保存订单", GoodsPage.BillNavigation "采购订单"); OrderBy and the like say no bill.
         public static bool OrderVchtypes(VchType vchtype)
         {
             return CheckExists(vchtype, orders);
@@ -774,13 +774,13 @@ namespace CarpaClient
             return CheckExists(vchtype, sales);
         }
 
-        // 实物盘点 (GoodsPage.14, BasePages.Goods "盘点单"): 盘点单 and own-block names that spell PHYSTKCK or PhysicalStocks; GoodsPage.5 tests 商品盘点单 apart from it.
+        // 实物盘点 (GoodsPage.SourceBills, BasePages.Goods "盘点单"): 盘点单 and own-block names that spell PHYSTKCK or PhysicalStocks; GoodsPage.HeaderAndPromotion tests 商品盘点单 apart from it.
         public static bool PhysicalStocksVchtypes(VchType vchtype)
         {
             return CheckExists(vchtype, physicalStocks);
         }
 
-        // 优惠 (preferential): the buy and sale bills, whose preferential totals GoodsPage.14's CalcAfterPrefTotal works out, and own-block Preference.
+        // 优惠 (preferential): the buy and sale bills, whose preferential totals GoodsPage.SourceBills's CalcAfterPrefTotal works out, and own-block Preference.
         public static bool PreferentialVchTypes(VchType vchtype)
         {
             return BillBuys(vchtype) || BillSales(vchtype) || CheckExists(vchtype, preferentials);
@@ -816,7 +816,7 @@ namespace CarpaClient
             return CheckExists(vchtype, retails);
         }
 
-        // 批发单据调取订单执行 (SysSaleDDOrder, GoodsPage.12): 销售单, the sale bill that fetches sale orders, and own-block SaleDD.
+        // 批发单据调取订单执行 (SysSaleDDOrder, GoodsPage.ImportAndAccounts): 销售单, the sale bill that fetches sale orders, and own-block SaleDD.
         public static bool SaleDDOrderVchtypes(VchType vchtype)
         {
             return CheckExists(vchtype, saleDDOrders);
@@ -852,7 +852,7 @@ namespace CarpaClient
             return CheckExists(vchtype, sales);
         }
 
-        // 序列号不可改单位 (GoodsPage.11: outside it a serial goods' unit is not changed): the same members as NoSNVchtypes.
+        // 序列号不可改单位 (GoodsPage.BarcodeAndMerge: outside it a serial goods' unit is not changed): the same members as NoSNVchtypes.
         public static bool SnNoUnitChangeVchTypes(VchType vchtype)
         {
             return NoSNVchtypes(vchtype);
@@ -876,7 +876,7 @@ namespace CarpaClient
             return SntoNosn(vchtype);
         }
 
-        // 货位 (GoodsPage.2 "仓库类型的单据才需要仓位", ChangeBillPage tests ChangeToGoods/SameToGoods with it): StockTransfer, ChangeToGoods, StockCheck, StockIn, StockOut, StockModi and own-block names that spell stock, 仓库 or warehouse.
+        // 货位 (GoodsPage.SelectorModeEvents "仓库类型的单据才需要仓位", ChangeBillPage tests ChangeToGoods/SameToGoods with it): StockTransfer, ChangeToGoods, StockCheck, StockIn, StockOut, StockModi and own-block names that spell stock, 仓库 or warehouse.
         public static bool StockLocationVchtypes(VchType vchtype)
         {
             return CheckExists(vchtype, stockLocations);
@@ -900,7 +900,7 @@ namespace CarpaClient
             return BillDoubleGrid(vchtype);
         }
 
-        // 两个仓库 (GoodsPage.24 ktypeid2): 调拨单 (StockTransfer), 变价调拨单, StockModi (仓库调拨单) and own-block names that spell 调拨, transfer, allot, 转仓 or 移库.
+        // 两个仓库 (GoodsPage.DetailCodeEvents ktypeid2): 调拨单 (StockTransfer), 变价调拨单, StockModi (仓库调拨单) and own-block names that spell 调拨, transfer, allot, 转仓 or 移库.
         public static bool TwoStocksVchtypes(VchType vchtype)
         {
             return CheckExists(vchtype, twoStocks);

@@ -17,7 +17,7 @@ namespace CarpaClient.AC
     /// The rest of the handlers VoucherBillForm wires and the helpers the action's pieces call,
     /// read from their twins: the grid's money keys as Ac_VoucherCommonlyBillAction has them, the
     /// state commands as the query page (VoucherQueryAction) sends them for one voucher, the
-    /// stamps as the reply handlers of VoucherBillAction.3 set them.
+    /// stamps as the reply handlers of VoucherBillAction.CommandReplies set them.
     /// </summary>
     public partial class VoucherBillAction
     {

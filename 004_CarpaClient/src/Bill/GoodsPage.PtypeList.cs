@@ -1,4 +1,4 @@
-// Written after its caller ImportGridData (GoodsPage.26.cs) and the bill pages' service (BillWebServiceProxy).
+// Written after its caller ImportGridData (GoodsPage.LineMerging.cs) and the bill pages' service (BillWebServiceProxy).
 using System;
 using System.Collections;
 using System.Collections.Generic;

@@ -317,7 +317,7 @@ namespace CarpaClient.Bill
         
         /// <summary>
         /// The direction letter ("I" or "S", VchInOutType) of the page's main goods grid, decided by the
-        /// bill kind as DoPtypeMergerLast (GoodsPage.12) decides the Indef it merges Grid with.
+        /// bill kind as DoPtypeMergerLast (GoodsPage.ImportAndAccounts) decides the Indef it merges Grid with.
         /// </summary>
         public string GetIndef()
         {
@@ -392,7 +392,7 @@ namespace CarpaClient.Bill
         }
 
         /// <summary>
-        /// Loads the child rows of a bill-of-materials parent row into the grid (ComBomQty, GoodsPage.26, hands it
+        /// Loads the child rows of a bill-of-materials parent row into the grid (ComBomQty, GoodsPage.LineMerging, hands it
         /// the MRPBOM page's grid and the parent row); the page kind that keeps a bill of materials sets it.
         /// </summary>
         public Action<DataGrid, IHashObject> prodBomLoaded;

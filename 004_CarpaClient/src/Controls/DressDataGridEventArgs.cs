@@ -1,5 +1,5 @@
 // Written after its caller, the older bill generation's price and discount pick
-// (CarpaClient.vch.GoodsBillBase.5 OnPriceDiscountDoubleClick), and RowCalculatedEventArgs beside it.
+// (CarpaClient.vch.GoodsBillBase.EntryAndTotals OnPriceDiscountDoubleClick), and RowCalculatedEventArgs beside it.
 using System;
 
 namespace CarpaClient.Controls

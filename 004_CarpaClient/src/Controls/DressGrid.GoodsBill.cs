@@ -1,4 +1,4 @@
-// Written after the calls of the older bill generation (CarpaClient.vch.GoodsBillBase.4: row delete,
+// Written after the calls of the older bill generation (CarpaClient.vch.GoodsBillBase.GridEvents: row delete,
 // pack check and cell edit) and the grid's own members beside them (FocusRowColumn, StartEdit,
 // _DoQtyStandardChange, SetAllotCode).
 using System;

@@ -5,7 +5,7 @@ namespace CarpaClient.PromoForBill
     /// </summary>
     public static class GridType
     {
-        // Read from SaleBillAction.2's btnAllDiscount line (Gridtype 2 or 4), which SendPtypeBillAction's
+        // Read from SaleBillAction.RefreshAndChecks's btnAllDiscount line (Gridtype 2 or 4), which SendPtypeBillAction's
         // twin line states as Advance or Agricultural.
         public const int Advance = 2;
         public const int Agricultural = 4;

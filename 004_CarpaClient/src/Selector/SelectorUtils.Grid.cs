@@ -1,6 +1,6 @@
 // Written after NoControlCallSelector beside it and its twin SetColorSizeAction.OnPackClick, for the
-// callers of the older bill generation (CarpaClient.vch.GoodsBillBase.5 price/discount pick, .6 pack
-// pick) that take the pick as a list or as a grid row's change.
+// callers of the older bill generation (CarpaClient.vch.GoodsBillBase.EntryAndTotals price/discount
+// pick, .Selection pack pick) that take the pick as a list or as a grid row's change.
 using System;
 using System.Collections;
 using Carpa.Collections;

@@ -6,7 +6,7 @@ namespace CarpaClient
     public enum BillBlock
     {
         // no file numbers these codes; numbered in the order in which their callers first name them
-        // (none block first, then GoodsPage.13, ShowBillHelper, CourseManageReport.C, GoodsPage.16, RetailBillAction, the fixed-asset reports)
+        // (none block first, then GoodsPage.BillNavigation, ShowBillHelper, CourseManageReport.C, GoodsPage.GridAndFormulas, RetailBillAction, the fixed-asset reports)
         _noblock = 0,
         单据明细 = 1,
         往来账户 = 2,

@@ -14,7 +14,7 @@ using Carpa.Silverlight;
 using Carpa.Silverlight.Framework;
 using Galbenia.Windows.Controls;
 
-// Moved unchanged out of GoodsBillAction.2.cs: RefreshAccountAll, which nothing calls, is written
+// Moved unchanged out of GoodsBillAction.PriceRefresh.cs: RefreshAccountAll, which nothing calls, is written
 // against another framework that stands nowhere (see left-out.props).
 
 namespace CarpaClient.Vch

@@ -18,7 +18,7 @@ using CarpaServer.Print.Proxy;
 using System.Linq.Expressions;
 using CheckBox = Galbenia.Windows.Controls.CheckBox;
 
-// Moved unchanged out of GoodsBillAction.16.cs: GetSelectPurchaseOrSalePtypeData, which nothing calls,
+// Moved unchanged out of GoodsBillAction.TotalCalculation.cs: GetSelectPurchaseOrSalePtypeData, which nothing calls,
 // is written against another framework that stands nowhere (see left-out.props).
 
 namespace CarpaClient.Vch

@@ -3,7 +3,7 @@ using Carpa.Collections;
 namespace CarpaClient.Vch
 {
     /// <summary>
-    /// 销售单 form state (written after what SaleBillAction.4/.5 do with it): the bill's data and
+    /// 销售单 form state (written after what SaleBillAction.Promotion/.ValidateAndSave do with it): the bill's data and
     /// source values and the review handlers (the rows the production-model import loaded are
     /// GoodsBillUI.OriginalDetailData).
     /// </summary>

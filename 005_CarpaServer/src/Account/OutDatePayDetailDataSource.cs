@@ -24,7 +24,7 @@ namespace CarpaServer.Account
             dbHelper.AddParameter("@includeqc", queryParams.GetValue<int>("IncludeQc", 0));
             dbHelper.AddParameter("@today", SysData.CruDate);
             dbHelper.AddParameter("@operatorid", UserInfo.UserID);
-            // BillIndex's columns and unpaid remainder as BillUtils.Billincompletetotal reads them, alertday (0 or 9999: no term) as BillUtils.LoadQp_BillIndex, isini as BillUtils.12, sfullname as BillUtils.LoadOldBill, the payables' bill types as OutDatePayInputAction (004) lists them, the operator's partners as PassVch_Helper's F_GetManDetailBType
+            // BillIndex's columns and unpaid remainder as BillUtils.Billincompletetotal reads them, alertday (0 or 9999: no term) as BillUtils.LoadQp_BillIndex, isini as BillUtils.ChecksAndCustomData, sfullname as BillUtils.LoadOldBill, the payables' bill types as OutDatePayInputAction (004) lists them, the operator's partners as PassVch_Helper's F_GetManDetailBType
             return dbHelper.ExecuteSQL("SELECT * FROM (SELECT b.billnumberid, b.billdate, b.billtype, b.alertday, b.billcode, b.btypeid, b.ktypeid, "
                 + "b.etypeid, b.stypeid, s.fullname AS sfullname, b.totalmoney, b.comment, b.explain, "
                 + "CASE WHEN (b.BillType NOT IN (160,161) AND ((ISNULL(b.TotalMoney,0)>=0 AND (ISNULL(b.TotalMoney,0)-ISNULL(b.Preferencemoney,0)) <= (ISNULL(b.CompleteTotal,0)+ISNULL(b.TotalInMoney,0))) "

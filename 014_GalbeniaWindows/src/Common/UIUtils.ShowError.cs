@@ -1,4 +1,4 @@
-// Written after its caller, the older bill generation's unit switch (CarpaClient.vch.GoodsBillBase.4
+// Written after its caller, the older bill generation's unit switch (CarpaClient.vch.GoodsBillBase.GridEvents
 // OnUnitDoubleClick, a GetPtype reply's Error), and WebServiceProxy.HandleError beside it.
 using System;
 

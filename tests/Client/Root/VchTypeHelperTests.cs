@@ -12,7 +12,7 @@ namespace Tests.Client.Root
         [Fact]
         public void OrderSetHoldsTheOrderBillsItsCallersName()
         {
-            // PrintRunner saves an order before printing ("您确定要保存订单并打印吗？"), GoodsPage.13 saves 采购订单 unposted.
+            // PrintRunner saves an order before printing ("您确定要保存订单并打印吗？"), GoodsPage.BillNavigation saves 采购订单 unposted.
             Assert.True(VchTypeHelper.OrderVchtypes((VchType)300));
             Assert.True(VchTypeHelper.OrderVchtypes((VchType)301));
             Assert.True(VchTypeHelper.OrderVchtypes(VchType.SaleOrder));

@@ -758,7 +758,7 @@ namespace CarpaServer.Common.Proxy
         StockTransfer = ALLOT_VCHTYPE,  // VchType.StockTransfer (StockBill "调拨单"): one name, one code
         // Items of the bill page's kind drop-down (GoodsBill.BillType is its SelectedIndex, the bill's "billtype"), read where files branch on
         // both: PrintRunner takes the pre-tax total for billtype 1 where SaleBillPage does for Test, and SetColumnLimit hides no tax column for
-        // Blue; MyAuditAction passes 0 to CheckMutiKtype where GoodsPage.18 reads Bill, the normal bill, whose default discount GoodsPage.8 shows (Green).
+        // Blue; MyAuditAction passes 0 to CheckMutiKtype where GoodsPage.ColumnsAndStock reads Bill, the normal bill, whose default discount GoodsPage.SelectorHelpers shows (Green).
         Bill = 0, Green = Bill, Test = 1, Blue = Test,
 
         // No file numbers the codes below: each is a code of its own, from 1001 on, above every bill code a file states (997, ShowBillHelper).

@@ -44,6 +44,6 @@ namespace CarpaServer.Common.Proxy
         专业密度 = 4,           // kwtypeid compared (仓位 at 4)
         总部版 = 4,             // the row's 货位 checked (kwmancode at 4)
         配送支持多仓库 = 4,     // the kwtypeid column (RationDetailStat at 4)
-        专卖版 = 4,             // the row's 货位 bound (GoodsPage.10: 绑定货位栏位信息)
+        专卖版 = 4,             // the row's 货位 bound (GoodsPage.PricesAndBinding: 绑定货位栏位信息)
     }
 }

@@ -21,7 +21,7 @@ using CarpaClient.Common;
 namespace CarpaClient.Bill.RetailBill
 {
     // The rest of CarpaClient.Bill.RetailBill.RetailHelper (Bill/RetailBill/RetailHelper*.cs): its
-    // constructor, proxies and the grid's column builders; retailBillAction stands in RetailHelper.5.cs.
+    // constructor, proxies and the grid's column builders; retailBillAction stands in RetailHelper.CheckoutAndRounding.cs.
     public partial class RetailHelper
     {
         private CarpaServer.Bill.Proxy.BillWebServiceProxy proxy;
