@@ -22,7 +22,7 @@ namespace CarpaClient.Test.DiyUi
         {
             if (_contentLoaded) return;
             _contentLoaded = true;
-            System.Windows.SilverlightComponent.LoadComponent(this, new Uri("/CarpaClient;component/SelneFen/Test/DiyUi/DiySystem.xaml", UriKind.Relative));
+            System.Windows.SilverlightComponent.LoadComponent(this, new Uri("/CarpaClient;component/Test/DiyUi/DiySystem.xaml", UriKind.Relative));
         }
 
         internal DropDownEdit branddroplist { get { return FindControl<DropDownEdit>("branddroplist"); } }
