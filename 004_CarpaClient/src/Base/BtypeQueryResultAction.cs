@@ -89,8 +89,6 @@ namespace CarpaClient.Base {
         /// </summary>
         /// <param name="parid"></param>
         private void doCheckLimit(string parid) {
-            // The supplier branch reuses the customer stop, import and delete permissions, while
-            // edit and view use the supplier ones.
             if (parid == "00001") {
                 base.Form.btnEdit.IsEnabled = Limit.LIMIT_CLIENT_BASE_EDIT;//修改客户
                 base.Form.enableEdit.Value = Limit.LIMIT_CLIENT_BASE_EDIT;
@@ -101,10 +99,10 @@ namespace CarpaClient.Base {
             } else {
                 base.Form.btnEdit.IsEnabled = Limit.LIMIT_SUPPLY_BASE_EDIT;//修改供货商
                 base.Form.enableEdit.Value = Limit.LIMIT_SUPPLY_BASE_EDIT;
-                base.Form.btnStop.IsEnabled = Limit.LIMIT_CLIENT_BASE_STOP;//停用供货商
+                base.Form.btnStop.IsEnabled = Limit.LIMIT_SUPPLY_BASE_STOP;//停用供货商
                 base.Form.btnView.IsEnabled = Limit.LIMIT_SUPPLY_BASE;//查看供货商
-                base.Form.btnImport.IsVisible = Limit.LIMIT_CLIENT_BASE_EXPORTIN;//供货商导入导出
-                base.Form.btnDelete.IsEnabled = Limit.LIMIT_CLIENT_BASE_DELETE;//添加，删除供货商
+                base.Form.btnImport.IsVisible = Limit.LIMIT_SUPPLY_BASE_EXPORTIN;//供货商导入导出
+                base.Form.btnDelete.IsEnabled = Limit.LIMIT_SUPPLY_BASE_DELETE;//添加，删除供货商
             }
         }
 
