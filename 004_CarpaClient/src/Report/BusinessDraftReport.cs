@@ -308,18 +308,21 @@ namespace CarpaClient.Report
         }
 
         /// <summary>
-        /// Returns the first result of 0 or 1 among the selected drafts. If every draft returns 2,
-        /// it returns the last result.
+        /// Returns the first result of 0 among the selected drafts, else the first result of 1. If
+        /// every draft returns 2, it returns the last result.
         /// </summary>
         private IHashObject CheckDraft() {
             IHashObject result = new HashObject();
             IList lists = MainForm.Grid.SelectedItems;
             for(int i=0;i<lists.Count;i++){
                IHashObject draft = (IHashObject)lists[i];
-               result = checkDraft(draft);
+               IHashObject check = checkDraft(draft);
                
-               if (result.GetValue<int>("result") == 0  || result.GetValue<int>("result") == 1) {
-                  return result;
+               if (check.GetValue<int>("result") == 0) {
+                  return check;
+               }
+               if (result.GetValue<int>("result") != 1) {
+                  result = check;
                }
             }
             return result;
