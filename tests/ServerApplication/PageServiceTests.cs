@@ -58,13 +58,15 @@ namespace Tests.ServerApplication
         }
 
         /// <summary>
-        /// GETs path?query through the framework's script page handler, as a browser opens a page;
-        /// returns the status and the body.
+        /// GETs path?query through the framework's script page handler, as a browser opens a page
+        /// (in the session of userID, where one is given); returns the status and the body.
         /// </summary>
-        public string[] GetPage(string path, string query)
+        public string[] GetPage(string path, string query, string userID = null)
         {
             FakeRequest request = new FakeRequest(path, String.Empty, "GET", null, null) { Query = query };
-            HttpContext context = request.CreateContext(new SessionStateItemCollection());
+            SessionStateItemCollection session = new SessionStateItemCollection();
+            if (userID != null) session["userID"] = userID;
+            HttpContext context = request.CreateContext(session);
             HttpContext.Current = context;
             try
             {
@@ -157,16 +159,19 @@ namespace Tests.ServerApplication
     {
         /// <summary>
         /// The personal mail's attachment address (NewOA/AttachmentDownLoader.gspx?id=&amp;type=down)
-        /// reaches BBS_Article's download, which ends at the account database: without a login the
-        /// session names none.
+        /// reaches BBS_Article's download for a logged-in user, which ends at the account database:
+        /// the session here names none. Without a login it goes to the login page instead.
         /// </summary>
         [Fact]
-        public void TheMailAttachmentAddressReachesTheArticleDownload()
+        public void TheMailAttachmentAddressReachesTheArticleDownloadOnlyAfterALogin()
         {
-            string[] response = WebApplication.Instance.GetPage("/NewOA/AttachmentDownLoader.gspx", "id=1&type=down");
+            string[] response = WebApplication.Instance.GetPage("/NewOA/AttachmentDownLoader.gspx", "id=1&type=down", "00002");
+            string[] refused = WebApplication.Instance.GetPage("/NewOA/AttachmentDownLoader.gspx", "id=1&type=down");
 
             Assert.Equal("200", response[0]);
             Assert.Contains("connectionString", response[1]);
+            Assert.Equal("302", refused[0]);
+            Assert.DoesNotContain("connectionString", refused[1]);
         }
     }
 

@@ -135,6 +135,7 @@ namespace CarpaServer.NewOA
         }
     }
 
+    [NeedLogin]
     public class FileDownload: FileContent
     {
         public override void Initialize()
