@@ -46,7 +46,7 @@ namespace CarpaServer.BillCenter
             dbHelper.AddParameter("includez",0);                    //默认都不带出下级   
             dbHelper.AddParameter("includeJ",0);  
             dbHelper.AddParameter("mentype", AppUtils.UserInfo.IsJmOperator ? 2 : 0);
-            dbHelper.AddParameter("branchid", queryParams["ctypeid"].ToString());
+            dbHelper.AddParameter("branchid", AppUtils.UserInfo.IsJmOperator ? AppUtils.UserInfo.BranchID.ToString() : queryParams["ctypeid"].ToString());
             dbHelper.AddParameter("AuditStatus", queryParams["AuditStatus"].ToString());
             
             DataTable dt = dbHelper.ExecuteProcedure("FZOrderBillTotalList");
