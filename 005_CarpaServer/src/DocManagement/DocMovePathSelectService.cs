@@ -46,7 +46,7 @@ namespace CarpaServer.DocManagement
                 dbHelper.AddParameter("@newpathid", data["newpathid"]);
                 dbHelper.AddParameter("@filename", data["fullname"]);
                 dbHelper.AddParameter("@id", data["id"]);
-                dbHelper.AddParameter("@etypeid", data["etypeid"]);
+                dbHelper.AddParameter("@etypeid", UserInfo.UserID);
                 dbHelper.ExecuteNonQueryProcedure("Gp_MoveDocFile");
             }
         }
