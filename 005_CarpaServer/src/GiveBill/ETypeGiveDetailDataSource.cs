@@ -28,12 +28,13 @@ namespace CarpaServer.GiveBill
             : base(UserInfo.ConnectionString)
         {
             this.queryParams = pageParams;
+            this.queryParams["OperatorId"] = UserInfo.UserID;
         }
 
         protected override DataTable DoQuery(DbHelper dbHelper)
         {
-            // The procedure receives the page parameters as they are. The supplied dbHelper is not
-            // used.
+            // The procedure receives the page parameters, with the login operator as OperatorId. The
+            // supplied dbHelper is not used.
             return AppUtilsFunction.ExecuteProcedure("Web_QueryETypeGiveDetail", this.queryParams);
         }
 
