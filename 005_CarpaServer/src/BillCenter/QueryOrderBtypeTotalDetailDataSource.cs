@@ -117,7 +117,7 @@ namespace CarpaServer.BillCenter
 
         // mentype is 2 for joining operators and 0 otherwise.
         dbHelper.AddParameter("mentype", AppUtils.UserInfo.IsJmOperator ? 2 : 0);
-        dbHelper.AddParameter("branchid", queryParams["ctypeid"].ToString());//门店
+        dbHelper.AddParameter("branchid", AppUtils.UserInfo.IsJmOperator ? AppUtils.UserInfo.BranchID.ToString() : queryParams["ctypeid"].ToString());//门店
         dbHelper.AddParameter("AuditStatus", queryParams["AuditStatus"].ToString());
         DataTable table = dbHelper.ExecuteProcedure("FZOrderBtypeTotalDetail");
         return table;
