@@ -95,7 +95,7 @@ namespace CarpaServer.BillCenter
             dbHelper.AddParameter("includez", 0); //[in] string 包含赠品(isint)
             dbHelper.AddParameter("includeJ", 0); //[in] string 包含节日(isint) 
             dbHelper.AddParameter("mentype", AppUtils.UserInfo.IsJmOperator ? 2 : 0);//[in] string 权限类型(isint)
-            dbHelper.AddParameter("branchid", queryParams["ctypeid"].ToString());//[in] string 机构(isstring) ;
+            dbHelper.AddParameter("branchid", AppUtils.UserInfo.IsJmOperator ? AppUtils.UserInfo.BranchID.ToString() : queryParams["ctypeid"].ToString());//[in] string 机构(isstring) ;
             dbHelper.AddParameter("AuditStatus", queryParams["AuditStatus"].ToString());//[in] string 审核状态(isint) ;
             DataTable table = dbHelper.ExecuteProcedure("FZOrderBtypeTotal");
             return table;
