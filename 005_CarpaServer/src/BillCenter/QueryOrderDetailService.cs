@@ -107,7 +107,7 @@ namespace CarpaServer.BillCenter
                 dbHelper.AddParameter("summary", queryParams["edtSummary"].ToString());
                 // MenType is 2 for Jm operators and 0 for everyone else.
                 dbHelper.AddParameter("MenType", AppUtils.UserInfo.IsJmOperator ? 2 : 0);
-                dbHelper.AddParameter("branchid", queryParams["ctypeid"].ToString());
+                dbHelper.AddParameter("branchid", AppUtils.UserInfo.IsJmOperator ? AppUtils.UserInfo.BranchID.ToString() : queryParams["ctypeid"].ToString());
                 dbHelper.AddParameter("AuditStatus", queryParams["AuditStatus"].ToString());
                 dbHelper.AddParameter("DataType", queryParams["DataType"].ToString());
                 dbHelper.AddParameter("OperatorId", AppUtils.UserInfo.UserID);
