@@ -193,7 +193,7 @@ namespace CarpaServer.BillCenter
             dbHelper.AddParameter("includeJ", 0);  //是否不包含积分抵现
             // Franchise operators are queried with mentype 2, everyone else with 0.
             dbHelper.AddParameter("mentype", AppUtils.UserInfo.IsJmOperator ? 2 : 0);   //是否加盟
-            dbHelper.AddParameter("branchid", queryParams["ctypeid"].ToString());   //加盟商ID
+            dbHelper.AddParameter("branchid", AppUtils.UserInfo.IsJmOperator ? AppUtils.UserInfo.BranchID.ToString() : queryParams["ctypeid"].ToString());   //加盟商ID
             dbHelper.AddParameter("AuditStatus", queryParams["AuditStatus"].ToString());
 
             DataTable dt = dbHelper.ExecuteProcedure("FZOrderBtypeTotalList");
