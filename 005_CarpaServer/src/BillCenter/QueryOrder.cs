@@ -329,7 +329,7 @@ namespace CarpaServer.BillCenter
             dbHelper.AddParameter("summary", queryParams["edtSummary"].ToString());
             dbHelper.AddParameter("MenType",AppUtils.UserInfo.IsJmOperator ? 2:0);  //  确认状态
             
-            dbHelper.AddParameter("branchid", queryParams["ctypeid"].ToString());  //  分店
+            dbHelper.AddParameter("branchid", AppUtils.UserInfo.IsJmOperator ? AppUtils.UserInfo.BranchID.ToString() : queryParams["ctypeid"].ToString());  //  分店
             dbHelper.AddParameter("AuditStatus", queryParams["AuditStatus"].ToString());  //  审核状态
             dbHelper.AddParameter("DataType", queryParams["DataType"].ToString());  //  单据状态
 
