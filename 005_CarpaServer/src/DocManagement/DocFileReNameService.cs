@@ -19,7 +19,7 @@ namespace CarpaServer.DocManagement
                 dbHelper.AddParameter("@newfilename", data["newfilename"]);
                 dbHelper.AddParameter("@filename1", data["filename1"]);
                 dbHelper.AddParameter("@pathid", data["pathid"]);
-                dbHelper.AddParameter("@etypeid", data["etypeid"]);
+                dbHelper.AddParameter("@etypeid", UserInfo.UserID);
                 dbHelper.AddParameter("@id", data["id"]);
                 dbHelper.ExecuteNonQueryProcedure("Gp_ReNameDocFile");
             }
