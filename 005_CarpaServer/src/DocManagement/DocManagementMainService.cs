@@ -94,7 +94,7 @@ namespace CarpaServer.DocManagement
                 objDbHelper.AddParameter("@filename", data["fullname"]);
                 objDbHelper.AddParameter("@filetype", data["filetype"]);
                 objDbHelper.AddParameter("@id", data["id"]);
-                objDbHelper.AddParameter("@etypeid", data["etypeid"]);
+                objDbHelper.AddParameter("@etypeid", UserInfo.UserID);
                 objDbHelper.AddParameter("@uploaddate", DateTime.Now);
 
                 objDbHelper.ExecuteNonQueryProcedure("Gp_ShareDocFile");
