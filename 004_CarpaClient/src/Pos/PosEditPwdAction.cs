@@ -45,11 +45,11 @@ namespace CarpaClient.Pos
                 Form.posNewPwd.Focus();
                 return;
             }
-            Service.Select(objData["posid"].ToString(),(oldData) =>
+            Service.Select(objData["posid"].ToString(), objData["oldpwd"].ToString(), (oldPwdOk) =>
             {
                 if (AppUtils.UserID != "00000")
                 {
-                    if (objData["oldpwd"].ToString() != oldData["pospassword"].ToString())
+                    if (!oldPwdOk)
                     {
                         MessageBox.Show("原始密码输入错误");
                         Form.posOldPwd.Text = "";
@@ -59,7 +59,7 @@ namespace CarpaClient.Pos
                         return;
                     }
                 }
-                Service.UpdatePwd(objData["newpwd"].ToString(), objData["posid"].ToString(), (updateBool) =>
+                Service.UpdatePwd(objData["newpwd"].ToString(), objData["posid"].ToString(), objData["oldpwd"].ToString(), (updateBool) =>
                 {
                     if (updateBool)
                     {

@@ -19,19 +19,26 @@ namespace CarpaServer.Pos
             }
         }
 
+        /// <summary>
+        /// Whether oldPwd is the till's stored password; the administrator needs none, as the page
+        /// hides the field from him.
+        /// </summary>
         [WebMethod]
-        public IHashObject Select(string posID)
+        public bool Select(string posID, string oldPwd)
         {
+            if (AppUtils.UserInfo.IsAdmin) return true;
             using (DbHelper dbHelper = AppUtils.CreateDbHelper())
             {
                 dbHelper.AddParameter("@posid", posID);
-                return dbHelper.SelectFirstRow("SELECT * FROM CommonPosInfo WHERE PosID=@posid");
+                IHashObject row = dbHelper.SelectFirstRow("SELECT * FROM CommonPosInfo WHERE PosID=@posid");
+                return row != null && row.GetValue<string>("pospassword", "") == oldPwd;
             }
         }
 
         [WebMethod]
-        public bool UpdatePwd(string newPwd,string posID)
+        public bool UpdatePwd(string newPwd,string posID,string oldPwd)
         {
+            if (!Select(posID, oldPwd)) return false;
             using (DbHelper dbHelper = AppUtils.CreateDbHelper())
             {
                 dbHelper.AddParameter("@pwd", newPwd);
