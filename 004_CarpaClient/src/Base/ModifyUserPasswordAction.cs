@@ -22,9 +22,9 @@ namespace CarpaClient.Base
         }
         internal void DoOK(object sender, EventArgs e)
         {
-            Service.CheckPassword(delegate(string oldPassword)
+            Service.CheckPassword(Form.OlePassword.Text.Trim(), delegate(bool oldPasswordOk)
             {
-                if (oldPassword.ToUpper() != Form.OlePassword.Text.Trim().ToUpper())
+                if (!oldPasswordOk)
                 {
                     GraspMessageBox.Show("旧密码输入错误，请重输！");
                     SetForm();
@@ -36,7 +36,7 @@ namespace CarpaClient.Base
                     SetForm();
                     return;
                 }
-                Service.SavePassword(Form.NewPassword.Text.Trim(), delegate(bool result)
+                Service.SavePassword(Form.OlePassword.Text.Trim(), Form.NewPassword.Text.Trim(), delegate(bool result)
                 {
                     if (result)
                     {

@@ -11,14 +11,21 @@ namespace CarpaServer.Base.Proxy
     {
         public ModifyUserPasswordServiceProxy() : base("CarpaServer/CarpaServer.Base.ModifyUserPasswordService.ajax") { }
 
-        public void CheckPassword(WebServiceSucceedEventHandler<string> onSuccess)
+        /// <summary>
+        /// Whether oldPassword is the login user's password, compared without letter case.
+        /// </summary>
+        public void CheckPassword(string oldPassword, WebServiceSucceedEventHandler<bool> onSuccess)
         {
-            Invoke<string>("CheckPassword", new HashObject(), onSuccess);
+            Invoke<bool>("CheckPassword", new HashObject(new string[] {"oldPassword"}, oldPassword), onSuccess);
         }
 
-        public void SavePassword(string password, WebServiceSucceedEventHandler<bool> onSuccess)
+        /// <summary>
+        /// Saves password as the login user's password when oldPassword is his password, compared
+        /// as CheckPassword compares it.
+        /// </summary>
+        public void SavePassword(string oldPassword, string password, WebServiceSucceedEventHandler<bool> onSuccess)
         {
-            Invoke<bool>("SavePassword", new HashObject(new string[] {"password"}, password), onSuccess);
+            Invoke<bool>("SavePassword", new HashObject(new string[] {"oldPassword", "password"}, new object[] {oldPassword, password}), onSuccess);
         }
     }
 }
