@@ -194,16 +194,9 @@ namespace CarpaClient {
             CarpaClient.Common.CommonHelper.GetBaseFilterRange(dbname,
                 delegate(string usercode, string fullname, string entrycode) {
                     IHashObject QueryParams = grid.Pager.QueryParams.Clone();
-                    if (string.IsNullOrEmpty(usercode)) {
-                        QueryParams["checkCode"] = usercode;
-                    } else {
-                        QueryParams["checkCode"] = " AND c.UserCode LIKE '%" + usercode.Replace("'", "''") + "%'";
-                    }
-                    if (string.IsNullOrEmpty(fullname)) {
-                        QueryParams["checkName"] = fullname;
-                    } else {
-                        QueryParams["checkName"] = " AND c.FullName LIKE '%" + fullname.Replace("'", "''") + "%'";
-                    }
+                    // 只传编号和名称，过滤条件由服务端的数据源生成
+                    QueryParams["checkCode"] = usercode;
+                    QueryParams["checkName"] = fullname;
                     grid.Pager.Refresh(QueryParams);
                 });
         }

@@ -25,6 +25,28 @@ public class BuyBackDetailBase : XWDbPagerDataSource
         this.queryParams.CheckSetValue("parid", "");
     }
 
+    /// <summary>
+    /// The employee filter (FilterTraveler.FilterChecke) sends the code and the name typed; the
+    /// procedure splices checkCode and checkName into its statement, so their conditions are built
+    /// here from those values.
+    /// </summary>
+    public override void SetQueryParams(IHashObject queryParams)
+    {
+        base.SetQueryParams(queryParams);
+        this.queryParams["checkCode"] = LikeCondition("c.UserCode", queryParams.GetValue<string>("checkCode", ""));
+        this.queryParams["checkName"] = LikeCondition("c.FullName", queryParams.GetValue<string>("checkName", ""));
+    }
+
+    /// <summary>
+    /// " AND field LIKE '%value%'", the value's quotes doubled and its wildcards taken as text; an
+    /// empty value gives no condition.
+    /// </summary>
+    internal static string LikeCondition(string field, string value)
+    {
+        if (string.IsNullOrEmpty(value)) return value;
+        return " AND " + field + " LIKE '%" + value.Replace("'", "''").Replace("[", "[[]").Replace("%", "[%]").Replace("_", "[_]") + "%'";
+    }
+
     protected override DataTable DoQuery(DbHelper dbHelper)
     {
         return AppUtilsFunction.ExecuteProcedure("Web_QueryBuyBackDetailBase", this.queryParams);

@@ -30,6 +30,18 @@ public class QueryPTypeStatDetailPagerSource : Galbenia.XiWa.Script.XWDbPagerDat
         this.queryParams["comment"] = queryParams.GetValue<string>("comment", "");
     }
 
+    /// <summary>
+    /// The employee filter (FilterTraveler.FilterChecke) sends the code and the name typed; the
+    /// procedure splices checkCode and checkName into its statement, so their conditions are built
+    /// here from those values.
+    /// </summary>
+    public override void SetQueryParams(Galbenia.Web.Script.IHashObject queryParams)
+    {
+        base.SetQueryParams(queryParams);
+        this.queryParams["checkCode"] = BuyBackDetailBase.LikeCondition("c.UserCode", queryParams.GetValue<string>("checkCode", ""));
+        this.queryParams["checkName"] = BuyBackDetailBase.LikeCondition("c.FullName", queryParams.GetValue<string>("checkName", ""));
+    }
+
     protected override System.Data.DataTable DoQuery(Galbenia.Web.Script.DbHelper dbHelper)
     {
         DataTable dataTable;
