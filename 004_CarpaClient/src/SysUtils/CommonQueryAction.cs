@@ -1439,16 +1439,16 @@ using DataGrid = Galbenia.Windows.Controls.DataGrid;
 
 
         /// <summary>
-        /// 用来保持生成的插入语句，为了方便调用方法，设置为内部访问
+        /// 用来保持生成的方案明细（各查询项的值），为了方便调用方法，设置为内部访问
         /// </summary>
-        private string _generatedInsertsSql;
+        private IList _generatedDetails;
         private string _dynPropVals;
 
 
         internal void SaveQuery(object sender, EventArgs e)
         {
-            this._generatedInsertsSql = this.GenerateInsertSql(out this._dynPropVals);
-            if (string.IsNullOrEmpty(this._generatedInsertsSql) && string.IsNullOrEmpty(this._dynPropVals))
+            this._generatedDetails = this.GenerateDetails(out this._dynPropVals);
+            if (this._generatedDetails.Count == 0 && string.IsNullOrEmpty(this._dynPropVals))
             {
                 MessageBox.Show("您没有输入任何查询条件！故不能保存。");
                 return;
@@ -1477,12 +1477,7 @@ using DataGrid = Galbenia.Windows.Controls.DataGrid;
                         MessageBox.Show("您输入的自定义查询名称相同，请重新输入！");
                         return;
                     }
-                    string executedSql = @"INSERT INTO [QuerySchema] ([OprId], [SchemaName], [QueryModuleId], [IsPublic], [DynPropVal])  VALUES ('{0}', '{1}', {2}, '{3}', '{4}');declare @querySchemaId INT; select @querySchemaId = max([QuerySchemaId]) FROM [dbo].[QuerySchema];";
-                    string aQueryName = form1.QueryName.Value.ToString().Replace("'", "''");
-                    string isPublic = form1.IsPublic.IsChecked ? "1" : "0";
-                    executedSql = string.Format(executedSql, this._userId, aQueryName, this.QueryModuleId, isPublic, this._dynPropVals.Replace("'", "''"));
-                    executedSql += this._generatedInsertsSql;
-                    this.Service.ExecuteSql(executedSql, executedSqlHandler);
+                    this.Service.SaveQuerySchema(form1.QueryName.Value.ToString(), this.QueryModuleId, form1.IsPublic.IsChecked, this._dynPropVals, this._generatedDetails, executedSqlHandler);
                     form1.Close();
                 });
             });
@@ -1774,11 +1769,10 @@ using DataGrid = Galbenia.Windows.Controls.DataGrid;
             return values;
         }
 
-        private string GenerateInsertSql(out string dynValues)
+        private IList GenerateDetails(out string dynValues)
         {
-            string generatedSql = "";
+            IList details = new HashObjectList();
             dynValues = "";
-            string insertSql = "INSERT INTO [QuerySchemaDetail] ([QuerySchemaId], [QueryFieldId], [QueryFieldValue], [BaseData], [IfChoose]) VALUES (@querySchemaId, {0}, '{1}', '{2}', '{3}'); ";//在构造动态Sql的时候预放一个插入项；
             EditControl ctr;
             bool state = false;
             foreach (HashObject item in this._controlBuilder.QueryItems)
@@ -1808,7 +1802,7 @@ using DataGrid = Galbenia.Windows.Controls.DataGrid;
                 {
                     case "TC":
                         if (!(item.GetValue<bool>("isdyn", false)))
-                            generatedSql += string.Format(insertSql, item["queryfieldid"].ToString(), (ctr.Value.ToString() + "|||" + (ctr as XWSelectorEdit).Text.ToString()).Replace("'", "''"), string.Empty, state ? "1" : "0");
+                            details.Add(SchemaDetail(item["queryfieldid"], ctr.Value.ToString() + "|||" + (ctr as XWSelectorEdit).Text.ToString(), string.Empty, state));
                         else
                         {
                             dynValues += string.Format("{0}={1};", item["fieldname"].ToString(), ctr.Value.ToString() + "|||" + (ctr as XWSelectorEdit).Text.ToString());
@@ -1816,18 +1810,18 @@ using DataGrid = Galbenia.Windows.Controls.DataGrid;
                         break;
                     case "CHECKBOXLIST":
                         if ((((object[])ctr.Value).Length > 0))
-                            generatedSql += string.Format(insertSql, item["queryfieldid"].ToString(), this.ArrayToSplitStr((object[])ctr.Value).Replace("'", "''"), string.Empty, state ? "1" : "0");
+                            details.Add(SchemaDetail(item["queryfieldid"], this.ArrayToSplitStr((object[])ctr.Value), string.Empty, state));
                         break;
                     case "DRAGABLECHECKBOXLIST":
                         DataGrid dg = item["control"] as DataGrid;
                         string values = GetDragableCheckBoxListValue(dg, "checked", "value");
                         string sourceValues = GetDragableCheckBoxListSourceData(dg, "text", "value");
-                        generatedSql += string.Format(insertSql, item["queryfieldid"].ToString(), values.Replace("'", "''"), sourceValues.Replace("'", "''"), state ? "1" : "0");
+                        details.Add(SchemaDetail(item["queryfieldid"], values, sourceValues, state));
                         break;
                     case "RADIOBUTTONLIST":
                         RadioButtonList radioList = item["control"] as RadioButtonList;
                         string radioListValue = radioList.Value.ToString();
-                        generatedSql += string.Format(insertSql, item["queryfieldid"].ToString(), radioListValue.Replace("'", "''"), "", state ? "1" : "0");
+                        details.Add(SchemaDetail(item["queryfieldid"], radioListValue, "", state));
                         break;
                     default:
                         switch (item["datatype"].ToString().ToLower())
@@ -1838,7 +1832,7 @@ using DataGrid = Galbenia.Windows.Controls.DataGrid;
                             case "tinyint":
                             case "float":
                             case "numeric":
-                                generatedSql += string.Format(insertSql, item["queryfieldid"].ToString(), ctr.Value.ToString().Replace("'", "''"), string.Empty, state ? "1" : "0");
+                                details.Add(SchemaDetail(item["queryfieldid"], ctr.Value.ToString(), string.Empty, state));
                                 break;
                             case "char":
                             case "nchar":
@@ -1846,21 +1840,29 @@ using DataGrid = Galbenia.Windows.Controls.DataGrid;
                             case "nvarchar":
                             case "text":
                             case "ntext":
-                                generatedSql += string.Format(insertSql, item["queryfieldid"].ToString(), ctr.Value.ToString().Replace("'","''"), string.Empty, state ? "1" : "0");
+                                details.Add(SchemaDetail(item["queryfieldid"], ctr.Value.ToString(), string.Empty, state));
                                 break;
                             case "bit":
-                                generatedSql += string.Format(insertSql, item["queryfieldid"].ToString(), (ctr as CheckBox).IsCheckedEx.ToString(), string.Empty, state ? "1" : "0");
+                                details.Add(SchemaDetail(item["queryfieldid"], (ctr as CheckBox).IsCheckedEx.ToString(), string.Empty, state));
                                 break;
                             case "datetime":
                             case "date":
                             case "time":
-                                generatedSql += string.Format(insertSql, item["queryfieldid"].ToString(), ctr.Value.ToString().Replace("'", "''"), string.Empty, state ? "1" : "0");
+                                details.Add(SchemaDetail(item["queryfieldid"], ctr.Value.ToString(), string.Empty, state));
                                 break;
                         }
                         break;
                 }
             }
-            return generatedSql;
+            return details;
+        }
+
+        /// <summary>
+        /// 方案的一项明细：查询项Id、值、基础数据和是否选中
+        /// </summary>
+        private static HashObject SchemaDetail(object queryFieldId, string value, string baseData, bool ifChoose)
+        {
+            return new HashObject(new string[] { "queryfieldid", "queryfieldvalue", "basedata", "ifchoose" }, new object[] { queryFieldId, value, baseData, ifChoose });
         }
 
 

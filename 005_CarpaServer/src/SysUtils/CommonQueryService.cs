@@ -1,4 +1,5 @@
 using System;
+using System.Collections;
 using Carpa;
 using Galbenia.Web.Ajax;
 using Galbenia.Web.Script;
@@ -87,11 +88,29 @@ namespace CarpaServer.SysUtils
                 return false;
         }
 
+        /// <summary>
+        /// 保存查询方案：方案属于当前操作员，details 为各查询项（queryfieldid, queryfieldvalue, basedata, ifchoose）
+        /// </summary>
         [WebMethod]
-        public bool ExecuteSql(string sql)
+        public bool SaveQuerySchema(string name, int moduleId, bool isPublic, string dynPropVal, IList details)
         {
             using (DbHelper dbHelper = AppUtils.CreateDbHelper())
             {
+                string sql = "INSERT INTO [QuerySchema] ([OprId], [SchemaName], [QueryModuleId], [IsPublic], [DynPropVal])  VALUES (@OprId, @SchemaName, @QueryModuleId, @IsPublic, @DynPropVal);declare @querySchemaId INT; select @querySchemaId = max([QuerySchemaId]) FROM [dbo].[QuerySchema];";
+                dbHelper.AddParameter("@OprId", AppUtils.UserInfo.UserID);
+                dbHelper.AddParameter("@SchemaName", name);
+                dbHelper.AddParameter("@QueryModuleId", moduleId);
+                dbHelper.AddParameter("@IsPublic", isPublic);
+                dbHelper.AddParameter("@DynPropVal", dynPropVal);
+                for (int i = 0; i < details.Count; i++)
+                {
+                    IHashObject detail = (IHashObject)details[i];
+                    sql += string.Format("INSERT INTO [QuerySchemaDetail] ([QuerySchemaId], [QueryFieldId], [QueryFieldValue], [BaseData], [IfChoose]) VALUES (@querySchemaId, @QueryFieldId{0}, @QueryFieldValue{0}, @BaseData{0}, @IfChoose{0}); ", i);
+                    dbHelper.AddParameter("@QueryFieldId" + i, detail.GetValue<int>("queryfieldid"));
+                    dbHelper.AddParameter("@QueryFieldValue" + i, detail.GetValue<string>("queryfieldvalue", ""));
+                    dbHelper.AddParameter("@BaseData" + i, detail.GetValue<string>("basedata", ""));
+                    dbHelper.AddParameter("@IfChoose" + i, detail.GetValue<bool>("ifchoose"));
+                }
                 dbHelper.ExecuteNonQuerySQL(sql);
             }
 

@@ -315,12 +315,16 @@ namespace CarpaServer.SysUtils.Proxy
 			}
 
 			/// <summary>
-			/// 执行SQL
+			/// 保存查询方案
 			/// </summary>
-			/// <param name="sql">要执行的SQL语句</param>
+			/// <param name="name">查询方案名称</param>
+			/// <param name="moduleId">模块Id</param>
+			/// <param name="isPublic">是否公用</param>
+			/// <param name="dynPropVal">动态属性的值</param>
+			/// <param name="details">各查询项的值</param>
 			/// <param name="onSuccess"></param>
-			public void  ExecuteSql(string sql, WebServiceSucceedEventHandler<bool> onSuccess){
-				this.Invoke("ExecuteSql", new HashObject(new string[]{"sql"}, new object[]{sql}), onSuccess, null);
+			public void  SaveQuerySchema(string name, int moduleId, bool isPublic, string dynPropVal, System.Collections.IList details, WebServiceSucceedEventHandler<bool> onSuccess){
+				this.Invoke("SaveQuerySchema", new HashObject(new string[]{"name", "moduleId", "isPublic", "dynPropVal", "details"}, new object[]{name, moduleId, isPublic, dynPropVal, details}), onSuccess, null);
 			}
 
 			/// <summary>
