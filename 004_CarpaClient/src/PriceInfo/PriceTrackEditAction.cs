@@ -199,7 +199,7 @@ namespace CarpaClient.PriceInfo
                 filter = "";
             control.SelectorPageParams["fzisVisible"] = 0;
             control.SelectorPageParams["newptypeid"] = Form.ptypeFullName.Value;
-            control.SelectorPageParams["nofloat"] = " and put.RateType = 0 ";//单价差不能为0
+            control.SelectorPageParams["nofloat"] = true;//单价差不能为0
             control.SelectorPageParams["filter"] = filter;
             control.SelectorPageParams["isvisible"] = false;
 

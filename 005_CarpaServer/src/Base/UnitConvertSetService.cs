@@ -95,7 +95,7 @@ namespace CarpaServer.Base
                                                                         where put.ptypeid='{0}' {2}",
                        EscapeSql(this.PageParams.GetValue<string>("newptypeid"))
                        , this.PageParams.GetValue<int>("unitsid", 1)
-                       , this.PageParams.GetValue<string>("nofloat", "")
+                       , this.PageParams.GetValue<bool>("nofloat", false) ? " and put.RateType = 0 " : ""
                        , EscapeSql(this.PageParams.GetValue<string>("btypeid"))
                        , EscapeSql(this.PageParams.GetValue<string>("stypeid", "00000"))
                        , this.PageParams.GetValue<int>("cid",0)
