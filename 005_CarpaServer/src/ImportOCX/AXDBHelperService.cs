@@ -1,4 +1,7 @@
+using System;
 using System.Configuration;
+using System.Web;
+using System.Web.Caching;
 using Galbenia.Web.Script;
 using Galbenia.Web.Ajax;
 
@@ -16,8 +19,11 @@ namespace CarpaServer.ImportOCX
         public HashObject GetConfig()
         {
             HashObject returnValue = new HashObject();
-            returnValue["connectionstring"] = UserInfo.ConnectionString;
-            returnValue["masterconnectionstring"] = AppUtils.MasterConnectionString;
+            // The import control posts "connectionstring" back to ImportService/ImportData.ashx, which has no
+            // session: it gets the key under which the server keeps the user's connection string, not the string.
+            string key = Guid.NewGuid().ToString("N");
+            HttpRuntime.Cache.Insert(key, UserInfo.ConnectionString, null, Cache.NoAbsoluteExpiration, TimeSpan.FromMinutes(Session.Timeout));
+            returnValue["connectionstring"] = key;
             returnValue["defaultdatabase"] = AppUtils.DefaultDatabase;
             returnValue["timeout"] = int.Parse(ConfigurationManager.AppSettings["Carpa.MaxResponseMB"].ToString())*3;
             return returnValue;

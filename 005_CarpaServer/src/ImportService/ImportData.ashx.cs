@@ -570,7 +570,8 @@ namespace CarpaServer.ImportService
             if (configObj != null)
             {
                 connectData = new ConnectData();
-                connectData.ConnectionString = configObj["connectionstring"].ToString();
+                // the key under which AXDBHelperService.GetConfig keeps the user's connection string
+                connectData.ConnectionString = System.Web.HttpRuntime.Cache[configObj["connectionstring"].ToString()] as string;
             }
         }
 

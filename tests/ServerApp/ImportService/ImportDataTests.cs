@@ -14,8 +14,10 @@ namespace Tests.ServerApp.ImportService
         [Fact]
         public void TheStockTakeImportRefusesARowWithoutAProductCode()
         {
+            // the key under which AXDBHelperService.GetConfig keeps the session's connection string
+            HttpRuntime.Cache["stock-take-import"] = "Data Source=127.0.0.1;Initial Catalog=none";
             string query = "VALID=ComDataImportValidString&useraction=execsql&procname=GP_ImportIniStockDT"
-                + "&config=" + HttpUtility.UrlEncode("{\"connectionstring\":\"Data Source=127.0.0.1;Initial Catalog=none\"}")
+                + "&config=" + HttpUtility.UrlEncode("{\"connectionstring\":\"stock-take-import\"}")
                 + "&datatable=" + HttpUtility.UrlEncode("[{}]")
                 + "&sqlparams=" + HttpUtility.UrlEncode("{\"userid\":\"00001\"}");
             StringWriter output = new StringWriter();
