@@ -25,7 +25,10 @@ namespace CarpaServer.ImportOCX
             HttpRuntime.Cache.Insert(key, UserInfo.ConnectionString, null, Cache.NoAbsoluteExpiration, TimeSpan.FromMinutes(Session.Timeout));
             returnValue["connectionstring"] = key;
             returnValue["defaultdatabase"] = AppUtils.DefaultDatabase;
-            returnValue["timeout"] = int.Parse(ConfigurationManager.AppSettings["Carpa.MaxResponseMB"].ToString())*3;
+            // Without the setting the client takes its own default timeout.
+            string maxResponseMB = ConfigurationManager.AppSettings["Carpa.MaxResponseMB"];
+            if (maxResponseMB != null)
+                returnValue["timeout"] = int.Parse(maxResponseMB)*3;
             return returnValue;
 
         }
