@@ -20,7 +20,7 @@ namespace CarpaServer.Help
             {
                 
                 string sql = "select SP_ID,SP_X,SP_Y,Width,Hight,SP_Text,Style,Opacity from ScratchPad where USERID=@userId order by SP_ID;";
-                dbHelper.AddParameter("@userId", userId ?? string.Empty);
+                dbHelper.AddParameter("@userId", AppUtils.UserInfo.UserID);
 
                 return dbHelper.ExecuteSQL(sql);
             }
