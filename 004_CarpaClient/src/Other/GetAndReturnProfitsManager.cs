@@ -397,7 +397,7 @@ namespace CarpaClient.Other
             UIUtils.CheckError(MainForm.Grid.SelectedItems.Count > 1, string.Format("每次只能选择一张方案修改！"));
             IHashObject row = (IHashObject)MainForm.Grid.SelectedItems[0];
             UIUtils.CheckError(row == null || !(row.Count > 1), string.Format("请勾选要修改的方案！"));
-            // The edit permission is checked as a Delete operation, and its result is not used.
+            // The edit permission (Delete is the same input right as Modify); with warn 1 a missing right stops here.
             CarpaClient.Common.LimitUtils.Limit(Mode == 0 ? 777 : 778, OperatorLimit.Delete, 1);
             // Only schemes that exist and are not yet in use can be edited.
             int IsTrue = Service.IsProfitsCanDo(row.GetValue<string>("vchcode", "0"));
