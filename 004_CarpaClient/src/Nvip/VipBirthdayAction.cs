@@ -74,34 +74,17 @@ namespace CarpaClient.Nvip
 		{
 			FilterEvent.action.Form.Ok+=delegate(object s1, System.ComponentModel.CancelEventArgs e1)
 			    {
-			      	string str="";
+			      	// 只传字段、比较方式和值，条件由服务端的数据源生成
+					IList conditions=new ArrayList();
 					IList list=FilterEvent.action.hash;
 					for(int i=0;i<list.Count;i++)
 					{
 						HashObject obj=(HashObject)list[i];
-						string comment=Convert.ToString(obj["comment"]).Replace("'","''");
-						if(obj["serachlist"].Equals("相似"))
-						{
-							str+=" and "+getvalue(obj["namelist"].ToString())+" LIKE '%"+comment+"%'";
-						}
-						else if((obj["serachlist"]).ToString().Equals("等于"))   
-						{
-							obj["serachlist"]="=";
-						   	str+=" and "+getvalue(obj["namelist"].ToString())+obj["serachlist"]+"'"+comment+"'";
-						}
-					   else
-					   	{
-					   		
-						  	str+=" and "+getvalue(obj["namelist"].ToString())+obj["serachlist"]+"'"+comment+"'";
-
-					   	}
-						
-						
-						
+						conditions.Add(new HashObject(new string[]{"field","op","value"}, new object[]{getvalue(obj["namelist"].ToString()), Convert.ToString(obj["serachlist"]), Convert.ToString(obj["comment"])}));
 					}
 
 					IHashObject data=new HashObject();
-					data["wherestring"]=str;
+					data["conditions"]=conditions;
 					Form.grid.Pager.Refresh(data); 
 			    };
 			
