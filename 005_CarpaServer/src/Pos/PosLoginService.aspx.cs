@@ -171,14 +171,17 @@ namespace CarpaServer.Pos
         /// </summary>
         /// <param name="UserCode"></param>
         /// <param name="database"></param>
+        /// <param name="OldPassWord"></param>
         /// <param name="NewPassWord"></param>
         /// <returns></returns>
         [WebMethod]
-        public string ModifyPassWord(string UserCode, string database, string NewPassWord)
+        public string ModifyPassWord(string UserCode, string database, string OldPassWord, string NewPassWord)
         {
             string connstring = PosLoginService.GetConnectionString(database);
             if (connstring == "")
                 return "登录失败！";
+            if (!CheckPassWord(UserCode, database, OldPassWord))
+                return "密码错误，请重新输入密码！";
             DbHelper db = new DbHelper(connstring);
             try
             {

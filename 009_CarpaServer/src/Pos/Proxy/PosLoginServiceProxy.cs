@@ -51,11 +51,12 @@ public void CheckPassWord(System.String UserCode,System.String database,System.S
 base.Invoke<System.Boolean>("CheckPassWord",new HashObject(new string[]{"UserCode","database","LocalPassWord"},new object[]{UserCode,database,LocalPassWord}),onSuccess,null);
 }
 /// <summary>
-/// The new password is sent as given, and the server's reply comes back as a string, not a boolean.
+/// The new password is written only where the old one matches the stored one; the server's reply
+/// comes back as a string, not a boolean.
 /// </summary>
-public void ModifyPassWord(System.String UserCode,System.String database,System.String NewPassWord, WebServiceSucceedEventHandler<System.String> onSuccess)
+public void ModifyPassWord(System.String UserCode,System.String database,System.String OldPassWord,System.String NewPassWord, WebServiceSucceedEventHandler<System.String> onSuccess)
 {
-base.Invoke<System.String>("ModifyPassWord",new HashObject(new string[]{"UserCode","database","NewPassWord"},new object[]{UserCode,database,NewPassWord}),onSuccess,null);
+base.Invoke<System.String>("ModifyPassWord",new HashObject(new string[]{"UserCode","database","OldPassWord","NewPassWord"},new object[]{UserCode,database,OldPassWord,NewPassWord}),onSuccess,null);
 }
 /// <summary>
 /// macAddr and branchcode are both strings; this method adds no check on their format.
