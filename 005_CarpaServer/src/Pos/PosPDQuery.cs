@@ -42,9 +42,9 @@ namespace CarpaServer.Pos
 
             Context["info"] = ho;
 
-            Context["createPDBill"] = true;
+            Context["createPDBill"] = UserLimit.POSPDDCX_SCPDD;
 
-            Context["batchCreate"] = true; //批量生成盘点单权限;
+            Context["batchCreate"] = UserLimit.POSPDDCX_PLSC; //批量生成盘点单权限;
 
             Context["enablePrint"] = UserLimit.POSPDDCX_DY;            
             // Without the SJQX_LSJ right, the retail price is shown masked as "****".
