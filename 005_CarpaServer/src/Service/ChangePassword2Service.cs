@@ -8,6 +8,7 @@ using System.Security.Permissions;
 /// </summary>
 namespace CarpaServer.Service
 {
+	[NeedLogin]
 	public class ChangePassword2Service : PageService
 	{
 		public override void Initialize()
@@ -22,6 +23,7 @@ namespace CarpaServer.Service
 		[WebMethod]
 		public bool UpdatePassword(string typeid, string password)
 		{
+			AppUtils.CheckError(AppUtils.UserInfo.UserID != "00000" && typeid != AppUtils.UserInfo.UserID, "不能修改他人密码");
 			try
 			{
 				using (DbHelper helper = AppUtils.CreateDbHelper())

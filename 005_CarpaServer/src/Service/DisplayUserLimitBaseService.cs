@@ -81,6 +81,8 @@ namespace CarpaServer.Service
        [WebMethod]
         public bool Save(HashObject data)
         {
+            // As UserConfigBaseAction: all operators' rights are 00001's to set
+            AppUtils.CheckError(data.GetValue<bool>("allEdit") ? AppUtils.UserInfo.UserID != "00001" : !Limit.LIMIT_USERCONFIG_OPERATOR_MODIFY_LIMIT, "您没有设置权限的权限！");
             using (DbHelper dbHelper = AppUtils.CreateDbHelper())
             {
                 string etypeID = data["etypeid"] as string;

@@ -170,6 +170,8 @@ namespace CarpaServer.QP.Service
 		[WebMethod]
 		public bool Save(HashObject data)
 		{
+			// As the buttons that open this page: a role's or all operators' rights are 00001's to set (UserGroupListAction, UserConfigBaseAction)
+			AppUtils.CheckError(data.GetValue<bool>("setGroupLimit") || data.GetValue<bool>("allEdit") ? AppUtils.UserInfo.UserID != "00001" : !Limit.LIMIT_USERCONFIG_OPERATOR_MODIFY_LIMIT, "您没有设置权限的权限！");
 			using (DbHelper db = AppUtils.CreateDbHelper())
 			{
 				string eid = data["etypeid"] as string;
