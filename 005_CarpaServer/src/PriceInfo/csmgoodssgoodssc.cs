@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
+using System.Globalization;
 using Galbenia.Web.Ajax;
 using Galbenia.XiWa.Script;
 using Galbenia.Web.Script;
@@ -173,10 +174,43 @@ namespace CarpaServer.PriceInfo
     [Serializable]
     public class PmPriceInfoDataSource : XWDbPagerDataSource
     {
+        /// <summary>
+        /// The price columns that the price filter offers (PmPriceInfoFilterInfoService's pricelist).
+        /// </summary>
+        private static readonly string[] PriceColumns = { "presaleprice1", "presaleprice2", "presaleprice3", "presaleprice4", "presaleprice5",
+            "presaleprice6", "presaleprice7", "presaleprice8", "presaleprice9", "presaleprice10", "prebuyprice1", "prebuyprice2", "prebuyprice3",
+            "prebuyprice4", "prebuyprice5", "topbuyprice", "recprice", "retailprice", "topsaleprice", "lowsaleprice" };
+
         public PmPriceInfoDataSource(IHashObject pageParams)
             : base(UserInfo.ConnectionString)
         {
             this.queryParams = pageParams;
+            queryParams["othercon"] = OtherCon(pageParams);
+        }
+
+        /// <summary>
+        /// The price filter (PmPriceInfoAction.doShaiXuan) sends the price column and its range;
+        /// the procedure splices othercon into its statement, so it is built here from them.
+        /// </summary>
+        public override void SetQueryParams(IHashObject queryParams)
+        {
+            base.SetQueryParams(queryParams);
+            this.queryParams["othercon"] = OtherCon(queryParams);
+        }
+
+        /// <summary>
+        /// "(ISNULL(column,0)&gt;=min AND ISNULL(column,0)&lt;=max)" for a column of the filter's
+        /// list and two numbers, else "" (no price filter).
+        /// </summary>
+        private static string OtherCon(IHashObject queryParams)
+        {
+            string pricetype = queryParams.GetValue<string>("pricetype", "");
+            decimal minprice, maxprice;
+            if (Array.IndexOf(PriceColumns, pricetype) < 0
+                || !decimal.TryParse(Convert.ToString(queryParams.GetValue<object>("minprice", null), CultureInfo.InvariantCulture), NumberStyles.Number, CultureInfo.InvariantCulture, out minprice)
+                || !decimal.TryParse(Convert.ToString(queryParams.GetValue<object>("maxprice", null), CultureInfo.InvariantCulture), NumberStyles.Number, CultureInfo.InvariantCulture, out maxprice))
+                return "";
+            return "(ISNULL(" + pricetype + ",0)>=" + minprice.ToString(CultureInfo.InvariantCulture) + " AND ISNULL(" + pricetype + ",0)<=" + maxprice.ToString(CultureInfo.InvariantCulture) + ")";
         }
         protected override System.Data.DataTable DoQuery(DbHelper dbHelper)
         {
