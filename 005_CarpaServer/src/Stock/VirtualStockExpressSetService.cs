@@ -1,3 +1,4 @@
+using System.Text.RegularExpressions;
 using System.Web;
 using Galbenia.Web.Ajax;
 using Galbenia.Web.Script;
@@ -7,6 +8,13 @@ namespace CarpaServer.Stock
     [NeedLogin]
     public class VirtualStockExpressSetService : PageService
     {
+        /// <summary>
+        /// A formula as the set page builds it: the items (qty, borrowqty, ...), as isnull(item,0),
+        /// bare or as numbers, joined by operators.
+        /// </summary>
+        private const string Term = @"(isnull\(\s*(qty|borrowqty|lendqty|rqty|cqty|buyorderqty|saleorderqty)\s*,\s*0\s*\)|(qty|borrowqty|lendqty|rqty|cqty|buyorderqty|saleorderqty)|[0-9]+(\.[0-9]+)?)";
+        private static readonly Regex Formula = new Regex(@"^\s*[-+]?\s*" + Term + @"(\s*[-+*/]\s*" + Term + @")*\s*$", RegexOptions.IgnoreCase);
+
         public override void Initialize()
         {
             base.Initialize();
@@ -46,6 +54,7 @@ INSERT INTO UserConfig(ConfigName,Value,ETypeId,IsAll)VALUES('VirtualQtySQL',@vi
         [WebMethod, NeedSyncProxy]
         public int CheckSql(string virtualqtysql)
         {
+            if (virtualqtysql == null || !Formula.IsMatch(virtualqtysql)) return 1;
             using (DbHelper dbHelper = AppUtils.CreateDbHelper())
             {
                 string sql = @"CREATE TABLE #tempTable(qty NUMERIC(18,4),borrowqty NUMERIC(18,4),lendqty NUMERIC(18,4),rqty NUMERIC(18,4),cqty NUMERIC(18,4),buyorderqty NUMERIC(18,4),saleorderqty NUMERIC(18,4))
