@@ -8,6 +8,7 @@ using CarpaClient.SysUtils;
 
 namespace CarpaServer.SalePlan
 {
+    [NeedLogin]
     public class SalePlanBillQueryService : PageService
     {
         public override void Initialize()

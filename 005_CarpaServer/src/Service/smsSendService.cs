@@ -7,6 +7,7 @@ using Galbenia.XiWa.Script;
 
 namespace CarpaServer.Service
 {
+    [NeedLogin]
     public class smsSendService : PageService
     {
         public override void Initialize()

@@ -7,6 +7,7 @@ using Galbenia.XiWa.Script;
 
 namespace CarpaServer.Stock
 {
+    [NeedLogin]
     public class LoseOverFlowSearchDetailService : PageService
     {
 		public override void Initialize()

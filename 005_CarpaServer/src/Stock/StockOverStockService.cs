@@ -1,10 +1,12 @@
 using Galbenia.Web.Ajax;
+using Galbenia.Web.Script;
 
 namespace CarpaServer.Stock
 {
     /// <summary>
     /// Backs the overstocked-goods query page.
     /// </summary>
+    [NeedLogin]
     public class StockOverStockService : PageService
     {
         public override void Initialize()

@@ -4,6 +4,7 @@ using Galbenia.Web.Script;
 
 namespace CarpaServer.UFO
 {
+    [NeedLogin]
     public class UFO_Select : Page
     {
         public override void Initialize()

@@ -6,6 +6,7 @@ namespace CarpaServer.UFO
     /// <summary>
     /// 表达式 
     /// </summary>
+    [NeedLogin]
     public class UFO_SelectAc : Galbenia.Web.Script.Page
     {
         /// <summary>
