@@ -4,10 +4,13 @@ using Xunit;
 namespace Tests.ServerApp
 {
     /// <summary>
-    /// Pages and web methods that read or change account data answer only a logged-in user.
+    /// Pages and web methods that read or change account data answer only a logged-in user, and
+    /// the ones tied to a right ask for it first.
     /// </summary>
     public class ServiceAccessTests
     {
+        private const string Unreachable = "Data Source=127.0.0.1,1;Initial Catalog=none;User ID=none;Password=none;Connect Timeout=1";
+
         [Theory]
         [InlineData("SalePlan.SalePlanBillQueryService", "DoDelete", "{\"data\":{\"vchcode\":1,\"billstateid\":0}}")]
         [InlineData("Service.smsSendService", "DelTemp", "{\"id\":\"1\"}")]
@@ -29,6 +32,21 @@ namespace Tests.ServerApp
         {
             Assert.Equal("302", WebApplication.Instance.GetPage("/UFO/UFO_Select.gspx", "stypeid=1&value=1")[0]);
             Assert.Equal("302", WebApplication.Instance.GetPage("/UFO/UFO_SelectAc.gspx", "stypeid=1&value=1")[0]);
+        }
+
+        /// <summary>
+        /// An operator's department save and the partner price page's button flags ask the
+        /// database for the operator's right (here a server that is not there) before anything else.
+        /// </summary>
+        [Theory]
+        [InlineData("Base.DeptLineService", "Save", "{\"obj\":{\"typeid\":\"0000100001\",\"usercode\":\"D01\",\"fullname\":\"部门一\",\"comment\":\"\"}}")]
+        [InlineData("PriceSet.UBtypeInfoService", "_GetServerContextData", "{\"formId\":\"F1\",\"clientInfo\":{\"UBtypeInfoDataSource\":{\"PageSize\":10,\"ShowAll\":false,\"ConfigGUID\":\"g\"},\"__GridInfos\":{\"g\":{\"NumberTypeNames\":{\"numberFields\":{}},\"BaseInfoColumns\":[]}}}}")]
+        public void ARightIsCheckedFirst(string service, string method, string json)
+        {
+            string[] response = WebApplication.Instance.Post("/CarpaServer/CarpaServer." + service + ".ajax", method, json, "00002", Unreachable);
+
+            Assert.Equal("500", response[0]);
+            Assert.Contains("LoginUserInfo.CheckLimit", response[1]);
         }
     }
 }

@@ -18,6 +18,8 @@ namespace CarpaClient.PriceSet
         public override void Initialize()
         {
             base.Initialize();
+            this.Form.btnModify.IsEnabled = (bool)ServerContext["DWWLXXGLXG"];
+            this.Form.btnAllAdjust.IsEnabled = (bool)ServerContext["DWWLXXGLTYDZ"];
         }
 
         #region Handle Events                                  // 处理事件

@@ -26,6 +26,8 @@ namespace CarpaServer.Base
         [WebMethod]
         public bool Save(HashObject obj)
         {
+            if (!AppUtils.UserInfo.CheckLimit(ModuleList.MODULE_BM_LIMIT_010103, ActionList.ACTION_XG_LIMIT_003))
+                return false;
             return DeptPageHelper.Save(obj);
         }
     }

@@ -5,6 +5,7 @@ using Galbenia.XiWa.Script;
 
 using Galbenia.Web.Script;
 using Galbenia.Web.Ajax;
+using CarpaServer.Common;
 
 
 
@@ -29,6 +30,8 @@ namespace CarpaServer.Base
         [WebMethod]
         public bool Save(HashObject obj)
         {
+            if (!AppUtils.UserInfo.CheckLimit(ModuleList.MODULE_BM_LIMIT_010103, ActionList.ACTION_XG_LIMIT_003))
+                return false;
             return DeptPageHelper.Save(obj);
         }
 

@@ -4,6 +4,7 @@ using Galbenia.Web.Script;
 using Galbenia.Web.Ajax;
 using Galbenia.XiWa;
 using Galbenia.XiWa.Script;
+using CarpaServer.Common;
 namespace CarpaServer.PriceSet
 {
     public class UBtypeInfoService:PageService
@@ -13,11 +14,10 @@ namespace CarpaServer.PriceSet
             base.Initialize();
             // The data source clears btypeid itself, so the list always starts unfiltered.
             Context["UBtypeInfoDataSource"]= new UBtypeInfoDataSource(PageParams);
-            // These print, batch-adjust and edit flags are always true here rather than read from
-            // user permissions.
-            Context["DWWLXXGLDY"] = true;
-            Context["DWWLXXGLTYDZ"] = true;
-            Context["DWWLXXGLXG"] = true;
+            // Print, batch-adjust and edit follow the user's rights.
+            Context["DWWLXXGLDY"] = AppUtils.UserInfo.CheckLimit(ModuleList.MODULE_DWWLXXGL_LIMIT_041401, ActionList.ACTION_DY_LIMIT_005);
+            Context["DWWLXXGLTYDZ"] = AppUtils.UserInfo.CheckLimit(ModuleList.MODULE_DWWLXXGL_LIMIT_041401, ActionList.ACTION_TYDZ_LIMIT_046);
+            Context["DWWLXXGLXG"] = AppUtils.UserInfo.CheckLimit(ModuleList.MODULE_DWWLXXGL_LIMIT_041401, ActionList.ACTION_XG_LIMIT_003);
             AppUtils.GetDigits(Context);
 
         }
