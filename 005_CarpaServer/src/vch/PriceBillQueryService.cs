@@ -52,6 +52,10 @@ namespace CarpaServer.Vch
         {
             using (DbHelper dbHelper = AppUtils.CreateDbHelper())
             {
+                // 报价单、询价单各按其删除权限（同 getBase 的 LIMIT_DELETE）
+                int billType = Convert.ToInt32(dbHelper.ExecuteScalerSQL("select BillType FROM Billindex  Where billNumberId=@billNumberId", new[] { "@billNumberId" }, new object[] { billnumberid }));
+                if (!(billType == (int)BillType.PRICERESPONSE_VCHTYPE && Limit.LIMIT_PRICERESPONSE_BILL_DELETE || billType == (int)BillType.PRICEQUERY_VCHTYPE && Limit.LIMIT_PRICEQUERY_BILL_DELETE))
+                    throw new Exception("没有删除单据的权限！");
                 dbHelper.AddParameter("@billNumberId", billnumberid);
                 dbHelper.ExecuteNonQuerySQL("delete  FROM Billindex  Where billNumberId=@billNumberId");
             }
