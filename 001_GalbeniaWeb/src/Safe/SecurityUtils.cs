@@ -24,10 +24,12 @@ namespace Galbenia.Web.Safe
 			aes.BlockSize = aes.LegalBlockSizes[0].MaxSize;
 			aes.KeySize = aes.LegalKeySizes[0].MaxSize;
 			aes.Key = rfc.GetBytes(aes.KeySize / 8);
-			aes.IV = rfc.GetBytes(aes.BlockSize / 8);
+			aes.GenerateIV();
 
+			// A fresh IV for each text, written ahead of the ciphertext for Decrypt
 			var encryptor = aes.CreateEncryptor();
 			var stream = new MemoryStream();
+			stream.Write(aes.IV, 0, aes.IV.Length);
 			var crypto = new CryptoStream(stream, encryptor, CryptoStreamMode.Write);
 
 			// Encrypt my data
@@ -54,14 +56,16 @@ namespace Galbenia.Web.Safe
 				aes.BlockSize = aes.LegalBlockSizes[0].MaxSize;
 				aes.KeySize = aes.LegalKeySizes[0].MaxSize;
 				aes.Key = rfc.GetBytes(aes.KeySize / 8);
-				aes.IV = rfc.GetBytes(aes.BlockSize / 8);
+				var iv = new byte[aes.BlockSize / 8];
+				Array.Copy(converted, iv, iv.Length);
+				aes.IV = iv;
 
 				//Decrypt step
 				var decryptor = aes.CreateDecryptor();
 				var stream = new MemoryStream();
 				var crypto = new CryptoStream(stream, decryptor, CryptoStreamMode.Write);
 
-				crypto.Write(converted, 0, converted.Length);
+				crypto.Write(converted, iv.Length, converted.Length - iv.Length);
 				crypto.Flush();
 				crypto.Close();
 
