@@ -71,9 +71,10 @@ namespace CarpaClient.CarMgr
 		/// <param name="e"></param>
 		public void doRowDbClick(object sender, EventArgs e)
 		{
-		    // Double-click opens the source bill regardless of whether the original-bill button is
-		    // visible.
-		    doShowBill(sender, e);
+		    // Double-click is gated by the same permission as the original-bill button, so a hidden
+		    // button cannot be reached by double-clicking.
+		    if (Limit.LIMIT_AUTO_USEBILL_LOAD)
+			    doShowBill(sender, e);
 		}
 	    
 	    
