@@ -926,7 +926,7 @@ namespace CarpaClient.Report
         }
         private void OnOrderDownloadClick(object sender, EventArgs e)
         {
-            LimitUtils.Limit((int)OperatorLimit.网店订单下载, OperatorLimit.下载);
+            if (!LimitUtils.Limit((int)OperatorLimit.网店订单下载, OperatorLimit.下载)) return;
             CarpaClient.Other.EShop.EShopOrderDownloadAction P = new CarpaClient.Other.EShop.EShopOrderDownloadAction();
             P.PageParams["Mode"] = "D";
             // After the download dialog closes, the list is reloaded so that newly created drafts
@@ -940,7 +940,7 @@ namespace CarpaClient.Report
 
         private void OnFreightDownloadClick(object sender, EventArgs e)
         {
-            LimitUtils.Limit((int)OperatorLimit.网店运费结算单下载, OperatorLimit.下载);
+            if (!LimitUtils.Limit((int)OperatorLimit.网店运费结算单下载, OperatorLimit.下载)) return;
             CarpaClient.Other.EShop.EShopOrderDownloadAction P = new CarpaClient.Other.EShop.EShopOrderDownloadAction();
             P.PageParams["Mode"] = "F";
             P.Form.Closed += (csender, ce) =>
