@@ -14,6 +14,8 @@ namespace Tests.ServerApp
         [Theory]
         [InlineData("SalePlan.SalePlanBillQueryService", "DoDelete", "{\"data\":{\"vchcode\":1,\"billstateid\":0}}")]
         [InlineData("Service.smsSendService", "DelTemp", "{\"id\":\"1\"}")]
+        [InlineData("Service.SmsMessageService", "Save", "{\"data\":{\"account\":\"a\",\"pwd\":\"p\"}}")]
+        [InlineData("SysUtils.CommonQueryService", "DeleteQueryShema", "{\"querySchemaId\":1}")]
         [InlineData("Stock.LoseOverFlowSearchDetailService", "_GetServerContextData", "{\"formId\":\"F1\",\"clientInfo\":{}}")]
         [InlineData("Stock.StockOverStockService", "_GetServerContextData", "{\"formId\":\"F1\",\"clientInfo\":{}}")]
         public void AServiceAsksForALogin(string service, string method, string json)

@@ -10,6 +10,7 @@ using System.Data.SqlClient;
 
 namespace CarpaServer.SalePlan
 {
+    [NeedLogin]
     public class SalePlanBillService : PageService
     {
         public override void Initialize()

@@ -6,6 +6,7 @@ namespace CarpaServer.SalePlan
     using System;
     using System.Data;
 
+    [NeedLogin]
     public class SalePlanConfigService : PageService
     {
         public override void Initialize()

@@ -7,6 +7,7 @@ using System.Data;
 
 namespace CarpaServer.SalePlan
 {
+    [NeedLogin]
     public class SalePlanEditService : PageService
     {
         public override void Initialize()

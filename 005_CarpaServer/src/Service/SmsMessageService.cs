@@ -6,6 +6,7 @@ namespace CarpaServer.Service
     /// <summary>
     /// PGN_SmsMessage页面服务对象。
     /// </summary>
+    [NeedLogin]
     public class SmsMessageService : PageService
     {
         /// <summary>

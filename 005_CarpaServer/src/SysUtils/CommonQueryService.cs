@@ -11,6 +11,7 @@ namespace CarpaServer.SysUtils
     /// <summary>
     /// 查询服务服务端执行类(CommonQueryService)
     /// </summary>
+    [NeedLogin]
     public class CommonQueryService : PageService
     {
         public override void Initialize()
@@ -136,8 +137,10 @@ namespace CarpaServer.SysUtils
         {
             using (DbHelper dbHelper = AppUtils.CreateDbHelper())
             {
-                dbHelper.ExecuteNonQuerySQL(string.Format(@"delete from QuerySchemaDetail where QuerySchemaId = {0};
-                                                        delete from QuerySchema where QuerySchemaId =  {0};", querySchemaId));
+                dbHelper.AddParameter("@OprId", AppUtils.UserInfo.UserID);
+                dbHelper.ExecuteNonQuerySQL(string.Format(@"if exists(select 1 from QuerySchema where QuerySchemaId = {0} and (OprId = @OprId or IsPublic = 1)) begin
+                                                        delete from QuerySchemaDetail where QuerySchemaId = {0};
+                                                        delete from QuerySchema where QuerySchemaId =  {0}; end", querySchemaId));
             }
 
             return true;
