@@ -63,7 +63,7 @@ namespace  Galbenia.Web.UI
             if (startIndex == -1) {
                 startIndex = GetIndex(text, "proc");
             } else {
-                returnValue = text.Substring(startIndex + 9).Trim();
+                returnValue = text.Substring(startIndex + 9).Trim().Replace('\n', '\r').Replace('\t', ' ');
                 int endIndex = 0;
                 if (returnValue.IndexOf('\r') != -1 && returnValue.IndexOf(' ') != -1) {
                     if (returnValue.IndexOf('\r') < returnValue.IndexOf(' ')) {
