@@ -37,18 +37,21 @@ namespace Tests.ServerApp
         }
 
         /// <summary>
-        /// An operator's department save and the partner price page's button flags ask the
-        /// database for the operator's right (here a server that is not there) before anything else.
+        /// An operator's department save, the partner price page's button flags and an operator's
+        /// group assignment ask for the operator's right (here from a server that is not there, or
+        /// an account that no login put into the session) before anything else.
         /// </summary>
         [Theory]
         [InlineData("Base.DeptLineService", "Save", "{\"obj\":{\"typeid\":\"0000100001\",\"usercode\":\"D01\",\"fullname\":\"部门一\",\"comment\":\"\"}}")]
         [InlineData("PriceSet.UBtypeInfoService", "_GetServerContextData", "{\"formId\":\"F1\",\"clientInfo\":{\"UBtypeInfoDataSource\":{\"PageSize\":10,\"ShowAll\":false,\"ConfigGUID\":\"g\"},\"__GridInfos\":{\"g\":{\"NumberTypeNames\":{\"numberFields\":{}},\"BaseInfoColumns\":[]}}}}")]
-        public void ARightIsCheckedFirst(string service, string method, string json)
+        [InlineData("Service.UserGroupManageService", "addUserGroup", "{\"ugidlist\":\"1\",\"userId\":\"00003\"}", "Limit.get_LIMIT_USERCONFIG_OPERATOR_USERGROUP")]
+        [InlineData("Service.UserGroupManageService", "delUserGroup", "{\"ugidlist\":\"1\",\"userId\":\"00003\"}", "Limit.get_LIMIT_USERCONFIG_OPERATOR_USERGROUP")]
+        public void ARightIsCheckedFirst(string service, string method, string json, string check = "LoginUserInfo.CheckLimit")
         {
             string[] response = WebApplication.Instance.Post("/CarpaServer/CarpaServer." + service + ".ajax", method, json, "00002", Unreachable);
 
             Assert.Equal("500", response[0]);
-            Assert.Contains("LoginUserInfo.CheckLimit", response[1]);
+            Assert.Contains(check, response[1]);
         }
     }
 }

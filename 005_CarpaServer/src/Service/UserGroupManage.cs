@@ -27,6 +27,8 @@ namespace CarpaServer.Service
         [WebMethod]
         public void addUserGroup(string ugidlist, string userId)
         {
+            // As UserConfigBaseAction: the group button shows only with this right
+            AppUtils.CheckError(!Limit.LIMIT_USERCONFIG_OPERATOR_USERGROUP, "您没有设置操作员分组权限的权限！");
             string sql = @"insert into UserGroupManage(ETypeId,UgId) select @uid,a from dbo.f_split(@ugidlist,',') where isnull(a,'')<>''";
             using (DbHelper dbHelper = AppUtils.CreateDbHelper())
             {
@@ -45,6 +47,8 @@ namespace CarpaServer.Service
         [WebMethod]
         public void delUserGroup(string ugidlist, string userId)
         {
+            // As UserConfigBaseAction: the group button shows only with this right
+            AppUtils.CheckError(!Limit.LIMIT_USERCONFIG_OPERATOR_USERGROUP, "您没有设置操作员分组权限的权限！");
             string sql = @"delete from UserGroupManage where etypeid = @uid and ugid in (select a from dbo.f_split(@ugidlist,',') where isnull(a,'')<>'')";
             using (DbHelper dbHelper = AppUtils.CreateDbHelper())
             {
