@@ -18,6 +18,9 @@ namespace Tests.ServerApp
         [InlineData("SysUtils.CommonQueryService", "DeleteQueryShema", "{\"querySchemaId\":1}")]
         [InlineData("Stock.LoseOverFlowSearchDetailService", "_GetServerContextData", "{\"formId\":\"F1\",\"clientInfo\":{}}")]
         [InlineData("Stock.StockOverStockService", "_GetServerContextData", "{\"formId\":\"F1\",\"clientInfo\":{}}")]
+        [InlineData("ShopExchange.EshopDeleteGoodsSetteingService", "DeleteGoodsSetting", "{\"usercode\":\"P01\"}")]
+        [InlineData("Service.KaiZhangJMService", "Start", "{\"branchid\":\"00004\"}")]
+        [InlineData("Service.KaiZhangService", "EndStart", "{\"startdate\":\"2020-01-01\"}")]
         public void AServiceAsksForALogin(string service, string method, string json)
         {
             string[] response = WebApplication.Instance.Post("/CarpaServer/CarpaServer." + service + ".ajax", method, json, null);

@@ -6,6 +6,7 @@ namespace CarpaServer.Service
     /// <summary>
     /// PGN_KaiZhangJM页面服务对象。
     /// </summary>
+    [NeedLogin]
     public class KaiZhangJMService : Galbenia.Web.Ajax.PageService
     {
         /// <summary>

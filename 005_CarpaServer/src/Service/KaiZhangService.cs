@@ -6,6 +6,7 @@ using Galbenia.XiWa.Script;
 
 namespace CarpaServer.Service
 {
+	[NeedLogin]
 	public class KaiZhangService : PageService
 	{
 

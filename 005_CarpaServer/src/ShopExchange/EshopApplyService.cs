@@ -3,6 +3,7 @@ using Galbenia.Web.Ajax;
 
 namespace CarpaServer.ShopExchange
 {
+    [NeedLogin]
     public class EshopApplyService : PageService
     {
         #region 初始化参数

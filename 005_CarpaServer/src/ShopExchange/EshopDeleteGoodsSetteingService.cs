@@ -12,6 +12,7 @@ namespace CarpaServer.ShopExchange
     /// <summary>
     /// 清除对商品设置品牌的记录 
     /// </summary>
+    [NeedLogin]
     public class EshopDeleteGoodsSetteingService:PageService
     {
         public override void Initialize()

@@ -9,6 +9,7 @@ using System.Text.RegularExpressions;
 
 namespace CarpaServer.ShopExchange
 {
+    [NeedLogin]
     public class EshopGoodsBaseInfoDetailService : PageService
     {
         public override void Initialize()

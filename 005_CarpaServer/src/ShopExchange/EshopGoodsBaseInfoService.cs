@@ -10,6 +10,7 @@ namespace CarpaServer.ShopExchange
     /// <summary>
     /// 列表初始化
     /// </summary>
+    [NeedLogin]
     public class EshopGoodsBaseInfoService : PageService
     {
         /// <summary>

@@ -18,6 +18,7 @@ using Carpa;
 
 namespace CarpaServer.ShopExchange
 {
+    [NeedLogin]
     public class EshopGoodsStockUpdateService : PageService
     {
         public override void Initialize()

@@ -7,6 +7,7 @@ using System.Text;
 
 namespace CarpaServer.ShopExchange
 {
+    [NeedLogin]
     public class EshopItemConfigureService : PageService
     {
         public override void Initialize()

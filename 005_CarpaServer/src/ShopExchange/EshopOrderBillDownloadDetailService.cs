@@ -11,6 +11,7 @@ using Galbenia.XiWa.Script;
 
 namespace CarpaServer.ShopExchange
 {
+    [NeedLogin]
     public class EshopOrderBillDownloadDetailService:PageService
     {
         public override void Initialize()

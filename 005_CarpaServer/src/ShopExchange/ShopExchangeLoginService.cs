@@ -3,6 +3,7 @@ using Galbenia.Web.Script;
 
 namespace CarpaServer.ShopExchange
 {
+    [NeedLogin]
     public class ShopExchangeLoginService : PageService
     {
         public override void Initialize()
