@@ -52,11 +52,13 @@ namespace CarpaServer.UFO
         [WebMethod]
         public int DeleteReport(int id)
         {
-            string sql = "DELETE FROM UFO_Temple WHERE ID=@id AND classid=3";
+            // As UFOReportDataAction.doDelete: the creator's report, or any for 00001
+            string sql = "DELETE FROM UFO_Temple WHERE ID=@id AND classid=3 AND (CreateEtypeID=@etypeid OR @etypeid='00001')";
 
             using (DbHelper dbHelper = AppUtils.CreateDbHelper())
             {
                 dbHelper.AddParameter("@id", id);
+                dbHelper.AddParameter("@etypeid", AppUtils.UserInfo.UserID);
 
                 return dbHelper.ExecuteNonQuerySQL(sql);                
             }
@@ -65,10 +67,12 @@ namespace CarpaServer.UFO
         [WebMethod]
         public bool ShareReport(int id, int isShare)
         {
-            string sql = "update UFO_Temple set isshare=@isshare where id=@id and classid=3";
+            // As UFOReportDataAction.doShare: the creator's report, or any for 00001
+            string sql = "update UFO_Temple set isshare=@isshare where id=@id and classid=3 and (CreateEtypeID=@etypeid or @etypeid='00001')";
             using (DbHelper dbHelper = AppUtils.CreateDbHelper())
             {
                 dbHelper.AddParameter("@id", id);
+                dbHelper.AddParameter("@etypeid", AppUtils.UserInfo.UserID);
                 dbHelper.AddParameter("@isshare", isShare);
 
                 return dbHelper.ExecuteNonQuerySQL(sql) > 0;

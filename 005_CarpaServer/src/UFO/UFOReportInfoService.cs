@@ -23,13 +23,15 @@ namespace CarpaServer.UFO
         public int Save(HashObject data)
         {
             //数据库操作语句
-            string sql = "UPDATE ufo_temple SET templename=@templename,isshare=@isshare,remarks=@remarks WHERE id=@id AND classid=3";
+            // As UFOReportDataAction.doEdit: the creator's report, or any for 00001
+            string sql = "UPDATE ufo_temple SET templename=@templename,isshare=@isshare,remarks=@remarks WHERE id=@id AND classid=3 AND (CreateEtypeID=@etypeid OR @etypeid='00001')";
             using (DbHelper dbHelper = AppUtils.CreateDbHelper())
             {
                 dbHelper.AddParameter("@templename", GetName(data));
                 dbHelper.AddParameter("@isshare", data["isshare"]);
                 dbHelper.AddParameter("@remarks", data["remarks"]);
                 dbHelper.AddParameter("@id", data["id"]);
+                dbHelper.AddParameter("@etypeid", AppUtils.UserInfo.UserID);
                 return dbHelper.ExecuteNonQuerySQL(sql);
             }
         }
