@@ -26,6 +26,9 @@ namespace CarpaServer.QP.Repair
             {
                 try
                 {
+                    // Only an interview bill (198, as its print record below) is deleted here
+                    if (Convert.ToInt32(db.ExecuteScalerSQL("select billtype from billindex where billnumberid=@billnumberid", new[] { "@billnumberid" }, new object[] { data.GetValue<string>("billnumberid") })) != 198)
+                        return false;
                     db.AddParameter("@billnumberid", data.GetValue<string>("billnumberid"));
                     sb.Append("Delete from billindex where billnumberid=@billnumberid");
                     sb.Append("  Delete from BillIndex_CarRepair where billnumberid=@billnumberid");
