@@ -6,6 +6,7 @@ using System.Windows.Controls;
 using System.Windows.Documents;
 using System.Windows.Ink;
 using System.Windows.Media.Animation;
+using System.Globalization;
 using System.Text;
 using Galbenia.Windows;
 using Galbenia.Windows.Controls;
@@ -210,6 +211,10 @@ namespace CarpaClient.PriceInfo
         {
             return value == null ? null : value.Replace("'", "''");
         }
+        private static string SqlNumber(string value)
+        {
+            return decimal.Parse(value, NumberStyles.Number, CultureInfo.InvariantCulture).ToString(CultureInfo.InvariantCulture);
+        }
         private void productBaseInfoFilter(IHashObject data)
         {
             StringBuilder temp = new StringBuilder();
@@ -281,7 +286,7 @@ namespace CarpaClient.PriceInfo
 
                         minValue = s.Substring(second + 2, first - second - 2);
                         maxValue = s.Substring(third + 2, s.Length - third - 2);
-                        temp.AppendFormat(" AND (ISNULL(p.{0}, 0) >= {1} AND ISNULL(p.{0}, 0) <= {2}) ", filedName, minValue, maxValue);
+                        temp.AppendFormat(" AND (ISNULL(p.{0}, 0) >= {1} AND ISNULL(p.{0}, 0) <= {2}) ", filedName, SqlNumber(minValue), SqlNumber(maxValue));
                     }
                     else if (s.Contains("="))//精确值
                     {
@@ -309,7 +314,7 @@ namespace CarpaClient.PriceInfo
                         third = s.IndexOf("<=");
                         minValue = s.Substring(second + 2, first - second - 2);
                         maxValue = s.Substring(third + 2, s.Length - third - 2);
-                        temp.AppendFormat(" AND (ISNULL(s.cost, 0) >= {0} AND ISNULL(s.cost, 0) <= {1}) ", minValue, maxValue);
+                        temp.AppendFormat(" AND (ISNULL(s.cost, 0) >= {0} AND ISNULL(s.cost, 0) <= {1}) ", SqlNumber(minValue), SqlNumber(maxValue));
                     }
                     else
                     {
@@ -318,12 +323,12 @@ namespace CarpaClient.PriceInfo
                         if (third != -1)
                         {
                             maxValue = s.Substring(third + 2, s.Length - third - 2);
-                            temp.AppendFormat(" AND ISNULL(s.cost, 0) <= {0}  ", maxValue);
+                            temp.AppendFormat(" AND ISNULL(s.cost, 0) <= {0}  ", SqlNumber(maxValue));
                         }
                         else if (second != -1)
                         {
                             minValue = s.Substring(second + 2, s.Length - second - 2);
-                            temp.AppendFormat(" AND ISNULL(s.cost, 0) >= {0}  ", minValue);
+                            temp.AppendFormat(" AND ISNULL(s.cost, 0) >= {0}  ", SqlNumber(minValue));
                         }
                     }
                 }
@@ -336,7 +341,7 @@ namespace CarpaClient.PriceInfo
                         third = s.IndexOf("<=");
                         minValue = s.Substring(second + 2, first - second - 2);
                         maxValue = s.Substring(third + 2, s.Length - third - 2);
-                        temp.AppendFormat(" AND (ISNULL(p.recprice, 0) >= {0} AND ISNULL(p.recprice, 0) <= {1}) ", minValue, maxValue);
+                        temp.AppendFormat(" AND (ISNULL(p.recprice, 0) >= {0} AND ISNULL(p.recprice, 0) <= {1}) ", SqlNumber(minValue), SqlNumber(maxValue));
                     }
                     else
                     {
@@ -345,12 +350,12 @@ namespace CarpaClient.PriceInfo
                         if (third != -1)
                         {
                             maxValue = s.Substring(third + 2, s.Length - third - 2);
-                            temp.AppendFormat(" AND ISNULL(p.recprice, 0) <= {0}  ", maxValue);
+                            temp.AppendFormat(" AND ISNULL(p.recprice, 0) <= {0}  ", SqlNumber(maxValue));
                         }
                         else if (second != -1)
                         {
                             minValue = s.Substring(second + 2, s.Length - second - 2);
-                            temp.AppendFormat(" AND ISNULL(p.recprice, 0) >= {0}  ", minValue);
+                            temp.AppendFormat(" AND ISNULL(p.recprice, 0) >= {0}  ", SqlNumber(minValue));
                         }
                     }
                 }
@@ -364,7 +369,7 @@ namespace CarpaClient.PriceInfo
                         filedName = s.Substring(0, second);
                         minValue = s.Substring(second + 2, first - second - 2);
                         maxValue = s.Substring(third + 2, s.Length - third - 2);
-                        temp.AppendFormat(" AND (ISNULL(pp.{0}, 0) >= {1} AND ISNULL(pp.{0}, 0) <= {2}) ", filedName, minValue, maxValue);
+                        temp.AppendFormat(" AND (ISNULL(pp.{0}, 0) >= {1} AND ISNULL(pp.{0}, 0) <= {2}) ", filedName, SqlNumber(minValue), SqlNumber(maxValue));
                     }
                     else
                     {
@@ -374,13 +379,13 @@ namespace CarpaClient.PriceInfo
                         {
                             filedName = s.Substring(0, third);
                             maxValue = s.Substring(third + 2, s.Length - third - 2);
-                            temp.AppendFormat(" AND ISNULL(pp.{0}, 0) <= {1}  ", filedName, maxValue);
+                            temp.AppendFormat(" AND ISNULL(pp.{0}, 0) <= {1}  ", filedName, SqlNumber(maxValue));
                         }
                         else if (second != -1)
                         {
                             filedName = s.Substring(0, second);
                             minValue = s.Substring(second + 2, s.Length - second - 2);
-                            temp.AppendFormat(" AND ISNULL(pp.{0}, 0) >= {1}  ", filedName, minValue);
+                            temp.AppendFormat(" AND ISNULL(pp.{0}, 0) >= {1}  ", filedName, SqlNumber(minValue));
                         }
                     }
                 }

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Text;
 using Carpa.Collections;
 using Galbenia.Windows.Controls;
@@ -287,7 +288,7 @@ namespace CarpaClient.PriceInfo
                         value0 = s.Substring(index1 + 2, index0 - index1 - 2);//值:全连接查询条件为“并且”中间位置
                         value1 = s.Substring(index2 + 2, s.Length - index2 - 2);//值:全连接查询条件结尾处
 
-                        sb.AppendFormat(" AND (ISNULL(pt.{0}, 0) >= {1} AND ISNULL(pt.{0}, 0) <= {2}) ", key, value0, value1);
+                        sb.AppendFormat(" AND (ISNULL(pt.{0}, 0) >= {1} AND ISNULL(pt.{0}, 0) <= {2}) ", key, SqlNumber(value0), SqlNumber(value1));
                     }
                     else if (s.Contains("="))
                     {
@@ -320,7 +321,7 @@ namespace CarpaClient.PriceInfo
                         value0 = s.Substring(index1 + 2, index0 - index1 - 2);
                         value1 = s.Substring(index2 + 2, s.Length - index2 - 2);
 
-                        sb.AppendFormat(" AND (ISNULL(s.cost, 0) >= {0} AND ISNULL(s.cost, 0) <= {1}) ", value0, value1);
+                        sb.AppendFormat(" AND (ISNULL(s.cost, 0) >= {0} AND ISNULL(s.cost, 0) <= {1}) ", SqlNumber(value0), SqlNumber(value1));
                     }
                     else
                     {
@@ -329,12 +330,12 @@ namespace CarpaClient.PriceInfo
                         if (index2 != -1)
                         {
                             value = s.Substring(index2 + 2, s.Length - index2 - 2);
-                            sb.AppendFormat(" AND ISNULL(s.cost, 0) <= {0}  ", value);
+                            sb.AppendFormat(" AND ISNULL(s.cost, 0) <= {0}  ", SqlNumber(value));
                         }
                         else if (index1 != -1)
                         {
                             value = s.Substring(index1 + 2, s.Length - index1 - 2);
-                            sb.AppendFormat(" AND ISNULL(s.cost, 0) >= {0}  ", value);
+                            sb.AppendFormat(" AND ISNULL(s.cost, 0) >= {0}  ", SqlNumber(value));
                         }
                     }
                 }
@@ -349,7 +350,7 @@ namespace CarpaClient.PriceInfo
                         value0 = s.Substring(index1 + 2, index0 - index1 - 2);
                         value1 = s.Substring(index2 + 2, s.Length - index2 - 2);
 
-                        sb.AppendFormat(" AND (ISNULL(PP.recprice, 0) >= {0} AND ISNULL(PP.recprice, 0) <= {1}) ", value0, value1);
+                        sb.AppendFormat(" AND (ISNULL(PP.recprice, 0) >= {0} AND ISNULL(PP.recprice, 0) <= {1}) ", SqlNumber(value0), SqlNumber(value1));
                     }
                     else
                     {
@@ -358,12 +359,12 @@ namespace CarpaClient.PriceInfo
                         if (index2 != -1)
                         {
                             value = s.Substring(index2 + 2, s.Length - index2 - 2);
-                            sb.AppendFormat(" AND ISNULL(PP.recprice, 0) <= {0}  ", value);
+                            sb.AppendFormat(" AND ISNULL(PP.recprice, 0) <= {0}  ", SqlNumber(value));
                         }
                         else if (index1 != -1)
                         {
                             value = s.Substring(index1 + 2, s.Length - index1 - 2);
-                            sb.AppendFormat(" AND ISNULL(PP.recprice, 0) >= {0}  ", value);
+                            sb.AppendFormat(" AND ISNULL(PP.recprice, 0) >= {0}  ", SqlNumber(value));
                         }
                     }
                 }
@@ -379,7 +380,7 @@ namespace CarpaClient.PriceInfo
                         value0 = s.Substring(index1 + 2, index0 - index1 - 2);//值:全连接查询条件为“并且”中间位置
                         value1 = s.Substring(index2 + 2, s.Length - index2 - 2);//值:全连接查询条件结尾处
 
-                        sb.AppendFormat(" AND (ISNULL(pp.{0}, 0) >= {1} AND ISNULL(pp.{0}, 0) <= {2}) ", key, value0, value1);
+                        sb.AppendFormat(" AND (ISNULL(pp.{0}, 0) >= {1} AND ISNULL(pp.{0}, 0) <= {2}) ", key, SqlNumber(value0), SqlNumber(value1));
                     }
                     else
                     {
@@ -389,13 +390,13 @@ namespace CarpaClient.PriceInfo
                         {
                             key = s.Substring(0, index2);
                             value = s.Substring(index2 + 2, s.Length - index2 - 2);
-                            sb.AppendFormat(" AND ISNULL(pp.{0}, 0) <= {1}  ", key, value);
+                            sb.AppendFormat(" AND ISNULL(pp.{0}, 0) <= {1}  ", key, SqlNumber(value));
                         }
                         else if (index1 != -1)
                         {
                             key = s.Substring(0, index1);
                             value = s.Substring(index1 + 2, s.Length - index1 - 2);
-                            sb.AppendFormat(" AND ISNULL(pp.{0}, 0) >= {1}  ", key, value);
+                            sb.AppendFormat(" AND ISNULL(pp.{0}, 0) >= {1}  ", key, SqlNumber(value));
                         }
                     }
                 }
@@ -403,6 +404,14 @@ namespace CarpaClient.PriceInfo
             #endregion
 
             data.Add("platformfilters", sb.ToString());
+        }
+
+        /// <summary>
+        /// 区间过滤的界限值按数字写入语句（非数字时抛出 FormatException）
+        /// </summary>
+        private static string SqlNumber(string value)
+        {
+            return decimal.Parse(value, NumberStyles.Number, CultureInfo.InvariantCulture).ToString(CultureInfo.InvariantCulture);
         }
 
         public Stype_PmPriceInfoBatchUpdateAction(Stype_PmPriceInfoBatchUpdateForm form) : base(form) { }
