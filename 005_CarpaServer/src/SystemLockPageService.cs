@@ -103,8 +103,8 @@ namespace CarpaServer
                 return false;
             }
 
-            //对密码进行比较
-            if (user.password != (tb1.Rows[0]["password"] == null ? "" : tb1.Rows[0]["password"].ToString()))
+            //对密码进行比较：登录时密码已存为两次MD5（LoginHelper.Login）
+            if (AppSecurity.GetMD5(AppSecurity.GetMD5(user.password)) != (tb1.Rows[0]["password"] == null ? "" : tb1.Rows[0]["password"].ToString()))
             {
                 msgTip = new HashObject();
                 msgTip["message"] = string.Format("对不起，密码错误，请重新输入密码！\n\n密码的字母必须使用正确的大小写。\n\n请确定是否因疏忽而按下了Caps Lock！", user.name);

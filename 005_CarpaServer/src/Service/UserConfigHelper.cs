@@ -100,7 +100,8 @@ namespace CarpaServer.Service
 
             string p = item[ "password" ] is DBNull ? string.Empty : item[ "password" ].ToString();
 
-            return p == password;
+            // 登录时密码已存为两次MD5（LoginHelper.Login），原密码按同样方式比较
+            return p == AppSecurity.GetMD5( AppSecurity.GetMD5( password ) );
         }
 
         /// <summary>
