@@ -213,6 +213,7 @@ namespace CarpaClient.Report
             // errors.
             if (this.MainForm.Grid.DataSource.Count <= 0)
                 return;
+            if (!LimitUtils.Limit((int)OperatorLimit.草稿单据修改, OperatorLimit.修改)) return;
             AppUtilsClient.CheckActiveThrowMessage();
             UIUtils.CheckError(this.MainForm.Grid.SelectedItems.Count < 1, "请勾选要修改的草稿！");
             UIUtils.CheckError(this.MainForm.Grid.SelectedItems.Count > 1, "每次只能选择一张草稿修改！");
