@@ -1,5 +1,9 @@
+using System;
+using System.Configuration;
+using System.IO;
 using System.Web;
 using System.Web.SessionState;
+using Galbenia.Web.Configuration;
 using Galbenia.Web.Handlers;
 using Xunit;
 
@@ -27,6 +31,18 @@ namespace Tests.ServerFramework
 
                 Assert.True(request.Status == 200 && request.ResponseText.Length > 0, path);
             }
+        }
+
+        [Fact]
+        public void TheSectionsPanelStylesAreReadByIndex()
+        {
+            string file = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "panelStyles.config");
+            File.WriteAllText(file, "<configuration><configSections><section name=\"galbenia.web\" type=\"Galbenia.Web.Configuration.GalbeniaWebSection, Galbenia.Web\" /></configSections>" +
+                "<galbenia.web><panelStyles><add name=\"blue\" cssClass=\"BluePanel\" /></panelStyles></galbenia.web></configuration>");
+            ExeConfigurationFileMap map = new ExeConfigurationFileMap { ExeConfigFilename = file };
+            GalbeniaWebSection section = (GalbeniaWebSection)ConfigurationManager.OpenMappedExeConfiguration(map, ConfigurationUserLevel.None).GetSection("galbenia.web");
+
+            Assert.Equal("blue", section.PanelStyles[0].Name);
         }
     }
 }

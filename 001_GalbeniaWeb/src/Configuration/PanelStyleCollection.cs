@@ -8,11 +8,9 @@ namespace Galbenia.Web.Configuration
 
 		protected override ConfigurationPropertyCollection Properties { get { return _properties; } }
                 
-                public AssemblyInfo this[int index]
+                public PanelStyleInfo this[int index]
 		{
-			// The double cast through object compiles whatever the element type, but fails at run
-			// time if the stored element is not an AssemblyInfo.
-			get { return (AssemblyInfo)(object)BaseGet(index); }
+			get { return (PanelStyleInfo)BaseGet(index); }
 			// Replaces in place: an existing element at index is removed before the new one is
 			// added there.
 			set { if (BaseGet(index) != null) BaseRemoveAt(index); BaseAdd(index, (ConfigurationElement)(object)value); }
