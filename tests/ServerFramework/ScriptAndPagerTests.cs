@@ -1,7 +1,10 @@
 using System;
+using System.Text;
 using System.Web.SessionState;
 using Galbenia.Web.Ajax;
+using Galbenia.Web.Configuration;
 using Galbenia.Web.Script;
+using Galbenia.Web.Script.Internal;
 using Xunit;
 
 namespace Tests.ServerFramework
@@ -64,6 +67,22 @@ namespace Tests.ServerFramework
             Assert.Contains("Nope", unknown.Message);
             Assert.Contains("行 2", unknown.Message);
             Assert.Contains("1 +", bad.Message);
+        }
+
+        [Fact]
+        public void APushedToolButtonHandsItsStateToItsScript()
+        {
+            // The page's folder maps to the framework's assembly, as AssemblyRegistration maps it under ASP.NET.
+            GalbeniaWebSection.ApplicationSettings.PathMap["_Sys"] = "Galbenia.Web";
+            ScriptContext context = new ScriptContext();
+            context.HttpContext = new FakeRequest("/_Sys/tools.gspx", "", "GET", null, null).CreateContext(new SessionStateItemCollection());
+            Parser parser = new Parser();
+            parser.Context = context;
+            StringBuilder html = new StringBuilder();
+            parser.ParseText("<Page xmlns=\"Galbenia.UI\"><ToolBar><ToolButton Name=\"bold\" IconSrc=\"bold.gif\" Pushed=\"true\"/></ToolBar></Page>")
+                .Compile().Run(context, new HtmlTextWriter(html, false));
+
+            Assert.Contains("$create(Sys.UI.Controls.ToolButton, {\"pushed\":true}", html.ToString());
         }
 
         [Fact]

@@ -32,6 +32,11 @@ namespace Galbenia.Web.Script.UI {
             return cToolButton;
         }
 
+        protected override void InitScript() {
+            base.InitScript();
+            AddScriptProperty("pushed", pushed, false);
+        }
+
         protected override void Render(HtmlTextWriter writer) {
             // The icon is always drawn at a fixed 16 by 16 size; no property changes it.
             RenderImg(writer, iconSrc, icon, skinIcon, 16, 16);
